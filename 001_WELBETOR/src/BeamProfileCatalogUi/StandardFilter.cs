@@ -1,0 +1,12 @@
+namespace BeamProfileCatalogUi
+{
+    public enum StandardFilter
+    {
+        /// <summary>
+        /// Default is 0, so an unset StandardFilter means Default.
+        /// </summary>
+        Default,
+        Alternate,
+        Extended
+    }
+}

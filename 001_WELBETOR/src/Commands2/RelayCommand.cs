@@ -1,0 +1,41 @@
+using System.Windows.Input;
+using WELBETOR.RalreRio.Materials.Ui;
+namespace Commands2
+{
+    /// <summary>
+    /// Takes a ServiceContainer as its parameter and resolves the dialog from it. The material name
+    /// is raised only when ShowDialog returns true; false or null raises nothing.
+    /// </summary>
+    public class RelayCommand : ICommand
+    {
+        event System.EventHandler<BeamProfileCatalogUi.MaterialSelectedEventArgs> materialSelected;
+        public bool CanExecute(object a)
+        {
+            return a is global::Core.ServiceContainer;
+        }
+        public void Execute(object parameter)
+        {
+            if (parameter is global::Core.ServiceContainer container)
+            {
+                var dialog = container.A<SelectMaterialsDialog>();
+                if (dialog.ShowDialog() == true)
+                    materialSelected?.Invoke(this, new global::BeamProfileCatalogUi.MaterialSelectedEventArgs(dialog.A().Name));
+            }
+        }
+        public event System.EventHandler CanExecuteChanged
+        {
+            // RequerySuggested keeps only weak references to handlers, so subscribers must hold
+            // their own reference.
+            add { System.Windows.Input.CommandManager.RequerySuggested += value; }
+            remove { System.Windows.Input.CommandManager.RequerySuggested -= value; }
+        }
+        public void AddMaterialSelected(System.EventHandler<BeamProfileCatalogUi.MaterialSelectedEventArgs> handler)
+        {
+            this.materialSelected += handler;
+        }
+        public void RemoveMaterialSelected(System.EventHandler<BeamProfileCatalogUi.MaterialSelectedEventArgs> handler)
+        {
+            this.materialSelected -= handler;
+        }
+    }
+}

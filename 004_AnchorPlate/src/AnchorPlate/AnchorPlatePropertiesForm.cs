@@ -1,0 +1,1470 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using A;
+using a;
+using c;
+using D;
+using d;
+using e;
+using E;
+using F;
+using g;
+using h;
+using H;
+using i;
+using J;
+using L;
+using m;
+using q;
+using Strings;
+using TFlex.Dialogs;
+using TFlex.Model;
+using WELBETOR.RalreRio.Favorites.Domain;
+using WELBETOR.RalreRio.Plugins.AnchorPlates.Controls.Favorites;
+using WELBETOR.RalreRio.Presentation.Controls.Contracts;
+
+namespace AnchorPlate
+{
+    public class AnchorPlatePropertiesForm : FavoriteItemDialogBase<AnchorPlateFavoriteItemPayload>, INotifyPropertyChanged
+    {
+        private AnchorPlateData m_platePropertyBag = new();
+
+        private readonly FragmentSet _size;
+
+        private readonly DialogMode _anchorGroup;
+
+        private bool _propertyChangedEventsIsEnabled;
+
+        private bool _isHolesVisible;
+
+        private Tab _anchorsTab;
+
+        private bool _isRefreshing;
+
+        private HostPanel _damper;
+
+        private string _activePageKey = ParameterKind.Yi;
+
+        public AnchorPlatePropertiesForm(ModelContext context, AnchorPlateData anchorPlate, FragmentSet size, PrimaryMode primaryMode, CommandMode commandMode)
+            : base(context, StringPool.LazyText145())
+        {
+            IsLocked = false;
+            m_platePropertyBag = anchorPlate;
+            _size = size;
+            _anchorGroup = ToDialogMode(commandMode);
+
+            // The stored favourite is applied only in Default mode and only when not editing. An
+            // edited plate keeps its own values, while created, copied and previewed plates start
+            // from the selected favourite.
+            if (primaryMode == global::AnchorPlate.PrimaryMode.Default)
+            {
+                // The ?. operator gives null when the host holds no selection. The cast gives null
+                // when the selection has another payload type. Either way, a null payload goes to
+                // ApplyAnchorPlateFavorite.
+                FavoriteItem<AnchorPlateFavoriteItemPayload> favoriteItem =
+                    base.A().b()?.b() as FavoriteItem<AnchorPlateFavoriteItemPayload>;
+
+                if (commandMode != CommandMode.Edit)
+                    AnchorPlateFavoriteExtensions.ApplyAnchorPlateFavorite(AnchorPlate, favoriteItem?.Payload);
+            }
+
+            // The order matters: the controls must exist before LoadFrom writes into them, and
+            // SetSource needs SettingsPanel.
+            InitializeForms(context, primaryMode);
+            LoadFrom(m_platePropertyBag);
+            SetSource(_size);
+
+            // The flag is raised only for the duration of the refresh, so the flag and the refresh
+            // must stay paired. If Refresh throws, the flag stays true and later parameter-panel
+            // edits are ignored.
+            _isRefreshing = true;
+            ParameterPanel.Refresh();
+            _isRefreshing = false;
+        }
+
+        public bool IsLocked { get; set; }
+
+        public bool IsUpdating { get; set; }
+
+        public TabControl TabControl { get; set; }
+
+        public SizingPanel ParameterPanel { get; set; }
+
+        public ParameterPanel2 ConstraintsPanel { get; set; }
+
+        public ParameterPanel OptionsPanel { get; set; }
+
+        public ParameterDialogController AnchorPanel { get; set; }
+
+        public SettingsPanelModel SettingsPanel { get; set; }
+
+        public HeaderItem HeaderControl { get; private set; }
+
+        public AnchorPlateData AnchorPlate
+        {
+            get => m_platePropertyBag;
+            set
+            {
+                m_platePropertyBag = value;
+                RaisePropertyChanged(StringPool.LazyText10());
+            }
+        }
+
+        public bool GetCheckState()
+        {
+            return SettingsPanel.B().CheckState == CheckState.Checked;
+        }
+
+        public void SetCheckState(bool value)
+        {
+            SettingsPanel.B().CheckState = value ? CheckState.Checked : CheckState.Unchecked;
+            RaisePropertyChanged(StringPool.LazyText11());
+        }
+
+        internal FavoriteSelection SelectedItem
+        {
+            get => (FavoriteSelection)ParameterPanel.GetItemSource().A();
+            set => ParameterPanel.GetItemSource().A(value.B());
+        }
+
+        /// <summary>
+        /// The extra tab is added or removed only when needed, so repeated sets do not duplicate
+        /// it. Hiding it also clears the settings check, which raises that change.
+        /// </summary>
+        public bool IsExtraTabVisible
+        {
+            get => _isHolesVisible;
+            set
+            {
+                _isHolesVisible = value;
+
+                if (_isHolesVisible)
+                {
+                    if (TabControl.Tabs.Contains(_anchorsTab) is false)
+                        TabControl.Tabs.Add(_anchorsTab);
+                }
+                else
+                {
+                    if (TabControl.Tabs.Contains(_anchorsTab))
+                        TabControl.Tabs.Remove(_anchorsTab);
+                }
+
+                if (_isHolesVisible is false)
+                    SetCheckState(false);
+            }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void RaisePropertyChanged(string propertyName)
+        {
+            // Events are suppressed while _propertyChangedEventsIsEnabled is true. Nothing in this
+            // class sets it, so the field keeps its default value, false.
+            if (PropertyChanged is null || _propertyChangedEventsIsEnabled)
+                return;
+
+            PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected override void OnFavoriteItemLoaded(FavoriteItem<AnchorPlateFavoriteItemPayload> item)
+        {
+            if (AnchorPlate == null)
+                return;
+
+            AnchorPlateFavoriteExtensions.ApplyAnchorPlateFavorite(AnchorPlate, item.Payload);
+            LoadFrom(m_platePropertyBag);
+
+            // This is the same guard as in the constructor. The refresh after loading a favourite
+            // must not write straight back into that favourite.
+            _isRefreshing = true;
+            ParameterPanel.Refresh();
+            _isRefreshing = false;
+
+            RaisePropertyChanged(StringPool.LazyText11());
+        }
+
+        private void InitializeForms(ModelContext context, PrimaryMode primaryMode)
+        {
+            if (primaryMode == global::AnchorPlate.PrimaryMode.Default)
+                AppendForm(kT);
+
+            CreateHostPanel();
+
+            ParameterPanel = new SizingPanel(context);
+            AnchorPanel = new ParameterDialogController(_anchorGroup);
+            ConstraintsPanel = new ParameterPanel2();
+            OptionsPanel = new ParameterPanel();
+            SettingsPanel = new SettingsPanelModel(true);
+            HeaderControl = new HeaderItem(FormCaptions.G() + StringPool.LazyText146(), null, true, 0d);
+
+            ControlsWindowForm headerForm = new ControlsWindowForm(StringPool.LazyText147());
+            headerForm.Caption = FormCaptions.G();
+            headerForm.Controls.Add(((HeaderView<ModelObject[]>)HeaderControl).a());
+            AppendBaseForm(headerForm);
+
+            CreateTabs();
+
+            // The grid has three rows, but only rows 0 and 1 are filled: the help panel above the
+            // tabs.
+            GridControl grid = new GridControl(StringPool.LazyText148(), 3, 1);
+            grid.SetControl(0, 0, _damper.A());
+            grid.SetControl(1, 0, TabControl);
+
+            ControlsWindowForm mainForm = new ControlsWindowForm(StringPool.LazyText149());
+            mainForm.Controls.Add(grid);
+            mainForm.Caption = Strings2.gD();
+
+            // Handlers are attached before the main form is added. Events fired while the form is
+            // set up therefore reach them, and IsUpdating and _isRefreshing are what filter them.
+            SubscribeEvents();
+            AppendBaseForm(mainForm);
+        }
+
+        /// <summary>
+        /// Create, Copy and Edit share the Normal dialog mode, and only Preview is read-only. A new
+        /// CommandMode value throws until it is mapped here.
+        /// </summary>
+        private static DialogMode ToDialogMode(CommandMode commandMode)
+        {
+            switch (commandMode)
+            {
+                case CommandMode.None:
+                    return DialogMode.None;
+                case CommandMode.Create:
+                case CommandMode.Copy:
+                case CommandMode.Edit:
+                    return DialogMode.Normal;
+                case CommandMode.Preview:
+                    return DialogMode.ReadOnly;
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+        }
+
+        private void SubscribeEvents()
+        {
+            TabControl.SelectedTabChanged += OnSelectedTabChanged;
+            ((HeaderView<ModelObject[]>)HeaderControl).A(new EventHandler<HeaderEventArgs>(OnHeaderChanged));
+            ParameterPanel.PropertyChanged += OnParameterPanelPropertyChanged;
+            ConstraintsPanel.PropertyChanged += OnConstraintsPanelPropertyChanged;
+            OptionsPanel.PropertyChanged += OnOptionsPanelPropertyChanged;
+            AnchorPanel.AddPropertyChanged(OnAnchorPanelPropertyChanged);
+            SettingsPanel.PropertyChanged += OnSettingsPanelPropertyChanged;
+        }
+
+        /// <summary>
+        /// Each tab's Tag holds a Phase set in CreateTabs. Pause and Stop keep the previous page
+        /// key, so the options and extra tabs show the help of the tab opened before them. Any tag
+        /// outside these five throws.
+        /// </summary>
+        private void OnSelectedTabChanged(object sender, TabControlSelectedTabChangedEventArgs e)
+        {
+            switch ((Phase)e.SelectedTab.Tag)
+            {
+                case Phase.Idle:
+                    _activePageKey = ParameterKind.Yi;
+                    break;
+                case Phase.Start:
+                    _activePageKey = ParameterKind.YJ;
+                    break;
+                case Phase.Running:
+                    _activePageKey = ParameterKind.Yj;
+                    break;
+                case Phase.Pause:
+                case Phase.Stop:
+                    break;
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+
+            RefreshHostContent();
+        }
+
+        public void AddModelObject(ModelObject modelObject)
+        {
+            ((HeaderView<ModelObject[]>)HeaderControl).A(modelObject);
+        }
+
+        private void OnHeaderStateChanged(object sender, HeaderEventArgs e)
+        {
+        }
+
+        private void CreateTabs()
+        {
+            TabControl = new TabControl(StringPool.LazyText150());
+
+            Tab parametersTab = new Tab { Control = ParameterPanel.GetLayoutGrid() };
+            parametersTab.Control.Label = Strings2.Fl();
+            parametersTab.Tag = Phase.Idle;
+
+            Tab anchorTab = new Tab { Control = AnchorPanel.C() };
+            anchorTab.Control.Label = Strings2.Bm();
+            anchorTab.Tag = Phase.Start;
+
+            Tab constraintsTab = new Tab { Control = ConstraintsPanel.GetMainGrid() };
+            constraintsTab.Control.Label = Strings2.bE();
+            constraintsTab.Tag = Phase.Running;
+
+            Tab optionsTab = new Tab { Control = OptionsPanel.GetMainGrid() };
+            optionsTab.Control.Label = Strings2.HG();
+            optionsTab.Tag = Phase.Pause;
+
+            _anchorsTab = new Tab();
+            _anchorsTab.Control = SettingsPanel.T();
+            _anchorsTab.Control.Label = Strings2.HT();
+            _anchorsTab.Tag = Phase.Stop;
+
+            TabControl.Tabs.Add(parametersTab);
+            TabControl.Tabs.Add(anchorTab);
+            TabControl.Tabs.Add(constraintsTab);
+            TabControl.Tabs.Add(optionsTab);
+
+            // _isHolesVisible is still false during construction unless it was set earlier, so the
+            // extra tab normally starts hidden.
+            if (_isHolesVisible)
+                TabControl.Tabs.Add(_anchorsTab);
+        }
+
+        public void ReloadAll()
+        {
+            PushAll();
+            RefreshHostContent();
+        }
+
+        /// <summary>
+        /// The base is disposed first, then the help host panel that this class created in
+        /// CreateHostPanel.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            
+            _damper.Dispose();
+        }
+
+        /// <summary>
+        /// This calls the public Dispose of the base, which leads back into the override above.
+        /// </summary>
+        public void DisposeForm()
+        {
+            base.Dispose();
+        }
+
+        internal void PushToPlate()
+        {
+            m_platePropertyBag.A(FirstChoice);
+            m_platePropertyBag.A(PrimaryParameter);
+            m_platePropertyBag.a(SecondaryParameter);
+            m_platePropertyBag.B(TertiaryParameter);
+            m_platePropertyBag.b(QuaternaryParameter);
+            m_platePropertyBag.C(SenaryParameter);
+            m_platePropertyBag.c(QuinaryParameter);
+            m_platePropertyBag.A(SecondChoice);
+            m_platePropertyBag.D(SeptenaryParameter);
+            m_platePropertyBag.A((string)SelectedItem);
+            m_platePropertyBag.A(ThirdChoice);
+        }
+
+        /// <summary>
+        /// The index order of C() and c() must match the reads in LoadFrom. Both arrays are
+        /// addressed by fixed slots 0 to 6.
+        /// </summary>
+        internal void PushAdvancedValues()
+        {
+            m_platePropertyBag.j().A(PrimaryMode);
+            m_platePropertyBag.j().A(SecondaryMode);
+            m_platePropertyBag.j().A(FlangeParameter);
+            m_platePropertyBag.j().a(PresetIndex);
+            m_platePropertyBag.j().B(SecondPresetIndex);
+            m_platePropertyBag.j().A(TriStateFirst);
+            m_platePropertyBag.j().a(TriStateSecond);
+
+            m_platePropertyBag.j().C()[0] = BaseWidthParameter;
+            m_platePropertyBag.j().C()[1] = TopOffsetParameter;
+            m_platePropertyBag.j().C()[2] = LeftOffsetParameter;
+            m_platePropertyBag.j().C()[3] = HoleDiameterParameter;
+            m_platePropertyBag.j().C()[4] = HoleSpacingParameter;
+            m_platePropertyBag.j().C()[5] = BoltCountParameter;
+            m_platePropertyBag.j().C()[6] = BoltSpacingParameter;
+
+            m_platePropertyBag.j().c()[0] = PlateThicknessParameter;
+            m_platePropertyBag.j().c()[1] = EdgeDistanceParameter;
+            m_platePropertyBag.j().c()[2] = AnchorSpacingParameter;
+            m_platePropertyBag.j().c()[3] = AnchorCountParameter;
+            m_platePropertyBag.j().c()[4] = PadWidthParameter;
+            m_platePropertyBag.j().c()[5] = PadHeightParameter;
+            m_platePropertyBag.j().c()[6] = PadThicknessParameter;
+
+            m_platePropertyBag.j().f().D(BaseHeightParameter);
+            m_platePropertyBag.j().f().d(AngleParameter);
+            m_platePropertyBag.j().f().E(ChamferParameter);
+            m_platePropertyBag.j().f().c(PadOffsetParameter);
+            // The flag is derived from PrimaryMode: Custom maps to FlagKind.Custom and every other
+            // mode, including -1, maps to Standard. Reading PrimaryMode again also repeats its
+            // side effects on the options panel.
+            m_platePropertyBag.j().f().A(PrimaryMode == PrimaryModeKind.Custom ? FlagKind.Custom : FlagKind.Standard);
+
+            m_platePropertyBag.j().b(CornerRadiusParameter);
+            m_platePropertyBag.j().C(GussetParameter);
+            m_platePropertyBag.j().c(GussetAngleParameter);
+            m_platePropertyBag.j().D(EdgeRoundParameter);
+
+            m_platePropertyBag.j().f().A(OrientationKind);
+            m_platePropertyBag.j().f().a(CategoryKind);
+        }
+
+        internal void PushDimensionValues()
+        {
+            m_platePropertyBag.H(ShapeParameter);
+            m_platePropertyBag.g(WidthParameter);
+            m_platePropertyBag.h(HeightParameter);
+            m_platePropertyBag.I(DepthParameter);
+            m_platePropertyBag.J(RadiusParameter);
+            m_platePropertyBag.i(OffsetParameter);
+            m_platePropertyBag.f(SpacingParameter);
+            m_platePropertyBag.G(CountParameter);
+            m_platePropertyBag.A(FourthChoice);
+            m_platePropertyBag.A(FifthChoice);
+        }
+
+        internal void PushExtraValues()
+        {
+            m_platePropertyBag.a(FlangeMode);
+            m_platePropertyBag.E(SpacingExtraParameter);
+            m_platePropertyBag.A(SecondaryCheck);
+            m_platePropertyBag.A(PrimaryCheck);
+            m_platePropertyBag.e(ExtraLengthParameter);
+        }
+
+        /// <summary>
+        /// Push order: plate fields first, then the advanced, dimension and extra groups. The
+        /// handlers call only the group for the panel that changed.
+        /// </summary>
+        internal void PushAll()
+        {
+            PushToPlate();
+            PushAdvancedValues();
+            PushDimensionValues();
+            PushExtraValues();
+        }
+
+        private void CreateHostPanel()
+        {
+            // The panel starts on the page key's initial value, the parameters tab, with no
+            // values. RefreshHostContent fills it in later.
+            _damper = new HostPanel(ParameterKind.a(), _activePageKey, Array.Empty<HostValue>());
+            _damper.A(new System.Windows.RoutedEventHandler(OnHostPanelRequested));
+        }
+
+        public void RefreshHostContent()
+        {
+            // The help panel gets 0 when the fourth choice is None and 1 otherwise, next to the
+            // enum value itself.
+            double fourthChoiceFlag = AnchorPlate.K() == FourthChoiceKind.None ? 0d : 1d;
+
+            List<HostValue> values = new List<HostValue>
+            {
+                new HostValue(StringPool.LazyText151(), ValueConverter.A<FirstChoiceKind>(AnchorPlate.A())),
+                new HostValue(StringPool.LazyText152(), ValueConverter.A<FlangeKind>(AnchorPlate.e())),
+                new HostValue(StringPool.LazyText153(), ValueConverter.A<PrimaryModeKind>(AnchorPlate.j().B())),
+                new HostValue(StringPool.LazyText154(), ValueConverter.A<FourthChoiceKind>(AnchorPlate.K())),
+                new HostValue(StringPool.LazyText155(), fourthChoiceFlag)
+            };
+
+            // The content is keyed by _activePageKey, so the help shown follows the tab selected
+            // last.
+            _damper.A(new HostContent(_activePageKey, values.ToArray()));
+        }
+
+        /// <summary>
+        /// This does nothing when no favourite of this payload type is selected. Otherwise the
+        /// selected favourite's payload is overwritten with the current plate and handed back to
+        /// the host, so every accepted edit changes the stored preset.
+        /// </summary>
+        protected void UpdateFavorite(AnchorPlateData plate)
+        {
+            FavoriteItemHost<AnchorPlateFavoriteItemPayload> host = base.A();
+            FavoriteItem<AnchorPlateFavoriteItemPayload> favoriteItem =
+                host.b()?.b() as FavoriteItem<AnchorPlateFavoriteItemPayload>;
+
+            if (favoriteItem == null)
+                return;
+
+            favoriteItem.Payload.Update(plate);
+            // host is already dereferenced above, so the ?. here never changes the outcome.
+            host?.A(favoriteItem);
+        }
+
+        /// <summary>
+        /// Only the notification name from StringPool.LazyText77 counts as an edit. Other property
+        /// changes from the panel are ignored.
+        /// </summary>
+        private void OnOptionsPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (IsUpdating || e.PropertyName != StringPool.LazyText77())
+                return;
+
+            PushExtraValues();
+            UpdateFavorite(AnchorPlate);
+            RefreshHostContent();
+            RaisePropertyChanged(StringPool.LazyText10());
+        }
+
+        private void OnConstraintsPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (IsUpdating || e.PropertyName != StringPool.LazyText77())
+                return;
+
+            PushDimensionValues();
+            UpdateFavorite(AnchorPlate);
+            RefreshHostContent();
+            RaisePropertyChanged(StringPool.LazyText10());
+        }
+
+        /// <summary>
+        /// Two notification kinds are accepted. Both push the advanced values, but they report
+        /// different property names to listeners.
+        /// </summary>
+        private void OnAnchorPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (IsUpdating)
+                return;
+
+            if (e.PropertyName == StringPool.LazyText77())
+            {
+                PushAdvancedValues();
+                UpdateFavorite(AnchorPlate);
+                RefreshHostContent();
+                RaisePropertyChanged(StringPool.LazyText10());
+                return;
+            }
+
+            if (e.PropertyName != StringPool.LazyText85())
+                return;
+
+            PushAdvancedValues();
+            UpdateFavorite(AnchorPlate);
+            RefreshHostContent();
+            RaisePropertyChanged(StringPool.LazyText11());
+        }
+
+        private void OnParameterPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // _isRefreshing is set only around ParameterPanel.Refresh() calls. It stops the
+            // refresh's own change notifications from being pushed back into the plate and the
+            // favourite.
+            if (IsUpdating || _isRefreshing)
+                return;
+
+            if (e.PropertyName == StringPool.LazyText77())
+            {
+                PushToPlate();
+                UpdateFavorite(AnchorPlate);
+                RefreshHostContent();
+                RaisePropertyChanged(StringPool.LazyText10());
+            }
+            else
+            {
+                if (e.PropertyName != StringPool.LazyText85())
+                    return;
+
+                PushToPlate();
+                UpdateFavorite(AnchorPlate);
+                RefreshHostContent();
+                RaisePropertyChanged(StringPool.LazyText11());
+            }
+
+            // This runs after either branch that did not return early. It restores the panel's
+            // active parameter from the plate, because PushToPlate does not write ExtraParameter
+            // back.
+            if (sender is SizingPanel panel)
+                panel.SetActiveParameter(AnchorPlate.q());
+        }
+
+        /// <summary>
+        /// The first name is only forwarded as another notification. The second copies the check
+        /// state into the plate and saves the favourite without pushing any other group.
+        /// </summary>
+        private void OnSettingsPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (IsUpdating)
+                return;
+
+            if (e.PropertyName == StringPool.LazyText156())
+            {
+                RaisePropertyChanged(StringPool.LazyText14());
+                return;
+            }
+
+            if (e.PropertyName != StringPool.LazyText15())
+                return;
+
+            m_platePropertyBag.A(GetCheckState());
+            UpdateFavorite(AnchorPlate);
+            RaisePropertyChanged(e.PropertyName);
+        }
+
+        /// <summary>
+        /// IsUpdating is raised while the controls are filled. Each setter can fire panel
+        /// PropertyChanged events, and without the flag those handlers would push half-loaded
+        /// values back into the plate and the favourite. The previous value is restored rather than
+        /// cleared, so nested calls stay guarded.
+        /// </summary>
+        internal void LoadFrom(AnchorPlateData plate)
+        {
+            bool wasUpdating = IsUpdating;
+            IsUpdating = true;
+
+            // A null argument is replaced with a fresh AnchorPlateData. The reads below never see
+            // null.
+            m_platePropertyBag = plate ?? new AnchorPlateData();
+
+            FirstChoice = AnchorPlate.A();
+            PrimaryParameter = AnchorPlate.B();
+            SecondaryParameter = AnchorPlate.b();
+            TertiaryParameter = AnchorPlate.C();
+            QuaternaryParameter = AnchorPlate.c();
+            SenaryParameter = AnchorPlate.D();
+            QuinaryParameter = AnchorPlate.E();
+            ExtraParameter = AnchorPlate.q();
+            SecondChoice = AnchorPlate.e();
+            SeptenaryParameter = AnchorPlate.F();
+            SelectedItem = (FavoriteSelection)AnchorPlate.f();
+            ThirdChoice = AnchorPlate.G();
+
+            PrimaryMode = AnchorPlate.j().B();
+            SecondaryMode = AnchorPlate.j().b();
+            FlangeParameter = AnchorPlate.j().D();
+            PresetIndex = AnchorPlate.j().d();
+            SecondPresetIndex = AnchorPlate.j().E();
+            TriStateFirst = AnchorPlate.j().e();
+            TriStateSecond = AnchorPlate.j().F();
+
+            BaseWidthParameter = AnchorPlate.j().C()[0];
+            TopOffsetParameter = AnchorPlate.j().C()[1];
+            LeftOffsetParameter = AnchorPlate.j().C()[2];
+            HoleDiameterParameter = AnchorPlate.j().C()[3];
+            HoleSpacingParameter = AnchorPlate.j().C()[4];
+            BoltCountParameter = AnchorPlate.j().C()[5];
+            BoltSpacingParameter = AnchorPlate.j().C()[6];
+
+            PlateThicknessParameter = AnchorPlate.j().c()[0];
+            EdgeDistanceParameter = AnchorPlate.j().c()[1];
+            AnchorSpacingParameter = AnchorPlate.j().c()[2];
+            AnchorCountParameter = AnchorPlate.j().c()[3];
+            PadWidthParameter = AnchorPlate.j().c()[4];
+            PadHeightParameter = AnchorPlate.j().c()[5];
+            PadThicknessParameter = AnchorPlate.j().c()[6];
+
+            BaseHeightParameter = AnchorPlate.j().f().e();
+            ChamferParameter = AnchorPlate.j().f().f();
+            PadOffsetParameter = AnchorPlate.j().f().E();
+            CornerRadiusParameter = AnchorPlate.j().G();
+            GussetParameter = AnchorPlate.j().g();
+            GussetAngleParameter = AnchorPlate.j().H();
+            EdgeRoundParameter = AnchorPlate.j().h();
+            OrientationKind = AnchorPlate.j().f().G();
+            CategoryKind = AnchorPlate.j().f().H();
+            AngleParameter = AnchorPlate.j().f().F();
+
+            ShapeParameter = AnchorPlate.N();
+            WidthParameter = AnchorPlate.m();
+            HeightParameter = AnchorPlate.n();
+            RadiusParameter = AnchorPlate.P();
+            OffsetParameter = AnchorPlate.o();
+            DepthParameter = AnchorPlate.O();
+            SpacingParameter = AnchorPlate.l();
+            CountParameter = AnchorPlate.M();
+            FourthChoice = AnchorPlate.K();
+            FifthChoice = AnchorPlate.p();
+
+            FlangeMode = AnchorPlate.H();
+            SpacingExtraParameter = AnchorPlate.h();
+            SecondaryCheck = AnchorPlate.I();
+            PrimaryCheck = AnchorPlate.i();
+            ExtraLengthParameter = AnchorPlate.J();
+
+            // SetCheckState raises its own notification here. This is not blocked by IsUpdating,
+            // which only guards the handlers.
+            SetCheckState(AnchorPlate.Q());
+
+            // aC() is called once after all anchor fields are set. The per-field setters skip it,
+            // except the preset combos when they find a match.
+            AnchorPanel.aC();
+            // The flag is restored before RefreshHostContent. The help panel only reads the plate,
+            // so it needs no guard.
+            IsUpdating = wasUpdating;
+            RefreshHostContent();
+        }
+
+        public void SetSource(FragmentSet value)
+        {
+            if (value is null)
+                return;
+
+            SettingsPanel.a(value);
+        }
+
+        /// <summary>
+        /// The double is converted to a Parameter and goes through SetAnchorParameter like any
+        /// other anchor field.
+        /// </summary>
+        public void SetValue(double value)
+        {
+            BaseHeightParameter = (Parameter)value;
+        }
+
+        internal Parameter PrimaryParameter
+        {
+            get => ParameterPanel.GetParameter(ParameterPanel.GetWidthInput());
+            set => ParameterPanel.GetWidthInput().A(value);
+        }
+
+        internal Parameter SecondaryParameter
+        {
+            get => ParameterPanel.GetParameter(ParameterPanel.GetHeightInput());
+            set => ParameterPanel.GetHeightInput().A(value);
+        }
+
+        internal Parameter TertiaryParameter
+        {
+            get => ParameterPanel.GetParameter(ParameterPanel.GetDepthInput());
+            set => ParameterPanel.GetDepthInput().A(value);
+        }
+
+        internal Parameter QuaternaryParameter
+        {
+            get => ParameterPanel.GetParameter(ParameterPanel.GetMarginInput());
+            set => ParameterPanel.GetMarginInput().A(value);
+        }
+
+        internal Parameter QuinaryParameter
+        {
+            get => ParameterPanel.GetParameter(ParameterPanel.GetSpacingInput());
+            set => ParameterPanel.GetSpacingInput().A(value);
+        }
+
+        internal Parameter SenaryParameter
+        {
+            get => ParameterPanel.GetParameter(ParameterPanel.GetOffsetInput());
+            set => ParameterPanel.GetOffsetInput().A(value);
+        }
+
+        internal Parameter ExtraParameter
+        {
+            get => ParameterPanel.GetActiveParameter();
+            set => ParameterPanel.SetActiveParameter(value);
+        }
+
+        internal Parameter SeptenaryParameter
+        {
+            get => ParameterPanel.GetParameter(ParameterPanel.GetAngleInput());
+            set => ParameterPanel.GetAngleInput().A(value);
+        }
+
+        /// <summary>
+        /// The getter casts SelectedIndex to the enum, while the setter looks items up by their
+        /// Value. The two agree only while the combo items are listed in enum order.
+        /// </summary>
+        internal FirstChoiceKind FirstChoice
+        {
+            get => (FirstChoiceKind)ParameterPanel.GetModeCombo().A().SelectedIndex;
+            set
+            {
+                CustomComboBoxItemContract[] items = ParameterPanel.GetModeCombo().A().Items.ToArray();
+                // The index and the item are looked up separately with the same predicate. The
+                // result depends on ComboIndexFinder returning the first match, just as
+                // FirstOrDefault does.
+                int selectedIndex = ComboIndexFinder.A(items, item => (int)item.Value == (int)value);
+                CustomComboBoxItemContract selectedItem = items.FirstOrDefault(item => (int)item.Value == (int)value);
+                ParameterPanel.GetModeCombo().A().SelectedIndex = selectedIndex;
+                ParameterPanel.GetModeCombo().A().a(selectedItem);
+            }
+        }
+
+        internal FlangeKind SecondChoice
+        {
+            get => (FlangeKind)ParameterPanel.GetUnitCombo().A().SelectedIndex;
+            set
+            {
+                CustomComboBoxItemContract[] items = ParameterPanel.GetUnitCombo().A().Items.ToArray();
+                int selectedIndex = ComboIndexFinder.A(items, item => (int)item.Value == (int)value);
+                CustomComboBoxItemContract selectedItem = items.FirstOrDefault(item => (int)item.Value == (int)value);
+                ParameterPanel.GetUnitCombo().A().SelectedIndex = selectedIndex;
+                ParameterPanel.GetUnitCombo().A().a(selectedItem);
+            }
+        }
+
+        internal ThirdChoiceKind ThirdChoice
+        {
+            get => (ThirdChoiceKind)ParameterPanel.GetProfileCombo().A().SelectedIndex;
+            set
+            {
+                CustomComboBoxItemContract[] items = ParameterPanel.GetProfileCombo().A().Items.ToArray();
+                int selectedIndex = ComboIndexFinder.A(items, item => (int)item.Value == (int)value);
+                CustomComboBoxItemContract selectedItem = items.FirstOrDefault(item => (int)item.Value == (int)value);
+                ParameterPanel.GetProfileCombo().A().SelectedIndex = selectedIndex;
+                ParameterPanel.GetProfileCombo().A().a(selectedItem);
+            }
+        }
+
+        /// <summary>
+        /// Choosing None also forces FifthChoice to Yes. Because LoadFrom sets FifthChoice right
+        /// after this, the stored value from the plate wins on load.
+        /// </summary>
+        internal FourthChoiceKind FourthChoice
+        {
+            get => (FourthChoiceKind)ConstraintsPanel.GetUnitComboBox().A().SelectedIndex;
+            set
+            {
+                CustomComboBoxItemContract[] items = ConstraintsPanel.GetUnitComboBox().A().Items.ToArray();
+                int selectedIndex = ComboIndexFinder.A(items, item => (int)item.Value == (int)value);
+                ConstraintsPanel.GetUnitComboBox().A().SelectedIndex = selectedIndex;
+                // Unlike the other combos, this indexes the array directly. A value with no
+                // matching item fails here instead of clearing the selection.
+                ConstraintsPanel.GetUnitComboBox().A().a(items[selectedIndex]);
+                if (value == FourthChoiceKind.None)
+                    FifthChoice = FifthChoiceKind.Yes;
+            }
+        }
+
+        internal Parameter ShapeParameter
+        {
+            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingOne());
+            set => ConstraintsPanel.GetBindingOne().A(value);
+        }
+
+        internal Parameter WidthParameter
+        {
+            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingTwo());
+            set => ConstraintsPanel.GetBindingTwo().A(value);
+        }
+
+        internal Parameter HeightParameter
+        {
+            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingThree());
+            set => ConstraintsPanel.GetBindingThree().A(value);
+        }
+
+        internal Parameter DepthParameter
+        {
+            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingFour());
+            set => ConstraintsPanel.GetBindingFour().A(value);
+        }
+
+        internal Parameter RadiusParameter
+        {
+            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingFive());
+            set => ConstraintsPanel.GetBindingFive().A(value);
+        }
+
+        internal Parameter OffsetParameter
+        {
+            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingSix());
+            set => ConstraintsPanel.GetBindingSix().A(value);
+        }
+
+        internal Parameter SpacingParameter
+        {
+            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingEight());
+            set => ConstraintsPanel.GetBindingEight().A(value);
+        }
+
+        internal Parameter CountParameter
+        {
+            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingSeven());
+            set => ConstraintsPanel.GetBindingSeven().A(value);
+        }
+
+        internal FifthChoiceKind FifthChoice
+        {
+            get => ConstraintsPanel.GetToggle().CheckState;
+            set => ConstraintsPanel.GetToggle().CheckState = value;
+        }
+
+        public void SetFlagEnabled(bool value)
+        {
+            ConstraintsPanel.SetUpdatesAllowed(value);
+        }
+
+        private Parameter GetAnchorParameter(NumericField field)
+        {
+            return AnchorPanel.k(field);
+        }
+
+        /// <summary>
+        /// The W() state is forced on during the write and restored afterwards, the same pattern
+        /// the combo setters use.
+        /// </summary>
+        private void SetAnchorParameter(NumericField field, Parameter paramValue)
+        {
+            bool lastHoleVisibility = AnchorPanel.W();
+            AnchorPanel.b(true);
+            field.A(paramValue);
+            AnchorPanel.b(lastHoleVisibility);
+        }
+
+        /// <summary>
+        /// Reading this property has side effects on the options panel. A selected combo item
+        /// re-enables its second input, and a Custom value forces PrimaryCheck to Yes and disables
+        /// that input again. So every PushAdvancedValues call, which reads PrimaryMode twice, also
+        /// rewrites the options tab.
+        /// </summary>
+        internal PrimaryModeKind PrimaryMode
+        {
+            get
+            {
+                // -1 is not a declared mode. It is returned when the combo has no selected item,
+                // and callers then store it as it is.
+                PrimaryModeKind holeParametersType = (PrimaryModeKind)(-1);
+
+                if (AnchorPanel.G().A().A() is not null)
+                {
+                    holeParametersType = (PrimaryModeKind)(int)AnchorPanel.G().A().A().Value;
+                    OptionsPanel.SetSecondInputActive(true);
+                }
+
+                if (holeParametersType == PrimaryModeKind.Custom)
+                {
+                    PrimaryCheck = PrimaryCheckState.Yes;
+                    OptionsPanel.SetSecondInputActive(false);
+                }
+
+                return holeParametersType;
+            }
+            set
+            {
+                // Every anchor-panel setter follows the same pattern: save the value from W(),
+                // call b(true), write, then restore the saved value. The restore must run last, or
+                // the panel is left in the forced state after a programmatic load.
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+                int selectedIndex = AnchorPanel.G().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
+                AnchorPanel.G().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = AnchorPanel.G().A().Items.ElementAtOrDefault(selectedIndex);
+                AnchorPanel.G().A().a(selectedItem);
+
+                ((ComboBinder)AnchorPanel).A(value);
+                ((ComboBinder)AnchorPanel).a(value);
+
+                // The three combo selections are reapplied from the plate data, not from the
+                // controls. This is why PrimaryMode must be set in LoadFrom before
+                // FlangeParameter, PresetIndex and SecondPresetIndex. Otherwise those three would
+                // be written twice with different sources.
+                AnchorPanel.ApplyComboSelections(m_platePropertyBag.j().D().IntValue, m_platePropertyBag.j().d().IntValue, m_platePropertyBag.j().E().IntValue);
+                AnchorPanel.aC();
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        internal SecondaryModeKind SecondaryMode
+        {
+            get
+            {
+                SecondaryModeKind holeShapesType = (SecondaryModeKind)(-1);
+
+                if (AnchorPanel.I().A().A() is not null)
+                {
+                    holeShapesType = (SecondaryModeKind)(int)AnchorPanel.I().A().A().Value;
+                }
+
+                return holeShapesType;
+            }
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+                int selectedIndex = AnchorPanel.I().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
+                AnchorPanel.I().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = AnchorPanel.I().A().Items.ElementAtOrDefault(selectedIndex);
+                AnchorPanel.I().A().a(selectedItem);
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        /// <summary>
+        /// A checked box maps to Checked. Any other non-Unchecked state, including an unknown
+        /// IsChecked, maps to Indeterminate. CheckMode.None leaves the control as it is.
+        /// </summary>
+        internal CheckMode TriStateFirst
+        {
+            get
+            {
+                if (AnchorPanel.K().IsChecked.HasValue)
+                {
+                    if (AnchorPanel.K().IsChecked.Value == true)
+                    {
+                        return CheckMode.Checked;
+                    }
+                }
+
+                if (AnchorPanel.K().CheckState != CheckState.Unchecked)
+                {
+                    return CheckMode.Indeterminate;
+                }
+
+                return CheckMode.Unchecked;
+            }
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+                switch (value)
+                {
+                    case CheckMode.Indeterminate:
+                        AnchorPanel.K().CheckState = CheckState.Indeterminate;
+                        break;
+                    case CheckMode.None:
+                        break;
+                    case CheckMode.Checked:
+                        AnchorPanel.K().CheckState = CheckState.Checked;
+                        break;
+                    case CheckMode.Unchecked:
+                        AnchorPanel.K().CheckState = CheckState.Unchecked;
+                        break;
+                }
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        internal CheckMode TriStateSecond
+        {
+            get
+            {
+                if (AnchorPanel.k().IsChecked.HasValue)
+                {
+                    if (AnchorPanel.k().IsChecked.Value == true)
+                    {
+                        return CheckMode.Checked;
+                    }
+                }
+
+                if (AnchorPanel.k().CheckState != CheckState.Unchecked)
+                {
+                    return CheckMode.Indeterminate;
+                }
+
+                return CheckMode.Unchecked;
+            }
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+                switch (value)
+                {
+                    case CheckMode.Indeterminate:
+                        AnchorPanel.k().CheckState = CheckState.Indeterminate;
+                        break;
+                    case CheckMode.None:
+                        break;
+                    case CheckMode.Checked:
+                        AnchorPanel.k().CheckState = CheckState.Checked;
+                        break;
+                    case CheckMode.Unchecked:
+                        AnchorPanel.k().CheckState = CheckState.Unchecked;
+                        break;
+                }
+
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        internal CategoryKindValue CategoryKind
+        {
+            get
+            {
+                if (AnchorPanel.J().A().A() is null)
+                    return (CategoryKindValue)(-1);
+
+                // Rotated and Straight both map to Rotatable. The two are told apart only through
+                // AngleParameter, so a round trip through the plate data needs both values.
+                switch ((OrientationValue)(int)AnchorPanel.J().A().A().Value)
+                {
+                    case OrientationValue.Standard: return CategoryKindValue.Standard;
+                    case OrientationValue.Rotated: return CategoryKindValue.Rotatable;
+                    case OrientationValue.Straight: return CategoryKindValue.Rotatable;
+                    default: return (CategoryKindValue)(-1);
+                }
+            }
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+
+                OrientationValue valueToCompare = (OrientationValue)(-1);
+
+                if (CategoryKindValue.Standard == value)
+                    valueToCompare = OrientationValue.Standard;
+                else if (CategoryKindValue.Rotatable == value)
+                {
+                    // The mapping depends on the angle already in the control. An angle of exactly
+                    // 0 picks Rotated, an angle within 1E-5 of 90 picks Straight, and any other
+                    // angle leaves -1. With -1, FindIndex finds nothing and the combo is cleared.
+                    if (AngleParameter.Value == 0)
+                        valueToCompare = OrientationValue.Rotated;
+                    else if (Math.Abs(AngleParameter.Value - 90) < 1E-5)
+                        valueToCompare = OrientationValue.Straight;
+                }
+
+                // When no item matches, selectedIndex is -1. ElementAtOrDefault then yields null,
+                // so the combo ends up with no selection instead of throwing.
+                int selectedIndex = AnchorPanel.J().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
+
+                AnchorPanel.J().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = AnchorPanel.J().A().Items.ElementAtOrDefault(selectedIndex);
+                AnchorPanel.J().A().a(selectedItem);
+
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        internal CategoryKindValue OrientationKind
+        {
+            get
+            {
+                if (AnchorPanel.j().A().A() is null)
+                    return (CategoryKindValue)(-1);
+
+                switch ((OrientationValue)(int)AnchorPanel.j().A().A().Value)
+                {
+                    case OrientationValue.Standard: return CategoryKindValue.Standard;
+                    case OrientationValue.Mirrored: return CategoryKindValue.Mirrored;
+                }
+
+                return (CategoryKindValue)(-1);
+            }
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+
+                OrientationValue valueToCompare = (OrientationValue)(-1);
+
+                if (CategoryKindValue.Standard == value)
+                    valueToCompare = OrientationValue.Standard;
+                else if (CategoryKindValue.Mirrored == value)
+                    valueToCompare = OrientationValue.Mirrored;
+
+                int selectedIndex = AnchorPanel.j().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
+
+                AnchorPanel.j().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = AnchorPanel.j().A().Items.ElementAtOrDefault(selectedIndex);
+                AnchorPanel.j().A().a(selectedItem);
+
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        internal Parameter BaseHeightParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.t());
+            set => SetAnchorParameter(AnchorPanel.t(), value);
+        }
+
+        internal Parameter BaseWidthParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.l());
+            set => SetAnchorParameter(AnchorPanel.l(), value);
+        }
+
+        internal Parameter TopOffsetParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.M());
+            set => SetAnchorParameter(AnchorPanel.M(), value);
+        }
+
+        internal Parameter LeftOffsetParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.m());
+            set => SetAnchorParameter(AnchorPanel.m(), value);
+        }
+
+        internal Parameter HoleDiameterParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.N());
+            set => SetAnchorParameter(AnchorPanel.N(), value);
+        }
+
+        internal Parameter HoleSpacingParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.n());
+            set => SetAnchorParameter(AnchorPanel.n(), value);
+        }
+
+        internal Parameter BoltCountParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.O());
+            set => SetAnchorParameter(AnchorPanel.O(), value);
+        }
+
+        internal Parameter BoltSpacingParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.o());
+            set => SetAnchorParameter(AnchorPanel.o(), value);
+        }
+
+        internal Parameter PlateThicknessParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.P());
+            set => SetAnchorParameter(AnchorPanel.P(), value);
+        }
+
+        internal Parameter EdgeDistanceParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.p());
+            set => SetAnchorParameter(AnchorPanel.p(), value);
+        }
+
+        internal Parameter AnchorSpacingParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.Q());
+            set => SetAnchorParameter(AnchorPanel.Q(), value);
+        }
+
+        internal Parameter AnchorCountParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.q());
+            set => SetAnchorParameter(AnchorPanel.q(), value);
+        }
+
+        internal Parameter PadWidthParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.R());
+            set => SetAnchorParameter(AnchorPanel.R(), value);
+        }
+
+        internal Parameter PadHeightParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.r());
+            set => SetAnchorParameter(AnchorPanel.r(), value);
+        }
+
+        internal Parameter PadThicknessParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.S());
+            set => SetAnchorParameter(AnchorPanel.S(), value);
+        }
+
+        internal Parameter PadOffsetParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.s());
+            set => SetAnchorParameter(AnchorPanel.s(), value);
+        }
+
+        internal Parameter CornerRadiusParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.u());
+            set => SetAnchorParameter(AnchorPanel.u(), value);
+        }
+
+        internal Parameter ChamferParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.T());
+            set => SetAnchorParameter(AnchorPanel.T(), value);
+        }
+
+        internal Parameter GussetParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.U());
+            set => SetAnchorParameter(AnchorPanel.U(), value);
+        }
+
+        internal Parameter GussetAngleParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.V());
+            set => SetAnchorParameter(AnchorPanel.V(), value);
+        }
+
+        internal Parameter EdgeRoundParameter
+        {
+            get => GetAnchorParameter(AnchorPanel.v());
+            set => SetAnchorParameter(AnchorPanel.v(), value);
+        }
+
+        /// <summary>
+        /// The preset combo is encoded as a Parameter holding the item's integer Value. -1 means no
+        /// selection.
+        /// </summary>
+        internal Parameter PresetIndex
+        {
+            get
+            {
+                int fixedParameterId = -1;
+                if (AnchorPanel.H().A().A() is not null)
+                    fixedParameterId = (int)AnchorPanel.H().A().A().Value;
+
+                return (Parameter)fixedParameterId;
+            }
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+                int selectedIndex = AnchorPanel.H().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                // An unknown id leaves the current selection in place and skips aC(), so stale
+                // preset values survive a load.
+                if (selectedIndex is not -1)
+                {
+                    AnchorPanel.H().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = AnchorPanel.H().A().Items.ElementAtOrDefault(selectedIndex);
+                    AnchorPanel.H().A().a(selectedItem);
+                    AnchorPanel.aC();
+                }
+
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        internal Parameter SecondPresetIndex
+        {
+            get
+            {
+                int fixedParameterId = -1;
+                if (AnchorPanel.h().A().A() is not null)
+                    fixedParameterId = (int)AnchorPanel.h().A().A().Value;
+
+                return (Parameter)fixedParameterId;
+            }
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+                int selectedIndex = AnchorPanel.h().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                if (selectedIndex is not -1)
+                {
+                    AnchorPanel.h().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = AnchorPanel.h().A().Items.ElementAtOrDefault(selectedIndex);
+
+                    AnchorPanel.h().A().a(selectedItem);
+                    AnchorPanel.aC();
+                }
+
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        /// <summary>
+        /// The getter gives 0 only when the J() combo holds Straight. Rotated and every other value
+        /// give 90. It also reads the selected item without a null check, unlike CategoryKind.
+        /// </summary>
+        internal Parameter AngleParameter
+        {
+            get
+            {
+                if ((OrientationValue)(int)AnchorPanel.J().A().A().Value == OrientationValue.Rotated)
+                    return new Parameter(90);
+                if ((OrientationValue)(int)AnchorPanel.J().A().A().Value != OrientationValue.Straight)
+                    return new Parameter(90);
+                return new Parameter(0);
+            }
+            // The setter acts only while CategoryKind is Rotatable. Any angle more than 1E-5 away
+            // from 90 selects the item whose value is 3, otherwise the item whose value is 2. For
+            // example, 89.99999 counts as 90, but 89.9 does not.
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+                // CategoryKind is read from the current J() combo here. For that reason LoadFrom
+                // sets CategoryKind before AngleParameter, and the angle is then applied on top of
+                // it.
+                if (CategoryKind == CategoryKindValue.Rotatable)
+                {
+                    if (Math.Abs(value.Value - 90) > 1E-5)
+                    {
+                        int selectedIndex = AnchorPanel.J().A().Items.ToList().FindIndex(item => (int)item.Value == 3);
+                        AnchorPanel.J().A().SelectedIndex = selectedIndex;
+                        CustomComboBoxItemContract selectedItem = AnchorPanel.J().A().Items.ElementAtOrDefault(selectedIndex);
+                        AnchorPanel.J().A().a(selectedItem);
+                    }
+                    else
+                    {
+                        int selectedIndex = AnchorPanel.J().A().Items.ToList().FindIndex(item => (int)item.Value == 2);
+                        AnchorPanel.J().A().SelectedIndex = selectedIndex;
+                        CustomComboBoxItemContract selectedItem = AnchorPanel.J().A().Items.ElementAtOrDefault(selectedIndex);
+                        AnchorPanel.J().A().a(selectedItem);
+                    }
+                }
+
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        internal Parameter FlangeParameter
+        {
+            get
+            {
+                int fixedParameterId = -1;
+                if (AnchorPanel.g().A().A() is not null)
+                    fixedParameterId = (int)AnchorPanel.g().A().A().Value;
+
+                return (Parameter)fixedParameterId;
+            }
+            set
+            {
+                bool lastHoleVisibility = AnchorPanel.W();
+                AnchorPanel.b(true);
+                int selectedIndex = AnchorPanel.g().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                if (selectedIndex is not -1)
+                {
+                    AnchorPanel.g().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = AnchorPanel.g().A().Items.ElementAtOrDefault(selectedIndex);
+                    AnchorPanel.g().A().a(selectedItem);
+                    AnchorPanel.aC();
+                }
+
+                AnchorPanel.b(lastHoleVisibility);
+            }
+        }
+
+        /// <summary>
+        /// The getter reads the selected item's Value without a null check, so an empty selection
+        /// throws here.
+        /// </summary>
+        internal FlangeKind FlangeMode
+        {
+            get => (FlangeKind)(int)OptionsPanel.ModeComboBox.A().A().Value;
+            set
+            {
+                CustomComboBoxItemContract[] items = OptionsPanel.ModeComboBox.A().Items.ToArray();
+                int selectedIndex = ComboIndexFinder.A(items, item => (int)item.Value == (int)value);
+                OptionsPanel.ModeComboBox.A().SelectedIndex = selectedIndex;
+                OptionsPanel.ModeComboBox.A().a(items[selectedIndex]);
+            }
+        }
+
+        internal Parameter SpacingExtraParameter
+        {
+            get => OptionsPanel.GetParameter(OptionsPanel.FirstInput);
+            set => OptionsPanel.FirstInput.A(value);
+        }
+
+        internal SecondaryCheckState SecondaryCheck
+        {
+            get => OptionsPanel.PrimaryToggle.CheckState;
+            set => OptionsPanel.PrimaryToggle.CheckState = value;
+        }
+
+        internal PrimaryCheckState PrimaryCheck
+        {
+            get => OptionsPanel.SecondaryToggle.CheckState;
+            set => OptionsPanel.SecondaryToggle.CheckState = value;
+        }
+
+        internal Parameter ExtraLengthParameter
+        {
+            get => OptionsPanel.GetParameter(OptionsPanel.SecondInput);
+            set => OptionsPanel.SecondInput.A(value);
+        }
+        
+        private void OnHeaderChanged(object sender, HeaderEventArgs e)
+        {
+            OnHeaderStateChanged(sender, e);
+        }
+
+        private void OnHostPanelRequested(object sender, System.Windows.RoutedEventArgs e)
+        {
+            RefreshHostContent();
+        }
+    }
+}

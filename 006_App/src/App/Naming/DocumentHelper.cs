@@ -1,0 +1,59 @@
+using App.Text;
+using TFlex.Model;
+
+namespace App.Naming
+{
+    internal static class DocumentHelper
+    {
+        /// <summary>
+        /// Each flag is read once, when the class is first used. Later settings changes are not
+        /// seen unless the field is reassigned.
+        /// </summary>
+        internal static bool subfolderCopyResult = ReadSubfolderCopy();
+        internal static bool subfolderCopyDefault = true;
+
+        internal static bool fragmentSubfolderCopyResult = ReadFragmentSubfolderCopy();
+        internal static bool fragmentSubfolderCopyDefault = true;
+
+        internal const string SubfolderCopyKey = "InUnterordnerKopieren";
+        internal const string FragmentSubfolderCopyKey = "GeländerFragmentInUnterordnerKopieren";
+
+        private static bool ReadSubfolderCopy()
+        {
+            return ReadFlag(G.BendConstants.adh, G.BendConstants.adI, false);
+        }
+        private static bool ReadFragmentSubfolderCopy()
+        {
+            return ReadFlag(G.BendConstants.adh, G.BendConstants.adi, true);
+        }
+
+        /// <summary>
+        /// Only the two recognised strings, compared after lower-casing, change the result. A
+        /// missing, empty or unrecognised value returns defaultCopyMode.
+        /// </summary>
+        internal static bool ReadFlag(string section, string entry, bool defaultCopyMode = false)
+        {
+            var value = E.SettingsProvider.A().a().a(section, entry);
+
+            var copyModeInFolder = defaultCopyMode;
+            if (!string.IsNullOrEmpty(value))
+            {
+                if (value.ToLower() == StringTable.GetString785())
+                {
+                    copyModeInFolder = true;
+                }
+                else if (value.ToLower() == StringTable.GetString272())
+                {
+                    copyModeInFolder = false;
+                }
+            }
+
+            return copyModeInFolder;
+        }
+
+        internal static void RedrawDocument(Document _tempDocument)
+        {
+            _tempDocument.Redraw(true);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+namespace App.Bindings;
+using WELBETOR.RalreRio.Stairs.Favorites;
+using WELBETOR.RalreRio.Stairs.Favorites.Archive;
+using M;
+using c;
+using d;
+using k;
+using StairsFavorites;
+using Ninject;
+using Ninject.Modules;
+[ModuleRegistration]
+internal class FavoritesModule : NinjectModule
+{
+    public override void Load()
+    {
+        _ = this.Bind<LcsTransformCommand>().ToSelf().InTransientScope();
+        _ = this.Bind<ParameterCommand>().ToSelf().InTransientScope();
+        _ = this.Bind<FavoriteParser>().ToSelf().InTransientScope();
+        _ = this.Bind<FavoriteExporter>().ToSelf().InTransientScope();
+        // One store instance is shared by every command, parser and exporter, so favorites saved
+        // through one are visible to the others.
+        _ = this.Bind<IFavoriteStore>().To<FavoriteStore>().InSingletonScope();
+        // Each step upgrades one version to the next, so an old payload passes V1 to V2 to V3 to
+        // current.
+        this.RegisterMigration<StraightStairsV1Migration, StraightStairsFavoriteItemPayloadV1, StraightStairsFavoriteItemPayloadV2>();
+        this.RegisterMigration<StraightStairsV2Migration, StraightStairsFavoriteItemPayloadV2, StraightStairsFavoriteItemPayloadV3>();
+        this.RegisterMigration<StraightStairsV3Migration, StraightStairsFavoriteItemPayloadV3, StraightStairsFavoriteItemPayload>();
+        // If Kernel is null, these modules are not loaded.
+        this.Kernel?.Load(new ConfigurationModule());
+        this.Kernel?.Load(new DiagnosticsModule());
+    }
+    private void RegisterMigration<TMigration, TSource, TTarget>() where TMigration : class, IPayloadMigrator<TSource, TTarget> where TSource : class, new() where TTarget : class, new()
+    {
+        _ = this.Bind<TMigration>().ToSelf().InSingletonScope();
+        _ = this.Bind<IPayloadMigrator<TSource, TTarget>>().To<TMigration>().InSingletonScope();
+        // IMigratorFactory gets one binding per step, so it must be resolved as a collection.
+        _ = this.Bind<IMigratorFactory>().To<PayloadMigrator<TMigration, TSource, TTarget>>().InSingletonScope();
+    }
+}

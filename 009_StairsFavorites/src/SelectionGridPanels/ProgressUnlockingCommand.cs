@@ -1,0 +1,28 @@
+using M;
+using TFlex;
+using TFlex.Command;
+using TFlex.Model;
+
+namespace SelectionGridPanels;
+
+public class ProgressUnlockingCommand : CommandBase
+{
+    public ProgressUnlockingCommand(CommandContext context, Document doc, CommandState commandState)
+		: base(context, doc, commandState)
+	{
+		// Progress stays locked while the command runs.
+		IsProgressLocked = true;
+	}
+
+    public override void OnExit(ExitEventArgs e)
+    {
+        // Releases the lock set in the constructor before the base exit runs.
+        Application.ActiveMainWindow.StatusBar.UnlockProgress();
+        base.OnExit(e);
+    }
+
+    public override CommandBehavior SupportedBehavior
+    {
+        get => CommandBehavior.Dialog | CommandBehavior.Callback;
+    }
+}

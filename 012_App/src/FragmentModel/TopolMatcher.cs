@@ -1,0 +1,10 @@
+namespace App.FragmentModel
+{
+    internal interface TopolMatcher<T>
+    {
+        /// <summary>
+        /// Lets T be compared by a rule other than its own Equals.
+        /// </summary>
+        bool AreEqual(T first, T second);
+    }
+}

@@ -1,0 +1,3 @@
+using System.Reflection;
+
+[assembly: AssemblyVersionAttribute("0.16.2.0")]

@@ -1,0 +1,12 @@
+using Ninject;
+using Ninject.Modules;
+
+namespace App.Fragments {
+
+    public class SingletonBindingModule : NinjectModule {
+        public override void Load() {
+            // Singleton scope makes every IModelBuilder request share one FragmentAssembler.
+            Bind<IModelBuilder>().To<FragmentAssembler>().InSingletonScope();
+        }
+    }
+}

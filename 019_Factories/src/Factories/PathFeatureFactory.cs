@@ -1,0 +1,39 @@
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using D;
+using G;
+
+namespace Factories
+{
+    public interface IPathFeatureFactory
+    {
+        /// <summary>
+        /// Builds a path-driven rod feature from the path, direction, diameter, profile parameters
+        /// and thickness.
+        /// </summary>
+        Gj Create(Document document, Path3D path, DG parameters, BaseDirection direction, Parameter diameter,
+               GC thickness, bool lcsRelative);
+    }
+    internal class PathFeatureFactory : IPathFeatureFactory
+    {
+        private readonly c.ck _producerFactory;
+        public PathFeatureFactory(c.ck producerFactory) { _producerFactory = producerFactory; }
+        public Gj Create(Document document, Path3D path, DG parameters, BaseDirection direction,
+                                     Parameter diameter, GC thickness, bool lcsRelative)
+        {
+            // The setters run in a fixed order, and x.a() is called once after the lcsRelative
+            // flag and again after the thickness.
+            var x = new Gj(document, parameters, _producerFactory);
+            x.A(path);
+            x.A(direction);
+            x.A(diameter);
+            x.A(parameters);
+            x.A(lcsRelative);
+            x.a();
+            x.A(thickness);
+            x.a();
+            return x;
+        }
+    }
+}

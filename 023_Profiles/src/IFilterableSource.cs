@@ -1,0 +1,21 @@
+#region Using Directives
+
+using System;
+using System.Collections.Generic;
+
+#endregion
+
+namespace Profiles
+{
+   internal interface IFilterableSource
+   {
+      String Label { get; }
+
+      DateTime LastUpdated { get; }
+
+      /// <summary>
+      /// Takes the entries to narrow and returns an enumerable of the same element type.
+      /// </summary>
+      IEnumerable<ProfileEntry> Filter(IEnumerable<ProfileEntry> entries);
+   }
+}

@@ -1,0 +1,64 @@
+using Geometry;
+
+namespace Core
+{
+    /// <summary>
+    /// Both axes share the origin passed to the constructor.
+    /// </summary>
+    public class Frame2D
+    {
+        private Axis2D xAxis;
+        private Axis2D yAxis;
+
+        public Frame2D(Point2D origin, Vector2D direction)
+        {
+            // This constructor derives both axis directions from direction. The three-argument
+            // constructor uses its vectors as given.
+            this.xAxis = new Axis2D(origin, direction.C());
+            this.yAxis = new Axis2D(origin, direction.c().C());
+        }
+
+        public Frame2D(Point2D origin, Vector2D xDirection, Vector2D yDirection)
+        {
+            this.xAxis = new Axis2D(origin, xDirection);
+            this.yAxis = new Axis2D(origin, yDirection);
+        }
+
+        public Point2D Apply(Point2D point)
+        {
+            double x = this.xAxis.b(point);
+            double y = this.yAxis.b(point);
+
+            return new Point2D(x, y);
+        }
+
+        public Vector2D ApplyVector(Vector2D vector)
+        {
+            // The vector is mapped as the point it reaches from the x axis's A(), so Apply serves
+            // points and vectors alike.
+            Point2D shifted = new Point2D(this.xAxis.A() + vector);
+            Point2D local = this.Apply(shifted);
+
+            return new Vector2D(local.A(), local.a());
+        }
+
+        public Point2D ApplyLinear(Point2D point)
+        {
+            return this.xAxis.A() + this.xAxis.a() * point.A() + this.yAxis.a() * point.a();
+        }
+
+        public Point2D ApplyCoordinates(double x, double y)
+        {
+            return this.ApplyLinear(new Point2D(x, y));
+        }
+
+        public Axis2D TransformRay(Axis2D axis)
+        {
+            Point2D origin = this.Apply(axis.A());
+            Vector2D direction = this.ApplyVector(axis.a());
+
+            // The origin goes through Apply and the direction through ApplyVector.
+            return new Axis2D(origin, new Vector2D(direction.A(), direction.a()).C());
+        }
+    }
+}

@@ -1,0 +1,39 @@
+namespace Core
+{
+    public enum SplineSettings
+    {
+        Fixed,
+        Adaptive
+    }
+
+    /// <summary>
+    /// Numbers differ from Geometry.ShapeKind, which puts Circle before Ellipse.
+    /// </summary>
+    public enum CurveKind
+    {
+        Line,
+        Arc,
+        Ellipse,
+        Spline
+    }
+
+    public enum ResultState
+    {
+        Success,
+        Partial,
+        Failed
+    }
+
+    public enum CurveKind2
+    {
+        Open, 
+        Closed
+    }
+
+    public enum Axis2
+    {
+        X, 
+        Y,
+        Z
+    }
+}

@@ -1,0 +1,65 @@
+namespace App.BeamSpacing
+{
+    using TFlex.Dialogs;
+
+    /// <summary>
+    /// Panel for a single dimension: a title row, a value box and a one-row parameter table,
+    /// stacked in a three-row grid.
+    /// </summary>
+    public class DimensionPanel
+    {
+        public GridControl Grid { get; private set; }
+
+        public a.UnitValue SelectedUnit
+            => this.selectedUnit;
+
+        public readonly Adapters.Q valueBox;
+        private Adapters.q selector;
+        private a.UnitValue selectedUnit;
+        readonly StaticTextControl titleText;
+
+        public DimensionPanel()
+        {
+            this.titleText = new StaticTextControl()
+            {
+                Text = UiResources.ResourceText008 + Resources.StringTable.ResourceString005
+            };
+            this.valueBox = new Adapters.Q(Resources.StringTable.ResourceString000, UiResources.ResourceText007 + Resources.StringTable.ResourceString005);
+
+            var source = new a.aP();
+            var columns = this.CreateColumns();
+            var modeNames = SpacingPanelBase.GetModeNames();
+            var table = new a.ao((Adapters.t)source, columns, 1, modeNames);
+
+            // The selector has to exist before the array below is built, because the table gets
+            // its selectors from that array.
+            this.CreateSelector();
+
+            var selectors = new Adapters.q[] { this.selector };
+            table.A(selectors);
+
+            this.Grid = new GridControl();
+            // Three rows, one column: title, value box and table, in that order.
+            this.Grid.SetDimensions(3, 1);
+            this.Grid.SetControl(0, 0, this.titleText);
+            this.Grid.SetControl(1, 0, this.valueBox.A());
+            this.Grid.SetControl(2, 0, table.A());
+        }
+
+        private Adapters.r CreateColumns()
+        {
+            // Two columns splitting the width 0.6 to 0.4, so a 500-pixel table gives 300 and 200.
+            var columns = new Adapters.r(2);
+            columns.A(new Adapters.R(0.6));
+            columns.A(new Adapters.R(0.4));
+            return columns;
+        }
+
+        private void CreateSelector()
+        {
+            // Also fills selectedUnit through the out parameter, so SelectedUnit stays unset until
+            // this call has run.
+            this.selector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText083 + Resources.StringTable.ResourceString005, TFlex.Application.Units.CommonUnits.Milimeter, Resources.StringTable.ResourceString067, out this.selectedUnit);
+        }
+    }
+}

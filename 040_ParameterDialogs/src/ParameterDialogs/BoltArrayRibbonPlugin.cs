@@ -1,0 +1,128 @@
+using WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite;
+using System;
+using System.Collections.Generic;
+
+namespace ParameterDialogs
+{
+    /// <summary>
+    /// Registers the plugin with the host through the attribute; the argument 1 is passed as given.
+    /// </summary>
+    [m.mD(1)]
+    internal class BoltArrayRibbonPlugin : m.PluginCommandBase
+        {
+            private readonly M.CommandContext commandContext;
+
+            private readonly Icons.BoltArrayService boltArrayService;
+
+            /// <summary>
+            /// Both dependencies are supplied by the container, and the plugin keeps them for the
+            /// whole session.
+            /// </summary>
+            public BoltArrayRibbonPlugin(M.CommandContext plugin, Icons.BoltArrayService commandPalettesProvider)
+                { commandContext = plugin; boltArrayService = commandPalettesProvider; }
+
+            public override void Initialize()
+                {
+                }
+
+            public override void Dispose()
+                {
+                }
+
+            /// <summary>
+            /// Called by the host to refresh the button. Only the command with the id BZq is
+            /// handled here, and every other id is left as it is.
+            /// </summary>
+            public override void UpdateCommandState(TFlex.Command.CommandUI cmdUI)
+                {
+                    if (cmdUI.ID == M.CommandIds.BZq)
+                    {
+                        // The command is enabled only when a document is open and its active view
+                        // is a 3D view. Otherwise it is greyed out, so ExecuteCommand is never
+                        // reached from a 2D or empty view.
+                        if (cmdUI.Document != null && cmdUI.Document.ActiveView is TFlex.Model.Model3D.View3D)
+                            { cmdUI.Enable(); }
+                        else
+                            { cmdUI.Enable(false); };
+                    }
+                }
+
+
+            /// <inheritdoc />
+            public override void ExecuteCommand(TFlex.Model.Document document, int commandType)
+                {
+                    // Any other command type is ignored. A new panel and a new selection command
+                    // are built on each run, so no state is carried over between runs.
+                    if (commandType == M.CommandIds.BZq)
+                    {
+                        DocumentCommandPanel commandPanel = new DocumentCommandPanel(commandContext, document, new SelectionCommand(commandContext, document, boltArrayService));
+                        commandPanel.Run(document.ActiveView);
+                    }
+                }
+
+
+            /// <summary>
+            /// A lazy iterator: the button is listed only for the tab whose caption matches, and
+            /// other tabs get an empty sequence.
+            /// </summary>
+            public override IEnumerable<M.RibbonButtonInfo> GetRibbonButtons(string ribbonTabCaption) {
+                if (ribbonTabCaption == M.RibbonCaptions.C())
+                {
+                    yield return new M.RibbonButtonInfo(M.CommandIds.BZq, Labels.CommandLabels.s());
+                }
+            }
+
+            /// <summary>
+            /// The same caption check as GetRibbonButtons, so the button lands in one group only.
+            /// </summary>
+            public override void BuildRibbonGroup(TFlex.RibbonGroup ribbonGroup)
+                {
+                    if (ribbonGroup.Caption == M.RibbonCaptions.C())
+                    {
+                        ribbonGroup.AddButton(M.CommandIds.BZq, Labels.CommandLabels.s(), commandContext, default(TFlex.RibbonButtonStyle));
+                    }
+                }
+
+            public override IEnumerable<m.RibbonCommandInfo> GetRibbonCommands() {
+                // Small and large icons come from the same source and differ only in the format
+                // flag.
+                yield return new m.RibbonCommandInfo(M.CommandIds.BZq, Labels.CommandLabels.s(), e.GeometryFactory.A(Icons.IconLoader.A(Layout.ApplicationPaths.C()), e.ParameterFormat.Small), e.GeometryFactory.A(Icons.IconLoader.A(Layout.ApplicationPaths.C()), e.ParameterFormat.Large));
+            }
+
+            /// <summary>
+            /// Reads the saved favorite id, if one is present, into the shared application state.
+            /// </summary>
+            public override void LoadSettings()
+                {
+                    Dictionary<string, string> favoriteItems = e.SettingsService.A().a().A(Labels.SettingKeys.C());
+                    // A missing settings section is treated as nothing saved, not as an error.
+                    if (favoriteItems == null)
+                    {
+                        return;
+                    }
+                    foreach (var item in favoriteItems)
+                    {
+                        if (string.IsNullOrEmpty(item.Key))
+                        {
+                            continue;
+                        }
+                        // Only the favorite-id key is used; other keys in the section are skipped.
+                        if (item.Key == Labels.SettingKeys.D())
+                        {
+                            if (string.IsNullOrEmpty(item.Value))
+                            {
+                                continue;
+                            }
+                            // A value that does not parse as a Guid is dropped silently, and the
+                            // previous ZE is kept. A parsed value is stored in Guid.ToString
+                            // format, so for example braces around the saved text are removed.
+                            if (Guid.TryParse(item.Value, out Guid guid))
+                            {
+                                BoltOptions.AppState.ZE = guid.ToString();
+                            }
+                        }
+                    }
+                }
+
+        }
+}

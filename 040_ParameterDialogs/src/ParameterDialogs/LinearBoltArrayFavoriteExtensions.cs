@@ -1,0 +1,56 @@
+using WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite;
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Model;
+
+namespace ParameterDialogs
+{
+    public static class LinearBoltArrayFavoriteExtensions
+    {
+        /// <summary>
+        /// Copies a saved favorite onto the array. A null payload leaves the array unchanged.
+        /// </summary>
+        public static void ApplyLinearBoltArrayFavorite(this BoltVariables.LinearBoltArray variableManager, LinearBoltArrayFavoriteItemPayload payload)
+        {
+            if (payload == null)
+            {
+                return;
+            }
+            // Layout and insert position are set before counts and distances, which are copied
+            // afterward.
+            variableManager.H().A(payload.Layout.A());
+            variableManager.d().A(payload.InsertPosition.A());
+            variableManager.A(payload.GUID);
+            variableManager.b(payload.NH);
+            variableManager.C(payload.NV);
+            variableManager.c(payload.NC);
+            variableManager.A(payload.AllDistancesHorizontalIdentical);
+            variableManager.a(payload.AllDistancesVerticalIdentical);
+            variableManager.b().Value = payload.Rotation.Value;
+            variableManager.K().Value = payload.PartialCircleDiameter.Value;
+            ApplyDistances(payload.DistancesH, payload.DistancesV, ref variableManager);
+            // Hole settings are indexed by the array's own hole list. The payload collection must
+            // have at least as many entries as B(), or the indexer throws.
+            if (payload.LongholeVarsCollection != null)
+            {
+                for (int i = 0; i < variableManager.B().Count; ++i)
+                {
+                    variableManager.B()[i].ApplyLongholeVarsFavorite(payload.LongholeVarsCollection[i]);
+                }
+            }
+            payload.ConnectingElementsVariables.ToConnectingElementsVars(variableManager.A());
+        }
+
+        /// <summary>
+        /// The old distance lists are cleared and refilled with new Parameter objects holding only
+        /// the values, so the array shares no instances with the payload.
+        /// </summary>
+        private static void ApplyDistances(List<Parameters2.ParameterItem> _dH, List<Parameters2.ParameterItem> _dV, ref BoltVariables.LinearBoltArray variableManager)
+        {
+            variableManager.G().Clear();
+            variableManager.A(_dH.Select(_ => new Parameter(_.Value)).ToList());
+            variableManager.g().Clear();
+            variableManager.a(_dV.Select(_ => new Parameter(_.Value)).ToList());
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System.Reflection;
+
+namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
+{
+    [Obfuscation(Exclude = true, ApplyToMembers = true)]
+    public class BoreHoleVariablesFavoriteItemPayload
+    {
+        public BoltEnums.BoreHoleType Type { get; set; }
+        
+        public BoltEnums.MachiningType Machining { get; set; }
+        
+        public double BoreHoleDiameter { get; set; }
+
+        public double ChamferDiameter { get; set; }
+        
+        public double ChamferT { get; set; }
+        
+        public double ChamferW { get; set; }
+        
+        public double CounterboreT { get; set; }
+        
+        public double CounterboreW { get; set; }
+        
+        public double DrillingDepth { get; set; }
+        
+        public double ThreadDepth { get; set; }
+        
+        public double ScrewInDepth { get; set; }
+        
+        public double InsertionDepth { get; set; }
+        
+        public double ExcessLength { get; set; }
+        
+        public double EmbedmentDepth { get; set; }
+        
+        public double UsableLength { get; set; }
+        
+        public double MountingHeight { get; set; }
+        
+        public bool Threaded { get; set; }
+        
+        public bool IsLongHole { get; set; }
+
+        /// <summary>
+        /// A null source is ignored, and the current values are kept.
+        /// </summary>
+        public void Update(BoltVariables.BoreHoleVars bhVars)
+        {
+            if (bhVars == null)
+            {
+                return;
+            }
+
+            // Copies every field from bhVars, and ToBoreHoleVars writes the same set back. A new
+            // property has to be added to both methods.
+            this.Type = bhVars.b();
+            this.Machining = bhVars.C();
+            this.BoreHoleDiameter = bhVars.c();
+            this.ChamferDiameter = bhVars.D();
+            this.ChamferT = bhVars.d();
+            this.ChamferW = bhVars.E();
+            this.CounterboreT = bhVars.e();
+            this.CounterboreW = bhVars.F();
+            this.DrillingDepth = bhVars.f();
+            this.ThreadDepth = bhVars.G();
+            this.ScrewInDepth = bhVars.h();
+            this.InsertionDepth = bhVars.I();
+            this.ExcessLength = bhVars.i();
+            this.EmbedmentDepth = bhVars.J();
+            this.UsableLength = bhVars.j();
+            this.MountingHeight = bhVars.K();
+            this.Threaded = bhVars.g();
+            this.IsLongHole = bhVars.H();
+        }
+
+        /// <summary>
+        /// Writes every stored value into vars. A null target is ignored.
+        /// </summary>
+        public  void ToBoreHoleVars(BoltVariables.BoreHoleVars vars)
+        {
+            if (vars == null)
+            {
+                return;
+            }
+
+            vars.A(this.Type);
+            vars.A(this.Machining);
+            vars.A(this.BoreHoleDiameter);
+            vars.a(this.ChamferDiameter);
+            vars.B(this.ChamferT);
+            vars.b(this.ChamferW);
+            vars.C(this.CounterboreT);
+            vars.c(this.CounterboreW);
+            vars.D(this.DrillingDepth);
+            vars.d(this.ThreadDepth);
+            vars.E(this.ScrewInDepth);
+            vars.e(this.InsertionDepth);
+            vars.F(this.ExcessLength);
+            vars.f(this.EmbedmentDepth);
+            vars.G(this.UsableLength);
+            vars.g(this.MountingHeight);
+            vars.A(this.Threaded);
+            vars.a(this.IsLongHole);
+        }
+    }
+}

@@ -1,0 +1,185 @@
+using System;
+using System.Linq;
+using System.Reflection;
+
+namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
+{
+    [Obfuscation(Exclude = true, ApplyToMembers = true)]
+    public class ConnectingElementsVariablesFavoriteItemPayload
+    {
+        /// <summary>
+        /// The array starts empty, and is then filled with the values read from a new
+        /// ConnectingElementsVars, so a new payload begins with that type's values.
+        /// </summary>
+        public ConnectingElementsVariablesFavoriteItemPayload() 
+        {
+            this.BoreHoleVariables = Array.Empty<BoreHoleVariablesFavoriteItemPayload>();
+            this.Update(new BoltVariables.ConnectingElementsVars());
+        }
+
+        public string ConfigName { get; set; }
+        
+        public double Gewinde { get; set; }
+        
+        public BoltEnums.ConnectingElementType Type { get; set; }
+        
+        public string MutterTop1ConfigLink { get; set; }
+        
+        public string MutterTop2ConfigLink { get; set; }
+        
+        public string ScheibeTop1ConfigLink { get; set; }
+        
+        public string ScheibeTop2ConfigLink { get; set; }
+        
+        public string SchraubeConfigLink { get; set; }
+        
+        public string Variante { get; set; }
+        
+        public double LaengeSchraube { get; set; }
+        
+        public double SchraubenKlemmLaenge { get; set; }
+        
+        public string ScheibeO1ConfigLink { get; set; }
+        
+        public string ScheibeO2ConfigLink { get; set; }
+        
+        public BoreHoleVariablesFavoriteItemPayload[] BoreHoleVariables { get; set; }
+        
+        public string ScheibeU1ConfigLink { get; set; }
+        
+        public string ScheibeU2ConfigLink { get; set; }
+        
+        public string Mutter1ConfigLink { get; set; }
+        
+        public string Mutter2ConfigLink { get; set; }
+        
+        public bool Garnitur{ get; set; }
+        
+        public int BoreHoleCount{ get; set; }
+        
+        public bool MutterTop1Used{ get; set; }
+        
+        public bool MutterTop2Used{ get; set; }
+        
+        public bool ScheibeTop1Used{ get; set; }
+        
+        public bool ScheibeTop2Used{ get; set; }
+        
+        public bool SchraubeUsed{ get; set; }
+        
+        public bool ScheibeO1Used{ get; set; }
+        
+        public bool ScheibeO2Used{ get; set; }
+        
+        public bool ScheibeU1Used{ get; set; }
+        
+        public bool ScheibeU2Used{ get; set; }
+        
+        public bool Mutter1Used{ get; set; }
+        
+        public bool Mutter2Used{ get; set; }
+
+        public void Update(BoltVariables.ConnectingElementsVars ceVars)
+        {
+            if (ceVars == null)
+            {
+                return;
+            }
+
+            this.ConfigName = ceVars.A();
+            this.Gewinde = ceVars.B();
+            this.Type = ceVars.b();
+            this.Variante = ceVars.p();
+            this.LaengeSchraube = ceVars.o();
+            this.SchraubenKlemmLaenge = ceVars.P();
+            this.Garnitur = ceVars.I();
+            this.BoreHoleCount = ceVars.i();
+            this.Mutter1Used = ceVars.n();
+            this.Mutter2Used = ceVars.O();
+            this.ScheibeTop1Used = ceVars.K();
+            this.ScheibeTop2Used = ceVars.k();
+            this.ScheibeU1Used = ceVars.m();
+            this.ScheibeU2Used = ceVars.N();
+            this.SchraubeUsed = ceVars.L();
+            this.ScheibeO1Used = ceVars.l();
+            this.ScheibeO2Used = ceVars.M();
+            this.MutterTop1Used = ceVars.J();
+            this.MutterTop2Used = ceVars.j();
+            // Each config link is stored as its t() text. A missing link becomes an empty string,
+            // never null.
+            this.MutterTop1ConfigLink = ceVars.C()?.t() ?? string.Empty;
+            this.MutterTop2ConfigLink = ceVars.c()?.t() ?? string.Empty;
+            this.SchraubeConfigLink = ceVars.E()?.t() ?? string.Empty;
+            this.ScheibeO1ConfigLink = ceVars.e()?.t() ?? string.Empty;
+            this.ScheibeO2ConfigLink = ceVars.F()?.t() ?? string.Empty;
+            this.ScheibeU1ConfigLink = ceVars.G()?.t() ?? string.Empty;
+            this.ScheibeU2ConfigLink = ceVars.g()?.t() ?? string.Empty;
+            this.Mutter1ConfigLink = ceVars.H()?.t() ?? string.Empty;
+            this.Mutter2ConfigLink = ceVars.h()?.t() ?? string.Empty;
+            // Copies one payload per entry of ceVars.f(), in the same order, so positions match
+            // when they are written back.
+            this.BoreHoleVariables = ceVars.f().Select(v =>
+            {
+                var d = new BoreHoleVariablesFavoriteItemPayload();
+                d.Update(v);
+                return d;
+            }).ToArray();
+        }
+
+        /// <summary>
+        /// Writes the stored settings into vars. A null target is ignored.
+        /// </summary>
+        public void ToConnectingElementsVars(BoltVariables.ConnectingElementsVars vars)
+        {
+            if (vars == null)
+            {
+                return;
+            }
+            
+            vars.A(this.ConfigName);
+            vars.A(this.Gewinde);
+            vars.A(this.Type);
+            // Empty or whitespace links are written as null. Any other link is passed through
+            // ConfigLinkResolver.A before it is stored.
+            vars.A(string.IsNullOrWhiteSpace(this.MutterTop1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.MutterTop1ConfigLink));
+            vars.a(string.IsNullOrWhiteSpace(this.MutterTop2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.MutterTop2ConfigLink));
+            vars.B(string.IsNullOrWhiteSpace(this.ScheibeTop1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop1ConfigLink));
+            vars.b(string.IsNullOrWhiteSpace(this.ScheibeTop2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop2ConfigLink));
+            vars.C(string.IsNullOrWhiteSpace(this.SchraubeConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.SchraubeConfigLink));
+            vars.a(this.Variante);
+            vars.a(this.LaengeSchraube);
+            vars.B(this.SchraubenKlemmLaenge);
+            vars.c(string.IsNullOrWhiteSpace(this.ScheibeO1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO1ConfigLink));
+            vars.D(string.IsNullOrWhiteSpace(this.ScheibeO2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO2ConfigLink));
+
+            // Bore-hole settings are written back only when the counts match, pairing entries by
+            // position. If the counts differ, vars keeps its own bore holes, and the other
+            // settings are still written.
+            if (vars.f().Length == this.BoreHoleVariables.Length)
+            {
+                for (int i = 0; i < vars.f().Length; i++)
+                {
+                    this.BoreHoleVariables[i].ToBoreHoleVars(vars.f()[i]);
+                }
+            }
+
+            vars.d(string.IsNullOrWhiteSpace(this.ScheibeU1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeU1ConfigLink));
+            vars.E(string.IsNullOrWhiteSpace(this.ScheibeU2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeU2ConfigLink));
+            vars.e(string.IsNullOrWhiteSpace(this.Mutter1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter1ConfigLink));
+            vars.F(string.IsNullOrWhiteSpace(this.Mutter2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter2ConfigLink));
+            vars.A(this.Garnitur);
+            vars.A(this.BoreHoleCount);
+            vars.a(this.MutterTop1Used);
+            vars.B(this.MutterTop2Used);
+            vars.b(this.ScheibeTop1Used);
+            vars.C(this.ScheibeTop2Used);
+            vars.c(this.SchraubeUsed);
+            vars.D(this.ScheibeO1Used);
+            vars.d(this.ScheibeO2Used);
+            vars.E(this.ScheibeU1Used);
+            vars.e(this.ScheibeU2Used);
+            vars.F(this.Mutter1Used);
+            vars.f(this.Mutter2Used);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using c;
+using App.Resources;
+using App.Selection;
+using Ninject.Modules;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace App.Commands
+{
+    public abstract class ModulePluginFactory : TFlex.PluginFactory
+    {
+        internal readonly c.CommandSettings pluginContainer;
+
+        protected abstract IRunnable CreateRegistry();
+
+        private readonly Guid id;
+        private readonly string name;
+
+        public override Guid ID { get { return id; } }
+
+        public override string Name { get { return name; } }
+
+        /// <summary>
+        /// The registry runs before the container is built; a new registry is created on every
+        /// Registry read.
+        /// </summary>
+        protected ModulePluginFactory(Guid id, string name)
+        {
+            this.id = id;
+            this.name = name;
+            Registry?.Run();
+            // Modules are passed in the yielded order, and attributed modules sit between the
+            // built-in ones.
+            pluginContainer = global::c.cq.A(CreateModules().ToArray());
+        }
+
+        private IRunnable Registry
+        {
+            get { return CreateRegistry(); }
+        }
+
+        private IEnumerable<INinjectModule> CreateModules()
+        {
+            yield return new BindingModule();
+            yield return new global::A.H();
+            yield return new D.DP();
+            yield return new j.jv(StringTable.GetString156());
+            yield return new d.dS();
+            yield return new D.DV();
+            foreach (var n in FindAttributedModules()) yield return n;
+            yield return new c.cr();
+            yield return new E.EM();
+            yield return new d.dX();
+            yield return new global::A.a();
+            yield return new D.DY();
+            yield return new K.KJ();
+            yield return new l.ls();
+            yield return new K.KV();
+            yield return new K.KZ();
+            yield return new c.cy();
+        }
+
+        private IEnumerable<INinjectModule> FindAttributedModules()
+        {
+            // Only assemblies already loaded with the prefixed name are scanned; libraries loaded
+            // later are not found.
+            foreach (var item in AppDomain.CurrentDomain.GetAssemblies().Where(x => x.GetName().Name.StartsWith(StringTable.GetString155())))
+            {
+                Type[] types;
+                try
+                {
+                    types = item.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    TFlex.Log.ForceWrite(TFlex.Log.Severity.Error, StringTable.GetString157(), item.GetName().Name);
+                    if (e.LoaderExceptions != null)
+                    {
+                        foreach (var ex in e.LoaderExceptions)
+                        {
+                            TFlex.Log.ForceWrite(TFlex.Log.Severity.Error, StringTable.GetString158(), ex?.Message ?? StringTable.GetString159());
+                        }
+                    }
+                    // A library whose types cannot all load aborts container construction after
+                    // its loader errors are logged.
+                    throw;
+                }
+                foreach (var module in types.Where(x => x.CustomAttributes.Any(attribute => attribute.AttributeType == typeof(CommandMarkerAttribute))))
+                {
+                    // Marked types without a parameterless constructor throw here; marked types
+                    // not implementing INinjectModule are skipped.
+                    if (Activator.CreateInstance(module) is INinjectModule instance)
+                    {
+                        yield return instance;
+                    }
+                }
+            }
+        }
+    }
+}

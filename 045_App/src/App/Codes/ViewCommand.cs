@@ -1,0 +1,19 @@
+using M;
+using TFlex;
+using TFlex.Command;
+using TFlex.Model;
+
+namespace App.Codes
+{
+    /// <summary>
+    /// Adds nothing to its base; it binds the plugin context, the document and the command state
+    /// into one runnable command.
+    /// </summary>
+    class ViewCommand : CommandBase
+    {
+        public ViewCommand(CommandContext plugin, Document document, CommandState commandState) : base(plugin, document, commandState)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using m;
+using Ninject.Modules;
+
+
+namespace App.Settings
+{
+	/// <summary>
+	/// Empty module; the attribute alone gets it registered, and it adds no bindings.
+	/// </summary>
+	[ModuleRegistration]
+	public class GridModule : NinjectModule
+	{
+	}
+}

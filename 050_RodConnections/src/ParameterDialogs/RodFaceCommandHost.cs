@@ -1,0 +1,22 @@
+using Commands;
+using TFlex.Model;
+
+namespace ParameterDialogs
+{
+    /// <summary>
+    /// RodFaceCommandHost
+    /// </summary>
+    public class RodFaceCommandHost : CommandHostBase
+    {
+        /// <summary>
+        /// RodFaceCommandHost construct
+        /// </summary>
+        /// <param name="commandContext">commandContext</param>
+        /// <param name="document">document</param>
+        /// <param name="commandState">commandState</param>
+        public RodFaceCommandHost(CommandContext commandContext, Document document, TFlex.Command.CommandState commandState)
+            : base(commandContext, document, commandState)
+        {
+        }
+    }
+}

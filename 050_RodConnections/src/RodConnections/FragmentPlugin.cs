@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using App.Strings;
+using ParameterDialogs;
+using RodConnectionCommands;
+using TFlex;
+using TFlex.Command;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+
+namespace RodConnections
+{
+    /// <summary>
+    /// Registered with the host as a command plugin; the attribute argument is passed through as
+    /// written.
+    /// </summary>
+    [m.mD(2)]
+    public class FragmentPlugin : m.mh
+    {
+        private M.CommandHostBase commandHost;
+        private MarkingCommand command;
+        private readonly HashSet<int> commandIds;
+        private readonly M.CommandContext context;
+        private readonly c.ServiceContainer services;
+        private RodConnectionBuilder builder;
+
+        /// <summary>
+        /// The constructor of the command plugin, which will be created and initialized after the start of the plugin
+        /// </summary>
+        /// <param name="plugin">Plugin object, which can be used to configure the plugin and command groups</param>
+        public FragmentPlugin(M.CommandContext plugin, c.ServiceContainer ioc)
+        {
+            context = plugin;
+            services = ioc;
+            Q.ProjectSource.A(services);
+            // Only these ids open a dialog in RunCommand. The parent button id BZx is left out on
+            // purpose, so pressing it does nothing there. A new child command must be added here
+            // and also get a branch in RunCommand.
+            commandIds = new HashSet<int>
+            {
+                M.MZ.BZY,
+                M.MZ.BZy,
+                M.MZ.BZZ,
+                M.MZ.BZz,
+                M.MZ.BzA,
+                M.MZ.BzD,
+                M.MZ.Bzd,
+                M.MZ.Bza,
+                M.MZ.BzB,
+                M.MZ.Bzb,
+                M.MZ.BzC,
+                M.MZ.Bzc
+            };
+        }
+
+        /// <summary>
+        /// Function called when configuring the user interface.
+        /// </summary>
+        public override IEnumerable<m.mb> GetCommandDefinitions()
+        {
+            // BZx is the parent ribbon button and the rest are its children. Each entry pairs a
+            // command id with its caption and two icons, and uses the same caption getter as the
+            // matching AddChildButton call in BuildRibbon.
+            yield return new m.mb(M.MZ.BZx, StringTable.GetString553(), c.cO.A(UiImages.ImageResource13()), c.cO.A(UiImages.ImageResource14()));
+            // This command reuses one image for both icon slots, unlike the others.
+            yield return new m.mb(M.MZ.BZY, E.ResourceStrings.Nt(), c.cO.A(UiImages.ImageResource03()), c.cO.A(UiImages.ImageResource03()));
+            yield return new m.mb(M.MZ.BZZ, E.ResourceStrings.nj(), c.cO.A(UiImages.ImageResource07()), c.cO.A(UiImages.ImageResource08()));
+            yield return new m.mb(M.MZ.BZy, E.ResourceStrings.nk(), c.cO.A(UiStrings.BitmapResource01()), c.cO.A(UiStrings.BitmapResource02()));
+            yield return new m.mb(M.MZ.BZz, E.ResourceStrings.Ns(), c.cO.A(UiImages.ImageResource01()), c.cO.A(UiImages.ImageResource02()));
+            yield return new m.mb(M.MZ.Bzd, E.ResourceStrings.oL(), c.cO.A(UiImages.ImageResource09()), c.cO.A(UiImages.ImageResource10()));
+            yield return new m.mb(M.MZ.BzD, E.ResourceStrings.ol(), c.cO.A(UiImages.ImageResource11()), c.cO.A(UiImages.ImageResource12()));
+            yield return new m.mb(M.MZ.BzB, E.ResourceStrings.pR(), c.cO.A(UiImages.ImageResource19()), c.cO.A(UiImages.ImageResource20()));
+            yield return new m.mb(M.MZ.Bza, E.ResourceStrings.pq(), c.cO.A(UiImages.ImageResource17()), c.cO.A(UiImages.ImageResource18()));
+            yield return new m.mb(M.MZ.BzA, E.ResourceStrings.Nu(), c.cO.A(UiImages.ImageResource05()), c.cO.A(UiImages.ImageResource06()));
+            yield return new m.mb(M.MZ.Bzc, E.ResourceStrings.oS(), c.cO.A(UiImages.ImageResource15()), c.cO.A(UiImages.ImageResource16()));
+        }
+
+        /// <summary>
+        /// Functions that are performed when the plugin is closed
+        /// </summary>
+        public override void Dispose()
+        {
+        }
+
+        /// <summary>
+        /// Functions that are performed when the plugin is started
+        /// </summary>
+        public override void Initialize()
+        {
+        }
+
+        /// <summary>
+        /// Function called when configuring the state of buttons.
+        /// </summary>
+        public override void UpdateCommandState(CommandUI commandUI)
+        {
+            // Only the parent button's state is set here. It is enabled only when a document is
+            // open and its active view is 3D; child buttons keep their default state.
+            if (commandUI.ID == M.MZ.BZx)
+            {
+                if (commandUI.Document != null && commandUI.Document.ActiveView is View3D)
+                {
+                    commandUI.Enable();
+                }
+                else
+                {
+                    commandUI.Enable(false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Functions called to launch a command.
+        /// </summary>
+        public override void RunCommand(Document document, int commandId)
+        {
+            // Ids from other plugins or the parent button end here. The commandIds check is also
+            // what keeps commandHost assigned before the Run call below.
+            if (!commandIds.Contains(commandId))
+            {
+                return;
+            }
+
+            // A new builder is made for every launch, so each command works on the document it was
+            // started in.
+            builder = new RodConnectionBuilder(context, services, document);
+            var id = a.DocumentHelper.a(document);
+            // Each id maps to one model, one command and one host. The branches are separate ifs
+            // rather than else-ifs, which only works because the ids are distinct. An id in
+            // commandIds with no branch here would run whatever host the previous launch left, or
+            // throw a NullReferenceException on the first launch.
+            if (commandId == M.MZ.BZY)
+            {
+                SectionCalculator model = new SectionCalculator();
+                command = new ProfileDualCommand(context, id, services, model, builder);
+                commandHost = new RodDetailCommand(context, document, command);
+            }
+            if (commandId == M.MZ.BZZ)
+            {
+                SectionModel model = new SectionModel();
+                command = new RodConnectionCommand(context, id, services, model, builder);
+                commandHost = new RodFaceCommandHost(context, document, command);
+            }
+            if (commandId == M.MZ.BZy)
+            {
+                ReportModel model = new ReportModel();
+                command = new RodFaceCommand(context, id, services, model, builder);
+                commandHost = new RodSketchCommandHost(context, document, command);
+            }
+            if (commandId == M.MZ.BZz)
+            {
+                ProfileParameters model = new ProfileParameters();
+                command = new ProfileSelectionCommand(context, id, services, model, builder);
+                commandHost = new RodSelectionCommand(context, document, command);
+            }
+            if (commandId == M.MZ.BzA)
+            {
+                NotifyingFlag model = new NotifyingFlag();
+                command = new ProfileOperationCommand(context, id, services, model, builder);
+                commandHost = new RodPropertiesCommand(context, document, command);
+            }
+            if (commandId == M.MZ.BzD)
+            {
+                SectionViewModel model = new SectionViewModel();
+                command = new RodJointCommand(context, id, services, model, builder);
+                commandHost = new RodProfileCommandHost(context, document, command);
+            }
+            if (commandId == M.MZ.Bzd)
+            {
+                ConnectionViewModel model = new ConnectionViewModel();
+                command = new RodSketchCommand(context, id, services, model, builder);
+                commandHost = new RodJointCommandHost(context, document, command);
+            }
+            if (commandId == M.MZ.BzB)
+            {
+                RodConnectionViewModel model = new RodConnectionViewModel(services);
+                command = new ProfileConnectionPanel(context, id, services, model, builder);
+                commandHost = new ProfileCommand(context, document, command);
+            }
+            if (commandId == M.MZ.Bza)
+            {
+                RodViewModel model = new RodViewModel();
+                command = new SimpleConnectionPanel(context, id, services, model, builder);
+                commandHost = new FeatureCommand(context, document, command);
+            }
+            if (commandId == M.MZ.Bzc)
+            {
+                RodConnectionModel model = new RodConnectionModel(services);
+                command = new RodProfileCommand(context, id, services, model, builder);
+                commandHost = new RodDialogView(context, document, command);
+            }
+            // The dialog opens in the active view of the document passed in.
+            commandHost.Run(document.ActiveView);
+        }
+
+        /// <summary>
+        /// Function called when configuring the user interface.
+        /// </summary>
+        public override void BuildRibbon(RibbonGroup group)
+        {
+            // Buttons are added only to the group whose caption matches M.MK.C(); other groups are
+            // left untouched.
+            if (group.Caption == M.MK.C())
+            {
+                RibbonButton ribbonButton = group.AddButton(M.MZ.BZx, E.ER.d(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.BZY, E.ResourceStrings.Nt(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.BZZ, E.ResourceStrings.nj(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.BZy, E.ResourceStrings.nk(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.BZz, E.ResourceStrings.Ns(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.Bzd, E.ResourceStrings.oL(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.BzD, E.ResourceStrings.ol(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.BzB, E.ResourceStrings.pR(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.Bza, E.ResourceStrings.pq(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.BzA, E.ResourceStrings.Nu(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.MZ.Bzc, E.ResourceStrings.oS(), context, default(RibbonButtonStyle));
+            }
+        }
+
+        /// <summary>
+        /// Search by name only ever yields the parent button, and only for an exact caption match.
+        /// </summary>
+        public override IEnumerable<M.MS> FindCommandsByName(string jsonContent)
+        {
+            if (jsonContent == M.MK.C())
+            {
+                yield return new M.MS(M.MZ.BZx, E.ER.d());
+            }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using App.Strings;
+using DesignationCodeA = h.ApplicationHost.DesignationCodeA;
+using DesignationCodeB = h.ApplicationHost.DesignationCodeB;
+using DesignationCode = h.ApplicationHost.DesignationCode;
+
+namespace RodConnections
+{
+    /// <summary>
+    /// Same mapping as SettingsSnapshot, but keyed on Mode, and it starts from GetString78
+    /// (Standard, Narrow).
+    /// </summary>
+    public class SettingsData
+    {
+        public string Mode = StringTable.GetString78();
+        public double Weight = 0.0;
+        public double Scale = 0.0;
+        public int Count = 0;
+        public string Code = null;
+        public int Rank = 0;
+        public double Ratio = 0.0;
+        public double Elevation = 0.0;
+        public double Azimuth = 0.0;
+        public double Tilt = 0.0;
+        public double Roll = 0.0;
+        public double Yaw = 0.0;
+        public double Bias = 0.0;
+        public double Gain = 0.0;
+        public double Offset = 0.0;
+
+        public DesignationCodeA Kind
+        {
+            get
+            {
+                // An unknown Mode falls back to Standard, as in ViewSettings.
+                if (Mode == StringTable.GetString78() || Mode == StringTable.GetString79()) return DesignationCodeA.Standard;
+                if (Mode == StringTable.GetString80()) return DesignationCodeA.Light;
+                if (Mode == StringTable.GetString81()) return DesignationCodeA.Heavy;
+                else
+                return DesignationCodeA.Standard;
+            }
+        }
+
+        public DesignationCodeB Style
+        {
+            get
+            {
+                if (Mode == StringTable.GetString78() || Mode == StringTable.GetString79()) return DesignationCodeB.Narrow;
+                if (Mode == StringTable.GetString80()) return DesignationCodeB.Wide;
+                if (Mode == StringTable.GetString81()) return DesignationCodeB.Wide;
+                else return DesignationCodeB.Wide;
+            }
+        }
+
+        /// <summary>
+        /// Always Solid, whatever the Mode.
+        /// </summary>
+        public DesignationCode Fill
+        {
+            get
+            {
+                return DesignationCode.Solid;
+            }
+        }
+    }
+}

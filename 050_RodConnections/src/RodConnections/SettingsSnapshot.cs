@@ -1,0 +1,69 @@
+using App.Strings;
+using DesignationCodeA = h.ApplicationHost.DesignationCodeA;
+using DesignationCodeB = h.ApplicationHost.DesignationCodeB;
+using DesignationCode = h.ApplicationHost.DesignationCode;
+
+namespace RodConnections
+{
+    /// <summary>
+    /// A plain field bag with no notification or recalculation. Kind and Style are derived from
+    /// Type.
+    /// </summary>
+    public class SettingsSnapshot
+    {
+        public string Type = StringTable.GetString80();
+        public int Index = 0;
+        public string Title = null;
+        public int Segments = 0;
+        public double Width =0.0;
+        public double Height = 0.0;
+        public double Length = 0.0;
+        public double Depth = 0.0;
+        public double Radius = 0.0;
+        public double StartOffset = 0.0;
+        public double EndOffset = 0.0;
+        public double Spacing = 0.0;
+        public double Clearance = 0.0;
+        public double Pitch = 0.0;
+        public double Gap = 0.0;
+        public double Margin = 0.0;
+        public double Bevel = 0.0;
+        public double Taper = 0.0;
+        public string Name = null;
+
+        public DesignationCodeA Kind
+        {
+            get
+            {
+                if (Type == StringTable.GetString78() || Type == StringTable.GetString79()) return DesignationCodeA.Standard;
+                // An unknown Type yields Light here, whereas ViewSettings and SettingsData return
+                // Standard for the same case.
+                if (Type == StringTable.GetString80()) return DesignationCodeA.Light;
+                if (Type == StringTable.GetString81()) return DesignationCodeA.Heavy;
+                else
+                return DesignationCodeA.Light;
+            }
+        }
+
+        public DesignationCodeB Style
+        {
+            get
+            {
+                // GetString78 and GetString79 give Narrow; everything else gives Wide.
+                if (Type == StringTable.GetString78() || Type == StringTable.GetString79()) return DesignationCodeB.Narrow;
+                if (Type == StringTable.GetString80()) return DesignationCodeB.Wide;
+                if (Type == StringTable.GetString81()) return DesignationCodeB.Wide;
+                else return DesignationCodeB.Wide;
+            }
+        }
+
+        public DesignationCode Fill
+        {
+            get
+            {
+                return DesignationCode.Solid;
+            }
+        }
+    }
+
+}

@@ -1,0 +1,148 @@
+using NLog;
+using TFlex;
+using TFlex.Command;
+using d = System.Drawing;
+using TFlex.Model.Model3D.Geometry;
+using System.Collections.Generic;
+
+namespace FragmentSelection
+{
+	[m.Plugin(2)]
+	internal class View3DPlugin : m.PluginBase
+	{
+		public View3DPlugin(ILogger logger, M.MainPlugin mainPlugin, c.CoordinateService coordinateService, D.ISystemStorage systemStorage) : base(logger, mainPlugin, coordinateService, systemStorage)
+		{
+
+		}
+
+		public override void OnStartup()
+		{
+		}
+
+		public override void UpdateCommandState(CommandUI args)
+		{
+			// Every command ID is routed here; only the split command's state is decided, others
+			// are left as they are.
+			if (args.ID != M.CommandIds.SplitRodsCommand)
+				return;
+
+			// The split works on 3D operations, so the button is enabled only while a document's
+			// active view is a 3D view.
+			if (args.Document != null && args.Document.ActiveView is TFlex.Model.Model3D.View3D)
+				args.Enable(true);
+			else
+				args.Enable(false);
+		}
+
+		public override void OnSessionInitialized(SessionInitializedEventArgs args)
+		{
+		}
+
+		public override void OnShutdown()
+		{
+		}
+
+		public override void OnDocumentOpened(DocumentEventArgs args)
+		{
+		}
+
+		public override void OnDocumentClosed(DocumentEventArgs args)
+		{
+		}
+
+		public override void OnDocumentActivated(DocumentEventArgs args)
+		{
+		}
+
+		public override void OnDocumentDeactivated(DocumentEventArgs args)
+		{
+		}
+
+		public override void OnDocumentSaved(DocumentEventArgs args)
+		{
+		}
+
+		public override IEnumerable<m.ButtonDefinition> GetButtonDefinitions()
+		{
+			yield return new m.ButtonDefinition(M.CommandIds.SplitRodsCommand, E.PluginResources.RodSplit(),
+				new d.Icon(c.ResourceStreams.GetStream(N.IconNames.SplitRods()), 16, 16),
+				new d.Icon(c.ResourceStreams.GetStream(N.IconNames.SplitRods()), 32, 32));
+		}
+
+		protected override void ExecuteCommand(TFlex.Model.Document document, int commandId)
+		{
+			if (commandId != M.CommandIds.SplitRodsCommand)
+				return;
+
+			// Only operations from the current selection are kept; other selected objects are
+			// ignored.
+			TFlex.Model.ModelObject[] modelObjectArray = document.Selection.GetAllObjects();
+			List<TFlex.Model.Model3D.Operation> source = new List<TFlex.Model.Model3D.Operation>();
+			for (int index = 0; index < modelObjectArray.Length; ++index)
+			{
+				if (modelObjectArray[index] is TFlex.Model.Model3D.Operation)
+					source.Add(modelObjectArray[index] as TFlex.Model.Model3D.Operation);
+			}
+
+			List<TFlex.Model.Model3D.Fragment3D> fragment3DList = new List<TFlex.Model.Model3D.Fragment3D>();
+			if (source.Count > 0)
+			{
+				foreach (TFlex.Model.Model3D.Operation operation in source)
+				{
+					if (operation == null)
+						continue;
+
+					TFlex.Model.Model3D.Operation parentOperation = null;
+					// Only line, arc and spline operations have an axis that can be split into a
+					// fragment.
+					G.OperationKind kind = G.OperationAnalyzer.GetKind(operation, ref parentOperation, true);
+					if (kind == G.OperationKind.Line || kind == G.OperationKind.Arc || kind == G.OperationKind.Spline)
+					{
+						J.FragmentResult result = G.OperationAnalyzer.CreateAxis(operation, CoordinateService, default(BasePoint3D));
+						fragment3DList.Add(result.GetFragment() as TFlex.Model.Model3D.Fragment3D);
+					}
+					else
+					{
+						// Unsupported operations are removed from the document selection so they
+						// are not carried into the interactive command.
+						document.Selection.Deselect(operation);
+					}
+				}
+			}
+
+			// Fragments stay null, not an empty array, when nothing qualified; the selection
+			// command is still started in that case.
+			TFlex.Model.Model3D.Fragment3D[] fragments = null;
+			if (fragment3DList.Count > 0)
+				fragments = fragment3DList.ToArray();
+
+			FragmentSelectionCommand selectionCommand = new FragmentSelectionCommand(MainPlugin, a.DocumentContext.Create(document), SystemStorage, fragments);
+			// The command runs in the active view, which UpdateCommandState has already required
+			// to be a 3D view.
+			new OperationCommand(document, MainPlugin, selectionCommand).Run(document.ActiveView);
+		}
+
+		public override IEnumerable<M.RibbonCommand> GetRibbonButtons(string groupCaption)
+		{
+			// The button is yielded only for the rod group, so other ribbon groups receive
+			// nothing.
+			if (groupCaption == M.Names.RodGroupName())
+			{
+				yield return new M.RibbonCommand(M.CommandIds.SplitRodsCommand, E.PluginResources.RodSplit());
+			}
+		}
+
+		protected override void BuildRibbonGroup(RibbonGroup ribbonGroup)
+		{
+			if (ribbonGroup.Caption == M.Names.RodGroupName())
+			{
+				ribbonGroup.AddButton(M.CommandIds.SplitRodsCommand, MainPlugin, (RibbonButtonStyle)1);
+			}
+		}
+
+		protected override void SetActive(bool active)
+		{
+		}
+
+	}
+}

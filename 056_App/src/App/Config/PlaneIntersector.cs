@@ -1,0 +1,213 @@
+namespace App.Config {
+    using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using TFlex.Model;
+    using TFlex.Model.Model3D.Geometry;
+    using Model3D = global::TFlex.Model.Model3D;
+    
+    
+    /// <summary>
+    /// A strip of plane bounded across its width by rP along rO, starting at rN and running without
+    /// limit along rn. Each instance gets a fresh Guid, so two strips built from the same data
+    /// still have different Ids.
+    /// </summary>
+    public class PlaneIntersector {
+        
+        private Point3D rN;
+        
+        private Direction rn;
+        
+        private Direction rO;
+        
+        private global::TFlex.Model.Model3D.Geometry.Plane ro;
+        
+        private double rP;
+        
+        private Guid rp;
+        
+        private Point3D rQ;
+
+        public global::TFlex.Model.Model3D.Geometry.Point3D Center() {
+            return this.rQ;
+        }
+        
+        public global::TFlex.Model.Model3D.Geometry.Point3D Origin() {
+            // Returns a copy so callers cannot move the stored origin.
+            Model3D.Geometry.Point3D result = new Model3D.Geometry.Point3D(this.rN);
+            return result;
+        }
+        
+        public global::TFlex.Model.Model3D.Geometry.Direction PlaneNormal() {
+            Model3D.Geometry.Direction result = new Model3D.Geometry.Direction(this.ro.Normal);
+            return result;
+        }
+        
+        public global::System.Guid Id() {
+            return this.rp;
+        }
+        
+        public global::TFlex.Model.Model3D.Geometry.Plane Plane() {
+            return this.ro;
+        }
+        
+        public PlaneIntersector(TFlex.Model.Model3D.Geometry.Plane c) {
+            this.rN = new TFlex.Model.Model3D.Geometry.Point3D(c.Origin);
+            // Normalizes the caller's plane in place, so the Plane passed in is changed and is
+            // also kept as ro.
+            c.Normal = (TFlex.Model.Model3D.Geometry.Direction)c.Normal.NormalizedVector();
+            c.XAxis = (TFlex.Model.Model3D.Geometry.Direction)c.XAxis.NormalizedVector();
+            this.rn = new TFlex.Model.Model3D.Geometry.Direction((TFlex.Model.Model3D.Geometry.BaseDirection)c.Normal.CrossProduct(c.XAxis));
+            this.rO = new TFlex.Model.Model3D.Geometry.Direction(c.XAxis);
+            this.rp = System.Guid.NewGuid();
+            // Width defaults to 100 model units when built from a bare plane, and the centre stays
+            // at the origin.
+            this.rP = 100D;
+            this.rQ = new TFlex.Model.Model3D.Geometry.Point3D(c.Origin);
+            this.ro = c;
+        }
+        
+        public PlaneIntersector(TFlex.Model.Model3D.Geometry.Point3D c, TFlex.Model.Model3D.Geometry.Direction d, TFlex.Model.Model3D.Geometry.Direction k) {
+            this.rN = c;
+            this.rn = ((TFlex.Model.Model3D.Geometry.Direction)(d.NormalizedVector()));
+            this.rO = k;
+            // Width is the length of k. With k = (0, 200, 0) the strip is 200 wide and the centre
+            // lies 100 along k from c.
+            this.rP = App.Config.VectorMath.A(k);
+            this.rQ = new TFlex.Model.Model3D.Geometry.Point3D(((TFlex.Model.Model3D.Geometry.Point3D)(this.rN + App.Config.VectorMath.A(((TFlex.Model.Model3D.Geometry.Direction)(k.NormalizedVector())), (this.rP / 2D)))));
+            // Normal is d × k, so d and k must not be parallel, or the normal is a zero vector.
+            this.ro = new TFlex.Model.Model3D.Geometry.Plane(((TFlex.Model.Model3D.Geometry.BasePoint3D)(this.rN)), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.CrossProduct(k))), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.NormalizedVector())));
+            this.rp = System.Guid.NewGuid();
+        }
+        
+        public global::App.Config.PlaneIntersector.IntersectionResult Intersect(TFlex.Model.Model3D.Geometry.Axis c) {
+            App.Config.PlaneIntersector.IntersectionResult d = null;
+            TFlex.Model.Model3D.Geometry.Point3D k = null;
+            k = this.ro.LineIntersection(c);
+            if ((k != null)) {
+                TFlex.Model.Model3D.Geometry.Direction l = App.Config.SurfaceHelpers.DirectionBetweenPoints(this.rN, k);
+                // The angle comes back in degrees, hence the conversion before Sin. The sine times
+                // the distance gives how far across the strip the hit lies.
+                double m = App.Config.VectorMath.a(l, this.rn);
+                double n = App.Config.VectorMath.A(l);
+                double o = (System.Math.Sin(((m * 3.1415926535897931D) 
+                                / 180D)) * n);
+                // A hit across-distance above rP or below 0 is outside the strip. A non-null
+                // result can therefore hold a single null point, while a plane miss returns null.
+                if (((o > this.rP) 
+                            || (o < 0D))) {
+                    k = null;
+                }
+                else {
+                    // A negative value means the hit lies behind the origin against rO, so it is
+                    // dropped too.
+                    if ((App.Config.VectorMath.A(((TFlex.Model.Model3D.Geometry.Direction)(this.rO)), ((TFlex.Model.Model3D.Geometry.Direction)(l))) < 0D)) {
+                        k = null;
+                    }
+                }
+                d = new App.Config.PlaneIntersector.IntersectionResult(null, new System.Collections.Generic.List<TFlex.Model.Model3D.Geometry.Point3D>() {
+                            k}, m);
+            }
+            return d;
+        }
+        
+        public global::App.Config.PlaneIntersector.IntersectionResult IntersectPlane(TFlex.Model.Model3D.Geometry.BasePlane c) {
+            App.Config.PlaneIntersector.IntersectionResult d = null;
+            TFlex.Model.Model3D.Geometry.Axis k = this.ro.PlaneIntersection(c);
+            if ((k != null)) {
+                // l is where the cut line meets the strip's near edge. Without it no result is
+                // made.
+                TFlex.Model.Model3D.Geometry.Point3D l = k.LineIntersection(new TFlex.Model.Model3D.Geometry.Axis(this.rN, this.rn));
+                if ((l != null)) {
+                    TFlex.Model.Model3D.Geometry.Direction m = ((TFlex.Model.Model3D.Geometry.Direction)(this.rO.NormalizedVector() * this.rP));
+                    TFlex.Model.Model3D.Geometry.Axis n = new TFlex.Model.Model3D.Geometry.Axis((this.rN + m), this.rn);
+                    // o is the matching point on the far edge at distance rP. It is optional,
+                    // because it is left out when the line misses that edge.
+                    TFlex.Model.Model3D.Geometry.Point3D o = k.LineIntersection(n);
+                    System.Collections.Generic.List<TFlex.Model.Model3D.Geometry.Point3D> p = new System.Collections.Generic.List<TFlex.Model.Model3D.Geometry.Point3D>();
+                    p.Add(l);
+                    if ((o != null)) {
+                        p.Add(o);
+                    }
+                    double q = App.Config.VectorMath.a(this.rn, new TFlex.Model.Model3D.Geometry.Direction(c.Normal));
+                    d = new App.Config.PlaneIntersector.IntersectionResult(k, p, q);
+                }
+            }
+            return d;
+        }
+        
+        public global::App.Config.PlaneIntersector.IntersectionResult IntersectPlaneIntersector(App.Config.PlaneIntersector c) {
+            // Only the other strip's full plane is used, so the other strip's width does not limit
+            // the result.
+            App.Config.PlaneIntersector.IntersectionResult result = this.IntersectPlane(c.ro);
+            return result;
+        }
+
+        public global::App.Config.PlaneIntersector.IntersectionResult IntersectFace(Model3D.Geometry.ModelFace c) {
+            PlaneIntersector.IntersectionResult d = null;
+            // Limits the strip to 0..rP across and leaves it unbounded along its length.
+            Model3D.Geometry.UVBox k = new Model3D.Geometry.UVBox(0, 0, this.rP, double.MaxValue);
+            Model3D.Geometry.Axis l = this.ro.PlaneIntersection(c.Geometry.Plane);
+            Model3D.Geometry.PlaneSurface m = new Model3D.Geometry.PlaneSurface(this.ro);
+            Model3D.Geometry.Box3D n = ((Model3D.Geometry.BaseTopol)(c)).FindBoundBox();
+            // The surface–surface result is discarded. The returned points come only from the
+            // plane–plane line below.
+            _ = c.Surface.IntersectSurface(new Model3D.Geometry.PlaneSurface(this.ro), true, ((Model3D.Geometry.BaseBox)(n)), false, default(Model3D.Geometry.UVBox), true, k, false, default(Model3D.Geometry.Point3D));
+            if ((l != null)) {
+                Model3D.Geometry.LineCurve o = new Model3D.Geometry.LineCurve(l);
+                Model3D.Geometry.Point3D p = l.LineIntersection(new Model3D.Geometry.Axis(this.rN, this.rn));
+                Model3D.Geometry.Direction q = ((Model3D.Geometry.Direction)(this.rO.NormalizedVector() * this.rP));
+                Model3D.Geometry.Axis r = new Model3D.Geometry.Axis((this.rN + q), this.rn);
+                Model3D.Geometry.Point3D s = l.LineIntersection(r);
+                System.Collections.Generic.List<Model3D.Geometry.Point3D> t = new System.Collections.Generic.List<Model3D.Geometry.Point3D>();
+                // The near-edge point must lie on the face. Otherwise the result is null even when
+                // the far-edge point would hit.
+                if (App.Config.SurfaceHelpers.IsPointInsideFace(c, p)) {
+                    t.Add(p);
+                    if ((s != null)) {
+                        t.Add(s);
+                    }
+                    if ((t.Count > 0)) {
+                        double u = App.Config.VectorMath.a(this.rn, new Model3D.Geometry.Direction(c.Geometry.Direction));
+                        d = new App.Config.PlaneIntersector.IntersectionResult(l, t, u);
+                    }
+                }
+            }
+            return d;
+        }
+        
+        public static void Prepare(TFlex.Model.Document c) {
+        }
+        
+        public class IntersectionResult {
+            
+            private Model3D.Geometry.Axis atS;
+            
+            private System.Collections.Generic.List<Model3D.Geometry.Point3D> ats;
+            
+            private double atT;
+
+            public double Angle() {
+                return this.atT;
+            }
+            
+            public Model3D.Geometry.Axis Axis() {
+                return this.atS;
+            }
+            
+            /// <summary>
+            /// A read-only view over the stored list rather than a copy, so later changes to that
+            /// list show through. Entries may be null.
+            /// </summary>
+            public System.Collections.ObjectModel.ReadOnlyCollection<Model3D.Geometry.Point3D> Points() {
+                return new System.Collections.ObjectModel.ReadOnlyCollection<TFlex.Model.Model3D.Geometry.Point3D>(this.ats);
+            }
+            
+            public IntersectionResult(Model3D.Geometry.Axis c, System.Collections.Generic.List<Model3D.Geometry.Point3D> d, double k) {
+                this.atS = c;
+                this.ats = d;
+                this.atT = k;
+            }
+        }
+    }
+}

@@ -1,0 +1,1041 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using A;
+using a;
+using App.Config;
+using App.Ranges;
+using Dialogs;
+using Dimensioning;
+using Localization2;
+
+namespace App.Dialogs
+{
+    public static partial class FragmentBuilder
+    {
+        /// <summary>
+        /// Attribute key used to tag anchor-plate parts in the model.
+        /// </summary>
+        public const string AnchorplateGuidKey = "AnchorplateGuid";
+
+        public const string GuidMarker = "$GUID";
+
+        public static string ActiveMarker;
+
+        /// <summary>
+        /// Parts built here are added to the bill of materials in this mode.
+        /// </summary>
+        private const IncludeInBom ChildBomMode = (IncludeInBom)2;
+
+        /// <summary>
+        /// The move in MoveFragment is measured in the destination coordinate system.
+        /// </summary>
+        private const TransformationLCSType DestinationCsType = (TransformationLCSType)1;
+
+        private static FragmentSource activeSource;
+
+        public static FragmentSource ActiveSource
+        {
+            get { return activeSource; }
+            set { activeSource = value; }
+        }
+
+        public static GeometryFeature CreateFragmentNode(Document document)
+        {
+            return new GeometryFeature(document);
+        }
+
+        public static ConstraintSolver CreateFragmentLink(Document document)
+        {
+            return new ConstraintSolver(document);
+        }
+
+        /// <summary>
+        /// Builds a single part from a file, fixes it to the named LCS and passes on all sizes; the
+        /// part gets one regenerate after its parameters are set and before the attribute check.
+        /// </summary>
+        public static SketchElement BuildFragment(
+            string path,
+            Document document,
+            string lcsName,
+            LCS lcs,
+            PatternSettings pattern,
+            Parameter primary,
+            ItemStyle style,
+            DimensionSettings dimensions,
+            Parameter offset,
+            double offsetValue,
+            Parameter secondary)
+        {
+            Fragment3D fragment3D = new Fragment3D(path, document);
+            fragment3D.FixByFragmentLCS(lcsName, lcs);
+            ApplyFragmentParameters(fragment3D, pattern, primary, style, dimensions, offset, offsetValue, secondary, path);
+            fragment3D.Regenerate(false);
+            AttributeChecker.a(fragment3D);
+            return new FragmentItem(fragment3D);
+        }
+
+        private static void ApplyFragmentParameters(
+            Fragment3D fragment,
+            PatternSettings pattern,
+            Parameter primary,
+            ItemStyle style,
+            DimensionSettings dimensions,
+            Parameter offset,
+            double offsetValue,
+            Parameter secondary,
+            string path)
+        {
+            // Every setter below quietly skips a name the part file does not have, so one part
+            // file need not carry every parameter.
+            SetParameter(fragment, ResourceStrings.aFS(), 1);
+            SetText(fragment, ResourceStrings.aFs(), pattern.Layout().GetLabel());
+
+            SetParameter(fragment, ResourceStrings.aFT(), pattern.RowCount());
+            SetParameter(fragment, ResourceStrings.aFt(), pattern.ColumnCount());
+            SetParameter(fragment, ResourceStrings.aFU(), pattern.Spacing());
+            // The first set of size names holds different values for the default kind and for aKE;
+            // any other kind keeps the values from its file.
+            if (style.Kind() == default(FragmentKind))
+            {
+                SetParameter(fragment, ResourceStrings.aFu(), primary);
+                SetParameter(fragment, ResourceStrings.aFV(), secondary);
+                SetParameter(fragment, ResourceStrings.aFv(), primary);
+                SetParameter(fragment, ResourceStrings.aFW(), 0.0);
+                SetParameter(fragment, ResourceStrings.aFw(), style.Weight());
+                SetParameter(fragment, ResourceStrings.aFX(), style.Margin2());
+            }
+            else if (style.Kind() == FragmentKind.aKE)
+            {
+                SetParameter(fragment, ResourceStrings.aFu(), style.Limit());
+                SetParameter(fragment, ResourceStrings.aFV(), 0.0);
+                SetParameter(fragment, ResourceStrings.aFv(), style.OffsetB());
+                SetParameter(fragment, ResourceStrings.aFW(), 30.0);
+                SetParameter(fragment, ResourceStrings.aFw(), style.Weight());
+                SetParameter(fragment, ResourceStrings.aFX(), style.Margin2());
+            }
+            // Row and column values go to numbered names that count from 1, such as name1, name2;
+            // there is one per value.
+            for (int index = 0; index < pattern.RowValues().Count<Parameter>(); ++index)
+                SetParameter(fragment, ResourceStrings.aFx() + (index + 1).ToString(), pattern.RowValues()[index]);
+            for (int index = 0; index < pattern.ColumnValues().Count<Parameter>(); ++index)
+                SetParameter(fragment, ResourceStrings.aFY() + (index + 1).ToString(), pattern.ColumnValues()[index]);
+            // Face and side modes not listed here leave the part's own values as they are.
+            switch (dimensions.FaceMode())
+            {
+                case FastenerForm.zp:
+                    SetParameter(fragment, ResourceStrings.aFy(), 0);
+                    SetParameter(fragment, ResourceStrings.aFZ(), 0);
+                    break;
+                case FastenerForm.zQ:
+                    SetParameter(fragment, ResourceStrings.aFy(), 1);
+                    SetParameter(fragment, ResourceStrings.aFZ(), 90);
+                    break;
+                case FastenerForm.zq:
+                    SetParameter(fragment, ResourceStrings.aFy(), 1);
+                    SetParameter(fragment, ResourceStrings.aFZ(), 0);
+                    break;
+            }
+            switch (dimensions.SideMode())
+            {
+                case Alignment2.Center:
+                    SetParameter(fragment, ResourceStrings.aFz(), 0);
+                    break;
+                case Alignment2.Right:
+                    SetParameter(fragment, ResourceStrings.aFz(), 1);
+                    break;
+            }
+            SetParameter(fragment, ResourceStrings.afA(), dimensions.Height());
+            // The kind check above calls style.Kind(), so a null style fails before this check is
+            // reached.
+            if (style != null)
+            {
+                SetParameter(fragment, ResourceStrings.afa(), style.Length());
+                SetParameter(fragment, ResourceStrings.afB(), style.OffsetA());
+                SetText(fragment, ResourceStrings.afb(), FragmentMath.MapUnitToText(style.Format()));
+                SetText(fragment, ResourceStrings.afC(), style.Kind().ToString());
+                SetParameter(fragment, ResourceStrings.afc(), style.Duration());
+                SetParameter(fragment, ResourceStrings.afD(), style.Delay());
+                SetParameter(fragment, ResourceStrings.afd(), style.Rate());
+                SetParameter(fragment, ResourceStrings.afE(), style.GapA());
+                SetParameter(fragment, ResourceStrings.afe(), style.Inverted() ? 1 : 0);
+            }
+            SetParameter(fragment, ResourceStrings.afF(), pattern.Scale());
+            SetParameter(fragment, ResourceStrings.aff(), pattern.BaseValue());
+            SetParameter(fragment, ResourceStrings.afG(), dimensions.Depth());
+            // Alignment goes in as a 1 or 0 flag: 1 only for LeftAligned.
+            if (pattern.PrimaryMode() == Alignment.LeftAligned)
+                SetParameter(fragment, ResourceStrings.afg(), 1);
+            else
+                SetParameter(fragment, ResourceStrings.afg(), 0);
+            if (pattern.SecondaryMode() == Alignment.LeftAligned)
+                SetParameter(fragment, ResourceStrings.afH(), 1);
+            else
+                SetParameter(fragment, ResourceStrings.afH(), 0);
+            SetParameter(fragment, ResourceStrings.afh(), offset);
+            SetParameter(fragment, ResourceStrings.afI(), offsetValue);
+        }
+
+        /// <summary>
+        /// The value is copied into a new Parameter, so the part holds the number and not a link to
+        /// the caller's parameter.
+        /// </summary>
+        private static void SetParameter(
+          Fragment3D fragment,
+          string name,
+          Parameter value)
+        {
+            // A missing parameter, or one that fails the c check, is skipped without an error.
+            ParameterValue parameter = AttributeFinder.A(fragment, name, true, false, true);
+            if (parameter != null && parameter.c())
+                parameter.A(new Parameter(value.Value));
+        }
+
+        private static void SetParameter(Fragment3D fragment, string name, int value)
+        {
+            ParameterValue parameter = AttributeFinder.A(fragment, name, true, false, true);
+            if (parameter != null && parameter.c())
+                parameter.A(new Parameter(value));
+        }
+
+        private static void SetParameter(Fragment3D fragment, string name, double value)
+        {
+            ParameterValue parameter = AttributeFinder.A(fragment, name, true, false, true);
+            if (parameter != null && parameter.c())
+                parameter.A(new Parameter(value));
+        }
+
+        private static void SetText(Fragment3D fragment, string name, string value)
+        {
+            ParameterValue parameter = AttributeFinder.A(fragment, name, true, false, true);
+            // Text is written only where the D check passes, so number parameters are never given
+            // a string.
+            if (parameter == null || !parameter.D())
+                return;
+            parameter.A(value);
+        }
+
+        /// <summary>
+        /// Returns an empty list on null input, or when the element's operation is not a
+        /// Fragment3D.
+        /// </summary>
+        internal static ReadOnlyCollection<SketchElement> BuildFragmentsForOperation(
+          Document document,
+          SketchElement element,
+          FragmentSettings settings,
+          ModeOption mode,
+          Parameter offset,
+          ItemStyle style,
+          bool reversed,
+          double value,
+          RangeSettings range,
+          int position)
+        {
+            List<SketchElement> result = new List<SketchElement>();
+            // The empty result still comes back as a read-only list, so callers never see null.
+            if (document == null || element == null || settings == null)
+                return new ReadOnlyCollection<SketchElement>(result);
+            Operation operation = element.Operation();
+            Fragment3D source = operation as Fragment3D;
+            if (source != null)
+            {
+                if (!reversed)
+                    result.AddRange(BuildForwardFragments(document, source, settings, mode, offset, settings.B(), style, range, position));
+                else
+                    result.AddRange(BuildReversedFragments(document, source, settings, mode, offset, settings.B(), style, range, position));
+            }
+            return new ReadOnlyCollection<SketchElement>(result);
+        }
+
+        private static ReadOnlyCollection<SketchElement> BuildForwardFragments(
+          Document document,
+          Fragment3D source,
+          FragmentSettings settings,
+          ModeOption mode,
+          Parameter offset,
+          double baseValue,
+          ItemStyle style,
+          RangeSettings range,
+          int position)
+        {
+            List<SketchElement> result = new List<SketchElement>();
+            FileLinkSet links = new FileLinkSet();
+            DrawingOptions offsets = new DrawingOptions();
+            // A null or empty LCS list returns no parts.
+            List<LCS> lcsList = GetLcsByFragmentType(source, mode);
+            if (lcsList != null && lcsList.Count > 0)
+            {
+                double baseLength = 0.0;
+                // Only the first position gets a base length, and only when the main part's
+                // connector type is none of SA, SC or Sd; otherwise the stack offsets below start
+                // from zero.
+                if (position == 0 && settings.L() && settings.E() != null && (settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC) && settings.E().u() != ConnectorType.Sd)
+                    baseLength = FragmentMath.GetBaseLength(style);
+                foreach (LCS lcs in lcsList)
+                {
+                    // Reset for each point, so the anchor step below acts only on this point's
+                    // main part.
+                    Fragment3D mainFragment = null;
+                    if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()))
+                    {
+                        Fragment3D fragment;
+                        // The file link is made on the first pass only; later connector points
+                        // make copies from the same link, so the part file is opened once per
+                        // build.
+                        if (links.a() == null)
+                        {
+                            fragment = new Fragment3D(settings.e().t(), document);
+                            links.a(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.a());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.e().W(), settings.e().x(), settings.e().X(), settings.e().w());
+                            fragment.Regenerate(false);
+                            // Each offset is worked out only once, from the first connector point,
+                            // and then reused for every later point, because a flag marks it as
+                            // already set.
+                            if (!offsets.AutoScale())
+                            {
+                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
+                                offsets.c(0.0);
+                                offsets.c(true);
+                            }
+                            // The part is placed and counted only while it is still live after
+                            // regenerating.
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.c()), false);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.B() == null)
+                        {
+                            fragment = new Fragment3D(settings.F().t(), document);
+                            links.B(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.B());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.F().W(), settings.F().x(), settings.F().X(), settings.F().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Highlight())
+                            {
+                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
+                                offsets.D(0.0 - offsets.I());
+                                offsets.D(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.D()), false);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+                    {
+                        if (links.A() == null)
+                        {
+                            mainFragment = new Fragment3D(settings.E().t(), document);
+                            links.A(mainFragment.FileLink);
+                        }
+                        else
+                            mainFragment = new Fragment3D(links.A());
+                        if (mainFragment != null)
+                        {
+                            mainFragment.Regenerate(false);
+                            // The main part looks up its connector through the alias, which is the
+                            // same as the plain name lookup.
+                            string connectorType = ResolveConnectorAlias(mainFragment);
+                            mainFragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.E().W(), settings.E().x(), settings.E().X(), settings.E().w());
+                            mainFragment.Regenerate(false);
+                            if (!offsets.SnapToGrid())
+                            {
+                                offsets.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
+                                offsets.C(0.0 - offsets.I() - offsets.i());
+                                offsets.C(true);
+                            }
+                            if (settings.I() && !offsets.Flip())
+                            {
+                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
+                                offsets.e(true);
+                            }
+                            if (!mainFragment.IsDisposed)
+                            {
+                                MoveFragment(mainFragment, new Parameter(offsets.C()), false);
+                                mainFragment.IncludeInNewBom = ChildBomMode;
+                                mainFragment.Regenerate(false);
+                                result.Add(new FragmentItem(mainFragment));
+                            }
+                        }
+                    }
+                    if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.b() == null)
+                        {
+                            fragment = new Fragment3D(settings.G().t(), document);
+                            links.b(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.b());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.G().W(), settings.G().x(), settings.G().X(), settings.G().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Mirror())
+                            {
+                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+                                // The G part starts the other side of the stack, at the offset
+                                // value less the base length; with offset 40 and base length 12 it
+                                // lands at 28 and is turned by 180 degrees.
+                                offsets.d(0.0 - baseLength + offset.Value);
+                                offsets.d(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.d()), true);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.C() == null)
+                        {
+                            fragment = new Fragment3D(settings.g().t(), document);
+                            links.C(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.C());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.g().W(), settings.g().x(), settings.g().X(), settings.g().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Lock())
+                            {
+                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
+                                // Each later part on this side adds the size of the part before
+                                // it: with J = 8, g lands at 28 + 8 = 36.
+                                offsets.E(0.0 - baseLength + offset.Value + offsets.J());
+                                offsets.E(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.E()), true);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I())
+                    {
+                        Fragment3D fragment;
+                        if (links.c() == null)
+                        {
+                            fragment = new Fragment3D(settings.H().t(), document);
+                            links.c(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.c());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            // H and h try the alternate connector names first.
+                            string connectorType = ResolveAltConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.H().W(), settings.H().x(), settings.H().X(), settings.H().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Flip())
+                            {
+                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
+                                // H adds j to the running total; K is read here, before the block
+                                // below sets it, so h stacks on the size that H stored.
+                                offsets.e(0.0 - baseLength + offset.Value + offsets.J() + offsets.j());
+                                offsets.e(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.e()), true);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.D() == null)
+                        {
+                            fragment = new Fragment3D(settings.h().t(), document);
+                            links.D(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.D());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveAltConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.h().W(), settings.h().x(), settings.h().X(), settings.h().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Rounded())
+                            {
+                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
+                                offsets.F(0.0 - baseLength + offset.Value + offsets.J() + offsets.j() + offsets.K());
+                                offsets.F(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.F()), true);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    // Skipped when no main part was built for this point.
+                    if (mainFragment != null && !mainFragment.IsDisposed)
+                    {
+                        // The range and top-edge sizes are set only after every part on this point
+                        // is placed, so that regenerating the main part sees the final stack.
+                        ApplyAnchor(mainFragment, settings, style, range, Anchor.TopEdge);
+                        mainFragment.Regenerate(true);
+                    }
+                }
+            }
+            return new ReadOnlyCollection<SketchElement>(result);
+        }
+
+        private static ReadOnlyCollection<SketchElement> BuildReversedFragments(
+          Document document,
+          Fragment3D source,
+          FragmentSettings settings,
+          ModeOption mode,
+          Parameter offset,
+          double baseValue,
+          ItemStyle style,
+          RangeSettings range,
+          int position)
+        {
+            List<SketchElement> result = new List<SketchElement>();
+            FileLinkSet links = new FileLinkSet();
+            DrawingOptions offsets = new DrawingOptions();
+            // Same stacking as the forward build, but walked from the other end: the G, g, H and h
+            // parts come first at zero, and the e, F and main parts follow past them, turned by
+            // 180 degrees.
+            List<LCS> lcsList = GetLcsByFragmentType(source, mode);
+            if (lcsList != null && lcsList.Count > 0)
+            {
+                double baseLength = 0.0;
+                if (position == 0 && settings.L() && settings.E() != null && (settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC) && settings.E().u() != ConnectorType.Sd)
+                    baseLength = FragmentMath.GetBaseLength(style);
+                foreach (LCS lcs in lcsList)
+                {
+                    Fragment3D mainFragment = null;
+                    if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.b() == null)
+                        {
+                            fragment = new Fragment3D(settings.G().t(), document);
+                            links.b(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.b());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.G().W(), settings.G().x(), settings.G().X(), settings.G().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Mirror())
+                            {
+                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+                                // In reverse the G part starts at zero and is not turned.
+                                offsets.d(0.0);
+                                offsets.d(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.d()), false);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.C() == null)
+                        {
+                            fragment = new Fragment3D(settings.g().t(), document);
+                            links.C(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.C());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.g().W(), settings.g().x(), settings.g().X(), settings.g().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Lock())
+                            {
+                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
+                                offsets.E(0.0 - offsets.J());
+                                offsets.E(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.E()), false);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I())
+                    {
+                        Fragment3D fragment;
+                        if (links.c() == null)
+                        {
+                            fragment = new Fragment3D(settings.H().t(), document);
+                            links.c(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.c());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveAltConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.H().W(), settings.H().x(), settings.H().X(), settings.H().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Flip())
+                            {
+                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
+                                offsets.e(0.0 - offsets.J() - offsets.j());
+                                offsets.e(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.e()), false);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.D() == null)
+                        {
+                            fragment = new Fragment3D(settings.h().t(), document);
+                            links.D(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.D());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveAltConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.h().W(), settings.h().x(), settings.h().X(), settings.h().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Rounded())
+                            {
+                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
+                                offsets.F(0.0 - offsets.J() - offsets.j() - offsets.K());
+                                offsets.F(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.F()), false);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.a() == null)
+                        {
+                            fragment = new Fragment3D(settings.e().t(), document);
+                            links.a(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.a());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.e().W(), settings.e().x(), settings.e().X(), settings.e().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.AutoScale())
+                            {
+                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
+                                // The e part moves to the far side in reverse, at the offset less
+                                // the base length, turned by 180 degrees.
+                                offsets.c(0.0 - baseLength + offset.Value);
+                                offsets.c(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.c()), true);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()))
+                    {
+                        Fragment3D fragment;
+                        if (links.B() == null)
+                        {
+                            fragment = new Fragment3D(settings.F().t(), document);
+                            links.B(fragment.FileLink);
+                        }
+                        else
+                            fragment = new Fragment3D(links.B());
+                        if (fragment != null)
+                        {
+                            fragment.Regenerate(false);
+                            string connectorType = ResolveConnectorName(fragment);
+                            fragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.F().W(), settings.F().x(), settings.F().X(), settings.F().w());
+                            fragment.Regenerate(false);
+                            if (!offsets.Highlight())
+                            {
+                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
+                                offsets.D(0.0 - baseLength + offset.Value + offsets.I());
+                                offsets.D(true);
+                            }
+                            if (!fragment.IsDisposed)
+                            {
+                                MoveFragment(fragment, new Parameter(offsets.D()), true);
+                                fragment.IncludeInNewBom = ChildBomMode;
+                                fragment.Regenerate(true);
+                                result.Add(new FragmentItem(fragment));
+                            }
+                        }
+                    }
+                    if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+                    {
+                        if (links.A() == null)
+                        {
+                            mainFragment = new Fragment3D(settings.E().t(), document);
+                            links.A(mainFragment.FileLink);
+                        }
+                        else
+                            mainFragment = new Fragment3D(links.A());
+                        if (mainFragment != null)
+                        {
+                            mainFragment.Regenerate(false);
+                            string connectorType = ResolveConnectorAlias(mainFragment);
+                            mainFragment.FixByFragmentLCSToConnector(connectorType, lcs);
+                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.E().W(), settings.E().x(), settings.E().X(), settings.E().w());
+                            mainFragment.Regenerate(false);
+                            if (!offsets.SnapToGrid())
+                            {
+                                offsets.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
+                                // In reverse the main part lands past e and F: base + I + i.
+                                offsets.C(0.0 - baseLength + offset.Value + offsets.I() + offsets.i());
+                                offsets.C(true);
+                            }
+                            if (settings.I() && !offsets.Flip())
+                            {
+                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
+                                offsets.e(true);
+                            }
+                            if (!mainFragment.IsDisposed)
+                            {
+                                MoveFragment(mainFragment, new Parameter(offsets.C()), true);
+                                mainFragment.IncludeInNewBom = ChildBomMode;
+                                mainFragment.Regenerate(false);
+                                result.Add(new FragmentItem(mainFragment));
+                            }
+                        }
+                    }
+                    if (mainFragment != null && !mainFragment.IsDisposed)
+                    {
+                        ApplyAnchor(mainFragment, settings, style, range, Anchor.TopEdge);
+                        mainFragment.Regenerate(true);
+                    }
+                }
+            }
+            return new ReadOnlyCollection<SketchElement>(result);
+        }
+
+        /// <summary>
+        /// Only TopEdge does anything; any other anchor is ignored.
+        /// </summary>
+        private static void ApplyAnchor(
+          Fragment3D fragment,
+          FragmentSettings settings,
+          ItemStyle style,
+          RangeSettings range,
+          Anchor anchor)
+        {
+            switch (anchor)
+            {
+                case Anchor.TopEdge:
+                    ApplyTopFragmentParameters(fragment, settings, style, range);
+                    break;
+            }
+        }
+
+        private static void ApplyTopFragmentParameters(
+          Fragment3D fragment,
+          FragmentSettings settings,
+          ItemStyle style,
+          RangeSettings range)
+        {
+            // Does nothing unless the main part is enabled and set.
+            if (fragment == null || settings == null || !settings.L() || settings.E() == null)
+                return;
+            if (settings.E().U() == ConnectorGroup.SS)
+            {
+                SetParameter(fragment, ResourceStrings.afi(), settings.p());
+                if (settings.E().u() == ConnectorType.SO)
+                {
+                    // Picks the entry numbered i, counting from 1; i must be at least 1 and no
+                    // more than the count of f.
+                    SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].J());
+                    SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+                }
+                else
+                {
+                    // In group SS, types other than SO and Sn get no extra sizes.
+                    if (settings.E().u() != ConnectorType.Sn)
+                        return;
+                    SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].I());
+                    SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+                }
+            }
+            else
+            {
+                // Range sizes apply only to groups Sq and Ss.
+                if (settings.E().U() != ConnectorGroup.Sq && settings.E().U() != ConnectorGroup.Ss)
+                    return;
+                ApplyRangeParameters(fragment, new Parameter(range.MaxValue), new Parameter(range.StepValue), settings.E().X(), ResourceStrings.afh());
+            }
+        }
+
+        /// <summary>
+        /// Checks names in a fixed order and falls back to a default name when neither is found on
+        /// the part.
+        /// </summary>
+        public static string ResolveConnectorName(Fragment3D fragment)
+        {
+            if (VectorMath.B(fragment, ResourceStrings.afj()) != null)
+                return ResourceStrings.afj();
+            if (VectorMath.B(fragment, ResourceStrings.afK()) != null)
+                return ResourceStrings.afK();
+            return ResourceStrings.CachedText004();
+        }
+
+        public static string ResolveAltConnectorName(Fragment3D fragment)
+        {
+            if (VectorMath.B(fragment, ResourceStrings.aAv()) != null)
+                return ResourceStrings.aAv();
+            if (VectorMath.B(fragment, ResourceStrings.afk()) != null)
+                return ResourceStrings.afk();
+            if (VectorMath.B(fragment, ResourceStrings.afK()) != null)
+                return ResourceStrings.afK();
+            if (VectorMath.B(fragment, ResourceStrings.afj()) != null)
+                return ResourceStrings.afj();
+            return ResourceStrings.CachedText004();
+        }
+
+        public static string ResolveConnectorAlias(Fragment3D fragment)
+        {
+            return ResolveConnectorName(fragment);
+        }
+
+        /// <summary>
+        /// Names that start with the marker prefix always take text. Any other name takes a number
+        /// when the value parses, and text when it does not. A blank value is skipped, except under
+        /// a prefixed name.
+        /// </summary>
+        private static void ApplyFragmentValue(
+          Fragment3D fragment,
+          Parameter length,
+          Parameter offset,
+          string value,
+          string unit,
+          string kind,
+          string name)
+        {
+            if (fragment == null)
+                return;
+            // name must not be null, or StartsWith throws.
+            if (!name.StartsWith(ResourceStrings.aBp()))
+            {
+                double result = 0.0;
+                if (!string.IsNullOrWhiteSpace(value))
+                {
+                    // TryParse uses the current culture, so the decimal separator follows the
+                    // system settings.
+                    if (double.TryParse(value, out result))
+                    {
+                        SetParameter(fragment, name, result);
+                        return;
+                    }
+                    SetText(fragment, name, value);
+                }
+            }
+            else
+                SetText(fragment, name, value);
+        }
+
+        private static void ApplyRangeParameters(
+          Fragment3D fragment,
+          Parameter maxValue,
+          Parameter stepValue,
+          string maxName,
+          string stepName)
+        {
+            if (fragment == null)
+                return;
+            // The step is set before the maximum.
+            SetParameter(fragment, stepName, stepValue);
+            SetParameter(fragment, maxName, maxValue);
+        }
+
+        /// <summary>
+        /// The two Full modes share one set of connector points; an unknown mode gives null, which
+        /// callers treat as no points.
+        /// </summary>
+        public static List<LCS> GetLcsByFragmentType(Fragment3D fragment, ModeOption mode)
+        {
+            switch (mode.GetMode())
+            {
+                case ModeOption.ModeKind.Basic:
+                    return VectorMath.a(fragment, ResourceStrings.afL());
+                case ModeOption.ModeKind.Extended:
+                    return VectorMath.a(fragment, ResourceStrings.afl());
+                case ModeOption.ModeKind.ExtendedAlt:
+                    return VectorMath.a(fragment, ResourceStrings.afM());
+                case ModeOption.ModeKind.Full:
+                case ModeOption.ModeKind.FullAlt:
+                    return VectorMath.a(fragment, ResourceStrings.afm());
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// Adds a new base transformation group on every call, so each call moves the part once
+        /// more along X.
+        /// </summary>
+        private static void MoveFragment(
+          Fragment3D fragment,
+          Parameter distance,
+          bool rotate)
+        {
+            fragment.Regenerate(false);
+            TransformationGroup baseTransfGroup = fragment.Transformations.AddBaseTransfGroup();
+            ((Object3D)fragment).Transformations.SourceCSType = DestinationCsType;
+            baseTransfGroup.AddMoveTransf(TransformationCoordinate.X, distance);
+            if (rotate)
+                baseTransfGroup.AddRotateTransf(TransformationCoordinate.Z, new Parameter(180));
+            fragment.Regenerate(false);
+        }
+
+        /// <summary>
+        /// Returns an item only for a zY match, which is a part the active source recognises; point
+        /// is not used.
+        /// </summary>
+        public static IModelItem FindOperationResult(Operation operation, BasePoint3D point = null)
+        {
+            IModelItem item = null;
+            Operation found = null;
+            if (TryFindFragment(operation, out found) == FragmentMatchResult.zY)
+                item = ActiveSource.B(operation);
+            return item;
+        }
+
+        /// <summary>
+        /// Checks in order: the active source, then the marker attribute, then the marker
+        /// parameter; the first check that matches wins.
+        /// </summary>
+        public static FragmentMatchResult TryFindFragment(Operation operation, out Operation fragment)
+        {
+            if (operation == null)
+            {
+                fragment = null;
+                return FragmentMatchResult.zw;
+            }
+            Operation found = operation;
+            FragmentMatchResult match = FragmentMatchResult.zw;
+            if (ActiveSource.A(operation))
+            {
+                match = FragmentMatchResult.zY;
+                found = operation;
+            }
+            // zw must be the default value of the enum, or this fallback would never run.
+            if (match == default(FragmentMatchResult))
+            {
+                ModelAttributes attributes = operation.GetAttributes();
+                // ActiveMarker must be set here, or ToString throws.
+                if (attributes != null && attributes.GetTextAttribute(ResourceStrings.afP()) == ActiveMarker.ToString())
+                {
+                    match = FragmentMatchResult.zX;
+                    found = operation as Fragment3D;
+                }
+            }
+            if (match == default(FragmentMatchResult) && operation is Fragment3D)
+            {
+                ParameterValue value = AttributeFinder.A(operation as Fragment3D, ResourceStrings.zs(), false, false, true);
+                if (value != null && value.D() && value.a() == ActiveMarker.ToString())
+                {
+                    match = FragmentMatchResult.zx;
+                    found = operation as Fragment3D;
+                }
+            }
+            // With no match, fragment is the operation itself, not null.
+            fragment = found;
+            return match;
+        }
+    }
+}

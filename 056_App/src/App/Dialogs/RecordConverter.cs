@@ -1,0 +1,47 @@
+using System;
+using A;
+using App.Fragments;
+using App.Config;
+using App.Model.Processing;
+
+namespace App.Dialogs
+{
+	/// <summary>
+	/// Builds a stored item from an exported record, field by field.
+	/// </summary>
+	public sealed class RecordConverter : IConverter<ExportContext, StoredItem>
+	{
+		public StoredItem Convert(ExportContext context)
+		{
+			StoredItem item = new StoredItem();
+			try
+			{
+				// The id is parsed first, so a malformed id leaves the whole item empty.
+				item.SetId(new Guid(context.aI));
+				item.SetTitle(context.A(Localization2.ResourceStrings.adH()));
+				item.SetCode(context.A(Localization2.ResourceStrings.adh()));
+				item.SetLabel(context.A(Localization2.ResourceStrings.adI()));
+				// Enum.Parse is case-sensitive and throws on unknown names. When it throws, all
+				// fields after this one stay unset.
+				item.SetKind((ConnectorGroup)Enum.Parse(typeof(ConnectorGroup), context.A(Localization2.ResourceStrings.adi())));
+				item.SetCategory((ConnectorType)Enum.Parse(typeof(ConnectorType), context.A(Localization2.ResourceStrings.adJ())));
+				item.SetDescription(context.A(Localization2.ResourceStrings.adj()));
+				item.SetNote(context.A(Localization2.ResourceStrings.adK()));
+				// Missing optional entries leave these fields null instead of failing.
+				item.SetPath((context.a(Localization2.ResourceStrings.adk())?.aK as string));
+				item.SetSource((context.a(Localization2.ResourceStrings.adL())?.aK as string));
+				item.SetOwner((context.a(Localization2.ResourceStrings.adl())?.aK as string));
+				item.SetTag((context.a(Localization2.ResourceStrings.adM())?.aK as string));
+				foreach (ItemValue value in context.aH)
+				{
+					item.GetValues().Add(value.af);
+				}
+			}
+			catch (Exception)
+			{
+			}
+			// On any failure, the item is returned only partly filled.
+			return item;
+		}
+	}
+}

@@ -1,0 +1,265 @@
+using a;
+using B;
+using b;
+using c;
+using C;
+using D;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Drawing;
+using TFlex.Model.Model3D.Geometry;
+
+namespace App.Geometry.Contracts
+{
+    /// <summary>
+    /// Представляет листовой материал, который создается из всех контуров чертежа, с z координатой 0
+    /// </summary>
+    class PlaneBody : ContourSegment
+    {
+        private SheetBody source;
+        private double width;
+        private double height;
+        private MateSectionPlane plane;
+        private readonly Guid id;
+        private readonly string label;
+
+        public double Width()
+        {
+            return this.width;
+        }
+        private void SetWidth(double value)
+        {
+            this.width = value;
+        }
+        public double Height()
+        {
+            return this.height;
+        }
+        private void SetHeight(double value)
+        {
+            this.height = value;
+        }
+        public uint Index()
+        {
+            return 0U;
+        }
+        public ContourSegment[] Children()
+        {
+            return new ContourSegment[0];
+        }
+        public ContourSegment[] Dependents()
+        {
+            return new ContourSegment[0];
+        }
+        public EdgeLoop[] Contours()
+        {
+            return this.BuildContours();
+        }
+        /// <summary>
+        /// Regions and Contours return the same loops, each call building a fresh array.
+        /// </summary>
+        public EdgeLoop[] Regions()
+        {
+            return this.BuildContours();
+        }
+        public MateSectionPlane Plane()
+        {
+            return this.plane;
+        }
+        private void SetPlane(MateSectionPlane value)
+        {
+            this.plane = value;
+        }
+        public Guid Id()
+        {
+            return this.id;
+        }
+        public string Label()
+        {
+            return this.label;
+        }
+
+        /// <summary>
+        /// Запоминает контекст листа, его размеры и создает плоскость листа
+        /// </summary>
+        /// <param name="sheet">Контекст листового материала</param>
+        public PlaneBody(SheetBody sheet)
+        {
+            this.source = sheet;
+            // Width and height come from separate calls to b(); both must describe the same
+            // drawing state.
+            Rectangle bounds = sheet.b();
+            this.SetWidth(bounds.Width);
+            bounds = sheet.b();
+            this.SetHeight(bounds.Height);
+            // The plane must exist before BuildContours or GetPoints run, since both return empty
+            // without it.
+            this.InitializePlane();
+        }
+        /// <summary>
+        /// Создает плоскость листа в начале координат с нормалью по оси Z
+        /// </summary>
+        private void InitializePlane()
+        {
+            Plane xyPlane = new Plane(new Point3D(0.0, 0.0, 0.0), new Direction(0.0, 0.0, 1.0), new Direction(1.0, 0.0, 0.0));
+            this.SetPlane(new MateSectionPlane(xyPlane));
+        }
+        public void Refresh(ProjectionOptions options)
+        {
+            // Without a source the previous width and height are kept; options is not used here.
+            if (this.source != null)
+            {
+                Rectangle bounds = this.source.b();
+                this.SetWidth(bounds.Width);
+                bounds = this.source.b();
+                this.SetHeight(bounds.Height);
+            }
+        }
+
+        /// <summary>
+        /// Получает информацию по контурам чертежа. Все информмация на одной плоскости.
+        /// </summary>
+        /// <returns>Контекст, который содержит описание чертежа</returns>
+        public SheetBody Source()
+        {
+            return this.source;
+        }
+
+        /// <summary>
+        /// Строит контуры листа на его плоскости
+        /// </summary>
+        /// <returns>Набор контуров</returns>
+        private EdgeLoop[] BuildContours()
+        {
+            List<EdgeLoop> loops = new List<EdgeLoop>();
+            if (this.source != null && this.Plane() != null)
+            {
+                foreach (BodyFace value in this.source.a().ToArray<BodyFace>())
+                {
+                    List<EdgeCurve> edges = new List<EdgeCurve>();
+                    foreach (Curve2 segment in value.A().ToArray<Curve2>())
+                    {
+                        // Each 2D segment is mapped onto the sheet plane; every face becomes one
+                        // loop, in face order.
+                        EdgeCurve item = this.Plane().A(segment, 1.0);
+                        edges.Add(item);
+                    }
+                    loops.Add(new EdgeLoop(edges.ToArray()));
+                }
+            }
+            return loops.ToArray();
+        }
+        public ParamPoint[] GatherEdges(ProjectionOptions options)
+        {
+            List<ParamPoint> list = new List<ParamPoint>();
+            if (this.source != null)
+            {
+                foreach (BodyFace current in this.source.a().ToArray<BodyFace>())
+                {
+                    foreach (Curve2 segment in current.A().ToArray<Curve2>())
+                    {
+                        ParamPoint[] array = options.A(segment);
+                        // A null result for a segment is skipped, so that segment adds no points.
+                        if (array != null)
+                        {
+                            ParamPoint[] array2 = array;
+                            for (int i = 0; i < array2.Length; i++)
+                            {
+                                ParamPoint current2 = array2[i];
+                                // A new point is built from both coordinates, so the caller's list
+                                // never holds the objects returned by options.A.
+                                list.Add(new ParamPoint(current2.A(), current2.a()));
+                            }
+                        }
+                    }
+                }
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>
+        /// Возвращает габаритный прямоугольник листа, повернутого на заданный угол
+        /// </summary>
+        /// <param name="angle">Поворот детали</param>
+        /// <param name="options">Параметры проецирования</param>
+        /// <returns>Прямоугольник, описывающий габаритный размер</returns>
+        public Rectangle ComputeBounds(double angle, ProjectionOptions options)
+        {
+            // The rotation turns the plane's X axis about its normal by angle; origin and normal
+            // stay fixed, so only the in-plane axes change.
+            C.AxisRotation rotation = new C.AxisRotation((DirectionVector)((Plane)this.Plane()).Normal, angle);
+            DirectionVector xAxis = (DirectionVector)((Plane)this.Plane()).XAxis * (b.AxisRotation)rotation;
+            Axis2 zAxis = new Axis2(((Plane)this.Plane()).Origin, (Direction)xAxis);
+            // Projecting onto this rotated plane gives coordinates measured along the turned axes,
+            // so the min/max below is the box of the rotated part.
+            MateSectionPlane sheetPlane = new MateSectionPlane((BasePlane)new Plane(((Plane)this.Plane()).Origin, ((Plane)this.Plane()).Normal, (Direction)xAxis));
+            List<ParamPoint> list = new List<ParamPoint>();
+            // GetPoints returns an empty array when there is no source or plane, so the list stays
+            // empty in that case.
+            Array.ForEach(this.GetPoints(options), delegate(Point3D p)
+            {
+                ParamPoint item = sheetPlane.A(p, true);
+                list.Add(item);
+            });
+            // Start values are the extremes so the first point sets both bounds. With no points,
+            // the rectangle keeps MaxValue as min and MinValue as max.
+            double maxX = double.MinValue;
+            double maxY = double.MinValue;
+            double minX = double.MaxValue;
+            double minY = double.MaxValue;
+            foreach (ParamPoint current in list)
+            {
+                if (maxX < current.A())
+                {
+                    maxX = current.A();
+                }
+                if (minX > current.A())
+                {
+                    minX = current.A();
+                }
+                if (maxY < current.a())
+                {
+                    maxY = current.a();
+                }
+                if (minY > current.a())
+                {
+                    minY = current.a();
+                }
+            }
+            // Example: points (0,0), (10,5) and (4,-2) give the rectangle (0,-2, 10,5).
+            return new Rectangle(minX, minY, maxX, maxY);
+        }
+
+        /// <summary>
+        /// Возвращает точки контуров листа в пространстве
+        /// </summary>
+        /// <param name="options">Параметры проецирования</param>
+        /// <returns>Набор точек</returns>
+        public Point3D[] GetPoints(ProjectionOptions options)
+        {
+            List<Point3D> list = new List<Point3D>();
+            if (this.source != null && this.Plane() != null)
+            {
+                foreach (ParamPoint point in this.GatherEdges(options))
+                {
+                    // Parameter points from GatherEdges are lifted back to 3D through the sheet
+                    // plane, which lies at z = 0.
+                    Point3D item = this.Plane().A(point);
+                    list.Add(item);
+                }
+            }
+            return list.ToArray();
+        }
+        /// <summary>
+        /// Отдает плоскую копию детали
+        /// </summary>
+        /// <returns>Копия детали</returns>
+        public ContourSegment Clone()
+        {
+            // The copy shares the same SheetBody and builds a new plane, so only the size and
+            // plane are fresh.
+            return new PlaneBody(this.source);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace App.Placement
+{
+  /// <summary>
+  /// Base type returned by FindConnectorHandle; it holds no state.
+  /// </summary>
+  public class ConnectorHandle
+  {
+    public ConnectorHandle()
+    {
+    }
+  }
+}

@@ -1,0 +1,1510 @@
+using System;
+using System.Collections.Generic;
+using a;
+using App.Config;
+using App.Dialogs;
+using App.Model.Processing;
+using App.Ranges;
+using B;
+using Dialogs;
+using Dimensioning;
+using Fragments;
+using Localization;
+using Localization2;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using FragmentParameterSet = Fragments.ParameterSet;
+using Geometry = TFlex.Model.Model3D.Geometry;
+using InnerParameterSet = Dimensioning.ParameterSet;
+using LayoutAlignment = Dialogs.Alignment;
+
+namespace App.Placement
+{
+	/// <summary>
+	/// Builds layout parameter sets for hole and fastener patterns from three sources (a model
+	/// fragment, document variables, saved element settings), writes layout and measurement values
+	/// back to fragments, places dimension texts and formats their captions.
+	/// </summary>
+	public static class DimensionBuilder
+	{
+		public enum ToggleState
+		{
+			Off = 0,
+			On = 1
+		}
+
+		public static string SecondaryModeKey = ResourceStrings.ait();
+
+		public static string TertiaryModeKey = ResourceStrings.aiU();
+
+		public static string QuaternaryModeKey = ResourceStrings.aiu();
+
+		public static readonly string SeventhOffsetKey = ResourceStrings.aiV();
+
+		public static readonly string FirstSpanKey = ResourceStrings.aiv();
+
+		public static readonly string SecondSpanKey = ResourceStrings.aiW();
+
+		public static readonly string ThirdSpanKey = ResourceStrings.aiw();
+
+		public static readonly string FourthSpanKey = ResourceStrings.aiX();
+
+		public static readonly string FifthSpanKey = ResourceStrings.aix();
+
+		public static readonly string IntAttributeKey = ResourceStrings.aiY();
+
+		public static readonly string SixthSpanKey = ResourceStrings.aiy();
+
+		public static readonly string FlagValueKey = ResourceStrings.aiZ();
+
+		/// <summary>
+		/// Reads the short attribute set of a fragment. The pattern kind and grid size come from a
+		/// single count attribute rather than stored columns and rows, so the grid below is derived
+		/// from the count.
+		/// </summary>
+		public static FragmentParameterSet CreateFragmentLayout(Fragment3D fragment)
+		{
+			FragmentParameterSet parameters = new FragmentParameterSet();
+			parameters.Label(AttributeChecker.b(fragment, ResourceStrings.zv()));
+			parameters.Mode(ParseAlignment(AttributeChecker.b(fragment, ResourceStrings.ahL())));
+			parameters.LengthOne(AttributeChecker.A(fragment, ResourceStrings.Mt(), false, Array.Empty<string>()));
+			parameters.LengthFive(AttributeChecker.A(fragment, ResourceStrings.jb(), false, Array.Empty<string>()));
+			parameters.LengthTwo(AttributeChecker.A(fragment, ResourceStrings.aIl(), false, Array.Empty<string>()));
+			parameters.LengthThree(AttributeChecker.A(fragment, ResourceStrings.aIM(), false, Array.Empty<string>()));
+			parameters.LengthFour(AttributeChecker.A(fragment, ResourceStrings.aIm(), false, Array.Empty<string>()));
+			parameters.Spacing(AttributeChecker.A(fragment, ResourceStrings.aFu(), false, Array.Empty<string>()));
+			parameters.Section().SetKind(PatternKind.Linear);
+			parameters.Section().SetMode(MarkerStyle.aKL);
+			// Hole count. It sets the layer count for circular patterns and picks the column and
+			// row grid for all other kinds.
+			int num = (int)AttributeChecker.A(fragment, ResourceStrings.aIo(), false, Array.Empty<string>());
+			// Alignment ait always gives a circular pattern whose layers equal the count. The two
+			// checks after it can replace the kind only for their own alignments.
+			if (parameters.Mode() == Alignment.ait)
+			{
+				parameters.Section().SetKind(PatternKind.Circular);
+				parameters.Section().SetLayers(num);
+			}
+			if (parameters.Mode() == Alignment.aiT && num == 8)
+			{
+				parameters.Section().SetKind(PatternKind.LinearAround);
+			}
+			if (parameters.Mode() == Alignment.aiU && num == 3)
+			{
+				parameters.Section().SetKind(PatternKind.DisplacedThreeHoles);
+			}
+			// Circular patterns keep the grid set by the section defaults. For other kinds the
+			// count maps to a fixed grid: 8 gives 3x3, 6 gives 3x2, 4 gives 2x2, 2 gives 2x1, 3
+			// gives 1x1. Any other count leaves the grid unchanged.
+			if (parameters.Section().GetKind() != PatternKind.Circular)
+			{
+				if (num == 8)
+				{
+					parameters.Section().SetColumns(3.0);
+					parameters.Section().SetRows(3.0);
+				}
+				// This is a separate if, not an else-if of the count-8 check. For a count of 8 it
+				// falls through the chain without matching any branch, so the 3x3 grid stays.
+				if (num == 6)
+				{
+					parameters.Section().SetColumns(3.0);
+					parameters.Section().SetRows(2.0);
+				}
+				else if (num == 4)
+				{
+					parameters.Section().SetColumns(2.0);
+					parameters.Section().SetRows(2.0);
+				}
+				else if (num == 2)
+				{
+					parameters.Section().SetColumns(2.0);
+					parameters.Section().SetRows(1.0);
+				}
+				else if (num == 3)
+				{
+					parameters.Section().SetColumns(1.0);
+					parameters.Section().SetRows(1.0);
+				}
+			}
+			// One primary and one secondary value are stored, and every slot of each list gets
+			// that same value. This is why both alignments are then set to aKj.
+			double num2 = AttributeChecker.A(fragment, ResourceStrings.aIN(), false, Array.Empty<string>());
+			double num3 = AttributeChecker.A(fragment, ResourceStrings.aIn(), false, Array.Empty<string>());
+			foreach (Parameter item in parameters.Section().GetPrimaryValues())
+			{
+				item.Value = num2;
+			}
+			foreach (Parameter item2 in parameters.Section().GetSecondaryValues())
+			{
+				item2.Value = num3;
+			}
+			parameters.Section().SetAlignment(LayoutAlignment.aKj);
+			parameters.Section().SetSecondAlignment(LayoutAlignment.aKj);
+			parameters.Section().GetInnerSettings().SetPitch(AttributeChecker.A(fragment, ResourceStrings.aIO(), false, Array.Empty<string>()));
+			parameters.Gap(AttributeChecker.A(fragment, ResourceStrings.afI(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetThickness(AttributeChecker.A(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
+			// A zero thickness read from the fragment becomes 20. Zero is treated as not set, so a
+			// true zero cannot be stored this way.
+			if (parameters.Section().GetInnerSettings().GetThickness().Value == 0.0)
+			{
+				parameters.Section().GetInnerSettings().SetThickness(20.0);
+			}
+			parameters.Section().SetOffsetY(AttributeChecker.A(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
+			parameters.Section().SetOffsetX(AttributeChecker.A(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetClearance(AttributeChecker.A(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
+			// Zero clearance falls back to 20 for the same reason as the thickness.
+			if (parameters.Section().GetInnerSettings().GetClearance().Value == 0.0)
+			{
+				parameters.Section().GetInnerSettings().SetClearance(20.0);
+			}
+			parameters.Section().GetInnerSettings().SetMode((SideKind)(int)AttributeChecker.A(fragment, ResourceStrings.ahU(), false, Array.Empty<string>()));
+			// Side mode 0 turns the pattern off. The kind chosen above is overwritten with None,
+			// so this check must stay after the kind logic.
+			if ((int)parameters.Section().GetInnerSettings().GetMode() == 0)
+			{
+				parameters.Section().SetKind(PatternKind.None);
+			}
+			// An unmatched or empty arrow text maps to aJB in ParseArrowPlacement, so the first
+			// case is also the default. Only aJC and aJc set a bias, 0 and 90.
+			switch (ParseArrowPlacement(AttributeChecker.b(fragment, ResourceStrings.aIP())))
+			{
+			case ArrowPlacement.aJB:
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKq);
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKq);
+				break;
+			case ArrowPlacement.aJb:
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKR);
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
+				break;
+			case ArrowPlacement.aJC:
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKr);
+				parameters.Section().GetInnerSettings().SetBias(0.0);
+				break;
+			case ArrowPlacement.aJc:
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKr);
+				parameters.Section().GetInnerSettings().SetBias(90.0);
+				break;
+			case ArrowPlacement.aJD:
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKS);
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKR);
+				break;
+			}
+			parameters.ExtentTwo(AttributeChecker.A(fragment, ResourceStrings.aIp(), false, Array.Empty<string>()));
+			parameters.ExtentOne(AttributeChecker.A(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>()));
+			parameters.ExtentThree(AttributeChecker.A(fragment, ResourceStrings.aIq(), false, Array.Empty<string>()));
+			parameters.Justify(ParseJustification(AttributeChecker.b(fragment, ResourceStrings.aIR()), AttributeChecker.A(fragment, ResourceStrings.afr(), false)));
+			// A level of zero forces justification aJJ. ParseJustification already returns aJJ for
+			// a zero count.
+			if (AttributeChecker.A(fragment, ResourceStrings.afr(), false) == 0)
+			{
+				parameters.Justify(Justification.aJJ);
+			}
+			// These fields have no attribute in the short set and get fixed defaults. ExtentFour
+			// is always 30 here.
+			parameters.ThirdAxis(AxisMode.aiW);
+			parameters.Thickness(0.0);
+			parameters.ExtentFour(30.0);
+			parameters.Clearance(0.0);
+			parameters.Reserve(0.0);
+			parameters.Placement(Layout.aJg);
+			// Spacing and the min/max values are stored with the opposite sign to the extended
+			// layout, so they are negated on read. CreateFromSource negates the same four values.
+			parameters.Section().SetSpacingX(0.0 - AttributeChecker.A(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
+			parameters.Section().SetSpacingY(0.0 - AttributeChecker.A(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
+			parameters.MinimumValue(0.0 - AttributeChecker.A(fragment, ResourceStrings.aIu(), false, Array.Empty<string>()));
+			parameters.MaximumValue(0.0 - AttributeChecker.A(fragment, ResourceStrings.aIV(), false, Array.Empty<string>()));
+			return parameters;
+		}
+
+		/// <summary>
+		/// Reads the full attribute set of a fragment. Columns, rows, layers and all seven primary
+		/// and seven secondary values are stored explicitly. The lists returned by GetPrimaryValues
+		/// and GetSecondaryValues need at least seven slots.
+		/// </summary>
+		public static FragmentParameterSet CreateFragmentLayoutExtended(Fragment3D fragment)
+		{
+			FragmentParameterSet parameters = new FragmentParameterSet();
+			parameters.Mode(ParseAlignment(AttributeChecker.b(fragment, ResourceStrings.ahL())));
+			parameters.LengthOne(AttributeChecker.A(fragment, ResourceStrings.Mt(), false, Array.Empty<string>()));
+			parameters.LengthTwo(AttributeChecker.A(fragment, ResourceStrings.aIl(), false, Array.Empty<string>()));
+			parameters.LengthThree(AttributeChecker.A(fragment, ResourceStrings.aIM(), false, Array.Empty<string>()));
+			parameters.LengthFour(AttributeChecker.A(fragment, ResourceStrings.aIm(), false, Array.Empty<string>()));
+			parameters.LengthFive(AttributeChecker.A(fragment, ResourceStrings.jb(), false, Array.Empty<string>()));
+			parameters.Spacing(AttributeChecker.A(fragment, ResourceStrings.aFu(), false, Array.Empty<string>()));
+			parameters.Axis(ParseAxisMode(AttributeChecker.b(fragment, ResourceStrings.aIx())));
+			parameters.Margin(AttributeChecker.A(fragment, ResourceStrings.aIY(), false, Array.Empty<string>()));
+			parameters.Label(AttributeChecker.b(fragment, ResourceStrings.zv()));
+			parameters.Classification(ParseCategory(AttributeChecker.b(fragment, ResourceStrings.aIy())));
+			parameters.Gap(AttributeChecker.A(fragment, ResourceStrings.afI(), false, Array.Empty<string>()));
+			parameters.SecondAxis(ParseAxisMode(AttributeChecker.b(fragment, ResourceStrings.aIZ())));
+			parameters.Offset(AttributeChecker.A(fragment, ResourceStrings.aIz(), false, Array.Empty<string>()));
+			// Columns and rows are read before the pattern kind, because ParsePatternKind needs
+			// them to tell the displaced two-hole layout from the three-hole one.
+			double num = AttributeChecker.A(fragment, ResourceStrings.aFT(), false, Array.Empty<string>());
+			double num2 = AttributeChecker.A(fragment, ResourceStrings.aFt(), false, Array.Empty<string>());
+			double num3 = AttributeChecker.A(fragment, ResourceStrings.aFU(), false, Array.Empty<string>());
+			parameters.Section().SetKind(ParsePatternKind(AttributeChecker.b(fragment, ResourceStrings.aFs()), num, num2));
+			parameters.Section().SetMode(ParseMarkerStyle(AttributeChecker.b(fragment, ResourceStrings.aiA()), AttributeChecker.A(fragment, ResourceStrings.aia(), false)));
+			parameters.Section().GetPrimaryValues()[0] = AttributeChecker.A(fragment, ResourceStrings.aiB(), false, Array.Empty<string>());
+			parameters.Section().GetPrimaryValues()[1] = AttributeChecker.A(fragment, ResourceStrings.aib(), false, Array.Empty<string>());
+			parameters.Section().GetPrimaryValues()[2] = AttributeChecker.A(fragment, ResourceStrings.aiC(), false, Array.Empty<string>());
+			parameters.Section().GetPrimaryValues()[3] = AttributeChecker.A(fragment, ResourceStrings.aic(), false, Array.Empty<string>());
+			parameters.Section().GetPrimaryValues()[4] = AttributeChecker.A(fragment, ResourceStrings.aiD(), false, Array.Empty<string>());
+			parameters.Section().GetPrimaryValues()[5] = AttributeChecker.A(fragment, ResourceStrings.aid(), false, Array.Empty<string>());
+			parameters.Section().GetPrimaryValues()[6] = AttributeChecker.A(fragment, ResourceStrings.aiE(), false, Array.Empty<string>());
+			parameters.Section().GetSecondaryValues()[0] = AttributeChecker.A(fragment, ResourceStrings.aie(), false, Array.Empty<string>());
+			parameters.Section().GetSecondaryValues()[1] = AttributeChecker.A(fragment, ResourceStrings.aiF(), false, Array.Empty<string>());
+			parameters.Section().GetSecondaryValues()[2] = AttributeChecker.A(fragment, ResourceStrings.aif(), false, Array.Empty<string>());
+			parameters.Section().GetSecondaryValues()[3] = AttributeChecker.A(fragment, ResourceStrings.aiG(), false, Array.Empty<string>());
+			parameters.Section().GetSecondaryValues()[4] = AttributeChecker.A(fragment, ResourceStrings.aig(), false, Array.Empty<string>());
+			parameters.Section().GetSecondaryValues()[5] = AttributeChecker.A(fragment, ResourceStrings.aiH(), false, Array.Empty<string>());
+			parameters.Section().GetSecondaryValues()[6] = AttributeChecker.A(fragment, ResourceStrings.aih(), false, Array.Empty<string>());
+			parameters.Section().GetInnerSettings().SetCategory(ParseLeaderKey(AttributeChecker.b(fragment, ResourceStrings.afb())));
+			parameters.Section().GetInnerSettings().SetLength(AttributeChecker.A(fragment, ResourceStrings.afc(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetOffset(AttributeChecker.A(fragment, ResourceStrings.afD(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetAngle(AttributeChecker.A(fragment, ResourceStrings.afd(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetDepth(AttributeChecker.A(fragment, ResourceStrings.afE(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetRadius(AttributeChecker.A(fragment, ResourceStrings.afB(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetThickness(AttributeChecker.A(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetPitch(AttributeChecker.A(fragment, ResourceStrings.afa(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetBias(AttributeChecker.A(fragment, ResourceStrings.aFZ(), false, Array.Empty<string>()));
+			parameters.Section().GetInnerSettings().SetClearance(AttributeChecker.A(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
+			// Flag value 1 stores shape 3; any other value stores shape 1.
+			parameters.Section().GetInnerSettings().SetShape((ShapeKind)((AttributeChecker.A(fragment, ResourceStrings.aFz(), false) == 1) ? 3 : 1));
+			// Only a flag value of exactly 1 enables the side mode. Anything else sets Neutral and
+			// switches the pattern off, which overwrites the kind set above.
+			if (AttributeChecker.A(fragment, ResourceStrings.aiI(), false) == 1)
+			{
+				parameters.Section().GetInnerSettings().SetMode(SideKind.Forward);
+			}
+			else
+			{
+				parameters.Section().GetInnerSettings().SetMode(SideKind.Neutral);
+				parameters.Section().SetKind(PatternKind.None);
+			}
+			// Flag value 1 stores side 2; any other value stores side 1.
+			parameters.Section().GetInnerSettings().SetSide((ShapeKind)((AttributeChecker.A(fragment, ResourceStrings.aFy(), false) == 1) ? 2 : 1));
+			parameters.Section().SetColumns(num);
+			parameters.Section().SetRows(num2);
+			parameters.Section().SetLayers(num3);
+			// Alignment 1 means all primary values are equal and 2 means they differ. The
+			// secondary values use the same rule. For example, 50,50,50,... gives 1, and
+			// 50,60,50,... gives 2.
+			parameters.Section().SetAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section().GetPrimaryValues()) ? 1 : 2));
+			parameters.Section().SetSecondAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section().GetSecondaryValues()) ? 1 : 2));
+			parameters.Section().SetOffsetX(AttributeChecker.A(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
+			parameters.Section().SetOffsetY(AttributeChecker.A(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
+			parameters.Section().SetSpacingX(AttributeChecker.A(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
+			parameters.Section().SetSpacingY(AttributeChecker.A(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
+			parameters.Justify(ParseJustification(AttributeChecker.b(fragment, ResourceStrings.aIR()), AttributeChecker.A(fragment, ResourceStrings.aii(), false)));
+			parameters.ThirdAxis(ParseAxisMode(AttributeChecker.b(fragment, ResourceStrings.aiJ())));
+			parameters.Thickness(AttributeChecker.A(fragment, ResourceStrings.aij(), false, Array.Empty<string>()));
+			parameters.MinimumValue(AttributeChecker.A(fragment, ResourceStrings.aIu(), false, Array.Empty<string>()));
+			parameters.MaximumValue(AttributeChecker.A(fragment, ResourceStrings.aIV(), false, Array.Empty<string>()));
+			parameters.ExtentOne(AttributeChecker.A(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>()));
+			parameters.ExtentTwo(AttributeChecker.A(fragment, ResourceStrings.aIp(), false, Array.Empty<string>()));
+			parameters.ExtentThree(AttributeChecker.A(fragment, ResourceStrings.aIq(), false, Array.Empty<string>()));
+			parameters.ExtentFour(AttributeChecker.A(fragment, ResourceStrings.aiK(), false, Array.Empty<string>()));
+			parameters.Clearance(AttributeChecker.A(fragment, ResourceStrings.aik(), false, Array.Empty<string>()));
+			parameters.Reserve(AttributeChecker.A(fragment, ResourceStrings.aiL(), false, Array.Empty<string>()));
+			// The alignment is read with the raw int attribute API, not the AttributeChecker
+			// helper, using IntAttributeKey.
+			int intAttribute = ((ModelObject)fragment).GetAttributes().GetIntAttribute(IntAttributeKey);
+			parameters.Alignment((ErrorLevel)intAttribute);
+			parameters.Placement((Layout)AttributeChecker.A(fragment, ResourceStrings.ail(), false));
+			parameters.Edge((Orientation2)AttributeChecker.A(fragment, ResourceStrings.aFS(), false));
+			parameters.Depth(AttributeChecker.A(fragment, ResourceStrings.aiM(), false, Array.Empty<string>()));
+			return parameters;
+		}
+
+		/// <summary>
+		/// Mirror of CreateFragmentLayoutExtended that reads document variables through UnitScale
+		/// (B for text, C for real, c for int). Both readers must keep the same keys and the same
+		/// order of steps.
+		/// </summary>
+		public static FragmentParameterSet CreateDocumentLayout(Document document)
+		{
+			FragmentParameterSet parameters = new FragmentParameterSet();
+			parameters.Mode(ParseAlignment(UnitScale.B(document, ResourceStrings.ahL())));
+			parameters.LengthOne(UnitScale.C(document, ResourceStrings.Mt()));
+			parameters.LengthTwo(UnitScale.C(document, ResourceStrings.aIl()));
+			parameters.LengthThree(UnitScale.C(document, ResourceStrings.aIM()));
+			parameters.LengthFour(UnitScale.C(document, ResourceStrings.aIm()));
+			parameters.LengthFive(UnitScale.C(document, ResourceStrings.jb()));
+			parameters.Spacing(UnitScale.C(document, ResourceStrings.aFu()));
+			parameters.Axis(ParseAxisMode(UnitScale.B(document, ResourceStrings.aIx())));
+			parameters.Margin(UnitScale.C(document, ResourceStrings.aIY()));
+			parameters.Label(UnitScale.B(document, ResourceStrings.zv()));
+			parameters.Classification(ParseCategory(UnitScale.B(document, ResourceStrings.aIy())));
+			parameters.Gap(UnitScale.C(document, ResourceStrings.afI()));
+			parameters.SecondAxis(ParseAxisMode(UnitScale.B(document, ResourceStrings.aIZ())));
+			parameters.Offset(UnitScale.C(document, ResourceStrings.aIz()));
+			double num = UnitScale.C(document, ResourceStrings.aFT());
+			double num2 = UnitScale.C(document, ResourceStrings.aFt());
+			double num3 = UnitScale.C(document, ResourceStrings.aFU());
+			parameters.Section().SetKind(ParsePatternKind(UnitScale.B(document, ResourceStrings.aFs()), num, num2));
+			parameters.Section().SetMode(ParseMarkerStyle(UnitScale.B(document, ResourceStrings.aiA()), UnitScale.c(document, ResourceStrings.aia())));
+			parameters.Section().GetPrimaryValues()[0] = UnitScale.C(document, ResourceStrings.aiB());
+			parameters.Section().GetPrimaryValues()[1] = UnitScale.C(document, ResourceStrings.aib());
+			parameters.Section().GetPrimaryValues()[2] = UnitScale.C(document, ResourceStrings.aiC());
+			parameters.Section().GetPrimaryValues()[3] = UnitScale.C(document, ResourceStrings.aic());
+			parameters.Section().GetPrimaryValues()[4] = UnitScale.C(document, ResourceStrings.aiD());
+			parameters.Section().GetPrimaryValues()[5] = UnitScale.C(document, ResourceStrings.aid());
+			parameters.Section().GetPrimaryValues()[6] = UnitScale.C(document, ResourceStrings.aiE());
+			parameters.Section().GetSecondaryValues()[0] = UnitScale.C(document, ResourceStrings.aie());
+			parameters.Section().GetSecondaryValues()[1] = UnitScale.C(document, ResourceStrings.aiF());
+			parameters.Section().GetSecondaryValues()[2] = UnitScale.C(document, ResourceStrings.aif());
+			parameters.Section().GetSecondaryValues()[3] = UnitScale.C(document, ResourceStrings.aiG());
+			parameters.Section().GetSecondaryValues()[4] = UnitScale.C(document, ResourceStrings.aig());
+			parameters.Section().GetSecondaryValues()[5] = UnitScale.C(document, ResourceStrings.aiH());
+			parameters.Section().GetSecondaryValues()[6] = UnitScale.C(document, ResourceStrings.aih());
+			parameters.Section().GetInnerSettings().SetCategory(ParseLeaderKey(UnitScale.B(document, ResourceStrings.afb())));
+			parameters.Section().GetInnerSettings().SetLength(UnitScale.C(document, ResourceStrings.afc()));
+			parameters.Section().GetInnerSettings().SetOffset(UnitScale.C(document, ResourceStrings.afD()));
+			parameters.Section().GetInnerSettings().SetAngle(UnitScale.C(document, ResourceStrings.afd()));
+			parameters.Section().GetInnerSettings().SetDepth(UnitScale.C(document, ResourceStrings.afE()));
+			parameters.Section().GetInnerSettings().SetRadius(UnitScale.C(document, ResourceStrings.afB()));
+			parameters.Section().GetInnerSettings().SetThickness(UnitScale.C(document, ResourceStrings.afA()));
+			parameters.Section().GetInnerSettings().SetPitch(UnitScale.C(document, ResourceStrings.afa()));
+			parameters.Section().GetInnerSettings().SetBias(UnitScale.C(document, ResourceStrings.aFZ()));
+			parameters.Section().GetInnerSettings().SetClearance(UnitScale.C(document, ResourceStrings.afG()));
+			parameters.Section().GetInnerSettings().SetShape((ShapeKind)((UnitScale.c(document, ResourceStrings.aFz()) == 1) ? 3 : 1));
+			if (UnitScale.c(document, ResourceStrings.aiI()) == 1)
+			{
+				parameters.Section().GetInnerSettings().SetMode(SideKind.Forward);
+			}
+			else
+			{
+				parameters.Section().GetInnerSettings().SetMode(SideKind.Neutral);
+				// As in the fragment reader, a side flag other than 1 forces the pattern kind to
+				// None after it was parsed.
+				parameters.Section().SetKind(PatternKind.None);
+			}
+			parameters.Section().GetInnerSettings().SetSide((ShapeKind)((UnitScale.c(document, ResourceStrings.aFy()) == 1) ? 2 : 1));
+			parameters.Section().SetColumns(num);
+			parameters.Section().SetRows(num2);
+			parameters.Section().SetLayers(num3);
+			parameters.Section().SetAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section().GetPrimaryValues()) ? 1 : 2));
+			parameters.Section().SetSecondAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section().GetSecondaryValues()) ? 1 : 2));
+			parameters.Section().SetOffsetX(UnitScale.C(document, ResourceStrings.aff()));
+			parameters.Section().SetOffsetY(UnitScale.C(document, ResourceStrings.afF()));
+			parameters.Section().SetSpacingX(UnitScale.C(document, ResourceStrings.aIt()));
+			parameters.Section().SetSpacingY(UnitScale.C(document, ResourceStrings.aIU()));
+			parameters.Justify(ParseJustification(UnitScale.B(document, ResourceStrings.aIR()), UnitScale.c(document, ResourceStrings.aii())));
+			parameters.ThirdAxis(ParseAxisMode(UnitScale.B(document, ResourceStrings.aiJ())));
+			parameters.Thickness(UnitScale.C(document, ResourceStrings.aij()));
+			parameters.MinimumValue(UnitScale.C(document, ResourceStrings.aIu()));
+			parameters.MaximumValue(UnitScale.C(document, ResourceStrings.aIV()));
+			parameters.ExtentOne(UnitScale.C(document, ResourceStrings.aIQ()));
+			parameters.ExtentTwo(UnitScale.C(document, ResourceStrings.aIp()));
+			parameters.ExtentThree(UnitScale.C(document, ResourceStrings.aIq()));
+			parameters.ExtentFour(UnitScale.C(document, ResourceStrings.aiK()));
+			parameters.Clearance(UnitScale.C(document, ResourceStrings.aik()));
+			parameters.Reserve(UnitScale.C(document, ResourceStrings.aiL()));
+			int intAttribute = document.GetAttributes().GetIntAttribute(IntAttributeKey);
+			parameters.Alignment((ErrorLevel)intAttribute);
+			parameters.Placement((Layout)UnitScale.c(document, ResourceStrings.ail()));
+			parameters.Edge((Orientation2)UnitScale.c(document, ResourceStrings.aFS()));
+			parameters.Depth(UnitScale.C(document, ResourceStrings.aiM()));
+			return parameters;
+		}
+
+		/// <summary>
+		/// Builds a layout from saved element settings. It follows CreateFragmentLayout, with
+		/// localized-text fallbacks for arrow placement and justification.
+		/// </summary>
+		public static FragmentParameterSet CreateFromSource(ElementSettings source)
+		{
+			FragmentParameterSet parameters = new FragmentParameterSet();
+			parameters.Label(source.Title());
+			parameters.Mode(ParseAlignment(source.Subtitle()));
+			parameters.LengthOne(source.Width());
+			parameters.LengthFive(source.Margin());
+			parameters.LengthTwo(source.Height());
+			parameters.LengthThree(source.Depth());
+			parameters.LengthFour(source.Spacing());
+			parameters.Spacing(source.Padding());
+			parameters.Section().SetKind(PatternKind.Linear);
+			parameters.Section().SetMode(MarkerStyle.aKL);
+			parameters.Classification(Category2.ajz);
+			int num = source.Columns();
+			if (parameters.Mode() == Alignment.ait)
+			{
+				parameters.Section().SetKind(PatternKind.Circular);
+				parameters.Section().SetLayers(num);
+			}
+			if (parameters.Mode() == Alignment.aiT && num == 8)
+			{
+				parameters.Section().SetKind(PatternKind.LinearAround);
+			}
+			if (parameters.Mode() == Alignment.aiU && num == 3)
+			{
+				parameters.Section().SetKind(PatternKind.DisplacedThreeHoles);
+			}
+			if (parameters.Section().GetKind() != PatternKind.Circular)
+			{
+				// The count-to-grid map here differs from CreateFragmentLayout for a count of 3:
+				// this method gives 2x2 and CreateFragmentLayout gives 1x1. Counts not listed
+				// leave the grid as it is.
+				switch (num)
+				{
+				case 8:
+					parameters.Section().SetColumns(3.0);
+					parameters.Section().SetRows(3.0);
+					break;
+				case 6:
+					parameters.Section().SetColumns(3.0);
+					parameters.Section().SetRows(2.0);
+					break;
+				case 4:
+					parameters.Section().SetColumns(2.0);
+					parameters.Section().SetRows(2.0);
+					break;
+				case 3:
+					parameters.Section().SetColumns(2.0);
+					parameters.Section().SetRows(2.0);
+					break;
+				case 2:
+					parameters.Section().SetColumns(2.0);
+					parameters.Section().SetRows(1.0);
+					break;
+				}
+			}
+			double num2 = source.Angle();
+			double num3 = source.Thickness();
+			foreach (Parameter item in parameters.Section().GetPrimaryValues())
+			{
+				item.Value = num2;
+			}
+			foreach (Parameter item2 in parameters.Section().GetSecondaryValues())
+			{
+				item2.Value = num3;
+			}
+			parameters.Section().SetAlignment(LayoutAlignment.aKj);
+			parameters.Section().SetSecondAlignment(LayoutAlignment.aKj);
+			parameters.Section().GetInnerSettings().SetPitch(source.Scale());
+			parameters.Gap(source.FontSize());
+			// Thickness and clearance are set only when positive. Zero or a negative value keeps
+			// the section default, not 20 as in the fragment reader.
+			if (source.Opacity() > 0.0)
+			{
+				parameters.Section().GetInnerSettings().SetThickness(source.Opacity());
+			}
+			parameters.Section().SetOffsetY(source.Tilt());
+			parameters.Section().SetOffsetX(source.Shift());
+			if (source.Gap() > 0.0)
+			{
+				parameters.Section().GetInnerSettings().SetClearance(source.Gap());
+			}
+			parameters.Section().GetInnerSettings().SetMode((SideKind)source.Rows());
+			if ((int)parameters.Section().GetInnerSettings().GetMode() == 0)
+			{
+				parameters.Section().SetKind(PatternKind.None);
+			}
+			ArrowPlacement placement = ParseArrowPlacement(source.Prefix());
+			// A placement of 0 means the prefix matched none of the key strings. The same text is
+			// then matched against the localized captions. Because ParseArrowPlacement returns aJB
+			// when nothing matches, this fallback runs only if aJB is 0.
+			if ((int)placement == 0)
+			{
+				placement = ParseLocalizedArrowPlacement(source.Prefix());
+			}
+			switch (placement)
+			{
+			case ArrowPlacement.aJB:
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKq);
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKq);
+				break;
+			case ArrowPlacement.aJb:
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKR);
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
+				break;
+			case ArrowPlacement.aJC:
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKr);
+				parameters.Section().GetInnerSettings().SetBias(0.0);
+				break;
+			case ArrowPlacement.aJc:
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKr);
+				parameters.Section().GetInnerSettings().SetBias(90.0);
+				break;
+			case ArrowPlacement.aJD:
+				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKS);
+				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKR);
+				break;
+			}
+			parameters.Section().SetSpacingX(0.0 - source.Bias());
+			parameters.Section().SetSpacingY(0.0 - source.Weight());
+			parameters.ExtentTwo(source.LeftInset());
+			parameters.ExtentOne(source.RightInset());
+			parameters.ExtentThree(source.TopInset());
+			if (source.Level() == 0)
+			{
+				parameters.Justify(Justification.aJJ);
+			}
+			else
+			{
+				Justification justification = ParseJustification(source.Prefix(), source.Level());
+				// aJi is the result when nothing matched or the level is not 0 or 1. The second
+				// attempt uses the suffix text, not the prefix.
+				if (justification == Justification.aJi)
+				{
+					justification = ParseLocalizedJustification(source.Suffix(), source.Level());
+				}
+				parameters.Justify(justification);
+			}
+			parameters.ThirdAxis(AxisMode.aiW);
+			parameters.Thickness(0.0);
+			parameters.ExtentFour(30.0);
+			parameters.Clearance(0.0);
+			parameters.Reserve(0.0);
+			parameters.Placement(Layout.aJg);
+			parameters.MinimumValue(0.0 - source.Skew());
+			parameters.MaximumValue(0.0 - source.Drift());
+			// Edge is inverted: a nonzero sequence stores 0, and zero stores 1.
+			parameters.Edge((Orientation2)((source.Sequence() != 0) ? 0 : 1));
+			parameters.Depth(source.MaxValue());
+			// An index of 1 stores alignment 0; any other index stores 1.
+			parameters.Alignment((ErrorLevel)((source.Index() == 1) ? 0 : 1));
+			return parameters;
+		}
+
+		/// <summary>
+		/// Maps the stored alignment key text to the enum. Text that matches no key, including
+		/// null, gives air. GetDimensionKeyName is the inverse for the five named values.
+		/// </summary>
+		private static Alignment ParseAlignment(string value)
+		{
+			if (!(value == ResourceStrings.aim()))
+			{
+				if (!(value == ResourceStrings.aiN()))
+				{
+					if (!(value == ResourceStrings.ain()))
+					{
+						if (!(value == ResourceStrings.aiO()))
+						{
+							if (!(value == ResourceStrings.aio()))
+							{
+								return Alignment.air;
+							}
+							return Alignment.aiU;
+						}
+						return Alignment.ait;
+					}
+					return Alignment.aiT;
+				}
+				return Alignment.ais;
+			}
+			return Alignment.aiS;
+		}
+
+		public static string GetDimensionKeyName(Alignment alignment)
+		{
+			switch (alignment)
+			{
+			case Alignment.aiS:
+				return ResourceStrings.aim();
+			case Alignment.ais:
+				return ResourceStrings.aiN();
+			case Alignment.aiT:
+				return ResourceStrings.ain();
+			case Alignment.ait:
+				return ResourceStrings.aiO();
+			case Alignment.aiU:
+				return ResourceStrings.aio();
+			// air and any other value map to the agG key, which ParseAlignment does not recognise.
+			// A round trip through these two methods therefore gives air.
+			default:
+				return ResourceStrings.agG();
+			}
+		}
+
+		private static ArrowPlacement ParseArrowPlacement(string value)
+		{
+			if (!(value == ResourceStrings.aHQ()))
+			{
+				if (!(value == ResourceStrings.aIv()))
+				{
+					if (!(value == ResourceStrings.aIW()))
+					{
+						if (!(value == ResourceStrings.aIw()))
+						{
+							return ArrowPlacement.aJB;
+						}
+						return ArrowPlacement.aJD;
+					}
+					return ArrowPlacement.aJC;
+				}
+				return ArrowPlacement.aJc;
+			}
+			return ArrowPlacement.aJb;
+		}
+
+		/// <summary>
+		/// The text is parsed only when count is 1. Count 0 gives aJJ, and every other count
+		/// (negative or above 1) gives aJi whatever the text is.
+		/// </summary>
+		private static Justification ParseJustification(string value, int count)
+		{
+			switch (count)
+			{
+			case 0:
+				return Justification.aJJ;
+			case 1:
+				if (!(value == ResourceStrings.aHQ()))
+				{
+					if (!(value == ResourceStrings.aIX()))
+					{
+						if (!(value == ResourceStrings.aiP()))
+						{
+							break;
+						}
+						return Justification.aJk;
+					}
+					return Justification.aJK;
+				}
+				return Justification.aJj;
+			}
+			return Justification.aJi;
+		}
+
+		private static AxisMode ParseAxisMode(string value)
+		{
+			// The nb key and unknown text both give aiW, so aiW is also the default.
+			if (!(value == ResourceStrings.nb()))
+			{
+				if (!(value == ResourceStrings.aip()))
+				{
+					if (!(value == ResourceStrings.aiQ()))
+					{
+						return AxisMode.aiW;
+					}
+					return AxisMode.aiX;
+				}
+				return AxisMode.aiw;
+			}
+			return AxisMode.aiW;
+		}
+
+		private static Category2 ParseCategory(string value)
+		{
+			// The aiq key and unknown text both give ajz. Only the aiR key gives ajZ.
+			if (!(value == ResourceStrings.aiq()))
+			{
+				if (!(value == ResourceStrings.aiR()))
+				{
+					return Category2.ajz;
+				}
+				return Category2.ajZ;
+			}
+			return Category2.ajz;
+		}
+
+		public static ItemFormat ParseLeaderKey(string value)
+		{
+			// The nb key and unknown text both give aKB. WriteAnchorData writes these same keys
+			// back for each format, so the two maps must match.
+			if (!(value == ResourceStrings.nb()))
+			{
+				if (!(value == ResourceStrings.afX()))
+				{
+					if (!(value == ResourceStrings.afx()))
+					{
+						if (!(value == ResourceStrings.afY()))
+						{
+							if (!(value == ResourceStrings.afy()))
+							{
+								return ItemFormat.aKB;
+							}
+							return ItemFormat.aKD;
+						}
+						return ItemFormat.aKc;
+					}
+					return ItemFormat.aKC;
+				}
+				return ItemFormat.aKb;
+			}
+			return ItemFormat.aKB;
+		}
+
+		/// <summary>
+		/// The afW key is resolved by grid size: 1 column by 2 rows gives DisplacedTwoHoles, 2 by 2
+		/// gives DisplacedThreeHoles, and any other size gives Undefined. Unknown text also gives
+		/// Undefined.
+		/// </summary>
+		private static PatternKind ParsePatternKind(string value, double columns, double rows)
+		{
+			if (!(value == ResourceStrings.afu()))
+			{
+				if (!(value == ResourceStrings.afV()))
+				{
+					if (!(value == ResourceStrings.afv()))
+					{
+						if (!(value == ResourceStrings.afW()))
+						{
+							return PatternKind.Undefined;
+						}
+						if (columns == 1.0 && rows == 2.0)
+						{
+							return PatternKind.DisplacedTwoHoles;
+						}
+						if (columns != 2.0 || rows != 2.0)
+						{
+							return PatternKind.Undefined;
+						}
+						return PatternKind.DisplacedThreeHoles;
+					}
+					return PatternKind.LinearAround;
+				}
+				return PatternKind.Circular;
+			}
+			return PatternKind.Linear;
+		}
+
+		/// <summary>
+		/// The flag picks between the two variants of each of the two known styles. Unknown text
+		/// gives aKk whatever the flag is.
+		/// </summary>
+		private static MarkerStyle ParseMarkerStyle(string value, int flag)
+		{
+			if (!(value == ResourceStrings.air()))
+			{
+				if (!(value == ResourceStrings.aiS()))
+				{
+					return MarkerStyle.aKk;
+				}
+				if (flag != 0)
+				{
+					return MarkerStyle.aKM;
+				}
+				return MarkerStyle.aKL;
+			}
+			if (flag != 0)
+			{
+				return MarkerStyle.aKm;
+			}
+			return MarkerStyle.aKl;
+		}
+
+		private static ArrowPlacement ParseLocalizedArrowPlacement(string value)
+		{
+			if (value == ResourceStrings2.Qf())
+			{
+				return ArrowPlacement.aJc;
+			}
+			if (value == ResourceStrings2.QG())
+			{
+				return ArrowPlacement.aJC;
+			}
+			if (value == ResourceStrings2.Qj())
+			{
+				return ArrowPlacement.aJb;
+			}
+			if (value == ResourceStrings2.pX())
+			{
+				return ArrowPlacement.aJD;
+			}
+			return ArrowPlacement.aJB;
+		}
+
+		private static Justification ParseLocalizedJustification(string value, int count)
+		{
+			switch (count)
+			{
+			case 0:
+				return Justification.aJJ;
+			case 1:
+				if (value == ResourceStrings2.ResourceText043())
+				{
+					return Justification.aJj;
+				}
+				if (value == ResourceStrings2.ResourceText0423())
+				{
+					return Justification.aJK;
+				}
+				break;
+			}
+			return Justification.aJi;
+		}
+
+		/// <summary>
+		/// Copies the bound value of the settings into Gap and overwrites any value read earlier.
+		/// </summary>
+		public static void ApplyBoundValue(FragmentSettings settings, FragmentParameterSet parameters)
+		{
+			parameters.Gap(settings.B());
+		}
+
+		/// <summary>
+		/// Caption as prefix, value, LengthOne and Spacing. The value is LengthTwo by default,
+		/// LengthFour for ais, LengthFive for ait, and the larger of LengthTwo and LengthThree for
+		/// aiU. For aiU, LengthTwo 40 and LengthThree 60 give 60. For ait, LengthFive also takes
+		/// LengthOne's place. A null set returns the CachedText004 text. The numbers are joined
+		/// with the current culture format.
+		/// </summary>
+		public static string BuildDimensionText(FragmentParameterSet parameters)
+		{
+			string result = ResourceStrings.CachedText004();
+			if (parameters != null)
+			{
+				double value = parameters.LengthTwo().Value;
+				switch (parameters.Mode())
+				{
+				case Alignment.ais:
+					value = parameters.LengthFour().Value;
+					break;
+				case Alignment.ait:
+					value = parameters.LengthFive().Value;
+					break;
+				case Alignment.aiU:
+					if (parameters.LengthThree().Value > value)
+					{
+						value = parameters.LengthThree().Value;
+					}
+					break;
+				}
+				result = ((parameters.Mode() != Alignment.ait) ? (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthOne().Value + ResourceStrings.CachedText029() + parameters.Spacing().Value) : (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthFive().Value + ResourceStrings.CachedText029() + parameters.Spacing().Value));
+			}
+			return result;
+		}
+
+		public static string BuildDimensionLabel(FragmentParameterSet parameters)
+		{
+			string result = ResourceStrings.CachedText004();
+			if (parameters != null)
+			{
+				result = GetDimensionPrefix(parameters) + ResourceStrings.aDY() + BuildCompositeText(parameters);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Captions exist only for the five named alignments. Others get the CachedText004 text,
+		/// the same value returned for a null set.
+		/// </summary>
+		public static string GetDimensionPrefix(FragmentParameterSet parameters)
+		{
+			switch (parameters.Mode())
+			{
+			case Alignment.aiS:
+				return ResourceStrings2.ResourceText0203();
+			case Alignment.ais:
+				return ResourceStrings2.ResourceText0223();
+			case Alignment.aiT:
+				return ResourceStrings2.ResourceText0233();
+			case Alignment.ait:
+				return ResourceStrings2.ResourceText0213();
+			case Alignment.aiU:
+				return ResourceStrings2.ResourceText0243();
+			default:
+				return ResourceStrings.CachedText004();
+			}
+		}
+
+		/// <summary>
+		/// Returns first as LengthOne (LengthFive for ait), second as Spacing and third by the same
+		/// rule as BuildDimensionText. Values go through ParameterUtil.B, not .Value. A null set
+		/// leaves all three ref arguments unchanged, so callers should set them first.
+		/// </summary>
+		public static void ExtractDimensionValues(FragmentParameterSet parameters, ref double first, ref double second, ref double third)
+		{
+			if (parameters == null)
+			{
+				return;
+			}
+			double num = ParameterUtil.B(parameters.LengthTwo());
+			double num2 = ParameterUtil.B(parameters.Spacing());
+			double result = ParameterUtil.B(parameters.LengthOne());
+			switch (parameters.Mode())
+			{
+			case Alignment.ais:
+				num = ParameterUtil.B(parameters.LengthFour());
+				break;
+			case Alignment.ait:
+				num = ParameterUtil.B(parameters.LengthFive());
+				break;
+			case Alignment.aiU:
+				if (ParameterUtil.B(parameters.LengthThree()) > num)
+				{
+					num = ParameterUtil.B(parameters.LengthThree());
+				}
+				break;
+			}
+			if (parameters.Mode() == Alignment.ait)
+			{
+				result = ParameterUtil.B(parameters.LengthFive());
+			}
+			first = result;
+			second = num2;
+			third = num;
+		}
+
+		public static string BuildAlignedText(FragmentParameterSet parameters)
+		{
+			string result = ResourceStrings.CachedText004();
+			if (parameters != null)
+			{
+				double first = 0.0;
+				double second = 0.0;
+				double third = 0.0;
+				ExtractDimensionValues(parameters, ref first, ref second, ref third);
+				// Classification 0 gives the order first, second, third with the ais separator
+				// before the last value. Any other classification gives second, first, third with
+				// CachedText029 separators only.
+				result = (((int)parameters.Classification() == 0) ? (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + first + ResourceStrings.CachedText029() + second + ResourceStrings.ais() + third) : (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + second + ResourceStrings.CachedText029() + first + ResourceStrings.CachedText029() + third));
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Gives the same text as BuildAlignedText but reads .Value directly instead of
+		/// ParameterUtil.B. Changes to one should be mirrored in the other.
+		/// </summary>
+		public static string BuildCompositeText(FragmentParameterSet parameters)
+		{
+			string result = ResourceStrings.CachedText004();
+			if (parameters != null)
+			{
+				double value = parameters.LengthTwo().Value;
+				switch (parameters.Mode())
+				{
+				case Alignment.ais:
+					value = parameters.LengthFour().Value;
+					break;
+				case Alignment.ait:
+					value = parameters.LengthFive().Value;
+					break;
+				case Alignment.aiU:
+					if (parameters.LengthThree().Value > value)
+					{
+						value = parameters.LengthThree().Value;
+					}
+					break;
+				}
+				result = ((parameters.Mode() != Alignment.ait) ? (((int)parameters.Classification() != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing().Value + ResourceStrings.CachedText029() + parameters.LengthOne().Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthOne().Value + ResourceStrings.CachedText029() + parameters.Spacing().Value + ResourceStrings.ais() + value)) : (((int)parameters.Classification() != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing().Value + ResourceStrings.CachedText029() + parameters.LengthFive().Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthFive().Value + ResourceStrings.CachedText029() + parameters.Spacing().Value + ResourceStrings.ais() + value)));
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Does nothing unless the fragment and settings are present, the L flag is set and E() is
+		/// not null. Only groups SS, Sq and Ss write anything.
+		/// </summary>
+		public static void WriteFragmentProperties(Fragment3D fragment, FragmentSettings settings, ItemStyle style, Parameter first, Parameter second)
+		{
+			if (fragment == null || settings == null || !settings.L() || settings.E() == null)
+			{
+				return;
+			}
+			if (settings.E().U() == ConnectorGroup.SS)
+			{
+				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afi(), (TextParameter)settings.p());
+				if (settings.E().u() == ConnectorType.SO)
+				{
+					// i() is treated as one-based: i()-1 indexes f(). An i() of 0 or above the
+					// count of f() would go out of range.
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].J());
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+				}
+				else if (settings.E().u() == ConnectorType.Sn)
+				{
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].I());
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+				}
+				// The text variable is written with both its source text and its parsed number.
+				WriteTextValue(fragment, settings.E().W(), settings.E().w());
+			}
+			else if (settings.E().U() == ConnectorGroup.Sq || settings.E().U() == ConnectorGroup.Ss)
+			{
+				WriteParameterPair(fragment, first, second, settings.E().X(), ResourceStrings.afh());
+				WriteTextValue(fragment, settings.E().W(), settings.E().w());
+			}
+		}
+
+		/// <summary>
+		/// Writes the text as the variable source and its numeric value. Null, blank or unparseable
+		/// text stores 0, because double.TryParse sets 0 when it fails. Parsing uses the current
+		/// culture, so the decimal separator depends on the user locale.
+		/// </summary>
+		private static void WriteTextValue(Fragment3D fragment, string text, string variableName)
+		{
+			double value = 0.0;
+			if (!string.IsNullOrWhiteSpace(text))
+			{
+				double.TryParse(text, out value);
+			}
+			TFlexExtensions.SetVariableSource(fragment, variableName, (TextParameter)text);
+			TFlexExtensions.SetParameter(fragment, variableName, value);
+		}
+
+		private static void WriteParameterPair(Fragment3D fragment, Parameter first, Parameter second, string firstName, string secondName)
+		{
+			if (fragment != null)
+			{
+				// The second parameter is written before the first.
+				TFlexExtensions.SetParameter(fragment, secondName, second);
+				TFlexExtensions.SetParameter(fragment, firstName, first);
+			}
+		}
+
+		/// <summary>
+		/// Only the text variable is written. The first, second, firstName and secondName arguments
+		/// are not used.
+		/// </summary>
+		public static void WriteTextPair(Fragment3D fragment, Parameter first, Parameter second, string text, string firstName, string secondName, string variableName)
+		{
+			if (fragment != null)
+			{
+				double value = 0.0;
+				if (!string.IsNullOrWhiteSpace(text))
+				{
+					double.TryParse(text, out value);
+				}
+				TFlexExtensions.SetVariableSource(fragment, variableName, (TextParameter)text);
+				TFlexExtensions.SetParameter(fragment, variableName, value);
+			}
+		}
+
+		/// <summary>
+		/// Document counterpart of WriteTextValue. It writes both a text and a real variable under
+		/// the same name; unparseable text gives 0.
+		/// </summary>
+		public static void WriteDocumentText(Document document, string text, string firstName, string secondName, string variableName)
+		{
+			if (document != null)
+			{
+				double value = 0.0;
+				if (!string.IsNullOrWhiteSpace(text))
+				{
+					double.TryParse(text, out value);
+				}
+				TFlexExtensions.SetTextVariable(document, variableName, text);
+				TFlexExtensions.SetRealVariable(document, variableName, value);
+			}
+		}
+
+		/// <summary>
+		/// Lays out the dimension texts along the part. In forward order the E, e and F texts come
+		/// first from 0 and the G, g, H and h texts are placed after baseLength minus the source
+		/// value. Reversed order swaps the two groups.
+		/// </summary>
+		public static DrawingOptions CreateTextCollection(Document document, FragmentSettings settings, Parameter baseLength, double scale, InnerParameterSet inner, bool reversed)
+		{
+			if (reversed)
+			{
+				return CreateTextCollectionReversed(document, settings, baseLength, scale, inner);
+			}
+			return CreateTextCollectionForward(document, settings, baseLength, scale, inner);
+		}
+
+		private static DrawingOptions CreateTextCollectionForward(Document document, FragmentSettings settings, Parameter baseLength, double scale, InnerParameterSet inner)
+		{
+			DrawingOptions options = new DrawingOptions();
+			double num = 0.0;
+			// The source value stays 0 for connector types SA, SC and Sd, and when the E connector
+			// is absent or not enabled.
+			if (settings.L() && settings.E() != null && settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC && settings.E().u() != ConnectorType.Sd)
+			{
+				num = ComputeSourceValue(inner);
+			}
+			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale())
+			{
+				// The offsets form a cumulative chain: each text starts where the previous ones
+				// end. For example, I=10 and i=15 put the i text at -10 and the E text at -25.
+				options.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
+				options.c(0.0);
+				options.c(true);
+			}
+			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight())
+			{
+				options.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
+				options.D(0.0 - options.I());
+				options.D(true);
+			}
+			if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+			{
+				if (!options.SnapToGrid())
+				{
+					options.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
+					options.C(0.0 - options.I() - options.i());
+					options.C(true);
+				}
+				if (settings.I() && !options.Flip())
+				{
+					options.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
+					options.e(true);
+				}
+			}
+			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror())
+			{
+				options.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+				// This group starts at baseLength minus the source value. With baseLength 100,
+				// source value 12 and J 8, the G text is at 88 and the g text at 96.
+				options.d(0.0 - num + baseLength.Value);
+				options.d(true);
+			}
+			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock())
+			{
+				options.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
+				options.E(0.0 - num + baseLength.Value + options.J());
+				options.E(true);
+			}
+			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip())
+			{
+				options.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
+				options.e(0.0 - num + baseLength.Value + options.J() + options.j());
+				options.e(true);
+			}
+			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded())
+			{
+				options.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
+				options.F(0.0 - num + baseLength.Value + options.J() + options.j() + options.K());
+				options.F(true);
+			}
+			return options;
+		}
+
+		private static DrawingOptions CreateTextCollectionReversed(Document document, FragmentSettings settings, Parameter baseLength, double scale, InnerParameterSet inner)
+		{
+			DrawingOptions options = new DrawingOptions();
+			double num = 0.0;
+			if (settings.L() && settings.E() != null && settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC && settings.E().u() != ConnectorType.Sd)
+			{
+				num = ComputeSourceValue(inner);
+			}
+			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror())
+			{
+				options.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+				options.d(0.0);
+				options.d(true);
+			}
+			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock())
+			{
+				options.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
+				options.E(0.0 - options.J());
+				options.E(true);
+			}
+			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip())
+			{
+				options.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
+				options.e(0.0 - options.J() - options.j());
+				options.e(true);
+			}
+			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded())
+			{
+				options.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
+				options.F(0.0 - options.J() - options.j() - options.K());
+				options.F(true);
+			}
+			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale())
+			{
+				options.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
+				options.c(0.0 - num + baseLength.Value);
+				options.c(true);
+			}
+			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight())
+			{
+				options.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
+				options.D(0.0 - num + baseLength.Value + options.I());
+				options.D(true);
+			}
+			if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+			{
+				if (!options.SnapToGrid())
+				{
+					options.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
+					options.C(0.0 - num + baseLength.Value + options.I() + options.i());
+					options.C(true);
+				}
+				if (settings.I() && !options.Flip())
+				{
+					options.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
+					options.e(true);
+				}
+			}
+			return options;
+		}
+
+		/// <summary>
+		/// Source offset used to shift the second group of texts. Formats aKb, aKc and aKD use the
+		/// stored offset, aKC uses the cone depth, and aKB and any other format give 0.
+		/// </summary>
+		public static double ComputeSourceValue(InnerParameterSet inner)
+		{
+			double result = 0.0;
+			switch (inner.GetCategory())
+			{
+			case ItemFormat.aKb:
+			case ItemFormat.aKc:
+			case ItemFormat.aKD:
+				result = inner.GetOffset().Value;
+				break;
+			case ItemFormat.aKC:
+				result = ComputeConeDepth(inner.GetLength().Value, inner.GetPitch().Value, inner.GetAngle().Value);
+				break;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Axial depth of a cone from its two diameters and included angle: (outer - inner) / 2 /
+		/// tan(angle / 2). For example, outer 20, inner 10 and a 90 degree angle give 5 / tan 45 =
+		/// 5. An angle of 0 divides by tan 0 and gives infinity.
+		/// </summary>
+		private static double ComputeConeDepth(double outer, double inner, double angle)
+		{
+			double radians = AngleMath.A(angle);
+			return (outer - inner) * 0.5 / Math.Tan(radians * 0.5);
+		}
+
+		/// <summary>
+		/// Regenerates before adding the move so the new transformation group is built on current
+		/// geometry, and again after so the move takes effect. The optional 180 degree turn about Z
+		/// is added after the move in the same group.
+		/// </summary>
+		public static void ApplyTranslation(Fragment3D fragment, Parameter offset, bool rotate)
+		{
+			((ModelObject)fragment).Regenerate(false);
+			TransformationGroup transformationGroup = ((Object3D)fragment).Transformations.AddBaseTransfGroup();
+			((Object3D)fragment).Transformations.SourceCSType = (TransformationLCSType)1;
+			((TransformationGroupBase)transformationGroup).AddMoveTransf(TransformationCoordinate.X, offset);
+			if (rotate)
+			{
+				((TransformationGroupBase)transformationGroup).AddRotateTransf(TransformationCoordinate.Z, new Parameter(180.0));
+			}
+			((ModelObject)fragment).Regenerate(false);
+		}
+
+		/// <summary>
+		/// When point is null, the source LCS itself is returned and no new object is created.
+		/// Otherwise a new points-based LCS copies the source origin and axes and is moved by the
+		/// vector from origin to point.
+		/// </summary>
+		public static void ComputeLocalCoordinateSystem(out LCS result, Operation operation, LCS source, Geometry.Point3D point, Geometry.ModelFace face)
+		{
+			Document document = ((ModelObject)operation).Document;
+			LCS lCS = source;
+			if (point != null)
+			{
+				double num = UnitScale.A(document);
+				// The source origin is divided by the document unit scale so it is in the same
+				// units as point before the subtraction.
+				Geometry.Direction direction = point - new Geometry.Point3D(source.Geometry.Origin.X / num, source.Geometry.Origin.Y / num, source.Geometry.Origin.Z / num);
+				lCS = new PointsLCS(document);
+				(lCS as PointsLCS).PointToOrigin = source.Geometry.Origin;
+				(lCS as PointsLCS).DirectionToAxisX = source.Geometry.DirectionX;
+				(lCS as PointsLCS).DirectionToAxisY = source.Geometry.DirectionY;
+				((ModelObject)lCS).Regenerate(true);
+				ApplyDirectionTransforms(lCS, direction, face, source.Geometry.DirectionX);
+			}
+			result = lCS;
+		}
+
+		public static void ApplyDirectionTransforms(LCS lcs, Geometry.Direction direction, Geometry.ModelFace face, Geometry.ModelDirection axis)
+		{
+			if (lcs == null || direction == null)
+			{
+				return;
+			}
+			// Reuses the first base transformation group if one exists, so repeated calls add
+			// moves to one group instead of creating new groups.
+			TransformationGroup transformationGroup = ((((Object3D)lcs).Transformations.GetBaseTransfCount() <= 0) ? ((Object3D)lcs).Transformations.AddBaseTransfGroup() : ((Object3D)lcs).Transformations.GetBaseTransfGroupAt(0));
+			// Offsets of 1e-5 or less add no move, but the LCS is still regenerated.
+			if (transformationGroup != null && direction != null && direction.Magnitude > 1E-05)
+			{
+				((TransformationGroupBase)transformationGroup).AddMoveTransf(TransformationCoordinate.X, direction.X);
+				((TransformationGroupBase)transformationGroup).AddMoveTransf(TransformationCoordinate.Y, direction.Y);
+				((TransformationGroupBase)transformationGroup).AddMoveTransf(TransformationCoordinate.Z, direction.Z);
+			}
+			((ModelObject)lcs).Regenerate(true);
+		}
+
+		/// <summary>
+		/// Casts a ray along the axis (parameter 0 to infinity) through every face of the bodies
+		/// that contain the face. It records the nearest and farthest hits, measured from the LCS
+		/// origin. The distance is the span between them or, when a face is given and the axis hits
+		/// it, the span from the nearest hit to that face. Lengths and the point are divided by the
+		/// unit scale. With no hits the outputs are distance 0, a null point and a null face.
+		/// </summary>
+		public static void FindIntersectionDistance(out double distance, out Geometry.Point3D nearestPoint, Operation operation, Geometry.ModelAxis axis, LCS lcs, Geometry.ModelFace face, out Geometry.ModelFace nearestFace)
+		{
+			Document document = ((ModelObject)operation).Document;
+			double num = 0.0;
+			Geometry.Point3D result = null;
+			Geometry.ModelFace modelFace = null;
+			List<Geometry.IntersectCurveSurfaceData> list = new List<Geometry.IntersectCurveSurfaceData>();
+			List<Geometry.ModelFace> list2 = new List<Geometry.ModelFace>();
+			List<Geometry.ModelBody> list3 = FragmentMath.FindBodiesContainingFaces(operation, face, null);
+			double num2 = UnitScale.A(document);
+			foreach (Geometry.ModelBody item in list3)
+			{
+				foreach (Geometry.ModelFace bodyFace in item.Faces)
+				{
+					if (bodyFace.Geometry.Surface != null)
+					{
+						Geometry.IntersectCurveSurfaceData intersectCurveSurfaceData = bodyFace.Geometry.Surface.IntersectCurve(new Geometry.LineCurve(axis), new Geometry.Interval(0.0, double.MaxValue), false, null);
+						if (intersectCurveSurfaceData != null)
+						{
+							list.Add(intersectCurveSurfaceData);
+							list2.Add(bodyFace);
+						}
+					}
+				}
+			}
+			if (list.Count > 0)
+			{
+				// Both the nearest and farthest trackers start at the first hit, so with a single
+				// hit the span is 0.
+				double item2 = list[0][0u].Coord.Distance(lcs.Geometry.Origin);
+				Tuple<Geometry.Point3D, double, Geometry.ModelFace> tuple = Tuple.Create(new Geometry.Point3D(list[0][0u].Coord), item2, list2[0]);
+				Tuple<Geometry.Point3D, double, Geometry.ModelFace> tuple2 = Tuple.Create(new Geometry.Point3D(list[0][0u].Coord), item2, list2[0]);
+				for (int i = 0; i < list.Count; i++)
+				{
+					foreach (Geometry.IntersectCurveSurfaceData.Intersection item3 in list[i])
+					{
+						double num3 = item3.Coord.Distance(lcs.Geometry.Origin);
+						if (num3 > tuple.Item2)
+						{
+							tuple = Tuple.Create(new Geometry.Point3D(item3.Coord), num3, list2[i]);
+						}
+						if (num3 < tuple2.Item2)
+						{
+							tuple2 = Tuple.Create(new Geometry.Point3D(item3.Coord), num3, list2[i]);
+						}
+					}
+				}
+				if (face == null)
+				{
+					num = Math.Abs(tuple.Item2 - tuple2.Item2) / num2;
+				}
+				else if (face.Geometry.Surface != null)
+				{
+					Geometry.IntersectCurveSurfaceData intersectCurveSurfaceData2 = face.Geometry.Surface.IntersectCurve(new Geometry.LineCurve(axis), new Geometry.Interval(0.0, double.MaxValue), false, null);
+					// If the given face has no surface, the distance stays 0 even though hits were
+					// found.
+					num = ((intersectCurveSurfaceData2 != null && intersectCurveSurfaceData2.Length > 0) ? (intersectCurveSurfaceData2[0u].Coord.Distance(tuple2.Item1) / num2) : (Math.Abs(tuple.Item2 - tuple2.Item2) / num2));
+				}
+				result = new Geometry.Point3D(tuple2.Item1.X / num2, tuple2.Item1.Y / num2, tuple2.Item1.Z / num2);
+				modelFace = tuple2.Item3;
+			}
+			distance = num;
+			nearestFace = modelFace;
+			nearestPoint = result;
+		}
+
+		/// <summary>
+		/// Writes the layout to fragment variables. The primary and secondary values go to names
+		/// numbered from 1, so the seven slots become suffixes 1 to 7. Shape and side values other
+		/// than those handled leave their flags unchanged.
+		/// </summary>
+		public static void WriteMeasurementData(Fragment3D fragment, LayoutSettings layout, ItemStyle style, Parameter first, Parameter second, Parameter third, double gap)
+		{
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.aFS(), new Parameter(1.0));
+			TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aFs(), (TextParameter)TFlexExtensions.GetValueLabel(layout.GetKind()));
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.aFT(), layout.GetColumns());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.aFt(), layout.GetRows());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.aFU(), layout.GetLayers());
+			// Anchor data is written before the value lists. WriteAnchorData ends with a
+			// regenerate, so the variables written after it are not applied until the next
+			// regeneration.
+			WriteAnchorData(fragment, style, first, third);
+			for (int i = 0; i < Enumerable.Count(layout.GetPrimaryValues()); i++)
+			{
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFx() + (i + 1), layout.GetPrimaryValues()[i]);
+			}
+			for (int j = 0; j < Enumerable.Count(layout.GetSecondaryValues()); j++)
+			{
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFY() + (j + 1), layout.GetSecondaryValues()[j]);
+			}
+			switch (layout.GetInnerSettings().GetShape())
+			{
+			case ShapeKind.aKR:
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFz(), 0.0);
+				break;
+			case ShapeKind.aKS:
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFz(), 1.0);
+				break;
+			}
+			switch (layout.GetInnerSettings().GetSide())
+			{
+			case ShapeKind.aKR:
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFy(), 0.0);
+				break;
+			case ShapeKind.aKr:
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFy(), 1.0);
+				break;
+			}
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.aFZ(), layout.GetInnerSettings().GetBias());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afA(), layout.GetInnerSettings().GetThickness());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afF(), layout.GetOffsetY());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.aff(), layout.GetOffsetX());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afG(), layout.GetInnerSettings().GetClearance());
+			// An alignment of aKj writes flag 1 and any other writes 0. The readers map equal
+			// values to alignment 1, so this relies on aKj being that value.
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afg(), (layout.GetAlignment() == LayoutAlignment.aKj) ? new Parameter(1.0) : new Parameter(0.0));
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afH(), (layout.GetSecondAlignment() == LayoutAlignment.aKj) ? new Parameter(1.0) : new Parameter(0.0));
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afh(), second);
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afI(), gap);
+		}
+
+		public static void WriteAnchorData(Fragment3D fragment, ItemStyle style, Parameter length, Parameter offset)
+		{
+			// The kind is stored by its enum name, so renaming an enum member changes the saved
+			// text.
+			TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afC(), (TextParameter)style.Kind().ToString());
+			// Kind 0 writes the given length and offset. Kind aKE writes style limits and a fixed
+			// 30. Any other kind leaves these variables as they were.
+			if ((int)style.Kind() == 0)
+			{
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFu(), length);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFV(), offset);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFv(), length);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFW(), 0.0);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFw(), style.Weight());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFX(), style.Margin2());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aGd(), style.Pressure());
+			}
+			else if (style.Kind() == FragmentKind.aKE)
+			{
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFu(), style.Limit());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFV(), 0.0);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFv(), style.OffsetB());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFW(), 30.0);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFw(), style.Weight());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFX(), style.Margin2());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aGd(), style.Pressure());
+			}
+			// Uses the same keys as ParseLeaderKey so the format can be read back. Formats not
+			// listed write nothing.
+			switch (style.Format())
+			{
+			case ItemFormat.aKB:
+				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.nb());
+				break;
+			case ItemFormat.aKb:
+				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afX());
+				break;
+			case ItemFormat.aKC:
+				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afx());
+				break;
+			case ItemFormat.aKc:
+				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afY());
+				break;
+			case ItemFormat.aKD:
+				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afy());
+				break;
+			}
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afa(), style.Length());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afB(), style.OffsetA());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afc(), style.Duration());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afD(), style.Delay());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afd(), style.Rate());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afE(), style.GapA());
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afe(), style.Inverted() ? 1.0 : 0.0);
+			((ModelObject)fragment).Regenerate(true);
+		}
+	}
+}

@@ -1,0 +1,417 @@
+using System;
+using System.IO;
+using a;
+using B;
+using App.Fragments;
+using Fragments;
+using TFlex.Model;
+using TFlex.Model.Model2D;
+namespace App.Placement
+{
+    public static class NameBuilder
+    {
+        public static string DocumentTitleKeyA = Localization2.ResourceStrings.DocumentTitleKeyAText();
+        public static string DocumentTitle(Document document)
+        {
+            string title = Localization2.ResourceStrings.CachedText004();
+            // Looks up KeyB first, then KeyA, then the file name without extension. A variable
+            // that exists but holds an empty text counts as missing. For a null document the
+            // initial resource text is returned unchanged.
+            if (document != null)
+            {
+                if (UnitScale.HasTextVariable(document, DocumentTitleKeyB))
+                {
+                    title = UnitScale.GetTextVariable(document, DocumentTitleKeyB);
+                }
+                if (string.IsNullOrEmpty(title) && UnitScale.HasTextVariable(document, DocumentTitleKeyA))
+                {
+                    title = UnitScale.GetTextVariable(document, DocumentTitleKeyA);
+                }
+                // The file name replaces the title only when the text so far is null or empty. If
+                // neither variable exists, that also depends on the initial resource text.
+                if (string.IsNullOrEmpty(title))
+                {
+                    title = Path.GetFileNameWithoutExtension(document.FileName);
+                }
+            }
+            return title;
+        }
+        /// <summary>
+        /// Same fallback chain as DocumentTitle with the two keys swapped, KeyA before KeyB.
+        /// Callers that mix the two can get different titles for the same document.
+        /// </summary>
+        public static string DocumentTitleAlt(Document document)
+        {
+            string title = Localization2.ResourceStrings.CachedText004();
+            if (document != null)
+            {
+                if (UnitScale.HasTextVariable(document, DocumentTitleKeyA))
+                {
+                    title = UnitScale.GetTextVariable(document, DocumentTitleKeyA);
+                }
+                if (string.IsNullOrEmpty(title) && UnitScale.HasTextVariable(document, DocumentTitleKeyB))
+                {
+                    title = UnitScale.GetTextVariable(document, DocumentTitleKeyB);
+                }
+                if (string.IsNullOrEmpty(title))
+                {
+                    title = Path.GetFileNameWithoutExtension(document.FileName);
+                }
+            }
+            return title;
+        }
+        /// <summary>
+        /// The precision label is appended directly after the third part, with no separator before
+        /// it. With parts "A", "B", "C", the result is A + separator + B + alternate separator + C
+        /// + label.
+        /// </summary>
+        public static string ComposeName(string first, string second, string third, PrecisionKind precision)
+        {
+            string label = LabelForKind(precision);
+            return first + Localization2.ResourceStrings.NameSeparator() + second + Localization2.ResourceStrings.NameSeparatorAlt() + third + label;
+        }
+        /// <summary>
+        /// Contexts outside the four handled cases return the initial resource text. The same holds
+        /// in both the short and the long form.
+        /// </summary>
+        public static string ResolveKindName(DimensionContext context, bool shortName = false)
+        {
+            string name = Localization2.ResourceStrings.CachedText004();
+            if (shortName)
+            {
+                switch (context)
+                {
+                    case DimensionContext.Front:
+                        name = Localization2.ResourceStrings.FrontNameAlt();
+                        break;
+                    case DimensionContext.Right2:
+                        name = Localization2.ResourceStrings.RightNameAlt();
+                        break;
+                    case DimensionContext.Left2:
+                        name = Localization2.ResourceStrings.LeftNameAlt();
+                        break;
+                    case DimensionContext.Bottom3:
+                        name = Localization2.ResourceStrings.BottomNameAlt();
+                        break;
+                }
+            }
+            else
+            {
+                switch (context)
+                {
+                    case DimensionContext.Front:
+                        name = Localization2.ResourceStrings.FrontName();
+                        break;
+                    case DimensionContext.Right2:
+                        name = Localization2.ResourceStrings.RightName();
+                        break;
+                    case DimensionContext.Left2:
+                        name = Localization2.ResourceStrings.LeftName();
+                        break;
+                    case DimensionContext.Bottom3:
+                        name = Localization2.ResourceStrings.BottomName();
+                        break;
+                }
+            }
+            return name;
+        }
+        /// <summary>
+        /// Maps a long view name to its short form. OtherName maps to itself, and any other input,
+        /// including null, gives the initial resource text.
+        /// </summary>
+        public static string ResolveAliasName(string name)
+        {
+            string alias = Localization2.ResourceStrings.CachedText004();
+            if (name == Localization2.ResourceStrings.RightName())
+            {
+                alias = Localization2.ResourceStrings.RightNameAlt();
+            }
+            else if (name == Localization2.ResourceStrings.FrontName())
+            {
+                alias = Localization2.ResourceStrings.FrontNameAlt();
+            }
+            else if (name == Localization2.ResourceStrings.OtherName())
+            {
+                alias = Localization2.ResourceStrings.OtherName();
+            }
+            return alias;
+        }
+        /// <summary>
+        /// Static fields initialise in textual order. Both title methods read this field only when
+        /// called, so declaring it after them does no harm.
+        /// </summary>
+        public static string DocumentTitleKeyB = Localization2.ResourceStrings.DocumentTitleKeyBText();
+        /// <summary>
+        /// Precision values without a case of their own keep the default label.
+        /// </summary>
+        public static string LabelForKind(PrecisionKind precision)
+        {
+            string label = Localization2.ResourceStrings.PrecisionLabelDefault();
+            switch (precision)
+            {
+                case PrecisionKind.First:
+                    label = Localization2.ResourceStrings.PrecisionLabelFirst();
+                    break;
+                case PrecisionKind.Second:
+                    label = Localization2.ResourceStrings.PrecisionLabelSecond();
+                    break;
+                case PrecisionKind.Third:
+                    label = Localization2.ResourceStrings.PrecisionLabelThird();
+                    break;
+                case PrecisionKind.Fourth:
+                    label = Localization2.ResourceStrings.PrecisionLabelFourth();
+                    break;
+            }
+            return label;
+        }
+        /// <summary>
+        /// The fragment is dereferenced without a check, so a null fragment throws
+        /// NullReferenceException.
+        /// </summary>
+        public static DimensionKind ResolveGeometryKind(FragmentBase fragment)
+        {
+            DimensionKind kind = DimensionKind.None;
+            switch (fragment.GetOwner())
+            {
+                // Kind0 counts as Primary only when IsLocked2 holds; otherwise it stays None.
+                case ElementKind.Kind0:
+                    if (fragment.IsLocked2())
+                    {
+                        kind = DimensionKind.Primary;
+                    }
+                    break;
+                case ElementKind.Kind10:
+                case ElementKind.Kind13:
+                    kind = DimensionKind.Swapped;
+                    break;
+                case ElementKind.Kind29:
+                    kind = DimensionKind.Primary;
+                    break;
+                case ElementKind.Kind15:
+                    kind = DimensionKind.Secondary;
+                    break;
+                case ElementKind.Kind2:
+                case ElementKind.Kind3:
+                case ElementKind.Kind4:
+                case ElementKind.Kind5:
+                case ElementKind.Kind6:
+                    kind = DimensionKind.Linear;
+                    break;
+                case ElementKind.Kind14:
+                    kind = DimensionKind.Single;
+                    break;
+                case ElementKind.Kind21:
+                case ElementKind.Kind27:
+                    kind = DimensionKind.Paired;
+                    break;
+                case ElementKind.Kind7:
+                case ElementKind.Kind8:
+                    kind = DimensionKind.Double;
+                    break;
+                case ElementKind.Kind22:
+                    kind = DimensionKind.Double;
+                    break;
+                case ElementKind.Kind1:
+                case ElementKind.Kind12:
+                case ElementKind.Kind23:
+                case ElementKind.Kind24:
+                case ElementKind.Kind25:
+                case ElementKind.Kind26:
+                    kind = DimensionKind.Holder;
+                    break;
+                case ElementKind.Kind16:
+                case ElementKind.Kind18:
+                case ElementKind.Kind19:
+                case ElementKind.Kind28:
+                case ElementKind.Kind30:
+                case ElementKind.Kind31:
+                    kind = DimensionKind.Clamp;
+                    break;
+                case ElementKind.Kind9:
+                case ElementKind.Kind20:
+                case ElementKind.Kind99:
+                    kind = DimensionKind.Primary;
+                    break;
+                // Kind11 and Kind17 are listed on purpose and yield None, the same as any kind
+                // that is not listed.
+                case ElementKind.Kind11:
+                    break;
+                case ElementKind.Kind17:
+                    break;
+            }
+            return kind;
+        }
+    }
+    /// <summary>
+    /// Immutable pair: both parts are fixed by the constructor.
+    /// </summary>
+    public class OutlinePair : System.Tuple<IShapeDimensions, Outline>
+    {
+        public IShapeDimensions FirstPart()
+        {
+            return Item1;
+        }
+        public Outline SecondPart()
+        {
+            return Item2;
+        }
+        public OutlinePair(IShapeDimensions dimensions, Outline outline) : base(dimensions, outline)
+        { }
+    }
+    public class ClampOffset
+    {
+        public double OffsetXNegative = 0;
+        public double OffsetXPositive = 0;
+        public double OffsetYNegative = 0;
+        public double OffsetYPositive = 0;
+        public ClampOffset()
+        {
+            OffsetXPositive = 0;
+            OffsetXNegative = 0;
+            OffsetYPositive = 0;
+            OffsetYNegative = 0;
+        }
+        /// <summary>
+        /// StartValue and MinValue are read as angles in degrees and compared exactly. A value such
+        /// as 45 or 89.999 sets nothing. Only a non-zero End or Max value writes a field, so fields
+        /// set by an earlier call stay as they were.
+        /// </summary>
+        public void ApplyOrientation(IDimensionSet dimensions, DimensionKind kind)
+        {
+            // Swapped mirrors the signs. For example, with Start 0 and End 5 this sets
+            // OffsetXNegative to -5, where the non-swapped branch would set OffsetXPositive to 5.
+            if (kind == DimensionKind.Swapped)
+            {
+                // StartValue is read again on each comparison; all reads are expected to return
+                // the same value.
+                if (dimensions.StartValue() == 0 || dimensions.StartValue() == 180)
+                {
+                    if (dimensions.EndValue() != 0)
+                        OffsetXNegative = -dimensions.EndValue();
+                }
+                // -90 is accepted alongside 270, but -180 is not accepted as a match for 180.
+                if (dimensions.StartValue() == 90 || dimensions.StartValue() == 270 || dimensions.StartValue() == -90)
+                {
+                    if (dimensions.EndValue() != 0)
+                        OffsetXPositive = dimensions.EndValue();
+                }
+                if (dimensions.MinValue() == 0 || dimensions.MinValue() == 180)
+                {
+                    if (dimensions.MaxValue() != 0)
+                        OffsetYNegative = dimensions.MaxValue();
+                }
+                if (dimensions.MinValue() == 90 || dimensions.MinValue() == 270 || dimensions.MinValue() == -90)
+                {
+                    if (dimensions.MaxValue() != 0)
+                        OffsetYPositive = -dimensions.MaxValue();
+                }
+            }
+            else
+            {
+                if (dimensions.StartValue() == 0 || dimensions.StartValue() == 180)
+                {
+                    if (dimensions.EndValue() != 0)
+                        OffsetXPositive = dimensions.EndValue();
+                }
+                if (dimensions.StartValue() == 90 || dimensions.StartValue() == 270 || dimensions.StartValue() == -90)
+                {
+                    if (dimensions.EndValue() != 0)
+                        OffsetXNegative = -dimensions.EndValue();
+                }
+                if (dimensions.MinValue() == 0 || dimensions.MinValue() == 180)
+                {
+                    if (dimensions.MaxValue() != 0)
+                        OffsetYPositive = dimensions.MaxValue();
+                }
+                if (dimensions.MinValue() == 90 || dimensions.MinValue() == 270 || dimensions.MinValue() == -90)
+                {
+                    if (dimensions.MaxValue() != 0)
+                        OffsetYNegative = -dimensions.MaxValue();
+                }
+            }
+        }
+        /// <summary>
+        /// The threshold of 1e-05 equals FixtureCatalog.Epsilon, so changing one without the other
+        /// makes the two disagree.
+        /// </summary>
+        internal bool HasXOffset()
+        {
+            if (Math.Abs(OffsetXPositive) > 1e-05 || Math.Abs(OffsetXNegative) > 1e-05) { return true; }
+            return false;
+        }
+        internal bool HasYOffset()
+        {
+            if (Math.Abs(OffsetYPositive) > 1e-05 || Math.Abs(OffsetYNegative) > 1e-05) { return true; }
+            return false;
+        }
+        /// <summary>
+        /// The name refers to the field, not the sign. A positive value stored in OffsetYNegative
+        /// also counts, as the swapped branch of ApplyOrientation can store one.
+        /// </summary>
+        internal bool HasNegativeXOffset()
+        {
+            if (Math.Abs(OffsetXNegative) > 1e-05) { return true; }
+            return false;
+        }
+        internal bool HasNegativeYOffset()
+        {
+            if (Math.Abs(OffsetYNegative) > 1e-05) { return true; }
+            return false;
+        }
+    }
+    public class ClampParameters
+    {
+        /// <summary>
+        /// Shallow copy: MaterialKind is copied as a reference, so the clone and the source share
+        /// the same EntrySide object.
+        /// </summary>
+        public ClampParameters CloneParameters()
+        {
+            return new ClampParameters { Length = Length, ProfileShape = ProfileShape, IsEnabled = IsEnabled, Depth = Depth, Margin = Margin, Height = Height, Width = Width, MaterialKind = MaterialKind };
+        }
+        /// <summary>
+        /// IsEnabled is not compared, so two instances that differ only in IsEnabled count as the
+        /// same. A null other throws. MaterialKind is compared with !=.
+        /// </summary>
+        internal bool SameParameters(ClampParameters other)
+        {
+            if (this.ProfileShape != other.ProfileShape) return false;
+            if (this.MaterialKind != other.MaterialKind) return false;
+            // Lengths compare within Tolerance.GetEpsilon(), not exactly. A value equal to the
+            // epsilon still passes.
+            if (Math.Abs(Length - other.Length) > Tolerance.GetEpsilon()) return false;
+            if (Math.Abs(Width - other.Width) > Tolerance.GetEpsilon()) return false;
+            if (Math.Abs(Height - other.Height) > Tolerance.GetEpsilon()) return false;
+            if (Math.Abs(Depth - other.Depth) > Tolerance.GetEpsilon()) return false;
+            if (Math.Abs(this.Margin - other.Margin) > Tolerance.GetEpsilon()) return false;
+            return true;
+        }
+        /// <summary>
+        /// The default Length is 10. All other sizes default to 0.
+        /// </summary>
+        public double Length = 1e1;
+        public EntityKind ProfileShape = EntityKind.Line;
+        public bool IsEnabled = true;
+        public double Width = 0;
+        public double Height = 0;
+        public double Depth = 0;
+        public double Margin = 0;
+        public EntrySide MaterialKind = null;
+    }
+    /// <summary>
+    /// Immutable pair of points; the accessors only return the tuple items.
+    /// </summary>
+    public class BrPair : Tuple<Point2D, Point2D>
+    {
+        public Point2D FirstBr()
+        {
+            return Item1;
+        }
+        public Point2D SecondBr()
+        {
+            return Item2;
+        }
+        public BrPair(Point2D first, Point2D second) : base(first, second)
+        { }
+    }
+}

@@ -1,0 +1,130 @@
+using WELBETOR.RalreRio.Shared.Folders.Abstractions;
+using Localization;
+using Localization2;
+using c;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Media;
+
+namespace Dimensioning
+{
+    public partial class ModelFolderItem : FolderItem, INotifyPropertyChanged
+	{
+		/// <summary>
+		/// The title is the name passed to the constructor.
+		/// </summary>
+		public override string GetTitle()
+		{
+			return asy;
+		}
+
+		public override string GetFolder()
+		{
+			return asZ;
+		}
+
+		public override bool IsStarred()
+		{
+			return asz;
+		}
+
+		public override void SetStarred(bool value)
+		{
+			// Raises a change notification only through SetField, so the star state binds in the
+			// UI.
+			this.SetField(ref asz, value, ResourceStrings.amn());
+		}
+
+		public override bool IsOpen()
+		{
+			return aTA;
+		}
+
+		public override void SetOpen(bool value)
+		{
+			// New items start open, since the constructor sets this flag to true.
+			this.SetField(ref aTA, value, ResourceStrings.amO());
+		}
+
+		public override ImageSource GetIcon()
+		{
+			// Uses the document's own icon when the application supplies one for the path,
+			// otherwise a fixed fallback icon.
+			Icon documentIcon = TFlex.Application.GetDocumentIcon(asY);
+			if (documentIcon != null)
+			{
+				return IconProvider.A(documentIcon);
+			}
+			return IconProvider.A(IconResources.aC());
+		}
+
+        /// <summary>
+        /// Lock-free add and remove: each loop retries the compare-exchange until no other thread
+        /// changed the handler list in between, so a concurrent subscribe is not lost.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add
+            {
+                PropertyChangedEventHandler current = aTa;
+                PropertyChangedEventHandler previous;
+                do
+                {
+                    previous = current;
+                    PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref aTa, combined, previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                PropertyChangedEventHandler current = aTa;
+                PropertyChangedEventHandler previous;
+                do
+                {
+                    previous = current;
+                    PropertyChangedEventHandler reduced = (PropertyChangedEventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref aTa, reduced, previous);
+                }
+                while (current != previous);
+            }
+        }
+
+        /// <summary>
+        /// The copy keeps the path, name and folder and also carries over the favourite, expanded
+        /// and visible states.
+        /// </summary>
+        public override FolderItem Clone()
+		{
+			return new ModelFolderItem(asY, Name, Folder)
+			{
+				IsFavorite = IsFavorite,
+				IsExpanded = IsExpanded,
+				Visible = Visible
+			};
+		}
+
+		public ModelFolderItem(string path, string name, string folder)
+		{
+			// Both fields get a default first and are then overwritten by the arguments below.
+			asy = ResourceStrings.CachedText004();
+			asZ = ResourceStrings.CachedText004();
+			aTA = true;
+            asY = path;
+			asy = name;
+			asZ = folder;
+		}
+
+		/// <summary>
+		/// Turning the item into a string gives its path, not its display name; a null item throws
+		/// here.
+		/// </summary>
+		public static implicit operator string(ModelFolderItem item)
+		{
+			return item.asY;
+		}
+	}
+}

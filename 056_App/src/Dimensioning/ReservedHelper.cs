@@ -1,0 +1,9 @@
+namespace Dimensioning
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class ReservedHelper
+    {        
+    }
+}

@@ -1,0 +1,289 @@
+using TFlex.Model;
+using System.Linq;
+using System.Collections.Generic;
+using System;
+using System.Xml;
+using Resources;
+using Stairs.Favorites;
+
+namespace App.Utilities
+{
+	[System.Reflection.Obfuscation(Exclude=false)]
+	public class HandrailSettings 
+	{
+		#region Private Fields
+
+		private Parameter			_totalLength		  ;
+		private Parameter			_secondaryLength	  ;
+		private GridVariables     _frameSettings      ;
+		private FavoritePayload  _profileSettings      ;
+
+		private Parameter			_startOffset	  ;
+		private Parameter			_endOffset		  ;
+
+		private Parameter			_pitch		  ;
+		private int					_poleCount		  ;
+
+		private int					_version;
+		private bool				_isChanged;
+
+		#endregion
+
+		#region Public Properties
+
+		public Parameter TotalLength
+		{
+			get { return _totalLength; }
+			// Setting a length, offset or pitch recalculates PoleCount, overwriting any value
+			// assigned directly to PoleCount.
+			set { _totalLength = value; this.RecalculatePoleCount(); }
+		}
+
+		public Parameter SecondaryLength
+		{
+			get { return _secondaryLength; }
+			set { _secondaryLength = value; }
+		}
+
+		public GridVariables FrameSettings
+		{
+			get { return _frameSettings; }
+			set { _frameSettings = value; }
+		}
+
+		public FavoritePayload ProfileSettings
+		{
+			get { return _profileSettings; }
+			set { _profileSettings = value; }
+		}
+
+		public bool IsChanged
+		{
+			get { return _isChanged; }
+			set { _isChanged = value; }
+		}
+
+		/// <summary>
+		/// Количество стоек
+		/// </summary>
+		public int PoleCount
+		{
+			get { return _poleCount; }
+			// A directly assigned count stays only until the next change to a length, offset or
+			// pitch, or the next load or copy.
+			set { _poleCount = value; }
+		}
+
+		public Parameter StartOffset
+		{
+			get { return _startOffset; }
+			set { _startOffset = value; this.RecalculatePoleCount(); }
+		}
+
+		public Parameter EndOffset
+		{
+			get { return _endOffset; }
+			set { _endOffset = value; this.RecalculatePoleCount(); }
+		}
+
+		/// <summary>
+		/// Шаг стоек
+		/// </summary>
+		public Parameter Pitch
+		{
+			get { return _pitch; }
+			set { _pitch = value; this.RecalculatePoleCount(); }
+		}
+
+		#endregion
+
+		#region Constructor
+
+		public HandrailSettings()
+		{
+			this.ResetDefaults();
+		}
+
+		public void ResetDefaults()
+		{
+			_frameSettings = new GridVariables();
+			_profileSettings  = new FavoritePayload();
+
+            _totalLength = new Parameter(1200.0);
+			_secondaryLength = new Parameter(1000.0);
+			_startOffset   = new Parameter(180.0);
+			_endOffset  = new Parameter(180.0);
+			_pitch  = new Parameter(420.0);
+
+			// This value is overwritten at once by the recalculation below; with the defaults it
+			// stays 3.
+			_poleCount  = 3;
+
+			RecalculatePoleCount();
+			_isChanged = false;
+			_version = 0;
+		}
+
+		#endregion
+
+		#region Public Functions
+
+		public void RecalculatePoleCount()
+		{
+			// The usable span is the total length minus both offsets; with the defaults that is
+			// 1200 - (180 + 180) = 840.
+			double length = global::a.ValueConverter.ToDouble(_totalLength) - (global::a.ValueConverter.ToDouble(_startOffset) + global::a.ValueConverter.ToDouble(_endOffset));
+
+			// Ceiling rounds up, so any remainder adds a pole: 840 / 420 = 2 poles, while 900 /
+			// 420 gives 3.
+			_poleCount = (int)Math.Ceiling(length / global::a.ValueConverter.ToDouble(_pitch));
+			// The count never drops below 2, which also covers spans of zero or less.
+			if(_poleCount < 2)
+				_poleCount = 2;
+		}
+
+		internal void CopyFrom(HandrailSettings other)
+		{
+			// The frame and profile objects are filled in place, while the Parameter values are
+			// cloned so the two settings share no parameters.
+			_frameSettings.CopyFrom(other._frameSettings);
+			_totalLength = global::a.ValueConverter.Clone(other._totalLength);
+			_secondaryLength = global::a.ValueConverter.Clone(other._secondaryLength);
+
+			_profileSettings.CopyFrom(other._profileSettings);
+			_pitch = global::a.ValueConverter.Clone(other._pitch);
+
+			_endOffset = global::a.ValueConverter.Clone(other._endOffset);
+			_startOffset = global::a.ValueConverter.Clone(other._startOffset);
+
+			// PoleCount is derived rather than copied; IsChanged and the version are left
+			// untouched.
+			RecalculatePoleCount();
+		}
+
+		/// <summary>
+		/// Сравнение двух конфигураций лестниц
+		/// (для понимания подтипа изменения 
+		/// и правильного отображения по нему
+		/// соответствующего значка)
+		/// </summary>
+		public Options GetChanges(HandrailSettings other)
+		{
+			Options changes = Options.None;
+
+			changes |= _frameSettings.GetChanges(other._frameSettings);
+
+			// Parameters are compared by reference, so equal values held in different instances
+			// still set Bit4, which is always the case after CopyFrom.
+			if(!ReferenceEquals(this._totalLength, other._totalLength))
+				changes |= Options.Bit4;
+			if(!ReferenceEquals(this._secondaryLength, other._secondaryLength))
+				changes |= Options.Bit4;
+
+			changes |= _profileSettings.HasChanges(other._profileSettings);
+			if(!ReferenceEquals(this._pitch, other._pitch))
+				changes |= Options.Bit4;
+
+			if(!ReferenceEquals(this._endOffset, other._endOffset))
+				changes |= Options.Bit4;
+			if(!ReferenceEquals(this._startOffset, other._startOffset))
+				changes |= Options.Bit4;
+
+			return changes;
+		}
+
+		/// <summary>
+		/// Чтение информации о конфигурации лестницы
+		/// из Xml элемента моделей
+		/// </summary>
+		public void LoadFromXml(System.Xml.XmlNode node)
+		{
+            // If the version attribute is missing, this fallback string is compared instead,
+            // because the lookup exception is swallowed.
+            var strVersion = StringTable.LazyString53();
+            try
+            {
+                strVersion = node.Attributes.GetNamedItem(StringTable.LazyString140()).Value;
+            }
+            catch { }
+
+			// A stored version that differs from the current one marks the settings as changed;
+			// values are still read.
+			if(strVersion != _version.ToString())
+				_isChanged = true;
+
+				System.Collections.IEnumerator children = node.ChildNodes.GetEnumerator();
+
+                while (children.MoveNext())
+                {
+                    System.Xml.XmlNode child = (System.Xml.XmlNode)children.Current;
+                    string name = child.Name;
+
+                    if (name == StringTable.LazyString453())
+                        _frameSettings.ReadXml(child);
+                    else if (name == StringTable.LazyString153())
+                        _profileSettings.ReadXml(child);
+                    else if (name == StringTable.LazyString455())
+                        _totalLength = new Parameter(double.Parse(child.InnerText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+                    else if (name == StringTable.LazyString457())
+                        _secondaryLength = new Parameter(double.Parse(child.InnerText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+                    else if (name == StringTable.LazyString458())
+                        _pitch = new Parameter(double.Parse(child.InnerText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+                    else if (name == StringTable.LazyString454())
+                        _pitch = new Parameter(double.Parse(child.InnerText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+                    else if (name == StringTable.LazyString456())
+                        _endOffset = new Parameter(double.Parse(child.InnerText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+                    else if (name == StringTable.LazyString459())
+                        _startOffset = new Parameter(double.Parse(child.InnerText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+                }
+
+                // PoleCount is not stored in the XML; it is always recomputed after loading.
+                RecalculatePoleCount();
+		}
+
+		/// <summary>
+		/// Запись данных о конфигурации лестницы
+		/// </summary>
+		public void SaveToXml(System.Xml.XmlNode parent, string suffix = "")
+		{	
+			// The suffix lets several settings blocks sit under the same parent with distinct
+			// element names.
+			System.Xml.XmlNode element		= parent.OwnerDocument.CreateElement(StringTable.LazyString460() + suffix);
+
+			System.Xml.XmlAttribute versionAttribute	= parent.OwnerDocument.CreateAttribute(StringTable.LazyString140());
+			versionAttribute.InnerText = _version.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			element.Attributes.Append(versionAttribute);
+
+			this._frameSettings.WriteXml(element, StringTable.LazyString53());
+			this._profileSettings.WriteXml(element, StringTable.LazyString53());
+
+			System.Xml.XmlNode totalLengthNode = parent.OwnerDocument.CreateElement(StringTable.LazyString455());
+            // Values are written with the invariant culture so LoadFromXml can parse them on any
+            // system locale.
+            totalLengthNode.InnerText = global::a.ValueConverter.ToDouble(_totalLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			element.AppendChild(totalLengthNode);
+            
+			System.Xml.XmlNode secondaryLengthNode = parent.OwnerDocument.CreateElement(StringTable.LazyString457());
+            secondaryLengthNode.InnerText = global::a.ValueConverter.ToDouble(_secondaryLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			element.AppendChild(secondaryLengthNode);
+
+			System.Xml.XmlNode pitchNode = parent.OwnerDocument.CreateElement(StringTable.LazyString458());
+			pitchNode.InnerText = global::a.ValueConverter.ToDouble(_pitch).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			element.AppendChild(pitchNode);
+
+			System.Xml.XmlNode endOffsetNode = parent.OwnerDocument.CreateElement(StringTable.LazyString456());
+            endOffsetNode.InnerText = global::a.ValueConverter.ToDouble(_endOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			element.AppendChild(endOffsetNode);
+
+			System.Xml.XmlNode startOffsetNode = parent.OwnerDocument.CreateElement(StringTable.LazyString459());
+            startOffsetNode.InnerText = global::a.ValueConverter.ToDouble(_startOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			element.AppendChild(startOffsetNode);
+
+			// The element is attached only after it is fully built, so the parent never holds a
+			// partial block.
+			parent.AppendChild(element);
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,112 @@
+using App.Utilities;
+using WELBETOR.RalreRio.Stairs.Favorites;
+using Resources;
+using TFlex.Model;
+using a;
+
+namespace Stairs.Favorites
+{
+    /// <summary>
+    /// Holds one stair platform's shape, placement, size and material; the defaults below apply
+    /// until CopyFrom, CopyGeometryFrom or LoadFromPayload replaces them.
+    /// </summary>
+    public class StairPlatformSettings
+    {
+        public StairPlatformSettings()
+        {
+            Shape = ProfileShape.Rectangle;
+            Insert = Tier.Tertiary;
+            IsMirrored = false;
+            RotationDirection = Side.Left;
+
+            Length = new Parameter(2000);
+            Width = new Parameter(1000);
+            Depth = new Parameter(500);
+
+            Material = StringTable.LazyString85();
+        }
+
+        public ProfileShape Shape { get; set; }
+
+        public Tier Insert { get; set; }
+
+        public bool IsMirrored { get; set; }
+
+        public Side RotationDirection { get; set; }
+
+        public Parameter Length { get; set; }
+
+        public Parameter Width { get; set; }
+
+        public Parameter Depth { get; set; }
+
+        public string Material { get; set; }
+
+        /// <summary>
+        /// Copies every setting from another platform; a null source leaves this one unchanged.
+        /// Length, Width and Depth are updated in place through ValueConverter.b, so the existing
+        /// Parameter objects are kept, and a null Parameter here is skipped rather than created.
+        /// </summary>
+        public void CopyFrom(StairPlatformSettings parameters)
+        {
+            if (parameters == null)
+                return;
+
+            Shape = parameters.Shape;
+            Insert = parameters.Insert;
+            IsMirrored = parameters.IsMirrored;
+            RotationDirection = parameters.RotationDirection;
+
+            if (Length != null)
+                ValueConverter.b(Length, parameters.Length);
+            if (Width != null)
+                ValueConverter.b(Width, parameters.Width);
+            if (Depth != null)
+                ValueConverter.b(Depth, parameters.Depth);
+
+            Material = parameters.Material;
+        }
+
+        /// <summary>
+        /// Same as CopyFrom but leaves Insert and IsMirrored as they are; Material is still copied
+        /// along with the geometry.
+        /// </summary>
+        public void CopyGeometryFrom(StairPlatformSettings parameters)
+        {
+            if (parameters == null)
+                return;
+
+            Shape = parameters.Shape;
+            RotationDirection = parameters.RotationDirection;
+
+            if (Length != null)
+                ValueConverter.b(Length, parameters.Length);
+            if (Width != null)
+                ValueConverter.b(Width, parameters.Width);
+            if (Depth != null)
+                ValueConverter.b(Depth, parameters.Depth);
+
+            Material = parameters.Material;
+        }
+
+        /// <summary>
+        /// Unlike the copy methods, this replaces Length, Width and Depth with new Parameter
+        /// objects. IsMirrored is not read from the payload and keeps its current value; a null
+        /// payload changes nothing.
+        /// </summary>
+        public void LoadFromPayload(StaircasePlatformFavoriteItemPayload staircaseData)
+        {
+            if (staircaseData == null)
+                return;
+
+            Shape = staircaseData.Shape;
+            Insert = staircaseData.Insert;
+            RotationDirection = staircaseData.RotationDirection;
+
+            Length = new Parameter(staircaseData.Length);
+            Width = new Parameter(staircaseData.Width);
+            Depth = new Parameter(staircaseData.Depth);
+            Material = staircaseData.Material;
+        }
+    }
+}

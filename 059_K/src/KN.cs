@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Linq;
+using f;
+using G;
+using TFlex.Model;
+using TFlex.Model.Model3D.Geometry;
+using a;
+
+namespace K
+{
+    public static class KN
+    {
+        public static void A(Document document, IEnumerable<fv> rods, double distance, bool flag)
+        {
+            // Reuses the caller's array when possible so the sequence is enumerated only once;
+            // planes and faces below are collected from every rod, not just the one being cut.
+            var items = (rods as fv[]) ?? rods.ToArray();
+            var objects = items.Select(item => item.C()).ToArray();
+            var planes = global::a.ag.A(objects, document).ToArray();
+            var faces = global::a.ag.A(objects).ToArray();
+            foreach (var item in items)
+            {
+                A(item, planes, distance, faces, flag);
+            }
+        }
+        public static void A(fv rod, IEnumerable<BasePlane> planes, double distance, IEnumerable<BaseFace> faces, bool flag)
+        {
+            var planeArray = planes.ToArray();
+            // Both end cuts are computed before either is applied, so the end cut is found against
+            // the rod as it stood before the start cut.
+            var startCut = rod.A(planeArray, distance, Ge.A);
+            var endCut = rod.A(planeArray, distance, Ge.B);
+            if (startCut != null)
+            {
+                rod.A(false);
+                // A null result means no plane was found for that end and the rod is left uncut
+                // there.
+                rod.A(startCut, distance);
+            }
+            if (endCut != null)
+            {
+                rod.A(endCut, distance);
+            }
+            foreach (var face in faces)
+            {
+                rod.A(face, flag, distance);
+            }
+            // Runs even when nothing was cut above, so every rod gets this final call.
+            rod.A(false);
+        }
+        public static void A(fv first, fv second, double distance, bool alternate = false)
+        {
+            var joint = G.GC.A(first, second);
+            // Both rods are cut only when the joint exists; otherwise neither is changed.
+            if (joint != null && joint.A() != null && joint.A() != null)
+            {
+                fx firstCut;
+                fx secondCut;
+                if (alternate)
+                {
+                    firstCut = first.A(joint.c(), Ge.c, distance, joint.E());
+                    secondCut = second.A(joint.c(), Ge.c, distance, joint.E());
+                }
+                else
+                {
+                    firstCut = first.A(joint.A(), Ge.c, distance, joint.E());
+                    secondCut = second.A(joint.A(), Ge.c, distance, joint.E());
+                }
+                first.A(firstCut, distance);
+                second.A(secondCut, distance);
+                first.A(false);
+                second.A(false);
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace MetalImport
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using TFlex.Model;
+    using Document = TFlex.Model.Document;
+
+    internal class FirstMatchResolver : IRodChooser
+    {
+        /// <summary>
+        /// Never cancels: it logs a warning with the file name and returns the first candidate, or
+        /// null for an empty collection.
+        /// </summary>
+        public a.MatchCandidate Resolve(Document document, string fileName, IReadOnlyCollection<a.MatchCandidate> candidates, out bool cancelled)
+        {
+            if (candidates == null)
+            {
+                // Only a null collection throws; an empty one is allowed.
+                throw new System.ArgumentNullException(at.ResourceKeys.aT());
+            }
+
+            // Set after the null check, so it is not assigned when the method throws.
+            cancelled = false;
+            M.Diagnostics2.A(document, DiagnosticsMessageType.Warning, ExportResources.GetExportTitle(), fileName);
+            return candidates.FirstOrDefault();
+        }
+    }
+}
