@@ -1,0 +1,20 @@
+// Stand-in of the CAD host's API (see README): the host's log, kept in memory and echoed to the console.
+using System;
+using System.Collections.Generic;
+
+namespace TFlex
+{
+    public static class Log
+    {
+        public enum Severity { Info, Warning, Error, System }
+
+        public static List<string> Lines { get; } = new List<string>();
+
+        public static void ForceWrite(Severity severity, string format, params object[] args)
+        {
+            string line = severity + ": " + (args == null || args.Length == 0 ? format : string.Format(format, args));
+            Lines.Add(line);
+            Console.Error.WriteLine(line);
+        }
+    }
+}
