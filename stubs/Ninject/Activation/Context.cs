@@ -1,0 +1,16 @@
+// Part of the Ninject stand-in written for this project from its callers (see README); not Ninject's own code.
+namespace Ninject.Activation
+{
+    internal sealed class Context : IContext
+    {
+        public Context(IKernel kernel, IRequest request)
+        {
+            Kernel = kernel;
+            Request = request;
+        }
+
+        public IKernel Kernel { get; }
+
+        public IRequest Request { get; }
+    }
+}

@@ -1,0 +1,26 @@
+// Part of the Ninject stand-in written for this project from its callers (see README); not Ninject's own code.
+using System;
+using System.Reflection;
+
+namespace Ninject.Planning.Targets
+{
+    internal sealed class ParameterTarget : ITarget
+    {
+        public ParameterTarget(ParameterInfo parameter)
+        {
+            Parameter = parameter;
+        }
+
+        public ParameterInfo Parameter { get; }
+
+        public string Name
+        {
+            get { return Parameter.Name; }
+        }
+
+        public Type Type
+        {
+            get { return Parameter.ParameterType; }
+        }
+    }
+}
