@@ -11,7 +11,7 @@ namespace MetalImport
         /// Never cancels: it logs a warning with the file name and returns the first candidate, or
         /// null for an empty collection.
         /// </summary>
-        public a.MatchCandidate Resolve(Document document, string fileName, IReadOnlyCollection<a.MatchCandidate> candidates, out bool cancelled)
+        public Status.SteelSection Resolve(Document document, string fileName, IReadOnlyCollection<Status.SteelSection> candidates, out bool cancelled)
         {
             if (candidates == null)
             {
@@ -21,7 +21,7 @@ namespace MetalImport
 
             // Set after the null check, so it is not assigned when the method throws.
             cancelled = false;
-            M.Diagnostics2.A(document, DiagnosticsMessageType.Warning, ExportResources.GetExportTitle(), fileName);
+            App.Commands.DiagnosticsHelper.Report(document, DiagnosticsMessageType.Warning, ExportResources.GetExportTitle(), fileName);
             return candidates.FirstOrDefault();
         }
     }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using WELBETOR.RalreRio.Plugins.Import.TmfFiles;
-using StringResources;
+using MetalImport.StringResources;
 using TFlex;
 using TFlex.Command;
 using TFlex.Model;

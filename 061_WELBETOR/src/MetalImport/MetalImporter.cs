@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using TmfFiles = WELBETOR.RalreRio.Plugins.Import.TmfFiles;
 using TFlexGeom = TFlex.Model.Model3D.Geometry;
+using MetalImport.StringResources;
+using MatchCandidate = Status.SteelSection;
+using Diagnostics2 = App.Commands.DiagnosticsHelper;
 
 namespace MetalImport
 {
@@ -153,11 +156,11 @@ namespace MetalImport
             {
                 // Here document may still be null because the resolution above runs only for
                 // non-empty data.
-                Diagnostics2.AddMessage(document, ImportMessages.HeaderWithoutData());
+                Diagnostics2.Report(document, ImportMessages.HeaderWithoutData());
             }
             else
             {
-                Diagnostics2.AddMessage(document, ImportMessages.EmptyFile());
+                Diagnostics2.Report(document, ImportMessages.EmptyFile());
             }
         }
 
@@ -1652,7 +1655,7 @@ namespace MetalImport
             }
             catch (Exception ex)
             {
-                Diagnostics2.AddMessage(document, TextFormat.Format(ImportMessages.FragmentLoadFailed(), new string[] { fragmentName, ex.Message }));
+                Diagnostics2.Report(document, TextFormat.Format(ImportMessages.FragmentLoadFailed(), new string[] { fragmentName, ex.Message }));
             }
             if (fragment3D == null)
             {

@@ -9,7 +9,7 @@ namespace MetalImport
         /// <summary>
         /// Always cancels and always returns null, whatever the candidates.
         /// </summary>
-        public a.MatchCandidate Resolve(Document document, string fileName, IReadOnlyCollection<a.MatchCandidate> candidates, out bool cancelled)
+        public Status.SteelSection Resolve(Document document, string fileName, IReadOnlyCollection<Status.SteelSection> candidates, out bool cancelled)
         {
             if (candidates == null)
             {
@@ -19,7 +19,7 @@ namespace MetalImport
 
             cancelled = true;
             // Logged as Success although the import is cancelled.
-            M.Diagnostics2.A(document, DiagnosticsMessageType.Success, ExportResources.GetExportMessage(), fileName);
+            App.Commands.DiagnosticsHelper.Report(document, DiagnosticsMessageType.Success, ExportResources.GetExportMessage(), fileName);
 
             return null;
         }

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace StringResources
+namespace MetalImport.StringResources
 {
     /// <summary>
     /// Holds the plugin's string table. Each LookupStringNN returns the text of one slice of
@@ -640,5 +640,155 @@ namespace StringResources
             // need slot 91.
             return ResourceKeys.CachedStrings[90] ?? ResourceKeys.Decode(90, 1102, 10);
         }
+    
+
+        // Named accessors the import calls; their slots of the table are not known, so each returns its own name.
+        public static string AlignCenter() => nameof(AlignCenter);
+
+        public static string AlignLeft() => nameof(AlignLeft);
+
+        public static string AlignRight() => nameof(AlignRight);
+
+        public static string AlignmentProperty() => nameof(AlignmentProperty);
+
+        public static string AngleAlignProperty() => nameof(AngleAlignProperty);
+
+        public static string AngleParameter() => nameof(AngleParameter);
+
+        public static string ArcModelObjectParameter() => nameof(ArcModelObjectParameter);
+
+        public static string AreaModelObjectParameter() => nameof(AreaModelObjectParameter);
+
+        public static string ConvertChangeName() => nameof(ConvertChangeName);
+
+        public static string CutTypeProperty() => nameof(CutTypeProperty);
+
+        public static string DefaultMaterial() => nameof(DefaultMaterial);
+
+        public static string DefaultMaterialAlias() => nameof(DefaultMaterialAlias);
+
+        public static string FlangeThicknessProperty() => nameof(FlangeThicknessProperty);
+
+        public static string FragmentFileExtension() => nameof(FragmentFileExtension);
+
+        public static string HeightProperty() => nameof(HeightProperty);
+
+        public static string HoleAngleParameter() => nameof(HoleAngleParameter);
+
+        public static string LcsName() => nameof(LcsName);
+
+        public static string LcsPrefix() => nameof(LcsPrefix);
+
+        public static string LengthProperty() => nameof(LengthProperty);
+
+        public static string LengthUnit() => nameof(LengthUnit);
+
+        public static string MaterialAlias1() => nameof(MaterialAlias1);
+
+        public static string MaterialAlias10a() => nameof(MaterialAlias10a);
+
+        public static string MaterialAlias10b() => nameof(MaterialAlias10b);
+
+        public static string MaterialAlias1b() => nameof(MaterialAlias1b);
+
+        public static string MaterialAlias2() => nameof(MaterialAlias2);
+
+        public static string MaterialAlias3() => nameof(MaterialAlias3);
+
+        public static string MaterialAlias4() => nameof(MaterialAlias4);
+
+        public static string MaterialAlias5() => nameof(MaterialAlias5);
+
+        public static string MaterialAlias6a() => nameof(MaterialAlias6a);
+
+        public static string MaterialAlias6b() => nameof(MaterialAlias6b);
+
+        public static string MaterialAlias7() => nameof(MaterialAlias7);
+
+        public static string MaterialAlias8a() => nameof(MaterialAlias8a);
+
+        public static string MaterialAlias8b() => nameof(MaterialAlias8b);
+
+        public static string MaterialAlias9a() => nameof(MaterialAlias9a);
+
+        public static string MaterialAlias9b() => nameof(MaterialAlias9b);
+
+        public static string MaterialFragment5() => nameof(MaterialFragment5);
+
+        public static string MaterialName1() => nameof(MaterialName1);
+
+        public static string MaterialName10() => nameof(MaterialName10);
+
+        public static string MaterialName11() => nameof(MaterialName11);
+
+        public static string MaterialName12() => nameof(MaterialName12);
+
+        public static string MaterialName13() => nameof(MaterialName13);
+
+        public static string MaterialName2() => nameof(MaterialName2);
+
+        public static string MaterialName3() => nameof(MaterialName3);
+
+        public static string MaterialName4() => nameof(MaterialName4);
+
+        public static string MaterialName5() => nameof(MaterialName5);
+
+        public static string MaterialName6() => nameof(MaterialName6);
+
+        public static string MaterialName8() => nameof(MaterialName8);
+
+        public static string MaterialName9() => nameof(MaterialName9);
+
+        public static string MaterialNameProperty() => nameof(MaterialNameProperty);
+
+        public static string MaterialStandardProperty() => nameof(MaterialStandardProperty);
+
+        public static string MaterialTypeParameter() => nameof(MaterialTypeParameter);
+
+        public static string RadiusProperty() => nameof(RadiusProperty);
+
+        public static string RodCatalogArgumentName() => nameof(RodCatalogArgumentName);
+
+        public static string RodChooserArgumentName() => nameof(RodChooserArgumentName);
+
+        public static string RotationProperty() => nameof(RotationProperty);
+
+        public static string SecondHeightProperty() => nameof(SecondHeightProperty);
+
+        public static string SecondThicknessProperty() => nameof(SecondThicknessProperty);
+
+        public static string SettingKey() => nameof(SettingKey);
+
+        public static string SheetClipParameter() => nameof(SheetClipParameter);
+
+        public static string SheetDistanceParameter() => nameof(SheetDistanceParameter);
+
+        public static string SheetExtraParameter() => nameof(SheetExtraParameter);
+
+        public static string SheetHParameter() => nameof(SheetHParameter);
+
+        public static string SheetMetalTypeParameter() => nameof(SheetMetalTypeParameter);
+
+        public static string SheetRParameter() => nameof(SheetRParameter);
+
+        public static string SheetTypeParameter() => nameof(SheetTypeParameter);
+
+        public static string SheetUParameter() => nameof(SheetUParameter);
+
+        public static string SheetWParameter() => nameof(SheetWParameter);
+
+        public static string SheetXParameter() => nameof(SheetXParameter);
+
+        public static string SheetYParameter() => nameof(SheetYParameter);
+
+        public static string SheetZParameter() => nameof(SheetZParameter);
+
+        public static string SizeTextParameter() => nameof(SizeTextParameter);
+
+        public static string ThicknessParameter() => nameof(ThicknessParameter);
+
+        public static string WallThicknessProperty() => nameof(WallThicknessProperty);
+
+        public static string WidthProperty() => nameof(WidthProperty);
     }
 }

@@ -3,11 +3,11 @@ using TFlex.Model;
 
 namespace MetalImport
 {
-    public interface IDocumentFactory
+    public interface IRodChooser
     {
         /// <summary>
         /// Implementations must assign canceled before returning normally, as C# requires.
         /// </summary>
-        a.MatchCandidate BuildDocument(Document document, string name, IReadOnlyCollection<a.MatchCandidate> candidates, out bool canceled);
+        Status.SteelSection Resolve(Document document, string name, IReadOnlyCollection<Status.SteelSection> candidates, out bool canceled);
     }
 }

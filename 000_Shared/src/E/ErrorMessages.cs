@@ -1,0 +1,10 @@
+namespace E
+{
+    /// <summary>
+    /// Accessors of hidden error messages used by several parts; the table is not at hand, so each returns its own name.
+    /// </summary>
+    internal static class ErrorMessages
+    {
+        public static string t() => nameof(t);
+    }
+}

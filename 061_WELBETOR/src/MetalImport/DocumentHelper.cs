@@ -1,0 +1,19 @@
+using System.Linq;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+
+namespace MetalImport
+{
+    internal static class DocumentHelper
+    {
+        /// <summary>
+        /// Document length units per metre. The model documents are in millimetres, so this is 1000.
+        /// </summary>
+        public static double GetUnitFactor(Document document) => 1000.0;
+
+        /// <summary>
+        /// The model's own coordinate system: the first LCS of the document.
+        /// </summary>
+        public static LCS GetModelLcs(Document document) => document.GetObjects().OfType<LCS>().First();
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using TFlex.Drawing;
+
+namespace MetalImport
+{
+    internal static class PointHelper
+    {
+        /// <summary>
+        /// Turns a point about the origin by an angle in degrees, counter-clockwise.
+        /// </summary>
+        public static Point Rotate(Point point, double angle)
+        {
+            double radians = AngleConverter.ToRadians(angle);
+            return new Point(point.X * Math.Cos(radians) - point.Y * Math.Sin(radians), point.X * Math.Sin(radians) + point.Y * Math.Cos(radians));
+        }
+
+        /// <summary>
+        /// Moves a point along its circle about center by the arc length given: counter-clockwise for a positive length.
+        /// </summary>
+        public static Point GetPointOnArc(Point point, Point center, double arcLength)
+        {
+            double radius = Math.Sqrt((point.X - center.X) * (point.X - center.X) + (point.Y - center.Y) * (point.Y - center.Y));
+            if (radius == 0)
+            {
+                return new Point(point.X, point.Y);
+            }
+            double angle = Math.Atan2(point.Y - center.Y, point.X - center.X) + arcLength / radius;
+            return new Point(center.X + radius * Math.Cos(angle), center.Y + radius * Math.Sin(angle));
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Model
+{
+    public enum IncludeInBom
+    {
+        Item
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    public class ModelBodies : ModelContour
+    {
+        private readonly List<ModelBody> bodies;
+
+        public ModelBodies(params ModelBody[] bodies)
+        {
+            this.bodies = new List<ModelBody>(bodies);
+        }
+
+        public ModelBody this[int index] => bodies[index];
+
+        public int Count => bodies.Count;
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    public class PathGeometry
+    {
+        public PathGeometry(ModelPoint3D point)
+        {
+            Point = point;
+        }
+
+        /// <summary>The reference point of the path.</summary>
+        public ModelPoint3D Point { get; }
+    }
+}

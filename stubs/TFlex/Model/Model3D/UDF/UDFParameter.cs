@@ -1,0 +1,13 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Model.Model3D.UDF
+{
+    public class UDFParameter
+    {
+        public UDFParameter(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+    }
+}
