@@ -1,7 +1,7 @@
 using NLog;
 using System;
 using A;
-using c;
+using Logging;
 using Text;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,7 +45,7 @@ namespace Profiles
             }
             catch (Exception exception)
             {
-                ErrorLogger.A(_logger, StringTable.GetText28(), exception);
+                _logger.LogError(StringTable.GetText28(), exception);
                 return new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             }
         }
@@ -73,7 +73,7 @@ namespace Profiles
             }
             catch (Exception exception)
             {
-                ErrorLogger.A(_logger, StringTable.GetText30(), exception);
+                _logger.LogError(StringTable.GetText30(), exception);
                 // Rethrows so a journal that was not written does not look successful.
                 throw;
             }

@@ -1,4 +1,5 @@
-using a;
+using ProfileEntry = Status.SteelSection;
+using EntryType = Status.StatusCode;
 using System;
 using System.Collections.Generic;
 using System.Linq;

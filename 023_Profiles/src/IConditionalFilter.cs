@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using ProfileEntry = Status.SteelSection;
 
 #endregion
 

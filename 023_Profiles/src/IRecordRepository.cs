@@ -2,6 +2,8 @@
 
 using System;
 using System.Collections.Generic;
+using ProfileEntry = Status.SteelSection;
+using EntryType = Status.StatusCode;
 
 #endregion
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using a;
-using c;
+using ProfileEntry = Status.SteelSection;
+using Logging;
 using NLog;
 using Text;
 
@@ -82,7 +82,7 @@ namespace Profiles
                 }
                 catch (Exception exception)
                 {
-                    ErrorLogger.A(_logger, StringTable.GetText38() + migration.Label + StringTable.GetText39(), exception);
+                    _logger.LogError(StringTable.GetText38() + migration.Label + StringTable.GetText39(), exception);
                     _logger.Info(StringTable.GetText40());
                     // On any failure, the original array and false are returned and nothing is
                     // written to the journal, so the whole set is retried next run; because

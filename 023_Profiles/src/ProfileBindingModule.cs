@@ -1,5 +1,6 @@
 using A;
-using a;
+using Storage;
+using ProfileEntry = Status.SteelSection;
 using Ninject.Modules;
 
 namespace Profiles
@@ -15,10 +16,10 @@ namespace Profiles
             Bind<IConditionalFilter>().To<MigrationRunner>().InSingletonScope();
             // The single string argument is the path of the built-in binary catalogue; the loader
             // throws if that file is absent.
-            Bind<IEntryLoader<ProfileEntry>>().To<ProfileLoader>().InSingletonScope()
+            Bind<IItemSource<ProfileEntry>>().To<ProfileLoader>().InSingletonScope()
                 .WithConstructorArgument(typeof(string), AppPaths.d);
             Bind<IRecordRepository>().To<ProfileRepository>().InSingletonScope();
-            Bind<IEntrySaver<ProfileEntry>>().To<ProfileSaver>().InSingletonScope();
+            Bind<IListObserver<ProfileEntry>>().To<ProfileSaver>().InSingletonScope();
         }
     }
 }

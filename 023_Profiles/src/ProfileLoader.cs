@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using A;
-using a;
-using c;
+using Storage;
+using Logging;
+using ProfileEntry = Status.SteelSection;
 using Newtonsoft.Json;
 using NLog;
 using Text;
@@ -15,14 +16,14 @@ namespace Profiles
     /// Loads the binary catalogue, then appends user profiles from JSON after running pending
     /// migrations on them.
     /// </summary>
-    internal class ProfileLoader : IEntryLoader<ProfileEntry>
+    internal class ProfileLoader : IItemSource<ProfileEntry>
     {
         private readonly string    _originalFilePath, _dataFolder, _customFilePath, _bsonFilePath;
         private readonly ILogger   _logger;
         private readonly IConditionalFilter _migrationRunner;
-        private readonly IEntrySaver<ProfileEntry>   _saver;
+        private readonly IListObserver<ProfileEntry>   _saver;
 
-        public ProfileLoader(string originalFilePath, ILogger logger, IConditionalFilter migrationRunner, IEntrySaver<ProfileEntry> saver)
+        public ProfileLoader(string originalFilePath, ILogger logger, IConditionalFilter migrationRunner, IListObserver<ProfileEntry> saver)
         {
             _originalFilePath = originalFilePath;
             _logger = logger;
@@ -36,7 +37,7 @@ namespace Profiles
         /// <summary>
         /// Lets the data folder and file paths be supplied instead of coming from AppPaths.
         /// </summary>
-        internal ProfileLoader(string originalFilePath, ILogger logger, IConditionalFilter migrationRunner, IEntrySaver<ProfileEntry> saver, string customDataFolder, string customJsonFilePath, string customBsonFilePath)
+        internal ProfileLoader(string originalFilePath, ILogger logger, IConditionalFilter migrationRunner, IListObserver<ProfileEntry> saver, string customDataFolder, string customJsonFilePath, string customBsonFilePath)
         {
             _originalFilePath = originalFilePath;
             _logger = logger;
@@ -47,7 +48,7 @@ namespace Profiles
             _bsonFilePath = customBsonFilePath;
         }
 
-        public IEnumerable<ProfileEntry> Load()
+        public IEnumerable<ProfileEntry> GetItems()
         {
             _logger.Info(StringTable.GetText6());
 
@@ -76,7 +77,7 @@ namespace Profiles
                 // treats it as an object.
                 bsonDataReader.ReadRootValueAsArray = true;
 
-                JsonSerializer jsonSerializer = new EntryJsonSerializer();
+                JsonSerializer jsonSerializer = new StoreJsonSerializer();
 
                 var result = jsonSerializer.Deserialize<List<ProfileEntry>>(bsonDataReader);
                 _logger.Debug(StringTable.GetText11());
@@ -105,7 +106,7 @@ namespace Profiles
             using (var textReader   = new StreamReader(streamReader))
             using (var jsonReader   = new JsonTextReader(textReader))
             {
-                JsonSerializer jsonSerializer = new EntryJsonSerializer();
+                JsonSerializer jsonSerializer = new StoreJsonSerializer();
             
                 // An empty or null JSON document becomes an empty list rather than null.
                 customProfiles = jsonSerializer.Deserialize<List<ProfileEntry>>(jsonReader) ??
@@ -136,15 +137,15 @@ namespace Profiles
                 _logger.Info(StringTable.GetText22());
                 // Writing back the migrated list stops the same correction from being applied
                 // again to stale data on the next load.
-                _saver.Save(orderedProfiles);
+                _saver.OnChanged(orderedProfiles);
                 _logger.Info(StringTable.GetText23());
                 return orderedProfiles;
             }
             catch (Exception exception)
             {
-                ErrorLogger.A(_logger, StringTable.GetText24(), exception);
-                // Save catches its own errors, so this path is reached only for exceptions thrown
-                // outside Save.
+                _logger.LogError(StringTable.GetText24(), exception);
+                // OnChanged catches its own errors, so this path is reached only for exceptions thrown
+                // outside OnChanged.
                 return customProfiles;
             }
         }

@@ -1,4 +1,4 @@
-using a;
+using ProfileEntry = Status.SteelSection;
 using System;
 using System.Linq;
 using Text;

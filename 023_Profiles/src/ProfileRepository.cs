@@ -1,5 +1,7 @@
 using A;
-using a;
+using Storage;
+using ProfileEntry = Status.SteelSection;
+using EntryType = Status.StatusCode;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +11,7 @@ namespace Profiles
     /// <summary>
     /// Сервис для управления профилями.
     /// </summary>
-    internal class ProfileRepository : EntryRepositoryBase<ProfileEntry>, IRecordRepository
+    internal class ProfileRepository : StoreWrapper<ProfileEntry>, IRecordRepository
     {
         #region Конструкторы
 
@@ -17,7 +19,7 @@ namespace Profiles
         /// Конструктор.
         /// </summary>
         /// <param name="context">Сторидж профилей.</param>
-        public ProfileRepository(IEntryContext<ProfileEntry> context) : base(context)
+        public ProfileRepository(IStore<ProfileEntry> context) : base(context)
         {
         }
 
@@ -30,16 +32,16 @@ namespace Profiles
         {
             if (predicate != null)
             {
-                return base.A().A().Where(predicate);
+                return base.GetStore().GetItems().Where(predicate);
             }
 
-            return base.A().A();
+            return base.GetStore().GetItems();
         }
 
         /// <inheritdoc />
         public ProfileEntry FindFirst(Func<ProfileEntry, bool> predicate)
         {
-            return base.A().A().FirstOrDefault(predicate);
+            return base.GetStore().GetItems().FirstOrDefault(predicate);
         }
 
         /// <inheritdoc />
@@ -47,7 +49,7 @@ namespace Profiles
             bool? fromFile = null)
         {
             // Filters run in sequence and are joined by AND; a null argument skips that filter.
-            var result = base.A().A();
+            var result = base.GetStore().GetItems();
 
             result = FilterBySource(result, fromFile);
             result = FilterByStandardPresence(result, hasStandard);
@@ -61,7 +63,7 @@ namespace Profiles
         /// <inheritdoc />
         public void Add(ProfileEntry entry)
         {
-            base.A().A(entry);
+            base.GetStore().Add(entry);
         }
 
         /// <inheritdoc />
@@ -69,7 +71,7 @@ namespace Profiles
         {
             // Returns the highest Id plus one, not a count: Ids 0, 3 and 7 give 8. Max throws on
             // an empty store.
-            return base.A().A().Max(_ => _.Id) + 1;
+            return base.GetStore().GetItems().Max(_ => _.Id) + 1;
         }
 
         /// <inheritdoc cref="IRecordRepository" />
@@ -77,20 +79,20 @@ namespace Profiles
         {
             // For EntryType.FromFile the second half of the condition is always true, so this just
             // returns the first file path of the given type, or an empty string.
-            return base.A().A().Where(_ => _.Description.Type == type && (_.Description.Type != EntryType.FromFile || _.Description.Type != default(EntryType)))
+            return base.GetStore().GetItems().Where(_ => _.Description.Type == type && (_.Description.Type != EntryType.FromFile || _.Description.Type != default(EntryType)))
                        .Select(_ => _.FilePath).FirstOrDefault() ?? string.Empty;
         }
 
         /// <inheritdoc />
         public void Remove(ProfileEntry entry)
         {
-            base.A().a(entry);
+            base.GetStore().Remove(entry);
         }
 
         /// <inheritdoc />
         public void Update(ProfileEntry entry)
         {
-            base.A().B(entry);
+            base.GetStore().Publish(entry);
         }
 
         #endregion

@@ -4,8 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using A;
-using a;
-using c;
+using Storage;
+using Logging;
+using ProfileEntry = Status.SteelSection;
+using EntryType = Status.StatusCode;
 using Newtonsoft.Json;
 using NLog;
 using Text;
@@ -16,7 +18,7 @@ namespace Profiles
     /// Writes only user profiles (EntryType.FromFile) to the JSON file, replacing its whole
     /// contents each time.
     /// </summary>
-    internal class ProfileSaver : IEntrySaver<ProfileEntry>
+    internal class ProfileSaver : IListObserver<ProfileEntry>
     {
         private readonly          ILogger _logger;
         private readonly Semaphore _semaphore = new Semaphore(1, 1);
@@ -26,7 +28,7 @@ namespace Profiles
             _logger = logger;
         }
 
-        public void Save(IEnumerable<ProfileEntry> entries)
+        public void OnChanged(IEnumerable<ProfileEntry> entries)
         {
             try
             {
@@ -55,7 +57,7 @@ namespace Profiles
                 using (var streamWriter = new StreamWriter(fileStream))
                 using (var writer       = new JsonTextWriter(streamWriter))
                 {
-                    JsonSerializer jsonSerializer = new EntryJsonSerializer();
+                    JsonSerializer jsonSerializer = new StoreJsonSerializer();
 
                     jsonSerializer.Serialize(writer, profiles);
                 }
@@ -67,7 +69,7 @@ namespace Profiles
             {
                 // Failures are logged and swallowed, so callers cannot tell a failed save from a
                 // successful one.
-                ErrorLogger.A(_logger, StringTable.GetText5(), exception);
+                _logger.LogError(StringTable.GetText5(), exception);
             }
             finally
             {

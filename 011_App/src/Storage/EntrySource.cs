@@ -1,21 +1,21 @@
 using System.Collections.Generic;
-using A;
+using Storage;
 using a;
 
 namespace App.Storage
 {
-    class EntrySource : l<ax>, IEntrySource
+    class EntrySource : StoreWrapper<ax>, IEntrySource
     {
-        public EntrySource(L<ax> source)
+        public EntrySource(IStore<ax> source)
             : base(source)
         { }
 
         /// <summary>
-        /// Each call goes through A() again, so the entries can be read anew every time.
+        /// Each call goes through GetStore() again, so the entries can be read anew every time.
         /// </summary>
         public IEnumerable<ax> GetEntries()
         {
-            return A().A();
+            return GetStore().GetItems();
         }
     }
 }

@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
-using A;
+using Storage;
 using a;
 using App.Messages;
 
 namespace App.Storage
 {
-    public class FileEntryStore : A.J<ax>
+    public class FileEntryStore : IItemSource<ax>
     {
         readonly string filePath;
 
@@ -34,7 +34,7 @@ namespace App.Storage
                     // list needs.
                     reader.ReadRootValueAsArray = true;
 
-                    JsonSerializer serializer = new K();
+                    JsonSerializer serializer = new StoreJsonSerializer();
                     // The list is fully built before the stream is disposed, so callers never
                     // touch a closed stream.
                     return serializer.Deserialize<List<ax>>(reader);
@@ -42,7 +42,7 @@ namespace App.Storage
             }
         }
 
-        IEnumerable<ax> J<ax>.A()
+        IEnumerable<ax> IItemSource<ax>.GetItems()
         {
             return ReadEntries();
         }

@@ -1,5 +1,5 @@
 using Ninject.Modules;
-using A;
+using Storage;
 
 namespace App.Storage
 {
@@ -9,13 +9,13 @@ namespace App.Storage
         {
             Bind<IEntrySource>().To<EntrySource>().InSingletonScope();
 
-            // Every resolution of this binding shares one FileEntryStore, constructed with A.A.e
+            // Every resolution of this binding shares one FileEntryStore, constructed with A.AppPaths.e
             // as its file path.
-            Bind<J<a.ax>>().To<FileEntryStore>().InSingletonScope()
-                .WithConstructorArgument(typeof(string), A.A.e);
+            Bind<IItemSource<a.ax>>().To<FileEntryStore>().InSingletonScope()
+                .WithConstructorArgument(typeof(string), A.AppPaths.e);
 
             // Resolving this binding succeeds, but any save through it throws.
-            Bind<A.h<a.ax>>().To<UnimplementedStore>().InSingletonScope();
+            Bind<IListObserver<a.ax>>().To<UnimplementedStore>().InSingletonScope();
         }
     }
 }

@@ -86,6 +86,11 @@ namespace Status
       Code1032 = 1032,
       Code1033 = 1033,
       Code1034 = 1034,
-      Code1035 = 1035
+      Code1035 = 1035,
+      /// <summary>
+      /// The profile catalogue's name (023) of the user's own profiles, made from a drawing file: the code
+      /// that stands alone outside both blocks.
+      /// </summary>
+      FromFile = Code99
    }
 }

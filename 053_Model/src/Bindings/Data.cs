@@ -14,7 +14,7 @@ namespace Bindings
     internal class AngleConnectionStore : StoreBase<AngleConnection>
     {
         public AngleConnectionStore( ILogger logger ) :
-            base( logger, A.A.J ) {}
+            base( logger, A.AppPaths.J ) {}
     }
 
     /// <summary>
@@ -24,7 +24,7 @@ namespace Bindings
     internal class MetalRodProfileStore : StoreBase<MetalRodProfile>
     {
         public MetalRodProfileStore( ILogger logger ) :
-            base( logger, A.A.j ) {}
+            base( logger, A.AppPaths.j ) {}
     }
 
     public class BindingModule : NinjectModule
@@ -33,36 +33,36 @@ namespace Bindings
         {
             // Every binding is a singleton, so each repository object and store object is created
             // once per kernel.
-            Bind<A.J<AngleConnection>>()
+            Bind<Storage.IItemSource<AngleConnection>>()
                 .To<AngleConnectionRepository>()
                 .InSingletonScope();
-            Bind<A.J<ConnectionPlate>>()
+            Bind<Storage.IItemSource<ConnectionPlate>>()
                 .To<ConnectionPlateRepository>()
                 .InSingletonScope();
-            Bind<A.J<MetalRodProfile>>()
+            Bind<Storage.IItemSource<MetalRodProfile>>()
                 .To<MetalRodProfileRepository>()
                 .InSingletonScope();
-            Bind<A.J<ShearPlate>>()
+            Bind<Storage.IItemSource<ShearPlate>>()
                 .To<ShearPlateRepository>()
                 .InSingletonScope();
 
             // Stores are registered beside the repositories for the same entity types, but their
             // Save does nothing, so nothing reaches the files.
-            Bind<A.h<AngleConnection>>()
+            Bind<Storage.IListObserver<AngleConnection>>()
                 .To<AngleConnectionStore>()
                 .InSingletonScope();
-            Bind<A.h<ConnectionPlate>>()
+            Bind<Storage.IListObserver<ConnectionPlate>>()
                 .To<ConnectionPlateStore>()
                 .InSingletonScope();
-            Bind<A.h<MetalRodProfile>>()
+            Bind<Storage.IListObserver<MetalRodProfile>>()
                 .To<MetalRodProfileStore>()
                 .InSingletonScope();
-            Bind<A.h<ShearPlate>>()
+            Bind<Storage.IListObserver<ShearPlate>>()
                 .To<ShearPlateStore>()
                 .InSingletonScope();
 
             // The open generic binding gives every IRepository<T> a FilteredRepository<T>; Ninject
-            // then has to resolve its A.L<T> dependency for that entity type.
+            // then has to resolve its Storage.IStore<T> dependency for that entity type.
             Bind( typeof( IRepository<> ) )
                 .To( typeof( FilteredRepository<> ) )
                 .InSingletonScope();
@@ -81,21 +81,21 @@ namespace Model
     internal class ShearPlateStore : StoreBase<ShearPlate>
     {
         public ShearPlateStore( ILogger logger ) :
-            base( logger, A.A.K ) {}
+            base( logger, A.AppPaths.K ) {}
     }
 
     [ SuppressMessage( "ReSharper", "BuiltInTypeReferenceStyle" ) ]
     internal class ConnectionPlateStore : StoreBase<ConnectionPlate>
     {
         public ConnectionPlateStore( ILogger logger ) :
-            base( logger, A.A.i ) {}
+            base( logger, A.AppPaths.i ) {}
     }
 
     /// <summary>
     /// Base for the stores; the logger and table name are kept but never used, so every save is
     /// dropped.
     /// </summary>
-    public class StoreBase<T0> : A.h<T0>
+    public class StoreBase<T0> : Storage.IListObserver<T0>
     {
         [ CanBeNull ]
         private readonly ILogger logger;
@@ -116,7 +116,7 @@ namespace Model
         /// </summary>
         public void Save( IEnumerable<T0> data ) {}
 
-        void A.h<T0>.A( IEnumerable<T0> data )
+        void Storage.IListObserver<T0>.OnChanged( IEnumerable<T0> data )
         {
             Save( data );
         }
@@ -131,13 +131,13 @@ namespace Model
     }
 
     [ SuppressMessage( "ReSharper", "BuiltInTypeReferenceStyle" ) ]
-    internal class FilteredRepository<T0> : A.l<T0>, IRepository<T0>
+    internal class FilteredRepository<T0> : Storage.StoreWrapper<T0>, IRepository<T0>
         where T0 : ModelEntity
     {
         [ NotNull ]
-        private readonly A.L<T0> parameters;
+        private readonly Storage.IStore<T0> parameters;
 
-        public FilteredRepository( [ NotNull ] A.L<T0> component ) :
+        public FilteredRepository( [ NotNull ] Storage.IStore<T0> component ) :
             base( component )
         {
             parameters = component;
@@ -149,10 +149,10 @@ namespace Model
         {
             // Items are loaded again on every call. Where is lazy, so the filter runs only as the
             // caller enumerates the result.
-            return filter == null ? base.A()
-                                        .A()
-                                  : base.A()
-                                        .A()
+            return filter == null ? base.GetStore()
+                                        .GetItems()
+                                  : base.GetStore()
+                                        .GetItems()
                                         .Where( filter );
         }
     }

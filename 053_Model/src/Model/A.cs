@@ -3,25 +3,25 @@ using NLog;
 namespace Model
 {
     /// <summary>
-    /// Each repository reads one file whose path comes from A.A; repositories and stores of the
-    /// same entity type are handed the same A.A value.
+    /// Each repository reads one file whose path comes from A.AppPaths; repositories and stores of the
+    /// same entity type are handed the same A.AppPaths value.
     /// </summary>
     internal class AngleConnectionRepository : JsonFileRepositoryBase<AngleConnection>
     {
         public AngleConnectionRepository( ILogger logger ) :
-            base( logger, A.A.J ) {}
+            base( logger, A.AppPaths.J ) {}
     }
 
     internal class ShearPlateRepository : JsonFileRepositoryBase<ShearPlate>
     {
         public ShearPlateRepository( ILogger logger ) :
-            base( logger, A.A.K ) {}
+            base( logger, A.AppPaths.K ) {}
     }
 
     internal class ConnectionPlateRepository : JsonFileRepositoryBase<ConnectionPlate>
     {
         public ConnectionPlateRepository( ILogger logger ) :
-            base( logger, A.A.i ) {}
+            base( logger, A.AppPaths.i ) {}
     }
 
     /// <summary>
@@ -30,6 +30,6 @@ namespace Model
     internal class MetalRodProfileRepository : JsonFileRepositoryBase<MetalRodProfile>
     {
         public MetalRodProfileRepository( ILogger logger ) :
-            base( logger, A.A.j ) {}
+            base( logger, A.AppPaths.j ) {}
     }
 }

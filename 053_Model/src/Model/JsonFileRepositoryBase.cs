@@ -13,7 +13,7 @@ namespace Model
     /// Reads a BSON file whose root is an array of T0 entities.
     /// </summary>
     [ SuppressMessage( "ReSharper", "BuiltInTypeReferenceStyle" ) ]
-    internal abstract class JsonFileRepositoryBase<T0> : A.J<T0>
+    internal abstract class JsonFileRepositoryBase<T0> : Storage.IItemSource<T0>
     {
         [ NotNull ]
         private readonly ILogger logger;
@@ -50,7 +50,7 @@ namespace Model
                     // root object.
                     reader.ReadRootValueAsArray = true;
 
-                    var serializer = new A.K();
+                    var serializer = new Storage.StoreJsonSerializer();
                     var list       = serializer.Deserialize<List<T0>>( reader );
 
                     logger.Info( LocalizedStrings.GetLoadCompletedMessage() );
@@ -61,7 +61,7 @@ namespace Model
             }
         }
 
-        IEnumerable<T0> A.J<T0>.A()
+        IEnumerable<T0> Storage.IItemSource<T0>.GetItems()
         {
             return ReadItems();
         }

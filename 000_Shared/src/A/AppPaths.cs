@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+
+namespace A
+{
+    /// <summary>
+    /// Paths of the program's data files, read by the catalogues (also spelled A.A in some parts). The user's
+    /// data folder lies in the local application data folder under the product's name (055's hidden string);
+    /// the built-in catalogues lie beside the plug-in's assembly. The file names are not known: each file is
+    /// named after its own field, or after the entities it holds where two fields differ only in case. The fields are plain static strings, so a test can point them at a folder
+    /// of its own before the first use.
+    /// </summary>
+    public static class AppPaths
+    {
+        private static readonly string InstallFolder = Path.GetDirectoryName(typeof(AppPaths).Assembly.Location) ?? string.Empty;
+
+        /// <summary>The user's data folder: user profiles, the applied-migration journal, profile drawings.</summary>
+        public static string b = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Strings.StringDecoder.GetProductName());
+
+        /// <summary>The user's profiles (JSON), in the user's data folder.</summary>
+        public static string C = Path.Combine(b, nameof(C));
+
+        /// <summary>The built-in profile catalogue (BSON).</summary>
+        public static string d = Path.Combine(InstallFolder, nameof(d));
+
+        /// <summary>The user's profiles as BSON, in the user's data folder.</summary>
+        public static string E = Path.Combine(b, nameof(E));
+
+        /// <summary>The built-in stair catalogue (BSON).</summary>
+        public static string e = Path.Combine(InstallFolder, nameof(e));
+
+        /// <summary>The built-in connection catalogues (BSON): angle connections, rod profiles, shear plates, connection plates.</summary>
+        public static string J = Path.Combine(InstallFolder, nameof(Model.AngleConnection));
+
+        public static string j = Path.Combine(InstallFolder, nameof(Model.MetalRodProfile));
+
+        public static string K = Path.Combine(InstallFolder, nameof(Model.ShearPlate));
+
+        public static string i = Path.Combine(InstallFolder, nameof(Model.ConnectionPlate));
+    }
+}
