@@ -19,7 +19,7 @@ namespace SteelPlugin.Tests.Catalog
     /// The catalogues as the container builds them (026's store module with each part's module), on files the
     /// tests write into a temp folder. AppPaths is static, so all of them share one folder and run in this class.
     /// </summary>
-    public class CatalogTests
+    public class CatalogTests : IDisposable
     {
         private static readonly string Root = Path.Combine(Path.GetTempPath(), "catalog-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -28,7 +28,6 @@ namespace SteelPlugin.Tests.Catalog
             AppPaths.b = Path.Combine(Root, "user");
             AppPaths.C = Path.Combine(AppPaths.b, "profiles.json");
             AppPaths.E = Path.Combine(AppPaths.b, "profiles.bson");
-            Directory.CreateDirectory(Path.Combine(Root, "install"));
             AppPaths.d = Path.Combine(Root, "install", "profiles.bson");
             AppPaths.e = Path.Combine(Root, "install", "stairs.bson");
             AppPaths.J = Path.Combine(Root, "install", "angles.bson");
@@ -36,6 +35,8 @@ namespace SteelPlugin.Tests.Catalog
             AppPaths.K = Path.Combine(Root, "install", "shear.bson");
             AppPaths.i = Path.Combine(Root, "install", "plates.bson");
         }
+
+        public void Dispose() => Directory.Delete(Root, true);
 
         private class LoggerModule : NinjectModule
         {
@@ -56,6 +57,7 @@ namespace SteelPlugin.Tests.Catalog
 
         private static void WriteBson(string path, object items)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (var stream = File.Create(path))
             using (var writer = new BsonDataWriter(stream))
                 new Storage.StoreJsonSerializer().Serialize(writer, items);
@@ -87,6 +89,17 @@ namespace SteelPlugin.Tests.Catalog
             Assert.Equal(new[] { "IPE 100", "HEA 200", "My channel" }, all.Select(p => p.Description.Name));
             Assert.Equal("my.grb", all[2].FilePath);
             Assert.Equal(100, all[2].Dimensions.Height);
+        }
+
+        [Fact]
+        public void OnlyTheBuiltInCatalogueIsRequired()
+        {
+            WriteProfiles();
+            File.Delete(AppPaths.C);
+            Assert.Equal(2, Repository().Find().Count());
+
+            File.Delete(AppPaths.d);
+            Assert.Throws<FileNotFoundException>(() => Repository());
         }
 
         [Fact]
