@@ -36,7 +36,11 @@ namespace SteelPlugin.Tests.Catalog
             AppPaths.i = Path.Combine(Root, "install", "plates.bson");
         }
 
-        public void Dispose() => Directory.Delete(Root, true);
+        public void Dispose()
+        {
+            if (Directory.Exists(Root))
+                Directory.Delete(Root, true);
+        }
 
         private class LoggerModule : NinjectModule
         {
