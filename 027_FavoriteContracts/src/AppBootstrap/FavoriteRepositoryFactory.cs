@@ -1,6 +1,7 @@
 using A;
 using App.Text;
-using c;
+using Bootstrap;
+using Storage;
 using FavoriteContracts;
 using WELBETOR.RalreRio.Favorites.Domain;
 using System;
@@ -16,7 +17,7 @@ namespace AppBootstrap
         /// collection, each resolved from bt with the previous object as its argument. All levels
         /// share one store file name.
         /// </summary>
-        public static IFavoriteCollection<T> CreateRepository<T>(StorageContext bt, string aStoreFileName) where T : class, new()
+        public static IFavoriteCollection<T> CreateRepository<T>(IResolver bt, string aStoreFileName) where T : class, new()
         {
             // An empty or whitespace file name is rejected too, since every level is bound to that
             // file.
@@ -24,26 +25,26 @@ namespace AppBootstrap
                 throw new ArgumentNullException(StringPool.GetLazyString0());
             if (string.IsNullOrWhiteSpace(aStoreFileName))
                 throw new ArgumentNullException(StringPool.GetLazyString1());
-            dD<T> da = bt.A<dD<T>>((cp[])new cR<string>[1]
+            dD<T> da = bt.ResolveWithParameters<dD<T>>((IArgument[])new TypedConstructorArgument<string>[1]
             {
-        new cR<string>((object) aStoreFileName)
+        new TypedConstructorArgument<string>((object) aStoreFileName)
             });
-            dF<T> df = bt.A<dF<T>>((cp[])new cR<string>[1]
+            dF<T> df = bt.ResolveWithParameters<dF<T>>((IArgument[])new TypedConstructorArgument<string>[1]
             {
-        new cR<string>((object) aStoreFileName)
+        new TypedConstructorArgument<string>((object) aStoreFileName)
             });
-            L<FavoriteItem<T>> l = bt.A<L<FavoriteItem<T>>>(new cp[2]
+            IStore<FavoriteItem<T>> l = bt.ResolveWithParameters<IStore<FavoriteItem<T>>>(new IArgument[2]
             {
-        new cR<h<FavoriteItem<T>>>((object) da),
-        new cR<J<FavoriteItem<T>>>((object) df)
+        new TypedConstructorArgument<IListObserver<FavoriteItem<T>>>((object) da),
+        new TypedConstructorArgument<IItemSource<FavoriteItem<T>>>((object) df)
             });
-            IFavoriteSource<T> de = bt.A<IFavoriteSource<T>>((cp[])new cR<L<FavoriteItem<T>>>[1]
+            IFavoriteSource<T> de = bt.ResolveWithParameters<IFavoriteSource<T>>((IArgument[])new TypedConstructorArgument<IStore<FavoriteItem<T>>>[1]
             {
-        new cR<L<FavoriteItem<T>>>((object) l)
+        new TypedConstructorArgument<IStore<FavoriteItem<T>>>((object) l)
             });
-            return bt.A<IFavoriteCollection<T>>((cp[])new cR<IFavoriteSource<T>>[1]
+            return bt.ResolveWithParameters<IFavoriteCollection<T>>((IArgument[])new TypedConstructorArgument<IFavoriteSource<T>>[1]
             {
-        new cR<IFavoriteSource<T>>((object) de)
+        new TypedConstructorArgument<IFavoriteSource<T>>((object) de)
             });
         }
     }

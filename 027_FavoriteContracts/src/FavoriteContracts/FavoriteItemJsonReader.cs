@@ -7,7 +7,7 @@ using NLog;
 
 namespace FavoriteContracts
 {
-	internal class FavoriteItemJsonReader<T> : dF<T>, global::A.J<FavoriteItem<T>>
+	internal class FavoriteItemJsonReader<T> : dF<T>, Storage.IItemSource<FavoriteItem<T>>
 	{
 		private readonly String folderName;
 		private readonly ILogger logger;
@@ -22,7 +22,7 @@ namespace FavoriteContracts
 		/// Returns an empty sequence when the folder or file is missing; a missing folder is
 		/// created here so a later save has somewhere to write.
 		/// </summary>
-		public IEnumerable<FavoriteItem<T>> Load()
+		public IEnumerable<FavoriteItem<T>> GetItems()
 		{
 			this.logger.Debug( App.Text.StringPool.GetLazyString50() );
 			String directory = Path.Combine( global::A.AppPaths.I, this.folderName );
@@ -40,7 +40,7 @@ namespace FavoriteContracts
 							using( JsonTextReader jsonTextReader = new JsonTextReader( streamReader ) )
 							{
 								// Malformed JSON is not caught here and propagates to the caller.
-								List<FavoriteItem<T>> results = new global::A.K().Deserialize<List<FavoriteItem<T>>>( jsonTextReader );
+								List<FavoriteItem<T>> results = new Storage.StoreJsonSerializer().Deserialize<List<FavoriteItem<T>>>( jsonTextReader );
 								this.logger.Debug( App.Text.StringPool.GetLazyString51() );
 								return results;
 							}

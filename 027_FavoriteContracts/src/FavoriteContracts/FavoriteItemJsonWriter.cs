@@ -7,10 +7,11 @@ using Newtonsoft.Json;
 using NLog;
 using System.Threading;
 using System.Diagnostics;
+using Logging;
 
 namespace FavoriteContracts
 {
-	internal class FavoriteItemJsonWriter<T> : dD<T>, global::A.h<FavoriteItem<T>>
+	internal class FavoriteItemJsonWriter<T> : dD<T>, Storage.IListObserver<FavoriteItem<T>>
 	{
 		public FavoriteItemJsonWriter( ILogger logger, String folderName )
 		{
@@ -21,7 +22,7 @@ namespace FavoriteContracts
 		/// <summary>
 		/// Failures are logged and swallowed, so callers never learn a save was lost.
 		/// </summary>
-		public void Save( IEnumerable<FavoriteItem<T>> items )
+		public void OnChanged( IEnumerable<FavoriteItem<T>> items )
 		{
 			try
 			{
@@ -50,7 +51,7 @@ namespace FavoriteContracts
 					{
 						using( JsonTextWriter jsonTextWriter = new JsonTextWriter( streamWriter ) )
 						{
-							new global::A.K().Serialize( jsonTextWriter, array );
+							new Storage.StoreJsonSerializer().Serialize( jsonTextWriter, array );
 						}
 					}
 				}
@@ -59,7 +60,7 @@ namespace FavoriteContracts
 			}
 			catch( Exception exception )
 			{
-				c.ErrorReporter.A( this.logger, App.Text.StringPool.GetLazyString49(), exception );
+				this.logger.LogError( App.Text.StringPool.GetLazyString49(), exception );
 			}
 			finally
 			{

@@ -7,25 +7,25 @@ namespace FavoriteContracts
 	/// Thin adapter that forwards IFavoriteSource calls to the wrapped storage passed to the base
 	/// constructor.
 	/// </summary>
-	internal class FavoriteItemStore<T> : global::A.l<FavoriteItem<T>>, IFavoriteSource<T>
+	internal class FavoriteItemStore<T> : Storage.StoreWrapper<FavoriteItem<T>>, IFavoriteSource<T>
 	{
-		public FavoriteItemStore( global::A.L<FavoriteItem<T>> storage ) : base( storage )
+		public FavoriteItemStore( Storage.IStore<FavoriteItem<T>> storage ) : base( storage )
 		{
 		}
 
 		public IEnumerable<FavoriteItem<T>> Load()
 		{
-			return base.A().A();
+			return base.GetStore().GetItems();
 		}
 
 		public void Save( IEnumerable<FavoriteItem<T>> items )
 		{
-			base.A().B( items );
+			base.GetStore().Publish( items );
 		}
 
 		public void Clear()
 		{
-			base.A().a();
+			base.GetStore().Dispose();
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System;
+using Logging;
 using NLog;
 using System.IO;
 
@@ -24,12 +25,12 @@ namespace FavoriteContracts
 			{
 				throw new ArgumentNullException( App.Text.StringPool.GetLazyString53() );
 			}
-			String filePath = GetTagsFilePath( request.GetName() );
+			String filePath = GetTagsFilePath( request.GetName );
 			try
 			{
 				if( !File.Exists( filePath ) )
 				{
-					logger.Info( App.Text.StringPool.GetLazyString83(), request.GetName() );
+					logger.Info( App.Text.StringPool.GetLazyString83(), request.GetName );
 					return new HashSet<String>( StringComparer.OrdinalIgnoreCase );
 				}
 				// Trimming before the blank filter means whitespace-only lines are dropped, and
@@ -38,12 +39,12 @@ namespace FavoriteContracts
 				select ( ss == null ) ? null : ss.Trim() into sses
 				where !String.IsNullOrWhiteSpace( sses )
 				select sses).ToArray(), StringComparer.OrdinalIgnoreCase );
-				logger.Info( App.Text.StringPool.GetLazyString84(), request.GetName(), tags.Count );
+				logger.Info( App.Text.StringPool.GetLazyString84(), request.GetName, tags.Count );
 				return tags;
 			}
 			catch( Exception exception )
 			{
-				c.ErrorReporter.A( logger, String.Format( App.Text.StringPool.GetLazyString85(), request.GetName() ), exception );
+				logger.LogError(String.Format( App.Text.StringPool.GetLazyString85(), request.GetName ), exception );
 				return new HashSet<String>( StringComparer.OrdinalIgnoreCase );
 			}
 		}
@@ -68,17 +69,17 @@ namespace FavoriteContracts
 			}
 			try
 			{
-				String directory = Path.Combine( global::A.AppPaths.I, request.GetName() );
+				String directory = Path.Combine( global::A.AppPaths.I, request.GetName );
 				if( !Directory.Exists( directory ) )
 				{
 					Directory.CreateDirectory( directory );
 				}
-				File.AppendAllLines( GetTagsFilePath( request.GetName() ), array );
-				logger.Info( App.Text.StringPool.GetLazyString86(), request.GetName(), array.Length );
+				File.AppendAllLines( GetTagsFilePath( request.GetName ), array );
+				logger.Info( App.Text.StringPool.GetLazyString86(), request.GetName, array.Length );
 			}
 			catch( Exception exception )
 			{
-				c.ErrorReporter.A( logger, String.Format( App.Text.StringPool.GetLazyString87(), request.GetName() ), exception );
+				logger.LogError(String.Format( App.Text.StringPool.GetLazyString87(), request.GetName ), exception );
 				// Unlike GetTags, write failures are logged and then rethrown to the caller.
 				throw;
 			}

@@ -4,16 +4,16 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Text;
 using AppBootstrap;
-using c;
+using Bootstrap;
 
 namespace FavoriteContracts
 {
 	public class FavoriteReader<T> : IFavoriteLoader<T>
 		where T : class, new()
 	{
-		private readonly StorageContext _locator;
+		private readonly IResolver _locator;
 
-		public FavoriteReader(StorageContext locator)
+		public FavoriteReader(IResolver locator)
 		{
 			_locator = locator;
 		}

@@ -1,8 +1,8 @@
 using A;
 using App.Text;
 using AppBootstrap;
-using c;
 using WELBETOR.RalreRio.Favorites.Domain;
+using Logging;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -54,7 +54,7 @@ namespace FavoriteContracts
             }
             catch (Exception ex)
             {
-                ErrorReporter.A(this._logger, StringPool.GetLazyString59(), ex);
+                this._logger.LogError(StringPool.GetLazyString59(), ex);
                 throw;
             }
         }
@@ -79,7 +79,7 @@ namespace FavoriteContracts
             }
             catch (Exception ex)
             {
-                ErrorReporter.A(this._logger, StringPool.GetLazyString62(), ex);
+                this._logger.LogError(StringPool.GetLazyString62(), ex);
                 throw;
             }
         }
@@ -104,7 +104,7 @@ namespace FavoriteContracts
             }
             catch (Exception ex)
             {
-                ErrorReporter.A(this._logger, StringPool.GetLazyString65(), ex);
+                this._logger.LogError(StringPool.GetLazyString65(), ex);
                 throw;
             }
         }
@@ -126,7 +126,7 @@ namespace FavoriteContracts
             }
             catch (Exception ex)
             {
-                ErrorReporter.A(this._logger, StringPool.GetLazyString68(), ex);
+                this._logger.LogError(StringPool.GetLazyString68(), ex);
                 throw;
             }
         }
@@ -147,7 +147,7 @@ namespace FavoriteContracts
             }
             catch (Exception ex)
             {
-                ErrorReporter.A(this._logger, StringPool.GetLazyString71(), ex);
+                this._logger.LogError(StringPool.GetLazyString71(), ex);
                 throw;
             }
         }
@@ -170,7 +170,7 @@ namespace FavoriteContracts
             }
             catch (Exception ex)
             {
-                ErrorReporter.A(this._logger, StringPool.GetLazyString74(), ex);
+                this._logger.LogError(StringPool.GetLazyString74(), ex);
                 throw;
             }
         }
@@ -210,7 +210,7 @@ namespace FavoriteContracts
             {
                 string message = StringPool.GetLazyString76();
                 // The cause is wrapped into the rethrown exception rather than logged here.
-                ErrorReporter.A(this._logger, message, (Exception)null);
+                this._logger.LogError(message, (Exception)null);
                 throw new Exception(message, ex);
             }
         }

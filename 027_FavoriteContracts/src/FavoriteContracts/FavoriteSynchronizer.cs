@@ -1,10 +1,10 @@
+using Logging;
 using NLog;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using App.Text;
-using c;
 
 namespace FavoriteContracts
 {
@@ -79,7 +79,7 @@ namespace FavoriteContracts
 				}
 				catch (Exception e)
 				{
-					ErrorReporter.A(_log, StringPool.GetLazyString96() + provider.Title + StringPool.GetLazyString97(), e);
+					_log.LogError(StringPool.GetLazyString96() + provider.Title + StringPool.GetLazyString97(), e);
 					// Restores the backup; the tags stay unchanged, so every converter is tried
 					// again next time.
 					_logger.Unselect(context);
@@ -105,7 +105,7 @@ namespace FavoriteContracts
 				}
 				catch (Exception e)
 				{
-					ErrorReporter.A(_log, StringPool.GetLazyString100(), e);
+					_log.LogError(StringPool.GetLazyString100(), e);
 					_logger.Unselect(context);
 					return false;
 				}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Text;
 using AppBootstrap;
-using c;
+using Bootstrap;
 
 
 namespace FavoriteContracts
@@ -12,9 +12,9 @@ namespace FavoriteContracts
 	public class FavoriteWriter<T> : IFavoriteSaver<T>
 		where T : class, new()
 	{
-		private readonly StorageContext _locator;
+		private readonly IResolver _locator;
 
-		public FavoriteWriter(StorageContext locator)
+		public FavoriteWriter(IResolver locator)
 		{
 			_locator = locator;
 		}

@@ -162,6 +162,11 @@ namespace FavoriteContracts
             }
         }
 
+        public void SetName(string name)
+        {
+            TemporaryFavoriteItemName = name;
+        }
+
         /// <summary>
         /// Update interface based on item update
         /// </summary>
@@ -343,7 +348,7 @@ namespace FavoriteContracts
                 var standardItem = _itemsObservableCollection.SingleOrDefault(i => i.IsLastValues)?.GetFavoriteItem() as FavoriteItem<TModelPayload>;
                 if (standardItem == null)
                 {
-                    standardItem = new FavoriteItem<TModelPayload>(LocalizedStrings.LocalizedStringJ(), favoriteItem.Payload) { 
+                    standardItem = new FavoriteItem<TModelPayload>(LocalizedStrings.LocalizedStringJ, favoriteItem.Payload) { 
                         IsLastValues = true
                     };
                     FavoriteItem<TModelPayload> item = null;

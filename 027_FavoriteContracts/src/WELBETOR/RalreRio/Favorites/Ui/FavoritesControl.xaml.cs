@@ -19,15 +19,15 @@ namespace WELBETOR.RalreRio.Favorites.Ui
         {
             InitializeComponent();
 
-            TitleTextBlock.Text = LocalizedStrings.LocalizedStringQ();
-            DescriptionTextBlock.Text = LocalizedStrings.LocalizedStringM();
-            CancelButton.Content = LocalizedStrings.LocalizedStringA();
+            TitleTextBlock.Text = LocalizedStrings.LocalizedStringQ;
+            DescriptionTextBlock.Text = LocalizedStrings.LocalizedStringM;
+            CancelButton.Content = LocalizedStrings.LocalizedStringA;
             DataContextChanged += FavoritesControl_DataContextChanged;
 
-            SaveButton.ToolTip = LocalizedStrings.LocalizedStringO();
-            AddButton.ToolTip = LocalizedStrings.LocalizedStringF();
-            SaveModeButton.ToolTip = LocalizedStrings.LocalizedStringB();
-            ManageButton.ToolTip = LocalizedStrings.LocalizedStringH();
+            SaveButton.ToolTip = LocalizedStrings.LocalizedStringO;
+            AddButton.ToolTip = LocalizedStrings.LocalizedStringF;
+            SaveModeButton.ToolTip = LocalizedStrings.LocalizedStringB;
+            ManageButton.ToolTip = LocalizedStrings.LocalizedStringH;
         }
 
         private void FavoritesControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e) =>

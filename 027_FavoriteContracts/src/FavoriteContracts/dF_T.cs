@@ -1,0 +1,12 @@
+using Storage;
+using WELBETOR.RalreRio.Favorites.Domain;
+
+namespace FavoriteContracts
+{
+    /// <summary>
+    /// The reader of one favourites file: the store's source of its first items.
+    /// </summary>
+    internal interface dF<T> : IItemSource<FavoriteItem<T>>
+    {
+    }
+}

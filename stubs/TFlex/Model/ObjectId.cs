@@ -1,0 +1,24 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Model
+{
+    /// <summary>
+    /// The id of an object in its document; 0 is no object.
+    /// </summary>
+    public struct ObjectId
+    {
+        private readonly uint value;
+
+        private ObjectId(uint value)
+        {
+            this.value = value;
+        }
+
+        public static ObjectId Create(uint value) => new ObjectId(value);
+
+        public bool IsValid => this.value != 0U;
+
+        public static explicit operator ObjectId(uint value) => new ObjectId(value);
+
+        public static explicit operator uint(ObjectId id) => id.value;
+    }
+}
