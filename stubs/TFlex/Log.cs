@@ -16,5 +16,10 @@ namespace TFlex
             Lines.Add(line);
             Console.Error.WriteLine(line);
         }
+
+        public static void Write(Severity severity, string text)
+        {
+            ForceWrite(severity, "{0}", text);
+        }
     }
 }

@@ -8,12 +8,14 @@ namespace App.Commands
     /// </summary>
     public interface Binding
     {
-        string Name { get; set; }
-        string Caption { get; }
-        Parameter Parameter { get; set; }
-        Variable Variable { get; set; }
-        object Value { get; }
-        bool IsReadOnly { get; }
-        bool IsVisible { get; }
+        string GetText();
+        void SetText(string text);
+        Parameter GetParameter();
+        void SetParameter(Parameter parameter);
+        Variable GetVariable();
+        void SetVariable(Variable variable);
+        object GetSource();
+        bool IsReal();
+        bool IsText();
     }
 }

@@ -7,12 +7,12 @@ namespace App.Commands
     /// </summary>
     public interface ControlBase
     {
-        BaseControl Editor { get; }
-        bool IsEditable { get; }
-        bool IsVisible { get; }
-        void Focus();
-        void Commit();
-        void Validate();
-        void Revert();
+        BaseControl GetControl();
+        bool IsEnabled();
+        bool IsVisible();
+        void Show();
+        void Hide();
+        void Enable();
+        void Disable();
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using App.Controls;
+using ResourceStrings = App.Commands.Captions.ResourceStrings;
 
 namespace App.Commands
 {
@@ -71,8 +72,8 @@ namespace App.Commands
             {
                 if (item != null)
                 {
-                    item.RemoveGotFocusHandler(this.textChangedHandler);
-                    item.AddGotFocusHandler(handler);
+                    item.RemoveTextChangedHandler(this.textChangedHandler);
+                    item.AddTextChangedHandler(handler);
                 }
             }
             this.textChangedHandler = handler;
@@ -98,7 +99,7 @@ namespace App.Commands
             TextLabelControl item = new TextLabelControl(label);
             TextLabelControl item2 = new TextLabelControl(caption);
             NumericInputWrapper numericInput = new NumericInputWrapper(parameter, milimeter, tag);
-            List<IControlItem> list = new List<IControlItem>
+            List<ControlBase> list = new List<ControlBase>
             {
                 item,
                 numericInput
@@ -121,7 +122,7 @@ namespace App.Commands
             TextLabelControl item2 = new TextLabelControl(caption);
             TextBoxControl textBoxControl = new TextBoxControl(labelIndex, text);
             // Text rows always have three cells, even with an empty caption.
-            TableRow row = new TableRow(new IControlItem[]
+            TableRow row = new TableRow(new ControlBase[]
             {
                 item,
                 item2,
@@ -137,7 +138,7 @@ namespace App.Commands
             TextLabelControl item = new TextLabelControl(label);
             TextLabelControl item2 = new TextLabelControl(caption);
             SelectField<T> selectField = new SelectField<T>(items, selectedIndex, tag);
-            List<IControlItem> list = new List<IControlItem>
+            List<ControlBase> list = new List<ControlBase>
             {
                 selectField
             };
@@ -166,7 +167,7 @@ namespace App.Commands
             toggle = new ToggleField(checkText, isChecked);
             captionLabel = new TextLabelControl(caption);
             input = new NumericInputWrapper(parameter, TFlex.Application.Units.CommonUnits.Milimeter, tag);
-            TableRow row = new TableRow(new IControlItem[]
+            TableRow row = new TableRow(new ControlBase[]
             {
                 toggle,
                 captionLabel,
@@ -183,7 +184,7 @@ namespace App.Commands
             toggle = new ToggleField(checkText, isChecked);
             captionLabel = new TextLabelControl(caption);
             select = new SelectField<T>(items, selectedIndex, tag);
-            TableRow row = new TableRow(new IControlItem[]
+            TableRow row = new TableRow(new ControlBase[]
             {
                 toggle,
                 captionLabel,
@@ -235,7 +236,7 @@ namespace App.Commands
             this.Entries.Add(textBox, entry);
             // The same handler list is added on each call, so a text box registered twice would
             // get each handler twice.
-            textBox.AddGotFocusHandler(this.textChangedHandler);
+            textBox.AddTextChangedHandler(this.textChangedHandler);
             textBox.AddGotFocusHandler(this.gotFocusHandler);
             textBox.AddLostFocusHandler(this.lostFocusHandler);
         }
@@ -248,7 +249,7 @@ namespace App.Commands
             entry.SetValue(new ParameterItem(parameter));
             entry.SetGroup(group);
             this.Entries.Add(input, entry);
-            input.AddGotFocusHandler(this.valueChangedHandler);
+            input.AddValueChangedHandler(this.valueChangedHandler);
             input.AddGotFocusHandler(this.gotFocusHandler);
             input.AddLostFocusHandler(this.lostFocusHandler);
             input.AddChangesAppliedHandler(this.changesAppliedHandler);

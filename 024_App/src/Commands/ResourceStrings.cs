@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Resources;
 
-namespace App.Commands
+namespace App.Commands.Captions
 {
     [GeneratedCode("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
     [DebuggerNonUserCode]

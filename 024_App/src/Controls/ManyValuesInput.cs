@@ -14,7 +14,7 @@ namespace App.Controls
             if (isManyValues)
                 numericInputControl.IsManyValues = isManyValues;
             else
-                if (numericInputControl.ManyValuesText == ResourceStrings.GetPrimaryText())
+                if (numericInputControl.ManyValuesText == App.Commands.Captions.ResourceStrings.GetPrimaryText())
                 numericInputControl.IsManyValues = true;
             else
                 numericInputControl.IsManyValues = false;

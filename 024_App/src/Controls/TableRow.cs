@@ -40,13 +40,13 @@ namespace App.Controls
     /// <summary>
     /// Commit shows the cells and Revert hides them; only these two raise Changed.
     /// </summary>
-    public void CommitCells()
+    public void Show()
     {
       _cells.ForEach(t => t.Show());
       Changed?.Invoke(this, EventArgs.Empty);
     }
 
-    public void RevertCells()
+    public void Hide()
     {
       _cells.ForEach(t => t.Hide());
       Changed?.Invoke(this, EventArgs.Empty);
@@ -55,12 +55,12 @@ namespace App.Controls
     /// <summary>
     /// Freeze enables the cells and Thaw disables them, without raising Changed.
     /// </summary>
-    public void FreezeCells()
+    public void Enable()
     {
       _cells.ForEach(t => t.Enable());
     }
 
-    public void ThawCells()
+    public void Disable()
     {
       _cells.ForEach(t => t.Disable());
     }

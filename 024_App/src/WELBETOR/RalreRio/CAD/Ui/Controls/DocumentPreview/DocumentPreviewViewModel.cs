@@ -89,7 +89,7 @@ namespace WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview
             if (_loadDocumentCommand.CanExecute(loadDocumentCommand))
             {
                 _loadDocumentCommand.Execute(loadDocumentCommand);
-                Document = loadDocumentCommand.GetDocumentHolder().OrDefault();
+                Document = loadDocumentCommand.GetDocumentHolder().GetDocument();
                 // Remembers the file name for deletion on close, since Document is cleared
                 // afterwards.
                 _activeDocument = Document?.FileName ?? string.Empty;
@@ -111,7 +111,7 @@ namespace WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview
             {
                 _loadPageCommand.Execute(args);
 
-                Page = args.GetPageHolder().OrDefault();
+                Page = args.GetPageHolder().GetPage();
                 ModelChanged?.Invoke(this, EventArgs.Empty);
             }
         }

@@ -1,0 +1,85 @@
+// Hidden strings of the dialog libraries: each accessor returns its own name (see DESIGN.md).
+namespace Resources2
+{
+    public static class Labels
+    {
+        public static string BaseName() => nameof(BaseName);
+        public static string BlackPartTab() => nameof(BlackPartTab);
+        public static string DefaultText() => nameof(DefaultText);
+        public static string Empty() => nameof(Empty);
+        public static string FragmentId() => nameof(FragmentId);
+        public static string GroupingErrorRenameGroup() => nameof(GroupingErrorRenameGroup);
+        public static string H() => nameof(H);
+        public static string I() => nameof(I);
+        public static string Id() => nameof(Id);
+        public static string J() => nameof(J);
+        public static string K() => nameof(K);
+        public static string L() => nameof(L);
+        public static string LSACad() => nameof(LSACad);
+        public static string M() => nameof(M);
+        public static string ModelingError() => nameof(ModelingError);
+        public static string N() => nameof(N);
+        public static string NotUndoableChange() => nameof(NotUndoableChange);
+        public static string O() => nameof(O);
+        public static string P() => nameof(P);
+        public static string Pattern() => nameof(Pattern);
+        public static string PrimaryKey() => nameof(PrimaryKey);
+        public static string Q() => nameof(Q);
+        public static string QuaternaryKey() => nameof(QuaternaryKey);
+        public static string R() => nameof(R);
+        public static string S() => nameof(S);
+        public static string SecondaryKey() => nameof(SecondaryKey);
+        public static string T() => nameof(T);
+        public static string TertiaryKey() => nameof(TertiaryKey);
+        public static string U() => nameof(U);
+        public static string V() => nameof(V);
+        public static string Zero() => nameof(Zero);
+        public static string aA() => nameof(aA);
+        public static string aB() => nameof(aB);
+        public static string aC() => nameof(aC);
+        public static string aD() => nameof(aD);
+        public static string aE() => nameof(aE);
+        public static string aF() => nameof(aF);
+        public static string aG() => nameof(aG);
+        public static string aH() => nameof(aH);
+        public static string aI() => nameof(aI);
+        public static string aJ() => nameof(aJ);
+        public static string aM() => nameof(aM);
+        public static string aN() => nameof(aN);
+        public static string aO() => nameof(aO);
+        public static string aa() => nameof(aa);
+        public static string ab() => nameof(ab);
+        public static string ac() => nameof(ac);
+        public static string ad() => nameof(ad);
+        public static string ae() => nameof(ae);
+        public static string af() => nameof(af);
+        public static string ag() => nameof(ag);
+        public static string ah() => nameof(ah);
+        public static string ai() => nameof(ai);
+        public static string am() => nameof(am);
+        public static string an() => nameof(an);
+        public static string ao() => nameof(ao);
+        public static string c() => nameof(c);
+        public static string g() => nameof(g);
+        public static string h() => nameof(h);
+        public static string i() => nameof(i);
+        public static string j() => nameof(j);
+        public static string k() => nameof(k);
+        public static string l() => nameof(l);
+        public static string m() => nameof(m);
+        public static string n() => nameof(n);
+        public static string o() => nameof(o);
+        public static string p() => nameof(p);
+        public static string q() => nameof(q);
+        public static string r() => nameof(r);
+        public static string s() => nameof(s);
+        public static string t() => nameof(t);
+        public static string u() => nameof(u);
+        public static string CellCountMismatch => nameof(CellCountMismatch);
+        public static string HeaderCountMismatch => nameof(HeaderCountMismatch);
+        public static string ManyValuesText => nameof(ManyValuesText);
+        public static string TableAlreadyCreated => nameof(TableAlreadyCreated);
+        public static string TableName => nameof(TableName);
+        public static string TooManyRows => nameof(TooManyRows);
+    }
+}

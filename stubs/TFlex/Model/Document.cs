@@ -1,0 +1,100 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Model.Model2D;
+
+namespace TFlex.Model
+{
+    /// <summary>A document: it keeps the objects created in it.</summary>
+    public class Document
+    {
+        private readonly List<ModelObject> objects = new List<ModelObject>();
+        private readonly Attributes attributes = new Attributes();
+        private int changeLevel;
+
+        public Document()
+        {
+        }
+
+        public Document(string fileName, bool readOnly, bool visible)
+        {
+            FileName = fileName;
+            ReadOnly = readOnly;
+            Visible = visible;
+        }
+
+        public string FileName { get; private set; }
+
+        public bool ReadOnly { get; private set; }
+
+        public bool Visible { get; private set; } = true;
+
+        public bool IsDisposed { get; private set; }
+
+        internal void AddObject(ModelObject obj)
+        {
+            objects.Add(obj);
+        }
+
+        internal IEnumerable<ModelObject> GetObjects() => objects;
+
+        public Attributes GetAttributes() => attributes;
+
+        public bool IsChanging() => changeLevel > 0;
+
+        public void BeginChanges(string name)
+        {
+            changeLevel++;
+        }
+
+        public bool EndChanges()
+        {
+            if (changeLevel == 0)
+                return false;
+            changeLevel--;
+            return true;
+        }
+
+        public void CancelChanges()
+        {
+            if (changeLevel > 0)
+                changeLevel--;
+        }
+
+        public bool ApplyChanges(bool regenerate)
+        {
+            foreach (Variable variable in GetVariables())
+                variable.Regenerate(regenerate);
+            return true;
+        }
+
+        public void Close()
+        {
+            IsDisposed = true;
+            Application.Documents.Remove(this);
+        }
+
+        public ICollection<Variable> GetVariables() => objects.OfType<Variable>().ToList();
+
+        public Variable FindVariable(string name) => objects.OfType<Variable>().FirstOrDefault(v => v.Name == name);
+
+        public Variable CreateRealVariable(string name, double value)
+        {
+            return new Variable(this) { Name = name, RealValue = value };
+        }
+
+        public Variable CreateTextVariable(string name, string value)
+        {
+            return new Variable(this, true) { Name = name, TextValue = value };
+        }
+
+        public ICollection<Page> GetPages() => objects.OfType<Page>().ToList();
+
+        public ICollection<Layer> GetLayers() => objects.OfType<Layer>().ToList();
+
+        public ICollection<Dimension> GetDimensions() => objects.OfType<Dimension>().ToList();
+
+        public ModelObject GetObjectById(ObjectId id) => objects.FirstOrDefault(o => Equals(o.ObjectId, id));
+    }
+}

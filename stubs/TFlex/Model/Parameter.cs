@@ -1,0 +1,38 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model
+{
+    /// <summary>A numeric value, possibly linked to a variable.</summary>
+    public class Parameter
+    {
+        public Parameter()
+        {
+        }
+
+        public Parameter(double value)
+        {
+            Value = value;
+        }
+
+        public Parameter(Variable variable)
+        {
+            Variable = variable;
+            if (variable != null && variable.IsReal)
+                Value = variable.RealValue;
+        }
+
+        public static Parameter Default() => new Parameter(0.0);
+
+        public double Value { get; set; }
+
+        public int IntValue
+        {
+            get => (int)Value;
+            set => Value = value;
+        }
+
+        public Variable Variable { get; set; }
+
+        public static implicit operator Parameter(double value) => new Parameter(value);
+    }
+}

@@ -1,0 +1,84 @@
+// Stand-in of the CAD host's API (see README).
+using System.Globalization;
+using System.Linq;
+
+namespace TFlex.Model
+{
+    /// <summary>A document variable: a real or a text value given by an expression.</summary>
+    public class Variable : ModelObject
+    {
+        private string expression = "0";
+        private double realValue;
+        private string textValue = string.Empty;
+
+        public Variable(Document document) : base(document)
+        {
+            IsReal = true;
+        }
+
+        public Variable(Document document, bool isText) : base(document)
+        {
+            IsReal = !isText;
+            if (isText)
+                expression = "\"\"";
+        }
+
+        public Variable(Document document, string name, string expression) : this(document)
+        {
+            Name = name;
+            Expression = expression;
+        }
+
+        public bool IsReal { get; private set; }
+
+        public bool IsText => !IsReal;
+
+        /// <summary>A number, a quoted text or the name of another variable of the document.</summary>
+        public string Expression
+        {
+            get => expression;
+            set
+            {
+                expression = value ?? string.Empty;
+                Evaluate();
+            }
+        }
+
+        public double RealValue
+        {
+            get => realValue;
+            set
+            {
+                realValue = value;
+                expression = value.ToString("R", CultureInfo.InvariantCulture);
+            }
+        }
+
+        public string TextValue
+        {
+            get => IsText ? textValue : realValue.ToString(CultureInfo.CurrentCulture);
+            set
+            {
+                textValue = value ?? string.Empty;
+                expression = "\"" + textValue + "\"";
+            }
+        }
+
+        public override void Regenerate(bool full)
+        {
+            Evaluate();
+        }
+
+        private void Evaluate()
+        {
+            string text = expression.Trim();
+            Variable other = Document?.GetVariables().FirstOrDefault(v => v != this && !string.IsNullOrEmpty(v.Name) && v.Name == text);
+            if (IsText)
+                textValue = other != null ? other.TextValue : text.Trim('"');
+            else if (other != null)
+                realValue = other.RealValue;
+            else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
+                realValue = value;
+        }
+    }
+}
