@@ -35,7 +35,7 @@ namespace Dimensioning
         /// <summary>
         /// Default icon. The public constructor replaces it only when a non-null icon is passed.
         /// </summary>
-        readonly ImageSource icon = global::c.IconProvider.A(IconResources.Icon049); /*Иконка папки*/
+        readonly ImageSource icon = global::c.IconProvider.A(IconResources.Icon049()); /*Иконка папки*/
         #endregion
 
         #region Свойства из апи

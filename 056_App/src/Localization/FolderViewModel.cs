@@ -86,9 +86,9 @@ namespace Localization
 
 
             var folderSearchLogic = new SearchParameters();
-            folderSearchLogic.OnlyFavorites = false;
-            folderSearchLogic.SearchByFolderNames = GetSearchByFolderName();
-            folderSearchLogic.OnlySearchForFolderNames = GetOnlySearchFolderNames();
+            folderSearchLogic.IsOnlyFavorite = false;
+            folderSearchLogic.IsSearchInFolderNames = GetSearchByFolderName();
+            folderSearchLogic.IsOnlyFolderNames = GetOnlySearchFolderNames();
 
             // Splits on whitespace and lower-cases with the current culture; "  Plate  A1 " gives
             // "plate" and "a1".

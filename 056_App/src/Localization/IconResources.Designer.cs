@@ -8,7 +8,7 @@ namespace Localization {
     // с параметром /str или перестройте свой проект VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class IconResources {
+    public partial class IconResources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -10,7 +10,7 @@ namespace Localization {
     // с параметром /str или перестройте свой проект VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class ResourceStrings2 {
+    public partial class ResourceStrings2 {
         
         private static global::System.Resources.ResourceManager resourceManager;
         

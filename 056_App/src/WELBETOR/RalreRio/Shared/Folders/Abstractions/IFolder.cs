@@ -24,5 +24,7 @@ namespace WELBETOR.RalreRio.Shared.Folders.Abstractions {
 		/// </summary>
 		bool Search(SearchParameters parameters);
 		IFolder SearchSubFolder(SearchParameters parameters);
+		string Name { get; set; }
+		bool IsExpanded { get; set; }
 	}
 }

@@ -186,7 +186,7 @@ namespace WELBETOR.RalreRio.Shared.Folders.Ui
                 generator = container.ItemContainerGenerator;
             }
 
-            foreach (var item in folder.SubFolders)
+            foreach (FolderProxy item in folder.SubFolders)
             {
                 ExpandItems(item, generator);
             }

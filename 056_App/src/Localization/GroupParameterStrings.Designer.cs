@@ -8,13 +8,13 @@ namespace Localization {
     // с параметром /str или перестройте свой VS-проект.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class ResourceStrings {
+    public class GroupParameterStrings {
         private static global::System.Resources.ResourceManager resourceMan;
 
         private static global::System.Globalization.CultureInfo resourceCulture;
 
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal ResourceStrings() {
+        internal GroupParameterStrings() {
         }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace Localization {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(Localization2.ResourceStrings.xD(), typeof(ResourceStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(Localization2.ResourceStrings.xD(), typeof(GroupParameterStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

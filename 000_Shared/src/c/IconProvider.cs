@@ -1,0 +1,14 @@
+using System.Drawing;
+using System.Windows.Media;
+using ImageConversion;
+
+namespace c
+{
+    /// <summary>
+    /// The obfuscated name of the icon-to-image conversion; 007's ImageSourceExtensions does the work.
+    /// </summary>
+    public static class IconProvider
+    {
+        public static ImageSource A(Icon icon) => icon.ToImageSource();
+    }
+}

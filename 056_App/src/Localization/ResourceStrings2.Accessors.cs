@@ -1,0 +1,80 @@
+namespace Localization {
+    /// <summary>
+    /// Accessors that 056 calls and that stand nowhere in the repo: each returns its own name.
+    /// </summary>
+    public partial class ResourceStrings2 {
+        public static string AlternativeResultText() => nameof(AlternativeResultText);
+        public static string ConfirmUnlockCaption() => nameof(ConfirmUnlockCaption);
+        public static string ConfirmUnlockMessage() => nameof(ConfirmUnlockMessage);
+        public static string DefaultResultText() => nameof(DefaultResultText);
+        public static string ErrorsLinkCaption() => nameof(ErrorsLinkCaption);
+        public static string InfoLabelText() => nameof(InfoLabelText);
+        public static string LimitLabel1Suffix() => nameof(LimitLabel1Suffix);
+        public static string LimitLabel2Suffix() => nameof(LimitLabel2Suffix);
+        public static string LimitLabel4Suffix() => nameof(LimitLabel4Suffix);
+        public static string LimitLabel5Suffix() => nameof(LimitLabel5Suffix);
+        public static string LimitLabel6Prefix() => nameof(LimitLabel6Prefix);
+        public static string LimitLabel6Suffix() => nameof(LimitLabel6Suffix);
+        public static string LimitLabel7Prefix() => nameof(LimitLabel7Prefix);
+        public static string LimitLabel7Suffix() => nameof(LimitLabel7Suffix);
+        public static string LockedHint() => nameof(LockedHint);
+        public static string ModeItemText() => nameof(ModeItemText);
+        public static string ModeLabelText() => nameof(ModeLabelText);
+        public static string NoteLabelText() => nameof(NoteLabelText);
+        public static string ParameterNameFour() => nameof(ParameterNameFour);
+        public static string ParameterNameOne() => nameof(ParameterNameOne);
+        public static string ParameterNameThree() => nameof(ParameterNameThree);
+        public static string ParameterNameTwo() => nameof(ParameterNameTwo);
+        public static string PrimaryToggleText() => nameof(PrimaryToggleText);
+        public static string QA() => nameof(QA);
+        public static string QB() => nameof(QB);
+        public static string QC() => nameof(QC);
+        public static string QD() => nameof(QD);
+        public static string QE() => nameof(QE);
+        public static string QG() => nameof(QG);
+        public static string QH() => nameof(QH);
+        public static string QI() => nameof(QI);
+        public static string QJ() => nameof(QJ);
+        public static string QK() => nameof(QK);
+        public static string QL() => nameof(QL);
+        public static string QM() => nameof(QM);
+        public static string QN() => nameof(QN);
+        public static string QO() => nameof(QO);
+        public static string QR() => nameof(QR);
+        public static string QY() => nameof(QY);
+        public static string Qb() => nameof(Qb);
+        public static string Qc() => nameof(Qc);
+        public static string Qd() => nameof(Qd);
+        public static string Qe() => nameof(Qe);
+        public static string Qf() => nameof(Qf);
+        public static string Qg() => nameof(Qg);
+        public static string Qh() => nameof(Qh);
+        public static string Qj() => nameof(Qj);
+        public static string Ql() => nameof(Ql);
+        public static string Qm() => nameof(Qm);
+        public static string Qn() => nameof(Qn);
+        public static string Qr() => nameof(Qr);
+        public static string Qx() => nameof(Qx);
+        public static string Qy() => nameof(Qy);
+        public static string SecondaryToggleText() => nameof(SecondaryToggleText);
+        public static string StartVertexText() => nameof(StartVertexText);
+        public static string TertiaryToggleText() => nameof(TertiaryToggleText);
+        public static string TypeLabelText() => nameof(TypeLabelText);
+        public static string TypeSecondaryLabelText() => nameof(TypeSecondaryLabelText);
+        public static string UnitLabelText() => nameof(UnitLabelText);
+        public static string UnitSecondaryLabelText() => nameof(UnitSecondaryLabelText);
+        public static string WidthCaption() => nameof(WidthCaption);
+        public static string pT() => nameof(pT);
+        public static string pU() => nameof(pU);
+        public static string pV() => nameof(pV);
+        public static string pX() => nameof(pX);
+        public static string pZ() => nameof(pZ);
+        public static string pr() => nameof(pr);
+        public static string pt() => nameof(pt);
+        public static string pu() => nameof(pu);
+        public static string pv() => nameof(pv);
+        public static string px() => nameof(px);
+        public static string py() => nameof(py);
+        public static string pz() => nameof(pz);
+    }
+}
