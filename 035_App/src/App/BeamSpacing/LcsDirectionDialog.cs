@@ -65,7 +65,7 @@ namespace App.BeamSpacing {
             // The handler is subscribed before the default axis is set, but no coordinate system
             // is attached yet, so setting Z here changes no direction.
             this.CurrentGrid.AddSelectedChanged(this.OnTraceSelectorControlChanging);
-            this.CurrentGrid.LcsAxisSelectorModel.Selected = LCSOrientation.AxisZ;
+            this.CurrentGrid.LcsAxisSelectorModel.Selected = LCSOrientation.ZAxis;
             // Fallback used by ClearAll while no direction has been resolved: the Z unit vector,
             // matching the default axis.
             _BaseDirection = new Direction(0, 0, 1);
@@ -178,7 +178,7 @@ namespace App.BeamSpacing {
             this.GetDirection();
         }
 
-        public void SetLcsOrientation(LCS value, LCSOrientation lcAxisOrientation = LCSOrientation.PlaceHolderValue) {
+        public void SetLcsOrientation(LCS value, LCSOrientation lcAxisOrientation = LCSOrientation.Auto) {
             if(value != null) {
 
                 // The slot is cleared and refilled before the axis is applied, so
@@ -188,18 +188,18 @@ namespace App.BeamSpacing {
                 this.SelectedKey.AttachedObjects.AssignObject(value);
 
                 switch(lcAxisOrientation) {
-                    case LCSOrientation.PlaceHolderValue:
+                    case LCSOrientation.Auto:
                         // Without an explicit axis, the one chosen in the selector is used; this
                         // recurses once with a concrete value.
                         SetLcsOrientation(value, this.CurrentGrid.LcsAxisSelectorModel.Selected);
                         break;
-                    case LCSOrientation.AxisX:
+                    case LCSOrientation.XAxis:
                         this.SetCurrentDirection(value.Geometry.DirectionX);
                         break;
-                    case LCSOrientation.AxisY:
+                    case LCSOrientation.YAxis:
                         this.SetCurrentDirection(value.Geometry.DirectionY);
                         break;
-                    case LCSOrientation.AxisZ:
+                    case LCSOrientation.ZAxis:
                         this.SetCurrentDirection(value.Geometry.DirectionZ);
                         break;
                     default:

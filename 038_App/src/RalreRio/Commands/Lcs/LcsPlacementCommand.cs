@@ -672,7 +672,7 @@ internal class LcsPlacementCommand : PlacementCommandBase {
     private void SelectDirection(KeyEventArgs args) {
       Object3D obj = args.SelectedObject as Object3D;
       if (obj is LCS) {
-        BaseDirection baseDirection = GeometryResolver.GetDirection(obj, LCSOrientation.OrientYZ);
+        BaseDirection baseDirection = GeometryResolver.GetDirection(obj, LCSOrientation.XAxis);
         if (baseDirection != null && baseDirection is ModelDirection) {
           direction = baseDirection as ModelDirection;
           if (editors.Count > 0) {
@@ -684,7 +684,7 @@ internal class LcsPlacementCommand : PlacementCommandBase {
         }
       }
       else {
-        BaseDirection baseDirection2 = GeometryResolver.GetDirection(obj, LCSOrientation.OrientXY);
+        BaseDirection baseDirection2 = GeometryResolver.GetDirection(obj, LCSOrientation.Auto);
         if (baseDirection2 != null && baseDirection2 is ModelDirection) {
           direction = baseDirection2 as ModelDirection;
           if (editors.Count > 0) {

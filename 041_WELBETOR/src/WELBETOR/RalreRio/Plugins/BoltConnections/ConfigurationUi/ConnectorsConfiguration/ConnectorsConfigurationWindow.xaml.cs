@@ -153,7 +153,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
         private void InitiateFolderProxies()
         {
             _partsFolder = new FolderProxy(FolderRoots.GetRoot());
-            _partsFolder.SetNameForFolder(StringTable.TableString109());
+            _partsFolder.Name = StringTable.TableString109();
 
             // One set of search options is reused for bolts, washers and nuts. The folder names
             // are cleared between searches.
@@ -174,19 +174,19 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
             });
             _boltFolders = _partsFolder.SearchSubFolder(searchOptions) as FolderProxy;
             _boltFolders.CollapseAll();
-            _boltFolders.SetNameForFolder(StringTable.TableString117());
+            _boltFolders.Name = StringTable.TableString117();
 
             searchOptions.FolderNames.Clear();
             searchOptions.FolderNames.AddRange(new[] { StringTable.TableString118(), StringTable.TableString119() });
             _washerFolders = _partsFolder.SearchSubFolder(searchOptions) as FolderProxy;
             _washerFolders.CollapseAll();
-            _washerFolders.SetNameForFolder(StringTable.TableString120());
+            _washerFolders.Name = StringTable.TableString120();
 
             searchOptions.FolderNames.Clear();
             searchOptions.FolderNames.AddRange(new[] { StringTable.TableString121(), StringTable.TableString122() });
             _nutFolders = _partsFolder.SearchSubFolder(searchOptions) as FolderProxy;
             _nutFolders.CollapseAll();
-            _nutFolders.SetNameForFolder(StringTable.TableString123());
+            _nutFolders.Name = StringTable.TableString123();
         }
 
         /// <summary>

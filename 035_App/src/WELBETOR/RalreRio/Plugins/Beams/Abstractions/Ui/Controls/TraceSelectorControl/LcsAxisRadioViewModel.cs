@@ -90,9 +90,9 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.TraceSelector
             // The order of the entries fixes the order of the X, Y and Z buttons, and each key is
             // what ClickCommand passes back to OnSelect.
             Options = new ObservableCollection<KeyValuePair<LCSOrientation, string>>() {
-                new KeyValuePair<LCSOrientation, string>(LCSOrientation.AxisX, UiResources.ResourceText171()),
-                new KeyValuePair<LCSOrientation, string>(LCSOrientation.AxisY, UiResources.ResourceText173()),
-                new KeyValuePair<LCSOrientation, string>(LCSOrientation.AxisZ, UiResources.ResourceText175())
+                new KeyValuePair<LCSOrientation, string>(LCSOrientation.XAxis, UiResources.ResourceText171()),
+                new KeyValuePair<LCSOrientation, string>(LCSOrientation.YAxis, UiResources.ResourceText173()),
+                new KeyValuePair<LCSOrientation, string>(LCSOrientation.ZAxis, UiResources.ResourceText175())
             };
 
             // CanExecute accepts only an LCSOrientation argument, which keeps the cast in OnSelect
