@@ -1,0 +1,13 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    public enum DiagnosticsMessageType
+    {
+        Error,
+        Warning,
+        Information,
+    }
+}

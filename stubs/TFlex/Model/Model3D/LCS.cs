@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class LCS : Object3D
+    {
+        public LCS() { }
+        public LCS(Document document) : base(document) { }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class Object3D : TFlex.Model.ModelObject
+    {
+        public Object3D() { }
+        public Object3D(Document document) : base(document) { }
+    }
+}

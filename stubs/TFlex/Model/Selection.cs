@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    public class Selection
+    {
+        private readonly List<ModelObject> selected = new List<ModelObject>();
+        public void DeselectAll() { selected.Clear(); }
+        public bool Select(ModelObject modelObject, SelectionContainer.MarkType markType) { if (!selected.Contains(modelObject)) selected.Add(modelObject); return true; }
+        public ModelObject[] GetAllObjects() => selected.ToArray();
+    }
+}
