@@ -107,7 +107,7 @@ public class ParameterEditorPanel : UserControl
 					Dialogs.VariableSelectionForm variableSelectionForm = new Dialogs.VariableSelectionForm(Application.ActiveDocument);
 					if (variableSelectionForm.ShowDialog() == DialogResult.OK)
 					{
-						Variable variable = variableSelectionForm.Result().GetVariable(Application.ActiveDocument);
+						Variable variable = variableSelectionForm.Result.CreateVariable(Application.ActiveDocument);
 						if (variable != null)
 						{
 							if (parameter != null)
