@@ -34,5 +34,15 @@ namespace TFlex.Model
         public override int GetHashCode() => value;
 
         public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    public struct ObjectId
+    {
+        private uint value;
+        public ObjectId(uint value) { this.value = value; }
+        public static explicit operator uint(ObjectId id) => id.value;
     }
 }

@@ -56,5 +56,12 @@ namespace TFlex.Model
         public Variable Variable { get; set; }
 
         public static implicit operator Parameter(double value) => new Parameter(value);
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    public class Parameter
+    {
     }
 }

@@ -27,5 +27,14 @@ namespace TFlex.Model.Model3D
         {
             Name = name;
         }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class LCS : Object3D
+    {
+        public LCS() { }
+        public LCS(Document document) : base(document) { }
     }
 }

@@ -22,5 +22,14 @@ namespace TFlex.Model.Model3D
         {
             return new TopolReference(document, null);
         }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class Object3D : TFlex.Model.ModelObject
+    {
+        public Object3D() { }
+        public Object3D(Document document) : base(document) { }
     }
 }

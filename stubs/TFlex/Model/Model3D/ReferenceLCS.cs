@@ -16,5 +16,14 @@ namespace TFlex.Model.Model3D
         }
 
         public string OriginalName { get; }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class ReferenceLCS : LCS
+    {
+        public ReferenceLCS() { }
+        public ReferenceLCS(Document document) : base(document) { }
     }
 }
