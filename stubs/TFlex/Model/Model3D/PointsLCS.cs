@@ -27,5 +27,12 @@ namespace TFlex.Model.Model3D
             get => Geometry.DirectionY;
             set => Geometry.DirectionY = value;
         }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class PointsLCS : LCS
+    {
     }
 }

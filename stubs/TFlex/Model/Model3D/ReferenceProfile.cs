@@ -13,5 +13,12 @@ namespace TFlex.Model.Model3D
         }
 
         public string OriginalName { get; }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class ReferenceProfile : Profile
+    {
     }
 }

@@ -11,5 +11,12 @@ namespace TFlex.Model.Model3D
         }
 
         public ModelTopol Topol { get; }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class TopolReference
+    {
     }
 }

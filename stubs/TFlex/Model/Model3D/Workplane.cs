@@ -11,5 +11,12 @@ namespace TFlex.Model.Model3D
         }
 
         public WorkplaneGeometry Geometry { get; } = new WorkplaneGeometry();
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class Workplane : Object3D
+    {
     }
 }

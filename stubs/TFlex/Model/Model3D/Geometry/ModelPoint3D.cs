@@ -17,5 +17,12 @@ namespace TFlex.Model.Model3D.Geometry
         public double Y { get; }
 
         public double Z { get; }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    public class ModelPoint3D : Point3D
+    {
     }
 }
