@@ -2,6 +2,8 @@
 using System.IO;
 using TFlex.Model;
 using TFlex.Model.Units;
+using System;
+using System.Collections.Generic;
 
 namespace TFlex
 {
@@ -43,13 +45,6 @@ namespace TFlex
                 return null;
             return Path.GetFullPath(fileName);
         }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex
-{
-    public static class Application
-    {
         public static void ShowHelp() { }
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in of the CAD host's API (see README).
 using System.Collections.Generic;
 using System.Linq;
+using System;
+using TFlex.Model.Model2D;
 
 namespace TFlex.Model
 {
@@ -23,17 +25,6 @@ namespace TFlex.Model
         }
 
         public ModelObject GetObjectById(ObjectId id) => this.objects.FirstOrDefault(o => (uint)o.ObjectId == (uint)id);
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using TFlex.Model.Model2D;
-
-namespace TFlex.Model
-{
-    /// <summary>A document: it keeps the objects created in it.</summary>
-    public class Document
-    {
-        private readonly List<ModelObject> objects = new List<ModelObject>();
         private readonly Attributes attributes = new Attributes();
         private int changeLevel;
 
@@ -61,7 +52,7 @@ namespace TFlex.Model
             objects.Add(obj);
         }
 
-        internal IEnumerable<ModelObject> GetObjects() => objects;
+        public IEnumerable<ModelObject> GetObjects() => objects.ToArray();
 
         public Attributes GetAttributes() => attributes;
 
@@ -118,25 +109,8 @@ namespace TFlex.Model
         public ICollection<Layer> GetLayers() => objects.OfType<Layer>().ToList();
 
         public ICollection<Dimension> GetDimensions() => objects.OfType<Dimension>().ToList();
-
-        public ModelObject GetObjectById(ObjectId id) => objects.FirstOrDefault(o => Equals(o.ObjectId, id));
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model
-{
-    public class Document
-    {
-        private readonly List<ModelObject> objects = new List<ModelObject>();
         private int changes;
-        internal void AddObject(ModelObject modelObject) { objects.Add(modelObject); }
-        public IEnumerable<ModelObject> GetObjects() => objects.ToArray();
-        public IEnumerable<Variable> GetVariables() { foreach (ModelObject o in objects) if (o is Variable v) yield return v; }
-        public string FileName { get; set; }
         public DiagnosticsMessageCollection Diagnostics { get; } = new DiagnosticsMessageCollection();
-        public bool IsChanging() => changes > 0;
-        public void BeginChanges(string name) { changes++; }
-        public bool EndChanges() { if (changes == 0) return false; changes--; return true; }
         public Selection Selection { get; } = new Selection();
     }
 }

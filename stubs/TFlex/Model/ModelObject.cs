@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Threading;
+using System;
 // Stand-in of the CAD host's API (see README).
 namespace TFlex.Model
 {
@@ -9,14 +12,6 @@ namespace TFlex.Model
         public Document Document { get; internal set; }
 
         public ObjectId ObjectId { get; internal set; }
-using System.Collections.Generic;
-using System.Threading;
-
-namespace TFlex.Model
-{
-    /// <summary>An object of a document; created in a document, it is kept by it.</summary>
-    public class ModelObject
-    {
         private static int lastId;
         private readonly Attributes attributes = new Attributes();
 
@@ -31,11 +26,7 @@ namespace TFlex.Model
             document?.AddObject(this);
         }
 
-        public Document Document { get; internal set; }
-
         public string Name { get; set; }
-
-        public ObjectId ObjectId { get; }
 
         public virtual string DisplayName => Name;
 
@@ -46,18 +37,5 @@ namespace TFlex.Model
         public virtual void Regenerate(bool full)
         {
         }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model
-{
-    public class ModelObject
-    {
-        private static uint lastId;
-        public ModelObject() { ObjectId = new ObjectId(++lastId); }
-        public ModelObject(Document document) : this() { Document = document; document?.AddObject(this); }
-        public Document Document { get; private set; }
-        public string Name { get; set; }
-        public ObjectId ObjectId { get; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 namespace TFlex.Model
 {
@@ -9,15 +11,6 @@ namespace TFlex.Model
         private readonly uint value;
 
         private ObjectId(uint value)
-
-namespace TFlex.Model
-{
-    /// <summary>Identifier of a model object within the session.</summary>
-    public class ObjectId
-    {
-        private readonly int value;
-
-        public ObjectId(int value)
         {
             this.value = value;
         }
@@ -29,20 +22,20 @@ namespace TFlex.Model
         public static explicit operator ObjectId(uint value) => new ObjectId(value);
 
         public static explicit operator uint(ObjectId id) => id.value;
+
+        public ObjectId(int value)
+        {
+            this.value = (uint)value;
+        }
+
+        public static bool operator ==(ObjectId a, ObjectId b) => a.value == b.value;
+
+        public static bool operator !=(ObjectId a, ObjectId b) => a.value != b.value;
+
         public override bool Equals(object obj) => obj is ObjectId other && other.value == value;
 
-        public override int GetHashCode() => value;
+        public override int GetHashCode() => (int)value;
 
         public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model
-{
-    public struct ObjectId
-    {
-        private uint value;
-        public ObjectId(uint value) { this.value = value; }
-        public static explicit operator uint(ObjectId id) => id.value;
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model
@@ -10,12 +12,5 @@ namespace TFlex.Model
         }
 
         public PageProperties Properties { get; } = new PageProperties();
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model
-{
-    public class Page : ModelObject
-    {
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 namespace TFlex.Model
 {
@@ -6,26 +8,13 @@ namespace TFlex.Model
     /// </summary>
     public class Parameter
     {
-        private readonly double value;
+        private double value;
 
-        private readonly Variable variable;
+        private Variable variable;
 
         public Parameter(double value)
         {
             this.value = value;
-
-namespace TFlex.Model
-{
-    /// <summary>A numeric value, possibly linked to a variable.</summary>
-    public class Parameter
-    {
-        public Parameter()
-        {
-        }
-
-        public Parameter(double value)
-        {
-            Value = value;
         }
 
         public Parameter(Variable variable)
@@ -33,35 +22,29 @@ namespace TFlex.Model
             this.variable = variable;
         }
 
-        public double Value => this.variable != null ? this.variable.RealValue : this.value;
-
-        public int IntValue => (int)this.Value;
-
-        public Variable Variable => this.variable;
-            Variable = variable;
-            if (variable != null && variable.IsReal)
-                Value = variable.RealValue;
+        public double Value
+        {
+            get => this.variable != null ? this.variable.RealValue : this.value;
+            set { this.value = value; this.variable = null; }
         }
-
-        public static Parameter Default() => new Parameter(0.0);
-
-        public double Value { get; set; }
 
         public int IntValue
         {
-            get => (int)Value;
-            set => Value = value;
+            get => (int)this.Value;
+            set => this.Value = value;
         }
 
-        public Variable Variable { get; set; }
+        public Variable Variable
+        {
+            get => this.variable;
+            set => this.variable = value;
+        }
 
         public static implicit operator Parameter(double value) => new Parameter(value);
-using System;
-using System.Collections.Generic;
+        public Parameter()
+        {
+        }
 
-namespace TFlex.Model
-{
-    public class Parameter
-    {
+        public static Parameter Default() => new Parameter(0.0);
     }
 }

@@ -1,3 +1,7 @@
+using System.Globalization;
+using System.Linq;
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 namespace TFlex.Model
 {
@@ -8,15 +12,6 @@ namespace TFlex.Model
     {
         public string Name { get; set; }
 
-        public double RealValue { get; set; }
-using System.Globalization;
-using System.Linq;
-
-namespace TFlex.Model
-{
-    /// <summary>A document variable: a real or a text value given by an expression.</summary>
-    public class Variable : ModelObject
-    {
         private string expression = "0";
         private double realValue;
         private string textValue = string.Empty;
@@ -90,16 +85,6 @@ namespace TFlex.Model
             else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
                 realValue = value;
         }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model
-{
-    public class Variable : ModelObject
-    {
-        public Variable(Document document, string name, double value) : base(document) { Name = name; Expression = value.ToString(System.Globalization.CultureInfo.InvariantCulture); RealValue = value; }
-        public Variable(Document document, string name, string expression) : base(document) { Name = name; Expression = expression; }
-        public string Expression { get; set; }
-        public double RealValue { get; set; }
+        public Variable(Document document, string name, double value) : base(document) { Name = name; RealValue = value; }
     }
 }

@@ -68,10 +68,5 @@ namespace TFlex.Model.Model3D
             return Application.Documents.FirstOrDefault(d => d != Document && string.Equals(d.FileName, path, StringComparison.OrdinalIgnoreCase))
                 ?? Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ReadOnly = true });
         }
-
-namespace TFlex.Model.Model3D
-{
-    public class Fragment3D : Object3D
-    {
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in of the CAD host's API (see README).
 using TFlex.Model.Model3D.Geometry;
+using System;
+using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D
 {
@@ -27,14 +29,6 @@ namespace TFlex.Model.Model3D
         {
             Name = name;
         }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model.Model3D
-{
-    public class LCS : Object3D
-    {
         public LCS() { }
-        public LCS(Document document) : base(document) { }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D
@@ -22,14 +24,5 @@ namespace TFlex.Model.Model3D
         {
             return new TopolReference(document, null);
         }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model.Model3D
-{
-    public class Object3D : TFlex.Model.ModelObject
-    {
-        public Object3D() { }
-        public Object3D(Document document) : base(document) { }
     }
 }

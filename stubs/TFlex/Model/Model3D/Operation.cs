@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D
@@ -8,15 +10,7 @@ namespace TFlex.Model.Model3D
         public Operation(Document document) : base(document)
         {
         }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model.Model3D
-{
-    public class Operation : Object3D
-    {
         public Operation() { }
-        public Operation(Document document) : base(document) { }
         public string DisplayName { get; set; }
     }
 }

@@ -1,10 +1,18 @@
 // Stand-in of the CAD host's API (see README).
 using System;
+using TFlex.Model.Model3D.Geometry;
 using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D
 {
     public class Path3D : Object3D
     {
+        public enum Path3DSegmentType
+        {
+            Line,
+            Arc
+        }
+
+        public Path3DSegment[] Path3DSegments { get; set; } = new Path3DSegment[0];
     }
 }

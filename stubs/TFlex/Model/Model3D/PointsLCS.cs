@@ -1,5 +1,7 @@
 // Stand-in of the CAD host's API (see README).
 using TFlex.Model.Model3D.Geometry;
+using System;
+using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D
 {
@@ -27,12 +29,5 @@ namespace TFlex.Model.Model3D
             get => Geometry.DirectionY;
             set => Geometry.DirectionY = value;
         }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model.Model3D
-{
-    public class PointsLCS : LCS
-    {
     }
 }

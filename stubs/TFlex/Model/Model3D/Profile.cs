@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D
@@ -8,12 +10,5 @@ namespace TFlex.Model.Model3D
         public Profile(Document document) : base(document)
         {
         }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model.Model3D
-{
-    public class Profile : Object3D
-    {
     }
 }

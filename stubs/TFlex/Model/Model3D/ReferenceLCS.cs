@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D
@@ -16,13 +18,6 @@ namespace TFlex.Model.Model3D
         }
 
         public string OriginalName { get; }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model.Model3D
-{
-    public class ReferenceLCS : LCS
-    {
         public ReferenceLCS() { }
         public ReferenceLCS(Document document) : base(document) { }
     }

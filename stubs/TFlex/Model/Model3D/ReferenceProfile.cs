@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D
@@ -13,12 +15,5 @@ namespace TFlex.Model.Model3D
         }
 
         public string OriginalName { get; }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model.Model3D
-{
-    public class ReferenceProfile : Profile
-    {
     }
 }

@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
+
+using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D
 {
@@ -11,12 +15,5 @@ namespace TFlex.Model.Model3D
         }
 
         public ModelTopol Topol { get; }
-using System;
-using System.Collections.Generic;
-
-namespace TFlex.Model.Model3D
-{
-    public class TopolReference
-    {
     }
 }

@@ -13,11 +13,11 @@ namespace TFlex.Model.Model3D.Geometry
             Z = z;
         }
 
-        public double X { get; }
+        public double X { get; set; }
 
-        public double Y { get; }
+        public double Y { get; set; }
 
-        public double Z { get; }
+        public double Z { get; set; }
 
         public double Magnitude => Math.Sqrt(X * X + Y * Y + Z * Z);
 
@@ -31,20 +31,9 @@ namespace TFlex.Model.Model3D.Geometry
         public static double operator *(BaseDirection a, BaseDirection b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
         public static BaseDirection operator *(BaseDirection d, AffineTransformation t) => t.Apply(d);
-    /// <summary>A vector in space.</summary>
-    public abstract class BaseDirection : BasePoint3D
-    {
         protected BaseDirection() { }
 
-        protected BaseDirection(double x, double y, double z) : base(x, y, z) { }
-
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
-
-        public Direction NormalizedVector()
-        {
-            double l = Length;
-            return l == 0 ? new Direction(X, Y, Z) : new Direction(X / l, Y / l, Z / l);
-        }
 
         public void Normalize()
         {
@@ -60,9 +49,6 @@ namespace TFlex.Model.Model3D.Geometry
         public static Direction operator +(BaseDirection a, BaseDirection b) => new Direction(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
 
         public static Direction operator -(BaseDirection a, BaseDirection b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-
-        /// <summary>The dot product.</summary>
-        public static double operator *(BaseDirection a, BaseDirection b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
         public static Direction operator *(BaseDirection a, double k) => new Direction(a.X * k, a.Y * k, a.Z * k);
 

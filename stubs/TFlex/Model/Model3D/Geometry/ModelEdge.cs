@@ -1,10 +1,12 @@
 // Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class ModelEdge : BaseEdge
+    public class ModelEdge : ModelTopol
     {
+        public EdgeGeometry Geometry { get; } = new EdgeGeometry();
     }
 }

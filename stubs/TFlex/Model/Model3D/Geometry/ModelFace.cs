@@ -1,10 +1,14 @@
 // Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D.Geometry
 {
     public class ModelFace : BaseFace
     {
+        public FaceGeometry Geometry { get; } = new FaceGeometry();
+
+        public BaseSurface Surface { get; set; }
     }
 }

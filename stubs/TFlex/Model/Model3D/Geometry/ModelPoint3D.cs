@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
@@ -12,17 +14,12 @@ namespace TFlex.Model.Model3D.Geometry
             Z = z;
         }
 
-        public double X { get; }
+        protected ModelPoint3D() { }
 
-        public double Y { get; }
+        public double X { get; set; }
 
-        public double Z { get; }
-using System;
-using System.Collections.Generic;
+        public double Y { get; set; }
 
-namespace TFlex.Model.Model3D.Geometry
-{
-    public class ModelPoint3D : Point3D
-    {
+        public double Z { get; set; }
     }
 }

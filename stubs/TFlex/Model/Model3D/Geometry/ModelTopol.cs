@@ -6,5 +6,6 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class ModelTopol
     {
+        public TopolReference CreateReference() => new TopolReference(null, this);
     }
 }

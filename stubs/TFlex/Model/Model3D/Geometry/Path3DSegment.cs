@@ -1,5 +1,7 @@
 // Stand-in of the CAD host's API (see README).
 
+using TFlex.Model.Model3D;
+
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>One segment of a 3D path.</summary>

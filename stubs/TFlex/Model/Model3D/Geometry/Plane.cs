@@ -1,3 +1,4 @@
+using System;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
@@ -8,15 +9,7 @@ namespace TFlex.Model.Model3D.Geometry
         public Plane(BasePoint3D origin, BaseDirection normal, BaseDirection xAxis) : base(origin, normal, xAxis)
         {
         }
-using System;
-
-namespace TFlex.Model.Model3D.Geometry
-{
-    public class Plane : BasePlane
-    {
         public Plane() { Origin = new Point3D(0, 0, 0); Normal = new Direction(0, 0, 1); XAxis = new Direction(1, 0, 0); }
-
-        public Plane(BasePoint3D origin, BaseDirection normal, BaseDirection xAxis) { Origin = new Point3D(origin); Normal = new Direction(normal); XAxis = new Direction(xAxis); }
 
         public Plane(BasePlane plane) : this(plane.Origin, plane.Normal, plane.XAxis) { }
     }

@@ -1,7 +1,7 @@
 // Stand-in of the CAD host's API (see README).
 using System.Collections.Generic;
 
-namespace TFlex.Model.Model3D
+namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>A loop of edges of a face.</summary>
     public class ModelLoop : ModelTopol
