@@ -1,22 +1,65 @@
 // Stand-in of the CAD host's API (see README).
+using System.IO;
+using TFlex.Model;
+using TFlex.Model.Units;
+using System;
+using System.Collections.Generic;
+
 namespace TFlex
 {
-    /// <summary>The host application: the active document and new documents.</summary>
+    /// <summary>The host application: its open documents and units.</summary>
     public static class Application
     {
-        public static TFlex.Model.Document ActiveDocument { get; set; }
+        public static Documents Documents { get; } = new Documents();
 
-        /// <summary>A new document from a prototype file; the stand-in reads no file, and the new document becomes the active one.</summary>
-        public static TFlex.Model.Document NewDocument(string prototypePath, bool visible)
+        public static ApplicationUnits Units { get; } = new ApplicationUnits();
+
+        public static Document NewDocument()
         {
-            ActiveDocument = new TFlex.Model.Document();
+            Document document = new Document();
+            Documents.Add(document);
+            return document;
+        }
+
+        /// <summary>Opens an existing file as a document; the stand-in reads no content from it.</summary>
+        public static Document OpenDocument(string fileName, OpenDocumentOptions options)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                return null;
+            string path = Path.GetFullPath(fileName);
+            if (options == null || !options.ForceNewObject)
+            {
+                foreach (Document open in Documents)
+                    if (string.Equals(open.FileName, path, System.StringComparison.OrdinalIgnoreCase))
+                        return open;
+            }
+            Document document = new Document(path, options != null && options.ReadOnly, options == null || options.Visible);
+            Documents.Add(document);
+            return document;
+        }
+
+        /// <summary>The full path of an existing file, or null.</summary>
+        public static string FindPathName(string fileName)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                return null;
+            return Path.GetFullPath(fileName);
+        }
+        public static void ShowHelp() { }
+
+        public static Document ActiveDocument { get; set; }
+
+        /// <summary>A new document from a prototype file; the stand-in reads no file. The new document becomes the active one.</summary>
+        public static Document NewDocument(string prototypePath, bool visible)
+        {
+            ActiveDocument = NewDocument();
             return ActiveDocument;
         }
 
         /// <summary>A new blank document, which becomes the active one.</summary>
-        public static TFlex.Model.Document NewDocument(bool model3D, bool visible)
+        public static Document NewDocument(bool model3D, bool visible)
         {
-            ActiveDocument = new TFlex.Model.Document();
+            ActiveDocument = NewDocument();
             return ActiveDocument;
         }
     }

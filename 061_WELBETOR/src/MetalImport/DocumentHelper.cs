@@ -1,4 +1,3 @@
-using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
@@ -12,8 +11,8 @@ namespace MetalImport
         public static double GetUnitFactor(Document document) => 1000.0;
 
         /// <summary>
-        /// The model's own coordinate system: the first LCS of the document.
+        /// The model's own (global) coordinate system: at the origin, with the global axes.
         /// </summary>
-        public static LCS GetModelLcs(Document document) => document.GetObjects().OfType<LCS>().First();
+        public static LCS GetModelLcs(Document document) => new LCS();
     }
 }

@@ -4,13 +4,18 @@ using TFlex.Model.Model3D;
 namespace MetalImport
 {
     /// <summary>
-    /// Writes the import's values into a fragment's external variables.
+    /// Writes the import's values into a fragment's external variables; a variable the fragment's file does not have is
+    /// left out.
     /// </summary>
     internal static class FragmentHelper
     {
         public static void WriteProperty(Fragment3D fragment, string name, string value)
         {
-            fragment.GetVariableValue(name, true).TextValue = value;
+            FragmentVariableValue variable = fragment.GetVariableValue(name, true);
+            if (variable != null)
+            {
+                variable.TextValue = value;
+            }
         }
 
         /// <summary>
@@ -18,7 +23,11 @@ namespace MetalImport
         /// </summary>
         public static void WriteProperty(Fragment3D fragment, string name, double value, string unit)
         {
-            fragment.GetVariableValue(name, true).RealValue = new Parameter(value);
+            FragmentVariableValue variable = fragment.GetVariableValue(name, true);
+            if (variable != null)
+            {
+                variable.RealValue = new Parameter(value);
+            }
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace MetalImport
 
         private readonly c.ServiceProvider serviceProvider;
 
-        private readonly D.IRodCatalog rodCatalog;
+        private readonly Profiles.IRecordRepository rodCatalog;
 
         public const string SchemaNamespace = "http://www.tenado.de/XMLSchema_ExportToImport3D.xsd";
 
@@ -32,7 +32,7 @@ namespace MetalImport
             this.serviceProvider = serviceProvider;
             // Logger and catalog are read once here, and every import reuses the same rodCatalog.
             this.logger = this.serviceProvider.A<NLog.ILogger>();
-            this.rodCatalog = this.serviceProvider.A<D.IRodCatalog>();
+            this.rodCatalog = this.serviceProvider.A<Profiles.IRecordRepository>();
         }
 
         public override void Dispose()

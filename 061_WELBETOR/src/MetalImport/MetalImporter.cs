@@ -6,6 +6,8 @@ using TFlexGeom = TFlex.Model.Model3D.Geometry;
 using MetalImport.StringResources;
 using MatchCandidate = Status.SteelSection;
 using Diagnostics2 = App.Commands.DiagnosticsHelper;
+using IRodCatalog = Profiles.IRecordRepository;
+using RodCatalogSearch = Profiles.ProfileQueryExtensions;
 
 namespace MetalImport
 {
@@ -1238,7 +1240,7 @@ namespace MetalImport
             // The export footer resource is used as the format string, with the short description,
             // the description and the norm as arguments 0 to 2.
             string message = string.Format(ExportResources.GetExportFooter(), shortDescription, description, norm);
-            document.Diagnostics.Add(new TFlex.Model.DiagnosticsMessage(default(TFlex.Model.DiagnosticsMessageType), message));
+            document.Diagnostics.Add(new TFlex.Model.DiagnosticsMessage(TFlex.Model.DiagnosticsMessageType.Warning, message));
         }
 
         /// <summary>
@@ -1251,13 +1253,13 @@ namespace MetalImport
         /// <returns></returns>
         private MatchCandidate FindRod(TFlex.Model.Document document, string description, string shortDescription, string norm)
         {
-            var result = RodCatalogSearch.Search(_rodCatalog, description, shortDescription, norm);
+            var result = RodCatalogSearch.FindAllMatches(_rodCatalog, description, shortDescription, norm);
             // When the catalogue search finds nothing, the fallback is an exact match on
             // abbreviation only. Several candidates are resolved by the chooser, and the cancel
             // flag it returns is ignored, so the chooser's return value decides the result.
             if (!result.Any() && !string.IsNullOrWhiteSpace(shortDescription))
             {
-                result = _rodCatalog.FindAll(candidate => candidate.Description.Abbreviation == shortDescription).ToArray();
+                result = _rodCatalog.Find(candidate => candidate.Description.Abbreviation == shortDescription).ToArray();
             }
             if (!result.Any())
             {
@@ -1768,7 +1770,7 @@ namespace MetalImport
             FragmentHelper.WriteProperty(fragment3D, ResourceKeys.SheetClipParameter(), clip, ResourceKeys.LengthUnit());
             lcs.Regenerate(false);
             fragment3D.FixByFragmentLCS(ResourceKeys.LcsName(), lcs);
-            fragment3D.IncludeInNewBom = TFlex.Model.IncludeInBom.Item;
+            fragment3D.IncludeInNewBom = TFlex.Model.Model3D.IncludeInBom.Item;
             fragment3D.Regenerate(false);
         }
 

@@ -64,17 +64,20 @@ namespace MetalImport
         /// Inserts the profile's fragment from start to end: it is fixed by its LCS of the set position to an LCS at start
         /// whose X axis points to end and whose Y axis follows up (when given), and it gets its length, sizes and material.
         /// </summary>
-        public Fragment3D CreateFragment(Document document, ModelPoint3D start, ModelPoint3D end, Direction up)
+        public Fragment3D CreateFragment(Document document, BasePoint3D start, BasePoint3D end, Direction up)
         {
             var fragment = new Fragment3D(candidate.FilePath, document);
             var lcs = new PointsLCS(document);
             lcs.PointToOrigin = start;
             lcs.PointToAxisX = end;
-            lcs.DirectionToAxisY = up;
+            if (up != null)
+            {
+                lcs.DirectionToAxisY = up;
+            }
             lcs.VisibleInScene = false;
             lcs.Regenerate(false);
             fragment.FixByFragmentLCS(position, lcs);
-            length = new Point3D(start.X, start.Y, start.Z).Distance(new Point3D(end.X, end.Y, end.Z));
+            length = start.Distance(end);
             FragmentHelper.WriteProperty(fragment, ResourceKeys.LengthProperty(), length, ResourceKeys.LengthUnit());
             FragmentHelper.WriteProperty(fragment, ResourceKeys.WidthProperty(), GetWidth(), ResourceKeys.LengthUnit());
             FragmentHelper.WriteProperty(fragment, ResourceKeys.HeightProperty(), GetHeight(), ResourceKeys.LengthUnit());

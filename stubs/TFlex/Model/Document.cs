@@ -1,73 +1,131 @@
 // Stand-in of the CAD host's API (see README).
 using System.Collections.Generic;
 using System.Linq;
+using System;
+using TFlex.Model.Model2D;
 
 namespace TFlex.Model
 {
     /// <summary>
-    /// A document keeps the objects created in it. Changes are made in a change block
-    /// (BeginChanges … EndChanges); CancelChanges drops the objects created in the open block.
+    /// A document: it keeps the objects created in it, each under its own id.
     /// </summary>
     public class Document
     {
         private readonly List<ModelObject> objects = new List<ModelObject>();
-        private List<ModelObject> changed;
 
-        /// <summary>A new document has one page and the model's coordinate system.</summary>
+        private uint lastId;
+
+        public IEnumerable<ModelObject> Objects => this.objects;
+
+        internal void Add(ModelObject modelObject)
+        {
+            modelObject.Document = this;
+            modelObject.ObjectId = ObjectId.Create(++this.lastId);
+            this.objects.Add(modelObject);
+        }
+
+        public ModelObject GetObjectById(ObjectId id) => this.objects.FirstOrDefault(o => (uint)o.ObjectId == (uint)id);
+        private readonly Attributes attributes = new Attributes();
+        private int changeLevel;
+
+        /// <summary>A new document has its first page.</summary>
         public Document()
         {
             new Page(this);
-            new TFlex.Model.Model3D.LCS(this);
         }
 
-        public List<DiagnosticsMessage> Diagnostics { get; } = new List<DiagnosticsMessage>();
+        public Document(string fileName, bool readOnly, bool visible)
+        {
+            FileName = fileName;
+            ReadOnly = readOnly;
+            Visible = visible;
+        }
+
+        public string FileName { get; private set; }
+
+        public bool ReadOnly { get; private set; }
+
+        public bool Visible { get; private set; } = true;
+
+        public bool IsDisposed { get; private set; }
+
+        internal void AddObject(ModelObject obj)
+        {
+            objects.Add(obj);
+            if (changeLevel > 0)
+                createdInChanges.Add(obj);
+        }
 
         public IEnumerable<ModelObject> GetObjects() => objects.ToArray();
 
-        public IEnumerable<Page> GetPages() => objects.OfType<Page>().ToArray();
+        public Attributes GetAttributes() => attributes;
 
-        internal void Register(ModelObject modelObject)
+        public bool IsChanging() => changeLevel > 0;
+
+        public void BeginChanges(string name)
         {
-            objects.Add(modelObject);
-            changed?.Add(modelObject);
-        }
-
-        public bool BeginChanges(string name)
-        {
-            if (changed != null)
-            {
-                return false;
-            }
-            changed = new List<ModelObject>();
-            return true;
-        }
-
-        public bool IsChanging() => changed != null;
-
-        /// <summary>Regenerates the objects created in the open block.</summary>
-        public bool ApplyChanges(bool full)
-        {
-            foreach (ModelObject modelObject in changed ?? new List<ModelObject>())
-            {
-                modelObject.Regenerate(full);
-            }
-            return true;
+            changeLevel++;
         }
 
         public bool EndChanges()
         {
-            bool wasChanging = changed != null;
-            changed = null;
-            return wasChanging;
+            if (changeLevel == 0)
+                return false;
+            changeLevel--;
+            if (changeLevel == 0)
+                createdInChanges.Clear();
+            return true;
         }
 
         public void CancelChanges()
         {
-            foreach (ModelObject modelObject in changed ?? new List<ModelObject>())
+            if (changeLevel > 0)
+                changeLevel--;
+            if (changeLevel == 0)
             {
-                objects.Remove(modelObject);
+                foreach (ModelObject created in createdInChanges)
+                    objects.Remove(created);
+                createdInChanges.Clear();
             }
-            changed = null;
         }
+
+        public bool ApplyChanges(bool regenerate)
+        {
+            foreach (Variable variable in GetVariables())
+                variable.Regenerate(regenerate);
+            return true;
+        }
+
+        public void Close()
+        {
+            IsDisposed = true;
+            Application.Documents.Remove(this);
+        }
+
+        public ICollection<Variable> GetVariables() => objects.OfType<Variable>().ToList();
+
+        public Variable FindVariable(string name) => objects.OfType<Variable>().FirstOrDefault(v => v.Name == name);
+
+        public Variable CreateRealVariable(string name, double value)
+        {
+            return new Variable(this) { Name = name, RealValue = value };
+        }
+
+        public Variable CreateTextVariable(string name, string value)
+        {
+            return new Variable(this, true) { Name = name, TextValue = value };
+        }
+
+        public ICollection<Page> GetPages() => objects.OfType<Page>().ToList();
+
+        public ICollection<Layer> GetLayers() => objects.OfType<Layer>().ToList();
+
+        public ICollection<Dimension> GetDimensions() => objects.OfType<Dimension>().ToList();
+        private int changes;
+        public DiagnosticsMessageCollection Diagnostics { get; } = new DiagnosticsMessageCollection();
+        public Selection Selection { get; } = new Selection();
+
+        /// <summary>The objects created in the open change block; cancelling the block drops them.</summary>
+        private readonly List<ModelObject> createdInChanges = new List<ModelObject>();
     }
 }

@@ -1,40 +1,49 @@
 // Stand-in of the CAD host's API (see README).
+
 namespace TFlex.Model
 {
-    /// <summary>The value of one of a fragment's external variables: a real or a text.</summary>
+    /// <summary>The value a fragment gives to one variable of its source document.</summary>
     public class FragmentVariableValue
     {
-        public FragmentVariableValue(string name)
+        private double realValue;
+        private string textValue = string.Empty;
+
+        public FragmentVariableValue(string name, bool isText, double realValue, string textValue)
         {
             Name = name;
+            IsText = isText;
+            this.realValue = realValue;
+            this.textValue = textValue ?? string.Empty;
         }
 
         public string Name { get; }
 
-        public bool IsReal { get; private set; }
+        public bool IsText { get; }
+
+        public bool IsReal => !IsText;
+
+        public bool IsValueFromConnector { get; set; }
+
+        public Variable AttachedVariable { get; set; }
 
         public Parameter RealValue
         {
-            get => realValue;
+            get => AttachedVariable != null ? new Parameter(AttachedVariable) : new Parameter(realValue);
             set
             {
-                realValue = value;
-                IsReal = true;
+                AttachedVariable = value?.Variable;
+                realValue = value?.Value ?? 0.0;
             }
         }
 
         public string TextValue
         {
-            get => textValue;
+            get => AttachedVariable != null ? AttachedVariable.TextValue : textValue;
             set
             {
-                textValue = value;
-                IsReal = false;
+                AttachedVariable = null;
+                textValue = value ?? string.Empty;
             }
         }
-
-        private Parameter realValue;
-
-        private string textValue;
     }
 }

@@ -3,19 +3,22 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D
 {
-    /// <summary>A 3D node at given coordinates, in the document's units.</summary>
-    public class CoordinateNode3D : ModelObject
+    /// <summary>A 3D node given by its coordinates.</summary>
+    public class CoordinateNode3D : Node3D
     {
         public CoordinateNode3D(Document document) : base(document)
         {
         }
 
-        public double X { get; set; }
+        public Parameter X { get; set; } = new Parameter(0.0);
 
-        public double Y { get; set; }
+        public Parameter Y { get; set; } = new Parameter(0.0);
 
-        public double Z { get; set; }
+        public Parameter Z { get; set; } = new Parameter(0.0);
 
-        public Node3DGeometry Geometry => new Node3DGeometry(new ModelPoint3D(X, Y, Z));
+        public override void Regenerate(bool full)
+        {
+            Geometry.Point = new BasePoint3D(X.Value, Y.Value, Z.Value);
+        }
     }
 }

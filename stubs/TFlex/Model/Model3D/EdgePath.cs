@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace TFlex.Model.Model3D
 {
     /// <summary>A path along edges; its reference point is the start of the first edge, or the end of the last when reversed.</summary>
-    public class EdgePath : ModelObject
+    public class EdgePath : Object3D
     {
         public EdgePath(Document document) : base(document)
         {
@@ -25,7 +25,7 @@ namespace TFlex.Model.Model3D
                     return new PathGeometry(null);
                 }
                 Point3D point = Reverse ? Edges.Last().Points.Last() : Edges.First().Points.First();
-                return new PathGeometry(new ModelPoint3D(point.X, point.Y, point.Z));
+                return new PathGeometry(new BasePoint3D(point.X, point.Y, point.Z));
             }
         }
     }

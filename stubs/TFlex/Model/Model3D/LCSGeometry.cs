@@ -3,19 +3,15 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D
 {
+    /// <summary>Origin and axes of a coordinate system.</summary>
     public class LCSGeometry
     {
-        public LCSGeometry(ModelPoint3D origin, Direction directionX, Direction directionY)
-        {
-            Origin = origin;
-            DirectionX = directionX;
-            DirectionY = directionY;
-        }
+        public BasePoint3D Origin { get; set; } = new BasePoint3D(0, 0, 0);
 
-        public ModelPoint3D Origin { get; }
+        public BaseDirection DirectionX { get; set; } = new BaseDirection(1, 0, 0);
 
-        public Direction DirectionX { get; }
+        public BaseDirection DirectionY { get; set; } = new BaseDirection(0, 1, 0);
 
-        public Direction DirectionY { get; }
+        public BaseDirection DirectionZ { get; set; } = new BaseDirection(0, 0, 1);
     }
 }

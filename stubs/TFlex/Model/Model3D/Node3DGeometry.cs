@@ -3,13 +3,9 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D
 {
+    /// <summary>The point of a 3D node.</summary>
     public class Node3DGeometry
     {
-        public Node3DGeometry(ModelPoint3D point)
-        {
-            Point = point;
-        }
-
-        public ModelPoint3D Point { get; }
+        public BasePoint3D Point { get; set; } = new BasePoint3D(0, 0, 0);
     }
 }

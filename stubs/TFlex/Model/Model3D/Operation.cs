@@ -1,11 +1,16 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
+
 namespace TFlex.Model.Model3D
 {
-    /// <summary>A 3D operation that makes or changes a body.</summary>
-    public abstract class Operation : ModelObject
+    /// <summary>A 3D operation.</summary>
+    public class Operation : Object3D
     {
-        protected Operation(Document document) : base(document)
+        public Operation(Document document) : base(document)
         {
         }
+        public Operation() { }
+        public string DisplayName { get; set; }
     }
 }

@@ -5,12 +5,12 @@ namespace TFlex.Model.Model3D
 {
     public class PathGeometry
     {
-        public PathGeometry(ModelPoint3D point)
+        public PathGeometry(BasePoint3D point)
         {
             Point = point;
         }
 
         /// <summary>The reference point of the path.</summary>
-        public ModelPoint3D Point { get; }
+        public BasePoint3D Point { get; }
     }
 }

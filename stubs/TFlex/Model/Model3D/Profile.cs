@@ -1,12 +1,16 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
+
 namespace TFlex.Model.Model3D
 {
-    public abstract class Profile : ModelObject
+    /// <summary>A 3D profile.</summary>
+    public class Profile : Object3D
     {
-        protected Profile(Document document) : base(document)
+        public Profile(Document document) : base(document)
         {
         }
 
-        public abstract ProfileGeometry Geometry { get; }
+        public ProfileGeometry Geometry { get; protected set; }
     }
 }

@@ -5,7 +5,7 @@ namespace TFlex.Model.Model3D
 {
     public class ProfileGeometry
     {
-        public ProfileGeometry(ModelSurface surface, BoundingBox sheetBox, ModelContour sheetContour, ModelContour wireContour)
+        public ProfileGeometry(BaseSurface surface, BaseBox sheetBox, ModelContour sheetContour, ModelContour wireContour)
         {
             Surface = surface;
             SheetBox = sheetBox;
@@ -13,9 +13,9 @@ namespace TFlex.Model.Model3D
             WireContour = wireContour;
         }
 
-        public ModelSurface Surface { get; }
+        public BaseSurface Surface { get; }
 
-        public BoundingBox SheetBox { get; }
+        public BaseBox SheetBox { get; }
 
         public ModelContour SheetContour { get; }
 

@@ -24,7 +24,7 @@ namespace TFlex.Model.Model3D
 
         public LengthValue LengthType { get; set; }
 
-        public TFlex.Model.Parameter ForwardLength { get; set; } = new TFlex.Model.Parameter(0);
+        public Parameter ForwardLength { get; set; } = new Parameter(0.0);
 
         public OperationGeometry Geometry
         {
@@ -36,8 +36,15 @@ namespace TFlex.Model.Model3D
                 {
                     for (int i = 0; i < contour.Count; i++)
                     {
-                        bodies.Add(new ModelBody(contour[i].Faces.Select(f => new ModelFace(new FaceGeometry(new Direction(
-                            f.Geometry.PlaneDirection.X * sign, f.Geometry.PlaneDirection.Y * sign, f.Geometry.PlaneDirection.Z * sign)))), contour[i].Edges));
+                        var body = new ModelBody();
+                        foreach (ModelFace face in contour[i].Faces)
+                        {
+                            var turned = new ModelFace();
+                            turned.Geometry.PlaneDirection = new Direction(face.Geometry.PlaneDirection * sign);
+                            body.Faces.Add(turned);
+                        }
+                        body.Edges.AddRange(contour[i].Edges);
+                        bodies.Add(body);
                     }
                 }
                 return new OperationGeometry(new ModelBodies(bodies.ToArray()));

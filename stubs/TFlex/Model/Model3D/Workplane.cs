@@ -1,15 +1,22 @@
 // Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+using System;
+using System.Collections.Generic;
+
 namespace TFlex.Model.Model3D
 {
-    /// <summary>A workplane; its page holds the 2D outlines drawn on it.</summary>
-    public abstract class Workplane : ModelObject
+    /// <summary>A work plane.</summary>
+    public class Workplane : Object3D
     {
-        protected Workplane(Document document) : base(document)
+        protected Workplane() { }
+
+        public Workplane(Document document) : base(document)
         {
         }
 
-        public Page Page { get; set; }
+        public WorkplaneGeometry Geometry { get; } = new WorkplaneGeometry();
 
-        public abstract WorkplaneGeometry Geometry { get; }
+        /// <summary>The page that holds the 2D outlines drawn on the workplane.</summary>
+        public Page Page { get; set; }
     }
 }

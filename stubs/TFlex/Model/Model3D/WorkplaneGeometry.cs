@@ -3,16 +3,11 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D
 {
+    /// <summary>The plane and normal of a work plane.</summary>
     public class WorkplaneGeometry
     {
-        public WorkplaneGeometry(Plane plane)
-        {
-            Plane = plane;
-        }
+        public BasePlane Plane { get; set; }
 
-        public Plane Plane { get; }
-
-        /// <summary>The normal of the workplane.</summary>
-        public Direction Direction => Plane.Normal;
+        public BaseDirection Direction { get; set; }
     }
 }

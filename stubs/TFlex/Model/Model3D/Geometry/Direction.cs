@@ -1,34 +1,24 @@
-// Stand-in of the CAD host's API (see README).
 using System;
+// Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class Direction
+    /// <summary>A direction (vector) of model geometry.</summary>
+    public class Direction : BaseDirection
     {
-        public Direction(double x, double y, double z)
-        {
-            X = x;
-            Y = y;
-            Z = z;
-        }
-
-        public Direction(Direction other) : this(other.X, other.Y, other.Z)
+        public Direction(double x, double y, double z) : base(x, y, z)
         {
         }
+        public Direction() { }
 
-        public double X { get; set; }
+        public Direction(BasePoint3D d) : base(d.X, d.Y, d.Z) { }
 
-        public double Y { get; set; }
+        public Direction(BaseDirection d) : base(d.X, d.Y, d.Z) { }
 
-        public double Z { get; set; }
-
-        public Direction CrossProduct(Direction other) => new Direction(Y * other.Z - Z * other.Y, Z * other.X - X * other.Z, X * other.Y - Y * other.X);
-
-        /// <summary>A zero vector stays zero.</summary>
-        public Direction NormalizedVector()
+        public new Direction NormalizedVector()
         {
-            double length = Math.Sqrt(X * X + Y * Y + Z * Z);
-            return length == 0 ? new Direction(0, 0, 0) : new Direction(X / length, Y / length, Z / length);
+            BaseDirection d = base.NormalizedVector();
+            return new Direction(d.X, d.Y, d.Z);
         }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in of the CAD host's API (see README).
+using System;
 using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry

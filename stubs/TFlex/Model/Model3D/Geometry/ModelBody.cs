@@ -1,18 +1,13 @@
 // Stand-in of the CAD host's API (see README).
+using System;
 using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class ModelBody
+    public class ModelBody : BaseBody
     {
-        public ModelBody(IEnumerable<ModelFace> faces, IEnumerable<ModelEdge> edges)
-        {
-            Faces = new List<ModelFace>(faces);
-            Edges = new List<ModelEdge>(edges);
-        }
+        public List<ModelFace> Faces { get; } = new List<ModelFace>();
 
-        public IList<ModelFace> Faces { get; }
-
-        public IList<ModelEdge> Edges { get; }
+        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
     }
 }

@@ -1,16 +1,15 @@
 // Stand-in of the CAD host's API (see README).
+using System;
 using System.Collections.Generic;
+using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    /// <summary>An edge of the model: its points from start to end, in the document's units.</summary>
-    public class ModelEdge
+    public class ModelEdge : ModelTopol
     {
-        public ModelEdge(IList<Point3D> points)
-        {
-            Points = points;
-        }
+        public EdgeGeometry Geometry { get; } = new EdgeGeometry();
 
-        public IList<Point3D> Points { get; }
+        /// <summary>Points along the edge from its start to its end, in the document's units.</summary>
+        public List<Point3D> Points { get; } = new List<Point3D>();
     }
 }

@@ -1,13 +1,10 @@
 // Stand-in of the CAD host's API (see README).
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class ModelPlaneSurface : ModelSurface
+    public class ModelPlaneSurface : BasePlaneSurface
     {
-        public ModelPlaneSurface(Plane plane)
+        public ModelPlaneSurface(BasePlane plane) : base(plane)
         {
-            Plane = plane;
         }
-
-        public Plane Plane { get; }
     }
 }

@@ -1,7 +1,10 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
+
 namespace TFlex.Model.Model3D.Geometry
 {
-    /// <summary>A point of the model's geometry, in the document's units.</summary>
+    /// <summary>A point in model space.</summary>
     public class ModelPoint3D
     {
         public ModelPoint3D(double x, double y, double z)
@@ -11,10 +14,12 @@ namespace TFlex.Model.Model3D.Geometry
             Z = z;
         }
 
-        public double X { get; }
+        protected ModelPoint3D() { }
 
-        public double Y { get; }
+        public double X { get; set; }
 
-        public double Z { get; }
+        public double Y { get; set; }
+
+        public double Z { get; set; }
     }
 }

@@ -1,23 +1,16 @@
+using System;
 // Stand-in of the CAD host's API (see README).
+
 namespace TFlex.Model.Model3D.Geometry
 {
-    /// <summary>A plane: its origin, its two unit axes and its unit normal.</summary>
-    public class Plane
+    /// <summary>A plane given by origin, normal and X axis.</summary>
+    public class Plane : BasePlane
     {
-        public Plane(Point3D origin, Direction xDirection, Direction yDirection, Direction normal)
+        public Plane(BasePoint3D origin, BaseDirection normal, BaseDirection xAxis) : base(origin, normal, xAxis)
         {
-            Origin = origin;
-            XDirection = xDirection;
-            YDirection = yDirection;
-            Normal = normal;
         }
+        public Plane() { Origin = new Point3D(0, 0, 0); Normal = new Direction(0, 0, 1); XAxis = new Direction(1, 0, 0); }
 
-        public Point3D Origin { get; }
-
-        public Direction XDirection { get; }
-
-        public Direction YDirection { get; }
-
-        public Direction Normal { get; }
+        public Plane(BasePlane plane) : this(plane.Origin, plane.Normal, plane.XAxis) { }
     }
 }

@@ -1,8 +1,0 @@
-// Stand-in of the CAD host's API (see README).
-namespace TFlex.Model
-{
-    public enum IncludeInBom
-    {
-        Item
-    }
-}

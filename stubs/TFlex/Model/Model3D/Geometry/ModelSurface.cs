@@ -1,7 +1,0 @@
-// Stand-in of the CAD host's API (see README).
-namespace TFlex.Model.Model3D.Geometry
-{
-    public abstract class ModelSurface
-    {
-    }
-}
