@@ -14,55 +14,55 @@ namespace MetalImport
     /// Adds one filter to the host's file dialog. When a file with the matching extension is
     /// chosen, it reads the file with XmlSerializer and passes the result to MetalImporter.
     /// </summary>
-    public class Import3DPlugin : m.ImportExportHandler
+    public class Import3DPlugin : App.Selection.ApplicationModule
     {
         private readonly NLog.ILogger logger;
 
-        private readonly M.ModelContext modelContext;
+        private readonly App.Commands.MainPlugin modelContext;
 
-        private readonly c.ServiceProvider serviceProvider;
+        private readonly Bootstrap.IResolver serviceProvider;
 
         private readonly Profiles.IRecordRepository rodCatalog;
 
         public const string SchemaNamespace = "http://www.tenado.de/XMLSchema_ExportToImport3D.xsd";
 
-        public Import3DPlugin(M.ModelContext modelContext, c.ServiceProvider serviceProvider)
+        public Import3DPlugin(App.Commands.MainPlugin modelContext, Bootstrap.IResolver serviceProvider)
         {
             this.modelContext = modelContext;
             this.serviceProvider = serviceProvider;
             // Logger and catalog are read once here, and every import reuses the same rodCatalog.
-            this.logger = this.serviceProvider.A<NLog.ILogger>();
-            this.rodCatalog = this.serviceProvider.A<Profiles.IRecordRepository>();
+            this.logger = this.serviceProvider.Resolve<NLog.ILogger>();
+            this.rodCatalog = this.serviceProvider.Resolve<Profiles.IRecordRepository>();
         }
 
         public override void Dispose()
         {
         }
 
-        public override void Initialize()
+        public override void Start()
         {
         }
 
-        public override void RegisterCommands(CommandUI commandUI)
+        public override void BindCommandUI(CommandUI commandUI)
         {
         }
 
-        public override void OnDocumentOpened(Document document, int value)
+        public override void OpenDocument(Document document, int value)
         {
         }
 
-        public override IEnumerable<m.ImportExportItem> GetImportItems()
+        public override IEnumerable<App.Selection.ToolbarEntry> GetMenuItems()
         {
-            return Array.Empty<m.ImportExportItem>();
+            return Array.Empty<App.Selection.ToolbarEntry>();
         }
 
-        public override void OnShowingImportExportDialog(ShowingImportExportDialogEventArgs args)
+        public override void OnImportExportDialogShowing(ShowingImportExportDialogEventArgs args)
         {
             if (args == null)
             {
                 return;
             }
-            int num = M.ExportFilters.BzI;
+            int num = M.ImportDefaults.FilterType;
             string value = string.Empty;
             string value2 = string.Empty;
             args.AddFilter(ResourceKeys.LookupString83(), num, value, value2);
@@ -104,7 +104,7 @@ namespace MetalImport
                 if (xmlSerializer == null)
                 {
                     this.logger.Error(ResourceKeys.LookupString89());
-                    M.Diagnostics2.A(null, E.ErrorMessages.t());
+                    App.Commands.DiagnosticsHelper.Report(null, E.ErrorMessages.t());
                     return;
                 }
                 // Read or format errors from Deserialize are not caught here and reach the caller.
