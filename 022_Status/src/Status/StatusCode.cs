@@ -91,6 +91,16 @@ namespace Status
       /// The profile catalogue's name (023) of the user's own profiles, made from a drawing file: the code
       /// that stands alone outside both blocks.
       /// </summary>
-      FromFile = Code99
+      FromFile = Code99,
+      /// <summary>
+      /// The tm3da import's name (060) of a profile of no known type: the code ParseSectionType gives for a path that
+      /// names no type.
+      /// </summary>
+      Undefined = Code0,
+      /// <summary>
+      /// The tm3da import's name (060) of the profiles it adds or replaces like untyped ones; read as the user's own
+      /// profiles made from a file (type 99), which the import's archives carry.
+      /// </summary>
+      FastenerProfile = Code99
    }
 }

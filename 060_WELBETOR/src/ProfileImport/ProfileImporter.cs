@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using a;
-using D;
-using e;
+using RodProfile = Status.SteelSection;
+using ProfileType = Status.StatusCode;
+using ProfileRepository = Profiles.IRecordRepository;
+using ProfileTypeResolver = Status.SectionTypeExtensions;
+using MessageService = App.Commands.DiagnosticsHelper;
+using IProfileUpdater = ProfileUpdating.IProfileUpdater;
 using WELBETOR.RalreRio.Plugins.Import.Tm3da.Dto;
 using WELBETOR.RalreRio.Plugins.Import.Tm3da.Windows;
 using M;
-using n;
 using NLog;
 using TFlex;
 using TFlex.Model;
@@ -139,7 +141,7 @@ namespace ProfileImport
 
             try
             {
-                var metaClass = ProfileTypeResolver.FromTypeString(profile.Description.Type, profile.FilePath);
+                var metaClass = ProfileTypeResolver.ParseSectionType(profile.Description.Type, profile.FilePath);
                 // Known types other than fasteners are updated when a matching profile exists and
                 // added otherwise. Undefined and fastener types go through
                 // AddOrReplaceProfileToRepository.
@@ -170,7 +172,7 @@ namespace ProfileImport
                 var name = description != null ? description.Name : string.Empty;
                 var abbreviation = description != null ? description.Abbreviation : string.Empty;
                 var standard = description != null ? description.Standard : string.Empty;
-                MessageService.ShowMessage(null, ImportResources.ImportFailedMessage, new object[] { name, abbreviation, standard });
+                MessageService.Report(null, ImportResources.ImportFailedMessage, new object[] { name, abbreviation, standard });
                 return false;
             }
         }
@@ -195,7 +197,7 @@ namespace ProfileImport
             mainWindow.EndWaitCursor();
             mainWindow.StatusBar.EndProgress();
             mainWindow.StatusBar.UnlockProgress();
-            MessageService.ShowMessage(
+            MessageService.Report(
                 null,
                 DiagnosticsMessageType.Information,
                 ImportResources.ImportSummaryMessage,
@@ -227,7 +229,7 @@ namespace ProfileImport
                 }
                 else
                 {
-                    name = ProfileTypeResolver.ToTypeString(type);
+                    name = ProfileTypeResolver.ToFullName(type);
                 }
             }
             else
@@ -236,7 +238,7 @@ namespace ProfileImport
             }
 
             // Each built profile gets the next repository id and a new Guid.
-            var profile = new RodProfile(_repository.GetNextId(), System.Guid.NewGuid(), name);
+            var profile = new RodProfile(_repository.GetCount(), System.Guid.NewGuid(), name);
             profile.Description.Type = ProfileType.Undefined;
             ApplyBaseProperties(profile, rodInfo);
             ApplyParameters(profile, rodInfo, rodInfo.CustomTypedProdFileLink?.Parameters);

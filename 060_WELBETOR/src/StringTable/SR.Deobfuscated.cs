@@ -1,4 +1,4 @@
-namespace StringTable
+namespace ProfileImport.StringTable
 {
     using System.Runtime.InteropServices;
     using System.Text;

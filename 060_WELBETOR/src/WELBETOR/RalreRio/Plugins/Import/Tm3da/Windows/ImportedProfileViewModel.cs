@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using a;
+using RodProfile = Status.SteelSection;
 using ProfileImport;
 
 namespace WELBETOR.RalreRio.Plugins.Import.Tm3da.Windows
