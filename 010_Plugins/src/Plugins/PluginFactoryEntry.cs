@@ -1,11 +1,11 @@
 using Strings;
-using M;
+using App.Commands;
 using System;
 using TFlex;
 
 namespace Plugins
 {
-    public class PluginFactoryEntry : Mf
+    public class PluginFactoryEntry : ModulePluginFactory
     {
         public PluginFactoryEntry() : base(new Guid(StringTable.GetGuid()), StringTable.GetPluginName())
         {
@@ -16,7 +16,7 @@ namespace Plugins
             return new PluginInstance(this);
         }
 
-        protected override MT CreatePluginLoader()
+        protected override IRunnable CreateRegistry()
         {
             return new PluginLoader();
         }

@@ -1,9 +1,9 @@
-using M;
+using App.Commands;
 using TFlex;
 
 namespace Plugins
 {
-    public class PluginInstance : MF
+    public class PluginInstance : MainPlugin
     {
         public PluginInstance(PluginFactory factory) : base(factory)
         {

@@ -6,9 +6,9 @@ using TFlex;
 
 namespace Plugins
 {
-    internal class PluginLoader : M.MT
+    internal class PluginLoader : App.Commands.IRunnable
     {
-        public void LoadPlugins()
+        public void Run()
         {
             string assemblyPath = Assembly.GetExecutingAssembly().CodeBase.Replace(Strings.StringTable.GetFilePrefix(), Strings.StringTable.GetEmptyText());
             if (File.Exists(assemblyPath))

@@ -4,7 +4,7 @@ namespace App.Commands
 {
     public abstract class ContainerPlugin : TFlex.Plugin
     {
-        protected readonly c.CommandSettings container;
+        protected readonly Bootstrap.IResolver container;
 
         protected ContainerPlugin(PluginFactory a) : base(a)
         {

@@ -1,7 +1,4 @@
 using TFlex.Command;
-using TFlex.Drawing;
-using TFlex.Graphics;
-using TFlex.Graphics.Tools;
 using TFlex.Model;
 
 namespace App.Commands {

@@ -20,7 +20,7 @@ namespace App.Commands
     public abstract class SelectionCommand : CommandState
     {
         private readonly Guid documentGuid;
-        protected readonly c.CommandSettings services;
+        protected readonly Bootstrap.IResolver services;
         protected readonly MainPlugin registry;
         private readonly CommandIconRegistry iconRegistry;
 
@@ -54,16 +54,16 @@ namespace App.Commands
 
         private readonly List<uint> ownObjectIds = new List<uint>();
 
-        protected SelectionCommand(MainPlugin plugin, Guid documentId, c.CommandSettings settings) : base()
+        protected SelectionCommand(MainPlugin plugin, Guid documentId, Bootstrap.IResolver settings) : base()
         {
             registry = plugin;
             services = settings;
             documentGuid = documentId;
 
-            iconRegistry = settings.A<CommandIconRegistry>();
-            nameLookupCache = settings.A<NameLookupCache>();
+            iconRegistry = settings.Resolve<CommandIconRegistry>();
+            nameLookupCache = settings.Resolve<NameLookupCache>();
 
-            logger = settings.A<NLog.ILogger>();
+            logger = settings.Resolve<NLog.ILogger>();
         }
 
         public abstract string GetName();
@@ -457,7 +457,7 @@ namespace App.Commands
         /// </summary>
         protected void ProcessOperation(Operation operation)
         {
-            var geometryService = services.A<D.GeometryService>();
+            var geometryService = services.Resolve<D.GeometryService>();
 
             Operation target = null;
             G.OperationStatus status = G.OperationHelper.A(operation, ref target, true);
@@ -735,64 +735,4 @@ namespace App.Selection
         }
     }
 
-    public class ToolbarEntry
-    {
-        private readonly int id;
-        private readonly string caption;
-
-        private readonly Icon smallIcon;
-        private readonly Icon largeIcon;
-
-        public ToolbarEntry(int entryId, string entryCaption, Icon small, Icon large)
-        {
-            id = entryId;
-            caption = entryCaption;
-            smallIcon = small;
-            largeIcon = large;
-        }
-
-        public int GetId() => id;
-        public string GetCaption() => caption;
-
-        public Icon GetSmallIcon() => smallIcon;
-        public Icon GetLargeIcon() => largeIcon;
-    }
-
-    public class IconItem
-    {
-        private readonly int id;
-        private readonly Icon icon;
-
-        public IconItem(int itemId, Icon itemIcon)
-        {
-            id = itemId;
-            icon = itemIcon;
-        }
-
-        public int GetId() => id;
-        public Icon GetIcon() => icon;
-    }
-
-    public class CommandMarkerAttribute : Attribute
-    {
-        public CommandMarkerAttribute()
-        {
-        }
-    }
-
-    /// <summary>
-    /// Only one order value is allowed per class, and derived classes inherit it.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
-    public class OrderAttribute : Attribute
-    {
-        private readonly int order;
-
-        public OrderAttribute(int value)
-        {
-            order = value;
-        }
-
-        public int GetOrder() => order;
-    }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WELBETOR.RalreRio.IoC;
 using Ninject;
 using TFlex.Model;
 

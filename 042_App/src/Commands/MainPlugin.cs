@@ -1,7 +1,5 @@
-using c;
-using d;
-using e;
-using H;
+using Bootstrap;
+using Logging;
 using App.Resources;
 using App.Selection;
 using System;
@@ -15,12 +13,13 @@ namespace App.Commands
     public abstract partial class MainPlugin : TFlex.Plugin
     {
         private const string PluginId = "b03e06c0-8b83-422d-9d91-c1c69313897b";
-        private readonly c.CommandSettings container;
+        private readonly IResolver container;
         private readonly IActionSource<AssemblyResolveTask> assemblyResolveTasks;
         private readonly IActionSource<CommandRegistrationTask> commandRegistrationTasks;
         private readonly IActionSource<SettingsSaveTask> settingsSaveTasks;
         private readonly IActionSource<ConfigurationCheckTask> configurationCheckTasks;
         private readonly IActionSource<RegisterGuidsTask> registerGuidsTasks;
+        private readonly IActionSource<ElementRegistry> elementRegistry;
         private readonly IActionSource<SessionInitTask> sessionInitTasks;
         private readonly IActionSource<LibraryRegistrationTask> libraryRegistrationTasks;
         private readonly IActionSource<MacroAssemblyLoadTask> macroAssemblyLoadTasks;
@@ -48,22 +47,22 @@ namespace App.Commands
             {
                 stateStack = new Stack<object>();
                 container = (f as ModulePluginFactory)?.pluginContainer;
-                logger = container?.A<NLog.ILogger>();
-                accessGuard = container?.A<D.DW>();
-                geometryService = container?.A<D.GeometryService>();
-                assemblyResolveTasks = container?.A<IActionSource<AssemblyResolveTask>>();
-                commandRegistrationTasks = container?.A<IActionSource<CommandRegistrationTask>>();
-                settingsSaveTasks = container?.A<IActionSource<SettingsSaveTask>>();
-                configurationCheckTasks = container?.A<IActionSource<ConfigurationCheckTask>>();
-                registerGuidsTasks = container?.A<IActionSource<RegisterGuidsTask>>();
-                elementRegistry = container?.A<IActionSource<ElementRegistry>>();
-                sessionInitTasks = container?.A<IActionSource<SessionInitTask>>();
-                libraryRegistrationTasks = container?.A<IActionSource<LibraryRegistrationTask>>();
-                macroAssemblyLoadTasks = container?.A<IActionSource<MacroAssemblyLoadTask>>();
-                activatable = container?.A<IActivatable>();
+                logger = container?.Resolve<NLog.ILogger>();
+                accessGuard = container?.Resolve<D.DW>();
+                geometryService = container?.Resolve<D.GeometryService>();
+                assemblyResolveTasks = container?.Resolve<IActionSource<AssemblyResolveTask>>();
+                commandRegistrationTasks = container?.Resolve<IActionSource<CommandRegistrationTask>>();
+                settingsSaveTasks = container?.Resolve<IActionSource<SettingsSaveTask>>();
+                configurationCheckTasks = container?.Resolve<IActionSource<ConfigurationCheckTask>>();
+                registerGuidsTasks = container?.Resolve<IActionSource<RegisterGuidsTask>>();
+                elementRegistry = container?.Resolve<IActionSource<ElementRegistry>>();
+                sessionInitTasks = container?.Resolve<IActionSource<SessionInitTask>>();
+                libraryRegistrationTasks = container?.Resolve<IActionSource<LibraryRegistrationTask>>();
+                macroAssemblyLoadTasks = container?.Resolve<IActionSource<MacroAssemblyLoadTask>>();
+                activatable = container?.Resolve<IActivatable>();
                 // Each host is resolved with this instance supplied as its MainPlugin argument, so
                 // hosts get the live plugin rather than a new one from the container.
-                documentHosts = container.a<IDocumentHost>(new c.cp[] { new c.cR<MainPlugin>(this) });
+                documentHosts = container.ResolveAll<IDocumentHost>(new IArgument[] { new TypedConstructorArgument<MainPlugin>(this) });
                 TFlex.Log.ForceWrite(TFlex.Log.Severity.System, StringTable.GetString0() + GetType().Assembly.GetName().ToString());
                 logger?.Info(StringTable.GetString1());
                 // Published only after every dependency resolved, so a failed construction never
@@ -80,7 +79,7 @@ namespace App.Commands
                 }
                 if (logger != null)
                 {
-                    global::c.cS.A(logger, StringTable.GetString2(), g);
+                    LoggerExtensions.LogError(logger, StringTable.GetString2(), g);
                 }
                 // Rethrown after logging so the host sees the load failure; the plugin is not left
                 // half-built.
@@ -130,8 +129,8 @@ namespace App.Commands
         private void RegisterElements()
         {
             var filter = new i.io();
-            var elements = geometryService.A(null).ToArray();
-            global::e.ee.A().A().SetElements<a.au, j.jD>(StringTable.GetString6(), elements, filter);
+            var elements = geometryService.GetProfileTypes(null).ToArray();
+            global::e.ee.A().Settings.SetElements<Status.SteelSection, j.jD>(StringTable.GetString6(), elements, filter);
         }
 
         protected override void OnUpdateCommand(TFlex.Command.CommandUI f)
@@ -160,7 +159,7 @@ namespace App.Commands
             }
             catch (Exception g)
             {
-                global::c.cS.A(logger, StringTable.GetString7(), g);
+                LoggerExtensions.LogError(logger, StringTable.GetString7(), g);
                 // Any guard failure is treated as "cannot execute" rather than propagated into the
                 // UI update loop.
                 return false;
@@ -288,7 +287,7 @@ namespace App.Commands
                 }
                 if (logger != null)
                 {
-                    global::c.cS.A(logger, StringTable.GetString12(), g);
+                    LoggerExtensions.LogError(logger, StringTable.GetString12(), g);
                 }
                 return false;
             }
@@ -308,7 +307,7 @@ namespace App.Commands
             {
                 if (logger != null)
                 {
-                    global::c.cS.A(logger, StringTable.GetString13(), g);
+                    LoggerExtensions.LogError(logger, StringTable.GetString13(), g);
                 }
             }
         }

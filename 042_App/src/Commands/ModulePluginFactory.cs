@@ -1,4 +1,4 @@
-using c;
+using Bootstrap;
 using App.Resources;
 using App.Selection;
 using Ninject.Modules;
@@ -11,7 +11,7 @@ namespace App.Commands
 {
     public abstract class ModulePluginFactory : TFlex.PluginFactory
     {
-        internal readonly c.CommandSettings pluginContainer;
+        internal readonly IResolver pluginContainer;
 
         protected abstract IRunnable CreateRegistry();
 
@@ -33,7 +33,7 @@ namespace App.Commands
             Registry?.Run();
             // Modules are passed in the yielded order, and attributed modules sit between the
             // built-in ones.
-            pluginContainer = global::c.cq.A(CreateModules().ToArray());
+            pluginContainer = KernelResolver.Create(CreateModules().ToArray());
         }
 
         private IRunnable Registry
@@ -44,29 +44,19 @@ namespace App.Commands
         private IEnumerable<INinjectModule> CreateModules()
         {
             yield return new BindingModule();
-            yield return new global::A.H();
+            yield return new Storage.StoreModule();
+            yield return new App.Events.BindingModule();
+            yield return new Licensing.LicenseModule();
             yield return new D.DP();
-            yield return new j.jv(StringTable.GetString156());
-            yield return new d.dS();
-            yield return new D.DV();
             foreach (var n in FindAttributedModules()) yield return n;
-            yield return new c.cr();
-            yield return new E.EM();
-            yield return new d.dX();
-            yield return new global::A.a();
-            yield return new D.DY();
-            yield return new K.KJ();
-            yield return new l.ls();
-            yield return new K.KV();
-            yield return new K.KZ();
-            yield return new c.cy();
+            yield return new Logging.LoggingModule();
         }
 
         private IEnumerable<INinjectModule> FindAttributedModules()
         {
-            // Only assemblies already loaded with the prefixed name are scanned; libraries loaded
-            // later are not found.
-            foreach (var item in AppDomain.CurrentDomain.GetAssemblies().Where(x => x.GetName().Name.StartsWith(StringTable.GetString155())))
+            // The plug-in's own assembly and the assemblies already loaded with the prefixed name are
+            // scanned; libraries loaded later are not found.
+            foreach (var item in AppDomain.CurrentDomain.GetAssemblies().Where(x => x == GetType().Assembly || x.GetName().Name.StartsWith(StringTable.GetString155())))
             {
                 Type[] types;
                 try

@@ -1,4 +1,4 @@
-using c;
+using Bootstrap;
 using System;
 using System.Collections.Generic;
 
@@ -10,8 +10,8 @@ namespace App.Commands
     public class NameLookupCache
     {
         private readonly List<SelectionFilterManager> Types;
-        private readonly CommandSettings InjectionKernel;
-        public NameLookupCache(CommandSettings InjectionKernel)
+        private readonly IResolver InjectionKernel;
+        public NameLookupCache(IResolver InjectionKernel)
         {
             this.InjectionKernel = InjectionKernel;
             Types = new List<SelectionFilterManager>();
@@ -33,7 +33,7 @@ namespace App.Commands
             {
                 // Assumes the kernel resolves a manager whose Name equals the argument; otherwise
                 // every call adds another entry.
-                result = InjectionKernel.Get<SelectionFilterManager>(new TypedArgument<String>(InModel));
+                result = InjectionKernel.ResolveWithParameters<SelectionFilterManager>(new IArgument[] { new TypedConstructorArgument<String>(InModel) });
                 Types.Add(result);
             }
 

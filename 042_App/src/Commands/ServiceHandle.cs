@@ -1,4 +1,4 @@
-using c;
+using Bootstrap;
 using System;
 
 namespace App.Commands
@@ -16,14 +16,14 @@ namespace App.Commands
 
         public Action<T0> OnDisposing { get; set; }
 
-        private readonly CommandSettings InjectionKernel;
+        private readonly IResolver InjectionKernel;
 
         public static bool HasInstance
         {
             get { return TaskManager != null; }
         }
 
-        public ServiceHandle(CommandSettings InjectionKernel)
+        public ServiceHandle(IResolver InjectionKernel)
         {
             this.InjectionKernel = InjectionKernel;
         }
@@ -32,7 +32,7 @@ namespace App.Commands
         {
             if (TaskManager == null)
             {
-                TaskManager = InjectionKernel.Get<T0>();
+                TaskManager = InjectionKernel.Resolve<T0>();
                 // The instance is kept even when validation fails; only OnCreated is skipped.
                 if (TaskManager.Validate())
                 {

@@ -10,7 +10,7 @@ namespace App.Selection
             // Fails until a pick service is installed, so it must run after the settings task.
             if (ServiceRegistry.GetPickService() == null)
                 return false;
-            ServiceRegistry.GetPickService().GetDictionary(StringTable.GetString182());
+            ServiceRegistry.GetPickService().GetSection(StringTable.GetString182());
             return true;
         }
 

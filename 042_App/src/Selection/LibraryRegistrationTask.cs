@@ -12,7 +12,7 @@ using App.Resources;
 
 namespace App.Selection
 {
-    using c;
+    using Logging;
 
     /// <summary>
     /// Добавляет библиотеку моделей металлопроката в список доступных библиотек.
@@ -64,7 +64,7 @@ namespace App.Selection
                 return true;
             }
             catch (Exception e) {
-                ExceptionLogger.Log(
+                LoggerExtensions.LogError(
                     _logger,
                     StringTable.GetString190(),
                     e

@@ -11,7 +11,7 @@ using App.Resources;
 
 namespace App.Selection
 {
-    using c;
+    using Logging;
 
     /// <summary>
     /// Добавляет сборки интеграций в список доступных сборок.
@@ -60,7 +60,7 @@ namespace App.Selection
                 return true;
             }
             catch (Exception e) {
-                ExceptionLogger.Log(
+                LoggerExtensions.LogError(
                     _logger,
                     StringTable.GetString195(),
                     e

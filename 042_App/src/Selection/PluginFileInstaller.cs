@@ -4,7 +4,7 @@ using System.Reflection;
 using NLog;
 using App.Commands;
 using App.Resources;
-using c;
+using Logging;
 
 namespace App.Selection
 {
@@ -44,7 +44,7 @@ namespace App.Selection
             catch(Exception e)
             {
                 // Failures are logged and swallowed so startup continues without the copied file.
-                LoggerExtension.Error(Logger, "SelectionFilterInitProcess.Exception", e);
+                LoggerExtensions.LogError(Logger, "SelectionFilterInitProcess.Exception", e);
             }
             finally
             {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using App.Commands;
 using App.Resources;
-using c;
+using Bootstrap;
 using E;
 using TFlex.Command;
 using TFlex.Dialogs;
@@ -24,7 +24,7 @@ namespace App.Selection
         private MarkManager _markManager;
         private List<KeyValuePair<Object3D, MarkManager.Style>> _markedObjects = new List<KeyValuePair<Object3D, MarkManager.Style>>();
 
-        public PolylineSplineCommand(MainPlugin plugin, Guid commandId, CommandSettings settings)
+        public PolylineSplineCommand(MainPlugin plugin, Guid commandId, IResolver settings)
             : base(plugin, commandId, settings)
         {
         }

@@ -13,7 +13,7 @@ namespace App.Selection
     {
         public bool Validate()
         {
-            Dictionary<String, String> keyValuePairs = ServiceRegistry.GetPickService().GetDictionary(StringTable.GetString81());
+            Dictionary<String, String> keyValuePairs = ServiceRegistry.GetPickService().GetSection(StringTable.GetString81());
 
             if (keyValuePairs != null)
                 foreach (KeyValuePair<String, String> keyValuePair in keyValuePairs)

@@ -21,7 +21,7 @@ namespace App.Selection
 
         public void Reset()
         {
-            Task.Release();
+            Task.Teardown();
         }
     }
 }

@@ -1,0 +1,11 @@
+using System;
+
+namespace App.Selection
+{
+    public class CommandMarkerAttribute : Attribute
+    {
+        public CommandMarkerAttribute()
+        {
+        }
+    }
+}

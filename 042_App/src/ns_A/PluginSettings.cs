@@ -1,0 +1,15 @@
+using System.IO;
+
+namespace A
+{
+    /// <summary>
+    /// Paths of the plug-in's installation (written for the build from its callers).
+    /// </summary>
+    public static class PluginSettings
+    {
+        /// <summary>
+        /// The model library shipped with the plug-in: the folder of the plug-in's assembly.
+        /// </summary>
+        public static string LibraryPath => Path.GetDirectoryName(typeof(PluginSettings).Assembly.Location);
+    }
+}

@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace E
+{
+    /// <summary>
+    /// Icons of the selection filters (written for the build: the image is not in the repo, so it is a blank placeholder).
+    /// </summary>
+    public static class FilterIcons
+    {
+        public static Icon R() => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+    }
+}

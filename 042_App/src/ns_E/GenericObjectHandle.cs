@@ -1,0 +1,15 @@
+using H;
+using TFlex.Model;
+
+namespace E
+{
+    /// <summary>
+    /// The handle of any picked object (written for the build from its callers).
+    /// </summary>
+    public class GenericObjectHandle : ObjectHandle
+    {
+        public GenericObjectHandle(ModelObject modelObject) : base(modelObject)
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using H;
+using TFlex.Model.Model3D;
+
+namespace E
+{
+    /// <summary>
+    /// The handle of a picked topology element (written for the build from its callers).
+    /// </summary>
+    public class TopolObjectHandle : ObjectHandle
+    {
+        public TopolObjectHandle(TopolReference reference) : base(reference)
+        {
+            Topol = reference?.Topol;
+        }
+
+        public ModelTopol Topol { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace H
+{
+    /// <summary>
+    /// Makes a selection list item from a source object; null means no item (written for the build from its callers).
+    /// </summary>
+    public interface ISelectionItemFactory<TSource, TItem> where TItem : class, ISelectionItem
+    {
+        TItem Create(TSource value);
+    }
+}

@@ -1,0 +1,17 @@
+using TFlex.Model.Model3D;
+
+namespace J
+{
+    /// <summary>
+    /// The fragment an operation belongs to (written for the build from its callers).
+    /// </summary>
+    public class FragmentDescriptor
+    {
+        public FragmentDescriptor(Fragment3D fragment)
+        {
+            Fragment = fragment;
+        }
+
+        public Fragment3D Fragment { get; }
+    }
+}

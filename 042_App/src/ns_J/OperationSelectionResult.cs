@@ -1,0 +1,15 @@
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace J
+{
+    /// <summary>
+    /// A pick result (written for the build from its callers).
+    /// </summary>
+    public class OperationSelectionResult : PickResult
+    {
+        public OperationSelectionResult(Fragment3D fragment, BasePoint3D point) : base(fragment, point)
+        {
+        }
+    }
+}

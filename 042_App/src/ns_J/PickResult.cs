@@ -1,0 +1,24 @@
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace J
+{
+    /// <summary>
+    /// What a pick on one of the plug-in's fragments found: the fragment and the point picked on it (written for the
+    /// build from its callers; the pick results below derive from it).
+    /// </summary>
+    public abstract class PickResult
+    {
+        protected PickResult(Fragment3D fragment, BasePoint3D point)
+        {
+            Fragment = fragment;
+            Point = point;
+        }
+
+        public Fragment3D Fragment { get; }
+
+        public BasePoint3D Point { get; private set; }
+
+        public void a(BasePoint3D point) => Point = point;
+    }
+}

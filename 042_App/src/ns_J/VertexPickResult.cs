@@ -1,0 +1,14 @@
+using TFlex.Model.Model3D.Geometry;
+
+namespace J
+{
+    /// <summary>
+    /// A pick on a vertex of a fragment (written for the build from its callers).
+    /// </summary>
+    public class VertexPickResult : PickResult
+    {
+        public VertexPickResult(FragmentDescriptor descriptor) : base(descriptor.Fragment, null)
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using TFlex.Model;
+
+namespace a
+{
+    /// <summary>
+    /// Written for the build from its one caller (MainPlugin, inside the save's change bracket). What the plug-in
+    /// changes in a document before it is saved is not in the repo, so B changes nothing.
+    /// </summary>
+    internal static class DocumentHelper
+    {
+        public static void B(Document document)
+        {
+        }
+    }
+}

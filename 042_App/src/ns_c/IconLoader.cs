@@ -1,0 +1,15 @@
+using System.Drawing;
+
+namespace c
+{
+    /// <summary>
+    /// Makes icons from the plug-in's bitmaps (written for the build from its callers).
+    /// </summary>
+    public static class IconLoader
+    {
+        /// <summary>
+        /// No bitmap gives no icon.
+        /// </summary>
+        public static Icon A(Bitmap bitmap) => bitmap == null ? null : Icon.FromHandle(bitmap.GetHicon());
+    }
+}

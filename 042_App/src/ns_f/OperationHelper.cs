@@ -1,0 +1,55 @@
+using D;
+using E;
+using H;
+using J;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace f
+{
+    /// <summary>
+    /// Finds the plug-in's fragment behind a picked operation (written for the build from its callers): an operation
+    /// is one of the fragments when it is a 3D fragment itself.
+    /// </summary>
+    public class OperationHelper
+    {
+        private static readonly OperationHelper instance = new OperationHelper();
+
+        public static OperationHelper D() => instance;
+
+        public static OperationStatus A(Operation operation, ref Operation related, bool searchNested)
+        {
+            related = operation as Fragment3D;
+            return related != null ? OperationStatus.Found : OperationStatus.None;
+        }
+
+        public static PointPickResult a(Operation fragment, GeometryService geometryService, BasePoint3D point)
+        {
+            return fragment is Fragment3D f ? new PointPickResult(f, point) : null;
+        }
+
+        /// <summary>
+        /// The point of the ray (origin, direction) nearest to the picked point; the picked point when it has no coordinates.
+        /// </summary>
+        public static Point3D A(FloatVector origin, FloatVector direction, PointPickResult pick)
+        {
+            if (!(pick?.Point is Point3D p))
+                return null;
+            double dx = p.X - origin.X, dy = p.Y - origin.Y, dz = p.Z - origin.Z;
+            double dd = direction.X * direction.X + direction.Y * direction.Y + direction.Z * direction.Z;
+            double t = dd == 0 ? 0 : (dx * direction.X + dy * direction.Y + dz * direction.Z) / dd;
+            return new Point3D(origin.X + t * direction.X, origin.Y + t * direction.Y, origin.Z + t * direction.Z);
+        }
+
+        public static ObjectHandle A(Operation operation, GeometryService geometryService, BasePoint3D point)
+        {
+            Operation related = null;
+            return A(operation, ref related, true) == OperationStatus.Found ? new GenericObjectHandle(related) : null;
+        }
+
+        public FragmentDescriptor a(Operation operation)
+        {
+            return operation is Fragment3D f ? new FragmentDescriptor(f) : null;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using D;
+using j;
+
+namespace i
+{
+    /// <summary>
+    /// Names the profile type the profile storage starts from (written for the build from its callers).
+    /// </summary>
+    public class StoragePreset
+    {
+        private readonly GeometryService data;
+        private Guid id;
+        private string name;
+
+        public StoragePreset(GeometryService data)
+        {
+            this.data = data;
+        }
+
+        public void SetId(Guid value) => id = value;
+
+        public void SetName(string value) => name = value;
+
+        public string GetName() => name;
+
+        /// <summary>
+        /// The storage of the profile type with the preset's id, named after the preset; null when no such type is known.
+        /// </summary>
+        public ProfileStorage Load()
+        {
+            var profileType = data.GetProfileTypes(p => p.Guid == id).FirstOrDefault();
+            if (profileType == null)
+                return null;
+            var storage = ProfileStorage.FromProfileType(profileType);
+            storage.SetName(name);
+            return storage;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using H;
+using Status;
+
+namespace j
+{
+    /// <summary>
+    /// A profile type as an item of a selection list, identified by the profile's GUID (written for the build from its callers).
+    /// </summary>
+    public class jD : ISelectionItem
+    {
+        private readonly SteelSection profile;
+
+        public jD(SteelSection profile)
+        {
+            this.profile = profile;
+        }
+
+        public SteelSection GetProfile() => profile;
+
+        public string GetId() => profile.Guid.ToString();
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections;
+using System.Collections.Generic;
+
+namespace TFlex
+{
+    public class LibraryConfigurationCollection : IEnumerable<LibraryConfiguration>
+    {
+        private readonly List<LibraryConfiguration> items = new List<LibraryConfiguration>();
+
+        public void Add(LibraryConfiguration configuration)
+        {
+            items.Add(configuration);
+        }
+
+        public void Close(LibraryConfiguration configuration)
+        {
+            items.Remove(configuration);
+        }
+
+        public IEnumerator<LibraryConfiguration> GetEnumerator() => items.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex
+{
+    public class MainWindow
+    {
+        public enum InsertMenuPosition { AfterTools }
+
+        public RibbonBar RibbonBar { get; } = new RibbonBar();
+
+        /// <summary>Host side: the plug-in sub-menus inserted into the main menu, by caption.</summary>
+        public Dictionary<string, Menu> PluginMenus { get; } = new Dictionary<string, Menu>();
+
+        public void InsertPluginSubMenu(string caption, Menu menu, InsertMenuPosition position, Plugin plugin)
+        {
+            PluginMenus[caption] = menu;
+        }
+    }
+}

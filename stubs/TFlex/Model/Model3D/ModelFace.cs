@@ -1,0 +1,7 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Model.Model3D
+{
+    public class ModelFace : ModelTopol
+    {
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    public class View3D : View
+    {
+        /// <summary>The stand-in view looks down the Z axis with one model unit a pixel: the ray starts at the pixel.</summary>
+        public void PointToRay(int x, int y, ref FloatVector origin, ref FloatVector direction)
+        {
+            origin = new FloatVector(x, y, 0);
+            direction = new FloatVector(0, 0, -1);
+        }
+    }
+}

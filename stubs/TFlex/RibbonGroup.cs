@@ -1,0 +1,23 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex
+{
+    public class RibbonGroup
+    {
+        public RibbonGroup(string caption)
+        {
+            Caption = caption;
+        }
+
+        public string Caption { get; }
+
+        /// <summary>Host side: the command ids of the buttons in the group.</summary>
+        public List<int> Buttons { get; } = new List<int>();
+
+        public void AddButton(int commandId, Plugin plugin, RibbonButtonStyle style)
+        {
+            Buttons.Add(commandId);
+        }
+    }
+}
