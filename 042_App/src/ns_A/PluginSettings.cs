@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace A
@@ -8,8 +9,9 @@ namespace A
     public static class PluginSettings
     {
         /// <summary>
-        /// The model library shipped with the plug-in: the folder of the plug-in's assembly.
+        /// The model library shipped with the plug-in: the folder of the plug-in's assembly (its code base, as the
+        /// plug-in finds its folder elsewhere).
         /// </summary>
-        public static string LibraryPath => Path.GetDirectoryName(typeof(PluginSettings).Assembly.Location);
+        public static string LibraryPath => Path.GetDirectoryName(new Uri(typeof(PluginSettings).Assembly.CodeBase).LocalPath);
     }
 }

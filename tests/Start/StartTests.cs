@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using App.Commands;
+using App.Selection;
+using Bootstrap;
+using Ninject.Modules;
+using TFlex;
+using TFlex.Command;
+using TFlex.Model;
+using Xunit;
+
+namespace SteelPlugin.Tests.Start
+{
+    /// <summary>A host as a sub-plug-in gives one: one command in the first menu and ribbon group.</summary>
+    public class RecordingHost : ApplicationModule
+    {
+        public const int CommandId = 4711;
+        public readonly List<int> Opened = new List<int>();
+        public bool Disposed;
+        public bool Started;
+
+        public override void Dispose() => Disposed = true;
+        public override void Start() => Started = true;
+        public override void BindCommandUI(CommandUI ui) { }
+        public override void OpenDocument(Document document, int id) => Opened.Add(id);
+        public override IEnumerable<ToolbarEntry> GetMenuItems() { yield return new ToolbarEntry(CommandId, "command", null, null); }
+        public override IEnumerable<IdentifiedLabel> FindCommands(string caption)
+        {
+            if (caption == ResourceStrings.TitleText) yield return new IdentifiedLabel(CommandId, "command");
+        }
+        public override void AddRibbonGroup(RibbonGroup group)
+        {
+            if (group.Caption == ResourceStrings.TitleText) group.AddButton(CommandId, null, RibbonButtonStyle.BigButton);
+        }
+    }
+
+    public class RecordingHostModule : NinjectModule
+    {
+        public override void Load() => Bind<IDocumentHost>().To<RecordingHost>().InSingletonScope();
+    }
+
+    /// <summary>The host's start of the plug-in, done once (the container and the task sources are process-wide).</summary>
+    public class StartedPlugin
+    {
+        public readonly Plugin Plugin;
+        public readonly IResolver Container;
+        public readonly Document Document;
+
+        public StartedPlugin()
+        {
+            Application.ActiveMainWindow = new MainWindow();
+            Container = KernelResolver.Create(new RecordingHostModule());
+            Plugin = new Plugins.PluginFactoryEntry().CreateInstance();
+            Plugin.Initialize();
+            var cwd = Directory.GetCurrentDirectory();
+            // The macro task turns the plug-in's code base into a path by cutting "file:///" (a Windows path); from
+            // the root folder the rest is the assembly's path here as well.
+            Directory.SetCurrentDirectory("/");
+            try
+            {
+                Plugin.SessionInitialized(new SessionInitializedEventArgs());
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+            }
+            Plugin.CreateTools();
+            Document = Application.NewDocument();
+        }
+    }
+
+    public class StartTests : IClassFixture<StartedPlugin>
+    {
+        private readonly StartedPlugin started;
+
+        public StartTests(StartedPlugin started) => this.started = started;
+
+        [Fact]
+        public void PluginStarts()
+        {
+            Assert.Same(started.Plugin, PluginHost.Plugin);
+            // selection filters registered, settings store installed as the pick service, element registry as the selection service
+            Assert.Equal(4, started.Container.Resolve<IEntityRepository>().GetAll().Count());
+            Assert.IsType<SettingsStore>(e.ee.A().Options);
+            Assert.IsType<ElementRegistry>(e.ee.A().Settings);
+            var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
+            Assert.Equal(7, tab.Groups.Count);
+            Assert.Contains(RecordingHost.CommandId, tab.Groups.SelectMany(g => g.Buttons));
+            var menu = Application.ActiveMainWindow.PluginMenus.Values.Single();
+            Assert.Equal(7, menu.SubMenus.Count);
+            Assert.Contains(menu.SubMenus.SelectMany(m => m.Items), i => i.Key == RecordingHost.CommandId);
+            Assert.True(started.Plugin.Commands.ContainsKey(RecordingHost.CommandId));
+            Assert.True(started.Container.Resolve<IDocumentHost>() is RecordingHost host && host.Started);
+        }
+
+        [Fact]
+        public void SessionStartRegistersLibraryAndMacroAssemblies()
+        {
+            var library = Application.LibraryConfigurations.Single();
+            Assert.Equal(A.PluginSettings.LibraryPath, library.Path);
+            Assert.Equal(2, Application.MacrosIndirectAssemblies.Count);
+            Assert.All(Application.MacrosIndirectAssemblies, p => Assert.Equal(A.PluginSettings.LibraryPath, Path.GetDirectoryName(p)));
+        }
+
+        [Fact]
+        public void UnlicensedEveryCommandIsDisabledAndDoesNotRun()
+        {
+            var host = (RecordingHost)started.Container.Resolve<IDocumentHost>();
+            Assert.False(started.Plugin.UpdateCommand(RecordingHost.CommandId).Enabled);
+            Assert.False(started.Plugin.RunCommand(started.Document, RecordingHost.CommandId));
+            Assert.DoesNotContain(RecordingHost.CommandId, host.Opened);
+        }
+
+        [Fact]
+        public void ExitDisposesHostsAndFlushesSettings()
+        {
+            var plugin = new Plugins.PluginFactoryEntry().CreateInstance();
+            var host = (RecordingHost)started.Container.Resolve<IDocumentHost>();
+            var settingsTask = typeof(MainPlugin).Assembly.GetType("App.Selection.SettingsSaveTask");
+            var hasInstance = typeof(ServiceHandle<>).MakeGenericType(settingsTask).GetProperty("HasInstance");
+            Assert.True((bool)hasInstance.GetValue(null));
+            plugin.Exit();
+            Assert.True(host.Disposed);
+            Assert.False((bool)hasInstance.GetValue(null));
+        }
+    }
+}
