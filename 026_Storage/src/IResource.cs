@@ -1,11 +1,9 @@
-using System;
-
 namespace Storage
 {
     /// <summary>
-    /// A resource the owner disposes (written for the build: the interface is not in the repo; nothing calls more than Dispose).
+    /// Marks a class that holds a resource to release (StoreWrapper disposes its store); no member of it is called.
     /// </summary>
-    public interface IResource : IDisposable
+    public interface IResource
     {
     }
 }

@@ -1,22 +1,60 @@
 // Stand-in of the CAD host's API (see README).
+using System.IO;
+using TFlex.Model;
+using TFlex.Model.Units;
 using System;
 using System.Collections.Generic;
-using TFlex.Model;
 
 namespace TFlex
 {
+    /// <summary>The host application: its open documents and units.</summary>
     public static class Application
     {
+        public static Documents Documents { get; } = new Documents();
+
+        public static ApplicationUnits Units { get; } = new ApplicationUnits();
+
+        public static Document NewDocument()
+        {
+            Document document = new Document();
+            Documents.Add(document);
+            ActiveDocument = document;
+            foreach (var plugin in Plugins.ToArray())
+                plugin.RaiseNewDocumentCreated(new DocumentEventArgs(document));
+            return document;
+        }
+
+        /// <summary>Opens an existing file as a document; the stand-in reads no content from it.</summary>
+        public static Document OpenDocument(string fileName, OpenDocumentOptions options)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                return null;
+            string path = Path.GetFullPath(fileName);
+            if (options == null || !options.ForceNewObject)
+            {
+                foreach (Document open in Documents)
+                    if (string.Equals(open.FileName, path, System.StringComparison.OrdinalIgnoreCase))
+                        return open;
+            }
+            Document document = new Document(path, options != null && options.ReadOnly, options == null || options.Visible);
+            Documents.Add(document);
+            return document;
+        }
+
+        /// <summary>The full path of an existing file, or null.</summary>
+        public static string FindPathName(string fileName)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                return null;
+            return Path.GetFullPath(fileName);
+        }
+        public static void ShowHelp() { }
+
         /// <summary>Host side: the loaded plug-ins (each registers itself when created).</summary>
         public static List<Plugin> Plugins { get; } = new List<Plugin>();
 
-        /// <summary>Host side: the documents open in the host.</summary>
-        public static List<Document> OpenDocuments { get; } = new List<Document>();
-
         /// <summary>Host side: the macro assemblies plug-ins added.</summary>
         public static List<string> MacrosIndirectAssemblies { get; } = new List<string>();
-
-        private static readonly Dictionary<uint, bool> customLicenses = new Dictionary<uint, bool>();
 
         public static MainWindow ActiveMainWindow { get; set; }
 
@@ -40,24 +78,12 @@ namespace TFlex
         /// <summary>Registers a custom licence code; the stand-in host grants none.</summary>
         public static void InitializeCustomLicense(uint code)
         {
-            customLicenses[code] = false;
         }
 
         /// <summary>The stand-in host answers "not licensed" for every code.</summary>
         public static bool GetCustomLicenseStatus(uint code)
         {
             return false;
-        }
-
-        /// <summary>Host side: creates a new document, makes it active and tells the plug-ins.</summary>
-        public static Document NewDocument()
-        {
-            var document = new Document();
-            OpenDocuments.Add(document);
-            ActiveDocument = document;
-            foreach (var plugin in Plugins.ToArray())
-                plugin.RaiseNewDocumentCreated(new DocumentEventArgs(document));
-            return document;
         }
     }
 }

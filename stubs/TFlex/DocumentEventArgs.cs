@@ -1,16 +1,20 @@
 // Stand-in of the CAD host's API (see README).
 using System;
-using TFlex.Model;
+using System.Collections.Generic;
 
 namespace TFlex
 {
     public class DocumentEventArgs : EventArgs
     {
-        public DocumentEventArgs(Document document)
+        public DocumentEventArgs()
+        {
+        }
+
+        public DocumentEventArgs(TFlex.Model.Document document)
         {
             Document = document;
         }
 
-        public Document Document { get; }
+        public TFlex.Model.Document Document { get; }
     }
 }

@@ -74,8 +74,10 @@ namespace App.Commands
                         }
                     }
                     // A library whose types cannot all load aborts container construction after
-                    // its loader errors are logged.
-                    throw;
+                    // its loader errors are logged. The plug-in's own assembly also holds the parts'
+                    // WPF classes, which do not load where WPF is missing (Mono): its other types are scanned.
+                    if (item != GetType().Assembly) throw;
+                    types = e.Types.Where(x => x != null).ToArray();
                 }
                 foreach (var module in types.Where(x => x.CustomAttributes.Any(attribute => attribute.AttributeType == typeof(CommandMarkerAttribute))))
                 {

@@ -1,5 +1,6 @@
 using H;
 using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
 
 namespace E
 {

@@ -33,7 +33,7 @@ namespace f
         /// </summary>
         public static Point3D A(FloatVector origin, FloatVector direction, PointPickResult pick)
         {
-            if (!(pick?.Point is Point3D p))
+            if (!(pick?.Point is Point3D p) || origin == null || direction == null)
                 return null;
             double dx = p.X - origin.X, dy = p.Y - origin.Y, dz = p.Z - origin.Z;
             double dd = direction.X * direction.X + direction.Y * direction.Y + direction.Z * direction.Z;

@@ -1,5 +1,6 @@
 // Stand-in of the CAD host's API (see README).
-using TFlex.Model.Model3D.Geometry;
+using System;
+using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D
 {

@@ -1,8 +1,15 @@
 // Stand-in of the CAD host's API (see README).
-namespace TFlex.Model.Model3D.Geometry
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
 {
-    public struct FloatVector
+    public class FloatVector
     {
+        public FloatVector()
+        {
+        }
+
         public FloatVector(float x, float y, float z)
         {
             X = x;

@@ -1,5 +1,8 @@
 // Stand-in of the CAD host's API (see README).
-namespace TFlex.Model.Model3D
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D.Geometry
 {
     public class ModelTopol
     {

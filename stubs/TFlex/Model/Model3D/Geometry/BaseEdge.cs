@@ -1,7 +1,8 @@
 // Stand-in of the CAD host's API (see README).
-using TFlex.Model.Model3D.Geometry;
+using System;
+using System.Collections.Generic;
 
-namespace TFlex.Model.Model3D
+namespace TFlex.Model.Model3D.Geometry
 {
     public class BaseEdge : ModelTopol
     {

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    /// <summary>A point in model space.</summary>
+    public class ModelPoint3D
+    {
+        public ModelPoint3D(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
+        protected ModelPoint3D() { }
+
+        public double X { get; set; }
+
+        public double Y { get; set; }
+
+        public double Z { get; set; }
+    }
+}
