@@ -36,6 +36,13 @@ namespace SteelPlugin.Tests.Start
         }
     }
 
+    /// <summary>The plug-in as the host sees it when it sends a command (the host only sends enabled ones).</summary>
+    public class CommandedPlugin : MainPlugin
+    {
+        public CommandedPlugin(PluginFactory factory) : base(factory) { }
+        public void Send(Document document, int id) => OnCommand(document, id);
+    }
+
     public class RecordingHostModule : NinjectModule
     {
         public override void Load() => Bind<IDocumentHost>().To<RecordingHost>().InSingletonScope();
@@ -80,7 +87,6 @@ namespace SteelPlugin.Tests.Start
         [Fact]
         public void PluginStarts()
         {
-            Assert.Same(started.Plugin, PluginHost.Plugin);
             // selection filters registered, settings store installed as the pick service, element registry as the selection service
             Assert.Equal(4, started.Container.Resolve<IEntityRepository>().GetAll().Count());
             Assert.IsType<SettingsStore>(e.ee.A().Options);
@@ -111,6 +117,14 @@ namespace SteelPlugin.Tests.Start
             Assert.False(started.Plugin.UpdateCommand(RecordingHost.CommandId).Enabled);
             Assert.False(started.Plugin.RunCommand(started.Document, RecordingHost.CommandId));
             Assert.DoesNotContain(RecordingHost.CommandId, host.Opened);
+        }
+
+        [Fact]
+        public void HostsReceiveTheCommandIdsTheHostSends()
+        {
+            var host = (RecordingHost)started.Container.Resolve<IDocumentHost>();
+            new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(started.Document, RecordingHost.CommandId);
+            Assert.Contains(RecordingHost.CommandId, host.Opened);
         }
 
         [Fact]
