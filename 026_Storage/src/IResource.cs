@@ -1,11 +1,9 @@
-using System;
-
 namespace Storage
 {
     /// <summary>
-    /// A resource that is released by Dispose (the store wrappers).
+    /// Marks a class that holds a resource to release (StoreWrapper disposes its store); no member of it is called.
     /// </summary>
-    public interface IResource : IDisposable
+    public interface IResource
     {
     }
 }
