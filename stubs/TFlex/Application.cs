@@ -1,0 +1,47 @@
+// Stand-in of the CAD host's API (see README).
+using System.IO;
+using TFlex.Model;
+using TFlex.Model.Units;
+
+namespace TFlex
+{
+    /// <summary>The host application: its open documents and units.</summary>
+    public static class Application
+    {
+        public static Documents Documents { get; } = new Documents();
+
+        public static ApplicationUnits Units { get; } = new ApplicationUnits();
+
+        public static Document NewDocument()
+        {
+            Document document = new Document();
+            Documents.Add(document);
+            return document;
+        }
+
+        /// <summary>Opens an existing file as a document; the stand-in reads no content from it.</summary>
+        public static Document OpenDocument(string fileName, OpenDocumentOptions options)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                return null;
+            string path = Path.GetFullPath(fileName);
+            if (options == null || !options.ForceNewObject)
+            {
+                foreach (Document open in Documents)
+                    if (string.Equals(open.FileName, path, System.StringComparison.OrdinalIgnoreCase))
+                        return open;
+            }
+            Document document = new Document(path, options != null && options.ReadOnly, options == null || options.Visible);
+            Documents.Add(document);
+            return document;
+        }
+
+        /// <summary>The full path of an existing file, or null.</summary>
+        public static string FindPathName(string fileName)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                return null;
+            return Path.GetFullPath(fileName);
+        }
+    }
+}

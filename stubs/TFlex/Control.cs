@@ -1,0 +1,47 @@
+// Stand-in of the CAD host's API (see README).
+
+using TFlex.Drawing;
+using TFlex.Model;
+
+namespace TFlex
+{
+    /// <summary>The document view control (WinForms), which shows a document page.</summary>
+    public class Control : System.Windows.Forms.Control
+    {
+        public bool ShowControlButtons { get; set; }
+
+        public bool HideConstructions { get; set; }
+
+        public bool Hide3DAnnotations { get; set; }
+
+        public bool ExplodeMode { get; set; }
+
+        public bool ViewType { get; set; }
+
+        public bool GlobalLcsVisible { get; set; }
+
+        public bool EnableFragmentEditing { get; set; }
+
+        public Document Document { get; set; }
+
+        public Page Page { get; set; }
+
+        public Rectangle ZoomRectangle { get; private set; }
+
+        public new event ControlMouseDown MouseDown;
+
+        public void ZoomLimits()
+        {
+        }
+
+        public void SetZoomRectangle(Rectangle rectangle)
+        {
+            ZoomRectangle = rectangle;
+        }
+
+        public void Redraw()
+        {
+            Invalidate();
+        }
+    }
+}

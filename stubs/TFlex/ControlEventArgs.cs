@@ -1,0 +1,10 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex
+{
+    /// <summary>A mouse event of the document view control.</summary>
+    public class ControlEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Dialogs
+{
+    /// <summary>A control of a host dialog.</summary>
+    public class BaseControl
+    {
+        public BaseControl()
+        {
+        }
+
+        public BaseControl(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; set; }
+
+        public bool IsEnabled { get; set; } = true;
+
+        public bool IsVisible { get; set; } = true;
+
+        public object Tag { get; set; }
+
+        public event EventHandler<BaseEventArgs> GotFocus;
+
+        public event EventHandler<BaseEventArgs> LostFocus;
+
+        public void Focus()
+        {
+            GotFocus?.Invoke(this, new BaseEventArgs());
+        }
+
+        protected void RaiseLostFocus()
+        {
+            LostFocus?.Invoke(this, new BaseEventArgs());
+        }
+    }
+}

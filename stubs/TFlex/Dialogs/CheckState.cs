@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Dialogs
+{
+    /// <summary>State of a toggle.</summary>
+    public enum CheckState
+    {
+        Unchecked,
+        Checked,
+        Indeterminate
+    }
+}

@@ -1,0 +1,49 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex.Dialogs
+{
+    /// <summary>A grid of controls.</summary>
+    public class GridControl : BaseControl
+    {
+        private readonly Dictionary<(int, int), BaseControl> cells = new Dictionary<(int, int), BaseControl>();
+
+        public GridControl()
+        {
+        }
+
+        public GridControl(string name, int rowCount, int columnCount) : base(name)
+        {
+            SetDimensions(rowCount, columnCount);
+        }
+
+        public int RowCount { get; private set; }
+
+        public int ColumnCount { get; private set; }
+
+        public List<double> WidthRatios { get; } = new List<double>();
+
+        public HashSet<int> AutoWidthColumns { get; } = new HashSet<int>();
+
+        public void SetDimensions(int rowCount, int columnCount)
+        {
+            RowCount = rowCount;
+            ColumnCount = columnCount;
+            WidthRatios.Clear();
+            for (int i = 0; i < columnCount; i++)
+                WidthRatios.Add(1.0 / columnCount);
+        }
+
+        public void SetAutoWidth(int column)
+        {
+            AutoWidthColumns.Add(column);
+        }
+
+        public void SetControl(int row, int column, BaseControl control)
+        {
+            cells[(row, column)] = control;
+        }
+
+        public BaseControl GetControl(int row, int column) => cells.TryGetValue((row, column), out var control) ? control : null;
+    }
+}

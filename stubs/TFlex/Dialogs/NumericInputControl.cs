@@ -1,0 +1,80 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Globalization;
+using TFlex.Model;
+
+namespace TFlex.Dialogs
+{
+    /// <summary>A numeric input: a value or a variable; it raises ValueChanged when either changes.</summary>
+    public class NumericInputControl : BaseControl
+    {
+        private double value;
+        private Variable variable;
+
+        public string Label { get; set; }
+
+        public bool AllowVariable { get; set; }
+
+        public bool IsManyValues { get; set; }
+
+        public string ManyValuesText { get; set; }
+
+        public string HintText { get; set; }
+
+        public bool AutoApplyByTimeout { get; set; } = true;
+
+        public double IncrementStep { get; set; } = 1.0;
+
+        public double? Minimum { get; private set; }
+
+        public event EventHandler<ValueChangedEventArgs> ValueChanged;
+
+        public event EventHandler<BaseEventArgs> ChangesApplied;
+
+        public double Value
+        {
+            get => variable != null && variable.IsReal ? variable.RealValue : value;
+            set
+            {
+                if (variable == null && this.value == value)
+                    return;
+                variable = null;
+                this.value = value;
+                ValueChanged?.Invoke(this, new ValueChangedEventArgs());
+            }
+        }
+
+        public Variable Variable
+        {
+            get => variable;
+            set
+            {
+                if (variable == value)
+                    return;
+                variable = value;
+                if (value != null && value.IsReal)
+                    this.value = value.RealValue;
+                ValueChanged?.Invoke(this, new ValueChangedEventArgs());
+            }
+        }
+
+        public string Text => IsManyValues ? ManyValuesText : variable != null ? (string.IsNullOrEmpty(variable.Name) ? variable.Expression : variable.Name) : Value.ToString(CultureInfo.CurrentCulture);
+
+        public void SetMin(double min)
+        {
+            Minimum = min;
+        }
+
+        public void ClearValue()
+        {
+            variable = null;
+            value = 0.0;
+            ValueChanged?.Invoke(this, new ValueChangedEventArgs());
+        }
+
+        public void ApplyChanges()
+        {
+            ChangesApplied?.Invoke(this, new BaseEventArgs());
+        }
+    }
+}

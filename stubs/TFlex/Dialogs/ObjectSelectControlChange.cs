@@ -1,0 +1,15 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Dialogs
+{
+    /// <summary>An object added to or removed from an object select control.</summary>
+    public class ObjectSelectControlChange
+    {
+        public ObjectSelectControlChange(ObjectSelectControlObject plainObject)
+        {
+            PlainObject = plainObject;
+        }
+
+        public ObjectSelectControlObject PlainObject { get; }
+    }
+}

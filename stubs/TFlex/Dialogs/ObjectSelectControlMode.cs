@@ -1,0 +1,11 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Dialogs
+{
+    /// <summary>One object or several.</summary>
+    public enum ObjectSelectControlMode
+    {
+        Regular,
+        MultiSelect
+    }
+}

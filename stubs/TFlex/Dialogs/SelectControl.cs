@@ -1,0 +1,49 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Dialogs
+{
+    /// <summary>A list to pick one item from; it raises SelectedItemChanged when the selection changes.</summary>
+    public class SelectControl : BaseControl
+    {
+        private int selectedIndex = -1;
+
+        public SelectControlMode Mode { get; set; }
+
+        public bool AllowListBoxMode { get; set; }
+
+        public bool AllowRadioButtonMode { get; set; }
+
+        public bool AllowToolBarMode { get; set; }
+
+        public bool AllowWrapRadioButtonMode { get; set; }
+
+        public bool AllowWrapToolBarMode { get; set; }
+
+        public bool AllowComboBoxMode { get; set; }
+
+        public List<SelectControlItem> Items { get; } = new List<SelectControlItem>();
+
+        public event EventHandler<SelectControlItemChangedEventArgs> SelectedItemChanged;
+
+        public int SelectedIndex
+        {
+            get => selectedIndex < Items.Count ? selectedIndex : -1;
+            set
+            {
+                int index = value >= 0 && value < Items.Count ? value : -1;
+                if (index == selectedIndex)
+                    return;
+                selectedIndex = index;
+                SelectedItemChanged?.Invoke(this, new SelectControlItemChangedEventArgs(SelectedItem));
+            }
+        }
+
+        public SelectControlItem SelectedItem
+        {
+            get => SelectedIndex >= 0 ? Items[SelectedIndex] : null;
+            set => SelectedIndex = Items.IndexOf(value);
+        }
+    }
+}

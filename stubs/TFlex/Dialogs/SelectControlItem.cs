@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Dialogs
+{
+    /// <summary>An item of a select control.</summary>
+    public class SelectControlItem
+    {
+        public string Text { get; set; }
+
+        public object Tag { get; set; }
+    }
+}

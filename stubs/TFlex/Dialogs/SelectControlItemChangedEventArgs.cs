@@ -1,0 +1,15 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Dialogs
+{
+    /// <summary>Raised when a select control's selected item changes.</summary>
+    public class SelectControlItemChangedEventArgs : BaseEventArgs
+    {
+        public SelectControlItemChangedEventArgs(SelectControlItem item)
+        {
+            Item = item;
+        }
+
+        public SelectControlItem Item { get; }
+    }
+}

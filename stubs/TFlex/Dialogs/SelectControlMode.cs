@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Dialogs
+{
+    /// <summary>How a select control shows its items.</summary>
+    public enum SelectControlMode
+    {
+        Pop,
+        ComboBox,
+        ListBox,
+        RadioButton,
+        ToolBar
+    }
+}

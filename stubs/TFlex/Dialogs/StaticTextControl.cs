@@ -1,0 +1,10 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Dialogs
+{
+    /// <summary>A text label.</summary>
+    public class StaticTextControl : BaseControl
+    {
+        public string Text { get; set; }
+    }
+}

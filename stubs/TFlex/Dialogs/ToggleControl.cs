@@ -1,0 +1,31 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Dialogs
+{
+    /// <summary>A check box or toggle button; it raises CheckedChanged when its state changes.</summary>
+    public class ToggleControl : BaseControl
+    {
+        private CheckState checkState;
+
+        public string Text { get; set; }
+
+        public string HintText { get; set; }
+
+        public ToggleControlType Type { get; set; }
+
+        public event EventHandler<CheckedChangedEventArgs> CheckedChanged;
+
+        public CheckState CheckState
+        {
+            get => checkState;
+            set
+            {
+                if (checkState == value)
+                    return;
+                checkState = value;
+                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs());
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Dialogs
+{
+    /// <summary>Look of a toggle.</summary>
+    public enum ToggleControlType
+    {
+        CheckBox,
+        Button,
+        RadioButton
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    /// <summary>Named attributes of a document or an object.</summary>
+    public class Attributes
+    {
+        private readonly Dictionary<string, string> texts = new Dictionary<string, string>();
+
+        public string GetTextAttribute(string name) => name != null && texts.TryGetValue(name, out var value) ? value : null;
+
+        public void SetTextAttribute(string name, string value)
+        {
+            texts[name] = value;
+        }
+
+        public bool HaveAttribute(string name) => name != null && texts.ContainsKey(name);
+
+        public void DeleteAttribute(string name)
+        {
+            texts.Remove(name);
+        }
+    }
+}

@@ -1,0 +1,49 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model
+{
+    /// <summary>The value a fragment gives to one variable of its source document.</summary>
+    public class FragmentVariableValue
+    {
+        private double realValue;
+        private string textValue = string.Empty;
+
+        public FragmentVariableValue(string name, bool isText, double realValue, string textValue)
+        {
+            Name = name;
+            IsText = isText;
+            this.realValue = realValue;
+            this.textValue = textValue ?? string.Empty;
+        }
+
+        public string Name { get; }
+
+        public bool IsText { get; }
+
+        public bool IsReal => !IsText;
+
+        public bool IsValueFromConnector { get; set; }
+
+        public Variable AttachedVariable { get; set; }
+
+        public Parameter RealValue
+        {
+            get => AttachedVariable != null ? new Parameter(AttachedVariable) : new Parameter(realValue);
+            set
+            {
+                AttachedVariable = value?.Variable;
+                realValue = value?.Value ?? 0.0;
+            }
+        }
+
+        public string TextValue
+        {
+            get => AttachedVariable != null ? AttachedVariable.TextValue : textValue;
+            set
+            {
+                AttachedVariable = null;
+                textValue = value ?? string.Empty;
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+using System.Linq;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>Access to the 3D objects of a document.</summary>
+    public static class Document3D
+    {
+        public static ICollection<Model3DObjectGroup> GetModel3DObjectGroups(Document document) => document.GetObjects().OfType<Model3DObjectGroup>().ToList();
+
+        public static ICollection<LCS> GetLCSs(Document document) => document.GetObjects().OfType<LCS>().ToList();
+
+        public static ICollection<Node3D> GetNodes3D(Document document) => document.GetObjects().OfType<Node3D>().ToList();
+
+        /// <summary>The context of editing a fragment in place; null when the document is not edited so.</summary>
+        public static AssemblyContextData3D GetAssemblyContextData3D(Document document) => null;
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>The geometry of an edge.</summary>
+    public class EdgeGeometry
+    {
+        public ModelCurve Curve { get; set; }
+
+        /// <summary>The direction of a straight edge; null for a curve.</summary>
+        public Direction LineDirection { get; set; }
+
+        /// <summary>The centre point of a circle or ellipse edge.</summary>
+        public BasePoint3D CurvePoint { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>The geometry of a face.</summary>
+    public class FaceGeometry
+    {
+        public BasePlane Plane { get; set; }
+
+        public BaseSurface Surface { get; set; }
+
+        public BaseDirection PlaneDirection { get; set; }
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A fragment: an inserted source document, with values given to that document's variables.</summary>
+    public class Fragment3D : Operation
+    {
+        private List<FragmentVariableValue> variableValues;
+
+        public Fragment3D(string filePath, Document document) : base(document)
+        {
+            FilePath = filePath;
+        }
+
+        public Fragment3D(string filePath, Document document, bool relative, bool external) : this(filePath, document)
+        {
+        }
+
+        public Fragment3D(FileLink link) : this(link.FilePath, link.Document)
+        {
+        }
+
+        public string FilePath { get; }
+
+        public bool Separated { get; set; }
+
+        public Suppression Suppression { get; set; } = new Suppression(false);
+
+        public LCS TargetLCS { get; private set; }
+
+        public IncludeInBom IncludeInNewBom { get; set; }
+
+        public bool SaveFragmentToAssemblyFolder { get; set; }
+
+        public string FragmentFileFolder { get; set; }
+
+        public FragmentReference Reference => new FragmentReference(Document, FindSourceDocument());
+
+        /// <summary>The value given to the source document's variable of that name, or null.</summary>
+        public FragmentVariableValue GetVariableValue(string name, bool forChange, bool withConnector = true)
+        {
+            if (variableValues == null)
+            {
+                Document source = FindSourceDocument();
+                variableValues = source == null
+                    ? new List<FragmentVariableValue>()
+                    : source.GetVariables().Where(v => !string.IsNullOrEmpty(v.Name))
+                        .Select(v => new FragmentVariableValue(v.Name, v.IsText, v.IsReal ? v.RealValue : 0.0, v.IsText ? v.TextValue : null))
+                        .ToList();
+            }
+            return variableValues.FirstOrDefault(v => v.Name == name);
+        }
+
+        public void FixByFragmentLCSToConnector(string fragmentLcsName, LCS target)
+        {
+            TargetLCS = target;
+        }
+
+        private Document FindSourceDocument()
+        {
+            if (string.IsNullOrEmpty(FilePath))
+                return null;
+            string path = Application.FindPathName(FilePath) ?? FilePath;
+            return Application.Documents.FirstOrDefault(d => d != Document && string.Equals(d.FileName, path, StringComparison.OrdinalIgnoreCase))
+                ?? Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ReadOnly = true });
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>The objects of a fragment's source document, as seen from the document the fragment is in.</summary>
+    public class FragmentReference : IEnumerable<Object3D>
+    {
+        private readonly List<Object3D> items = new List<Object3D>();
+
+        public FragmentReference(Document document, Document source)
+        {
+            if (source == null)
+                return;
+            foreach (Object3D obj in source.GetObjects().OfType<Object3D>())
+            {
+                if (obj is LCS lcs)
+                    items.Add(new ReferenceLCS(document, lcs));
+                else if (obj is Profile profile)
+                    items.Add(new ReferenceProfile(document, profile));
+            }
+        }
+
+        public Object3D FindByName(string name) => items.FirstOrDefault(o => o.Name == name);
+
+        public IEnumerator<Object3D> GetEnumerator() => items.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    /// <summary>A direction (vector) of model geometry.</summary>
+    public class Direction : BaseDirection
+    {
+        public Direction(double x, double y, double z) : base(x, y, z)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    /// <summary>A point in model space.</summary>
+    public class ModelPoint3D
+    {
+        public ModelPoint3D(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
+        public double X { get; }
+
+        public double Y { get; }
+
+        public double Z { get; }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>Whether an object goes into the bill of materials.</summary>
+    public enum IncludeInBom
+    {
+        Default,
+        Yes,
+        No
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>Origin and axes of a coordinate system.</summary>
+    public class LCSGeometry
+    {
+        public BasePoint3D Origin { get; set; } = new BasePoint3D(0, 0, 0);
+
+        public BaseDirection DirectionX { get; set; } = new BaseDirection(1, 0, 0);
+
+        public BaseDirection DirectionY { get; set; } = new BaseDirection(0, 1, 0);
+
+        public BaseDirection DirectionZ { get; set; } = new BaseDirection(0, 0, 1);
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A loop of edges of a face.</summary>
+    public class ModelLoop : ModelTopol
+    {
+        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+    }
+}

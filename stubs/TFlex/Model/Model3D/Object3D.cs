@@ -1,0 +1,26 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A 3D object of a document.</summary>
+    public class Object3D : ModelObject
+    {
+        public Object3D()
+        {
+        }
+
+        public Object3D(Document document) : base(document)
+        {
+        }
+
+        public bool VisibleInScene { get; set; } = true;
+
+        public bool Auxiliary { get; set; }
+
+        /// <summary>A reference to this object for use in another document.</summary>
+        public ModelObject CreateReference(Document document)
+        {
+            return new TopolReference(document, null);
+        }
+    }
+}

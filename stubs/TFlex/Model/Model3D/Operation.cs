@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A 3D operation.</summary>
+    public class Operation : Object3D
+    {
+        public Operation(Document document) : base(document)
+        {
+        }
+    }
+}

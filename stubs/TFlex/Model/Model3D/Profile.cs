@@ -1,0 +1,12 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A 3D profile.</summary>
+    public class Profile : Object3D
+    {
+        public Profile(Document document) : base(document)
+        {
+        }
+    }
+}

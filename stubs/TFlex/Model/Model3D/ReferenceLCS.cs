@@ -1,0 +1,20 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A coordinate system of a fragment's source document, seen from the assembly.</summary>
+    public class ReferenceLCS : LCS
+    {
+        public ReferenceLCS(Document document, LCS original) : base(null)
+        {
+            Document = document;
+            OriginalName = original.Name;
+            Name = original.Name;
+            Geometry = original.Geometry;
+            if (original.IsConnector())
+                ChangeConnectorParameters().CopyFrom(original.ConnectorParameters);
+        }
+
+        public string OriginalName { get; }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A profile of a fragment's source document, seen from the assembly.</summary>
+    public class ReferenceProfile : Profile
+    {
+        public ReferenceProfile(Document document, Profile original) : base(null)
+        {
+            Document = document;
+            OriginalName = original.Name;
+            Name = original.Name;
+        }
+
+        public string OriginalName { get; }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A reference to an element of a body's topology.</summary>
+    public class TopolReference : Object3D
+    {
+        public TopolReference(Document document, ModelTopol topol) : base(document)
+        {
+            Topol = topol;
+        }
+
+        public ModelTopol Topol { get; }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A work plane.</summary>
+    public class Workplane : Object3D
+    {
+        public Workplane(Document document) : base(document)
+        {
+        }
+
+        public WorkplaneGeometry Geometry { get; } = new WorkplaneGeometry();
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>The plane and normal of a work plane.</summary>
+    public class WorkplaneGeometry
+    {
+        public BasePlane Plane { get; set; }
+
+        public BaseDirection Direction { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model
+{
+    /// <summary>A page of a document.</summary>
+    public class Page : ModelObject
+    {
+        public Page(Document document) : base(document)
+        {
+        }
+
+        public PageProperties Properties { get; } = new PageProperties();
+    }
+}
