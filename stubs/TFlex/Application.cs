@@ -43,5 +43,13 @@ namespace TFlex
                 return null;
             return Path.GetFullPath(fileName);
         }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex
+{
+    public static class Application
+    {
+        public static void ShowHelp() { }
     }
 }

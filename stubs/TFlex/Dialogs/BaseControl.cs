@@ -36,5 +36,13 @@ namespace TFlex.Dialogs
         {
             LostFocus?.Invoke(this, new BaseEventArgs());
         }
+using System.Collections.Generic;
+
+namespace TFlex.Dialogs
+{
+    public class BaseControl
+    {
+        public bool IsVisible { get; set; } = true;
+        public bool IsEnabled { get; set; } = true;
     }
 }

@@ -9,6 +9,15 @@ namespace TFlex.Model
         private readonly uint value;
 
         private ObjectId(uint value)
+
+namespace TFlex.Model
+{
+    /// <summary>Identifier of a model object within the session.</summary>
+    public class ObjectId
+    {
+        private readonly int value;
+
+        public ObjectId(int value)
         {
             this.value = value;
         }
@@ -19,6 +28,21 @@ namespace TFlex.Model
 
         public static explicit operator ObjectId(uint value) => new ObjectId(value);
 
+        public static explicit operator uint(ObjectId id) => id.value;
+        public override bool Equals(object obj) => obj is ObjectId other && other.value == value;
+
+        public override int GetHashCode() => value;
+
+        public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    public struct ObjectId
+    {
+        private uint value;
+        public ObjectId(uint value) { this.value = value; }
         public static explicit operator uint(ObjectId id) => id.value;
     }
 }

@@ -10,5 +10,12 @@ namespace TFlex.Model
         }
 
         public PageProperties Properties { get; } = new PageProperties();
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    public class Page : ModelObject
+    {
     }
 }

@@ -11,5 +11,12 @@ namespace TFlex.Model.Model3D
         }
 
         public Node3DGeometry Geometry { get; } = new Node3DGeometry();
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class Node3D : Object3D
+    {
     }
 }

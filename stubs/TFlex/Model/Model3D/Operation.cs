@@ -8,5 +8,15 @@ namespace TFlex.Model.Model3D
         public Operation(Document document) : base(document)
         {
         }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class Operation : Object3D
+    {
+        public Operation() { }
+        public Operation(Document document) : base(document) { }
+        public string DisplayName { get; set; }
     }
 }

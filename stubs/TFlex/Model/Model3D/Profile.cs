@@ -8,5 +8,12 @@ namespace TFlex.Model.Model3D
         public Profile(Document document) : base(document)
         {
         }
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    public class Profile : Object3D
+    {
     }
 }

@@ -4,6 +4,12 @@ namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>A topological face.</summary>
     public class BaseFace : ModelTopol
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    public class BaseFace
     {
     }
 }
