@@ -147,7 +147,7 @@ namespace App.Parameters
                 FragmentVariableValue flagValue13 = fragment.GetVariableValue(ax.ParameterNames.u(), false);
                 if (tagValue != null)
                 {
-                    handle.Settings.Tag = new F.TextParameter(tagValue.TextValue);
+                    handle.Settings.Tag = new App.Dialogs.TextParameter(tagValue.TextValue);
                 }
                 if (widthValue != null)
                 {
@@ -238,7 +238,7 @@ namespace App.Parameters
                 }
                 if (noteValue != null)
                 {
-                    handle.Settings.Note = new F.TextParameter(noteValue.TextValue);
+                    handle.Settings.Note = new App.Dialogs.TextParameter(noteValue.TextValue);
                 }
                 if (mirroredValue != null)
                 {
@@ -535,7 +535,7 @@ namespace App.Parameters
                 H.VariableWriter.A(fragment, ax.ParameterNames.C(), this.settings.Note);
                 return;
             }
-            H.VariableWriter.A(fragment, ax.ParameterNames.C(), (F.TextParameter)E.DefaultLcsNames.D());
+            H.VariableWriter.A(fragment, ax.ParameterNames.C(), (App.Dialogs.TextParameter)E.DefaultLcsNames.D());
         }
         /// <summary>
         /// Does nothing without a fragment or a target coordinate system.

@@ -37,20 +37,20 @@ namespace App.Parameters
         private FragmentHandle Create(Document document, ParameterSet parameters, ModelObject target)
         {
             // This is logged before validation, so rejected calls also leave a start entry.
-            this.logger.Info(Resources.ParameterNames.Message93());
+            this.logger.Info(global::Resources.ParameterNames.Message93());
             if (document == null)
             {
-                throw new ArgumentNullException(Resources.ParameterNames.Message94());
+                throw new ArgumentNullException(global::Resources.ParameterNames.Message94());
             }
 
             if (parameters == null)
             {
-                throw new ArgumentNullException(Resources.ParameterNames.Message95());
+                throw new ArgumentNullException(global::Resources.ParameterNames.Message95());
             }
 
             if (target == null)
             {
-                throw new ArgumentNullException(Resources.ParameterNames.Message96());
+                throw new ArgumentNullException(global::Resources.ParameterNames.Message96());
             }
 
             // A TopolReference is accepted only when it refers to a ModelVertex. Any other
@@ -62,11 +62,11 @@ namespace App.Parameters
                 handle.CreateFragment();
                 // The finish message is logged only after CreateFragment returns. If it throws,
                 // the log shows the start entry alone.
-                this.logger.Info(Resources.ParameterNames.Message97());
+                this.logger.Info(global::Resources.ParameterNames.Message97());
                 return handle;
             }
 
-            throw new ArgumentException(Resources.ParameterNames.Message98(), Resources.ParameterNames.Message96());
+            throw new ArgumentException(global::Resources.ParameterNames.Message98(), global::Resources.ParameterNames.Message96());
         }
     }
 }

@@ -6,6 +6,11 @@ using System.Xml;
 using System.Xml.Serialization;
 using TFlex.Model;
 using System.Globalization;
+using a;
+using App.Dialogs;
+using App.Parameters.ax;
+using E;
+using F;
 
 namespace App.Parameters
 {

@@ -1,5 +1,6 @@
 namespace App.Parameters
 {
+    using App.Dialogs;
     using F;
     using TFlex.Model;
 
@@ -90,7 +91,7 @@ namespace App.Parameters
             base.Teeth = (Parameter)(-1.0);
             base.Reversed = (BoolParameter)false;
             base.Note = (TextParameter)E.Repository.ca();
-            base.Tag = (TextParameter)Resources.ParameterNames.Message64();
+            base.Tag = (TextParameter)global::Resources.ParameterNames.Message64();
             this.AppendItems = false;
             // With AppendItems false, this empty list clears the target's items on merge.
             this.SetItems(new System.Collections.Generic.List<System.String>());
@@ -112,7 +113,7 @@ namespace App.Parameters
 
             // Note is taken only when the delta itself carries ProfileKind.Custom. A changed Note
             // under any other profile is dropped.
-            if ((delta.Note != (TextParameter)Resources.ParameterNames.Message64()) && (((ParameterSet)delta).Profile == ProfileKind.Custom))
+            if ((delta.Note != (TextParameter)global::Resources.ParameterNames.Message64()) && (((ParameterSet)delta).Profile == ProfileKind.Custom))
             {
                 target.Note = delta.Note;
             }
@@ -147,7 +148,7 @@ namespace App.Parameters
                 target.Offset = delta.Offset;
             }
 
-            if (delta.Tag != (TextParameter)Resources.ParameterNames.Message64())
+            if (delta.Tag != (TextParameter)global::Resources.ParameterNames.Message64())
             {
                 target.Tag = delta.Tag;
             }

@@ -3,13 +3,13 @@ using Ninject.Modules;
 namespace App.Parameters
 {
     /// <summary>
-    /// Registers one shared FragmentService for every IFragmentService request.
+    /// Registers one shared ParameterFactory (the fragment service) for every IParameterFactory request.
     /// </summary>
     public class ServiceModule : NinjectModule
     {
         public override void Load()
         {
-            Bind<IFragmentService>().To<FragmentService>().InSingletonScope();
+            Bind<IParameterFactory>().To<ParameterFactory>().InSingletonScope();
         }
     }
 }

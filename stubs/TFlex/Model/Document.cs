@@ -112,5 +112,16 @@ namespace TFlex.Model
         private int changes;
         public DiagnosticsMessageCollection Diagnostics { get; } = new DiagnosticsMessageCollection();
         public Selection Selection { get; } = new Selection();
+
+        /// <summary>Removes the given objects from the document (null entries are skipped).</summary>
+        public bool DeleteObjects(ObjectArray objectArray, DeleteOptions options)
+        {
+            foreach (ModelObject obj in objectArray)
+            {
+                if (obj != null && objects.Remove(obj))
+                    obj.Document = null;
+            }
+            return true;
+        }
     }
 }

@@ -68,5 +68,28 @@ namespace TFlex.Model.Model3D
             return Application.Documents.FirstOrDefault(d => d != Document && string.Equals(d.FileName, path, StringComparison.OrdinalIgnoreCase))
                 ?? Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ReadOnly = true });
         }
+
+        /// <summary>Places the fragment by its coordinate system of that name on the target.</summary>
+        public void FixByFragmentLCS(string fragmentLcsName, LCS target)
+        {
+            FragmentLCSName = fragmentLcsName;
+            TargetLCS = target;
+        }
+
+        public string FragmentLCSName { get; private set; }
+
+        /// <summary>The fragment's text property of that name (its source document's text variable), or null.</summary>
+        public string GetTextProperty(string name)
+        {
+            FragmentVariableValue value = GetVariableValue(name, false);
+            return value != null && value.IsText ? value.TextValue : null;
+        }
+
+        /// <summary>The fragment's real property of that name (its source document's real variable), or null.</summary>
+        public double? GetRealProperty(string name)
+        {
+            FragmentVariableValue value = GetVariableValue(name, false);
+            return value != null && value.IsReal ? value.RealValue.Value : (double?)null;
+        }
     }
 }

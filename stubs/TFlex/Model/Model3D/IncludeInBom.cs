@@ -7,6 +7,7 @@ namespace TFlex.Model.Model3D
     {
         Default,
         Yes,
-        No
+        No,
+        Include
     }
 }

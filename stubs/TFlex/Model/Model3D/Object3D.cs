@@ -24,5 +24,7 @@ namespace TFlex.Model.Model3D
         {
             return new TopolReference(document, null);
         }
+
+        public TransformationList Transformations { get; } = new TransformationList();
     }
 }

@@ -12,10 +12,10 @@ namespace TFlex.Model.Model3D
         {
         }
 
-        public BasePoint3D PointToOrigin
+        public ModelPoint3D PointToOrigin
         {
             get => Geometry.Origin;
-            set => Geometry.Origin = value;
+            set => Geometry.Origin = value as BasePoint3D ?? new BasePoint3D(value.X, value.Y, value.Z);
         }
 
         public BaseDirection DirectionToAxisX

@@ -7,5 +7,8 @@ namespace TFlex.Model.Model3D.Geometry
     public class ModelTopol
     {
         public TopolReference CreateReference() => new TopolReference(null, this);
+
+        /// <summary>A reference to this element for use in the given document.</summary>
+        public TopolReference CreateReference(Document document) => new TopolReference(document, this);
     }
 }

@@ -7,5 +7,7 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class ModelVertex : ModelTopol
     {
+
+        public BasePoint3D Point { get; set; }
     }
 }

@@ -1,0 +1,17 @@
+namespace E
+{
+    /// <summary>
+    /// Hidden names of the fragments' coordinate systems and default texts. Each accessor returns its own
+    /// name (the text is not in the code).
+    /// </summary>
+    internal static class DefaultLcsNames
+    {
+        public static string D() => nameof(D);
+
+        public static string E() => nameof(E);
+
+        public static string d() => nameof(d);
+
+        public static string Default() => nameof(Default);
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Model
+{
+    /// <summary>How objects are deleted.</summary>
+    public class DeleteOptions
+    {
+        public bool Silent { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Model.Model3D
+{
+    public enum TransformationCoordinate
+    {
+        X,
+        Y,
+        Z,
+        Local
+    }
+}

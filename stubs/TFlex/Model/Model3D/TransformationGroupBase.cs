@@ -1,0 +1,16 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A group of transformations; it keeps each rotation added to it (axis, angle in degrees).</summary>
+    public class TransformationGroupBase
+    {
+        public List<KeyValuePair<TransformationCoordinate, Parameter>> Rotations { get; } = new List<KeyValuePair<TransformationCoordinate, Parameter>>();
+
+        public void AddRotateTransf(TransformationCoordinate axis, Parameter angle)
+        {
+            Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
+        }
+    }
+}

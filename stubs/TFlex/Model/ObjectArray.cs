@@ -1,0 +1,10 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    /// <summary>A list of objects handed to the document in one call.</summary>
+    public class ObjectArray : List<ModelObject>
+    {
+    }
+}
