@@ -59,7 +59,7 @@ namespace BeamProfileCatalogUi
         /// </summary>
         private CatalogView mView;
         private DocumentPreviewViewModel mPreviewViewModel;
-        private readonly d.FavoritesRepository<BeamProfileCatalogFavoriteItemPayload> mFavorites;
+        private readonly FavoriteContracts.IFavoriteCollection<BeamProfileCatalogFavoriteItemPayload> mFavorites;
         private Func<a.BeamProfile, Boolean> mMaterialFilter;
         private readonly Commands.RelayCommand mSelectMaterialCommand;
         #endregion Поля
@@ -111,7 +111,7 @@ namespace BeamProfileCatalogUi
             mPreviewViewModel = previewViewModel;
         }
 
-        internal d.FavoritesRepository<BeamProfileCatalogFavoriteItemPayload> GetFavorites() {
+        internal FavoriteContracts.IFavoriteCollection<BeamProfileCatalogFavoriteItemPayload> GetFavorites() {
             return mFavorites;
         }
 
@@ -265,7 +265,7 @@ namespace BeamProfileCatalogUi
             Container = container;
             // Favourites are fetched with the container argument directly, since the Container
             // property has only just been assigned.
-            mFavorites = Domain2.DS.A<BeamProfileCatalogFavoriteItemPayload>(container, Resources2.ResourceKeys.V());
+            mFavorites = AppBootstrap.FavoriteRepositoryFactory.CreateRepository<BeamProfileCatalogFavoriteItemPayload>(container, Resources2.ResourceKeys.V());
             SelectedMaterial = selectedMaterial;
             // A null profile leaves the selection empty, so preview and properties stay blank
             // until a profile is activated.

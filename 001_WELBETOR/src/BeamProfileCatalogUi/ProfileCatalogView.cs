@@ -76,7 +76,7 @@ public class ProfileCatalogView : DependencyObject {
 
     private Func<BeamProfile, bool> _profileFilter;
     private TypeFilter? _supplementTypeFilter;
-    private FavoritesRepository<BeamProfileCatalogFavoriteItemPayload> _favoritesService;
+    private FavoriteContracts.IFavoriteCollection<BeamProfileCatalogFavoriteItemPayload> _favoritesService;
     private ProfileCatalogSettings _catalogSettings;
     private ProfileFilterCommand _filterCommand;
 
@@ -246,7 +246,7 @@ public class ProfileCatalogView : DependencyObject {
         }
     }
 
-    internal FavoritesRepository<BeamProfileCatalogFavoriteItemPayload> FavoriteStore {
+    internal FavoriteContracts.IFavoriteCollection<BeamProfileCatalogFavoriteItemPayload> FavoriteStore {
         get
             => this._favoritesService;
 
@@ -356,7 +356,7 @@ public class ProfileCatalogView : DependencyObject {
         // Items are matched by profile id, so two view models of the same profile share one
         // favourite entry; null items and payloads are skipped.
         var favoriteItem = this.FavoriteStore
-            .A()
+            .GetAll()
             .FirstOrDefault(item => item?.Payload != null
                 && item.Payload.ProfileId == payload.ProfileId);
 
@@ -368,7 +368,7 @@ public class ProfileCatalogView : DependencyObject {
                     ? profile.Abbreviation
                     : profile.Name;
 
-                this.FavoriteStore.A(new FavoriteItem<BeamProfileCatalogFavoriteItemPayload>(title, payload));
+                this.FavoriteStore.Add(new FavoriteItem<BeamProfileCatalogFavoriteItemPayload>(title, payload));
                 profile.IsInFavorite = true;
             }
 
@@ -376,7 +376,7 @@ public class ProfileCatalogView : DependencyObject {
         }
 
         if (favoriteItem != null) {
-            this.FavoriteStore.B(favoriteItem);
+            this.FavoriteStore.MoveUp(favoriteItem);
             profile.IsInFavorite = false;
         }
     }
@@ -416,7 +416,7 @@ public class ProfileCatalogView : DependencyObject {
 
         return new(
             this.FavoriteStore
-                .A()
+                .GetAll()
                 .Where(favoriteItem => favoriteItem?.Payload != null && favoriteItem.Payload.ProfileId != Guid.Empty)
                 .Select(favoriteItem => favoriteItem.Payload.ProfileId)
         );

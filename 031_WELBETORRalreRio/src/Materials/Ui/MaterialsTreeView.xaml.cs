@@ -117,12 +117,12 @@ namespace WELBETOR.RalreRio.Materials.Ui
 			applyFilter ();
 		}
 
-		internal FavoriteStore<MaterialCatalogFavoriteItemPayload> GetFavorites()
+		internal FavoriteContracts.IFavoriteCollection<MaterialCatalogFavoriteItemPayload> GetFavorites()
 		{
 			return _favorites;
 		}
 
-		internal void SetFavorites(FavoriteStore<MaterialCatalogFavoriteItemPayload> favorites)
+		internal void SetFavorites(FavoriteContracts.IFavoriteCollection<MaterialCatalogFavoriteItemPayload> favorites)
 		{
 			_favorites = favorites;
 			applyFilter ();
@@ -361,7 +361,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
 		private readonly ICommand _toggleFavoriteCommand;
 		private EventHandler SelectionChanged;
 		private ITreeModel _catalog;
-		private FavoriteStore<MaterialCatalogFavoriteItemPayload> _favorites;
+		private FavoriteContracts.IFavoriteCollection<MaterialCatalogFavoriteItemPayload> _favorites;
 		private MaterialListModel materialsModel;
 	}
 }

@@ -19,7 +19,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
 			cancelButton.Content = MaterialResources.GetTextOne ();
 			materialsTreeView.SetCatalog (container.Resolve<ITreeModel>());
 			materialsTreeView.SetFavorites (
-				FavoriteServices.Get<MaterialCatalogFavoriteItemPayload>(container,
+				AppBootstrap.FavoriteRepositoryFactory.CreateRepository<MaterialCatalogFavoriteItemPayload>(container,
 					StringTable.StringEntry22 ()));
 			materialsTreeView.AddNodeSelected ((sender, e) => onSelectionChanged (sender, e));
 			okButton.Click += onApplyClick;
