@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 
 namespace FavoriteContracts
 {
@@ -18,5 +19,6 @@ namespace FavoriteContracts
         void Show(WELBETOR.RalreRio.Favorites.Ui.FavoriteItemViewModel item = null);
         void Remove(WELBETOR.RalreRio.Favorites.Ui.FavoriteItemViewModel item);
         void Refresh();
+        ObservableCollection<WELBETOR.RalreRio.Favorites.Ui.FavoriteItemViewModel> Items { get; }
     }
 }

@@ -84,8 +84,8 @@ namespace WELBETOR.RalreRio.Favorites.Ui
         /// An edited entry from the dialog goes through Show, so outside saving mode it is written
         /// back to the repository.
         /// </summary>
-        private void ViewModel_Updated(object sender, FavoriteItemViewModelChangedEventArgs e) => _viewModel?.Show(e.GetViewModel());
+        private void ViewModel_Updated(object sender, FavoriteItemViewModelChangedEventArgs e) => _viewModel?.Show(e.GetViewModel);
 
-        private void ViewModel_Deleted(object sender, FavoriteItemViewModelSelectedEventArgs e) => _viewModel?.Remove(e.GetViewModel());
+        private void ViewModel_Deleted(object sender, FavoriteItemViewModelSelectedEventArgs e) => _viewModel?.Remove(e.GetViewModel);
     }
 }
