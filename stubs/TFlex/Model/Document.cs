@@ -123,5 +123,16 @@ namespace TFlex.Model
         }
 
         public View ActiveView { get; set; }
+
+        /// <summary>Removes the given objects from the document (null entries are skipped).</summary>
+        public bool DeleteObjects(ObjectArray objectArray, DeleteOptions options)
+        {
+            foreach (ModelObject obj in objectArray)
+            {
+                if (obj != null && objects.Remove(obj))
+                    obj.Document = null;
+            }
+            return true;
+        }
     }
 }
