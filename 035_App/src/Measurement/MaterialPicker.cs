@@ -60,7 +60,7 @@ namespace Measurement
             var gridControl = new GridControl();
             gridControl.SetDimensions(1, 2);
 
-            var tbxMaterialName = materialLabel = new StaticTextControl { Text = StringTable.ResourceString000() };
+            var tbxMaterialName = materialLabel = new StaticTextControl { Text = global::Resources.BeamPanels.StringTable.ResourceString000() };
             tbxMaterialName.HorizontalAlignment = HorizontalAlignment.Stretch;
             gridControl.SetControl(0, 0, materialLabel);
 

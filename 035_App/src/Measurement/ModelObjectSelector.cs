@@ -24,7 +24,7 @@ namespace Measurement
         {
             // The caption is built from two resource strings joined together; the 100.0 matches
             // the caption width used by the numeric panel.
-            this.holder = new ItemHolder(UiResources.ResourceText011() + StringTable.ResourceString005(), null, true, 100.0);
+            this.holder = new ItemHolder(UiResources.ResourceText011() + global::Resources.BeamPanels.StringTable.ResourceString005(), null, true, 100.0);
             ((IObjectCollection<ModelObject[]>)this.holder).A(new EventHandler<SelectionChangedEventArgs>(this.OnSelectionChanged));
             ((IObjectCollection<ModelObject[]>)this.holder).A(new EventHandler<DataChangedEventArgs>(this.OnDataChanged));
             ((IObjectCollection<ModelObject[]>)this.holder).A(new EventHandler<ClosedEventArgs>(this.OnClosed));

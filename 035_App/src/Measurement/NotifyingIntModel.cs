@@ -24,7 +24,7 @@ namespace Measurement
                     _count = value;
                     // The property name comes from the string table instead of CallerMemberName,
                     // so it must match NumericValue or bindings won't refresh.
-                    OnPropertyChanged(StringTable.ResourceString004());
+                    OnPropertyChanged(global::Resources.BeamPanels.StringTable.ResourceString004());
                 }
             }
         }

@@ -49,11 +49,11 @@ namespace Measurement {
             // The label and the slot share row 0, with the label in column 0 and the slot in
             // column 1.
             var ab = new StaticTextControl() {
-                Text = UiResources.ResourceText066() + StringTable.ResourceString005()
+                Text = UiResources.ResourceText066() + global::Resources.BeamPanels.StringTable.ResourceString005()
             };
             Grid.SetControl(0, 0, ab);
 
-            this.AttachedObjects = new ObjectSlot(StringTable.ResourceString000(), null, true, 0);
+            this.AttachedObjects = new ObjectSlot(global::Resources.BeamPanels.StringTable.ResourceString000(), null, true, 0);
             this.AttachedObjects.Changed += OnValueChanged;
             // Registering the slot in the base collection lets the base class manage it together
             // with the other slots.

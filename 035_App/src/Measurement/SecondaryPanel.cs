@@ -46,12 +46,12 @@ namespace Measurement {
         /// </summary>
         public SecondaryPanel() : base(ItemKey.Secondary, UiResources.ResourceImage153(), UiResources.ResourceText137()) {
             var text = new StaticTextControl() {
-                Text = UiResources.ResourceText084() + StringTable.ResourceString005()
+                Text = UiResources.ResourceText084() + global::Resources.BeamPanels.StringTable.ResourceString005()
             };
 
             // Unlike the primary panel, this slot is not added to the base AttachedObjects
             // collection, so anything that works only with that collection does not see it.
-            this.AttachedObjects = new ObjectSlot(StringTable.ResourceString000(), null, true, 0);
+            this.AttachedObjects = new ObjectSlot(global::Resources.BeamPanels.StringTable.ResourceString000(), null, true, 0);
             this.AttachedObjects.Changed += OnValueChanged;
             Grid.SetControl(0, 0, text);
             Grid.SetControl(0, 1, this.AttachedObjects.Control);

@@ -54,7 +54,7 @@ namespace Measurement
         /// <param name="isSectionProfileSelectorEnabled">Управляющий элемент выбора профиля доступен?</param>
         /// <param name="isSectionProfileDescriptionEnabled">Управляющий элемент ввода имени описания профиля доступен?</param>
         public StartPanel(bool isSectionProfileSelectorEnabled, bool isSectionProfileDescriptionEnabled)
-            : base(ItemKey.Profile, StringTable.ResourceString009(), UiResources.ResourceText139)
+            : base(ItemKey.Profile, global::Resources.BeamPanels.StringTable.ResourceString009(), UiResources.ResourceText139())
         {
             // The grid has two rows, with the label column at 20% and the input column at 80%. Row
             // 0 holds the profile selector and row 1 the description input; a disabled row stays
@@ -71,20 +71,20 @@ namespace Measurement
             {
                 // The tooltip is copied from the info the base constructor built, so only the
                 // picture changes.
-                base.Source = new RibbonItemInfo(ItemKey.Profile, UiResources.ResourceImage152, base.Source.ToolTip);
+                base.Source = new RibbonItemInfo(ItemKey.Profile, UiResources.ResourceImage152(), base.Source.ToolTip);
             }
 
             if (isSectionProfileSelectorEnabled && isSectionProfileDescriptionEnabled)
             {
-                base.Source = new RibbonItemInfo(ItemKey.Profile, UiResources.ResourceImage154, base.Source.ToolTip);
+                base.Source = new RibbonItemInfo(ItemKey.Profile, UiResources.ResourceImage154(), base.Source.ToolTip);
             }
             
             if (isSectionProfileSelectorEnabled)
             {
                 StaticTextControl showedProfileTypesLabel = new StaticTextControl
-                    { Text = UiResources.ResourceText144 + StringTable.ResourceString005() };
+                    { Text = UiResources.ResourceText144() + global::Resources.BeamPanels.StringTable.ResourceString005() };
 
-                AttachedObjects = new ObjectSlot(StringTable.ResourceString000(), null, true, 0);
+                AttachedObjects = new ObjectSlot(global::Resources.BeamPanels.StringTable.ResourceString000(), null, true, 0);
                 AttachedObjects.Changed += BeamTypeChanged;
                 
                 Grid.SetControl(0, 0, showedProfileTypesLabel);
@@ -94,9 +94,9 @@ namespace Measurement
             if (isSectionProfileDescriptionEnabled)
             {
                 StaticTextControl sectionDescriptionLabel = new StaticTextControl
-                { Text = UiResources.ResourceText067 + StringTable.ResourceString005() };
+                { Text = UiResources.ResourceText067() + global::Resources.BeamPanels.StringTable.ResourceString005() };
 
-                Source = new ObjectSlot(StringTable.ResourceString000(), null, true, 0);
+                Source = new ObjectSlot(global::Resources.BeamPanels.StringTable.ResourceString000(), null, true, 0);
                 Source.Changed += SectionDescriptionDocumentChanged;
 
                 Grid.SetControl(1, 0, sectionDescriptionLabel);

@@ -43,7 +43,7 @@ namespace App.BeamSpacing
             // Starts checked, so IsChecked is true until the user clears it.
             Toggle = new ToggleControl
             {
-                Text = UiResources.ResourceText037,
+                Text = UiResources.ResourceText037(),
                 CheckState = CheckState.Checked,
                 Type = ToggleControlType.CheckBox
             };

@@ -42,20 +42,20 @@ namespace App.BeamSpacing
         {
             this.titleText = new StaticTextControl()
             {
-                Text = UiResources.ResourceText082 + Resources.StringTable.ResourceString005
+                Text = UiResources.ResourceText082() + global::Resources.BeamPanels.StringTable.ResourceString005()
             };
-            this.valueBox = new Adapters.Q(Resources.StringTable.ResourceString000, UiResources.ResourceText055);
+            this.valueBox = new Adapters.Q(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText055());
 
             this.unitCombo = new CustomComboBox();
             // The items are listed in the order 2, 1, 3 by enum value, which is the order they
             // appear in the combo box.
             var items = new[]
             {
-                new CustomComboBoxItemContract(UiResources.ResourceText039, (E.SpacingModel.b)2),
-                new CustomComboBoxItemContract(UiResources.ResourceText038, (E.SpacingModel.b)1),
-                new CustomComboBoxItemContract(UiResources.ResourceText040, (E.SpacingModel.b)3)
+                new CustomComboBoxItemContract(UiResources.ResourceText039(), (E.SpacingModel.b)2),
+                new CustomComboBoxItemContract(UiResources.ResourceText038(), (E.SpacingModel.b)1),
+                new CustomComboBoxItemContract(UiResources.ResourceText040(), (E.SpacingModel.b)3)
             };
-            this.unitCombo.A().A(UiResources.ResourceText062, items);
+            this.unitCombo.A().A(UiResources.ResourceText062(), items);
 
             var comboWindow = new WPFWindow(this.unitCombo);
 
@@ -97,18 +97,18 @@ namespace App.BeamSpacing
         private void CreateFirstSelector()
         {
             // The out parameter fills secondValue, which is what SecondValue returns.
-            this.FirstSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText009 + Resources.StringTable.ResourceString005, TFlex.Application.Units.CommonUnits.Milimeter, Resources.StringTable.ResourceString068, out this.secondValue);
+            this.FirstSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText009() + global::Resources.BeamPanels.StringTable.ResourceString005(), TFlex.Application.Units.CommonUnits.Milimeter, global::Resources.BeamPanels.StringTable.ResourceString068(), out this.secondValue);
         }
 
         private void CreateSecondSelector()
         {
             // The out parameter fills firstValue, which is what FirstValue returns.
-            this.SecondSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText085 + Resources.StringTable.ResourceString005, TFlex.Application.Units.CommonUnits.Milimeter, Resources.StringTable.ResourceString069, out this.firstValue);
+            this.SecondSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText085() + global::Resources.BeamPanels.StringTable.ResourceString005(), TFlex.Application.Units.CommonUnits.Milimeter, global::Resources.BeamPanels.StringTable.ResourceString069(), out this.firstValue);
         }
 
         private void CreateThirdSelector()
         {
-            this.ThirdSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText129 + Resources.StringTable.ResourceString005, TFlex.Application.Units.CommonUnits.Milimeter, Resources.StringTable.ResourceString070, out this.thirdValue);
+            this.ThirdSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText129() + global::Resources.BeamPanels.StringTable.ResourceString005(), TFlex.Application.Units.CommonUnits.Milimeter, global::Resources.BeamPanels.StringTable.ResourceString070(), out this.thirdValue);
         }
     }
 }

@@ -22,9 +22,9 @@ namespace App.BeamSpacing
         {
             this.titleText = new StaticTextControl()
             {
-                Text = UiResources.ResourceText008 + Resources.StringTable.ResourceString005
+                Text = UiResources.ResourceText008() + global::Resources.BeamPanels.StringTable.ResourceString005()
             };
-            this.valueBox = new Adapters.Q(Resources.StringTable.ResourceString000, UiResources.ResourceText007 + Resources.StringTable.ResourceString005);
+            this.valueBox = new Adapters.Q(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText007() + global::Resources.BeamPanels.StringTable.ResourceString005());
 
             var source = new a.aP();
             var columns = this.CreateColumns();
@@ -59,7 +59,7 @@ namespace App.BeamSpacing
         {
             // Also fills selectedUnit through the out parameter, so SelectedUnit stays unset until
             // this call has run.
-            this.selector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText083 + Resources.StringTable.ResourceString005, TFlex.Application.Units.CommonUnits.Milimeter, Resources.StringTable.ResourceString067, out this.selectedUnit);
+            this.selector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText083() + global::Resources.BeamPanels.StringTable.ResourceString005(), TFlex.Application.Units.CommonUnits.Milimeter, global::Resources.BeamPanels.StringTable.ResourceString067(), out this.selectedUnit);
         }
     }
 }

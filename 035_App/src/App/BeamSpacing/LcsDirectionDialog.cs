@@ -204,7 +204,7 @@ namespace App.BeamSpacing {
                         break;
                     default:
                         // Any value other than the three axes or the placeholder is rejected.
-                        throw new ArgumentOutOfRangeException(StringTable.ResourceString267(), lcAxisOrientation, null);
+                        throw new ArgumentOutOfRangeException(global::Resources.BeamPanels.StringTable.ResourceString267(), lcAxisOrientation, null);
                 }
             }
         }

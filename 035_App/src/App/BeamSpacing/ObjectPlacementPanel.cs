@@ -33,7 +33,7 @@ namespace App.BeamSpacing {
 		private PointMode pointMode = PointMode.Spatial;
 
 		private Parameter distanceParameter = (Parameter)1000.0;
-		private String panelName = StringTable.ResourceString000();
+		private String panelName = global::Resources.BeamPanels.StringTable.ResourceString000();
 
 		private Document document;
 		private BaseControl rootControl;
@@ -394,13 +394,13 @@ namespace App.BeamSpacing {
 		/// Создание интерфейса для ввода данных
 		/// </summary>
 		private void CreateControls() {
-			GroupControl optionsGroup = new GroupControl(this.Localize(StringTable.ResourceString015()));
+			GroupControl optionsGroup = new GroupControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString015()));
 
 			// Создание внутренних элементов
 
-			StaticTextControl detectPointModeLabel = new StaticTextControl(this.Localize(StringTable.ResourceString016()), IconCatalog2.Gq() + StringTable.ResourceString005());
-			StaticTextControl generalPropertiesPageLabel = new StaticTextControl(this.Localize(StringTable.ResourceString017()), StringTable.ResourceString018());
-			StaticTextControl ucsMaxZHeightLabel = new StaticTextControl(this.Localize(StringTable.ResourceString019()), IconCatalog2.aZ() + StringTable.ResourceString005());
+			StaticTextControl detectPointModeLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString016()), IconCatalog2.Gq() + global::Resources.BeamPanels.StringTable.ResourceString005());
+			StaticTextControl generalPropertiesPageLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString017()), global::Resources.BeamPanels.StringTable.ResourceString018());
+			StaticTextControl ucsMaxZHeightLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString019()), IconCatalog2.aZ() + global::Resources.BeamPanels.StringTable.ResourceString005());
 
 			this.modeSelect = this.CreateModeSelect();
 			BaseControl pointSelect = this.CreateObjectSelectGrid();
@@ -410,9 +410,9 @@ namespace App.BeamSpacing {
 			this.directionSelect = compoundDefineSelectControl as SelectControl;
 			BaseControl additionalPropsSelect = this.CreateParameterGrid();
 
-			SeparatorControl separator1 = new SeparatorControl(this.Localize(StringTable.ResourceString020()));
+			SeparatorControl separator1 = new SeparatorControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString020()));
 			separator1.AutoAddLabelColon = false;
-			separator1.Label = StringTable.ResourceString000();
+			separator1.Label = global::Resources.BeamPanels.StringTable.ResourceString000();
 
 			// Взаимная компоновка созданных элементов
 			optionsGroup.Children.Add(detectPointModeLabel);
@@ -433,10 +433,10 @@ namespace App.BeamSpacing {
 		}
 
 		private SelectControl CreateModeSelect() {
-			SelectControl detectingModesSelect = new SelectControl(this.Localize(StringTable.ResourceString021()));
-			detectingModesSelect.Items.Add(new SelectControlItem(this.Localize(StringTable.ResourceString022()), IconCatalog2.hb(), IconCatalog2.hb(), new Icon(new System.Drawing.Icon(IconCatalog.k(), new System.Drawing.Size(40, 40)))));
-			detectingModesSelect.Items.Add(new SelectControlItem(this.Localize(StringTable.ResourceString023()), IconCatalog2.mT(), IconCatalog2.mT(), new Icon(new System.Drawing.Icon(IconCatalog.K(), new System.Drawing.Size(40, 40)))));
-			detectingModesSelect.Items.Add(new SelectControlItem(this.Localize(StringTable.ResourceString024()), IconCatalog2.ka(), IconCatalog2.ka(), new Icon(new System.Drawing.Icon(IconCatalog.j(), new System.Drawing.Size(40, 40)))));
+			SelectControl detectingModesSelect = new SelectControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString021()));
+			detectingModesSelect.Items.Add(new SelectControlItem(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString022()), IconCatalog2.hb(), IconCatalog2.hb(), new Icon(new System.Drawing.Icon(IconCatalog.k(), new System.Drawing.Size(40, 40)))));
+			detectingModesSelect.Items.Add(new SelectControlItem(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString023()), IconCatalog2.mT(), IconCatalog2.mT(), new Icon(new System.Drawing.Icon(IconCatalog.K(), new System.Drawing.Size(40, 40)))));
+			detectingModesSelect.Items.Add(new SelectControlItem(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString024()), IconCatalog2.ka(), IconCatalog2.ka(), new Icon(new System.Drawing.Icon(IconCatalog.j(), new System.Drawing.Size(40, 40)))));
 
 			detectingModesSelect.AllowComboBoxMode = false;
 			detectingModesSelect.AllowListBoxMode = false;
@@ -467,17 +467,17 @@ namespace App.BeamSpacing {
 		}
 
 		private BaseControl CreateObjectSelectGrid() {
-			GridControl pointSelect = new GridControl(this.Localize(StringTable.ResourceString025()), 4, 2);
+			GridControl pointSelect = new GridControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString025()), 4, 2);
 
-			StaticTextControl pointSelectLabel = new StaticTextControl(this.Localize(StringTable.ResourceString026()), IconCatalog2.Gr() + StringTable.ResourceString027());
-			StaticTextControl lcsSelectLabel = new StaticTextControl(this.Localize(StringTable.ResourceString028()), IconCatalog2.cx() + StringTable.ResourceString029());
-			StaticTextControl wplaneSelectLabel = new StaticTextControl(this.Localize(StringTable.ResourceString030()), IconCatalog2.an() + StringTable.ResourceString031());
-			StaticTextControl normalSelectLael = new StaticTextControl(this.Localize(StringTable.ResourceString032()), IconCatalog2.aO() + StringTable.ResourceString033());
+			StaticTextControl pointSelectLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString026()), IconCatalog2.Gr() + global::Resources.BeamPanels.StringTable.ResourceString027());
+			StaticTextControl lcsSelectLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString028()), IconCatalog2.cx() + global::Resources.BeamPanels.StringTable.ResourceString029());
+			StaticTextControl wplaneSelectLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString030()), IconCatalog2.an() + global::Resources.BeamPanels.StringTable.ResourceString031());
+			StaticTextControl normalSelectLael = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString032()), IconCatalog2.aO() + global::Resources.BeamPanels.StringTable.ResourceString033());
 
-			this.firstObjectSelect = new ObjectSelectControl(this.Localize(StringTable.ResourceString034()), ObjectSelectControlMode.Single);
-			this.secondObjectSelect = new ObjectSelectControl(this.Localize(StringTable.ResourceString035()), ObjectSelectControlMode.Single);
-			this.thirdObjectSelect = new ObjectSelectControl(this.Localize(StringTable.ResourceString036()), ObjectSelectControlMode.Single);
-			this.planeObjectSelect = new ObjectSelectControl(this.Localize(StringTable.ResourceString037()), ObjectSelectControlMode.Single);
+			this.firstObjectSelect = new ObjectSelectControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString034()), ObjectSelectControlMode.Single);
+			this.secondObjectSelect = new ObjectSelectControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString035()), ObjectSelectControlMode.Single);
+			this.thirdObjectSelect = new ObjectSelectControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString036()), ObjectSelectControlMode.Single);
+			this.planeObjectSelect = new ObjectSelectControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString037()), ObjectSelectControlMode.Single);
 
 			pointSelect.SetControl(0, 0, pointSelectLabel);
 			pointSelect.SetControl(1, 0, lcsSelectLabel);
@@ -617,21 +617,21 @@ namespace App.BeamSpacing {
 		}
 
 		private BaseControl CreateParameterGrid() {
-			GridControl pointChooseGroup = new GridControl(this.Localize(StringTable.ResourceString038()), 4, 2);
+			GridControl pointChooseGroup = new GridControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString038()), 4, 2);
 
-			StaticTextControl zSelectionLabel = new StaticTextControl(this.Localize(StringTable.ResourceString039()), IconCatalog2.gk() + StringTable.ResourceString005());
-			StaticTextControl panelHeightLable = new StaticTextControl(this.Localize(StringTable.ResourceString040()), StringTable.ResourceString041());
-			StaticTextControl angleLabel = new StaticTextControl(this.Localize(StringTable.ResourceString042()), IconCatalog2.He() + StringTable.ResourceString005());
-			StaticTextControl panelRadiusLabel = new StaticTextControl(this.Localize(StringTable.ResourceString043()), IconCatalog2.hY() + StringTable.ResourceString005());
+			StaticTextControl zSelectionLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString039()), IconCatalog2.gk() + global::Resources.BeamPanels.StringTable.ResourceString005());
+			StaticTextControl panelHeightLable = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString040()), global::Resources.BeamPanels.StringTable.ResourceString041());
+			StaticTextControl angleLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString042()), IconCatalog2.He() + global::Resources.BeamPanels.StringTable.ResourceString005());
+			StaticTextControl panelRadiusLabel = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString043()), IconCatalog2.hY() + global::Resources.BeamPanels.StringTable.ResourceString005());
 
-			this.checkToggle = new ToggleControl(this.Localize(StringTable.ResourceString044()), IconCatalog2.Nb());
+			this.checkToggle = new ToggleControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString044()), IconCatalog2.Nb());
 			this.checkToggle.CheckedChanged += this.OnCheckChanged;
 
-			this.computedHeightText = new StaticTextControl(this.Localize(StringTable.ResourceString045()));
-			this.distanceInput = new NumericInputControl(this.Localize(StringTable.ResourceString046()));
-			this.angleInput = new NumericInputControl(this.Localize(StringTable.ResourceString047()));
-			this.offsetInput = new NumericInputControl(this.Localize(StringTable.ResourceString048()));
-			GridControl worksheetSelectGroup = new GridControl(this.Localize(StringTable.ResourceString049()), 1, 2);
+			this.computedHeightText = new StaticTextControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString045()));
+			this.distanceInput = new NumericInputControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString046()));
+			this.angleInput = new NumericInputControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString047()));
+			this.offsetInput = new NumericInputControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString048()));
+			GridControl worksheetSelectGroup = new GridControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString049()), 1, 2);
 
 			worksheetSelectGroup.SetControl(0, 0, this.computedHeightText);
 			worksheetSelectGroup.SetControl(0, 1, this.checkToggle);
@@ -644,7 +644,7 @@ namespace App.BeamSpacing {
 			this.offsetInput.AllowVariable = true;
 
 			computedHeightText.IsReadOnly = true;
-			computedHeightText.Text = StringTable.ResourceString050();
+			computedHeightText.Text = global::Resources.BeamPanels.StringTable.ResourceString050();
 			// This initial value matches the distanceParameter field; keep the two the same.
 			distanceInput.Value = 1000.0;
 			angleInput.Value = 90.0;
@@ -746,10 +746,10 @@ namespace App.BeamSpacing {
 		}
 
 		private BaseControl CreateDirectionSelect() {
-			SelectControl projectionModeSelect = new SelectControl(this.Localize(StringTable.ResourceString051()), SelectControlMode.ComboBox);
-			projectionModeSelect.Items.Add(new SelectControlItem(this.Localize(StringTable.ResourceString052()), IconCatalog2.Gl()));
-			projectionModeSelect.Items.Add(new SelectControlItem(this.Localize(StringTable.ResourceString053()), IconCatalog2.be()));
-			projectionModeSelect.Items.Add(new SelectControlItem(this.Localize(StringTable.ResourceString054()), IconCatalog2.Hq()));
+			SelectControl projectionModeSelect = new SelectControl(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString051()), SelectControlMode.ComboBox);
+			projectionModeSelect.Items.Add(new SelectControlItem(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString052()), IconCatalog2.Gl()));
+			projectionModeSelect.Items.Add(new SelectControlItem(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString053()), IconCatalog2.be()));
+			projectionModeSelect.Items.Add(new SelectControlItem(this.Localize(global::Resources.BeamPanels.StringTable.ResourceString054()), IconCatalog2.Hq()));
 
 			projectionModeSelect.AllowComboBoxMode = true;
 			projectionModeSelect.AllowListBoxMode = false;
@@ -777,7 +777,7 @@ namespace App.BeamSpacing {
 		private String Localize(String s) {
 			// Every label key is prefixed with the panel name so that two panels can use separate
 			// resource entries.
-			return panelName + StringTable.ResourceString055() + s;
+			return panelName + global::Resources.BeamPanels.StringTable.ResourceString055() + s;
 		}
 
 		#endregion
@@ -867,7 +867,7 @@ namespace App.BeamSpacing {
 
 				// Workplane mode forces a fixed direction entry and then locks the selector, so
 				// the user cannot change it in this mode.
-				ControlHelper.a(this.directionSelect, this.Localize(StringTable.ResourceString053()));
+				ControlHelper.a(this.directionSelect, this.Localize(global::Resources.BeamPanels.StringTable.ResourceString053()));
 
 				this.angleInput.IsEnabled = false;
 				this.distanceInput.IsEnabled = false;
@@ -889,7 +889,7 @@ namespace App.BeamSpacing {
 					this.SetDistanceParameter(this.distanceParameter);
 				} else {
 					this.distanceInput.IsManyValues = false;
-					this.distanceInput.ManyValuesText = StringTable.ResourceString000();
+					this.distanceInput.ManyValuesText = global::Resources.BeamPanels.StringTable.ResourceString000();
 					this.distanceInput.Value = this.computedHeight;
 					this.distanceInput.IsEnabled = false;
 				}
@@ -918,7 +918,7 @@ namespace App.BeamSpacing {
 					}
 				} else {
 					this.distanceInput.IsManyValues = false;
-					this.distanceInput.ManyValuesText = StringTable.ResourceString000();
+					this.distanceInput.ManyValuesText = global::Resources.BeamPanels.StringTable.ResourceString000();
 					this.distanceInput.Value = this.computedHeight;
 					this.distanceInput.IsEnabled = false;
 				}
@@ -1114,7 +1114,7 @@ namespace App.BeamSpacing {
 				this.edgeObject = null;
 
 				this.distanceInput.IsManyValues = false;
-				this.distanceInput.ManyValuesText = StringTable.ResourceString000();
+				this.distanceInput.ManyValuesText = global::Resources.BeamPanels.StringTable.ResourceString000();
 
 				if (value.Variable == null) {
 					this.distanceInput.Value = value.Value;
@@ -1161,7 +1161,7 @@ namespace App.BeamSpacing {
 				this.distanceInput.IsManyValues = true;
 				// The radius is divided by the document unit scale, so it appears in display
 				// units; for example a radius of 0.05 with a scale of 0.001 is shown as 50.
-				this.distanceInput.ManyValuesText = string.Concat(value.DisplayName, StringTable.ResourceString056(), (circleCurve.Radius / unit.Scale));
+				this.distanceInput.ManyValuesText = string.Concat(value.DisplayName, global::Resources.BeamPanels.StringTable.ResourceString056(), (circleCurve.Radius / unit.Scale));
 			}
 			this.notifyEnabled = true;
 		}
@@ -1175,7 +1175,7 @@ namespace App.BeamSpacing {
 			this.notifyEnabled = false;
 			{
 				this.angleInput.IsManyValues = false;
-				this.angleInput.ManyValuesText = StringTable.ResourceString000();
+				this.angleInput.ManyValuesText = global::Resources.BeamPanels.StringTable.ResourceString000();
 
 				if (value.Variable == null) {
 					this.angleInput.Value = value.Value;
@@ -1193,7 +1193,7 @@ namespace App.BeamSpacing {
 			this.notifyEnabled = false;
 			{
 				this.offsetInput.IsManyValues = false;
-				this.offsetInput.ManyValuesText = StringTable.ResourceString000();
+				this.offsetInput.ManyValuesText = global::Resources.BeamPanels.StringTable.ResourceString000();
 
 				if (value.Variable == null) {
 					this.offsetInput.Value = value.Value;
@@ -1233,14 +1233,14 @@ namespace App.BeamSpacing {
 		public void SetDistanceValue(Double value) {
 			// The text is formed before the clamp, so for positive values it shows the value as
 			// passed in, with one resource substring replaced by another.
-			String s = value.ToString().Replace(StringTable.ResourceString057(), StringTable.ResourceString058());
+			String s = value.ToString().Replace(global::Resources.BeamPanels.StringTable.ResourceString057(), global::Resources.BeamPanels.StringTable.ResourceString058());
 
 			// Zero or a negative result is stored as 0.1, so computedHeight never drops to zero or
 			// below when it is copied into the distance field, and a substitute text is shown
 			// instead of the number.
 			if (value <= 0) {
 				value = 0.1;
-				s = StringTable.ResourceString059();
+				s = global::Resources.BeamPanels.StringTable.ResourceString059();
 			}
 
 			computedHeight = value;
@@ -1250,7 +1250,7 @@ namespace App.BeamSpacing {
 			if (Double.IsNaN(value) == false) {
 				this.computedHeightText.Text = s;
 			} else {
-				this.computedHeightText.Text = StringTable.ResourceString000();
+				this.computedHeightText.Text = global::Resources.BeamPanels.StringTable.ResourceString000();
 			}
 		}
 

@@ -26,9 +26,9 @@ namespace App.BeamSpacing
         {
             this.titleText = new StaticTextControl()
             {
-                Text = UiResources.ResourceText092 + Resources.StringTable.ResourceString005
+                Text = UiResources.ResourceText092() + global::Resources.BeamPanels.StringTable.ResourceString005()
             };
-            this.valueBox = new Adapters.Q(Resources.StringTable.ResourceString000, UiResources.ResourceText091 + Resources.StringTable.ResourceString005);
+            this.valueBox = new Adapters.Q(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText091() + global::Resources.BeamPanels.StringTable.ResourceString005());
 
             var source = new a.aP();
             var columns = this.CreateColumns();
@@ -63,13 +63,13 @@ namespace App.BeamSpacing
         {
             // Fills firstValue through the out parameter, so FirstValue reads a value only after
             // this call.
-            this.firstSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText009 + Resources.StringTable.ResourceString005, TFlex.Application.Units.CommonUnits.Milimeter, Resources.StringTable.ResourceString068, out this.firstValue);
+            this.firstSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText009() + global::Resources.BeamPanels.StringTable.ResourceString005(), TFlex.Application.Units.CommonUnits.Milimeter, global::Resources.BeamPanels.StringTable.ResourceString068(), out this.firstValue);
         }
 
         private void CreateSecondSelector()
         {
             // Fills secondValue, which SecondValue returns.
-            this.secondSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText083 + Resources.StringTable.ResourceString005, TFlex.Application.Units.CommonUnits.Milimeter, Resources.StringTable.ResourceString067, out this.secondValue);
+            this.secondSelector = SpacingPanelBase.CreateParameterGroup(UiResources.ResourceText083() + global::Resources.BeamPanels.StringTable.ResourceString005(), TFlex.Application.Units.CommonUnits.Milimeter, global::Resources.BeamPanels.StringTable.ResourceString067(), out this.secondValue);
         }
     }
 }

@@ -25,13 +25,13 @@ namespace App.BeamSpacing
         /// Each list panel passes its own tier, image and caption; the body is otherwise the same
         /// in every list panel.
         /// </summary>
-        public PartListPanel() : base(Tier.Level4, UiResources.ResourceImage043, UiResources.ResourceText133)
+        public PartListPanel() : base(Tier.Level4, UiResources.ResourceImage043(), UiResources.ResourceText133())
         {
-            var label = new StaticTextControl { Text = UiResources.ResourceText065 + StringTable.ResourceString005 };
+            var label = new StaticTextControl { Text = UiResources.ResourceText065() + global::Resources.BeamPanels.StringTable.ResourceString005() };
             Grid.SetControl(0, 0, label);
             // Subscribe before the holder goes into the grid so that no list change goes
             // unreported.
-            AttachedObjects = new ItemHolder(StringTable.ResourceString000, (Icon)null, true, 0d);
+            AttachedObjects = new ItemHolder(global::Resources.BeamPanels.StringTable.ResourceString000(), (Icon)null, true, 0d);
             ((IObjectCollection<ModelObject[]>)AttachedObjects).DataChanged += OnDataChanged;
             base.AttachedObjects.Add(AttachedObjects);
             Grid.SetControl(0, 1, ((IObjectCollection<ModelObject[]>)AttachedObjects).Control);

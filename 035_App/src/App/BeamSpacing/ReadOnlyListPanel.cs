@@ -25,11 +25,11 @@ namespace App.BeamSpacing
         /// Unlike the other list panels, no DataChanged handler is attached here, so this panel
         /// never raises SelectionChanged itself.
         /// </summary>
-        public ReadOnlyListPanel() : base(Tier.Level3, UiResources.ResourceImage046, UiResources.ResourceText139)
+        public ReadOnlyListPanel() : base(Tier.Level3, UiResources.ResourceImage046(), UiResources.ResourceText139())
         {
-            var label = new StaticTextControl { Text = UiResources.ResourceText110 + StringTable.ResourceString005 };
+            var label = new StaticTextControl { Text = UiResources.ResourceText110() + global::Resources.BeamPanels.StringTable.ResourceString005() };
             Grid.SetControl(0, 0, label);
-            AttachedObjects = new ItemHolder(StringTable.ResourceString000, (Icon)null, true, 0d);
+            AttachedObjects = new ItemHolder(global::Resources.BeamPanels.StringTable.ResourceString000(), (Icon)null, true, 0d);
             // The holder is still registered with the base, so Attach and Detach work as in the
             // other panels.
             base.AttachedObjects.Add(AttachedObjects);

@@ -24,12 +24,12 @@ namespace App.BeamSpacing
         /// <summary>
         /// Tier.Level1 and the sketch caption set this panel apart from the other list panels.
         /// </summary>
-        public SketchListPanel() : base(Tier.Level1, UiResources.ResourceImage042, UiResources.ResourceText141)
+        public SketchListPanel() : base(Tier.Level1, UiResources.ResourceImage042(), UiResources.ResourceText141())
         {
-            var label = new StaticTextControl { Text = UiResources.ResourceText105 + StringTable.ResourceString005 };
+            var label = new StaticTextControl { Text = UiResources.ResourceText105() + global::Resources.BeamPanels.StringTable.ResourceString005() };
             Grid.SetControl(0, 0, label);
             // Subscribe before the holder is shown so that every list change is forwarded.
-            AttachedObjects = new ItemHolder(StringTable.ResourceString000, (Icon)null, true, 0d);
+            AttachedObjects = new ItemHolder(global::Resources.BeamPanels.StringTable.ResourceString000(), (Icon)null, true, 0d);
             ((IObjectCollection<ModelObject[]>)AttachedObjects).DataChanged += OnDataChanged;
             base.AttachedObjects.Add(AttachedObjects);
             Grid.SetControl(0, 1, ((IObjectCollection<ModelObject[]>)AttachedObjects).Control);

@@ -201,12 +201,12 @@ namespace App.BeamSpacing
         /// </summary>
         private void UpdateRadialSection()
         {
-            if (userInterfaceType != StringTable.ResourceString060())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString060())
             {
                 RadialSection.valueBox.SetValue((Parameter)Model.RadialSettings.Count);
             }
 
-            if (userInterfaceType != StringTable.ResourceString061())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString061())
             {
                 RadialSection.SelectedUnit().SetValue((Parameter)Model.RadialSettings.Step);
             }
@@ -214,22 +214,22 @@ namespace App.BeamSpacing
 
         private void UpdateAxisSection()
         {
-            if (userInterfaceType != StringTable.ResourceString061())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString061())
             {
                 AxisSection.valueBox.SetValue((Parameter)Model.AxisSettings.Distance);
             }
 
-            if (userInterfaceType != StringTable.ResourceString062())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString062())
             {
                 AxisSection.SecondValue().SetValue((Parameter)Model.AxisSettings.SecondOffset);
             }
 
-            if (userInterfaceType != StringTable.ResourceString063())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString063())
             {
                 AxisSection.FirstValue().SetValue((Parameter)Model.AxisSettings.FirstOffset);
             }
 
-            if (userInterfaceType != StringTable.ResourceString064())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString064())
             {
                 AxisSection.ThirdValue().SetValue((Parameter)Model.AxisSettings.ThirdOffset);
             }
@@ -237,17 +237,17 @@ namespace App.BeamSpacing
 
         private void UpdateValueSection()
         {
-            if (userInterfaceType != StringTable.ResourceString065())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString065())
             {
                 ValueSection.valueBox.SetValue((Parameter)Model.ValueSettings.Distance);
             }
 
-            if (userInterfaceType != StringTable.ResourceString062())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString062())
             {
                 ValueSection.FirstValue().SetValue((Parameter)Model.ValueSettings.FirstOffset);
             }
 
-            if (userInterfaceType != StringTable.ResourceString061())
+            if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString061())
             {
                 ValueSection.SecondValue().SetValue((Parameter)Model.ValueSettings.SecondOffset);
             }
@@ -294,12 +294,12 @@ namespace App.BeamSpacing
             if (isUpdatingFromMemory) return;
 
             isUpdatingFromMemory = true;
-            userInterfaceType = StringTable.ResourceString061();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString061();
 
             Model.AxisSettings.Distance = firstSectionBeamsAxesDistanceParameter.Value;
             UpdateAxisSection();
 
-            userInterfaceType = StringTable.ResourceString000();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString000();
             isUpdatingFromMemory = false;
         }
 
@@ -316,12 +316,12 @@ namespace App.BeamSpacing
             if (isUpdatingFromMemory) return;
 
             isUpdatingFromMemory = true;
-            userInterfaceType = StringTable.ResourceString065();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString065();
 
             Model.ValueSettings.Distance = firstSectionDistanceParameter.Value;
             UpdateValueSection();
 
-            userInterfaceType = StringTable.ResourceString000();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString000();
             isUpdatingFromMemory = false;
         }
 
@@ -338,12 +338,12 @@ namespace App.BeamSpacing
             if (isUpdatingFromMemory) return;
 
             isUpdatingFromMemory = true;
-            userInterfaceType = StringTable.ResourceString063();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString063();
 
             Model.AxisSettings.FirstOffset = secondTypeDistanceParameter.Value;
             UpdateAxisSection();
 
-            userInterfaceType = StringTable.ResourceString000();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString000();
             isUpdatingFromMemory = false;
         }
 
@@ -360,12 +360,12 @@ namespace App.BeamSpacing
             if (isUpdatingFromMemory) return;
 
             isUpdatingFromMemory = true;
-            userInterfaceType = StringTable.ResourceString064();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString064();
 
             Model.AxisSettings.ThirdOffset = secondTypeBeamsAxesDistanceParameter.Value;
             UpdateAxisSection();
 
-            userInterfaceType = StringTable.ResourceString000();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString000();
             isUpdatingFromMemory = false;
         }
 
@@ -382,13 +382,13 @@ namespace App.BeamSpacing
             if (isUpdatingFromMemory) return;
 
             isUpdatingFromMemory = true;
-            userInterfaceType = StringTable.ResourceString060();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString060();
 
             // The count is truncated toward zero; for example 3.7 becomes 3.
             Model.RadialSettings.Count = (int)distributionTypeParameter.Value;
             UpdateRadialSection();
 
-            userInterfaceType = StringTable.ResourceString000();
+            userInterfaceType = global::Resources.BeamPanels.StringTable.ResourceString000();
             isUpdatingFromMemory = false;
         }
 

@@ -51,7 +51,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionS
                 distanceType = value;
                 // The name passed here has to match the bound property's name for WPF bindings to
                 // update.
-                RaisePropertyChanged(StringTable.ResourceString003());
+                RaisePropertyChanged(global::Resources.BeamPanels.StringTable.ResourceString003());
                 SelectionChanged?.Invoke(this, distanceType);
             }
         }

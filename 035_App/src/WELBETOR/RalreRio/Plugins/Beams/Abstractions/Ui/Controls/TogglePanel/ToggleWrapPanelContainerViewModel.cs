@@ -6,7 +6,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.TogglePanel
     using System.Drawing;
     using System.Windows.Input;
     using Adapters;
-    using WELBETOR.RalreRio.Extensions.Windows.Media;
+    using ImageConversion;
     using Measurement;
 
     /// <summary>

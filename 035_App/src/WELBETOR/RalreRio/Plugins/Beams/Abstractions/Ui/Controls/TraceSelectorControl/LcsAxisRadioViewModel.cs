@@ -65,7 +65,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.TraceSelector
                 // The setter never compares old and new values, so assigning the same axis still
                 // raises PropertyChanged and selectedChanged; a click on the already chosen button
                 // therefore reapplies that axis.
-                RaisePropertyChanged(StringTable.ResourceString003());
+                RaisePropertyChanged(global::Resources.BeamPanels.StringTable.ResourceString003());
                 // Subscribers run after the backing field is stored, so reading Selected inside a
                 // handler returns the new axis.
                 selectedChanged?.Invoke(this, _Selected);
