@@ -2,6 +2,8 @@
 using System.IO;
 using TFlex.Model;
 using TFlex.Model.Units;
+using System;
+using System.Collections.Generic;
 
 namespace TFlex
 {
@@ -43,5 +45,6 @@ namespace TFlex
                 return null;
             return Path.GetFullPath(fileName);
         }
+        public static void ShowHelp() { }
     }
 }

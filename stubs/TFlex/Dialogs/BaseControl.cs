@@ -1,5 +1,6 @@
 // Stand-in of the CAD host's API (see README).
 using System;
+using System.Collections.Generic;
 
 namespace TFlex.Dialogs
 {

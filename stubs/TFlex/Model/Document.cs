@@ -1,15 +1,30 @@
 // Stand-in of the CAD host's API (see README).
-using System;
 using System.Collections.Generic;
 using System.Linq;
+using System;
 using TFlex.Model.Model2D;
 
 namespace TFlex.Model
 {
-    /// <summary>A document: it keeps the objects created in it.</summary>
+    /// <summary>
+    /// A document: it keeps the objects created in it, each under its own id.
+    /// </summary>
     public class Document
     {
         private readonly List<ModelObject> objects = new List<ModelObject>();
+
+        private uint lastId;
+
+        public IEnumerable<ModelObject> Objects => this.objects;
+
+        internal void Add(ModelObject modelObject)
+        {
+            modelObject.Document = this;
+            modelObject.ObjectId = ObjectId.Create(++this.lastId);
+            this.objects.Add(modelObject);
+        }
+
+        public ModelObject GetObjectById(ObjectId id) => this.objects.FirstOrDefault(o => (uint)o.ObjectId == (uint)id);
         private readonly Attributes attributes = new Attributes();
         private int changeLevel;
 
@@ -37,7 +52,7 @@ namespace TFlex.Model
             objects.Add(obj);
         }
 
-        internal IEnumerable<ModelObject> GetObjects() => objects;
+        public IEnumerable<ModelObject> GetObjects() => objects.ToArray();
 
         public Attributes GetAttributes() => attributes;
 
@@ -94,7 +109,8 @@ namespace TFlex.Model
         public ICollection<Layer> GetLayers() => objects.OfType<Layer>().ToList();
 
         public ICollection<Dimension> GetDimensions() => objects.OfType<Dimension>().ToList();
-
-        public ModelObject GetObjectById(ObjectId id) => objects.FirstOrDefault(o => Equals(o.ObjectId, id));
+        private int changes;
+        public DiagnosticsMessageCollection Diagnostics { get; } = new DiagnosticsMessageCollection();
+        public Selection Selection { get; } = new Selection();
     }
 }

@@ -1,12 +1,17 @@
-// Stand-in of the CAD host's API (see README).
 using System.Collections.Generic;
 using System.Threading;
-
+using System;
+// Stand-in of the CAD host's API (see README).
 namespace TFlex.Model
 {
-    /// <summary>An object of a document; created in a document, it is kept by it.</summary>
+    /// <summary>
+    /// An object of a document. It is kept by the document it is created in and found again by its id.
+    /// </summary>
     public class ModelObject
     {
+        public Document Document { get; internal set; }
+
+        public ObjectId ObjectId { get; internal set; }
         private static int lastId;
         private readonly Attributes attributes = new Attributes();
 
@@ -21,11 +26,7 @@ namespace TFlex.Model
             document?.AddObject(this);
         }
 
-        public Document Document { get; internal set; }
-
         public string Name { get; set; }
-
-        public ObjectId ObjectId { get; }
 
         public virtual string DisplayName => Name;
 

@@ -1,38 +1,50 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
-
 namespace TFlex.Model
 {
-    /// <summary>A numeric value, possibly linked to a variable.</summary>
+    /// <summary>
+    /// A numeric parameter: a plain value, or bound to a variable whose current value it reads.
+    /// </summary>
     public class Parameter
     {
-        public Parameter()
-        {
-        }
+        private double value;
+
+        private Variable variable;
 
         public Parameter(double value)
         {
-            Value = value;
+            this.value = value;
         }
 
         public Parameter(Variable variable)
         {
-            Variable = variable;
-            if (variable != null && variable.IsReal)
-                Value = variable.RealValue;
+            this.variable = variable;
         }
 
-        public static Parameter Default() => new Parameter(0.0);
-
-        public double Value { get; set; }
+        public double Value
+        {
+            get => this.variable != null ? this.variable.RealValue : this.value;
+            set { this.value = value; this.variable = null; }
+        }
 
         public int IntValue
         {
-            get => (int)Value;
-            set => Value = value;
+            get => (int)this.Value;
+            set => this.Value = value;
         }
 
-        public Variable Variable { get; set; }
+        public Variable Variable
+        {
+            get => this.variable;
+            set => this.variable = value;
+        }
 
         public static implicit operator Parameter(double value) => new Parameter(value);
+        public Parameter()
+        {
+        }
+
+        public static Parameter Default() => new Parameter(0.0);
     }
 }

@@ -1,12 +1,17 @@
-// Stand-in of the CAD host's API (see README).
 using System.Globalization;
 using System.Linq;
-
+using System;
+using System.Collections.Generic;
+// Stand-in of the CAD host's API (see README).
 namespace TFlex.Model
 {
-    /// <summary>A document variable: a real or a text value given by an expression.</summary>
+    /// <summary>
+    /// A named variable of a document; it keeps the value set on it.
+    /// </summary>
     public class Variable : ModelObject
     {
+        public string Name { get; set; }
+
         private string expression = "0";
         private double realValue;
         private string textValue = string.Empty;
@@ -80,5 +85,6 @@ namespace TFlex.Model
             else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
                 realValue = value;
         }
+        public Variable(Document document, string name, double value) : base(document) { Name = name; RealValue = value; }
     }
 }

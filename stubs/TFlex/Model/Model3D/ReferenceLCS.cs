@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D
@@ -16,5 +18,7 @@ namespace TFlex.Model.Model3D
         }
 
         public string OriginalName { get; }
+        public ReferenceLCS() { }
+        public ReferenceLCS(Document document) : base(document) { }
     }
 }

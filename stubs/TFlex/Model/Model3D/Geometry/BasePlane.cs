@@ -1,3 +1,4 @@
+using System;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
@@ -12,10 +13,20 @@ namespace TFlex.Model.Model3D.Geometry
             XAxis = xAxis;
         }
 
-        public BasePoint3D Origin { get; }
+        public BasePoint3D Origin { get; protected set; }
 
-        public BaseDirection Normal { get; }
+        public BaseDirection Normal { get; protected set; }
 
-        public BaseDirection XAxis { get; }
+        public BaseDirection XAxis { get; protected set; }
+
+        protected BasePlane() { }
+
+        /// <summary>The foot of the perpendicular from the point onto the plane.</summary>
+        public Point3D PointProjection(BasePoint3D point)
+        {
+            BaseDirection n = Normal.NormalizedVector();
+            double d = (point - Origin) * n;
+            return new Point3D(point.X - n.X * d, point.Y - n.Y * d, point.Z - n.Z * d);
+        }
     }
 }

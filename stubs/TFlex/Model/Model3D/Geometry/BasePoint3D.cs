@@ -1,3 +1,4 @@
+using System;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
@@ -12,5 +13,11 @@ namespace TFlex.Model.Model3D.Geometry
         public static BaseDirection operator -(BasePoint3D a, BasePoint3D b) => new BaseDirection(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 
         public static BasePoint3D operator *(BasePoint3D p, AffineTransformation t) => t.Apply(p);
+
+        protected BasePoint3D() { }
+
+        public double Distance(BasePoint3D other) => Math.Sqrt((X - other.X) * (X - other.X) + (Y - other.Y) * (Y - other.Y) + (Z - other.Z) * (Z - other.Z));
+
+        public override string ToString() => "(" + X + "; " + Y + "; " + Z + ")";
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
@@ -12,10 +14,12 @@ namespace TFlex.Model.Model3D.Geometry
             Z = z;
         }
 
-        public double X { get; }
+        protected ModelPoint3D() { }
 
-        public double Y { get; }
+        public double X { get; set; }
 
-        public double Z { get; }
+        public double Y { get; set; }
+
+        public double Z { get; set; }
     }
 }

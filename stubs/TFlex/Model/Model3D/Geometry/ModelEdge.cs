@@ -1,9 +1,10 @@
 // Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
 using TFlex.Model.Model3D.Geometry;
 
-namespace TFlex.Model.Model3D
+namespace TFlex.Model.Model3D.Geometry
 {
-    /// <summary>An edge of a body.</summary>
     public class ModelEdge : ModelTopol
     {
         public EdgeGeometry Geometry { get; } = new EdgeGeometry();

@@ -1,8 +1,9 @@
 // Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
 
-namespace TFlex.Model.Model3D
+namespace TFlex.Model.Model3D.Geometry
 {
-    /// <summary>An element of a body's topology (vertex, edge, loop, face).</summary>
     public class ModelTopol
     {
         public TopolReference CreateReference() => new TopolReference(null, this);

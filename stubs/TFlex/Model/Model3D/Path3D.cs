@@ -1,9 +1,11 @@
 // Stand-in of the CAD host's API (see README).
+using System;
+using TFlex.Model.Model3D.Geometry;
+using System.Collections.Generic;
 
-namespace TFlex.Model.Model3D.Geometry
+namespace TFlex.Model.Model3D
 {
-    /// <summary>A 3D path made of line and arc segments.</summary>
-    public class Path3D
+    public class Path3D : Object3D
     {
         public enum Path3DSegmentType
         {

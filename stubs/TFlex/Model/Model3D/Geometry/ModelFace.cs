@@ -1,9 +1,10 @@
 // Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
 using TFlex.Model.Model3D.Geometry;
 
-namespace TFlex.Model.Model3D
+namespace TFlex.Model.Model3D.Geometry
 {
-    /// <summary>A face of a body.</summary>
     public class ModelFace : BaseFace
     {
         public FaceGeometry Geometry { get; } = new FaceGeometry();

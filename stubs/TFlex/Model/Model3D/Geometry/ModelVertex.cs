@@ -1,0 +1,11 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    public class ModelVertex : ModelTopol
+    {
+    }
+}
