@@ -56,7 +56,7 @@ namespace Measurement
 
         public GridControl CurrentGrid()
         {
-            return this.keyedSelector.Grid();
+            return this.keyedSelector.Grid;
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace Measurement
             HashSet<object> hashSet = new HashSet<object>(skip);
             foreach (SelectionItem<ItemKey> entry in this.entries)
             {
-                foreach (object attached in entry.AttachedObjects())
+                foreach (object attached in entry.AttachedObjects)
                 {
                     if (!hashSet.Contains(attached))
                     {

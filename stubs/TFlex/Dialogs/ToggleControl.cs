@@ -27,5 +27,8 @@ namespace TFlex.Dialogs
                 CheckedChanged?.Invoke(this, new CheckedChangedEventArgs());
             }
         }
+
+        /// <summary>True when checked, false when unchecked, null when indeterminate.</summary>
+        public bool? IsChecked => checkState == CheckState.Checked ? true : checkState == CheckState.Unchecked ? false : (bool?)null;
     }
 }

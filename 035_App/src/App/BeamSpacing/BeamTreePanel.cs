@@ -30,7 +30,7 @@ namespace App.BeamSpacing
         public AssemblyListPanel FourthItem { get; private set; }
 
         public Tier SelectedItem
-            => (Tier)this.toggleGroup.Container.bBu.Selected.ValueTag;
+            => (Tier)this.toggleGroup.Container.viewModel.Selected.ValueTag;
 
         public bool IsSelectionEligible
         {
@@ -38,15 +38,15 @@ namespace App.BeamSpacing
             {
                 // The selection is read from the container; when no tier is selected, the result
                 // is false.
-                var selected = this.toggleGroup.Container.bBu.Selected;
+                var selected = this.toggleGroup.Container.viewModel.Selected;
                 if (selected.ValueTag is Tier tier)
                 {
                     switch (tier)
                     {
                         case var level when level == Tier.Level4:
-                            return this.Grid.AttachedObjects.A();
+                            return this.Grid.AttachedObjects.IsChecked;
                         case var level when level == Tier.Level3:
-                            return this.ThirdItem.AttachedObjects.A();
+                            return this.ThirdItem.AttachedObjects.IsChecked;
                     }
                 }
 

@@ -39,7 +39,7 @@ namespace App.BeamSpacing
             this.Items.CollectionChanged += this.OnItemsChanged;
             // Items handed to the handler are filtered by TItem; anything else is reported as
             // null.
-            this.Container.A(this.OnItemToggled);
+            this.Container.SelectionChanged += this.OnItemToggled;
 
             this.Grid.SetControl(0, 0, new NativeControl(Guid.NewGuid().ToString(), new WPFWindow(this.Container)));
         }
@@ -51,7 +51,7 @@ namespace App.BeamSpacing
                 // Only Add is forwarded, and only for its first new item, so removals and batch
                 // adds never reach the container.
                 case NotifyCollectionChangedAction.Add:
-                    this.Container.bBu.a((Measurement.RibbonItemInfo)e.NewItems[0]);
+                    this.Container.viewModel.AddOption((Measurement.RibbonItemInfo)e.NewItems[0]);
                     break;
             }
         }
@@ -77,10 +77,10 @@ namespace App.BeamSpacing
             this.Grid.SetControl(1, 0, control);
 
         public void SelectItem(TItem item) =>
-            this.Container.bBu.A(item);
+            this.Container.viewModel.SelectByValue(item);
 
         public void SetItemImage(object item, Bitmap image) =>
-            this.Container.bBu.A(item, image);
+            this.Container.viewModel.SetImage(item, image);
 
         public void SetColumnsEnabled(bool enabled)
         {

@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using App.BeamSpacing;
 using Resources;
+using DelegateCommand = FavoriteContracts.RelayCommand;
 
 namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionSpacingControl
 {

@@ -8,6 +8,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.TogglePanel
     using Adapters;
     using ImageConversion;
     using Measurement;
+    using DelegateCommand = FavoriteContracts.RelayCommand;
 
     /// <summary>
     /// Модель представления для управляющего элемента

@@ -9,6 +9,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.TraceSelector
     using System.ComponentModel;
     using System.Reflection;
     using System.Windows.Input;
+    using DelegateCommand = FavoriteContracts.RelayCommand;
  /// <summary>
     /// Класс описывает модель представления выбора оси ЛСК
     /// </summary>

@@ -1,0 +1,34 @@
+using System;
+using a;
+using TFlex.Dialogs;
+using TFlex.Model;
+
+namespace Adapters
+{
+    /// <summary>
+    /// A selection field seen as a collection of model objects; T is what it gives as its
+    /// selection (one object or an array).
+    /// </summary>
+    public interface IObjectCollection<T>
+    {
+        BaseControl Control { get; }
+
+        event EventHandler<DataChangedEventArgs> DataChanged;
+
+        void Add(ModelObject modelObject);
+
+        void Remove(ModelObject modelObject);
+
+        /// <summary>The selection.</summary>
+        T A();
+
+        /// <summary>The object the field currently holds (the selection).</summary>
+        T b();
+
+        /// <summary>Adds an object.</summary>
+        void A(ModelObject modelObject);
+
+        /// <summary>Removes an object.</summary>
+        void a(ModelObject modelObject);
+    }
+}
