@@ -109,6 +109,13 @@ namespace Measurement
             base.AttachedObjects.Add(Source);
         }
 
+        /// <summary>
+        /// As in the other groups, the profile slot takes and gives back the objects.
+        /// </summary>
+        public override void Attach(TFlex.Model.ModelObject userObject) => this.AttachedObjects?.DisableSelect(userObject);
+
+        public override void Detach(TFlex.Model.ModelObject selectedObject) => this.AttachedObjects?.AssignObject(selectedObject);
+
         private void BeamTypeChanged(object sender, DataChangedEventArgs e)
         {
             // The slot's own sender is forwarded, so handlers receive the ObjectSlot, not this

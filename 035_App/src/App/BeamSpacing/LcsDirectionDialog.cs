@@ -123,14 +123,14 @@ namespace App.BeamSpacing {
             // Notifications stay suppressed only during the switch when the call comes from the
             // master side, and are always enabled again afterwards.
             suppressNotify = IsMaster;
-            keyedSelector.Select(InputType);
+            keyedSelector.SelectItem(InputType);
             suppressNotify = false;
         }
 
         private void GetDirection() {
 
-            var nodeA = base.SelectedKey.ListA.Value as Node3D;
-            var nodeB = base.SelectedKey.ListB.Value as Node3D;
+            var nodeA = base.SelectedKey.AttachedObjects.Value as Node3D;
+            var nodeB = base.SelectedKey.Source.Value as Node3D;
 
             if(nodeA != null && nodeB != null) {
                 // The vector points from the second node to the first, A minus B, normalized to
@@ -164,17 +164,17 @@ namespace App.BeamSpacing {
         public new void SetStartObject(ModelObject userObject) {
             // Every previously selected object is removed first, so the slot holds only the new
             // object.
-            while(base.SelectedKey.ListA.Value != null)
-                base.SelectedKey.ListA.DisableSelect(base.SelectedKey.ListA.Value);
-            base.SelectedKey.ListA.AssignObject(userObject);
+            while(base.SelectedKey.AttachedObjects.Value != null)
+                base.SelectedKey.AttachedObjects.DisableSelect(base.SelectedKey.AttachedObjects.Value);
+            base.SelectedKey.AttachedObjects.AssignObject(userObject);
             GetDirection();
         }
 
         public new void ReplaceStartObject(ModelObject selectedObject) {
-            while(base.SelectedKey.ListB.Value != null)
-                base.SelectedKey.ListB.DisableSelect(base.SelectedKey.ListB.Value);
+            while(base.SelectedKey.Source.Value != null)
+                base.SelectedKey.Source.DisableSelect(base.SelectedKey.Source.Value);
 
-            base.SelectedKey.ListB.AssignObject(selectedObject);
+            base.SelectedKey.Source.AssignObject(selectedObject);
             this.GetDirection();
         }
 
@@ -236,7 +236,7 @@ namespace App.BeamSpacing {
         }
 
         public ModelObject[] GetSelectedObjects() {
-            object tag = keyedSelector.Control.Selector.Selected.ValueTag;
+            object tag = keyedSelector.Container.viewModel.Selected.ValueTag;
             // An unexpected tag falls back to the default key, which matches no case unless it
             // equals one of the three, giving an empty array.
             ItemKey ConnectionType = tag is ItemKey ? (ItemKey)tag : default(ItemKey);
@@ -254,8 +254,8 @@ namespace App.BeamSpacing {
                 case ItemKey.Start:
                     // For the two point mode both slots are added, even when one of them is empty
                     // (null).
-                    list.Add(base.SelectedKey.ListA.Value);
-                    list.Add(base.SelectedKey.ListB.Value);
+                    list.Add(base.SelectedKey.AttachedObjects.Value);
+                    list.Add(base.SelectedKey.Source.Value);
                     break;
             }
 

@@ -68,12 +68,12 @@ namespace App.BeamSpacing {
             // The start panel is registered first, so it becomes the first selection mode; the
             // primary panel follows it.
             this.SelectedKey = new StartPanel(true, true);
-            this.SelectedKey.AddSlotChanged(OnStartSelectionChanged);
-            this.SelectedKey.AddRefreshed(OnStartRefreshed);
+            this.SelectedKey.PrimaryChanged += OnStartSelectionChanged;
+            this.SelectedKey.SecondaryChanged += OnStartRefreshed;
             // Each panel must be added to the grid map, the selector items and the entries list
             // together, or the mode switch will not find its grid.
             gridsByKey.Add(this.SelectedKey.Key, this.SelectedKey.Grid);
-            keyedSelector.Items.Add(this.SelectedKey.Source);
+            keyedSelector.Items.Add(((SelectionItem<global::Selection.Modes.ItemKey>)this.SelectedKey).Source);
             entries.Add(this.SelectedKey);
 
             this.CurrentGrid = new PrimaryPanel();
@@ -94,7 +94,7 @@ namespace App.BeamSpacing {
             // Notification is suppressed while the slot is refilled so that subscribers do not
             // react to the intermediate states.
             suppressNotify = true;
-            ReplaceItems(this.SelectedKey.ListA, userObject);
+            ReplaceItems(this.SelectedKey.AttachedObjects, userObject);
             suppressNotify = false;
         }
 
@@ -106,8 +106,8 @@ namespace App.BeamSpacing {
             suppressNotify = true;
             // Only the first start slot is kept; everything else is cleared before the second one
             // is replaced.
-            ClearAllExcept(new object[] { this.SelectedKey.ListA });
-            ReplaceItems(this.SelectedKey.ListB, selectedObject);
+            ClearAllExcept(new object[] { this.SelectedKey.AttachedObjects });
+            ReplaceItems(this.SelectedKey.Source, selectedObject);
             suppressNotify = false;
         }
 
