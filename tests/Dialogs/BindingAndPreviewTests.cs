@@ -39,6 +39,24 @@ namespace SteelPlugin.Tests.Dialogs
         }
 
         [Fact]
+        public void ValueFromConnectorIsReadAndWrittenOnTheConnector()
+        {
+            string sourcePath = TempFile(new byte[0]);
+            new Variable(Application.OpenDocument(sourcePath, new OpenDocumentOptions()), "width", "100");
+            Document assembly = Application.NewDocument();
+            var connector = new PointsLCS(assembly);
+            connector.ChangeConnectorParameters().SetRealValue("width", 40.0);
+            var fragment = new Fragment3D(sourcePath, assembly);
+            fragment.FixByFragmentLCSToConnector("origin", connector);
+
+            Assert.Equal(40, fragment.GetRealVariable("width"));
+            fragment.SetRealVariable("width", 55);
+
+            Assert.Equal(55, connector.ConnectorParameters.GetRealValue(connector.ConnectorParameters.Find("width")));
+            Assert.Equal(100, fragment.GetVariableValue("width", false).RealValue.Value);
+        }
+
+        [Fact]
         public void UnknownFragmentVariableGetsUnboundBinding()
         {
             var fragment = new Fragment3D("missing.grb", Application.NewDocument());
@@ -58,6 +76,21 @@ namespace SteelPlugin.Tests.Dialogs
             Assert.NotEqual(Path.GetFullPath(original), document.FileName);
             Assert.Equal(content, File.ReadAllBytes(document.FileName));
             Assert.Equal(content, File.ReadAllBytes(original));
+        }
+
+        [Fact]
+        public void PreviewVariablesAreSetOrCreatedInItsDocument()
+        {
+            var preview = new DocumentPreviewViewModel();
+            preview.OpenDocument(TempFile(new byte[] { 7 }), "page");
+            preview.Document.CreateRealVariable("length", 1);
+
+            preview.ApplyVariables(new[] { new VariableEntry("length", 250.0), new VariableEntry("mark", "B-1") });
+
+            Assert.Equal(250, preview.Document.FindVariable("length").RealValue);
+            Assert.Equal("B-1", preview.Document.FindVariable("mark").TextValue);
+            Assert.False(preview.Document.IsChanging());
+            preview.CloseDocument();
         }
 
         [Fact]

@@ -58,6 +58,14 @@ namespace TFlex.Model.Model3D
         public void FixByFragmentLCSToConnector(string fragmentLcsName, LCS target)
         {
             TargetLCS = target;
+            // Variables the connector has a parameter for take their values from the connector.
+            if (target != null && target.IsConnector())
+            {
+                GetVariableValue(null, false);
+                foreach (FragmentVariableValue value in variableValues)
+                    if (target.ConnectorParameters.Find(value.Name) >= 0)
+                        value.IsValueFromConnector = true;
+            }
         }
 
         private Document FindSourceDocument()
