@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using App.BeamSpacing;
 using Resources;
+using DelegateCommand = FavoriteContracts.RelayCommand;
 
 namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionSpacingControl
 {
@@ -51,7 +52,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionS
                 distanceType = value;
                 // The name passed here has to match the bound property's name for WPF bindings to
                 // update.
-                RaisePropertyChanged(StringTable.ResourceString003());
+                RaisePropertyChanged(global::Resources.BeamPanels.StringTable.ResourceString003());
                 SelectionChanged?.Invoke(this, distanceType);
             }
         }

@@ -6,8 +6,9 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.TogglePanel
     using System.Drawing;
     using System.Windows.Input;
     using Adapters;
-    using WELBETOR.RalreRio.Extensions.Windows.Media;
+    using ImageConversion;
     using Measurement;
+    using DelegateCommand = FavoriteContracts.RelayCommand;
 
     /// <summary>
     /// Модель представления для управляющего элемента
