@@ -703,10 +703,10 @@ namespace Dimensioning
         /// </summary>
         public double MaxProjectedSpan(BaseDirection direction)
         {
-            Point3D topRight = frame.XyPlane.A(new TFlex.Drawing.Point(width / 2, height / 2));
-            Point3D topLeft = frame.XyPlane.A(new TFlex.Drawing.Point(0 - (width / 2), height / 2));
-            Point3D bottomRight = frame.XyPlane.A(new TFlex.Drawing.Point(width / 2, 0 - (height / 2)));
-            Point3D bottomLeft = frame.XyPlane.A(new TFlex.Drawing.Point(0 - (width / 2), 0 - (height / 2)));
+            Point3D topRight = frame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(width / 2, height / 2));
+            Point3D topLeft = frame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0 - (width / 2), height / 2));
+            Point3D bottomRight = frame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(width / 2, 0 - (height / 2)));
+            Point3D bottomLeft = frame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0 - (width / 2), 0 - (height / 2)));
 
             TFlex.Model.Model3D.Geometry.Axis axis = new TFlex.Model.Model3D.Geometry.Axis(StartPoint,
                 (BaseDirection)direction.NormalizedVector());
@@ -781,37 +781,37 @@ namespace Dimensioning
                 switch (anchor)
                 {
                     case AnchorPosition.BottomRight:
-                        anchorFrame.Origin = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(width / 2, 0 - (height / 2)));
+                        anchorFrame.Origin = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(width / 2, 0 - (height / 2)));
                         break;
                     case AnchorPosition.BottomCenter:
-                        anchorFrame.Origin = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(0, 0 - (height / 2)));
+                        anchorFrame.Origin = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0, 0 - (height / 2)));
                         break;
                     case AnchorPosition.BottomLeft:
-                        anchorFrame.Origin = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(0 - (width / 2), 0 - (height / 2)));
+                        anchorFrame.Origin = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0 - (width / 2), 0 - (height / 2)));
                         break;
                     case AnchorPosition.MiddleLeft:
-                        anchorFrame.Origin = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(0 - (width / 2), 0));
+                        anchorFrame.Origin = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0 - (width / 2), 0));
                         break;
                     case AnchorPosition.MiddleRight:
-                        anchorFrame.Origin = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(width / 2, 0));
+                        anchorFrame.Origin = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(width / 2, 0));
                         break;
                     case AnchorPosition.TopRight:
-                        anchorFrame.Origin = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(width / 2, height / 2));
+                        anchorFrame.Origin = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(width / 2, height / 2));
                         break;
                     case AnchorPosition.TopCenter:
-                        anchorFrame.Origin = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(0, height / 2));
+                        anchorFrame.Origin = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0, height / 2));
                         break;
                     case AnchorPosition.TopLeft:
-                        anchorFrame.Origin = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(0 - (width / 2), height / 2));
+                        anchorFrame.Origin = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0 - (width / 2), height / 2));
                         break;
                 }
 
                 anchorFrame.RebuildPlanesAndAxes();
                 apex = anchorFrame.Origin;
-                topRight = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(width / 2, height / 2));
-                topLeft = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(0 - (width / 2), height / 2));
-                bottomRight = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(width / 2, 0 - (height / 2)));
-                bottomLeft = anchorFrame.XyPlane.A(new TFlex.Drawing.Point(0 - (width / 2), 0 - (height / 2)));
+                topRight = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(width / 2, height / 2));
+                topLeft = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0 - (width / 2), height / 2));
+                bottomRight = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(width / 2, 0 - (height / 2)));
+                bottomLeft = anchorFrame.XyPlane.ToPoint3D(new TFlex.Drawing.Point(0 - (width / 2), 0 - (height / 2)));
                 // The corners are listed in loop order, so consecutive entries form the outline
                 // edges.
                 corners = new List<Point3D> { topRight, topLeft, bottomLeft, bottomRight };

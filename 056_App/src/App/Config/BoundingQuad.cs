@@ -65,7 +65,7 @@ namespace App.Config
 			return this.lengthTw;
 		}
 
-		public b.ProjectionPlane GetPlane()
+		public Geometry2.SketchPlane GetPlane()
 		{
 			return this.plane;
 		}
@@ -85,8 +85,8 @@ namespace App.Config
 			// The second quad's corners are lifted to 3D from its own plane, projected onto the
 			// first quad's plane and then read back in the first plane's 2D coordinates. The
 			// merged quad therefore always lies on the first quad's plane.
-			TFlex.Drawing.Point projMinMax = first.plane.A(((TFlex.Model.Model3D.Geometry.Plane)first.plane).PointProjection(second.plane.A(second.minMaxCorner)));
-			TFlex.Drawing.Point projMaxMin = first.plane.A(((TFlex.Model.Model3D.Geometry.Plane)first.plane).PointProjection(second.plane.A(second.maxMinCorner)));
+			TFlex.Drawing.Point projMinMax = first.plane.ToPoint2D(((TFlex.Model.Model3D.Geometry.Plane)first.plane).PointProjection(second.plane.ToPoint3D(second.minMaxCorner)));
+			TFlex.Drawing.Point projMaxMin = first.plane.ToPoint2D(((TFlex.Model.Model3D.Geometry.Plane)first.plane).PointProjection(second.plane.ToPoint3D(second.maxMinCorner)));
 			// Only the min-max and max-min corners are compared, which relies on each quad storing
 			// (minX, maxY) and (maxX, minY). For example, first corners (0,10) and (10,0) merged
 			// with projected (5,12) and (15,-2) give the bounds X 0..15 and Y -2..12.
@@ -194,8 +194,8 @@ namespace App.Config
 			// Rotating the axis direction by 90 degrees about the plane normal gives a direction
 			// that lies in the plane and is perpendicular to the axis. FindExtreme uses it as the
 			// secondary direction.
-			C.AxisRotation rotation = new C.AxisRotation((b.DirectionVector)((TFlex.Model.Model3D.Geometry.Plane)this.plane).Normal, 90.0);
-			extremes.perpendicular = (b.DirectionVector)extremes.axis.Direction * (b.AxisRotation)rotation;
+			global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)((TFlex.Model.Model3D.Geometry.Plane)this.plane).Normal, 90.0);
+			extremes.perpendicular = (Geometry2.Vector)extremes.axis.Direction * (Geometry2.Matrix)rotation;
 			// Values are collected first and reduced afterwards. When no edge is a ModelEdge or an
 			// Edge, min stays at double.MaxValue and max at double.MinValue, so the returned
 			// interval is inverted.
@@ -295,20 +295,20 @@ namespace App.Config
 		/// U (maxX,maxY), V (maxX,minY) and W (minX,minY), and each side runs from its first
 		/// letter's corner to its second.
 		/// </summary>
-		private static BoundingQuad Create(double minX, double maxX, double minY, double maxY, b.ProjectionPlane projectionPlane)
+		private static BoundingQuad Create(double minX, double maxX, double minY, double maxY, Geometry2.SketchPlane projectionPlane)
 		{
 			double tolerance = 0.0001;
 			BoundingQuad quad = new BoundingQuad();
 			// The centre is the midpoint of the bounds. For example, X 2..8 and Y 0..4 give (5,2).
 			double num2 = minX + (maxX - minX) / 2.0;
 			double num3 = minY + (maxY - minY) / 2.0;
-			quad.centre = new TFlex.Model.Model3D.Geometry.Point3D(projectionPlane.A(new TFlex.Drawing.Point(num2, num3)));
+			quad.centre = new TFlex.Model.Model3D.Geometry.Point3D(projectionPlane.ToPoint3D(new TFlex.Drawing.Point(num2, num3)));
 			quad.minMaxCorner = new TFlex.Drawing.Point(minX, maxY);
 			quad.maxMinCorner = new TFlex.Drawing.Point(maxX, minY);
-			TFlex.Model.Model3D.Geometry.Point3D cornerT = projectionPlane.A(new TFlex.Drawing.Point(minX, maxY));
-			TFlex.Model.Model3D.Geometry.Point3D cornerU = projectionPlane.A(new TFlex.Drawing.Point(maxX, maxY));
-			TFlex.Model.Model3D.Geometry.Point3D cornerV = projectionPlane.A(new TFlex.Drawing.Point(maxX, minY));
-			TFlex.Model.Model3D.Geometry.Point3D cornerW = projectionPlane.A(new TFlex.Drawing.Point(minX, minY));
+			TFlex.Model.Model3D.Geometry.Point3D cornerT = projectionPlane.ToPoint3D(new TFlex.Drawing.Point(minX, maxY));
+			TFlex.Model.Model3D.Geometry.Point3D cornerU = projectionPlane.ToPoint3D(new TFlex.Drawing.Point(maxX, maxY));
+			TFlex.Model.Model3D.Geometry.Point3D cornerV = projectionPlane.ToPoint3D(new TFlex.Drawing.Point(maxX, minY));
+			TFlex.Model.Model3D.Geometry.Point3D cornerW = projectionPlane.ToPoint3D(new TFlex.Drawing.Point(minX, minY));
 			// A quad with any side shorter than 0.0001 model units is rejected with null. This
 			// also covers FromEdges with no usable edges, where the inverted bounds produce no
 			// valid rectangle. NormalizedVector below needs a non-zero side.
@@ -350,7 +350,7 @@ namespace App.Config
 		/// the list is still stored on the quad. Returns null when the resulting rectangle is
 		/// degenerate.
 		/// </summary>
-		public static BoundingQuad FromEdges(List<TFlex.Model.Model3D.Geometry.BaseEdge> edgeList, b.ProjectionPlane projectionPlane)
+		public static BoundingQuad FromEdges(List<TFlex.Model.Model3D.Geometry.BaseEdge> edgeList, Geometry2.SketchPlane projectionPlane)
 		{
 			double minX = double.MaxValue;
 			double minY = double.MaxValue;
@@ -361,10 +361,10 @@ namespace App.Config
 				TFlex.Model.Model3D.Geometry.ModelEdge modelEdge = baseEdge as TFlex.Model.Model3D.Geometry.ModelEdge;
 				if (modelEdge != null)
 				{
-					TFlex.Model.Model3D.Geometry.Point3D point3D = modelEdge.FindExtreme(((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).XAxis, projectionPlane.a(), ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).Normal);
+					TFlex.Model.Model3D.Geometry.Point3D point3D = modelEdge.FindExtreme(((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).XAxis, projectionPlane.YAxis, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).Normal);
 					if (point3D != null)
 					{
-						TFlex.Drawing.Point point = projectionPlane.A(point3D);
+						TFlex.Drawing.Point point = projectionPlane.ToPoint2D(point3D);
 						if (point.X < minX)
 						{
 							minX = point.X;
@@ -382,10 +382,10 @@ namespace App.Config
 							maxY = point.Y;
 						}
 					}
-					TFlex.Model.Model3D.Geometry.Point3D point3D2 = modelEdge.FindExtreme(projectionPlane.a(), ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).XAxis, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).Normal);
+					TFlex.Model.Model3D.Geometry.Point3D point3D2 = modelEdge.FindExtreme(projectionPlane.YAxis, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).XAxis, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).Normal);
 					if (point3D2 != null)
 					{
-						TFlex.Drawing.Point point2 = projectionPlane.A(point3D2);
+						TFlex.Drawing.Point point2 = projectionPlane.ToPoint2D(point3D2);
 						if (point2.X < minX)
 						{
 							minX = point2.X;
@@ -403,10 +403,10 @@ namespace App.Config
 							maxY = point2.Y;
 						}
 					}
-					TFlex.Model.Model3D.Geometry.Point3D point3D3 = modelEdge.FindExtreme(((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).XAxis * -1.0, projectionPlane.a(), ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).Normal);
+					TFlex.Model.Model3D.Geometry.Point3D point3D3 = modelEdge.FindExtreme(((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).XAxis * -1.0, projectionPlane.YAxis, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).Normal);
 					if (point3D3 != null)
 					{
-						TFlex.Drawing.Point point3 = projectionPlane.A(point3D3);
+						TFlex.Drawing.Point point3 = projectionPlane.ToPoint2D(point3D3);
 						if (point3.X < minX)
 						{
 							minX = point3.X;
@@ -424,10 +424,10 @@ namespace App.Config
 							maxY = point3.Y;
 						}
 					}
-					TFlex.Model.Model3D.Geometry.Point3D point3D4 = modelEdge.FindExtreme(projectionPlane.a() * -1.0, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).XAxis, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).Normal);
+					TFlex.Model.Model3D.Geometry.Point3D point3D4 = modelEdge.FindExtreme(projectionPlane.YAxis * -1.0, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).XAxis, ((TFlex.Model.Model3D.Geometry.Plane)projectionPlane).Normal);
 					if (point3D4 != null)
 					{
-						TFlex.Drawing.Point point4 = projectionPlane.A(point3D4);
+						TFlex.Drawing.Point point4 = projectionPlane.ToPoint2D(point3D4);
 						if (point4.X < minX)
 						{
 							minX = point4.X;
@@ -510,7 +510,7 @@ namespace App.Config
 		TFlex.Drawing.Point maxMinCorner;
 		double lengthTu;
 		double lengthTw;
-		b.ProjectionPlane plane;
+		Geometry2.SketchPlane plane;
 		#endregion
 		//---------------------------------------------------------------------------
 		#region Вложенные типы
@@ -558,7 +558,7 @@ namespace App.Config
 
 			public TFlex.Model.Model3D.Geometry.BaseAxis axis;
 
-			public b.DirectionVector perpendicular;
+			public Geometry2.Vector perpendicular;
 
 			public BoundingQuad owner;
 

@@ -17,7 +17,7 @@ namespace App.Config
     public class CoordinateSystem
     {
         private Point3D origin;
-        private ProjectionPlane zxPlane, yxPlane, xyPlane;
+        private Geometry2.SketchPlane zxPlane, yxPlane, xyPlane;
         private Axis axisX, axisY, axisZ;
         private Direction directionX, directionY, directionZ;
         private double planeSize = 1;
@@ -119,7 +119,7 @@ namespace App.Config
         /// <summary>
         /// Возвращает плоскость ZOX привязанная к локальной системе координат
         /// </summary>
-        public ProjectionPlane ZxPlane
+        public Geometry2.SketchPlane ZxPlane
         {
             get
             {
@@ -129,7 +129,7 @@ namespace App.Config
         /// <summary>
         /// Возвращает плоскость YOX привязанная к локальной системе координат
         /// </summary>
-        public ProjectionPlane YxPlane
+        public Geometry2.SketchPlane YxPlane
         {
             get
             {
@@ -139,7 +139,7 @@ namespace App.Config
         /// <summary>
         /// Возвращает плоскость XOY привязанная к локальной системе координат
         /// </summary>
-        public ProjectionPlane XyPlane
+        public Geometry2.SketchPlane XyPlane
         {
             get
             {
@@ -251,20 +251,20 @@ namespace App.Config
                 // and Z are taken as 2D coordinates in the first plane and placed at the same 2D
                 // coordinates in the second. This turns Y and Z by the same rotation that takes
                 // DirectionX onto d.
-                ProjectionPlane firstPln = new ProjectionPlane(new Plane(Origin, DirectionX, crs));
-                ProjectionPlane secondPln = new ProjectionPlane(new Plane(p, d, crs));
+                Geometry2.SketchPlane firstPln = new Geometry2.SketchPlane(new Plane(Origin, DirectionX, crs));
+                Geometry2.SketchPlane secondPln = new Geometry2.SketchPlane(new Plane(p, d, crs));
 
                 // The plane scale must match the one used by RebuildPlanesAndAxes before
                 // projecting, or the 2D coordinates would not map back consistently.
-                firstPln.A(PlaneSize);
-                secondPln.A(PlaneSize);
+                firstPln.ScaleFactor = PlaneSize;
+                secondPln.ScaleFactor = PlaneSize;
                 // These points are Origin plus a unit-length offset, so after mapping they lie one
                 // unit from p along the new Y and Z axes.
-                TFlex.Drawing.Point p12d = firstPln.A(new Point3D(Origin + DirectionY));
-                TFlex.Drawing.Point p13d = firstPln.A(new Point3D(Origin + DirectionZ));
+                TFlex.Drawing.Point p12d = firstPln.ToPoint2D(new Point3D(Origin + DirectionY));
+                TFlex.Drawing.Point p13d = firstPln.ToPoint2D(new Point3D(Origin + DirectionZ));
 
-                Point3D point3DX = secondPln.A(p12d);
-                Point3D point3DY = secondPln.A(p13d);
+                Point3D point3DX = secondPln.ToPoint3D(p12d);
+                Point3D point3DY = secondPln.ToPoint3D(p13d);
 
                 resultCS.Origin = p;
                 resultCS.DirectionX = d;
@@ -292,9 +292,9 @@ namespace App.Config
         {
             // Only the two axes other than the rotation axis are rotated, and the axis itself
             // stays fixed. The angle is in degrees, as the summary states.
-            C.AxisRotation rotation = new C.AxisRotation((DirectionVector)DirectionX, angle);
-            DirectionY = (Direction)((DirectionVector)DirectionY * (b.AxisRotation)rotation);
-            DirectionZ = (Direction)((DirectionVector)DirectionZ * (b.AxisRotation)rotation);
+            global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)DirectionX, angle);
+            DirectionY = (Direction)((Geometry2.Vector)DirectionY * (Geometry2.Matrix)rotation);
+            DirectionZ = (Direction)((Geometry2.Vector)DirectionZ * (Geometry2.Matrix)rotation);
             // Planes and axes are cached, so they are rebuilt after every change of direction.
             // Otherwise ToLocalPoint and ToLocalDirection would keep using the old axes.
             RebuildPlanesAndAxes();
@@ -306,9 +306,9 @@ namespace App.Config
         /// <param name="angle">Угол, градусы</param>
         public void RotateAroundY(double angle)
         {
-            C.AxisRotation rotation = new C.AxisRotation((DirectionVector)DirectionY, angle);
-            DirectionX = (Direction)((DirectionVector)DirectionX * (b.AxisRotation)rotation);
-            DirectionZ = (Direction)((DirectionVector)DirectionZ * (b.AxisRotation)rotation);
+            global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)DirectionY, angle);
+            DirectionX = (Direction)((Geometry2.Vector)DirectionX * (Geometry2.Matrix)rotation);
+            DirectionZ = (Direction)((Geometry2.Vector)DirectionZ * (Geometry2.Matrix)rotation);
             RebuildPlanesAndAxes();
         }
         /// <summary>
@@ -317,9 +317,9 @@ namespace App.Config
         /// <param name="angle">Угол, градусы</param>
         public void RotateAroundZ(double angle)
         {
-            C.AxisRotation rotation = new C.AxisRotation((DirectionVector)DirectionZ, angle);
-            DirectionY = (Direction)((DirectionVector)DirectionY * (b.AxisRotation)rotation);
-            DirectionX = (Direction)((DirectionVector)DirectionX * (b.AxisRotation)rotation);
+            global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)DirectionZ, angle);
+            DirectionY = (Direction)((Geometry2.Vector)DirectionY * (Geometry2.Matrix)rotation);
+            DirectionX = (Direction)((Geometry2.Vector)DirectionX * (Geometry2.Matrix)rotation);
             RebuildPlanesAndAxes();
         }
         /// <summary>
@@ -577,12 +577,12 @@ namespace App.Config
             // Uses Origin and the directions as they are now. Call this after any change to them,
             // because the local conversions and the plane properties depend on these cached
             // objects.
-            zxPlane = new ProjectionPlane(new Plane(Origin, DirectionZ, DirectionX));
-            yxPlane = new ProjectionPlane(new Plane(Origin, DirectionY, DirectionX));
-            xyPlane = new ProjectionPlane(new Plane(Origin, DirectionX, DirectionY));
-            zxPlane.A(planeSize);
-            yxPlane.A(planeSize);
-            xyPlane.A(planeSize);
+            zxPlane = new Geometry2.SketchPlane(new Plane(Origin, DirectionZ, DirectionX));
+            yxPlane = new Geometry2.SketchPlane(new Plane(Origin, DirectionY, DirectionX));
+            xyPlane = new Geometry2.SketchPlane(new Plane(Origin, DirectionX, DirectionY));
+            zxPlane.ScaleFactor = planeSize;
+            yxPlane.ScaleFactor = planeSize;
+            xyPlane.ScaleFactor = planeSize;
             axisX = new Axis(Origin, DirectionX.NormalizedVector());
             axisY = new Axis(Origin, DirectionY.NormalizedVector());
             axisZ = new Axis(Origin, DirectionZ.NormalizedVector());

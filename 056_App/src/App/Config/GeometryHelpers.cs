@@ -177,7 +177,7 @@ namespace App.Config
         /// </summary>
         /// <param name="lS_Edges">Список гарней, по которым построится профиль</param>
         /// <param name="sketchPlane">Плоскость, на которой будет строится параллелпипед(прямоугольник)</param>
-        public static List<Pair<BaseInterval, LineCurve>> GetBoundingRectangleEdges(List<BaseEdge> lS_Edges, ProjectionPlane sketchPlane)
+        public static List<Pair<BaseInterval, LineCurve>> GetBoundingRectangleEdges(List<BaseEdge> lS_Edges, Geometry2.SketchPlane sketchPlane)
         {
             // Returns four edges of the rectangle bounding all the edges in sketch-plane
             // coordinates.
@@ -195,10 +195,10 @@ namespace App.Config
                 {
                     // Four extreme points per edge, along +X, +Y, -X and -Y of the plane, are
                     // enough to find the edge's extent in the sketch plane.
-                    TFlex.Model.Model3D.Geometry.Point3D point = e.FindExtreme(sketchPlane.XAxis, sketchPlane.GetYDirection(), sketchPlane.Normal);
+                    TFlex.Model.Model3D.Geometry.Point3D point = e.FindExtreme(sketchPlane.XAxis, sketchPlane.YAxis, sketchPlane.Normal);
                     if (point != null)
                     {
-                        TFlex.Drawing.Point p1 = sketchPlane.PointInProjection(point);
+                        TFlex.Drawing.Point p1 = sketchPlane.ToPoint2D(point);
                         if (p1.X < minX) minX = p1.X;
                         if (p1.Y < minY) minY = p1.Y;
 
@@ -206,10 +206,10 @@ namespace App.Config
                         if (p1.Y > maxY) maxY = p1.Y;
                     }
 
-                    TFlex.Model.Model3D.Geometry.Point3D point1 = e.FindExtreme(sketchPlane.GetYDirection(), sketchPlane.XAxis, sketchPlane.Normal);
+                    TFlex.Model.Model3D.Geometry.Point3D point1 = e.FindExtreme(sketchPlane.YAxis, sketchPlane.XAxis, sketchPlane.Normal);
                     if (point1 != null)
                     {
-                        TFlex.Drawing.Point p1 = sketchPlane.PointInProjection(point1);
+                        TFlex.Drawing.Point p1 = sketchPlane.ToPoint2D(point1);
                         if (p1.X < minX) minX = p1.X;
                         if (p1.Y < minY) minY = p1.Y;
 
@@ -217,10 +217,10 @@ namespace App.Config
                         if (p1.Y > maxY) maxY = p1.Y;
                     }
 
-                    TFlex.Model.Model3D.Geometry.Point3D point2 = e.FindExtreme(sketchPlane.XAxis * -1, sketchPlane.GetYDirection(), sketchPlane.Normal);
+                    TFlex.Model.Model3D.Geometry.Point3D point2 = e.FindExtreme(sketchPlane.XAxis * -1, sketchPlane.YAxis, sketchPlane.Normal);
                     if (point2 != null)
                     {
-                        TFlex.Drawing.Point p1 = sketchPlane.PointInProjection(point2);
+                        TFlex.Drawing.Point p1 = sketchPlane.ToPoint2D(point2);
                         if (p1.X < minX) minX = p1.X;
                         if (p1.Y < minY) minY = p1.Y;
 
@@ -228,10 +228,10 @@ namespace App.Config
                         if (p1.Y > maxY) maxY = p1.Y;
                     }
 
-                    TFlex.Model.Model3D.Geometry.Point3D point3 = e.FindExtreme(sketchPlane.GetYDirection() * -1, sketchPlane.XAxis, sketchPlane.Normal);
+                    TFlex.Model.Model3D.Geometry.Point3D point3 = e.FindExtreme(sketchPlane.YAxis * -1, sketchPlane.XAxis, sketchPlane.Normal);
                     if (point3 != null)
                     {
-                        TFlex.Drawing.Point p1 = sketchPlane.PointInProjection(point3);
+                        TFlex.Drawing.Point p1 = sketchPlane.ToPoint2D(point3);
                         if (p1.X < minX) minX = p1.X;
                         if (p1.Y < minY) minY = p1.Y;
 
@@ -243,10 +243,10 @@ namespace App.Config
 
             // With no usable edges min and max stay at the double limits, so the corners come out
             // far outside any real geometry.
-            Point3D point13 = sketchPlane.PointOnPlane(new TFlex.Drawing.Point(minX, maxY));
-            Point3D point14 = sketchPlane.PointOnPlane(new TFlex.Drawing.Point(maxX, maxY));
-            Point3D point15 = sketchPlane.PointOnPlane(new TFlex.Drawing.Point(maxX, minY));
-            Point3D point16 = sketchPlane.PointOnPlane(new TFlex.Drawing.Point(minX, minY));
+            Point3D point13 = sketchPlane.ToPoint3D(new TFlex.Drawing.Point(minX, maxY));
+            Point3D point14 = sketchPlane.ToPoint3D(new TFlex.Drawing.Point(maxX, maxY));
+            Point3D point15 = sketchPlane.ToPoint3D(new TFlex.Drawing.Point(maxX, minY));
+            Point3D point16 = sketchPlane.ToPoint3D(new TFlex.Drawing.Point(minX, minY));
 
             // Corners run top-left, top-right, bottom-right, bottom-left; each line starts at one
             // corner and heads to the next, closing the loop.

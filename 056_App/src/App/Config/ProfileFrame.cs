@@ -179,24 +179,24 @@ namespace App.Config
 
         public void PlaceBoxAlong(Axis axis, double height)
         {
-            b.AxisRotation temp = null;
+            Geometry2.Matrix temp = null;
 
             // The first two corners are combined with &, and every further corner is added with +;
             // index jumps to 1 so that corner 1 is not added twice.
             if (_BoxPoints.Length > 1) {
                 for (int index = 0; index < _BoxPoints.Length; index++) {
                     if (index == 0) {
-                        temp = (b.DirectionVector)(BasePoint3D)_BoxPoints[0] & (b.DirectionVector)(BasePoint3D)_BoxPoints[1];
+                        temp = (Geometry2.Vector)(BasePoint3D)_BoxPoints[0] & (Geometry2.Vector)(BasePoint3D)_BoxPoints[1];
                         index = 1;
                     } else {
-                        temp += (b.DirectionVector)(BasePoint3D)_BoxPoints[index];
+                        temp += (Geometry2.Vector)(BasePoint3D)_BoxPoints[index];
                     }
                 }
             }
 
             // The collected corners are moved along the axis by height and replace the box, which
             // is always sized to four points here.
-            b.AxisRotation res = (b.AxisRotation)new c.Transform((b.DirectionVector)axis.Origin, (b.DirectionVector)axis.Direction, height) * temp;
+            Geometry2.Matrix res = (Geometry2.Matrix)new c.Transform((Geometry2.Vector)axis.Origin, (Geometry2.Vector)axis.Direction, height) * temp;
             _BoxPoints = new Point3D[4];
             _ContourAxises = new List<Axis>();
             _ContourLines = new List<PlaneIntersector>();

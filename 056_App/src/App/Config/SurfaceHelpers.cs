@@ -319,10 +319,10 @@ namespace App.Config
 									}
 								}
 							}
-							pointList.Sort((first, second) => first.Key().CompareTo(second.Key()));
+							pointList.Sort((first, second) => first.Key.CompareTo(second.Key));
 							if (pointList.Count > 0)
 							{
-								uv = pointList[0].Value();
+								uv = pointList[0].Value;
 							}
 						}
 					}
@@ -359,13 +359,13 @@ namespace App.Config
 				double d1 = p1.Distance(p2);
 				Axis a1 = new Axis(p1, direct1);
 				Pair<Axis, double> t_a1 = new Pair<Axis, double>();
-				t_a1.Key(a1); t_a1.Value(d1);
+				t_a1.Key = a1; t_a1.Value = d1;
 				list1.Add(t_a1);
 				Direction direct2 = DirectionBetweenPoints(p1, point);
 				double d2 = p1.Distance(point);
 				Axis a2 = new Axis(p1, direct2);
 				Pair<Axis, double> t_a2 = new Pair<Axis, double>();
-				t_a2.Key(a2); t_a2.Value(d2);
+				t_a2.Key = a2; t_a2.Value = d2;
 				list2.Add(t_a2);
 			}
 			// Each face edge is intersected with each line from that edge's start vertex toward
@@ -375,16 +375,16 @@ namespace App.Config
 			{
 				foreach (var node2 in list2)
 				{
-					Point3D p = node1.Key().LineIntersection(node2.Key());
+					Point3D p = node1.Key.LineIntersection(node2.Key);
 					// The crossing must lie within the edge length, measured from the edge's start
 					// vertex.
-					if (p != null && (node1.Key().Origin.Distance(p) < node1.Value() && p != null))
+					if (p != null && (node1.Key.Origin.Distance(p) < node1.Value && p != null))
 					{
-						double test = node2.Key().Origin.Distance(p);
-						if (node2.Value() < test)
+						double test = node2.Key.Origin.Distance(p);
+						if (node2.Value < test)
 						{
-							Direction direct1 = DirectionBetweenPoints(new Point3D(node2.Key().Origin), p);
-							Direction direct2 = new Direction(node2.Key().Direction);
+							Direction direct1 = DirectionBetweenPoints(new Point3D(node2.Key.Origin), p);
+							Direction direct2 = new Direction(node2.Key.Direction);
 							double dott = VectorMath.a(direct1, direct2);
 							if (dott < 1)
 							{

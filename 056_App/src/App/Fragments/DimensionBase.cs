@@ -873,8 +873,8 @@ namespace App.Fragments
             Point3D[] surfaceHits = this.Builder().GetStartInterval().A(cylinder);
             // The unit Z direction is turned about X by the rotation, then taken into global space
             // with Y negated, to measure the offset from axis to surface.
-            AxisRotation turnRotation = new AxisRotation(new b.DirectionVector(new double[] { 1d, 0d, 0d }), rotation);
-            b.DirectionVector rotated = new b.DirectionVector(new double[] { 0d, 0d, -1d, 0d }) * (b.AxisRotation)turnRotation;
+            global::Core.AxisRotationMatrix turnRotation = new global::Core.AxisRotationMatrix(new Geometry2.Vector(new double[] { 1d, 0d, 0d }), rotation);
+            Geometry2.Vector rotated = new Geometry2.Vector(new double[] { 0d, 0d, -1d, 0d }) * (Geometry2.Matrix)turnRotation;
             Direction direction = this.Builder().GetBottomEdge().ToGlobalDirection(new Direction(rotated.A(0), -rotated.A(1), rotated.A(2)));
             double shift = Math.Round(new Axis2(axisHits[0], direction.NormalizedVector()).a(surfaceHits[0]), 5);
             definition = new CylinderSurfaceDefinition(cylinder, kind, sweep, rotation, -shift, new SurfaceParameters
@@ -966,15 +966,15 @@ namespace App.Fragments
 
                 // Each end's cut plane is built by turning the surface direction about the axis by
                 // the turn angle, then tilting the axis about that turned direction.
-                AxisRotation startRotation = new AxisRotation((b.DirectionVector)this.Builder().GetStartInterval().c(), -this.InputParameters().StartValue());
-                AxisRotation endRotation = new AxisRotation((b.DirectionVector)this.Builder().GetStartInterval().c(), this.InputParameters().MinValue());
+                global::Core.AxisRotationMatrix startRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)this.Builder().GetStartInterval().c(), -this.InputParameters().StartValue());
+                global::Core.AxisRotationMatrix endRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)this.Builder().GetStartInterval().c(), this.InputParameters().MinValue());
                 BaseDirection horizontal = this.GetSurface().Direction();
-                b.DirectionVector startNormal = (b.DirectionVector)horizontal * (b.AxisRotation)startRotation;
-                b.DirectionVector endNormal = (b.DirectionVector)horizontal * (b.AxisRotation)endRotation;
-                AxisRotation startTilt = new AxisRotation(startNormal, -this.InputParameters().EndValue());
-                AxisRotation endTilt = new AxisRotation(endNormal, -this.InputParameters().MaxValue());
-                b.DirectionVector startDirection = (b.DirectionVector)this.Builder().GetStartInterval().c() * (b.AxisRotation)startTilt;
-                b.DirectionVector endDirection = (b.DirectionVector)(BaseDirection)(this.Builder().GetStartInterval().c() * -1d) * (b.AxisRotation)endTilt;
+                Geometry2.Vector startNormal = (Geometry2.Vector)horizontal * (Geometry2.Matrix)startRotation;
+                Geometry2.Vector endNormal = (Geometry2.Vector)horizontal * (Geometry2.Matrix)endRotation;
+                global::Core.AxisRotationMatrix startTilt = new global::Core.AxisRotationMatrix(startNormal, -this.InputParameters().EndValue());
+                global::Core.AxisRotationMatrix endTilt = new global::Core.AxisRotationMatrix(endNormal, -this.InputParameters().MaxValue());
+                Geometry2.Vector startDirection = (Geometry2.Vector)this.Builder().GetStartInterval().c() * (Geometry2.Matrix)startTilt;
+                Geometry2.Vector endDirection = (Geometry2.Vector)(BaseDirection)(this.Builder().GetStartInterval().c() * -1d) * (Geometry2.Matrix)endTilt;
 
                 Axis2 axis = this.Builder().GetStartInterval();
                 BaseInterval range = this.Builder().GetRange();

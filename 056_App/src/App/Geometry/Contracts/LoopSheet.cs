@@ -148,8 +148,8 @@ namespace App.Geometry.Contracts
         /// </summary>
         public Rectangle GetBounds(double offset, ProjectionOptions options)
         {
-            global::C.AxisRotation _v = new global::C.AxisRotation((DirectionVector)((Plane)Plane).Normal, offset);
-            DirectionVector dir = (DirectionVector)((Plane)Plane).XAxis * (global::b.AxisRotation)_v;
+            global::Core.AxisRotationMatrix _v = new global::Core.AxisRotationMatrix((Geometry2.Vector)((Plane)Plane).Normal, offset);
+            Geometry2.Vector dir = (Geometry2.Vector)((Plane)Plane).XAxis * (Geometry2.Matrix)_v;
 
             MateSectionPlane _pl = new MateSectionPlane(new Plane(((Plane)Plane).Origin, ((Plane)Plane).Normal, (Direction)dir));
 

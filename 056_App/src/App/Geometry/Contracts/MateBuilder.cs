@@ -368,8 +368,8 @@ namespace App.Geometry.Contracts
 			Point3D[] surfaceHits = element.Builder.Axis.NearestPoints(cylinder);
 			// The depth direction is the local -Z axis turned by rotation about local X, with its
 			// Y component mirrored, then mapped to global coordinates.
-			var turn = new AxisRotation(new global::b.DirectionVector(new double[] { 1d, 0d, 0d }), rotation);
-			global::b.DirectionVector rotated = new global::b.DirectionVector(new double[] { 0d, 0d, -1d, 0d }) * (global::b.AxisRotation)turn;
+			var turn = new global::Core.AxisRotationMatrix(new Geometry2.Vector(new double[] { 1d, 0d, 0d }), rotation);
+			Geometry2.Vector rotated = new Geometry2.Vector(new double[] { 0d, 0d, -1d, 0d }) * (Geometry2.Matrix)turn;
 			Direction depthDirection = element.Builder.CoordinateSystem.ToGlobalDirection(new Direction(rotated.Component(0), -rotated.Component(1), rotated.Component(2)));
 			// Depth is the distance from the nearest point on the cylinder axis to the nearest
 			// point on the cylinder surface, measured along that direction.
@@ -1676,8 +1676,8 @@ namespace App.Geometry.Contracts
 
 			Direction normal = firstTangent.Direction.CrossProduct(secondTangent.Direction);
 			Direction bisector = ((BaseDirection)(firstTangent.Direction.NormalizedVector() + secondTangent.Direction.NormalizedVector())).NormalizedVector();
-			var rotation = new AxisRotation((global::b.DirectionVector)(BaseDirection)bisector, 90d);
-			normal = (Direction)((global::b.DirectionVector)(BaseDirection)normal * (global::b.AxisRotation)rotation);
+			var rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)bisector, 90d);
+			normal = (Direction)((Geometry2.Vector)(BaseDirection)normal * (Geometry2.Matrix)rotation);
 			result = new Plane(firstTangent.Origin, normal, bisector);
 			// Nearly parallel tangents (1-|cos| ≤ 1e-05) make the cross product degenerate, so the
 			// plane is taken normal to the first tangent.

@@ -536,10 +536,10 @@ namespace App.Geometry.Contracts
 			{
 				profilePlane.RebuildPlanesAndAxes();
 			}
-			Point3D point3D = profilePlane.XyPlane.A(new TFlex.Drawing.Point(xMin, yMax));
-			Point3D point3D2 = profilePlane.XyPlane.A(new TFlex.Drawing.Point(xMax, yMax));
-			Point3D point3D3 = profilePlane.XyPlane.A(new TFlex.Drawing.Point(xMax, yMin));
-			Point3D point3D4 = profilePlane.XyPlane.A(new TFlex.Drawing.Point(xMin, yMin));
+			Point3D point3D = profilePlane.XyPlane.ToPoint3D(new TFlex.Drawing.Point(xMin, yMax));
+			Point3D point3D2 = profilePlane.XyPlane.ToPoint3D(new TFlex.Drawing.Point(xMax, yMax));
+			Point3D point3D3 = profilePlane.XyPlane.ToPoint3D(new TFlex.Drawing.Point(xMax, yMin));
+			Point3D point3D4 = profilePlane.XyPlane.ToPoint3D(new TFlex.Drawing.Point(xMin, yMin));
 			if (faceLocalAxis.A() == CurveKind2.Line)
 			{
 				// On a straight face every corner axis runs along the plane's X direction.

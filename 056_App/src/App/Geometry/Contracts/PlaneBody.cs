@@ -188,8 +188,8 @@ namespace App.Geometry.Contracts
         {
             // The rotation turns the plane's X axis about its normal by angle; origin and normal
             // stay fixed, so only the in-plane axes change.
-            C.AxisRotation rotation = new C.AxisRotation((DirectionVector)((Plane)this.Plane()).Normal, angle);
-            DirectionVector xAxis = (DirectionVector)((Plane)this.Plane()).XAxis * (b.AxisRotation)rotation;
+            global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)((Plane)this.Plane()).Normal, angle);
+            Geometry2.Vector xAxis = (Geometry2.Vector)((Plane)this.Plane()).XAxis * (Geometry2.Matrix)rotation;
             Axis2 zAxis = new Axis2(((Plane)this.Plane()).Origin, (Direction)xAxis);
             // Projecting onto this rotated plane gives coordinates measured along the turned axes,
             // so the min/max below is the box of the rotated part.

@@ -55,17 +55,17 @@ namespace App.Geometry.Contracts
                // The start value turns the X direction about the placement normal; the negative
                // sign sets the turning sense relative to the old plane, which uses the min value
                // unnegated.
-               C.AxisRotation rot = new C.AxisRotation((b.DirectionVector)(BaseDirection)siColnormal.NormalizedVector(), -dimensions.StartValue());
+               global::Core.AxisRotationMatrix rot = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)siColnormal.NormalizedVector(), -dimensions.StartValue());
                
-               siColdir = (Direction)((b.DirectionVector)siColdir * (b.AxisRotation)rot);
+               siColdir = (Direction)((Geometry2.Vector)siColdir * (Geometry2.Matrix)rot);
             }
             if (Math.Abs(dimensions.EndValue()) > Precision.Epsilon)
             {
                // This second rotation uses the already turned X direction as its axis, so the two
                // steps must stay in this order; swapping them gives a different plane.
-               C.AxisRotation rot = new C.AxisRotation((b.DirectionVector)(BaseDirection)siColdir.NormalizedVector(), -dimensions.EndValue());
+               global::Core.AxisRotationMatrix rot = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)siColdir.NormalizedVector(), -dimensions.EndValue());
 
-               siColnormal = (Direction)((b.DirectionVector)siColnormal * (b.AxisRotation)rot);
+               siColnormal = (Direction)((Geometry2.Vector)siColnormal * (Geometry2.Matrix)rot);
             }
 
          }
@@ -77,20 +77,20 @@ namespace App.Geometry.Contracts
 
          if (Math.Abs(dimensions.MinValue()) > Precision.Epsilon)
          {
-            C.AxisRotation rot = new C.AxisRotation((b.DirectionVector)(BaseDirection)siOldColnormal.NormalizedVector(), dimensions.MinValue());
+            global::Core.AxisRotationMatrix rot = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)siOldColnormal.NormalizedVector(), dimensions.MinValue());
 
-            siOldColdir = (Direction)((b.DirectionVector)siOldColdir * (b.AxisRotation)rot);
+            siOldColdir = (Direction)((Geometry2.Vector)siOldColdir * (Geometry2.Matrix)rot);
          }
          if (Math.Abs(dimensions.MaxValue()) > Precision.Epsilon)
          {
-            C.AxisRotation rot = new C.AxisRotation((b.DirectionVector)(BaseDirection)siOldColdir.NormalizedVector(), -dimensions.MaxValue());
+            global::Core.AxisRotationMatrix rot = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)siOldColdir.NormalizedVector(), -dimensions.MaxValue());
 
-            siOldColnormal = (Direction)((b.DirectionVector)siOldColnormal * (b.AxisRotation)rot);
+            siOldColnormal = (Direction)((Geometry2.Vector)siOldColnormal * (Geometry2.Matrix)rot);
          }
 
 
-         b.ProjectionPlane siColplane = new b.ProjectionPlane(new Plane(siColstart, (BaseDirection)(siColnormal).NormalizedVector(), (BaseDirection)(siColdir).NormalizedVector()));
-         b.ProjectionPlane siOldColplane = new b.ProjectionPlane(new Plane(siOldColstart, (BaseDirection)(siOldColnormal).NormalizedVector(), (BaseDirection)(siOldColdir).NormalizedVector()));
+         Geometry2.SketchPlane siColplane = new Geometry2.SketchPlane(new Plane(siColstart, (BaseDirection)(siColnormal).NormalizedVector(), (BaseDirection)(siColdir).NormalizedVector()));
+         Geometry2.SketchPlane siOldColplane = new Geometry2.SketchPlane(new Plane(siOldColstart, (BaseDirection)(siOldColnormal).NormalizedVector(), (BaseDirection)(siOldColdir).NormalizedVector()));
 
          // The outline rectangle is widened by 0.025 on each side, so it sits slightly outside the
          // profile instead of on top of its edges.
@@ -148,7 +148,7 @@ namespace App.Geometry.Contracts
       /// Returns two groups: index 0 holds the red items on the current plane and index 1 the blue
       /// items on the old plane.
       /// </summary>
-      private Decoration[][] CreateOutlineDecorations(IFeatureElement element, DecorationManager manager, b.ProjectionPlane siColplane, b.ProjectionPlane siOldColplane, double extra = 0.1)
+      private Decoration[][] CreateOutlineDecorations(IFeatureElement element, DecorationManager manager, Geometry2.SketchPlane siColplane, Geometry2.SketchPlane siOldColplane, double extra = 0.1)
       {
          List<Decoration[]> siDecorations = new List<Decoration[]>();
 
@@ -175,8 +175,8 @@ namespace App.Geometry.Contracts
          pair.Add(D1);
 
          //координаты
-         List<Point3D> siNewCoordList = siColplane.Project(pair, element.Builder().Placement().Normal());
-         List<Point3D> siOldCoordList = siOldColplane.Project(pair, element.Builder().Placement().Normal());
+         List<Point3D> siNewCoordList = siColplane.ProjectPointListAlong(pair, element.Builder().Placement().Normal());
+         List<Point3D> siOldCoordList = siOldColplane.ProjectPointListAlong(pair, element.Builder().Placement().Normal());
 
          // Arrow direction points from the plane origin back towards the placement origin.
          var brepPointP = ((BaseDirection)(element.Builder().Placement().Origin() - ((Plane)siColplane).Origin)).NormalizedVector();
@@ -245,7 +245,7 @@ namespace App.Geometry.Contracts
       /// Each profile contour, outer and inner, is projected along the placement normal onto both
       /// planes, giving one red and one blue polyline.
       /// </summary>
-      private Decoration[][] CreateContourDecorations(IFeatureElement element, DecorationManager manager, b.ProjectionPlane siColplane, b.ProjectionPlane siOldColplane, a.ProjectionOptions options)
+      private Decoration[][] CreateContourDecorations(IFeatureElement element, DecorationManager manager, Geometry2.SketchPlane siColplane, Geometry2.SketchPlane siOldColplane, a.ProjectionOptions options)
       {
          List<Decoration[]> siDecorations = new List<Decoration[]>();
 
@@ -269,7 +269,7 @@ namespace App.Geometry.Contracts
             BasePoint3D[] pair = segment.GetPoints(options);
             var coordsList = pair.ToList();
 
-            List<Point3D> siNewCoordList = siColplane.Project(coordsList, element.Builder().Placement().Normal().NormalizedVector());
+            List<Point3D> siNewCoordList = siColplane.ProjectPointListAlong(coordsList, element.Builder().Placement().Normal().NormalizedVector());
 
             // Repeating the first point closes the polyline; this fails if a segment returns no
             // points.
@@ -280,7 +280,7 @@ namespace App.Geometry.Contracts
             newPolyline.Color = Color.Red;
             siNewDecoration.Add(newPolyline);
 
-            List<Point3D> siOldCoordList = siOldColplane.Project(coordsList, element.Builder().Placement().Normal().NormalizedVector());
+            List<Point3D> siOldCoordList = siOldColplane.ProjectPointListAlong(coordsList, element.Builder().Placement().Normal().NormalizedVector());
 
             siOldCoordList.Add(siOldCoordList[0]);
             pair = siOldCoordList.ToArray();

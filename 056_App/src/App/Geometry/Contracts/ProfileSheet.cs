@@ -270,8 +270,8 @@ namespace App.Geometry.Contracts
         /// </summary>
         public Rectangle GetBounds(double offset, ProjectionOptions options)
         {
-            DirectionVector dir = (DirectionVector)((Plane)Plane).XAxis *
-                (global::b.AxisRotation)new global::C.AxisRotation((DirectionVector)((Plane)Plane).Normal, offset);
+            Geometry2.Vector dir = (Geometry2.Vector)((Plane)Plane).XAxis *
+                (Geometry2.Matrix)new global::Core.AxisRotationMatrix((Geometry2.Vector)((Plane)Plane).Normal, offset);
 
             MateSectionPlane _pl = new MateSectionPlane(new Plane(((Plane)Plane).Origin, ((Plane)Plane).Normal, (Direction)dir));
 
