@@ -1,10 +1,41 @@
-// Stand-in of the CAD host's API (see README).
-using System;
 using System.Collections.Generic;
-
+using System.Threading;
+using System;
+// Stand-in of the CAD host's API (see README).
 namespace TFlex.Model
 {
+    /// <summary>
+    /// An object of a document. It is kept by the document it is created in and found again by its id.
+    /// </summary>
     public class ModelObject
     {
+        public Document Document { get; internal set; }
+
+        public ObjectId ObjectId { get; internal set; }
+        private static int lastId;
+        private readonly Attributes attributes = new Attributes();
+
+        public ModelObject()
+        {
+            ObjectId = new ObjectId(Interlocked.Increment(ref lastId));
+        }
+
+        public ModelObject(Document document) : this()
+        {
+            Document = document;
+            document?.AddObject(this);
+        }
+
+        public string Name { get; set; }
+
+        public virtual string DisplayName => Name;
+
+        public List<ObjectParent> Parents { get; } = new List<ObjectParent>();
+
+        public Attributes GetAttributes() => attributes;
+
+        public virtual void Regenerate(bool full)
+        {
+        }
     }
 }

@@ -1,10 +1,28 @@
-// Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+// Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D
 {
-    public class Object3D : TFlex.Model.ModelObject
+    /// <summary>A 3D object of a document.</summary>
+    public class Object3D : ModelObject
     {
+        public Object3D()
+        {
+        }
+
+        public Object3D(Document document) : base(document)
+        {
+        }
+
+        public bool VisibleInScene { get; set; } = true;
+
+        public bool Auxiliary { get; set; }
+
+        /// <summary>A reference to this object for use in another document.</summary>
+        public ModelObject CreateReference(Document document)
+        {
+            return new TopolReference(document, null);
+        }
     }
 }

@@ -1,10 +1,19 @@
-// Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+// Stand-in of the CAD host's API (see README).
+
+using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D
 {
-    public class TopolReference
+    /// <summary>A reference to an element of a body's topology.</summary>
+    public class TopolReference : Object3D
     {
+        public TopolReference(Document document, ModelTopol topol) : base(document)
+        {
+            Topol = topol;
+        }
+
+        public ModelTopol Topol { get; }
     }
 }

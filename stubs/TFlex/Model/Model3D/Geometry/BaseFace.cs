@@ -1,10 +1,11 @@
-// Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+// Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class BaseFace
+    /// <summary>A topological face.</summary>
+    public class BaseFace : ModelTopol
     {
     }
 }
