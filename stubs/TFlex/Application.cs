@@ -1,13 +1,4 @@
 // Stand-in of the CAD host's API (see README).
-using System;
-using System.Collections.Generic;
-using TFlex.Model;
-
-namespace TFlex
-{
-    public static class Application
-    {
-        public static Document ActiveDocument { get; set; }
 using System.IO;
 using TFlex.Model;
 using TFlex.Model.Units;
@@ -55,5 +46,7 @@ namespace TFlex
             return Path.GetFullPath(fileName);
         }
         public static void ShowHelp() { }
+
+        public static Document ActiveDocument { get; set; }
     }
 }
