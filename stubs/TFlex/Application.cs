@@ -48,5 +48,9 @@ namespace TFlex
         public static void ShowHelp() { }
 
         public static Document ActiveDocument { get; set; }
+
+        public static string SystemPath { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
+
+        public static Version Version { get; set; } = new Version(17, 0);
     }
 }

@@ -30,7 +30,7 @@ namespace TFlex.Model
 
         public virtual string DisplayName => Name;
 
-        public List<ObjectParent> Parents { get; } = new List<ObjectParent>();
+        public List<ParentObject> Parents { get; } = new List<ParentObject>();
 
         public Attributes GetAttributes() => attributes;
 

@@ -21,9 +21,9 @@ namespace App.Config
 
       _replace_values.Add(ResourceStrings.CadProgDataFolder(), System.IO.Path.Combine(Application.StartupPath, ResourceStrings.ProgramDataFolder()));
 
-      _replace_values.Add(ResourceStrings.UserProfile(), global::A.A.c);
+      _replace_values.Add(ResourceStrings.UserProfile(), global::A.AppPaths.b);
       _replace_values.Add(ResourceStrings.CadRootFolder(), TFlex.Application.SystemPath);
-      _replace_values.Add(ResourceStrings.ApplicationCompanyDataFolder(), ResourceStrings2.ResourceText129);
+      _replace_values.Add(ResourceStrings.ApplicationCompanyDataFolder(), ResourceStrings2.ResourceText129());
     }
 
     public static String ResolvePathMacros(String str)

@@ -68,5 +68,12 @@ namespace TFlex.Model.Model3D
             return Application.Documents.FirstOrDefault(d => d != Document && string.Equals(d.FileName, path, StringComparison.OrdinalIgnoreCase))
                 ?? Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ReadOnly = true });
         }
+
+        /// <summary>The values the fragment gives to its source document's variables.</summary>
+        public ICollection<FragmentVariableValue> GetVariables()
+        {
+            GetVariableValue(null, false);
+            return variableValues.ToArray();
+        }
     }
 }

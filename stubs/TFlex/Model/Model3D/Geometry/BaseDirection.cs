@@ -24,7 +24,7 @@ namespace TFlex.Model.Model3D.Geometry
         public BaseDirection NormalizedVector()
         {
             double m = Magnitude;
-            return m == 0 ? new BaseDirection(0, 0, 0) : new BaseDirection(X / m, Y / m, Z / m);
+            return m == 0 ? new Direction(0, 0, 0) : new Direction(X / m, Y / m, Z / m);
         }
 
         /// <summary>The dot product.</summary>

@@ -13,11 +13,11 @@ namespace TFlex.Model.Model3D.Geometry
             XAxis = xAxis;
         }
 
-        public BasePoint3D Origin { get; protected set; }
+        public BasePoint3D Origin { get; set; }
 
-        public BaseDirection Normal { get; protected set; }
+        public BaseDirection Normal { get; set; }
 
-        public BaseDirection XAxis { get; protected set; }
+        public BaseDirection XAxis { get; set; }
 
         protected BasePlane() { }
 

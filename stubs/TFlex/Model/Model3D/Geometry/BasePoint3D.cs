@@ -10,7 +10,7 @@ namespace TFlex.Model.Model3D.Geometry
         {
         }
 
-        public static BaseDirection operator -(BasePoint3D a, BasePoint3D b) => new BaseDirection(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        public static BaseDirection operator -(BasePoint3D a, BasePoint3D b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 
         public static BasePoint3D operator *(BasePoint3D p, AffineTransformation t) => t.Apply(p);
 

@@ -3,9 +3,9 @@
 namespace TFlex.Model
 {
     /// <summary>One parent of a model object.</summary>
-    public class ObjectParent
+    public class ParentObject
     {
-        public ObjectParent(ModelObject obj)
+        public ParentObject(ModelObject obj)
         {
             Object = obj;
         }
