@@ -33,7 +33,7 @@ namespace App.Geometry.Contracts
 
 		private string label = Localization2.ResourceStrings.agi();
 
-		private FixtureCatalog.OffsetKindA unit = FixtureCatalog.OffsetKindA.azG;
+		private FixtureCatalog.OffsetKindA unit = FixtureCatalog.OffsetKindA.First;
 
 		private FragmentSettings.AlignmentMode alignment = FragmentSettings.AlignmentMode.Start;
 
@@ -242,7 +242,7 @@ namespace App.Geometry.Contracts
 
 		/// <summary>
 		/// With k set, every Use flag is turned on. Otherwise flags are only ever cleared where d
-		/// disagrees (for parameters, where a.ParameterUtil.A returns true). Calling this against
+		/// disagrees (for parameters, where a.ParameterUtil.A finds them unequal). Calling this against
 		/// several instances therefore leaves set only the fields they all share.
 		/// </summary>
 		public void MarkChanges(FragmentSettings d, bool k)
@@ -258,12 +258,12 @@ namespace App.Geometry.Contracts
 			}
 			else
 			{
-				bool flag2 = a.ParameterUtil.A(this.GetPrimaryParameter(), d.GetPrimaryParameter());
+				bool flag2 = !a.ParameterUtil.A(this.GetPrimaryParameter(), d.GetPrimaryParameter());
 				if (flag2)
 				{
 					this.UsePrimaryParameter = false;
 				}
-				bool flag3 = a.ParameterUtil.A(this.GetSecondaryParameter(), d.GetSecondaryParameter());
+				bool flag3 = !a.ParameterUtil.A(this.GetSecondaryParameter(), d.GetSecondaryParameter());
 				if (flag3)
 				{
 					this.UseSecondaryParameter = false;
