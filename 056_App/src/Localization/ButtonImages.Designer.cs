@@ -4,7 +4,7 @@ namespace Localization {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class ButtonImages {
+    internal partial class ButtonImages {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
