@@ -6,5 +6,7 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class ModelPoint3D : Point3D
     {
+        public Object3D Owner { get; set; }
+        public ModelObject Reference { get; set; }
     }
 }
