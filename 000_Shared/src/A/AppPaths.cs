@@ -37,5 +37,8 @@ namespace A
         public static string K = Path.Combine(InstallFolder, nameof(Model.ShearPlate));
 
         public static string i = Path.Combine(InstallFolder, nameof(Model.ConnectionPlate));
+
+        /// <summary>The user's data folder of the favourites (one subfolder per store name).</summary>
+        public static string I = Path.Combine(b, nameof(I));
     }
 }

@@ -1,13 +1,41 @@
-// Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
-
+// Stand-in of the CAD host's API (see README).
 namespace TFlex.Model
 {
+    /// <summary>
+    /// The id of an object in its document; 0 is no object.
+    /// </summary>
     public struct ObjectId
     {
-        private uint value;
-        public ObjectId(uint value) { this.value = value; }
+        private readonly uint value;
+
+        private ObjectId(uint value)
+        {
+            this.value = value;
+        }
+
+        public static ObjectId Create(uint value) => new ObjectId(value);
+
+        public bool IsValid => this.value != 0U;
+
+        public static explicit operator ObjectId(uint value) => new ObjectId(value);
+
         public static explicit operator uint(ObjectId id) => id.value;
+
+        public ObjectId(int value)
+        {
+            this.value = (uint)value;
+        }
+
+        public static bool operator ==(ObjectId a, ObjectId b) => a.value == b.value;
+
+        public static bool operator !=(ObjectId a, ObjectId b) => a.value != b.value;
+
+        public override bool Equals(object obj) => obj is ObjectId other && other.value == value;
+
+        public override int GetHashCode() => (int)value;
+
+        public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 }

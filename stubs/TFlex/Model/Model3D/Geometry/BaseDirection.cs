@@ -3,20 +3,37 @@ using System;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    /// <summary>A vector in space.</summary>
-    public abstract class BaseDirection : BasePoint3D
+    /// <summary>A vector in model space.</summary>
+    public class BaseDirection
     {
-        protected BaseDirection() { }
+        public BaseDirection(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
 
-        protected BaseDirection(double x, double y, double z) : base(x, y, z) { }
+        public double X { get; set; }
 
-        public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
+        public double Y { get; set; }
+
+        public double Z { get; set; }
+
+        public double Magnitude => Math.Sqrt(X * X + Y * Y + Z * Z);
 
         public Direction NormalizedVector()
         {
-            double l = Length;
-            return l == 0 ? new Direction(X, Y, Z) : new Direction(X / l, Y / l, Z / l);
+            double m = Magnitude;
+            return m == 0 ? new Direction(0, 0, 0) : new Direction(X / m, Y / m, Z / m);
         }
+
+        /// <summary>The dot product.</summary>
+        public static double operator *(BaseDirection a, BaseDirection b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
+
+        public static BaseDirection operator *(BaseDirection d, AffineTransformation t) => t.Apply(d);
+        protected BaseDirection() { }
+
+        public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
 
         public void Normalize()
         {
@@ -32,9 +49,6 @@ namespace TFlex.Model.Model3D.Geometry
         public static Direction operator +(BaseDirection a, BaseDirection b) => new Direction(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
 
         public static Direction operator -(BaseDirection a, BaseDirection b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-
-        /// <summary>The dot product.</summary>
-        public static double operator *(BaseDirection a, BaseDirection b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
         public static Direction operator *(BaseDirection a, double k) => new Direction(a.X * k, a.Y * k, a.Z * k);
 

@@ -1,14 +1,17 @@
-// Stand-in of the CAD host's API (see README).
 using System;
+// Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
 {
+    /// <summary>A direction (vector) of model geometry.</summary>
     public class Direction : BaseDirection
     {
+        public Direction(double x, double y, double z) : base(x, y, z)
+        {
+        }
         public Direction() { }
 
-        public Direction(double x, double y, double z) : base(x, y, z) { }
-
         public Direction(BasePoint3D d) : base(d.X, d.Y, d.Z) { }
+        public Direction(BaseDirection d) : base(d.X, d.Y, d.Z) { }
     }
 }

@@ -20,5 +20,7 @@ namespace TFlex.Model.Model3D.Geometry
         public static Point3D operator *(Point3D a, double k) => new Point3D(a.X * k, a.Y * k, a.Z * k);
 
         public static Point3D operator /(Point3D a, double k) => new Point3D(a.X / k, a.Y / k, a.Z / k);
+        public Point3D(ModelPoint3D point) : base(point.X, point.Y, point.Z) { }
+        public static Point3D operator +(Point3D a, BaseDirection b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
     }
 }
