@@ -76,5 +76,6 @@ namespace TFlex.Dialogs
         {
             ChangesApplied?.Invoke(this, new BaseEventArgs());
         }
+        public void SetValue(double value, Variable variable) { if (variable != null) Variable = variable; else Value = value; }
     }
 }

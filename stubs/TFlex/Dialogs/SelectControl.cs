@@ -23,7 +23,7 @@ namespace TFlex.Dialogs
 
         public bool AllowComboBoxMode { get; set; }
 
-        public List<SelectControlItem> Items { get; } = new List<SelectControlItem>();
+        public Collection<SelectControlItem> Items { get; } = new Collection<SelectControlItem>();
 
         public event EventHandler<SelectControlItemChangedEventArgs> SelectedItemChanged;
 

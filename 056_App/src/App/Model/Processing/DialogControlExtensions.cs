@@ -50,8 +50,8 @@ namespace App.Model.Processing
                     TFlex.Dialogs.SelectControlItem e = new TFlex.Dialogs.SelectControlItem();
                     // The text comes from Text() and the tag from Value(), so a selected item's
                     // tag returns the typed value rather than its display text.
-                    e.Text = selectableTreeItem.Text();
-                    e.Tag = selectableTreeItem.Value();
+                    e.Text = selectableTreeItem.Text;
+                    e.Tag = selectableTreeItem.Value;
                     controlItems.Add(e);
                 }
             }
@@ -95,7 +95,7 @@ namespace App.Model.Processing
         {
             // This is the same placeholder mode as SetManyValuesText, with the default-value
             // resource string as its text.
-            control.SetManyValuesText(ResourceStrings.DefaultValueText());
+            control.SetManyValuesText(Localization2.ResourceStrings.DefaultValueText());
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace App.Model.Processing
         /// </summary>
         /// <param name="baseControl">текущий экземпляр класса ControlHost</param>
         /// <param name="parameter">параметр класа TFlex.Model.Parameter</param>
-        public static void SetParameterValue(this ControlHost baseControl, Parameter parameter)
+        public static void SetParameterValue(this NumericInputWrapper baseControl, Parameter parameter)
         {
             // The ControlHost overloads only forward to the numeric control that the host returns;
             // they keep the same reset order and rules.
@@ -125,7 +125,7 @@ namespace App.Model.Processing
         /// Обертка над методом с различными параметрами для типа ControlHost
         /// </summary>
         /// <param name="baseControl">текущий экземпляр класса ControlHost</param>
-        public static void SetDefaultValue(this ControlHost baseControl)
+        public static void SetDefaultValue(this NumericInputWrapper baseControl)
         {
             baseControl.GetNumericControl().SetDefaultValue();
         }
@@ -134,7 +134,7 @@ namespace App.Model.Processing
         /// Обертка над методом с различными параметрами для типа ControlHost
         /// </summary>
         /// <param name="baseControl">текущий экземпляр класса ControlHost</param>
-        public static void SetEmptyValue(this ControlHost baseControl)
+        public static void SetEmptyValue(this NumericInputWrapper baseControl)
         {
             baseControl.GetNumericControl().SetEmptyValue();
         }
@@ -144,7 +144,7 @@ namespace App.Model.Processing
         /// </summary>
         /// <param name="baseControl">текущий экземпляр класса ControlHost</param>
         /// <param name="propertyName">значение наименования свойства NumericDirect</param>
-        public static void SetManyValuesText(this ControlHost baseControl, string propertyName)
+        public static void SetManyValuesText(this NumericInputWrapper baseControl, string propertyName)
         {
             baseControl.GetNumericControl().SetManyValuesText(propertyName);
         }
