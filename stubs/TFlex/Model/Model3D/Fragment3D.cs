@@ -99,5 +99,13 @@ namespace TFlex.Model.Model3D
             FragmentVariableValue value = GetVariableValue(name, false);
             return value != null && value.IsReal ? value.RealValue.Value : (double?)null;
         }
+
+        /// <summary>The values the fragment gives to its source document's variables.</summary>
+        public ICollection<FragmentVariableValue> GetVariables()
+        {
+            GetVariableValue(null, false);
+            return variableValues.ToArray();
+        }
+        public virtual object Clone() => MemberwiseClone();
     }
 }

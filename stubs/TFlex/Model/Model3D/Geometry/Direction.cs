@@ -12,5 +12,6 @@ namespace TFlex.Model.Model3D.Geometry
         public Direction() { }
 
         public Direction(BasePoint3D d) : base(d.X, d.Y, d.Z) { }
+        public Direction(BaseDirection d) : base(d.X, d.Y, d.Z) { }
     }
 }
