@@ -75,5 +75,6 @@ namespace TFlex.Model.Model3D
             GetVariableValue(null, false);
             return variableValues.ToArray();
         }
+        public virtual object Clone() => MemberwiseClone();
     }
 }
