@@ -21,7 +21,7 @@ namespace TFlex.Model.Model3D.Geometry
 
         public double Magnitude => Math.Sqrt(X * X + Y * Y + Z * Z);
 
-        public BaseDirection NormalizedVector()
+        public Direction NormalizedVector()
         {
             double m = Magnitude;
             return m == 0 ? new Direction(0, 0, 0) : new Direction(X / m, Y / m, Z / m);
