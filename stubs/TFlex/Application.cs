@@ -85,5 +85,19 @@ namespace TFlex
         {
             return false;
         }
+
+        /// <summary>A new document from a prototype file; the stand-in reads no file. The new document becomes the active one.</summary>
+        public static Document NewDocument(string prototypePath, bool visible)
+        {
+            ActiveDocument = NewDocument();
+            return ActiveDocument;
+        }
+
+        /// <summary>A new blank document, which becomes the active one.</summary>
+        public static Document NewDocument(bool model3D, bool visible)
+        {
+            ActiveDocument = NewDocument();
+            return ActiveDocument;
+        }
     }
 }

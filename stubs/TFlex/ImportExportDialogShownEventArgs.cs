@@ -5,5 +5,7 @@ namespace TFlex
 {
     public class ImportExportDialogShownEventArgs : EventArgs
     {
+        /// <summary>The file the user chose in the dialog.</summary>
+        public string FilePath { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace TFlex.Model.Model3D
         Default,
         Yes,
         No,
-        Include
+        Include,
+        Item
     }
 }

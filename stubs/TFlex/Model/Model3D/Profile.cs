@@ -10,5 +10,7 @@ namespace TFlex.Model.Model3D
         public Profile(Document document) : base(document)
         {
         }
+
+        public ProfileGeometry Geometry { get; protected set; }
     }
 }

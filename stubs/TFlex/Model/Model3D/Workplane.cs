@@ -15,5 +15,8 @@ namespace TFlex.Model.Model3D
         }
 
         public WorkplaneGeometry Geometry { get; } = new WorkplaneGeometry();
+
+        /// <summary>The page that holds the 2D outlines drawn on the workplane.</summary>
+        public Page Page { get; set; }
     }
 }
