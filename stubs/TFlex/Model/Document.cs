@@ -125,6 +125,28 @@ namespace TFlex.Model
         public DiagnosticsMessageCollection Diagnostics { get; } = new DiagnosticsMessageCollection();
         public Selection Selection { get; } = new Selection();
 
+        /// <summary>Host side: the plug-ins attached to the document.</summary>
+        public List<Plugin> AttachedPlugins { get; } = new List<Plugin>();
+
+        public void AttachPlugin(Plugin plugin)
+        {
+            if (!AttachedPlugins.Contains(plugin))
+                AttachedPlugins.Add(plugin);
+        }
+
+        public View ActiveView { get; set; }
+
+        /// <summary>Removes the given objects from the document (null entries are skipped).</summary>
+        public bool DeleteObjects(ObjectArray objectArray, DeleteOptions options)
+        {
+            foreach (ModelObject obj in objectArray)
+            {
+                if (obj != null && objects.Remove(obj))
+                    obj.Document = null;
+            }
+            return true;
+        }
+
         /// <summary>The objects created in the open change block; cancelling the block drops them.</summary>
         private readonly List<ModelObject> createdInChanges = new List<ModelObject>();
     }

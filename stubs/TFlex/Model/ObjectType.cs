@@ -7,5 +7,8 @@ namespace TFlex.Model
     public enum ObjectType
     {
         None,
+        Edge,
+        Operation,
+        Fragment3D,
     }
 }

@@ -8,13 +8,16 @@ namespace TFlex.Model.Model3D
     {
         private readonly List<TransformationGroupBase> groups = new List<TransformationGroupBase>();
 
-        public TransformationGroupBase AddBaseTransfGroup()
+        public TransformationGroup AddBaseTransfGroup()
         {
-            var group = new TransformationGroupBase();
+            var group = new TransformationGroup();
             groups.Add(group);
             return group;
         }
 
         public TransformationGroupBase GetBaseTransfGroupAt(int index) => groups[index];
+
+        /// <summary>What the transformations are given in.</summary>
+        public TransformationLCSType SourceCSType { get; set; }
     }
 }
