@@ -2,10 +2,12 @@
 namespace TFlex.Drawing
 {
     /// <summary>A point on a 2D page.</summary>
-    public struct Point
+    public class Point
     {
         public double X { get; set; }
         public double Y { get; set; }
+
+        public Point() { }
 
         public Point(double x, double y) { X = x; Y = y; }
     }
