@@ -99,5 +99,20 @@ namespace TFlex
             ActiveDocument = NewDocument();
             return ActiveDocument;
         }
+
+        /// <summary>
+        /// Host side: the import dialog. As it opens, each plug-in adds its filters; once the user has chosen a file, each
+        /// plug-in is told which. Returns the dialog's filters.
+        /// </summary>
+        public static ShowingImportExportDialogEventArgs ShowImportDialog(string chosenFilePath)
+        {
+            var showing = new ShowingImportExportDialogEventArgs();
+            foreach (var plugin in Plugins.ToArray())
+                plugin.RaiseShowingImportDialog(showing);
+            var shown = new ImportExportDialogShownEventArgs { FilePath = chosenFilePath };
+            foreach (var plugin in Plugins.ToArray())
+                plugin.RaiseImportDialogShown(shown);
+            return showing;
+        }
     }
 }

@@ -16,5 +16,20 @@ namespace TFlex
         {
             PluginMenus[caption] = menu;
         }
+
+        public StatusBar StatusBar { get; } = new StatusBar();
+
+        /// <summary>Host side: whether the wait cursor shows.</summary>
+        public bool WaitCursor { get; private set; }
+
+        public void StartWaitCursor()
+        {
+            WaitCursor = true;
+        }
+
+        public void EndWaitCursor()
+        {
+            WaitCursor = false;
+        }
     }
 }

@@ -92,5 +92,7 @@ namespace TFlex
         internal void RaiseSavingDocument(DocumentEventArgs args) => SavingDocumentEventHandler(args);
         internal void RaiseDocumentSaved(DocumentEventArgs args) => DocumentSavedEventHandler(args);
         internal void RaiseClosingDocument(DocumentEventArgs args) => ClosingDocumentEventHandler(args);
+        internal void RaiseShowingImportDialog(ShowingImportExportDialogEventArgs args) => ShowingImportDialogEventHandler(args);
+        internal void RaiseImportDialogShown(ImportExportDialogShownEventArgs args) => ImportDialogShownEventHandler(args);
     }
 }
