@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
+using Bootstrap;
+using TFlex;
 using MetalImport;
 using Ninject;
 using Ninject.Modules;
@@ -17,13 +18,12 @@ using Xunit;
 namespace SteelPlugin.Tests.Imports
 {
     /// <summary>
-    /// The TMF import on a file the test writes: the profiles come from the profile catalogue as the container builds it,
-    /// the fragments' files are open in the host with the variables the import fills.
+    /// The TMF import on a file the test writes, chosen in the host's import dialog: the profiles come from the profile
+    /// catalogue as the container builds it, the fragments' files are open in the host with the variables the import fills.
     /// </summary>
     [Collection("AppPaths")]
     public class MetalImportTests : IDisposable
     {
-        private const string Schema = "http://www.tenado.de/XMLSchema_ExportToImport3D.xsd";
         private readonly ImportFixture fixture = new ImportFixture();
 
         public void Dispose() => fixture.Dispose();
@@ -33,6 +33,22 @@ namespace SteelPlugin.Tests.Imports
             public override void Load() => Bind<ILogger>().ToMethod(_ => LogManager.CreateNullLogger());
         }
 
+        /// <summary>The handler's resolver, over a kernel of the catalogue's modules (the plug-in's own is process-wide).</summary>
+        private class Resolver : IResolver
+        {
+            private readonly IKernel kernel = new StandardKernel(new LoggerModule(), new Storage.StoreModule(), new ProfileBindingModule());
+
+            public T Resolve<T>() where T : class => kernel.Get<T>();
+            public T ResolveWithParameters<T>(IArgument[] iface) where T : class => kernel.Get<T>();
+            public T ResolveNamed<T>(string name, params IArgument[] parameters) where T : class => kernel.Get<T>(name);
+            public IEnumerable<T> ResolveAll<T>(params IArgument[] parameters) where T : class => kernel.GetAll<T>();
+            public bool Release2(object instance) => kernel.Release(instance);
+        }
+
+        private static string Hidden(int n) =>
+            (string)typeof(MetalImporter).Assembly.GetType("MetalImport.StringResources.ResourceKeys").GetMethod("LookupString" + n).Invoke(null, null);
+
+        /// <summary>The host's import dialog as it reaches the handler: its filter is offered, then it gets the chosen file.</summary>
         private Document Import(string secondProfile)
         {
             string rodFile = fixture.FragmentFile(Path.Combine(fixture.Root, "HEA100.grb"), "LengthProperty", "CutAngleStart", "CutAngleEnd");
@@ -40,14 +56,13 @@ namespace SteelPlugin.Tests.Imports
             // The plate's fragment file is named by the import's hidden strings, whose accessors return their own names.
             fixture.FragmentFile("BFragmentFileExtension", "ThicknessParameter", "SheetWParameter", "SheetHParameter");
             fixture.WriteBuiltInCatalogue(ImportFixture.Profile(0, "HEA100", rodFile, 96, 100), ImportFixture.Profile(1, "IPE80", rodFile2, 80, 46));
-            IRecordRepository catalog = new StandardKernel(new LoggerModule(), new Storage.StoreModule(), new ProfileBindingModule()).Get<IRecordRepository>();
+            var handler = new Import3DPlugin(null, new Resolver());
 
-            string path = TmfFile.Write(fixture.Root, ".tmf", Schema, "HEA100", secondProfile);
-            MetalExportTo3D export;
-            using (var reader = new StreamReader(path))
-                export = (MetalExportTo3D)new XmlSerializer(typeof(MetalExportTo3D), Schema).Deserialize(reader);
-            var document = new Document();
-            new MetalImporter(catalog).ImportModel(export, document);
+            var showing = new ShowingImportExportDialogEventArgs();
+            handler.OnImportExportDialogShowing(showing);
+            Assert.Single(showing.Filters);
+            Document document = TFlex.Application.NewDocument();
+            handler.OnImportExportDialogShown(new ImportExportDialogShownEventArgs { FilePath = TmfFile.Write(fixture.Root, Hidden(84), Import3DPlugin.SchemaNamespace, "HEA100", secondProfile) });
             return document;
         }
 
