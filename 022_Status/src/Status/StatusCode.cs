@@ -93,14 +93,14 @@ namespace Status
       /// </summary>
       FromFile = Code99,
       /// <summary>
-      /// The tm3da import's name (060) of a profile of no known type: the code ParseSectionType gives for a path that
-      /// names no type.
+      /// The tm3da import's name (060) of the profiles it builds from an archive: the user's own profiles (the catalogue
+      /// keeps only these in the user's file), the type of the profiles it places by file.
       /// </summary>
-      Undefined = Code0,
+      Undefined = Code99,
       /// <summary>
-      /// The tm3da import's name (060) of the profiles it adds or replaces like untyped ones; read as the user's own
-      /// profiles made from a file (type 99), which the import's archives carry.
+      /// The tm3da import's name (060) of the code a profile's path parses to when it names no type (ParseSectionType's
+      /// "not found"); such profiles are added or replaced like untyped ones.
       /// </summary>
-      FastenerProfile = Code99
+      FastenerProfile = Code0
    }
 }

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Ninject;
+using Ninject.Modules;
+using NLog;
+using ProfileImport;
+using Profiles;
+using Status;
+using WELBETOR.RalreRio.Plugins.Import.Tm3da.Windows;
+using Xunit;
+
+namespace SteelPlugin.Tests.Imports
+{
+    /// <summary>
+    /// The tm3da profile import on an archive's profile list the test writes: the rows the import dialog shows, the user's
+    /// choice on them, and the chosen profiles saved into the profile catalogue the container builds.
+    /// </summary>
+    [Collection("AppPaths")]
+    public class ProfileImportTests : IDisposable
+    {
+        private readonly ImportFixture fixture = new ImportFixture();
+
+        public void Dispose() => fixture.Dispose();
+
+        private class LoggerModule : NinjectModule
+        {
+            public override void Load() => Bind<ILogger>().ToMethod(_ => LogManager.CreateNullLogger());
+        }
+
+        private static IRecordRepository Catalogue() =>
+            new StandardKernel(new LoggerModule(), new Storage.StoreModule(), new ProfileBindingModule()).Get<IRecordRepository>();
+
+        /// <summary>The importer as its module binds it (its class is the plug-in's own).</summary>
+        private static IProfileImporter Importer(IRecordRepository catalogue)
+        {
+            var assembly = typeof(IProfileImporter).Assembly;
+            object typeResolver = Activator.CreateInstance(assembly.GetType("ProfileImport.RodTypeResolver"));
+            return (IProfileImporter)Activator.CreateInstance(assembly.GetType("ProfileImport.ProfileImporter"), LogManager.CreateNullLogger(), catalogue, typeResolver, null);
+        }
+
+        private static string Item(string abbreviation, string file) =>
+            $"<rodarchiveitem linked-filename=\"/Classifiers/Beams/{file}\"><rodinfo guid=\"{Guid.NewGuid()}\" width=\"40\" height=\"80\">" +
+            $"<shortdescription>{abbreviation}</shortdescription><longdescription>{abbreviation} name</longdescription><norm>N1</norm></rodinfo></rodarchiveitem>";
+
+        [Fact]
+        public void ChosenProfilesAreSavedToTheUserCatalogueAndFoundAfterReload()
+        {
+            fixture.WriteBuiltInCatalogue(ImportFixture.Profile(0, "IPE80", "ipe.grb", 80, 46));
+            string xml = Path.Combine(fixture.Root, "__Profiles.tm3da.xml");
+            File.WriteAllText(xml, "<root>" + Item("IPE80", "i/ipe.grb") + Item("MY1", "my/MY1.grb") + Item("MY2", "my/MY2.grb") + "</root>");
+            IProfileImporter importer = Importer(Catalogue());
+
+            IReadOnlyList<ImportedProfileViewModel> rows = importer.FindProfiles(xml);
+
+            // Rows already in the catalogue start unchosen; the user leaves MY2 out too.
+            Assert.Equal(new[] { true, false, false }, rows.Select(r => r.ExistsInRepository));
+            Assert.Equal(new[] { false, true, true }, rows.Select(r => r.IsSelected));
+            rows[2].IsSelected = false;
+            importer.SaveProfiles(rows.Where(r => r.IsSelected));
+
+            SteelSection saved = Catalogue().Find(p => p.Description.Type == StatusCode.FromFile).Single();
+            Assert.Equal("MY1", saved.Description.Abbreviation);
+            Assert.Equal(Path.Combine(fixture.Root, "my", "MY1.grb"), saved.FilePath);
+            Assert.Equal(80, saved.Dimensions.Height);
+        }
+
+        [Fact]
+        public void ListThatIsMissingGivesNoRows()
+        {
+            Assert.Empty(Importer(null).FindProfiles(Path.Combine(fixture.Root, "__Profiles.tm3da.xml")));
+        }
+    }
+}
