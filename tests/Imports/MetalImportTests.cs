@@ -49,9 +49,9 @@ namespace SteelPlugin.Tests.Imports
             (string)typeof(MetalImporter).Assembly.GetType("MetalImport.StringResources.ResourceKeys").GetMethod("LookupString" + n).Invoke(null, null);
 
         /// <summary>The host's import dialog as it reaches the handler: its filter is offered, then it gets the chosen file.</summary>
-        private Document Import(string secondProfile)
+        private Document Import(string secondProfile, bool endCut = false)
         {
-            string rodFile = fixture.FragmentFile(Path.Combine(fixture.Root, "HEA100.grb"), "LengthProperty", "CutAngleStart", "CutAngleEnd");
+            string rodFile = fixture.FragmentFile(Path.Combine(fixture.Root, "HEA100.grb"), "LengthProperty", "CutAngleStart", "CutAngleEnd", "CutTypeProperty", "OverhangEnd");
             string rodFile2 = fixture.FragmentFile(Path.Combine(fixture.Root, "IPE80.grb"), "LengthProperty", "CutAngleStart", "CutAngleEnd");
             // The plate's fragment file is named by the import's hidden strings, whose accessors return their own names.
             fixture.FragmentFile("BFragmentFileExtension", "ThicknessParameter", "SheetWParameter", "SheetHParameter");
@@ -62,7 +62,7 @@ namespace SteelPlugin.Tests.Imports
             handler.OnImportExportDialogShowing(showing);
             Assert.Single(showing.Filters);
             Document document = TFlex.Application.NewDocument();
-            handler.OnImportExportDialogShown(new ImportExportDialogShownEventArgs { FilePath = TmfFile.Write(fixture.Root, Hidden(84), Import3DPlugin.SchemaNamespace, "HEA100", secondProfile) });
+            handler.OnImportExportDialogShown(new ImportExportDialogShownEventArgs { FilePath = TmfFile.Write(fixture.Root, Hidden(84), Import3DPlugin.SchemaNamespace, "HEA100", secondProfile, endCut) });
             return document;
         }
 
@@ -104,6 +104,19 @@ namespace SteelPlugin.Tests.Imports
             Assert.Equal(DiagnosticsMessageType.Warning, message.Type);
             Assert.Equal(2, Plates(document).Count);
             Assert.Empty(Rods(document));
+        }
+
+        [Fact]
+        public void EndCutOfARodIsCutByAnExtrudedSheetAndSeedsTheOverhang()
+        {
+            Fragment3D rod = Rods(Import("IPE80", endCut: true))[0];
+
+            CutOperation cut = rod.Document.GetObjects().OfType<CutOperation>().Single();
+            Assert.Same(rod, cut.Operation);
+            Assert.Single(cut.Sheets);
+            Assert.Equal(3, Real(rod, "CutTypeProperty"));
+            Assert.Equal(250, Real(rod, "OverhangEnd"));
+            Assert.Equal(0, Real(rod, "CutAngleEnd"));
         }
     }
 }
