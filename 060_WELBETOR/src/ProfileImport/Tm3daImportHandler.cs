@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
-using c;
-using D;
 using WELBETOR.RalreRio.Plugins.Import.Tm3da.Windows;
-using m;
-using M;
+using ProfileRepository = Profiles.IRecordRepository;
 using NLog;
 using TFlex;
 using TFlex.Command;
@@ -18,15 +15,15 @@ namespace ProfileImport
     /// Handles tm3da import through the host's import dialog events. It registers no import formats
     /// of its own.
     /// </summary>
-    public class Tm3daImportHandler : ImportExtensionBase
+    public class Tm3daImportHandler : App.Selection.ApplicationModule
     {
-        private readonly ImportHost _host;
-        private readonly DependencyResolver _resolver;
+        private readonly App.Commands.MainPlugin _host;
+        private readonly Bootstrap.IResolver _resolver;
         private readonly ILogger _logger;
         private readonly ProfileRepository _repository;
         private readonly IProfileImporter _profileImporter;
 
-        public Tm3daImportHandler(ImportHost host, DependencyResolver resolver)
+        public Tm3daImportHandler(App.Commands.MainPlugin host, Bootstrap.IResolver resolver)
         {
             _host = host;
             _resolver = resolver;
@@ -39,34 +36,34 @@ namespace ProfileImport
         {
         }
 
-        public override void OnLoad()
+        public override void Start()
         {
         }
 
-        public override void OnCommandUIBuilding(CommandUI commandUi)
+        public override void BindCommandUI(CommandUI commandUi)
         {
         }
 
-        public override void OnDocumentOpened(Document document, int level)
+        public override void OpenDocument(Document document, int level)
         {
         }
 
-        public override IEnumerable<ImportFormatInfo> GetImportFormats()
+        public override IEnumerable<App.Selection.ToolbarEntry> GetMenuItems()
         {
-            return Array.Empty<ImportFormatInfo>();
+            return Array.Empty<App.Selection.ToolbarEntry>();
         }
 
         /// <summary>
         /// Adds the tm3da entry to the import dialog's file filter. A null args object is ignored.
         /// </summary>
-        public override void OnShowingImportExportDialog(ShowingImportExportDialogEventArgs args)
+        public override void OnImportExportDialogShowing(ShowingImportExportDialogEventArgs args)
         {
             if (args == null)
             {
                 return;
             }
 
-            var filterType = ImportDefaults.FilterType;
+            var filterType = M.ImportDefaults.FilterType;
             var filterText = "Import Mapa *.tm3da";
             const string extension = "";
             args.AddFilter(filterText, filterType, extension, extension);

@@ -1,17 +1,16 @@
-using m;
-using M;
 using Ninject.Modules;
 
 namespace ProfileImport
 {
-    [ImportModule]
+    [App.Selection.CommandMarkerAttribute]
     internal class Tm3daImportModule : NinjectModule
     {
         public override void Load()
         {
             // Bound as singletons, so the handler and the importer each exist once per kernel.
-            Bind<IImportHandler>().To<Tm3daImportHandler>().InSingletonScope();
+            Bind<App.Commands.IDocumentHost>().To<Tm3daImportHandler>().InSingletonScope();
             Bind<IProfileImporter>().To<ProfileImporter>().InSingletonScope();
+            Bind<IRodTypeResolver>().To<RodTypeResolver>().InSingletonScope();
         }
     }
 }

@@ -12,7 +12,7 @@ namespace WELBETOR.RalreRio.Plugins.Import.Tm3da.Windows
             InitializeComponent();
             // previewControl exists only after InitializeComponent, so the preview view model is
             // fetched after that call.
-            var previewViewModel = previewControl.GetPreviewViewModel();
+            var previewViewModel = previewControl.GetViewModel();
             var viewModel = new Tm3daImportProfilesWindowViewModel(items ?? Enumerable.Empty<ImportedProfileViewModel>(), previewViewModel);
             DataContext = viewModel;
         }

@@ -5,9 +5,9 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using A;
-using a;
-using D;
+using RodProfile = Status.SteelSection;
+using RelayCommand = FavoriteContracts.RelayCommand;
+using PreviewVariable = App.Commands.VariableEntry;
 using WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview;
 using WELBETOR.RalreRio.Plugins.Core.AutomationVariables;
 using ProfileImport;
@@ -121,7 +121,7 @@ namespace WELBETOR.RalreRio.Plugins.Import.Tm3da.Windows
 
             // Variables are pushed only after a file has been sent to the preview, and never for a
             // profile without a file path.
-            PreviewContext.Preview(filePath, "3D_view", false, null);
+            PreviewContext.OpenDocument(filePath, "3D_view", false, null);
             UpdateVariables(SelectedProfile.Profile);
         }
 
@@ -140,7 +140,7 @@ namespace WELBETOR.RalreRio.Plugins.Import.Tm3da.Windows
                 new PreviewVariable (Variables.ProfileWidth, profileValuesModel.Width),
             };
 
-            PreviewContext.UpdateVariables(variables);
+            PreviewContext.ApplyVariables(variables);
         }
 
         public event PropertyChangedEventHandler? PropertyChanged;
