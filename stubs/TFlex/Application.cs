@@ -64,7 +64,7 @@ namespace TFlex
 
         public static Version Version { get; set; } = new Version(17, 0);
 
-        public static LibraryConfigurationCollection LibraryConfigurations { get; } = new LibraryConfigurationCollection();
+        public static LibraryConfigurations LibraryConfigurations { get; } = new LibraryConfigurations();
 
         public static void TerminateAllCommands()
         {

@@ -19,6 +19,7 @@ namespace SteelPlugin.Tests.Catalog
     /// The catalogues as the container builds them (026's store module with each part's module), on files the
     /// tests write into a temp folder. AppPaths is static, so all of them share one folder and run in this class.
     /// </summary>
+    [Collection("AppPaths")]
     public class CatalogTests : IDisposable
     {
         private static readonly string Root = Path.Combine(Path.GetTempPath(), "catalog-tests-" + Guid.NewGuid().ToString("N"));

@@ -54,10 +54,23 @@ namespace SteelPlugin.Tests.Start
         public readonly Plugin Plugin;
         public readonly IResolver Container;
         public readonly Document Document;
+        public readonly Status.SteelSection[] Profiles =
+        {
+            new Status.SteelSection(0, Guid.NewGuid(), "a") { Description = new Status.SectionDescription("IPE", "IPE 100", "GOST", Status.StatusCode.Code1) },
+            new Status.SteelSection(1, Guid.NewGuid(), "b") { Description = new Status.SectionDescription("HEA", "HEA 200", "GOST", Status.StatusCode.Code2) },
+        };
 
         public StartedPlugin()
         {
             Application.ActiveMainWindow = new MainWindow();
+            // The plug-in's built-in profile catalogue, which the installation ships beside it. The user's folders stay
+            // where the catalogue tests point them (the migration journal keeps the first path it reads).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Catalog.CatalogTests).TypeHandle);
+            A.AppPaths.d = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"), "d");
+            Directory.CreateDirectory(Path.GetDirectoryName(A.AppPaths.d));
+            using (var stream = File.Create(A.AppPaths.d))
+            using (var writer = new Newtonsoft.Json.Bson.BsonDataWriter(stream))
+                new Storage.StoreJsonSerializer().Serialize(writer, Profiles);
             Container = KernelResolver.Create(new RecordingHostModule());
             Plugin = new Plugins.PluginFactoryEntry().CreateInstance();
             Plugin.Initialize();
@@ -78,6 +91,7 @@ namespace SteelPlugin.Tests.Start
         }
     }
 
+    [Collection("AppPaths")]
     public class StartTests : IClassFixture<StartedPlugin>
     {
         private readonly StartedPlugin started;
@@ -91,6 +105,8 @@ namespace SteelPlugin.Tests.Start
             Assert.Equal(4, started.Container.Resolve<IEntityRepository>().GetAll().Count());
             Assert.IsType<SettingsStore>(e.ee.A().Options);
             Assert.IsType<ElementRegistry>(e.ee.A().Settings);
+            // element registry filled with the profile types from the catalogue
+            Assert.Equal(started.Profiles.Select(p => p.Guid.ToString()), e.ee.A().Settings.GetElements<j.jD>((string)typeof(MainPlugin).Assembly.GetType("App.Resources.StringTable").GetMethod("GetString6").Invoke(null, null)).Select(i => i.GetId()));
             var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
             Assert.Equal(7, tab.Groups.Count);
             Assert.Contains(RecordingHost.CommandId, tab.Groups.SelectMany(g => g.Buttons));

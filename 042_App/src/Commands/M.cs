@@ -457,7 +457,7 @@ namespace App.Commands
         /// </summary>
         protected void ProcessOperation(Operation operation)
         {
-            var geometryService = services.Resolve<D.GeometryService>();
+            var geometryService = services.Resolve<Profiles.IRecordRepository>();
 
             Operation target = null;
             G.OperationStatus status = G.OperationHelper.A(operation, ref target, true);

@@ -24,7 +24,7 @@ namespace App.Commands
         private readonly IActionSource<LibraryRegistrationTask> libraryRegistrationTasks;
         private readonly IActionSource<MacroAssemblyLoadTask> macroAssemblyLoadTasks;
         private readonly IActivatable activatable;
-        private readonly D.GeometryService geometryService;
+        private readonly Profiles.IRecordRepository geometryService;
         private readonly Dictionary<int, int> commandMap;
         private readonly Stack<object> stateStack;
         private readonly NLog.ILogger logger;
@@ -49,7 +49,7 @@ namespace App.Commands
                 container = (f as ModulePluginFactory)?.pluginContainer;
                 logger = container?.Resolve<NLog.ILogger>();
                 accessGuard = container?.Resolve<D.DW>();
-                geometryService = container?.Resolve<D.GeometryService>();
+                geometryService = container?.Resolve<Profiles.IRecordRepository>();
                 assemblyResolveTasks = container?.Resolve<IActionSource<AssemblyResolveTask>>();
                 commandRegistrationTasks = container?.Resolve<IActionSource<CommandRegistrationTask>>();
                 settingsSaveTasks = container?.Resolve<IActionSource<SettingsSaveTask>>();
@@ -129,7 +129,7 @@ namespace App.Commands
         private void RegisterElements()
         {
             var filter = new i.io();
-            var elements = geometryService.GetProfileTypes(null).ToArray();
+            var elements = geometryService.Find(null).ToArray();
             global::e.ee.A().Settings.SetElements<Status.SteelSection, j.jD>(StringTable.GetString6(), elements, filter);
         }
 

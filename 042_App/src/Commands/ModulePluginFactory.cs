@@ -44,12 +44,13 @@ namespace App.Commands
         private IEnumerable<INinjectModule> CreateModules()
         {
             yield return new BindingModule();
-            yield return new Storage.StoreModule();
-            yield return new App.Events.BindingModule();
-            yield return new Licensing.LicenseModule();
+            yield return new global::Storage.StoreModule();
+            yield return new global::App.Events.BindingModule();
+            yield return new global::Licensing.LicenseModule();
+            yield return new global::Profiles.ProfileBindingModule();
             yield return new D.DP();
             foreach (var n in FindAttributedModules()) yield return n;
-            yield return new Logging.LoggingModule();
+            yield return new global::Logging.LoggingModule();
         }
 
         private IEnumerable<INinjectModule> FindAttributedModules()

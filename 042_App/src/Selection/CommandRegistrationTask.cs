@@ -10,7 +10,7 @@ namespace App.Selection
     internal class CommandRegistrationTask : IValidatable
     {
         private readonly IEntityRepository _command;
-        private readonly GeometryService _data;
+        private readonly Profiles.IRecordRepository _data;
 
         /// <summary>
         /// Each call adds another set of filters; calling it twice registers each filter twice.
@@ -30,7 +30,7 @@ namespace App.Selection
         /// <summary>
         /// Инициализирует новый экземпляр класса.
         /// </summary>
-        public CommandRegistrationTask(IEntityRepository command, GeometryService data) {
+        public CommandRegistrationTask(IEntityRepository command, Profiles.IRecordRepository data) {
             _command = command;
             _data = data;
         }

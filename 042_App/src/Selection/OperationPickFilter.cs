@@ -20,9 +20,9 @@ namespace App.Selection
         /// <summary>
         /// Geometry service passed to every point-pick and parameter lookup in this filter.
         /// </summary>
-        private readonly GeometryService _geometryService;
+        private readonly Profiles.IRecordRepository _geometryService;
 
-        public OperationPickFilter(GeometryService geometryService)
+        public OperationPickFilter(Profiles.IRecordRepository geometryService)
         {
             _geometryService = geometryService;
         }

@@ -15,9 +15,9 @@ namespace App.Selection
     [Obsolete]
     internal class SessionInitTask : IValidatable
     {
-        private readonly GeometryService _data;
+        private readonly Profiles.IRecordRepository _data;
 
-        public SessionInitTask(GeometryService data)
+        public SessionInitTask(Profiles.IRecordRepository data)
         {
             _data = data;
         }
@@ -55,7 +55,7 @@ namespace App.Selection
             // matches the table string becomes the storage.
             if (sp == null)
             {
-                foreach (var p in _data.GetProfileTypes(null))
+                foreach (var p in _data.Find(null))
                 {
                     if (p.Description.Abbreviation.ToLower().Trim() == StringTable.GetString200())
                     {

@@ -6,7 +6,7 @@ namespace D
 {
     /// <summary>
     /// The start's own bindings that no module of the repo makes (written for the build from what MainPlugin and the
-    /// start-up tasks resolve): the access guard, the profile types, the task sources, the selection filter registry,
+    /// start-up tasks resolve): the access guard, the task sources, the selection filter registry,
     /// the configuration provider and the plug-in file installer.
     /// </summary>
     public class DP : NinjectModule
@@ -14,7 +14,6 @@ namespace D
         public override void Load()
         {
             Bind<DW>().ToSelf().InSingletonScope();
-            Bind<GeometryService>().ToSelf().InSingletonScope();
             Bind(typeof(IActionSource<>)).To(typeof(ServiceHandle<>));
             Bind<IEntityRepository>().To<FilterRegistry>().InSingletonScope();
             Bind<H.ConfigProviderBase>().To<SettingsStore>().InSingletonScope();

@@ -10,11 +10,11 @@ namespace i
     /// </summary>
     public class StoragePreset
     {
-        private readonly GeometryService data;
+        private readonly Profiles.IRecordRepository data;
         private Guid id;
         private string name;
 
-        public StoragePreset(GeometryService data)
+        public StoragePreset(Profiles.IRecordRepository data)
         {
             this.data = data;
         }
@@ -30,7 +30,7 @@ namespace i
         /// </summary>
         public ProfileStorage Load()
         {
-            var profileType = data.GetProfileTypes(p => p.Guid == id).FirstOrDefault();
+            var profileType = data.Find(p => p.Guid == id).FirstOrDefault();
             if (profileType == null)
                 return null;
             var storage = ProfileStorage.FromProfileType(profileType);

@@ -9,6 +9,24 @@ namespace TFlex.Command
     {
         private static readonly Dictionary<Guid, int> automenuIcons = new Dictionary<Guid, int>();
 
+        public CustomCommand()
+        {
+        }
+
+        public CustomCommand(CommandState state)
+        {
+            State = state;
+        }
+
+        /// <summary>The interactive part the command runs.</summary>
+        public CommandState State { get; }
+
+        public virtual CommandBehavior SupportedBehavior => CommandBehavior.None;
+
+        public virtual void OnInitialize(InitializeEventArgs args) => State?.OnInitialize(args);
+
+        public virtual void OnExit(ExitEventArgs args) => State?.OnExit(args);
+
         /// <summary>Registers an icon for the automenu under a GUID and gives the icon's id (one id a GUID).</summary>
         public static int RegisterAutomenuIcon(Guid guid, Icon icon)
         {

@@ -1,6 +1,7 @@
+using J;
 using TFlex.Model.Model3D.Geometry;
 
-namespace J
+namespace f
 {
     /// <summary>
     /// A pick on a vertex of a fragment (written for the build from its callers).

@@ -2,10 +2,11 @@ using D;
 using E;
 using H;
 using J;
+using f;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 
-namespace f
+namespace G
 {
     /// <summary>
     /// Finds the plug-in's fragment behind a picked operation (written for the build from its callers): an operation
@@ -23,7 +24,7 @@ namespace f
             return related != null ? OperationStatus.Found : OperationStatus.None;
         }
 
-        public static PointPickResult a(Operation fragment, GeometryService geometryService, BasePoint3D point)
+        public static PointPickResult a(Operation fragment, Profiles.IRecordRepository geometryService, BasePoint3D point)
         {
             return fragment is Fragment3D f ? new PointPickResult(f, point) : null;
         }
@@ -41,7 +42,7 @@ namespace f
             return new Point3D(origin.X + t * direction.X, origin.Y + t * direction.Y, origin.Z + t * direction.Z);
         }
 
-        public static ObjectHandle A(Operation operation, GeometryService geometryService, BasePoint3D point)
+        public static ObjectHandle A(Operation operation, Profiles.IRecordRepository geometryService, BasePoint3D point)
         {
             Operation related = null;
             return A(operation, ref related, true) == OperationStatus.Found ? new GenericObjectHandle(related) : null;

@@ -1,6 +1,6 @@
 using TFlex.Model.Model3D;
 
-namespace J
+namespace f
 {
     /// <summary>
     /// The fragment an operation belongs to (written for the build from its callers).

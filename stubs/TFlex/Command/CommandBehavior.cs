@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Command
+{
+    [Flags]
+    public enum CommandBehavior
+    {
+        None = 0,
+        Selectable = 1,
+        Playback = 2,
+        TransactionReady = 4
+    }
+}

@@ -1,0 +1,71 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+using TFlex.Model;
+
+namespace TFlex.Command
+{
+    /// <summary>An interactive command: the host calls its hooks and shows its selection filter buttons.</summary>
+    public class CommandState
+    {
+        private readonly Dictionary<ObjectType, bool[]> objectTypeButtons = new Dictionary<ObjectType, bool[]>();
+        private readonly Dictionary<ObjectType, string> objectTypeToolTips = new Dictionary<ObjectType, string>();
+        private readonly List<SelectionFilterButton> ownButtons = new List<SelectionFilterButton>();
+
+        public CommandState()
+        {
+        }
+
+        public virtual void OnInitialize(InitializeEventArgs args) { }
+        public virtual void OnExit(ExitEventArgs args) { }
+        public virtual void OnSelect(SelectEventArgs args) { }
+        public virtual void OnKeyPressed(KeyEventArgs args) { }
+        protected virtual void OnSelectionFilterButtonClick(SelectionFilterButtonClickEventArgs args) { }
+
+        public virtual bool OnSelectionFilterButtonClick(int buttonIndex) => false;
+
+        /// <summary>Host side: the selection filter buttons of object types: shown, enabled, checked.</summary>
+        public IReadOnlyDictionary<ObjectType, bool[]> ObjectTypeButtons => objectTypeButtons;
+
+        /// <summary>Host side: the command's own selection filter buttons.</summary>
+        public IReadOnlyList<SelectionFilterButton> OwnSelectionFilterButtons => ownButtons;
+
+        private bool[] Button(ObjectType type)
+        {
+            if (!objectTypeButtons.TryGetValue(type, out var state))
+                objectTypeButtons[type] = state = new[] { true, true, false };
+            return state;
+        }
+
+        public void ShowSelectionFilterButton(ObjectType type, bool show) => Button(type)[0] = show;
+
+        public void SetSelectionFilterButtonState(ObjectType type, bool enabled, bool isChecked)
+        {
+            Button(type)[1] = enabled;
+            Button(type)[2] = isChecked;
+        }
+
+        public void GetSelectionFilterButtonState(ObjectType type, ref bool isChecked, ref bool isEnabled)
+        {
+            isEnabled = Button(type)[1];
+            isChecked = Button(type)[2];
+        }
+
+        public void SetSelectionFilterButtonToolTip(ObjectType type, string toolTip) => objectTypeToolTips[type] = toolTip;
+
+        public void HideAllSelectionFilterButtons()
+        {
+            foreach (var state in objectTypeButtons.Values)
+                state[0] = false;
+        }
+
+        public SelectionFilterButton CreateSelectionFilterButton(Guid guid, string caption)
+        {
+            var button = new SelectionFilterButton(guid, caption);
+            ownButtons.Add(button);
+            return button;
+        }
+
+        public void RemoveOwnSelectionFilterButtons() => ownButtons.Clear();
+    }
+}

@@ -1,0 +1,36 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using TFlex.Model;
+
+namespace TFlex.Command
+{
+    public class KeyEventArgs : EventArgs
+    {
+        public enum KeyState { KeyDown, KeyUp }
+
+        /// <summary>A screen coordinate of the cursor.</summary>
+        public struct Coordinate
+        {
+            private readonly double value;
+
+            public Coordinate(double value)
+            {
+                this.value = value;
+            }
+
+            public int ToInt32() => (int)value;
+        }
+
+        public KeyCode Code { get; set; }
+
+        public KeyState State { get; set; }
+
+        public ModelObject SelectedObject { get; set; }
+
+        public bool Handled { get; set; }
+
+        public Coordinate X { get; set; }
+
+        public Coordinate Y { get; set; }
+    }
+}

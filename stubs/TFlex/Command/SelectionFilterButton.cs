@@ -1,0 +1,18 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Command
+{
+    public class SelectionFilterButton
+    {
+        public SelectionFilterButton(Guid guid, string caption)
+        {
+            Guid = guid;
+            Caption = caption;
+        }
+
+        public Guid Guid { get; }
+
+        public string Caption { get; }
+    }
+}
