@@ -28,8 +28,10 @@ namespace TFlex.Model
         private readonly Attributes attributes = new Attributes();
         private int changeLevel;
 
+        /// <summary>A new document has its first page.</summary>
         public Document()
         {
+            new Page(this);
         }
 
         public Document(string fileName, bool readOnly, bool visible)
@@ -50,6 +52,8 @@ namespace TFlex.Model
         internal void AddObject(ModelObject obj)
         {
             objects.Add(obj);
+            if (changeLevel > 0)
+                createdInChanges.Add(obj);
         }
 
         public IEnumerable<ModelObject> GetObjects() => objects.ToArray();
@@ -68,6 +72,8 @@ namespace TFlex.Model
             if (changeLevel == 0)
                 return false;
             changeLevel--;
+            if (changeLevel == 0)
+                createdInChanges.Clear();
             return true;
         }
 
@@ -75,6 +81,12 @@ namespace TFlex.Model
         {
             if (changeLevel > 0)
                 changeLevel--;
+            if (changeLevel == 0)
+            {
+                foreach (ModelObject created in createdInChanges)
+                    objects.Remove(created);
+                createdInChanges.Clear();
+            }
         }
 
         public bool ApplyChanges(bool regenerate)
@@ -123,5 +135,19 @@ namespace TFlex.Model
         }
 
         public View ActiveView { get; set; }
+
+        /// <summary>Removes the given objects from the document (null entries are skipped).</summary>
+        public bool DeleteObjects(ObjectArray objectArray, DeleteOptions options)
+        {
+            foreach (ModelObject obj in objectArray)
+            {
+                if (obj != null && objects.Remove(obj))
+                    obj.Document = null;
+            }
+            return true;
+        }
+
+        /// <summary>The objects created in the open change block; cancelling the block drops them.</summary>
+        private readonly List<ModelObject> createdInChanges = new List<ModelObject>();
     }
 }

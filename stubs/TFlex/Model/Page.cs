@@ -12,5 +12,12 @@ namespace TFlex.Model
         }
 
         public PageProperties Properties { get; } = new PageProperties();
+
+        /// <summary>A new page in the document of the given page.</summary>
+        public Page(Page page) : base(page.Document)
+        {
+        }
+
+        public PageType PageType { get; set; }
     }
 }

@@ -12,10 +12,10 @@ namespace TFlex.Model.Model3D
         {
         }
 
-        public BasePoint3D PointToOrigin
+        public ModelPoint3D PointToOrigin
         {
             get => Geometry.Origin;
-            set => Geometry.Origin = value;
+            set => Geometry.Origin = value as BasePoint3D ?? new BasePoint3D(value.X, value.Y, value.Z);
         }
 
         public BaseDirection DirectionToAxisX
@@ -28,6 +28,19 @@ namespace TFlex.Model.Model3D
         {
             get => Geometry.DirectionY;
             set => Geometry.DirectionY = value;
+        }
+
+        public BasePoint3D PointToAxisX { get; set; }
+
+        public BasePoint3D PointToAxisY { get; set; }
+
+        /// <summary>Axes given by points point from the origin to them.</summary>
+        public override void Regenerate(bool full)
+        {
+            if (PointToAxisX != null)
+                Geometry.DirectionX = (PointToAxisX - Geometry.Origin).NormalizedVector();
+            if (PointToAxisY != null)
+                Geometry.DirectionY = (PointToAxisY - Geometry.Origin).NormalizedVector();
         }
     }
 }

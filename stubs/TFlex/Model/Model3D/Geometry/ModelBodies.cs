@@ -4,7 +4,17 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class ModelBodies
+    public class ModelBodies : ModelContour
     {
+        private readonly List<ModelBody> bodies;
+
+        public ModelBodies(params ModelBody[] bodies)
+        {
+            this.bodies = new List<ModelBody>(bodies);
+        }
+
+        public ModelBody this[int index] => bodies[index];
+
+        public int Count => bodies.Count;
     }
 }

@@ -6,5 +6,8 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class ModelBody : BaseBody
     {
+        public List<ModelFace> Faces { get; } = new List<ModelFace>();
+
+        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
     }
 }

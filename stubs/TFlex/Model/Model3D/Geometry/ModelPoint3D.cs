@@ -21,5 +21,7 @@ namespace TFlex.Model.Model3D.Geometry
         public double Y { get; set; }
 
         public double Z { get; set; }
+        public Object3D Owner { get; set; }
+        public ModelObject Reference { get; set; }
     }
 }

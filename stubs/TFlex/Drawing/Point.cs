@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Drawing
+{
+    /// <summary>A point on a 2D page.</summary>
+    public class Point
+    {
+        public double X { get; set; }
+        public double Y { get; set; }
+
+        public Point() { }
+
+        public Point(double x, double y) { X = x; Y = y; }
+    }
+}

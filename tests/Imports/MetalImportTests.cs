@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using MetalImport;
+using Ninject;
+using Ninject.Modules;
+using NLog;
+using Profiles;
+using TFlex.Model;
+using TFlex.Model.Model2D;
+using TFlex.Model.Model3D;
+using WELBETOR.RalreRio.Plugins.Import.TmfFiles;
+using Xunit;
+
+namespace SteelPlugin.Tests.Imports
+{
+    /// <summary>
+    /// The TMF import on a file the test writes: the profiles come from the profile catalogue as the container builds it,
+    /// the fragments' files are open in the host with the variables the import fills.
+    /// </summary>
+    [Collection("AppPaths")]
+    public class MetalImportTests : IDisposable
+    {
+        private const string Schema = "http://www.tenado.de/XMLSchema_ExportToImport3D.xsd";
+        private readonly ImportFixture fixture = new ImportFixture();
+
+        public void Dispose() => fixture.Dispose();
+
+        private class LoggerModule : NinjectModule
+        {
+            public override void Load() => Bind<ILogger>().ToMethod(_ => LogManager.CreateNullLogger());
+        }
+
+        private Document Import(string secondProfile)
+        {
+            string rodFile = fixture.FragmentFile(Path.Combine(fixture.Root, "HEA100.grb"), "LengthProperty", "CutAngleStart", "CutAngleEnd");
+            string rodFile2 = fixture.FragmentFile(Path.Combine(fixture.Root, "IPE80.grb"), "LengthProperty", "CutAngleStart", "CutAngleEnd");
+            // The plate's fragment file is named by the import's hidden strings, whose accessors return their own names.
+            fixture.FragmentFile("BFragmentFileExtension", "ThicknessParameter", "SheetWParameter", "SheetHParameter");
+            fixture.WriteBuiltInCatalogue(ImportFixture.Profile(0, "HEA100", rodFile, 96, 100), ImportFixture.Profile(1, "IPE80", rodFile2, 80, 46));
+            IRecordRepository catalog = new StandardKernel(new LoggerModule(), new Storage.StoreModule(), new ProfileBindingModule()).Get<IRecordRepository>();
+
+            string path = TmfFile.Write(fixture.Root, ".tmf", Schema, "HEA100", secondProfile);
+            MetalExportTo3D export;
+            using (var reader = new StreamReader(path))
+                export = (MetalExportTo3D)new XmlSerializer(typeof(MetalExportTo3D), Schema).Deserialize(reader);
+            var document = new Document();
+            new MetalImporter(catalog).ImportModel(export, document);
+            return document;
+        }
+
+        private static double Real(Fragment3D fragment, string name) => fragment.GetVariableValue(name, false).RealValue.Value;
+
+        private static List<Fragment3D> Plates(Document document) =>
+            document.GetObjects().OfType<Fragment3D>().Where(x => x.GetVariableValue("ThicknessParameter", false) != null).ToList();
+
+        private static List<Fragment3D> Rods(Document document) =>
+            document.GetObjects().OfType<Fragment3D>().Where(x => x.FilePath.EndsWith(".grb")).ToList();
+
+        [Fact]
+        public void TmfImportBuildsPlatesAndRods()
+        {
+            Document document = Import("IPE80");
+
+            Assert.False(document.IsChanging());
+            List<Fragment3D> plates = Plates(document);
+            Assert.Equal(new double[] { 8, 10 }, plates.Select(x => Real(x, "ThicknessParameter")));
+            Assert.Equal(new double[] { 99.5, 199.5 }, plates.Select(x => Real(x, "SheetWParameter")));
+            Assert.Equal(new double[] { 49.5, 79.5 }, plates.Select(x => Real(x, "SheetHParameter")));
+            List<SketchProfile> contours = document.GetObjects().OfType<SketchProfile>().Where(x => !x.Auxiliary).ToList();
+            Assert.Equal(new[] { 4, 4 }, contours.Select(x => x.GetOutlines().OfType<SegmentOutline>().Count()));
+            Assert.Equal(100, contours[1].Geometry.SheetBox.Maximum.Z);
+
+            List<Fragment3D> rods = Rods(document);
+            Assert.Equal(new[] { "HEA100.grb", "IPE80.grb" }, rods.Select(x => Path.GetFileName(x.FilePath)));
+            Assert.Equal(new double[] { 1000, 1000 }, rods.Select(x => Real(x, "LengthProperty")));
+            Assert.Equal(new double[] { 30, 0 }, rods.Select(x => Real(x, "CutAngleEnd")));
+            Assert.Equal(new double[] { 0, -30 }, rods.Select(x => Real(x, "CutAngleStart")));
+        }
+
+        [Fact]
+        public void RodWithUnknownProfileIsReportedAsWarningAndPlatesAreImported()
+        {
+            Document document = Import("UNKNOWN");
+
+            DiagnosticsMessage message = Assert.Single(document.Diagnostics);
+            Assert.Equal(DiagnosticsMessageType.Warning, message.Type);
+            Assert.Equal(2, Plates(document).Count);
+            Assert.Empty(Rods(document));
+        }
+    }
+}
