@@ -48,6 +48,10 @@ namespace App.Commands
             yield return new global::App.Events.BindingModule();
             yield return new global::Licensing.LicenseModule();
             yield return new global::Profiles.ProfileBindingModule();
+            yield return new global::Bindings.BindingModule();
+            yield return new global::App.Storage.StoreModule();
+            yield return new global::AppBootstrap.FavoritesNinjectModule();
+            yield return new global::App.Parameters.ServiceModule();
             yield return new D.DP();
             foreach (var n in FindAttributedModules()) yield return n;
             yield return new global::Logging.LoggingModule();
