@@ -1,3 +1,4 @@
+using ac;
 using Geometry;
 using Geometry2;
 using Shapes;

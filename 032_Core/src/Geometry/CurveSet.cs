@@ -1,3 +1,4 @@
+using ac;
 using Core;
 using Geometry;
 using Geometry2;

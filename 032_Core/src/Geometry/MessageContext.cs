@@ -1,3 +1,4 @@
+using ac;
 namespace Geometry
 {
     using System;

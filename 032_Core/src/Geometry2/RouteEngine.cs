@@ -1,3 +1,4 @@
+using ac;
 using System;
 using System.Collections.Generic;
 using System.Linq;

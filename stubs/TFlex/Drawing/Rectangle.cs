@@ -1,0 +1,29 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Drawing
+{
+    public struct Rectangle
+    {
+        public double Left { get; set; }
+        public double Bottom { get; set; }
+        public double Right { get; set; }
+        public double Top { get; set; }
+
+        public double Width => Right - Left;
+        public double Height => Top - Bottom;
+
+        public Rectangle(double left, double bottom, double right, double top)
+        {
+            Left = left;
+            Bottom = bottom;
+            Right = right;
+            Top = top;
+        }
+
+        public Rectangle(Point corner1, Point corner2)
+            : this(Math.Min(corner1.X, corner2.X), Math.Min(corner1.Y, corner2.Y), Math.Max(corner1.X, corner2.X), Math.Max(corner1.Y, corner2.Y))
+        {
+        }
+    }
+}

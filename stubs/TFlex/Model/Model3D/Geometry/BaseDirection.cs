@@ -1,0 +1,45 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    public class BaseDirection
+    {
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Z { get; set; }
+
+        public double Magnitude => Math.Sqrt(X * X + Y * Y + Z * Z);
+
+        public Direction NormalizedVector()
+        {
+            double m = Magnitude;
+            return new Direction(X / m, Y / m, Z / m);
+        }
+
+        public Direction CrossProduct(BaseDirection other)
+        {
+            return new Direction(Y * other.Z - Z * other.Y, Z * other.X - X * other.Z, X * other.Y - Y * other.X);
+        }
+
+        public double DotProduct(BaseDirection other)
+        {
+            return X * other.X + Y * other.Y + Z * other.Z;
+        }
+
+        public static Direction operator *(BaseDirection d, double f)
+        {
+            return new Direction(d.X * f, d.Y * f, d.Z * f);
+        }
+
+        public static Direction operator +(BaseDirection a, BaseDirection b)
+        {
+            return new Direction(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+        }
+
+        public static Direction operator -(BaseDirection a, BaseDirection b)
+        {
+            return new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    public class BaseInterval
+    {
+        public double Start { get; set; }
+        public double End { get; set; }
+
+        public BaseInterval()
+        {
+        }
+
+        public BaseInterval(double start, double end)
+        {
+            Start = start;
+            End = end;
+        }
+    }
+}
