@@ -9,8 +9,10 @@ namespace Core
 	/// Marks each segment of a closed outline as inner or cutting, then splits the outline into
 	/// groups at the cutting segments.
 	/// </summary>
-	public class ChainBuilder : BuilderBase
+	public class ChainBuilder : IEntityFactory
 	{
+		SegmentGroups IEntityFactory.Create(LinkChain chain) => Build(chain);
+
 		public SegmentGroups Build(LinkChain chain)
 		{
 			SegmentGroups result = new SegmentGroups();

@@ -201,5 +201,12 @@ namespace Core
         {
             return PointAt(AngleOf(point));
         }
+
+        CurveKind CurveGeometry.Kind() => Kind;
+        double CurveGeometry.DistanceTo(Point2D point) => AngleOf(point);
+        double CurveGeometry.Measure(BaseInterval interval) => ArcLength(interval);
+        void CurveGeometry.SetRange(double deltaX, double deltaY) => Move(deltaX, deltaY);
+        Point2D CurveGeometry.Project(Point2D point) => Snap(point);
+        CurveGeometry CurveGeometry.Copy() => Clone();
     }
 }

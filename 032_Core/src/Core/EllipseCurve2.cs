@@ -230,5 +230,12 @@ namespace Core
         {
             return ConicSolver.ClosestPoint(point, this);
         }
+
+        CurveKind CurveGeometry.Kind() => Kind;
+        double CurveGeometry.DistanceTo(Point2D point) => AngleOf(point);
+        double CurveGeometry.Measure(BaseInterval interval) => ArcLength(interval);
+        void CurveGeometry.SetRange(double deltaX, double deltaY) => Move(deltaX, deltaY);
+        Point2D CurveGeometry.Project(Point2D point) => Snap(point);
+        CurveGeometry CurveGeometry.Copy() => Clone();
     }
 }

@@ -5,6 +5,8 @@ namespace Core
     using System.Diagnostics;
     using Geometry;
     using Geometry2;
+    using Vector = Geometry.Vector;
+    using BoundingBox = Geometry.BoundingBox;
     using Shapes;
 
     /// <summary>

@@ -12,15 +12,15 @@ namespace Core
     public enum CurveKind
     {
         Line,
-        Arc,
+        Circle,
         Ellipse,
-        Spline
+        Polyline
     }
 
     public enum ResultState
     {
-        Success,
-        Partial,
+        None,
+        Found,
         Failed
     }
 

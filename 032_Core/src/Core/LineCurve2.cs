@@ -143,5 +143,12 @@ namespace Core
         {
             return v_Axis.Project(point);
         }
+
+        CurveKind CurveGeometry.Kind() => Kind;
+        double CurveGeometry.DistanceTo(Point2D point) => ParameterOf(point);
+        double CurveGeometry.Measure(BaseInterval interval) => Length(interval);
+        void CurveGeometry.SetRange(double deltaX, double deltaY) => Move(deltaX, deltaY);
+        Point2D CurveGeometry.Project(Point2D point) => Snap(point);
+        CurveGeometry CurveGeometry.Copy() => Clone();
     }
 }

@@ -2,7 +2,7 @@ using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D.Geometry;
 using Geometry;
-using a;
+using GeometryTools;
 
 namespace Core
 {
@@ -149,5 +149,9 @@ namespace Core
             c.v_Param = new Interval(this.v_Param.Start, this.v_Param.End);
             return c;
         }
+
+        CurveGeometry Curve2D.Owner => Curve;
+        BaseInterval Curve2D.Domain => Interval;
+        void Curve2D.SetRange(double deltaX, double deltaY) => Move(deltaX, deltaY);
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 
 using Geometry;
 using Geometry2;
+using BoundingBox = Geometry.BoundingBox;
 
 namespace Core
 {

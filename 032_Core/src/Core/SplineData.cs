@@ -326,5 +326,7 @@ namespace Core
 
             return points.ToArray();
         }
+
+        CurveKind CurveGeometry.Kind() => Kind;
     }
 }

@@ -2,7 +2,7 @@ using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D.Geometry;
 using Geometry;
-using a;
+using GeometryTools;
 
 namespace Core
 {
@@ -137,5 +137,9 @@ namespace Core
             newLine.v_Param = new Interval(this.Interval.Start, this.Interval.End);
             return newLine;
         }
+
+        CurveGeometry Curve2D.Owner => Curve;
+        BaseInterval Curve2D.Domain => Interval;
+        void Curve2D.SetRange(double deltaX, double deltaY) => Move(deltaX, deltaY);
     }
 }

@@ -131,23 +131,17 @@ namespace Geometry
 
     public interface Curve2D
     {
-        [System.Runtime.CompilerServices.SpecialName]
-        CurveGeometry Owner();
+        CurveGeometry Owner { get; }
 
-        [System.Runtime.CompilerServices.SpecialName]
-        Point2D Start();
+        Point2D Start { get; }
 
-        [System.Runtime.CompilerServices.SpecialName]
-        Point2D End();
+        Point2D End { get; }
 
-        [System.Runtime.CompilerServices.SpecialName]
-        double Length();
+        double Length { get; }
 
-        [System.Runtime.CompilerServices.SpecialName]
-        TFlex.Model.Model3D.Geometry.BaseInterval Domain();
+        TFlex.Model.Model3D.Geometry.BaseInterval Domain { get; }
 
-        [System.Runtime.CompilerServices.SpecialName]
-        TFlex.Drawing.Rectangle Bounds();
+        TFlex.Drawing.Rectangle Bounds { get; }
 
         TFlex.Model.Model2D.Construction BuildConstruction(TFlex.Model.Document document, TFlex.Model.Page page = null);
 

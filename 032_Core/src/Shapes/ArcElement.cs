@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Geometry;
 using Geometry2;
+using Vector2D = Geometry2.Vector2D;
+using Segment = Geometry2.Segment;
 
 namespace Shapes
 {

@@ -1,6 +1,7 @@
 using ac;
 using Geometry;
 using Geometry2;
+using Vector = Geometry.Vector;
 using Shapes;
 using Core;
 using System;

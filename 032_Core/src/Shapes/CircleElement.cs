@@ -8,6 +8,7 @@ using TFlex.Model.Model2D;
 using TFlex.Drawing;
 using TFlex.Model.Model3D.Geometry;
 using Geometry2;
+using Segment = Geometry2.Segment;
 
 namespace Shapes
 {

@@ -2,6 +2,8 @@ using Core;
 using Formatting;
 using Geometry;
 using Geometry2;
+using Vector = Geometry.Vector;
+using BoundingBox = Geometry.BoundingBox;
 using System;
 using System.Linq;
 

@@ -2,6 +2,9 @@ using System;
 using Core;
 using Geometry;
 using Geometry2;
+using Vector = Geometry.Vector;
+using BoundingBox = Geometry.BoundingBox;
+using Circle = Core.Circle;
 
 namespace Shapes
 {
