@@ -74,10 +74,10 @@ namespace Core {
         /// degrees, and a product outside −1..1 yields NaN.
         /// </summary>
         public ConicQuadric(global::Geometry.Point2D center, global::Geometry.Vector2D axis, double ratio) {
-            var width = axis.B() * 2.0;
-            var height = axis.B() * ratio * 2.0;
-            var angle = global::Geometry.AngleExtensions.ToDegrees(Math.Acos(axis.C() * new global::Geometry.Vector2D(1.0, 0.0)));
-            this.Initialize(center.A(), center.a(), width, height, angle);
+            var width = axis.Length * 2.0;
+            var height = axis.Length * ratio * 2.0;
+            var angle = global::Geometry.AngleExtensions.ToDegrees(Math.Acos(axis.Normalized() * new global::Geometry.Vector2D(1.0, 0.0)));
+            this.Initialize(center.X, center.Y, width, height, angle);
         }
 
         /// <summary>

@@ -14,8 +14,8 @@ namespace Core
         {
             // This constructor derives both axis directions from direction. The three-argument
             // constructor uses its vectors as given.
-            this.xAxis = new Axis2D(origin, direction.C());
-            this.yAxis = new Axis2D(origin, direction.c().C());
+            this.xAxis = new Axis2D(origin, direction.Normalized());
+            this.yAxis = new Axis2D(origin, direction.Perpendicular().Normalized());
         }
 
         public Frame2D(Point2D origin, Vector2D xDirection, Vector2D yDirection)
@@ -26,8 +26,8 @@ namespace Core
 
         public Point2D Apply(Point2D point)
         {
-            double x = this.xAxis.b(point);
-            double y = this.yAxis.b(point);
+            double x = this.xAxis.Offset(point);
+            double y = this.yAxis.Offset(point);
 
             return new Point2D(x, y);
         }
@@ -36,15 +36,15 @@ namespace Core
         {
             // The vector is mapped as the point it reaches from the x axis's A(), so Apply serves
             // points and vectors alike.
-            Point2D shifted = new Point2D(this.xAxis.A() + vector);
+            Point2D shifted = new Point2D(this.xAxis.Origin + vector);
             Point2D local = this.Apply(shifted);
 
-            return new Vector2D(local.A(), local.a());
+            return new Vector2D(local.X, local.Y);
         }
 
         public Point2D ApplyLinear(Point2D point)
         {
-            return this.xAxis.A() + this.xAxis.a() * point.A() + this.yAxis.a() * point.a();
+            return this.xAxis.Origin + this.xAxis.Direction * point.X + this.yAxis.Direction * point.Y;
         }
 
         public Point2D ApplyCoordinates(double x, double y)
@@ -54,11 +54,11 @@ namespace Core
 
         public Axis2D TransformRay(Axis2D axis)
         {
-            Point2D origin = this.Apply(axis.A());
-            Vector2D direction = this.ApplyVector(axis.a());
+            Point2D origin = this.Apply(axis.Origin);
+            Vector2D direction = this.ApplyVector(axis.Direction);
 
             // The origin goes through Apply and the direction through ApplyVector.
-            return new Axis2D(origin, new Vector2D(direction.A(), direction.a()).C());
+            return new Axis2D(origin, new Vector2D(direction.X, direction.Y).Normalized());
         }
     }
 }

@@ -54,12 +54,12 @@ namespace Geometry2
 		public static Point Intersect(Line first, Line second)
 		{
 			IntersectionResult obj = Intersection(first, second);
-			switch (obj.B())
+			switch (obj.Kind())
 			{
 			case IntersectionResult.IntersectionKind.Point2:
-				return obj.A();
+				return obj.Punkt();
 			case IntersectionResult.IntersectionKind.Overlap:
-				return obj.a().Origin();
+				return obj.Linie().Origin();
 			default:
 				return new Point(double.NaN, double.NaN);
 			}
@@ -76,7 +76,7 @@ namespace Geometry2
 			if (MathUtil.Square(num) > MathUtil.Square(double.Epsilon))
 			{
 				double num2 = Vector2D.Cross(offset, a) / num;
-				obj.A(first.Origin() + x * num2);
+				obj.Punkt(first.Origin() + x * num2);
 			}
 			else
 			{
@@ -86,7 +86,7 @@ namespace Geometry2
 				{
 					return obj;
 				}
-				obj.A(first);
+				obj.Linie(first);
 			}
 			return obj;
 		}

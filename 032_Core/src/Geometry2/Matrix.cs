@@ -337,7 +337,7 @@ namespace Geometry2
             {
                 result = new Vector(rowCount);
                 for (var row = 0; row < rowCount; row++)
-                    result.A(row, values[row][index]);
+                    result[row] = values[row][index];
             }
 
             return result;
@@ -355,7 +355,7 @@ namespace Geometry2
             {
                 result = new Vector(columnCount);
                 for (var column = 0; column < columnCount; column++)
-                    result.A(column, values[index][column]);
+                    result[column] = values[index][column];
             }
 
             return result;
@@ -484,8 +484,8 @@ namespace Geometry2
             // shorter of the two lengths.
             var result = matrix.Clone();
             result.AddColumn(0.0);
-            for (var row = 0; row < result.ColumnCount() && row < vector.Count(); row++)
-                result.SetValue(row, result.RowCount() - 1, vector.A(row));
+            for (var row = 0; row < result.ColumnCount() && row < vector.Count; row++)
+                result.SetValue(row, result.RowCount() - 1, vector[row]);
             return result;
         }
 
@@ -570,7 +570,7 @@ namespace Geometry2
         public static Vector operator *(Matrix left, Vector right)
         {
             Vector result = null;
-            if (left.columnCount == right.Count())
+            if (left.columnCount == right.Count)
             {
                 // Result length is columnCount; this fits the row count only for square matrices.
                 result = new Vector(left.columnCount);
@@ -578,8 +578,8 @@ namespace Geometry2
                 {
                     var sum = 0.0;
                     for (var column = 0; column < left.values[row].Count; column++)
-                        sum += left.values[row][column] * right.A(column);
-                    result.A(row, sum);
+                        sum += left.values[row][column] * right[column];
+                    result[row] = sum;
                 }
             }
 

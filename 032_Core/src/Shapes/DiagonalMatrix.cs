@@ -10,7 +10,7 @@ namespace Shapes
     {
         private Vector diagonal;
 
-        public DiagonalMatrix(Vector diagonal) : base(diagonal.Count(), diagonal.Count())
+        public DiagonalMatrix(Vector diagonal) : base(diagonal.Count, diagonal.Count)
         {
             this.diagonal = diagonal;
             this.Fill();
@@ -23,8 +23,8 @@ namespace Shapes
                 for (var column = 0; column <= base.RowCount() - 1; column++)
                 {
                     // The guard skips rows beyond the vector's length.
-                    if (row == column && diagonal.Count() > row)
-                        SetValue(row, column, diagonal.A(row));
+                    if (row == column && diagonal.Count > row)
+                        SetValue(row, column, diagonal[row]);
                 }
             }
         }

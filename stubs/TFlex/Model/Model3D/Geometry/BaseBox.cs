@@ -1,10 +1,11 @@
 // Stand-in of the CAD host's API (see README).
 using System;
-using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
     public class BaseBox
     {
+        public Point3D Minimum { get; set; }
+        public Point3D Maximum { get; set; }
     }
 }

@@ -41,5 +41,15 @@ namespace TFlex.Model.Model3D.Geometry
         {
             return new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         }
+
+        public static double operator *(BaseDirection a, BaseDirection b)
+        {
+            return a.DotProduct(b);
+        }
+
+        public static Direction operator /(BaseDirection d, double f)
+        {
+            return new Direction(d.X / f, d.Y / f, d.Z / f);
+        }
     }
 }

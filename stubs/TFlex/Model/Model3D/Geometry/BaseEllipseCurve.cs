@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    public class BaseEllipseCurve : BaseCurve
+    {
+        public double MajorRadius { get; set; }
+        public double MinorRadius { get; set; }
+        public Point3D Center { get; set; }
+        public Direction Normal { get; set; }
+        public Direction SemiAxis { get; set; }
+    }
+}
