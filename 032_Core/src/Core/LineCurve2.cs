@@ -131,7 +131,7 @@ namespace Core
         public bool Contains(Point2D point)
         {
             double cos = (point - Start).Normalization * Direction.Normalization;
-            return 1 - Math.Abs(Math.Round(cos, 5)) <= Tolerances.Angular;
+            return 1 - Math.Abs(Math.Round(cos, 5)) <= Tolerances.fstna;
         }
  
         public CurveGeometry Clone()

@@ -44,8 +44,8 @@ namespace Geometry
         public bool IsOnLine(Point2D pt)
         {
             // True when the point lies along Direction in either sense, with the cosine within
-            // Tolerances.Angular of 1.
-            return System.Math.Abs((pt - this.Origin).Normalized() * this.Direction.Normalized()) >= 1 - (double)Tolerances.Angular;
+            // Tolerances.fstna of 1.
+            return System.Math.Abs((pt - this.Origin).Normalized() * this.Direction.Normalized()) >= 1 - (double)Tolerances.fstna;
         }
 
         public double Offset(Point2D pt)

@@ -1,4 +1,5 @@
 using a;
+using GeometryTools;
 using TFlex.Drawing;
 
 namespace Geometry2

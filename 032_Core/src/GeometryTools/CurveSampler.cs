@@ -219,7 +219,7 @@ namespace GeometryTools {
 					double remaining = interval.End - (parameter + step);
 					// Stops once the next step would reach the end within tolerance; the end point
 					// is added after the loop.
-					if (lastStep || remaining < Tolerances.Distance) {
+					if (lastStep || remaining < Tolerances.GestreckteStrecke) {
 						break;
 					}
 
@@ -236,7 +236,7 @@ namespace GeometryTools {
 
 			Point3D endPoint = curve.Eval(interval.End);
 			// The end point is skipped when it lies within tolerance of the last sample.
-			if (endPoint.Distance(points.Last()) > Tolerances.Distance) {
+			if (endPoint.Distance(points.Last()) > Tolerances.GestreckteStrecke) {
 				points.Add(endPoint);
 			}
 
@@ -362,7 +362,7 @@ namespace GeometryTools {
 				while (parameter < curve.Domain().End) {
 					points.Add(geometry.PointAt(parameter));
 					double remaining = curve.Domain().End - (parameter + step);
-					if (lastStep || remaining < Tolerances.Distance) {
+					if (lastStep || remaining < Tolerances.GestreckteStrecke) {
 						break;
 					}
 
@@ -376,7 +376,7 @@ namespace GeometryTools {
 			}
 
 			Point2D endPoint = geometry.PointAt(curve.Domain().End);
-			if (endPoint.DistanceTo(points.Last()) > Tolerances.Distance) {
+			if (endPoint.DistanceTo(points.Last()) > Tolerances.GestreckteStrecke) {
 				points.Add(endPoint);
 			}
 

@@ -47,7 +47,7 @@ namespace GeometryTools {
 		/// </summary>
 		public static bool Contains(this TFlex.Model.Model3D.Geometry.BaseInterval interval, double value) {
 			if (interval is ParameterRange) {
-				BaseInterval range = ParameterRange.Normalize(interval);
+				BaseInterval range = ParameterRange.Normalisieren(interval);
 				if (range.Start < 2 * System.Math.PI && range.End > 2 * System.Math.PI) {
 					return range.Start <= value && value <= 2 * System.Math.PI || 0 <= value && range.End - 2 * System.Math.PI >= value;
 				}

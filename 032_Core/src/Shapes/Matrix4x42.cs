@@ -58,9 +58,9 @@ namespace Shapes
         /// </summary>
         private void BuildMatrix()
         {
-            for (int i = 0; i < base.RowCount; i++)
+            for (int i = 0; i < base.RowCount(); i++)
             {
-                for (int j = 0; j < base.ColumnCount; j++)
+                for (int j = 0; j < base.ColumnCount(); j++)
                 {
                     SetValue(j, i, 0.0);
                 }
