@@ -310,5 +310,15 @@ namespace Core
             }
             return result;
         }
+
+        ShapeKind Curve2.Kind() => Kind;
+        double Curve2.ParameterAt(Vector point) => AngleOf(point);
+        Vector Curve2.PointOf(double parameter) => PointAtAngle(parameter);
+        Vector Curve2.Reverse(Vector point) => ClosestPoint(point);
+        bool Curve2.TryGetLength(Vector point, out double length) => TryGetAngle(point, out length);
+        bool Curve2.Includes(Vector point) => IsOnCircle(point);
+        bool Curve2.IsAdjacentTo(Curve2 other) => IsCoincident(other);
+        double Curve2.Measure(AngleRange range) => ArcLength(range);
+        bool Curve2.IsConnectedTo(Curve2 other) => IsSameAs(other);
     }
 }

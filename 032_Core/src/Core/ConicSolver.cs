@@ -39,7 +39,7 @@ namespace Core
         }
         private static double Dot(Vector2D first, Vector2D second)
         {
-            return first.A() * second.A() + first.a() * second.a();
+            return first.X * second.X + first.Y * second.Y;
         }
         /// <summary>
         /// Compares |a·b| with cosine·|a|·|b|, so no division by a length is needed. A zero vector
@@ -84,7 +84,7 @@ namespace Core
         }
         private static Vector2D Perpendicular(Vector2D vector)
         {
-            return vector.c();
+            return vector.Perpendicular();
         }
         /// <summary>
         /// Values are cosines. Anything up to tolerance outside [−1, 1] is snapped to that bound,
@@ -110,7 +110,7 @@ namespace Core
         }
         private static bool HasSmallerX(Vector2D first, Vector2D second)
         {
-            return first.A() < second.A();
+            return first.X < second.X;
         }
         /// <summary>
         /// Relative band around reference. For a negative reference the factors swap so that lower
@@ -203,12 +203,12 @@ namespace Core
 
                 if (upperDistance < bestDistance)
                 {
-                    nearest = new Point2D(upper.A(), upper.a());
+                    nearest = new Point2D(upper.X, upper.Y);
                     bestDistance = upperDistance;
                 }
                 if (lowerDistance < bestDistance)
                 {
-                    nearest = new Point2D(lower.A(), lower.a());
+                    nearest = new Point2D(lower.X, lower.Y);
                     bestDistance = lowerDistance;
                 }
             }
@@ -462,7 +462,7 @@ namespace Core
             // ties need not keep their X order.
             if (points.Count > 1)
             {
-                points.Sort((left, right) => left.A().CompareTo((right.A())));
+                points.Sort((left, right) => left.X.CompareTo((right.X)));
             }
 
             List<IntersectionPoint> ordered = new List<IntersectionPoint>();

@@ -131,5 +131,12 @@ namespace Core
         {
             this.SetCause(exception);
         }
+
+        Guid DiagnosticBase.Id() => GetInstanceId();
+        DiagnosticKind DiagnosticBase.Kind() => GetKind();
+        string DiagnosticBase.Name() => GetText();
+        string DiagnosticBase.Description() => GetDetail();
+        Exception DiagnosticBase.Error() => GetCause();
+        object DiagnosticBase.Tag() => GetPayload();
     }
 }

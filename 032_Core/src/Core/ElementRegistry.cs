@@ -89,5 +89,9 @@ namespace Core
 				this.AddElement(plane);
 			}
 		}
-	}
+
+        Guid BuildResult.Id() => Identity();
+        IEnumerable<IModelItem> BuildResult.Items() => Elements();
+        IEnumerable<RouteStep> BuildResult.Members() => Nodes();
+    }
 }

@@ -220,5 +220,15 @@ namespace Core
             double num;
             return this.TryGetParameter(d, out num);
         }
+
+        ShapeKind Curve2.Kind() => Kind;
+        double Curve2.ParameterAt(Vector point) => ParameterOf(point);
+        Vector Curve2.PointOf(double parameter) => PointAt(parameter);
+        Vector Curve2.Reverse(Vector point) => ProjectPoint(point);
+        bool Curve2.TryGetLength(Vector point, out double length) => TryGetParameter(point, out length);
+        bool Curve2.Includes(Vector point) => IsOnLine(point);
+        bool Curve2.IsAdjacentTo(Curve2 other) => IsCollinearWith(other);
+        double Curve2.Measure(AngleRange range) => SpanLength(range);
+        bool Curve2.IsConnectedTo(Curve2 other) => IsSameLine(other);
     }
 }

@@ -173,5 +173,17 @@ namespace Core
 		{
 			return this.StartPath().FindLink(e => e.Element().Identifier() == x.Identifier()) == null;
 		}
-	}
+
+        Guid RouteStep.Id() => ChainId();
+        IEnumerable<IModelItem> RouteStep.Entities() => Elements();
+        IEnumerable<IModelItem> RouteStep.Children() => MatchingElements();
+        LinkChain RouteStep.Start() => StartPath();
+        LinkChain RouteStep.End() => EndPath();
+        IEnumerable<object> RouteStep.Values() => Tags();
+        IEnumerable<RouteStep> RouteStep.Groups() => Children();
+        RouteFinder RouteStep.Anchor() => CreateView();
+        IEnumerable<IModelItem> RouteStep.Members() => UnboundElements();
+        IEnumerable<LinkChain> RouteStep.Descriptors() => CollectPaths();
+        void RouteStep.SetId(Guid id) => IgnoreId(id);
+    }
 }

@@ -41,5 +41,7 @@ namespace Core
             }
             return e;
         }
+
+        string FormatterBase.Format(object value) => Describe(value);
     }
 }

@@ -186,7 +186,7 @@ namespace Geometry
     public interface Curve2
     {
         [System.Runtime.CompilerServices.SpecialName]
-        ShapeKind Role();
+        ShapeKind Kind();
 
         double ParameterAt(Vector point);
 

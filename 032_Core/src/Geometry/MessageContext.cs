@@ -134,7 +134,7 @@ namespace Geometry
         /// <param name="file">Исходный код файла - вызывающий.</param>
         /// <param name="stackTrace">Системное сообщение стека вызовов.</param>
         /// <param name="innerException">Внутреннее исключение.</param>
-        protected internal virtual void Log(object sender, string message, DiagnosticKind kind = DiagnosticKind.EL, [CallerLineNumber] int line = -1, [CallerFilePath] string file = "", string stackTrace = null, Exception innerException = null)
+        protected internal virtual void Log(object sender, string message, DiagnosticKind kind = DiagnosticKind.Info, [CallerLineNumber] int line = -1, [CallerFilePath] string file = "", string stackTrace = null, Exception innerException = null)
         {
             // The current stack trace is used when none is given. The file-and-line text is a
             // fallback only when that trace is empty.

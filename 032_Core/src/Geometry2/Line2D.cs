@@ -46,7 +46,7 @@ namespace Geometry2
         /// </summary>
         public Point ProjectPoint(Point point)
         {
-            double distance = GeometryMath.A(point, origin);
+            double distance = GeometryMath.DistanceTo(point, origin);
             Vector2D offset = Vector2D.Difference(point, origin);
             double along = global::System.Math.Cos(Vector2D.AngleBetween(direction, offset)) * distance;
             return PointAt(along);
@@ -69,7 +69,7 @@ namespace Geometry2
         public static Line2D FromPoints(Point start, Point end)
         {
             Line2D line = new Line2D(start, new Vector2D(end.X - start.X, end.Y - start.Y));
-            double halfLength = GeometryMath.A(start, end) / 2.0;
+            double halfLength = GeometryMath.DistanceTo(start, end) / 2.0;
             Point midpoint = line.PointAt(halfLength);
             line.origin = midpoint;
             line.direction = line.direction.Perpendicular();

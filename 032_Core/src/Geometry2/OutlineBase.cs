@@ -8,19 +8,22 @@ namespace Geometry2 {
 		/// <summary>
 		/// 0=DPKreis, 1=FPKreis.
 		/// </summary>
-		public abstract int Segments { get; set; }
+		public abstract int Segments();
+		public abstract void Index(int value);
 		/// <summary>
 		/// Anfangspunkt des Kreisbogens
 		/// </summary>
-		public abstract TFlex.Drawing.Point StartPoint { get; set; }
+		public abstract TFlex.Drawing.Point StartPoint();
+		public abstract void StartPoint(TFlex.Drawing.Point value);
 		/// <summary>
 		/// Endpunkt des Kreisbogens
 		/// </summary>
-		public abstract TFlex.Drawing.Point EndPoint { get; set; }
+		public abstract TFlex.Drawing.Point EndPoint();
+		public abstract void EndPoint(TFlex.Drawing.Point value);
 		/// <summary>
 		/// Länge des Kreisbogens
 		/// </summary>
-		public abstract double ArcLength { get; }
+		public abstract double ArcLength();
 		/// <summary>
 		/// Erzeugt die Kontur auf der angegebenen Seite
 		/// </summary>
@@ -28,13 +31,11 @@ namespace Geometry2 {
 		/// <summary>
 		/// Kennung ob die Richtung umgekehrt ist
 		/// </summary>
-		public bool IsReversed {
-			get {
-				return isReversed;
-			}
-			set {
-				isReversed = value;
-			}
+		public bool IsReversed() {
+			return isReversed;
+		}
+		public void IsReversed(bool value) {
+			isReversed = value;
 		}
 	}
 }

@@ -198,8 +198,8 @@ namespace Geometry2
                 y *= -1;
             }
 
-            tf.A(x / this.Scale());
-            tf.a(y / this.Scale());
+            tf.X(x / this.Scale());
+            tf.Y(y / this.Scale());
 
             return tf;
         }
@@ -371,8 +371,8 @@ namespace Geometry2
                     y *= -1;
                 }
 
-                tf.A(x);
-                tf.a(y);
+                tf.X(x);
+                tf.Y(y);
             }
 
             return tf;
@@ -531,11 +531,11 @@ namespace Geometry2
             return new TrimmedLine
             (
                 startPoint,
-                (endPoint - startPoint).C(),
+                (endPoint - startPoint).Normalized(),
                 new Interval
                 (
                     0,
-                    (endPoint - startPoint).B()
+                    (endPoint - startPoint).Length
                 )
             );
         }
@@ -697,8 +697,8 @@ namespace Geometry2
                 // be a unit direction; otherwise the 2D major axis comes out wrong.
                 var semiMajor = new global::Geometry.Vector2D
                 (
-                    majorPoint.A() * ellipse.MajorRadius,
-                    majorPoint.a() * ellipse.MajorRadius
+                    majorPoint.X * ellipse.MajorRadius,
+                    majorPoint.Y * ellipse.MajorRadius
                 );
                 centerPoint = centerPoint *
                         (1d / factor);

@@ -257,7 +257,7 @@ namespace Geometry2 {
 		/// Lotfußpunkt des Punktes auf der Geraden
 		/// </summary>
 		public TFlex.Drawing.Point PointTowards (TFlex.Drawing.Point point) {
-			double distance = global::GeometryTools.GeometryMath.A (point, origin);
+			double distance = global::GeometryTools.GeometryMath.DistanceTo (point, origin);
 			Vector2D offset = Vector2D.Difference (point, origin);
 			// Projection is |offset|·cos(angle), the signed distance of the foot point along
 			// Direction; e.g. offset (3,4) against Direction (1,0) gives 5·0.6 = 3.
@@ -284,7 +284,7 @@ namespace Geometry2 {
 			// Walks half the distance from start toward end to reach the midpoint, then turns the
 			// direction 90°, which gives the perpendicular bisector.
 			Ray ray = new Ray (start, new Vector2D (end.X - start.X, end.Y - start.Y));
-			double halfLength = global::GeometryTools.GeometryMath.A (start, end) / 2d;
+			double halfLength = global::GeometryTools.GeometryMath.DistanceTo (start, end) / 2d;
 			TFlex.Drawing.Point midPoint = ray.PointAlong (halfLength);
 			// Only the struct copy held in the local ray is changed here, so nothing outside this
 			// method sees the change.

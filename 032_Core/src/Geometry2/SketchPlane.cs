@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using a;
+using GeometryTools;
 using TFlex.Drawing;
 using TFlex.Model.Model3D.Geometry;
 
@@ -122,14 +123,14 @@ namespace Geometry2
         }
 
         /// <summary>
-        /// If GeometryMath.A reports on the X direction and the normal, MakeOrtho supplies the
+        /// If GeometryMath.IsParallelTo reports on the X direction and the normal, MakeOrtho supplies the
         /// second direction; otherwise it is X x normal.
         /// </summary>
         public static SketchPlane FromPointAndDirection(BasePoint3D origin, BasePoint3D xPoint, Direction normal)
         {
             Direction xDirection = (xPoint - origin).NormalizedVector();
             Direction yDirection;
-            yDirection = !GeometryMath.A(xDirection, normal) ? xDirection.CrossProduct(normal).NormalizedVector() : xDirection.MakeOrtho();
+            yDirection = !GeometryMath.IsParallelTo(xDirection, normal) ? xDirection.CrossProduct(normal).NormalizedVector() : xDirection.MakeOrtho();
             return new SketchPlane(new Plane(origin, xDirection, yDirection));
         }
 

@@ -4,7 +4,6 @@ namespace Geometry2
     using TFlex.Model.Model3D.Geometry;
     using TFlex.Model;
     using TFlex.Model.Model2D;   
-    using TFlex.Drawing.Drawing2D;
 
     /// <summary>
     /// Store a point sampled on a segment together with its parameters and kind

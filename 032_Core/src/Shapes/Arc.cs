@@ -25,28 +25,24 @@ namespace Shapes
 
         private BaseInterval angles = new BaseInterval(0.0, 0.0);
 
-        public override Point Start
+        public override Point Start()
         {
-            get
-            {
-                return circle.EndA;
-            }
-            set
-            {
-                circle.SetVectorA(value);
-            }
+            return circle.EndA;
         }
 
-        public override Point End
+        public override void Start(Point value)
         {
-            get
-            {
-                return circle.EndB;
-            }
-            set
-            {
-                circle.SetVectorB(value);
-            }
+            circle.SetVectorA(value);
+        }
+
+        public override Point End()
+        {
+            return circle.EndB;
+        }
+
+        public override void End(Point value)
+        {
+            circle.SetVectorB(value);
         }
 
         public Point Center
@@ -73,60 +69,43 @@ namespace Shapes
         /// Arc length is the distance from GeometryMath.A times the sweep in radians; for radius 2
         /// and a sweep of pi/2 this gives pi.
         /// </summary>
-        public override double Length
+        public override double Length()
         {
-            get
-            {
-                double sweep = angles.End - angles.Start;
-                return GeometryMath.A(Center, Start) * sweep;
-            }
+            double sweep = angles.End - angles.Start;
+            return GeometryMath.A(Center, Start) * sweep;
         }
 
-        public override BaseInterval Span
+        public override BaseInterval Span()
         {
-            get
-            {
-                return span;
-            }
-            set
-            {
-                span = value;
-            }
+            return span;
         }
 
-        public override ViewMode Type
+        public override void Span(BaseInterval value)
         {
-            get
-            {
-                return ViewMode.Shaded;
-            }
+            span = value;
         }
 
-        public override bool IsDegenerate
+        public override ViewMode Type()
         {
-            get
-            {
-                return isDegenerate;
-            }
+            return ViewMode.Shaded;
+        }
+
+        public override bool IsDegenerate()
+        {
+            return isDegenerate;
         }
 
         /// <summary>
         /// Setting Visible writes the degenerate flag, which IsDegenerate then returns.
         /// </summary>
-        public override bool Visible
+        public override void Visible(bool value)
         {
-            set
-            {
-                isDegenerate = value;
-            }
+            isDegenerate = value;
         }
 
-        public override Rectangle Bounds
+        public override Rectangle Bounds()
         {
-            get
-            {
-                return bounds;
-            }
+            return bounds;
         }
 
         public Arc(Point start, Point end, Point center)

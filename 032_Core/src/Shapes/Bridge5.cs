@@ -46,7 +46,7 @@ namespace Shapes
             {
                 if (chain != null)
                 {
-                    chain.Log(result, ac.Formatter.aB(), DiagnosticKind.EL, 29, this.f_commandUID, null, null);
+                    chain.Log(result, ac.Formatter.aB(), DiagnosticKind.Info, 29, this.f_commandUID, null, null);
                 }
 
                 var tryFollows = chain;
@@ -69,7 +69,7 @@ namespace Shapes
 
                     if (tryFollows != null)
                     {
-                        tryFollows.Log(serialPart, ac.Formatter.ab(), DiagnosticKind.EL, 45, this.f_commandUID, null, null);
+                        tryFollows.Log(serialPart, ac.Formatter.ab(), DiagnosticKind.Info, 45, this.f_commandUID, null, null);
                     }
 
                     foreach (IModelItem sk in serialPart.a())

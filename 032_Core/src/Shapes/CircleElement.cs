@@ -25,12 +25,9 @@ namespace Shapes
 		/// <summary>
 		/// Ограничивающий прямоугольник точки
 		/// </summary>
-		public override TFlex.Drawing.Rectangle Bounds
+		public override TFlex.Drawing.Rectangle Bounds()
 		{
-			get
-			{
-				return new TFlex.Drawing.Rectangle((TFlex.Drawing.Point)new Geometry.Point2D(_center.X - _raduisValue / 2, _center.Y + _raduisValue / 2), (TFlex.Drawing.Point)new Geometry.Point2D(_center.X + _raduisValue / 2, _center.Y - _raduisValue / 2));
-			}
+			return new TFlex.Drawing.Rectangle((TFlex.Drawing.Point)new Geometry.Point2D(_center.X - _raduisValue / 2, _center.Y + _raduisValue / 2), (TFlex.Drawing.Point)new Geometry.Point2D(_center.X + _raduisValue / 2, _center.Y - _raduisValue / 2));
 		}
 
 		public override bool AssignIntervals() { return true; }

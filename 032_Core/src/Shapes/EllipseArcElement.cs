@@ -40,17 +40,13 @@ namespace Shapes
 
 		#region Variables
 
-		public override Point Start
-		{
-			get => arc.StartPoint;
-			set => arc.SetStartOffset(value);
-		}
+		public override Point Start() => arc.StartPoint;
 
-		public override Point End
-		{
-			get => arc.EndPoint;
-			set => arc.SetEndOffset(value);
-		}
+		public override void Start(Point value) => arc.SetStartOffset(value);
+
+		public override Point End() => arc.EndPoint;
+
+		public override void End(Point value) => arc.SetEndOffset(value);
 		
 		public Point AnchorPoint
 		{
@@ -89,17 +85,14 @@ namespace Shapes
 		/// 2π. For radii 3 and 1: h = 0.5, full length ≈ 4π·1.0607 ≈ 13.33, and a range of π gives
 		/// ≈ 6.67. A zero radius returns 0.
 		/// </summary>
-		public override double Length
+		public override double Length()
 		{
-			get
+			if (MinorRadius != 0 && MajorRadius != 0)
 			{
-				if (MinorRadius != 0 && MajorRadius != 0)
-				{
-					double exp = ((MajorRadius - MinorRadius) / (MajorRadius + MinorRadius));
-					return (MajorRadius + MinorRadius) * Math.PI * (1 + 3 * System.Math.Pow(exp, 2) / (10 + System.Math.Sqrt(4 - 3 * System.Math.Pow(exp, 2)))) * ((parameterRange.End - parameterRange.Start) / (2 * Math.PI));
-				}
-				return 0;
+				double exp = ((MajorRadius - MinorRadius) / (MajorRadius + MinorRadius));
+				return (MajorRadius + MinorRadius) * Math.PI * (1 + 3 * System.Math.Pow(exp, 2) / (10 + System.Math.Sqrt(4 - 3 * System.Math.Pow(exp, 2)))) * ((parameterRange.End - parameterRange.Start) / (2 * Math.PI));
 			}
+			return 0;
 		}
 
 		public BaseInterval ParameterRange
@@ -117,28 +110,19 @@ namespace Shapes
 			get => arc.MajorRadius;
 		}
 
-		public override BaseInterval Span
-		{
-			get => span;
-			set => span = value;
-		}
+		public override BaseInterval Span() => span;
 
-		public override ViewMode Type
-		{
-			get => ViewMode.Rendered;
-		}
+		public override void Span(BaseInterval value) => span = value;
 
-		public override bool IsDegenerate
-		{
-			get => visible;
-		}
+		public override ViewMode Type() => ViewMode.Rendered;
 
-		public override bool Visible
-		{
-			set => visible = value;
-		}
+		public override bool IsDegenerate() => visible;
 
-		public override Rectangle Bounds { get { return bounds; } }
+
+		public override void Visible(bool value) => visible = value;
+
+		public override Rectangle Bounds()
+		{ return bounds; }
 
 		#endregion
 

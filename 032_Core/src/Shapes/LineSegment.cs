@@ -63,7 +63,7 @@ namespace Shapes
         /// </summary>
         /// <returns>Distanz zwischen zwei
         /// Punkten</returns>
-        public override double ArcLength() => global::a.GeometryMath.A(startPoint, endPoint);
+        public override double ArcLength() => global::GeometryTools.GeometryMath.DistanceTo(startPoint, endPoint);
 
         public override Outline CreateOutline(Document document, Page page, Node previousNode, out Node lastNode, out Node firstNode, Node closingNode = null)
         {

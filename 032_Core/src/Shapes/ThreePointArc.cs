@@ -16,35 +16,38 @@ namespace Shapes {
 		/// <summary>
 		/// 0=DPKreis, 1=FPKreis.
 		/// </summary>
-		public override int Segments {
-			get {
-				return segments;
-			}
-			set {
-				segments = value;
-			}
+		public override int Segments()
+		{
+			return segments;
+		}
+
+		public override void Index(int value)
+		{
+			segments = value;
 		}
 		/// <summary>
 		/// Anfangspunkt des Kreisbogens
 		/// </summary>
-		public override TFlex.Drawing.Point StartPoint {
-			get {
-				return startPoint;
-			}
-			set {
-				startPoint = value;
-			}
+		public override TFlex.Drawing.Point StartPoint()
+		{
+			return startPoint;
+		}
+
+		public override void StartPoint(TFlex.Drawing.Point value)
+		{
+			startPoint = value;
 		}
 		/// <summary>
 		/// Endpunkt des Kreisbogens
 		/// </summary>
-		public override TFlex.Drawing.Point EndPoint {
-			get {
-				return endPoint;
-			}
-			set {
-				endPoint = value;
-			}
+		public override TFlex.Drawing.Point EndPoint()
+		{
+			return endPoint;
+		}
+
+		public override void EndPoint(TFlex.Drawing.Point value)
+		{
+			endPoint = value;
 		}
 		/// <summary>
 		/// Punkt auf dem Kreisbogen
@@ -104,25 +107,24 @@ namespace Shapes {
 		/// <summary>
 		/// Länge des Kreisbogens
 		/// </summary>
-		public override double ArcLength {
-			get {
-				double angle = 0;
-				// Computes the angle between the start and end radii with acos of their dot
-				// product, so the result stays within 0–180° and never shows which way round the
-				// arc runs.
-				Geometry2.Vector2D toStart = new Geometry2.Vector2D (startPoint.X-center.X, startPoint.Y-center.Y);
-				Geometry2.Vector2D toEnd = new Geometry2.Vector2D (endPoint.X-center.X, endPoint.Y-center.Y);
-				Geometry2.Vector2D startDirection = toStart.Normalized ();
-				Geometry2.Vector2D endDirection = toEnd.Normalized ();
-				angle = System.Math.Acos (startDirection.X*endDirection.X+startDirection.Y*endDirection.Y)*180/System.Math.PI;
-				// Radius is taken as the distance from the centre to the arc point; after
-				// FromStartEndCenter that point is unset, so the length depends on its default
-				// value.
-				double arcRadius = global::a.GeometryMath.A (center, arcPoint);
-				// e.g. radius 10 and angle 90° give 10·π/2 ≈ 15.71.
-				arcLength = arcRadius*(System.Math.PI*angle/180);
-				return arcLength;
-			}
+		public override double ArcLength()
+		{
+			double angle = 0;
+			// Computes the angle between the start and end radii with acos of their dot
+			// product, so the result stays within 0–180° and never shows which way round the
+			// arc runs.
+			Geometry2.Vector2D toStart = new Geometry2.Vector2D (startPoint.X-center.X, startPoint.Y-center.Y);
+			Geometry2.Vector2D toEnd = new Geometry2.Vector2D (endPoint.X-center.X, endPoint.Y-center.Y);
+			Geometry2.Vector2D startDirection = toStart.Normalized ();
+			Geometry2.Vector2D endDirection = toEnd.Normalized ();
+			angle = System.Math.Acos (startDirection.X*endDirection.X+startDirection.Y*endDirection.Y)*180/System.Math.PI;
+			// Radius is taken as the distance from the centre to the arc point; after
+			// FromStartEndCenter that point is unset, so the length depends on its default
+			// value.
+			double arcRadius = global::a.GeometryMath.A (center, arcPoint);
+			// e.g. radius 10 and angle 90° give 10·π/2 ≈ 15.71.
+			arcLength = arcRadius*(System.Math.PI*angle/180);
+			return arcLength;
 		}
 		/// <summary>
 		/// Returns calculated three-points circular arc

@@ -1,10 +1,9 @@
 // Stand-in of the CAD host's API (see README).
 using System;
-using System.Collections.Generic;
 
 namespace TFlex.Model.Model2D
 {
-    public class EllipseArcGeometry
+    public class EllipseArcGeometry : ObjectGeometry
     {
     }
 }

@@ -51,5 +51,12 @@ namespace TFlex.Model.Model3D.Geometry
         {
             return new Direction(d.X / f, d.Y / f, d.Z / f);
         }
+
+        public Direction MakeOrtho()
+        {
+            // A unit direction perpendicular to this one, taken against the axis it is least aligned with.
+            BaseDirection other = Math.Abs(X) <= Math.Abs(Y) && Math.Abs(X) <= Math.Abs(Z) ? new Direction(1, 0, 0) : Math.Abs(Y) <= Math.Abs(Z) ? new Direction(0, 1, 0) : new Direction(0, 0, 1);
+            return CrossProduct(other).NormalizedVector();
+        }
     }
 }
