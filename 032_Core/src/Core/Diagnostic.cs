@@ -1,3 +1,4 @@
+using ac;
 using Geometry;
 using Geometry2;
 using Shapes;
@@ -130,5 +131,12 @@ namespace Core
         {
             this.SetCause(exception);
         }
+
+        Guid DiagnosticBase.Id() => GetInstanceId();
+        DiagnosticKind DiagnosticBase.Kind() => GetKind();
+        string DiagnosticBase.Name() => GetText();
+        string DiagnosticBase.Description() => GetDetail();
+        Exception DiagnosticBase.Error() => GetCause();
+        object DiagnosticBase.Tag() => GetPayload();
     }
 }

@@ -6,5 +6,17 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class BaseInterval
     {
+        public double Start { get; set; }
+        public double End { get; set; }
+
+        public BaseInterval()
+        {
+        }
+
+        public BaseInterval(double start, double end)
+        {
+            Start = start;
+            End = end;
+        }
     }
 }
