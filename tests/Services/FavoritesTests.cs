@@ -17,6 +17,7 @@ namespace SteelPlugin.Tests.Services
     /// test uses its own store name under the user's data folder and its own payload type, because
     /// the store of a payload type is one shared instance.
     /// </summary>
+    [Collection(nameof(HostCollection))]
     public class FavoritesTests : IDisposable
     {
         public class LoggerModule : NinjectModule

@@ -14,6 +14,7 @@ namespace SteelPlugin.Tests.Services
     /// fragment's file is a stand-in document holding the variables the fragment writes; its path and
     /// the variable names are the part's hidden names (each accessor's own name).
     /// </summary>
+    [Collection(nameof(HostCollection))]
     public class FragmentHandleTests
     {
         [Fact]
