@@ -326,8 +326,8 @@ namespace App.Commands
         {
             return new string[]
             {
-                ResourceStrings.GetTertiaryText(),
-                ResourceStrings.GetQuaternaryText()
+                Captions.ResourceStrings.GetTertiaryText(),
+                Captions.ResourceStrings.GetQuaternaryText()
             };
         }
 
@@ -335,9 +335,9 @@ namespace App.Commands
         {
             return new string[]
             {
-                ResourceStrings.GetTertiaryText(),
-                ResourceStrings.GetSecondaryText(),
-                ResourceStrings.GetQuaternaryText()
+                Captions.ResourceStrings.GetTertiaryText(),
+                Captions.ResourceStrings.GetSecondaryText(),
+                Captions.ResourceStrings.GetQuaternaryText()
             };
         }
     }

@@ -3,6 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using TmfFiles = WELBETOR.RalreRio.Plugins.Import.TmfFiles;
 using TFlexGeom = TFlex.Model.Model3D.Geometry;
+using MetalImport.StringResources;
+using MatchCandidate = Status.SteelSection;
+using Diagnostics2 = App.Commands.DiagnosticsHelper;
+using IRodCatalog = Profiles.IRecordRepository;
+using RodCatalogSearch = Profiles.ProfileQueryExtensions;
 
 namespace MetalImport
 {
@@ -153,11 +158,11 @@ namespace MetalImport
             {
                 // Here document may still be null because the resolution above runs only for
                 // non-empty data.
-                Diagnostics2.AddMessage(document, ImportMessages.HeaderWithoutData());
+                Diagnostics2.Report(document, ImportMessages.HeaderWithoutData());
             }
             else
             {
-                Diagnostics2.AddMessage(document, ImportMessages.EmptyFile());
+                Diagnostics2.Report(document, ImportMessages.EmptyFile());
             }
         }
 
@@ -1235,7 +1240,7 @@ namespace MetalImport
             // The export footer resource is used as the format string, with the short description,
             // the description and the norm as arguments 0 to 2.
             string message = string.Format(ExportResources.GetExportFooter(), shortDescription, description, norm);
-            document.Diagnostics.Add(new TFlex.Model.DiagnosticsMessage(default(TFlex.Model.DiagnosticsMessageType), message));
+            document.Diagnostics.Add(new TFlex.Model.DiagnosticsMessage(TFlex.Model.DiagnosticsMessageType.Warning, message));
         }
 
         /// <summary>
@@ -1248,13 +1253,13 @@ namespace MetalImport
         /// <returns></returns>
         private MatchCandidate FindRod(TFlex.Model.Document document, string description, string shortDescription, string norm)
         {
-            var result = RodCatalogSearch.Search(_rodCatalog, description, shortDescription, norm);
+            var result = RodCatalogSearch.FindAllMatches(_rodCatalog, description, shortDescription, norm);
             // When the catalogue search finds nothing, the fallback is an exact match on
             // abbreviation only. Several candidates are resolved by the chooser, and the cancel
             // flag it returns is ignored, so the chooser's return value decides the result.
             if (!result.Any() && !string.IsNullOrWhiteSpace(shortDescription))
             {
-                result = _rodCatalog.FindAll(candidate => candidate.Description.Abbreviation == shortDescription).ToArray();
+                result = _rodCatalog.Find(candidate => candidate.Description.Abbreviation == shortDescription).ToArray();
             }
             if (!result.Any())
             {
@@ -1652,7 +1657,7 @@ namespace MetalImport
             }
             catch (Exception ex)
             {
-                Diagnostics2.AddMessage(document, TextFormat.Format(ImportMessages.FragmentLoadFailed(), new string[] { fragmentName, ex.Message }));
+                Diagnostics2.Report(document, TextFormat.Format(ImportMessages.FragmentLoadFailed(), new string[] { fragmentName, ex.Message }));
             }
             if (fragment3D == null)
             {
@@ -1765,7 +1770,7 @@ namespace MetalImport
             FragmentHelper.WriteProperty(fragment3D, ResourceKeys.SheetClipParameter(), clip, ResourceKeys.LengthUnit());
             lcs.Regenerate(false);
             fragment3D.FixByFragmentLCS(ResourceKeys.LcsName(), lcs);
-            fragment3D.IncludeInNewBom = TFlex.Model.IncludeInBom.Item;
+            fragment3D.IncludeInNewBom = TFlex.Model.Model3D.IncludeInBom.Item;
             fragment3D.Regenerate(false);
         }
 

@@ -9,5 +9,12 @@ namespace TFlex.Model
         public DiagnosticsMessage(DiagnosticsMessageType type, string text) { Type = type; Text = text; }
         public DiagnosticsMessageType Type { get; }
         public string Text { get; }
+
+        public DiagnosticsMessage(DiagnosticsMessageType type, string text, ModelObject modelObject) : this(type, text)
+        {
+            Object = modelObject;
+        }
+
+        public ModelObject Object { get; }
     }
 }

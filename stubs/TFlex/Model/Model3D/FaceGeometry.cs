@@ -10,6 +10,6 @@ namespace TFlex.Model.Model3D
 
         public BaseSurface Surface { get; set; }
 
-        public BaseDirection PlaneDirection { get; set; }
+        public Direction PlaneDirection { get; set; }
     }
 }

@@ -29,5 +29,18 @@ namespace TFlex.Model.Model3D
             get => Geometry.DirectionY;
             set => Geometry.DirectionY = value;
         }
+
+        public BasePoint3D PointToAxisX { get; set; }
+
+        public BasePoint3D PointToAxisY { get; set; }
+
+        /// <summary>Axes given by points point from the origin to them.</summary>
+        public override void Regenerate(bool full)
+        {
+            if (PointToAxisX != null)
+                Geometry.DirectionX = (PointToAxisX - Geometry.Origin).NormalizedVector();
+            if (PointToAxisY != null)
+                Geometry.DirectionY = (PointToAxisY - Geometry.Origin).NormalizedVector();
+        }
     }
 }
