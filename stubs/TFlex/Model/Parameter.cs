@@ -25,7 +25,7 @@ namespace TFlex.Model
         public double Value
         {
             get => this.variable != null ? this.variable.RealValue : this.value;
-            set { this.value = value; this.variable = null; }
+            set => this.value = value;
         }
 
         public int IntValue
