@@ -38,6 +38,7 @@ namespace A
 
         public static string i = Path.Combine(InstallFolder, nameof(Model.ConnectionPlate));
 
+        /// <summary>The favourites: one subfolder per store name, in the user's data folder.</summary>
         /// <summary>The user's data folder of the favourites (one subfolder per store name).</summary>
         public static string I = Path.Combine(b, nameof(I));
     }

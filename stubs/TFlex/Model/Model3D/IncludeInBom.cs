@@ -7,6 +7,8 @@ namespace TFlex.Model.Model3D
     {
         Default,
         Yes,
-        No
+        No,
+        Include,
+        Item
     }
 }
