@@ -10,7 +10,7 @@ namespace App.BeamSpacing {
     using TFlex.Model;
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
-    using ItemKey = Selection.Modes.ItemKey;
+    using ItemKey = global::Selection.Modes.ItemKey;
 
     /// <summary>
     /// Класс представляет компонент управления для выбора направления по 3D объектам
