@@ -196,12 +196,12 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
         {
             InitiateFolderProxies();
             SetSelectionState(SelectionState.None);
-            folderTree.Context = new FolderTreeContext(_boltFolders);
+            folderTree.Context = new global::Localization.FolderViewModel(_boltFolders);
             folderTree.SearchByFolderNames = true;
             // Loading work is deferred to Loaded, so the settings applied after construction are
             // in place first.
             Loaded += OnWindowLoaded;
-            folderTree.Context.SubscribeSelectionChanged(OnFolderSelectionChanged);
+            folderTree.Context.AddSelectionChangedHandler(OnFolderSelectionChanged);
             HideHolePanel();
             HighlightPressedControl();
             // The hole slots start switched on. They have no catalog part to pick.
@@ -356,7 +356,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
 
         private void OnFolderSelectionChanged(object sender, EventArgs e)
         {
-            CatalogItem item = CatalogLookup.Find(folderTree.Context.GetSelectedPath(), folderTree.Context.GetSelectedName());
+            CatalogItem item = CatalogLookup.Find(folderTree.Context.GetSelectedFolder(), folderTree.Context.GetSelectedName());
             folderTree.Context.SetSelectedName(null);
 
             switch (_lastPressedButton)
@@ -1250,17 +1250,17 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
                     // The saved list is replaced, not merged. The companion list of the same mode
                     // is cleared with it.
                     ConnectorOptions.Default.Names.Clear();
-                    ConnectorOptions.Default.Names.AddRange(folderTree.Context.GetExpandedFolders());
+                    ConnectorOptions.Default.Names.AddRange(folderTree.Context.GetExpansionState());
                     ConnectorOptions.Default.Items.Clear();
                     return;
                 case FolderTreeMode.Washers:
                     ConnectorOptions.Default.Codes.Clear();
-                    ConnectorOptions.Default.Codes.AddRange(folderTree.Context.GetExpandedFolders());
+                    ConnectorOptions.Default.Codes.AddRange(folderTree.Context.GetExpansionState());
                     ConnectorOptions.Default.Labels.Clear();
                     return;
                 case FolderTreeMode.Nuts:
                     ConnectorOptions.Default.Tags.Clear();
-                    ConnectorOptions.Default.Tags.AddRange(folderTree.Context.GetExpandedFolders());
+                    ConnectorOptions.Default.Tags.AddRange(folderTree.Context.GetExpansionState());
                     ConnectorOptions.Default.Errors.Clear();
                     return;
             }
