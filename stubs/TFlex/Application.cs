@@ -18,6 +18,9 @@ namespace TFlex
         {
             Document document = new Document();
             Documents.Add(document);
+            ActiveDocument = document;
+            foreach (var plugin in Plugins.ToArray())
+                plugin.RaiseNewDocumentCreated(new DocumentEventArgs(document));
             return document;
         }
 
@@ -47,10 +50,54 @@ namespace TFlex
         }
         public static void ShowHelp() { }
 
+        /// <summary>Host side: the loaded plug-ins (each registers itself when created).</summary>
+        public static List<Plugin> Plugins { get; } = new List<Plugin>();
+
+        /// <summary>Host side: the macro assemblies plug-ins added.</summary>
+        public static List<string> MacrosIndirectAssemblies { get; } = new List<string>();
+
+        public static MainWindow ActiveMainWindow { get; set; }
+
         public static Document ActiveDocument { get; set; }
 
         public static string SystemPath { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
 
         public static Version Version { get; set; } = new Version(17, 0);
+
+        public static LibraryConfigurationCollection LibraryConfigurations { get; } = new LibraryConfigurationCollection();
+
+        public static void TerminateAllCommands()
+        {
+        }
+
+        public static void AddMacrosIndirectAssembly(string path)
+        {
+            MacrosIndirectAssemblies.Add(path);
+        }
+
+        /// <summary>Registers a custom licence code; the stand-in host grants none.</summary>
+        public static void InitializeCustomLicense(uint code)
+        {
+        }
+
+        /// <summary>The stand-in host answers "not licensed" for every code.</summary>
+        public static bool GetCustomLicenseStatus(uint code)
+        {
+            return false;
+        }
+
+        /// <summary>A new document from a prototype file; the stand-in reads no file. The new document becomes the active one.</summary>
+        public static Document NewDocument(string prototypePath, bool visible)
+        {
+            ActiveDocument = NewDocument();
+            return ActiveDocument;
+        }
+
+        /// <summary>A new blank document, which becomes the active one.</summary>
+        public static Document NewDocument(bool model3D, bool visible)
+        {
+            ActiveDocument = NewDocument();
+            return ActiveDocument;
+        }
     }
 }

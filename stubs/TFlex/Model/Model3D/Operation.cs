@@ -12,5 +12,13 @@ namespace TFlex.Model.Model3D
         }
         public Operation() { }
         public string DisplayName { get; set; }
+
+        /// <summary>The stand-in operations have no bodies, so a ray never hits one.</summary>
+        public static bool RayTest(Operation operation, FloatVector origin, FloatVector direction, ref Geometry.Point3D point, ref double distance)
+        {
+            point = null;
+            distance = 0;
+            return false;
+        }
     }
 }
