@@ -1,10 +1,19 @@
 // Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D
 {
+    /// <summary>A point or vector of the host's display, in single precision.</summary>
     public class FloatVector
     {
+        public float x;
+        public float y;
+        public float z;
+
+        public FloatVector() { }
+
+        public FloatVector(BasePoint3D point) { x = (float)point.X; y = (float)point.Y; z = (float)point.Z; }
     }
 }
