@@ -94,5 +94,24 @@ namespace App.Fragments
             result.GetTolerance = GetTolerance;
             return result;
         }
+
+        // IProfileSet reads these values through methods; they stand here as properties.
+        double IProfileSet.ArcLength() => ArcLength;
+
+        double IProfileSet.GetMaxX() => GetMaxX;
+
+        double IProfileSet.GetMinY() => GetMinY;
+
+        BasePoint3D IProfileSet.GetOrigin() => GetOrigin;
+
+        BasePoint3D IProfileSet.GetEndPoint() => GetEndPoint;
+
+        int IProfileSet.GetCount() => GetCount;
+
+        IProfileSet[] IProfileSet.GetChildren() => GetChildren;
+
+        Operation IProfileSet.GetOperation() => GetOperation;
+
+        uint IProfileSet.GetTolerance() => GetTolerance;
     }
 }

@@ -125,5 +125,28 @@ namespace App.Fragments
             }
             catch { }
         }
+
+        // IFeatureElement and IOperationBody read these values through methods; they stand here as properties.
+        Operation IFeatureElement.Operation() => Operation;
+
+        LCS IFeatureElement.Lcs() => Lcs;
+
+        INotchProfile IFeatureElement.Builder() => Builder;
+
+        FragmentBase IFeatureElement.Context() => Context;
+
+        BasePoint3D IFeatureElement.OriginPoint() => OriginPoint;
+
+        BasePoint3D IFeatureElement.TargetPoint() => TargetPoint;
+
+        uint IFeatureElement.FragmentId() => FragmentId;
+
+        void IFeatureElement.AddChanged(EventHandler handler) => Changed += handler;
+
+        void IFeatureElement.RemoveChanged(EventHandler handler) => Changed -= handler;
+
+        BasePoint3D IOperationBody.Origin() => Origin;
+
+        void IOperationBody.Origin(BasePoint3D point) => Origin = point;
     }
 }

@@ -511,5 +511,10 @@ namespace App.Fragments
         string sourceLcsName = ResourceStrings.CachedText004();
 
         #endregion Private fields
+
+        // IIdentified and IComponentFactory read the id through a method; it stands here as a property.
+        uint IIdentified.GetId() => GetId;
+
+        uint IComponentFactory.GetId() => GetId;
     }
 }

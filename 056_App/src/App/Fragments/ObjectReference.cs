@@ -53,6 +53,9 @@ namespace App.Fragments
 		{
 			this.GetId = id;
 		}
+
+        // IIdentified reads the id through a method; it stands here as a property.
+        uint IIdentified.GetId() => GetId;
 	}
 	#endregion
 }
