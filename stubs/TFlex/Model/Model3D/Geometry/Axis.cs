@@ -6,5 +6,10 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class Axis : BaseAxis
     {
+        public Axis() { }
+
+        public Axis(BasePoint3D origin, BaseDirection direction) : base(origin, direction) { }
+
+        public Axis(BaseAxis axis) : base(axis.Origin, axis.Direction) { }
     }
 }

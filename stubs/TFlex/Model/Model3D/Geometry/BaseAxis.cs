@@ -4,7 +4,23 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
+    /// <summary>An infinite line: an origin and a direction.</summary>
     public class BaseAxis
     {
+        public BaseAxis() { }
+
+        public BaseAxis(BasePoint3D origin, BaseDirection direction) { Origin = origin; Direction = direction; }
+
+        public BasePoint3D Origin { get; set; }
+
+        public BaseDirection Direction { get; set; }
+
+        /// <summary>The foot of the perpendicular from the point onto the line.</summary>
+        public Point3D PointProjection(BasePoint3D point)
+        {
+            Direction d = Direction.NormalizedVector();
+            double t = (point - Origin) * d;
+            return new Point3D(Origin.X + d.X * t, Origin.Y + d.Y * t, Origin.Z + d.Z * t);
+        }
     }
 }

@@ -4,7 +4,15 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
+    /// <summary>A range of curve parameters.</summary>
     public class BaseInterval
     {
+        public BaseInterval() { }
+
+        public BaseInterval(double start, double end) { Start = start; End = end; }
+
+        public double Start { get; set; }
+
+        public double End { get; set; }
     }
 }

@@ -6,5 +6,8 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class Interval : BaseInterval
     {
+        public Interval() { }
+
+        public Interval(double start, double end) : base(start, end) { }
     }
 }

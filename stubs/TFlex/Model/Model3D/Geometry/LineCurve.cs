@@ -6,5 +6,8 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class LineCurve : BaseLineCurve
     {
+        public LineCurve() { }
+
+        public LineCurve(BaseAxis axis) : base(axis) { }
     }
 }

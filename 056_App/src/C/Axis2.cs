@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using TFlex.Model.Model3D.Geometry;
+
+namespace C
+{
+    /// <summary>
+    /// The axis of a profile: a line or a circle with its parameter range (056's obfuscated class, written from its
+    /// callers). On a line the parameter is the signed distance from the origin along the unit direction; on a
+    /// circle (<see cref="c.CircleSampler"/>) it is the angle about the normal.
+    /// </summary>
+    public class Axis2
+    {
+        public Axis2(BasePoint3D origin, BaseDirection direction)
+            : this(new LineCurve(new Axis(origin, direction)), new Interval(double.MinValue, double.MaxValue), CurveKind2.Line)
+        {
+        }
+
+        public Axis2(BaseAxis axis) : this(axis.Origin, axis.Direction)
+        {
+        }
+
+        public Axis2(Axis2 other) : this(other.Curve, other.Interval, other.Kind)
+        {
+        }
+
+        protected Axis2(BaseCurve curve, BaseInterval interval, CurveKind2 kind)
+        {
+            Curve = curve;
+            Interval = interval;
+            Kind = kind;
+        }
+
+        public CurveKind2 Kind { get; }
+
+        public BaseCurve Curve { get; }
+
+        public BaseInterval Interval { get; set; }
+
+        /// <summary>The line's origin; a circle's centre.</summary>
+        public virtual BasePoint3D Origin => ((BaseLineCurve)Curve).Line.Origin;
+
+        /// <summary>The line's unit direction; a circle's normal.</summary>
+        public virtual BaseDirection Direction => ((BaseLineCurve)Curve).Line.Direction;
+
+        public Point3D PointAt(double parameter) => Curve.Eval(parameter);
+
+        /// <summary>The parameter of the point's projection onto the axis.</summary>
+        public virtual double ParameterAt(BasePoint3D point) => (point - Origin) * Direction;
+
+        /// <summary>The nearest point of the axis to the given point.</summary>
+        public Point3D Project(BasePoint3D point) => PointAt(ParameterAt(point));
+
+        /// <summary>The tangent line at the projection of the point.</summary>
+        public Axis AxisAt(BasePoint3D point)
+        {
+            double parameter = ParameterAt(point);
+            return new Axis(PointAt(parameter), Curve.Tangent(parameter));
+        }
+
+        /// <summary>
+        /// The unit normal at the projection of the point: on a circle towards the centre; on a line, which has
+        /// none of its own, a unit direction square to it.
+        /// </summary>
+        public virtual Direction NormalAt(BasePoint3D point)
+        {
+            Direction d = Direction.NormalizedVector();
+            Direction other = Math.Abs(d.X) < 0.9 ? new Direction(1, 0, 0) : new Direction(0, 1, 0);
+            return d.CrossProduct(other).NormalizedVector();
+        }
+
+        /// <summary>The points where the axis crosses the plane: none when a line runs parallel to it.</summary>
+        public virtual CurvePoint[] IntersectPlane(BasePlane plane)
+        {
+            Direction n = plane.Normal.NormalizedVector();
+            double along = Direction * n;
+            if (Math.Abs(along) < 1e-12)
+                return new CurvePoint[0];
+            double parameter = ((plane.Origin - Origin) * n) / along;
+            return new[] { CrossingAt(parameter) };
+        }
+
+        /// <summary>The point at the parameter with its frame: the tangent, the normal and the trim plane square to the axis.</summary>
+        protected CurvePoint CrossingAt(double parameter)
+        {
+            Point3D point = PointAt(parameter);
+            Direction tangent = Curve.Tangent(parameter);
+            return new CurvePoint(point, tangent, NormalAt(point), tangent.CrossProduct(NormalAt(point))) { Parameter = parameter };
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace C
+{
+    /// <summary>Points found on one axis (056's obfuscated class, written from its callers).</summary>
+    public class CurvePointCollection : IEnumerable<CurvePoint>
+    {
+        private readonly List<CurvePoint> points;
+
+        public CurvePointCollection(IEnumerable<CurvePoint> points, Axis2 axis)
+        {
+            this.points = new List<CurvePoint>(points);
+            Axis = axis;
+        }
+
+        public Axis2 Axis { get; }
+
+        public int Count => points.Count;
+
+        public CurvePoint this[int index] => points[index];
+
+        public void Add(CurvePoint point) => points.Add(point);
+
+        public void AddRange(IEnumerable<CurvePoint> range) => points.AddRange(range);
+
+        public IEnumerator<CurvePoint> GetEnumerator() => points.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
