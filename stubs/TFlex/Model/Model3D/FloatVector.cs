@@ -15,5 +15,16 @@ namespace TFlex.Model.Model3D
         public FloatVector() { }
 
         public FloatVector(BasePoint3D point) { x = (float)point.X; y = (float)point.Y; z = (float)point.Z; }
+
+        public FloatVector(float x, float y, float z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
+        public float X;
+        public float Y;
+        public float Z;
     }
 }

@@ -58,6 +58,14 @@ namespace TFlex.Model.Model3D
         public void FixByFragmentLCSToConnector(string fragmentLcsName, LCS target)
         {
             TargetLCS = target;
+            // Variables the connector has a parameter for take their values from the connector.
+            if (target != null && target.IsConnector())
+            {
+                GetVariableValue(null, false);
+                foreach (FragmentVariableValue value in variableValues)
+                    if (target.ConnectorParameters.Find(value.Name) >= 0)
+                        value.IsValueFromConnector = true;
+            }
         }
 
         private Document FindSourceDocument()
@@ -69,6 +77,29 @@ namespace TFlex.Model.Model3D
                 ?? Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ReadOnly = true });
         }
 
+        /// <summary>Places the fragment by its coordinate system of that name on the target.</summary>
+        public void FixByFragmentLCS(string fragmentLcsName, LCS target)
+        {
+            FragmentLCSName = fragmentLcsName;
+            TargetLCS = target;
+        }
+
+        public string FragmentLCSName { get; private set; }
+
+        /// <summary>The fragment's text property of that name (its source document's text variable), or null.</summary>
+        public string GetTextProperty(string name)
+        {
+            FragmentVariableValue value = GetVariableValue(name, false);
+            return value != null && value.IsText ? value.TextValue : null;
+        }
+
+        /// <summary>The fragment's real property of that name (its source document's real variable), or null.</summary>
+        public double? GetRealProperty(string name)
+        {
+            FragmentVariableValue value = GetVariableValue(name, false);
+            return value != null && value.IsReal ? value.RealValue.Value : (double?)null;
+        }
+
         /// <summary>The values the fragment gives to its source document's variables.</summary>
         public ICollection<FragmentVariableValue> GetVariables()
         {
@@ -76,5 +107,18 @@ namespace TFlex.Model.Model3D
             return variableValues.ToArray();
         }
         public virtual object Clone() => MemberwiseClone();
+
+        public TransformationList Transformations { get; } = new TransformationList();
+
+        public bool IsUDF { get; set; }
+
+        public string MaterialName { get; set; }
+
+        public string FixingLCSName { get; private set; }
+
+        public LCS FixingLCS { get; private set; }
+
+        /// <summary>The associated parameters of the fragment; the stand-in reads none from its file.</summary>
+        public TFlex.Model.Model3D.UDF.AssocParameters EditAssocParams(bool edit) => new TFlex.Model.Model3D.UDF.AssocParameters();
     }
 }

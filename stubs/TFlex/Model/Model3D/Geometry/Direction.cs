@@ -13,5 +13,11 @@ namespace TFlex.Model.Model3D.Geometry
 
         public Direction(BasePoint3D d) : base(d.X, d.Y, d.Z) { }
         public Direction(BaseDirection d) : base(d.X, d.Y, d.Z) { }
+
+        public new Direction NormalizedVector()
+        {
+            BaseDirection d = base.NormalizedVector();
+            return new Direction(d.X, d.Y, d.Z);
+        }
     }
 }
