@@ -8,7 +8,7 @@ namespace App.Fragments
     partial class CollapsiblePanel
     {
         private System.ComponentModel.IContainer components;
-        private Dialogs.ObjectHolder objectHolderCollapsibleControlBase;
+        private global::Dialogs.ObjectHolder objectHolderCollapsibleControlBase;
 
         protected override void Dispose(bool disposing)
         {
@@ -21,7 +21,7 @@ namespace App.Fragments
 
         private void InitializeComponent()
         {
-            this.objectHolderCollapsibleControlBase = new Dialogs.ObjectHolder();
+            this.objectHolderCollapsibleControlBase = new global::Dialogs.ObjectHolder();
             this.SuspendLayout();
             // 
             // objectHolderCollapsibleControlBase
@@ -32,9 +32,9 @@ namespace App.Fragments
             this.objectHolderCollapsibleControlBase.Name = ResourceStrings.LookupString4369();
             this.objectHolderCollapsibleControlBase.Size = new Size(240, 253);
             this.objectHolderCollapsibleControlBase.TabIndex = 1;
-            this.objectHolderCollapsibleControlBase.AddItemDeselectedHandler(new Dialogs.ObjectHolder.SelectionHandler(this.ObjectHolder_CollapseButtonClicked));
-            this.objectHolderCollapsibleControlBase.AddItemSelectedHandler(new Dialogs.ObjectHolder.SelectionHandler(this.ObjectHolder_ExpandButtonClicked));
-            this.objectHolderCollapsibleControlBase.AddItemRemovedHandler(new Dialogs.ObjectHolder.RemovalHandler(this.ObjectHolder_ItemRemoved));
+            this.objectHolderCollapsibleControlBase.AddItemDeselectedHandler(new global::Dialogs.ObjectHolder.SelectionHandler(this.ObjectHolder_CollapseButtonClicked));
+            this.objectHolderCollapsibleControlBase.AddItemSelectedHandler(new global::Dialogs.ObjectHolder.SelectionHandler(this.ObjectHolder_ExpandButtonClicked));
+            this.objectHolderCollapsibleControlBase.AddItemRemovedHandler(new global::Dialogs.ObjectHolder.RemovalHandler(this.ObjectHolder_ItemRemoved));
             // 
             // CollapsiblePanel
             // 

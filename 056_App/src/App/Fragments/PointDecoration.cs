@@ -2,7 +2,7 @@ namespace App.Fragments
 {
     using System.Collections.Generic;
     using System.Drawing;
-    using Dialogs;
+    using global::Dialogs;
     using Localization2;
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
