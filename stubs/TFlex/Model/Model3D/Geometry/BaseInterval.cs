@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
+    /// <summary>A range of curve parameters.</summary>
     public class BaseInterval
     {
         public double Start { get; set; }

@@ -18,5 +18,6 @@ namespace TFlex.Model.Model3D.Geometry
             Normal = new Direction(normal);
             SemiAxis = new Direction(semiAxis);
         }
+        public CircleCurve() { }
     }
 }

@@ -10,5 +10,6 @@ namespace TFlex.Model.Model3D.Geometry
             : base(start, end)
         {
         }
+        public Interval() { }
     }
 }
