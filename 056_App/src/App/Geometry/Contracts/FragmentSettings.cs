@@ -203,12 +203,12 @@ namespace App.Geometry.Contracts
 			bool usePrimary = d.UsePrimaryParameter;
 			if (usePrimary)
 			{
-				this.SetPrimaryParameter(a.ParameterUtil.C(d.GetPrimaryParameter()));
+				this.SetPrimaryParameter(App.Controls.ParameterExtensions.Clone(d.GetPrimaryParameter()));
 			}
 			bool flag = d.UseSecondaryParameter;
 			if (flag)
 			{
-				this.SetSecondaryParameter(a.ParameterUtil.C(d.GetSecondaryParameter()));
+				this.SetSecondaryParameter(App.Controls.ParameterExtensions.Clone(d.GetSecondaryParameter()));
 			}
 			bool useLink = d.UseLinkMode;
 			if (useLink)
@@ -233,8 +233,8 @@ namespace App.Geometry.Contracts
 		/// </summary>
 		public void CopyFrom(FragmentSettings d)
 		{
-			this.SetPrimaryParameter(a.ParameterUtil.C(d.GetPrimaryParameter()));
-			this.SetSecondaryParameter(a.ParameterUtil.C(d.GetSecondaryParameter()));
+			this.SetPrimaryParameter(App.Controls.ParameterExtensions.Clone(d.GetPrimaryParameter()));
+			this.SetSecondaryParameter(App.Controls.ParameterExtensions.Clone(d.GetSecondaryParameter()));
 			this.SetLinkMode(d.GetLinkMode());
 			this.SetLabel(d.GetLabel());
 			this.SetUnit(d.GetUnit());
@@ -242,7 +242,7 @@ namespace App.Geometry.Contracts
 
 		/// <summary>
 		/// With k set, every Use flag is turned on. Otherwise flags are only ever cleared where d
-		/// disagrees (for parameters, where a.ParameterUtil.A finds them unequal). Calling this against
+		/// disagrees (for parameters, where ParameterExtensions.AreEqual finds them unequal). Calling this against
 		/// several instances therefore leaves set only the fields they all share.
 		/// </summary>
 		public void MarkChanges(FragmentSettings d, bool k)
@@ -258,12 +258,12 @@ namespace App.Geometry.Contracts
 			}
 			else
 			{
-				bool flag2 = !a.ParameterUtil.A(this.GetPrimaryParameter(), d.GetPrimaryParameter());
+				bool flag2 = !App.Controls.ParameterExtensions.AreEqual(this.GetPrimaryParameter(), d.GetPrimaryParameter());
 				if (flag2)
 				{
 					this.UsePrimaryParameter = false;
 				}
-				bool flag3 = !a.ParameterUtil.A(this.GetSecondaryParameter(), d.GetSecondaryParameter());
+				bool flag3 = !App.Controls.ParameterExtensions.AreEqual(this.GetSecondaryParameter(), d.GetSecondaryParameter());
 				if (flag3)
 				{
 					this.UseSecondaryParameter = false;
