@@ -8,6 +8,7 @@ using Dialogs;
 using Fragments;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using C;
 using TFlex.Model.Model3D.Geometry;
 
 namespace App.Config
