@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using a;
-using b;
 using Localization2;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
