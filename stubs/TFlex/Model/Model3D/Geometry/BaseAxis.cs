@@ -9,11 +9,11 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public BaseAxis() { }
 
-        public BaseAxis(BasePoint3D origin, BaseDirection direction) { Origin = origin; Direction = direction; }
+        public BaseAxis(BasePoint3D origin, BaseDirection direction) { Origin = new Point3D(origin); Direction = new Direction(direction); }
 
-        public BasePoint3D Origin { get; set; }
+        public Point3D Origin { get; set; }
 
-        public BaseDirection Direction { get; set; }
+        public Direction Direction { get; set; }
 
         /// <summary>The foot of the perpendicular from the point onto the line.</summary>
         public Point3D PointProjection(BasePoint3D point)
