@@ -19,6 +19,6 @@ namespace TFlex.Model.Model3D.Geometry
         }
         public BaseAxis() { }
 
-        public BaseAxis(BasePoint3D origin, BaseDirection direction) { Origin = origin; Direction = direction; }
+        public BaseAxis(BasePoint3D origin, BaseDirection direction) { Origin = new Point3D(origin); Direction = new Direction(direction); }
     }
 }
