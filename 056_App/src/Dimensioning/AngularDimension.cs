@@ -1,7 +1,5 @@
 using a;
 using A;
-using b;
-using C;
 using App.Config;
 using Dialogs;
 using App.Fragments;
@@ -752,9 +750,9 @@ namespace Dimensioning
             {
                 Point3D apex = null;
                 List<Point3D> secondProjections = null;
-                ProjectionPlane secondPlane = null;
+                Geometry2.SketchPlane secondPlane = null;
                 List<Point3D> firstProjections = null;
-                ProjectionPlane firstPlane = null;
+                Geometry2.SketchPlane firstPlane = null;
                 TFlex.Model.Model3D.Geometry.Axis splitAxis = null;
                 Direction splitDirection = null;
                 // A copy of the frame is used so that moving the anchor never moves the
@@ -767,14 +765,14 @@ namespace Dimensioning
                 Point3D bottomLeft;
                 List<Point3D> corners;
 
-                C.AxisRotation primaryRotation;
-                DirectionVector primaryNormal;
-                C.AxisRotation primaryTiltRotation;
-                DirectionVector primaryUp;
-                C.AxisRotation secondaryRotation;
-                DirectionVector secondaryNormal;
-                C.AxisRotation secondaryTiltRotation;
-                DirectionVector secondaryUp;
+                global::Core.AxisRotationMatrix primaryRotation;
+                Geometry2.Vector primaryNormal;
+                global::Core.AxisRotationMatrix primaryTiltRotation;
+                Geometry2.Vector primaryUp;
+                global::Core.AxisRotationMatrix secondaryRotation;
+                Geometry2.Vector secondaryNormal;
+                global::Core.AxisRotationMatrix secondaryTiltRotation;
+                Geometry2.Vector secondaryUp;
                 DecorationLine[] dashedLines;
 
                 AnchorPosition anchor = Anchor;
@@ -818,24 +816,24 @@ namespace Dimensioning
                 // The start-side plane normal is -X turned about Y by the primary angle and then
                 // about X by the primary tilt. The end side starts from +X with the secondary
                 // values.
-                primaryRotation = new C.AxisRotation((DirectionVector)(BaseDirection)frame.DirectionY, primaryAngle);
-                primaryNormal = (DirectionVector)(BaseDirection)((BaseDirection)frame.DirectionX * -1);
-                primaryNormal *= (b.AxisRotation)primaryRotation;
-                primaryTiltRotation = new C.AxisRotation((DirectionVector)(BaseDirection)frame.DirectionX, primaryTilt);
-                primaryNormal *= (b.AxisRotation)primaryTiltRotation;
-                primaryUp = (DirectionVector)(BaseDirection)frame.DirectionY * (b.AxisRotation)primaryTiltRotation;
+                primaryRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)frame.DirectionY, primaryAngle);
+                primaryNormal = (Geometry2.Vector)(BaseDirection)((BaseDirection)frame.DirectionX * -1);
+                primaryNormal *= (Geometry2.Matrix)primaryRotation;
+                primaryTiltRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)frame.DirectionX, primaryTilt);
+                primaryNormal *= (Geometry2.Matrix)primaryTiltRotation;
+                primaryUp = (Geometry2.Vector)(BaseDirection)frame.DirectionY * (Geometry2.Matrix)primaryTiltRotation;
 
                 secondProjections = new List<Point3D>();
                 firstProjections = new List<Point3D>();
-                secondPlane = new ProjectionPlane(new Plane(StartPoint, (Direction)primaryNormal, (Direction)primaryUp));
-                secondaryRotation = new C.AxisRotation((DirectionVector)(BaseDirection)frame.DirectionY, secondaryAngle);
-                secondaryNormal = (DirectionVector)(BaseDirection)frame.DirectionX;
-                secondaryNormal *= (b.AxisRotation)secondaryRotation;
-                secondaryTiltRotation = new C.AxisRotation((DirectionVector)(BaseDirection)frame.DirectionX, secondaryTilt);
-                secondaryNormal *= (b.AxisRotation)secondaryTiltRotation;
-                secondaryUp = (DirectionVector)(BaseDirection)frame.DirectionY * (b.AxisRotation)secondaryTiltRotation;
+                secondPlane = new Geometry2.SketchPlane(new Plane(StartPoint, (Direction)primaryNormal, (Direction)primaryUp));
+                secondaryRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)frame.DirectionY, secondaryAngle);
+                secondaryNormal = (Geometry2.Vector)(BaseDirection)frame.DirectionX;
+                secondaryNormal *= (Geometry2.Matrix)secondaryRotation;
+                secondaryTiltRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)frame.DirectionX, secondaryTilt);
+                secondaryNormal *= (Geometry2.Matrix)secondaryTiltRotation;
+                secondaryUp = (Geometry2.Vector)(BaseDirection)frame.DirectionY * (Geometry2.Matrix)secondaryTiltRotation;
 
-                firstPlane = new ProjectionPlane(new Plane(EndPoint, (Direction)secondaryNormal, (Direction)secondaryUp));
+                firstPlane = new Geometry2.SketchPlane(new Plane(EndPoint, (Direction)secondaryNormal, (Direction)secondaryUp));
 
                 // Where the two end planes cross, an outline spanning the crossing would fold
                 // through it.

@@ -257,7 +257,7 @@ namespace Dimensioning
 			this.Thickness = new TFlex.Model.Parameter(17.5);
 			this.Height = new TFlex.Model.Parameter(30.0);
 			this.Depth = new TFlex.Model.Parameter(30.0);
-			this.FaceMode = FastenerForm.zp;
+			this.FaceMode = FastenerForm.CurrentVersion;
 			this.SideMode = Alignment2.Center;
 			this.OffsetX = new TFlex.Model.Parameter(0.0);
 			this.OffsetY = new TFlex.Model.Parameter(0.0);
@@ -303,7 +303,7 @@ namespace Dimensioning
 
 		private TFlex.Model.Parameter CopyParameter(TFlex.Model.Parameter parameter)
 		{
-			return global::a.ParameterUtil.C(parameter);
+			return App.Controls.ParameterExtensions.Clone(parameter);
 		}
 
 		public void AppendNodeContent(XmlNode node)
@@ -350,21 +350,21 @@ namespace Dimensioning
 					else if (childNode.Name == Localization2.ResourceStrings.LookupString4203())
 					{
 						// Text matching no enum name leaves FaceMode at its default from Reset.
-						if (childNode.InnerText == FastenerForm.zP.ToString())
+						if (childNode.InnerText == FastenerForm.None.ToString())
 						{
-							this.FaceMode = FastenerForm.zP;
+							this.FaceMode = FastenerForm.None;
 						}
-						else if (childNode.InnerText == FastenerForm.zp.ToString())
+						else if (childNode.InnerText == FastenerForm.CurrentVersion.ToString())
 						{
-							this.FaceMode = FastenerForm.zp;
+							this.FaceMode = FastenerForm.CurrentVersion;
 						}
-						else if (childNode.InnerText == FastenerForm.zq.ToString())
+						else if (childNode.InnerText == FastenerForm.AllCopies.ToString())
 						{
-							this.FaceMode = FastenerForm.zq;
+							this.FaceMode = FastenerForm.AllCopies;
 						}
-						else if (childNode.InnerText == FastenerForm.zQ.ToString())
+						else if (childNode.InnerText == FastenerForm.AllCopiesForced.ToString())
 						{
-							this.FaceMode = FastenerForm.zQ;
+							this.FaceMode = FastenerForm.AllCopiesForced;
 						}
 					}
 					else if (childNode.Name == Localization2.ResourceStrings.LookupString4204())
@@ -411,21 +411,21 @@ namespace Dimensioning
 					}
 					else if (xmlNode.Name == Localization2.ResourceStrings.LookupString4203())
 					{
-						if (xmlNode.InnerText == FastenerForm.zP.ToString())
+						if (xmlNode.InnerText == FastenerForm.None.ToString())
 						{
-							this.FaceMode = FastenerForm.zP;
+							this.FaceMode = FastenerForm.None;
 						}
-						else if (xmlNode.InnerText == FastenerForm.zp.ToString())
+						else if (xmlNode.InnerText == FastenerForm.CurrentVersion.ToString())
 						{
-							this.FaceMode = FastenerForm.zp;
+							this.FaceMode = FastenerForm.CurrentVersion;
 						}
-						else if (xmlNode.InnerText == FastenerForm.zq.ToString())
+						else if (xmlNode.InnerText == FastenerForm.AllCopies.ToString())
 						{
-							this.FaceMode = FastenerForm.zq;
+							this.FaceMode = FastenerForm.AllCopies;
 						}
-						else if (xmlNode.InnerText == FastenerForm.zQ.ToString())
+						else if (xmlNode.InnerText == FastenerForm.AllCopiesForced.ToString())
 						{
-							this.FaceMode = FastenerForm.zQ;
+							this.FaceMode = FastenerForm.AllCopiesForced;
 						}
 					}
 					else if (xmlNode.Name == Localization2.ResourceStrings.LookupString4204())

@@ -50,7 +50,7 @@ namespace Dimensioning
     {
       materialGroup = ResourceStrings.anH();
       sheetThickness = 12;
-      kind = ShapeKind2.aKe;
+      kind = ShapeKind2.Round;
       loadBearingDesignation = null;
       buildingStructureDesignation = null;
       buildingElementDesignation = null;
@@ -134,7 +134,7 @@ namespace Dimensioning
     /// <summary>
     /// Тип
     /// </summary>
-    private ShapeKind2 kind = ShapeKind2.aKg;
+    private ShapeKind2 kind = ShapeKind2.Undefined;
 
     /// <summary>
     /// Тип
@@ -800,7 +800,7 @@ namespace Dimensioning
         }
         catch (Exception)
         {
-          result.SetKind(ShapeKind2.aKg);
+          result.SetKind(ShapeKind2.Undefined);
         }
 
         // This count decides below how many of the three specification slots are filled from the
@@ -858,18 +858,18 @@ namespace Dimensioning
     {
       // The first slot whose kind is aKE decides the result, checked in the order 0, 1, 2. An
       // inverted entry gives aKf; otherwise the result is aKG.
-      ShapeKind2 _h = ShapeKind2.aKg;
+      ShapeKind2 _h = ShapeKind2.Undefined;
       // Slots 0 to 2 are indexed directly, so the array must hold at least three entries.
-      if (SpecificationEntries()[0] != null && SpecificationEntries()[0].Kind() == FragmentKind.aKE)
-        _h = SpecificationEntries()[0].Inverted() ? ShapeKind2.aKf : ShapeKind2.aKG;
-      else if (SpecificationEntries()[1] != null && SpecificationEntries()[1].Kind() == FragmentKind.aKE)
-        _h = SpecificationEntries()[1].Inverted() ? ShapeKind2.aKf : ShapeKind2.aKG;
-      else if (SpecificationEntries()[2] != null && SpecificationEntries()[2].Kind() == FragmentKind.aKE)
-        _h = SpecificationEntries()[2].Inverted() ? ShapeKind2.aKf : ShapeKind2.aKG;
+      if (SpecificationEntries()[0] != null && SpecificationEntries()[0].Kind() == FragmentKind.Secondary)
+        _h = SpecificationEntries()[0].Inverted() ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
+      else if (SpecificationEntries()[1] != null && SpecificationEntries()[1].Kind() == FragmentKind.Secondary)
+        _h = SpecificationEntries()[1].Inverted() ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
+      else if (SpecificationEntries()[2] != null && SpecificationEntries()[2].Kind() == FragmentKind.Secondary)
+        _h = SpecificationEntries()[2].Inverted() ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
       // When no slot is of kind aKE, the result is aKe if a part or workshop part fragment is
       // linked, and aKF otherwise.
-      if (_h == ShapeKind2.aKg)
-        _h = (HasPartFragment() || HasWorkshopPartFragment() ? ShapeKind2.aKe : ShapeKind2.aKF);
+      if (_h == ShapeKind2.Undefined)
+        _h = (HasPartFragment() || HasWorkshopPartFragment() ? ShapeKind2.Round : ShapeKind2.Square);
       SetKind(_h);
     }
     /// <summary>
@@ -1048,16 +1048,16 @@ namespace Dimensioning
           {
             // Only the five known names are accepted. Unknown text leaves the kind at the aKe
             // default set by Initialize.
-            if (_x.InnerText == ShapeKind2.aKg.ToString())
-              kind = ShapeKind2.aKg;
-            else if (_x.InnerText == ShapeKind2.aKe.ToString())
-              kind = ShapeKind2.aKe;
-            else if (_x.InnerText == ShapeKind2.aKF.ToString())
-              kind = ShapeKind2.aKF;
-            else if (_x.InnerText == ShapeKind2.aKf.ToString())
-              kind = ShapeKind2.aKf;
-            else if (_x.InnerText == ShapeKind2.aKG.ToString())
-              kind = ShapeKind2.aKG;
+            if (_x.InnerText == ShapeKind2.Undefined.ToString())
+              kind = ShapeKind2.Undefined;
+            else if (_x.InnerText == ShapeKind2.Round.ToString())
+              kind = ShapeKind2.Round;
+            else if (_x.InnerText == ShapeKind2.Square.ToString())
+              kind = ShapeKind2.Square;
+            else if (_x.InnerText == ShapeKind2.Rectangle.ToString())
+              kind = ShapeKind2.Rectangle;
+            else if (_x.InnerText == ShapeKind2.Polygon.ToString())
+              kind = ShapeKind2.Polygon;
           }
           else if (_name == ResourceStrings.anp())
             SetLoadBearingDesignation(DocumentValues.LoadDocumentInfoFromPath(_x.InnerText));

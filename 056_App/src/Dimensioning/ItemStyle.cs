@@ -252,8 +252,8 @@ namespace Dimensioning
 		/// </summary>
 		private void ResetDefaults()
 		{
-			kind = FragmentKind.aKd;
-			format = ItemFormat.aKB;
+			kind = FragmentKind.Primary;
+			format = ItemFormat.Default;
 			length = 13.5;
 			duration = 33.0;
 			delay = 3.0;
@@ -437,78 +437,78 @@ namespace Dimensioning
 
 			switch (format)
 			{
-				case ItemFormat.aKB:
-					if (!inverted && (kind == FragmentKind.aKd))
+				case ItemFormat.Default:
+					if (!inverted && (kind == FragmentKind.Primary))
 					{
 						res += ResourceStrings2.ResourceText110() + ResourceStrings.LabelSuffixText();
 					}
-					else if (inverted && (kind == FragmentKind.aKd))
+					else if (inverted && (kind == FragmentKind.Primary))
 					{
 						res += ResourceStrings2.ResourceText109() + ResourceStrings.InvertedLabelSuffixText();
 					}
-					else if (!inverted && (kind == FragmentKind.aKE))
+					else if (!inverted && (kind == FragmentKind.Secondary))
 					{
 						res += ResourceStrings2.ResourceText121() + ResourceStrings.LabelSuffixText();
 					}
-					else if (inverted && (kind == FragmentKind.aKE))
+					else if (inverted && (kind == FragmentKind.Secondary))
 					{
 						res += ResourceStrings2.ResourceText121() + ResourceStrings.InvertedLabelSuffixText();
 					}
 					break;
 
-				case ItemFormat.aKc:
-					if (!inverted && (kind == FragmentKind.aKd))
+				case ItemFormat.Compact:
+					if (!inverted && (kind == FragmentKind.Primary))
 					{
 						res += ResourceStrings2.ResourceText120() + ResourceStrings.LabelSuffixText();
 					}
-					else if (inverted && (kind == FragmentKind.aKd))
+					else if (inverted && (kind == FragmentKind.Primary))
 					{
 						res += ResourceStrings2.ResourceText119() + ResourceStrings.InvertedLabelSuffixText();
 					}
-					else if (!inverted && (kind == FragmentKind.aKE))
+					else if (!inverted && (kind == FragmentKind.Secondary))
 					{
 						res += ResourceStrings2.ResourceText123() + ResourceStrings.LabelSuffixText();
 					}
-					else if (inverted && (kind == FragmentKind.aKE))
+					else if (inverted && (kind == FragmentKind.Secondary))
 					{
 						res += ResourceStrings2.ResourceText123() + ResourceStrings.InvertedLabelSuffixText();
 					}
 					break;
 
-				case ItemFormat.aKD:
-					if (!inverted && (kind == FragmentKind.aKd))
+				case ItemFormat.Extended:
+					if (!inverted && (kind == FragmentKind.Primary))
 					{
 						res += ResourceStrings2.ResourceText118() + ResourceStrings.LabelSuffixText();
 					}
-					else if (inverted && (kind == FragmentKind.aKd))
+					else if (inverted && (kind == FragmentKind.Primary))
 					{
 						res += ResourceStrings2.ResourceText117() + ResourceStrings.InvertedLabelSuffixText();
 					}
-					else if (!inverted && (kind == FragmentKind.aKE))
+					else if (!inverted && (kind == FragmentKind.Secondary))
 					{
 						res += ResourceStrings2.ResourceText124() + ResourceStrings.LabelSuffixText();
 					}
-					else if (inverted && (kind == FragmentKind.aKE))
+					else if (inverted && (kind == FragmentKind.Secondary))
 					{
 						res += ResourceStrings2.ResourceText124() + ResourceStrings.InvertedLabelSuffixText();
 					}
 					break;
 
-				case ItemFormat.aKC:
-				case ItemFormat.aKb:
-					if (!inverted && (kind == FragmentKind.aKd))
+				case ItemFormat.Full:
+				case ItemFormat.Custom:
+					if (!inverted && (kind == FragmentKind.Primary))
 					{
 						res += ResourceStrings2.ResourceText107() + ResourceStrings.LabelSuffixText();
 					}
-					else if (inverted && (kind == FragmentKind.aKd))
+					else if (inverted && (kind == FragmentKind.Primary))
 					{
 						res += ResourceStrings2.ResourceText114() + ResourceStrings.InvertedLabelSuffixText();
 					}
-					else if (!inverted && (kind == FragmentKind.aKE))
+					else if (!inverted && (kind == FragmentKind.Secondary))
 					{
 						res += ResourceStrings2.ResourceText122() + ResourceStrings.LabelSuffixText();
 					}
-					else if (inverted && (kind == FragmentKind.aKE))
+					else if (inverted && (kind == FragmentKind.Secondary))
 					{
 						res += ResourceStrings2.ResourceText122() + ResourceStrings.InvertedLabelSuffixText();
 					}
@@ -699,11 +699,11 @@ namespace Dimensioning
 								// Unrecognised kind text leaves the default kind.
 								if (xmlNode.InnerText == ResourceStrings.DefaultKindText())
 								{
-									kind = FragmentKind.aKd;
+									kind = FragmentKind.Primary;
 								}
 								else if (xmlNode.InnerText == ResourceStrings.SecondKindText())
 								{
-									kind = FragmentKind.aKE;
+									kind = FragmentKind.Secondary;
 								}
 								continue;
 							case 9:
@@ -713,25 +713,25 @@ namespace Dimensioning
 								}
 								// Format is matched against the enum names, the same text that
 								// AppendElement writes with Format.ToString().
-								if (xmlNode.InnerText == ItemFormat.aKB.ToString())
+								if (xmlNode.InnerText == ItemFormat.Default.ToString())
 								{
-									format = ItemFormat.aKB;
+									format = ItemFormat.Default;
 								}
-								else if (xmlNode.InnerText == ItemFormat.aKc.ToString())
+								else if (xmlNode.InnerText == ItemFormat.Compact.ToString())
 								{
-									format = ItemFormat.aKc;
+									format = ItemFormat.Compact;
 								}
-								else if (xmlNode.InnerText == ItemFormat.aKD.ToString())
+								else if (xmlNode.InnerText == ItemFormat.Extended.ToString())
 								{
-									format = ItemFormat.aKD;
+									format = ItemFormat.Extended;
 								}
-								else if (xmlNode.InnerText == ItemFormat.aKC.ToString())
+								else if (xmlNode.InnerText == ItemFormat.Full.ToString())
 								{
-									format = ItemFormat.aKC;
+									format = ItemFormat.Full;
 								}
-								else if (xmlNode.InnerText == ItemFormat.aKb.ToString())
+								else if (xmlNode.InnerText == ItemFormat.Custom.ToString())
 								{
-									format = ItemFormat.aKb;
+									format = ItemFormat.Custom;
 								}
 								continue;
 							case 13:
@@ -821,26 +821,26 @@ namespace Dimensioning
 							}
 							// The legacy layout has no separate kind. Kind is always reset to the
 							// default, and this element's text selects the format instead.
-							kind = FragmentKind.aKd;
+							kind = FragmentKind.Primary;
 							if (xmlNode2.InnerText == ResourceStrings.DefaultKindText())
 							{
-								format = ItemFormat.aKB;
+								format = ItemFormat.Default;
 							}
-							else if (xmlNode2.InnerText == ItemFormat.aKc.ToString())
+							else if (xmlNode2.InnerText == ItemFormat.Compact.ToString())
 							{
-								format = ItemFormat.aKc;
+								format = ItemFormat.Compact;
 							}
-							else if (xmlNode2.InnerText == ItemFormat.aKD.ToString())
+							else if (xmlNode2.InnerText == ItemFormat.Extended.ToString())
 							{
-								format = ItemFormat.aKD;
+								format = ItemFormat.Extended;
 							}
-							else if (xmlNode2.InnerText == ItemFormat.aKC.ToString())
+							else if (xmlNode2.InnerText == ItemFormat.Full.ToString())
 							{
-								format = ItemFormat.aKC;
+								format = ItemFormat.Full;
 							}
-							else if (xmlNode2.InnerText == ItemFormat.aKb.ToString())
+							else if (xmlNode2.InnerText == ItemFormat.Custom.ToString())
 							{
-								format = ItemFormat.aKb;
+								format = ItemFormat.Custom;
 							}
 							continue;
 						case 11:

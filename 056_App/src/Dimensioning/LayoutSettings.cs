@@ -210,7 +210,7 @@ namespace Dimensioning
 		private void Initialize()
 		{
 			this.kind = PatternKind.Linear;
-			this.mode = MarkerStyle.aKL;
+			this.mode = MarkerStyle.ToLcsBase;
 			this.primaryValues = new List<Parameter>();
 			// Always true for the fresh list; the list is always filled to seven entries.
 			if (this.primaryValues.Count == 0)
@@ -238,8 +238,8 @@ namespace Dimensioning
 			this.columns = new Parameter(2);
 			this.rows = new Parameter(1);
 			this.layers = new Parameter(3);
-			this.alignment = Alignment.aKK;
-			this.secondAlignment = Alignment.aKK;
+			this.alignment = Alignment.AlignLeft;
+			this.secondAlignment = Alignment.AlignLeft;
 			this.offsetX = new Parameter(0);
 			this.spacingX = new Parameter(60);
 			this.offsetY = new Parameter(0);
@@ -257,19 +257,19 @@ namespace Dimensioning
 				kind = this.kind,
 				mode = this.mode,
 				primaryValues = (from value in this.primaryValues
-				select ParameterUtil.C(value)).ToList<Parameter>(),
+				select App.Controls.ParameterExtensions.Clone(value)).ToList<Parameter>(),
 				secondaryValues = (from value in this.secondaryValues
-				select ParameterUtil.C(value)).ToList<Parameter>(),
+				select App.Controls.ParameterExtensions.Clone(value)).ToList<Parameter>(),
 				innerSettings = this.innerSettings.Clone(),
-				columns = ParameterUtil.C(this.columns),
-				rows = ParameterUtil.C(this.rows),
-				layers = ParameterUtil.C(this.layers),
+				columns = App.Controls.ParameterExtensions.Clone(this.columns),
+				rows = App.Controls.ParameterExtensions.Clone(this.rows),
+				layers = App.Controls.ParameterExtensions.Clone(this.layers),
 				alignment = this.alignment,
 				secondAlignment = this.secondAlignment,
-				offsetX = ParameterUtil.C(this.offsetX),
-				spacingX = ParameterUtil.C(this.spacingX),
-				offsetY = ParameterUtil.C(this.offsetY),
-				spacingY = ParameterUtil.C(this.spacingY)
+				offsetX = App.Controls.ParameterExtensions.Clone(this.offsetX),
+				spacingX = App.Controls.ParameterExtensions.Clone(this.spacingX),
+				offsetY = App.Controls.ParameterExtensions.Clone(this.offsetY),
+				spacingY = App.Controls.ParameterExtensions.Clone(this.spacingY)
 			};
 		}
 
@@ -316,15 +316,15 @@ namespace Dimensioning
 						{
 							equal = false;
 						}
-						if (!ParameterUtil.A(left.GetColumns(), right.GetColumns()))
+						if (!App.Controls.ParameterExtensions.AreEqual(left.GetColumns(), right.GetColumns()))
 						{
 							equal = false;
 						}
-						if (!ParameterUtil.A(left.GetRows(), right.GetRows()))
+						if (!App.Controls.ParameterExtensions.AreEqual(left.GetRows(), right.GetRows()))
 						{
 							equal = false;
 						}
-						if (!ParameterUtil.A(left.GetLayers(), right.GetLayers()))
+						if (!App.Controls.ParameterExtensions.AreEqual(left.GetLayers(), right.GetLayers()))
 						{
 							equal = false;
 						}
@@ -336,11 +336,11 @@ namespace Dimensioning
 						{
 							equal = false;
 						}
-						if (!ParameterUtil.A(left.GetOffsetX(), right.GetOffsetX()))
+						if (!App.Controls.ParameterExtensions.AreEqual(left.GetOffsetX(), right.GetOffsetX()))
 						{
 							equal = false;
 						}
-						if (!ParameterUtil.A(left.GetSpacingX(), right.GetSpacingX()))
+						if (!App.Controls.ParameterExtensions.AreEqual(left.GetSpacingX(), right.GetSpacingX()))
 						{
 							equal = false;
 						}
@@ -350,11 +350,11 @@ namespace Dimensioning
 						{
 							equal = false;
 						}
-						if (!ParameterUtil.A(left.GetOffsetY(), right.GetOffsetY()))
+						if (!App.Controls.ParameterExtensions.AreEqual(left.GetOffsetY(), right.GetOffsetY()))
 						{
 							equal = false;
 						}
-						if (!ParameterUtil.A(left.GetSpacingY(), right.GetSpacingY()))
+						if (!App.Controls.ParameterExtensions.AreEqual(left.GetSpacingY(), right.GetSpacingY()))
 						{
 							equal = false;
 						}

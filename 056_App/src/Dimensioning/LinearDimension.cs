@@ -17,7 +17,7 @@ namespace Dimensioning
         private CurveFrameDecorations _firstPoint;
         private CurveFrameDecorations _secondPoint;
         private AngularDimension _arrows;
-        private b.ProjectionPlane _plane;
+        private Geometry2.SketchPlane _plane;
         private bool _extendLines;
         private double _offset;
         private double _rotation;
@@ -27,7 +27,7 @@ namespace Dimensioning
         /// Turns each frame to face the other within the plane. Coincident points give a zero
         /// direction.
         /// </summary>
-        public LinearDimension(CurveFrameDecorations p1, CurveFrameDecorations p2, b.ProjectionPlane plane)
+        public LinearDimension(CurveFrameDecorations p1, CurveFrameDecorations p2, Geometry2.SketchPlane plane)
         {
             _plane = plane;
             _firstPoint = p1;

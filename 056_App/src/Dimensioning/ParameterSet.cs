@@ -193,31 +193,31 @@ namespace Dimensioning
             pitch = new Parameter(13.5);
             bias = new Parameter(0.0);
             clearance = new Parameter(20);
-            shape = ShapeKind.Default;
+            shape = ShapeKind.ToBase;
             mode = SideKind.Forward;
-            side = ShapeKind.Default;
-            alignment = AlignKind.Default;
+            side = ShapeKind.ToBase;
+            alignment = AlignKind.ToLcsBase;
         }
         /// <summary>
         /// Копирует класс и возвращает его копию.
         /// </summary>
         public ParameterSet Clone()
         {
-            // Each Parameter is duplicated through ParameterUtil.Copy so that the clone does not
+            // Each Parameter is duplicated through ParameterExtensions.Clone so that the clone does not
             // share them with the source. Enum fields are copied by value. The version and
             // modified flag are not copied.
             return new ParameterSet()
             {
                 category = this.category,
-                length = ParameterUtil.Copy(this.length),
-                offset = ParameterUtil.Copy(this.offset),
-                angle = ParameterUtil.Copy(this.angle),
-                depth = ParameterUtil.Copy(this.depth),
-                radius = ParameterUtil.Copy(this.radius),
-                thickness = ParameterUtil.Copy(this.thickness),
-                pitch = ParameterUtil.Copy(this.pitch),
-                bias = ParameterUtil.Copy(this.bias),
-                clearance = ParameterUtil.Copy(this.clearance),
+                length = App.Controls.ParameterExtensions.Clone(this.length),
+                offset = App.Controls.ParameterExtensions.Clone(this.offset),
+                angle = App.Controls.ParameterExtensions.Clone(this.angle),
+                depth = App.Controls.ParameterExtensions.Clone(this.depth),
+                radius = App.Controls.ParameterExtensions.Clone(this.radius),
+                thickness = App.Controls.ParameterExtensions.Clone(this.thickness),
+                pitch = App.Controls.ParameterExtensions.Clone(this.pitch),
+                bias = App.Controls.ParameterExtensions.Clone(this.bias),
+                clearance = App.Controls.ParameterExtensions.Clone(this.clearance),
                 shape = shape,
                 mode = mode,
                 side = side,
@@ -242,17 +242,17 @@ namespace Dimensioning
             if (left != null && right != null)
             {
                 if (left.GetCategory() != right.GetCategory()) result = false;
-                // Parameters are compared by ParameterUtil.AreEqual, not by reference, so a clone
+                // Parameters are compared by ParameterExtensions.AreEqual, not by reference, so a clone
                 // compares equal to its source.
-                if (!ParameterUtil.AreEqual(left.GetLength(), right.GetLength())) result = false;
-                if (!ParameterUtil.AreEqual(left.GetOffset(), right.GetOffset())) result = false;
-                if (!ParameterUtil.AreEqual(left.GetAngle(), right.GetAngle())) result = false;
-                if (!ParameterUtil.AreEqual(left.GetDepth(), right.GetDepth())) result = false;
-                if (!ParameterUtil.AreEqual(left.GetRadius(), right.GetRadius())) result = false;
-                if (!ParameterUtil.AreEqual(left.GetThickness(), right.GetThickness())) result = false;
-                if (!ParameterUtil.AreEqual(left.GetPitch(), right.GetPitch())) result = false;
-                if (!ParameterUtil.AreEqual(left.GetBias(), right.GetBias())) result = false;
-                if (!ParameterUtil.AreEqual(left.GetClearance(), right.GetClearance())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetLength(), right.GetLength())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetOffset(), right.GetOffset())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetAngle(), right.GetAngle())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetDepth(), right.GetDepth())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetRadius(), right.GetRadius())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetThickness(), right.GetThickness())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetPitch(), right.GetPitch())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetBias(), right.GetBias())) result = false;
+                if (!App.Controls.ParameterExtensions.AreEqual(left.GetClearance(), right.GetClearance())) result = false;
                 if (left.GetShape() != right.GetShape()) result = false;
                 if (left.GetMode() != right.GetMode()) result = false;
                 if (left.GetSide() != right.GetSide()) result = false;

@@ -1,6 +1,7 @@
 using App.Dialogs;
 using App.Model.Processing;
 using App.Ranges;
+using Dimensioning.Display;
 using Localization2;
 using System;
 using System.Collections;

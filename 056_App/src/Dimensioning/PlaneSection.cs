@@ -20,7 +20,7 @@ namespace Dimensioning
         private List<List<Pair<bool, BaseEdge>>> loops;
         private LineCurve sectionLine;
         private BaseInterval sectionInterval;
-        private global::b.ProjectionPlane sectionPlane;
+        private Geometry2.SketchPlane sectionPlane;
         private Direction cutDirection;
         private ElementData sourceNotifier;
         private BoundingQuad bounds;
@@ -54,10 +54,9 @@ namespace Dimensioning
             dimensions = new List<LinearDimension>();
             SourceNotifier = source;
             this.offset = offset;
-            sectionPlane = new global::b.ProjectionPlane(plane);
-            // The offset is applied only to the plane built here. AssignLoops and
-            // AssignDefaultLoops create a plane without it.
-            sectionPlane.SetOffset(this.offset);
+            // The offset is applied only to the plane built here (moved along its normal).
+            // AssignLoops and AssignDefaultLoops create a plane without it.
+            sectionPlane = new Geometry2.SketchPlane(new Plane(new Point3D(plane.Origin) + plane.Normal * this.offset, plane.Normal, plane.XAxis));
             Mode = mode;
             bounds = CollectLoops(edgeLoops, true);
             // The trim and extend values are zeroed only when some loop produced bounds.
@@ -124,7 +123,7 @@ namespace Dimensioning
         /// <summary>
         /// Возвращает плоскость сечения
         /// </summary>
-        public global::b.ProjectionPlane SectionPlane { get { return sectionPlane; } }
+        public Geometry2.SketchPlane SectionPlane { get { return sectionPlane; } }
 
         /// <summary>
         /// Возвращает признак наличия габарита контуров
@@ -171,7 +170,7 @@ namespace Dimensioning
             if (loops == null) {
                 loops = new List<List<Pair<bool, BaseEdge>>>();
             }
-            sectionPlane = new global::b.ProjectionPlane(plane);
+            sectionPlane = new Geometry2.SketchPlane(plane);
             Mode = mode;
             bounds = CollectLoops(edgeLoops, false);
             if (bounds != null) {
@@ -197,7 +196,7 @@ namespace Dimensioning
             if (loops == null) {
                 loops = new List<List<Pair<bool, BaseEdge>>>();
             }
-            sectionPlane = new global::b.ProjectionPlane(plane);
+            sectionPlane = new Geometry2.SketchPlane(plane);
             bounds = CollectLoops(edgeLoops, false);
             if (bounds != null) {
                 bodyOrigin = bounds.GetCentre();
@@ -293,10 +292,10 @@ namespace Dimensioning
             LineCurve axisLine = null;
             Point3D start = sectionLine.Eval(sectionInterval.Start);
             Point3D end = sectionLine.Eval(sectionInterval.End);
-            TFlex.Drawing.Point startOnPlane = sectionPlane.ToPlanePoint(start);
-            TFlex.Drawing.Point endOnPlane = sectionPlane.ToPlanePoint(end);
-            Point3D projectedStart = sectionPlane.ToModelPoint(startOnPlane);
-            Point3D projectedEnd = sectionPlane.ToModelPoint(endOnPlane);
+            TFlex.Drawing.Point startOnPlane = sectionPlane.ToPoint2D(start);
+            TFlex.Drawing.Point endOnPlane = sectionPlane.ToPoint2D(end);
+            Point3D projectedStart = sectionPlane.ToPoint3D(startOnPlane);
+            Point3D projectedEnd = sectionPlane.ToPoint3D(endOnPlane);
             // Both ends of the section line are projected onto the section plane first, so the
             // derived directions lie in that plane even if the line leaves it.
             LineCurve projectedLine = new LineCurve(new Axis(projectedStart, ((BaseDirection)(projectedEnd - projectedStart)).NormalizedVector()));
@@ -307,9 +306,9 @@ namespace Dimensioning
                 cutDirection = plane.Normal.CrossProduct(projectedLine.Line.Direction);
                 // EndTrim serves as a rotation angle of the cut direction about the plane normal.
                 // At 0 the cut direction is unchanged.
-                global::C.AxisRotation rotation = new global::C.AxisRotation((global::b.DirectionVector)plane.Normal, EndTrim);
-                global::b.DirectionVector rotated = (global::b.DirectionVector)cutDirection;
-                rotated *= (global::b.AxisRotation)rotation;
+                global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)plane.Normal, EndTrim);
+                Geometry2.Vector rotated = (Geometry2.Vector)cutDirection;
+                rotated *= (Geometry2.Matrix)rotation;
                 cutDirection = (Direction)rotated;
                 // The axis along which the points are distributed is perpendicular to the rotated
                 // cut direction and passes through the centre of the loop bounds.
@@ -317,9 +316,9 @@ namespace Dimensioning
                 axisLine = new LineCurve(new Axis(bodyOrigin, lineDirection));
             } else if (Mode == SectionMode.Auto) {
                 cutDirection = new Direction(projectedLine.Line.Direction);
-                global::C.AxisRotation rotation = new global::C.AxisRotation((global::b.DirectionVector)plane.Normal, EndTrim);
-                global::b.DirectionVector rotated = (global::b.DirectionVector)cutDirection;
-                rotated *= (global::b.AxisRotation)rotation;
+                global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)plane.Normal, EndTrim);
+                Geometry2.Vector rotated = (Geometry2.Vector)cutDirection;
+                rotated *= (Geometry2.Matrix)rotation;
                 cutDirection = (Direction)rotated;
                 Direction lineDirection = ((BaseDirection)plane.Normal.CrossProduct(cutDirection)).NormalizedVector();
                 axisLine = new LineCurve(new Axis(bodyOrigin, lineDirection));

@@ -7,8 +7,6 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
 using a;
-using b;
-using C;
 using c;
 using D;
 using App.Config;
@@ -347,8 +345,8 @@ namespace Dimensioning
                 Direction n = Tangent2().CrossProduct(first.DirectionX());
                 // This is the same rotation about the tangent by Offset as in RebuildSections, so
                 // reorienting reproduces the built orientation.
-                C.AxisRotation rotation = new C.AxisRotation((DirectionVector)Tangent2(), Offset());
-                n = (Direction)((DirectionVector)n * rotation);
+                global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
+                n = (Direction)((Geometry2.Vector)n * rotation);
                 var dir = first.ToLocalDirection(n);
                 var side = first.ToLocalDirection(Tangent2());
                 // Both counts bound the loop, because sections and frames can differ in length.
@@ -370,7 +368,7 @@ namespace Dimensioning
                         {
                             sweep.Axis().DirectionY(Tangent2().CrossProduct(frames[i].DirectionY()).NormalizedVector());
                         }
-                        sweep.Axis().DirectionY((Direction)((DirectionVector)sweep.Axis().DirectionY() * rotation));
+                        sweep.Axis().DirectionY((Direction)((Geometry2.Vector)sweep.Axis().DirectionY() * rotation));
                         sweep.Axis().DirectionY(sweep.Axis().DirectionY().NormalizedVector());
                         sweep.Axis().DirectionZ(new Direction(Tangent2()));
                     }
@@ -381,8 +379,8 @@ namespace Dimensioning
             else
             {
                 BaseDirection baseDirection = Normal();
-                C.AxisRotation rotation2 = new C.AxisRotation((DirectionVector)Tangent2(), Offset());
-                baseDirection = (Direction)((DirectionVector)baseDirection * rotation2);
+                global::Core.AxisRotationMatrix rotation2 = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
+                baseDirection = (Direction)((Geometry2.Vector)baseDirection * rotation2);
                 // The tangent and the base direction are expressed in the first frame's local
                 // axes. For a closed guide, each frame carries them back to global space, so the
                 // sections follow the curve.
@@ -659,8 +657,8 @@ namespace Dimensioning
             {
                 var mP = array[0];
                 Direction m = Tangent2().CrossProduct(mP.DirectionX());
-                var rotation = new C.AxisRotation((DirectionVector)Tangent2(), Offset());
-                m = (Direction)((DirectionVector)m * rotation);
+                var rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
+                m = (Direction)((Geometry2.Vector)m * rotation);
                 mP.ToLocalDirection(m);
                 for (int i = 0; i < array.Length; i++)
                 {
@@ -684,7 +682,7 @@ namespace Dimensioning
                     }
                     // The Offset rotation about Tangent2 turns the section's Y axis around the
                     // sweep direction.
-                    sweep.Axis().DirectionY((Direction)((DirectionVector)sweep.Axis().DirectionY() * rotation));
+                    sweep.Axis().DirectionY((Direction)((Geometry2.Vector)sweep.Axis().DirectionY() * rotation));
                     sweep.Axis().DirectionY(sweep.Axis().DirectionY().NormalizedVector());
                     sweep.Axis().DirectionZ(new Direction(Tangent2()));
                     sweep.Axis().RebuildPlanesAndAxes();
@@ -695,8 +693,8 @@ namespace Dimensioning
             else
             {
                 BaseDirection baseDirection = Normal();
-                var rotation2 = new C.AxisRotation((DirectionVector)Tangent2(), Offset());
-                baseDirection = (Direction)((DirectionVector)baseDirection * rotation2);
+                var rotation2 = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
+                baseDirection = (Direction)((Geometry2.Vector)baseDirection * rotation2);
                 for (int j = 0; j < array.Length; j++)
                 {
                     ChainSweep sweep2 = new ChainSweep();

@@ -601,26 +601,6 @@ namespace App.Ranges
 		/// </summary>
 		StiffenerPreparation = 4,
 	}
-	public enum FastenerForm : int
-	{
-		/// <summary>
-		/// Ничего не делать перед выполненим замыкания и основной задачи.
-		/// </summary>
-		None = 0,
-
-		/// <summary>
-		/// Подготовка только той версии подмодели, которую предшествующие инструкции этого алгоритма визуализируют/сваривают.
-		/// </summary>
-		CurrentVersion = 1,
-		/// <summary>
-		/// Подготовка всех встроенных копий данной подмодели.
-		/// </summary>
-		AllCopies = 2,
-		/// <summary>
-		/// Подготовка всех встроенных копий данной подмодели (сильнее).
-		/// </summary>
-		AllCopiesForced = 3,
-	}
 	/// <summary>
 	/// DescriptionAttribute holds the name "BoltsArray_" + member name. Code that looks members up
 	/// by description depends on those strings.
@@ -1402,83 +1382,6 @@ namespace Dialogs
 		/// </summary>
 		ByNode = 1,
 	}
-	public enum FragmentKind : int
-	{
-		Primary = 0,
-
-		Secondary = 1,
-	}
-	/// <summary>
-	/// There is no 0 member. AlignKind and MarkerStyle share -1, 1 and 2, but value 3 means
-	/// different things in each, so a cast between them changes meaning.
-	/// </summary>
-	public enum AlignKind : int
-	{
-		/// <summary>
-		/// на основание LCS.
-		/// </summary>
-		ToLcsBase = -1,
-
-		/// <summary>
-		/// от плоскости по грани первого выдавливания, в обратном направлении.
-		/// </summary>
-		FromPlaneReverse = 1,
-		/// <summary>
-		/// на грань первого выдавливания.
-		/// </summary>
-		ToFirstExtrusionFace = 2,
-		/// <summary>
-		/// от плоскости, на грань первого выдавливания, в обратном направлении.
-		/// </summary>
-		FromPlaneToFaceReverse = 3,
-	}
-	public enum MarkerStyle : int
-	{
-		/// <summary>
-		/// на основание LCS.
-		/// </summary>
-		ToLcsBase = -1,
-
-		/// <summary>
-		/// от плоскости по грани первого выдавливания, в обратном направлении.
-		/// </summary>
-		FromPlaneReverse = 1,
-		/// <summary>
-		/// на грань первого выдавливания.
-		/// </summary>
-		ToFirstExtrusionFace = 2,
-		/// <summary>
-		/// от плоскости, на грань первого выдавливания, в прямом направлении.
-		/// </summary>
-		FromPlaneToFaceForward = 3,
-		/// <summary>
-		/// от плоскости, на грань первого выдавливания, в обратном направлении.
-		/// </summary>
-		FromPlaneToFaceReverse = 4,
-	}
-	/// <summary>
-	/// There is no 0 member.
-	/// </summary>
-	public enum ShapeKind : int
-	{
-		/// <summary>
-		/// на основание.
-		/// </summary>
-		ToBase = -1,
-
-		/// <summary>
-		/// на плоскость, в прямом направлении.
-		/// </summary>
-		ToPlaneForward = 1,
-		/// <summary>
-		/// на плоскость, в обратном направлении.
-		/// </summary>
-		ToPlaneReverse = 2,
-		/// <summary>
-		/// по искл прорезей (только о).
-		/// </summary>
-		BySlots = 3,
-	}
 	/// <summary>
 	/// Numbering starts at 1, so default(FittingGroup) is not a named value.
 	/// </summary>
@@ -1570,22 +1473,6 @@ namespace Dialogs
 	{
 		Primary = 0,
 		Secondary = 1,
-	}
-	public enum ItemFormat : int
-	{
-		Default = 0,
-		Compact = 1,
-		Extended = 2,
-		Full = 3,
-		Custom = 4,
-	}
-	public enum ShapeKind2 : int
-	{
-		Undefined = 0,
-		Round = 1,
-		Square = 2,
-		Rectangle = 3,
-		Polygon = 4,
 	}
 	/// <summary>
 	/// Base = -1 and there is no 0 member. The name clashes with App.Placement.Alignment.

@@ -46,12 +46,6 @@ namespace App.Dialogs
         Hidden,
         Visible,
     }
-    public enum Alignment2
-    {
-        Left,
-        Center,
-        Right,
-    }
     public enum Anchor2
     {
         TopLeft,

@@ -141,11 +141,6 @@ namespace App.Model.Processing
         void Set(T p0, object p1);
         void Flush();
     }
-    public interface IStreamable
-    {
-        void Read(Stream p0);
-        void Write(Stream p0);
-    }
     public interface IExportable
     {
         [System.Runtime.CompilerServices.SpecialName]
@@ -177,11 +172,6 @@ namespace App.Model.Processing
         void SetTargets(T[] objects);
         void ApplyOption(string key, object value);
         object GetOption(string key);
-    }
-    public interface IXmlWriter
-    {
-        void AppendNodeContent(XmlNode p0);
-        void AppendElement(XmlNode p0, string p1 = "");
     }
     public interface IProfileSet
     {

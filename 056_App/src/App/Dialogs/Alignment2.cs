@@ -1,0 +1,9 @@
+namespace App.Dialogs
+{
+    public enum Alignment2
+    {
+        Left,
+        Center,
+        Right,
+    }
+}
