@@ -6,5 +6,15 @@ namespace TFlex
 {
     public class DocumentEventArgs : EventArgs
     {
+        public DocumentEventArgs()
+        {
+        }
+
+        public DocumentEventArgs(TFlex.Model.Document document)
+        {
+            Document = document;
+        }
+
+        public TFlex.Model.Document Document { get; }
     }
 }

@@ -9,5 +9,6 @@ namespace TFlex.Model
         Error,
         Warning,
         Information,
+        Success,
     }
 }

@@ -6,5 +6,8 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class BaseBox
     {
+        public Point3D Minimum { get; set; }
+
+        public Point3D Maximum { get; set; }
     }
 }

@@ -21,10 +21,10 @@ namespace TFlex.Model.Model3D.Geometry
 
         public double Magnitude => Math.Sqrt(X * X + Y * Y + Z * Z);
 
-        public BaseDirection NormalizedVector()
+        public Direction NormalizedVector()
         {
             double m = Magnitude;
-            return m == 0 ? new BaseDirection(0, 0, 0) : new BaseDirection(X / m, Y / m, Z / m);
+            return m == 0 ? new Direction(0, 0, 0) : new Direction(X / m, Y / m, Z / m);
         }
 
         /// <summary>The dot product.</summary>
