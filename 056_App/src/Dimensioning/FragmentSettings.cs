@@ -795,7 +795,7 @@ namespace Dimensioning
         try
         {
           // A value that is not a ShapeKind2 name makes Enum.Parse throw. The kind then falls back
-          // to aKg instead of failing the whole read.
+          // to Undefined instead of failing the whole read.
           result.SetKind((ShapeKind2)Enum.Parse(typeof(ShapeKind2), AttributeChecker.b(_fr, ResourceStrings.ank())));
         }
         catch (Exception)
@@ -856,18 +856,18 @@ namespace Dimensioning
     /// </summary>
     public void UpdateKind()
     {
-      // The first slot whose kind is aKE decides the result, checked in the order 0, 1, 2. An
-      // inverted entry gives aKf; otherwise the result is aKG.
+      // The first slot whose kind is Secondary decides the result, checked in the order 0, 1, 2. An
+      // inverted entry gives Rectangle; otherwise the result is Polygon.
       ShapeKind2 _h = ShapeKind2.Undefined;
       // Slots 0 to 2 are indexed directly, so the array must hold at least three entries.
-      if (SpecificationEntries()[0] != null && SpecificationEntries()[0].Kind() == FragmentKind.Secondary)
-        _h = SpecificationEntries()[0].Inverted() ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
-      else if (SpecificationEntries()[1] != null && SpecificationEntries()[1].Kind() == FragmentKind.Secondary)
-        _h = SpecificationEntries()[1].Inverted() ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
-      else if (SpecificationEntries()[2] != null && SpecificationEntries()[2].Kind() == FragmentKind.Secondary)
-        _h = SpecificationEntries()[2].Inverted() ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
-      // When no slot is of kind aKE, the result is aKe if a part or workshop part fragment is
-      // linked, and aKF otherwise.
+      if (SpecificationEntries()[0] != null && SpecificationEntries()[0].Kind == FragmentKind.Secondary)
+        _h = SpecificationEntries()[0].Inverted ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
+      else if (SpecificationEntries()[1] != null && SpecificationEntries()[1].Kind == FragmentKind.Secondary)
+        _h = SpecificationEntries()[1].Inverted ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
+      else if (SpecificationEntries()[2] != null && SpecificationEntries()[2].Kind == FragmentKind.Secondary)
+        _h = SpecificationEntries()[2].Inverted ? ShapeKind2.Rectangle : ShapeKind2.Polygon;
+      // When no slot is of kind Secondary, the result is Round if a part or workshop part fragment is
+      // linked, and Square otherwise.
       if (_h == ShapeKind2.Undefined)
         _h = (HasPartFragment() || HasWorkshopPartFragment() ? ShapeKind2.Round : ShapeKind2.Square);
       SetKind(_h);
@@ -1046,7 +1046,7 @@ namespace Dimensioning
             SetSheetThickness(double.Parse(_x.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture));
           else if (_name == ResourceStrings.adi())
           {
-            // Only the five known names are accepted. Unknown text leaves the kind at the aKe
+            // Only the five known names are accepted. Unknown text leaves the kind at the Round
             // default set by Initialize.
             if (_x.InnerText == ShapeKind2.Undefined.ToString())
               kind = ShapeKind2.Undefined;
@@ -1091,7 +1091,7 @@ namespace Dimensioning
               specificationEntries[_i] = _fx;
               _i = _i + 1;
 
-              if (_fx.IsLegacyFormat())
+              if (_fx.IsLegacyFormat)
                 isLegacyFormat = true;
             }
           }

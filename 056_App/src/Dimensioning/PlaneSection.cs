@@ -5,6 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
 using App.Config;
 using App.Controls;
+using ResourceStrings = Localization2.ResourceStrings;
 using App.Fragments;
 using Localization;
 using Localization2;

@@ -1,5 +1,6 @@
 using System;
 using App.Controls;
+using ResourceStrings = Localization2.ResourceStrings;
 using App.Dialogs;
 using App.Fragments;
 using App.Model.Processing;

@@ -4,6 +4,7 @@ namespace Dimensioning
     using TFlex.Dialogs;
     using System.Collections.Generic;
     using App.Controls;
+    using ResourceStrings = Localization2.ResourceStrings;
     using Localization2;
 
     #region Класс панели выбора строки из списка

@@ -188,7 +188,7 @@ namespace Fragments
                     FragmentSettings settings = new FragmentSettings();
                     settings.AppendNodeContent(child);
                     Geometry = settings;
-                    if (settings.IsModified)
+                    if (settings.IsLegacyFormat())
                         isModified = true;
                 }
                 else if (name == ResourceStrings.LookupString4324())

@@ -11,6 +11,8 @@ using Localization2;
 using App.Dialogs;
 using App.Model.Processing;
 using App.Controls;
+using DimensionKind = App.Placement.DimensionKind;
+using ResourceStrings = Localization2.ResourceStrings;
 using App.Placement;
 
 namespace Fragments

@@ -12,8 +12,6 @@ namespace Fragments
 {
     public partial class ProjectionBuilder
     {
-        private List<OutlinePair> TopEdgeFilters;
-
         /// <summary>
         /// Writes the four projection views in a fixed order: front, right, top, bottom. The order
         /// matters because the right view is filtered against the front view's results and the

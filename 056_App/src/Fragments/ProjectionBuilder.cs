@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Config;
 using App.Controls;
+using DimensionKind = App.Placement.DimensionKind;
+using ResourceStrings = Localization2.ResourceStrings;
 using App.Dialogs;
 using App.Geometry.Contracts;
 using App.Model.Processing;
