@@ -60,10 +60,10 @@ namespace Fragments {
                             BasePoint3D secondPointFromsecondBaseEdge = secondBaseEdge.Vertices[1].Point;
                             if (firstPointFromfirstBaseEdge.Distance(firstPointFromsecondBaseEdge) < 1E-4 && secondPointFromfirstBaseEdge.Distance(secondPointFromsecondBaseEdge) < 1E-4) {
                                 //close
-                                this.IsClosed = true;
+                                this.IsClosed(true);
                             } else if (firstPointFromfirstBaseEdge.Distance(secondPointFromsecondBaseEdge) < 1E-4 && secondPointFromfirstBaseEdge.Distance(firstPointFromsecondBaseEdge) < 1E-4) {
                                 //close
-                                this.IsClosed = true;
+                                this.IsClosed(true);
                             }
                         } else {
                             // With three or more edges only the first and last edges are compared,
@@ -74,7 +74,7 @@ namespace Fragments {
                                 || body.Edges[0].Vertices[1].Point.Distance(body.Edges[body.Edges.Length - 1].Vertices[0].Point) < 1E-4) {
                                 // IsClosed is only ever set to true here, never reset, so a value
                                 // left from an earlier rebuild stays.
-                                this.IsClosed = true;
+                                this.IsClosed(true);
                             }
                         }
                     } else {
@@ -82,7 +82,7 @@ namespace Fragments {
                         // circle.
                         if (body.Edges.Length == 1 && body.Edges[0].Vertices[0].Point.Distance(body.Edges[0].Vertices[1].Point) < 1E-4) {
                             //close
-                            this.IsClosed = true;
+                            this.IsClosed(true);
                         }
                     }
                 } catch (Exception) {

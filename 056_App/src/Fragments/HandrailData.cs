@@ -37,7 +37,7 @@ namespace Fragments
 		public bool WorkingDirectoryChanged;
 
 		[XmlIgnore]
-		public List<A.ParameterValue> FragmentVariables;
+		public List<App.Dialogs.ParameterValue> FragmentVariables;
 
 		[XmlIgnore]
 		public bool VariablesChanged;
@@ -221,7 +221,7 @@ namespace Fragments
 						}
 						else
 						{
-							this.Category = App.Geometry.Contracts.PostKinds.A(childNode.InnerText);
+							this.Category = App.Geometry.Contracts.PostKinds.ParseSegmentKind(childNode.InnerText);
 						}
 					}
 				}

@@ -34,7 +34,7 @@ namespace Fragments {
 
             try {
                 if (_baseEdge.Vertices[0].Point.Distance(_baseEdge.Vertices[1].Point) < 1E-4) {
-                    this.IsClosed = true;
+                    this.IsClosed(true);
                 }
             } catch (Exception) {
 
