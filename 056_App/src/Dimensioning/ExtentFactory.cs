@@ -13,12 +13,12 @@ namespace Dimensioning
     {
         public static IProfileSet ForFrame(Operation operation, App.Config.CoordinateSystem frame)
         {
-            return OperationBounds.CreateFromFrame(operation, frame);
+            return App.Fragments.OperationBounds.CreateFromFrame(operation, frame);
         }
 
         public static IProfileSet ForCircle(Operation operation, CircleCurve circle)
         {
-            return OperationBounds.CreateFromCircle(operation, circle);
+            return App.Fragments.OperationBounds.CreateFromCircle(operation, circle);
         }
 
         internal static IProfileSet ForFragment(Fragment3D fragment, double width, double height, CircleCurve circle, double firstAngle, double secondAngle)

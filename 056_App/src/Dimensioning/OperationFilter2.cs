@@ -1,7 +1,6 @@
 using System;
 using TFlex;
 using TFlex.Model;
-using TFlex.Application;
 using App.Dialogs;
 using TFlex.Model.Model3D;
 using App.Geometry.Contracts;
