@@ -6,5 +6,13 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class Axis : BaseAxis
     {
+        public Axis(BasePoint3D origin, BaseDirection direction)
+        {
+            Origin = new Point3D(origin);
+            Direction = new Direction(direction);
+        }
+        public Axis() { }
+
+        public Axis(BaseAxis axis) : base(axis.Origin, axis.Direction) { }
     }
 }

@@ -6,5 +6,10 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class Interval : BaseInterval
     {
+        public Interval(double start, double end)
+            : base(start, end)
+        {
+        }
+        public Interval() { }
     }
 }

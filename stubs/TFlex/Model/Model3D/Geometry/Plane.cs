@@ -6,8 +6,11 @@ namespace TFlex.Model.Model3D.Geometry
     /// <summary>A plane given by origin, normal and X axis.</summary>
     public class Plane : BasePlane
     {
-        public Plane(BasePoint3D origin, BaseDirection normal, BaseDirection xAxis) : base(origin, normal, xAxis)
+        public Plane(BasePoint3D origin, BaseDirection normal, BaseDirection xAxis)
         {
+            Origin = new Point3D(origin);
+            Normal = new Direction(normal);
+            XAxis = new Direction(xAxis);
         }
         public Plane() { Origin = new Point3D(0, 0, 0); Normal = new Direction(0, 0, 1); XAxis = new Direction(1, 0, 0); }
 
