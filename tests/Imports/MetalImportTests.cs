@@ -9,6 +9,7 @@ using Ninject;
 using Ninject.Modules;
 using NLog;
 using Profiles;
+using Status;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
@@ -117,6 +118,32 @@ namespace SteelPlugin.Tests.Imports
             Assert.Equal(3, Real(rod, "CutTypeProperty"));
             Assert.Equal(250, Real(rod, "OverhangEnd"));
             Assert.Equal(0, Real(rod, "CutAngleEnd"));
+        }
+    
+        [Fact]
+        public void StartJoinsTheImportToTheHostsImportDialog()
+        {
+            string rodFile = fixture.FragmentFile(Path.Combine(fixture.Root, "HEA100.grb"), "LengthProperty");
+            string rodFile2 = fixture.FragmentFile(Path.Combine(fixture.Root, "IPE80.grb"), "LengthProperty");
+            fixture.FragmentFile("BFragmentFileExtension", "ThicknessParameter");
+            SteelSection[] profiles = { ImportFixture.Profile(0, "HEA100", rodFile, 96, 100), ImportFixture.Profile(1, "IPE80", rodFile2, 80, 46) };
+            fixture.WriteBuiltInCatalogue(profiles);
+            new Plugins.PluginFactoryEntry().CreateInstance();
+            // The program's catalogue is one for the process: when it was loaded before, the test's profiles join it.
+            IRecordRepository catalogue = KernelResolver.Create().Resolve<IRecordRepository>();
+            foreach (SteelSection profile in profiles.Where(p => catalogue.FindFirstMatch(p.Description.Name, p.Description.Abbreviation, p.Description.Standard) == null))
+                catalogue.Add(profile);
+            Document document = TFlex.Application.NewDocument();
+
+            ShowingImportExportDialogEventArgs dialog = TFlex.Application.ShowImportDialog(Path.Combine(fixture.Root, "other.txt"));
+            Assert.Contains(dialog.Filters, f => f.Item1 == Hidden(83));
+            // A file of another kind is left to the other handlers.
+            Assert.Empty(document.GetObjects().OfType<Fragment3D>());
+
+            TFlex.Application.ShowImportDialog(TmfFile.Write(fixture.Root, Hidden(84), Import3DPlugin.SchemaNamespace, "HEA100", "IPE80"));
+            // Each plug-in the host has loaded passes the dialog on to the one handler.
+            Assert.Equal(new double[] { 8, 10 }, Plates(document).Select(x => Real(x, "ThicknessParameter")).Distinct());
+            Assert.Equal(new[] { "HEA100.grb", "IPE80.grb" }, Rods(document).Select(x => Path.GetFileName(x.FilePath)).Distinct());
         }
     }
 }
