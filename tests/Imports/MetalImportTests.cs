@@ -121,6 +121,20 @@ namespace SteelPlugin.Tests.Imports
         }
     
         [Fact]
+        public void FileWithOnlyAHeaderIsReportedAndNothingIsBuilt()
+        {
+            string path = Path.Combine(fixture.Root, "header" + Hidden(84));
+            File.WriteAllText(path, $"<MetalExportTo3D xmlns=\"{Import3DPlugin.SchemaNamespace}\"><THeader XMLVersion=\"1.0\"><ObjectName>x</ObjectName></THeader></MetalExportTo3D>");
+            fixture.WriteBuiltInCatalogue();
+            Document document = TFlex.Application.NewDocument();
+
+            new Import3DPlugin(null, new Resolver()).OnImportExportDialogShown(new ImportExportDialogShownEventArgs { FilePath = path });
+
+            Assert.Equal("HeaderWithoutData", Assert.Single(document.Diagnostics).Text);
+            Assert.Empty(document.GetObjects().OfType<Fragment3D>());
+        }
+
+        [Fact]
         public void StartJoinsTheImportToTheHostsImportDialog()
         {
             string rodFile = fixture.FragmentFile(Path.Combine(fixture.Root, "HEA100.grb"), "LengthProperty");
