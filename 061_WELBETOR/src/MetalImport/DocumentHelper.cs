@@ -6,9 +6,9 @@ namespace MetalImport
     internal static class DocumentHelper
     {
         /// <summary>
-        /// Document length units per metre. The model documents are in millimetres, so this is 1000.
+        /// Document length units per metre (1000 for a document in millimetres).
         /// </summary>
-        public static double GetUnitFactor(Document document) => 1000.0;
+        public static double GetUnitFactor(Document document) => 1.0 / new UnitConverter(document).Scale;
 
         /// <summary>
         /// The model's own (global) coordinate system: at the origin, with the global axes.

@@ -18,6 +18,6 @@ namespace MetalImport
             return cross.Z < 0 ? -angle : angle;
         }
 
-        public static double GetAngleDegrees(Direction first, Direction second) => AngleConverter.ToDegrees(GetAngleRadians(first, second));
+        public static double GetAngleDegrees(Direction first, Direction second) => Geometry.AngleExtensions.ToDegrees(GetAngleRadians(first, second));
     }
 }

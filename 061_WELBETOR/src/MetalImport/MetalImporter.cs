@@ -8,6 +8,7 @@ using MatchCandidate = Status.SteelSection;
 using Diagnostics2 = App.Commands.DiagnosticsHelper;
 using IRodCatalog = Profiles.IRecordRepository;
 using RodCatalogSearch = Profiles.ProfileQueryExtensions;
+using AngleConverter = Geometry.AngleExtensions;
 
 namespace MetalImport
 {
@@ -554,10 +555,10 @@ namespace MetalImport
 
                                     var res = new List<TFlex.Drawing.Point>()
                                     {
-                                        PointHelper.Rotate(pS, radiusAngle),
-                                        PointHelper.Rotate(pE, radiusAngle),
-                                        PointHelper.Rotate(pN, radiusAngle),
-                                        PointHelper.Rotate(pF, radiusAngle)
+                                        Geometry2.PointRotation.Rotate(pS, radiusAngle),
+                                        Geometry2.PointRotation.Rotate(pE, radiusAngle),
+                                        Geometry2.PointRotation.Rotate(pN, radiusAngle),
+                                        Geometry2.PointRotation.Rotate(pF, radiusAngle)
                                     };
                                     newConstruct = GetNMAXFromResult(res);
                                 }

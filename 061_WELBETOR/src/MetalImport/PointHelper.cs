@@ -6,15 +6,6 @@ namespace MetalImport
     internal static class PointHelper
     {
         /// <summary>
-        /// Turns a point about the origin by an angle in degrees, counter-clockwise.
-        /// </summary>
-        public static Point Rotate(Point point, double angle)
-        {
-            double radians = AngleConverter.ToRadians(angle);
-            return new Point(point.X * Math.Cos(radians) - point.Y * Math.Sin(radians), point.X * Math.Sin(radians) + point.Y * Math.Cos(radians));
-        }
-
-        /// <summary>
         /// Moves a point along its circle about center by the arc length given: counter-clockwise for a positive length.
         /// </summary>
         public static Point GetPointOnArc(Point point, Point center, double arcLength)
