@@ -30,7 +30,7 @@ namespace App.Commands
                 FilterDescriptor icon = repository.FindByName(name);
                 if (icon != null)
                 {
-                    var registered = CustomCommand.RegisterAutomenuIcon(icon.Guid, icon.Icon);
+                    var registered = CustomCommand.RegisterAutomenuIcon(icon.Guid, icon.Icon());
                     iconIds.Add(name, registered);
                     iconId = registered;
                 }
@@ -48,7 +48,7 @@ namespace App.Commands
             {
                 if (!iconIds.ContainsKey(icon.Name))
                 {
-                    var registered = CustomCommand.RegisterAutomenuIcon(icon.Guid, icon.Icon);
+                    var registered = CustomCommand.RegisterAutomenuIcon(icon.Guid, icon.Icon());
                     iconIds.Add(icon.Name, registered);
                 }
             }
