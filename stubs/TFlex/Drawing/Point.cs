@@ -1,3 +1,4 @@
+using System;
 // Stand-in of the CAD host's API (see README).
 namespace TFlex.Drawing
 {
@@ -10,5 +11,10 @@ namespace TFlex.Drawing
         public Point() { }
 
         public Point(double x, double y) { X = x; Y = y; }
+
+        public double DistanceTo(Point other)
+        {
+            return Math.Sqrt((X - other.X) * (X - other.X) + (Y - other.Y) * (Y - other.Y));
+        }
     }
 }

@@ -6,8 +6,12 @@ namespace TFlex.Model.Model3D.Geometry
     /// <summary>A direction (vector) of model geometry.</summary>
     public class Direction : BaseDirection
     {
-        public Direction(double x, double y, double z) : base(x, y, z)
+
+        public Direction(double x, double y, double z)
         {
+            X = x;
+            Y = y;
+            Z = z;
         }
         public Direction() { }
 
