@@ -56,8 +56,10 @@ namespace ExampleHost
 
             // Open a document and run the commands by id as the host does: a disabled command does not run.
             var document = Application.NewDocument();
+            // The command ids: the one given on the command line, else the registered ones, else 1.
             var ids = plugin.Commands.Keys.ToList();
             if (args.Length > 0 && int.TryParse(args[0], out var requested)) ids = new[] { requested }.ToList();
+            if (ids.Count == 0) ids.Add(1);
             foreach (int id in ids)
                 Console.WriteLine("run command " + id + ": " + (plugin.RunCommand(document, id) ? "ran" : "disabled, not run"));
 
