@@ -4,7 +4,7 @@ namespace Geometry2 {
     /// them.
     /// </summary>
     public interface IMeasurable {
-        double Minimum { get; }
-        double Maximum { get; }
+        double Minimum();
+        double Maximum();
     }
 }

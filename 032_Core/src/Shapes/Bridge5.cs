@@ -204,6 +204,13 @@ namespace Core
                 AddUnique(sk);
             }
         }
+
+        void ChainSolverBase.Add(object item) => AddObject(item);
+        void ChainSolverBase.AddEntity(IModelItem entity) => AddUnique(entity);
+        void ChainSolverBase.Connect(Vector start, Vector end) => AddStraightSegment(start, end);
+        void ChainSolverBase.AddSegment(double length, Vector direction, AngleRange range) => AddArcSegment(length, direction, range);
+        IEnumerable<IModelItem> ChainSolverBase.Entities() => GetItems();
+        void ChainSolverBase.Reset() => Clear();
     }
 
 }
