@@ -76,7 +76,7 @@ namespace Core
         {
             get
             {
-                return ShapeKind.EI;
+                return ShapeKind.Circle;
             }
         }
 
@@ -147,8 +147,8 @@ namespace Core
             double num2 = yAxis * b;
             // Clamping to [-1, 1] keeps Acos defined when rounding pushes a cosine slightly past
             // 1.
-            num = MathHelper.B(num, -1.0, 1.0);
-            num2 = MathHelper.B(num2, -1.0, 1.0);
+            num = MathHelper.Clamp(num, -1.0, 1.0);
+            num2 = MathHelper.Clamp(num2, -1.0, 1.0);
             double num3 = System.Math.Acos(num);
             // Acos gives only 0 to π; a negative Y component mirrors the angle into π to 2π.
             // Example: a point on −yAxis gives 3π/2.
@@ -212,7 +212,7 @@ namespace Core
         {
             bool result = false;
             double num = this.Center.DistanceTo(d);
-            if (System.Math.Abs(this.Radius - num) <= RouteTolerance.B())
+            if (System.Math.Abs(this.Radius - num) <= RouteTolerance.Epsilon)
             {
                 result = true;
                 d2 = this.AngleOf(d);
@@ -243,7 +243,7 @@ namespace Core
                 double num = System.Math.Abs(ercir.Radius - this.Radius);
                 double num2 = ercir.Center.DistanceTo(this.Center);
                 // Uses the RouteTolerance.b() tolerance, while IsSameAs uses A().
-                result = (num <= RouteTolerance.b() && num2 <= RouteTolerance.b());
+                result = (num <= RouteTolerance.AngleTolerance && num2 <= RouteTolerance.AngleTolerance);
             }
             return result;
         }
@@ -298,13 +298,13 @@ namespace Core
         public bool IsSameAs(Curve2 d)
         {
             bool result = false;
-            if (d.Kind == ShapeKind.EI)
+            if (d.Kind == ShapeKind.Circle)
             {
                 Circle ercir = d as Circle;
-                return System.Math.Abs(this.Radius - ercir.Radius) <= RouteTolerance.A() && this.Center.DistanceTo(ercir.Center) <= RouteTolerance.A();
+                return System.Math.Abs(this.Radius - ercir.Radius) <= RouteTolerance.Tolerance && this.Center.DistanceTo(ercir.Center) <= RouteTolerance.Tolerance;
             }
             // An ellipse with equal radii is compared as its equivalent circle.
-            if (d.Kind == ShapeKind.Ei && (d as Ellipse).TryGetCircle(out Circle ercirArc))
+            if (d.Kind == ShapeKind.Ellipse && (d as Ellipse).TryGetCircle(out Circle ercirArc))
             {
                 result = this.IsSameAs(ercirArc);
             }

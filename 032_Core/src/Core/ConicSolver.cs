@@ -15,11 +15,11 @@ namespace Core
     {
         private static double MajorRadius(EllipseCurve2 ellipse)
         {
-            return ellipse.MajorAxis().B();
+            return ellipse.MajorAxis.Length;
         }
         private static double MinorRadius(EllipseCurve2 ellipse)
         {
-            return ellipse.MinorRadius();
+            return ellipse.MinorRadius;
         }
         private static double Sqrt(double value)
         {
@@ -53,7 +53,7 @@ namespace Core
         }
         private static Vector2D FocalVector(EllipseCurve2 ellipse)
         {
-            return WithLength(ellipse.MajorAxis(), ConicSolver.FocalDistance(ellipse));
+            return WithLength(ellipse.MajorAxis, ConicSolver.FocalDistance(ellipse));
         }
         /// <summary>
         /// Distance from the center to each focus: |MajorAxis|·sqrt(1 − Ratio²). For example, an
@@ -61,7 +61,7 @@ namespace Core
         /// </summary>
         private static double FocalDistance(EllipseCurve2 ellipse)
         {
-            return Sqrt(LengthSquared(ellipse.MajorAxis()) * (1d - Square(ellipse.Ratio())));
+            return Sqrt(LengthSquared(ellipse.MajorAxis) * (1d - Square(ellipse.Ratio)));
         }
         private static double Square(double value)
         {
@@ -80,7 +80,7 @@ namespace Core
         /// </summary>
         private static Vector2D MinorAxis(EllipseCurve2 ellipse)
         {
-            return Perpendicular(ellipse.MajorAxis()) * ellipse.Ratio();
+            return Perpendicular(ellipse.MajorAxis) * ellipse.Ratio;
         }
         private static Vector2D Perpendicular(Vector2D vector)
         {
@@ -154,9 +154,9 @@ namespace Core
         /// </summary>
         public static bool Contains(Point2D point, EllipseCurve2 ellipse, double tolerance)
         {
-            double relative = (1d - ellipse.Ratio()) * tolerance;
+            double relative = (1d - ellipse.Ratio) * tolerance;
             Vector2D focal = FocalVector(ellipse);
-            Vector2D offset = point - ellipse.Center();
+            Vector2D offset = point - ellipse.Center;
             double distanceSum = Length(offset - focal) + Length(offset + focal);
             double diameter = 2d * MajorRadius(ellipse);
             double lower = (1d - relative) * diameter;
@@ -182,10 +182,10 @@ namespace Core
         {
             // Stays NaN when the quartic has no real root, and NaN plus the center is still NaN.
             Point2D nearest = new Point2D(double.NaN, double.NaN);
-            Vector2D offset = point - ellipse.Center();
+            Vector2D offset = point - ellipse.Center;
             Vector2D minorAxis = ConicSolver.MinorAxis(ellipse);
-            double axisDifference = ConicSolver.LengthSquared(ellipse.MajorAxis()) - ConicSolver.LengthSquared(minorAxis);
-            double majorProjection = 0d - ConicSolver.Dot(offset, ellipse.MajorAxis());
+            double axisDifference = ConicSolver.LengthSquared(ellipse.MajorAxis) - ConicSolver.LengthSquared(minorAxis);
+            double majorProjection = 0d - ConicSolver.Dot(offset, ellipse.MajorAxis);
             double minorProjection = 0d - ConicSolver.Dot(offset, minorAxis);
             double[] roots = ConicSolver.SolveQuartic((majorProjection + majorProjection) / axisDifference, (ConicSolver.Square(minorProjection) + ConicSolver.Square(majorProjection) - ConicSolver.Square(axisDifference)) / ConicSolver.Square(axisDifference), (majorProjection + majorProjection) / (0d - axisDifference), (0d - ConicSolver.Square(majorProjection)) / ConicSolver.Square(axisDifference));
 
@@ -196,8 +196,8 @@ namespace Core
                 // Clamped so that the square root below never gets a negative argument.
                 double cosine = Clamp(-1d, root, 1d);
                 double sine = Sqrt(1d - Square(cosine));
-                Vector2D upper = ellipse.MajorAxis() * cosine + minorAxis * sine;
-                Vector2D lower = ellipse.MajorAxis() * cosine - minorAxis * sine;
+                Vector2D upper = ellipse.MajorAxis * cosine + minorAxis * sine;
+                Vector2D lower = ellipse.MajorAxis * cosine - minorAxis * sine;
                 double upperDistance = DistanceSquared(upper, offset);
                 double lowerDistance = DistanceSquared(lower, offset);
 
@@ -212,7 +212,7 @@ namespace Core
                     bestDistance = lowerDistance;
                 }
             }
-            return nearest + new Vector2D(ellipse.Center().A(), ellipse.Center().a());
+            return nearest + new Vector2D(ellipse.Center.X, ellipse.Center.Y);
         }
         /// <summary>
         /// Same filtering as SolveQuartic, with a zero fifth coefficient.
@@ -280,14 +280,14 @@ namespace Core
             double tolerance = 0.0001;
             // With equal ratios, first is taken as the flatter ellipse and second as the rounder
             // one.
-            EllipseCurve2 flatter = first.Ratio() > second.Ratio() ? second : first;
-            EllipseCurve2 rounder = first.Ratio() > second.Ratio() ? first : second;
+            EllipseCurve2 flatter = first.Ratio > second.Ratio ? second : first;
+            EllipseCurve2 rounder = first.Ratio > second.Ratio ? first : second;
             List<Point2D> result = new List<Point2D>();
             double rounderMajor = ConicSolver.MajorRadius(rounder);
             double rounderMinor = ConicSolver.MinorRadius(rounder);
             double flatterMajor = ConicSolver.MajorRadius(flatter);
             double flatterMinor = ConicSolver.MinorRadius(flatter);
-            double centerDistance = ConicSolver.Length(flatter.Center() - rounder.Center());
+            double centerDistance = ConicSolver.Length(flatter.Center - rounder.Center);
 
             // Each ellipse lies inside the circle of its major radius around its center. Centers
             // farther apart than both radii plus tolerance therefore cannot meet.
@@ -297,24 +297,24 @@ namespace Core
             }
             // Coincident ellipses (same center, parallel axes, equal radii) share every point.
             // This case returns no points.
-            if (centerDistance <= tolerance && ConicSolver.AreParallel(flatter.MajorAxis(), rounder.MajorAxis(), 1d - tolerance) && ConicSolver.Abs(flatterMajor - rounderMajor) <= tolerance && ConicSolver.Abs(flatterMinor - rounderMinor) <= tolerance)
+            if (centerDistance <= tolerance && ConicSolver.AreParallel(flatter.MajorAxis, rounder.MajorAxis, 1d - tolerance) && ConicSolver.Abs(flatterMajor - rounderMajor) <= tolerance && ConicSolver.Abs(flatterMinor - rounderMinor) <= tolerance)
             {
                 return result.ToArray();
             }
 
             Vector2D focal = ConicSolver.FocalVector(rounder);
-            Point2D focus1 = rounder.Center() + (-1d * focal);
-            Point2D focus2 = rounder.Center() + focal;
+            Point2D focus1 = rounder.Center + (-1d * focal);
+            Point2D focus2 = rounder.Center + focal;
             Vector2D focalSpan = focal + focal;
-            Vector2D toFocus1 = flatter.Center() - focus1;
-            Vector2D toFocus2 = flatter.Center() - focus2;
+            Vector2D toFocus1 = flatter.Center - focus1;
+            Vector2D toFocus2 = flatter.Center - focus2;
             double distance1Squared = ConicSolver.LengthSquared(toFocus1);
             double distance2Squared = ConicSolver.LengthSquared(toFocus2);
-            Vector2D majorAxis = flatter.MajorAxis();
+            Vector2D majorAxis = flatter.MajorAxis;
             Vector2D minorAxis = ConicSolver.MinorAxis(flatter);
             double majorSquared = ConicSolver.Square(flatterMajor);
             double minorSquared = ConicSolver.Square(flatterMinor);
-            double eccentricitySquared = 1d - ConicSolver.Square(flatter.Ratio());
+            double eccentricitySquared = 1d - ConicSolver.Square(flatter.Ratio);
             double coefficientA = 2d * ConicSolver.Dot(majorAxis, toFocus2) / majorSquared;
             double coefficientB = (minorSquared + distance2Squared) / majorSquared;
             double coefficientC = 2d * ConicSolver.Dot(minorAxis, toFocus2) / majorSquared;
@@ -441,7 +441,7 @@ namespace Core
 
                 foreach (double value in sines)
                 {
-                    Point2D point = flatter.Center() + flatter.MajorAxis() * cosine + minorAxis * value;
+                    Point2D point = flatter.Center + flatter.MajorAxis * cosine + minorAxis * value;
 
                     // Skips near-duplicates and points that are off the rounder ellipse. This
                     // drops roots added by squaring and by the wrong sine sign. The focal test

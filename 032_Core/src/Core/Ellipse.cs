@@ -95,7 +95,7 @@ namespace Core
         {
             get
             {
-                return ShapeKind.Ei;
+                return ShapeKind.Ellipse;
             }
         }
 
@@ -139,8 +139,8 @@ namespace Core
             Vector b = this.SecondAxis.Normalized();
             double num = (d - this.Center).Normalized() * this.FirstAxis.Normalized();
             double num2 = (d - this.Center).Normalized() * b;
-            num = MathHelper.B(num, -1.0, 1.0);
-            num2 = MathHelper.B(num2, -1.0, 1.0);
+            num = MathHelper.Clamp(num, -1.0, 1.0);
+            num2 = MathHelper.Clamp(num2, -1.0, 1.0);
             // MathHelper.A turns the geometric angle into an ellipse parameter using both radii;
             // its exact form is not shown.
             double num3 = Math.Abs(MathHelper.A(Math.Acos(num), this.FirstRadius, this.SecondRadius));
@@ -216,7 +216,7 @@ namespace Core
             // Maps d to a parameter and back; d lies on the ellipse when the round trip lands
             // within RouteTolerance.B().
             Vector tor = this.PointAtAngle(this.AngleOf(d));
-            if (d.DistanceTo(tor) <= RouteTolerance.B())
+            if (d.DistanceTo(tor) <= RouteTolerance.Epsilon)
             {
                 result = true;
                 e = this.AngleOf(d);
@@ -248,7 +248,7 @@ namespace Core
                 double num2 = Math.Abs(ercirArc.SecondRadius - this.SecondRadius);
                 double num3 = ercirArc.FirstAxis.Normalized() * this.FirstAxis.Normalized();
                 // Axis direction matches up to sign, so opposite first axes still count as equal.
-                result = (num <= RouteTolerance.b() && num2 <= RouteTolerance.b() && Math.Abs(1.0 - Math.Abs(num3)) < RouteTolerance.A());
+                result = (num <= RouteTolerance.AngleTolerance && num2 <= RouteTolerance.AngleTolerance && Math.Abs(1.0 - Math.Abs(num3)) < RouteTolerance.Tolerance);
             }
             return result;
         }
@@ -317,7 +317,7 @@ namespace Core
         public bool IsSameEllipse(Curve2 d)
         {
             bool result = false;
-            if (d.Kind == ShapeKind.Ei)
+            if (d.Kind == ShapeKind.Ellipse)
             {
                 Ellipse ercirArc = d as Ellipse;
                 // The centers must match exactly; double.Epsilon leaves no real tolerance.
@@ -330,13 +330,13 @@ namespace Core
                     double num4 = this.SecondAxis.Normalized() * ercirArc.SecondAxis.Normalized();
                     // Accepts the axes in the same order or swapped; other orientations keep
                     // result true because only the center was checked.
-                    if (Math.Abs(1.0 - num) <= RouteTolerance.A() && Math.Abs(1.0 - num4) <= RouteTolerance.A())
+                    if (Math.Abs(1.0 - num) <= RouteTolerance.Tolerance && Math.Abs(1.0 - num4) <= RouteTolerance.Tolerance)
                     {
-                        result = (Math.Abs(this.FirstRadius - ercirArc.FirstRadius) <= RouteTolerance.A() && Math.Abs(this.SecondRadius - ercirArc.SecondRadius) <= RouteTolerance.A());
+                        result = (Math.Abs(this.FirstRadius - ercirArc.FirstRadius) <= RouteTolerance.Tolerance && Math.Abs(this.SecondRadius - ercirArc.SecondRadius) <= RouteTolerance.Tolerance);
                     }
-                    else if (Math.Abs(1.0 - num3) <= RouteTolerance.A() && Math.Abs(1.0 - num2) <= RouteTolerance.A())
+                    else if (Math.Abs(1.0 - num3) <= RouteTolerance.Tolerance && Math.Abs(1.0 - num2) <= RouteTolerance.Tolerance)
                     {
-                        result = (Math.Abs(this.SecondRadius - ercirArc.FirstRadius) <= RouteTolerance.A() && Math.Abs(this.FirstRadius - ercirArc.SecondRadius) <= RouteTolerance.A());
+                        result = (Math.Abs(this.SecondRadius - ercirArc.FirstRadius) <= RouteTolerance.Tolerance && Math.Abs(this.FirstRadius - ercirArc.SecondRadius) <= RouteTolerance.Tolerance);
                     }
                 }
             }
@@ -358,7 +358,7 @@ namespace Core
             bool result = false;
             ercir = null;
             // The circle drops the axis direction and uses the default X axis.
-            if (Math.Abs(this.SecondRadius - this.FirstRadius) <= RouteTolerance.A())
+            if (Math.Abs(this.SecondRadius - this.FirstRadius) <= RouteTolerance.Tolerance)
             {
                 result = true;
                 ercir = new Circle(this.FirstRadius, new Vector(this.Center));

@@ -284,10 +284,10 @@ namespace Core
             switch (position)
             {
                 // EB asks for no binding and returns the default result.
-                case BindOptions.EB:
+                case BindOptions.None:
                     break;
-                case BindOptions.Eb:
-                case BindOptions.EC:
+                case BindOptions.Forward:
+                case BindOptions.Backward:
                 // Any other position falls through to here and uses the end point, as EC does.
                 default:
                     {
@@ -295,10 +295,10 @@ namespace Core
 
                         switch (position)
                         {
-                            case BindOptions.Eb:
+                            case BindOptions.Forward:
                                 tmp = this.Origin();
                                 break;
-                            case BindOptions.EC:
+                            case BindOptions.Backward:
                                 tmp = this.Anchor();
                                 break;
                         }
@@ -311,31 +311,31 @@ namespace Core
                         // accepted; perpendicular tangents give 0 and are rejected.
                         var alignment = Math.Abs(nearest.Normalized() * st.Normalized());
 
-                        if (Math.Abs(1 - alignment) <= RouteTolerance.C())
+                        if (Math.Abs(1 - alignment) <= RouteTolerance.Scale)
                         {
                             var d = point.DistanceTo(curve.Origin());
                             var e = point.DistanceTo(curve.Anchor());
 
                             // The start of the other curve is checked first. If both of its ends
                             // are within tolerance, Eb wins.
-                            if (d <= RouteTolerance.A())
+                            if (d <= RouteTolerance.Tolerance)
                             {
-                                result.Side(BindOptions.Eb);
+                                result.Side(BindOptions.Forward);
                             }
-                            else if (e <= RouteTolerance.A())
+                            else if (e <= RouteTolerance.Tolerance)
                             {
-                                result.Side(BindOptions.EC);
+                                result.Side(BindOptions.Backward);
                             }
 
-                            if (result.Side() != BindOptions.EB)
+                            if (result.Side() != BindOptions.None)
                             {
-                                var target = result.Side() == BindOptions.Eb ? curve.Anchor() : curve.Origin();
+                                var target = result.Side() == BindOptions.Forward ? curve.Anchor() : curve.Origin();
 
                                 // The far end of the other curve must lie on this base curve. If
                                 // it does not, the binding is dropped and the segment cleared.
                                 if (!this.Settings().A(target, out double paramB))
                                 {
-                                    result.Side(BindOptions.EB);
+                                    result.Side(BindOptions.None);
                                     curve = default;
                                 }
                             }
@@ -345,7 +345,7 @@ namespace Core
                         else
                         {
                             result.Segment(null);
-                            result.Side(BindOptions.EB);
+                            result.Side(BindOptions.None);
                         }
                     }
                     break;
@@ -368,7 +368,7 @@ namespace Core
         {
             Feature result = this;
 
-            if (intersect.Segment() != null && intersect.Side() != BindOptions.EB)
+            if (intersect.Segment() != null && intersect.Side() != BindOptions.None)
             {
                 // The first binding records this curve as its own first child. AddChild skips it
                 // if it is already present.
@@ -382,7 +382,7 @@ namespace Core
 
                 // With Eb the segment's origin is the joint and its anchor is the far end, so this
                 // interval is stretched to the far end's parameter.
-                if (intersect.Side() == BindOptions.Eb)
+                if (intersect.Side() == BindOptions.Forward)
                 {
                     end = intersect.Segment().Origin();
                     tStart = intersect.Segment().Anchor();
@@ -400,12 +400,12 @@ namespace Core
                     var pos = result.ClassifyPoint(end);
                     // Whichever end of this curve is nearer the joint is moved. For Eb the start
                     // is replaced and the end is kept.
-                    if (pos == BindOptions.Eb)
+                    if (pos == BindOptions.Forward)
                     {
                         result.SetDomain(param, result.Metadata().a());
                         result.AddChild(intersect.Segment());
                     }
-                    else if (pos == BindOptions.EC)
+                    else if (pos == BindOptions.Backward)
                     {
                         result.SetDomain(result.Metadata().A(), param);
                         result.AddChild(intersect.Segment());
@@ -457,10 +457,10 @@ namespace Core
             var e = this.Anchor().DistanceTo(point);
             if (s <= e)
             {
-                return BindOptions.Eb;
+                return BindOptions.Forward;
             }
 
-            return BindOptions.EC;
+            return BindOptions.Backward;
         }
 
         /// <summary>
@@ -471,21 +471,21 @@ namespace Core
             // The start is tried before the end, so when both bind the start result is returned.
             intersect = null;
 
-            var p = this.Bind(curve, BindOptions.Eb);
-            var q = this.Bind(curve, BindOptions.EC);
+            var p = this.Bind(curve, BindOptions.Forward);
+            var q = this.Bind(curve, BindOptions.Backward);
 
-            if (p.Side() != BindOptions.EB)
+            if (p.Side() != BindOptions.None)
             {
                 intersect = p;
             }
-            else if (q.Side() != BindOptions.EB)
+            else if (q.Side() != BindOptions.None)
             {
                 intersect = q;
             }
 
             if (intersect != null)
             {
-                return intersect.Value.Side() != BindOptions.EB;
+                return intersect.Value.Side() != BindOptions.None;
             }
 
             return false;
@@ -505,7 +505,7 @@ namespace Core
             
             // Both end points are tested by distance first, so they count as visible even if the
             // parameter test fails at the interval edges.
-            if (s <= RouteTolerance.A() || e <= RouteTolerance.A())
+            if (s <= RouteTolerance.Tolerance || e <= RouteTolerance.Tolerance)
             {
                 result = true;
             }
@@ -546,7 +546,7 @@ namespace Core
                     var ds = Math.Abs(this.Metadata().A() - ps);
                     var de = Math.Abs(this.Metadata().a() - ps);
 
-                    bvalx_ps = ds > RouteTolerance.A() && de > RouteTolerance.A();
+                    bvalx_ps = ds > RouteTolerance.Tolerance && de > RouteTolerance.Tolerance;
                 }
                 if (this.Metadata().B(pe))
                 {
@@ -554,7 +554,7 @@ namespace Core
                     var ds = Math.Abs(this.Metadata().A() - pe);
                     var de = Math.Abs(this.Metadata().a() - pe);
 
-                    bvalx_pe = ds > RouteTolerance.A() && de > RouteTolerance.A();
+                    bvalx_pe = ds > RouteTolerance.Tolerance && de > RouteTolerance.Tolerance;
                 }
 
                 // Ep is returned when only the start is interior, EQ when only the end is

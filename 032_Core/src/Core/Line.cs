@@ -46,7 +46,7 @@ namespace Core
         {
             get
             {
-                return ShapeKind.Eh;
+                return ShapeKind.Line;
             }
         }
 
@@ -68,7 +68,7 @@ namespace Core
         public Vector ProjectPoint(Vector d)
         {
             Vector tor = d - this.Origin;
-            if (tor.Length <= RouteTolerance.A())
+            if (tor.Length <= RouteTolerance.Tolerance)
             {
                 return this.Origin;
             }
@@ -83,7 +83,7 @@ namespace Core
             // Length is measured to the projected point, and the sign shows which side of Origin
             // along Direction it lies on.
             d = this.ProjectPoint(d);
-            if (d.DistanceTo(this.Origin) <= RouteTolerance.A())
+            if (d.DistanceTo(this.Origin) <= RouteTolerance.Tolerance)
             {
                 return 0.0;
             }
@@ -131,7 +131,7 @@ namespace Core
             d2 = double.NaN;
             // The point counts as on the line when it is within RouteTolerance.B() of its
             // projection.
-            if (d.DistanceTo(tor) <= RouteTolerance.B())
+            if (d.DistanceTo(tor) <= RouteTolerance.Epsilon)
             {
                 result = true;
                 d2 = this.ParameterOf(tor);
@@ -158,7 +158,7 @@ namespace Core
                 double num = ercir.Direction.Normalized() * this.Direction.Normalized();
                 double num2;
                 // The lines must share a point and be parallel in either sense.
-                result = (this.TryGetParameter(ercir.Origin, out num2) && Math.Abs(1.0 - Math.Abs(num)) <= RouteTolerance.A());
+                result = (this.TryGetParameter(ercir.Origin, out num2) && Math.Abs(1.0 - Math.Abs(num)) <= RouteTolerance.Tolerance);
             }
             return result;
         }
@@ -193,10 +193,10 @@ namespace Core
         public bool IsSameLine(Curve2 d)
         {
             bool result = false;
-            if (d.Kind == ShapeKind.Eh)
+            if (d.Kind == ShapeKind.Line)
             {
                 double num = Math.Abs(this.Direction.Normalized() * (d as Line).Direction.Normalized());
-                if (Math.Abs(1.0 - num) < RouteTolerance.A())
+                if (Math.Abs(1.0 - num) < RouteTolerance.Tolerance)
                 {
                     result = this.IsOnLine((d as Line).Origin);
                 }

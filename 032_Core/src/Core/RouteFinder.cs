@@ -68,7 +68,7 @@ namespace Core
             }
             var items = new CurveSet(this);
             IModelItem found = null;
-            var side = BindOptions.EB;
+            var side = BindOptions.None;
             {
                 var excluded = graph.GetAllIds();
                 if (base.Count > 0)
@@ -83,13 +83,13 @@ namespace Core
                         // On the top edge the side is Eb when the segment runs left to right
                         // (Origin.X <= Anchor.X); on the bottom edge the test flips, so both cases
                         // give the same turning sense.
-                        if (Math.Abs(found.Origin.Y - box.MaxY) <= RouteTolerance.A())
+                        if (Math.Abs(found.Origin.Y - box.MaxY) <= RouteTolerance.Tolerance)
                         {
-                            side = found.Origin.X <= found.Anchor.X ? BindOptions.Eb : BindOptions.EC;
+                            side = found.Origin.X <= found.Anchor.X ? BindOptions.Forward : BindOptions.Backward;
                         }
-                        else if (Math.Abs(found.Origin.Y - box.MinY) <= RouteTolerance.A())
+                        else if (Math.Abs(found.Origin.Y - box.MinY) <= RouteTolerance.Tolerance)
                         {
-                            side = found.Origin.X >= found.Anchor.X ? BindOptions.Eb : BindOptions.EC;
+                            side = found.Origin.X >= found.Anchor.X ? BindOptions.Forward : BindOptions.Backward;
                         }
                     }
                     if (found == null)
@@ -101,13 +101,13 @@ namespace Core
                             found = vertical.ElementAt(0);
                             // Mirrors the horizontal case: on the left edge Eb means Origin is
                             // below Anchor, on the right edge Eb means Origin is above Anchor.
-                            if (Math.Abs(found.Origin.X - box.MinX) <= RouteTolerance.A())
+                            if (Math.Abs(found.Origin.X - box.MinX) <= RouteTolerance.Tolerance)
                             {
-                                side = found.Origin.Y <= found.Anchor.Y ? BindOptions.Eb : BindOptions.EC;
+                                side = found.Origin.Y <= found.Anchor.Y ? BindOptions.Forward : BindOptions.Backward;
                             }
-                            else if (Math.Abs(found.Origin.X - box.MaxX) <= RouteTolerance.A())
+                            else if (Math.Abs(found.Origin.X - box.MaxX) <= RouteTolerance.Tolerance)
                             {
-                                side = found.Origin.Y >= found.Anchor.Y ? BindOptions.Eb : BindOptions.EC;
+                                side = found.Origin.Y >= found.Anchor.Y ? BindOptions.Forward : BindOptions.Backward;
                             }
                         }
                     }
@@ -132,7 +132,7 @@ namespace Core
                             // Side EB from FindCrossing means no directed crossing was found; this
                             // value also drives the fallbacks below.
                             var crossing = remaining.FindCrossing(box);
-                            if (crossing.Side != BindOptions.EB)
+                            if (crossing.Side != BindOptions.None)
                             {
                                 found = crossing.Segment;
                                 side = crossing.Side;
@@ -144,16 +144,16 @@ namespace Core
                                 && MathHelper.A(remaining.A(0)))
                             {
                                 found = remaining.A(0);
-                                side = BindOptions.EB;
+                                side = BindOptions.None;
                             }
-                            else if (crossing.Side == BindOptions.EB
+                            else if (crossing.Side == BindOptions.None
                                 && crossing.Segment != null
                                 && MathHelper.A(crossing.Segment))
                             {
                                 found = crossing.Segment;
-                                side = BindOptions.EB;
+                                side = BindOptions.None;
                             }
-                            else if (crossing.Side == BindOptions.EB)
+                            else if (crossing.Side == BindOptions.None)
                             {
                                 // Each candidate's start and end edges are mapped to a side;
                                 // candidates whose two ends share an edge, or lie on a pair of
@@ -163,89 +163,89 @@ namespace Core
                                 {
                                     var startEdge = box.GetEdge(candidate.Origin);
                                     var endEdge = box.GetEdge(candidate.Anchor);
-                                    var candidateSide = BindOptions.EB;
+                                    var candidateSide = BindOptions.None;
                                     switch (startEdge)
                                     {
-                                        case Edge.Eo:
+                                        case Edge.Top:
                                             {
                                                 switch (endEdge)
                                                 {
-                                                    case Edge.Eo:
+                                                    case Edge.Top:
                                                         break;
-                                                    case Edge.En:
+                                                    case Edge.Bottom:
                                                         break;
-                                                    case Edge.EO:
+                                                    case Edge.Right:
                                                         {
-                                                            candidateSide = BindOptions.EC;
+                                                            candidateSide = BindOptions.Backward;
                                                             break;
                                                         }
-                                                    case Edge.EN:
+                                                    case Edge.Left:
                                                         {
-                                                            candidateSide = BindOptions.Eb;
+                                                            candidateSide = BindOptions.Forward;
                                                             break;
                                                         }
                                                 }
                                                 break;
                                             }
-                                        case Edge.En:
+                                        case Edge.Bottom:
                                             {
                                                 switch (endEdge)
                                                 {
-                                                    case Edge.Eo:
+                                                    case Edge.Top:
                                                         break;
-                                                    case Edge.En:
+                                                    case Edge.Bottom:
                                                         break;
-                                                    case Edge.EO:
+                                                    case Edge.Right:
                                                         {
-                                                            candidateSide = BindOptions.Eb;
+                                                            candidateSide = BindOptions.Forward;
                                                             break;
                                                         }
-                                                    case Edge.EN:
+                                                    case Edge.Left:
                                                         {
-                                                            candidateSide = BindOptions.EC;
+                                                            candidateSide = BindOptions.Backward;
                                                             break;
                                                         }
                                                 }
                                                 break;
                                             }
-                                        case Edge.EO:
+                                        case Edge.Right:
                                             {
                                                 switch (endEdge)
                                                 {
-                                                    case Edge.Eo:
+                                                    case Edge.Top:
                                                         {
-                                                            candidateSide = BindOptions.Eb;
+                                                            candidateSide = BindOptions.Forward;
                                                             break;
                                                         }
-                                                    case Edge.En:
+                                                    case Edge.Bottom:
                                                         {
-                                                            candidateSide = BindOptions.EC;
+                                                            candidateSide = BindOptions.Backward;
                                                             break;
                                                         }
-                                                    case Edge.EO:
+                                                    case Edge.Right:
                                                         break;
-                                                    case Edge.EN:
+                                                    case Edge.Left:
                                                         break;
                                                 }
                                                 break;
                                             }
-                                        case Edge.EN:
+                                        case Edge.Left:
                                             {
                                                 switch (endEdge)
                                                 {
-                                                    case Edge.Eo:
+                                                    case Edge.Top:
                                                         {
-                                                            candidateSide = BindOptions.EC;
+                                                            candidateSide = BindOptions.Backward;
                                                             break;
                                                         }
-                                                    case Edge.En:
+                                                    case Edge.Bottom:
                                                         {
-                                                            candidateSide = BindOptions.Eb;
+                                                            candidateSide = BindOptions.Forward;
                                                             break;
                                                         }
-                                                    case Edge.EO:
+                                                    case Edge.Right:
                                                         break;
-                                                    case Edge.EN:
+                                                    case Edge.Left:
                                                         break;
                                                 }
                                                 break;
@@ -253,7 +253,7 @@ namespace Core
                                     }
                                     // EB means the current candidate gave no direction; the scan
                                     // goes on to the next one.
-                                    if (candidateSide != BindOptions.EB)
+                                    if (candidateSide != BindOptions.None)
                                     {
                                         found = candidate;
                                         side = candidateSide;
@@ -270,7 +270,7 @@ namespace Core
                 // The result is always returned, even with a null segment and EB side; callers
                 // must check Segment before use.
                 var result = new Intersection3(found, side);
-                context?.Log(result, "Возвращаемое значение", DiagnosticKind.EL, 156, logSource);
+                context?.Log(result, "Возвращаемое значение", DiagnosticKind.Info, 156, logSource);
                 return result;
             }
         }
@@ -312,16 +312,16 @@ namespace Core
             {
                 var current = start;
                 // The loop stops when no next segment is found or the next one has side EB.
-                while (current.Segment != null && current.Side != BindOptions.EB)
+                while (current.Segment != null && current.Side != BindOptions.None)
                 {
                     // Flips the side before each append; since BuildRoute has already flipped it
                     // once, the stored side ends up opposite to what FindNextConnected gives.
-                    current.Side = current.Side != BindOptions.Eb ? BindOptions.Eb : BindOptions.EC;
-                    var reversed = current.Side == BindOptions.EC;
+                    current.Side = current.Side != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
+                    var reversed = current.Side == BindOptions.Backward;
                     var details = new Dictionary<string, object>();
                     details.Add("Сторона", current);
                     details.Add("Обратное направление", reversed);
-                    context?.Log(details, "Сторона контура", DiagnosticKind.EL, 185, logSource);
+                    context?.Log(details, "Сторона контура", DiagnosticKind.Info, 185, logSource);
                     path.AppendElement(current.Segment, true, reversed);
                     graph.Origins
                         .Add(
@@ -343,7 +343,7 @@ namespace Core
                         && MathHelper.A(current, path)
                     )
                     {
-                        reversed = current.Side == BindOptions.Eb;
+                        reversed = current.Side == BindOptions.Forward;
                         path.AppendElement(current.Segment, true, reversed);
                         graph.Origins
                             .Add(
@@ -359,7 +359,7 @@ namespace Core
                         details = new Dictionary<string, object>();
                         details.Add("Сторона", current);
                         details.Add("Обратное направление", reversed);
-                        context?.Log(details, "Сторона контура в зв. 2", DiagnosticKind.EL, 203, logSource);
+                        context?.Log(details, "Сторона контура в зв. 2", DiagnosticKind.Info, 203, logSource);
                         break;
                     }
                 }
@@ -396,9 +396,9 @@ namespace Core
                 {
                     // Flips the side so that BuildPath's own flip brings it back to the side
                     // FindMatch gave on the first element.
-                    var side = match.Value.Side != BindOptions.Eb ? BindOptions.Eb : BindOptions.EC;
+                    var side = match.Value.Side != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
                     match = new Intersection3(match.Value.Segment, side);
-                    context?.Log(match.Value.Segment, "Сторона контура", DiagnosticKind.EL, 228, logSource);
+                    context?.Log(match.Value.Segment, "Сторона контура", DiagnosticKind.Info, 228, logSource);
                     var path = BuildPath(match.Value, graph, context);
                     // The chain is built only when the path is a closed loop; otherwise the whole
                     // result is null.
@@ -411,7 +411,7 @@ namespace Core
                         var details = new Dictionary<string, LinkChain>();
                         details.Add(ac.Formatter.V(), path);
                         details.Add(ac.Formatter.v(), chain.EndPath);
-                        context?.Log(details, "Входная сторона", DiagnosticKind.EL, 239, logSource);
+                        context?.Log(details, "Входная сторона", DiagnosticKind.Info, 239, logSource);
                         {
                             // Chain members are looked up by identifier in the path, so they are
                             // the elements of this set, not the path's copies.
@@ -452,7 +452,7 @@ namespace Core
                     var details = new Dictionary<string, LinkChain>();
                     details.Add(ac.Formatter.V(), path);
                     details.Add(ac.Formatter.v(), chain.EndPath);
-                    context?.Log(details, "Входная точка", DiagnosticKind.EL, 266, logSource);
+                    context?.Log(details, "Входная точка", DiagnosticKind.Info, 266, logSource);
                     // Here the single element is recorded in Origins by hand, because BuildPath is
                     // not called on this branch.
                     chain.AddElement(match.Value.Segment);
@@ -500,7 +500,7 @@ namespace Core
                     if (step != null)
                     {
                         chain.AddChild(step);
-                        context?.Log(step, "L2", DiagnosticKind.EL, 298, logSource);
+                        context?.Log(step, "L2", DiagnosticKind.Info, 298, logSource);
                         foreach (var element in step.Elements)
                         {
                             // Elements that are not starting objects are linked under this chain's
@@ -570,7 +570,7 @@ namespace Core
                 var neighbor = FindCollinear(item);
                 if (neighbor.HasValue)
                 {
-                    var point = neighbor.Value.Side == BindOptions.Eb
+                    var point = neighbor.Value.Side == BindOptions.Forward
                         ? item.Origin
                         : item.Anchor;
                     var parts = 
@@ -587,7 +587,7 @@ namespace Core
                                 .
                                 All(part =>
                                     part != null
-                                    && part.Weight > RouteTolerance.A()
+                                    && part.Weight > RouteTolerance.Tolerance
                                 )
                         )
                         {
@@ -598,7 +598,7 @@ namespace Core
                             // Setting -1 makes the loop restart at 0 after the set changes; the
                             // search ends only when a full pass makes no split.
                             index = -1;
-                            context?.Log(parts, "Отрезок дочистки", DiagnosticKind.EL, 348, logSource);
+                            context?.Log(parts, "Отрезок дочистки", DiagnosticKind.Info, 348, logSource);
                         }
                     }
                 }
@@ -622,9 +622,9 @@ namespace Core
                     {
                         var fromOrigin = other.Origin.DistanceTo(item.Origin);
                         var fromAnchor = other.Anchor.DistanceTo(item.Origin);
-                        if (fromOrigin > RouteTolerance.A() && fromAnchor > RouteTolerance.A())
+                        if (fromOrigin > RouteTolerance.Tolerance && fromAnchor > RouteTolerance.Tolerance)
                         {
-                            result = new Intersection3(other, BindOptions.Eb);
+                            result = new Intersection3(other, BindOptions.Forward);
                             return result;
                         }
                     }
@@ -632,9 +632,9 @@ namespace Core
                     {
                         var fromOrigin = other.Origin.DistanceTo(item.Anchor);
                         var fromAnchor = other.Anchor.DistanceTo(item.Anchor);
-                        if (fromOrigin > RouteTolerance.A() && fromAnchor > RouteTolerance.A())
+                        if (fromOrigin > RouteTolerance.Tolerance && fromAnchor > RouteTolerance.Tolerance)
                         {
-                            result = new Intersection3(other, BindOptions.EC);
+                            result = new Intersection3(other, BindOptions.Backward);
                             return result;
                         }
                     }

@@ -131,12 +131,12 @@ namespace Geometry
             double num4 = System.Math.Abs(this.MinY - righer.MinY);
             // flag: one edge of the other box lies in this box's X span while its opposite edge is
             // outside or within tolerance of the matching edge. flag2 applies the same test in Y.
-            bool flag = (righer.MinX < this.MinX || num <= RouteTolerance.A()) && AngleUtilities.A(righer.MaxX, this.MinX, this.MaxX) || (righer.MaxX > this.MaxX || num2 <= RouteTolerance.A()) && AngleUtilities.A(righer.MinX, this.MinX, this.MaxX);
-            bool flag2 = (righer.MaxY > this.MaxY || num3 <= RouteTolerance.A()) && AngleUtilities.A(righer.MinY, this.MinY, this.MaxY) || (righer.MinY < this.MinY || num4 <= RouteTolerance.A()) && AngleUtilities.A(righer.MaxY, this.MinY, this.MaxY);
-            bool flag3 = AngleUtilities.A(righer.MinX, this.MinX, this.MaxX) && AngleUtilities.A(righer.MaxX, this.MinX, this.MaxX);
+            bool flag = (righer.MinX < this.MinX || num <= RouteTolerance.Tolerance) && AngleUtilities.InRange(righer.MaxX, this.MinX, this.MaxX) || (righer.MaxX > this.MaxX || num2 <= RouteTolerance.Tolerance) && AngleUtilities.InRange(righer.MinX, this.MinX, this.MaxX);
+            bool flag2 = (righer.MaxY > this.MaxY || num3 <= RouteTolerance.Tolerance) && AngleUtilities.InRange(righer.MinY, this.MinY, this.MaxY) || (righer.MinY < this.MinY || num4 <= RouteTolerance.Tolerance) && AngleUtilities.InRange(righer.MaxY, this.MinY, this.MaxY);
+            bool flag3 = AngleUtilities.InRange(righer.MinX, this.MinX, this.MaxX) && AngleUtilities.InRange(righer.MaxX, this.MinX, this.MaxX);
             // Arguments are passed with MaxY before MinY, unlike the X checks; whether
             // AngleUtilities.A depends on the order is not shown here.
-            bool flag4 = AngleUtilities.A(righer.MaxY, this.MaxY, this.MinY) && AngleUtilities.A(righer.MinY, this.MaxY, this.MinY);
+            bool flag4 = AngleUtilities.InRange(righer.MaxY, this.MaxY, this.MinY) && AngleUtilities.InRange(righer.MinY, this.MaxY, this.MinY);
             // Reports overlap when one box straddles the other's edge on one axis while fitting
             // within its span on the other.
             return flag && flag4 || flag2 && flag3;
@@ -156,8 +156,8 @@ namespace Geometry
         {
             // Each edge of the other box must fall inside this box's span on both axes, as
             // AngleUtilities.A decides.
-            bool flag = AngleUtilities.A(righer.MinX, this.MinX, this.MaxX) && AngleUtilities.A(righer.MaxX, this.MinX, this.MaxX);
-            bool flag2 = AngleUtilities.A(righer.MaxY, this.MinY, this.MaxY) && AngleUtilities.A(righer.MinY, this.MinY, this.MaxY);
+            bool flag = AngleUtilities.InRange(righer.MinX, this.MinX, this.MaxX) && AngleUtilities.InRange(righer.MaxX, this.MinX, this.MaxX);
+            bool flag2 = AngleUtilities.InRange(righer.MaxY, this.MinY, this.MaxY) && AngleUtilities.InRange(righer.MinY, this.MinY, this.MaxY);
             return flag && flag2;
         }
 
@@ -175,7 +175,7 @@ namespace Geometry
             double num2 = System.Math.Abs(d.X - MaxX);
             double num3 = System.Math.Abs(d.Y - MinY);
             double num4 = System.Math.Abs(d.Y - MaxY);
-            return System.Math.Min(num, System.Math.Min(num2, System.Math.Min(num4, num3))) <= RouteTolerance.A();
+            return System.Math.Min(num, System.Math.Min(num2, System.Math.Min(num4, num3))) <= RouteTolerance.Tolerance;
         }
 
         /// <summary>
@@ -185,30 +185,30 @@ namespace Geometry
         public bool TouchesEdges(Vector d, out Edge arg)
         {
             bool result = false;
-            arg = Edge.Em;
+            arg = Edge.None;
             double num = System.Math.Abs(d.X - MinX);
             double num2 = System.Math.Abs(d.X - MaxX);
             double num3 = System.Math.Abs(d.Y - MinY);
             double num4 = System.Math.Abs(d.Y - MaxY);
-            if (num <= RouteTolerance.A())
+            if (num <= RouteTolerance.Tolerance)
             {
                 result = true;
-                arg |= Edge.EN;
+                arg |= Edge.Left;
             }
-            if (num2 <= RouteTolerance.A())
+            if (num2 <= RouteTolerance.Tolerance)
             {
                 result = true;
-                arg |= Edge.EO;
+                arg |= Edge.Right;
             }
-            if (num4 <= RouteTolerance.A())
+            if (num4 <= RouteTolerance.Tolerance)
             {
                 result = true;
-                arg |= Edge.Eo;
+                arg |= Edge.Top;
             }
-            if (num3 <= RouteTolerance.A())
+            if (num3 <= RouteTolerance.Tolerance)
             {
                 result = true;
-                arg |= Edge.En;
+                arg |= Edge.Bottom;
             }
             return result;
         }
@@ -223,23 +223,23 @@ namespace Geometry
             double num2 = System.Math.Abs(this.MinX - d.X);
             double num3 = System.Math.Abs(this.MinY - d.Y);
             double num4 = System.Math.Abs(this.MaxX - d.X);
-            if (num <= RouteTolerance.A())
+            if (num <= RouteTolerance.Tolerance)
             {
-                return Edge.Eo;
+                return Edge.Top;
             }
-            if (num2 <= RouteTolerance.A())
+            if (num2 <= RouteTolerance.Tolerance)
             {
-                return Edge.EN;
+                return Edge.Left;
             }
-            if (num4 <= RouteTolerance.A())
+            if (num4 <= RouteTolerance.Tolerance)
             {
-                return Edge.EO;
+                return Edge.Right;
             }
-            if (num3 <= RouteTolerance.A())
+            if (num3 <= RouteTolerance.Tolerance)
             {
-                return Edge.En;
+                return Edge.Bottom;
             }
-            return Edge.Em;
+            return Edge.None;
         }
 
         //

@@ -18,39 +18,39 @@ namespace Geometry
             // typed overload.
             var f = new IntersectionResult();
             f.SetState(ResultState.None);
-            if (d.Curve().Kind() == CurveKind.Line && e.Curve().Kind() == CurveKind.Line)
+            if (d.Owner.Kind() == CurveKind.Line && e.Owner.Kind() == CurveKind.Line)
             {
                 f = Intersect(d as TrimmedLine, e as TrimmedLine);
             }
-            else if (d.Curve().Kind() == CurveKind.Line && e.Curve().Kind() == CurveKind.Circle)
+            else if (d.Owner.Kind() == CurveKind.Line && e.Owner.Kind() == CurveKind.Circle)
             {
                 f = Intersect(d as TrimmedLine, e as ArcCurve);
             }
-            else if (d.Curve().Kind() == CurveKind.Line && e.Curve().Kind() == CurveKind.Ellipse)
+            else if (d.Owner.Kind() == CurveKind.Line && e.Owner.Kind() == CurveKind.Ellipse)
             {
                 f = Intersect(d as TrimmedLine, e as BoundedCurve);
             }
-            else if (d.Curve().Kind() == CurveKind.Circle && e.Curve().Kind() == CurveKind.Circle)
+            else if (d.Owner.Kind() == CurveKind.Circle && e.Owner.Kind() == CurveKind.Circle)
             {
                 f = Intersect(d as ArcCurve, e as ArcCurve);
             }
-            else if (d.Curve().Kind() == CurveKind.Circle && e.Curve().Kind() == CurveKind.Line)
+            else if (d.Owner.Kind() == CurveKind.Circle && e.Owner.Kind() == CurveKind.Line)
             {
                 f = Intersect(d as ArcCurve, e as TrimmedLine);
             }
-            else if (d.Curve().Kind() == CurveKind.Circle && e.Curve().Kind() == CurveKind.Ellipse)
+            else if (d.Owner.Kind() == CurveKind.Circle && e.Owner.Kind() == CurveKind.Ellipse)
             {
                 f = Intersect(d as ArcCurve, e as BoundedCurve);
             }
-            else if (d.Curve().Kind() == CurveKind.Ellipse && e.Curve().Kind() == CurveKind.Line)
+            else if (d.Owner.Kind() == CurveKind.Ellipse && e.Owner.Kind() == CurveKind.Line)
             {
                 f = Intersect(d as BoundedCurve, e as TrimmedLine);
             }
-            else if (d.Curve().Kind() == CurveKind.Ellipse && e.Curve().Kind() == CurveKind.Circle)
+            else if (d.Owner.Kind() == CurveKind.Ellipse && e.Owner.Kind() == CurveKind.Circle)
             {
                 f = Intersect(d as BoundedCurve, e as ArcCurve);
             }
-            else if (d.Curve().Kind() == CurveKind.Ellipse && e.Curve().Kind() == CurveKind.Ellipse)
+            else if (d.Owner.Kind() == CurveKind.Ellipse && e.Owner.Kind() == CurveKind.Ellipse)
             {
                 f = Intersect(d as BoundedCurve, e as BoundedCurve);
             }
@@ -63,29 +63,29 @@ namespace Geometry
         {
             var f = new IntersectionResult();
             f.SetState(ResultState.None);
-            var g = d.Start();
-            var h = e.Start();
-            var i = (d.End() - d.Start()).Normalized();
-            var j = (e.End() - e.Start()).Normalized();
+            var g = d.Start;
+            var h = e.Start;
+            var i = (d.End - d.Start).Normalized();
+            var j = (e.End - e.Start).Normalized();
 
             // Solves g + i*s = h + j*k for k by a 2D cross product; k is a distance along e
             // because j is normalized.
-            var k = (g.Y() - h.Y()) * i.X() + (h.X() * i.Y() - g.X() * i.Y());
+            var k = (g.Y - h.Y) * i.X + (h.X * i.Y - g.X * i.Y);
             // Parallel lines make this divisor zero, giving an infinite or NaN k, and the point
             // then fails the range test.
-            k /= (j.Y() * i.X() - j.X() * i.Y());
+            k /= (j.Y * i.X - j.X * i.Y);
 
             var l = h + j * k;
-            var o = d.Curve().ParameterOf(l);
-            var p = e.Curve().ParameterOf(l);
+            var o = d.Curve.ParameterOf(l);
+            var p = e.Curve.ParameterOf(l);
             // Both parameters must lie inside their trimmed intervals, ends included, or no point
             // is reported.
-            if (o <= d.Interval().End && o >= d.Interval().Start && p <= e.Interval().End && p >= e.Interval().Start)
+            if (o <= d.Interval.End && o >= d.Interval.Start && p <= e.Interval.End && p >= e.Interval.Start)
             {
                 var q = new IntersectionPoint();
-                q.SetFirstParameter(o);
-                q.SetSecondParameter(p);
-                q.SetPoint(l);
+                q.Start = o;
+                q.End = p;
+                q.Point = l;
                 f.Add(q);
                 f.SetState(ResultState.Found);
             }
@@ -96,15 +96,15 @@ namespace Geometry
         {
             var f = new IntersectionResult();
             f.SetState(ResultState.None);
-            var g = e.Curve() as CircleCurve2;
-            var h = d.Curve() as LineCurve2;
+            var g = e.Owner as CircleCurve2;
+            var h = d.Curve as LineCurve2;
             if (g != null && h != null)
             {
-                Line2D i = new Line2D(h.Start(), h.Direction().Normalized());
-                var j = i.Project(g.Center());
+                Line2D i = new Line2D(h.Start, h.Direction.Normalized());
+                var j = i.Project(g.Center);
                 // k is the centre's distance from the line as a fraction of the radius: 1 is
                 // tangent, below 1 cuts in two points, above 1 misses.
-                var k = j.DistanceTo(g.Center()) / g.Radius();
+                var k = j.DistanceTo(g.Center) / g.Radius;
 
 
                 // Ce test n'est pas remplacable par k = 1, le test serait trop strict
@@ -119,15 +119,15 @@ namespace Geometry
                 if (k >= a && k <= a2)
                 {
                     var h3 = j;
-                    var o = d.Curve().ParameterOf(h3);
-                    var p = e.Curve().ParameterOf(h3);
+                    var o = d.Curve.ParameterOf(h3);
+                    var p = e.Owner.ParameterOf(h3);
 
-                    if (o <= d.Interval().End && o >= d.Interval().Start && p <= e.Interval().End && p >= e.Interval().Start)
+                    if (o <= d.Interval.End && o >= d.Interval.Start && p <= e.Domain.End && p >= e.Domain.Start)
                     {
                         var q = new IntersectionPoint();
-                        q.SetFirstParameter(o);
-                        q.SetSecondParameter(p);
-                        q.SetPoint(h3);
+                        q.Start = o;
+                        q.End = p;
+                        q.Point = h3;
                         f.Add(q);
                         f.SetState(ResultState.Found);
                     }
@@ -139,32 +139,32 @@ namespace Geometry
                     // 0.8, so the two points lie 0.8 radius either side of the foot point j.
                     double alpha = Math.Cos(Math.Asin(k));
 
-                    var intpt2 = j + h.Direction().Normalized() * alpha * g.Radius();
+                    var intpt2 = j + h.Direction.Normalized() * alpha * g.Radius;
                     var o = h.ParameterOf(intpt2);
                     var p = g.AngleOf(intpt2);
-                    var intvl1 = ParameterRange.ToInterval(e.Interval());
-                    if (o <= d.Interval().End && o >= d.Interval().Start && IntervalHelpers.Contains(intvl1, p))
+                    var intvl1 = ParameterRange.ToInterval(e.Domain);
+                    if (o <= d.Interval.End && o >= d.Interval.Start && IntervalHelpers.Contains(intvl1, p))
                     {
                         var q = new IntersectionPoint();
-                        q.SetFirstParameter(o);
-                        q.SetSecondParameter(p);
-                        q.SetPoint(intpt2);
+                        q.Start = o;
+                        q.End = p;
+                        q.Point = intpt2;
                         f.Add(q);
                         f.SetState(ResultState.Found);
                     }
 
                     // The second point mirrors the first across the foot point; each is tested
                     // against the trims on its own, so zero, one or two points may be reported.
-                    var intpt3 = j + (-1) * h.Direction().Normalized() * alpha * g.Radius();
+                    var intpt3 = j + (-1) * h.Direction.Normalized() * alpha * g.Radius;
                     var o1 = h.ParameterOf(intpt3);
                     var p1 = g.AngleOf(intpt3);
-                    var intvl2 = ParameterRange.ToInterval(e.Interval());
-                    if (o1 <= d.Interval().End && o1 >= d.Interval().Start && IntervalHelpers.Contains(intvl2, p1))
+                    var intvl2 = ParameterRange.ToInterval(e.Domain);
+                    if (o1 <= d.Interval.End && o1 >= d.Interval.Start && IntervalHelpers.Contains(intvl2, p1))
                     {
                         var q = new IntersectionPoint();
-                        q.SetFirstParameter(o1);
-                        q.SetSecondParameter(p1);
-                        q.SetPoint(intpt3);
+                        q.Start = o1;
+                        q.End = p1;
+                        q.Point = intpt3;
                         f.Add(q);
                         f.SetState(ResultState.Found);
                     }
@@ -188,9 +188,9 @@ namespace Geometry
                 foreach (IntersectionPoint item in g2)
                 {
                     var i = new IntersectionPoint();
-                    i.SetFirstParameter(item.SecondParameter());
-                    i.SetSecondParameter(item.FirstParameter());
-                    i.SetPoint(item.Point());
+                    i.Start = item.End;
+                    i.End = item.Start;
+                    i.Point = item.Point;
                     f.Add(i);
                 }
             }
@@ -212,9 +212,9 @@ namespace Geometry
                 foreach (IntersectionPoint item in g2)
                 {
                     var i = new IntersectionPoint();
-                    i.SetFirstParameter(item.SecondParameter());
-                    i.SetSecondParameter(item.FirstParameter());
-                    i.SetPoint(item.Point());
+                    i.Start = item.End;
+                    i.End = item.Start;
+                    i.Point = item.Point;
                     f.Add(i);
                 }
             }
@@ -227,14 +227,14 @@ namespace Geometry
             var f = new IntersectionResult();
             f.SetState(ResultState.None);
 
-            var t1 = d.Curve() as CircleCurve2;
-            var t2 = e.Curve() as CircleCurve2;
+            var t1 = d.Owner as CircleCurve2;
+            var t2 = e.Owner as CircleCurve2;
 
 
             if (t1 != null && t2 != null)
             {
-                var f0 = t1.Center().DistanceTo(t2.Center());
-                var f1 = t1.Radius() + t2.Radius();
+                var f0 = t1.Center.DistanceTo(t2.Center);
+                var f1 = t1.Radius + t2.Radius;
 
                 // Centres farther apart than the sum of the radii, beyond the tolerance, cannot
                 // meet.
@@ -243,20 +243,20 @@ namespace Geometry
 
                 // Internal tangency with the second circle inside the first: the single point lies
                 // on the first circle toward the second centre.
-                if (f0 + t2.Radius() >= t1.Radius() - z && f0 + t2.Radius() <= t1.Radius() + z)
+                if (f0 + t2.Radius >= t1.Radius - z && f0 + t2.Radius <= t1.Radius + z)
                 {
-                    var d3 = t2.Center() - t1.Center();
-                    var pt = t1.Center() + d3.Normalized() * t1.Radius();
+                    var d3 = t2.Center - t1.Center;
+                    var pt = t1.Center + d3.Normalized() * t1.Radius;
                     var o = t1.AngleOf(pt);
                     var p = t2.AngleOf(pt);
-                    var int1 = ParameterRange.ToInterval(d.Interval());
-                    var int2 = ParameterRange.ToInterval(e.Interval());
+                    var int1 = ParameterRange.ToInterval(d.Domain);
+                    var int2 = ParameterRange.ToInterval(e.Domain);
                     if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
                     {
                         var q = new IntersectionPoint();
-                        q.SetFirstParameter(o);
-                        q.SetSecondParameter(p);
-                        q.SetPoint(pt);
+                        q.Start = o;
+                        q.End = p;
+                        q.Point = pt;
                         f.Add(q);
                         f.SetState(ResultState.Found);
                     }
@@ -265,20 +265,20 @@ namespace Geometry
                 }
 
                 // The mirror case, with the first circle inside the second.
-                if (f0 + t1.Radius() >= t2.Radius() - z && f0 + t1.Radius() <= t2.Radius() + z)
+                if (f0 + t1.Radius >= t2.Radius - z && f0 + t1.Radius <= t2.Radius + z)
                 {
-                    var d3 = t1.Center() - t2.Center();
-                    var pt = t2.Center() + d3.Normalized() * t2.Radius();
+                    var d3 = t1.Center - t2.Center;
+                    var pt = t2.Center + d3.Normalized() * t2.Radius;
                     var o = t1.AngleOf(pt);
                     var p = t2.AngleOf(pt);
-                    var int1 = ParameterRange.ToInterval(d.Interval());
-                    var int2 = ParameterRange.ToInterval(e.Interval());
+                    var int1 = ParameterRange.ToInterval(d.Domain);
+                    var int2 = ParameterRange.ToInterval(e.Domain);
                     if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
                     {
                         var q = new IntersectionPoint();
-                        q.SetFirstParameter(o);
-                        q.SetSecondParameter(p);
-                        q.SetPoint(pt);
+                        q.Start = o;
+                        q.End = p;
+                        q.Point = pt;
                         f.Add(q);
                         f.SetState(ResultState.Found);
                     }
@@ -289,19 +289,19 @@ namespace Geometry
                 // radii 2 and 3 put it 2/5 of the way from the first centre.
                 if (f0 >= f1 - z && f0 <= f1 + z)
                 {
-                    var ratio = t1.Radius() / (t1.Radius() + t2.Radius());
-                    var d3 = t2.Center() - t1.Center();
-                    var pt = t1.Center() + d3 * ratio;
+                    var ratio = t1.Radius / (t1.Radius + t2.Radius);
+                    var d3 = t2.Center - t1.Center;
+                    var pt = t1.Center + d3 * ratio;
                     var o = t1.AngleOf(pt);
                     var p = t2.AngleOf(pt);
-                    var int1 = ParameterRange.ToInterval(d.Interval());
-                    var int2 = ParameterRange.ToInterval(e.Interval());
+                    var int1 = ParameterRange.ToInterval(d.Domain);
+                    var int2 = ParameterRange.ToInterval(e.Domain);
                     if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
                     {
                         var q = new IntersectionPoint();
-                        q.SetFirstParameter(o);
-                        q.SetSecondParameter(p);
-                        q.SetPoint(pt);
+                        q.Start = o;
+                        q.End = p;
+                        q.Point = pt;
                         f.Add(q);
                         f.SetState(ResultState.Found);
                     }
@@ -309,8 +309,8 @@ namespace Geometry
                 }
 
                 // Rayon des 2 cercles
-                var r1 = t1.Radius();
-                var r2 = t2.Radius();
+                var r1 = t1.Radius;
+                var r2 = t2.Radius;
 
                 // Distance entre les 2 centres
                 var r0 = f0;
@@ -322,41 +322,41 @@ namespace Geometry
                     return f;
 
 
-                var d1 = t1.Center() - t2.Center();
-                var mp = t2.Center() + d1.Normalized() * x;
+                var d1 = t1.Center - t2.Center;
+                var mp = t2.Center + d1.Normalized() * x;
                 // mpop is the midpoint's distance from the first centre over r1, so
                 // sin(acos(mpop)) times r1 is the half-chord length.
-                var mpop = mp.DistanceTo(t1.Center()) / t1.Radius();
-                var diff = (mp - t1.Center()).Normalized().Perpendicular().Normalized();
+                var mpop = mp.DistanceTo(t1.Center) / t1.Radius;
+                var diff = (mp - t1.Center).Normalized().Perpendicular().Normalized();
 
                 // The two crossing points sit at the half-chord length either side of the
                 // midpoint, perpendicular to the centre line.
-                var mp1 = mp + diff * Math.Sin(Math.Acos(mpop)) * t1.Radius();
+                var mp1 = mp + diff * Math.Sin(Math.Acos(mpop)) * t1.Radius;
                 var o = t1.AngleOf(mp1);
                 var p = t2.AngleOf(mp1);
-                var int1 = ParameterRange.ToInterval(d.Interval());
-                var int2 = ParameterRange.ToInterval(e.Interval());
+                var int1 = ParameterRange.ToInterval(d.Domain);
+                var int2 = ParameterRange.ToInterval(e.Domain);
                 if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
                 {
                     var q = new IntersectionPoint();
-                    q.SetFirstParameter(o);
-                    q.SetSecondParameter(p);
-                    q.SetPoint(mp1);
+                    q.Start = o;
+                    q.End = p;
+                    q.Point = mp1;
                     f.Add(q);
                     f.SetState(ResultState.Found);
                 }
 
-                var mp2 = mp + (-1) * diff * Math.Sin(Math.Acos(mpop)) * t1.Radius();
+                var mp2 = mp + (-1) * diff * Math.Sin(Math.Acos(mpop)) * t1.Radius;
                 var o1 = t1.AngleOf(mp2);
                 var p1 = t2.AngleOf(mp2);
-                var int12 = ParameterRange.ToInterval(d.Interval());
-                var int22 = ParameterRange.ToInterval(e.Interval());
+                var int12 = ParameterRange.ToInterval(d.Domain);
+                var int22 = ParameterRange.ToInterval(e.Domain);
                 if (IntervalHelpers.Contains(int12, o1) && IntervalHelpers.Contains(int22, p1))
                 {
                     var q = new IntersectionPoint();
-                    q.SetFirstParameter(o1);
-                    q.SetSecondParameter(p1);
-                    q.SetPoint(mp2);
+                    q.Start = o1;
+                    q.End = p1;
+                    q.Point = mp2;
                     f.Add(q);
                     f.SetState(ResultState.Found);
                 }
@@ -371,7 +371,7 @@ namespace Geometry
         {
             var f = new IntersectionResult();
             f.SetState(ResultState.None);
-            var t1 = d.Curve() as CircleCurve2;
+            var t1 = d.Owner as CircleCurve2;
             if (t1 != null)
             {
                 // The circle is rewritten as an ellipse with ratio 1, starting where the circle's
@@ -379,7 +379,7 @@ namespace Geometry
                 var p = t1.PointAt(0);
                 // The whole circle from 0 to 2π is passed, so the arc's own trim is never applied
                 // to the points returned here.
-                var int1 = Intersect(new BoundedCurve(new EllipseCurve2(t1.Center(), p - t1.Center(), 1), new ParameterRange(0, 2 * Math.PI)), e);
+                var int1 = Intersect(new BoundedCurve(new EllipseCurve2(t1.Center, p - t1.Center, 1), new ParameterRange(0, 2 * Math.PI)), e);
                 if (int1.State() == ResultState.Found)
                 {
                     f.SetState(ResultState.Found);
@@ -403,16 +403,16 @@ namespace Geometry
             var p = new double[] { };
             var q = new double[] { };
 
-            var a = d.Curve() as EllipseCurve2;
-            var b = e.Curve() as LineCurve2;
+            var a = d.Owner as EllipseCurve2;
+            var b = e.Curve as LineCurve2;
             if (a != null && b != null)
             {
-                var a1 = a.MajorAxis().Length();
-                var a2 = a.MinorRadius();
+                var a1 = a.MajorAxis.Length;
+                var a2 = a.MinorRadius;
                 // The line is moved into the ellipse's frame, where the ellipse is x²/a1² + y²/a2²
                 // = 1 and the line is y = b1·x + b2.
-                var t1 = new Frame2D(a.Center(), a.MajorAxis().Normalized());
-                var t2 = t1.ToLocal(new Line2D(b.Start(), b.Direction().Normalized()));
+                var t1 = new Frame2D(a.Center, a.MajorAxis.Normalized());
+                var t2 = t1.ToLocal(new Line2D(b.Start, b.Direction.Normalized()));
                 var b1 = t2.Direction().Slope();
                 // A vertical line's slope is NaN or infinite and is forced to 0, so that case is
                 // solved as a horizontal line.
@@ -449,12 +449,12 @@ namespace Geometry
                         {
                             var c3 = a.AngleOf(h3);
                             var d3 = b.ParameterOf(h3);
-                            if (IntervalHelpers.Contains(d.Interval(), c3) && IntervalHelpers.Contains(e.Interval(), d3))
+                            if (IntervalHelpers.Contains(d.Domain, c3) && IntervalHelpers.Contains(e.Interval, d3))
                             {
                                 var q3 = new IntersectionPoint();
-                                q3.SetFirstParameter(c3);
-                                q3.SetSecondParameter(d3);
-                                q3.SetPoint(h3);
+                                q3.Start = c3;
+                                q3.End = d3;
+                                q3.Point = h3;
                                 f.Add(q3);
                                 f.SetState(ResultState.Found);
                             }
@@ -481,9 +481,9 @@ namespace Geometry
                 foreach (IntersectionPoint item in g2)
                 {
                     var i = new IntersectionPoint();
-                    i.SetFirstParameter(item.SecondParameter());
-                    i.SetSecondParameter(item.FirstParameter());
-                    i.SetPoint(item.Point());
+                    i.Start = item.End;
+                    i.End = item.Start;
+                    i.Point = item.Point;
                     f.Add(i);
                 }
             }
@@ -495,8 +495,8 @@ namespace Geometry
             var f = new IntersectionResult();
             f.SetState(ResultState.None);
 
-            var a = d.Curve() as EllipseCurve2;
-            var b = e.Curve() as EllipseCurve2;
+            var a = d.Owner as EllipseCurve2;
+            var b = e.Owner as EllipseCurve2;
             // Both curves are cast to ellipses without a null check, so a non-elliptic curve
             // reaches the solver as null.
             var c = ConicSolver.IntersectEllipses(a, b);
@@ -505,14 +505,14 @@ namespace Geometry
                 var a1 = a.AngleOf(item);
                 var a2 = b.AngleOf(item);
 
-                var intvl1 = new ParameterRange(d.Interval());
-                var intvl2 = new ParameterRange(e.Interval());
+                var intvl1 = new ParameterRange(d.Domain);
+                var intvl2 = new ParameterRange(e.Domain);
                 if (IntervalHelpers.Contains(intvl1, a1) && IntervalHelpers.Contains(intvl2, a2))
                 {
                     var i = new IntersectionPoint();
-                    i.SetFirstParameter(a1);
-                    i.SetSecondParameter(a2);
-                    i.SetPoint(item);
+                    i.Start = a1;
+                    i.End = a2;
+                    i.Point = item;
                     f.Add(i);
                     f.SetState(ResultState.Found);
                 }

@@ -134,7 +134,7 @@ namespace Geometry
         public virtual Intersection3 FindCrossing( BoundingBox bounds )
         {
             IModelItem crossing = null;
-            BindOptions side = BindOptions.EB;
+            BindOptions side = BindOptions.None;
             List<IModelItem> list = new List<IModelItem>();
             foreach ( IModelItem item in this )
             {
@@ -151,7 +151,7 @@ namespace Geometry
                 if ( flag != flag2 )
                 {
                     crossing = item;
-                    side = ( flag ? BindOptions.Eb : BindOptions.EC );
+                    side = ( flag ? BindOptions.Forward : BindOptions.Backward );
                     break;
                 }
                 // Only segments seen before the crossing are collected, so list[0] is the first
@@ -177,7 +177,7 @@ namespace Geometry
                 object obj = item as LineCurve2;
                 if ( obj != null )
                 {
-                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().Y() - ( obj as LineCurve2 ).Anchor().Y() ) <= RouteTolerance.A() )
+                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().Y() - ( obj as LineCurve2 ).Anchor().Y() ) <= RouteTolerance.Tolerance )
                     {
                         list.Add( item );
                     }
@@ -194,7 +194,7 @@ namespace Geometry
                 object obj = item as LineCurve2;
                 if ( obj != null )
                 {
-                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().X() - ( obj as LineCurve2 ).Anchor().X() ) <= RouteTolerance.A() )
+                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().X() - ( obj as LineCurve2 ).Anchor().X() ) <= RouteTolerance.Tolerance )
                     {
                         list.Add( item );
                     }
@@ -219,7 +219,7 @@ namespace Geometry
                 bool flag2 = bounds.TouchesEdges( item.Anchor(), out endEdges );
                 // `|` and `&&` here parse as (flag | flag2) && (...). The `|` evaluates both
                 // TouchesEdges calls, so both out values are always assigned.
-                if ( flag | flag2 && ( ( startEdges & endEdges ).HasFlag( Edge.En ) || ( startEdges & endEdges ).HasFlag( Edge.Eo ) ) )
+                if ( flag | flag2 && ( ( startEdges & endEdges ).HasFlag( Edge.Bottom ) || ( startEdges & endEdges ).HasFlag( Edge.Top ) ) )
                 {
                     list.Add( item );
                 }
@@ -240,7 +240,7 @@ namespace Geometry
                 Edge endEdges;
                 bool flag = bounds.TouchesEdges( item.Origin(), out startEdges );
                 bool flag2 = bounds.TouchesEdges( item.Anchor(), out endEdges );
-                if ( flag | flag2 && ( ( startEdges & endEdges ).HasFlag( Edge.EN ) || ( startEdges & endEdges ).HasFlag( Edge.EO ) ) )
+                if ( flag | flag2 && ( ( startEdges & endEdges ).HasFlag( Edge.Left ) || ( startEdges & endEdges ).HasFlag( Edge.Right ) ) )
                 {
                     list.Add( item );
                 }
@@ -322,8 +322,8 @@ namespace Geometry
         public virtual Intersection3 FindNextConnected( Intersection3 start, bool remove = true )
         {
             IModelItem found = null;
-            BindOptions side = BindOptions.EB;
-            Vector point = start.Side() == BindOptions.Eb ? start.Segment().Origin() : start.Segment().Anchor();
+            BindOptions side = BindOptions.None;
+            Vector point = start.Side() == BindOptions.Forward ? start.Segment().Origin() : start.Segment().Anchor();
             var candidates = new List<Intersection3>();
             foreach ( IModelItem item in this )
             {
@@ -331,13 +331,13 @@ namespace Geometry
                 {
                     double toStart = point.DistanceTo( item.Origin() );
                     double toEnd = point.DistanceTo( item.Anchor() );
-                    if ( Math.Abs( toStart ) <= RouteTolerance.A() )
+                    if ( Math.Abs( toStart ) <= RouteTolerance.Tolerance )
                     {
-                        candidates.Add( new Intersection3( item, BindOptions.Eb ) );
+                        candidates.Add( new Intersection3( item, BindOptions.Forward ) );
                     }
-                    else if ( Math.Abs( toEnd ) <= RouteTolerance.A() )
+                    else if ( Math.Abs( toEnd ) <= RouteTolerance.Tolerance )
                     {
-                        candidates.Add( new Intersection3( item, BindOptions.EC ) );
+                        candidates.Add( new Intersection3( item, BindOptions.Backward ) );
                     }
                 }
             }
@@ -389,9 +389,9 @@ namespace Geometry
                 IModelItem item = copy[ i ];
                 if ( !MathHelper.A( item ) )
                 {
-                    Intersection3 atStart = copy.FindNextConnected( new Intersection3( item, BindOptions.Eb ), false );
-                    Intersection3 atEnd = copy.FindNextConnected( new Intersection3( item, BindOptions.EC ), false );
-                    if ( atStart.Side() == BindOptions.EB || atEnd.Side() == BindOptions.EB )
+                    Intersection3 atStart = copy.FindNextConnected( new Intersection3( item, BindOptions.Forward ), false );
+                    Intersection3 atEnd = copy.FindNextConnected( new Intersection3( item, BindOptions.Backward ), false );
+                    if ( atStart.Side() == BindOptions.None || atEnd.Side() == BindOptions.None )
                     {
                         if ( list.Find( a => a.Identifier() == item.Identifier() ) == null )
                         {
@@ -418,7 +418,7 @@ namespace Geometry
             var list = new List<IModelItem>();
             foreach ( IModelItem item in this.items )
             {
-                if ( ( item.Settings().Kind() == ShapeKind.EI || item.Settings().Kind() == ShapeKind.Ei ) && item.Origin().DistanceTo( item.Anchor() ) < RouteTolerance.A() )
+                if ( ( item.Settings().Kind() == ShapeKind.Circle || item.Settings().Kind() == ShapeKind.Ellipse ) && item.Origin().DistanceTo( item.Anchor() ) < RouteTolerance.Tolerance )
                 {
                     list.Add( item );
                 }
@@ -475,7 +475,7 @@ namespace Geometry
                             {
                                 if ( context != null )
                                 {
-                                    context.Log( new[] { first, second }, ac.Formatter.f() + first.Name() + ac.Formatter.d() + second.Name(), DiagnosticKind.EL, 362,
+                                    context.Log( new[] { first, second }, ac.Formatter.f() + first.Name() + ac.Formatter.d() + second.Name(), DiagnosticKind.Info, 362,
                                         message, null, null );
                                 }
                                 this.RemoveById( second.Identifier() );
@@ -497,7 +497,7 @@ namespace Geometry
                             {
                                 if ( context != null )
                                 {
-                                    context.Log( new[] { first, second }, ac.Formatter.F() + first.Name() + ac.Formatter.d() + second.Name(), DiagnosticKind.EL, 353,
+                                    context.Log( new[] { first, second }, ac.Formatter.F() + first.Name() + ac.Formatter.d() + second.Name(), DiagnosticKind.Info, 353,
                                         message, null, null );
                                 }
                                 this.RemoveById( second.Identifier() );
@@ -534,7 +534,7 @@ namespace Geometry
                                         // Pieces no longer than RouteTolerance.A() are discarded,
                                         // along with any piece that does not relate to `first` as
                                         // EB.
-                                        if ( part.Weight() > RouteTolerance.A() && first.Resolve( part ) == Relation.EB )
+                                        if ( part.Weight() > RouteTolerance.Tolerance && first.Resolve( part ) == Relation.EB )
                                         {
                                             list.Add( part );
                                         }
@@ -563,9 +563,9 @@ namespace Geometry
         protected double AngleBetween( Vector first, Vector second )
         {
             Vector perpendicular = first.PerpendicularClockwise();
-            var num = MathHelper.B( first * second, -1.0, 1.0 );
+            var num = MathHelper.Clamp( first * second, -1.0, 1.0 );
             double result;
-            if ( MathHelper.B( perpendicular * second, -1.0, 1.0 ) >= 0.0 )
+            if ( MathHelper.Clamp( perpendicular * second, -1.0, 1.0 ) >= 0.0 )
             {
                 result = 3.1415926535897931 - Math.Acos( num );
             }
@@ -585,9 +585,9 @@ namespace Geometry
         protected virtual Intersection3? PickClosestByAngle( Intersection3 start, IEnumerable<Intersection3> candidates )
         {
             Intersection3? result = null;
-            Vector point = start.Side() == BindOptions.Eb ? start.Segment().Origin() : start.Segment().Anchor();
+            Vector point = start.Side() == BindOptions.Forward ? start.Segment().Origin() : start.Segment().Anchor();
             Vector tangent = start.Segment().Scale( start.Segment().Measure( point ) ).Normalized();
-            if ( start.Side() == BindOptions.Eb )
+            if ( start.Side() == BindOptions.Forward )
             {
                 tangent *= -1.0;
             }
@@ -595,16 +595,16 @@ namespace Geometry
             var list = new List<Intersection3>();
             foreach ( Intersection3 candidate in candidates )
             {
-                Vector candidatePoint = candidate.Side() == BindOptions.Eb ? candidate.Segment().Origin() : candidate.Segment().Anchor();
+                Vector candidatePoint = candidate.Side() == BindOptions.Forward ? candidate.Segment().Origin() : candidate.Segment().Anchor();
                 Vector candidateTangent = candidate.Segment().Scale( candidate.Segment().Measure( candidatePoint ) ).Normalized();
-                if ( candidate.Side() == BindOptions.EC )
+                if ( candidate.Side() == BindOptions.Backward )
                 {
                     candidateTangent *= -1.0;
                 }
                 double num2 = this.AngleBetween( tangent, candidateTangent );
                 // A near-zero angle, which means a reversal onto the incoming direction, is
                 // treated as π (straight ahead).
-                if ( Math.Abs( num2 ) <= RouteTolerance.A() )
+                if ( Math.Abs( num2 ) <= RouteTolerance.Tolerance )
                 {
                     num2 = 3.1415926535897931;
                 }
@@ -614,7 +614,7 @@ namespace Geometry
                     list.Add( candidate );
                     num = num2;
                 }
-                else if ( Math.Abs( Math.Abs( num2 ) - Math.Abs( num ) ) <= RouteTolerance.A() )
+                else if ( Math.Abs( Math.Abs( num2 ) - Math.Abs( num ) ) <= RouteTolerance.Tolerance )
                 {
                     list.Add( candidate );
                 }
@@ -637,9 +637,9 @@ namespace Geometry
                     // walked as well and the candidate points are measured from it. If the start
                     // is also Eh, the case is ambiguous and throws, listing the start and
                     // candidate segments.
-                    if ( walkers.Where( walker => walker.Current != null ).All( walker => walker.Curve().Settings().Kind() == ShapeKind.Eh ) )
+                    if ( walkers.Where( walker => walker.Current != null ).All( walker => walker.Curve().Settings().Kind() == ShapeKind.Line ) )
                     {
-                        if ( start.Segment().Settings().Kind() == ShapeKind.Eh )
+                        if ( start.Segment().Settings().Kind() == ShapeKind.Line )
                         {
                             var involved = new List<IModelItem>();
                             involved.Add( start.Segment() );
@@ -696,7 +696,7 @@ namespace Geometry
                         indices = new List<int>();
                         indices.Add( i );
                     }
-                    else if ( Math.Abs( Math.Abs( angle ) - Math.Abs( num ) ) <= RouteTolerance.A() )
+                    else if ( Math.Abs( Math.Abs( angle ) - Math.Abs( num ) ) <= RouteTolerance.Tolerance )
                     {
                         indices.Add( i );
                     }
@@ -797,7 +797,7 @@ namespace Geometry2
         {
             this.SetCurrent( this.Advance() );
             double value = this.Curve().Metadata().A() + this.offset;
-            if ( this.Direction() == BindOptions.EC )
+            if ( this.Direction() == BindOptions.Backward )
             {
                 value = this.Curve().Metadata().a() - this.offset;
             }
@@ -813,7 +813,7 @@ namespace Geometry2
         protected virtual Vector GetPointAtOffset( double distance )
         {
             double num = this.Curve().Metadata().A() + distance;
-            if ( this.Direction() == BindOptions.EC )
+            if ( this.Direction() == BindOptions.Backward )
             {
                 num = this.Curve().Metadata().a() - distance;
             }
@@ -904,7 +904,7 @@ namespace Shapes
 
         public Vector GetCenter()
         {
-            return this.GetEllipse().Center();
+            return this.GetEllipse().Center;
         }
 
         public override Vector Rotate( double angle )
@@ -926,29 +926,29 @@ namespace Shapes
         {
             Ellipse shape = this.GetEllipse();
             Vector result;
-            if ( Math.Abs( Math.Round( angle, 6 ) - 1.5707963267948966 ) <= RouteTolerance.A() )
+            if ( Math.Abs( Math.Round( angle, 6 ) - 1.5707963267948966 ) <= RouteTolerance.Tolerance )
             {
-                result = shape.FirstAxis().Normalized();
+                result = shape.FirstAxis.Normalized();
             }
-            else if ( Math.Abs( Math.Round( angle, 6 ) - 3.1415926535897931 ) <= RouteTolerance.A() )
+            else if ( Math.Abs( Math.Round( angle, 6 ) - 3.1415926535897931 ) <= RouteTolerance.Tolerance )
             {
-                result = shape.SecondAxis().Normalized() * -1.0;
+                result = shape.SecondAxis.Normalized() * -1.0;
             }
-            else if ( Math.Abs( Math.Round( angle, 6 ) - 4.71238898038469 ) <= RouteTolerance.A() )
+            else if ( Math.Abs( Math.Round( angle, 6 ) - 4.71238898038469 ) <= RouteTolerance.Tolerance )
             {
-                result = shape.FirstAxis().Normalized() * -1.0;
+                result = shape.FirstAxis.Normalized() * -1.0;
             }
-            else if ( Math.Abs( Math.Round( angle, 6 ) - 6.283185307179586 ) <= RouteTolerance.A() || Math.Abs( angle ) <= RouteTolerance.A() )
+            else if ( Math.Abs( Math.Round( angle, 6 ) - 6.283185307179586 ) <= RouteTolerance.Tolerance || Math.Abs( angle ) <= RouteTolerance.Tolerance )
             {
-                result = shape.SecondAxis().Normalized();
+                result = shape.SecondAxis.Normalized();
             }
             else
             {
-                var circle = new Circle( shape.FirstRadius(), shape.Center(), shape.FirstAxis().Normalized() );
+                var circle = new Circle( shape.FirstRadius, shape.Center, shape.FirstAxis.Normalized() );
                 Vector point = shape.PointAtAngle( angle );
-                Vector radial = circle.PointAtAngle( angle ) - shape.Center();
-                double num = radial.Normalized() * shape.FirstAxis().Normalized();
-                double num2 = radial.Normalized() * shape.SecondAxis().Normalized();
+                Vector radial = circle.PointAtAngle( angle ) - shape.Center;
+                double num = radial.Normalized() * shape.FirstAxis.Normalized();
+                double num2 = radial.Normalized() * shape.SecondAxis.Normalized();
                 double num3 = Math.Acos( num );
                 if ( num < 0.0 )
                 {
@@ -958,11 +958,11 @@ namespace Shapes
                 double value = 1.5707963267948966 - num3;
                 // At the quarter angles, Sin(value) is 0 and num4 would be infinite. The branches
                 // above exist to avoid that.
-                double num4 = radial.Length() / Math.Sin( value );
-                Vector foot = shape.Center() + shape.FirstAxis().Normalized() * num4;
+                double num4 = radial.Length / Math.Sin( value );
+                Vector foot = shape.Center + shape.FirstAxis.Normalized() * num4;
                 if ( num < 0.0 )
                 {
-                    foot = shape.Center() - shape.FirstAxis().Normalized() * num4;
+                    foot = shape.Center - shape.FirstAxis.Normalized() * num4;
                 }
                 result = ( point - foot ).Normalized();
                 // Flips the tangent when the point's axis components have opposite signs, which
@@ -1008,9 +1008,9 @@ namespace Shapes
         /// </summary>
         private Ellipse GetEllipse()
         {
-            if ( this.Limit() != null && ( this.Limit().X() != 0.0 || this.Limit().Y() != 0.0 ) )
+            if ( this.Limit() != null && ( this.Limit().X != 0.0 || this.Limit().Y != 0.0 ) )
             {
-                return new Ellipse( this.ellipse.FirstAxis(), this.ellipse.SecondAxis(), this.ellipse.Center() + this.Limit() );
+                return new Ellipse( this.ellipse.FirstAxis, this.ellipse.SecondAxis, this.ellipse.Center + this.Limit() );
             }
             return this.ellipse;
         }
@@ -1031,7 +1031,7 @@ namespace Shapes
         public override Intersection3 Bind( IModelItem other, BindOptions options )
         {
             Intersection3 result;
-            if ( other.Settings().Kind() != ShapeKind.EI && other.Settings().Kind() != ShapeKind.Ei )
+            if ( other.Settings().Kind() != ShapeKind.Circle && other.Settings().Kind() != ShapeKind.Ellipse )
             {
                 result = default( Intersection3 );
             }
@@ -1099,12 +1099,12 @@ namespace Shapes
 
         public override Vector Offset( double parameter )
         {
-            return this.GetLine().Direction().PerpendicularClockwise();
+            return this.GetLine().Direction.PerpendicularClockwise();
         }
 
         public override Vector Scale( double parameter )
         {
-            return this.GetLine().Direction();
+            return this.GetLine().Direction;
         }
 
         /// <summary>
@@ -1113,7 +1113,7 @@ namespace Shapes
         /// </summary>
         public override double Weight()
         {
-            return ( this.Anchor() - this.Origin() ).Length();
+            return ( this.Anchor() - this.Origin() ).Length;
         }
 
         public override BoundingBox Owner()
@@ -1138,19 +1138,19 @@ namespace Shapes
 
         private Line GetLine()
         {
-            if ( this.Limit() != null && ( this.Limit().X() != 0.0 || this.Limit().Y() != 0.0 ) )
+            if ( this.Limit() != null && ( this.Limit().X != 0.0 || this.Limit().Y != 0.0 ) )
             {
-                return new Line( this.line.Origin() + this.Limit(), this.line.Direction() );
+                return new Line( this.line.Origin + this.Limit(), this.line.Direction );
             }
             return this.line;
         }
 
         private BoundingBox ComputeBounds()
         {
-            var num = Math.Min( this.Origin().X(), this.Anchor().X() );
-            var num2 = Math.Max( this.Origin().X(), this.Anchor().X() );
-            var num3 = Math.Min( this.Origin().Y(), this.Anchor().Y() );
-            var num4 = Math.Max( this.Origin().Y(), this.Anchor().Y() );
+            var num = Math.Min( this.Origin().X, this.Anchor().X );
+            var num2 = Math.Max( this.Origin().X, this.Anchor().X );
+            var num3 = Math.Min( this.Origin().Y, this.Anchor().Y );
+            var num4 = Math.Max( this.Origin().Y, this.Anchor().Y );
             // The constructor argument order is (minX, maxY, maxX, minY).
             return new BoundingBox( num, num4, num2, num3 );
         }
@@ -1161,7 +1161,7 @@ namespace Shapes
         public override Intersection3 Bind( IModelItem other, BindOptions options )
         {
             Intersection3 result = default( Intersection3 );
-            if ( other.Settings().Kind() == ShapeKind.Eh )
+            if ( other.Settings().Kind() == ShapeKind.Line )
             {
                 result = base.Bind( other, options );
             }

@@ -42,15 +42,15 @@ namespace Geometry
         {
             List<Intersection2> bos = new List<Intersection2>();
 
-            if (d.Settings.Kind == ShapeKind.Eh)
+            if (d.Settings.Kind == ShapeKind.Line)
             {
                 bos.Add(IntersectLine(d));
             }
-            else if (d.Settings.Kind == ShapeKind.EI)
+            else if (d.Settings.Kind == ShapeKind.Circle)
             {
                 bos.AddRange(IntersectCircle(d));
             }
-            else if (d.Settings.Kind == ShapeKind.Ei)
+            else if (d.Settings.Kind == ShapeKind.Ellipse)
             {
                 IEnumerable<Vector> l = d.Sample(0.1);
                 bos.AddRange(IntersectPolyline((System.Collections.Generic.IEnumerable<Geometry.Vector>)l));
@@ -164,7 +164,7 @@ namespace Geometry
                 {
                     h.MinDistance = double.MaxValue;
                     bos.ForEach(new Action<Intersection2>(h.UpdateMinDistance));
-                    if (h.MinDistance > RouteTolerance.A())
+                    if (h.MinDistance > RouteTolerance.Tolerance)
                     {
                         bos.Add(h.Hit);
                     }
@@ -180,7 +180,7 @@ namespace Geometry
         {
             double g = e.Origin.DistanceTo(d);
             double f = e.Anchor.DistanceTo(d);
-            return g <= RouteTolerance.A() || f <= RouteTolerance.A();
+            return g <= RouteTolerance.Tolerance || f <= RouteTolerance.Tolerance;
         }
 
         /// <summary>

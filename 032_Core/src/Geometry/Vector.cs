@@ -110,7 +110,7 @@ namespace Geometry
             // Depends on the dot operator, which snaps near-zero values to zero; opposite
             // directions also count as parallel.
             double num = System.Math.Abs(this.Normalized() * wetor.Normalized());
-            if (System.Math.Abs(1.0 - num) <= RouteTolerance.A())
+            if (System.Math.Abs(1.0 - num) <= RouteTolerance.Tolerance)
             {
                 return true;
             }
@@ -215,7 +215,7 @@ namespace Geometry
             double num = r.X * r2.X + r.Y * r2.Y;
             // Dot products within RouteTolerance of zero are forced to exactly 0, so
             // perpendicularity and sign tests in callers see a clean zero.
-            if (System.Math.Abs(num) <= RouteTolerance.A())
+            if (System.Math.Abs(num) <= RouteTolerance.Tolerance)
             {
                 num = 0.0;
             }

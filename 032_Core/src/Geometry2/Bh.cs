@@ -26,8 +26,8 @@ namespace Geometry2
 
             const double pi = 57.29577951308232;
 
-            double ydir1 = m.Span();
-            double xdir2 = n.Spacing();
+            double ydir1 = m.Span;
+            double xdir2 = n.Spacing;
 
             // если угол наклона точно равен (на точность tolerance)
             // (с подхватом погрешности на уровне десятотычных и стотысячных)
@@ -55,7 +55,7 @@ namespace Geometry2
             return result;
         }
 
-        public static double ClampedWidth(ProfileSettings opt) { return opt != null ? Math.Max(0, opt.Height()) : 0; }
+        public static double ClampedWidth(ProfileSettings opt) { return opt != null ? Math.Max(0, opt.Height) : 0; }
     }
 
     public static class AngleMath
@@ -218,37 +218,37 @@ namespace Geometry2
             {
                 // Skips null items and items with a nonpositive Index. Each kept item is copied
                 // before it is changed, so the input is never modified.
-                if (item != null && item.Index() > 0)
+                if (item != null && item.Index > 0)
                 {
                     var new_item = new SweepSettings();
 
                     new_item.A(item.Count());
-                    new_item.A(item.Scale());
+                    new_item.A(item.Scale);
 
-                    new_item.a(item.Offset());
-                    new_item.B(item.Pitch());
+                    new_item.a(item.Offset);
+                    new_item.B(item.Pitch);
 
-                    new_item.b(item.Angle());
-                    new_item.C(item.Spacing());
+                    new_item.b(item.Angle);
+                    new_item.C(item.Spacing);
 
-                    new_item.c(item.Span());
-                    new_item.D(item.Gap());
+                    new_item.c(item.Span);
+                    new_item.D(item.Gap);
 
-                    new_item.a(item.Index());
+                    new_item.a(item.Index);
 
-                    double angle = new_item.Spacing(),
+                    double angle = new_item.Spacing,
 
-                        height = new_item.Span(),
+                        height = new_item.Span,
 
-                        note = new_item.Pitch(),
+                        note = new_item.Pitch,
                         
-                        length = new_item.Angle();
+                        length = new_item.Angle;
 
                     AngleMath.NormalizeEndpointAngles(ref angle, ref height, ref note, ref length);
 
                     // Axis snapping is done only for inactive profiles, and only after sign
                     // normalisation, because snapping expects angles in that range.
-                    if (options.Kind() == ItemState.Inactive)
+                    if (options.Kind == ItemState.Inactive)
                     {
                         angle = AngleMath.SnapToAxisRadians(angle);
                         height = AngleMath.SnapToAxisRadians(height);
@@ -263,9 +263,9 @@ namespace Geometry2
 
                     // The offset is rounded only when positive; zero and negative values pass
                     // through unchanged.
-                    if (new_item.Offset() > 0)
+                    if (new_item.Offset > 0)
                     {
-                        new_item.a(AngleMath.RoundToHundredths(new_item.Offset()));
+                        new_item.a(AngleMath.RoundToHundredths(new_item.Offset));
                     }
 
                     yield return new_item;

@@ -389,7 +389,7 @@ namespace Geometry2
                     if (parameter <= current.Span().End)
                     {
                         snap = current.SampleTangent(parameter);
-                        snap.Parameter(length += snap.Parameter());
+                        snap.Parameter = length += snap.Parameter;
                     }
                     else
                     {

@@ -81,7 +81,7 @@ namespace Geometry2
             Line2D line
         )
         {
-            Point3D point = this.ToWorldPoint(line.Origin());
+            Point3D point = this.ToWorldPoint(line.Origin);
 
             // Only the direction is mapped here, so it starts from the world zero point rather
             // than from the plane origin; adding Origin would turn it into a position.
@@ -94,13 +94,13 @@ namespace Geometry2
 
             (BaseDirection)
             (
-                base.XAxis * line.Direction().X
+                base.XAxis * line.Direction.X
             ) *
             scale
             +
             (BaseDirection)
             (
-                this.YDirection() * line.Direction().Y
+                this.YDirection() * line.Direction.Y
             ) *
             scale;
 
@@ -198,8 +198,8 @@ namespace Geometry2
                 y *= -1;
             }
 
-            tf.X(x / this.Scale());
-            tf.Y(y / this.Scale());
+            tf.X = x / this.Scale();
+            tf.Y = y / this.Scale();
 
             return tf;
         }
@@ -371,8 +371,8 @@ namespace Geometry2
                     y *= -1;
                 }
 
-                tf.X(x);
-                tf.Y(y);
+                tf.X = x;
+                tf.Y = y;
             }
 
             return tf;
@@ -432,17 +432,17 @@ namespace Geometry2
         public CurveRange ConvertFromGeometry(Curve2D curve, double factor = 1d)
         {
             CurveRange range = null;
-            if (curve.Curve().Kind() == CurveKind.Gu)
+            if (curve.Owner.Kind() == CurveKind.Gu)
             {
                 range =
                     this.BuildLine(curve as TrimmedLine, factor);
             }
-            else if (curve.Curve().Kind() == CurveKind.Gv)
+            else if (curve.Owner.Kind() == CurveKind.Gv)
             {
                 range =
                     this.BuildArc(curve as ArcCurve, factor);
             }
-            else if (curve.Curve().Kind() == CurveKind.GW)
+            else if (curve.Owner.Kind() == CurveKind.GW)
             {
                 range =
                     this.BuildEllipse(curve as BoundedCurve, factor);
@@ -458,43 +458,43 @@ namespace Geometry2
         public Curve2D ConvertToGeometry(CurveRange range, double factor = 1d)
         {
             Curve2D curve = null;
-            if (range.Curve() is LineCurve)
+            if (range.Curve is LineCurve)
             {
                 curve =
                     this.ProjectLine
                     (
-                        range.Curve() as LineCurve,
-                        range.Interval(),
+                        range.Curve as LineCurve,
+                        range.Interval,
                         factor
                     );
             }
-            else if (range.Curve() is CircleCurve)
+            else if (range.Curve is CircleCurve)
             {
                 curve =
                     this.ProjectCircle
                     (
-                        range.Curve() as CircleCurve,
-                        range.Interval(),
+                        range.Curve as CircleCurve,
+                        range.Interval,
                         factor
                     );
             }
-            else if (range.Curve() is EllipseCurve)
+            else if (range.Curve is EllipseCurve)
             {
                 curve =
                     this.ProjectEllipse
                     (
-                        range.Curve() as EllipseCurve,
-                        range.Interval(),
+                        range.Curve as EllipseCurve,
+                        range.Interval,
                         factor
                     );
             }
-            else if (range.Curve() is SplineCurve)
+            else if (range.Curve is SplineCurve)
             {
                 curve =
                     this.ProjectSpline
                     (
-                        range.Curve() as SplineCurve,
-                        range.Interval(),
+                        range.Curve as SplineCurve,
+                        range.Interval,
                         factor
                     );
             }
@@ -842,22 +842,22 @@ namespace Geometry2
             scale = 1;
 
             LineCurve2 geometry =
-                    line.Curve() as LineCurve2;
+                    line.Curve as LineCurve2;
             var interval = new CurveRange();
             Point3D ptStart =
                 this.ToWorldPoint(
-                    geometry.Start().A() * factor,
-                    geometry.Start().a() * factor
+                    geometry.Start.X * factor,
+                    geometry.Start.Y * factor
                     );
 
             var tfOnPlane =
-                geometry.Direction();
+                geometry.Direction;
             // The 2D line direction is mapped as a point; the Direction below is valid only while
             // the plane origin is at the world zero point, since Origin is added in.
             Point3D pE =
                 this.ToWorldPoint(
-                    tfOnPlane.A(),
-                    tfOnPlane.a()
+                    tfOnPlane.X,
+                    tfOnPlane.Y
                     );
 
             var dirX = new Direction
@@ -870,14 +870,14 @@ namespace Geometry2
             Point3D ptElementStart =
                 this.ToWorldPoint
                 (
-                    line.Start().A() * factor,
-                    line.Start().a() * factor
+                    line.Start.X * factor,
+                    line.Start.Y * factor
                     );
             Point3D ptElementEnd =
                 this.ToWorldPoint
                 (
-                    line.End().A() * factor,
-                    line.End().a() * factor
+                    line.End.X * factor,
+                    line.End.Y * factor
                     );
 
             var axis =
@@ -904,7 +904,7 @@ namespace Geometry2
             (
                 axis
             );
-            interval.Curve(curve);
+            interval.Curve = curve;
             interval.Interval(
                 new Interval
                 (
@@ -921,17 +921,17 @@ namespace Geometry2
         {
             var interval = new CurveRange();
             CircleCurve2 geometry =
-                arc.Curve() as CircleCurve2;
+                arc.Owner as CircleCurve2;
             Point3D centerPoint =
                 this.ToWorldPoint
                 (
-                    geometry.Center().A() * factor,
-                    geometry.Center().a() * factor
+                    geometry.Center.X * factor,
+                    geometry.Center.Y * factor
                     );
 
             var circle = new CircleCurve
             (
-                geometry.Radius() * factor,
+                geometry.Radius * factor,
                 centerPoint,
                 new Direction
                 (
@@ -943,10 +943,10 @@ namespace Geometry2
                 )
             );
 
-            interval.Curve(circle);
+            interval.Curve = circle;
             // The 2D angle interval is reused as is; this relies on the 3D circle having this
             // plane's normal and XAxis as its reference direction.
-            interval.Interval(arc.Interval());
+            interval.Interval = arc.Domain;
 
             return interval;
         }
@@ -957,21 +957,21 @@ namespace Geometry2
         {
             var interval = new CurveRange();
             EllipseCurve2 geometry =
-                curve.Curve() as EllipseCurve2;
+                curve.Owner as EllipseCurve2;
             Point3D centerPoint =
                 this.ToWorldPoint(
-                    geometry.Center().A() *
+                    geometry.Center.X *
                             factor,
-                    geometry.Center().a() *
+                    geometry.Center.Y *
                             factor
                     );
 
             var tfOnPlane =
-                geometry.MajorAxis();
+                geometry.MajorAxis;
             Point3D pE =
                 this.ToWorldPoint(
-                    tfOnPlane.A(),
-                    tfOnPlane.a()
+                    tfOnPlane.X,
+                    tfOnPlane.Y
                     );
 
             var dirX = new Direction
@@ -983,13 +983,13 @@ namespace Geometry2
             NormalizedVector() as Direction;
 
             double majorRadius =
-                geometry.MajorAxis().B() * factor;
+                geometry.MajorAxis.Length * factor;
 
             // Only the major radius is multiplied by factor, so the minor radius keeps 2D units
             // when factor is not 1.
             var ellipse = new EllipseCurve
             (
-                geometry.MinorRadius(),
+                geometry.MinorRadius,
                 majorRadius,
                 centerPoint,
                 new Direction
@@ -997,8 +997,8 @@ namespace Geometry2
                 dirX
             );
 
-            interval.Curve(ellipse);
-            interval.Interval(curve.Interval());
+            interval.Curve = ellipse;
+            interval.Interval = curve.Domain;
 
             return interval;
         }

@@ -165,7 +165,7 @@ namespace Geometry2
             double centerX = this.GetExtent().MinX() + this.GetExtent().Width() / 2.0;
             double centerY = this.GetExtent().MinY() + this.GetExtent().Height() / 2.0;
 
-            this.Reposition(new Vector(centerX + offset.X(), centerY + offset.Y()));
+            this.Reposition(new Vector(centerX + offset.X, centerY + offset.Y));
         }
 
         public void Reposition(Vector position)
@@ -344,7 +344,7 @@ namespace Geometry2
 
                         lpInter.ForEach((lp) => d_new = Math.Min(lp.Point.DistanceTo(ip.Point), d_new));
 
-                        if (d_new > RouteTolerance.A())
+                        if (d_new > RouteTolerance.Tolerance)
                         {
                             lpInter.Add(ip);
                         }
@@ -422,8 +422,8 @@ namespace Geometry2
             {
                 Geometry.Segment pg = new Segment();
 
-                pg.Start(point);
-                pg.End(direction);
+                pg.Start = point;
+                pg.End = direction;
 
                 var line = pg;
 
@@ -447,7 +447,7 @@ namespace Geometry2
                     {
                         if (is_changed == false)
                         {
-                            angle += AngleUtilities.A(1);
+                            angle += AngleUtilities.InRange(1);
 
                             // повернуть горизонталь
                             direction = new Vector(1, 0);
@@ -496,7 +496,7 @@ namespace Geometry2
                 }
                 else if (inter.Kind != HitKind.EU)
                 {
-                    result = point.DistanceTo(inter.Point) <= RouteTolerance.A();
+                    result = point.DistanceTo(inter.Point) <= RouteTolerance.Tolerance;
                 }
             }
             else if (inters.Count() > 1)

@@ -158,12 +158,12 @@ namespace Geometry2
                 double endToStart = this.Element().Anchor().DistanceTo(prevElement.Origin());
 
                 double endToEnd = this.Element().Anchor().DistanceTo(prevElement.Anchor());
-                if (startToEnd <= RouteTolerance.Value() || startToStart <= RouteTolerance.Value())
+                if (startToEnd <= RouteTolerance.Tolerance || startToStart <= RouteTolerance.Tolerance)
                 {
                     this.EndBounds(this.Element().Origin());
                 }
 
-                if (endToStart <= RouteTolerance.Value() || endToEnd <= RouteTolerance.Value())
+                if (endToStart <= RouteTolerance.Tolerance || endToEnd <= RouteTolerance.Tolerance)
                 {
                     this.EndBounds(this.Element().Anchor());
                 }
@@ -186,12 +186,12 @@ namespace Geometry2
 
                 double endToEnd = this.Element().Anchor().DistanceTo(nextElement.Anchor());
 
-                if (startToEnd <= RouteTolerance.Value() || startToStart <= RouteTolerance.Value())
+                if (startToEnd <= RouteTolerance.Tolerance || startToStart <= RouteTolerance.Tolerance)
                 {
                     this.StartBounds(this.Element().Origin());
                 }
 
-                if (endToStart <= RouteTolerance.Value() || endToEnd <= RouteTolerance.Value())
+                if (endToStart <= RouteTolerance.Tolerance || endToEnd <= RouteTolerance.Tolerance)
                 {
                     this.StartBounds(this.Element().Anchor());
                 }
@@ -213,7 +213,7 @@ namespace Geometry2
             if (начало != null && конец != null)
             {
                 if (начало.Identifier() == конец.Identifier()) isЛиния = MathHelper.IsClosed(начало.Element());
-                else if (начало.Previous() == конец && конец.Next() == начало && начало.EndBounds() != null && конец.StartBounds() != null && начало.EndBounds().DistanceTo(конец.StartBounds()) <= RouteTolerance.Value()) isЛиния = true;
+                else if (начало.Previous() == конец && конец.Next() == начало && начало.EndBounds() != null && конец.StartBounds() != null && начало.EndBounds().DistanceTo(конец.StartBounds()) <= RouteTolerance.Tolerance) isЛиния = true;
             }
 
             return isЛиния;

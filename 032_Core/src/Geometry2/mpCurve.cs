@@ -42,8 +42,8 @@ namespace Geometry2
         {
             TFlex.Drawing.Point point = Line2D.Intersect(lineX, lineY);
             this.origin = point;
-            this.axisX = new Line2D(this.origin, lineX.Direction());
-            this.axisY = new Line2D(this.origin, lineY.Direction());
+            this.axisX = new Line2D(this.origin, lineX.Direction);
+            this.axisY = new Line2D(this.origin, lineY.Direction);
         }
         /// <summary>
         /// Each axis tip is projected onto the line through the origin along direction. The axis is
@@ -55,8 +55,8 @@ namespace Geometry2
         {
             Frame2D result = default(Frame2D);
             Line2D line = new Line2D(this.origin, direction);
-            TFlex.Drawing.Point point = this.axisX.Origin() + this.axisX.Direction();
-            TFlex.Drawing.Point point2 = this.axisY.Origin() + this.axisY.Direction();
+            TFlex.Drawing.Point point = this.axisX.Origin + this.axisX.Direction;
+            TFlex.Drawing.Point point2 = this.axisY.Origin + this.axisY.Direction;
             TFlex.Drawing.Point pt = line.ProjectPoint(point);
             TFlex.Drawing.Point pt2 = line.ProjectPoint(point2);
             Line2D x = new Line2D(point, Vector2D.Difference(pt, point));
@@ -90,7 +90,7 @@ namespace Geometry2
         /// </summary>
         public TFlex.Drawing.Point ToWorld(TFlex.Drawing.Point point)
         {
-            return this.origin + this.axisX.Direction() * point.X + this.axisY.Direction() * point.Y;
+            return this.origin + this.axisX.Direction * point.X + this.axisY.Direction * point.Y;
         }
         /// <summary>
         /// Each coordinate is the distance from the origin to the point's projection on that axis.
@@ -102,8 +102,8 @@ namespace Geometry2
             TFlex.Drawing.Point onAxisX = this.axisX.ProjectPoint(point);
             TFlex.Drawing.Point onAxisY = this.axisY.ProjectPoint(point);
             Vector2D spatialVector = Vector2D.Difference(point, this.origin);
-            double dotX = Vector2D.Dot(this.axisX.Direction().Normalized(), spatialVector);
-            double dotY = Vector2D.Dot(this.axisY.Direction().Normalized(), spatialVector);
+            double dotX = Vector2D.Dot(this.axisX.Direction.Normalized(), spatialVector);
+            double dotY = Vector2D.Dot(this.axisY.Direction.Normalized(), spatialVector);
             double x = GeometryMath.Distance(this.origin, onAxisX);
             double y = GeometryMath.Distance(this.origin, onAxisY);
             if (dotX < 0.0)

@@ -313,7 +313,7 @@ namespace GeometryTools {
 		/// </summary>
 		public Point2D[] SampleSketchCurve(Curve2D curve) {
 			List<Point2D> points = new List<Point2D>();
-			CurveGeometry geometry = curve.Owner();
+			CurveGeometry geometry = curve.Owner;
 			double step = 0;
 			if (geometry is TFlex.Model.Model2D.LineGeometry) {
 				if (GetLineStepEnabled()) {
@@ -322,12 +322,12 @@ namespace GeometryTools {
 						step = GetLineStep();
 						break;
 						case SplineSettings.Relative:
-						step = (curve.Domain().End - curve.Domain().Start) * GetLineStep();
+						step = (curve.Domain.End - curve.Domain.Start) * GetLineStep();
 						break;
 					}
 				}
 			} else if (geometry is TFlex.Model.Model2D.CircleGeometry) {
-				new ParameterRange(curve.Domain());
+				new ParameterRange(curve.Domain);
 				switch(GetCircleStepMode()) {
 					case SplineSettings.Absolute:
 					step = GetCircleStep();
@@ -337,7 +337,7 @@ namespace GeometryTools {
 					break;
 				}
 			} else if (geometry is TFlex.Model.Model2D.EllipseGeometry) {
-				new ParameterRange(curve.Domain());
+				new ParameterRange(curve.Domain);
 				switch(GetEllipseStepMode()) {
 					case SplineSettings.Absolute:
 					step = GetEllipseStep();
@@ -348,20 +348,20 @@ namespace GeometryTools {
 				}
 			} else if (geometry is SplineData) {
 				if (GetSplineStepMode() == SplineSettings.Absolute) {
-					double length = curve.Length();
-					double ratio = (curve.Domain().End - curve.Domain().Start) / length;
+					double length = curve.Length;
+					double ratio = (curve.Domain.End - curve.Domain.Start) / length;
 					step = GetSplineStep() * ratio;
 				} else {
-					step = (curve.Domain().End - curve.Domain().Start) * GetSplineStep();
+					step = (curve.Domain.End - curve.Domain.Start) * GetSplineStep();
 				}
 			}
 
-			double parameter = curve.Domain().Start + step;
+			double parameter = curve.Domain.Start + step;
 			bool lastStep = false;
 			if (step > 0) {
-				while (parameter < curve.Domain().End) {
+				while (parameter < curve.Domain.End) {
 					points.Add(geometry.PointAt(parameter));
-					double remaining = curve.Domain().End - (parameter + step);
+					double remaining = curve.Domain.End - (parameter + step);
 					if (lastStep || remaining < Tolerances.GestreckteStrecke) {
 						break;
 					}
@@ -375,7 +375,7 @@ namespace GeometryTools {
 				}
 			}
 
-			Point2D endPoint = geometry.PointAt(curve.Domain().End);
+			Point2D endPoint = geometry.PointAt(curve.Domain.End);
 			if (endPoint.DistanceTo(points.Last()) > Tolerances.GestreckteStrecke) {
 				points.Add(endPoint);
 			}
@@ -392,20 +392,20 @@ namespace GeometryTools {
 			// Starts inverted so that the first point sets all four sides.
 			double maxX = double.MinValue, minX = double.MaxValue, maxY = double.MinValue, minY = double.MaxValue;
 			foreach (Point2D point in points) {
-				if (point.X() < minX) {
-					minX = point.X();
+				if (point.X < minX) {
+					minX = point.X;
 				}
 
-				if (point.X() > maxX) {
-					maxX = point.X();
+				if (point.X > maxX) {
+					maxX = point.X;
 				}
 
-				if (point.Y() < minY) {
-					minY = point.Y();
+				if (point.Y < minY) {
+					minY = point.Y;
 				}
 
-				if (point.Y() > maxY) {
-					maxY = point.Y();
+				if (point.Y > maxY) {
+					maxY = point.Y;
 				}
 			}
 

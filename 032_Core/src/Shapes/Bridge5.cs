@@ -74,7 +74,7 @@ namespace Shapes
 
                     foreach (IModelItem sk in serialPart.a())
                     {
-                        if (masterMap.Origins().Contains(sk.Identifier()) == false)
+                        if (masterMap.Origins.Contains(sk.Identifier()) == false)
                         {
                             masterMap.AddLink(serialPart.A(), sk.Identifier());
                         }

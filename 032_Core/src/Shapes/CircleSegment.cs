@@ -167,11 +167,11 @@ namespace Shapes
             double length = 2d * Math.PI * this.circle.Radius() * parameter;
             double angle = Geometry.AngleExtensions.ToDegrees(2d * Math.PI * parameter);
             TFlex.Drawing.Point point = this.Tolerance(angle);
-            snap.Position((Vector2D)point);
-            snap.IsTangent(false);
-            snap.StartParameter(angle);
-            snap.Parameter(length);
-            snap.EndParameter(parameter);
+            snap.Position = (Vector2D)point;
+            snap.IsTangent = false;
+            snap.StartParameter = angle;
+            snap.Parameter = length;
+            snap.EndParameter = parameter;
             return snap;
         }
         /// <summary>

@@ -35,12 +35,12 @@ namespace Shapes
 
         public override Vector Origin()
         {
-            return InnerSegment().Settings().PointAt(range.Start());
+            return InnerSegment().Settings().PointAt(range.Start);
         }
 
         public override Vector Anchor()
         {
-            return InnerSegment().Settings().PointAt(range.End());
+            return InnerSegment().Settings().PointAt(range.End);
         }
 
         public override double Weight()
@@ -80,7 +80,7 @@ namespace Shapes
             SetName(Formatter.Prefix() + innerSegment.Name());
             // The range is copied into a new AngleRange, so later changes through SetDomain
             // replace this copy and never touch the caller's object.
-            range = new AngleRange(angleRange.Start(), angleRange.End());
+            range = new AngleRange(angleRange.Start, angleRange.End);
 
         }
 
@@ -135,13 +135,13 @@ namespace Shapes
             Curve2 curve = InnerSegment().Settings();
             if (curve.Kind() == ShapeKind.Line)
             {
-                double minX = System.Math.Min(this.Origin().X(), this.Anchor().X());
+                double minX = System.Math.Min(this.Origin().X, this.Anchor().X);
 
-                double maxX = System.Math.Max(this.Origin().X(), this.Anchor().X());
+                double maxX = System.Math.Max(this.Origin().X, this.Anchor().X);
 
-                double minY = System.Math.Min(this.Origin().Y(), this.Anchor().Y());
+                double minY = System.Math.Min(this.Origin().Y, this.Anchor().Y);
 
-                double maxY = System.Math.Max(this.Origin().Y(), this.Anchor().Y());
+                double maxY = System.Math.Max(this.Origin().Y, this.Anchor().Y);
 
                 // The constructor takes left, top, right, bottom: minX, maxY, maxX, minY. For
                 // endpoints (2,5) and (4,1) that gives (2,5,4,1).

@@ -75,7 +75,7 @@ namespace Shapes
         {
             var arc = this.GetCircle();
             // The normal is the unit radial vector from the offset centre to the point.
-            return (this.Rotate(parameter) - arc.Center()).Normalized();
+            return (this.Rotate(parameter) - arc.Center).Normalized();
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Shapes
         {
             // Only curves of kind EI or Ei are bound. Any other kind gets the default result with
             // a null segment.
-            if (segment.Settings().A() == ShapeKind.EI || segment.Settings().A() == ShapeKind.Ei)
+            if (segment.Settings().A() == ShapeKind.Circle || segment.Settings().A() == ShapeKind.Ellipse)
             {
                 return base.Bind(segment, position);
             }
@@ -181,9 +181,9 @@ namespace Shapes
             // instance itself is returned.
             if (this.Limit() != null)
             {
-                if (this.Limit().X() != 0 || this.Limit().Y() != 0)
+                if (this.Limit().X != 0 || this.Limit().Y != 0)
                 {
-                    return new Circle(this.circle.Radius(), this.circle.Center() + this.Limit(), this.circle.XAxis());
+                    return new Circle(this.circle.Radius, this.circle.Center + this.Limit(), this.circle.XAxis);
                 }
             }
 
