@@ -68,7 +68,7 @@ namespace GeometryTools {
 				inputImaginary[index] = Input[index].Imaginary;
 			}
 
-			GetMachineConstants(eta, infinity, smallNumber, baseValue);
+			GetMachineConstants(ref eta, ref infinity, ref smallNumber, ref baseValue);
 			addError = eta;
 			multiplyError = 2 * Math.Sqrt(2) * eta;
 			rotationX = 0.70710678;
@@ -112,7 +112,7 @@ namespace GeometryTools {
 					savedReal[index] = Modulus(coefficientsReal[index], coefficientsImaginary[index]);
 				}
 
-				CauchyLowerBound(degree, savedReal, savedImaginary, scale);
+				CauchyLowerBound(degree, savedReal, savedImaginary, ref scale);
 				bool found = false;
 				// Each round makes five zero-shift steps and then nine shift attempts, so there
 				// are at most 18 attempts per root. Each attempt turns (rotationX, rotationY) by
@@ -126,7 +126,7 @@ namespace GeometryTools {
 						rotationX = rotated;
 						shiftReal = scale * rotationX;
 						shiftImaginary = scale * rotationY;
-						FixedShift(10 * shift, rootReal, rootImaginary, converged);
+						FixedShift(10 * shift, ref rootReal, ref rootImaginary, ref converged);
 						if (converged == 1) {
 							found = true;
 							break;
@@ -158,7 +158,7 @@ namespace GeometryTools {
 			}
 
 			// The last root, of c0·z + c1, is -c1 / c0.
-			ComplexDivide(0 - coefficientsReal[1], 0 - coefficientsImaginary[1], coefficientsReal[0], coefficientsImaginary[0], rootsReal[polynomialDegree - 1], rootsImaginary[polynomialDegree - 1]);
+			ComplexDivide(0 - coefficientsReal[1], 0 - coefficientsImaginary[1], coefficientsReal[0], coefficientsImaginary[0], ref rootsReal[polynomialDegree - 1], ref rootsImaginary[polynomialDegree - 1]);
 			for (int index = 0; index <= polynomialDegree - 1; index += 1) {
 				roots.Add(new Complex(rootsReal[index], rootsImaginary[index]));
 			}
@@ -190,7 +190,7 @@ namespace GeometryTools {
 				// coefficient at the same index. Otherwise h is only moved up one index and gets a
 				// zero leading term.
 				if (Modulus(hReal[count - 1], hImaginary[count - 1]) > eta * 10 * Modulus(coefficientsReal[count - 1], coefficientsImaginary[count - 1])) {
-					ComplexDivide(0 - coefficientsReal[degree], 0 - coefficientsImaginary[degree], hReal[count - 1], hImaginary[count - 1], correctionReal, correctionImaginary);
+					ComplexDivide(0 - coefficientsReal[degree], 0 - coefficientsImaginary[degree], hReal[count - 1], hImaginary[count - 1], ref correctionReal, ref correctionImaginary);
 					for (int position = 0; position <= lastIndex - 1; position += 1) {
 						index = degree - position - 1;
 						termReal = hReal[index - 1];
@@ -219,7 +219,7 @@ namespace GeometryTools {
 		/// moves by less than half of |z|, it tries the variable-shift stage from z, and restores h
 		/// and the shift if that stage fails.
 		/// </summary>
-		private static void FixedShift(int steps, double zReal, double zImaginary, int converged) {
+		private static void FixedShift(int steps, ref double zReal, ref double zImaginary, ref int converged) {
 			int count = 0;
 			int testing = 0;
 			int passed = 0;
@@ -229,7 +229,7 @@ namespace GeometryTools {
 			double savedShiftReal = 0;
 			double savedShiftImaginary = 0;
 			count = degree;
-			EvaluatePolynomial(degree, shiftReal, shiftImaginary, coefficientsReal, coefficientsImaginary, quotientReal, quotientImaginary, valueReal, valueImaginary);
+			EvaluatePolynomial(degree, shiftReal, shiftImaginary, coefficientsReal, coefficientsImaginary, quotientReal, quotientImaginary, ref valueReal, ref valueImaginary);
 			testing = 1;
 			passed = 0;
 			CalculateT(flag);
@@ -250,7 +250,7 @@ namespace GeometryTools {
 
 							savedShiftReal = shiftReal;
 							savedShiftImaginary = shiftImaginary;
-							VariableShift(10, zReal, zImaginary, converged);
+							VariableShift(10, ref zReal, ref zImaginary, ref converged);
 							if (converged == 1)
 								return;
 							// After one failed attempt, testing stops and only the closing
@@ -263,7 +263,7 @@ namespace GeometryTools {
 
 							shiftReal = savedShiftReal;
 							shiftImaginary = savedShiftImaginary;
-							EvaluatePolynomial(degree, shiftReal, shiftImaginary, coefficientsReal, coefficientsImaginary, quotientReal, quotientImaginary, valueReal, valueImaginary);
+							EvaluatePolynomial(degree, shiftReal, shiftImaginary, coefficientsReal, coefficientsImaginary, quotientReal, quotientImaginary, ref valueReal, ref valueImaginary);
 							CalculateT(flag);
 						} else {
 							passed = 1;
@@ -274,14 +274,14 @@ namespace GeometryTools {
 				}
 			}
 
-			VariableShift(10, zReal, zImaginary, converged);
+			VariableShift(10, ref zReal, ref zImaginary, ref converged);
 		}
 
 		/// <summary>
 		/// Adds the correction to the shift up to maxIterations times, and stops once |p(s)| is
 		/// within 20 times the rounding bound.
 		/// </summary>
-		private static void VariableShift(int maxIterations, double zReal, double zImaginary, int converged) {
+		private static void VariableShift(int maxIterations, ref double zReal, ref double zImaginary, ref int converged) {
 			int stepped = 0;
 			int flag = 0;
 			double valueModulus = 0;
@@ -295,7 +295,7 @@ namespace GeometryTools {
 			shiftReal = zReal;
 			shiftImaginary = zImaginary;
 			for (int iteration = 1; iteration <= maxIterations; iteration += 1) {
-				EvaluatePolynomial(degree, shiftReal, shiftImaginary, coefficientsReal, coefficientsImaginary, quotientReal, quotientImaginary, valueReal, valueImaginary);
+				EvaluatePolynomial(degree, shiftReal, shiftImaginary, coefficientsReal, coefficientsImaginary, quotientReal, quotientImaginary, ref valueReal, ref valueImaginary);
 				valueModulus = Modulus(valueReal, valueImaginary);
 				shiftModulus = Modulus(shiftReal, shiftImaginary);
 				if (valueModulus <= 20 * ErrorBound(degree, quotientReal, quotientImaginary, shiftModulus, valueModulus, addError, multiplyError)) {
@@ -317,7 +317,7 @@ namespace GeometryTools {
 					double rotated = shiftReal * (1 + root) - shiftImaginary * root;
 					shiftImaginary = shiftReal * root + shiftImaginary * (1 + root);
 					shiftReal = rotated;
-					EvaluatePolynomial(degree, shiftReal, shiftImaginary, coefficientsReal, coefficientsImaginary, quotientReal, quotientImaginary, valueReal, valueImaginary);
+					EvaluatePolynomial(degree, shiftReal, shiftImaginary, coefficientsReal, coefficientsImaginary, quotientReal, quotientImaginary, ref valueReal, ref valueImaginary);
 					for (int index = 1; index <= 5; index += 1) {
 						CalculateT(flag);
 						NextH(flag);
@@ -351,7 +351,7 @@ namespace GeometryTools {
 			double hValueReal = 0;
 			double hValueImaginary = 0;
 			count = degree;
-			EvaluatePolynomial(count - 1, shiftReal, shiftImaginary, hReal, hImaginary, hQuotientReal, hQuotientImaginary, hValueReal, hValueImaginary);
+			EvaluatePolynomial(count - 1, shiftReal, shiftImaginary, hReal, hImaginary, hQuotientReal, hQuotientImaginary, ref hValueReal, ref hValueImaginary);
 			if (Modulus(hValueReal, hValueImaginary) <= addError * 10 * Modulus(hReal[count - 1], hImaginary[count - 1])) {
 				flag = 1;
 			} else {
@@ -359,7 +359,7 @@ namespace GeometryTools {
 			}
 
 			if (flag != 1) {
-				ComplexDivide(0 - valueReal, 0 - valueImaginary, hValueReal, hValueImaginary, correctionReal, correctionImaginary);
+				ComplexDivide(0 - valueReal, 0 - valueImaginary, hValueReal, hValueImaginary, ref correctionReal, ref correctionImaginary);
 			} else {
 				correctionReal = 0;
 				correctionImaginary = 0;
@@ -400,7 +400,7 @@ namespace GeometryTools {
 		/// Uses Horner's rule. partial[0..count-1] are the quotient coefficients for division by (z
 		/// - point), and partial[count] is the value at the point.
 		/// </summary>
-		private static void EvaluatePolynomial(int count, double pointReal, double pointImaginary, double[] polynomialReal, double[] polynomialImaginary, double[] partialReal, double[] partialImaginary, double resultReal, double resultImaginary) {
+		private static void EvaluatePolynomial(int count, double pointReal, double pointImaginary, double[] polynomialReal, double[] polynomialImaginary, double[] partialReal, double[] partialImaginary, ref double resultReal, ref double resultImaginary) {
 			partialReal[0] = polynomialReal[0];
 			partialImaginary[0] = polynomialImaginary[0];
 			resultReal = partialReal[0];
@@ -434,7 +434,7 @@ namespace GeometryTools {
 		/// longer positive, then refined by Newton steps until a step is under 0.5% of it.
 		/// moduli[count] stays negated.
 		/// </summary>
-		private static void CauchyLowerBound(int count, double[] moduli, double[] work, double bound) {
+		private static void CauchyLowerBound(int count, double[] moduli, double[] work, ref double bound) {
 			int lastIndex = 0;
 			double estimate = 0;
 			double trial = 0;
@@ -528,14 +528,14 @@ namespace GeometryTools {
 		/// Divides through by the larger denominator part, so the ratio stays at most 1. For
 		/// example, (1+0i)/(0+2i) gives ratio 0, divisor 2 and result -0.5i.
 		/// </summary>
-		private static void ComplexDivide(double numeratorReal, double numeratorImaginary, double denominatorReal, double denominatorImaginary, double resultReal, double resultImaginary) {
+		private static void ComplexDivide(double numeratorReal, double numeratorImaginary, double denominatorReal, double denominatorImaginary, ref double resultReal, ref double resultImaginary) {
 			double ratio = 0;
 			double divisor = 0;
 			double smallValue = 0;
 			double largeValue = 0;
 			// A zero denominator yields largeValue in both parts instead of dividing.
 			if (denominatorReal == 0 && denominatorImaginary == 0) {
-				GetMachineConstants(smallValue, largeValue, smallValue, smallValue);
+				GetMachineConstants(ref smallValue, ref largeValue, ref smallValue, ref smallValue);
 				resultReal = largeValue;
 				resultImaginary = largeValue;
 			} else {
@@ -575,7 +575,7 @@ namespace GeometryTools {
 			return result;
 		}
 
-		private static void GetMachineConstants(double epsilon, double largest, double smallest, double radix) {
+		private static void GetMachineConstants(ref double epsilon, ref double largest, ref double smallest, ref double radix) {
 			radix = baseRadix;
 			epsilon = epsilonValue;
 			largest = largestValue;

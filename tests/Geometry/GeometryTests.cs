@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+using Point = TFlex.Drawing.Point;
+
+namespace SteelPlugin.Tests.Geometry
+{
+    // Rules of the geometry library (032_Core) that the other parts rest on; expected values worked out by hand.
+    public class GeometryTests
+    {
+        private const int Digits = 9;
+
+        [Fact]
+        public void TwoLinesCrossAtOnePoint()
+        {
+            // (0,0) + t(1,1) meets (2,0) + s(0,1) at t = 2: the point (2,2).
+            var first = new Geometry2.Line(new Point(0, 0), new Geometry2.Vector2D(1, 1));
+            var second = new Geometry2.Line(new Point(2, 0), new Geometry2.Vector2D(0, 1));
+            Point p = Geometry2.Line.Intersect(first, second);
+            Assert.Equal(2.0, p.X, Digits);
+            Assert.Equal(2.0, p.Y, Digits);
+        }
+
+        [Fact]
+        public void ParallelLinesApartDoNotMeet()
+        {
+            var first = new Geometry2.Line(new Point(0, 0), new Geometry2.Vector2D(1, 0));
+            var second = new Geometry2.Line(new Point(0, 1), new Geometry2.Vector2D(1, 0));
+            Assert.Equal(Geometry2.IntersectionResult.IntersectionKind.None, Geometry2.Line.Intersection(first, second).Kind());
+            Assert.True(double.IsNaN(Geometry2.Line.Intersect(first, second).X));
+        }
+
+        [Fact]
+        public void CircleThroughThreePoints()
+        {
+            // (5,7), (-2,6) and (2,-2) are all 5 from (2,3).
+            var circle = Geometry2.Circle.FromThreePoints(new Point(5, 7), new Point(-2, 6), new Point(2, -2));
+            Assert.Equal(2.0, circle.Center().X, Digits);
+            Assert.Equal(3.0, circle.Center().Y, Digits);
+            Assert.Equal(5.0, circle.Radius(), Digits);
+        }
+
+        [Fact]
+        public void BoundingBoxGrowsToTakeInAPoint()
+        {
+            // Box (0,0)-(2,1) taking in (3,-1) becomes (0,-1)-(3,1), centre (1.5,0).
+            var box = Geometry2.BoundingBox.ExpandToPoint(new Point(3, -1), new Geometry2.BoundingBox(new Point(0, 0), new Point(2, 1)));
+            Assert.Equal(new Point(0, -1), box.Min());
+            Assert.Equal(new Point(3, 1), box.Max());
+            Assert.Equal(new Point(1.5, 0), Geometry2.BoundingBox.Center(box));
+        }
+
+        [Fact]
+        public void CubicSolverFindsAllThreeRoots()
+        {
+            // x³ - 6x² + 11x - 6 = (x-1)(x-2)(x-3).
+            var roots = new double[3];
+            Assert.Equal(3, Geometry2.RootSolver.SolveCubic(roots, -6, 11, -6, 1e-9));
+            Assert.Equal(new[] { 1.0, 2.0, 3.0 }, roots.OrderBy(r => r).Select(r => Math.Round(r, Digits)));
+        }
+
+        [Fact]
+        public void QuarticSolverFindsAllFourRoots()
+        {
+            // x⁴ - 5x² + 4 = (x²-1)(x²-4).
+            var roots = new double[4];
+            Assert.Equal(4, Geometry2.RootSolver.SolveQuartic(roots, 0, -5, 0, 4, 1e-9));
+            Assert.Equal(new[] { -2.0, -1.0, 1.0, 2.0 }, roots.OrderBy(r => r).Select(r => Math.Round(r, Digits)));
+        }
+
+        [Fact]
+        public void EllipseBecomesConicCoefficients()
+        {
+            // Centre (1,2), axes 4 and 2: (x-1)²/4 + (y-2)² - 1 = 0.25x² + y² - 0.5x - 4y + 3.25.
+            var conic = new Core.ConicQuadric(1, 2, 4, 2, 0);
+            Assert.Equal(0.25, conic.XSquared(), Digits);
+            Assert.Equal(0.0, conic.XyTerm(), Digits);
+            Assert.Equal(1.0, conic.YSquared(), Digits);
+            Assert.Equal(-0.5, conic.XLinear(), Digits);
+            Assert.Equal(-4.0, conic.YLinear(), Digits);
+            Assert.Equal(3.25, conic.Constant(), Digits);
+        }
+
+        [Fact]
+        public void TwoEllipsesCrossWhereTheQuarticHasItsRealRoots()
+        {
+            // x²/4 + y² = 1 and x² + y²/4 = 1 cross where x² = y² = 4/5: y = ±2/√5, each twice.
+            var quartic = Core.ConicQuadric.IntersectConics(new Core.ConicQuadric(0, 0, 4, 2, 0), new Core.ConicQuadric(0, 0, 2, 4, 0));
+            double y = 2 / Math.Sqrt(5);
+            Assert.True(quartic.HasRealRoots());
+            Assert.Equal(new[] { -y, -y, y, y }.Select(r => Math.Round(r, 6)), quartic.RealRoots().OrderBy(r => r).Select(r => Math.Round(r, 6)));
+        }
+
+        [Fact]
+        public void PointGoesOntoThePlaneAndBack()
+        {
+            // Plane through (1,2,3) with normal +Z and X axis +X, so its Y axis is Normal x X = +Y.
+            // With scale 2 the sketch point (1,-3) lies at (1,2,3) + 2·(1,0,0) - 6·(0,1,0) = (3,-4,3).
+            var plane = new Geometry2.SketchPlane(new Plane(new Point3D(1, 2, 3), new Direction(0, 0, 1), new Direction(1, 0, 0))) { ScaleFactor = 2 };
+            Point3D p = plane.ToPoint3D(new Point(1, -3));
+            Assert.Equal(new[] { 3.0, -4.0, 3.0 }, new[] { p.X, p.Y, p.Z }.Select(v => Math.Round(v, Digits)));
+            // A point off the plane loses its height on the way back.
+            Point back = plane.ToPoint2D(new Point3D(3, -4, 10));
+            Assert.Equal(1.0, back.X, Digits);
+            Assert.Equal(-3.0, back.Y, Digits);
+        }
+
+        [Fact]
+        public void DistanceAlongAnAxisIsSignedAndInDirectionUnits()
+        {
+            // Axis from the origin along (2,0,0); (-6,1,0) projects to (-6,0,0): 6 / 2 = 3, behind the origin.
+            var axis = new Axis(new Point3D(0, 0, 0), new Direction(2, 0, 0));
+            Assert.Equal(-3.0, global::Geometry.GeometryExtensions.SignedDistanceToAxis(axis, new Point3D(-6, 1, 0)), Digits);
+        }
+
+        [Fact]
+        public void FrameMapsIntoLocalCoordinatesAndBack()
+        {
+            // Origin (1,1), X along (0,2) → x̂ = (0,1), ŷ = x̂ turned left = (-1,0); (3,4) is offset (2,3): local (3,-2).
+            var frame = new Core.Frame2D(new global::Geometry.Point2D(1, 1), new global::Geometry.Vector2D(0, 2));
+            var local = frame.Apply(new global::Geometry.Point2D(3, 4));
+            Assert.Equal(3.0, local.X, Digits);
+            Assert.Equal(-2.0, local.Y, Digits);
+            var global = frame.ApplyLinear(local);
+            Assert.Equal(3.0, global.X, Digits);
+            Assert.Equal(4.0, global.Y, Digits);
+        }
+    }
+}
