@@ -1,18 +1,16 @@
-// Stand-in of the CAD host's API (see README).
 using System;
-
+// Stand-in of the CAD host's API (see README).
 namespace TFlex.Drawing
 {
-    public struct Point
+    /// <summary>A point on a 2D page.</summary>
+    public class Point
     {
         public double X { get; set; }
         public double Y { get; set; }
 
-        public Point(double x, double y)
-        {
-            X = x;
-            Y = y;
-        }
+        public Point() { }
+
+        public Point(double x, double y) { X = x; Y = y; }
 
         public double DistanceTo(Point other)
         {

@@ -1,10 +1,23 @@
-// Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+// Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model
 {
-    public class Page
+    /// <summary>A page of a document.</summary>
+    public class Page : ModelObject
     {
+        public Page(Document document) : base(document)
+        {
+        }
+
+        public PageProperties Properties { get; } = new PageProperties();
+
+        /// <summary>A new page in the document of the given page.</summary>
+        public Page(Page page) : base(page.Document)
+        {
+        }
+
+        public PageType PageType { get; set; }
     }
 }

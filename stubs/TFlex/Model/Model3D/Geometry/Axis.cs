@@ -1,5 +1,6 @@
 // Stand-in of the CAD host's API (see README).
 using System;
+using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
@@ -10,5 +11,8 @@ namespace TFlex.Model.Model3D.Geometry
             Origin = new Point3D(origin);
             Direction = new Direction(direction);
         }
+        public Axis() { }
+
+        public Axis(BaseAxis axis) : base(axis.Origin, axis.Direction) { }
     }
 }

@@ -3,10 +3,20 @@ using System;
 
 namespace TFlex.Model.Model3D.Geometry
 {
+    /// <summary>A vector in model space.</summary>
     public class BaseDirection
     {
+        public BaseDirection(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
         public double X { get; set; }
+
         public double Y { get; set; }
+
         public double Z { get; set; }
 
         public double Magnitude => Math.Sqrt(X * X + Y * Y + Z * Z);
@@ -14,7 +24,22 @@ namespace TFlex.Model.Model3D.Geometry
         public Direction NormalizedVector()
         {
             double m = Magnitude;
-            return new Direction(X / m, Y / m, Z / m);
+            return m == 0 ? new Direction(0, 0, 0) : new Direction(X / m, Y / m, Z / m);
+        }
+
+        /// <summary>The dot product.</summary>
+        public static double operator *(BaseDirection a, BaseDirection b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
+
+        public static BaseDirection operator *(BaseDirection d, AffineTransformation t) => t.Apply(d);
+        protected BaseDirection() { }
+
+        public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
+
+        public void Normalize()
+        {
+            double l = Length;
+            if (l == 0) return;
+            X /= l; Y /= l; Z /= l;
         }
 
         public Direction CrossProduct(BaseDirection other)
@@ -27,11 +52,6 @@ namespace TFlex.Model.Model3D.Geometry
             return X * other.X + Y * other.Y + Z * other.Z;
         }
 
-        public static Direction operator *(BaseDirection d, double f)
-        {
-            return new Direction(d.X * f, d.Y * f, d.Z * f);
-        }
-
         public static Direction operator +(BaseDirection a, BaseDirection b)
         {
             return new Direction(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
@@ -42,15 +62,19 @@ namespace TFlex.Model.Model3D.Geometry
             return new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         }
 
-        public static double operator *(BaseDirection a, BaseDirection b)
+        public static Direction operator *(BaseDirection d, double f)
         {
-            return a.DotProduct(b);
+            return new Direction(d.X * f, d.Y * f, d.Z * f);
         }
+
+        public static Direction operator *(double k, BaseDirection a) => new Direction(a.X * k, a.Y * k, a.Z * k);
 
         public static Direction operator /(BaseDirection d, double f)
         {
             return new Direction(d.X / f, d.Y / f, d.Z / f);
         }
+
+        public static Direction operator -(BaseDirection a) => new Direction(-a.X, -a.Y, -a.Z);
 
         public Direction MakeOrtho()
         {

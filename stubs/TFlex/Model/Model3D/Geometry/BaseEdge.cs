@@ -4,7 +4,8 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class BaseEdge
+    public class BaseEdge : ModelTopol
     {
+        public BaseCurve Curve { get; set; }
     }
 }

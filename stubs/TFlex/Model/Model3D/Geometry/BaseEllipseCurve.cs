@@ -1,6 +1,5 @@
-// Stand-in of the CAD host's API (see README).
 using System;
-
+// Stand-in of the CAD host's API (see README).
 namespace TFlex.Model.Model3D.Geometry
 {
     public class BaseEllipseCurve : BaseCurve

@@ -1,8 +1,10 @@
 // Stand-in of the CAD host's API (see README).
 using System;
+using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
+    /// <summary>A range of curve parameters.</summary>
     public class BaseInterval
     {
         public double Start { get; set; }

@@ -1,13 +1,23 @@
-// Stand-in of the CAD host's API (see README).
 using System;
+// Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class BasePoint3D
+    /// <summary>A point with the arithmetic of points and vectors.</summary>
+    public class BasePoint3D : ModelPoint3D
     {
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
+        public BasePoint3D(double x, double y, double z) : base(x, y, z)
+        {
+        }
+
+        public static Direction operator -(BasePoint3D a, BasePoint3D b)
+        {
+            return new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        }
+
+        public static BasePoint3D operator *(BasePoint3D p, AffineTransformation t) => t.Apply(p);
+
+        protected BasePoint3D() { }
 
         public double Distance(BasePoint3D other)
         {
@@ -15,10 +25,10 @@ namespace TFlex.Model.Model3D.Geometry
             return Math.Sqrt(dx * dx + dy * dy + dz * dz);
         }
 
-        public static Direction operator -(BasePoint3D a, BasePoint3D b)
-        {
-            return new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-        }
+        public override string ToString() => "(" + X + "; " + Y + "; " + Z + ")";
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Z { get; set; }
 
         public static Point3D operator +(BasePoint3D a, BaseDirection d)
         {

@@ -1,9 +1,10 @@
 // Stand-in of the CAD host's API (see README).
 using System;
+using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class CircleCurve : BaseCurve
+    public class CircleCurve : BaseCircleCurve
     {
         public double Radius { get; set; }
         public Point3D Center { get; set; }
@@ -17,5 +18,6 @@ namespace TFlex.Model.Model3D.Geometry
             Normal = new Direction(normal);
             SemiAxis = new Direction(semiAxis);
         }
+        public CircleCurve() { }
     }
 }

@@ -1,13 +1,11 @@
-// Stand-in of the CAD host's API (see README).
 using System;
+// Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Model.Model3D.Geometry
 {
+    /// <summary>A direction (vector) of model geometry.</summary>
     public class Direction : BaseDirection
     {
-        public Direction()
-        {
-        }
 
         public Direction(double x, double y, double z)
         {
@@ -15,10 +13,15 @@ namespace TFlex.Model.Model3D.Geometry
             Y = y;
             Z = z;
         }
+        public Direction() { }
 
-        public Direction(BaseDirection direction)
-            : this(direction.X, direction.Y, direction.Z)
+        public Direction(BasePoint3D d) : base(d.X, d.Y, d.Z) { }
+        public Direction(BaseDirection d) : base(d.X, d.Y, d.Z) { }
+
+        public new Direction NormalizedVector()
         {
+            BaseDirection d = base.NormalizedVector();
+            return new Direction(d.X, d.Y, d.Z);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in of the CAD host's API (see README).
 using System;
+using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
@@ -9,5 +10,6 @@ namespace TFlex.Model.Model3D.Geometry
             : base(start, end)
         {
         }
+        public Interval() { }
     }
 }

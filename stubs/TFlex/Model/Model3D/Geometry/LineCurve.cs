@@ -4,7 +4,10 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class LineCurve : BaseCurve
+    public class LineCurve : BaseLineCurve
     {
+        public LineCurve() { }
+
+        public LineCurve(BaseAxis axis) : base(axis) { }
     }
 }

@@ -19,15 +19,15 @@ namespace WELBETOR.RalreRio.Favorites.Ui
         {
             InitializeComponent();
 
-            TitleTextBlock.Text = LocalizedStrings.LocalizedStringQ();
-            DescriptionTextBlock.Text = LocalizedStrings.LocalizedStringM();
-            CancelButton.Content = LocalizedStrings.LocalizedStringA();
+            TitleTextBlock.Text = LocalizedStrings.LocalizedStringQ;
+            DescriptionTextBlock.Text = LocalizedStrings.LocalizedStringM;
+            CancelButton.Content = LocalizedStrings.LocalizedStringA;
             DataContextChanged += FavoritesControl_DataContextChanged;
 
-            SaveButton.ToolTip = LocalizedStrings.LocalizedStringO();
-            AddButton.ToolTip = LocalizedStrings.LocalizedStringF();
-            SaveModeButton.ToolTip = LocalizedStrings.LocalizedStringB();
-            ManageButton.ToolTip = LocalizedStrings.LocalizedStringH();
+            SaveButton.ToolTip = LocalizedStrings.LocalizedStringO;
+            AddButton.ToolTip = LocalizedStrings.LocalizedStringF;
+            SaveModeButton.ToolTip = LocalizedStrings.LocalizedStringB;
+            ManageButton.ToolTip = LocalizedStrings.LocalizedStringH;
         }
 
         private void FavoritesControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e) =>
@@ -84,8 +84,8 @@ namespace WELBETOR.RalreRio.Favorites.Ui
         /// An edited entry from the dialog goes through Show, so outside saving mode it is written
         /// back to the repository.
         /// </summary>
-        private void ViewModel_Updated(object sender, FavoriteItemViewModelChangedEventArgs e) => _viewModel?.Show(e.GetViewModel());
+        private void ViewModel_Updated(object sender, FavoriteItemViewModelChangedEventArgs e) => _viewModel?.Show(e.GetViewModel);
 
-        private void ViewModel_Deleted(object sender, FavoriteItemViewModelSelectedEventArgs e) => _viewModel?.Remove(e.GetViewModel());
+        private void ViewModel_Deleted(object sender, FavoriteItemViewModelSelectedEventArgs e) => _viewModel?.Remove(e.GetViewModel);
     }
 }

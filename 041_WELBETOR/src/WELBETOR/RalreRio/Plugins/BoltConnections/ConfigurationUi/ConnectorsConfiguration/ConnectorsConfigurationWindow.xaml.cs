@@ -153,7 +153,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
         private void InitiateFolderProxies()
         {
             _partsFolder = new FolderProxy(FolderRoots.GetRoot());
-            _partsFolder.SetNameForFolder(StringTable.TableString109());
+            _partsFolder.Name = StringTable.TableString109();
 
             // One set of search options is reused for bolts, washers and nuts. The folder names
             // are cleared between searches.
@@ -174,19 +174,19 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
             });
             _boltFolders = _partsFolder.SearchSubFolder(searchOptions) as FolderProxy;
             _boltFolders.CollapseAll();
-            _boltFolders.SetNameForFolder(StringTable.TableString117());
+            _boltFolders.Name = StringTable.TableString117();
 
             searchOptions.FolderNames.Clear();
             searchOptions.FolderNames.AddRange(new[] { StringTable.TableString118(), StringTable.TableString119() });
             _washerFolders = _partsFolder.SearchSubFolder(searchOptions) as FolderProxy;
             _washerFolders.CollapseAll();
-            _washerFolders.SetNameForFolder(StringTable.TableString120());
+            _washerFolders.Name = StringTable.TableString120();
 
             searchOptions.FolderNames.Clear();
             searchOptions.FolderNames.AddRange(new[] { StringTable.TableString121(), StringTable.TableString122() });
             _nutFolders = _partsFolder.SearchSubFolder(searchOptions) as FolderProxy;
             _nutFolders.CollapseAll();
-            _nutFolders.SetNameForFolder(StringTable.TableString123());
+            _nutFolders.Name = StringTable.TableString123();
         }
 
         /// <summary>
@@ -196,12 +196,12 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
         {
             InitiateFolderProxies();
             SetSelectionState(SelectionState.None);
-            folderTree.Context = new FolderTreeContext(_boltFolders);
+            folderTree.Context = new global::Localization.FolderViewModel(_boltFolders);
             folderTree.SearchByFolderNames = true;
             // Loading work is deferred to Loaded, so the settings applied after construction are
             // in place first.
             Loaded += OnWindowLoaded;
-            folderTree.Context.SubscribeSelectionChanged(OnFolderSelectionChanged);
+            folderTree.Context.AddSelectionChangedHandler(OnFolderSelectionChanged);
             HideHolePanel();
             HighlightPressedControl();
             // The hole slots start switched on. They have no catalog part to pick.
@@ -356,7 +356,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
 
         private void OnFolderSelectionChanged(object sender, EventArgs e)
         {
-            CatalogItem item = CatalogLookup.Find(folderTree.Context.GetSelectedPath(), folderTree.Context.GetSelectedName());
+            CatalogItem item = CatalogLookup.Find(folderTree.Context.GetSelectedFolder(), folderTree.Context.GetSelectedName());
             folderTree.Context.SetSelectedName(null);
 
             switch (_lastPressedButton)
@@ -1250,17 +1250,17 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
                     // The saved list is replaced, not merged. The companion list of the same mode
                     // is cleared with it.
                     ConnectorOptions.Default.Names.Clear();
-                    ConnectorOptions.Default.Names.AddRange(folderTree.Context.GetExpandedFolders());
+                    ConnectorOptions.Default.Names.AddRange(folderTree.Context.GetExpansionState());
                     ConnectorOptions.Default.Items.Clear();
                     return;
                 case FolderTreeMode.Washers:
                     ConnectorOptions.Default.Codes.Clear();
-                    ConnectorOptions.Default.Codes.AddRange(folderTree.Context.GetExpandedFolders());
+                    ConnectorOptions.Default.Codes.AddRange(folderTree.Context.GetExpansionState());
                     ConnectorOptions.Default.Labels.Clear();
                     return;
                 case FolderTreeMode.Nuts:
                     ConnectorOptions.Default.Tags.Clear();
-                    ConnectorOptions.Default.Tags.AddRange(folderTree.Context.GetExpandedFolders());
+                    ConnectorOptions.Default.Tags.AddRange(folderTree.Context.GetExpansionState());
                     ConnectorOptions.Default.Errors.Clear();
                     return;
             }

@@ -1,0 +1,20 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex
+{
+    public class DocumentEventArgs : EventArgs
+    {
+        public DocumentEventArgs()
+        {
+        }
+
+        public DocumentEventArgs(TFlex.Model.Document document)
+        {
+            Document = document;
+        }
+
+        public TFlex.Model.Document Document { get; }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model
+{
+    public enum DiagnosticsMessageType
+    {
+        Error,
+        Warning,
+        Information,
+        Success,
+    }
+}

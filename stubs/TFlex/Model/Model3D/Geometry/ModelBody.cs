@@ -1,0 +1,13 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    public class ModelBody : BaseBody
+    {
+        public List<ModelFace> Faces { get; } = new List<ModelFace>();
+
+        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+    }
+}
