@@ -74,7 +74,7 @@ namespace Shapes
 
                     foreach (IModelItem sk in serialPart.a())
                     {
-                        if (masterMap.Origins().Contains(sk.Identifier()) == false)
+                        if (masterMap.Origins.Contains(sk.Identifier()) == false)
                         {
                             masterMap.AddLink(serialPart.A(), sk.Identifier());
                         }
@@ -204,6 +204,13 @@ namespace Core
                 AddUnique(sk);
             }
         }
+
+        void ChainSolverBase.Add(object item) => AddObject(item);
+        void ChainSolverBase.AddEntity(IModelItem entity) => AddUnique(entity);
+        void ChainSolverBase.Connect(Vector start, Vector end) => AddStraightSegment(start, end);
+        void ChainSolverBase.AddSegment(double length, Vector direction, AngleRange range) => AddArcSegment(length, direction, range);
+        IEnumerable<IModelItem> ChainSolverBase.Entities() => GetItems();
+        void ChainSolverBase.Reset() => Clear();
     }
 
 }
