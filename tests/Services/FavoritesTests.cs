@@ -5,8 +5,6 @@ using AppBootstrap;
 using Bootstrap;
 using FavoriteContracts;
 using NLog;
-using Ninject.Modules;
-using Storage;
 using WELBETOR.RalreRio.Favorites.Domain;
 using Xunit;
 
@@ -20,11 +18,6 @@ namespace SteelPlugin.Tests.Services
     [Collection(nameof(HostCollection))]
     public class FavoritesTests : IDisposable
     {
-        public class LoggerModule : NinjectModule
-        {
-            public override void Load() => Bind<ILogger>().ToMethod(c => LogManager.GetLogger(nameof(FavoritesTests)));
-        }
-
         public class Beam { public double Width { get; set; } }
         public class Plate { public double Width { get; set; } }
         public class Plate2 { public double Width { get; set; } }
@@ -32,7 +25,15 @@ namespace SteelPlugin.Tests.Services
 
         private readonly string name = "t" + Guid.NewGuid().ToString("N");
 
-        private static IResolver Resolver => KernelResolver.Create(new LoggerModule(), new StoreModule(), new FavoritesNinjectModule());
+        /// <summary>The plug-in's container, built by the plug-in's factory as the host creates it.</summary>
+        internal static IResolver Resolver
+        {
+            get
+            {
+                new Plugins.PluginFactoryEntry();
+                return KernelResolver.Create();
+            }
+        }
 
         private string Folder => Path.Combine(A.AppPaths.I, name);
 

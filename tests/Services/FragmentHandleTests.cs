@@ -10,7 +10,7 @@ using Xunit;
 namespace SteelPlugin.Tests.Services
 {
     /// <summary>
-    /// A fragment placed through the container's IParameterFactory on a stand-in document. The
+    /// A fragment placed through the plug-in container's IParameterFactory on a stand-in document. The
     /// fragment's file is a stand-in document holding the variables the fragment writes; its path and
     /// the variable names are the part's hidden names (each accessor's own name).
     /// </summary>
@@ -31,7 +31,7 @@ namespace SteelPlugin.Tests.Services
                 var document = Application.NewDocument();
                 var lcs = new PointsLCS(document) { PointToOrigin = new TFlex.Model.Model3D.Geometry.BasePoint3D(1, 2, 3) };
                 var settings = new ParameterSet { Width = new Parameter(40), Height = new Parameter(900), Tag = "T1" };
-                var factory = KernelResolver.Create(new FavoritesTests.LoggerModule(), new ServiceModule()).Resolve<IParameterFactory>();
+                var factory = FavoritesTests.Resolver.Resolve<IParameterFactory>();
 
                 FragmentHandle handle = factory.Create(document, settings, lcs);
 

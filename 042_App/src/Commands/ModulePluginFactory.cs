@@ -44,10 +44,12 @@ namespace App.Commands
         private IEnumerable<INinjectModule> CreateModules()
         {
             yield return new BindingModule();
-            yield return new Storage.StoreModule();
+            yield return new global::Storage.StoreModule();
             yield return new App.Events.BindingModule();
             yield return new Licensing.LicenseModule();
             yield return new D.DP();
+            yield return new AppBootstrap.FavoritesNinjectModule();
+            yield return new App.Parameters.ServiceModule();
             foreach (var n in FindAttributedModules()) yield return n;
             yield return new Logging.LoggingModule();
         }
