@@ -1,5 +1,5 @@
 using a;
-using Localization;
+using Fragments.Localization;
 using System;
 using System.Collections.Generic;
 using System.Linq;

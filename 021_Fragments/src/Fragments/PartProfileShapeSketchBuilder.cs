@@ -1,5 +1,5 @@
 using System;
-using Localization;
+using Fragments.Localization;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace Localization
+namespace Fragments.Localization
 {
 	/// <summary> 
 	/// Класс "Декодировщик токенов" не предназначен для прямого использования!
