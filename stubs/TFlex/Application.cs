@@ -64,7 +64,7 @@ namespace TFlex
 
         public static Version Version { get; set; } = new Version(17, 0);
 
-        public static LibraryConfigurationCollection LibraryConfigurations { get; } = new LibraryConfigurationCollection();
+        public static LibraryConfigurations LibraryConfigurations { get; } = new LibraryConfigurations();
 
         public static void TerminateAllCommands()
         {
@@ -98,6 +98,21 @@ namespace TFlex
         {
             ActiveDocument = NewDocument();
             return ActiveDocument;
+        }
+
+        /// <summary>
+        /// Host side: the import dialog. As it opens, each plug-in adds its filters; once the user has chosen a file, each
+        /// plug-in is told which. Returns the dialog's filters.
+        /// </summary>
+        public static ShowingImportExportDialogEventArgs ShowImportDialog(string chosenFilePath)
+        {
+            var showing = new ShowingImportExportDialogEventArgs();
+            foreach (var plugin in Plugins.ToArray())
+                plugin.RaiseShowingImportDialog(showing);
+            var shown = new ImportExportDialogShownEventArgs { FilePath = chosenFilePath };
+            foreach (var plugin in Plugins.ToArray())
+                plugin.RaiseImportDialogShown(shown);
+            return showing;
         }
     }
 }

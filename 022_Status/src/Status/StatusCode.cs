@@ -91,6 +91,16 @@ namespace Status
       /// The profile catalogue's name (023) of the user's own profiles, made from a drawing file: the code
       /// that stands alone outside both blocks.
       /// </summary>
-      FromFile = Code99
+      FromFile = Code99,
+      /// <summary>
+      /// The tm3da import's name (060) of the profiles it builds from an archive: the user's own profiles (the catalogue
+      /// keeps only these in the user's file), the type of the profiles it places by file.
+      /// </summary>
+      Undefined = Code99,
+      /// <summary>
+      /// The tm3da import's name (060) of the code a profile's path parses to when it names no type (ParseSectionType's
+      /// "not found"); such profiles are added or replaced like untyped ones.
+      /// </summary>
+      FastenerProfile = Code0
    }
 }

@@ -1,9 +1,11 @@
+using ac;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 using Geometry;
 using Geometry2;
+using BoundingBox = Geometry.BoundingBox;
 
 namespace Core
 {

@@ -1,3 +1,4 @@
+using System;
 // Stand-in of the CAD host's API (see README).
 
 namespace TFlex.Drawing
@@ -20,5 +21,13 @@ namespace TFlex.Drawing
         public double Right { get; set; }
 
         public double Bottom { get; set; }
+
+        public double Width => Right - Left;
+        public double Height => Top - Bottom;
+
+        public Rectangle(Point corner1, Point corner2)
+            : this(Math.Min(corner1.X, corner2.X), Math.Min(corner1.Y, corner2.Y), Math.Max(corner1.X, corner2.X), Math.Max(corner1.Y, corner2.Y))
+        {
+        }
     }
 }
