@@ -25,5 +25,7 @@ namespace a
                 return left.Variable == right.Variable;
             return left.Value == right.Value;
         }
+        /// <summary>The parameter's number: its variable's value when bound, else its own.</summary>
+        public static double GetValue(Parameter p) => p.Value;
     }
 }

@@ -8,7 +8,6 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
 using TFlex.Model.Model3D.Visual.Manipulators;
-using WELBETOR.RalreRio.Math;
 
 
 
@@ -308,9 +307,9 @@ namespace App.Model.Processing
             C.Axis2 axisX = new C.Axis2(center, directionX.NormalizedVector());
             C.Axis2 axisY = new C.Axis2(center, directionY.NormalizedVector());
             C.Axis2 axisZ = new C.Axis2(center, directionZ.NormalizedVector());
-            double x = axisX.Project(point);
-            double y = axisY.Project(point);
-            double z = axisZ.Project(point);
+            double x = axisX.ParameterAt(point);
+            double y = axisY.ParameterAt(point);
+            double z = axisZ.ParameterAt(point);
             // The projections are kept in a Point3D only as a triple of local coordinates, not as
             // a world point.
             storedPoints.Add(key, new Point3D(x, y, z));

@@ -19,5 +19,6 @@ namespace TFlex.Model.Model3D.Geometry
         public double Distance(BasePoint3D other) => Math.Sqrt((X - other.X) * (X - other.X) + (Y - other.Y) * (Y - other.Y) + (Z - other.Z) * (Z - other.Z));
 
         public override string ToString() => "(" + X + "; " + Y + "; " + Z + ")";
+        public static Point3D operator +(BasePoint3D a, BaseDirection b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
     }
 }
