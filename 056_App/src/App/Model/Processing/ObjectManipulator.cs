@@ -635,7 +635,7 @@ namespace App.Model.Processing
             // Commit adds the final offset once to baseLength and zeroes lengthOffset, so the box
             // end stays where the user dropped it. With scale 0.001 and a committed value of 250,
             // the offset is 0.25; baseLength 1.0 becomes 1.25 and the offset returns to 0.
-            lengthOffset = a.ParameterUtil.GetValue(e.Parameter) * Scale();
+            lengthOffset = App.Controls.ParameterExtensions.GetDoubleValue(e.Parameter) * Scale();
             UpdateBoxManipulator();
             if (parameterCommitted != null)
             {

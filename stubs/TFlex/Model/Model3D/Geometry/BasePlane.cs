@@ -28,5 +28,17 @@ namespace TFlex.Model.Model3D.Geometry
             double d = (point - Origin) * n;
             return new Point3D(point.X - n.X * d, point.Y - n.Y * d, point.Z - n.Z * d);
         }
+
+        public Point3D LineIntersection(BaseAxis axis)
+        {
+            Direction unit = Normal.NormalizedVector();
+            double denominator = axis.Direction.DotProduct(unit);
+            if (Math.Abs(denominator) < 1e-12)
+            {
+                return null;
+            }
+            double t = (Origin - axis.Origin).DotProduct(unit) / denominator;
+            return axis.Origin + axis.Direction * t;
+        }
     }
 }

@@ -10,15 +10,34 @@ namespace TFlex.Model.Model3D.Geometry
         {
         }
 
-        public static BaseDirection operator -(BasePoint3D a, BasePoint3D b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        public static Direction operator -(BasePoint3D a, BasePoint3D b)
+        {
+            return new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        }
 
         public static BasePoint3D operator *(BasePoint3D p, AffineTransformation t) => t.Apply(p);
 
         protected BasePoint3D() { }
 
-        public double Distance(BasePoint3D other) => Math.Sqrt((X - other.X) * (X - other.X) + (Y - other.Y) * (Y - other.Y) + (Z - other.Z) * (Z - other.Z));
+        public double Distance(BasePoint3D other)
+        {
+            double dx = X - other.X, dy = Y - other.Y, dz = Z - other.Z;
+            return Math.Sqrt(dx * dx + dy * dy + dz * dz);
+        }
 
         public override string ToString() => "(" + X + "; " + Y + "; " + Z + ")";
-        public static Point3D operator +(BasePoint3D a, BaseDirection b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+
+        public static Point3D operator +(BasePoint3D a, BaseDirection d)
+        {
+            return new Point3D(a.X + d.X, a.Y + d.Y, a.Z + d.Z);
+        }
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Z { get; set; }
+
+        public static Point3D operator -(BasePoint3D a, BaseDirection d)
+        {
+            return new Point3D(a.X - d.X, a.Y - d.Y, a.Z - d.Z);
+        }
     }
 }
