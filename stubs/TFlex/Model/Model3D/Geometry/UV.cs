@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class UV
+    public struct UV
     {
     }
 }
