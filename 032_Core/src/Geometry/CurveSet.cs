@@ -1,6 +1,11 @@
+using ac;
 using Core;
 using Geometry;
 using Geometry2;
+using Vector = Geometry.Vector;
+using BoundingBox = Geometry.BoundingBox;
+using Line = Core.Line;
+using Ellipse = Core.Ellipse;
 using Shapes;
 using System;
 using System.Collections;

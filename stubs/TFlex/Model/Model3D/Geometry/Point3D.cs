@@ -7,7 +7,12 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public Point3D() { }
 
-        public Point3D(double x, double y, double z) : base(x, y, z) { }
+        public Point3D(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
 
         public Point3D(BasePoint3D point) : base(point.X, point.Y, point.Z) { }
 
