@@ -1463,11 +1463,11 @@ namespace Dialogs
 	}
 	public interface IReferenceWriter<T>
 	{
-		void ApplyPlaneDecorations(T item, Document document, ProjectionOptions options);
+		void ApplyPlaneDecorations(T item, Document document, GeometryTools.CurveSampler options);
 		/// <summary>
 		/// The array overload applies the same decorations to several items in one call.
 		/// </summary>
-		void ApplyPlaneDecorations(T[] items, Document document, ProjectionOptions options);
+		void ApplyPlaneDecorations(T[] items, Document document, GeometryTools.CurveSampler options);
 		void ClearDecorations(Document document);
 	}
 	public enum Category2 : int

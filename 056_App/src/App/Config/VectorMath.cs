@@ -1870,7 +1870,7 @@ namespace App.Config
           if (((ModelObject) candidate).DisplayName == name)
           {
             segment = new ProfileSheet(candidate);
-            segment.UpdateSize(ProjectionOptions.CreateDefault());
+            segment.UpdateSize(GeometryTools.CurveSampler.CreateDefault());
             break;
           }
         }

@@ -962,7 +962,7 @@ namespace App.Fragments
                 Color rightColor = Color.Blue;
                 List<BasePoint3D> leftOutline = new List<BasePoint3D>();
                 List<BasePoint3D> rightOutline = new List<BasePoint3D>();
-                Point3D[] contour = this.Builder().Context().a(ProjectionOptions.G());
+                Point3D[] contour = this.Builder().Context().a(GeometryTools.CurveSampler.GetInstance());
 
                 // Each end's cut plane is built by turning the surface direction about the axis by
                 // the turn angle, then tilting the axis about that turned direction.

@@ -424,7 +424,7 @@ namespace App.Fragments
           if (profile.DisplayName == profileName)
           {
             segment = (ContourSegment) new ProfileSheet(profile);
-            segment.UpdateSize(ProjectionOptions.G());
+            segment.UpdateSize(GeometryTools.CurveSampler.GetInstance());
             break;
           }
         }

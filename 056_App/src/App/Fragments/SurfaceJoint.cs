@@ -216,7 +216,7 @@ namespace App.Fragments
 				{
 					// Профильная точка базированная на профиле
 					DtpoolPoint = new ProfileSheet(Profile);
-					DtpoolPoint.UpdateSize(ProjectionOptions.Default());
+					DtpoolPoint.UpdateSize(GeometryTools.CurveSampler.Default());
 
 					// The reference axis passes through the Y frame origin and runs along the X
 					// direction of p1LCS.

@@ -64,11 +64,11 @@ namespace App.Geometry.Contracts
         /// Gathers the sampled points of every edge in loop order. The options decide how densely
         /// each edge is sampled.
         /// </summary>
-        private Point3D[] CollectPoints(ProjectionOptions options)
+        private Point3D[] CollectPoints(GeometryTools.CurveSampler options)
         {
             List<Point3D> _ = new List<Point3D>();
 
-            foreach (BaseEdge be in loop.Edges) _.AddRange(options.GetPoints(be));
+            foreach (BaseEdge be in loop.Edges) _.AddRange(options.SampleEdge(be));
 
             return _.ToArray();
         }
@@ -78,7 +78,7 @@ namespace App.Geometry.Contracts
         /// For example, X values from -3 to 5 give a width of 2 * max(3, 5) = 10. The result is
         /// rounded to 5 decimal places.
         /// </summary>
-        public void UpdateSize(ProjectionOptions options)
+        public void UpdateSize(GeometryTools.CurveSampler options)
         {
             ParamPoint[] _ = MapToPoints(options);
 
@@ -105,7 +105,7 @@ namespace App.Geometry.Contracts
         /// <summary>
         /// Projects each edge point onto Plane, keeping the order from CollectPoints.
         /// </summary>
-        public ParamPoint[] MapToPoints(ProjectionOptions options)
+        public ParamPoint[] MapToPoints(GeometryTools.CurveSampler options)
         {
             List<ParamPoint> _ = new List<ParamPoint>();
 
@@ -119,7 +119,7 @@ namespace App.Geometry.Contracts
             return _.ToArray();
         }
 
-        public Point3D[] GetEdgePoints(ProjectionOptions options) => CollectPoints(options);
+        public Point3D[] GetEdgePoints(GeometryTools.CurveSampler options) => CollectPoints(options);
 
         private EdgeLoop[] BuildCurveLoops()
         {
@@ -146,7 +146,7 @@ namespace App.Geometry.Contracts
         /// points are projected into the turned plane, and the axis-aligned box in that frame is
         /// returned. This gives the outline's extent at a given rotation without changing Plane.
         /// </summary>
-        public Rectangle GetBounds(double offset, ProjectionOptions options)
+        public Rectangle GetBounds(double offset, GeometryTools.CurveSampler options)
         {
             global::Core.AxisRotationMatrix _v = new global::Core.AxisRotationMatrix((Geometry2.Vector)((Plane)Plane).Normal, offset);
             Geometry2.Vector dir = (Geometry2.Vector)((Plane)Plane).XAxis * (Geometry2.Matrix)_v;

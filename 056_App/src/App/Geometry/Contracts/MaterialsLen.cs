@@ -514,7 +514,7 @@ namespace App.Geometry.Contracts
 		public static ContourSegment WrapProfile(Profile p)
 		{
 			ProfileSheet sheet = new ProfileSheet(p);
-			sheet.UpdateSize(ProjectionOptions.G());
+			sheet.UpdateSize(GeometryTools.CurveSampler.GetInstance());
 			return sheet;
 		}
 

@@ -105,7 +105,7 @@ namespace App.Geometry.Contracts
             Plane xyPlane = new Plane(new Point3D(0.0, 0.0, 0.0), new Direction(0.0, 0.0, 1.0), new Direction(1.0, 0.0, 0.0));
             this.SetPlane(new MateSectionPlane(xyPlane));
         }
-        public void Refresh(ProjectionOptions options)
+        public void Refresh(GeometryTools.CurveSampler options)
         {
             // Without a source the previous width and height are kept; options is not used here.
             if (this.source != null)
@@ -150,7 +150,7 @@ namespace App.Geometry.Contracts
             }
             return loops.ToArray();
         }
-        public ParamPoint[] GatherEdges(ProjectionOptions options)
+        public ParamPoint[] GatherEdges(GeometryTools.CurveSampler options)
         {
             List<ParamPoint> list = new List<ParamPoint>();
             if (this.source != null)
@@ -159,7 +159,7 @@ namespace App.Geometry.Contracts
                 {
                     foreach (Curve2 segment in current.A().ToArray<Curve2>())
                     {
-                        ParamPoint[] array = options.A(segment);
+                        ParamPoint[] array = options.SampleSketchCurve(segment);
                         // A null result for a segment is skipped, so that segment adds no points.
                         if (array != null)
                         {
@@ -184,7 +184,7 @@ namespace App.Geometry.Contracts
         /// <param name="angle">Поворот детали</param>
         /// <param name="options">Параметры проецирования</param>
         /// <returns>Прямоугольник, описывающий габаритный размер</returns>
-        public Rectangle ComputeBounds(double angle, ProjectionOptions options)
+        public Rectangle ComputeBounds(double angle, GeometryTools.CurveSampler options)
         {
             // The rotation turns the plane's X axis about its normal by angle; origin and normal
             // stay fixed, so only the in-plane axes change.
@@ -236,7 +236,7 @@ namespace App.Geometry.Contracts
         /// </summary>
         /// <param name="options">Параметры проецирования</param>
         /// <returns>Набор точек</returns>
-        public Point3D[] GetPoints(ProjectionOptions options)
+        public Point3D[] GetPoints(GeometryTools.CurveSampler options)
         {
             List<Point3D> list = new List<Point3D>();
             if (this.source != null && this.Plane() != null)

@@ -30,7 +30,7 @@ namespace App.Geometry.Contracts
          containerName = ResourceStrings.DecorationContainerPrefix() + Guid.NewGuid().ToString();
       }
 
-      public void ApplyPlaneDecorations(IFeatureElement element, Document document, a.ProjectionOptions options)
+      public void ApplyPlaneDecorations(IFeatureElement element, Document document, GeometryTools.CurveSampler options)
       {
          DecorationManager manager = this.GetManager(document);
          IDimensionSet dimensions = element.InputParameters();
@@ -123,7 +123,7 @@ namespace App.Geometry.Contracts
          manager.AddDecoration(siContainer);
       }
 
-      public void ApplyPlaneDecorations(IFeatureElement[] elements, Document document, a.ProjectionOptions options)
+      public void ApplyPlaneDecorations(IFeatureElement[] elements, Document document, GeometryTools.CurveSampler options)
       {
  
       }
@@ -245,7 +245,7 @@ namespace App.Geometry.Contracts
       /// Each profile contour, outer and inner, is projected along the placement normal onto both
       /// planes, giving one red and one blue polyline.
       /// </summary>
-      private Decoration[][] CreateContourDecorations(IFeatureElement element, DecorationManager manager, Geometry2.SketchPlane siColplane, Geometry2.SketchPlane siOldColplane, a.ProjectionOptions options)
+      private Decoration[][] CreateContourDecorations(IFeatureElement element, DecorationManager manager, Geometry2.SketchPlane siColplane, Geometry2.SketchPlane siOldColplane, GeometryTools.CurveSampler options)
       {
          List<Decoration[]> siDecorations = new List<Decoration[]>();
 

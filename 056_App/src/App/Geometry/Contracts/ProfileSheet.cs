@@ -89,7 +89,7 @@ namespace App.Geometry.Contracts
         /// Refills the shared point list from scratch, so calling it again replaces the points
         /// rather than adding to them.
         /// </summary>
-        private void CollectPoints(ProjectionOptions options, Profile p)
+        private void CollectPoints(GeometryTools.CurveSampler options, Profile p)
         {
             // A profile without geometry is reported as a DiagnosticException carrying caption and
             // details for display.
@@ -103,7 +103,7 @@ namespace App.Geometry.Contracts
             foreach (object o in bodies)
                 foreach (object o1 in ((BaseBody)o).Loops)
                     foreach (BaseEdge be in ((BaseLoop)o1).Edges)
-                        points.AddRange(options.GetPoints(be));
+                        points.AddRange(options.SampleEdge(be));
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace App.Geometry.Contracts
                     xd.Scale = uc.Scale;
                     xd.Plane = new MateSectionPlane((BasePlane)Plane);
 
-                    ProjectionOptions x = ProjectionOptions.Default();
+                    GeometryTools.CurveSampler x = GeometryTools.CurveSampler.Default();
                     xd.UpdateSize(x);
 
                     // Loops of any type other than Interior or Exterior are left out of both
@@ -145,7 +145,7 @@ namespace App.Geometry.Contracts
         /// Uses the points stored by CollectPoints, so it returns nothing until the constructor has
         /// run CollectPoints.
         /// </summary>
-        public ParamPoint[] MapToPoints(ProjectionOptions options)
+        public ParamPoint[] MapToPoints(GeometryTools.CurveSampler options)
         {
             List<ParamPoint> _ = new List<ParamPoint>();
 
@@ -159,13 +159,13 @@ namespace App.Geometry.Contracts
             return _.ToArray();
         }
 
-        public Point3D[] GetSheetPoints(ProjectionOptions options) => points.ToArray();
+        public Point3D[] GetSheetPoints(GeometryTools.CurveSampler options) => points.ToArray();
 
         /// <summary>
         /// Uses the same symmetric measure as LoopSheet.UpdateSize: twice the largest absolute
         /// coordinate, rounded to 5 decimal places.
         /// </summary>
-        public void UpdateSize(ProjectionOptions options)
+        public void UpdateSize(GeometryTools.CurveSampler options)
         {
             ParamPoint[] _ = MapToPoints(options);
 
@@ -258,7 +258,7 @@ namespace App.Geometry.Contracts
             OwnerId = (p is ReferenceProfile _rp && _rp.Owner != null) ?
                 (uint)_rp.Owner.ObjectId : (uint)p.ObjectId;
             Label = p.DisplayName;
-            CollectPoints(ProjectionOptions.Default(), p);
+            CollectPoints(GeometryTools.CurveSampler.Default(), p);
             BuildProfiles(p);
         }
 
@@ -268,7 +268,7 @@ namespace App.Geometry.Contracts
         /// Same rotated-frame bounds as LoopSheet.GetBounds, but over the whole profile's stored
         /// points. offset is the rotation angle about the normal.
         /// </summary>
-        public Rectangle GetBounds(double offset, ProjectionOptions options)
+        public Rectangle GetBounds(double offset, GeometryTools.CurveSampler options)
         {
             Geometry2.Vector dir = (Geometry2.Vector)((Plane)Plane).XAxis *
                 (Geometry2.Matrix)new global::Core.AxisRotationMatrix((Geometry2.Vector)((Plane)Plane).Normal, offset);
@@ -341,7 +341,7 @@ namespace App.Geometry.Contracts
                             OwnerId = (uint)fr3d.ObjectId
                         };
 
-                        _.UpdateSize(ProjectionOptions.Default());
+                        _.UpdateSize(GeometryTools.CurveSampler.Default());
 
                         // Only outlines with at least one loop are cached, so an empty result is
                         // rebuilt on the next call.
