@@ -23,11 +23,11 @@ namespace App.Geometry.Contracts
     class LoopSheet : ContourSegment
     {
         public double Scale { get => scale; set => scale = value; }
-        public MateSectionPlane Plane { get => plane; set => plane = value; }
+        public Geometry2.PlaneProjector Plane { get => plane; set => plane = value; }
 
         private BaseLoop loop;
         private double scale;
-        private MateSectionPlane plane;
+        private Geometry2.PlaneProjector plane;
         public double Width { get => width; private set => width = value; }
 
         private double width;
@@ -48,9 +48,9 @@ namespace App.Geometry.Contracts
         /// <summary>
         /// Rebuilt on every access from the current loop. With no loop this is an empty array.
         /// </summary>
-        public EdgeLoop[] CurveLoops => BuildCurveLoops();
+        public global::Core.CurveSet[] CurveLoops => BuildCurveLoops();
 
-        public EdgeLoop[] EdgeLoops => BuildEdgeLoops();
+        public global::Core.CurveSet[] EdgeLoops => BuildEdgeLoops();
 
         public Guid Identifier { get => identifier; private set => identifier = value; }
 
@@ -80,7 +80,7 @@ namespace App.Geometry.Contracts
         /// </summary>
         public void UpdateSize(GeometryTools.CurveSampler options)
         {
-            ParamPoint[] _ = MapToPoints(options);
+            global::Geometry.Point2D[] _ = MapToPoints(options);
 
             double maxX = double.MinValue;
             double maxY = double.MinValue;
@@ -105,13 +105,13 @@ namespace App.Geometry.Contracts
         /// <summary>
         /// Projects each edge point onto Plane, keeping the order from CollectPoints.
         /// </summary>
-        public ParamPoint[] MapToPoints(GeometryTools.CurveSampler options)
+        public global::Geometry.Point2D[] MapToPoints(GeometryTools.CurveSampler options)
         {
-            List<ParamPoint> _ = new List<ParamPoint>();
+            List<global::Geometry.Point2D> _ = new List<global::Geometry.Point2D>();
 
             Array.ForEach(CollectPoints(options), p =>
             {
-                ParamPoint point = Plane.Project(p, true);
+                global::Geometry.Point2D point = Plane.ToPlanePoint(p);
 
                 _.Add(point);
             });
@@ -121,11 +121,11 @@ namespace App.Geometry.Contracts
 
         public Point3D[] GetEdgePoints(GeometryTools.CurveSampler options) => CollectPoints(options);
 
-        private EdgeLoop[] BuildCurveLoops()
+        private global::Core.CurveSet[] BuildCurveLoops()
         {
-            List<EdgeLoop> _ = new List<EdgeLoop>();
+            List<global::Core.CurveSet> _ = new List<global::Core.CurveSet>();
 
-            List<EdgeCurve> m = new List<EdgeCurve>();
+            List<global::Core.CurveRange> m = new List<global::Core.CurveRange>();
             if (loop != null)
             {
                 foreach (BaseEdge be in loop.Edges)
@@ -133,9 +133,9 @@ namespace App.Geometry.Contracts
                     BaseCurve ca = be.Curve;
                     BaseInterval iv = be.Interval;
 
-                    m.Add(new EdgeCurve { Curve = ca, Interval = iv });
+                    m.Add(new global::Core.CurveRange { Curve = ca, Interval = iv });
                 }
-                _.Add(new EdgeLoop(m.ToArray()));
+                _.Add(new global::Core.CurveSet(m.ToArray()));
             }
 
             return _.ToArray();
@@ -151,13 +151,13 @@ namespace App.Geometry.Contracts
             global::Core.AxisRotationMatrix _v = new global::Core.AxisRotationMatrix((Geometry2.Vector)((Plane)Plane).Normal, offset);
             Geometry2.Vector dir = (Geometry2.Vector)((Plane)Plane).XAxis * (Geometry2.Matrix)_v;
 
-            MateSectionPlane _pl = new MateSectionPlane(new Plane(((Plane)Plane).Origin, ((Plane)Plane).Normal, (Direction)dir));
+            Geometry2.PlaneProjector _pl = new Geometry2.PlaneProjector(new Plane(((Plane)Plane).Origin, ((Plane)Plane).Normal, (Direction)dir));
 
             List<Point> _pl2dpnts = new List<Point>();
 
             Array.ForEach(CollectPoints(options), p =>
             {
-                Point point = (Point)_pl.Project(p, true);
+                Point point = (Point)_pl.ToPlanePoint(p);
 
                 _pl2dpnts.Add(point);
             });
@@ -179,20 +179,20 @@ namespace App.Geometry.Contracts
             return new Rectangle(minX, minY, maxX, maxY);
         }
 
-        private EdgeLoop[] BuildEdgeLoops()
+        private global::Core.CurveSet[] BuildEdgeLoops()
         {
-            List<EdgeLoop> _ = new List<EdgeLoop>();
+            List<global::Core.CurveSet> _ = new List<global::Core.CurveSet>();
 
-            List<EdgeCurve> m = new List<EdgeCurve>();
+            List<global::Core.CurveRange> m = new List<global::Core.CurveRange>();
             if (loop != null)
             {
                 foreach (BaseEdge be in loop.Edges)
                 {
                     BaseInterval iv = be.Interval;
 
-                    m.Add(new EdgeCurve { Curve = be.Curve, Interval = iv });
+                    m.Add(new global::Core.CurveRange { Curve = be.Curve, Interval = iv });
                 }
-                _.Add(new EdgeLoop(m.ToArray()));
+                _.Add(new global::Core.CurveSet(m.ToArray()));
             }
 
             return _.ToArray();
@@ -204,13 +204,13 @@ namespace App.Geometry.Contracts
         /// </summary>
         public SheetBody ToBody()
         {
-            EdgeLoop[] _d = BuildEdgeLoops();
+            global::Core.CurveSet[] _d = BuildEdgeLoops();
             LoopBuilder _c = BodyFactory.CreateLoop(LoopType.Exterior);
 
-            foreach (EdgeLoop ck in _d)
-                foreach (EdgeCurve ci in ck.GetCurves())
+            foreach (global::Core.CurveSet ck in _d)
+                foreach (global::Core.CurveRange ci in ck.Curves)
                 {
-                    Curve2 _bv = Plane.Project(ci, 1.0);
+                    global::Geometry.Curve2D _bv = Plane.ConvertToGeometry(ci, 1.0);
 
                     _c.Add(_bv);
                 }

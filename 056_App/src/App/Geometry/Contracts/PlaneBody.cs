@@ -20,7 +20,7 @@ namespace App.Geometry.Contracts
         private SheetBody source;
         private double width;
         private double height;
-        private MateSectionPlane plane;
+        private Geometry2.PlaneProjector plane;
         private readonly Guid id;
         private readonly string label;
 
@@ -52,22 +52,22 @@ namespace App.Geometry.Contracts
         {
             return new ContourSegment[0];
         }
-        public EdgeLoop[] Contours()
+        public global::Core.CurveSet[] Contours()
         {
             return this.BuildContours();
         }
         /// <summary>
         /// Regions and Contours return the same loops, each call building a fresh array.
         /// </summary>
-        public EdgeLoop[] Regions()
+        public global::Core.CurveSet[] Regions()
         {
             return this.BuildContours();
         }
-        public MateSectionPlane Plane()
+        public Geometry2.PlaneProjector Plane()
         {
             return this.plane;
         }
-        private void SetPlane(MateSectionPlane value)
+        private void SetPlane(Geometry2.PlaneProjector value)
         {
             this.plane = value;
         }
@@ -103,7 +103,7 @@ namespace App.Geometry.Contracts
         private void InitializePlane()
         {
             Plane xyPlane = new Plane(new Point3D(0.0, 0.0, 0.0), new Direction(0.0, 0.0, 1.0), new Direction(1.0, 0.0, 0.0));
-            this.SetPlane(new MateSectionPlane(xyPlane));
+            this.SetPlane(new Geometry2.PlaneProjector(xyPlane));
         }
         public void Refresh(GeometryTools.CurveSampler options)
         {
@@ -130,46 +130,46 @@ namespace App.Geometry.Contracts
         /// Строит контуры листа на его плоскости
         /// </summary>
         /// <returns>Набор контуров</returns>
-        private EdgeLoop[] BuildContours()
+        private global::Core.CurveSet[] BuildContours()
         {
-            List<EdgeLoop> loops = new List<EdgeLoop>();
+            List<global::Core.CurveSet> loops = new List<global::Core.CurveSet>();
             if (this.source != null && this.Plane() != null)
             {
                 foreach (BodyFace value in this.source.a().ToArray<BodyFace>())
                 {
-                    List<EdgeCurve> edges = new List<EdgeCurve>();
-                    foreach (Curve2 segment in value.A().ToArray<Curve2>())
+                    List<global::Core.CurveRange> edges = new List<global::Core.CurveRange>();
+                    foreach (global::Geometry.Curve2D segment in value.A().ToArray<global::Geometry.Curve2D>())
                     {
                         // Each 2D segment is mapped onto the sheet plane; every face becomes one
                         // loop, in face order.
-                        EdgeCurve item = this.Plane().A(segment, 1.0);
+                        global::Core.CurveRange item = this.Plane().ConvertFromGeometry(segment, 1.0);
                         edges.Add(item);
                     }
-                    loops.Add(new EdgeLoop(edges.ToArray()));
+                    loops.Add(new global::Core.CurveSet(edges.ToArray()));
                 }
             }
             return loops.ToArray();
         }
-        public ParamPoint[] GatherEdges(GeometryTools.CurveSampler options)
+        public global::Geometry.Point2D[] GatherEdges(GeometryTools.CurveSampler options)
         {
-            List<ParamPoint> list = new List<ParamPoint>();
+            List<global::Geometry.Point2D> list = new List<global::Geometry.Point2D>();
             if (this.source != null)
             {
                 foreach (BodyFace current in this.source.a().ToArray<BodyFace>())
                 {
-                    foreach (Curve2 segment in current.A().ToArray<Curve2>())
+                    foreach (global::Geometry.Curve2D segment in current.X.ToArray<global::Geometry.Curve2D>())
                     {
-                        ParamPoint[] array = options.SampleSketchCurve(segment);
+                        global::Geometry.Point2D[] array = options.SampleSketchCurve(segment);
                         // A null result for a segment is skipped, so that segment adds no points.
                         if (array != null)
                         {
-                            ParamPoint[] array2 = array;
+                            global::Geometry.Point2D[] array2 = array;
                             for (int i = 0; i < array2.Length; i++)
                             {
-                                ParamPoint current2 = array2[i];
+                                global::Geometry.Point2D current2 = array2[i];
                                 // A new point is built from both coordinates, so the caller's list
                                 // never holds the objects returned by options.A.
-                                list.Add(new ParamPoint(current2.A(), current2.a()));
+                                list.Add(new global::Geometry.Point2D(current2.X, current2.Y));
                             }
                         }
                     }
@@ -193,13 +193,13 @@ namespace App.Geometry.Contracts
             Axis2 zAxis = new Axis2(((Plane)this.Plane()).Origin, (Direction)xAxis);
             // Projecting onto this rotated plane gives coordinates measured along the turned axes,
             // so the min/max below is the box of the rotated part.
-            MateSectionPlane sheetPlane = new MateSectionPlane((BasePlane)new Plane(((Plane)this.Plane()).Origin, ((Plane)this.Plane()).Normal, (Direction)xAxis));
-            List<ParamPoint> list = new List<ParamPoint>();
+            Geometry2.PlaneProjector sheetPlane = new Geometry2.PlaneProjector((BasePlane)new Plane(((Plane)this.Plane()).Origin, ((Plane)this.Plane()).Normal, (Direction)xAxis));
+            List<global::Geometry.Point2D> list = new List<global::Geometry.Point2D>();
             // GetPoints returns an empty array when there is no source or plane, so the list stays
             // empty in that case.
             Array.ForEach(this.GetPoints(options), delegate(Point3D p)
             {
-                ParamPoint item = sheetPlane.A(p, true);
+                global::Geometry.Point2D item = sheetPlane.ToPlanePoint(p);
                 list.Add(item);
             });
             // Start values are the extremes so the first point sets both bounds. With no points,
@@ -208,23 +208,23 @@ namespace App.Geometry.Contracts
             double maxY = double.MinValue;
             double minX = double.MaxValue;
             double minY = double.MaxValue;
-            foreach (ParamPoint current in list)
+            foreach (global::Geometry.Point2D current in list)
             {
-                if (maxX < current.A())
+                if (maxX < current.X)
                 {
-                    maxX = current.A();
+                    maxX = current.X;
                 }
-                if (minX > current.A())
+                if (minX > current.X)
                 {
-                    minX = current.A();
+                    minX = current.X;
                 }
-                if (maxY < current.a())
+                if (maxY < current.Y)
                 {
-                    maxY = current.a();
+                    maxY = current.Y;
                 }
-                if (minY > current.a())
+                if (minY > current.Y)
                 {
-                    minY = current.a();
+                    minY = current.Y;
                 }
             }
             // Example: points (0,0), (10,5) and (4,-2) give the rectangle (0,-2, 10,5).
@@ -241,11 +241,11 @@ namespace App.Geometry.Contracts
             List<Point3D> list = new List<Point3D>();
             if (this.source != null && this.Plane() != null)
             {
-                foreach (ParamPoint point in this.GatherEdges(options))
+                foreach (global::Geometry.Point2D point in this.GatherEdges(options))
                 {
                     // Parameter points from GatherEdges are lifted back to 3D through the sheet
                     // plane, which lies at z = 0.
-                    Point3D item = this.Plane().A(point);
+                    Point3D item = this.Plane().ToWorldPoint(point);
                     list.Add(item);
                 }
             }

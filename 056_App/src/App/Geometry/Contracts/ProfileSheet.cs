@@ -30,9 +30,9 @@ namespace App.Geometry.Contracts
         public double Height { get => height; private set => height = value; }
 
         private double height;
-        public MateSectionPlane Plane { get => plane; private set => plane = value; }
+        public Geometry2.PlaneProjector Plane { get => plane; private set => plane = value; }
 
-        private MateSectionPlane plane;
+        private Geometry2.PlaneProjector plane;
         public uint OwnerId { get => ownerId; private set => ownerId = value; }
 
         private uint ownerId;
@@ -50,9 +50,9 @@ namespace App.Geometry.Contracts
         /// Both loop properties are rebuilt on each access by concatenating the child loops,
         /// InnerProfiles first.
         /// </summary>
-        public EdgeLoop[] CurveLoops => CollectCurveLoops();
+        public global::Core.CurveSet[] CurveLoops => CollectCurveLoops();
 
-        public EdgeLoop[] EdgeLoops => CollectEdgeLoops();
+        public global::Core.CurveSet[] EdgeLoops => CollectEdgeLoops();
 
         public Guid Identifier { get => identifier; private set => identifier = value; }
 
@@ -65,9 +65,9 @@ namespace App.Geometry.Contracts
 
         private List<Point3D> points;
 
-        private EdgeLoop[] CollectCurveLoops()
+        private global::Core.CurveSet[] CollectCurveLoops()
         {
-            List<EdgeLoop> _ = new List<EdgeLoop>();
+            List<global::Core.CurveSet> _ = new List<global::Core.CurveSet>();
 
             foreach (ContourSegment d in InnerProfiles) _.AddRange(d.CurveLoops);
             foreach (ContourSegment d in OuterProfiles) _.AddRange(d.CurveLoops);
@@ -75,9 +75,9 @@ namespace App.Geometry.Contracts
             return _.ToArray();
         }
 
-        private EdgeLoop[] CollectEdgeLoops()
+        private global::Core.CurveSet[] CollectEdgeLoops()
         {
-            List<EdgeLoop> _ = new List<EdgeLoop>();
+            List<global::Core.CurveSet> _ = new List<global::Core.CurveSet>();
 
             foreach (ContourSegment d in InnerProfiles) _.AddRange(d.EdgeLoops);
             foreach (ContourSegment d in OuterProfiles) _.AddRange(d.EdgeLoops);
@@ -126,7 +126,7 @@ namespace App.Geometry.Contracts
                     LoopSheet xd = new LoopSheet(o1);
 
                     xd.Scale = uc.Scale;
-                    xd.Plane = new MateSectionPlane((BasePlane)Plane);
+                    xd.Plane = new Geometry2.PlaneProjector((BasePlane)Plane);
 
                     GeometryTools.CurveSampler x = GeometryTools.CurveSampler.Default();
                     xd.UpdateSize(x);
@@ -145,13 +145,13 @@ namespace App.Geometry.Contracts
         /// Uses the points stored by CollectPoints, so it returns nothing until the constructor has
         /// run CollectPoints.
         /// </summary>
-        public ParamPoint[] MapToPoints(GeometryTools.CurveSampler options)
+        public global::Geometry.Point2D[] MapToPoints(GeometryTools.CurveSampler options)
         {
-            List<ParamPoint> _ = new List<ParamPoint>();
+            List<global::Geometry.Point2D> _ = new List<global::Geometry.Point2D>();
 
             Array.ForEach(points.ToArray(), p =>
             {
-                ParamPoint point = Plane.Project(p, true);
+                global::Geometry.Point2D point = Plane.ToPlanePoint(p);
 
                 _.Add(point);
             });
@@ -167,7 +167,7 @@ namespace App.Geometry.Contracts
         /// </summary>
         public void UpdateSize(GeometryTools.CurveSampler options)
         {
-            ParamPoint[] _ = MapToPoints(options);
+            global::Geometry.Point2D[] _ = MapToPoints(options);
 
             double maxX = double.MinValue;
             double maxY = double.MinValue;
@@ -199,10 +199,10 @@ namespace App.Geometry.Contracts
                 var _d = s.EdgeLoops;
                 var _c = BodyFactory.CreateLoop(LoopType.Exterior);
 
-                foreach (EdgeLoop ck in _d)
-                    foreach (EdgeCurve bv in ck.GetCurves())
+                foreach (global::Core.CurveSet ck in _d)
+                    foreach (global::Core.CurveRange bv in ck.Curves)
                     {
-                        var _bv = Plane.Project(bv, scale);
+                        var _bv = Plane.ConvertToGeometry(bv, scale);
 
                         _c.Add(_bv);
                     }
@@ -215,10 +215,10 @@ namespace App.Geometry.Contracts
                 var _d = s.EdgeLoops;
                 var _c = BodyFactory.CreateLoop(LoopType.Interior);
 
-                foreach (EdgeLoop ck in _d)
-                    foreach (EdgeCurve bv in ck.GetCurves())
+                foreach (global::Core.CurveSet ck in _d)
+                    foreach (global::Core.CurveRange bv in ck.Curves)
                     {
-                        var _bv = Plane.Project(bv, scale);
+                        var _bv = Plane.ConvertToGeometry(bv, scale);
 
                         _c.Add(_bv);
                     }
@@ -251,7 +251,7 @@ namespace App.Geometry.Contracts
             if (p.Geometry != null &&
                 p.Geometry.Surface != null &&
                 p.Geometry.Surface is BasePlaneSurface _bps)
-                Plane = new MateSectionPlane(_bps.Plane);
+                Plane = new Geometry2.PlaneProjector(_bps.Plane);
 
             // For a reference profile, the owner of the reference counts as the owner, which
             // overrides the id set above.
@@ -273,13 +273,13 @@ namespace App.Geometry.Contracts
             Geometry2.Vector dir = (Geometry2.Vector)((Plane)Plane).XAxis *
                 (Geometry2.Matrix)new global::Core.AxisRotationMatrix((Geometry2.Vector)((Plane)Plane).Normal, offset);
 
-            MateSectionPlane _pl = new MateSectionPlane(new Plane(((Plane)Plane).Origin, ((Plane)Plane).Normal, (Direction)dir));
+            Geometry2.PlaneProjector _pl = new Geometry2.PlaneProjector(new Plane(((Plane)Plane).Origin, ((Plane)Plane).Normal, (Direction)dir));
 
             List<Point> _pl2dpnts = new List<Point>();
 
             Array.ForEach(points.ToArray(), p =>
             {
-                Point point = (Point)_pl.Project(p, true);
+                Point point = (Point)_pl.ToPlanePoint(p);
 
                 _pl2dpnts.Add(point);
             });
@@ -404,7 +404,7 @@ namespace App.Geometry.Contracts
             OwnerId = OwnerId,
             scale = scale,
             Identifier = Identifier,
-            Plane = new MateSectionPlane((BasePlane)Plane),
+            Plane = new Geometry2.PlaneProjector((BasePlane)Plane),
             Label = Label,
             Width = Width,
             Height = Height,
