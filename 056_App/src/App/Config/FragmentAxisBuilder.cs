@@ -228,7 +228,7 @@ namespace App.Config
 
 		private Direction axisDirection;
 
-		private D.BuildContext context;
+		private global::Profiles.IRecordRepository context;
 
 		public double Spacing
 		{
@@ -338,7 +338,7 @@ namespace App.Config
 			}
 		}
 
-		public FragmentAxisBuilder(FragmentBinding binding, D.BuildContext context)
+		public FragmentAxisBuilder(FragmentBinding binding, global::Profiles.IRecordRepository context)
 		{
 			this.context = context;
 			this.binding = binding;

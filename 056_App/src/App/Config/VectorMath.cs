@@ -1034,7 +1034,7 @@ namespace App.Config
     /// catalog enabled, an item whose abbreviation, height and width match the stored ones is
     /// returned instead of a snapshot built from the attributes.
     /// </summary>
-    public static FragmentBase ReadDimension(Fragment3D fragment, string suffix, double length, BuildContext context, bool useCatalog = false)
+    public static FragmentBase ReadDimension(Fragment3D fragment, string suffix, double length, global::Profiles.IRecordRepository context, bool useCatalog = false)
     {
       ObjectSnapshot snapshot = new ObjectSnapshot();
       snapshot.originX(AttributeChecker.ReadDouble(fragment, OptionTexts.Option02 + suffix, false));
@@ -1042,7 +1042,7 @@ namespace App.Config
       snapshot.title(AttributeChecker.ReadString(fragment, OptionTexts.Option10 + suffix));
       if (useCatalog)
       {
-        CatalogItem catalogItem = context.FindItem((Func<CatalogItem, bool>) (item => item.Description.Abbreviation == snapshot.title()));
+        global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title()));
         if (catalogItem != null)
         {
           FragmentBase dimension = FragmentBase.Wrap(catalogItem);
@@ -1085,7 +1085,7 @@ namespace App.Config
       Document document,
       string suffix,
       double length,
-      BuildContext context,
+      global::Profiles.IRecordRepository context,
       bool useCatalog = false)
     {
       ObjectSnapshot snapshot = new ObjectSnapshot();
@@ -1094,7 +1094,7 @@ namespace App.Config
       snapshot.title(UnitScale.ReadString(document, OptionTexts.Option10 + suffix));
       if (useCatalog)
       {
-        CatalogItem catalogItem = context.FindItem((Func<CatalogItem, bool>) (item => item.Description.Abbreviation == snapshot.title()));
+        global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title()));
         if (catalogItem != null)
         {
           FragmentBase dimension = FragmentBase.Wrap(catalogItem);
@@ -1561,13 +1561,13 @@ namespace App.Config
       resource.ApplyOption(ResourceStrings.CachedText2598(), (object) 0);
     }
 
-    public static FragmentBase CreateDimension(string guid, BuildContext context, string keyText = null, string displayName = null)
+    public static FragmentBase CreateDimension(string guid, global::Profiles.IRecordRepository context, string keyText = null, string displayName = null)
     {
       if (string.IsNullOrWhiteSpace(guid))
         return (FragmentBase) null;
       // Guid.Parse throws on text that is not a GUID, and it runs once for each catalog item
       // checked.
-      CatalogItem catalogItem = context.FindItem((Func<CatalogItem, bool>) (item => item.Guid == Guid.Parse(guid)));
+      global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Guid == Guid.Parse(guid)));
       if (catalogItem == null)
         return (FragmentBase) null;
       FragmentBase dimension = FragmentBase.Wrap(catalogItem);

@@ -37,7 +37,7 @@ namespace App.Fragments
         private App.Dialogs.IParameterSet _endPlane;
 
         // BuilderAdapter
-        private readonly BuildContext _builderAdapter;
+        private readonly global::Profiles.IRecordRepository _builderAdapter;
 
         public override uint FragmentId()
         {
@@ -1512,7 +1512,7 @@ namespace App.Fragments
         /// The unit scale starts at 1 and is then replaced by the document scale. Every division by
         /// the scale in this class relies on that value being non-zero.
         /// </summary>
-        public ConnectorFragment(Fragment3D p, BuildContext p0, BasePoint3D p1 = null)
+        public ConnectorFragment(Fragment3D p, global::Profiles.IRecordRepository p0, BasePoint3D p1 = null)
         {
             _unitScale = 1.0;
             _idLCS = ResourceStrings.yW();

@@ -19,7 +19,7 @@ namespace App.Fragments
 
         private CoordinateSystem _frame;
 
-        private BuildContext _context;
+        private global::Profiles.IRecordRepository _context;
 
         /// <summary>
         /// Идентификатор операции
@@ -83,7 +83,7 @@ namespace App.Fragments
         /// <summary>
         /// sourceFragment must not be null: its Document is read here to get the unit scale.
         /// </summary>
-        public Fragment3DOperation(Fragment3D sourceFragment, BuildContext context, BasePoint3D offsetPoint = null)
+        public Fragment3DOperation(Fragment3D sourceFragment, global::Profiles.IRecordRepository context, BasePoint3D offsetPoint = null)
         {
             _sourceFragment = sourceFragment;
             _offsetPoint = offsetPoint;

@@ -28,7 +28,7 @@ namespace App.Fragments
     /// </summary>
     public abstract class FragmentBase : IOperationInfo, IVersion, IComparable<IVersion>, IEquatable<IVersion>, IFragmentFactory, IIdentifiable
     {
-        protected CatalogItem DocumentRef;
+        protected global::Status.SteelSection DocumentRef;
 
         private IProfileSource profileSource;
 
@@ -118,7 +118,7 @@ namespace App.Fragments
         {
         }
 
-        protected FragmentBase(CatalogItem item)
+        protected FragmentBase(global::Status.SteelSection item)
         {
             DocumentRef = item;
         }
@@ -231,7 +231,7 @@ namespace App.Fragments
             return GetWidth() == other.GetWidth() && GetHeight() == other.GetHeight() && GetThickness() == other.GetThickness() && GetRotation() == other.GetRotation() && GetOffsetX() == other.GetOffsetX() && GetDepth() == other.GetDepth() && GetScale() == other.GetScale() && GetOffsetY() == other.GetOffsetY() && GetCategory() == other.GetCategory() && GetGuid() == other.GetGuid() && GetMode() == other.GetMode();
         }
 
-        public CatalogItem GetDocument()
+        public global::Status.SteelSection GetDocument()
         {
             return DocumentRef;
         }
@@ -274,7 +274,7 @@ namespace App.Fragments
         /// <summary>
         /// A failed construction yields null rather than an exception.
         /// </summary>
-        public static FragmentBase Wrap(CatalogItem data)
+        public static FragmentBase Wrap(global::Status.SteelSection data)
         {
             FragmentBase result = null;
             try
@@ -317,7 +317,7 @@ namespace App.Fragments
             return ProfileElement.CreateFromItem(item);
         }
 
-        public static FragmentBase CreateFromFragment(Fragment3D fragment, BuildContext context, string markName = "")
+        public static FragmentBase CreateFromFragment(Fragment3D fragment, global::Profiles.IRecordRepository context, string markName = "")
         {
             return ProfileElement.CreateFromFragment(fragment, context, markName);
         }

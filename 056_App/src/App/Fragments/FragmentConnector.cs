@@ -29,7 +29,7 @@ namespace App.Fragments
         /// <param name="fragment">Фрагмент.</param>
         /// <param name="context">Контекст построения.</param>
         /// <param name="targetPoint">Точка привязки.</param>
-        public FragmentConnector(Fragment3D fragment, BuildContext context, BasePoint3D targetPoint = null)
+        public FragmentConnector(Fragment3D fragment, global::Profiles.IRecordRepository context, BasePoint3D targetPoint = null)
         {
             // The source LCS name is taken from the fragment and overrides the field initializer,
             // so a null fragment throws here.
@@ -503,7 +503,7 @@ namespace App.Fragments
         Fragment3D fragment;
         BasePoint3D targetPoint;
         bool hasConnectorParameters;
-        BuildContext context;
+        global::Profiles.IRecordRepository context;
         /// <summary>
         /// This default applies only until the constructor overwrites it with the fragment's own
         /// LCS name.

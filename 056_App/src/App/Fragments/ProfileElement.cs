@@ -222,7 +222,7 @@ namespace App.Fragments{
       /// given suffix. It returns null unless category and type are non-empty text, the title
       /// exists, and the catalogue has a match.
       /// </summary>
-      public static ProfileElement CreateFromFragment(Fragment3D fragment, BuildContext context, string suffix) {
+      public static ProfileElement CreateFromFragment(Fragment3D fragment, global::Profiles.IRecordRepository context, string suffix) {
          ProfileElement result = null;
          FragmentVariableValue categoryValue =
             fragment.GetVariableValue(ResourceStrings.CategoryVariable() + suffix, false);
@@ -261,7 +261,7 @@ namespace App.Fragments{
                if (num3 >= 0) textValue2 = fragment.TargetLCS.ConnectorParameters.GetTextValue(num3);
             }
 
-            CatalogItem item = ProfileCatalog.Find(context, textValue, angleName, textValue2);
+            global::Status.SteelSection item = ProfileCatalog.Find(context, textValue, angleName, textValue2);
             if (item != null) {
                var element =
                   new ProfileElement(item);
@@ -394,7 +394,7 @@ namespace App.Fragments{
 
          this.kind = FragmentBase.ParseKind(kindName);
          // Opacity is still at its default here, since this constructor never sets it.
-         this.DocumentRef = new CatalogItem(id, guid, sourceName) {
+         this.DocumentRef = new global::Status.SteelSection(id, guid, sourceName) {
             Description = new ProductDescription(this.category, this.typeName, this.title, this.kind),
             Dimensions = new ProductDimensions(this.height, this.width,
                this.depth, this.scale,
@@ -407,7 +407,7 @@ namespace App.Fragments{
       /// <summary>
       /// A null item leaves every field at its default and sets no context.
       /// </summary>
-      public ProfileElement(CatalogItem item) : base(item) {
+      public ProfileElement(global::Status.SteelSection item) : base(item) {
          if (item == null) return;
          this.id = item.Id;
          this.guid = item.Guid;
@@ -464,7 +464,7 @@ namespace App.Fragments{
       /// fields are copied only when they are non-empty, so empty source strings leave nulls.
       /// </summary>
       public static FragmentBase CreateFromItem(ObjectSnapshot source) {
-         var element = new ProfileElement(new CatalogItem((int) source.flags(), source.objectGuid(), source.comment())) {
+         var element = new ProfileElement(new global::Status.SteelSection((int) source.flags(), source.objectGuid(), source.comment())) {
             opacity = source.scaleY2(),
             height = source.originX(),
             width = source.originY(),

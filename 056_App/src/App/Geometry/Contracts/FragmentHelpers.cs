@@ -274,7 +274,7 @@ namespace App.Geometry.Contracts
 		/// Returns a FragmentBase only for a Round, Custom or Oval classification whose found
 		/// operation is a Fragment3D; otherwise it returns null.
 		/// </summary>
-		public static FragmentBase FindFragmentOperation(ModelObject c, BuildContext d)
+		public static FragmentBase FindFragmentOperation(ModelObject c, global::Profiles.IRecordRepository d)
 		{
 			FragmentBase result = null;
 			Operation operation = null;

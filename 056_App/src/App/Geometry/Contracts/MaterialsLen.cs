@@ -223,7 +223,7 @@ namespace App.Geometry.Contracts
 		/// Returns a factory only for Round operations and does not complete it. Anything else
 		/// gives null.
 		/// </summary>
-		public static IComponentFactory CreateOperation(Operation frag, BuildContext blankType, BasePoint3D ex = null)
+		public static IComponentFactory CreateOperation(Operation frag, global::Profiles.IRecordRepository blankType, BasePoint3D ex = null)
 		{
 			IComponentFactory result = null;
 			ProfileType ztype = OperationRegistry.ClassifyOperation(frag, out Operation operation);
@@ -238,7 +238,7 @@ namespace App.Geometry.Contracts
 		/// Only Round operations are built and completed. Custom returns null without completing
 		/// anything. Any exception is logged by its message and gives null.
 		/// </summary>
-		public static IFeatureElement CreateAndRunOperation(Operation frag, BuildContext blankType, BasePoint3D ex = null)
+		public static IFeatureElement CreateAndRunOperation(Operation frag, global::Profiles.IRecordRepository blankType, BasePoint3D ex = null)
 		{
 			IFeatureElement result = null;
 			try
@@ -269,7 +269,7 @@ namespace App.Geometry.Contracts
 		/// Round builds and completes a connector, and Custom builds a section fragment and updates
 		/// it. Other types give null, as does any exception, which is logged.
 		/// </summary>
-		public static IOperationBody CreateOperationForKind(Operation frag, BuildContext blankType, BasePoint3D ex = null)
+		public static IOperationBody CreateOperationForKind(Operation frag, global::Profiles.IRecordRepository blankType, BasePoint3D ex = null)
 		{
 			IOperationBody result = null;
 			try
