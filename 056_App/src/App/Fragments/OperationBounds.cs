@@ -92,7 +92,7 @@ namespace App.Fragments
             m_angleList.Sort();
             // Neighbouring angles closer than five degrees count as continuous material; a larger
             // gap marks an edge of the arc.
-            var dif = global::B.AngleMath.ToRadians(5);
+            var dif = global::Geometry.AngleExtensions.ToRadians(5);
             bool first_edge_Big_Max = false;
             bool first_edge_Big_Min = false;
             bool arsecond_edge_Big_Max = false;
@@ -315,9 +315,9 @@ namespace App.Fragments
             /// </summary>
             internal void Accumulate(Point3D f)
             {
-                var a1 = global::B.AxisPointDistance.Measure(AxisX, f);
-                var a2 = global::B.AxisPointDistance.Measure(AxisY, f);
-                var a3 = global::B.AxisPointDistance.Measure(AxisZ, f);
+                var a1 = global::Geometry.GeometryExtensions.SignedDistanceToAxis(AxisX, f);
+                var a2 = global::Geometry.GeometryExtensions.SignedDistanceToAxis(AxisY, f);
+                var a3 = global::Geometry.GeometryExtensions.SignedDistanceToAxis(AxisZ, f);
 
                 if (MaxX < a1) MaxX = a1;
                 if (MinX > a1) MinX = a1;
