@@ -261,5 +261,38 @@ namespace App.Geometry.Contracts
             // plane are fresh.
             return new PlaneBody(this.source);
         }
+
+        // ContourSegment reads these through properties and other names; the older PlaneBody holds them as methods.
+        private int order;
+
+        double ContourSegment.Width => Width();
+
+        double ContourSegment.Height => Height();
+
+        Geometry2.PlaneProjector ContourSegment.Plane => Plane();
+
+        uint ContourSegment.OwnerId => Index();
+
+        ContourSegment[] ContourSegment.InnerProfiles => Children();
+
+        ContourSegment[] ContourSegment.OuterProfiles => Dependents();
+
+        int ContourSegment.Order { get => order; set => order = value; }
+
+        global::Core.CurveSet[] ContourSegment.CurveLoops => Contours();
+
+        global::Core.CurveSet[] ContourSegment.EdgeLoops => Regions();
+
+        Guid ContourSegment.Identifier => Id();
+
+        string ContourSegment.Label => Label();
+
+        global::Geometry.Point2D[] ContourSegment.MapToPoints(GeometryTools.CurveSampler options) => GatherEdges(options);
+
+        void ContourSegment.UpdateSize(GeometryTools.CurveSampler options) => Refresh(options);
+
+        SheetBody ContourSegment.ToBody() => Source();
+
+        Rectangle ContourSegment.GetBounds(double offset, GeometryTools.CurveSampler options) => ComputeBounds(offset, options);
     }
 }
