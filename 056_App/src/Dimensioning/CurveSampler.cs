@@ -18,8 +18,8 @@ namespace Dimensioning
                 CoordinateSystem frame = new CoordinateSystem(0.001);
                 frame.A(this.curve.Eval(parameter));
                 frame.A(this.curve.Tangent(parameter));
-                frame.a(frame.DirectionX().MakeOrtho());
-                frame.B(frame.DirectionY().CrossProduct(frame.DirectionX()));
+                frame.a(frame.DirectionX.MakeOrtho());
+                frame.B(frame.DirectionY.CrossProduct(frame.DirectionX));
                 // Called last, after all frame components have been set from the curve at this
                 // parameter.
                 frame.RebuildPlanesAndAxes();

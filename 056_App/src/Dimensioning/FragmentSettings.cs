@@ -961,7 +961,7 @@ namespace Dimensioning
               _i = _i + 1;
 
               // A legacy entry marks the whole settings object as legacy.
-              if (_fx.IsLegacyFormat())
+              if (_fx.IsLegacyFormat)
                 isLegacyFormat = true;
             }
           }

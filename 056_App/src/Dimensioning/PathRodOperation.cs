@@ -228,7 +228,7 @@ namespace Dimensioning
                                 if (_pathSampler != null)
                                 {
                                     var knoten = _pathSampler.FindSample(index);
-                                    if (knoten != null) dir = knoten.NormalDirection();
+                                    if (knoten != null) dir = knoten.NormalDirection;
                                 }
                                 break;
                             case global::TFlex.Model.ObjectType.Workplane:
@@ -350,7 +350,7 @@ namespace Dimensioning
         }
         private void AddFragment(FragmentBinding kn)
         {
-            _bundprofile.Add(kn.GetAnchor().Context().SourceItem());
+            _bundprofile.Add(kn.GetAnchor().Context.SourceItem());
         }
         private void RotateFragment(Fragment3D regen)
         {

@@ -690,7 +690,7 @@ namespace Dimensioning
                             i++;
                             // One changed sub-item is enough to flag the whole settings object as
                             // changed.
-                            if (OpenClass.IsChanged())
+                            if (OpenClass.IsChanged)
                             {
                                 _hasChanges = true;
                             }
@@ -858,7 +858,7 @@ namespace Dimensioning
                             OpenClass.AppendNodeContent(Nd1);
                             this.Items()[i] = OpenClass;
                             i++;
-                            if (OpenClass.IsChanged())
+                            if (OpenClass.IsChanged)
                             {
                                 _hasChanges = true;
                             }

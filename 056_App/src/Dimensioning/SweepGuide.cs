@@ -245,7 +245,7 @@ namespace Dimensioning
                 CoordinateSystem startFrame = guide.FrameAt(0d);
                 if (startFrame != null)
                 {
-                    return startFrame.Origin();
+                    return startFrame.Origin;
                 }
                 return new Point3D(0, 0, 0);
             }
@@ -342,7 +342,7 @@ namespace Dimensioning
             if (Reversed())
             {
                 var first = frames[0];
-                Direction n = Tangent2().CrossProduct(first.DirectionX());
+                Direction n = Tangent2().CrossProduct(first.DirectionX);
                 // This is the same rotation about the tangent by Offset as in RebuildSections, so
                 // reorienting reproduces the built orientation.
                 global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
@@ -355,22 +355,22 @@ namespace Dimensioning
                     ChainSweep sweep = sections[i];
                     if (Closed())
                     {
-                        sweep.Axis().DirectionZ(frames[i].ToGlobalDirection(side));
-                        sweep.Axis().DirectionY(frames[i].ToGlobalDirection(dir) * -1d);
-                        sweep.Axis().DirectionX(sweep.Axis().DirectionY().CrossProduct(sweep.Axis().DirectionZ()).NormalizedVector());
+                        sweep.Axis().DirectionZ = frames[i].ToGlobalDirection(side);
+                        sweep.Axis().DirectionY = frames[i].ToGlobalDirection(dir) * -1d;
+                        sweep.Axis().DirectionX = sweep.Axis().DirectionY.CrossProduct(sweep.Axis().DirectionZ).NormalizedVector();
                     }
                     else
                     {
-                        sweep.Axis().DirectionY(DirectionUtil.Normalize(frames[i].DirectionX().CrossProduct(Tangent2())));
+                        sweep.Axis().DirectionY = DirectionUtil.Normalize(frames[i].DirectionX.CrossProduct(Tangent2()));
                         // The cross product is NaN when the frame's X axis is parallel to the
                         // tangent. In that case the frame's Y axis is used instead.
-                        if (double.IsNaN(sweep.Axis().DirectionY().X) && double.IsNaN(sweep.Axis().DirectionY().Y) && double.IsNaN(sweep.Axis().DirectionY().Z))
+                        if (double.IsNaN(sweep.Axis().DirectionY.X) && double.IsNaN(sweep.Axis().DirectionY.Y) && double.IsNaN(sweep.Axis().DirectionY.Z))
                         {
-                            sweep.Axis().DirectionY(Tangent2().CrossProduct(frames[i].DirectionY()).NormalizedVector());
+                            sweep.Axis().DirectionY = Tangent2().CrossProduct(frames[i].DirectionY).NormalizedVector();
                         }
-                        sweep.Axis().DirectionY((Direction)((Geometry2.Vector)sweep.Axis().DirectionY() * rotation));
-                        sweep.Axis().DirectionY(sweep.Axis().DirectionY().NormalizedVector());
-                        sweep.Axis().DirectionZ(new Direction(Tangent2()));
+                        sweep.Axis().DirectionY = (Direction)((Geometry2.Vector)sweep.Axis().DirectionY * rotation);
+                        sweep.Axis().DirectionY = sweep.Axis().DirectionY.NormalizedVector();
+                        sweep.Axis().DirectionZ = new Direction(Tangent2());
                     }
                     sweep.Axis().RebuildPlanesAndAxes();
                     sweep.Build(Sampler());
@@ -389,14 +389,14 @@ namespace Dimensioning
                 for (int j = 0; j < sections.Count; j++)
                 {
                     ChainSweep sweep2 = sections[j];
-                    sweep2.Axis().DirectionY(new Direction(baseDirection).NormalizedVector());
-                    sweep2.Axis().DirectionZ(new Direction(Tangent2()).NormalizedVector());
+                    sweep2.Axis().DirectionY = new Direction(baseDirection).NormalizedVector();
+                    sweep2.Axis().DirectionZ = new Direction(Tangent2()).NormalizedVector();
                     if (Closed())
                     {
-                        sweep2.Axis().DirectionZ(frames[j].ToGlobalDirection(dir).NormalizedVector());
-                        sweep2.Axis().DirectionY(frames[j].ToGlobalDirection(dir2).NormalizedVector());
+                        sweep2.Axis().DirectionZ = frames[j].ToGlobalDirection(dir).NormalizedVector();
+                        sweep2.Axis().DirectionY = frames[j].ToGlobalDirection(dir2).NormalizedVector();
                     }
-                    sweep2.Axis().DirectionX(sweep2.Axis().DirectionZ().CrossProduct(sweep2.Axis().DirectionY()).NormalizedVector());
+                    sweep2.Axis().DirectionX = sweep2.Axis().DirectionZ.CrossProduct(sweep2.Axis().DirectionY).NormalizedVector();
                     sweep2.Axis().RebuildPlanesAndAxes();
                     sweep2.Build(Sampler());
                 }
@@ -450,8 +450,8 @@ namespace Dimensioning
             List<BasePoint3D> list = new List<BasePoint3D>();
             for (int j = 0; j < curves.Length; j++)
             {
-                curves[j].Curve().Length(curves[j].CurveRange());
-                Point3D[] points = CreateProjectionOptions().Tessellate(curves[j].Curve(), curves[j].CurveRange());
+                curves[j].Curve.Length(curves[j].CurveRange);
+                Point3D[] points = CreateProjectionOptions().Tessellate(curves[j].Curve, curves[j].CurveRange);
                 foreach (Point3D item in points)
                 {
                     // A point is kept only if it is more than 1E-05 from every point already kept.
@@ -494,7 +494,7 @@ namespace Dimensioning
             CurveGuide[] curves2 = new CurveGuide[curves.Length];
             for (int l = 0; l < curves.Length; l++)
             {
-                EdgeCurve edgeCurve = sectionPlane.ProjectCurve(curves[l].Curve(), curves[l].CurveRange(), null);
+                EdgeCurve edgeCurve = sectionPlane.ProjectCurve(curves[l].Curve, curves[l].CurveRange, null);
                 CurveGuide curveGuide = new CurveGuide(edgeCurve.Curve(), edgeCurve.Range());
                 curves2[l] = curveGuide;
             }
@@ -520,22 +520,22 @@ namespace Dimensioning
             projected.ApplyFrame();
             // When the anchor has changed, points are spread over the projected polyline's length.
             // Otherwise they are spread over the guide's own total length.
-            PointDistributor distributor = !Anchor().IsChanged() ? new PointDistributor(new EdgeCurveProvider(guide), new Interval(0.0, guide.TotalLength()), Anchor(), guide.IsClosed(), Tolerance()) : new PointDistributor(new EdgeCurveProvider(projected), new Interval(0.0, polyline.TotalLength()), Anchor(), projected.IsClosed(), Tolerance());
-            distributor.SetAnchor(Anchor().Anchor());
+            PointDistributor distributor = !Anchor().IsChanged ? new PointDistributor(new EdgeCurveProvider(guide), new Interval(0.0, guide.TotalLength()), Anchor(), guide.IsClosed(), Tolerance()) : new PointDistributor(new EdgeCurveProvider(projected), new Interval(0.0, polyline.TotalLength()), Anchor(), projected.IsClosed(), Tolerance());
+            distributor.SetAnchor(Anchor().Anchor);
             BaseDirection baseDirection = Normal();
             // In reversed mode the base direction is derived from the first frame instead of
             // Normal(), matching the orientation that RebuildSections uses.
             if (Reversed())
             {
                 CoordinateSystem startFrame = guide.FrameAt(0d);
-                baseDirection = Tangent2().CrossProduct(startFrame.DirectionX()).NormalizedVector();
+                baseDirection = Tangent2().CrossProduct(startFrame.DirectionX).NormalizedVector();
             }
             distributor.SetSpacing(projected.ComputeSweepAngle(Sampler(), Tangent2(), baseDirection, Offset()));
             var array3 = distributor.BuildPoints();
             // When the anchor has changed, the frames were distributed along the projected curve.
             // Each one is moved back onto the real guide by casting a line along Tangent2 from its
             // origin, and the nearest intersection over all segments wins.
-            if (Anchor().IsChanged())
+            if (Anchor().IsChanged)
             {
                 CoordinateSystem[] array4 = array3;
                 foreach (CoordinateSystem me in array4)
@@ -543,23 +543,23 @@ namespace Dimensioning
                     double num3 = double.MaxValue;
                     Point3D point3D2 = null;
                     Direction direction = null;
-                    var lineCurve = new LineCurve(new Axis(me.Origin(), Tangent2()));
+                    var lineCurve = new LineCurve(new Axis(me.Origin, Tangent2()));
                     CurveGuide[] array5 = curves;
                     foreach (CurveGuide curveGuide2 in array5)
                     {
-                        var enumerator = curveGuide2.Curve().IntersectCurve(curveGuide2.CurveRange(), lineCurve, new Interval(0, double.MaxValue), false, null, false, null);
+                        var enumerator = curveGuide2.Curve.IntersectCurve(curveGuide2.CurveRange, lineCurve, new Interval(0, double.MaxValue), false, null, false, null);
                         if (enumerator != null)
                         {
                             while (enumerator.MoveNext())
                             {
                                 var intersection = enumerator.Current as IntersectCurveData.Intersection;
-                                double distance = intersection.Coord.Distance(me.Origin());
+                                double distance = intersection.Coord.Distance(me.Origin);
                                 if (distance < num3)
                                 {
                                     num3 = distance;
                                     BasePoint3D coord = intersection.Coord;
                                     point3D2 = coord as Point3D;
-                                    direction = curveGuide2.Curve().Tangent(curveGuide2.Curve().Parameterize(point3D2));
+                                    direction = curveGuide2.Curve.Tangent(curveGuide2.Curve.Parameterize(point3D2));
                                 }
                             }
                         }
@@ -579,14 +579,14 @@ namespace Dimensioning
                                 // (e2 - s2) * (e - s) + s. For example, a projected range of 0..2
                                 // with p = 0.5 and an original range of 10..14 gives 0.25 * 4 + 10
                                 // = 11.
-                                double num4 = (curves2[n].Curve().Parameterize(me.Origin()) - curves2[n].CurveRange().Start) / (curves2[n].CurveRange().End - curves2[n].CurveRange().Start) * (kS.CurveRange().End - kS.CurveRange().Start) + kS.CurveRange().Start;
-                                Point3D point3D3 = kS.Curve().Eval(num4);
-                                double num5 = point3D3.Distance(me.Origin());
+                                double num4 = (curves2[n].Curve.Parameterize(me.Origin) - curves2[n].CurveRange.Start) / (curves2[n].CurveRange.End - curves2[n].CurveRange.Start) * (kS.CurveRange.End - kS.CurveRange.Start) + kS.CurveRange.Start;
+                                Point3D point3D3 = kS.Curve.Eval(num4);
+                                double num5 = point3D3.Distance(me.Origin);
                                 if (num5 < num3)
                                 {
                                     num3 = num5;
                                     point3D2 = point3D3;
-                                    direction = kS.Curve().Tangent(num4);
+                                    direction = kS.Curve.Tangent(num4);
                                 }
                             }
                             catch (Exception)
@@ -596,8 +596,8 @@ namespace Dimensioning
                     }
                     if (point3D2 != null)
                     {
-                        me.Origin(point3D2);
-                        me.DirectionX(direction);
+                        me.Origin = point3D2;
+                        me.DirectionX = direction;
                         me.RebuildPlanesAndAxes();
                     }
                 }
@@ -656,7 +656,7 @@ namespace Dimensioning
             if (Reversed())
             {
                 var mP = array[0];
-                Direction m = Tangent2().CrossProduct(mP.DirectionX());
+                Direction m = Tangent2().CrossProduct(mP.DirectionX);
                 var rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
                 m = (Direction)((Geometry2.Vector)m * rotation);
                 mP.ToLocalDirection(m);
@@ -671,20 +671,20 @@ namespace Dimensioning
                     }
                     sweep.Axis(array[i]);
                     sweep.Axis(new CoordinateSystem(0.001));
-                    sweep.Axis().Origin(new Point3D(array[i].Origin()));
-                    sweep.Axis().DirectionX(array[i].DirectionX());
-                    sweep.Axis().DirectionY(Tangent2().CrossProduct(array[i].DirectionX()).NormalizedVector());
+                    sweep.Axis().Origin = new Point3D(array[i].Origin);
+                    sweep.Axis().DirectionX = array[i].DirectionX;
+                    sweep.Axis().DirectionY = Tangent2().CrossProduct(array[i].DirectionX).NormalizedVector();
                     // When the frame's X axis is parallel to the tangent, the normalised cross
                     // product is NaN, so the frame's Y axis is used instead.
-                    if (double.IsNaN(sweep.Axis().DirectionY().X) && double.IsNaN(sweep.Axis().DirectionY().Y) && double.IsNaN(sweep.Axis().DirectionY().Z))
+                    if (double.IsNaN(sweep.Axis().DirectionY.X) && double.IsNaN(sweep.Axis().DirectionY.Y) && double.IsNaN(sweep.Axis().DirectionY.Z))
                     {
-                        sweep.Axis().DirectionY(Tangent2().CrossProduct(array[i].DirectionY()).NormalizedVector());
+                        sweep.Axis().DirectionY = Tangent2().CrossProduct(array[i].DirectionY).NormalizedVector();
                     }
                     // The Offset rotation about Tangent2 turns the section's Y axis around the
                     // sweep direction.
-                    sweep.Axis().DirectionY((Direction)((Geometry2.Vector)sweep.Axis().DirectionY() * rotation));
-                    sweep.Axis().DirectionY(sweep.Axis().DirectionY().NormalizedVector());
-                    sweep.Axis().DirectionZ(new Direction(Tangent2()));
+                    sweep.Axis().DirectionY = (Direction)((Geometry2.Vector)sweep.Axis().DirectionY * rotation);
+                    sweep.Axis().DirectionY = sweep.Axis().DirectionY.NormalizedVector();
+                    sweep.Axis().DirectionZ = new Direction(Tangent2());
                     sweep.Axis().RebuildPlanesAndAxes();
                     sweep.Build(Sampler());
                     sections.Add(sweep);
@@ -704,10 +704,10 @@ namespace Dimensioning
                     }
                     sweep2.Axis(array[j]);
                     sweep2.Axis(new CoordinateSystem(0.001));
-                    sweep2.Axis().Origin(new Point3D(array[j].Origin()));
-                    sweep2.Axis().DirectionX(array[j].DirectionX());
-                    sweep2.Axis().DirectionY(new Direction(baseDirection));
-                    sweep2.Axis().DirectionZ(new Direction(Tangent2()));
+                    sweep2.Axis().Origin = new Point3D(array[j].Origin);
+                    sweep2.Axis().DirectionX = array[j].DirectionX;
+                    sweep2.Axis().DirectionY = new Direction(baseDirection);
+                    sweep2.Axis().DirectionZ = new Direction(Tangent2());
                     sweep2.Axis().RebuildPlanesAndAxes();
                     sweep2.Build(Sampler());
                     sections.Add(sweep2);
@@ -786,11 +786,11 @@ namespace Dimensioning
                         {
                             var point3D = workplane.Geometry.Plane.LineIntersection(
                                 new Axis(
-                                    sweep.Axis().Origin(),
-                                    sweep.Axis().DirectionZ().NormalizedVector()));
+                                    sweep.Axis().Origin,
+                                    sweep.Axis().DirectionZ.NormalizedVector()));
                             if (point3D != null)
                             {
-                                double num2 = point3D.Distance(sweep.Axis().Origin());
+                                double num2 = point3D.Distance(sweep.Axis().Origin);
                                 if (num2 < num)
                                 {
                                     num = num2;
@@ -804,8 +804,8 @@ namespace Dimensioning
                         var tuple = Tuple.Create(num, (ModelFace)null, (BasePoint3D)null, default(UV));
                         var lineCurve = new LineCurve(
                             new Axis(
-                                sweep.Solid().StartPoint(),
-                                (sweep.Solid().EndPoint() - sweep.Solid().StartPoint()).NormalizedVector()));
+                                sweep.Solid().StartPoint,
+                                (sweep.Solid().EndPoint - sweep.Solid().StartPoint).NormalizedVector()));
                         ModelObject modelObject2 = workObjects[i];
                         var operation = modelObject2 as Operation;
                         foreach (ModelBody modelBody in operation.Geometry.Solid)
@@ -875,20 +875,20 @@ namespace Dimensioning
                             ModelEdge modelEdge = topol as ModelEdge;
                             var lineCurve = new LineCurve(
                                 new Axis(
-                                    sweep.Solid().StartPoint(),
-                                    (sweep.Solid().EndPoint() - sweep.Solid().StartPoint()).NormalizedVector()));
+                                    sweep.Solid().StartPoint,
+                                    (sweep.Solid().EndPoint - sweep.Solid().StartPoint).NormalizedVector()));
                             var intersectData = modelEdge.Curve.IntersectCurve(modelEdge.Interval, lineCurve, new Interval(0, double.MaxValue), false, null, false, null);
                             if (intersectData != null)
                             {
                                 while (intersectData.MoveNext())
                                 {
                                     IntersectCurveData.Intersection intersection = intersectData.Current as IntersectCurveData.Intersection;
-                                    double num4 = intersection.Coord.Distance(sweep.Axis().Origin());
+                                    double num4 = intersection.Coord.Distance(sweep.Axis().Origin);
                                     if (num4 < num)
                                     {
                                         Direction direction3 = modelEdge.Curve.Tangent(intersection.Param1);
                                         num = num4;
-                                        Direction direction4 = (sweep.Solid().EndPoint() - sweep.Solid().StartPoint()).NormalizedVector().CrossProduct(direction3).NormalizedVector();
+                                        Direction direction4 = (sweep.Solid().EndPoint - sweep.Solid().StartPoint).NormalizedVector().CrossProduct(direction3).NormalizedVector();
                                         Direction direction5 = direction3.CrossProduct(direction4).NormalizedVector();
                                         // Unflipped, the plane is spanned by the section line and
                                         // the edge direction. Flipped, it is rebuilt from the edge
@@ -911,7 +911,7 @@ namespace Dimensioning
                     if (plane != null)
                     {
                         sweep.Thickness(num);
-                        sweep.Plane(sweep.Solid().Source());
+                        sweep.Plane(sweep.Solid().Source);
                         sweep.Solid().ComputeAnglesFromPlane(plane);
                         sweep.Solid().UpdateSpanAndFrame();
                     }
@@ -928,8 +928,8 @@ namespace Dimensioning
                     {
                         try
                         {
-                            param1 = kS.Curve().Parameterize(sweep.Axis().Origin());
-                            direction6 = kS.Curve().Tangent(param1);
+                            param1 = kS.Curve.Parameterize(sweep.Axis().Origin);
+                            direction6 = kS.Curve.Tangent(param1);
                         }
                         catch (Exception)
                         {
@@ -937,15 +937,15 @@ namespace Dimensioning
                     }
                     if (direction6 == null)
                     {
-                        direction6 = sweep.Axis().DirectionX();
+                        direction6 = sweep.Axis().DirectionX;
                     }
-                    var direction7 = (sweep.Solid().EndPoint() - sweep.Solid().StartPoint()).NormalizedVector()
+                    var direction7 = (sweep.Solid().EndPoint - sweep.Solid().StartPoint).NormalizedVector()
                         .CrossProduct(direction6)
                         .NormalizedVector();
                     var direction8 = direction6
                         .CrossProduct(direction7)
                         .NormalizedVector();
-                    plane2 = new Plane(sweep.Axis().Origin(), direction8, direction6);
+                    plane2 = new Plane(sweep.Axis().Origin, direction8, direction6);
                     if (plane2 != null)
                     {
                         sweep.Solid().ComputeAnglesFromPlane(plane2);

@@ -31,7 +31,7 @@ namespace Fragments
 				isClsd = false;
 				for ( int i = 0; i < this.SegmentCount(); i++ )
 				{
-					if ( this.SegmentAt( i ).Reversed() )
+					if ( this.SegmentAt( i ).Reversed )
 					{
 						isClsd = true;
 						break;
@@ -41,7 +41,7 @@ namespace Fragments
 				{
 					for ( int i = 0; i < this.SegmentCount(); i++ )
 					{
-						this.SegmentAt( i ).Reversed( true );
+						this.SegmentAt( i ).Reversed =  true ;
 					}
 				}
 			}
@@ -63,13 +63,13 @@ namespace Fragments
 			TrimmedSegment lastBody;
 			lastBody = this.SegmentAt( this.SegmentCount() - 1 ) as TrimmedSegment;
 			Point3D ptSt;
-			ptSt = ( ( App.Model.Processing.CurveGuide )firstBody ).Curve().Eval( firstBody.CurveRange().Start );
+			ptSt = ( ( App.Model.Processing.CurveGuide )firstBody ).Curve.Eval( firstBody.CurveRange.Start );
 			Point3D ptEnd;
-			ptEnd = ( ( App.Model.Processing.CurveGuide )firstBody ).Curve().Eval( firstBody.CurveRange().End );
+			ptEnd = ( ( App.Model.Processing.CurveGuide )firstBody ).Curve.Eval( firstBody.CurveRange.End );
 			Point3D ptStLst;
-			ptStLst = ( ( App.Model.Processing.CurveGuide )lastBody ).Curve().Eval( lastBody.CurveRange().Start );
+			ptStLst = ( ( App.Model.Processing.CurveGuide )lastBody ).Curve.Eval( lastBody.CurveRange.Start );
 			Point3D ptEndLst;
-			ptEndLst = ( ( App.Model.Processing.CurveGuide )lastBody ).Curve().Eval( lastBody.CurveRange().End );
+			ptEndLst = ( ( App.Model.Processing.CurveGuide )lastBody ).Curve.Eval( lastBody.CurveRange.End );
 			if ( !firstBody.StartReflector() )
 			{
 				if ( lastBody.EndReflector() )
@@ -121,24 +121,24 @@ namespace Fragments
 				intrvlFrst = new Interval( double.MinValue, double.MaxValue );
 				BaseInterval intrvlLst;
 				intrvlLst = new Interval( double.MinValue, double.MaxValue );
-				if ( ( ( ( App.Model.Processing.CurveGuide )firstBody ).Curve() is BaseCircleCurve ) || ( ( ( App.Model.Processing.CurveGuide )firstBody ).Curve() is BaseEllipseCurve ) )
+				if ( ( ( ( App.Model.Processing.CurveGuide )firstBody ).Curve is BaseCircleCurve ) || ( ( ( App.Model.Processing.CurveGuide )firstBody ).Curve is BaseEllipseCurve ) )
 				{
-					intrvlFrst = firstBody.CurveRange();
+					intrvlFrst = firstBody.CurveRange;
 				}
-				if ( ( ( ( App.Model.Processing.CurveGuide )lastBody ).Curve() is BaseCircleCurve ) || ( ( ( App.Model.Processing.CurveGuide )lastBody ).Curve() is BaseEllipseCurve ) )
+				if ( ( ( ( App.Model.Processing.CurveGuide )lastBody ).Curve is BaseCircleCurve ) || ( ( ( App.Model.Processing.CurveGuide )lastBody ).Curve is BaseEllipseCurve ) )
 				{
-					intrvlLst = lastBody.CurveRange();
+					intrvlLst = lastBody.CurveRange;
 				}
 				if ( firstBody.StartReflector() )
 				{
-					intrvlFrst = new Interval( firstBody.CurveRange().Start, intrvlFrst.End );
+					intrvlFrst = new Interval( firstBody.CurveRange.Start, intrvlFrst.End );
 				}
 				if ( firstBody.EndReflector() )
 				{
-					intrvlFrst = new Interval( intrvlFrst.Start, firstBody.CurveRange().End );
+					intrvlFrst = new Interval( intrvlFrst.Start, firstBody.CurveRange.End );
 				}
 				IntersectCurveData result2;
-				result2 = ( ( App.Model.Processing.CurveGuide )firstBody ).Curve().IntersectCurve( intrvlFrst, ( ( App.Model.Processing.CurveGuide )lastBody ).Curve(), intrvlLst );
+				result2 = ( ( App.Model.Processing.CurveGuide )firstBody ).Curve.IntersectCurve( intrvlFrst, ( ( App.Model.Processing.CurveGuide )lastBody ).Curve, intrvlLst );
 				if ( ( ( result2 != null ) && ( result2.Length != 0 ) && !double.IsInfinity( result2[0].Param1 ) ) && !double.IsInfinity( result2[0].Param2 ) )
 				{
 					result = true;

@@ -204,7 +204,7 @@ namespace Fragments
         {
             // The feature is created by the current document view, so a view must be active when
             // this runs.
-            feature = App.Geometry.Contracts.OperationRegistry.CurrentDocumentView().CreateFeature(document);
+            feature = App.Geometry.Contracts.OperationRegistry.CurrentDocumentView.CreateFeature(document);
             SetModified(false);
         }
 
@@ -213,7 +213,7 @@ namespace Fragments
         /// </summary>
         public ObjectTransformPresenter(TFlex.Model.Document document, TFlex.Model.Model3D.PointsLCS lcs)
         {
-            feature = App.Geometry.Contracts.OperationRegistry.CurrentDocumentView().CreateFeature(document);
+            feature = App.Geometry.Contracts.OperationRegistry.CurrentDocumentView.CreateFeature(document);
             feature.SetPointsLcs(lcs);
             SetModified(false);
             // The feature is built and the document regenerated before grouping, so the model

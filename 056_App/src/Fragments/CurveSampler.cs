@@ -385,7 +385,7 @@ namespace Fragments
 			if (Curve() is BaseLineCurve) {
 				// On success the solution set is replaced by the mate's owner before the range is
 				// clipped to the mate origin.
-				var mate = MateBuilder.ComputePlaneMate(plane, anchorPoint, Placement().DirectionX(), Placement().DirectionY(), solution, 0);
+				var mate = MateBuilder.ComputePlaneMate(plane, anchorPoint, Placement().DirectionX, Placement().DirectionY, solution, 0);
 				if (mate != null) {
 					solution = mate.Owner();
 					ShiftStartTo(mate.Origin());

@@ -88,7 +88,7 @@ namespace Fragments
 								ptLst = borderEdges[i].Curve.Eval( borderEdges[i].Interval.Start );
 								App.Model.Processing.CurveGuide bodyAdd;
 								bodyAdd = new App.Model.Processing.CurveGuide( edge.Curve, edge.Interval );
-								bodyAdd.Reversed( true );
+								bodyAdd.Reversed =  true ;
 								this.Append( bodyAdd );
 								borderEdges.RemoveAt( i );
 								isProc = true;

@@ -165,7 +165,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 // the row's own 2D objects are used below.
                 if (frontOutlines != null)
                 {
-                    filtered = FilterOutlines(frontOutlines, row.Values(), FrontProjection).ToList();
+                    filtered = FilterOutlines(frontOutlines, row.Values, FrontProjection).ToList();
                 }
                 // Filtered outlines win when there are any. Otherwise the code falls back to every
                 // non-null 2D object of the row, so a row is never dropped just because the filter
@@ -174,22 +174,22 @@ public partial class ProjectionBuilder : IXmlWriter
                 {
                     foreach (var outline in filtered)
                     {
-                        FrontEdgeFilters.Add(new OutlinePair(row.Values(), outline));
+                        FrontEdgeFilters.Add(new OutlinePair(row.Values, outline));
                     }
                 }
                 else
                 {
-                    foreach (var outline in row.Objects2D())
+                    foreach (var outline in row.Objects2D)
                     {
                         if (outline != null)
                         {
                             if (visible)
                             {
-                                FrontEdgeFilters.Add(new OutlinePair(row.Values(), outline));
+                                FrontEdgeFilters.Add(new OutlinePair(row.Values, outline));
                             }
                             else
                             {
-                                TopEdgeFilters.Add(new OutlinePair(row.Values(), outline));
+                                TopEdgeFilters.Add(new OutlinePair(row.Values, outline));
                             }
                         }
                     }
@@ -211,28 +211,28 @@ public partial class ProjectionBuilder : IXmlWriter
                 var filtered = new global::System.Collections.Generic.List<TFlex.Model.Model2D.Outline>();
                 if (frontOutlinesAlt != null)
                 {
-                    filtered = FilterOutlines(frontOutlinesAlt, row.Values(), RightProjection).ToList();
+                    filtered = FilterOutlines(frontOutlinesAlt, row.Values, RightProjection).ToList();
                 }
                 if (filtered != null && filtered.Count > 0)
                 {
                     foreach (var outline in filtered)
                     {
-                        FrontEdgeBuffer.Add(new OutlinePair(row.Values(), outline));
+                        FrontEdgeBuffer.Add(new OutlinePair(row.Values, outline));
                     }
                 }
                 else
                 {
-                    foreach (var outline in row.Objects2D())
+                    foreach (var outline in row.Objects2D)
                     {
                         if (outline != null)
                         {
                             if (visible)
                             {
-                                FrontEdgeBuffer.Add(new OutlinePair(row.Values(), outline));
+                                FrontEdgeBuffer.Add(new OutlinePair(row.Values, outline));
                             }
                             else
                             {
-                                TopEdgeBuffer.Add(new OutlinePair(row.Values(), outline));
+                                TopEdgeBuffer.Add(new OutlinePair(row.Values, outline));
                             }
                         }
                     }
@@ -252,28 +252,28 @@ public partial class ProjectionBuilder : IXmlWriter
                 var filtered = new global::System.Collections.Generic.List<TFlex.Model.Model2D.Outline>();
                 if (topOutlines != null)
                 {
-                    filtered = FilterOutlines(topOutlines, row.Values(), TopProjection).ToList();
+                    filtered = FilterOutlines(topOutlines, row.Values, TopProjection).ToList();
                 }
                 if (filtered != null && filtered.Count > 0)
                 {
                     foreach (var outline in filtered)
                     {
-                        RightEdgeFilters.Add(new OutlinePair(row.Values(), outline));
+                        RightEdgeFilters.Add(new OutlinePair(row.Values, outline));
                     }
                 }
                 else
                 {
-                    foreach (var outline in row.Objects2D())
+                    foreach (var outline in row.Objects2D)
                     {
                         if (outline != null)
                         {
                             if (visible)
                             {
-                                RightEdgeFilters.Add(new OutlinePair(row.Values(), outline));
+                                RightEdgeFilters.Add(new OutlinePair(row.Values, outline));
                             }
                             else
                             {
-                                BottomEdgeFilters.Add(new OutlinePair(row.Values(), outline));
+                                BottomEdgeFilters.Add(new OutlinePair(row.Values, outline));
                             }
                         }
                     }
@@ -293,28 +293,28 @@ public partial class ProjectionBuilder : IXmlWriter
                 var filtered = new global::System.Collections.Generic.List<TFlex.Model.Model2D.Outline>();
                 if (topOutlinesAlt != null)
                 {
-                    filtered = FilterOutlines(topOutlinesAlt, row.Values(), BottomProjection).ToList();
+                    filtered = FilterOutlines(topOutlinesAlt, row.Values, BottomProjection).ToList();
                 }
                 if (filtered != null && filtered.Count > 0)
                 {
                     foreach (var outline in filtered)
                     {
-                        RightEdgeBuffer.Add(new OutlinePair(row.Values(), outline));
+                        RightEdgeBuffer.Add(new OutlinePair(row.Values, outline));
                     }
                 }
                 else
                 {
-                    foreach (var outline in row.Objects2D())
+                    foreach (var outline in row.Objects2D)
                     {
                         if (outline != null)
                         {
                             if (visible)
                             {
-                                RightEdgeBuffer.Add(new OutlinePair(row.Values(), outline));
+                                RightEdgeBuffer.Add(new OutlinePair(row.Values, outline));
                             }
                             else
                             {
-                                BottomEdgeBuffer.Add(new OutlinePair(row.Values(), outline));
+                                BottomEdgeBuffer.Add(new OutlinePair(row.Values, outline));
                             }
                         }
                     }

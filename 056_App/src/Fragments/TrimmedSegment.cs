@@ -88,18 +88,18 @@ namespace Fragments
 			App.Model.Processing.ConnectionState pickResult;
 			pickResult = App.Model.Processing.ConnectionState.Disconnected;
 			double paramSt;
-			paramSt = this.CurveRange().Start;
+			paramSt = this.CurveRange.Start;
 			double paramEnd;
-			paramEnd = this.CurveRange().End;
+			paramEnd = this.CurveRange.End;
 			double prec;
 			prec = 0.00001;
 			if ( trimPoint != null )
 			{
 				double paramTmp;
-				paramTmp = base.Curve().Parameterize( trimPoint );
+				paramTmp = base.Curve.Parameterize( trimPoint );
 				// Open curves compare parameters directly; circles and ellipses are periodic, so
 				// values are shifted by 2π into the current range first.
-				if ( !( base.Curve() is BaseCircleCurve ) && !( base.Curve() is BaseEllipseCurve ) )
+				if ( !( base.Curve is BaseCircleCurve ) && !( base.Curve is BaseEllipseCurve ) )
 				{
 					if ( param < paramTmp && !this.StartReflector() )
 					{
@@ -114,16 +114,16 @@ namespace Fragments
 				}
 				else
 				{
-					if ( !( ( this.CurveRange().Start - prec <= paramTmp ) && ( this.CurveRange().End + prec >= paramTmp ) ) )
+					if ( !( ( this.CurveRange.Start - prec <= paramTmp ) && ( this.CurveRange.End + prec >= paramTmp ) ) )
 					{
 						paramTmp += 2 * Math.PI;
 					}
-					if ( ( this.CurveRange().Start - prec <= paramTmp ) && ( this.CurveRange().End + prec >= paramTmp ) )
+					if ( ( this.CurveRange.Start - prec <= paramTmp ) && ( this.CurveRange.End + prec >= paramTmp ) )
 					{
-						if ( !( ( this.CurveRange().Start - prec <= param ) && ( this.CurveRange().End + prec >= param ) ) )
+						if ( !( ( this.CurveRange.Start - prec <= param ) && ( this.CurveRange.End + prec >= param ) ) )
 						{
 							param += 2 * Math.PI;
-							if ( ( this.CurveRange().Start - prec <= param ) && ( this.CurveRange().End + prec >= param ) )
+							if ( ( this.CurveRange.Start - prec <= param ) && ( this.CurveRange.End + prec >= param ) )
 							{
 								if ( param <= paramTmp )
 								{
@@ -184,14 +184,14 @@ namespace Fragments
 			}
 			// For periodic curves an end below the start is wrapped by 2π so the interval stays
 			// increasing.
-			if ( ( base.Curve() is BaseCircleCurve ) || ( base.Curve() is BaseEllipseCurve ) )
+			if ( ( base.Curve is BaseCircleCurve ) || ( base.Curve is BaseEllipseCurve ) )
 			{
 				if ( paramEnd < paramSt )
 				{
 					paramEnd += 2 * Math.PI;
 				}
 			}
-			this.CurveRange( new Interval( paramSt, paramEnd ) );
+			this.CurveRange =  new Interval( paramSt, paramEnd ) ;
 			return pickResult;
 		}
 	}
