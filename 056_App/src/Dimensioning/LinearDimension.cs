@@ -33,8 +33,8 @@ namespace Dimensioning
             _firstPoint = p1;
             _secondPoint = p2;
 
-            Direction p1ApplyDirection = p2.Point - p1.Point;
-            Direction p2ApplyDirection = p1.Point - p2.Point;
+            Direction p1ApplyDirection = p2.Point() - p1.Point();
+            Direction p2ApplyDirection = p1.Point() - p2.Point();
 
             p1.UpdateFrame(p1ApplyDirection, ((Plane)_plane).Normal);
             p2.UpdateFrame(p2ApplyDirection, ((Plane)_plane).Normal);
@@ -105,12 +105,12 @@ namespace Dimensioning
             // the normal.
             CoordinateSystem p0 = new CoordinateSystem(0.001);
 
-            p0.Origin = _firstPoint.Point + (BaseDirection)((BaseDirection)(_secondPoint.Point - _firstPoint.Point) / 2d);
+            p0.Origin = _firstPoint.Point() + (BaseDirection)((BaseDirection)(_secondPoint.Point() - _firstPoint.Point()) / 2d);
 
             if (GetOffset() != 0)
                 p0.Origin = p0.Origin + ((Plane)_plane).Normal * GetOffset();
 
-            p0.DirectionX = ((BaseDirection)(_secondPoint.Point - _firstPoint.Point)).NormalizedVector();
+            p0.DirectionX = ((BaseDirection)(_secondPoint.Point() - _firstPoint.Point())).NormalizedVector();
             p0.DirectionY = new Direction(((Plane)_plane).Normal);
             p0.DirectionZ = ((BaseDirection)((BaseDirection)p0.DirectionX).CrossProduct((BaseDirection)p0.DirectionY)).NormalizedVector();
 
@@ -124,8 +124,8 @@ namespace Dimensioning
             _arrows = new AngularDimension(fragment, p0);
             // Endpoints are extended outward by the arrow size: size 2 on a length of 10 gives a
             // span of 14.
-            _arrows.StartPoint = (BasePoint3D)(_firstPoint.Point + (BaseDirection)((BaseDirection)((BaseDirection)p0.DirectionX).NormalizedVector() * -GetArrowSize()));
-            _arrows.EndPoint = (BasePoint3D)(_secondPoint.Point + (BaseDirection)((BaseDirection)((BaseDirection)p0.DirectionX).NormalizedVector() * GetArrowSize()));
+            _arrows.StartPoint = (BasePoint3D)(_firstPoint.Point() + (BaseDirection)((BaseDirection)((BaseDirection)p0.DirectionX).NormalizedVector() * -GetArrowSize()));
+            _arrows.EndPoint = (BasePoint3D)(_secondPoint.Point() + (BaseDirection)((BaseDirection)((BaseDirection)p0.DirectionX).NormalizedVector() * GetArrowSize()));
 
             if (GetOffset() != 0)
             {
@@ -136,8 +136,8 @@ namespace Dimensioning
             // Called after the offset is applied, so the span uses the final endpoints.
             _arrows.UpdateSpanAndFrame();
 
-            var p1Plane = new TFlex.Model.Model3D.Geometry.Plane(_firstPoint.Point, _firstPoint.Normal, _firstPoint.Tangent);
-            var p2Plane = new TFlex.Model.Model3D.Geometry.Plane(_secondPoint.Point, _secondPoint.Normal, _secondPoint.Tangent);
+            var p1Plane = new TFlex.Model.Model3D.Geometry.Plane(_firstPoint.Point(), _firstPoint.Normal(), _firstPoint.Tangent());
+            var p2Plane = new TFlex.Model.Model3D.Geometry.Plane(_secondPoint.Point(), _secondPoint.Normal(), _secondPoint.Tangent());
 
             // Angles from each point's plane are computed only when lines are extended, the second
             // point's after the first.
@@ -158,8 +158,8 @@ namespace Dimensioning
                 result.AddRange(_arrows.BuildDecorations(visualSettings));
             else
             {
-                BasePoint3D p1 = _firstPoint.Point;
-                BasePoint3D p2 = _secondPoint.Point;
+                BasePoint3D p1 = _firstPoint.Point();
+                BasePoint3D p2 = _secondPoint.Point();
 
                 var dir = ((TFlex.Model.Model3D.Geometry.BaseDirection)(p2 - p1)).NormalizedVector();
 

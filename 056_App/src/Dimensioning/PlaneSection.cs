@@ -386,7 +386,7 @@ namespace Dimensioning
             // point.
             if (hits.Count > 1) {
                 for (int n = 0; n < hits.Count; n++) {
-                    BasePoint3D point = hits[n].Value.Point;
+                    BasePoint3D point = hits[n].Value.Point();
                     for (int p = n + 1; p < hits.Count; p++) {
                         // Hits closer than 1e-05 count as one crossing, so a loop vertex shared by
                         // two edges is not reported twice. Removing at p and stepping p back keeps

@@ -44,7 +44,7 @@ namespace Fragments {
 
         public PointPolylineChecker() {
             this.IsDirty = true;
-            base.IsClosed = true;
+            base.IsClosed(true);
         }
 
         #endregion Ctor
@@ -115,12 +115,12 @@ namespace Fragments {
         private void updateIsClosed() {
             if (!IsDirty) {
                 if (_points.Count > 1) {
-                    base.IsClosed = _points[0] == _points[_points.Count - 1];
+                    base.IsClosed(_points[0] == _points[_points.Count - 1]);
                 } else {
-                    base.IsClosed = false;
+                    base.IsClosed(false);
                 }
             } else {
-                base.IsClosed = true;
+                base.IsClosed(true);
             }
         }
 
@@ -137,7 +137,7 @@ namespace Fragments {
                     int index1 = i + 1;
                     // In closed mode the last point links back to point 0, so n points give n
                     // segments; in open mode they give n - 1.
-                    if (index1 > (_points.Count - 1) && base.IsClosed) {
+                    if (index1 > (_points.Count - 1) && base.IsClosed()) {
                         index1 = 0;
                     }
                     if (index1 <= _points.Count - 1) {
@@ -215,7 +215,7 @@ namespace Fragments {
                     segments.Add(segment);
                 }
             }
-            IsLocked = intersects;
+            IsLocked(intersects);
         }
 
         #endregion Private logic
