@@ -1,5 +1,6 @@
 // Stand-in of the CAD host's API (see README).
 using System.Collections.Generic;
+using System;
 
 namespace TFlex.Model.Model2D
 {

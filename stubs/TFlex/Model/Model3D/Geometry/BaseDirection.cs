@@ -42,20 +42,45 @@ namespace TFlex.Model.Model3D.Geometry
             X /= l; Y /= l; Z /= l;
         }
 
-        public Direction CrossProduct(BaseDirection d) => new Direction(Y * d.Z - Z * d.Y, Z * d.X - X * d.Z, X * d.Y - Y * d.X);
+        public Direction CrossProduct(BaseDirection other)
+        {
+            return new Direction(Y * other.Z - Z * other.Y, Z * other.X - X * other.Z, X * other.Y - Y * other.X);
+        }
 
-        public double DotProduct(BaseDirection d) => X * d.X + Y * d.Y + Z * d.Z;
+        public double DotProduct(BaseDirection other)
+        {
+            return X * other.X + Y * other.Y + Z * other.Z;
+        }
 
-        public static Direction operator +(BaseDirection a, BaseDirection b) => new Direction(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+        public static Direction operator +(BaseDirection a, BaseDirection b)
+        {
+            return new Direction(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+        }
 
-        public static Direction operator -(BaseDirection a, BaseDirection b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        public static Direction operator -(BaseDirection a, BaseDirection b)
+        {
+            return new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        }
 
-        public static Direction operator *(BaseDirection a, double k) => new Direction(a.X * k, a.Y * k, a.Z * k);
+        public static Direction operator *(BaseDirection d, double f)
+        {
+            return new Direction(d.X * f, d.Y * f, d.Z * f);
+        }
 
         public static Direction operator *(double k, BaseDirection a) => new Direction(a.X * k, a.Y * k, a.Z * k);
 
-        public static Direction operator /(BaseDirection a, double k) => new Direction(a.X / k, a.Y / k, a.Z / k);
+        public static Direction operator /(BaseDirection d, double f)
+        {
+            return new Direction(d.X / f, d.Y / f, d.Z / f);
+        }
 
         public static Direction operator -(BaseDirection a) => new Direction(-a.X, -a.Y, -a.Z);
+
+        public Direction MakeOrtho()
+        {
+            // A unit direction perpendicular to this one, taken against the axis it is least aligned with.
+            BaseDirection other = Math.Abs(X) <= Math.Abs(Y) && Math.Abs(X) <= Math.Abs(Z) ? new Direction(1, 0, 0) : Math.Abs(Y) <= Math.Abs(Z) ? new Direction(0, 1, 0) : new Direction(0, 0, 1);
+            return CrossProduct(other).NormalizedVector();
+        }
     }
 }
