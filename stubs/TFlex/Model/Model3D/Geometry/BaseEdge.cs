@@ -7,5 +7,11 @@ namespace TFlex.Model.Model3D.Geometry
     public class BaseEdge : ModelTopol
     {
         public BaseCurve Curve { get; set; }
+
+        /// <summary>The range of the curve's parameter that the edge covers.</summary>
+        public BaseInterval Interval { get; set; }
+
+        /// <summary>The edge's start and end vertices.</summary>
+        public BaseVertex[] Vertices { get; set; }
     }
 }

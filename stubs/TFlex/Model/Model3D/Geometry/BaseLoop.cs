@@ -6,5 +6,7 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class BaseLoop
     {
+        /// <summary>The loop's edges in order.</summary>
+        public BaseEdge[] Edges { get; set; }
     }
 }

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class ModelEdge : ModelTopol
+    public class ModelEdge : BaseEdge
     {
         public EdgeGeometry Geometry { get; } = new EdgeGeometry();
 
