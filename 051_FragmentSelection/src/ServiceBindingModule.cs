@@ -6,12 +6,12 @@ namespace FragmentSelection
 	/// Registers the 3D view plug-in as a singleton, so every IPlugin request gets one shared
 	/// instance.
 	/// </summary>
-	[m.BindingModule]
+	[App.Selection.CommandMarker]
 	public class ServiceBindingModule : NinjectModule
 	{
 		public override void Load()
 		{
-			Bind<M.IPlugin>().To<View3DPlugin>().InSingletonScope();
+			Bind<App.Commands.IDocumentHost>().To<View3DPlugin>().InSingletonScope();
 		}
 	}
 }

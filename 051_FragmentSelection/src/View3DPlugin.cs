@@ -7,23 +7,23 @@ using System.Collections.Generic;
 
 namespace FragmentSelection
 {
-	[m.Plugin(2)]
-	internal class View3DPlugin : m.PluginBase
+	[App.Selection.Order(2)]
+	internal class View3DPlugin : App.Selection.ApplicationModule
 	{
-		public View3DPlugin(ILogger logger, M.MainPlugin mainPlugin, c.CoordinateService coordinateService, D.ISystemStorage systemStorage) : base(logger, mainPlugin, coordinateService, systemStorage)
+		public View3DPlugin(ILogger logger, App.Commands.MainPlugin mainPlugin, Profiles.IRecordRepository coordinateService, Bootstrap.IResolver systemStorage) : base(logger, mainPlugin, systemStorage, coordinateService)
 		{
 
 		}
 
-		public override void OnStartup()
+		public override void Start()
 		{
 		}
 
-		public override void UpdateCommandState(CommandUI args)
+		public override void BindCommandUI(CommandUI args)
 		{
 			// Every command ID is routed here; only the split command's state is decided, others
 			// are left as they are.
-			if (args.ID != M.CommandIds.SplitRodsCommand)
+			if (args.ID != App.Commands.CommandCodes.Code01)
 				return;
 
 			// The split works on 3D operations, so the button is enabled only while a document's
@@ -38,7 +38,7 @@ namespace FragmentSelection
 		{
 		}
 
-		public override void OnShutdown()
+		public override void Stop()
 		{
 		}
 
@@ -50,11 +50,11 @@ namespace FragmentSelection
 		{
 		}
 
-		public override void OnDocumentActivated(DocumentEventArgs args)
+		public override void OnDocumentRenamed(DocumentEventArgs args)
 		{
 		}
 
-		public override void OnDocumentDeactivated(DocumentEventArgs args)
+		public override void OnDocumentChanged(DocumentEventArgs args)
 		{
 		}
 
@@ -62,16 +62,16 @@ namespace FragmentSelection
 		{
 		}
 
-		public override IEnumerable<m.ButtonDefinition> GetButtonDefinitions()
+		public override IEnumerable<App.Selection.ToolbarEntry> GetMenuItems()
 		{
-			yield return new m.ButtonDefinition(M.CommandIds.SplitRodsCommand, E.PluginResources.RodSplit(),
+			yield return new App.Selection.ToolbarEntry(App.Commands.CommandCodes.Code01, E.PluginResources.RodSplit(),
 				new d.Icon(c.ResourceStreams.GetStream(N.IconNames.SplitRods()), 16, 16),
 				new d.Icon(c.ResourceStreams.GetStream(N.IconNames.SplitRods()), 32, 32));
 		}
 
-		protected override void ExecuteCommand(TFlex.Model.Document document, int commandId)
+		public override void OpenDocument(TFlex.Model.Document document, int commandId)
 		{
-			if (commandId != M.CommandIds.SplitRodsCommand)
+			if (commandId != App.Commands.CommandCodes.Code01)
 				return;
 
 			// Only operations from the current selection are kept; other selected objects are
@@ -122,25 +122,25 @@ namespace FragmentSelection
 			new OperationCommand(document, MainPlugin, selectionCommand).Run(document.ActiveView);
 		}
 
-		public override IEnumerable<M.RibbonCommand> GetRibbonButtons(string groupCaption)
+		public override IEnumerable<App.Commands.IdentifiedLabel> FindCommands(string groupCaption)
 		{
 			// The button is yielded only for the rod group, so other ribbon groups receive
 			// nothing.
-			if (groupCaption == M.Names.RodGroupName())
+			if (groupCaption == App.Commands.ResourceStrings.TooltipText)
 			{
-				yield return new M.RibbonCommand(M.CommandIds.SplitRodsCommand, E.PluginResources.RodSplit());
+				yield return new App.Commands.IdentifiedLabel(App.Commands.CommandCodes.Code01, E.PluginResources.RodSplit());
 			}
 		}
 
-		protected override void BuildRibbonGroup(RibbonGroup ribbonGroup)
+		public override void AddRibbonGroup(RibbonGroup ribbonGroup)
 		{
-			if (ribbonGroup.Caption == M.Names.RodGroupName())
+			if (ribbonGroup.Caption == App.Commands.ResourceStrings.TooltipText)
 			{
-				ribbonGroup.AddButton(M.CommandIds.SplitRodsCommand, MainPlugin, (RibbonButtonStyle)1);
+				ribbonGroup.AddButton(App.Commands.CommandCodes.Code01, MainPlugin, (RibbonButtonStyle)1);
 			}
 		}
 
-		protected override void SetActive(bool active)
+		protected override void Dispose(bool active)
 		{
 		}
 

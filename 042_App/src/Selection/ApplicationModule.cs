@@ -13,7 +13,38 @@ namespace App.Selection
     /// </summary>
     public abstract class ApplicationModule : IDocumentHost, IDisposable
     {
-        public abstract void Dispose();
+        /// <summary>
+        /// A sub-plug-in's start: the container gives it the logger, the running plug-in (supplied by MainPlugin as
+        /// it resolves its hosts), the container itself and the profile repository.
+        /// </summary>
+        protected ApplicationModule(NLog.ILogger logger, MainPlugin mainPlugin, Bootstrap.IResolver systemStorage, Profiles.IRecordRepository coordinateService)
+        {
+            Logger = logger;
+            MainPlugin = mainPlugin;
+            SystemStorage = systemStorage;
+            CoordinateService = coordinateService;
+        }
+
+        protected ApplicationModule()
+        {
+        }
+
+        protected NLog.ILogger Logger { get; }
+
+        protected MainPlugin MainPlugin { get; }
+
+        protected Bootstrap.IResolver SystemStorage { get; }
+
+        protected Profiles.IRecordRepository CoordinateService { get; }
+
+        public virtual void Dispose()
+        {
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
 
         public abstract void Start();
 

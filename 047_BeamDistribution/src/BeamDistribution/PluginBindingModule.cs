@@ -1,17 +1,17 @@
-using M;
-using m;
+using App.Commands;
+using App.Selection;
 using Ninject.Modules;
 
 namespace BeamDistribution {
     /// <summary>
-    /// Registers the plugin as a singleton, so every request for Mp gets the same
+    /// Registers the plugin as a singleton, so every request for IDocumentHost gets the same
     /// View3DCommandPlugin instance and the state it holds.
     /// </summary>
-    [mc]
+    [CommandMarker]
     internal class PluginBindingModule : NinjectModule {
 
         public override void Load() {
-            Bind<Mp>().To<View3DCommandPlugin>().InSingletonScope();
+            Bind<IDocumentHost>().To<View3DCommandPlugin>().InSingletonScope();
         }
     }
 }

@@ -1,13 +1,13 @@
 namespace BeamDistribution
 {
     /// <summary>
-    /// Four values, 0 to 3, backed by int. The default is Value0.
+    /// Four values, 0 to 3, backed by int. The default is Normal.
     /// </summary>
     internal enum ResultCode
     {
-        Value0,
-        Value1,
-        Value2,
-        Value3
+        Normal,
+        Tangent,
+        Offset,
+        Free
     }
 }
