@@ -8,7 +8,6 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
 using TFlex.Model.Model3D.Visual.Manipulators;
-using WELBETOR.RalreRio.Math;
 
 
 
@@ -308,9 +307,9 @@ namespace App.Model.Processing
             C.Axis2 axisX = new C.Axis2(center, directionX.NormalizedVector());
             C.Axis2 axisY = new C.Axis2(center, directionY.NormalizedVector());
             C.Axis2 axisZ = new C.Axis2(center, directionZ.NormalizedVector());
-            double x = axisX.Project(point);
-            double y = axisY.Project(point);
-            double z = axisZ.Project(point);
+            double x = axisX.ParameterAt(point);
+            double y = axisY.ParameterAt(point);
+            double z = axisZ.ParameterAt(point);
             // The projections are kept in a Point3D only as a triple of local coordinates, not as
             // a world point.
             storedPoints.Add(key, new Point3D(x, y, z));
@@ -636,7 +635,7 @@ namespace App.Model.Processing
             // Commit adds the final offset once to baseLength and zeroes lengthOffset, so the box
             // end stays where the user dropped it. With scale 0.001 and a committed value of 250,
             // the offset is 0.25; baseLength 1.0 becomes 1.25 and the offset returns to 0.
-            lengthOffset = a.ParameterUtil.GetValue(e.Parameter) * Scale();
+            lengthOffset = App.Controls.ParameterExtensions.GetDoubleValue(e.Parameter) * Scale();
             UpdateBoxManipulator();
             if (parameterCommitted != null)
             {
