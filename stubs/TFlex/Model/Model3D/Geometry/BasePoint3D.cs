@@ -31,9 +31,6 @@ namespace TFlex.Model.Model3D.Geometry
         {
             return new Point3D(a.X + d.X, a.Y + d.Y, a.Z + d.Z);
         }
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
 
         public static Point3D operator -(BasePoint3D a, BaseDirection d)
         {
