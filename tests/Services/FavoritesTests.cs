@@ -25,15 +25,8 @@ namespace SteelPlugin.Tests.Services
 
         private readonly string name = "t" + Guid.NewGuid().ToString("N");
 
-        /// <summary>The plug-in's container, built by the plug-in's factory as the host creates it.</summary>
-        internal static IResolver Resolver
-        {
-            get
-            {
-                new Plugins.PluginFactoryEntry();
-                return KernelResolver.Create();
-            }
-        }
+        /// <summary>The process-wide container with the modules the plug-in's start loads for these services.</summary>
+        internal static IResolver Resolver => KernelResolver.Create(new global::Storage.StoreModule(), new FavoritesNinjectModule(), new App.Parameters.ServiceModule(), new Logging.LoggingModule());
 
         private string Folder => Path.Combine(A.AppPaths.I, name);
 
