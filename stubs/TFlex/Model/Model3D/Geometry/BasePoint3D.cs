@@ -26,14 +26,14 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         public override string ToString() => "(" + X + "; " + Y + "; " + Z + ")";
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
 
         public static Point3D operator +(BasePoint3D a, BaseDirection d)
         {
             return new Point3D(a.X + d.X, a.Y + d.Y, a.Z + d.Z);
         }
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Z { get; set; }
 
         public static Point3D operator -(BasePoint3D a, BaseDirection d)
         {
