@@ -22,6 +22,7 @@ namespace SteelPlugin.Tests.Services
         public class Plate { public double Width { get; set; } }
         public class Plate2 { public double Width { get; set; } }
         public class Stair { public double Width { get; set; } }
+        public class Rail { public double Width { get; set; } }
 
         private readonly string name = "t" + Guid.NewGuid().ToString("N");
 
@@ -71,6 +72,21 @@ namespace SteelPlugin.Tests.Services
             repo.MoveDown(item);
             Assert.Equal(7, repo.Duplicate(item).Payload.Width);
             Assert.Equal("y", repo.Duplicate(item).Name);
+        }
+
+        [Fact]
+        public void Copy_AddsASavedEntryWithTheSamePayload()
+        {
+            // The copy's name comes from hidden format strings; a copy made before the list is
+            // loaded takes number 1.
+            var repo = FavoriteRepositoryFactory.CreateRepository<Rail>(Resolver, name);
+            var source = new FavoriteItem<Rail>("X", new Rail { Width = 6 });
+
+            var copy = repo.Remove(source);
+
+            Assert.NotEqual(source.Id, copy.Id);
+            Assert.Equal(6, copy.Payload.Width);
+            Assert.Equal(copy.Id, repo.GetAll().Single(x => !x.IsStandard).Id);
         }
 
         [Fact]
