@@ -142,8 +142,8 @@ namespace SteelPlugin.Tests.Imports
             fixture.FragmentFile("BFragmentFileExtension", "ThicknessParameter");
             SteelSection[] profiles = { ImportFixture.Profile(0, "HEA100", rodFile, 96, 100), ImportFixture.Profile(1, "IPE80", rodFile2, 80, 46) };
             fixture.WriteBuiltInCatalogue(profiles);
-            new Plugins.PluginFactoryEntry().CreateInstance();
-            // The program's catalogue is one for the process: when it was loaded before, the test's profiles join it.
+            // The plug-in is started once for these tests (AppPathsCollection); its catalogue is one for the process, and
+            // the test's profiles join it.
             IRecordRepository catalogue = KernelResolver.Create().Resolve<IRecordRepository>();
             foreach (SteelSection profile in profiles.Where(p => catalogue.FindFirstMatch(p.Description.Name, p.Description.Abbreviation, p.Description.Standard) == null))
                 catalogue.Add(profile);

@@ -92,7 +92,7 @@ namespace SteelPlugin.Tests.Start
     }
 
     [Collection("AppPaths")]
-    public class StartTests : IClassFixture<StartedPlugin>
+    public class StartTests
     {
         private readonly StartedPlugin started;
 
