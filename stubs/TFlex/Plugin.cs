@@ -87,6 +87,9 @@ namespace TFlex
             Application.Plugins.Remove(this);
         }
 
+        /// <summary>Host side: the host's import dialog is about to show.</summary>
+        public void ShowImportDialog(ShowingImportExportDialogEventArgs args) => ShowingImportDialogEventHandler(args);
+
         internal void RaiseNewDocumentCreated(DocumentEventArgs args) => NewDocumentCreatedEventHandler(args);
         internal void RaiseDocumentOpen(DocumentEventArgs args) => DocumentOpenEventHandler(args);
         internal void RaiseSavingDocument(DocumentEventArgs args) => SavingDocumentEventHandler(args);

@@ -54,6 +54,7 @@ namespace SteelPlugin.Tests.Start
         public readonly Plugin Plugin;
         public readonly IResolver Container;
         public readonly Document Document;
+        public RecordingHost Host => Container.ResolveAll<IDocumentHost>().OfType<RecordingHost>().Single();
         public readonly Status.SteelSection[] Profiles =
         {
             new Status.SteelSection(0, Guid.NewGuid(), "a") { Description = new Status.SectionDescription("IPE", "IPE 100", "GOST", Status.StatusCode.Code1) },
@@ -114,7 +115,7 @@ namespace SteelPlugin.Tests.Start
             Assert.Equal(7, menu.SubMenus.Count);
             Assert.Contains(menu.SubMenus.SelectMany(m => m.Items), i => i.Key == RecordingHost.CommandId);
             Assert.True(started.Plugin.Commands.ContainsKey(RecordingHost.CommandId));
-            Assert.True(started.Container.Resolve<IDocumentHost>() is RecordingHost host && host.Started);
+            Assert.True(started.Host.Started);
         }
 
         [Fact]
@@ -129,7 +130,7 @@ namespace SteelPlugin.Tests.Start
         [Fact]
         public void UnlicensedEveryCommandIsDisabledAndDoesNotRun()
         {
-            var host = (RecordingHost)started.Container.Resolve<IDocumentHost>();
+            var host = started.Host;
             Assert.False(started.Plugin.UpdateCommand(RecordingHost.CommandId).Enabled);
             Assert.False(started.Plugin.RunCommand(started.Document, RecordingHost.CommandId));
             Assert.DoesNotContain(RecordingHost.CommandId, host.Opened);
@@ -138,16 +139,26 @@ namespace SteelPlugin.Tests.Start
         [Fact]
         public void HostsReceiveTheCommandIdsTheHostSends()
         {
-            var host = (RecordingHost)started.Container.Resolve<IDocumentHost>();
+            var host = started.Host;
             new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(started.Document, RecordingHost.CommandId);
             Assert.Contains(RecordingHost.CommandId, host.Opened);
+        }
+
+        [Fact]
+        public void MarkedSubPluginModuleIsFoundAndItsPluginServesAsHost()
+        {
+            // 061's module carries the marker; the scan of the plug-in's assembly finds it.
+            Assert.Contains(started.Container.ResolveAll<IDocumentHost>(), h => h is MetalImport.Import3DPlugin);
+            var args = new ShowingImportExportDialogEventArgs();
+            started.Plugin.ShowImportDialog(args);
+            Assert.Single(args.Filters);
         }
 
         [Fact]
         public void ExitDisposesHostsAndFlushesSettings()
         {
             var plugin = new Plugins.PluginFactoryEntry().CreateInstance();
-            var host = (RecordingHost)started.Container.Resolve<IDocumentHost>();
+            var host = started.Host;
             var settingsTask = typeof(MainPlugin).Assembly.GetType("App.Selection.SettingsSaveTask");
             var hasInstance = typeof(ServiceHandle<>).MakeGenericType(settingsTask).GetProperty("HasInstance");
             Assert.True((bool)hasInstance.GetValue(null));
