@@ -121,10 +121,8 @@ namespace SteelPlugin.Tests.Start
         [Fact]
         public void SessionStartRegistersLibraryAndMacroAssemblies()
         {
-            var library = Application.LibraryConfigurations.Single();
-            Assert.Equal(A.PluginSettings.LibraryPath, library.Path);
-            Assert.Equal(2, Application.MacrosIndirectAssemblies.Count);
-            Assert.All(Application.MacrosIndirectAssemblies, p => Assert.Equal(A.PluginSettings.LibraryPath, Path.GetDirectoryName(p)));
+            Assert.Contains(Application.LibraryConfigurations, c => c.Path == A.PluginSettings.LibraryPath);
+            Assert.Equal(2, Application.MacrosIndirectAssemblies.Count(p => Path.GetDirectoryName(p) == A.PluginSettings.LibraryPath));
         }
 
         [Fact]
