@@ -15,6 +15,7 @@ using App.Ranges;
 using Dialogs;
 using Localization;
 using Localization2;
+using Paths;
 
 namespace Dimensioning
 {

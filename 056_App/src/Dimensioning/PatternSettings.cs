@@ -3,6 +3,7 @@ using App.Model.Processing;
 using App.Ranges;
 using Dimensioning.Display;
 using Localization2;
+using Paths;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,8 +24,8 @@ namespace Dimensioning
         private Guid _itemId;
         private int _rowCount;
         private int _columnCount;
-        private Alignment _primaryMode;
-        private Alignment _secondaryMode;
+        private global::App.Dialogs.Alignment _primaryMode;
+        private global::App.Dialogs.Alignment _secondaryMode;
         private List<TModel.Parameter> _rowValues;
         private List<TModel.Parameter> _columnValues;
         private FragmentSettings _header;
@@ -270,7 +271,7 @@ namespace Dimensioning
         /// <summary>
         /// [Получить] Основной режим выравнивания.
         /// </summary>
-        public Alignment PrimaryMode()
+        public global::App.Dialogs.Alignment PrimaryMode()
         {
             return _primaryMode;
         }
@@ -278,7 +279,7 @@ namespace Dimensioning
         /// [Установить] Основной режим выравнивания.
         /// </summary>
         /// <param name="value">Режим выравнивания.</param>
-        public void PrimaryMode(Alignment value)
+        public void PrimaryMode(global::App.Dialogs.Alignment value)
         {
             _primaryMode = value;
             // LeftAligned makes rows share the first value. With RowCount 4 and values
@@ -298,7 +299,7 @@ namespace Dimensioning
         /// <summary>
         /// [Получить] Дополнительный режим выравнивания.
         /// </summary>
-        public Alignment SecondaryMode()
+        public global::App.Dialogs.Alignment SecondaryMode()
         {
             return _secondaryMode;
         }
@@ -306,7 +307,7 @@ namespace Dimensioning
         /// [Установить] Дополнительный режим выравнивания.
         /// </summary>
         /// <param name="value">Режим выравнивания.</param>
-        public void SecondaryMode(Alignment value)
+        public void SecondaryMode(global::App.Dialogs.Alignment value)
         {
             _secondaryMode = value;
             if (_secondaryMode == global::App.Dialogs.Alignment.LeftAligned)
