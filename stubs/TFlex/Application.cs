@@ -114,5 +114,8 @@ namespace TFlex
                 plugin.RaiseImportDialogShown(shown);
             return showing;
         }
+
+        /// <summary>The icon the host shows for a document file; the stand-in has none for any path.</summary>
+        public static System.Drawing.Icon GetDocumentIcon(string path) => null;
     }
 }

@@ -16,50 +16,57 @@ namespace Dimensioning
 		/// <summary>
 		/// The title is the name passed to the constructor.
 		/// </summary>
-		public override string GetTitle()
+		public override string Name
 		{
-			return asy;
+			get { return asy; }
 		}
 
-		public override string GetFolder()
+		public override string Folder
 		{
-			return asZ;
+			get { return asZ; }
 		}
 
-		public override bool IsStarred()
+		public override bool IsFavorite
 		{
-			return asz;
-		}
-
-		public override void SetStarred(bool value)
-		{
+			get { return asz; }
 			// Raises a change notification only through SetField, so the star state binds in the
 			// UI.
-			this.SetField(ref asz, value, ResourceStrings.amn());
+			set { this.SetField(ref asz, value, ResourceStrings.amn()); }
 		}
 
-		public override bool IsOpen()
+		public override bool Visible
 		{
-			return aTA;
+			get { return aTA; }
+			// New items start visible, since the constructor sets this flag to true.
+			set { this.SetField(ref aTA, value, ResourceStrings.amO()); }
 		}
 
-		public override void SetOpen(bool value)
+		public override ImageSource Icon
 		{
-			// New items start open, since the constructor sets this flag to true.
-			this.SetField(ref aTA, value, ResourceStrings.amO());
-		}
-
-		public override ImageSource GetIcon()
-		{
+			get
+			{
 			// Uses the document's own icon when the application supplies one for the path,
 			// otherwise a fixed fallback icon.
-			Icon documentIcon = TFlex.Application.GetDocumentIcon(asY);
+			System.Drawing.Icon documentIcon = TFlex.Application.GetDocumentIcon(asY);
 			if (documentIcon != null)
 			{
 				return IconProvider.A(documentIcon);
 			}
 			return IconProvider.A(IconResources.aC());
+			}
 		}
+
+		private string asY;
+
+		private string asy;
+
+		private string asZ;
+
+		private bool asz;
+
+		private bool aTA;
+
+		private PropertyChangedEventHandler aTa;
 
         /// <summary>
         /// Lock-free add and remove: each loop retries the compare-exchange until no other thread
