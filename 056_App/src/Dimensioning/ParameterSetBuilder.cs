@@ -167,11 +167,11 @@ namespace Dimensioning
 
             // Only four values and the flag decide the kind. The other parameters have no effect
             // on it.
-            double hL = global::a.ParameterUtil.B(pointAX);
-            double wL = global::a.ParameterUtil.B(pointAY);
-            double hR = global::a.ParameterUtil.B(pointBX);
-            double wR = global::a.ParameterUtil.B(pointBY);
-            bool flag = global::a.ParameterUtil.a(flagParameter);
+            double hL = App.Controls.ParameterExtensions.GetDoubleValue(pointAX);
+            double wL = App.Controls.ParameterExtensions.GetDoubleValue(pointAY);
+            double hR = App.Controls.ParameterExtensions.GetDoubleValue(pointBX);
+            double wR = App.Controls.ParameterExtensions.GetDoubleValue(pointBY);
+            bool flag = App.Controls.ParameterExtensions.IsAtLeastOne(flagParameter);
             kind = UnitSystem.Yard;
             // Matching pairs on one axis only (both h positive with both w zero, or the reverse)
             // give Millimeter with the flag and Meter without. For example, hL=5, hR=5, wL=0, wR=0

@@ -32,15 +32,6 @@ namespace App.Dialogs
         Csv = 3,
         Xml = 4,
     }
-    public enum UnitSystem
-    {
-        Millimeter,
-        Centimeter,
-        Meter,
-        Inch,
-        Foot,
-        Yard,
-    }
     public enum Visibility
     {
         Hidden,

@@ -1,0 +1,12 @@
+namespace App.Dialogs
+{
+    public enum UnitSystem
+    {
+        Millimeter,
+        Centimeter,
+        Meter,
+        Inch,
+        Foot,
+        Yard,
+    }
+}
