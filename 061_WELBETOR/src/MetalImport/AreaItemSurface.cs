@@ -38,7 +38,7 @@ namespace MetalImport
             var outlines = new List<Outline>();
             Node first = null;
             Node previousEnd = null;
-            Point previousPoint = null;
+            Point previousPoint = default(Point);
             for (int i = 0; i < items.Count; i++)
             {
                 AreaItem item = items[i];

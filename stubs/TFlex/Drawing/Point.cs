@@ -3,12 +3,10 @@ using System;
 namespace TFlex.Drawing
 {
     /// <summary>A point on a 2D page.</summary>
-    public class Point
+    public struct Point
     {
         public double X { get; set; }
         public double Y { get; set; }
-
-        public Point() { }
 
         public Point(double x, double y) { X = x; Y = y; }
 

@@ -26,9 +26,6 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         public override string ToString() => "(" + X + "; " + Y + "; " + Z + ")";
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
 
         public static Point3D operator +(BasePoint3D a, BaseDirection d)
         {
