@@ -70,7 +70,7 @@ namespace Core {
         }
 
         /// <summary>
-        /// width is twice axis.B() and height is that times ratio. Acos limits the angle to 0..180
+        /// width is twice axis.Length and height is that times ratio. Acos limits the angle to 0..180
         /// degrees, and a product outside −1..1 yields NaN.
         /// </summary>
         public ConicQuadric(global::Geometry.Point2D center, global::Geometry.Vector2D axis, double ratio) {

@@ -34,7 +34,7 @@ namespace Core
 
         public Vector2D ApplyVector(Vector2D vector)
         {
-            // The vector is mapped as the point it reaches from the x axis's A(), so Apply serves
+            // The vector is mapped as the point it reaches from the x axis's Origin, so Apply serves
             // points and vectors alike.
             Point2D shifted = new Point2D(this.xAxis.Origin + vector);
             Point2D local = this.Apply(shifted);

@@ -96,7 +96,7 @@ namespace Geometry2
                         if (!reversed)
                         {
                             // Anfang an den Anfang anhängen
-                            if (global::a.GeometryMath.A(current.EndPoint(), workList[index].StartPoint()) < tolerance)
+                            if (global::GeometryTools.GeometryMath.A(current.EndPoint(), workList[index].StartPoint()) < tolerance)
                             {
                                 current = workList[index];
                                 currentChain.Add(workList[index]);
@@ -108,7 +108,7 @@ namespace Geometry2
                             }
 
                             // Anfang an das Ende anhängen
-                            if (!(global::a.GeometryMath.A(current.EndPoint(), workList[index].EndPoint()) < tolerance))
+                            if (!(global::GeometryTools.GeometryMath.A(current.EndPoint(), workList[index].EndPoint()) < tolerance))
                                 continue;
                             current = workList[index];
                             currentChain.Add(workList[index]);
@@ -120,7 +120,7 @@ namespace Geometry2
                         }
 
                         // Ende an den Anfang anhängen
-                        if (global::a.GeometryMath.A(current.StartPoint(), workList[index].StartPoint()) < tolerance)
+                        if (global::GeometryTools.GeometryMath.A(current.StartPoint(), workList[index].StartPoint()) < tolerance)
                         {
                             current = workList[index];
                             currentChain.Add(workList[index]);
@@ -132,7 +132,7 @@ namespace Geometry2
                         }
 
                         // Ende an das Ende anhängen
-                        if (!(global::a.GeometryMath.A(current.StartPoint(), workList[index].EndPoint()) < tolerance))
+                        if (!(global::GeometryTools.GeometryMath.A(current.StartPoint(), workList[index].EndPoint()) < tolerance))
                             continue;
                         current = workList[index];
                         currentChain.Add(workList[index]);
@@ -190,10 +190,10 @@ namespace Geometry2
                 {
                     // Start an Ende verbunden
                     // Abstand (x,y) im 2d Raum rechnen & prüfen, ob Linien auf einer Gerade liegen
-                    if (global::a.GeometryMath.A(chainSegments[count - 1].StartPoint(), chainSegments[0].StartPoint()) <= tolerance)
+                    if (global::GeometryTools.GeometryMath.A(chainSegments[count - 1].StartPoint(), chainSegments[0].StartPoint()) <= tolerance)
                         this.isClosed = true;
                 }
-                else if (!chainSegments[0].IsReversed() && !chainSegments[count - 1].IsReversed() && global::a.GeometryMath.A(chainSegments[count - 1].EndPoint(), chainSegments[0].StartPoint()) <= tolerance)
+                else if (!chainSegments[0].IsReversed() && !chainSegments[count - 1].IsReversed() && global::GeometryTools.GeometryMath.A(chainSegments[count - 1].EndPoint(), chainSegments[0].StartPoint()) <= tolerance)
                     this.isClosed = true;
             }
         }

@@ -23,7 +23,7 @@ namespace Shapes {
         /// Samples the curve over the given interval into a 2D curve, using the converter for
         /// units. Origin is optional: null means the caller supplies no 2D origin.
         /// </summary>
-        Curve2D SampleCurve(BaseCurve curve, BaseInterval interval, UnitConverter converter, Vector2D? origin = null);
+        Curve2D SampleCurve(BaseCurve curve, BaseInterval interval, TFlex.Model.UnitConverter converter, Vector2D? origin = null);
 
         /// <summary>Получить массив вершин линии, поворотые на матрицу трансформации.</summary>
         /// <param name="verticesPoints">Расчитанные вершины.</param>
@@ -52,6 +52,6 @@ namespace Shapes {
 
         /// <summary>Преобразовать вершины curve в координатные вершины.</summary>
         /// <param name="curve">Кривая, вершины которой необходимо преобразовать.</param>
-        CurveRange ToCurve(Curve2D curve, UnitConverter converter);
+        CurveRange ToCurve(Curve2D curve, TFlex.Model.UnitConverter converter);
     }
 }

@@ -298,7 +298,7 @@ namespace Shapes
         /// <summary xml:lang="en">
         /// Returns 2D curve of 3D curve in LCS.
         /// </summary>
-        public Curve2D SampleCurve( BaseCurve g, BaseInterval interval, UnitConverter converter, Vector2D? ms = null)
+        public Curve2D SampleCurve( BaseCurve g, BaseInterval interval, TFlex.Model.UnitConverter converter, Vector2D? ms = null)
         {
             CurveRange ci = new CurveRange();
             ci.Curve( g);
@@ -317,7 +317,7 @@ namespace Shapes
         /// <summary xml:lang="en">
         /// Returns 3D curve of 2D curve in LCS.
         /// </summary>
-        public CurveRange ToCurve(Curve2D def, UnitConverter converter)
+        public CurveRange ToCurve(Curve2D def, TFlex.Model.UnitConverter converter)
         {
             CurveRange ccurve = new CurveRange();
             // For a segment, an exact line is built first, but execution continues and the sampled
