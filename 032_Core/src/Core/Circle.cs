@@ -260,13 +260,13 @@ namespace Core
         //     длина дуги
         public double ArcLength(AngleRange d)
         {
-            double num = d.a();
+            double num = d.End;
             // Adds whole turns to the end angle until it is not below the start, so an arc
             // crossing zero gets a positive span. Example: from 3π/2 to π/2 gives π·R.
-            for (; num < d.A(); num += 6.283185307179586)
+            for (; num < d.Start; num += 6.283185307179586)
             {
             }
-            return (num - d.A()) * this.Radius;
+            return (num - d.Start) * this.Radius;
         }
 
         //

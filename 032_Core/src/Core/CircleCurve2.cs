@@ -81,7 +81,7 @@ namespace Core
         /// </summary>
         public bool Contains(Point2D point)
         {
-            double pointRadius = (point - Center).Lenght;
+            double pointRadius = (point - Center).Length;
             double additionalTol = 0.0001;
             double maxRadius = Radius+ additionalTol;
             double minRadius = Radius - additionalTol;
@@ -158,9 +158,9 @@ namespace Core
         {
             Vector2D vPoint = point - Center;
             double parameter;
-            Vector2D vY = v_Placement.Direction.GetVectorPerpendicularRight().Normalization;
-            double cosPointByX = v_Placement.Direction.Normalization * vPoint.Normalization;
-            double vCosVecY = Math.Round(vY * vPoint.Normalization, 5);
+            Vector2D vY = v_Placement.Direction.Perpendicular().Normalization;
+            double cosPointByX = v_Placement.Direction.Normalized() * vPoint.Normalized();
+            double vCosVecY = Math.Round(vY * vPoint.Normalized(), 5);
             parameter = Math.Acos(cosPointByX);
             if (vCosVecY < 0)
             {

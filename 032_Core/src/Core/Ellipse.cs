@@ -141,9 +141,8 @@ namespace Core
             double num2 = (d - this.Center).Normalized() * b;
             num = MathHelper.Clamp(num, -1.0, 1.0);
             num2 = MathHelper.Clamp(num2, -1.0, 1.0);
-            // MathHelper.A turns the geometric angle into an ellipse parameter using both radii;
-            // its exact form is not shown.
-            double num3 = Math.Abs(MathHelper.A(Math.Acos(num), this.FirstRadius, this.SecondRadius));
+            // MathHelper.ToEllipseAngle turns the geometric angle into an ellipse parameter using both radii.
+            double num3 = Math.Abs(MathHelper.ToEllipseAngle(Math.Acos(num), this.FirstRadius, this.SecondRadius));
             double num4 = Math.Round(num2, 2);
             double num5 = Math.Round(num, 2);
             // The quadrant is chosen from components rounded to two decimals, so points near an
@@ -275,17 +274,17 @@ namespace Core
         //     длина дуги
         public double ArcLength(AngleRange d)
         {
-            double num = this.FirstRadius * Math.Cos(d.A());
-            double num2 = this.SecondRadius * Math.Sin(d.A());
-            double num3 = this.FirstRadius * Math.Cos(d.a());
-            double num4 = this.SecondRadius * Math.Sin(d.a());
+            double num = this.FirstRadius * Math.Cos(d.Start);
+            double num2 = this.SecondRadius * Math.Sin(d.Start);
+            double num3 = this.FirstRadius * Math.Cos(d.End);
+            double num4 = this.SecondRadius * Math.Sin(d.End);
             // Chord length between the end parameters, computed in the ellipse's own axes.
             double num5 = Math.Sqrt(Math.Pow(num3 - num, 2.0) + Math.Pow(num4 - num2, 2.0));
-            double num6 = 2.0 * Math.Sin((d.a() - d.A()) / 2.0);
+            double num6 = 2.0 * Math.Sin((d.End - d.Start) / 2.0);
             // Scales the chord by span / (2·sin(span/2)), which is exact for a circle. Example: a
             // quarter turn of a unit circle gives √2 / √2 · π/2 = π/2. A zero span divides zero by
             // zero and gives NaN.
-            return num5 / num6 * (d.a() - d.A());
+            return num5 / num6 * (d.End - d.Start);
         }
 
         //

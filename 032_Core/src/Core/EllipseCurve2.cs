@@ -59,7 +59,7 @@ namespace Core
         {
             get
             {
-                return MajorAxis.Lenght * Ratio;
+                return MajorAxis.Length * Ratio;
             }
         }
 
@@ -153,8 +153,8 @@ namespace Core
         public Point2D PointAt(double param)
         {
             Point2D p = Center + MajorAxis * Math.Cos(param);
-            Vector2D vMinor = MajorAxis.GetVectorPerpendicularRight();
-            return p + vMinor.Normalization * MinorRadius * Math.Sin(param);
+            Vector2D vMinor = MajorAxis.Perpendicular();
+            return p + vMinor.Normalized() * MinorRadius * Math.Sin(param);
         }
 
         /// <summary>
@@ -164,9 +164,9 @@ namespace Core
         /// </summary>
         public double AngleOf(Point2D point)
         {
-            Vector2D vMinor = MajorAxis.GetVectorPerpendicularRight().Normalization;
-            double cosPoint = (point - Center).Normalization * MajorAxis.Normalization;
-            double sinPoint = (point - Center).Normalization * vMinor;
+            Vector2D vMinor = MajorAxis.Perpendicular().Normalization;
+            double cosPoint = (point - Center).Normalized() * MajorAxis.Normalized();
+            double sinPoint = (point - Center).Normalized() * vMinor;
             double parameter = Math.Abs(ParametricAngle(Math.Acos(cosPoint)));
             double sinOne = Math.Round(sinPoint, 2);
             double cosOne = Math.Round(cosPoint, 2);
@@ -193,9 +193,9 @@ namespace Core
         public double ArcLength(BaseInterval interval)
         {
             ParameterRange param = new ParameterRange(interval);
-            double xS = MajorAxis.Lenght * Math.Cos(param.Start);
+            double xS = MajorAxis.Length * Math.Cos(param.Start);
             double yS = MinorRadius * Math.Sin(param.Start);
-            double xE = MajorAxis.Lenght * Math.Cos(param.End);
+            double xE = MajorAxis.Length * Math.Cos(param.End);
             double yE = MinorRadius * Math.Sin(param.End);
             double a = Math.Sqrt(Math.Pow(xE - xS, 2) + Math.Pow(yE - yS, 2));
             double b = 2 * Math.Sin((param.End - param.Start) / 2);

@@ -202,15 +202,15 @@ namespace Core
         /// <param name="step">Шаг значения параметра.</param>
         public virtual IEnumerable<Vector> Sample(double step = 0.01)
         {
-            this.Metadata().A();
-            this.Metadata().a();
+            this.Metadata().Start;
+            this.Metadata().End;
 
             var result = new List<Vector>();
 
             // The loop walks the interval in fixed steps from its start. For an interval 0..1 with
             // step 0.3 it samples 0, 0.3, 0.6 and 0.9 and then stops at 1.2.
-            double value = this.Metadata().A();
-            for (; value <= this.Metadata().a(); value += step)
+            double value = this.Metadata().Start;
+            for (; value <= this.Metadata().End; value += step)
             {
                 result.Add(this.Rotate(value));
             }
@@ -218,7 +218,7 @@ namespace Core
             // When the loop exits, value has already passed the interval end. The end point is
             // appended so the samples finish on the curve's last point even when step does not
             // divide the interval.
-            if (value != this.Metadata().a())
+            if (value != this.Metadata().End)
             {
                 result.Add(this.Anchor());
             }
@@ -250,13 +250,13 @@ namespace Core
             // interval leaves the result null, so callers must handle null.
             if (q != 0)
             {
-                if (this.Metadata().B(q))
+                if (this.Metadata().Contains(q))
                 {
                     // Both halves are built from the same parameter q, so the first ends exactly
                     // where the second begins.
-                    var first = new OffsetSegment(this, new AngleRange(this.Metadata().A(), q));
+                    var first = new OffsetSegment(this, new AngleRange(this.Metadata().Start, q));
                     first.SetName(ac.Formatter.Q() + this.Name());
-                    var second = new OffsetSegment(this, new AngleRange(q, this.Metadata().a()));
+                    var second = new OffsetSegment(this, new AngleRange(q, this.Metadata().End));
                     second.SetName(ac.Formatter.q() + this.Name());
                     result = new IModelItem[] { first, second };
                 }
@@ -402,12 +402,12 @@ namespace Core
                     // is replaced and the end is kept.
                     if (pos == BindOptions.Forward)
                     {
-                        result.SetDomain(param, result.Metadata().a());
+                        result.SetDomain(param, result.Metadata().End);
                         result.AddChild(intersect.Segment());
                     }
                     else if (pos == BindOptions.Backward)
                     {
-                        result.SetDomain(result.Metadata().A(), param);
+                        result.SetDomain(result.Metadata().Start, param);
                         result.AddChild(intersect.Segment());
                     }
                 }
@@ -512,7 +512,7 @@ namespace Core
 
             if ((!result) && this.Settings().A(point, out double param))
             {
-                result = this.Metadata().B(param);
+                result = this.Metadata().Contains(param);
             }
 
             return result;
@@ -540,19 +540,19 @@ namespace Core
                 // An end is interior only when its parameter lies farther than the tolerance from
                 // both interval ends. The same tolerance is used here for parameter differences as
                 // for distances.
-                if (this.Metadata().B(ps))
+                if (this.Metadata().Contains(ps))
                 {
                     bvalx_psb = true;
-                    var ds = Math.Abs(this.Metadata().A() - ps);
-                    var de = Math.Abs(this.Metadata().a() - ps);
+                    var ds = Math.Abs(this.Metadata().Start - ps);
+                    var de = Math.Abs(this.Metadata().End - ps);
 
                     bvalx_ps = ds > RouteTolerance.Tolerance && de > RouteTolerance.Tolerance;
                 }
-                if (this.Metadata().B(pe))
+                if (this.Metadata().Contains(pe))
                 {
                     bvalx_peb = true;
-                    var ds = Math.Abs(this.Metadata().A() - pe);
-                    var de = Math.Abs(this.Metadata().a() - pe);
+                    var ds = Math.Abs(this.Metadata().Start - pe);
+                    var de = Math.Abs(this.Metadata().End - pe);
 
                     bvalx_pe = ds > RouteTolerance.Tolerance && de > RouteTolerance.Tolerance;
                 }

@@ -177,7 +177,7 @@ namespace Core
         public double SpanLength(AngleRange d)
         {
             // The distance between the points at the two range ends; always non-negative.
-            return (this.PointAt(d.a()) - this.PointAt(d.A())).Length;
+            return (this.PointAt(d.End) - this.PointAt(d.Start)).Length;
         }
 
         //

@@ -116,7 +116,7 @@ namespace Core
             Point2D p1 = this.PointAt(interval.Start);
             Point2D p2 = this.PointAt(interval.End);
             Vector2D v = p2 - p1;
-            return v.Lenght;
+            return v.Length;
         }
 
         public void Move(double deltaX, double deltaY)
@@ -130,7 +130,7 @@ namespace Core
         /// </summary>
         public bool Contains(Point2D point)
         {
-            double cos = (point - Start).Normalization * Direction.Normalization;
+            double cos = (point - Start).Normalized() * Direction.Normalized();
             return 1 - Math.Abs(Math.Round(cos, 5)) <= Tolerances.fstna;
         }
  

@@ -141,14 +141,14 @@ namespace Core
                             // side EB, and BuildRoute then takes its single-element branch.
                             if (found == null
                                 && remaining.Count == 1
-                                && MathHelper.A(remaining.A(0)))
+                                && MathHelper.ReachesLimit(remaining.A(0)))
                             {
                                 found = remaining.A(0);
                                 side = BindOptions.None;
                             }
                             else if (crossing.Side == BindOptions.None
                                 && crossing.Segment != null
-                                && MathHelper.A(crossing.Segment))
+                                && MathHelper.ReachesLimit(crossing.Segment))
                             {
                                 found = crossing.Segment;
                                 side = BindOptions.None;
@@ -340,7 +340,7 @@ namespace Core
                     // When MathHelper.A accepts the next segment together with the path so far,
                     // that segment is appended with the opposite reversal rule and the walk ends.
                     if (current.Segment != null
-                        && MathHelper.A(current, path)
+                        && MathHelper.HitsBoundary(current, path)
                     )
                     {
                         reversed = current.Side == BindOptions.Forward;
@@ -370,7 +370,7 @@ namespace Core
             }
             // A path that fails MathHelper.A becomes null, and BuildRoute then gives no chain.
             if (path != null
-                && !MathHelper.A(path)
+                && !MathHelper.IsClosed(path)
             )
             {
                 path = null;
@@ -392,7 +392,7 @@ namespace Core
             {
                 // Elements that fail MathHelper.A are traced as a path; the others become a
                 // single-element entry in the else branch.
-                if (!MathHelper.A(match.Value.Segment))
+                if (!MathHelper.ReachesLimit(match.Value.Segment))
                 {
                     // Flips the side so that BuildPath's own flip brings it back to the side
                     // FindMatch gave on the first element.

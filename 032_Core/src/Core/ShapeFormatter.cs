@@ -33,7 +33,7 @@ namespace Core
             string e = Formatter.o() + d.Segment.Settings.GetType().Name + Formatter.P() + d.Segment.Origin.ToString() + Formatter.p() + d.Segment.Anchor.ToString();
             if (d.Segment.Tag != null)
             {
-                string f = MathHelper.A(d.Segment.Tag);
+                string f = MathHelper.ReadDisplayName(d.Segment.Tag);
                 if (!string.IsNullOrWhiteSpace(f))
                 {
                     e = e + Formatter.d() + f;

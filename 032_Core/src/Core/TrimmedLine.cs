@@ -68,7 +68,7 @@ namespace Core
         /// </summary>
         public TrimmedLine(Point2D start, Vector2D vector, BaseInterval param)
         {
-            v_Main = new LineCurve2(start, vector.Normalization);
+            v_Main = new LineCurve2(start, vector.Normalized());
 
             v_Param = param;
             v_Start = v_Main.PointAt(param.Start);

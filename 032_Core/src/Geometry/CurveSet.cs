@@ -387,7 +387,7 @@ namespace Geometry
             for ( var i = 0; i < copy.Count(); i++ )
             {
                 IModelItem item = copy[ i ];
-                if ( !MathHelper.A( item ) )
+                if ( !MathHelper.ReachesLimit( item ) )
                 {
                     Intersection3 atStart = copy.FindNextConnected( new Intersection3( item, BindOptions.Forward ), false );
                     Intersection3 atEnd = copy.FindNextConnected( new Intersection3( item, BindOptions.Backward ), false );
@@ -796,12 +796,12 @@ namespace Geometry2
         public bool MoveNext()
         {
             this.SetCurrent( this.Advance() );
-            double value = this.Curve().Metadata().A() + this.offset;
+            double value = this.Curve().Metadata().Start + this.offset;
             if ( this.Direction() == BindOptions.Backward )
             {
-                value = this.Curve().Metadata().a() - this.offset;
+                value = this.Curve().Metadata().End - this.offset;
             }
-            return this.Curve().Metadata().B( value );
+            return this.Curve().Metadata().Contains( value );
         }
 
         public void Reset()
@@ -812,13 +812,13 @@ namespace Geometry2
 
         protected virtual Vector GetPointAtOffset( double distance )
         {
-            double num = this.Curve().Metadata().A() + distance;
+            double num = this.Curve().Metadata().Start + distance;
             if ( this.Direction() == BindOptions.Backward )
             {
-                num = this.Curve().Metadata().a() - distance;
+                num = this.Curve().Metadata().End - distance;
             }
             Vector result;
-            if ( this.Curve().Metadata().B( num ) )
+            if ( this.Curve().Metadata().Contains( num ) )
             {
                 result = this.Curve().Rotate( num );
             }
@@ -869,16 +869,16 @@ namespace Shapes
         public ArcCurve( Ellipse ellipse, AngleRange range )
         {
             this.ellipse = new Ellipse( ellipse );
-            var angles = new AngleRange( range.A(), range.a() );
-            angles.A( true );
+            var angles = new AngleRange( range.Start, range.End );
+            angles.WrapsAround = true;
             this.range = angles;
         }
 
         public ArcCurve( ArcCurve other ) : base( other )
         {
             this.ellipse = new Ellipse( other.ellipse );
-            var angles = new AngleRange( other.Metadata().A(), other.Metadata().a() );
-            angles.A( true );
+            var angles = new AngleRange( other.Metadata().Start, other.Metadata().End );
+            angles.WrapsAround = true;
             this.range = angles;
         }
 
@@ -894,12 +894,12 @@ namespace Shapes
 
         public override Vector Origin()
         {
-            return this.GetEllipse().PointAtAngle( this.Metadata().A() );
+            return this.GetEllipse().PointAtAngle( this.Metadata().Start );
         }
 
         public override Vector Anchor()
         {
-            return this.GetEllipse().PointAtAngle( this.Metadata().a() );
+            return this.GetEllipse().PointAtAngle( this.Metadata().End );
         }
 
         public Vector GetCenter()
@@ -993,7 +993,7 @@ namespace Shapes
         protected override void SetDomain( double start, double end )
         {
             var angles = new AngleRange( start, end );
-            angles.A( true );
+            angles.WrapsAround = true;
             this.range = angles;
         }
 
@@ -1022,7 +1022,7 @@ namespace Shapes
 
         private BoundingBox ComputeBounds()
         {
-            return MathHelper.A( this.GetEllipse(), this.range );
+            return MathHelper.ComputeBounds( this.GetEllipse(), this.range );
         }
 
         /// <summary>
@@ -1063,13 +1063,13 @@ namespace Shapes
         public LineCurve2( LineCurve2 other ) : base( other )
         {
             this.line = new Line( other.line );
-            this.range = new AngleRange( other.Metadata().A(), other.Metadata().a() );
+            this.range = new AngleRange( other.Metadata().Start, other.Metadata().End );
         }
 
         public LineCurve2( Line line, AngleRange range )
         {
             this.line = new Line( line );
-            this.range = new AngleRange( range.A(), range.a() );
+            this.range = new AngleRange( range.Start, range.End );
         }
 
         public override Curve2 Settings()
@@ -1084,12 +1084,12 @@ namespace Shapes
 
         public override Vector Origin()
         {
-            return this.GetLine().PointAt( this.Metadata().A() );
+            return this.GetLine().PointAt( this.Metadata().Start );
         }
 
         public override Vector Anchor()
         {
-            return this.GetLine().PointAt( this.Metadata().a() );
+            return this.GetLine().PointAt( this.Metadata().End );
         }
 
         public override Vector Rotate( double parameter )

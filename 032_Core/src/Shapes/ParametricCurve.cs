@@ -23,9 +23,9 @@ namespace Shapes
             // The arc is stored as a new Circle built from the argument, not the argument instance
             // itself.
             this.circle = new Circle(arc);
-            this.range = new AngleRange(param.A(), param.a());
+            this.range = new AngleRange(param.Start, param.End);
             // Every assignment of the range sets this flag: both constructors and SetDomain do so.
-            this.range.A(true);
+            this.range.WrapsAround = true;
         }
 
         /// <summary>
@@ -37,8 +37,8 @@ namespace Shapes
             this.circle = new Circle(arcSegment.circle);
             // The interval is read through Metadata, so an override in a derived class supplies
             // the copied bounds.
-            this.range = new AngleRange(arcSegment.Metadata().A(), arcSegment.Metadata().a());
-            this.range.A(true);
+            this.range = new AngleRange(arcSegment.Metadata().Start, arcSegment.Metadata().End);
+            this.range.WrapsAround = true;
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Shapes
         /// </summary>
         public override Vector Origin()
         {
-            return this.GetCircle().PointAtAngle(this.range.A());
+            return this.GetCircle().PointAtAngle(this.range.Start);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Shapes
         /// </summary>
         public override Vector Anchor()
         {
-            return this.GetCircle().PointAtAngle(this.range.a());
+            return this.GetCircle().PointAtAngle(this.range.End);
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace Shapes
 
         private BoundingBox ComputeBounds()
         {
-            return MathHelper.A(this.GetCircle(), this.range);
+            return MathHelper.ComputeBounds(this.GetCircle(), this.range);
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace Shapes
             // A new range object replaces the old one, so a range obtained earlier from Metadata
             // keeps its old bounds.
             this.range = new AngleRange(startParameter, endParameter);
-            this.range.A(true);
+            this.range.WrapsAround = true;
         }
 
         private Circle circle;
