@@ -142,7 +142,7 @@ namespace Geometry
                     var intpt2 = j + h.Direction.Normalized() * alpha * g.Radius;
                     var o = h.ParameterOf(intpt2);
                     var p = g.AngleOf(intpt2);
-                    var intvl1 = ParameterRange.ToInterval(e.Domain);
+                    var intvl1 = new ParameterRange(e.Domain);
                     if (o <= d.Interval.End && o >= d.Interval.Start && IntervalHelpers.Contains(intvl1, p))
                     {
                         var q = new IntersectionPoint();
@@ -158,7 +158,7 @@ namespace Geometry
                     var intpt3 = j + (-1) * h.Direction.Normalized() * alpha * g.Radius;
                     var o1 = h.ParameterOf(intpt3);
                     var p1 = g.AngleOf(intpt3);
-                    var intvl2 = ParameterRange.ToInterval(e.Domain);
+                    var intvl2 = new ParameterRange(e.Domain);
                     if (o1 <= d.Interval.End && o1 >= d.Interval.Start && IntervalHelpers.Contains(intvl2, p1))
                     {
                         var q = new IntersectionPoint();
@@ -249,8 +249,8 @@ namespace Geometry
                     var pt = t1.Center + d3.Normalized() * t1.Radius;
                     var o = t1.AngleOf(pt);
                     var p = t2.AngleOf(pt);
-                    var int1 = ParameterRange.ToInterval(d.Domain);
-                    var int2 = ParameterRange.ToInterval(e.Domain);
+                    var int1 = new ParameterRange(d.Domain);
+                    var int2 = new ParameterRange(e.Domain);
                     if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
                     {
                         var q = new IntersectionPoint();
@@ -271,8 +271,8 @@ namespace Geometry
                     var pt = t2.Center + d3.Normalized() * t2.Radius;
                     var o = t1.AngleOf(pt);
                     var p = t2.AngleOf(pt);
-                    var int1 = ParameterRange.ToInterval(d.Domain);
-                    var int2 = ParameterRange.ToInterval(e.Domain);
+                    var int1 = new ParameterRange(d.Domain);
+                    var int2 = new ParameterRange(e.Domain);
                     if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
                     {
                         var q = new IntersectionPoint();
@@ -294,8 +294,8 @@ namespace Geometry
                     var pt = t1.Center + d3 * ratio;
                     var o = t1.AngleOf(pt);
                     var p = t2.AngleOf(pt);
-                    var int1 = ParameterRange.ToInterval(d.Domain);
-                    var int2 = ParameterRange.ToInterval(e.Domain);
+                    var int1 = new ParameterRange(d.Domain);
+                    var int2 = new ParameterRange(e.Domain);
                     if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
                     {
                         var q = new IntersectionPoint();
@@ -334,8 +334,8 @@ namespace Geometry
                 var mp1 = mp + diff * Math.Sin(Math.Acos(mpop)) * t1.Radius;
                 var o = t1.AngleOf(mp1);
                 var p = t2.AngleOf(mp1);
-                var int1 = ParameterRange.ToInterval(d.Domain);
-                var int2 = ParameterRange.ToInterval(e.Domain);
+                var int1 = new ParameterRange(d.Domain);
+                var int2 = new ParameterRange(e.Domain);
                 if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
                 {
                     var q = new IntersectionPoint();
@@ -349,8 +349,8 @@ namespace Geometry
                 var mp2 = mp + (-1) * diff * Math.Sin(Math.Acos(mpop)) * t1.Radius;
                 var o1 = t1.AngleOf(mp2);
                 var p1 = t2.AngleOf(mp2);
-                var int12 = ParameterRange.ToInterval(d.Domain);
-                var int22 = ParameterRange.ToInterval(e.Domain);
+                var int12 = new ParameterRange(d.Domain);
+                var int22 = new ParameterRange(e.Domain);
                 if (IntervalHelpers.Contains(int12, o1) && IntervalHelpers.Contains(int22, p1))
                 {
                     var q = new IntersectionPoint();

@@ -36,7 +36,7 @@ namespace Geometry
             Direction dir2 = null; 
             // When the check on dir1 and SecondaryDir holds, their cross product is not used and
             // an orthogonal of dir1 is taken instead.
-            if (!GeometryTools.GeometryMath.A(dir1, SecondaryDir))
+            if (!GeometryTools.GeometryMath.IsParallelTo(dir1, SecondaryDir))
                 dir2 = dir1.CrossProduct(SecondaryDir).NormalizedVector();
             else
                 dir2 = dir1.MakeOrtho().NormalizedVector();

@@ -78,8 +78,8 @@ namespace Geometry2
                 // Startobjekt wird angelegt und in den Linienzug aufgenommen
                 var current = segments[0];
                 currentChain.Add(current);
-                // current.A(bool) stores the reversed flag that IsReversed() returns later.
-                current.A(false);
+                // current.IsReversed(bool) stores the reversed flag that IsReversed() returns later.
+                current.IsReversed(false);
                 // Startobjekt wird aus der Arbeitsliste entfernt
                 workList.RemoveAt(0);
                 // Verbindung wird auf den Endpunkt gesetzt
@@ -96,49 +96,49 @@ namespace Geometry2
                         if (!reversed)
                         {
                             // Anfang an den Anfang anhängen
-                            if (global::GeometryTools.GeometryMath.A(current.EndPoint(), workList[index].StartPoint()) < tolerance)
+                            if (global::GeometryTools.GeometryMath.DistanceTo(current.EndPoint(), workList[index].StartPoint()) < tolerance)
                             {
                                 current = workList[index];
                                 currentChain.Add(workList[index]);
                                 workList.RemoveAt(index);
                                 reversed = false;
-                                current.A(false);
+                                current.IsReversed(false);
                                 processed = true;
                                 break;
                             }
 
                             // Anfang an das Ende anhängen
-                            if (!(global::GeometryTools.GeometryMath.A(current.EndPoint(), workList[index].EndPoint()) < tolerance))
+                            if (!(global::GeometryTools.GeometryMath.DistanceTo(current.EndPoint(), workList[index].EndPoint()) < tolerance))
                                 continue;
                             current = workList[index];
                             currentChain.Add(workList[index]);
                             workList.RemoveAt(index);
                             reversed = true;
-                            current.A(true);
+                            current.IsReversed(true);
                             processed = true;
                             break;
                         }
 
                         // Ende an den Anfang anhängen
-                        if (global::GeometryTools.GeometryMath.A(current.StartPoint(), workList[index].StartPoint()) < tolerance)
+                        if (global::GeometryTools.GeometryMath.DistanceTo(current.StartPoint(), workList[index].StartPoint()) < tolerance)
                         {
                             current = workList[index];
                             currentChain.Add(workList[index]);
                             workList.RemoveAt(index);
                             reversed = false;
-                            current.A(false);
+                            current.IsReversed(false);
                             processed = true;
                             break;
                         }
 
                         // Ende an das Ende anhängen
-                        if (!(global::GeometryTools.GeometryMath.A(current.StartPoint(), workList[index].EndPoint()) < tolerance))
+                        if (!(global::GeometryTools.GeometryMath.DistanceTo(current.StartPoint(), workList[index].EndPoint()) < tolerance))
                             continue;
                         current = workList[index];
                         currentChain.Add(workList[index]);
                         workList.RemoveAt(index);
                         reversed = true;
-                        current.A(true);
+                        current.IsReversed(true);
                         processed = true;
                         break;
                     }
@@ -190,10 +190,10 @@ namespace Geometry2
                 {
                     // Start an Ende verbunden
                     // Abstand (x,y) im 2d Raum rechnen & prüfen, ob Linien auf einer Gerade liegen
-                    if (global::GeometryTools.GeometryMath.A(chainSegments[count - 1].StartPoint(), chainSegments[0].StartPoint()) <= tolerance)
+                    if (global::GeometryTools.GeometryMath.DistanceTo(chainSegments[count - 1].StartPoint(), chainSegments[0].StartPoint()) <= tolerance)
                         this.isClosed = true;
                 }
-                else if (!chainSegments[0].IsReversed() && !chainSegments[count - 1].IsReversed() && global::GeometryTools.GeometryMath.A(chainSegments[count - 1].EndPoint(), chainSegments[0].StartPoint()) <= tolerance)
+                else if (!chainSegments[0].IsReversed() && !chainSegments[count - 1].IsReversed() && global::GeometryTools.GeometryMath.DistanceTo(chainSegments[count - 1].EndPoint(), chainSegments[0].StartPoint()) <= tolerance)
                     this.isClosed = true;
             }
         }

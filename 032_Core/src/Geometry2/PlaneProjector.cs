@@ -249,7 +249,7 @@ namespace Geometry2
             Direction dir2 = null;
             // When dir1 and the normal satisfy GeometryMath.A, the cross product is not used and
             // MakeOrtho supplies a perpendicular instead.
-            if (!GeometryMath.A(dir1, normal))
+            if (!GeometryMath.IsParallelTo(dir1, normal))
             {
                 dir2 =
                     ((BaseDirection)dir1.CrossProduct(normal)).

@@ -72,7 +72,7 @@ namespace Shapes
         public override double Length()
         {
             double sweep = angles.End - angles.Start;
-            return GeometryMath.A(Center, Start) * sweep;
+            return GeometryMath.DistanceTo(Center, Start()) * sweep;
         }
 
         public override BaseInterval Span()

@@ -11,5 +11,7 @@ namespace TFlex.Model.Model2D
         }
 
         public abstract TFlex.Drawing.Point Position { get; }
+
+        public Page Page { get; set; }
     }
 }

@@ -13,5 +13,11 @@ namespace TFlex.Model.Model3D
         public BaseDirection DirectionY { get; set; } = new BaseDirection(0, 1, 0);
 
         public BaseDirection DirectionZ { get; set; } = new BaseDirection(0, 0, 1);
+
+        public Axis AxisX => new Axis(Origin, DirectionX);
+
+        public Axis AxisY => new Axis(Origin, DirectionY);
+
+        public Axis AxisZ => new Axis(Origin, DirectionZ);
     }
 }
