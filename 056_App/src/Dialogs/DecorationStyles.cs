@@ -64,16 +64,16 @@ namespace Dialogs
             switch (direction)
             {
                 case -1:
-                    line = new DecorationLine(ResourceStrings.akf(), new FloatVector(axis.A(0.0 - this.GetLineScale())), new FloatVector(axis.C()));
+                    line = new DecorationLine(ResourceStrings.akf(), new FloatVector(axis.PointAt(0.0 - this.GetLineScale())), new FloatVector(axis.Origin));
                     line.Color = color;
                     return line;
 
                 case 1:
-                    line = new DecorationLine(ResourceStrings.akf(), new FloatVector(axis.A(this.GetLineScale())), new FloatVector(axis.C()));
+                    line = new DecorationLine(ResourceStrings.akf(), new FloatVector(axis.PointAt(this.GetLineScale())), new FloatVector(axis.Origin));
                     line.Color = color;
                     return line;
             }
-            line = new DecorationLine(ResourceStrings.akf(), new FloatVector(axis.A((0.0 - this.GetLineScale()) / 2.0)), new FloatVector(axis.A(this.GetLineScale() / 2.0)));
+            line = new DecorationLine(ResourceStrings.akf(), new FloatVector(axis.PointAt((0.0 - this.GetLineScale()) / 2.0)), new FloatVector(axis.PointAt(this.GetLineScale() / 2.0)));
             line.Color = color;
             return line;
         }
