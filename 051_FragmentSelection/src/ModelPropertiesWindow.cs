@@ -12,17 +12,17 @@ namespace FragmentSelection
 		/// Objects picked in either form are removed from this shared selection set.
 		/// </summary>
 		private readonly SelectionSet _selection;
-		private m.RollingObjectChooser _operationChooser;
-		private A.Position _position;
+		private App.Commands.ModelObjectSelector _operationChooser;
+		private App.Commands.ModelObjectSelectControl _position;
 
-		public event EventHandler<a.SelectionEventArgs> OnOperationSelectionChanged
+		public event EventHandler<App.Controls.SelectionChangedEventArgs> OnOperationSelectionChanged
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add { _onOperationSelectionChanged = (EventHandler<a.SelectionEventArgs>)global::System.Delegate.Combine(_onOperationSelectionChanged, value); }
+			add { _onOperationSelectionChanged = (EventHandler<App.Controls.SelectionChangedEventArgs>)global::System.Delegate.Combine(_onOperationSelectionChanged, value); }
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove { _onOperationSelectionChanged = (EventHandler<a.SelectionEventArgs>)global::System.Delegate.Remove(_onOperationSelectionChanged, value); }
+			remove { _onOperationSelectionChanged = (EventHandler<App.Controls.SelectionChangedEventArgs>)global::System.Delegate.Remove(_onOperationSelectionChanged, value); }
 		}
-		private global::System.EventHandler<a.SelectionEventArgs> _onOperationSelectionChanged;
+		private global::System.EventHandler<App.Controls.SelectionChangedEventArgs> _onOperationSelectionChanged;
 		public event EventHandler Changed
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -39,14 +39,14 @@ namespace FragmentSelection
 			remove { _onActivated = (EventHandler)global::System.Delegate.Remove(_onActivated, value); }
 		}
 		private global::System.EventHandler _onActivated;
-		public event EventHandler<a.SelectionEventArgs> OnPlaneSelectorChanged
+		public event EventHandler<App.Controls.SelectionChangedEventArgs> OnPlaneSelectorChanged
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add { _onPlaneSelectorChanged = (EventHandler<a.SelectionEventArgs>)global::System.Delegate.Combine(_onPlaneSelectorChanged, value); }
+			add { _onPlaneSelectorChanged = (EventHandler<App.Controls.SelectionChangedEventArgs>)global::System.Delegate.Combine(_onPlaneSelectorChanged, value); }
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove { _onPlaneSelectorChanged = (EventHandler<a.SelectionEventArgs>)global::System.Delegate.Remove(_onPlaneSelectorChanged, value); }
+			remove { _onPlaneSelectorChanged = (EventHandler<App.Controls.SelectionChangedEventArgs>)global::System.Delegate.Remove(_onPlaneSelectorChanged, value); }
 		}
-		private global::System.EventHandler<a.SelectionEventArgs> _onPlaneSelectorChanged;
+		private global::System.EventHandler<App.Controls.SelectionChangedEventArgs> _onPlaneSelectorChanged;
 
 		public ModelPropertiesWindow(SelectionSet selection)
 		{
@@ -60,11 +60,11 @@ namespace FragmentSelection
 
 		public void SelectObject(TFlex.Model.ModelObject obj)
 		{
-			_operationChooser.SetObject(obj);
+			_operationChooser.TryAddObject(obj);
 		}
 		public void AddValueObject(TFlex.Model.ModelObject obj)
 		{
-			_position.SetObject(obj);
+			_position.TryAddObject(obj);
 		}
 
 		private TFlex.Dialogs.ControlsWindowForm SelectOperationForm()
@@ -74,20 +74,20 @@ namespace FragmentSelection
 				Caption = UiStrings.ObjectsCaption
 			};
 
-			_operationChooser = new m.RollingObjectChooser();
-			_operationChooser.OnPick += OperChooser_OnPick;
-			_operationChooser.OnEditStart += OperChooser_OnEditStart;
+			_operationChooser = new App.Commands.ModelObjectSelector();
+			_operationChooser.SelectedObjectsChanged += OperChooser_OnPick;
+			_operationChooser.FocusGained += OperChooser_OnEditStart;
 
-			form.Controls.Add(_operationChooser.Form);
+			form.Controls.Add(_operationChooser.GetRootControl());
 
 			return form;
 		}
 
-		private void OperChooser_OnPick(object sender, a.SelectionEventArgs e)
+		private void OperChooser_OnPick(object sender, App.Controls.SelectionChangedEventArgs e)
 		{
 			// Removes the picked objects from the selection set before subscribers hear of the new
 			// pick, so they see the updated set.
-			_selection.RemoveObjects(((A.ObjectsPickedEventArgs)e).GetObjects());
+			_selection.RemoveObjects(e.GetObjects());
 			_onOperationSelectionChanged?.Invoke(this, e);
 
 		}
@@ -95,23 +95,23 @@ namespace FragmentSelection
 
 		private TFlex.Dialogs.ControlsWindowForm SetPlaneForm()
 		{
-			_position = new A.Position(UiStrings.ListCaption, null, true, 100);
+			_position = new App.Commands.ModelObjectSelectControl(UiStrings.ListCaption, null, true, 100);
 
-			_position.OnEditStart += _position_OnEditStart;
-			_position.OnPick += _position_OnPick;
+			_position.FocusGained += _position_OnEditStart;
+			_position.SelectedObjectsChanged += _position_OnPick;
 			var form = new TFlex.Dialogs.ControlsWindowForm()
 			{
 				Caption = UiStrings.SecondFormCaption
 			};
-			form.Controls.Add(_position.Form);
+			form.Controls.Add(_position.GetRootControl());
 			return form;
 		}
 
-		private void _position_OnPick(object sender, a.SelectionEventArgs e)
+		private void _position_OnPick(object sender, App.Controls.SelectionChangedEventArgs e)
 		{
 			// Unlike the operation pick, this removal also notifies, so listeners of the selection
 			// set hear about the change.
-			_selection.RemoveObjectsAndNotify(((A.ObjectsPickedEventArgs)e).GetObjects());
+			_selection.RemoveObjectsAndNotify(e.GetObjects());
 			_onPlaneSelectorChanged?.Invoke(this, e);
 
 		}
@@ -123,7 +123,7 @@ namespace FragmentSelection
 			_onChanged?.Invoke(this, EventArgs.Empty);
 		}
 
-		private void _position_OnEditStart(object sender, A.EditStartEventArgs e)
+		private void _position_OnEditStart(object sender, App.Commands.FocusedEventArgs e)
 		{
 			_onActivated?.Invoke(this, EventArgs.Empty);
 		}

@@ -7,14 +7,14 @@ namespace FragmentSelection
 	/// Wraps the fragment selection state so it runs as an interactive command in the given
 	/// document.
 	/// </summary>
-	internal class OperationCommand : M.PluginCommand
+	internal class OperationCommand : App.Commands.ToolCommand
 	{
 		public override CommandBehavior SupportedBehavior
 		{
 			get { return (CommandBehavior)2; }
 		}
 
-		public OperationCommand(Document document, M.MainPlugin mainPlugin, CommandState state) : base(mainPlugin, document, state)
+		public OperationCommand(Document document, App.Commands.MainPlugin mainPlugin, CommandState state) : base(mainPlugin, document, state)
 		{
 		}
 	}

@@ -10,7 +10,7 @@ namespace FragmentSelection
     using TFlex.Model.Model3D.Visual;
     using Resources;
 
-    internal class FragmentSelectionCommand : M.CommandBase
+    internal class FragmentSelectionCommand : App.Commands.SelectionCommand
     {
         private const Button.Style NormalStyle = (Button.Style)0;
         private const Button.Style DisabledStyle = (Button.Style)1;
@@ -50,17 +50,17 @@ namespace FragmentSelection
         private ModelPropertiesWindow propertiesWindow;
         #region Metal Icons
 
-        private static readonly int selectIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringResources.GetResource11()), c.IconRenderer.Render(N.Icons.GetDeleteIcon()));
-        private static readonly int fragmentIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringResources.GetResource12()), c.IconRenderer.Render(N.Icons.GetRewindIcon()));
-        private static readonly int groupIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringResources.GetResource13()), c.IconRenderer.Render(N.Icons.GetRodIcon()));
-        private static readonly int objectIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringResources.GetResource14()), c.IconRenderer.Render(N.Icons.GetAddIcon()));
+        private static readonly int selectIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringResources.GetResource11()), c.IconLoader.A(N.Icons.GetDeleteIcon()));
+        private static readonly int fragmentIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringResources.GetResource12()), c.IconLoader.A(N.Icons.GetRewindIcon()));
+        private static readonly int groupIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringResources.GetResource13()), c.IconLoader.A(N.Icons.GetRodIcon()));
+        private static readonly int objectIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringResources.GetResource14()), c.IconLoader.A(N.Icons.GetAddIcon()));
 
         #endregion
         /// <summary>
         /// Fragments passed in start as items and put the command straight into fragment mode. A
         /// null list starts it idle with an empty set.
         /// </summary>
-        public FragmentSelectionCommand(M.CommandRoot root, Guid assemblyId, c.PluginContext context, IEnumerable<Fragment3D> frags) : base(root, assemblyId, context)
+        public FragmentSelectionCommand(App.Commands.MainPlugin root, Guid assemblyId, Bootstrap.IResolver context, IEnumerable<Fragment3D> frags) : base(root, assemblyId, context)
         {
             selectionSet = new SelectionSet();
             materialFormatGetter = context.Resolve<D.MaterialFormatGetter>();
@@ -76,12 +76,9 @@ namespace FragmentSelection
             }
             promptStage = PromptStage.Initial;
         }
-        public override string CommandName
+        public override string GetName()
         {
-            get
-            {
-                return StringResources.GetResource5();
-            }
+            return StringResources.GetResource5();
         }
         public override void OnInitialize(InitializeEventArgs args)
         {
@@ -94,10 +91,10 @@ namespace FragmentSelection
         private void SetPropertiesWindow()
         {
             propertiesWindow = new ModelPropertiesWindow(selectionSet);
-            propertiesWindow.AddChanged(new EventHandler<a.SelectionEventArgs>(OnObjectsChanged));
-            propertiesWindow.AddChanged(new EventHandler(OnChanged));
-            propertiesWindow.AddActivated(new EventHandler(OnActivated));
-            propertiesWindow.AddActivated(new EventHandler<a.SelectionEventArgs>(OnObjectsActivated));
+            propertiesWindow.OnOperationSelectionChanged += OnObjectsChanged;
+            propertiesWindow.Changed += OnChanged;
+            propertiesWindow.Activated += OnActivated;
+            propertiesWindow.OnPlaneSelectorChanged += OnObjectsActivated;
             PropertiesWindow = propertiesWindow;
         }
         /// <summary>
@@ -105,15 +102,15 @@ namespace FragmentSelection
         /// objects from the document selection, then rebuild the menu, prompt, highlights and
         /// decorations. An empty event or a null object list does nothing.
         /// </summary>
-        private void OnObjectsActivated(object sender, a.SelectionEventArgs e)
+        private void OnObjectsActivated(object sender, App.Controls.SelectionChangedEventArgs e)
         {
-            if ((A.ObjectsEventArgs)e == null)
+            if ((App.Commands.ModelObjectsEventArgs)e == null)
             {
                 return;
             }
-            if (((A.ObjectsEventArgs)e).GetObjects() != null)
+            if (((App.Commands.ModelObjectsEventArgs)e).GetObjects() != null)
             {
-                foreach (ModelObject modelObject in ((A.ObjectsEventArgs)e).GetObjects())
+                foreach (ModelObject modelObject in ((App.Commands.ModelObjectsEventArgs)e).GetObjects())
                 {
                     if (modelObject != null)
                     {
@@ -127,15 +124,15 @@ namespace FragmentSelection
                 SetDecorations();
             }
         }
-        private void OnObjectsChanged(object sender, a.SelectionEventArgs e)
+        private void OnObjectsChanged(object sender, App.Controls.SelectionChangedEventArgs e)
         {
-            if ((A.ObjectsEventArgs)e == null)
+            if ((App.Commands.ModelObjectsEventArgs)e == null)
             {
                 return;
             }
-            if (((A.ObjectsEventArgs)e).GetObjects() != null)
+            if (((App.Commands.ModelObjectsEventArgs)e).GetObjects() != null)
             {
-                foreach (ModelObject modelObject in ((A.ObjectsEventArgs)e).GetObjects())
+                foreach (ModelObject modelObject in ((App.Commands.ModelObjectsEventArgs)e).GetObjects())
                 {
                     if (modelObject != null)
                     {
@@ -251,15 +248,15 @@ namespace FragmentSelection
         }.ToArray());
             // The command state is kept equal to the enum value of the mode, so the SelectionMode
             // order matters.
-            SetState((int)mode);
+            SetCurrentCommand((int)mode);
         }
         private void SetCommandParameters()
         {
-            AddParameter(0, StringResources.GetResource7(), E.PromptTexts.GetParameterDescription(), true);
-            AddParameter(1, StringResources.GetResource7(), E.PromptTexts.GetParameterDescription(), true);
-            AddParameter(2, PrimaryObjectType, StringResources.GetResource6(), true);
-            AddParameter(1, SecondaryObjectType, StringResources.GetResource6(), true);
-            AddParameter(3, TertiaryObjectType, StringResources.GetResource6(), true);
+            AddNamedFilter(0, StringResources.GetResource7(), E.PromptTexts.GetParameterDescription(), true);
+            AddNamedFilter(1, StringResources.GetResource7(), E.PromptTexts.GetParameterDescription(), true);
+            AddObjectTypeFilter(2, PrimaryObjectType, StringResources.GetResource6(), true);
+            AddObjectTypeFilter(1, SecondaryObjectType, StringResources.GetResource6(), true);
+            AddObjectTypeFilter(3, TertiaryObjectType, StringResources.GetResource6(), true);
         }
         /// <summary>
         /// Decides whether the picked object is selectable at all. In idle mode only metal
@@ -275,9 +272,9 @@ namespace FragmentSelection
                 if (selected != null && selected is Operation)
                 {
                     Operation operation = null;
-                    var modelChangeType = G.ModelChangeTypeManager.GetOperationModelChangeTypeForMetalObject(selected as Operation, ref operation, true);
-                    if (modelChangeType == G.ModelChangeType.CreatedAndDeleted ||
-                      modelChangeType == G.ModelChangeType.CreatedInCommand)
+                    var modelChangeType = G.OperationHelper.A(selected as Operation, ref operation, true);
+                    if (modelChangeType == G.OperationStatus.NestedFragment ||
+                      modelChangeType == G.OperationStatus.Found)
                     {
                         accepted = true;
                     }
@@ -285,15 +282,15 @@ namespace FragmentSelection
             }
             else if (args.Object != null)
             {
-                accepted = ProcessObjectSelecting(args);
+                accepted = IsObjectSelectable(args);
             }
             else if (args.SelectedObject != null)
             {
-                accepted = ProcessObjectSelecting(args);
+                accepted = IsObjectSelectable(args);
             }
             else if (args.OwnerObject != null)
             {
-                accepted = ProcessObjectSelecting(args);
+                accepted = IsObjectSelectable(args);
             }
             args.Result = accepted;
         }
@@ -301,11 +298,11 @@ namespace FragmentSelection
         /// The base handler runs first. After that, a click with no object under the cursor is
         /// ignored.
         /// </summary>
-        protected override void ProcessCursorSelection(m.CursorSelectionArgs args)
+        protected override void OnObjectPicked(App.Selection.PickEventArgs args)
         {
             Operation operation = default;
-            base.ProcessCursorSelection(args);
-            if (args.GetCursorEvent().SelectedObject == null)
+            base.OnObjectPicked(args);
+            if (args.GetKeyArgs().SelectedObject == null)
             {
                 return;
             }
@@ -313,12 +310,12 @@ namespace FragmentSelection
             {
                 case SelectionMode.Idle:
                     {
-                        var modelChangeType = G.ModelChangeTypeManager.GetOperationModelChangeTypeForMetalObject(args.GetCursorEvent().SelectedObject as
+                        var modelChangeType = G.OperationHelper.A(args.GetKeyArgs().SelectedObject as
                             Operation, ref operation, true);
                         // In idle mode, only fragments whose operation was created in this
                         // command, or created and deleted, are accepted. Other picks fall through
                         // to the break without effect.
-                        if (operation is Fragment3D && (modelChangeType == G.ModelChangeType.CreatedAndDeleted || modelChangeType == G.ModelChangeType.CreatedInCommand))
+                        if (operation is Fragment3D && (modelChangeType == G.OperationStatus.NestedFragment || modelChangeType == G.OperationStatus.Found))
                         {
                             var fragment3D = operation as Fragment3D;
                             // A fragment that is already in the set is refreshed in place, not
@@ -350,7 +347,7 @@ namespace FragmentSelection
                 case SelectionMode.FragmentSelect:
                 case SelectionMode.ObjectSelect:
                     {
-                        var modelObject = args.GetCursorEvent().SelectedObject;
+                        var modelObject = args.GetKeyArgs().SelectedObject;
                         // Topological references are resolved to their model object first. The set
                         // and the items then store real objects, and the duplicate check compares
                         // like with like.
@@ -492,13 +489,13 @@ namespace FragmentSelection
         private void OnChanged(object sender, EventArgs e)
         {
             mode = SelectionMode.Idle;
-            SetState((int)mode);
+            SetCurrentCommand((int)mode);
             SetAutomenu();
         }
         private void OnActivated(object sender, EventArgs e)
         {
             mode = SelectionMode.FragmentSelect;
-            SetState((int)mode);
+            SetCurrentCommand((int)mode);
             SetAutomenu();
         }
         /// <summary>
@@ -641,7 +638,7 @@ namespace FragmentSelection
         }
     }
 }
-namespace Resources
+namespace FragmentSelection.Resources
 {
     using System.Runtime.InteropServices;
     using System.Text;

@@ -25,7 +25,7 @@ namespace FragmentSelection {
         internal static global::System.Resources.ResourceManager ResourceManagerInstance {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::Resources.StringResources.GetResource0(), typeof(UiStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::FragmentSelection.Resources.StringResources.GetResource0(), typeof(UiStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -48,25 +48,25 @@ namespace FragmentSelection {
 
         internal static string ObjectsCaption {
             get {
-                return ResourceManagerInstance.GetString(global::Resources.StringResources.GetResource1(), resourceCulture);
+                return ResourceManagerInstance.GetString(global::FragmentSelection.Resources.StringResources.GetResource1(), resourceCulture);
             }
         }
         
         internal static string WindowCaption {
             get {
-                return ResourceManagerInstance.GetString(global::Resources.StringResources.GetResource2(), resourceCulture);
+                return ResourceManagerInstance.GetString(global::FragmentSelection.Resources.StringResources.GetResource2(), resourceCulture);
             }
         }
         
         internal static string SecondFormCaption {
             get {
-                return ResourceManagerInstance.GetString(global::Resources.StringResources.GetResource3(), resourceCulture);
+                return ResourceManagerInstance.GetString(global::FragmentSelection.Resources.StringResources.GetResource3(), resourceCulture);
             }
         }
         
         internal static string ListCaption {
             get {
-                return ResourceManagerInstance.GetString(global::Resources.StringResources.GetResource4(), resourceCulture);
+                return ResourceManagerInstance.GetString(global::FragmentSelection.Resources.StringResources.GetResource4(), resourceCulture);
             }
         }
     }

@@ -95,11 +95,11 @@ namespace FragmentSelection
 					TFlex.Model.Model3D.Operation parentOperation = null;
 					// Only line, arc and spline operations have an axis that can be split into a
 					// fragment.
-					G.OperationKind kind = G.OperationAnalyzer.GetKind(operation, ref parentOperation, true);
-					if (kind == G.OperationKind.Line || kind == G.OperationKind.Arc || kind == G.OperationKind.Spline)
+					G.OperationStatus kind = G.OperationHelper.A(operation, ref parentOperation, true);
+					if (kind == G.OperationStatus.Line || kind == G.OperationStatus.Arc || kind == G.OperationStatus.Spline)
 					{
-						J.FragmentResult result = G.OperationAnalyzer.CreateAxis(operation, CoordinateService, default(BasePoint3D));
-						fragment3DList.Add(result.GetFragment() as TFlex.Model.Model3D.Fragment3D);
+						J.PointPickResult result = G.OperationHelper.a(operation, CoordinateService, default(BasePoint3D));
+						fragment3DList.Add(result.Fragment as TFlex.Model.Model3D.Fragment3D);
 					}
 					else
 					{
@@ -116,7 +116,7 @@ namespace FragmentSelection
 			if (fragment3DList.Count > 0)
 				fragments = fragment3DList.ToArray();
 
-			FragmentSelectionCommand selectionCommand = new FragmentSelectionCommand(MainPlugin, a.DocumentContext.Create(document), SystemStorage, fragments);
+			FragmentSelectionCommand selectionCommand = new FragmentSelectionCommand(MainPlugin, a.DocumentHelper.a(document), SystemStorage, fragments);
 			// The command runs in the active view, which UpdateCommandState has already required
 			// to be a 3D view.
 			new OperationCommand(document, MainPlugin, selectionCommand).Run(document.ActiveView);

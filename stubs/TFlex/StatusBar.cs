@@ -34,5 +34,13 @@ namespace TFlex
         {
             ProgressShown = false;
         }
-    }
+    
+        /// <summary>The prompt shown in the status bar.</summary>
+        public string Prompt { get; set; }
+
+        public void LockProgress()
+        {
+            ProgressShown = true;
+        }
+}
 }

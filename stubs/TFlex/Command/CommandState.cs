@@ -67,5 +67,11 @@ namespace TFlex.Command
         }
 
         public void RemoveOwnSelectionFilterButtons() => ownButtons.Clear();
-    }
+    
+        /// <summary>The running command that shows this state (set when a command is made with it).</summary>
+        public CustomCommand Command { get; internal set; }
+
+        /// <summary>The properties panel the state shows while it runs.</summary>
+        public PropertiesWindow PropertiesWindow { get; set; }
+}
 }

@@ -17,5 +17,8 @@ namespace TFlex.Command
         {
             Enabled = enable;
         }
-    }
+    
+        /// <summary>The document the command would run in: the active one.</summary>
+        public TFlex.Model.Document Document { get; set; } = Application.ActiveDocument;
+}
 }

@@ -16,6 +16,8 @@ namespace TFlex.Command
         public CustomCommand(CommandState state)
         {
             State = state;
+            if (state != null)
+                state.Command = this;
         }
 
         /// <summary>The interactive part the command runs.</summary>
@@ -37,5 +39,33 @@ namespace TFlex.Command
                 return id;
             }
         }
-    }
+    
+        /// <summary>The buttons the running command shows in the automenu.</summary>
+        public Automenu Automenu { get; set; }
+
+        /// <summary>Host side: the view the command runs in, while it runs.</summary>
+        public TFlex.Model.View View { get; private set; }
+
+        /// <summary>Host side: whether the command is running.</summary>
+        public bool IsRunning { get; private set; }
+
+        /// <summary>Starts the command in the view: the host initializes it and it runs until it goes to no next state.</summary>
+        public bool Run(TFlex.Model.View view)
+        {
+            View = view;
+            IsRunning = true;
+            OnInitialize(new InitializeEventArgs());
+            return true;
+        }
+
+        /// <summary>Goes on to the next state; with none the command ends and the host calls its exit.</summary>
+        public void GoToNextState(CommandState next)
+        {
+            if (next != null || !IsRunning)
+                return;
+            IsRunning = false;
+            View = null;
+            OnExit(new ExitEventArgs());
+        }
+}
 }

@@ -14,5 +14,11 @@ namespace TFlex.Command
 
         /// <summary>Whether the command accepts the object; the host selects it only then.</summary>
         public bool Result { get; set; } = true;
-    }
+    
+        /// <summary>The object selected under the cursor.</summary>
+        public ModelObject SelectedObject { get; set; }
+
+        /// <summary>The object owning the one under the cursor.</summary>
+        public ModelObject OwnerObject { get; set; }
+}
 }

@@ -149,5 +149,10 @@ namespace TFlex.Model
 
         /// <summary>The objects created in the open change block; cancelling the block drops them.</summary>
         private readonly List<ModelObject> createdInChanges = new List<ModelObject>();
-    }
+    
+        public bool ApplyChanges() => ApplyChanges(true);
+
+        /// <summary>The document's links to other files.</summary>
+        public FileLinks FileLinks { get; } = new FileLinks();
+}
 }

@@ -10,5 +10,7 @@ namespace TFlex.Model
         public void DeselectAll() { selected.Clear(); }
         public bool Select(ModelObject modelObject, SelectionContainer.MarkType markType) { if (!selected.Contains(modelObject)) selected.Add(modelObject); return true; }
         public ModelObject[] GetAllObjects() => selected.ToArray();
-    }
+            public bool Select(ModelObject modelObject) => Select(modelObject, default(SelectionContainer.MarkType));
+        public void Deselect(ModelObject modelObject) { selected.Remove(modelObject); }
+}
 }

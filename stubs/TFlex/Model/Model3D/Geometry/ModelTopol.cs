@@ -10,5 +10,8 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>A reference to this element for use in the given document.</summary>
         public TopolReference CreateReference(Document document) => new TopolReference(document, this);
-    }
+    
+        /// <summary>The object (body) the element belongs to.</summary>
+        public object Owner { get; set; }
+}
 }

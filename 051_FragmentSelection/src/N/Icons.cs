@@ -1,0 +1,19 @@
+using System.Drawing;
+
+namespace N
+{
+    /// <summary>
+    /// The split command's automenu images. The images are not in the repo: each is a blank placeholder (written for
+    /// the build from its callers).
+    /// </summary>
+    internal static class Icons
+    {
+        public static Bitmap GetDeleteIcon() => new Bitmap(16, 16);
+
+        public static Bitmap GetRewindIcon() => new Bitmap(16, 16);
+
+        public static Bitmap GetRodIcon() => new Bitmap(16, 16);
+
+        public static Bitmap GetAddIcon() => new Bitmap(16, 16);
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Command
+{
+    /// <summary>The buttons a running command shows in the host's automenu.</summary>
+    public class Automenu
+    {
+        public Automenu(Button[] buttons)
+        {
+            Buttons = buttons;
+        }
+
+        public Button[] Buttons { get; }
+    }
+}

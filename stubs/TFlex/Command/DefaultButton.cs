@@ -1,0 +1,20 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Command
+{
+    /// <summary>One of the host's own automenu buttons.</summary>
+    public class DefaultButton : Button
+    {
+        public enum Kind
+        {
+            Unselect = 0,
+            Cancel = 2
+        }
+
+        public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)
+        {
+            ButtonKind = kind;
+        }
+
+        public Kind ButtonKind { get; }
+    }
+}
