@@ -114,5 +114,8 @@ namespace TFlex
                 plugin.RaiseImportDialogShown(shown);
             return showing;
         }
-    }
+    
+        /// <summary>The host's settings.</summary>
+        public static ApplicationSettings Settings { get; } = new ApplicationSettings();
+}
 }

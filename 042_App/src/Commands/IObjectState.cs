@@ -1,11 +1,8 @@
 using System;
 using TFlex;
 using TFlex.Drawing;
-using TFlex.Graphics;
-using TFlex.Graphics.Tools;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Model.Referencies;
 
 namespace App.Commands {
     /// <summary>

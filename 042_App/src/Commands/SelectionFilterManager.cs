@@ -46,8 +46,8 @@ namespace App.Commands
             // Types with no geometry kind (-1) use a plain object-type filter; others use a
             // geometry filter.
             SelectionFilter filter = (int)ObjectKindResolver.A(objectType) == -1
-                ? ObjectTypeSelectionFilter.CreateObjectFilter(objectType)
-                : GeometryTypeSelectionFilter.CreateObjectFilter(objectType);
+                ? ObjectTypeSelectionFilter.GetFilter(objectType)
+                : GeometryTypeSelectionFilter.GetFilter(objectType);
             if (filter == null)
                 return;
 

@@ -20,5 +20,8 @@ namespace J
         public BasePoint3D Point { get; private set; }
 
         public void a(BasePoint3D point) => Point = point;
-    }
+    
+        /// <summary>The fragment the pick found, as a descriptor.</summary>
+        public f.FragmentDescriptor r() => Fragment == null ? null : new f.FragmentDescriptor(Fragment);
+}
 }

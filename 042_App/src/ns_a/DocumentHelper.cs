@@ -11,5 +11,8 @@ namespace a
         public static void B(Document document)
         {
         }
-    }
+    
+        /// <summary>The identifier a command keeps of the document it runs in.</summary>
+        public static System.Guid a(Document document) => document.Guid;
+}
 }

@@ -13,5 +13,11 @@ namespace f
         }
 
         public Fragment3D Fragment { get; }
-    }
+    
+        /// <summary>The descriptor of the fragment the operation belongs to: the fragment itself.</summary>
+        public FragmentDescriptor z() => this;
+
+        /// <summary>What a selection command gets for the fragment.</summary>
+        public D.OperationResult T() => new D.OperationResult(Fragment);
+}
 }

@@ -73,5 +73,12 @@ namespace TFlex.Command
 
         /// <summary>The properties panel the state shows while it runs.</summary>
         public PropertiesWindow PropertiesWindow { get; set; }
+
+        /// <summary>Host side: while above zero, the host does not redraw the selection filter buttons.</summary>
+        public int SelectionFilterNotificationsSuspended { get; private set; }
+
+        public void SuspendSelectionFilterNotifications() => SelectionFilterNotificationsSuspended++;
+
+        public void ResumeSelectionFilterNotifications() => SelectionFilterNotificationsSuspended--;
 }
 }

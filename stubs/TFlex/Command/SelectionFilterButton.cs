@@ -14,5 +14,11 @@ namespace TFlex.Command
         public Guid Guid { get; }
 
         public string Caption { get; }
-    }
+    
+        public bool Visible { get; set; } = true;
+
+        public bool Checked { get; set; }
+
+        public bool Disabled { get; set; }
+}
 }

@@ -154,5 +154,8 @@ namespace TFlex.Model
 
         /// <summary>The document's links to other files.</summary>
         public FileLinks FileLinks { get; } = new FileLinks();
+
+        /// <summary>The document's identifier for the time it is open.</summary>
+        public Guid Guid { get; } = Guid.NewGuid();
 }
 }

@@ -37,5 +37,8 @@ namespace TFlex.Model
         public virtual void Regenerate(bool full)
         {
         }
-    }
+    
+        /// <summary>The object type of the group the object is selected in.</summary>
+        public ObjectType GroupType { get; set; }
+}
 }

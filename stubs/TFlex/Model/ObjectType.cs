@@ -10,5 +10,6 @@ namespace TFlex.Model
         Edge,
         Operation,
         Fragment3D,
+        Topol,
     }
 }

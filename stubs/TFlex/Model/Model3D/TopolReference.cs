@@ -15,5 +15,11 @@ namespace TFlex.Model.Model3D
         }
 
         public ModelTopol Topol { get; }
-    }
+    
+        /// <summary>The object the reference belongs to, when it is not its element's body.</summary>
+        public ModelObject Owner { get; set; }
+
+        /// <summary>The kind of geometry of the referenced element.</summary>
+        public GeometryType GeometryType { get; set; } = GeometryType.None;
+}
 }
