@@ -1,0 +1,95 @@
+using System.Linq;
+using System.Resources;
+using App.Commands;
+using FragmentSelection;
+using SteelPlugin.Tests.Start;
+using TFlex;
+using TFlex.Command;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using Xunit;
+
+namespace SteelPlugin.Tests.Commands
+{
+    /// <summary>051's "split rods", joined to the start as a sub-plug-in (its module marked, its plug-in an IDocumentHost).</summary>
+    [Collection("AppPaths")]
+    public class SplitRodsTests : IClassFixture<StartedPlugin>
+    {
+        private readonly StartedPlugin started;
+
+        public SplitRodsTests(StartedPlugin started) => this.started = started;
+
+        private IDocumentHost Host => started.Container.ResolveAll<IDocumentHost>().Single(h => h.GetType().Name == "View3DPlugin");
+
+        private static Document Document3D()
+        {
+            var document = Application.NewDocument();
+            document.ActiveView = new View3D();
+            return document;
+        }
+
+        [Fact]
+        public void SplitRodsRunsFromTheStartBehindTheLicence()
+        {
+            int id = CommandCodes.Code01;
+            // in the ribbon's rod group, and refused unlicensed
+            var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
+            Assert.Contains(id, tab.Groups.Single(g => g.Caption == ResourceStrings.TooltipText).Buttons);
+            Assert.False(started.Plugin.RunCommand(started.Document, id));
+
+            // behind the check: the command id as the host sends it; a selected operation that is no line, arc or spline
+            // rod is taken out of the selection, and the selection command starts in the 3D view. Its properties panel
+            // reads captions from a resource the repo does not have, so the start ends there.
+            var document = Document3D();
+            var other = new Fragment3D("other.grb", document);
+            document.Selection.Select(other);
+            Assert.Throws<MissingManifestResourceException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
+            Assert.Empty(document.Selection.GetAllObjects());
+        }
+
+        [Fact]
+        public void SplitRodsIsEnabledOnlyInA3DViewAndLeavesOtherCommands()
+        {
+            var in3D = new CommandUI(CommandCodes.Code01) { Document = Document3D() };
+            Host.BindCommandUI(in3D);
+            Assert.True(in3D.Enabled);
+
+            var noView = new CommandUI(CommandCodes.Code01) { Document = Application.NewDocument() };
+            Host.BindCommandUI(noView);
+            Assert.False(noView.Enabled);
+
+            var none = new CommandUI(CommandCodes.Code01) { Document = null };
+            Host.BindCommandUI(none);
+            Assert.False(none.Enabled);
+
+            var other = new CommandUI(CommandCodes.Code02) { Document = null };
+            Host.BindCommandUI(other);
+            Assert.True(other.Enabled);
+        }
+
+        [Fact]
+        public void SelectionSetDropsItemsOfRemovedFragmentsAndObjectsByTheirIds()
+        {
+            var document = Application.NewDocument();
+            var rodA = new Fragment3D("a.grb", document);
+            var rodB = new Fragment3D("b.grb", document);
+            var plane = new Fragment3D("plane.grb", document);
+            var set = new SelectionSet();
+            set.AddItem(new i.FragmentItem(rodA, null));
+            set.AddItem(new i.FragmentItem(rodB, null));
+            set.AddObject(plane);
+            set.AddObject(plane);
+            Assert.Single(set.GetObjects());
+
+            // removing a fragment drops its item, nulls are skipped, objects stay
+            set.RemoveObjects(new ModelObject[] { rodA, null });
+            Assert.Equal(new[] { rodB }, set.GetItems().Select(item => item.GetFragment()));
+            Assert.Single(set.GetObjects());
+
+            // removing an object drops it from the set
+            set.RemoveObjectsAndNotify(new ModelObject[] { plane });
+            Assert.Empty(set.GetObjects());
+            Assert.Single(set.GetItems());
+        }
+    }
+}
