@@ -15,11 +15,10 @@ namespace App.Selection
     {
         /// <summary>
         /// A sub-plug-in's start: the container gives it the logger, the running plug-in (supplied by MainPlugin as
-        /// it resolves its hosts), the container itself and the profile repository.
+        /// it resolves its hosts), the container itself and the profile repository. The sub-plug-ins use the last three.
         /// </summary>
         protected ApplicationModule(NLog.ILogger logger, MainPlugin mainPlugin, Bootstrap.IResolver systemStorage, Profiles.IRecordRepository coordinateService)
         {
-            Logger = logger;
             MainPlugin = mainPlugin;
             SystemStorage = systemStorage;
             CoordinateService = coordinateService;
@@ -28,8 +27,6 @@ namespace App.Selection
         protected ApplicationModule()
         {
         }
-
-        protected NLog.ILogger Logger { get; }
 
         protected MainPlugin MainPlugin { get; }
 

@@ -4,11 +4,11 @@ namespace BeamDistribution
     using TFlex.Model;
 
     /// <summary>
-    /// Editor window for the beam layout; all behaviour comes from PropertyEditorWindow.
+    /// Editor window for the beam layout; all behaviour comes from ToolCommand.
     /// </summary>
-    public class BeamDistributionCommand : PropertyEditorWindow
+    public class BeamDistributionCommand : App.Commands.ToolCommand
     {
-        public BeamDistributionCommand(CommandContext context, Document document, CommandState state) : base(context,
+        public BeamDistributionCommand(App.Commands.MainPlugin context, Document document, CommandState state) : base(context,
             document, state)
         {
         }

@@ -9,14 +9,14 @@ namespace BeamDistribution
         /// and every distance binding.
         /// </summary>
         public static void ApplyBeamDistribution(this DistributionParameters parameters,
-            BeamLinearDistributionFavoriteItemPayload payload, CommandOptions options)
+            BeamLinearDistributionFavoriteItemPayload payload, Bootstrap.IResolver options)
         {
             parameters.SetIsAutoRotation(payload.AutoRotation);
             parameters.SetIsInverseDirection(payload.InverseDirection);
             parameters.SetIsContourTrace(payload.ContourTrace);
             parameters.SetRotationAngle(payload.RotationAngle.Value);
 
-            var documentService = options.Get<IDocumentService>();
+            var documentService = options.Resolve<Profiles.IRecordRepository>();
             // A fresh rod is built from the document each time, then given the favourite's
             // profile, material and fix point before it is stored.
             var parametrizedRod = RodParametrizer.ParametrizeRod(documentService);

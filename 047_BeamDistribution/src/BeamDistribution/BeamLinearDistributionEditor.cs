@@ -45,7 +45,7 @@ namespace BeamDistribution
 
 		public event EventHandler Applied;
 
-		private readonly CommandOptions appContext;
+		private readonly Bootstrap.IResolver appContext;
 
 		private readonly DistributionParameters context;
 
@@ -71,7 +71,7 @@ namespace BeamDistribution
 
 		public bool IsUpdating { get; private set; }
 
-		public BeamLinearDistributionEditor(CommandOptions appContext, DistributionParameters context)
+		public BeamLinearDistributionEditor(Bootstrap.IResolver appContext, DistributionParameters context)
 			: base(appContext, ResourceStrings.GetString21())
 		{
 			this.appContext = appContext;

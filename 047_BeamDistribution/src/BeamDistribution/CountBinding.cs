@@ -2,8 +2,8 @@ namespace BeamDistribution
 {
     public class CountBinding
     {
-        public NumericParameter Count { get; set; } = new NumericParameter(10d);
-        public NumericParameter StartIndex { get; set; } = new NumericParameter(0d);
+        public AppBootstrap.ModelParameter Count { get; set; } = new AppBootstrap.ModelParameter(10d);
+        public AppBootstrap.ModelParameter StartIndex { get; set; } = new AppBootstrap.ModelParameter(0d);
 
         /// <summary>
         /// Reads values from the drawing into the editable parameters, where the default is ten

@@ -34,7 +34,7 @@ namespace BeamDistribution
     /// RecordType (Idle, AxisPick, TargetPick, PlanePick, OperationSelect), rebuilds the automenu
     /// and selection filters after each step, and redraws the preview from the current parameters.
     /// </summary>
-    internal class DirectionCommand : CommandBase
+    internal class DirectionCommand : App.Commands.SelectionCommand
     {
         /// <summary>
         /// The icon ids are registered once, when the type is first loaded, and shared by every
@@ -132,7 +132,7 @@ namespace BeamDistribution
 
         private bool IsActiveCollectorPropertiesFromModel;
 
-        private readonly IDocumentService documentService;
+        private readonly Profiles.IRecordRepository documentService;
 
         /// <summary>
         ///    Регистратор логов
@@ -165,7 +165,7 @@ namespace BeamDistribution
         /// </summary>
         private bool isReflected = true;
 
-        public DirectionCommand(CommandContext context, Guid pageId, CommandOptions options)
+        public DirectionCommand(App.Commands.MainPlugin context, Guid pageId, Bootstrap.IResolver options)
           : base(context, pageId, options)
         {
             // Defaults for a new command: no step in progress, pick paths, Normal axis mode,
@@ -176,7 +176,7 @@ namespace BeamDistribution
             itemKind = ItemKind.Paths;
             axisMode = ResultCode.Normal;
             targetMode = ItemState.Origin;
-            documentService = ServiceLocator.A<IDocumentService>();
+            documentService = ServiceLocator.A<Profiles.IRecordRepository>();
             logger = ServiceLocator.A<ILogger>();
             UpdatePrompt();
         }

@@ -2,14 +2,14 @@ namespace BeamDistribution
 {
     public class DistributionBinding
     {
-        public NumericParameter Length { get; set; } = new NumericParameter(300d);
+        public AppBootstrap.ModelParameter Length { get; set; } = new AppBootstrap.ModelParameter(300d);
         /// <summary>
         /// Defaults describe a variable spread of length 300 with zero offset and zero limits.
         /// </summary>
         public Structures.DistributionMode Mode { get; set; } = Structures.DistributionMode.Variable;
-        public NumericParameter Offset { get; set; } = new NumericParameter(0d);
-        public NumericParameter MinDistance { get; set; } = new NumericParameter(0d);
-        public NumericParameter MaxDistance { get; set; } = new NumericParameter(0d);
+        public AppBootstrap.ModelParameter Offset { get; set; } = new AppBootstrap.ModelParameter(0d);
+        public AppBootstrap.ModelParameter MinDistance { get; set; } = new AppBootstrap.ModelParameter(0d);
+        public AppBootstrap.ModelParameter MaxDistance { get; set; } = new AppBootstrap.ModelParameter(0d);
 
         /// <summary>
         /// Opposite of ApplyDistributionBinding: copies the drawing's values into these editable

@@ -2,7 +2,7 @@ namespace BeamDistribution
 {
     public class ScalarBinding
     {
-        public NumericParameter Spacing { get; set; } = new NumericParameter(300d);
+        public AppBootstrap.ModelParameter Spacing { get; set; } = new AppBootstrap.ModelParameter(300d);
 
         /// <summary>
         /// Reads the drawing's spacing back into the editable value, which defaults to 300.

@@ -24,7 +24,7 @@ namespace WELBETOR.RalreRio.Plugins.LinearMetalRodsArray.Controls.Favorite
 
 		public bool ContourTrace { get; set; }
 
-		public NumericParameter RotationAngle { get; set; } = new NumericParameter(0.0);
+		public AppBootstrap.ModelParameter RotationAngle { get; set; } = new AppBootstrap.ModelParameter(0.0);
 
 
 		public FixPointMode FixPoint { get; set; } = FixPointMode.Default;
@@ -36,7 +36,7 @@ namespace WELBETOR.RalreRio.Plugins.LinearMetalRodsArray.Controls.Favorite
 		public string Material { get; set; } = ResourceStrings.GetString24();
 
 
-		public NumericParameter Length { get; set; } = new NumericParameter(1000.0);
+		public AppBootstrap.ModelParameter Length { get; set; } = new AppBootstrap.ModelParameter(1000.0);
 
 
 		public DistanceSettings.DistanceMethod DistanceType { get; set; }
