@@ -10,15 +10,6 @@ namespace ExampleHost
     {
         public static int Main(string[] args)
         {
-            // The plug-in's installation puts its built-in profile catalogue beside it. The repo has no catalogue, so
-            // the example installs an empty one where there is none.
-            if (!File.Exists(A.AppPaths.d))
-            {
-                using (var stream = File.Create(A.AppPaths.d))
-                using (var writer = new Newtonsoft.Json.Bson.BsonDataWriter(stream))
-                    new Storage.StoreJsonSerializer().Serialize(writer, new object[0]);
-            }
-
             // The host has a main window with a ribbon before it loads plug-ins.
             Application.ActiveMainWindow = new MainWindow();
 
