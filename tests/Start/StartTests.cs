@@ -149,7 +149,8 @@ namespace SteelPlugin.Tests.Start
             Assert.Contains(started.Container.ResolveAll<IDocumentHost>(), h => h is MetalImport.Import3DPlugin);
             var args = new ShowingImportExportDialogEventArgs();
             started.Plugin.ShowImportDialog(args);
-            Assert.Single(args.Filters);
+            // 061's filter and 060's.
+            Assert.Equal(2, args.Filters.Count);
         }
 
         [Fact]

@@ -115,15 +115,12 @@ namespace ProfileImport
 
                 // The profile files point into tempRoot, so the dialog preview and SaveProfiles
                 // must both finish before the finally block deletes it.
-                var window = new Tm3daImportProfilesWindow(items);
-                // Closing or cancelling the dialog leaves DialogResult null or false, and then
-                // nothing is saved.
-                if (!window.ShowDialog().GetValueOrDefault())
+                var selectedItems = ChooseProfiles(items);
+                if (selectedItems == null)
                 {
                     return;
                 }
 
-                var selectedItems = window.GetSelectedProfiles();
                 _profileImporter.SaveProfiles(selectedItems);
             }
             catch (Exception ex)
@@ -146,6 +143,23 @@ namespace ProfileImport
                     _logger.Warn(ex, "When deleting a temporary pos3d folder.");
                 }
             }
+        }
+
+        /// <summary>
+        /// The rows the user chooses in the import dialog, or null when it is closed or cancelled. The window stands in
+        /// a method of its own, so the import's method is compiled where WPF cannot be loaded.
+        /// </summary>
+        protected virtual IReadOnlyList<ImportedProfileViewModel> ChooseProfiles(IReadOnlyList<ImportedProfileViewModel> items)
+        {
+            var window = new Tm3daImportProfilesWindow(items);
+            // Closing or cancelling the dialog leaves DialogResult null or false, and then
+            // nothing is saved.
+            if (!window.ShowDialog().GetValueOrDefault())
+            {
+                return null;
+            }
+
+            return window.GetSelectedProfiles();
         }
     }
 }
