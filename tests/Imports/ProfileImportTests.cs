@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using Bootstrap;
 using Ninject;
 using Ninject.Modules;
 using NLog;
@@ -64,6 +66,61 @@ namespace SteelPlugin.Tests.Imports
             Assert.Equal("MY1", saved.Description.Abbreviation);
             Assert.Equal(Path.Combine(fixture.Root, "my", "MY1.grb"), saved.FilePath);
             Assert.Equal(80, saved.Dimensions.Height);
+        }
+
+        /// <summary>The handler as the start's container builds it; the WPF dialog does not run here, so the user's choice is given to its view model.</summary>
+        private class ChoosingHandler : Tm3daImportHandler
+        {
+            public IReadOnlyList<ImportedProfileViewModel> Shown;
+
+            public ChoosingHandler() : base(null, KernelResolver.Create()) { }
+
+            protected override IReadOnlyList<ImportedProfileViewModel> ChooseProfiles(IReadOnlyList<ImportedProfileViewModel> items)
+            {
+                Shown = items;
+                var viewModel = new Tm3daImportProfilesWindowViewModel(items, null);
+                viewModel.Profiles[1].IsSelected = false;
+                return viewModel.SelectedProfiles;
+            }
+        }
+
+        private string Archive(params string[] namesAndTexts)
+        {
+            string path = Path.Combine(fixture.Root, "profiles.tm3da");
+            using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
+                for (int i = 0; i < namesAndTexts.Length; i += 2)
+                    using (var writer = new StreamWriter(zip.CreateEntry(namesAndTexts[i]).Open()))
+                        writer.Write(namesAndTexts[i + 1]);
+            return path;
+        }
+
+        [Fact]
+        public void Tm3daArchiveChosenInTheImportDialogSavesTheChosenProfiles()
+        {
+            fixture.WriteBuiltInCatalogue();
+            string archive = Archive("__Profiles.tm3da.xml", "<root>" + Item("ZIP1", "my/ZIP1.grb") + Item("ZIP2", "my/ZIP2.grb") + "</root>", "my/ZIP1.grb", "");
+
+            // The start offers the filter; its own handler stops at the window, which does not load here.
+            Assert.Contains(TFlex.Application.ShowImportDialog(archive).Filters, f => f.Item1.EndsWith("*.tm3da"));
+            var handler = new ChoosingHandler();
+            handler.OnImportExportDialogShown(new TFlex.ImportExportDialogShownEventArgs { FilePath = archive });
+
+            Assert.Equal(new[] { "ZIP1", "ZIP2" }, handler.Shown.Select(r => r.Abbreviation));
+            SteelSection saved = Catalogue().Find(p => p.Description.Type == StatusCode.FromFile).Single();
+            Assert.Equal("ZIP1", saved.Description.Abbreviation);
+            Assert.Equal(80, saved.Dimensions.Height);
+        }
+
+        [Fact]
+        public void ArchiveWithoutTheProfileListIsRefused()
+        {
+            fixture.WriteBuiltInCatalogue();
+            var handler = new ChoosingHandler();
+
+            handler.OnImportExportDialogShown(new TFlex.ImportExportDialogShownEventArgs { FilePath = Archive("Profiles.xml", "<root>" + Item("ZIP1", "my/ZIP1.grb") + "</root>") });
+
+            Assert.Null(handler.Shown);
+            Assert.Empty(Catalogue().Find(p => p.Description.Type == StatusCode.FromFile));
         }
 
         [Fact]
