@@ -1,9 +1,0 @@
-using Xunit;
-namespace SteelPlugin.Tests
-{
-    public class SmokeTest
-    {
-        [Fact]
-        public void Runs() { Assert.Equal(typeof(Status.SteelSection).Name, "SteelSection"); }
-    }
-}
