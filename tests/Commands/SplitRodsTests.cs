@@ -37,14 +37,38 @@ namespace SteelPlugin.Tests.Commands
             Assert.Contains(id, tab.Groups.Single(g => g.Caption == ResourceStrings.TooltipText).Buttons);
             Assert.False(started.Plugin.RunCommand(started.Document, id));
 
-            // behind the check: the command id as the host sends it; a selected operation that is no line, arc or spline
-            // rod is taken out of the selection, and the selection command starts in the 3D view. Its properties panel
-            // reads captions from a resource the repo does not have, so the start ends there.
+            // behind the check: the command id as the host sends it, on a line, an arc and a spline rod (the plug-in's rod
+            // operations, as 049 keeps them) and a selected operation that is no rod. The rods stand for their fragments and
+            // stay selected; the other operation is taken out of the selection, and the selection command starts in the 3D
+            // view. Its properties panel reads captions from a resource whose name is a hidden string the repo has no
+            // resource for, so the start ends there.
             var document = Document3D();
+            var rods = new[] { G.OperationStatus.Line, G.OperationStatus.Arc, G.OperationStatus.Spline }
+                .Select(kind => new ExternalOperation(new Rod(kind, new Fragment3D("rod.grb", document)), document, null)).ToArray();
             var other = new Fragment3D("other.grb", document);
-            document.Selection.Select(other);
+            foreach (var operation in rods.Cast<ModelObject>().Append(other))
+                document.Selection.Select(operation);
             Assert.Throws<MissingManifestResourceException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
-            Assert.Empty(document.Selection.GetAllObjects());
+            Assert.Equal(rods, document.Selection.GetAllObjects());
+        }
+
+        /// <summary>A rod operation of the plug-in as the host keeps it (049's rod operations are not in the build).</summary>
+        private sealed class Rod : J.IBendHost
+        {
+            private readonly G.OperationStatus kind;
+            private readonly Fragment3D fragment;
+
+            public Rod(G.OperationStatus kind, Fragment3D fragment)
+            {
+                this.kind = kind;
+                this.fragment = fragment;
+            }
+
+            public G.OperationStatus GetOperationKind() => kind;
+
+            public ModelObject GetOperation() => null;
+
+            public ModelObject[] GetDependentObjects() => new ModelObject[] { fragment };
         }
 
         [Fact]

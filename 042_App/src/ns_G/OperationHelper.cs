@@ -10,7 +10,8 @@ namespace G
 {
     /// <summary>
     /// Finds the plug-in's fragment behind a picked operation (written for the build from its callers): an operation
-    /// is one of the fragments when it is a 3D fragment itself.
+    /// is one of the fragments when it is a 3D fragment itself; a rod operation of the plug-in (a host external operation
+    /// whose object is a J.IBendHost) answers its own kind (line, arc, spline) and stands for the rod's fragment.
     /// </summary>
     public class OperationHelper
     {
@@ -20,12 +21,19 @@ namespace G
 
         public static OperationStatus A(Operation operation, ref Operation related, bool searchNested)
         {
+            if ((operation as ExternalOperation)?.ConstObject is IBendHost rod)
+            {
+                related = rod.GetOperation() as Operation;
+                return rod.GetOperationKind();
+            }
             related = operation as Fragment3D;
             return related != null ? OperationStatus.Found : OperationStatus.None;
         }
 
         public static PointPickResult a(Operation fragment, Profiles.IRecordRepository geometryService, BasePoint3D point)
         {
+            if ((fragment as ExternalOperation)?.ConstObject is IBendHost rod)
+                fragment = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<Fragment3D>(rod.GetDependentObjects()));
             return fragment is Fragment3D f ? new PointPickResult(f, point) : null;
         }
 
