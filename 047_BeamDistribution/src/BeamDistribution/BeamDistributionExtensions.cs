@@ -11,36 +11,36 @@ namespace BeamDistribution
         public static void ApplyBeamDistribution(this DistributionParameters parameters,
             BeamLinearDistributionFavoriteItemPayload payload, Bootstrap.IResolver options)
         {
-            parameters.SetIsAutoRotation(payload.AutoRotation);
-            parameters.SetIsInverseDirection(payload.InverseDirection);
-            parameters.SetIsContourTrace(payload.ContourTrace);
-            parameters.SetRotationAngle(payload.RotationAngle.Value);
+            parameters.IsAutoRotationEnabled = payload.AutoRotation;
+            parameters.IsInverse = payload.InverseDirection;
+            parameters.ContourTrace = payload.ContourTrace;
+            parameters.Rotation = payload.RotationAngle.Value;
 
             var documentService = options.Resolve<Profiles.IRecordRepository>();
             // A fresh rod is built from the document each time, then given the favourite's
             // profile, material and fix point before it is stored.
             var parametrizedRod = RodParametrizer.ParametrizeRod(documentService);
-            var rod = documentService.FindProfile(o => o.Guid.Equals(payload.BeamProfileGuid));
+            var rod = documentService.FindFirst(o => o.Guid.Equals(payload.BeamProfileGuid));
             parametrizedRod.SetProfile(rod);
             parametrizedRod.SetMaterial(payload.Material);
             parametrizedRod.FixPoint = payload.FixPoint;
 
-            parameters.SetRod(parametrizedRod);
+            parameters.Point = parametrizedRod;
             // Runs after SetRod and after profile and material are set, so the derived profile
             // matches the rod just configured.
-            parameters.SetRodProfile(ModelConverter.GetProfile(parametrizedRod));
-            parameters.SetRodLength(payload.Length.Value);
+            parameters.BeamProfile = ModelConverter.GetProfile(parametrizedRod);
+            parameters.Length = payload.Length.Value;
             // The variable, fixed and count bindings are all written whatever the distance type,
             // so switching type later still shows the favourite's values.
-            parameters.GetOrientationAndDistance().DistanceType = payload.DistanceType;
-            parameters.GetOrientationAndDistance().SetProjectDistances(payload.ProjectDistances);
-            parameters.GetOrientationAndDistance().DistributeToEnds = payload.DistributeToEnds;
-            parameters.GetOrientationAndDistance().BeamDistributeType = payload.BeamDistributeDistanceType;
-            ApplyDistributionBinding(parameters.GetOrientationAndDistance().GetVariableDistributeDistance(),
+            parameters.LinearDistributeOption.Type = payload.DistanceType;
+            parameters.LinearDistributeOption.ProjectDistances = payload.ProjectDistances;
+            parameters.LinearDistributeOption.DistributeToEnds = payload.DistributeToEnds;
+            parameters.LinearDistributeOption.BeamDistributeDistanceOption = payload.BeamDistributeDistanceType;
+            ApplyScalarBinding(parameters.LinearDistributeOption.VariableDistributeDistance,
                 payload.VariableDistributeDistance);
-            ApplyScalarBinding(parameters.GetOrientationAndDistance().GetFixedDistributeDistance(),
+            ApplyDistributionBinding(parameters.LinearDistributeOption.FixedDistributeDistance,
                 payload.FixedDistributeDistance);
-            ApplyCountBinding(parameters.GetOrientationAndDistance().GetBeamCountDistributeDistance(),
+            ApplyCountBinding(parameters.LinearDistributeOption.BeamCountDistributeDistance,
                 payload.BeamCountDistributeDistance);
         }
 

@@ -398,7 +398,7 @@ namespace BeamDistribution
 		/// <summary>
 		/// setCurrent is accepted for symmetry with the other setters but not used.
 		/// </summary>
-		public void SetDistanceType(DistanceOptions.DistanceKind kind, bool setCurrent)
+		public void SetDistanceType(WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionSpacingControl.DistanceType kind, bool setCurrent)
 		{
 			Options.SetDistanceKind(kind);
 		}

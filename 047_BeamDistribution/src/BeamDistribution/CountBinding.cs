@@ -12,7 +12,7 @@ namespace BeamDistribution
         public void ApplyCountBinding(Structures.LinearMeasurements parameters)
         {
             Count.Value = parameters.GetCount();
-            StartIndex.Value = parameters.GetCount();
+            StartIndex.Value = parameters.GetStartIndex();
         }
     }
 }

@@ -45,7 +45,7 @@ namespace WELBETOR.RalreRio.Plugins.LinearMetalRodsArray.Controls.Favorite
 
 		public bool DistributeToEnds { get; set; }
 
-		public DistanceOptions.DistanceKind BeamDistributeDistanceType { get; set; }
+		public WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionSpacingControl.DistanceType BeamDistributeDistanceType { get; set; }
 
 		public ScalarBinding VariableDistributeDistance { get; set; } = new ScalarBinding();
 

@@ -1,0 +1,10 @@
+namespace BeamDistribution
+{
+    public static class RodParametrizer
+    {
+        /// <summary>
+        /// A fresh beam, before the caller gives it a profile, material and fix point.
+        /// </summary>
+        public static PointValue ParametrizeRod(Profiles.IRecordRepository documentService) => new PointValue();
+    }
+}
