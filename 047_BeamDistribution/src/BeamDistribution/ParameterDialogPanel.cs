@@ -86,18 +86,18 @@ namespace BeamDistribution {
         /// subscribers receive the same instance that GetParameter returns, already holding the new
         /// value.
         /// </summary>
-        private void OnCountValueChanged(object f, ValueChangedEventArgs g) { NumericInputControl numericInputControl; if ((numericInputControl = (f as NumericInputControl)) != null) { aJ.A(this.GetParameter(), numericInputControl); this.parameterChanged?.Invoke(f, this.GetParameter()); } }
+        private void OnCountValueChanged(object f, ValueChangedEventArgs g) { NumericInputControl numericInputControl; if ((numericInputControl = (f as NumericInputControl)) != null) { App.Controls.ParameterExtensions.ReadFromControl(this.GetParameter(), numericInputControl); this.parameterChanged?.Invoke(f, this.GetParameter()); } }
 
         /// <summary>
         /// Pushes a parameter's value into the count input. The stored parameter instance is left
         /// unchanged.
         /// </summary>
-        public void ShowParameter(Parameter f) { aI.A(this.countInput, f); }
+        public void ShowParameter(Parameter f) { App.Controls.NumericInputExtensions.BindParameter(this.countInput, f); }
         /// <summary>
-        /// Reads the count and all three toggle states from saved settings. The getters map to rows
-        /// as follows: D is the count, d is the first toggle, G is the second and E is the third.
+        /// Reads the count and all three toggle states from saved settings. The rows show the mounting
+        /// offset, contour trace, auto-rotation and inverse direction, as the editor writes them back.
         /// </summary>
-        public void LoadSettings(DistributionParameters f) { this.countInput.SetValue(f.D()); this.GetFirstToggle().IsChecked = new bool?(f.d()); this.secondToggle.IsChecked = new bool?(f.G()); this.thirdToggle.IsChecked = new bool?(f.E()); }
+        public void LoadSettings(DistributionParameters f) { this.countInput.SetValue(f.MountOffset); this.GetFirstToggle().IsChecked = new bool?(f.ContourTrace); this.secondToggle.IsChecked = new bool?(f.IsAutoRotationEnabled); this.thirdToggle.IsChecked = new bool?(f.IsInverse); }
 
         /// <summary>
         /// Each toggle handler forwards the toggle's value already resolved to a bool, so

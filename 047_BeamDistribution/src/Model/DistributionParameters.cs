@@ -20,6 +20,8 @@ namespace BeamDistribution
 
         public double Length { get; set; }
 
+        public double MountOffset { get; set; }
+
         public LinearDistributeOption LinearDistributeOption { get; } = new LinearDistributeOption();
     }
 }

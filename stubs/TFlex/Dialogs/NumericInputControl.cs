@@ -77,5 +77,6 @@ namespace TFlex.Dialogs
             ChangesApplied?.Invoke(this, new BaseEventArgs());
         }
         public void SetValue(double value, Variable variable) { if (variable != null) Variable = variable; else Value = value; }
+        public void SetValue(double value) { SetValue(value, null); }
     }
 }
