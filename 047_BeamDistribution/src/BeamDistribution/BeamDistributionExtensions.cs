@@ -26,7 +26,7 @@ namespace BeamDistribution
             parametrizedRod.FixPoint = payload.FixPoint;
 
             parameters.Point = parametrizedRod;
-            // Runs after SetRod and after profile and material are set, so the derived profile
+            // Runs after the rod is stored and its profile and material are set, so the derived profile
             // matches the rod just configured.
             parameters.BeamProfile = ModelConverter.GetProfile(parametrizedRod);
             parameters.Length = payload.Length.Value;
