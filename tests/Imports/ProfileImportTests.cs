@@ -10,6 +10,10 @@ using NLog;
 using ProfileImport;
 using Profiles;
 using Status;
+using TFlex.Model;
+using TFlex.Model.Model2D;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
 using WELBETOR.RalreRio.Plugins.Import.Tm3da.Windows;
 using Xunit;
 
@@ -109,6 +113,38 @@ namespace SteelPlugin.Tests.Imports
             SteelSection saved = Catalogue().Find(p => p.Description.Type == StatusCode.FromFile).Single();
             Assert.Equal("ZIP1", saved.Description.Abbreviation);
             Assert.Equal(80, saved.Dimensions.Height);
+        }
+
+        private static string Name(string accessor) =>
+            (string)typeof(IProfileImporter).Assembly.GetType("Resources.LocalizedStrings").GetMethod(accessor).Invoke(null, null);
+
+        [Fact]
+        public void SavedUntypedProfileRebuildsTheSheetProfileOfTheActiveDocument()
+        {
+            fixture.WriteBuiltInCatalogue();
+            Document document = TFlex.Application.NewDocument();
+            document.GetPages().Single().Name = "Page 1";
+            new Page(document) { Name = Name("PageName") };
+            var sketch = new Page(document) { Name = Name("WorkplaneName") };
+            new Area(document) { Page = sketch };
+            FreeNode[] corners = new[] { 0, 100, 100, 0 }.Select((x, i) => new FreeNode(document, x, i < 2 ? 0 : 50) { Page = sketch }).ToArray();
+            for (int i = 0; i < 4; i++)
+                new SegmentOutline(document, corners[i], corners[(i + 1) % 4]) { Page = sketch };
+            new Workplane(document) { Name = Name("WorkplaneName"), Page = sketch }.Geometry.Plane =
+                new BasePlane(new BasePoint3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0));
+            var old = new AreaProfile(document) { Name = Name("SheetProfileName") };
+            new Variable(document, Name("FlagVariableName"), 1);
+
+            new ChoosingHandler().OnImportExportDialogShown(new TFlex.ImportExportDialogShownEventArgs
+            {
+                FilePath = Archive("__Profiles.tm3da.xml", "<root>" + Item("UPD1", "my/UPD1.grb") + Item("UPD2", "my/UPD2.grb") + "</root>")
+            });
+
+            // The old sheet profile is replaced by one of the area on the workplane; its bounds and size are written.
+            Assert.Contains(Catalogue().Find(p => p.Description.Type == StatusCode.FromFile), p => p.Description.Abbreviation == "UPD1");
+            Assert.NotSame(old, Document3D.GetProfiles(document).Single(p => p.Name == Name("SheetProfileName")));
+            Assert.Equal(new[] { 0, 100, 0, 50, 100, 50.0 }, new[] { "MinXVariableName", "MaxXVariableName", "MinYVariableName", "MaxYVariableName", "WidthVariableName", "HeightVariableName" }
+                .Select(n => Math.Round(document.FindVariable(Name(n)).RealValue, 6)));
         }
 
         [Fact]

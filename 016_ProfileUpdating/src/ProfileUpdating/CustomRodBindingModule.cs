@@ -5,6 +5,7 @@ namespace ProfileUpdating
     /// Ninject bindings needed to resolve IProfileUpdater; ProfileUpdater gets its
     /// IDistanceCalculator by constructor injection.
     /// </summary>
+    [App.Selection.CommandMarkerAttribute]
     public class CustomRodBindingModule : NinjectModule
     {
         public override void Load()

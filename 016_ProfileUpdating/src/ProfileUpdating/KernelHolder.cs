@@ -6,14 +6,14 @@ namespace ProfileUpdating
     /// </summary>
     public static class KernelHolder
     {
-        private static c.cQ kernel;
+        private static Bootstrap.IResolver kernel;
 
-        public static c.cQ GetKernel()
+        public static Bootstrap.IResolver GetKernel()
         {
             return KernelHolder.kernel;
         }
 
-        public static void SetKernel(c.cQ value)
+        public static void SetKernel(Bootstrap.IResolver value)
         {
             KernelHolder.kernel = value;
         }

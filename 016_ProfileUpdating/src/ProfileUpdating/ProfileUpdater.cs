@@ -110,7 +110,7 @@ namespace ProfileUpdating
                 OffsetProfile innerProfile = null;
                 // All profiles are removed, not only the ones recreated below, so any other
                 // profile in the document is lost too.
-                List<Profile> profiles = global::e.eT<Profile>.A(Document3D.GetProfiles(document));
+                List<Profile> profiles = App.Config.SafeListConverter<Profile>.ToSafeList(Document3D.GetProfiles(document));
                 List<TFlex.Model.Variable> variables;
                 if (profiles != null)
                 {
@@ -148,7 +148,7 @@ namespace ProfileUpdating
                     areaProfile.Regenerate(true);
                 }
 
-                variables = global::e.eT<TFlex.Model.Variable>.A(document.GetVariables());
+                variables = App.Config.SafeListConverter<TFlex.Model.Variable>.ToSafeList(document.GetVariables());
 
                 if (areaProfile != null && outerProfile == null)
                 {
@@ -200,7 +200,7 @@ namespace ProfileUpdating
             if (profile != null)
             {
                 TFlex.Model.Model3D.Geometry.ModelBodies contour = profile.Geometry.SheetContour;
-                var scale = global::a.ae.A(document);
+                var scale = App.Controls.DocumentExtensions.GetScale(document);
                 if (contour.Length == 0)
                 {
                     // Returning 0 sets x_left to 0 while the other bounds stay at their extremes,

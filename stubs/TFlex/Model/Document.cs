@@ -157,5 +157,10 @@ namespace TFlex.Model
 
         /// <summary>The document's identifier for the time it is open.</summary>
         public Guid Guid { get; } = Guid.NewGuid();
+
+        public ICollection<Area> GetAreas() => objects.OfType<Area>().ToList();
+
+        /// <summary>The stand-in keeps its documents in memory: there is no file to write.</summary>
+        public bool Save() => true;
 }
 }

@@ -46,5 +46,7 @@ namespace TFlex.Model
         }
 
         public static Parameter Default() => new Parameter(0.0);
+    
+        public static implicit operator Parameter(Variable variable) => new Parameter(variable);
     }
 }

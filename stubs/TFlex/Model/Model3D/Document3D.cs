@@ -16,5 +16,9 @@ namespace TFlex.Model.Model3D
         /// <summary>The context of editing a fragment in place; null when the document is not edited so.</summary>
         public static AssemblyContextData3D GetAssemblyContextData3D(Document document) => null;
         public static ICollection<Path3D> GetPaths3D(Document document) => document.GetObjects().OfType<Path3D>().ToList();
+    
+        public static ICollection<Profile> GetProfiles(Document document) => document.GetObjects().OfType<Profile>().ToList();
+
+        public static ICollection<Workplane> GetWorkplanes(Document document) => document.GetObjects().OfType<Workplane>().ToList();
     }
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace TFlex.Model.Model3D
 {
     /// <summary>A 3D profile.</summary>
-    public class Profile : Object3D
+    public class Profile : Construction3D
     {
         public Profile(Document document) : base(document)
         {

@@ -5,7 +5,7 @@ namespace TFlex.Model.Model3D
 {
     public class ProfileGeometry
     {
-        public ProfileGeometry(BaseSurface surface, BaseBox sheetBox, ModelContour sheetContour, ModelContour wireContour)
+        public ProfileGeometry(BaseSurface surface, BaseBox sheetBox, ModelBodies sheetContour, ModelContour wireContour)
         {
             Surface = surface;
             SheetBox = sheetBox;
@@ -17,8 +17,11 @@ namespace TFlex.Model.Model3D
 
         public BaseBox SheetBox { get; }
 
-        public ModelContour SheetContour { get; }
+        public ModelBodies SheetContour { get; }
 
         public ModelContour WireContour { get; }
+    
+        /// <summary>The sheet contour with its inner contours.</summary>
+        public ModelContour LaminarContour { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TFlex.Model.Model3D.Geometry
 {
@@ -13,5 +14,8 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The edge's start and end vertices.</summary>
         public BaseVertex[] Vertices { get; set; }
+    
+        /// <summary>Points along the edge from its start to its end: here its vertices' points.</summary>
+        public virtual IList<Point3D> GetPolyline() => (Vertices ?? new BaseVertex[0]).Select(v => new Point3D(v.Point)).ToList();
     }
 }

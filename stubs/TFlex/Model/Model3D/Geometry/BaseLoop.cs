@@ -8,5 +8,7 @@ namespace TFlex.Model.Model3D.Geometry
     {
         /// <summary>The loop's edges in order.</summary>
         public BaseEdge[] Edges { get; set; }
+    
+        public LoopType LoopType { get; set; }
     }
 }

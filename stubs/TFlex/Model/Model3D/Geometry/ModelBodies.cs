@@ -16,5 +16,7 @@ namespace TFlex.Model.Model3D.Geometry
         public ModelBody this[int index] => bodies[index];
 
         public int Count => bodies.Count;
+    
+        public int Length => bodies.Count;
     }
 }

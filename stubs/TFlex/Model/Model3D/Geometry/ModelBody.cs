@@ -9,5 +9,8 @@ namespace TFlex.Model.Model3D.Geometry
         public List<ModelFace> Faces { get; } = new List<ModelFace>();
 
         public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+    
+        /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
+        public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
     }
 }

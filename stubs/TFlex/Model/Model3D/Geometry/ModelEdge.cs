@@ -11,5 +11,7 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>Points along the edge from its start to its end, in the document's units.</summary>
         public List<Point3D> Points { get; } = new List<Point3D>();
+    
+        public override IList<Point3D> GetPolyline() => Points;
     }
 }

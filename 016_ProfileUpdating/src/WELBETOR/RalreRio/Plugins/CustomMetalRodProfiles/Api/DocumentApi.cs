@@ -12,7 +12,7 @@ namespace WELBETOR.RalreRio.Plugins.CustomMetalRodProfiles.Api
         /// </summary>
         public static void Save()
         {
-            ProfileUpdating.KernelHolder.GetKernel().A<ProfileUpdating.IProfileUpdater>().Update(TFlex.Application.ActiveDocument);
+            ProfileUpdating.KernelHolder.GetKernel().Resolve<ProfileUpdating.IProfileUpdater>().Update(TFlex.Application.ActiveDocument);
         }
     }
 }

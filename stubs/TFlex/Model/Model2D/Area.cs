@@ -1,0 +1,13 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Model.Model2D
+{
+    /// <summary>A hatched area of a page; it is bounded by the outlines of its page.</summary>
+    public class Area : ModelObject
+    {
+        public Area(Document document) : base(document)
+        {
+        }
+
+        public Page Page { get; set; }
+    }
+}

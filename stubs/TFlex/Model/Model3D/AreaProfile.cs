@@ -1,0 +1,54 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Model.Model2D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>
+    /// A sheet profile made of a hatched area: the outlines of the area's page, laid on the work surface's plane, make one
+    /// body with one outer loop. Its points are in model units (the page's units times the document's unit scale).
+    /// </summary>
+    public class AreaProfile : Profile
+    {
+        public AreaProfile(Document document) : base(document)
+        {
+        }
+
+        public Area Area { get; set; }
+
+        public Workplane WorkSurface { get; set; }
+
+        public override void Regenerate(bool full)
+        {
+            BasePlane plane = WorkSurface.Geometry.Plane;
+            BaseDirection x = plane.XAxis.NormalizedVector();
+            BaseDirection y = plane.Normal.CrossProduct(x).NormalizedVector();
+            double scale = new UnitConverter(Document).Scale;
+            var body = new ModelBody();
+            var loop = new BaseLoop { LoopType = LoopType.Outer };
+            var edges = new List<BaseEdge>();
+            foreach (Outline outline in Document.Objects.OfType<Outline>().Where(o => o.Page != null && o.Page == Area?.Page).ToList())
+            {
+                var edge = new ModelEdge();
+                edge.Points.AddRange(outline.GetPoints().Select(p => new Point3D(
+                    plane.Origin.X + (p.X * x.X + p.Y * y.X) * scale,
+                    plane.Origin.Y + (p.X * x.Y + p.Y * y.Y) * scale,
+                    plane.Origin.Z + (p.X * x.Z + p.Y * y.Z) * scale)));
+                body.Edges.Add(edge);
+                edges.Add(edge);
+            }
+            loop.Edges = edges.ToArray();
+            body.Loops.Add(loop);
+            List<Point3D> points = body.Edges.SelectMany(e => e.Points).ToList();
+            BaseBox box = points.Count == 0 ? new BaseBox() : new BaseBox
+            {
+                Minimum = new Point3D(points.Min(p => p.X), points.Min(p => p.Y), points.Min(p => p.Z)),
+                Maximum = new Point3D(points.Max(p => p.X), points.Max(p => p.Y), points.Max(p => p.Z))
+            };
+            var bodies = new ModelBodies(body);
+            Geometry = new ProfileGeometry(new ModelPlaneSurface(plane), box, bodies, bodies) { LaminarContour = bodies };
+        }
+    }
+}
