@@ -1,0 +1,21 @@
+using System.Drawing;
+
+namespace E
+{
+    /// <summary>
+    /// Icons of the automenu that come from no image resource of the part (written for the build
+    /// from its callers); each is a blank placeholder.
+    /// </summary>
+    public static class IconCatalog
+    {
+        public static Icon Bg() => Blank();
+
+        public static Icon aq() => Blank();
+
+        private static Icon Blank()
+        {
+            using (var bitmap = new Bitmap(16, 16))
+                return Icon.FromHandle(bitmap.GetHicon());
+        }
+    }
+}
