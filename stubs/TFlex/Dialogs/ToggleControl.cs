@@ -29,6 +29,10 @@ namespace TFlex.Dialogs
         }
 
         /// <summary>True when checked, false when unchecked, null when indeterminate.</summary>
-        public bool? IsChecked => checkState == CheckState.Checked ? true : checkState == CheckState.Unchecked ? false : (bool?)null;
+        public bool? IsChecked
+        {
+            get => checkState == CheckState.Checked ? true : checkState == CheckState.Unchecked ? false : (bool?)null;
+            set => CheckState = value == true ? CheckState.Checked : value == false ? CheckState.Unchecked : CheckState.Indeterminate;
+        }
     }
 }

@@ -12,31 +12,31 @@ namespace App.BeamSpacing
     {
         public GridControl Grid { get; private set; }
 
-        public Adapters.q FirstSelector { get; private set; }
+        public App.Controls.TableRow FirstSelector { get; private set; }
 
         /// <summary>
         /// SecondValue is filled by CreateFirstSelector and FirstValue by CreateSecondSelector, so
         /// each property is tied to the other selector than its name suggests.
         /// </summary>
-        public a.UnitValue SecondValue
+        public App.Controls.NumericInputWrapper SecondValue
             => this.secondValue;
 
-        public Adapters.q SecondSelector { get; private set; }
+        public App.Controls.TableRow SecondSelector { get; private set; }
 
-        public a.UnitValue FirstValue
+        public App.Controls.NumericInputWrapper FirstValue
             => this.firstValue;
 
-        public Adapters.q ThirdSelector { get; private set; }
+        public App.Controls.TableRow ThirdSelector { get; private set; }
 
-        public a.UnitValue ThirdValue
+        public App.Controls.NumericInputWrapper ThirdValue
             => this.thirdValue;
 
         private readonly StaticTextControl titleText;
-        public readonly Adapters.Q valueBox;
+        public readonly App.Commands.ParameterEditor valueBox;
         public readonly CustomComboBox unitCombo;
-        private a.UnitValue firstValue;
-        private a.UnitValue secondValue;
-        private a.UnitValue thirdValue;
+        private App.Controls.NumericInputWrapper firstValue;
+        private App.Controls.NumericInputWrapper secondValue;
+        private App.Controls.NumericInputWrapper thirdValue;
 
         public ComboDimensionPanel()
         {
@@ -44,7 +44,7 @@ namespace App.BeamSpacing
             {
                 Text = UiResources.ResourceText082() + global::Resources.BeamPanels.StringTable.ResourceString005()
             };
-            this.valueBox = new Adapters.Q(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText055());
+            this.valueBox = new App.Commands.ParameterEditor(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText055());
 
             this.unitCombo = new CustomComboBox();
             // The items are listed in the order 2, 1, 3 by enum value, which is the order they
@@ -55,15 +55,15 @@ namespace App.BeamSpacing
                 new CustomComboBoxItemContract(UiResources.ResourceText038(), (E.SpacingModel.b)1),
                 new CustomComboBoxItemContract(UiResources.ResourceText040(), (E.SpacingModel.b)3)
             };
-            this.unitCombo.A().A(UiResources.ResourceText062(), items);
+            this.unitCombo.Model.Initialize(UiResources.ResourceText062(), items);
 
             var comboWindow = new WPFWindow(this.unitCombo);
 
-            var source = new a.aP();
+            var source = new App.Controls.GridTable();
             var columns = this.CreateColumns();
             var modeNames = SpacingPanelBase.GetModeNames();
             // The row count of 3 matches the three selectors passed in below.
-            var table = new a.ao((Adapters.t)source, columns, 3, modeNames);
+            var table = new App.Controls.ValidatedTable((App.Controls.ITable)source, columns, 3, modeNames);
 
             // All three selectors must exist before the array on the next statement is built, or
             // it would hold nulls.
@@ -71,26 +71,26 @@ namespace App.BeamSpacing
             this.CreateSecondSelector();
             this.CreateThirdSelector();
 
-            var selectors = new Adapters.q[] { this.FirstSelector, this.SecondSelector, this.ThirdSelector };
-            table.A(selectors);
+            var selectors = new App.Controls.TableRow[] { this.FirstSelector, this.SecondSelector, this.ThirdSelector };
+            table.AddRows(selectors);
 
             this.Grid = new GridControl();
             // The grid has six rows, but only rows 0, 1, 3 and 4 get a control; rows 2 and 5 stay
             // empty.
             this.Grid.SetDimensions(6, 1);
             this.Grid.SetControl(0, 0, this.titleText);
-            this.Grid.SetControl(1, 0, this.valueBox.A());
+            this.Grid.SetControl(1, 0, this.valueBox.GetGrid());
             // The WPF combo is hosted in a NativeControl under a fresh GUID name, so each panel
             // instance gets a distinct name.
             this.Grid.SetControl(3, 0, new NativeControl(System.Guid.NewGuid().ToString(), comboWindow));
-            this.Grid.SetControl(4, 0, table.A());
+            this.Grid.SetControl(4, 0, table.GetControl());
         }
 
-        private Adapters.r CreateColumns()
+        private App.Commands.WeightCollection CreateColumns()
         {
-            var columns = new Adapters.r(2);
-            columns.A(new Adapters.R(0.6));
-            columns.A(new Adapters.R(0.4));
+            var columns = new App.Commands.WeightCollection(2);
+            columns.Add(new App.Commands.Weight(0.6));
+            columns.Add(new App.Commands.Weight(0.4));
             return columns;
         }
 

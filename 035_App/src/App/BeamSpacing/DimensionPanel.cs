@@ -10,12 +10,12 @@ namespace App.BeamSpacing
     {
         public GridControl Grid { get; private set; }
 
-        public a.UnitValue SelectedUnit
+        public App.Controls.NumericInputWrapper SelectedUnit
             => this.selectedUnit;
 
-        public readonly Adapters.Q valueBox;
-        private Adapters.q selector;
-        private a.UnitValue selectedUnit;
+        public readonly App.Commands.ParameterEditor valueBox;
+        private App.Controls.TableRow selector;
+        private App.Controls.NumericInputWrapper selectedUnit;
         readonly StaticTextControl titleText;
 
         public DimensionPanel()
@@ -24,34 +24,34 @@ namespace App.BeamSpacing
             {
                 Text = UiResources.ResourceText008() + global::Resources.BeamPanels.StringTable.ResourceString005()
             };
-            this.valueBox = new Adapters.Q(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText007() + global::Resources.BeamPanels.StringTable.ResourceString005());
+            this.valueBox = new App.Commands.ParameterEditor(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText007() + global::Resources.BeamPanels.StringTable.ResourceString005());
 
-            var source = new a.aP();
+            var source = new App.Controls.GridTable();
             var columns = this.CreateColumns();
             var modeNames = SpacingPanelBase.GetModeNames();
-            var table = new a.ao((Adapters.t)source, columns, 1, modeNames);
+            var table = new App.Controls.ValidatedTable((App.Controls.ITable)source, columns, 1, modeNames);
 
             // The selector has to exist before the array below is built, because the table gets
             // its selectors from that array.
             this.CreateSelector();
 
-            var selectors = new Adapters.q[] { this.selector };
-            table.A(selectors);
+            var selectors = new App.Controls.TableRow[] { this.selector };
+            table.AddRows(selectors);
 
             this.Grid = new GridControl();
             // Three rows, one column: title, value box and table, in that order.
             this.Grid.SetDimensions(3, 1);
             this.Grid.SetControl(0, 0, this.titleText);
-            this.Grid.SetControl(1, 0, this.valueBox.A());
-            this.Grid.SetControl(2, 0, table.A());
+            this.Grid.SetControl(1, 0, this.valueBox.GetGrid());
+            this.Grid.SetControl(2, 0, table.GetControl());
         }
 
-        private Adapters.r CreateColumns()
+        private App.Commands.WeightCollection CreateColumns()
         {
             // Two columns splitting the width 0.6 to 0.4, so a 500-pixel table gives 300 and 200.
-            var columns = new Adapters.r(2);
-            columns.A(new Adapters.R(0.6));
-            columns.A(new Adapters.R(0.4));
+            var columns = new App.Commands.WeightCollection(2);
+            columns.Add(new App.Commands.Weight(0.6));
+            columns.Add(new App.Commands.Weight(0.4));
             return columns;
         }
 

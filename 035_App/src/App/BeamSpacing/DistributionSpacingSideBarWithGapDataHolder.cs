@@ -1,3 +1,4 @@
+using E;
 using TFlex.Dialogs;
 
 namespace App.BeamSpacing
@@ -21,7 +22,7 @@ namespace App.BeamSpacing
 
         protected new void ValueSection()
         {
-            SelectedType = new ToggleControl { Text = UiResources.ResourceText117(), CheckState = CheckState.Checked, Type = ToggleControlType.Checkbox };
+            SelectedType = new ToggleControl { Text = UiResources.ResourceText117(), CheckState = CheckState.Checked, Type = ToggleControlType.CheckBox };
             SelectedType.CheckedChanged += OnIsFirstAndLastWithGapCheckedChanged;
         }
 
@@ -61,7 +62,7 @@ namespace App.BeamSpacing
 
         protected new void ValueSection()
         {
-            SelectedType = new ToggleControl { Text = UiResources.ResourceText056(), CheckState = CheckState.Checked, Type = ToggleControlType.Checkbox };
+            SelectedType = new ToggleControl { Text = UiResources.ResourceText056(), CheckState = CheckState.Checked, Type = ToggleControlType.CheckBox };
             SelectedType.CheckedChanged += OnOptionCheckedChanged;
         }
 

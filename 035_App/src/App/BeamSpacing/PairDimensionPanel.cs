@@ -9,18 +9,18 @@ namespace App.BeamSpacing
     {
         public GridControl Grid { get; private set; }
 
-        public a.UnitValue FirstValue
+        public App.Controls.NumericInputWrapper FirstValue
             => this.firstValue;
 
-        public a.UnitValue SecondValue
+        public App.Controls.NumericInputWrapper SecondValue
             => this.secondValue;
 
         private readonly StaticTextControl titleText;
-        public readonly Adapters.Q valueBox;
-        public Adapters.q firstSelector;
-        public Adapters.q secondSelector;
-        private a.UnitValue firstValue;
-        private a.UnitValue secondValue;
+        public readonly App.Commands.ParameterEditor valueBox;
+        public App.Controls.TableRow firstSelector;
+        public App.Controls.TableRow secondSelector;
+        private App.Controls.NumericInputWrapper firstValue;
+        private App.Controls.NumericInputWrapper secondValue;
 
         public PairDimensionPanel()
         {
@@ -28,34 +28,34 @@ namespace App.BeamSpacing
             {
                 Text = UiResources.ResourceText092() + global::Resources.BeamPanels.StringTable.ResourceString005()
             };
-            this.valueBox = new Adapters.Q(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText091() + global::Resources.BeamPanels.StringTable.ResourceString005());
+            this.valueBox = new App.Commands.ParameterEditor(global::Resources.BeamPanels.StringTable.ResourceString000(), UiResources.ResourceText091() + global::Resources.BeamPanels.StringTable.ResourceString005());
 
-            var source = new a.aP();
+            var source = new App.Controls.GridTable();
             var columns = this.CreateColumns();
             var modeNames = SpacingPanelBase.GetModeNames();
             // The row count of 2 matches the two selectors built below.
-            var table = new a.ao((Adapters.t)source, columns, 2, modeNames);
+            var table = new App.Controls.ValidatedTable((App.Controls.ITable)source, columns, 2, modeNames);
 
             // Both selectors must be created before the array on line 196 is built.
             this.CreateFirstSelector();
             this.CreateSecondSelector();
 
-            var selectors = new Adapters.q[] { this.firstSelector, this.secondSelector };
-            table.A(selectors);
+            var selectors = new App.Controls.TableRow[] { this.firstSelector, this.secondSelector };
+            table.AddRows(selectors);
 
             this.Grid = new GridControl();
             // Three rows: title, value box and table.
             this.Grid.SetDimensions(3, 1);
             this.Grid.SetControl(0, 0, this.titleText);
-            this.Grid.SetControl(1, 0, this.valueBox.A());
-            this.Grid.SetControl(2, 0, table.A());
+            this.Grid.SetControl(1, 0, this.valueBox.GetGrid());
+            this.Grid.SetControl(2, 0, table.GetControl());
         }
 
-        private Adapters.r CreateColumns()
+        private App.Commands.WeightCollection CreateColumns()
         {
-            var columns = new Adapters.r(2);
-            columns.A(new Adapters.R(0.6));
-            columns.A(new Adapters.R(0.4));
+            var columns = new App.Commands.WeightCollection(2);
+            columns.Add(new App.Commands.Weight(0.6));
+            columns.Add(new App.Commands.Weight(0.4));
             return columns;
         }
 

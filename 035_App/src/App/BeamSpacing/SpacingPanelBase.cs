@@ -7,6 +7,12 @@ using Resources;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Units;
+using E;
+using static E.SpacingModel;
+using DistributionType = E.SpacingModel.b;
+using UnitValue = App.Controls.NumericInputWrapper;
+using ParameterItem = App.Commands.ControlBase;
+using NamedParameter = App.Controls.TextLabelControl;
 
 namespace App.BeamSpacing
 {
@@ -78,9 +84,9 @@ namespace App.BeamSpacing
             // the next frame; it must stay ahead of both.
             CreateDistributionControls();
 
-            var distanceVariablesContainerGrid = DialogFrames.CreateFrameWithControls(UiResources.ResourceText064(), new BaseControl[] { ModeSelector.Grid() });
+            var distanceVariablesContainerGrid = DialogFrames.CreateFrameWithControls(UiResources.ResourceText064(), new BaseControl[] { ModeSelector.Grid });
 
-            AxisSection.unitCombo.Combo().AddSelectionHandler(OnDistributionComboBoxChange);
+            AxisSection.unitCombo.Model.AddSelectionChangedHandler(OnDistributionComboBoxChange);
 
             Grid = new GridControl();
             Grid.SetDimensions(2, 1);
@@ -115,7 +121,7 @@ namespace App.BeamSpacing
         /// </summary>
         private void OnDistributionComboBoxChange(object sender, EventArgs e)
         {
-            var comboValue = AxisSection.unitCombo?.Combo()?.SelectedItem()?.Value;
+            var comboValue = AxisSection.unitCombo?.Model?.SelectedItem?.Value;
             if (comboValue == null) return;
 
             var comboBoxValue = (DistributionType)comboValue;
@@ -124,20 +130,20 @@ namespace App.BeamSpacing
             {
                 case DistributionType.SameBetween:
 
-                    AxisSection.SecondSelector().Gone();
-                    AxisSection.ThirdSelector().Visible();
+                    AxisSection.SecondSelector.Hide();
+                    AxisSection.ThirdSelector.Show();
 
                     break;
                 case DistributionType.Route:
 
-                    AxisSection.SecondSelector().Visible();
-                    AxisSection.ThirdSelector().Visible();
+                    AxisSection.SecondSelector.Show();
+                    AxisSection.ThirdSelector.Show();
 
                     break;
                 case DistributionType.RandomWithGap:
 
-                    AxisSection.ThirdSelector().Gone();
-                    AxisSection.SecondSelector().Visible();
+                    AxisSection.ThirdSelector.Hide();
+                    AxisSection.SecondSelector.Show();
 
                     break;
                 default:
@@ -162,22 +168,22 @@ namespace App.BeamSpacing
 
             ValueSection = new PairDimensionPanel();
             ValueSection.valueBox.ValueChanged += OnFirstSectionDistanceValueChange;
-            ValueSection.valueBox.FocusLost += OnFirstSectionDistanceFocusLost;
-            callFromPropertyWindow.Add(ParameterBinding.RandomWithGap, ValueSection.Grid());
+            ValueSection.valueBox.LostFocus += OnFirstSectionDistanceFocusLost;
+            callFromPropertyWindow.Add(ParameterBinding.RandomWithGap, ValueSection.Grid);
 
             AxisSection = new ComboDimensionPanel();
             AxisSection.valueBox.ValueChanged += OnAxesBeamsDistanceValueChange;
-            AxisSection.valueBox.FocusLost += OnAxesBeamsDistanceFocusLost;
-            AxisSection.FirstValue().ValueChanged += OnSecondTypeDistanceValueChange;
-            AxisSection.FirstValue().FocusLost += OnSecondTypeDistanceFocusLost;
-            AxisSection.ThirdValue().ValueChanged += OnSecondTypeAxesBeamsDistanceValueChange;
-            AxisSection.ThirdValue().FocusLost += OnSecondTypeAxesBeamsDistanceFocusLost;
-            callFromPropertyWindow.Add(ParameterBinding.Route, AxisSection.Grid());
+            AxisSection.valueBox.LostFocus += OnAxesBeamsDistanceFocusLost;
+            AxisSection.FirstValue.AddValueChangedHandler(OnSecondTypeDistanceValueChange);
+            AxisSection.FirstValue.AddLostFocusHandler(OnSecondTypeDistanceFocusLost);
+            AxisSection.ThirdValue.AddValueChangedHandler(OnSecondTypeAxesBeamsDistanceValueChange);
+            AxisSection.ThirdValue.AddLostFocusHandler(OnSecondTypeAxesBeamsDistanceFocusLost);
+            callFromPropertyWindow.Add(ParameterBinding.Route, AxisSection.Grid);
 
             RadialSection = new DimensionPanel();
             RadialSection.valueBox.ValueChanged += OnDistributionTypeValueChanged;
-            RadialSection.valueBox.FocusLost += OnDistributionCountFocusLost;
-            callFromPropertyWindow.Add(ParameterBinding.SameBetween, RadialSection.Grid());
+            RadialSection.valueBox.LostFocus += OnDistributionCountFocusLost;
+            callFromPropertyWindow.Add(ParameterBinding.SameBetween, RadialSection.Grid);
 
             Model.RadialSettings.PropertyChanged += OnRadialSettingsChanged;
             Model.AxisSettings.PropertyChanged += OnAxisSettingsChanged;
@@ -203,12 +209,12 @@ namespace App.BeamSpacing
         {
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString060())
             {
-                RadialSection.valueBox.SetValue((Parameter)Model.RadialSettings.Count);
+                RadialSection.valueBox.BindParameter((Parameter)Model.RadialSettings.Count);
             }
 
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString061())
             {
-                RadialSection.SelectedUnit().SetValue((Parameter)Model.RadialSettings.Step);
+                RadialSection.SelectedUnit.BindParameter((Parameter)Model.RadialSettings.Step);
             }
         }
 
@@ -216,22 +222,22 @@ namespace App.BeamSpacing
         {
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString061())
             {
-                AxisSection.valueBox.SetValue((Parameter)Model.AxisSettings.Distance);
+                AxisSection.valueBox.BindParameter((Parameter)Model.AxisSettings.Distance);
             }
 
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString062())
             {
-                AxisSection.SecondValue().SetValue((Parameter)Model.AxisSettings.SecondOffset);
+                AxisSection.SecondValue.BindParameter((Parameter)Model.AxisSettings.SecondOffset);
             }
 
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString063())
             {
-                AxisSection.FirstValue().SetValue((Parameter)Model.AxisSettings.FirstOffset);
+                AxisSection.FirstValue.BindParameter((Parameter)Model.AxisSettings.FirstOffset);
             }
 
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString064())
             {
-                AxisSection.ThirdValue().SetValue((Parameter)Model.AxisSettings.ThirdOffset);
+                AxisSection.ThirdValue.BindParameter((Parameter)Model.AxisSettings.ThirdOffset);
             }
         }
 
@@ -239,17 +245,17 @@ namespace App.BeamSpacing
         {
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString065())
             {
-                ValueSection.valueBox.SetValue((Parameter)Model.ValueSettings.Distance);
+                ValueSection.valueBox.BindParameter((Parameter)Model.ValueSettings.Distance);
             }
 
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString062())
             {
-                ValueSection.FirstValue().SetValue((Parameter)Model.ValueSettings.FirstOffset);
+                ValueSection.FirstValue.BindParameter((Parameter)Model.ValueSettings.FirstOffset);
             }
 
             if (userInterfaceType != global::Resources.BeamPanels.StringTable.ResourceString061())
             {
-                ValueSection.SecondValue().SetValue((Parameter)Model.ValueSettings.SecondOffset);
+                ValueSection.SecondValue.BindParameter((Parameter)Model.ValueSettings.SecondOffset);
             }
         }
 
@@ -280,7 +286,7 @@ namespace App.BeamSpacing
         {
             if (sender is NumericInputControl senderControl)
             {
-                ParameterBinder.UpdateParameterValue(firstSectionBeamsAxesDistanceParameter, senderControl);
+                App.Controls.ParameterExtensions.ReadFromControl(firstSectionBeamsAxesDistanceParameter, senderControl);
             }
         }
 
@@ -307,7 +313,7 @@ namespace App.BeamSpacing
         {
             if (sender is NumericInputControl senderControl)
             {
-                ParameterBinder.UpdateParameterValue(firstSectionDistanceParameter, senderControl);
+                App.Controls.ParameterExtensions.ReadFromControl(firstSectionDistanceParameter, senderControl);
             }
         }
 
@@ -329,7 +335,7 @@ namespace App.BeamSpacing
         {
             if (sender is UnitValue senderControl)
             {
-                ParameterBinder.UpdateParameterValue(secondTypeDistanceParameter, senderControl.InputControl());
+                App.Controls.ParameterExtensions.ReadFromControl(secondTypeDistanceParameter, senderControl.GetNumericControl());
             }
         }
 
@@ -351,7 +357,7 @@ namespace App.BeamSpacing
         {
             if (sender is UnitValue senderControl)
             {
-                ParameterBinder.UpdateParameterValue(secondTypeBeamsAxesDistanceParameter, senderControl.InputControl());
+                App.Controls.ParameterExtensions.ReadFromControl(secondTypeBeamsAxesDistanceParameter, senderControl.GetNumericControl());
             }
         }
 
@@ -373,7 +379,7 @@ namespace App.BeamSpacing
         {
             if (sender is NumericInputControl senderControl)
             {
-                ParameterBinder.UpdateParameterValue(distributionTypeParameter, senderControl);
+                App.Controls.ParameterExtensions.ReadFromControl(distributionTypeParameter, senderControl);
             }
         }
 

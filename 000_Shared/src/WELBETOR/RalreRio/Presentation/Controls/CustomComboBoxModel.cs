@@ -1,0 +1,66 @@
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Windows;
+using WELBETOR.RalreRio.Presentation.Controls.Contracts;
+
+namespace WELBETOR.RalreRio.Presentation.Controls
+{
+    /// <summary>
+    /// State of a CustomComboBox: caption, items and the selected item (written for the build from
+    /// its callers). Selecting raises SelectionChanged.
+    /// </summary>
+    public class CustomComboBoxModel : INotifyPropertyChanged
+    {
+        private CustomComboBoxItemContract selectedItem;
+        private string title;
+        private GridLength labelWidth = GridLength.Auto;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private event EventHandler SelectionChanged;
+
+        public ObservableCollection<CustomComboBoxItemContract> Items { get; } = new ObservableCollection<CustomComboBoxItemContract>();
+
+        public string Title
+        {
+            get => title;
+            private set { title = value; OnPropertyChanged(nameof(Title)); }
+        }
+
+        public GridLength LabelWidth
+        {
+            get => labelWidth;
+            private set { labelWidth = value; OnPropertyChanged(nameof(LabelWidth)); }
+        }
+
+        public CustomComboBoxItemContract SelectedItem
+        {
+            get => selectedItem;
+            set
+            {
+                if (selectedItem == value) return;
+                selectedItem = value;
+                OnPropertyChanged(nameof(SelectedItem));
+                SelectionChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Fills the items; with no item named, the selection stays empty.
+        /// </summary>
+        public void Initialize(string caption, CustomComboBoxItemContract[] items, CustomComboBoxItemContract selected = null, GridLength? captionWidth = null)
+        {
+            Title = caption;
+            LabelWidth = captionWidth ?? GridLength.Auto;
+            Items.Clear();
+            foreach (var item in items)
+                Items.Add(item);
+            SelectedItem = selected;
+        }
+
+        public void AddSelectionChangedHandler(EventHandler handler) => SelectionChanged += handler;
+
+        private void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+    }
+}

@@ -1,0 +1,25 @@
+namespace E
+{
+    /// <summary>
+    /// Settings of the route mode: distance between beam axes, three offsets and how the beams are
+    /// distributed (written for the build from its callers).
+    /// </summary>
+    public class AxisSpacing : SpacingSettings
+    {
+        private double distance;
+        private double firstOffset;
+        private double secondOffset;
+        private double thirdOffset;
+        private SpacingModel.b distribution = SpacingModel.b.SameBetween;
+
+        public double Distance { get => distance; set => Set(ref distance, value); }
+
+        public double FirstOffset { get => firstOffset; set => Set(ref firstOffset, value); }
+
+        public double SecondOffset { get => secondOffset; set => Set(ref secondOffset, value); }
+
+        public double ThirdOffset { get => thirdOffset; set => Set(ref thirdOffset, value); }
+
+        public SpacingModel.b Distribution { get => distribution; set => Set(ref distribution, value); }
+    }
+}
