@@ -5,9 +5,9 @@ namespace Measurement
     /// </summary>
     public class ResultHolder
     {
-        public G.OperationState Result { get; private set; }
+        public App.Operations.OperationState Result { get; private set; }
 
-        public ResultHolder(G.OperationState result)
+        public ResultHolder(App.Operations.OperationState result)
         {
             Result = result;
         }
