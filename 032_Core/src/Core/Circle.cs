@@ -298,13 +298,13 @@ namespace Core
         public bool IsSameAs(Curve2 d)
         {
             bool result = false;
-            if (d.Kind == ShapeKind.Circle)
+            if (d.Kind() == ShapeKind.Circle)
             {
                 Circle ercir = d as Circle;
                 return System.Math.Abs(this.Radius - ercir.Radius) <= RouteTolerance.Tolerance && this.Center.DistanceTo(ercir.Center) <= RouteTolerance.Tolerance;
             }
             // An ellipse with equal radii is compared as its equivalent circle.
-            if (d.Kind == ShapeKind.Ellipse && (d as Ellipse).TryGetCircle(out Circle ercirArc))
+            if (d.Kind() == ShapeKind.Ellipse && (d as Ellipse).TryGetCircle(out Circle ercirArc))
             {
                 result = this.IsSameAs(ercirArc);
             }

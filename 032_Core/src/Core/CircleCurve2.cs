@@ -158,7 +158,7 @@ namespace Core
         {
             Vector2D vPoint = point - Center;
             double parameter;
-            Vector2D vY = v_Placement.Direction.Perpendicular().Normalization;
+            Vector2D vY = v_Placement.Direction.Perpendicular().Normalized();
             double cosPointByX = v_Placement.Direction.Normalized() * vPoint.Normalized();
             double vCosVecY = Math.Round(vY * vPoint.Normalized(), 5);
             parameter = Math.Acos(cosPointByX);

@@ -316,7 +316,7 @@ namespace Core
         public bool IsSameEllipse(Curve2 d)
         {
             bool result = false;
-            if (d.Kind == ShapeKind.Ellipse)
+            if (d.Kind() == ShapeKind.Ellipse)
             {
                 Ellipse ercirArc = d as Ellipse;
                 // The centers must match exactly; double.Epsilon leaves no real tolerance.

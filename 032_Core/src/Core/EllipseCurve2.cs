@@ -164,7 +164,7 @@ namespace Core
         /// </summary>
         public double AngleOf(Point2D point)
         {
-            Vector2D vMinor = MajorAxis.Perpendicular().Normalization;
+            Vector2D vMinor = MajorAxis.Perpendicular().Normalized();
             double cosPoint = (point - Center).Normalized() * MajorAxis.Normalized();
             double sinPoint = (point - Center).Normalized() * vMinor;
             double parameter = Math.Abs(ParametricAngle(Math.Acos(cosPoint)));

@@ -193,7 +193,7 @@ namespace Core
         public bool IsSameLine(Curve2 d)
         {
             bool result = false;
-            if (d.Kind == ShapeKind.Line)
+            if (d.Kind() == ShapeKind.Line)
             {
                 double num = Math.Abs(this.Direction.Normalized() * (d as Line).Direction.Normalized());
                 if (Math.Abs(1.0 - num) < RouteTolerance.Tolerance)

@@ -83,13 +83,13 @@ namespace Core
                         // On the top edge the side is Eb when the segment runs left to right
                         // (Origin.X <= Anchor.X); on the bottom edge the test flips, so both cases
                         // give the same turning sense.
-                        if (Math.Abs(found.Origin.Y - box.MaxY) <= RouteTolerance.Tolerance)
+                        if (Math.Abs(found.Origin().Y - box.MaxY) <= RouteTolerance.Tolerance)
                         {
-                            side = found.Origin.X <= found.Anchor.X ? BindOptions.Forward : BindOptions.Backward;
+                            side = found.Origin().X <= found.Anchor().X ? BindOptions.Forward : BindOptions.Backward;
                         }
-                        else if (Math.Abs(found.Origin.Y - box.MinY) <= RouteTolerance.Tolerance)
+                        else if (Math.Abs(found.Origin().Y - box.MinY) <= RouteTolerance.Tolerance)
                         {
-                            side = found.Origin.X >= found.Anchor.X ? BindOptions.Forward : BindOptions.Backward;
+                            side = found.Origin().X >= found.Anchor().X ? BindOptions.Forward : BindOptions.Backward;
                         }
                     }
                     if (found == null)
@@ -101,13 +101,13 @@ namespace Core
                             found = vertical.ElementAt(0);
                             // Mirrors the horizontal case: on the left edge Eb means Origin is
                             // below Anchor, on the right edge Eb means Origin is above Anchor.
-                            if (Math.Abs(found.Origin.X - box.MinX) <= RouteTolerance.Tolerance)
+                            if (Math.Abs(found.Origin().X - box.MinX) <= RouteTolerance.Tolerance)
                             {
-                                side = found.Origin.Y <= found.Anchor.Y ? BindOptions.Forward : BindOptions.Backward;
+                                side = found.Origin().Y <= found.Anchor().Y ? BindOptions.Forward : BindOptions.Backward;
                             }
-                            else if (Math.Abs(found.Origin.X - box.MaxX) <= RouteTolerance.Tolerance)
+                            else if (Math.Abs(found.Origin().X - box.MaxX) <= RouteTolerance.Tolerance)
                             {
-                                side = found.Origin.Y >= found.Anchor.Y ? BindOptions.Forward : BindOptions.Backward;
+                                side = found.Origin().Y >= found.Anchor().Y ? BindOptions.Forward : BindOptions.Backward;
                             }
                         }
                     }
@@ -308,16 +308,16 @@ namespace Core
         {
             var path = new LinkChain();
             var candidates = GetCandidates(graph);
-            if (start.Segment != null)
+            if (start.Segment() != null)
             {
                 var current = start;
                 // The loop stops when no next segment is found or the next one has side EB.
-                while (current.Segment != null && current.Side != BindOptions.None)
+                while (current.Segment() != null && current.Side() != BindOptions.None)
                 {
                     // Flips the side before each append; since BuildRoute has already flipped it
                     // once, the stored side ends up opposite to what FindNextConnected gives.
-                    current.Side = current.Side != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
-                    var reversed = current.Side == BindOptions.Backward;
+                    current.Side = current.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
+                    var reversed = current.Side() == BindOptions.Backward;
                     var details = new Dictionary<string, object>();
                     details.Add("Сторона", current);
                     details.Add("Обратное направление", reversed);
@@ -326,34 +326,34 @@ namespace Core
                     graph.Origins
                         .Add(
                             current
-                                .Segment
+                                .Segment()
                                 .Identifier
                         );
                     // Removing the segment from the candidates keeps FindNextConnected from
                     // returning it again, so each element is used at most once.
                     candidates.RemoveById(
                         current
-                            .Segment
+                            .Segment()
                             .Identifier
                     );
                     current = candidates.FindNextConnected(current, true);
                     // When MathHelper.A accepts the next segment together with the path so far,
                     // that segment is appended with the opposite reversal rule and the walk ends.
-                    if (current.Segment != null
+                    if (current.Segment() != null
                         && MathHelper.HitsBoundary(current, path)
                     )
                     {
-                        reversed = current.Side == BindOptions.Forward;
+                        reversed = current.Side() == BindOptions.Forward;
                         path.AppendElement(current.Segment, true, reversed);
                         graph.Origins
                             .Add(
                                 current
-                                    .Segment
+                                    .Segment()
                                     .Identifier
                             );
                         candidates.RemoveById(
                             current
-                                .Segment
+                                .Segment()
                                 .Identifier
                         );
                         details = new Dictionary<string, object>();
@@ -387,7 +387,7 @@ namespace Core
             SegmentChain chain = new SegmentChain();
             Nullable<Intersection3> match = FindMatch(graph);
             if (match.HasValue
-                && match.Value.Segment != null
+                && match.Value.Segment() != null
             )
             {
                 // Elements that fail MathHelper.A are traced as a path; the others become a
@@ -396,7 +396,7 @@ namespace Core
                 {
                     // Flips the side so that BuildPath's own flip brings it back to the side
                     // FindMatch gave on the first element.
-                    var side = match.Value.Side != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
+                    var side = match.Value.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
                     match = new Intersection3(match.Value.Segment, side);
                     context?.Log(match.Value.Segment, "Сторона контура", DiagnosticKind.Info, 228, logSource);
                     var path = BuildPath(match.Value, graph, context);
@@ -460,7 +460,7 @@ namespace Core
                         .Add(
                             match
                                 .Value
-                                .Segment
+                                .Segment()
                                 .Identifier
                         );
                     {
@@ -570,11 +570,11 @@ namespace Core
                 var neighbor = FindCollinear(item);
                 if (neighbor.HasValue)
                 {
-                    var point = neighbor.Value.Side == BindOptions.Forward
+                    var point = neighbor.Value.Side() == BindOptions.Forward
                         ? item.Origin
                         : item.Anchor;
                     var parts = 
-                        neighbor.Value.Segment
+                        neighbor.Value.Segment()
                             .GetNeighbors(point);
                     if (parts != null
                         && parts.Length > 1
@@ -592,7 +592,7 @@ namespace Core
                         )
                         {
                             ReplaceById(
-                                neighbor.Value.Segment.Identifier,
+                                neighbor.Value.Segment().Identifier,
                                 parts
                             );
                             // Setting -1 makes the loop restart at 0 after the set changes; the

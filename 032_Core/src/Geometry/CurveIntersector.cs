@@ -1,5 +1,6 @@
 using Core;
 using a;
+using GeometryTools;
 using System;
 using System.Linq;
 using TFlex.Model.Model3D.Geometry;

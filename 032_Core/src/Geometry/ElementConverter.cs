@@ -22,7 +22,7 @@ namespace Geometry
             Type t = typeof(T);
 
             // A null instance throws here on GetType.
-            ITypedValue eval = Evaluators.Find(e => e.ValueType.IsAssignableFrom(t) && e.IsCompatible(instance.GetType()));
+            ITypedValue eval = Evaluators.Find(e => e.ValueType().IsAssignableFrom(t) && e.IsCompatible(instance.GetType()));
 
             return eval != null ? (T)eval.Cast(instance) : default(T);
         }

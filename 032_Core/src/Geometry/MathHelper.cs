@@ -167,16 +167,16 @@ namespace Geometry
         {
             bool result = false;
 
-            if (chain.GetHead() != null && intersection.Segment.Identifier != chain.GetHead().Identifier)
+            if (chain.GetHead() != null && intersection.Segment().Identifier != chain.GetHead().Identifier)
             {
-                Vector point = intersection.Segment.Origin;
+                Vector point = intersection.Segment().Origin;
                 if (intersection.Side == BindOptions.End)
                 {
-                    point = intersection.Segment.Anchor;
+                    point = intersection.Segment().Anchor;
                 }
 
-                double startDist = chain.GetHead().Element.Origin.DistanceTo(point);
-                double endDist = chain.GetHead().Element.Anchor.DistanceTo(point);
+                double startDist = chain.GetHead().Element().Origin.DistanceTo(point);
+                double endDist = chain.GetHead().Element().Anchor.DistanceTo(point);
 
                 result = Math.Abs(startDist) <= RouteTolerance.Tolerance || Math.Abs(endDist) <= RouteTolerance.Tolerance;
             }
@@ -189,8 +189,8 @@ namespace Geometry
         /// </summary>
         internal static bool ReachesLimit(this IModelItem item)
         {
-            return (item.Settings.Kind == ShapeKind.Arc || item.Settings.Kind == ShapeKind.EllipseArc) &&
-                item.Origin.DistanceTo(item.Anchor) <= RouteTolerance.Tolerance;
+            return (item.Settings().Kind == ShapeKind.Arc || item.Settings().Kind == ShapeKind.EllipseArc) &&
+                item.Origin().DistanceTo(item.Anchor) <= RouteTolerance.Tolerance;
         }
 
         /// <summary>
@@ -213,17 +213,17 @@ namespace Geometry
                     // A last node whose element is the head's own element is not treated as
                     // closing the chain.
                     if (last != null &&
-                        last.Element.Identifier != chain.GetHead().Element.Identifier &&
-                        last.Next != null &&
-                        chain.GetHead().Previous != null &&
-                        last.Next.Identifier == chain.GetHead().Identifier &&
-                        chain.GetHead().Previous.Identifier == last.Identifier)
+                        last.Element().Identifier != chain.GetHead().Element().Identifier &&
+                        last.Next() != null &&
+                        chain.GetHead().Previous() != null &&
+                        last.Next().Identifier == chain.GetHead().Identifier &&
+                        chain.GetHead().Previous().Identifier == last.Identifier)
                     {
                         // Enabled decides which end is used. An enabled head is taken at its
                         // Origin and an enabled last node at its Anchor; a disabled one uses the
                         // other end.
-                        Vector headPoint = chain.GetHead().Enabled ? chain.GetHead().Element.Origin : chain.GetHead().Element.Anchor;
-                        Vector lastPoint = last.Enabled ? last.Element.Anchor : last.Element.Origin;
+                        Vector headPoint = chain.GetHead().Enabled ? chain.GetHead().Element().Origin : chain.GetHead().Element().Anchor;
+                        Vector lastPoint = last.Enabled ? last.Element().Anchor : last.Element().Origin;
 
                         closed = headPoint.DistanceTo(lastPoint) <= RouteTolerance.Tolerance;
                     }

@@ -1,3 +1,4 @@
+using GeometryTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;

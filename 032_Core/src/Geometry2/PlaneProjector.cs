@@ -9,6 +9,7 @@ using TFlex.Drawing;
 using TFlex.Model.Model3D.Geometry;
 
 using a;
+using GeometryTools;
 
 namespace Geometry2
 {

@@ -1,3 +1,4 @@
+using GeometryTools;
 namespace Geometry2
 {
     using System;

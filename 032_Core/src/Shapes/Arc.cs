@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using a;
+using GeometryTools;
 using Geometry2;
 using TFlex.Drawing;
 using TFlex.Model;

@@ -40,7 +40,7 @@ namespace Shapes
 		/// </summary>
 		public TFlex.Drawing.Point EndPoint //правая обрамляющая вершина 
 		{
-			get => ellipse.Center + ellipse.Axis;
+			get => ellipse.Center() + ellipse.Axis;
 		}
 
 		/// <summary>
@@ -72,7 +72,7 @@ namespace Shapes
 		/// </summary>
 		public TFlex.Drawing.Point PlusOffset
 		{
-			get => ellipse.Center + ellipse.ScaledPerpendicular;
+			get => ellipse.Center() + ellipse.ScaledPerpendicular;
 		}
 		/// <summary>
 		/// Левая точка большой оси
@@ -152,7 +152,7 @@ namespace Shapes
 			List<Segment.CurveSpan> L = new List<Segment.CurveSpan>();
 			// The axes are scaled by Tolerance, and the curve always lies in the XY plane with
 			// normal (0,0,1). It is built over the full range 0..2π.
-			TFlex.Model.Model3D.Geometry.EllipseCurve T = new TFlex.Model.Model3D.Geometry.EllipseCurve(MajorRadius * base.Tolerance, MinorRadius * base.Tolerance, ws.ToWorldPoint(CenterPoint), new TFlex.Model.Model3D.Geometry.Direction(0, 0, 1), new TFlex.Model.Model3D.Geometry.Direction(ellipse.Perpendicular.X, ellipse.Perpendicular.Y, 0));
+			TFlex.Model.Model3D.Geometry.EllipseCurve T = new TFlex.Model.Model3D.Geometry.EllipseCurve(MajorRadius * base.Tolerance, MinorRadius * base.Tolerance, ws.ToWorldPoint(CenterPoint), new TFlex.Model.Model3D.Geometry.Direction(0, 0, 1), new TFlex.Model.Model3D.Geometry.Direction(ellipse.Perpendicular().X, ellipse.Perpendicular().Y, 0));
 			Segment.CurveSpan kr = new Segment.CurveSpan(T, new TFlex.Model.Model3D.Geometry.Interval(0, 2 * Math.PI));
 			L.Add(kr);
 			return new Segment.SegmentChain(L.ToArray(), base.Kind);

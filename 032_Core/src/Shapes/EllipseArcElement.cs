@@ -67,7 +67,7 @@ namespace Shapes
 
 		public double Radius
 		{
-			get => arc.Ellipse.Ratio;
+			get => arc.Ellipse().Ratio;
 		}
 
 		public Point StartMinusOffset
@@ -216,7 +216,7 @@ namespace Shapes
 				// this is only an estimate. A zero angle divides by zero.
 				double paramX = (endPoint.X - centerPoint.X - majorAxis.X * Math.Cos(rotationAngle)) / Math.Sin(rotationAngle);
 				double paramY = (endPoint.Y - centerPoint.Y - majorAxis.Y * Math.Cos(rotationAngle)) / Math.Sin(rotationAngle);
-				coefficient = new Vector2D(paramX, paramY).Length / majorAxis.Length;
+				coefficient = new Vector2D(paramX, paramY).Length() / majorAxis.Length;
 			}
 		}
 		
@@ -247,7 +247,7 @@ namespace Shapes
 				while (s < e)
 				{
 					s += d;
-					l.Add((Point)this.arc.Ellipse.PointAt(s));
+					l.Add((Point)this.arc.Ellipse().PointAt(s));
 				}
 				l.Add(End);
 			} else
@@ -256,7 +256,7 @@ namespace Shapes
 				while (s > e)
 				{
 					s -= d;
-					l.Add((Point)this.arc.Ellipse.PointAt(s));
+					l.Add((Point)this.arc.Ellipse().PointAt(s));
 				}
 				l.Add(Start);
 			}
@@ -285,8 +285,8 @@ namespace Shapes
 		/// </summary>
 		public override bool IsLinear()
 		{
-			double sa = arc.Ellipse.DistanceTo((Vector2D)Start);
-			double ea = arc.Ellipse.DistanceTo((Vector2D)End);
+			double sa = arc.Ellipse().DistanceTo((Vector2D)Start);
+			double ea = arc.Ellipse().DistanceTo((Vector2D)End);
 			while (ea < sa) sa -= 2 * Math.PI;
 			this.parameterRange = new BaseInterval(sa, ea);
 			Rectangle r = new Rectangle();
@@ -361,7 +361,7 @@ namespace Shapes
 			if (pp <= ParameterRange.End && pp >= ParameterRange.Start)
 			{
 				double param = Length / (span.End - span.Start) * (pp - span.Start);
-				Vector2D point = arc.Ellipse.PointAt(pp);
+				Vector2D point = arc.Ellipse().PointAt(pp);
 				return new SnapPoint(param, point, Type, pp, double.NaN);
 			} else
 				return null;

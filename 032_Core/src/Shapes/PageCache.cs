@@ -7,6 +7,7 @@ using TFlex.Model.Model3D.Geometry;
 using Geometry;
 using Core;
 using a;
+using GeometryTools;
 
 namespace Shapes
 {

@@ -1,3 +1,4 @@
+using GeometryTools;
 namespace Shapes
 {
     using TFlex;
