@@ -587,7 +587,7 @@ namespace Core
                                 .
                                 All(part =>
                                     part != null
-                                    && part.Weight > RouteTolerance.Tolerance
+                                    && part.Weight() > RouteTolerance.Tolerance
                                 )
                         )
                         {

@@ -30,7 +30,7 @@ namespace Core
         /// </summary>
         protected virtual string Describe(Intersection3 d)
         {
-            string e = Formatter.o() + d.Segment().Settings.GetType().Name + Formatter.P() + d.Segment().Origin.ToString() + Formatter.p() + d.Segment().Anchor.ToString();
+            string e = Formatter.o() + d.Segment().Settings().GetType().Name + Formatter.P() + d.Segment().Origin().ToString() + Formatter.p() + d.Segment().Anchor().ToString();
             if (d.Segment().Tag != null)
             {
                 string f = MathHelper.ReadDisplayName(d.Segment().Tag);

@@ -12,6 +12,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using Circle = Core.Circle;
+using LineCurve2 = Shapes.LineCurve2;
 
 namespace Geometry
 {

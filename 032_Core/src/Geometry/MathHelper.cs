@@ -4,6 +4,8 @@ using Resources;
 using System;
 using System.Linq;
 using System.Reflection;
+using Circle = Core.Circle;
+using Ellipse = Core.Ellipse;
 
 namespace Geometry
 {
@@ -169,14 +171,14 @@ namespace Geometry
 
             if (chain.GetHead() != null && intersection.Segment().Identifier != chain.GetHead().Identifier)
             {
-                Vector point = intersection.Segment().Origin;
+                Vector point = intersection.Segment().Origin();
                 if (intersection.Side == BindOptions.End)
                 {
-                    point = intersection.Segment().Anchor;
+                    point = intersection.Segment().Anchor();
                 }
 
-                double startDist = chain.GetHead().Element().Origin.DistanceTo(point);
-                double endDist = chain.GetHead().Element().Anchor.DistanceTo(point);
+                double startDist = chain.GetHead().Element().Origin().DistanceTo(point);
+                double endDist = chain.GetHead().Element().Anchor().DistanceTo(point);
 
                 result = Math.Abs(startDist) <= RouteTolerance.Tolerance || Math.Abs(endDist) <= RouteTolerance.Tolerance;
             }
@@ -189,7 +191,7 @@ namespace Geometry
         /// </summary>
         internal static bool ReachesLimit(this IModelItem item)
         {
-            return (item.Settings().Kind == ShapeKind.Arc || item.Settings().Kind == ShapeKind.EllipseArc) &&
+            return (item.Settings().Kind() == ShapeKind.Arc || item.Settings().Kind == ShapeKind.EllipseArc) &&
                 item.Origin().DistanceTo(item.Anchor) <= RouteTolerance.Tolerance;
         }
 
@@ -222,8 +224,8 @@ namespace Geometry
                         // Enabled decides which end is used. An enabled head is taken at its
                         // Origin and an enabled last node at its Anchor; a disabled one uses the
                         // other end.
-                        Vector headPoint = chain.GetHead().Enabled ? chain.GetHead().Element().Origin : chain.GetHead().Element().Anchor;
-                        Vector lastPoint = last.Enabled ? last.Element().Anchor : last.Element().Origin;
+                        Vector headPoint = chain.GetHead().Enabled() ? chain.GetHead().Element().Origin : chain.GetHead().Element().Anchor;
+                        Vector lastPoint = last.Enabled() ? last.Element().Anchor : last.Element().Origin;
 
                         closed = headPoint.DistanceTo(lastPoint) <= RouteTolerance.Tolerance;
                     }

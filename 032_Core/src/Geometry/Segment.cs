@@ -42,15 +42,15 @@ namespace Geometry
         {
             List<Intersection2> bos = new List<Intersection2>();
 
-            if (d.Settings().Kind == ShapeKind.Line)
+            if (d.Settings().Kind() == ShapeKind.Line)
             {
                 bos.Add(IntersectLine(d));
             }
-            else if (d.Settings().Kind == ShapeKind.Circle)
+            else if (d.Settings().Kind() == ShapeKind.Circle)
             {
                 bos.AddRange(IntersectCircle(d));
             }
-            else if (d.Settings().Kind == ShapeKind.Ellipse)
+            else if (d.Settings().Kind() == ShapeKind.Ellipse)
             {
                 IEnumerable<Vector> l = d.Sample(0.1);
                 bos.AddRange(IntersectPolyline((System.Collections.Generic.IEnumerable<Geometry.Vector>)l));
@@ -73,7 +73,7 @@ namespace Geometry
             Intersection2 bo;
             bo = default(Intersection2);
             Vector f = Start;
-            Vector g = d.Origin;
+            Vector g = d.Origin();
             // End is used as the ray direction, not as a second point.
             Vector h = this.End.Normalized();
             Vector i = (d.Settings as Core.Line).Direction;
@@ -83,7 +83,7 @@ namespace Geometry
             double l = d.Measure(k);
             // The hit counts only when its measure lies within the item's metadata bounds and the
             // point is not behind Start.
-            if (l >= d.Metadata().A() && l <= d.Metadata().a() && IsAhead(k))
+            if (l >= d.Metadata().Start && l <= d.Metadata().End && IsAhead(k))
             {
                 HitKind m = !(IsAtEnd(k, d)) ? HitKind.Eq : HitKind.Es;
                 bo = new Intersection2(m, k);

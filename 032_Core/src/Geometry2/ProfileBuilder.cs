@@ -9,6 +9,7 @@ namespace Geometry2
     using TFlex.Model.Model2D;
     using TFlex.Model.Model3D;
     using Shapes;
+    using SegmentOutline = Shapes.SegmentOutline;
     using Point = TFlex.Drawing.Point;
     using Point2D = Geometry.Point2D;
     using Tolerances = Core.Tolerances;

@@ -28,7 +28,7 @@ namespace Shapes
 
         public override Point Start()
         {
-            return circle.EndA;
+            return circle.EndA();
         }
 
         public override void Start(Point value)
@@ -38,7 +38,7 @@ namespace Shapes
 
         public override Point End()
         {
-            return circle.EndB;
+            return circle.EndB();
         }
 
         public override void End(Point value)
@@ -50,7 +50,7 @@ namespace Shapes
         {
             get
             {
-                return circle.Origin;
+                return circle.Origin();
             }
             set
             {
@@ -62,7 +62,7 @@ namespace Shapes
         {
             get
             {
-                return circle.Length;
+                return circle.Length();
             }
         }
 

@@ -26,7 +26,7 @@ namespace Shapes
 
 		public Vector2D Axis
 		{
-			get => ellipse.Axis;
+			get => ellipse.Axis();
 		}
 		/// <summary>
 		/// Левая вершина ограничивающего прямоугольника
@@ -48,7 +48,7 @@ namespace Shapes
 		/// </summary>
 		public TFlex.Drawing.Point CenterPoint
 		{
-			get => ellipse.Center;
+			get => ellipse.Center();
 			set => ellipse.Center = value;
 		}
 		/// <summary>
@@ -57,15 +57,15 @@ namespace Shapes
 		/// </summary>
 		public double MajorRadius
 		{
-			get => ellipse.MinorRadius;
+			get => ellipse.MinorRadius();
 		}
 		public double MinorRadius
 		{
-			get => ellipse.MajorRadius;
+			get => ellipse.MajorRadius();
 		}
 		public double StartAngle
 		{
-			get => ellipse.Ratio;
+			get => ellipse.Ratio();
 		}	
 		/// <summary>
 		/// Правая точка большой оси
@@ -83,7 +83,7 @@ namespace Shapes
 		}
 		public double ArcAngle
 		{
-			get => ellipse.AxisAngle;
+			get => ellipse.AxisAngle();
 		}
 		
 		/// <summary>

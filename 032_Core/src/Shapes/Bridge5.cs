@@ -7,6 +7,7 @@ using Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CurveSet = Geometry.CurveSet;
 
 namespace Shapes
 {

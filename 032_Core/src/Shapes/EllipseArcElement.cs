@@ -40,11 +40,11 @@ namespace Shapes
 
 		#region Variables
 
-		public override Point Start() => arc.StartPoint;
+		public override Point Start() => arc.StartPoint();
 
 		public override void Start(Point value) => arc.SetStartOffset(value);
 
-		public override Point End() => arc.EndPoint;
+		public override Point End() => arc.EndPoint();
 
 		public override void End(Point value) => arc.SetEndOffset(value);
 		
@@ -56,18 +56,18 @@ namespace Shapes
 
 		public Point CenterPoint
 		{
-			get => arc.Center;
+			get => arc.Center();
 			set => arc.Center = value;
 		}
 		
 		public Vector2D Offset
 		{
-			get => arc.MajorAxis;
+			get => arc.MajorAxis();
 		}
 
 		public double Radius
 		{
-			get => arc.Ellipse().Ratio;
+			get => arc.Ellipse().Ratio();
 		}
 
 		public Point StartMinusOffset
@@ -102,12 +102,12 @@ namespace Shapes
 
 		public double MinorRadius
 		{
-			get => arc.MinorRadius;
+			get => arc.MinorRadius();
 		}
 
 		public double MajorRadius
 		{
-			get => arc.MajorRadius;
+			get => arc.MajorRadius();
 		}
 
 		public override BaseInterval Span() => span;
@@ -293,7 +293,7 @@ namespace Shapes
 			// A NaN parameter leaves the bounds as an empty Rectangle.
 			if (!double.IsNaN(parameterRange.Start) && !double.IsNaN(parameterRange.End))
 			{
-				Vector2D v = this.arc.Perpendicular;
+				Vector2D v = this.arc.Perpendicular();
 				Frame2D wp = new Frame2D(CenterPoint, v);
 				List<Point> l = new List<Point>();
 				l.Add(Start);
@@ -412,7 +412,7 @@ namespace Shapes
 			// winding. A negative value swaps the two end nodes before the outline is built.
 			Direction cd = sd.CrossProduct(ad);
 			
-			if (base.Reversed)
+			if (base.Reversed())
             {
 				start_N = axisNode;
 				axis_N = startNode;
@@ -420,7 +420,7 @@ namespace Shapes
 			
 			if (start_N == null)
 			{
-				Point np = arc.StartPoint; 
+				Point np = arc.StartPoint(); 
 				start_N = new FreeNode(md, np.X, np.Y);
 				start_N.Page = page;
 				start_N.Regenerate(false);
@@ -428,7 +428,7 @@ namespace Shapes
 			
 			if (axis_N == null)
 			{
-				Point np = arc.EndPoint;
+				Point np = arc.EndPoint();
 				axis_N = new FreeNode(md, np.X, np.Y);
 				axis_N.Page = page;
 				axis_N.Regenerate(false);
@@ -444,7 +444,7 @@ namespace Shapes
 			
 			if (prev_N == null)
 			{
-				Point np = arc.Center;
+				Point np = arc.Center();
 				prev_N = new FreeNode(md, np.X, np.Y);
 				prev_N.Page = page;
 				prev_N.Regenerate(false);
@@ -470,7 +470,7 @@ namespace Shapes
 				axis_N = n;
 			}
 			
-			if (base.Reversed)
+			if (base.Reversed())
             {
 				endNode = start_N;
             } else
@@ -506,7 +506,7 @@ namespace Shapes
 			
 			Direction cd = sd.CrossProduct(ad);
 			
-			if (base.Reversed)
+			if (base.Reversed())
             {
 				start_N = an;
 				axis_N = sn;
@@ -561,7 +561,7 @@ namespace Shapes
 				start_N = axis_N;
 				axis_N = n;
 			}
-			if (base.Reversed)
+			if (base.Reversed())
             {
 				nn = start_N;
 			} else

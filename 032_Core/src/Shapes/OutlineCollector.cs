@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using Geometry;
 using Geometry2;
 using TFlex.Drawing;
+using SegmentOutline = Shapes.SegmentOutline;
+using Vector2D = Geometry2.Vector2D;
 
 namespace Shapes
 {

@@ -167,23 +167,23 @@ namespace Shapes {
 			TFlex.Model.Model2D.Node middleNode = null;
 			// When reversed, the passed nodes swap roles, so the arc runs from endNode to
 			// currentNode.
-			if (base.IsReversed) {
+			if (base.IsReversed()) {
 				startNode = endNode;
 				finishNode = currentNode;
 			}
 			TFlex.Drawing.Point point;
 			if (startNode == null) {
-				point = this.StartPoint;
+				point = this.StartPoint();
 				TFlex.Model.Parameter startX = (TFlex.Model.Parameter)point.X;
-				point = this.StartPoint;
+				point = this.StartPoint();
 				startNode = new TFlex.Model.Model2D.FreeNode (document, startX, (TFlex.Model.Parameter)point.Y);
 				startNode.Page = page;
 				startNode.Regenerate (false);
 			}
 			if (finishNode == null) {
-				point = this.EndPoint;
+				point = this.EndPoint();
 				TFlex.Model.Parameter endX = (TFlex.Model.Parameter)point.X;
-				point = this.EndPoint;
+				point = this.EndPoint();
 				finishNode = new TFlex.Model.Model2D.FreeNode (document, endX, (TFlex.Model.Parameter)point.Y);
 				finishNode.Page = page;
 				finishNode.Regenerate (false);
@@ -203,7 +203,7 @@ namespace Shapes {
 			outline.Regenerate (false);
 			// nextNode is the node the following segment should continue from: the start node when
 			// reversed, otherwise the finish node.
-			if (base.IsReversed) {
+			if (base.IsReversed()) {
 				nextNode = startNode;
 			} else {
 				nextNode = finishNode;
