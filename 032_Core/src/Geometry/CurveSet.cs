@@ -179,7 +179,7 @@ namespace Geometry
                 object obj = item as LineCurve2;
                 if ( obj != null )
                 {
-                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().Y() - ( obj as LineCurve2 ).Anchor().Y() ) <= RouteTolerance.Tolerance )
+                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().Y - ( obj as LineCurve2 ).Anchor().Y ) <= RouteTolerance.Tolerance )
                     {
                         list.Add( item );
                     }
@@ -196,7 +196,7 @@ namespace Geometry
                 object obj = item as LineCurve2;
                 if ( obj != null )
                 {
-                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().X() - ( obj as LineCurve2 ).Anchor().X() ) <= RouteTolerance.Tolerance )
+                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().X - ( obj as LineCurve2 ).Anchor().X ) <= RouteTolerance.Tolerance )
                     {
                         list.Add( item );
                     }

@@ -224,8 +224,8 @@ namespace Geometry
                         // Enabled decides which end is used. An enabled head is taken at its
                         // Origin and an enabled last node at its Anchor; a disabled one uses the
                         // other end.
-                        Vector headPoint = chain.GetHead().Enabled() ? chain.GetHead().Element().Origin : chain.GetHead().Element().Anchor;
-                        Vector lastPoint = last.Enabled() ? last.Element().Anchor : last.Element().Origin;
+                        Vector headPoint = chain.GetHead().Enabled() ? chain.GetHead().Element().Origin() : chain.GetHead().Element().Anchor();
+                        Vector lastPoint = last.Enabled() ? last.Element().Anchor() : last.Element().Origin();
 
                         closed = headPoint.DistanceTo(lastPoint) <= RouteTolerance.Tolerance;
                     }

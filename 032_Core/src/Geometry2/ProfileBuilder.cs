@@ -350,8 +350,8 @@ namespace Geometry2
                     double midY = 0.0;
                     // Only the arc's start and end are used; the middle point is read and then
                     // discarded.
-                    circleArcGeometry.GetThreePoints(ref from, ref fromY, ref midX, ref midY, ref to,
-                        ref toY);
+                    circleArcGeometry.GetThreePoints(out from, out fromY, out midX, out midY, out to,
+                        out toY);
 
 
                     Point start;
@@ -461,8 +461,8 @@ namespace Geometry2
                     double toY = 0.0;
                     double midX = 0.0;
                     double midY = 0.0;
-                    circleArcGeometry.GetThreePoints(ref from, ref fromY, ref midX, ref midY, ref to,
-                        ref toY);
+                    circleArcGeometry.GetThreePoints(out from, out fromY, out midX, out midY, out to,
+                        out toY);
 
 
                     Point start;

@@ -5,5 +5,10 @@ namespace TFlex.Model.Model2D
 {
     public class CircleGeometry : ObjectGeometry
     {
+        public double CenterX { get; set; }
+
+        public double CenterY { get; set; }
+
+        public double Radius { get; set; }
     }
 }

@@ -5,5 +5,12 @@ namespace TFlex.Model.Model2D
 {
     public class LineGeometry : ObjectGeometry
     {
+        public double X1 { get; set; }
+
+        public double Y1 { get; set; }
+
+        public double X2 { get; set; }
+
+        public double Y2 { get; set; }
     }
 }

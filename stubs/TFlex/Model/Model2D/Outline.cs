@@ -15,5 +15,29 @@ namespace TFlex.Model.Model2D
 
         /// <summary>Points along the outline, from its start to its end, in the document's units.</summary>
         public abstract IList<TFlex.Drawing.Point> GetPoints();
+
+        public ObjectGeometry Geometry { get; set; }
+
+        public ObjectGeometry ModelGeometry => Geometry;
+
+        public ObjectGeometryType GeometryType { get; set; }
+
+        /// <summary>The box of the outline's points.</summary>
+        public TFlex.Drawing.Rectangle BoundRect
+        {
+            get
+            {
+                IList<TFlex.Drawing.Point> points = GetPoints();
+                double left = double.MaxValue, bottom = double.MaxValue, right = double.MinValue, top = double.MinValue;
+                foreach (TFlex.Drawing.Point p in points)
+                {
+                    left = Math.Min(left, p.X);
+                    right = Math.Max(right, p.X);
+                    bottom = Math.Min(bottom, p.Y);
+                    top = Math.Max(top, p.Y);
+                }
+                return new TFlex.Drawing.Rectangle(left, top, right, bottom);
+            }
+        }
     }
 }
