@@ -244,7 +244,7 @@ namespace Core
             
             // The parameter is measured on the point returned by the base curve, not on the raw
             // point.
-            var p = this.Settings().a(point);
+            var p = this.Settings().Reverse(point);
             var q = Measure(p);
             // An exact zero parameter returns only this curve. A nonzero parameter outside the
             // interval leaves the result null, so callers must handle null.
@@ -333,7 +333,7 @@ namespace Core
 
                                 // The far end of the other curve must lie on this base curve. If
                                 // it does not, the binding is dropped and the segment cleared.
-                                if (!this.Settings().A(target, out double paramB))
+                                if (!this.Settings().TryGetLength(target, out double paramB))
                                 {
                                     result.Side(BindOptions.None);
                                     curve = default;
@@ -395,7 +395,7 @@ namespace Core
 
                 // If the far end is not on the base curve, null is returned. The self child added
                 // above stays in the collection.
-                if (result.Settings().A(tStart, out double param))
+                if (result.Settings().TryGetLength(tStart, out double param))
                 {
                     var pos = result.ClassifyPoint(end);
                     // Whichever end of this curve is nearer the joint is moved. For Eb the start
@@ -510,7 +510,7 @@ namespace Core
                 result = true;
             }
 
-            if ((!result) && this.Settings().A(point, out double param))
+            if ((!result) && this.Settings().TryGetLength(point, out double param))
             {
                 result = this.Metadata().Contains(param);
             }
@@ -528,7 +528,7 @@ namespace Core
             Relation result = Relation.EP;
 
             // Only segments on the same base curve are classified; any other segment yields EP.
-            if (this.Settings().a(segment.Settings()))
+            if (this.Settings().IsAdjacentTo(segment.Settings()))
             {
                 var ps = this.Measure(segment.Origin());
                 var pe = this.Measure(segment.Anchor());

@@ -77,7 +77,7 @@ namespace Core
             v_Main = spline;
             v_Start = v_Main.PointAt(0);
             v_End = v_Main.PointAt(1);
-            v_Length = v_Main.ArcLength(new Interval(0, 1));
+            v_Length = v_Main.Measure(new Interval(0, 1));
             v_Param = new Interval(0, 1);
         }
 
@@ -96,7 +96,7 @@ namespace Core
             v_Main = spline;
             v_Start = v_Main.PointAt(0);
             v_End = v_Main.PointAt(1);
-            v_Length = v_Main.ArcLength(new Interval(0, 1));
+            v_Length = v_Main.Measure(new Interval(0, 1));
             v_Param = new Interval(0, 1);
         }
 
@@ -136,13 +136,13 @@ namespace Core
         /// </summary>
         public void Move(double deltaX, double deltaY)
         {
-            v_Main.Move(deltaX, deltaY);
+            v_Main.SetRange(deltaX, deltaY);
         }
 
         public Curve2D Clone()
         {
             PolylineEdge c = new PolylineEdge();
-            c.v_Main = this.v_Main.Clone();
+            c.v_Main = this.v_Main.Copy();
             c.v_Start = this.v_Start;
             c.v_End = this.v_End;
             c.v_Length = this.v_Length;

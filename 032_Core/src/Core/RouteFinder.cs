@@ -71,7 +71,7 @@ namespace Core
             var side = BindOptions.None;
             {
                 var excluded = graph.GetAllIds();
-                if (base.Count > 0)
+                if (base.Count() > 0)
                 {
                     var horizontal = items.ClipHorizontalEdges(box)
                         .Where(item => !excluded.Contains(item.Identifier));
@@ -140,7 +140,7 @@ namespace Core
                             // A single leftover element that passes MathHelper.A is returned with
                             // side EB, and BuildRoute then takes its single-element branch.
                             if (found == null
-                                && remaining.Count == 1
+                                && remaining.Count() == 1
                                 && MathHelper.ReachesLimit(remaining.A(0)))
                             {
                                 found = remaining.A(0);
@@ -552,7 +552,7 @@ namespace Core
             );
             // Null means every element is used up; FindMatchAt then falls back to the full bounds
             // in Count.
-            if (remaining.Count > 0)
+            if (remaining.Count() > 0)
             {
                 return remaining.TotalBounds();
             }
@@ -564,7 +564,7 @@ namespace Core
         {
             // Splits any segment that another segment's end touches in its interior, and repeats
             // until no split happens.
-            for (int index = 0; index < base.Count; index++)
+            for (int index = 0; index < base.Count(); index++)
             {
                 var item = A(index);
                 var neighbor = FindCollinear(item);

@@ -73,7 +73,7 @@ namespace Core
             v_Param = param;
             v_Start = v_Main.PointAt(param.Start);
             v_End = v_Main.PointAt(param.End);
-            v_Length = v_Main.ArcLength(param);
+            v_Length = v_Main.Measure(param);
         }
 
         private TrimmedLine()
@@ -120,7 +120,7 @@ namespace Core
         /// </summary>
         public void Move(double deltaX, double deltaY)
         {
-            v_Main.Move(deltaX, deltaY);
+            v_Main.SetRange(deltaX, deltaY);
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace Core
         public Curve2D Clone()
         {
             TrimmedLine newLine = new TrimmedLine();
-            newLine.v_Main = this.v_Main.Clone();
+            newLine.v_Main = this.v_Main.Copy();
             newLine.v_Start = this.Start;
             newLine.v_End = this.End;
             newLine.v_Length = this.Length;

@@ -77,8 +77,8 @@ namespace Geometry
             k /= (j.Y * i.X - j.X * i.Y);
 
             var l = h + j * k;
-            var o = d.Curve.ParameterOf(l);
-            var p = e.Curve.ParameterOf(l);
+            var o = d.Curve.DistanceTo(l);
+            var p = e.Curve.DistanceTo(l);
             // Both parameters must lie inside their trimmed intervals, ends included, or no point
             // is reported.
             if (o <= d.Interval.End && o >= d.Interval.Start && p <= e.Interval.End && p >= e.Interval.Start)
@@ -120,8 +120,8 @@ namespace Geometry
                 if (k >= a && k <= a2)
                 {
                     var h3 = j;
-                    var o = d.Curve.ParameterOf(h3);
-                    var p = e.Owner.ParameterOf(h3);
+                    var o = d.Curve.DistanceTo(h3);
+                    var p = e.Owner.DistanceTo(h3);
 
                     if (o <= d.Interval.End && o >= d.Interval.Start && p <= e.Domain.End && p >= e.Domain.Start)
                     {

@@ -23,7 +23,7 @@ namespace Geometry2
 
         public Guid GetInstanceId() { return f_id; }
 
-        public BoundingBox GetExtent() { return f_exts; }
+        public Geometry.BoundingBox GetExtent() { return f_exts; }
 
         public SegmentNode GetHead() { return f_first; }
 
@@ -92,7 +92,7 @@ namespace Geometry2
         /// </summary>
         private void RecalculateExtent(bool reset = false)
         {
-            BoundingBox? nullable = null;
+            Geometry.BoundingBox? nullable = null;
 
             foreach (SegmentNode item in this)
             {

@@ -188,9 +188,9 @@ namespace Shapes
 				Geometry2.Vector b = M1.GetRowVector(1);
 				Geometry2.Vector c = M1.GetRowVector(2);
 
-				double aa = a.GetValue(0) + a.GetValue(1) + a.GetValue(2);
-				double bb = b.GetValue(0) + b.GetValue(1) + b.GetValue(2);
-				double cc = c.GetValue(0) + c.GetValue(1) + c.GetValue(2);
+				double aa = a[0] + a[1] + a[2];
+				double bb = b[0] + b[1] + b[2];
+				double cc = c[0] + c[1] + c[2];
 				
 				// This rotation angle removes the cross term. The semi-axes are
 				// sqrt(2/|(A+B)∓(B−A)/cos2θ|), which is sqrt(1/eigenvalue).

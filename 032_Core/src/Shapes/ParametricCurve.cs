@@ -166,7 +166,7 @@ namespace Shapes
         {
             // Only curves of kind EI or Ei are bound. Any other kind gets the default result with
             // a null segment.
-            if (segment.Settings().A() == ShapeKind.Circle || segment.Settings().A() == ShapeKind.Ellipse)
+            if (segment.Settings().Kind() == ShapeKind.Circle || segment.Settings().Kind() == ShapeKind.Ellipse)
             {
                 return base.Bind(segment, position);
             }
