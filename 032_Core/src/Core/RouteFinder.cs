@@ -9,7 +9,7 @@ using BoundingBox = Geometry.BoundingBox;
 
 namespace Core
 {
-    public class RouteFinder : CurveSet
+    public class RouteFinder : Geometry.CurveSet
     {
         #region - Поля -
 
@@ -66,12 +66,12 @@ namespace Core
             {
                 box = bounds.Value;
             }
-            var items = new CurveSet(this);
+            var items = new Geometry.CurveSet(this);
             IModelItem found = null;
             var side = BindOptions.None;
             {
                 var excluded = graph.GetAllIds();
-                if (base.Count() > 0)
+                if (base.Count()() > 0)
                 {
                     var horizontal = items.ClipHorizontalEdges(box)
                         .Where(item => !excluded.Contains(item.Identifier));
@@ -124,7 +124,7 @@ namespace Core
                         }
                         if (found == null)
                         {
-                            var remaining = new CurveSet(
+                            var remaining = new Geometry.CurveSet(
                                 this.Where(
                                     item => !excluded.Contains(item.Identifier)
                                 )
@@ -289,10 +289,10 @@ namespace Core
         /// Returns a new set without elements whose identifiers are already in the graph; removing
         /// from it does not change this finder.
         /// </summary>
-        public CurveSet GetCandidates(ConnectionGraph graph)
+        public Geometry.CurveSet GetCandidates(ConnectionGraph graph)
         {
             var excluded = graph.GetAllIds();
-            return new CurveSet(
+            return new Geometry.CurveSet(
                 this.Where(item =>
                     !excluded
                         .Contains(item.Identifier)
@@ -544,7 +544,7 @@ namespace Core
             // exclusion list longer.
             excluded.AddRange(graph.Origins);
             excluded.AddRange(graph.GetAllIds());
-            var remaining = new CurveSet(
+            var remaining = new Geometry.CurveSet(
                 this
                     .Where(item =>
                         !excluded.Contains(item.Identifier)
@@ -564,7 +564,7 @@ namespace Core
         {
             // Splits any segment that another segment's end touches in its interior, and repeats
             // until no split happens.
-            for (int index = 0; index < base.Count(); index++)
+            for (int index = 0; index < base.Count()(); index++)
             {
                 var item = A(index);
                 var neighbor = FindCollinear(item);

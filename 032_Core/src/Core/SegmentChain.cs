@@ -13,7 +13,7 @@ namespace Core
 	/// </summary>
 	public class SegmentChain : RouteStep, IEnumerable<IModelItem>
 	{
-		private CurveSet elements = new CurveSet();
+		private Geometry.CurveSet elements = new Geometry.CurveSet();
 		private List<Guid> exceptionSet = new List<Guid>();
 		private List<RouteStep> holes= new List<RouteStep>();
 		private object[] memo = new object[0];
@@ -113,7 +113,7 @@ namespace Core
 		/// </summary>
 		public RouteFinder CreateView()
 		{
-			CurveSet basicDataStructure = new CurveSet(UnboundElements());
+			Geometry.CurveSet basicDataStructure = new Geometry.CurveSet(UnboundElements());
 			
 			return new RouteFinder(basicDataStructure, basicDataStructure.TotalBounds());
 		}

@@ -162,8 +162,8 @@ namespace Geometry2
         {
             this.RecalculateExtent(false);
 
-            double centerX = this.GetExtent().MinX() + this.GetExtent().Width() / 2.0;
-            double centerY = this.GetExtent().MinY() + this.GetExtent().Height() / 2.0;
+            double centerX = this.GetExtent().MinX + this.GetExtent().Width / 2.0;
+            double centerY = this.GetExtent().MinY + this.GetExtent().Height / 2.0;
 
             this.Reposition(new Vector(centerX + offset.X, centerY + offset.Y));
         }
@@ -174,8 +174,8 @@ namespace Geometry2
             // position and not added onto the previous one.
             this.RecalculateExtent(true);
 
-            double centerX = this.GetExtent().MinX() + this.GetExtent().Width() / 2.0;
-            double centerY = this.GetExtent().MinY() + this.GetExtent().Height() / 2.0;
+            double centerX = this.GetExtent().MinX + this.GetExtent().Width / 2.0;
+            double centerY = this.GetExtent().MinY + this.GetExtent().Height / 2.0;
 
             var center = new Vector(centerX,centerY);
             // The offset is stored so that later extent recalculations reapply it.
