@@ -50,7 +50,7 @@ namespace Core
         internal void AddNode(RouteStep node)
 		{
 			// The lookup is linear, so adding n nodes costs O(n²) comparisons.
-			if (nodes.Find(e => e.ChainId() == node.ChainId()) == null)
+			if (nodes.Find(e => e.Id() == node.Id()) == null)
 			{
 				nodes.Add(node);
 			}

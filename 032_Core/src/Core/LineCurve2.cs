@@ -104,7 +104,7 @@ namespace Core
 
         public double ParameterOf(Point2D point)
         {
-            return v_Axis.ParameterOf(point);
+            return v_Axis.Offset(point);
         }
 
         /// <summary>

@@ -132,10 +132,10 @@ namespace Core
                             // Side EB from FindCrossing means no directed crossing was found; this
                             // value also drives the fallbacks below.
                             var crossing = remaining.FindCrossing(box);
-                            if (crossing.Side != BindOptions.None)
+                            if (crossing.Side() != BindOptions.None)
                             {
-                                found = crossing.Segment;
-                                side = crossing.Side;
+                                found = crossing.Segment();
+                                side = crossing.Side();
                             }
                             // A single leftover element that passes MathHelper.A is returned with
                             // side EB, and BuildRoute then takes its single-element branch.
@@ -146,14 +146,14 @@ namespace Core
                                 found = remaining.A(0);
                                 side = BindOptions.None;
                             }
-                            else if (crossing.Side == BindOptions.None
-                                && crossing.Segment != null
+                            else if (crossing.Side() == BindOptions.None
+                                && crossing.Segment() != null
                                 && MathHelper.ReachesLimit(crossing.Segment))
                             {
-                                found = crossing.Segment;
+                                found = crossing.Segment();
                                 side = BindOptions.None;
                             }
-                            else if (crossing.Side == BindOptions.None)
+                            else if (crossing.Side() == BindOptions.None)
                             {
                                 // Each candidate's start and end edges are mapped to a side;
                                 // candidates whose two ends share an edge, or lie on a pair of
@@ -501,7 +501,7 @@ namespace Core
                     {
                         chain.AddChild(step);
                         context?.Log(step, "L2", DiagnosticKind.Info, 298, logSource);
-                        foreach (var element in step.Elements)
+                        foreach (var element in step.Entities)
                         {
                             // Elements that are not starting objects are linked under this chain's
                             // id, which excludes them from later searches.
@@ -620,8 +620,8 @@ namespace Core
                 {
                     if (other.IsVisible(item.Origin))
                     {
-                        var fromOrigin = other.Origin.DistanceTo(item.Origin);
-                        var fromAnchor = other.Anchor.DistanceTo(item.Origin);
+                        var fromOrigin = other.Origin().DistanceTo(item.Origin);
+                        var fromAnchor = other.Anchor().DistanceTo(item.Origin);
                         if (fromOrigin > RouteTolerance.Tolerance && fromAnchor > RouteTolerance.Tolerance)
                         {
                             result = new Intersection3(other, BindOptions.Forward);
@@ -630,8 +630,8 @@ namespace Core
                     }
                     if (other.IsVisible(item.Anchor))
                     {
-                        var fromOrigin = other.Origin.DistanceTo(item.Anchor);
-                        var fromAnchor = other.Anchor.DistanceTo(item.Anchor);
+                        var fromOrigin = other.Origin().DistanceTo(item.Anchor);
+                        var fromAnchor = other.Anchor().DistanceTo(item.Anchor);
                         if (fromOrigin > RouteTolerance.Tolerance && fromAnchor > RouteTolerance.Tolerance)
                         {
                             result = new Intersection3(other, BindOptions.Backward);

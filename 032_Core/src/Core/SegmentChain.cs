@@ -155,8 +155,8 @@ namespace Core
             List<LinkChain> result = new List<LinkChain>();
             foreach (RouteStep hole in Children())
             {
-                result.Add(hole.StartPath());
-                result.AddRange(hole.CollectPaths());
+                result.Add(hole.Start());
+                result.AddRange(hole.Descriptors());
             }
             return result;
         }
