@@ -71,7 +71,7 @@ namespace Core
             var side = BindOptions.None;
             {
                 var excluded = graph.GetAllIds();
-                if (base.Count()() > 0)
+                if (base.Count() > 0)
                 {
                     var horizontal = items.ClipHorizontalEdges(box)
                         .Where(item => !excluded.Contains(item.Identifier));
@@ -564,7 +564,7 @@ namespace Core
         {
             // Splits any segment that another segment's end touches in its interior, and repeats
             // until no split happens.
-            for (int index = 0; index < base.Count()(); index++)
+            for (int index = 0; index < base.Count(); index++)
             {
                 var item = A(index);
                 var neighbor = FindCollinear(item);

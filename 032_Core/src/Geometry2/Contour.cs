@@ -167,13 +167,13 @@ namespace Geometry2
             // Start.
             double closeTolerance = 0.000001;
             bool closed = false;
-            if (ordered[ordered.Count - 1].Reversed() && GeometryMath.DistanceToTo(ordered[0].Start(), ordered[ordered.Count - 1].Start()) < closeTolerance)
+            if (ordered[ordered.Count - 1].Reversed() && GeometryMath.DistanceTo(ordered[0].Start(), ordered[ordered.Count - 1].Start()) < closeTolerance)
             {
                 closed = true;
             }
             else
             {
-                if (!ordered[ordered.Count - 1].Reversed() && GeometryMath.DistanceToTo(ordered[0].Start(), ordered[ordered.Count - 1].End()) < closeTolerance)
+                if (!ordered[ordered.Count - 1].Reversed() && GeometryMath.DistanceTo(ordered[0].Start(), ordered[ordered.Count - 1].End()) < closeTolerance)
                 {
                     closed = true;
                 }
@@ -223,13 +223,13 @@ namespace Geometry2
             }
             double closeTolerance = 0.000001;
             bool closed = false;
-            if (ordered[ordered.Count - 1].Reversed() && GeometryMath.DistanceToTo(ordered[0].Start(), ordered[ordered.Count - 1].Start()) < closeTolerance)
+            if (ordered[ordered.Count - 1].Reversed() && GeometryMath.DistanceTo(ordered[0].Start(), ordered[ordered.Count - 1].Start()) < closeTolerance)
             {
                 closed = true;
             }
             else
             {
-                if (!ordered[ordered.Count - 1].Reversed() && GeometryMath.DistanceToTo(ordered[0].Start(), ordered[ordered.Count - 1].End()) < closeTolerance)
+                if (!ordered[ordered.Count - 1].Reversed() && GeometryMath.DistanceTo(ordered[0].Start(), ordered[ordered.Count - 1].End()) < closeTolerance)
                 {
                     closed = true;
                 }

@@ -199,7 +199,7 @@ namespace Geometry2
                         if (!flag)
                         {
                             // The candidate's start touches our end: kept forward.
-                            if (GeometryMath.DistanceToTo(current.End(), list[i].Start()) < tolerance)
+                            if (GeometryMath.DistanceTo(current.End(), list[i].Start()) < tolerance)
                             {
                                 current = list[i];
                                 dictionary2.Add(dictionary2.Count, list[i]);
@@ -210,7 +210,7 @@ namespace Geometry2
                                 break;
                             }
 
-                            if (!(GeometryMath.DistanceToTo(current.End(), list[i].End()) < tolerance))
+                            if (!(GeometryMath.DistanceTo(current.End(), list[i].End()) < tolerance))
                             {
                                 continue;
                             }
@@ -231,7 +231,7 @@ namespace Geometry2
                             break;
                         }
 
-                        if (GeometryMath.DistanceToTo(current.Start(), list[i].Start()) < tolerance)
+                        if (GeometryMath.DistanceTo(current.Start(), list[i].Start()) < tolerance)
                         {
                             current = list[i];
                             dictionary2.Add(dictionary2.Count, list[i]);
@@ -242,7 +242,7 @@ namespace Geometry2
                             break;
                         }
 
-                        if (GeometryMath.DistanceToTo(current.Start(), list[i].End()) < tolerance)
+                        if (GeometryMath.DistanceTo(current.Start(), list[i].End()) < tolerance)
                         {
                             current = list[i];
                             if (current.Type() == ViewMode.Shaded)

@@ -62,8 +62,8 @@ namespace Geometry2
             TFlex.Drawing.Point pt2 = line.ProjectPoint(point2);
             Line2D x = new Line2D(point, Vector2D.Difference(pt, point));
             Line2D y = new Line2D(point2, Vector2D.Difference(pt2, point2));
-            double distanceX = GeometryMath.DistanceToTo(point, pt);
-            double distanceY = GeometryMath.DistanceToTo(point2, pt2);
+            double distanceX = GeometryMath.DistanceTo(point, pt);
+            double distanceY = GeometryMath.DistanceTo(point2, pt2);
             result.origin = this.origin;
             if (Math.Abs(distanceX) > Core.Tolerances.Epsilon)
             {
@@ -105,8 +105,8 @@ namespace Geometry2
             Vector2D spatialVector = Vector2D.Difference(point, this.origin);
             double dotX = Vector2D.Dot(this.axisX.Direction.Normalized(), spatialVector);
             double dotY = Vector2D.Dot(this.axisY.Direction.Normalized(), spatialVector);
-            double x = GeometryMath.DistanceToTo(this.origin, onAxisX);
-            double y = GeometryMath.DistanceToTo(this.origin, onAxisY);
+            double x = GeometryMath.DistanceTo(this.origin, onAxisX);
+            double y = GeometryMath.DistanceTo(this.origin, onAxisY);
             if (dotX < 0.0)
             {
                 x *= -1.0;

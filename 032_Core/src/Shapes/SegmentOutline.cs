@@ -68,7 +68,7 @@ namespace Shapes
         /// Euclidean distance between the ends, so a zero-length line gives 0 and the span scaling
         /// in Draw and SampleTangent then yields zero offsets.
         /// </summary>
-        public override double Length() => GeometryMath.DistanceToTo(this.line.Start(), this.line.End());
+        public override double Length() => GeometryMath.DistanceTo(this.line.Start(), this.line.End());
 
         public override bool IsDegenerate()
         {
