@@ -10,15 +10,6 @@ namespace ExampleHost
     {
         public static int Main(string[] args)
         {
-            // The plug-in's installation puts its built-in profile catalogue beside it. The repo has no catalogue, so
-            // the example installs an empty one where there is none.
-            if (!File.Exists(A.AppPaths.d))
-            {
-                using (var stream = File.Create(A.AppPaths.d))
-                using (var writer = new Newtonsoft.Json.Bson.BsonDataWriter(stream))
-                    new Storage.StoreJsonSerializer().Serialize(writer, new object[0]);
-            }
-
             // The host has a main window with a ribbon before it loads plug-ins.
             Application.ActiveMainWindow = new MainWindow();
 
@@ -56,8 +47,10 @@ namespace ExampleHost
 
             // Open a document and run the commands by id as the host does: a disabled command does not run.
             var document = Application.NewDocument();
+            // The command ids: the one given on the command line, else the registered ones, else 1.
             var ids = plugin.Commands.Keys.ToList();
             if (args.Length > 0 && int.TryParse(args[0], out var requested)) ids = new[] { requested }.ToList();
+            if (ids.Count == 0) ids.Add(1);
             foreach (int id in ids)
                 Console.WriteLine("run command " + id + ": " + (plugin.RunCommand(document, id) ? "ran" : "disabled, not run"));
 

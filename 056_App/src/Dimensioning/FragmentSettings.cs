@@ -15,6 +15,7 @@ using App.Ranges;
 using Dialogs;
 using Localization;
 using Localization2;
+using Paths;
 
 namespace Dimensioning
 {
@@ -961,7 +962,7 @@ namespace Dimensioning
               _i = _i + 1;
 
               // A legacy entry marks the whole settings object as legacy.
-              if (_fx.IsLegacyFormat())
+              if (_fx.IsLegacyFormat)
                 isLegacyFormat = true;
             }
           }
