@@ -9,7 +9,7 @@ using BoundingBox = Geometry.BoundingBox;
 
 namespace Core
 {
-    public class RouteFinder : CurveSet
+    public class RouteFinder : Geometry.CurveSet
     {
         #region - Поля -
 
@@ -66,12 +66,12 @@ namespace Core
             {
                 box = bounds.Value;
             }
-            var items = new CurveSet(this);
+            var items = new Geometry.CurveSet(this);
             IModelItem found = null;
             var side = BindOptions.None;
             {
                 var excluded = graph.GetAllIds();
-                if (base.Count > 0)
+                if (base.Count() > 0)
                 {
                     var horizontal = items.ClipHorizontalEdges(box)
                         .Where(item => !excluded.Contains(item.Identifier));
@@ -83,13 +83,13 @@ namespace Core
                         // On the top edge the side is Eb when the segment runs left to right
                         // (Origin.X <= Anchor.X); on the bottom edge the test flips, so both cases
                         // give the same turning sense.
-                        if (Math.Abs(found.Origin.Y - box.MaxY) <= RouteTolerance.Tolerance)
+                        if (Math.Abs(found.Origin().Y - box.MaxY) <= RouteTolerance.Tolerance)
                         {
-                            side = found.Origin.X <= found.Anchor.X ? BindOptions.Forward : BindOptions.Backward;
+                            side = found.Origin().X <= found.Anchor().X ? BindOptions.Forward : BindOptions.Backward;
                         }
-                        else if (Math.Abs(found.Origin.Y - box.MinY) <= RouteTolerance.Tolerance)
+                        else if (Math.Abs(found.Origin().Y - box.MinY) <= RouteTolerance.Tolerance)
                         {
-                            side = found.Origin.X >= found.Anchor.X ? BindOptions.Forward : BindOptions.Backward;
+                            side = found.Origin().X >= found.Anchor().X ? BindOptions.Forward : BindOptions.Backward;
                         }
                     }
                     if (found == null)
@@ -101,13 +101,13 @@ namespace Core
                             found = vertical.ElementAt(0);
                             // Mirrors the horizontal case: on the left edge Eb means Origin is
                             // below Anchor, on the right edge Eb means Origin is above Anchor.
-                            if (Math.Abs(found.Origin.X - box.MinX) <= RouteTolerance.Tolerance)
+                            if (Math.Abs(found.Origin().X - box.MinX) <= RouteTolerance.Tolerance)
                             {
-                                side = found.Origin.Y <= found.Anchor.Y ? BindOptions.Forward : BindOptions.Backward;
+                                side = found.Origin().Y <= found.Anchor().Y ? BindOptions.Forward : BindOptions.Backward;
                             }
-                            else if (Math.Abs(found.Origin.X - box.MaxX) <= RouteTolerance.Tolerance)
+                            else if (Math.Abs(found.Origin().X - box.MaxX) <= RouteTolerance.Tolerance)
                             {
-                                side = found.Origin.Y >= found.Anchor.Y ? BindOptions.Forward : BindOptions.Backward;
+                                side = found.Origin().Y >= found.Anchor().Y ? BindOptions.Forward : BindOptions.Backward;
                             }
                         }
                     }
@@ -124,7 +124,7 @@ namespace Core
                         }
                         if (found == null)
                         {
-                            var remaining = new CurveSet(
+                            var remaining = new Geometry.CurveSet(
                                 this.Where(
                                     item => !excluded.Contains(item.Identifier)
                                 )
@@ -132,28 +132,28 @@ namespace Core
                             // Side EB from FindCrossing means no directed crossing was found; this
                             // value also drives the fallbacks below.
                             var crossing = remaining.FindCrossing(box);
-                            if (crossing.Side != BindOptions.None)
+                            if (crossing.Side() != BindOptions.None)
                             {
-                                found = crossing.Segment;
-                                side = crossing.Side;
+                                found = crossing.Segment();
+                                side = crossing.Side();
                             }
                             // A single leftover element that passes MathHelper.A is returned with
                             // side EB, and BuildRoute then takes its single-element branch.
                             if (found == null
-                                && remaining.Count == 1
+                                && remaining.Count() == 1
                                 && MathHelper.ReachesLimit(remaining.A(0)))
                             {
                                 found = remaining.A(0);
                                 side = BindOptions.None;
                             }
-                            else if (crossing.Side == BindOptions.None
-                                && crossing.Segment != null
+                            else if (crossing.Side() == BindOptions.None
+                                && crossing.Segment() != null
                                 && MathHelper.ReachesLimit(crossing.Segment))
                             {
-                                found = crossing.Segment;
+                                found = crossing.Segment();
                                 side = BindOptions.None;
                             }
-                            else if (crossing.Side == BindOptions.None)
+                            else if (crossing.Side() == BindOptions.None)
                             {
                                 // Each candidate's start and end edges are mapped to a side;
                                 // candidates whose two ends share an edge, or lie on a pair of
@@ -289,10 +289,10 @@ namespace Core
         /// Returns a new set without elements whose identifiers are already in the graph; removing
         /// from it does not change this finder.
         /// </summary>
-        public CurveSet GetCandidates(ConnectionGraph graph)
+        public Geometry.CurveSet GetCandidates(ConnectionGraph graph)
         {
             var excluded = graph.GetAllIds();
-            return new CurveSet(
+            return new Geometry.CurveSet(
                 this.Where(item =>
                     !excluded
                         .Contains(item.Identifier)
@@ -308,16 +308,16 @@ namespace Core
         {
             var path = new LinkChain();
             var candidates = GetCandidates(graph);
-            if (start.Segment != null)
+            if (start.Segment() != null)
             {
                 var current = start;
                 // The loop stops when no next segment is found or the next one has side EB.
-                while (current.Segment != null && current.Side != BindOptions.None)
+                while (current.Segment() != null && current.Side() != BindOptions.None)
                 {
                     // Flips the side before each append; since BuildRoute has already flipped it
                     // once, the stored side ends up opposite to what FindNextConnected gives.
-                    current.Side = current.Side != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
-                    var reversed = current.Side == BindOptions.Backward;
+                    current.Side = current.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
+                    var reversed = current.Side() == BindOptions.Backward;
                     var details = new Dictionary<string, object>();
                     details.Add("Сторона", current);
                     details.Add("Обратное направление", reversed);
@@ -326,34 +326,34 @@ namespace Core
                     graph.Origins
                         .Add(
                             current
-                                .Segment
+                                .Segment()
                                 .Identifier
                         );
                     // Removing the segment from the candidates keeps FindNextConnected from
                     // returning it again, so each element is used at most once.
                     candidates.RemoveById(
                         current
-                            .Segment
+                            .Segment()
                             .Identifier
                     );
                     current = candidates.FindNextConnected(current, true);
                     // When MathHelper.A accepts the next segment together with the path so far,
                     // that segment is appended with the opposite reversal rule and the walk ends.
-                    if (current.Segment != null
+                    if (current.Segment() != null
                         && MathHelper.HitsBoundary(current, path)
                     )
                     {
-                        reversed = current.Side == BindOptions.Forward;
+                        reversed = current.Side() == BindOptions.Forward;
                         path.AppendElement(current.Segment, true, reversed);
                         graph.Origins
                             .Add(
                                 current
-                                    .Segment
+                                    .Segment()
                                     .Identifier
                             );
                         candidates.RemoveById(
                             current
-                                .Segment
+                                .Segment()
                                 .Identifier
                         );
                         details = new Dictionary<string, object>();
@@ -387,7 +387,7 @@ namespace Core
             SegmentChain chain = new SegmentChain();
             Nullable<Intersection3> match = FindMatch(graph);
             if (match.HasValue
-                && match.Value.Segment != null
+                && match.Value.Segment() != null
             )
             {
                 // Elements that fail MathHelper.A are traced as a path; the others become a
@@ -396,7 +396,7 @@ namespace Core
                 {
                     // Flips the side so that BuildPath's own flip brings it back to the side
                     // FindMatch gave on the first element.
-                    var side = match.Value.Side != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
+                    var side = match.Value.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
                     match = new Intersection3(match.Value.Segment, side);
                     context?.Log(match.Value.Segment, "Сторона контура", DiagnosticKind.Info, 228, logSource);
                     var path = BuildPath(match.Value, graph, context);
@@ -460,7 +460,7 @@ namespace Core
                         .Add(
                             match
                                 .Value
-                                .Segment
+                                .Segment()
                                 .Identifier
                         );
                     {
@@ -501,7 +501,7 @@ namespace Core
                     {
                         chain.AddChild(step);
                         context?.Log(step, "L2", DiagnosticKind.Info, 298, logSource);
-                        foreach (var element in step.Elements)
+                        foreach (var element in step.Entities)
                         {
                             // Elements that are not starting objects are linked under this chain's
                             // id, which excludes them from later searches.
@@ -544,7 +544,7 @@ namespace Core
             // exclusion list longer.
             excluded.AddRange(graph.Origins);
             excluded.AddRange(graph.GetAllIds());
-            var remaining = new CurveSet(
+            var remaining = new Geometry.CurveSet(
                 this
                     .Where(item =>
                         !excluded.Contains(item.Identifier)
@@ -552,7 +552,7 @@ namespace Core
             );
             // Null means every element is used up; FindMatchAt then falls back to the full bounds
             // in Count.
-            if (remaining.Count > 0)
+            if (remaining.Count() > 0)
             {
                 return remaining.TotalBounds();
             }
@@ -564,17 +564,17 @@ namespace Core
         {
             // Splits any segment that another segment's end touches in its interior, and repeats
             // until no split happens.
-            for (int index = 0; index < base.Count; index++)
+            for (int index = 0; index < base.Count(); index++)
             {
                 var item = A(index);
                 var neighbor = FindCollinear(item);
                 if (neighbor.HasValue)
                 {
-                    var point = neighbor.Value.Side == BindOptions.Forward
+                    var point = neighbor.Value.Side() == BindOptions.Forward
                         ? item.Origin
                         : item.Anchor;
                     var parts = 
-                        neighbor.Value.Segment
+                        neighbor.Value.Segment()
                             .GetNeighbors(point);
                     if (parts != null
                         && parts.Length > 1
@@ -587,12 +587,12 @@ namespace Core
                                 .
                                 All(part =>
                                     part != null
-                                    && part.Weight > RouteTolerance.Tolerance
+                                    && part.Weight() > RouteTolerance.Tolerance
                                 )
                         )
                         {
                             ReplaceById(
-                                neighbor.Value.Segment.Identifier,
+                                neighbor.Value.Segment().Identifier,
                                 parts
                             );
                             // Setting -1 makes the loop restart at 0 after the set changes; the
@@ -620,8 +620,8 @@ namespace Core
                 {
                     if (other.IsVisible(item.Origin))
                     {
-                        var fromOrigin = other.Origin.DistanceTo(item.Origin);
-                        var fromAnchor = other.Anchor.DistanceTo(item.Origin);
+                        var fromOrigin = other.Origin().DistanceTo(item.Origin);
+                        var fromAnchor = other.Anchor().DistanceTo(item.Origin);
                         if (fromOrigin > RouteTolerance.Tolerance && fromAnchor > RouteTolerance.Tolerance)
                         {
                             result = new Intersection3(other, BindOptions.Forward);
@@ -630,8 +630,8 @@ namespace Core
                     }
                     if (other.IsVisible(item.Anchor))
                     {
-                        var fromOrigin = other.Origin.DistanceTo(item.Anchor);
-                        var fromAnchor = other.Anchor.DistanceTo(item.Anchor);
+                        var fromOrigin = other.Origin().DistanceTo(item.Anchor);
+                        var fromAnchor = other.Anchor().DistanceTo(item.Anchor);
                         if (fromOrigin > RouteTolerance.Tolerance && fromAnchor > RouteTolerance.Tolerance)
                         {
                             result = new Intersection3(other, BindOptions.Backward);

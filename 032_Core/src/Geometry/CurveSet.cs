@@ -12,6 +12,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using Circle = Core.Circle;
+using LineCurve2 = Shapes.LineCurve2;
 
 namespace Geometry
 {
@@ -177,7 +179,7 @@ namespace Geometry
                 object obj = item as LineCurve2;
                 if ( obj != null )
                 {
-                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().Y() - ( obj as LineCurve2 ).Anchor().Y() ) <= RouteTolerance.Tolerance )
+                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().Y - ( obj as LineCurve2 ).Anchor().Y ) <= RouteTolerance.Tolerance )
                     {
                         list.Add( item );
                     }
@@ -194,7 +196,7 @@ namespace Geometry
                 object obj = item as LineCurve2;
                 if ( obj != null )
                 {
-                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().X() - ( obj as LineCurve2 ).Anchor().X() ) <= RouteTolerance.Tolerance )
+                    if ( Math.Abs( ( obj as LineCurve2 ).Origin().X - ( obj as LineCurve2 ).Anchor().X ) <= RouteTolerance.Tolerance )
                     {
                         list.Add( item );
                     }
