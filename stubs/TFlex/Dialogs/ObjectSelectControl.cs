@@ -1,5 +1,6 @@
 // Stand-in of the CAD host's API (see README).
 using System;
+using System.Linq;
 
 namespace TFlex.Dialogs
 {
@@ -24,5 +25,27 @@ namespace TFlex.Dialogs
         public ObjectSelectControlObjects Objects { get; } = new ObjectSelectControlObjects();
 
         public event EventHandler<ObjectSelectControlStateUpdateEventArgs> StateUpdated;
+
+        public ObjectSelectControl()
+        {
+        }
+
+        public ObjectSelectControl(string name) : base(name)
+        {
+        }
+
+        /// <summary>The first listed object, or null; setting it leaves that one object in the list (null empties it).</summary>
+        public ObjectSelectControlObject SingleObject
+        {
+            get => Objects.FirstOrDefault();
+            set => SetSingleObject(value?.ModelObject);
+        }
+
+        public void SetSingleObject(TFlex.Model.ModelObject modelObject)
+        {
+            Objects.Clear();
+            if (modelObject != null)
+                Objects.Add(modelObject);
+        }
     }
 }
