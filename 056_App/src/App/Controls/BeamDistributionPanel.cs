@@ -129,7 +129,7 @@ namespace App.Controls
 			this.ApplyLocalization();
 			// Set before any model handler is attached, because those handlers format values with
 			// it.
-			this.SetNumberFormat(ResourceStrings.DefaultNumberFormat());
+			this.SetNumberFormat(Localization2.ResourceStrings.DefaultNumberFormat());
 			this.countPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.placementPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.variableDistancePanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
@@ -158,17 +158,17 @@ namespace App.Controls
 			this.countPanel.ExpandedImage = ImageResources.GetBitmap();
 			this.countPanel.CollapsedImage = ImageResources.GetAltBitmap();
 			this.countPanel.Caption = ResourceStrings2.Message060();
-			this.countStepLabel.Text = ResourceStrings2.Message171() + ResourceStrings.LabelSuffix();
-			this.countNumberLabel.Text = ResourceStrings2.ResourceText077() + ResourceStrings.LabelSuffix();
-			this.countStepValueLabel.Text = ResourceStrings.DefaultValueText();
+			this.countStepLabel.Text = ResourceStrings2.Message171() + Localization2.ResourceStrings.LabelSuffix();
+			this.countNumberLabel.Text = ResourceStrings2.ResourceText077() + Localization2.ResourceStrings.LabelSuffix();
+			this.countStepValueLabel.Text = Localization2.ResourceStrings.DefaultValueText();
 			this.placementPanel.ExpandedImage = ImageResources.GetBitmap();
 			this.placementPanel.CollapsedImage = ImageResources.GetAltBitmap();
 			this.placementPanel.Caption = ResourceStrings2.Message053();
-			this.placementCountLabel.Text = ResourceStrings2.Message060() + ResourceStrings.LabelSuffix();
-			this.endOffsetLabel.Text = ResourceStrings2.Message051() + ResourceStrings.LabelSuffix();
-			this.startOffsetLabel.Text = ResourceStrings2.Message050() + ResourceStrings.LabelSuffix();
+			this.placementCountLabel.Text = ResourceStrings2.Message060() + Localization2.ResourceStrings.LabelSuffix();
+			this.endOffsetLabel.Text = ResourceStrings2.Message051() + Localization2.ResourceStrings.LabelSuffix();
+			this.startOffsetLabel.Text = ResourceStrings2.Message050() + Localization2.ResourceStrings.LabelSuffix();
 			this.sideLabel.Text = ResourceStrings2.Message064();
-			this.placementStepLabel.Text = ResourceStrings2.Message171() + ResourceStrings.LabelSuffix();
+			this.placementStepLabel.Text = ResourceStrings2.Message171() + Localization2.ResourceStrings.LabelSuffix();
 			// Replaces the items that InitializeComponent added with localized text. The order
 			// must stay Start, Center, End because OnSideSelectedIndexChanged maps indices 0, 1
 			// and 2 in that order.
@@ -179,15 +179,15 @@ namespace App.Controls
 				ResourceStrings2.Message057(),
 				ResourceStrings2.Message059()
 			});
-			this.placementCountValueLabel.Text = ResourceStrings.DefaultValueText();
+			this.placementCountValueLabel.Text = Localization2.ResourceStrings.DefaultValueText();
 			this.variableDistancePanel.ExpandedImage = ImageResources.GetBitmap();
 			this.variableDistancePanel.CollapsedImage = ImageResources.GetAltBitmap();
 			this.variableDistancePanel.Caption = ResourceStrings2.Message062();
-			this.rangeStepLabel.Text = ResourceStrings2.Message171() + ResourceStrings.LabelSuffix();
-			this.rangeCountLabel.Text = ResourceStrings2.Message060() + ResourceStrings.LabelSuffix();
-			this.maxStepLabel.Text = ResourceStrings2.Message056() + ResourceStrings.LabelSuffix();
-			this.rangeStepValueLabel.Text = ResourceStrings.DefaultValueText();
-			this.rangeCountValueLabel.Text = ResourceStrings.DefaultValueText();
+			this.rangeStepLabel.Text = ResourceStrings2.Message171() + Localization2.ResourceStrings.LabelSuffix();
+			this.rangeCountLabel.Text = ResourceStrings2.Message060() + Localization2.ResourceStrings.LabelSuffix();
+			this.maxStepLabel.Text = ResourceStrings2.Message056() + Localization2.ResourceStrings.LabelSuffix();
+			this.rangeStepValueLabel.Text = Localization2.ResourceStrings.DefaultValueText();
+			this.rangeCountValueLabel.Text = Localization2.ResourceStrings.DefaultValueText();
 		}
 
 		/// <summary>
@@ -232,22 +232,22 @@ namespace App.Controls
 		{
 			// Turns model change notifications back into box and label text. Property names are
 			// compared against resource strings, so they must match the names the model raises.
-			if (e.PropertyName == ResourceStrings.StepPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.StepPropertyName())
 			{
 				this.placementStepBox.Text = this.model.Placement.Step.ToString(this.GetNumberFormat());
 				return;
 			}
-			if (e.PropertyName == ResourceStrings.StartOffsetPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.StartOffsetPropertyName())
 			{
 				this.startOffsetBox.Text = this.model.Placement.StartOffset.ToString(this.GetNumberFormat());
 				return;
 			}
-			if (e.PropertyName == ResourceStrings.EndOffsetPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.EndOffsetPropertyName())
 			{
 				this.endOffsetBox.Text = this.model.Placement.EndOffset.ToString(this.GetNumberFormat());
 				return;
 			}
-			if (e.PropertyName == ResourceStrings.CountPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.CountPropertyName())
 			{
 				this.placementCountValueLabel.Text = this.model.Placement.Count.ToString(this.GetNumberFormat());
 			}
@@ -255,18 +255,18 @@ namespace App.Controls
 
 		private void OnRangePropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			if (e.PropertyName == ResourceStrings.MaxStepPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.MaxStepPropertyName())
 			{
 				// Formatted with the default ToString rather than the panel's number format.
 				this.maxStepBox.Text = this.model.Range.MaxStep.ToString();
 				return;
 			}
-			if (e.PropertyName == ResourceStrings.StepPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.StepPropertyName())
 			{
 				this.rangeStepValueLabel.Text = this.model.Range.Step.ToString(this.GetNumberFormat());
 				return;
 			}
-			if (e.PropertyName == ResourceStrings.CountPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.CountPropertyName())
 			{
 				this.rangeCountValueLabel.Text = this.model.Range.Count.ToString(this.GetNumberFormat());
 			}
@@ -274,14 +274,14 @@ namespace App.Controls
 
 		private void OnCountPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			if (e.PropertyName == ResourceStrings.NumberPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.NumberPropertyName())
 			{
 				// Number is written with the default ToString, so it shows as an integer whatever
 				// the number format is.
 				this.countNumberBox.Text = this.model.Count.Number.ToString();
 				return;
 			}
-			if (e.PropertyName == ResourceStrings.StepPropertyName())
+			if (e.PropertyName == Localization2.ResourceStrings.StepPropertyName())
 			{
 				this.countStepValueLabel.Text = this.model.Count.Step.ToString(this.GetNumberFormat());
 			}
@@ -442,17 +442,17 @@ namespace App.Controls
 			this.countPanel.CollapsedImage = ImageResources.GetAltBitmap();
 			this.countPanel.BorderWidth = 1;
 			this.countPanel.Location = new global::System.Drawing.Point(3, 124);
-			this.countPanel.Name = ResourceStrings.CountPanelName();
+			this.countPanel.Name = Localization2.ResourceStrings.CountPanelName();
 			this.countPanel.NextPanel = null;
 			this.countPanel.Mode = LoadMode.Fast;
-			this.countPanel.Caption = ResourceStrings.CountCaption();
+			this.countPanel.Caption = Localization2.ResourceStrings.CountCaption();
 			this.countPanel.Size = new global::System.Drawing.Size(294, 20);
 			this.countPanel.TabIndex = 0;
 			this.countPanel.HeaderColor = global::System.Drawing.Color.LightGray;
 			this.countPanel.ActiveHeaderColor = global::System.Drawing.Color.LightBlue;
 			this.countSplit.Dock = DockStyle.Fill;
 			this.countSplit.Location = new global::System.Drawing.Point(0, 0);
-			this.countSplit.Name = ResourceStrings.CountSplitName();
+			this.countSplit.Name = Localization2.ResourceStrings.CountSplitName();
 			this.countSplit.Panel1.Controls.Add(this.countStepLabel);
 			this.countSplit.Panel1.Controls.Add(this.countNumberLabel);
 			this.countSplit.Panel2.Controls.Add(this.countStepValueLabel);
@@ -463,33 +463,33 @@ namespace App.Controls
 			this.countStepLabel.AutoSize = true;
 			this.countStepLabel.Location = new global::System.Drawing.Point(6, 53);
 			this.countStepLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.countStepLabel.Name = ResourceStrings.CountStepLabelName();
+			this.countStepLabel.Name = Localization2.ResourceStrings.CountStepLabelName();
 			this.countStepLabel.Size = new global::System.Drawing.Size(49, 13);
 			this.countStepLabel.TabIndex = 0;
-			this.countStepLabel.Text = ResourceStrings.StepLabelText();
+			this.countStepLabel.Text = Localization2.ResourceStrings.StepLabelText();
 			this.countNumberLabel.AutoSize = true;
 			this.countNumberLabel.Location = new global::System.Drawing.Point(6, 28);
 			this.countNumberLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.countNumberLabel.Name = ResourceStrings.CountNumberLabelName();
+			this.countNumberLabel.Name = Localization2.ResourceStrings.CountNumberLabelName();
 			this.countNumberLabel.Size = new global::System.Drawing.Size(42, 13);
 			this.countNumberLabel.TabIndex = 0;
-			this.countNumberLabel.Text = ResourceStrings.NumberLabelText();
+			this.countNumberLabel.Text = Localization2.ResourceStrings.NumberLabelText();
 			this.countStepValueLabel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.countStepValueLabel.Location = new global::System.Drawing.Point(6, 53);
 			this.countStepValueLabel.Margin = new global::System.Windows.Forms.Padding(3);
-			this.countStepValueLabel.Name = ResourceStrings.CountStepValueLabelName();
+			this.countStepValueLabel.Name = Localization2.ResourceStrings.CountStepValueLabelName();
 			this.countStepValueLabel.Size = new global::System.Drawing.Size(182, 13);
 			this.countStepValueLabel.TabIndex = 0;
-			this.countStepValueLabel.Text = ResourceStrings.DefaultValueText();
+			this.countStepValueLabel.Text = Localization2.ResourceStrings.DefaultValueText();
 			this.countNumberBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.countNumberBox.DecimalPlaces = 1;
 			this.countNumberBox.Location = new global::System.Drawing.Point(6, 25);
-			this.countNumberBox.Name = ResourceStrings.CountNumberBoxName();
+			this.countNumberBox.Name = Localization2.ResourceStrings.CountNumberBoxName();
 			this.countNumberBox.NumericType = NumericTextBox.NumericKind.Integer;
 			this.countNumberBox.Value = 0.0;
 			this.countNumberBox.Size = new global::System.Drawing.Size(182, 20);
 			this.countNumberBox.TabIndex = 1;
-			this.countNumberBox.Text = ResourceStrings.DefaultBoxText();
+			this.countNumberBox.Text = Localization2.ResourceStrings.DefaultBoxText();
 			this.countNumberBox.AddValueChanged(new EventHandler(this.OnCountNumberValueChanged));
 			this.placementPanel.BorderStyle = BorderStyle.FixedSingle;
 			this.placementPanel.ExpandedImage = ImageResources.GetBitmap();
@@ -500,17 +500,17 @@ namespace App.Controls
 			this.placementPanel.CollapsedImage = ImageResources.GetAltBitmap();
 			this.placementPanel.BorderWidth = 1;
 			this.placementPanel.Location = new global::System.Drawing.Point(3, 104);
-			this.placementPanel.Name = ResourceStrings.PlacementPanelName();
+			this.placementPanel.Name = Localization2.ResourceStrings.PlacementPanelName();
 			this.placementPanel.NextPanel = this.countPanel;
 			this.placementPanel.Mode = LoadMode.Fast;
-			this.placementPanel.Caption = ResourceStrings.PlacementCaption();
+			this.placementPanel.Caption = Localization2.ResourceStrings.PlacementCaption();
 			this.placementPanel.Size = new global::System.Drawing.Size(294, 20);
 			this.placementPanel.TabIndex = 0;
 			this.placementPanel.HeaderColor = global::System.Drawing.Color.LightGray;
 			this.placementPanel.ActiveHeaderColor = global::System.Drawing.Color.LightBlue;
 			this.placementSplit.Dock = DockStyle.Fill;
 			this.placementSplit.Location = new global::System.Drawing.Point(0, 0);
-			this.placementSplit.Name = ResourceStrings.PlacementSplitName();
+			this.placementSplit.Name = Localization2.ResourceStrings.PlacementSplitName();
 			this.placementSplit.Panel1.Controls.Add(this.placementCountLabel);
 			this.placementSplit.Panel1.Controls.Add(this.endOffsetLabel);
 			this.placementSplit.Panel1.Controls.Add(this.startOffsetLabel);
@@ -527,81 +527,81 @@ namespace App.Controls
 			this.placementCountLabel.AutoSize = true;
 			this.placementCountLabel.Location = new global::System.Drawing.Point(6, 128);
 			this.placementCountLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.placementCountLabel.Name = ResourceStrings.PlacementCountLabelName();
+			this.placementCountLabel.Name = Localization2.ResourceStrings.PlacementCountLabelName();
 			this.placementCountLabel.Size = new global::System.Drawing.Size(63, 13);
 			this.placementCountLabel.TabIndex = 0;
-			this.placementCountLabel.Text = ResourceStrings.CountLabelText();
+			this.placementCountLabel.Text = Localization2.ResourceStrings.CountLabelText();
 			this.endOffsetLabel.AutoSize = true;
 			this.endOffsetLabel.Location = new global::System.Drawing.Point(6, 103);
 			this.endOffsetLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.endOffsetLabel.Name = ResourceStrings.EndOffsetLabelName();
+			this.endOffsetLabel.Name = Localization2.ResourceStrings.EndOffsetLabelName();
 			this.endOffsetLabel.Size = new global::System.Drawing.Size(63, 13);
 			this.endOffsetLabel.TabIndex = 0;
-			this.endOffsetLabel.Text = ResourceStrings.EndOffsetLabelText();
+			this.endOffsetLabel.Text = Localization2.ResourceStrings.EndOffsetLabelText();
 			this.startOffsetLabel.AutoSize = true;
 			this.startOffsetLabel.Location = new global::System.Drawing.Point(6, 78);
 			this.startOffsetLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.startOffsetLabel.Name = ResourceStrings.StartOffsetLabelName();
+			this.startOffsetLabel.Name = Localization2.ResourceStrings.StartOffsetLabelName();
 			this.startOffsetLabel.Size = new global::System.Drawing.Size(52, 13);
 			this.startOffsetLabel.TabIndex = 0;
-			this.startOffsetLabel.Text = ResourceStrings.StartOffsetLabelText();
+			this.startOffsetLabel.Text = Localization2.ResourceStrings.StartOffsetLabelText();
 			this.sideLabel.AutoSize = true;
 			this.sideLabel.Location = new global::System.Drawing.Point(6, 53);
 			this.sideLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.sideLabel.Name = ResourceStrings.SideLabelName();
+			this.sideLabel.Name = Localization2.ResourceStrings.SideLabelName();
 			this.sideLabel.Size = new global::System.Drawing.Size(54, 13);
 			this.sideLabel.TabIndex = 0;
-			this.sideLabel.Text = ResourceStrings.SideLabelText();
+			this.sideLabel.Text = Localization2.ResourceStrings.SideLabelText();
 			this.placementStepLabel.AutoSize = true;
 			this.placementStepLabel.Location = new global::System.Drawing.Point(6, 28);
 			this.placementStepLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.placementStepLabel.Name = ResourceStrings.PlacementStepLabelName();
+			this.placementStepLabel.Name = Localization2.ResourceStrings.PlacementStepLabelName();
 			this.placementStepLabel.Size = new global::System.Drawing.Size(49, 13);
 			this.placementStepLabel.TabIndex = 0;
-			this.placementStepLabel.Text = ResourceStrings.StepLabelText();
+			this.placementStepLabel.Text = Localization2.ResourceStrings.StepLabelText();
 			this.sideComboBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.sideComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.sideComboBox.FormattingEnabled = true;
 			this.sideComboBox.Items.AddRange(new object[]
 			{
-				ResourceStrings.SideStartText(),
-				ResourceStrings.SideCenterText(),
-				ResourceStrings.SideEndText()
+				Localization2.ResourceStrings.SideStartText(),
+				Localization2.ResourceStrings.SideCenterText(),
+				Localization2.ResourceStrings.SideEndText()
 			});
 			this.sideComboBox.Location = new global::System.Drawing.Point(6, 48);
-			this.sideComboBox.Name = ResourceStrings.SideComboBoxName();
+			this.sideComboBox.Name = Localization2.ResourceStrings.SideComboBoxName();
 			this.sideComboBox.Size = new global::System.Drawing.Size(182, 21);
 			this.sideComboBox.TabIndex = 3;
 			this.placementCountValueLabel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.placementCountValueLabel.Location = new global::System.Drawing.Point(6, 128);
 			this.placementCountValueLabel.Margin = new global::System.Windows.Forms.Padding(3);
-			this.placementCountValueLabel.Name = ResourceStrings.PlacementCountValueLabelName();
+			this.placementCountValueLabel.Name = Localization2.ResourceStrings.PlacementCountValueLabelName();
 			this.placementCountValueLabel.Size = new global::System.Drawing.Size(182, 13);
 			this.placementCountValueLabel.TabIndex = 0;
-			this.placementCountValueLabel.Text = ResourceStrings.DefaultValueText();
+			this.placementCountValueLabel.Text = Localization2.ResourceStrings.DefaultValueText();
 			this.endOffsetBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.endOffsetBox.Location = new global::System.Drawing.Point(6, 100);
-			this.endOffsetBox.Name = ResourceStrings.EndOffsetBoxName();
+			this.endOffsetBox.Name = Localization2.ResourceStrings.EndOffsetBoxName();
 			this.endOffsetBox.Value = 0.0;
 			this.endOffsetBox.Size = new global::System.Drawing.Size(182, 20);
 			this.endOffsetBox.TabIndex = 1;
-			this.endOffsetBox.Text = ResourceStrings.DefaultBoxText();
+			this.endOffsetBox.Text = Localization2.ResourceStrings.DefaultBoxText();
 			this.endOffsetBox.AddValueChanged(new EventHandler(this.OnEndOffsetValueChanged));
 			this.startOffsetBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.startOffsetBox.Location = new global::System.Drawing.Point(6, 75);
-			this.startOffsetBox.Name = ResourceStrings.StartOffsetBoxName();
+			this.startOffsetBox.Name = Localization2.ResourceStrings.StartOffsetBoxName();
 			this.startOffsetBox.Value = 0.0;
 			this.startOffsetBox.Size = new global::System.Drawing.Size(182, 20);
 			this.startOffsetBox.TabIndex = 1;
-			this.startOffsetBox.Text = ResourceStrings.DefaultBoxText();
+			this.startOffsetBox.Text = Localization2.ResourceStrings.DefaultBoxText();
 			this.startOffsetBox.AddValueChanged(new EventHandler(this.OnStartOffsetValueChanged));
 			this.placementStepBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.placementStepBox.Location = new global::System.Drawing.Point(6, 25);
-			this.placementStepBox.Name = ResourceStrings.PlacementStepBoxName();
+			this.placementStepBox.Name = Localization2.ResourceStrings.PlacementStepBoxName();
 			this.placementStepBox.Value = 0.0;
 			this.placementStepBox.Size = new global::System.Drawing.Size(182, 20);
 			this.placementStepBox.TabIndex = 1;
-			this.placementStepBox.Text = ResourceStrings.DefaultBoxText();
+			this.placementStepBox.Text = Localization2.ResourceStrings.DefaultBoxText();
 			this.placementStepBox.AddValueChanged(new EventHandler(this.OnPlacementStepValueChanged));
 			this.variableDistancePanel.BorderStyle = BorderStyle.FixedSingle;
 			this.variableDistancePanel.ExpandedImage = ImageResources.GetBitmap();
@@ -612,16 +612,16 @@ namespace App.Controls
 			this.variableDistancePanel.CollapsedImage = ImageResources.GetAltBitmap();
 			this.variableDistancePanel.BorderWidth = 1;
 			this.variableDistancePanel.Location = new global::System.Drawing.Point(3, 3);
-			this.variableDistancePanel.Name = ResourceStrings.RangePanelName();
+			this.variableDistancePanel.Name = Localization2.ResourceStrings.RangePanelName();
 			this.variableDistancePanel.NextPanel = this.placementPanel;
-			this.variableDistancePanel.Caption = ResourceStrings.RangeCaption();
+			this.variableDistancePanel.Caption = Localization2.ResourceStrings.RangeCaption();
 			this.variableDistancePanel.Size = new global::System.Drawing.Size(294, 101);
 			this.variableDistancePanel.TabIndex = 0;
 			this.variableDistancePanel.HeaderColor = global::System.Drawing.Color.LightGray;
 			this.variableDistancePanel.ActiveHeaderColor = global::System.Drawing.Color.LightBlue;
 			this.variableDistanceSplit.Dock = DockStyle.Fill;
 			this.variableDistanceSplit.Location = new global::System.Drawing.Point(0, 0);
-			this.variableDistanceSplit.Name = ResourceStrings.RangeSplitName();
+			this.variableDistanceSplit.Name = Localization2.ResourceStrings.RangeSplitName();
 			this.variableDistanceSplit.Panel1.Controls.Add(this.rangeStepLabel);
 			this.variableDistanceSplit.Panel1.Controls.Add(this.rangeCountLabel);
 			this.variableDistanceSplit.Panel1.Controls.Add(this.maxStepLabel);
@@ -634,52 +634,52 @@ namespace App.Controls
 			this.rangeStepLabel.AutoSize = true;
 			this.rangeStepLabel.Location = new global::System.Drawing.Point(6, 71);
 			this.rangeStepLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.rangeStepLabel.Name = ResourceStrings.RangeStepLabelName();
+			this.rangeStepLabel.Name = Localization2.ResourceStrings.RangeStepLabelName();
 			this.rangeStepLabel.Size = new global::System.Drawing.Size(49, 13);
 			this.rangeStepLabel.TabIndex = 0;
-			this.rangeStepLabel.Text = ResourceStrings.StepLabelText();
+			this.rangeStepLabel.Text = Localization2.ResourceStrings.StepLabelText();
 			this.rangeCountLabel.AutoSize = true;
 			this.rangeCountLabel.Location = new global::System.Drawing.Point(6, 52);
 			this.rangeCountLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.rangeCountLabel.Name = ResourceStrings.RangeCountLabelName();
+			this.rangeCountLabel.Name = Localization2.ResourceStrings.RangeCountLabelName();
 			this.rangeCountLabel.Size = new global::System.Drawing.Size(63, 13);
 			this.rangeCountLabel.TabIndex = 0;
-			this.rangeCountLabel.Text = ResourceStrings.CountLabelText();
+			this.rangeCountLabel.Text = Localization2.ResourceStrings.CountLabelText();
 			this.maxStepLabel.AutoSize = true;
 			this.maxStepLabel.Location = new global::System.Drawing.Point(6, 29);
 			this.maxStepLabel.Margin = new global::System.Windows.Forms.Padding(6);
-			this.maxStepLabel.Name = ResourceStrings.MaxStepLabelName();
+			this.maxStepLabel.Name = Localization2.ResourceStrings.MaxStepLabelName();
 			this.maxStepLabel.Size = new global::System.Drawing.Size(48, 13);
 			this.maxStepLabel.TabIndex = 0;
-			this.maxStepLabel.Text = ResourceStrings.MaxStepLabelText();
+			this.maxStepLabel.Text = Localization2.ResourceStrings.MaxStepLabelText();
 			this.maxStepBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.maxStepBox.Location = new global::System.Drawing.Point(6, 26);
-			this.maxStepBox.Name = ResourceStrings.MaxStepBoxName();
+			this.maxStepBox.Name = Localization2.ResourceStrings.MaxStepBoxName();
 			this.maxStepBox.Value = 0.0;
 			this.maxStepBox.Size = new global::System.Drawing.Size(182, 20);
 			this.maxStepBox.TabIndex = 1;
-			this.maxStepBox.Text = ResourceStrings.DefaultBoxText();
+			this.maxStepBox.Text = Localization2.ResourceStrings.DefaultBoxText();
 			this.maxStepBox.AddValueChanged(new EventHandler(this.OnMaxStepValueChanged));
 			this.rangeStepValueLabel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.rangeStepValueLabel.Location = new global::System.Drawing.Point(6, 71);
 			this.rangeStepValueLabel.Margin = new global::System.Windows.Forms.Padding(3);
-			this.rangeStepValueLabel.Name = ResourceStrings.RangeStepValueLabelName();
+			this.rangeStepValueLabel.Name = Localization2.ResourceStrings.RangeStepValueLabelName();
 			this.rangeStepValueLabel.Size = new global::System.Drawing.Size(182, 13);
 			this.rangeStepValueLabel.TabIndex = 0;
-			this.rangeStepValueLabel.Text = ResourceStrings.DefaultValueText();
+			this.rangeStepValueLabel.Text = Localization2.ResourceStrings.DefaultValueText();
 			this.rangeCountValueLabel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.rangeCountValueLabel.Location = new global::System.Drawing.Point(6, 52);
 			this.rangeCountValueLabel.Margin = new global::System.Windows.Forms.Padding(3);
-			this.rangeCountValueLabel.Name = ResourceStrings.RangeCountValueLabelName();
+			this.rangeCountValueLabel.Name = Localization2.ResourceStrings.RangeCountValueLabelName();
 			this.rangeCountValueLabel.Size = new global::System.Drawing.Size(182, 13);
 			this.rangeCountValueLabel.TabIndex = 0;
-			this.rangeCountValueLabel.Text = ResourceStrings.DefaultValueText();
+			this.rangeCountValueLabel.Text = Localization2.ResourceStrings.DefaultValueText();
 			this.AutoScaleDimensions = new global::System.Drawing.SizeF(6f, 13f);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			base.Controls.Add(this.countPanel);
 			base.Controls.Add(this.placementPanel);
 			base.Controls.Add(this.variableDistancePanel);
-			base.Name = ResourceStrings.ControlName();
+			base.Name = Localization2.ResourceStrings.ControlName();
 			base.Size = new global::System.Drawing.Size(300, 197);
 			base.SizeChanged += this.HandleSizeChanged;
 			this.countPanel.ResumeLayout(false);

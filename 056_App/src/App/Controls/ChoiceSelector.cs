@@ -24,7 +24,7 @@ namespace App.Controls
 					return new KeyValuePair<string, string>(key, this.entries[key]);
 				}
 				// Fallback pair used when the shown key is no longer in the dictionary.
-				return new KeyValuePair<string, string>(ResourceStrings.CachedText004(), ResourceStrings.CachedText004());
+				return new KeyValuePair<string, string>(Localization2.ResourceStrings.CachedText004(), Localization2.ResourceStrings.CachedText004());
 			}
 		}
 
@@ -93,21 +93,21 @@ namespace App.Controls
 			this.comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.comboBox.FormattingEnabled = true;
 			this.comboBox.Location = new System.Drawing.Point(3, 37);
-			this.comboBox.Name = ResourceStrings.ComboBox1Name();
+			this.comboBox.Name = Localization2.ResourceStrings.ComboBox1Name();
 			this.comboBox.Size = new System.Drawing.Size(293, 21);
 			this.comboBox.TabIndex = 0;
 			this.comboBox.SelectedIndexChanged += new EventHandler(this.OnComboBoxSelectedIndexChanged);
 			this.captionLabel.AutoSize = true;
 			this.captionLabel.Location = new System.Drawing.Point(3, 12);
-			this.captionLabel.Name = ResourceStrings.Label1Name();
+			this.captionLabel.Name = Localization2.ResourceStrings.Label1Name();
 			this.captionLabel.Size = new System.Drawing.Size(64, 13);
 			this.captionLabel.TabIndex = 1;
-			this.captionLabel.Text = ResourceStrings.ChoiceSelectorLabelText();
+			this.captionLabel.Text = Localization2.ResourceStrings.ChoiceSelectorLabelText();
 			base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			base.AutoScaleMode = AutoScaleMode.Font;
 			base.Controls.Add(this.captionLabel);
 			base.Controls.Add(this.comboBox);
-			base.Name = ResourceStrings.ChoiceSelectorName();
+			base.Name = Localization2.ResourceStrings.ChoiceSelectorName();
 			base.Size = new System.Drawing.Size(300, 64);
 			base.ResumeLayout(false);
 			base.PerformLayout();

@@ -554,9 +554,9 @@ namespace App.Controls
             contourTraceTab.Controls.Add( addNewContourTab );
             contourTraceTab.Controls.Add( partManagementTab );
             contourTraceTab.Controls.Add( modifyPartsTab );
-            contourTraceTab.Font = new System.Drawing.Font( ResourceStrings.Ys(), (float) 9.75, ( ( System.Drawing.FontStyle ) ( System.Drawing.FontStyle.Bold ) ) );
+            contourTraceTab.Font = new System.Drawing.Font( Localization2.ResourceStrings.Ys(), (float) 9.75, ( ( System.Drawing.FontStyle ) ( System.Drawing.FontStyle.Bold ) ) );
             contourTraceTab.Location = new System.Drawing.Point( 0, 0 );
-            contourTraceTab.Name = ResourceStrings.aLy();
+            contourTraceTab.Name = Localization2.ResourceStrings.aLy();
             contourTraceTab.SelectedIndex = 0;
             contourTraceTab.Size = new System.Drawing.Size( 300, 187 );
             contourTraceTab.TabIndex = 2;
@@ -567,13 +567,13 @@ namespace App.Controls
             reconstructTab.AutoScroll = true;
             reconstructTab.Controls.Add( modifyPartsNewPartToggle );
             reconstructTab.Controls.Add( istList );
-            reconstructTab.Font = new System.Drawing.Font( ResourceStrings.Ys(), (float) 9, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte) ( 0 ) ) );
+            reconstructTab.Font = new System.Drawing.Font( Localization2.ResourceStrings.Ys(), (float) 9, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte) ( 0 ) ) );
             reconstructTab.Location = new System.Drawing.Point( 4, 25 );
-            reconstructTab.Name = ResourceStrings.aLZ();
+            reconstructTab.Name = Localization2.ResourceStrings.aLZ();
             reconstructTab.Padding = new System.Windows.Forms.Padding( 3 );
             reconstructTab.Size = new System.Drawing.Size( 292, 158 );
             reconstructTab.TabIndex = 0;
-            reconstructTab.Text = ResourceStrings.aLz();
+            reconstructTab.Text = Localization2.ResourceStrings.aLz();
             reconstructTab.UseVisualStyleBackColor = true;
             //
             // istList
@@ -581,9 +581,9 @@ namespace App.Controls
             istList.Anchor = ( ( System.Windows.Forms.AnchorStyles ) ( ( ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom )
                         | System.Windows.Forms.AnchorStyles.Left )
                         | System.Windows.Forms.AnchorStyles.Right ) ) );
-            istList.Caption = ResourceStrings.alA();
+            istList.Caption = Localization2.ResourceStrings.alA();
             istList.Location = new System.Drawing.Point( 3, 3 );
-            istList.Name = ResourceStrings.ala();
+            istList.Name = Localization2.ResourceStrings.ala();
             istList.Size = new System.Drawing.Size( 286, 129 );
             istList.TabIndex = 0;
             istList.AddItemSelectedHandler( new ObjectHolder.SelectionHandler( OnIstListItemSelected ) );
@@ -593,21 +593,21 @@ namespace App.Controls
             // addNewContourTab
             //
             addNewContourTab.Controls.Add( addNewContourList );
-            addNewContourTab.Font = new System.Drawing.Font( ResourceStrings.Ys(), (float) 9 );
+            addNewContourTab.Font = new System.Drawing.Font( Localization2.ResourceStrings.Ys(), (float) 9 );
             addNewContourTab.Location = new System.Drawing.Point( 4, 25 );
-            addNewContourTab.Name = ResourceStrings.alB();
+            addNewContourTab.Name = Localization2.ResourceStrings.alB();
             addNewContourTab.Padding = new System.Windows.Forms.Padding( 3 );
             addNewContourTab.Size = new System.Drawing.Size( 292, 311 );
             addNewContourTab.TabIndex = 1;
-            addNewContourTab.Text = ResourceStrings.alb();
+            addNewContourTab.Text = Localization2.ResourceStrings.alb();
             addNewContourTab.UseVisualStyleBackColor = true;
             //
             // addNewContourList
             //
-            addNewContourList.Caption = ResourceStrings.alA();
+            addNewContourList.Caption = Localization2.ResourceStrings.alA();
             addNewContourList.Dock = System.Windows.Forms.DockStyle.Fill;
             addNewContourList.Location = new System.Drawing.Point( 3, 3 );
-            addNewContourList.Name = ResourceStrings.alC();
+            addNewContourList.Name = Localization2.ResourceStrings.alC();
             addNewContourList.Size = new System.Drawing.Size( 286, 305 );
             addNewContourList.TabIndex = 0;
             addNewContourList.AddItemSelectedHandler( new ObjectHolder.SelectionHandler( OnAddNewContourListItemSelected ) );
@@ -618,13 +618,13 @@ namespace App.Controls
             //
             partManagementTab.Controls.Add( partsList );
             partManagementTab.Controls.Add( istToggle );
-            partManagementTab.Font = new System.Drawing.Font( ResourceStrings.Ys(), (float) 9 );
+            partManagementTab.Font = new System.Drawing.Font( Localization2.ResourceStrings.Ys(), (float) 9 );
             partManagementTab.Location = new System.Drawing.Point( 4, 25 );
-            partManagementTab.Name = ResourceStrings.alc();
+            partManagementTab.Name = Localization2.ResourceStrings.alc();
             partManagementTab.Padding = new System.Windows.Forms.Padding( 3 );
             partManagementTab.Size = new System.Drawing.Size( 292, 158 );
             partManagementTab.TabIndex = 2;
-            partManagementTab.Text = ResourceStrings.alD();
+            partManagementTab.Text = Localization2.ResourceStrings.alD();
             partManagementTab.UseVisualStyleBackColor = true;
             //
             // partsList
@@ -632,9 +632,9 @@ namespace App.Controls
             partsList.Anchor = ( ( System.Windows.Forms.AnchorStyles ) ( ( ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom )
                         | System.Windows.Forms.AnchorStyles.Left )
                         | System.Windows.Forms.AnchorStyles.Right ) ) );
-            partsList.Caption = ResourceStrings.alA();
+            partsList.Caption = Localization2.ResourceStrings.alA();
             partsList.Location = new System.Drawing.Point( 3, 3 );
-            partsList.Name = ResourceStrings.ald();
+            partsList.Name = Localization2.ResourceStrings.ald();
             partsList.Size = new System.Drawing.Size( 286, 129 );
             partsList.TabIndex = 0;
             partsList.AddItemSelectedHandler( new ObjectHolder.SelectionHandler( OnPartsListItemSelected ) );
@@ -646,32 +646,32 @@ namespace App.Controls
             istToggle.Anchor = ( ( System.Windows.Forms.AnchorStyles ) ( ( System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left ) ) );
             istToggle.AutoSize = true;
             istToggle.Location = new System.Drawing.Point( 3, 133 );
-            istToggle.Name = ResourceStrings.alE();
+            istToggle.Name = Localization2.ResourceStrings.alE();
             istToggle.Size = new System.Drawing.Size( 81, 19 );
             istToggle.TabIndex = 1;
-            istToggle.Text = ResourceStrings.ale();
+            istToggle.Text = Localization2.ResourceStrings.ale();
             istToggle.UseVisualStyleBackColor = true;
             istToggle.CheckedChanged += new System.EventHandler( OnIstToggleCheckedChanged );
             //
             // modifyPartsTab
             //
             modifyPartsTab.Controls.Add( modifyPartsList );
-            modifyPartsTab.Font = new System.Drawing.Font( ResourceStrings.Ys(), (float) 9.75, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte) ( 0 ) ) );
+            modifyPartsTab.Font = new System.Drawing.Font( Localization2.ResourceStrings.Ys(), (float) 9.75, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte) ( 0 ) ) );
             modifyPartsTab.Location = new System.Drawing.Point( 4, 25 );
-            modifyPartsTab.Name = ResourceStrings.alF();
+            modifyPartsTab.Name = Localization2.ResourceStrings.alF();
             modifyPartsTab.Size = new System.Drawing.Size( 292, 311 );
             modifyPartsTab.TabIndex = 3;
-            modifyPartsTab.Text = ResourceStrings.aGx();
+            modifyPartsTab.Text = Localization2.ResourceStrings.aGx();
             modifyPartsTab.UseVisualStyleBackColor = true;
             //
             // modifyPartsList
             //
-            modifyPartsList.Caption = ResourceStrings.alA();
+            modifyPartsList.Caption = Localization2.ResourceStrings.alA();
             modifyPartsList.Dock = System.Windows.Forms.DockStyle.Fill;
-            modifyPartsList.Font = new System.Drawing.Font( ResourceStrings.Ys(), (float) 9, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte) ( 0 ) ) );
+            modifyPartsList.Font = new System.Drawing.Font( Localization2.ResourceStrings.Ys(), (float) 9, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte) ( 0 ) ) );
             modifyPartsList.Location = new System.Drawing.Point( 0, 0 );
             modifyPartsList.Margin = new System.Windows.Forms.Padding( 4 );
-            modifyPartsList.Name = ResourceStrings.alf();
+            modifyPartsList.Name = Localization2.ResourceStrings.alf();
             modifyPartsList.Size = new System.Drawing.Size( 292, 311 );
             modifyPartsList.TabIndex = 0;
             modifyPartsList.AddItemSelectedHandler( new ObjectHolder.SelectionHandler( OnModifyPartsListItemSelected ) );
@@ -683,10 +683,10 @@ namespace App.Controls
             modifyPartsNewPartToggle.Anchor = ( ( System.Windows.Forms.AnchorStyles ) ( ( System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left ) ) );
             modifyPartsNewPartToggle.AutoSize = true;
             modifyPartsNewPartToggle.Location = new System.Drawing.Point( 3, 136 );
-            modifyPartsNewPartToggle.Name = ResourceStrings.alG();
+            modifyPartsNewPartToggle.Name = Localization2.ResourceStrings.alG();
             modifyPartsNewPartToggle.Size = new System.Drawing.Size( 81, 19 );
             modifyPartsNewPartToggle.TabIndex = 2;
-            modifyPartsNewPartToggle.Text = ResourceStrings.ale();
+            modifyPartsNewPartToggle.Text = Localization2.ResourceStrings.ale();
             modifyPartsNewPartToggle.UseVisualStyleBackColor = true;
             modifyPartsNewPartToggle.CheckedChanged += new System.EventHandler( OnModifyPartsNewPartToggleCheckedChanged );
             //
@@ -695,7 +695,7 @@ namespace App.Controls
             AutoScaleDimensions = new System.Drawing.SizeF( (float) 6, (float) 13 );
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             Controls.Add( contourTraceTab );
-            Name = ResourceStrings.alg();
+            Name = Localization2.ResourceStrings.alg();
             Size = new System.Drawing.Size( 300, 190 );
             Load += new System.EventHandler( OnControlLoad );
             contourTraceTab.ResumeLayout( false );
@@ -747,7 +747,7 @@ namespace App.Controls
         /// </summary>
         public ContourTraceButton() {
             if (!IsInDesignMode()) {
-                this.Text = FragmentBase.GetCurrent().GetCategory() + ResourceStrings.aDY() + FragmentBase.GetCurrent().GetLabelText();
+                this.Text = FragmentBase.GetCurrent().GetCategory() + Localization2.ResourceStrings.aDY() + FragmentBase.GetCurrent().GetLabelText();
             }
 
             session = FragmentBase.GetCurrent();
@@ -759,7 +759,7 @@ namespace App.Controls
         /// </summary>
         public void ResetSession() {
             if (!IsInDesignMode()) {
-                this.Text = FragmentBase.GetCurrent().GetCategory() + ResourceStrings.aDY() + FragmentBase.GetCurrent().GetLabelText();
+                this.Text = FragmentBase.GetCurrent().GetCategory() + Localization2.ResourceStrings.aDY() + FragmentBase.GetCurrent().GetLabelText();
             }
 
             session = FragmentBase.GetCurrent();
@@ -789,7 +789,7 @@ namespace App.Controls
                 result.GetCurrentTarget(  ).SetDisplayName(  name );
                 FragmentBase.SetCurrent( result.GetCurrentTarget(  ) );
 
-                this.Text = FragmentBase.GetCurrent(  ).GetCategory(  ) + ResourceStrings.aDY(  ) + FragmentBase.GetCurrent(  ).GetLabelText(  );
+                this.Text = FragmentBase.GetCurrent(  ).GetCategory(  ) + Localization2.ResourceStrings.aDY(  ) + FragmentBase.GetCurrent(  ).GetLabelText(  );
                 session = result.GetCurrentTarget(  );
             }
 

@@ -41,7 +41,7 @@ namespace App.Controls
             this.functionGroupBox.Controls.Add(this.RadioSolidType);
             this.functionGroupBox.Controls.Add(this.RadioCuttingType);
             this.functionGroupBox.Location = new System.Drawing.Point(3, 3);
-            this.functionGroupBox.Name = ResourceStrings.FunctionGroupBoxName();
+            this.functionGroupBox.Name = Localization2.ResourceStrings.FunctionGroupBoxName();
             this.functionGroupBox.Size = new System.Drawing.Size(294, 101);
             this.functionGroupBox.TabIndex = 0;
             this.functionGroupBox.TabStop = false;
@@ -50,10 +50,10 @@ namespace App.Controls
             // 
             this.featureCheckBox.AutoSize = true;
             this.featureCheckBox.Location = new System.Drawing.Point(33, 45);
-            this.featureCheckBox.Name = ResourceStrings.FeatureCheckBoxName();
+            this.featureCheckBox.Name = Localization2.ResourceStrings.FeatureCheckBoxName();
             this.featureCheckBox.Size = new System.Drawing.Size(150, 17);
             this.featureCheckBox.TabIndex = 2;
-            this.featureCheckBox.Text = ResourceStrings.FeatureCheckBoxText();
+            this.featureCheckBox.Text = Localization2.ResourceStrings.FeatureCheckBoxText();
             this.featureCheckBox.UseVisualStyleBackColor = true;
             this.featureCheckBox.CheckedChanged += new System.EventHandler(this.FeatureCheckedChanged);
             // 
@@ -61,7 +61,7 @@ namespace App.Controls
             // 
             this.functionCheckBox.AutoSize = true;
             this.functionCheckBox.Location = new System.Drawing.Point(33, 65);
-            this.functionCheckBox.Name = ResourceStrings.FunctionCheckBoxName();
+            this.functionCheckBox.Name = Localization2.ResourceStrings.FunctionCheckBoxName();
             this.functionCheckBox.Size = new System.Drawing.Size(121, 17);
             this.functionCheckBox.TabIndex = 3;
             this.functionCheckBox.Text = ResourceStrings2.ResourceText2143();
@@ -73,11 +73,11 @@ namespace App.Controls
             // 
             this.RadioSolidType.AutoSize = true;
             this.RadioSolidType.Location = new System.Drawing.Point(158, 19);
-            this.RadioSolidType.Name = ResourceStrings.SolidRadioName();
+            this.RadioSolidType.Name = Localization2.ResourceStrings.SolidRadioName();
             this.RadioSolidType.Size = new System.Drawing.Size(87, 17);
             this.RadioSolidType.TabIndex = 1;
             this.RadioSolidType.TabStop = true;
-            this.RadioSolidType.Text = ResourceStrings.SolidRadioText();
+            this.RadioSolidType.Text = Localization2.ResourceStrings.SolidRadioText();
             this.RadioSolidType.UseVisualStyleBackColor = true;
             this.RadioSolidType.CheckedChanged += new System.EventHandler(this.RadioSolidTypeClicked);
             // 
@@ -85,11 +85,11 @@ namespace App.Controls
             // 
             this.RadioCuttingType.AutoSize = true;
             this.RadioCuttingType.Location = new System.Drawing.Point(33, 19);
-            this.RadioCuttingType.Name = ResourceStrings.CuttingRadioName();
+            this.RadioCuttingType.Name = Localization2.ResourceStrings.CuttingRadioName();
             this.RadioCuttingType.Size = new System.Drawing.Size(95, 17);
             this.RadioCuttingType.TabIndex = 0;
             this.RadioCuttingType.TabStop = true;
-            this.RadioCuttingType.Text = ResourceStrings.CuttingRadioText();
+            this.RadioCuttingType.Text = Localization2.ResourceStrings.CuttingRadioText();
             this.RadioCuttingType.UseVisualStyleBackColor = true;
             this.RadioCuttingType.CheckedChanged += new System.EventHandler(this.RadioСuttingTypeClicked);
             // 
@@ -100,7 +100,7 @@ namespace App.Controls
             this.controlsGroupBox.Controls.Add(this.linkLabelErrors);
             this.controlsGroupBox.Controls.Add(this.panelControls);
             this.controlsGroupBox.Location = new System.Drawing.Point(3, 109);
-            this.controlsGroupBox.Name = ResourceStrings.ControlsGroupBoxName();
+            this.controlsGroupBox.Name = Localization2.ResourceStrings.ControlsGroupBoxName();
             this.controlsGroupBox.Size = new System.Drawing.Size(294, 227);
             this.controlsGroupBox.TabIndex = 1;
             this.controlsGroupBox.TabStop = false;
@@ -110,11 +110,11 @@ namespace App.Controls
             this.linkLabelErrors.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.linkLabelErrors.LinkColor = System.Drawing.Color.OrangeRed;
             this.linkLabelErrors.Location = new System.Drawing.Point(3, 211);
-            this.linkLabelErrors.Name = ResourceStrings.ErrorsLinkName();
+            this.linkLabelErrors.Name = Localization2.ResourceStrings.ErrorsLinkName();
             this.linkLabelErrors.Size = new System.Drawing.Size(288, 13);
             this.linkLabelErrors.TabIndex = 0;
             this.linkLabelErrors.TabStop = true;
-            this.linkLabelErrors.Text = ResourceStrings.ErrorsLinkText();
+            this.linkLabelErrors.Text = Localization2.ResourceStrings.ErrorsLinkText();
             this.linkLabelErrors.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.linkLabelErrors.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LinkClickErrors);
             // 
@@ -124,7 +124,7 @@ namespace App.Controls
             this.panelControls.AutoScroll = true;
             this.panelControls.BackColor = System.Drawing.SystemColors.Control;
             this.panelControls.Location = new System.Drawing.Point(3, 19);
-            this.panelControls.Name = ResourceStrings.ControlsPanelName();
+            this.panelControls.Name = Localization2.ResourceStrings.ControlsPanelName();
             this.panelControls.Size = new System.Drawing.Size(288, 189);
             this.panelControls.TabIndex = 0;
             // 
@@ -134,7 +134,7 @@ namespace App.Controls
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.controlsGroupBox);
             this.Controls.Add(this.functionGroupBox);
-            this.Name = ResourceStrings.EntryListPanelName();
+            this.Name = Localization2.ResourceStrings.EntryListPanelName();
             this.Size = new System.Drawing.Size(300, 340);
             this.functionGroupBox.ResumeLayout(false);
             this.functionGroupBox.PerformLayout();

@@ -397,7 +397,7 @@ namespace App.Controls
         /// </summary>
         private void RangePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == ResourceStrings.RangeStartPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.RangeStartPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
@@ -405,7 +405,7 @@ namespace App.Controls
                 }
                 return;
             }
-            if (e.PropertyName == ResourceStrings.RangeEndPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.RangeEndPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
@@ -419,7 +419,7 @@ namespace App.Controls
         /// </summary>
         private void PlacementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == ResourceStrings.PlacementFirstPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.PlacementFirstPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
@@ -427,7 +427,7 @@ namespace App.Controls
                 }
                 return;
             }
-            if (e.PropertyName == ResourceStrings.PlacementSecondPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.PlacementSecondPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
@@ -435,7 +435,7 @@ namespace App.Controls
                 }
                 return;
             }
-            if (e.PropertyName == ResourceStrings.PlacementThirdPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.PlacementThirdPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
@@ -443,7 +443,7 @@ namespace App.Controls
                 }
                 return;
             }
-            if (e.PropertyName == ResourceStrings.PlacementFourthPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.PlacementFourthPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {

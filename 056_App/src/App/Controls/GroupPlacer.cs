@@ -62,8 +62,8 @@ namespace App.Controls
         /// </summary>
         public static void AddObjectToGroup(Document document, string path, Object3D item)
         {
-            path = rootGroupName + ResourceStrings.yk() + path;
-            string[] array = Regex.Split(path, ResourceStrings.aMo());
+            path = rootGroupName + Localization2.ResourceStrings.yk() + path;
+            string[] array = Regex.Split(path, Localization2.ResourceStrings.aMo());
             if (array.Length == 0)
             {
                 return;
@@ -80,8 +80,8 @@ namespace App.Controls
         /// </summary>
         public static void AddObjectsToGroup(Document document, string path, Object3D[] items)
         {
-            path = rootGroupName + ResourceStrings.yk() + path;
-            string[] array = Regex.Split(path, ResourceStrings.aMo());
+            path = rootGroupName + Localization2.ResourceStrings.yk() + path;
+            string[] array = Regex.Split(path, Localization2.ResourceStrings.aMo());
             if (array.Length == 0)
             {
                 return;

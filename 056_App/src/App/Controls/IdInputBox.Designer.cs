@@ -27,10 +27,10 @@ namespace App.Controls
             // 
             this.labelSolidModel.AutoSize = true;
             this.labelSolidModel.Location = new System.Drawing.Point(8, 5);
-            this.labelSolidModel.Name = ResourceStrings.CaptionLabelName();
+            this.labelSolidModel.Name = Localization2.ResourceStrings.CaptionLabelName();
             this.labelSolidModel.Size = new System.Drawing.Size(64, 13);
             this.labelSolidModel.TabIndex = 0;
-            this.labelSolidModel.Text = ResourceStrings.CaptionLabelText();
+            this.labelSolidModel.Text = Localization2.ResourceStrings.CaptionLabelText();
             // 
             // fileTextBox
             // 
@@ -38,7 +38,7 @@ namespace App.Controls
             this.fileTextBox.Cursor = System.Windows.Forms.Cursors.Hand;
             this.fileTextBox.Enabled = false;
             this.fileTextBox.Location = new System.Drawing.Point(8, 21);
-            this.fileTextBox.Name = ResourceStrings.ValueTextBoxName();
+            this.fileTextBox.Name = Localization2.ResourceStrings.ValueTextBoxName();
             this.fileTextBox.Size = new System.Drawing.Size(255, 20);
             this.fileTextBox.TabIndex = 1;
             // 
@@ -54,7 +54,7 @@ namespace App.Controls
             this.eraseButton.ForeColor = System.Drawing.SystemColors.Control;
             this.eraseButton.Image = ImageResources.GetFifthBitmap();
             this.eraseButton.Location = new System.Drawing.Point(269, 19);
-            this.eraseButton.Name = ResourceStrings.EraseButtonName();
+            this.eraseButton.Name = Localization2.ResourceStrings.EraseButtonName();
             this.eraseButton.Size = new System.Drawing.Size(23, 23);
             this.eraseButton.TabIndex = 2;
             this.eraseButton.UseVisualStyleBackColor = false;
@@ -67,7 +67,7 @@ namespace App.Controls
             this.Controls.Add(this.eraseButton);
             this.Controls.Add(this.fileTextBox);
             this.Controls.Add(this.labelSolidModel);
-            this.Name = ResourceStrings.IdInputBoxName();
+            this.Name = Localization2.ResourceStrings.IdInputBoxName();
             this.Padding = new System.Windows.Forms.Padding(5);
             this.Size = new System.Drawing.Size(300, 52);
             this.ResumeLayout(false);

@@ -69,7 +69,7 @@ namespace App.Controls
 
             selectedIdentifier = 0;
 
-            fileTextBox.Text = ResourceStrings.EmptyValueText();
+            fileTextBox.Text = Localization2.ResourceStrings.EmptyValueText();
 
             if (ValueCleared != null)
             {
@@ -109,7 +109,7 @@ namespace App.Controls
 
                 selectedIdentifier = 0;
 
-                fileTextBox.Text = ResourceStrings.EmptyValueText();
+                fileTextBox.Text = Localization2.ResourceStrings.EmptyValueText();
 
                 if (ValueCleared != null)
                 {

@@ -31,7 +31,7 @@ namespace App.Controls
             this.pltControl.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
             this.pltControl.BackColor = SystemColors.Control;
             this.pltControl.Location = new Point(3, 51);
-            this.pltControl.Name = ResourceStrings.ItemBrowserPanelName();
+            this.pltControl.Name = Localization2.ResourceStrings.ItemBrowserPanelName();
             this.pltControl.Active = false;
             this.pltControl.Size = new Size(294, 445);
             this.pltControl.TabIndex = 1;
@@ -40,7 +40,7 @@ namespace App.Controls
             // 
             this.lstControl.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
             this.lstControl.Location = new Point(3, 3);
-            this.lstControl.Name = ResourceStrings.ItemBrowserPickerName();
+            this.lstControl.Name = Localization2.ResourceStrings.ItemBrowserPickerName();
             this.lstControl.ReadOnly = false;
             this.lstControl.SelectedObject = null;
             this.lstControl.PickEnabled = true;
@@ -55,7 +55,7 @@ namespace App.Controls
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.pltControl);
             this.Controls.Add(this.lstControl);
-            this.Name = ResourceStrings.ItemBrowserName();
+            this.Name = Localization2.ResourceStrings.ItemBrowserName();
             this.Size = new Size(300, 499);
             this.ResumeLayout(false);
         }

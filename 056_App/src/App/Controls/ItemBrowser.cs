@@ -27,8 +27,8 @@ namespace App.Controls
         /// <summary>
         /// Set to the item's GUID text on each pick, or Guid.Empty text when the pick is null.
         /// </summary>
-        private string itemId = ResourceStrings.DefaultItemId();
-        private string title = ResourceStrings.DefaultDisplayName();
+        private string itemId = Localization2.ResourceStrings.DefaultItemId();
+        private string title = Localization2.ResourceStrings.DefaultDisplayName();
 
         public event ObjectPicker.ObjectChangedHandler ItemChanged;
 

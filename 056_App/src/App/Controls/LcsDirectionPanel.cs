@@ -107,12 +107,12 @@ namespace App.Controls
 			this.radioButtonZAxis.Text= ResourceStrings2.ResourceText1103();
 			this.radioButtonXAxis.Text= ResourceStrings2.ResourceText1083();
 			this.radioButtonYAxis.Text= ResourceStrings2.ResourceText1093();
-			this.selectionControlLCS.CaptionText = ResourceStrings2.LocalizedString076() + ResourceStrings.CaptionSuffix();
+			this.selectionControlLCS.CaptionText = ResourceStrings2.LocalizedString076() + Localization2.ResourceStrings.CaptionSuffix();
 			this.tabPage2.Text= ResourceStrings2.ResourceText0992();
-			this.selectionControlFrame.CaptionText = ResourceStrings2.LocalizedString076() + ResourceStrings.CaptionSuffix();
+			this.selectionControlFrame.CaptionText = ResourceStrings2.LocalizedString076() + Localization2.ResourceStrings.CaptionSuffix();
 			this.tabPage3.Text= ResourceStrings2.ResourceText1043();
-			this.selectionControlPoints.CaptionText = ResourceStrings2.ResourceText106() + ResourceStrings.CaptionSuffix();
-			this.selectionControlPoint.CaptionText = ResourceStrings2.StartVertexText() + ResourceStrings.CaptionSuffix();
+			this.selectionControlPoints.CaptionText = ResourceStrings2.ResourceText106() + Localization2.ResourceStrings.CaptionSuffix();
+			this.selectionControlPoint.CaptionText = ResourceStrings2.StartVertexText() + Localization2.ResourceStrings.CaptionSuffix();
 			this.autoOrientationCheckBox.Text= ResourceStrings2.ResourceText1022();
 			this.reverseDirectionCheckBox.Text= ResourceStrings2.LocalizedString017();
 		}
@@ -207,7 +207,7 @@ namespace App.Controls
 				this.selectionControlPoints.Clear();
 				this.selectionControlPoint.Clear();
 				this.selectionControlLCS.Clear();
-				this.selectionControlFrame.SetValue((uint)lineEdge.CreateReference().ObjectId, string.IsNullOrEmpty(name) ? ResourceStrings.EdgeTabPageText(): name);
+				this.selectionControlFrame.SetValue((uint)lineEdge.CreateReference().ObjectId, string.IsNullOrEmpty(name) ? Localization2.ResourceStrings.EdgeTabPageText(): name);
 				// Assigned directly rather than through SetDirection. DirectionChanged is raised
 				// even when notifyChanges is false and the direction has not changed.
 				baseDirection = (second - first).NormalizedVector();

@@ -40,7 +40,7 @@ namespace App.Controls
 				this.secondValue = value.Value;
 				// Text is written with the format culture but read back with the parse culture, so
 				// the two must agree on the decimal separator or the value will not round-trip.
-				this.secondTextBox.Text = this.secondValue.ToString(new CultureInfo(ResourceStrings.FormatCultureName()));
+				this.secondTextBox.Text = this.secondValue.ToString(new CultureInfo(Localization2.ResourceStrings.FormatCultureName()));
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace App.Controls
 			set
 			{
 				this.firstValue = value.Value;
-				this.firstTextBox.Text = this.firstValue.ToString(new CultureInfo(ResourceStrings.FormatCultureName()));
+				this.firstTextBox.Text = this.firstValue.ToString(new CultureInfo(Localization2.ResourceStrings.FormatCultureName()));
 			}
 		}
 
@@ -117,14 +117,14 @@ namespace App.Controls
 		{
 			// When parsing fails TryParse writes zero, so half-typed or empty text sets the stored
 			// value to 0 rather than keeping the old one.
-			double.TryParse(this.firstTextBox.Text, NumberStyles.Float, new CultureInfo(ResourceStrings.ParseCultureName()), out this.firstValue);
+			double.TryParse(this.firstTextBox.Text, NumberStyles.Float, new CultureInfo(Localization2.ResourceStrings.ParseCultureName()), out this.firstValue);
 		}
 
 		private void OnFirstLeave(object sender, EventArgs e)
 		{
 			// Parsed again on leave so the event carries the final text even if TextChanged was
 			// skipped.
-			double.TryParse(this.firstTextBox.Text, NumberStyles.Float, new CultureInfo(ResourceStrings.ParseCultureName()), out this.firstValue);
+			double.TryParse(this.firstTextBox.Text, NumberStyles.Float, new CultureInfo(Localization2.ResourceStrings.ParseCultureName()), out this.firstValue);
 			this.RaiseFirstChanged(sender, e);
 		}
 
@@ -133,7 +133,7 @@ namespace App.Controls
 			// KeyUp rather than KeyDown, so the event fires once per release of Enter.
 			if (e.KeyCode == Keys.Return)
 			{
-				double.TryParse(this.firstTextBox.Text, NumberStyles.Float, new CultureInfo(ResourceStrings.ParseCultureName()), out this.firstValue);
+				double.TryParse(this.firstTextBox.Text, NumberStyles.Float, new CultureInfo(Localization2.ResourceStrings.ParseCultureName()), out this.firstValue);
 				this.RaiseFirstChanged(sender, e);
 			}
 		}
@@ -142,20 +142,20 @@ namespace App.Controls
 		{
 			if (e.KeyCode == Keys.Return)
 			{
-				double.TryParse(this.secondTextBox.Text, NumberStyles.Float, new CultureInfo(ResourceStrings.ParseCultureName()), out this.secondValue);
+				double.TryParse(this.secondTextBox.Text, NumberStyles.Float, new CultureInfo(Localization2.ResourceStrings.ParseCultureName()), out this.secondValue);
 				this.RaiseSecondChanged(sender, e);
 			}
 		}
 
 		private void OnSecondLeave(object sender, EventArgs e)
 		{
-			double.TryParse(this.secondTextBox.Text, NumberStyles.Float, new CultureInfo(ResourceStrings.ParseCultureName()), out this.secondValue);
+			double.TryParse(this.secondTextBox.Text, NumberStyles.Float, new CultureInfo(Localization2.ResourceStrings.ParseCultureName()), out this.secondValue);
 			this.RaiseSecondChanged(sender, e);
 		}
 
 		private void OnSecondTextChanged(object sender, EventArgs e)
 		{
-			double.TryParse(this.secondTextBox.Text, NumberStyles.Float, new CultureInfo(ResourceStrings.ParseCultureName()), out this.secondValue);
+			double.TryParse(this.secondTextBox.Text, NumberStyles.Float, new CultureInfo(Localization2.ResourceStrings.ParseCultureName()), out this.secondValue);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -177,26 +177,26 @@ namespace App.Controls
 			this.firstLabel.AutoSize = true;
 			this.firstLabel.Location = new System.Drawing.Point(8, 9);
 			this.firstLabel.Margin = new Padding(6);
-			this.firstLabel.Name = ResourceStrings.NumericInputLabel1Name();
+			this.firstLabel.Name = Localization2.ResourceStrings.NumericInputLabel1Name();
 			this.firstLabel.Size = new System.Drawing.Size(37, 13);
 			this.firstLabel.TabIndex = 0;
-			this.firstLabel.Text = ResourceStrings.NumericInputLabel1Text();
+			this.firstLabel.Text = Localization2.ResourceStrings.NumericInputLabel1Text();
 			this.secondLabel.AutoSize = true;
 			this.secondLabel.Location = new System.Drawing.Point(8, 35);
 			this.secondLabel.Margin = new Padding(6);
-			this.secondLabel.Name = ResourceStrings.NumericInputLabel2Name();
+			this.secondLabel.Name = Localization2.ResourceStrings.NumericInputLabel2Name();
 			this.secondLabel.Size = new System.Drawing.Size(74, 13);
 			this.secondLabel.TabIndex = 0;
-			this.secondLabel.Text = ResourceStrings.Label4Text();
+			this.secondLabel.Text = Localization2.ResourceStrings.Label4Text();
 			this.firstTextBox.Location = new System.Drawing.Point(90, 6);
-			this.firstTextBox.Name = ResourceStrings.NumericInputFirstBoxName();
+			this.firstTextBox.Name = Localization2.ResourceStrings.NumericInputFirstBoxName();
 			this.firstTextBox.Size = new System.Drawing.Size(202, 20);
 			this.firstTextBox.TabIndex = 3;
 			this.firstTextBox.TextChanged += new EventHandler(this.OnFirstTextChanged);
 			this.firstTextBox.KeyUp += new KeyEventHandler(this.OnFirstKeyUp);
 			this.firstTextBox.Leave += new EventHandler(this.OnFirstLeave);
 			this.secondTextBox.Location = new System.Drawing.Point(90, 32);
-			this.secondTextBox.Name = ResourceStrings.TextBox4Name();
+			this.secondTextBox.Name = Localization2.ResourceStrings.TextBox4Name();
 			this.secondTextBox.Size = new System.Drawing.Size(202, 20);
 			this.secondTextBox.TabIndex = 4;
 			this.secondTextBox.TextChanged += new EventHandler(this.OnSecondTextChanged);
@@ -208,7 +208,7 @@ namespace App.Controls
 			base.Controls.Add(this.firstTextBox);
 			base.Controls.Add(this.secondLabel);
 			base.Controls.Add(this.firstLabel);
-			base.Name = ResourceStrings.NumericInputName();
+			base.Name = Localization2.ResourceStrings.NumericInputName();
 			base.Size = new System.Drawing.Size(300, 59);
 			base.ResumeLayout(false);
 			base.PerformLayout();

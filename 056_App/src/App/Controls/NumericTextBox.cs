@@ -18,9 +18,9 @@ namespace App.Controls
     private IContainer components;
     private EventHandler valueChanged;
     private int decimalPlaces = 2;
-    private string numberFormat = ResourceStrings.akH();
+    private string numberFormat = Localization2.ResourceStrings.akH();
     private bool textSetInternally = true;
-    private string lastText = ResourceStrings.CachedText004();
+    private string lastText = Localization2.ResourceStrings.CachedText004();
 
     [Description("Numeric type for check")]
     [DefaultValue(NumericTextBox.NumericKind.Floating)]
@@ -49,7 +49,7 @@ namespace App.Controls
         this.decimalPlaces = value;
         // The format string is rebuilt from the new digit count; in Floating mode the text is
         // reformatted at once.
-        this.numberFormat = ResourceStrings.yl() + value;
+        this.numberFormat = Localization2.ResourceStrings.yl() + value;
         if (this.numericKind != NumericTextBox.NumericKind.Floating)
           return;
         this.Text = this.doubleValue.ToString(this.numberFormat);
@@ -65,7 +65,7 @@ namespace App.Controls
     {
       this.doubleValue = value;
       // Formats with a fixed culture so the text parses back in OnTextChangedValidate.
-      this.Text = value.ToString((IFormatProvider) new CultureInfo(ResourceStrings.yD()));
+      this.Text = value.ToString((IFormatProvider) new CultureInfo(Localization2.ResourceStrings.yD()));
     }
 
     public int IntegerValue()
@@ -155,10 +155,10 @@ namespace App.Controls
     private void OnTextChangedValidate(object sender, EventArgs args)
     {
       // Empty text and one special string are allowed as intermediate input and are not parsed.
-      if (string.IsNullOrEmpty(this.Text) || !(this.Text != ResourceStrings.abd()))
+      if (string.IsNullOrEmpty(this.Text) || !(this.Text != Localization2.ResourceStrings.abd()))
         return;
       // A separator is swapped before parsing, so either one can be typed.
-      string str = this.Text.Replace(ResourceStrings.adm(), ResourceStrings.yK());
+      string str = this.Text.Replace(Localization2.ResourceStrings.adm(), Localization2.ResourceStrings.yK());
       if (this.numericKind == NumericTextBox.NumericKind.Integer)
       {
         int parsed = this.intValue;
@@ -175,7 +175,7 @@ namespace App.Controls
       else
       {
         double result = this.doubleValue;
-        if (double.TryParse(str, NumberStyles.Any, (IFormatProvider) new CultureInfo(ResourceStrings.yD()), out result))
+        if (double.TryParse(str, NumberStyles.Any, (IFormatProvider) new CultureInfo(Localization2.ResourceStrings.yD()), out result))
         {
           this.doubleValue = result;
           // Truncates toward zero: 3.9 gives 3, -3.9 gives -3.

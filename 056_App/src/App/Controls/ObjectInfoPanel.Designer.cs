@@ -12,7 +12,7 @@ namespace App.Controls
     /// <summary>Информация о выбранном объекте</summary>
     public class ObjectInfoPanel : UserControl
     {
-        public static string DefaultTitle = ResourceStrings.CachedText004();
+        public static string DefaultTitle = Localization2.ResourceStrings.CachedText004();
 
         public delegate void NameSelectedHandler(string name);
 
@@ -181,11 +181,11 @@ namespace App.Controls
             _heightCaptionLabel.Text = ResourceStrings2.ResourceText194();
             _widthCaptionLabel.Text = ResourceStrings2.WidthCaption();
             _titleCaptionLabel.Text = ResourceStrings2.ResourceText1262();
-            _heightValueLabel.Text = ResourceStrings.EmptyValue();
-            _widthValueLabel.Text = ResourceStrings.EmptyValue();
-            _titleValueLabel.Text = ResourceStrings.EmptyValue();
-            _modeCaptionLabel.Text = ResourceStrings2.ResourceText0062() + ResourceStrings.LabelSuffix();
-            _modeValueLabel.Text = ResourceStrings.EmptyValue();
+            _heightValueLabel.Text = Localization2.ResourceStrings.EmptyValue();
+            _widthValueLabel.Text = Localization2.ResourceStrings.EmptyValue();
+            _titleValueLabel.Text = Localization2.ResourceStrings.EmptyValue();
+            _modeCaptionLabel.Text = ResourceStrings2.ResourceText0062() + Localization2.ResourceStrings.LabelSuffix();
+            _modeValueLabel.Text = Localization2.ResourceStrings.EmptyValue();
         }
 
         protected override void OnLoad(EventArgs e)
@@ -304,7 +304,7 @@ namespace App.Controls
             // 
             _splitContainer.Dock = System.Windows.Forms.DockStyle.Top;
             _splitContainer.Location = new System.Drawing.Point(0, 0);
-            _splitContainer.Name = ResourceStrings.InfoSplitName();
+            _splitContainer.Name = Localization2.ResourceStrings.InfoSplitName();
             _splitContainer.Panel1.Controls.Add(_heightCaptionLabel);
             _splitContainer.Panel1.Controls.Add(_widthCaptionLabel);
             _splitContainer.Panel1.Controls.Add(_titleCaptionLabel);
@@ -318,37 +318,37 @@ namespace App.Controls
             // _heightCaptionLabel
             // 
             _heightCaptionLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-            _heightCaptionLabel.Font = new System.Drawing.Font(ResourceStrings.LabelFontName(), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            _heightCaptionLabel.Font = new System.Drawing.Font(Localization2.ResourceStrings.LabelFontName(), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             _heightCaptionLabel.Location = new System.Drawing.Point(6, 56);
             _heightCaptionLabel.Margin = new System.Windows.Forms.Padding(6);
-            _heightCaptionLabel.Name = ResourceStrings.HeightCaptionName();
+            _heightCaptionLabel.Name = Localization2.ResourceStrings.HeightCaptionName();
             _heightCaptionLabel.Size = new System.Drawing.Size(88, 13);
             _heightCaptionLabel.TabIndex = 0;
-            _heightCaptionLabel.Text = ResourceStrings.HeightCaptionText();
+            _heightCaptionLabel.Text = Localization2.ResourceStrings.HeightCaptionText();
             _heightCaptionLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _widthCaptionLabel
             // 
             _widthCaptionLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-            _widthCaptionLabel.Font = new System.Drawing.Font(ResourceStrings.LabelFontName(), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            _widthCaptionLabel.Font = new System.Drawing.Font(Localization2.ResourceStrings.LabelFontName(), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             _widthCaptionLabel.Location = new System.Drawing.Point(6, 31);
             _widthCaptionLabel.Margin = new System.Windows.Forms.Padding(6);
-            _widthCaptionLabel.Name = ResourceStrings.WidthCaptionName();
+            _widthCaptionLabel.Name = Localization2.ResourceStrings.WidthCaptionName();
             _widthCaptionLabel.Size = new System.Drawing.Size(88, 13);
             _widthCaptionLabel.TabIndex = 0;
-            _widthCaptionLabel.Text = ResourceStrings.WidthCaptionText();
+            _widthCaptionLabel.Text = Localization2.ResourceStrings.WidthCaptionText();
             _widthCaptionLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _titleCaptionLabel
             // 
             _titleCaptionLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-            _titleCaptionLabel.Font = new System.Drawing.Font(ResourceStrings.LabelFontName(), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            _titleCaptionLabel.Font = new System.Drawing.Font(Localization2.ResourceStrings.LabelFontName(), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             _titleCaptionLabel.Location = new System.Drawing.Point(6, 6);
             _titleCaptionLabel.Margin = new System.Windows.Forms.Padding(6);
-            _titleCaptionLabel.Name = ResourceStrings.TitleCaptionName();
+            _titleCaptionLabel.Name = Localization2.ResourceStrings.TitleCaptionName();
             _titleCaptionLabel.Size = new System.Drawing.Size(88, 13);
             _titleCaptionLabel.TabIndex = 0;
-            _titleCaptionLabel.Text = ResourceStrings.TitleCaptionText();
+            _titleCaptionLabel.Text = Localization2.ResourceStrings.TitleCaptionText();
             _titleCaptionLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _heightValueLabel
@@ -356,10 +356,10 @@ namespace App.Controls
             _heightValueLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             _heightValueLabel.Location = new System.Drawing.Point(6, 56);
             _heightValueLabel.Margin = new System.Windows.Forms.Padding(6);
-            _heightValueLabel.Name = ResourceStrings.HeightValueName();
+            _heightValueLabel.Name = Localization2.ResourceStrings.HeightValueName();
             _heightValueLabel.Size = new System.Drawing.Size(184, 13);
             _heightValueLabel.TabIndex = 0;
-            _heightValueLabel.Text = ResourceStrings.EmptyValue();
+            _heightValueLabel.Text = Localization2.ResourceStrings.EmptyValue();
             _heightValueLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _widthValueLabel
@@ -367,10 +367,10 @@ namespace App.Controls
             _widthValueLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             _widthValueLabel.Location = new System.Drawing.Point(6, 31);
             _widthValueLabel.Margin = new System.Windows.Forms.Padding(6);
-            _widthValueLabel.Name = ResourceStrings.WidthValueName();
+            _widthValueLabel.Name = Localization2.ResourceStrings.WidthValueName();
             _widthValueLabel.Size = new System.Drawing.Size(184, 13);
             _widthValueLabel.TabIndex = 0;
-            _widthValueLabel.Text = ResourceStrings.EmptyValue();
+            _widthValueLabel.Text = Localization2.ResourceStrings.EmptyValue();
             _widthValueLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _titleValueLabel
@@ -378,34 +378,34 @@ namespace App.Controls
             _titleValueLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             _titleValueLabel.Location = new System.Drawing.Point(6, 6);
             _titleValueLabel.Margin = new System.Windows.Forms.Padding(6);
-            _titleValueLabel.Name = ResourceStrings.TitleValueName();
+            _titleValueLabel.Name = Localization2.ResourceStrings.TitleValueName();
             _titleValueLabel.Size = new System.Drawing.Size(184, 13);
             _titleValueLabel.TabIndex = 0;
-            _titleValueLabel.Text = ResourceStrings.EmptyValue();
+            _titleValueLabel.Text = Localization2.ResourceStrings.EmptyValue();
             _titleValueLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _modeCaptionLabel
             // 
             _modeCaptionLabel.AutoSize = true;
             _modeCaptionLabel.Location = new System.Drawing.Point(3, 3);
-            _modeCaptionLabel.Name = ResourceStrings.ModeCaptionName();
+            _modeCaptionLabel.Name = Localization2.ResourceStrings.ModeCaptionName();
             _modeCaptionLabel.Size = new System.Drawing.Size(69, 13);
             _modeCaptionLabel.TabIndex = 2;
-            _modeCaptionLabel.Text = ResourceStrings.ModeCaptionText();
+            _modeCaptionLabel.Text = Localization2.ResourceStrings.ModeCaptionText();
             // 
             // _modeValueLabel
             // 
             _modeValueLabel.Location = new System.Drawing.Point(72, 3);
-            _modeValueLabel.Name = ResourceStrings.ModeValueName();
+            _modeValueLabel.Name = Localization2.ResourceStrings.ModeValueName();
             _modeValueLabel.Size = new System.Drawing.Size(222, 13);
             _modeValueLabel.TabIndex = 3;
-            _modeValueLabel.Text = ResourceStrings.EmptyValue();
+            _modeValueLabel.Text = Localization2.ResourceStrings.EmptyValue();
             _modeValueLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _viewerPanel
             // 
             _viewerPanel.Location = new System.Drawing.Point(3, 88);
-            _viewerPanel.Name = ResourceStrings.ViewerPanelName();
+            _viewerPanel.Name = Localization2.ResourceStrings.ViewerPanelName();
             _viewerPanel.Size = new System.Drawing.Size(291, 301);
             _viewerPanel.TabIndex = 4;
             // 
@@ -414,7 +414,7 @@ namespace App.Controls
             _modePanel.Controls.Add(_modeCaptionLabel);
             _modePanel.Controls.Add(_modeValueLabel);
             _modePanel.Location = new System.Drawing.Point(3, 389);
-            _modePanel.Name = ResourceStrings.ModePanelName();
+            _modePanel.Name = Localization2.ResourceStrings.ModePanelName();
             _modePanel.Size = new System.Drawing.Size(291, 29);
             _modePanel.TabIndex = 5;
             // 
@@ -426,7 +426,7 @@ namespace App.Controls
             Controls.Add(_viewerPanel);
             Controls.Add(_splitContainer);
             Controls.Add(_modePanel);
-            Name = ResourceStrings.ObjectInfoPanelName();
+            Name = Localization2.ResourceStrings.ObjectInfoPanelName();
             Size = new System.Drawing.Size(300, 420);
             _splitContainer.Panel1.ResumeLayout(false);
             _splitContainer.Panel2.ResumeLayout(false);

@@ -131,10 +131,10 @@ namespace App.Controls
         private void ApplyLocalization()
         {
             this.instancePage.Text = ResourceStrings2.ResourceText0992();
-            this.firstEditor.CaptionText(ResourceStrings2.LocalizedString076());
+            this.firstEditor.CaptionText = ResourceStrings2.LocalizedString076();
             this.typeMarkPage.Text = ResourceStrings2.ResourceText1043();
-            this.secondEditor.CaptionText(ResourceStrings2.LocalizedString076());
-            this.thirdEditor.CaptionText(ResourceStrings2.LocalizedString076());
+            this.secondEditor.CaptionText = ResourceStrings2.LocalizedString076();
+            this.thirdEditor.CaptionText = ResourceStrings2.LocalizedString076();
         }
 
         private void OnFirstValueSet(object sender, uint id)
@@ -269,32 +269,32 @@ namespace App.Controls
         /// </summary>
         public ObjectId GetThirdObjectId()
         {
-            return ObjectId.Create(this.thirdEditor.CurrentId());
+            return ObjectId.Create(this.thirdEditor.CurrentId);
         }
 
         public ObjectId GetSecondObjectId()
         {
-            return ObjectId.Create(this.secondEditor.CurrentId());
+            return ObjectId.Create(this.secondEditor.CurrentId);
         }
 
         public ObjectId GetFirstObjectId()
         {
-            return ObjectId.Create(this.firstEditor.CurrentId());
+            return ObjectId.Create(this.firstEditor.CurrentId);
         }
 
         public string GetThirdText()
         {
-            return this.thirdEditor.ValueText();
+            return this.thirdEditor.ValueText;
         }
 
         public string GetSecondText()
         {
-            return this.secondEditor.ValueText();
+            return this.secondEditor.ValueText;
         }
 
         public string GetFirstText()
         {
-            return this.firstEditor.ValueText();
+            return this.firstEditor.ValueText;
         }
 
         /// <summary>
@@ -343,14 +343,14 @@ namespace App.Controls
             this.instancePage.Text = "По экземплярам профилей";
             this.instancePage.UseVisualStyleBackColor = true;
             this.firstEditor.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-            this.firstEditor.CaptionText("Профиль:");
+            this.firstEditor.CaptionText = "Профиль:";
             this.firstEditor.Location = new Point(6, 6);
             this.firstEditor.Name = "byProfileRefenceSelector";
             this.firstEditor.Padding = new Padding(5);
             this.firstEditor.Size = new Size(280, 52);
             this.firstEditor.TabIndex = 0;
-            this.firstEditor.ValueSet(new IdInputBox.ValueHandler(this.OnFirstValueSet));
-            this.firstEditor.ValueCleared(new IdInputBox.ValueHandler(this.OnFirstValueCleared));
+            this.firstEditor.ValueSet += new IdInputBox.ValueHandler(this.OnFirstValueSet);
+            this.firstEditor.ValueCleared += new IdInputBox.ValueHandler(this.OnFirstValueCleared);
             this.typeMarkPage.Controls.Add(this.secondEditor);
             this.typeMarkPage.Controls.Add(this.thirdEditor);
             this.typeMarkPage.Location = new Point(4, 22);
@@ -361,23 +361,23 @@ namespace App.Controls
             this.typeMarkPage.Text = "По типоразмерам и маркам";
             this.typeMarkPage.UseVisualStyleBackColor = true;
             this.secondEditor.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-            this.secondEditor.CaptionText("Профиль:");
+            this.secondEditor.CaptionText = "Профиль:";
             this.secondEditor.Location = new Point(6, 64);
             this.secondEditor.Name = "markRefenceSelector";
             this.secondEditor.Padding = new Padding(5);
             this.secondEditor.Size = new Size(280, 52);
             this.secondEditor.TabIndex = 0;
-            this.secondEditor.ValueSet(new IdInputBox.ValueHandler(this.OnSecondValueSet));
-            this.secondEditor.ValueCleared(new IdInputBox.ValueHandler(this.OnSecondValueCleared));
+            this.secondEditor.ValueSet += new IdInputBox.ValueHandler(this.OnSecondValueSet);
+            this.secondEditor.ValueCleared += new IdInputBox.ValueHandler(this.OnSecondValueCleared);
             this.thirdEditor.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-            this.thirdEditor.CaptionText("Профиль:");
+            this.thirdEditor.CaptionText = "Профиль:";
             this.thirdEditor.Location = new Point(6, 6);
             this.thirdEditor.Name = "profileTypeRefenceSelector";
             this.thirdEditor.Padding = new Padding(5);
             this.thirdEditor.Size = new Size(280, 52);
             this.thirdEditor.TabIndex = 0;
-            this.thirdEditor.ValueSet(new IdInputBox.ValueHandler(this.OnThirdValueSet));
-            this.thirdEditor.ValueCleared(new IdInputBox.ValueHandler(this.OnThirdValueCleared));
+            this.thirdEditor.ValueSet += new IdInputBox.ValueHandler(this.OnThirdValueSet);
+            this.thirdEditor.ValueCleared += new IdInputBox.ValueHandler(this.OnThirdValueCleared);
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.tabControl);

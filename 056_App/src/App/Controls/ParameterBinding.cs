@@ -124,13 +124,13 @@ namespace App.Controls
 		{
 			// Begins with the cached resource text, followed by the object's display name and the
 			// value when there is an object.
-			string str = ResourceStrings.CachedText004();
+			string str = Localization2.ResourceStrings.CachedText004();
 			if (this.ModelObject != null)
 			{
 				str += this.ModelObject.DisplayName;
 				if (this.Parameter != null)
 				{
-					str += ResourceStrings.ExpressionValueSeparator() + ParameterUtil.GetValue(this.Parameter).ToString().Replace(ResourceStrings.ValueDelimiter(), ResourceStrings.ValueAssignment());
+					str += Localization2.ResourceStrings.ExpressionValueSeparator() + ParameterUtil.GetValue(this.Parameter).ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
 				}
 			}
 			else
@@ -141,14 +141,14 @@ namespace App.Controls
 				{
 					if (this.Parameter.Variable == null)
 					{
-						str = ParameterUtil.GetValue(this.Parameter).ToString().Replace(ResourceStrings.ValueDelimiter(), ResourceStrings.ValueAssignment());
+						str = ParameterUtil.GetValue(this.Parameter).ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
 					}
 					else
 					{
 						if (!string.IsNullOrEmpty(this.Parameter.Variable.Name))
-							str = this.Parameter.Variable.Name + ResourceStrings.NameExpressionSeparator() + this.Parameter.Variable.Expression;
+							str = this.Parameter.Variable.Name + Localization2.ResourceStrings.NameExpressionSeparator() + this.Parameter.Variable.Expression;
 						else
-							str = this.Parameter.Variable.Expression + ResourceStrings.ExpressionValueSeparator() + ParameterUtil.GetValue(this.Parameter).ToString().Replace(ResourceStrings.ValueDelimiter(), ResourceStrings.ValueAssignment());
+							str = this.Parameter.Variable.Expression + Localization2.ResourceStrings.ExpressionValueSeparator() + ParameterUtil.GetValue(this.Parameter).ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
 					}
 				}
 			}

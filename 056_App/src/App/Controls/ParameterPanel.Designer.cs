@@ -39,14 +39,14 @@ namespace App.Controls
 
         public double MinimumValue
         {
-            get => _widthControl.Value;
+            get => _widthControl.Value();
             set => _widthControl.Text = value.ToString();
         }
         
         public double MaximumValue
         {
-            get => _heightControl.Value;
-            set => _heightControl.Text = value.ToString(ResourceStrings.NumberFormat());
+            get => _heightControl.Value();
+            set => _heightControl.Text = value.ToString(Localization2.ResourceStrings.NumberFormat());
         }
         
         /// <summary>Событие на изменение значения</summary>
@@ -245,8 +245,8 @@ namespace App.Controls
         private void ApplyLocalization()
         {
             _sizeControlGroupBox.Text = ResourceStrings2.LocalizedString040();
-            _widthLabel.Text = ResourceStrings2.ResourceText0273() + ResourceStrings.LabelSuffix();
-            _heightLabel.Text = ResourceStrings2.LocalizedString040() + ResourceStrings.LabelSuffix();
+            _widthLabel.Text = ResourceStrings2.ResourceText0273() + Localization2.ResourceStrings.LabelSuffix();
+            _heightLabel.Text = ResourceStrings2.LocalizedString040() + Localization2.ResourceStrings.LabelSuffix();
             _heightCheckBox.Text = ResourceStrings2.ResourceText0832();
             _diameterControl.Caption = ResourceStrings2.Message061();
         }

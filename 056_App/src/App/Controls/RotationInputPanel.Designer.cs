@@ -64,7 +64,7 @@ namespace App.Controls
             this.textBoxWindowAngleALX.TabIndex = 2;
             this.textBoxWindowAngleALX.Text = global::Localization2.ResourceStrings.RotationTextBoxText();
             this.textBoxWindowAngleALX.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.textBoxWindowAngleALX.ValueChanged += new System.EventHandler(this.AngleWindowALXValueChanged);
+            this.textBoxWindowAngleALX.AddValueChanged(new System.EventHandler(this.AngleWindowALXValueChanged));
             // 
             // label4
             // 
@@ -81,7 +81,7 @@ namespace App.Controls
             this.textBoxWindowAngleALY.Name = global::Localization2.ResourceStrings.LengthTextBoxName();
             this.textBoxWindowAngleALY.Size = new System.Drawing.Size(141, 20);
             this.textBoxWindowAngleALY.TabIndex = 4;
-            this.textBoxWindowAngleALY.ValueChanged += new System.EventHandler(this.AngleWindowALYValueChanged);
+            this.textBoxWindowAngleALY.AddValueChanged(new System.EventHandler(this.AngleWindowALYValueChanged));
             // 
             // RotationInputPanel
             // 

@@ -53,7 +53,7 @@ namespace App.Controls
 		{
 			get
 			{
-				return this.textBoxWindowAngleALX.Value;
+				return this.textBoxWindowAngleALX.Value();
 			}
 			set
 			{
@@ -73,7 +73,7 @@ namespace App.Controls
 		{
 			get
 			{
-				return this.textBoxWindowAngleALY.Value;
+				return this.textBoxWindowAngleALY.Value();
 			}
 			set
 			{

@@ -37,7 +37,7 @@ namespace App.Controls
 				}
 				else
 				{
-					_Name = ResourceStrings.DefaultVariableName();
+					_Name = Localization2.ResourceStrings.DefaultVariableName();
 				}
 			}
 		}
@@ -132,10 +132,10 @@ namespace App.Controls
 		{
 			// The keys must match those written in GetObjectData, or deserialization fails on a
 			// missing entry.
-			_Name = info.GetString(ResourceStrings.NameKey());
-			_Expression = info.GetString(ResourceStrings.ExpressionKey());
-			_Value = info.GetDouble(ResourceStrings.ValueKey());
-			_TextValue = info.GetString(ResourceStrings.TextValueKey());
+			_Name = info.GetString(Localization2.ResourceStrings.NameKey());
+			_Expression = info.GetString(Localization2.ResourceStrings.ExpressionKey());
+			_Value = info.GetDouble(Localization2.ResourceStrings.ValueKey());
+			_TextValue = info.GetString(Localization2.ResourceStrings.TextValueKey());
 		}
 
 		#endregion
@@ -156,10 +156,10 @@ namespace App.Controls
 
 		public void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			info.AddValue(ResourceStrings.NameKey(), _Name);
-			info.AddValue(ResourceStrings.ExpressionKey(), _Expression);
-			info.AddValue(ResourceStrings.ValueKey(), _Value);
-			info.AddValue(ResourceStrings.TextValueKey(), _TextValue);
+			info.AddValue(Localization2.ResourceStrings.NameKey(), _Name);
+			info.AddValue(Localization2.ResourceStrings.ExpressionKey(), _Expression);
+			info.AddValue(Localization2.ResourceStrings.ValueKey(), _Value);
+			info.AddValue(Localization2.ResourceStrings.TextValueKey(), _TextValue);
 		}
 
 		#endregion
@@ -275,11 +275,11 @@ namespace App.Controls
 			/// The field initializer runs first and the constructor then overwrites it, so Message
 			/// returns the second resource string.
 			/// </summary>
-			private string exMessage = ResourceStrings.CachedText004();
+			private string exMessage = Localization2.ResourceStrings.CachedText004();
 
 			public DuplicateVariableException() : base()
 			{
-				exMessage = ResourceStrings.LookupString4381();
+				exMessage = Localization2.ResourceStrings.LookupString4381();
 			}
 		}
 		#endregion
@@ -350,7 +350,7 @@ namespace App.Controls
 						{
 							// The expression is wrapped in a new document variable whose name
 							// comes from a resource string, and the fragment value is bound to it.
-							fragmentVariable.RealValue = new TFlex.Model.Parameter(new TFlex.Model.Variable(document, ResourceStrings.CachedText004(), _Expression));
+							fragmentVariable.RealValue = new TFlex.Model.Parameter(new TFlex.Model.Variable(document, Localization2.ResourceStrings.CachedText004(), _Expression));
 						}
 						else
 						{
@@ -427,7 +427,7 @@ namespace App.Controls
 			{
 				// pack is false, so no change block is opened here and the action name is not
 				// used.
-				variables.ForEach(v => v.ApplyToFragment(fragment, document, false, ResourceStrings.CachedText004()));
+				variables.ForEach(v => v.ApplyToFragment(fragment, document, false, Localization2.ResourceStrings.CachedText004()));
 			}
 		}
 

@@ -43,7 +43,7 @@ namespace App.Controls
           fragment.Fixed = true;
           // The fragment is fixed by its own coordinate system onto the given one before
           // regeneration, so it is placed before the document applies changes.
-          fragment.FixByFragmentLCS(ResourceStrings.yW(), lcs);
+          fragment.FixByFragmentLCS(Localization2.ResourceStrings.yW(), lcs);
           (fragment as ModelObject).Regenerate(true);
           document.ApplyChanges(true);
           FragmentCache.fragments.Add(key, fragment);

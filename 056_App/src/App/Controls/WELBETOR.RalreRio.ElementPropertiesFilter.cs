@@ -239,7 +239,7 @@ namespace App.Controls
       {
         // Each variable is also stored under a prefixed name; the first value seen for a name wins
         // and later duplicates are skipped.
-        string key = ResourceStrings.aMj() + fragmentVariableValue.Name;
+        string key = Localization2.ResourceStrings.aMj() + fragmentVariableValue.Name;
         if (!string.IsNullOrEmpty(key) && info.variables.Find((Predicate<Triple<string, object, Type>>) (o => o.First == key)) == null)
         {
           Triple<string, object, Type> triple = new Triple<string, object, Type>();
@@ -262,74 +262,74 @@ namespace App.Controls
         string str = fragmentVariableValue.Name;
         // The name variable also sets the label, so a later label variable overrides it while the
         // name stays.
-        if (str == ResourceStrings.Zz())
+        if (str == Localization2.ResourceStrings.Zz())
         {
           info.name = fragmentVariableValue.TextValue;
           info.label = fragmentVariableValue.TextValue;
         }
-        else if (str == ResourceStrings.zM())
+        else if (str == Localization2.ResourceStrings.zM())
           info.offset = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.zm())
+        else if (str == Localization2.ResourceStrings.zm())
           info.pitch = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.aMK())
+        else if (str == Localization2.ResourceStrings.aMK())
           info.roll = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.aMk())
+        else if (str == Localization2.ResourceStrings.aMk())
           info.tilt = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.zK())
+        else if (str == Localization2.ResourceStrings.zK())
           info.rotation = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.zk())
+        else if (str == Localization2.ResourceStrings.zk())
           info.clearance = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.aAs())
+        else if (str == Localization2.ResourceStrings.aAs())
           info.label = fragmentVariableValue.TextValue;
-        else if (str == ResourceStrings.xr())
+        else if (str == Localization2.ResourceStrings.xr())
           info.mass = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.xT())
+        else if (str == Localization2.ResourceStrings.xT())
           info.density = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.xt())
+        else if (str == Localization2.ResourceStrings.xt())
           info.thickness = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.xO())
+        else if (str == Localization2.ResourceStrings.xO())
           info.quantity = ParameterUtil.A(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.xP())
+        else if (str == Localization2.ResourceStrings.xP())
           info.width = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.xq())
+        else if (str == Localization2.ResourceStrings.xq())
           info.height = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.xR())
+        else if (str == Localization2.ResourceStrings.xR())
           info.length = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.zA())
+        else if (str == Localization2.ResourceStrings.zA())
           info.code = fragmentVariableValue.TextValue;
-        else if (str == ResourceStrings.za())
+        else if (str == Localization2.ResourceStrings.za())
           info.category = fragmentVariableValue.TextValue;
-        else if (str == ResourceStrings.xs())
+        else if (str == Localization2.ResourceStrings.xs())
           info.depth = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.xQ())
+        else if (str == Localization2.ResourceStrings.xQ())
           info.diameter = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.PY())
+        else if (str == Localization2.ResourceStrings.PY())
           info.minX = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.ZY())
+        else if (str == Localization2.ResourceStrings.ZY())
           info.maxX = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.Zy())
+        else if (str == Localization2.ResourceStrings.Zy())
           info.minY = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.pu())
+        else if (str == Localization2.ResourceStrings.pu())
           info.maxY = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.Zx())
+        else if (str == Localization2.ResourceStrings.Zx())
           info.minZ = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.zR())
+        else if (str == Localization2.ResourceStrings.zR())
           info.maxZ = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.zv())
+        else if (str == Localization2.ResourceStrings.zv())
           info.notes = fragmentVariableValue.TextValue;
-        else if (str == ResourceStrings.aML())
+        else if (str == Localization2.ResourceStrings.aML())
           info.elevation = ParameterUtil.B(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.zW())
+        else if (str == Localization2.ResourceStrings.zW())
           info.priority = ParameterUtil.A(fragmentVariableValue.RealValue);
-        else if (str == ResourceStrings.zP())
+        else if (str == Localization2.ResourceStrings.zP())
           info.applicability = ParameterUtil.B(fragmentVariableValue.RealValue);
       }
       // When a description is found it replaces the category and name read from the variables
       // above.
-      FragmentBase fragmentBase = FragmentBase.CreateFromFragment(fragment, context, ResourceStrings.CachedText004());
+      FragmentBase fragmentBase = FragmentBase.CreateFromFragment(fragment, context, Localization2.ResourceStrings.CachedText004());
       if (fragmentBase != null)
       {
-        info.category = !fragmentBase.IsLocked() ? ResourceStrings.CachedText004() : fragmentBase.GetTitle();
+        info.category = !fragmentBase.IsLocked() ? Localization2.ResourceStrings.CachedText004() : fragmentBase.GetTitle();
         // For kind 99 the name comes from the type text instead of the label.
         info.name = fragmentBase.GetOwner() == (ElementKind) 99 ? fragmentBase.GetType() : fragmentBase.GetLabel();
         info.operationKind = fragmentBase.GetOwner();
@@ -347,7 +347,7 @@ namespace App.Controls
         // used, then the target system; with neither, the bounds are measured unassigned.
         foreach (ModelObject modelObject in fragment.Reference)
         {
-          if (modelObject.Name.Contains(ResourceStrings.yW()))
+          if (modelObject.Name.Contains(Localization2.ResourceStrings.yW()))
           {
             // A matching reference that is not a ReferenceLCS gives null here and falls back to
             // the target system.
@@ -421,7 +421,7 @@ namespace App.Controls
       double result = 0.0;
       // Replaces one separator text with another and parses with a fixed culture so results do not
       // depend on the machine's culture; unparsable text yields zero.
-      double.TryParse(text.Replace(ResourceStrings.adm(), ResourceStrings.yK()), System.Globalization.NumberStyles.Float, (IFormatProvider) new System.Globalization.CultureInfo(ResourceStrings.yD()), out result);
+      double.TryParse(text.Replace(Localization2.ResourceStrings.adm(), Localization2.ResourceStrings.yK()), System.Globalization.NumberStyles.Float, (IFormatProvider) new System.Globalization.CultureInfo(Localization2.ResourceStrings.yD()), out result);
       return result;
     }
   }
