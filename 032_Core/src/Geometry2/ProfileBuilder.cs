@@ -1,3 +1,4 @@
+using GeometryTools;
 namespace Geometry2
 {
     using System;
@@ -8,6 +9,7 @@ namespace Geometry2
     using TFlex.Model.Model2D;
     using TFlex.Model.Model3D;
     using Shapes;
+    using SegmentOutline = Shapes.SegmentOutline;
     using Point = TFlex.Drawing.Point;
     using Point2D = Geometry.Point2D;
     using Tolerances = Core.Tolerances;
@@ -197,7 +199,7 @@ namespace Geometry2
                         if (!flag)
                         {
                             // The candidate's start touches our end: kept forward.
-                            if (GeometryMath.Distance(current.End(), list[i].Start()) < tolerance)
+                            if (GeometryMath.DistanceTo(current.End(), list[i].Start()) < tolerance)
                             {
                                 current = list[i];
                                 dictionary2.Add(dictionary2.Count, list[i]);
@@ -208,7 +210,7 @@ namespace Geometry2
                                 break;
                             }
 
-                            if (!(GeometryMath.Distance(current.End(), list[i].End()) < tolerance))
+                            if (!(GeometryMath.DistanceTo(current.End(), list[i].End()) < tolerance))
                             {
                                 continue;
                             }
@@ -229,7 +231,7 @@ namespace Geometry2
                             break;
                         }
 
-                        if (GeometryMath.Distance(current.Start(), list[i].Start()) < tolerance)
+                        if (GeometryMath.DistanceTo(current.Start(), list[i].Start()) < tolerance)
                         {
                             current = list[i];
                             dictionary2.Add(dictionary2.Count, list[i]);
@@ -240,7 +242,7 @@ namespace Geometry2
                             break;
                         }
 
-                        if (GeometryMath.Distance(current.Start(), list[i].End()) < tolerance)
+                        if (GeometryMath.DistanceTo(current.Start(), list[i].End()) < tolerance)
                         {
                             current = list[i];
                             if (current.Type() == ViewMode.Shaded)
@@ -348,8 +350,8 @@ namespace Geometry2
                     double midY = 0.0;
                     // Only the arc's start and end are used; the middle point is read and then
                     // discarded.
-                    circleArcGeometry.GetThreePoints(ref from, ref fromY, ref midX, ref midY, ref to,
-                        ref toY);
+                    circleArcGeometry.GetThreePoints(out from, out fromY, out midX, out midY, out to,
+                        out toY);
 
 
                     Point start;
@@ -459,8 +461,8 @@ namespace Geometry2
                     double toY = 0.0;
                     double midX = 0.0;
                     double midY = 0.0;
-                    circleArcGeometry.GetThreePoints(ref from, ref fromY, ref midX, ref midY, ref to,
-                        ref toY);
+                    circleArcGeometry.GetThreePoints(out from, out fromY, out midX, out midY, out to,
+                        out toY);
 
 
                     Point start;

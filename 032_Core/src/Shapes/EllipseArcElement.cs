@@ -40,11 +40,11 @@ namespace Shapes
 
 		#region Variables
 
-		public override Point Start() => arc.StartPoint;
+		public override Point Start() => arc.StartPoint();
 
 		public override void Start(Point value) => arc.SetStartOffset(value);
 
-		public override Point End() => arc.EndPoint;
+		public override Point End() => arc.EndPoint();
 
 		public override void End(Point value) => arc.SetEndOffset(value);
 		
@@ -56,18 +56,18 @@ namespace Shapes
 
 		public Point CenterPoint
 		{
-			get => arc.Center;
+			get => arc.Center();
 			set => arc.Center = value;
 		}
 		
 		public Vector2D Offset
 		{
-			get => arc.MajorAxis;
+			get => arc.MajorAxis();
 		}
 
 		public double Radius
 		{
-			get => arc.Ellipse.Ratio;
+			get => arc.Ellipse().Ratio();
 		}
 
 		public Point StartMinusOffset
@@ -102,12 +102,12 @@ namespace Shapes
 
 		public double MinorRadius
 		{
-			get => arc.MinorRadius;
+			get => arc.MinorRadius();
 		}
 
 		public double MajorRadius
 		{
-			get => arc.MajorRadius;
+			get => arc.MajorRadius();
 		}
 
 		public override BaseInterval Span() => span;
@@ -188,9 +188,9 @@ namespace Shapes
 				Geometry2.Vector b = M1.GetRowVector(1);
 				Geometry2.Vector c = M1.GetRowVector(2);
 
-				double aa = a.GetValue(0) + a.GetValue(1) + a.GetValue(2);
-				double bb = b.GetValue(0) + b.GetValue(1) + b.GetValue(2);
-				double cc = c.GetValue(0) + c.GetValue(1) + c.GetValue(2);
+				double aa = a[0] + a[1] + a[2];
+				double bb = b[0] + b[1] + b[2];
+				double cc = c[0] + c[1] + c[2];
 				
 				// This rotation angle removes the cross term. The semi-axes are
 				// sqrt(2/|(A+B)∓(B−A)/cos2θ|), which is sqrt(1/eigenvalue).
@@ -216,7 +216,7 @@ namespace Shapes
 				// this is only an estimate. A zero angle divides by zero.
 				double paramX = (endPoint.X - centerPoint.X - majorAxis.X * Math.Cos(rotationAngle)) / Math.Sin(rotationAngle);
 				double paramY = (endPoint.Y - centerPoint.Y - majorAxis.Y * Math.Cos(rotationAngle)) / Math.Sin(rotationAngle);
-				coefficient = new Vector2D(paramX, paramY).Length / majorAxis.Length;
+				coefficient = new Vector2D(paramX, paramY).Length() / majorAxis.Length;
 			}
 		}
 		
@@ -247,7 +247,7 @@ namespace Shapes
 				while (s < e)
 				{
 					s += d;
-					l.Add((Point)this.arc.Ellipse.PointAt(s));
+					l.Add((Point)this.arc.Ellipse().PointAt(s));
 				}
 				l.Add(End);
 			} else
@@ -256,7 +256,7 @@ namespace Shapes
 				while (s > e)
 				{
 					s -= d;
-					l.Add((Point)this.arc.Ellipse.PointAt(s));
+					l.Add((Point)this.arc.Ellipse().PointAt(s));
 				}
 				l.Add(Start);
 			}
@@ -285,15 +285,15 @@ namespace Shapes
 		/// </summary>
 		public override bool IsLinear()
 		{
-			double sa = arc.Ellipse.DistanceTo((Vector2D)Start);
-			double ea = arc.Ellipse.DistanceTo((Vector2D)End);
+			double sa = arc.Ellipse().DistanceTo((Vector2D)Start);
+			double ea = arc.Ellipse().DistanceTo((Vector2D)End);
 			while (ea < sa) sa -= 2 * Math.PI;
 			this.parameterRange = new BaseInterval(sa, ea);
 			Rectangle r = new Rectangle();
 			// A NaN parameter leaves the bounds as an empty Rectangle.
 			if (!double.IsNaN(parameterRange.Start) && !double.IsNaN(parameterRange.End))
 			{
-				Vector2D v = this.arc.Perpendicular;
+				Vector2D v = this.arc.Perpendicular();
 				Frame2D wp = new Frame2D(CenterPoint, v);
 				List<Point> l = new List<Point>();
 				l.Add(Start);
@@ -361,7 +361,7 @@ namespace Shapes
 			if (pp <= ParameterRange.End && pp >= ParameterRange.Start)
 			{
 				double param = Length / (span.End - span.Start) * (pp - span.Start);
-				Vector2D point = arc.Ellipse.PointAt(pp);
+				Vector2D point = arc.Ellipse().PointAt(pp);
 				return new SnapPoint(param, point, Type, pp, double.NaN);
 			} else
 				return null;
@@ -412,7 +412,7 @@ namespace Shapes
 			// winding. A negative value swaps the two end nodes before the outline is built.
 			Direction cd = sd.CrossProduct(ad);
 			
-			if (base.Reversed)
+			if (base.Reversed())
             {
 				start_N = axisNode;
 				axis_N = startNode;
@@ -420,7 +420,7 @@ namespace Shapes
 			
 			if (start_N == null)
 			{
-				Point np = arc.StartPoint; 
+				Point np = arc.StartPoint(); 
 				start_N = new FreeNode(md, np.X, np.Y);
 				start_N.Page = page;
 				start_N.Regenerate(false);
@@ -428,7 +428,7 @@ namespace Shapes
 			
 			if (axis_N == null)
 			{
-				Point np = arc.EndPoint;
+				Point np = arc.EndPoint();
 				axis_N = new FreeNode(md, np.X, np.Y);
 				axis_N.Page = page;
 				axis_N.Regenerate(false);
@@ -444,7 +444,7 @@ namespace Shapes
 			
 			if (prev_N == null)
 			{
-				Point np = arc.Center;
+				Point np = arc.Center();
 				prev_N = new FreeNode(md, np.X, np.Y);
 				prev_N.Page = page;
 				prev_N.Regenerate(false);
@@ -470,7 +470,7 @@ namespace Shapes
 				axis_N = n;
 			}
 			
-			if (base.Reversed)
+			if (base.Reversed())
             {
 				endNode = start_N;
             } else
@@ -506,7 +506,7 @@ namespace Shapes
 			
 			Direction cd = sd.CrossProduct(ad);
 			
-			if (base.Reversed)
+			if (base.Reversed())
             {
 				start_N = an;
 				axis_N = sn;
@@ -561,7 +561,7 @@ namespace Shapes
 				start_N = axis_N;
 				axis_N = n;
 			}
-			if (base.Reversed)
+			if (base.Reversed())
             {
 				nn = start_N;
 			} else
