@@ -17,8 +17,8 @@ namespace ProfileImport
             repository.FindFirstMatch(profile.Description.Name, profile.Description.Abbreviation, profile.Description.Standard);
 
         /// <summary>
-        /// Replaces the matching profile or adds the profile, then has the profiles of the active document updated from the
-        /// catalogue. A failed update is logged; the profile stays saved.
+        /// Replaces the matching profile or adds the profile, then has the profiles of the active document updated (016's
+        /// ProfileUpdater rebuilds its sheet profile and writes its bounds). A failed update is logged; the profile stays saved.
         /// </summary>
         public static void AddOrReplaceProfileToRepository(IRecordRepository repository, RodProfile profile, ProfileUpdating.IProfileUpdater profileUpdater, ILogger logger)
         {
