@@ -148,7 +148,7 @@ namespace Core
                             }
                             else if (crossing.Side() == BindOptions.None
                                 && crossing.Segment() != null
-                                && MathHelper.ReachesLimit(crossing.Segment))
+                                && MathHelper.ReachesLimit(crossing.Segment()))
                             {
                                 found = crossing.Segment();
                                 side = BindOptions.None;
@@ -161,8 +161,8 @@ namespace Core
                                 // pair that gives a side wins.
                                 foreach (var candidate in remaining.TakeUntilCrossing(box))
                                 {
-                                    var startEdge = box.GetEdge(candidate.Origin);
-                                    var endEdge = box.GetEdge(candidate.Anchor);
+                                    var startEdge = box.GetEdge(candidate.Origin());
+                                    var endEdge = box.GetEdge(candidate.Anchor());
                                     var candidateSide = BindOptions.None;
                                     switch (startEdge)
                                     {
@@ -392,13 +392,13 @@ namespace Core
             {
                 // Elements that fail MathHelper.A are traced as a path; the others become a
                 // single-element entry in the else branch.
-                if (!MathHelper.ReachesLimit(match.Value.Segment))
+                if (!MathHelper.ReachesLimit(match.Value.Segment()))
                 {
                     // Flips the side so that BuildPath's own flip brings it back to the side
                     // FindMatch gave on the first element.
                     var side = match.Value.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
-                    match = new Intersection3(match.Value.Segment, side);
-                    context?.Log(match.Value.Segment, "Сторона контура", DiagnosticKind.Info, 228, logSource);
+                    match = new Intersection3(match.Value.Segment(), side);
+                    context?.Log(match.Value.Segment(), "Сторона контура", DiagnosticKind.Info, 228, logSource);
                     var path = BuildPath(match.Value, graph, context);
                     // The chain is built only when the path is a closed loop; otherwise the whole
                     // result is null.
@@ -410,7 +410,7 @@ namespace Core
                         chain.EndPath = path.Regroup();
                         var details = new Dictionary<string, LinkChain>();
                         details.Add(ac.Formatter.V(), path);
-                        details.Add(ac.Formatter.v(), chain.EndPath);
+                        details.Add(ac.Formatter.v(), chain.EndPath());
                         context?.Log(details, "Входная сторона", DiagnosticKind.Info, 239, logSource);
                         {
                             // Chain members are looked up by identifier in the path, so they are
@@ -451,11 +451,11 @@ namespace Core
                     chain.EndPath = path.Regroup();
                     var details = new Dictionary<string, LinkChain>();
                     details.Add(ac.Formatter.V(), path);
-                    details.Add(ac.Formatter.v(), chain.EndPath);
+                    details.Add(ac.Formatter.v(), chain.EndPath());
                     context?.Log(details, "Входная точка", DiagnosticKind.Info, 266, logSource);
                     // Here the single element is recorded in Origins by hand, because BuildPath is
                     // not called on this branch.
-                    chain.AddElement(match.Value.Segment);
+                    chain.AddElement(match.Value.Segment());
                     graph.Origins
                         .Add(
                             match
@@ -528,11 +528,11 @@ namespace Core
             foreach (var item in CollectDeadEnds())
             {
                 if (!graph.Terminals
-                        .Contains(item.Identifier)
+                        .Contains(item.Identifier())
                 )
                 {
                     graph.Terminals
-                        .Add(item.Identifier);
+                        .Add(item.Identifier());
                 }
             }
         }
@@ -547,7 +547,7 @@ namespace Core
             var remaining = new Geometry.CurveSet(
                 this
                     .Where(item =>
-                        !excluded.Contains(item.Identifier)
+                        !excluded.Contains(item.Identifier())
                     )
             );
             // Null means every element is used up; FindMatchAt then falls back to the full bounds
@@ -592,7 +592,7 @@ namespace Core
                         )
                         {
                             ReplaceById(
-                                neighbor.Value.Segment().Identifier,
+                                neighbor.Value.Segment().Identifier(),
                                 parts
                             );
                             // Setting -1 makes the loop restart at 0 after the set changes; the
@@ -618,20 +618,20 @@ namespace Core
             {
                 if (other != item)
                 {
-                    if (other.IsVisible(item.Origin))
+                    if (other.IsVisible(item.Origin()))
                     {
-                        var fromOrigin = other.Origin().DistanceTo(item.Origin);
-                        var fromAnchor = other.Anchor().DistanceTo(item.Origin);
+                        var fromOrigin = other.Origin().DistanceTo(item.Origin());
+                        var fromAnchor = other.Anchor().DistanceTo(item.Origin());
                         if (fromOrigin > RouteTolerance.Tolerance && fromAnchor > RouteTolerance.Tolerance)
                         {
                             result = new Intersection3(other, BindOptions.Forward);
                             return result;
                         }
                     }
-                    if (other.IsVisible(item.Anchor))
+                    if (other.IsVisible(item.Anchor()))
                     {
-                        var fromOrigin = other.Origin().DistanceTo(item.Anchor);
-                        var fromAnchor = other.Anchor().DistanceTo(item.Anchor);
+                        var fromOrigin = other.Origin().DistanceTo(item.Anchor());
+                        var fromAnchor = other.Anchor().DistanceTo(item.Anchor());
                         if (fromOrigin > RouteTolerance.Tolerance && fromAnchor > RouteTolerance.Tolerance)
                         {
                             result = new Intersection3(other, BindOptions.Backward);

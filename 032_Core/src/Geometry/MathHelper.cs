@@ -192,7 +192,7 @@ namespace Geometry
         internal static bool ReachesLimit(this IModelItem item)
         {
             return (item.Settings().Kind() == ShapeKind.Arc || item.Settings().Kind == ShapeKind.EllipseArc) &&
-                item.Origin().DistanceTo(item.Anchor) <= RouteTolerance.Tolerance;
+                item.Origin().DistanceTo(item.Anchor()) <= RouteTolerance.Tolerance;
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Geometry
 
             if (chain.GetHead() != null)
             {
-                closed = chain.Count() == 1 && ReachesLimit(chain.GetHead().Element);
+                closed = chain.Count() == 1 && ReachesLimit(chain.GetHead().Element());
 
                 // Count and Last are computed again on each call.
                 if (!closed && chain.Count() > 1)

@@ -155,7 +155,7 @@ namespace Shapes
 			TFlex.Model.Model3D.Geometry.EllipseCurve T = new TFlex.Model.Model3D.Geometry.EllipseCurve(MajorRadius * base.Tolerance, MinorRadius * base.Tolerance, ws.ToWorldPoint(CenterPoint), new TFlex.Model.Model3D.Geometry.Direction(0, 0, 1), new TFlex.Model.Model3D.Geometry.Direction(ellipse.Perpendicular().X, ellipse.Perpendicular().Y, 0));
 			Segment.CurveSpan kr = new Segment.CurveSpan(T, new TFlex.Model.Model3D.Geometry.Interval(0, 2 * Math.PI));
 			L.Add(kr);
-			return new Segment.SegmentChain(L.ToArray(), base.Kind);
+			return new Segment.SegmentChain(L.ToArray(), base.Kind());
 		}
 
 

@@ -297,7 +297,7 @@ namespace Shapes
 				Frame2D wp = new Frame2D(CenterPoint, v);
 				List<Point> l = new List<Point>();
 				l.Add(Start);
-				l.Add(End);
+				l.Add(End());
 				// Sampling every 0.1 rad approximates the extents. Start and End are added so that
 				// the bounds still cover the exact endpoints.
 				double step = 0.1d;
@@ -362,7 +362,7 @@ namespace Shapes
 			{
 				double param = Length / (span.End - span.Start) * (pp - span.Start);
 				Vector2D point = arc.Ellipse().PointAt(pp);
-				return new SnapPoint(param, point, Type, pp, double.NaN);
+				return new SnapPoint(param, point, Type(), pp, double.NaN);
 			} else
 				return null;
 		}
@@ -514,7 +514,7 @@ namespace Shapes
 			
 			if (start_N == null)
 			{
-				Point np = p.ToWorld(arc.StartPoint);
+				Point np = p.ToWorld(arc.StartPoint());
 				start_N = new FreeNode(md, np.X, np.Y);
 				start_N.Page = page;
 				start_N.Regenerate(false);
@@ -522,7 +522,7 @@ namespace Shapes
 			
 			if (axis_N == null)
 			{
-				Point np = p.ToWorld(arc.EndPoint);
+				Point np = p.ToWorld(arc.EndPoint());
 				axis_N = new FreeNode(md, np.X, np.Y);
 				axis_N.Page = page;
 				axis_N.Regenerate(false);
@@ -538,7 +538,7 @@ namespace Shapes
 
 			if (prev_N == null)
 			{
-				Point np = p.ToWorld(arc.Center);
+				Point np = p.ToWorld(arc.Center());
 				prev_N = new FreeNode(md, np.X, np.Y);
 				prev_N.Page = page;
 				prev_N.Regenerate(false);
