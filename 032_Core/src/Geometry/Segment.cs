@@ -126,14 +126,14 @@ namespace Geometry
                     double r = cu.AngleOf(p);
                     Vector o;
                     double n;
-                    if (AngleRange.NormalizeRange(d.Metadata()).B(r) && p != null && IsAhead(p))
+                    if (AngleRange.NormalizeRange(d.Metadata()).Contains(r) && p != null && IsAhead(p))
                     {
                         HitKind s = (!IsAtEnd(p, d)) ? HitKind.Eq : HitKind.Es;
                         bos.Add(new Intersection2(s, p));
                     }
                     o = l + End * -1d * q * cu.Radius;
                     n = cu.AngleOf(o);
-                    if (AngleRange.NormalizeRange(d.Metadata()).B(n) && o != null && IsAhead(o))
+                    if (AngleRange.NormalizeRange(d.Metadata()).Contains(n) && o != null && IsAhead(o))
                     {
                         HitKind v = (!IsAtEnd(o, d)) ? HitKind.Eq : HitKind.Es;
                         bos.Add(new Intersection2(v, o));
