@@ -46,8 +46,8 @@ namespace Geometry
             Vector startDir = startPoint - center;
             Vector endDir = endPoint - center;
 
-            double startDeg = range.Start.ToDegrees();
-            double endDeg = range.End.ToDegrees();
+            double startDeg = AngleExtensions.ToDegrees(range.Start);
+            double endDeg = AngleExtensions.ToDegrees(range.End);
 
             // Negative angles are raised by full turns. Angles above 360 are not reduced.
             while (startDeg < 0)

@@ -55,7 +55,7 @@ namespace Geometry
             // Инициализируем углы
             RouteTolerance.Epsilon = 0.001;
             RouteTolerance.AngleTolerance = 0.001;
-            RouteTolerance.Scale = 0.1.ToRadians();
+            RouteTolerance.Scale = AngleExtensions.ToRadians(0.1);
 
             RouteTolerance.Verbose = true;
 
