@@ -333,15 +333,15 @@ namespace Geometry
                 // The two crossing points sit at the half-chord length either side of the
                 // midpoint, perpendicular to the centre line.
                 var mp1 = mp + diff * Math.Sin(Math.Acos(mpop)) * t1.Radius;
-                var o = t1.AngleOf(mp1);
-                var p = t2.AngleOf(mp1);
-                var int1 = new ParameterRange(d.Domain);
-                var int2 = new ParameterRange(e.Domain);
-                if (IntervalHelpers.Contains(int1, o) && IntervalHelpers.Contains(int2, p))
+                var o0 = t1.AngleOf(mp1);
+                var p0 = t2.AngleOf(mp1);
+                var int10 = new ParameterRange(d.Domain);
+                var int20 = new ParameterRange(e.Domain);
+                if (IntervalHelpers.Contains(int10, o0) && IntervalHelpers.Contains(int20, p0))
                 {
                     var q = new IntersectionPoint();
-                    q.Start = o;
-                    q.End = p;
+                    q.Start = o0;
+                    q.End = p0;
                     q.Point = mp1;
                     f.Add(q);
                     f.SetState(ResultState.Found);
