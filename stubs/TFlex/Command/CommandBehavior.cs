@@ -9,6 +9,7 @@ namespace TFlex.Command
         None = 0,
         Selectable = 1,
         Playback = 2,
-        TransactionReady = 4
+        TransactionReady = 4,
+        NoConstraints = 8
     }
 }

@@ -104,7 +104,7 @@ public class ParameterEditorPanel : UserControl
 				}
 				else if (Text != lastText)
 				{
-					Dialogs.VariableSelectionForm variableSelectionForm = new Dialogs.VariableSelectionForm(Application.ActiveDocument);
+					global::Dialogs.VariableSelectionForm variableSelectionForm = new global::Dialogs.VariableSelectionForm(Application.ActiveDocument);
 					if (variableSelectionForm.ShowDialog() == DialogResult.OK)
 					{
 						Variable variable = variableSelectionForm.Result.CreateVariable(Application.ActiveDocument);
