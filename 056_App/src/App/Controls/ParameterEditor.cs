@@ -49,12 +49,12 @@ namespace App.Controls
         {
             get
             {
-                return new Parameter(this.secondInput.Value);
+                return new Parameter(this.secondInput.Value());
             }
             // A null Parameter throws here, since value.Value is read without a check.
             set
             {
-                this.secondInput.Value = value.Value;
+                this.secondInput.Value(value.Value);
             }
         }
 
@@ -62,11 +62,11 @@ namespace App.Controls
         {
             get
             {
-                return new Parameter(this.firstInput.Value);
+                return new Parameter(this.firstInput.Value());
             }
             set
             {
-                this.firstInput.Value = value.Value;
+                this.firstInput.Value(value.Value);
             }
         }
 
@@ -74,11 +74,11 @@ namespace App.Controls
         {
             get
             {
-                return new Parameter(this.thirdInput.Value);
+                return new Parameter(this.thirdInput.Value());
             }
             set
             {
-                this.thirdInput.Value = value.Value;
+                this.thirdInput.Value(value.Value);
             }
         }
 
@@ -86,11 +86,11 @@ namespace App.Controls
         {
             get
             {
-                return new Parameter(this.fourthInput.Value);
+                return new Parameter(this.fourthInput.Value());
             }
             set
             {
-                this.fourthInput.Value = value.Value;
+                this.fourthInput.Value(value.Value);
             }
         }
 

@@ -120,5 +120,7 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The associated parameters of the fragment; the stand-in reads none from its file.</summary>
         public TFlex.Model.Model3D.UDF.AssocParameters EditAssocParams(bool edit) => new TFlex.Model.Model3D.UDF.AssocParameters();
+
+        public bool Fixed { get; set; }
     }
 }

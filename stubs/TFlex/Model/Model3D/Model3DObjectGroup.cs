@@ -16,5 +16,10 @@ namespace TFlex.Model.Model3D
         {
             Objects.Add(obj);
         }
+
+        public Model3DObjectGroup(Document document, string name) : this(document)
+        {
+            Name = name;
+        }
     }
 }
