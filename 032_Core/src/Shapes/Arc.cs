@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using a;
+using GeometryTools;
 using Geometry2;
 using TFlex.Drawing;
 using TFlex.Model;
@@ -27,7 +28,7 @@ namespace Shapes
 
         public override Point Start()
         {
-            return circle.EndA;
+            return circle.EndA();
         }
 
         public override void Start(Point value)
@@ -37,7 +38,7 @@ namespace Shapes
 
         public override Point End()
         {
-            return circle.EndB;
+            return circle.EndB();
         }
 
         public override void End(Point value)
@@ -49,7 +50,7 @@ namespace Shapes
         {
             get
             {
-                return circle.Origin;
+                return circle.Origin();
             }
             set
             {
@@ -61,7 +62,7 @@ namespace Shapes
         {
             get
             {
-                return circle.Length;
+                return circle.Length();
             }
         }
 
