@@ -130,7 +130,7 @@ namespace App.Controls
 				str += this.ModelObject.DisplayName;
 				if (this.Parameter != null)
 				{
-					str += Localization2.ResourceStrings.ExpressionValueSeparator() + ParameterUtil.GetValue(this.Parameter).ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
+					str += Localization2.ResourceStrings.ExpressionValueSeparator() + this.Parameter.GetDoubleValue().ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
 				}
 			}
 			else
@@ -141,14 +141,14 @@ namespace App.Controls
 				{
 					if (this.Parameter.Variable == null)
 					{
-						str = ParameterUtil.GetValue(this.Parameter).ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
+						str = this.Parameter.GetDoubleValue().ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
 					}
 					else
 					{
 						if (!string.IsNullOrEmpty(this.Parameter.Variable.Name))
 							str = this.Parameter.Variable.Name + Localization2.ResourceStrings.NameExpressionSeparator() + this.Parameter.Variable.Expression;
 						else
-							str = this.Parameter.Variable.Expression + Localization2.ResourceStrings.ExpressionValueSeparator() + ParameterUtil.GetValue(this.Parameter).ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
+							str = this.Parameter.Variable.Expression + Localization2.ResourceStrings.ExpressionValueSeparator() + this.Parameter.GetDoubleValue().ToString().Replace(Localization2.ResourceStrings.ValueDelimiter(), Localization2.ResourceStrings.ValueAssignment());
 					}
 				}
 			}

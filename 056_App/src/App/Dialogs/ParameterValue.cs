@@ -12,7 +12,7 @@ namespace App.Dialogs
 
     public static implicit operator bool(ParameterValue value)
     {
-      return global::a.ParameterUtil.ToBool(value);
+      return App.Controls.ParameterExtensions.IsAtLeastOne(value);
     }
 
     public static implicit operator ParameterValue(TFlex.Model.Variable variable)
