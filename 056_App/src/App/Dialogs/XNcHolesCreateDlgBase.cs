@@ -113,7 +113,7 @@ namespace App.Dialogs
             firstFlagToggle.SuppressEvents(true);
             // The toggle is checked only when IsBool gives exactly true. Any other result,
             // including a null one, leaves it unchecked.
-            firstFlagToggle.CheckState = (global::a.ParameterUtil.IsBool(v) == true) ? CheckState.Checked : CheckState.Unchecked;
+            firstFlagToggle.CheckState = (App.Controls.ParameterExtensions.IsAtLeastOne(v)) ? CheckState.Checked : CheckState.Unchecked;
             firstFlagToggle.SuppressEvents(false);
         }
 
@@ -131,7 +131,7 @@ namespace App.Dialogs
             secondFlagInput.SuppressEvents(false);
 
             secondFlagToggle.SuppressEvents(true);
-            secondFlagToggle.CheckState = (global::a.ParameterUtil.IsBool(v) == true) ? CheckState.Checked : CheckState.Unchecked;
+            secondFlagToggle.CheckState = (App.Controls.ParameterExtensions.IsAtLeastOne(v)) ? CheckState.Checked : CheckState.Unchecked;
             secondFlagToggle.SuppressEvents(false);
         }
 
@@ -401,7 +401,7 @@ namespace App.Dialogs
             #region Установка parametra
             secondFlagToggle.SuppressEvents(true);
             TFlex.Model.Parameter prmtrC = TFlexExtensions.ReadParameter(secondFlagInput);
-            secondFlagToggle.CheckState = (global::a.ParameterUtil.IsBool(prmtrC) == true) ? CheckState.Checked : CheckState.Unchecked;
+            secondFlagToggle.CheckState = (App.Controls.ParameterExtensions.IsAtLeastOne(prmtrC)) ? CheckState.Checked : CheckState.Unchecked;
             secondFlagToggle.SuppressEvents(false);
             #endregion
             OnChanged();
@@ -411,7 +411,7 @@ namespace App.Dialogs
             #region Установка parametra
             firstFlagToggle.SuppressEvents(true);
             TFlex.Model.Parameter prmtrBody = TFlexExtensions.ReadParameter(firstFlagInput);
-            firstFlagToggle.CheckState = (global::a.ParameterUtil.IsBool(prmtrBody) == true) ? CheckState.Checked : CheckState.Unchecked;
+            firstFlagToggle.CheckState = (App.Controls.ParameterExtensions.IsAtLeastOne(prmtrBody)) ? CheckState.Checked : CheckState.Unchecked;
             firstFlagToggle.SuppressEvents(false);
             #endregion
             OnChanged();
