@@ -1,0 +1,10 @@
+namespace BeamDistribution
+{
+    /// <summary>
+    /// Caption of the linear array command; a hidden string that returns its own name (written for the build from its callers).
+    /// </summary>
+    internal static class CaptionProvider
+    {
+        public static string Q() => nameof(Q);
+    }
+}
