@@ -183,7 +183,7 @@ namespace BeamDistribution
 
         #region Название плагина
 
-        public override string CommandName()
+        public override string GetName()
         {
             return ResourceStrings.GetString25();
         }
@@ -197,13 +197,13 @@ namespace BeamDistribution
             base.OnInitialize(e);
             // The parameters must exist before Init_pluginParams, because the editor is built on
             // them and subscribes to their events.
-            parameters = new DistributionParameters(ModelFactory.A(d()));
+            parameters = new DistributionParameters(ModelFactory.A(GetDocument()));
             Init_pluginParams();
             Init_CommandParams();
             Init_CommandRemoveOperations();
             // The decoration manager is obtained last. UpdatePreview uses it, and nothing in this
             // method calls UpdatePreview.
-            decorationManager = DecorationManager.GetManager(d());
+            decorationManager = DecorationManager.GetManager(GetDocument());
         }
 
         public override void OnKeyPressed(KeyEventArgs e)
@@ -294,20 +294,20 @@ namespace BeamDistribution
                     {
                         // Every fragment is regenerated and converted inside a single change
                         // block, so the result is applied and closed as one step.
-                        d().BeginChanges(Prompts.Ib());
-                        foreach (Fragment3D fragment in parameters.A(d()))
+                        GetDocument().BeginChanges(Prompts.Ib());
+                        foreach (Fragment3D fragment in parameters.A(GetDocument()))
                         {
                             fragment.Regenerate(true);
                             ModelConverter.a(fragment);
                         }
-                        d().ApplyChanges(true);
-                        d().EndChanges();
+                        GetDocument().ApplyChanges(true);
+                        GetDocument().EndChanges();
                         // Links are refreshed only after EndChanges, once the new fragments are in
                         // the model.
-                        d().FileLinks.RefreshNonActual();
+                        GetDocument().FileLinks.RefreshNonActual();
                         // After a commit, a fresh parameter set is created, so the next row starts
                         // empty instead of editing the one just written.
-                        parameters = new DistributionParameters(ModelFactory.A(d()));
+                        parameters = new DistributionParameters(ModelFactory.A(GetDocument()));
                         editor.a();
                         editor.Undo();
                         editor.Redo();
@@ -384,17 +384,17 @@ namespace BeamDistribution
                 ModelObject o = null;
                 if (e.Object != null)
                 {
-                    result = base.A(e);
+                    result = base.IsObjectSelectable(e);
                     o = e.Object;
                 }
-                else if (((CursorEventArgs)e).SelectedObject != null)
+                else if (e.SelectedObject != null)
                 {
-                    result = base.A(e);
-                    o = ((CursorEventArgs)e).SelectedObject;
+                    result = base.IsObjectSelectable(e);
+                    o = e.SelectedObject;
                 }
                 else if (e.OwnerObject != null)
                 {
-                    result = base.A(e);
+                    result = base.IsObjectSelectable(e);
                     o = e.OwnerObject;
                 }
 
@@ -404,7 +404,7 @@ namespace BeamDistribution
                     // current EdgeOperation. It receives the edge together with the point the user
                     // clicked on it.
                     if (result &&
-                        editor.GetSpacing() == SelectionKind.Edges &&
+                        editor.GetSpacing == SelectionKind.Edges &&
                         directionOperation is EdgeOperation edgeOperation &&
                         o is TopolReference topolReference)
                     {
@@ -412,7 +412,7 @@ namespace BeamDistribution
                         if (edge != null)
                         {
                             //точка куда было произведено нажатие
-                            var point = PointResolver.A(d(), edge, ((CursorEventArgs)e).X.ToInt32(), ((CursorEventArgs)e).Y.ToInt32());
+                            var point = PointResolver.A(GetDocument(), edge, e.X.ToInt32(), e.Y.ToInt32());
                             result = edgeOperation.a(new EdgeOperation.EdgeSample(edge, point));
                         }
                     }
@@ -468,17 +468,17 @@ namespace BeamDistribution
             {
                 Caption = CaptionProvider.Q()
             };
-            editor.Committed(editor.ItemSelected() + new EventHandler<ItemSelectedArgs>(OnItemSelected));
-            editor.Committed(new EventHandler<bool>(OnMirrorChanged));
-            editor.Committed(new EventHandler<CommitArgs>(OnCommitted));
-            editor.Committed(new EventHandler<BaseDirection>(OnDirectionChanged));
-            editor.Committed(new EventHandler<DataRefreshArgs>(OnDataRefresh));
-            editor.AxisChanged(new EventHandler<BaseDirection>(OnAxisDirectionChanged));
-            editor.Applied(new EventHandler<BaseDirection>(OnAppliedDirectionChanged));
-            editor.Committed(editor.ParameterChanged() + new EventHandler<TFlex.Model.Parameter>(OnParameterChanged));
-            editor.Committed(new EventHandler(OnEditorChanged));
-            editor.Applied(new EventHandler(OnEditorApplied));
-            editor.AxisChanged(new EventHandler(OnPickOperation));
+            editor.ItemSelected += new EventHandler<ItemSelectedArgs>(OnItemSelected);
+            editor.SelectionStateChanged += new EventHandler<bool>(OnMirrorChanged);
+            editor.ObjectCommitted += new EventHandler<CommitArgs>(OnCommitted);
+            editor.DirectionChanged += new EventHandler<BaseDirection>(OnDirectionChanged);
+            editor.ProfileChanged += new EventHandler<DataRefreshArgs>(OnDataRefresh);
+            editor.OffsetChanged += new EventHandler<BaseDirection>(OnAxisDirectionChanged);
+            editor.ContourTraceChanged += new EventHandler<BaseDirection>(OnAppliedDirectionChanged);
+            editor.ParameterChanged += new EventHandler<TFlex.Model.Parameter>(OnParameterChanged);
+            editor.Committed += new EventHandler(OnEditorChanged);
+            editor.Applied += new EventHandler(OnEditorApplied);
+            editor.AxisChanged += new EventHandler(OnPickOperation);
             parameters.f().A(new EventHandler(OnParametersChanged));
             parameters.f().B(new EventHandler(OnParametersRecalculate));
             PropertiesWindow = editor;
@@ -576,10 +576,10 @@ namespace BeamDistribution
             // Accept is disabled when there are no parameters, or when all four object lists in
             // the editor are empty or null.
             if (parameters == null ||
-              ((editor.SourceObjects() == null || editor.SourceObjects().Length == 0) &&
-                (editor.TargetObjects() == null || editor.TargetObjects().Length == 0) &&
-                (editor.PathObjects() == null || editor.PathObjects().Length == 0) &&
-                (editor.ReferenceObjects() == null || editor.ReferenceObjects().Length == 0)))
+              ((editor.SourceObjects == null || editor.SourceObjects.Length == 0) &&
+                (editor.TargetObjects == null || editor.TargetObjects.Length == 0) &&
+                (editor.PathObjects == null || editor.PathObjects.Length == 0) &&
+                (editor.ReferenceObjects == null || editor.ReferenceObjects.Length == 0)))
             {
                 acceptStyle = Button.Style.Disabled;
             }
@@ -750,7 +750,7 @@ namespace BeamDistribution
             Command.Automenu = new Automenu(buttons.ToArray());
             // Moves the command to the state numbered by currentStep. The filters in
             // Init_CommandRemoveOperations are keyed by the same state numbers.
-            base.A((int)currentStep);
+            base.SetCurrentCommand((int)currentStep);
         }
 
         /// <summary>
@@ -762,21 +762,21 @@ namespace BeamDistribution
             // loops. State 1 accepts axes, lines, workplanes and edges. State 2 accepts nodes,
             // vertices, coordinate systems and edges. State 3 accepts faces and workplanes. State
             // 4 has its own filter.
-            base.A(0, ObjectType.Path3D, ResourceStrings.GetString20(), true);
-            base.A(0, ObjectType.Node3D, ResourceStrings.GetString20(), true);
-            base.A(0, ObjectType.Edge3D, ResourceStrings.GetString20(), true);
-            base.A(0, ObjectType.Loop3D, ResourceStrings.GetString20(), true);
-            base.A(2, ObjectType.Node3D, ResourceStrings.GetString20(), true);
-            base.A(2, ObjectType.Vertex3D, ResourceStrings.GetString20(), true);
-            base.A(2, ObjectType.LCS, ResourceStrings.GetString20(), true);
-            base.A(2, ObjectType.Edge3D, ResourceStrings.GetString20(), true);
-            base.A(1, ObjectType.Axis3D, ResourceStrings.GetString20(), true);
-            base.A(1, ObjectType.Line3D, ResourceStrings.GetString20(), true);
-            base.A(1, ObjectType.Workplane, ResourceStrings.GetString20(), true);
-            base.A(1, ObjectType.Edge3D, ResourceStrings.GetString20(), true);
-            base.A(3, ObjectType.Face3D, ResourceStrings.GetString20(), true);
-            base.A(3, ObjectType.Workplane, ResourceStrings.GetString20(), true);
-            base.A(4, ResourceStrings.GetString29(), Prompts.iH(), true);
+            base.AddObjectTypeFilter(0, ObjectType.Path3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(0, ObjectType.Node3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(0, ObjectType.Edge3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(0, ObjectType.Loop3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(2, ObjectType.Node3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(2, ObjectType.Vertex3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(2, ObjectType.LCS, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(2, ObjectType.Edge3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(1, ObjectType.Axis3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(1, ObjectType.Line3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(1, ObjectType.Workplane, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(1, ObjectType.Edge3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(3, ObjectType.Face3D, ResourceStrings.GetString20(), true);
+            base.AddObjectTypeFilter(3, ObjectType.Workplane, ResourceStrings.GetString20(), true);
+            base.AddNamedFilter(4, ResourceStrings.GetString29(), Prompts.iH(), true);
         }
 
         /// <summary>
@@ -791,7 +791,7 @@ namespace BeamDistribution
             DirectionStockRotation = Math.Abs(Math.Abs(vector.NormalizedVector() *
                   new Direction(0, 0, 1)) - 1) >= 0.01 ? new Direction(0, 0, 1) :
               vector.MakeOrtho().NormalizedVector();
-            editor.Direction(DirectionStockRotation);
+            editor.Direction = DirectionStockRotation;
         }
 
         /// <summary>
@@ -801,7 +801,7 @@ namespace BeamDistribution
         {
             // The selection is cleared first, because the code below reselects exactly the source
             // and target objects of this preview.
-            d().Selection.DeselectAll();
+            GetDocument().Selection.DeselectAll();
 
             if (parameters == null) return;
 
@@ -809,19 +809,19 @@ namespace BeamDistribution
             // mirror change has set this flag. Other calls reuse the existing operation.
             if (IsActiveCollectorPropertiesFromModel)
             {
-                switch (editor.GetSpacing())
+                switch (editor.GetSpacing)
                 {
                     case SelectionKind.Nodes:
                         {
                             List<Point3D> objectPoint3Ds = new List<Point3D>();
 
-                            foreach (ModelObject obj in editor.SourceObjects())
+                            foreach (ModelObject obj in editor.SourceObjects)
                             {
                                 if (obj != null && obj is Node3D)
                                 {
                                     var node = obj as Node3D;
                                     objectPoint3Ds.Add(new Point3D(node.Geometry.Point));
-                                    d().Selection.Select(obj);
+                                    GetDocument().Selection.Select(obj);
                                 }
                             }
 
@@ -831,13 +831,13 @@ namespace BeamDistribution
                             {
                                 var pointOperation = new PointDirectionOperation();
                                 directionOperation = pointOperation;
-                                pointOperation.A(editor.IsValid());
+                                pointOperation.A(editor.IsValid);
                                 objectPoint3Ds.ForEach(p => pointOperation.A(p));
                                 directionOperation.D();
                                 parameters.A(directionOperation);
                                 if (directionOperation.C())
                                 {
-                                    editor.Options().a().IsChecked = false;
+                                    editor.Options.a().IsChecked = false;
                                 }
                             }
                             if (objectPoint3Ds.Count >= 2)
@@ -850,7 +850,7 @@ namespace BeamDistribution
                         }
                     case SelectionKind.Paths:
                         {
-                            var paths = editor.ReferenceObjects();
+                            var paths = editor.ReferenceObjects;
                             foreach (var path in paths)
                             {
                                 // Only the first path in the list is used. Every branch of the
@@ -863,7 +863,7 @@ namespace BeamDistribution
                                 parameters.A(directionOperation);
                                 if (directionOperation.C())
                                 {
-                                    editor.Options().a().IsChecked = false;
+                                    editor.Options.a().IsChecked = false;
                                 }
                                 // A path with no contour or no edges still gets its operation, but
                                 // the rotation reference is left unchanged.
@@ -882,7 +882,7 @@ namespace BeamDistribution
                         }
                     case SelectionKind.Edges:
                         {
-                            var edges = editor.PathObjects();
+                            var edges = editor.PathObjects;
                             if (edges.Length != 0)
                             {
                                 var edgeOperation = new EdgeOperation();
@@ -910,7 +910,7 @@ namespace BeamDistribution
                                 }
                                 if (directionOperation.C())
                                 {
-                                    editor.Options().a().IsChecked = false;
+                                    editor.Options.a().IsChecked = false;
                                 }
                                 parameters.A(directionOperation);
                             }
@@ -918,9 +918,9 @@ namespace BeamDistribution
                         }
                     case SelectionKind.Loops:
                         {
-                            if (editor.TargetObjects().Length != 0)
+                            if (editor.TargetObjects.Length != 0)
                             {
-                                var loops = editor.TargetObjects();
+                                var loops = editor.TargetObjects;
                                 foreach (var loopObject in loops)
                                 {
                                     if (loopObject == null || !(loopObject is TopolReference))
@@ -931,7 +931,7 @@ namespace BeamDistribution
                                     parameters.A(directionOperation);
                                     // For loops, the panel option is always cleared, unlike the
                                     // other kinds, which clear it only when C() returns true.
-                                    editor.Options().a().IsChecked = false;
+                                    editor.Options.a().IsChecked = false;
                                     if (prLoop.Edges.Length <= 0)
                                         break;
                                     // A planar loop takes its plane normal as the reference
@@ -940,7 +940,7 @@ namespace BeamDistribution
                                     if (prLoop is ModelLoop && (prLoop as ModelLoop).Geometry.Plane != null)
                                     {
                                         DirectionStockRotation = new Direction((prLoop as ModelLoop).Geometry.Plane.Normal);
-                                        editor.Direction(DirectionStockRotation);
+                                        editor.Direction = DirectionStockRotation;
                                         break;
                                     }
                                     var firstEdge = prLoop.Edges[0];
@@ -970,12 +970,12 @@ namespace BeamDistribution
                     ModelObject modelObject = selectObj[index];
                     if (modelObject != null)
                     {
-                        d().Selection.Select(modelObject);
+                        GetDocument().Selection.Select(modelObject);
                     }
                 }
             }
 
-            if (editor.Options().a().CheckState != CheckState.Unchecked)
+            if (editor.Options.a().CheckState != CheckState.Unchecked)
             {
                 parameters.f().A(false);
             }
@@ -986,9 +986,9 @@ namespace BeamDistribution
             parameters.A(DirectionStockRotation);
 
             parameters.B(isReflected);
-            if (editor.Direction() != null)
+            if (editor.Direction != null)
             {
-                parameters.A(editor.Direction());
+                parameters.A(editor.Direction);
             }
 
             parameters.a(parameters.C().MakeOrtho());
@@ -1008,7 +1008,7 @@ namespace BeamDistribution
                 parameters.J();
                 parameters.k();
 
-                var previewObjects = editor.PreviewObjects();
+                var previewObjects = editor.PreviewObjects;
                 parameters.h();
                 foreach (ModelObject modelObject in previewObjects)
                 {
@@ -1088,14 +1088,14 @@ namespace BeamDistribution
         {
             // Open changes are cancelled only while the document is still alive. Otherwise the
             // document is not touched.
-            if (d() != null && !d().IsDisposed)
+            if (GetDocument() != null && !GetDocument().IsDisposed)
             {
-                if (d().IsChanging())
+                if (GetDocument().IsChanging())
                 {
-                    d().CancelChanges();
+                    GetDocument().CancelChanges();
                 }
 
-                d().Selection.DeselectAll();
+                GetDocument().Selection.DeselectAll();
             }
 
             // The editor is disposed and set to null. Code that runs after DropState must not use
@@ -1254,7 +1254,7 @@ namespace BeamDistribution
         {
             // Changes raised while the editor is filling itself are ignored, so one editor update
             // does not cause a cascade of previews.
-            if (editor.IsUpdating())
+            if (editor.IsUpdating)
             {
                 return;
             }
@@ -1264,7 +1264,7 @@ namespace BeamDistribution
 
         private void OnParametersRecalculate(object sender, EventArgs e)
         {
-            if (editor.IsUpdating())
+            if (editor.IsUpdating)
             {
                 return;
             }
@@ -1321,9 +1321,9 @@ namespace BeamDistribution
 
         #endregion
 
-        protected override void OnCursorPicked(CursorInput e)
+        protected override void OnObjectPicked(App.Selection.PickEventArgs e)
         {
-            base.OnCursorPicked(e);
+            base.OnObjectPicked(e);
 
             if (currentStep == RecordType.Idle)
             {
@@ -1341,7 +1341,7 @@ namespace BeamDistribution
             {
                 // In axis mode, a topological pick is stored as a fresh reference. Any other
                 // object is passed to the editor as it is, including null.
-                var selected = ((CursorEventArgs)e.A()).SelectedObject;
+                var selected = e.GetKeyArgs().SelectedObject;
                 if (selected is TopolReference)
                 {
                     editor.AddObject((selected as TopolReference).Topol.CreateReference());
@@ -1360,10 +1360,10 @@ namespace BeamDistribution
 
             if (currentStep == RecordType.OperationSelect)
             {
-                Operation operation = ((CursorEventArgs)e.A()).SelectedObject as Operation;
+                Operation operation = e.GetKeyArgs().SelectedObject as Operation;
                 if (operation != null)
                 {
-                    base.A(operation);
+                    base.ProcessOperation(operation);
                 }
             }
         }
@@ -1380,9 +1380,9 @@ namespace BeamDistribution
             this.Init_CommandParams();
         }
 
-        private void PickPlane(CursorInput e)
+        private void PickPlane(App.Selection.PickEventArgs e)
         {
-            var selected = ((CursorEventArgs)e.A()).SelectedObject;
+            var selected = e.GetKeyArgs().SelectedObject;
             if (selected is TopolReference)
             {
                 // Only planar faces and workplanes with a plane set a plane. Any other pick is
@@ -1404,9 +1404,9 @@ namespace BeamDistribution
             }
         }
 
-        private void PickTarget(CursorInput e)
+        private void PickTarget(App.Selection.PickEventArgs e)
         {
-            var selected = ((CursorEventArgs)e.A()).SelectedObject;
+            var selected = e.GetKeyArgs().SelectedObject;
 
             if (targetMode == ItemState.Origin)
             {
@@ -1466,9 +1466,9 @@ namespace BeamDistribution
             }
         }
 
-        private void PickItem(CursorInput e)
+        private void PickItem(App.Selection.PickEventArgs e)
         {
-            var selected = ((CursorEventArgs)e.A()).SelectedObject;
+            var selected = e.GetKeyArgs().SelectedObject;
 
             if (itemKind == ItemKind.Paths)
             {
@@ -1497,9 +1497,9 @@ namespace BeamDistribution
                 var baseEdge = (selected as TopolReference)?.Topol.CreateReference().Topol as BaseEdge;
                 if (baseEdge != null)
                 {
-                    Document document = d();
-                    int x = ((CursorEventArgs)e.A()).X.ToInt32();
-                    int y = ((CursorEventArgs)e.A()).Y.ToInt32();
+                    Document document = GetDocument();
+                    int x = e.GetKeyArgs().X.ToInt32();
+                    int y = e.GetKeyArgs().Y.ToInt32();
                     BasePoint3D point = PointResolver.A(document, baseEdge, x, y);
 
                     TopolReference selectedObjRef = (selected as TopolReference)?.Topol.CreateReference();
