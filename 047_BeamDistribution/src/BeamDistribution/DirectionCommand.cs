@@ -176,8 +176,8 @@ namespace BeamDistribution
             itemKind = ItemKind.Paths;
             axisMode = ResultCode.Normal;
             targetMode = ItemState.Origin;
-            documentService = ServiceLocator.A<Profiles.IRecordRepository>();
-            logger = ServiceLocator.A<ILogger>();
+            documentService = options.Resolve<Profiles.IRecordRepository>();
+            logger = options.Resolve<ILogger>();
             UpdatePrompt();
         }
 
@@ -1032,7 +1032,7 @@ namespace BeamDistribution
             }
             catch (Exception ex)
             {
-                ErrorReporter.A(logger, ResourceStrings.GetString30(), ex);
+                Logging.LoggerExtensions.LogError(logger, ResourceStrings.GetString30(), ex);
             }
             finally
             {
