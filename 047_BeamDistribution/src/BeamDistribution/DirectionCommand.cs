@@ -464,7 +464,7 @@ namespace BeamDistribution
         {
             // Builds the properties panel on the current parameters and wires its events to this
             // command. The parameter events at the end call back into UpdatePreview.
-            editor = new BeamLinearDistributionEditor(documentService, parameters)
+            editor = new BeamLinearDistributionEditor(services, parameters)
             {
                 Caption = CaptionProvider.Q()
             };

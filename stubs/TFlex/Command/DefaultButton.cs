@@ -7,7 +7,8 @@ namespace TFlex.Command
         public enum Kind
         {
             Unselect = 0,
-            Cancel = 2
+            Cancel = 2,
+            Accept = 1
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

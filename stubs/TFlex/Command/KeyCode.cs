@@ -3,6 +3,23 @@ namespace TFlex.Command
 {
     public enum KeyCode
     {
-        None = 0
+        None = 0,
+        A = 65,
+        C = 67,
+        E = 69,
+        G = 71,
+        K = 75,
+        L = 76,
+        N = 78,
+        O = 79,
+        P = 80,
+        R = 82,
+        S = 83,
+        T = 84,
+        Z = 90,
+        F1 = 1009,
+        ENTER = 1014,
+        ESCAPE = 1021,
+        RETURN = 13
     }
 }

@@ -20,5 +20,10 @@ namespace TFlex.Command
 
         /// <summary>The object owning the one under the cursor.</summary>
         public ModelObject OwnerObject { get; set; }
+
+        /// <summary>Cursor position of the pick.</summary>
+        public KeyEventArgs.Coordinate X { get; set; }
+
+        public KeyEventArgs.Coordinate Y { get; set; }
 }
 }

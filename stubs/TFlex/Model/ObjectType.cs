@@ -11,5 +11,15 @@ namespace TFlex.Model
         Operation,
         Fragment3D,
         Topol,
+        Path3D,
+        Node3D,
+        Edge3D,
+        Loop3D,
+        Vertex3D,
+        LCS,
+        Axis3D,
+        Line3D,
+        Workplane,
+        Face3D,
     }
 }
