@@ -168,7 +168,7 @@ namespace BeamDistribution
 		private void Distances_OnProfileSelected(object sender, DataRefreshArgs e)
 		{
 			context.Point = Distances.Value;
-			context.BeamProfile = ModelConverter.ToBeamProfile(context.Point);
+			context.BeamProfile = ModelConverter.GetProfile(context.Point);
 			UpdateFavorite(context);
 			if (!IsUpdating)
 			{
