@@ -27,7 +27,10 @@ namespace Core
     public enum CurveKind2
     {
         Open, 
-        Closed
+        Closed,
+        Circle,
+        YuPoint,
+        GU
     }
 
     public enum Axis2

@@ -65,15 +65,15 @@ namespace Core
             var _result = new List<IntersectionPoint>();
             // A circle paired with a line goes through the circle-line path, and a line paired
             // with a circle is swapped into that order first, so the circle always comes first.
-            if (first.Kind == CurveKind2.Gu && second.Kind == CurveKind2.Gg)
+            if (first.Kind == CurveKind2.Circle && second.Kind == CurveKind2.YuPoint)
             {
                 _result.AddRange(IntersectCircleLine((CircleAxis)first, second));
             }
-            else if (first.Kind == CurveKind2.Gg && second.Kind == CurveKind2.Gu)
+            else if (first.Kind == CurveKind2.YuPoint && second.Kind == CurveKind2.Circle)
             {
                 return IntersectAxes(second, first);
             }
-            else if (first.Kind == CurveKind2.Gu && second.Kind == CurveKind2.Gu)
+            else if (first.Kind == CurveKind2.Circle && second.Kind == CurveKind2.Circle)
             {
                 var _thisC = first.ToCurve();
                 var _targetC = second.ToCurve();
@@ -98,7 +98,7 @@ namespace Core
                     }
                 }
             }
-            else if (first.Kind == CurveKind2.Gg && second.Kind == CurveKind2.Gg)
+            else if (first.Kind == CurveKind2.YuPoint && second.Kind == CurveKind2.YuPoint)
             {
                 var _1st = first.ToCurve();
                 var _2nd = second.ToCurve();
@@ -132,11 +132,11 @@ namespace Core
             var _result = new List<IntersectionPoint>();
             // For a circle, the plane is cut with the circle's own plane, and the points on the
             // resulting line are then fitted with frames.
-            if (frame.Kind == CurveKind2.Gu)
+            if (frame.Kind == CurveKind2.Circle)
             {
                 _result.AddRange(IntersectPlaneCircle(plane, (CircleAxis)frame));
             }
-            else if (frame.Kind == CurveKind2.Gg)
+            else if (frame.Kind == CurveKind2.YuPoint)
             {
                 var axis = new Axis(frame.Center, frame.Normal);
                 // LineIntersection gives null when nothing meets, such as a line parallel to the
@@ -179,7 +179,7 @@ namespace Core
                     var _point = new IntersectionPoint();
                     _point.firstFrame = circle;
                     _point.secondFrame = line;
-                    _point.PrimaryKind = CurveKind2.Gu;
+                    _point.PrimaryKind = CurveKind2.Circle;
                     _point.SecondaryKind = CurveKind2.GU;
                     _point.location = _p2;
                     _point.ContactKind = PointRole.Gx;
@@ -190,7 +190,7 @@ namespace Core
                     var _point = new IntersectionPoint();
                     _point.firstFrame = circle;
                     _point.secondFrame = line;
-                    _point.PrimaryKind = CurveKind2.Gu;
+                    _point.PrimaryKind = CurveKind2.Circle;
                     _point.SecondaryKind = CurveKind2.GU;
                     _point.location = _p1;
                     _point.ContactKind = PointRole.GX;
@@ -229,7 +229,7 @@ namespace Core
                 var _point = new IntersectionPoint();
                 _point.firstFrame = circle;
                 _point.secondFrame = line;
-                _point.PrimaryKind = CurveKind2.Gu;
+                _point.PrimaryKind = CurveKind2.Circle;
                 _point.SecondaryKind = CurveKind2.GU;
                 _point.location = circle.Center + _vc1 * circle.Radius;
                 _point.ContactKind = PointRole.Gx;
@@ -240,7 +240,7 @@ namespace Core
                 var _point = new IntersectionPoint();
                 _point.firstFrame = circle;
                 _point.secondFrame = line;
-                _point.PrimaryKind = CurveKind2.Gu;
+                _point.PrimaryKind = CurveKind2.Circle;
                 _point.SecondaryKind = CurveKind2.GU;
                 _point.location = _p;
                 _point.ContactKind = PointRole.GX;
@@ -258,14 +258,14 @@ namespace Core
                 var _point = new IntersectionPoint();
                 _point.firstFrame = circle;
                 _point.secondFrame = line;
-                _point.PrimaryKind = CurveKind2.Gu;
+                _point.PrimaryKind = CurveKind2.Circle;
                 _point.SecondaryKind = CurveKind2.GU;
                 _point.location = _p1;
                 _point.ContactKind = PointRole.GY;
                 var _point2 = new IntersectionPoint();
                 _point2.firstFrame = circle;
                 _point2.secondFrame = line;
-                _point2.PrimaryKind = CurveKind2.Gu;
+                _point2.PrimaryKind = CurveKind2.Circle;
                 _point2.SecondaryKind = CurveKind2.GU;
                 _point2.location = _p2;
                 _point2.ContactKind = PointRole.GY;

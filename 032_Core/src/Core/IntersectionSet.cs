@@ -49,7 +49,7 @@ namespace Core
                     {
                         var _curnt = _enum.Current;
                         var _l = frame.AngleOf(_curnt);
-                        if (_l >= 0 || frame.Kind == CurveKind2.Gg)
+                        if (_l >= 0 || frame.Kind == CurveKind2.YuPoint)
                         {
                             // Because of <=, when values tie the later point wins.
                             if (_l <= _min)
@@ -111,7 +111,7 @@ namespace Core
                     {
                         var _curnt = _enum.Current;
                         var _l = frame.AngleOf(_curnt);
-                        if (_l >= 0 || frame.Kind == CurveKind2.Gg)
+                        if (_l >= 0 || frame.Kind == CurveKind2.YuPoint)
                         {
                             // Because of >=, when values tie the later point wins.
                             if (_l >= _max)

@@ -95,6 +95,7 @@ namespace Shapes
             return planes.ToArray();
         }
 
+        IntersectionSet CurvePairBase.Resolve(AxisFrame frame) => Intersect(frame);
         public IntersectionSet Intersect(AxisFrame c)
         {
             return IntersectOld(c);

@@ -6,7 +6,7 @@ namespace Shapes {
     public interface ICurveConverter : ILocalPlane, CurvePairBase {
         /// <summary>Получить значение ориентации по умолчанию.</summary>
         /// <returns>Возвращает значение ориентации по умолчанию.</returns>
-        BaseDirection Direction { get; }
+        BaseDirection Direction();
 
         /// <summary>
         /// Converts one 3D point to local 2D; the flag changes the conversion, so keep callers'

@@ -91,7 +91,7 @@ namespace Shapes
 						EllipseOutline ellipseOutline = obj as EllipseOutline;
 						// Ellipse outlines become CircleElement contours built from centre, a node
 						// point and the outline radius.
-						CircleElement item2 = new CircleElement(new Point2D(ellipseOutline.CenterNode.AbsX, ellipseOutline.CenterNode.AbsY), new Point2D(ellipseOutline.Point.AbsX, ellipseOutline.Point.AbsY), ellipseOutline.Radius);
+						CircleElement item2 = new CircleElement(new Point2D(ellipseOutline.Center.AbsX, ellipseOutline.Center.AbsY), new Point2D(ellipseOutline.Axis.AbsX, ellipseOutline.Axis.AbsY), ellipseOutline.MinorRadius.Value);
 						contours.Add(item2);
 					}
 					else if (obj is TwoPointEllipseOutline)

@@ -618,6 +618,8 @@ namespace Shapes
             return new IntersectionSet(points, d);
         }
 
+        IntersectionSet CurvePairBase.Resolve(AxisFrame frame) => ProjectAxis(frame);
+        IntersectionSet ILocalPlane.Resolve(AxisFrame frame, BaseInterval first, BaseInterval second) => ProjectAxisWithRanges(frame, first, second);
         public IntersectionSet ProjectAxis( AxisFrame d)
         {
             return ProjectAxisWithRanges(d, null, null);

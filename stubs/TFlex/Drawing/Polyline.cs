@@ -27,5 +27,8 @@ namespace TFlex.Drawing
         {
             return contours[0][index].Y;
         }
+
+        /// <summary>Number of vertices of the polyline (its first contour), as the callers read it.</summary>
+        public int ContourCount => contours[0].Count;
     }
 }

@@ -162,5 +162,7 @@ namespace TFlex.Model
 
         /// <summary>The stand-in keeps its documents in memory: there is no file to write.</summary>
         public bool Save() => true;
+
+        public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
 }
 }

@@ -4,7 +4,16 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model2D
 {
-    public class Construction
+    public class Construction : ModelObject
     {
+        public Construction()
+        {
+        }
+
+        public Construction(Document document) : base(document)
+        {
+        }
+
+        public Page Page { get; set; }
     }
 }

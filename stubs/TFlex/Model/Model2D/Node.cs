@@ -13,5 +13,9 @@ namespace TFlex.Model.Model2D
         public abstract TFlex.Drawing.Point Position { get; }
 
         public Page Page { get; set; }
+
+        public double AbsX => Position.X;
+
+        public double AbsY => Position.Y;
     }
 }

@@ -18,5 +18,14 @@ namespace TFlex.Model.Model2D
         public double GetX(int index) => points[index].X;
 
         public double GetY(int index) => points[index].Y;
+
+        public PolylineGeometry()
+        {
+        }
+
+        public PolylineGeometry(IEnumerable<TFlex.Drawing.Point> points)
+        {
+            this.points.AddRange(points);
+        }
     }
 }
