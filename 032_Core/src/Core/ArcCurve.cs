@@ -77,7 +77,7 @@ namespace Core
 		private Rectangle ComputeBounds()
 		{
 			CurveSampler sampler = CurveSampler.CreateDefault();
-			sampler.SetCircleStepMode(SplineSettings.FixedStep);
+			sampler.SetCircleStepMode(SplineSettings.Fixed);
 			sampler.SetCircleStep(0.01);
 			return sampler.GetBounds(this);
 		}

@@ -68,7 +68,7 @@ namespace Core
 		private Rectangle ComputeBounds()
 		{
 			CurveSampler sampler = CurveSampler.CreateDefault();
-			sampler.SetEllipseStepMode(SplineSettings.FixedStep);
+			sampler.SetEllipseStepMode(SplineSettings.Fixed);
 			sampler.SetEllipseStep(0.01);
 			return sampler.GetBounds(this);
 		}

@@ -3,7 +3,12 @@ namespace Core
     public enum SplineSettings
     {
         Fixed,
-        Adaptive
+        Adaptive,
+        Absolute,
+        Relative,
+        Gt,
+        Default,
+        Tolerance
     }
 
     /// <summary>

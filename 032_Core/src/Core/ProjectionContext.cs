@@ -17,7 +17,7 @@ namespace Core {
             SetPlane(basePlane);
             // StartParameter is the angle of the intersection's location measured in axisFrame. A
             // null axisFrame or intersection throws here.
-            SetStartParameter(axisFrame.AngleOf(intersection.Location()));
+            SetStartParameter(axisFrame.AngleOf(intersection.Location));
         }
 
         public IntersectionPoint Curve() => curve;

@@ -316,7 +316,7 @@ namespace Core
                 {
                     // Flips the side before each append; since BuildRoute has already flipped it
                     // once, the stored side ends up opposite to what FindNextConnected gives.
-                    current.Side = current.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
+                    current.Side(current.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward);
                     var reversed = current.Side() == BindOptions.Backward;
                     var details = new Dictionary<string, object>();
                     details.Add("Сторона", current);
@@ -327,14 +327,14 @@ namespace Core
                         .Add(
                             current
                                 .Segment()
-                                .Identifier
+                                .Identifier()
                         );
                     // Removing the segment from the candidates keeps FindNextConnected from
                     // returning it again, so each element is used at most once.
                     candidates.RemoveById(
                         current
                             .Segment()
-                            .Identifier
+                            .Identifier()
                     );
                     current = candidates.FindNextConnected(current, true);
                     // When MathHelper.A accepts the next segment together with the path so far,
@@ -349,12 +349,12 @@ namespace Core
                             .Add(
                                 current
                                     .Segment()
-                                    .Identifier
+                                    .Identifier()
                             );
                         candidates.RemoveById(
                             current
                                 .Segment()
-                                .Identifier
+                                .Identifier()
                         );
                         details = new Dictionary<string, object>();
                         details.Add("Сторона", current);
@@ -406,8 +406,8 @@ namespace Core
                         && SegmentNode.IsLoop(path)
                     )
                     {
-                        chain.StartPath = path;
-                        chain.EndPath = path.Regroup();
+                        chain.StartPath(path);
+                        chain.EndPath(path.Regroup());
                         var details = new Dictionary<string, LinkChain>();
                         details.Add(ac.Formatter.V(), path);
                         details.Add(ac.Formatter.v(), chain.EndPath());
@@ -447,8 +447,8 @@ namespace Core
                 {
                     var path = new LinkChain();
                     path.AppendElement(match.Value.Segment, true, true);
-                    chain.StartPath = path;
-                    chain.EndPath = path.Regroup();
+                    chain.StartPath(path);
+                    chain.EndPath(path.Regroup());
                     var details = new Dictionary<string, LinkChain>();
                     details.Add(ac.Formatter.V(), path);
                     details.Add(ac.Formatter.v(), chain.EndPath());
@@ -461,7 +461,7 @@ namespace Core
                             match
                                 .Value
                                 .Segment()
-                                .Identifier
+                                .Identifier()
                         );
                     {
                         foreach (var item in this)
@@ -501,15 +501,15 @@ namespace Core
                     {
                         chain.AddChild(step);
                         context?.Log(step, "L2", DiagnosticKind.Info, 298, logSource);
-                        foreach (var element in step.Entities)
+                        foreach (var element in step.Entities())
                         {
                             // Elements that are not starting objects are linked under this chain's
                             // id, which excludes them from later searches.
-                            if (!graph.Origins.Contains(element.Identifier))
+                            if (!graph.Origins.Contains(element.Identifier()))
                             {
                                 graph.AddLink(
-                                    chain.ChainId,
-                                    element.Identifier
+                                    chain.ChainId(),
+                                    element.Identifier()
                                 );
                             }
                         }

@@ -70,13 +70,13 @@ namespace Core
 		/// </summary>
 		public ReachStatus Classify(IModelItem element)
 		{
-			ReachStatus relation = ReachStatus.Undefined;
+			ReachStatus relation = ReachStatus.Unknown;
 
 			if (this.StartPath() != null )
 			{
 				ReachStatus cdot  = this.StartPath().EvaluateReach(element.Origin());
 				ReachStatus edot = this.StartPath().EvaluateReach(element.Anchor());
-				relation = (cdot == ReachStatus.Reached && edot == ReachStatus.Reached) ? ReachStatus.FullyReached : ((cdot == ReachStatus.Reached && edot == ReachStatus.NotReached) || (cdot == ReachStatus.NotReached && edot == ReachStatus.Reached)) ? ReachStatus.PartiallyReached : ReachStatus.NotReached;
+				relation = (cdot == ReachStatus.Reached && edot == ReachStatus.Reached) ? ReachStatus.Reached : ((cdot == ReachStatus.Reached && edot == ReachStatus.Unreachable) || (cdot == ReachStatus.Unreachable && edot == ReachStatus.Reached)) ? ReachStatus.Partial : ReachStatus.Unreachable;
 			}
 			return relation;
 		}

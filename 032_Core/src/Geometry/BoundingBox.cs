@@ -179,7 +179,7 @@ namespace Geometry
         }
 
         /// <summary>
-        /// Several edges can be flagged at once near a corner; arg stays Edge.Em when no edge is
+        /// Several edges can be flagged at once near a corner; arg stays Edge.None when no edge is
         /// within tolerance.
         /// </summary>
         public bool TouchesEdges(Vector d, out Edge arg)

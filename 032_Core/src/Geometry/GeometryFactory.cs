@@ -62,7 +62,7 @@ namespace Geometry
             Vector2D a = bf2 - bf;
             // Axis ratio is the length from center to (X2,Y2) divided by the length from center to
             // (X1,Y1); e.g. 2 over 4 gives 0.5. A first axis point on the center divides by zero.
-            double num = ((bf3 - bf).B() / a.B());
+            double num = ((bf3 - bf).Length / a.Length);
             EllipseCurve2 cR = new EllipseCurve2(bf, a, num);
 
             // Start and end become parameter values on the ellipse, so the bounded range follows
@@ -84,7 +84,7 @@ namespace Geometry
             Point2D bf2 = new Point2D(d.X1, d.Y1);
             Point2D bf3 = new Point2D(d.X2, d.Y2);
             Vector2D a = bf2 - bf;
-            double num = ((bf3 - bf).B() / a.B());
+            double num = ((bf3 - bf).Length / a.Length);
             EllipseCurve2 cR = new EllipseCurve2(bf, a, num);
             // A full ellipse covers the parameter range 0 to 2π.
             ParameterRange cH = new ParameterRange(0, (System.Math.PI * 2));
@@ -99,7 +99,7 @@ namespace Geometry
         {
             // The direction is passed through C() and the range runs from 0 to the distance
             // between the points, so the trimmed line ends at p2.
-            return new TrimmedLine(p1, (p2 - p1).C(), new TFlex.Model.Model3D.Geometry.Interval(0, p1.A(p2)));
+            return new TrimmedLine(p1, (p2 - p1).Normalized(), new TFlex.Model.Model3D.Geometry.Interval(0, p1.DistanceTo(p2)));
         }
 
         public static Curve2D LineFromPointAndVector(Point2D p1, Vector2D dir)
@@ -220,11 +220,11 @@ namespace Geometry
             Point2D End = coordinateTransform.ConvertPoint(point2, true);
             // Half the chord between the projected points, rounded so that a radius equal to half
             // the chord within 1e-5 still yields a circle.
-            double distanceStartEnd = System.Math.Round(Start.A(End) / 2.0, 5);
+            double distanceStartEnd = System.Math.Round(Start.DistanceTo(End) / 2.0, 5);
             double length = System.Math.Round(distance, 5);
             // Returns null when the half chord, rounded to 5 decimals, exceeds the rounded radius,
             // or when both points coincide in the plane; callers must handle a null circle.
-            if (distanceStartEnd <= length && Start.A(End) > 0)
+            if (distanceStartEnd <= length && Start.DistanceTo(End) > 0)
             {
                 Line2D line = Line2D.A(End, Start);
 

@@ -217,7 +217,12 @@ namespace Geometry
         None,
         Start,     
         End,
-        Interior
+        Interior,
+        ET,
+        EU,
+        Eq,
+        Er,
+        Es
     }
 
     public enum BindOptions
@@ -250,7 +255,13 @@ namespace Geometry
         Equal = 1,
         Parallel = 2,
         Perpendicular = 4,
-        Intersecting = 5
+        Intersecting = 5,
+        EB,
+        EP,
+        EQ,
+        ER,
+        Ep,
+        Eq
     }
 
     /// <summary>
@@ -261,7 +272,13 @@ namespace Geometry
         Unknown,
         Reached,
         Partial,
-        Unreachable
+        Unreachable,
+        EV,
+        EW,
+        Eu,
+        Ev,
+        Ex,
+        Ey
     }
 
     /// <summary>
@@ -275,7 +292,11 @@ namespace Geometry
         Left = 2,
         Right = 4,
         Top = 8,
-        Bottom = 16
+        Bottom = 16,
+        Arg0Begin = 32,
+        Arg0End = 64,
+        Arg1Begin = 128,
+        Arg1End = 256
     }
 
     public enum DiagnosticKind

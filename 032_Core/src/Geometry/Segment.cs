@@ -76,7 +76,7 @@ namespace Geometry
             Vector g = d.Origin();
             // End is used as the ray direction, not as a second point.
             Vector h = this.End.Normalized();
-            Vector i = (d.Settings as Core.Line).Direction;
+            Vector i = (d.Settings() as Core.Line).Direction;
             double j = (f.Y - g.Y) * h.X + (g.X * h.Y - f.X * h.Y);
             j /= i.Y * h.X - i.X * h.Y;
             Vector k = g + i * j;
@@ -97,7 +97,7 @@ namespace Geometry
             // Builds a line from Start along End, so the projection of the center is the foot of
             // the perpendicular from the circle's center onto the ray.
             Core.Line t = new Core.Line(Start, End);
-            Core.Circle cu = d.Settings as Core.Circle;
+            Core.Circle cu = d.Settings() as Core.Circle;
             Vector l = t.ProjectPoint(cu.Center);
             // j is the distance from the center to the ray divided by the radius. A value within
             // ±0.001 of 1 is treated as a single tangent point.

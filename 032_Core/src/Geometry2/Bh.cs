@@ -222,19 +222,19 @@ namespace Geometry2
                 {
                     var new_item = new SweepSettings();
 
-                    new_item.A(item.Count());
-                    new_item.A(item.Scale);
+                    new_item.Count = item.Count;
+                    new_item.Scale = item.Scale;
 
-                    new_item.a(item.Offset);
-                    new_item.B(item.Pitch);
+                    new_item.Offset = item.Offset;
+                    new_item.Pitch = item.Pitch;
 
-                    new_item.b(item.Angle);
-                    new_item.C(item.Spacing);
+                    new_item.Angle = item.Angle;
+                    new_item.Spacing = item.Spacing;
 
-                    new_item.c(item.Span);
-                    new_item.D(item.Gap);
+                    new_item.Span = item.Span;
+                    new_item.Gap = item.Gap;
 
-                    new_item.a(item.Index);
+                    new_item.Index = item.Index;
 
                     double angle = new_item.Spacing,
 
@@ -254,18 +254,18 @@ namespace Geometry2
                         height = AngleMath.SnapToAxisRadians(height);
                     }
 
-                    new_item.C(angle);
-                    new_item.c(height);
+                    new_item.Spacing = angle;
+                    new_item.Span = height;
 
-                    new_item.B(note); new_item.b(length);
+                    new_item.Pitch = note; new_item.Angle = length;
 
-                    new_item.A(AngleMath.RoundToHundredths(SegmentMetrics.A(new_item)));
+                    new_item.Scale = AngleMath.RoundToHundredths(SegmentMetrics.NormalizedScale(new_item));
 
                     // The offset is rounded only when positive; zero and negative values pass
                     // through unchanged.
                     if (new_item.Offset > 0)
                     {
-                        new_item.a(AngleMath.RoundToHundredths(new_item.Offset));
+                        new_item.Offset = AngleMath.RoundToHundredths(new_item.Offset);
                     }
 
                     yield return new_item;

@@ -631,7 +631,7 @@ namespace Geometry2
                 // Sampling settings: 0.01 and SplineSettings.Gt are passed to the sampler before
                 // evaluating the span.
                 var es =
-                    CurveSampler.G();
+                    CurveSampler.GetInstance();
                 es.a(
                     0.01);
                 es.a
@@ -768,7 +768,7 @@ namespace Geometry2
             else
             {
                 var es =
-                    CurveSampler.G();
+                    CurveSampler.GetInstance();
                 es.B(
                     0.01);
                 es.B
@@ -800,7 +800,7 @@ namespace Geometry2
         }
         private Curve2D ProjectSpline(SplineCurve spline, BaseInterval span, double factor)
         {
-            var es = CurveSampler.G();
+            var es = CurveSampler.GetInstance();
 
             es.b(
                     0.01);
@@ -906,13 +906,13 @@ namespace Geometry2
                 axis
             );
             interval.Curve = curve;
-            interval.Interval(
+            interval.Interval =
                 new Interval
                 (
                     startParam,
                     endParam
                     )
-                );
+                ;
             return interval;
         }
         private CurveRange BuildArc(

@@ -54,7 +54,7 @@ namespace Shapes
             }
             set
             {
-                circle.Origin = value;
+                circle.Origin(value);
             }
         }
 
@@ -126,8 +126,8 @@ namespace Shapes
         /// </summary>
         public override bool IsLinear()
         {
-            Vector2D startVector = Vector2D.Subtract(Start, Center);
-            Vector2D endVector = Vector2D.Subtract(End, Center);
+            Vector2D startVector = Vector2D.Subtract(Start(), Center);
+            Vector2D endVector = Vector2D.Subtract(End(), Center);
             double startAngle = circle.Projection(startVector);
             double endAngle = circle.Projection(endVector);
             // Keeps the interval increasing: an arc from 350 to 10 degrees becomes -10 to 10.
@@ -199,7 +199,7 @@ namespace Shapes
             double step = (endAngle - angle) / 10.0;
             if (angle <= endAngle)
             {
-                list.Add(Start);
+                list.Add(Start());
                 // Floating-point accumulation can overshoot the end angle by up to one step before
                 // the loop stops, so the last sampled point may lie slightly past End before End
                 // itself is appended.
@@ -208,17 +208,17 @@ namespace Shapes
                     angle += step;
                     list.Add((Point)circle.PointOnAngle(angle));
                 }
-                list.Add(End);
+                list.Add(End());
             }
             else
             {
-                list.Add(End);
+                list.Add(End());
                 while (angle > endAngle)
                 {
                     angle -= step;
                     list.Add((Point)circle.PointOnAngle(angle));
                 }
-                list.Add(Start);
+                list.Add(Start());
             }
             Polyline polyline = new Polyline();
             foreach (Point item in list)
@@ -235,7 +235,7 @@ namespace Shapes
         public override CurveSpan Build(PlaneProjector projector)
         {
             Point3D center = projector.ToWorldPoint(Center);
-            Point3D start = projector.ToWorldPoint(Start);
+            Point3D start = projector.ToWorldPoint(Start());
             Axis axis = projector.CreateAxis(new Line2D(Center, new Vector2D(1.0, 0.0)));
             CircleCurve curve = new CircleCurve(center.Distance(start), center, new Direction(projector.Normal), new Direction(axis.Direction));
             return new CurveSpan(curve, angles);
@@ -250,8 +250,8 @@ namespace Shapes
         {
             return new Point[3]
             {
-                Start,
-                End,
+                Start(),
+                End(),
                 Center
             };
         }
@@ -264,9 +264,9 @@ namespace Shapes
         {
             if (angle <= angles.End && angle >= angles.Start)
             {
-                double parameter = Length / (span.End - span.Start) * (angle - span.Start);
+                double parameter = Length() / (span.End - span.Start) * (angle - span.Start);
                 Vector2D position = circle.PointOnAngle(angle);
-                return new SnapPoint(parameter, position, Type, angle, double.NaN);
+                return new SnapPoint(parameter, position, Type(), angle, double.NaN);
             }
             return null;
         }
@@ -298,20 +298,20 @@ namespace Shapes
             Node first = startNode;
             Node last = endNode;
             Node middle = null;
-            if (Reversed)
+            if (Reversed())
             {
                 first = endNode;
                 last = startNode;
             }
             if (first == null)
             {
-                first = new FreeNode(document, Start.X, Start.Y);
+                first = new FreeNode(document, Start().X, Start().Y);
                 first.Page = page;
                 first.Regenerate(false);
             }
             if (last == null)
             {
-                last = new FreeNode(document, End.X, End.Y);
+                last = new FreeNode(document, End().X, End().Y);
                 last.Page = page;
                 last.Regenerate(false);
             }
@@ -330,7 +330,7 @@ namespace Shapes
             }
             threePointArcOutline.Page = page;
             threePointArcOutline.Regenerate(false);
-            if (Reversed)
+            if (Reversed())
             {
                 nextNode = first;
             }
@@ -351,21 +351,21 @@ namespace Shapes
             Node first = startNode;
             Node last = endNode;
             Node middle = null;
-            if (Reversed)
+            if (Reversed())
             {
                 first = endNode;
                 last = startNode;
             }
             if (first == null)
             {
-                Point startPoint = frame.ToWorld(Start);
+                Point startPoint = frame.ToWorld(Start());
                 first = new FreeNode(document, startPoint.X, startPoint.Y);
                 first.Page = page;
                 first.Regenerate(false);
             }
             if (last == null)
             {
-                Point endPoint = frame.ToWorld(End);
+                Point endPoint = frame.ToWorld(End());
                 last = new FreeNode(document, endPoint.X, endPoint.Y);
                 last.Page = page;
                 last.Regenerate(false);
@@ -385,7 +385,7 @@ namespace Shapes
             }
             threePointArcOutline.Page = page;
             threePointArcOutline.Regenerate(false);
-            if (Reversed)
+            if (Reversed())
             {
                 nextNode = first;
             }

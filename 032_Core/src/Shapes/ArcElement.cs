@@ -33,14 +33,14 @@ namespace Shapes
 		/// </summary>
 		public TFlex.Drawing.Point StartPoint //левая обрамляющая вершина
 		{
-			get => (TFlex.Drawing.Point)((Vector2D)ellipse.Center - ellipse.Axis);
+			get => (TFlex.Drawing.Point)((Vector2D)ellipse.Center() - ellipse.Axis());
 		}
 		/// <summary>
 		/// Правая вершина ограничивающего прямоугольника
 		/// </summary>
 		public TFlex.Drawing.Point EndPoint //правая обрамляющая вершина 
 		{
-			get => ellipse.Center() + ellipse.Axis;
+			get => ellipse.Center() + ellipse.Axis();
 		}
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace Shapes
 		public TFlex.Drawing.Point CenterPoint
 		{
 			get => ellipse.Center();
-			set => ellipse.Center = value;
+			set => ellipse.Center(value);
 		}
 		/// <summary>
 		/// Both radius properties return the opposite ellipse radius, and StartAngle returns the
@@ -72,14 +72,14 @@ namespace Shapes
 		/// </summary>
 		public TFlex.Drawing.Point PlusOffset
 		{
-			get => ellipse.Center() + ellipse.ScaledPerpendicular;
+			get => ellipse.Center() + ellipse.ScaledPerpendicular();
 		}
 		/// <summary>
 		/// Левая точка большой оси
 		/// </summary>
 		public TFlex.Drawing.Point MinusOffset
 		{
-			get => (TFlex.Drawing.Point)((Vector2D)ellipse.Center - ellipse.ScaledPerpendicular);
+			get => (TFlex.Drawing.Point)((Vector2D)ellipse.Center() - ellipse.ScaledPerpendicular());
 		}
 		public double ArcAngle
 		{
@@ -152,7 +152,7 @@ namespace Shapes
 			List<Segment.CurveSpan> L = new List<Segment.CurveSpan>();
 			// The axes are scaled by Tolerance, and the curve always lies in the XY plane with
 			// normal (0,0,1). It is built over the full range 0..2π.
-			TFlex.Model.Model3D.Geometry.EllipseCurve T = new TFlex.Model.Model3D.Geometry.EllipseCurve(MajorRadius * base.Tolerance, MinorRadius * base.Tolerance, ws.ToWorldPoint(CenterPoint), new TFlex.Model.Model3D.Geometry.Direction(0, 0, 1), new TFlex.Model.Model3D.Geometry.Direction(ellipse.Perpendicular().X, ellipse.Perpendicular().Y, 0));
+			TFlex.Model.Model3D.Geometry.EllipseCurve T = new TFlex.Model.Model3D.Geometry.EllipseCurve(MajorRadius * base.Tolerance(), MinorRadius * base.Tolerance(), ws.ToWorldPoint(CenterPoint), new TFlex.Model.Model3D.Geometry.Direction(0, 0, 1), new TFlex.Model.Model3D.Geometry.Direction(ellipse.Perpendicular().X, ellipse.Perpendicular().Y, 0));
 			Segment.CurveSpan kr = new Segment.CurveSpan(T, new TFlex.Model.Model3D.Geometry.Interval(0, 2 * Math.PI));
 			L.Add(kr);
 			return new Segment.SegmentChain(L.ToArray(), base.Kind());
@@ -186,7 +186,7 @@ namespace Shapes
 		public override Contour Clone()
 		{
 			Contour bt = new ArcElement(ellipse);
-			bt.Kind = base.Kind;
+			bt.Kind(base.Kind());
 			return bt;
 		}
 

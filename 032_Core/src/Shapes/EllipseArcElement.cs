@@ -57,7 +57,7 @@ namespace Shapes
 		public Point CenterPoint
 		{
 			get => arc.Center();
-			set => arc.Center = value;
+			set => arc.Center(value);
 		}
 		
 		public Vector2D Offset
@@ -216,7 +216,7 @@ namespace Shapes
 				// this is only an estimate. A zero angle divides by zero.
 				double paramX = (endPoint.X - centerPoint.X - majorAxis.X * Math.Cos(rotationAngle)) / Math.Sin(rotationAngle);
 				double paramY = (endPoint.Y - centerPoint.Y - majorAxis.Y * Math.Cos(rotationAngle)) / Math.Sin(rotationAngle);
-				coefficient = new Vector2D(paramX, paramY).Length() / majorAxis.Length;
+				coefficient = new Vector2D(paramX, paramY).Length() / majorAxis.Length();
 			}
 		}
 		
@@ -238,27 +238,27 @@ namespace Shapes
 				s = this.parameterRange.Start;
 				e = this.parameterRange.End;
             }
-			double d = (e - s) * base.Weight;
+			double d = (e - s) * base.Weight();
 			// A reversed interval walks backward from End, so the polyline always runs from s
 			// towards e. The last step can overshoot e before End is appended.
 			if (s <= e)
 			{
-				l.Add(Start);
+				l.Add(Start());
 				while (s < e)
 				{
 					s += d;
 					l.Add((Point)this.arc.Ellipse().PointAt(s));
 				}
-				l.Add(End);
+				l.Add(End());
 			} else
             {
-				l.Add(End);
+				l.Add(End());
 				while (s > e)
 				{
 					s -= d;
 					l.Add((Point)this.arc.Ellipse().PointAt(s));
 				}
-				l.Add(Start);
+				l.Add(Start());
 			}
 			Polyline polyline = new Polyline();
 			foreach (Point i2 in l)
@@ -272,7 +272,7 @@ namespace Shapes
 		{
 			T.Axis v = a1.CreateAxis(new Line2D((Point)new Vector2D(0.0, 0.0), Offset));
 			TFlex.Model.Model3D.Geometry.Point3D o = a1.ToWorldPoint((Point)new Vector2D(0.0, 0.0));
-			return new CurveSpan(this.curve = new TFlex.Model.Model3D.Geometry.EllipseCurve(MinorRadius * base.Weight, MajorRadius * base.Weight, o * base.Weight, new TFlex.Model.Model3D.Geometry.Direction(a1.Normal), new TFlex.Model.Model3D.Geometry.Direction(v.Direction)), this.parameterRange);
+			return new CurveSpan(this.curve = new TFlex.Model.Model3D.Geometry.EllipseCurve(MinorRadius * base.Weight(), MajorRadius * base.Weight(), o * base.Weight(), new TFlex.Model.Model3D.Geometry.Direction(a1.Normal), new TFlex.Model.Model3D.Geometry.Direction(v.Direction)), this.parameterRange);
 		}
 
 		public override Segment Clone()
@@ -285,8 +285,8 @@ namespace Shapes
 		/// </summary>
 		public override bool IsLinear()
 		{
-			double sa = arc.Ellipse().DistanceTo((Vector2D)Start);
-			double ea = arc.Ellipse().DistanceTo((Vector2D)End);
+			double sa = arc.Ellipse().DistanceTo((Vector2D)Start());
+			double ea = arc.Ellipse().DistanceTo((Vector2D)End());
 			while (ea < sa) sa -= 2 * Math.PI;
 			this.parameterRange = new BaseInterval(sa, ea);
 			Rectangle r = new Rectangle();
@@ -296,7 +296,7 @@ namespace Shapes
 				Vector2D v = this.arc.Perpendicular();
 				Frame2D wp = new Frame2D(CenterPoint, v);
 				List<Point> l = new List<Point>();
-				l.Add(Start);
+				l.Add(Start());
 				l.Add(End());
 				// Sampling every 0.1 rad approximates the extents. Start and End are added so that
 				// the bounds still cover the exact endpoints.
@@ -360,7 +360,7 @@ namespace Shapes
 		{
 			if (pp <= ParameterRange.End && pp >= ParameterRange.Start)
 			{
-				double param = Length / (span.End - span.Start) * (pp - span.Start);
+				double param = Length() / (span.End - span.Start) * (pp - span.Start);
 				Vector2D point = arc.Ellipse().PointAt(pp);
 				return new SnapPoint(param, point, Type(), pp, double.NaN);
 			} else
@@ -399,13 +399,13 @@ namespace Shapes
 			Node center_N = null;
 			Node prev_N = null; 
 			Point anchor = AnchorPoint;
-			double deltaX = anchor.X - End.X;
-			double deltaY = anchor.Y - End.Y;
+			double deltaX = anchor.X - End().X;
+			double deltaY = anchor.Y - End().Y;
 			Direction sd = new Direction(deltaX, deltaY, 0);
 			
 			anchor = AnchorPoint;
-			double deltaX2 = anchor.X - Start.X;
-			double deltaY2 = anchor.Y - Start.Y;
+			double deltaX2 = anchor.X - Start().X;
+			double deltaY2 = anchor.Y - Start().Y;
 			Direction ad = new Direction(deltaX2, deltaY2, 0);
 			
 			// The Z sign of the cross product of the two anchor-to-endpoint directions tells the
@@ -495,13 +495,13 @@ namespace Shapes
 			Node center_N = null;
 			Node prev_N = null;
 			Point anchor = AnchorPoint;
-			double deltaX = anchor.X - End.X;
-			double deltaY = anchor.Y - End.Y;
+			double deltaX = anchor.X - End().X;
+			double deltaY = anchor.Y - End().Y;
 			Direction sd = new Direction(deltaX, deltaY, 0);
 			
 			anchor = AnchorPoint;
-			double deltaX2 = anchor.X - Start.X;
-			double deltaY2 = anchor.Y - Start.Y;
+			double deltaX2 = anchor.X - Start().X;
+			double deltaY2 = anchor.Y - Start().Y;
 			Direction ad = new Direction(deltaX2, deltaY2, 0);
 			
 			Direction cd = sd.CrossProduct(ad);

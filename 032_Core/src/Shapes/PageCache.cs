@@ -65,15 +65,15 @@ namespace Shapes
         /// </summary>
         CurveSampler ControlPointSimpleDataDefaultCreate()
         {
-            CurveSampler sd = CurveSampler.G();
-            sd.b(0.01);
-            sd.a(0.01);
-            sd.B(0.01);
+            CurveSampler sd = CurveSampler.GetInstance();
+            sd.SetSplineStep(0.01);
+            sd.SetCircleStep(0.01);
+            sd.SetEllipseStep(0.01);
             // The 0.01 values just above are overwritten at once by SplineSettings.Tolerance for
             // each of the three setters.
-            sd.a(SplineSettings.Tolerance);
-            sd.b(SplineSettings.Tolerance);
-            sd.B(SplineSettings.Tolerance);
+            sd.SetCircleStepMode(SplineSettings.Tolerance);
+            sd.SetSplineStepMode(SplineSettings.Tolerance);
+            sd.SetEllipseStepMode(SplineSettings.Tolerance);
             return sd;
         }
         /// <summary>
@@ -149,10 +149,10 @@ namespace Shapes
                             ((Direction)((Point3D)pu1 - (Point3D)pu0)).NormalizedVector()                            
                             )
                         );
-                    c.Curve( lc);
+                    c.Curve = lc;
                     // The new line is parametrized by arc length from pu0, so the interval is 0 to
                     // the projected length.
-                    c.Interval( new Interval(0, pu0.Distance(pu1)));
+                    c.Interval = new Interval(0, pu0.Distance(pu1));
                 }
             }
             else
@@ -160,15 +160,15 @@ namespace Shapes
                 curve.Length( interval);
                 // Non-line curves are sampled and the samples projected one by one, so the result
                 // is a spline approximation, not an exact image.
-                Point3D[] pts = ControlPointSimpleDataDefaultCreate().A( curve, interval);
+                Point3D[] pts = ControlPointSimpleDataDefaultCreate().SampleCurve( curve, interval);
                 List<BasePoint3D> pump = new List<BasePoint3D>();
                 foreach (Point3D p in pts)
                 {
                     pump.Add(ToPoint(p, direction));
                 }
                 SplineCurve sc = CreateSplineControl1(pump.ToArray());
-                c.Curve( sc as BaseCurve);
-                c.Interval( new Interval(0d, 1d));
+                c.Curve = sc as BaseCurve;
+                c.Interval = new Interval(0d, 1d);
             }
             return c;
         }
@@ -181,8 +181,8 @@ namespace Shapes
             double c = System.Math.Cos(angle), s = System.Math.Sin(angle);
             // Standard 2D rotation by angle in radians, counterclockwise: for (1, 0) and angle π/2
             // the result is (0, 1).
-            result.A( p.A() * c - p.a() * s);
-            result.a( p.A() * s + p.a() * c);
+            result.X = p.X * c - p.Y * s;
+            result.Y = p.X * s + p.Y * c;
             return result;
         }
         /// <summary xml:lang="en">
@@ -192,8 +192,8 @@ namespace Shapes
         {
             // Local coordinates (x, y) map to x·XAxis + y·Direction(); no origin is added, so the
             // result is a free vector.
-            Direction xdir = ((Direction)(XAxis * c.A()));
-            Direction ydir = ((Direction)(Direction() * c.a()));
+            Direction xdir = ((Direction)(XAxis * c.X));
+            Direction ydir = ((Direction)(Direction() * c.Y));
             Direction result = (Direction)(xdir + ydir);
             return result;
         }
@@ -213,7 +213,7 @@ namespace Shapes
         {
             // Origin + x·XAxis + y·Direction(); for example (2, 3) gives a point 2 units along
             // XAxis and 3 along the second axis from Origin.
-            Point3D result = (Point3D)(((Point3D)(Origin + ((Direction)(XAxis * c.A())))) + Direction() * c.a());
+            Point3D result = (Point3D)(((Point3D)(Origin + ((Direction)(XAxis * c.X)))) + Direction() * c.Y);
             return result;
         }
         public Point3D ToPointXY( double x, double y)
@@ -252,7 +252,7 @@ namespace Shapes
         {
             // Angle of v0's in-plane projection, measured from XAxis toward Direction(), in
             // degrees in [0, 360).
-            Vector2D p = this.ToLocalVector(v0).C();
+            Vector2D p = this.ToLocalVector(v0).Normalized();
             double cos = new Vector2D(1, 0) * p;
             double sin = new Vector2D(0, 1) * p;
             double res_arccos = AngleExtensions.ToDegrees(System.Math.Acos(cos));
@@ -271,7 +271,7 @@ namespace Shapes
             // normal component is dropped.
             Point3D p1 = Origin + v;
             Point2D ccp1 = this.ConvertPoint( p1);
-            Vector2D ccp = new Vector2D(ccp1.A(), ccp1.a()).C();
+            Vector2D ccp = new Vector2D(ccp1.X, ccp1.Y).C();
             return ccp;
         }
         /// <summary xml:lang="en">
@@ -302,8 +302,8 @@ namespace Shapes
         public Curve2D SampleCurve( BaseCurve g, BaseInterval interval, TFlex.Model.UnitConverter converter, Vector2D? ms = null)
         {
             CurveRange ci = new CurveRange();
-            ci.Curve( g);
-            ci.Interval( interval);
+            ci.Curve = g;
+            ci.Interval = interval;
             if (converter != null)
             {
                 // The converter scale divides the model coordinates, so a scale of 10 makes a 100
@@ -331,24 +331,24 @@ namespace Shapes
                 {
                     // Here scale multiplies, the inverse of SampleCurve, so the two round-trip
                     // with the same converter.
-                    segStart.A(segStart.A() * converter.Scale);
-                    segStart.a(segStart.a() * converter.Scale);
-                    segEnd.A(segEnd.A() * converter.Scale);
-                    segEnd.a(segEnd.a() * converter.Scale);
+                    segStart.X = segStart.X * converter.Scale;
+                    segStart.Y = segStart.Y * converter.Scale;
+                    segEnd.X = segEnd.X * converter.Scale;
+                    segEnd.Y = segEnd.Y * converter.Scale;
                 }
                 Point3D sp = ToPoint3D(segStart);
                 Point3D ep = (ToPoint3D(segEnd));
-                ccurve.Curve((BaseCurve)new LineCurve(new Axis( sp, ((Direction)((Point3D)ep - (Point3D)sp)).NormalizedVector())));
-                ccurve.Interval( new Interval( 0.0, ((BasePoint3D)ep).Distance((BasePoint3D)sp)));
+                ccurve.Curve = (BaseCurve)new LineCurve(new Axis( sp, ((Direction)((Point3D)ep - (Point3D)sp)).NormalizedVector()));
+                ccurve.Interval = new Interval( 0.0, ((BasePoint3D)ep).Distance((BasePoint3D)sp));
             }
-            CurveSampler sampler = CurveSampler.G();
+            CurveSampler sampler = CurveSampler.GetInstance();
             Point2D[] dd = def.A(sampler);
             if (converter != null)
             {
                 for (int i = 0; i < dd.Length; i++)
                 {
-                    dd[i].A(dd[i].A() * converter.Scale);
-                    dd[i].a(dd[i].a() * converter.Scale);
+                    dd[i].X = dd[i].X * converter.Scale;
+                    dd[i].Y = dd[i].Y * converter.Scale;
                 }
             }
             List<BasePoint3D> cps = new List<BasePoint3D>();
@@ -357,8 +357,8 @@ namespace Shapes
                 cps.Add(ToPoint3D(d));
             }
             SplineCurve sc = CreateSplineControl1(cps.ToArray());
-            ccurve.Curve( sc);
-            ccurve.Interval( new Interval(0d, 1d));
+            ccurve.Curve = sc;
+            ccurve.Interval = new Interval(0d, 1d);
             return ccurve;
         }
         /// <summary xml:lang="en">
@@ -389,26 +389,26 @@ namespace Shapes
         }
         public Curve2D ToSketchCurveFromAxis( AxisFrame axis, double scale = 1)
         {
-            return ToSketchCurveFromSegment(new CurveRange(axis.ToCurve(), axis.Domain()), scale);
+            return ToSketchCurveFromSegment(new CurveRange(axis.ToCurve(), axis.Domain), scale);
         }
         public Curve2D ToSketchCurveFromSegment( CurveRange c, double scale = 1)
         {
             Curve2D result = null;
-            if (c.Curve() is LineCurve)
+            if (c.Curve is LineCurve)
             {
-                result = ToSketchCurve( c.Curve() as LineCurve, c.Interval(), scale);
+                result = ToSketchCurve( c.Curve as LineCurve, c.Interval, scale);
             }
-            else if (c.Curve() is CircleCurve)
+            else if (c.Curve is CircleCurve)
             {
-                result = ToSketchCurve( c.Curve() as CircleCurve, c.Interval(), scale);
+                result = ToSketchCurve( c.Curve as CircleCurve, c.Interval, scale);
             }
-            else if (c.Curve() is EllipseCurve)
+            else if (c.Curve is EllipseCurve)
             {
-                result = ToSketchCurve( c.Curve() as EllipseCurve, c.Interval(), scale);
+                result = ToSketchCurve( c.Curve as EllipseCurve, c.Interval, scale);
             }
-            else if (c.Curve() is SplineCurve)
+            else if (c.Curve is SplineCurve)
             {
-                result = ToSketchCurve( c.Curve() as SplineCurve, c.Interval(), scale);
+                result = ToSketchCurve( c.Curve as SplineCurve, c.Interval, scale);
             }
             return result;
         }
@@ -419,7 +419,7 @@ namespace Shapes
             // Sketch coordinates are model coordinates divided by scale.
             p0c *= 1d / scale;
             p1c *= 1d / scale;
-            return new TrimmedLine(p0c, (p1c - p0c).C(), new Interval(0d, (p1c - p0c).B()));
+            return new TrimmedLine(p0c, (p1c - p0c).Normalized(), new Interval(0d, (p1c - p0c).Length));
         }
         Curve2D ToSketchCurve( CircleCurve c, BaseInterval i, double scale = 1)
         {
@@ -447,11 +447,11 @@ namespace Shapes
                 }
                 return new ArcCurve( cp, ci);
             }
-            CurveSampler sampler = CurveSampler.G();
+            CurveSampler sampler = CurveSampler.GetInstance();
             // The 0.01 setting is overwritten at once by SplineSettings.Tolerance.
-            sampler.a(0.01);
-            sampler.a(SplineSettings.Tolerance);
-            Point3D[] pts = sampler.A(c, i);
+            sampler.SetCircleStep(0.01);
+            sampler.SetCircleStepMode(SplineSettings.Tolerance);
+            Point3D[] pts = sampler.SampleCurve(c, i);
             List<Point2D> pnts = new List<Point2D>();
             foreach (Point3D p in pts)
             {
@@ -470,7 +470,7 @@ namespace Shapes
                 // The semi-axis vector is converted as if it were a point, so Origin is subtracted
                 // from it; then each coordinate is scaled by MajorRadius.
                 Point2D axisPoint = this.ConvertPoint( new Point3D(c.SemiAxis.X, c.SemiAxis.Y, c.SemiAxis.Z), true);
-                Vector2D majorAxis = new Vector2D(axisPoint.A() * c.MajorRadius, axisPoint.a() * c.MajorRadius);
+                Vector2D majorAxis = new Vector2D(axisPoint.X * c.MajorRadius, axisPoint.Y * c.MajorRadius);
                 Point2D m = center * (1d / scale);
                 majorAxis *= 1d / scale;
                 Point3D p0 = ((BaseCurve)c).Eval(i.Start); Point3D p1 = ((BaseCurve)c).Eval(i.End);
@@ -490,10 +490,10 @@ namespace Shapes
                 }
                 return new BoundedCurve( ep, ci);
             }
-            CurveSampler sampler = CurveSampler.G();
-            sampler.B(0.01);
-            sampler.B(SplineSettings.Tolerance);
-            Point3D[] pts = sampler.A(c, i);
+            CurveSampler sampler = CurveSampler.GetInstance();
+            sampler.SetEllipseStep(0.01);
+            sampler.SetEllipseStepMode(SplineSettings.Tolerance);
+            Point3D[] pts = sampler.SampleCurve(c, i);
             List<Point2D> pnts = new List<Point2D>();
             foreach (Point3D p in pts)
             {
@@ -505,10 +505,10 @@ namespace Shapes
         }
         Curve2D ToSketchCurve( SplineCurve c, BaseInterval i, double scale)
         {
-            CurveSampler sampler = CurveSampler.G();
-            sampler.b(0.01);
-            sampler.b(SplineSettings.Tolerance);
-            Point3D[] pts = sampler.A(c, i);
+            CurveSampler sampler = CurveSampler.GetInstance();
+            sampler.SetSplineStep(0.01);
+            sampler.SetSplineStepMode(SplineSettings.Tolerance);
+            Point3D[] pts = sampler.SampleCurve(c, i);
             List<Point2D> pnts = new List<Point2D>();
             foreach (Point3D p in pts)
             {
@@ -521,52 +521,52 @@ namespace Shapes
         CurveRange ToModelCurve( TrimmedLine cs, double scale = 1)
         {
             CurveRange r = new CurveRange();
-            Point2D a = cs.Start();
-            Point2D c = cs.End();
+            Point2D a = cs.Start;
+            Point2D c = cs.End;
 
-            a.A(a.A() * scale);
-            a.a(a.a() * scale);
+            a.X = a.X * scale;
+            a.Y = a.Y * scale;
 
-            c.A(c.A() * scale);
-            c.a(c.a() * scale);
+            c.X = c.X * scale;
+            c.Y = c.Y * scale;
 
             Point3D sp = ToPoint3D(a);
             Point3D ep = (ToPoint3D(c));
             LineCurve l = new LineCurve(new Axis(sp, ((Direction)((Point3D)ep - (Point3D)sp)).NormalizedVector()));
-            r.Curve(l);
-            r.Interval( new Interval(0.0, ((BasePoint3D)ep).Distance((BasePoint3D)sp)));
+            r.Curve = l;
+            r.Interval = new Interval(0.0, ((BasePoint3D)ep).Distance((BasePoint3D)sp));
             return r;
         }
         CurveRange ToModelCurve( ArcCurve cs, double scale = 1)
         {
             CurveRange r = new CurveRange();
             CircleCurve2 C2Ag = cs.A() as CircleCurve2;
-            Point2D CenteMetaC = new Point2D(C2Ag.Center().A() * scale, C2Ag.Center().a() * scale);
+            Point2D CenteMetaC = new Point2D(C2Ag.Center.A() * scale, C2Ag.Center.a() * scale);
             Point3D center = ToPoint3D(CenteMetaC);
             // The circle always takes the plane normal and XAxis, so its angle parameter starts at
             // local X and the 2D interval can be reused unchanged.
-            CircleCurve curve = new CircleCurve(C2Ag.Radius() * scale, center, new Direction(Normal), new Direction(XAxis));
-            r.Curve(curve);
-            r.Interval(cs.C());
+            CircleCurve curve = new CircleCurve(C2Ag.Radius * scale, center, new Direction(Normal), new Direction(XAxis));
+            r.Curve = curve;
+            r.Interval = cs.C();
             return r;
         }
         CurveRange ToModelCurve( BoundedCurve cs, double scale = 1)
         {
             CurveRange r = new CurveRange();
             EllipseCurve2 C2Ag = cs.A() as EllipseCurve2;
-            Point2D CenteMetaC = new Point2D(C2Ag.Center().A() * scale, C2Ag.Center().a() * scale);
+            Point2D CenteMetaC = new Point2D(C2Ag.Center.A() * scale, C2Ag.Center.a() * scale);
             Point3D center = ToPoint3D(CenteMetaC);
             // The major axis is passed through ToPoint3D, so Origin is added before it is taken as
             // a direction.
-            Point2D CerdinalUkazM = new Point2D( C2Ag.MajorAxis().A(), C2Ag.MajorAxis().a());
+            Point2D CerdinalUkazM = new Point2D( C2Ag.MajorAxis.A(), C2Ag.MajorAxis.a());
             Point3D CardinalUkazP = ToPoint3D(CerdinalUkazM);
             Direction cardinalDir = ((Direction)new Direction(CardinalUkazP.X, CardinalUkazP.Y, CardinalUkazP.Z)).NormalizedVector();
             // The major radius is the length of the 2D major-axis vector, scaled back into model
             // units.
-            double rad = C2Ag.MajorAxis().B() * scale;
-            EllipseCurve curve = new EllipseCurve(C2Ag.MinorRadius() * scale, rad, center, new Direction(Normal), cardinalDir);
-            r.Curve(curve);
-            r.Interval(cs.C());
+            double rad = C2Ag.MajorAxis.B() * scale;
+            EllipseCurve curve = new EllipseCurve(C2Ag.MinorRadius * scale, rad, center, new Direction(Normal), cardinalDir);
+            r.Curve = curve;
+            r.Interval = cs.C();
             return r;
         }
         CurveRange ToModelCurve( PolylineEdge cs, double scale = 1)
@@ -574,17 +574,17 @@ namespace Shapes
             CurveRange r = new CurveRange();
             // Rebuilds from the polyline's control points, so a PolylineEdge becomes a smooth
             // spline through its vertices, not straight pieces.
-            Point2D[] dd = (cs.Curve() as SplineData).b();
+            Point2D[] dd = (cs.Curve as SplineData).b();
             List<Point3D> cps = new List<Point3D>();
             foreach (Point2D d in dd)
             {
-                Point2D CerdinalUkazM = new Point2D(d.A() * scale, d.a() * scale);
+                Point2D CerdinalUkazM = new Point2D(d.X * scale, d.Y * scale);
                 cps.Add(ToPoint3D( CerdinalUkazM));
             }
             BasePoint3D[] tt = cps.ToArray();
             SplineCurve curve = CreateSplineControl1(tt);
-            r.Curve( (BaseCurve)curve);
-            r.Interval( new Interval(0d, 1d));
+            r.Curve = (BaseCurve)curve;
+            r.Interval = new Interval(0d, 1d);
             return r;
         }
         #endregion

@@ -70,8 +70,8 @@ namespace Shapes {
                 for (uint i = 0u; i < curveSurfaceData.Length; i += 1u) {
                     var Origin = curveSurfaceData[i].Coord;
                     var localPoint = ConvertPoint(Origin, true);
-                    if (Math.Abs(localPoint.A()) < search.bestDistance) {
-                        search.bestDistance = Math.Abs(localPoint.A());
+                    if (Math.Abs(localPoint.X) < search.bestDistance) {
+                        search.bestDistance = Math.Abs(localPoint.X);
                         search.bestPoint = Origin;
                     }
                 }
@@ -124,8 +124,8 @@ namespace Shapes {
 
             internal void KeepClosest(BasePoint3D point) {
                 var localPoint = owner.ConvertPoint(point, true);
-                if (Math.Abs(localPoint.A()) < bestDistance) {
-                    bestDistance = Math.Abs(localPoint.A());
+                if (Math.Abs(localPoint.X) < bestDistance) {
+                    bestDistance = Math.Abs(localPoint.X);
                     bestPoint = point;
                 }
             }
