@@ -202,8 +202,8 @@ namespace Core
         /// <param name="step">Шаг значения параметра.</param>
         public virtual IEnumerable<Vector> Sample(double step = 0.01)
         {
-            this.Metadata().Start;
-            this.Metadata().End;
+            _ = this.Metadata().Start;
+            _ = this.Metadata().End;
 
             var result = new List<Vector>();
 

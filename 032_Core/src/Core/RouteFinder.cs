@@ -74,7 +74,7 @@ namespace Core
                 if (base.Count() > 0)
                 {
                     var horizontal = items.ClipHorizontalEdges(box)
-                        .Where(item => !excluded.Contains(item.Identifier));
+                        .Where(item => !excluded.Contains(item.Identifier()));
                     if (horizontal.Count() > 0)
                     {
                         // Only the first horizontal clip not yet recorded in the graph is used;
@@ -95,7 +95,7 @@ namespace Core
                     if (found == null)
                     {
                         var vertical = items.ClipVerticalEdges(box)
-                            .Where(item => !excluded.Contains(item.Identifier));
+                            .Where(item => !excluded.Contains(item.Identifier()));
                         if (vertical.Count() > 0)
                         {
                             found = vertical.ElementAt(0);
@@ -117,7 +117,7 @@ namespace Core
                     if (found == null)
                     {
                         var curves = items.FilterNonCurves(box, false)
-                            .Where(item => !excluded.Contains(item.Identifier));
+                            .Where(item => !excluded.Contains(item.Identifier()));
                         if (curves.Count() > 0)
                         {
                             found = curves.ElementAt(0);
@@ -126,7 +126,7 @@ namespace Core
                         {
                             var remaining = new Geometry.CurveSet(
                                 this.Where(
-                                    item => !excluded.Contains(item.Identifier)
+                                    item => !excluded.Contains(item.Identifier())
                                 )
                             );
                             // Side EB from FindCrossing means no directed crossing was found; this
@@ -295,7 +295,7 @@ namespace Core
             return new Geometry.CurveSet(
                 this.Where(item =>
                     !excluded
-                        .Contains(item.Identifier)
+                        .Contains(item.Identifier())
                 )
             );
         }

@@ -101,7 +101,7 @@ namespace Geometry
             var h = d.Curve as LineCurve2;
             if (g != null && h != null)
             {
-                Line2D i = new Line2D(h.Start, h.Direction.Normalized());
+                Axis2D i = new Axis2D(h.Start, h.Direction.Normalized());
                 var j = i.Project(g.Center);
                 // k is the centre's distance from the line as a fraction of the radius: 1 is
                 // tangent, below 1 cuts in two points, above 1 misses.
@@ -413,13 +413,13 @@ namespace Geometry
                 // The line is moved into the ellipse's frame, where the ellipse is x²/a1² + y²/a2²
                 // = 1 and the line is y = b1·x + b2.
                 var t1 = new Frame2D(a.Center, a.MajorAxis.Normalized());
-                var t2 = t1.ToLocal(new Line2D(b.Start, b.Direction.Normalized()));
-                var b1 = t2.Direction().Slope();
+                var t2 = t1.TransformRay(new Axis2D(b.Start, b.Direction.Normalized()));
+                var b1 = t2.Direction.Slope;
                 // A vertical line's slope is NaN or infinite and is forced to 0, so that case is
                 // solved as a horizontal line.
                 if (double.IsNaN(b1) || double.IsInfinity(b1))
                     b1 = 0;
-                var b2 = t2.Origin().Y() - t2.Origin().X() * b1;
+                var b2 = t2.Origin.Y - t2.Origin.X * b1;
 
                 var c1 = a1 * a1 * b1 * b1 + a2 * a2;
 
@@ -445,7 +445,7 @@ namespace Geometry
                     foreach (var item2 in q)
                     {
                         var int1 = new Point2D(item, item2);
-                        var h3 = t1.ToGlobal(int1);
+                        var h3 = t1.ApplyLinear(int1);
                         if (b.Contains(h3))
                         {
                             var c3 = a.AngleOf(h3);

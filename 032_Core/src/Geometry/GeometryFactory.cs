@@ -111,12 +111,12 @@ namespace Geometry
 
         public static Curve2D ArcFromCenterAndAngles(Point2D o, double r, double startAngle, double endAngle)
         {
-            return new ArcCurve(o, r, startAngle, endAngle);
+            return new Core.ArcCurve(o, r, startAngle, endAngle);
         }
 
         public static Curve2D ArcFromCenterAndPoints(Point2D o, double r, Point2D p2, Point2D p3)
         {
-            return new ArcCurve(o, r, p2, p3);
+            return new Core.ArcCurve(o, r, p2, p3);
         }
 
         public static Curve2D PolylineFromPoints(Point2D[] pts)
@@ -196,12 +196,12 @@ namespace Geometry
             Point2D secondPointOnPlane = coordinateTransform.ConvertPoint(point2, true);
             Point2D otherPointOnPlane = coordinateTransform.ConvertPoint(point3, true);
 
-            Line2D line1 = Line2D.A(firstPointOnPlane, otherPointOnPlane);
-            Line2D line2 = Line2D.A(secondPointOnPlane, otherPointOnPlane);
+            Axis2D line1 = Axis2D.FromPoints(firstPointOnPlane, otherPointOnPlane);
+            Axis2D line2 = Axis2D.FromPoints(secondPointOnPlane, otherPointOnPlane);
 
             // The center is taken as the intersection of the two lines built from the projected
             // points; the radius is then measured from point1 in 3D.
-            Point2D center2D = Line2D.A(line1, line2);
+            Point2D center2D = Axis2D.Intersect(line1, line2);
             Point3D center3D = coordinateTransform.ToPoint3D(center2D);
             // The reference direction runs from the center to point1, so the circle's zero angle
             // lies at point1.
@@ -226,12 +226,12 @@ namespace Geometry
             // or when both points coincide in the plane; callers must handle a null circle.
             if (distanceStartEnd <= length && Start.DistanceTo(End) > 0)
             {
-                Line2D line = Line2D.A(End, Start);
+                Axis2D line = Axis2D.FromPoints(End, Start);
 
                 // Offset from the chord toward the center by Pythagoras, e.g. radius 5 and half
                 // chord 3 give 4; the rounding above keeps the root argument at zero or more.
                 var distanceX = Math.Sqrt(Math.Pow(length, 2) - Math.Pow(distanceStartEnd, 2));
-                Point2D mp = line.A(distanceX);
+                Point2D mp = line.PointAt(distanceX);
 
                 Point3D center = coordinateTransform.ToPoint3D(mp);
                 // The radius is the unrounded distance, while the center was found with the

@@ -57,7 +57,7 @@ namespace Geometry2 {
 				// ToString on a Point value never returns null, so this first branch is always
 				// taken and the focus-pair branch below is never reached.
 				if ( focus1.ToString () != null && center.ToString () !=null) {
-					double distance = global::GeometryTools.GeometryMath.A (focus1, center);
+					double distance = global::GeometryTools.GeometryMath.DistanceTo (focus1, center);
 					// The larger of the two lengths becomes SemiMajor, so SemiMinor ≤ SemiMajor
 					// always holds after this.
 					if (distance > value) {
@@ -68,7 +68,7 @@ namespace Geometry2 {
 						semiMajor = value;
 					}
 				} else if (focus1.ToString () != null && focus2.ToString () != null) {
-					double halfDistance = global::GeometryTools.GeometryMath.A (focus1, focus2) /2;
+					double halfDistance = global::GeometryTools.GeometryMath.DistanceTo (focus1, focus2) /2;
 					if (halfDistance > value) {
 						semiMinor = value;
 						semiMajor = halfDistance;

@@ -433,17 +433,17 @@ namespace Geometry2
         public CurveRange ConvertFromGeometry(Curve2D curve, double factor = 1d)
         {
             CurveRange range = null;
-            if (curve.Owner.Kind() == CurveKind.Gu)
+            if (curve.Owner.Kind() == CurveKind.Line)
             {
                 range =
                     this.BuildLine(curve as TrimmedLine, factor);
             }
-            else if (curve.Owner.Kind() == CurveKind.Gv)
+            else if (curve.Owner.Kind() == CurveKind.Circle)
             {
                 range =
                     this.BuildArc(curve as ArcCurve, factor);
             }
-            else if (curve.Owner.Kind() == CurveKind.GW)
+            else if (curve.Owner.Kind() == CurveKind.Ellipse)
             {
                 range =
                     this.BuildEllipse(curve as BoundedCurve, factor);
@@ -632,15 +632,15 @@ namespace Geometry2
                 // evaluating the span.
                 var es =
                     CurveSampler.GetInstance();
-                es.a(
+                es.SetCircleStep(
                     0.01);
-                es.a
+                es.SetCircleStepMode
                 (
                     SplineSettings.Gt
                 );
 
                 Point3D[] eval =
-                    es.A
+                    es.SampleCurve
                     (
                         circle,
                         span
@@ -769,15 +769,15 @@ namespace Geometry2
             {
                 var es =
                     CurveSampler.GetInstance();
-                es.B(
+                es.SetEllipseStep(
                     0.01);
-                es.B
+                es.SetEllipseStepMode
                 (
                     SplineSettings.Gt
                 );
 
                 Point3D[] eval =
-                    es.A
+                    es.SampleCurve
                     (
                         ellipse,
                         span
@@ -802,15 +802,15 @@ namespace Geometry2
         {
             var es = CurveSampler.GetInstance();
 
-            es.b(
+            es.SetSplineStep(
                     0.01);
-            es.b
+            es.SetSplineStepMode
             (
                 SplineSettings.Gt
             );
 
             Point3D[] eval =
-                    es.A
+                    es.SampleCurve
                     (
                         spline,
                         span

@@ -65,7 +65,7 @@ namespace Geometry2
             double distanceX = GeometryMath.DistanceTo(point, pt);
             double distanceY = GeometryMath.DistanceTo(point2, pt2);
             result.origin = this.origin;
-            if (Math.Abs(distanceX) > Core.Tolerances.Epsilon)
+            if (Math.Abs(distanceX) > Core.Tolerances.fstna)
             {
                 TFlex.Drawing.Point pt3 = x.PointAt(2.0 * distanceX);
                 result.axisX = new Line2D(result.origin, Vector2D.Difference(pt3, result.origin));
@@ -74,7 +74,7 @@ namespace Geometry2
             {
                 result.axisX = this.axisX;
             }
-            if (Math.Abs(distanceY) > Core.Tolerances.Epsilon)
+            if (Math.Abs(distanceY) > Core.Tolerances.fstna)
             {
                 TFlex.Drawing.Point pt4 = y.PointAt(2.0 * distanceY);
                 result.axisY = new Line2D(result.origin, Vector2D.Difference(pt4, result.origin));

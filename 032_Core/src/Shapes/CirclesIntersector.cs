@@ -50,7 +50,7 @@ namespace Shapes
             var p2 = c2.ClosestPoint(p);
             // The line runs between the closest points on each circle; its result from
             // ClosestPoint is discarded.
-            var line = new AxisFrame(new Axis(p1, GeometryMath.Direction(p2 - p1)));
+            var line = new AxisFrame(new Axis(p1, GeometryTools.GeometryMath.Normalize(p2 - p1)));
             line.ClosestPoint(p);
             var axis1 = c1.AxisThrough(p1);
             var dir2 = axis1.Direction.CrossProduct(line.Normal);
@@ -62,7 +62,7 @@ namespace Shapes
         {
             var p1 = c1.ClosestPoint(p);
             var p2 = c2.ClosestPoint(p);
-            var line = new AxisFrame(new Axis(p1, GeometryMath.Direction(p2 - p1)));
+            var line = new AxisFrame(new Axis(p1, GeometryTools.GeometryMath.Normalize(p2 - p1)));
             return line.ClosestPoint(p).Distance(p);
         }
 
@@ -174,8 +174,8 @@ namespace Core
             var p1 = c1.PointAt(EndAngle);
             // The plane spans the chord from c1 to c2 at StartAngle and the arc chord on c1; its
             // origin is c1's start point.
-            var dir11 = GeometryMath.Direction(p2 - pp);
-            var dir12 = dir11.CrossProduct(GeometryMath.Direction(p1 - pp));
+            var dir11 = GeometryTools.GeometryMath.Normalize(p2 - pp);
+            var dir12 = dir11.CrossProduct(GeometryTools.GeometryMath.Normalize(p1 - pp));
             this.mpPlane = new PageCache(new Plane(pp, dir12, dir11));
             // Range lengths are chord distances, so projected contacts are limited to the quad
             // spanned by these two chords.

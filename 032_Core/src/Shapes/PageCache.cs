@@ -117,7 +117,7 @@ namespace Shapes
             // A skew projection direction is used only when its angle with the normal has a cosine
             // above 1E-3 after rounding to five decimals; a direction lying in the plane (cosine
             // 0) falls back to the normal projection, since such a line could not meet the plane.
-            if ((direction != null) && ( System.Math.Round(System.Math.Abs((BaseDirection)base.Normal.NormalizedVector() * (BaseDirection)direction.NormalizedVector()), 5) > Tolerances.Tolerance1E_3)) 
+            if ((direction != null) && ( System.Math.Round(System.Math.Abs((BaseDirection)base.Normal.NormalizedVector() * (BaseDirection)direction.NormalizedVector()), 5) > Tolerances.GestreckteStrecke)) 
             {
                 Axis T_Axis = new Axis(point, direction.NormalizedVector());
                 L_Point = base.LineIntersection(T_Axis);
@@ -202,8 +202,8 @@ namespace Shapes
         /// </summary>
         public AxisFrame ToPlacement( Axis2D axis)
         {
-            Point3D origin = ToPoint3D(axis.A());
-            Direction direction = ToDirection(axis.a());
+            Point3D origin = ToPoint3D(axis.Origin);
+            Direction direction = ToDirection(axis.Direction);
             return new AxisFrame(origin, direction);
         }
         /// <summary xml:lang="en">
@@ -271,7 +271,7 @@ namespace Shapes
             // normal component is dropped.
             Point3D p1 = Origin + v;
             Point2D ccp1 = this.ConvertPoint( p1);
-            Vector2D ccp = new Vector2D(ccp1.X, ccp1.Y).C();
+            Vector2D ccp = new Vector2D(ccp1.X, ccp1.Y).Normalized();
             return ccp;
         }
         /// <summary xml:lang="en">
@@ -323,10 +323,10 @@ namespace Shapes
             CurveRange ccurve = new CurveRange();
             // For a segment, an exact line is built first, but execution continues and the sampled
             // spline below replaces ccurve's curve and interval.
-            if (def.A().A() == CurveKind.Segment)
+            if (def.Owner.Kind() == CurveKind.Line)
             {
-                Point2D segStart = def.a();
-                Point2D segEnd = def.B();
+                Point2D segStart = def.Start;
+                Point2D segEnd = def.End;
                 if (converter != null)
                 {
                     // Here scale multiplies, the inverse of SampleCurve, so the two round-trip
@@ -342,7 +342,7 @@ namespace Shapes
                 ccurve.Interval = new Interval( 0.0, ((BasePoint3D)ep).Distance((BasePoint3D)sp));
             }
             CurveSampler sampler = CurveSampler.GetInstance();
-            Point2D[] dd = def.A(sampler);
+            Point2D[] dd = def.Sample(sampler);
             if (converter != null)
             {
                 for (int i = 0; i < dd.Length; i++)
@@ -369,15 +369,15 @@ namespace Shapes
             CurveRange ccurve = null;
             // Dispatch is by CurveKind for segment, arc and ellipse and by type for polylines; any
             // other 2D curve gives null.
-            if (def.A().A() == CurveKind.Segment)
+            if (def.Owner.Kind() == CurveKind.Line)
             {
                 ccurve = ToModelCurve( def as TrimmedLine, scale);
             }
-            else if (def.A().A() == CurveKind.Arc)
+            else if (def.Owner.Kind() == CurveKind.Circle)
             {
                 ccurve = ToModelCurve( def as ArcCurve, scale);
             }
-            else if (def.A().A() == CurveKind.Ellipse)
+            else if (def.Owner.Kind() == CurveKind.Ellipse)
             {
                 ccurve = ToModelCurve( def as BoundedCurve, scale);
             }
@@ -426,7 +426,7 @@ namespace Shapes
             // The exact arc is used only when the circle's normal is within about 2.6 degrees of
             // the plane normal (|cos| ≥ 0.999); otherwise the circle projects to an ellipse and is
             // sampled as a polyline.
-            if (System.Math.Abs(1 - System.Math.Abs((BaseDirection)c.Normal.NormalizedVector() * (BaseDirection)base.Normal.NormalizedVector())) <= Tolerances.Tolerance1E_3) //плоская кривая
+            if (System.Math.Abs(1 - System.Math.Abs((BaseDirection)c.Normal.NormalizedVector() * (BaseDirection)base.Normal.NormalizedVector())) <= Tolerances.GestreckteStrecke) //плоская кривая
             {
                 double a = ((BaseDirection)(c.Normal.NormalizedVector()) * (BaseDirection)(base.Normal.NormalizedVector()));
                 Point2D m = this.ConvertPoint( c.Center, true) * (1d / scale);
@@ -463,7 +463,7 @@ namespace Shapes
         }
         Curve2D ToSketchCurve( EllipseCurve c, BaseInterval i, double scale)
         {
-            if (System.Math.Abs(1 - System.Math.Abs((BaseDirection)c.Normal.NormalizedVector() * (BaseDirection)base.Normal.NormalizedVector())) <= Tolerances.Tolerance1E_3) //плоская кривая
+            if (System.Math.Abs(1 - System.Math.Abs((BaseDirection)c.Normal.NormalizedVector() * (BaseDirection)base.Normal.NormalizedVector())) <= Tolerances.GestreckteStrecke) //плоская кривая
             {
                 double a = ((BaseDirection)(c.Normal.NormalizedVector()) * (BaseDirection)(base.Normal.NormalizedVector()));
                 Point2D center = this.ConvertPoint( c.Center, true);
@@ -540,33 +540,33 @@ namespace Shapes
         CurveRange ToModelCurve( ArcCurve cs, double scale = 1)
         {
             CurveRange r = new CurveRange();
-            CircleCurve2 C2Ag = cs.A() as CircleCurve2;
-            Point2D CenteMetaC = new Point2D(C2Ag.Center.A() * scale, C2Ag.Center.a() * scale);
+            CircleCurve2 C2Ag = cs.Owner as CircleCurve2;
+            Point2D CenteMetaC = new Point2D(C2Ag.Center.X * scale, C2Ag.Center.Y * scale);
             Point3D center = ToPoint3D(CenteMetaC);
             // The circle always takes the plane normal and XAxis, so its angle parameter starts at
             // local X and the 2D interval can be reused unchanged.
             CircleCurve curve = new CircleCurve(C2Ag.Radius * scale, center, new Direction(Normal), new Direction(XAxis));
             r.Curve = curve;
-            r.Interval = cs.C();
+            r.Interval = cs.Domain;
             return r;
         }
         CurveRange ToModelCurve( BoundedCurve cs, double scale = 1)
         {
             CurveRange r = new CurveRange();
-            EllipseCurve2 C2Ag = cs.A() as EllipseCurve2;
-            Point2D CenteMetaC = new Point2D(C2Ag.Center.A() * scale, C2Ag.Center.a() * scale);
+            EllipseCurve2 C2Ag = cs.Owner as EllipseCurve2;
+            Point2D CenteMetaC = new Point2D(C2Ag.Center.X * scale, C2Ag.Center.Y * scale);
             Point3D center = ToPoint3D(CenteMetaC);
             // The major axis is passed through ToPoint3D, so Origin is added before it is taken as
             // a direction.
-            Point2D CerdinalUkazM = new Point2D( C2Ag.MajorAxis.A(), C2Ag.MajorAxis.a());
+            Point2D CerdinalUkazM = new Point2D( C2Ag.MajorAxis.X, C2Ag.MajorAxis.Y);
             Point3D CardinalUkazP = ToPoint3D(CerdinalUkazM);
             Direction cardinalDir = ((Direction)new Direction(CardinalUkazP.X, CardinalUkazP.Y, CardinalUkazP.Z)).NormalizedVector();
             // The major radius is the length of the 2D major-axis vector, scaled back into model
             // units.
-            double rad = C2Ag.MajorAxis.B() * scale;
+            double rad = C2Ag.MajorAxis.Length * scale;
             EllipseCurve curve = new EllipseCurve(C2Ag.MinorRadius * scale, rad, center, new Direction(Normal), cardinalDir);
             r.Curve = curve;
-            r.Interval = cs.C();
+            r.Interval = cs.Domain;
             return r;
         }
         CurveRange ToModelCurve( PolylineEdge cs, double scale = 1)
@@ -591,8 +591,8 @@ namespace Shapes
 
         public IntersectionSet ProjectAxisWithRanges( AxisFrame d, BaseInterval d1 = null, BaseInterval d2 = null)
         {
-            List<IntersectionPoint> points = new List<IntersectionPoint>();
-            foreach (IntersectionPoint point in d.A((BasePlane)this))
+            List<Core.IntersectionPoint> points = new List<Core.IntersectionPoint>();
+            foreach (Core.IntersectionPoint point in Core.IntersectionPoint.IntersectPlane(d, this))
             {
                 bool inside = true;
                 if (d1 != null)
@@ -600,14 +600,14 @@ namespace Shapes
                     // d1 bounds the hit's parameter along the second axis from Origin, and d2 its
                     // parameter along XAxis; both are rounded to five places and bounds are
                     // inclusive.
-                    double position = System.Math.Round(new AxisFrame(Origin, Direction()).AngleOf(point.Location()), 5);
+                    double position = System.Math.Round(new AxisFrame(Origin, Direction()).AngleOf(point.Location), 5);
                     // A null range means no limit on that coordinate; a hit must pass every range
                     // given.
                     inside = (position >= d1.Start && position <= d1.End) & inside;
                 }
                 if (d2 != null)
                 {
-                    double position = System.Math.Round(new AxisFrame(Origin, XAxis).AngleOf(point.Location()), 5);
+                    double position = System.Math.Round(new AxisFrame(Origin, XAxis).AngleOf(point.Location), 5);
                     inside = (position >= d2.Start && position <= d2.End) & inside;
                 }
                 if (inside)

@@ -121,7 +121,7 @@ namespace Shapes {
 			// Radius is taken as the distance from the centre to the arc point; after
 			// FromStartEndCenter that point is unset, so the length depends on its default
 			// value.
-			double arcRadius = global::GeometryTools.GeometryMath.A (center, arcPoint);
+			double arcRadius = global::GeometryTools.GeometryMath.DistanceTo (center, arcPoint);
 			// e.g. radius 10 and angle 90° give 10·π/2 ≈ 15.71.
 			arcLength = arcRadius*(System.Math.PI*angle/180);
 			return arcLength;

@@ -21,5 +21,21 @@ namespace TFlex.Drawing
         {
             DrawnLines.Add(new[] { start, end });
         }
+
+        /// <summary>The circles drawn, in order, each as its centre and radius.</summary>
+        public List<Tuple<Point, double>> DrawnCircles { get; } = new List<Tuple<Point, double>>();
+
+        public void Circle(Point center, double radius)
+        {
+            DrawnCircles.Add(Tuple.Create(center, radius));
+        }
+
+        /// <summary>The arcs drawn, in order, each as its start, middle and end point.</summary>
+        public List<Point[]> DrawnArcs { get; } = new List<Point[]>();
+
+        public void Arc3Points(Point start, Point middle, Point end)
+        {
+            DrawnArcs.Add(new[] { start, middle, end });
+        }
     }
 }

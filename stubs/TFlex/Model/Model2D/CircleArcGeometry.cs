@@ -30,5 +30,7 @@ namespace TFlex.Model.Model2D
             endX = EndX;
             endY = EndY;
         }
+
+        public double Radius { get; set; }
     }
 }
