@@ -141,9 +141,9 @@ namespace Core
                             // side EB, and BuildRoute then takes its single-element branch.
                             if (found == null
                                 && remaining.Count() == 1
-                                && MathHelper.ReachesLimit(remaining.A(0)))
+                                && MathHelper.ReachesLimit(remaining[0]))
                             {
-                                found = remaining.A(0);
+                                found = remaining[0];
                                 side = BindOptions.None;
                             }
                             else if (crossing.Side() == BindOptions.None
@@ -566,7 +566,7 @@ namespace Core
             // until no split happens.
             for (int index = 0; index < base.Count(); index++)
             {
-                var item = A(index);
+                var item = this[index];
                 var neighbor = FindCollinear(item);
                 if (neighbor.HasValue)
                 {

@@ -723,7 +723,7 @@ namespace Geometry2
     /// from a() downward, anything else from A() upward. Current becomes null once the offset is
     /// outside the curve's range.
     /// </summary>
-    public class CurveWalker : IEnumerator<Vector>, IDisposable, IEnumerator
+    public class CurveWalker : IEnumerator<Geometry.Vector>, IDisposable, IEnumerator
     {
         public double StepSize()
         {
@@ -755,7 +755,7 @@ namespace Geometry2
             this.direction = value;
         }
 
-        public Vector Current
+        public Geometry.Vector Current
         {
             get
             {
@@ -763,7 +763,7 @@ namespace Geometry2
             }
         }
 
-        private void SetCurrent( Vector value )
+        private void SetCurrent( Geometry.Vector value )
         {
             this.current = value;
         }
@@ -812,14 +812,14 @@ namespace Geometry2
             this.offset = 0.0;
         }
 
-        protected virtual Vector GetPointAtOffset( double distance )
+        protected virtual Geometry.Vector GetPointAtOffset( double distance )
         {
             double num = this.Curve().Metadata().Start + distance;
             if ( this.Direction() == BindOptions.Backward )
             {
                 num = this.Curve().Metadata().End - distance;
             }
-            Vector result;
+            Geometry.Vector result;
             if ( this.Curve().Metadata().Contains( num ) )
             {
                 result = this.Curve().Rotate( num );
@@ -831,9 +831,9 @@ namespace Geometry2
             return result;
         }
 
-        protected virtual Vector Advance()
+        protected virtual Geometry.Vector Advance()
         {
-            Vector result = this.GetPointAtOffset( this.offset );
+            Geometry.Vector result = this.GetPointAtOffset( this.offset );
             this.offset += this.StepSize();
             return result;
         }
@@ -846,7 +846,7 @@ namespace Geometry2
 
         private BindOptions direction;
 
-        private Vector current;
+        private Geometry.Vector current;
     }
 
     public class ItemWrapper

@@ -158,17 +158,17 @@ namespace Geometry2
         /// Offset is relative to the current centre, e.g. centre (5,5) with offset (2,-1) moves the
         /// chain to (7,4).
         /// </summary>
-        public void Translate(Vector offset)
+        public void Translate(Geometry.Vector offset)
         {
             this.RecalculateExtent(false);
 
             double centerX = this.GetExtent().MinX + this.GetExtent().Width / 2.0;
             double centerY = this.GetExtent().MinY + this.GetExtent().Height / 2.0;
 
-            this.Reposition(new Vector(centerX + offset.X, centerY + offset.Y));
+            this.Reposition(new Geometry.Vector(centerX + offset.X, centerY + offset.Y));
         }
 
-        public void Reposition(Vector position)
+        public void Reposition(Geometry.Vector position)
         {
             // Measures the untranslated extent so the new offset is computed from the base
             // position and not added onto the previous one.
@@ -177,7 +177,7 @@ namespace Geometry2
             double centerX = this.GetExtent().MinX + this.GetExtent().Width / 2.0;
             double centerY = this.GetExtent().MinY + this.GetExtent().Height / 2.0;
 
-            var center = new Vector(centerX,centerY);
+            var center = new Geometry.Vector(centerX,centerY);
             // The offset is stored so that later extent recalculations reapply it.
             var direction = this.f_offset = position - center;
 
@@ -359,7 +359,7 @@ namespace Geometry2
         /// Outside the extent, and not on its edges, the result is EV without any per-element test.
         /// A visible hit from any element gives Ev; otherwise the result comes from casting a ray.
         /// </summary>
-        public ReachStatus EvaluateReach(Vector point)
+        public ReachStatus EvaluateReach(Geometry.Vector point)
         {
             ReachStatus result = ReachStatus.Eu;
 
@@ -405,7 +405,7 @@ namespace Geometry2
         /// ray is tilted alternately forwards and back by a growing angle and cast again. Returns
         /// null when a full turn passes without a usable ray, and false when the ray hits nothing.
         /// </summary>
-        protected virtual bool? TryReach(Vector point)
+        protected virtual bool? TryReach(Geometry.Vector point)
         {
             bool? result = null;
 
@@ -414,7 +414,7 @@ namespace Geometry2
 
             bool loop = true;
 
-            Vector direction = new Vector(1, 0);
+            Geometry.Vector direction = new Geometry.Vector(1, 0);
 
             System.Collections.Generic.IEnumerable<Geometry.Intersection2> inters = null;
 
@@ -450,7 +450,7 @@ namespace Geometry2
                             angle += AngleUtilities.InRange(1);
 
                             // повернуть горизонталь
-                            direction = new Vector(1, 0);
+                            direction = new Geometry.Vector(1, 0);
                             direction = direction.RotateBack(angle);
 
                             is_changed = true;
@@ -458,7 +458,7 @@ namespace Geometry2
                         else
                         {
                             // сбросить
-                            direction = new Vector(1, 0);
+                            direction = new Geometry.Vector(1, 0);
                             direction = direction.Rotate(angle);
 
                             is_changed = false;

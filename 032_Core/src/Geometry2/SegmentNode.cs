@@ -117,27 +117,27 @@ namespace Geometry2
             next = step;
             ResolveEnd();
         }
-        private Vector slicedBegin;
+        private Geometry.Vector slicedBegin;
         /// <summary>
         /// Поправленное начало сегмента
         /// </summary>
-        public Vector StartBounds()
+        public Geometry.Vector StartBounds()
         {
             return slicedBegin;
         }
-        private void StartBounds(Vector point)
+        private void StartBounds(Geometry.Vector point)
         {
             slicedBegin = point;
         }
-        private Vector slicedEnd;
+        private Geometry.Vector slicedEnd;
         /// <summary>
         /// Поправленный конец сегмента
         /// </summary>
-        public Vector EndBounds()
+        public Geometry.Vector EndBounds()
         {
             return slicedEnd;
         }
-        private void EndBounds(Vector point)
+        private void EndBounds(Geometry.Vector point)
         {
             slicedEnd = point;
         }
