@@ -9,5 +9,8 @@ namespace TFlex.Model.Model3D.Geometry
     {
 
         public BasePoint3D Point { get; set; }
+
+        /// <summary>The geometric vertex: the vertex's point.</summary>
+        public BaseVertex Geometry => new BaseVertex { Point = Point };
     }
 }
