@@ -226,7 +226,7 @@ namespace App.Controls
 			{
 				// The name check is an exact, case-sensitive string match over every variable in
 				// the document.
-				TFlex.Model.Variable[] variables = document.GetVariables();
+				TFlex.Model.Variable[] variables = System.Linq.Enumerable.ToArray(document.GetVariables());
 
 				bool find = false;
 				foreach (var item in variables)
