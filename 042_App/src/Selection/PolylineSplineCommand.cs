@@ -44,7 +44,7 @@ namespace App.Selection
             base.OnInitialize(args);
             _markManager = new MarkManager();
             ClearOwnObjects();
-            args.Document.BeginChanges(CommandTexts.CC());
+            GetDocument().BeginChanges(CommandTexts.CC());
             AddFilters();
             CreateAutomenu();
             CreatePropertiesWindow();
@@ -54,7 +54,7 @@ namespace App.Selection
         {
             // Both filters go to slot 1, the slot made current in CreateAutomenu.
             AddObjectTypeFilter(1, ObjectType.Node3D, CommandTexts.hB(), true);
-            AddObjectTypeFilter(1, ObjectType.Vertex, CommandTexts.QP(), true);
+            AddObjectTypeFilter(1, ObjectType.Vertex3D, CommandTexts.QP(), true);
         }
 
         private void CreatePropertiesWindow()
@@ -64,18 +64,18 @@ namespace App.Selection
 
             // Users can neither add, clear nor remove entries from the list themselves; it is
             // filled by picking.
-            _pointsControl = new ObjectSelectControl(StringTable.GetString162(), ObjectSelectControlMode.Multiple);
+            _pointsControl = new ObjectSelectControl(StringTable.GetString162(), ObjectSelectControlMode.MultiSelect);
             _pointsControl.Label = CommandTexts.Hu();
             _pointsControl.LabelPosition = LabelPosition.Top;
             _pointsControl.AllowUserAdd = ToolVisibility.Hidden;
             _pointsControl.AllowUserClear = ToolVisibility.Hidden;
             _pointsControl.AllowUserRemove = ToolVisibility.Hidden;
-            _pointsControl.Mode = ObjectSelectControlMode.Multiple;
+            _pointsControl.Mode = ObjectSelectControlMode.MultiSelect;
             form.Controls.Add(_pointsControl);
 
             TFlex.Command.PropertiesWindow window = new TFlex.Command.PropertiesWindow();
             window.Caption = CommandTexts.Hg();
-            window.AppendBaseForm(form);
+            window.AppendForm(form);
             PropertiesWindow = window;
         }
 
@@ -90,7 +90,7 @@ namespace App.Selection
 
             Automenu = new TFlex.Command.Automenu(new TFlex.Command.Button[]
             {
-                new DefaultButton(DefaultButton.Kind.OK, okStyle),
+                new DefaultButton(DefaultButton.Kind.Accept, okStyle),
                 new DefaultButton(DefaultButton.Kind.Cancel)
             });
             Command.Automenu = Automenu;
@@ -112,13 +112,13 @@ namespace App.Selection
                 if (Path != null)
                     isEmpty = Path.Points.Length == 0;
 
-                args.GetKeyArgs().Document.ApplyChanges(true);
+                GetDocument().ApplyChanges(true);
                 if (isEmpty)
-                    args.GetKeyArgs().Document.CancelChanges();
+                    GetDocument().CancelChanges();
                 else
-                    args.GetKeyArgs().Document.EndChanges(true, true);
+                    GetDocument().EndChanges();
 
-                Command.GoToPrevState();
+                Command.GoToNextState(null);
                 return;
             }
 
@@ -129,16 +129,16 @@ namespace App.Selection
 
             Path = null;
             _pointsControl.Objects.Clear();
-            args.GetKeyArgs().Document.CancelChanges();
-            Command.GoToPrevState();
+            GetDocument().CancelChanges();
+            Command.GoToNextState(null);
         }
 
         public override void OnExit(ExitEventArgs args)
         {
             // Any change still open on exit is cancelled so nothing half-built stays in the
             // document.
-            if (args.Document.IsChanging())
-                args.Document.CancelChanges();
+            if (GetDocument().IsChanging())
+                GetDocument().CancelChanges();
 
             base.OnExit(args);
         }

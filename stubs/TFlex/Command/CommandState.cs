@@ -80,5 +80,7 @@ namespace TFlex.Command
         public void SuspendSelectionFilterNotifications() => SelectionFilterNotificationsSuspended++;
 
         public void ResumeSelectionFilterNotifications() => SelectionFilterNotificationsSuspended--;
+
+        public Automenu Automenu { get; set; }
 }
 }

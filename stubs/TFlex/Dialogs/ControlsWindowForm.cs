@@ -9,5 +9,16 @@ namespace TFlex.Dialogs
         public string Caption { get; set; }
 
         public List<BaseControl> Controls { get; } = new List<BaseControl>();
+
+        public ControlsWindowForm()
+        {
+        }
+
+        public ControlsWindowForm(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
     }
 }

@@ -47,5 +47,12 @@ namespace TFlex.Dialogs
             if (modelObject != null)
                 Objects.Add(modelObject);
         }
+
+        public ObjectSelectControl(string name, ObjectSelectControlMode mode) : base(name)
+        {
+            Mode = mode;
+        }
+
+        public LabelPosition LabelPosition { get; set; }
     }
 }

@@ -1,0 +1,7 @@
+// Stand-in of the dongle API (see README); it finds no key.
+namespace grdlic
+{
+    public enum DongleModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in of the CAD host's API (see README).
+using TFlex.Model.Model3D.Geometry;
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A 3D path through points.</summary>
+    public class PolylineSplinePath3D : Path3D
+    {
+        public Point3D[] Points { get; set; } = new Point3D[0];
+    }
+}
