@@ -37,7 +37,7 @@ namespace Core
       }
       set
       {
-        achse.Origin = value;
+        achse.Origin = new Point3D(value);
       }
     }
 
@@ -49,7 +49,7 @@ namespace Core
       }
       set
       {
-        achse.Direction = value;
+        achse.Direction = new Direction(value);
       }
     }
 

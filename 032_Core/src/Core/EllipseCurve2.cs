@@ -223,12 +223,12 @@ namespace Core
 
         public bool Contains(Point2D point)
         {
-            return ConicSolver.IsOnEllipse(point, this, 0.0001);
+            return ConicSolver.Contains(point, this, 0.0001);
         }
 
         public Point2D Snap(Point2D point)
         {
-            return ConicSolver.ClosestPoint(point, this);
+            return ConicSolver.NearestPoint(point, this);
         }
 
         CurveKind CurveGeometry.Kind() => Kind;

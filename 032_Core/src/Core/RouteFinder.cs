@@ -322,7 +322,7 @@ namespace Core
                     details.Add("Сторона", current);
                     details.Add("Обратное направление", reversed);
                     context?.Log(details, "Сторона контура", DiagnosticKind.Info, 185, logSource);
-                    path.AppendElement(current.Segment, true, reversed);
+                    path.AppendElement(current.Segment(), true, reversed);
                     graph.Origins
                         .Add(
                             current
@@ -344,7 +344,7 @@ namespace Core
                     )
                     {
                         reversed = current.Side() == BindOptions.Forward;
-                        path.AppendElement(current.Segment, true, reversed);
+                        path.AppendElement(current.Segment(), true, reversed);
                         graph.Origins
                             .Add(
                                 current
@@ -446,7 +446,7 @@ namespace Core
                 else
                 {
                     var path = new LinkChain();
-                    path.AppendElement(match.Value.Segment, true, true);
+                    path.AppendElement(match.Value.Segment(), true, true);
                     chain.StartPath(path);
                     chain.EndPath(path.Regroup());
                     var details = new Dictionary<string, LinkChain>();

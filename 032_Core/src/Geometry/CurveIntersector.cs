@@ -500,7 +500,7 @@ namespace Geometry
             var b = e.Owner as EllipseCurve2;
             // Both curves are cast to ellipses without a null check, so a non-elliptic curve
             // reaches the solver as null.
-            var c = ConicSolver.IntersectEllipses(a, b);
+            var c = ConicSolver.Intersect(a, b);
             foreach (var item in c)
             {
                 var a1 = a.AngleOf(item);

@@ -229,7 +229,8 @@ namespace Geometry
     {
         None,
         Forward,
-        Backward
+        Backward,
+        End
     }
 
     /// <summary>
@@ -242,7 +243,8 @@ namespace Geometry
         Arc,
         Circle,
         Ellipse,
-        Spline
+        Spline,
+        EllipseArc
     }
 
     /// <summary>
@@ -304,7 +306,9 @@ namespace Geometry
         Info,
         Warning,
         Error,
-        Critical
+        Critical,
+        El,
+        EM
     }
 
     #endregion

@@ -172,7 +172,7 @@ namespace Geometry
             if (chain.GetHead() != null && intersection.Segment().Identifier != chain.GetHead().Identifier)
             {
                 Vector point = intersection.Segment().Origin();
-                if (intersection.Side == BindOptions.End)
+                if (intersection.Side() == BindOptions.End)
                 {
                     point = intersection.Segment().Anchor();
                 }
@@ -191,7 +191,7 @@ namespace Geometry
         /// </summary>
         internal static bool ReachesLimit(this IModelItem item)
         {
-            return (item.Settings().Kind() == ShapeKind.Arc || item.Settings().Kind == ShapeKind.EllipseArc) &&
+            return (item.Settings().Kind() == ShapeKind.Arc || item.Settings().Kind() == ShapeKind.EllipseArc) &&
                 item.Origin().DistanceTo(item.Anchor()) <= RouteTolerance.Tolerance;
         }
 

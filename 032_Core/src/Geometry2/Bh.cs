@@ -209,7 +209,7 @@ namespace Geometry2
                 return Enumerable.Empty<RouteResult>();
             }
 
-            return f_joinInputToOutput.A(ser, options);
+            return f_joinInputToOutput.Calculate(ser, options);
         }
 
         private static IEnumerable<SweepSettings> RefineSegments(IEnumerable<SweepSettings> segments, ProfileSettings options)

@@ -194,7 +194,7 @@ namespace Core
                 foreach (var join in curve)
                 {
                     // A contact within tolerance of the plane origin is taken at once.
-                    if (mpPlane.ConvertPoint(join.Location, true).Magnitude <= tolerance)
+                    if (mpPlane.ConvertPoint(join.Location, true).DistanceTo(new Geometry.Point2D()) <= tolerance)
                     {
                         joinResult = join;
                         break;

@@ -35,17 +35,17 @@ namespace Shapes
 
         public override Vector Origin()
         {
-            return InnerSegment().Settings().PointAt(range.Start);
+            return InnerSegment().Settings().PointOf(range.Start);
         }
 
         public override Vector Anchor()
         {
-            return InnerSegment().Settings().PointAt(range.End);
+            return InnerSegment().Settings().PointOf(range.End);
         }
 
         public override double Weight()
         {
-            return this.Settings().Length(range);
+            return this.Settings().Measure(range);
         }
 
         public override BoundingBox Owner()
@@ -149,7 +149,7 @@ namespace Shapes
             }
             else if (curve.Kind() == ShapeKind.Arc || curve.Kind() == ShapeKind.Circle)
             {
-                bounds = MathHelper.GetBounds(curve, range);
+                bounds = MathHelper.ComputeBounds(curve, range);
             }
             return bounds;
         }

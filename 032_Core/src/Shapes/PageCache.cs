@@ -375,7 +375,7 @@ namespace Shapes
             }
             else if (def.Owner.Kind() == CurveKind.Circle)
             {
-                ccurve = ToModelCurve( def as ArcCurve, scale);
+                ccurve = ToModelCurve( def as Core.ArcCurve, scale);
             }
             else if (def.Owner.Kind() == CurveKind.Ellipse)
             {
@@ -445,7 +445,7 @@ namespace Shapes
                 {
                     ci = new Interval( B2, A2);
                 }
-                return new ArcCurve( cp, ci);
+                return new Core.ArcCurve( cp, ci);
             }
             CurveSampler sampler = CurveSampler.GetInstance();
             // The 0.01 setting is overwritten at once by SplineSettings.Tolerance.
@@ -537,7 +537,7 @@ namespace Shapes
             r.Interval = new Interval(0.0, ((BasePoint3D)ep).Distance((BasePoint3D)sp));
             return r;
         }
-        CurveRange ToModelCurve( ArcCurve cs, double scale = 1)
+        CurveRange ToModelCurve( Core.ArcCurve cs, double scale = 1)
         {
             CurveRange r = new CurveRange();
             CircleCurve2 C2Ag = cs.Owner as CircleCurve2;

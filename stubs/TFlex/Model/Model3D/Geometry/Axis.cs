@@ -14,5 +14,19 @@ namespace TFlex.Model.Model3D.Geometry
         public Axis() { }
 
         public Axis(BaseAxis axis) : base(axis.Origin, axis.Direction) { }
+
+        /// <summary>The point of this line nearest to the other line; the origin when they are parallel.</summary>
+        public Point3D LineNearPoints(BaseAxis other)
+        {
+            Direction r = Origin - other.Origin;
+            double a = Direction.DotProduct(Direction);
+            double b = Direction.DotProduct(other.Direction);
+            double c = other.Direction.DotProduct(other.Direction);
+            double d = Direction.DotProduct(r);
+            double e = other.Direction.DotProduct(r);
+            double denominator = a * c - b * b;
+            double s = System.Math.Abs(denominator) < 1e-12 ? 0 : (b * e - c * d) / denominator;
+            return Origin + Direction * s;
+        }
     }
 }

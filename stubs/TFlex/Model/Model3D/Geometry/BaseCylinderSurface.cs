@@ -7,5 +7,7 @@ namespace TFlex.Model.Model3D.Geometry
     /// <summary>A cylindrical surface.</summary>
     public class BaseCylinderSurface : BaseSurface
     {
+        /// <summary>The cylinder's axis.</summary>
+        public BaseAxis Axis { get; set; }
     }
 }

@@ -40,5 +40,23 @@ namespace TFlex.Model.Model3D.Geometry
             double t = (Origin - axis.Origin).DotProduct(unit) / denominator;
             return axis.Origin + axis.Direction * t;
         }
+
+        /// <summary>The line where the two planes meet; null when they are parallel.</summary>
+        public Axis PlaneIntersection(BasePlane other)
+        {
+            BaseDirection n1 = Normal.NormalizedVector();
+            BaseDirection n2 = other.Normal.NormalizedVector();
+            Direction direction = n1.CrossProduct(n2);
+            if (direction.Magnitude < 1e-12)
+            {
+                return null;
+            }
+            double h1 = n1.DotProduct(Origin - new Point3D(0, 0, 0));
+            double h2 = n2.DotProduct(other.Origin - new Point3D(0, 0, 0));
+            double n12 = n1.DotProduct(n2);
+            double det = 1 - n12 * n12;
+            Direction offset = n1 * ((h1 - h2 * n12) / det) + n2 * ((h2 - h1 * n12) / det);
+            return new Axis(new Point3D(offset.X, offset.Y, offset.Z), direction.NormalizedVector());
+        }
     }
 }
