@@ -44,7 +44,7 @@ namespace App.Selection
             base.OnInitialize(args);
             _markManager = new MarkManager();
             ClearOwnObjects();
-            GetDocument().BeginChanges(CommandTexts.CC());
+            args.Document.BeginChanges(CommandTexts.CC());
             AddFilters();
             CreateAutomenu();
             CreatePropertiesWindow();
@@ -54,7 +54,7 @@ namespace App.Selection
         {
             // Both filters go to slot 1, the slot made current in CreateAutomenu.
             AddObjectTypeFilter(1, ObjectType.Node3D, CommandTexts.hB(), true);
-            AddObjectTypeFilter(1, ObjectType.Vertex3D, CommandTexts.QP(), true);
+            AddObjectTypeFilter(1, ObjectType.Vertex, CommandTexts.QP(), true);
         }
 
         private void CreatePropertiesWindow()
@@ -64,18 +64,18 @@ namespace App.Selection
 
             // Users can neither add, clear nor remove entries from the list themselves; it is
             // filled by picking.
-            _pointsControl = new ObjectSelectControl(StringTable.GetString162(), ObjectSelectControlMode.MultiSelect);
+            _pointsControl = new ObjectSelectControl(StringTable.GetString162(), ObjectSelectControlMode.Multiple);
             _pointsControl.Label = CommandTexts.Hu();
             _pointsControl.LabelPosition = LabelPosition.Top;
             _pointsControl.AllowUserAdd = ToolVisibility.Hidden;
             _pointsControl.AllowUserClear = ToolVisibility.Hidden;
             _pointsControl.AllowUserRemove = ToolVisibility.Hidden;
-            _pointsControl.Mode = ObjectSelectControlMode.MultiSelect;
+            _pointsControl.Mode = ObjectSelectControlMode.Multiple;
             form.Controls.Add(_pointsControl);
 
             TFlex.Command.PropertiesWindow window = new TFlex.Command.PropertiesWindow();
             window.Caption = CommandTexts.Hg();
-            window.AppendForm(form);
+            window.AppendBaseForm(form);
             PropertiesWindow = window;
         }
 
@@ -90,7 +90,7 @@ namespace App.Selection
 
             Automenu = new TFlex.Command.Automenu(new TFlex.Command.Button[]
             {
-                new DefaultButton(DefaultButton.Kind.Accept, okStyle),
+                new DefaultButton(DefaultButton.Kind.OK, okStyle),
                 new DefaultButton(DefaultButton.Kind.Cancel)
             });
             Command.Automenu = Automenu;
@@ -112,13 +112,13 @@ namespace App.Selection
                 if (Path != null)
                     isEmpty = Path.Points.Length == 0;
 
-                GetDocument().ApplyChanges(true);
+                args.GetKeyArgs().Document.ApplyChanges(true);
                 if (isEmpty)
-                    GetDocument().CancelChanges();
+                    args.GetKeyArgs().Document.CancelChanges();
                 else
-                    GetDocument().EndChanges();
+                    args.GetKeyArgs().Document.EndChanges(true, true);
 
-                Command.GoToNextState(null);
+                Command.GoToPrevState();
                 return;
             }
 
@@ -129,16 +129,16 @@ namespace App.Selection
 
             Path = null;
             _pointsControl.Objects.Clear();
-            GetDocument().CancelChanges();
-            Command.GoToNextState(null);
+            args.GetKeyArgs().Document.CancelChanges();
+            Command.GoToPrevState();
         }
 
         public override void OnExit(ExitEventArgs args)
         {
             // Any change still open on exit is cancelled so nothing half-built stays in the
             // document.
-            if (GetDocument().IsChanging())
-                GetDocument().CancelChanges();
+            if (args.Document.IsChanging())
+                args.Document.CancelChanges();
 
             base.OnExit(args);
         }

@@ -54,7 +54,7 @@ namespace TFlex.Command
         {
             View = view;
             IsRunning = true;
-            OnInitialize(new InitializeEventArgs());
+            OnInitialize(new InitializeEventArgs { Document = Application.ActiveDocument });
             return true;
         }
 
@@ -65,7 +65,10 @@ namespace TFlex.Command
                 return;
             IsRunning = false;
             View = null;
-            OnExit(new ExitEventArgs());
+            OnExit(new ExitEventArgs { Document = Application.ActiveDocument });
         }
+
+        /// <summary>Goes back to the previous state; a command of one state ends.</summary>
+        public void GoToPrevState() => GoToNextState(null);
 }
 }

@@ -8,7 +8,8 @@ namespace TFlex.Command
         {
             Unselect = 0,
             Cancel = 2,
-            Accept = 1
+            Accept = 1,
+            OK = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -5,5 +5,6 @@ namespace TFlex.Command
 {
     public class ExitEventArgs : EventArgs
     {
+        public TFlex.Model.Document Document { get; set; }
     }
 }

@@ -32,5 +32,7 @@ namespace TFlex.Command
         public Coordinate X { get; set; }
 
         public Coordinate Y { get; set; }
+
+        public TFlex.Model.Document Document { get; set; }
     }
 }

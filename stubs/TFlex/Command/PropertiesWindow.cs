@@ -16,6 +16,8 @@ namespace TFlex.Command
 
         public void AppendForm(ControlsWindowForm form) => forms.Add(form);
 
+        public void AppendBaseForm(ControlsWindowForm form) => AppendForm(form);
+
         public bool IsDisposed { get; private set; }
 
         public void Dispose() => IsDisposed = true;

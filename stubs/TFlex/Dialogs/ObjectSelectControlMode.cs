@@ -6,6 +6,7 @@ namespace TFlex.Dialogs
     public enum ObjectSelectControlMode
     {
         Regular,
-        MultiSelect
+        MultiSelect,
+        Multiple = MultiSelect
     }
 }

@@ -77,6 +77,8 @@ namespace TFlex.Model
             return true;
         }
 
+        public bool EndChanges(bool regenerate, bool notify) => EndChanges();
+
         public void CancelChanges()
         {
             if (changeLevel > 0)

@@ -21,5 +21,6 @@ namespace TFlex.Model
         Line3D,
         Workplane,
         Face3D,
+        Vertex,
     }
 }
