@@ -110,9 +110,9 @@ namespace Core
         /// </summary>
         private TFlex.Drawing.Rectangle RectCount()
         {
-            CurveSampler props = CurveSampler.Create();
-            props.SetSettings(SplineSettings.Default);
-            props.SetStep(0.01);
+            CurveSampler props = CurveSampler.CreateDefault();
+            props.SetSplineStepMode(SplineSettings.Default);
+            props.SetSplineStep(0.01);
             return props.GetBounds(this);
         }
 
@@ -128,7 +128,7 @@ namespace Core
 
         public Point2D[] Sample(CurveSampler props)
         {
-            return props.GetPoints(this);
+            return props.SampleSketchCurve(this);
         }
 
         /// <summary>
