@@ -162,7 +162,7 @@ namespace Geometry
         {
             // A message whose key matches a stored one is neither stored nor raised. The search is
             // linear in the number of messages.
-            if (this.messages.Find(x => x.A() == message.A()) == null)
+            if (this.messages.Find(x => x.Id() == message.Id()) == null)
             {
                 this.messages.Add(message);
                 // Handlers run synchronously on the caller's thread. A throwing handler propagates

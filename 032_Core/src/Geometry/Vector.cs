@@ -245,9 +245,9 @@ namespace Geometry
             // Returns null when the lookup does not accept the object's type; d must not be null
             // because GetType is called on it.
             Vector b = null;
-            if (e.A(d.GetType()))
+            if (e.CanConvert(d.GetType()))
             {
-                b = e.A<object>(d);
+                b = e.Convert<object>(d);
             }
             return b;
         }

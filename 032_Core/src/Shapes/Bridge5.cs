@@ -73,11 +73,11 @@ namespace Shapes
                         tryFollows.Log(serialPart, ac.Formatter.ab(), DiagnosticKind.Info, 45, this.f_commandUID, null, null);
                     }
 
-                    foreach (IModelItem sk in serialPart.a())
+                    foreach (IModelItem sk in serialPart.Entities())
                     {
                         if (masterMap.Origins.Contains(sk.Identifier()) == false)
                         {
-                            masterMap.AddLink(serialPart.A(), sk.Identifier());
+                            masterMap.AddLink(serialPart.Id(), sk.Identifier());
                         }
                     }
 
@@ -198,7 +198,7 @@ namespace Core
         public void AddObject(object source)
         {
             // фигура может быть равна нулю если удалили весь контур
-            IModelItem sk = Geometry.ElementConverter.A<IModelItem>(source);
+            IModelItem sk = Geometry.ElementConverter.Resolve<IModelItem>(source);
 
             if (sk != null)
             {
