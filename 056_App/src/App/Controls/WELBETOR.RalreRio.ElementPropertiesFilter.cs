@@ -1,4 +1,5 @@
 using System;
+using a;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex;

@@ -1,6 +1,6 @@
 namespace App.Ranges
 {
-    using Dialogs;
+    using global::Dialogs;
 
     /// <summary>
     /// Mutable state record for one profile element; only Id is fixed after construction, every

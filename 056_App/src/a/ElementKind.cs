@@ -1,0 +1,49 @@
+namespace a
+{
+    /// <summary>
+    /// Type of a profile element (the owner kind an operation reports); Undefined is the default.
+    /// </summary>
+    public enum ElementKind
+    {
+        Undefined,
+        BentAngle,
+        BentChannel,
+        BentEqualAngle,
+        BentTee,
+        BentUnequalAngle,
+        BentZProfile,
+        Channel,
+        ColumnBeam,
+        Custom,
+        CustomAngle,
+        CustomUnequalAngle,
+        ElectroWeldedTube,
+        EqualAngle,
+        FlatBar,
+        FlatOvalTube,
+        HexBar,
+        HexagonBar,
+        IBeam,
+        OvalTube,
+        ParallelFlangeBeam,
+        ParallelFlangeChannel,
+        Pipe,
+        Rail,
+        RectangularTube,
+        RoundBar,
+        RoundTube,
+        Sheet,
+        SquareBar,
+        SquarePipe,
+        SquareProfile,
+        SquareTube,
+        Strip,
+        TBeam,
+        Tee,
+        UnequalAngle,
+        UniversalBeam,
+        WeldedBeam,
+        WideFlangeBeam,
+        ZProfile,
+    }
+}
