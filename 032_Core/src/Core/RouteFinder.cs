@@ -74,7 +74,7 @@ namespace Core
                 if (base.Count() > 0)
                 {
                     var horizontal = items.ClipHorizontalEdges(box)
-                        .Where(item => !excluded.Contains(item.Identifier));
+                        .Where(item => !excluded.Contains(item.Identifier()));
                     if (horizontal.Count() > 0)
                     {
                         // Only the first horizontal clip not yet recorded in the graph is used;
@@ -95,7 +95,7 @@ namespace Core
                     if (found == null)
                     {
                         var vertical = items.ClipVerticalEdges(box)
-                            .Where(item => !excluded.Contains(item.Identifier));
+                            .Where(item => !excluded.Contains(item.Identifier()));
                         if (vertical.Count() > 0)
                         {
                             found = vertical.ElementAt(0);
@@ -117,7 +117,7 @@ namespace Core
                     if (found == null)
                     {
                         var curves = items.FilterNonCurves(box, false)
-                            .Where(item => !excluded.Contains(item.Identifier));
+                            .Where(item => !excluded.Contains(item.Identifier()));
                         if (curves.Count() > 0)
                         {
                             found = curves.ElementAt(0);
@@ -126,7 +126,7 @@ namespace Core
                         {
                             var remaining = new Geometry.CurveSet(
                                 this.Where(
-                                    item => !excluded.Contains(item.Identifier)
+                                    item => !excluded.Contains(item.Identifier())
                                 )
                             );
                             // Side EB from FindCrossing means no directed crossing was found; this
@@ -141,9 +141,9 @@ namespace Core
                             // side EB, and BuildRoute then takes its single-element branch.
                             if (found == null
                                 && remaining.Count() == 1
-                                && MathHelper.ReachesLimit(remaining.A(0)))
+                                && MathHelper.ReachesLimit(remaining[0]))
                             {
-                                found = remaining.A(0);
+                                found = remaining[0];
                                 side = BindOptions.None;
                             }
                             else if (crossing.Side() == BindOptions.None
@@ -295,7 +295,7 @@ namespace Core
             return new Geometry.CurveSet(
                 this.Where(item =>
                     !excluded
-                        .Contains(item.Identifier)
+                        .Contains(item.Identifier())
                 )
             );
         }
@@ -316,25 +316,25 @@ namespace Core
                 {
                     // Flips the side before each append; since BuildRoute has already flipped it
                     // once, the stored side ends up opposite to what FindNextConnected gives.
-                    current.Side = current.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward;
+                    current.Side(current.Side() != BindOptions.Forward ? BindOptions.Forward : BindOptions.Backward);
                     var reversed = current.Side() == BindOptions.Backward;
                     var details = new Dictionary<string, object>();
                     details.Add("Сторона", current);
                     details.Add("Обратное направление", reversed);
                     context?.Log(details, "Сторона контура", DiagnosticKind.Info, 185, logSource);
-                    path.AppendElement(current.Segment, true, reversed);
+                    path.AppendElement(current.Segment(), true, reversed);
                     graph.Origins
                         .Add(
                             current
                                 .Segment()
-                                .Identifier
+                                .Identifier()
                         );
                     // Removing the segment from the candidates keeps FindNextConnected from
                     // returning it again, so each element is used at most once.
                     candidates.RemoveById(
                         current
                             .Segment()
-                            .Identifier
+                            .Identifier()
                     );
                     current = candidates.FindNextConnected(current, true);
                     // When MathHelper.A accepts the next segment together with the path so far,
@@ -344,17 +344,17 @@ namespace Core
                     )
                     {
                         reversed = current.Side() == BindOptions.Forward;
-                        path.AppendElement(current.Segment, true, reversed);
+                        path.AppendElement(current.Segment(), true, reversed);
                         graph.Origins
                             .Add(
                                 current
                                     .Segment()
-                                    .Identifier
+                                    .Identifier()
                             );
                         candidates.RemoveById(
                             current
                                 .Segment()
-                                .Identifier
+                                .Identifier()
                         );
                         details = new Dictionary<string, object>();
                         details.Add("Сторона", current);
@@ -406,8 +406,8 @@ namespace Core
                         && SegmentNode.IsLoop(path)
                     )
                     {
-                        chain.StartPath = path;
-                        chain.EndPath = path.Regroup();
+                        chain.StartPath(path);
+                        chain.EndPath(path.Regroup());
                         var details = new Dictionary<string, LinkChain>();
                         details.Add(ac.Formatter.V(), path);
                         details.Add(ac.Formatter.v(), chain.EndPath());
@@ -446,9 +446,9 @@ namespace Core
                 else
                 {
                     var path = new LinkChain();
-                    path.AppendElement(match.Value.Segment, true, true);
-                    chain.StartPath = path;
-                    chain.EndPath = path.Regroup();
+                    path.AppendElement(match.Value.Segment(), true, true);
+                    chain.StartPath(path);
+                    chain.EndPath(path.Regroup());
                     var details = new Dictionary<string, LinkChain>();
                     details.Add(ac.Formatter.V(), path);
                     details.Add(ac.Formatter.v(), chain.EndPath());
@@ -461,7 +461,7 @@ namespace Core
                             match
                                 .Value
                                 .Segment()
-                                .Identifier
+                                .Identifier()
                         );
                     {
                         foreach (var item in this)
@@ -501,15 +501,15 @@ namespace Core
                     {
                         chain.AddChild(step);
                         context?.Log(step, "L2", DiagnosticKind.Info, 298, logSource);
-                        foreach (var element in step.Entities)
+                        foreach (var element in step.Entities())
                         {
                             // Elements that are not starting objects are linked under this chain's
                             // id, which excludes them from later searches.
-                            if (!graph.Origins.Contains(element.Identifier))
+                            if (!graph.Origins.Contains(element.Identifier()))
                             {
                                 graph.AddLink(
-                                    chain.ChainId,
-                                    element.Identifier
+                                    chain.ChainId(),
+                                    element.Identifier()
                                 );
                             }
                         }
@@ -566,7 +566,7 @@ namespace Core
             // until no split happens.
             for (int index = 0; index < base.Count(); index++)
             {
-                var item = A(index);
+                var item = this[index];
                 var neighbor = FindCollinear(item);
                 if (neighbor.HasValue)
                 {

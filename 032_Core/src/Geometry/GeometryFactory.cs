@@ -62,7 +62,7 @@ namespace Geometry
             Vector2D a = bf2 - bf;
             // Axis ratio is the length from center to (X2,Y2) divided by the length from center to
             // (X1,Y1); e.g. 2 over 4 gives 0.5. A first axis point on the center divides by zero.
-            double num = ((bf3 - bf).B() / a.B());
+            double num = ((bf3 - bf).Length / a.Length);
             EllipseCurve2 cR = new EllipseCurve2(bf, a, num);
 
             // Start and end become parameter values on the ellipse, so the bounded range follows
@@ -84,7 +84,7 @@ namespace Geometry
             Point2D bf2 = new Point2D(d.X1, d.Y1);
             Point2D bf3 = new Point2D(d.X2, d.Y2);
             Vector2D a = bf2 - bf;
-            double num = ((bf3 - bf).B() / a.B());
+            double num = ((bf3 - bf).Length / a.Length);
             EllipseCurve2 cR = new EllipseCurve2(bf, a, num);
             // A full ellipse covers the parameter range 0 to 2π.
             ParameterRange cH = new ParameterRange(0, (System.Math.PI * 2));
@@ -99,7 +99,7 @@ namespace Geometry
         {
             // The direction is passed through C() and the range runs from 0 to the distance
             // between the points, so the trimmed line ends at p2.
-            return new TrimmedLine(p1, (p2 - p1).C(), new TFlex.Model.Model3D.Geometry.Interval(0, p1.A(p2)));
+            return new TrimmedLine(p1, (p2 - p1).Normalized(), new TFlex.Model.Model3D.Geometry.Interval(0, p1.DistanceTo(p2)));
         }
 
         public static Curve2D LineFromPointAndVector(Point2D p1, Vector2D dir)
@@ -111,12 +111,12 @@ namespace Geometry
 
         public static Curve2D ArcFromCenterAndAngles(Point2D o, double r, double startAngle, double endAngle)
         {
-            return new ArcCurve(o, r, startAngle, endAngle);
+            return new Core.ArcCurve(o, r, startAngle, endAngle);
         }
 
         public static Curve2D ArcFromCenterAndPoints(Point2D o, double r, Point2D p2, Point2D p3)
         {
-            return new ArcCurve(o, r, p2, p3);
+            return new Core.ArcCurve(o, r, p2, p3);
         }
 
         public static Curve2D PolylineFromPoints(Point2D[] pts)
@@ -196,12 +196,12 @@ namespace Geometry
             Point2D secondPointOnPlane = coordinateTransform.ConvertPoint(point2, true);
             Point2D otherPointOnPlane = coordinateTransform.ConvertPoint(point3, true);
 
-            Line2D line1 = Line2D.A(firstPointOnPlane, otherPointOnPlane);
-            Line2D line2 = Line2D.A(secondPointOnPlane, otherPointOnPlane);
+            Axis2D line1 = Axis2D.FromPoints(firstPointOnPlane, otherPointOnPlane);
+            Axis2D line2 = Axis2D.FromPoints(secondPointOnPlane, otherPointOnPlane);
 
             // The center is taken as the intersection of the two lines built from the projected
             // points; the radius is then measured from point1 in 3D.
-            Point2D center2D = Line2D.A(line1, line2);
+            Point2D center2D = Axis2D.Intersect(line1, line2);
             Point3D center3D = coordinateTransform.ToPoint3D(center2D);
             // The reference direction runs from the center to point1, so the circle's zero angle
             // lies at point1.
@@ -220,18 +220,18 @@ namespace Geometry
             Point2D End = coordinateTransform.ConvertPoint(point2, true);
             // Half the chord between the projected points, rounded so that a radius equal to half
             // the chord within 1e-5 still yields a circle.
-            double distanceStartEnd = System.Math.Round(Start.A(End) / 2.0, 5);
+            double distanceStartEnd = System.Math.Round(Start.DistanceTo(End) / 2.0, 5);
             double length = System.Math.Round(distance, 5);
             // Returns null when the half chord, rounded to 5 decimals, exceeds the rounded radius,
             // or when both points coincide in the plane; callers must handle a null circle.
-            if (distanceStartEnd <= length && Start.A(End) > 0)
+            if (distanceStartEnd <= length && Start.DistanceTo(End) > 0)
             {
-                Line2D line = Line2D.A(End, Start);
+                Axis2D line = Axis2D.FromPoints(End, Start);
 
                 // Offset from the chord toward the center by Pythagoras, e.g. radius 5 and half
                 // chord 3 give 4; the rounding above keeps the root argument at zero or more.
                 var distanceX = Math.Sqrt(Math.Pow(length, 2) - Math.Pow(distanceStartEnd, 2));
-                Point2D mp = line.A(distanceX);
+                Point2D mp = line.PointAt(distanceX);
 
                 Point3D center = coordinateTransform.ToPoint3D(mp);
                 // The radius is the unrounded distance, while the center was found with the

@@ -433,17 +433,17 @@ namespace Geometry2
         public CurveRange ConvertFromGeometry(Curve2D curve, double factor = 1d)
         {
             CurveRange range = null;
-            if (curve.Owner.Kind() == CurveKind.Gu)
+            if (curve.Owner.Kind() == CurveKind.Line)
             {
                 range =
                     this.BuildLine(curve as TrimmedLine, factor);
             }
-            else if (curve.Owner.Kind() == CurveKind.Gv)
+            else if (curve.Owner.Kind() == CurveKind.Circle)
             {
                 range =
                     this.BuildArc(curve as ArcCurve, factor);
             }
-            else if (curve.Owner.Kind() == CurveKind.GW)
+            else if (curve.Owner.Kind() == CurveKind.Ellipse)
             {
                 range =
                     this.BuildEllipse(curve as BoundedCurve, factor);
@@ -631,16 +631,16 @@ namespace Geometry2
                 // Sampling settings: 0.01 and SplineSettings.Gt are passed to the sampler before
                 // evaluating the span.
                 var es =
-                    CurveSampler.G();
-                es.a(
+                    CurveSampler.GetInstance();
+                es.SetCircleStep(
                     0.01);
-                es.a
+                es.SetCircleStepMode
                 (
                     SplineSettings.Gt
                 );
 
                 Point3D[] eval =
-                    es.A
+                    es.SampleCurve
                     (
                         circle,
                         span
@@ -768,16 +768,16 @@ namespace Geometry2
             else
             {
                 var es =
-                    CurveSampler.G();
-                es.B(
+                    CurveSampler.GetInstance();
+                es.SetEllipseStep(
                     0.01);
-                es.B
+                es.SetEllipseStepMode
                 (
                     SplineSettings.Gt
                 );
 
                 Point3D[] eval =
-                    es.A
+                    es.SampleCurve
                     (
                         ellipse,
                         span
@@ -800,17 +800,17 @@ namespace Geometry2
         }
         private Curve2D ProjectSpline(SplineCurve spline, BaseInterval span, double factor)
         {
-            var es = CurveSampler.G();
+            var es = CurveSampler.GetInstance();
 
-            es.b(
+            es.SetSplineStep(
                     0.01);
-            es.b
+            es.SetSplineStepMode
             (
                 SplineSettings.Gt
             );
 
             Point3D[] eval =
-                    es.A
+                    es.SampleCurve
                     (
                         spline,
                         span
@@ -906,13 +906,13 @@ namespace Geometry2
                 axis
             );
             interval.Curve = curve;
-            interval.Interval(
+            interval.Interval =
                 new Interval
                 (
                     startParam,
                     endParam
                     )
-                );
+                ;
             return interval;
         }
         private CurveRange BuildArc(
