@@ -108,7 +108,7 @@ namespace Core
         /// </summary>
         public Outline BuildOutline(BaseInterval param, Document document, Page page = null)
         {
-            if (param == null || ((param is ParameterRange) && ((param as ParameterRange).IsVoid == true)) ||
+            if (param == null || ((param is ParameterRange) && ((param as ParameterRange).IsPeriodical == true)) ||
             (Math.Abs(param.End - param.Start - (2 * Math.PI)) <= 1.0e-5))
             {
                 Point2D p = Center;

@@ -571,8 +571,8 @@ namespace Core
                 if (neighbor.HasValue)
                 {
                     var point = neighbor.Value.Side() == BindOptions.Forward
-                        ? item.Origin
-                        : item.Anchor;
+                        ? item.Origin()
+                        : item.Anchor();
                     var parts = 
                         neighbor.Value.Segment()
                             .GetNeighbors(point);

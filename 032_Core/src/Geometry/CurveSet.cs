@@ -956,7 +956,7 @@ namespace Shapes
                 {
                     num3 = 3.1415926535897931 - num3;
                 }
-                AngleUtilities.a( num3 );
+                AngleUtilities.ToDegrees( num3 );
                 double value = 1.5707963267948966 - num3;
                 // At the quarter angles, Sin(value) is 0 and num4 would be infinite. The branches
                 // above exist to avoid that.

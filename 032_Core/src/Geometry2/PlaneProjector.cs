@@ -553,7 +553,7 @@ namespace Geometry2
                         (BaseDirection)circle.Normal.NormalizedVector() *
                         (BaseDirection)base.Normal.NormalizedVector()
                     )
-                    ) <= Tolerances.GO)
+                    ) <= Tolerances.GestreckteStrecke)
             {
                 var cos =
                     (BaseDirection)circle.Normal.NormalizedVector() *
@@ -671,7 +671,7 @@ namespace Geometry2
                         (BaseDirection)ellipse.Normal.NormalizedVector() *
                         (BaseDirection)base.Normal.NormalizedVector()
                     )
-                    ) <= Tolerances.GO)
+                    ) <= Tolerances.GestreckteStrecke)
             {
                 var cos =
                     (BaseDirection)ellipse.Normal.NormalizedVector() *

@@ -420,7 +420,7 @@ namespace Geometry2
 
             while (loop)
             {
-                Geometry.Segment pg = new Segment();
+                Geometry.Segment pg = new Geometry.Segment();
 
                 pg.Start = point;
                 pg.End = direction;
@@ -447,7 +447,7 @@ namespace Geometry2
                     {
                         if (is_changed == false)
                         {
-                            angle += AngleUtilities.InRange(1);
+                            angle += AngleUtilities.ToRadians(1);
 
                             // повернуть горизонталь
                             direction = new Geometry.Vector(1, 0);

@@ -147,7 +147,7 @@ namespace Geometry2
         {
             Dictionary<int, Contour> pWDModel;
             // Linear tolerance decides when two segment ends count as touching.
-            pWDModel = BuildContours(Tolerances.Linear);
+            pWDModel = BuildContours(Tolerances.GestreckteStrecke);
             return new ProfileCollection(pWDModel);
         }
 
@@ -157,7 +157,7 @@ namespace Geometry2
         public virtual T CreateOutlines<T>() where T : ProfileCollection
         {
             Dictionary<int, Contour> dictionary;
-            dictionary = BuildContours(Tolerances.Linear);
+            dictionary = BuildContours(Tolerances.GestreckteStrecke);
             // T must have a constructor that takes Dictionary<int, Contour>, or CreateInstance
             // throws at run time.
             return (T)Activator.CreateInstance(typeof(T), dictionary);

@@ -212,7 +212,7 @@ namespace Geometry2
 
             if (начало != null && конец != null)
             {
-                if (начало.Identifier() == конец.Identifier()) isЛиния = MathHelper.IsClosed(начало.Element());
+                if (начало.Identifier() == конец.Identifier()) isЛиния = MathHelper.ReachesLimit(начало.Element());
                 else if (начало.Previous() == конец && конец.Next() == начало && начало.EndBounds() != null && конец.StartBounds() != null && начало.EndBounds().DistanceTo(конец.StartBounds()) <= RouteTolerance.Tolerance) isЛиния = true;
             }
 

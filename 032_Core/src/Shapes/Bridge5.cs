@@ -160,7 +160,7 @@ namespace Core
         /// <param name="end">Конечная точка отрезка</param>
         public void AddStraightSegment(Vector start, Vector end)
         {
-            this.f_sketches.Add(new LineCurve2(start, end));
+            this.f_sketches.Add(new Shapes.LineCurve2(start, end));
         }
 
         /// <summary>

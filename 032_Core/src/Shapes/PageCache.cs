@@ -574,7 +574,7 @@ namespace Shapes
             CurveRange r = new CurveRange();
             // Rebuilds from the polyline's control points, so a PolylineEdge becomes a smooth
             // spline through its vertices, not straight pieces.
-            Point2D[] dd = (cs.Curve as SplineData).b();
+            Point2D[] dd = (cs.Curve as SplineData).ToPoints();
             List<Point3D> cps = new List<Point3D>();
             foreach (Point2D d in dd)
             {

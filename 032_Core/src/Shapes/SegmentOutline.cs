@@ -120,7 +120,7 @@ namespace Shapes
             TFlex.Model.Model3D.Geometry.Curve curve;
             curve = new LineCurve(axis, new TFlex.Model.Model3D.Geometry.Interval(0.0, num));
 
-            return new CurveSpan(curve);
+            return new CurveSpan(curve, new TFlex.Model.Model3D.Geometry.Interval(0.0, num));
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using System;
 namespace TFlex.Model.Model2D
 {
     /// <summary>A line of a page; a profile on a workplane is built from the outlines of its page.</summary>
-    public abstract class Outline : ModelObject
+    public abstract class Outline : Object2D
     {
         protected Outline(Document document) : base(document)
         {
@@ -23,7 +23,7 @@ namespace TFlex.Model.Model2D
         public ObjectGeometryType GeometryType { get; set; }
 
         /// <summary>The box of the outline's points.</summary>
-        public TFlex.Drawing.Rectangle BoundRect
+        public override TFlex.Drawing.Rectangle BoundRect
         {
             get
             {

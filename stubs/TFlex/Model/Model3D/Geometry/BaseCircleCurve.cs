@@ -8,7 +8,7 @@ namespace TFlex.Model.Model3D.Geometry
     /// A circle: centre, normal, radius and the direction of parameter 0; parameter t is the angle in radians,
     /// counter-clockwise about the normal.
     /// </summary>
-    public class BaseCircleCurve : BaseCurve
+    public class BaseCircleCurve : Curve
     {
         public BaseCircleCurve() { }
 

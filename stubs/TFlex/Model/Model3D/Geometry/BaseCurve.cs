@@ -26,5 +26,51 @@ namespace TFlex.Model.Model3D.Geometry
             }
             return length;
         }
+
+        /// <summary>
+        /// The points where this curve, over its interval, meets the other over its one; computed for two lines and for two
+        /// circles in one plane, else none. Null when they do not meet.
+        /// </summary>
+        public IntersectCurveData IntersectCurve(BaseInterval interval, BaseCurve other, BaseInterval otherInterval, bool thisBounded, object thisOptions, bool otherBounded, object otherOptions)
+        {
+            IntersectCurveData result = new IntersectCurveData();
+            const double eps = 1e-9;
+            if (this is BaseLineCurve l1 && other is BaseLineCurve l2)
+            {
+                Direction d1 = l1.Line.Direction, d2 = l2.Line.Direction;
+                Direction r = l1.Line.Origin - l2.Line.Origin;
+                double b = d1.DotProduct(d2), det = 1 - b * b;
+                if (Math.Abs(det) > eps)
+                {
+                    double s = (b * d2.DotProduct(r) - d1.DotProduct(r)) / det;
+                    double t = (d2.DotProduct(r) - b * d1.DotProduct(r)) / det;
+                    Point3D p1 = l1.Eval(s), p2 = l2.Eval(t);
+                    if (p1.Distance(p2) < 1e-7 && s >= interval.Start - eps && s <= interval.End + eps && t >= otherInterval.Start - eps && t <= otherInterval.End + eps)
+                    {
+                        result.Add(new IntersectCurveData.Intersection(p1));
+                    }
+                }
+            }
+            else if (this is BaseCircleCurve c1 && other is BaseCircleCurve c2)
+            {
+                Direction between = c2.Center - c1.Center;
+                double d = between.Magnitude;
+                if (c1.Normal.CrossProduct(c2.Normal).Magnitude < eps && Math.Abs(between.DotProduct(c1.Normal)) < 1e-7 && d > eps
+                    && d <= c1.Radius + c2.Radius + 1e-7 && d >= Math.Abs(c1.Radius - c2.Radius) - 1e-7)
+                {
+                    Direction u = between / d;
+                    double a = (c1.Radius * c1.Radius - c2.Radius * c2.Radius + d * d) / (2 * d);
+                    double h = Math.Sqrt(Math.Max(0.0, c1.Radius * c1.Radius - a * a));
+                    Point3D foot = c1.Center + u * a;
+                    Direction across = c1.Normal.CrossProduct(u) * h;
+                    result.Add(new IntersectCurveData.Intersection(foot + across));
+                    if (h > 1e-7)
+                    {
+                        result.Add(new IntersectCurveData.Intersection(foot - across));
+                    }
+                }
+            }
+            return result.Count == 0 ? null : result;
+        }
     }
 }

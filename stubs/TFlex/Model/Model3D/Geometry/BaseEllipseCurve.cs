@@ -2,7 +2,7 @@ using System;
 // Stand-in of the CAD host's API (see README).
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class BaseEllipseCurve : BaseCurve
+    public class BaseEllipseCurve : Curve
     {
         public double MajorRadius { get; set; }
         public double MinorRadius { get; set; }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>A straight line, parametrised by the distance along its unit direction from its origin.</summary>
-    public class BaseLineCurve : BaseCurve
+    public class BaseLineCurve : Curve
     {
         public BaseLineCurve() { }
 

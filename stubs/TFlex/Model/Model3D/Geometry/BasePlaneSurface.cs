@@ -11,5 +11,36 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         public BasePlane Plane { get; }
+
+        /// <summary>Where a line over the interval crosses the plane; other curves are not worked out here, so null.</summary>
+        public override IntersectCurveSurfaceData IntersectCurve(BaseCurve curve, BaseInterval interval, bool bounded = true)
+        {
+            if (!(curve is BaseLineCurve line))
+            {
+                return null;
+            }
+            Point3D point = Plane.LineIntersection(line.Line);
+            if (point == null)
+            {
+                return null;
+            }
+            double t = (point - line.Line.Origin).DotProduct(line.Line.Direction.NormalizedVector());
+            if (bounded && (t < interval.Start - 1e-9 || t > interval.End + 1e-9))
+            {
+                return null;
+            }
+            IntersectCurveSurfaceData data = new IntersectCurveSurfaceData();
+            data.Add(new IntersectCurveSurfaceData.Intersection(point, t, Parameterize2(point)));
+            return data;
+        }
+
+        /// <summary>The point's coordinates along the plane's X axis and along normal × X, from its origin.</summary>
+        public override UV Parameterize2(BasePoint3D point)
+        {
+            Direction x = Plane.XAxis.NormalizedVector();
+            Direction y = Plane.Normal.NormalizedVector().CrossProduct(x);
+            Direction r = point - Plane.Origin;
+            return new UV(r.DotProduct(x), r.DotProduct(y));
+        }
     }
 }

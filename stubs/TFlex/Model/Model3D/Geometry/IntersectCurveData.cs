@@ -4,7 +4,14 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class IntersectCurveData
+    public class IntersectCurveData : List<IntersectCurveData.Intersection>
     {
+        /// <summary>A point where two curves meet.</summary>
+        public class Intersection
+        {
+            public Intersection(BasePoint3D coord) { Coord = new Point3D(coord); }
+
+            public Point3D Coord { get; }
+        }
     }
 }

@@ -6,5 +6,29 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class IntersectCurveSurfaceData
     {
+        private readonly List<Intersection> items = new List<Intersection>();
+
+        public uint Length => (uint)items.Count;
+
+        public Intersection this[uint index] => items[(int)index];
+
+        public void Add(Intersection intersection) => items.Add(intersection);
+
+        /// <summary>A point where a curve meets a surface: the point, the curve's parameter there and the surface's UV.</summary>
+        public class Intersection
+        {
+            public Intersection(BasePoint3D coord, double param, UV uv)
+            {
+                Coord = new Point3D(coord);
+                Param = param;
+                UV = uv;
+            }
+
+            public Point3D Coord { get; }
+
+            public double Param { get; }
+
+            public UV UV { get; }
+        }
     }
 }

@@ -9,5 +9,10 @@ namespace TFlex.Model.Model3D.Geometry
         public LineCurve() { }
 
         public LineCurve(BaseAxis axis) : base(axis) { }
+
+        public LineCurve(BaseAxis axis, BaseInterval interval) : base(axis) { Interval = new Interval(interval.Start, interval.End); }
+
+        /// <summary>The part of the line the curve was made for.</summary>
+        public Interval Interval { get; }
     }
 }

@@ -4,7 +4,36 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class SplineCurve : BaseCurve
+    public class SplineCurve : BaseSplineCurve
     {
+        /// <summary>The spline through the data's points over the parameter 0 to 1: the points are spaced evenly and joined
+        /// by straight pieces.</summary>
+        public SplineCurve(SplinewiseData data)
+        {
+            foreach (SplinewiseData.Positions.Position position in data.Points)
+            {
+                points.Add(position.Point);
+            }
+        }
+
+        public SplineCurve() { }
+
+        private readonly List<Point3D> points = new List<Point3D>();
+
+        public override Point3D Eval(double t)
+        {
+            if (points.Count == 0)
+            {
+                return null;
+            }
+            if (points.Count == 1)
+            {
+                return new Point3D(points[0]);
+            }
+            double x = Math.Max(0.0, Math.Min(1.0, t)) * (points.Count - 1);
+            int i = Math.Min((int)Math.Floor(x), points.Count - 2);
+            double f = x - i;
+            return new Point3D(points[i].X + (points[i + 1].X - points[i].X) * f, points[i].Y + (points[i + 1].Y - points[i].Y) * f, points[i].Z + (points[i + 1].Z - points[i].Z) * f);
+        }
     }
 }

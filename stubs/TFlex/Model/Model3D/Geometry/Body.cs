@@ -1,0 +1,19 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    /// <summary>A body built from geometry; from four corner points, a flat sheet of one face on their plane.</summary>
+    public class Body : BaseBody
+    {
+        public Body(BasePoint3D p1, BasePoint3D p2, BasePoint3D p3, BasePoint3D p4)
+        {
+            Direction x = (p2 - p1).NormalizedVector();
+            Direction normal = x.CrossProduct(p4 - p1).NormalizedVector();
+            Faces.Add(new ModelFace { Surface = new BasePlaneSurface(new BasePlane(new Point3D(p1), normal, x)) });
+        }
+
+        public List<ModelFace> Faces { get; } = new List<ModelFace>();
+    }
+}
