@@ -6,7 +6,7 @@ namespace TFlex.Drawing
     /// <summary>A rectangle in drawing coordinates.</summary>
     public struct Rectangle
     {
-        public Rectangle(double left, double top, double right, double bottom)
+        public Rectangle(double left, double bottom, double right, double top)
         {
             Left = left;
             Top = top;
