@@ -1,6 +1,9 @@
 using a;
-using B;
-using C;
+using Core;
+using Geometry;
+using GeometryTools;
+using Segment = Geometry.Curve2D;
+using SegmentFactory = Geometry.GeometryFactory;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,12 +86,10 @@ namespace Contours
             {
                 if (i == 0)
                 {
-                    bounds = this.segments[i].c();
+                    bounds = this.segments[i].Bounds;
                     continue;
                 }
-                // The returned value is discarded. This only accumulates if RectangleUtil.A
-                // modifies the bounds argument in place.
-                RectangleUtil.A(bounds, this.segments[i].c());
+                bounds = bounds.Union(this.segments[i].Bounds);
             }
             return bounds;
         }
@@ -104,7 +105,7 @@ namespace Contours
             List<Segment> copies = new List<Segment>();
             for (int i = 0; i < this.segments.Count; i++)
             {
-                copies.Add(this.segments[i].D());
+                copies.Add(this.segments[i].Clone());
             }
             copy.segments = copies;
             copy.SetKind(this.Kind());
@@ -120,7 +121,7 @@ namespace Contours
         {
             foreach (Segment segment in this.segments)
             {
-                segment.A(x, y);
+                segment.SetRange(x, y);
             }
         }
 
@@ -171,7 +172,7 @@ namespace Contours
 
             internal void Collect(Segment segment)
             {
-                this.outlines.Add(segment.a(this.document, this.page));
+                this.outlines.Add(segment.BuildOutline(this.document, this.page));
             }
         }
 
@@ -189,7 +190,7 @@ namespace Contours
 
             internal void Collect(Segment segment)
             {
-                this.constructions.Add(segment.A(this.document, this.page));
+                this.constructions.Add(segment.BuildConstruction(this.document, this.page));
             }
         }
     }
@@ -251,7 +252,7 @@ namespace Contours
                     bounds = this.contours[i].Bounds();
                     continue;
                 }
-                RectangleUtil.A(bounds, this.contours[i].Bounds());
+                bounds = bounds.Union(this.contours[i].Bounds());
             }
             return bounds;
         }
@@ -420,7 +421,7 @@ namespace Contours
         /// <summary>
         /// Chains the pending segments end to end into one loop, starting from the first pending
         /// segment. Each pass takes the first remaining segment whose start or end lies within
-        /// Tolerance.GO of the current chain end. Consumed segments are removed from this builder
+        /// Tolerances.GestreckteStrecke of the current chain end. Consumed segments are removed from this builder
         /// even when no contour is returned, so leftovers stay pending for a later call.
         /// </summary>
         public IContour BuildContour(bool closed, IRegion parent = null)
@@ -430,8 +431,8 @@ namespace Contours
             // point. It only receives segments in the isClosed branch below.
             var contour = new Contour2(chain.ToArray(), this.Kind(), parent);
             bool searching = true;
-            var end = default(B.Point);
-            var start = default(B.Point);
+            var end = default(Point2D);
+            var start = default(Point2D);
             // Records the direction in which the most recently added segment was walked. The
             // closure test and the closing segment rely on it to find the real free end of the
             // chain.
@@ -444,9 +445,9 @@ namespace Contours
                 {
                     if (chain.Count == 0)
                     {
-                        start = segments[i].a();
+                        start = segments[i].Start;
                         chain.Add(segments[i]);
-                        end = segments[i].B();
+                        end = segments[i].End;
                         forward = true;
                         segments.RemoveAt(i);
                         found = true;
@@ -455,28 +456,28 @@ namespace Contours
                     Segment segment = segments[i];
                     // Both ends are measured against the free end of the chain. The nearer end
                     // decides the orientation, so a segment stored reversed can still be joined.
-                    double dist_P1 = segment.a().A(end);
-                    double dist_P2 = segment.B().A(end);
+                    double dist_P1 = segment.Start.DistanceTo(end);
+                    double dist_P2 = segment.End.DistanceTo(end);
                     // When the two distances are equal, neither branch is taken and the segment is
                     // skipped on this pass. A zero-length segment is one such case.
                     if (dist_P1 < dist_P2)
                     {
-                        if (!(dist_P1 < Tolerance.GO))
+                        if (!(dist_P1 < Tolerances.GestreckteStrecke))
                         {
                             continue;
                         }
                         chain.Add(segments[i]);
-                        end = segments[i].B();
+                        end = segments[i].End;
                         segments.RemoveAt(i);
                         forward = true;
                         found = true;
                         break;
                     }
-                    if (dist_P2 < dist_P1 && dist_P2 < Tolerance.GO)
+                    if (dist_P2 < dist_P1 && dist_P2 < Tolerances.GestreckteStrecke)
                     {
                         chain.Add(segments[i]);
                         // The segment is walked backwards, so its start becomes the new free end.
-                        end = segments[i].a();
+                        end = segments[i].Start;
                         segments.RemoveAt(i);
                         forward = false;
                         found = true;
@@ -507,12 +508,12 @@ namespace Contours
             {
                 if (forward)
                 {
-                    if (last.B().A(start) >= Tolerance.GO)
+                    if (last.End.DistanceTo(start) >= Tolerances.GestreckteStrecke)
                     {
                         break;
                     }
                 }
-                else if (last.a().A(start) >= Tolerance.GO)
+                else if (last.Start.DistanceTo(start) >= Tolerances.GestreckteStrecke)
                 {
                     break;
                 }
@@ -525,7 +526,7 @@ namespace Contours
             // gap of any size. With one segment, this adds a return segment along the same span.
             if (!isClosed & closed)
             {
-                Segment closing = SegmentFactory.A(forward ? last.B() : last.a(), start);
+                Segment closing = SegmentFactory.LineFromPoints(forward ? last.End : last.Start, start);
                 chain.Add(closing);
                 isClosed = true;
             }
@@ -580,7 +581,7 @@ namespace Contours
                     if (outlineContourSegment != null)
                     {
                         TFlex.Model.Model2D.Outline outline = outlineContourSegment.Outline;
-                        builder.AddSegment(SegmentFactory.A(outline));
+                        builder.AddSegment(SegmentFactory.CurveFromOutline(outline));
                     }
                 }
                 IContour result = builder.BuildContour(true, null);

@@ -9,6 +9,7 @@ using TFlex.Drawing;
 using TFlex.Model.Model3D.Geometry;
 using Geometry2;
 using Segment = Geometry2.Segment;
+using Contour = Geometry2.Contour;
 
 namespace Shapes
 {

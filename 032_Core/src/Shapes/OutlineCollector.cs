@@ -6,6 +6,7 @@ using Geometry2;
 using TFlex.Drawing;
 using SegmentOutline = Shapes.SegmentOutline;
 using Vector2D = Geometry2.Vector2D;
+using Contour = Geometry2.Contour;
 
 namespace Shapes
 {

@@ -8,6 +8,7 @@ namespace Shapes
     using TFlex.Model.Model3D.Geometry;
     using TFlex.Drawing;
     using Geometry2;
+    using Contour = Geometry2.Contour;
 
     /// <summary>
     /// Contours of a profile, including the rectangular frame built around the largest contour

@@ -9,5 +9,11 @@ namespace TFlex.Model.Model2D
         }
 
         public Page Page { get; set; }
+
+        private readonly System.Collections.Generic.List<Contour> contours = new System.Collections.Generic.List<Contour>();
+
+        public int ContourCount => contours.Count;
+
+        public Contour GetContour(int index) => contours[index];
     }
 }
