@@ -6,7 +6,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 using App.Config;
 using App.Geometry.Contracts;
-using B;
+using Geometry;
 using App.Fragments;
 using c;
 using App.Ranges;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using c;
 using Dialogs;
-using B;
+using Geometry;
 using Localization2;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;

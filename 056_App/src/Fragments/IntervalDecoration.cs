@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using C;
 using Dialogs;
-using B;
+using Geometry;
 using Localization2;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
@@ -102,8 +102,8 @@ namespace Fragments
             List<Decoration> decorations = new List<Decoration>();
             // Interval Start and End are curve parameters, not lengths; by default they are 0 and
             // 1.
-            Point3D p1 = Curve.A(Interval.Start);
-            Point3D p2 = Curve.A(Interval.End);
+            Point3D p1 = Curve.PointAt(Interval.Start);
+            Point3D p2 = Curve.PointAt(Interval.End);
             // A solid section is one straight line between the two end points, so a curved section
             // is drawn as its chord.
             if (!Segmented)
@@ -118,7 +118,7 @@ namespace Fragments
             }
             // The number of steps is the section length divided by the dash length, rounded half
             // away from zero. Example: length 1.05 with dash 0.1 gives 11 steps.
-            int count = (int)System.Math.Round(Curve.B().Length(Interval) / SegmentLength, System.MidpointRounding.AwayFromZero);
+            int count = (int)System.Math.Round(Curve.Curve.Length(Interval) / SegmentLength, System.MidpointRounding.AwayFromZero);
             // A count of zero, from a section shorter than half a dash, gives an infinite or NaN
             // step.
             double step = (Interval.End - Interval.Start) / count;
@@ -128,8 +128,8 @@ namespace Fragments
             {
                 // Dashes are spaced evenly in parameter, so on a curve with uneven
                 // parameterisation the dashes vary in length.
-                Point3D p3 = Curve.A(Interval.Start + i * step);
-                Point3D p4 = Curve.A(Interval.Start + (i + 1) * step);
+                Point3D p3 = Curve.PointAt(Interval.Start + i * step);
+                Point3D p4 = Curve.PointAt(Interval.Start + (i + 1) * step);
                 // Each line gets a new Guid in its name so that names stay unique across calls and
                 // decorations.
                 DecorationLine decorationLine = new DecorationLine(

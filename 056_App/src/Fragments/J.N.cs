@@ -9,7 +9,7 @@ using App.Geometry.Contracts;
 using App.Model.Processing;
 using App.Placement;
 using b;
-using B;
+using Geometry;
 using C;
 using c;
 using Localization;

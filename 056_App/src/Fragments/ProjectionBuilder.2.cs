@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Linq;
 using App.Model.Processing;
 using App.Placement;
-using B;
+using Geometry;
 using C;
 using b;
 using c;

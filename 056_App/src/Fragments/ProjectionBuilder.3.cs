@@ -6,7 +6,7 @@ using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using a;
-using B;
+using Geometry;
 using Localization2;
 using App.Dialogs;
 using App.Model.Processing;

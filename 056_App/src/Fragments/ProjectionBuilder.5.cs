@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml;
 using App.Dialogs;
 using App.Placement;
-using B;
+using Geometry;
 using Localization2;
 
 namespace Fragments

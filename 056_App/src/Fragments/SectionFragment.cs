@@ -4,7 +4,7 @@ using A;
 using App.Config;
 using App.Geometry.Contracts;
 using App.Ranges;
-using B;
+using Geometry;
 using C;
 using D;
 using Localization2;

@@ -4,7 +4,7 @@ using App.Config;
 using App.Dialogs;
 using App.Model.Processing;
 using App.Placement;
-using B;
+using Geometry;
 using Dialogs;
 using Dimensioning;
 using Localization;

@@ -11,7 +11,7 @@ using App.Fragments;
 using App.Geometry.Contracts;
 using App.Model.Processing;
 using App.Ranges;
-using B;
+using Geometry;
 using c;
 using D;
 using Dimensioning;

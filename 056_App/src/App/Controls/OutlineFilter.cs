@@ -4,7 +4,7 @@ namespace App.Controls
     using JetBrains.Annotations;
     using TFlex.Model;
     using TFlex.Model.Model2D;
-    using B;
+    using global::Geometry;
 
     /// <summary>
     /// Decides which outlines are accepted. Each rule that is active must hold, because they are

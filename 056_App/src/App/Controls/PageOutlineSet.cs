@@ -6,7 +6,7 @@ namespace App.Controls
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using App.Placement;
-    using B;
+    using global::Geometry;
     using JetBrains.Annotations;
     using TFlex.Drawing;
     using TFlex.Model;

@@ -6,7 +6,7 @@ using App.Config;
 using App.Geometry.Contracts;
 using App.Model.Processing;
 using App.Ranges;
-using B;
+using Geometry;
 using C;
 using D;
 using Dialogs;

@@ -4,7 +4,7 @@ namespace App.Fragments
     using System.Collections.Generic;
     using System.Drawing;
     using a;
-    using B;
+    using global::Geometry;
     using c;
     using global::Fragments;
     using Localization2;

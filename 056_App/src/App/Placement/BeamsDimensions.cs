@@ -4,7 +4,7 @@ using App.Dialogs;
 using App.Fragments;
 using App.Model.Processing;
 using App.Ranges;
-using B;
+using Geometry;
 using Dimensioning;
 using Fragments;
 using Localization;

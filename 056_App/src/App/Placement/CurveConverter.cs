@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using b;
-using B;
+using Geometry;
 using c;
 using C;
 namespace App.Placement

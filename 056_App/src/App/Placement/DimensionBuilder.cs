@@ -5,7 +5,7 @@ using App.Config;
 using App.Dialogs;
 using App.Model.Processing;
 using App.Ranges;
-using B;
+using Geometry;
 using Dialogs;
 using Dimensioning;
 using Fragments;

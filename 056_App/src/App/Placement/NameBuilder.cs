@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using a;
-using B;
+using Geometry;
 using App.Fragments;
 using Fragments;
 using TFlex.Model;

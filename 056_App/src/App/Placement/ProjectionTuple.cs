@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Model.Model3D;
-using B;
+using Geometry;
 namespace App.Placement
 {
 	/// <summary>

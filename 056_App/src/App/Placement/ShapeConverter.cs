@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using b;
-using B;
+using Geometry;
 using c;
 using C;
 using TFlex.Model;

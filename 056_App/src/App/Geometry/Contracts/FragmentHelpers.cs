@@ -6,7 +6,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using A;
-using B;
+using Geometry;
 using D;
 using App.Fragments;
 using App.Model.Processing;

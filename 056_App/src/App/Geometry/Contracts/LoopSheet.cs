@@ -10,7 +10,7 @@ using D;
 using a;
 using c;
 using b;
-using B;
+using Geometry;
 using C;
 
 namespace App.Geometry.Contracts

@@ -6,7 +6,7 @@ using App.Config;
 using App.Fragments;
 using App.Model.Processing;
 using App.Ranges;
-using B;
+using Geometry;
 using C;
 using Dialogs;
 using Dimensioning;

@@ -7,7 +7,7 @@ using App.Dialogs;
 using App.Fragments;
 using App.Model.Processing;
 using App.Ranges;
-using B;
+using Geometry;
 using C;
 using D;
 using Dialogs;

@@ -1,5 +1,5 @@
 using a;
-using B;
+using Geometry;
 using b;
 using c;
 using C;

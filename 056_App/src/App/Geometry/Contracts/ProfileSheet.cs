@@ -9,7 +9,7 @@ using Localization2;
 using D;
 using a;
 using b;
-using B;
+using Geometry;
 using C;
 using c;
 using A;
