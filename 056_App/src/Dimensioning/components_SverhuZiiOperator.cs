@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using global::a;
-using global::B;
+using global::Geometry;
 using App.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
