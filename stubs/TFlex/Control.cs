@@ -43,5 +43,16 @@ namespace TFlex
         {
             Invalidate();
         }
+
+        /// <summary>How a view draws the model.</summary>
+        public enum ViewStyleMode
+        {
+            Shaded,
+            NoTwinkle,
+            FrameWithConcealedLinesSurface,
+            VS_Realistic,
+        }
+
+        public ViewStyleMode ViewStyle { get; set; }
     }
 }

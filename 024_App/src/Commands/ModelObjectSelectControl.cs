@@ -2,6 +2,7 @@ using System.Linq;
 using TFlex.Model;
 using TFlex.Dialogs;
 using System.Drawing;
+using Icon = System.Drawing.Icon;
 
 namespace App.Commands
 {

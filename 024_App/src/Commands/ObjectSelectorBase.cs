@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows;
+using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using App.Controls;
 using TFlex.Dialogs;
 using TFlex.Model;

@@ -3,6 +3,7 @@ using App.BeamSpacing;
 using System;
 using System.Threading;
 using System.Windows;
+using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using System.Windows.Controls;
 using System.Windows.Media;
 using TFlex.Dialogs;

@@ -1,6 +1,7 @@
 using App.Selection;
 using TFlex.Command;
 using TFlex.Model;
+using SelectionFilter = App.Selection.SelectionFilter;
 
 namespace App.Commands {
     /// <summary>

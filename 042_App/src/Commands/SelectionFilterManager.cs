@@ -4,6 +4,7 @@ using App.Selection;
 using e;
 using TFlex.Command;
 using TFlex.Model;
+using SelectionFilter = App.Selection.SelectionFilter;
 
 namespace App.Commands
 {

@@ -46,5 +46,8 @@ namespace TFlex.Dialogs
         }
 
         public BaseControl GetControl(int row, int column) => cells.TryGetValue((row, column), out var control) ? control : null;
+
+        /// <summary>The caption shown for the grid, e.g. on the tab that holds it.</summary>
+        public string Label { get; set; }
     }
 }

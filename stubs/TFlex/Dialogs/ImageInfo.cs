@@ -6,11 +6,11 @@ namespace TFlex.Dialogs
     /// <summary>An image shown by a control.</summary>
     public class ImageInfo
     {
-        public ImageInfo(Icon icon)
+        public ImageInfo(System.Drawing.Icon icon)
         {
             Icon = icon;
         }
 
-        public Icon Icon { get; }
+        public System.Drawing.Icon Icon { get; }
     }
 }

@@ -17,5 +17,23 @@ namespace TFlex.Model
         public void UpdateStructure()
         {
         }
+
+        private readonly System.Collections.Generic.List<RowElement> rows = new System.Collections.Generic.List<RowElement>();
+
+        private readonly Data.ProductStructure.Scheme scheme = new Data.ProductStructure.Scheme();
+
+        internal void AddRow(RowElement row)
+        {
+            rows.Add(row);
+        }
+
+        public RowElement[] GetAllRowElements() => rows.ToArray();
+
+        public Data.ProductStructure.Scheme GetScheme() => scheme;
+
+        /// <summary>Marks the structure as changed for the host's next regeneration; the stand-in has nothing to rebuild.</summary>
+        public void MarkChanged()
+        {
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Icon = System.Drawing.Icon;
 using a;
 using Adapters;
 using Resources;
