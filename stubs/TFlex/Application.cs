@@ -120,5 +120,15 @@ namespace TFlex
     
         /// <summary>The host's settings.</summary>
         public static ApplicationSettings Settings { get; } = new ApplicationSettings();
+
+        /// <summary>How file links are refreshed when a document is opened.</summary>
+        public enum FileLinksRefreshMode
+        {
+            Update,
+            CachedUpdate,
+            NoUpdate,
+        }
+
+        public static FileLinksRefreshMode FileLinksAutoRefresh { get; set; }
     }
 }

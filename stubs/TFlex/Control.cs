@@ -54,5 +54,28 @@ namespace TFlex
         }
 
         public ViewStyleMode ViewStyle { get; set; }
+
+        public bool Border { get; set; } = true;
+
+        public event System.EventHandler<ControlEventArgs> RMouseUp;
+
+        /// <summary>The standard directions a view looks from.</summary>
+        public enum ViewPoint
+        {
+            vpXYZ,
+            vpXY,
+            vpXZ,
+            vpYZ,
+            vpThreeD,
+            vpThreeD2,
+        }
+
+        public ViewPoint CurrentViewPoint { get; private set; }
+
+        public void SetViewPoint(ViewPoint viewPoint)
+        {
+            CurrentViewPoint = viewPoint;
+            Invalidate();
+        }
     }
 }

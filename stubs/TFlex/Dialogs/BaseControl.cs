@@ -37,5 +37,13 @@ namespace TFlex.Dialogs
         {
             LostFocus?.Invoke(this, new BaseEventArgs());
         }
+
+        /// <summary>True while the control is told to raise no events.</summary>
+        protected bool EventsSuppressed { get; private set; }
+
+        public void SuppressEvents(bool suppress)
+        {
+            EventsSuppressed = suppress;
+        }
     }
 }

@@ -6,8 +6,6 @@ namespace TFlex.Dialogs
     /// <summary>A text input; it raises ChangesApplied when the user applies the text, unless its events are suppressed.</summary>
     public class CompoundStringControl : BaseControl
     {
-        private bool eventsSuppressed;
-
         public CompoundStringControl()
         {
         }
@@ -25,11 +23,6 @@ namespace TFlex.Dialogs
 
         public event EventHandler<BaseEventArgs> ChangesApplied;
 
-        public void SuppressEvents(bool suppress)
-        {
-            eventsSuppressed = suppress;
-        }
-
         public void SelectAll()
         {
             SelectionStart = 0;
@@ -39,7 +32,7 @@ namespace TFlex.Dialogs
         /// <summary>Applies the typed text as the user would (Enter).</summary>
         public void ApplyChanges()
         {
-            if (!eventsSuppressed)
+            if (!EventsSuppressed)
                 ChangesApplied?.Invoke(this, new BaseEventArgs());
         }
     }

@@ -20,5 +20,11 @@ namespace TFlex.Dialogs
         }
 
         public string Name { get; }
+
+        public ControlsWindowForm(string name, string caption)
+        {
+            Name = name;
+            Caption = caption;
+        }
     }
 }

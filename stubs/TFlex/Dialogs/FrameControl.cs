@@ -13,5 +13,13 @@ namespace TFlex.Dialogs
         public bool AutoAddLabelColon { get; set; }
 
         public List<BaseControl> Children { get; } = new List<BaseControl>();
+
+        public FrameControl()
+        {
+        }
+
+        public FrameControl(string name) : base(name)
+        {
+        }
     }
 }

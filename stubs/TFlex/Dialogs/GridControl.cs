@@ -33,6 +33,9 @@ namespace TFlex.Dialogs
             WidthRatios.Clear();
             for (int i = 0; i < columnCount; i++)
                 WidthRatios.Add(1.0 / columnCount);
+            HeightRatios.Clear();
+            for (int i = 0; i < rowCount; i++)
+                HeightRatios.Add(1.0 / rowCount);
         }
 
         public void SetAutoWidth(int column)
@@ -49,5 +52,19 @@ namespace TFlex.Dialogs
 
         /// <summary>The caption shown for the grid, e.g. on the tab that holds it.</summary>
         public string Label { get; set; }
+
+        /// <summary>The ratio that sizes a row or column to its content.</summary>
+        public const double AutoRatioValue = -1.0;
+
+        public List<double> HeightRatios { get; } = new List<double>();
+
+        private readonly Dictionary<(int, int), int> columnSpans = new Dictionary<(int, int), int>();
+
+        public void SetColumnSpan(int row, int column, int span)
+        {
+            columnSpans[(row, column)] = span;
+        }
+
+        public int GetColumnSpan(int row, int column) => columnSpans.TryGetValue((row, column), out int span) ? span : 1;
     }
 }

@@ -78,5 +78,13 @@ namespace TFlex.Dialogs
         }
         public void SetValue(double value, Variable variable) { if (variable != null) Variable = variable; else Value = value; }
         public void SetValue(double value) { SetValue(value, null); }
+
+        public NumericInputControl()
+        {
+        }
+
+        public NumericInputControl(string name) : base(name)
+        {
+        }
     }
 }

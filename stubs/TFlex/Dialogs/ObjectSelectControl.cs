@@ -54,5 +54,14 @@ namespace TFlex.Dialogs
         }
 
         public LabelPosition LabelPosition { get; set; }
+
+        public event System.EventHandler<ObjectSelectControlHighlightEventArgs> ItemHighlighted;
+
+        /// <summary>Highlights a row as the user would, raising ItemHighlighted.</summary>
+        public void HighlightRow(int row)
+        {
+            HighlightedRow = row;
+            ItemHighlighted?.Invoke(this, new ObjectSelectControlHighlightEventArgs());
+        }
     }
 }

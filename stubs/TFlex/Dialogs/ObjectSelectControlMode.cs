@@ -7,6 +7,8 @@ namespace TFlex.Dialogs
     {
         Regular,
         MultiSelect,
-        Multiple = MultiSelect
+        Multiple = MultiSelect,
+        SelectOne = Regular,
+        Edit,
     }
 }

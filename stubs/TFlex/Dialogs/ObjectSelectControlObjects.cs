@@ -33,5 +33,7 @@ namespace TFlex.Dialogs
         public IEnumerator<ObjectSelectControlObject> GetEnumerator() => items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
+
+        public ObjectSelectControlObject this[int index] => items[index];
     }
 }

@@ -6,5 +6,14 @@ namespace TFlex.Dialogs
     public class StaticTextControl : BaseControl
     {
         public string Text { get; set; }
+
+        public StaticTextControl()
+        {
+        }
+
+        public StaticTextControl(string name, string text) : base(name)
+        {
+            Text = text;
+        }
     }
 }

@@ -25,6 +25,10 @@ namespace TFlex.Dialogs
                     return;
                 checkState = value;
                 CheckedChanged?.Invoke(this, new CheckedChangedEventArgs());
+                if (!EventsSuppressed && value == CheckState.Checked)
+                    Checked?.Invoke(this, new BaseEventArgs());
+                if (!EventsSuppressed && value == CheckState.Unchecked)
+                    Unchecked?.Invoke(this, new BaseEventArgs());
             }
         }
 
@@ -34,5 +38,17 @@ namespace TFlex.Dialogs
             get => checkState == CheckState.Checked ? true : checkState == CheckState.Unchecked ? false : (bool?)null;
             set => CheckState = value == true ? CheckState.Checked : value == false ? CheckState.Unchecked : CheckState.Indeterminate;
         }
+
+        public ToggleControl()
+        {
+        }
+
+        public ToggleControl(string name) : base(name)
+        {
+        }
+
+        public event EventHandler<BaseEventArgs> Checked;
+
+        public event EventHandler<BaseEventArgs> Unchecked;
     }
 }

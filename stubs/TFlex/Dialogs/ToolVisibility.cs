@@ -7,6 +7,10 @@ namespace TFlex.Dialogs
     {
         Hidden,
         Enabled,
-        Disabled
+        Disabled,
+        Visible,
+        Shown,
+        ToolBar,
+        Always,
     }
 }

@@ -6,5 +6,14 @@ namespace TFlex.Model
 {
     public class DiagnosticsMessageCollection : List<DiagnosticsMessage>
     {
+        private bool enabled = true;
+
+        /// <summary>Switches diagnostics on or off; returns the state before.</summary>
+        public bool Enable(bool state)
+        {
+            bool old = enabled;
+            enabled = state;
+            return old;
+        }
     }
 }

@@ -22,5 +22,12 @@ namespace TFlex.Model
         Workplane,
         Face3D,
         Vertex,
+        Surface,
+        Curve,
+        Contour,
+        ParametricPart,
+        SketchGroup,
+        DetailPart,
+        ManualOperation,
     }
 }

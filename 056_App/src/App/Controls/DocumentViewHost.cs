@@ -10,7 +10,6 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using TFlex;
-using TFlex.Configuration;
 using TFlex.Drawing;
 using TFlex.Model;
 using TFlex.Model.Model2D;

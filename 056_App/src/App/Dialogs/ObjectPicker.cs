@@ -70,7 +70,7 @@ namespace App.Dialogs
 
             List<ModelObject> removed = new List<ModelObject>();
 
-            foreach (ObjectSelectControlRemovedObject rmo in e.RemovedObjects)
+            foreach (ObjectSelectControlChange rmo in e.RemovedObjects)
             {
                 // An entry whose plain object cannot be read is skipped. Handlers are not called
                 // when nothing could be gathered.

@@ -39,5 +39,13 @@ namespace TFlex.Model.Model2D
                 return new TFlex.Drawing.Rectangle(left, top, right, bottom);
             }
         }
+
+        public OutlineStyle Style { get; set; }
+
+        public OutlineType SubType { get; set; }
+
+        public bool Visible { get; set; } = true;
+
+        public Layer Layer { get; set; }
     }
 }
