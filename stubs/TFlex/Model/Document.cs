@@ -166,5 +166,7 @@ namespace TFlex.Model
         public bool Save() => true;
 
         public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
+
+        public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));
 }
 }

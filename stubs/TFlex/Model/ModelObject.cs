@@ -40,5 +40,10 @@ namespace TFlex.Model
     
         /// <summary>The object type of the group the object is selected in.</summary>
         public ObjectType GroupType { get; set; }
+
+        /// <summary>A reference to a model object, as an operation keeps it in one of its slots.</summary>
+        public class Reference
+        {
+        }
 }
 }

@@ -86,5 +86,10 @@ namespace TFlex.Model
                 realValue = value;
         }
         public Variable(Document document, string name, double value) : base(document) { Name = name; RealValue = value; }
+
+        public Variable(Document document, string name, string expression, bool external) : this(document, name, expression) { }
+
+        /// <summary>Renames the variable (the stand-in keeps no references to rename along).</summary>
+        public void SetName(string name, bool renameReferences) { Name = name; }
     }
 }

@@ -23,5 +23,10 @@ namespace Dialogs
         /// от плоскости, на грань первого выдавливания, в обратном направлении.
         /// </summary>
         FromPlaneToFaceReverse = 4,
+        /// <summary>
+        /// The two styles TFlexExtensions gives the alternative result text and flag; numbered after the others.
+        /// </summary>
+        HorizontalLine = 5,
+        Vertical_V = 6,
     }
 }

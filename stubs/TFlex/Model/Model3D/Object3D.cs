@@ -26,5 +26,10 @@ namespace TFlex.Model.Model3D
         }
 
         public TransformationList Transformations { get; } = new TransformationList();
+
+        /// <summary>A reference to a geometric element (point, direction, plane), as an operation keeps it in one of its slots.</summary>
+        public class GeomReference
+        {
+        }
     }
 }

@@ -20,5 +20,8 @@ namespace TFlex.Model.Model3D
             distance = 0;
             return false;
         }
+
+        /// <summary>The operation that holds this one as a part of it; null when it stands alone.</summary>
+        public Operation TopOperation { get; set; }
     }
 }

@@ -10,6 +10,7 @@ using App.Dialogs;
 using Dialogs;
 using Localization;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 
 namespace App.Model.Processing
 {
@@ -81,7 +82,7 @@ namespace App.Model.Processing
         {
             Page foundPage = null;
 
-            Page[] pages = doc.GetPages();
+            Page[] pages = doc.GetPages().ToArray();
 
             foreach (var page in pages)
             {
@@ -320,7 +321,7 @@ namespace App.Model.Processing
 
             if (value != null)
             {
-                if (value.HasVariable)
+                if (value.HasVariable())
                 {
                     // A null result from this lookup throws here, unlike in the other setters.
                     var objVal = frag.GetVariableValue(name, true);

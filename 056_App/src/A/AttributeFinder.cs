@@ -1,0 +1,20 @@
+using TFlex.Model.Model3D;
+
+namespace A
+{
+    /// <summary>
+    /// Finds the values of a fragment's variables by name (written from its callers).
+    /// </summary>
+    public static class AttributeFinder
+    {
+        /// <summary>
+        /// The fragment's value of the named variable, for change when forChange is set; a
+        /// ParameterConflict when the fragment has no such variable.
+        /// </summary>
+        public static ParameterValue GetFragmentVariableValue(Fragment3D fragment, string name, bool forChange, bool reserved, bool withConnector)
+        {
+            TFlex.Model.FragmentVariableValue value = fragment.GetVariableValue(name, forChange, withConnector);
+            return value != null ? new ParameterValue(value) : new ParameterConflict();
+        }
+    }
+}

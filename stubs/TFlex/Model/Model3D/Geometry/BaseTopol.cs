@@ -1,0 +1,9 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    /// <summary>The base of the topological elements (faces, edges, vertices) of a body.</summary>
+    public class BaseTopol
+    {
+    }
+}
