@@ -4,6 +4,7 @@ using App.Config;
 using App.Dialogs;
 using App.Model.Processing;
 using App.Placement;
+using App.Ranges;
 using Geometry;
 using Dialogs;
 using Dimensioning;
@@ -16,6 +17,7 @@ using TFlex.Model.Model3D.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ParameterSet = Dimensioning.ParameterSet;
 
 namespace Paths
 {

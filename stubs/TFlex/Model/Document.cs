@@ -168,5 +168,7 @@ namespace TFlex.Model
         public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
 
         public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));
+
+        public IEnumerable<ModelObjectGroup> ModelObjectGroups => objects.OfType<ModelObjectGroup>().ToList();
 }
 }

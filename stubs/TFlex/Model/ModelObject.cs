@@ -45,5 +45,10 @@ namespace TFlex.Model
         public class Reference
         {
         }
+
+        /// <summary>The model object group the object is in; null when it is in none.</summary>
+        public ModelObjectGroup ModelObjectGroup { get; set; }
+
+        public bool IsInModelObjectGroup => ModelObjectGroup != null;
 }
 }
