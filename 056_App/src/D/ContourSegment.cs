@@ -35,7 +35,7 @@ namespace D
 
         void UpdateSize(GeometryTools.CurveSampler options);
 
-        SheetBody ToBody();
+        global::Contours.IRegion ToBody();
 
         TFlex.Drawing.Rectangle GetBounds(double offset, GeometryTools.CurveSampler options);
 

@@ -716,9 +716,9 @@ namespace App.Fragments
             }
         }
 
-        public override SheetBody CreateBuilder()
+        public override global::Contours.IRegion CreateBuilder()
         {
-            return this.Builder().Context().F();
+            return this.Builder().Context().ToBody();
         }
 
         public override void Detach()

@@ -94,7 +94,7 @@ namespace App.Fragments
 
         protected abstract override void ApplyChanges();
 
-        public abstract SheetBody CreateBuilder();
+        public abstract global::Contours.IRegion CreateBuilder();
 
         public abstract object ReadParameterValue(ParameterId p0);
 

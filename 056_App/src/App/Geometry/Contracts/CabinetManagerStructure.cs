@@ -178,18 +178,18 @@ namespace App.Geometry.Contracts {
             eighthParameter = fragment.GetOffsetY();
         }
         /// <summary>
-        /// The profile accessors map to the same eight slots as the fragment constructor. The order
-        /// d, D, g, F, f, E, e, G is what keeps the two sources interchangeable.
+        /// The profile accessors map to the same eight slots, in the same order, as the fragment
+        /// constructor, which is what keeps the two sources interchangeable.
         /// </summary>
         public SurfaceParameters(D.IProfileSource profile) {
-            firstParameter = profile.d();
-            secondParameter = profile.D();
-            thirdParameter = profile.g();
-            fourthParameter = profile.F();
-            fifthParameter = profile.f();
-            sixthParameter = profile.E();
-            seventhParameter = profile.e();
-            eighthParameter = profile.G();
+            firstParameter = profile.GetWidth();
+            secondParameter = profile.GetHeight();
+            thirdParameter = profile.GetThickness();
+            fourthParameter = profile.GetRotation();
+            fifthParameter = profile.GetOffsetX();
+            sixthParameter = profile.GetDepth();
+            seventhParameter = profile.GetScale();
+            eighthParameter = profile.GetOffsetY();
         }
 
         /// <summary>

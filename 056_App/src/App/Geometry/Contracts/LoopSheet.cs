@@ -202,23 +202,23 @@ namespace App.Geometry.Contracts
         /// The loop is always built as exterior and projected at scale 1.0, so this yields one face
         /// for this loop alone.
         /// </summary>
-        public SheetBody ToBody()
+        public global::Contours.IRegion ToBody()
         {
             global::Core.CurveSet[] _d = BuildEdgeLoops();
-            LoopBuilder _c = BodyFactory.CreateLoop(LoopType.Exterior);
+            global::Contours.ILoopBuilder _c = global::Contours.ContourConverter.CreateLoopBuilder(LoopType.Outer);
 
             foreach (global::Core.CurveSet ck in _d)
                 foreach (global::Core.CurveRange ci in ck.Curves)
                 {
                     global::Geometry.Curve2D _bv = Plane.ConvertToGeometry(ci, 1.0);
 
-                    _c.Add(_bv);
+                    _c.AddSegment(_bv);
                 }
 
             // Build produces the face that the sheet body below is made from.
-            BodyFace face = _c.Build(true, null);
+            global::Contours.IContour face = _c.BuildContour(true, null);
 
-            return BodyFactory.CreateSheet(new BodyFace[] { face });
+            return global::Contours.ContourConverter.CreateRegion(new global::Contours.IContour[] { face });
         }
 
         /// <summary>

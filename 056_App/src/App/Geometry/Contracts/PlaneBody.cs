@@ -17,7 +17,7 @@ namespace App.Geometry.Contracts
     /// </summary>
     class PlaneBody : ContourSegment
     {
-        private SheetBody source;
+        private global::Contours.IRegion source;
         private double width;
         private double height;
         private Geometry2.PlaneProjector plane;
@@ -84,14 +84,14 @@ namespace App.Geometry.Contracts
         /// Запоминает контекст листа, его размеры и создает плоскость листа
         /// </summary>
         /// <param name="sheet">Контекст листового материала</param>
-        public PlaneBody(SheetBody sheet)
+        public PlaneBody(global::Contours.IRegion sheet)
         {
             this.source = sheet;
             // Width and height come from separate calls to b(); both must describe the same
             // drawing state.
-            Rectangle bounds = sheet.b();
+            Rectangle bounds = sheet.Bounds();
             this.SetWidth(bounds.Width);
-            bounds = sheet.b();
+            bounds = sheet.Bounds();
             this.SetHeight(bounds.Height);
             // The plane must exist before BuildContours or GetPoints run, since both return empty
             // without it.
@@ -110,9 +110,9 @@ namespace App.Geometry.Contracts
             // Without a source the previous width and height are kept; options is not used here.
             if (this.source != null)
             {
-                Rectangle bounds = this.source.b();
+                Rectangle bounds = this.source.Bounds();
                 this.SetWidth(bounds.Width);
-                bounds = this.source.b();
+                bounds = this.source.Bounds();
                 this.SetHeight(bounds.Height);
             }
         }
@@ -121,7 +121,7 @@ namespace App.Geometry.Contracts
         /// Получает информацию по контурам чертежа. Все информмация на одной плоскости.
         /// </summary>
         /// <returns>Контекст, который содержит описание чертежа</returns>
-        public SheetBody Source()
+        public global::Contours.IRegion Source()
         {
             return this.source;
         }
@@ -135,10 +135,10 @@ namespace App.Geometry.Contracts
             List<global::Core.CurveSet> loops = new List<global::Core.CurveSet>();
             if (this.source != null && this.Plane() != null)
             {
-                foreach (BodyFace value in this.source.a().ToArray<BodyFace>())
+                foreach (global::Contours.IContour value in this.source.GetContours())
                 {
                     List<global::Core.CurveRange> edges = new List<global::Core.CurveRange>();
-                    foreach (global::Geometry.Curve2D segment in value.A().ToArray<global::Geometry.Curve2D>())
+                    foreach (global::Geometry.Curve2D segment in value.GetSegments())
                     {
                         // Each 2D segment is mapped onto the sheet plane; every face becomes one
                         // loop, in face order.
@@ -155,9 +155,9 @@ namespace App.Geometry.Contracts
             List<global::Geometry.Point2D> list = new List<global::Geometry.Point2D>();
             if (this.source != null)
             {
-                foreach (BodyFace current in this.source.a().ToArray<BodyFace>())
+                foreach (global::Contours.IContour current in this.source.GetContours())
                 {
-                    foreach (global::Geometry.Curve2D segment in current.X.ToArray<global::Geometry.Curve2D>())
+                    foreach (global::Geometry.Curve2D segment in current.GetSegments())
                     {
                         global::Geometry.Point2D[] array = options.SampleSketchCurve(segment);
                         // A null result for a segment is skipped, so that segment adds no points.
@@ -291,7 +291,7 @@ namespace App.Geometry.Contracts
 
         void ContourSegment.UpdateSize(GeometryTools.CurveSampler options) => Refresh(options);
 
-        SheetBody ContourSegment.ToBody() => Source();
+        global::Contours.IRegion ContourSegment.ToBody() => Source();
 
         Rectangle ContourSegment.GetBounds(double offset, GeometryTools.CurveSampler options) => ComputeBounds(offset, options);
     }

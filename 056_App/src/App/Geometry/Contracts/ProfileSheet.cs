@@ -191,42 +191,42 @@ namespace App.Geometry.Contracts
         /// Each child becomes its own face, and all faces go into one sheet body. Curves are
         /// projected with the document unit scale.
         /// </summary>
-        public SheetBody ToBody()
+        public global::Contours.IRegion ToBody()
         {
-            var _ = new List<BodyFace>();
+            var _ = new List<global::Contours.IContour>();
             foreach (ContourSegment s in InnerProfiles)
             {
                 var _d = s.EdgeLoops;
-                var _c = BodyFactory.CreateLoop(LoopType.Exterior);
+                var _c = global::Contours.ContourConverter.CreateLoopBuilder(LoopType.Outer);
 
                 foreach (global::Core.CurveSet ck in _d)
                     foreach (global::Core.CurveRange bv in ck.Curves)
                     {
                         var _bv = Plane.ConvertToGeometry(bv, scale);
 
-                        _c.Add(_bv);
+                        _c.AddSegment(_bv);
                     }
 
-                _.Add(_c.Build(true, null));
+                _.Add(_c.BuildContour(true, null));
             }
 
             foreach (ContourSegment s in OuterProfiles)
             {
                 var _d = s.EdgeLoops;
-                var _c = BodyFactory.CreateLoop(LoopType.Interior);
+                var _c = global::Contours.ContourConverter.CreateLoopBuilder(LoopType.Inner);
 
                 foreach (global::Core.CurveSet ck in _d)
                     foreach (global::Core.CurveRange bv in ck.Curves)
                     {
                         var _bv = Plane.ConvertToGeometry(bv, scale);
 
-                        _c.Add(_bv);
+                        _c.AddSegment(_bv);
                     }
 
-                _.Add(_c.Build(true, null));
+                _.Add(_c.BuildContour(true, null));
             }
 
-            return BodyFactory.CreateSheet(_.ToArray());
+            return global::Contours.ContourConverter.CreateRegion(_.ToArray());
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace App.Geometry.Contracts
         {
             ContourSegment _ = null;
 
-            Guid fid = d.GetDescriptor().Guid;
+            Guid fid = d.GetItem().Guid;
             var _0 = ValueStore.GetValue<ContourSegment>(ResourceStrings.ProfileCacheSection(), fid.ToString());
 
             if (_0 == null)
@@ -337,7 +337,7 @@ namespace App.Geometry.Contracts
                         // fragment.
                         _ = new ProfileSheet(_p)
                         {
-                            Label = d.GetDescriptor().Description.Abbreviation,
+                            Label = d.GetItem().Description.Abbreviation,
                             OwnerId = (uint)fr3d.ObjectId
                         };
 
@@ -367,7 +367,7 @@ namespace App.Geometry.Contracts
         /// </summary>
         static Fragment3D CreateFragment(IProfileSource xs, Document doc)
         {
-            Fragment3D fr3d = new Fragment3D(xs.GetDescriptor().FilePath, doc);
+            Fragment3D fr3d = new Fragment3D(xs.GetItem().FilePath, doc);
 
             ParameterValue _bt = AttributeFinder.Find(fr3d, ResourceStrings.SecondParameterName(), true, false, true);
             ParameterValue _dist = AttributeFinder.Find(fr3d, ResourceStrings.FirstParameterName(), true, false, true);
