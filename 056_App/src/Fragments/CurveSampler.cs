@@ -41,7 +41,7 @@ namespace Fragments
 		/// <summary>
 		/// Список векторов
 		/// </summary>
-		private List<ParamPoint> paramPoints = new();
+		private List<Point2D> paramPoints = new();
 
 		/// <summary>
 		/// Область определения кривой, на которой расположены вектора разреза профиля
@@ -246,7 +246,7 @@ namespace Fragments
 		/// <param name="curveInterval">Интервал определения кривой без учета укорочения</param>
 		/// <param name="axis">Ось выдавливания</param>
 		/// <param name="startPoint">Смещение начальной точки</param>
-		public CurveSampler(ModelObject modelObject, IEnumerable<ParamPoint> points, Curve baseCurve, BaseInterval curveInterval, CoordinateSystem axis, BasePoint3D startPoint = null)
+		public CurveSampler(ModelObject modelObject, IEnumerable<Point2D> points, Curve baseCurve, BaseInterval curveInterval, CoordinateSystem axis, BasePoint3D startPoint = null)
 		{
 			model = modelObject;
 			paramPoints.AddRange(points);

@@ -122,10 +122,10 @@ namespace Fragments
             MateSectionPlane plane = new MateSectionPlane(new Plane(Origin + Direction * Offset, Direction, Direction.MakeOrtho()));
             // The four corners at plus or minus HalfSize make a square base for the marker, 0.02
             // across by default.
-            Point3D p1 = plane.A(new ParamPoint(HalfSize, HalfSize));
-            Point3D p2 = plane.A(new ParamPoint(HalfSize, -HalfSize));
-            Point3D p3 = plane.A(new ParamPoint(-HalfSize, -HalfSize));
-            Point3D p4 = plane.A(new ParamPoint(-HalfSize, HalfSize));
+            Point3D p1 = plane.A(new Point2D(HalfSize, HalfSize));
+            Point3D p2 = plane.A(new Point2D(HalfSize, -HalfSize));
+            Point3D p3 = plane.A(new Point2D(-HalfSize, -HalfSize));
+            Point3D p4 = plane.A(new Point2D(-HalfSize, HalfSize));
             // The apex lies HalfSize past the base, at distance Offset + HalfSize from Origin.
             // With the defaults that is 0.11.
             Point3D p5 = Origin + (Direction * HalfSize + Direction * Offset);

@@ -20,7 +20,7 @@ namespace Fragments
     /// </summary>
     public class SectionFragment : IOperationBody
     {
-        private readonly List<ParamPoint> points = new List<ParamPoint>();
+        private readonly List<Point2D> points = new List<Point2D>();
 
         private readonly List<Axis2> vertices = new List<Axis2>();
 
@@ -284,9 +284,9 @@ namespace Fragments
             ContourSegment segment = OperationRegistry.WrapNamedProfile(fragment);
             if (segment != null)
             {
-                foreach (ParamPoint elem in segment.Sample(a.ProjectionOptions.Standard()))
+                foreach (Point2D elem in segment.Sample(a.ProjectionOptions.Standard()))
                 {
-                    points.Add(new ParamPoint(elem.GetPosition(), elem.GetValue()));
+                    points.Add(new Point2D(elem.X, elem.Y));
                 }
             }
         }

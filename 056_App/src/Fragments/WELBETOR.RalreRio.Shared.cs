@@ -728,7 +728,7 @@ namespace Fragments
             if (k.A().A() == C.CurveKind.Line)
             {
                 double x1 = k.a().A();
-                B.ParamPoint v = k.a();
+                global::Geometry.Point2D v = k.a();
                 double y1 = v.a();
                 B.Point2D p = new B.Point2D(x1, y1);
                 v = k.B();
@@ -745,7 +745,7 @@ namespace Fragments
                 if (k.A() is C.ArcEntity r)
                 {
                     double rad = r.C();
-                    B.ParamPoint v = r.B();
+                    global::Geometry.Point2D v = r.B();
                     double x = v.A();
                     v = r.B();
                     double y = v.a();
@@ -766,7 +766,7 @@ namespace Fragments
             else
             {
                 double x1 = k.a().A();
-                B.ParamPoint v = k.a();
+                global::Geometry.Point2D v = k.a();
                 double y1 = v.a();
                 B.Point2D p = new B.Point2D(x1, y1);
                 v = k.B();

@@ -1059,10 +1059,10 @@ namespace App.Fragments
                 BasePlane plane = new Plane(pair.Key.C(), side, pair.Key.c());
                 Point3D projection = plane.PointProjection(point);
                 MateSectionPlane section = new MateSectionPlane(plane);
-                ParamPoint param = section.A(projection, true);
+                Point2D param = section.A(projection, true);
                 // Only projections that fall within the span of the pair are used; on equal
                 // distance the later pair wins.
-                if (param.a() >= 0d && param.a() <= length)
+                if (param.Y >= 0d && param.Y <= length)
                 {
                     double distance = point.Distance(projection);
                     if (distance <= nearestDistance)

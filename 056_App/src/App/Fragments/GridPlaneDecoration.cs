@@ -126,9 +126,9 @@ namespace App.Fragments
             // orientation rather than world axes.
             var cp = new MateSectionPlane(Plane);
 
-            var corner = cp.A(new ParamPoint(-Width / 2, -Height / 2));
-            var cornerX = cp.A(new ParamPoint(Width / 2, -Height / 2));
-            var cornerY = cp.A(new ParamPoint(-Width / 2, Height / 2));
+            var corner = cp.A(new Point2D(-Width / 2, -Height / 2));
+            var cornerX = cp.A(new Point2D(Width / 2, -Height / 2));
+            var cornerY = cp.A(new Point2D(-Width / 2, Height / 2));
 
             var dir = cornerX - corner;
             var dir2 = cornerY - corner;

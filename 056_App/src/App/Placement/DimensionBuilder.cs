@@ -14,12 +14,13 @@ using Localization2;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using FragmentParameterSet = Fragments.ParameterSet;
-using Geometry = TFlex.Model.Model3D.Geometry;
 using InnerParameterSet = Dimensioning.ParameterSet;
 using LayoutAlignment = Dialogs.Alignment;
 
 namespace App.Placement
 {
+	// Inside namespace App, Geometry would name App.Geometry; the alias here names the host's geometry.
+	using Geometry = global::TFlex.Model.Model3D.Geometry;
 	/// <summary>
 	/// Builds layout parameter sets for hole and fastener patterns from three sources (a model
 	/// fragment, document variables, saved element settings), writes layout and measurement values

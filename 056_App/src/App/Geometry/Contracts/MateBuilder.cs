@@ -1334,7 +1334,7 @@ namespace App.Geometry.Contracts
 					Point3D hit = ((BasePlane)section).LineIntersection(new Axis(axis.Origin, axis.Direction));
 					if (hit != null)
 					{
-						ParamPoint local = section.ToLocal(hit, true);
+						Point2D local = section.ToLocal(hit, true);
 						if (local.X >= 0d && local.X <= length)
 						{
 							result.Add(new KeyValuePair<BasePoint3D, BaseDirection>(hit, section.Normal));
@@ -1348,7 +1348,7 @@ namespace App.Geometry.Contracts
 					{
 						foreach (CurvePoint hit in hits)
 						{
-							ParamPoint local = section.ToLocal(hit.Point, true);
+							Point2D local = section.ToLocal(hit.Point, true);
 							if (local.X >= 0d && local.X <= length)
 							{
 								result.Add(new KeyValuePair<BasePoint3D, BaseDirection>((BasePoint3D)hit, section.Normal));
@@ -1368,9 +1368,9 @@ namespace App.Geometry.Contracts
 			// The segment must straddle the circle radius, otherwise no intersection is attempted.
 			if (startDistance <= circle.Radius && circle.Radius <= endDistance || endDistance <= circle.Radius && circle.Radius <= startDistance)
 			{
-				ParamPoint localStart = section.ToLocal(start, true);
-				ParamPoint localEnd = section.ToLocal(end, true);
-				Curve2 arc = CurveUtils.CreateArc(new ParamPoint(0d, 0d), circle.Radius, 0d, FullTurn);
+				Point2D localStart = section.ToLocal(start, true);
+				Point2D localEnd = section.ToLocal(end, true);
+				Curve2 arc = CurveUtils.CreateArc(new Point2D(0d, 0d), circle.Radius, 0d, FullTurn);
 				Curve2 segment = CurveUtils.CreateSegment(localStart, localEnd);
 				ParamHitSet hits = ParamIntersector.Intersect(arc, segment);
 				if (hits != null && hits.Count > 0)
@@ -1547,10 +1547,10 @@ namespace App.Geometry.Contracts
 			double firstMax = double.MinValue;
 			double secondMin = double.MaxValue;
 			double secondMax = double.MinValue;
-			var firstMinPoint = new ParamPoint(double.MaxValue, double.MaxValue);
-			var firstMaxPoint = new ParamPoint(double.MaxValue, double.MaxValue);
-			var secondMinPoint = new ParamPoint(double.MaxValue, double.MaxValue);
-			var secondMaxPoint = new ParamPoint(double.MaxValue, double.MaxValue);
+			var firstMinPoint = new Point2D(double.MaxValue, double.MaxValue);
+			var firstMaxPoint = new Point2D(double.MaxValue, double.MaxValue);
+			var secondMinPoint = new Point2D(double.MaxValue, double.MaxValue);
+			var secondMaxPoint = new Point2D(double.MaxValue, double.MaxValue);
 
 			foreach (Curve2 curve in firstCurves)
 			{

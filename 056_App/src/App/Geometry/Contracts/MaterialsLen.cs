@@ -524,13 +524,13 @@ namespace App.Geometry.Contracts
 		/// to 20 give the corners (0,20), (40,20), (40,0) and (0,0). An empty sketch makes Min
 		/// throw. Curve kinds other than Line and Arc give an empty list.
 		/// </summary>
-		public static IReadOnlyList<KeyValuePair<Axis2, Axis2>> BuildBoundaryEdges(List<ParamPoint> profileSketch, Axis2 faceLocalAxis, CoordinateSystem profilePlane)
+		public static IReadOnlyList<KeyValuePair<Axis2, Axis2>> BuildBoundaryEdges(List<Point2D> profileSketch, Axis2 faceLocalAxis, CoordinateSystem profilePlane)
 		{
 			List<KeyValuePair<Axis2, Axis2>> list = new List<KeyValuePair<Axis2, Axis2>>();
-			double xMin = profileSketch.Min((ParamPoint z) => z.A());
-			double xMax = profileSketch.Max((ParamPoint z) => z.A());
-			double yMin = profileSketch.Min((ParamPoint z) => z.a());
-			double yMax = profileSketch.Max((ParamPoint z) => z.a());
+			double xMin = profileSketch.Min((Point2D z) => z.X);
+			double xMax = profileSketch.Max((Point2D z) => z.X);
+			double yMin = profileSketch.Min((Point2D z) => z.Y);
+			double yMax = profileSketch.Max((Point2D z) => z.Y);
 			// Builds the XY plane on demand before sketch points are mapped into 3D.
 			if (profilePlane.XyPlane == null)
 			{

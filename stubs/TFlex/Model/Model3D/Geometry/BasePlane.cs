@@ -4,7 +4,7 @@ using System;
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>A plane: origin, normal and X axis.</summary>
-    public class BasePlane
+    public class BasePlane : Geometry
     {
         public BasePlane(BasePoint3D origin, BaseDirection normal, BaseDirection xAxis)
         {
