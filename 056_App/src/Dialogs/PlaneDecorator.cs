@@ -22,7 +22,7 @@ namespace Dialogs
             this.decorationName = ResourceStrings.akG() + Guid.NewGuid().ToString();
         }
 
-        public void ApplyPlaneDecorations(BasePlane plane, Document document, ProjectionOptions options)
+        public void ApplyPlaneDecorations(BasePlane plane, Document document, GeometryTools.CurveSampler options)
         {
             DecorationManager manager = DecorationManager.GetManager(document);
             // The point and line share one name and live inside a container whose name differs
@@ -41,7 +41,7 @@ namespace Dialogs
         /// <summary>
         /// Does nothing for an array of planes; callers must pass planes one at a time.
         /// </summary>
-        public void ApplyPlaneDecorations(BasePlane[] planes, Document document, ProjectionOptions options)
+        public void ApplyPlaneDecorations(BasePlane[] planes, Document document, GeometryTools.CurveSampler options)
         {
         }
 

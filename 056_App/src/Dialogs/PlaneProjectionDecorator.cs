@@ -22,7 +22,7 @@ namespace Dialogs
         /// </summary>
         private List<string> decorationNames = new List<string>();
 
-        public void ApplyPlaneDecorations(INotchProfile profile, Document document, ProjectionOptions options)
+        public void ApplyPlaneDecorations(INotchProfile profile, Document document, GeometryTools.CurveSampler options)
         {
             // Both planes share the start interval's direction and the context plane's X axis and
             // differ only in origin, so the two quads are parallel.
@@ -78,7 +78,7 @@ namespace Dialogs
         /// <summary>
         /// The options are passed through unchanged; each profile gets its own container.
         /// </summary>
-        public void ApplyPlaneDecorations(INotchProfile[] profiles, Document document, ProjectionOptions options)
+        public void ApplyPlaneDecorations(INotchProfile[] profiles, Document document, GeometryTools.CurveSampler options)
         {
             foreach (INotchProfile profile in profiles)
             {

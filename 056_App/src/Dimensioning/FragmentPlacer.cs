@@ -19,7 +19,7 @@ namespace Dimensioning
 {
 	public class FragmentPlacer
 	{
-		public FragmentPlacer(Fragment3D fragment, global::D.BuildContext context)
+		public FragmentPlacer(Fragment3D fragment, global::Profiles.IRecordRepository context)
 		{
 			this.context = context;
 			this.fragment = fragment;
@@ -534,7 +534,7 @@ namespace Dimensioning
 
 		private LineCurve axisCurve;
 
-		private global::D.BuildContext context;
+		private global::Profiles.IRecordRepository context;
 
 		private class PlaneSection
 		{

@@ -13,7 +13,7 @@ namespace Dimensioning
         private Guid _guid;
         private string _series;
         private string _description;
-        private readonly BuildContext _context;
+        private readonly global::Profiles.IRecordRepository _context;
 
         #endregion
         #region Internal state
@@ -68,7 +68,7 @@ namespace Dimensioning
         /// </summary>
         public FragmentBase BuildItem()
         {
-            var dbValue = _context.Find(FindUniversalBeam);
+            var dbValue = _context.FindFirst(FindUniversalBeam);
             if (dbValue == null) dbValue = GetModelDefaultValue();
             var param = FragmentBase.Wrap(dbValue);
             param.SetKeyText(GetLabel());
@@ -76,7 +76,7 @@ namespace Dimensioning
             return param;
         }
 
-        public ItemBuilder(BuildContext context)
+        public ItemBuilder(global::Profiles.IRecordRepository context)
         {
             _context = context;
             SetGuid(new Guid(_dbGuid));
@@ -94,7 +94,7 @@ namespace Dimensioning
         /// The context constructor sets no label, so the label is set here before building.
         /// Otherwise the fragment would get a null key text.
         /// </summary>
-        public static FragmentBase Create(BuildContext context)
+        public static FragmentBase Create(global::Profiles.IRecordRepository context)
         {
             var instance = new ItemBuilder(context);
             instance.SetGuid(new Guid(_dbGuid));
@@ -103,10 +103,10 @@ namespace Dimensioning
             return instance.BuildItem();
         }
 
-        public static IProfileSource Resolve(BuildContext context)
+        public static IProfileSource Resolve(global::Profiles.IRecordRepository context)
         {
             // Always matches on the fixed catalogue Guid, whatever Guid an instance holds.
-            var dbValue = context.Find(item => item.Guid == new Guid(_dbGuid));
+            var dbValue = context.FindFirst(item => item.Guid == new Guid(_dbGuid));
             if (dbValue == null) dbValue = GetModelDefaultValue();
             return new LookupMatch(dbValue, _dbDescription, null, _dbSeries);
         }

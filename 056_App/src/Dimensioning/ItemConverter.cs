@@ -7,9 +7,9 @@ namespace Dimensioning
     /// <summary>
     /// Wraps the entry as it is, setting no key text or display name.
     /// </summary>
-    public sealed class ItemConverter : IConverter<CatalogItem, FragmentBase>
+    public sealed class ItemConverter : IConverter<global::Status.SteelSection, FragmentBase>
     {
-        public FragmentBase Convert(CatalogItem model)
+        public FragmentBase Convert(global::Status.SteelSection model)
         {
             return FragmentBase.Wrap(model);
         }

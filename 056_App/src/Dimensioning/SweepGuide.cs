@@ -403,15 +403,15 @@ namespace Dimensioning
             }
         }
 
-        private ProjectionOptions CreateProjectionOptions()
+        private GeometryTools.CurveSampler CreateProjectionOptions()
         {
-            var deflection = ProjectionOptions.Default();
-            deflection.SetDeflection(0.01);
-            deflection.SetAngleTolerance(0.01);
-            deflection.SetStepTolerance(0.01);
-            deflection.SetStartBlend(BlendMode.Smooth);
-            deflection.SetEndBlend(BlendMode.Smooth);
-            deflection.SetMiddleBlend(BlendMode.Smooth);
+            var deflection = GeometryTools.CurveSampler.Default();
+            deflection.SetCircleStep(0.01);
+            deflection.SetEllipseStep(0.01);
+            deflection.SetSplineStep(0.01);
+            deflection.SetEllipseStepMode(global::Core.SplineSettings.Relative);
+            deflection.SetCircleStepMode(global::Core.SplineSettings.Relative);
+            deflection.SetSplineStepMode(global::Core.SplineSettings.Relative);
             return deflection;
         }
 
@@ -451,7 +451,7 @@ namespace Dimensioning
             for (int j = 0; j < curves.Length; j++)
             {
                 curves[j].Curve.Length(curves[j].CurveRange);
-                Point3D[] points = CreateProjectionOptions().Tessellate(curves[j].Curve, curves[j].CurveRange);
+                Point3D[] points = CreateProjectionOptions().SampleCurve(curves[j].Curve, curves[j].CurveRange);
                 foreach (Point3D item in points)
                 {
                     // A point is kept only if it is more than 1E-05 from every point already kept.

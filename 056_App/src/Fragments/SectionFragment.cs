@@ -26,7 +26,7 @@ namespace Fragments
 
         private readonly Fragment3D fragment;
 
-        private readonly BuildContext context;
+        private readonly global::Profiles.IRecordRepository context;
 
         private TFlex.Model.Model3D.Geometry.BasePoint3D origin;
 
@@ -73,7 +73,7 @@ namespace Fragments
             return list;
         }
 
-        public SectionFragment(Fragment3D fragment3D, TFlex.Model.Model3D.Geometry.BasePoint3D position, BuildContext operation)
+        public SectionFragment(Fragment3D fragment3D, TFlex.Model.Model3D.Geometry.BasePoint3D position, global::Profiles.IRecordRepository operation)
         {
             fragment = fragment3D;
             origin = position;
@@ -284,7 +284,7 @@ namespace Fragments
             ContourSegment segment = OperationRegistry.WrapNamedProfile(fragment);
             if (segment != null)
             {
-                foreach (ParamPoint elem in segment.Sample(a.ProjectionOptions.Standard()))
+                foreach (ParamPoint elem in segment.Sample(GeometryTools.CurveSampler.Default()))
                 {
                     points.Add(new ParamPoint(elem.GetPosition(), elem.GetValue()));
                 }

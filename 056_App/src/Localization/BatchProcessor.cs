@@ -11,13 +11,13 @@ namespace Localization
         /// Regenerates the document once for each locked, non-reversed catalog item, reporting
         /// progress on the status bar; a failure on one item is swallowed so the batch can go on.
         /// </summary>
-        public static void ProcessGroup(D.BuildContext context)
+        public static void ProcessGroup(global::Profiles.IRecordRepository context)
         {
-            var list = context.A((Func<a.CatalogItem, bool>)null).ToList<a.CatalogItem>();
+            var list = context.Find((Func<global::Status.SteelSection, bool>)null).ToList<global::Status.SteelSection>();
             Application.ActiveMainWindow.StatusBar.UnlockProgress();
             Application.ActiveMainWindow.StartWaitCursor();
             // The count shown in the progress bar covers only the filtered items.
-            list = list.FindAll((a.CatalogItem x) => {
+            list = list.FindAll((global::Status.SteelSection x) => {
                 App.Fragments.FragmentBase fragment = App.Fragments.FragmentBase.Wrap(x);
                 return fragment.IsLocked2() && !fragment.IsReversed();
             });

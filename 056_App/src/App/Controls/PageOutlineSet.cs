@@ -223,7 +223,7 @@ namespace App.Controls
         /// <param name="projection">проекция</param>
         /// <param name="tolerance">параметры точности</param>
         public IEnumerable<Outline> SelectWithinProjection(
-            IShapeDimensions lineBandZone, Projection projection, ProjectionOptions tolerance = null)
+            IShapeDimensions lineBandZone, Projection projection, GeometryTools.CurveSampler tolerance = null)
         {
             var result = new List<Outline>();
             // Only circles, ellipses and their arcs can match. The projection's bounding-box
@@ -253,7 +253,7 @@ namespace App.Controls
         }
 
         private bool IsMatchingCircle([NotNull] Outline proj, [NotNull] IShapeDimensions lineBandZone, [NotNull] Point2D coordsMainPoint,
-            [CanBeNull] ProjectionOptions tolerance)
+            [CanBeNull] GeometryTools.CurveSampler tolerance)
         {
             var modelPlaneSegmentReading = false;
             var centerX = double.NaN;
@@ -278,8 +278,8 @@ namespace App.Controls
             {
                 if (tolerance == null)
                 {
-                    // When no tolerance is given, the default from ProjectionOptions.a() is used.
-                    tolerance = ProjectionOptions.a();
+                    // When no tolerance is given, the default sampler's circle step is used.
+                    tolerance = GeometryTools.CurveSampler.CreateDefault();
                 }
                 modelPlaneSegmentReading = this.IsMatching(centerX, centerY, radius, lineBandZone, coordsMainPoint, ref tolerance);
             }
@@ -287,7 +287,7 @@ namespace App.Controls
         }
 
         private bool IsMatchingEllipse([NotNull] Outline proj, [NotNull] IShapeDimensions lineBandZone, [NotNull] Point2D coordsMainPoint,
-            [CanBeNull] ProjectionOptions tolerance)
+            [CanBeNull] GeometryTools.CurveSampler tolerance)
         {
             var modelPlaneSegmentReading = false;
             var centerX = double.NaN;
@@ -315,7 +315,7 @@ namespace App.Controls
             {
                 if (tolerance == null)
                 {
-                    tolerance = ProjectionOptions.a();
+                    tolerance = GeometryTools.CurveSampler.CreateDefault();
                 }
                 // Only round ellipses count. For example, semi-axes of 10 and 10.000005 differ by
                 // 0.000005 and pass, while 10 and 10.001 fail.
@@ -328,7 +328,7 @@ namespace App.Controls
         }
 
         private bool IsMatching(double centerX, double centerY, double radius, [NotNull] IShapeDimensions lineBandZone,
-            [NotNull] Point2D coordsMainPoint, ref ProjectionOptions tolerance)
+            [NotNull] Point2D coordsMainPoint, ref GeometryTools.CurveSampler tolerance)
         {
             var matches = false;
             if (!double.IsNaN(centerX) && !double.IsNaN(centerY) && !double.IsNaN(radius))
@@ -350,15 +350,15 @@ namespace App.Controls
                 {
                     deltaOtherRadius = Math.Abs(lineBandZone.SeventhMeasure() / 2d - radius);
                 }
-                if (deltaX <= tolerance.d() && deltaY <= tolerance.d())
+                if (deltaX <= tolerance.GetCircleStep() && deltaY <= tolerance.GetCircleStep())
                 {
-                    if (deltaRadius <= tolerance.d())
+                    if (deltaRadius <= tolerance.GetCircleStep())
                     {
                         matches = true;
                     }
                     else if (!double.IsNaN(deltaOtherRadius))
                     {
-                        matches = deltaOtherRadius <= tolerance.d();
+                        matches = deltaOtherRadius <= tolerance.GetCircleStep();
                     }
                 }
             }

@@ -233,7 +233,7 @@ namespace App.Controls
     /// Reads the fragment's variables into typed fields, then overrides category and name from the
     /// fragment description, then measures the bounds in the chosen coordinate system.
     /// </summary>
-    public static FragmentInfo FromFragment(Fragment3D fragment, BuildContext context, bool useTopOperation = true, LCS lcs = null)
+    public static FragmentInfo FromFragment(Fragment3D fragment, global::Profiles.IRecordRepository context, bool useTopOperation = true, LCS lcs = null)
     {
       FragmentInfo info = new FragmentInfo();
       foreach (FragmentVariableValue fragmentVariableValue in fragment.GetVariables())

@@ -109,7 +109,7 @@ namespace App.Ranges
 					if (item is Profile profile && array.Contains(((ModelObject)profile).DisplayName))
 					{
 						dm = new ProfileSheet(profile);
-						dm.UpdateSize(ProjectionOptions.G());
+						dm.UpdateSize(GeometryTools.CurveSampler.GetInstance());
 						break;
 					}
 				}

@@ -1,0 +1,9 @@
+// Stand-in of the CAD host's API (see README).
+namespace TFlex.Model.Model3D
+{
+    public enum ProjectionClass
+    {
+        Orthographic,
+        Inner
+    }
+}
