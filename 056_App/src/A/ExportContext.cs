@@ -38,5 +38,7 @@ namespace A
 		{
 			return Entries?.Find(entry => entry.ak == name);
 		}
+
+		public Dimensions Kind { get; set; }
 	}
 }

@@ -1,6 +1,5 @@
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Features;
 using TFlex.Model.Model3D.Geometry;
 using App.Geometry.Contracts;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Features;
 using TFlex.Model.Model3D.Geometry;
 using App.Config;
 using App.Controls;

@@ -3,7 +3,7 @@ using App.Fragments;
 using App.Geometry.Contracts;
 using App.Model.Processing;
 using App.Ranges;
-using App.Sampling;
+using c;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;

@@ -1,4 +1,3 @@
-using WELBETOR.RalreRio.Beams;
 using App.Geometry.Contracts;
 
 namespace Fragments
