@@ -18,9 +18,9 @@ namespace TFlex.Dialogs
             SetDimensions(rowCount, columnCount);
         }
 
-        public int RowCount { get; private set; }
+        public int RowCount { get; set; }
 
-        public int ColumnCount { get; private set; }
+        public int ColumnCount { get; set; }
 
         public List<double> WidthRatios { get; } = new List<double>();
 
@@ -66,5 +66,12 @@ namespace TFlex.Dialogs
         }
 
         public int GetColumnSpan(int row, int column) => columnSpans.TryGetValue((row, column), out int span) ? span : 1;
+
+        public GridControl(string name) : base(name)
+        {
+        }
+
+        /// <summary>The controls placed in the grid's cells.</summary>
+        public ICollection<BaseControl> Children => cells.Values;
     }
 }

@@ -12,5 +12,8 @@ namespace TFlex.Dialogs
         }
 
         public ModelObject ModelObject { get; }
+
+        /// <summary>True when the row holds no model object.</summary>
+        public bool IsEmpty => ModelObject == null;
     }
 }

@@ -8,7 +8,8 @@ namespace TFlex.Dialogs
     {
         public List<ObjectSelectControlChange> RemovedObjects { get; } = new List<ObjectSelectControlChange>();
 
-        public List<ObjectSelectControlObject> NewSelection { get; } = new List<ObjectSelectControlObject>();
+        /// <summary>The rows (indices into the control's objects) the user newly selected.</summary>
+        public List<int> NewSelection { get; } = new List<int>();
 
         public bool HasRemovedObjects => RemovedObjects.Count > 0;
 

@@ -15,5 +15,15 @@ namespace TFlex.Dialogs
         {
             Text = text;
         }
+
+        public StaticTextControl(string name) : base(name)
+        {
+        }
+
+        public string HintText { get; set; }
+
+        public Icon Icon { get; set; }
+
+        public HorizontalAlignment TextAlignment { get; set; }
     }
 }

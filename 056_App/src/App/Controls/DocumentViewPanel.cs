@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Drawing;
+using Size = System.Drawing.Size;
 using System.Windows.Forms;
 using TFlex;
 using TFlex.Drawing;

@@ -274,7 +274,7 @@ namespace App.Dialogs
         }
 
         /// <summary>
-        /// Returns null under the same conditions as FirstObject.
+        /// Returns the empty id (0) under the same conditions as FirstObject.
         /// </summary>
         internal ObjectId FirstObjectId()
         {
@@ -282,7 +282,7 @@ namespace App.Dialogs
             {
                 return objectSelectControlRectFrame.SingleObject.ModelObject.ObjectId;
             }
-            return null;
+            return default(ObjectId);
         }
 
         internal ModelObject SecondObject()
@@ -300,7 +300,7 @@ namespace App.Dialogs
             {
                 return objectSelectControlFillet.SingleObject.ModelObject.ObjectId;
             }
-            return null;
+            return default(ObjectId);
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace App.Dialogs
             {
                 return objectSelectControlWeldedJoints.SingleObject.ModelObject.ObjectId;
             }
-            return null;
+            return default(ObjectId);
         }
 
         /// <summary>

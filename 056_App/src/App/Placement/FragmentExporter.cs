@@ -1,3 +1,4 @@
+using a;
 using Fragments;
 using Localization;
 using Localization2;

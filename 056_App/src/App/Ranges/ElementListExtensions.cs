@@ -2,7 +2,6 @@ namespace App.Ranges
 {
     using System.Collections.Generic;
     using TFlex.Model.Model3D;
-    using TFlex.Model.Model3D.Visual.MarkManager;
 
     public static class ElementListExtensions
     {

@@ -1,0 +1,25 @@
+using TFlex.Model;
+using TFlex.Model.Model3D;
+
+namespace a
+{
+	/// <summary>
+	/// Reads the values a fragment gives to the variables of its source document, by variable
+	/// name (written from its callers).
+	/// </summary>
+	public static class AttributeChecker
+	{
+		/// <summary>The text of the named variable; null when the fragment has no such variable.</summary>
+		public static string GetTextValue(Fragment3D fragment, string name)
+		{
+			return fragment?.GetVariableValue(name, false)?.TextValue;
+		}
+
+		/// <summary>The number of the named variable (read for change when forChange is set); 0 when the fragment has no such variable.</summary>
+		public static double GetVariableValue(Fragment3D fragment, string name, bool forChange)
+		{
+			FragmentVariableValue value = fragment?.GetVariableValue(name, forChange);
+			return value?.RealValue?.Value ?? 0.0;
+		}
+	}
+}
