@@ -7,5 +7,8 @@ namespace TFlex
     public class Library
     {
         public string Name { get; set; }
+
+        /// <summary>The folder of the library's files.</summary>
+        public string FullPath { get; set; }
     }
 }

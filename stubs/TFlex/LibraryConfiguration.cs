@@ -12,5 +12,12 @@ namespace TFlex
         public string Path { get; set; }
         public int GroupsCount => groups.Count;
         public IEnumerator<LibraryGroup> GetGroups() => groups.GetEnumerator();
+
+        private readonly List<Library> libraries = new List<Library>();
+
+        /// <summary>The number of libraries that stand in no group.</summary>
+        public int Count => libraries.Count;
+
+        public IEnumerator<Library> GetLibrariesWithoutGroup() => libraries.GetEnumerator();
     }
 }

@@ -138,7 +138,7 @@ namespace Dimensioning
         /// root's own name as the first segment. For root "Root" and child "A" the result is
         /// "Root", the separator, then "A".
         /// </summary>
-        private string GetPath()
+        public string GetPath()
         {
             var path = name;
 

@@ -47,16 +47,16 @@ namespace App.Ranges
         /// </summary>
         public static TreeNode2 BuildLibraryTree()
         {
-            TreeNode2 rootFolder = new TreeNode2(IconProvider.A(IconResources.z()), isRootFolder: false);
+            TreeNode2 rootFolder = new TreeNode2(IconProvider.A(IconResources.z()), removable: false);
             LibraryConfigurations libraryConfigurations = Application.LibraryConfigurations;
             LibraryConfiguration configurationName = LibraryExtensions.FindConfigurationByName(libraryConfigurations, _assemblySketchConfigurationName);
             LibraryConfiguration configurationName2 = LibraryExtensions.FindConfigurationByName(libraryConfigurations, _partSketchConfigurationName);
-            rootFolder.A(ResourceStrings.aGk());
-            TreeNode2 assemblyFolder = new TreeNode2(IconProvider.A(IconResources.Z()), isRootFolder: false);
-            assemblyFolder.A(_assemblySketchConfigurationName);
+            rootFolder.Name = ResourceStrings.aGk();
+            TreeNode2 assemblyFolder = new TreeNode2(IconProvider.A(IconResources.Z()), removable: false);
+            assemblyFolder.Name = _assemblySketchConfigurationName;
             TreeNode2 folder = assemblyFolder;
-            TreeNode2 partFolder = new TreeNode2(IconProvider.A(IconResources.Z()), isRootFolder: false);
-            partFolder.A(_partSketchConfigurationName);
+            TreeNode2 partFolder = new TreeNode2(IconProvider.A(IconResources.Z()), removable: false);
+            partFolder.Name = _partSketchConfigurationName;
             TreeNode2 folder2 = partFolder;
             rootFolder.AddSubFolder(folder);
             rootFolder.AddSubFolder(folder2);
@@ -130,8 +130,8 @@ namespace App.Ranges
                 {
                     if (!_rootFolderFilter.Contains(libraries.Current.Name))
                     {
-                        TreeNode2 folder = new TreeNode2(GetLibraryIcon(libraries.Current), isRootFolder: false);
-                        folder.A(libraries.Current.Name);
+                        TreeNode2 folder = new TreeNode2(GetLibraryIcon(libraries.Current), removable: false);
+                        folder.Name = libraries.Current.Name;
                         AddLibraryFiles(ref folder, libraries.Current);
                         parent.AddSubFolder(folder);
                     }
@@ -146,16 +146,16 @@ namespace App.Ranges
             {
                 if (!_rootFolderFilter.Contains(groups.Current.Name))
                 {
-                    TreeNode2 folder2 = new TreeNode2(IconProvider.A(IconResources.Z()), isRootFolder: false);
+                    TreeNode2 folder2 = new TreeNode2(IconProvider.A(IconResources.Z()), removable: false);
                     // Only the display text changes; the recursion below still receives the group
                     // under its stored name.
                     if (_angleStorageProfileFilterByName.Contains(groups.Current.Name))
                     {
-                        folder2.A(ToDisplayGroupName(groups.Current.Name));
+                        folder2.Name = ToDisplayGroupName(groups.Current.Name);
                     }
                     else
                     {
-                        folder2.A(groups.Current.Name);
+                        folder2.Name = groups.Current.Name;
                     }
                     AddGroupContents(ref folder2, groups.Current);
                     parent.AddSubFolder(folder2);
@@ -180,7 +180,7 @@ namespace App.Ranges
                     // case, since only the file name is lowered.
                     if (item.ToLower().EndsWith(ResourceStrings.CachedText002()) && !_fileFilter.Contains(Path.GetFileName(item)))
                     {
-                        parent.AddItem(new ModelFolderItem(item, Path.GetFileName(item), parent.C()));
+                        parent.AddItem(new ModelFolderItem(item, Path.GetFileName(item), parent.GetPath()));
                     }
                 }
             }
@@ -211,9 +211,9 @@ namespace App.Ranges
             TreeNode2 folder = null;
             if (Directory.Exists(path))
             {
-                folder = new TreeNode2(IconProvider.A(IconResources.z()), isRootFolder: false);
+                folder = new TreeNode2(IconProvider.A(IconResources.z()), removable: false);
                 DirectoryInfo rootDirectory = new DirectoryInfo(path);
-                folder.A(rootDirectory.Name);
+                folder.Name = rootDirectory.Name;
                 AddDirectoryContents(ref folder, rootDirectory);
             }
             return folder;
@@ -237,8 +237,8 @@ namespace App.Ranges
             DirectoryInfo[] directories = directory.GetDirectories();
             foreach (DirectoryInfo directoryInfo in directories)
             {
-                TreeNode2 folder = new TreeNode2(IconProvider.A(IconResources.Z()), isRootFolder: false);
-                folder.A(directoryInfo.Name);
+                TreeNode2 folder = new TreeNode2(IconProvider.A(IconResources.Z()), removable: false);
+                folder.Name = directoryInfo.Name;
                 AddDirectoryContents(ref folder, directoryInfo);
                 parent.AddSubFolder(folder);
             }
@@ -258,7 +258,7 @@ namespace App.Ranges
                 {
                     if (!_fileFilter.Contains(fileInfo.Name))
                     {
-                        parent.AddItem(new ModelFolderItem(fileInfo.FullName, fileInfo.Name, parent.C()));
+                        parent.AddItem(new ModelFolderItem(fileInfo.FullName, fileInfo.Name, parent.GetPath()));
                     }
                 }
             }
@@ -295,8 +295,8 @@ namespace App.Ranges
         {
             if (library != null && !_rootFolderFilter.Contains(name))
             {
-                TreeNode2 folder = new TreeNode2(IconProvider.A(IconResources.Z()), isRootFolder: false);
-                folder.A(library.Name);
+                TreeNode2 folder = new TreeNode2(IconProvider.A(IconResources.Z()), removable: false);
+                folder.Name = library.Name;
                 TreeNode2 folder2 = folder;
                 AddLibraryFiles(ref folder2, library);
                 parent.AddSubFolder(folder2);
@@ -311,8 +311,8 @@ namespace App.Ranges
         {
             if (group != null && !_rootFolderFilter.Contains(name))
             {
-                TreeNode2 folder = new TreeNode2(IconProvider.A(IconResources.Z()), isRootFolder: false);
-                folder.A(group.Name);
+                TreeNode2 folder = new TreeNode2(IconProvider.A(IconResources.Z()), removable: false);
+                folder.Name = group.Name;
                 TreeNode2 folder2 = folder;
                 AddGroupContents(ref folder2, group);
                 parent.AddSubFolder(folder2);
