@@ -122,7 +122,7 @@ namespace App.Placement
 			// this step.
 			if (result != null)
 			{
-				result.A(source);
+				result.Source = source;
 			}
 
 			return result;
@@ -217,7 +217,7 @@ namespace App.Placement
 			var arc = new Arc(geometry.Radius / scale, center, start - center);
 
 			// Определяем интервал
-			var endAngle = arc.A(end);
+			var endAngle = arc.AngleOf(end);
 			var range = new AngleRange(0.0, endAngle);
 
 			// Создаём объект класса ArcSegment - прообраза контура, содержащего геометрию дуги и интервала угла поворота дуги
@@ -292,7 +292,7 @@ namespace App.Placement
 			if (result != null)
 			{
 				// The outline's display name is stored on the result.
-				result.A(displayName);
+				result.Name = displayName;
 			}
 
 			return result;

@@ -1,0 +1,20 @@
+using System;
+
+namespace c
+{
+	/// <summary>
+	/// Turns the host's 2D geometry of one family into the plug-in's profile segments (written from
+	/// its implementations ShapeConverter and CurveConverter).
+	/// </summary>
+	public interface GeometryConverterBase
+	{
+		/// <summary>The type the converter makes.</summary>
+		Type TargetType();
+
+		/// <summary>True when objects of the type can be converted.</summary>
+		bool CanConvert(Type type);
+
+		/// <summary>The converted object; null when the source is not of a convertible kind.</summary>
+		object Convert(object source);
+	}
+}
