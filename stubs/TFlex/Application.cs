@@ -120,5 +120,8 @@ namespace TFlex
     
         /// <summary>The host's settings.</summary>
         public static ApplicationSettings Settings { get; } = new ApplicationSettings();
+
+        /// <summary>Opens an existing file as a document, shown or not, for reading only or not.</summary>
+        public static Document OpenDocument(string fileName, bool visible, bool readOnly) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible, ReadOnly = readOnly });
     }
 }

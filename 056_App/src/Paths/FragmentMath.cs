@@ -18,6 +18,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ParameterSet = Dimensioning.ParameterSet;
+using ItemState = App.Ranges.ItemState;
 
 namespace Paths
 {
