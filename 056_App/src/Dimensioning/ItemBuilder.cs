@@ -127,16 +127,16 @@ namespace Dimensioning
         /// <summary>
         /// Builds a new item on every call, so callers never share one fallback instance.
         /// </summary>
-        private static CatalogItem GetModelDefaultValue()
+        private static global::Status.SteelSection GetModelDefaultValue()
         {
-            return new CatalogItem(183, new Guid(_dbGuid), ResourceStrings.UniversalBeamName())
+            return new global::Status.SteelSection(183, new Guid(_dbGuid), ResourceStrings.UniversalBeamName())
             {
-                Description = new ProductDescription(
+                Description = new global::Status.SectionDescription(
                     ResourceStrings.UniversalBeamDescriptionCode(),
                     ResourceStrings.UniversalBeamDescriptionName(),
                     ResourceStrings.UniversalBeamDescriptionNote(),
-                    ElementKind.UniversalBeam),
-                Dimensions = new ProductDimensions(200d, 100d, 5.6, 8.5, 12d, 0d, 0d, 0d, 0d)
+                    (global::Status.StatusCode)ElementKind.ParallelFlangeBeam),
+                Dimensions = new global::Status.SectionDimensions(200d, 100d, 5.6, 8.5, 12d, 0d, 0d, 0d, 0d)
             };
         }
 
@@ -144,7 +144,7 @@ namespace Dimensioning
         /// Reads the Guid at match time, so a SetGuid call before BuildItem changes which catalogue
         /// entry is found.
         /// </summary>
-        private bool FindUniversalBeam(CatalogItem value) { return value.Guid == GetGuid(); }
+        private bool FindUniversalBeam(global::Status.SteelSection value) { return value.Guid == GetGuid(); }
 
         private ItemBuilder()
         { }

@@ -449,15 +449,15 @@ namespace Fragments
             {
                 transformManipulator = new TFlex.Model.Model3D.Visual.Manipulators.ObjectTransformManipulator();
                 transformManipulator.SetObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).SetParentObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).Visible = true;
+                transformManipulator.SetParentObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
+                transformManipulator.Visible = true;
                 dlForm = new TFlex.Command.Object3dTransformationForm((TFlex.Model.Model3D.Object3D)feature.GetLcs());
                 // The form's edits are pushed back into the LCS through OnTransformFormChanged,
                 // and the presenter counts as modified from here until DisposeManipulators.
                 dlForm.Changed += OnTransformFormChanged;
                 SetModified(true);
                 transformForm = dlForm;
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).ModificationCommited += OnModificationCommitted;
+                transformManipulator.ModificationCommited += OnModificationCommitted;
             }
             
                 // The angle handle is checked independently of the transform manipulator. It is
@@ -465,7 +465,7 @@ namespace Fragments
                 if (angleManipulator == null && feature.GetDimensionType() == App.Geometry.Contracts.EdgeKind.Mixed)
                 {
                     angleManipulator = new TFlex.Model.Model3D.Visual.Manipulators.AngularSizeManipulator();
-                    ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)angleManipulator).UseDynamicEditor = true;
+                    angleManipulator.UseDynamicEditor = true;
                     angleManipulator.ViewUnit = TFlex.Model.Model3D.Visual.Manipulators.ViewUnits.Degree;
                     angleManipulator.AngleCommited += OnAngleCommitted;
                     // Places the new angle handle at once; UpdateAngleManipulator hides it if the
@@ -483,16 +483,16 @@ namespace Fragments
             {
                 transformManipulator = new TFlex.Model.Model3D.Visual.Manipulators.ObjectTransformManipulator();
                 transformManipulator.SetObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).SetParentObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
+                transformManipulator.SetParentObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
                 // Uses a form owned by the caller instead of creating one. It is updated to the
                 // current LCS before the manipulator is shown and before its Changed event is
                 // hooked.
                 form.Update();
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).Visible = true;
+                transformManipulator.Visible = true;
                 form.Changed += OnTransformFormChanged;
                 SetModified(true);
                 transformForm = form;
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).ModificationCommited += OnModificationCommitted;
+                transformManipulator.ModificationCommited += OnModificationCommitted;
             }
             
                 // Same angle-handle rule as CreateTransformPanel: Mixed dimension type only,
@@ -500,7 +500,7 @@ namespace Fragments
                 if (angleManipulator == null && feature.GetDimensionType() == App.Geometry.Contracts.EdgeKind.Mixed)
                 {
                     angleManipulator = new TFlex.Model.Model3D.Visual.Manipulators.AngularSizeManipulator();
-                    ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)angleManipulator).UseDynamicEditor = true;
+                    angleManipulator.UseDynamicEditor = true;
                     angleManipulator.ViewUnit = TFlex.Model.Model3D.Visual.Manipulators.ViewUnits.Degree;
                     angleManipulator.AngleCommited += OnAngleCommitted;
                     UpdateAngleManipulator();
@@ -543,7 +543,7 @@ namespace Fragments
             if (plane != (TFlex.Model.Model3D.Geometry.Plane)null && radius != 0.0)
             {
                 TFlex.Model.Model3D.Geometry.Point3D PointPl = new TFlex.Model.Model3D.Geometry.Point3D(plane.Origin);
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)angleManipulator).Visible = true;
+                angleManipulator.Visible = true;
                 // By default the rotation axis runs against the plane normal; an angle side of
                 // exactly 1 flips it to run along the normal.
                 TFlex.Model.Model3D.Geometry.Axis axis = new TFlex.Model.Model3D.Geometry.Axis(PointPl, new TFlex.Model.Model3D.Geometry.Direction(plane.Normal) * -1.0);
@@ -561,7 +561,7 @@ namespace Fragments
             }
             else
             {
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)angleManipulator).Visible = false;
+                angleManipulator.Visible = false;
             }
         }
 
@@ -602,7 +602,7 @@ namespace Fragments
                 // The manipulator is re-bound to the LCS after every change. The LCS may have been
                 // rebuilt by a transformation or direction change.
                 transformManipulator.SetObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).SetParentObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
+                transformManipulator.SetParentObject((TFlex.Model.Model3D.Object3D)feature.GetLcs());
             }
         }
 
@@ -616,16 +616,16 @@ namespace Fragments
             }
             if (transformManipulator != null)
             {
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).Visible = false;
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)transformManipulator).Dispose();
+                transformManipulator.Visible = false;
+                transformManipulator.Dispose();
                 // The form reference is dropped only together with the transform manipulator.
                 transformManipulator = null;
                 transformForm = null;
             }
             if (angleManipulator != null)
             {
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)angleManipulator).Visible = false;
-                ((TFlex.Model.Model3D.Visual.Manipulators.Manipulator)angleManipulator).Dispose();
+                angleManipulator.Visible = false;
+                angleManipulator.Dispose();
                 angleManipulator = null;
             }
             // After the handles are gone the presenter reports unmodified again. A later
@@ -990,7 +990,7 @@ namespace Fragments
 }
 
 namespace App.Ranges {
-    public class PlanarDimension : C.DimensionBase
+    public class PlanarDimension : App.Fragments.DimensionBase
     {
         private App.Geometry.Contracts.JointStyle jointStyle;
 

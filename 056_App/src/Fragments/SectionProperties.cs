@@ -77,5 +77,26 @@ namespace Fragments
     {
       thirteenthMeasure = k;
     }
+
+    // The measures below are not held by a section: they read as zero (and the text as null).
+    public double SixthMeasure() => 0.0;
+
+    public double SeventhMeasure() => 0.0;
+
+    public double EighthMeasure() => 0.0;
+
+    public double NinthMeasure() => 0.0;
+
+    public double TenthMeasure() => 0.0;
+
+    public double EleventhMeasure() => 0.0;
+
+    public double TwelfthMeasure() => 0.0;
+
+    public int FirstCount() => 0;
+
+    public string SecondText() => null;
+
+    public int SecondCount() => 0;
   }
 }

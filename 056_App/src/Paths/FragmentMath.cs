@@ -1,4 +1,5 @@
 using A;
+using DisplayOptions = App.Ranges.DisplayOptions;
 using a;
 using App.Config;
 using App.Dialogs;

@@ -509,24 +509,15 @@ namespace App.Ranges
 	}
 	public interface IPlaneSource
 	{
-		[SpecialName]
-		BasePlane FirstPlane();
-		[SpecialName]
-		BasePlane SecondPlane();
-		[SpecialName]
-		BasePlane ThirdPlane();
-		[SpecialName]
-		BasePlane FourthPlane();
-		[SpecialName]
-		BasePlane FifthPlane();
-		[SpecialName]
-		BasePlane ReferencePlane();
-		[SpecialName]
-		List<DecorationBase> Entries();
-		[SpecialName]
-		BasePoint3D Origin();
-		[SpecialName]
-		object Payload();
+		BasePlane FirstPlane { get; }
+		BasePlane SecondPlane { get; }
+		BasePlane ThirdPlane { get; }
+		BasePlane FourthPlane { get; }
+		BasePlane FifthPlane { get; }
+		BasePlane ReferencePlane { get; }
+		List<DecorationBase> Entries { get; }
+		BasePoint3D Origin { get; }
+		object Payload { get; }
 		/// <summary>
 		/// Returns only the planes that are not null. The individual getters may return null.
 		/// </summary>

@@ -323,20 +323,20 @@ public static class AngleHelper
       // Both the second and third planes are needed, because the angle below is measured between
       // their normals.
       if (intersection != null &&
-          intersection.SecondPlane() != null &&
-          intersection.ThirdPlane() != null)
+          intersection.SecondPlane != null &&
+          intersection.ThirdPlane != null)
       {
         // спроецируем нормаль2 на нормаль1
         TFlex.Model.Model3D.Geometry.BaseDirection baseDir = aPlane1.Builder().E().C();
         // The sign is flipped, so the flag is set when the third plane's normal points against the
         // first plane's base direction.
-        if (0 - AngleHelper.DotProduct(intersection.ThirdPlane().Normal, baseDir) > 0)
+        if (0 - AngleHelper.DotProduct(intersection.ThirdPlane.Normal, baseDir) > 0)
         {
           aFlag = 1;
         }
         // Gives π/2 minus the angle between the normals. For example, normals 30° apart (π/6) give
         // π/3 before normalising.
-        return AngleHelper.NormalizeAngleAlternate(0 - AngleHelper.AngleBetween(intersection.SecondPlane().Normal, intersection.ThirdPlane().Normal)
+        return AngleHelper.NormalizeAngleAlternate(0 - AngleHelper.AngleBetween(intersection.SecondPlane.Normal, intersection.ThirdPlane.Normal)
                        + (Math.PI / 2));
       }
       return 0;
@@ -530,7 +530,7 @@ public static class AngleHelper
 
         // Both sides are fitted against the same first plane of the mate so that their angles are
         // comparable.
-        App.Ranges.PlanarDimension cosA1 = ((App.Ranges.IOperationBody)aPlaceOfHookParallel1).FindClosestToPlane(line.FirstPlane(), App.Geometry.Contracts.JointStyle.Sealed, 0, line1Start);
+        App.Ranges.PlanarDimension cosA1 = ((App.Ranges.IOperationBody)aPlaceOfHookParallel1).FindClosestToPlane(line.FirstPlane, App.Geometry.Contracts.JointStyle.Sealed, 0, line1Start);
         if (cosA1 != null && cosA1.GetSourceKind() != null)
         {
           aValAngleStart1 = cosA1.GetSourceKind().c();
@@ -539,7 +539,7 @@ public static class AngleHelper
           aValAngleFinish1 = 90 - Math.Abs(cosA1.GetSourceKind().C());
         }
 
-        App.Ranges.PlanarDimension cosA2 = ((App.Ranges.IOperationBody)aPlaceOfHookParallel2).FindClosestToPlane(line.FirstPlane(), App.Geometry.Contracts.JointStyle.Sealed, 0, line2Start);
+        App.Ranges.PlanarDimension cosA2 = ((App.Ranges.IOperationBody)aPlaceOfHookParallel2).FindClosestToPlane(line.FirstPlane, App.Geometry.Contracts.JointStyle.Sealed, 0, line2Start);
         if (cosA2 != null && cosA2.GetSourceKind() != null)
         {
           aValAngleStart2 = cosA2.GetSourceKind().c();

@@ -298,8 +298,7 @@ namespace App.Model.Processing
     /// </summary>
     public interface ISerializable2
     {
-        [System.Runtime.CompilerServices.SpecialName]
-        string Key();
+        string Key { get; }
         void SaveToDocument(Document p0);
         void LoadStream(Stream p0);
         XmlNode ToXml(XmlDocument p0);
@@ -312,22 +311,10 @@ namespace App.Model.Processing
     /// </summary>
     public interface IObservable
     {
-        [System.Runtime.CompilerServices.SpecialName]
-        App.Fragments.FragmentBase Selected();
-        [System.Runtime.CompilerServices.SpecialName]
-        void SetSelected(App.Fragments.FragmentBase value);
-        [System.Runtime.CompilerServices.SpecialName]
-        void AddSelectedChanged(EventHandler<App.Fragments.FragmentBase> value);
-        [System.Runtime.CompilerServices.SpecialName]
-        void RemoveSelectedChanged(EventHandler<App.Fragments.FragmentBase> value);
-        [System.Runtime.CompilerServices.SpecialName]
-        void ActionRequested(EventHandler value);
-        [System.Runtime.CompilerServices.SpecialName]
-        void SelectionChanged(EventHandler value);
-        [System.Runtime.CompilerServices.SpecialName]
-        void AddDocumentChanged(EventHandler<D.DocumentEventArgs> value);
-        [System.Runtime.CompilerServices.SpecialName]
-        void RemoveDocumentChanged(EventHandler<D.DocumentEventArgs> value);
+        App.Fragments.FragmentBase Selected { get; set; }
+        event EventHandler<App.Fragments.FragmentBase> SelectionChanged;
+        event EventHandler ActionRequested;
+        event EventHandler<D.DocumentEventArgs> DocumentLoaded;
         D.ContourSegment GetDocument();
     }
     public interface IIdentified

@@ -6,5 +6,6 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class FaceCurveIntersectionData
     {
+        public List<FaceCurveIntersectionItem> Intersections { get; } = new List<FaceCurveIntersectionItem>();
     }
 }
