@@ -40,7 +40,7 @@ namespace Dimensioning
         /// </summary>
         public virtual string BuildKey()
         {
-            return IParameterResult.a(this.Owner().ObjectId.ToString(), this.Name()).ToString();
+            return global::App.Controls.MeasureSpec.Create(this.Owner().ObjectId.ToString(), this.Name()).ToString();
         }
 
         private ModelObject owner;

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using App.Documents;
+using D;
 using App.Fragments;
 using App.Geometry.Contracts;
 using App.Ranges;

@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-using App.Documents;
+using D;
 using App.Geometry.Contracts;
 using App.Model.Processing;
 using TFlex.Model;

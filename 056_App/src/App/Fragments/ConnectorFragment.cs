@@ -237,13 +237,13 @@ namespace App.Fragments
                 
                 if (!string.IsNullOrEmpty(variable.Expression))
                 {
-                    IParameterResult result = ak.A(variable.Expression);
-                    if (result.c())
+                    global::App.Controls.MeasureSpec result = global::App.Controls.MeasureParser.Parse(variable.Expression);
+                    if (result.IsValid())
                     {
-                        ModelObject firstObject = _fragment.Document.GetObjectByName(result.B());
+                        ModelObject firstObject = _fragment.Document.GetObjectByName(result.First());
                         Object3D first = firstObject as Object3D;
                         
-                        ModelObject secondObject = _fragment.Document.GetObjectByName(result.b());
+                        ModelObject secondObject = _fragment.Document.GetObjectByName(result.Second());
                         Object3D second = secondObject as Object3D;
                         
                         BasePoint3D firstPoint = ai.A(first);
@@ -1435,7 +1435,7 @@ namespace App.Fragments
                         string targetName = target.Name;
                         string escapedTargetName = targetName.Replace(ResourceStrings.yk(), ResourceStrings.aMo());
                         pointName = pointName.Replace(ResourceStrings.yk(), ResourceStrings.aMo());
-                        string expression = IParameterResult.A(escapedTargetName, pointName, default(aK), targetName).ToString();
+                        string expression = global::App.Controls.MeasureSpec.Create(escapedTargetName, pointName, default(global::App.Controls.DimensionKind), targetName).ToString();
                         Document document = _fragment.Document;
                         var variable =
                             result;
@@ -1503,6 +1503,11 @@ namespace App.Fragments
             Detach();
         }
 
+        public override void AttachPoint(ModelPoint3D p)
+        {
+            
+        }
+
         public override void DetachPoint(ModelPoint3D p)
         {
             
@@ -1535,7 +1540,7 @@ namespace App.Fragments
         /// <summary>
         /// Re-fixes the part using an LCS id derived from the event, not the stored _idLCS.
         /// </summary>
-        public override void ApplyStyle(DocumentEventArgs p)
+        public override void ApplyStyle(D.DocumentEventArgs p)
         {
             var idLcs = FragmentBase.FormatMode(p);
             _fragment.FixByFragmentLCS(idLcs, Lcs());
@@ -1546,9 +1551,9 @@ namespace App.Fragments
         /// Ids without a mapping keep the default key. The result pairs the fragment object id with
         /// the variable name.
         /// </summary>
-        public override IParameterResult FindResult(ParameterId p)
+        public override global::App.Controls.MeasureSpec FindResult(ParameterId p)
         {
-            IParameterResult result = default(IParameterResult);
+            global::App.Controls.MeasureSpec result = default(global::App.Controls.MeasureSpec);
             string objectId = _fragment.ObjectId.ToString();
             string key = ResourceStrings.CachedText004();
             switch (p)
@@ -1588,7 +1593,7 @@ namespace App.Fragments
 
             if (!string.IsNullOrEmpty(key))
             {
-                return IParameterResult.A(objectId, key);
+                return global::App.Controls.MeasureSpec.Create(objectId, key);
             }
 
             return result;

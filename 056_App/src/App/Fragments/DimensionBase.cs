@@ -136,7 +136,7 @@ namespace App.Fragments
 
         public abstract void ApplyStyle(DocumentEventArgs p0);
 
-        public abstract IParameterResult FindResult(ParameterId p0);
+        public abstract global::App.Controls.MeasureSpec FindResult(ParameterId p0);
 
         #region Properties
 

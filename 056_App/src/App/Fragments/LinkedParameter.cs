@@ -65,7 +65,7 @@ namespace App.Fragments
             {
                 // Owner() must not be null here, or reading ObjectId throws. The constructor
                 // allows a null model object.
-                var transaction = IParameterResult.B(this.Owner().ObjectId.ToString(), base.Name());
+                var transaction = global::App.Controls.MeasureSpec.CreateConstant(this.Owner().ObjectId.ToString(), base.Name());
                 connectorParameters.SetTextValue(this.Name(),
                     new Variable(lcs.Document, true)
                     {
@@ -74,7 +74,7 @@ namespace App.Fragments
             }
             else
             {
-                var transaction = IParameterResult.a(this.Owner().ObjectId.ToString(), base.Name());
+                var transaction = global::App.Controls.MeasureSpec.Create(this.Owner().ObjectId.ToString(), base.Name());
                 connectorParameters.SetRealValue(this.Name(),
                     new Variable(lcs.Document)
                     {
@@ -97,7 +97,7 @@ namespace App.Fragments
             }
             if (this.UseVariable())
             {
-                var transaction = IParameterResult.B(this.Owner().ObjectId.ToString(), base.Name());
+                var transaction = global::App.Controls.MeasureSpec.CreateConstant(this.Owner().ObjectId.ToString(), base.Name());
                 parameter.A(
                     new Variable(fragment.Document, true)
                     {
@@ -106,7 +106,7 @@ namespace App.Fragments
             }
             else
             {
-                var transaction = IParameterResult.a(this.Owner().ObjectId.ToString(), base.Name());
+                var transaction = global::App.Controls.MeasureSpec.Create(this.Owner().ObjectId.ToString(), base.Name());
                 parameter.A(
                     new Variable(fragment.Document)
                     {
@@ -118,14 +118,14 @@ namespace App.Fragments
         /// <summary>
         /// Выражение параметра
         /// </summary>
-        public new IParameterResult BuildKey()
+        public new global::App.Controls.MeasureSpec BuildKey()
         {
             // Uses the same expression choice as ApplyToLcs and ApplyToFragment, so the created
             // variable matches what those methods write.
-            IParameterResult parameter = IParameterResult.a(this.Owner().ObjectId.ToString(), base.Name());
+            global::App.Controls.MeasureSpec parameter = global::App.Controls.MeasureSpec.Create(this.Owner().ObjectId.ToString(), base.Name());
             if (this.UseVariable())
             {
-                parameter = IParameterResult.B(this.Owner().ObjectId.ToString(), base.Name());
+                parameter = global::App.Controls.MeasureSpec.CreateConstant(this.Owner().ObjectId.ToString(), base.Name());
             }
             return parameter;
         }
@@ -136,7 +136,7 @@ namespace App.Fragments
         /// <param name="document">документ</param>
         public Parameter CreateParameter([NotNull] Document document)
         {
-            IParameterResult transaction = this.BuildKey();
+            global::App.Controls.MeasureSpec transaction = this.BuildKey();
             // The second constructor argument true gives the text variable used when UseVariable
             // is set.
             Variable parameter = !this.UseVariable() ? new Variable(document) : new Variable(document, true);

@@ -930,7 +930,7 @@ namespace App.Ranges
             // A new Variable replaces any earlier binding, so the length follows the distance
             // between the two coordinate systems when the model regenerates.
             OutputParameter.Variable = new Variable(_document);
-            OutputParameter.Variable.Expression = global::a.IParameterResult.A(axisTrans.Name, endSection.Name, global::Localization2.ResourceStrings.CachedText004).ToString();
+            OutputParameter.Variable.Expression = global::App.Controls.MeasureSpec.Create(axisTrans.Name, endSection.Name, global::Localization2.ResourceStrings.CachedText004).ToString();
 
         }
 

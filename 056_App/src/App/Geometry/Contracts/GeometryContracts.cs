@@ -408,7 +408,7 @@ namespace App.Geometry.Contracts
         void ResetParameterAlt(Parameter p0);
         void LockParameter(Parameter p0);
         void Attach(INotchSurface p0, JointStyle p1);
-        a.IParameterResult FindResult(ParameterId p0);
+        global::App.Controls.MeasureSpec FindResult(ParameterId p0);
         App.Ranges.PlanarDimension FindClosestPlane(IReadOnlyCollection<BasePlane> p0, double p1, JointStyle p2);
     }
     /// <summary>
