@@ -5,6 +5,7 @@ using Geometry;
 using Geometry2;
 using Vector2D = Geometry2.Vector2D;
 using Segment = Geometry2.Segment;
+using Contour = Geometry2.Contour;
 
 namespace Shapes
 {

@@ -951,7 +951,7 @@ namespace Fragments
             B.Contour m = null;
             if (l != null)
             {
-                m = l.A(null);
+                m = l.A((GeometryTools.CurveSampler)null);
             }
             return m;
         }
@@ -970,7 +970,7 @@ namespace Fragments
             B.Contour m = null;
             if (l != null)
             {
-                m = l.A(null);
+                m = l.A((GeometryTools.CurveSampler)null);
             }
             return m;
         }
