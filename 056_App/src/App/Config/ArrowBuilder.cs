@@ -58,10 +58,10 @@ namespace App.Config {
 			TFlex.Model.Model3D.Geometry.BasePoint3D basePoint2 = secondElement.GetBasePoint();
 			// An element with no base point falls back to its anchor's axis origin.
 			if (basePoint == null) {
-				basePoint = new TFlex.Model.Model3D.Geometry.Point3D(firstElement.GetAnchor().OriginAxis().Origin);
+				basePoint = new TFlex.Model.Model3D.Geometry.Point3D(firstElement.GetAnchor().OriginAxis.Origin);
 			}
 			if (basePoint2 == null) {
-				basePoint2 = new TFlex.Model.Model3D.Geometry.Point3D(secondElement.GetAnchor().OriginAxis().Origin);
+				basePoint2 = new TFlex.Model.Model3D.Geometry.Point3D(secondElement.GetAnchor().OriginAxis.Origin);
 			}
 			if (basePoint != null && basePoint2 != null) {
 				TFlex.Model.Model3D.Geometry.Direction direction = SurfaceHelpers.DirectionBetweenPoints(point3D, basePoint).NormalizedVector();
