@@ -1,9 +1,13 @@
 namespace Dialogs
 {
     /// <summary>
-    /// The settings an IProjectionFactory makes a projection of a page with (no member of it is read yet).
+    /// The view an IProjectionFactory makes a projection of a page in (ProjectionItem.CreateProjection): the
+    /// element's XY, YZ or XZ plane; other values keep the projection's default view plane.
     /// </summary>
-    public class ProjectionSettings
+    public enum ProjectionSettings
     {
+        akb,
+        akC,
+        akc,
     }
 }

@@ -29,10 +29,7 @@ namespace Fragments
         /// </summary>
         private int mode;
 
-        public abstract D.ContourSegment Context
-        {
-            get;
-        }
+        public abstract D.ContourSegment Context();
 
         public abstract C.Axis2 GetStartInterval();
 
@@ -60,7 +57,7 @@ namespace Fragments
         public abstract TFlex.Model.Model3D.Geometry.Plane[] GetPlanes(double offset = 0);
 
         /// <summary>
-        /// Returns the width computed from Context.B(); it is 0 until Commit has run.
+        /// Returns the width computed from Context().B(); it is 0 until Commit has run.
         /// </summary>
         public double GetAngle()
         {
@@ -269,8 +266,8 @@ namespace Fragments
 
         private void CalculateSize()
         {
-            width = Context.B();
-            height = Context.b();
+            width = Context().B();
+            height = Context().b();
         }
 
         private void CalculateFaces()
@@ -281,16 +278,16 @@ namespace Fragments
             double cursorNegativeX = (-width) / 2;
             double cursorY = height / 2;
             double cursorNegativeY = (-height) / 2;
-            // When Context.a() is null the corner points are null and are passed on to the axis
+            // When Context().a() is null the corner points are null and are passed on to the axis
             // constructors as null.
-            TFlex.Model.Model3D.Geometry.Point3D upperLeftX = Context.a()?.A(cursorNegativeX, cursorY);
-            TFlex.Model.Model3D.Geometry.Point3D upperRightX = Context.a()?.A(cursorX, cursorY);
-            TFlex.Model.Model3D.Geometry.Point3D lowerLeftX = Context.a()?.A(cursorNegativeX, cursorNegativeY);
-            TFlex.Model.Model3D.Geometry.Point3D lowerRightX = Context.a()?.A(cursorX, cursorNegativeY);
-            TFlex.Model.Model3D.Geometry.Point3D splitLeftX = Context.a()?.A(cursorNegativeX, 0);
-            TFlex.Model.Model3D.Geometry.Point3D splitRightX = Context.a()?.A(cursorX, 0);
-            TFlex.Model.Model3D.Geometry.Point3D splitTopY = Context.a()?.A(0, cursorY);
-            TFlex.Model.Model3D.Geometry.Point3D splitBottomY = Context.a()?.A(0, cursorNegativeY);
+            TFlex.Model.Model3D.Geometry.Point3D upperLeftX = Context().a()?.A(cursorNegativeX, cursorY);
+            TFlex.Model.Model3D.Geometry.Point3D upperRightX = Context().a()?.A(cursorX, cursorY);
+            TFlex.Model.Model3D.Geometry.Point3D lowerLeftX = Context().a()?.A(cursorNegativeX, cursorNegativeY);
+            TFlex.Model.Model3D.Geometry.Point3D lowerRightX = Context().a()?.A(cursorX, cursorNegativeY);
+            TFlex.Model.Model3D.Geometry.Point3D splitLeftX = Context().a()?.A(cursorNegativeX, 0);
+            TFlex.Model.Model3D.Geometry.Point3D splitRightX = Context().a()?.A(cursorX, 0);
+            TFlex.Model.Model3D.Geometry.Point3D splitTopY = Context().a()?.A(0, cursorY);
+            TFlex.Model.Model3D.Geometry.Point3D splitBottomY = Context().a()?.A(0, cursorNegativeY);
             endFace = new C.Axis2(upperLeftX, GetStartInterval().c()).A(GetStartInterval().C(), true);
             startFace = new C.Axis2(upperRightX, GetStartInterval().c()).A(GetStartInterval().C(), true);
             topFace = new C.Axis2(lowerLeftX, GetStartInterval().c()).A(GetStartInterval().C(), true);

@@ -19,12 +19,9 @@ namespace Fragments
 
         public abstract void SetActive(bool value);
 
-        public abstract BaseSurface Surface
-        {
-            get;
-        }
+        public abstract BaseSurface Surface();
 
-        public abstract NotchKind Target { get; }
+        public abstract NotchKind Target();
 
         public abstract double GetMinValue();
 

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Features;
 using TFlex.Model.Model3D.Geometry;
 
 namespace App.Fragments

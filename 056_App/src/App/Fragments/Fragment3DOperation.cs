@@ -148,5 +148,171 @@ namespace App.Fragments
         BasePoint3D IOperationBody.Origin() => Origin;
 
         void IOperationBody.Origin(BasePoint3D point) => Origin = point;
+
+        /// <summary>
+        /// The rest of what IFeatureElement, IParameterSet and IOperationBody ask for stands in ConnectorFragment,
+        /// the feature element of the same fragment, built from the same fragment, context and offset point and
+        /// completed on first use; these members are read from it.
+        /// </summary>
+        private ConnectorFragment _feature;
+
+        private ConnectorFragment Feature
+        {
+            get
+            {
+                if (_feature == null)
+                {
+                    _feature = new ConnectorFragment(_sourceFragment, _context, _offsetPoint);
+                    _feature.Complete();
+                }
+                return _feature;
+            }
+        }
+
+        void IFeatureElement.ApplyNames(string[] names) => ((IFeatureElement)Feature).ApplyNames(names);
+
+        void IFeatureElement.ApplyStyle(DocumentEventArgs args) => ((IFeatureElement)Feature).ApplyStyle(args);
+
+        void IFeatureElement.Attach(App.Dialogs.IParameterSet parameters, bool update) => ((IFeatureElement)Feature).Attach(parameters, update);
+
+        ProfileType IFeatureElement.Category() => ((IFeatureElement)Feature).Category();
+
+        TFlex.Model.Model3D.Visual.Decoration[] IFeatureElement.CreateDecorations(Document document) => ((IFeatureElement)Feature).CreateDecorations(document);
+
+        void IFeatureElement.Detach() => ((IFeatureElement)Feature).Detach();
+
+        Parameter IFeatureElement.Dimension() => ((IFeatureElement)Feature).Dimension();
+
+        BasePoint3D IFeatureElement.EndPoint() => ((IFeatureElement)Feature).EndPoint();
+
+        INotchSurface IFeatureElement.Face() => ((IFeatureElement)Feature).Face();
+
+        INotchSurface IFeatureElement.FaceSet() => ((IFeatureElement)Feature).FaceSet();
+
+        Guid IFeatureElement.Identifier() => ((IFeatureElement)Feature).Identifier();
+
+        IDimensionSet IFeatureElement.InputParameters() => ((IFeatureElement)Feature).InputParameters();
+
+        BaseInterval IFeatureElement.Interval() => ((IFeatureElement)Feature).Interval();
+
+        bool IFeatureElement.IsFinished() => ((IFeatureElement)Feature).IsFinished();
+
+        bool IFeatureElement.IsHidden() => ((IFeatureElement)Feature).IsHidden();
+
+        bool IFeatureElement.IsLocked() => ((IFeatureElement)Feature).IsLocked();
+
+        bool IFeatureElement.IsSelected() => ((IFeatureElement)Feature).IsSelected();
+
+        IDimensionSet IFeatureElement.OutputParameters() => ((IFeatureElement)Feature).OutputParameters();
+
+        App.Dialogs.IParameterSet IFeatureElement.PrimaryBody() => ((IFeatureElement)Feature).PrimaryBody();
+
+        void IFeatureElement.RebuildJoins() => ((IFeatureElement)Feature).RebuildJoins();
+
+        object IFeatureElement.ResolveItem(ParameterId id) => ((IFeatureElement)Feature).ResolveItem(id);
+
+        App.Dialogs.IParameterSet IFeatureElement.SecondaryBody() => ((IFeatureElement)Feature).SecondaryBody();
+
+        void IFeatureElement.SetHidden(bool value) => ((IFeatureElement)Feature).SetHidden(value);
+
+        void IFeatureElement.SetSelected(bool value) => ((IFeatureElement)Feature).SetSelected(value);
+
+        BasePoint3D IFeatureElement.StartPoint() => ((IFeatureElement)Feature).StartPoint();
+
+        void IFeatureElement.UpdateFeature(bool force) => ((IFeatureElement)Feature).UpdateFeature(force);
+
+        void IFeatureElement.Validate() => ((IFeatureElement)Feature).Validate();
+
+        IDirectedPoint IHasFrame.GetFrame() => ((IHasFrame)Feature).GetFrame();
+
+        void IHasFrame.ResetFrame() => ((IHasFrame)Feature).ResetFrame();
+
+        IValueHolder IHasNotchPlane.GetNotchPlane() => ((IHasNotchPlane)Feature).GetNotchPlane();
+
+        void IHasNotchPlane.Refresh() => ((IHasNotchPlane)Feature).Refresh();
+
+        IDirectionHolder IHasNotchSurface.GetSurface() => ((IHasNotchSurface)Feature).GetSurface();
+
+        void IHasNotchSurface.Reset() => ((IHasNotchSurface)Feature).Reset();
+
+        NotchKind IOperationBody.ApplyPlaneHit(PlanarDimension dimension, double tolerance) => ((IOperationBody)Feature).ApplyPlaneHit(dimension, tolerance);
+
+        NotchKind IOperationBody.ApplyToPlane(BasePlane plane, double tolerance) => ((IOperationBody)Feature).ApplyToPlane(plane, tolerance);
+
+        ProfileType IOperationBody.Category() => ((IOperationBody)Feature).Category();
+
+        System.Collections.Generic.IEnumerable<global::C.Axis2> IOperationBody.EnumeratePoints() => ((IOperationBody)Feature).EnumeratePoints();
+
+        INotchSurface IOperationBody.ExtractFaceGeometry(BaseFace face, bool checkBounds, double tolerance) => ((IOperationBody)Feature).ExtractFaceGeometry(face, checkBounds, tolerance);
+
+        PlanarDimension IOperationBody.FindClosestPlane(System.Collections.Generic.IReadOnlyCollection<BasePlane> planes, double tolerance, JointStyle style) => ((IOperationBody)Feature).FindClosestPlane(planes, tolerance, style);
+
+        PlanarDimension IOperationBody.FindClosestToFace(BaseFace face, JointStyle style) => ((IOperationBody)Feature).FindClosestToFace(face, style);
+
+        PlanarDimension IOperationBody.FindClosestToPlane(BasePlane plane, JointStyle style, double tolerance, BasePoint3D point) => ((IOperationBody)Feature).FindClosestToPlane(plane, style, tolerance, point);
+
+        System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<global::C.Axis2, global::C.Axis2>> IOperationBody.GetPairs() => ((IOperationBody)Feature).GetPairs();
+
+        global::C.Axis2 IOperationBody.GetReferencePoint() => ((IOperationBody)Feature).GetReferencePoint();
+
+        global::C.Axis2 IOperationBody.Primary() => ((IOperationBody)Feature).Primary();
+
+        global::C.CurvePointCollection IOperationBody.ProjectSample(global::C.Axis2 axis) => ((IOperationBody)Feature).ProjectSample(axis);
+
+        BaseInterval IOperationBody.Range() => ((IOperationBody)Feature).Range();
+
+        ModelObject IOperationBody.Source() => ((IOperationBody)Feature).Source();
+
+        ParameterKind IOperationBody.Type() => ((IOperationBody)Feature).Type();
+
+        void IOperationBody.UpdateFeature(bool force) => ((IOperationBody)Feature).UpdateFeature(force);
+
+        global::C.Axis2[] IOperationBody.Vertices() => ((IOperationBody)Feature).Vertices();
+
+        void IParameterSet.Attach(INotchSurface surface, JointStyle style) => ((IParameterSet)Feature).Attach(surface, style);
+
+        void IParameterSet.AttachPoint(ModelPoint3D point) => ((IParameterSet)Feature).AttachPoint(point);
+
+        void IParameterSet.BindOffset(Parameter parameter) => ((IParameterSet)Feature).BindOffset(parameter);
+
+        void IParameterSet.BindParameter(Parameter parameter) => ((IParameterSet)Feature).BindParameter(parameter);
+
+        void IParameterSet.BindPoint(ModelPoint3D point, out Variable variable) => ((IParameterSet)Feature).BindPoint(point, out variable);
+
+        void IParameterSet.BindScale(Parameter parameter) => ((IParameterSet)Feature).BindScale(parameter);
+
+        void IParameterSet.ClearParameterAlt(Parameter parameter) => ((IParameterSet)Feature).ClearParameterAlt(parameter);
+
+        void IParameterSet.DetachPoint(ModelPoint3D point) => ((IParameterSet)Feature).DetachPoint(point);
+
+        PlanarDimension IParameterSet.FindClosestPlane(System.Collections.Generic.IReadOnlyCollection<BasePlane> planes, double tolerance, JointStyle style) => ((IParameterSet)Feature).FindClosestPlane(planes, tolerance, style);
+
+        global::App.Controls.MeasureSpec IParameterSet.FindResult(ParameterId id) => ((IParameterSet)Feature).FindResult(id);
+
+        void IParameterSet.LockParameter(Parameter parameter) => ((IParameterSet)Feature).LockParameter(parameter);
+
+        object IParameterSet.ReadParameterValue(ParameterId id) => ((IParameterSet)Feature).ReadParameterValue(id);
+
+        void IParameterSet.ResetParameter(Parameter parameter) => ((IParameterSet)Feature).ResetParameter(parameter);
+
+        void IParameterSet.ResetParameterAlt(Parameter parameter) => ((IParameterSet)Feature).ResetParameterAlt(parameter);
+
+        void IParameterSet.SetCoordinateSystem(LCS lcs, bool toConnector) => ((IParameterSet)Feature).SetCoordinateSystem(lcs, toConnector);
+
+        void IParameterSet.SetDirectionFree(BaseDirection direction, bool flag) => ((IParameterSet)Feature).SetDirectionFree(direction, flag);
+
+        void IParameterSet.SetDirectionLocked(BaseDirection direction, bool flag) => ((IParameterSet)Feature).SetDirectionLocked(direction, flag);
+
+        void IParameterSet.SetPlaneFree(BasePlane plane, bool flag) => ((IParameterSet)Feature).SetPlaneFree(plane, flag);
+
+        void IParameterSet.SetPlaneLocked(BasePlane plane, bool flag) => ((IParameterSet)Feature).SetPlaneLocked(plane, flag);
+
+        void IParameterSet.SetPointAligned(BasePoint3D point, bool flag) => ((IParameterSet)Feature).SetPointAligned(point, flag);
+
+        void IParameterSet.SetPointFree(BasePoint3D point, bool flag) => ((IParameterSet)Feature).SetPointFree(point, flag);
+
+        void IParameterSet.SetPointLocked(BasePoint3D point, bool flag) => ((IParameterSet)Feature).SetPointLocked(point, flag);
+
+        void IParameterSet.SetValue(ParameterId id, object value) => ((IParameterSet)Feature).SetValue(id, value);
     }
 }

@@ -516,5 +516,84 @@ namespace App.Fragments
         uint IIdentified.GetId() => GetId;
 
         uint IComponentFactory.GetId() => GetId;
+
+        /// <summary>
+        /// Writes a parameter into the fragment variable that ReadParameterValue reads for the same id; other ids
+        /// and values that are not parameters are ignored.
+        /// </summary>
+        public void SetValue(ParameterId id, object value)
+        {
+            string name = VariableName(id);
+            if (name != null && value is Parameter parameter)
+                SetVariable(name, parameter);
+        }
+
+        /// <summary>
+        /// The expression of the fragment variable kept for the id, read by the fragment's object id.
+        /// </summary>
+        public global::App.Controls.MeasureSpec FindResult(ParameterId id)
+        {
+            return global::App.Controls.MeasureSpec.Create(GetId.ToString(), VariableName(id) ?? ResourceStrings.CachedText004());
+        }
+
+        /// <summary>
+        /// Binds the fragment's length to the distance from its LCS to the point, as ConnectorFragment does.
+        /// </summary>
+        public void BindPoint(ModelPoint3D point, out Variable variable)
+        {
+            variable = null;
+            LCS target = TargetLcs;
+            if (point == null || point.Owner == null || target == null)
+                return;
+            ParameterValue length = FindAttribute(FragmentHelper.PositiveVariableName);
+            if (length == null)
+                return;
+            string pointName = ((ModelObject)point.Reference).Name.Replace(ResourceStrings.yk(), ResourceStrings.aMo());
+            string targetName = target.Name;
+            variable = new Variable(fragment.Document)
+            {
+                Expression = global::App.Controls.MeasureSpec.Create(targetName.Replace(ResourceStrings.yk(), ResourceStrings.aMo()), pointName, default(global::App.Controls.DimensionKind), targetName).ToString()
+            };
+            variable.Regenerate(false);
+            length.SetParameter(variable);
+        }
+
+        // A connector keeps no points or surfaces of its own: these leave it unchanged, as ConnectorFragment's do.
+        public void AttachPoint(ModelPoint3D point)
+        {
+        }
+
+        public void DetachPoint(ModelPoint3D point)
+        {
+        }
+
+        public void Attach(INotchSurface surface, JointStyle style)
+        {
+        }
+
+        /// <summary>
+        /// The plane closest to the operation the fragment stands for (null when its id is no operation).
+        /// </summary>
+        public App.Ranges.PlanarDimension FindClosestPlane(System.Collections.Generic.IReadOnlyCollection<BasePlane> planes, double tolerance, JointStyle style)
+        {
+            App.Ranges.IOperationBody operation = fragment != null ? BuildOperationData(fragment.Document) : null;
+            return operation?.FindClosestPlane(planes, tolerance, style);
+        }
+
+        private static string VariableName(ParameterId id)
+        {
+            switch (id)
+            {
+                case ParameterId.HeightAlt: return FragmentHelper.LookupKey002;
+                case ParameterId.Depth: return FragmentHelper.LookupKey004;
+                case ParameterId.RadiusAlt: return FragmentHelper.PositiveVariableName;
+                case ParameterId.Width: return FragmentHelper.LookupKey026;
+                case ParameterId.WidthAlt: return FragmentHelper.LookupKey001;
+                case ParameterId.Height: return FragmentHelper.LookupKey003;
+                case ParameterId.Angle: return FragmentHelper.LookupKey008;
+                case ParameterId.AngleAlt: return FragmentHelper.LookupKey007;
+            }
+            return null;
+        }
     }
 }

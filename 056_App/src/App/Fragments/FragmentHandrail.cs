@@ -116,5 +116,38 @@ namespace App.Fragments
 				this.SetSourceLcsName(this.fragment.SourceLCSName);
 			}
 		}
+
+		/// <summary>
+		/// Reading the handrail again from its fragment is its reset.
+		/// </summary>
+		public void Reset()
+		{
+			this.LoadFromFragment();
+		}
+
+		/// <summary>
+		/// A handrail stands for a fragment: without one it is not enabled.
+		/// </summary>
+		public bool IsEnabled()
+		{
+			return this.fragment != null;
+		}
+
+		/// <summary>
+		/// A handrail carries no direction of its own.
+		/// </summary>
+		public IDirectionHolder GetSurface()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Handrails are ordered by the object id of their fragment; anything else comes first.
+		/// </summary>
+		public int CompareTo(object obj)
+		{
+			FragmentHandrail other = obj as FragmentHandrail;
+			return other == null ? 1 : this.GetObjectId().CompareTo(other.GetObjectId());
+		}
 	}
 }

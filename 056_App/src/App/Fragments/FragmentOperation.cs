@@ -109,12 +109,12 @@ namespace App.Fragments
             enabled = value;
         }
 
-        public ParameterSet GetSourceData()
+        public global::Fragments.ParameterSet GetSourceData()
         {
             return sourceData;
         }
 
-        public void SetSourceData(ParameterSet value)
+        public void SetSourceData(global::Fragments.ParameterSet value)
         {
             sourceData = value;
         }
@@ -163,7 +163,7 @@ namespace App.Fragments
         /// needs GetFragment. No LCS is set, so placement falls back to the document's first
         /// coordinate system.
         /// </summary>
-        public FragmentOperation(ParameterSet data, TFlex.Model.Document document)
+        public FragmentOperation(global::Fragments.ParameterSet data, TFlex.Model.Document document)
         {
             this.document = document;
             this.SetSourceData(data);
@@ -386,7 +386,7 @@ namespace App.Fragments
         public void WriteFragmentProperties()
         {
             TFlex.Model.Model3D.Fragment3D fragment3D = this.GetFragment();
-            ParameterSet data = this.GetSourceData();
+            global::Fragments.ParameterSet data = this.GetSourceData();
 
             TFlexExtensions.SetVariableSource(fragment3D, ResourceStrings.ModeVariable(), (TextParameter)DimensionBuilder.GetDimensionKeyName(data.Mode));
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.LengthOneVariable(), data.LengthOne);
@@ -659,6 +659,6 @@ namespace App.Fragments
       
         private bool enabled;
       
-        private ParameterSet sourceData;
+        private global::Fragments.ParameterSet sourceData;
     }
 }

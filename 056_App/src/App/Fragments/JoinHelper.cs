@@ -756,5 +756,8 @@ namespace App.Fragments
         {
             this._reference = reference;
         }
+
+        // IIdentified reads the id through a method; it stands here as a property.
+        uint IIdentified.GetId() => GetId;
     }
 }

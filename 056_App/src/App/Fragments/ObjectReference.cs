@@ -5,7 +5,6 @@ using App.Model.Processing;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Features;
 using TFlex.Model.Model3D.Geometry;
 
 namespace App.Fragments

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Fragments;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Features;
 using TFlex.Model.Model3D.Geometry;
 using App.Config;
 using A;

@@ -129,7 +129,7 @@ namespace App.Fragments
     public TFlex.Model.Model3D.Projection CreateProjection(
       TFlex.Model.Document document,
       TFlex.Model.Page page,
-      hM view)
+      global::Dialogs.ProjectionSettings view)
     {
       TFlex.Model.Model3D.ElementProjection elementProjection = (TFlex.Model.Model3D.ElementProjection) null;
       if (this.operation != null && this.lcs != null)
@@ -140,13 +140,13 @@ namespace App.Fragments
         ((TFlex.Model.Model3D.Projection) elementProjection).Page = page;
         switch (view)
         {
-          case hM.akb:
+          case global::Dialogs.ProjectionSettings.akb:
             ((TFlex.Model.Model3D.NonStandardProjection) elementProjection).ViewPlane = this.lcs.Geometry.PlaneXY;
             break;
-          case hM.akC:
+          case global::Dialogs.ProjectionSettings.akC:
             ((TFlex.Model.Model3D.NonStandardProjection) elementProjection).ViewPlane = this.lcs.Geometry.PlaneYZ;
             break;
-          case hM.akc:
+          case global::Dialogs.ProjectionSettings.akc:
             ((TFlex.Model.Model3D.NonStandardProjection) elementProjection).ViewPlane = this.lcs.Geometry.PlaneXZ;
             break;
         }
