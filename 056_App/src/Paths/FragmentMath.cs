@@ -5,6 +5,7 @@ using App.Config;
 using App.Dialogs;
 using App.Model.Processing;
 using App.Placement;
+using App.Ranges;
 using Geometry;
 using Dialogs;
 using Dimensioning;
@@ -17,6 +18,7 @@ using TFlex.Model.Model3D.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ParameterSet = Dimensioning.ParameterSet;
 
 namespace Paths
 {
