@@ -120,18 +120,18 @@ namespace App.Config {
     public class PlaneAdapter {
         #region ========== ПОЛЯ ==========        
         PlaneTracker _Flats;
-        PlaneDescriptor _JoinLine;
+        Geometry2.PlaneProjector _JoinLine;
         #endregion
 
         #region ========== КОНСТРУКТОР ==========        
         public PlaneAdapter(BasePlane plane) {
-            _JoinLine = new PlaneDescriptor(plane);
+            _JoinLine = new Geometry2.PlaneProjector(plane);
             // Only a ModelPlane that has an owner supplies units from its document. Other planes
             // keep the descriptor's own settings.
             if (plane is ModelPlane modelPlane &&
                 modelPlane != null &&
                 modelPlane.Owner != null) {
-                _JoinLine.A(UnitScale.A(modelPlane.Owner.Document));
+                _JoinLine.Scale(UnitScale.GetUnitToMeter(modelPlane.Owner.Document));
             }
         }
         #endregion
