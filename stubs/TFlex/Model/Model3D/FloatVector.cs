@@ -26,5 +26,7 @@ namespace TFlex.Model.Model3D
         public float X;
         public float Y;
         public float Z;
+
+        public static explicit operator FloatVector(BasePoint3D point) => new FloatVector(point);
     }
 }

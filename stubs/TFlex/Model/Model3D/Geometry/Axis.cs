@@ -28,5 +28,17 @@ namespace TFlex.Model.Model3D.Geometry
             double s = System.Math.Abs(denominator) < 1e-12 ? 0 : (b * e - c * d) / denominator;
             return Origin + Direction * s;
         }
+
+        /// <summary>The point where the two lines meet; null when they are parallel or pass each other (skew).</summary>
+        public Point3D LineIntersection(BaseAxis other)
+        {
+            if (Direction.CrossProduct(other.Direction).Magnitude < 1e-12)
+            {
+                return null;
+            }
+            Point3D near = LineNearPoints(other);
+            Point3D onOther = new Axis(other).LineNearPoints(this);
+            return near.Distance(onOther) < 1e-7 ? near : null;
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace TFlex.Model.Model3D.Geometry
                     Point3D p1 = l1.Eval(s), p2 = l2.Eval(t);
                     if (p1.Distance(p2) < 1e-7 && s >= interval.Start - eps && s <= interval.End + eps && t >= otherInterval.Start - eps && t <= otherInterval.End + eps)
                     {
-                        result.Add(new IntersectCurveData.Intersection(p1));
+                        result.Add(new IntersectCurveData.Intersection(p1) { Param2 = t });
                     }
                 }
             }
@@ -63,14 +63,22 @@ namespace TFlex.Model.Model3D.Geometry
                     double h = Math.Sqrt(Math.Max(0.0, c1.Radius * c1.Radius - a * a));
                     Point3D foot = c1.Center + u * a;
                     Direction across = c1.Normal.CrossProduct(u) * h;
-                    result.Add(new IntersectCurveData.Intersection(foot + across));
+                    result.Add(new IntersectCurveData.Intersection(foot + across) { Param2 = AngleOn(c2, foot + across) });
                     if (h > 1e-7)
                     {
-                        result.Add(new IntersectCurveData.Intersection(foot - across));
+                        result.Add(new IntersectCurveData.Intersection(foot - across) { Param2 = AngleOn(c2, foot - across) });
                     }
                 }
             }
             return result.Count == 0 ? null : result;
+        }
+
+        /// <summary>The angle of the point about the circle's normal from its X direction, in [0, 2π).</summary>
+        private static double AngleOn(BaseCircleCurve circle, BasePoint3D point)
+        {
+            Direction r = point - circle.Center;
+            double angle = Math.Atan2(r.DotProduct(circle.YDirection), r.DotProduct(circle.XDirection));
+            return angle < 0 ? angle + 2 * Math.PI : angle;
         }
     }
 }

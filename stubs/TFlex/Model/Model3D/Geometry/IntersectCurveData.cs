@@ -12,6 +12,13 @@ namespace TFlex.Model.Model3D.Geometry
             public Intersection(BasePoint3D coord) { Coord = new Point3D(coord); }
 
             public Point3D Coord { get; }
+
+            /// <summary>The parameter of the point on the second curve.</summary>
+            public double Param2 { get; set; }
         }
+
+        public uint Length => (uint)Count;
+
+        public Intersection this[uint index] => this[(int)index];
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in of the CAD host's API (see README).
 
-namespace TFlex.Model
+namespace TFlex.Model.Model3D
 {
     /// <summary>Whether an operation is suppressed.</summary>
     public class Suppression
