@@ -130,5 +130,8 @@ namespace TFlex
         }
 
         public static FileLinksRefreshMode FileLinksAutoRefresh { get; set; }
+
+        /// <summary>Opens an existing file as a document, shown or not, for reading only or not.</summary>
+        public static Document OpenDocument(string fileName, bool visible, bool readOnly) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible, ReadOnly = readOnly });
     }
 }
