@@ -5,5 +5,8 @@ namespace TFlex.Model
     public class DeleteOptions
     {
         public bool Silent { get; set; }
+
+        /// <summary>Whether deleting a page deletes the objects on it too.</summary>
+        public bool DeletePageObjects { get; set; }
     }
 }

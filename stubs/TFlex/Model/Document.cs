@@ -170,5 +170,23 @@ namespace TFlex.Model
         public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));
 
         public IEnumerable<ModelObjectGroup> ModelObjectGroups => objects.OfType<ModelObjectGroup>().ToList();
+
+        /// <summary>Removes the page; with DeletePageObjects also the objects that stand on it (those whose Page is it).</summary>
+        public bool DeletePage(Page page, DeleteOptions options)
+        {
+            if (options != null && options.DeletePageObjects)
+            {
+                foreach (ModelObject obj in objects.Where(o => o.GetType().GetProperty("Page")?.GetValue(o) == page).ToList())
+                {
+                    objects.Remove(obj);
+                    obj.Document = null;
+                }
+            }
+            if (page != null && objects.Remove(page))
+            {
+                page.Document = null;
+            }
+            return true;
+        }
 }
 }

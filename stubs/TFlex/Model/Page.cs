@@ -19,5 +19,10 @@ namespace TFlex.Model
         }
 
         public PageType PageType { get; set; }
+
+        public Page(Document document, PageType pageType) : base(document)
+        {
+            PageType = pageType;
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TFlex.Model.Model3D;
 using App.Controls;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 
 
 namespace App.Config
@@ -126,11 +127,11 @@ namespace App.Config
             // real values.
             if (!value.Name.StartsWith(ResourceStrings.aBp()))
             {
-                data.A(global::a.ParameterUtil.B(value.RealValue));
+                data.RealValue = global::a.ParameterUtil.ToDouble(value.RealValue);
             }
             else
             {
-                data.B(value.TextValue);
+                data.TextValue = value.TextValue;
             }
             this.variables.Add(data);
         }

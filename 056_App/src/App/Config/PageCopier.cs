@@ -4,6 +4,7 @@ using TFlex.Model.Model2D;
 using App.Controls;
 using App.Model.Processing;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 
 namespace App.Config
 {

@@ -11,5 +11,8 @@ namespace TFlex.Model.Model3D
         public BaseSurface Surface { get; set; }
 
         public Direction PlaneDirection { get; set; }
+
+        /// <summary>The direction of a planar face: its plane's direction.</summary>
+        public Direction Direction { get => PlaneDirection; set => PlaneDirection = value; }
     }
 }

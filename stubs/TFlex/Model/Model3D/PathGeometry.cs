@@ -12,5 +12,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The reference point of the path.</summary>
         public BasePoint3D Point { get; }
+
+        /// <summary>The wire bodies of the path; null when it has none.</summary>
+        public ModelBodies Contour { get; set; }
     }
 }

@@ -5,6 +5,7 @@ using App.Config;
 using App.Controls;
 using Localization;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class ModelTopol : Geometry
+    public class ModelTopol : BaseTopol
     {
         public TopolReference CreateReference() => new TopolReference(null, this);
 
