@@ -4,7 +4,6 @@ using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.Materials;
 using App.Config;
 
 namespace App.Dialogs

@@ -20,5 +20,12 @@ namespace TFlex.Model.Model3D
         public IList<TFlex.Drawing.Point> Points => points;
 
         public override IList<TFlex.Drawing.Point> GetPoints() => points;
+
+        public int GetPointCount() => points.Count;
+
+        /// <summary>The id of the point at the index (ids are the indices here).</summary>
+        public int GetPointID(int index) => index;
+
+        public TFlex.Drawing.Point GetPoint(int id) => points[id];
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class Axis : BaseAxis
+    public class Axis : ModelAxis
     {
         public Axis(BasePoint3D origin, BaseDirection direction)
         {
