@@ -1,10 +1,25 @@
+using Bootstrap;
+
 namespace c
 {
     /// <summary>
     /// The services a command or dialog is built with, handed on to the objects it makes (fragment
-    /// handlers, operation wrappers, input panels). The files of this build only pass it on.
+    /// handlers, operation wrappers, input panels): a view of the plug-in's container (030's
+    /// resolver) that resolves a named service with constructor values.
     /// </summary>
     public class ServiceContainer
     {
+        private readonly IResolver resolver;
+
+        public ServiceContainer(IResolver resolver)
+        {
+            this.resolver = resolver;
+        }
+
+        /// <summary>The service bound under the name, built with the given constructor values.</summary>
+        public T A<T>(string name, params IArgument[] parameters) where T : class
+        {
+            return resolver.ResolveNamed<T>(name, parameters);
+        }
     }
 }
