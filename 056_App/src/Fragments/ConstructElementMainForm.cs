@@ -990,7 +990,7 @@ namespace Fragments
 }
 
 namespace App.Ranges {
-    public class PlanarDimension : App.Fragments.DimensionBase
+    public class PlanarDimension : C.DimensionBase
     {
         private App.Geometry.Contracts.JointStyle jointStyle;
 
