@@ -668,5 +668,21 @@ namespace Fragments
 				}
 			}
 		}
+
+		/// <summary>
+		/// A profile along a 3D line has no face geometry of its own: as for a section fragment, a face gives none.
+		/// </summary>
+		public INotchSurface ExtractFaceGeometry(BaseFace face, bool checkBounds = true, double tolerance = 0.0)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Faces are not searched for a mate here, as in OperationBase.
+		/// </summary>
+		public PlanarDimension FindClosestToFace(BaseFace face, JointStyle style)
+		{
+			return null;
+		}
 	}
 }

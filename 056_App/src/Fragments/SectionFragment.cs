@@ -276,6 +276,31 @@ namespace Fragments
         }
 
         /// <summary>
+        /// Faces are not searched for a mate here, as in OperationBase.
+        /// </summary>
+        public PlanarDimension FindClosestToFace(TFlex.Model.Model3D.Geometry.BaseFace face, JointStyle style)
+        {
+            return null;
+        }
+
+        // IOperationBody reads these values through methods; they stand here as properties.
+        Axis2[] IOperationBody.Vertices() => Vertices;
+
+        TFlex.Model.Model3D.Geometry.BasePoint3D IOperationBody.Origin() => Origin;
+
+        void IOperationBody.Origin(TFlex.Model.Model3D.Geometry.BasePoint3D point) => Origin = point;
+
+        ProfileType IOperationBody.Category() => Category;
+
+        ModelObject IOperationBody.Source() => Source;
+
+        Axis2 IOperationBody.Primary() => Primary;
+
+        TFlex.Model.Model3D.Geometry.BaseInterval IOperationBody.Range() => Range;
+
+        ParameterKind IOperationBody.Type() => Type;
+
+        /// <summary>
         /// Samples the fragment's named profile with standard projection options; with no profile
         /// nothing is added.
         /// </summary>

@@ -290,7 +290,7 @@ public static class AngleHelper
     /// <param name="aPlane2">вторая плоскость</param>
     /// <param name="aFlag">если установлен - этот угол внешний</param>
     /// <returns>угол</returns>
-    public static double JointAngle(Fragments.IFeatureElement aPlane1, Fragments.IFeatureElement aPlane2, ref ushort aFlag)
+    public static double JointAngle(global::Fragments.IFeatureElement aPlane1, global::Fragments.IFeatureElement aPlane2, ref ushort aFlag)
     {
       // Reset first so the ref flag never keeps a value from an earlier call.
       aFlag = 0;
@@ -494,7 +494,7 @@ public static class AngleHelper
       }
     }
 
-    public static void ComputeJointAngles(Fragments.IFeatureElement aPlaceOfHookParallel1, Fragments.IFeatureElement aPlaceOfHookParallel2,
+    public static void ComputeJointAngles(global::Fragments.IFeatureElement aPlaceOfHookParallel1, global::Fragments.IFeatureElement aPlaceOfHookParallel2,
                          ref double aValAngleStart1, ref double aValAngleStart2,
                          ref double aValAngleFinish1, ref double aValAngleFinish2)
     {

@@ -19,5 +19,9 @@ namespace TFlex.Model.Model3D
 
         /// <summary>What the transformations are given in.</summary>
         public TransformationLCSType SourceCSType { get; set; }
+
+        public int GroupCount => groups.Count;
+
+        public void DeleteAllBaseTransfGroups() => groups.Clear();
     }
 }
