@@ -522,14 +522,14 @@ namespace Fragments
 				// Forward hits are checked before backward ones under the same strict comparison,
 				// so on a tie the forward hit wins.
 				forward.ForEach(candidate => {
-					if (candidate.b() < best) {
-						best = candidate.b();
+					if (candidate.GetParameter() < best) {
+						best = candidate.GetParameter();
 						nearest = candidate;
 					}
 				});
 				backward.ForEach(candidate => {
-					if (candidate.b() < best) {
-						best = candidate.b();
+					if (candidate.GetParameter() < best) {
+						best = candidate.GetParameter();
 						nearest = candidate;
 					}
 				});
