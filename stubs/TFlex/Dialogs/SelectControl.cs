@@ -45,5 +45,16 @@ namespace TFlex.Dialogs
             get => SelectedIndex >= 0 ? Items[SelectedIndex] : null;
             set => SelectedIndex = Items.IndexOf(value);
         }
+
+        public SelectControl()
+        {
+        }
+
+        public SelectControl(string name, SelectControlMode mode) : base(name)
+        {
+            Mode = mode;
+        }
+
+        public bool ShowModeSwitchLink { get; set; }
     }
 }

@@ -8,5 +8,21 @@ namespace TFlex.Dialogs
         public string Text { get; set; }
 
         public object Tag { get; set; }
+
+        public SelectControlItem()
+        {
+        }
+
+        public SelectControlItem(string name, string text)
+        {
+            Name = name;
+            Text = text;
+        }
+
+        public string Name { get; set; }
+
+        public string HintText { get; set; }
+
+        public Icon Icon { get; set; }
     }
 }

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using App.Geometry;
 using App.Geometry.Contracts;
-using App.Projection;
 using Dialogs;
 using Fragments;
 using TFlex.Model;

@@ -15,6 +15,7 @@ using Localization2;
 using TFlex.Model.Model3D.Geometry;
 using a;
 using c;
+using AngularDimension = Fragments.AngularDimension;
 
 namespace App.Geometry.Contracts
 {
