@@ -1,34 +1,34 @@
 using System;
+using TFlex;
 using TFlex.Model;
 
 namespace D
 {
-	/// <summary>
-	/// Base of the pick services: opens the drawing of the source's catalogue item hidden (LL; null
-	/// when the item has no drawing that exists) and closes it when disposed. A(source) runs Execute.
-	/// </summary>
-	public abstract class Do : IPickService, IDisposable
-	{
-		protected Do(IProfileSource source)
-		{
-			string path = source?.GetItem()?.FilePath;
-			LL = TFlex.Application.OpenDocument(path, new OpenDocumentOptions { ForceNewObject = true, Visible = false });
-		}
+    /// <summary>
+    /// A pick service that works on the fragment file of its profile source (ProfileVariableCommand is one): the
+    /// file is opened, hidden, as the document LL when the service is made, the outline is worked out by Execute,
+    /// and Dispose closes the document again.
+    /// </summary>
+    public abstract class Do : IPickService, IDisposable
+    {
+        protected Do(IProfileSource source)
+        {
+            string path = source?.GetItem()?.FilePath;
+            if (!string.IsNullOrEmpty(path))
+                LL = Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ForceNewObject = true });
+        }
 
-		/// <summary>The profile's drawing the service works on.</summary>
-		protected Document LL { get; private set; }
+        /// <summary>The profile's fragment document; null when its file cannot be opened.</summary>
+        protected Document LL { get; private set; }
 
-		public abstract ContourSegment Execute(IProfileSource source);
+        public abstract ContourSegment Execute(IProfileSource source);
 
-		public ContourSegment A(IProfileSource source)
-		{
-			return Execute(source);
-		}
+        public ContourSegment A(IProfileSource source) => Execute(source);
 
-		public void Dispose()
-		{
-			LL?.Close();
-			LL = null;
-		}
-	}
+        public void Dispose()
+        {
+            LL?.Close();
+            LL = null;
+        }
+    }
 }

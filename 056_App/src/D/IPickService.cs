@@ -1,11 +1,11 @@
 namespace D
 {
-	/// <summary>
-	/// Finds the outline of the profile a source describes in the profile's own drawing (bound by
-	/// 056's PickModule; OperationWrapper writes the result back into the source).
-	/// </summary>
-	public interface IPickService
-	{
-		ContourSegment A(IProfileSource source);
-	}
+    /// <summary>
+    /// Works out the flat outline of a profile source (written from its callers: OperationWrapper writes the
+    /// result back into the source; PickModule binds ProfileVariableCommand to it by name). It is disposable.
+    /// </summary>
+    public interface IPickService
+    {
+        ContourSegment A(IProfileSource source);
+    }
 }

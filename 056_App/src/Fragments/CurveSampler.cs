@@ -522,14 +522,14 @@ namespace Fragments
 				// Forward hits are checked before backward ones under the same strict comparison,
 				// so on a tie the forward hit wins.
 				forward.ForEach(candidate => {
-					if (candidate.b() < best) {
-						best = candidate.b();
+					if (candidate.GetParameter() < best) {
+						best = candidate.GetParameter();
 						nearest = candidate;
 					}
 				});
 				backward.ForEach(candidate => {
-					if (candidate.b() < best) {
-						best = candidate.b();
+					if (candidate.GetParameter() < best) {
+						best = candidate.GetParameter();
 						nearest = candidate;
 					}
 				});
@@ -667,6 +667,22 @@ namespace Fragments
 					range = circleRange;
 				}
 			}
+		}
+
+		/// <summary>
+		/// A profile along a 3D line has no face geometry of its own: as for a section fragment, a face gives none.
+		/// </summary>
+		public INotchSurface ExtractFaceGeometry(BaseFace face, bool checkBounds = true, double tolerance = 0.0)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Faces are not searched for a mate here, as in OperationBase.
+		/// </summary>
+		public PlanarDimension FindClosestToFace(BaseFace face, JointStyle style)
+		{
+			return null;
 		}
 	}
 }
