@@ -389,7 +389,7 @@ namespace Dialogs
 
 			// Shows a modal dialog, so the call blocks until the user closes the timing log.
 			TextViewerDialog viewer = new TextViewerDialog();
-			viewer.SetText(log);
+			viewer.ViewerText = log;
 			viewer.ShowDialog();
 
 			operations.RemoveAll((op) => !op.Visible || !op.VisibleInScene || op.Suppression.Suppress);
@@ -444,7 +444,7 @@ namespace Dialogs
 		public static List<T> GetObjectsOfType<T>(Document document) where T : ModelObject
 		{
 			List<T> result = new List<T>();
-			foreach(ModelObject obj in SafeListConverter<ModelObject>.ToSafeList(document.GetObjects()))
+			foreach(ModelObject obj in SafeListConverter<ModelObject>.ToSafeList(document.GetObjects().ToList()))
 			{
 				if(obj is T)
 				{
@@ -470,16 +470,16 @@ namespace Dialogs
 				if(opr.ModelObjectGroup != null)
 				{
 					string groupName = opr.ModelObjectGroup.Name;
-					var pair = holderBlockPairs.Find((pr) => pr.Key().Name == groupName);
+					var pair = holderBlockPairs.Find((pr) => pr.Key.Name == groupName);
 					if(pair == null)
 					{
 						pair = new Pair<ModelObjectGroup, List<T>>();
-						pair.Key(opr.ModelObjectGroup);
-						pair.Value(new List<T>());
+						pair.Key = opr.ModelObjectGroup;
+						pair.Value = new List<T>();
 						holderBlockPairs.Add(pair);
 					}
 
-					pair.Value().Add(opr);
+					pair.Value.Add(opr);
 				}
 			});
 			return holderBlockPairs;

@@ -45,5 +45,26 @@ namespace TFlex.Dialogs
             get => SelectedIndex >= 0 ? Items[SelectedIndex] : null;
             set => SelectedIndex = Items.IndexOf(value);
         }
+
+        private static readonly List<WeakReference<SelectControl>> controls = new List<WeakReference<SelectControl>>();
+
+        public SelectControl()
+        {
+            lock (controls)
+                controls.Add(new WeakReference<SelectControl>(this));
+        }
+
+        /// <summary>The select control whose items hold the item (an item knows its control in the host).</summary>
+        internal static SelectControl FindOwner(SelectControlItem item)
+        {
+            lock (controls)
+            {
+                controls.RemoveAll(r => !r.TryGetTarget(out _));
+                foreach (WeakReference<SelectControl> reference in controls)
+                    if (reference.TryGetTarget(out SelectControl control) && control.Items.Contains(item))
+                        return control;
+            }
+            return null;
+        }
     }
 }

@@ -8,5 +8,25 @@ namespace TFlex.Dialogs
         public string Text { get; set; }
 
         public object Tag { get; set; }
+
+        public SelectControlItem()
+        {
+        }
+
+        public SelectControlItem(string id, string text)
+        {
+            Id = id;
+            Text = text;
+        }
+
+        public string Id { get; set; }
+
+        /// <summary>Makes the item the selected one of the select control that holds it.</summary>
+        public void Select()
+        {
+            SelectControl owner = SelectControl.FindOwner(this);
+            if (owner != null)
+                owner.SelectedItem = this;
+        }
     }
 }

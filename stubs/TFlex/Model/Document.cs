@@ -170,5 +170,10 @@ namespace TFlex.Model
         public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));
 
         public IEnumerable<ModelObjectGroup> ModelObjectGroups => objects.OfType<ModelObjectGroup>().ToList();
+
+        public IEnumerable<Model3D.BodyPart> Bodies => objects.OfType<Model3D.BodyPart>().ToList();
+
+        /// <summary>The path of the document's file (empty for a new document).</summary>
+        public string FilePath => FileName ?? string.Empty;
 }
 }

@@ -37,5 +37,7 @@ namespace TFlex.Model
         public override int GetHashCode() => (int)value;
 
         public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        public static ObjectId Create(ulong value) => new ObjectId((uint)value);
     }
 }

@@ -11,5 +11,7 @@ namespace TFlex.Model
         }
 
         public bool Suppressed { get; }
+
+        public bool Suppress => Suppressed;
     }
 }

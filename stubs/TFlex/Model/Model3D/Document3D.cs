@@ -20,5 +20,11 @@ namespace TFlex.Model.Model3D
         public static ICollection<Profile> GetProfiles(Document document) => document.GetObjects().OfType<Profile>().ToList();
 
         public static ICollection<Workplane> GetWorkplanes(Document document) => document.GetObjects().OfType<Workplane>().ToList();
+
+        public static ICollection<Operation> GetOperations(Document document) => document.GetObjects().OfType<Operation>().ToList();
+
+        public static ICollection<Fragment3D> GetFragments3D(Document document) => document.GetObjects().OfType<Fragment3D>().ToList();
+
+        public static ICollection<Separation> GetSeparations(Document document) => document.GetObjects().OfType<Separation>().ToList();
     }
 }

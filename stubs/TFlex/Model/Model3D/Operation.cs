@@ -23,5 +23,15 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The operation that holds this one as a part of it; null when it stands alone.</summary>
         public Operation TopOperation { get; set; }
+
+        public bool Visible { get; set; } = true;
+
+        /// <summary>Whether the operation is shown in the 3D scene.</summary>
+        public bool InScene => Visible && VisibleInScene;
+
+        public Suppression Suppression { get; set; } = new Suppression(false);
+
+        /// <summary>The operation whose body this one belongs to: the top operation when asked for, else itself.</summary>
+        public Operation FindBodyOwner(bool top) => top && TopOperation != null ? TopOperation : this;
     }
 }

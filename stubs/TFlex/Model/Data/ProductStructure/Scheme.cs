@@ -7,5 +7,8 @@ namespace TFlex.Model.Data.ProductStructure
     public class Scheme
     {
         public Guid UID { get; set; }
+
+        /// <summary>The columns of the scheme.</summary>
+        public System.Collections.Generic.List<SchemeParameter> Parameters { get; } = new System.Collections.Generic.List<SchemeParameter>();
     }
 }

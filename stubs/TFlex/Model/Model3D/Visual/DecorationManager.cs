@@ -28,5 +28,8 @@ namespace TFlex.Model.Model3D.Visual
         public void AddDecoration(Decoration decoration) => decorations.Add(decoration);
 
         public void RemoveAllDecorations() => decorations.Clear();
+
+        /// <summary>Removes the decorations of the given name.</summary>
+        public void RemoveDecoration(string name) => decorations.RemoveAll(d => d.Name == name);
 }
 }
