@@ -175,5 +175,23 @@ namespace TFlex.Model
 
         /// <summary>The path of the document's file (empty for a new document).</summary>
         public string FilePath => FileName ?? string.Empty;
+
+        /// <summary>Removes the page; with DeletePageObjects also the objects that stand on it (those whose Page is it).</summary>
+        public bool DeletePage(Page page, DeleteOptions options)
+        {
+            if (options != null && options.DeletePageObjects)
+            {
+                foreach (ModelObject obj in objects.Where(o => o.GetType().GetProperty("Page")?.GetValue(o) == page).ToList())
+                {
+                    objects.Remove(obj);
+                    obj.Document = null;
+                }
+            }
+            if (page != null && objects.Remove(page))
+            {
+                page.Document = null;
+            }
+            return true;
+        }
 }
 }
