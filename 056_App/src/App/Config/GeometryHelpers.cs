@@ -157,8 +157,8 @@ namespace App.Config
             {
                 // The arrow length is scaled by the active document's unit scale; the GUIDs keep
                 // the decoration names unique between calls.
-                DecorationLine dead_line12 = new DecorationLine(ResourceStrings.DecorationLineName() + Guid.NewGuid().ToString(), (FloatVector)tPoint3D, (FloatVector)(BasePoint3D)(tPoint3D + (BaseDirection)(tDirection * lineSize * UnitScale.GetScale(TFlex.Application.ActiveDocument))));
-                DecorationPoint dead_point1 = new DecorationPoint(ResourceStrings.DecorationPointName() + Guid.NewGuid().ToString(), (FloatVector)(BasePoint3D)(tPoint3D + (BaseDirection)(tDirection * lineSize * UnitScale.GetScale(TFlex.Application.ActiveDocument))), pointSize);
+                DecorationLine dead_line12 = new DecorationLine(ResourceStrings.DecorationLineName() + Guid.NewGuid().ToString(), (FloatVector)tPoint3D, (FloatVector)(BasePoint3D)(tPoint3D + (BaseDirection)(tDirection * lineSize * UnitScale.GetUnitToMeter(TFlex.Application.ActiveDocument))));
+                DecorationPoint dead_point1 = new DecorationPoint(ResourceStrings.DecorationPointName() + Guid.NewGuid().ToString(), (FloatVector)(BasePoint3D)(tPoint3D + (BaseDirection)(tDirection * lineSize * UnitScale.GetUnitToMeter(TFlex.Application.ActiveDocument))), pointSize);
 
                 dead_line12.Color = col;
                 dead_line12.LineWidth = lineWidth;

@@ -100,7 +100,7 @@ namespace App.Config
                     {
                         frame = new CoordinateSystem(0.001);
                         if (sourcePath != null)
-                            frame.PlaneSize = UnitScale.GetScale(sourcePath.Document);
+                            frame.PlaneSize = UnitScale.GetUnitToMeter(sourcePath.Document);
                         frame.Origin = curve.Eval(interval.Start);
                         frame.DirectionX = curve.Tangent(interval.Start);
                         frame.DirectionZ = frame.DirectionX.MakeOrtho();

@@ -19,5 +19,8 @@ namespace TFlex.Model.Model3D
         public Axis AxisY => new Axis(Origin, DirectionY);
 
         public Axis AxisZ => new Axis(Origin, DirectionZ);
+
+        /// <summary>The plane of the Y and Z axes: through the origin, square to the X axis, its own X axis along Y.</summary>
+        public Plane PlaneYZ => new Plane(Origin, DirectionX, DirectionY);
     }
 }

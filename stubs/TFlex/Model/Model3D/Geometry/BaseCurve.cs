@@ -73,6 +73,26 @@ namespace TFlex.Model.Model3D.Geometry
             return result.Count == 0 ? null : result;
         }
 
+        /// <summary>
+        /// The range of the curve's parameter from the first point to the second (each taken at its foot on the curve):
+        /// worked out for lines (distance along the unit direction) and circles (angle from the X direction).
+        /// </summary>
+        public BaseInterval Interval(BasePoint3D start, BasePoint3D end)
+        {
+            if (this is BaseLineCurve line)
+            {
+                Direction d = line.Line.Direction.NormalizedVector();
+                return new Interval((start - line.Line.Origin).DotProduct(d), (end - line.Line.Origin).DotProduct(d));
+            }
+            if (this is BaseCircleCurve circle)
+            {
+                double from = AngleOn(circle, start);
+                double to = AngleOn(circle, end);
+                return new Interval(from, to <= from ? to + 2 * Math.PI : to);
+            }
+            throw new NotSupportedException("The stand-in works out parameter ranges of lines and circles only.");
+        }
+
         /// <summary>The angle of the point about the circle's normal from its X direction, in [0, 2π).</summary>
         private static double AngleOn(BaseCircleCurve circle, BasePoint3D point)
         {

@@ -15,5 +15,10 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         public List<ModelFace> Faces { get; } = new List<ModelFace>();
+
+        /// <summary>A body made by the stand-in's generators.</summary>
+        internal Body()
+        {
+        }
     }
 }

@@ -10,9 +10,9 @@ namespace TFlex.Model.Model3D.Geometry
 
         public LineCurve(BaseAxis axis) : base(axis) { }
 
-        public LineCurve(BaseAxis axis, BaseInterval interval) : base(axis) { Interval = new Interval(interval.Start, interval.End); }
+        public LineCurve(BaseAxis axis, BaseInterval interval) : base(axis) { madeFor = new Interval(interval.Start, interval.End); }
 
-        /// <summary>The part of the line the curve was made for.</summary>
-        public Interval Interval { get; }
+        /// <summary>The part of the line the curve was made for (kept; the host's Interval names the method of BaseCurve).</summary>
+        private readonly Interval madeFor;
     }
 }

@@ -1,0 +1,59 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    /// <summary>Makes a sheet body from a surface trimmed by loops of wires; running it without a surface or lumps fails.</summary>
+    public class SheetFromTrimmedSurface
+    {
+        /// <summary>A piece of the sheet: its bounding loops, under an id.</summary>
+        public class Lump
+        {
+            /// <summary>A bounding loop: a wire body, under an id.</summary>
+            public class Loop
+            {
+                public Loop(Body wire, uint id)
+                {
+                    this.wire = wire;
+                    this.id = id;
+                }
+
+                private readonly Body wire;
+
+                private readonly uint id;
+            }
+
+            public Lump(Loop[] loops, uint id)
+            {
+                this.loops = loops;
+                this.id = id;
+            }
+
+            private readonly Loop[] loops;
+
+            private readonly uint id;
+        }
+
+        private readonly ModelObject owner;
+
+        private readonly BaseSurface surface;
+
+        private readonly Lump[] lumps;
+
+        public SheetFromTrimmedSurface(ModelObject owner, BaseSurface surface, Lump[] lumps)
+        {
+            this.owner = owner;
+            this.surface = surface;
+            this.lumps = lumps ?? new Lump[0];
+        }
+
+        /// <summary>The sheet made by Run.</summary>
+        public Body[] Result { get; private set; } = new Body[0];
+
+        public bool Run()
+        {
+            bool made = surface != null && lumps.Length > 0;
+            Result = made ? new[] { new Body() } : new Body[0];
+            return made;
+        }
+    }
+}
