@@ -101,14 +101,14 @@ namespace Fragments
             // the feature outline from the side edge into the part and back to the side line.
             if (t)
             {
-                z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v + x * k, w) });
+                z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w) });
                 // Worked example for a present agz corner with aGW, k=10, l=20, m=2: (10,0),
                 // (10,18), (10,20) with Offset -2 and tag Zx, (8,20) with Offset -2, then (0,20).
                 // The list is then reversed because t and u are both true.
                 if (q == App.Placement.CornerKind.aGW || q == App.Placement.CornerKind.aGw)
                 {
                     App.Placement.ProfileSpec aa = new App.Placement.ProfileSpec();
-                    aa.Position = new B.Point2D(v + x * k, w + y * l - y * m);
+                    aa.Position = new Geometry.Point2D(v + x * k, w + y * l - y * m);
                     // The Offset placed on a point is the radius of the segment that starts at
                     // that point (see BuildPath). Which of the two neighbours around the bend
                     // carries -m depends on u, because u decides whether the list is later
@@ -122,35 +122,35 @@ namespace Fragments
                     // and the outbound segments around the tagged point are rounded.
                     if (q == App.Placement.CornerKind.aGw)
                     {
-                        z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v + x * k, w + y * l), Offset = -m, Tag = Localization2.ResourceStrings.Xv() });
-                        z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v + x * k, w + y * l + y * m), Offset = -m });
+                        z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l), Offset = -m, Tag = Localization2.ResourceStrings.Xv() });
+                        z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l + y * m), Offset = -m });
                     }
                     else
                     {
-                        z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v + x * k, w + y * l), Offset = -m, Tag = Localization2.ResourceStrings.Zx() });
+                        z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l), Offset = -m, Tag = Localization2.ResourceStrings.Zx() });
                     }
                     App.Placement.ProfileSpec ab = new App.Placement.ProfileSpec();
-                    ab.Position = new B.Point2D(v + x * k - x * m, w + y * l);
+                    ab.Position = new Geometry.Point2D(v + x * k - x * m, w + y * l);
                     if (u)
                     {
                         ab.Offset = -m;
                     }
                     z.Add(ab);
-                    z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v, w + y * l) });
+                    z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v, w + y * l) });
                 }
                 else
                 {
                     // Without a corner shape, the tagged point repeats the untagged point before
                     // it. The duplicate only carries the Xv label, so a zero-length segment
                     // results between them.
-                    z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v + x * k, w + y * l) });
-                    z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v + x * k, w + y * l), Tag = Localization2.ResourceStrings.Xv() });
-                    z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v, w + y * l) });
+                    z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l) });
+                    z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l), Tag = Localization2.ResourceStrings.Xv() });
+                    z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v, w + y * l) });
                 }
             }
             else
             {
-                z.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(v, w) });
+                z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v, w) });
             }
             // Reversing only when t and u are both true makes every corner's list run in one
             // consistent direction around the outline. If this changes, the Offset placement above
@@ -187,7 +187,7 @@ namespace Fragments
                 {
                     q = k;
                 }
-                p.Add(new App.Placement.ProfileSpec() { Position = new B.Point2D(q, 0d) });
+                p.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(q, 0d) });
             }
             return p;
         }
@@ -399,7 +399,7 @@ namespace Fragments
                 if (o != null)
                 {
                     frontProjection = o.FirstProjection();
-                    frontEdges = new System.Collections.Generic.List<B.Curve2>();
+                    frontEdges = new System.Collections.Generic.List<Geometry.Curve2>();
                     // The primary and secondary edge items are kept in one list. RefreshCaches
                     // turns that list into outlines on a named page.
                     frontEdges.AddRange(o.PrimaryItems());
@@ -416,7 +416,7 @@ namespace Fragments
                 if (p != null)
                 {
                     topProjection = p.FirstProjection();
-                    topEdges = new System.Collections.Generic.List<B.Curve2>();
+                    topEdges = new System.Collections.Generic.List<Geometry.Curve2>();
                     topEdges.AddRange(p.PrimaryItems());
                     topEdges.AddRange(p.SecondaryItems());
                     topHiddenProjection = p.SecondProjection();
@@ -431,7 +431,7 @@ namespace Fragments
                 if (q != null)
                 {
                     rightProjection = q.FirstProjection();
-                    rightEdges = new System.Collections.Generic.List<B.Curve2>();
+                    rightEdges = new System.Collections.Generic.List<Geometry.Curve2>();
                     rightEdges.AddRange(q.PrimaryItems());
                     rightEdges.AddRange(q.SecondaryItems());
                     rightHiddenProjection = q.SecondProjection();
@@ -446,7 +446,7 @@ namespace Fragments
                 if (r != null)
                 {
                     isometricProjection = r.FirstProjection();
-                    isometricEdges = new System.Collections.Generic.List<B.Curve2>();
+                    isometricEdges = new System.Collections.Generic.List<Geometry.Curve2>();
                     isometricEdges.AddRange(r.PrimaryItems());
                     isometricEdges.AddRange(r.SecondaryItems());
                     isometricHiddenProjection = r.SecondProjection();
@@ -480,19 +480,19 @@ namespace Fragments
             App.Placement.BrPair l = null;
             if (k != null)
             {
-                System.Collections.Generic.List<B.Point2D> m = new System.Collections.Generic.List<B.Point2D>();
-                System.Collections.Generic.List<B.Point2D> n = new System.Collections.Generic.List<B.Point2D>();
+                System.Collections.Generic.List<Geometry.Point2D> m = new System.Collections.Generic.List<Geometry.Point2D>();
+                System.Collections.Generic.List<Geometry.Point2D> n = new System.Collections.Generic.List<Geometry.Point2D>();
                 foreach (TFlex.Model.Model2D.Outline s in this.GetProjectionOutlines(k))
                 {
                     TFlex.Drawing.Rectangle p = s.BoundRect;
                     if (!double.IsNaN(p.Bottom) && !double.IsNaN(p.Left))
                     {
-                        B.Point2D q = new B.Point2D(p.Left, p.Bottom);
+                        Geometry.Point2D q = new Geometry.Point2D(p.Left, p.Bottom);
                         m.Add(q);
                     }
                     if (!double.IsNaN(p.Top) && !double.IsNaN(p.Right))
                     {
-                        B.Point2D r = new B.Point2D(p.Right, p.Top);
+                        Geometry.Point2D r = new Geometry.Point2D(p.Right, p.Top);
                         n.Add(r);
                     }
                 }
@@ -570,7 +570,7 @@ namespace Fragments
         /// o forces the third contour. Otherwise the four listed DimensionKind values use the view
         /// contour l and every other kind uses the edge contour k.
         /// </summary>
-        private B.Contour SelectContour(B.Contour k, B.Contour l, B.Contour m, App.Placement.DimensionKind n, bool o)
+        private Geometry.Contour SelectContour(Geometry.Contour k, Geometry.Contour l, Geometry.Contour m, App.Placement.DimensionKind n, bool o)
         {
             if (o)
             {
@@ -639,12 +639,12 @@ namespace Fragments
             }
             return true;
         }
-        private System.Collections.Generic.IList<b.ProfileItemList> ExtractSketches(B.Contour k)
+        private System.Collections.Generic.IList<b.ProfileItemList> ExtractSketches(Geometry.Contour k)
         {
             System.Collections.Generic.List<b.ProfileItemList> l = new System.Collections.Generic.List<b.ProfileItemList>();
-            for (int m = 0; m < k.B().Count<B.ContourItem>(); m++)
+            for (int m = 0; m < k.B().Count<Geometry.ContourItem>(); m++)
             {
-                l.Add(k.B().ElementAt<B.ContourItem>(m).C());
+                l.Add(k.B().ElementAt<Geometry.ContourItem>(m).C());
             }
             return l;
         }
@@ -665,7 +665,7 @@ namespace Fragments
             double n = l.SecondBr().a() - l.FirstBr().a();
             for (int o = 0; o < m.Count; o++)
             {
-                m[o].Position = new B.Point2D(m[o].Position.A(), n - m[o].Position.a());
+                m[o].Position = new Geometry.Point2D(m[o].Position.A(), n - m[o].Position.a());
             }
             return this.BuildContour(m);
         }
@@ -681,7 +681,7 @@ namespace Fragments
                 return k;
             }
             double m = l.SecondBr().a() - l.FirstBr().a();
-            k.Position = new B.Point2D(k.Position.A(), m - k.Position.a());
+            k.Position = new Geometry.Point2D(k.Position.A(), m - k.Position.a());
             return k;
         }
 
@@ -699,14 +699,14 @@ namespace Fragments
             return l;
         }
 
-        private b.ProfileItemList CombineSegments(System.Collections.Generic.IEnumerable<B.Curve2> k)
+        private b.ProfileItemList CombineSegments(System.Collections.Generic.IEnumerable<Geometry.Curve2> k)
         {
-            if (k == null || k.Count<B.Curve2>() == 0)
+            if (k == null || k.Count<Geometry.Curve2>() == 0)
             {
                 return null;
             }
             b.ProfileItemList l = new b.ProfileItemList();
-            foreach (B.Curve2 n in k)
+            foreach (Geometry.Curve2 n in k)
             {
                 b.ProfileSegment o = this.ConvertCurve(n);
                 if (o != null)
@@ -722,7 +722,7 @@ namespace Fragments
         /// tolerance of 2π is stored as exactly 0..2π so that it stays closed. Any other curve kind
         /// is reduced to a straight segment between its end points.
         /// </summary>
-        private b.ProfileSegment ConvertCurve(B.Curve2 k)
+        private b.ProfileSegment ConvertCurve(Geometry.Curve2 k)
         {
             b.ProfileSegment l = null;
             if (k.A().A() == C.CurveKind.Line)
@@ -730,12 +730,12 @@ namespace Fragments
                 double x1 = k.a().A();
                 global::Geometry.Point2D v = k.a();
                 double y1 = v.a();
-                B.Point2D p = new B.Point2D(x1, y1);
+                Geometry.Point2D p = new Geometry.Point2D(x1, y1);
                 v = k.B();
                 double x2 = v.A();
                 v = k.B();
                 double y2 = v.a();
-                B.Point2D q = new B.Point2D(x2, y2);
+                Geometry.Point2D q = new Geometry.Point2D(x2, y2);
                 l = new c.LineSegment(p, q);
             }
             else if (k.A().A() == C.CurveKind.Arc)
@@ -749,16 +749,16 @@ namespace Fragments
                     double x = v.A();
                     v = r.B();
                     double y = v.a();
-                    B.Point2D center = new B.Point2D(x, y);
-                    C.Arc s = new C.Arc(rad, center);
-                    if (System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::B.Tolerance.A())
+                    Geometry.Point2D center = new Geometry.Point2D(x, y);
+                    c.Arc s = new c.Arc(rad, center);
+                    if (System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.Tolerance.A())
                     {
-                        B.AngleRange f0t180 = new B.AngleRange(0d, 2d * System.Math.PI);
+                        Geometry.AngleRange f0t180 = new Geometry.AngleRange(0d, 2d * System.Math.PI);
                         l = new c.ArcSegment(s, f0t180);
                     }
                     else
                     {
-                        B.AngleRange custom = new B.AngleRange(k.C().Start, k.C().End);
+                        Geometry.AngleRange custom = new Geometry.AngleRange(k.C().Start, k.C().End);
                         l = new c.ArcSegment(s, custom);
                     }
                 }
@@ -768,12 +768,12 @@ namespace Fragments
                 double x1 = k.a().A();
                 global::Geometry.Point2D v = k.a();
                 double y1 = v.a();
-                B.Point2D p = new B.Point2D(x1, y1);
+                Geometry.Point2D p = new Geometry.Point2D(x1, y1);
                 v = k.B();
                 double x2 = v.A();
                 v = k.B();
                 double y2 = v.a();
-                B.Point2D q = new B.Point2D(x2, y2);
+                Geometry.Point2D q = new Geometry.Point2D(x2, y2);
                 l = new c.LineSegment(p, q);
             }
             return l;
@@ -794,9 +794,9 @@ namespace Fragments
             b.ProfileItemList l = new b.ProfileItemList();
             if (k.Count == 1 && k.First<App.Placement.ProfileSpec>().HasContour && k.First<App.Placement.ProfileSpec>().ContourData != null)
             {
-                B.Point2D m = new B.Point2D(1d, 0d);
+                Geometry.Point2D m = new Geometry.Point2D(1d, 0d);
                 double n = k.First<App.Placement.ProfileSpec>().ContourData.aGZ * 0.5;
-                b.ProfileSegment o = new c.ArcSegment(this.ComputeArcFromChord(k.First<App.Placement.ProfileSpec>().Position + m * n, k.First<App.Placement.ProfileSpec>().Position - m * n, n), new B.AngleRange(0d, 2d * System.Math.PI));
+                b.ProfileSegment o = new c.ArcSegment(this.ComputeArcFromChord(k.First<App.Placement.ProfileSpec>().Position + m * n, k.First<App.Placement.ProfileSpec>().Position - m * n, n), new Geometry.AngleRange(0d, 2d * System.Math.PI));
                 if (o != null)
                 {
                     l.A(o, true, true);
@@ -804,14 +804,14 @@ namespace Fragments
             }
             else
             {
-                B.Point2D p = null;
+                Geometry.Point2D p = null;
                 if (k.Count > 0)
                 {
                     p = k[0].Position;
                 }
                 for (int q = 1; q < k.Count; q++)
                 {
-                    B.Point2D r = k[q].Position;
+                    Geometry.Point2D r = k[q].Position;
                     b.ProfileSegment s;
                     if (k[q - 1].Offset == 0d)
                     {
@@ -820,8 +820,8 @@ namespace Fragments
                     }
                     else
                     {
-                        C.Arc t = this.ComputeArcFromChord(p, r, k[q - 1].Offset);
-                        B.AngleRange u = this.ComputeArcAngles(p, r, t, k[q - 1].Offset);
+                        c.Arc t = this.ComputeArcFromChord(p, r, k[q - 1].Offset);
+                        Geometry.AngleRange u = this.ComputeArcAngles(p, r, t, k[q - 1].Offset);
                         s = new c.ArcSegment(t, u);
                         p = r;
                     }
@@ -840,15 +840,15 @@ namespace Fragments
         /// radius, coincident points, or a chord longer than the diameter give a zero-radius arc at
         /// the origin.
         /// </summary>
-        private C.Arc ComputeArcFromChord(B.Point2D k, B.Point2D l, double m)
+        private c.Arc ComputeArcFromChord(Geometry.Point2D k, Geometry.Point2D l, double m)
         {
             double n = System.Math.Abs(m);
-            if (n < global::B.Tolerance.A() || k.a(l) < global::B.Tolerance.A() || k.a(l) > 2d * n)
+            if (n < global::Geometry.Tolerance.A() || k.a(l) < global::Geometry.Tolerance.A() || k.a(l) > 2d * n)
             {
-                return new C.Arc(0d, new B.Point2D(0d, 0d));
+                return new c.Arc(0d, new Geometry.Point2D(0d, 0d));
             }
-            B.Point2D o = new B.Point2D(0d, 0d);
-            if (System.Math.Abs(k.a(l) - 2d * n) < global::B.Tolerance.A())
+            Geometry.Point2D o = new Geometry.Point2D(0d, 0d);
+            if (System.Math.Abs(k.a(l) - 2d * n) < global::Geometry.Tolerance.A())
             {
                 o = (l + k) * 0.5;
             }
@@ -858,35 +858,35 @@ namespace Fragments
                 // its midpoint is sqrt(25-9)=4, so the centre is (3,4).
                 double p = l.A() - k.A();
                 double q = l.a() - k.a();
-                B.Point2D r = new B.Point2D((k.A() + l.A()) * 0.5, (k.a() + l.a()) * 0.5);
+                Geometry.Point2D r = new Geometry.Point2D((k.A() + l.A()) * 0.5, (k.a() + l.a()) * 0.5);
                 double t = k.a(l);
                 double u = System.Math.Sqrt(System.Math.Pow(n, 2d) - System.Math.Pow(t * 0.5, 2d));
                 double v = r.A() - u * q / t;
                 double w = r.a() + u * p / t;
-                B.Point2D x = new B.Point2D(v, w);
+                Geometry.Point2D x = new Geometry.Point2D(v, w);
                 o = x;
             }
-            return new C.Arc(n, o);
+            return new c.Arc(n, o);
         }
 
-        private B.AngleRange ComputeArcAngles(B.Point2D k, B.Point2D l, C.Arc m, double n)
+        private Geometry.AngleRange ComputeArcAngles(Geometry.Point2D k, Geometry.Point2D l, c.Arc m, double n)
         {
-            return new B.AngleRange(m.A(k), m.A(l));
+            return new Geometry.AngleRange(m.A(k), m.A(l));
         }
 
         /// <summary>
         /// Rebuilds a closed arc as an exact 0..2π circle. Every other curve is returned as it is.
         /// </summary>
-        private B.Curve2 NormalizeFullCircle(B.Curve2 k)
+        private Geometry.Curve2 NormalizeFullCircle(Geometry.Curve2 k)
         {
             if (k == null)
             {
                 return null;
             }
-            B.Curve2 l = k;
-            if (k.A().A() == C.CurveKind.Arc && System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::B.Tolerance.A() && (k.A() is C.ArcEntity m))
+            Geometry.Curve2 l = k;
+            if (k.A().A() == C.CurveKind.Arc && System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.Tolerance.A() && (k.A() is C.ArcEntity m))
             {
-                l = global::B.CurveUtils.A(m.B(), m.C(), 0d, 2d * System.Math.PI);
+                l = global::Geometry.CurveUtils.A(m.B(), m.C(), 0d, 2d * System.Math.PI);
             }
             return l;
         }
@@ -911,7 +911,7 @@ namespace Fragments
             return m;
         }
 
-        private System.Collections.Generic.IList<TFlex.Model.Model2D.Outline> BuildOutlines(System.Collections.Generic.IList<B.Curve2> k, string l)
+        private System.Collections.Generic.IList<TFlex.Model.Model2D.Outline> BuildOutlines(System.Collections.Generic.IList<Geometry.Curve2> k, string l)
         {
             System.Collections.Generic.List<TFlex.Model.Model2D.Outline> m = new System.Collections.Generic.List<TFlex.Model.Model2D.Outline>();
             if (k != null && k.Count > 0)
@@ -941,14 +941,14 @@ namespace Fragments
             return q;
         }
 
-        private B.Contour ExtractContour(App.Controls.PageOutlineSet k)
+        private Geometry.Contour ExtractContour(App.Controls.PageOutlineSet k)
         {
-            B.ContourBuilder l = null;
+            Geometry.ContourBuilder l = null;
             if (k != null)
             {
                 l = this.ToOutlineGroup(k);
             }
-            B.Contour m = null;
+            Geometry.Contour m = null;
             if (l != null)
             {
                 m = l.A((GeometryTools.CurveSampler)null);
@@ -960,14 +960,14 @@ namespace Fragments
         /// A null outline list gives a null contour. Callers test for null and for an empty item
         /// set before using it.
         /// </summary>
-        private B.Contour BuildContour(System.Collections.Generic.IList<TFlex.Model.Model2D.Outline> k)
+        private Geometry.Contour BuildContour(System.Collections.Generic.IList<TFlex.Model.Model2D.Outline> k)
         {
-            B.ContourBuilder l = null;
+            Geometry.ContourBuilder l = null;
             if (k != null)
             {
                 l = this.BuildLinearDimensions(k);
             }
-            B.Contour m = null;
+            Geometry.Contour m = null;
             if (l != null)
             {
                 m = l.A((GeometryTools.CurveSampler)null);

@@ -580,6 +580,14 @@ namespace Localization
 			return new bool?(true);
 		}
 
+		/// <summary>
+		/// The form edits one fragment: the first of the given ones becomes the pick target.
+		/// </summary>
+		void IResource<FragmentBase>.SetTargets(FragmentBase[] objects)
+		{
+			this.pickTarget = objects != null && objects.Length > 0 ? objects[0] : null;
+		}
+
 		public void ApplyOption(string name, object value)
 		{
 			try
