@@ -21,6 +21,9 @@ namespace TFlex.Model.Model3D
             X = x;
             Y = y;
             Z = z;
+            this.x = x;
+            this.y = y;
+            this.z = z;
         }
 
         public float X;

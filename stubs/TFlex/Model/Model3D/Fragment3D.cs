@@ -86,6 +86,9 @@ namespace TFlex.Model.Model3D
 
         public string FragmentLCSName { get; private set; }
 
+        /// <summary>The name of the fragment file's default coordinate system; the stand-in reads no fragment file, so none (null).</summary>
+        public string GetDefaultLCS() => null;
+
         /// <summary>The fragment's text property of that name (its source document's text variable), or null.</summary>
         public string GetTextProperty(string name)
         {

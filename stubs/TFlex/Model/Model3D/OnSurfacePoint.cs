@@ -6,5 +6,17 @@ namespace TFlex.Model.Model3D
 {
     public class OnSurfacePoint : Node3D
     {
+        public OnSurfacePoint(Document document) : base(document)
+        {
+        }
+
+        /// <summary>The surface the point lies on.</summary>
+        public Geometry.BaseSurface Surface { get; set; }
+
+        /// <summary>The point's first surface parameter.</summary>
+        public Parameter U { get; set; }
+
+        /// <summary>The point's second surface parameter.</summary>
+        public Parameter V { get; set; }
     }
 }

@@ -23,5 +23,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The operation that holds this one as a part of it; null when it stands alone.</summary>
         public Operation TopOperation { get; set; }
+
+        /// <summary>The bodies the operation makes; a plain stand-in operation makes none.</summary>
+        public virtual OperationGeometry Geometry => new OperationGeometry(new Geometry.ModelBodies());
     }
 }

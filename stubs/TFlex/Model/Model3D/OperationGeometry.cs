@@ -12,5 +12,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The sheet the operation makes.</summary>
         public ModelContour ContourSheet { get; }
+
+        /// <summary>The bodies the operation makes.</summary>
+        public ModelBodies Solid => ContourSheet as ModelBodies ?? new ModelBodies();
     }
 }

@@ -30,17 +30,30 @@ namespace TFlex.Model.Model3D
             set => Geometry.DirectionY = value;
         }
 
-        public BasePoint3D PointToAxisX { get; set; }
+        public ModelPoint3D PointToAxisX { get; set; }
 
-        public BasePoint3D PointToAxisY { get; set; }
+        public ModelPoint3D PointToAxisY { get; set; }
 
         /// <summary>Axes given by points point from the origin to them.</summary>
         public override void Regenerate(bool full)
         {
             if (PointToAxisX != null)
-                Geometry.DirectionX = (PointToAxisX - Geometry.Origin).NormalizedVector();
+                Geometry.DirectionX = (new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector();
             if (PointToAxisY != null)
-                Geometry.DirectionY = (PointToAxisY - Geometry.Origin).NormalizedVector();
+                Geometry.DirectionY = (new Point3D(PointToAxisY) - Geometry.Origin).NormalizedVector();
+            if (turnedAroundY)
+            {
+                Geometry.DirectionX = -Geometry.DirectionX;
+                Geometry.DirectionZ = -Geometry.DirectionZ;
+            }
+        }
+
+        private bool turnedAroundY;
+
+        /// <summary>Turns the system half a turn about its Y axis (X and Z reversed); a second call turns it back.</summary>
+        public void SwitchAroundY()
+        {
+            turnedAroundY = !turnedAroundY;
         }
     }
 }

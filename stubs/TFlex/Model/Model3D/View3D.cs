@@ -7,10 +7,11 @@ namespace TFlex.Model.Model3D
     public class View3D : View
     {
         /// <summary>The stand-in view looks down the Z axis with one model unit a pixel: the ray starts at the pixel.</summary>
-        public void PointToRay(int x, int y, ref FloatVector origin, ref FloatVector direction)
+        public bool PointToRay(int x, int y, ref FloatVector origin, ref FloatVector direction)
         {
             origin = new FloatVector(x, y, 0);
             direction = new FloatVector(0, 0, -1);
+            return true;
         }
     }
 }

@@ -11,6 +11,26 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>Where the curve over the interval meets the surface; a plain surface has no points, so null.</summary>
         public virtual IntersectCurveSurfaceData IntersectCurve(BaseCurve curve, BaseInterval interval, bool bounded = true) => null;
 
+        /// <summary>Where the curve meets the surface, keeping only points inside the box when one is given.</summary>
+        public IntersectCurveSurfaceData IntersectCurve(BaseCurve curve, BaseInterval interval, bool bounded, BaseBox box)
+        {
+            IntersectCurveSurfaceData all = IntersectCurve(curve, interval, bounded);
+            if (all == null || box == null)
+            {
+                return all;
+            }
+            IntersectCurveSurfaceData inside = new IntersectCurveSurfaceData();
+            for (uint i = 0; i < all.Length; i++)
+            {
+                Point3D p = all[i].Coord;
+                if (p.X >= box.Minimum.X && p.X <= box.Maximum.X && p.Y >= box.Minimum.Y && p.Y <= box.Maximum.Y && p.Z >= box.Minimum.Z && p.Z <= box.Maximum.Z)
+                {
+                    inside.Add(all[i]);
+                }
+            }
+            return inside.Length == 0 ? null : inside;
+        }
+
         /// <summary>The UV of the point on the surface; a plain surface has no parameters.</summary>
         public virtual UV Parameterize2(BasePoint3D point) => new UV();
 

@@ -14,7 +14,6 @@ namespace TFlex.Model.Model3D.Geometry
             Faces.Add(new ModelFace { Surface = new BasePlaneSurface(new BasePlane(new Point3D(p1), normal, x)) });
         }
 
-        public List<ModelFace> Faces { get; } = new List<ModelFace>();
 
         /// <summary>A body made by the stand-in's generators.</summary>
         internal Body()

@@ -13,5 +13,18 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>Where the curve between the two parameters meets the face; the stand-in has no kernel, so nowhere.</summary>
         public FaceCurveIntersectionData IntersectCurve(BaseCurve curve, double start, double end) => new FaceCurveIntersectionData();
+
+        /// <summary>The body the face lies on.</summary>
+        public ModelBody Body { get; set; }
+
+        /// <summary>The face's vertices in order round its outline.</summary>
+        public BaseVertex[] Vertices { get; set; } = new BaseVertex[0];
+
+        /// <summary>The point of the face nearest to the given one: its foot on a planar face; null on other faces.</summary>
+        public Point3D RangePoint(BasePoint3D point)
+        {
+            BasePlaneSurface plane = (Surface ?? Geometry.Surface) as BasePlaneSurface;
+            return plane?.Plane.PointProjection(point);
+        }
     }
 }

@@ -6,10 +6,13 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class ModelTopol : BaseTopol
     {
-        public TopolReference CreateReference() => new TopolReference(null, this);
+        public TopolReference CreateReference() => ExistentReference = new TopolReference(null, this);
+
+        /// <summary>The reference made last for this element; null when none was made.</summary>
+        public TopolReference ExistentReference { get; private set; }
 
         /// <summary>A reference to this element for use in the given document.</summary>
-        public TopolReference CreateReference(Document document) => new TopolReference(document, this);
+        public TopolReference CreateReference(Document document) => ExistentReference = new TopolReference(document, this);
     
         /// <summary>The object (body) the element belongs to.</summary>
         public object Owner { get; set; }
