@@ -133,5 +133,7 @@ namespace TFlex
 
         /// <summary>Opens an existing file as a document, shown or not, for reading only or not.</summary>
         public static Document OpenDocument(string fileName, bool visible, bool readOnly) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible, ReadOnly = readOnly });
+
+        public static Document OpenDocument(string fileName, bool visible) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible });
     }
 }

@@ -42,5 +42,10 @@ namespace TFlex
         {
             ProgressShown = true;
         }
-}
+
+        public void StartProgress(uint total, uint step) => StartProgress(total, (int)step);
+
+        /// <summary>The command shown in the status bar.</summary>
+        public string Command { get; set; }
+    }
 }

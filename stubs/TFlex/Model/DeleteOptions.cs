@@ -6,6 +6,15 @@ namespace TFlex.Model
     {
         public bool Silent { get; set; }
 
+        public DeleteOptions()
+        {
+        }
+
+        public DeleteOptions(bool silent)
+        {
+            Silent = silent;
+        }
+
         /// <summary>Whether deleting a page deletes the objects on it too.</summary>
         public bool DeletePageObjects { get; set; }
     }

@@ -139,7 +139,7 @@ namespace App.Config
 				KeyValuePair<string, List<A.ExportContext>> element = this.documentEntries.ElementAt(i);
 				// Only the first context supplies the display name; an empty list would throw
 				// here.
-				A.FileExportEntry f = element.Value[0].Entries.Find(entry => entry.Name == Localization2.ResourceStrings.DisplayNameKey());
+				A.FileExportEntry f = element.Value[0].Parameters.Find(entry => entry.Name == Localization2.ResourceStrings.DisplayNameKey());
 				TFlex.Application.ActiveMainWindow.StatusBar.Command = Localization.ResourceStrings2.Message088() + Localization2.ResourceStrings.CommandSeparator() + ((f != null) ? f.Value : Localization2.ResourceStrings.CachedText004());
 				Document document = TFlex.Application.OpenDocument(element.Key, false);
 				CircleBatchProcessor.DrawOutlines(document);
@@ -152,12 +152,12 @@ namespace App.Config
 					// Null contexts are not marked but are still added to the results.
 					if (e != null)
 					{
-						A.FileExportEntry f2 = e.Entries.Find(entry => entry.Name == Localization2.ResourceStrings.StatusKey());
+						A.FileExportEntry f2 = e.Parameters.Find(entry => entry.Name == Localization2.ResourceStrings.StatusKey());
 						if (f2 == null)
 						{
 							f2 = new A.FileExportEntry();
 							f2.Name = Localization2.ResourceStrings.StatusKey();
-							e.Entries.Add(f2);
+							e.Parameters.Add(f2);
 						}
 						f2.Value = Localization2.ResourceStrings.ProcessedStatus();
 					}

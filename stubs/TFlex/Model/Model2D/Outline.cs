@@ -47,5 +47,11 @@ namespace TFlex.Model.Model2D
         public bool Visible { get; set; } = true;
 
         public Layer Layer { get; set; }
+
+        /// <summary>The outline's colour number.</summary>
+        public Parameter Color { get; set; }
+
+        /// <summary>The outline's drawing level.</summary>
+        public Parameter Level { get; set; }
     }
 }

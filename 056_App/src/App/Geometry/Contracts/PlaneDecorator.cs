@@ -10,7 +10,6 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
-using WELBETOR.RalreRio.Beams        ;
 using App.Config;
 using Dialogs;
 using Fragments;
