@@ -1,9 +1,8 @@
 namespace D
 {
     /// <summary>
-    /// Picks the outline that a profile's parameters give (056's obfuscated interface, written from its callers): the
-    /// container hands it out under a name with the profile source as constructor argument, and the operation wrapper
-    /// writes what it answers back into the source.
+    /// Works out the flat outline of a profile source (written from its callers: OperationWrapper writes the
+    /// result back into the source; PickModule binds ProfileVariableCommand to it by name). It is disposable.
     /// </summary>
     public interface IPickService
     {
