@@ -48,6 +48,8 @@ namespace TFlex.Dialogs
 
         public SelectControl()
         {
+            lock (controls)
+                controls.Add(new WeakReference<SelectControl>(this));
         }
 
         public SelectControl(string name, SelectControlMode mode) : base(name)
@@ -56,5 +58,20 @@ namespace TFlex.Dialogs
         }
 
         public bool ShowModeSwitchLink { get; set; }
+
+        private static readonly List<WeakReference<SelectControl>> controls = new List<WeakReference<SelectControl>>();
+
+        /// <summary>The select control whose items hold the item (an item knows its control in the host).</summary>
+        internal static SelectControl FindOwner(SelectControlItem item)
+        {
+            lock (controls)
+            {
+                controls.RemoveAll(r => !r.TryGetTarget(out _));
+                foreach (WeakReference<SelectControl> reference in controls)
+                    if (reference.TryGetTarget(out SelectControl control) && control.Items.Contains(item))
+                        return control;
+            }
+            return null;
+        }
     }
 }

@@ -24,5 +24,15 @@ namespace TFlex.Dialogs
         public string HintText { get; set; }
 
         public Icon Icon { get; set; }
+
+        public string Id { get; set; }
+
+        /// <summary>Makes the item the selected one of the select control that holds it.</summary>
+        public void Select()
+        {
+            SelectControl owner = SelectControl.FindOwner(this);
+            if (owner != null)
+                owner.SelectedItem = this;
+        }
     }
 }

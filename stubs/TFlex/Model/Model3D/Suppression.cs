@@ -11,5 +11,7 @@ namespace TFlex.Model.Model3D
         }
 
         public bool Suppressed { get; }
+
+        public bool Suppress => Suppressed;
     }
 }
