@@ -171,6 +171,11 @@ namespace TFlex.Model
 
         public IEnumerable<ModelObjectGroup> ModelObjectGroups => objects.OfType<ModelObjectGroup>().ToList();
 
+        public IEnumerable<Model3D.BodyPart> Bodies => objects.OfType<Model3D.BodyPart>().ToList();
+
+        /// <summary>The path of the document's file (empty for a new document).</summary>
+        public string FilePath => FileName ?? string.Empty;
+
         /// <summary>Removes the page; with DeletePageObjects also the objects that stand on it (those whose Page is it).</summary>
         public bool DeletePage(Page page, DeleteOptions options)
         {

@@ -26,5 +26,15 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The bodies the operation makes; a plain stand-in operation makes none.</summary>
         public virtual OperationGeometry Geometry => new OperationGeometry(new Geometry.ModelBodies());
+
+        public bool Visible { get; set; } = true;
+
+        /// <summary>Whether the operation is shown in the 3D scene.</summary>
+        public bool InScene => Visible && VisibleInScene;
+
+        public Suppression Suppression { get; set; } = new Suppression(false);
+
+        /// <summary>The operation whose body this one belongs to: the top operation when asked for, else itself.</summary>
+        public Operation FindBodyOwner(bool top) => top && TopOperation != null ? TopOperation : this;
     }
 }
