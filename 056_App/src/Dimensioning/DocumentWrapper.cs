@@ -78,7 +78,7 @@ namespace Dimensioning
 		/// </summary>
 		public DocumentWrapper(Document document)
 		{
-			item = FragmentBuilder.ActiveSource.CreateFragmentNode(document);
+			item = FragmentBuilder.ActiveSource.CreateFromDocument(document);
 		}
 		/// <summary>
 		/// Takes the given item as is; passing null gives a wrapper whose guarded members are

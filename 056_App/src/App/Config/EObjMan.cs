@@ -81,6 +81,12 @@ namespace App.Config
 		/// </summary>
 		AllStandardItemDrawings = 10,
 	}
+}
+// Object types and ordering flags of a product summary run; these stand under the same names as the profile
+// standards and groups of App.Config (ConnectorType.cs, ConnectorGroup.cs) that 056's files use, so they keep a
+// namespace of their own.
+namespace App.Config.ProductSummary
+{
 	/// <summary>
 	/// Values are grouped in thousands blocks: 1000s sheet and tube operations, 2000s views and
 	/// documents, then single entries from 3000 up to 9999. Code that casts integers depends on
@@ -306,6 +312,9 @@ namespace App.Config
 		/// </summary>
 		RestartGroup = 2,
 	}
+}
+namespace App.Config
+{
 	public interface IMeasure
 	{
 		/// <summary>

@@ -35,9 +35,9 @@ namespace App.Dialogs
         /// </summary>
         private const TransformationLCSType DestinationCsType = (TransformationLCSType)1;
 
-        private static FragmentSource activeSource;
+        private static IOperationConverter activeSource;
 
-        public static FragmentSource ActiveSource
+        public static IOperationConverter ActiveSource
         {
             get { return activeSource; }
             set { activeSource = value; }
@@ -991,7 +991,7 @@ namespace App.Dialogs
             IModelItem item = null;
             Operation found = null;
             if (TryFindFragment(operation, out found) == FragmentMatchResult.zY)
-                item = ActiveSource.B(operation);
+                item = ActiveSource.ConvertOperationResult(operation);
             return item;
         }
 
@@ -1008,7 +1008,7 @@ namespace App.Dialogs
             }
             Operation found = operation;
             FragmentMatchResult match = FragmentMatchResult.zw;
-            if (ActiveSource.A(operation))
+            if (ActiveSource.CanConvert(operation))
             {
                 match = FragmentMatchResult.zY;
                 found = operation;

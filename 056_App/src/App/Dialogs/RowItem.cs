@@ -124,89 +124,89 @@ namespace App.Dialogs
 
 			private RowElement _Row;
 
-			public double FirstMeasure
+			public double FirstMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNd()); }
+				return this.ReadDouble(ResourceStrings.aNd());
 			}
 
-			public string FirstText
+			public string FirstText()
 			{
-				get { return this.ReadText(ResourceStrings.aNd()); }
+				return this.ReadText(ResourceStrings.aNd());
 			}
 
-			public double SecondMeasure
+			public double SecondMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNE()); }
+				return this.ReadDouble(ResourceStrings.aNE());
 			}
 
-			public double ThirdMeasure
+			public double ThirdMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNe()); }
+				return this.ReadDouble(ResourceStrings.aNe());
 			}
 
-			public double FourthMeasure
+			public double FourthMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNF()); }
+				return this.ReadDouble(ResourceStrings.aNF());
 			}
 
-			public double FifthMeasure
+			public double FifthMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNf()); }
+				return this.ReadDouble(ResourceStrings.aNf());
 			}
 
-			public double SixthMeasure
+			public double SixthMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNG()); }
+				return this.ReadDouble(ResourceStrings.aNG());
 			}
 
-			public double SeventhMeasure
+			public double SeventhMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNg()); }
+				return this.ReadDouble(ResourceStrings.aNg());
 			}
 
-			public double EighthMeasure
+			public double EighthMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNH()); }
+				return this.ReadDouble(ResourceStrings.aNH());
 			}
 
-			public double NinthMeasure
+			public double NinthMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNh()); }
+				return this.ReadDouble(ResourceStrings.aNh());
 			}
 
-			public double TenthMeasure
+			public double TenthMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNI()); }
+				return this.ReadDouble(ResourceStrings.aNI());
 			}
 
-			public double EleventhMeasure
+			public double EleventhMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNi()); }
+				return this.ReadDouble(ResourceStrings.aNi());
 			}
 
-			public double TwelfthMeasure
+			public double TwelfthMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNJ()); }
+				return this.ReadDouble(ResourceStrings.aNJ());
 			}
 
-			public int FirstCount
+			public int FirstCount()
 			{
-				get { return this.ReadInt(ResourceStrings.aNj()); }
+				return this.ReadInt(ResourceStrings.aNj());
 			}
 
-			public string SecondText
+			public string SecondText()
 			{
-				get { return this.ReadText(ResourceStrings.aNK()); }
+				return this.ReadText(ResourceStrings.aNK());
 			}
 
-			public int SecondCount
+			public int SecondCount()
 			{
-				get { return this.ReadInt(ResourceStrings.aNk()); }
+				return this.ReadInt(ResourceStrings.aNk());
 			}
 
-			public double ThirteenthMeasure
+			public double ThirteenthMeasure()
 			{
-				get { return this.ReadDouble(ResourceStrings.aNL()); }
+				return this.ReadDouble(ResourceStrings.aNL());
 			}
 
 			public ModelObject Element

@@ -12,6 +12,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using ModelOperation = TFlex.Model.Model3D.Operation;
+using ParameterSet = Fragments.ParameterSet;
 
 namespace App.Placement
 {
