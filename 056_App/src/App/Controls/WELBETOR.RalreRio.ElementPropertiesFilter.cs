@@ -10,6 +10,7 @@ using App.Dialogs;
 using App.Fragments;
 using Dimensioning;
 using Localization2;
+using OperationBounds = Dimensioning.OperationBounds;
 
 namespace App.Controls
 {

@@ -4,6 +4,7 @@ using App.Fragments;
 using App.Model.Processing;
 using Localization;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 using TFlex.Dialogs;
 using TFlex.Model;
 

@@ -10,6 +10,7 @@ using Dialogs;
 using Dimensioning;
 using Localization;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 
 namespace App.Dialogs
 {

@@ -8,6 +8,7 @@ namespace App.Dialogs
     using global::Fragments;
     using Localization;
     using Localization2;
+    using ResourceStrings = Localization2.ResourceStrings;
     using System;
     using TFlex.Dialogs;
     using TFlex.Model;

@@ -5,6 +5,7 @@ using Dialogs;
 using Dimensioning;
 using Localization;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -8,6 +8,7 @@ using TFlex.Model.Model3D;
 using App.Controls;
 using App.Placement;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 
 namespace App.Dialogs
 {

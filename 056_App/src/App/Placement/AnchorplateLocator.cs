@@ -10,6 +10,7 @@ using System.Runtime.CompilerServices;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using FragmentReference = App.Fragments.FragmentReference;
 
 namespace App.Placement
 {

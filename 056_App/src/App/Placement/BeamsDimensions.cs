@@ -10,6 +10,7 @@ using Fragments;
 using Localization;
 using Localization2;
 using a;
+using ParameterSet = App.Fragments.ParameterSet;
 
 namespace App.Placement {
 

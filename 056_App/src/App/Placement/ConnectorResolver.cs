@@ -10,6 +10,7 @@ using Localization2;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using ParameterValue = A.ParameterValue;
 
 namespace App.Placement
 {
@@ -167,7 +168,7 @@ namespace App.Placement
       {
         // This stage is reached only when the attribute stage found nothing. It maps a second GUID
         // set onto the same thirteen kinds, so both stored forms resolve identically.
-        ParameterValue info = AttributeFinder.A((Fragment3D)(operation is Fragment3D ? operation : null), ResourceStrings.zs(), false, false, true);
+        ParameterValue info = AttributeFinder.GetFragmentVariableValue((Fragment3D)(operation is Fragment3D ? operation : null), ResourceStrings.zs(), false, false, true);
         // The value is used only when D() holds; otherwise this stage is skipped and the
         // parameter-set checks run.
         if ((info != null) && info.D())

@@ -1,4 +1,5 @@
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 using Localization;
 using Dialogs;
 using App.Controls;
