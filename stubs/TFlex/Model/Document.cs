@@ -56,7 +56,7 @@ namespace TFlex.Model
                 createdInChanges.Add(obj);
         }
 
-        public IEnumerable<ModelObject> GetObjects() => objects.ToArray();
+        public ICollection<ModelObject> GetObjects() => objects.ToArray();
 
         public Attributes GetAttributes() => attributes;
 
@@ -192,6 +192,17 @@ namespace TFlex.Model
                 page.Document = null;
             }
             return true;
+        }
+
+        /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
+        public void Regenerate(RegenerateOptions options)
+        {
+            bool full = options != null && options.Full;
+            foreach (Variable variable in GetVariables())
+                variable.Regenerate(full);
+            foreach (ModelObject modelObject in objects.ToArray())
+                if (!(modelObject is Variable))
+                    modelObject.Regenerate(full);
         }
 }
 }

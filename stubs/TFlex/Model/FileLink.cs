@@ -3,7 +3,7 @@
 namespace TFlex.Model
 {
     /// <summary>A link from a document to a file.</summary>
-    public class FileLink : ModelObject
+    public class FileLink : ModelObject, System.IDisposable
     {
         public FileLink(Document document, string filePath) : base(document)
         {
@@ -15,5 +15,10 @@ namespace TFlex.Model
         }
 
         public string FilePath { get; }
+
+        /// <summary>Releases the link object (the document keeps what was made from it).</summary>
+        public void Dispose()
+        {
+        }
     }
 }

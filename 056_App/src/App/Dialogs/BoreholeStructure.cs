@@ -31,7 +31,7 @@ namespace App.Dialogs
 		/// </summary>
 		public BoreholeStructure(Document document)
 		{
-			string _Path = ContextHolder.ActiveContext.a().a(ResourceStrings.adA(), ResourceStrings.ada());
+			string _Path = ContextHolder.ActiveContext.GetMap().GetValue(ResourceStrings.adA(), ResourceStrings.ada());
 			// With no configured template path, the structure stays null and later calls on this
 			// instance fail.
 			if (string.IsNullOrWhiteSpace(_Path))
@@ -61,7 +61,7 @@ namespace App.Dialogs
 		/// </summary>
 		public BoreholeStructure(ProductStructure structure)
 		{
-			string _Uid = ContextHolder.ActiveContext.a().a(ResourceStrings.adA(), ResourceStrings.adB());
+			string _Uid = ContextHolder.ActiveContext.GetMap().GetValue(ResourceStrings.adA(), ResourceStrings.adB());
 			if (!string.IsNullOrWhiteSpace(_Uid))
 			{
 				Guid _Guid;

@@ -6,6 +6,9 @@ namespace TFlex.Model.Model3D
         X,
         Y,
         Z,
-        Local
+        Local,
+        tcX = X,
+        tcY = Y,
+        tcZ = Z,
     }
 }

@@ -1,0 +1,11 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model
+{
+    /// <summary>How a document is regenerated.</summary>
+    public class RegenerateOptions
+    {
+        /// <summary>True for a full regeneration of every object.</summary>
+        public bool Full { get; set; }
+    }
+}
