@@ -18,5 +18,9 @@ namespace a
 
         /// <summary>The number of the document's variable of that name; 0 when there is none.</summary>
         public static double GetVariableValue(Document document, string name) => document?.FindVariable(name)?.RealValue ?? 0.0;
+
+        /// <summary>The document's 3D object group of that name; null when there is none.</summary>
+        public static TFlex.Model.Model3D.Model3DObjectGroup FindGroup(Document document, string name) =>
+            System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<TFlex.Model.Model3D.Model3DObjectGroup>(document.GetObjects()), group => group.Name == name);
     }
 }

@@ -50,5 +50,11 @@ namespace TFlex.Model
         public ModelObjectGroup ModelObjectGroup { get; set; }
 
         public bool IsInModelObjectGroup => ModelObjectGroup != null;
+
+        /// <summary>Regenerates the object (not fully).</summary>
+        public void Regenerate()
+        {
+            Regenerate(false);
+        }
 }
 }

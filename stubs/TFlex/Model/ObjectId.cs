@@ -39,5 +39,8 @@ namespace TFlex.Model
         public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         public static ObjectId Create(ulong value) => new ObjectId((uint)value);
+
+        /// <summary>The id as the number the plug-in stores (ids of stored references are kept as ulong).</summary>
+        public static implicit operator ulong(ObjectId id) => id.value;
     }
 }

@@ -9,6 +9,7 @@ using a;
 using Dialogs;
 using App.Config;
 using Dimensioning;
+using Paths;
 
 namespace App.Ranges
 {
@@ -578,7 +579,7 @@ namespace App.Ranges
 
             // Looks up the top-level group by its localized name and creates it if it is not
             // found.
-            TFlex.Model.Model3D.Model3DObjectGroup length3DObjRootGroupt = global::a.UnitScale.a(_document, global::Localization.ResourceStrings2.Message109) ?? new Model3DObjectGroup(_document, global::Localization.ResourceStrings2.Message109);
+            TFlex.Model.Model3D.Model3DObjectGroup length3DObjRootGroupt = global::a.UnitScale.FindGroup(_document, global::Localization.ResourceStrings2.Message109()) ?? new Model3DObjectGroup(_document, global::Localization.ResourceStrings2.Message109());
 
             FragmentMath.EnsureObjectGroups(_document, ref subgroupSection, ref lengthParamj3DObjRootGroup, ref model3DObjRootGroup, true, null);
 
@@ -620,11 +621,11 @@ namespace App.Ranges
 
                 // Item 0 of Items is skipped: the settings for a placement with index k are at k +
                 // 1, so Items must have more entries than the highest index in use.
-                sectionVariant.SetSettings(_options.Items[_metrics[i].GetPlacement().Index + 1]);
+                sectionVariant.SetSettings(_options.Items()[_metrics[i].GetPlacement().Index + 1]);
 
-                if (_options.Header.f() != null && _options.Header.f().Count() > _metrics[i].GetPlacement().Index)
+                if (_options.Header().SpecificationEntries() != null && _options.Header().SpecificationEntries().Count() > _metrics[i].GetPlacement().Index)
                 {
-                    sectionVariant.SetSink(_options.Header.f()[_metrics[i].GetPlacement().Index]);
+                    sectionVariant.SetSink(_options.Header().SpecificationEntries()[_metrics[i].GetPlacement().Index]);
                 }
                 
                 sectionVariant.SetParameterA(_metrics[i].GetScaleX());
@@ -657,7 +658,7 @@ namespace App.Ranges
 
                 // Sections with a length of almost zero (up to 1e-5) stay in the feature list but
                 // produce no geometry and no pending pair.
-                if (Math.Abs(ParameterUtil.B(sectionVariant.GetParameterA())) > 1.0E-05)
+                if (Math.Abs(ParameterUtil.ToDouble(sectionVariant.GetParameterA())) > 1.0E-05)
                 {
                     list.AddRange(sectionVariant.BuildResults(_document, CanBuild()));
 
@@ -712,24 +713,24 @@ namespace App.Ranges
             var valSectionPoint = _startPlane;
             var valExtraPoint = _endPlane;
 
-            var firstModelPoint = UnitScale.A(_document, valPathPoints[0].Id);
+            var firstModelPoint = VectorMath.GetPoint(_document.GetObjectById((ObjectId)valPathPoints[0].Id), _document);
 
-            var allegedEdge = VectorMath.A(_document, _startRef.PrimaryValue);
-            var crdFinish = VectorMath.A(_document, (ObjectId)_startRef.SecondaryValue);
+            var allegedEdge = VectorMath.GetLinearEdge(_document, _startRef.PrimaryValue);
+            var crdFinish = VectorMath.GetLcs(_document, (ObjectId)_startRef.SecondaryValue);
 
-            var firstModelRayPoint = UnitScale.A(_document, _startPoint);
-            var finishModelRayPoint = UnitScale.A(_document, _endPoint);
+            var firstModelRayPoint = VectorMath.GetPoint(_document.GetObjectById((ObjectId)_startPoint), _document);
+            var finishModelRayPoint = VectorMath.GetPoint(_document.GetObjectById((ObjectId)_endPoint), _document);
 
             //Объект будет располагаться на внешней поверхности
-            var modelFaceNoEx = VectorMath.b(_document, valSectionPoint.Start);
-            var wokplaneNoEx = VectorMath.B(_document, valSectionPoint.Start);
+            var modelFaceNoEx = VectorMath.GetPlanarFace(_document, (ObjectId)valSectionPoint.Start);
+            var wokplaneNoEx = VectorMath.GetWorkplane(_document, (ObjectId)valSectionPoint.Start);
 
             // When no end plane has been chosen, the inner face is taken from the body of the
             // first corner's operation: the face hit farthest along the axis through the first
             // anchor point.
             if (valExtraPoint == null || valExtraPoint.Start == 0)
             {
-                var operation = VectorMath.a(_document, _constraints[0].Id);
+                var operation = VectorMath.GetOperation(_document, _constraints[0].Id);
 
                 valExtraPoint = FindInnerFace(_document, firstModelPoint, operation, modelFaceNoEx, wokplaneNoEx);
             }
@@ -761,15 +762,15 @@ namespace App.Ranges
 
                 var extraBuf = valExtraPoint;
                 valExtraPoint = valSectionPoint;
-                modelFaceNoEx = VectorMath.b(_document, extraBuf.Start);
-                wokplaneNoEx = VectorMath.B(_document, extraBuf.Start);
+                modelFaceNoEx = VectorMath.GetPlanarFace(_document, (ObjectId)extraBuf.Start);
+                wokplaneNoEx = VectorMath.GetWorkplane(_document, (ObjectId)extraBuf.Start);
 
                 // The returned point is not used here.
-                UnitScale.A(_document, valPathPoints[0].Id);
+                VectorMath.GetPoint(_document.GetObjectById((ObjectId)valPathPoints[0].Id), _document);
             }
 
-            var modelFaceIn = VectorMath.b(_document, valExtraPoint.Start);
-            var wokplaneIn = VectorMath.B(_document, valExtraPoint.Start);
+            var modelFaceIn = VectorMath.GetPlanarFace(_document, (ObjectId)valExtraPoint.Start);
+            var wokplaneIn = VectorMath.GetWorkplane(_document, (ObjectId)valExtraPoint.Start);
 
             // The check comes after the optional projection because the projection may return an
             // empty list, for example when the document is not in a changing state.
@@ -784,7 +785,7 @@ namespace App.Ranges
             double sizeHeight = 0;
             for (var i = 0; i < valPathPoints.Count; i++)
             {
-                var path = UnitScale.A(_document, valPathPoints[i].Id);
+                var path = VectorMath.GetPoint(_document.GetObjectById((ObjectId)valPathPoints[i].Id), _document);
                 if (path != null)
                 {
                     foreach (var item in _constraints)
@@ -794,11 +795,11 @@ namespace App.Ranges
                         // point.
                         if (item.Index != 0 || item.Id == valPathPoints[i].ParentId)
                         {
-                            var operation = VectorMath.a(_document, item.Id);
+                            var operation = VectorMath.GetOperation(_document, item.Id);
                             if (operation != null)
                             {
                                 var sect = MeasureSection(_document, path, operation, allegedEdge, crdFinish, firstModelRayPoint, finishModelRayPoint, modelFaceNoEx, modelFaceIn, wokplaneNoEx, wokplaneIn,
-                                    _options.BaseValue, _options.RowIndex, sizeLenght, sizeHeight, item, i, _options.Items[item.Index + 1].OffsetX, _options.Items[item.Index + 1].OffsetY);
+                                    _options.BaseValue, _options.RowIndex, sizeLenght, sizeHeight, item, i, _options.Items()[item.Index + 1].OffsetX, _options.Items()[item.Index + 1].OffsetY);
                                 // A key of 0 marks a failed measurement (no intersections, or no
                                 // section coordinate system), so that result is skipped.
                                 if (sect.GetKey() != 0)
@@ -808,15 +809,15 @@ namespace App.Ranges
                                     // sizeLenght keeps the largest ScaleY seen so far, in document
                                     // units; each measurement gets the running value, so later
                                     // points see a larger bound than earlier ones.
-                                    if(sizeLenght < sect.GetScaleY() * UnitScale.A(_document))
+                                    if(sizeLenght < sect.GetScaleY() * UnitScale.GetUnitToMeter(_document))
                                     {
-                                        sizeLenght = sect.GetScaleY() * UnitScale.A(_document);
+                                        sizeLenght = sect.GetScaleY() * UnitScale.GetUnitToMeter(_document);
                                     }
                                     // sizeHeight starts at 0 and only ever goes down, so it stays
                                     // 0 unless a tolerance is negative.
-                                    if (sizeHeight > sect.GetTolerance() * UnitScale.A(_document))
+                                    if (sizeHeight > sect.GetTolerance() * UnitScale.GetUnitToMeter(_document))
                                     {
-                                        sizeHeight = sect.GetTolerance() * UnitScale.A(_document);
+                                        sizeHeight = sect.GetTolerance() * UnitScale.GetUnitToMeter(_document);
                                     }
                                 }
                             }
@@ -852,7 +853,7 @@ namespace App.Ranges
             }
 
             // This converts back from document units to the model values used by the parameters.
-            sizeLenght = sizeLenght / UnitScale.A(_document);
+            sizeLenght = sizeLenght / UnitScale.GetUnitToMeter(_document);
             ulong faceIDNoEx = 0;
             // When there is no inner face, the longest section in the first run sets the length,
             // and its stamp gives the face later used as the inner face.
@@ -864,7 +865,7 @@ namespace App.Ranges
                 faceIDNoEx = _metrics[listLength.FindIndex(item => Math.Abs(item - sizeLenght) < 1.0E-05)].GetStamp();
             }
 
-            var IfVar = FragmentMath.AnyFragmentWithType(_options.Header.f(), _options.RowPosition);
+            var IfVar = FragmentMath.AnyFragmentWithType(_options.Header().SpecificationEntries(), _options.RowPosition);
 
             // When a fragment of the RowPosition type already exists, the length parameter is left
             // as it is, and no end coordinate system or expression is created.
@@ -873,11 +874,11 @@ namespace App.Ranges
                 OutputParameter = sizeLenght;
             }
 
-            Offset = sizeHeight / UnitScale.A(_document);
+            Offset = sizeHeight / UnitScale.GetUnitToMeter(_document);
 
             if (modelFaceIn == null && wokplaneIn == null)
             {
-                modelFaceIn = VectorMath.b(_document, faceIDNoEx);
+                modelFaceIn = VectorMath.GetPlanarFace(_document, (ObjectId)faceIDNoEx);
             }
 
             LCS axisTrans = null;
@@ -890,10 +891,10 @@ namespace App.Ranges
                 {
                     // The end system is placed at the origin of the first section's coordinate
                     // system, with the faces swapped compared with the per-point sections.
-                    axisTrans = VectorMath.A(_document, (ObjectId)_metrics[0].GetKey());
+                    axisTrans = VectorMath.GetLcs(_document, (ObjectId)_metrics[0].GetKey());
 
                     endSection = CreateSectionLcs(_document, axisTrans.Geometry.Origin, allegedEdge,crdFinish,firstModelRayPoint,finishModelRayPoint, modelFaceIn, wokplaneIn, modelFaceNoEx, wokplaneNoEx,
-                 _options.BaseValue, _options.RowIndex, _options.Items.Last().OffsetX, _options.Items.Last().OffsetY);
+                 _options.BaseValue, _options.RowIndex, _options.Items().Last().OffsetX, _options.Items().Last().OffsetY);
 
                     var surfaceNoEx = (modelFaceNoEx != null) ? modelFaceNoEx.Geometry.Surface : wokplaneNoEx?.Geometry.Surface;
 
@@ -916,7 +917,7 @@ namespace App.Ranges
 
                     // RowPosition is used as a 1-based index into the header fragments, so it must
                     // be at least 1 here.
-                    SecondaryParameter = FragmentMath.ComputeSurfaceGap(surfaceNoEx, planeObject, _options.Header.f()[_options.RowPosition - 1].Length, _options);
+                    SecondaryParameter = FragmentMath.ComputeSurfaceGap(surfaceNoEx, planeObject, _options.Header().SpecificationEntries()[_options.RowPosition - 1].Length, _options);
                 }
             }
 
@@ -930,13 +931,13 @@ namespace App.Ranges
             // A new Variable replaces any earlier binding, so the length follows the distance
             // between the two coordinate systems when the model regenerates.
             OutputParameter.Variable = new Variable(_document);
-            OutputParameter.Variable.Expression = global::App.Controls.MeasureSpec.Create(axisTrans.Name, endSection.Name, global::Localization2.ResourceStrings.CachedText004).ToString();
+            OutputParameter.Variable.Expression = global::App.Controls.MeasureSpec.Create(axisTrans.Name, endSection.Name, global::Localization2.ResourceStrings.CachedText004()).ToString();
 
         }
 
         private static Axis CreateAxis(ModelFace modelFaceNoEx, Workplane wokplaneNoEx, ModelPoint3D firstModelPoint, ModelFace modelFaceIn, Workplane wokplaneIn)
         {
-            return VectorMath.A(modelFaceNoEx, wokplaneNoEx, firstModelPoint, modelFaceIn, wokplaneIn);
+            return VectorMath.BuildNormalAxis(modelFaceNoEx, wokplaneNoEx, firstModelPoint, modelFaceIn, wokplaneIn);
         }
 
         /// <summary>
@@ -957,21 +958,21 @@ namespace App.Ranges
                 return butPathPoints;
             }
 
-            var modelFaceNoEx = VectorMath.b(sourceDocument, ring_point.Start);
-            var wokplaneNoEx = VectorMath.B(sourceDocument, ring_point.Start);
-            var modelFaceIn =  VectorMath.b(sourceDocument, sectionFace.Start);
-            var wokplaneIn =  VectorMath.B(sourceDocument, sectionFace.Start);
+            var modelFaceNoEx = VectorMath.GetPlanarFace(sourceDocument, (ObjectId)ring_point.Start);
+            var wokplaneNoEx = VectorMath.GetWorkplane(sourceDocument, (ObjectId)ring_point.Start);
+            var modelFaceIn =  VectorMath.GetPlanarFace(sourceDocument, (ObjectId)sectionFace.Start);
+            var wokplaneIn =  VectorMath.GetWorkplane(sourceDocument, (ObjectId)sectionFace.Start);
 
             // When the target face cannot be resolved, it is found as the farthest face from the
             // first path point, and ring_point is passed back to the caller through ref.
             if (modelFaceNoEx == null && wokplaneNoEx == null)
             {
-                var firstModelPoint = UnitScale.A(sourceDocument, pathPoints[0].Id);
-                var operation = VectorMath.a(sourceDocument, angleReal[0].Id);
+                var firstModelPoint = VectorMath.GetPoint(sourceDocument.GetObjectById((ObjectId)pathPoints[0].Id), sourceDocument);
+                var operation = VectorMath.GetOperation(sourceDocument, angleReal[0].Id);
 
                 ring_point = FindInnerFace(sourceDocument, firstModelPoint, operation, modelFaceIn, wokplaneIn);
 
-                modelFaceNoEx = VectorMath.b(sourceDocument, ring_point.Start);
+                modelFaceNoEx = VectorMath.GetPlanarFace(sourceDocument, (ObjectId)ring_point.Start);
             }    
 
             if (modelFaceNoEx != null || wokplaneNoEx != null)
@@ -991,7 +992,7 @@ namespace App.Ranges
 
                     foreach (var item in pathPoints)
                     {
-                        var path = UnitScale.A(sourceDocument, item.Id);
+                        var path = VectorMath.GetPoint(sourceDocument.GetObjectById((ObjectId)item.Id), sourceDocument);
                         if (path != null)
                         {
                             var axis = CreateAxis(modelFaceIn, wokplaneIn, path, modelFaceNoEx, wokplaneNoEx);
@@ -1020,9 +1021,9 @@ namespace App.Ranges
 
                                     // Coordinates are divided by the document scale so the node is
                                     // set in model units.
-                                    pathPoint.X = intersectPointsMax.X / UnitScale.A(sourceDocument);
-                                    pathPoint.Y = intersectPointsMax.Y / UnitScale.A(sourceDocument);
-                                    pathPoint.Z = intersectPointsMax.Z / UnitScale.A(sourceDocument);
+                                    pathPoint.X = intersectPointsMax.X / UnitScale.GetUnitToMeter(sourceDocument);
+                                    pathPoint.Y = intersectPointsMax.Y / UnitScale.GetUnitToMeter(sourceDocument);
+                                    pathPoint.Z = intersectPointsMax.Z / UnitScale.GetUnitToMeter(sourceDocument);
 
                                     pathPoint.Regenerate();
 
@@ -1056,7 +1057,7 @@ namespace App.Ranges
             // the face with the farthest hit along the axis wins.
             double value = double.MinValue;
 
-            var forDirections = VectorMath.A(modelFaceNoEx, wokplaneNoEx, firstModelPoint, null, null);
+            var forDirections = VectorMath.BuildNormalAxis(modelFaceNoEx, wokplaneNoEx, firstModelPoint, null, null);
 
             foreach (var item in FragmentMath.FindBodiesContainingFaces(operation, modelFaceNoEx, null))
             {
@@ -1240,8 +1241,8 @@ namespace App.Ranges
 
             // The length is clipped to the farthest hit minus the entry distance. For example,
             // with hits at 2 and 10 and sizeLenght 8, the length is 8 - 2 = 6 before scaling.
-            return new ProfileMetrics(sectionPoint.ObjectId, operation.ObjectId, (Math.Min(dist, valueMax) - valueMins) / UnitScale.A(sourceDocument), 
-                valueMax / UnitScale.A(sourceDocument), sizeHeight, flag, ElementID, corner, cornerNumber);
+            return new ProfileMetrics(sectionPoint.ObjectId, operation.ObjectId, (Math.Min(dist, valueMax) - valueMins) / UnitScale.GetUnitToMeter(sourceDocument), 
+                valueMax / UnitScale.GetUnitToMeter(sourceDocument), sizeHeight, flag, ElementID, corner, cornerNumber);
         }
 
         private static ProfileMetrics MeasureSection(Document sourceDocument, ModelPoint3D firstModelPoint, Operation operation, ModelEdge allegedEdge, LCS refLCS, ModelPoint3D firstModelRayPoint, ModelPoint3D finishModelRayPoint, ModelFace modelFaceNoEx, ModelFace modelFaceIn, 
@@ -1390,7 +1391,7 @@ namespace App.Ranges
 
             // Lengths and distances are divided by the document scale; ScaleY receives valueDist
             // and Tolerance receives the entry distance.
-            return new ProfileMetrics(section_point_loc.ObjectId, operation.ObjectId, dist / UnitScale.A(sourceDocument), valueDist / UnitScale.A(sourceDocument), valueMins / UnitScale.A(sourceDocument), flag, ElementID, corner, cornerNumber);
+            return new ProfileMetrics(section_point_loc.ObjectId, operation.ObjectId, dist / UnitScale.GetUnitToMeter(sourceDocument), valueDist / UnitScale.GetUnitToMeter(sourceDocument), valueMins / UnitScale.GetUnitToMeter(sourceDocument), flag, ElementID, corner, cornerNumber);
         }
 
         private static bool RayTestWithParents(Operation operation, ModelPoint3D firstPathPoint, BaseDirection direction, List<double> lengthsToPoints)
@@ -1463,7 +1464,7 @@ namespace App.Ranges
                 // When the edge is perpendicular to the face normal (dot product close to 0), it
                 // gives the X direction directly; otherwise a helper system built on the edge's
                 // end points supplies X.
-                if (Math.Abs(VectorMath.A(allegedEdge.Geometry.LineDirection, directionNoEx)) < 1.0E-05)
+                if (Math.Abs(VectorMath.Dot(allegedEdge.Geometry.LineDirection, directionNoEx)) < 1.0E-05)
                 {
                     global::Dialogs.Model3DExtensions.ToPointsLcsXDirection(sectionPoint, allegedEdge.Geometry.LineDirection, true);
                 }
@@ -1529,7 +1530,7 @@ namespace App.Ranges
 
            // When the check on the inner face along the reversed normal holds, the section is
            // flipped 180° about Z.
-           if (VectorMath.A(firstModelPoint, modelFaceIn, wokplaneIn, axis))
+           if (VectorMath.AxisHitsSurface(firstModelPoint, modelFaceIn, wokplaneIn, axis))
             {
                 transformations.AddRotateTransf(TransformationCoordinate.tcZ, new Parameter(180));
             }

@@ -36,5 +36,11 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The operation whose body this one belongs to: the top operation when asked for, else itself.</summary>
         public Operation FindBodyOwner(bool top) => top && TopOperation != null ? TopOperation : this;
-    }
+    
+        /// <summary>The stand-in operations have no bodies, so a ray hits nothing and no lengths are added.</summary>
+        public static bool RayTest(Operation operation, Geometry.ModelPoint3D origin, Geometry.BaseDirection direction, List<double> lengths)
+        {
+            return false;
+        }
+}
 }

@@ -46,6 +46,11 @@ namespace TFlex.Model.Model3D
                 Geometry.DirectionX = -Geometry.DirectionX;
                 Geometry.DirectionZ = -Geometry.DirectionZ;
             }
+            if (turnedAroundZ)
+            {
+                Geometry.DirectionX = -Geometry.DirectionX;
+                Geometry.DirectionY = -Geometry.DirectionY;
+            }
         }
 
         private bool turnedAroundY;
@@ -55,5 +60,13 @@ namespace TFlex.Model.Model3D
         {
             turnedAroundY = !turnedAroundY;
         }
-    }
+    
+        private bool turnedAroundZ;
+
+        /// <summary>Turns the system half a turn about its Z axis (X and Y reversed); a second call turns it back.</summary>
+        public void SwitchAroundZ()
+        {
+            turnedAroundZ = !turnedAroundZ;
+        }
+}
 }

@@ -12,5 +12,20 @@ namespace TFlex.Model.Model3D
         {
             Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
         }
-    }
+    
+        public List<KeyValuePair<TransformationCoordinate, Parameter>> Moves { get; } = new List<KeyValuePair<TransformationCoordinate, Parameter>>();
+
+        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>> MovesToSurface { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>>();
+
+        public void AddMoveTransf(TransformationCoordinate axis, Parameter distance)
+        {
+            Moves.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, distance));
+        }
+
+        /// <summary>A move along the axis until the object meets the surface.</summary>
+        public void AddMoveToSurfaceTransf(TransformationCoordinate axis, Geometry.BaseSurface surface)
+        {
+            MovesToSurface.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>(axis, surface));
+        }
+}
 }

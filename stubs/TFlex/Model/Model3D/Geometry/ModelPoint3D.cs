@@ -23,5 +23,10 @@ namespace TFlex.Model.Model3D.Geometry
         public double Z { get; set; }
         public Object3D Owner { get; set; }
         public ModelObject Reference { get; set; }
-    }
+    
+        /// <summary>True when the point has coordinates (it is not an empty point).</summary>
+        public bool Valid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z);
+
+        public double Distance(ModelPoint3D other) => Math.Sqrt((X - other.X) * (X - other.X) + (Y - other.Y) * (Y - other.Y) + (Z - other.Z) * (Z - other.Z));
+}
 }
