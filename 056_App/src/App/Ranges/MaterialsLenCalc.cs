@@ -35,8 +35,8 @@ namespace App.Ranges
 			if (basePlane != null)
 			{
 				planeSet.FirstPlane = basePlane;
-				Direction obj = basePlane.Origin - first.GetStartInterval().C();
-				Direction obj2 = basePlane.Origin - second.GetStartInterval().C();
+				Direction obj = basePlane.Origin - first.GetStartInterval().Origin;
+				Direction obj2 = basePlane.Origin - second.GetStartInterval().Origin;
 				BasePlane[] array = second.FindOpposingPlanes(obj);
 				BasePlane[] array2 = first.FindOpposingPlanes(obj2);
 				// Side planes are filled only when each profile returns exactly two opposing
@@ -61,13 +61,13 @@ namespace App.Ranges
 			BasePlane basePlane = null;
 			// The plane is built only when the absolute dot product of the unit directions exceeds
 			// Epsilon, so perpendicular start axes give null.
-			if (System.Math.Abs(first.c().NormalizedVector() * second.c().NormalizedVector()) > App.Config.Precision.Epsilon)
+			if (System.Math.Abs(first.Direction.NormalizedVector() * second.Direction.NormalizedVector()) > App.Config.Precision.Epsilon)
 			{
-				Direction normal = ((BaseDirection)first.c().NormalizedVector().CrossProduct(second.c().NormalizedVector())).NormalizedVector();
-				Point3D[] array = first.A(new Axis(second.C(), second.c()));
-				Point3D[] array2 = second.A(new Axis(first.C(), first.c()));
-				Direction obj = array[0] - first.C();
-				Direction obj2 = array2[0] - second.C();
+				Direction normal = ((BaseDirection)first.Direction.NormalizedVector().CrossProduct(second.Direction.NormalizedVector())).NormalizedVector();
+				Point3D[] array = { new Axis(first.Origin, first.Direction).LineNearPoints(new Axis(second.Origin, second.Direction)) };
+				Point3D[] array2 = { new Axis(second.Origin, second.Direction).LineNearPoints(new Axis(first.Origin, first.Direction)) };
+				Direction obj = array[0] - first.Origin;
+				Direction obj2 = array2[0] - second.Origin;
 				Point3D to = array[0] + obj.NormalizedVector();
 				Point3D from = array[0] + obj2.NormalizedVector();
 				// Both endpoints lie one unit from array[0], so half their difference points along
