@@ -45,5 +45,7 @@ namespace a
         WeldedBeam,
         WideFlangeBeam,
         ZProfile,
+        /// <summary>A fragment that links to a profile file rather than a catalogue profile.</summary>
+        LinkToFile,
     }
 }

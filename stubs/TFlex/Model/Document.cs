@@ -193,5 +193,8 @@ namespace TFlex.Model
             }
             return true;
         }
+
+        /// <summary>Recomputes the document: the stand-in re-evaluates its variables (it has no links, projections or structures to update).</summary>
+        public bool Regenerate(RegenerateOptions options) => ApplyChanges(options == null || options.Full);
 }
 }

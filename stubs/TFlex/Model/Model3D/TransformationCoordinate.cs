@@ -6,6 +6,8 @@ namespace TFlex.Model.Model3D
         X,
         Y,
         Z,
-        Local
+        Local,
+        WorldCS,
+        ObjectCS
     }
 }

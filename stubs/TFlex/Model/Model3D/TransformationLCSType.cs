@@ -5,6 +5,7 @@ namespace TFlex.Model.Model3D
     public enum TransformationLCSType
     {
         Global,
-        CoordinateSystem
+        CoordinateSystem,
+        ObjecCS3
     }
 }

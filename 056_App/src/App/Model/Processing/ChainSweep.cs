@@ -70,16 +70,16 @@ namespace App.Model.Processing
 
 			App.Config.CoordinateSystem ppln;
 			ppln = new App.Config.CoordinateSystem( 0.001 );
-			ppln.Origin( axis.Origin() );
-			ppln.DirectionX( axis.DirectionZ() );
-			ppln.DirectionY( axis.DirectionY() );
-			ppln.DirectionZ( ppln.DirectionX().CrossProduct( ppln.DirectionY() ) );
+			ppln.Origin = axis.Origin;
+			ppln.DirectionX = axis.DirectionZ;
+			ppln.DirectionY = axis.DirectionY;
+			ppln.DirectionZ = ppln.DirectionX.CrossProduct( ppln.DirectionY );
 			ppln.RebuildPlanesAndAxes();
 			Dimensioning.AngularDimension incrIn;
 			incrIn = new Dimensioning.AngularDimension( pcon, ppln );
-			incrIn.StartPoint( axis.Origin() );
-			incrIn.EndPoint( axis.Origin() + axis.DirectionZ() * thickness );
-			ppln.Origin( ppln.Origin() + ( incrIn.EndPoint() - incrIn.StartPoint() ) / 2 );
+			incrIn.StartPoint = axis.Origin;
+			incrIn.EndPoint = axis.Origin + axis.DirectionZ * thickness;
+			ppln.Origin = ppln.Origin + ( incrIn.EndPoint - incrIn.StartPoint ) / 2;
 			incrIn.UpdateSpanAndFrame();
 			solid = incrIn;
 		}

@@ -165,7 +165,7 @@ namespace App.Model.Processing
 			segments.ForEach( delegate( CurveGuide body )
 			{
 
-				num2 += body.Curve().Length( body.CurveRange() );
+				num2 += body.Curve.Length( body.CurveRange );
 			}
 			);
 			this.TotalLength( num2 );
@@ -176,11 +176,11 @@ namespace App.Model.Processing
 			{
 
 				double part;
-				part = body.Curve().Length( body.CurveRange() ) / num2;
+				part = body.Curve.Length( body.CurveRange ) / num2;
 				Interval newInt;
 				newInt = new Interval( Math.Round( num, 5 ), Math.Round( num + part, 5 ) );
 				num += part;
-				body.LengthRange( newInt );
+				body.LengthRange = newInt;
 			}
 			);
 			this.IsDirty( false );
@@ -202,16 +202,16 @@ namespace App.Model.Processing
 				CurveGuide body;
 				body = segments[0];
 				Direction vecX;
-				vecX = body.Curve().Tangent( body.CurveRange().Start );
+				vecX = body.Curve.Tangent( body.CurveRange.Start );
 				Direction vecY;
 				vecY = vecX.MakeOrtho().NormalizedVector();
 				Direction vecZ;
 				vecZ = vecX.CrossProduct( vecY ).NormalizedVector();
-				ortPpln.DirectionX( vecX.NormalizedVector() );
-				ortPpln.DirectionY( vecY.NormalizedVector() );
-				ortPpln.DirectionZ( vecZ.NormalizedVector() );
+				ortPpln.DirectionX = vecX.NormalizedVector();
+				ortPpln.DirectionY = vecY.NormalizedVector();
+				ortPpln.DirectionZ = vecZ.NormalizedVector();
 				// The origin is evaluated just before the first segment's start parameter.
-				ortPpln.Origin( body.Curve().Eval( body.CurveRange().Start - 0.0001 ) );
+				ortPpln.Origin = body.Curve.Eval( body.CurveRange.Start - 0.0001 );
 				ortPpln.RebuildPlanesAndAxes();
 				segments.ForEach( delegate( CurveGuide segment )
 				{
@@ -262,20 +262,20 @@ namespace App.Model.Processing
 			ppln = new App.Config.CoordinateSystem( 0.001 );
 			App.Config.CoordinateSystem ppln2;
 			ppln2 = this.FrameAt( 0 );
-			C.AxisRotation rotMtr;
-			rotMtr = new C.AxisRotation( ( b.DirectionVector )ppln2.DirectionZ(), w );
-			v2 = ( Direction )( ( b.DirectionVector )v2 * ( b.AxisRotation )rotMtr );
-			ppln.Origin( ppln2.Origin() );
-			ppln.DirectionX( new Direction( v1 ) );
-			ppln.DirectionY( new Direction( v2 ) );
-			ppln.DirectionZ( new Direction( v2.CrossProduct( v1 ).NormalizedVector() ) );
+			global::Core.AxisRotationMatrix rotMtr;
+			rotMtr = new global::Core.AxisRotationMatrix( ( Geometry2.Vector )ppln2.DirectionZ, w );
+			v2 = ( Direction )( ( Geometry2.Vector )v2 * ( Geometry2.Matrix )rotMtr );
+			ppln.Origin = ppln2.Origin;
+			ppln.DirectionX = new Direction( v1 );
+			ppln.DirectionY = new Direction( v2 );
+			ppln.DirectionZ = new Direction( v2.CrossProduct( v1 ).NormalizedVector() );
 			ppln.RotateAroundX( w );
 			ppln.RebuildPlanesAndAxes();
 			Dimensioning.AngularDimension incrIn;
 			incrIn = new Dimensioning.AngularDimension( pcon, ppln );
-			incrIn.StartPoint( ppln.Origin() );
-			incrIn.EndPoint( ppln.Origin() + ppln.DirectionX() * 1000 );
-			return Math.Round( incrIn.MaxProjectedSpan( ppln2.DirectionX() ), 5 );
+			incrIn.StartPoint = ppln.Origin;
+			incrIn.EndPoint = ppln.Origin + ppln.DirectionX * 1000;
+			return Math.Round( incrIn.MaxProjectedSpan( ppln2.DirectionX ), 5 );
 		}
 
 		/// <summary>
@@ -311,7 +311,7 @@ namespace App.Model.Processing
 					body = segments[i + 1];
 				}
 				Direction vecVrtx;
-				vecVrtx = segments[i].EndReflector().Origin() - segments[i].StartReflector().Origin();
+				vecVrtx = segments[i].EndReflector.Origin - segments[i].StartReflector.Origin;
 				Direction vecBisect;
 				vecBisect = plane.Normal.CrossProduct( vecVrtx ).NormalizedVector();
 				if ( isClockwise )
@@ -327,35 +327,35 @@ namespace App.Model.Processing
 						CurveGuide bodyTmp;
 						bodyTmp = segments[segments.Count - 1];
 						Direction vecVrtxTmp;
-						vecVrtxTmp = bodyTmp.EndReflector().Origin() - bodyTmp.StartReflector().Origin();
+						vecVrtxTmp = bodyTmp.EndReflector.Origin - bodyTmp.StartReflector.Origin;
 						Direction vecBisectTmp;
 						vecBisectTmp = plane.Normal.CrossProduct( vecVrtxTmp ).NormalizedVector();
 						if ( isClockwise )
 						{
 							vecBisectTmp = vecBisectTmp * ( -1 );
 						}
-						points.Add( bodyTmp.EndReflector().Origin() + ( vecBisectTmp + vecBisect ).NormalizedVector() * diameter );
+						points.Add( bodyTmp.EndReflector.Origin + ( vecBisectTmp + vecBisect ).NormalizedVector() * diameter );
 					}
 					else
 					{
-						points.Add( segments[i].StartReflector().Origin() + vecBisect * diameter );
+						points.Add( segments[i].StartReflector.Origin + vecBisect * diameter );
 					}
 				}
 				if ( body != null )
 				{
 					Direction vecVrtxTmp;
-					vecVrtxTmp = body.EndReflector().Origin() - body.StartReflector().Origin();
+					vecVrtxTmp = body.EndReflector.Origin - body.StartReflector.Origin;
 					Direction vecBisectTmp;
 					vecBisectTmp = plane.Normal.CrossProduct( vecVrtxTmp ).NormalizedVector();
 					if ( isClockwise )
 					{
 						vecBisectTmp = vecBisectTmp * ( -1 );
 					}
-					points.Add( segments[i].EndReflector().Origin() + ( vecBisect + vecBisectTmp ).NormalizedVector() * diameter );
+					points.Add( segments[i].EndReflector.Origin + ( vecBisect + vecBisectTmp ).NormalizedVector() * diameter );
 				}
 				if ( i == segments.Count - 1 && !this.IsClosed() )
 				{
-					points.Add( segments[i].EndReflector().Origin() + vecBisect * diameter );
+					points.Add( segments[i].EndReflector.Origin + vecBisect * diameter );
 				}
 			}
 			global::Fragments.PointPolylineChecker body2;

@@ -8,13 +8,13 @@ namespace App.Model.Processing
     public static class VectorExtensions
     {
         /// <summary>
-        /// Returns the angle from VectorMath.Angle. When positive is set and a normal is given, the
+        /// Returns the angle from VectorMath.AngleBetween (signed: 0–180 degrees). When positive is set and a normal is given, the
         /// result is mapped to a full turn around that normal, using the aux axis normal×a as the
-        /// 90° direction. This assumes Angle gives 0–180 degrees.
+        /// 90° direction.
         /// </summary>
         public static double AngleBetween(this BaseDirection a, BaseDirection b, BaseDirection planeNormal = null, bool positive = false)
         {
-            double result = VectorMath.Angle(new Direction(a), new Direction(b));
+            double result = VectorMath.AngleBetween(new Direction(a), new Direction(b), true);
 
             if (positive && planeNormal != null)
             {

@@ -100,5 +100,23 @@ namespace TFlex.Model.Model3D.Geometry
             double angle = Math.Atan2(r.DotProduct(circle.YDirection), r.DotProduct(circle.XDirection));
             return angle < 0 ? angle + 2 * Math.PI : angle;
         }
+
+        /// <summary>
+        /// Adds points along the curve to the list. The stand-in knows the parameter range of circles only (a full turn in
+        /// 64 chords); other curves add no points.
+        /// </summary>
+        public void EvalPolyline(double tolerance, double angularTolerance, ref List<Point3D> points)
+        {
+            if (points == null)
+                points = new List<Point3D>();
+            if (this is BaseCircleCurve)
+            {
+                for (int i = 0; i <= 64; i++)
+                    points.Add(Eval(2 * Math.PI * i / 64.0));
+            }
+        }
+
+        /// <summary>The curve parameter at the given share of the curve's length; the stand-in's curves run evenly, so it is the same value.</summary>
+        public double ConvertParamByLengthRatio(double ratio) => ratio;
     }
 }
