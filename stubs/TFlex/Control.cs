@@ -77,5 +77,14 @@ namespace TFlex
             CurrentViewPoint = viewPoint;
             Invalidate();
         }
+
+        public bool ShowPageTabs { get; set; }
+
+        public bool AutoZoom { get; set; }
+
+        /// <summary>The object under the point that the filter lets through; the stand-in draws nothing, so it finds none.</summary>
+        public TFlex.Model.ModelObject Select(System.Drawing.Point point, TFlex.Model.SelectionFilter filter) => null;
+
+        public TFlex.Model.ModelObject Select(int x, int y, TFlex.Model.SelectionFilter filter) => null;
     }
 }

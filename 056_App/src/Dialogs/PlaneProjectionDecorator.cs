@@ -26,18 +26,18 @@ namespace Dialogs
         {
             // Both planes share the start interval's direction and the context plane's X axis and
             // differ only in origin, so the two quads are parallel.
-            BasePlane startPlane = (BasePlane) new MateSectionPlane(new Plane(profile.GetStartInterval().A(profile.GetRange().Start), profile.GetStartInterval().c(), ((Plane) profile.Context().a()).XAxis));
-            BasePlane endPlane = (BasePlane) new MateSectionPlane(new Plane(profile.GetStartInterval().A(profile.GetRange().End), profile.GetStartInterval().c(), ((Plane) profile.Context().a()).XAxis));
+            BasePlane startPlane = (BasePlane) new MateSectionPlane(new Plane(profile.GetStartInterval().PointAt(profile.GetRange().Start), profile.GetStartInterval().Direction, ((Plane) profile.Context().Plane).XAxis));
+            BasePlane endPlane = (BasePlane) new MateSectionPlane(new Plane(profile.GetStartInterval().PointAt(profile.GetRange().End), profile.GetStartInterval().Direction, ((Plane) profile.Context().Plane).XAxis));
             // Each face point is projected onto both planes, so matching near and far corners
             // differ only by the offset between the planes.
-            Point3D nearEnd = startPlane.PointProjection(profile.GetEndFace().C());
-            Point3D nearStart = startPlane.PointProjection(profile.GetStartFace().C());
-            Point3D nearTop = startPlane.PointProjection(profile.GetTopFace().C());
-            Point3D nearBottom = startPlane.PointProjection(profile.GetBottomFace().C());
-            Point3D farEnd = endPlane.PointProjection(profile.GetEndFace().C());
-            Point3D farStart = endPlane.PointProjection(profile.GetStartFace().C());
-            Point3D farTop = endPlane.PointProjection(profile.GetTopFace().C());
-            Point3D farBottom = endPlane.PointProjection(profile.GetBottomFace().C());
+            Point3D nearEnd = startPlane.PointProjection(profile.GetEndFace().Origin);
+            Point3D nearStart = startPlane.PointProjection(profile.GetStartFace().Origin);
+            Point3D nearTop = startPlane.PointProjection(profile.GetTopFace().Origin);
+            Point3D nearBottom = startPlane.PointProjection(profile.GetBottomFace().Origin);
+            Point3D farEnd = endPlane.PointProjection(profile.GetEndFace().Origin);
+            Point3D farStart = endPlane.PointProjection(profile.GetStartFace().Origin);
+            Point3D farTop = endPlane.PointProjection(profile.GetTopFace().Origin);
+            Point3D farBottom = endPlane.PointProjection(profile.GetBottomFace().Origin);
             // A fresh name per call lets several profiles be drawn at once and removed later by
             // name.
             string item = Guid.NewGuid().ToString();

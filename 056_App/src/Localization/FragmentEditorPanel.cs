@@ -373,7 +373,7 @@ namespace Localization
             {
                 // If the side direction is within 1e-5 of the normal, a direction orthogonal to
                 // the normal is used instead, so the side never lines up with the normal.
-                double angle = VectorMath.A(k, this.normal, false);
+                double angle = VectorMath.AngleBetween(k, this.normal, false);
                 if (angle < 1e-005)
                 {
                     this.sideDirection = this.normal.MakeOrtho();
@@ -618,7 +618,7 @@ namespace Localization
             }
             if (document != null)
             {
-                context.scale = 1/global::a.UnitScale.A(document);
+                context.scale = 1/global::a.UnitScale.GetUnitToMeter(document);
             }
             switch (this.editMode)
             {
@@ -633,9 +633,9 @@ namespace Localization
                             {
                                 this.patternPoints.Clear();
                                 PatternPoint probe = new PatternPoint();
-                                probe.Point(new Point3D(this.endPoints[ 0 ]));
-                                probe.Orientation(( this.endPoints[ 1 ] - this.endPoints[ 0 ] ).NormalizedVector());
-                                probe.Size(this.endPoints[ 0 ].Distance(this.endPoints[ 1 ]));
+                                probe.Point = new Point3D(this.endPoints[ 0 ]);
+                                probe.Orientation = ( this.endPoints[ 1 ] - this.endPoints[ 0 ] ).NormalizedVector();
+                                probe.Size = this.endPoints[ 0 ].Distance(this.endPoints[ 1 ]);
                                 this.patternPoints.Add(probe);
                                 this.ProbePatternPoints(k);
                                 decorations = this.CollectDecorations(k);
@@ -704,37 +704,37 @@ namespace Localization
                     if (this.edges != null)
                     {
                         EdgeSpacing spacing = new EdgeSpacing(this.edges);
-                        spacing.Pitch(( (double) this.spacingUpDown.Value )/context.scale);
-                        spacing.Offset((double) this.spacingUpDown.Value);
-                        spacing.Margin(( (double) this.offsetUpDown.Value )/context.scale);
+                        spacing.Pitch = ( (double) this.spacingUpDown.Value )/context.scale;
+                        spacing.Offset = (double) this.spacingUpDown.Value;
+                        spacing.Margin = ( (double) this.offsetUpDown.Value )/context.scale;
                         if (this.startRadioButton.Checked)
                         {
-                            spacing.Alignment(EdgeSpacing.EdgeAlignment.Start);
+                            spacing.Alignment = EdgeSpacing.EdgeAlignment.Start;
                         }
                         else
                         {
                             if (this.centerRadioButton.Checked)
                             {
-                                spacing.Alignment(EdgeSpacing.EdgeAlignment.Center);
+                                spacing.Alignment = EdgeSpacing.EdgeAlignment.Center;
                             }
                             else
                             {
                                 if (this.endRadioButton.Checked)
                                 {
-                                    spacing.Alignment(EdgeSpacing.EdgeAlignment.End);
+                                    spacing.Alignment = EdgeSpacing.EdgeAlignment.End;
                                 }
                             }
                         }
-                        spacing.Fitted(this.contourCheckBox.Checked);
+                        spacing.Fitted = this.contourCheckBox.Checked;
                         if (this.modeComboBox.SelectedIndex == 0)
                         {
-                            spacing.Activation(EdgeSpacing.ActivationState.Active);
+                            spacing.Activation = EdgeSpacing.ActivationState.Active;
                         }
                         else
                         {
-                            spacing.Activation(EdgeSpacing.ActivationState.Inactive);
+                            spacing.Activation = EdgeSpacing.ActivationState.Inactive;
                         }
-                        spacing.Oriented(this.reverse);
+                        spacing.Oriented = this.reverse;
                         // Generated points are used without a null check, unlike the path branch.
                         PatternPointList generated = spacing.Generate();
                         generated.ForEach(new Action<PatternPoint>(context.ApplyEdgeProbeSettings));
@@ -776,7 +776,7 @@ namespace Localization
             builder.scale = 1000;
             if (builder.document != null)
             {
-                builder.scale = 1/global::a.UnitScale.A(builder.document);
+                builder.scale = 1/global::a.UnitScale.GetUnitToMeter(builder.document);
             }
             // Without probe records nothing is created; the records come from the last
             // BuildDecorations call, so a preview must run first.
@@ -1343,12 +1343,12 @@ namespace Localization
             public void CreatePointProbe(ModelPoint3D k)
             {
                 PatternPoint probe = new PatternPoint();
-                probe.Point(new Point3D(k));
+                probe.Point = new Point3D(k);
                 // offsetLength is divided by scale, so with a scale of 1000 the default length of
                 // 1000 becomes a probe length of 1.
-                probe.Size(this.owner.offsetLength/this.scale);
-                probe.Orientation(this.owner.normal.NormalizedVector());
-                probe.Binormal(this.owner.sideDirection);
+                probe.Size = this.owner.offsetLength/this.scale;
+                probe.Orientation = this.owner.normal.NormalizedVector();
+                probe.Binormal = this.owner.sideDirection;
                 this.owner.patternPoints.Add(probe);
             }
 
@@ -1359,8 +1359,8 @@ namespace Localization
             {
                 // Path and edge samples get their orientation replaced by the panel normal, so
                 // every axis is probed along one common direction.
-                k.Orientation(this.owner.normal);
-                k.Size(this.owner.offsetLength/this.scale);
+                k.Orientation = this.owner.normal;
+                k.Size = this.owner.offsetLength/this.scale;
             }
 
             /// <summary>
@@ -1368,8 +1368,8 @@ namespace Localization
             /// </summary>
             public void ApplyEdgeProbeSettings(PatternPoint k)
             {
-                k.Orientation(this.owner.normal);
-                k.Size(this.owner.offsetLength/this.scale);
+                k.Orientation = this.owner.normal;
+                k.Size = this.owner.offsetLength/this.scale;
             }
 
             #endregion Методы.
@@ -1394,15 +1394,15 @@ namespace Localization
                 List<Decoration> tangentDecorations;
                 // When the probe has both a binormal and a tangent, the preview side is tangent ×
                 // panel normal; otherwise the panel's side direction is used.
-                if (k.Probe().Binormal() != null && k.Probe().Tangent() != null)
+                if (k.Probe().Binormal != null && k.Probe().Tangent != null)
                 {
                     // The preview spans from the probe point to point + direction × distance,
                     // which is the face hit or the full probe length when there was no hit.
-                    tangentDecorations = this.factory.BuildDecorations(new Point3D(k.Probe().Point()), new Point3D(k.Probe().Point() + k.Direction()*k.Distance2()), ( k.Probe().Tangent().CrossProduct(this.owner.normal) ).NormalizedVector());
+                    tangentDecorations = this.factory.BuildDecorations(new Point3D(k.Probe().Point), new Point3D(k.Probe().Point + k.Direction()*k.Distance2()), ( k.Probe().Tangent.CrossProduct(this.owner.normal) ).NormalizedVector());
                     this.decorations.AddRange(tangentDecorations);
                     return;
                 }
-                List<Decoration> sideDecorations = this.factory.BuildDecorations(new Point3D(k.Probe().Point()), new Point3D(k.Probe().Point() + k.Direction()*k.Distance2()), this.owner.sideDirection);
+                List<Decoration> sideDecorations = this.factory.BuildDecorations(new Point3D(k.Probe().Point), new Point3D(k.Probe().Point + k.Direction()*k.Distance2()), this.owner.sideDirection);
                 this.decorations.AddRange(sideDecorations);
             }
 
@@ -1431,10 +1431,10 @@ namespace Localization
                 CoordinateNode3D endNode = new CoordinateNode3D(this.document);
                 // Probe coordinates are in model units and are multiplied by scale to get document
                 // parameter values, the reverse of the division done when building the preview.
-                startNode.X = new Parameter(k.Probe().Point().X*this.scale);
-                startNode.Y = new Parameter(k.Probe().Point().Y*this.scale);
-                startNode.Z = new Parameter(k.Probe().Point().Z*this.scale);
-                Point3D end = k.Probe().Point() + k.Direction()*k.Distance2();
+                startNode.X = new Parameter(k.Probe().Point.X*this.scale);
+                startNode.Y = new Parameter(k.Probe().Point.Y*this.scale);
+                startNode.Z = new Parameter(k.Probe().Point.Z*this.scale);
+                Point3D end = k.Probe().Point + k.Direction()*k.Distance2();
                 endNode.X = new Parameter(end.X*this.scale);
                 endNode.Y = new Parameter(end.Y*this.scale);
                 endNode.Z = new Parameter(end.Z*this.scale);
@@ -1446,7 +1446,7 @@ namespace Localization
                 // With the tangent flag set, the fragment side is tangent × probe direction, which
                 // needs a tangent on every probe; otherwise the panel's side direction is used for
                 // all fragments.
-                created = this.owner.reverse ? this.factory.CreateFragmentByDirection(this.document, startNode.Geometry.Point, endNode.Geometry.Point, ( k.Probe().Tangent().CrossProduct(k.Direction()) ).NormalizedVector()) : this.factory.CreateFragmentByDirection(this.document, startNode.Geometry.Point, endNode.Geometry.Point, this.owner.sideDirection);
+                created = this.owner.reverse ? this.factory.CreateFragmentByDirection(this.document, startNode.Geometry.Point, endNode.Geometry.Point, ( k.Probe().Tangent.CrossProduct(k.Direction()) ).NormalizedVector()) : this.factory.CreateFragmentByDirection(this.document, startNode.Geometry.Point, endNode.Geometry.Point, this.owner.sideDirection);
                 // The fragment is bound to a face only when the probe actually hit a face;
                 // otherwise it stays where the axis ends.
                 if (k.Point() != null && k.Face() != null)
@@ -1496,21 +1496,21 @@ namespace Localization
                     // The search starts with the probe's own length as the limit, so a hit farther
                     // than Size() along the axis is ignored and the record keeps Size() as its
                     // distance, ending the axis at the full probe length.
-                    finder.nearestDistance = finder.probe.Size();
-                    finder.axis = new Axis(finder.probe.Point(), finder.probe.Orientation().NormalizedVector());
+                    finder.nearestDistance = finder.probe.Size;
+                    finder.axis = new Axis(finder.probe.Point, finder.probe.Orientation.NormalizedVector());
                     // Points that carry their own binormal use it for the fallback axes; others
                     // fall back to the panel's side direction.
-                    Direction direction = finder.probe.Binormal() != null ? finder.probe.Binormal() : this.owner.sideDirection;
-                    finder.fallbackAxes = this.factory.BuildAxes(finder.probe.Point(), finder.probe.Point() + finder.probe.Orientation().NormalizedVector(), direction);
+                    Direction direction = finder.probe.Binormal != null ? finder.probe.Binormal : this.owner.sideDirection;
+                    finder.fallbackAxes = this.factory.BuildAxes(finder.probe.Point, finder.probe.Point + finder.probe.Orientation.NormalizedVector(), direction);
                     this.owner.bodies.ForEach(new Action<BaseBody>(finder.FindNearestHit));
                     ProbeRecord record = new ProbeRecord();
-                    record.Direction(finder.probe.Orientation());
+                    record.Direction(finder.probe.Orientation);
                     record.Probe(finder.probe);
                     record.Distance3(finder.nearestDistance);
                     if (finder.nearestHit != null)
                     {
-                        record.Face(finder.nearestHit.Value());
-                        record.Point(finder.nearestHit.Key());
+                        record.Face(finder.nearestHit.Value);
+                        record.Point(finder.nearestHit.Key);
                     }
                     // Records are appended to the list that ProbePatternPoints recreates before
                     // each pass, so the list always holds the results of the latest pass only.
@@ -1593,7 +1593,7 @@ namespace Localization
                 {
                     // Distance is measured from the probe point to the hit, not along the axis, so
                     // a hit from a fallback axis is compared by straight-line distance too.
-                    double distance = hit.Key().Distance(this.probe.Point());
+                    double distance = hit.Key.Distance(this.probe.Point);
                     if (distance < this.nearestDistance)
                     {
                         this.nearestDistance = distance;

@@ -477,7 +477,7 @@ namespace Localization
 
 		private void OnAcceptClick(object sender, EventArgs e)
 		{
-			this.Accept(this, e);
+			this.pickCompleted?.Invoke(this, e);
 		}
 
 		private void OnFormKeyDown(object sender, KeyEventArgs e)
@@ -540,6 +540,17 @@ namespace Localization
 			}
 			this.viewMode = (ViewMode)this.viewModeBox.SelectedIndex;
 			this.UpdatePreview(sender, e);
+		}
+
+		/// <summary>
+		/// Shows the pick target again after the view or orientation mode changed.
+		/// </summary>
+		private void UpdatePreview(object sender, EventArgs e)
+		{
+			if (this.pickTarget != null)
+			{
+				this.ShowFragment(this.pickTarget, true);
+			}
 		}
 
 		private void OnOrientModeChanged(object sender, EventArgs e)

@@ -29,5 +29,10 @@ namespace TFlex.Model
         SketchGroup,
         DetailPart,
         ManualOperation,
+        LTPoint,
+        Overview,
+        Part,
+        PointCloud,
+        Variable,
     }
 }

@@ -13,5 +13,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The centre point of a circle or ellipse edge.</summary>
         public BasePoint3D CurvePoint { get; set; }
+
+        /// <summary>The direction of a straight edge (its line direction); null for a curve.</summary>
+        public Direction Direction { get => LineDirection; set => LineDirection = value; }
     }
 }

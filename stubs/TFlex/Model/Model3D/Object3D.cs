@@ -31,5 +31,8 @@ namespace TFlex.Model.Model3D
         public class GeomReference
         {
         }
+
+        /// <summary>A reference to this object for use in the document it is in.</summary>
+        public ModelObject CreateReference() => CreateReference(null);
     }
 }

@@ -12,5 +12,14 @@ namespace TFlex.Model.Model3D
         {
             Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
         }
+
+        /// <summary>The axis-direction steps added to the group (the coordinate system the direction is given in, the direction).</summary>
+        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>> AxisDirections { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>>();
+
+        /// <summary>Adds a step that turns the axis to the given direction.</summary>
+        public void AddSetAxisDirectionTransf(TransformationCoordinate coordinate, Geometry.BaseDirection direction)
+        {
+            AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>(coordinate, direction));
+        }
     }
 }

@@ -118,5 +118,13 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The curve parameter at the given share of the curve's length; the stand-in's curves run evenly, so it is the same value.</summary>
         public double ConvertParamByLengthRatio(double ratio) => ratio;
+
+        /// <summary>The derivatives at the parameter up to the given order; the stand-in gives the first one (the tangent) only.</summary>
+        public Direction[] Derivative(double t, int order)
+        {
+            Direction[] result = new Direction[Math.Max(1, order)];
+            result[0] = Tangent(t);
+            return result;
+        }
     }
 }

@@ -38,5 +38,8 @@ namespace TFlex.Model.Model3D.Geometry
             }
             return best;
         }
+
+        /// <summary>The loops the edge is part of.</summary>
+        public List<ModelLoop> Loops { get; } = new List<ModelLoop>();
     }
 }

@@ -9,7 +9,7 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public FaceGeometry Geometry { get; } = new FaceGeometry();
 
-        public BaseSurface Surface { get; set; }
+        public override BaseSurface Surface { get; set; }
 
         /// <summary>Where the curve between the two parameters meets the face; the stand-in has no kernel, so nowhere.</summary>
         public FaceCurveIntersectionData IntersectCurve(BaseCurve curve, double start, double end) => new FaceCurveIntersectionData();

@@ -7,5 +7,10 @@ namespace TFlex.Model.Model3D.Geometry
     public class ModelLoop : ModelTopol
     {
         public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+
+        /// <summary>The faces the loop bounds.</summary>
+        public BaseFace[] Faces { get; set; } = new BaseFace[0];
+
+        public LoopGeometry Geometry { get; set; }
     }
 }

@@ -23,5 +23,13 @@ namespace TFlex.Model.Model3D.Geometry
         public double Z { get; set; }
         public Object3D Owner { get; set; }
         public ModelObject Reference { get; set; }
+
+        public static Direction operator -(ModelPoint3D a, ModelPoint3D b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+
+        public double Distance(ModelPoint3D other)
+        {
+            double dx = X - other.X, dy = Y - other.Y, dz = Z - other.Z;
+            return Math.Sqrt(dx * dx + dy * dy + dz * dz);
+        }
     }
 }
