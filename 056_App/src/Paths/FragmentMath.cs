@@ -135,55 +135,55 @@ namespace Paths
             ItemStyle d = new ItemStyle();
             // Enum.Parse throws if the kind attribute text does not match a FragmentKind name, so
             // a fragment with a bad or missing kind fails the whole read.
-            d.Kind((FragmentKind)Enum.Parse(typeof(FragmentKind), AttributeChecker.GetText(c, ResourceStrings.KindAttribute())));
-            d.Length(AttributeChecker.GetReal(c, ResourceStrings.LengthAttribute(), false));
-            d.OffsetA(AttributeChecker.GetReal(c, ResourceStrings.OffsetAAttribute(), false));
-            d.GapA(AttributeChecker.GetReal(c, ResourceStrings.GapAAttribute(), false));
-            d.Delay(AttributeChecker.GetReal(c, ResourceStrings.DelayAttribute(), false));
-            d.Rate(AttributeChecker.GetReal(c, ResourceStrings.RateAttribute(), false));
-            d.Duration(AttributeChecker.GetReal(c, ResourceStrings.DurationAttribute(), false));
+            d.Kind = (FragmentKind)Enum.Parse(typeof(FragmentKind), AttributeChecker.GetText(c, ResourceStrings.KindAttribute()));
+            d.Length = AttributeChecker.GetReal(c, ResourceStrings.LengthAttribute(), false);
+            d.OffsetA = AttributeChecker.GetReal(c, ResourceStrings.OffsetAAttribute(), false);
+            d.GapA = AttributeChecker.GetReal(c, ResourceStrings.GapAAttribute(), false);
+            d.Delay = AttributeChecker.GetReal(c, ResourceStrings.DelayAttribute(), false);
+            d.Rate = AttributeChecker.GetReal(c, ResourceStrings.RateAttribute(), false);
+            d.Duration = AttributeChecker.GetReal(c, ResourceStrings.DurationAttribute(), false);
             // OffsetB and Limit are read without a presence check, unlike Weight, Margin2 and
             // Pressure below, so these two parameters must exist on the fragment.
-            d.OffsetB(AttributeChecker.GetParameter(c, ResourceStrings.OffsetBParameter()).Value);
-            d.Limit(AttributeChecker.GetParameter(c, ResourceStrings.LimitParameter()).Value);
+            d.OffsetB = AttributeChecker.GetParameter(c, ResourceStrings.OffsetBParameter()).Value;
+            d.Limit = AttributeChecker.GetParameter(c, ResourceStrings.LimitParameter()).Value;
             // Weight, Margin2 and Pressure are optional. When they are absent, the ItemStyle keeps
             // whatever defaults its constructor set.
             if(AttributeChecker.HasParameter(c, ResourceStrings.WeightParameter(), true))
             {
-                d.Weight(AttributeChecker.GetParameter(c, ResourceStrings.WeightParameter()).Value);
+                d.Weight = AttributeChecker.GetParameter(c, ResourceStrings.WeightParameter()).Value;
             }
 
             if(AttributeChecker.HasParameter(c, ResourceStrings.Margin2Parameter(), true))
             {
-                d.Margin2(AttributeChecker.GetParameter(c, ResourceStrings.Margin2Parameter()).Value);
+                d.Margin2 = AttributeChecker.GetParameter(c, ResourceStrings.Margin2Parameter()).Value;
             }
 
             if(AttributeChecker.HasParameter(c, ResourceStrings.PressureParameter(), true))
             {
-                d.Pressure(AttributeChecker.GetParameter(c, ResourceStrings.PressureParameter()).Value);
+                d.Pressure = AttributeChecker.GetParameter(c, ResourceStrings.PressureParameter()).Value;
             }
 
             // The flag is true only when the parameter's text equals the resource true text
             // exactly. Any other spelling or value reads as false.
             if(AttributeChecker.GetParameter(c, ResourceStrings.InvertedParameter()).ToString() == ResourceStrings.TrueText())
             {
-                d.Inverted(true);
+                d.Inverted = true;
             }
             else
             {
-                d.Inverted(false);
+                d.Inverted = false;
             }
 
             if(AttributeChecker.GetParameter(c, ResourceStrings.HiddenParameter()).ToString() == ResourceStrings.TrueText())
             {
-                d.Hidden(true);
+                d.Hidden = true;
             }
             else
             {
-                d.Hidden(false);
+                d.Hidden = false;
             }
 
-            d.Format(DimensionBuilder.ParseLeaderKey(AttributeChecker.GetText(c, ResourceStrings.FormatAttribute())));
+            d.Format = DimensionBuilder.ParseLeaderKey(AttributeChecker.GetText(c, ResourceStrings.FormatAttribute()));
             return d;
         }
 
@@ -197,17 +197,17 @@ namespace Paths
             // Only the First, Second, Third and Beveled formats add a base length. Standard and
             // any other format leave it at 0.
             double d = 0;
-            switch(c.Format())
+            switch(c.Format)
             {
             case ItemFormat.First:
             case ItemFormat.Second:
             case ItemFormat.Third:
-                d = c.Delay();
+                d = c.Delay;
                 break;
             case ItemFormat.Beveled:
                 // For a bevel the base length comes from Duration, Length and the angle Rate, as
                 // in the formula in ComputeBevelLength.
-                d = ComputeBevelLength(c.Duration(), c.Length(), c.Rate());
+                d = ComputeBevelLength(c.Duration, c.Length, c.Rate);
                 break;
             }
 
@@ -289,11 +289,11 @@ namespace Paths
             // A centred layout measures the half-diagonal and a corner layout measures the full
             // one. With a row sum of 300 and a column sum of 400, the results are 250 and 500. Any
             // other state gives 0.
-            if(c.Geometry().State() == DisplayState.Centered)
+            if(c.Geometry().State == DisplayState.Centered)
             {
                 d = Math.Sqrt(k * k / 4 + l * l / 4);
             }
-            else if(c.Geometry().State() == DisplayState.Corner)
+            else if(c.Geometry().State == DisplayState.Corner)
             {
                 d = Math.Sqrt(k * k + l * l);
             }
@@ -401,24 +401,24 @@ namespace Paths
                 s = m - p;
             }
 
-            if(c.HasFirstProfile() && c.FirstProfile() != null && !string.IsNullOrWhiteSpace(c.FirstProfile().Path()) && !o.AutoScale())
+            if(c.HasFirstProfile() && c.FirstProfile() != null && !string.IsNullOrWhiteSpace(c.FirstProfile().Path()) && !o.AutoScale)
             {
                 // Each catalog width is added to all three totals. Its offset is the negative sum
                 // of the widths placed before it, so the parts stack in order: first, then second,
                 // then the main part.
                 o.AutoScaleValue(GetDistanceFromDocument(c.FirstProfile().Path(), c.FirstProfile().KeyParameter(), c.CatalogValue()));
                 o.AutoScaleOffset(0);
-                o.AutoScale(true);
+                o.AutoScale = true;
                 q += o.AutoScaleValue();
                 r += o.AutoScaleValue();
                 s += o.AutoScaleValue();
             }
 
-            if(c.HasSecondProfile() && c.SecondProfile() != null && !string.IsNullOrWhiteSpace(c.SecondProfile().Path()) && !o.Highlight())
+            if(c.HasSecondProfile() && c.SecondProfile() != null && !string.IsNullOrWhiteSpace(c.SecondProfile().Path()) && !o.Highlight)
             {
                 o.HighlightValue(GetDistanceFromDocument(c.SecondProfile().Path(), c.SecondProfile().KeyParameter(), c.CatalogValue()));
                 o.HighlightOffset(0 - o.AutoScaleValue());
-                o.Highlight(true);
+                o.Highlight = true;
                 q += o.HighlightValue();
                 r += o.HighlightValue();
                 s += o.HighlightValue();
@@ -426,14 +426,14 @@ namespace Paths
 
             if(c.HasMainProfile() && c.MainProfile() != null && !string.IsNullOrWhiteSpace(c.MainProfile().Path()))
             {
-                if(!o.SnapToGrid())
+                if(!o.SnapToGrid)
                 {
                     // The main profile adds a database height: three times the height is taken off
                     // the max total when an aKE style is present, or added to it when the
                     // side-profile conditions below hold.
                     o.SnapToGridValue(LookupDatabaseValue(c.MainProfile().Path(), c.MainProfile().KeyParameter(), c.CatalogValue()));
                     o.SnapToGridOffset(0 - o.AutoScaleValue() - o.HighlightValue());
-                    o.SnapToGrid(true);
+                    o.SnapToGrid = true;
                     if(n)
                     {
                         r -= 3 * o.SnapToGridValue();
@@ -447,33 +447,33 @@ namespace Paths
                 // With UseMainHeight, the Flip slot holds the main profile's height. This also
                 // keeps the fifth-profile block below from running, because that block requires
                 // !Flip.
-                if(c.UseMainHeight() && !o.Flip())
+                if(c.UseMainHeight() && !o.Flip)
                 {
                     o.FlipValue(LookupHeightValue(c.MainProfile().Path(), c.MainProfile().KeyParameter(), c.CatalogValue()));
-                    o.Flip(true);
+                    o.Flip = true;
                     q += o.FlipValue();
                     r += o.FlipValue();
                 }
             }
 
-            if(c.HasThirdProfile() && c.ThirdProfile() != null && !string.IsNullOrWhiteSpace(c.ThirdProfile().Path()) && !o.Mirror())
+            if(c.HasThirdProfile() && c.ThirdProfile() != null && !string.IsNullOrWhiteSpace(c.ThirdProfile().Path()) && !o.Mirror)
             {
                 o.MirrorValue(GetDistanceFromDocument(c.ThirdProfile().Path(), c.ThirdProfile().KeyParameter(), c.CatalogValue()));
                 // The third and fourth offsets count from the extent minus the base length. For
                 // example, with m = 120, p = 5 and a mirror width of 40, the fourth profile starts
                 // at 155.
                 o.MirrorOffset(0 - p + m);
-                o.Mirror(true);
+                o.Mirror = true;
                 q += o.MirrorValue();
                 r += o.MirrorValue();
                 s += o.MirrorValue();
             }
 
-            if(c.HasFourthProfile() && c.FourthProfile() != null && !string.IsNullOrWhiteSpace(c.FourthProfile().Path()) && !o.Lock())
+            if(c.HasFourthProfile() && c.FourthProfile() != null && !string.IsNullOrWhiteSpace(c.FourthProfile().Path()) && !o.Lock)
             {
                 o.LockValue(GetDistanceFromDocument(c.FourthProfile().Path(), c.FourthProfile().KeyParameter(), c.CatalogValue()));
                 o.LockOffset(0 - p + m + o.MirrorValue());
-                o.Lock(true);
+                o.Lock = true;
                 q += o.LockValue();
                 r += o.LockValue();
                 s += o.LockValue();
@@ -481,22 +481,22 @@ namespace Paths
 
             // The fifth profile fills Flip only when the main height is not used. Its value is a
             // width for channels and a height otherwise.
-            if(c.HasFifthProfile() && c.FifthProfile() != null && !string.IsNullOrWhiteSpace(c.FifthProfile().Path()) && (!c.UseMainHeight() && !o.Flip()))
+            if(c.HasFifthProfile() && c.FifthProfile() != null && !string.IsNullOrWhiteSpace(c.FifthProfile().Path()) && (!c.UseMainHeight() && !o.Flip))
             {
                 o.FlipValue(GetDatabaseValueByType(c.FifthProfile().Path(), c.FifthProfile().KeyParameter(), c.CatalogValue(), c.FifthProfile().ProfileType()));
                 o.FlipOffset(0 - p + m + o.MirrorValue() + o.LockValue());
-                o.Flip(true);
+                o.Flip = true;
                 q += o.FlipValue();
                 r += o.FlipValue();
             }
 
             // Rounded and Flip add to the min and max totals only. The step total s keeps only the
             // widths.
-            if(c.HasSixthProfile() && c.SixthProfile() != null && !string.IsNullOrWhiteSpace(c.SixthProfile().Path()) && !o.Rounded())
+            if(c.HasSixthProfile() && c.SixthProfile() != null && !string.IsNullOrWhiteSpace(c.SixthProfile().Path()) && !o.Rounded)
             {
                 o.RoundedValue(GetDatabaseValueByType(c.SixthProfile().Path(), c.SixthProfile().KeyParameter(), c.CatalogValue(), c.SixthProfile().ProfileType()));
                 o.RoundedOffset(0 - p + m + o.MirrorValue() + o.LockValue() + o.FlipValue());
-                o.Rounded(true);
+                o.Rounded = true;
                 q += o.RoundedValue();
                 r += o.RoundedValue();
             }
@@ -526,9 +526,9 @@ namespace Paths
             // The catalog is opened from a temporary copy, so the source part is never edited.
             // Every exit path disposes that copy.
             var l = new TempFileCopy(c);
-            if(l.IsValid())
+            if(l.IsValid)
             {
-                var m = TFlex.Application.OpenDocument(l.TempPath(), false, false);
+                var m = TFlex.Application.OpenDocument(l.TempPath, false, false);
                 if(m == null)
                 {
                     l.Dispose();
@@ -588,11 +588,11 @@ namespace Paths
         public static double LookupDatabaseValue(string c, string d, double k)
         {
             var l = new TempFileCopy(c);
-            if(l.IsValid())
+            if(l.IsValid)
             {
                 // The third argument differs from GetDistanceFromDocument. This lookup only reads
                 // database tables and sets no variables.
-                var m = TFlex.Application.OpenDocument(l.TempPath(), false, true);
+                var m = TFlex.Application.OpenDocument(l.TempPath, false, true);
                 if(m == null)
                 {
                     l.Dispose();
@@ -757,9 +757,9 @@ namespace Paths
         private static double LookupWidthValue(string c, string d, double k)
         {
             var l = new TempFileCopy(c);
-            if(l.IsValid())
+            if(l.IsValid)
             {
-                var m = TFlex.Application.OpenDocument(l.TempPath(), false, true);
+                var m = TFlex.Application.OpenDocument(l.TempPath, false, true);
                 if(m == null)
                 {
                     l.Dispose();
@@ -862,9 +862,9 @@ namespace Paths
             var l = 0d;
             var m = false;
             var n = new TempFileCopy(c);
-            if(n.IsValid())
+            if(n.IsValid)
             {
-                var o = TFlex.Application.OpenDocument(n.TempPath(), false, true);
+                var o = TFlex.Application.OpenDocument(n.TempPath, false, true);
                 if(o == null)
                 {
                     n.Dispose();
@@ -1008,9 +1008,9 @@ namespace Paths
         private static double GetMinimumThickness(string c, double d)
         {
             var k = new TempFileCopy(c);
-            if(k.IsValid())
+            if(k.IsValid)
             {
-                var l = TFlex.Application.OpenDocument(k.TempPath(), false, true);
+                var l = TFlex.Application.OpenDocument(k.TempPath, false, true);
                 if(l == null)
                 {
                     k.Dispose();
@@ -1097,7 +1097,7 @@ namespace Paths
             {
                 // The section's shape code is cast straight to DisplayState, so the two enums must
                 // share numbering.
-                d.Geometry().State((DisplayState)c.Section().ShapeCode());
+                d.Geometry().State((DisplayState)c.Section.ShapeCode());
                 // Both resets are guarded by RowPosition > 0 and the array bounds, so an
                 // out-of-range k is skipped without error.
                 if(d.RowPosition > 0 && d.Header().Styles().Count() > k)
@@ -1117,36 +1117,36 @@ namespace Paths
                 // Every item gets the same X and Y offset from the section, not only item k + 1.
                 for(var l = 0; l < d.Items().Count; l++)
                 {
-                    d.Items()[l].OffsetX = c.Section().OffsetX();
-                    d.Items()[l].OffsetY = c.Section().OffsetY();
+                    d.Items()[l].OffsetX = c.Section.OffsetX();
+                    d.Items()[l].OffsetY = c.Section.OffsetY();
                 }
 
-                if(c.Section().Kind() == PatternKind.Circular)
+                if(c.Section.Kind() == PatternKind.Circular)
                 {
                     d.Layout().SetMode(ModeOption.ModeKind.ExtendedAlt);
-                    d.Spacing(c.Section().CircularCount().IntValue);
-                    d.Scale(c.Section().AngleStep());
+                    d.Spacing(c.Section.CircularCount().IntValue);
+                    d.Scale(c.Section.AngleStep());
                     // The base offset is stored negated in both branches. A section offset of 15
                     // becomes −15.
-                    d.BaseValue(new Parameter(0 - c.Section().BaseOffset().Value));
+                    d.BaseValue(new Parameter(0 - c.Section.BaseOffset().Value));
                 }
                 else
                 {
-                    d.BaseValue(new Parameter(0 - c.Section().BaseOffset().Value));
-                    d.Layout().ApplyKind(c.Section().Kind());
-                    d.RowCount(c.Section().RowCount().IntValue);
-                    d.ColumnCount(c.Section().ColumnCount().IntValue);
-                    d.Items(c.Section().RowSpacings());
-                    d.ColumnValues(c.Section().ColumnSpacings());
-                    d.PrimaryMode((App.Dialogs.Alignment)c.Section().PrimaryAlignment());
-                    d.SecondaryMode((App.Dialogs.Alignment)c.Section().SecondaryAlignment());
+                    d.BaseValue(new Parameter(0 - c.Section.BaseOffset().Value));
+                    d.Layout().ApplyKind(c.Section.Kind());
+                    d.RowCount(c.Section.RowCount().IntValue);
+                    d.ColumnCount(c.Section.ColumnCount().IntValue);
+                    d.Items(c.Section.RowSpacings());
+                    d.ColumnValues(c.Section.ColumnSpacings());
+                    d.PrimaryMode((App.Dialogs.Alignment)c.Section.PrimaryAlignment());
+                    d.SecondaryMode((App.Dialogs.Alignment)c.Section.SecondaryAlignment());
                 }
             }
 
             // The gap is copied only when the pattern comes from the element.
             if(d.Pattern == PatternSource.FromElement)
             {
-                d.Header().Gap(c.Gap().Value);
+                d.Header().Gap(c.Gap.Value);
             }
 
             if(d.Direction == ViewKind.Top)
@@ -1155,12 +1155,12 @@ namespace Paths
                 {
                     // In the top view, style k and the thickness of item k + 1 both take the
                     // section height, which keeps the style length and the item thickness equal.
-                    d.Header().Styles()[k].Length(c.Section().Dimensions().Height().Value);
+                    d.Header().Styles()[k].Length(c.Section.Dimensions().Height().Value);
                 }
 
                 if(d.RowPosition > 0 && d.Items().Count() > k + 1)
                 {
-                    d.Items()[k + 1].Thickness(new Parameter(c.Section().Dimensions().Height().Value));
+                    d.Items()[k + 1].Thickness(new Parameter(c.Section.Dimensions().Height().Value));
                 }
             }
         }
@@ -1188,7 +1188,7 @@ namespace Paths
 
             for(var l = 0; l < d; l++)
             {
-                if(c[l].Kind() == FragmentKind.aKE)
+                if(c[l].Kind == FragmentKind.aKE)
                 {
                     k = true;
                     break;
@@ -1485,13 +1485,13 @@ namespace Paths
         {
             if(d != null && c != null)
             {
-                c.SetCategory(d.Format());
-                c.SetLength(new Parameter(d.Duration()));
-                c.SetOffset(new Parameter(d.Delay()));
-                c.SetAngle(new Parameter(d.Rate()));
-                c.SetDepth(new Parameter(d.GapA()));
-                c.SetRadius(new Parameter(d.OffsetA()));
-                c.SetPitch(new Parameter(d.Length()));
+                c.SetCategory(d.Format);
+                c.SetLength(new Parameter(d.Duration));
+                c.SetOffset(new Parameter(d.Delay));
+                c.SetAngle(new Parameter(d.Rate));
+                c.SetDepth(new Parameter(d.GapA));
+                c.SetRadius(new Parameter(d.OffsetA));
+                c.SetPitch(new Parameter(d.Length));
             }
         }
 
@@ -1504,13 +1504,13 @@ namespace Paths
         {
             if(d != null && c != null)
             {
-                c.Format(d.GetCategory());
-                c.Duration(ParameterUtil.ToDouble(d.GetLength()));
-                c.Delay(ParameterUtil.ToDouble(d.GetOffset()));
-                c.Rate(ParameterUtil.ToDouble(d.GetAngle()));
-                c.GapA(ParameterUtil.ToDouble(d.GetDepth()));
-                c.OffsetA(ParameterUtil.ToDouble(d.GetRadius()));
-                c.Length(ParameterUtil.ToDouble(d.GetPitch()));
+                c.Format = d.GetCategory();
+                c.Duration = ParameterUtil.ToDouble(d.GetLength());
+                c.Delay = ParameterUtil.ToDouble(d.GetOffset());
+                c.Rate = ParameterUtil.ToDouble(d.GetAngle());
+                c.GapA = ParameterUtil.ToDouble(d.GetDepth());
+                c.OffsetA = ParameterUtil.ToDouble(d.GetRadius());
+                c.Length = ParameterUtil.ToDouble(d.GetPitch());
             }
         }
 
@@ -1534,7 +1534,7 @@ namespace Paths
         {
             if(c != null)
             {
-                c.Format(ItemFormat.Standard);
+                c.Format = ItemFormat.Standard;
             }
         }
 
@@ -1548,32 +1548,32 @@ namespace Paths
         public static string BuildDimensionText(FragmentSettings c, DrawingOptions d, List<DisplayOptions> k)
         {
             var l = ResourceStrings.TooltipHeader();
-            if(d.ShowGrid())
+            if(d.ShowGrid)
             {
                 l += Environment.NewLine + ResourceStrings.HeightLabel() + Math.Round(d.ShowGridValue(), 2);
             }
 
-            if(d.ShowLabels())
+            if(d.ShowLabels)
             {
                 l += Environment.NewLine + ResourceStrings.HeightLabel() + Math.Round(d.ShowLabelsValue(), 2);
             }
 
-            if(d.ShowDimensions())
+            if(d.ShowDimensions)
             {
                 l += Environment.NewLine + ResourceStrings.WidthLabel() + Math.Round(d.ShowDimensionsValue(), 2);
             }
 
-            if(d.ShowHidden())
+            if(d.ShowHidden)
             {
                 l += Environment.NewLine + ResourceStrings.WidthLabel() + Math.Round(d.ShowHiddenValue(), 2);
             }
 
-            if(d.AutoScale())
+            if(d.AutoScale)
             {
                 l += Environment.NewLine + ResourceStrings.WidthLabel() + Math.Round(d.AutoScaleValue(), 2);
             }
 
-            if(d.Highlight())
+            if(d.Highlight)
             {
                 l += Environment.NewLine + ResourceStrings.WidthLabel() + Math.Round(d.HighlightValue(), 2);
             }
@@ -1614,17 +1614,17 @@ namespace Paths
                 }
             }
 
-            if(d.Mirror())
+            if(d.Mirror)
             {
                 l += Environment.NewLine + ResourceStrings.WidthLabel() + Math.Round(d.MirrorValue(), 2);
             }
 
-            if(d.Lock())
+            if(d.Lock)
             {
                 l += Environment.NewLine + ResourceStrings.WidthLabel() + Math.Round(d.LockValue(), 2);
             }
 
-            if(d.Flip())
+            if(d.Flip)
             {
                 // When the fifth profile is a channel and the main height is not used, the flip
                 // value is a catalog width and is labelled as depth. Otherwise it is a height.
@@ -1638,7 +1638,7 @@ namespace Paths
                 }
             }
 
-            if(d.Rounded())
+            if(d.Rounded)
             {
                 if(c.SixthProfile().ProfileType() == ConnectorType.Channel || c.SixthProfile().ProfileType() == ConnectorType.BentChannel)
                 {
@@ -1688,7 +1688,7 @@ namespace Paths
         {
             for(var d = 1; d < c.Items().Count; d++)
             {
-                var k = c.Items()[d].Thickness().Value;
+                var k = c.Items()[d].Thickness.Value;
                 c.Header().Styles()[d - 1].Length(k);
             }
         }
@@ -1702,7 +1702,7 @@ namespace Paths
             for(var d = 0; d < c.Header().Styles().Length; d++)
             {
                 var k = c.Header().Styles()[d].Length();
-                c.Items()[d + 1].Thickness().Value = k;
+                c.Items()[d + 1].Thickness.Value = k;
             }
         }
 
@@ -1720,19 +1720,19 @@ namespace Paths
             var n = new List<DisplayOptions>();
             if(d != null && d.Count > 0 && k != null && l != null && m != null)
             {
-                var o = UnitScale.GetPoint(c, (ObjectId)d.First().Id());
-                var p = VectorMath.FindFace(c, (ObjectId)k.Start());
-                var q = VectorMath.FindWorkplane(c, (ObjectId)k.Start());
-                var r = VectorMath.FindFace(c, (ObjectId)l.Start());
-                var s = VectorMath.FindWorkplane(c, (ObjectId)l.Start());
+                var o = UnitScale.GetPoint(c, (ObjectId)d.First().Id);
+                var p = VectorMath.FindFace(c, (ObjectId)k.Start);
+                var q = VectorMath.FindWorkplane(c, (ObjectId)k.Start);
+                var r = VectorMath.FindFace(c, (ObjectId)l.Start);
+                var s = VectorMath.FindWorkplane(c, (ObjectId)l.Start);
                 foreach(var u in m)
                 {
-                    var v = VectorMath.FindOperation(c, u.Id());
+                    var v = VectorMath.FindOperation(c, u.Id);
                     // r is passed by ref, so the end face found for the first operation is reused
                     // as the fixed end for the following ones.
-                    var w = ComputeFaceIntersection(c, o, v, p, ref r, q, s, u.Index(), null);
-                    w.Mode = u.Kind();
-                    w.Enabled = u.IsVisible();
+                    var w = ComputeFaceIntersection(c, o, v, p, ref r, q, s, u.Index, null);
+                    w.Mode = u.Kind;
+                    w.Enabled = u.IsVisible;
                     n.Add(w);
                 }
             }
@@ -1983,19 +1983,19 @@ namespace Paths
             // alone (grid, flip, rounded) make the outline differ from the width.
             var s = n - r;
             var t = n - r;
-            if(l.AutoScale())
+            if(l.AutoScale)
             {
                 s += l.AutoScaleValue();
                 t += l.AutoScaleValue();
             }
 
-            if(l.Highlight())
+            if(l.Highlight)
             {
                 s += l.HighlightValue();
                 t += l.HighlightValue();
             }
 
-            if(l.SnapToGrid())
+            if(l.SnapToGrid)
             {
                 if(q)
                 {
@@ -2007,29 +2007,29 @@ namespace Paths
                 }
             }
 
-            if(m.UseMainHeight() && l.Flip())
+            if(m.UseMainHeight() && l.Flip)
             {
                 s += l.FlipValue();
             }
 
-            if(l.Mirror())
+            if(l.Mirror)
             {
                 s += l.MirrorValue();
                 t += l.MirrorValue();
             }
 
-            if(l.Highlight())
+            if(l.Highlight)
             {
                 s += l.LockValue();
                 t += l.LockValue();
             }
 
-            if(l.Flip())
+            if(l.Flip)
             {
                 s += l.FlipValue();
             }
 
-            if(l.Rounded())
+            if(l.Rounded)
             {
                 s += l.RoundedValue();
             }
