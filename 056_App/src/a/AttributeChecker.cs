@@ -21,5 +21,11 @@ namespace a
 			FragmentVariableValue value = fragment?.GetVariableValue(name, forChange);
 			return value?.RealValue?.Value ?? 0.0;
 		}
+
+		/// <summary>Deletes the fragment from its document (nothing when it is in none).</summary>
+		public static void Delete(Fragment3D fragment)
+		{
+			fragment?.Document?.DeleteObjects(new ObjectArray { fragment }, new DeleteOptions { Silent = true });
+		}
 	}
 }

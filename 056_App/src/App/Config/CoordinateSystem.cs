@@ -153,7 +153,7 @@ namespace App.Config
         {
             // Geometry from the API is in internal units, and the plane multiplier is taken from
             // the document's unit scale.
-            planeSize = UnitScale.A(lcs.Document);
+            planeSize = UnitScale.GetUnitToMeter(lcs.Document);
             Origin = new Point3D(lcs.Geometry.Origin);
             DirectionX = new Direction(lcs.Geometry.DirectionX);
             DirectionY = new Direction(lcs.Geometry.DirectionY);
@@ -333,14 +333,14 @@ namespace App.Config
             Point3D point = Origin + d;
             Point3D pointX = xAxis.PointProjection(point);
             Point3D pointY = yAxis.PointProjection(point);
-            double scalarX = VectorMath.A(pointX - Origin, DirectionX);
-            double scalarY = VectorMath.A(pointY - Origin, DirectionY);
+            double scalarX = VectorMath.Dot(pointX - Origin, DirectionX);
+            double scalarY = VectorMath.Dot(pointY - Origin, DirectionY);
             double length = Origin.Distance(pointX);
             double length1 = Origin.Distance(pointY);
 
-            // The base angle from VectorMath.a is unsigned. The signs of the X and Y components
+            // The base angle from VectorMath.AngleBetween is unsigned. The signs of the X and Y components
             // pick the quadrant, so the result covers 0–360.
-            double angle = VectorMath.a(d, DirectionX);
+            double angle = VectorMath.AngleBetween(d, DirectionX);
             // For example, with components (-1, 1) the base angle is 135 and the result is 180 -
             // 135 = 45. The quadrant formulas assume the base angle is measured in a specific way,
             // so check them against that before changing anything.
@@ -373,10 +373,10 @@ namespace App.Config
             Point3D p = Origin + d;
             Point3D px = xa.PointProjection(p);
             Point3D pz = za.PointProjection(p);
-            double sX = VectorMath.A(px - Origin, DirectionX);
-            double sZ = VectorMath.A(pz - Origin, DirectionZ);
+            double sX = VectorMath.Dot(px - Origin, DirectionX);
+            double sZ = VectorMath.Dot(pz - Origin, DirectionZ);
 
-            double angle = VectorMath.a(d, DirectionX);
+            double angle = VectorMath.AngleBetween(d, DirectionX);
             if (sX < 0 && sZ >= 0)
             {
                 return 180 - angle;
@@ -406,8 +406,8 @@ namespace App.Config
             Point3D p = Origin + d;
             Point3D pz = za.PointProjection(p);
             Point3D py = ya.PointProjection(p);
-            double sZ = VectorMath.A(pz - Origin, DirectionZ);
-            double sY = VectorMath.A(py - Origin, DirectionY);
+            double sZ = VectorMath.Dot(pz - Origin, DirectionZ);
+            double sY = VectorMath.Dot(py - Origin, DirectionY);
             double l = Origin.Distance(pz);
             double l1 = Origin.Distance(py);
             // Components within 0.001 of zero are snapped to zero, so a direction lying almost on
@@ -434,7 +434,7 @@ namespace App.Config
 
             // The angle is measured from Z to the projection of d onto the YZ plane. That
             // projection is rebuilt from the signed lengths along Z and Y.
-            double angle = VectorMath.a(Origin + za.Direction * l + ya.Direction * l1 - Origin, DirectionZ);
+            double angle = VectorMath.AngleBetween(Origin + za.Direction * l + ya.Direction * l1 - Origin, DirectionZ);
             if (sZ < 0 && sY >= 0)
             {
                 return 180 - angle;
@@ -470,19 +470,19 @@ namespace App.Config
             }
 
             CoordinateNode3D cn = new CoordinateNode3D(d);
-            cn.X = new Parameter(p.X / UnitScale.A(d));
-            cn.Y = new Parameter(p.Y / UnitScale.A(d));
-            cn.Z = new Parameter(p.Z / UnitScale.A(d));
+            cn.X = new Parameter(p.X / UnitScale.GetUnitToMeter(d));
+            cn.Y = new Parameter(p.Y / UnitScale.GetUnitToMeter(d));
+            cn.Z = new Parameter(p.Z / UnitScale.GetUnitToMeter(d));
             CoordinateNode3D cn1 = new CoordinateNode3D(d);
             // The axis points are one internal unit from the origin along X and Y. Z is not
             // stored, because a consumer can recover it as X × Y.
-            cn1.X = new Parameter((p.X + DirectionX.X) / UnitScale.A(d));
-            cn1.Y = new Parameter((p.Y + DirectionX.Y) / UnitScale.A(d));
-            cn1.Z = new Parameter((p.Z + DirectionX.Z) / UnitScale.A(d));
+            cn1.X = new Parameter((p.X + DirectionX.X) / UnitScale.GetUnitToMeter(d));
+            cn1.Y = new Parameter((p.Y + DirectionX.Y) / UnitScale.GetUnitToMeter(d));
+            cn1.Z = new Parameter((p.Z + DirectionX.Z) / UnitScale.GetUnitToMeter(d));
             CoordinateNode3D cn2 = new CoordinateNode3D(d);
-            cn2.X = new Parameter((p.X + DirectionY.X) / UnitScale.A(d));
-            cn2.Y = new Parameter((p.Y + DirectionY.Y) / UnitScale.A(d));
-            cn2.Z = new Parameter((p.Z + DirectionY.Z) / UnitScale.A(d));
+            cn2.X = new Parameter((p.X + DirectionY.X) / UnitScale.GetUnitToMeter(d));
+            cn2.Y = new Parameter((p.Y + DirectionY.Y) / UnitScale.GetUnitToMeter(d));
+            cn2.Z = new Parameter((p.Z + DirectionY.Z) / UnitScale.GetUnitToMeter(d));
             // Each node is regenerated before its Geometry.Point is read, so that the geometry
             // exists.
             cn.Regenerate(false);
@@ -505,7 +505,7 @@ namespace App.Config
         /// <returns></returns>
         public PointsLCS CreatePointsInDocument(Document d, Point3D p = null, bool isAux = true)
         {
-            double element = UnitScale.A(d);
+            double element = UnitScale.GetUnitToMeter(d);
             if (p == null)
             {
                 p = Origin;
@@ -552,13 +552,13 @@ namespace App.Config
             CoordinateNode3D cn = new CoordinateNode3D(d);
             // Here the existing model point is used as the origin node itself, and only the two
             // axis nodes are created.
-            cn.X = new Parameter((p.X + DirectionX.X) / UnitScale.A(d));
-            cn.Y = new Parameter((p.Y + DirectionX.Y) / UnitScale.A(d));
-            cn.Z = new Parameter((p.Z + DirectionX.Z) / UnitScale.A(d));
+            cn.X = new Parameter((p.X + DirectionX.X) / UnitScale.GetUnitToMeter(d));
+            cn.Y = new Parameter((p.Y + DirectionX.Y) / UnitScale.GetUnitToMeter(d));
+            cn.Z = new Parameter((p.Z + DirectionX.Z) / UnitScale.GetUnitToMeter(d));
             CoordinateNode3D cn1 = new CoordinateNode3D(d);
-            cn1.X = new Parameter((p.X + DirectionY.X) / UnitScale.A(d));
-            cn1.Y = new Parameter((p.Y + DirectionY.Y) / UnitScale.A(d));
-            cn1.Z = new Parameter((p.Z + DirectionY.Z) / UnitScale.A(d));
+            cn1.X = new Parameter((p.X + DirectionY.X) / UnitScale.GetUnitToMeter(d));
+            cn1.Y = new Parameter((p.Y + DirectionY.Y) / UnitScale.GetUnitToMeter(d));
+            cn1.Z = new Parameter((p.Z + DirectionY.Z) / UnitScale.GetUnitToMeter(d));
             cn.Regenerate(false);
             cn.Auxiliary = isAux;
             cn1.Regenerate(false);

@@ -17,6 +17,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
+using ResourceStrings = Localization2.ResourceStrings;
 
 namespace App.Fragments
 {
@@ -510,8 +511,8 @@ namespace App.Fragments
                     {
                         // Connectors and LCS entries are hidden on every created part when
                         // hideConnectors is true.
-                        u.GetAnchor().Context().a().HideConnectors = true;
-                        u.GetAnchor().Context().a().HideLCSinTree = true;
+                        u.GetAnchor().Context.Fragment.HideConnectors = true;
+                        u.GetAnchor().Context.Fragment.HideLCSinTree = true;
                     });
                 }
                 if (joinSegments)
@@ -535,7 +536,7 @@ namespace App.Fragments
                             {
                                 // The contact is flipped before AlignPair so the pair is aligned
                                 // from the other side of the face.
-                                contact.IsFlipped(true);
+                                contact.IsFlipped = true;
                                 FragmentBinding.AlignPair(listOfFragments[i], listOfFragments[num], contact, true, null, false, null, true, 0d);
                             }
                         }
@@ -663,8 +664,8 @@ namespace App.Fragments
                     // hidden from the tree either way.
                     listOfFragments.ForEach(delegate (FragmentBinding u)
                     {
-                        u.GetAnchor().Context().a().HideConnectors = false;
-                        u.GetAnchor().Context().a().HideLCSinTree = true;
+                        u.GetAnchor().Context.Fragment.HideConnectors = false;
+                        u.GetAnchor().Context.Fragment.HideLCSinTree = true;
                     });
                 }
                 if (joinSegments)
@@ -681,7 +682,7 @@ namespace App.Fragments
                             SketchFace contact = ProfileFrame.BuildContact(listOfFragments[i].GetAnchor(), listOfFragments[num].GetAnchor());
                             if (contact != null)
                             {
-                                contact.IsFlipped(true);
+                                contact.IsFlipped = true;
                                 FragmentBinding.AlignPair(listOfFragments[i], listOfFragments[num], contact, true, null, false, null, true, 0d);
                             }
                         }
@@ -797,7 +798,7 @@ namespace App.Fragments
 
         public static void Delete(Fragment3D fragment)
         {
-            AttributeChecker.B(fragment);
+            AttributeChecker.Delete(fragment);
         }
 
         /// <summary>

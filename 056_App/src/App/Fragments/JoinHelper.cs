@@ -8,6 +8,7 @@ using App.Controls;
 using App.Model.Processing;
 using Localization2;
 using TFlex.Model.Model3D.Geometry;
+using ResourceStrings = Localization2.ResourceStrings;
 using BaseCurve = TFlex.Model.Model3D.Geometry.BaseCurve;
 using BaseDirection = TFlex.Model.Model3D.Geometry.BaseDirection;
 using BaseEdge = TFlex.Model.Model3D.Geometry.BaseEdge;

@@ -16,6 +16,7 @@ using App.Controls;
 using App.Geometry.Contracts;
 using Dimensioning;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 
 namespace App.Fragments{
    [Obsolete]

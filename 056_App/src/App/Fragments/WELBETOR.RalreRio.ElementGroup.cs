@@ -4,6 +4,7 @@ using App.Model.Processing;
 using Dialogs;
 using Dimensioning;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 
 namespace App.Fragments
 {

@@ -122,5 +122,11 @@ namespace TFlex.Model.Model3D
         public TFlex.Model.Model3D.UDF.AssocParameters EditAssocParams(bool edit) => new TFlex.Model.Model3D.UDF.AssocParameters();
 
         public bool Fixed { get; set; }
+
+        /// <summary>Whether the fragment's connectors are hidden in the model.</summary>
+        public bool HideConnectors { get; set; }
+
+        /// <summary>Whether the fragment's coordinate systems are hidden in the model tree.</summary>
+        public bool HideLCSinTree { get; set; }
     }
 }

@@ -31,5 +31,8 @@ namespace TFlex.Model.Model3D
         public class GeomReference
         {
         }
+
+        /// <summary>The layer the object is on.</summary>
+        public Layer Layer { get; set; }
     }
 }

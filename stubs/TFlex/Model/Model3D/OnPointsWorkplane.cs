@@ -11,13 +11,13 @@ namespace TFlex.Model.Model3D
         {
         }
 
-        public BasePoint3D FirstPointOnWorkplane { get; set; }
+        public ModelPoint3D FirstPointOnWorkplane { get; set; }
 
-        public BasePoint3D SecondPointOnWorkplane { get; set; }
+        public ModelPoint3D SecondPointOnWorkplane { get; set; }
 
-        public BasePoint3D ThirdPointOnWorkplane { get; set; }
+        public ModelPoint3D ThirdPointOnWorkplane { get; set; }
 
-        public BasePoint3D Location { get; set; }
+        public ModelPoint3D Location { get; set; }
 
         /// <summary>
         /// The plane through the three points: its X axis runs from the first point to the second, its normal is
@@ -25,10 +25,21 @@ namespace TFlex.Model.Model3D
         /// </summary>
         public override void Regenerate(bool full)
         {
-            Direction x = new Direction(SecondPointOnWorkplane - FirstPointOnWorkplane).NormalizedVector();
-            Direction normal = x.CrossProduct(ThirdPointOnWorkplane - FirstPointOnWorkplane).NormalizedVector();
-            Geometry.Plane = new Plane(Location ?? FirstPointOnWorkplane, normal, x);
-            Geometry.Direction = normal;
+            BasePoint3D first = Point(FirstPointOnWorkplane);
+            Direction x = new Direction(Point(SecondPointOnWorkplane) - first).NormalizedVector();
+            Direction normal = x.CrossProduct(Point(ThirdPointOnWorkplane) - first).NormalizedVector();
+            Geometry.Plane = new Plane(Point(Location) ?? first, normal, x);
+            Geometry.Direction = new ModelDirection { X = normal.X, Y = normal.Y, Z = normal.Z };
+        }
+
+        public OnPointsWorkplane(Document document, Page page) : this(document)
+        {
+            Page = page;
+        }
+
+        private static BasePoint3D Point(ModelPoint3D point)
+        {
+            return point == null ? null : point as BasePoint3D ?? new BasePoint3D(point.X, point.Y, point.Z);
         }
     }
 }

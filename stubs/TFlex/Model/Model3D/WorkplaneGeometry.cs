@@ -8,6 +8,6 @@ namespace TFlex.Model.Model3D
     {
         public BasePlane Plane { get; set; }
 
-        public BaseDirection Direction { get; set; }
+        public ModelDirection Direction { get; set; }
     }
 }

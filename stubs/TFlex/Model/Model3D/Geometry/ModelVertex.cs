@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class ModelVertex : ModelTopol
+    public class ModelVertex : BaseVertex
     {
 
         public BasePoint3D Point { get; set; }

@@ -1,0 +1,20 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex.Model.Model3D.Geometry
+{
+    /// <summary>The vertices of a body, in order.</summary>
+    public class BaseVertices
+    {
+        private readonly List<BaseVertex> vertices;
+
+        public BaseVertices(params BaseVertex[] vertices)
+        {
+            this.vertices = new List<BaseVertex>(vertices);
+        }
+
+        public BaseVertex this[int index] => vertices[index];
+
+        public int Length => vertices.Count;
+    }
+}
