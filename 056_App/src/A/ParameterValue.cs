@@ -19,5 +19,25 @@ namespace A
         {
             value.RealValue = parameter;
         }
+
+        /// <summary>The variable's number as a parameter, linked to the document variable when it has one (0 when there is no variable).</summary>
+        public virtual Parameter GetParameter()
+        {
+            return value != null ? value.RealValue : new Parameter(0);
+        }
+
+        /// <summary>The document variable the value is linked to; null when it holds a plain number or there is no variable.</summary>
+        public virtual Variable GetVariable()
+        {
+            return value?.AttachedVariable;
+        }
+
+        /// <summary>The value itself: the text of a text variable, else its number (null when there is no variable).</summary>
+        public virtual object GetValue()
+        {
+            if (value == null)
+                return null;
+            return value.IsText ? (object)value.TextValue : value.RealValue.Value;
+        }
     }
 }

@@ -87,5 +87,47 @@ namespace C
             Direction tangent = Curve.Tangent(parameter);
             return new CurvePoint(point, tangent, NormalAt(point), tangent.CrossProduct(NormalAt(point))) { Parameter = parameter };
         }
+
+        /// <summary>
+        /// The point of the axis nearest to the given line (the foot of their common perpendicular); none when the
+        /// two run parallel.
+        /// </summary>
+        public virtual Point3D[] NearestPoints(BaseAxis axis)
+        {
+            Direction d = Direction.NormalizedVector();
+            Direction e = axis.Direction.NormalizedVector();
+            double wx = Origin.X - axis.Origin.X, wy = Origin.Y - axis.Origin.Y, wz = Origin.Z - axis.Origin.Z;
+            double b = d.X * e.X + d.Y * e.Y + d.Z * e.Z;
+            double dw = d.X * wx + d.Y * wy + d.Z * wz;
+            double ew = e.X * wx + e.Y * wy + e.Z * wz;
+            double denominator = 1.0 - b * b;
+            if (Math.Abs(denominator) < 1e-12)
+                return new Point3D[0];
+            double t = (b * ew - dw) / denominator;
+            return new[] { new Point3D(Origin.X + d.X * t, Origin.Y + d.Y * t, Origin.Z + d.Z * t) };
+        }
+
+        /// <summary>The points where the axis crosses the cylinder's surface, in order along the axis; none when it misses.</summary>
+        public virtual Point3D[] IntersectSurface(BaseCylinderSurface cylinder)
+        {
+            Direction d = Direction.NormalizedVector();
+            Direction a = cylinder.Axis.Direction.NormalizedVector();
+            double wx = Origin.X - cylinder.Axis.Origin.X, wy = Origin.Y - cylinder.Axis.Origin.Y, wz = Origin.Z - cylinder.Axis.Origin.Z;
+            double da = d.X * a.X + d.Y * a.Y + d.Z * a.Z;
+            double wa = wx * a.X + wy * a.Y + wz * a.Z;
+            double px = d.X - da * a.X, py = d.Y - da * a.Y, pz = d.Z - da * a.Z;
+            double qx = wx - wa * a.X, qy = wy - wa * a.Y, qz = wz - wa * a.Z;
+            double qa = px * px + py * py + pz * pz;
+            double qb = 2.0 * (px * qx + py * qy + pz * qz);
+            double qc = qx * qx + qy * qy + qz * qz - cylinder.Radius * cylinder.Radius;
+            double discriminant = qb * qb - 4.0 * qa * qc;
+            if (qa < 1e-12 || discriminant < 0.0)
+                return new Point3D[0];
+            double root = Math.Sqrt(discriminant);
+            var points = new List<Point3D>();
+            foreach (double t in new[] { (-qb - root) / (2.0 * qa), (-qb + root) / (2.0 * qa) })
+                points.Add(new Point3D(Origin.X + d.X * t, Origin.Y + d.Y * t, Origin.Z + d.Z * t));
+            return points.ToArray();
+        }
     }
 }

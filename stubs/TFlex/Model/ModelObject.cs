@@ -50,5 +50,8 @@ namespace TFlex.Model
         public ModelObjectGroup ModelObjectGroup { get; set; }
 
         public bool IsInModelObjectGroup => ModelObjectGroup != null;
+
+        /// <summary>Whether the object is gone: deleted from its document, or made in none.</summary>
+        public bool IsDisposed => Document == null;
 }
 }

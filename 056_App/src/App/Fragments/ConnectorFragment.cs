@@ -79,7 +79,7 @@ namespace App.Fragments
             {
                 foreach (Point3D point in Builder().Context().a(GeometryTools.CurveSampler.GetInstance()))
                 {
-                    vertices.Add(new Axis2(point, Primary().c()));
+                    vertices.Add(new Axis2(point, Primary().Direction));
                 }
             }
             else
@@ -104,17 +104,17 @@ namespace App.Fragments
         /// </summary>
         public override BasePoint3D EndPoint()
         {
-            Point3D point = Builder().GetStartInterval().A(Builder().GetRange().Start);
+            Point3D point = Builder().GetStartInterval().PointAt(Builder().GetRange().Start);
             if (Interval() != null)
-                point = Builder().GetStartInterval().A(Interval().Start);
+                point = Builder().GetStartInterval().PointAt(Interval().Start);
             return point;
         }
 
         public override BasePoint3D StartPoint()
         {
-            Point3D point = Builder().GetStartInterval().A(Builder().GetRange().End);
+            Point3D point = Builder().GetStartInterval().PointAt(Builder().GetRange().End);
             if (Interval() != null)
-                point = Builder().GetStartInterval().A(Interval().End);
+                point = Builder().GetStartInterval().PointAt(Interval().End);
             return point;
         }
 
@@ -189,7 +189,7 @@ namespace App.Fragments
 
         private void ApplyPlacement()
         {
-            SetDimensions(new PointDirectionConstraint(Builder().GetTopEdge().Origin(), Builder().GetStartInterval().c()));
+            SetDimensions(new PointDirectionConstraint(Builder().GetTopEdge().Origin(), Builder().GetStartInterval().Direction));
         }
 
         /// <summary>
@@ -225,15 +225,15 @@ namespace App.Fragments
         /// </summary>
         private void ApplyLength()
         {
-            var length = AttributeFinder.A(_fragment, FragmentHelper.PositiveVariableName, false, false, true);
+            var length = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.PositiveVariableName, false, false, true);
             if (length == null)
             {
                 return;
             }
 
-            if (length.b() != null)
+            if (length.GetVariable() != null)
             {
-                Variable variable = length.b();
+                Variable variable = length.GetVariable();
                 
                 if (!string.IsNullOrEmpty(variable.Expression))
                 {
@@ -258,22 +258,22 @@ namespace App.Fragments
                         }
                         else
                         {
-                            SetLimits(new VariableValueConstraint(length.b()));
+                            SetLimits(new VariableValueConstraint(length.GetVariable()));
                         }
                     }
                     else
                     {
-                        SetLimits(new VariableValueConstraint(length.b()));
+                        SetLimits(new VariableValueConstraint(length.GetVariable()));
                     }
                 }
                 else
                 {
-                    SetLimits(new VariableValueConstraint(length.b()));
+                    SetLimits(new VariableValueConstraint(length.GetVariable()));
                 }
             }
             else
             {
-                SetLimits(new DoubleValueConstraint(length.B().Value));
+                SetLimits(new DoubleValueConstraint(length.GetParameter().Value));
             }
         }
 
@@ -285,16 +285,16 @@ namespace App.Fragments
         /// </summary>
         private void ApplyDimensions()
         {
-            ParameterValue first = AttributeFinder.A(_fragment, FragmentHelper.LookupKey001, false, false, true);
-            ParameterValue second = AttributeFinder.A(_fragment, FragmentHelper.LookupKey002, false, false, true);
-            ParameterValue third = AttributeFinder.A(_fragment, FragmentHelper.LookupKey003, false, false, true);
-            ParameterValue fourth = AttributeFinder.A(_fragment, FragmentHelper.LookupKey004, false, false, true);
+            ParameterValue first = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey001, false, false, true);
+            ParameterValue second = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey002, false, false, true);
+            ParameterValue third = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey003, false, false, true);
+            ParameterValue fourth = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey004, false, false, true);
             
             ParameterSet parameters = new ParameterSet();
-            parameters.SetEndValue(first.B().Value);
-            parameters.SetStartValue(third.B().Value);
-            parameters.SetMaxValue(second.B().Value);
-            parameters.SetMinValue(fourth.B().Value);
+            parameters.SetEndValue(first.GetParameter().Value);
+            parameters.SetStartValue(third.GetParameter().Value);
+            parameters.SetMaxValue(second.GetParameter().Value);
+            parameters.SetMinValue(fourth.GetParameter().Value);
             // Reset follows the four setters, so the loaded values are the state later compared by
             // IsModified and IsValid.
             parameters.Reset();
@@ -325,7 +325,7 @@ namespace App.Fragments
             // already be set.
             base.SetFrame(FragmentBase.CreateFromFragment(_fragment, _builderAdapter, ResourceStrings.CachedText004()));
             SetPointB(new Point3D(Builder().GetRadius().C()));
-            SetPointA(new Point3D(Builder().GetStartInterval().C()));
+            SetPointA(new Point3D(Builder().GetStartInterval().Origin));
             // The identifier is read before the constraints are applied. A missing or unreadable
             // identifier is only logged, so the build continues.
             ReadSourceId();
@@ -341,11 +341,11 @@ namespace App.Fragments
             // interval's own point is used.
             if (_originPoint != null)
             {
-                Origin(Builder().GetStartInterval().A(_originPoint));
+                Origin(Builder().GetStartInterval().Project(_originPoint));
             }
             else
             {
-                Origin(Builder().GetStartInterval().C());
+                Origin(Builder().GetStartInterval().Origin);
             }
         }
 
@@ -389,8 +389,8 @@ namespace App.Fragments
             double start = Builder().GetRange().Start;
             double end = Builder().GetRange().End;
             
-            Point3D startPoint = Builder().GetStartInterval().A(start);
-            Point3D endPoint = Builder().GetStartInterval().A(end);
+            Point3D startPoint = Builder().GetStartInterval().PointAt(start);
+            Point3D endPoint = Builder().GetStartInterval().PointAt(end);
 
             // The branch is picked by a case-insensitive substring test on the source LCS name.
             // The first branch measures against the corner frame with X reversed and zeroes the
@@ -403,51 +403,51 @@ namespace App.Fragments
                 // Signed distances of the range ends along the axis. For example, with a scale of
                 // 1, start at 1500 and end at 300 give a length of 1500 and a second offset of
                 // -300.
-                double startDistance = axis.a(startPoint);
-                double endDistance = axis.a(endPoint);
+                double startDistance = axis.ParameterAt(startPoint);
+                double endDistance = axis.ParameterAt(endPoint);
                 
-                ParameterValue length = AttributeFinder.A(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
+                ParameterValue length = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
                 Variable variable = new Variable(_fragment.Document);
                 
                 variable.RealValue = (startDistance / converter.Scale);
                 
-                double current = length.B().Value;
+                double current = length.GetParameter().Value;
                 variable.RealValue = startDistance / converter.Scale;
-                if (length.b() != null)
+                if (length.GetVariable() != null)
                 {
                     // An expression-driven length keeps its formula. The difference between the
                     // new value and the current value is appended after the separator text. For
                     // example, a new value of 1500 with a current 1200 appends 300, so the formula
                     // still evaluates to 1500.
-                    variable.Expression = $"{length.b().Expression}{ResourceStrings.LookupString4229()}{(startDistance / converter.Scale - current)}";
+                    variable.Expression = $"{length.GetVariable().Expression}{ResourceStrings.LookupString4229()}{(startDistance / converter.Scale - current)}";
                 }
                 
-                length.A(new Parameter(variable));
-                AttributeFinder.A(_fragment, FragmentHelper.LookupKey008, true, false, true).A(new Parameter(0));
-                AttributeFinder.A(_fragment, FragmentHelper.LookupKey007, true, false, true).A(new Parameter(-endDistance / converter.Scale));
+                length.Set(new Parameter(variable));
+                AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey008, true, false, true).Set(new Parameter(0));
+                AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey007, true, false, true).Set(new Parameter(-endDistance / converter.Scale));
             }
             else
             {
                 Axis2 axis = new Axis2(Builder().GetBottomEdge().Origin(), Builder().GetBottomEdge().DirectionX());
                 
-                double startDistance = axis.a(startPoint);
-                double endDistance = axis.a(endPoint);
+                double startDistance = axis.ParameterAt(startPoint);
+                double endDistance = axis.ParameterAt(endPoint);
                 
-                ParameterValue length = AttributeFinder.A(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
+                ParameterValue length = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
                 Variable variable = new Variable(_fragment.Document);
                 
-                double current = length.B().Value;
+                double current = length.GetParameter().Value;
                 variable.RealValue = endDistance / converter.Scale;
-                if (length.b() != null)
+                if (length.GetVariable() != null)
                 {
                     // Same expression rule as the other branch, but the length is taken from the
                     // end distance here.
-                    variable.Expression = $"{length.b().Expression}{ResourceStrings.LookupString4229()}{(endDistance / converter.Scale - current)}";
+                    variable.Expression = $"{length.GetVariable().Expression}{ResourceStrings.LookupString4229()}{(endDistance / converter.Scale - current)}";
                 }
                 
-                length.A(new Parameter(variable));
-                AttributeFinder.A(_fragment, FragmentHelper.LookupKey008, true, false, true).A(new Parameter(-startDistance / converter.Scale));
-                AttributeFinder.A(_fragment, FragmentHelper.LookupKey007, true, false, true).A(new Parameter(0));
+                length.Set(new Parameter(variable));
+                AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey008, true, false, true).Set(new Parameter(-startDistance / converter.Scale));
+                AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey007, true, false, true).Set(new Parameter(0));
             }
 
             // Runs after all three values are written, so the notch plane sees the final length
@@ -471,22 +471,22 @@ namespace App.Fragments
             {
                 ResetStartFlag();
                 
-                ParameterValue first = AttributeFinder.A(_fragment, FragmentHelper.LookupKey001, true, false, true);
-                ParameterValue third = AttributeFinder.A(_fragment, FragmentHelper.LookupKey003, true, false, true);
+                ParameterValue first = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey001, true, false, true);
+                ParameterValue third = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey003, true, false, true);
                 
-                first.A(new Parameter(TFlexExtensions.NormalizeZero(InputParameters().EndValue())));
-                third.A(new Parameter(TFlexExtensions.NormalizeZero(InputParameters().StartValue())));
+                first.Set(new Parameter(TFlexExtensions.NormalizeZero(InputParameters().EndValue())));
+                third.Set(new Parameter(TFlexExtensions.NormalizeZero(InputParameters().StartValue())));
             }
 
             if (InputParameters().IsValid())
             {
                 ResetEndFlag();
                 
-                ParameterValue second = AttributeFinder.A(_fragment, FragmentHelper.LookupKey002, true, false, true);
-                ParameterValue fourth = AttributeFinder.A(_fragment, FragmentHelper.LookupKey004, true, false, true);
+                ParameterValue second = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey002, true, false, true);
+                ParameterValue fourth = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey004, true, false, true);
                 
-                second.A(new Parameter(TFlexExtensions.NormalizeZero(InputParameters().MaxValue())));
-                fourth.A(new Parameter(TFlexExtensions.NormalizeZero(InputParameters().MinValue())));
+                second.Set(new Parameter(TFlexExtensions.NormalizeZero(InputParameters().MaxValue())));
+                fourth.Set(new Parameter(TFlexExtensions.NormalizeZero(InputParameters().MinValue())));
             }
 
             InputParameters().Reset();
@@ -709,10 +709,10 @@ namespace App.Fragments
         /// </summary>
         private void SetFragmentParameter(string p, Parameter p0)
         {
-            ParameterValue value = AttributeFinder.A(_fragment, p, true, false, true);
+            ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, p, true, false, true);
             if (value != null)
             {
-                value.A(p0);
+                value.Set(p0);
             }
         }
 
@@ -753,10 +753,10 @@ namespace App.Fragments
                 case ParameterId.HeightAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.LookupKey002, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey002, false, false, true);
                         if (value != null)
                         {
-                            result = value.B();
+                            result = value.GetParameter();
                         }
                     }
                     
@@ -765,10 +765,10 @@ namespace App.Fragments
                 case ParameterId.Depth:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.LookupKey004, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey004, false, false, true);
                         if (value != null)
                         {
-                            result = value.B();
+                            result = value.GetParameter();
                         }
                     }
                     
@@ -777,10 +777,10 @@ namespace App.Fragments
                 case ParameterId.RadiusAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.PositiveVariableName, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.PositiveVariableName, false, false, true);
                         if (value != null)
                         {
-                            result = value.B();
+                            result = value.GetParameter();
                         }
                     }
                     
@@ -798,7 +798,7 @@ namespace App.Fragments
                 case ParameterId.Width:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.LookupKey026, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey026, false, false, true);
                         if (value != null)
                         {
                             // This id reads a() rather than B() like the other variable reads.
@@ -815,10 +815,10 @@ namespace App.Fragments
                 case ParameterId.WidthAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.LookupKey001, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey001, false, false, true);
                         if (value != null)
                         {
-                            result = value.B();
+                            result = value.GetParameter();
                         }
                     }
                     
@@ -836,10 +836,10 @@ namespace App.Fragments
                 case ParameterId.Height:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.LookupKey003, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey003, false, false, true);
                         if (value != null)
                         {
-                            result = value.B();
+                            result = value.GetParameter();
                         }
                     }
 
@@ -848,10 +848,10 @@ namespace App.Fragments
                 case ParameterId.Angle:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.LookupKey008, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey008, false, false, true);
                         if (value != null)
                         {
-                            result = value.B();
+                            result = value.GetParameter();
                         }
                     }
                     
@@ -860,10 +860,10 @@ namespace App.Fragments
                 case ParameterId.AngleAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.LookupKey007, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey007, false, false, true);
                         if (value != null)
                         {
-                            result = value.B();
+                            result = value.GetParameter();
                         }
                     }
 
@@ -872,10 +872,10 @@ namespace App.Fragments
                 case ParameterId.OffsetAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        ParameterValue value = AttributeFinder.A(_fragment, FragmentHelper.LookupKey036, false, false, true);
+                        ParameterValue value = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey036, false, false, true);
                         if (value != null)
                         {
-                            result = value.B();
+                            result = value.GetParameter();
                         }
                     }
                     
@@ -898,7 +898,7 @@ namespace App.Fragments
                 case ParameterId.HeightAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey002, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey002, true, false, true);
                     }
                     
                     break;
@@ -906,7 +906,7 @@ namespace App.Fragments
                 case ParameterId.Depth:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey004, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey004, true, false, true);
                     }
 
                     break;
@@ -914,7 +914,7 @@ namespace App.Fragments
                 case ParameterId.RadiusAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
                     }
                     
                     break;
@@ -922,7 +922,7 @@ namespace App.Fragments
                 case ParameterId.WidthAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey001, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey001, true, false, true);
                     }
 
                     break;
@@ -930,7 +930,7 @@ namespace App.Fragments
                 case ParameterId.Height:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey003, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey003, true, false, true);
                     }
                     
                     break;
@@ -941,13 +941,13 @@ namespace App.Fragments
                         break;
                     }
                     
-                    target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey008, true, false, true);
+                    target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey008, true, false, true);
                     break;
                     
                 case ParameterId.AngleAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey007, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey007, true, false, true);
                     }
                     
                     break;
@@ -955,7 +955,7 @@ namespace App.Fragments
                 case ParameterId.OffsetAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey036, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey036, true, false, true);
                     }
                     
                     break;
@@ -963,7 +963,7 @@ namespace App.Fragments
                 case ParameterId.Length:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey048, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey048, true, false, true);
                     }
                     
                     break;
@@ -971,7 +971,7 @@ namespace App.Fragments
                 case ParameterId.LengthAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey052, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey052, true, false, true);
                     }
                     
                     break;
@@ -979,7 +979,7 @@ namespace App.Fragments
                 case ParameterId.Count:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey054, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey054, true, false, true);
                     }
                     
                     break;
@@ -987,7 +987,7 @@ namespace App.Fragments
                 case ParameterId.CountAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey053, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey053, true, false, true);
                     }
                     
                     break;
@@ -995,7 +995,7 @@ namespace App.Fragments
                 case ParameterId.Scale:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey055, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey055, true, false, true);
                     }
                     
                     break;
@@ -1003,7 +1003,7 @@ namespace App.Fragments
                 case ParameterId.ScaleAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey056, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey056, true, false, true);
                     }
                     
                     break;
@@ -1011,7 +1011,7 @@ namespace App.Fragments
                 case ParameterId.Tolerance:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey057, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey057, true, false, true);
                     }
                     
                     break;
@@ -1019,7 +1019,7 @@ namespace App.Fragments
                 case ParameterId.ToleranceAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey058, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey058, true, false, true);
                     }
                     
                     break;
@@ -1027,7 +1027,7 @@ namespace App.Fragments
                 case ParameterId.Gap:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey059, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey059, true, false, true);
                     }
                     
                     break;
@@ -1035,7 +1035,7 @@ namespace App.Fragments
                 case ParameterId.GapAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey049, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey049, true, false, true);
                     }
                     
                     break;
@@ -1043,7 +1043,7 @@ namespace App.Fragments
                 case ParameterId.Spacing:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey050, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey050, true, false, true);
                     }
                     
                     break;
@@ -1051,7 +1051,7 @@ namespace App.Fragments
                 case ParameterId.SpacingAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey051, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey051, true, false, true);
                     }
                     
                     break;
@@ -1059,7 +1059,7 @@ namespace App.Fragments
                 case ParameterId.Margin:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey063, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey063, true, false, true);
                     }
                     
                     break;
@@ -1067,7 +1067,7 @@ namespace App.Fragments
                 case ParameterId.MarginAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey061, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey061, true, false, true);
                     }
                     
                     break;
@@ -1075,7 +1075,7 @@ namespace App.Fragments
                 case ParameterId.Pitch:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey062, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey062, true, false, true);
                     }
                     
                     break;
@@ -1083,7 +1083,7 @@ namespace App.Fragments
                 case ParameterId.PitchAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey064, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey064, true, false, true);
                     }
                     
                     break;
@@ -1091,7 +1091,7 @@ namespace App.Fragments
                 case ParameterId.Elevation:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey065, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey065, true, false, true);
                     }
                     
                     break;
@@ -1099,7 +1099,7 @@ namespace App.Fragments
                 case ParameterId.ElevationAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey067, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey067, true, false, true);
                     }
                     
                     break;
@@ -1107,7 +1107,7 @@ namespace App.Fragments
                 case ParameterId.Rotation:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey071, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey071, true, false, true);
                     }
                     
                     break;
@@ -1115,7 +1115,7 @@ namespace App.Fragments
                 case ParameterId.RotationAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey073, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey073, true, false, true);
                     }
                     
                     break;
@@ -1123,7 +1123,7 @@ namespace App.Fragments
                 case ParameterId.Weight:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey072, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey072, true, false, true);
                     }
                     
                     break;
@@ -1131,7 +1131,7 @@ namespace App.Fragments
                 case ParameterId.WeightAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey074, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey074, true, false, true);
                     }
                     
                     break;
@@ -1139,7 +1139,7 @@ namespace App.Fragments
                 case ParameterId.Density:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey075, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey075, true, false, true);
                     }
                     
                     break;
@@ -1147,7 +1147,7 @@ namespace App.Fragments
                 case ParameterId.DensityAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey076, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey076, true, false, true);
                     }
                     
                     break;
@@ -1155,7 +1155,7 @@ namespace App.Fragments
                 case ParameterId.Ratio:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey077, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey077, true, false, true);
                     }
                     
                     break;
@@ -1163,7 +1163,7 @@ namespace App.Fragments
                 case ParameterId.RatioAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey078, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey078, true, false, true);
                     }
                     
                     break;
@@ -1171,7 +1171,7 @@ namespace App.Fragments
                 case ParameterId.Order:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey068, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey068, true, false, true);
                     }
                     
                     break;
@@ -1179,7 +1179,7 @@ namespace App.Fragments
                 case ParameterId.OrderAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey069, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey069, true, false, true);
                     }
                     
                     break;
@@ -1187,7 +1187,7 @@ namespace App.Fragments
                 case ParameterId.Index:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey070, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey070, true, false, true);
                     }
                     
                     break;
@@ -1195,7 +1195,7 @@ namespace App.Fragments
                 case ParameterId.IndexAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey081, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey081, true, false, true);
                     }
                     
                     break;
@@ -1203,7 +1203,7 @@ namespace App.Fragments
                 case ParameterId.Tag:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey080, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey080, true, false, true);
                     }
                     
                     break;
@@ -1211,7 +1211,7 @@ namespace App.Fragments
                 case ParameterId.TagAlt:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey082, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey082, true, false, true);
                     }
                     
                     break;
@@ -1219,7 +1219,7 @@ namespace App.Fragments
                 case ParameterId.Label:
                     if (_fragment != null && !_fragment.IsDisposed)
                     {
-                        target = AttributeFinder.A(_fragment, FragmentHelper.LookupKey083, true, false, true);
+                        target = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey083, true, false, true);
                     }
                     
                     break;
@@ -1227,7 +1227,7 @@ namespace App.Fragments
 
             if (target != null)
             {
-                target.A(q as Parameter);
+                target.Set(q as Parameter);
                 Detach();
             }
         }
@@ -1401,14 +1401,14 @@ namespace App.Fragments
         /// </summary>
         public override void BindParameter(Parameter p)
         {
-            ParameterValue length = AttributeFinder.A(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
+            ParameterValue length = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
             if (p.Variable != null)
             {
-                length.A(p.Variable);
+                length.Set(p.Variable);
             }
             else
             {
-                length.A(p);
+                length.Set(p);
             }
 
             Detach();
@@ -1429,7 +1429,7 @@ namespace App.Fragments
                 LCS target = _fragment.TargetLCS;
                 if (target != null)
                 {
-                    ParameterValue length = AttributeFinder.A(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
+                    ParameterValue length = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.PositiveVariableName, true, false, true);
                     if (length != null)
                     {
                         string targetName = target.Name;
@@ -1450,7 +1450,7 @@ namespace App.Fragments
                         // The variable is regenerated before it is bound, so the length picks up
                         // the evaluated expression value.
                         variable.Regenerate(false);
-                        length.A(variable);
+                        length.Set(variable);
                         Detach();
                     }
                 }
@@ -1466,25 +1466,25 @@ namespace App.Fragments
         /// </summary>
         public override void ClearParameterAlt(Parameter p)
         {
-            AttributeFinder.A(_fragment, FragmentHelper.LookupKey001, true, false, true).A(p);
+            AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey001, true, false, true).Set(p);
             Detach();
         }
 
         public override void ResetParameter(Parameter p)
         {
-            AttributeFinder.A(_fragment, FragmentHelper.LookupKey003, true, false, true).A(p);
+            AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey003, true, false, true).Set(p);
             Detach();
         }
 
         public override void ResetParameterAlt(Parameter p)
         {
-            AttributeFinder.A(_fragment, FragmentHelper.LookupKey002, true, false, true).A(p);
+            AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey002, true, false, true).Set(p);
             Detach();
         }
 
         public override void LockParameter(Parameter p)
         {
-            AttributeFinder.A(_fragment, FragmentHelper.LookupKey004, true, false, true).A(p);
+            AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey004, true, false, true).Set(p);
             Detach();
         }
 
@@ -1493,13 +1493,13 @@ namespace App.Fragments
         /// </summary>
         public override void BindOffset(Parameter p)
         {
-            AttributeFinder.A(_fragment, FragmentHelper.LookupKey008, true, false, true).A(p);
+            AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey008, true, false, true).Set(p);
             Detach();
         }
 
         public override void BindScale(Parameter p)
         {
-            AttributeFinder.A(_fragment, FragmentHelper.LookupKey007, true, false, true).A(p);
+            AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey007, true, false, true).Set(p);
             Detach();
         }
 
@@ -1637,7 +1637,7 @@ namespace App.Fragments
                 Mode = 1;
             }
 
-            AttributeFinder.A(_fragment, FragmentHelper.LookupKey011, true, false, true).A(new Parameter(Mode));
+            AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey011, true, false, true).Set(new Parameter(Mode));
         }
 
         /// <summary>
@@ -1648,7 +1648,7 @@ namespace App.Fragments
         /// </summary>
         private void ApplyFaceSetFeature()
         {
-            ParameterValue control = AttributeFinder.A(_fragment, FragmentHelper.LookupKey048, true, false, true);
+            ParameterValue control = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey048, true, false, true);
             if (FaceSet() != null)
             {
                 if (FaceSet().IsVisible())
@@ -1657,61 +1657,61 @@ namespace App.Fragments
                     // an extent of 200 with a scale of 2 is stored as 100. Angle and extent values
                     // are stored as given.
                     UnitConverter aucc = new UnitConverter(_fragment.Document);
-                    control.A(new Parameter(1));
+                    control.Set(new Parameter(1));
                     App.Controls.OperationType material = new App.Controls.OperationType(FaceSet().GetAxis());
-                    ParameterValue Material = AttributeFinder.A(_fragment, FragmentHelper.LookupKey052, true, false, true);
-                    ParameterValue ZPlus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey054, true, false, true);
-                    ParameterValue ZMinus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey053, true, false, true);
-                    ParameterValue XPlus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey055, true, false, true);
-                    ParameterValue XMinus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey056, true, false, true);
-                    ParameterValue YPlus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey057, true, false, true);
-                    ParameterValue YMinus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey058, true, false, true);
-                    ParameterValue RotatedToCutPlane = AttributeFinder.A(_fragment, FragmentHelper.LookupKey059, true, false, true);
-                    ParameterValue Angle = AttributeFinder.A(_fragment, FragmentHelper.LookupKey049, true, false, true);
-                    ParameterValue ExtentLength = AttributeFinder.A(_fragment, FragmentHelper.LookupKey050, true, false, true);
-                    ParameterValue ExtentAngle = AttributeFinder.A(_fragment, FragmentHelper.LookupKey051, true, false, true);
-                    ParameterValue ZPlusShiftLength = AttributeFinder.A(_fragment, FragmentHelper.LookupKey063, true, false, true);
-                    ParameterValue XPlusShiftLength = AttributeFinder.A(_fragment, FragmentHelper.LookupKey061, true, false, true);
-                    ParameterValue YPlusShiftLength = AttributeFinder.A(_fragment, FragmentHelper.LookupKey062, true, false, true);
-                    ParameterValue ZMinusShiftLength = AttributeFinder.A(_fragment, FragmentHelper.LookupKey064, true, false, true);
-                    ParameterValue XMinusShiftLength = AttributeFinder.A(_fragment, FragmentHelper.LookupKey065, true, false, true);
+                    ParameterValue Material = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey052, true, false, true);
+                    ParameterValue ZPlus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey054, true, false, true);
+                    ParameterValue ZMinus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey053, true, false, true);
+                    ParameterValue XPlus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey055, true, false, true);
+                    ParameterValue XMinus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey056, true, false, true);
+                    ParameterValue YPlus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey057, true, false, true);
+                    ParameterValue YMinus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey058, true, false, true);
+                    ParameterValue RotatedToCutPlane = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey059, true, false, true);
+                    ParameterValue Angle = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey049, true, false, true);
+                    ParameterValue ExtentLength = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey050, true, false, true);
+                    ParameterValue ExtentAngle = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey051, true, false, true);
+                    ParameterValue ZPlusShiftLength = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey063, true, false, true);
+                    ParameterValue XPlusShiftLength = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey061, true, false, true);
+                    ParameterValue YPlusShiftLength = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey062, true, false, true);
+                    ParameterValue ZMinusShiftLength = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey064, true, false, true);
+                    ParameterValue XMinusShiftLength = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey065, true, false, true);
                     
                     // This control is set to 1 while the remaining shift values are zeroed. The
                     // same variable name (LookupKey061) is also written by ApplyFaceFeature, so
                     // whichever of the two runs last wins.
-                    XPlusShiftLength.A(new Parameter(1));
-                    Material.A(material.DisplayName());
-                    ZPlus.A(new Parameter(FaceSet().GetShape().aCl / aucc.Scale));
-                    ZMinus.A(new Parameter(FaceSet().GetShape().aCL / aucc.Scale));
-                    XPlus.A(new Parameter(FaceSet().GetShape().aCM / aucc.Scale));
-                    XMinus.A(new Parameter(FaceSet().GetShape().aCm / aucc.Scale));
-                    YPlus.A(new Parameter(FaceSet().GetShape().aCN / aucc.Scale));
-                    YMinus.A(new Parameter(FaceSet().GetShape().aCn / aucc.Scale));
-                    RotatedToCutPlane.A(new Parameter(FaceSet().GetShape().aCO / aucc.Scale));
-                    Angle.A(new Parameter(FaceSet().GetMinValue()));
-                    ExtentLength.A(new Parameter(FaceSet().GetMaxValue()));
-                    ExtentAngle.A(new Parameter(0));
-                    YPlusShiftLength.A(new Parameter(0));
-                    ZPlusShiftLength.A(new Parameter(FaceSet().GetTolerance()/aucc.Scale));
-                    ZMinusShiftLength.A(new Parameter(0));
-                    XMinusShiftLength.A(new Parameter(0));
+                    XPlusShiftLength.Set(new Parameter(1));
+                    Material.Set(material.DisplayName());
+                    ZPlus.Set(new Parameter(FaceSet().GetShape().aCl / aucc.Scale));
+                    ZMinus.Set(new Parameter(FaceSet().GetShape().aCL / aucc.Scale));
+                    XPlus.Set(new Parameter(FaceSet().GetShape().aCM / aucc.Scale));
+                    XMinus.Set(new Parameter(FaceSet().GetShape().aCm / aucc.Scale));
+                    YPlus.Set(new Parameter(FaceSet().GetShape().aCN / aucc.Scale));
+                    YMinus.Set(new Parameter(FaceSet().GetShape().aCn / aucc.Scale));
+                    RotatedToCutPlane.Set(new Parameter(FaceSet().GetShape().aCO / aucc.Scale));
+                    Angle.Set(new Parameter(FaceSet().GetMinValue()));
+                    ExtentLength.Set(new Parameter(FaceSet().GetMaxValue()));
+                    ExtentAngle.Set(new Parameter(0));
+                    YPlusShiftLength.Set(new Parameter(0));
+                    ZPlusShiftLength.Set(new Parameter(FaceSet().GetTolerance()/aucc.Scale));
+                    ZMinusShiftLength.Set(new Parameter(0));
+                    XMinusShiftLength.Set(new Parameter(0));
                     FaceSet().SetActive(false);
                 }
             }
             else
             {
-                control.A(new Parameter(0));
+                control.Set(new Parameter(0));
             }
         }
 
         private void ResetStartFlag()
         {
-            (AttributeFinder.A(_fragment, FragmentHelper.LookupKey066, true, false, true)).A(new Parameter(0));
+            (AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey066, true, false, true)).Set(new Parameter(0));
         }
 
         private void ResetEndFlag()
         {
-            (AttributeFinder.A(_fragment, FragmentHelper.LookupKey047, true, false, true)).A(new Parameter(0));
+            (AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey047, true, false, true)).Set(new Parameter(0));
         }
 
         /// <summary>
@@ -1721,7 +1721,7 @@ namespace App.Fragments
         /// </summary>
         private void ApplyFaceFeature()
         {
-            ParameterValue control = AttributeFinder.A(_fragment, FragmentHelper.LookupKey067, true, false, true);
+            ParameterValue control = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey067, true, false, true);
             if (Face() != null)
             {
                 if (Face().IsVisible())
@@ -1729,53 +1729,53 @@ namespace App.Fragments
                     // Linear values are divided by the document scale to get document units.
                     // Angles are written unscaled.
                     UnitConverter converter = new UnitConverter(_fragment.Document);
-                    control.A(new Parameter(1));
+                    control.Set(new Parameter(1));
                     App.Controls.OperationType material = new App.Controls.OperationType(Face().GetAxis());
-                    ParameterValue materialValue = AttributeFinder.A(_fragment, FragmentHelper.LookupKey071, true, false, true);
-                    ParameterValue zPlus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey073, true, false, true);
-                    ParameterValue zMinus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey072, true, false, true);
-                    ParameterValue xPlus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey074, true, false, true);
-                    ParameterValue xMinus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey075, true, false, true);
-                    ParameterValue yPlus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey076, true, false, true);
-                    ParameterValue yMinus = AttributeFinder.A(_fragment, FragmentHelper.LookupKey077, true, false, true);
-                    ParameterValue rotatedToCutPlane = AttributeFinder.A(_fragment, FragmentHelper.LookupKey078, true, false, true);
-                    ParameterValue angleValue = AttributeFinder.A(_fragment, FragmentHelper.LookupKey068, true, false, true);
-                    ParameterValue extentLength = AttributeFinder.A(_fragment, FragmentHelper.LookupKey069, true, false, true);
-                    ParameterValue extentAngle = AttributeFinder.A(_fragment, FragmentHelper.LookupKey070, true, false, true);
+                    ParameterValue materialValue = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey071, true, false, true);
+                    ParameterValue zPlus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey073, true, false, true);
+                    ParameterValue zMinus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey072, true, false, true);
+                    ParameterValue xPlus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey074, true, false, true);
+                    ParameterValue xMinus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey075, true, false, true);
+                    ParameterValue yPlus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey076, true, false, true);
+                    ParameterValue yMinus = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey077, true, false, true);
+                    ParameterValue rotatedToCutPlane = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey078, true, false, true);
+                    ParameterValue angleValue = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey068, true, false, true);
+                    ParameterValue extentLength = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey069, true, false, true);
+                    ParameterValue extentAngle = AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey070, true, false, true);
                     ParameterValue xPlusShiftLength =
-                        AttributeFinder.A(_fragment, FragmentHelper.LookupKey061, true, false, true);
+                        AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey061, true, false, true);
                     ParameterValue yPlusShiftLength =
-                        AttributeFinder.A(_fragment, FragmentHelper.LookupKey080, true, false, true);
+                        AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey080, true, false, true);
                     ParameterValue zPlusShiftLength =
-                        AttributeFinder.A(_fragment, FragmentHelper.LookupKey081, true, false, true);
+                        AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey081, true, false, true);
                     ParameterValue zMinusShiftLength =
-                        AttributeFinder.A(_fragment, FragmentHelper.LookupKey082, true, false, true);
+                        AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey082, true, false, true);
                     ParameterValue xMinusShiftLength =
-                        AttributeFinder.A(_fragment, FragmentHelper.LookupKey083, true, false, true);
-                    xPlusShiftLength.A(new Parameter(1));
-                    materialValue.A(material.DisplayName());
-                    zPlus.A(new Parameter(Face().GetShape().aCl / converter.Scale));
-                    zMinus.A(new Parameter(Face().GetShape().aCL / converter.Scale));
-                    xPlus.A(new Parameter(Face().GetShape().aCM / converter.Scale));
-                    xMinus.A(new Parameter(Face().GetShape().aCm / converter.Scale));
-                    yPlus.A(new Parameter(Face().GetShape().aCN / converter.Scale));
-                    yMinus.A(new Parameter(Face().GetShape().aCn / converter.Scale));
-                    rotatedToCutPlane.A(new Parameter(Face().GetShape().aCO / converter.Scale));
-                    zMinusShiftLength.A(new Parameter(0));
-                    xMinusShiftLength.A(new Parameter(0));
-                    yPlusShiftLength.A(new Parameter(0));
+                        AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey083, true, false, true);
+                    xPlusShiftLength.Set(new Parameter(1));
+                    materialValue.Set(material.DisplayName());
+                    zPlus.Set(new Parameter(Face().GetShape().aCl / converter.Scale));
+                    zMinus.Set(new Parameter(Face().GetShape().aCL / converter.Scale));
+                    xPlus.Set(new Parameter(Face().GetShape().aCM / converter.Scale));
+                    xMinus.Set(new Parameter(Face().GetShape().aCm / converter.Scale));
+                    yPlus.Set(new Parameter(Face().GetShape().aCN / converter.Scale));
+                    yMinus.Set(new Parameter(Face().GetShape().aCn / converter.Scale));
+                    rotatedToCutPlane.Set(new Parameter(Face().GetShape().aCO / converter.Scale));
+                    zMinusShiftLength.Set(new Parameter(0));
+                    xMinusShiftLength.Set(new Parameter(0));
+                    yPlusShiftLength.Set(new Parameter(0));
                     double angle = Face().GetMinValue();
                     double extent = Face().GetMaxValue();
-                    angleValue.A(new Parameter(angle));
-                    extentLength.A(new Parameter(extent));
-                    extentAngle.A(new Parameter(0));
-                    zPlusShiftLength.A(new Parameter(Face().GetTolerance() / converter.Scale));
+                    angleValue.Set(new Parameter(angle));
+                    extentLength.Set(new Parameter(extent));
+                    extentAngle.Set(new Parameter(0));
+                    zPlusShiftLength.Set(new Parameter(Face().GetTolerance() / converter.Scale));
                     Face().SetActive(false);
                 }
             }
             else
             {
-                control.A(new Parameter(0));
+                control.Set(new Parameter(0));
             }
         }
 

@@ -359,7 +359,7 @@ namespace App.Fragments
             BasePlane plane = dimension.a();
             if (offset != 0d)
             {
-                Point3D hit = plane.LineIntersection(new Axis(this.Origin(), this.Builder().GetStartInterval().c()));
+                Point3D hit = plane.LineIntersection(new Axis(this.Origin(), this.Builder().GetStartInterval().Direction));
                 // When the axis does not meet the plane, the offset is dropped and the plane is
                 // used as given.
                 if ((BasePoint3D)hit != null)
@@ -384,8 +384,8 @@ namespace App.Fragments
             INotchSurface surface = null;
             FaceProbe probe = new FaceProbe(face);
             Point3DPair extremes = this.Builder().FindExtremePoints(probe);
-            double startParam = this.Builder().GetStartInterval().a(extremes.Start());
-            double endParam = this.Builder().GetStartInterval().a(extremes.End());
+            double startParam = this.Builder().GetStartInterval().ParameterAt(extremes.Start());
+            double endParam = this.Builder().GetStartInterval().ParameterAt(extremes.End());
             // The search window runs from the near end of the face extremes to the far end, with
             // 0.5 added on each side; when both ends lie before 0 on the axis, the window ends at
             // 0.5.
@@ -422,7 +422,7 @@ namespace App.Fragments
             {
                 for (uint n = 0u; n < intersections.Length; n++)
                 {
-                    double param = this.Builder().GetStartInterval().a(intersections[n].Coord);
+                    double param = this.Builder().GetStartInterval().ParameterAt(intersections[n].Coord);
                     if (Math.Abs(param) <= Math.Abs(closest))
                     {
                         closest = param;
@@ -438,7 +438,7 @@ namespace App.Fragments
                     if (uv.HasValue)
                     {
                         Point3D point = face.Surface.Eval(uv.Value);
-                        double param = this.Builder().GetStartInterval().a(point);
+                        double param = this.Builder().GetStartInterval().ParameterAt(point);
                         if (Math.Abs(param) <= Math.Abs(closest))
                         {
                             closest = param;
@@ -521,7 +521,7 @@ namespace App.Fragments
                 {
                     Direction horizontal = this.GetSurface().Direction().NormalizedVector();
                     BasePoint3D origin = this.OriginPoint();
-                    Direction axisDirection = this.Builder().GetStartInterval().c().NormalizedVector();
+                    Direction axisDirection = this.Builder().GetStartInterval().Direction.NormalizedVector();
                     // A plane parallel to the axis (axis direction dot plane normal within
                     // epsilon) has no intersection to cut at.
                     if (Math.Abs(axisDirection.NormalizedVector() * plane.Normal.NormalizedVector()) > Precision.Epsilon)
@@ -764,9 +764,9 @@ namespace App.Fragments
             if (this.Interval() != null)
                 param = this.Interval();
 
-            double dist = ((BasePoint3D)this.Builder().GetStartInterval().A(param.Start)).Distance(p) / this.GetScale();
+            double dist = ((BasePoint3D)this.Builder().GetStartInterval().PointAt(param.Start)).Distance(p) / this.GetScale();
 
-            double v = this.Builder().GetStartInterval().a(p);
+            double v = this.Builder().GetStartInterval().ParameterAt(p);
             // An existing numeric limit is updated in place; otherwise a new one is created.
             if (this.GetNotchPlane() is DoubleValueConstraint)
                 this.GetNotchPlane().SetFirstPoint((object)dist);
@@ -783,9 +783,9 @@ namespace App.Fragments
             if (this.Interval() != null)
                 param = this.Interval();
 
-            double dist = ((BasePoint3D)this.Builder().GetStartInterval().A(param.End)).Distance(p) / this.GetScale();
+            double dist = ((BasePoint3D)this.Builder().GetStartInterval().PointAt(param.End)).Distance(p) / this.GetScale();
 
-            double v = this.Builder().GetStartInterval().a(p);
+            double v = this.Builder().GetStartInterval().ParameterAt(p);
             if (this.GetNotchPlane() is DoubleValueConstraint)
                 this.GetNotchPlane().SetFirstPoint((object)dist);
             else
@@ -805,14 +805,14 @@ namespace App.Fragments
             CylinderSurfaceDefinition definition = null;
             // The cut plane passes through the cylinder axis and is perpendicular to the beam-axis
             // plane, so ApplyToPlane derives the angles of the cylinder's tangent cut.
-            Direction radial = this.Builder().GetStartInterval().c().CrossProduct(cylinder.Axis.Direction).CrossProduct(cylinder.Axis.Direction);
-            Point3D[] axisPoints = this.Builder().GetStartInterval().A(new Axis(cylinder.Axis));
+            Direction radial = this.Builder().GetStartInterval().Direction.CrossProduct(cylinder.Axis.Direction).CrossProduct(cylinder.Axis.Direction);
+            Point3D[] axisPoints = this.Builder().GetStartInterval().NearestPoints(new Axis(cylinder.Axis));
             axisPoints[0] = new Point3D(cylinder.Axis.Origin);
             Plane cutPlane = new Plane(axisPoints[0], radial.NormalizedVector(), cylinder.Axis.Direction.NormalizedVector());
             NotchKind kind = this.ApplyToPlane(cutPlane, 0d);
             double sweep = 0d;
             double rotation = 0d;
-            MateSectionPlane referencePlane = new MateSectionPlane(new Plane(this.Builder().GetStartInterval().C(), this.Builder().GetStartInterval().c(), this.Builder().GetBottomEdge().DirectionZ()));
+            MateSectionPlane referencePlane = new MateSectionPlane(new Plane(this.Builder().GetStartInterval().Origin, this.Builder().GetStartInterval().Direction, this.Builder().GetBottomEdge().DirectionZ()));
             BaseDirection axisDirection = cylinder.Axis.Direction;
             // The cylinder axis is oriented onto the positive side of the reference plane, so
             // axisAngle has a fixed sign.
@@ -869,14 +869,14 @@ namespace App.Fragments
                     break;
             }
 
-            Point3D[] axisHits = this.Builder().GetStartInterval().A(new Axis(cylinder.Axis));
-            Point3D[] surfaceHits = this.Builder().GetStartInterval().A(cylinder);
+            Point3D[] axisHits = this.Builder().GetStartInterval().NearestPoints(new Axis(cylinder.Axis));
+            Point3D[] surfaceHits = this.Builder().GetStartInterval().IntersectSurface(cylinder);
             // The unit Z direction is turned about X by the rotation, then taken into global space
             // with Y negated, to measure the offset from axis to surface.
             global::Core.AxisRotationMatrix turnRotation = new global::Core.AxisRotationMatrix(new Geometry2.Vector(new double[] { 1d, 0d, 0d }), rotation);
             Geometry2.Vector rotated = new Geometry2.Vector(new double[] { 0d, 0d, -1d, 0d }) * (Geometry2.Matrix)turnRotation;
             Direction direction = this.Builder().GetBottomEdge().ToGlobalDirection(new Direction(rotated.A(0), -rotated.A(1), rotated.A(2)));
-            double shift = Math.Round(new Axis2(axisHits[0], direction.NormalizedVector()).a(surfaceHits[0]), 5);
+            double shift = Math.Round(new Axis2(axisHits[0], direction.NormalizedVector()).ParameterAt(surfaceHits[0]), 5);
             definition = new CylinderSurfaceDefinition(cylinder, kind, sweep, rotation, -shift, new SurfaceParameters
             {
                 secondParameter = 2d * (cylinder.Radius + offset),
@@ -966,20 +966,20 @@ namespace App.Fragments
 
                 // Each end's cut plane is built by turning the surface direction about the axis by
                 // the turn angle, then tilting the axis about that turned direction.
-                global::Core.AxisRotationMatrix startRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)this.Builder().GetStartInterval().c(), -this.InputParameters().StartValue());
-                global::Core.AxisRotationMatrix endRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)this.Builder().GetStartInterval().c(), this.InputParameters().MinValue());
+                global::Core.AxisRotationMatrix startRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)this.Builder().GetStartInterval().Direction, -this.InputParameters().StartValue());
+                global::Core.AxisRotationMatrix endRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)this.Builder().GetStartInterval().Direction, this.InputParameters().MinValue());
                 BaseDirection horizontal = this.GetSurface().Direction();
                 Geometry2.Vector startNormal = (Geometry2.Vector)horizontal * (Geometry2.Matrix)startRotation;
                 Geometry2.Vector endNormal = (Geometry2.Vector)horizontal * (Geometry2.Matrix)endRotation;
                 global::Core.AxisRotationMatrix startTilt = new global::Core.AxisRotationMatrix(startNormal, -this.InputParameters().EndValue());
                 global::Core.AxisRotationMatrix endTilt = new global::Core.AxisRotationMatrix(endNormal, -this.InputParameters().MaxValue());
-                Geometry2.Vector startDirection = (Geometry2.Vector)this.Builder().GetStartInterval().c() * (Geometry2.Matrix)startTilt;
-                Geometry2.Vector endDirection = (Geometry2.Vector)(BaseDirection)(this.Builder().GetStartInterval().c() * -1d) * (Geometry2.Matrix)endTilt;
+                Geometry2.Vector startDirection = (Geometry2.Vector)this.Builder().GetStartInterval().Direction * (Geometry2.Matrix)startTilt;
+                Geometry2.Vector endDirection = (Geometry2.Vector)(BaseDirection)(this.Builder().GetStartInterval().Direction * -1d) * (Geometry2.Matrix)endTilt;
 
                 Axis2 axis = this.Builder().GetStartInterval();
                 BaseInterval range = this.Builder().GetRange();
-                Point3D endPoint = axis.A(range.End);
-                Point3D startPoint = axis.A(range.Start);
+                Point3D endPoint = axis.PointAt(range.End);
+                Point3D startPoint = axis.PointAt(range.Start);
                 MateSectionPlane leftPlane = new MateSectionPlane(new Plane(endPoint, (Direction)startDirection, (Direction)startNormal));
                 MateSectionPlane rightPlane = new MateSectionPlane(new Plane(startPoint, (Direction)endDirection, (Direction)endNormal));
 
@@ -987,8 +987,8 @@ namespace App.Fragments
                 // outline one end and blue lines the other.
                 foreach (Point3D point in contour)
                 {
-                    leftOutline.Add(leftPlane.A(point, this.Builder().GetStartInterval().c()));
-                    rightOutline.Add(rightPlane.A(point, this.Builder().GetStartInterval().c() * -1d));
+                    leftOutline.Add(leftPlane.A(point, this.Builder().GetStartInterval().Direction));
+                    rightOutline.Add(rightPlane.A(point, this.Builder().GetStartInterval().Direction * -1d));
                 }
 
                 for (int n = 0; n < leftOutline.Count; n++)
@@ -1018,10 +1018,10 @@ namespace App.Fragments
             {
                 // Each pair gives a plane through the key origin, spanned by the axis and the
                 // offset to the paired axis; length limits hits to the span between them.
-                Direction offset = pair.Value.A(pair.Key.C()) - pair.Key.C();
-                Direction side = pair.Key.c().CrossProduct(offset.NormalizedVector());
+                Direction offset = pair.Value.Project(pair.Key.Origin) - pair.Key.Origin;
+                Direction side = pair.Key.Direction.CrossProduct(offset.NormalizedVector());
                 double length = offset.Magnitude;
-                Plane plane = new Plane(pair.Key.C(), side, pair.Key.c());
+                Plane plane = new Plane(pair.Key.Origin, side, pair.Key.Direction);
                 MateSectionPlane section = new MateSectionPlane(plane);
                 CurvePoint[] hits = CurvePoint.A(axis, pair.Key);
                 if (hits != null && hits.Length != 0)
@@ -1031,7 +1031,7 @@ namespace App.Fragments
                         CurvePoint framed = new CurvePoint(hit.d(), plane.Normal, plane.XAxis, plane.Normal.CrossProduct(plane.XAxis));
                         // Hits where the plane normal is almost perpendicular to the probe axis
                         // (dot below 1e-05) are dropped.
-                        if (Math.Abs(plane.Normal * axis.c()) >= 1e-05)
+                        if (Math.Abs(plane.Normal * axis.Direction) >= 1e-05)
                             points.Add(framed);
                     }
                 }
@@ -1053,10 +1053,10 @@ namespace App.Fragments
             double nearestDistance = double.MaxValue;
             foreach (KeyValuePair<Axis2, Axis2> pair in pairs)
             {
-                Direction offset = pair.Value.A(pair.Key.C()) - pair.Key.C();
-                Direction side = pair.Key.c().CrossProduct(offset.NormalizedVector());
+                Direction offset = pair.Value.Project(pair.Key.Origin) - pair.Key.Origin;
+                Direction side = pair.Key.Direction.CrossProduct(offset.NormalizedVector());
                 double length = offset.Magnitude;
-                BasePlane plane = new Plane(pair.Key.C(), side, pair.Key.c());
+                BasePlane plane = new Plane(pair.Key.Origin, side, pair.Key.Direction);
                 Point3D projection = plane.PointProjection(point);
                 MateSectionPlane section = new MateSectionPlane(plane);
                 Point2D param = section.A(projection, true);
@@ -1084,9 +1084,9 @@ namespace App.Fragments
             List<Plane> planes = new List<Plane>();
             foreach (KeyValuePair<Axis2, Axis2> pair in this.GetPairs())
             {
-                Direction offset = pair.Value.A(pair.Key.C()) - pair.Key.C();
-                Direction side = pair.Key.c().CrossProduct(offset.NormalizedVector());
-                planes.Add(new Plane(pair.Key.C(), side, pair.Key.c()));
+                Direction offset = pair.Value.Project(pair.Key.Origin) - pair.Key.Origin;
+                Direction side = pair.Key.Direction.CrossProduct(offset.NormalizedVector());
+                planes.Add(new Plane(pair.Key.Origin, side, pair.Key.Direction));
             }
             return planes.ToArray<object>();
         }

@@ -111,16 +111,16 @@ namespace App.Fragments
                 // TargetPoint and OriginPoint wrap the values in new Point3D objects; Origin below
                 // is assigned without this.
                 this.TargetPoint = new TFlex.Model.Model3D.Geometry.Point3D(this.Builder.GetRadius().C());
-                this.OriginPoint = new TFlex.Model.Model3D.Geometry.Point3D(this.Builder.GetStartInterval().C());
+                this.OriginPoint = new TFlex.Model.Model3D.Geometry.Point3D(this.Builder.GetStartInterval().Origin);
                 if (_offsetPoint != null)
                 {
                     // With an offset point, Origin comes from A applied to the offset; the result
                     // is cast to BasePoint3D, which throws if A returns another type.
-                    this.Origin = (BasePoint3D)this.Builder.GetStartInterval().A(_offsetPoint);
+                    this.Origin = (BasePoint3D)this.Builder.GetStartInterval().Project(_offsetPoint);
                 }
                 else
                 {
-                    this.Origin = this.Builder.GetStartInterval().C();
+                    this.Origin = this.Builder.GetStartInterval().Origin;
                 }
             }
             catch { }

@@ -223,7 +223,7 @@ namespace App.Fragments
                     }
                 case ParameterId.Width:
                     // Width reads the raw value, while the other attribute reads use GetValue.
-                    value = FindAttribute(FragmentHelper.LookupKey026)?.GetRawValue();
+                    value = FindAttribute(FragmentHelper.LookupKey026)?.GetParameter();
                     break;
                 case ParameterId.Offset:
                     value = FindProfile();
@@ -292,37 +292,37 @@ namespace App.Fragments
         {
             // Unlike FindAttribute, these calls pass true as the second argument and do not check
             // for null or a disposed fragment before SetParameter.
-            AttributeFinder.Find(fragment, FragmentHelper.LookupKey002, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey002, true, false, true).SetParameter(parameter);
         }
 
         public void LockParameter(Parameter parameter)
         {
-            AttributeFinder.Find(fragment, FragmentHelper.LookupKey004, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey004, true, false, true).SetParameter(parameter);
         }
 
         public void BindParameter(Parameter parameter)
         {
-            AttributeFinder.Find(fragment, FragmentHelper.PositiveVariableName, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.PositiveVariableName, true, false, true).SetParameter(parameter);
         }
 
         public void ClearParameterAlt(Parameter parameter)
         {
-            AttributeFinder.Find(fragment, FragmentHelper.LookupKey001, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey001, true, false, true).SetParameter(parameter);
         }
 
         public void ResetParameter(Parameter parameter)
         {
-            AttributeFinder.Find(fragment, FragmentHelper.LookupKey003, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey003, true, false, true).SetParameter(parameter);
         }
 
         public void BindOffset(Parameter parameter)
         {
-            AttributeFinder.Find(fragment, FragmentHelper.LookupKey008, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey008, true, false, true).SetParameter(parameter);
         }
 
         public void BindScale(Parameter parameter)
         {
-            AttributeFinder.Find(fragment, FragmentHelper.LookupKey007, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey007, true, false, true).SetParameter(parameter);
         }
 
         /// <summary>
@@ -352,7 +352,7 @@ namespace App.Fragments
             // for these ids.
             if (fragment == null || fragment.IsDisposed)
                 return null;
-            return AttributeFinder.Find(fragment, name, false, false, true);
+            return AttributeFinder.GetFragmentVariableValue(fragment, name, false, false, true);
         }
 
         private void ReplaceLcs(Func<LCS, PointsLCS> build)
@@ -491,7 +491,7 @@ namespace App.Fragments
         {
             // A variable that cannot be found is skipped silently, so a missing name leaves the
             // set partly written.
-            ParameterValue value = AttributeFinder.Find(fragment, name, true, false, true);
+            ParameterValue value = AttributeFinder.GetFragmentVariableValue(fragment, name, true, false, true);
             if (value != null)
             {
                 value.SetParameter(parameter);

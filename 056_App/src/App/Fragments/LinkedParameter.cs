@@ -90,7 +90,7 @@ namespace App.Fragments
         public void ApplyToFragment([NotNull] Fragment3D fragment)
         {
             // When the fragment has no parameter with this name, nothing is written.
-            var parameter = AttributeFinder.A(fragment, this.Name(), true, false, true);
+            var parameter = AttributeFinder.GetFragmentVariableValue(fragment, this.Name(), true, false, true);
             if (parameter == null)
             {
                 return;
@@ -98,7 +98,7 @@ namespace App.Fragments
             if (this.UseVariable())
             {
                 var transaction = global::App.Controls.MeasureSpec.CreateConstant(this.Owner().ObjectId.ToString(), base.Name());
-                parameter.A(
+                parameter.Set(
                     new Variable(fragment.Document, true)
                     {
                         Expression = transaction.ToString()
@@ -107,7 +107,7 @@ namespace App.Fragments
             else
             {
                 var transaction = global::App.Controls.MeasureSpec.Create(this.Owner().ObjectId.ToString(), base.Name());
-                parameter.A(
+                parameter.Set(
                     new Variable(fragment.Document)
                     {
                         Expression = transaction.ToString()

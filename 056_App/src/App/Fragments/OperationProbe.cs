@@ -79,15 +79,15 @@ namespace App.Fragments
                         // The projection is taken along an axis through the world origin, so only
                         // the relative order of the points matters.
                         C.Axis2 directionSorterX = new C.Axis2(new Point3D(0, 0, 0), directionX);
-                        compareResult = directionSorterX.a(a).CompareTo(directionSorterX.a(b));
+                        compareResult = directionSorterX.ParameterAt(a).CompareTo(directionSorterX.ParameterAt(b));
                         if (compareResult == 0)
                         {
                             C.Axis2 directionSorterY = new C.Axis2(new Point3D(0, 0, 0), directionY);
-                            compareResult = directionSorterY.a(a).CompareTo(directionSorterY.a(b));
+                            compareResult = directionSorterY.ParameterAt(a).CompareTo(directionSorterY.ParameterAt(b));
                             if (compareResult == 0)
                             {
                                 C.Axis2 directionSorterZ = new C.Axis2(new Point3D(0, 0, 0), directionZ);
-                                compareResult = directionSorterZ.a(a).CompareTo(directionSorterZ.a(b));
+                                compareResult = directionSorterZ.ParameterAt(a).CompareTo(directionSorterZ.ParameterAt(b));
                             }
 
                         }

@@ -268,12 +268,12 @@ namespace App.Fragments{
                   new ProfileElement(item);
                element.SetDisplayName(fragment.SourceLCSName);
                result = element;
-               ParameterValue typeCodeValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey087, false, false, true);
+               ParameterValue typeCodeValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey087, false, false, true);
                // Numeric attributes are truncated to int when stored, so 2.9 becomes 2.
                if (typeCodeValue.HasValue()) result.SetTypeCode((int)ParameterUtil.ToNumber(typeCodeValue.GetValue()));
-               ParameterValue styleValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey088, false, false, true);
+               ParameterValue styleValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey088, false, false, true);
                if (styleValue.HasValue()) element.SetStyle((int)ParameterUtil.ToNumber(styleValue.GetValue()));
-               ParameterValue priorityValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey089, false, false, true);
+               ParameterValue priorityValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey089, false, false, true);
                if (priorityValue.HasValue()) element.SetPriority((int)ParameterUtil.ToNumber(priorityValue.GetValue()));
                if (keyValue != null && keyValue.IsText) {
                   string textValue3 = keyValue.TextValue;
@@ -311,52 +311,52 @@ namespace App.Fragments{
       /// </summary>
       public static void Attach(FragmentBase element, Fragment3D fragment, Document document, bool useChanges = false, string changesName = null) {
          if (document != null && useChanges && !string.IsNullOrEmpty(changesName)) document.BeginChanges(changesName);
-         AttributeFinder.Find(fragment, FragmentHelper.LookupKey006, true, false, true);
-         ParameterValue heightValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey006, true, false, true);
-         ParameterValue widthValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey005, true, false, true);
-         ParameterValue depthValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey014, true, false, true);
-         ParameterValue scaleValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey015, true, false, true);
-         ParameterValue rotationValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey017, true, false, true);
-         ParameterValue offsetXValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey018, true, false, true);
-         ParameterValue thicknessValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey019, true, false, true);
-         ParameterValue kindValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey025, true, false, true);
-         ParameterValue categoryValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey026, true, false, true);
-         ParameterValue typeValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey027, true, false, true);
-         ParameterValue offsetYValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey021, true, false, true);
-         ParameterValue keyTextValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey035, true, false, true);
-         ParameterValue majorValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey022, true, false, true);
-         ParameterValue guidValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey023, true, false, true);
-         ParameterValue titleValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey028, true, false, true);
-         ParameterValue typeCodeValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey087, true, false, true);
-         ParameterValue styleValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey088, true, false, true);
-         ParameterValue priorityValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey089, true, false, true);
-         majorValue.SetValue(element.GetMajor()
+         AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey006, true, false, true);
+         ParameterValue heightValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey006, true, false, true);
+         ParameterValue widthValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey005, true, false, true);
+         ParameterValue depthValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey014, true, false, true);
+         ParameterValue scaleValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey015, true, false, true);
+         ParameterValue rotationValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey017, true, false, true);
+         ParameterValue offsetXValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey018, true, false, true);
+         ParameterValue thicknessValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey019, true, false, true);
+         ParameterValue kindValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey025, true, false, true);
+         ParameterValue categoryValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey026, true, false, true);
+         ParameterValue typeValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey027, true, false, true);
+         ParameterValue offsetYValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey021, true, false, true);
+         ParameterValue keyTextValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey035, true, false, true);
+         ParameterValue majorValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey022, true, false, true);
+         ParameterValue guidValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey023, true, false, true);
+         ParameterValue titleValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey028, true, false, true);
+         ParameterValue typeCodeValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey087, true, false, true);
+         ParameterValue styleValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey088, true, false, true);
+         ParameterValue priorityValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey089, true, false, true);
+         majorValue.Set(element.GetMajor()
             .ToString());
-         guidValue.SetValue(element.GetGuid()
+         guidValue.Set(element.GetGuid()
             .ToString());
-         titleValue.SetValue(element.GetTitle());
-         typeValue.SetValue(element.GetType());
-         if (!string.IsNullOrEmpty(element.GetLabelText())) keyTextValue.SetValue(element.GetLabelText());
-         heightValue.SetValue(element.GetHeight());
-         widthValue.SetValue(element.GetWidth());
-         rotationValue.SetValue(element.GetRotation());
-         offsetXValue.SetValue(element.GetOffsetX());
-         thicknessValue.SetValue(element.GetThickness());
-         depthValue.SetValue(element.GetDepth());
-         scaleValue.SetValue(element.GetScale());
-         typeCodeValue.SetValue(element.GetTypeCode());
-         styleValue.SetValue(element.GetStyle());
-         priorityValue.SetValue(element.GetPriority());
+         titleValue.Set(element.GetTitle());
+         typeValue.Set(element.GetType());
+         if (!string.IsNullOrEmpty(element.GetLabelText())) keyTextValue.Set(element.GetLabelText());
+         heightValue.Set(element.GetHeight());
+         widthValue.Set(element.GetWidth());
+         rotationValue.Set(element.GetRotation());
+         offsetXValue.Set(element.GetOffsetX());
+         thicknessValue.Set(element.GetThickness());
+         depthValue.Set(element.GetDepth());
+         scaleValue.Set(element.GetScale());
+         typeCodeValue.Set(element.GetTypeCode());
+         styleValue.Set(element.GetStyle());
+         priorityValue.Set(element.GetPriority());
          if (element is ProfileElement profile) {
             // A non-custom element with kind 0 is also written as the custom kind text.
             if (!profile.isCustom && profile.kind != 0)
-               kindValue.SetValue(KindFormatter.Format(profile.kind));
+               kindValue.Set(KindFormatter.Format(profile.kind));
             else
-               kindValue.SetValue(ResourceStrings.CustomKindText());
+               kindValue.Set(ResourceStrings.CustomKindText());
          }
 
-         categoryValue.SetValue(element.GetCategory());
-         offsetYValue.SetValue(element.GetOffsetY());
+         categoryValue.Set(element.GetCategory());
+         offsetYValue.Set(element.GetOffsetY());
          if (document != null && useChanges && !string.IsNullOrEmpty(changesName)) document.EndChanges();
       }
 

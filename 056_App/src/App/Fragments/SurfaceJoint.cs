@@ -235,9 +235,9 @@ namespace App.Fragments
 
 					// When v2 coincides with the axis location, the normalized vector can be
 					// undefined and the cosine NaN. The NaN check then leaves the offset d at 0.
-					var f = ((v2 - TargetPoint.Location()) as BaseDirection).NormalizedVector();
+					var f = ((v2 - TargetPoint.Origin) as BaseDirection).NormalizedVector();
 
-					var cos = TargetPoint.AxisDirection() * f;
+					var cos = TargetPoint.Direction * f;
 
 					double d = 0;
 
@@ -245,7 +245,7 @@ namespace App.Fragments
 					{
 						// Signed distance of the extent's origin along the axis. The sign comes
 						// from the cosine, which is +1 or -1 for a point on the axis.
-						d = v2.Distance(TargetPoint.Location()) * cos;
+						d = v2.Distance(TargetPoint.Origin) * cos;
 					}
 
 
@@ -262,8 +262,8 @@ namespace App.Fragments
 
 					// The start of the interval comes from the Y frame and the end from the X
 					// frame, so the order follows the frames and is not sorted.
-					var x0 = TargetPoint.ParameterOf(p0);
-					var x1 = TargetPoint.ParameterOf(p1);
+					var x0 = TargetPoint.ParameterAt(p0);
+					var x1 = TargetPoint.ParameterAt(p1);
 
 					xBaseInterval = new Interval(x0, x1);
 				}
@@ -293,20 +293,20 @@ namespace App.Fragments
 		{
 			var p = new List<Plane>();
 
-			var p0 = GetStartInterval().Project(GetLeftFace().Location());
-			var p1 = GetStartInterval().Project(GetInnerFace().Location());
-			var p2 = GetStartInterval().Project(GetOuterFace().Location());
-			var p3 = GetStartInterval().Project(GetRightFace().Location());
+			var p0 = GetStartInterval().Project(GetLeftFace().Origin);
+			var p1 = GetStartInterval().Project(GetInnerFace().Origin);
+			var p2 = GetStartInterval().Project(GetOuterFace().Origin);
+			var p3 = GetStartInterval().Project(GetRightFace().Origin);
 
-			Direction l = GetLeftFace().Location() - p0;
-			Direction n = GetInnerFace().Location() - p1;
-			Direction o = GetOuterFace().Location() - p2;
-			Direction r = GetRightFace().Location() - p3;
+			Direction l = GetLeftFace().Origin - p0;
+			Direction n = GetInnerFace().Origin - p1;
+			Direction o = GetOuterFace().Origin - p2;
+			Direction r = GetRightFace().Origin - p3;
 
-			p.Add(new Plane(GetLeftFace().Location(), (BaseDirection)l.NormalizedVector(), GetLeftFace().AxisDirection()));
-			p.Add(new Plane(GetInnerFace().Location(), (BaseDirection)n.NormalizedVector(), GetInnerFace().AxisDirection()));
-			p.Add(new Plane(GetOuterFace().Location(), (BaseDirection)o.NormalizedVector(), GetOuterFace().AxisDirection()));
-			p.Add(new Plane(GetRightFace().Location(), (BaseDirection)r.NormalizedVector(), GetRightFace().AxisDirection()));
+			p.Add(new Plane(GetLeftFace().Origin, (BaseDirection)l.NormalizedVector(), GetLeftFace().Direction));
+			p.Add(new Plane(GetInnerFace().Origin, (BaseDirection)n.NormalizedVector(), GetInnerFace().Direction));
+			p.Add(new Plane(GetOuterFace().Origin, (BaseDirection)o.NormalizedVector(), GetOuterFace().Direction));
+			p.Add(new Plane(GetRightFace().Origin, (BaseDirection)r.NormalizedVector(), GetRightFace().Direction));
 
 			return p.ToArray();
 		}

@@ -9,5 +9,11 @@ namespace TFlex.Model.Model3D.Geometry
     {
         /// <summary>The cylinder's axis.</summary>
         public BaseAxis Axis { get; set; }
+
+        /// <summary>The cylinder's radius.</summary>
+        public double Radius { get; set; }
+
+        /// <summary>The direction from the axis that angles on the surface are measured from.</summary>
+        public Direction ReferenceDirection { get; set; }
     }
 }
