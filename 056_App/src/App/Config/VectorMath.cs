@@ -487,26 +487,26 @@ namespace App.Config
     {
       // With no states, a single state, no points or no base shift there is nothing to order, so
       // the input list is returned unchanged rather than a copy.
-      if (states == null || states.Count <= 1 || pointIds == null || pointIds.Count == 0 || baseShift == null || baseShift.Start() == 0UL)
+      if (states == null || states.Count <= 1 || pointIds == null || pointIds.Count == 0 || baseShift == null || baseShift.Start == 0UL)
         return states;
-      ModelFace face = VectorMath.GetPlanarFace(document, (ObjectId) baseShift.Start());
-      Workplane workplane1 = VectorMath.GetWorkplane(document, (ObjectId) baseShift.Start());
+      ModelFace face = VectorMath.GetPlanarFace(document, (ObjectId) baseShift.Start);
+      Workplane workplane1 = VectorMath.GetWorkplane(document, (ObjectId) baseShift.Start);
       // The target face and workplane come from the same base shift id as the source, so the axis
       // test in BuildNormalAxis checks against the very surface the normal came from.
-      ModelFace targetFace = VectorMath.GetPlanarFace(document, (ObjectId) baseShift.Start());
-      Workplane workplane2 = VectorMath.GetWorkplane(document, (ObjectId) baseShift.Start());
+      ModelFace targetFace = VectorMath.GetPlanarFace(document, (ObjectId) baseShift.Start);
+      Workplane workplane2 = VectorMath.GetWorkplane(document, (ObjectId) baseShift.Start);
       ModelPoint3D origin = UnitScale.GetPoint(document, (ObjectId) pointIds[0]);
       Axis axis = VectorMath.BuildNormalAxis(face, workplane1, origin, targetFace, workplane2);
       List<Tuple<double, ElementState>> source = new List<Tuple<double, ElementState>>();
       for (int index = 0; index < states.Count; ++index)
       {
-        Operation operation = VectorMath.GetOperation(document, states[index].Id());
+        Operation operation = VectorMath.GetOperation(document, states[index].Id);
         List<double> result = new List<double>();
         // A state whose operation the ray misses goes first when its index is already 0 and last
         // otherwise, so it keeps a stable place at either end of the order.
         if (!Operation.RayTest(operation, (BasePoint3D) origin, axis.Direction, result) || result.Count == 0)
         {
-          if (states[index].Index() == 0)
+          if (states[index].Index == 0)
             source.Add(new Tuple<double, ElementState>(0.0, states[index]));
           else
             source.Add(new Tuple<double, ElementState>(double.MaxValue, states[index]));
@@ -554,9 +554,9 @@ namespace App.Config
     public static double FindNearestValue(string fileName, double key, double value, bool roundUp)
     {
       TempFileCopy tempFile = new TempFileCopy(fileName);
-      if (tempFile.IsValid())
+      if (tempFile.IsValid)
       {
-        Document document = TFlex.Application.OpenDocument(tempFile.TempPath(), false, true);
+        Document document = TFlex.Application.OpenDocument(tempFile.TempPath, false, true);
         if (document == null)
         {
           tempFile.Dispose();
@@ -1042,13 +1042,13 @@ namespace App.Config
       snapshot.title(AttributeChecker.ReadString(fragment, OptionTexts.Option10 + suffix));
       if (useCatalog)
       {
-        global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title()));
+        global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title));
         if (catalogItem != null)
         {
           FragmentBase dimension = FragmentBase.Wrap(catalogItem);
           // Height and width are compared with exact floating equality, so any rounding difference
           // in the stored values falls through to building the snapshot.
-          if (snapshot.originX() == dimension.GetHeight() && snapshot.originY() == dimension.GetWidth())
+          if (snapshot.originX == dimension.GetHeight() && snapshot.originY == dimension.GetWidth())
           {
             length = AttributeChecker.ReadDouble(fragment, ResourceStrings.CachedText2573() + suffix, false, new string[2]
             {
@@ -1071,7 +1071,7 @@ namespace App.Config
       snapshot.category(FragmentBase.ParseKind(AttributeChecker.ReadString(fragment, OptionTexts.Option08 + suffix)));
       snapshot.name(AttributeChecker.ReadString(fragment, OptionTexts.Option12 + suffix));
       snapshot.code(AttributeChecker.ReadString(fragment, FragmentHelper.LookupKey035 + suffix));
-      if (snapshot.category() == ElementKind.Custom || snapshot.category() == ElementKind.Custom)
+      if (snapshot.category == ElementKind.Custom || snapshot.category == ElementKind.Custom)
         snapshot.isEnabled(true);
       length = AttributeChecker.ReadDouble(fragment, ResourceStrings.CachedText2573() + suffix, false, new string[2]
       {
@@ -1094,11 +1094,11 @@ namespace App.Config
       snapshot.title(UnitScale.ReadString(document, OptionTexts.Option10 + suffix));
       if (useCatalog)
       {
-        global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title()));
+        global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title));
         if (catalogItem != null)
         {
           FragmentBase dimension = FragmentBase.Wrap(catalogItem);
-          if (snapshot.originX() == dimension.GetHeight() && snapshot.originY() == dimension.GetWidth())
+          if (snapshot.originX == dimension.GetHeight() && snapshot.originY == dimension.GetWidth())
           {
             length = UnitScale.ReadDouble(document, ResourceStrings.CachedText2573() + suffix);
             dimension.SetKeyText(UnitScale.ReadString(document, FragmentHelper.LookupKey035 + suffix));
@@ -1117,7 +1117,7 @@ namespace App.Config
       snapshot.category(FragmentBase.ParseKind(UnitScale.ReadString(document, OptionTexts.Option08 + suffix)));
       snapshot.name(UnitScale.ReadString(document, OptionTexts.Option12 + suffix));
       snapshot.code(UnitScale.ReadString(document, FragmentHelper.LookupKey035 + suffix));
-      if (snapshot.category() == ElementKind.Custom || snapshot.category() == ElementKind.Custom)
+      if (snapshot.category == ElementKind.Custom || snapshot.category == ElementKind.Custom)
         snapshot.isEnabled(true);
       length = UnitScale.ReadDouble(document, ResourceStrings.CachedText2573() + suffix);
       return FragmentBase.CreateFromItem(snapshot);

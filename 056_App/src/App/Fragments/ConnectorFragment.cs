@@ -189,7 +189,7 @@ namespace App.Fragments
 
         private void ApplyPlacement()
         {
-            SetDimensions(new PointDirectionConstraint(Builder().GetTopEdge().Origin(), Builder().GetStartInterval().Direction));
+            SetDimensions(new PointDirectionConstraint(Builder().GetTopEdge().Origin, Builder().GetStartInterval().Direction));
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace App.Fragments
                 edge = Builder().GetBottomEdge();
                 if (edge != null)
                 {
-                    SetOptions(new NormalizedDirectionConstraint(edge.DirectionY().NormalizedVector()));
+                    SetOptions(new NormalizedDirectionConstraint(edge.DirectionY.NormalizedVector()));
                 }
                 else
                 {
@@ -398,7 +398,7 @@ namespace App.Fragments
             // offset. Swapping which offset is zeroed changes the side the part grows from.
             if (_fragment.SourceLCSName.ToLower().Contains(ResourceStrings.LookupString4476()))
             {
-                Axis2 axis = new Axis2(Builder().GetCorner().Origin(), Builder().GetCorner().DirectionX() * -1);
+                Axis2 axis = new Axis2(Builder().GetCorner().Origin, Builder().GetCorner().DirectionX * -1);
                 
                 // Signed distances of the range ends along the axis. For example, with a scale of
                 // 1, start at 1500 and end at 300 give a length of 1500 and a second offset of
@@ -428,7 +428,7 @@ namespace App.Fragments
             }
             else
             {
-                Axis2 axis = new Axis2(Builder().GetBottomEdge().Origin(), Builder().GetBottomEdge().DirectionX());
+                Axis2 axis = new Axis2(Builder().GetBottomEdge().Origin, Builder().GetBottomEdge().DirectionX);
                 
                 double startDistance = axis.ParameterAt(startPoint);
                 double endDistance = axis.ParameterAt(endPoint);
@@ -531,8 +531,8 @@ namespace App.Fragments
             PrimaryBody().Group();
             if (ParameterUtil.a(PrimaryBody().LimitSource()))
             {
-                double origin = ParameterUtil.B(PrimaryBody().Origin());
-                double originSource = ParameterUtil.B(PrimaryBody().OriginSource());
+                double origin = ParameterUtil.ToDouble(PrimaryBody().Origin());
+                double originSource = ParameterUtil.ToDouble(PrimaryBody().OriginSource());
                 if (origin > 0 && originSource > 0)
                 {
                     mode = 2;
@@ -548,8 +548,8 @@ namespace App.Fragments
             }
             else
             {
-                double origin = ParameterUtil.B(PrimaryBody().Origin());
-                double originSource = ParameterUtil.B(PrimaryBody().OriginSource());
+                double origin = ParameterUtil.ToDouble(PrimaryBody().Origin());
+                double originSource = ParameterUtil.ToDouble(PrimaryBody().OriginSource());
                 if (origin > 0 && originSource > 0)
                 {
                     mode = 4;
@@ -568,7 +568,7 @@ namespace App.Fragments
             // Only one of Origin and OriginSource reaches the fragment, and Origin wins when it is
             // positive. The same preference applies to ScaleSource over Pivot and to PivotSource
             // over Limit below.
-            if (ParameterUtil.B(PrimaryBody().Origin()) > 0)
+            if (ParameterUtil.ToDouble(PrimaryBody().Origin()) > 0)
             {
                 SetFragmentParameter(ResourceStrings.xr(), PrimaryBody().Origin());
             }
@@ -579,7 +579,7 @@ namespace App.Fragments
             
             SetFragmentParameter(ResourceStrings.xT(), PrimaryBody().Offset());
             SetFragmentParameter(ResourceStrings.xt(), PrimaryBody().OffsetSource());
-            if (ParameterUtil.B(PrimaryBody().ScaleSource()) > 0)
+            if (ParameterUtil.ToDouble(PrimaryBody().ScaleSource()) > 0)
             {
                 SetFragmentParameter(ResourceStrings.xs(), PrimaryBody().ScaleSource());
             }
@@ -587,7 +587,7 @@ namespace App.Fragments
             {
                 SetFragmentParameter(ResourceStrings.xs(), PrimaryBody().Pivot());
             }
-            if (ParameterUtil.B(PrimaryBody().PivotSource()) > 0)
+            if (ParameterUtil.ToDouble(PrimaryBody().PivotSource()) > 0)
             {
                 SetFragmentParameter(ResourceStrings.xS(), PrimaryBody().PivotSource());
             }
@@ -610,8 +610,8 @@ namespace App.Fragments
             SecondaryBody().Group();
             if (ParameterUtil.a(SecondaryBody().LimitSource()))
             {
-                double origin = ParameterUtil.B(SecondaryBody().Origin());
-                double originSource = ParameterUtil.B(SecondaryBody().OriginSource());
+                double origin = ParameterUtil.ToDouble(SecondaryBody().Origin());
+                double originSource = ParameterUtil.ToDouble(SecondaryBody().OriginSource());
                 if (origin > 0 && originSource > 0)
                 {
                     mode = 2;
@@ -627,8 +627,8 @@ namespace App.Fragments
             }
             else
             {
-                double origin = ParameterUtil.B(SecondaryBody().Origin());
-                double originSource = ParameterUtil.B(SecondaryBody().OriginSource());
+                double origin = ParameterUtil.ToDouble(SecondaryBody().Origin());
+                double originSource = ParameterUtil.ToDouble(SecondaryBody().OriginSource());
                 if (origin > 0 && originSource > 0)
                 {
                     mode = 4;
@@ -644,7 +644,7 @@ namespace App.Fragments
             }
             
             SetFragmentParameter(ResourceStrings.xo(), new Parameter(mode));
-            if (ParameterUtil.B(SecondaryBody().Origin()) > 0)
+            if (ParameterUtil.ToDouble(SecondaryBody().Origin()) > 0)
             {
                 SetFragmentParameter(ResourceStrings.xP(), SecondaryBody().Origin());
             }
@@ -655,7 +655,7 @@ namespace App.Fragments
             
             SetFragmentParameter(ResourceStrings.xq(), SecondaryBody().Offset());
             SetFragmentParameter(ResourceStrings.xR(), SecondaryBody().OffsetSource());
-            if (ParameterUtil.B(SecondaryBody().ScaleSource()) > 0)
+            if (ParameterUtil.ToDouble(SecondaryBody().ScaleSource()) > 0)
             {
                 SetFragmentParameter(ResourceStrings.xQ(), SecondaryBody().ScaleSource());
             }
@@ -663,7 +663,7 @@ namespace App.Fragments
             {
                 SetFragmentParameter(ResourceStrings.xQ(), SecondaryBody().Pivot());
             }
-            if (ParameterUtil.B(SecondaryBody().PivotSource()) > 0)
+            if (ParameterUtil.ToDouble(SecondaryBody().PivotSource()) > 0)
             {
                 SetFragmentParameter(ResourceStrings.xp(), SecondaryBody().PivotSource());
             }

@@ -531,13 +531,13 @@ namespace App.Fragments
                         CoordinateSystem frame = new CoordinateSystem(new Point3D(origin), axisDirection, horizontal, 0.001);
                         frame.RebuildPlanesAndAxes();
                         bool facesForward = true;
-                        Direction xDirection = frame.DirectionX().NormalizedVector();
-                        Point3D hit = plane.LineIntersection(new Axis(frame.Origin(), frame.DirectionX()));
+                        Direction xDirection = frame.DirectionX.NormalizedVector();
+                        Point3D hit = plane.LineIntersection(new Axis(frame.Origin, frame.DirectionX));
                         if ((BasePoint3D)hit != null)
                         {
                             // If the plane lies ahead along +X, X is reversed and the cut is
                             // treated as the far end (facesForward false).
-                            if (VectorMath.A(xDirection, (hit - frame.Origin()).NormalizedVector()) > 0d)
+                            if (VectorMath.A(xDirection, (hit - frame.Origin).NormalizedVector()) > 0d)
                             {
                                 xDirection = xDirection * -1d;
                                 facesForward = false;
@@ -551,14 +551,14 @@ namespace App.Fragments
 
                             // tilt is the angle between frame X and the normal; its sign follows
                             // the side of the normal on the frame Z axis.
-                            double tilt = VectorMath.a(frame.DirectionX(), normal);
-                            if (Math.Round(normal * frame.DirectionZ(), 5) < 0d)
+                            double tilt = VectorMath.a(frame.DirectionX, normal);
+                            if (Math.Round(normal * frame.DirectionZ, 5) < 0d)
                                 tilt *= -1d;
 
                             double turn = 0d;
                             // turn is found by projecting the normal onto the frame XY plane; when
                             // the projection is zero (normal along the axis), turn stays 0.
-                            Direction projected = frame.XyPlane().PointProjection(frame.Origin() + normal) - frame.XyPlane().Origin;
+                            Direction projected = frame.XyPlane.PointProjection(frame.Origin + normal) - frame.XyPlane.Origin;
                             if (Math.Round(projected.Magnitude, 5) == 0d)
                             {
                                 turn = 0d;
@@ -566,9 +566,9 @@ namespace App.Fragments
                             else
                             {
                                 projected = projected.NormalizedVector();
-                                turn = VectorMath.a(new Direction(frame.DirectionZ()), projected);
-                                double zDot = VectorMath.A(new Direction(frame.DirectionZ()), projected);
-                                double yDot = VectorMath.A(new Direction(frame.DirectionY()), projected);
+                                turn = VectorMath.a(new Direction(frame.DirectionZ), projected);
+                                double zDot = VectorMath.A(new Direction(frame.DirectionZ), projected);
+                                double yDot = VectorMath.A(new Direction(frame.DirectionY), projected);
                                 zDot = Math.Round(zDot, 5);
                                 yDot = Math.Round(yDot, 5);
                                 // turn is rounded to whole degrees while the dot products keep 5
@@ -799,7 +799,7 @@ namespace App.Fragments
         {
             // The bottom-edge frame planes are rebuilt on demand, because the reference plane
             // below depends on its Z direction.
-            if ((BasePlane)this.Builder().GetBottomEdge().ZxPlane() == null)
+            if ((BasePlane)this.Builder().GetBottomEdge().ZxPlane == null)
                 this.Builder().GetBottomEdge().RebuildPlanesAndAxes();
 
             CylinderSurfaceDefinition definition = null;
@@ -812,7 +812,7 @@ namespace App.Fragments
             NotchKind kind = this.ApplyToPlane(cutPlane, 0d);
             double sweep = 0d;
             double rotation = 0d;
-            MateSectionPlane referencePlane = new MateSectionPlane(new Plane(this.Builder().GetStartInterval().Origin, this.Builder().GetStartInterval().Direction, this.Builder().GetBottomEdge().DirectionZ()));
+            MateSectionPlane referencePlane = new MateSectionPlane(new Plane(this.Builder().GetStartInterval().Origin, this.Builder().GetStartInterval().Direction, this.Builder().GetBottomEdge().DirectionZ));
             BaseDirection axisDirection = cylinder.Axis.Direction;
             // The cylinder axis is oriented onto the positive side of the reference plane, so
             // axisAngle has a fixed sign.

@@ -292,37 +292,37 @@ namespace App.Fragments
         {
             // Unlike FindAttribute, these calls pass true as the second argument and do not check
             // for null or a disposed fragment before SetParameter.
-            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey002, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey002, true, false, true).Set(parameter);
         }
 
         public void LockParameter(Parameter parameter)
         {
-            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey004, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey004, true, false, true).Set(parameter);
         }
 
         public void BindParameter(Parameter parameter)
         {
-            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.PositiveVariableName, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.PositiveVariableName, true, false, true).Set(parameter);
         }
 
         public void ClearParameterAlt(Parameter parameter)
         {
-            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey001, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey001, true, false, true).Set(parameter);
         }
 
         public void ResetParameter(Parameter parameter)
         {
-            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey003, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey003, true, false, true).Set(parameter);
         }
 
         public void BindOffset(Parameter parameter)
         {
-            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey008, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey008, true, false, true).Set(parameter);
         }
 
         public void BindScale(Parameter parameter)
         {
-            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey007, true, false, true).SetParameter(parameter);
+            AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey007, true, false, true).Set(parameter);
         }
 
         /// <summary>
@@ -402,13 +402,13 @@ namespace App.Fragments
             string offsetName, string offsetSourceName, string scaleName, string limitName)
         {
             int mode = 0;
-            _ = parameters.Group;
-            double origin = ParameterUtil.ToDouble(parameters.Origin);
-            double originSource = ParameterUtil.ToDouble(parameters.OriginSource);
+            _ = parameters.Group();
+            double origin = ParameterUtil.ToDouble(parameters.Origin());
+            double originSource = ParameterUtil.ToDouble(parameters.OriginSource());
             // The mode code depends on whether the limit source is enabled and on which of origin
             // and originSource is positive. For example, origin 5 and originSource 0 give mode 1
             // when enabled and mode 3 when not. If neither value is positive, the mode stays 0.
-            if (ParameterUtil.IsEnabled(parameters.LimitSource))
+            if (global::App.Controls.ParameterExtensions.IsAtLeastOne(parameters.LimitSource()))
             {
                 if (origin > 0d && originSource > 0d)
                     mode = 2;
@@ -429,22 +429,22 @@ namespace App.Fragments
             SetVariable(modeName, new Parameter(mode));
             // Origin takes priority; when it is not positive, the source value is written instead,
             // even if that is also zero.
-            if (ParameterUtil.ToDouble(parameters.Origin) > 0d)
-                SetVariable(originName, parameters.Origin);
+            if (ParameterUtil.ToDouble(parameters.Origin()) > 0d)
+                SetVariable(originName, parameters.Origin());
             else
-                SetVariable(originName, parameters.OriginSource);
-            SetVariable(offsetName, parameters.Offset);
-            SetVariable(offsetSourceName, parameters.OffsetSource);
+                SetVariable(originName, parameters.OriginSource());
+            SetVariable(offsetName, parameters.Offset());
+            SetVariable(offsetSourceName, parameters.OffsetSource());
             // Scale prefers ScaleSource and limit prefers PivotSource; each falls back only when
             // the preferred value is not positive.
-            if (ParameterUtil.ToDouble(parameters.ScaleSource) > 0d)
-                SetVariable(scaleName, parameters.ScaleSource);
+            if (ParameterUtil.ToDouble(parameters.ScaleSource()) > 0d)
+                SetVariable(scaleName, parameters.ScaleSource());
             else
-                SetVariable(scaleName, parameters.Pivot);
-            if (ParameterUtil.ToDouble(parameters.PivotSource) > 0d)
-                SetVariable(limitName, parameters.PivotSource);
+                SetVariable(scaleName, parameters.Pivot());
+            if (ParameterUtil.ToDouble(parameters.PivotSource()) > 0d)
+                SetVariable(limitName, parameters.PivotSource());
             else
-                SetVariable(limitName, parameters.Limit);
+                SetVariable(limitName, parameters.Limit());
         }
 
         private void ResetPrimaryParameters()
@@ -494,7 +494,7 @@ namespace App.Fragments
             ParameterValue value = AttributeFinder.GetFragmentVariableValue(fragment, name, true, false, true);
             if (value != null)
             {
-                value.SetParameter(parameter);
+                value.Set(parameter);
             }
         }
 
@@ -555,7 +555,7 @@ namespace App.Fragments
                 Expression = global::App.Controls.MeasureSpec.Create(targetName.Replace(ResourceStrings.yk(), ResourceStrings.aMo()), pointName, default(global::App.Controls.DimensionKind), targetName).ToString()
             };
             variable.Regenerate(false);
-            length.SetParameter(variable);
+            length.Set(variable);
         }
 
         // A connector keeps no points or surfaces of its own: these leave it unchanged, as ConnectorFragment's do.

@@ -142,8 +142,8 @@ namespace App.Fragments
 
             // Unit directions are needed here because x and y below are distances, while dir and
             // dir2 carry the full edge lengths.
-            var dir2_ = DirectionUtil.A(dir2);
-            var dir_ = DirectionUtil.A(dir);
+            var dir2_ = dir2.NormalizedVector();
+            var dir_ = dir.NormalizedVector();
 
             // Strict less-than keeps interior lines off the border already drawn; a StepX of zero
             // or below never ends this loop.

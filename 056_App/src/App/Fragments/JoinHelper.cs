@@ -366,12 +366,12 @@ namespace App.Fragments
 
         public override Direction EndDirection
         {
-            get { return this.ComputeDirection(); }
+            get { return this.ComputeDirection; }
         }
 
         public override Direction StartDirection
         {
-            get { return this.ComputeDirection(); }
+            get { return this.ComputeDirection; }
         }
 
         /// <summary>

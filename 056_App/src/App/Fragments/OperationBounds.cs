@@ -219,9 +219,9 @@ namespace App.Fragments
                         // ignored, so the result covers only bodies that were measured.
                         if (body.BodyHandle != 0)
                         {
-                            Direction direct1 = new Direction(frame.DirectionX());
-                            Direction direct2 = new Direction(frame.DirectionY());
-                            Direction direct3 = new Direction(frame.DirectionZ());
+                            Direction direct1 = new Direction(frame.DirectionX);
+                            Direction direct2 = new Direction(frame.DirectionY);
+                            Direction direct3 = new Direction(frame.DirectionZ);
 
                             Direction antiDirection1 = new Direction(direct1 * -1);
                             Direction antiDirection2 = new Direction(direct2 * -1);
@@ -250,9 +250,9 @@ namespace App.Fragments
                     }
                 }
 
-                сsorter.AxisX = new TFlex.Model.Model3D.Geometry.Axis(frame.Origin(), frame.DirectionX());
-                сsorter.AxisY = new TFlex.Model.Model3D.Geometry.Axis(frame.Origin(), frame.DirectionY());
-                сsorter.AxisZ = new TFlex.Model.Model3D.Geometry.Axis(frame.Origin(), frame.DirectionZ());
+                сsorter.AxisX = new TFlex.Model.Model3D.Geometry.Axis(frame.Origin, frame.DirectionX);
+                сsorter.AxisY = new TFlex.Model.Model3D.Geometry.Axis(frame.Origin, frame.DirectionY);
+                сsorter.AxisZ = new TFlex.Model.Model3D.Geometry.Axis(frame.Origin, frame.DirectionZ);
 
                 pL.ForEach(сsorter.Accumulate);
                 // Spans are rounded to five decimals; length is along X, height along Z and width

@@ -465,33 +465,33 @@ namespace App.Fragments{
       /// fields are copied only when they are non-empty, so empty source strings leave nulls.
       /// </summary>
       public static FragmentBase CreateFromItem(ObjectSnapshot source) {
-         var element = new ProfileElement(new global::Status.SteelSection((int) source.flags(), source.objectGuid(), source.comment())) {
-            opacity = source.scaleY2(),
-            height = source.originX(),
-            width = source.originY(),
-            scale = source.offsetX2(),
-            depth = source.originZ(),
-            kind = source.category()
+         var element = new ProfileElement(new global::Status.SteelSection((int) source.flags, source.objectGuid, source.comment)) {
+            opacity = source.scaleY2,
+            height = source.originX,
+            width = source.originY,
+            scale = source.offsetX2,
+            depth = source.originZ,
+            kind = source.category
          };
-         if (!string.IsNullOrEmpty(source.name())) element.title = string.Copy(source.name());
+         if (!string.IsNullOrEmpty(source.name)) element.title = string.Copy(source.name);
 
-         if (!string.IsNullOrEmpty(source.notes())) element.version = string.Copy(source.notes());
+         if (!string.IsNullOrEmpty(source.notes)) element.version = string.Copy(source.notes);
 
-         if (!string.IsNullOrEmpty(source.title())) element.category = string.Copy(source.title());
+         if (!string.IsNullOrEmpty(source.title)) element.category = string.Copy(source.title);
 
-         if (!string.IsNullOrEmpty(source.description())) element.typeName = string.Copy(source.description());
+         if (!string.IsNullOrEmpty(source.description)) element.typeName = string.Copy(source.description);
 
-         element.rotation = source.offsetY();
-         element.offsetX = source.offsetZ2();
-         element.thickness = source.scaleX();
-         element.guid = source.objectGuid();
-         element.dimensions = source.kind();
-         element.kind = source.category();
-         element.isCustom = source.isEnabled();
-         element.customPath = source.path();
-         element.SetTypeCode(source.indexA());
-         element.SetStyle(source.indexB());
-         element.SetPriority(source.indexC());
+         element.rotation = source.offsetY;
+         element.offsetX = source.offsetZ2;
+         element.thickness = source.scaleX;
+         element.guid = source.objectGuid;
+         element.dimensions = source.kind;
+         element.kind = source.category;
+         element.isCustom = source.isEnabled;
+         element.customPath = source.path;
+         element.SetTypeCode(source.indexA);
+         element.SetStyle(source.indexB);
+         element.SetPriority(source.indexC);
          return element;
       }
 
@@ -1681,7 +1681,7 @@ namespace App.Fragments{
          public string Suffix;
 
          internal void AppendSuffix(VariableData data) {
-            data.SetName(data.Name() + this.Suffix);
+            data.SetName(data.Name + this.Suffix);
          }
       }
 

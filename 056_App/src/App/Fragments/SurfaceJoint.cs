@@ -219,19 +219,19 @@ namespace App.Fragments
 
 					// The reference axis passes through the Y frame origin and runs along the X
 					// direction of p1LCS.
-					TargetPoint = new Axis2(LCSY.Geometry.Origin, (p1LCS.DirectionX() as BaseDirection).NormalizedVector());
+					TargetPoint = new Axis2(LCSY.Geometry.Origin, (p1LCS.DirectionX as BaseDirection).NormalizedVector());
 
 					if(BasePoint3D != null)
 					{
 						// The base point is moved onto the axis, and the axis is then re-anchored
 						// there, so parameters below are measured from the base point.
 						BasePoint3D = TargetPoint.Project(BasePoint3D);
-						TargetPoint = new Axis2(BasePoint3D, (p1LCS.DirectionX() as BaseDirection).NormalizedVector());
+						TargetPoint = new Axis2(BasePoint3D, (p1LCS.DirectionX as BaseDirection).NormalizedVector());
 					}
 
 					Leng = ExtentFactory.ForFrame(Fragment3D, p1LCS);
 
-					var v2 = TargetPoint.Project(Leng.GetOrigin() + new Direction(p1LCS.Origin().X, p1LCS.Origin().Y, p1LCS.Origin().Z));
+					var v2 = TargetPoint.Project(Leng.GetOrigin() + new Direction(p1LCS.Origin.X, p1LCS.Origin.Y, p1LCS.Origin.Z));
 
 					// When v2 coincides with the axis location, the normalized vector can be
 					// undefined and the cosine NaN. The NaN check then leaves the offset d at 0.
@@ -257,8 +257,8 @@ namespace App.Fragments
 
 					yBorders = new Interval(v1, v0);
 
-					var p1 = TargetPoint.Project(ObjectGeometry.GetOrigin(LCSX));
-					var p0 = TargetPoint.Project(ObjectGeometry.GetOrigin(LCSY));
+					var p1 = TargetPoint.Project(LCSX.Geometry.Origin);
+					var p0 = TargetPoint.Project(LCSY.Geometry.Origin);
 
 					// The start of the interval comes from the Y frame and the end from the X
 					// frame, so the order follows the frames and is not sorted.

@@ -128,5 +128,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>Whether the fragment's coordinate systems are hidden in the model tree.</summary>
         public bool HideLCSinTree { get; set; }
+
+        /// <summary>The name of the fragment's own LCS it is fixed by.</summary>
+        public string SourceLCSName => FragmentLCSName;
     }
 }

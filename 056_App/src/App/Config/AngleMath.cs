@@ -1,0 +1,14 @@
+namespace App.Config
+{
+    /// <summary>
+    /// Angle conversions of the profile geometry (written from their callers in JoinHelper and SectionFragment).
+    /// </summary>
+    public static class AngleMath
+    {
+        /// <summary>The angle in degrees of an angle given in radians.</summary>
+        public static double ToDegrees(double radians)
+        {
+            return radians * 180.0 / System.Math.PI;
+        }
+    }
+}
