@@ -312,7 +312,7 @@ namespace App.Fragments {
             this.SetDistance(this.firstPoint.Distance(this.secondPoint));
             if((this.firstPoint is ModelPoint3D)) {
                 this.SetDistance(this.Distance() /
-                             a.UnitScale.A(((ModelObject) ((global::TFlex.Model.Model3D.Geometry.Geometry) this.firstPoint).Owner).
+                             a.UnitScale.GetUnitToMeter(((ModelObject) ((ModelPoint3D) this.firstPoint).Owner).
                                      Document));
             } else {
                 this.SetDistance(this.Distance() * 1000.0);

@@ -324,7 +324,7 @@ namespace App.Fragments
             // The frame is built from the fragment and the build context, so the builder must
             // already be set.
             base.SetFrame(FragmentBase.CreateFromFragment(_fragment, _builderAdapter, ResourceStrings.CachedText004()));
-            SetPointB(new Point3D(Builder().GetRadius().C()));
+            SetPointB(new Point3D(Builder().GetRadius().GetEndPoint()));
             SetPointA(new Point3D(Builder().GetStartInterval().Origin));
             // The identifier is read before the constraints are applied. A missing or unreadable
             // identifier is only logged, so the build continues.

@@ -954,7 +954,7 @@ namespace App.Fragments
             List<Decoration> decorations = new List<Decoration>();
             // The preview is skipped when there is no builder or its radius is infinite, and an
             // empty array is returned.
-            if (this.Builder() != null && !double.IsInfinity(this.Builder().GetRadius().A()))
+            if (this.Builder() != null && !double.IsInfinity(this.Builder().GetRadius().ArcLength()))
             {
                 this.Complete();
                 int lineWidth = 2;

@@ -87,7 +87,7 @@ namespace App.Fragments
         {
             _sourceFragment = sourceFragment;
             _offsetPoint = offsetPoint;
-            var unitConverter = new TFlex.Model.Model3D.Geometry.UnitConverter(sourceFragment.Document);
+            var unitConverter = new UnitConverter(sourceFragment.Document);
             _unitConvertScale = unitConverter.Scale;
             _context = context;
         }
@@ -110,7 +110,7 @@ namespace App.Fragments
                 this.Context = FragmentBase.CreateFromFragment(_sourceFragment, _context, ResourceStrings.CachedText004());
                 // TargetPoint and OriginPoint wrap the values in new Point3D objects; Origin below
                 // is assigned without this.
-                this.TargetPoint = new TFlex.Model.Model3D.Geometry.Point3D(this.Builder.GetRadius().C());
+                this.TargetPoint = new TFlex.Model.Model3D.Geometry.Point3D(this.Builder.GetRadius().GetEndPoint());
                 this.OriginPoint = new TFlex.Model.Model3D.Geometry.Point3D(this.Builder.GetStartInterval().Origin);
                 if (_offsetPoint != null)
                 {

@@ -272,7 +272,7 @@ namespace App.Fragments
                 // document unit factor.
                 if (хх != null && zz != null && yy != null)
                 {
-                    var m_masshtab = global::a.UnitScale.ForDocument(operation.Document);
+                    var m_masshtab = global::a.UnitScale.GetUnitToMeter(operation.Document);
                     result.GetEndPoint =
                         new Point3D(хх.Value * m_masshtab, zz.Value * m_masshtab, yy.Value * m_masshtab);
                 }

@@ -396,8 +396,8 @@ namespace App.Fragments{
          this.kind = FragmentBase.ParseKind(kindName);
          // Opacity is still at its default here, since this constructor never sets it.
          this.DocumentRef = new global::Status.SteelSection(id, guid, sourceName) {
-            Description = new ProductDescription(this.category, this.typeName, this.title, this.kind),
-            Dimensions = new ProductDimensions(this.height, this.width,
+            Description = new global::Status.SectionDescription(this.category, this.typeName, this.title, (global::Status.StatusCode)(int)this.kind),
+            Dimensions = new global::Status.SectionDimensions(this.height, this.width,
                this.depth, this.scale,
                this.rotation, this.offsetX, this.offsetY, this.thickness,
                this.opacity)
@@ -538,31 +538,31 @@ namespace App.Fragments{
          List<VariableData> list2 = list;
          var list3 = new List<VariableData>();
          var ir = new VariableData(ResourceStrings.WidthParameter());
-         ir.SetRealValue(this.width);
+         ir.RealValue = this.width;
          list3.Add(ir);
          var ir2 = new VariableData(ResourceStrings.HeightParameter());
-         ir2.SetRealValue(this.height);
+         ir2.RealValue = this.height;
          list3.Add(ir2);
          var ir3 = new VariableData(ResourceStrings.ThicknessParameter());
-         ir3.SetRealValue(this.thickness);
+         ir3.RealValue = this.thickness;
          list3.Add(ir3);
          var ir4 = new VariableData(ResourceStrings.RotationParameter());
-         ir4.SetRealValue(this.rotation);
+         ir4.RealValue = this.rotation;
          list3.Add(ir4);
          var ir5 = new VariableData(ResourceStrings.OffsetXParameter());
-         ir5.SetRealValue(this.offsetX);
+         ir5.RealValue = this.offsetX;
          list3.Add(ir5);
          var ir6 = new VariableData(ResourceStrings.DepthParameter());
-         ir6.SetRealValue(this.depth);
+         ir6.RealValue = this.depth;
          list3.Add(ir6);
          var ir7 = new VariableData(ResourceStrings.ScaleParameter());
-         ir7.SetRealValue(this.scale);
+         ir7.RealValue = this.scale;
          list3.Add(ir7);
          var ir8 = new VariableData(ResourceStrings.LookupString4442());
-         ir8.SetTextValue(this.category);
+         ir8.TextValue = this.category;
          list3.Add(ir8);
          var ir9 = new VariableData(ResourceStrings.OffsetYParameter());
-         ir9.SetRealValue(this.offsetY);
+         ir9.RealValue = this.offsetY;
          list3.Add(ir9);
          list2.AddRange(list3);
          return list;
@@ -577,40 +577,40 @@ namespace App.Fragments{
          appender.Suffix = suffix;
          List<VariableData> list = new List<VariableData>();
          var ir = new VariableData(ResourceStrings.DepthParameter());
-         ir.SetRealValue(this.depth);
+         ir.RealValue = this.depth;
          list.Add(ir);
          var ir2 = new VariableData(ResourceStrings.ScaleParameter());
-         ir2.SetRealValue(this.scale);
+         ir2.RealValue = this.scale;
          list.Add(ir2);
          var ir3 = new VariableData(ResourceStrings.ThicknessParameter());
-         ir3.SetRealValue(this.thickness);
+         ir3.RealValue = this.thickness;
          list.Add(ir3);
          var ir4 = new VariableData(ResourceStrings.RotationParameter());
-         ir4.SetRealValue(this.rotation);
+         ir4.RealValue = this.rotation;
          list.Add(ir4);
          var ir5 = new VariableData(ResourceStrings.OffsetXParameter());
-         ir5.SetRealValue(this.offsetX);
+         ir5.RealValue = this.offsetX;
          list.Add(ir5);
          var ir6 = new VariableData(ResourceStrings.WidthParameterAlt());
-         ir6.SetRealValue(this.width);
+         ir6.RealValue = this.width;
          list.Add(ir6);
          var ir7 = new VariableData(ResourceStrings.HeightParameterAlt());
-         ir7.SetRealValue(this.height);
+         ir7.RealValue = this.height;
          list.Add(ir7);
          var ir8 = new VariableData(ResourceStrings.CategoryVariable());
-         ir8.SetTextValue(this.GetCategory());
+         ir8.TextValue = this.GetCategory();
          list.Add(ir8);
          var ir9 = new VariableData(ResourceStrings.TypeNameVariable());
-         ir9.SetTextValue(this.GetType());
+         ir9.TextValue = this.GetType();
          list.Add(ir9);
          var ir10 = new VariableData(ResourceStrings.TitleParameter());
-         ir10.SetTextValue(this.GetTitle());
+         ir10.TextValue = this.GetTitle();
          list.Add(ir10);
          var ir11 = new VariableData(ResourceStrings.OffsetYParameterAlt());
-         ir11.SetRealValue(this.offsetY);
+         ir11.RealValue = this.offsetY;
          list.Add(ir11);
          var ir12 = new VariableData(ResourceStrings.DescriptionParameter());
-         ir12.SetTextValue(this.GetDescription());
+         ir12.TextValue = this.GetDescription();
          list.Add(ir12);
          List<VariableData> obj = list;
          if (!string.IsNullOrEmpty(appender.Suffix)) obj.ForEach(appender.AppendSuffix);

@@ -24,7 +24,7 @@ namespace App.Fragments
         {
             StoredItem parameters = null;
 
-            foreach (StoredItem param in ContextHolder.ActiveContext.A().A<StoredItem>(ResourceStrings.LookupString4382()))
+            foreach (StoredItem param in ContextHolder.ActiveContext.GetRegistry().Resolve<StoredItem>(ResourceStrings.LookupString4382()))
             {
                 if (param.GetCode() == name)
                 {
@@ -43,7 +43,7 @@ namespace App.Fragments
         {
             StoredItem parameters = null;
 
-            foreach (StoredItem param in ContextHolder.ActiveContext.A().A<StoredItem>(ResourceStrings.LookupString4382()))
+            foreach (StoredItem param in ContextHolder.ActiveContext.GetRegistry().Resolve<StoredItem>(ResourceStrings.LookupString4382()))
             {
                 if (param.GetGuid() == identifier)
                 {

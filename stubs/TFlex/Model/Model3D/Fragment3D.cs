@@ -94,7 +94,7 @@ namespace TFlex.Model.Model3D
         }
 
         /// <summary>The fragment's real property of that name (its source document's real variable), or null.</summary>
-        public double? GetRealProperty(string name)
+        public override double? GetRealProperty(string name)
         {
             FragmentVariableValue value = GetVariableValue(name, false);
             return value != null && value.IsReal ? value.RealValue.Value : (double?)null;

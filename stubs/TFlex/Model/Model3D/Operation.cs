@@ -23,5 +23,11 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The operation that holds this one as a part of it; null when it stands alone.</summary>
         public Operation TopOperation { get; set; }
+
+        /// <summary>The geometry the operation makes; null until it has made some.</summary>
+        public virtual OperationGeometry Geometry { get; set; }
+
+        /// <summary>The operation's real property of that name; a plain operation has none, so null.</summary>
+        public virtual double? GetRealProperty(string name) => null;
     }
 }

@@ -12,5 +12,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The sheet the operation makes.</summary>
         public ModelContour ContourSheet { get; }
+
+        /// <summary>The bodies the operation makes, when its contour is made of bodies.</summary>
+        public ModelBodies Solid => ContourSheet as ModelBodies;
     }
 }

@@ -26,7 +26,7 @@ namespace TFlex.Model.Model3D
 
         public Parameter ForwardLength { get; set; } = new Parameter(0.0);
 
-        public OperationGeometry Geometry
+        public override OperationGeometry Geometry
         {
             get
             {

@@ -6,5 +6,44 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class BaseBody
     {
+        private static uint lastHandle;
+
+        /// <summary>The kernel's handle of the body: each body gets its own, never 0.</summary>
+        public uint BodyHandle { get; } = ++lastHandle;
+
+        /// <summary>The faces of the body.</summary>
+        public List<ModelFace> Faces { get; } = new List<ModelFace>();
+
+        /// <summary>The edges of the body.</summary>
+        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+
+        /// <summary>The points the body is known by (its corners or vertices); none for a plain body.</summary>
+        protected virtual IEnumerable<BasePoint3D> KnownPoints() => new BasePoint3D[0];
+
+        /// <summary>
+        /// The point of the body furthest along the first direction; ties are settled by the second, then the third
+        /// direction. Null when the body has no known points.
+        /// </summary>
+        public Point3D FindExtreme(BaseDirection first, BaseDirection second, BaseDirection third)
+        {
+            BasePoint3D best = null;
+            foreach (BasePoint3D point in KnownPoints())
+            {
+                if (best == null || Compare(point, best, first, second, third) > 0)
+                    best = point;
+            }
+            return best == null ? null : new Point3D(best);
+        }
+
+        private static int Compare(BasePoint3D a, BasePoint3D b, params BaseDirection[] directions)
+        {
+            foreach (BaseDirection d in directions)
+            {
+                double difference = (a.X - b.X) * d.X + (a.Y - b.Y) * d.Y + (a.Z - b.Z) * d.Z;
+                if (Math.Abs(difference) > 1e-9)
+                    return difference > 0 ? 1 : -1;
+            }
+            return 0;
+        }
     }
 }

@@ -7,5 +7,7 @@ namespace TFlex.Model.Model3D.Geometry
     /// <summary>A topological face.</summary>
     public class BaseFace : ModelTopol
     {
+        /// <summary>The surface the face lies on.</summary>
+        public BaseSurface Surface { get; set; }
     }
 }

@@ -12,8 +12,18 @@ namespace TFlex.Model.Model3D.Geometry
             Direction x = (p2 - p1).NormalizedVector();
             Direction normal = x.CrossProduct(p4 - p1).NormalizedVector();
             Faces.Add(new ModelFace { Surface = new BasePlaneSurface(new BasePlane(new Point3D(p1), normal, x)) });
+            corners = new[] { p1, p2, p3, p4 };
         }
 
-        public List<ModelFace> Faces { get; } = new List<ModelFace>();
+        private readonly BasePoint3D[] corners = new BasePoint3D[0];
+
+        /// <summary>A body of the one face.</summary>
+        public Body(BaseFace face)
+        {
+            if (face is ModelFace modelFace)
+                Faces.Add(modelFace);
+        }
+
+        protected override IEnumerable<BasePoint3D> KnownPoints() => corners;
     }
 }

@@ -18,5 +18,7 @@ namespace TFlex.Model.Model3D.Geometry
         public int Count => bodies.Count;
     
         public int Length => bodies.Count;
+
+        public IEnumerator<ModelBody> GetEnumerator() => bodies.GetEnumerator();
     }
 }

@@ -6,9 +6,7 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class ModelBody : BaseBody
     {
-        public List<ModelFace> Faces { get; } = new List<ModelFace>();
 
-        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
     
         /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
         public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
@@ -18,5 +16,12 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The vertices of the body, taken as a wire, in order along it.</summary>
         public BaseVertices Vertices { get; set; } = new BaseVertices();
+
+        protected override IEnumerable<BasePoint3D> KnownPoints()
+        {
+            for (int i = 0; i < Vertices.Length; i++)
+                if (Vertices[i]?.Point != null)
+                    yield return Vertices[i].Point;
+        }
     }
 }

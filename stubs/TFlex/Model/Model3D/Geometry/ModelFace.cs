@@ -9,8 +9,6 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public FaceGeometry Geometry { get; } = new FaceGeometry();
 
-        public BaseSurface Surface { get; set; }
-
         /// <summary>Where the curve between the two parameters meets the face; the stand-in has no kernel, so nowhere.</summary>
         public FaceCurveIntersectionData IntersectCurve(BaseCurve curve, double start, double end) => new FaceCurveIntersectionData();
     }
