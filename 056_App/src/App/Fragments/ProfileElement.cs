@@ -16,6 +16,7 @@ using App.Controls;
 using App.Geometry.Contracts;
 using Dimensioning;
 using Localization2;
+using ResourceStrings = Localization2.ResourceStrings;
 
 namespace App.Fragments{
    [Obsolete]
@@ -267,12 +268,12 @@ namespace App.Fragments{
                   new ProfileElement(item);
                element.SetDisplayName(fragment.SourceLCSName);
                result = element;
-               ParameterValue typeCodeValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey087, false, false, true);
+               ParameterValue typeCodeValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey087, false, false, true);
                // Numeric attributes are truncated to int when stored, so 2.9 becomes 2.
                if (typeCodeValue.HasValue()) result.SetTypeCode((int)ParameterUtil.ToNumber(typeCodeValue.GetValue()));
-               ParameterValue styleValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey088, false, false, true);
+               ParameterValue styleValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey088, false, false, true);
                if (styleValue.HasValue()) element.SetStyle((int)ParameterUtil.ToNumber(styleValue.GetValue()));
-               ParameterValue priorityValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey089, false, false, true);
+               ParameterValue priorityValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey089, false, false, true);
                if (priorityValue.HasValue()) element.SetPriority((int)ParameterUtil.ToNumber(priorityValue.GetValue()));
                if (keyValue != null && keyValue.IsText) {
                   string textValue3 = keyValue.TextValue;
@@ -310,52 +311,52 @@ namespace App.Fragments{
       /// </summary>
       public static void Attach(FragmentBase element, Fragment3D fragment, Document document, bool useChanges = false, string changesName = null) {
          if (document != null && useChanges && !string.IsNullOrEmpty(changesName)) document.BeginChanges(changesName);
-         AttributeFinder.Find(fragment, FragmentHelper.LookupKey006, true, false, true);
-         ParameterValue heightValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey006, true, false, true);
-         ParameterValue widthValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey005, true, false, true);
-         ParameterValue depthValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey014, true, false, true);
-         ParameterValue scaleValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey015, true, false, true);
-         ParameterValue rotationValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey017, true, false, true);
-         ParameterValue offsetXValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey018, true, false, true);
-         ParameterValue thicknessValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey019, true, false, true);
-         ParameterValue kindValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey025, true, false, true);
-         ParameterValue categoryValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey026, true, false, true);
-         ParameterValue typeValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey027, true, false, true);
-         ParameterValue offsetYValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey021, true, false, true);
-         ParameterValue keyTextValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey035, true, false, true);
-         ParameterValue majorValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey022, true, false, true);
-         ParameterValue guidValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey023, true, false, true);
-         ParameterValue titleValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey028, true, false, true);
-         ParameterValue typeCodeValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey087, true, false, true);
-         ParameterValue styleValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey088, true, false, true);
-         ParameterValue priorityValue = AttributeFinder.Find(fragment, FragmentHelper.LookupKey089, true, false, true);
-         majorValue.SetValue(element.GetMajor()
+         AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey006, true, false, true);
+         ParameterValue heightValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey006, true, false, true);
+         ParameterValue widthValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey005, true, false, true);
+         ParameterValue depthValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey014, true, false, true);
+         ParameterValue scaleValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey015, true, false, true);
+         ParameterValue rotationValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey017, true, false, true);
+         ParameterValue offsetXValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey018, true, false, true);
+         ParameterValue thicknessValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey019, true, false, true);
+         ParameterValue kindValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey025, true, false, true);
+         ParameterValue categoryValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey026, true, false, true);
+         ParameterValue typeValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey027, true, false, true);
+         ParameterValue offsetYValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey021, true, false, true);
+         ParameterValue keyTextValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey035, true, false, true);
+         ParameterValue majorValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey022, true, false, true);
+         ParameterValue guidValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey023, true, false, true);
+         ParameterValue titleValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey028, true, false, true);
+         ParameterValue typeCodeValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey087, true, false, true);
+         ParameterValue styleValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey088, true, false, true);
+         ParameterValue priorityValue = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey089, true, false, true);
+         majorValue.Set(element.GetMajor()
             .ToString());
-         guidValue.SetValue(element.GetGuid()
+         guidValue.Set(element.GetGuid()
             .ToString());
-         titleValue.SetValue(element.GetTitle());
-         typeValue.SetValue(element.GetType());
-         if (!string.IsNullOrEmpty(element.GetLabelText())) keyTextValue.SetValue(element.GetLabelText());
-         heightValue.SetValue(element.GetHeight());
-         widthValue.SetValue(element.GetWidth());
-         rotationValue.SetValue(element.GetRotation());
-         offsetXValue.SetValue(element.GetOffsetX());
-         thicknessValue.SetValue(element.GetThickness());
-         depthValue.SetValue(element.GetDepth());
-         scaleValue.SetValue(element.GetScale());
-         typeCodeValue.SetValue(element.GetTypeCode());
-         styleValue.SetValue(element.GetStyle());
-         priorityValue.SetValue(element.GetPriority());
+         titleValue.Set(element.GetTitle());
+         typeValue.Set(element.GetType());
+         if (!string.IsNullOrEmpty(element.GetLabelText())) keyTextValue.Set(element.GetLabelText());
+         heightValue.Set(element.GetHeight());
+         widthValue.Set(element.GetWidth());
+         rotationValue.Set(element.GetRotation());
+         offsetXValue.Set(element.GetOffsetX());
+         thicknessValue.Set(element.GetThickness());
+         depthValue.Set(element.GetDepth());
+         scaleValue.Set(element.GetScale());
+         typeCodeValue.Set(element.GetTypeCode());
+         styleValue.Set(element.GetStyle());
+         priorityValue.Set(element.GetPriority());
          if (element is ProfileElement profile) {
             // A non-custom element with kind 0 is also written as the custom kind text.
             if (!profile.isCustom && profile.kind != 0)
-               kindValue.SetValue(KindFormatter.Format(profile.kind));
+               kindValue.Set(KindFormatter.Format(profile.kind));
             else
-               kindValue.SetValue(ResourceStrings.CustomKindText());
+               kindValue.Set(ResourceStrings.CustomKindText());
          }
 
-         categoryValue.SetValue(element.GetCategory());
-         offsetYValue.SetValue(element.GetOffsetY());
+         categoryValue.Set(element.GetCategory());
+         offsetYValue.Set(element.GetOffsetY());
          if (document != null && useChanges && !string.IsNullOrEmpty(changesName)) document.EndChanges();
       }
 
@@ -395,8 +396,8 @@ namespace App.Fragments{
          this.kind = FragmentBase.ParseKind(kindName);
          // Opacity is still at its default here, since this constructor never sets it.
          this.DocumentRef = new global::Status.SteelSection(id, guid, sourceName) {
-            Description = new ProductDescription(this.category, this.typeName, this.title, this.kind),
-            Dimensions = new ProductDimensions(this.height, this.width,
+            Description = new global::Status.SectionDescription(this.category, this.typeName, this.title, (global::Status.StatusCode)(int)this.kind),
+            Dimensions = new global::Status.SectionDimensions(this.height, this.width,
                this.depth, this.scale,
                this.rotation, this.offsetX, this.offsetY, this.thickness,
                this.opacity)
@@ -464,33 +465,33 @@ namespace App.Fragments{
       /// fields are copied only when they are non-empty, so empty source strings leave nulls.
       /// </summary>
       public static FragmentBase CreateFromItem(ObjectSnapshot source) {
-         var element = new ProfileElement(new global::Status.SteelSection((int) source.flags(), source.objectGuid(), source.comment())) {
-            opacity = source.scaleY2(),
-            height = source.originX(),
-            width = source.originY(),
-            scale = source.offsetX2(),
-            depth = source.originZ(),
-            kind = source.category()
+         var element = new ProfileElement(new global::Status.SteelSection((int) source.flags, source.objectGuid, source.comment)) {
+            opacity = source.scaleY2,
+            height = source.originX,
+            width = source.originY,
+            scale = source.offsetX2,
+            depth = source.originZ,
+            kind = source.category
          };
-         if (!string.IsNullOrEmpty(source.name())) element.title = string.Copy(source.name());
+         if (!string.IsNullOrEmpty(source.name)) element.title = string.Copy(source.name);
 
-         if (!string.IsNullOrEmpty(source.notes())) element.version = string.Copy(source.notes());
+         if (!string.IsNullOrEmpty(source.notes)) element.version = string.Copy(source.notes);
 
-         if (!string.IsNullOrEmpty(source.title())) element.category = string.Copy(source.title());
+         if (!string.IsNullOrEmpty(source.title)) element.category = string.Copy(source.title);
 
-         if (!string.IsNullOrEmpty(source.description())) element.typeName = string.Copy(source.description());
+         if (!string.IsNullOrEmpty(source.description)) element.typeName = string.Copy(source.description);
 
-         element.rotation = source.offsetY();
-         element.offsetX = source.offsetZ2();
-         element.thickness = source.scaleX();
-         element.guid = source.objectGuid();
-         element.dimensions = source.kind();
-         element.kind = source.category();
-         element.isCustom = source.isEnabled();
-         element.customPath = source.path();
-         element.SetTypeCode(source.indexA());
-         element.SetStyle(source.indexB());
-         element.SetPriority(source.indexC());
+         element.rotation = source.offsetY;
+         element.offsetX = source.offsetZ2;
+         element.thickness = source.scaleX;
+         element.guid = source.objectGuid;
+         element.dimensions = source.kind;
+         element.kind = source.category;
+         element.isCustom = source.isEnabled;
+         element.customPath = source.path;
+         element.SetTypeCode(source.indexA);
+         element.SetStyle(source.indexB);
+         element.SetPriority(source.indexC);
          return element;
       }
 
@@ -537,31 +538,31 @@ namespace App.Fragments{
          List<VariableData> list2 = list;
          var list3 = new List<VariableData>();
          var ir = new VariableData(ResourceStrings.WidthParameter());
-         ir.SetRealValue(this.width);
+         ir.RealValue = this.width;
          list3.Add(ir);
          var ir2 = new VariableData(ResourceStrings.HeightParameter());
-         ir2.SetRealValue(this.height);
+         ir2.RealValue = this.height;
          list3.Add(ir2);
          var ir3 = new VariableData(ResourceStrings.ThicknessParameter());
-         ir3.SetRealValue(this.thickness);
+         ir3.RealValue = this.thickness;
          list3.Add(ir3);
          var ir4 = new VariableData(ResourceStrings.RotationParameter());
-         ir4.SetRealValue(this.rotation);
+         ir4.RealValue = this.rotation;
          list3.Add(ir4);
          var ir5 = new VariableData(ResourceStrings.OffsetXParameter());
-         ir5.SetRealValue(this.offsetX);
+         ir5.RealValue = this.offsetX;
          list3.Add(ir5);
          var ir6 = new VariableData(ResourceStrings.DepthParameter());
-         ir6.SetRealValue(this.depth);
+         ir6.RealValue = this.depth;
          list3.Add(ir6);
          var ir7 = new VariableData(ResourceStrings.ScaleParameter());
-         ir7.SetRealValue(this.scale);
+         ir7.RealValue = this.scale;
          list3.Add(ir7);
          var ir8 = new VariableData(ResourceStrings.LookupString4442());
-         ir8.SetTextValue(this.category);
+         ir8.TextValue = this.category;
          list3.Add(ir8);
          var ir9 = new VariableData(ResourceStrings.OffsetYParameter());
-         ir9.SetRealValue(this.offsetY);
+         ir9.RealValue = this.offsetY;
          list3.Add(ir9);
          list2.AddRange(list3);
          return list;
@@ -576,40 +577,40 @@ namespace App.Fragments{
          appender.Suffix = suffix;
          List<VariableData> list = new List<VariableData>();
          var ir = new VariableData(ResourceStrings.DepthParameter());
-         ir.SetRealValue(this.depth);
+         ir.RealValue = this.depth;
          list.Add(ir);
          var ir2 = new VariableData(ResourceStrings.ScaleParameter());
-         ir2.SetRealValue(this.scale);
+         ir2.RealValue = this.scale;
          list.Add(ir2);
          var ir3 = new VariableData(ResourceStrings.ThicknessParameter());
-         ir3.SetRealValue(this.thickness);
+         ir3.RealValue = this.thickness;
          list.Add(ir3);
          var ir4 = new VariableData(ResourceStrings.RotationParameter());
-         ir4.SetRealValue(this.rotation);
+         ir4.RealValue = this.rotation;
          list.Add(ir4);
          var ir5 = new VariableData(ResourceStrings.OffsetXParameter());
-         ir5.SetRealValue(this.offsetX);
+         ir5.RealValue = this.offsetX;
          list.Add(ir5);
          var ir6 = new VariableData(ResourceStrings.WidthParameterAlt());
-         ir6.SetRealValue(this.width);
+         ir6.RealValue = this.width;
          list.Add(ir6);
          var ir7 = new VariableData(ResourceStrings.HeightParameterAlt());
-         ir7.SetRealValue(this.height);
+         ir7.RealValue = this.height;
          list.Add(ir7);
          var ir8 = new VariableData(ResourceStrings.CategoryVariable());
-         ir8.SetTextValue(this.GetCategory());
+         ir8.TextValue = this.GetCategory();
          list.Add(ir8);
          var ir9 = new VariableData(ResourceStrings.TypeNameVariable());
-         ir9.SetTextValue(this.GetType());
+         ir9.TextValue = this.GetType();
          list.Add(ir9);
          var ir10 = new VariableData(ResourceStrings.TitleParameter());
-         ir10.SetTextValue(this.GetTitle());
+         ir10.TextValue = this.GetTitle();
          list.Add(ir10);
          var ir11 = new VariableData(ResourceStrings.OffsetYParameterAlt());
-         ir11.SetRealValue(this.offsetY);
+         ir11.RealValue = this.offsetY;
          list.Add(ir11);
          var ir12 = new VariableData(ResourceStrings.DescriptionParameter());
-         ir12.SetTextValue(this.GetDescription());
+         ir12.TextValue = this.GetDescription();
          list.Add(ir12);
          List<VariableData> obj = list;
          if (!string.IsNullOrEmpty(appender.Suffix)) obj.ForEach(appender.AppendSuffix);
@@ -1680,7 +1681,7 @@ namespace App.Fragments{
          public string Suffix;
 
          internal void AppendSuffix(VariableData data) {
-            data.SetName(data.Name() + this.Suffix);
+            data.SetName(data.Name + this.Suffix);
          }
       }
 

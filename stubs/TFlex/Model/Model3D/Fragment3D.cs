@@ -97,7 +97,7 @@ namespace TFlex.Model.Model3D
         }
 
         /// <summary>The fragment's real property of that name (its source document's real variable), or null.</summary>
-        public double? GetRealProperty(string name)
+        public override double? GetRealProperty(string name)
         {
             FragmentVariableValue value = GetVariableValue(name, false);
             return value != null && value.IsReal ? value.RealValue.Value : (double?)null;
@@ -125,5 +125,14 @@ namespace TFlex.Model.Model3D
         public TFlex.Model.Model3D.UDF.AssocParameters EditAssocParams(bool edit) => new TFlex.Model.Model3D.UDF.AssocParameters();
 
         public bool Fixed { get; set; }
+
+        /// <summary>Whether the fragment's connectors are hidden in the model.</summary>
+        public bool HideConnectors { get; set; }
+
+        /// <summary>Whether the fragment's coordinate systems are hidden in the model tree.</summary>
+        public bool HideLCSinTree { get; set; }
+
+        /// <summary>The name of the fragment's own LCS it is fixed by.</summary>
+        public string SourceLCSName => FragmentLCSName;
     }
 }

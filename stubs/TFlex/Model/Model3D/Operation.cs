@@ -36,5 +36,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The operation whose body this one belongs to: the top operation when asked for, else itself.</summary>
         public Operation FindBodyOwner(bool top) => top && TopOperation != null ? TopOperation : this;
+
+        /// <summary>The operation's real property of that name; a plain operation has none, so null.</summary>
+        public virtual double? GetRealProperty(string name) => null;
     }
 }
