@@ -342,7 +342,7 @@ namespace App.Config
 		{
 			this.context = context;
 			this.binding = binding;
-			document = this.binding.GetAnchor().Context.a().Document;
+			document = this.binding.GetAnchor().Context.Fragment.Document;
 			axisDirection = new Direction(this.binding.GetAnchor().OriginAxis.Direction);
 		}
 
@@ -386,7 +386,7 @@ namespace App.Config
 			bool result = false;
 			if (binding != null)
 			{
-				Point3D origin = new Point3D(binding.GetAnchor().Context.d().Geometry.Origin);
+				Point3D origin = new Point3D(binding.GetAnchor().Context.MainLcs.Geometry.Origin);
 				List<double> nearDistances = new List<double>();
 				List<double> farDistances = new List<double>();
 				// With more than two segments, projections are measured from the d() origin.
@@ -411,11 +411,11 @@ namespace App.Config
 					{
 						if (segment.StartNode != null)
 						{
-							AddProjection((BasePoint3D)segment.StartNode.Geometry.Point - (BasePoint3D)binding.GetAnchor().Context.E().Geometry.Origin, nearDistances, farDistances);
+							AddProjection((BasePoint3D)segment.StartNode.Geometry.Point - (BasePoint3D)binding.GetAnchor().Context.StartLcs.Geometry.Origin, nearDistances, farDistances);
 						}
 						if (segment.EndNode != null)
 						{
-							AddProjection((BasePoint3D)segment.EndNode.Geometry.Point - (BasePoint3D)binding.GetAnchor().Context.e().Geometry.Origin, nearDistances, farDistances);
+							AddProjection((BasePoint3D)segment.EndNode.Geometry.Point - (BasePoint3D)binding.GetAnchor().Context.EndLcs.Geometry.Origin, nearDistances, farDistances);
 						}
 					});
 				}
@@ -475,7 +475,7 @@ namespace App.Config
 						Direction endDirection = null;
 						Node3D startNode = null;
 						Node3D endNode = null;
-						Point3D origin = new Point3D(binding.GetAnchor().Context.d().Geometry.Origin);
+						Point3D origin = new Point3D(binding.GetAnchor().Context.MainLcs.Geometry.Origin);
 						// On one side only, whichever endpoint is nearer the origin decides which
 						// one is extended backwards. Extensions point away from the origin:
 						// startDirection runs toward the origin from the start node, endDirection
@@ -536,7 +536,7 @@ namespace App.Config
 					{
 						Point3D startPoint = null;
 						Point3D endPoint = null;
-						Point3D origin = new Point3D(binding.GetAnchor().Context.d().Geometry.Origin);
+						Point3D origin = new Point3D(binding.GetAnchor().Context.MainLcs.Geometry.Origin);
 						if (first.EndElement != null)
 						{
 							// For a neighbouring profile, the end is the contact frame point
@@ -578,14 +578,14 @@ namespace App.Config
 								else
 								{
 									CoordinateNode3D startCoordinate = new CoordinateNode3D(document);
-									startCoordinate.X = new Parameter(startPoint.X / UnitScale.A(document));
-									startCoordinate.Y = new Parameter(startPoint.Y / UnitScale.A(document));
-									startCoordinate.Z = new Parameter(startPoint.Z / UnitScale.A(document));
+									startCoordinate.X = new Parameter(startPoint.X / UnitScale.GetUnitToMeter(document));
+									startCoordinate.Y = new Parameter(startPoint.Y / UnitScale.GetUnitToMeter(document));
+									startCoordinate.Z = new Parameter(startPoint.Z / UnitScale.GetUnitToMeter(document));
 									startCoordinate.Regenerate(false);
 									CoordinateNode3D endCoordinate = new CoordinateNode3D(document);
-									endCoordinate.X = new Parameter(endPoint.X / UnitScale.A(document));
-									endCoordinate.Y = new Parameter(endPoint.Y / UnitScale.A(document));
-									endCoordinate.Z = new Parameter(endPoint.Z / UnitScale.A(document));
+									endCoordinate.X = new Parameter(endPoint.X / UnitScale.GetUnitToMeter(document));
+									endCoordinate.Y = new Parameter(endPoint.Y / UnitScale.GetUnitToMeter(document));
+									endCoordinate.Z = new Parameter(endPoint.Z / UnitScale.GetUnitToMeter(document));
 									endCoordinate.Regenerate(false);
 									endBase = endCoordinate;
 									startBase = startCoordinate;
@@ -606,14 +606,14 @@ namespace App.Config
 								else
 								{
 									CoordinateNode3D startCoordinate = new CoordinateNode3D(document);
-									startCoordinate.X = new Parameter(endPoint.X / UnitScale.A(document));
-									startCoordinate.Y = new Parameter(endPoint.Y / UnitScale.A(document));
-									startCoordinate.Z = new Parameter(endPoint.Z / UnitScale.A(document));
+									startCoordinate.X = new Parameter(endPoint.X / UnitScale.GetUnitToMeter(document));
+									startCoordinate.Y = new Parameter(endPoint.Y / UnitScale.GetUnitToMeter(document));
+									startCoordinate.Z = new Parameter(endPoint.Z / UnitScale.GetUnitToMeter(document));
 									startCoordinate.Regenerate(false);
 									CoordinateNode3D endCoordinate = new CoordinateNode3D(document);
-									endCoordinate.X = new Parameter(startPoint.X / UnitScale.A(document));
-									endCoordinate.Y = new Parameter(startPoint.Y / UnitScale.A(document));
-									endCoordinate.Z = new Parameter(startPoint.Z / UnitScale.A(document));
+									endCoordinate.X = new Parameter(startPoint.X / UnitScale.GetUnitToMeter(document));
+									endCoordinate.Y = new Parameter(startPoint.Y / UnitScale.GetUnitToMeter(document));
+									endCoordinate.Z = new Parameter(startPoint.Z / UnitScale.GetUnitToMeter(document));
 									endCoordinate.Regenerate(false);
 									endBase = endCoordinate;
 									startBase = startCoordinate;
@@ -650,9 +650,9 @@ namespace App.Config
 				}
 				else if (mode == ExtentMode.Directed)
 				{
-					FragmentVariableValue firstValue = binding.GetAnchor().Context.a().GetVariableValue(FragmentHelper.PositiveVariableName, false);
-					FragmentVariableValue secondValue = binding.GetAnchor().Context.a().GetVariableValue(FragmentHelper.LookupKey008, false);
-					FragmentVariableValue thirdValue = binding.GetAnchor().Context.a().GetVariableValue(FragmentHelper.LookupKey007, false);
+					FragmentVariableValue firstValue = binding.GetAnchor().Context.Fragment.GetVariableValue(FragmentHelper.PositiveVariableName, false);
+					FragmentVariableValue secondValue = binding.GetAnchor().Context.Fragment.GetVariableValue(FragmentHelper.LookupKey008, false);
+					FragmentVariableValue thirdValue = binding.GetAnchor().Context.Fragment.GetVariableValue(FragmentHelper.LookupKey007, false);
 					// Reading .Value makes a missing value throw here, before any geometry is
 					// created. The values themselves are not used.
 					_ = firstValue.RealValue.Value;
@@ -670,21 +670,21 @@ namespace App.Config
 						Plane nearPlane = null;
 						Plane farPlane = null;
 						CoordinateNode3D originNode = new CoordinateNode3D(document);
-						Point3D referencePoint = new Point3D(binding.GetAnchor().Context.E().Geometry.Origin);
+						Point3D referencePoint = new Point3D(binding.GetAnchor().Context.StartLcs.Geometry.Origin);
 						if (first.EndNode.Geometry.Point.Distance(referencePoint) < last.StartNode.Geometry.Point.Distance(referencePoint))
 						{
 							nearNode = first.EndNode;
 							nearPlane = first.EndPlane;
 							farNode = last.StartNode;
 							farPlane = last.StartPlane;
-							originNode.X = new Parameter(((BasePoint3D)binding.GetAnchor().Context.e().Geometry.Origin).X / UnitScale.A(document));
-							originNode.Y = new Parameter(((BasePoint3D)binding.GetAnchor().Context.e().Geometry.Origin).Y / UnitScale.A(document));
-							originNode.Z = new Parameter(((BasePoint3D)binding.GetAnchor().Context.e().Geometry.Origin).Z / UnitScale.A(document));
+							originNode.X = new Parameter(((BasePoint3D)binding.GetAnchor().Context.EndLcs.Geometry.Origin).X / UnitScale.GetUnitToMeter(document));
+							originNode.Y = new Parameter(((BasePoint3D)binding.GetAnchor().Context.EndLcs.Geometry.Origin).Y / UnitScale.GetUnitToMeter(document));
+							originNode.Z = new Parameter(((BasePoint3D)binding.GetAnchor().Context.EndLcs.Geometry.Origin).Z / UnitScale.GetUnitToMeter(document));
 							originNode.Regenerate(false);
 						}
 						else
 						{
-							referencePoint = new Point3D(binding.GetAnchor().Context.e().Geometry.Origin);
+							referencePoint = new Point3D(binding.GetAnchor().Context.EndLcs.Geometry.Origin);
 							// When the order is reversed, the reference end switches from E() to
 							// e(), and the segments are swapped so that near and far still come
 							// out right.
@@ -693,9 +693,9 @@ namespace App.Config
 							farNode = first.EndNode;
 							nearPlane = last.StartPlane;
 							farPlane = first.EndPlane;
-							originNode.X = new Parameter(((BasePoint3D)binding.GetAnchor().Context.E().Geometry.Origin).X / UnitScale.A(document));
-							originNode.Y = new Parameter(((BasePoint3D)binding.GetAnchor().Context.E().Geometry.Origin).Y / UnitScale.A(document));
-							originNode.Z = new Parameter(((BasePoint3D)binding.GetAnchor().Context.E().Geometry.Origin).Z / UnitScale.A(document));
+							originNode.X = new Parameter(((BasePoint3D)binding.GetAnchor().Context.StartLcs.Geometry.Origin).X / UnitScale.GetUnitToMeter(document));
+							originNode.Y = new Parameter(((BasePoint3D)binding.GetAnchor().Context.StartLcs.Geometry.Origin).Y / UnitScale.GetUnitToMeter(document));
+							originNode.Z = new Parameter(((BasePoint3D)binding.GetAnchor().Context.StartLcs.Geometry.Origin).Z / UnitScale.GetUnitToMeter(document));
 							originNode.Regenerate(false);
 						}
 						OnSurfacePoint nearSurfacePoint = nearNode as OnSurfacePoint;
@@ -707,12 +707,12 @@ namespace App.Config
 							ModelFace nearFace = nearTopol as ModelFace;
 							if (nearFace != null)
 							{
-								FragmentBinding.Create(binding.GetAnchor().Context.a(), referencePoint)?.ProjectFace(nearFace, FragmentHelper.ToggleOption.Primary, 0.0);
+								FragmentBinding.Create(binding.GetAnchor().Context.Fragment, referencePoint)?.ProjectFace(nearFace, FragmentHelper.ToggleOption.Primary, 0.0);
 							}
 						}
 						else if (nearPlane != null)
 						{
-							FragmentBinding.Create(binding.GetAnchor().Context.a(), referencePoint)?.ProjectOntoPlane(nearPlane, 0.0, null);
+							FragmentBinding.Create(binding.GetAnchor().Context.Fragment, referencePoint)?.ProjectOntoPlane(nearPlane, 0.0, null);
 						}
 						if (farSurfacePoint != null && farSurfacePoint.Surface.Owner is TopolReference)
 						{
@@ -783,21 +783,21 @@ namespace App.Config
 							PathSegment startSegment = null;
 							PathSegment endSegment = null;
 							CoordinateNode3D originNode = new CoordinateNode3D(document);
-							Point3D referencePoint = new Point3D(binding.GetAnchor().Context.E().Geometry.Origin);
-							if (startPoint.Distance(binding.GetAnchor().Context.E().Geometry.Origin) < endPoint.Distance(binding.GetAnchor().Context.E().Geometry.Origin))
+							Point3D referencePoint = new Point3D(binding.GetAnchor().Context.StartLcs.Geometry.Origin);
+							if (startPoint.Distance(binding.GetAnchor().Context.StartLcs.Geometry.Origin) < endPoint.Distance(binding.GetAnchor().Context.StartLcs.Geometry.Origin))
 							{
 								startSegment = first.Clone();
 								endSegment = last.Clone();
-								originNode.X = new Parameter(((BasePoint3D)binding.GetAnchor().Context.e().Geometry.Origin).X / UnitScale.A(document));
-								originNode.Y = new Parameter(((BasePoint3D)binding.GetAnchor().Context.e().Geometry.Origin).Y / UnitScale.A(document));
-								originNode.Z = new Parameter(((BasePoint3D)binding.GetAnchor().Context.e().Geometry.Origin).Z / UnitScale.A(document));
+								originNode.X = new Parameter(((BasePoint3D)binding.GetAnchor().Context.EndLcs.Geometry.Origin).X / UnitScale.GetUnitToMeter(document));
+								originNode.Y = new Parameter(((BasePoint3D)binding.GetAnchor().Context.EndLcs.Geometry.Origin).Y / UnitScale.GetUnitToMeter(document));
+								originNode.Z = new Parameter(((BasePoint3D)binding.GetAnchor().Context.EndLcs.Geometry.Origin).Z / UnitScale.GetUnitToMeter(document));
 								originNode.Regenerate(false);
 							}
 							else
 							{
-								originNode.X = new Parameter(((BasePoint3D)binding.GetAnchor().Context.E().Geometry.Origin).X / UnitScale.A(document));
-								originNode.Y = new Parameter(((BasePoint3D)binding.GetAnchor().Context.E().Geometry.Origin).Y / UnitScale.A(document));
-								originNode.Z = new Parameter(((BasePoint3D)binding.GetAnchor().Context.E().Geometry.Origin).Z / UnitScale.A(document));
+								originNode.X = new Parameter(((BasePoint3D)binding.GetAnchor().Context.StartLcs.Geometry.Origin).X / UnitScale.GetUnitToMeter(document));
+								originNode.Y = new Parameter(((BasePoint3D)binding.GetAnchor().Context.StartLcs.Geometry.Origin).Y / UnitScale.GetUnitToMeter(document));
+								originNode.Z = new Parameter(((BasePoint3D)binding.GetAnchor().Context.StartLcs.Geometry.Origin).Z / UnitScale.GetUnitToMeter(document));
 								originNode.Regenerate(false);
 								// In reverse order the clones' element ends are swapped so that
 								// startSegment.EndElement and endSegment.StartElement still name
@@ -808,13 +808,13 @@ namespace App.Config
 								endSegment = first.Clone();
 								endSegment.StartElement = endSegment.EndElement;
 								endSegment.EndElement = null;
-								referencePoint = new Point3D(binding.GetAnchor().Context.e().Geometry.Origin);
+								referencePoint = new Point3D(binding.GetAnchor().Context.EndLcs.Geometry.Origin);
 							}
 							// The far bridge always starts at the origin node chosen above.
 							endSegment.EndNode = originNode;
 							if (startSegment.EndElement != null)
 							{
-								FragmentBinding ownBinding = FragmentBinding.Create(binding.GetAnchor().Context.a(), referencePoint);
+								FragmentBinding ownBinding = FragmentBinding.Create(binding.GetAnchor().Context.Fragment, referencePoint);
 								SketchFace alignFace = ProfileFrame.BuildContact(ownBinding.GetAnchor(), startSegment.EndElement.GetAnchor());
 								// Contacts are forced unflipped before AlignPair. BuildContact's
 								// result is used without a null check here.
@@ -831,21 +831,21 @@ namespace App.Config
 									ModelFace face = topol as ModelFace;
 									if (face != null)
 									{
-										FragmentBinding.Create(binding.GetAnchor().Context.a(), referencePoint).ProjectFace(face, FragmentHelper.ToggleOption.Primary, 0.0);
+										FragmentBinding.Create(binding.GetAnchor().Context.Fragment, referencePoint).ProjectFace(face, FragmentHelper.ToggleOption.Primary, 0.0);
 									}
 								}
 							}
 							if (endSegment.StartElement != null)
 							{
-								FragmentBinding endBinding = FragmentBinding.Create(binding.GetAnchor().Context.a(), new Point3D(endSegment.EndNode.Geometry.Point));
-								FragmentBinding neighbourBinding = FragmentBinding.Create(endSegment.StartElement.GetAnchor().Context.a(), new Point3D(endSegment.StartElement.GetAnchor().Context.E().Geometry.Origin));
+								FragmentBinding endBinding = FragmentBinding.Create(binding.GetAnchor().Context.Fragment, new Point3D(endSegment.EndNode.Geometry.Point));
+								FragmentBinding neighbourBinding = FragmentBinding.Create(endSegment.StartElement.GetAnchor().Context.Fragment, new Point3D(endSegment.StartElement.GetAnchor().Context.StartLcs.Geometry.Origin));
 								SketchFace contact = ProfileFrame.BuildContact(endBinding.GetAnchor(), neighbourBinding.GetAnchor());
 								if (contact != null)
 								{
 									CoordinateNode3D contactNode = new CoordinateNode3D(document);
-									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.A(document));
-									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.A(document));
-									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.A(document));
+									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.GetUnitToMeter(document));
+									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.GetUnitToMeter(document));
+									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.GetUnitToMeter(document));
 									contactNode.Regenerate(false);
 									Fragment3D bridgeFragment = fragment.CreateFragment(document, endSegment.EndNode, contactNode, true, ResourceStrings.CachedText004, false, ResourceStrings.CachedText004);
 									if (bridgeFragment != null)
@@ -926,15 +926,15 @@ namespace App.Config
 							if (item.StartElement != null)
 							{
 								hasStartElement = true;
-								FragmentBinding ownBinding = FragmentBinding.Create(binding.GetAnchor().Context.a(), new Point3D(binding.GetAnchor().Context.E().Geometry.Origin));
-								FragmentBinding neighbourBinding = FragmentBinding.Create(item.StartElement.GetAnchor().Context.a(), new Point3D(item.StartElement.GetAnchor().Context.E().Geometry.Origin));
+								FragmentBinding ownBinding = FragmentBinding.Create(binding.GetAnchor().Context.Fragment, new Point3D(binding.GetAnchor().Context.StartLcs.Geometry.Origin));
+								FragmentBinding neighbourBinding = FragmentBinding.Create(item.StartElement.GetAnchor().Context.Fragment, new Point3D(item.StartElement.GetAnchor().Context.StartLcs.Geometry.Origin));
 								SketchFace contact = ProfileFrame.BuildContact(ownBinding.GetAnchor(), neighbourBinding.GetAnchor());
 								if (contact != null)
 								{
 									CoordinateNode3D contactNode = new CoordinateNode3D(document);
-									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.A(document));
-									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.A(document));
-									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.A(document));
+									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.GetUnitToMeter(document));
+									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.GetUnitToMeter(document));
+									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.GetUnitToMeter(document));
 									contactNode.Regenerate(false);
 									startNode = contactNode;
 								}
@@ -946,15 +946,15 @@ namespace App.Config
 							if (item.EndElement != null)
 							{
 								hasEndElement = true;
-								FragmentBinding ownBinding = FragmentBinding.Create(binding.GetAnchor().Context.a(), new Point3D(binding.GetAnchor().Context.E().Geometry.Origin));
-								FragmentBinding neighbourBinding = FragmentBinding.Create(item.EndElement.GetAnchor().Context.a(), new Point3D(item.EndElement.GetAnchor().Context.E().Geometry.Origin));
+								FragmentBinding ownBinding = FragmentBinding.Create(binding.GetAnchor().Context.Fragment, new Point3D(binding.GetAnchor().Context.StartLcs.Geometry.Origin));
+								FragmentBinding neighbourBinding = FragmentBinding.Create(item.EndElement.GetAnchor().Context.Fragment, new Point3D(item.EndElement.GetAnchor().Context.StartLcs.Geometry.Origin));
 								SketchFace contact = ProfileFrame.BuildContact(ownBinding.GetAnchor(), neighbourBinding.GetAnchor());
 								if (contact != null)
 								{
 									CoordinateNode3D contactNode = new CoordinateNode3D(document);
-									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.A(document));
-									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.A(document));
-									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.A(document));
+									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.GetUnitToMeter(document));
+									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.GetUnitToMeter(document));
+									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.GetUnitToMeter(document));
 									contactNode.Regenerate(false);
 									endNode = contactNode;
 								}
@@ -1048,7 +1048,7 @@ namespace App.Config
 			{
 				if (fragment == null)
 				{
-					fragment = FragmentBase.CreateFromFragment(binding.GetAnchor().Context.a(), context, ResourceStrings.CachedText004);
+					fragment = FragmentBase.CreateFromFragment(binding.GetAnchor().Context.Fragment, context, ResourceStrings.CachedText004);
 				}
 				if (fragment != null)
 				{
@@ -1061,20 +1061,20 @@ namespace App.Config
 						axis = new Axis(binding.GetAnchor().OriginAxis.Origin, axisDirection);
 						axis.Direction = axis.Direction.NormalizedVector();
 						double farOffset = 1000000.0;
-						FragmentVariableValue firstValue = binding.GetAnchor().Context.a().GetVariableValue(FragmentHelper.PositiveVariableName, false);
-						FragmentVariableValue secondValue = binding.GetAnchor().Context.a().GetVariableValue(FragmentHelper.LookupKey008, false);
-						FragmentVariableValue thirdValue = binding.GetAnchor().Context.a().GetVariableValue(FragmentHelper.LookupKey007, false);
+						FragmentVariableValue firstValue = binding.GetAnchor().Context.Fragment.GetVariableValue(FragmentHelper.PositiveVariableName, false);
+						FragmentVariableValue secondValue = binding.GetAnchor().Context.Fragment.GetVariableValue(FragmentHelper.LookupKey008, false);
+						FragmentVariableValue thirdValue = binding.GetAnchor().Context.Fragment.GetVariableValue(FragmentHelper.LookupKey007, false);
 						// The length is the sum of three fragment variables, scaled to model
 						// units. It sets the default range of ±length/2; for example, 3000 gives
 						// -1500 to 1500.
 						double length = firstValue.RealValue.Value + secondValue.RealValue.Value + thirdValue.RealValue.Value;
-						length *= UnitScale.A(document);
+						length *= UnitScale.GetUnitToMeter(document);
 						minParameter = (0.0 - length) / 2.0;
 						maxParameter = length / 2.0;
 						switch (mode)
 						{
 						case ExtentMode.Directed:
-							searchAxis = new Axis(new Point3D(binding.GetAnchor().Context.E().Geometry.Origin), axis.Direction);
+							searchAxis = new Axis(new Point3D(binding.GetAnchor().Context.StartLcs.Geometry.Origin), axis.Direction);
 							minParameter = 0.0 - length;
 							maxParameter = 0.0;
 							break;
@@ -1380,9 +1380,9 @@ namespace App.Config
 						CoordinateNode3D node = new CoordinateNode3D(document);
 						// Model coordinates are divided by UnitScale.A because node parameters are
 						// given in document units.
-						node.X = new Parameter(point.X / UnitScale.A(document));
-						node.Y = new Parameter(point.Y / UnitScale.A(document));
-						node.Z = new Parameter(point.Z / UnitScale.A(document));
+						node.X = new Parameter(point.X / UnitScale.GetUnitToMeter(document));
+						node.Y = new Parameter(point.Y / UnitScale.GetUnitToMeter(document));
+						node.Z = new Parameter(point.Z / UnitScale.GetUnitToMeter(document));
 						node.Regenerate(false);
 						Pair<Node3D, Workplane> hit = new Pair<Node3D, Workplane>();
 						hit.Key = node;

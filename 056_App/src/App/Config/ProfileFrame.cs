@@ -800,8 +800,8 @@ namespace App.Config
                 // Each half width is divided by the document unit scale, and the gap left between
                 // the two plates is split in half; e.g. distance 100, widths 30 and 20 put the
                 // face at 30 + 25 = 55 from A.
-                double a_width_rad = A.MeasureDistance(aloc, l,false) / a.UnitScale.A(doc);
-                double b_width_rad = B.MeasureDistance(bloc, l,true) / a.UnitScale.A(doc);
+                double a_width_rad = A.MeasureDistance(aloc, l,false) / a.UnitScale.GetUnitToMeter(doc);
+                double b_width_rad = B.MeasureDistance(bloc, l,true) / a.UnitScale.GetUnitToMeter(doc);
                 double middle = aloc.Distance(bloc) - a_width_rad - b_width_rad;
                 l = l * (a_width_rad + (middle / 2));
                 y = y * a_width_rad;

@@ -44,7 +44,7 @@ namespace App.Geometry.Contracts
             // The width is scaled to document units here, while the side sizes are scaled later
             // inside BuildOffsetChain, so both callers pass raw values. With SideKind.Back, the
             // end point after the last edge is added only when there is exactly one edge.
-            return BuildOffsetChain(null, null, (List<LineEdge>)list, null, null, width * UnitScale.Factor(document), list2, document, 0.01, SideKind.Back, ref r, false, false);
+            return BuildOffsetChain(null, null, (List<LineEdge>)list, null, null, width * UnitScale.GetUnitToMeter(document), list2, document, 0.01, SideKind.Back, ref r, false, false);
         }
         /// <summary>
         /// Returns null for a null or empty parts list. Otherwise the first point is the offset
@@ -88,7 +88,7 @@ namespace App.Geometry.Contracts
                     // A profile size overrides the lateral distance measured from lastPoint. The
                     // sign puts the offset against the sideways direction, so a size of 40 with a
                     // factor of 1 gives -40 along r.
-                    num2 = (0.0 - UnitScale.Factor(document)) * propileSizes[0];
+                    num2 = (0.0 - UnitScale.GetUnitToMeter(document)) * propileSizes[0];
                 }
                 BaseDirection baseDirection4 = (BaseDirection)((BaseDirection)((BaseDirection)new Direction(baseDirection3.X, baseDirection3.Y, 0.0)).CrossProduct(baseDirection2)).NormalizedVector();
                 // The third axis is perpendicular both to the edge's plan direction and to the
@@ -131,7 +131,7 @@ namespace App.Geometry.Contracts
                 // lateral offset.
                 if (propileSizes.Count > n)
                 {
-                    num2 = (0.0 - UnitScale.Factor(document)) * propileSizes[n];
+                    num2 = (0.0 - UnitScale.GetUnitToMeter(document)) * propileSizes[n];
                 }
                 LineEdge jh2 = parts[n];
                 BaseDirection baseDirection5 = (BaseDirection)jh2.ComputeNormalizedDirection();
