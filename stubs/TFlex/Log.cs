@@ -21,5 +21,7 @@ namespace TFlex
         {
             ForceWrite(severity, "{0}", text);
         }
+
+        public static void Error(string text) => Write(Severity.Error, text);
     }
 }

@@ -15,5 +15,8 @@ namespace TFlex.Model.Model3D
         }
 
         public string OriginalName { get; }
+
+        /// <summary>The object (fragment) the reference belongs to.</summary>
+        public ModelObject Owner { get; set; }
     }
 }

@@ -243,16 +243,16 @@ namespace App.Geometry.Contracts
             CurvePoint closestPoint = null;
             foreach (TFlex.Model.Model3D.Geometry.BasePlane current in planes)
             {
-                CurvePoint[] array = operationContextPosition.A(current);
+                CurvePoint[] array = operationContextPosition.IntersectPlane(current);
                 if (array != null && array.Length != 0)
                 {
                     // Only the first intersection point with each plane is used; position is its
                     // signed parameter along the start axis.
-                    double position = operationContextPosition.a(array[0]);
-                    // Default takes the nearest plane ahead (position >= 0), Reinforced the
+                    double position = operationContextPosition.ParameterAt(array[0].Point);
+                    // Plain takes the nearest plane ahead (position >= 0), Reinforced the
                     // nearest behind (position <= 0, compared by magnitude), Sealed the nearest on
                     // either side. Example: positions 3 and -1 pick 3, -1 and -1 in turn.
-                    if (resultType == JointStyle.Default)
+                    if (resultType == JointStyle.Plain)
                     {
                         if (position >= 0.0)
                         {

@@ -15,6 +15,7 @@ using c;
 using A;
 using App.Dialogs;
 using Dialogs;
+using ParameterValue = A.ParameterValue;
 
 namespace App.Geometry.Contracts
 {
@@ -176,11 +177,11 @@ namespace App.Geometry.Contracts
 
             for (int i = 0; i < _.Length; i++)
             {
-                if (maxX < _[i].GetX()) maxX = _[i].GetX();
-                if (minX > _[i].GetX()) minX = _[i].GetX();
+                if (maxX < _[i].X) maxX = _[i].X;
+                if (minX > _[i].X) minX = _[i].X;
 
-                if (maxY < _[i].GetY()) maxY = _[i].GetY();
-                if (minY > _[i].GetY()) minY = _[i].GetY();
+                if (maxY < _[i].Y) maxY = _[i].Y;
+                if (minY > _[i].Y) minY = _[i].Y;
             }
 
             Width = Math.Round(Math.Max(Math.Abs(maxX), Math.Abs(minX)) * 2, 5);
@@ -369,25 +370,25 @@ namespace App.Geometry.Contracts
         {
             Fragment3D fr3d = new Fragment3D(xs.GetItem().FilePath, doc);
 
-            ParameterValue _bt = AttributeFinder.Find(fr3d, ResourceStrings.SecondParameterName(), true, false, true);
-            ParameterValue _dist = AttributeFinder.Find(fr3d, ResourceStrings.FirstParameterName(), true, false, true);
-            ParameterValue _frt = AttributeFinder.Find(fr3d, ResourceStrings.SixthParameterName(), true, false, true);
-            ParameterValue _frb = AttributeFinder.Find(fr3d, ResourceStrings.SeventhParameterName(), true, false, true);
-            ParameterValue _fst = AttributeFinder.Find(fr3d, ResourceStrings.FourthParameterName(), true, false, true);
-            ParameterValue _fsb = AttributeFinder.Find(fr3d, ResourceStrings.FifthParameterName(), true, false, true);
-            ParameterValue _olmb = AttributeFinder.Find(fr3d, ResourceStrings.EighthParameterName(), true, false, true);
-            ParameterValue _itot = AttributeFinder.Find(fr3d, ResourceStrings.ThirdParameterName(), true, false, true);
+            ParameterValue _bt = AttributeFinder.GetFragmentVariableValue(fr3d, ResourceStrings.SecondParameterName(), true, false, true);
+            ParameterValue _dist = AttributeFinder.GetFragmentVariableValue(fr3d, ResourceStrings.FirstParameterName(), true, false, true);
+            ParameterValue _frt = AttributeFinder.GetFragmentVariableValue(fr3d, ResourceStrings.SixthParameterName(), true, false, true);
+            ParameterValue _frb = AttributeFinder.GetFragmentVariableValue(fr3d, ResourceStrings.SeventhParameterName(), true, false, true);
+            ParameterValue _fst = AttributeFinder.GetFragmentVariableValue(fr3d, ResourceStrings.FourthParameterName(), true, false, true);
+            ParameterValue _fsb = AttributeFinder.GetFragmentVariableValue(fr3d, ResourceStrings.FifthParameterName(), true, false, true);
+            ParameterValue _olmb = AttributeFinder.GetFragmentVariableValue(fr3d, ResourceStrings.EighthParameterName(), true, false, true);
+            ParameterValue _itot = AttributeFinder.GetFragmentVariableValue(fr3d, ResourceStrings.ThirdParameterName(), true, false, true);
 
             SurfaceParameters _i = new SurfaceParameters(xs);
 
-            _bt.Assign((Parameter)_i.secondParameter);
-            _dist.Assign((Parameter)_i.firstParameter);
-            _frt.Assign((Parameter)_i.sixthParameter);
-            _frb.Assign((Parameter)_i.seventhParameter);
-            _fst.Assign((Parameter)_i.fourthParameter);
-            _fsb.Assign((Parameter)_i.fifthParameter);
-            _olmb.Assign((Parameter)_i.eighthParameter);
-            _itot.Assign((Parameter)_i.thirdParameter);
+            _bt.Set((Parameter)_i.secondParameter);
+            _dist.Set((Parameter)_i.firstParameter);
+            _frt.Set((Parameter)_i.sixthParameter);
+            _frb.Set((Parameter)_i.seventhParameter);
+            _fst.Set((Parameter)_i.fourthParameter);
+            _fsb.Set((Parameter)_i.fifthParameter);
+            _olmb.Set((Parameter)_i.eighthParameter);
+            _itot.Set((Parameter)_i.thirdParameter);
 
             fr3d.Regenerate(false);
 

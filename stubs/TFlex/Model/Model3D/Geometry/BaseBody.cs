@@ -9,6 +9,9 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public List<ModelFace> Faces { get; } = new List<ModelFace>();
 
+        /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
+        public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
+
         /// <summary>The box around the body's face vertices and (for a model body) its edges' points; null when it has none.</summary>
         public Box3D FindBoundBox()
         {

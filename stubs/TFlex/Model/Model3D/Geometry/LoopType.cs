@@ -5,6 +5,8 @@ namespace TFlex.Model.Model3D.Geometry
     public enum LoopType
     {
         Outer,
-        Inner
+        Inner,
+        Exterior = Outer,
+        Interior = Inner
     }
 }

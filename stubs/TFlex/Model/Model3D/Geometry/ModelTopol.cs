@@ -15,6 +15,6 @@ namespace TFlex.Model.Model3D.Geometry
         public TopolReference CreateReference(Document document) => ExistentReference = new TopolReference(document, this);
     
         /// <summary>The object (body) the element belongs to.</summary>
-        public object Owner { get; set; }
+        public ModelObject Owner { get; set; }
 }
 }
