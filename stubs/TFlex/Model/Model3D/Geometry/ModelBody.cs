@@ -48,5 +48,8 @@ namespace TFlex.Model.Model3D.Geometry
             points = found;
             return true;
         }
+
+        /// <summary>The vertices of the body, taken as a wire, in order along it.</summary>
+        public BaseVertices Vertices { get; set; } = new BaseVertices();
     }
 }
