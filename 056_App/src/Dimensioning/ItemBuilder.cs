@@ -135,7 +135,7 @@ namespace Dimensioning
                     ResourceStrings.UniversalBeamDescriptionCode(),
                     ResourceStrings.UniversalBeamDescriptionName(),
                     ResourceStrings.UniversalBeamDescriptionNote(),
-                    (global::Status.StatusCode)ElementKind.ParallelFlangeBeam),
+                    (global::Status.StatusCode)ElementKind.UniversalBeam),
                 Dimensions = new global::Status.SectionDimensions(200d, 100d, 5.6, 8.5, 12d, 0d, 0d, 0d, 0d)
             };
         }

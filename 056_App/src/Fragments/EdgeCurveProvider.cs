@@ -70,7 +70,7 @@ namespace Fragments {
         /// </summary>
         public double GetLength(BaseInterval interval) {
             double start = interval.Start < 0 ? 0 : interval.Start;
-            double end = interval.End > _chain.TotalLength ? _chain.TotalLength : interval.End;
+            double end = interval.End > _chain.TotalLength() ? _chain.TotalLength() : interval.End;
             return end - start;
         }
 

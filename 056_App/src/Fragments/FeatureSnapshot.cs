@@ -194,7 +194,7 @@ namespace Fragments
 			{
 				var parametersForConstructDoc = new OperationType(typeOpok.Text());
 
-				if (parametersForConstructDoc.Kind() != ElementKind.None)
+				if (parametersForConstructDoc.Kind() != ElementKind.Undefined)
 				{
 					var type = new SurfaceParameters
 					{
@@ -252,7 +252,7 @@ namespace Fragments
 			{
 				var parametersForConstructDoc = new OperationType(xTypeOpok.Text());
 
-				if (parametersForConstructDoc.Kind() != ElementKind.None)
+				if (parametersForConstructDoc.Kind() != ElementKind.Undefined)
 				{
 					var type = new SurfaceParameters
 					{

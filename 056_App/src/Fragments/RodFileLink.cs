@@ -119,7 +119,7 @@ namespace Fragments
             this.SetXValue(param.GetWidth());
             this.SetYValue(param.GetHeight());
 
-            if (param.GetOwner() != ElementKind.None)
+            if (param.GetOwner() != ElementKind.Undefined)
             {
                 if (param.GetOwner() == ElementKind.LinkToFile)
                 {

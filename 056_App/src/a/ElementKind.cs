@@ -45,5 +45,6 @@ namespace a
         WeldedBeam,
         WideFlangeBeam,
         ZProfile,
+        LinkToFile,
     }
 }

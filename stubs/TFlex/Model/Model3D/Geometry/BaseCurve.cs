@@ -47,7 +47,7 @@ namespace TFlex.Model.Model3D.Geometry
                     Point3D p1 = l1.Eval(s), p2 = l2.Eval(t);
                     if (p1.Distance(p2) < 1e-7 && s >= interval.Start - eps && s <= interval.End + eps && t >= otherInterval.Start - eps && t <= otherInterval.End + eps)
                     {
-                        result.Add(new IntersectCurveData.Intersection(p1) { Param2 = t });
+                        result.Add(new IntersectCurveData.Intersection(p1) { Param2 = t, Param1 = s });
                     }
                 }
             }
@@ -63,10 +63,10 @@ namespace TFlex.Model.Model3D.Geometry
                     double h = Math.Sqrt(Math.Max(0.0, c1.Radius * c1.Radius - a * a));
                     Point3D foot = c1.Center + u * a;
                     Direction across = c1.Normal.CrossProduct(u) * h;
-                    result.Add(new IntersectCurveData.Intersection(foot + across) { Param2 = AngleOn(c2, foot + across) });
+                    result.Add(new IntersectCurveData.Intersection(foot + across) { Param2 = AngleOn(c2, foot + across), Param1 = AngleOn(c1, foot + across) });
                     if (h > 1e-7)
                     {
-                        result.Add(new IntersectCurveData.Intersection(foot - across) { Param2 = AngleOn(c2, foot - across) });
+                        result.Add(new IntersectCurveData.Intersection(foot - across) { Param2 = AngleOn(c2, foot - across), Param1 = AngleOn(c1, foot - across) });
                     }
                 }
             }
@@ -99,6 +99,18 @@ namespace TFlex.Model.Model3D.Geometry
             Direction r = point - circle.Center;
             double angle = Math.Atan2(r.DotProduct(circle.YDirection), r.DotProduct(circle.XDirection));
             return angle < 0 ? angle + 2 * Math.PI : angle;
+        }
+
+        /// <summary>Where the curve over its interval meets the other over its one, both bounded.</summary>
+        public IntersectCurveData IntersectCurve(BaseInterval interval, BaseCurve other, BaseInterval otherInterval)
+        {
+            return IntersectCurve(interval, other, otherInterval, true, null, true, null);
+        }
+
+        /// <summary>The parameter of the point's foot on the curve (lines and circles, as Interval).</summary>
+        public double Parameterize(BasePoint3D point)
+        {
+            return Interval(point, point).Start;
         }
     }
 }

@@ -15,10 +15,23 @@ namespace TFlex.Model.Model3D.Geometry
 
             /// <summary>The parameter of the point on the second curve.</summary>
             public double Param2 { get; set; }
+
+            public double Param1 { get; set; }
         }
 
         public uint Length => (uint)Count;
 
         public Intersection this[uint index] => this[(int)index];
+
+        private int position = -1;
+
+        /// <summary>Steps to the next intersection, as an enumerator does.</summary>
+        public bool MoveNext()
+        {
+            position++;
+            return position < Count;
+        }
+
+        public object Current => position >= 0 && position < Count ? this[position] : null;
     }
 }
