@@ -129,7 +129,7 @@ namespace Dimensioning
 			this.angle = angle;
 			// Radius arrives in document units and is scaled to model units before the circle is
 			// built.
-			double measurementToUnit = global::a.UnitScale.A(TFlex.Application.ActiveDocument);
+			double measurementToUnit = global::a.UnitScale.GetUnitToMeter(TFlex.Application.ActiveDocument);
 			curve = new CircleCurve(radius * measurementToUnit, this.center, ((BaseDirection)coordinateSystem.DirectionZ).NormalizedVector(), ((BaseDirection)new Direction((BaseDirection)(coordinateSystem.Origin - center))).NormalizedVector());
 			BuildSegments();
 		}

@@ -16,10 +16,10 @@ namespace Dimensioning
             if (this.curve != null)
             {
                 CoordinateSystem frame = new CoordinateSystem(0.001);
-                frame.A(this.curve.Eval(parameter));
-                frame.A(this.curve.Tangent(parameter));
-                frame.a(frame.DirectionX.MakeOrtho());
-                frame.B(frame.DirectionY.CrossProduct(frame.DirectionX));
+                frame.Origin = this.curve.Eval(parameter);
+                frame.DirectionX = this.curve.Tangent(parameter);
+                frame.DirectionY = frame.DirectionX.MakeOrtho();
+                frame.DirectionZ = frame.DirectionY.CrossProduct(frame.DirectionX);
                 // Called last, after all frame components have been set from the curve at this
                 // parameter.
                 frame.RebuildPlanesAndAxes();

@@ -33,10 +33,10 @@ namespace Dimensioning
             {
                 // Seed with the start of the first segment, then add each segment's end, so n
                 // segments give n+1 points and shared joints are not doubled.
-                fragpoints.Add(fragkons[0].ReflectorAt(fragkons[0].CurveRange.Start).Origin());
+                fragpoints.Add(fragkons[0].ReflectorAt(fragkons[0].CurveRange.Start).Origin);
                 foreach (var fragkon in fragkons)
                 {
-                    fragpoints.Add(fragkon.ReflectorAt(fragkon.CurveRange.End).Origin());
+                    fragpoints.Add(fragkon.ReflectorAt(fragkon.CurveRange.End).Origin);
                 }
             }
 

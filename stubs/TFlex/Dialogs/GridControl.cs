@@ -73,5 +73,12 @@ namespace TFlex.Dialogs
 
         /// <summary>The controls placed in the grid's cells.</summary>
         public ICollection<BaseControl> Children => cells.Values;
+
+        private readonly Dictionary<(int, int), int> rowSpans = new Dictionary<(int, int), int>();
+
+        public void SetRowSpan(int row, int column, int span)
+        {
+            rowSpans[(row, column)] = span;
+        }
     }
 }

@@ -15,5 +15,16 @@ namespace TFlex.Dialogs
         }
 
         public WPFWindow Window { get; set; }
+
+        /// <summary>A control showing the WinForms window, sized by the given value.</summary>
+        public NativeControl(string name, WinFormsWindow window, int size) : base(name)
+        {
+            WinFormsWindow = window;
+            Size = size;
+        }
+
+        public WinFormsWindow WinFormsWindow { get; set; }
+
+        public int Size { get; set; }
     }
 }

@@ -25,5 +25,7 @@ namespace TFlex.Dialogs
         public Icon Icon { get; set; }
 
         public HorizontalAlignment TextAlignment { get; set; }
+
+        public HorizontalAlignment HorizontalAlignment { get; set; }
     }
 }

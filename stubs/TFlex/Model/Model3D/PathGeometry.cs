@@ -15,5 +15,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The wire bodies of the path; null when it has none.</summary>
         public ModelBodies Contour { get; set; }
+
+        /// <summary>The wire bodies of the path's edges; null when it has none.</summary>
+        public ModelBodies Wire { get; set; }
     }
 }

@@ -112,5 +112,8 @@ namespace TFlex.Model.Model3D.Geometry
         {
             return Interval(point, point).Start;
         }
+
+        /// <summary>The binormal at the parameter; a plain curve has none.</summary>
+        public virtual Direction Binormal(double t) => null;
     }
 }

@@ -50,5 +50,22 @@ namespace TFlex.Model.Model3D.Geometry
             points = found;
             return true;
         }
+
+        /// <summary>The length of the body taken as a wire: the sum of its edges' lengths.</summary>
+        public double LengthIfWire
+        {
+            get
+            {
+                double length = 0.0;
+                foreach (ModelEdge edge in Edges)
+                {
+                    if (edge.Curve != null && edge.Interval != null)
+                    {
+                        length += edge.Curve.Length(edge.Interval);
+                    }
+                }
+                return length;
+            }
+        }
     }
 }
