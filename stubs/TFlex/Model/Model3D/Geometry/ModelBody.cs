@@ -51,5 +51,22 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The vertices of the body, taken as a wire, in order along it.</summary>
         public BaseVertices Vertices { get; set; } = new BaseVertices();
+
+        /// <summary>The length of the body taken as a wire: the sum of its edges' lengths.</summary>
+        public double LengthIfWire
+        {
+            get
+            {
+                double length = 0.0;
+                foreach (ModelEdge edge in Edges)
+                {
+                    if (edge.Curve != null && edge.Interval != null)
+                    {
+                        length += edge.Curve.Length(edge.Interval);
+                    }
+                }
+                return length;
+            }
+        }
     }
 }
