@@ -24,7 +24,7 @@ namespace TFlex.Model.Model3D
             Direction helper = System.Math.Abs(normal.Z) < 0.9 ? new Direction(0, 0, 1) : new Direction(1, 0, 0);
             Direction x = helper.CrossProduct(normal).NormalizedVector();
             Geometry.Plane = new Plane(Location ?? AxisOnWorkplane.Origin, normal, x);
-            Geometry.Direction = normal;
+            Geometry.Direction = new ModelDirection { X = normal.X, Y = normal.Y, Z = normal.Z };
         }
     }
 }
