@@ -1282,7 +1282,7 @@ namespace App.Config
 				{
 					continue;
 				}
-				for (int faceIndex = 0; faceIndex < ((BaseBody)body).Faces.Length; faceIndex++)
+				for (int faceIndex = 0; faceIndex < ((BaseBody)body).Faces.Count; faceIndex++)
 				{
 					ModelFace face = ((BaseBody)body).Faces[faceIndex] as ModelFace;
 					if (face != null && ((ModelTopol)face).CreateReference() != null)

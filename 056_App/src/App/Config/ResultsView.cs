@@ -58,7 +58,7 @@ namespace App.Config
             dataGridViewCell.ToolTipText = ResourceStrings.BtnTooltipShowTrimmedObjects();
             break;
           case 2:
-            dataGridViewCell.ToolTipText = ResourceStrings2.LocalizedString0342;
+            dataGridViewCell.ToolTipText = ResourceStrings2.LocalizedString0342();
             break;
           case 3:
             dataGridViewCell.ToolTipText = ResourceStrings.BtnTooltipShowApplicationObjects();
@@ -258,7 +258,7 @@ namespace App.Config
       this.hide_trimmed_column.Name = ResourceStrings.HideTrimmedColumnName();
       this.hide_trimmed_column.ReadOnly = true;
       this.hide_trimmed_column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-      this.hide_trimmed_column.ToolTipText = ResourceStrings2.LocalizedString0342;
+      this.hide_trimmed_column.ToolTipText = ResourceStrings2.LocalizedString0342();
       this.hide_trimmed_column.Width = 32;
       // 
       // show_app_column

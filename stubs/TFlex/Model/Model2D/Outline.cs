@@ -53,5 +53,8 @@ namespace TFlex.Model.Model2D
 
         /// <summary>The outline's drawing level.</summary>
         public Parameter Level { get; set; }
+
+        /// <summary>The name of the hatch pattern the outline belongs to.</summary>
+        public string PatternName { get; set; }
     }
 }

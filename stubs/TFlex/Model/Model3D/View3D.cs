@@ -13,5 +13,13 @@ namespace TFlex.Model.Model3D
             direction = new FloatVector(0, 0, -1);
             return true;
         }
+
+        private FloatVector[] containedPoints = new FloatVector[0];
+
+        /// <summary>Moves the camera so the points are in view; the stand-in view keeps the points it was asked to show.</summary>
+        public void MoveCameraToContainPoints(FloatVector[] points, int margin, bool animate)
+        {
+            containedPoints = points ?? new FloatVector[0];
+        }
     }
 }
