@@ -241,8 +241,8 @@ namespace App.Config
 				// The fragments are looked up again by ObjectId in their own document before
 				// selecting. What gets selected is then the object that document itself returns
 				// for that id.
-				Fragment3D first = modelItem.GetFirstElement().GetAnchor().GetSource().GetFragment();
-				Fragment3D second = modelItem.GetSecondElement().GetAnchor().GetSource().GetFragment();
+				Fragment3D first = modelItem.GetFirstElement().GetAnchor().Context.Fragment;
+				Fragment3D second = modelItem.GetSecondElement().GetAnchor().Context.Fragment;
 				Document document = first.Document;
 				ObjectId objectId = first.ObjectId;
 				ObjectId objectId2 = second.ObjectId;
@@ -261,8 +261,8 @@ namespace App.Config
 			{
 				// Both fragments are regenerated before a single ApplyChanges on the first one's
 				// document. The second fragment's document is not used.
-				Fragment3D first = modelItem.GetFirstElement().GetAnchor().GetSource().GetFragment();
-				Fragment3D second = modelItem.GetSecondElement().GetAnchor().GetSource().GetFragment();
+				Fragment3D first = modelItem.GetFirstElement().GetAnchor().Context.Fragment;
+				Fragment3D second = modelItem.GetSecondElement().GetAnchor().Context.Fragment;
 				first.Regenerate(false);
 				second.Regenerate(false);
 				first.Document.ApplyChanges(true);

@@ -580,12 +580,12 @@ namespace App.Config
                         parallelbends.Add(bend);
                         Quadruple<ModelFace, Point3D, double, Axis> excentricityFace = new Quadruple<ModelFace, Point3D, double, Axis>();
                         excentricityFace.First = null;
-                        if (bend.Points != null && bend.Points.Count > 0) {
-                            excentricityFace.Second = bend.Points[0];
+                        if (bend.Points() != null && bend.Points().Count > 0) {
+                            excentricityFace.Second = bend.Points()[0];
                         }
-                        excentricityFace.Third = bend.Angle;
+                        excentricityFace.Third = bend.Angle();
                         if (bend.Axis != null) {
-                            excentricityFace.Fourth = bend.Axis;
+                            excentricityFace.Fourth = bend.Axis();
                         }
                         excentricityFaces.Add(excentricityFace);
                     }
@@ -721,7 +721,7 @@ namespace App.Config
                 if (search1 != null && search1.Count > 0 && search2 != null && search2.Count > 0) {
                     foreach (PlaneIntersector s1 in search1) {
                         foreach (PlaneIntersector s2 in search2) {
-                            double dist = s1.Center.Distance(s2.Center);
+                            double dist = s1.Center().Distance(s2.Center());
                             if (dist < min) {
                                 min = dist;
                                 min_bclines = new Pair<PlaneIntersector, PlaneIntersector>(s1, s2);
@@ -744,39 +744,39 @@ namespace App.Config
                     PlaneIntersector.IntersectionResult sub_central_line2 = max_bclines.Value.IntersectPlaneIntersector(max_bclines.Key);
 
                     if (central_line1 != null && central_line2 != null) {
-                        if (central_line1.Points != null && central_line1.Points.Count >= 2 && central_line2.Points != null && central_line2.Points.Count >= 2) {
-                            Axis acl = new Axis(central_line1.Points[0], SurfaceHelpers.DirectionBetweenPoints(central_line1.Points[0], central_line1.Points[1]));
-                            Direction f = SurfaceHelpers.DirectionBetweenPoints(central_line1.Points[0], central_line2.Points[0]);
-                            Point3D fpoint = central_line2.Points[0];
+                        if (central_line1.Points() != null && central_line1.Points().Count >= 2 && central_line2.Points() != null && central_line2.Points().Count >= 2) {
+                            Axis acl = new Axis(central_line1.Points()[0], SurfaceHelpers.DirectionBetweenPoints(central_line1.Points()[0], central_line1.Points()[1]));
+                            Direction f = SurfaceHelpers.DirectionBetweenPoints(central_line1.Points()[0], central_line2.Points()[0]);
+                            Point3D fpoint = central_line2.Points()[0];
                             if (VectorMath.A(new Direction(acl.Direction), f) != 0) {
-                                fpoint = central_line2.Points[1];
+                                fpoint = central_line2.Points()[1];
                             }
-                            Axis acl1 = new Axis(central_line1.Points[0], SurfaceHelpers.DirectionBetweenPoints(central_line1.Points[0], fpoint));
-                            Axis accl = new Axis(sub_central_line1.Points[0], SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points[0], sub_central_line1.Points[1]));
-                            Direction ff2 = SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points[0], sub_central_line2.Points[0]);
-                            Point3D fpoint2 = sub_central_line2.Points[0];
+                            Axis acl1 = new Axis(central_line1.Points()[0], SurfaceHelpers.DirectionBetweenPoints(central_line1.Points()[0], fpoint));
+                            Axis accl = new Axis(sub_central_line1.Points()[0], SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points()[0], sub_central_line1.Points()[1]));
+                            Direction ff2 = SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points()[0], sub_central_line2.Points()[0]);
+                            Point3D fpoint2 = sub_central_line2.Points()[0];
                             if (VectorMath.A(new Direction(accl.Direction), ff2) != 0) {
-                                fpoint2 = sub_central_line2.Points[1];
+                                fpoint2 = sub_central_line2.Points()[1];
                             }
-                            Axis accl1 = new Axis(sub_central_line1.Points[0], SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points[0], fpoint2));
-                            Plane fpl = new Plane(central_line1.Points[0], acl.Direction.CrossProduct(acl1.Direction), acl.Direction);
-                            Plane fpl2 = new Plane(sub_central_line1.Points[0], accl.Direction.CrossProduct(accl1.Direction), accl.Direction);
+                            Axis accl1 = new Axis(sub_central_line1.Points()[0], SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points()[0], fpoint2));
+                            Plane fpl = new Plane(central_line1.Points()[0], acl.Direction.CrossProduct(acl1.Direction), acl.Direction);
+                            Plane fpl2 = new Plane(sub_central_line1.Points()[0], accl.Direction.CrossProduct(accl1.Direction), accl.Direction);
                             if (fpl != null) {
                                 // The centre is the mean of the four end points of the two central
                                 // intersection lines.
                                 Point3D cntr = new Point3D(0, 0, 0);
-                                cntr.X += central_line1.Points[0].X;
-                                cntr.Y += central_line1.Points[0].Y;
-                                cntr.Z += central_line1.Points[0].Z;
-                                cntr.X += central_line1.Points[1].X;
-                                cntr.Y += central_line1.Points[1].Y;
-                                cntr.Z += central_line1.Points[1].Z;
-                                cntr.X += central_line2.Points[0].X;
-                                cntr.Y += central_line2.Points[0].Y;
-                                cntr.Z += central_line2.Points[0].Z;
-                                cntr.X += central_line2.Points[1].X;
-                                cntr.Y += central_line2.Points[1].Y;
-                                cntr.Z += central_line2.Points[1].Z;
+                                cntr.X += central_line1.Points()[0].X;
+                                cntr.Y += central_line1.Points()[0].Y;
+                                cntr.Z += central_line1.Points()[0].Z;
+                                cntr.X += central_line1.Points()[1].X;
+                                cntr.Y += central_line1.Points()[1].Y;
+                                cntr.Z += central_line1.Points()[1].Z;
+                                cntr.X += central_line2.Points()[0].X;
+                                cntr.Y += central_line2.Points()[0].Y;
+                                cntr.Z += central_line2.Points()[0].Z;
+                                cntr.X += central_line2.Points()[1].X;
+                                cntr.Y += central_line2.Points()[1].Y;
+                                cntr.Z += central_line2.Points()[1].Z;
                                 cntr.X /= 4;
                                 cntr.Y /= 4;
                                 cntr.Z /= 4;
@@ -836,19 +836,19 @@ namespace App.Config
         {
             // The plane bisects the directions from the aup origin to the line centre and from the
             // centre on to the upper origin.
-            Direction prev = ((BasePoint3D)line.Center - aup.OriginAxis.Origin).NormalizedVector();
-            Direction next = (upper.OriginAxis.Origin - (BasePoint3D)line.Center).NormalizedVector();
-            Point3D prevPoint = line.Center - prev;
-            Point3D nextPoint = line.Center + next;
-            Direction dir = (BasePoint3D)(prevPoint + (BaseDirection)((BasePoint3D)nextPoint - (BasePoint3D)prevPoint) / 2) - (BasePoint3D)line.Center;
+            Direction prev = ((BasePoint3D)line.Center() - aup.OriginAxis.Origin).NormalizedVector();
+            Direction next = (upper.OriginAxis.Origin - (BasePoint3D)line.Center()).NormalizedVector();
+            Point3D prevPoint = line.Center() - prev;
+            Point3D nextPoint = line.Center() + next;
+            Direction dir = (BasePoint3D)(prevPoint + (BaseDirection)((BasePoint3D)nextPoint - (BasePoint3D)prevPoint) / 2) - (BasePoint3D)line.Center();
             Direction ndir = (BasePoint3D)prevPoint - (BasePoint3D)nextPoint;
-            return new Plane(line.Center, ndir, dir);
+            return new Plane(line.Center(), ndir, dir);
         }
 
         private static void RecalcForAuptAndUpper(ref ProfileFrame aup,ref ProfileFrame upper)
         {
-            double lreal = aup._ParallelLinesLocation[0].Key.Center.Distance(aup._ParallelLinesLocation[0].Value.Center);
-            double hreal = aup._ParallelLinesLocation[1].Key.Center.Distance(aup._ParallelLinesLocation[1].Value.Center);
+            double lreal = aup._ParallelLinesLocation[0].Key.Center().Distance(aup._ParallelLinesLocation[0].Value.Center());
+            double hreal = aup._ParallelLinesLocation[1].Key.Center().Distance(aup._ParallelLinesLocation[1].Value.Center());
             // The larger of the two box spans is the reach that the projection distance is tested
             // against.
             double real = lreal;
@@ -864,7 +864,7 @@ namespace App.Config
             }
             double h = 0;
             for (int index=0;index< aup._ContourLines.Count;index++) {
-                Point3D aupProjection = new Point3D(aup._ContourLines[index].Plane.PointProjection(upperOriginAxis));
+                Point3D aupProjection = new Point3D(aup._ContourLines[index].Plane().PointProjection(upperOriginAxis));
                 if (aupProjection != null ) {
                     // Half of the largest distance from the other origin to any contour edge
                     // plane.
@@ -875,8 +875,8 @@ namespace App.Config
                 }
             }
 
-            double hAup = upper._ParallelLinesLocation[0].Key.Center.Distance(upper._ParallelLinesLocation[0].Value.Center);
-            double wAup = upper._ParallelLinesLocation[1].Key.Center.Distance(upper._ParallelLinesLocation[1].Value.Center);
+            double hAup = upper._ParallelLinesLocation[0].Key.Center().Distance(upper._ParallelLinesLocation[0].Value.Center());
+            double wAup = upper._ParallelLinesLocation[1].Key.Center().Distance(upper._ParallelLinesLocation[1].Value.Center());
             double aupBox = hAup;
             if (wAup > hAup) {
                 aupBox = wAup;
@@ -891,7 +891,7 @@ namespace App.Config
             double aupDist = 0;
             for (int index = 0; index < upper._ContourLines.Count; index++) {
 
-                Point3D aupProjection = new Point3D(upper._ContourLines[index].Plane.PointProjection(aupOriginAxis));
+                Point3D aupProjection = new Point3D(upper._ContourLines[index].Plane().PointProjection(aupOriginAxis));
                 if (aupProjection != null) {
                     double distance = aupProjection.Distance(aupOriginAxis) / 2;
                     if (distance > aupDist) {
@@ -957,7 +957,7 @@ namespace App.Config
                     double x = VectorMath.a(e.PlaneNormal, n);
                     if (x < amin) {
                         amin = x;
-                        aline = e.PlaneNormal;
+                        aline = e.PlaneNormal();
                     }
                 }
             });
@@ -967,7 +967,7 @@ namespace App.Config
                     double x = VectorMath.a(e.PlaneNormal, n);
                     if (x < bmin) {
                         bmin = x;
-                        bline = e.PlaneNormal;
+                        bline = e.PlaneNormal();
                     }
                 }
             });

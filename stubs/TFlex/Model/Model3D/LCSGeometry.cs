@@ -22,5 +22,11 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The plane of the Y and Z axes: through the origin, square to the X axis, its own X axis along Y.</summary>
         public Plane PlaneYZ => new Plane(Origin, DirectionX, DirectionY);
+
+        /// <summary>The plane of the X and Y axes: through the origin, square to the Z axis, its own X axis along X.</summary>
+        public Plane PlaneXY => new Plane(Origin, DirectionZ, DirectionX);
+
+        /// <summary>The plane of the X and Z axes: through the origin, square to the Y axis, its own X axis along X.</summary>
+        public Plane PlaneXZ => new Plane(Origin, DirectionY, DirectionX);
     }
 }

@@ -23,5 +23,8 @@ namespace TFlex.Model.Model3D
     
         /// <summary>The sheet contour with its inner contours.</summary>
         public ModelContour LaminarContour { get; set; }
+
+        /// <summary>The normal of a flat profile: its plane surface's normal; null when the surface is not a plane.</summary>
+        public Direction PlaneDirection => (Surface as BasePlaneSurface)?.Plane.Normal.NormalizedVector();
     }
 }
