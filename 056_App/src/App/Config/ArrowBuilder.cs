@@ -68,8 +68,8 @@ namespace App.Config {
 				TFlex.Model.Model3D.Geometry.Direction direction2 = SurfaceHelpers.DirectionBetweenPoints(point3D, basePoint2).NormalizedVector();
 				// Each arm is 0.25 units long along the unit direction, so a contact at the origin
 				// with the first element along +X gives the point (0.25, 0, 0).
-				TFlex.Model.Model3D.Geometry.Point3D point3D2 = point3D + VectorMath.A(direction, 0.25);
-				TFlex.Model.Model3D.Geometry.Point3D point3D3 = point3D + VectorMath.A(direction2, 0.25);
+				TFlex.Model.Model3D.Geometry.Point3D point3D2 = point3D + VectorMath.Scale(direction, 0.25);
+				TFlex.Model.Model3D.Geometry.Point3D point3D3 = point3D + VectorMath.Scale(direction2, 0.25);
 				// Order is fixed: contact point, then the arm toward the first element, then the
 				// arm toward the second.
 				vertices.Add(new TFlex.Model.Model3D.FloatVector(point3D));

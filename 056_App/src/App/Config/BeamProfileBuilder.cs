@@ -208,7 +208,7 @@ namespace App.Config
             // zero vector.
             TFlex.Model.Model3D.Geometry.Direction vec_norm = oDefNormal.CrossProduct(this.tangent);
             //Провериаем нормаль - если нужно ведем противоположный вектор
-            if (VectorMath.A(new TFlex.Model.Model3D.Geometry.Direction(oXNormal.NormalizedVector()), new TFlex.Model.Model3D.Geometry.Direction(vec_norm)) > 0)
+            if (VectorMath.Dot(new TFlex.Model.Model3D.Geometry.Direction(oXNormal.NormalizedVector()), new TFlex.Model.Model3D.Geometry.Direction(vec_norm)) > 0)
             {
                 this.normal = vec_norm * -1;
             }

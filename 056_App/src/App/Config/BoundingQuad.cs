@@ -119,7 +119,7 @@ namespace App.Config
 		private double SignedDistance(TFlex.Model.Model3D.Geometry.BaseAxis axis, TFlex.Model.Model3D.Geometry.BasePoint3D point)
 		{
 			TFlex.Model.Model3D.Geometry.Direction offset = point - axis.Origin;
-			double dot = VectorMath.A(new TFlex.Model.Model3D.Geometry.Direction(axis.Direction), offset);
+			double dot = VectorMath.Dot(new TFlex.Model.Model3D.Geometry.Direction(axis.Direction), offset);
 			double distance = axis.Origin.Distance(point);
 			if (dot < 0.0)
 			{

@@ -125,7 +125,7 @@ namespace App.Config
                 // only its rotation about that system's X axis is measured.
                 Direction dirToPlaneYZ1 = targetLCS1.Geometry.PlaneYZ.PointProjection(targetPoint1) - targetLCS1.Geometry.Origin;
                 double k2 = VectorMath.GetCosine(dirToPlaneYZ1, new Direction(targetLCS1.Geometry.DirectionY));
-                double k3 = VectorMath.GetAngle(new Direction(targetLCS1.Geometry.DirectionZ), dirToPlaneYZ1, true);
+                double k3 = VectorMath.AngleBetween(new Direction(targetLCS1.Geometry.DirectionZ), dirToPlaneYZ1, true);
                 // The angle from Z has no sign of its own; a negative cosine against Y flips it,
                 // and the 1e-6 margin keeps values near 90 degrees from flipping on rounding
                 // noise.

@@ -73,8 +73,8 @@ namespace App.Config {
             this.rO = k;
             // Width is the length of k. With k = (0, 200, 0) the strip is 200 wide and the centre
             // lies 100 along k from c.
-            this.rP = App.Config.VectorMath.A(k);
-            this.rQ = new TFlex.Model.Model3D.Geometry.Point3D(((TFlex.Model.Model3D.Geometry.Point3D)(this.rN + App.Config.VectorMath.A(((TFlex.Model.Model3D.Geometry.Direction)(k.NormalizedVector())), (this.rP / 2D)))));
+            this.rP = App.Config.VectorMath.Length(k);
+            this.rQ = new TFlex.Model.Model3D.Geometry.Point3D(((TFlex.Model.Model3D.Geometry.Point3D)(this.rN + App.Config.VectorMath.Scale(((TFlex.Model.Model3D.Geometry.Direction)(k.NormalizedVector())), (this.rP / 2D)))));
             // Normal is d × k, so d and k must not be parallel, or the normal is a zero vector.
             this.ro = new TFlex.Model.Model3D.Geometry.Plane(((TFlex.Model.Model3D.Geometry.BasePoint3D)(this.rN)), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.CrossProduct(k))), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.NormalizedVector())));
             this.rp = System.Guid.NewGuid();
@@ -88,8 +88,8 @@ namespace App.Config {
                 TFlex.Model.Model3D.Geometry.Direction l = App.Config.SurfaceHelpers.DirectionBetweenPoints(this.rN, k);
                 // The angle comes back in degrees, hence the conversion before Sin. The sine times
                 // the distance gives how far across the strip the hit lies.
-                double m = App.Config.VectorMath.a(l, this.rn);
-                double n = App.Config.VectorMath.A(l);
+                double m = App.Config.VectorMath.AngleBetween(l, this.rn);
+                double n = App.Config.VectorMath.Length(l);
                 double o = (System.Math.Sin(((m * 3.1415926535897931D) 
                                 / 180D)) * n);
                 // A hit across-distance above rP or below 0 is outside the strip. A non-null
@@ -101,7 +101,7 @@ namespace App.Config {
                 else {
                     // A negative value means the hit lies behind the origin against rO, so it is
                     // dropped too.
-                    if ((App.Config.VectorMath.A(((TFlex.Model.Model3D.Geometry.Direction)(this.rO)), ((TFlex.Model.Model3D.Geometry.Direction)(l))) < 0D)) {
+                    if ((App.Config.VectorMath.Dot(((TFlex.Model.Model3D.Geometry.Direction)(this.rO)), ((TFlex.Model.Model3D.Geometry.Direction)(l))) < 0D)) {
                         k = null;
                     }
                 }
@@ -129,7 +129,7 @@ namespace App.Config {
                     if ((o != null)) {
                         p.Add(o);
                     }
-                    double q = App.Config.VectorMath.a(this.rn, new TFlex.Model.Model3D.Geometry.Direction(c.Normal));
+                    double q = App.Config.VectorMath.AngleBetween(this.rn, new TFlex.Model.Model3D.Geometry.Direction(c.Normal));
                     d = new App.Config.PlaneIntersector.IntersectionResult(k, p, q);
                 }
             }
@@ -168,7 +168,7 @@ namespace App.Config {
                         t.Add(s);
                     }
                     if ((t.Count > 0)) {
-                        double u = App.Config.VectorMath.a(this.rn, new Model3D.Geometry.Direction(c.Geometry.Direction));
+                        double u = App.Config.VectorMath.AngleBetween(this.rn, new Model3D.Geometry.Direction(c.Geometry.Direction));
                         d = new App.Config.PlaneIntersector.IntersectionResult(l, t, u);
                     }
                 }

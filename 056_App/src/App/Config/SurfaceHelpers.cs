@@ -136,10 +136,10 @@ namespace App.Config
 			// axis" used to pick the quadrant below.
 			Direction dirdefinAngle = (Direction)((BaseDirection)direction1.CrossProduct(direction2)).CrossProduct(direction1);
 			//Сначала определяем угол между векторами одинаково в обоих случаях
-			result = VectorMath.a(direction1, direction2);
+			result = VectorMath.AngleBetween(direction1, direction2);
 			//Далее определяем направление
-			double angleForVectorY = VectorMath.A(direction2, dirdefinAngle);
-			double angleForVectorX = VectorMath.A(direction1, direction2);
+			double angleForVectorY = VectorMath.Dot(direction2, dirdefinAngle);
+			double angleForVectorX = VectorMath.Dot(direction1, direction2);
 			// Quadrant offsets of 90, 180 or 270 are added to the base angle. The combination X<0,
 			// Y>0, or any exact zero, adds nothing.
 			if (angleForVectorX > 0 && angleForVectorY > 0)
@@ -385,7 +385,7 @@ namespace App.Config
 						{
 							Direction direct1 = DirectionBetweenPoints(new Point3D(node2.Key.Origin), p);
 							Direction direct2 = new Direction(node2.Key.Direction);
-							double dott = VectorMath.a(direct1, direct2);
+							double dott = VectorMath.AngleBetween(direct1, direct2);
 							if (dott < 1)
 							{
 								a = true;
