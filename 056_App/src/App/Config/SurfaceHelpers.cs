@@ -492,7 +492,7 @@ namespace App.Config
 					pointLCS1.DirectionToAxisY = wplane.Geometry.Direction;
 					pointLCS2.DirectionToAxisY = wplane.Geometry.Direction;
 					Fragment3D frag = new Fragment3D(fragmentName, document1, false, false);
-					AttributeChecker.A(frag);
+					global::a.AttributeChecker.Check(frag);
 					if (frag != null)
 					{
 						// The fragment is placed by matching its default coordinate system to the
