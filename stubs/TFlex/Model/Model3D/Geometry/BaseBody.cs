@@ -72,5 +72,8 @@ namespace TFlex.Model.Model3D.Geometry
             }
             return 0;
         }
+
+        /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
+        public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
     }
 }

@@ -12,6 +12,7 @@ namespace TFlex.Model.Model3D.Geometry
     
         /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
         public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
+    
 
         /// <summary>Whether the body, taken as a wire, is closed.</summary>
         public bool IsClosedIfWire { get; set; }
@@ -60,6 +61,23 @@ namespace TFlex.Model.Model3D.Geometry
             for (int i = 0; i < Vertices.Length; i++)
                 if (Vertices[i]?.Point != null)
                     yield return Vertices[i].Point;
+        }
+
+        /// <summary>The length of the body taken as a wire: the sum of its edges' lengths.</summary>
+        public double LengthIfWire
+        {
+            get
+            {
+                double length = 0.0;
+                foreach (ModelEdge edge in Edges)
+                {
+                    if (edge.Curve != null && edge.Interval != null)
+                    {
+                        length += edge.Curve.Length(edge.Interval);
+                    }
+                }
+                return length;
+            }
         }
     }
 }

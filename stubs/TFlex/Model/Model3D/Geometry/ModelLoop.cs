@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>A loop of edges of a face.</summary>
-    public class ModelLoop : ModelTopol
+    public class ModelLoop : BaseLoop
     {
         public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
 
@@ -12,5 +12,8 @@ namespace TFlex.Model.Model3D.Geometry
         public BaseFace[] Faces { get; set; } = new BaseFace[0];
 
         public LoopGeometry Geometry { get; set; }
+
+        /// <summary>The loop's name.</summary>
+        public string Name { get; set; }
     }
 }
