@@ -220,7 +220,7 @@ namespace Fragments
             // object exists when it is added to the group.
             feature.UpdateFeature(true);
             document.ApplyChanges(true);
-            string groupName = Localization.ResourceStrings2.ResourceText103();
+            string groupName = global::Localization.ResourceStrings2.ResourceText103();
             TFlex.Model.ModelObject element = feature.GetModelObject();
             // The cast yields null when the model object is not a 3D object.
             App.Controls.GroupPlacer.AddObjectToGroup(document, groupName, (TFlex.Model.Model3D.Object3D)((element is TFlex.Model.Model3D.Object3D) ? element : null));
@@ -228,7 +228,7 @@ namespace Fragments
 
         public void AddToGroup(TFlex.Model.Document document)
         {
-            string groupName = Localization.ResourceStrings2.ResourceText103();
+            string groupName = global::Localization.ResourceStrings2.ResourceText103();
             TFlex.Model.ModelObject element = feature.GetModelObject();
             App.Controls.GroupPlacer.AddObjectToGroup(document, groupName, (TFlex.Model.Model3D.Object3D)((element is TFlex.Model.Model3D.Object3D) ? element : null));
         }
@@ -854,7 +854,7 @@ namespace Fragments
         {
             // Angle from the axis to the point. Negative results are raised by full turns into the
             // range from 0 up to 2π; for example, -π/2 becomes 3π/2 (about 4.712).
-            SetAngle(axis.AngleTo(point.GetPoint()));
+            SetAngle(axis.ParameterAt(point.Point));
             // Only negative values are corrected; a result of 2π or more is left as is.
             while (GetAngle() < 0.0)
             {
@@ -864,7 +864,7 @@ namespace Fragments
         private void AlignNormal()
         {
             TFlex.Model.Model3D.Geometry.BaseDirection normal = GetPlane().Normal;
-            if (GetAxis().GetDirection().GetVector() * normal < 0.0)
+            if (GetAxis().Direction * normal < 0.0)
             {
                 normal = normal * -1.0;
             }

@@ -114,5 +114,43 @@ namespace Fragments
 		CircleSampler CreateSampler(BasePoint3D point = null);
 		IFeatureElement CreateFeatureElement();
 		void Reset();
+		// The members below are the ones its callers name (ObjectTransformPresenter).
+		LCS GetLcs();
+		Document GetDocument();
+		ModelObject GetModelObject();
+		void SetModelObject(ModelObject modelObject);
+		EdgeKind GetDimensionType();
+		void SetDimensionType(EdgeKind kind);
+		SurfaceRole GetAxisOrientation();
+		void SetAxisOrientation(SurfaceRole role);
+		Parameter GetPrimaryParameter();
+		Parameter GetSecondaryParameter();
+		Parameter GetTertiaryParameter();
+		Parameter GetSizeParameter();
+		Parameter GetParameterValue();
+		void ApplyParameter(Parameter parameter);
+		void SetAngle(Parameter parameter);
+		Parameter GetAngleSide();
+		TFlex.Model.Model3D.Geometry.Plane GetAnglePlane();
+		double GetAngleRadius();
+		void SetSplineFlag(Parameter parameter);
+		void SetSplineSize(Parameter parameter);
+		ModelPoint3D GetStartPoint();
+		void SetStartPoint(ModelPoint3D point);
+		ModelPoint3D GetEndPoint();
+		void SetEndPoint(ModelPoint3D point);
+		ModelPoint3D GetCenterPoint();
+		void SetCenterPoint(ModelPoint3D point);
+		ModelDirection GetDirection();
+		void SetDirection(BaseDirection direction);
+		void SetPoint3D(BasePoint3D point);
+		FragmentBase GetSelectedItem();
+		void SetSelectedItem(FragmentBase item);
+		void ClearSelection();
+		object GetSessionObject();
+		bool IsTransformActive();
+		void SetEnabled(bool enabled);
+		void AttachSurface(ModelSurface surface);
+		void Restart();
 	}
 }

@@ -182,7 +182,7 @@ namespace Fragments
                 AngularDimension angular = dimension as AngularDimension;
                 // a is brought into one sign range: at least 0 for Reinforced (direction reversed
                 // as well), otherwise at most 0. The written angle is pa - a.
-                double a = AngleMath.ToDegrees(angular.GetAxis().AngleTo(coordinateSystem.Origin));
+                double a = AngleMath.ToDegrees(angular.GetAxis().ParameterAt(coordinateSystem.Origin));
                 double pa = AngleMath.ToDegrees(angular.GetAngle());
                 TFlex.Model.Model3D.Geometry.Direction direction = new TFlex.Model.Model3D.Geometry.Direction(dimension.GetFrame().AxisX().ToVector());
                 TFlex.Model.Model3D.Geometry.Direction normal = new TFlex.Model.Model3D.Geometry.Direction(dimension.GetFrame().AxisZ().ToVector());

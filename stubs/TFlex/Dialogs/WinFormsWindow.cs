@@ -1,16 +1,15 @@
 // Stand-in of the CAD host's API (see README).
-using System.Windows.Forms;
 
 namespace TFlex.Dialogs
 {
     /// <summary>A WinForms control hosted in a dialog.</summary>
     public class WinFormsWindow
     {
-        public WinFormsWindow(Control control)
+        public WinFormsWindow(System.Windows.Forms.Control control)
         {
             Control = control;
         }
 
-        public Control Control { get; }
+        public System.Windows.Forms.Control Control { get; }
     }
 }

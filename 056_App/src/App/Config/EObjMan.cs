@@ -548,6 +548,7 @@ namespace App.Ranges
 		bool Supports(Operation operation);
 		IPlaneFeature Find(Operation operation);
 		IPlaneFeature Create(Operation operation);
+		IPlaneFeature CreateFeature(Document document);
 	}
 	public enum PanelMode : int
 	{

@@ -12,5 +12,13 @@ namespace TFlex.Model.Model3D
         {
             Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
         }
+
+        /// <summary>The axes set to follow a direction, in the order they were added.</summary>
+        public List<KeyValuePair<TransformationCoordinate, Geometry.ModelDirection>> AxisDirections { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.ModelDirection>>();
+
+        public void AddSetAxisDirectionTransf(TransformationCoordinate axis, Geometry.ModelDirection direction)
+        {
+            AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.ModelDirection>(axis, direction));
+        }
     }
 }

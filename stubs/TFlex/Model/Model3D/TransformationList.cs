@@ -23,5 +23,7 @@ namespace TFlex.Model.Model3D
         public int GroupCount => groups.Count;
 
         public void DeleteAllBaseTransfGroups() => groups.Clear();
+
+        public int GetBaseTransfCount() => groups.Count;
     }
 }
