@@ -7,5 +7,29 @@ namespace a
     {
         /// <summary>The value of the parameter (a plain number converts to a parameter of that value).</summary>
         public static double ToDouble(Parameter parameter) => parameter.Value;
+
+        /// <summary>A new parameter with the same link: the variable when it has one, else the value; null stays null.</summary>
+        public static Parameter Copy(Parameter parameter)
+        {
+            if (parameter == null)
+            {
+                return null;
+            }
+            return parameter.Variable != null ? new Parameter(parameter.Variable) : new Parameter(parameter.Value);
+        }
+
+        /// <summary>Equal when both are null, when both link the same variable, or when neither is linked and the values are equal.</summary>
+        public static bool AreEqual(Parameter left, Parameter right)
+        {
+            if (left == null || right == null)
+            {
+                return left == null && right == null;
+            }
+            if (left.Variable != null || right.Variable != null)
+            {
+                return ReferenceEquals(left.Variable, right.Variable);
+            }
+            return left.Value == right.Value;
+        }
     }
 }

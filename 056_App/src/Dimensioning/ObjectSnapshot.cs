@@ -662,32 +662,32 @@ namespace Dimensioning
             if (flag && fragment != null && builder != null)
             {
                 this.isSelected = true;
-                this.title = AttributeChecker.GetString(fragment, FragmentHelper.LookupKey026);
-                this.originX = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey006, false, Array.Empty<string>());
-                this.originY = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey005, false, Array.Empty<string>());
-                this.offsetX2 = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey015, false, Array.Empty<string>());
-                this.originZ = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey014, false, Array.Empty<string>());
-                this.scaleX = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey019, false, Array.Empty<string>());
-                this.offsetY = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey017, false, Array.Empty<string>());
-                this.offsetZ2 = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey018, false, Array.Empty<string>());
-                this.scaleZ = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey021, false, Array.Empty<string>());
-                this.depth = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey004, false, Array.Empty<string>());
-                this.ratio2 = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey002, false, Array.Empty<string>());
-                this.aspect = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey003, false, Array.Empty<string>());
-                this.limitLow2 = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey001, false, Array.Empty<string>());
-                this.limitHigh = AttributeChecker.GetDouble(fragment, FragmentHelper.LookupKey036, false, Array.Empty<string>());
-                this.revision = AttributeChecker.GetInteger(fragment, FragmentHelper.LookupKey037, false);
-                this.indexA = AttributeChecker.GetInteger(fragment, FragmentHelper.LookupKey087, false);
-                this.indexB = AttributeChecker.GetInteger(fragment, FragmentHelper.LookupKey088, false);
-                this.indexC = AttributeChecker.GetInteger(fragment, FragmentHelper.LookupKey089, false);
+                this.title = AttributeChecker.GetTextValue(fragment, FragmentHelper.LookupKey026);
+                this.originX = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey006, false);
+                this.originY = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey005, false);
+                this.offsetX2 = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey015, false);
+                this.originZ = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey014, false);
+                this.scaleX = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey019, false);
+                this.offsetY = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey017, false);
+                this.offsetZ2 = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey018, false);
+                this.scaleZ = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey021, false);
+                this.depth = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey004, false);
+                this.ratio2 = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey002, false);
+                this.aspect = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey003, false);
+                this.limitLow2 = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey001, false);
+                this.limitHigh = AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey036, false);
+                this.revision = (int)AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey037, false);
+                this.indexA = (int)AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey087, false);
+                this.indexB = (int)AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey088, false);
+                this.indexC = (int)AttributeChecker.GetVariableValue(fragment, FragmentHelper.LookupKey089, false);
                 // The builder receives a coordinate system read from the fragment, so this
                 // constructor changes the builder as well as reading from it.
-                builder.Assign(VectorMath.GetCoordinateSystem(fragment, ResourceStrings.CachedText004()));
+                builder.Assign(VectorMath.FindSourceLcs(fragment, ResourceStrings.CachedText004()));
                 this.flags = (uint)fragment.ObjectId;
                 // Read after Assign, so the value reflects the coordinate system assigned just
                 // above.
-                this.weight2 = builder.SourceItem.PivotSource;
-                this.code = AttributeChecker.GetString(fragment, FragmentHelper.LookupKey035);
+                this.weight2 = builder.SourceItem().PivotSource;
+                this.code = AttributeChecker.GetTextValue(fragment, FragmentHelper.LookupKey035);
                 // isHidden marks whether the fragment branch ran: true when the attributes were
                 // loaded, false otherwise; the stream constructor restores it as saved.
                 this.isHidden = true;
@@ -697,12 +697,12 @@ namespace Dimensioning
                 this.isHidden = false;
                 if (operation is Fragment3D frag3D)
                 {
-                    this.titleValue = AttributeChecker.GetString(frag3D, ResourceStrings.FragmentTitleKey());
+                    this.titleValue = AttributeChecker.GetTextValue(frag3D, ResourceStrings.FragmentTitleKey());
                     // When the first title attribute is empty, a second key is tried; if both are
                     // empty the title stays empty, replacing the default given at the declaration.
                     if (string.IsNullOrEmpty(this.titleValue))
                     {
-                        this.titleValue = AttributeChecker.GetString(frag3D, ResourceStrings.FragmentTitleFallbackKey());
+                        this.titleValue = AttributeChecker.GetTextValue(frag3D, ResourceStrings.FragmentTitleFallbackKey());
                     }
                 }
             }
@@ -869,7 +869,7 @@ namespace Dimensioning
             if (Index >= 0 && Index < this.objectIds.Count)
             {
                 ObjectId ObjectId = ObjectId.Create(this.objectIds[Index]);
-                if (ObjectId != (ObjectId) null && ObjectId.IsValid)
+                if (ObjectId.IsValid)
                 {
                     result = doc.GetObjectById(ObjectId);
                 }
@@ -889,7 +889,7 @@ namespace Dimensioning
             if (Index >= 0 && Index < this.objectIds.Count)
             {
                 ObjectId ObjectId = ObjectId.Create(this.objectIds[Index]);
-                if (ObjectId != (ObjectId) null && ObjectId.IsValid)
+                if (ObjectId.IsValid)
                 {
                     ModelObject modelObject = doc.GetObjectById(ObjectId);
                     if (modelObject != null)

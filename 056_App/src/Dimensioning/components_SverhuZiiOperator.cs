@@ -65,19 +65,19 @@ namespace Dimensioning
 			// This is the X extent, already rounded to 5 decimals, divided by the document unit
 			// factor and rounded to 2. For example, 1234.567891 becomes 1234.56789, and with a
 			// factor of 1 it becomes 1234.57.
-			return Math.Round(_roundedX / UnitScale.A(_operation.Document), 2);
+			return Math.Round(_roundedX / UnitScale.GetUnitToMeter(_operation.Document), 2);
 		}
 
 		public double GetLocalHeight()
 		{
 			// This is the Y extent. It is scaled and rounded the same way as the X extent.
-			return Math.Round(_roundedY / UnitScale.A(_operation.Document), 2);
+			return Math.Round(_roundedY / UnitScale.GetUnitToMeter(_operation.Document), 2);
 		}
 
 		public double GetHeight()
 		{
 			// This is the Z extent. It is scaled and rounded the same way as the X extent.
-			return Math.Round(_roundedZ / UnitScale.A(_operation.Document), 2);
+			return Math.Round(_roundedZ / UnitScale.GetUnitToMeter(_operation.Document), 2);
 		}
 
 		public LCS GetCoordinateSystem()
@@ -242,7 +242,7 @@ namespace Dimensioning
 			// value is kept.
 			if (originX.HasValue && originY.HasValue && originZ.HasValue)
 			{
-				_localOrigin = new Point3D(originX.Value * UnitScale.A(_operation.Document), originY.Value * UnitScale.A(_operation.Document), originZ.Value * UnitScale.A(_operation.Document));
+				_localOrigin = new Point3D(originX.Value * UnitScale.GetUnitToMeter(_operation.Document), originY.Value * UnitScale.GetUnitToMeter(_operation.Document), originZ.Value * UnitScale.GetUnitToMeter(_operation.Document));
 			}
 			// The box is built from the coordinate-system values above, not from world
 			// coordinates.

@@ -162,7 +162,7 @@ namespace Fragments
 				{
 					// A new Parameter is built from the computed number, so changes to it do not
 					// reach Spacing.
-					return new Parameter(global::a.ParameterUtil.GetValue(this.Spacing) * 2.0);
+					return new Parameter(global::a.ParameterUtil.ToDouble(this.Spacing) * 2.0);
 				}
 				return this.Spacing;
 			}
