@@ -67,5 +67,8 @@ namespace TFlex.Model.Model3D.Geometry
                 return length;
             }
         }
+
+        /// <summary>The vertices of the body, taken as a wire, in order along it.</summary>
+        public BaseVertices Vertices { get; set; } = new BaseVertices();
     }
 }
