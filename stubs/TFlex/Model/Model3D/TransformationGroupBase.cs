@@ -20,5 +20,11 @@ namespace TFlex.Model.Model3D
         {
             AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.ModelDirection>(axis, direction));
         }
+
+        /// <summary>Adds a step that turns the axis to the given direction.</summary>
+        public void AddSetAxisDirectionTransf(TransformationCoordinate coordinate, Geometry.BaseDirection direction)
+        {
+            AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>(coordinate, direction));
+        }
     }
 }

@@ -10,5 +10,10 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The loop's name.</summary>
         public string Name { get; set; }
+
+        /// <summary>The faces the loop bounds.</summary>
+        public BaseFace[] Faces { get; set; } = new BaseFace[0];
+
+        public LoopGeometry Geometry { get; set; }
     }
 }
