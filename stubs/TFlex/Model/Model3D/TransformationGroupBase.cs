@@ -14,12 +14,7 @@ namespace TFlex.Model.Model3D
         }
 
         /// <summary>The axes set to follow a direction, in the order they were added.</summary>
-        public List<KeyValuePair<TransformationCoordinate, Geometry.ModelDirection>> AxisDirections { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.ModelDirection>>();
-
-        public void AddSetAxisDirectionTransf(TransformationCoordinate axis, Geometry.ModelDirection direction)
-        {
-            AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.ModelDirection>(axis, direction));
-        }
+        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>> AxisDirections { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>>();
 
         /// <summary>Adds a step that turns the axis to the given direction.</summary>
         public void AddSetAxisDirectionTransf(TransformationCoordinate coordinate, Geometry.BaseDirection direction)
