@@ -119,14 +119,6 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>The curve parameter at the given share of the curve's length; the stand-in's curves run evenly, so it is the same value.</summary>
         public double ConvertParamByLengthRatio(double ratio) => ratio;
 
-        /// <summary>The derivatives at the parameter up to the given order; the stand-in gives the first one (the tangent) only.</summary>
-        public Direction[] Derivative(double t, int order)
-        {
-            Direction[] result = new Direction[Math.Max(1, order)];
-            result[0] = Tangent(t);
-            return result;
-        }
-
         /// <summary>Where the curve over its interval meets the other over its one, both bounded.</summary>
         public IntersectCurveData IntersectCurve(BaseInterval interval, BaseCurve other, BaseInterval otherInterval)
         {
@@ -141,5 +133,13 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The binormal at the parameter; a plain curve has none.</summary>
         public virtual Direction Binormal(double t) => null;
+
+        /// <summary>The derivatives at the parameter up to the given order; the stand-in gives the first one (the tangent) only.</summary>
+        public Direction[] Derivative(double t, int order)
+        {
+            Direction[] result = new Direction[Math.Max(1, order)];
+            result[0] = Tangent(t);
+            return result;
+        }
     }
 }

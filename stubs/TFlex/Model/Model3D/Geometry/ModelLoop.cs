@@ -8,12 +8,12 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
 
+        /// <summary>The loop's name.</summary>
+        public string Name { get; set; }
+
         /// <summary>The faces the loop bounds.</summary>
         public BaseFace[] Faces { get; set; } = new BaseFace[0];
 
         public LoopGeometry Geometry { get; set; }
-
-        /// <summary>The loop's name.</summary>
-        public string Name { get; set; }
     }
 }
