@@ -56,5 +56,8 @@ namespace TFlex.Model
         {
             Regenerate(false);
         }
+
+        /// <summary>Whether the object is gone: deleted from its document, or made in none.</summary>
+        public bool IsDisposed => Document == null;
 }
 }

@@ -7,5 +7,13 @@ namespace TFlex.Model
     {
         /// <summary>True for a full regeneration of every object.</summary>
         public bool Full { get; set; }
+
+        public bool UpdateAllLinks { get; set; }
+
+        public bool UpdateBillOfMaterials { get; set; }
+
+        public bool Projections { get; set; }
+
+        public bool UpdateProductStructures { get; set; }
     }
 }

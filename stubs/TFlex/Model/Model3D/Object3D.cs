@@ -31,5 +31,11 @@ namespace TFlex.Model.Model3D
         public class GeomReference
         {
         }
+
+        /// <summary>The layer the object is on.</summary>
+        public Layer Layer { get; set; }
+
+        /// <summary>A reference to this object for use in the document it is in.</summary>
+        public ModelObject CreateReference() => CreateReference(null);
     }
 }

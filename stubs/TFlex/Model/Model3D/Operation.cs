@@ -42,5 +42,8 @@ namespace TFlex.Model.Model3D
         {
             return false;
         }
+
+        /// <summary>The operation's real property of that name; a plain operation has none, so null.</summary>
+        public virtual double? GetRealProperty(string name) => null;
 }
 }

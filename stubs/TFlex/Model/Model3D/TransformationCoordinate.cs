@@ -10,5 +10,8 @@ namespace TFlex.Model.Model3D
         tcX = X,
         tcY = Y,
         tcZ = Z,
+        WorldCS,
+        ObjectCS
+    
     }
 }

@@ -7,5 +7,7 @@ namespace TFlex.Model.Model3D
         Global,
         CoordinateSystem,
         tctGlobalCS = Global,
+        ObjecCS3
+    
     }
 }
