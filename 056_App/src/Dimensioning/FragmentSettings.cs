@@ -726,8 +726,8 @@ namespace Dimensioning
           }
           // The profile unit is taken from the fragment only when the attribute check returns
           // true. Otherwise it keeps its default.
-          if (AttributeChecker.a(_fr5, ResourceStrings.afi(), true))
-            result.SetProfileUnit(AttributeChecker.b(_fr5, ResourceStrings.afi()));
+          if (!string.IsNullOrEmpty(AttributeChecker.GetTextValue(_fr5, ResourceStrings.afi())))
+            result.SetProfileUnit(AttributeChecker.GetTextValue(_fr5, ResourceStrings.afi()));
         }
       }
 
@@ -791,13 +791,13 @@ namespace Dimensioning
 
         // This overrides any material group found from the building element part fragment above.
         // It runs whenever the object is found, even when the earlier title matching succeeded.
-        result.SetMaterialGroup(AttributeChecker.b(_fr, ResourceStrings.anK()));
+        result.SetMaterialGroup(AttributeChecker.GetTextValue(_fr, ResourceStrings.anK()));
 
         try
         {
           // A value that is not a ShapeKind2 name makes Enum.Parse throw. The kind then falls back
           // to Undefined instead of failing the whole read.
-          result.SetKind((ShapeKind2)Enum.Parse(typeof(ShapeKind2), AttributeChecker.b(_fr, ResourceStrings.ank())));
+          result.SetKind((ShapeKind2)Enum.Parse(typeof(ShapeKind2), AttributeChecker.GetTextValue(_fr, ResourceStrings.ank())));
         }
         catch (Exception)
         {
@@ -806,23 +806,23 @@ namespace Dimensioning
 
         // This count decides below how many of the three specification slots are filled from the
         // operation.
-        result.SetSpecificationEntryCount(AttributeChecker.B(_fr, ResourceStrings.anL()).IntValue);
-        result.SetPaintArea(AttributeChecker.B(_fr, ResourceStrings.anl()).Value);
+        result.SetSpecificationEntryCount((int)AttributeChecker.GetVariableValue(_fr, ResourceStrings.anL(), false));
+        result.SetPaintArea(AttributeChecker.GetVariableValue(_fr, ResourceStrings.anl(), false));
 
         // The path overrides below run only when the object is a Fragment3D. Each one also needs
         // its level flag set, an existing designation and the attribute present.
         if (_fr != null)
         {
-          if (result.HasBuildingElementPartFragment() && result.BuildingElementPartDesignation() != null && AttributeChecker.a(_fr, ResourceStrings.anM(), true))
-            result.BuildingElementPartDesignation().SetPath(AttributeChecker.b(_fr, ResourceStrings.anM()));
-          if (result.HasPartFragment() && result.PartDesignation() != null && AttributeChecker.a(_fr, ResourceStrings.anm(), true))
-            result.PartDesignation().SetPath(AttributeChecker.b(_fr, ResourceStrings.anm()));
-          if (result.HasWorkshopPartFragment() && result.WorkshopPartDesignation() != null && AttributeChecker.a(_fr, ResourceStrings.anN(), true))
-            result.WorkshopPartDesignation().SetPath(AttributeChecker.b(_fr, ResourceStrings.anN()));
-          if (result.HasLoadBearingFragment() && result.LoadBearingDesignation() != null && AttributeChecker.a(_fr, ResourceStrings.ann(), true))
-            result.LoadBearingDesignation().SetPath(AttributeChecker.b(_fr, ResourceStrings.ann()));
-          if (result.HasBuildingStructureFragment() && result.BuildingStructureDesignation() != null && AttributeChecker.a(_fr, ResourceStrings.anO(), true))
-            result.BuildingStructureDesignation().SetPath(AttributeChecker.b(_fr, ResourceStrings.anO()));
+          if (result.HasBuildingElementPartFragment() && result.BuildingElementPartDesignation() != null && !string.IsNullOrEmpty(AttributeChecker.GetTextValue(_fr, ResourceStrings.anM())))
+            result.BuildingElementPartDesignation().SetPath(AttributeChecker.GetTextValue(_fr, ResourceStrings.anM()));
+          if (result.HasPartFragment() && result.PartDesignation() != null && !string.IsNullOrEmpty(AttributeChecker.GetTextValue(_fr, ResourceStrings.anm())))
+            result.PartDesignation().SetPath(AttributeChecker.GetTextValue(_fr, ResourceStrings.anm()));
+          if (result.HasWorkshopPartFragment() && result.WorkshopPartDesignation() != null && !string.IsNullOrEmpty(AttributeChecker.GetTextValue(_fr, ResourceStrings.anN())))
+            result.WorkshopPartDesignation().SetPath(AttributeChecker.GetTextValue(_fr, ResourceStrings.anN()));
+          if (result.HasLoadBearingFragment() && result.LoadBearingDesignation() != null && !string.IsNullOrEmpty(AttributeChecker.GetTextValue(_fr, ResourceStrings.ann())))
+            result.LoadBearingDesignation().SetPath(AttributeChecker.GetTextValue(_fr, ResourceStrings.ann()));
+          if (result.HasBuildingStructureFragment() && result.BuildingStructureDesignation() != null && !string.IsNullOrEmpty(AttributeChecker.GetTextValue(_fr, ResourceStrings.anO())))
+            result.BuildingStructureDesignation().SetPath(AttributeChecker.GetTextValue(_fr, ResourceStrings.anO()));
         }
       }
 

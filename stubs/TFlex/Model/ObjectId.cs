@@ -39,5 +39,11 @@ namespace TFlex.Model
         public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         public static ObjectId Create(ulong value) => new ObjectId((uint)value);
+
+        /// <summary>The id written in the text; throws when the text is no number.</summary>
+        public static ObjectId Parse(string text) => new ObjectId(uint.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
+
+        /// <summary>The id written in the text; the invalid id when the text is no number.</summary>
+        public static ObjectId TryParse(string text) => uint.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out uint value) ? new ObjectId(value) : new ObjectId(0U);
     }
 }
