@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace TFlex.Model
 {
     /// <summary>Named attributes of a document or an object.</summary>
-    public class Attributes
+    public class Attributes : IEnumerable<ModelAttribute>
     {
         private readonly Dictionary<string, string> texts = new Dictionary<string, string>();
 
@@ -21,5 +21,16 @@ namespace TFlex.Model
         {
             texts.Remove(name);
         }
+
+        /// <summary>The attributes held, by name and value.</summary>
+        public IEnumerator<ModelAttribute> GetEnumerator()
+        {
+            foreach (KeyValuePair<string, string> pair in texts)
+            {
+                yield return new ModelAttribute(pair.Key, pair.Value);
+            }
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

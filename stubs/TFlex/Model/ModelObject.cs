@@ -37,6 +37,14 @@ namespace TFlex.Model
         public virtual void Regenerate(bool full)
         {
         }
+
+        private bool markedChanged;
+
+        /// <summary>Marks the object changed, so the next regeneration rebuilds it.</summary>
+        public void MarkChanged()
+        {
+            markedChanged = true;
+        }
     
         /// <summary>The object type of the group the object is selected in.</summary>
         public ObjectType GroupType { get; set; }

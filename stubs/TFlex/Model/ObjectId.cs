@@ -39,5 +39,13 @@ namespace TFlex.Model
         public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         public static ObjectId Create(ulong value) => new ObjectId((uint)value);
+
+        /// <summary>Reads an id written as its number (as ToString writes it); false, with the empty id, when the text is not one.</summary>
+        public static bool TryParse(string text, out ObjectId id)
+        {
+            bool parsed = uint.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out uint number);
+            id = new ObjectId(parsed ? number : 0U);
+            return parsed;
+        }
     }
 }

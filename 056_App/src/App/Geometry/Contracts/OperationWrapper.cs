@@ -23,7 +23,7 @@ namespace App.Geometry.Contracts
 
         public virtual bool IsFrozen() => false;
 
-        public Path3D Path => this._NotchedPart.A();
+        public Path3D Path => this._NotchedPart.GetPath();
 
         public Document Document => this._NotchedPart.GetDocument();
 
@@ -33,7 +33,7 @@ namespace App.Geometry.Contracts
 
         public bool HasChanges => this._NotchedPart.IsEnabled();
 
-        public void SetEnabled(bool value) => this._NotchedPart.A(value);
+        public void SetEnabled(bool value) => this._NotchedPart.SetEnabled(value);
 
         public Parameter Parameter => this._NotchedPart.GetParameter();
 
@@ -49,7 +49,7 @@ namespace App.Geometry.Contracts
                 new c.ServiceParameter[] { new c.ServiceValue<D.IProfileSource>(profileSource) });
             // Pick results are written back into the profile source before the part reads it.
             profileSource.A(_PickService.A(profileSource));
-            _NotchedPart = OperationRegistry.CurrentSession.A(document, profileSource);
+            _NotchedPart = OperationRegistry.CurrentSession.Create(document, profileSource);
             var groupName = ResourceStrings2.ResourceText0743();
             var model = _NotchedPart.GetObject();
             GroupPlacer.AddObjectToGroup(document, groupName, model as Object3D);
@@ -85,21 +85,21 @@ namespace App.Geometry.Contracts
             }
         }
 
-        public virtual void SetIndex(int first, int second) => _NotchedPart.A(first, second);
+        public virtual void SetIndex(int first, int second) => _NotchedPart.SetIndices(first, second);
 
         public virtual void ApplyParameters(D.IProfileSource profileSource)
         {
             profileSource.A(_PickService.A(profileSource));
-            _NotchedPart.A(profileSource);
+            _NotchedPart.SetPlacement(profileSource);
         }
 
-        public virtual void SetDirection(BaseDirection direction) => _NotchedPart.A(direction);
+        public virtual void SetDirection(BaseDirection direction) => _NotchedPart.SetDirection(direction);
 
-        public virtual void SetParameter(Parameter parameter) => _NotchedPart.A(parameter);
+        public virtual void SetParameter(Parameter parameter) => _NotchedPart.SetParameter(parameter);
 
-        public virtual void SetPath(Path3D path) => _NotchedPart.A(path);
+        public virtual void SetPath(Path3D path) => _NotchedPart.SetPath(path);
 
-        public virtual void SetChange(JointType change) => _NotchedPart.A(change);
+        public virtual void SetChange(JointType change) => _NotchedPart.SetJointType(change);
 
         /// <summary>
         /// The object itself is always first; attributes whose value fails to parse or names no
@@ -114,7 +114,7 @@ namespace App.Geometry.Contracts
                 if (attribute.Name.StartsWith(ObjectIdPrefix))
                 {
                     var text = attribute.Value.ToString();
-                    ObjectId id = null;
+                    ObjectId id = default(ObjectId);
                     if (ObjectId.TryParse(text, out id))
                     {
                         var related = modelObject.Document.GetObjectById(id);
@@ -157,7 +157,7 @@ namespace App.Geometry.Contracts
             OperationWrapper wrapper = null;
             if (OperationRegistry.CurrentSession != null)
             {
-                var notchedPart = OperationRegistry.CurrentSession.a(operation);
+                var notchedPart = OperationRegistry.CurrentSession.CreateFromOperation(operation);
                 if (notchedPart != null)
                 {
                     wrapper = new OperationWrapper(notchedPart, profileSource, container);
@@ -171,13 +171,13 @@ namespace App.Geometry.Contracts
         /// </summary>
         public static OperationWrapper CreateBounding(Operation operation, Document document, D.IProfileSource profileSource, c.ServiceContainer container)
         {
-            Fragments.FragmentHandler handler = null;
+            global::Fragments.FragmentHandler handler = null;
             if (OperationRegistry.CurrentSession != null)
             {
-                var notchedPart = OperationRegistry.CurrentSession.B(operation);
+                var notchedPart = OperationRegistry.CurrentSession.CreateForOperation(operation);
                 if (notchedPart != null)
                 {
-                    handler = new Fragments.FragmentHandler(notchedPart, profileSource, container);
+                    handler = new global::Fragments.FragmentHandler(notchedPart, profileSource, container);
                 }
             }
             return handler;
@@ -272,11 +272,11 @@ namespace App.Geometry.Contracts
             ((IDisposable)_PickService).Dispose();
         }
 
-        public void SetDouble(string name, double value) => _NotchedPart.A(name, value);
+        public void SetDouble(string name, double value) => _NotchedPart.SetParameterValue(name, value);
 
-        public void SetString(string name, string value) => _NotchedPart.A(name, value);
+        public void SetString(string name, string value) => _NotchedPart.SetParameterValue(name, value);
 
-        public void SetInt(string name, int value) => _NotchedPart.A(name, value);
+        public void SetInt(string name, int value) => _NotchedPart.SetParameterValue(name, value);
 
         public static readonly string ModelAttributeKey = ResourceStrings.agb();
         public static readonly string ParameterKey = ResourceStrings.agC();
