@@ -18,6 +18,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using a;
+using ParameterValue = A.ParameterValue;
 
 namespace App.Geometry.Contracts
 {
@@ -439,7 +440,7 @@ namespace App.Geometry.Contracts
 			}
 			if (result == ProfileType.Unknown && so is Fragment3D)
 			{
-				ParameterValue n = AttributeFinder.A(so as Fragment3D, FragmentHelper.LookupKey024, false, false, true);
+				ParameterValue n = AttributeFinder.GetFragmentVariableValue(so as Fragment3D, FragmentHelper.LookupKey024, false, false, true);
 				if (n != null && n.D())
 				{
 					// Within this block later checks override earlier ones, so the kP test decides
@@ -479,7 +480,7 @@ namespace App.Geometry.Contracts
 				((IModelBuilder)collector).Apply(list);
 				if (list.Count > 0)
 				{
-					ParameterValue n = AttributeFinder.A(list[0], FragmentHelper.LookupKey023, false, false, true);
+					ParameterValue n = AttributeFinder.GetFragmentVariableValue(list[0], FragmentHelper.LookupKey023, false, false, true);
 					if (n != null && n.D())
 					{
 						foreach (string item6 in OperationRegistry.SolidOperationNames)
@@ -540,7 +541,7 @@ namespace App.Geometry.Contracts
 			Point3D point3D2 = profilePlane.XyPlane.ToPoint3D(new TFlex.Drawing.Point(xMax, yMax));
 			Point3D point3D3 = profilePlane.XyPlane.ToPoint3D(new TFlex.Drawing.Point(xMax, yMin));
 			Point3D point3D4 = profilePlane.XyPlane.ToPoint3D(new TFlex.Drawing.Point(xMin, yMin));
-			if (faceLocalAxis.A() == CurveKind2.Line)
+			if (faceLocalAxis.Kind == CurveKind2.Line)
 			{
 				// On a straight face every corner axis runs along the plane's X direction.
 				Axis2 ch = new Axis2(point3D, profilePlane.DirectionX);
@@ -552,7 +553,7 @@ namespace App.Geometry.Contracts
 				list.Add(new KeyValuePair<Axis2, Axis2>(point, point2));
 				list.Add(new KeyValuePair<Axis2, Axis2>(point2, ch));
 			}
-			else if (faceLocalAxis.A() == CurveKind2.Arc)
+			else if (faceLocalAxis.Kind == CurveKind2.Circle)
 			{
 				Axis2 obj = faceLocalAxis;
 				Axis2 point1 = obj.A(point3D, true);
