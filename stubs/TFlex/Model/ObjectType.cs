@@ -29,5 +29,6 @@ namespace TFlex.Model
         SketchGroup,
         DetailPart,
         ManualOperation,
+        LcsVariationGroup,
     }
 }

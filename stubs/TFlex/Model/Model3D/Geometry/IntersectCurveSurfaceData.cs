@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class IntersectCurveSurfaceData
+    public class IntersectCurveSurfaceData : IEnumerable<IntersectCurveSurfaceData.Intersection>
     {
         private readonly List<Intersection> items = new List<Intersection>();
 
@@ -29,6 +29,20 @@ namespace TFlex.Model.Model3D.Geometry
             public double Param { get; }
 
             public UV UV { get; }
+
+            /// <summary>How the curve meets the surface there.</summary>
+            public enum IntersectionType
+            {
+                NoIntersection,
+                Crossing
+            }
+
+            /// <summary>A point the stand-in works out is one where the curve crosses the surface.</summary>
+            public IntersectionType Type { get; set; } = IntersectionType.Crossing;
         }
+    
+        public IEnumerator<Intersection> GetEnumerator() => items.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }
