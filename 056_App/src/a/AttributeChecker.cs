@@ -1,3 +1,4 @@
+using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
@@ -20,6 +21,34 @@ namespace a
 		{
 			FragmentVariableValue value = fragment?.GetVariableValue(name, forChange);
 			return value?.RealValue?.Value ?? 0.0;
+		}
+
+		/// <summary>Whether the fragment gives a value to the named variable (looked up for change when forChange is set).</summary>
+		public static bool Exists(Fragment3D fragment, string name, bool forChange)
+		{
+			return fragment?.GetVariableValue(name, forChange) != null;
+		}
+
+		/// <summary>
+		/// The number of the named variable; when the fragment has no such variable, of the first of the alternative
+		/// names it has; 0 when it has none of them.
+		/// </summary>
+		public static double GetDouble(Fragment3D fragment, string name, bool forChange, string[] alternatives)
+		{
+			foreach (string candidate in new[] { name }.Concat(alternatives ?? new string[0]))
+			{
+				if (Exists(fragment, candidate, forChange))
+				{
+					return GetVariableValue(fragment, candidate, forChange);
+				}
+			}
+			return 0.0;
+		}
+
+		/// <summary>The number of the named variable as a whole number (rounded); 0 when the fragment has no such variable.</summary>
+		public static int GetInteger(Fragment3D fragment, string name, bool forChange)
+		{
+			return (int)System.Math.Round(GetVariableValue(fragment, name, forChange));
 		}
 
 		/// <summary>Deletes the fragment from its document (nothing when it is in none).</summary>

@@ -71,69 +71,69 @@ namespace App.Geometry.Contracts
 		/// </summary>
 		public static void ReadParameters(Fragment3D c, ParameterSet d)
 		{
-			d.SetName(a.AttributeChecker.b(c, ResourceStrings.agJ()));
-			d.SetDepth(a.AttributeChecker.A(c, ResourceStrings.agj(), false, new string[0]));
-			bool flag = a.AttributeChecker.a(c, ResourceStrings.agK(), false);
+			d.SetName(a.AttributeChecker.GetTextValue(c, ResourceStrings.agJ()));
+			d.SetDepth(a.AttributeChecker.GetDouble(c, ResourceStrings.agj(), false, new string[0]));
+			bool flag = a.AttributeChecker.Exists(c, ResourceStrings.agK(), false);
 			if (flag)
 			{
-				d.SetHeight(a.AttributeChecker.A(c, ResourceStrings.agK(), false, new string[0]));
+				d.SetHeight(a.AttributeChecker.GetDouble(c, ResourceStrings.agK(), false, new string[0]));
 			}
 			else
 			{
-				d.SetHeight(a.AttributeChecker.A(c, ResourceStrings.agk(), false, new string[0]));
+				d.SetHeight(a.AttributeChecker.GetDouble(c, ResourceStrings.agk(), false, new string[0]));
 			}
-			d.SetThickness(a.AttributeChecker.A(c, ResourceStrings.agL(), false, new string[0]));
-			bool flag2 = a.AttributeChecker.a(c, ResourceStrings.agl(), false);
+			d.SetThickness(a.AttributeChecker.GetDouble(c, ResourceStrings.agL(), false, new string[0]));
+			bool flag2 = a.AttributeChecker.Exists(c, ResourceStrings.agl(), false);
 			if (flag2)
 			{
-				d.SetMaterial(a.AttributeChecker.b(c, ResourceStrings.agl()));
+				d.SetMaterial(a.AttributeChecker.GetTextValue(c, ResourceStrings.agl()));
 			}
 			else
 			{
-				bool flag3 = a.AttributeChecker.a(c, ResourceStrings.agM(), false);
+				bool flag3 = a.AttributeChecker.Exists(c, ResourceStrings.agM(), false);
 				if (flag3)
 				{
-					d.SetMaterial(a.AttributeChecker.b(c, ResourceStrings.agM()));
+					d.SetMaterial(a.AttributeChecker.GetTextValue(c, ResourceStrings.agM()));
 				}
 				else
 				{
-					d.SetMaterial(FragmentHelpers.GetUnitName(a.AttributeChecker.A(c, ResourceStrings.agm(), false, new string[0])));
+					d.SetMaterial(FragmentHelpers.GetUnitName(a.AttributeChecker.GetDouble(c, ResourceStrings.agm(), false, new string[0])));
 				}
 			}
-			d.SetOffsetX(a.AttributeChecker.A(c, ResourceStrings.aGU(), false, new string[0]));
-			d.SetOffsetY(a.AttributeChecker.A(c, ResourceStrings.agN(), false, new string[0]));
-			d.SetOffsetZ(a.AttributeChecker.A(c, ResourceStrings.agn(), false, new string[0]));
-			d.SetAngle(a.AttributeChecker.A(c, ResourceStrings.agO(), false, new string[0]));
-			d.SetCount(a.AttributeChecker.A(c, ResourceStrings.ago(), false));
-			d.SetStep(a.AttributeChecker.A(c, ResourceStrings.agP(), false));
-			d.SetMinValue(a.AttributeChecker.A(c, ResourceStrings.agh(), false, new string[0]));
-			bool flag4 = a.AttributeChecker.a(c, ResourceStrings.agp(), false);
+			d.SetOffsetX(a.AttributeChecker.GetDouble(c, ResourceStrings.aGU(), false, new string[0]));
+			d.SetOffsetY(a.AttributeChecker.GetDouble(c, ResourceStrings.agN(), false, new string[0]));
+			d.SetOffsetZ(a.AttributeChecker.GetDouble(c, ResourceStrings.agn(), false, new string[0]));
+			d.SetAngle(a.AttributeChecker.GetDouble(c, ResourceStrings.agO(), false, new string[0]));
+			d.SetCount(a.AttributeChecker.GetInteger(c, ResourceStrings.ago(), false));
+			d.SetStep(a.AttributeChecker.GetInteger(c, ResourceStrings.agP(), false));
+			d.SetMinValue(a.AttributeChecker.GetDouble(c, ResourceStrings.agh(), false, new string[0]));
+			bool flag4 = a.AttributeChecker.Exists(c, ResourceStrings.agp(), false);
 			if (flag4)
 			{
-				d.SetMaxValue(a.AttributeChecker.A(c, ResourceStrings.agp(), false, new string[0]));
+				d.SetMaxValue(a.AttributeChecker.GetDouble(c, ResourceStrings.agp(), false, new string[0]));
 			}
 			else
 			{
-				d.SetMaxValue(a.AttributeChecker.A(c, ResourceStrings.agQ(), false, new string[0]));
+				d.SetMaxValue(a.AttributeChecker.GetDouble(c, ResourceStrings.agQ(), false, new string[0]));
 			}
-			bool flag5 = a.AttributeChecker.a(c, ResourceStrings.agq(), false);
+			bool flag5 = a.AttributeChecker.Exists(c, ResourceStrings.agq(), false);
 			if (flag5)
 			{
-				d.SetPitch(a.AttributeChecker.A(c, ResourceStrings.agq(), false, new string[0]));
+				d.SetPitch(a.AttributeChecker.GetDouble(c, ResourceStrings.agq(), false, new string[0]));
 			}
 			else
 			{
-				d.SetPitch(a.AttributeChecker.A(c, ResourceStrings.agR(), false, new string[0]));
+				d.SetPitch(a.AttributeChecker.GetDouble(c, ResourceStrings.agR(), false, new string[0]));
 			}
-			d.SetSpacing(a.AttributeChecker.A(c, ResourceStrings.agr(), false, new string[0]));
-			d.SetRadius(a.AttributeChecker.A(c, ResourceStrings.agS(), false, new string[0]));
-			d.SetTilt(a.AttributeChecker.A(c, ResourceStrings.ags(), false, new string[0]));
-			d.SetRepeats(a.AttributeChecker.A(c, ResourceStrings.agT(), false));
-			d.SetScale(a.AttributeChecker.A(c, ResourceStrings.agt(), false, new string[0]));
-			d.SetRatio(a.AttributeChecker.A(c, ResourceStrings.agI(), false, new string[0]));
-			d.SetMargin(a.AttributeChecker.A(c, ResourceStrings.agU(), false, new string[0]));
-			d.SetDepthLimit(a.AttributeChecker.A(c, ResourceStrings.agu(), false, new string[0]));
-			d.SetOrdinal(a.AttributeChecker.A(c, ResourceStrings.agV(), false));
+			d.SetSpacing(a.AttributeChecker.GetDouble(c, ResourceStrings.agr(), false, new string[0]));
+			d.SetRadius(a.AttributeChecker.GetDouble(c, ResourceStrings.agS(), false, new string[0]));
+			d.SetTilt(a.AttributeChecker.GetDouble(c, ResourceStrings.ags(), false, new string[0]));
+			d.SetRepeats(a.AttributeChecker.GetInteger(c, ResourceStrings.agT(), false));
+			d.SetScale(a.AttributeChecker.GetDouble(c, ResourceStrings.agt(), false, new string[0]));
+			d.SetRatio(a.AttributeChecker.GetDouble(c, ResourceStrings.agI(), false, new string[0]));
+			d.SetMargin(a.AttributeChecker.GetDouble(c, ResourceStrings.agU(), false, new string[0]));
+			d.SetDepthLimit(a.AttributeChecker.GetDouble(c, ResourceStrings.agu(), false, new string[0]));
+			d.SetOrdinal(a.AttributeChecker.GetInteger(c, ResourceStrings.agV(), false));
 		}
 
 		/// <summary>
