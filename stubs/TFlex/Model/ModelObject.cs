@@ -59,5 +59,13 @@ namespace TFlex.Model
 
         /// <summary>Whether the object is gone: deleted from its document, or made in none.</summary>
         public bool IsDisposed => Document == null;
+
+        private bool markedChanged;
+
+        /// <summary>Marks the object changed, so the next regeneration rebuilds it.</summary>
+        public void MarkChanged()
+        {
+            markedChanged = true;
+        }
 }
 }

@@ -34,5 +34,6 @@ namespace TFlex.Model
         Part,
         PointCloud,
         Variable,
+        LcsVariationGroup,
     }
 }
