@@ -33,6 +33,9 @@ namespace D
 
         global::Geometry.Point2D[] MapToPoints(GeometryTools.CurveSampler options);
 
+        /// <summary>The points of the outline in model space, on its plane.</summary>
+        TFlex.Model.Model3D.Geometry.Point3D[] GetPoints(GeometryTools.CurveSampler options);
+
         void UpdateSize(GeometryTools.CurveSampler options);
 
         global::Contours.IRegion ToBody();

@@ -79,7 +79,7 @@ namespace App.Fragments
             var angle = 0- first_angle + (true_angle / 2);
 
             Смещение sl = new Смещение(circle);
-            result.GetOrigin = ((Ось) sl).PointAtAngle(angle);
+            result.GetOrigin = ((Ось) sl).PointAt(angle);
             return result;
         }
 

@@ -77,7 +77,7 @@ namespace App.Fragments
             // no context.
             if (Builder() != null && Builder().Context() != null)
             {
-                foreach (Point3D point in Builder().Context().a(GeometryTools.CurveSampler.GetInstance()))
+                foreach (Point3D point in Builder().Context().GetPoints(GeometryTools.CurveSampler.GetInstance()))
                 {
                     vertices.Add(new Axis2(point, Primary().Direction));
                 }

@@ -365,7 +365,7 @@ namespace App.Fragments
                 if ((BasePoint3D)hit != null)
                 {
                     Direction normal = plane.Normal.NormalizedVector();
-                    Direction toOrigin = DirectionUtil.A(this.Origin() - hit);
+                    Direction toOrigin = DirectionUtil.Normalize(this.Origin() - hit);
                     // The normal is flipped when it points away from the origin, so a positive
                     // offset always moves the plane toward the origin.
                     if (normal * toOrigin < 0d)
@@ -417,7 +417,7 @@ namespace App.Fragments
             Axis2 axis = this.Builder().GetStartInterval();
             // First tries a direct intersection of the whole axis line with the surface; bounding
             // sections are sampled only when that gives no hit.
-            IntersectCurveSurfaceData intersections = face.Surface.IntersectCurve(axis.B(), new Interval(double.MinValue, double.MaxValue), false, (BaseBox)null);
+            IntersectCurveSurfaceData intersections = face.Surface.IntersectCurve(axis.Curve, new Interval(double.MinValue, double.MaxValue), false, (BaseBox)null);
             if (intersections != null && intersections.Length != 0u)
             {
                 for (uint n = 0u; n < intersections.Length; n++)
@@ -537,7 +537,7 @@ namespace App.Fragments
                         {
                             // If the plane lies ahead along +X, X is reversed and the cut is
                             // treated as the far end (facesForward false).
-                            if (VectorMath.A(xDirection, (hit - frame.Origin).NormalizedVector()) > 0d)
+                            if (VectorMath.Dot(xDirection, (hit - frame.Origin).NormalizedVector()) > 0d)
                             {
                                 xDirection = xDirection * -1d;
                                 facesForward = false;
@@ -546,12 +546,12 @@ namespace App.Fragments
                             Direction normal = new Direction(plane.Normal);
                             // The plane normal is turned to point against the cut direction, so
                             // tilt is measured on a consistent side.
-                            if (VectorMath.A(xDirection, normal) >= 0d)
+                            if (VectorMath.Dot(xDirection, normal) >= 0d)
                                 normal = normal * -1d;
 
                             // tilt is the angle between frame X and the normal; its sign follows
                             // the side of the normal on the frame Z axis.
-                            double tilt = VectorMath.a(frame.DirectionX, normal);
+                            double tilt = VectorMath.AngleBetween(frame.DirectionX, normal);
                             if (Math.Round(normal * frame.DirectionZ, 5) < 0d)
                                 tilt *= -1d;
 
@@ -566,9 +566,9 @@ namespace App.Fragments
                             else
                             {
                                 projected = projected.NormalizedVector();
-                                turn = VectorMath.a(new Direction(frame.DirectionZ), projected);
-                                double zDot = VectorMath.A(new Direction(frame.DirectionZ), projected);
-                                double yDot = VectorMath.A(new Direction(frame.DirectionY), projected);
+                                turn = VectorMath.AngleBetween(new Direction(frame.DirectionZ), projected);
+                                double zDot = VectorMath.Dot(new Direction(frame.DirectionZ), projected);
+                                double yDot = VectorMath.Dot(new Direction(frame.DirectionY), projected);
                                 zDot = Math.Round(zDot, 5);
                                 yDot = Math.Round(yDot, 5);
                                 // turn is rounded to whole degrees while the dot products keep 5
@@ -962,7 +962,7 @@ namespace App.Fragments
                 Color rightColor = Color.Blue;
                 List<BasePoint3D> leftOutline = new List<BasePoint3D>();
                 List<BasePoint3D> rightOutline = new List<BasePoint3D>();
-                Point3D[] contour = this.Builder().Context().a(GeometryTools.CurveSampler.GetInstance());
+                Point3D[] contour = this.Builder().Context().GetPoints(GeometryTools.CurveSampler.GetInstance());
 
                 // Each end's cut plane is built by turning the surface direction about the axis by
                 // the turn angle, then tilting the axis about that turned direction.
@@ -1023,12 +1023,12 @@ namespace App.Fragments
                 double length = offset.Magnitude;
                 Plane plane = new Plane(pair.Key.Origin, side, pair.Key.Direction);
                 MateSectionPlane section = new MateSectionPlane(plane);
-                CurvePoint[] hits = CurvePoint.A(axis, pair.Key);
+                CurvePoint[] hits = CurvePoint.Intersect(axis, pair.Key);
                 if (hits != null && hits.Length != 0)
                 {
                     foreach (CurvePoint hit in hits)
                     {
-                        CurvePoint framed = new CurvePoint(hit.d(), plane.Normal, plane.XAxis, plane.Normal.CrossProduct(plane.XAxis));
+                        CurvePoint framed = new CurvePoint(hit.Point, plane.Normal, plane.XAxis, plane.Normal.CrossProduct(plane.XAxis));
                         // Hits where the plane normal is almost perpendicular to the probe axis
                         // (dot below 1e-05) are dropped.
                         if (Math.Abs(plane.Normal * axis.Direction) >= 1e-05)
@@ -1038,7 +1038,7 @@ namespace App.Fragments
                 else
                 {
                     CurvePointCollection crossings = section.A(axis, new Interval(0d, length), (BaseInterval)null);
-                    if (crossings.a() > 0)
+                    if (crossings.Count > 0)
                         points.AddRange((IEnumerable<CurvePoint>)crossings);
                 }
             }

@@ -64,8 +64,8 @@ namespace App.Fragments
                 {
                     foreach (Point3D pL in edg.GetPolyline())
                     {
-                        var pLc = ((Ось) smeshenie).ToLocalPoint(pL); //Точка перемещённая в круг.
-                        var angle = ((Ось) smeshenie).AngleOf(pLc); //Угол точки в круге.
+                        var pLc = ((Ось) smeshenie).Project(pL); //Точка перемещённая в круг.
+                        var angle = ((Ось) smeshenie).ParameterAt(pLc); //Угол точки в круге.
                         // Negative angles are moved into 0..2π, so every sampled angle lies on one
                         // turn before sorting.
                         if (angle < 0)
@@ -82,8 +82,8 @@ namespace App.Fragments
 
                 Ось smis = new Ось(circle.Center, circle.Normal);
 
-                Point3D sp = smis.ToLocalPoint(POINT_X_1);
-                Point3D ep = smis.ToLocalPoint(POINT_X_2);
+                Point3D sp = smis.Project(POINT_X_1);
+                Point3D ep = smis.Project(POINT_X_2);
 
                 expected_height = System.Math.Max(((BasePoint3D) sp).Distance(ep), expected_height);
 
@@ -182,7 +182,7 @@ namespace App.Fragments
             // Width is not measured for a circle, so it is NaN.
             result.GetMaxX = Double.NaN;
 
-            result.GetOrigin = ((Ось) smeshenie).PointAtAngle(middle);
+            result.GetOrigin = ((Ось) smeshenie).PointAt(middle);
             return result;
         }
 

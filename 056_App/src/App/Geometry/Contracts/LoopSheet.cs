@@ -121,6 +121,8 @@ namespace App.Geometry.Contracts
 
         public Point3D[] GetEdgePoints(GeometryTools.CurveSampler options) => CollectPoints(options);
 
+        Point3D[] ContourSegment.GetPoints(GeometryTools.CurveSampler options) => GetEdgePoints(options);
+
         private global::Core.CurveSet[] BuildCurveLoops()
         {
             List<global::Core.CurveSet> _ = new List<global::Core.CurveSet>();

@@ -161,6 +161,8 @@ namespace App.Geometry.Contracts
 
         public Point3D[] GetSheetPoints(GeometryTools.CurveSampler options) => points.ToArray();
 
+        Point3D[] ContourSegment.GetPoints(GeometryTools.CurveSampler options) => GetSheetPoints(options);
+
         /// <summary>
         /// Uses the same symmetric measure as LoopSheet.UpdateSize: twice the largest absolute
         /// coordinate, rounded to 5 decimal places.

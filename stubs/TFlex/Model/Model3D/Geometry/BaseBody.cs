@@ -14,6 +14,9 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>The faces of the body.</summary>
         public List<ModelFace> Faces { get; } = new List<ModelFace>();
 
+        /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
+        public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
+
         /// <summary>The edges of the body.</summary>
         public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
 

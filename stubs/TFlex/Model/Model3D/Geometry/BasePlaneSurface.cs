@@ -42,5 +42,19 @@ namespace TFlex.Model.Model3D.Geometry
             Direction r = point - Plane.Origin;
             return new UV(r.DotProduct(x), r.DotProduct(y));
         }
+
+        /// <summary>The point at the coordinates along the plane's X axis and along normal × X.</summary>
+        public override Point3D Eval(UV uv)
+        {
+            Direction x = Plane.XAxis.NormalizedVector();
+            Direction y = Plane.Normal.NormalizedVector().CrossProduct(x);
+            return new Point3D(Plane.Origin.X + x.X * uv.U + y.X * uv.V, Plane.Origin.Y + x.Y * uv.U + y.Y * uv.V, Plane.Origin.Z + x.Z * uv.U + y.Z * uv.V);
+        }
+
+        /// <summary>The plane's unit normal, the same everywhere.</summary>
+        public override Direction Normal(UV uv) => Plane.Normal.NormalizedVector();
+
+        /// <summary>The plane's X axis, the same everywhere.</summary>
+        public override Direction PrincipalDirection1(UV uv) => Plane.XAxis.NormalizedVector();
     }
 }

@@ -19,5 +19,20 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>Where the two surfaces meet, within the boxes and parameter ranges given; worked out as the plain form.</summary>
         public IntersectSurfaceData IntersectSurface(BaseSurface other, bool useBox, BaseBox box, bool useOwnRange, UVBox ownRange, bool useOtherRange, UVBox otherRange, bool usePoint, Point3D point) => IntersectSurface(other);
+
+        /// <summary>Where the curve over the interval meets the surface, within the box when one is given; worked out as the plain form.</summary>
+        public IntersectCurveSurfaceData IntersectCurve(BaseCurve curve, BaseInterval interval, bool bounded, BaseBox box) => IntersectCurve(curve, interval, bounded);
+
+        /// <summary>The UV of the point on the surface (the same as Parameterize2).</summary>
+        public UV Parameterize(BasePoint3D point) => Parameterize2(point);
+
+        /// <summary>The point of the surface at the UV; a plain surface has no points, so null.</summary>
+        public virtual Point3D Eval(UV uv) => null;
+
+        /// <summary>The unit normal of the surface at the UV; a plain surface has none, so null.</summary>
+        public virtual Direction Normal(UV uv) => null;
+
+        /// <summary>The first principal direction of the surface at the UV; a plain surface has none, so null.</summary>
+        public virtual Direction PrincipalDirection1(UV uv) => null;
     }
 }

@@ -8,8 +8,6 @@ namespace TFlex.Model.Model3D.Geometry
     {
 
     
-        /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
-        public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
 
         /// <summary>Whether the body, taken as a wire, is closed.</summary>
         public bool IsClosedIfWire { get; set; }
