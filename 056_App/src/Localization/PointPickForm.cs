@@ -477,7 +477,7 @@ namespace Localization
 
 		private void OnAcceptClick(object sender, EventArgs e)
 		{
-			this.Accept(this, e);
+			this.pickCompleted?.Invoke(this, e);
 		}
 
 		private void OnFormKeyDown(object sender, KeyEventArgs e)
@@ -542,6 +542,17 @@ namespace Localization
 			this.UpdatePreview(sender, e);
 		}
 
+		/// <summary>
+		/// Shows the pick target again after the view or orientation mode changed.
+		/// </summary>
+		private void UpdatePreview(object sender, EventArgs e)
+		{
+			if (this.pickTarget != null)
+			{
+				this.ShowFragment(this.pickTarget, true);
+			}
+		}
+
 		private void OnOrientModeChanged(object sender, EventArgs e)
 		{
 			if (this.orientModeBox.SelectedIndex < 0 || this.orientModeBox.SelectedIndex > 2)
@@ -578,6 +589,14 @@ namespace Localization
 				return new bool?(false);
 			}
 			return new bool?(true);
+		}
+
+		/// <summary>
+		/// The form edits one fragment: the first of the given ones becomes the pick target.
+		/// </summary>
+		void IResource<FragmentBase>.SetTargets(FragmentBase[] objects)
+		{
+			this.pickTarget = objects != null && objects.Length > 0 ? objects[0] : null;
 		}
 
 		public void ApplyOption(string name, object value)

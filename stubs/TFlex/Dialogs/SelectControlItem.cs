@@ -8,5 +8,31 @@ namespace TFlex.Dialogs
         public string Text { get; set; }
 
         public object Tag { get; set; }
+
+        public SelectControlItem()
+        {
+        }
+
+        public SelectControlItem(string name, string text)
+        {
+            Name = name;
+            Text = text;
+        }
+
+        public string Name { get; set; }
+
+        public string HintText { get; set; }
+
+        public Icon Icon { get; set; }
+
+        public string Id { get; set; }
+
+        /// <summary>Makes the item the selected one of the select control that holds it.</summary>
+        public void Select()
+        {
+            SelectControl owner = SelectControl.FindOwner(this);
+            if (owner != null)
+                owner.SelectedItem = this;
+        }
     }
 }

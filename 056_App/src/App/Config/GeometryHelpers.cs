@@ -125,7 +125,7 @@ namespace App.Config
                 // only its rotation about that system's X axis is measured.
                 Direction dirToPlaneYZ1 = targetLCS1.Geometry.PlaneYZ.PointProjection(targetPoint1) - targetLCS1.Geometry.Origin;
                 double k2 = VectorMath.GetCosine(dirToPlaneYZ1, new Direction(targetLCS1.Geometry.DirectionY));
-                double k3 = VectorMath.GetAngle(new Direction(targetLCS1.Geometry.DirectionZ), dirToPlaneYZ1, true);
+                double k3 = VectorMath.AngleBetween(new Direction(targetLCS1.Geometry.DirectionZ), dirToPlaneYZ1, true);
                 // The angle from Z has no sign of its own; a negative cosine against Y flips it,
                 // and the 1e-6 margin keeps values near 90 degrees from flipping on rounding
                 // noise.
@@ -157,8 +157,8 @@ namespace App.Config
             {
                 // The arrow length is scaled by the active document's unit scale; the GUIDs keep
                 // the decoration names unique between calls.
-                DecorationLine dead_line12 = new DecorationLine(ResourceStrings.DecorationLineName() + Guid.NewGuid().ToString(), (FloatVector)tPoint3D, (FloatVector)(BasePoint3D)(tPoint3D + (BaseDirection)(tDirection * lineSize * UnitScale.GetScale(TFlex.Application.ActiveDocument))));
-                DecorationPoint dead_point1 = new DecorationPoint(ResourceStrings.DecorationPointName() + Guid.NewGuid().ToString(), (FloatVector)(BasePoint3D)(tPoint3D + (BaseDirection)(tDirection * lineSize * UnitScale.GetScale(TFlex.Application.ActiveDocument))), pointSize);
+                DecorationLine dead_line12 = new DecorationLine(ResourceStrings.DecorationLineName() + Guid.NewGuid().ToString(), (FloatVector)tPoint3D, (FloatVector)(BasePoint3D)(tPoint3D + (BaseDirection)(tDirection * lineSize * UnitScale.GetUnitToMeter(TFlex.Application.ActiveDocument))));
+                DecorationPoint dead_point1 = new DecorationPoint(ResourceStrings.DecorationPointName() + Guid.NewGuid().ToString(), (FloatVector)(BasePoint3D)(tPoint3D + (BaseDirection)(tDirection * lineSize * UnitScale.GetUnitToMeter(TFlex.Application.ActiveDocument))), pointSize);
 
                 dead_line12.Color = col;
                 dead_line12.LineWidth = lineWidth;

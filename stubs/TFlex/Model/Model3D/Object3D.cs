@@ -34,5 +34,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The layer the object is on.</summary>
         public Layer Layer { get; set; }
+
+        /// <summary>A reference to this object for use in the document it is in.</summary>
+        public ModelObject CreateReference() => CreateReference(null);
     }
 }

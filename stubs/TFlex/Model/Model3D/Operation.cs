@@ -24,8 +24,18 @@ namespace TFlex.Model.Model3D
         /// <summary>The operation that holds this one as a part of it; null when it stands alone.</summary>
         public Operation TopOperation { get; set; }
 
-        /// <summary>The geometry the operation makes; null until it has made some.</summary>
-        public virtual OperationGeometry Geometry { get; set; }
+        /// <summary>The bodies the operation makes; a plain stand-in operation makes none.</summary>
+        public virtual OperationGeometry Geometry => new OperationGeometry(new Geometry.ModelBodies());
+
+        public bool Visible { get; set; } = true;
+
+        /// <summary>Whether the operation is shown in the 3D scene.</summary>
+        public bool InScene => Visible && VisibleInScene;
+
+        public Suppression Suppression { get; set; } = new Suppression(false);
+
+        /// <summary>The operation whose body this one belongs to: the top operation when asked for, else itself.</summary>
+        public Operation FindBodyOwner(bool top) => top && TopOperation != null ? TopOperation : this;
 
         /// <summary>The operation's real property of that name; a plain operation has none, so null.</summary>
         public virtual double? GetRealProperty(string name) => null;

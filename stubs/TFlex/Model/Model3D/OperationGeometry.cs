@@ -13,7 +13,7 @@ namespace TFlex.Model.Model3D
         /// <summary>The sheet the operation makes.</summary>
         public ModelContour ContourSheet { get; }
 
-        /// <summary>The bodies the operation makes, when its contour is made of bodies.</summary>
-        public ModelBodies Solid => ContourSheet as ModelBodies;
+        /// <summary>The bodies the operation makes.</summary>
+        public ModelBodies Solid => ContourSheet as ModelBodies ?? new ModelBodies();
     }
 }

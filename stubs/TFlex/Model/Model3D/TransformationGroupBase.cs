@@ -12,5 +12,14 @@ namespace TFlex.Model.Model3D
         {
             Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
         }
+
+        /// <summary>The axes set to follow a direction, in the order they were added.</summary>
+        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>> AxisDirections { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>>();
+
+        /// <summary>Adds a step that turns the axis to the given direction.</summary>
+        public void AddSetAxisDirectionTransf(TransformationCoordinate coordinate, Geometry.BaseDirection direction)
+        {
+            AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>(coordinate, direction));
+        }
     }
 }

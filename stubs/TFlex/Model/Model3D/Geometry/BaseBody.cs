@@ -1,6 +1,7 @@
 // Stand-in of the CAD host's API (see README).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TFlex.Model.Model3D.Geometry
 {
@@ -10,8 +11,6 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The kernel's handle of the body: each body gets its own, never 0.</summary>
         public uint BodyHandle { get; } = ++lastHandle;
-
-        /// <summary>The faces of the body.</summary>
         public List<ModelFace> Faces { get; } = new List<ModelFace>();
 
         /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
@@ -47,6 +46,34 @@ namespace TFlex.Model.Model3D.Geometry
                     return difference > 0 ? 1 : -1;
             }
             return 0;
+        }
+
+        /// <summary>The box around the body's face vertices and (for a model body) its edges' points; null when it has none.</summary>
+        public Box3D FindBoundBox()
+        {
+            List<BasePoint3D> points = new List<BasePoint3D>();
+            foreach (ModelFace face in Faces)
+            {
+                foreach (BaseVertex vertex in face.Vertices)
+                {
+                    points.Add(vertex.Point);
+                }
+            }
+            if (this is ModelBody body)
+            {
+                foreach (ModelEdge edge in body.Edges)
+                {
+                    points.AddRange(edge.GetPolyline());
+                }
+            }
+            if (points.Count == 0)
+            {
+                return null;
+            }
+            Box3D box = new Box3D();
+            box.Minimum = new Point3D(points.Min(p => p.X), points.Min(p => p.Y), points.Min(p => p.Z));
+            box.Maximum = new Point3D(points.Max(p => p.X), points.Max(p => p.Y), points.Max(p => p.Z));
+            return box;
         }
     }
 }

@@ -8,6 +8,6 @@ namespace TFlex.Model.Model3D.Geometry
     public class BaseFace : ModelTopol
     {
         /// <summary>The surface the face lies on.</summary>
-        public BaseSurface Surface { get; set; }
+        public virtual BaseSurface Surface { get; set; }
     }
 }

@@ -20,8 +20,25 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>Where the two surfaces meet, within the boxes and parameter ranges given; worked out as the plain form.</summary>
         public IntersectSurfaceData IntersectSurface(BaseSurface other, bool useBox, BaseBox box, bool useOwnRange, UVBox ownRange, bool useOtherRange, UVBox otherRange, bool usePoint, Point3D point) => IntersectSurface(other);
 
-        /// <summary>Where the curve over the interval meets the surface, within the box when one is given; worked out as the plain form.</summary>
-        public IntersectCurveSurfaceData IntersectCurve(BaseCurve curve, BaseInterval interval, bool bounded, BaseBox box) => IntersectCurve(curve, interval, bounded);
+        /// <summary>Where the curve meets the surface, keeping only points inside the box when one is given.</summary>
+        public IntersectCurveSurfaceData IntersectCurve(BaseCurve curve, BaseInterval interval, bool bounded, BaseBox box)
+        {
+            IntersectCurveSurfaceData all = IntersectCurve(curve, interval, bounded);
+            if (all == null || box == null)
+            {
+                return all;
+            }
+            IntersectCurveSurfaceData inside = new IntersectCurveSurfaceData();
+            for (uint i = 0; i < all.Length; i++)
+            {
+                Point3D p = all[i].Coord;
+                if (p.X >= box.Minimum.X && p.X <= box.Maximum.X && p.Y >= box.Minimum.Y && p.Y <= box.Maximum.Y && p.Z >= box.Minimum.Z && p.Z <= box.Maximum.Z)
+                {
+                    inside.Add(all[i]);
+                }
+            }
+            return inside.Length == 0 ? null : inside;
+        }
 
         /// <summary>The UV of the point on the surface (the same as Parameterize2).</summary>
         public UV Parameterize(BasePoint3D point) => Parameterize2(point);

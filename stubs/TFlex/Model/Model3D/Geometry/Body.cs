@@ -15,6 +15,12 @@ namespace TFlex.Model.Model3D.Geometry
             corners = new[] { p1, p2, p3, p4 };
         }
 
+
+        /// <summary>A body made by the stand-in's generators.</summary>
+        internal Body()
+        {
+        }
+
         private readonly BasePoint3D[] corners = new BasePoint3D[0];
 
         /// <summary>A body of the one face.</summary>
