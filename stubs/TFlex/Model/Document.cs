@@ -56,7 +56,7 @@ namespace TFlex.Model
                 createdInChanges.Add(obj);
         }
 
-        public IEnumerable<ModelObject> GetObjects() => objects.ToArray();
+        public ICollection<ModelObject> GetObjects() => objects.ToArray();
 
         public Attributes GetAttributes() => attributes;
 
@@ -194,7 +194,15 @@ namespace TFlex.Model
             return true;
         }
 
-        /// <summary>Recomputes the document: the stand-in re-evaluates its variables (it has no links, projections or structures to update).</summary>
-        public bool Regenerate(RegenerateOptions options) => ApplyChanges(options == null || options.Full);
+        /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
+        public void Regenerate(RegenerateOptions options)
+        {
+            bool full = options != null && options.Full;
+            foreach (Variable variable in GetVariables())
+                variable.Regenerate(full);
+            foreach (ModelObject modelObject in objects.ToArray())
+                if (!(modelObject is Variable))
+                    modelObject.Regenerate(full);
+        }
 }
 }

@@ -8,6 +8,8 @@ namespace TFlex.Model.Model3D
         Z,
         Local,
         WorldCS,
-        ObjectCS
-    }
+        ObjectCS,
+        tcX = X,
+        tcY = Y,
+        tcZ = Z,}
 }

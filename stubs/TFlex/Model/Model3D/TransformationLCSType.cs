@@ -6,6 +6,6 @@ namespace TFlex.Model.Model3D
     {
         Global,
         CoordinateSystem,
-        ObjecCS3
-    }
+        ObjecCS3,
+        tctGlobalCS = Global,}
 }
