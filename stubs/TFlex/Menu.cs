@@ -41,5 +41,10 @@ namespace TFlex
         {
             Items.Add(new KeyValuePair<int, string>(id, label));
         }
+
+        public void Insert(int position, int id, string label, Plugin plugin)
+        {
+            Items.Insert(position, new KeyValuePair<int, string>(id, label));
+        }
     }
 }

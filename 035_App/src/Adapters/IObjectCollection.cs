@@ -1,5 +1,6 @@
 using System;
 using a;
+using App.Controls;
 using TFlex.Dialogs;
 using TFlex.Model;
 
@@ -30,5 +31,20 @@ namespace Adapters
 
         /// <summary>Removes an object.</summary>
         void a(ModelObject modelObject);
+
+        /// <summary>The field's control (Control).</summary>
+        BaseControl a();
+
+        /// <summary>Subscribes to objects picked into the field.</summary>
+        void A(EventHandler<SelectionChangedEventArgs> handler);
+
+        /// <summary>Subscribes to DataChanged.</summary>
+        void A(EventHandler<DataChangedEventArgs> handler);
+
+        /// <summary>Subscribes to the field being left.</summary>
+        void A(EventHandler<ClosedEventArgs> handler);
+
+        /// <summary>Empties the field.</summary>
+        void C();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using a;
+using App.Controls;
 using App.Commands;
 using TFlex.Dialogs;
 using TFlex.Model;
@@ -18,9 +19,13 @@ namespace Adapters
         {
             SelectedObjectsChanged += (sender, e) => DataChanged?.Invoke(this, new DataChangedEventArgs());
             SelectedObjectsRemoved += (sender, e) => DataChanged?.Invoke(this, new DataChangedEventArgs());
+            selectControl.LostFocus += (sender, e) => Closed?.Invoke(this, new ClosedEventArgs());
         }
 
         public event EventHandler<DataChangedEventArgs> DataChanged;
+
+        /// <summary>Raised when the field is left.</summary>
+        public event EventHandler<ClosedEventArgs> Closed;
 
         public BaseControl Control => GetRootControl();
 
@@ -35,5 +40,15 @@ namespace Adapters
         void IObjectCollection<ModelObject[]>.A(ModelObject modelObject) => TryAddObject(modelObject);
 
         void IObjectCollection<ModelObject[]>.a(ModelObject modelObject) => RemoveObject(modelObject);
+
+        BaseControl IObjectCollection<ModelObject[]>.a() => GetRootControl();
+
+        void IObjectCollection<ModelObject[]>.A(EventHandler<SelectionChangedEventArgs> handler) => SelectedObjectsChanged += handler;
+
+        void IObjectCollection<ModelObject[]>.A(EventHandler<DataChangedEventArgs> handler) => DataChanged += handler;
+
+        void IObjectCollection<ModelObject[]>.A(EventHandler<ClosedEventArgs> handler) => Closed += handler;
+
+        void IObjectCollection<ModelObject[]>.C() => RemoveAll();
     }
 }

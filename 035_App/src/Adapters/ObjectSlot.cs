@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using a;
+using App.Controls;
 using TFlex.Dialogs;
 using TFlex.Model;
 
@@ -17,9 +18,13 @@ namespace Adapters
         {
             SelectedObjectsChanged += (sender, e) => Changed?.Invoke(this, new DataChangedEventArgs());
             SelectedObjectsRemoved += (sender, e) => Changed?.Invoke(this, new DataChangedEventArgs());
+            selectControl.LostFocus += (sender, e) => Closed?.Invoke(this, new ClosedEventArgs());
         }
 
         public event EventHandler<DataChangedEventArgs> Changed;
+
+        /// <summary>Raised when the field is left.</summary>
+        public event EventHandler<ClosedEventArgs> Closed;
 
         event EventHandler<DataChangedEventArgs> IObjectCollection<ModelObject>.DataChanged
         {
@@ -49,5 +54,15 @@ namespace Adapters
         void IObjectCollection<ModelObject>.A(ModelObject modelObject) => TryAddObject(modelObject);
 
         void IObjectCollection<ModelObject>.a(ModelObject modelObject) => RemoveObject(modelObject);
+
+        BaseControl IObjectCollection<ModelObject>.a() => GetRootControl();
+
+        void IObjectCollection<ModelObject>.A(EventHandler<SelectionChangedEventArgs> handler) => SelectedObjectsChanged += handler;
+
+        void IObjectCollection<ModelObject>.A(EventHandler<DataChangedEventArgs> handler) => Changed += handler;
+
+        void IObjectCollection<ModelObject>.A(EventHandler<ClosedEventArgs> handler) => Closed += handler;
+
+        void IObjectCollection<ModelObject>.C() => RemoveAll();
     }
 }

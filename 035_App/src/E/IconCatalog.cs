@@ -12,6 +12,12 @@ namespace E
 
         public static Icon aq() => Blank();
 
+        public static Icon k() => Blank();
+
+        public static Icon K() => Blank();
+
+        public static Icon j() => Blank();
+
         private static Icon Blank()
         {
             using (var bitmap = new Bitmap(16, 16))

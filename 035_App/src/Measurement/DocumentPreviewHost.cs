@@ -6,7 +6,6 @@ namespace Measurement
     using WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview;
     using TFlex;
     using TFlex.Dialogs;
-    using TFlex.Dialogs.Xaml;
     using TFlex.Model;
 
     /// <summary>
@@ -20,7 +19,7 @@ namespace Measurement
         private readonly string _typeName;
         private readonly string _docName;
         private DocumentPreviewControl _innerDocViewer;
-        private readonly InitVariable[] _initVariables;
+        private readonly App.Commands.VariableEntry[] _initVariables;
 
         /// <summary>
         /// Событие окончания загрузки элемента отображения модели
@@ -65,7 +64,7 @@ namespace Measurement
         {
             get
             {
-                return _innerDocViewer.Preview.Document;
+                return _innerDocViewer.GetViewModel().Document;
             }
         }
 
@@ -82,7 +81,7 @@ namespace Measurement
         /// Массив переменных контекста документа. Может быть указан, как для создания,
         /// так и для загрузки документов
         /// </param>
-        public DocumentPreviewHost(string typeName, string docName, params InitVariable[] initVariables)
+        public DocumentPreviewHost(string typeName, string docName, params App.Commands.VariableEntry[] initVariables)
         {
             // These fields must be set before _initializeControl, which reads them and also
             // creates _innerDocViewer.
@@ -109,8 +108,8 @@ namespace Measurement
 
             // The document is loaded before SetVariables so the variables go to the newly loaded
             // document rather than the previous one.
-            _innerDocViewer.Preview.LoadDocument(profile.FilePath);
-            _innerDocViewer.Preview.SetVariables(profile.Variables);
+            _innerDocViewer.GetViewModel().OpenDocument(profile.FilePath, _docName);
+            _innerDocViewer.GetViewModel().ApplyVariables(profile.Variables);
         }
 
         /// <summary>
@@ -140,12 +139,12 @@ namespace Measurement
 
             // This is the initial load by type and document name; _previewLoaded repeats it only
             // if no document is present.
-            _innerDocViewer.Preview.LoadDocument(_typeName, _docName, false);
-            _innerDocViewer.Preview.SetVariables(_initVariables);
+            _innerDocViewer.GetViewModel().OpenDocument(_typeName, _docName, false);
+            _innerDocViewer.GetViewModel().ApplyVariables(_initVariables);
 
             _innerDocViewer.Loaded += _previewLoaded;
 
-            _innerDocViewer.PreviewMouseDown += _onMouseDown;
+            _innerDocViewer.ControlMouseDown += _onMouseDown;
 
             // The WPF preview sits in the T-FLEX dialog grid through a NativeControl that wraps a
             // WPFWindow.
@@ -172,10 +171,10 @@ namespace Measurement
         {
             // When a document is already present, Loaded is not raised at all; it fires only after
             // this fallback load.
-            if (_innerDocViewer.Preview.Document != null) 
+            if (_innerDocViewer.GetViewModel().Document != null) 
                 return;
 
-            _innerDocViewer.Preview.LoadDocument(_typeName, _docName, false);
+            _innerDocViewer.GetViewModel().OpenDocument(_typeName, _docName, false);
             Loaded?.Invoke(sender, e);
         }
 

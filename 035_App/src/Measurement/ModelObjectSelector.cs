@@ -1,6 +1,7 @@
 using a;
 using Adapters;
 using App.BeamSpacing;
+using App.Controls;
 using Resources;
 using System;
 using System.Collections.Generic;

@@ -12,21 +12,22 @@ namespace Measurement
     /// Base for operation plugins: gathers the beam profiles behind the selected operations while
     /// the context menu is built and empties that list after each processed document.
     /// </summary>
-    public abstract class OperationPluginBase : PluginBase
+    public abstract class OperationPluginBase : App.Selection.ApplicationModule
     {
         protected readonly ILogger logger;
-        protected readonly M.CommandHost pluginHost;
-        protected readonly c.AppContext context;
-        protected readonly D.ModelRepository repository;
-        protected readonly List<f.ModelItem> collectedItems;
+        protected readonly App.Commands.MainPlugin pluginHost;
+        protected readonly Bootstrap.IResolver context;
+        protected readonly Profiles.IRecordRepository repository;
+        protected readonly List<J.PointPickResult> collectedItems;
 
-        protected OperationPluginBase(ILogger logger, M.CommandHost pluginHost, c.AppContext context, D.ModelRepository repository)
+        protected OperationPluginBase(ILogger logger, App.Commands.MainPlugin pluginHost, Bootstrap.IResolver context, Profiles.IRecordRepository repository)
+            : base(logger, pluginHost, context, repository)
         {
             this.logger = logger;
             this.pluginHost = pluginHost;
             this.context = context;
             this.repository = repository;
-            collectedItems = new List<f.ModelItem>();
+            collectedItems = new List<J.PointPickResult>();
         }
 
         #region PluginBase
@@ -34,7 +35,7 @@ namespace Measurement
         /// The collected items are cleared in the finally block, so they last only until the next
         /// processed document, even when the override throws.
         /// </summary>
-        public override void ProcessDocument(Document document, int eventType)
+        public override void OpenDocument(Document document, int eventType)
         {
             try
             {
@@ -55,7 +56,7 @@ namespace Measurement
         /// Rebuilds the collected list from scratch on every context-menu request, so items from an
         /// earlier menu never leak in.
         /// </summary>
-        public override void AddOperationMenuItems(TrackingContextPopupMenuEventArgs args)
+        public override void OnPopupMenuShowing(TrackingContextPopupMenuEventArgs args)
         {
             collectedItems.Clear();
 
@@ -84,15 +85,15 @@ namespace Measurement
             {
                 Operation firstOperation = null;
 
-                switch (G.OperationLookup.A(operation, ref firstOperation, true))
+                switch (G.OperationHelper.A(operation, ref firstOperation, true))
                 {
-                    case G.LookupStatus.Feature:
-                    case G.LookupStatus.FeatureElement:
+                    case G.OperationStatus.Found:
+                    case G.OperationStatus.NestedFragment:
                         {
                             // Always uses the first coordinate system of the document; ElementAt
                             // throws if the document has none.
                             var workPlane = i.LcsFactory.A(firstOperation, Document3D.GetLCSs(args.Document).ElementAt(0));
-                            var matchedProfile = G.OperationLookup.B(firstOperation, repository, workPlane.b());
+                            var matchedProfile = G.OperationHelper.a(firstOperation, repository, workPlane.b());
 
                             // Breaks out of the switch only, so the loop goes on with the next
                             // operation.
@@ -135,22 +136,22 @@ namespace Measurement
         }
         #endregion
 
-        public abstract override void Initialize();
-        public abstract override void RegisterCommands(CommandUI commandUI);
-        public abstract override void SessionInitialized(SessionInitializedEventArgs args);
-        public abstract override void Terminate();
+        public abstract override void Start();
+        public abstract override void BindCommandUI(CommandUI commandUI);
+        public abstract override void OnSessionInitialized(SessionInitializedEventArgs args);
+        public abstract override void Stop();
 
-        public abstract override void DocumentOpened(DocumentEventArgs args);
-        public abstract override void DocumentClosed(DocumentEventArgs args);
-        public abstract override void SelectionChanged(DocumentEventArgs args);
-        public abstract override void DocumentSaved(DocumentEventArgs args);
-        public abstract override void DocumentModified(DocumentEventArgs args);
+        public abstract override void OnDocumentOpened(DocumentEventArgs args);
+        public abstract override void OnDocumentClosed(DocumentEventArgs args);
+        public abstract override void OnDocumentRenamed(DocumentEventArgs args);
+        public abstract override void OnDocumentSaved(DocumentEventArgs args);
+        public abstract override void OnDocumentChanged(DocumentEventArgs args);
 
-        public abstract override IEnumerable<CommandDescriptor> GetCommands();
+        public abstract override IEnumerable<App.Selection.ToolbarEntry> GetMenuItems();
 
         protected abstract void OnProcessDocument(Document document, int eventType);
 
-        public abstract override IEnumerable<M.FoundItem> FindMatchingItems(string key);
+        public abstract override IEnumerable<App.Commands.IdentifiedLabel> FindCommands(string key);
 
         protected abstract void OnAddRibbonGroup(RibbonGroup ribbonGroup);
 

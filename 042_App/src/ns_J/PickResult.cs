@@ -23,5 +23,8 @@ namespace J
     
         /// <summary>The fragment the pick found, as a descriptor.</summary>
         public f.FragmentDescriptor r() => Fragment == null ? null : new f.FragmentDescriptor(Fragment);
+
+        /// <summary>The fragment the pick found.</summary>
+        public Fragment3D C() => Fragment;
 }
 }

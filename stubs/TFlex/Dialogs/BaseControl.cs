@@ -37,5 +37,12 @@ namespace TFlex.Dialogs
         {
             LostFocus?.Invoke(this, new BaseEventArgs());
         }
+
+        public bool IsDisposed { get; private set; }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+        }
     }
 }

@@ -6,9 +6,9 @@ namespace App.BeamSpacing
     /// <summary>
     /// Adds no state or behaviour. Host, document and state are passed to the base unchanged.
     /// </summary>
-    public class AutomenuCommand : M.CommandBase
+    public class AutomenuCommand : App.Commands.ToolCommand
     {
-        public AutomenuCommand(M.CommandHost host, Document document, CommandState state)
+        public AutomenuCommand(App.Commands.MainPlugin host, Document document, CommandState state)
             : base(host, document, state) { }
     }
 }

@@ -1,0 +1,16 @@
+using TFlex.Model.Model3D;
+
+namespace i
+{
+    /// <summary>
+    /// Places a coordinate system on an operation (written for the build from its one caller, which reads the point
+    /// of the placed system with b()).
+    /// </summary>
+    public static class LcsFactory
+    {
+        public static LcsPlacement A(Operation operation, LCS lcs)
+        {
+            return new LcsPlacement(operation, lcs);
+        }
+    }
+}
