@@ -44,5 +44,13 @@ namespace TFlex.Dialogs
         {
             IsDisposed = true;
         }
+
+        /// <summary>True while the control is told to raise no events.</summary>
+        protected bool EventsSuppressed { get; private set; }
+
+        public void SuppressEvents(bool suppress)
+        {
+            EventsSuppressed = suppress;
+        }
     }
 }

@@ -40,5 +40,15 @@ namespace TFlex.Model
     
         /// <summary>The object type of the group the object is selected in.</summary>
         public ObjectType GroupType { get; set; }
+
+        /// <summary>A reference to a model object, as an operation keeps it in one of its slots.</summary>
+        public class Reference
+        {
+        }
+
+        /// <summary>The model object group the object is in; null when it is in none.</summary>
+        public ModelObjectGroup ModelObjectGroup { get; set; }
+
+        public bool IsInModelObjectGroup => ModelObjectGroup != null;
 }
 }
