@@ -131,7 +131,7 @@ namespace SteelPlugin.Tests.Imports
             for (int i = 0; i < 4; i++)
                 new SegmentOutline(document, corners[i], corners[(i + 1) % 4]) { Page = sketch };
             new Workplane(document) { Name = Name("WorkplaneName"), Page = sketch }.Geometry.Plane =
-                new BasePlane(new BasePoint3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0));
+                new ModelPlane(new BasePoint3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0));
             var old = new AreaProfile(document) { Name = Name("SheetProfileName") };
             new Variable(document, Name("FlagVariableName"), 1);
 

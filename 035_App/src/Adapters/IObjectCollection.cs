@@ -1,6 +1,5 @@
 using System;
 using a;
-using App.Controls;
 using TFlex.Dialogs;
 using TFlex.Model;
 

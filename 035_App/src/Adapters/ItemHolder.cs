@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using Icon = System.Drawing.Icon;
 using a;
-using App.Controls;
 using App.Commands;
 using TFlex.Dialogs;
 using TFlex.Model;
@@ -20,6 +19,7 @@ namespace Adapters
         {
             SelectedObjectsChanged += (sender, e) => DataChanged?.Invoke(this, new DataChangedEventArgs());
             SelectedObjectsRemoved += (sender, e) => DataChanged?.Invoke(this, new DataChangedEventArgs());
+            SelectedObjectsChanged += (sender, e) => selectionChanged?.Invoke(this, new SelectionChangedEventArgs(e.GetObjects()));
             selectControl.LostFocus += (sender, e) => Closed?.Invoke(this, new ClosedEventArgs());
         }
 
@@ -27,6 +27,8 @@ namespace Adapters
 
         /// <summary>Raised when the field is left.</summary>
         public event EventHandler<ClosedEventArgs> Closed;
+
+        private EventHandler<SelectionChangedEventArgs> selectionChanged;
 
         public BaseControl Control => GetRootControl();
 
@@ -44,7 +46,7 @@ namespace Adapters
 
         BaseControl IObjectCollection<ModelObject[]>.a() => GetRootControl();
 
-        void IObjectCollection<ModelObject[]>.A(EventHandler<SelectionChangedEventArgs> handler) => SelectedObjectsChanged += handler;
+        void IObjectCollection<ModelObject[]>.A(EventHandler<SelectionChangedEventArgs> handler) => selectionChanged += handler;
 
         void IObjectCollection<ModelObject[]>.A(EventHandler<DataChangedEventArgs> handler) => DataChanged += handler;
 

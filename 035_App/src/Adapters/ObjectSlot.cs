@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using Icon = System.Drawing.Icon;
 using a;
-using App.Controls;
 using TFlex.Dialogs;
 using TFlex.Model;
 
@@ -19,6 +18,7 @@ namespace Adapters
         {
             SelectedObjectsChanged += (sender, e) => Changed?.Invoke(this, new DataChangedEventArgs());
             SelectedObjectsRemoved += (sender, e) => Changed?.Invoke(this, new DataChangedEventArgs());
+            SelectedObjectsChanged += (sender, e) => selectionChanged?.Invoke(this, new SelectionChangedEventArgs(e.GetObjects()));
             selectControl.LostFocus += (sender, e) => Closed?.Invoke(this, new ClosedEventArgs());
         }
 
@@ -26,6 +26,8 @@ namespace Adapters
 
         /// <summary>Raised when the field is left.</summary>
         public event EventHandler<ClosedEventArgs> Closed;
+
+        private EventHandler<SelectionChangedEventArgs> selectionChanged;
 
         event EventHandler<DataChangedEventArgs> IObjectCollection<ModelObject>.DataChanged
         {
@@ -58,7 +60,7 @@ namespace Adapters
 
         BaseControl IObjectCollection<ModelObject>.a() => GetRootControl();
 
-        void IObjectCollection<ModelObject>.A(EventHandler<SelectionChangedEventArgs> handler) => SelectedObjectsChanged += handler;
+        void IObjectCollection<ModelObject>.A(EventHandler<SelectionChangedEventArgs> handler) => selectionChanged += handler;
 
         void IObjectCollection<ModelObject>.A(EventHandler<DataChangedEventArgs> handler) => Changed += handler;
 

@@ -1,7 +1,6 @@
 using a;
 using Adapters;
 using App.BeamSpacing;
-using App.Controls;
 using Resources;
 using System;
 using System.Collections.Generic;

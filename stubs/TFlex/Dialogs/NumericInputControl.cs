@@ -86,5 +86,8 @@ namespace TFlex.Dialogs
         public NumericInputControl(string name) : base(name)
         {
         }
+
+        /// <summary>Raised when the input becomes the active one.</summary>
+        public event EventHandler<BaseEventArgs> Activated;
     }
 }

@@ -35,9 +35,9 @@ namespace TFlex.Dialogs
         }
 
         /// <summary>The first listed object, or null; setting it leaves that one object in the list (null empties it).</summary>
-        public ObjectSelectControlObject SingleObject
+        public ObjectSelectControlPlainObject SingleObject
         {
-            get => Objects.FirstOrDefault();
+            get => Objects.FirstOrDefault() as ObjectSelectControlPlainObject;
             set => SetSingleObject(value?.ModelObject);
         }
 

@@ -10,5 +10,6 @@ namespace TFlex.Dialogs
         Multiple = MultiSelect,
         SelectOne = Regular,
         Edit,
+        Single = Regular,
     }
 }

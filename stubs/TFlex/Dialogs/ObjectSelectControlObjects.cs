@@ -15,7 +15,7 @@ namespace TFlex.Dialogs
 
         public void Add(ModelObject modelObject)
         {
-            items.Add(new ObjectSelectControlObject(modelObject));
+            items.Add(new ObjectSelectControlPlainObject(modelObject));
         }
 
         public bool Contains(ModelObject modelObject) => items.Any(i => i.ModelObject == modelObject);

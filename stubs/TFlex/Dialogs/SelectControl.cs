@@ -36,7 +36,7 @@ namespace TFlex.Dialogs
                 if (index == selectedIndex)
                     return;
                 selectedIndex = index;
-                SelectedItemChanged?.Invoke(this, new SelectControlItemChangedEventArgs(SelectedItem));
+                SelectedItemChanged?.Invoke(this, new SelectControlItemChangedEventArgs(SelectedItem) { SelectedIndex = index });
             }
         }
 
@@ -45,5 +45,20 @@ namespace TFlex.Dialogs
             get => SelectedIndex >= 0 ? Items[SelectedIndex] : null;
             set => SelectedIndex = Items.IndexOf(value);
         }
+
+        public SelectControl(string name) : base(name)
+        {
+        }
+
+        public SelectControl(string name, SelectControlMode mode) : base(name)
+        {
+            Mode = mode;
+        }
+
+        public SelectControl()
+        {
+        }
+
+        public bool ShowModeSwitchLink { get; set; } = true;
     }
 }

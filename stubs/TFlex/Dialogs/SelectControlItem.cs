@@ -8,5 +8,27 @@ namespace TFlex.Dialogs
         public string Text { get; set; }
 
         public object Tag { get; set; }
+
+        public SelectControlItem()
+        {
+        }
+
+        public SelectControlItem(string name, string text)
+        {
+            Name = name;
+            Text = text;
+        }
+
+        public SelectControlItem(string name, string text, string toolTip, Icon icon) : this(name, text)
+        {
+            ToolTip = toolTip;
+            Icon = icon;
+        }
+
+        public string Name { get; set; }
+
+        public string ToolTip { get; set; }
+
+        public Icon Icon { get; set; }
     }
 }

@@ -11,5 +11,8 @@ namespace TFlex.Dialogs
         }
 
         public SelectControlItem Item { get; }
+
+        /// <summary>The index of the selected item, -1 for none.</summary>
+        public int SelectedIndex { get; set; } = -1;
     }
 }

@@ -14,5 +14,9 @@ namespace TFlex.Dialogs
         }
 
         public double MinHeight { get; set; }
+
+        public bool AutoAddLabelColon { get; set; } = true;
+
+        public string Label { get; set; }
     }
 }

@@ -15,5 +15,11 @@ namespace TFlex.Dialogs
         {
             Text = text;
         }
+
+        public StaticTextControl(string name) : base(name)
+        {
+        }
+
+        public bool IsReadOnly { get; set; }
     }
 }

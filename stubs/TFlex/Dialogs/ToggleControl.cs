@@ -50,5 +50,10 @@ namespace TFlex.Dialogs
         public event EventHandler<BaseEventArgs> Checked;
 
         public event EventHandler<BaseEventArgs> Unchecked;
+
+        public ToggleControl(string name, string text) : base(name)
+        {
+            Text = text;
+        }
     }
 }

@@ -964,7 +964,7 @@ namespace App.BeamSpacing {
 			// SingleObject is read only when the control holds at least one object. The result is
 			// null if the object is not a 3D object or does not convert to a point.
 			if (this.firstObjectSelect.Objects.Count > 0) {
-				result = GeometryConverter.A(this.firstObjectSelect.SingleObject.ModelObject as Object3D) as ModelPoint3D;
+				result = App.Controls.Object3DPointExtensions.GetBasePoint(this.firstObjectSelect.SingleObject.ModelObject as Object3D) as ModelPoint3D;
 			}
 
 			return result;
@@ -977,7 +977,7 @@ namespace App.BeamSpacing {
 			ModelPoint3D result = null;
 
 			if (this.secondObjectSelect.Objects.Count > 0) {
-				result = GeometryConverter.A(this.secondObjectSelect.SingleObject.ModelObject as Object3D) as ModelPoint3D;
+				result = App.Controls.Object3DPointExtensions.GetBasePoint(this.secondObjectSelect.SingleObject.ModelObject as Object3D) as ModelPoint3D;
 			}
 
 			return result;
@@ -990,7 +990,7 @@ namespace App.BeamSpacing {
 			ModelPoint3D result = null;
 
 			if (this.thirdObjectSelect.Objects.Count > 0) {
-				result = GeometryConverter.A(this.thirdObjectSelect.SingleObject.ModelObject as Object3D) as ModelPoint3D;
+				result = App.Controls.Object3DPointExtensions.GetBasePoint(this.thirdObjectSelect.SingleObject.ModelObject as Object3D) as ModelPoint3D;
 			}
 
 			return result;

@@ -6,10 +6,12 @@ namespace TFlex.Model.Model3D
     /// <summary>The geometry of a face.</summary>
     public class FaceGeometry
     {
-        public BasePlane Plane { get; set; }
+        public ModelPlane Plane { get; set; }
 
         public BaseSurface Surface { get; set; }
 
         public Direction PlaneDirection { get; set; }
+
+        public BaseDirection Direction { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace TFlex.Model.Model3D
         {
             Direction x = new Direction(SecondPointOnWorkplane - FirstPointOnWorkplane).NormalizedVector();
             Direction normal = x.CrossProduct(ThirdPointOnWorkplane - FirstPointOnWorkplane).NormalizedVector();
-            Geometry.Plane = new Plane(Location ?? FirstPointOnWorkplane, normal, x);
+            Geometry.Plane = new ModelPlane(Location ?? FirstPointOnWorkplane, normal, x);
             Geometry.Direction = normal;
         }
     }

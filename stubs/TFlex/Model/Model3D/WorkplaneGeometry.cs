@@ -6,7 +6,7 @@ namespace TFlex.Model.Model3D
     /// <summary>The plane and normal of a work plane.</summary>
     public class WorkplaneGeometry
     {
-        public BasePlane Plane { get; set; }
+        public ModelPlane Plane { get; set; }
 
         public BaseDirection Direction { get; set; }
     }
