@@ -1,6 +1,5 @@
 using WELBETOR.RalreRio.Materials;
 using System;
-using WELBETOR.RalreRio.IoC;
 using Ninject;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace Localization
+namespace WELBETOR.RalreRio.Localization
 {
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
 	internal class StringTable

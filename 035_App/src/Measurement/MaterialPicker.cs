@@ -13,7 +13,7 @@ namespace Measurement
     public class MaterialPicker
     {
         protected StaticTextControl materialLabel;
-        private readonly c.AppContext context;
+        private readonly Bootstrap.IResolver context;
         private readonly BaseControl rootControl;
 
         public string Caption
@@ -22,7 +22,7 @@ namespace Measurement
             set { materialLabel.Text = value; }
         }
 
-        public MaterialPicker(c.AppContext context)
+        public MaterialPicker(Bootstrap.IResolver context)
         {
             this.context = context;
             rootControl = InitializeComponents();
@@ -79,10 +79,10 @@ namespace Measurement
             // raises the event, so a cancelled or closed dialog changes nothing.
             if (dlgResult.HasValue && dlgResult.Value)
             {
-                materialLabel.Text = dialog.A().Name;
+                materialLabel.Text = dialog.GetSelectedMaterial().Name;
 
                 // Subscribers get the name only after the label already shows it.
-                MaterialSelected?.Invoke(this, new MaterialSelectedEventArgs(dialog.A().Name));
+                MaterialSelected?.Invoke(this, new MaterialSelectedEventArgs(dialog.GetSelectedMaterial().Name));
             }
         }
 

@@ -21,5 +21,7 @@ namespace TFlex.Dialogs
         }
 
         public bool IsReadOnly { get; set; }
+
+        public HorizontalAlignment HorizontalAlignment { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
 
             // Must run after InitializeComponent, which creates both the view model and the
             // preview control.
-            viewModel.Initialize(documentPreview.ViewModel);
+            viewModel.Initialize(documentPreview.GetViewModel());
         }
     }
 
@@ -27,8 +27,8 @@ namespace WELBETOR.RalreRio.Materials.Ui
         public void ShowMaterial(string path)
         {
             // Each call shows only this one item, under the same "tmp.m3d" name whatever the path.
-            var str = new PreviewItem("tmp.m3d", path);
-            _viewModel.Show(new[] { str });
+            var str = new App.Commands.VariableEntry("tmp.m3d", path);
+            _viewModel.ApplyVariables(new[] { str });
         }
 
         internal void Initialize(DocumentPreviewViewModel viewModel)
@@ -40,7 +40,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
             _viewModel.Background = tmpFilePath2;
             // Opens the preview from the "tmp.m3d" file in the configuration directory at a fixed
             // 120 by 120 rectangle.
-            _viewModel.Show(tmpFilePath, string.Empty, true, new Rectangle(-90, -40, 120, 120));
+            _viewModel.OpenDocument(tmpFilePath, string.Empty, true, new Rectangle(-90, -40, 120, 120));
         }
     }
 }

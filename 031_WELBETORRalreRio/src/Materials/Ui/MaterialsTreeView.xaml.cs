@@ -1,7 +1,7 @@
 using WELBETOR.RalreRio.Core;
 using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Materials.Favorites;
-using Localization;
+using WELBETOR.RalreRio.Localization;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -135,9 +135,9 @@ namespace WELBETOR.RalreRio.Materials.Ui
 		
 		public MaterialsTreeView()
 		{
-			FavoriteActiveImageSource = ImageHelper.ConvertToImageSource (ImageResources.GetFavoriteActiveImage ());
-			FavoriteInactiveImageSource = ImageHelper.ConvertToImageSource (ImageResources.GetFavoriteInactiveImage ());
-			_toggleFavoriteCommand = new RelayCommand (onToggleFavoriteCommand, canToggleFavorite);
+			FavoriteActiveImageSource = ImageConversion.ImageSourceExtensions.ToImageSource (ImageResources.GetFavoriteActiveImage ());
+			FavoriteInactiveImageSource = ImageConversion.ImageSourceExtensions.ToImageSource (ImageResources.GetFavoriteInactiveImage ());
+			_toggleFavoriteCommand = new FavoriteContracts.RelayCommand (onToggleFavoriteCommand, canToggleFavorite);
 			InitializeComponent();
 
 			favoriteImage.MouseLeftButtonUp += onLayerFilterMouseLeftButtonUp;
@@ -204,7 +204,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
 			// Favorites are matched by name and node type, not by node identity, so an equal node
 			// from a rebuilt catalog finds the same entry.
 			var payload = MaterialCatalogFavoriteItemPayload.Create(materialsTreeViewItem);
-			var favoriteItem = GetFavorites ().GetItems ()
+			var favoriteItem = GetFavorites ().GetAll ()
 				.Where (item => item?.Payload != null)
 				.FirstOrDefault (item => item.Payload.Name == payload.Name && item.Payload.Type == payload.Type);
 
@@ -260,7 +260,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
 			// With no favorites store, every node is marked as not favorite.
 			var favoriteMaterialKeys = GetFavorites () == null
 				? new HashSet<string>()
-				: new HashSet<string> (GetFavorites ().GetItems ()
+				: new HashSet<string> (GetFavorites ().GetAll ()
 					.Where (item => item?.Payload != null)
 					.Select (getMaterialFavoriteKey));
 			

@@ -1,7 +1,7 @@
 using System.Windows;
 using WELBETOR.RalreRio.Core;
 using WELBETOR.RalreRio.Materials.Favorites;
-using Localization;
+using WELBETOR.RalreRio.Localization;
 
 namespace WELBETOR.RalreRio.Materials.Ui
 {
@@ -9,7 +9,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
 	{
 		public MaterialGraphNode GetSelectedMaterial() => Node;
 		
-		public SelectMaterialsDialog(ServiceContainer container)
+		public SelectMaterialsDialog(Bootstrap.IResolver container)
 		{
 			InitializeComponent ();
 			Title = MaterialResources.GetTextFour ();
@@ -51,7 +51,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
 		void onSelectionChanged(object sender, System.EventArgs e)
 		{
 			Node = materialsTreeView.GetSelectedNode ();
-			previewControl.viewModel.SetMaterialName (Node.Name);
+			previewControl.viewModel.ShowMaterial (Node.Name);
 		}
 	}
 }

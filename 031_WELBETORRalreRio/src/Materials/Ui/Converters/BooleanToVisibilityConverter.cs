@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using Localization;
+using WELBETOR.RalreRio.Localization;
 
 namespace WELBETOR.RalreRio.Materials.Ui.Converters
 {

@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media;
 using WELBETOR.RalreRio.Core;
-using Localization;
+using WELBETOR.RalreRio.Localization;
 
 namespace WELBETOR.RalreRio.Materials.Ui.Converters
 {
@@ -32,16 +32,16 @@ namespace WELBETOR.RalreRio.Materials.Ui.Converters
             switch (type)
             {
                 case NodeType.None:
-                    return ImageHelper.ConvertToImageSource (MaterialResources.GetImageThree ());
+                    return ImageConversion.ImageSourceExtensions.ToImageSource (MaterialResources.GetImageThree ());
 
                 case NodeType.Folder:
-                    return ImageHelper.ConvertToImageSource (MaterialResources.GetImageOne ());
+                    return ImageConversion.ImageSourceExtensions.ToImageSource (MaterialResources.GetImageOne ());
 
                 // Item and any undefined NodeType value share the item icon. A new image source is
                 // created on every call.
                 case NodeType.Item:
                 default:
-                    return ImageHelper.ConvertToImageSource (MaterialResources.GetImageTwo ());
+                    return ImageConversion.ImageSourceExtensions.ToImageSource (MaterialResources.GetImageTwo ());
             }
         }
 

@@ -1,0 +1,15 @@
+using System.Drawing;
+
+namespace WELBETOR.RalreRio.Materials.Ui
+{
+    /// <summary>
+    /// The favourite marks of the materials tree; they come from no image resource of the part, so each is a blank
+    /// placeholder.
+    /// </summary>
+    internal static class ImageResources
+    {
+        public static Bitmap GetFavoriteActiveImage() => new Bitmap(16, 16);
+
+        public static Bitmap GetFavoriteInactiveImage() => new Bitmap(16, 16);
+    }
+}
