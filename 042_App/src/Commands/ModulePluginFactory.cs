@@ -51,6 +51,7 @@ namespace App.Commands
             yield return new global::Bindings.BindingModule();
             yield return new global::App.Storage.StoreModule();
             yield return new global::AppBootstrap.FavoritesNinjectModule();
+            yield return new global::WELBETOR.RalreRio.Core.MaterialsModule();
             yield return new global::App.Parameters.ServiceModule();
             yield return new D.DP();
             foreach (var n in FindAttributedModules()) yield return n;
