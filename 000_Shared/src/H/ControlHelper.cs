@@ -3,10 +3,23 @@ using TFlex.Dialogs;
 namespace H
 {
     /// <summary>
-    /// Dialog control helpers (written for the build from their callers).
+    /// Dialog control helpers (written for the build from their callers; 035's ToggleGroup spells the class H.Hx).
     /// </summary>
     public static class ControlHelper
     {
+        /// <summary>
+        /// Enables or disables every control placed in one row of the grid.
+        /// </summary>
+        public static void A(GridControl grid, int row, bool enabled)
+        {
+            for (int column = 0; column < grid.ColumnCount; column++)
+            {
+                BaseControl control = grid.GetControl(row, column);
+                if (control != null)
+                    control.IsEnabled = enabled;
+            }
+        }
+
         /// <summary>
         /// Selects the list's item of that name; the selection stays when no item has it.
         /// </summary>
