@@ -1,4 +1,5 @@
 using A;
+using DisplayOptions = App.Ranges.DisplayOptions;
 using a;
 using App.Config;
 using App.Dialogs;
@@ -18,6 +19,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ParameterSet = Dimensioning.ParameterSet;
+using ItemState = App.Ranges.ItemState;
 
 namespace Paths
 {

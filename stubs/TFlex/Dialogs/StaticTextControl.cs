@@ -23,5 +23,11 @@ namespace TFlex.Dialogs
         public bool IsReadOnly { get; set; }
 
         public HorizontalAlignment HorizontalAlignment { get; set; }
+
+        public string HintText { get; set; }
+
+        public Icon Icon { get; set; }
+
+        public HorizontalAlignment TextAlignment { get; set; }
     }
 }

@@ -12,6 +12,7 @@ namespace TFlex.Model.Model3D
 
         public Direction PlaneDirection { get; set; }
 
-        public BaseDirection Direction { get; set; }
+        /// <summary>The direction of a planar face: its plane's direction.</summary>
+        public Direction Direction { get => PlaneDirection; set => PlaneDirection = value; }
     }
 }

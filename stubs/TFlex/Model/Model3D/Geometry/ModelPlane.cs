@@ -2,11 +2,14 @@
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    /// <summary>The plane of a model object (a work plane, a flat face).</summary>
-    public class ModelPlane : Plane
+    /// <summary>A plane of the model: a plane that belongs to a 3D object of a document.</summary>
+    public class ModelPlane : BasePlane
     {
         public ModelPlane(BasePoint3D origin, BaseDirection normal, BaseDirection xAxis) : base(origin, normal, xAxis)
         {
         }
+
+        /// <summary>The object the plane belongs to.</summary>
+        public Object3D Owner { get; set; }
     }
 }
