@@ -38,6 +38,13 @@ namespace TFlex.Dialogs
             LostFocus?.Invoke(this, new BaseEventArgs());
         }
 
+        public bool IsDisposed { get; private set; }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+        }
+
         /// <summary>True while the control is told to raise no events.</summary>
         protected bool EventsSuppressed { get; private set; }
 
