@@ -23,7 +23,7 @@ namespace TFlex.Model.Model3D
             Direction normal = new Direction(AxisOnWorkplane.Direction).NormalizedVector();
             Direction helper = System.Math.Abs(normal.Z) < 0.9 ? new Direction(0, 0, 1) : new Direction(1, 0, 0);
             Direction x = helper.CrossProduct(normal).NormalizedVector();
-            Geometry.Plane = new Plane(Location ?? AxisOnWorkplane.Origin, normal, x);
+            Geometry.Plane = new ModelPlane(Location ?? AxisOnWorkplane.Origin, normal, x);
             Geometry.Direction = new ModelDirection { X = normal.X, Y = normal.Y, Z = normal.Z };
         }
     }

@@ -28,7 +28,7 @@ namespace TFlex.Model.Model3D
             BasePoint3D first = Point(FirstPointOnWorkplane);
             Direction x = new Direction(Point(SecondPointOnWorkplane) - first).NormalizedVector();
             Direction normal = x.CrossProduct(Point(ThirdPointOnWorkplane) - first).NormalizedVector();
-            Geometry.Plane = new Plane(Point(Location) ?? first, normal, x);
+            Geometry.Plane = new ModelPlane(Point(Location) ?? first, normal, x);
             Geometry.Direction = new ModelDirection { X = normal.X, Y = normal.Y, Z = normal.Z };
         }
 
