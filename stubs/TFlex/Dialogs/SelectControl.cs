@@ -36,7 +36,7 @@ namespace TFlex.Dialogs
                 if (index == selectedIndex)
                     return;
                 selectedIndex = index;
-                SelectedItemChanged?.Invoke(this, new SelectControlItemChangedEventArgs(SelectedItem));
+                SelectedItemChanged?.Invoke(this, new SelectControlItemChangedEventArgs(SelectedItem) { SelectedIndex = index });
             }
         }
 
@@ -57,7 +57,7 @@ namespace TFlex.Dialogs
             Mode = mode;
         }
 
-        public bool ShowModeSwitchLink { get; set; }
+        public bool ShowModeSwitchLink { get; set; } = true;
 
         private static readonly List<WeakReference<SelectControl>> controls = new List<WeakReference<SelectControl>>();
 
@@ -72,6 +72,10 @@ namespace TFlex.Dialogs
                         return control;
             }
             return null;
+        }
+
+        public SelectControl(string name) : base(name)
+        {
         }
     }
 }
