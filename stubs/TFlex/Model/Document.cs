@@ -203,6 +203,9 @@ namespace TFlex.Model
             foreach (ModelObject modelObject in objects.ToArray())
                 if (!(modelObject is Variable))
                     modelObject.Regenerate(full);
-        }
+    }
+
+        /// <summary>The document's object of that name; null when there is none.</summary>
+        public ModelObject GetObjectByName(string name) => objects.FirstOrDefault(o => o.Name == name);
 }
 }

@@ -34,5 +34,7 @@ namespace TFlex.Model
         Part,
         PointCloud,
         Variable,
+        Object3D,
+        Profile3D,
     }
 }

@@ -12,5 +12,7 @@ namespace TFlex.Model
         public ModelObject[] GetAllObjects() => selected.ToArray();
             public bool Select(ModelObject modelObject) => Select(modelObject, default(SelectionContainer.MarkType));
         public void Deselect(ModelObject modelObject) { selected.Remove(modelObject); }
+        /// <summary>Whether the object is selected.</summary>
+        public bool IsSelected(ModelObject modelObject) => selected.Contains(modelObject);
 }
 }

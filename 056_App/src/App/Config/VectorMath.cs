@@ -1037,9 +1037,9 @@ namespace App.Config
     public static FragmentBase ReadDimension(Fragment3D fragment, string suffix, double length, global::Profiles.IRecordRepository context, bool useCatalog = false)
     {
       ObjectSnapshot snapshot = new ObjectSnapshot();
-      snapshot.originX(AttributeChecker.ReadDouble(fragment, OptionTexts.Option02 + suffix, false));
-      snapshot.originY(AttributeChecker.ReadDouble(fragment, OptionTexts.Option01 + suffix, false));
-      snapshot.title(AttributeChecker.ReadString(fragment, OptionTexts.Option10 + suffix));
+      snapshot.originX = AttributeChecker.ReadDouble(fragment, OptionTexts.Option02 + suffix, false);
+      snapshot.originY = AttributeChecker.ReadDouble(fragment, OptionTexts.Option01 + suffix, false);
+      snapshot.title = AttributeChecker.ReadString(fragment, OptionTexts.Option10 + suffix);
       if (useCatalog)
       {
         global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title));
@@ -1060,19 +1060,19 @@ namespace App.Config
           }
         }
       }
-      snapshot.description(AttributeChecker.ReadString(fragment, OptionTexts.Option11 + suffix));
-      snapshot.originZ(AttributeChecker.ReadDouble(fragment, OptionTexts.Option03 + suffix, false));
-      snapshot.offsetX2(AttributeChecker.ReadDouble(fragment, OptionTexts.Option04 + suffix, false));
-      snapshot.scaleX(AttributeChecker.ReadDouble(fragment, OptionTexts.Option05 + suffix, false));
-      snapshot.offsetY(AttributeChecker.ReadDouble(fragment, OptionTexts.Option06 + suffix, false));
-      snapshot.offsetZ2(AttributeChecker.ReadDouble(fragment, OptionTexts.Option07 + suffix, false));
-      snapshot.scaleY2(AttributeChecker.ReadDouble(fragment, ResourceStrings.CachedText991() + suffix, false));
-      snapshot.scaleZ(AttributeChecker.ReadDouble(fragment, OptionTexts.Option13 + suffix, false));
-      snapshot.category(FragmentBase.ParseKind(AttributeChecker.ReadString(fragment, OptionTexts.Option08 + suffix)));
-      snapshot.name(AttributeChecker.ReadString(fragment, OptionTexts.Option12 + suffix));
-      snapshot.code(AttributeChecker.ReadString(fragment, FragmentHelper.LookupKey035 + suffix));
+      snapshot.description = AttributeChecker.ReadString(fragment, OptionTexts.Option11 + suffix);
+      snapshot.originZ = AttributeChecker.ReadDouble(fragment, OptionTexts.Option03 + suffix, false);
+      snapshot.offsetX2 = AttributeChecker.ReadDouble(fragment, OptionTexts.Option04 + suffix, false);
+      snapshot.scaleX = AttributeChecker.ReadDouble(fragment, OptionTexts.Option05 + suffix, false);
+      snapshot.offsetY = AttributeChecker.ReadDouble(fragment, OptionTexts.Option06 + suffix, false);
+      snapshot.offsetZ2 = AttributeChecker.ReadDouble(fragment, OptionTexts.Option07 + suffix, false);
+      snapshot.scaleY2 = AttributeChecker.ReadDouble(fragment, ResourceStrings.CachedText991() + suffix, false);
+      snapshot.scaleZ = AttributeChecker.ReadDouble(fragment, OptionTexts.Option13 + suffix, false);
+      snapshot.category = FragmentBase.ParseKind(AttributeChecker.ReadString(fragment, OptionTexts.Option08 + suffix));
+      snapshot.name = AttributeChecker.ReadString(fragment, OptionTexts.Option12 + suffix);
+      snapshot.code = AttributeChecker.ReadString(fragment, FragmentHelper.LookupKey035 + suffix);
       if (snapshot.category == ElementKind.Custom || snapshot.category == ElementKind.Custom)
-        snapshot.isEnabled(true);
+        snapshot.isEnabled = true;
       length = AttributeChecker.ReadDouble(fragment, ResourceStrings.CachedText2573() + suffix, false, new string[2]
       {
         ResourceStrings.CachedText2574() + suffix,
@@ -1089,9 +1089,9 @@ namespace App.Config
       bool useCatalog = false)
     {
       ObjectSnapshot snapshot = new ObjectSnapshot();
-      snapshot.originX(UnitScale.ReadDouble(document, OptionTexts.Option02 + suffix));
-      snapshot.originY(UnitScale.ReadDouble(document, OptionTexts.Option01 + suffix));
-      snapshot.title(UnitScale.ReadString(document, OptionTexts.Option10 + suffix));
+      snapshot.originX = UnitScale.ReadDouble(document, OptionTexts.Option02 + suffix);
+      snapshot.originY = UnitScale.ReadDouble(document, OptionTexts.Option01 + suffix);
+      snapshot.title = UnitScale.ReadString(document, OptionTexts.Option10 + suffix);
       if (useCatalog)
       {
         global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title));
@@ -1106,19 +1106,19 @@ namespace App.Config
           }
         }
       }
-      snapshot.description(UnitScale.ReadString(document, OptionTexts.Option11 + suffix));
-      snapshot.originZ(UnitScale.ReadDouble(document, OptionTexts.Option03 + suffix));
-      snapshot.offsetX2(UnitScale.ReadDouble(document, OptionTexts.Option04 + suffix));
-      snapshot.scaleX(UnitScale.ReadDouble(document, OptionTexts.Option05 + suffix));
-      snapshot.offsetY(UnitScale.ReadDouble(document, OptionTexts.Option06 + suffix));
-      snapshot.offsetZ2(UnitScale.ReadDouble(document, OptionTexts.Option07 + suffix));
-      snapshot.scaleY2(UnitScale.ReadDouble(document, ResourceStrings.CachedText991() + suffix));
-      snapshot.scaleZ(UnitScale.ReadDouble(document, OptionTexts.Option13 + suffix));
-      snapshot.category(FragmentBase.ParseKind(UnitScale.ReadString(document, OptionTexts.Option08 + suffix)));
-      snapshot.name(UnitScale.ReadString(document, OptionTexts.Option12 + suffix));
-      snapshot.code(UnitScale.ReadString(document, FragmentHelper.LookupKey035 + suffix));
+      snapshot.description = UnitScale.ReadString(document, OptionTexts.Option11 + suffix);
+      snapshot.originZ = UnitScale.ReadDouble(document, OptionTexts.Option03 + suffix);
+      snapshot.offsetX2 = UnitScale.ReadDouble(document, OptionTexts.Option04 + suffix);
+      snapshot.scaleX = UnitScale.ReadDouble(document, OptionTexts.Option05 + suffix);
+      snapshot.offsetY = UnitScale.ReadDouble(document, OptionTexts.Option06 + suffix);
+      snapshot.offsetZ2 = UnitScale.ReadDouble(document, OptionTexts.Option07 + suffix);
+      snapshot.scaleY2 = UnitScale.ReadDouble(document, ResourceStrings.CachedText991() + suffix);
+      snapshot.scaleZ = UnitScale.ReadDouble(document, OptionTexts.Option13 + suffix);
+      snapshot.category = FragmentBase.ParseKind(UnitScale.ReadString(document, OptionTexts.Option08 + suffix));
+      snapshot.name = UnitScale.ReadString(document, OptionTexts.Option12 + suffix);
+      snapshot.code = UnitScale.ReadString(document, FragmentHelper.LookupKey035 + suffix);
       if (snapshot.category == ElementKind.Custom || snapshot.category == ElementKind.Custom)
-        snapshot.isEnabled(true);
+        snapshot.isEnabled = true;
       length = UnitScale.ReadDouble(document, ResourceStrings.CachedText2573() + suffix);
       return FragmentBase.CreateFromItem(snapshot);
     }

@@ -80,7 +80,7 @@ namespace App.Fragments
         OperationCollector collector = !useTopOperation ? new OperationCollector(operation) : (operation.TopOperation == null ? new OperationCollector(operation) : new OperationCollector(operation.TopOperation));
         ((IModelBuilder) collector).Assign(lcs);
         item.lcs = lcs;
-        OperationBounds bounds = ((IModelBuilder) collector).SourceItem();
+        Dimensioning.OperationBounds bounds = ((IModelBuilder) collector).SourceItem();
         if (bounds != null)
         {
           // The bounds values are stored crosswise: local width as volume, height as weight, local
@@ -165,34 +165,34 @@ namespace App.Fragments
       if (item.info != null)
       {
         FragmentInfo info = item.info;
-        snapshot.density(info.Width());
-        snapshot.rollY2(info.Mass());
-        snapshot.depth(info.Tilt());
-        snapshot.aspect(info.Roll());
-        snapshot.pitchY2(info.Height());
-        snapshot.rollX(info.Length());
-        snapshot.width(info.Density());
-        snapshot.height2(info.Thickness());
-        snapshot.limitLow2(info.Rotation());
-        snapshot.ratio2(info.Clearance());
-        snapshot.title(info.Label());
-        snapshot.description(info.Code());
-        snapshot.category(info.OperationKind());
-        snapshot.scaleX(info.MinX());
-        snapshot.originZ(info.MaxY());
-        snapshot.offsetX2(info.MinZ());
-        snapshot.offsetY(info.MaxX());
-        snapshot.offsetZ2(info.MinY());
-        snapshot.code(info.Notes());
-        snapshot.name(info.Category());
-        snapshot.thickness2(info.Depth());
-        snapshot.pitchX(info.Diameter());
-        snapshot.notes(info.Description());
-        snapshot.originY(item.SurfaceArea());
-        snapshot.originX(item.Weight());
-        snapshot.weight2(item.Volume());
+        snapshot.density = info.Width();
+        snapshot.rollY2 = info.Mass();
+        snapshot.depth = info.Tilt();
+        snapshot.aspect = info.Roll();
+        snapshot.pitchY2 = info.Height();
+        snapshot.rollX = info.Length();
+        snapshot.width = info.Density();
+        snapshot.height2 = info.Thickness();
+        snapshot.limitLow2 = info.Rotation();
+        snapshot.ratio2 = info.Clearance();
+        snapshot.title = info.Label();
+        snapshot.description = info.Code();
+        snapshot.category = info.OperationKind();
+        snapshot.scaleX = info.MinX();
+        snapshot.originZ = info.MaxY();
+        snapshot.offsetX2 = info.MinZ();
+        snapshot.offsetY = info.MaxX();
+        snapshot.offsetZ2 = info.MinY();
+        snapshot.code = info.Notes();
+        snapshot.name = info.Category();
+        snapshot.thickness2 = info.Depth();
+        snapshot.pitchX = info.Diameter();
+        snapshot.notes = info.Description();
+        snapshot.originY = item.SurfaceArea();
+        snapshot.originX = item.Weight();
+        snapshot.weight2 = item.Volume();
         // Only snapshots built from an item with info are marked selected.
-        snapshot.isSelected(true);
+        snapshot.isSelected = true;
       }
       return snapshot;
     }

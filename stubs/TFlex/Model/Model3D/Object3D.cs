@@ -37,5 +37,11 @@ namespace TFlex.Model.Model3D
 
         /// <summary>A reference to this object for use in the document it is in.</summary>
         public ModelObject CreateReference() => CreateReference(null);
+
+        /// <summary>The colour of the object in the model (a colour value or a variable).</summary>
+        public Parameter Color { get; set; }
+
+        /// <summary>The level of the object in the model (-1 for none).</summary>
+        public Parameter Level { get; set; }
     }
 }
