@@ -56,7 +56,7 @@ namespace App.Geometry.Contracts
 				List<ParameterValue> list = new List<ParameterValue>();
 				foreach (FragmentVariableValue fragmentVariableValue in c.GetVariables())
 				{
-					ParameterValue item = AttributeFinder.A(c, fragmentVariableValue.Name, false, false, true);
+					ParameterValue item = AttributeFinder.GetFragmentVariableValue(c, fragmentVariableValue.Name, false, false, true);
 					list.Add(item);
 				}
 				result = list;
