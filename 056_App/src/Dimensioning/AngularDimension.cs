@@ -426,7 +426,7 @@ namespace Dimensioning
             FragmentVariableValue lengthValue = fragment.GetVariableValue(FragmentHelper.LookupKey007, true);
             // The shift is read before the offset variable is zeroed below. It feeds the X move
             // added for non-setup LCS names.
-            double shift = AttributeFinder.Find(fragment, FragmentHelper.LookupKey008, true, false, true).GetNumber().Value;
+            double shift = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey008, true, false, true).GetNumber().Value;
 
             // The previous offset is kept because the center-LCS move below adds it back after the
             // offset is reset.

@@ -411,10 +411,10 @@ namespace Dimensioning
 					dimension.Anchor = AngularDimension.AnchorPosition.Center;
 					dimension.StartPoint = this.PointAt(-this.length / 2.0);
 					dimension.EndPoint = sections[0].StartPlane.Origin;
-					global::A.ParameterValue startValue = global::A.AttributeFinder.A(this.fragment, FragmentHelper.LookupKey002, false, false, true);
-					global::A.ParameterValue endValue = global::A.AttributeFinder.A(this.fragment, FragmentHelper.LookupKey004, false, false, true);
-					dimension.PrimaryAngle = -global::a.ParameterUtil.B(startValue.B());
-					dimension.PrimaryTilt = global::a.ParameterUtil.B(endValue.B());
+					global::A.ParameterValue startValue = global::A.AttributeFinder.GetFragmentVariableValue(this.fragment, FragmentHelper.LookupKey002, false, false, true);
+					global::A.ParameterValue endValue = global::A.AttributeFinder.GetFragmentVariableValue(this.fragment, FragmentHelper.LookupKey004, false, false, true);
+					dimension.PrimaryAngle = -global::a.ParameterUtil.ToDouble(startValue.GetParameter());
+					dimension.PrimaryTilt = global::a.ParameterUtil.ToDouble(endValue.GetParameter());
 					dimension.UpdateSpanAndFrame();
 					dimension.ComputeAnglesFromPlane(sections[0].StartPlane);
 					// Every later dimension reuses the anchor position of the first so that the
@@ -440,10 +440,10 @@ namespace Dimensioning
 					// Only the last dimension gets the secondary angle and tilt; only the first
 					// gets the primary ones.
 					dimension.EndPoint = this.PointAt(this.length / 2.0);
-					startValue = global::A.AttributeFinder.A(this.fragment, FragmentHelper.LookupKey001, false, false, true);
-					endValue = global::A.AttributeFinder.A(this.fragment, FragmentHelper.LookupKey003, false, false, true);
-					dimension.SecondaryAngle = -global::a.ParameterUtil.B(startValue.B());
-					dimension.SecondaryTilt = global::a.ParameterUtil.B(endValue.B());
+					startValue = global::A.AttributeFinder.GetFragmentVariableValue(this.fragment, FragmentHelper.LookupKey001, false, false, true);
+					endValue = global::A.AttributeFinder.GetFragmentVariableValue(this.fragment, FragmentHelper.LookupKey003, false, false, true);
+					dimension.SecondaryAngle = -global::a.ParameterUtil.ToDouble(startValue.GetParameter());
+					dimension.SecondaryTilt = global::a.ParameterUtil.ToDouble(endValue.GetParameter());
 					dimension.UpdateSpanAndFrame();
 					dimension.ComputeAnglesFromPlane(sections[sections.Count - 1].EndPlane);
 					this.dimensions.Add(dimension);
@@ -460,16 +460,16 @@ namespace Dimensioning
 			string filePath = null;
 			if (this.dimensions != null && this.dimensions.Count > 0)
 			{
-				global::A.ParameterValue startValue = global::A.AttributeFinder.A(this.fragment, FragmentHelper.LookupKey002, false, false, true);
-				global::A.ParameterValue endValue = global::A.AttributeFinder.A(this.fragment, FragmentHelper.LookupKey004, false, false, true);
-				this.dimensions[0].PrimaryAngle = -global::a.ParameterUtil.B(startValue.B());
-				this.dimensions[0].PrimaryTilt = global::a.ParameterUtil.B(endValue.B());
+				global::A.ParameterValue startValue = global::A.AttributeFinder.GetFragmentVariableValue(this.fragment, FragmentHelper.LookupKey002, false, false, true);
+				global::A.ParameterValue endValue = global::A.AttributeFinder.GetFragmentVariableValue(this.fragment, FragmentHelper.LookupKey004, false, false, true);
+				this.dimensions[0].PrimaryAngle = -global::a.ParameterUtil.ToDouble(startValue.GetParameter());
+				this.dimensions[0].PrimaryTilt = global::a.ParameterUtil.ToDouble(endValue.GetParameter());
 				// The secondary values are read here, before the first dimension changes the
 				// fragment, and written onto the last built fragment at the end.
-				global::A.ParameterValue secondaryStart = global::A.AttributeFinder.A(this.fragment, FragmentHelper.LookupKey001, true, false, true);
-				global::A.ParameterValue secondaryEnd = global::A.AttributeFinder.A(this.fragment, FragmentHelper.LookupKey003, true, false, true);
-				double secondaryStartValue = global::a.ParameterUtil.B(secondaryStart.B());
-				double secondaryEndValue = global::a.ParameterUtil.B(secondaryEnd.B());
+				global::A.ParameterValue secondaryStart = global::A.AttributeFinder.GetFragmentVariableValue(this.fragment, FragmentHelper.LookupKey001, true, false, true);
+				global::A.ParameterValue secondaryEnd = global::A.AttributeFinder.GetFragmentVariableValue(this.fragment, FragmentHelper.LookupKey003, true, false, true);
+				double secondaryStartValue = global::a.ParameterUtil.ToDouble(secondaryStart.GetParameter());
+				double secondaryEndValue = global::a.ParameterUtil.ToDouble(secondaryEnd.GetParameter());
 				// The first dimension is not built as a new fragment. It is applied to the
 				// existing fragment and then dropped from the list, so the fragments returned hold
 				// only the second and later dimensions.

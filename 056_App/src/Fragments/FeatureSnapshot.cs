@@ -170,23 +170,23 @@ namespace Fragments
 				return;
 			}
 
-			var unitConverter = new UnitConverter(fragment.Document);
+			var unitConverter = new TFlex.Model.UnitConverter(fragment.Document);
 
 			// Lookups whose results are discarded are still performed, so any side effects of Find
 			// happen as before.
-			var hasOpoks = AttributeFinder.Find(fragment, FragmentHelper.LookupKey048, false, false, true);
-			var typeOpok = AttributeFinder.Find(fragment, FragmentHelper.LookupKey052, false, false, true);
-			var leftSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey054, false, false, true);
-			AttributeFinder.Find(fragment, FragmentHelper.LookupKey053, false, false, true);
-			var topOpokSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey055, false, false, true);
-			var bottomSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey056, false, false, true);
-			var bottomOpokSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey057, false, false, true);
-			var topSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey058, false, false, true);
-			var rightSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey059, false, false, true);
-			var heightOpok = AttributeFinder.Find(fragment, FragmentHelper.LookupKey049, false, false, true);
-			var lenghtOpok = AttributeFinder.Find(fragment, FragmentHelper.LookupKey050, false, false, true);
-			var leftOpokSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey051, false, false, true);
-			AttributeFinder.Find(fragment, FragmentHelper.LookupKey061, false, false, true);
+			var hasOpoks = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey048, false, false, true);
+			var typeOpok = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey052, false, false, true);
+			var leftSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey054, false, false, true);
+			AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey053, false, false, true);
+			var topOpokSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey055, false, false, true);
+			var bottomSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey056, false, false, true);
+			var bottomOpokSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey057, false, false, true);
+			var topSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey058, false, false, true);
+			var rightSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey059, false, false, true);
+			var heightOpok = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey049, false, false, true);
+			var lenghtOpok = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey050, false, false, true);
+			var leftOpokSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey051, false, false, true);
+			AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey061, false, false, true);
 
 			// Nothing is set unless the flag equals exactly 1 and the text names a known kind.
 			// Otherwise all values keep their defaults.
@@ -232,21 +232,21 @@ namespace Fragments
 				return;
 			}
 
-			var unitConverter = new UnitConverter(fragment.Document);
+			var unitConverter = new TFlex.Model.UnitConverter(fragment.Document);
 
-			var xHasOpoks = AttributeFinder.Find(fragment, FragmentHelper.LookupKey067, false, false, true);
-			var xTypeOpok = AttributeFinder.Find(fragment, FragmentHelper.LookupKey071, false, false, true);
-			var xLeftSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey073, false, false, true);
-			AttributeFinder.Find(fragment, FragmentHelper.LookupKey072, false, false, true);
-			var yTopOpokSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey074, false, false, true);
-			var yBottomSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey075, false, false, true);
-			var zBottomOpokSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey076, false, false, true);
-			var yTopSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey077, false, false, true);
-			var zRightSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey078, false, false, true);
-			var yHeightOpok = AttributeFinder.Find(fragment, FragmentHelper.LookupKey068, false, false, true);
-			var xLenghtOpok = AttributeFinder.Find(fragment, FragmentHelper.LookupKey069, false, false, true);
-			var xLeftOpokSize = AttributeFinder.Find(fragment, FragmentHelper.LookupKey070, false, false, true);
-			AttributeFinder.Find(fragment, FragmentHelper.LookupKey061, false, false, true);
+			var xHasOpoks = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey067, false, false, true);
+			var xTypeOpok = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey071, false, false, true);
+			var xLeftSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey073, false, false, true);
+			AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey072, false, false, true);
+			var yTopOpokSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey074, false, false, true);
+			var yBottomSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey075, false, false, true);
+			var zBottomOpokSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey076, false, false, true);
+			var yTopSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey077, false, false, true);
+			var zRightSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey078, false, false, true);
+			var yHeightOpok = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey068, false, false, true);
+			var xLenghtOpok = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey069, false, false, true);
+			var xLeftOpokSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey070, false, false, true);
+			AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey061, false, false, true);
 
 			if (xHasOpoks.Number().Value == 1)
 			{
@@ -285,7 +285,7 @@ namespace Fragments
 			// default JointStyle.
 			var sizeByIndication = opoksIndication == JointStyle.Reinforced ? FragmentHelper.LookupKey048 : FragmentHelper.LookupKey067;
 
-			var flag = AttributeFinder.Find(Fragment3D, sizeByIndication, false, false, true);
+			var flag = AttributeFinder.GetFragmentVariableValue(Fragment3D, sizeByIndication, false, false, true);
 
 			if (flag.Number() != null ? flag.Number().Value == 1 : false)
 			{

@@ -58,7 +58,7 @@ namespace Fragments
 			Parameter result;
 			if (flag)
 			{
-				result = this.handrail.aR();
+				result = this.handrail.ReferenceParameter();
 			}
 			else
 			{
@@ -74,7 +74,7 @@ namespace Fragments
 			Parameter result;
 			if (flag)
 			{
-				result = this.handrail.ar();
+				result = this.handrail.AncestorParameter();
 			}
 			else
 			{
@@ -90,7 +90,7 @@ namespace Fragments
 			Parameter result;
 			if (flag)
 			{
-				result = this.handrail.aS();
+				result = this.handrail.SupportParameter();
 			}
 			else
 			{
@@ -102,7 +102,7 @@ namespace Fragments
 		public HandrailBuilder(Document b)
 		{
 			this.handrail = HandrailBuilder.GetFactory().Export(b);
-			ModelObject modelObject = this.handrail.av();
+			ModelObject modelObject = this.handrail.CreateObject();
 			App.Controls.GroupPlacer.AddObjectToGroup(b, Localization2.ResourceStrings.LookupString4215(), modelObject as Object3D);
 		}
 
@@ -114,11 +114,11 @@ namespace Fragments
 		{
 			this.pathIndex = k;
 			this.handrail = HandrailBuilder.GetFactory().Export(b);
-			this.handrail.A(d);
-			this.handrail.A(k);
-			this.handrail.e(true);
+			this.handrail.SetPath(d);
+			this.handrail.SetIndex(k);
+			this.handrail.SetActive(true);
 			b.ApplyChanges(true);
-			ModelObject modelObject = this.handrail.av();
+			ModelObject modelObject = this.handrail.CreateObject();
 			App.Controls.GroupPlacer.AddObjectToGroup(b, Localization2.ResourceStrings.LookupString4215(), modelObject as Object3D);
 		}
 
@@ -127,7 +127,7 @@ namespace Fragments
 		/// </summary>
 		public void UpdateHandrailObject(Document b)
 		{
-			ModelObject modelObject = this.handrail.av();
+			ModelObject modelObject = this.handrail.CreateObject();
 			App.Controls.GroupPlacer.AddObjectToGroup(b, Localization2.ResourceStrings.LookupString4215(), modelObject as Object3D);
 		}
 
@@ -144,7 +144,7 @@ namespace Fragments
 			bool flag = this.handrail != null;
 			if (flag)
 			{
-				this.handrail.e(b);
+				this.handrail.SetActive(b);
 			}
 		}
 
@@ -153,12 +153,12 @@ namespace Fragments
 		/// </summary>
 		public virtual void Finish()
 		{
-			this.handrail.au();
+			this.handrail.Finish();
 		}
 
 		public virtual void Apply()
 		{
-			this.handrail.aV();
+			this.handrail.Apply();
 		}
 
 		public void SetOffsetParameter(Parameter b)
@@ -166,7 +166,7 @@ namespace Fragments
 			bool flag = this.handrail != null;
 			if (flag)
 			{
-				this.handrail.B(b);
+				this.handrail.SetOffsetParameter(b);
 			}
 		}
 
@@ -175,7 +175,7 @@ namespace Fragments
 			bool flag = this.handrail != null;
 			if (flag)
 			{
-				this.handrail.a(b);
+				this.handrail.SetAncestorParameter(b);
 			}
 		}
 
@@ -184,7 +184,7 @@ namespace Fragments
 			bool flag = this.handrail != null;
 			if (flag)
 			{
-				this.handrail.a(b);
+				this.handrail.SetFragment(b);
 			}
 		}
 
@@ -193,7 +193,7 @@ namespace Fragments
 			bool flag = this.handrail != null;
 			if (flag)
 			{
-				this.handrail.A(b);
+				this.handrail.SetHeightParameter(b);
 			}
 		}
 
@@ -202,7 +202,7 @@ namespace Fragments
 			bool flag = this.handrail != null;
 			if (flag)
 			{
-				this.handrail.A(b);
+				this.handrail.SetIndex(b);
 			}
 		}
 
@@ -219,7 +219,7 @@ namespace Fragments
 			ModelObject[] result;
 			if (flag)
 			{
-				result = this.handrail.P();
+				result = this.handrail.GetObjects();
 			}
 			else
 			{

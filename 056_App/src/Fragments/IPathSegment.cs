@@ -54,5 +54,14 @@ namespace Fragments
 		void SetThirdParameter(Parameter parameter);
 		void SetFourthParameter(Parameter parameter);
 		void SetActive(bool active);
+		// The members below are the ones HandrailBuilder names.
+		Parameter ReferenceParameter();
+		Parameter AncestorParameter();
+		Parameter SupportParameter();
+		void SetOffsetParameter(Parameter parameter);
+		void SetAncestorParameter(Parameter parameter);
+		void SetHeightParameter(Parameter parameter);
+		void Finish();
+		void Apply();
 	}
 }

@@ -138,7 +138,7 @@ namespace Fragments
             ModelDirection directionX = referenceLCS2.Geometry.DirectionX;
             ModelDirection directionZ = referenceLCS2.Geometry.DirectionZ;
             ModelDirection directionY = referenceLCS2.Geometry.DirectionY;
-            ParameterValue val = AttributeFinder.FindValue(fragment, FragmentHelper.LookupKey044, false, false, true);
+            ParameterValue val = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey044, false, false, true);
             UnitConverter unitConverter = new UnitConverter(fragment.Document);
             // Radius is the looked-up parameter times the document unit scale.
             c.CircleSampler sampler = new c.CircleSampler(referenceLCS2.Geometry.Origin, directionX, directionZ, directionY, val.GetParameter().Value * unitConverter.Scale);
@@ -215,24 +215,24 @@ namespace Fragments
                         // writes the second.
                         if (dimension.GetMode() == default(JointStyle))
                         {
-                            ParameterValue value1 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey045, true, false, true);
-                            ParameterValue value2 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey001, true, false, true);
-                            ParameterValue value3 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey003, true, false, true);
-                            ParameterValue value4 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey066, true, false, true);
-                            ParameterValue value5 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey067, true, false, true);
-                            value1.SetParameter(new Parameter(pa - a));
-                            value2.SetParameter(new Parameter(notch.GetWidth()));
-                            value3.SetParameter(new Parameter(0.0 - notch.GetDepth()));
-                            value4.SetParameter(new Parameter(0));
-                            value5.SetParameter(new Parameter(0));
+                            ParameterValue value1 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey045, true, false, true);
+                            ParameterValue value2 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey001, true, false, true);
+                            ParameterValue value3 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey003, true, false, true);
+                            ParameterValue value4 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey066, true, false, true);
+                            ParameterValue value5 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey067, true, false, true);
+                            value1.Set(new Parameter(pa - a));
+                            value2.Set(new Parameter(notch.GetWidth()));
+                            value3.Set(new Parameter(0.0 - notch.GetDepth()));
+                            value4.Set(new Parameter(0));
+                            value5.Set(new Parameter(0));
                         }
                         else
                         {
-                            ParameterValue value6 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey046, true, false, true);
-                            ParameterValue value7 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey002, true, false, true);
-                            ParameterValue value8 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey004, true, false, true);
-                            ParameterValue value9 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey047, true, false, true);
-                            ParameterValue value10 = AttributeFinder.FindValue(tj, FragmentHelper.LookupKey048, true, false, true);
+                            ParameterValue value6 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey046, true, false, true);
+                            ParameterValue value7 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey002, true, false, true);
+                            ParameterValue value8 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey004, true, false, true);
+                            ParameterValue value9 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey047, true, false, true);
+                            ParameterValue value10 = AttributeFinder.GetFragmentVariableValue(tj, FragmentHelper.LookupKey048, true, false, true);
                             double num = 0.0 - notch.GetWidth();
                             double num2 = 0.0 - notch.GetDepth();
                             // Width and depth signs follow the quadrant of the notch point in X
@@ -257,11 +257,11 @@ namespace Fragments
                                 num *= -1.0;
                             }
 
-                            value6.SetParameter(new Parameter(pa - a));
-                            value7.SetParameter(new Parameter(num));
-                            value8.SetParameter(new Parameter(num2));
-                            value9.SetParameter(new Parameter(0));
-                            value10.SetParameter(new Parameter(0));
+                            value6.Set(new Parameter(pa - a));
+                            value7.Set(new Parameter(num));
+                            value8.Set(new Parameter(num2));
+                            value9.Set(new Parameter(0));
+                            value10.Set(new Parameter(0));
                         }
                     }
                 }
