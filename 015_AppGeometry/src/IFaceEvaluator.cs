@@ -16,11 +16,11 @@ namespace App.Geometry
         /// <summary>
         /// Takes both a start and an end face, plus a reversal switch.
         /// </summary>
-        void ApplyToFaces(g.ModelContext modelContext, Document document, i.SelectionSet selection, ModelFace startFace, ModelFace endFace, bool isReversed, bool flag1, bool flag2);
+        void ApplyToFaces(g.ModelContext modelContext, Document document, FragmentSelection.SelectionSet selection, ModelFace startFace, ModelFace endFace, bool isReversed, bool flag1, bool flag2);
 
-        void ApplyToSelection(g.ModelContext modelContext, i.SelectionSet selection, bool flag);
+        void ApplyToSelection(g.ModelContext modelContext, FragmentSelection.SelectionSet selection, bool flag);
 
-        void ApplyToFacePair(g.ModelContext modelContext, i.SelectionSet selection, ModelFace startFace, ModelFace endFace, bool isReversed, bool flag);
+        void ApplyToFacePair(g.ModelContext modelContext, FragmentSelection.SelectionSet selection, ModelFace startFace, ModelFace endFace, bool isReversed, bool flag);
 
         void ApplyToDocument(g.ModelContext modelContext, Document document);
     }

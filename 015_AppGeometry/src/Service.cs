@@ -6,6 +6,8 @@ using Ninject.Modules;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using g;
+using SelectionSet = FragmentSelection.SelectionSet;
 
 namespace App.Geometry
 {
@@ -72,7 +74,7 @@ namespace App.Geometry
             context.Placement = new PlacementOperation(document);
 
             var fragment = context.Fragment.Instance as Fragment3D;
-            LCS lcs = FragmentHelpers.FindReferenceLCS(fragment, ModelContext.TopLcsId);
+            LCS lcs = App.Controls.FragmentExtensions.FindLcs(fragment, ModelContext.TopLcsId);
             var node = ModelHelpers.FindNode(fragment, ModelContext.CenterNodeId) as ReferenceNode3D;
             // The fragment is moved to the origin of its top LCS before the anchor point is read,
             // so the anchor comes from the repositioned geometry.
@@ -86,7 +88,7 @@ namespace App.Geometry
                 context.Connector == null)
             {
                 var linkedFragment = context.LinkedFragment.Instance as Fragment3D;
-                lcs = FragmentHelpers.FindReferenceLCS(linkedFragment, ModelContext.TopLcsId);
+                lcs = App.Controls.FragmentExtensions.FindLcs(linkedFragment, ModelContext.TopLcsId);
                 node = ModelHelpers.FindNode(linkedFragment, ModelContext.CenterNodeId) as ReferenceNode3D;
                 ModelHelpers.SetTransformation(linkedFragment, lcs.Geometry.Origin, null);
             }
@@ -344,7 +346,7 @@ namespace App.Geometry
             {
                 // Failures are logged and rethrown unchanged, so callers still see the original
                 // exception.
-                LogHelper.Error(_logger, StringDecoder.DecodeString16(), e);
+                global::Logging.LoggerExtensions.LogError(_logger, StringDecoder.DecodeString16(), e);
                 throw;
             }
         }
@@ -362,7 +364,7 @@ namespace App.Geometry
                 if (placementContext?.Connector == null)
                     throw new ArgumentNullException(StringDecoder.DecodeString18());
 
-                LCS referenceLcs = FragmentHelpers.FindReferenceLCS(
+                LCS referenceLcs = App.Controls.FragmentExtensions.FindLcs(
                     placementContext.Connector.Fragment as Fragment3D, placementContext.ReferenceName);
 
                 // The message is a format string. The reference name fills it for the exception,
@@ -412,7 +414,7 @@ namespace App.Geometry
             }
             catch (Exception e)
             {
-                LogHelper.Error(_logger, StringDecoder.DecodeString21(), e);
+                global::Logging.LoggerExtensions.LogError(_logger, StringDecoder.DecodeString21(), e);
                 throw;
             }
         }
@@ -502,7 +504,7 @@ namespace App.Geometry
 
             LCS lcs = null;
             if (fragment != null)
-                lcs = FragmentHelpers.FindReferenceLCS(fragment, lcsName);
+                lcs = App.Controls.FragmentExtensions.FindLcs(fragment, lcsName);
 
             if (lcs != null)
             {
@@ -605,7 +607,7 @@ namespace App.Geometry
 
             // A connector placement uses the connector-side secondary LCS on the top side.
             // Otherwise the plain secondary LCS on the bottom side is used.
-            LCS lcs = LcsHelpers.CreatePointsLcs(FragmentHelpers.FindReferenceLCS(fragment, lcsName));
+            LCS lcs = LcsHelpers.CreatePointsLcs(App.Controls.FragmentExtensions.FindLcs(fragment, lcsName));
 
             // The definition is cloned so that switching role to secondary and turning off the
             // connector does not change the primary's definition. Without the role change the copy

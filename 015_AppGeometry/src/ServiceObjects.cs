@@ -1,6 +1,8 @@
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using g;
+using SelectionSet = FragmentSelection.SelectionSet;
 
 namespace App.Geometry
 {

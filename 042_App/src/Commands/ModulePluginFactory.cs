@@ -52,6 +52,7 @@ namespace App.Commands
             yield return new global::App.Storage.StoreModule();
             yield return new global::AppBootstrap.FavoritesNinjectModule();
             yield return new global::App.Parameters.ServiceModule();
+            yield return new global::App.Geometry.FragmentBindingModule();
             yield return new D.DP();
             foreach (var n in FindAttributedModules()) yield return n;
             yield return new global::Logging.LoggingModule();

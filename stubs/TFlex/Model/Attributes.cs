@@ -15,11 +15,30 @@ namespace TFlex.Model
             texts[name] = value;
         }
 
-        public bool HaveAttribute(string name) => name != null && texts.ContainsKey(name);
+        public bool HaveAttribute(string name) => name != null && (texts.ContainsKey(name) || reals.ContainsKey(name) || ints.ContainsKey(name));
 
         public void DeleteAttribute(string name)
         {
             texts.Remove(name);
+            reals.Remove(name);
+            ints.Remove(name);
+        }
+
+        private readonly Dictionary<string, double> reals = new Dictionary<string, double>();
+
+        private readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+
+        /// <summary>The real attribute of that name; 0 when there is none.</summary>
+        public double GetRealAttribute(string name) => name != null && reals.TryGetValue(name, out var value) ? value : 0.0;
+
+        public void SetRealAttribute(string name, double value)
+        {
+            reals[name] = value;
+        }
+
+        public void SetIntAttribute(string name, int value)
+        {
+            ints[name] = value;
         }
     }
 }

@@ -5,5 +5,16 @@ namespace TFlex.Model
     public class DeleteOptions
     {
         public bool Silent { get; set; }
+
+        public DeleteOptions()
+        {
+        }
+
+        public DeleteOptions(bool silent)
+        {
+            Silent = silent;
+        }
+
+        public bool DisableMacrosSmartFragments { get; set; }
     }
 }

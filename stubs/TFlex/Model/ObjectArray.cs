@@ -6,5 +6,17 @@ namespace TFlex.Model
     /// <summary>A list of objects handed to the document in one call.</summary>
     public class ObjectArray : List<ModelObject>
     {
+        public ObjectArray()
+        {
+        }
+
+        public ObjectArray(IEnumerable<ModelObject> objects) : base(objects)
+        {
+        }
+
+        public ObjectArray(ModelObject obj)
+        {
+            Add(obj);
+        }
     }
 }

@@ -12,5 +12,13 @@ namespace TFlex.Model.Model3D
         {
             Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
         }
+
+        /// <summary>The moves added to the group (axis, distance).</summary>
+        public List<KeyValuePair<TransformationCoordinate, Parameter>> Moves { get; } = new List<KeyValuePair<TransformationCoordinate, Parameter>>();
+
+        public void AddMoveTransf(TransformationCoordinate axis, Parameter distance)
+        {
+            Moves.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, distance));
+        }
     }
 }
