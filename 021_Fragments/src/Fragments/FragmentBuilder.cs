@@ -57,14 +57,14 @@ namespace Fragments
             try
             {
                 // Create a new LCS fragment first
-                var lcsFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label(), document);
+                var lcsFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label, document);
                 // The fragment must be initialized before its variables are read or it is fixed to
                 // an LCS.
-                FragmentInitializer.A(lcsFragment);
+                App.Controls.FragmentExtensions.ResetOperation(lcsFragment);
 
                 // Set the variable to the LKS fragment that equals distance between the selected points in meters 
 
-                var meterInMmCoef = ScaleCalculator.A(document);
+                var meterInMmCoef = App.Controls.DocumentExtensions.GetScale(document);
                 double varLength = point1.Geometry.Point.Distance(point2.Geometry.Point) /
                                    meterInMmCoef;      //вычислим длину в метрах
                 // This variable may be missing from the fragment, so the length is written only
@@ -210,10 +210,10 @@ namespace Fragments
             try
             {
                 // Create a new LCS fragment first
-                var lcsFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label(), document);
-                FragmentInitializer.A(lcsFragment);
+                var lcsFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label, document);
+                App.Controls.FragmentExtensions.ResetOperation(lcsFragment);
                 // Set the variable to the LKS fragment that equals distance between the selected points in meters 
-                var meterInMmCoef = ScaleCalculator.A(document);
+                var meterInMmCoef = App.Controls.DocumentExtensions.GetScale(document);
                 double varLength = point1.Geometry.Point.Distance(point2.Geometry.Point) / meterInMmCoef;      //вычислим длину в метрах
                 var fragmentVariableValue = lcsFragment.GetVariableValue(lengthVariableName, true);
                 if (fragmentVariableValue != null)
@@ -304,8 +304,8 @@ namespace Fragments
             try
             {
                 // Create a new LKS fragment
-                var lksFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label(), document);
-                FragmentInitializer.A(lksFragment);
+                var lksFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label, document);
+                App.Controls.FragmentExtensions.ResetOperation(lksFragment);
 
                 // Whitespace-only names are ignored here, while the overload that takes a CS name
                 // ignores only empty ones.
@@ -353,8 +353,8 @@ namespace Fragments
             try
             {
                 // Create a new LKS fragment
-                lksFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label(), document);
-                FragmentInitializer.A(lksFragment);
+                lksFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label, document);
+                App.Controls.FragmentExtensions.ResetOperation(lksFragment);
                 lksFragment.Regenerate();
                 this.SetFragmentProperties(lksFragment, document);
 
@@ -393,8 +393,8 @@ namespace Fragments
             try
             {
                 // Create a new LKS fragment
-                var lksFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label(), document);
-                FragmentInitializer.A(lksFragment);
+                var lksFragment = new TFlex.Model.Model3D.Fragment3D(this.parameters.Label, document);
+                App.Controls.FragmentExtensions.ResetOperation(lksFragment);
 
                 if (!string.IsNullOrEmpty(lksSketchName))
                 {
@@ -437,8 +437,8 @@ namespace Fragments
         {
             // Create a new LKS fragment
             TFlex.Model.Model3D.Fragment3D lksFragment =
-                new TFlex.Model.Model3D.Fragment3D(this.parameters.Label(), document);
-            FragmentInitializer.A(lksFragment);
+                new TFlex.Model.Model3D.Fragment3D(this.parameters.Label, document);
+            App.Controls.FragmentExtensions.ResetOperation(lksFragment);
 
             // Fix the LKS to the center or to the external LKS element
             lksFragment.FixByFragmentLCSToConnector(
@@ -464,8 +464,8 @@ namespace Fragments
         {
             // Create a new LKS fragment
             TFlex.Model.Model3D.Fragment3D lksFragment =
-                new TFlex.Model.Model3D.Fragment3D(this.parameters.Label(), document);
-            FragmentInitializer.A(lksFragment);
+                new TFlex.Model.Model3D.Fragment3D(this.parameters.Label, document);
+            App.Controls.FragmentExtensions.ResetOperation(lksFragment);
 
             if (lksFragment != null)
             {
@@ -474,9 +474,9 @@ namespace Fragments
                 {
                     lksFragment.FixByFragmentLCSToConnector(lksSketchName, lksSketch);
                 }
-                else if (!string.IsNullOrEmpty(this.parameters.Description()))
+                else if (!string.IsNullOrEmpty(this.parameters.Description))
                 {
-                    lksFragment.FixByFragmentLCSToConnector(this.parameters.Description(), lksSketch);
+                    lksFragment.FixByFragmentLCSToConnector(this.parameters.Description, lksSketch);
                 }
                 else
                 {
@@ -542,28 +542,28 @@ namespace Fragments
             switch (this.GetKind())
             {
                 case ItemKind.Code2:
-                    anchorPoint = new TFlex.Drawing.Point(this.parameters.LengthTolerance() / 2.0, this.parameters.Length() / 2.0);
+                    anchorPoint = new TFlex.Drawing.Point(this.parameters.LengthTolerance / 2.0, this.parameters.Length / 2.0);
                     break;
                 case ItemKind.Code3:
-                    anchorPoint = new TFlex.Drawing.Point(0.0, this.parameters.Length() / 2.0);
+                    anchorPoint = new TFlex.Drawing.Point(0.0, this.parameters.Length / 2.0);
                     break;
                 case ItemKind.Code4:
-                    anchorPoint = new TFlex.Drawing.Point(-this.parameters.LengthTolerance() / 2.0, this.parameters.Length() / 2.0);
+                    anchorPoint = new TFlex.Drawing.Point(-this.parameters.LengthTolerance / 2.0, this.parameters.Length / 2.0);
                     break;
                 case ItemKind.Code5:
-                    anchorPoint = new TFlex.Drawing.Point(this.parameters.LengthTolerance() / 2.0, 0.0);
+                    anchorPoint = new TFlex.Drawing.Point(this.parameters.LengthTolerance / 2.0, 0.0);
                     break;
                 case ItemKind.Code7:
-                    anchorPoint = new TFlex.Drawing.Point(-this.parameters.LengthTolerance() / 2.0, 0.0);
+                    anchorPoint = new TFlex.Drawing.Point(-this.parameters.LengthTolerance / 2.0, 0.0);
                     break;
                 case ItemKind.Code8:
-                    anchorPoint = new TFlex.Drawing.Point(this.parameters.LengthTolerance() / 2.0, -this.parameters.Length() / 2.0);
+                    anchorPoint = new TFlex.Drawing.Point(this.parameters.LengthTolerance / 2.0, -this.parameters.Length / 2.0);
                     break;
                 case ItemKind.Code9:
-                    anchorPoint = new TFlex.Drawing.Point(0.0, -this.parameters.Length() / 2.0);
+                    anchorPoint = new TFlex.Drawing.Point(0.0, -this.parameters.Length / 2.0);
                     break;
                 case ItemKind.Code10:
-                    anchorPoint = new TFlex.Drawing.Point(-this.parameters.LengthTolerance() / 2.0, -this.parameters.Length() / 2.0);
+                    anchorPoint = new TFlex.Drawing.Point(-this.parameters.LengthTolerance / 2.0, -this.parameters.Length / 2.0);
                     break;
             }
 
@@ -694,15 +694,15 @@ namespace Fragments
             // values.
             var assoc = this.BuildPropertyPairs();
 
-            FragmentInitializer.A(lksFragment, document, assoc);
-            FragmentInitializer.a(lksFragment);
+            App.Controls.FragmentExtensions.SetVariableValues(lksFragment, document, assoc);
+            App.Controls.FragmentExtensions.HideHelperObjects(lksFragment);
         }
 
         private void ApplyProperties(TFlex.Model.Model3D.Fragment3D lksFragment)
         {
             var assoc = this.BuildPropertyPairs();
-            FragmentInitializer.A(lksFragment, assoc);
-            FragmentInitializer.a(lksFragment);
+            App.Controls.FragmentExtensions.SetParameterValues(lksFragment, assoc);
+            App.Controls.FragmentExtensions.HideHelperObjects(lksFragment);
         }
 
         /// <summary>
@@ -712,8 +712,8 @@ namespace Fragments
         private void ApplyEndProperties(TFlex.Model.Model3D.Fragment3D lksFragment)
         {
             var assoc = this.BuildPropertyPairs();
-            FragmentInitializer.a(lksFragment, assoc);
-            FragmentInitializer.a(lksFragment);
+            App.Controls.FragmentExtensions.SetParameterValuesStrict(lksFragment, assoc);
+            App.Controls.FragmentExtensions.HideHelperObjects(lksFragment);
         }
 
         private static readonly string lengthKey = StringTable.GetString30();
@@ -764,36 +764,36 @@ namespace Fragments
         internal KeyValuePair<string, object>[] BuildPropertyPairs()
         {
             var assocAdditVaule = new KeyValuePair<string, object>[]{
-                    new KeyValuePair<string, object>(lengthKey, this.parameters.Length()),
+                    new KeyValuePair<string, object>(lengthKey, this.parameters.Length),
 
-                    new KeyValuePair<string, object>(lengthToleranceKey, this.parameters.LengthTolerance()),
+                    new KeyValuePair<string, object>(lengthToleranceKey, this.parameters.LengthTolerance),
 
-                    new KeyValuePair<string, object>(heightKey, this.parameters.Height()),
+                    new KeyValuePair<string, object>(heightKey, this.parameters.Height),
 
-                    new KeyValuePair<string, object>(heightToleranceKey, this.parameters.HeightTolerance()),
+                    new KeyValuePair<string, object>(heightToleranceKey, this.parameters.HeightTolerance),
 
-                    new KeyValuePair<string, object>(depthKey, this.parameters.Depth()),
+                    new KeyValuePair<string, object>(depthKey, this.parameters.Depth),
 
-                    new KeyValuePair<string, object>(depthToleranceKey, this.parameters.DepthTolerance()),
+                    new KeyValuePair<string, object>(depthToleranceKey, this.parameters.DepthTolerance),
 
-                    new KeyValuePair<string, object>(radiusToleranceKey, this.parameters.RadiusTolerance()),
+                    new KeyValuePair<string, object>(radiusToleranceKey, this.parameters.RadiusTolerance),
 
-                    new KeyValuePair<string, object>(typeKey, ModelTypeConverter.A(this.parameters.Units().Description.Type)),
+                    new KeyValuePair<string, object>(typeKey, ModelTypeConverter.A(this.parameters.Units.Description.Type)),
 
-                    new KeyValuePair<string, object>(abbreviationKey, this.parameters.Units().Description.Abbreviation),
+                    new KeyValuePair<string, object>(abbreviationKey, this.parameters.Units.Description.Abbreviation),
 
-                    new KeyValuePair<string, object>(nameKey, this.parameters.Units().Description.Name),
+                    new KeyValuePair<string, object>(nameKey, this.parameters.Units.Description.Name),
 
-                    new KeyValuePair<string, object>(standardKey, this.parameters.Units().Description.Standard),
+                    new KeyValuePair<string, object>(standardKey, this.parameters.Units.Description.Standard),
 
-                    new KeyValuePair<string, object>(radiusKey, this.parameters.Radius()),
+                    new KeyValuePair<string, object>(radiusKey, this.parameters.Radius),
 
-                    new KeyValuePair<string, object>(idKey, this.parameters.Units().Id),
+                    new KeyValuePair<string, object>(idKey, this.parameters.Units.Id),
 
-                    new KeyValuePair<string, object>(guidKey, this.parameters.Units().Guid.ToString()),
+                    new KeyValuePair<string, object>(guidKey, this.parameters.Units.Guid.ToString()),
 
                     new KeyValuePair<string, object>(blankKey, string.Empty),
-                    new KeyValuePair<string, object>(itemNameKey, this.parameters.Name()),
+                    new KeyValuePair<string, object>(itemNameKey, this.parameters.Name),
 
                     new KeyValuePair<string, object>(zeroKey1, 0),
 
@@ -801,7 +801,7 @@ namespace Fragments
 
                     new KeyValuePair<string, object>(zeroKey3, 0),
 
-                    new KeyValuePair<string, object>(filePathKey, this.parameters.Units().FilePath),
+                    new KeyValuePair<string, object>(filePathKey, this.parameters.Units.FilePath),
             };
             return assocAdditVaule;
         }

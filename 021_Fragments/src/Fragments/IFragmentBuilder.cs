@@ -1,7 +1,7 @@
 namespace Fragments {
     using System;
     using a;
-    using B;
+    using Geometry;
     using c;
     using TFlex.Drawing;
     using TFlex.Model;

@@ -13,13 +13,13 @@ namespace Fragments
     {
         protected readonly TFlex.Model.Document ModelDocument;
 
-        private readonly a.DocumentFactory documentFactory;
+        private readonly App.Controls.DocumentOpener documentFactory;
 
         public abstract IModelItem CreateItem(IFragmentParameters profileShapeSketchParams);
 
         protected DocumentHost(IFragmentParameters profileShapeSketchParams)
         {
-            this.documentFactory = new a.DocumentFactory();
+            this.documentFactory = new App.Controls.DocumentOpener();
             this.ModelDocument = this.OpenDocument(profileShapeSketchParams);
         }
 
@@ -38,7 +38,7 @@ namespace Fragments
         private TFlex.Model.Document OpenDocument(IFragmentParameters profileShapeSketchParams)
         {
             // The second argument is passed as false when opening the document.
-            var document = this.documentFactory.A(profileShapeSketchParams.Label(), false);
+            var document = this.documentFactory.OpenDocument(profileShapeSketchParams.Label, false);
             return document;
         }
     }

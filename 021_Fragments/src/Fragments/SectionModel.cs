@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using a;
+using Fragments.Localization;
+using SectionDimensions = Status.SectionDimensions;
 
 namespace Fragments
 {

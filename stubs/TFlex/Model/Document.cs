@@ -166,5 +166,10 @@ namespace TFlex.Model
         public bool Save() => true;
 
         public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+        }
 }
 }

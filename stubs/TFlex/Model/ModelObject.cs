@@ -40,5 +40,7 @@ namespace TFlex.Model
     
         /// <summary>The object type of the group the object is selected in.</summary>
         public ObjectType GroupType { get; set; }
+
+        public void Regenerate() => Regenerate(false);
 }
 }

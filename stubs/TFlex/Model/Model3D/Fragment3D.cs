@@ -122,5 +122,8 @@ namespace TFlex.Model.Model3D
         public TFlex.Model.Model3D.UDF.AssocParameters EditAssocParams(bool edit) => new TFlex.Model.Model3D.UDF.AssocParameters();
 
         public bool Fixed { get; set; }
-    }
+    
+        /// <summary>The name of the first coordinate system of the fragment's source, or null.</summary>
+        public string GetDefaultLCS() => Reference.OfType<LCS>().FirstOrDefault()?.Name;
+}
 }

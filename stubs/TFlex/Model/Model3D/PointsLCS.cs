@@ -42,5 +42,13 @@ namespace TFlex.Model.Model3D
             if (PointToAxisY != null)
                 Geometry.DirectionY = (PointToAxisY - Geometry.Origin).NormalizedVector();
         }
-    }
+    
+        /// <summary>Turns the axes a quarter turn about X: Y takes Z's direction, Z the opposite of Y's.</summary>
+        public void SwitchAroundX()
+        {
+            BaseDirection y = Geometry.DirectionY;
+            Geometry.DirectionY = Geometry.DirectionZ;
+            Geometry.DirectionZ = new BaseDirection(-y.X, -y.Y, -y.Z);
+        }
+}
 }

@@ -1,0 +1,10 @@
+namespace a
+{
+    public static class ModelTypeConverter
+    {
+        /// <summary>
+        /// The shape as the number written into the sketch fragment's type variable.
+        /// </summary>
+        public static object A(SectionShape type) => (int)type;
+    }
+}

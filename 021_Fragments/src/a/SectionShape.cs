@@ -1,0 +1,43 @@
+namespace a
+{
+    /// <summary>
+    /// The shape of a steel section, which decides how its catalogue dimensions become the sketch's
+    /// dimensions.
+    /// </summary>
+    public enum SectionShape
+    {
+        IBeamTapered,
+        ChannelTapered,
+        AngleRolled,
+        ChannelBent,
+        SquareProfile,
+        IBeamNormal,
+        IBeamWide,
+        IBeamColumn,
+        IBeamAdditional,
+        ChannelParallel,
+        EqualAngle,
+        SquareBar,
+        HexagonBar,
+        Strip,
+        SquareTube,
+        ZProfile,
+        ZProfileBent,
+        RectangularTube,
+        RectangularTubeSeamless,
+        SquareTubeWelded,
+        SquareTubeSeamless,
+        RoundBar,
+        RoundTube,
+        RoundTubeWelded,
+        RectangularTubeWelded,
+        RectangularProfile,
+        OvalTube,
+        FlatOvalTube,
+        BentEqualAngle,
+        Tee,
+        BentAngle,
+        Rail,
+        Custom
+    }
+}
