@@ -7,30 +7,34 @@ using D;
 using f;
 using i;
 using Localization;
+using Bootstrap;
+using Fragments;
 
 namespace Factories
 {
+    using Strings = Localization.Strings;
+
     /// <summary>
     /// Creates a point-placed rod feature in three forms: from parameters only, from two picked
     /// points, or from three picked points.
     /// </summary>
     public interface IPointFeatureFactory
     {
-        iV CreateFromParameters(Document document, DG parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
+        iV CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
                fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
-        iV CreateFromTwoPoints(Document document, DG parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
+        iV CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
                fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
-        iV CreateFromThreePoints(Document document, DG parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3, BasePoint3D center,
+        iV CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3, BasePoint3D center,
                fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
     }
     internal class PointFeatureFactory : IPointFeatureFactory
     {
         private readonly ILogger Logger;
-        private readonly c.ck _producerFactory;
-        public PointFeatureFactory(ILogger logger, c.ck producerFactory)
+        private readonly IResolver _producerFactory;
+        public PointFeatureFactory(ILogger logger, IResolver producerFactory)
         {
             Logger = logger;
             _producerFactory = producerFactory;
@@ -40,7 +44,7 @@ namespace Factories
         /// Diameter, length and additional parameter are captured in an initializer whose Apply
         /// runs inside the shared Create once the base settings are in place.
         /// </summary>
-        public iV CreateFromParameters(Document document, DG parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
+        public iV CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
                              fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
             var z = new LinearResultInitializer()
@@ -57,7 +61,7 @@ namespace Factories
             Logger.Info(Strings.Text5());
             return y;
         }
-        public iV CreateFromTwoPoints(Document document, DG parameters, PointsLCS pointsLcs, BaseDirection direction,
+        public iV CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
                              ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
                              fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
@@ -79,7 +83,7 @@ namespace Factories
             Logger.Info(Strings.Text7());
             return t;
         }
-        public iV CreateFromThreePoints(Document document, DG parameters, PointsLCS pointsLcs, BaseDirection direction,
+        public iV CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
                              ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3,
                              BasePoint3D center,
                              fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
@@ -107,7 +111,7 @@ namespace Factories
         /// Shared construction path for all three forms. Any exception is logged and then rethrown,
         /// so callers see the original failure.
         /// </summary>
-        private iV Create(Document document, PointsLCS pointsLcs, DG parameters, fY position, BaseDirection direction, BasePoint3D center, bool lcsRelative, Action<iV> initialize)
+        private iV Create(Document document, PointsLCS pointsLcs, IFragmentParameters parameters, fY position, BaseDirection direction, BasePoint3D center, bool lcsRelative, Action<iV> initialize)
         {
             try
             {
@@ -115,9 +119,9 @@ namespace Factories
                 var y = J.Jx.a(parameters);
                 // The producer obtained here is disposed by the using block as soon as its result
                 // has been handed to y.
-                using (var m = _producerFactory.A<Dh>(Strings.Text11(), new c.cK[] { new c.cl<DG>(parameters) }))
+                using (var m = _producerFactory.ResolveNamed<IFragmentSession>(Strings.Text11(), new IArgument[] { new TypedConstructorArgument<IFragmentParameters>(parameters) }))
                 {
-                    y.A(m.A(parameters));
+                    y.SetItem(m.CreateItem(parameters));
                 }
 
                 var p = new iV(document, pointsLcs);
@@ -141,7 +145,7 @@ namespace Factories
             }
             catch (Exception e)
             {
-                c.cm.A(Logger, Strings.Text13(), e);
+                global::Logging.LoggerExtensions.LogError(Logger, Strings.Text13(), e);
                 throw;
             }
         }

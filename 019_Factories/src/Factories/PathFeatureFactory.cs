@@ -3,6 +3,8 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using D;
 using G;
+using Bootstrap;
+using Fragments;
 
 namespace Factories
 {
@@ -12,14 +14,14 @@ namespace Factories
         /// Builds a path-driven rod feature from the path, direction, diameter, profile parameters
         /// and thickness.
         /// </summary>
-        Gj Create(Document document, Path3D path, DG parameters, BaseDirection direction, Parameter diameter,
+        Gj Create(Document document, Path3D path, IFragmentParameters parameters, BaseDirection direction, Parameter diameter,
                GC thickness, bool lcsRelative);
     }
     internal class PathFeatureFactory : IPathFeatureFactory
     {
-        private readonly c.ck _producerFactory;
-        public PathFeatureFactory(c.ck producerFactory) { _producerFactory = producerFactory; }
-        public Gj Create(Document document, Path3D path, DG parameters, BaseDirection direction,
+        private readonly IResolver _producerFactory;
+        public PathFeatureFactory(IResolver producerFactory) { _producerFactory = producerFactory; }
+        public Gj Create(Document document, Path3D path, IFragmentParameters parameters, BaseDirection direction,
                                      Parameter diameter, GC thickness, bool lcsRelative)
         {
             // The setters run in a fixed order, and x.a() is called once after the lcsRelative

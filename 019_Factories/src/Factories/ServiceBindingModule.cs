@@ -12,9 +12,13 @@ using G;
 using i;
 using j;
 using Localization;
+using Bootstrap;
+using Fragments;
 
 namespace Factories
 {
+    using Strings = Localization.Strings;
+
     /// <summary>
     /// Registers the three public factories with Ninject; each is bound in singleton scope, so one
     /// instance per kernel is shared by every consumer.
@@ -37,16 +41,16 @@ namespace Factories
         /// <summary>
         /// Создает профиль во фрагменте, и возвращает ссылку на него
         /// </summary>
-        iy Create(DG parameters, Document document, LCS lcs, string name = null, BasePoint3D center = null,
+        iy Create(IFragmentParameters parameters, Document document, LCS lcs, string name = null, BasePoint3D center = null,
                bool lcsRelative = false);
 
     }
     internal class FragmentFactory : IFragmentFactory
     {
-        private readonly Dk _producerFactory;
+        private readonly IResolver _producerFactory;
         private readonly ILogger Logger;
 
-        public FragmentFactory(Dk producerFactory, ILogger logger)
+        public FragmentFactory(IResolver producerFactory, ILogger logger)
         {
             _producerFactory = producerFactory;
             Logger = logger;
@@ -57,7 +61,7 @@ namespace Factories
         /// used. Failures after construction are logged, not thrown, and the handle is still
         /// returned.
         /// </summary>
-        public iy Create(DG profile, Document document, LCS lcs, string name = null, BasePoint3D center = null, bool lcsRelative = false)
+        public iy Create(IFragmentParameters profile, Document document, LCS lcs, string name = null, BasePoint3D center = null, bool lcsRelative = false)
         {
             Logger.Info(Strings.Text0());
             iy l = null;
@@ -66,21 +70,21 @@ namespace Factories
             {
                 if (String.IsNullOrEmpty(name))
                 {
-                    fragment = lcsRelative ? profile.C().a(document, lcs, "") : profile.C().A(document, lcs, "");
+                    fragment = lcsRelative ? profile.Builder.BuildFragment(document, lcs, "") : profile.Builder.CreateFragment(document, lcs, "");
                 }
                 else
                 {
-                    fragment = lcsRelative ? profile.C().a(document, lcs, name) : profile.C().A(document, lcs, name, "");
+                    fragment = lcsRelative ? profile.Builder.BuildFragment(document, lcs, name) : profile.Builder.CreateFragment(document, lcs, name, "");
                 }
                 if (fragment != null)
                 {
                     // Runs only when an lcs was given and the fragment was created.
-                    global::a.af.a(fragment);
+                    App.Controls.FragmentExtensions.HideHelperObjects(fragment);
                 }
             }
             else
             {
-                fragment = profile.C().A(document);
+                fragment = profile.Builder.CreateFragment(document);
             }
             if (fragment != null)
             {
@@ -101,7 +105,7 @@ namespace Factories
                 }
                 catch (Exception e)
                 {
-                    c.cm.A(Logger, Strings.Text2(), e);
+                    global::Logging.LoggerExtensions.LogError(Logger, Strings.Text2(), e);
                 }
             }
             Logger.Info(Strings.Text3());
@@ -128,13 +132,13 @@ namespace Factories
                 while (angle < 0) angle += 360;
                 UnitConverter uc = new UnitConverter(document);
                 Rectangle rulerRectangle = ruler.A(angle, global::a.aY.G());
-                B.Bf offset = new B.Bf(point.X, point.Y);
+                global::Geometry.Point2D offset = new global::Geometry.Point2D(point.X, point.Y);
                 // Rotates the picked point by the negative angle about the origin, so its first
                 // coordinate lies along the rod direction. Both coordinates are then scaled into
                 // the same units as the ruler rectangle.
-                offset = offset.A(new B.Bf(0, 0), B.BC.A(-angle));
-                offset.A(offset.A() * uc.Scale);
-                offset.a(offset.a() * uc.Scale);
+                offset = offset.RotateAround(new global::Geometry.Point2D(0, 0), global::Geometry.AngleExtensions.ToRadians(-angle));
+                offset.X = offset.X * uc.Scale;
+                offset.Y = offset.Y * uc.Scale;
                 switch (rulerPosition)
                 {
                     case fY.PositionInPolyline:
@@ -145,7 +149,7 @@ namespace Factories
                             // Starts from the midpoint between the two picked points, minus the
                             // rotated point offset; for points 100 apart with an offset of 10 this
                             // gives 40.
-                            y = point1.Distance(point2) / 2 - offset.A();
+                            y = point1.Distance(point2) / 2 - offset.X;
                             switch (rulerAlignment)
                             {
                                 case fy.Left:

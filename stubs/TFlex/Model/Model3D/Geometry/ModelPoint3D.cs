@@ -23,5 +23,11 @@ namespace TFlex.Model.Model3D.Geometry
         public double Z { get; set; }
         public Object3D Owner { get; set; }
         public ModelObject Reference { get; set; }
-    }
+    
+        public double Distance(ModelPoint3D other)
+        {
+            double dx = X - other.X, dy = Y - other.Y, dz = Z - other.Z;
+            return System.Math.Sqrt(dx * dx + dy * dy + dz * dz);
+        }
+}
 }

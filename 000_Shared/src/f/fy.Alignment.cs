@@ -1,0 +1,12 @@
+namespace f
+{
+    /// <summary>
+    /// How a rod's label is aligned at its position.
+    /// </summary>
+    public enum fy
+    {
+        Left,
+        Center,
+        Right
+    }
+}

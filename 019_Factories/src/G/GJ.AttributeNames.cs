@@ -1,0 +1,10 @@
+namespace G
+{
+    /// <summary>
+    /// Hidden attribute names; each stands under its own name.
+    /// </summary>
+    public static class GJ
+    {
+        public static readonly string aca = nameof(aca);
+    }
+}

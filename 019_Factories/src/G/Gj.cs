@@ -1,0 +1,58 @@
+using Bootstrap;
+using Fragments;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace G
+{
+    /// <summary>
+    /// A rod feature along a path: it keeps the path, the direction of the profile, the diameter,
+    /// the profile parameters, the thickness and whether it is given in the coordinate system of the
+    /// path; each update counts the settings in.
+    /// </summary>
+    public class Gj
+    {
+        private readonly IResolver producerFactory;
+
+        public Gj(Document document, IFragmentParameters parameters, IResolver producerFactory)
+        {
+            Document = document;
+            Parameters = parameters;
+            this.producerFactory = producerFactory;
+        }
+
+        public Document Document { get; }
+
+        public IFragmentParameters Parameters { get; private set; }
+
+        public Path3D Path { get; private set; }
+
+        public BaseDirection Direction { get; private set; }
+
+        public Parameter Diameter { get; private set; }
+
+        public bool LcsRelative { get; private set; }
+
+        public GC Thickness { get; private set; }
+
+        /// <summary>
+        /// How many times the settings were brought up to date.
+        /// </summary>
+        public int Updates { get; private set; }
+
+        public void A(Path3D path) => Path = path;
+
+        public void A(BaseDirection direction) => Direction = direction;
+
+        public void A(Parameter diameter) => Diameter = diameter;
+
+        public void A(IFragmentParameters parameters) => Parameters = parameters;
+
+        public void A(bool lcsRelative) => LcsRelative = lcsRelative;
+
+        public void A(GC thickness) => Thickness = thickness;
+
+        public void a() => Updates++;
+    }
+}

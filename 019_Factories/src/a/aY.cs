@@ -1,0 +1,10 @@
+namespace a
+{
+    public static class aY
+    {
+        /// <summary>
+        /// The scale labels are measured at: their own size.
+        /// </summary>
+        public static double G() => 1.0;
+    }
+}

@@ -1,0 +1,19 @@
+using TFlex.Model.Model3D;
+
+namespace i
+{
+    /// <summary>
+    /// A handle to a rod profile fragment that the fragment factory made; O sets it up.
+    /// </summary>
+    public abstract class iy
+    {
+        protected iy(Fragment3D fragment)
+        {
+            Fragment = fragment;
+        }
+
+        public Fragment3D Fragment { get; }
+
+        public abstract void O();
+    }
+}
