@@ -1,9 +1,33 @@
+using f;
+using TFlex.Model.Model3D.Geometry;
+
 namespace G
 {
     /// <summary>
-    /// The thickness given to a rod feature along a path.
+    /// The thickness given to a rod feature along a path; and where two rods meet.
     /// </summary>
     public class GC
     {
+        /// <summary>
+        /// The joint of the two rods: null when their axes are parallel.
+        /// </summary>
+        public static fW A(fv first, fv second)
+        {
+            Axis a1 = first.Axis;
+            Axis a2 = second.Axis;
+            if (a1.Direction.CrossProduct(a2.Direction).Magnitude < 1e-9)
+                return null;
+            Point3D p1 = a1.LineNearPoints(a2);
+            Point3D p2 = a2.LineNearPoints(a1);
+            var point = new Point3D((p1.X + p2.X) / 2, (p1.Y + p2.Y) / 2, (p1.Z + p2.Z) / 2);
+            // The first rod's direction is taken towards the joint, the second's away from it, so
+            // their difference is the normal of the plane halving the angle between them.
+            Direction d1 = point.Distance(first.End) < point.Distance(first.Start) ? a1.Direction : -a1.Direction;
+            Direction d2 = point.Distance(second.Start) < point.Distance(second.End) ? a2.Direction : -a2.Direction;
+            Direction normal = (d1 - d2).NormalizedVector();
+            var mitre = new BasePlane(point, normal, normal.MakeOrtho());
+            var across = new BasePlane(point, a2.Direction, a2.Direction.MakeOrtho());
+            return new fW(mitre, across, point);
+        }
     }
 }

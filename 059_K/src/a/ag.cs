@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace a
+{
+    /// <summary>
+    /// What rods are cut against: the planes of the document's workplanes, and the faces of the
+    /// rods' bodies.
+    /// </summary>
+    public static class ag
+    {
+        public static IEnumerable<BasePlane> A(ModelObject[] objects, Document document)
+        {
+            return document.GetObjects().OfType<Workplane>().Where(w => !objects.Contains(w)).Select(w => w.Geometry.Plane).Where(p => p != null);
+        }
+
+        public static IEnumerable<BaseFace> A(ModelObject[] objects)
+        {
+            foreach (ThickenExtrusion extrusion in objects.OfType<ThickenExtrusion>())
+            {
+                if (!(extrusion.Geometry.ContourSheet is ModelBodies bodies))
+                    continue;
+                for (int i = 0; i < bodies.Count; i++)
+                {
+                    foreach (ModelFace face in bodies[i].Faces)
+                    {
+                        face.Owner = face.Owner ?? extrusion;
+                        yield return face;
+                    }
+                }
+            }
+        }
+    }
+}

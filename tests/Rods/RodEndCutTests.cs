@@ -1,0 +1,57 @@
+using System.Linq;
+using f;
+using G;
+using K;
+using TFlex;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+
+namespace SteelPlugin.Tests.Rods
+{
+    /// <summary>
+    /// 059's rod end cuts: each end against the nearest plane of the document, and two rods against the mitre plane of
+    /// their joint.
+    /// </summary>
+    [Collection(nameof(Services.HostCollection))]
+    public class RodEndCutTests
+    {
+        private static fv Rod(double x1, double y1, double x2, double y2) =>
+            new fv(null, new BasePoint3D(x1, y1, 0), new BasePoint3D(x2, y2, 0));
+
+        [Fact]
+        public void EachEnd_IsCutAgainstTheNearestPlane_WithTheGapGiven()
+        {
+            Document document = Application.NewDocument();
+            foreach (double x in new[] { -10.0, 95.0, 300.0 })
+                new Workplane(document).Geometry.Plane = new BasePlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0));
+            fv rod = Rod(0, 0, 100, 0);
+
+            KN.A(document, new[] { rod }, 2, false);
+
+            Assert.Equal(new[] { -10.0, 95.0 }, rod.Cuts.Select(c => c.Point.X));
+            Assert.Equal(Ge.A, rod.Cuts[0].End);
+            Assert.Equal(Ge.B, rod.Cuts[1].End);
+            Assert.All(rod.Cuts, c => Assert.Equal(2, c.Distance));
+        }
+
+        [Fact]
+        public void RodsMeetingAtACorner_AreCutOnTheMitre_AndParallelRodsAreLeft()
+        {
+            fv first = Rod(0, 0, 100, 0), second = Rod(100, 0, 100, 100);
+            fv parallel = Rod(0, 10, 100, 10);
+
+            KN.A(first, second, 0);
+            KN.A(first, parallel, 0);
+
+            fx a = Assert.Single(first.Cuts), b = Assert.Single(second.Cuts);
+            Assert.Equal(Ge.B, a.End);
+            Assert.Equal(Ge.A, b.End);
+            Assert.Equal(100, a.Point.X, 9);
+            Assert.Equal(0, a.Point.Y, 9);
+            Assert.Equal(a.Plane.Normal.X, -a.Plane.Normal.Y, 9);
+            Assert.Empty(parallel.Cuts);
+        }
+    }
+}
