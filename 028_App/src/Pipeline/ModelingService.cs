@@ -2,7 +2,7 @@ namespace App.Pipeline
 {
     using App.Requests;
     using c;
-    using Localization;
+    using App.Pipeline.Localization;
     using NLog;
 
     /// <summary>
@@ -87,11 +87,11 @@ namespace App.Pipeline
                 // The face, target and activity values are set through the K.Kv view after
                 // construction, so they must be applied before the builder reads the object on the
                 // next lines.
-                K.Ky realParameters = new K.Ky(parameters.Document(), parameters.Host(), parameters.LCS);
-                ((K.Kv)realParameters).A(parameters.Target());
-                ((K.Kv)realParameters).A(parameters.PrimaryFace());
-                ((K.Kv)realParameters).a(parameters.SecondaryFace());
-                ((K.Kv)realParameters).A(parameters.IsActive());
+                K.Ky realParameters = new K.Ky(parameters.Document, parameters.Host, parameters.LCS);
+                ((K.Kv)realParameters).A(parameters.Target);
+                ((K.Kv)realParameters).A(parameters.PrimaryFace);
+                ((K.Kv)realParameters).a(parameters.SecondaryFace);
+                ((K.Kv)realParameters).A(parameters.IsActive);
 
                 // The parameter object is handed on by reference, so whatever was set on
                 // realParameters above is what the builder sees.
@@ -105,7 +105,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text08(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text08(), ex);
                 throw;
             }
         }
@@ -122,11 +122,11 @@ namespace App.Pipeline
                 this.log.Info(LocalizedStrings.Text09());
                 // Same setup as the LCS overload, plus the label and the opposite flag specific to
                 // NamedRequest.
-                K.KY realParameters = new  K.KY (parameters.Document(), parameters.Host(), parameters.Size);
-                ((K.Kv)realParameters).A(parameters.Target());
-                ((K.Kv)realParameters).A(parameters.PrimaryFace());
-                ((K.Kv)realParameters).a(parameters.SecondaryFace());
-                ((K.Kv)realParameters).A(parameters.IsActive());
+                K.KY realParameters = new  K.KY (parameters.Document, parameters.Host, parameters.Size);
+                ((K.Kv)realParameters).A(parameters.Target);
+                ((K.Kv)realParameters).A(parameters.PrimaryFace);
+                ((K.Kv)realParameters).a(parameters.SecondaryFace);
+                ((K.Kv)realParameters).A(parameters.IsActive);
                 realParameters.A(parameters.Label);
                 realParameters.A(parameters.Opposite) ;
 
@@ -135,13 +135,13 @@ namespace App.Pipeline
                 var container = new ModelViewState(fragmentCreator.A());
                 // Options come from the same creator instance that produced the view state, so
                 // these two calls must stay on one fragmentCreator.
-                container.Options(fragmentCreator.a());
+                container.Options = fragmentCreator.a();
                 this.log.Info(LocalizedStrings.Text10());
                 return container;
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text11(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text11(), ex);
                 throw;
             }
         }
@@ -170,7 +170,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text15(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text15(), ex);
                 throw;
             }
         }
@@ -209,7 +209,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text19(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text19(), ex);
                 throw;
             }
         }
@@ -247,7 +247,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text26(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text26(), ex);
                 throw;
             }
         }
@@ -283,7 +283,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text29(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text29(), ex);
                 throw;
             }
         }
@@ -320,7 +320,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text32(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text32(), ex);
                 throw;
             }
         }
@@ -360,7 +360,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text37(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text37(), ex);
                 throw;
             }
         }
@@ -398,7 +398,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text41(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text41(), ex);
                 throw;
             }
         }
@@ -421,7 +421,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text43(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text43(), ex);
                 throw;
             }
         }
@@ -463,7 +463,7 @@ namespace App.Pipeline
             }
             catch (System.Exception ex)
             {
-                c.cS.A(this.log, LocalizedStrings.Text23(), ex);
+                global::Logging.LoggerExtensions.LogError(this.log, LocalizedStrings.Text23(), ex);
                 throw;
             }
         }

@@ -1,7 +1,7 @@
 namespace App.Pipeline
 {
     using System;
-    using Localization;
+    using App.Pipeline.Localization;
     using TFlex.Model;
 
     /// <summary>

@@ -1,7 +1,7 @@
 namespace App.Requests
 {
     using App.Pipeline;
-    using Localization;
+    using App.Pipeline.Localization;
     using TFlex.Model;
     using TFlex.Model.Model3D;
 

@@ -3,7 +3,7 @@ namespace App.Requests
     using System;
     using e;
     using App.Pipeline;
-    using Localization;
+    using App.Pipeline.Localization;
     using TFlex.Model;
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;

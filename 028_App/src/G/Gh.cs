@@ -1,0 +1,10 @@
+namespace G
+{
+    /// <summary>
+    /// What a path request gives back.
+    /// </summary>
+    public enum Gh
+    {
+        _01
+    }
+}

@@ -1,0 +1,14 @@
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace K
+{
+    /// <summary>
+    /// The builder of parts along a path.
+    /// </summary>
+    public interface KK
+    {
+        G.GP A(Document document, Path3D path, D.Dl data, BaseDirection direction, Parameter parameter, G.Gh resultMode, bool allowReuse);
+    }
+}

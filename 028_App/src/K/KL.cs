@@ -1,0 +1,19 @@
+using G;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace K
+{
+    /// <summary>
+    /// The plates builder: plates along a line, between two points or through three points.
+    /// </summary>
+    public interface KL
+    {
+        J.Ja A(Document document, D.Dl data, PointsLCS lcs, BaseDirection direction, BasePoint3D basePoint, Gd kind, GE mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
+
+        J.Ja A(Document document, D.Dl data, PointsLCS lcs, BaseDirection direction, ModelPoint3D first, ModelPoint3D second, BasePoint3D basePoint, Gd kind, GE mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
+
+        J.Ja A(Document document, D.Dl data, PointsLCS lcs, BaseDirection direction, ModelPoint3D first, ModelPoint3D second, ModelPoint3D third, BasePoint3D basePoint, Gd kind, GE mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
+    }
+}

@@ -1,0 +1,12 @@
+namespace K
+{
+    /// <summary>
+    /// What a corrugated tube builder made: its view and its display options.
+    /// </summary>
+    public interface KW
+    {
+        ViewModel A();
+
+        DisplayOptions a();
+    }
+}

@@ -1,0 +1,12 @@
+namespace K
+{
+    /// <summary>
+    /// The corrugated tube builder: by an LCS or by a named size.
+    /// </summary>
+    public interface KX
+    {
+        KW A(Ky parameters);
+
+        KW A(KY parameters);
+    }
+}

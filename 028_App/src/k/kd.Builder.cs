@@ -1,0 +1,17 @@
+using TFlex.Model;
+using TFlex.Model.Model3D;
+
+namespace k
+{
+    /// <summary>
+    /// The builder of an LCS point at an LCS, a node or a vertex.
+    /// </summary>
+    public interface kd
+    {
+        kB A(Document document, kD owner, LCS lcs);
+
+        kB A(Document document, kD owner, Node3D node);
+
+        kB A(Document document, kD owner, TopolReference vertex);
+    }
+}
