@@ -1,0 +1,10 @@
+namespace Attachments
+{
+    /// <summary>
+    /// What the mating parts of a bolted connection are built from. Named by 018's interfaces; what FragmentAssembler (out of the build) calls on it is not
+    /// written yet, so it has no members.
+    /// </summary>
+    public class BuildSpec
+    {
+    }
+}
