@@ -21,7 +21,9 @@ namespace SteelPlugin.Tests.Services
 
         public FragmentPlacerTests(StartedPlugin started) => this.started = started;
 
-        private static void WithSource(System.Action<Document> test)
+        private static void WithSource(System.Action<Document> test) => WithSource((source, document) => test(document));
+
+        private static void WithSource(System.Action<Document, Document> test)
         {
             string file = Path.GetFullPath("BlBw");
             File.WriteAllText(file, string.Empty);
@@ -30,7 +32,7 @@ namespace SteelPlugin.Tests.Services
             {
                 source.CreateRealVariable("d", 0);
                 source.CreateTextVariable("D", string.Empty);
-                test(Application.NewDocument());
+                test(source, Application.NewDocument());
             }
             finally
             {
@@ -72,6 +74,25 @@ namespace SteelPlugin.Tests.Services
             Assert.Equal(25, secondary.GetVariableValue("d", false).RealValue.Value);
             Assert.Equal(FragmentRole.Secondary, result.Placement.LinkedFragment.Definition.Role);
             Assert.Equal(FragmentRole.Primary, definition.Role);
+        });
+
+        [Fact]
+        public void Evaluate_WithATarget_BindsThePlacementAtTheFragmentsCentreNode() => WithSource((source, document) =>
+        {
+            new LCS(source) { Name = g.ModelContext.TopLcsId };
+            var node = new CoordinateNode3D(source) { Name = g.ModelContext.CenterNodeId, X = new Parameter(7) };
+            node.Regenerate(true);
+            var definition = new FragmentDefinition { IsPlacementEnabled = true };
+            var context = new LcsPlacementContext(document, definition, new PointsLCS(document)) { TargetReference = new FragmentSelection.SelectionSet() };
+
+            g.ModelContext placed = started.Container.Resolve<IFaceEvaluator>().Evaluate(context).Placement;
+
+            Fragment3D fragment = placed.Fragment.Fragment;
+            Assert.True(placed.Placement.IsApplied);
+            Assert.True(placed.Result);
+            Assert.Equal(7, placed.Placement.AnchorPoint.X);
+            Assert.Equal(new TFlex.Model.ModelObject[] { fragment }, placed.ResultObjects);
+            Assert.Equal((double)(uint)placed.Placement.ObjectId, fragment.GetAttributes().GetRealAttribute(PlacementOperation.AttributeName));
         });
     }
 }

@@ -20,6 +20,8 @@ namespace TFlex.Model.Model3D
                     items.Add(new ReferenceLCS(document, lcs));
                 else if (obj is Profile profile)
                     items.Add(new ReferenceProfile(document, profile));
+                else if (obj is Node3D node)
+                    items.Add(new ReferenceNode3D(document, node));
             }
         }
 

@@ -6,5 +6,16 @@ namespace TFlex.Model.Model3D
 {
     public class ReferenceNode3D : Node3D
     {
+        public ReferenceNode3D()
+        {
+        }
+
+        /// <summary>A node of a fragment's source document, seen from the document the fragment is in.</summary>
+        public ReferenceNode3D(Document document, Node3D original)
+        {
+            Document = document;
+            Name = original.Name;
+            Geometry.Point = original.Geometry.Point;
+        }
     }
 }
