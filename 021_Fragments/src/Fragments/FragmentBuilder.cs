@@ -706,7 +706,7 @@ namespace Fragments
         }
 
         /// <summary>
-        /// End fragments use a different FragmentInitializer overload for their properties than
+        /// End fragments use a different FragmentExtensions setter for their properties than
         /// ApplyProperties does.
         /// </summary>
         private void ApplyEndProperties(TFlex.Model.Model3D.Fragment3D lksFragment)

@@ -79,7 +79,7 @@ namespace App.Pipeline
         public ModelViewState Convert(LcsLookupRequest parameters)
         {
             // Every Convert follows the same pattern: log the start, build, log the result, and on
-            // any exception log through c.cS.A and rethrow with throw; so the original stack trace
+            // any exception log through LogError and rethrow with throw; so the original stack trace
             // is kept.
             try
             {
@@ -335,7 +335,7 @@ namespace App.Pipeline
             try
             {
                 this.log.Info(LocalizedStrings.Text33());
-                // This check sits inside the try, so a null request is also logged through c.cS.A
+                // This check sits inside the try, so a null request is also logged through LogError
                 // before the exception leaves.
                 if (parameters == null)
                 {
