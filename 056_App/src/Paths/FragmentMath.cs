@@ -1,9 +1,11 @@
 using A;
+using DisplayOptions = App.Ranges.DisplayOptions;
 using a;
 using App.Config;
 using App.Dialogs;
 using App.Model.Processing;
 using App.Placement;
+using App.Ranges;
 using Geometry;
 using Dialogs;
 using Dimensioning;
@@ -16,6 +18,8 @@ using TFlex.Model.Model3D.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ParameterSet = Dimensioning.ParameterSet;
+using ItemState = App.Ranges.ItemState;
 
 namespace Paths
 {

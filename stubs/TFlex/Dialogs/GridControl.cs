@@ -18,9 +18,9 @@ namespace TFlex.Dialogs
             SetDimensions(rowCount, columnCount);
         }
 
-        public int RowCount { get; private set; }
+        public int RowCount { get; set; }
 
-        public int ColumnCount { get; private set; }
+        public int ColumnCount { get; set; }
 
         public List<double> WidthRatios { get; } = new List<double>();
 
@@ -33,6 +33,9 @@ namespace TFlex.Dialogs
             WidthRatios.Clear();
             for (int i = 0; i < columnCount; i++)
                 WidthRatios.Add(1.0 / columnCount);
+            HeightRatios.Clear();
+            for (int i = 0; i < rowCount; i++)
+                HeightRatios.Add(1.0 / rowCount);
         }
 
         public void SetAutoWidth(int column)
@@ -46,5 +49,29 @@ namespace TFlex.Dialogs
         }
 
         public BaseControl GetControl(int row, int column) => cells.TryGetValue((row, column), out var control) ? control : null;
+
+        /// <summary>The caption shown for the grid, e.g. on the tab that holds it.</summary>
+        public string Label { get; set; }
+
+        /// <summary>The ratio that sizes a row or column to its content.</summary>
+        public const double AutoRatioValue = -1.0;
+
+        public List<double> HeightRatios { get; } = new List<double>();
+
+        private readonly Dictionary<(int, int), int> columnSpans = new Dictionary<(int, int), int>();
+
+        public void SetColumnSpan(int row, int column, int span)
+        {
+            columnSpans[(row, column)] = span;
+        }
+
+        public int GetColumnSpan(int row, int column) => columnSpans.TryGetValue((row, column), out int span) ? span : 1;
+
+        public GridControl(string name) : base(name)
+        {
+        }
+
+        /// <summary>The controls placed in the grid's cells.</summary>
+        public ICollection<BaseControl> Children => cells.Values;
     }
 }

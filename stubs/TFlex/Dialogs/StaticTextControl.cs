@@ -6,5 +6,24 @@ namespace TFlex.Dialogs
     public class StaticTextControl : BaseControl
     {
         public string Text { get; set; }
+
+        public StaticTextControl()
+        {
+        }
+
+        public StaticTextControl(string name, string text) : base(name)
+        {
+            Text = text;
+        }
+
+        public StaticTextControl(string name) : base(name)
+        {
+        }
+
+        public string HintText { get; set; }
+
+        public Icon Icon { get; set; }
+
+        public HorizontalAlignment TextAlignment { get; set; }
     }
 }

@@ -16,5 +16,8 @@ namespace TFlex.Model
         }
 
         public bool DisableMacrosSmartFragments { get; set; }
+
+        /// <summary>Whether deleting a page deletes the objects on it too.</summary>
+        public bool DeletePageObjects { get; set; }
     }
 }

@@ -42,5 +42,15 @@ namespace TFlex.Model
         public ObjectType GroupType { get; set; }
 
         public void Regenerate() => Regenerate(false);
+
+        /// <summary>A reference to a model object, as an operation keeps it in one of its slots.</summary>
+        public class Reference
+        {
+        }
+
+        /// <summary>The model object group the object is in; null when it is in none.</summary>
+        public ModelObjectGroup ModelObjectGroup { get; set; }
+
+        public bool IsInModelObjectGroup => ModelObjectGroup != null;
 }
 }
