@@ -94,5 +94,30 @@ namespace SteelPlugin.Tests.Services
             Assert.Equal(new TFlex.Model.ModelObject[] { fragment }, placed.ResultObjects);
             Assert.Equal((double)(uint)placed.Placement.ObjectId, fragment.GetAttributes().GetRealAttribute(PlacementOperation.AttributeName));
         });
+
+        [Fact]
+        public void Evaluate_AtAConnectorWithoutTheReferenceLcs_Throws() => WithSource(document =>
+        {
+            var connector = new ConnectorInfo(new Fragment3D("BlBw", document));
+            var context = new ConnectorPlacementContext(document, new FragmentDefinition(), connector) { ReferenceName = "none" };
+
+            Assert.Throws<System.ArgumentException>(() => started.Container.Resolve<IFaceEvaluator>().Evaluate(context));
+        });
+
+        [Fact]
+        public void Evaluate_AtAConnector_PlacesOnItsReferenceLcsTurned_AndKeepsBothLinks() => WithSource((source, document) =>
+        {
+            new LCS(source) { Name = "R" };
+            var connector = new ConnectorInfo(new Fragment3D("BlBw", document));
+            var context = new ConnectorPlacementContext(document, new FragmentDefinition(), connector) { ReferenceName = "R" };
+
+            PlacementResult result = started.Container.Resolve<IFaceEvaluator>().Evaluate(context);
+
+            Fragment3D fragment = result.Placement.Fragment.Fragment;
+            Assert.Equal("R", fragment.GetAttributes().GetTextAttribute(GlobalIds.ReferenceNameAttribute));
+            Assert.Equal(270, fragment.TargetLCS.Transformations.GetBaseTransfGroupAt(0).Rotations[0].Value.Value);
+            Assert.True(result.Flags.KeepSource);
+            Assert.True(result.Flags.KeepTarget);
+        });
     }
 }
