@@ -20,6 +20,10 @@ namespace TFlex.Dialogs
         {
         }
 
+        public bool IsReadOnly { get; set; }
+
+        public HorizontalAlignment HorizontalAlignment { get; set; }
+
         public string HintText { get; set; }
 
         public Icon Icon { get; set; }
