@@ -25,7 +25,7 @@ namespace SteelPlugin.Tests.Rods
         {
             Document document = Application.NewDocument();
             foreach (double x in new[] { -10.0, 95.0, 300.0 })
-                new Workplane(document).Geometry.Plane = new BasePlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0));
+                new Workplane(document).Geometry.Plane = new ModelPlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0));
             fv rod = Rod(0, 0, 100, 0);
 
             KN.A(document, new[] { rod }, 2, false);
