@@ -1,10 +1,10 @@
-namespace a
+namespace Fragments
 {
     /// <summary>
     /// Named by the model item contract of the sketch builder (IModelItem), which nothing in the
     /// plug-in implements or calls; it has no members.
     /// </summary>
-    public class Bounds3D
+    public class Placement3D
     {
     }
 }

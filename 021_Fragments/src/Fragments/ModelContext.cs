@@ -1,4 +1,4 @@
-namespace a
+namespace Fragments
 {
     /// <summary>
     /// Named by the model item contract of the sketch builder (IModelItem), which nothing in the
