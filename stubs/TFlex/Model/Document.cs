@@ -207,5 +207,10 @@ namespace TFlex.Model
 
         /// <summary>The document's object of that name; null when there is none.</summary>
         public ModelObject GetObjectByName(string name) => objects.FirstOrDefault(o => o.Name == name);
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+        }
 }
 }

@@ -13,5 +13,10 @@ namespace TFlex.Model
         public ObjectArray(IEnumerable<ModelObject> objects) : base(objects)
         {
         }
+
+        public ObjectArray(ModelObject obj)
+        {
+            Add(obj);
+        }
     }
 }
