@@ -1,9 +1,19 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using App.Commands;
 using AppBootstrap;
 using BeamDistribution;
 using I;
 using Newtonsoft.Json;
 using SteelPlugin.Tests.Start;
+using TFlex;
+using TFlex.Command;
+using TFlex.Dialogs;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using TFlex.Model.Model3D.Visual;
 using WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionSpacingControl;
 using WELBETOR.RalreRio.Plugins.LinearMetalRodsArray.Controls.Favorite;
 using Xunit;
@@ -17,6 +27,79 @@ namespace SteelPlugin.Tests.Commands
         private readonly StartedPlugin started;
 
         public BeamArrayTests(StartedPlugin started) => this.started = started;
+
+        /// <summary>The command the host sent, running in a new 3D document (the host keeps no list of running commands: the plug-in's state stack holds it).</summary>
+        private CommandState Send(Document document)
+        {
+            new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, CommandCodes.Code02);
+            var host = started.Container.ResolveAll<IDocumentHost>().Single(h => h.GetType().Name == "View3DCommandPlugin");
+            var plugin = (MainPlugin)host.GetType().GetProperty("MainPlugin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            var states = (Stack<object>)typeof(MainPlugin).GetField("stateStack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plugin);
+            return (CommandState)states.Peek();
+        }
+
+        private static Document Document3D()
+        {
+            var document = Application.NewDocument();
+            document.ActiveView = new View3D();
+            return document;
+        }
+
+        /// <summary>The controls of the command's properties panel, through its frames and grids.</summary>
+        private static IEnumerable<BaseControl> Controls(CommandState state)
+        {
+            var open = new Stack<BaseControl>(state.PropertiesWindow.Forms.SelectMany(f => f.Controls));
+            while (open.Count > 0)
+            {
+                var control = open.Pop();
+                yield return control;
+                foreach (var child in (control as FrameControl)?.Children ?? new List<BaseControl>())
+                    open.Push(child);
+                if (control is GridControl grid)
+                    for (int row = 0; row < grid.RowCount; row++)
+                        for (int column = 0; column < grid.ColumnCount; column++)
+                            if (grid.GetControl(row, column) != null)
+                                open.Push(grid.GetControl(row, column));
+            }
+        }
+
+        private static void Press(CommandState state, KeyCode code, ModelObject picked = null) =>
+            state.OnKeyPressed(new KeyEventArgs { Code = code, State = KeyEventArgs.KeyState.KeyUp, SelectedObject = picked });
+
+        [Fact]
+        public void LinearBeamArrayRunsFromTheStartBehindTheLicence()
+        {
+            int id = CommandCodes.Code02;
+            // in the ribbon's rod group, and refused unlicensed
+            var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
+            Assert.Contains(id, tab.Groups.Single(g => g.Caption == ResourceStrings.TooltipText).Buttons);
+            Assert.False(started.Plugin.RunCommand(started.Document, id));
+
+            // behind the check: the command id as the host sends it, on a document with a straight path 1000 long
+            var document = Document3D();
+            var path = new Path3D();
+            path.Geometry.Contour = new[] { new ModelContour { Edges = new BaseEdge[] { new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1000) } } } };
+            var state = Send(document);
+
+            // the path picked; in the panel: four beams by count, each 2500 long (the preview draws them)
+            Press(state, KeyCode.None, path);
+            var controls = Controls(state).ToList();
+            var method = controls.OfType<SelectControl>().Single(c => c.Items.Any(i => i.Tag is DistanceSettings.DistanceMethod));
+            method.SelectedItem = method.Items.Single(i => (DistanceSettings.DistanceMethod)i.Tag == DistanceSettings.DistanceMethod.BeamCount);
+            controls.OfType<NumericInputControl>().Single(c => c.Label == "ElementsCountParameterName").Value = 4;
+            controls.OfType<NumericInputControl>().Single(c => c.Name == "UnnamedGroupingParameterName").Value = 2500;
+            var preview = DecorationManager.GetManager(document).Decorations.OfType<DecorationLine>().ToList();
+            Assert.Equal(4, preview.Count);
+            Assert.All(preview, line => Assert.Equal(2500, line.End.Z - line.Start.Z));
+
+            // Enter makes the beams: one fragment each, fixed by a coordinate system standing up from the path, spread
+            // over equal steps between the path's ends
+            Press(state, KeyCode.ENTER);
+            var beams = document.GetObjects().OfType<Fragment3D>().ToList();
+            Assert.Equal(new[] { 200d, 400, 600, 800 }, beams.Select(b => b.TargetLCS.Geometry.Origin.X).OrderBy(x => x));
+            Assert.All(beams, b => Assert.Equal(1, b.TargetLCS.Geometry.DirectionX.Z));
+            Press(state, KeyCode.ESCAPE);
+        }
 
         [Fact]
         public void LinearBeamArrayPresetIsReadBackFromTheFavourite()

@@ -92,22 +92,22 @@ namespace BeamDistribution
 			Editor = new DistributionPanel();
 			((SelectionHost)Editor).ItemSelected += Editor_OnItemSelected;
 			Editor.StateChanged += Editor_OnStateChanged;
-			FrameControl editorFrame = FrameFactory.Create(LocalizedStrings.GuidingProfile, new BaseControl[] { Editor.FrameControl });
+			FrameControl editorFrame = App.BeamSpacing.DialogFrames.CreateFrameWithControls(LocalizedStrings.GuidingProfile, new BaseControl[] { Editor.FrameControl });
 			controlsWindowForm.Controls.Add(editorFrame);
 			ObjectSelector = new ObjectSelectionPanel();
 			ObjectSelector.Committed += ObjectSelector_OnCommitted;
 			ObjectSelector.OnDockPlaneChanged += ObjectSelector_OnDockPlaneChanged;
-			FrameControl selectorFrame = FrameFactory.Create(LocalizedStrings.LocalCoordSys, new BaseControl[] { ObjectSelector.GetControl() });
+			FrameControl selectorFrame = App.BeamSpacing.DialogFrames.CreateFrameWithControls(LocalizedStrings.LocalCoordSys, new BaseControl[] { ObjectSelector.GetControl() });
 			controlsWindowForm.Controls.Add(selectorFrame);
 			Settings = new ParameterDialogPanel();
 			Settings.AddParameterChanged(Settings_OnParameterChanged);
 			Settings.AddFirstToggleChecked(Settings_OnFirstToggleChecked);
 			Settings.AddSecondToggleChecked(Settings_OnSecondToggleChecked);
 			Settings.AddThirdToggleChecked(Settings_OnThirdToggleChecked);
-			FrameControl settingsFrame = FrameFactory.Create(LocalizedStrings.Docking, new BaseControl[] { Settings.GetOptionGrid() });
+			FrameControl settingsFrame = App.BeamSpacing.DialogFrames.CreateFrameWithControls(LocalizedStrings.Docking, new BaseControl[] { Settings.GetOptionGrid() });
 			controlsWindowForm.Controls.Add(settingsFrame);
 			fixPointCollection = new FixPointCollection(new FixPointMode[] { FixPointMode.Default });
-			FrameControl fixPointFrame = FrameFactory.Create(LocalizedStrings.QuikProp, new BaseControl[] { fixPointCollection.GetControl() });
+			FrameControl fixPointFrame = App.BeamSpacing.DialogFrames.CreateFrameWithControls(LocalizedStrings.QuikProp, new BaseControl[] { fixPointCollection.GetControl() });
 			controlsWindowForm.Controls.Add(fixPointFrame);
 			ControlsWindowForm controlsWindowForm2 = new ControlsWindowForm();
 			controlsWindowForm2.Caption = LocalizedStrings.BeamCatalogTitle;
@@ -147,7 +147,7 @@ namespace BeamDistribution
 			// The fix point choices depend on the profile, so they are reset before the profile
 			// itself is shown.
 			fixPointCollection.SetModes(ModelConverter.GetFixPointModes(context.Point.Profile));
-			Distances.SetValue(context.Point, context.Point.Mode);
+			Distances.SetValue(context.Point, context.Point.FixPoint);
 			DistributionPage.ShowParameterValue((Parameter)context.Length);
 			Options.Refresh();
 			IsUpdating = false;
@@ -157,7 +157,7 @@ namespace BeamDistribution
 		{
 			if (point != null)
 			{
-				Distances.SetValue(point, point.Mode);
+				Distances.SetValue(point, point.FixPoint);
 			}
 		}
 
@@ -250,6 +250,14 @@ namespace BeamDistribution
 			{
 				ContourTraceChanged?.Invoke(sender, ObjectSelector.SelectedFixPlane);
 			}
+		}
+
+		/// <summary>
+		/// Empties the objects shown with the preview (written for the build from its caller, which starts a new row).
+		/// </summary>
+		public void a()
+		{
+			((ArrayHolder<ModelObject[]>)DistributionPage.GetModelObjectsControl()).Value = new ModelObject[0];
 		}
 
 		public void Undo()

@@ -298,7 +298,7 @@ namespace BeamDistribution
                         foreach (Fragment3D fragment in parameters.A(GetDocument()))
                         {
                             fragment.Regenerate(true);
-                            ModelConverter.a(fragment);
+                            FragmentRegistry.a(fragment);
                         }
                         GetDocument().ApplyChanges(true);
                         GetDocument().EndChanges();
@@ -367,11 +367,11 @@ namespace BeamDistribution
                 if (obj is Operation selectedOperation)
                 {
                     Operation operation = null;
-                    OperationKind kind = OperationResolver.A(selectedOperation, ref operation, true);
-                    if (kind == OperationKind.SandwichPanels ||
-                        kind == OperationKind.Coating ||
-                        kind == OperationKind.LinearRodsArray ||
-                        kind == OperationKind.Beam)
+                    OperationStatus kind = OperationHelper.A(selectedOperation, ref operation, true);
+                    if (kind == OperationStatus.SandwichPanels ||
+                        kind == OperationStatus.Coating ||
+                        kind == OperationStatus.LinearRodsArray ||
+                        kind == OperationStatus.Beam)
                     {
                         result = true;
                     }
@@ -1372,8 +1372,9 @@ namespace BeamDistribution
         /// Applies the picked value to the panel and returns to the step that was active before the
         /// operation pick.
         /// </summary>
-        protected override void OnObjectSelectionChanged(ModelObject newTarget, PointValue value)
+        protected override void OnOperationResult(ModelObject newTarget, D.OperationResult result)
         {
+            PointValue value = ModelConverter.A(result, documentService);
             editor?.ApplyDistance(value);
             currentStep = previousStep;
             this.Init_CommandRemoveOperations();

@@ -134,5 +134,22 @@ namespace BeamDistribution {
         internal static string UseCrystalLatticeElementName() {
             return ResourceManager.GetString("UseCrystalLatticeElementName", resourceCulture);
         }
+
+        // Captions of the beam row's properties panel, read from the same resources (written for the build from their callers).
+        internal static string BeamProfileTitle => ResourceManager.GetString("BeamProfileTitle", resourceCulture);
+
+        internal static string GuidingProfile => ResourceManager.GetString("GuidingProfile", resourceCulture);
+
+        internal static string LocalCoordSys => ResourceManager.GetString("LocalCoordSys", resourceCulture);
+
+        internal static string Docking => ResourceManager.GetString("Docking", resourceCulture);
+
+        internal static string QuikProp => ResourceManager.GetString("QuikProp", resourceCulture);
+
+        internal static string BeamCatalogTitle => ResourceManager.GetString("BeamCatalogTitle", resourceCulture);
+
+        internal static string BeamParamHeader => ResourceManager.GetString("BeamParamHeader", resourceCulture);
+
+        internal static string BeamProfileParam => ResourceManager.GetString("BeamProfileParam", resourceCulture);
     }
 }

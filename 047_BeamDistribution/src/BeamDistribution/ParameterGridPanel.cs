@@ -77,7 +77,7 @@ namespace BeamDistribution {
         /// The parameter is always updated from the input. The parameterChanged event is suppressed
         /// only while isUpdating is true.
         /// </summary>
-        private void OnValueChanged(object c, ValueChangedEventArgs d) { NumericInputControl numericInputControl; if ((numericInputControl = (c as NumericInputControl)) != null) { aJ.A(this.GetParameterValue(), numericInputControl); if (!isUpdating) { this.parameterChanged?.Invoke(c, this.GetParameterValue()); } } }
+        private void OnValueChanged(object c, ValueChangedEventArgs d) { NumericInputControl numericInputControl; if ((numericInputControl = (c as NumericInputControl)) != null) { App.Controls.ParameterExtensions.ReadFromControl(this.GetParameterValue(), numericInputControl); if (!isUpdating) { this.parameterChanged?.Invoke(c, this.GetParameterValue()); } } }
        
         /// <summary>
         /// Shows the given parameter in the selector without storing it; SetParameterValue is the

@@ -9,7 +9,37 @@ namespace BeamDistribution
     /// </summary>
     public class LinearDistributeOption
     {
-        public DistanceSettings.DistanceMethod Type { get; set; }
+        private DistanceSettings.DistanceMethod type;
+
+        /// <summary>Raised when the distance method changes.</summary>
+        public event System.EventHandler TypeChanged;
+
+        /// <summary>Raised when a distance setting of a method was edited.</summary>
+        public event System.EventHandler DistanceChanged;
+
+        public DistanceSettings.DistanceMethod Type
+        {
+            get => type;
+            set
+            {
+                if (type == value)
+                    return;
+                type = value;
+                TypeChanged?.Invoke(this, System.EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Whether the line the row is laid along closes on itself, so its end is its start.</summary>
+        public bool IsClosed { get; private set; }
+
+        public void A(System.EventHandler handler) => TypeChanged += handler;
+
+        public void B(System.EventHandler handler) => DistanceChanged += handler;
+
+        public void A(bool closed) => IsClosed = closed;
+
+        /// <summary>Tells the listeners that a distance setting was edited.</summary>
+        public void NotifyDistanceChanged() => DistanceChanged?.Invoke(this, System.EventArgs.Empty);
 
         public bool ProjectDistances { get; set; }
 

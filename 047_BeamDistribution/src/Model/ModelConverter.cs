@@ -13,5 +13,34 @@ namespace BeamDistribution
             profile.SetMaterial(rod.Material);
             return profile;
         }
+
+        /// <summary>
+        /// The beam of a picked beam operation (written for the build from its callers): the catalogue's profile of the
+        /// operation's fragment file, with the fragment's material; null without a fragment.
+        /// </summary>
+        public static PointValue A(D.OperationResult result, Profiles.IRecordRepository catalogue)
+        {
+            var fragment = result?.Fragment;
+            if (fragment == null)
+                return null;
+            var point = new PointValue();
+            point.SetProfile(catalogue.FindFirst(profile => string.Equals(profile.FilePath, fragment.FilePath, System.StringComparison.OrdinalIgnoreCase)));
+            point.SetMaterial(fragment.MaterialName);
+            return point;
+        }
+
+        private static readonly FixPointDefault fixPointDefault = new FixPointDefault();
+
+        /// <summary>The fix point new beams take (written for the build from its callers).</summary>
+        public static FixPointDefault U() => fixPointDefault;
+
+        /// <summary>
+        /// The fix points a beam of the profile can take (written for the build from its callers): without a profile only
+        /// the default one, with one also its start.
+        /// </summary>
+        public static FixPointMode[] GetFixPointModes(Status.SteelSection profile)
+        {
+            return profile == null ? new[] { FixPointMode.Default } : new[] { FixPointMode.Default, FixPointMode.Start };
+        }
     }
 }

@@ -14,5 +14,8 @@ namespace TFlex.Model.Model3D
         }
 
         public Path3DSegment[] Path3DSegments { get; set; } = new Path3DSegment[0];
+
+        /// <summary>The path's geometry: its contours of edges.</summary>
+        public PathGeometry Geometry { get; set; } = new PathGeometry(null);
     }
 }

@@ -12,5 +12,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The reference point of the path.</summary>
         public BasePoint3D Point { get; }
+
+        /// <summary>The path's contours, each a chain of edges.</summary>
+        public ModelContour[] Contour { get; set; } = new ModelContour[0];
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class BaseLoop
+    public class BaseLoop : ModelTopol
     {
         /// <summary>The loop's edges in order.</summary>
         public BaseEdge[] Edges { get; set; }

@@ -4,5 +4,7 @@ namespace TFlex.Model.Model3D.Geometry
     /// <summary>A contour of the model: a wire or a sheet.</summary>
     public class ModelContour
     {
+        /// <summary>The contour's edges in order.</summary>
+        public BaseEdge[] Edges { get; set; } = new BaseEdge[0];
     }
 }

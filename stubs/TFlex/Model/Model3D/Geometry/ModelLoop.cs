@@ -4,8 +4,11 @@ using System.Collections.Generic;
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>A loop of edges of a face.</summary>
-    public class ModelLoop : ModelTopol
+    public class ModelLoop : BaseLoop
     {
         public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+
+        /// <summary>The loop's geometry: the plane it lies in, when it is planar.</summary>
+        public FaceGeometry Geometry { get; } = new FaceGeometry();
     }
 }

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FavoriteContracts;
+using WELBETOR.RalreRio.Favorites.Domain;
+
+namespace K
+{
+    /// <summary>
+    /// The favourites of a store with the one selected (written for the build from its callers): selecting one unselects
+    /// the others and each is saved with its state; Update saves the edits of one.
+    /// </summary>
+    internal class FavoriteSelection<T> where T : class, new()
+    {
+        private readonly IFavoriteCollection<T> repository;
+
+        public FavoriteSelection(IFavoriteCollection<T> repository)
+        {
+            this.repository = repository;
+        }
+
+        /// <summary>Raised when another favourite was selected.</summary>
+        public event EventHandler Selected;
+
+        /// <summary>The selected favourite, or null when none is.</summary>
+        public SelectedFavorite Value
+        {
+            get
+            {
+                FavoriteItem<T> selected = repository.GetAll().FirstOrDefault(item => item.IsSelected);
+                return selected == null ? null : new SelectedFavorite(selected);
+            }
+        }
+
+        public IEnumerable<FavoriteItem<T>> GetAll() => repository.GetAll();
+
+        /// <summary>
+        /// Selects the favourite: it is marked as the one of the last values, which the store selects when it is read
+        /// again, and the others lose the mark; each change is saved.
+        /// </summary>
+        public void Select(FavoriteItem<T> favoriteItem)
+        {
+            foreach (FavoriteItem<T> item in repository.GetAll().Where(item => item.IsLastValues && item.Id != favoriteItem.Id).ToList())
+            {
+                item.IsLastValues = false;
+                item.Unselect();
+                repository.MoveDown(item);
+            }
+            favoriteItem.IsLastValues = true;
+            favoriteItem.Select();
+            repository.MoveDown(favoriteItem);
+            Selected?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Saves the edits of the favourite.</summary>
+        public void Update(FavoriteItem<T> favoriteItem) => repository.MoveDown(favoriteItem);
+    }
+}

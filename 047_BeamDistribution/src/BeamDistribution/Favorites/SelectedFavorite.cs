@@ -1,0 +1,15 @@
+using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
+
+namespace K
+{
+    /// <summary>The favourite selected in a favourites list (written for the build from its callers).</summary>
+    internal class SelectedFavorite
+    {
+        public SelectedFavorite(IFavoriteItem valueSource)
+        {
+            ValueSource = valueSource;
+        }
+
+        public IFavoriteItem ValueSource { get; }
+    }
+}

@@ -1,0 +1,12 @@
+using BeamDistribution;
+
+namespace m
+{
+    /// <summary>The picked nodes a row runs through (written for the build from its callers).</summary>
+    internal class ObjectCollectionSource : SelectableList<SelectionKind>
+    {
+        public ObjectCollectionSource(string label) : base(SelectionKind.Nodes, label)
+        {
+        }
+    }
+}

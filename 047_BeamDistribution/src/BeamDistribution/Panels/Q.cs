@@ -1,0 +1,30 @@
+using System;
+using TFlex.Dialogs;
+using TFlex.Model;
+
+namespace BeamDistribution
+{
+    /// <summary>
+    /// A captioned numeric input of a parameter (written for the build from its callers): A() is its control, A(handler)
+    /// subscribes to the input's value changes (the input is the sender), A(parameter) shows a parameter's value.
+    /// </summary>
+    internal class Q
+    {
+        private readonly GridControl grid = new GridControl();
+        private readonly NumericInputControl input = new NumericInputControl();
+
+        public Q(string caption, string name)
+        {
+            input.Name = name;
+            grid.SetDimensions(1, 2);
+            grid.SetControl(0, 0, new StaticTextControl { Text = caption });
+            grid.SetControl(0, 1, input);
+        }
+
+        public BaseControl A() => grid;
+
+        public void A(EventHandler<ValueChangedEventArgs> handler) => input.ValueChanged += handler;
+
+        public void A(Parameter parameter) => App.Controls.NumericInputExtensions.BindParameter(input, parameter);
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using m;
+using TFlex.Dialogs;
+using TFlex.Model;
+
+namespace BeamDistribution
+{
+    /// <summary>
+    /// A list of model objects picked for the preview (written for the build from its callers): a() is its control,
+    /// A(handler) subscribes to the user's changes of the list.
+    /// </summary>
+    internal class U : ArrayHolder<ModelObject[]>
+    {
+        private readonly ObjectSelectControl control;
+        private EventHandler<aq> changed;
+
+        public U(string label, ImageInfo hintIcon, bool allowMany, double height) : base(new ModelObject[0])
+        {
+            control = new ObjectSelectControl
+            {
+                Label = label,
+                HintIcon = hintIcon,
+                Mode = allowMany ? ObjectSelectControlMode.Multiple : ObjectSelectControlMode.Regular
+            };
+            control.StateUpdated += OnStateUpdated;
+        }
+
+        public BaseControl a() => control;
+
+        public void A(EventHandler<aq> handler) => changed += handler;
+
+        private void OnStateUpdated(object sender, ObjectSelectControlStateUpdateEventArgs e)
+        {
+            changed?.Invoke(this, new aq());
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using TFlex.Model.Model3D.Geometry;
+
+namespace BeamDistribution
+{
+    /// <summary>The line of a picked loop: its edges in order, closed (written for the build from its callers).</summary>
+    internal class LoopOperation : DirectionOperationBase
+    {
+        private readonly BaseLoop loop;
+
+        public LoopOperation(BaseLoop loop)
+        {
+            this.loop = loop;
+            D();
+        }
+
+        protected override IEnumerable<Point3D> BuildPoints()
+        {
+            foreach (BaseEdge edge in loop?.Edges ?? new BaseEdge[0])
+                foreach (Point3D point in EdgePoints(edge, false))
+                    yield return point;
+        }
+
+        /// <summary>A loop always closes on itself.</summary>
+        public override bool C() => true;
+    }
+}

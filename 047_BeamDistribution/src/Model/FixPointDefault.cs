@@ -1,0 +1,12 @@
+namespace BeamDistribution
+{
+    /// <summary>The fix point a fresh beam takes until the user picks another (written for the build from its callers).</summary>
+    public class FixPointDefault
+    {
+        private FixPointMode mode = FixPointMode.Default;
+
+        public void A(FixPointMode value) => mode = value;
+
+        public FixPointMode Get() => mode;
+    }
+}

@@ -1,0 +1,8 @@
+namespace BeamDistribution
+{
+    /// <summary>The model a beam row is made in: the command's document (written for the build from its callers).</summary>
+    internal static class ModelFactory
+    {
+        public static TFlex.Model.Document A(TFlex.Model.Document document) => document;
+    }
+}
