@@ -16,6 +16,7 @@ using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
 using WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionSpacingControl;
 using WELBETOR.RalreRio.Plugins.LinearMetalRodsArray.Controls.Favorite;
+using WELBETOR.RalreRio.Favorites.Domain;
 using Xunit;
 
 namespace SteelPlugin.Tests.Commands
@@ -99,6 +100,52 @@ namespace SteelPlugin.Tests.Commands
             Assert.Equal(new[] { 200d, 400, 600, 800 }, beams.Select(b => b.TargetLCS.Geometry.Origin.X).OrderBy(x => x));
             Assert.All(beams, b => Assert.Equal(1, b.TargetLCS.Geometry.DirectionX.Z));
             Press(state, KeyCode.ESCAPE);
+        }
+
+        [Fact]
+        public void WithNothingPickedAcceptIsDisabledAndEnterMakesNoBeams()
+        {
+            var document = Document3D();
+            var state = Send(document);
+            var accept = state.Command.Automenu.Buttons.OfType<DefaultButton>().Single(b => b.ButtonKind == DefaultButton.Kind.Accept);
+            Assert.Equal(Button.Style.Disabled, accept.ButtonStyle);
+
+            Press(state, KeyCode.ENTER);
+            Assert.Empty(document.GetObjects().OfType<Fragment3D>());
+            Press(state, KeyCode.ESCAPE);
+        }
+
+        [Fact]
+        public void PresetChosenInTheEditorIsShownAndItsEditsAreSavedBack()
+        {
+            // the editor's favourites store, under the name the command gives it (a hidden string)
+            string storeName = (string)typeof(BeamDistributionExtensions).Assembly.GetType("App.Resources.ResourceStrings").GetMethod("GetString21").Invoke(null, null);
+            var store = FavoriteRepositoryFactory.CreateRepository<BeamLinearDistributionFavoriteItemPayload>(started.Container, storeName);
+            var payload = new BeamLinearDistributionFavoriteItemPayload { DistanceType = DistanceSettings.DistanceMethod.BeamCount, Length = new ModelParameter(1200d) };
+            payload.BeamCountDistributeDistance.Count.Value = 3;
+            foreach (var left in store.GetAll().Where(f => f.Name == "three").ToList())
+                store.MoveUp(left);
+            var preset = store.Add(new FavoriteItem<BeamLinearDistributionFavoriteItemPayload>("three", payload) { IsLastValues = true });
+            try
+            {
+                // the command opens on the chosen preset: its panels show it
+                var state = Send(Document3D());
+                var controls = Controls(state).ToList();
+                var count = controls.OfType<NumericInputControl>().Single(c => c.Label == "ElementsCountParameterName");
+                Assert.Equal(3, count.Value);
+
+                // an edit in the panel is saved into the preset, and read back from the store
+                count.Value = 5;
+                Press(state, KeyCode.ESCAPE);
+                var back = FavoriteRepositoryFactory.CreateRepository<BeamLinearDistributionFavoriteItemPayload>(started.Container, storeName).GetAll().Single(f => f.Name == "three");
+                Assert.Equal(5, back.Payload.BeamCountDistributeDistance.Count.Value);
+                Assert.Equal(1200, back.Payload.Length.Value);
+            }
+            finally
+            {
+                // (the repository's MoveUp takes an entry out of the store)
+                store.MoveUp(preset);
+            }
         }
 
         [Fact]
