@@ -134,12 +134,15 @@ namespace SteelPlugin.Tests.Commands
                 var count = controls.OfType<NumericInputControl>().Single(c => c.Label == "ElementsCountParameterName");
                 Assert.Equal(3, count.Value);
 
-                // an edit in the panel is saved into the preset, and read back from the store
+                // edits in the panel (the count, the beams' rotation) are saved into the preset, and read back from the store
                 count.Value = 5;
+                var rotation = (NumericInputControl)controls.OfType<GridControl>().Single(g => (g.GetControl(0, 0) as StaticTextControl)?.Text == "CountElementName").GetControl(1, 0);
+                rotation.Value = 30;
                 Press(state, KeyCode.ESCAPE);
                 var back = FavoriteRepositoryFactory.CreateRepository<BeamLinearDistributionFavoriteItemPayload>(started.Container, storeName).GetAll().Single(f => f.Name == "three");
                 Assert.Equal(5, back.Payload.BeamCountDistributeDistance.Count.Value);
                 Assert.Equal(1200, back.Payload.Length.Value);
+                Assert.Equal(30, back.Payload.RotationAngle.Value);
             }
             finally
             {

@@ -196,12 +196,12 @@ namespace BeamDistribution
 		}
 
 		/// <summary>
-		/// The offset is reported together with the current fix plane rather than the edited value,
-		/// since listeners rebuild from the plane.
+		/// The input is the beams' rotation, the angle the rotation handle edits and the favourite keeps. It is reported
+		/// together with the current fix plane rather than the edited value, since listeners rebuild from the plane.
 		/// </summary>
 		private void Settings_OnParameterChanged(object sender, Parameter e)
 		{
-			context.MountOffset = e.Value;
+			context.Rotation = e.Value;
 			UpdateFavorite(context);
 			if (!IsUpdating)
 			{

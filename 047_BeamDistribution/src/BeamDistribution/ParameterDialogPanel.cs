@@ -94,10 +94,10 @@ namespace BeamDistribution {
         /// </summary>
         public void ShowParameter(Parameter f) { App.Controls.NumericInputExtensions.BindParameter(this.countInput, f); }
         /// <summary>
-        /// Reads the count and all three toggle states from saved settings. The rows show the mounting
-        /// offset, contour trace, auto-rotation and inverse direction, as the editor writes them back.
+        /// Reads the count and all three toggle states from saved settings. The rows show the rotation,
+        /// contour trace, auto-rotation and inverse direction, as the editor writes them back.
         /// </summary>
-        public void LoadSettings(DistributionParameters f) { this.countInput.SetValue(f.MountOffset); this.GetFirstToggle().IsChecked = new bool?(f.ContourTrace); this.secondToggle.IsChecked = new bool?(f.IsAutoRotationEnabled); this.thirdToggle.IsChecked = new bool?(f.IsInverse); }
+        public void LoadSettings(DistributionParameters f) { this.countInput.SetValue(f.Rotation); this.GetFirstToggle().IsChecked = new bool?(f.ContourTrace); this.secondToggle.IsChecked = new bool?(f.IsAutoRotationEnabled); this.thirdToggle.IsChecked = new bool?(f.IsInverse); }
 
         /// <summary>
         /// Each toggle handler forwards the toggle's value already resolved to a bool, so

@@ -20,8 +20,6 @@ namespace BeamDistribution
 
         public double Length { get => beamLength.Value; set => beamLength.Value = value; }
 
-        public double MountOffset { get; set; }
-
         public LinearDistributeOption LinearDistributeOption { get; } = new LinearDistributeOption();
 
         private bool isMirrored;
@@ -120,8 +118,7 @@ namespace BeamDistribution
         }
 
         /// <summary>
-        /// The beams' axes: from each point, moved by the mounting offset, along the beams' direction (reversed when
-        /// inverse) by their length.
+        /// The beams' axes: from each point along the beams' direction (reversed when inverse) by their length.
         /// </summary>
         public void k()
         {
@@ -132,7 +129,7 @@ namespace BeamDistribution
             beamEnds = new TFlex.Model.Model3D.Geometry.Point3D[points.Length];
             for (int index = 0; index < points.Length; index++)
             {
-                beamStarts[index] = points[index] + axis * MountOffset;
+                beamStarts[index] = points[index];
                 beamEnds[index] = beamStarts[index] + axis * Length;
             }
         }
@@ -165,7 +162,8 @@ namespace BeamDistribution
 
         /// <summary>
         /// Makes the row's beams in the document: a fragment of the beam's profile for each beam, with its material, fixed
-        /// by a coordinate system at the beam's start whose X axis runs along the beam and whose Z axis along the line.
+        /// by a coordinate system at the beam's start whose X axis runs along the beam and whose Z axis along the line,
+        /// turned about the beam by the rotation (degrees).
         /// </summary>
         public System.Collections.Generic.IEnumerable<TFlex.Model.Model3D.Fragment3D> A(TFlex.Model.Document target)
         {
@@ -174,6 +172,8 @@ namespace BeamDistribution
             {
                 var axisX = (beamEnds[index] - beamStarts[index]).NormalizedVector();
                 var axisZ = tangents[index] ?? normal;
+                var angle = Rotation * System.Math.PI / 180;
+                axisZ = (axisZ * System.Math.Cos(angle) + axisX.CrossProduct(axisZ) * System.Math.Sin(angle)).NormalizedVector();
                 var lcs = new TFlex.Model.Model3D.LCS(target);
                 lcs.Geometry.Origin = beamStarts[index];
                 lcs.Geometry.DirectionX = axisX;
