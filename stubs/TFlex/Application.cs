@@ -120,5 +120,18 @@ namespace TFlex
     
         /// <summary>The host's settings.</summary>
         public static ApplicationSettings Settings { get; } = new ApplicationSettings();
+
+        /// <summary>How file links are refreshed when a document is opened.</summary>
+        public enum FileLinksRefreshMode
+        {
+            Update,
+            CachedUpdate,
+            NoUpdate,
+        }
+
+        public static FileLinksRefreshMode FileLinksAutoRefresh { get; set; }
+
+        /// <summary>Opens an existing file as a document, shown or not, for reading only or not.</summary>
+        public static Document OpenDocument(string fileName, bool visible, bool readOnly) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible, ReadOnly = readOnly });
     }
 }

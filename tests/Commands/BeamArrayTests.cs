@@ -79,7 +79,7 @@ namespace SteelPlugin.Tests.Commands
             // behind the check: the command id as the host sends it, on a document with a straight path 1000 long
             var document = Document3D();
             var path = new Path3D();
-            path.Geometry.Contour = new[] { new ModelContour { Edges = new BaseEdge[] { new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1000) } } } };
+            path.Geometry.Contour = new ModelBodies(new ModelBody { Edges = new[] { new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1000) } } });
             var state = Send(document);
 
             // the path picked; in the panel: four beams by count, each 2500 long (the preview draws them)

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Icon = System.Drawing.Icon;
 using a;
 using App.Commands;
 using TFlex.Dialogs;
@@ -18,9 +19,16 @@ namespace Adapters
         {
             SelectedObjectsChanged += (sender, e) => DataChanged?.Invoke(this, new DataChangedEventArgs());
             SelectedObjectsRemoved += (sender, e) => DataChanged?.Invoke(this, new DataChangedEventArgs());
+            SelectedObjectsChanged += (sender, e) => selectionChanged?.Invoke(this, new SelectionChangedEventArgs(e.GetObjects()));
+            selectControl.LostFocus += (sender, e) => Closed?.Invoke(this, new ClosedEventArgs());
         }
 
         public event EventHandler<DataChangedEventArgs> DataChanged;
+
+        /// <summary>Raised when the field is left.</summary>
+        public event EventHandler<ClosedEventArgs> Closed;
+
+        private EventHandler<SelectionChangedEventArgs> selectionChanged;
 
         public BaseControl Control => GetRootControl();
 
@@ -35,5 +43,15 @@ namespace Adapters
         void IObjectCollection<ModelObject[]>.A(ModelObject modelObject) => TryAddObject(modelObject);
 
         void IObjectCollection<ModelObject[]>.a(ModelObject modelObject) => RemoveObject(modelObject);
+
+        BaseControl IObjectCollection<ModelObject[]>.a() => GetRootControl();
+
+        void IObjectCollection<ModelObject[]>.A(EventHandler<SelectionChangedEventArgs> handler) => selectionChanged += handler;
+
+        void IObjectCollection<ModelObject[]>.A(EventHandler<DataChangedEventArgs> handler) => DataChanged += handler;
+
+        void IObjectCollection<ModelObject[]>.A(EventHandler<ClosedEventArgs> handler) => Closed += handler;
+
+        void IObjectCollection<ModelObject[]>.C() => RemoveAll();
     }
 }

@@ -13,7 +13,7 @@ namespace Dimensioning
         private Guid _guid;
         private string _series;
         private string _description;
-        private readonly BuildContext _context;
+        private readonly global::Profiles.IRecordRepository _context;
 
         #endregion
         #region Internal state
@@ -68,7 +68,7 @@ namespace Dimensioning
         /// </summary>
         public FragmentBase BuildItem()
         {
-            var dbValue = _context.Find(FindUniversalBeam);
+            var dbValue = _context.FindFirst(FindUniversalBeam);
             if (dbValue == null) dbValue = GetModelDefaultValue();
             var param = FragmentBase.Wrap(dbValue);
             param.SetKeyText(GetLabel());
@@ -76,7 +76,7 @@ namespace Dimensioning
             return param;
         }
 
-        public ItemBuilder(BuildContext context)
+        public ItemBuilder(global::Profiles.IRecordRepository context)
         {
             _context = context;
             SetGuid(new Guid(_dbGuid));
@@ -94,7 +94,7 @@ namespace Dimensioning
         /// The context constructor sets no label, so the label is set here before building.
         /// Otherwise the fragment would get a null key text.
         /// </summary>
-        public static FragmentBase Create(BuildContext context)
+        public static FragmentBase Create(global::Profiles.IRecordRepository context)
         {
             var instance = new ItemBuilder(context);
             instance.SetGuid(new Guid(_dbGuid));
@@ -103,10 +103,10 @@ namespace Dimensioning
             return instance.BuildItem();
         }
 
-        public static IProfileSource Resolve(BuildContext context)
+        public static IProfileSource Resolve(global::Profiles.IRecordRepository context)
         {
             // Always matches on the fixed catalogue Guid, whatever Guid an instance holds.
-            var dbValue = context.Find(item => item.Guid == new Guid(_dbGuid));
+            var dbValue = context.FindFirst(item => item.Guid == new Guid(_dbGuid));
             if (dbValue == null) dbValue = GetModelDefaultValue();
             return new LookupMatch(dbValue, _dbDescription, null, _dbSeries);
         }
@@ -127,16 +127,16 @@ namespace Dimensioning
         /// <summary>
         /// Builds a new item on every call, so callers never share one fallback instance.
         /// </summary>
-        private static CatalogItem GetModelDefaultValue()
+        private static global::Status.SteelSection GetModelDefaultValue()
         {
-            return new CatalogItem(183, new Guid(_dbGuid), ResourceStrings.UniversalBeamName())
+            return new global::Status.SteelSection(183, new Guid(_dbGuid), ResourceStrings.UniversalBeamName())
             {
-                Description = new ProductDescription(
+                Description = new global::Status.SectionDescription(
                     ResourceStrings.UniversalBeamDescriptionCode(),
                     ResourceStrings.UniversalBeamDescriptionName(),
                     ResourceStrings.UniversalBeamDescriptionNote(),
-                    ElementKind.UniversalBeam),
-                Dimensions = new ProductDimensions(200d, 100d, 5.6, 8.5, 12d, 0d, 0d, 0d, 0d)
+                    (global::Status.StatusCode)ElementKind.ParallelFlangeBeam),
+                Dimensions = new global::Status.SectionDimensions(200d, 100d, 5.6, 8.5, 12d, 0d, 0d, 0d, 0d)
             };
         }
 
@@ -144,7 +144,7 @@ namespace Dimensioning
         /// Reads the Guid at match time, so a SetGuid call before BuildItem changes which catalogue
         /// entry is found.
         /// </summary>
-        private bool FindUniversalBeam(CatalogItem value) { return value.Guid == GetGuid(); }
+        private bool FindUniversalBeam(global::Status.SteelSection value) { return value.Guid == GetGuid(); }
 
         private ItemBuilder()
         { }

@@ -35,9 +35,9 @@ namespace TFlex.Dialogs
         }
 
         /// <summary>The first listed object, or null; setting it leaves that one object in the list (null empties it).</summary>
-        public ObjectSelectControlObject SingleObject
+        public ObjectSelectControlPlainObject SingleObject
         {
-            get => Objects.FirstOrDefault();
+            get => Objects.FirstOrDefault() as ObjectSelectControlPlainObject;
             set => SetSingleObject(value?.ModelObject);
         }
 
@@ -54,5 +54,14 @@ namespace TFlex.Dialogs
         }
 
         public LabelPosition LabelPosition { get; set; }
+
+        public event System.EventHandler<ObjectSelectControlHighlightEventArgs> ItemHighlighted;
+
+        /// <summary>Highlights a row as the user would, raising ItemHighlighted.</summary>
+        public void HighlightRow(int row)
+        {
+            HighlightedRow = row;
+            ItemHighlighted?.Invoke(this, new ObjectSelectControlHighlightEventArgs());
+        }
     }
 }

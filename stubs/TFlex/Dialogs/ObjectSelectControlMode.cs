@@ -7,6 +7,9 @@ namespace TFlex.Dialogs
     {
         Regular,
         MultiSelect,
-        Multiple = MultiSelect
+        Multiple = MultiSelect,
+        SelectOne = Regular,
+        Edit,
+        Single = Regular,
     }
 }

@@ -15,7 +15,7 @@ namespace TFlex.Dialogs
 
         public void Add(ModelObject modelObject)
         {
-            items.Add(new ObjectSelectControlObject(modelObject));
+            items.Add(new ObjectSelectControlPlainObject(modelObject));
         }
 
         public bool Contains(ModelObject modelObject) => items.Any(i => i.ModelObject == modelObject);
@@ -33,5 +33,7 @@ namespace TFlex.Dialogs
         public IEnumerator<ObjectSelectControlObject> GetEnumerator() => items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
+
+        public ObjectSelectControlObject this[int index] => items[index];
     }
 }

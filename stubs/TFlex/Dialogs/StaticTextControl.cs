@@ -6,5 +6,28 @@ namespace TFlex.Dialogs
     public class StaticTextControl : BaseControl
     {
         public string Text { get; set; }
+
+        public StaticTextControl()
+        {
+        }
+
+        public StaticTextControl(string name, string text) : base(name)
+        {
+            Text = text;
+        }
+
+        public StaticTextControl(string name) : base(name)
+        {
+        }
+
+        public bool IsReadOnly { get; set; }
+
+        public HorizontalAlignment HorizontalAlignment { get; set; }
+
+        public string HintText { get; set; }
+
+        public Icon Icon { get; set; }
+
+        public HorizontalAlignment TextAlignment { get; set; }
     }
 }

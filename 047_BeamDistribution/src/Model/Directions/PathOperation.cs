@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace BeamDistribution
 {
-    /// <summary>The line of a picked 3D path: the edges of its contours in order (written for the build from its callers).</summary>
+    /// <summary>The line of a picked 3D path: the edges of its wire bodies in order (written for the build from its callers).</summary>
     internal class PathOperation : DirectionOperationBase
     {
         private readonly Path3D path;
@@ -17,8 +17,9 @@ namespace BeamDistribution
 
         protected override IEnumerable<Point3D> BuildPoints()
         {
-            foreach (ModelContour contour in path?.Geometry?.Contour ?? new ModelContour[0])
-                foreach (BaseEdge edge in contour.Edges)
+            ModelBodies contour = path?.Geometry?.Contour;
+            for (int index = 0; index < (contour?.Length ?? 0); index++)
+                foreach (BaseEdge edge in contour[index].Edges)
                     foreach (Point3D point in EdgePoints(edge, false))
                         yield return point;
         }

@@ -6,10 +6,13 @@ namespace TFlex.Model.Model3D
     /// <summary>The geometry of a face.</summary>
     public class FaceGeometry
     {
-        public BasePlane Plane { get; set; }
+        public ModelPlane Plane { get; set; }
 
         public BaseSurface Surface { get; set; }
 
         public Direction PlaneDirection { get; set; }
+
+        /// <summary>The direction of a planar face: its plane's direction.</summary>
+        public Direction Direction { get => PlaneDirection; set => PlaneDirection = value; }
     }
 }

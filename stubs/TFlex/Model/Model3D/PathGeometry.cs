@@ -13,7 +13,7 @@ namespace TFlex.Model.Model3D
         /// <summary>The reference point of the path.</summary>
         public BasePoint3D Point { get; }
 
-        /// <summary>The path's contours, each a chain of edges.</summary>
-        public ModelContour[] Contour { get; set; } = new ModelContour[0];
+        /// <summary>The wire bodies of the path; null when it has none.</summary>
+        public ModelBodies Contour { get; set; }
     }
 }

@@ -43,7 +43,7 @@ namespace TFlex.Model.Model3D
                             turned.Geometry.PlaneDirection = new Direction(face.Geometry.PlaneDirection * sign);
                             body.Faces.Add(turned);
                         }
-                        body.Edges.AddRange(contour[i].Edges);
+                        body.Edges = body.Edges.Concat(contour[i].Edges).ToArray();
                         bodies.Add(body);
                     }
                 }

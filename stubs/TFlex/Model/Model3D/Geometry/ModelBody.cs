@@ -8,9 +8,12 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public List<ModelFace> Faces { get; } = new List<ModelFace>();
 
-        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+        public ModelEdge[] Edges { get; set; } = new ModelEdge[0];
     
         /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
         public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
+
+        /// <summary>Whether the body, taken as a wire, is closed.</summary>
+        public bool IsClosedIfWire { get; set; }
     }
 }
