@@ -36,7 +36,7 @@ namespace TFlex.Model.Model3D
                     plane.Origin.X + (p.X * x.X + p.Y * y.X) * scale,
                     plane.Origin.Y + (p.X * x.Y + p.Y * y.Y) * scale,
                     plane.Origin.Z + (p.X * x.Z + p.Y * y.Z) * scale)));
-                body.Edges.Add(edge);
+                body.Edges = body.Edges.Append(edge).ToArray();
                 edges.Add(edge);
             }
             loop.Edges = edges.ToArray();

@@ -76,5 +76,7 @@ namespace TFlex.Model.Model3D.Geometry
                 return length;
             }
         }
+
+        public ModelEdge[] Edges { get; set; } = new ModelEdge[0];
     }
 }

@@ -14,6 +14,7 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>The faces the loop bounds.</summary>
         public BaseFace[] Faces { get; set; } = new BaseFace[0];
 
-        public LoopGeometry Geometry { get; set; }
+        /// <summary>The loop's geometry: the plane it lies in, when it is planar.</summary>
+        public FaceGeometry Geometry { get; } = new FaceGeometry();
     }
 }
