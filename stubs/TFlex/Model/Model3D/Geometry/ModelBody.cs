@@ -22,7 +22,7 @@ namespace TFlex.Model.Model3D.Geometry
                     yield return Vertices[i].Point;
         }
 
-        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+        public ModelEdge[] Edges { get; set; } = new ModelEdge[0];
 
         /// <summary>The bodies this one stands among (set when they are gathered); null when it stands alone.</summary>
         public ModelBodies Bodies { get; set; }
@@ -77,6 +77,5 @@ namespace TFlex.Model.Model3D.Geometry
             }
         }
 
-        public ModelEdge[] Edges { get; set; } = new ModelEdge[0];
     }
 }
