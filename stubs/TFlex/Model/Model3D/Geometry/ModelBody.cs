@@ -22,8 +22,6 @@ namespace TFlex.Model.Model3D.Geometry
                     yield return Vertices[i].Point;
         }
 
-        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
-
         /// <summary>The bodies this one stands among (set when they are gathered); null when it stands alone.</summary>
         public ModelBodies Bodies { get; set; }
 
