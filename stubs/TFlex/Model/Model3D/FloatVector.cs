@@ -14,7 +14,7 @@ namespace TFlex.Model.Model3D
 
         public FloatVector() { }
 
-        public FloatVector(BasePoint3D point) { x = (float)point.X; y = (float)point.Y; z = (float)point.Z; }
+        public FloatVector(BasePoint3D point) : this((float)point.X, (float)point.Y, (float)point.Z) { }
 
         public FloatVector(float x, float y, float z)
         {
