@@ -17,7 +17,7 @@ namespace TFlex.Model.Model3D.Geometry
         public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
 
         /// <summary>The edges of the body.</summary>
-        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
+        public BodyEdges Edges { get; set; } = new BodyEdges();
 
         /// <summary>The points the body is known by (its corners or vertices); none for a plain body.</summary>
         protected virtual IEnumerable<BasePoint3D> KnownPoints() => new BasePoint3D[0];

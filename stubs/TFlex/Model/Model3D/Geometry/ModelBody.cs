@@ -22,7 +22,6 @@ namespace TFlex.Model.Model3D.Geometry
                     yield return Vertices[i].Point;
         }
 
-        public ModelEdge[] Edges { get; set; } = new ModelEdge[0];
 
         /// <summary>The bodies this one stands among (set when they are gathered); null when it stands alone.</summary>
         public ModelBodies Bodies { get; set; }
