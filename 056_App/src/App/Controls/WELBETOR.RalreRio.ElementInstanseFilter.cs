@@ -50,7 +50,7 @@ namespace App.Controls
         ObjectSnapshot snapshot = this.ToInfo(fragment);
         // A fragment whose snapshot is not selected never joins a cluster and gets a cluster of
         // its own.
-        if (snapshot.isSelected())
+        if (snapshot.isSelected)
         {
           bool flag = false;
           for (int index = 0; index < this.clusters.Count; ++index)
@@ -58,7 +58,7 @@ namespace App.Controls
             // A fresh snapshot of the representative is taken for every comparison rather than
             // reused.
             ObjectSnapshot other = new ObjectSnapshot((Operation) this.clusters[index].Representative());
-            if (other.isSelected() && this.AreSimilar(snapshot, other))
+            if (other.isSelected && this.AreSimilar(snapshot, other))
             {
               this.clusters[index].AddMember(fragment);
               flag = true;
@@ -99,7 +99,7 @@ namespace App.Controls
     /// </summary>
     public bool AreSimilar(ObjectSnapshot first, ObjectSnapshot second)
     {
-      if (first == (ObjectSnapshot) null || second == (ObjectSnapshot) null || first.category() != second.category() || first.title() != second.title() || first.offsetX2() != second.offsetX2() || first.originZ() != second.originZ() || first.scaleX() != second.scaleX() || first.offsetY() != second.offsetY() || first.offsetZ2() != second.offsetZ2() || first.scaleZ() != second.scaleZ() || first.name() != second.name() || Math.Abs(first.weight2() - second.weight2()) > Tolerance || Math.Abs(first.originX() - second.originX()) > Tolerance || Math.Abs(first.originY() - second.originY()) > Tolerance || Math.Abs(first.depth() - second.depth()) > Tolerance || Math.Abs(first.ratio2() - second.ratio2()) > Tolerance || Math.Abs(first.aspect() - second.aspect()) > Tolerance || Math.Abs(first.limitLow2() - second.limitLow2()) > Tolerance || first.code() != second.code() || Math.Abs(first.limitHigh() - second.limitHigh()) > Tolerance || first.revision() != second.revision())
+      if (first == (ObjectSnapshot) null || second == (ObjectSnapshot) null || first.category != second.category || first.title != second.title || first.offsetX2 != second.offsetX2 || first.originZ != second.originZ || first.scaleX != second.scaleX || first.offsetY != second.offsetY || first.offsetZ2 != second.offsetZ2 || first.scaleZ != second.scaleZ || first.name != second.name || Math.Abs(first.weight2 - second.weight2) > Tolerance || Math.Abs(first.originX - second.originX) > Tolerance || Math.Abs(first.originY - second.originY) > Tolerance || Math.Abs(first.depth - second.depth) > Tolerance || Math.Abs(first.ratio2 - second.ratio2) > Tolerance || Math.Abs(first.aspect - second.aspect) > Tolerance || Math.Abs(first.limitLow2 - second.limitLow2) > Tolerance || first.code != second.code || Math.Abs(first.limitHigh - second.limitHigh) > Tolerance || first.revision != second.revision)
         return false;
       return true;
     }

@@ -352,7 +352,7 @@ namespace App.Dialogs
             // The using blocks dispose of the document before the copy.
             using (TempFileCopy F_TempFile = new TempFileCopy(I_PathPart.GetLabel()))
             {
-                using (Document F_Doc = TFlex.Application.OpenDocument(F_TempFile.TempPath(), false, true))
+                using (Document F_Doc = TFlex.Application.OpenDocument(F_TempFile.TempPath, false, true))
                 {
                     // The profile exists only if I_ProfileType matches one of the type texts
                     // exactly. A document without the type table always gives false.
@@ -507,7 +507,7 @@ namespace App.Dialogs
             {
                 StoredItem F_ReturnPartPath = new StoredItem();
 
-                using (Document F_Document = TFlex.Application.OpenDocument(F_PreOpenDocument.TempPath(), false, true))
+                using (Document F_Document = TFlex.Application.OpenDocument(F_PreOpenDocument.TempPath, false, true))
                 {
                     F_ReturnPartPath.SetLabel(F_PathPartFile);
                     F_ReturnPartPath.SetCode(I_ProfileName);

@@ -99,23 +99,23 @@ namespace App.Dialogs
             SetParameter(fragment, ResourceStrings.aFU(), pattern.Spacing());
             // The first set of size names holds different values for the default kind and for aKE;
             // any other kind keeps the values from its file.
-            if (style.Kind() == default(FragmentKind))
+            if (style.Kind == default(FragmentKind))
             {
                 SetParameter(fragment, ResourceStrings.aFu(), primary);
                 SetParameter(fragment, ResourceStrings.aFV(), secondary);
                 SetParameter(fragment, ResourceStrings.aFv(), primary);
                 SetParameter(fragment, ResourceStrings.aFW(), 0.0);
-                SetParameter(fragment, ResourceStrings.aFw(), style.Weight());
-                SetParameter(fragment, ResourceStrings.aFX(), style.Margin2());
+                SetParameter(fragment, ResourceStrings.aFw(), style.Weight);
+                SetParameter(fragment, ResourceStrings.aFX(), style.Margin2);
             }
-            else if (style.Kind() == FragmentKind.aKE)
+            else if (style.Kind == FragmentKind.aKE)
             {
-                SetParameter(fragment, ResourceStrings.aFu(), style.Limit());
+                SetParameter(fragment, ResourceStrings.aFu(), style.Limit);
                 SetParameter(fragment, ResourceStrings.aFV(), 0.0);
-                SetParameter(fragment, ResourceStrings.aFv(), style.OffsetB());
+                SetParameter(fragment, ResourceStrings.aFv(), style.OffsetB);
                 SetParameter(fragment, ResourceStrings.aFW(), 30.0);
-                SetParameter(fragment, ResourceStrings.aFw(), style.Weight());
-                SetParameter(fragment, ResourceStrings.aFX(), style.Margin2());
+                SetParameter(fragment, ResourceStrings.aFw(), style.Weight);
+                SetParameter(fragment, ResourceStrings.aFX(), style.Margin2);
             }
             // Row and column values go to numbered names that count from 1, such as name1, name2;
             // there is one per value.
@@ -124,7 +124,7 @@ namespace App.Dialogs
             for (int index = 0; index < pattern.ColumnValues().Count<Parameter>(); ++index)
                 SetParameter(fragment, ResourceStrings.aFY() + (index + 1).ToString(), pattern.ColumnValues()[index]);
             // Face and side modes not listed here leave the part's own values as they are.
-            switch (dimensions.FaceMode())
+            switch (dimensions.FaceMode)
             {
                 case FastenerForm.zp:
                     SetParameter(fragment, ResourceStrings.aFy(), 0);
@@ -139,7 +139,7 @@ namespace App.Dialogs
                     SetParameter(fragment, ResourceStrings.aFZ(), 0);
                     break;
             }
-            switch (dimensions.SideMode())
+            switch (dimensions.SideMode)
             {
                 case Alignment2.Center:
                     SetParameter(fragment, ResourceStrings.aFz(), 0);
@@ -148,24 +148,24 @@ namespace App.Dialogs
                     SetParameter(fragment, ResourceStrings.aFz(), 1);
                     break;
             }
-            SetParameter(fragment, ResourceStrings.afA(), dimensions.Height());
+            SetParameter(fragment, ResourceStrings.afA(), dimensions.Height);
             // The kind check above calls style.Kind(), so a null style fails before this check is
             // reached.
             if (style != null)
             {
-                SetParameter(fragment, ResourceStrings.afa(), style.Length());
-                SetParameter(fragment, ResourceStrings.afB(), style.OffsetA());
-                SetText(fragment, ResourceStrings.afb(), FragmentMath.MapUnitToText(style.Format()));
-                SetText(fragment, ResourceStrings.afC(), style.Kind().ToString());
-                SetParameter(fragment, ResourceStrings.afc(), style.Duration());
-                SetParameter(fragment, ResourceStrings.afD(), style.Delay());
-                SetParameter(fragment, ResourceStrings.afd(), style.Rate());
-                SetParameter(fragment, ResourceStrings.afE(), style.GapA());
-                SetParameter(fragment, ResourceStrings.afe(), style.Inverted() ? 1 : 0);
+                SetParameter(fragment, ResourceStrings.afa(), style.Length);
+                SetParameter(fragment, ResourceStrings.afB(), style.OffsetA);
+                SetText(fragment, ResourceStrings.afb(), FragmentMath.MapUnitToText(style.Format));
+                SetText(fragment, ResourceStrings.afC(), style.Kind.ToString());
+                SetParameter(fragment, ResourceStrings.afc(), style.Duration);
+                SetParameter(fragment, ResourceStrings.afD(), style.Delay);
+                SetParameter(fragment, ResourceStrings.afd(), style.Rate);
+                SetParameter(fragment, ResourceStrings.afE(), style.GapA);
+                SetParameter(fragment, ResourceStrings.afe(), style.Inverted ? 1 : 0);
             }
             SetParameter(fragment, ResourceStrings.afF(), pattern.Scale());
             SetParameter(fragment, ResourceStrings.aff(), pattern.BaseValue());
-            SetParameter(fragment, ResourceStrings.afG(), dimensions.Depth());
+            SetParameter(fragment, ResourceStrings.afG(), dimensions.Depth);
             // Alignment goes in as a 1 or 0 flag: 1 only for LeftAligned.
             if (pattern.PrimaryMode() == Alignment.LeftAligned)
                 SetParameter(fragment, ResourceStrings.afg(), 1);
@@ -238,7 +238,7 @@ namespace App.Dialogs
             // The empty result still comes back as a read-only list, so callers never see null.
             if (document == null || element == null || settings == null)
                 return new ReadOnlyCollection<SketchElement>(result);
-            Operation operation = element.Operation();
+            Operation operation = element.Operation;
             Fragment3D source = operation as Fragment3D;
             if (source != null)
             {
@@ -302,7 +302,7 @@ namespace App.Dialogs
                             // Each offset is worked out only once, from the first connector point,
                             // and then reused for every later point, because a flag marks it as
                             // already set.
-                            if (!offsets.AutoScale())
+                            if (!offsets.AutoScale)
                             {
                                 offsets.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
                                 offsets.c(0.0);
@@ -336,7 +336,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.F().W(), settings.F().x(), settings.F().X(), settings.F().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Highlight())
+                            if (!offsets.Highlight)
                             {
                                 offsets.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
                                 offsets.D(0.0 - offsets.I());
@@ -369,13 +369,13 @@ namespace App.Dialogs
                             mainFragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.E().W(), settings.E().x(), settings.E().X(), settings.E().w());
                             mainFragment.Regenerate(false);
-                            if (!offsets.SnapToGrid())
+                            if (!offsets.SnapToGrid)
                             {
                                 offsets.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
                                 offsets.C(0.0 - offsets.I() - offsets.i());
                                 offsets.C(true);
                             }
-                            if (settings.I() && !offsets.Flip())
+                            if (settings.I() && !offsets.Flip)
                             {
                                 offsets.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
                                 offsets.e(true);
@@ -406,7 +406,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.G().W(), settings.G().x(), settings.G().X(), settings.G().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Mirror())
+                            if (!offsets.Mirror)
                             {
                                 offsets.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
                                 // The G part starts the other side of the stack, at the offset
@@ -441,7 +441,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.g().W(), settings.g().x(), settings.g().X(), settings.g().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Lock())
+                            if (!offsets.Lock)
                             {
                                 offsets.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
                                 // Each later part on this side adds the size of the part before
@@ -476,7 +476,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.H().W(), settings.H().x(), settings.H().X(), settings.H().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Flip())
+                            if (!offsets.Flip)
                             {
                                 offsets.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
                                 // H adds j to the running total; K is read here, before the block
@@ -510,7 +510,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.h().W(), settings.h().x(), settings.h().X(), settings.h().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Rounded())
+                            if (!offsets.Rounded)
                             {
                                 offsets.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
                                 offsets.F(0.0 - baseLength + offset.Value + offsets.J() + offsets.j() + offsets.K());
@@ -581,7 +581,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.G().W(), settings.G().x(), settings.G().X(), settings.G().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Mirror())
+                            if (!offsets.Mirror)
                             {
                                 offsets.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
                                 // In reverse the G part starts at zero and is not turned.
@@ -614,7 +614,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.g().W(), settings.g().x(), settings.g().X(), settings.g().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Lock())
+                            if (!offsets.Lock)
                             {
                                 offsets.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
                                 offsets.E(0.0 - offsets.J());
@@ -646,7 +646,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.H().W(), settings.H().x(), settings.H().X(), settings.H().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Flip())
+                            if (!offsets.Flip)
                             {
                                 offsets.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
                                 offsets.e(0.0 - offsets.J() - offsets.j());
@@ -678,7 +678,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.h().W(), settings.h().x(), settings.h().X(), settings.h().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Rounded())
+                            if (!offsets.Rounded)
                             {
                                 offsets.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
                                 offsets.F(0.0 - offsets.J() - offsets.j() - offsets.K());
@@ -710,7 +710,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.e().W(), settings.e().x(), settings.e().X(), settings.e().w());
                             fragment.Regenerate(false);
-                            if (!offsets.AutoScale())
+                            if (!offsets.AutoScale)
                             {
                                 offsets.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
                                 // The e part moves to the far side in reverse, at the offset less
@@ -744,7 +744,7 @@ namespace App.Dialogs
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.F().W(), settings.F().x(), settings.F().X(), settings.F().w());
                             fragment.Regenerate(false);
-                            if (!offsets.Highlight())
+                            if (!offsets.Highlight)
                             {
                                 offsets.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
                                 offsets.D(0.0 - baseLength + offset.Value + offsets.I());
@@ -775,14 +775,14 @@ namespace App.Dialogs
                             mainFragment.FixByFragmentLCSToConnector(connectorType, lcs);
                             ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.E().W(), settings.E().x(), settings.E().X(), settings.E().w());
                             mainFragment.Regenerate(false);
-                            if (!offsets.SnapToGrid())
+                            if (!offsets.SnapToGrid)
                             {
                                 offsets.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
                                 // In reverse the main part lands past e and F: base + I + i.
                                 offsets.C(0.0 - baseLength + offset.Value + offsets.I() + offsets.i());
                                 offsets.C(true);
                             }
-                            if (settings.I() && !offsets.Flip())
+                            if (settings.I() && !offsets.Flip)
                             {
                                 offsets.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
                                 offsets.e(true);

@@ -968,8 +968,8 @@ namespace App.Dialogs
 			this.ThirdParamSelect.Items.Clear();
 			foreach (TaggedItem<int> item in items)
 			{
-				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.acB() + item.Value(), item.Text());
-				selectControlItem.Tag = item.Value();
+				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.acB() + item.Value, item.Text);
+				selectControlItem.Tag = item.Value;
 				this.ThirdParamSelect.Items.Add(selectControlItem);
 				this.ThirdParamSelect.SelectedIndex = 0;
 			}
@@ -980,8 +980,8 @@ namespace App.Dialogs
 			this.SecondParamSelect.Items.Clear();
 			foreach (TaggedItem<int> item in items)
 			{
-				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.acb() + item.Value(), item.Text());
-				selectControlItem.Tag = item.Value();
+				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.acb() + item.Value, item.Text);
+				selectControlItem.Tag = item.Value;
 				this.SecondParamSelect.Items.Add(selectControlItem);
 				this.SecondParamSelect.SelectedIndex = 0;
 			}
@@ -992,8 +992,8 @@ namespace App.Dialogs
 			this.FirstParamSelect.Items.Clear();
 			foreach (TaggedItem<int> item in items)
 			{
-				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aCH() + item.Value(), item.Text());
-				selectControlItem.Tag = item.Value();
+				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aCH() + item.Value, item.Text);
+				selectControlItem.Tag = item.Value;
 				this.FirstParamSelect.Items.Add(selectControlItem);
 				this.FirstParamSelect.SelectedIndex = 0;
 			}
@@ -1098,8 +1098,8 @@ namespace App.Dialogs
 			this.FirstShapeSelect.Items.Clear();
 			foreach (TaggedItem<int> item in items)
 			{
-				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aCy() + item.Value(), item.Text());
-				selectControlItem.Tag = item.Value();
+				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aCy() + item.Value, item.Text);
+				selectControlItem.Tag = item.Value;
 				this.FirstShapeSelect.Items.Add(selectControlItem);
 				this.FirstShapeSelect.SelectedIndex = 0;
 			}
@@ -1110,8 +1110,8 @@ namespace App.Dialogs
 			this.SecondShapeSelect.Items.Clear();
 			foreach (TaggedItem<int> item in items)
 			{
-				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aCZ() + item.Value(), item.Text());
-				selectControlItem.Tag = item.Value();
+				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aCZ() + item.Value, item.Text);
+				selectControlItem.Tag = item.Value;
 				this.SecondShapeSelect.Items.Add(selectControlItem);
 				this.SecondShapeSelect.SelectedIndex = 0;
 			}
@@ -1122,8 +1122,8 @@ namespace App.Dialogs
 			this.SectionSelect.Items.Clear();
 			foreach (TaggedItem<int> item in items)
 			{
-				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aCz() + item.Value(), item.Text());
-				selectControlItem.Tag = item.Value();
+				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aCz() + item.Value, item.Text);
+				selectControlItem.Tag = item.Value;
 				this.SectionSelect.Items.Add(selectControlItem);
 				this.SectionSelect.SelectedIndex = 0;
 			}
@@ -1134,8 +1134,8 @@ namespace App.Dialogs
 			this.MarkerStyleSelect.Items.Clear();
 			foreach (TaggedItem<int> item in items)
 			{
-				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.acA() + item.Value(), item.Text());
-				selectControlItem.Tag = item.Value();
+				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.acA() + item.Value, item.Text);
+				selectControlItem.Tag = item.Value;
 				this.MarkerStyleSelect.Items.Add(selectControlItem);
 				this.MarkerStyleSelect.SelectedIndex = 0;
 			}
@@ -1150,8 +1150,8 @@ namespace App.Dialogs
 			this.ModeSelect.Items.Clear();
 			foreach (TaggedItem<int> item in items)
 			{
-				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aca() + item.Value(), item.Text());
-				selectControlItem.Tag = item.Value();
+				SelectControlItem selectControlItem = new SelectControlItem(ResourceStrings.aca() + item.Value, item.Text);
+				selectControlItem.Tag = item.Value;
 				this.ModeSelect.Items.Add(selectControlItem);
 				this.ModeSelect.SelectedIndex = 0;
 			}

@@ -109,98 +109,98 @@ public static class AngleHelper
     pp.Grade = aBaseMaterial;
     // Text fields are read with the b overload and numeric fields with the A overload, so a
     // field's type decides which reader it uses.
-    pp.Text02 = global::a.AttributeChecker.b(aFragment, Localization2.ResourceStrings.zv());
-    pp.Measure01 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahk(), false, Array.Empty<string>());
-    pp.Measure02 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahn(), false, Array.Empty<string>());
-    pp.Measure26 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahO(), false, Array.Empty<string>());
-    pp.Measure03 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aho(), false, Array.Empty<string>());
+    pp.Text02 = global::a.AttributeChecker.GetTextValue(aFragment, Localization2.ResourceStrings.zv());
+    pp.Measure01 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahk(), false, Array.Empty<string>());
+    pp.Measure02 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahn(), false, Array.Empty<string>());
+    pp.Measure26 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahO(), false, Array.Empty<string>());
+    pp.Measure03 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aho(), false, Array.Empty<string>());
     // Count fields use the overload without the trailing string array, unlike most Measure fields.
-    pp.Count16 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahP(), false);
-    pp.Count02 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahp(), false);
-    pp.Count01 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahQ(), false);
-    pp.Count11 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahq(), false);
-    pp.Measure11 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahI(), false, Array.Empty<string>());
-    pp.Text01 = global::a.AttributeChecker.b(aFragment, Localization2.ResourceStrings.ahR());
-    pp.Measure05 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.afI(), false, Array.Empty<string>());
-    pp.Measure04 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahr(), false, Array.Empty<string>());
-    pp.Measure12 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahA(), false, Array.Empty<string>());
-    pp.Measure13 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahK(), false, Array.Empty<string>());
-    pp.Measure45 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahS(), false, Array.Empty<string>());
-    pp.Measure14 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aha(), false, Array.Empty<string>());
-    pp.Measure15 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahB(), false, Array.Empty<string>());
-    pp.Measure17 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahb(), false, Array.Empty<string>());
-    pp.Measure28 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Xv(), false, Array.Empty<string>());
-    pp.Measure29 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahC(), false, Array.Empty<string>());
-    pp.Measure16 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahc(), false, Array.Empty<string>());
-    pp.Measure07 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Hi(), false, Array.Empty<string>());
-    pp.Measure08 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Id(), false, Array.Empty<string>());
-    pp.Measure09 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Zx(), false, Array.Empty<string>());
-    pp.Measure10 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.PY(), false, Array.Empty<string>());
-    pp.Text03 = global::a.AttributeChecker.b(aFragment, Localization2.ResourceStrings.ahs());
-    pp.Count04 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahT(), false);
-    pp.Count05 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aht(), false);
-    pp.Count03 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahU(), false);
-    pp.Count06 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahu(), false);
-    pp.Count07 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahV(), false);
-    pp.Count08 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahv(), false);
-    pp.Count09 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahW(), false);
-    pp.Measure18 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahw(), false);
-    pp.Measure19 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahX(), false);
-    pp.Count10 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahx(), false);
-    pp.Measure20 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahY(), false, Array.Empty<string>());
-    pp.Measure23 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahy(), false, Array.Empty<string>());
-    pp.Measure24 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahZ(), false, Array.Empty<string>());
-    pp.Measure21 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahz(), false, Array.Empty<string>());
-    pp.Measure22 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIA(), false, Array.Empty<string>());
-    pp.Measure25 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIa(), false, Array.Empty<string>());
-    pp.Measure27 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahd(), false, Array.Empty<string>());
-    pp.Measure30 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahE(), false, Array.Empty<string>());
-    pp.Measure31 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahe(), false, Array.Empty<string>());
-    pp.Measure32 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahF(), false, Array.Empty<string>());
-    pp.Measure33 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIB(), false, Array.Empty<string>());
-    pp.Measure34 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIb(), false, Array.Empty<string>());
-    pp.Measure35 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahG(), false, Array.Empty<string>());
-    pp.Measure36 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahg(), false, Array.Empty<string>());
-    pp.Measure37 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahH(), false, Array.Empty<string>());
-    pp.Count12 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahD(), false);
-    pp.Count13 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIC(), false);
-    pp.Count14 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIc(), false);
-    pp.Count15 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aID(), false);
-    pp.Text04 = global::a.AttributeChecker.b(aFragment, Localization2.ResourceStrings.aId());
-    pp.Text05 = global::a.AttributeChecker.b(aFragment, Localization2.ResourceStrings.aIE());
-    pp.Text06 = global::a.AttributeChecker.b(aFragment, Localization2.ResourceStrings.yF());
-    pp.Text07 = global::a.AttributeChecker.b(aFragment, Localization2.ResourceStrings.ahi());
-    pp.Measure38 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Mt(), false, Array.Empty<string>());
-    pp.Measure39 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.pu(), false, Array.Empty<string>());
-    pp.Measure40 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.zB(), false, Array.Empty<string>());
-    pp.Measure41 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ZY(), false, Array.Empty<string>());
-    pp.Measure42 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Zy(), false, Array.Empty<string>());
-    pp.Measure43 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahJ(), false, Array.Empty<string>());
-    pp.Measure44 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.ahk(), false, Array.Empty<string>());
-    pp.Text08 = global::a.AttributeChecker.b(aFragment, Localization2.ResourceStrings.aIe());
-    pp.Measure46 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Zx(), false, Array.Empty<string>());
-    pp.Measure47 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIF(), false, Array.Empty<string>());
-    pp.Measure48 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIf(), false, Array.Empty<string>());
-    pp.Measure49 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIG(), false, Array.Empty<string>());
-    pp.Measure50 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIg(), false, Array.Empty<string>());
-    pp.Measure51 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIH(), false, Array.Empty<string>());
-    pp.Measure52 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIh(), false, Array.Empty<string>());
-    pp.Measure53 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aII(), false, Array.Empty<string>());
-    pp.Measure54 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIi(), false, Array.Empty<string>());
-    pp.Measure55 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIJ(), false, Array.Empty<string>());
-    pp.Measure56 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Mt(), false, Array.Empty<string>());
-    pp.Measure57 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.Id(), false, Array.Empty<string>());
-    pp.Measure58 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIj(), false, Array.Empty<string>());
-    pp.Measure59 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIK(), false, Array.Empty<string>());
-    pp.Measure60 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aIk(), false, Array.Empty<string>());
+    pp.Count16 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahP(), false);
+    pp.Count02 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahp(), false);
+    pp.Count01 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahQ(), false);
+    pp.Count11 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahq(), false);
+    pp.Measure11 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahI(), false, Array.Empty<string>());
+    pp.Text01 = global::a.AttributeChecker.GetTextValue(aFragment, Localization2.ResourceStrings.ahR());
+    pp.Measure05 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.afI(), false, Array.Empty<string>());
+    pp.Measure04 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahr(), false, Array.Empty<string>());
+    pp.Measure12 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahA(), false, Array.Empty<string>());
+    pp.Measure13 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahK(), false, Array.Empty<string>());
+    pp.Measure45 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahS(), false, Array.Empty<string>());
+    pp.Measure14 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aha(), false, Array.Empty<string>());
+    pp.Measure15 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahB(), false, Array.Empty<string>());
+    pp.Measure17 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahb(), false, Array.Empty<string>());
+    pp.Measure28 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Xv(), false, Array.Empty<string>());
+    pp.Measure29 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahC(), false, Array.Empty<string>());
+    pp.Measure16 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahc(), false, Array.Empty<string>());
+    pp.Measure07 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Hi(), false, Array.Empty<string>());
+    pp.Measure08 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Id(), false, Array.Empty<string>());
+    pp.Measure09 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Zx(), false, Array.Empty<string>());
+    pp.Measure10 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.PY(), false, Array.Empty<string>());
+    pp.Text03 = global::a.AttributeChecker.GetTextValue(aFragment, Localization2.ResourceStrings.ahs());
+    pp.Count04 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahT(), false);
+    pp.Count05 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.aht(), false);
+    pp.Count03 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahU(), false);
+    pp.Count06 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahu(), false);
+    pp.Count07 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahV(), false);
+    pp.Count08 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahv(), false);
+    pp.Count09 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahW(), false);
+    pp.Measure18 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahw(), false);
+    pp.Measure19 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahX(), false);
+    pp.Count10 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahx(), false);
+    pp.Measure20 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahY(), false, Array.Empty<string>());
+    pp.Measure23 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahy(), false, Array.Empty<string>());
+    pp.Measure24 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahZ(), false, Array.Empty<string>());
+    pp.Measure21 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahz(), false, Array.Empty<string>());
+    pp.Measure22 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIA(), false, Array.Empty<string>());
+    pp.Measure25 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIa(), false, Array.Empty<string>());
+    pp.Measure27 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahd(), false, Array.Empty<string>());
+    pp.Measure30 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahE(), false, Array.Empty<string>());
+    pp.Measure31 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahe(), false, Array.Empty<string>());
+    pp.Measure32 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahF(), false, Array.Empty<string>());
+    pp.Measure33 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIB(), false, Array.Empty<string>());
+    pp.Measure34 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIb(), false, Array.Empty<string>());
+    pp.Measure35 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahG(), false, Array.Empty<string>());
+    pp.Measure36 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahg(), false, Array.Empty<string>());
+    pp.Measure37 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahH(), false, Array.Empty<string>());
+    pp.Count12 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.ahD(), false);
+    pp.Count13 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.aIC(), false);
+    pp.Count14 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.aIc(), false);
+    pp.Count15 = global::a.AttributeChecker.GetInteger(aFragment, Localization2.ResourceStrings.aID(), false);
+    pp.Text04 = global::a.AttributeChecker.GetTextValue(aFragment, Localization2.ResourceStrings.aId());
+    pp.Text05 = global::a.AttributeChecker.GetTextValue(aFragment, Localization2.ResourceStrings.aIE());
+    pp.Text06 = global::a.AttributeChecker.GetTextValue(aFragment, Localization2.ResourceStrings.yF());
+    pp.Text07 = global::a.AttributeChecker.GetTextValue(aFragment, Localization2.ResourceStrings.ahi());
+    pp.Measure38 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Mt(), false, Array.Empty<string>());
+    pp.Measure39 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.pu(), false, Array.Empty<string>());
+    pp.Measure40 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.zB(), false, Array.Empty<string>());
+    pp.Measure41 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ZY(), false, Array.Empty<string>());
+    pp.Measure42 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Zy(), false, Array.Empty<string>());
+    pp.Measure43 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahJ(), false, Array.Empty<string>());
+    pp.Measure44 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.ahk(), false, Array.Empty<string>());
+    pp.Text08 = global::a.AttributeChecker.GetTextValue(aFragment, Localization2.ResourceStrings.aIe());
+    pp.Measure46 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Zx(), false, Array.Empty<string>());
+    pp.Measure47 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIF(), false, Array.Empty<string>());
+    pp.Measure48 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIf(), false, Array.Empty<string>());
+    pp.Measure49 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIG(), false, Array.Empty<string>());
+    pp.Measure50 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIg(), false, Array.Empty<string>());
+    pp.Measure51 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIH(), false, Array.Empty<string>());
+    pp.Measure52 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIh(), false, Array.Empty<string>());
+    pp.Measure53 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aII(), false, Array.Empty<string>());
+    pp.Measure54 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIi(), false, Array.Empty<string>());
+    pp.Measure55 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIJ(), false, Array.Empty<string>());
+    pp.Measure56 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Mt(), false, Array.Empty<string>());
+    pp.Measure57 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.Id(), false, Array.Empty<string>());
+    pp.Measure58 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIj(), false, Array.Empty<string>());
+    pp.Measure59 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIK(), false, Array.Empty<string>());
+    pp.Measure60 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aIk(), false, Array.Empty<string>());
     // These four lookups use keys from FragmentHelper instead of resource strings.
-    pp.Measure61 = global::a.AttributeChecker.A(aFragment, App.Config.FragmentHelper.LookupKey001, false, Array.Empty<string>());
-    pp.Measure62 = global::a.AttributeChecker.A(aFragment, App.Config.FragmentHelper.LookupKey002, false, Array.Empty<string>());
-    pp.Measure63 = global::a.AttributeChecker.A(aFragment, App.Config.FragmentHelper.LookupKey003, false, Array.Empty<string>());
-    pp.Measure64 = global::a.AttributeChecker.A(aFragment, App.Config.FragmentHelper.LookupKey004, false, Array.Empty<string>());
-    pp.Measure65 = global::a.AttributeChecker.A(aFragment, App.Config.FragmentHelper.PositiveVariableName, false, Array.Empty<string>());
-    pp.Measure67 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.aan(), false, Array.Empty<string>());
-    pp.Measure66 = global::a.AttributeChecker.A(aFragment, Localization2.ResourceStrings.zR(), false, Array.Empty<string>());
+    pp.Measure61 = global::a.AttributeChecker.GetDouble(aFragment, App.Config.FragmentHelper.LookupKey001, false, Array.Empty<string>());
+    pp.Measure62 = global::a.AttributeChecker.GetDouble(aFragment, App.Config.FragmentHelper.LookupKey002, false, Array.Empty<string>());
+    pp.Measure63 = global::a.AttributeChecker.GetDouble(aFragment, App.Config.FragmentHelper.LookupKey003, false, Array.Empty<string>());
+    pp.Measure64 = global::a.AttributeChecker.GetDouble(aFragment, App.Config.FragmentHelper.LookupKey004, false, Array.Empty<string>());
+    pp.Measure65 = global::a.AttributeChecker.GetDouble(aFragment, App.Config.FragmentHelper.PositiveVariableName, false, Array.Empty<string>());
+    pp.Measure67 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.aan(), false, Array.Empty<string>());
+    pp.Measure66 = global::a.AttributeChecker.GetDouble(aFragment, Localization2.ResourceStrings.zR(), false, Array.Empty<string>());
     return pp;
   }
 
@@ -248,11 +248,11 @@ public static class AngleHelper
 
           if (p1.Z < p2.Z)
           {
-            aHookPlane2 = App.Config.FragmentBinding.Create(aHookPlane2.GetAnchor().Context().a(), new TFlex.Model.Model3D.Geometry.Point3D(p1)); // новый объект со смещением
+            aHookPlane2 = App.Config.FragmentBinding.Create(aHookPlane2.GetAnchor().Context.a(), new TFlex.Model.Model3D.Geometry.Point3D(p1)); // новый объект со смещением
           }
           else
           {
-            aHookPlane2 = App.Config.FragmentBinding.Create(aHookPlane2.GetAnchor().Context().a(), new TFlex.Model.Model3D.Geometry.Point3D(p2));
+            aHookPlane2 = App.Config.FragmentBinding.Create(aHookPlane2.GetAnchor().Context.a(), new TFlex.Model.Model3D.Geometry.Point3D(p2));
           }
         }
       }
@@ -261,11 +261,11 @@ public static class AngleHelper
       if (aIntersection != null)
       {
         TFlex.Model.Model3D.Geometry.ModelDirection dirZ;
-        dirZ = aHookPlane1.GetAnchor().Context().d().Geometry.DirectionZ;
+        dirZ = aHookPlane1.GetAnchor().Context.d().Geometry.DirectionZ;
 
         // A positive dot product means the end face normal points the same way as the first
         // plane's Z axis.
-        double d2r = AngleHelper.DotProduct(aIntersection.EndEdge().C().Normal, new TFlex.Model.Model3D.Geometry.Direction(dirZ));
+        double d2r = AngleHelper.DotProduct(aIntersection.EndEdge.C().Normal, new TFlex.Model.Model3D.Geometry.Direction(dirZ));
         if (d2r > 0)
         {
           // нормаль грани направлена вдоль оси Z первой плоскости
@@ -275,8 +275,8 @@ public static class AngleHelper
         // Returns π/2 minus the angle between the two face normals, so perpendicular normals give
         // 0 and parallel normals give π/2. The value is in radians, but it goes to
         // NormalizeAngleAlternate, whose parameter is named aDeg.
-        return AngleHelper.NormalizeAngleAlternate(0 - AngleHelper.AngleBetween(aIntersection.StartEdge().C().Normal,
-                          aIntersection.EndEdge().C().Normal)
+        return AngleHelper.NormalizeAngleAlternate(0 - AngleHelper.AngleBetween(aIntersection.StartEdge.C().Normal,
+                          aIntersection.EndEdge.C().Normal)
                        + (Math.PI / 2));
       }
       // When the planes have no contact, 0 is returned and the flag stays 0.
@@ -453,13 +453,13 @@ public static class AngleHelper
                 Start1 = aPlaceOfHookParallel1.GetAnchor().GetOriginPoint();
             }
 
-            App.Dialogs.BodyBase cosA1 = aPlaceOfHookParallel1.GetAnchor().FitToPlane(Vector.AnchorEdge().C(), Start1);
+            App.Dialogs.BodyBase cosA1 = aPlaceOfHookParallel1.GetAnchor().FitToPlane(Vector.AnchorEdge.C(), Start1);
         if (cosA1 != null)
         {
-          aValAngleStart1 = cosA1.Height();
+          aValAngleStart1 = cosA1.Height;
           // The finish angle is 90 minus the absolute thickness, so a thickness of -30 or 30 both
           // give 60.
-          aValAngleFinish1 = 90 - Math.Abs(cosA1.Thickness());
+          aValAngleFinish1 = 90 - Math.Abs(cosA1.Thickness);
         }
         else
         {
@@ -473,11 +473,11 @@ public static class AngleHelper
                 Start1 = aPlaceOfHookParallel1.GetAnchor().GetOriginPoint();
             }
 
-            cosA1 = aPlaceOfHookParallel2.GetAnchor().FitToPlane(Vector.AnchorEdge().C(), Start1);
+            cosA1 = aPlaceOfHookParallel2.GetAnchor().FitToPlane(Vector.AnchorEdge.C(), Start1);
         if (cosA1 != null)
         {
-          aValAngleStart2 = cosA1.Height();
-          aValAngleFinish2 = 90 - Math.Abs(cosA1.Thickness());
+          aValAngleStart2 = cosA1.Height;
+          aValAngleFinish2 = 90 - Math.Abs(cosA1.Thickness);
         }
         else
         {

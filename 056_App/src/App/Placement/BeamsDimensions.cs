@@ -95,13 +95,13 @@ namespace App.Placement {
                 // изменяем внешний диаметр
                 profitAchName = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + first.ToString() + ResourceStrings.CachedText029() + second.ToString();
             }
-            snapshot.category(ElementKind.Rectangle);
-            snapshot.title(profitAchName);
-            snapshot.description(profitAchName);
+            snapshot.category = ElementKind.Rectangle;
+            snapshot.title = profitAchName;
+            snapshot.description = profitAchName;
             // first goes to Y and second to X. The Z offset further down uses second, so swapping
             // these would move the origin by the other dimension.
-            snapshot.originY(first);
-            snapshot.originX(second);
+            snapshot.originY = first;
+            snapshot.originX = second;
             this.Body = FragmentBase.CreateFromItem(snapshot);
 
             Entity = new ParameterSet();
@@ -170,15 +170,15 @@ namespace App.Placement {
                 // швеллер или двутавр
 
                 ObjectSnapshot snapshot = new ObjectSnapshot();
-                snapshot.category(ElementKind.Beam);
-                snapshot.title(ResourceStrings.aHX() + data.Measure07.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString());
-                snapshot.description(ResourceStrings2.ResourceText1992() + ResourceStrings.abO() + data.Measure07.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString());
-                snapshot.originY(data.Measure08);
-                snapshot.originX(data.Measure07);
-                snapshot.offsetX2(data.Measure09);
-                snapshot.scaleX(data.Measure10);
-                snapshot.offsetY(data.Measure10);
-                snapshot.offsetZ2(data.Measure10 * 0.5);
+                snapshot.category = ElementKind.Beam;
+                snapshot.title = ResourceStrings.aHX() + data.Measure07.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString();
+                snapshot.description = ResourceStrings2.ResourceText1992() + ResourceStrings.abO() + data.Measure07.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString();
+                snapshot.originY = data.Measure08;
+                snapshot.originX = data.Measure07;
+                snapshot.offsetX2 = data.Measure09;
+                snapshot.scaleX = data.Measure10;
+                snapshot.offsetY = data.Measure10;
+                snapshot.offsetZ2 = data.Measure10 * 0.5;
                 this.Body = FragmentBase.CreateFromItem(snapshot);
 
                 Entity = new ParameterSet();
@@ -235,11 +235,11 @@ namespace App.Placement {
                 // 40 + 20 + 10 = 70.
                 double width = data.Measure35 + 2 * data.Measure36 + two * data.Measure37 * 2;
 
-                snapshot.category(ElementKind.Rectangle);
-                snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString());
-                snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString());
-                snapshot.originY(width);
-                snapshot.originX(data.Measure27);
+                snapshot.category = ElementKind.Rectangle;
+                snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
+                snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
+                snapshot.originY = width;
+                snapshot.originX = data.Measure27;
                 this.Body = FragmentBase.CreateFromItem(snapshot);
 
                 Entity = new ParameterSet();
@@ -276,11 +276,11 @@ namespace App.Placement {
                 // The width is the base plus two layers of Measure12. For example, 50 + 2*3 = 56.
                 double width = data.Measure28 + 2 * data.Measure12;
 
-                snapshot.category(ElementKind.Rectangle);
-                snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString());
-                snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString());
-                snapshot.originY(width);
-                snapshot.originX(data.Measure27);
+                snapshot.category = ElementKind.Rectangle;
+                snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
+                snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
+                snapshot.originY = width;
+                snapshot.originX = data.Measure27;
                 this.Body = FragmentBase.CreateFromItem(snapshot);
 
                 Entity = new ParameterSet();
@@ -320,24 +320,24 @@ namespace App.Placement {
                 // snapshot gets no category or sizes but a Body is still created from it.
                 if (data.Text06 == ResourceStrings.aHx())
                 {
-                    snapshot.category(ElementKind.Angle);
-                    snapshot.title(ResourceStrings.aHY() + data.Measure38.ToString());
-                    snapshot.description(ResourceStrings2.ResourceText2073() + ResourceStrings.abO() + data.Measure38.ToString());
-                    snapshot.originY(data.Measure08);
-                    snapshot.originX(data.Measure38);
-                    snapshot.offsetX2(data.Measure09);
-                    snapshot.originZ(data.Measure39);
-                    snapshot.offsetY(data.Measure41);
-                    snapshot.offsetZ2(data.Measure42);
-                    snapshot.scaleZ(data.Measure40);
+                    snapshot.category = ElementKind.Angle;
+                    snapshot.title = ResourceStrings.aHY() + data.Measure38.ToString();
+                    snapshot.description = ResourceStrings2.ResourceText2073() + ResourceStrings.abO() + data.Measure38.ToString();
+                    snapshot.originY = data.Measure08;
+                    snapshot.originX = data.Measure38;
+                    snapshot.offsetX2 = data.Measure09;
+                    snapshot.originZ = data.Measure39;
+                    snapshot.offsetY = data.Measure41;
+                    snapshot.offsetZ2 = data.Measure42;
+                    snapshot.scaleZ = data.Measure40;
                 }
                 else if (data.Text06 == ResourceStrings.aHy())
                 {
-                    snapshot.category(ElementKind.Rectangle);
-                    snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + data.Measure38.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString());
-                    snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + data.Measure38.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString());
-                    snapshot.originY(data.Measure38);
-                    snapshot.originX(data.Measure08);
+                    snapshot.category = ElementKind.Rectangle;
+                    snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + data.Measure38.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString();
+                    snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + data.Measure38.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString();
+                    snapshot.originY = data.Measure38;
+                    snapshot.originX = data.Measure08;
                 }
 
                 this.Body = FragmentBase.CreateFromItem(snapshot);
@@ -405,11 +405,11 @@ namespace App.Placement {
                 // For a round bar with the same values it is 20.
                 double width = 2 * data.Measure14 + dct * data.Measure15;
 
-                snapshot.category(ElementKind.Rectangle);
-                snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure46.ToString());
-                snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure46.ToString());
-                snapshot.originY(width);
-                snapshot.originX(data.Measure46);
+                snapshot.category = ElementKind.Rectangle;
+                snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure46.ToString();
+                snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure46.ToString();
+                snapshot.originY = width;
+                snapshot.originX = data.Measure46;
                 this.Body = FragmentBase.CreateFromItem(snapshot);
 
                 Entity = new ParameterSet();
@@ -445,12 +445,12 @@ namespace App.Placement {
                 // прямоугольная труба
 
                 ObjectSnapshot snapshot = new ObjectSnapshot();
-                snapshot.category(ElementKind.Rectangle);
+                snapshot.category = ElementKind.Rectangle;
                 double width = data.Measure48;
-                snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString());
-                snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString());
-                snapshot.originY(width);
-                snapshot.originX(data.Measure49);
+                snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString();
+                snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString();
+                snapshot.originY = width;
+                snapshot.originX = data.Measure49;
                 this.Body = FragmentBase.CreateFromItem(snapshot);
 
                 Entity = new ParameterSet();
@@ -514,12 +514,12 @@ namespace App.Placement {
                         four = 1; // дополнительный угол
                     }
 
-                    snapshot.category(ElementKind.Rectangle);
+                    snapshot.category = ElementKind.Rectangle;
                     double width = data.Measure28 + 2 * data.Measure12;
-                    snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString());
-                    snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString());
-                    snapshot.originY(width);
-                    snapshot.originX(data.Measure27);
+                    snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
+                    snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
+                    snapshot.originY = width;
+                    snapshot.originX = data.Measure27;
                     this.Body = FragmentBase.CreateFromItem(snapshot);
 
                     Entity = new ParameterSet();
@@ -562,12 +562,12 @@ namespace App.Placement {
                     // уголок - полка наружу
                     // швеллер - полки наружу
                     ObjectSnapshot snapshot = new ObjectSnapshot();
-                    snapshot.category(ElementKind.Rectangle);
+                    snapshot.category = ElementKind.Rectangle;
                     double width = data.Measure48;
-                    snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString());
-                    snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString());
-                    snapshot.originY(width);
-                    snapshot.originX(data.Measure49);
+                    snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString();
+                    snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString();
+                    snapshot.originY = width;
+                    snapshot.originX = data.Measure49;
                     this.Body = FragmentBase.CreateFromItem(snapshot);
 
                     Entity = new ParameterSet();
@@ -604,12 +604,12 @@ namespace App.Placement {
                     // уголок - полка внутрь
                     // швеллер - полки внутрь
                     ObjectSnapshot snapshot = new ObjectSnapshot();
-                    snapshot.category(ElementKind.Rectangle);
+                    snapshot.category = ElementKind.Rectangle;
                     double width = data.Measure59;
-                    snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure58.ToString());
-                    snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure58.ToString());
-                    snapshot.originY(width);
-                    snapshot.originX(data.Measure58);
+                    snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure58.ToString();
+                    snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure58.ToString();
+                    snapshot.originY = width;
+                    snapshot.originX = data.Measure58;
                     this.Body = FragmentBase.CreateFromItem(snapshot);
 
                     Entity = new ParameterSet();
@@ -648,12 +648,12 @@ namespace App.Placement {
                     // уголок - полка внутрь
                     // швеллер - полки внутрь
                     ObjectSnapshot snapshot = new ObjectSnapshot();
-                    snapshot.category(ElementKind.Rectangle);
+                    snapshot.category = ElementKind.Rectangle;
                     double width = data.Measure57;
-                    snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure60.ToString());
-                    snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure60.ToString());
-                    snapshot.originY(width);
-                    snapshot.originX(data.Measure60);
+                    snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure60.ToString();
+                    snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure60.ToString();
+                    snapshot.originY = width;
+                    snapshot.originX = data.Measure60;
                     this.Body = FragmentBase.CreateFromItem(snapshot);
 
                     Entity = new ParameterSet();
@@ -691,17 +691,17 @@ namespace App.Placement {
                     // швеллер - полки наружу
 
                     ObjectSnapshot snapshot = new ObjectSnapshot();
-                    snapshot.category(ElementKind.Channel);
-                    snapshot.title(ResourceStrings2.ResourceText1982() + data.Measure56.ToString());
-                    snapshot.description(ResourceStrings2.ResourceText1982() + ResourceStrings.abO() + data.Measure56.ToString());
-                    snapshot.originY(data.Measure57);
-                    snapshot.originX(data.Measure56);
-                    snapshot.offsetX2(data.Measure09);
-                    snapshot.originZ(data.Measure39);
-                    snapshot.offsetZ2(data.Measure42);
-                    snapshot.offsetY(data.Measure41);
-                    snapshot.scaleX(data.Measure10);
-                    snapshot.scaleZ(data.Measure66);
+                    snapshot.category = ElementKind.Channel;
+                    snapshot.title = ResourceStrings2.ResourceText1982() + data.Measure56.ToString();
+                    snapshot.description = ResourceStrings2.ResourceText1982() + ResourceStrings.abO() + data.Measure56.ToString();
+                    snapshot.originY = data.Measure57;
+                    snapshot.originX = data.Measure56;
+                    snapshot.offsetX2 = data.Measure09;
+                    snapshot.originZ = data.Measure39;
+                    snapshot.offsetZ2 = data.Measure42;
+                    snapshot.offsetY = data.Measure41;
+                    snapshot.scaleX = data.Measure10;
+                    snapshot.scaleZ = data.Measure66;
                     this.Body = FragmentBase.CreateFromItem(snapshot);
 
                     Entity = new ParameterSet();
@@ -749,11 +749,11 @@ namespace App.Placement {
                 // уголок не гнутый
                 ObjectSnapshot snapshot = new ObjectSnapshot();
                 double width = data.Measure38;
-                snapshot.category(ElementKind.Rectangle);
-                snapshot.title(ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString());
-                snapshot.description(ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString());
-                snapshot.originY(width);
-                snapshot.originX(data.Measure09);
+                snapshot.category = ElementKind.Rectangle;
+                snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString();
+                snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString();
+                snapshot.originY = width;
+                snapshot.originX = data.Measure09;
                 this.Body = FragmentBase.CreateFromItem(snapshot);
 
                 Entity = new ParameterSet();

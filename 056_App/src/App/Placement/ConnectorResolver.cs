@@ -356,67 +356,67 @@ namespace App.Placement
         return false;
       }
 
-      bool aExist = AttributeChecker.a(fragment, ResourceStrings.ahA(), true);
+      bool aExist = AttributeChecker.Exists(fragment, ResourceStrings.ahA(), true);
       if (aExist == false)
       {
         return false;
       }
 
-      bool bExist = AttributeChecker.a(fragment, ResourceStrings.aha(), true);
+      bool bExist = AttributeChecker.Exists(fragment, ResourceStrings.aha(), true);
       if (bExist == false)
       {
         return false;
       }
 
-      bool c0Exist = AttributeChecker.a(fragment, ResourceStrings.ahB(), true);
+      bool c0Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahB(), true);
       if (c0Exist == false)
       {
         return false;
       }
 
-      bool c1Exist = AttributeChecker.a(fragment, ResourceStrings.ahb(), true);
+      bool c1Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahb(), true);
       if (c1Exist == false)
       {
         return false;
       }
 
-      bool rExist = AttributeChecker.a(fragment, ResourceStrings.Xv(), true);
+      bool rExist = AttributeChecker.Exists(fragment, ResourceStrings.Xv(), true);
       if (rExist == false)
       {
         return false;
       }
 
-      bool c2Exist = AttributeChecker.a(fragment, ResourceStrings.ahC(), true);
+      bool c2Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahC(), true);
       if (c2Exist == false)
       {
         return false;
       }
 
-      bool c3Exist = AttributeChecker.a(fragment, ResourceStrings.ahc(), true);
+      bool c3Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahc(), true);
       if (c3Exist == false)
       {
         return false;
       }
 
-      bool cutExist = AttributeChecker.a(fragment, ResourceStrings.Hi(), true);
+      bool cutExist = AttributeChecker.Exists(fragment, ResourceStrings.Hi(), true);
       if (cutExist == false)
       {
         return false;
       }
 
-      bool t0Exist = AttributeChecker.a(fragment, ResourceStrings.Id(), true);
+      bool t0Exist = AttributeChecker.Exists(fragment, ResourceStrings.Id(), true);
       if (t0Exist == false)
       {
         return false;
       }
 
-      bool t1Exist = AttributeChecker.a(fragment, ResourceStrings.Zx(), true);
+      bool t1Exist = AttributeChecker.Exists(fragment, ResourceStrings.Zx(), true);
       if (t1Exist == false)
       {
         return false;
       }
 
-      bool zExist = AttributeChecker.a(fragment, ResourceStrings.PY(), true);
+      bool zExist = AttributeChecker.Exists(fragment, ResourceStrings.PY(), true);
       if (zExist == false)
       {
         return false;
@@ -436,67 +436,67 @@ namespace App.Placement
         return false;
       }
 
-      bool aExist = AttributeChecker.a(fragment, ResourceStrings.ahA(), true);
+      bool aExist = AttributeChecker.Exists(fragment, ResourceStrings.ahA(), true);
       if (aExist == false)
       {
         return false;
       }
 
-      bool bExist = AttributeChecker.a(fragment, ResourceStrings.aha(), true);
+      bool bExist = AttributeChecker.Exists(fragment, ResourceStrings.aha(), true);
       if (bExist == false)
       {
         return false;
       }
 
-      bool c0Exist = AttributeChecker.a(fragment, ResourceStrings.ahB(), true);
+      bool c0Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahB(), true);
       if (c0Exist == false)
       {
         return false;
       }
 
-      bool c1Exist = AttributeChecker.a(fragment, ResourceStrings.ahb(), true);
+      bool c1Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahb(), true);
       if (c1Exist == false)
       {
         return false;
       }
 
-      bool rExist = AttributeChecker.a(fragment, ResourceStrings.Xv(), true);
+      bool rExist = AttributeChecker.Exists(fragment, ResourceStrings.Xv(), true);
       if (rExist == false)
       {
         return false;
       }
 
-      bool c2Exist = AttributeChecker.a(fragment, ResourceStrings.ahC(), true);
+      bool c2Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahC(), true);
       if (c2Exist == false)
       {
         return false;
       }
 
-      bool c3Exist = AttributeChecker.a(fragment, ResourceStrings.ahc(), true);
+      bool c3Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahc(), true);
       if (c3Exist == false)
       {
         return false;
       }
 
-      bool cutExist = AttributeChecker.a(fragment, ResourceStrings.Hi(), true);
+      bool cutExist = AttributeChecker.Exists(fragment, ResourceStrings.Hi(), true);
       if (cutExist == false)
       {
         return false;
       }
 
-      bool t0Exist = AttributeChecker.a(fragment, ResourceStrings.Id(), true);
+      bool t0Exist = AttributeChecker.Exists(fragment, ResourceStrings.Id(), true);
       if (t0Exist == false)
       {
         return false;
       }
 
-      bool t1Exist = AttributeChecker.a(fragment, ResourceStrings.Zx(), true);
+      bool t1Exist = AttributeChecker.Exists(fragment, ResourceStrings.Zx(), true);
       if (t1Exist == false)
       {
         return false;
       }
 
-      bool zExist = AttributeChecker.a(fragment, ResourceStrings.PY(), true);
+      bool zExist = AttributeChecker.Exists(fragment, ResourceStrings.PY(), true);
       if (zExist == false)
       {
         return false;
@@ -515,55 +515,55 @@ namespace App.Placement
         return false;
       }
 
-      bool a0Exist = AttributeChecker.a(fragment, ResourceStrings.ahD(), true);
+      bool a0Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahD(), true);
       if (a0Exist == false)
       {
         return false;
       }
 
-      bool a1Exist = AttributeChecker.a(fragment, ResourceStrings.ahd(), true);
+      bool a1Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahd(), true);
       if (a1Exist == false)
       {
         return false;
       }
 
-      bool bExist = AttributeChecker.a(fragment, ResourceStrings.ahE(), true);
+      bool bExist = AttributeChecker.Exists(fragment, ResourceStrings.ahE(), true);
       if (bExist == false)
       {
         return false;
       }
 
-      bool dExist = AttributeChecker.a(fragment, ResourceStrings.ahe(), true);
+      bool dExist = AttributeChecker.Exists(fragment, ResourceStrings.ahe(), true);
       if (dExist == false)
       {
         return false;
       }
 
-      bool eExist = AttributeChecker.a(fragment, ResourceStrings.ahF(), true);
+      bool eExist = AttributeChecker.Exists(fragment, ResourceStrings.ahF(), true);
       if (eExist == false)
       {
         return false;
       }
 
-      bool e0Exist = AttributeChecker.a(fragment, ResourceStrings.ahf(), true);
+      bool e0Exist = AttributeChecker.Exists(fragment, ResourceStrings.ahf(), true);
       if (e0Exist == false)
       {
         return false;
       }
 
-      bool whExist = AttributeChecker.a(fragment, ResourceStrings.ahG(), true);
+      bool whExist = AttributeChecker.Exists(fragment, ResourceStrings.ahG(), true);
       if (whExist == false)
       {
         return false;
       }
 
-      bool cutlExist = AttributeChecker.a(fragment, ResourceStrings.ahg(), true);
+      bool cutlExist = AttributeChecker.Exists(fragment, ResourceStrings.ahg(), true);
       if (cutlExist == false)
       {
         return false;
       }
 
-      bool ihExist = AttributeChecker.a(fragment, ResourceStrings.ahH(), true);
+      bool ihExist = AttributeChecker.Exists(fragment, ResourceStrings.ahH(), true);
       if (ihExist == false)
       {
         return false;
@@ -582,49 +582,49 @@ namespace App.Placement
         return false;
       }
 
-      bool bhExist = AttributeChecker.a(fragment, ResourceStrings.ahh(), true);
+      bool bhExist = AttributeChecker.Exists(fragment, ResourceStrings.ahh(), true);
       if (bhExist == false)
       {
         return false;
       }
 
-      bool heExist = AttributeChecker.a(fragment, ResourceStrings.ahB(), true);
+      bool heExist = AttributeChecker.Exists(fragment, ResourceStrings.ahB(), true);
       if (heExist == false)
       {
         return false;
       }
 
-      bool hsExist = AttributeChecker.a(fragment, ResourceStrings.aha(), true);
+      bool hsExist = AttributeChecker.Exists(fragment, ResourceStrings.aha(), true);
       if (hsExist == false)
       {
         return false;
       }
 
-      bool wbExist = AttributeChecker.a(fragment, ResourceStrings.ahA(), true);
+      bool wbExist = AttributeChecker.Exists(fragment, ResourceStrings.ahA(), true);
       if (wbExist == false)
       {
         return false;
       }
 
-      bool wsExist = AttributeChecker.a(fragment, ResourceStrings.ahC(), true);
+      bool wsExist = AttributeChecker.Exists(fragment, ResourceStrings.ahC(), true);
       if (wsExist == false)
       {
         return false;
       }
 
-      bool hdExist = AttributeChecker.a(fragment, ResourceStrings.Xv(), true);
+      bool hdExist = AttributeChecker.Exists(fragment, ResourceStrings.Xv(), true);
       if (hdExist == false)
       {
         return false;
       }
 
-      bool hwExist = AttributeChecker.a(fragment, ResourceStrings.ahI(), true);
+      bool hwExist = AttributeChecker.Exists(fragment, ResourceStrings.ahI(), true);
       if (hwExist == false)
       {
         return false;
       }
 
-      bool reExist = AttributeChecker.a(fragment, ResourceStrings.ahd(), true);
+      bool reExist = AttributeChecker.Exists(fragment, ResourceStrings.ahd(), true);
       if (reExist == false)
       {
         return false;
@@ -643,67 +643,67 @@ namespace App.Placement
         return false;
       }
 
-      bool bhExist = AttributeChecker.a(fragment, ResourceStrings.ahi(), true);
+      bool bhExist = AttributeChecker.Exists(fragment, ResourceStrings.ahi(), true);
       if (bhExist == false)
       {
         return false;
       }
 
-      bool heExist = AttributeChecker.a(fragment, ResourceStrings.ahJ(), true);
+      bool heExist = AttributeChecker.Exists(fragment, ResourceStrings.ahJ(), true);
       if (heExist == false)
       {
         return false;
       }
 
-      bool hsExist = AttributeChecker.a(fragment, ResourceStrings.yF(), true);
+      bool hsExist = AttributeChecker.Exists(fragment, ResourceStrings.yF(), true);
       if (hsExist == false)
       {
         return false;
       }
 
-      bool wbExist = AttributeChecker.a(fragment, ResourceStrings.Id(), true);
+      bool wbExist = AttributeChecker.Exists(fragment, ResourceStrings.Id(), true);
       if (wbExist == false)
       {
         return false;
       }
 
-      bool wsExist = AttributeChecker.a(fragment, ResourceStrings.Mt(), true);
+      bool wsExist = AttributeChecker.Exists(fragment, ResourceStrings.Mt(), true);
       if (wsExist == false)
       {
         return false;
       }
 
-      bool hdExist = AttributeChecker.a(fragment, ResourceStrings.ZY(), true);
+      bool hdExist = AttributeChecker.Exists(fragment, ResourceStrings.ZY(), true);
       if (hdExist == false)
       {
         return false;
       }
 
-      bool hwExist = AttributeChecker.a(fragment, ResourceStrings.Zy(), true);
+      bool hwExist = AttributeChecker.Exists(fragment, ResourceStrings.Zy(), true);
       if (hwExist == false)
       {
         return false;
       }
 
-      bool reExist = AttributeChecker.a(fragment, ResourceStrings.pu(), true);
+      bool reExist = AttributeChecker.Exists(fragment, ResourceStrings.pu(), true);
       if (reExist == false)
       {
         return false;
       }
 
-      bool rhExist = AttributeChecker.a(fragment, ResourceStrings.Zx(), true);
+      bool rhExist = AttributeChecker.Exists(fragment, ResourceStrings.Zx(), true);
       if (rhExist == false)
       {
         return false;
       }
 
-      bool v = AttributeChecker.a(fragment, ResourceStrings.zB(), true);
+      bool v = AttributeChecker.Exists(fragment, ResourceStrings.zB(), true);
       if (v == false)
       {
         return false;
       }
 
-      bool t = AttributeChecker.a(fragment, ResourceStrings.ahj(), true);
+      bool t = AttributeChecker.Exists(fragment, ResourceStrings.ahj(), true);
       if (t == false)
       {
         return false;
@@ -723,109 +723,109 @@ namespace App.Placement
         return false;
       }
 
-      bool bhExist = AttributeChecker.a(fragment, ResourceStrings.yF(), true);
+      bool bhExist = AttributeChecker.Exists(fragment, ResourceStrings.yF(), true);
       if (bhExist == false)
       {
         return false;
       }
 
-      bool heExist = AttributeChecker.a(fragment, ResourceStrings.ahi(), true);
+      bool heExist = AttributeChecker.Exists(fragment, ResourceStrings.ahi(), true);
       if (heExist == false)
       {
         return false;
       }
 
-      bool hsExist = AttributeChecker.a(fragment, ResourceStrings.Id(), true);
+      bool hsExist = AttributeChecker.Exists(fragment, ResourceStrings.Id(), true);
       if (hsExist == false)
       {
         return false;
       }
 
-      bool wbExist = AttributeChecker.a(fragment, ResourceStrings.Mt(), true);
+      bool wbExist = AttributeChecker.Exists(fragment, ResourceStrings.Mt(), true);
       if (wbExist == false)
       {
         return false;
       }
 
-      bool wsExist = AttributeChecker.a(fragment, ResourceStrings.pu(), true);
+      bool wsExist = AttributeChecker.Exists(fragment, ResourceStrings.pu(), true);
       if (wsExist == false)
       {
         return false;
       }
 
-      bool hdExist = AttributeChecker.a(fragment, ResourceStrings.Zx(), true);
+      bool hdExist = AttributeChecker.Exists(fragment, ResourceStrings.Zx(), true);
       if (hdExist == false)
       {
         return false;
       }
 
-      bool hwExist = AttributeChecker.a(fragment, ResourceStrings.zB(), true);
+      bool hwExist = AttributeChecker.Exists(fragment, ResourceStrings.zB(), true);
       if (hwExist == false)
       {
         return false;
       }
 
-      bool reExist = AttributeChecker.a(fragment, ResourceStrings.ZY(), true);
+      bool reExist = AttributeChecker.Exists(fragment, ResourceStrings.ZY(), true);
       if (reExist == false)
       {
         return false;
       }
 
-      bool rhExist = AttributeChecker.a(fragment, ResourceStrings.Zy(), true);
+      bool rhExist = AttributeChecker.Exists(fragment, ResourceStrings.Zy(), true);
       if (rhExist == false)
       {
         return false;
       }
 
-      bool v = AttributeChecker.a(fragment, ResourceStrings.Hi(), true);
+      bool v = AttributeChecker.Exists(fragment, ResourceStrings.Hi(), true);
       if (v == false)
       {
         return false;
       }
 
-      bool r = AttributeChecker.a(fragment, ResourceStrings.ahA(), true);
+      bool r = AttributeChecker.Exists(fragment, ResourceStrings.ahA(), true);
       if (r == false)
       {
         return false;
       }
 
-      bool r1 = AttributeChecker.a(fragment, ResourceStrings.ahK(), true);
+      bool r1 = AttributeChecker.Exists(fragment, ResourceStrings.ahK(), true);
       if (r1 == false)
       {
         return false;
       }
 
-      bool r0 = AttributeChecker.a(fragment, ResourceStrings.aha(), true);
+      bool r0 = AttributeChecker.Exists(fragment, ResourceStrings.aha(), true);
       if (r0 == false)
       {
         return false;
       }
 
-      bool t = AttributeChecker.a(fragment, ResourceStrings.ahB(), true);
+      bool t = AttributeChecker.Exists(fragment, ResourceStrings.ahB(), true);
       if (t == false)
       {
         return false;
       }
 
-      bool e = AttributeChecker.a(fragment, ResourceStrings.ahJ(), true);
+      bool e = AttributeChecker.Exists(fragment, ResourceStrings.ahJ(), true);
       if (e == false)
       {
         return false;
       }
 
-      bool e0 = AttributeChecker.a(fragment, ResourceStrings.jb(), true);
+      bool e0 = AttributeChecker.Exists(fragment, ResourceStrings.jb(), true);
       if (e0 == false)
       {
         return false;
       }
 
-      bool h = AttributeChecker.a(fragment, ResourceStrings.ahk(), true);
+      bool h = AttributeChecker.Exists(fragment, ResourceStrings.ahk(), true);
       if (h == false)
       {
         return false;
       }
 
-      bool h0 = AttributeChecker.a(fragment, ResourceStrings.afI(), true);
+      bool h0 = AttributeChecker.Exists(fragment, ResourceStrings.afI(), true);
       if (h0 == false)
       {
         return false;
@@ -845,109 +845,109 @@ namespace App.Placement
         return false;
       }
 
-      bool bhExist = AttributeChecker.a(fragment, ResourceStrings.yF(), true);
+      bool bhExist = AttributeChecker.Exists(fragment, ResourceStrings.yF(), true);
       if (bhExist == false)
       {
         return false;
       }
 
-      bool heExist = AttributeChecker.a(fragment, ResourceStrings.ahi(), true);
+      bool heExist = AttributeChecker.Exists(fragment, ResourceStrings.ahi(), true);
       if (heExist == false)
       {
         return false;
       }
 
-      bool hsExist = AttributeChecker.a(fragment, ResourceStrings.Id(), true);
+      bool hsExist = AttributeChecker.Exists(fragment, ResourceStrings.Id(), true);
       if (hsExist == false)
       {
         return false;
       }
 
-      bool wbExist = AttributeChecker.a(fragment, ResourceStrings.Mt(), true);
+      bool wbExist = AttributeChecker.Exists(fragment, ResourceStrings.Mt(), true);
       if (wbExist == false)
       {
         return false;
       }
 
-      bool wsExist = AttributeChecker.a(fragment, ResourceStrings.pu(), true);
+      bool wsExist = AttributeChecker.Exists(fragment, ResourceStrings.pu(), true);
       if (wsExist == false)
       {
         return false;
       }
 
-      bool hdExist = AttributeChecker.a(fragment, ResourceStrings.Zx(), true);
+      bool hdExist = AttributeChecker.Exists(fragment, ResourceStrings.Zx(), true);
       if (hdExist == false)
       {
         return false;
       }
 
-      bool hwExist = AttributeChecker.a(fragment, ResourceStrings.zB(), true);
+      bool hwExist = AttributeChecker.Exists(fragment, ResourceStrings.zB(), true);
       if (hwExist == false)
       {
         return false;
       }
 
-      bool reExist = AttributeChecker.a(fragment, ResourceStrings.ZY(), true);
+      bool reExist = AttributeChecker.Exists(fragment, ResourceStrings.ZY(), true);
       if (reExist == false)
       {
         return false;
       }
 
-      bool rhExist = AttributeChecker.a(fragment, ResourceStrings.Zy(), true);
+      bool rhExist = AttributeChecker.Exists(fragment, ResourceStrings.Zy(), true);
       if (rhExist == false)
       {
         return false;
       }
 
-      bool v = AttributeChecker.a(fragment, ResourceStrings.Hi(), true);
+      bool v = AttributeChecker.Exists(fragment, ResourceStrings.Hi(), true);
       if (v == false)
       {
         return false;
       }
 
-      bool r = AttributeChecker.a(fragment, ResourceStrings.ahA(), true);
+      bool r = AttributeChecker.Exists(fragment, ResourceStrings.ahA(), true);
       if (r == false)
       {
         return false;
       }
 
-      bool r1 = AttributeChecker.a(fragment, ResourceStrings.ahK(), true);
+      bool r1 = AttributeChecker.Exists(fragment, ResourceStrings.ahK(), true);
       if (r1 == false)
       {
         return false;
       }
 
-      bool r0 = AttributeChecker.a(fragment, ResourceStrings.aha(), true);
+      bool r0 = AttributeChecker.Exists(fragment, ResourceStrings.aha(), true);
       if (r0 == false)
       {
         return false;
       }
 
-      bool t = AttributeChecker.a(fragment, ResourceStrings.ahB(), true);
+      bool t = AttributeChecker.Exists(fragment, ResourceStrings.ahB(), true);
       if (t == false)
       {
         return false;
       }
 
-      bool e = AttributeChecker.a(fragment, ResourceStrings.ahJ(), true);
+      bool e = AttributeChecker.Exists(fragment, ResourceStrings.ahJ(), true);
       if (e == false)
       {
         return false;
       }
 
-      bool e0 = AttributeChecker.a(fragment, ResourceStrings.jb(), true);
+      bool e0 = AttributeChecker.Exists(fragment, ResourceStrings.jb(), true);
       if (e0 == false)
       {
         return false;
       }
 
-      bool h = AttributeChecker.a(fragment, ResourceStrings.ahk(), true);
+      bool h = AttributeChecker.Exists(fragment, ResourceStrings.ahk(), true);
       if (h == false)
       {
         return false;
       }
 
-      bool h0 = AttributeChecker.a(fragment, ResourceStrings.afI(), true);
+      bool h0 = AttributeChecker.Exists(fragment, ResourceStrings.afI(), true);
       if (h0 == false)
       {
         return false;
@@ -966,49 +966,49 @@ namespace App.Placement
         return false;
       }
 
-      bool ddExist = AttributeChecker.a(fragment, ResourceStrings.ahL(), true);
+      bool ddExist = AttributeChecker.Exists(fragment, ResourceStrings.ahL(), true);
       if (ddExist == false)
       {
         return false;
       }
 
-      bool tExist = AttributeChecker.a(fragment, ResourceStrings.ahl(), true);
+      bool tExist = AttributeChecker.Exists(fragment, ResourceStrings.ahl(), true);
       if (tExist == false)
       {
         return false;
       }
 
-      bool r = AttributeChecker.a(fragment, ResourceStrings.ahM(), true);
+      bool r = AttributeChecker.Exists(fragment, ResourceStrings.ahM(), true);
       if (r == false)
       {
         return false;
       }
 
-      bool rc = AttributeChecker.a(fragment, ResourceStrings.Mt(), true);
+      bool rc = AttributeChecker.Exists(fragment, ResourceStrings.Mt(), true);
       if (rc == false)
       {
         return false;
       }
 
-      bool dt = AttributeChecker.a(fragment, ResourceStrings.Id(), true);
+      bool dt = AttributeChecker.Exists(fragment, ResourceStrings.Id(), true);
       if (dt == false)
       {
         return false;
       }
 
-      bool r0 = AttributeChecker.a(fragment, ResourceStrings.Zx(), true);
+      bool r0 = AttributeChecker.Exists(fragment, ResourceStrings.Zx(), true);
       if (r0 == false)
       {
         return false;
       }
 
-      bool rs = AttributeChecker.a(fragment, ResourceStrings.ahm(), true);
+      bool rs = AttributeChecker.Exists(fragment, ResourceStrings.ahm(), true);
       if (rs == false)
       {
         return false;
       }
 
-      bool dc = AttributeChecker.a(fragment, ResourceStrings.ahN(), true);
+      bool dc = AttributeChecker.Exists(fragment, ResourceStrings.ahN(), true);
       if (dc == false)
       {
         return false;

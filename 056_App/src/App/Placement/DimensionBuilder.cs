@@ -66,156 +66,156 @@ namespace App.Placement
 		public static FragmentParameterSet CreateFragmentLayout(Fragment3D fragment)
 		{
 			FragmentParameterSet parameters = new FragmentParameterSet();
-			parameters.Label(AttributeChecker.b(fragment, ResourceStrings.zv()));
-			parameters.Mode(ParseAlignment(AttributeChecker.b(fragment, ResourceStrings.ahL())));
-			parameters.LengthOne(AttributeChecker.A(fragment, ResourceStrings.Mt(), false, Array.Empty<string>()));
-			parameters.LengthFive(AttributeChecker.A(fragment, ResourceStrings.jb(), false, Array.Empty<string>()));
-			parameters.LengthTwo(AttributeChecker.A(fragment, ResourceStrings.aIl(), false, Array.Empty<string>()));
-			parameters.LengthThree(AttributeChecker.A(fragment, ResourceStrings.aIM(), false, Array.Empty<string>()));
-			parameters.LengthFour(AttributeChecker.A(fragment, ResourceStrings.aIm(), false, Array.Empty<string>()));
-			parameters.Spacing(AttributeChecker.A(fragment, ResourceStrings.aFu(), false, Array.Empty<string>()));
-			parameters.Section().SetKind(PatternKind.Linear);
-			parameters.Section().SetMode(MarkerStyle.aKL);
+			parameters.Label = AttributeChecker.GetTextValue(fragment, ResourceStrings.zv());
+			parameters.Mode = ParseAlignment(AttributeChecker.GetTextValue(fragment, ResourceStrings.ahL()));
+			parameters.LengthOne = AttributeChecker.GetDouble(fragment, ResourceStrings.Mt(), false, Array.Empty<string>());
+			parameters.LengthFive = AttributeChecker.GetDouble(fragment, ResourceStrings.jb(), false, Array.Empty<string>());
+			parameters.LengthTwo = AttributeChecker.GetDouble(fragment, ResourceStrings.aIl(), false, Array.Empty<string>());
+			parameters.LengthThree = AttributeChecker.GetDouble(fragment, ResourceStrings.aIM(), false, Array.Empty<string>());
+			parameters.LengthFour = AttributeChecker.GetDouble(fragment, ResourceStrings.aIm(), false, Array.Empty<string>());
+			parameters.Spacing = AttributeChecker.GetDouble(fragment, ResourceStrings.aFu(), false, Array.Empty<string>());
+			parameters.Section.SetKind(PatternKind.Linear);
+			parameters.Section.SetMode(MarkerStyle.aKL);
 			// Hole count. It sets the layer count for circular patterns and picks the column and
 			// row grid for all other kinds.
-			int num = (int)AttributeChecker.A(fragment, ResourceStrings.aIo(), false, Array.Empty<string>());
+			int num = (int)AttributeChecker.GetDouble(fragment, ResourceStrings.aIo(), false, Array.Empty<string>());
 			// Alignment ait always gives a circular pattern whose layers equal the count. The two
 			// checks after it can replace the kind only for their own alignments.
-			if (parameters.Mode() == Alignment.ait)
+			if (parameters.Mode == Alignment.ait)
 			{
-				parameters.Section().SetKind(PatternKind.Circular);
-				parameters.Section().SetLayers(num);
+				parameters.Section.SetKind(PatternKind.Circular);
+				parameters.Section.SetLayers(num);
 			}
-			if (parameters.Mode() == Alignment.aiT && num == 8)
+			if (parameters.Mode == Alignment.aiT && num == 8)
 			{
-				parameters.Section().SetKind(PatternKind.LinearAround);
+				parameters.Section.SetKind(PatternKind.LinearAround);
 			}
-			if (parameters.Mode() == Alignment.aiU && num == 3)
+			if (parameters.Mode == Alignment.aiU && num == 3)
 			{
-				parameters.Section().SetKind(PatternKind.DisplacedThreeHoles);
+				parameters.Section.SetKind(PatternKind.DisplacedThreeHoles);
 			}
 			// Circular patterns keep the grid set by the section defaults. For other kinds the
 			// count maps to a fixed grid: 8 gives 3x3, 6 gives 3x2, 4 gives 2x2, 2 gives 2x1, 3
 			// gives 1x1. Any other count leaves the grid unchanged.
-			if (parameters.Section().GetKind() != PatternKind.Circular)
+			if (parameters.Section.GetKind() != PatternKind.Circular)
 			{
 				if (num == 8)
 				{
-					parameters.Section().SetColumns(3.0);
-					parameters.Section().SetRows(3.0);
+					parameters.Section.SetColumns(3.0);
+					parameters.Section.SetRows(3.0);
 				}
 				// This is a separate if, not an else-if of the count-8 check. For a count of 8 it
 				// falls through the chain without matching any branch, so the 3x3 grid stays.
 				if (num == 6)
 				{
-					parameters.Section().SetColumns(3.0);
-					parameters.Section().SetRows(2.0);
+					parameters.Section.SetColumns(3.0);
+					parameters.Section.SetRows(2.0);
 				}
 				else if (num == 4)
 				{
-					parameters.Section().SetColumns(2.0);
-					parameters.Section().SetRows(2.0);
+					parameters.Section.SetColumns(2.0);
+					parameters.Section.SetRows(2.0);
 				}
 				else if (num == 2)
 				{
-					parameters.Section().SetColumns(2.0);
-					parameters.Section().SetRows(1.0);
+					parameters.Section.SetColumns(2.0);
+					parameters.Section.SetRows(1.0);
 				}
 				else if (num == 3)
 				{
-					parameters.Section().SetColumns(1.0);
-					parameters.Section().SetRows(1.0);
+					parameters.Section.SetColumns(1.0);
+					parameters.Section.SetRows(1.0);
 				}
 			}
 			// One primary and one secondary value are stored, and every slot of each list gets
 			// that same value. This is why both alignments are then set to aKj.
-			double num2 = AttributeChecker.A(fragment, ResourceStrings.aIN(), false, Array.Empty<string>());
-			double num3 = AttributeChecker.A(fragment, ResourceStrings.aIn(), false, Array.Empty<string>());
-			foreach (Parameter item in parameters.Section().GetPrimaryValues())
+			double num2 = AttributeChecker.GetDouble(fragment, ResourceStrings.aIN(), false, Array.Empty<string>());
+			double num3 = AttributeChecker.GetDouble(fragment, ResourceStrings.aIn(), false, Array.Empty<string>());
+			foreach (Parameter item in parameters.Section.GetPrimaryValues())
 			{
 				item.Value = num2;
 			}
-			foreach (Parameter item2 in parameters.Section().GetSecondaryValues())
+			foreach (Parameter item2 in parameters.Section.GetSecondaryValues())
 			{
 				item2.Value = num3;
 			}
-			parameters.Section().SetAlignment(LayoutAlignment.aKj);
-			parameters.Section().SetSecondAlignment(LayoutAlignment.aKj);
-			parameters.Section().GetInnerSettings().SetPitch(AttributeChecker.A(fragment, ResourceStrings.aIO(), false, Array.Empty<string>()));
-			parameters.Gap(AttributeChecker.A(fragment, ResourceStrings.afI(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetThickness(AttributeChecker.A(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
+			parameters.Section.SetAlignment(LayoutAlignment.aKj);
+			parameters.Section.SetSecondAlignment(LayoutAlignment.aKj);
+			parameters.Section.GetInnerSettings().SetPitch(AttributeChecker.GetDouble(fragment, ResourceStrings.aIO(), false, Array.Empty<string>()));
+			parameters.Gap = AttributeChecker.GetDouble(fragment, ResourceStrings.afI(), false, Array.Empty<string>());
+			parameters.Section.GetInnerSettings().SetThickness(AttributeChecker.GetDouble(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
 			// A zero thickness read from the fragment becomes 20. Zero is treated as not set, so a
 			// true zero cannot be stored this way.
-			if (parameters.Section().GetInnerSettings().GetThickness().Value == 0.0)
+			if (parameters.Section.GetInnerSettings().GetThickness().Value == 0.0)
 			{
-				parameters.Section().GetInnerSettings().SetThickness(20.0);
+				parameters.Section.GetInnerSettings().SetThickness(20.0);
 			}
-			parameters.Section().SetOffsetY(AttributeChecker.A(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
-			parameters.Section().SetOffsetX(AttributeChecker.A(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetClearance(AttributeChecker.A(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
+			parameters.Section.SetOffsetY(AttributeChecker.GetDouble(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
+			parameters.Section.SetOffsetX(AttributeChecker.GetDouble(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetClearance(AttributeChecker.GetDouble(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
 			// Zero clearance falls back to 20 for the same reason as the thickness.
-			if (parameters.Section().GetInnerSettings().GetClearance().Value == 0.0)
+			if (parameters.Section.GetInnerSettings().GetClearance().Value == 0.0)
 			{
-				parameters.Section().GetInnerSettings().SetClearance(20.0);
+				parameters.Section.GetInnerSettings().SetClearance(20.0);
 			}
-			parameters.Section().GetInnerSettings().SetMode((SideKind)(int)AttributeChecker.A(fragment, ResourceStrings.ahU(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetMode((SideKind)(int)AttributeChecker.GetDouble(fragment, ResourceStrings.ahU(), false, Array.Empty<string>()));
 			// Side mode 0 turns the pattern off. The kind chosen above is overwritten with None,
 			// so this check must stay after the kind logic.
-			if ((int)parameters.Section().GetInnerSettings().GetMode() == 0)
+			if ((int)parameters.Section.GetInnerSettings().GetMode() == 0)
 			{
-				parameters.Section().SetKind(PatternKind.None);
+				parameters.Section.SetKind(PatternKind.None);
 			}
 			// An unmatched or empty arrow text maps to aJB in ParseArrowPlacement, so the first
 			// case is also the default. Only aJC and aJc set a bias, 0 and 90.
-			switch (ParseArrowPlacement(AttributeChecker.b(fragment, ResourceStrings.aIP())))
+			switch (ParseArrowPlacement(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIP())))
 			{
 			case ArrowPlacement.aJB:
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKq);
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKq);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKq);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKq);
 				break;
 			case ArrowPlacement.aJb:
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKR);
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
 				break;
 			case ArrowPlacement.aJC:
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKr);
-				parameters.Section().GetInnerSettings().SetBias(0.0);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKr);
+				parameters.Section.GetInnerSettings().SetBias(0.0);
 				break;
 			case ArrowPlacement.aJc:
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKr);
-				parameters.Section().GetInnerSettings().SetBias(90.0);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKr);
+				parameters.Section.GetInnerSettings().SetBias(90.0);
 				break;
 			case ArrowPlacement.aJD:
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKS);
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKS);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
 				break;
 			}
-			parameters.ExtentTwo(AttributeChecker.A(fragment, ResourceStrings.aIp(), false, Array.Empty<string>()));
-			parameters.ExtentOne(AttributeChecker.A(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>()));
-			parameters.ExtentThree(AttributeChecker.A(fragment, ResourceStrings.aIq(), false, Array.Empty<string>()));
-			parameters.Justify(ParseJustification(AttributeChecker.b(fragment, ResourceStrings.aIR()), AttributeChecker.A(fragment, ResourceStrings.afr(), false)));
+			parameters.ExtentTwo = AttributeChecker.GetDouble(fragment, ResourceStrings.aIp(), false, Array.Empty<string>());
+			parameters.ExtentOne = AttributeChecker.GetDouble(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>());
+			parameters.ExtentThree = AttributeChecker.GetDouble(fragment, ResourceStrings.aIq(), false, Array.Empty<string>());
+			parameters.Justify = ParseJustification(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIR()), AttributeChecker.GetInteger(fragment, ResourceStrings.afr(), false));
 			// A level of zero forces justification aJJ. ParseJustification already returns aJJ for
 			// a zero count.
-			if (AttributeChecker.A(fragment, ResourceStrings.afr(), false) == 0)
+			if (AttributeChecker.GetInteger(fragment, ResourceStrings.afr(), false) == 0)
 			{
-				parameters.Justify(Justification.aJJ);
+				parameters.Justify = Justification.aJJ;
 			}
 			// These fields have no attribute in the short set and get fixed defaults. ExtentFour
 			// is always 30 here.
-			parameters.ThirdAxis(AxisMode.aiW);
-			parameters.Thickness(0.0);
-			parameters.ExtentFour(30.0);
-			parameters.Clearance(0.0);
-			parameters.Reserve(0.0);
-			parameters.Placement(Layout.aJg);
+			parameters.ThirdAxis = AxisMode.aiW;
+			parameters.Thickness = 0.0;
+			parameters.ExtentFour = 30.0;
+			parameters.Clearance = 0.0;
+			parameters.Reserve = 0.0;
+			parameters.Placement = Layout.aJg;
 			// Spacing and the min/max values are stored with the opposite sign to the extended
 			// layout, so they are negated on read. CreateFromSource negates the same four values.
-			parameters.Section().SetSpacingX(0.0 - AttributeChecker.A(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
-			parameters.Section().SetSpacingY(0.0 - AttributeChecker.A(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
-			parameters.MinimumValue(0.0 - AttributeChecker.A(fragment, ResourceStrings.aIu(), false, Array.Empty<string>()));
-			parameters.MaximumValue(0.0 - AttributeChecker.A(fragment, ResourceStrings.aIV(), false, Array.Empty<string>()));
+			parameters.Section.SetSpacingX(0.0 - AttributeChecker.GetDouble(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
+			parameters.Section.SetSpacingY(0.0 - AttributeChecker.GetDouble(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
+			parameters.MinimumValue = 0.0 - AttributeChecker.GetDouble(fragment, ResourceStrings.aIu(), false, Array.Empty<string>());
+			parameters.MaximumValue = 0.0 - AttributeChecker.GetDouble(fragment, ResourceStrings.aIV(), false, Array.Empty<string>());
 			return parameters;
 		}
 
@@ -227,96 +227,96 @@ namespace App.Placement
 		public static FragmentParameterSet CreateFragmentLayoutExtended(Fragment3D fragment)
 		{
 			FragmentParameterSet parameters = new FragmentParameterSet();
-			parameters.Mode(ParseAlignment(AttributeChecker.b(fragment, ResourceStrings.ahL())));
-			parameters.LengthOne(AttributeChecker.A(fragment, ResourceStrings.Mt(), false, Array.Empty<string>()));
-			parameters.LengthTwo(AttributeChecker.A(fragment, ResourceStrings.aIl(), false, Array.Empty<string>()));
-			parameters.LengthThree(AttributeChecker.A(fragment, ResourceStrings.aIM(), false, Array.Empty<string>()));
-			parameters.LengthFour(AttributeChecker.A(fragment, ResourceStrings.aIm(), false, Array.Empty<string>()));
-			parameters.LengthFive(AttributeChecker.A(fragment, ResourceStrings.jb(), false, Array.Empty<string>()));
-			parameters.Spacing(AttributeChecker.A(fragment, ResourceStrings.aFu(), false, Array.Empty<string>()));
-			parameters.Axis(ParseAxisMode(AttributeChecker.b(fragment, ResourceStrings.aIx())));
-			parameters.Margin(AttributeChecker.A(fragment, ResourceStrings.aIY(), false, Array.Empty<string>()));
-			parameters.Label(AttributeChecker.b(fragment, ResourceStrings.zv()));
-			parameters.Classification(ParseCategory(AttributeChecker.b(fragment, ResourceStrings.aIy())));
-			parameters.Gap(AttributeChecker.A(fragment, ResourceStrings.afI(), false, Array.Empty<string>()));
-			parameters.SecondAxis(ParseAxisMode(AttributeChecker.b(fragment, ResourceStrings.aIZ())));
-			parameters.Offset(AttributeChecker.A(fragment, ResourceStrings.aIz(), false, Array.Empty<string>()));
+			parameters.Mode = ParseAlignment(AttributeChecker.GetTextValue(fragment, ResourceStrings.ahL()));
+			parameters.LengthOne = AttributeChecker.GetDouble(fragment, ResourceStrings.Mt(), false, Array.Empty<string>());
+			parameters.LengthTwo = AttributeChecker.GetDouble(fragment, ResourceStrings.aIl(), false, Array.Empty<string>());
+			parameters.LengthThree = AttributeChecker.GetDouble(fragment, ResourceStrings.aIM(), false, Array.Empty<string>());
+			parameters.LengthFour = AttributeChecker.GetDouble(fragment, ResourceStrings.aIm(), false, Array.Empty<string>());
+			parameters.LengthFive = AttributeChecker.GetDouble(fragment, ResourceStrings.jb(), false, Array.Empty<string>());
+			parameters.Spacing = AttributeChecker.GetDouble(fragment, ResourceStrings.aFu(), false, Array.Empty<string>());
+			parameters.Axis = ParseAxisMode(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIx()));
+			parameters.Margin = AttributeChecker.GetDouble(fragment, ResourceStrings.aIY(), false, Array.Empty<string>());
+			parameters.Label = AttributeChecker.GetTextValue(fragment, ResourceStrings.zv());
+			parameters.Classification = ParseCategory(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIy()));
+			parameters.Gap = AttributeChecker.GetDouble(fragment, ResourceStrings.afI(), false, Array.Empty<string>());
+			parameters.SecondAxis = ParseAxisMode(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIZ()));
+			parameters.Offset(AttributeChecker.GetDouble(fragment, ResourceStrings.aIz(), false, Array.Empty<string>()));
 			// Columns and rows are read before the pattern kind, because ParsePatternKind needs
 			// them to tell the displaced two-hole layout from the three-hole one.
-			double num = AttributeChecker.A(fragment, ResourceStrings.aFT(), false, Array.Empty<string>());
-			double num2 = AttributeChecker.A(fragment, ResourceStrings.aFt(), false, Array.Empty<string>());
-			double num3 = AttributeChecker.A(fragment, ResourceStrings.aFU(), false, Array.Empty<string>());
-			parameters.Section().SetKind(ParsePatternKind(AttributeChecker.b(fragment, ResourceStrings.aFs()), num, num2));
-			parameters.Section().SetMode(ParseMarkerStyle(AttributeChecker.b(fragment, ResourceStrings.aiA()), AttributeChecker.A(fragment, ResourceStrings.aia(), false)));
-			parameters.Section().GetPrimaryValues()[0] = AttributeChecker.A(fragment, ResourceStrings.aiB(), false, Array.Empty<string>());
-			parameters.Section().GetPrimaryValues()[1] = AttributeChecker.A(fragment, ResourceStrings.aib(), false, Array.Empty<string>());
-			parameters.Section().GetPrimaryValues()[2] = AttributeChecker.A(fragment, ResourceStrings.aiC(), false, Array.Empty<string>());
-			parameters.Section().GetPrimaryValues()[3] = AttributeChecker.A(fragment, ResourceStrings.aic(), false, Array.Empty<string>());
-			parameters.Section().GetPrimaryValues()[4] = AttributeChecker.A(fragment, ResourceStrings.aiD(), false, Array.Empty<string>());
-			parameters.Section().GetPrimaryValues()[5] = AttributeChecker.A(fragment, ResourceStrings.aid(), false, Array.Empty<string>());
-			parameters.Section().GetPrimaryValues()[6] = AttributeChecker.A(fragment, ResourceStrings.aiE(), false, Array.Empty<string>());
-			parameters.Section().GetSecondaryValues()[0] = AttributeChecker.A(fragment, ResourceStrings.aie(), false, Array.Empty<string>());
-			parameters.Section().GetSecondaryValues()[1] = AttributeChecker.A(fragment, ResourceStrings.aiF(), false, Array.Empty<string>());
-			parameters.Section().GetSecondaryValues()[2] = AttributeChecker.A(fragment, ResourceStrings.aif(), false, Array.Empty<string>());
-			parameters.Section().GetSecondaryValues()[3] = AttributeChecker.A(fragment, ResourceStrings.aiG(), false, Array.Empty<string>());
-			parameters.Section().GetSecondaryValues()[4] = AttributeChecker.A(fragment, ResourceStrings.aig(), false, Array.Empty<string>());
-			parameters.Section().GetSecondaryValues()[5] = AttributeChecker.A(fragment, ResourceStrings.aiH(), false, Array.Empty<string>());
-			parameters.Section().GetSecondaryValues()[6] = AttributeChecker.A(fragment, ResourceStrings.aih(), false, Array.Empty<string>());
-			parameters.Section().GetInnerSettings().SetCategory(ParseLeaderKey(AttributeChecker.b(fragment, ResourceStrings.afb())));
-			parameters.Section().GetInnerSettings().SetLength(AttributeChecker.A(fragment, ResourceStrings.afc(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetOffset(AttributeChecker.A(fragment, ResourceStrings.afD(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetAngle(AttributeChecker.A(fragment, ResourceStrings.afd(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetDepth(AttributeChecker.A(fragment, ResourceStrings.afE(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetRadius(AttributeChecker.A(fragment, ResourceStrings.afB(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetThickness(AttributeChecker.A(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetPitch(AttributeChecker.A(fragment, ResourceStrings.afa(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetBias(AttributeChecker.A(fragment, ResourceStrings.aFZ(), false, Array.Empty<string>()));
-			parameters.Section().GetInnerSettings().SetClearance(AttributeChecker.A(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
+			double num = AttributeChecker.GetDouble(fragment, ResourceStrings.aFT(), false, Array.Empty<string>());
+			double num2 = AttributeChecker.GetDouble(fragment, ResourceStrings.aFt(), false, Array.Empty<string>());
+			double num3 = AttributeChecker.GetDouble(fragment, ResourceStrings.aFU(), false, Array.Empty<string>());
+			parameters.Section.SetKind(ParsePatternKind(AttributeChecker.GetTextValue(fragment, ResourceStrings.aFs()), num, num2));
+			parameters.Section.SetMode(ParseMarkerStyle(AttributeChecker.GetTextValue(fragment, ResourceStrings.aiA()), AttributeChecker.GetInteger(fragment, ResourceStrings.aia(), false)));
+			parameters.Section.GetPrimaryValues()[0] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiB(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[1] = AttributeChecker.GetDouble(fragment, ResourceStrings.aib(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[2] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiC(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[3] = AttributeChecker.GetDouble(fragment, ResourceStrings.aic(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[4] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiD(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[5] = AttributeChecker.GetDouble(fragment, ResourceStrings.aid(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[6] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiE(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[0] = AttributeChecker.GetDouble(fragment, ResourceStrings.aie(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[1] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiF(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[2] = AttributeChecker.GetDouble(fragment, ResourceStrings.aif(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[3] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiG(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[4] = AttributeChecker.GetDouble(fragment, ResourceStrings.aig(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[5] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiH(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[6] = AttributeChecker.GetDouble(fragment, ResourceStrings.aih(), false, Array.Empty<string>());
+			parameters.Section.GetInnerSettings().SetCategory(ParseLeaderKey(AttributeChecker.GetTextValue(fragment, ResourceStrings.afb())));
+			parameters.Section.GetInnerSettings().SetLength(AttributeChecker.GetDouble(fragment, ResourceStrings.afc(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetOffset(AttributeChecker.GetDouble(fragment, ResourceStrings.afD(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetAngle(AttributeChecker.GetDouble(fragment, ResourceStrings.afd(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetDepth(AttributeChecker.GetDouble(fragment, ResourceStrings.afE(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetRadius(AttributeChecker.GetDouble(fragment, ResourceStrings.afB(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetThickness(AttributeChecker.GetDouble(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetPitch(AttributeChecker.GetDouble(fragment, ResourceStrings.afa(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetBias(AttributeChecker.GetDouble(fragment, ResourceStrings.aFZ(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetClearance(AttributeChecker.GetDouble(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
 			// Flag value 1 stores shape 3; any other value stores shape 1.
-			parameters.Section().GetInnerSettings().SetShape((ShapeKind)((AttributeChecker.A(fragment, ResourceStrings.aFz(), false) == 1) ? 3 : 1));
+			parameters.Section.GetInnerSettings().SetShape((ShapeKind)((AttributeChecker.GetInteger(fragment, ResourceStrings.aFz(), false) == 1) ? 3 : 1));
 			// Only a flag value of exactly 1 enables the side mode. Anything else sets Neutral and
 			// switches the pattern off, which overwrites the kind set above.
-			if (AttributeChecker.A(fragment, ResourceStrings.aiI(), false) == 1)
+			if (AttributeChecker.GetInteger(fragment, ResourceStrings.aiI(), false) == 1)
 			{
-				parameters.Section().GetInnerSettings().SetMode(SideKind.Forward);
+				parameters.Section.GetInnerSettings().SetMode(SideKind.Forward);
 			}
 			else
 			{
-				parameters.Section().GetInnerSettings().SetMode(SideKind.Neutral);
-				parameters.Section().SetKind(PatternKind.None);
+				parameters.Section.GetInnerSettings().SetMode(SideKind.Neutral);
+				parameters.Section.SetKind(PatternKind.None);
 			}
 			// Flag value 1 stores side 2; any other value stores side 1.
-			parameters.Section().GetInnerSettings().SetSide((ShapeKind)((AttributeChecker.A(fragment, ResourceStrings.aFy(), false) == 1) ? 2 : 1));
-			parameters.Section().SetColumns(num);
-			parameters.Section().SetRows(num2);
-			parameters.Section().SetLayers(num3);
+			parameters.Section.GetInnerSettings().SetSide((ShapeKind)((AttributeChecker.GetInteger(fragment, ResourceStrings.aFy(), false) == 1) ? 2 : 1));
+			parameters.Section.SetColumns(num);
+			parameters.Section.SetRows(num2);
+			parameters.Section.SetLayers(num3);
 			// Alignment 1 means all primary values are equal and 2 means they differ. The
 			// secondary values use the same rule. For example, 50,50,50,... gives 1, and
 			// 50,60,50,... gives 2.
-			parameters.Section().SetAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section().GetPrimaryValues()) ? 1 : 2));
-			parameters.Section().SetSecondAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section().GetSecondaryValues()) ? 1 : 2));
-			parameters.Section().SetOffsetX(AttributeChecker.A(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
-			parameters.Section().SetOffsetY(AttributeChecker.A(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
-			parameters.Section().SetSpacingX(AttributeChecker.A(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
-			parameters.Section().SetSpacingY(AttributeChecker.A(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
-			parameters.Justify(ParseJustification(AttributeChecker.b(fragment, ResourceStrings.aIR()), AttributeChecker.A(fragment, ResourceStrings.aii(), false)));
-			parameters.ThirdAxis(ParseAxisMode(AttributeChecker.b(fragment, ResourceStrings.aiJ())));
-			parameters.Thickness(AttributeChecker.A(fragment, ResourceStrings.aij(), false, Array.Empty<string>()));
-			parameters.MinimumValue(AttributeChecker.A(fragment, ResourceStrings.aIu(), false, Array.Empty<string>()));
-			parameters.MaximumValue(AttributeChecker.A(fragment, ResourceStrings.aIV(), false, Array.Empty<string>()));
-			parameters.ExtentOne(AttributeChecker.A(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>()));
-			parameters.ExtentTwo(AttributeChecker.A(fragment, ResourceStrings.aIp(), false, Array.Empty<string>()));
-			parameters.ExtentThree(AttributeChecker.A(fragment, ResourceStrings.aIq(), false, Array.Empty<string>()));
-			parameters.ExtentFour(AttributeChecker.A(fragment, ResourceStrings.aiK(), false, Array.Empty<string>()));
-			parameters.Clearance(AttributeChecker.A(fragment, ResourceStrings.aik(), false, Array.Empty<string>()));
-			parameters.Reserve(AttributeChecker.A(fragment, ResourceStrings.aiL(), false, Array.Empty<string>()));
+			parameters.Section.SetAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section.GetPrimaryValues()) ? 1 : 2));
+			parameters.Section.SetSecondAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section.GetSecondaryValues()) ? 1 : 2));
+			parameters.Section.SetOffsetX(AttributeChecker.GetDouble(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
+			parameters.Section.SetOffsetY(AttributeChecker.GetDouble(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
+			parameters.Section.SetSpacingX(AttributeChecker.GetDouble(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
+			parameters.Section.SetSpacingY(AttributeChecker.GetDouble(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
+			parameters.Justify = ParseJustification(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIR()), AttributeChecker.GetInteger(fragment, ResourceStrings.aii(), false));
+			parameters.ThirdAxis = ParseAxisMode(AttributeChecker.GetTextValue(fragment, ResourceStrings.aiJ()));
+			parameters.Thickness = AttributeChecker.GetDouble(fragment, ResourceStrings.aij(), false, Array.Empty<string>());
+			parameters.MinimumValue = AttributeChecker.GetDouble(fragment, ResourceStrings.aIu(), false, Array.Empty<string>());
+			parameters.MaximumValue = AttributeChecker.GetDouble(fragment, ResourceStrings.aIV(), false, Array.Empty<string>());
+			parameters.ExtentOne = AttributeChecker.GetDouble(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>());
+			parameters.ExtentTwo = AttributeChecker.GetDouble(fragment, ResourceStrings.aIp(), false, Array.Empty<string>());
+			parameters.ExtentThree = AttributeChecker.GetDouble(fragment, ResourceStrings.aIq(), false, Array.Empty<string>());
+			parameters.ExtentFour = AttributeChecker.GetDouble(fragment, ResourceStrings.aiK(), false, Array.Empty<string>());
+			parameters.Clearance = AttributeChecker.GetDouble(fragment, ResourceStrings.aik(), false, Array.Empty<string>());
+			parameters.Reserve = AttributeChecker.GetDouble(fragment, ResourceStrings.aiL(), false, Array.Empty<string>());
 			// The alignment is read with the raw int attribute API, not the AttributeChecker
 			// helper, using IntAttributeKey.
 			int intAttribute = ((ModelObject)fragment).GetAttributes().GetIntAttribute(IntAttributeKey);
-			parameters.Alignment((ErrorLevel)intAttribute);
-			parameters.Placement((Layout)AttributeChecker.A(fragment, ResourceStrings.ail(), false));
-			parameters.Edge((Orientation2)AttributeChecker.A(fragment, ResourceStrings.aFS(), false));
-			parameters.Depth(AttributeChecker.A(fragment, ResourceStrings.aiM(), false, Array.Empty<string>()));
+			parameters.Alignment = (ErrorLevel)intAttribute;
+			parameters.Placement = (Layout)AttributeChecker.GetInteger(fragment, ResourceStrings.ail(), false);
+			parameters.Edge = (Orientation2)AttributeChecker.GetInteger(fragment, ResourceStrings.aFS(), false);
+			parameters.Depth = AttributeChecker.GetDouble(fragment, ResourceStrings.aiM(), false, Array.Empty<string>());
 			return parameters;
 		}
 
@@ -328,87 +328,87 @@ namespace App.Placement
 		public static FragmentParameterSet CreateDocumentLayout(Document document)
 		{
 			FragmentParameterSet parameters = new FragmentParameterSet();
-			parameters.Mode(ParseAlignment(UnitScale.B(document, ResourceStrings.ahL())));
-			parameters.LengthOne(UnitScale.C(document, ResourceStrings.Mt()));
-			parameters.LengthTwo(UnitScale.C(document, ResourceStrings.aIl()));
-			parameters.LengthThree(UnitScale.C(document, ResourceStrings.aIM()));
-			parameters.LengthFour(UnitScale.C(document, ResourceStrings.aIm()));
-			parameters.LengthFive(UnitScale.C(document, ResourceStrings.jb()));
-			parameters.Spacing(UnitScale.C(document, ResourceStrings.aFu()));
-			parameters.Axis(ParseAxisMode(UnitScale.B(document, ResourceStrings.aIx())));
-			parameters.Margin(UnitScale.C(document, ResourceStrings.aIY()));
-			parameters.Label(UnitScale.B(document, ResourceStrings.zv()));
-			parameters.Classification(ParseCategory(UnitScale.B(document, ResourceStrings.aIy())));
-			parameters.Gap(UnitScale.C(document, ResourceStrings.afI()));
-			parameters.SecondAxis(ParseAxisMode(UnitScale.B(document, ResourceStrings.aIZ())));
+			parameters.Mode = ParseAlignment(UnitScale.B(document, ResourceStrings.ahL()));
+			parameters.LengthOne = UnitScale.C(document, ResourceStrings.Mt());
+			parameters.LengthTwo = UnitScale.C(document, ResourceStrings.aIl());
+			parameters.LengthThree = UnitScale.C(document, ResourceStrings.aIM());
+			parameters.LengthFour = UnitScale.C(document, ResourceStrings.aIm());
+			parameters.LengthFive = UnitScale.C(document, ResourceStrings.jb());
+			parameters.Spacing = UnitScale.C(document, ResourceStrings.aFu());
+			parameters.Axis = ParseAxisMode(UnitScale.B(document, ResourceStrings.aIx()));
+			parameters.Margin = UnitScale.C(document, ResourceStrings.aIY());
+			parameters.Label = UnitScale.B(document, ResourceStrings.zv());
+			parameters.Classification = ParseCategory(UnitScale.B(document, ResourceStrings.aIy()));
+			parameters.Gap = UnitScale.C(document, ResourceStrings.afI());
+			parameters.SecondAxis = ParseAxisMode(UnitScale.B(document, ResourceStrings.aIZ()));
 			parameters.Offset(UnitScale.C(document, ResourceStrings.aIz()));
 			double num = UnitScale.C(document, ResourceStrings.aFT());
 			double num2 = UnitScale.C(document, ResourceStrings.aFt());
 			double num3 = UnitScale.C(document, ResourceStrings.aFU());
-			parameters.Section().SetKind(ParsePatternKind(UnitScale.B(document, ResourceStrings.aFs()), num, num2));
-			parameters.Section().SetMode(ParseMarkerStyle(UnitScale.B(document, ResourceStrings.aiA()), UnitScale.c(document, ResourceStrings.aia())));
-			parameters.Section().GetPrimaryValues()[0] = UnitScale.C(document, ResourceStrings.aiB());
-			parameters.Section().GetPrimaryValues()[1] = UnitScale.C(document, ResourceStrings.aib());
-			parameters.Section().GetPrimaryValues()[2] = UnitScale.C(document, ResourceStrings.aiC());
-			parameters.Section().GetPrimaryValues()[3] = UnitScale.C(document, ResourceStrings.aic());
-			parameters.Section().GetPrimaryValues()[4] = UnitScale.C(document, ResourceStrings.aiD());
-			parameters.Section().GetPrimaryValues()[5] = UnitScale.C(document, ResourceStrings.aid());
-			parameters.Section().GetPrimaryValues()[6] = UnitScale.C(document, ResourceStrings.aiE());
-			parameters.Section().GetSecondaryValues()[0] = UnitScale.C(document, ResourceStrings.aie());
-			parameters.Section().GetSecondaryValues()[1] = UnitScale.C(document, ResourceStrings.aiF());
-			parameters.Section().GetSecondaryValues()[2] = UnitScale.C(document, ResourceStrings.aif());
-			parameters.Section().GetSecondaryValues()[3] = UnitScale.C(document, ResourceStrings.aiG());
-			parameters.Section().GetSecondaryValues()[4] = UnitScale.C(document, ResourceStrings.aig());
-			parameters.Section().GetSecondaryValues()[5] = UnitScale.C(document, ResourceStrings.aiH());
-			parameters.Section().GetSecondaryValues()[6] = UnitScale.C(document, ResourceStrings.aih());
-			parameters.Section().GetInnerSettings().SetCategory(ParseLeaderKey(UnitScale.B(document, ResourceStrings.afb())));
-			parameters.Section().GetInnerSettings().SetLength(UnitScale.C(document, ResourceStrings.afc()));
-			parameters.Section().GetInnerSettings().SetOffset(UnitScale.C(document, ResourceStrings.afD()));
-			parameters.Section().GetInnerSettings().SetAngle(UnitScale.C(document, ResourceStrings.afd()));
-			parameters.Section().GetInnerSettings().SetDepth(UnitScale.C(document, ResourceStrings.afE()));
-			parameters.Section().GetInnerSettings().SetRadius(UnitScale.C(document, ResourceStrings.afB()));
-			parameters.Section().GetInnerSettings().SetThickness(UnitScale.C(document, ResourceStrings.afA()));
-			parameters.Section().GetInnerSettings().SetPitch(UnitScale.C(document, ResourceStrings.afa()));
-			parameters.Section().GetInnerSettings().SetBias(UnitScale.C(document, ResourceStrings.aFZ()));
-			parameters.Section().GetInnerSettings().SetClearance(UnitScale.C(document, ResourceStrings.afG()));
-			parameters.Section().GetInnerSettings().SetShape((ShapeKind)((UnitScale.c(document, ResourceStrings.aFz()) == 1) ? 3 : 1));
+			parameters.Section.SetKind(ParsePatternKind(UnitScale.B(document, ResourceStrings.aFs()), num, num2));
+			parameters.Section.SetMode(ParseMarkerStyle(UnitScale.B(document, ResourceStrings.aiA()), UnitScale.c(document, ResourceStrings.aia())));
+			parameters.Section.GetPrimaryValues()[0] = UnitScale.C(document, ResourceStrings.aiB());
+			parameters.Section.GetPrimaryValues()[1] = UnitScale.C(document, ResourceStrings.aib());
+			parameters.Section.GetPrimaryValues()[2] = UnitScale.C(document, ResourceStrings.aiC());
+			parameters.Section.GetPrimaryValues()[3] = UnitScale.C(document, ResourceStrings.aic());
+			parameters.Section.GetPrimaryValues()[4] = UnitScale.C(document, ResourceStrings.aiD());
+			parameters.Section.GetPrimaryValues()[5] = UnitScale.C(document, ResourceStrings.aid());
+			parameters.Section.GetPrimaryValues()[6] = UnitScale.C(document, ResourceStrings.aiE());
+			parameters.Section.GetSecondaryValues()[0] = UnitScale.C(document, ResourceStrings.aie());
+			parameters.Section.GetSecondaryValues()[1] = UnitScale.C(document, ResourceStrings.aiF());
+			parameters.Section.GetSecondaryValues()[2] = UnitScale.C(document, ResourceStrings.aif());
+			parameters.Section.GetSecondaryValues()[3] = UnitScale.C(document, ResourceStrings.aiG());
+			parameters.Section.GetSecondaryValues()[4] = UnitScale.C(document, ResourceStrings.aig());
+			parameters.Section.GetSecondaryValues()[5] = UnitScale.C(document, ResourceStrings.aiH());
+			parameters.Section.GetSecondaryValues()[6] = UnitScale.C(document, ResourceStrings.aih());
+			parameters.Section.GetInnerSettings().SetCategory(ParseLeaderKey(UnitScale.B(document, ResourceStrings.afb())));
+			parameters.Section.GetInnerSettings().SetLength(UnitScale.C(document, ResourceStrings.afc()));
+			parameters.Section.GetInnerSettings().SetOffset(UnitScale.C(document, ResourceStrings.afD()));
+			parameters.Section.GetInnerSettings().SetAngle(UnitScale.C(document, ResourceStrings.afd()));
+			parameters.Section.GetInnerSettings().SetDepth(UnitScale.C(document, ResourceStrings.afE()));
+			parameters.Section.GetInnerSettings().SetRadius(UnitScale.C(document, ResourceStrings.afB()));
+			parameters.Section.GetInnerSettings().SetThickness(UnitScale.C(document, ResourceStrings.afA()));
+			parameters.Section.GetInnerSettings().SetPitch(UnitScale.C(document, ResourceStrings.afa()));
+			parameters.Section.GetInnerSettings().SetBias(UnitScale.C(document, ResourceStrings.aFZ()));
+			parameters.Section.GetInnerSettings().SetClearance(UnitScale.C(document, ResourceStrings.afG()));
+			parameters.Section.GetInnerSettings().SetShape((ShapeKind)((UnitScale.c(document, ResourceStrings.aFz()) == 1) ? 3 : 1));
 			if (UnitScale.c(document, ResourceStrings.aiI()) == 1)
 			{
-				parameters.Section().GetInnerSettings().SetMode(SideKind.Forward);
+				parameters.Section.GetInnerSettings().SetMode(SideKind.Forward);
 			}
 			else
 			{
-				parameters.Section().GetInnerSettings().SetMode(SideKind.Neutral);
+				parameters.Section.GetInnerSettings().SetMode(SideKind.Neutral);
 				// As in the fragment reader, a side flag other than 1 forces the pattern kind to
 				// None after it was parsed.
-				parameters.Section().SetKind(PatternKind.None);
+				parameters.Section.SetKind(PatternKind.None);
 			}
-			parameters.Section().GetInnerSettings().SetSide((ShapeKind)((UnitScale.c(document, ResourceStrings.aFy()) == 1) ? 2 : 1));
-			parameters.Section().SetColumns(num);
-			parameters.Section().SetRows(num2);
-			parameters.Section().SetLayers(num3);
-			parameters.Section().SetAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section().GetPrimaryValues()) ? 1 : 2));
-			parameters.Section().SetSecondAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section().GetSecondaryValues()) ? 1 : 2));
-			parameters.Section().SetOffsetX(UnitScale.C(document, ResourceStrings.aff()));
-			parameters.Section().SetOffsetY(UnitScale.C(document, ResourceStrings.afF()));
-			parameters.Section().SetSpacingX(UnitScale.C(document, ResourceStrings.aIt()));
-			parameters.Section().SetSpacingY(UnitScale.C(document, ResourceStrings.aIU()));
-			parameters.Justify(ParseJustification(UnitScale.B(document, ResourceStrings.aIR()), UnitScale.c(document, ResourceStrings.aii())));
-			parameters.ThirdAxis(ParseAxisMode(UnitScale.B(document, ResourceStrings.aiJ())));
-			parameters.Thickness(UnitScale.C(document, ResourceStrings.aij()));
-			parameters.MinimumValue(UnitScale.C(document, ResourceStrings.aIu()));
-			parameters.MaximumValue(UnitScale.C(document, ResourceStrings.aIV()));
-			parameters.ExtentOne(UnitScale.C(document, ResourceStrings.aIQ()));
-			parameters.ExtentTwo(UnitScale.C(document, ResourceStrings.aIp()));
-			parameters.ExtentThree(UnitScale.C(document, ResourceStrings.aIq()));
-			parameters.ExtentFour(UnitScale.C(document, ResourceStrings.aiK()));
-			parameters.Clearance(UnitScale.C(document, ResourceStrings.aik()));
-			parameters.Reserve(UnitScale.C(document, ResourceStrings.aiL()));
+			parameters.Section.GetInnerSettings().SetSide((ShapeKind)((UnitScale.c(document, ResourceStrings.aFy()) == 1) ? 2 : 1));
+			parameters.Section.SetColumns(num);
+			parameters.Section.SetRows(num2);
+			parameters.Section.SetLayers(num3);
+			parameters.Section.SetAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section.GetPrimaryValues()) ? 1 : 2));
+			parameters.Section.SetSecondAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section.GetSecondaryValues()) ? 1 : 2));
+			parameters.Section.SetOffsetX(UnitScale.C(document, ResourceStrings.aff()));
+			parameters.Section.SetOffsetY(UnitScale.C(document, ResourceStrings.afF()));
+			parameters.Section.SetSpacingX(UnitScale.C(document, ResourceStrings.aIt()));
+			parameters.Section.SetSpacingY(UnitScale.C(document, ResourceStrings.aIU()));
+			parameters.Justify = ParseJustification(UnitScale.B(document, ResourceStrings.aIR()), UnitScale.c(document, ResourceStrings.aii()));
+			parameters.ThirdAxis = ParseAxisMode(UnitScale.B(document, ResourceStrings.aiJ()));
+			parameters.Thickness = UnitScale.C(document, ResourceStrings.aij());
+			parameters.MinimumValue = UnitScale.C(document, ResourceStrings.aIu());
+			parameters.MaximumValue = UnitScale.C(document, ResourceStrings.aIV());
+			parameters.ExtentOne = UnitScale.C(document, ResourceStrings.aIQ());
+			parameters.ExtentTwo = UnitScale.C(document, ResourceStrings.aIp());
+			parameters.ExtentThree = UnitScale.C(document, ResourceStrings.aIq());
+			parameters.ExtentFour = UnitScale.C(document, ResourceStrings.aiK());
+			parameters.Clearance = UnitScale.C(document, ResourceStrings.aik());
+			parameters.Reserve = UnitScale.C(document, ResourceStrings.aiL());
 			int intAttribute = document.GetAttributes().GetIntAttribute(IntAttributeKey);
-			parameters.Alignment((ErrorLevel)intAttribute);
-			parameters.Placement((Layout)UnitScale.c(document, ResourceStrings.ail()));
-			parameters.Edge((Orientation2)UnitScale.c(document, ResourceStrings.aFS()));
-			parameters.Depth(UnitScale.C(document, ResourceStrings.aiM()));
+			parameters.Alignment = (ErrorLevel)intAttribute;
+			parameters.Placement = (Layout)UnitScale.c(document, ResourceStrings.ail());
+			parameters.Edge = (Orientation2)UnitScale.c(document, ResourceStrings.aFS());
+			parameters.Depth = UnitScale.C(document, ResourceStrings.aiM());
 			return parameters;
 		}
 
@@ -419,32 +419,32 @@ namespace App.Placement
 		public static FragmentParameterSet CreateFromSource(ElementSettings source)
 		{
 			FragmentParameterSet parameters = new FragmentParameterSet();
-			parameters.Label(source.Title());
-			parameters.Mode(ParseAlignment(source.Subtitle()));
-			parameters.LengthOne(source.Width());
-			parameters.LengthFive(source.Margin());
-			parameters.LengthTwo(source.Height());
-			parameters.LengthThree(source.Depth());
-			parameters.LengthFour(source.Spacing());
-			parameters.Spacing(source.Padding());
-			parameters.Section().SetKind(PatternKind.Linear);
-			parameters.Section().SetMode(MarkerStyle.aKL);
-			parameters.Classification(Category2.ajz);
-			int num = source.Columns();
-			if (parameters.Mode() == Alignment.ait)
+			parameters.Label = source.Title;
+			parameters.Mode = ParseAlignment(source.Subtitle);
+			parameters.LengthOne = source.Width;
+			parameters.LengthFive = source.Margin;
+			parameters.LengthTwo = source.Height;
+			parameters.LengthThree = source.Depth;
+			parameters.LengthFour = source.Spacing;
+			parameters.Spacing = source.Padding;
+			parameters.Section.SetKind(PatternKind.Linear);
+			parameters.Section.SetMode(MarkerStyle.aKL);
+			parameters.Classification = Category2.ajz;
+			int num = source.Columns;
+			if (parameters.Mode == Alignment.ait)
 			{
-				parameters.Section().SetKind(PatternKind.Circular);
-				parameters.Section().SetLayers(num);
+				parameters.Section.SetKind(PatternKind.Circular);
+				parameters.Section.SetLayers(num);
 			}
-			if (parameters.Mode() == Alignment.aiT && num == 8)
+			if (parameters.Mode == Alignment.aiT && num == 8)
 			{
-				parameters.Section().SetKind(PatternKind.LinearAround);
+				parameters.Section.SetKind(PatternKind.LinearAround);
 			}
-			if (parameters.Mode() == Alignment.aiU && num == 3)
+			if (parameters.Mode == Alignment.aiU && num == 3)
 			{
-				parameters.Section().SetKind(PatternKind.DisplacedThreeHoles);
+				parameters.Section.SetKind(PatternKind.DisplacedThreeHoles);
 			}
-			if (parameters.Section().GetKind() != PatternKind.Circular)
+			if (parameters.Section.GetKind() != PatternKind.Circular)
 			{
 				// The count-to-grid map here differs from CreateFragmentLayout for a count of 3:
 				// this method gives 2x2 and CreateFragmentLayout gives 1x1. Counts not listed
@@ -452,124 +452,124 @@ namespace App.Placement
 				switch (num)
 				{
 				case 8:
-					parameters.Section().SetColumns(3.0);
-					parameters.Section().SetRows(3.0);
+					parameters.Section.SetColumns(3.0);
+					parameters.Section.SetRows(3.0);
 					break;
 				case 6:
-					parameters.Section().SetColumns(3.0);
-					parameters.Section().SetRows(2.0);
+					parameters.Section.SetColumns(3.0);
+					parameters.Section.SetRows(2.0);
 					break;
 				case 4:
-					parameters.Section().SetColumns(2.0);
-					parameters.Section().SetRows(2.0);
+					parameters.Section.SetColumns(2.0);
+					parameters.Section.SetRows(2.0);
 					break;
 				case 3:
-					parameters.Section().SetColumns(2.0);
-					parameters.Section().SetRows(2.0);
+					parameters.Section.SetColumns(2.0);
+					parameters.Section.SetRows(2.0);
 					break;
 				case 2:
-					parameters.Section().SetColumns(2.0);
-					parameters.Section().SetRows(1.0);
+					parameters.Section.SetColumns(2.0);
+					parameters.Section.SetRows(1.0);
 					break;
 				}
 			}
-			double num2 = source.Angle();
-			double num3 = source.Thickness();
-			foreach (Parameter item in parameters.Section().GetPrimaryValues())
+			double num2 = source.Angle;
+			double num3 = source.Thickness;
+			foreach (Parameter item in parameters.Section.GetPrimaryValues())
 			{
 				item.Value = num2;
 			}
-			foreach (Parameter item2 in parameters.Section().GetSecondaryValues())
+			foreach (Parameter item2 in parameters.Section.GetSecondaryValues())
 			{
 				item2.Value = num3;
 			}
-			parameters.Section().SetAlignment(LayoutAlignment.aKj);
-			parameters.Section().SetSecondAlignment(LayoutAlignment.aKj);
-			parameters.Section().GetInnerSettings().SetPitch(source.Scale());
-			parameters.Gap(source.FontSize());
+			parameters.Section.SetAlignment(LayoutAlignment.aKj);
+			parameters.Section.SetSecondAlignment(LayoutAlignment.aKj);
+			parameters.Section.GetInnerSettings().SetPitch(source.Scale);
+			parameters.Gap = source.FontSize;
 			// Thickness and clearance are set only when positive. Zero or a negative value keeps
 			// the section default, not 20 as in the fragment reader.
-			if (source.Opacity() > 0.0)
+			if (source.Opacity > 0.0)
 			{
-				parameters.Section().GetInnerSettings().SetThickness(source.Opacity());
+				parameters.Section.GetInnerSettings().SetThickness(source.Opacity);
 			}
-			parameters.Section().SetOffsetY(source.Tilt());
-			parameters.Section().SetOffsetX(source.Shift());
-			if (source.Gap() > 0.0)
+			parameters.Section.SetOffsetY(source.Tilt);
+			parameters.Section.SetOffsetX(source.Shift);
+			if (source.Gap > 0.0)
 			{
-				parameters.Section().GetInnerSettings().SetClearance(source.Gap());
+				parameters.Section.GetInnerSettings().SetClearance(source.Gap);
 			}
-			parameters.Section().GetInnerSettings().SetMode((SideKind)source.Rows());
-			if ((int)parameters.Section().GetInnerSettings().GetMode() == 0)
+			parameters.Section.GetInnerSettings().SetMode((SideKind)source.Rows);
+			if ((int)parameters.Section.GetInnerSettings().GetMode() == 0)
 			{
-				parameters.Section().SetKind(PatternKind.None);
+				parameters.Section.SetKind(PatternKind.None);
 			}
-			ArrowPlacement placement = ParseArrowPlacement(source.Prefix());
+			ArrowPlacement placement = ParseArrowPlacement(source.Prefix);
 			// A placement of 0 means the prefix matched none of the key strings. The same text is
 			// then matched against the localized captions. Because ParseArrowPlacement returns aJB
 			// when nothing matches, this fallback runs only if aJB is 0.
 			if ((int)placement == 0)
 			{
-				placement = ParseLocalizedArrowPlacement(source.Prefix());
+				placement = ParseLocalizedArrowPlacement(source.Prefix);
 			}
 			switch (placement)
 			{
 			case ArrowPlacement.aJB:
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKq);
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKq);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKq);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKq);
 				break;
 			case ArrowPlacement.aJb:
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKR);
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
 				break;
 			case ArrowPlacement.aJC:
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKr);
-				parameters.Section().GetInnerSettings().SetBias(0.0);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKr);
+				parameters.Section.GetInnerSettings().SetBias(0.0);
 				break;
 			case ArrowPlacement.aJc:
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKR);
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKr);
-				parameters.Section().GetInnerSettings().SetBias(90.0);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKr);
+				parameters.Section.GetInnerSettings().SetBias(90.0);
 				break;
 			case ArrowPlacement.aJD:
-				parameters.Section().GetInnerSettings().SetShape(ShapeKind.aKS);
-				parameters.Section().GetInnerSettings().SetSide(ShapeKind.aKR);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKS);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
 				break;
 			}
-			parameters.Section().SetSpacingX(0.0 - source.Bias());
-			parameters.Section().SetSpacingY(0.0 - source.Weight());
-			parameters.ExtentTwo(source.LeftInset());
-			parameters.ExtentOne(source.RightInset());
-			parameters.ExtentThree(source.TopInset());
-			if (source.Level() == 0)
+			parameters.Section.SetSpacingX(0.0 - source.Bias);
+			parameters.Section.SetSpacingY(0.0 - source.Weight);
+			parameters.ExtentTwo = source.LeftInset;
+			parameters.ExtentOne = source.RightInset;
+			parameters.ExtentThree = source.TopInset;
+			if (source.Level == 0)
 			{
-				parameters.Justify(Justification.aJJ);
+				parameters.Justify = Justification.aJJ;
 			}
 			else
 			{
-				Justification justification = ParseJustification(source.Prefix(), source.Level());
+				Justification justification = ParseJustification(source.Prefix, source.Level);
 				// aJi is the result when nothing matched or the level is not 0 or 1. The second
 				// attempt uses the suffix text, not the prefix.
 				if (justification == Justification.aJi)
 				{
-					justification = ParseLocalizedJustification(source.Suffix(), source.Level());
+					justification = ParseLocalizedJustification(source.Suffix, source.Level);
 				}
-				parameters.Justify(justification);
+				parameters.Justify = justification;
 			}
-			parameters.ThirdAxis(AxisMode.aiW);
-			parameters.Thickness(0.0);
-			parameters.ExtentFour(30.0);
-			parameters.Clearance(0.0);
-			parameters.Reserve(0.0);
-			parameters.Placement(Layout.aJg);
-			parameters.MinimumValue(0.0 - source.Skew());
-			parameters.MaximumValue(0.0 - source.Drift());
+			parameters.ThirdAxis = AxisMode.aiW;
+			parameters.Thickness = 0.0;
+			parameters.ExtentFour = 30.0;
+			parameters.Clearance = 0.0;
+			parameters.Reserve = 0.0;
+			parameters.Placement = Layout.aJg;
+			parameters.MinimumValue = 0.0 - source.Skew;
+			parameters.MaximumValue = 0.0 - source.Drift;
 			// Edge is inverted: a nonzero sequence stores 0, and zero stores 1.
-			parameters.Edge((Orientation2)((source.Sequence() != 0) ? 0 : 1));
-			parameters.Depth(source.MaxValue());
+			parameters.Edge = (Orientation2)((source.Sequence != 0) ? 0 : 1);
+			parameters.Depth = source.MaxValue;
 			// An index of 1 stores alignment 0; any other index stores 1.
-			parameters.Alignment((ErrorLevel)((source.Index() == 1) ? 0 : 1));
+			parameters.Alignment = (ErrorLevel)((source.Index == 1) ? 0 : 1);
 			return parameters;
 		}
 
@@ -836,7 +836,7 @@ namespace App.Placement
 		/// </summary>
 		public static void ApplyBoundValue(FragmentSettings settings, FragmentParameterSet parameters)
 		{
-			parameters.Gap(settings.B());
+			parameters.Gap = settings.B();
 		}
 
 		/// <summary>
@@ -851,23 +851,23 @@ namespace App.Placement
 			string result = ResourceStrings.CachedText004();
 			if (parameters != null)
 			{
-				double value = parameters.LengthTwo().Value;
-				switch (parameters.Mode())
+				double value = parameters.LengthTwo.Value;
+				switch (parameters.Mode)
 				{
 				case Alignment.ais:
-					value = parameters.LengthFour().Value;
+					value = parameters.LengthFour.Value;
 					break;
 				case Alignment.ait:
-					value = parameters.LengthFive().Value;
+					value = parameters.LengthFive.Value;
 					break;
 				case Alignment.aiU:
-					if (parameters.LengthThree().Value > value)
+					if (parameters.LengthThree.Value > value)
 					{
-						value = parameters.LengthThree().Value;
+						value = parameters.LengthThree.Value;
 					}
 					break;
 				}
-				result = ((parameters.Mode() != Alignment.ait) ? (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthOne().Value + ResourceStrings.CachedText029() + parameters.Spacing().Value) : (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthFive().Value + ResourceStrings.CachedText029() + parameters.Spacing().Value));
+				result = ((parameters.Mode != Alignment.ait) ? (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value) : (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value));
 			}
 			return result;
 		}
@@ -888,7 +888,7 @@ namespace App.Placement
 		/// </summary>
 		public static string GetDimensionPrefix(FragmentParameterSet parameters)
 		{
-			switch (parameters.Mode())
+			switch (parameters.Mode)
 			{
 			case Alignment.aiS:
 				return ResourceStrings2.ResourceText0203();
@@ -916,27 +916,27 @@ namespace App.Placement
 			{
 				return;
 			}
-			double num = ParameterUtil.B(parameters.LengthTwo());
-			double num2 = ParameterUtil.B(parameters.Spacing());
-			double result = ParameterUtil.B(parameters.LengthOne());
-			switch (parameters.Mode())
+			double num = ParameterUtil.B(parameters.LengthTwo);
+			double num2 = ParameterUtil.B(parameters.Spacing);
+			double result = ParameterUtil.B(parameters.LengthOne);
+			switch (parameters.Mode)
 			{
 			case Alignment.ais:
-				num = ParameterUtil.B(parameters.LengthFour());
+				num = ParameterUtil.B(parameters.LengthFour);
 				break;
 			case Alignment.ait:
-				num = ParameterUtil.B(parameters.LengthFive());
+				num = ParameterUtil.B(parameters.LengthFive);
 				break;
 			case Alignment.aiU:
-				if (ParameterUtil.B(parameters.LengthThree()) > num)
+				if (ParameterUtil.B(parameters.LengthThree) > num)
 				{
-					num = ParameterUtil.B(parameters.LengthThree());
+					num = ParameterUtil.B(parameters.LengthThree);
 				}
 				break;
 			}
-			if (parameters.Mode() == Alignment.ait)
+			if (parameters.Mode == Alignment.ait)
 			{
-				result = ParameterUtil.B(parameters.LengthFive());
+				result = ParameterUtil.B(parameters.LengthFive);
 			}
 			first = result;
 			second = num2;
@@ -955,7 +955,7 @@ namespace App.Placement
 				// Classification 0 gives the order first, second, third with the ais separator
 				// before the last value. Any other classification gives second, first, third with
 				// CachedText029 separators only.
-				result = (((int)parameters.Classification() == 0) ? (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + first + ResourceStrings.CachedText029() + second + ResourceStrings.ais() + third) : (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + second + ResourceStrings.CachedText029() + first + ResourceStrings.CachedText029() + third));
+				result = (((int)parameters.Classification == 0) ? (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + first + ResourceStrings.CachedText029() + second + ResourceStrings.ais() + third) : (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + second + ResourceStrings.CachedText029() + first + ResourceStrings.CachedText029() + third));
 			}
 			return result;
 		}
@@ -969,23 +969,23 @@ namespace App.Placement
 			string result = ResourceStrings.CachedText004();
 			if (parameters != null)
 			{
-				double value = parameters.LengthTwo().Value;
-				switch (parameters.Mode())
+				double value = parameters.LengthTwo.Value;
+				switch (parameters.Mode)
 				{
 				case Alignment.ais:
-					value = parameters.LengthFour().Value;
+					value = parameters.LengthFour.Value;
 					break;
 				case Alignment.ait:
-					value = parameters.LengthFive().Value;
+					value = parameters.LengthFive.Value;
 					break;
 				case Alignment.aiU:
-					if (parameters.LengthThree().Value > value)
+					if (parameters.LengthThree.Value > value)
 					{
-						value = parameters.LengthThree().Value;
+						value = parameters.LengthThree.Value;
 					}
 					break;
 				}
-				result = ((parameters.Mode() != Alignment.ait) ? (((int)parameters.Classification() != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing().Value + ResourceStrings.CachedText029() + parameters.LengthOne().Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthOne().Value + ResourceStrings.CachedText029() + parameters.Spacing().Value + ResourceStrings.ais() + value)) : (((int)parameters.Classification() != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing().Value + ResourceStrings.CachedText029() + parameters.LengthFive().Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthFive().Value + ResourceStrings.CachedText029() + parameters.Spacing().Value + ResourceStrings.ais() + value)));
+				result = ((parameters.Mode != Alignment.ait) ? (((int)parameters.Classification != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing.Value + ResourceStrings.CachedText029() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value + ResourceStrings.ais() + value)) : (((int)parameters.Classification != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing.Value + ResourceStrings.CachedText029() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value + ResourceStrings.ais() + value)));
 			}
 			return result;
 		}
@@ -1111,7 +1111,7 @@ namespace App.Placement
 			{
 				num = ComputeSourceValue(inner);
 			}
-			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale())
+			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale)
 			{
 				// The offsets form a cumulative chain: each text starts where the previous ones
 				// end. For example, I=10 and i=15 put the i text at -10 and the E text at -25.
@@ -1119,7 +1119,7 @@ namespace App.Placement
 				options.c(0.0);
 				options.c(true);
 			}
-			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight())
+			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight)
 			{
 				options.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
 				options.D(0.0 - options.I());
@@ -1127,19 +1127,19 @@ namespace App.Placement
 			}
 			if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
 			{
-				if (!options.SnapToGrid())
+				if (!options.SnapToGrid)
 				{
 					options.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
 					options.C(0.0 - options.I() - options.i());
 					options.C(true);
 				}
-				if (settings.I() && !options.Flip())
+				if (settings.I() && !options.Flip)
 				{
 					options.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
 					options.e(true);
 				}
 			}
-			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror())
+			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror)
 			{
 				options.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
 				// This group starts at baseLength minus the source value. With baseLength 100,
@@ -1147,19 +1147,19 @@ namespace App.Placement
 				options.d(0.0 - num + baseLength.Value);
 				options.d(true);
 			}
-			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock())
+			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock)
 			{
 				options.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
 				options.E(0.0 - num + baseLength.Value + options.J());
 				options.E(true);
 			}
-			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip())
+			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip)
 			{
 				options.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
 				options.e(0.0 - num + baseLength.Value + options.J() + options.j());
 				options.e(true);
 			}
-			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded())
+			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded)
 			{
 				options.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
 				options.F(0.0 - num + baseLength.Value + options.J() + options.j() + options.K());
@@ -1176,37 +1176,37 @@ namespace App.Placement
 			{
 				num = ComputeSourceValue(inner);
 			}
-			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror())
+			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror)
 			{
 				options.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
 				options.d(0.0);
 				options.d(true);
 			}
-			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock())
+			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock)
 			{
 				options.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
 				options.E(0.0 - options.J());
 				options.E(true);
 			}
-			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip())
+			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip)
 			{
 				options.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
 				options.e(0.0 - options.J() - options.j());
 				options.e(true);
 			}
-			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded())
+			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded)
 			{
 				options.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
 				options.F(0.0 - options.J() - options.j() - options.K());
 				options.F(true);
 			}
-			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale())
+			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale)
 			{
 				options.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
 				options.c(0.0 - num + baseLength.Value);
 				options.c(true);
 			}
-			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight())
+			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight)
 			{
 				options.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
 				options.D(0.0 - num + baseLength.Value + options.I());
@@ -1214,13 +1214,13 @@ namespace App.Placement
 			}
 			if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
 			{
-				if (!options.SnapToGrid())
+				if (!options.SnapToGrid)
 				{
 					options.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
 					options.C(0.0 - num + baseLength.Value + options.I() + options.i());
 					options.C(true);
 				}
-				if (settings.I() && !options.Flip())
+				if (settings.I() && !options.Flip)
 				{
 					options.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
 					options.e(true);
@@ -1455,32 +1455,32 @@ namespace App.Placement
 		{
 			// The kind is stored by its enum name, so renaming an enum member changes the saved
 			// text.
-			TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afC(), (TextParameter)style.Kind().ToString());
+			TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afC(), (TextParameter)style.Kind.ToString());
 			// Kind 0 writes the given length and offset. Kind aKE writes style limits and a fixed
 			// 30. Any other kind leaves these variables as they were.
-			if ((int)style.Kind() == 0)
+			if ((int)style.Kind == 0)
 			{
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFu(), length);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFV(), offset);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFv(), length);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFW(), 0.0);
-				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFw(), style.Weight());
-				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFX(), style.Margin2());
-				TFlexExtensions.SetParameter(fragment, ResourceStrings.aGd(), style.Pressure());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFw(), style.Weight);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFX(), style.Margin2);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aGd(), style.Pressure);
 			}
-			else if (style.Kind() == FragmentKind.aKE)
+			else if (style.Kind == FragmentKind.aKE)
 			{
-				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFu(), style.Limit());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFu(), style.Limit);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFV(), 0.0);
-				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFv(), style.OffsetB());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFv(), style.OffsetB);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFW(), 30.0);
-				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFw(), style.Weight());
-				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFX(), style.Margin2());
-				TFlexExtensions.SetParameter(fragment, ResourceStrings.aGd(), style.Pressure());
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFw(), style.Weight);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFX(), style.Margin2);
+				TFlexExtensions.SetParameter(fragment, ResourceStrings.aGd(), style.Pressure);
 			}
 			// Uses the same keys as ParseLeaderKey so the format can be read back. Formats not
 			// listed write nothing.
-			switch (style.Format())
+			switch (style.Format)
 			{
 			case ItemFormat.aKB:
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.nb());
@@ -1498,13 +1498,13 @@ namespace App.Placement
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afy());
 				break;
 			}
-			TFlexExtensions.SetParameter(fragment, ResourceStrings.afa(), style.Length());
-			TFlexExtensions.SetParameter(fragment, ResourceStrings.afB(), style.OffsetA());
-			TFlexExtensions.SetParameter(fragment, ResourceStrings.afc(), style.Duration());
-			TFlexExtensions.SetParameter(fragment, ResourceStrings.afD(), style.Delay());
-			TFlexExtensions.SetParameter(fragment, ResourceStrings.afd(), style.Rate());
-			TFlexExtensions.SetParameter(fragment, ResourceStrings.afE(), style.GapA());
-			TFlexExtensions.SetParameter(fragment, ResourceStrings.afe(), style.Inverted() ? 1.0 : 0.0);
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afa(), style.Length);
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afB(), style.OffsetA);
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afc(), style.Duration);
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afD(), style.Delay);
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afd(), style.Rate);
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afE(), style.GapA);
+			TFlexExtensions.SetParameter(fragment, ResourceStrings.afe(), style.Inverted ? 1.0 : 0.0);
 			((ModelObject)fragment).Regenerate(true);
 		}
 	}

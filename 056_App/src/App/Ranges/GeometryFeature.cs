@@ -395,7 +395,7 @@ namespace App.Ranges
             ComputeLcs();
             // The main fragment is rebuilt when the options are visible, or when the context is
             // hidden or disabled. Otherwise the fragment from an earlier build is kept.
-            if (GetOptions().IsVisible() || !_context.IsVisible || !_context.IsEnabled)
+            if (GetOptions().IsVisible || !_context.IsVisible || !_context.IsEnabled)
             {
                 _mainFragment = BuildMainFragment();
             }
@@ -438,7 +438,7 @@ namespace App.Ranges
             {
                 BuildResults(document, withSecondary);
             }
-            if (GetOptions().IsVisible() || !_context.IsVisible || !_context.IsEnabled)
+            if (GetOptions().IsVisible || !_context.IsVisible || !_context.IsEnabled)
             {
                 CreateBooleanOperation();
             }
@@ -461,7 +461,7 @@ namespace App.Ranges
         private SketchElement CreateBooleanOperation()
         {
             BooleanOperation booleanOperation = new BooleanOperation(_document);
-            if (_mainFragment != null && _mainFragment.Operation() != null)
+            if (_mainFragment != null && _mainFragment.Operation != null)
             {
                 if (_resultId != _operationId)
                 {
@@ -472,7 +472,7 @@ namespace App.Ranges
                 {
                     booleanOperation.FirstOperands.Add(_operation);
                 }
-                booleanOperation.SecondOperands.Add(_mainFragment.Operation());
+                booleanOperation.SecondOperands.Add(_mainFragment.Operation);
                 booleanOperation.Function = BooleanOperation.FunctionType.Difference;
                 booleanOperation.Regenerate(false);
                 _resultId = (ulong)booleanOperation.ObjectId;
@@ -491,7 +491,7 @@ namespace App.Ranges
             {
                 return new ReadOnlyCollection<SketchElement>(list);
             }
-            return FragmentBuilder.BuildFragmentsForOperation(_document, fragment, _context.Header(), _context.Layout(), GetParameterB(), GetSink(), _context.ColumnIndex == 1, GetTolerance(), _context.Style, GetOptions().Index());
+            return FragmentBuilder.BuildFragmentsForOperation(_document, fragment, _context.Header(), _context.Layout(), GetParameterB(), GetSink(), _context.ColumnIndex == 1, GetTolerance(), _context.Style, GetOptions().Index);
         }
 
         /// <summary>
