@@ -799,7 +799,7 @@ namespace App.Ranges
                             if (operation != null)
                             {
                                 var sect = MeasureSection(_document, path, operation, allegedEdge, crdFinish, firstModelRayPoint, finishModelRayPoint, modelFaceNoEx, modelFaceIn, wokplaneNoEx, wokplaneIn,
-                                    _options.BaseValue, _options.RowIndex, sizeLenght, sizeHeight, item, i, _options.Items()[item.Index + 1].OffsetX, _options.Items()[item.Index + 1].OffsetY);
+                                    _options.BaseValue(), _options.RowIndex, sizeLenght, sizeHeight, item, i, _options.Items()[item.Index + 1].OffsetX, _options.Items()[item.Index + 1].OffsetY);
                                 // A key of 0 marks a failed measurement (no intersections, or no
                                 // section coordinate system), so that result is skipped.
                                 if (sect.GetKey() != 0)
@@ -894,7 +894,7 @@ namespace App.Ranges
                     axisTrans = VectorMath.GetLcs(_document, (ObjectId)_metrics[0].GetKey());
 
                     endSection = CreateSectionLcs(_document, axisTrans.Geometry.Origin, allegedEdge,crdFinish,firstModelRayPoint,finishModelRayPoint, modelFaceIn, wokplaneIn, modelFaceNoEx, wokplaneNoEx,
-                 _options.BaseValue, _options.RowIndex, _options.Items().Last().OffsetX, _options.Items().Last().OffsetY);
+                 _options.BaseValue(), _options.RowIndex, _options.Items().Last().OffsetX, _options.Items().Last().OffsetY);
 
                     var surfaceNoEx = (modelFaceNoEx != null) ? modelFaceNoEx.Geometry.Surface : wokplaneNoEx?.Geometry.Surface;
 

@@ -9,5 +9,8 @@ namespace TFlex.Model.Model3D
         public ModelPlane Plane { get; set; }
 
         public ModelDirection Direction { get; set; }
-    }
+    
+        /// <summary>The work plane as a surface (a plane surface through Plane); null while it has no plane.</summary>
+        public BaseSurface Surface => Plane != null ? new PlaneSurface(Plane) : null;
+}
 }
