@@ -6,6 +6,7 @@ namespace TFlex.Dialogs
     public enum LabelPosition
     {
         Top,
-        Left
+        Left,
+        Center,
     }
 }

@@ -18,5 +18,7 @@ namespace TFlex.Dialogs
         public bool AutoAddLabelColon { get; set; } = true;
 
         public string Label { get; set; }
-    }
+    
+        public LabelPosition LabelPosition { get; set; }
+}
 }

@@ -32,5 +32,11 @@ namespace TFlex.Model
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
-    }
+    
+        /// <summary>Keeps a whole number under the name (held as its invariant text).</summary>
+        public void SetIntAttribute(string name, int value)
+        {
+            texts[name] = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+}
 }

@@ -55,7 +55,7 @@ namespace App.Dialogs
                         this.secondaryInput.ManyValuesText = value.ToString();
                         if (value.Parameter != null)
                         {
-                            this.secondaryInput.Value = a.ParameterUtil.B(value.Parameter);
+                            this.secondaryInput.Value = a.ParameterUtil.ToDouble(value.Parameter);
                         }
                     }
                     else
@@ -90,7 +90,7 @@ namespace App.Dialogs
                         this.primaryInput.ManyValuesText = value.ToString();
                         if (value.Parameter != null)
                         {
-                            this.primaryInput.Value = a.ParameterUtil.B(value.Parameter);
+                            this.primaryInput.Value = a.ParameterUtil.ToDouble(value.Parameter);
                         }
                     }
                     else

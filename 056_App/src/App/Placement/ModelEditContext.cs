@@ -245,20 +245,20 @@ namespace App.Placement
             // With the default placement the spacing counts twice, for example a spacing of 5
             // gives 10.
             if (Source.GetSourceData().Placement == default)
-                spacing = ParameterUtil.Add(spacing, Source.GetSourceData().Spacing);
+                spacing = global::App.Controls.ParameterExtensions.Add(spacing, Source.GetSourceData().Spacing);
 
             if (side == TextResources.LabelSix)
             {
                 startParameter = ReadLinkParameter(ParameterId.Angle);
                 if (Source.GetSourceData().Alignment == ErrorLevel.Warning)
-                    endParameter = ParameterUtil.Add(ReadLinkParameter(ParameterId.AngleAlt), spacing);
+                    endParameter = global::App.Controls.ParameterExtensions.Add(ReadLinkParameter(ParameterId.AngleAlt), spacing);
                 else
                     endParameter = ReadLinkParameter(ParameterId.AngleAlt);
             }
             else if (side == TextResources.LabelSeven)
             {
                 if (Source.GetSourceData().Alignment == ErrorLevel.Warning)
-                    startParameter = ParameterUtil.Add(ReadLinkParameter(ParameterId.Angle), spacing);
+                    startParameter = global::App.Controls.ParameterExtensions.Add(ReadLinkParameter(ParameterId.Angle), spacing);
                 else
                     startParameter = ReadLinkParameter(ParameterId.Angle);
                 endParameter = ReadLinkParameter(ParameterId.AngleAlt);

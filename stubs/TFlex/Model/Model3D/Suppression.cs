@@ -13,5 +13,15 @@ namespace TFlex.Model.Model3D
         public bool Suppressed { get; }
 
         public bool Suppress => Suppressed;
-    }
+    
+        /// <summary>Suppression driven by a variable: suppressed while the variable's value is not 0.</summary>
+        public Suppression(TFlex.Model.Variable variable)
+        {
+            Variable = variable;
+            Suppressed = variable != null && variable.RealValue != 0.0;
+        }
+
+        /// <summary>The variable the suppression follows; null for a fixed one.</summary>
+        public TFlex.Model.Variable Variable { get; }
+}
 }
