@@ -319,15 +319,15 @@ namespace Paths
                 // For the aKE kind, the extent comes from the style (Limit, or OffsetB when
                 // Inverted) instead of the measured Scale. Entries past the style array always use
                 // Scale.
-                if(l < c.Styles().Count() && c.Styles()[l].Kind() == FragmentKind.aKE)
+                if(l < c.SpecificationEntries().Count() && c.SpecificationEntries()[l].Kind() == FragmentKind.aKE)
                 {
-                    if(!c.Styles()[l].Inverted())
+                    if(!c.SpecificationEntries()[l].Inverted())
                     {
-                        m = c.Styles()[l].Limit();
+                        m = c.SpecificationEntries()[l].Limit();
                     }
                     else
                     {
-                        m = c.Styles()[l].OffsetB();
+                        m = c.SpecificationEntries()[l].OffsetB();
                     }
                 }
                 else
@@ -351,12 +351,12 @@ namespace Paths
         /// </summary>
         private static bool HasOuterType(FragmentSettings c, int d)
         {
-            if(c == null ||c.Styles() == null ||c.Styles().Count() == 0)
+            if(c == null ||c.SpecificationEntries() == null ||c.SpecificationEntries().Count() == 0)
             {
                 return false;
             }
 
-            return AnyFragmentWithType(c.Styles(), d);
+            return AnyFragmentWithType(c.SpecificationEntries(), d);
         }
 
         /// <summary>
@@ -377,14 +377,14 @@ namespace Paths
 
             // Styles()[0] is read before any check, so Styles must hold at least one entry
             // whenever c is not null. d is also dereferenced (d.Count), so it must not be null.
-            var l = c.Styles()[0];
+            var l = c.SpecificationEntries()[0];
             var m = GetMaxExtent(c, d);
             var n = HasOuterType(c, d.Count);
             var o = new DrawingOptions();
             var p = 0d;
             // Flat, strip, sheet and rod main profiles get no base length, so p stays 0 and the
             // full extent is used.
-            if(c.HasMainProfile() && c.MainProfile() != null && c.MainProfile().ProfileType() != ConnectorType.Flat && c.MainProfile().ProfileType() != ConnectorType.FlatStrip && c.MainProfile().ProfileType() != ConnectorType.FlatSheet && c.MainProfile().ProfileType() != ConnectorType.Rod)
+            if(c.HasBuildingElementPartFragment() && c.BuildingElementPartDesignation() != null && c.BuildingElementPartDesignation().GetCategory() != ConnectorType.Flat && c.BuildingElementPartDesignation().GetCategory() != ConnectorType.FlatStrip && c.BuildingElementPartDesignation().GetCategory() != ConnectorType.FlatSheet && c.BuildingElementPartDesignation().GetCategory() != ConnectorType.Rod)
             {
                 p = GetBaseLength(l);
             }
@@ -401,12 +401,12 @@ namespace Paths
                 s = m - p;
             }
 
-            if(c.HasFirstProfile() && c.FirstProfile() != null && !string.IsNullOrWhiteSpace(c.FirstProfile().Path()) && !o.AutoScale)
+            if(c.HasStructuralElementPartFragment() && c.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.StructuralElementPartDesignation().GetPath()) && !o.AutoScale)
             {
                 // Each catalog width is added to all three totals. Its offset is the negative sum
                 // of the widths placed before it, so the parts stack in order: first, then second,
                 // then the main part.
-                o.AutoScaleValue(GetDistanceFromDocument(c.FirstProfile().Path(), c.FirstProfile().KeyParameter(), c.CatalogValue()));
+                o.AutoScaleValue(GetDistanceFromDocument(c.StructuralElementPartDesignation().GetPath(), c.StructuralElementPartDesignation().GetTag(), c.SheetThickness()));
                 o.AutoScaleOffset(0);
                 o.AutoScale = true;
                 q += o.AutoScaleValue();
@@ -414,9 +414,9 @@ namespace Paths
                 s += o.AutoScaleValue();
             }
 
-            if(c.HasSecondProfile() && c.SecondProfile() != null && !string.IsNullOrWhiteSpace(c.SecondProfile().Path()) && !o.Highlight)
+            if(c.HasComponentFragment() && c.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(c.ComponentDesignation().GetPath()) && !o.Highlight)
             {
-                o.HighlightValue(GetDistanceFromDocument(c.SecondProfile().Path(), c.SecondProfile().KeyParameter(), c.CatalogValue()));
+                o.HighlightValue(GetDistanceFromDocument(c.ComponentDesignation().GetPath(), c.ComponentDesignation().GetTag(), c.SheetThickness()));
                 o.HighlightOffset(0 - o.AutoScaleValue());
                 o.Highlight = true;
                 q += o.HighlightValue();
@@ -424,21 +424,21 @@ namespace Paths
                 s += o.HighlightValue();
             }
 
-            if(c.HasMainProfile() && c.MainProfile() != null && !string.IsNullOrWhiteSpace(c.MainProfile().Path()))
+            if(c.HasBuildingElementPartFragment() && c.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.BuildingElementPartDesignation().GetPath()))
             {
                 if(!o.SnapToGrid)
                 {
                     // The main profile adds a database height: three times the height is taken off
                     // the max total when an aKE style is present, or added to it when the
                     // side-profile conditions below hold.
-                    o.SnapToGridValue(LookupDatabaseValue(c.MainProfile().Path(), c.MainProfile().KeyParameter(), c.CatalogValue()));
+                    o.SnapToGridValue(LookupDatabaseValue(c.BuildingElementPartDesignation().GetPath(), c.BuildingElementPartDesignation().GetTag(), c.SheetThickness()));
                     o.SnapToGridOffset(0 - o.AutoScaleValue() - o.HighlightValue());
                     o.SnapToGrid = true;
                     if(n)
                     {
                         r -= 3 * o.SnapToGridValue();
                     }
-                    else if((c.HasFifthProfile() && c.FifthProfile() != null && c.FifthProfile().ProfileType() != ConnectorType.Channel && c.FifthProfile().ProfileType() != ConnectorType.BentChannel) || (c.HasSixthProfile() && c.SixthProfile() != null && c.SixthProfile().ProfileType() != ConnectorType.Channel && c.SixthProfile().ProfileType() != ConnectorType.BentChannel) || (c.UseMainHeight() || (c.HasThirdProfile() && !c.HasFifthProfile() && !c.HasSixthProfile()) || (c.HasFourthProfile() && !c.HasFifthProfile() && !c.HasSixthProfile())))
+                    else if((c.HasPartFragment() && c.PartDesignation() != null && c.PartDesignation().GetCategory() != ConnectorType.Channel && c.PartDesignation().GetCategory() != ConnectorType.BentChannel) || (c.HasWorkshopPartFragment() && c.WorkshopPartDesignation() != null && c.WorkshopPartDesignation().GetCategory() != ConnectorType.Channel && c.WorkshopPartDesignation().GetCategory() != ConnectorType.BentChannel) || (c.IsMaterialGroupDetected() || (c.HasAssemblyFragment() && !c.HasPartFragment() && !c.HasWorkshopPartFragment()) || (c.HasSubassemblyFragment() && !c.HasPartFragment() && !c.HasWorkshopPartFragment())))
                     {
                         r += 3 * o.SnapToGridValue();
                     }
@@ -447,18 +447,18 @@ namespace Paths
                 // With UseMainHeight, the Flip slot holds the main profile's height. This also
                 // keeps the fifth-profile block below from running, because that block requires
                 // !Flip.
-                if(c.UseMainHeight() && !o.Flip)
+                if(c.IsMaterialGroupDetected() && !o.Flip)
                 {
-                    o.FlipValue(LookupHeightValue(c.MainProfile().Path(), c.MainProfile().KeyParameter(), c.CatalogValue()));
+                    o.FlipValue(LookupHeightValue(c.BuildingElementPartDesignation().GetPath(), c.BuildingElementPartDesignation().GetTag(), c.SheetThickness()));
                     o.Flip = true;
                     q += o.FlipValue();
                     r += o.FlipValue();
                 }
             }
 
-            if(c.HasThirdProfile() && c.ThirdProfile() != null && !string.IsNullOrWhiteSpace(c.ThirdProfile().Path()) && !o.Mirror)
+            if(c.HasAssemblyFragment() && c.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(c.AssemblyDesignation().GetPath()) && !o.Mirror)
             {
-                o.MirrorValue(GetDistanceFromDocument(c.ThirdProfile().Path(), c.ThirdProfile().KeyParameter(), c.CatalogValue()));
+                o.MirrorValue(GetDistanceFromDocument(c.AssemblyDesignation().GetPath(), c.AssemblyDesignation().GetTag(), c.SheetThickness()));
                 // The third and fourth offsets count from the extent minus the base length. For
                 // example, with m = 120, p = 5 and a mirror width of 40, the fourth profile starts
                 // at 155.
@@ -469,9 +469,9 @@ namespace Paths
                 s += o.MirrorValue();
             }
 
-            if(c.HasFourthProfile() && c.FourthProfile() != null && !string.IsNullOrWhiteSpace(c.FourthProfile().Path()) && !o.Lock)
+            if(c.HasSubassemblyFragment() && c.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(c.SubassemblyDesignation().GetPath()) && !o.Lock)
             {
-                o.LockValue(GetDistanceFromDocument(c.FourthProfile().Path(), c.FourthProfile().KeyParameter(), c.CatalogValue()));
+                o.LockValue(GetDistanceFromDocument(c.SubassemblyDesignation().GetPath(), c.SubassemblyDesignation().GetTag(), c.SheetThickness()));
                 o.LockOffset(0 - p + m + o.MirrorValue());
                 o.Lock = true;
                 q += o.LockValue();
@@ -481,9 +481,9 @@ namespace Paths
 
             // The fifth profile fills Flip only when the main height is not used. Its value is a
             // width for channels and a height otherwise.
-            if(c.HasFifthProfile() && c.FifthProfile() != null && !string.IsNullOrWhiteSpace(c.FifthProfile().Path()) && (!c.UseMainHeight() && !o.Flip))
+            if(c.HasPartFragment() && c.PartDesignation() != null && !string.IsNullOrWhiteSpace(c.PartDesignation().GetPath()) && (!c.IsMaterialGroupDetected() && !o.Flip))
             {
-                o.FlipValue(GetDatabaseValueByType(c.FifthProfile().Path(), c.FifthProfile().KeyParameter(), c.CatalogValue(), c.FifthProfile().ProfileType()));
+                o.FlipValue(GetDatabaseValueByType(c.PartDesignation().GetPath(), c.PartDesignation().GetTag(), c.SheetThickness(), c.PartDesignation().GetCategory()));
                 o.FlipOffset(0 - p + m + o.MirrorValue() + o.LockValue());
                 o.Flip = true;
                 q += o.FlipValue();
@@ -492,9 +492,9 @@ namespace Paths
 
             // Rounded and Flip add to the min and max totals only. The step total s keeps only the
             // widths.
-            if(c.HasSixthProfile() && c.SixthProfile() != null && !string.IsNullOrWhiteSpace(c.SixthProfile().Path()) && !o.Rounded)
+            if(c.HasWorkshopPartFragment() && c.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(c.WorkshopPartDesignation().GetPath()) && !o.Rounded)
             {
-                o.RoundedValue(GetDatabaseValueByType(c.SixthProfile().Path(), c.SixthProfile().KeyParameter(), c.CatalogValue(), c.SixthProfile().ProfileType()));
+                o.RoundedValue(GetDatabaseValueByType(c.WorkshopPartDesignation().GetPath(), c.WorkshopPartDesignation().GetTag(), c.SheetThickness(), c.WorkshopPartDesignation().GetCategory()));
                 o.RoundedOffset(0 - p + m + o.MirrorValue() + o.LockValue() + o.FlipValue());
                 o.Rounded = true;
                 q += o.RoundedValue();
@@ -503,7 +503,7 @@ namespace Paths
 
             // Results are written only when a main profile path exists. The min total is rounded
             // to 3 decimals, while the max and step totals are left unrounded.
-            if(c.HasMainProfile() && c.MainProfile() != null && !string.IsNullOrWhiteSpace(c.MainProfile().Path()))
+            if(c.HasBuildingElementPartFragment() && c.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.BuildingElementPartDesignation().GetPath()))
             {
                 k.MinValue = Math.Round(q, 3);
                 k.MaxValue = r;
@@ -1100,12 +1100,12 @@ namespace Paths
                 d.Geometry().State((DisplayState)c.Section.ShapeCode());
                 // Both resets are guarded by RowPosition > 0 and the array bounds, so an
                 // out-of-range k is skipped without error.
-                if(d.RowPosition > 0 && d.Header().Styles().Count() > k)
+                if(d.RowPosition > 0 && d.Header().SpecificationEntries().Count() > k)
                 {
-                    d.Header().Styles()[k].Kind(FragmentKind.aKd);
-                    d.Header().Styles()[k].Format(ItemFormat.Standard);
-                    d.Header().Styles()[k].Inverted(false);
-                    d.Header().Styles()[k].Hidden(false);
+                    d.Header().SpecificationEntries()[k].Kind(FragmentKind.aKd);
+                    d.Header().SpecificationEntries()[k].Format(ItemFormat.Standard);
+                    d.Header().SpecificationEntries()[k].Inverted(false);
+                    d.Header().SpecificationEntries()[k].Hidden(false);
                 }
 
                 if(d.RowPosition > 0 && d.Items().Count > k + 1)
@@ -1151,11 +1151,11 @@ namespace Paths
 
             if(d.Direction == ViewKind.Top)
             {
-                if(d.RowPosition > 0 && d.Header().Styles().Count() > k)
+                if(d.RowPosition > 0 && d.Header().SpecificationEntries().Count() > k)
                 {
                     // In the top view, style k and the thickness of item k + 1 both take the
                     // section height, which keeps the style length and the item thickness equal.
-                    d.Header().Styles()[k].Length(c.Section.Dimensions().Height().Value);
+                    d.Header().SpecificationEntries()[k].Length(c.Section.Dimensions().Height().Value);
                 }
 
                 if(d.RowPosition > 0 && d.Items().Count() > k + 1)
@@ -1591,22 +1591,22 @@ namespace Paths
                     // with a scale of 120 and a base of 5, the line shows 115.
                     if(n == 1)
                     {
-                        r = GetBaseLength(c.Styles()[o]);
+                        r = GetBaseLength(c.SpecificationEntries()[o]);
                     }
 
                     // Kind 0 shows the measured offset. Other kinds show Limit, or OffsetB when
                     // Inverted, which is the same choice GetMaxExtent makes.
-                    if(c.Styles()[o].Kind() == 0)
+                    if(c.SpecificationEntries()[o].Kind() == 0)
                     {
                         l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.OffsetLabel() + Math.Round(q.Scale - r, 2);
                     }
-                    else if(c.Styles()[o].Inverted() == false)
+                    else if(c.SpecificationEntries()[o].Inverted() == false)
                     {
-                        l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.LimitLabel() + Math.Round(c.Styles()[o].Limit(), 2);
+                        l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.LimitLabel() + Math.Round(c.SpecificationEntries()[o].Limit(), 2);
                     }
                     else
                     {
-                        l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.AltLimitLabel() + Math.Round(c.Styles()[o].OffsetB(), 2);
+                        l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.AltLimitLabel() + Math.Round(c.SpecificationEntries()[o].OffsetB(), 2);
                     }
 
                     n++;
@@ -1628,7 +1628,7 @@ namespace Paths
             {
                 // When the fifth profile is a channel and the main height is not used, the flip
                 // value is a catalog width and is labelled as depth. Otherwise it is a height.
-                if(!c.UseMainHeight() && (c.FifthProfile().ProfileType() == ConnectorType.Channel || c.FifthProfile().ProfileType() == ConnectorType.BentChannel))
+                if(!c.IsMaterialGroupDetected() && (c.PartDesignation().GetCategory() == ConnectorType.Channel || c.PartDesignation().GetCategory() == ConnectorType.BentChannel))
                 {
                     l += Environment.NewLine + ResourceStrings.DepthLabel() + Math.Round(d.FlipValue(), 2);
                 }
@@ -1640,7 +1640,7 @@ namespace Paths
 
             if(d.Rounded)
             {
-                if(c.SixthProfile().ProfileType() == ConnectorType.Channel || c.SixthProfile().ProfileType() == ConnectorType.BentChannel)
+                if(c.WorkshopPartDesignation().GetCategory() == ConnectorType.Channel || c.WorkshopPartDesignation().GetCategory() == ConnectorType.BentChannel)
                 {
                     l += Environment.NewLine + ResourceStrings.DepthLabel() + Math.Round(d.RoundedValue(), 2);
                 }
@@ -1662,7 +1662,7 @@ namespace Paths
         public static RangeSettings BuildDimensionResultWithLabel(FragmentSettings c, List<DisplayOptions> d)
         {
             var k = new RangeSettings();
-            if(c.MainProfile() == null ||!c.HasMainProfile())
+            if(c.BuildingElementPartDesignation() == null ||!c.HasBuildingElementPartFragment())
             {
                 return k;
             }
@@ -1670,13 +1670,13 @@ namespace Paths
             var l = false;
             // The flag is true when a fifth or sixth profile that is not a channel is present, or
             // when a third or fourth profile is present with no fifth or sixth.
-            if((c.HasFifthProfile() && c.FifthProfile() != null && c.FifthProfile().ProfileType() != ConnectorType.Channel && c.FifthProfile().ProfileType() != ConnectorType.BentChannel) || (c.HasSixthProfile() && c.SixthProfile() != null && c.SixthProfile().ProfileType() != ConnectorType.Channel && c.SixthProfile().ProfileType() != ConnectorType.BentChannel) || (c.HasThirdProfile() && !c.HasFifthProfile() && !c.HasSixthProfile()) || (c.HasFourthProfile() && !c.HasFifthProfile() && !c.HasSixthProfile()))
+            if((c.HasPartFragment() && c.PartDesignation() != null && c.PartDesignation().GetCategory() != ConnectorType.Channel && c.PartDesignation().GetCategory() != ConnectorType.BentChannel) || (c.HasWorkshopPartFragment() && c.WorkshopPartDesignation() != null && c.WorkshopPartDesignation().GetCategory() != ConnectorType.Channel && c.WorkshopPartDesignation().GetCategory() != ConnectorType.BentChannel) || (c.HasAssemblyFragment() && !c.HasPartFragment() && !c.HasWorkshopPartFragment()) || (c.HasSubassemblyFragment() && !c.HasPartFragment() && !c.HasWorkshopPartFragment()))
             {
                 l = true;
             }
 
             k = BuildDimensionResult(c, d);
-            k.MaxValue = VectorMath.AdjustHeight(c.MainProfile().Path(), c.CatalogValue(), k.MaxValue, l);
+            k.MaxValue = VectorMath.AdjustHeight(c.BuildingElementPartDesignation().GetPath(), c.SheetThickness(), k.MaxValue, l);
             return k;
         }
 
@@ -1689,7 +1689,7 @@ namespace Paths
             for(var d = 1; d < c.Items().Count; d++)
             {
                 var k = c.Items()[d].Thickness.Value;
-                c.Header().Styles()[d - 1].Length(k);
+                c.Header().SpecificationEntries()[d - 1].Length(k);
             }
         }
 
@@ -1699,9 +1699,9 @@ namespace Paths
         /// <param name="c">Параметры профиля</param>
         public static void CopyValuesToSegments(PatternSettings c)
         {
-            for(var d = 0; d < c.Header().Styles().Length; d++)
+            for(var d = 0; d < c.Header().SpecificationEntries().Length; d++)
             {
-                var k = c.Header().Styles()[d].Length();
+                var k = c.Header().SpecificationEntries()[d].Length();
                 c.Items()[d + 1].Thickness.Value = k;
             }
         }
@@ -1803,156 +1803,156 @@ namespace Paths
             var k = ChangeFlags.None;
             // Styles are compared by index up to c's length, so d must have at least as many
             // styles.
-            for(var l = 0; l < c.Styles().Length; l++)
+            for(var l = 0; l < c.SpecificationEntries().Length; l++)
             {
                 // The != operator on the style and profile types decides what counts as changed.
-                if(c.Styles()[l] != d.Styles()[l])
+                if(c.SpecificationEntries()[l] != d.SpecificationEntries()[l])
                 {
                     k |= ChangeFlags.Shape;
                 }
             }
 
-            if(c.CatalogValue() != d.CatalogValue())
+            if(c.SheetThickness() != d.SheetThickness())
             {
                 k |= ChangeFlags.Shape;
             }
 
-            if(c.ShapeOption1() != d.ShapeOption1())
+            if(c.MaterialGroup() != d.MaterialGroup())
             {
                 k |= ChangeFlags.Shape;
             }
 
-            if(c.ShapeOption2() != d.ShapeOption2())
+            if(c.Kind() != d.Kind())
             {
                 k |= ChangeFlags.Shape;
             }
 
-            if(c.ShapeOption3() != d.ShapeOption3())
+            if(c.PaintThickness() != d.PaintThickness())
             {
                 k |= ChangeFlags.Shape;
             }
 
-            if(c.ShapeOption4() != d.ShapeOption4())
+            if(c.PaintArea() != d.PaintArea())
             {
                 k |= ChangeFlags.Shape;
             }
 
-            if(c.PlacementOption1() != d.PlacementOption1())
+            if(c.HasLoadBearingFragment() != d.HasLoadBearingFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.PlacementOption2() != d.PlacementOption2())
+            if(c.HasBuildingStructureFragment() != d.HasBuildingStructureFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.PlacementOption3() != d.PlacementOption3())
+            if(c.HasBuildingElementFragment() != d.HasBuildingElementFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.PlacementOption4() != d.PlacementOption4())
+            if(c.HasStructuralElementFragment() != d.HasStructuralElementFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.HasMainProfile() != d.HasMainProfile())
+            if(c.HasBuildingElementPartFragment() != d.HasBuildingElementPartFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.HasFirstProfile() != d.HasFirstProfile())
+            if(c.HasStructuralElementPartFragment() != d.HasStructuralElementPartFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.HasSecondProfile() != d.HasSecondProfile())
+            if(c.HasComponentFragment() != d.HasComponentFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.HasThirdProfile() != d.HasThirdProfile())
+            if(c.HasAssemblyFragment() != d.HasAssemblyFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.HasFourthProfile() != d.HasFourthProfile())
+            if(c.HasSubassemblyFragment() != d.HasSubassemblyFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.HasFifthProfile() != d.HasFifthProfile())
+            if(c.HasPartFragment() != d.HasPartFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.HasSixthProfile() != d.HasSixthProfile())
+            if(c.HasWorkshopPartFragment() != d.HasWorkshopPartFragment())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.PlacementOption5() != d.PlacementOption5())
+            if(c.ProfileUnit() != d.ProfileUnit())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.ExtraProfile1() != d.ExtraProfile1())
+            if(c.LoadBearingDesignation() != d.LoadBearingDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.ExtraProfile2() != d.ExtraProfile2())
+            if(c.BuildingStructureDesignation() != d.BuildingStructureDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.ExtraProfile3() != d.ExtraProfile3())
+            if(c.BuildingElementDesignation() != d.BuildingElementDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.ExtraProfile4() != d.ExtraProfile4())
+            if(c.StructuralElementDesignation() != d.StructuralElementDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.MainProfile() != d.MainProfile())
+            if(c.BuildingElementPartDesignation() != d.BuildingElementPartDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.FirstProfile() != d.FirstProfile())
+            if(c.StructuralElementPartDesignation() != d.StructuralElementPartDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.SecondProfile() != d.SecondProfile())
+            if(c.ComponentDesignation() != d.ComponentDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.ThirdProfile() != d.ThirdProfile())
+            if(c.AssemblyDesignation() != d.AssemblyDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.FourthProfile() != d.FourthProfile())
+            if(c.SubassemblyDesignation() != d.SubassemblyDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.FifthProfile() != d.FifthProfile())
+            if(c.PartDesignation() != d.PartDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.SixthProfile() != d.SixthProfile())
+            if(c.WorkshopPartDesignation() != d.WorkshopPartDesignation())
             {
                 k |= ChangeFlags.Placement;
             }
 
-            if(c.UseMainHeight() != d.UseMainHeight())
+            if(c.IsMaterialGroupDetected() != d.IsMaterialGroupDetected())
             {
                 k |= ChangeFlags.Placement;
             }
@@ -1972,11 +1972,11 @@ namespace Paths
         /// <param name="o">Кол-во полок</param>
         public static void ComputeDimensionValues(out double c, out double d, out double k, DrawingOptions l, FragmentSettings m, double n, int o)
         {
-            var q = AnyFragmentWithType(m.Styles(), o);
+            var q = AnyFragmentWithType(m.SpecificationEntries(), o);
             var r = 0d;
-            if(m.HasMainProfile() && m.MainProfile() != null && m.MainProfile().ProfileType() != ConnectorType.Flat && m.MainProfile().ProfileType() != ConnectorType.FlatStrip && m.MainProfile().ProfileType() != ConnectorType.FlatSheet && m.MainProfile().ProfileType() != ConnectorType.Rod)
+            if(m.HasBuildingElementPartFragment() && m.BuildingElementPartDesignation() != null && m.BuildingElementPartDesignation().GetCategory() != ConnectorType.Flat && m.BuildingElementPartDesignation().GetCategory() != ConnectorType.FlatStrip && m.BuildingElementPartDesignation().GetCategory() != ConnectorType.FlatSheet && m.BuildingElementPartDesignation().GetCategory() != ConnectorType.Rod)
             {
-                r = GetBaseLength(m.Styles()[0]);
+                r = GetBaseLength(m.SpecificationEntries()[0]);
             }
 
             // s and t start equal, at the height minus the base length. Values later added to s
@@ -2001,13 +2001,13 @@ namespace Paths
                 {
                     s -= 3 * l.SnapToGridValue();
                 }
-                else if((m.HasFifthProfile() && m.FifthProfile() != null && m.FifthProfile().ProfileType() != ConnectorType.Channel && m.FifthProfile().ProfileType() != ConnectorType.BentChannel) || (m.HasSixthProfile() && m.SixthProfile() != null && m.SixthProfile().ProfileType() != ConnectorType.Channel && m.SixthProfile().ProfileType() != ConnectorType.BentChannel) || (m.UseMainHeight() || (m.HasThirdProfile() && !m.HasFifthProfile() && !m.HasSixthProfile()) || (m.HasFourthProfile() && !m.HasFifthProfile() && !m.HasSixthProfile())))
+                else if((m.HasPartFragment() && m.PartDesignation() != null && m.PartDesignation().GetCategory() != ConnectorType.Channel && m.PartDesignation().GetCategory() != ConnectorType.BentChannel) || (m.HasWorkshopPartFragment() && m.WorkshopPartDesignation() != null && m.WorkshopPartDesignation().GetCategory() != ConnectorType.Channel && m.WorkshopPartDesignation().GetCategory() != ConnectorType.BentChannel) || (m.IsMaterialGroupDetected() || (m.HasAssemblyFragment() && !m.HasPartFragment() && !m.HasWorkshopPartFragment()) || (m.HasSubassemblyFragment() && !m.HasPartFragment() && !m.HasWorkshopPartFragment())))
                 {
                     s += 3 * l.SnapToGridValue();
                 }
             }
 
-            if(m.UseMainHeight() && l.Flip)
+            if(m.IsMaterialGroupDetected() && l.Flip)
             {
                 s += l.FlipValue();
             }
@@ -2035,14 +2035,14 @@ namespace Paths
             }
 
             var u = false;
-            if((m.HasFifthProfile() && m.FifthProfile() != null && m.FifthProfile().ProfileType() != ConnectorType.Channel && m.FifthProfile().ProfileType() != ConnectorType.BentChannel) || (m.HasSixthProfile() && m.SixthProfile() != null && m.SixthProfile().ProfileType() != ConnectorType.Channel && m.SixthProfile().ProfileType() != ConnectorType.BentChannel) || (m.HasThirdProfile() && !m.HasFifthProfile() && !m.HasSixthProfile()) || (m.HasFourthProfile() && !m.HasFifthProfile() && !m.HasSixthProfile()))
+            if((m.HasPartFragment() && m.PartDesignation() != null && m.PartDesignation().GetCategory() != ConnectorType.Channel && m.PartDesignation().GetCategory() != ConnectorType.BentChannel) || (m.HasWorkshopPartFragment() && m.WorkshopPartDesignation() != null && m.WorkshopPartDesignation().GetCategory() != ConnectorType.Channel && m.WorkshopPartDesignation().GetCategory() != ConnectorType.BentChannel) || (m.HasAssemblyFragment() && !m.HasPartFragment() && !m.HasWorkshopPartFragment()) || (m.HasSubassemblyFragment() && !m.HasPartFragment() && !m.HasWorkshopPartFragment()))
             {
                 u = true;
             }
 
             // Only the outline goes through the height adjustment, using the same side-profile
             // flag as BuildDimensionResultWithLabel.
-            var v = VectorMath.AdjustHeight(m.MainProfile().Path(), m.CatalogValue(), s, u);
+            var v = VectorMath.AdjustHeight(m.BuildingElementPartDesignation().GetPath(), m.SheetThickness(), s, u);
             c = s;
             d = v;
             k = t;
