@@ -6,7 +6,7 @@ namespace TFlex
 {
     public static class Log
     {
-        public enum Severity { Info, Warning, Error, System }
+        public enum Severity { Info, Warning, Error, System, Debug }
 
         public static List<string> Lines { get; } = new List<string>();
 

@@ -18,5 +18,17 @@ namespace a
 
         /// <summary>The number of the document's variable of that name; 0 when there is none.</summary>
         public static double GetVariableValue(Document document, string name) => document?.FindVariable(name)?.RealValue ?? 0.0;
+
+        /// <summary>The 3D object groups of the document whose names match the pattern (a regular expression).</summary>
+        public static System.Collections.Generic.IEnumerable<TFlex.Model.Model3D.Model3DObjectGroup> FindGroups(Document document, string pattern) =>
+            System.Linq.Enumerable.Where(TFlex.Model.Model3D.Document3D.GetModel3DObjectGroups(document), g => g.Name != null && System.Text.RegularExpressions.Regex.IsMatch(g.Name, pattern));
+
+        /// <summary>The document's first 3D object group of the given name; null when it has none.</summary>
+        public static TFlex.Model.Model3D.Model3DObjectGroup FindGroup(Document document, string name) =>
+            System.Linq.Enumerable.FirstOrDefault(TFlex.Model.Model3D.Document3D.GetModel3DObjectGroups(document), g => g.Name == name);
+
+        /// <summary>The point of the 3D node with the given id; null when the id names no node.</summary>
+        public static TFlex.Model.Model3D.Geometry.ModelPoint3D GetPoint(Document document, ObjectId id) =>
+            (document.GetObjectById(id) as TFlex.Model.Model3D.Node3D)?.Geometry.Point;
     }
 }

@@ -248,8 +248,8 @@ namespace Paths
                 var n = 2 *(k *0.5 + ComputeDiagonal(l));
                 // Both normals are taken at UV (0, 0), so for curved surfaces the angle depends on
                 // that parameter point.
-                var r = (BaseDirection)c.Normal(new UV() { U = 0, V = 0, });
-                var o = VectorMath.AngleBetween(r, (BaseDirection)d.Normal(new UV() { U = 0, V = 0, }));
+                var r = (BaseDirection)c.Normal(new UV(0, 0));
+                var o = VectorMath.AngleBetween(r, (BaseDirection)d.Normal(new UV(0, 0)));
                 // Angles that are exact multiples of 90° give no gap, which avoids the tan(90°)
                 // singularity and the zero case. For n = 10 and 30° the gap is |10 × tan 30°| ×
                 // 0.5 + 1e-5, about 2.887.
@@ -319,15 +319,15 @@ namespace Paths
                 // For the aKE kind, the extent comes from the style (Limit, or OffsetB when
                 // Inverted) instead of the measured Scale. Entries past the style array always use
                 // Scale.
-                if(l < c.SpecificationEntries().Count() && c.SpecificationEntries()[l].Kind() == FragmentKind.aKE)
+                if(l < c.SpecificationEntries().Count() && c.SpecificationEntries()[l].Kind == FragmentKind.aKE)
                 {
-                    if(!c.SpecificationEntries()[l].Inverted())
+                    if(!c.SpecificationEntries()[l].Inverted)
                     {
-                        m = c.SpecificationEntries()[l].Limit();
+                        m = c.SpecificationEntries()[l].Limit;
                     }
                     else
                     {
-                        m = c.SpecificationEntries()[l].OffsetB();
+                        m = c.SpecificationEntries()[l].OffsetB;
                     }
                 }
                 else
@@ -552,7 +552,7 @@ namespace Paths
                 {
                     // Only the first two matching LCS are used, even if more exist. Dividing by
                     // the factor converts model units back to document units.
-                    var o = ((BasePoint3D)n[0].Geometry.Origin).Distance((BasePoint3D)n[1].Geometry.Origin) / UnitScale.GetFactor(m);
+                    var o = ((BasePoint3D)n[0].Geometry.Origin).Distance((BasePoint3D)n[1].Geometry.Origin) / UnitScale.GetUnitToMeter(m);
                     m.CancelChanges();
                     m.Close();
                     l.Dispose();
@@ -562,7 +562,7 @@ namespace Paths
                 n = VectorMath.FindCoordinateSystems(m, ResourceStrings.AltWidthLcsName());
                 if(n != null && n.Count >= 2)
                 {
-                    var p = ((BasePoint3D)n[0].Geometry.Origin).Distance((BasePoint3D)n[1].Geometry.Origin) / UnitScale.GetFactor(m);
+                    var p = ((BasePoint3D)n[0].Geometry.Origin).Distance((BasePoint3D)n[1].Geometry.Origin) / UnitScale.GetUnitToMeter(m);
                     m.CancelChanges();
                     m.Close();
                     l.Dispose();
@@ -1097,21 +1097,21 @@ namespace Paths
             {
                 // The section's shape code is cast straight to DisplayState, so the two enums must
                 // share numbering.
-                d.Geometry().State((DisplayState)c.Section.ShapeCode());
+                d.Geometry().State = (DisplayState)c.Section.ShapeCode();
                 // Both resets are guarded by RowPosition > 0 and the array bounds, so an
                 // out-of-range k is skipped without error.
                 if(d.RowPosition > 0 && d.Header().SpecificationEntries().Count() > k)
                 {
-                    d.Header().SpecificationEntries()[k].Kind(FragmentKind.aKd);
-                    d.Header().SpecificationEntries()[k].Format(ItemFormat.Standard);
-                    d.Header().SpecificationEntries()[k].Inverted(false);
-                    d.Header().SpecificationEntries()[k].Hidden(false);
+                    d.Header().SpecificationEntries()[k].Kind = FragmentKind.aKd;
+                    d.Header().SpecificationEntries()[k].Format = ItemFormat.Standard;
+                    d.Header().SpecificationEntries()[k].Inverted = false;
+                    d.Header().SpecificationEntries()[k].Hidden = false;
                 }
 
                 if(d.RowPosition > 0 && d.Items().Count > k + 1)
                 {
-                    d.Items()[k + 1].FaceMode(FastenerForm.Flush);
-                    d.Items()[k + 1].SideMode(Alignment2.Center);
+                    d.Items()[k + 1].FaceMode = FastenerForm.Flush;
+                    d.Items()[k + 1].SideMode = Alignment2.Center;
                 }
 
                 // Every item gets the same X and Y offset from the section, not only item k + 1.
@@ -1155,12 +1155,12 @@ namespace Paths
                 {
                     // In the top view, style k and the thickness of item k + 1 both take the
                     // section height, which keeps the style length and the item thickness equal.
-                    d.Header().SpecificationEntries()[k].Length(c.Section.Dimensions().Height().Value);
+                    d.Header().SpecificationEntries()[k].Length = c.Section.Dimensions().Height().Value;
                 }
 
                 if(d.RowPosition > 0 && d.Items().Count() > k + 1)
                 {
-                    d.Items()[k + 1].Thickness(new Parameter(c.Section.Dimensions().Height().Value));
+                    d.Items()[k + 1].Thickness = new Parameter(c.Section.Dimensions().Height().Value);
                 }
             }
         }
@@ -1352,7 +1352,7 @@ namespace Paths
                 y = w - v;
             }
 
-            return new DisplayOptions(y / UnitScale.GetFactor(c), v / UnitScale.GetFactor(c), p, (ulong)k.ObjectId);
+            return new DisplayOptions(y / UnitScale.GetUnitToMeter(c), v / UnitScale.GetUnitToMeter(c), p, (ulong)k.ObjectId);
         }
 
         /// <summary>
@@ -1596,17 +1596,17 @@ namespace Paths
 
                     // Kind 0 shows the measured offset. Other kinds show Limit, or OffsetB when
                     // Inverted, which is the same choice GetMaxExtent makes.
-                    if(c.SpecificationEntries()[o].Kind() == 0)
+                    if(c.SpecificationEntries()[o].Kind == 0)
                     {
                         l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.OffsetLabel() + Math.Round(q.Scale - r, 2);
                     }
-                    else if(c.SpecificationEntries()[o].Inverted() == false)
+                    else if(c.SpecificationEntries()[o].Inverted == false)
                     {
-                        l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.LimitLabel() + Math.Round(c.SpecificationEntries()[o].Limit(), 2);
+                        l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.LimitLabel() + Math.Round(c.SpecificationEntries()[o].Limit, 2);
                     }
                     else
                     {
-                        l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.AltLimitLabel() + Math.Round(c.SpecificationEntries()[o].OffsetB(), 2);
+                        l += Environment.NewLine + ResourceStrings.FlangeLabel() + n + ResourceStrings.AltLimitLabel() + Math.Round(c.SpecificationEntries()[o].OffsetB, 2);
                     }
 
                     n++;
@@ -1689,7 +1689,7 @@ namespace Paths
             for(var d = 1; d < c.Items().Count; d++)
             {
                 var k = c.Items()[d].Thickness.Value;
-                c.Header().SpecificationEntries()[d - 1].Length(k);
+                c.Header().SpecificationEntries()[d - 1].Length = k;
             }
         }
 
@@ -1701,7 +1701,7 @@ namespace Paths
         {
             for(var d = 0; d < c.Header().SpecificationEntries().Length; d++)
             {
-                var k = c.Header().SpecificationEntries()[d].Length();
+                var k = c.Header().SpecificationEntries()[d].Length;
                 c.Items()[d + 1].Thickness.Value = k;
             }
         }

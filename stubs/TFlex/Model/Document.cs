@@ -196,5 +196,8 @@ namespace TFlex.Model
 
         /// <summary>Recomputes the document: the stand-in re-evaluates its variables (it has no links, projections or structures to update).</summary>
         public bool Regenerate(RegenerateOptions options) => ApplyChanges(options == null || options.Full);
+
+        /// <summary>The document's internal databases (tables).</summary>
+        public ICollection<InternalDatabase> GetDatabases() => objects.OfType<InternalDatabase>().ToList();
 }
 }

@@ -10,5 +10,13 @@ namespace TFlex.Model
         public InternalDatabase(Document document) : base(document) { }
         public int GetColumnCount() => columns.Count;
         public string GetColumnName(int index) => columns[index];
+
+        /// <summary>The records of the table, each a row of numbers by column.</summary>
+        private readonly List<double[]> records = new List<double[]>();
+
+        public int GetRecordCount() => records.Count;
+
+        /// <summary>The number in the given column of the given record.</summary>
+        public double GetRealValue(int column, int record) => records[record][column];
     }
 }

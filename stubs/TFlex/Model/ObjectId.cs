@@ -39,5 +39,8 @@ namespace TFlex.Model
         public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         public static ObjectId Create(ulong value) => new ObjectId((uint)value);
+
+        /// <summary>The id written in the text; the empty id when the text is no number.</summary>
+        public static ObjectId TryParse(string text) => uint.TryParse(text, out uint value) ? new ObjectId(value) : default(ObjectId);
     }
 }

@@ -30,6 +30,7 @@ namespace TFlex.Model
         DetailPart,
         ManualOperation,
         LTPoint,
+        Fragment,
         Overview,
         Part,
         PointCloud,

@@ -21,5 +21,13 @@ namespace TFlex.Model.Model3D
         {
             Name = name;
         }
+
+        /// <summary>A group of the given name for objects of the given type.</summary>
+        public Model3DObjectGroup(Document document, string name, ObjectType objectType) : this(document, name)
+        {
+            ObjectType = objectType;
+        }
+
+        public ObjectType ObjectType { get; }
     }
 }

@@ -9,5 +9,8 @@ namespace TFlex.Model.Model3D
         public BasePlane Plane { get; set; }
 
         public ModelDirection Direction { get; set; }
+
+        /// <summary>The surface of the workplane: its plane.</summary>
+        public Geometry.BaseSurface Surface => Plane != null ? new Geometry.BasePlaneSurface(Plane) : null;
     }
 }

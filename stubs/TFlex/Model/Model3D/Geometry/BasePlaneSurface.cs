@@ -42,5 +42,8 @@ namespace TFlex.Model.Model3D.Geometry
             Direction r = point - Plane.Origin;
             return new UV(r.DotProduct(x), r.DotProduct(y));
         }
+
+        /// <summary>A plane has the same normal everywhere.</summary>
+        public override BaseDirection Normal(UV uv) => Plane.Normal;
     }
 }

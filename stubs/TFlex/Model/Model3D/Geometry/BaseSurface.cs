@@ -39,5 +39,8 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>Where the two surfaces meet, within the boxes and parameter ranges given; worked out as the plain form.</summary>
         public IntersectSurfaceData IntersectSurface(BaseSurface other, bool useBox, BaseBox box, bool useOwnRange, UVBox ownRange, bool useOtherRange, UVBox otherRange, bool usePoint, Point3D point) => IntersectSurface(other);
+
+        /// <summary>The normal of the surface at the parameters; a plain surface has none.</summary>
+        public virtual BaseDirection Normal(UV uv) => null;
     }
 }
