@@ -8,6 +8,21 @@ namespace a
         /// <summary>The value of the parameter (a plain number converts to a parameter of that value).</summary>
         public static double ToDouble(Parameter parameter) => parameter.Value;
 
+        /// <summary>The number a read value stands for: a number, a parameter's value, or text read as a number (0 when it is none).</summary>
+        public static double ToNumber(object value)
+        {
+            switch (value)
+            {
+                case null: return 0.0;
+                case Parameter parameter: return parameter.Value;
+                case string text: return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double number) ? number : 0.0;
+                default: return System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
+        /// <summary>Whether the parameter is switched on (a value of at least one).</summary>
+        public static bool IsEnabled(Parameter parameter) => parameter != null && parameter.Value >= 1.0;
+
         /// <summary>A new parameter with the same link: the variable when it has one, else the value; null stays null.</summary>
         public static Parameter Copy(Parameter parameter)
         {

@@ -20,6 +20,19 @@ namespace A
             value.RealValue = parameter;
         }
 
+        /// <summary>Gives a text variable the text (nothing when there is no variable).</summary>
+        public virtual void Set(string text)
+        {
+            if (value != null)
+                value.TextValue = text;
+        }
+
+        /// <summary>Whether the fragment has the variable.</summary>
+        public bool HasValue()
+        {
+            return value != null;
+        }
+
         /// <summary>The variable's number as a parameter, linked to the document variable when it has one (0 when there is no variable).</summary>
         public virtual Parameter GetParameter()
         {

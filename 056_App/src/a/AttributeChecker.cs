@@ -27,5 +27,11 @@ namespace a
 		{
 			fragment?.Document?.DeleteObjects(new ObjectArray { fragment }, new DeleteOptions { Silent = true });
 		}
+
+		/// <summary>Regenerates a fragment just made, so its variables can be read and set (the callers set them next).</summary>
+		public static void Check(Fragment3D fragment)
+		{
+			fragment?.Regenerate(false);
+		}
 	}
 }

@@ -452,7 +452,7 @@ namespace App.Fragments
 
             // Runs after all three values are written, so the notch plane sees the final length
             // and offsets.
-            GetNotchPlane().a(false);
+            GetNotchPlane().SetReady(false);
         }
 
         public override void Reset()
@@ -529,7 +529,7 @@ namespace App.Fragments
             ResetPrimaryCut();
             int mode = 0;
             PrimaryBody().Group();
-            if (ParameterUtil.a(PrimaryBody().LimitSource()))
+            if (ParameterUtil.IsEnabled(PrimaryBody().LimitSource()))
             {
                 double origin = ParameterUtil.ToDouble(PrimaryBody().Origin());
                 double originSource = ParameterUtil.ToDouble(PrimaryBody().OriginSource());
@@ -608,7 +608,7 @@ namespace App.Fragments
             ResetSecondaryCut();
             int mode = 0;
             SecondaryBody().Group();
-            if (ParameterUtil.a(SecondaryBody().LimitSource()))
+            if (ParameterUtil.IsEnabled(SecondaryBody().LimitSource()))
             {
                 double origin = ParameterUtil.ToDouble(SecondaryBody().Origin());
                 double originSource = ParameterUtil.ToDouble(SecondaryBody().OriginSource());
@@ -802,7 +802,7 @@ namespace App.Fragments
                         if (value != null)
                         {
                             // This id reads a() rather than B() like the other variable reads.
-                            result = value.a();
+                            result = value.GetValue();
                         }
                     }
                     

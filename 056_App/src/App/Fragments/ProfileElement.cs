@@ -350,7 +350,7 @@ namespace App.Fragments{
          if (element is ProfileElement profile) {
             // A non-custom element with kind 0 is also written as the custom kind text.
             if (!profile.isCustom && profile.kind != 0)
-               kindValue.Set(KindFormatter.Format(profile.kind));
+               kindValue.Set(KindFormatter.A(profile.kind));
             else
                kindValue.Set(ResourceStrings.CustomKindText());
          }
@@ -708,7 +708,7 @@ namespace App.Fragments{
 
             // Custom profiles always write the custom kind text instead of the formatted kind.
             if (!this.isCustom)
-               connectorParameters.SetTextValue(FragmentHelper.LookupKey025, KindFormatter.Format(this.kind));
+               connectorParameters.SetTextValue(FragmentHelper.LookupKey025, KindFormatter.A(this.kind));
             else
                connectorParameters.SetTextValue(FragmentHelper.LookupKey025, ResourceStrings.CustomKindText());
 
@@ -760,7 +760,7 @@ namespace App.Fragments{
          if (depthValue != null) depthValue.RealValue = this.GetDepth();
          if (scaleValue != null) scaleValue.RealValue = this.GetScale();
          if (kindValue != null && !this.isCustom)
-            kindValue.TextValue = KindFormatter.Format(this.kind);
+            kindValue.TextValue = KindFormatter.A(this.kind);
          else if (kindValue != null) kindValue.TextValue = ResourceStrings.CustomKindText();
 
          if (categoryValue != null) categoryValue.TextValue = this.GetCategory();
@@ -863,7 +863,7 @@ namespace App.Fragments{
             AttributeChecker.Check(fragment3D);
             if (fragment3D != null) {
                var num = ((BasePoint3D) start).Distance(end) /
-                  UnitScale.GetFactor(document);
+                  UnitScale.GetUnitToMeter(document);
                FragmentVariableValue lengthValue =
                   fragment3D
                      .GetVariableValue(FragmentHelper.PositiveVariableName, true);
@@ -941,7 +941,7 @@ namespace App.Fragments{
             }
 
             if (fragment != null) {
-               double num = UnitScale.GetFactor(document);
+               double num = UnitScale.GetUnitToMeter(document);
                // The distance is divided by the document's unit factor so that the length
                // parameter is in document units. With a factor of 1000, a distance of 2.5 gives
                // 0.0025.
@@ -1037,7 +1037,7 @@ namespace App.Fragments{
             AttributeChecker.Check(fragment3D);
             if (fragment3D != null) {
                var num = ((BasePoint3D) start).Distance(end) /
-                  UnitScale.GetFactor(document);
+                  UnitScale.GetUnitToMeter(document);
                FragmentVariableValue lengthValue =
                   fragment3D
                      .GetVariableValue(FragmentHelper.PositiveVariableName, true);
@@ -1135,7 +1135,7 @@ namespace App.Fragments{
                : new Fragment3D(this.GetName(), document);
             AttributeChecker.Check(fragment3D);
             if (fragment3D != null) {
-               var num = UnitScale.GetFactor(document);
+               var num = UnitScale.GetUnitToMeter(document);
                var num2 = ((BasePoint3D) startNode.Geometry.Point).Distance(
                   endNode.Geometry
                      .Point) / num;
@@ -1217,7 +1217,7 @@ namespace App.Fragments{
             AttributeChecker.Check(fragment3D);
             if (fragment3D != null) {
                var num = ((BasePoint3D) start).Distance(end) /
-                  UnitScale.GetFactor(document);
+                  UnitScale.GetUnitToMeter(document);
                FragmentVariableValue lengthValue =
                   fragment3D
                      .GetVariableValue(FragmentHelper.PositiveVariableName, true);
@@ -1228,11 +1228,11 @@ namespace App.Fragments{
                // Renaming the referenced points later breaks the expression.
                Variable lengthExpression = new Variable(document, ResourceStrings.CachedText004(),
                   ResourceStrings.LookupString4444() +
-                  ((Geometry)start)
+                  start
                   .Reference.Name
                   .Replace(ResourceStrings.NameSeparator(), ResourceStrings.NameSeparatorReplacement()) +
                   ResourceStrings.LookupString4445() +
-                  ((Geometry)end).Reference
+                  end.Reference
                   .Name.Replace(ResourceStrings.NameSeparator(),
                      ResourceStrings.NameSeparatorReplacement()) +
                   ResourceStrings.LookupString4446());
@@ -1438,7 +1438,7 @@ namespace App.Fragments{
             if (depthVariable != null) depthVariable.RealValue = this.GetDepth();
             if (scaleVariable != null) scaleVariable.RealValue = this.GetScale();
             if (kindVariable != null && !this.isCustom)
-               kindVariable.TextValue = KindFormatter.Format(this.kind);
+               kindVariable.TextValue = KindFormatter.A(this.kind);
             else if (kindVariable != null) kindVariable.TextValue = ResourceStrings.CustomKindText();
 
             if (categoryVariable != null) categoryVariable.TextValue = this.GetCategory();

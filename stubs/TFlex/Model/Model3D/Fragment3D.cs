@@ -134,5 +134,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The name of the fragment's own LCS it is fixed by.</summary>
         public string SourceLCSName => FragmentLCSName;
+
+        /// <summary>The full path of the fragment's file.</summary>
+        public string FullFilePath => string.IsNullOrEmpty(FilePath) ? FilePath : System.IO.Path.GetFullPath(FilePath);
     }
 }

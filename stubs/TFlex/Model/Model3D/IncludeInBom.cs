@@ -9,6 +9,7 @@ namespace TFlex.Model.Model3D
         Yes,
         No,
         Include,
-        Item
+        Item,
+        Auto,
     }
 }

@@ -55,5 +55,21 @@ namespace TFlex.Model.Model3D
         {
             turnedAroundY = !turnedAroundY;
         }
+
+        /// <summary>Turns the system a quarter turn about its X axis: Y goes to Z, Z to -Y.</summary>
+        public void SwitchAroundX()
+        {
+            BaseDirection y = Geometry.DirectionY;
+            Geometry.DirectionY = Geometry.DirectionZ;
+            Geometry.DirectionZ = new BaseDirection(-y.X, -y.Y, -y.Z);
+        }
+
+        /// <summary>Turns the system a quarter turn about its Z axis: X goes to Y, Y to -X.</summary>
+        public void SwitchAroundZ()
+        {
+            BaseDirection x = Geometry.DirectionX;
+            Geometry.DirectionX = Geometry.DirectionY;
+            Geometry.DirectionY = new BaseDirection(-x.X, -x.Y, -x.Z);
+        }
     }
 }

@@ -12,5 +12,9 @@ namespace TFlex.Model.Model3D.Visual
         }
 
         public Point3D[] Points { get; }
+
+        public DecorationPolyline(string name, BasePoint3D[] points) : this(name, System.Array.ConvertAll(points, p => new Point3D(p)))
+        {
+        }
     }
 }
