@@ -166,7 +166,7 @@ namespace App.Fragments
         {
             try
             {
-                ModelAttributes attributes = _fragment.GetAttributes();
+                var attributes = _fragment.GetAttributes();
                 if (attributes.HaveAttribute(OperationBase.SourceTag))
                 {
                     string text = attributes.GetTextAttribute(OperationBase.SourceTag);
@@ -246,8 +246,8 @@ namespace App.Fragments
                         ModelObject secondObject = _fragment.Document.GetObjectByName(result.Second());
                         Object3D second = secondObject as Object3D;
                         
-                        BasePoint3D firstPoint = ai.A(first);
-                        BasePoint3D secondPoint = ai.A(second);
+                        BasePoint3D firstPoint = global::App.Controls.Object3DPointExtensions.GetBasePoint(first);
+                        BasePoint3D secondPoint = global::App.Controls.Object3DPointExtensions.GetBasePoint(second);
                         
                         // If either named object is not found or yields no point, the constraint
                         // falls back to the variable itself. The length is still bound, just not
@@ -1681,13 +1681,13 @@ namespace App.Fragments
                     // whichever of the two runs last wins.
                     XPlusShiftLength.Set(new Parameter(1));
                     Material.Set(material.DisplayName());
-                    ZPlus.Set(new Parameter(FaceSet().GetShape().aCl / aucc.Scale));
-                    ZMinus.Set(new Parameter(FaceSet().GetShape().aCL / aucc.Scale));
-                    XPlus.Set(new Parameter(FaceSet().GetShape().aCM / aucc.Scale));
-                    XMinus.Set(new Parameter(FaceSet().GetShape().aCm / aucc.Scale));
-                    YPlus.Set(new Parameter(FaceSet().GetShape().aCN / aucc.Scale));
-                    YMinus.Set(new Parameter(FaceSet().GetShape().aCn / aucc.Scale));
-                    RotatedToCutPlane.Set(new Parameter(FaceSet().GetShape().aCO / aucc.Scale));
+                    ZPlus.Set(new Parameter(FaceSet().GetShape().secondParameter / aucc.Scale));
+                    ZMinus.Set(new Parameter(FaceSet().GetShape().firstParameter / aucc.Scale));
+                    XPlus.Set(new Parameter(FaceSet().GetShape().thirdParameter / aucc.Scale));
+                    XMinus.Set(new Parameter(FaceSet().GetShape().fourthParameter / aucc.Scale));
+                    YPlus.Set(new Parameter(FaceSet().GetShape().fifthParameter / aucc.Scale));
+                    YMinus.Set(new Parameter(FaceSet().GetShape().sixthParameter / aucc.Scale));
+                    RotatedToCutPlane.Set(new Parameter(FaceSet().GetShape().seventhParameter / aucc.Scale));
                     Angle.Set(new Parameter(FaceSet().GetMinValue()));
                     ExtentLength.Set(new Parameter(FaceSet().GetMaxValue()));
                     ExtentAngle.Set(new Parameter(0));
@@ -1754,13 +1754,13 @@ namespace App.Fragments
                         AttributeFinder.GetFragmentVariableValue(_fragment, FragmentHelper.LookupKey083, true, false, true);
                     xPlusShiftLength.Set(new Parameter(1));
                     materialValue.Set(material.DisplayName());
-                    zPlus.Set(new Parameter(Face().GetShape().aCl / converter.Scale));
-                    zMinus.Set(new Parameter(Face().GetShape().aCL / converter.Scale));
-                    xPlus.Set(new Parameter(Face().GetShape().aCM / converter.Scale));
-                    xMinus.Set(new Parameter(Face().GetShape().aCm / converter.Scale));
-                    yPlus.Set(new Parameter(Face().GetShape().aCN / converter.Scale));
-                    yMinus.Set(new Parameter(Face().GetShape().aCn / converter.Scale));
-                    rotatedToCutPlane.Set(new Parameter(Face().GetShape().aCO / converter.Scale));
+                    zPlus.Set(new Parameter(Face().GetShape().secondParameter / converter.Scale));
+                    zMinus.Set(new Parameter(Face().GetShape().firstParameter / converter.Scale));
+                    xPlus.Set(new Parameter(Face().GetShape().thirdParameter / converter.Scale));
+                    xMinus.Set(new Parameter(Face().GetShape().fourthParameter / converter.Scale));
+                    yPlus.Set(new Parameter(Face().GetShape().fifthParameter / converter.Scale));
+                    yMinus.Set(new Parameter(Face().GetShape().sixthParameter / converter.Scale));
+                    rotatedToCutPlane.Set(new Parameter(Face().GetShape().seventhParameter / converter.Scale));
                     zMinusShiftLength.Set(new Parameter(0));
                     xMinusShiftLength.Set(new Parameter(0));
                     yPlusShiftLength.Set(new Parameter(0));

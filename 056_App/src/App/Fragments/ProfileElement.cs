@@ -1681,7 +1681,7 @@ namespace App.Fragments{
          public string Suffix;
 
          internal void AppendSuffix(VariableData data) {
-            data.SetName(data.Name + this.Suffix);
+            data.Name = data.Name + this.Suffix;
          }
       }
 
