@@ -356,7 +356,7 @@ namespace App.Fragments
         /// </summary>
         public NotchKind ApplyPlaneHit(PlanarDimension dimension, double offset = 0d)
         {
-            BasePlane plane = dimension.a();
+            BasePlane plane = dimension.Plane;
             if (offset != 0d)
             {
                 Point3D hit = plane.LineIntersection(new Axis(this.Origin(), this.Builder().GetStartInterval().Direction));
@@ -875,7 +875,7 @@ namespace App.Fragments
             // with Y negated, to measure the offset from axis to surface.
             global::Core.AxisRotationMatrix turnRotation = new global::Core.AxisRotationMatrix(new Geometry2.Vector(new double[] { 1d, 0d, 0d }), rotation);
             Geometry2.Vector rotated = new Geometry2.Vector(new double[] { 0d, 0d, -1d, 0d }) * (Geometry2.Matrix)turnRotation;
-            Direction direction = this.Builder().GetBottomEdge().ToGlobalDirection(new Direction(rotated.A(0), -rotated.A(1), rotated.A(2)));
+            Direction direction = this.Builder().GetBottomEdge().ToGlobalDirection(new Direction(rotated[0], -rotated[1], rotated[2]));
             double shift = Math.Round(new Axis2(axisHits[0], direction.NormalizedVector()).ParameterAt(surfaceHits[0]), 5);
             definition = new CylinderSurfaceDefinition(cylinder, kind, sweep, rotation, -shift, new SurfaceParameters
             {

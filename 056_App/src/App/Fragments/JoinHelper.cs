@@ -209,7 +209,7 @@ namespace App.Fragments
         /// </summary>
         public void UpdateDCircle()
         {
-            _circle.Center = _center;
+            _circle.Center = new Point3D(_center);
             ((BaseCurve) _circle).Update();
             Plane plane = new Plane(_circle.Center, _circle.Normal, _circle.SemiAxis);
             _startPoint = (BasePoint3D) ((BasePlane) plane).PointProjection(_startPoint);
@@ -271,7 +271,7 @@ namespace App.Fragments
             {
                 LineCurve curve = new LineCurve((BaseAxis) new Axis(profileElement.StartPoint, (BaseDirection) profileElement.ComputeNormalizedDirection()));
                 // The full circle (0 to 2π) is intersected with an unbounded line.
-                // ChooseIntersection then picks among the candidates, using _endPoint and this
+                // GetNearPoint then picks among the candidates, using _endPoint and this
                 // arc's interval.
                 IntersectCurveData intersectCurveData = ((BaseCurve) _circle).IntersectCurve(new BaseInterval(0.0, 2.0 * Math.PI), (BaseCurve) curve, new BaseInterval(double.MinValue, double.MaxValue), false, (BaseBox) null, false, (BaseSurface) null);
                 if (intersectCurveData != null)
@@ -279,7 +279,7 @@ namespace App.Fragments
                     var basePoint3DList = new List<BasePoint3D>();
                     foreach (IntersectCurveData.Intersection intersection in intersectCurveData)
                         basePoint3DList.Add(intersection.Coord);
-                    return ChooseIntersection(basePoint3DList, _endPoint, (BaseCurve) _circle, _interval);
+                    return GetNearPoint(basePoint3DList, _endPoint, (BaseCurve) _circle, _interval);
                 }
                 return (BasePoint3D) null;
             }
@@ -294,7 +294,7 @@ namespace App.Fragments
                     var basePoint3DList = new List<BasePoint3D>();
                     foreach (IntersectCurveData.Intersection intersection in intersectCurveData)
                         basePoint3DList.Add(intersection.Coord);
-                    return ChooseIntersection(basePoint3DList, _endPoint, (BaseCurve) _circle, _interval);
+                    return GetNearPoint(basePoint3DList, _endPoint, (BaseCurve) _circle, _interval);
                 }
                 return (BasePoint3D) null;
             }
@@ -466,7 +466,7 @@ namespace App.Fragments
                 return lpe.StartPoint;
             // t = (p−S)·(E−S)/|E−S|². For S=(0,0,0), E=(10,0,0) and p=(4,3,0), t is 0.4 and the
             // result is (4,0,0).
-            double num3 = VectorMath.DotProduct((BaseDirection) (p - lpe.StartPoint), (BaseDirection) (lpe.EndPoint - lpe.StartPoint)) / num2;
+            double num3 = VectorMath.Dot((BaseDirection) (p - lpe.StartPoint), (BaseDirection) (lpe.EndPoint - lpe.StartPoint)) / num2;
             if (ignoreOut)
                 num3 = Math.Max(0.0, Math.Min(1.0, num3));
             return (BasePoint3D) (lpe.StartPoint + (BaseDirection) VectorMath.Scale(lpe.EndPoint - lpe.StartPoint, num3));
@@ -504,7 +504,7 @@ namespace App.Fragments
                         pointsList.Add(intersection.Coord);
                     // The candidates are filtered against this line's own start/end parameter
                     // range, not the arc's interval.
-                    return this.ChooseIntersection(pointsList, _endPoint, (BaseCurve) profileElement1, (BaseInterval) new Interval(((BaseCurve) profileElement1).Parameterize(_startPoint), ((BaseCurve) profileElement1).Parameterize(_endPoint)));
+                    return this.GetNearPoint(pointsList, _endPoint, (BaseCurve) profileElement1, (BaseInterval) new Interval(((BaseCurve) profileElement1).Parameterize(_startPoint), ((BaseCurve) profileElement1).Parameterize(_endPoint)));
                 }
                 return (BasePoint3D) null;
             }

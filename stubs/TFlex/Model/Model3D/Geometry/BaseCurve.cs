@@ -141,5 +141,10 @@ namespace TFlex.Model.Model3D.Geometry
             result[0] = Tangent(t);
             return result;
         }
+
+        /// <summary>Brings the curve up to date after its data were changed; the stand-in works its points out when asked, so nothing is kept to renew.</summary>
+        public virtual void Update()
+        {
+        }
     }
 }

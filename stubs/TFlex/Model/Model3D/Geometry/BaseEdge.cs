@@ -62,5 +62,8 @@ namespace TFlex.Model.Model3D.Geometry
             }
             return best;
         }
+
+        /// <summary>Whether the edge runs the same way as its curve.</summary>
+        public bool Sense { get; set; } = true;
     }
 }
