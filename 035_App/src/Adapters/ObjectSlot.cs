@@ -18,9 +18,16 @@ namespace Adapters
         {
             SelectedObjectsChanged += (sender, e) => Changed?.Invoke(this, new DataChangedEventArgs());
             SelectedObjectsRemoved += (sender, e) => Changed?.Invoke(this, new DataChangedEventArgs());
+            SelectedObjectsChanged += (sender, e) => selectionChanged?.Invoke(this, new SelectionChangedEventArgs(e.GetObjects()));
+            selectControl.LostFocus += (sender, e) => Closed?.Invoke(this, new ClosedEventArgs());
         }
 
         public event EventHandler<DataChangedEventArgs> Changed;
+
+        /// <summary>Raised when the field is left.</summary>
+        public event EventHandler<ClosedEventArgs> Closed;
+
+        private EventHandler<SelectionChangedEventArgs> selectionChanged;
 
         event EventHandler<DataChangedEventArgs> IObjectCollection<ModelObject>.DataChanged
         {
@@ -50,5 +57,15 @@ namespace Adapters
         void IObjectCollection<ModelObject>.A(ModelObject modelObject) => TryAddObject(modelObject);
 
         void IObjectCollection<ModelObject>.a(ModelObject modelObject) => RemoveObject(modelObject);
+
+        BaseControl IObjectCollection<ModelObject>.a() => GetRootControl();
+
+        void IObjectCollection<ModelObject>.A(EventHandler<SelectionChangedEventArgs> handler) => selectionChanged += handler;
+
+        void IObjectCollection<ModelObject>.A(EventHandler<DataChangedEventArgs> handler) => Changed += handler;
+
+        void IObjectCollection<ModelObject>.A(EventHandler<ClosedEventArgs> handler) => Closed += handler;
+
+        void IObjectCollection<ModelObject>.C() => RemoveAll();
     }
 }

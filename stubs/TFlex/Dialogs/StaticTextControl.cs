@@ -27,5 +27,7 @@ namespace TFlex.Dialogs
         public HorizontalAlignment TextAlignment { get; set; }
 
         public HorizontalAlignment HorizontalAlignment { get; set; }
+
+        public bool IsReadOnly { get; set; }
     }
 }

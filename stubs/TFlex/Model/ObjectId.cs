@@ -42,5 +42,13 @@ namespace TFlex.Model
 
         /// <summary>The id written in the text; the empty id when the text is no number.</summary>
         public static ObjectId TryParse(string text) => uint.TryParse(text, out uint value) ? new ObjectId(value) : default(ObjectId);
+
+        /// <summary>Reads an id written as its number (as ToString writes it); false, with the empty id, when the text is not one.</summary>
+        public static bool TryParse(string text, out ObjectId id)
+        {
+            bool parsed = uint.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out uint number);
+            id = new ObjectId(parsed ? number : 0U);
+            return parsed;
+        }
     }
 }

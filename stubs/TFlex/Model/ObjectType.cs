@@ -35,5 +35,7 @@ namespace TFlex.Model
         Part,
         PointCloud,
         Variable,
+        Object3D,
+        Profile3D,
     }
 }

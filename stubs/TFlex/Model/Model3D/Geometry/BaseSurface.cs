@@ -42,5 +42,14 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The normal of the surface at the parameters; a plain surface has none.</summary>
         public virtual BaseDirection Normal(UV uv) => null;
+
+        /// <summary>The UV of the point on the surface (the same as Parameterize2).</summary>
+        public UV Parameterize(BasePoint3D point) => Parameterize2(point);
+
+        /// <summary>The point of the surface at the UV; a plain surface has no points, so null.</summary>
+        public virtual Point3D Eval(UV uv) => null;
+
+        /// <summary>The first principal direction of the surface at the UV; a plain surface has none, so null.</summary>
+        public virtual Direction PrincipalDirection1(UV uv) => null;
     }
 }

@@ -7,15 +7,22 @@ namespace TFlex.Model.Model3D.Geometry
     public class ModelBody : BaseBody
     {
 
-        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
-
-    
-        /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
-        public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
     
 
         /// <summary>Whether the body, taken as a wire, is closed.</summary>
         public bool IsClosedIfWire { get; set; }
+
+        /// <summary>The vertices of the body, taken as a wire, in order along it.</summary>
+        public BaseVertices Vertices { get; set; } = new BaseVertices();
+
+        protected override IEnumerable<BasePoint3D> KnownPoints()
+        {
+            for (int i = 0; i < Vertices.Length; i++)
+                if (Vertices[i]?.Point != null)
+                    yield return Vertices[i].Point;
+        }
+
+        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
 
         /// <summary>The bodies this one stands among (set when they are gathered); null when it stands alone.</summary>
         public ModelBodies Bodies { get; set; }
@@ -51,16 +58,6 @@ namespace TFlex.Model.Model3D.Geometry
             }
             points = found;
             return true;
-        }
-
-        /// <summary>The vertices of the body, taken as a wire, in order along it.</summary>
-        public BaseVertices Vertices { get; set; } = new BaseVertices();
-
-        protected override IEnumerable<BasePoint3D> KnownPoints()
-        {
-            for (int i = 0; i < Vertices.Length; i++)
-                if (Vertices[i]?.Point != null)
-                    yield return Vertices[i].Point;
         }
 
         /// <summary>The length of the body taken as a wire: the sum of its edges' lengths.</summary>
