@@ -8,35 +8,21 @@ using TFlex.Model.Model3D.Geometry;
 namespace c
 {
     /// <summary>
-    /// A plane with its own 2D coordinates (056's obfuscated class, written from its callers): X along the plane's X
-    /// axis, Y along Normal x XAxis, both in model units from the origin. Mates and decorations use it to go from plane
-    /// coordinates to model points and back, and to find where axes cross the plane.
+    /// A plane with its own 2D coordinates (056's obfuscated class): 032's <see cref="Shapes.PageCache"/>, a local system
+    /// of the plane (X along the plane's X axis, Y along Normal x XAxis), under the names 056's callers use. Only the
+    /// crossings with 056's own axis type (C.Axis2) are worked out here.
     /// </summary>
-    public class MateSectionPlane : Plane
+    public class MateSectionPlane : Shapes.PageCache
     {
         public MateSectionPlane(BasePlane plane) : base(plane)
         {
         }
 
-        /// <summary>The plane's Y direction, Normal x XAxis, of unit length.</summary>
-        public Direction YAxis => Normal.CrossProduct(XAxis).NormalizedVector();
-
         /// <summary>The model point at the plane coordinates.</summary>
-        public Point3D ToGlobal(Point2D point)
-        {
-            Direction x = XAxis.NormalizedVector();
-            return new Point3D(Origin) + x * point.X + YAxis * point.Y;
-        }
+        public Point3D ToGlobal(Point2D point) => ToPoint3D(point);
 
-        /// <summary>
-        /// The plane coordinates of the point; a point off the plane is dropped onto it along the normal first, so
-        /// the flag (the callers always ask for the projection) changes nothing.
-        /// </summary>
-        public Point2D ToLocal(BasePoint3D point, bool project)
-        {
-            Direction offset = PointProjection(point) - Origin;
-            return new Point2D(offset * XAxis.NormalizedVector(), offset * YAxis);
-        }
+        /// <summary>The plane coordinates of the point, dropped onto the plane along the normal (rounded to five decimals when round is set).</summary>
+        public Point2D ToLocal(BasePoint3D point, bool round) => ConvertPoint(point, round);
 
         /// <summary>
         /// Where the axis crosses the plane, keeping the crossings whose parameter on the axis lies in the range
@@ -54,18 +40,21 @@ namespace c
             return new CurvePointCollection(points, axis);
         }
 
-        /// <summary>The point where the line through the point along the direction meets the plane; null when parallel.</summary>
-        public Point3D A(BasePoint3D point, BaseDirection along) => LineIntersection(new Axis(point, along));
+#pragma warning disable CS0618 // PageCache.ToPoint is marked obsolete in 032; it is the projection the callers mean.
+        /// <summary>The point dropped onto the plane along the direction (along the normal when the direction lies in the plane).</summary>
+        public Point3D A(BasePoint3D point, BaseDirection along) => ToPoint(point, along);
+#pragma warning restore CS0618
 
-        /// <summary>The angle of the direction in the plane, from the X axis towards the Y axis, in radians.</summary>
-        public double a(BaseDirection direction) => Math.Atan2(direction * YAxis, direction * XAxis.NormalizedVector());
+        /// <summary>The angle of the direction in the plane, from the X axis towards the Y axis, in degrees [0, 360).</summary>
+        public double a(BaseDirection direction) => GetAngle(direction);
 
-        public Point3D A(Point2D point) => ToGlobal(point);
+        public Point3D A(Point2D point) => ToPoint3D(point);
 
-        public Point2D A(BasePoint3D point, bool project) => ToLocal(point, project);
+        public Point2D A(BasePoint3D point, bool round) => ConvertPoint(point, round);
 
         public CurvePointCollection A(Axis2 axis, BaseInterval range, BaseInterval other) => IntersectAxis(axis, range, other);
 
-        public BaseDirection b() => YAxis;
+        /// <summary>The plane's Y direction, Normal x XAxis, of unit length.</summary>
+        public BaseDirection b() => Direction();
     }
 }
