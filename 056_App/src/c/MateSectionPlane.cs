@@ -40,6 +40,9 @@ namespace c
             return new CurvePointCollection(points, axis);
         }
 
+        /// <summary>The axis over its parameter range as a curve in the plane's coordinates (model lengths divided by the scale).</summary>
+        public Curve2D ProjectAxis(Axis2 axis, double scale) => ToSketchCurveFromSegment(new Core.CurveRange(axis.Curve, axis.Interval), scale);
+
 #pragma warning disable CS0618 // PageCache.ToPoint is marked obsolete in 032; it is the projection the callers mean.
         /// <summary>The point dropped onto the plane along the direction (along the normal when the direction lies in the plane).</summary>
         public Point3D A(BasePoint3D point, BaseDirection along) => ToPoint(point, along);

@@ -1284,11 +1284,11 @@ namespace App.Geometry.Contracts
 								Point3D onEdge = ((BaseAxis)edgeAxis).PointProjection(near);
 								if (((BasePoint3D)((BaseAxis)gapAxis).PointProjection(near)).Distance(onEdge) <= maxRadius)
 								{
-									Curve2 innerEdge = innerPlane.ProjectCurve(axis.Curve, new Interval(-10d, 10d), null, null);
-									ParamHitSet innerSet = ParamIntersector.Intersect(innerPlane.ProjectCurve(((Axis2)inner).Curve, ((Axis2)inner).Interval, null, null), innerEdge);
-									if (innerSet != null && innerSet.Status == IntersectionStatus.Found)
+									Curve2D innerEdge = innerPlane.SampleCurve(axis.Curve, new Interval(-10d, 10d), null, null);
+									global::a.IntersectionResult innerSet = global::Geometry.CurveIntersector.Intersect(innerPlane.SampleCurve(((Axis2)inner).Curve, ((Axis2)inner).Interval, null, null), innerEdge);
+									if (innerSet != null && innerSet.State() == global::Core.ResultState.Found)
 									{
-										foreach (ParamHit hit in innerSet)
+										foreach (global::Geometry.IntersectionPoint hit in innerSet)
 										{
 											Point3D hitPoint = innerPlane.ToGlobal(hit.Point);
 											if (hitPoint == null) continue;
@@ -1297,11 +1297,11 @@ namespace App.Geometry.Contracts
 											result.Add(new KeyValuePair<BasePoint3D, BaseDirection>(onCircle, normal));
 										}
 									}
-									Curve2 outerEdge = outerPlane.ProjectCurve(axis.Curve, new Interval(-1000d, 1000d), null, null);
-									ParamHitSet outerSet = ParamIntersector.Intersect(outerPlane.ProjectCurve(((Axis2)outer).Curve, ((Axis2)outer).Interval, null, null), outerEdge);
-									if (outerSet != null && outerSet.Status == IntersectionStatus.Found)
+									Curve2D outerEdge = outerPlane.SampleCurve(axis.Curve, new Interval(-1000d, 1000d), null, null);
+									global::a.IntersectionResult outerSet = global::Geometry.CurveIntersector.Intersect(outerPlane.SampleCurve(((Axis2)outer).Curve, ((Axis2)outer).Interval, null, null), outerEdge);
+									if (outerSet != null && outerSet.State() == global::Core.ResultState.Found)
 									{
-										foreach (ParamHit hit in outerSet)
+										foreach (global::Geometry.IntersectionPoint hit in outerSet)
 										{
 											Point3D hitPoint = outerPlane.ToGlobal(hit.Point);
 											if (hitPoint == null) continue;
@@ -1371,12 +1371,12 @@ namespace App.Geometry.Contracts
 			{
 				Point2D localStart = section.ToLocal(start, true);
 				Point2D localEnd = section.ToLocal(end, true);
-				Curve2 arc = CurveUtils.CreateArc(new Point2D(0d, 0d), circle.Radius, 0d, FullTurn);
-				Curve2 segment = CurveUtils.CreateSegment(localStart, localEnd);
-				ParamHitSet hits = ParamIntersector.Intersect(arc, segment);
+				Curve2D arc = global::Geometry.GeometryFactory.ArcFromCenterAndAngles(new Point2D(0d, 0d), circle.Radius, 0d, FullTurn);
+				Curve2D segment = global::Geometry.GeometryFactory.LineFromPoints(localStart, localEnd);
+				global::a.IntersectionResult hits = global::Geometry.CurveIntersector.Intersect(arc, segment);
 				if (hits != null && hits.Count > 0)
 				{
-					foreach (ParamHit hit in hits)
+					foreach (global::Geometry.IntersectionPoint hit in hits)
 					{
 						result.Add(section.ToGlobal(hit.Point));
 					}
@@ -1539,10 +1539,10 @@ namespace App.Geometry.Contracts
 
 			Direction normal = DirectionUtil.Normalize(firstAxis.Direction.CrossProduct(secondAxis.Direction));
 			var section = new MateSectionPlane(new Plane(firstAxis.Origin, normal, normal.MakeOrtho()));
-			List<Curve2> firstCurves = ProjectEdges(section, first.Vertices);
-			List<Curve2> secondCurves = ProjectEdges(section, second.Vertices);
-			Curve2 firstTrack = section.ProjectAxis(firstAxis, 1d);
-			Curve2 secondTrack = section.ProjectAxis(secondAxis, 1d);
+			List<Curve2D> firstCurves = ProjectEdges(section, first.Vertices);
+			List<Curve2D> secondCurves = ProjectEdges(section, second.Vertices);
+			Curve2D firstTrack = section.ProjectAxis(firstAxis, 1d);
+			Curve2D secondTrack = section.ProjectAxis(secondAxis, 1d);
 
 			double firstMin = double.MaxValue;
 			double firstMax = double.MinValue;
@@ -1553,38 +1553,38 @@ namespace App.Geometry.Contracts
 			var secondMinPoint = new Point2D(double.MaxValue, double.MaxValue);
 			var secondMaxPoint = new Point2D(double.MaxValue, double.MaxValue);
 
-			foreach (Curve2 curve in firstCurves)
+			foreach (Curve2D curve in firstCurves)
 			{
-				ParamHitSet hits = ParamIntersector.Intersect(secondTrack, curve);
-				if (hits == null || hits.Status != IntersectionStatus.Found) continue;
-				foreach (ParamHit hit in hits)
+				global::a.IntersectionResult hits = global::Geometry.CurveIntersector.Intersect(secondTrack, curve);
+				if (hits == null || hits.State() != global::Core.ResultState.Found) continue;
+				foreach (global::Geometry.IntersectionPoint hit in hits)
 				{
-					if (secondMin >= hit.Parameter)
+					if (secondMin >= hit.Start)
 					{
-						secondMin = hit.Parameter;
+						secondMin = hit.Start;
 						secondMinPoint = hit.Point;
 					}
-					if (secondMax <= hit.Parameter)
+					if (secondMax <= hit.Start)
 					{
-						secondMax = hit.Parameter;
+						secondMax = hit.Start;
 						secondMaxPoint = hit.Point;
 					}
 				}
 			}
-			foreach (Curve2 curve in secondCurves)
+			foreach (Curve2D curve in secondCurves)
 			{
-				ParamHitSet hits = ParamIntersector.Intersect(firstTrack, curve);
-				if (hits == null || hits.Status != IntersectionStatus.Found) continue;
-				foreach (ParamHit hit in hits)
+				global::a.IntersectionResult hits = global::Geometry.CurveIntersector.Intersect(firstTrack, curve);
+				if (hits == null || hits.State() != global::Core.ResultState.Found) continue;
+				foreach (global::Geometry.IntersectionPoint hit in hits)
 				{
-					if (firstMin >= hit.Parameter)
+					if (firstMin >= hit.Start)
 					{
-						firstMin = hit.Parameter;
+						firstMin = hit.Start;
 						firstMinPoint = hit.Point;
 					}
-					if (firstMax <= hit.Parameter)
+					if (firstMax <= hit.Start)
 					{
-						firstMax = hit.Parameter;
+						firstMax = hit.Start;
 						firstMaxPoint = hit.Point;
 					}
 				}
@@ -1593,9 +1593,9 @@ namespace App.Geometry.Contracts
 			// The initial MaxValue points make these spans meaningless if no hits were found.
 			var firstSpan = firstMaxPoint - firstMinPoint;
 			var secondSpan = secondMaxPoint - secondMinPoint;
-			var upper = firstTrack.Shape.PointAt(firstMin) + firstSpan + secondSpan / 2d;
-			var lower = firstTrack.Shape.PointAt(firstMin) + secondSpan / 2d * -1d;
-			var middle = firstTrack.Shape.PointAt(firstMin + (firstMax - firstMin) / 2d);
+			var upper = firstTrack.Owner.PointAt(firstMin) + firstSpan + secondSpan / 2d;
+			var lower = firstTrack.Owner.PointAt(firstMin) + secondSpan / 2d * -1d;
+			var middle = firstTrack.Owner.PointAt(firstMin + (firstMax - firstMin) / 2d);
 			Point3D upperPoint = section.ToGlobal(upper);
 			Point3D lowerPoint = section.ToGlobal(lower);
 			Point3D middlePoint = section.ToGlobal(middle);
@@ -1605,10 +1605,10 @@ namespace App.Geometry.Contracts
 
 			// Debug markers added to the set: red for the extremes, blue for the plane ends,
 			// arrows for the directions.
-			planes.Entries.Add(new PointDecoration(section.ToGlobal(firstTrack.Shape.PointAt(firstMin)), Color.Red, 3f));
-			planes.Entries.Add(new PointDecoration(section.ToGlobal(firstTrack.Shape.PointAt(firstMax)), Color.Red, 3f));
-			planes.Entries.Add(new PointDecoration(section.ToGlobal(secondTrack.Shape.PointAt(secondMin)), Color.Red, 3f));
-			planes.Entries.Add(new PointDecoration(section.ToGlobal(secondTrack.Shape.PointAt(secondMax)), Color.Red, 3f));
+			planes.Entries.Add(new PointDecoration(section.ToGlobal(firstTrack.Owner.PointAt(firstMin)), Color.Red, 3f));
+			planes.Entries.Add(new PointDecoration(section.ToGlobal(firstTrack.Owner.PointAt(firstMax)), Color.Red, 3f));
+			planes.Entries.Add(new PointDecoration(section.ToGlobal(secondTrack.Owner.PointAt(secondMin)), Color.Red, 3f));
+			planes.Entries.Add(new PointDecoration(section.ToGlobal(secondTrack.Owner.PointAt(secondMax)), Color.Red, 3f));
 			DecorationBase firstArrow = new DirectionDecoration(firstAxis.Origin, firstAxis.Direction * 15d);
 			firstArrow.Color = Color.Purple;
 			planes.Entries.Add(firstArrow);
@@ -1620,15 +1620,15 @@ namespace App.Geometry.Contracts
 			return result;
 		}
 
-		private static List<Curve2> ProjectEdges(MateSectionPlane section, IEnumerable<Axis2> edges)
+		private static List<Curve2D> ProjectEdges(MateSectionPlane section, IEnumerable<Axis2> edges)
 		{
-			var curves = new List<Curve2>();
+			var curves = new List<Curve2D>();
 			foreach (Axis2 edge in edges)
 			{
-				Curve2 curve = section.ProjectAxis(edge, 1d);
-				if (curve.Shape.Kind == CurveKind.Line)
+				Curve2D curve = section.ProjectAxis(edge, 1d);
+				if (curve.Owner.Kind() == global::Core.CurveKind.Line)
 				{
-					curve = CurveUtils.CreateLine(curve.Start, (curve.End - curve.Start).Normalized());
+					curve = global::Geometry.GeometryFactory.LineFromPointAndVector(curve.Start, (curve.End - curve.Start).Normalized());
 				}
 				curves.Add(curve);
 			}
