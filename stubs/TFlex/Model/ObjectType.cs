@@ -29,6 +29,11 @@ namespace TFlex.Model
         SketchGroup,
         DetailPart,
         ManualOperation,
+        LTPoint,
+        Overview,
+        Part,
+        PointCloud,
+        Variable,
         LcsVariationGroup,
     }
 }

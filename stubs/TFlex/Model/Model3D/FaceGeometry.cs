@@ -6,7 +6,7 @@ namespace TFlex.Model.Model3D
     /// <summary>The geometry of a face.</summary>
     public class FaceGeometry
     {
-        public BasePlane Plane { get; set; }
+        public ModelPlane Plane { get; set; }
 
         public BaseSurface Surface { get; set; }
 

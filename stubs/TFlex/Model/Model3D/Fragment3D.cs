@@ -97,7 +97,7 @@ namespace TFlex.Model.Model3D
         }
 
         /// <summary>The fragment's real property of that name (its source document's real variable), or null.</summary>
-        public double? GetRealProperty(string name)
+        public override double? GetRealProperty(string name)
         {
             FragmentVariableValue value = GetVariableValue(name, false);
             return value != null && value.IsReal ? value.RealValue.Value : (double?)null;
@@ -131,5 +131,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>Whether the fragment's coordinate systems are hidden in the model tree.</summary>
         public bool HideLCSinTree { get; set; }
+
+        /// <summary>The name of the fragment's own LCS it is fixed by.</summary>
+        public string SourceLCSName => FragmentLCSName;
     }
 }

@@ -7,7 +7,11 @@ namespace TFlex.Model.Model3D
         Y,
         Z,
         Local,
+        tcX = X,
+        tcY = Y,
+        tcZ = Z,
         WorldCS,
         ObjectCS
+    
     }
 }

@@ -12,5 +12,29 @@ namespace TFlex.Model.Model3D
         {
             Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
         }
-    }
+    
+        public List<KeyValuePair<TransformationCoordinate, Parameter>> Moves { get; } = new List<KeyValuePair<TransformationCoordinate, Parameter>>();
+
+        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>> MovesToSurface { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>>();
+
+        public void AddMoveTransf(TransformationCoordinate axis, Parameter distance)
+        {
+            Moves.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, distance));
+        }
+
+        /// <summary>A move along the axis until the object meets the surface.</summary>
+        public void AddMoveToSurfaceTransf(TransformationCoordinate axis, Geometry.BaseSurface surface)
+        {
+            MovesToSurface.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>(axis, surface));
+        }
+
+        /// <summary>The axes set to follow a direction, in the order they were added.</summary>
+        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>> AxisDirections { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>>();
+
+        /// <summary>Adds a step that turns the axis to the given direction.</summary>
+        public void AddSetAxisDirectionTransf(TransformationCoordinate coordinate, Geometry.BaseDirection direction)
+        {
+            AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>(coordinate, direction));
+        }
+}
 }

@@ -6,6 +6,8 @@ namespace TFlex.Model.Model3D
     {
         Global,
         CoordinateSystem,
+        tctGlobalCS = Global,
         ObjecCS3
+    
     }
 }

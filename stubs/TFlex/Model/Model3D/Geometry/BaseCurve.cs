@@ -133,5 +133,13 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The binormal at the parameter; a plain curve has none.</summary>
         public virtual Direction Binormal(double t) => null;
+
+        /// <summary>The derivatives at the parameter up to the given order; the stand-in gives the first one (the tangent) only.</summary>
+        public Direction[] Derivative(double t, int order)
+        {
+            Direction[] result = new Direction[Math.Max(1, order)];
+            result[0] = Tangent(t);
+            return result;
+        }
     }
 }

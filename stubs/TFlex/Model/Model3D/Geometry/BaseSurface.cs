@@ -11,6 +11,15 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>Where the curve over the interval meets the surface; a plain surface has no points, so null.</summary>
         public virtual IntersectCurveSurfaceData IntersectCurve(BaseCurve curve, BaseInterval interval, bool bounded = true) => null;
 
+        /// <summary>The UV of the point on the surface; a plain surface has no parameters.</summary>
+        public virtual UV Parameterize2(BasePoint3D point) => new UV();
+
+        /// <summary>Where the two surfaces meet; a plain surface has none, so null.</summary>
+        public virtual IntersectSurfaceData IntersectSurface(BaseSurface other) => null;
+
+        /// <summary>Where the two surfaces meet, within the boxes and parameter ranges given; worked out as the plain form.</summary>
+        public IntersectSurfaceData IntersectSurface(BaseSurface other, bool useBox, BaseBox box, bool useOwnRange, UVBox ownRange, bool useOtherRange, UVBox otherRange, bool usePoint, Point3D point) => IntersectSurface(other);
+
         /// <summary>Where the curve meets the surface, keeping only points inside the box when one is given.</summary>
         public IntersectCurveSurfaceData IntersectCurve(BaseCurve curve, BaseInterval interval, bool bounded, BaseBox box)
         {
@@ -31,13 +40,16 @@ namespace TFlex.Model.Model3D.Geometry
             return inside.Length == 0 ? null : inside;
         }
 
-        /// <summary>The UV of the point on the surface; a plain surface has no parameters.</summary>
-        public virtual UV Parameterize2(BasePoint3D point) => new UV();
+        /// <summary>The UV of the point on the surface (the same as Parameterize2).</summary>
+        public UV Parameterize(BasePoint3D point) => Parameterize2(point);
 
-        /// <summary>Where the two surfaces meet; a plain surface has none, so null.</summary>
-        public virtual IntersectSurfaceData IntersectSurface(BaseSurface other) => null;
+        /// <summary>The point of the surface at the UV; a plain surface has no points, so null.</summary>
+        public virtual Point3D Eval(UV uv) => null;
 
-        /// <summary>Where the two surfaces meet, within the boxes and parameter ranges given; worked out as the plain form.</summary>
-        public IntersectSurfaceData IntersectSurface(BaseSurface other, bool useBox, BaseBox box, bool useOwnRange, UVBox ownRange, bool useOtherRange, UVBox otherRange, bool usePoint, Point3D point) => IntersectSurface(other);
+        /// <summary>The unit normal of the surface at the UV; a plain surface has none, so null.</summary>
+        public virtual Direction Normal(UV uv) => null;
+
+        /// <summary>The first principal direction of the surface at the UV; a plain surface has none, so null.</summary>
+        public virtual Direction PrincipalDirection1(UV uv) => null;
     }
 }
