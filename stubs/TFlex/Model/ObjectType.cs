@@ -35,5 +35,7 @@ namespace TFlex.Model
         PointCloud,
         Variable,
         LcsVariationGroup,
+        Object3D,
+        Profile3D,
     }
 }

@@ -63,10 +63,20 @@ namespace TFlex.Model.Model3D
     
         private bool turnedAroundZ;
 
-        /// <summary>Turns the system half a turn about its Z axis (X and Y reversed); a second call turns it back.</summary>
+        /// <summary>Turns the system a quarter turn about its Z axis: X goes to Y, Y to -X.</summary>
         public void SwitchAroundZ()
         {
-            turnedAroundZ = !turnedAroundZ;
+            BaseDirection x = Geometry.DirectionX;
+            Geometry.DirectionX = Geometry.DirectionY;
+            Geometry.DirectionY = new BaseDirection(-x.X, -x.Y, -x.Z);
+        }
+
+        /// <summary>Turns the system a quarter turn about its X axis: Y goes to Z, Z to -Y.</summary>
+        public void SwitchAroundX()
+        {
+            BaseDirection y = Geometry.DirectionY;
+            Geometry.DirectionY = Geometry.DirectionZ;
+            Geometry.DirectionZ = new BaseDirection(-y.X, -y.Y, -y.Z);
         }
 }
 }
