@@ -121,7 +121,7 @@ namespace Dimensioning
             if (intersection != null)
             {
                 //Если точка пересечения и выбраная точка лежат по разные стороны плоскости, то инвертируем вектор направления луча
-                if (VectorMath.CosineBetween(ray, intersection - frame.Origin) >= 0)
+                if (VectorMath.Dot(ray, intersection - frame.Origin) >= 0)
                 {
                     ray = (Direction)(ray * -1);
                     isStartSide = false;
@@ -129,7 +129,7 @@ namespace Dimensioning
                 Direction normal = new Direction(plane.Normal);
                 // The normal is flipped to face against the ray, so the angle is always measured
                 // from the side the ray comes from.
-                if (VectorMath.CosineBetween(ray, normal) >= 0)
+                if (VectorMath.Dot(ray, normal) >= 0)
                 {
                     normal = (Direction)(normal * -1);
                 }
@@ -155,8 +155,8 @@ namespace Dimensioning
                     projected = projected.NormalizedVector();
                     tilt = VectorMath.AngleBetween(new Direction(frame.DirectionZ), projected);
 
-                    double alongZ = VectorMath.CosineBetween(new Direction(frame.DirectionZ), projected);
-                    double alongY = VectorMath.CosineBetween(new Direction(frame.DirectionY), projected);
+                    double alongZ = VectorMath.Dot(new Direction(frame.DirectionZ), projected);
+                    double alongY = VectorMath.Dot(new Direction(frame.DirectionY), projected);
 
                     alongZ = Math.Round(alongZ, 5);
                     alongY = Math.Round(alongY, 5);
@@ -364,7 +364,7 @@ namespace Dimensioning
 
             // The span is divided by the document unit scale, so the length parameter is in
             // document units rather than model units.
-            parameters.SetRealValue(FragmentHelper.PositiveVariableName, span / UnitScale.GetScale(fragment.Document));
+            parameters.SetRealValue(FragmentHelper.PositiveVariableName, span / UnitScale.GetUnitToMeter(fragment.Document));
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace Dimensioning
             FragmentVariableValue lengthValue = fragment.GetVariableValue(FragmentHelper.LookupKey007, true);
             // The shift is read before the offset variable is zeroed below. It feeds the X move
             // added for non-setup LCS names.
-            double shift = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey008, true, false, true).GetNumber().Value;
+            double shift = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey008, true, false, true).GetParameter().Value;
 
             // The previous offset is kept because the center-LCS move below adds it back after the
             // offset is reset.
@@ -469,7 +469,7 @@ namespace Dimensioning
             parameters.SetRealValue(FragmentHelper.LookupKey001, 0 - secondary);
             parameters.SetRealValue(FragmentHelper.LookupKey003, 0 - secondTilt);
 
-            parameters.SetRealValue(FragmentHelper.PositiveVariableName, span / UnitScale.GetScale(fragment.Document));
+            parameters.SetRealValue(FragmentHelper.PositiveVariableName, span / UnitScale.GetUnitToMeter(fragment.Document));
 
             if (resetOffsets)
             {
@@ -497,24 +497,24 @@ namespace Dimensioning
                 // LCS, or a length of -200.
                 if (fragment.SourceLCSName.Contains(ResourceStrings.SetupLcsName()))
                 {
-                    offsetValue.RealValue = new Parameter(0 - (currentLength - (span / UnitScale.GetScale(fragment.Document))));
+                    offsetValue.RealValue = new Parameter(0 - (currentLength - (span / UnitScale.GetUnitToMeter(fragment.Document))));
                     lengthValue.RealValue = new Parameter(0);
                 }
                 else if (fragment.SourceLCSName.Contains(ResourceStrings.CenterLcsName()))
                 {
-                    offsetValue.RealValue = new Parameter((0 - (currentLength - (span / UnitScale.GetScale(fragment.Document)))) / 2);
-                    lengthValue.RealValue = new Parameter((0 - (currentLength - (span / UnitScale.GetScale(fragment.Document)))) / 2);
+                    offsetValue.RealValue = new Parameter((0 - (currentLength - (span / UnitScale.GetUnitToMeter(fragment.Document)))) / 2);
+                    lengthValue.RealValue = new Parameter((0 - (currentLength - (span / UnitScale.GetUnitToMeter(fragment.Document)))) / 2);
 
                 }
                 else
                 {
                     offsetValue.RealValue = new Parameter(0);
-                    lengthValue.RealValue = new Parameter(0 - (currentLength - (span / UnitScale.GetScale(fragment.Document))));
+                    lengthValue.RealValue = new Parameter(0 - (currentLength - (span / UnitScale.GetUnitToMeter(fragment.Document))));
                 }
             }
             else
             {
-                parameters.SetRealValue(FragmentHelper.PositiveVariableName, span / UnitScale.GetScale(fragment.Document));
+                parameters.SetRealValue(FragmentHelper.PositiveVariableName, span / UnitScale.GetUnitToMeter(fragment.Document));
                 fragment.FixByFragmentLCSToConnector(fragment.SourceLCSName, targetLcs);
             }
 
@@ -541,11 +541,11 @@ namespace Dimensioning
 
                 if ((BaseDirection)(EndPoint - middle) * ((BaseDirection)(lcsOrigin - middle)) > 0)
                 {
-                    ((TransformationGroupBase)transformations).AddMoveTransf(TransformationCoordinate.X, new Parameter(0 - (distance / UnitScale.GetScale(fragment.Document) - previousOffset)));
+                    ((TransformationGroupBase)transformations).AddMoveTransf(TransformationCoordinate.X, new Parameter(0 - (distance / UnitScale.GetUnitToMeter(fragment.Document) - previousOffset)));
                 }
                 else
                 {
-                    ((TransformationGroupBase)transformations).AddMoveTransf(TransformationCoordinate.X, new Parameter(distance / UnitScale.GetScale(fragment.Document) + previousOffset));
+                    ((TransformationGroupBase)transformations).AddMoveTransf(TransformationCoordinate.X, new Parameter(distance / UnitScale.GetUnitToMeter(fragment.Document) + previousOffset));
                 }
                 return;
             }
@@ -560,11 +560,11 @@ namespace Dimensioning
                 // origin, and its sign is set by which side of the end point that origin lies.
                 if ((BaseDirection)(EndPoint - middle) * ((BaseDirection)(EndPoint - lcsOrigin)) > 0)
                 {
-                    ((TransformationGroupBase)transformations).AddMoveTransf(TransformationCoordinate.X, new Parameter(distance / UnitScale.GetScale(fragment.Document)));
+                    ((TransformationGroupBase)transformations).AddMoveTransf(TransformationCoordinate.X, new Parameter(distance / UnitScale.GetUnitToMeter(fragment.Document)));
                 }
                 else
                 {
-                    ((TransformationGroupBase)transformations).AddMoveTransf(TransformationCoordinate.X, new Parameter(0 -(distance / UnitScale.GetScale(fragment.Document))));
+                    ((TransformationGroupBase)transformations).AddMoveTransf(TransformationCoordinate.X, new Parameter(0 -(distance / UnitScale.GetUnitToMeter(fragment.Document))));
                 }
             }
         }
@@ -668,7 +668,7 @@ namespace Dimensioning
                 parameters.SetRealValue(FragmentHelper.LookupKey001, secondaryValue);
                 parameters.SetRealValue(FragmentHelper.LookupKey003, secondTiltValue);
 
-                parameters.SetRealValue(FragmentHelper.PositiveVariableName, span / UnitScale.GetScale(document));
+                parameters.SetRealValue(FragmentHelper.PositiveVariableName, span / UnitScale.GetUnitToMeter(document));
 
                 // The two extra connector parameters are always reset to zero here, unlike
                 // ApplyTransformations, where this is optional.
@@ -857,7 +857,7 @@ namespace Dimensioning
                     {
                         corners.ForEach(obj =>
                         {
-                            if (VectorMath.CosineBetween(obj - apex, splitDirection) < 0)
+                            if (VectorMath.Dot(obj - apex, splitDirection) < 0)
                             {
                                 firstProjections.Add(((BasePlane)firstPlane).PointProjection(obj));
                                 secondProjections.Add(((BasePlane)secondPlane).PointProjection(obj));

@@ -190,31 +190,31 @@ namespace Fragments
 
 			// Nothing is set unless the flag equals exactly 1 and the text names a known kind.
 			// Otherwise all values keep their defaults.
-			if (hasOpoks.Number().Value == 1)
+			if (hasOpoks.GetParameter().Value == 1)
 			{
-				var parametersForConstructDoc = new OperationType(typeOpok.Text());
+				var parametersForConstructDoc = new OperationType((typeOpok.GetValue() as string));
 
 				if (parametersForConstructDoc.Kind() != ElementKind.Undefined)
 				{
 					var type = new SurfaceParameters
 					{
-						secondParameter = leftSize.Number().Value * unitConverter.Scale,
-						thirdParameter = topOpokSize.Number().Value * unitConverter.Scale,
-						fourthParameter = bottomSize.Number().Value * unitConverter.Scale,
-						fifthParameter = bottomOpokSize.Number().Value * unitConverter.Scale,
-						sixthParameter = topSize.Number().Value * unitConverter.Scale,
-						seventhParameter = rightSize.Number().Value * unitConverter.Scale
+						secondParameter = leftSize.GetParameter().Value * unitConverter.Scale,
+						thirdParameter = topOpokSize.GetParameter().Value * unitConverter.Scale,
+						fourthParameter = bottomSize.GetParameter().Value * unitConverter.Scale,
+						fifthParameter = bottomOpokSize.GetParameter().Value * unitConverter.Scale,
+						sixthParameter = topSize.GetParameter().Value * unitConverter.Scale,
+						seventhParameter = rightSize.GetParameter().Value * unitConverter.Scale
 					};
 
 					SetShape(type);
 
 					// The minimum and maximum values are stored without the unit scale, while the
 					// sizes and the tolerance are scaled to document units.
-					SetMinValue(heightOpok.Number().Value);
+					SetMinValue(heightOpok.GetParameter().Value);
 
-					SetMaxValue(lenghtOpok.Number().Value);
+					SetMaxValue(lenghtOpok.GetParameter().Value);
 
-					SetTolerance(leftOpokSize.Number().Value * unitConverter.Scale);
+					SetTolerance(leftOpokSize.GetParameter().Value * unitConverter.Scale);
 
 					SetAxis(parametersForConstructDoc.Kind());
 				}
@@ -248,26 +248,26 @@ namespace Fragments
 			var xLeftOpokSize = AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey070, false, false, true);
 			AttributeFinder.GetFragmentVariableValue(fragment, FragmentHelper.LookupKey061, false, false, true);
 
-			if (xHasOpoks.Number().Value == 1)
+			if (xHasOpoks.GetParameter().Value == 1)
 			{
-				var parametersForConstructDoc = new OperationType(xTypeOpok.Text());
+				var parametersForConstructDoc = new OperationType((xTypeOpok.GetValue() as string));
 
 				if (parametersForConstructDoc.Kind() != ElementKind.Undefined)
 				{
 					var type = new SurfaceParameters
 					{
-						secondParameter = xLeftSize.Number().Value * unitConverter.Scale,
-						thirdParameter = yTopOpokSize.Number().Value * unitConverter.Scale,
-						fourthParameter = yBottomSize.Number().Value * unitConverter.Scale,
-						fifthParameter = zBottomOpokSize.Number().Value * unitConverter.Scale,
-						sixthParameter = yTopSize.Number().Value * unitConverter.Scale,
-						seventhParameter = zRightSize.Number().Value * unitConverter.Scale
+						secondParameter = xLeftSize.GetParameter().Value * unitConverter.Scale,
+						thirdParameter = yTopOpokSize.GetParameter().Value * unitConverter.Scale,
+						fourthParameter = yBottomSize.GetParameter().Value * unitConverter.Scale,
+						fifthParameter = zBottomOpokSize.GetParameter().Value * unitConverter.Scale,
+						sixthParameter = yTopSize.GetParameter().Value * unitConverter.Scale,
+						seventhParameter = zRightSize.GetParameter().Value * unitConverter.Scale
 					};
 
 					SetShape(type);
-					SetMinValue(yHeightOpok.Number().Value);
-					SetMaxValue(xLenghtOpok.Number().Value);
-					SetTolerance(xLeftOpokSize.Number().Value * unitConverter.Scale);
+					SetMinValue(yHeightOpok.GetParameter().Value);
+					SetMaxValue(xLenghtOpok.GetParameter().Value);
+					SetTolerance(xLeftOpokSize.GetParameter().Value * unitConverter.Scale);
 					SetAxis(parametersForConstructDoc.Kind());
 				}
 			}
@@ -287,7 +287,7 @@ namespace Fragments
 
 			var flag = AttributeFinder.GetFragmentVariableValue(Fragment3D, sizeByIndication, false, false, true);
 
-			if (flag.Number() != null ? flag.Number().Value == 1 : false)
+			if (flag.GetParameter() != null ? flag.GetParameter().Value == 1 : false)
 			{
 				Geometry = new FeatureSnapshot(Fragment3D);
 

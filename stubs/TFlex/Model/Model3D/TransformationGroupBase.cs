@@ -21,5 +21,13 @@ namespace TFlex.Model.Model3D
         {
             AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>(coordinate, direction));
         }
+
+        /// <summary>The moves added along the axes, in the order they were added.</summary>
+        public List<KeyValuePair<TransformationCoordinate, Parameter>> Moves { get; } = new List<KeyValuePair<TransformationCoordinate, Parameter>>();
+
+        public void AddMoveTransf(TransformationCoordinate axis, Parameter distance)
+        {
+            Moves.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, distance));
+        }
     }
 }
