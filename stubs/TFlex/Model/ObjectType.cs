@@ -34,5 +34,8 @@ namespace TFlex.Model
         Part,
         PointCloud,
         Variable,
+        BeamPathProfile,
+        ReferenceWorkplane,
+        TopolReference,
     }
 }

@@ -8,6 +8,9 @@ namespace TFlex.Model.Model3D
         Z,
         Local,
         WorldCS,
-        ObjectCS
+        ObjectCS,
+        CoordinateX = X,
+        CoordinateY = Y,
+        CoordinateZ = Z
     }
 }

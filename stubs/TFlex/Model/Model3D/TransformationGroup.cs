@@ -1,8 +1,25 @@
 // Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
 namespace TFlex.Model.Model3D
 {
     /// <summary>A group of transformations of an object.</summary>
     public class TransformationGroup : TransformationGroupBase
     {
+        public string Name { get; set; }
+
+        /// <summary>The list the group was added to.</summary>
+        public TransformationList Container { get; internal set; }
+
+        /// <summary>The place of the group in its list; -1 when it is in none.</summary>
+        public int IndexInContainer => Container != null ? Container.IndexOf(this) : -1;
+
+        /// <summary>The axis-to-direction steps added, in order: the axis turned, the axis it turns about, the direction.</summary>
+        public List<System.Tuple<TransformationCoordinate, TransformationCoordinate, Geometry.BaseDirection>> AxisToDirectionSteps { get; } = new List<System.Tuple<TransformationCoordinate, TransformationCoordinate, Geometry.BaseDirection>>();
+
+        public void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction)
+        {
+            AxisToDirectionSteps.Add(System.Tuple.Create(axis, byAxis, direction));
+        }
     }
 }

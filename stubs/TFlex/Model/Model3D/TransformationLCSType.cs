@@ -6,6 +6,7 @@ namespace TFlex.Model.Model3D
     {
         Global,
         CoordinateSystem,
-        ObjecCS3
+        ObjecCS3,
+        GlobalLCS = Global
     }
 }
