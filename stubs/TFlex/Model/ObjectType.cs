@@ -37,5 +37,8 @@ namespace TFlex.Model
         LcsVariationGroup,
         Object3D,
         Profile3D,
+        BeamPathProfile,
+        ReferenceWorkplane,
+        TopolReference,
     }
 }

@@ -11,7 +11,9 @@ namespace TFlex.Model.Model3D
         tcY = Y,
         tcZ = Z,
         WorldCS,
-        ObjectCS
-    
+        ObjectCS,
+        CoordinateX = X,
+        CoordinateY = Y,
+        CoordinateZ = Z
     }
 }
