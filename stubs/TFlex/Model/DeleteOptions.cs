@@ -17,5 +17,7 @@ namespace TFlex.Model
 
         /// <summary>Whether deleting a page deletes the objects on it too.</summary>
         public bool DeletePageObjects { get; set; }
+
+        public bool DisableMacrosSmartFragments { get; set; }
     }
 }
