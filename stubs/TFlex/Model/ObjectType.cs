@@ -37,5 +37,9 @@ namespace TFlex.Model
         Variable,
         Object3D,
         Profile3D,
+        LcsVariationGroup,
+        BeamPathProfile,
+        ReferenceWorkplane,
+        TopolReference,
     }
 }

@@ -2,9 +2,10 @@
 
 namespace TFlex.Model
 {
-    /// <summary>What a regeneration of a document updates besides its variables.</summary>
+    /// <summary>How a document is regenerated.</summary>
     public class RegenerateOptions
     {
+        /// <summary>True for a full regeneration of every object.</summary>
         public bool Full { get; set; }
 
         public bool UpdateAllLinks { get; set; }

@@ -7,9 +7,13 @@ namespace TFlex.Model.Model3D
         Y,
         Z,
         Local,
-        WorldCS,
-        ObjectCS,
         tcX = X,
         tcY = Y,
-        tcZ = Z,}
+        tcZ = Z,
+        WorldCS,
+        ObjectCS,
+        CoordinateX = X,
+        CoordinateY = Y,
+        CoordinateZ = Z
+    }
 }
