@@ -37,5 +37,8 @@ namespace TFlex.Model
         BeamPathProfile,
         ReferenceWorkplane,
         TopolReference,
+        Operation3D,
+        Bend,
+        BoundsExtrusion2,
     }
 }

@@ -7,5 +7,28 @@ namespace TFlex.Model.Model3D
         public BooleanOperation(Document document) : base(document)
         {
         }
+
+        /// <summary>The operands of one side of a boolean operation.</summary>
+        public class OperandsArray
+        {
+            /// <summary>One operand: the operation taken.</summary>
+            public class Operand
+            {
+                public Operand(Operation operation)
+                {
+                    Operation = operation;
+                }
+
+                public Operation Operation { get; }
+            }
+
+            private readonly System.Collections.Generic.List<Operand> operands = new System.Collections.Generic.List<Operand>();
+
+            public int Count => operands.Count;
+
+            public Operand this[int index] => operands[index];
+        }
+
+        public OperandsArray FirstOperands { get; } = new OperandsArray();
     }
 }

@@ -36,5 +36,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The operation whose body this one belongs to: the top operation when asked for, else itself.</summary>
         public Operation FindBodyOwner(bool top) => top && TopOperation != null ? TopOperation : this;
+
+        /// <summary>The body the operation belongs to; null while it belongs to none.</summary>
+        public Body3D Body { get; set; }
     }
 }

@@ -21,5 +21,8 @@ namespace TFlex.Model.Model3D
         {
             containedPoints = points ?? new FloatVector[0];
         }
+
+        /// <summary>The screen point in the view's client coordinates; the stand-in's view fills the screen from its origin.</summary>
+        public System.Drawing.Point PointToClient(System.Drawing.Point point) => point;
     }
 }
