@@ -34,5 +34,13 @@ namespace TFlex.Dialogs
             if (owner != null)
                 owner.SelectedItem = this;
         }
+
+        public SelectControlItem(string name, string text, string toolTip, Icon icon) : this(name, text)
+        {
+            ToolTip = toolTip;
+            Icon = icon;
+        }
+
+        public string ToolTip { get; set; }
     }
 }

@@ -40,10 +40,21 @@ namespace TFlex.Model
 
         public static ObjectId Create(ulong value) => new ObjectId((uint)value);
 
+        /// <summary>The id as the number the plug-in stores (ids of stored references are kept as ulong).</summary>
+        public static implicit operator ulong(ObjectId id) => id.value;
+
         /// <summary>The id written in the text; throws when the text is no number.</summary>
         public static ObjectId Parse(string text) => new ObjectId(uint.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
 
         /// <summary>The id written in the text; the invalid id when the text is no number.</summary>
         public static ObjectId TryParse(string text) => uint.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out uint value) ? new ObjectId(value) : new ObjectId(0U);
+
+        /// <summary>Reads an id written as its number (as ToString writes it); false, with the empty id, when the text is not one.</summary>
+        public static bool TryParse(string text, out ObjectId id)
+        {
+            bool parsed = uint.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out uint number);
+            id = new ObjectId(parsed ? number : 0U);
+            return parsed;
+        }
     }
 }

@@ -40,5 +40,8 @@ namespace TFlex.Model
         Operation3D,
         Bend,
         BoundsExtrusion2,
+        LcsVariationGroup,
+        Object3D,
+        Profile3D,
     }
 }

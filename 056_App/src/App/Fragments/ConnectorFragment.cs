@@ -77,7 +77,7 @@ namespace App.Fragments
             // no context.
             if (Builder() != null && Builder().Context() != null)
             {
-                foreach (Point3D point in Builder().Context().a(GeometryTools.CurveSampler.GetInstance()))
+                foreach (Point3D point in Builder().Context().GetPoints(GeometryTools.CurveSampler.GetInstance()))
                 {
                     vertices.Add(new Axis2(point, Primary().Direction));
                 }
@@ -324,7 +324,7 @@ namespace App.Fragments
             // The frame is built from the fragment and the build context, so the builder must
             // already be set.
             base.SetFrame(FragmentBase.CreateFromFragment(_fragment, _builderAdapter, ResourceStrings.CachedText004()));
-            SetPointB(new Point3D(Builder().GetRadius().C()));
+            SetPointB(new Point3D(Builder().GetRadius().GetEndPoint()));
             SetPointA(new Point3D(Builder().GetStartInterval().Origin));
             // The identifier is read before the constraints are applied. A missing or unreadable
             // identifier is only logged, so the build continues.

@@ -33,7 +33,7 @@ namespace TFlex.Model.Model3D
                     plane.Origin.X + p.X * x.X + p.Y * y.X,
                     plane.Origin.Y + p.X * x.Y + p.Y * y.Y,
                     plane.Origin.Z + p.X * x.Z + p.Y * y.Z)));
-                body.Edges.Add(edge);
+                body.Edges = body.Edges.Append(edge).ToArray();
             }
             var face = new ModelFace();
             face.Geometry.PlaneDirection = new Direction(plane.Normal);

@@ -11,6 +11,8 @@ namespace TFlex.Model.Model3D
         ObjectCS,
         CoordinateX = X,
         CoordinateY = Y,
-        CoordinateZ = Z
-    }
+        CoordinateZ = Z,
+        tcX = X,
+        tcY = Y,
+        tcZ = Z,}
 }

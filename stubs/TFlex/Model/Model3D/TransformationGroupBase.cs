@@ -29,5 +29,13 @@ namespace TFlex.Model.Model3D
         {
             Moves.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, distance));
         }
+
+        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>> MovesToSurface { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>>();
+
+        /// <summary>A move along the axis until the object meets the surface.</summary>
+        public void AddMoveToSurfaceTransf(TransformationCoordinate axis, Geometry.BaseSurface surface)
+        {
+            MovesToSurface.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>(axis, surface));
+        }
     }
 }

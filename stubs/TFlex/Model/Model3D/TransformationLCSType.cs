@@ -7,6 +7,6 @@ namespace TFlex.Model.Model3D
         Global,
         CoordinateSystem,
         ObjecCS3,
-        GlobalLCS = Global
-    }
+        GlobalLCS = Global,
+        tctGlobalCS = Global,}
 }

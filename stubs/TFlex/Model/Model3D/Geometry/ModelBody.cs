@@ -7,14 +7,22 @@ namespace TFlex.Model.Model3D.Geometry
     public class ModelBody : BaseBody
     {
 
-        public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
-    
-        /// <summary>The loops that bound the body's sheet: one outer loop and any inner ones.</summary>
-        public List<BaseLoop> Loops { get; } = new List<BaseLoop>();
     
 
         /// <summary>Whether the body, taken as a wire, is closed.</summary>
         public bool IsClosedIfWire { get; set; }
+
+        /// <summary>The vertices of the body, taken as a wire, in order along it.</summary>
+        public BaseVertices Vertices { get; set; } = new BaseVertices();
+
+        protected override IEnumerable<BasePoint3D> KnownPoints()
+        {
+            for (int i = 0; i < Vertices.Length; i++)
+                if (Vertices[i]?.Point != null)
+                    yield return Vertices[i].Point;
+        }
+
+        public ModelEdge[] Edges { get; set; } = new ModelEdge[0];
 
         /// <summary>The bodies this one stands among (set when they are gathered); null when it stands alone.</summary>
         public ModelBodies Bodies { get; set; }
@@ -69,7 +77,5 @@ namespace TFlex.Model.Model3D.Geometry
             }
         }
 
-        /// <summary>The vertices of the body, taken as a wire, in order along it.</summary>
-        public BaseVertices Vertices { get; set; } = new BaseVertices();
     }
 }
