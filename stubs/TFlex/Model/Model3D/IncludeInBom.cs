@@ -10,6 +10,6 @@ namespace TFlex.Model.Model3D
         No,
         Include,
         Item,
-        Custom
-    }
+        Custom,
+        Auto,}
 }

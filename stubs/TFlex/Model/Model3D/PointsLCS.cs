@@ -63,10 +63,12 @@ namespace TFlex.Model.Model3D
     
         private bool turnedAroundZ;
 
-        /// <summary>Turns the system half a turn about its Z axis (X and Y reversed); a second call turns it back.</summary>
+        /// <summary>Turns the system a quarter turn about its Z axis: X goes to Y, Y to -X.</summary>
         public void SwitchAroundZ()
         {
-            turnedAroundZ = !turnedAroundZ;
+            BaseDirection x = Geometry.DirectionX;
+            Geometry.DirectionX = Geometry.DirectionY;
+            Geometry.DirectionY = new BaseDirection(-x.X, -x.Y, -x.Z);
         }
     
         /// <summary>Turns the axes a quarter turn about X: Y takes Z's direction, Z the opposite of Y's.</summary>
