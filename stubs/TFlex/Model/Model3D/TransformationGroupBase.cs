@@ -12,6 +12,21 @@ namespace TFlex.Model.Model3D
         {
             Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
         }
+    
+        public List<KeyValuePair<TransformationCoordinate, Parameter>> Moves { get; } = new List<KeyValuePair<TransformationCoordinate, Parameter>>();
+
+        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>> MovesToSurface { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>>();
+
+        public void AddMoveTransf(TransformationCoordinate axis, Parameter distance)
+        {
+            Moves.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, distance));
+        }
+
+        /// <summary>A move along the axis until the object meets the surface.</summary>
+        public void AddMoveToSurfaceTransf(TransformationCoordinate axis, Geometry.BaseSurface surface)
+        {
+            MovesToSurface.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>(axis, surface));
+        }
 
         /// <summary>The axes set to follow a direction, in the order they were added.</summary>
         public List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>> AxisDirections { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>>();
@@ -21,21 +36,5 @@ namespace TFlex.Model.Model3D
         {
             AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>(coordinate, direction));
         }
-
-        /// <summary>The moves added along the axes, in the order they were added.</summary>
-        public List<KeyValuePair<TransformationCoordinate, Parameter>> Moves { get; } = new List<KeyValuePair<TransformationCoordinate, Parameter>>();
-
-        public void AddMoveTransf(TransformationCoordinate axis, Parameter distance)
-        {
-            Moves.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, distance));
-        }
-
-        public List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>> MovesToSurface { get; } = new List<KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>>();
-
-        /// <summary>A move along the axis until the object meets the surface.</summary>
-        public void AddMoveToSurfaceTransf(TransformationCoordinate axis, Geometry.BaseSurface surface)
-        {
-            MovesToSurface.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseSurface>(axis, surface));
-        }
-    }
+}
 }
