@@ -278,7 +278,7 @@ namespace Dimensioning
 
                     // Every edge loops over the full wire count, and the bounds checks decide
                     // which points fall on this edge.
-                    for (int y = 0; y < this.path.Geometry.Wire[0].Edges.Count; y++)
+                    for (int y = 0; y < this.path.Geometry.Wire[0].Edges.Length; y++)
                     {
                         Direction normal = null;
                         Direction binormal = null;
@@ -375,7 +375,7 @@ namespace Dimensioning
             // As with the along-wire case, missing geometry gives an empty list.
             if (this.path.Geometry != null && this.path.Geometry.Wire != null && this.path.Geometry.Wire.Length > 0)
             {
-                for (int y = 0; y < this.path.Geometry.Wire[0].Edges.Count; y++)
+                for (int y = 0; y < this.path.Geometry.Wire[0].Edges.Length; y++)
                 {
                     Direction normal = null;
                     Direction binormal = null;
@@ -472,7 +472,7 @@ namespace Dimensioning
                     // Only after the last edge, and only on an open contour, is the final end
                     // point added. On a closed contour it would repeat the first edge's start
                     // point.
-                    if (y == this.path.Geometry.Wire[0].Edges.Count - 1)
+                    if (y == this.path.Geometry.Wire[0].Edges.Length - 1)
                     {
                         // This test reads Contour, while the edges come from Wire.
                         if (!this.path.Geometry.Contour[0].IsClosedIfWire)

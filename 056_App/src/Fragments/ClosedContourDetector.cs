@@ -38,7 +38,7 @@ namespace Fragments {
             // and the Edges access below throws outside the try block.
             for (int bodyIndex = 0; bodyIndex < _internalModelPath3D.Geometry.Contour.Length; bodyIndex++) {
                 ModelBody body = _internalModelPath3D.Geometry.Contour[bodyIndex] as ModelBody;
-                for (int edgeIndex = 0; edgeIndex < body.Edges.Count; edgeIndex++) {
+                for (int edgeIndex = 0; edgeIndex < body.Edges.Length; edgeIndex++) {
                     BaseEdge edge = body.Edges[edgeIndex];
                     CurveGuide edg = new CurveGuide(edge.Curve, edge.Interval);
                     Append(edg);
@@ -48,10 +48,10 @@ namespace Fragments {
                 // read simply leaves IsClosed unchanged.
                 try {
 
-                    if (body.Edges.Count > 1) {
+                    if (body.Edges.Length > 1) {
                         // Two edges close a loop only if their end points pair up, either
                         // start-to-start and end-to-end or crossed; 1E-4 is the match tolerance.
-                        if (body.Edges.Count == 2) {
+                        if (body.Edges.Length == 2) {
                             BaseEdge firstBaseEdge = body.Edges[0];
                             BaseEdge secondBaseEdge = body.Edges[1];
                             BasePoint3D firstPointFromfirstBaseEdge = firstBaseEdge.Vertices[0].Point;
@@ -68,10 +68,10 @@ namespace Fragments {
                         } else {
                             // With three or more edges only the first and last edges are compared,
                             // and any pairing of their end points within 1E-4 counts as closed.
-                            if (body.Edges[0].Vertices[0].Point.Distance(body.Edges[body.Edges.Count - 1].Vertices[1].Point) < 1E-4
-                                || body.Edges[0].Vertices[1].Point.Distance(body.Edges[body.Edges.Count - 1].Vertices[1].Point) < 1E-4
-                                || body.Edges[0].Vertices[0].Point.Distance(body.Edges[body.Edges.Count - 1].Vertices[0].Point) < 1E-4
-                                || body.Edges[0].Vertices[1].Point.Distance(body.Edges[body.Edges.Count - 1].Vertices[0].Point) < 1E-4) {
+                            if (body.Edges[0].Vertices[0].Point.Distance(body.Edges[body.Edges.Length - 1].Vertices[1].Point) < 1E-4
+                                || body.Edges[0].Vertices[1].Point.Distance(body.Edges[body.Edges.Length - 1].Vertices[1].Point) < 1E-4
+                                || body.Edges[0].Vertices[0].Point.Distance(body.Edges[body.Edges.Length - 1].Vertices[0].Point) < 1E-4
+                                || body.Edges[0].Vertices[1].Point.Distance(body.Edges[body.Edges.Length - 1].Vertices[0].Point) < 1E-4) {
                                 // IsClosed is only ever set to true here, never reset, so a value
                                 // left from an earlier rebuild stays.
                                 this.IsClosed(true);
@@ -80,7 +80,7 @@ namespace Fragments {
                     } else {
                         // A single edge is closed when its two vertices coincide, as for a full
                         // circle.
-                        if (body.Edges.Count == 1 && body.Edges[0].Vertices[0].Point.Distance(body.Edges[0].Vertices[1].Point) < 1E-4) {
+                        if (body.Edges.Length == 1 && body.Edges[0].Vertices[0].Point.Distance(body.Edges[0].Vertices[1].Point) < 1E-4) {
                             //close
                             this.IsClosed(true);
                         }
