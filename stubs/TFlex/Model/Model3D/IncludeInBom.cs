@@ -10,8 +10,6 @@ namespace TFlex.Model.Model3D
         No,
         Include,
         Item,
-        Auto,
-        Custom
-    
-    }
+        Custom,
+        Auto,}
 }

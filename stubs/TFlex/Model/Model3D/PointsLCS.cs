@@ -70,8 +70,8 @@ namespace TFlex.Model.Model3D
             Geometry.DirectionX = Geometry.DirectionY;
             Geometry.DirectionY = new BaseDirection(-x.X, -x.Y, -x.Z);
         }
-
-        /// <summary>Turns the system a quarter turn about its X axis: Y goes to Z, Z to -Y.</summary>
+    
+        /// <summary>Turns the axes a quarter turn about X: Y takes Z's direction, Z the opposite of Y's.</summary>
         public void SwitchAroundX()
         {
             BaseDirection y = Geometry.DirectionY;

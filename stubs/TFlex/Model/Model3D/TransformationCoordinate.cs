@@ -7,13 +7,12 @@ namespace TFlex.Model.Model3D
         Y,
         Z,
         Local,
-        tcX = X,
-        tcY = Y,
-        tcZ = Z,
         WorldCS,
         ObjectCS,
         CoordinateX = X,
         CoordinateY = Y,
-        CoordinateZ = Z
-    }
+        CoordinateZ = Z,
+        tcX = X,
+        tcY = Y,
+        tcZ = Z,}
 }
