@@ -205,6 +205,9 @@ namespace TFlex.Model
                     modelObject.Regenerate(full);
     }
 
+        /// <summary>The document's internal databases (tables).</summary>
+        public ICollection<InternalDatabase> GetDatabases() => objects.OfType<InternalDatabase>().ToList();
+
         /// <summary>The document's object of that name; null when there is none.</summary>
         public ModelObject GetObjectByName(string name) => objects.FirstOrDefault(o => o.Name == name);
 

@@ -7,11 +7,12 @@ namespace TFlex.Model.Model3D
         Y,
         Z,
         Local,
+        WorldCS,
+        ObjectCS,
+        CoordinateX = X,
+        CoordinateY = Y,
+        CoordinateZ = Z,
         tcX = X,
         tcY = Y,
-        tcZ = Z,
-        WorldCS,
-        ObjectCS
-    
-    }
+        tcZ = Z,}
 }

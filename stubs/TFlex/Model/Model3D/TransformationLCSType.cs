@@ -6,8 +6,7 @@ namespace TFlex.Model.Model3D
     {
         Global,
         CoordinateSystem,
-        tctGlobalCS = Global,
-        ObjecCS3
-    
-    }
+        ObjecCS3,
+        GlobalLCS = Global,
+        tctGlobalCS = Global,}
 }
