@@ -103,11 +103,11 @@ namespace Dimensioning
 			}
 		}
 		/// <summary>
-		/// Returns null when no item is held; otherwise reads the id from the item's model object.
+		/// Returns the invalid id when no item is held; otherwise reads the id from the item's model object.
 		/// </summary>
 		public ObjectId GetObjectId()
 		{
-			ObjectId id = null;
+			ObjectId id = default(ObjectId);
 			if (item != null)
 			{
 				id = item.GetModelObject().ObjectId;

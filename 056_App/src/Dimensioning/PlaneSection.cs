@@ -328,7 +328,7 @@ namespace Dimensioning
             // axis.
             BaseInterval interval = bounds.ProjectEdgeExtent(axisLine.Line);
             distributor = new PointDistributor(new CurveSampler(axisLine), interval, SourceNotifier, false, offset);
-            distributor.SetViewSettings(ViewSettings);
+            distributor.SetPlacement(ViewSettings);
             if (Style != null) {
                 // A trial angular dimension at the section line start is built only to measure how
                 // much room one dimension needs along the axis. That span, rounded to 5 decimals,
@@ -374,7 +374,7 @@ namespace Dimensioning
         /// Применяет настройки отображения
         /// </summary>
         public void ApplyViewSettings(EntryListPanel.PanelMode viewSettings) {
-            distributor.SetViewSettings(viewSettings);
+            distributor.SetPlacement(viewSettings);
         }
 
         private void AddDimensionsAt(CoordinateSystem frame) {
@@ -391,7 +391,7 @@ namespace Dimensioning
                         // Hits closer than 1e-05 count as one crossing, so a loop vertex shared by
                         // two edges is not reported twice. Removing at p and stepping p back keeps
                         // the next hit from being skipped.
-                        if (Math.Round(Math.Abs(hits[p].Value.Point.Distance(point)), 5) <= 1e-05) {
+                        if (Math.Round(Math.Abs(hits[p].Value.Point().Distance(point)), 5) <= 1e-05) {
                             hits.RemoveAt(p);
                             p--;
                         }
@@ -430,7 +430,7 @@ namespace Dimensioning
                 while (data.MoveNext()) {
                     IntersectCurveData.Intersection intersection = data.Current as IntersectCurveData.Intersection;
                     // The edge tangent is compared with the line direction at each crossing.
-                    double cosine = VectorMath.DotProduct(new Direction(baseEdge.Curve.Tangent(intersection.Param1)), new Direction(projectionLine.Line.Direction));
+                    double cosine = VectorMath.Dot(new Direction(baseEdge.Curve.Tangent(intersection.Param1)), new Direction(projectionLine.Line.Direction));
                     // A crossing is dropped when the edge runs along the line (|cos| within 0.001
                     // of 1). That is a touch, not a clean entry or exit.
                     if (Math.Abs(Math.Abs(cosine) - 1d) > 0.001) {

@@ -8,5 +8,8 @@ namespace TFlex.Model.Model3D
         public Separation(Document document) : base(document)
         {
         }
+
+        /// <summary>The operation whose body is separated.</summary>
+        public Operation Source { get; set; }
     }
 }
