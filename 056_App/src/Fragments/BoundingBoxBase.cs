@@ -57,7 +57,7 @@ namespace Fragments
         public abstract TFlex.Model.Model3D.Geometry.Plane[] GetPlanes(double offset = 0);
 
         /// <summary>
-        /// Returns the width computed from Context().B(); it is 0 until Commit has run.
+        /// Returns the width computed from Context().Width; it is 0 until Commit has run.
         /// </summary>
         public double GetAngle()
         {
@@ -113,7 +113,7 @@ namespace Fragments
         {
             // Midpoint of the end interval, e.g. Start 10 and End 30 give 20.
             double medium = GetEndInterval().Start + (GetEndInterval().End - GetEndInterval().Start) / 2;
-            return GetStartInterval().A(medium);
+            return GetStartInterval().PointAt(medium);
         }
 
         public int Mode
@@ -189,8 +189,8 @@ namespace Fragments
             {
                 if(p != null)
                 {
-                    TFlex.Model.Model3D.Geometry.Point3D projected = GetStartInterval().A(p);
-                    double distance = GetStartInterval().C().Distance(projected);
+                    TFlex.Model.Model3D.Geometry.Point3D projected = GetStartInterval().Project(p);
+                    double distance = GetStartInterval().Origin.Distance(projected);
                     if(distance < closest)
                     {
                         closest = distance;
@@ -266,8 +266,8 @@ namespace Fragments
 
         private void CalculateSize()
         {
-            width = Context().B();
-            height = Context().b();
+            width = Context().Width;
+            height = Context().Height;
         }
 
         private void CalculateFaces()
@@ -278,24 +278,24 @@ namespace Fragments
             double cursorNegativeX = (-width) / 2;
             double cursorY = height / 2;
             double cursorNegativeY = (-height) / 2;
-            // When Context().a() is null the corner points are null and are passed on to the axis
+            // When Context().Plane is null the corner points are null and are passed on to the axis
             // constructors as null.
-            TFlex.Model.Model3D.Geometry.Point3D upperLeftX = Context().a()?.A(cursorNegativeX, cursorY);
-            TFlex.Model.Model3D.Geometry.Point3D upperRightX = Context().a()?.A(cursorX, cursorY);
-            TFlex.Model.Model3D.Geometry.Point3D lowerLeftX = Context().a()?.A(cursorNegativeX, cursorNegativeY);
-            TFlex.Model.Model3D.Geometry.Point3D lowerRightX = Context().a()?.A(cursorX, cursorNegativeY);
-            TFlex.Model.Model3D.Geometry.Point3D splitLeftX = Context().a()?.A(cursorNegativeX, 0);
-            TFlex.Model.Model3D.Geometry.Point3D splitRightX = Context().a()?.A(cursorX, 0);
-            TFlex.Model.Model3D.Geometry.Point3D splitTopY = Context().a()?.A(0, cursorY);
-            TFlex.Model.Model3D.Geometry.Point3D splitBottomY = Context().a()?.A(0, cursorNegativeY);
-            endFace = new C.Axis2(upperLeftX, GetStartInterval().c()).A(GetStartInterval().C(), true);
-            startFace = new C.Axis2(upperRightX, GetStartInterval().c()).A(GetStartInterval().C(), true);
-            topFace = new C.Axis2(lowerLeftX, GetStartInterval().c()).A(GetStartInterval().C(), true);
-            bottomFace = new C.Axis2(lowerRightX, GetStartInterval().c()).A(GetStartInterval().C(), true);
-            innerFace = new C.Axis2(splitLeftX, GetStartInterval().c()).A(GetStartInterval().C(), true);
-            outerFace = new C.Axis2(splitRightX, GetStartInterval().c()).A(GetStartInterval().C(), true);
-            leftFace = new C.Axis2(splitTopY, GetStartInterval().c()).A(GetStartInterval().C(), true);
-            rightFace = new C.Axis2(splitBottomY, GetStartInterval().c()).A(GetStartInterval().C(), true);
+            TFlex.Model.Model3D.Geometry.Point3D upperLeftX = Context().Plane?.ToWorldPoint(cursorNegativeX, cursorY);
+            TFlex.Model.Model3D.Geometry.Point3D upperRightX = Context().Plane?.ToWorldPoint(cursorX, cursorY);
+            TFlex.Model.Model3D.Geometry.Point3D lowerLeftX = Context().Plane?.ToWorldPoint(cursorNegativeX, cursorNegativeY);
+            TFlex.Model.Model3D.Geometry.Point3D lowerRightX = Context().Plane?.ToWorldPoint(cursorX, cursorNegativeY);
+            TFlex.Model.Model3D.Geometry.Point3D splitLeftX = Context().Plane?.ToWorldPoint(cursorNegativeX, 0);
+            TFlex.Model.Model3D.Geometry.Point3D splitRightX = Context().Plane?.ToWorldPoint(cursorX, 0);
+            TFlex.Model.Model3D.Geometry.Point3D splitTopY = Context().Plane?.ToWorldPoint(0, cursorY);
+            TFlex.Model.Model3D.Geometry.Point3D splitBottomY = Context().Plane?.ToWorldPoint(0, cursorNegativeY);
+            endFace = new C.Axis2(upperLeftX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
+            startFace = new C.Axis2(upperRightX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
+            topFace = new C.Axis2(lowerLeftX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
+            bottomFace = new C.Axis2(lowerRightX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
+            innerFace = new C.Axis2(splitLeftX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
+            outerFace = new C.Axis2(splitRightX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
+            leftFace = new C.Axis2(splitTopY, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
+            rightFace = new C.Axis2(splitBottomY, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
         }
 
         protected virtual void OnBuild()
