@@ -33,5 +33,14 @@ namespace a
 		{
 			fragment?.Regenerate(false);
 		}
+
+		/// <summary>The number of the first of the named variables the fragment has (the name, then the other names in order); 0 when it has none of them.</summary>
+		public static double GetVariableValue(Fragment3D fragment, string name, bool forChange, string[] otherNames)
+		{
+			FragmentVariableValue value = fragment?.GetVariableValue(name, forChange);
+			for (int i = 0; value == null && otherNames != null && i < otherNames.Length; i++)
+				value = fragment?.GetVariableValue(otherNames[i], forChange);
+			return value?.RealValue?.Value ?? 0.0;
+		}
 	}
 }

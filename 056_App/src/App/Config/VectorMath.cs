@@ -859,7 +859,7 @@ namespace App.Config
     public static LCS FindLcs(FragmentBinding binding, string name)
     {
       if (binding != null)
-        return AttributeChecker.FindLcs(binding.GetAnchor().GetItem().GetFragment(), name);
+        return FindLcs(binding.GetAnchor().GetItem().GetFragment(), name);
       return (LCS) null;
     }
 
@@ -1037,9 +1037,9 @@ namespace App.Config
     public static FragmentBase ReadDimension(Fragment3D fragment, string suffix, double length, global::Profiles.IRecordRepository context, bool useCatalog = false)
     {
       ObjectSnapshot snapshot = new ObjectSnapshot();
-      snapshot.originX = AttributeChecker.ReadDouble(fragment, OptionTexts.Option02 + suffix, false);
-      snapshot.originY = AttributeChecker.ReadDouble(fragment, OptionTexts.Option01 + suffix, false);
-      snapshot.title = AttributeChecker.ReadString(fragment, OptionTexts.Option10 + suffix);
+      snapshot.originX = AttributeChecker.GetVariableValue(fragment, OptionTexts.Option02 + suffix, false);
+      snapshot.originY = AttributeChecker.GetVariableValue(fragment, OptionTexts.Option01 + suffix, false);
+      snapshot.title = AttributeChecker.GetTextValue(fragment, OptionTexts.Option10 + suffix);
       if (useCatalog)
       {
         global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title));
@@ -1050,30 +1050,30 @@ namespace App.Config
           // in the stored values falls through to building the snapshot.
           if (snapshot.originX == dimension.GetHeight() && snapshot.originY == dimension.GetWidth())
           {
-            length = AttributeChecker.ReadDouble(fragment, ResourceStrings.CachedText2573() + suffix, false, new string[2]
+            length = AttributeChecker.GetVariableValue(fragment, ResourceStrings.CachedText2573() + suffix, false, new string[2]
             {
               ResourceStrings.CachedText2574() + suffix,
               FragmentHelper.LookupKey036 + suffix
             });
-            dimension.SetKeyText(AttributeChecker.ReadString(fragment, FragmentHelper.LookupKey035 + suffix));
+            dimension.SetKeyText(AttributeChecker.GetTextValue(fragment, FragmentHelper.LookupKey035 + suffix));
             return dimension;
           }
         }
       }
-      snapshot.description = AttributeChecker.ReadString(fragment, OptionTexts.Option11 + suffix);
-      snapshot.originZ = AttributeChecker.ReadDouble(fragment, OptionTexts.Option03 + suffix, false);
-      snapshot.offsetX2 = AttributeChecker.ReadDouble(fragment, OptionTexts.Option04 + suffix, false);
-      snapshot.scaleX = AttributeChecker.ReadDouble(fragment, OptionTexts.Option05 + suffix, false);
-      snapshot.offsetY = AttributeChecker.ReadDouble(fragment, OptionTexts.Option06 + suffix, false);
-      snapshot.offsetZ2 = AttributeChecker.ReadDouble(fragment, OptionTexts.Option07 + suffix, false);
-      snapshot.scaleY2 = AttributeChecker.ReadDouble(fragment, ResourceStrings.CachedText991() + suffix, false);
-      snapshot.scaleZ = AttributeChecker.ReadDouble(fragment, OptionTexts.Option13 + suffix, false);
-      snapshot.category = FragmentBase.ParseKind(AttributeChecker.ReadString(fragment, OptionTexts.Option08 + suffix));
-      snapshot.name = AttributeChecker.ReadString(fragment, OptionTexts.Option12 + suffix);
-      snapshot.code = AttributeChecker.ReadString(fragment, FragmentHelper.LookupKey035 + suffix);
+      snapshot.description = AttributeChecker.GetTextValue(fragment, OptionTexts.Option11 + suffix);
+      snapshot.originZ = AttributeChecker.GetVariableValue(fragment, OptionTexts.Option03 + suffix, false);
+      snapshot.offsetX2 = AttributeChecker.GetVariableValue(fragment, OptionTexts.Option04 + suffix, false);
+      snapshot.scaleX = AttributeChecker.GetVariableValue(fragment, OptionTexts.Option05 + suffix, false);
+      snapshot.offsetY = AttributeChecker.GetVariableValue(fragment, OptionTexts.Option06 + suffix, false);
+      snapshot.offsetZ2 = AttributeChecker.GetVariableValue(fragment, OptionTexts.Option07 + suffix, false);
+      snapshot.scaleY2 = AttributeChecker.GetVariableValue(fragment, ResourceStrings.CachedText991() + suffix, false);
+      snapshot.scaleZ = AttributeChecker.GetVariableValue(fragment, OptionTexts.Option13 + suffix, false);
+      snapshot.category = FragmentBase.ParseKind(AttributeChecker.GetTextValue(fragment, OptionTexts.Option08 + suffix));
+      snapshot.name = AttributeChecker.GetTextValue(fragment, OptionTexts.Option12 + suffix);
+      snapshot.code = AttributeChecker.GetTextValue(fragment, FragmentHelper.LookupKey035 + suffix);
       if (snapshot.category == ElementKind.Custom || snapshot.category == ElementKind.Custom)
         snapshot.isEnabled = true;
-      length = AttributeChecker.ReadDouble(fragment, ResourceStrings.CachedText2573() + suffix, false, new string[2]
+      length = AttributeChecker.GetVariableValue(fragment, ResourceStrings.CachedText2573() + suffix, false, new string[2]
       {
         ResourceStrings.CachedText2574() + suffix,
         FragmentHelper.LookupKey036 + suffix
@@ -1089,9 +1089,9 @@ namespace App.Config
       bool useCatalog = false)
     {
       ObjectSnapshot snapshot = new ObjectSnapshot();
-      snapshot.originX = UnitScale.ReadDouble(document, OptionTexts.Option02 + suffix);
-      snapshot.originY = UnitScale.ReadDouble(document, OptionTexts.Option01 + suffix);
-      snapshot.title = UnitScale.ReadString(document, OptionTexts.Option10 + suffix);
+      snapshot.originX = UnitScale.GetVariableValue(document, OptionTexts.Option02 + suffix);
+      snapshot.originY = UnitScale.GetVariableValue(document, OptionTexts.Option01 + suffix);
+      snapshot.title = UnitScale.GetTextValue(document, OptionTexts.Option10 + suffix);
       if (useCatalog)
       {
         global::Status.SteelSection catalogItem = context.FindFirst((Func<global::Status.SteelSection, bool>) (item => item.Description.Abbreviation == snapshot.title));
@@ -1100,26 +1100,26 @@ namespace App.Config
           FragmentBase dimension = FragmentBase.Wrap(catalogItem);
           if (snapshot.originX == dimension.GetHeight() && snapshot.originY == dimension.GetWidth())
           {
-            length = UnitScale.ReadDouble(document, ResourceStrings.CachedText2573() + suffix);
-            dimension.SetKeyText(UnitScale.ReadString(document, FragmentHelper.LookupKey035 + suffix));
+            length = UnitScale.GetVariableValue(document, ResourceStrings.CachedText2573() + suffix);
+            dimension.SetKeyText(UnitScale.GetTextValue(document, FragmentHelper.LookupKey035 + suffix));
             return dimension;
           }
         }
       }
-      snapshot.description = UnitScale.ReadString(document, OptionTexts.Option11 + suffix);
-      snapshot.originZ = UnitScale.ReadDouble(document, OptionTexts.Option03 + suffix);
-      snapshot.offsetX2 = UnitScale.ReadDouble(document, OptionTexts.Option04 + suffix);
-      snapshot.scaleX = UnitScale.ReadDouble(document, OptionTexts.Option05 + suffix);
-      snapshot.offsetY = UnitScale.ReadDouble(document, OptionTexts.Option06 + suffix);
-      snapshot.offsetZ2 = UnitScale.ReadDouble(document, OptionTexts.Option07 + suffix);
-      snapshot.scaleY2 = UnitScale.ReadDouble(document, ResourceStrings.CachedText991() + suffix);
-      snapshot.scaleZ = UnitScale.ReadDouble(document, OptionTexts.Option13 + suffix);
-      snapshot.category = FragmentBase.ParseKind(UnitScale.ReadString(document, OptionTexts.Option08 + suffix));
-      snapshot.name = UnitScale.ReadString(document, OptionTexts.Option12 + suffix);
-      snapshot.code = UnitScale.ReadString(document, FragmentHelper.LookupKey035 + suffix);
+      snapshot.description = UnitScale.GetTextValue(document, OptionTexts.Option11 + suffix);
+      snapshot.originZ = UnitScale.GetVariableValue(document, OptionTexts.Option03 + suffix);
+      snapshot.offsetX2 = UnitScale.GetVariableValue(document, OptionTexts.Option04 + suffix);
+      snapshot.scaleX = UnitScale.GetVariableValue(document, OptionTexts.Option05 + suffix);
+      snapshot.offsetY = UnitScale.GetVariableValue(document, OptionTexts.Option06 + suffix);
+      snapshot.offsetZ2 = UnitScale.GetVariableValue(document, OptionTexts.Option07 + suffix);
+      snapshot.scaleY2 = UnitScale.GetVariableValue(document, ResourceStrings.CachedText991() + suffix);
+      snapshot.scaleZ = UnitScale.GetVariableValue(document, OptionTexts.Option13 + suffix);
+      snapshot.category = FragmentBase.ParseKind(UnitScale.GetTextValue(document, OptionTexts.Option08 + suffix));
+      snapshot.name = UnitScale.GetTextValue(document, OptionTexts.Option12 + suffix);
+      snapshot.code = UnitScale.GetTextValue(document, FragmentHelper.LookupKey035 + suffix);
       if (snapshot.category == ElementKind.Custom || snapshot.category == ElementKind.Custom)
         snapshot.isEnabled = true;
-      length = UnitScale.ReadDouble(document, ResourceStrings.CachedText2573() + suffix);
+      length = UnitScale.GetVariableValue(document, ResourceStrings.CachedText2573() + suffix);
       return FragmentBase.CreateFromItem(snapshot);
     }
 
@@ -1422,8 +1422,8 @@ namespace App.Config
       if (fragment == null || lcs == null)
         return;
       Document document = ((ModelObject) fragment).Document;
-      LCS lcs1 = AttributeChecker.FindLcs(fragment, ResourceStrings.CachedText2591());
-      LCS lcs2 = AttributeChecker.FindLcs(fragment, ResourceStrings.CachedText2592());
+      LCS lcs1 = FindLcs(fragment, ResourceStrings.CachedText2591());
+      LCS lcs2 = FindLcs(fragment, ResourceStrings.CachedText2592());
       // Both LCSs are dereferenced here, before the null checks below, so those checks never guard
       // this line.
       Direction baseVector1 = ((BaseDirection) ((BasePoint3D) lcs2.Geometry.Origin - (BasePoint3D) lcs1.Geometry.Origin)).NormalizedVector();
@@ -1442,9 +1442,9 @@ namespace App.Config
         // Distances are divided by the document unit factor so the offsets come out in document
         // units rather than model units.
         if (lcs1 != null)
-          distance1 = ((BasePoint3D) lcs1.Geometry.Origin).Distance(startPoint) / UnitScale.GetFactor(document);
+          distance1 = ((BasePoint3D) lcs1.Geometry.Origin).Distance(startPoint) / UnitScale.GetUnitToMeter(document);
         if (lcs2 != null)
-          distance2 = ((BasePoint3D) lcs2.Geometry.Origin).Distance(endPoint) / UnitScale.GetFactor(document);
+          distance2 = ((BasePoint3D) lcs2.Geometry.Origin).Distance(endPoint) / UnitScale.GetUnitToMeter(document);
         // An offset is positive when the way from the point to its LCS runs along the LCS
         // direction and negative otherwise. Directions compare component by component within 1e-5,
         // so only exact alignment counts as the same way.
@@ -1459,9 +1459,9 @@ namespace App.Config
         Direction direction3 = ((BaseDirection) ((BasePoint3D) lcs2.Geometry.Origin - startPoint)).NormalizedVector();
         Direction direction4 = ((BaseDirection) ((BasePoint3D) lcs1.Geometry.Origin - endPoint)).NormalizedVector();
         if (lcs1 != null)
-          distance1 = ((BasePoint3D) lcs1.Geometry.Origin).Distance(endPoint) / UnitScale.GetFactor(document);
+          distance1 = ((BasePoint3D) lcs1.Geometry.Origin).Distance(endPoint) / UnitScale.GetUnitToMeter(document);
         if (lcs2 != null)
-          distance2 = ((BasePoint3D) lcs2.Geometry.Origin).Distance(startPoint) / UnitScale.GetFactor(document);
+          distance2 = ((BasePoint3D) lcs2.Geometry.Origin).Distance(startPoint) / UnitScale.GetUnitToMeter(document);
         endOffset = !VectorMath.IsSameDirection((BaseDirection) baseVector1, (BaseDirection) direction3, 1E-05) ? -distance2 : distance2;
         if (VectorMath.IsSameDirection((BaseDirection) baseVector1, (BaseDirection) direction4, 1E-05))
           startOffset = -distance1;
@@ -1893,7 +1893,7 @@ namespace App.Config
         document.BeginChanges(ResourceStrings.CachedText2602());
         wasChanging = false;
       }
-      double factor = UnitScale.GetFactor(document);
+      double factor = UnitScale.GetUnitToMeter(document);
       CoordinateNode3D originNode = new CoordinateNode3D(document);
       originNode.X = (Parameter) (plane.Origin.X / factor);
       originNode.Y = (Parameter) (plane.Origin.Y / factor);
