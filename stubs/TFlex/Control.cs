@@ -86,5 +86,7 @@ namespace TFlex
         public TFlex.Model.ModelObject Select(System.Drawing.Point point, TFlex.Model.SelectionFilter filter) => null;
 
         public TFlex.Model.ModelObject Select(int x, int y, TFlex.Model.SelectionFilter filter) => null;
+
+        public new event ControlMouseUp MouseUp;
     }
 }

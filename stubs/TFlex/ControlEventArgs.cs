@@ -10,5 +10,8 @@ namespace TFlex
         public int x { get; set; }
 
         public int y { get; set; }
+
+        /// <summary>Set by a handler to stop the host's own handling of the event.</summary>
+        public bool Cancel { get; set; }
     }
 }
