@@ -56,7 +56,7 @@ namespace App.Config
             CoordinateSystem frame = null;
             // Only the first wire of the path is sampled; edges that are neither lines nor circles
             // produce no samples.
-            for (int edgeIndex = 0; edgeIndex < path.Geometry.Wire[0].Edges.Count; edgeIndex++)
+            for (int edgeIndex = 0; edgeIndex < path.Geometry.Wire[0].Edges.Length; edgeIndex++)
             {
                 BaseCurve curve = path.Geometry.Wire[0].Edges[edgeIndex].Curve;
                 // Straight edges get 100 evenly spaced samples; circles are split into short

@@ -321,8 +321,8 @@ namespace App.Config
                     _BoxPoints = new Point3D[4];
                     // Box corners are filled only when both attributes are found and the target
                     // LCS exists; otherwise the array keeps four null entries.
-                    var l = A.AttributeFinder.A(_Fragm, FragmentHelper.LookupKey005, false, false, true);
-                    var h = A.AttributeFinder.A(_Fragm, FragmentHelper.LookupKey006, false, false, true);
+                    var l = A.AttributeFinder.GetFragmentVariableValue(_Fragm, FragmentHelper.LookupKey005, false, false, true);
+                    var h = A.AttributeFinder.GetFragmentVariableValue(_Fragm, FragmentHelper.LookupKey006, false, false, true);
                     if (l != null && h != null ) {
                         if (_TargetLCS != null) {
                             Direction len = new Direction(_TargetLCS.Geometry.DirectionY.NormalizedVector());
