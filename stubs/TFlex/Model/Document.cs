@@ -205,6 +205,9 @@ namespace TFlex.Model
                     modelObject.Regenerate(full);
     }
 
+        /// <summary>The document's title: its file name without the extension (empty for a new document).</summary>
+        public string Title => string.IsNullOrEmpty(FileName) ? string.Empty : System.IO.Path.GetFileNameWithoutExtension(FileName);
+
         /// <summary>The document's object of that name; null when there is none.</summary>
         public ModelObject GetObjectByName(string name) => objects.FirstOrDefault(o => o.Name == name);
 }

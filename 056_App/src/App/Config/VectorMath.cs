@@ -303,7 +303,7 @@ namespace App.Config
 
     public static LCS GetLcs(Document document, ObjectId id)
     {
-      if (id == (ObjectId) null)
+      if (!id.IsValid)
         return (LCS) null;
       // Objects that are not 3D objects, or not LCSs, give null rather than throwing.
       Object3D objectById = document.GetObjectById(id) as Object3D;
@@ -859,7 +859,7 @@ namespace App.Config
     public static LCS FindLcs(FragmentBinding binding, string name)
     {
       if (binding != null)
-        return FindLcs(binding.GetAnchor().GetItem().GetFragment(), name);
+        return FindLcs(binding.GetAnchor().Context.Fragment, name);
       return (LCS) null;
     }
 
@@ -892,7 +892,7 @@ namespace App.Config
     public static Profile FindProfile(FragmentBinding binding, string name)
     {
       if (binding != null)
-        return VectorMath.FindProfile(binding.GetAnchor().GetItem().GetFragment(), name);
+        return VectorMath.FindProfile(binding.GetAnchor().Context.Fragment, name);
       return (Profile) null;
     }
 
@@ -923,7 +923,7 @@ namespace App.Config
     public static Path3D FindPath(FragmentBinding binding, string name)
     {
       if (binding != null)
-        return VectorMath.FindPath(binding.GetAnchor().GetItem().GetFragment(), name);
+        return VectorMath.FindPath(binding.GetAnchor().Context.Fragment, name);
       return (Path3D) null;
     }
 

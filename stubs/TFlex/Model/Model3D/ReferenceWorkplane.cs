@@ -6,5 +6,8 @@ namespace TFlex.Model.Model3D
 {
     public class ReferenceWorkplane : Workplane
     {
+
+        /// <summary>The name of the object in the fragment's source document.</summary>
+        public string OriginalName { get; set; }
     }
 }

@@ -9,5 +9,8 @@ namespace TFlex.Model.Model3D
         public ModelPlane Plane { get; set; }
 
         public ModelDirection Direction { get; set; }
+
+        /// <summary>The work plane's surface: its plane as a planar surface (null without a plane).</summary>
+        public BaseSurface Surface => Plane == null ? null : new BasePlaneSurface(Plane);
     }
 }
