@@ -215,5 +215,8 @@ namespace TFlex.Model
         {
             IsDisposed = true;
         }
+
+        /// <summary>The document's title: its file name without the extension (empty for a new document).</summary>
+        public string Title => string.IsNullOrEmpty(FileName) ? string.Empty : System.IO.Path.GetFileNameWithoutExtension(FileName);
 }
 }
