@@ -1048,8 +1048,8 @@ namespace App.Dialogs
             // chosen by the current layout mode.
             TaggedItem<int>[] items = ChoiceLists.CreateDefaultItems(false);
             this.FillTypeItems(items);
-            this.ReloadModeItems(model.Layout.GetMode());
-            this.ReloadUnitItems(model.Layout.GetMode());
+            this.ReloadModeItems(model.Layout().GetMode());
+            this.ReloadUnitItems(model.Layout().GetMode());
             TaggedItem<int>[] items1 = ChoiceLists.CreateBasicItems();
             this.FillModeSecondaryItems(items1);
             TaggedItem<int>[] items2 = ChoiceLists.CreateSecondaryItems();
@@ -1100,7 +1100,7 @@ namespace App.Dialogs
         private void SelectType()
         {
             TypeSelect.SelectedIndex = -1;
-            TypeSelect.SelectedIndex = TaggedItem<int>.IndexOf(TypeSelect.Items, (int)model.Layout.GetMode());
+            TypeSelect.SelectedIndex = TaggedItem<int>.IndexOf(TypeSelect.Items, (int)model.Layout().GetMode());
         }
 
         /// <summary>
@@ -1179,10 +1179,10 @@ namespace App.Dialogs
             }
             // Scale and base value belong to the whole pattern, not to a segment, so they are
             // always shown directly.
-            LimitInput4.Value = model.Scale.Value;
-            LimitInput4.Variable = model.Scale.Variable;
-            LimitInput5.Value = model.BaseValue.Value;
-            LimitInput5.Variable = model.BaseValue.Variable;
+            LimitInput4.Value = model.Scale().Value;
+            LimitInput4.Variable = model.Scale().Variable;
+            LimitInput5.Value = model.BaseValue().Value;
+            LimitInput5.Variable = model.BaseValue().Variable;
             // Each level field reads the row value at its tag index. RowValues must hold at least
             // as many entries as there are level fields, which is seven.
             foreach (NumericInputControl input in levelInputs)
@@ -1254,7 +1254,7 @@ namespace App.Dialogs
             // The unit lists are reloaded before UpdateComboBoxesValues, because that method
             // selects by value in these lists and may correct the model to match them.
             SelectModeSecondary();
-            this.ReloadUnitItems(model.Layout.GetMode());
+            this.ReloadUnitItems(model.Layout().GetMode());
             UpdateComboBoxesValues();
             // The mode selection may write a fallback state back into model.Geometry, so it runs
             // after the lists for the current layout exist.
@@ -1481,7 +1481,7 @@ namespace App.Dialogs
             // both the value and the variable from segment 0.
             if (model.Offset == 0)
             {
-                for (int i = 1; i < model.Items.Count; i++)
+                for (int i = 1; i < model.Items().Count; i++)
                 {
                     model.Items[i].Overhang.Value = model.Items[0].Overhang.Value;
                     model.Items[i].Overhang.Variable = model.Items[0].Overhang.Variable;
@@ -1500,7 +1500,7 @@ namespace App.Dialogs
             model.Items[model.Offset].Extension.Variable = LimitInput6.Variable;
             if (model.Offset == 0)
             {
-                for (int i = 1; i < model.Items.Count; i++)
+                for (int i = 1; i < model.Items().Count; i++)
                 {
                     model.Items[i].Extension.Value = model.Items[0].Extension.Value;
                     model.Items[i].Extension.Variable = model.Items[0].Extension.Variable;
@@ -1521,7 +1521,7 @@ namespace App.Dialogs
             model.Items[model.Offset].Height.Variable = LimitInput3.Variable;
             if (model.Offset == 0)
             {
-                for (int i = 1; i < model.Items.Count; i++)
+                for (int i = 1; i < model.Items().Count; i++)
                 {
                     model.Items[i].Height.Value = model.Items[0].Height.Value;
                     model.Items[i].Height.Variable = model.Items[0].Height.Variable;
@@ -1601,8 +1601,8 @@ namespace App.Dialogs
             // across segments.
             if (!updating && !string.IsNullOrWhiteSpace(LimitInput5.Text))
             {
-                model.BaseValue.Value = LimitInput5.Value;
-                model.BaseValue.Variable = LimitInput5.Variable;
+                model.BaseValue().Value = LimitInput5.Value;
+                model.BaseValue().Variable = LimitInput5.Variable;
             }
         }
 
@@ -1613,8 +1613,8 @@ namespace App.Dialogs
         {
             if (!updating && !string.IsNullOrWhiteSpace(LimitInput4.Text))
             {
-                model.Scale.Value = LimitInput4.Value;
-                model.Scale.Variable = LimitInput4.Variable;
+                model.Scale().Value = LimitInput4.Value;
+                model.Scale().Variable = LimitInput4.Variable;
             }
         }
 
@@ -1629,7 +1629,7 @@ namespace App.Dialogs
             model.Items[model.Offset].Length.Variable = LimitInput2.Variable;
             if (model.Offset == 0)
             {
-                for (int i = 1; i < model.Items.Count; i++)
+                for (int i = 1; i < model.Items().Count; i++)
                 {
                     model.Items[i].Length.Value = model.Items[0].Length.Value;
                     model.Items[i].Length.Variable = model.Items[0].Length.Variable;
@@ -1648,7 +1648,7 @@ namespace App.Dialogs
             model.Items[model.Offset].Width.Variable = LimitInput1.Variable;
             if (model.Offset == 0)
             {
-                for (int i = 1; i < model.Items.Count; i++)
+                for (int i = 1; i < model.Items().Count; i++)
                 {
                     model.Items[i].Width.Value = model.Items[0].Width.Value;
                     model.Items[i].Width.Variable = model.Items[0].Width.Variable;
@@ -1860,7 +1860,7 @@ namespace App.Dialogs
             updating = true;
             // The items come from the model's current layout and the panel mode set by LoadEntry,
             // not from the kind argument.
-            TaggedItem<int>[] items = ChoiceLists.CreateModeItems((PatternKind)model.Layout.GetMode(), source);
+            TaggedItem<int>[] items = ChoiceLists.CreateModeItems((PatternKind)model.Layout().GetMode(), source);
             this.FillModeItems(items);
             updating = cache;
         }
@@ -1873,11 +1873,11 @@ namespace App.Dialogs
             ModeSelect.SelectedIndex = -1;
             // If the stored geometry state is not offered for this layout, the first mode is
             // selected and written back, so the model always holds a state the list can show.
-            ModeSelect.SelectedIndex = TaggedItem<int>.IndexOf(ModeSelect.Items, (int)model.Geometry.State);
+            ModeSelect.SelectedIndex = TaggedItem<int>.IndexOf(ModeSelect.Items, (int)model.Geometry().State);
             if (ModeSelect.SelectedIndex == -1)
             {
                 ModeSelect.SelectedIndex = 0;
-                model.Geometry.State = (DisplayState)ModeSelect.SelectedItem.Tag;
+                model.Geometry().State = (DisplayState)ModeSelect.SelectedItem.Tag;
             }
         }
 
@@ -1888,7 +1888,7 @@ namespace App.Dialogs
         {
             if (!updating && ModeSelect.SelectedItem != null)
             {
-                model.Geometry.State = (DisplayState)ModeSelect.SelectedItem.Tag;
+                model.Geometry().State = (DisplayState)ModeSelect.SelectedItem.Tag;
                 OnChangesApplied();
             }
         }
@@ -1906,22 +1906,22 @@ namespace App.Dialogs
             // Header styles are indexed from segment 1, so segment i uses style i - 1. Styles are
             // changed only when there is exactly one more item than there are styles, that is, the
             // extra entry 0 for all segments.
-            if (model.Offset != 0 && model.Items.Count == model.Header.Styles.Count() + 1)
+            if (model.Offset != 0 && model.Items().Count == model.Header().Styles.Count() + 1)
             {
                 // A round form, in either of its two variants, hides the segment's header style,
                 // and any other form shows it.
-                model.Header.Styles[model.Offset - 1].Hidden = model.Items[model.Offset].Form == FastenerForm.Round || model.Items[model.Offset].Form == FastenerForm.RoundAlt;
+                model.Header().Styles[model.Offset - 1].Hidden = model.Items[model.Offset].Form == FastenerForm.Round || model.Items[model.Offset].Form == FastenerForm.RoundAlt;
             }
             // Choosing a form on segment 0 applies it to every segment and updates each segment's
             // style in the same way.
             if (model.Offset == 0)
             {
-                for (int i = 1; i < model.Items.Count; i++)
+                for (int i = 1; i < model.Items().Count; i++)
                 {
                     model.Items[i].Form = model.Items[0].Form;
-                    if (model.Items.Count == model.Header.Styles.Count() + 1)
+                    if (model.Items().Count == model.Header().Styles.Count() + 1)
                     {
-                        model.Header.Styles[i - 1].Hidden = model.Items[0].Form == FastenerForm.Round || model.Items[0].Form == FastenerForm.RoundAlt;
+                        model.Header().Styles[i - 1].Hidden = model.Items[0].Form == FastenerForm.Round || model.Items[0].Form == FastenerForm.RoundAlt;
                     }
                 }
             }
@@ -1943,7 +1943,7 @@ namespace App.Dialogs
             // affected.
             if (model.Offset == 0)
             {
-                for (int i = 1; i < model.Items.Count; i++)
+                for (int i = 1; i < model.Items().Count; i++)
                 {
                     model.Items[i].Placement = model.Items[0].Placement;
                 }
@@ -2143,7 +2143,7 @@ namespace App.Dialogs
             // Controls can sit in more than one list, for example noteLabel in both the basic and
             // full lists. Each branch hides the other sets first and shows its own set last, so a
             // shared control ends visible.
-            if (model.Layout.GetMode() == ModeOption.ModeKind.Basic || model.Layout.GetMode() == ModeOption.ModeKind.Extended)
+            if (model.Layout().GetMode() == ModeOption.ModeKind.Basic || model.Layout().GetMode() == ModeOption.ModeKind.Extended)
             {
                 foreach (BaseControl control in extendedControls)
                     control.IsVisible = false;
@@ -2154,7 +2154,7 @@ namespace App.Dialogs
                 // Basic and Extended layouts share the basic control set.
                 return;
             }
-            if (model.Layout.GetMode() == ModeOption.ModeKind.ExtendedAlt)
+            if (model.Layout().GetMode() == ModeOption.ModeKind.ExtendedAlt)
             {
                 foreach (BaseControl control in basicControls)
                     control.IsVisible = false;
@@ -2165,7 +2165,7 @@ namespace App.Dialogs
                 return;
             }
             // A layout outside the known kinds leaves visibility as it was.
-            if (Model.Layout.GetMode() != ModeOption.ModeKind.Full && Model.Layout.GetMode() != ModeOption.ModeKind.FullAlt)
+            if (Model.Layout().GetMode() != ModeOption.ModeKind.Full && Model.Layout().GetMode() != ModeOption.ModeKind.FullAlt)
                 return;
             foreach (BaseControl control in extendedControls)
                 control.IsVisible = false;
@@ -2404,7 +2404,7 @@ namespace App.Dialogs
             {
                 // The layout is switched before refreshing, so RefreshValues and ReloadParameter
                 // build their lists for the new layout.
-                model.Layout.SetMode((ModeOption.ModeKind)TypeSelect.SelectedItem.Tag);
+                model.Layout().SetMode((ModeOption.ModeKind)TypeSelect.SelectedItem.Tag);
                 RefreshValues();
                 ReloadParameter();
             }
@@ -2417,8 +2417,8 @@ namespace App.Dialogs
         {
             // The unit and mode lists are rebuilt before UpdateControlItems selects in them.
             // Visibility is updated last, after the host has been told about the change.
-            this.ReloadUnitItems(model.Layout.GetMode());
-            this.ReloadModeItems(model.Layout.GetMode());
+            this.ReloadUnitItems(model.Layout().GetMode());
+            this.ReloadModeItems(model.Layout().GetMode());
             UpdateControlItems();
             UpdateAdditionalParamsVisibility();
             // The entry for all segments is recomputed after UpdateControlItems, which may have
@@ -2613,7 +2613,7 @@ namespace App.Dialogs
                 count = 1;
             if (model.ColumnCount <= 1)
                 count = 0;
-            if (model.Layout.GetMode() == ModeOption.ModeKind.Full || model.Layout.GetMode() == ModeOption.ModeKind.FullAlt)
+            if (model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                 count = 1;
             return count;
         }
@@ -2631,7 +2631,7 @@ namespace App.Dialogs
                 count = 1;
             if (model.RowCount <= 1)
                 count = 0;
-            if (model.Layout.GetMode() == ModeOption.ModeKind.Full || model.Layout.GetMode() == ModeOption.ModeKind.FullAlt)
+            if (model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                 count = 1;
             return count;
         }
@@ -2665,7 +2665,7 @@ namespace App.Dialogs
             if (!model.IsVisible || !model.IsLocked)
             {
                 int levelCount, scaleCount;
-                if (model.Layout.GetMode() == ModeOption.ModeKind.Basic || model.Layout.GetMode() == ModeOption.ModeKind.Extended || model.Layout.GetMode() == ModeOption.ModeKind.Full || model.Layout.GetMode() == ModeOption.ModeKind.FullAlt)
+                if (model.Layout().GetMode() == ModeOption.ModeKind.Basic || model.Layout().GetMode() == ModeOption.ModeKind.Extended || model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                 {
                     noteLabel.IsEnabled = true;
                     PrimaryToggle.IsEnabled = true;
@@ -2695,7 +2695,7 @@ namespace App.Dialogs
                         LimitInput1.IsEnabled = true;
                     }
                 }
-                else if (model.Layout.GetMode() == ModeOption.ModeKind.ExtendedAlt)
+                else if (model.Layout().GetMode() == ModeOption.ModeKind.ExtendedAlt)
                 {
                     noteLabel.IsEnabled = false;
                     PrimaryToggle.IsEnabled = false;
@@ -2730,7 +2730,7 @@ namespace App.Dialogs
                     levelCount = 1;
                 if (model.RowCount <= 1)
                     levelCount = 0;
-                if (model.Layout.GetMode() == ModeOption.ModeKind.Full || model.Layout.GetMode() == ModeOption.ModeKind.FullAlt)
+                if (model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                     levelCount = 1;
                 if (levelCount <= 1 && PrimaryToggle.CheckState == CheckState.Checked || model.RowCount <= 2)
                     PrimaryToggle.IsEnabled = false;
@@ -2751,7 +2751,7 @@ namespace App.Dialogs
                     scaleCount = 1;
                 if (model.ColumnCount <= 1)
                     scaleCount = 0;
-                if (model.Layout.GetMode() == ModeOption.ModeKind.Full || model.Layout.GetMode() == ModeOption.ModeKind.FullAlt)
+                if (model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                     scaleCount = 1;
                 if (scaleCount <= 1 && SecondaryToggle.CheckState == CheckState.Checked || model.ColumnCount <= 2)
                     SecondaryToggle.IsEnabled = false;
@@ -2771,7 +2771,7 @@ namespace App.Dialogs
             }
             // While locked, only the width or length field follows the current segment.
             // UpdateLockState has already disabled everything else.
-            if (model.Layout.GetMode() == ModeOption.ModeKind.Basic || model.Layout.GetMode() == ModeOption.ModeKind.Extended || model.Layout.GetMode() == ModeOption.ModeKind.Full || model.Layout.GetMode() == ModeOption.ModeKind.FullAlt)
+            if (model.Layout().GetMode() == ModeOption.ModeKind.Basic || model.Layout().GetMode() == ModeOption.ModeKind.Extended || model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
             {
                 if (model.Items[model.Offset].Form == FastenerForm.Flat)
                 {
@@ -2783,7 +2783,7 @@ namespace App.Dialogs
                 LimitInput1.IsEnabled = true;
                 return;
             }
-            if (model.Layout.GetMode() == ModeOption.ModeKind.ExtendedAlt)
+            if (model.Layout().GetMode() == ModeOption.ModeKind.ExtendedAlt)
             {
                 if (model.Items[model.Offset].Placement == Alignment2.Center)
                 {

@@ -118,15 +118,15 @@ namespace App.Ranges
                 MinY = -130.0;
                 MaxY = 80.0;
             }
-            else if (p.Layout.GetMode() == ModeOption.ModeKind.ExtendedAlt)
+            else if (p.Layout().GetMode() == ModeOption.ModeKind.ExtendedAlt)
             {
                 // Centred square on Scale; e.g. Scale 100 gives -130 to 130 on both axes.
-                MinX = (0.0 - p.Scale.Value) * 0.5 - 80.0;
-                MaxX = p.Scale.Value * 0.5 + 80.0;
-                MinY = (0.0 - p.Scale.Value) * 0.5 - 80.0;
-                MaxY = p.Scale.Value * 0.5 + 80.0;
+                MinX = (0.0 - p.Scale().Value) * 0.5 - 80.0;
+                MaxX = p.Scale().Value * 0.5 + 80.0;
+                MinY = (0.0 - p.Scale().Value) * 0.5 - 80.0;
+                MaxY = p.Scale().Value * 0.5 + 80.0;
             }
-            else if (p.Geometry.GetState() == DisplayState.Corner)
+            else if (p.Geometry().GetState() == DisplayState.Corner)
             {
                 double num = 0.0;
                 // Sums the first RowCount - 1 spacings, one per gap between rows; with one row or
