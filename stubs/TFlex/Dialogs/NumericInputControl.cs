@@ -89,5 +89,8 @@ namespace TFlex.Dialogs
 
         /// <summary>Raised when the input becomes the active one.</summary>
         public event EventHandler<BaseEventArgs> Activated;
-    }
+    
+        /// <summary>Whether the input shows up/down arrows.</summary>
+        public bool HasUpDown { get; set; } = true;
+}
 }

@@ -77,5 +77,7 @@ namespace TFlex.Dialogs
         public SelectControl(string name) : base(name)
         {
         }
-    }
+    
+        public string HintText { get; set; }
+}
 }

@@ -29,5 +29,7 @@ namespace TFlex.Drawing
             : this(Math.Min(corner1.X, corner2.X), Math.Min(corner1.Y, corner2.Y), Math.Max(corner1.X, corner2.X), Math.Max(corner1.Y, corner2.Y))
         {
         }
-    }
+    
+        public Point Center => new Point((Left + Right) / 2.0, (Bottom + Top) / 2.0);
+}
 }

@@ -87,9 +87,12 @@ namespace TFlex.Model
         }
         public Variable(Document document, string name, double value) : base(document) { Name = name; RealValue = value; }
 
-        public Variable(Document document, string name, string expression, bool external) : this(document, name, expression) { }
+        public Variable(Document document, string name, string expression, bool external) : this(document, name, expression) { External = external; }
 
         /// <summary>Renames the variable (the stand-in keeps no references to rename along).</summary>
         public void SetName(string name, bool renameReferences) { Name = name; }
-    }
+    
+        /// <summary>True for a variable shown to the outside (a parameter of the document when it is inserted as a fragment).</summary>
+        public bool External { get; set; }
+}
 }

@@ -1,3 +1,4 @@
+using a;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,4 @@
+using a;
 using App.Config;
 using App.Dialogs;
 using App.Fragments;

@@ -1,3 +1,4 @@
+using Paths;
 using System;
 using System.Collections.Generic;
 using a;

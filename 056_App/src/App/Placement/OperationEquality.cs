@@ -1,3 +1,4 @@
+using a;
 using Dialogs;
 using Fragments;
 using System;

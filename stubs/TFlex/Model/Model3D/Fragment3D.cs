@@ -22,6 +22,7 @@ namespace TFlex.Model.Model3D
 
         public Fragment3D(FileLink link) : this(link.FilePath, link.Document)
         {
+            FileLink = link;
         }
 
         public string FilePath { get; }
@@ -137,5 +138,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The full path of the fragment's file.</summary>
         public string FullFilePath => string.IsNullOrEmpty(FilePath) ? FilePath : System.IO.Path.GetFullPath(FilePath);
-    }
+    
+        /// <summary>The link to the fragment's file when it was inserted through one; null otherwise.</summary>
+        public FileLink FileLink { get; private set; }
+}
 }
