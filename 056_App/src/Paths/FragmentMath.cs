@@ -36,20 +36,20 @@ namespace Paths
         /// <returns>Имя параметра</returns>
         public static string MapUnitToText(ItemFormat c)
         {
-            // Unknown formats fall through to the same text as Standard, so a new enum value shows
+            // Unknown formats fall through to the same text as Default, so a new enum value shows
             // the standard designation until it gets its own case.
             switch(c)
             {
-            case ItemFormat.First:
+            case ItemFormat.Compact:
                 return StandardDesignations.EleventhStandardText;
-            case ItemFormat.Second:
+            case ItemFormat.Full:
                 return StandardDesignations.ThirteenthStandardText;
-            case ItemFormat.Third:
+            case ItemFormat.Custom:
                 return StandardDesignations.FourteenthStandardText;
             default:
-            case ItemFormat.Standard:
+            case ItemFormat.Default:
                 return StandardDesignations.TenthStandardText;
-            case ItemFormat.Beveled:
+            case ItemFormat.Extended:
                 return StandardDesignations.TwelfthStandardText;
             }
         }
@@ -135,37 +135,37 @@ namespace Paths
             ItemStyle d = new ItemStyle();
             // Enum.Parse throws if the kind attribute text does not match a FragmentKind name, so
             // a fragment with a bad or missing kind fails the whole read.
-            d.Kind = (FragmentKind)Enum.Parse(typeof(FragmentKind), AttributeChecker.GetText(c, ResourceStrings.KindAttribute()));
-            d.Length = AttributeChecker.GetReal(c, ResourceStrings.LengthAttribute(), false);
-            d.OffsetA = AttributeChecker.GetReal(c, ResourceStrings.OffsetAAttribute(), false);
-            d.GapA = AttributeChecker.GetReal(c, ResourceStrings.GapAAttribute(), false);
-            d.Delay = AttributeChecker.GetReal(c, ResourceStrings.DelayAttribute(), false);
-            d.Rate = AttributeChecker.GetReal(c, ResourceStrings.RateAttribute(), false);
-            d.Duration = AttributeChecker.GetReal(c, ResourceStrings.DurationAttribute(), false);
+            d.Kind = (FragmentKind)Enum.Parse(typeof(FragmentKind), AttributeChecker.GetTextValue(c, ResourceStrings.KindAttribute()));
+            d.Length = AttributeChecker.GetVariableValue(c, ResourceStrings.LengthAttribute(), false);
+            d.OffsetA = AttributeChecker.GetVariableValue(c, ResourceStrings.OffsetAAttribute(), false);
+            d.GapA = AttributeChecker.GetVariableValue(c, ResourceStrings.GapAAttribute(), false);
+            d.Delay = AttributeChecker.GetVariableValue(c, ResourceStrings.DelayAttribute(), false);
+            d.Rate = AttributeChecker.GetVariableValue(c, ResourceStrings.RateAttribute(), false);
+            d.Duration = AttributeChecker.GetVariableValue(c, ResourceStrings.DurationAttribute(), false);
             // OffsetB and Limit are read without a presence check, unlike Weight, Margin2 and
             // Pressure below, so these two parameters must exist on the fragment.
-            d.OffsetB = AttributeChecker.GetParameter(c, ResourceStrings.OffsetBParameter()).Value;
-            d.Limit = AttributeChecker.GetParameter(c, ResourceStrings.LimitParameter()).Value;
+            d.OffsetB = global::A.AttributeFinder.GetFragmentVariableValue(c, ResourceStrings.OffsetBParameter(), false, false, true).GetParameter().Value;
+            d.Limit = global::A.AttributeFinder.GetFragmentVariableValue(c, ResourceStrings.LimitParameter(), false, false, true).GetParameter().Value;
             // Weight, Margin2 and Pressure are optional. When they are absent, the ItemStyle keeps
             // whatever defaults its constructor set.
-            if(AttributeChecker.HasParameter(c, ResourceStrings.WeightParameter(), true))
+            if(AttributeChecker.Exists(c, ResourceStrings.WeightParameter(), true))
             {
-                d.Weight = AttributeChecker.GetParameter(c, ResourceStrings.WeightParameter()).Value;
+                d.Weight = global::A.AttributeFinder.GetFragmentVariableValue(c, ResourceStrings.WeightParameter(), false, false, true).GetParameter().Value;
             }
 
-            if(AttributeChecker.HasParameter(c, ResourceStrings.Margin2Parameter(), true))
+            if(AttributeChecker.Exists(c, ResourceStrings.Margin2Parameter(), true))
             {
-                d.Margin2 = AttributeChecker.GetParameter(c, ResourceStrings.Margin2Parameter()).Value;
+                d.Margin2 = global::A.AttributeFinder.GetFragmentVariableValue(c, ResourceStrings.Margin2Parameter(), false, false, true).GetParameter().Value;
             }
 
-            if(AttributeChecker.HasParameter(c, ResourceStrings.PressureParameter(), true))
+            if(AttributeChecker.Exists(c, ResourceStrings.PressureParameter(), true))
             {
-                d.Pressure = AttributeChecker.GetParameter(c, ResourceStrings.PressureParameter()).Value;
+                d.Pressure = global::A.AttributeFinder.GetFragmentVariableValue(c, ResourceStrings.PressureParameter(), false, false, true).GetParameter().Value;
             }
 
             // The flag is true only when the parameter's text equals the resource true text
             // exactly. Any other spelling or value reads as false.
-            if(AttributeChecker.GetParameter(c, ResourceStrings.InvertedParameter()).ToString() == ResourceStrings.TrueText())
+            if(global::A.AttributeFinder.GetFragmentVariableValue(c, ResourceStrings.InvertedParameter(), false, false, true).GetParameter().ToString() == ResourceStrings.TrueText())
             {
                 d.Inverted = true;
             }
@@ -174,7 +174,7 @@ namespace Paths
                 d.Inverted = false;
             }
 
-            if(AttributeChecker.GetParameter(c, ResourceStrings.HiddenParameter()).ToString() == ResourceStrings.TrueText())
+            if(global::A.AttributeFinder.GetFragmentVariableValue(c, ResourceStrings.HiddenParameter(), false, false, true).GetParameter().ToString() == ResourceStrings.TrueText())
             {
                 d.Hidden = true;
             }
@@ -183,7 +183,7 @@ namespace Paths
                 d.Hidden = false;
             }
 
-            d.Format = DimensionBuilder.ParseLeaderKey(AttributeChecker.GetText(c, ResourceStrings.FormatAttribute()));
+            d.Format = DimensionBuilder.ParseLeaderKey(AttributeChecker.GetTextValue(c, ResourceStrings.FormatAttribute()));
             return d;
         }
 
@@ -194,17 +194,17 @@ namespace Paths
         /// <returns>Возвращает динамическую ширину профиля</returns>
         public static double GetBaseLength(ItemStyle c)
         {
-            // Only the First, Second, Third and Beveled formats add a base length. Standard and
+            // Only the Compact, Full, Custom and Extended (bevel) formats add a base length. Default and
             // any other format leave it at 0.
             double d = 0;
             switch(c.Format)
             {
-            case ItemFormat.First:
-            case ItemFormat.Second:
-            case ItemFormat.Third:
+            case ItemFormat.Compact:
+            case ItemFormat.Full:
+            case ItemFormat.Custom:
                 d = c.Delay;
                 break;
-            case ItemFormat.Beveled:
+            case ItemFormat.Extended:
                 // For a bevel the base length comes from Duration, Length and the angle Rate, as
                 // in the formula in ComputeBevelLength.
                 d = ComputeBevelLength(c.Duration, c.Length, c.Rate);
@@ -319,7 +319,7 @@ namespace Paths
                 // For the aKE kind, the extent comes from the style (Limit, or OffsetB when
                 // Inverted) instead of the measured Scale. Entries past the style array always use
                 // Scale.
-                if(l < c.SpecificationEntries().Count() && c.SpecificationEntries()[l].Kind == FragmentKind.aKE)
+                if(l < c.SpecificationEntries().Count() && c.SpecificationEntries()[l].Kind == FragmentKind.Secondary)
                 {
                     if(!c.SpecificationEntries()[l].Inverted)
                     {
@@ -547,7 +547,7 @@ namespace Paths
                 }
 
                 m.Regenerate(new RegenerateOptions());
-                var n = VectorMath.FindCoordinateSystems(m, ResourceStrings.WidthLcsName());
+                var n = VectorMath.FindLcsList(m, ResourceStrings.WidthLcsName());
                 if(n != null && n.Count >= 2)
                 {
                     // Only the first two matching LCS are used, even if more exist. Dividing by
@@ -559,7 +559,7 @@ namespace Paths
                     return o;
                 }
 
-                n = VectorMath.FindCoordinateSystems(m, ResourceStrings.AltWidthLcsName());
+                n = VectorMath.FindLcsList(m, ResourceStrings.AltWidthLcsName());
                 if(n != null && n.Count >= 2)
                 {
                     var p = ((BasePoint3D)n[0].Geometry.Origin).Distance((BasePoint3D)n[1].Geometry.Origin) / UnitScale.GetUnitToMeter(m);
@@ -1102,8 +1102,8 @@ namespace Paths
                 // out-of-range k is skipped without error.
                 if(d.RowPosition > 0 && d.Header().SpecificationEntries().Count() > k)
                 {
-                    d.Header().SpecificationEntries()[k].Kind = FragmentKind.aKd;
-                    d.Header().SpecificationEntries()[k].Format = ItemFormat.Standard;
+                    d.Header().SpecificationEntries()[k].Kind = FragmentKind.Primary;
+                    d.Header().SpecificationEntries()[k].Format = ItemFormat.Default;
                     d.Header().SpecificationEntries()[k].Inverted = false;
                     d.Header().SpecificationEntries()[k].Hidden = false;
                 }
@@ -1188,7 +1188,7 @@ namespace Paths
 
             for(var l = 0; l < d; l++)
             {
-                if(c[l].Kind == FragmentKind.aKE)
+                if(c[l].Kind == FragmentKind.Secondary)
                 {
                     k = true;
                     break;
@@ -1258,11 +1258,11 @@ namespace Paths
             // the axis comes from the faces and workplanes.
             if(l != null || n != null || q == null)
             {
-                r = (Axis)VectorMath.BuildAxis(l, n, d, m, o);
+                r = (Axis)VectorMath.BuildNormalAxis(l, n, d, m, o);
             }
             else
             {
-                r = new Axis(d, q);
+                r = new Axis(new Point3D(d), q);
             }
 
             var s = new List<Tuple<double, ModelFace>>();
@@ -1394,11 +1394,11 @@ namespace Paths
             Axis t = null;
             if(k != null || m != null || o == null)
             {
-                t = (Axis)VectorMath.BuildAxis(k, m, d, l, n);
+                t = (Axis)VectorMath.BuildNormalAxis(k, m, d, l, n);
             }
             else
             {
-                t = new Axis(d, o);
+                t = new Axis(new Point3D(d), o);
             }
 
             if(r != null && s != null)
@@ -1522,7 +1522,7 @@ namespace Paths
         {
             if(c != null)
             {
-                c.SetCategory(ItemFormat.Standard);
+                c.SetCategory(ItemFormat.Default);
             }
         }
 
@@ -1534,7 +1534,7 @@ namespace Paths
         {
             if(c != null)
             {
-                c.Format = ItemFormat.Standard;
+                c.Format = ItemFormat.Default;
             }
         }
 
@@ -1676,7 +1676,7 @@ namespace Paths
             }
 
             k = BuildDimensionResult(c, d);
-            k.MaxValue = VectorMath.AdjustHeight(c.BuildingElementPartDesignation().GetPath(), c.SheetThickness(), k.MaxValue, l);
+            k.MaxValue = VectorMath.FindNearestValue(c.BuildingElementPartDesignation().GetPath(), c.SheetThickness(), k.MaxValue, l);
             return k;
         }
 
@@ -1721,13 +1721,13 @@ namespace Paths
             if(d != null && d.Count > 0 && k != null && l != null && m != null)
             {
                 var o = UnitScale.GetPoint(c, (ObjectId)d.First().Id);
-                var p = VectorMath.FindFace(c, (ObjectId)k.Start);
-                var q = VectorMath.FindWorkplane(c, (ObjectId)k.Start);
-                var r = VectorMath.FindFace(c, (ObjectId)l.Start);
-                var s = VectorMath.FindWorkplane(c, (ObjectId)l.Start);
+                var p = VectorMath.GetPlanarFace(c, (ObjectId)k.Start);
+                var q = VectorMath.GetWorkplane(c, (ObjectId)k.Start);
+                var r = VectorMath.GetPlanarFace(c, (ObjectId)l.Start);
+                var s = VectorMath.GetWorkplane(c, (ObjectId)l.Start);
                 foreach(var u in m)
                 {
-                    var v = VectorMath.FindOperation(c, u.Id);
+                    var v = VectorMath.GetOperation(c, u.Id);
                     // r is passed by ref, so the end face found for the first operation is reused
                     // as the fixed end for the following ones.
                     var w = ComputeFaceIntersection(c, o, v, p, ref r, q, s, u.Index, null);
@@ -1765,7 +1765,7 @@ namespace Paths
                 {
                     if(u != null)
                     {
-                        var v = VectorMath.FindOperation(c, u);
+                        var v = VectorMath.GetOperation(c, u);
                         r = ComputeFaceIntersection(c, d, v, k, ref q, null, null, 1, o);
                         s += r.Scale;
                     }
@@ -1779,7 +1779,7 @@ namespace Paths
 
             if(m != null)
             {
-                var w = VectorMath.FindOperation(c, m);
+                var w = VectorMath.GetOperation(c, m);
                 var x = ComputeFaceIntersection(c, d, w, k, ref q, null, null, 2, o);
                 p.Add(x);
             }
@@ -2042,7 +2042,7 @@ namespace Paths
 
             // Only the outline goes through the height adjustment, using the same side-profile
             // flag as BuildDimensionResultWithLabel.
-            var v = VectorMath.AdjustHeight(m.BuildingElementPartDesignation().GetPath(), m.SheetThickness(), s, u);
+            var v = VectorMath.FindNearestValue(m.BuildingElementPartDesignation().GetPath(), m.SheetThickness(), s, u);
             c = s;
             d = v;
             k = t;
