@@ -1093,11 +1093,11 @@ namespace Paths
                 return;
             }
 
-            if(d.Alignment == ArrangementType.Patterned)
+            if(d.Alignment == Dimensioning.Display.PlacementKind.Patterned)
             {
                 // The section's shape code is cast straight to DisplayState, so the two enums must
                 // share numbering.
-                d.Geometry().State = (DisplayState)c.Section.ShapeCode();
+                d.Geometry().State = (DisplayState)c.Section.GetMode();
                 // Both resets are guarded by RowPosition > 0 and the array bounds, so an
                 // out-of-range k is skipped without error.
                 if(d.RowPosition > 0 && d.Header().SpecificationEntries().Count() > k)
@@ -1117,11 +1117,11 @@ namespace Paths
                 // Every item gets the same X and Y offset from the section, not only item k + 1.
                 for(var l = 0; l < d.Items().Count; l++)
                 {
-                    d.Items()[l].OffsetX = c.Section.OffsetX();
-                    d.Items()[l].OffsetY = c.Section.OffsetY();
+                    d.Items()[l].OffsetX = c.Section.GetOffsetX();
+                    d.Items()[l].OffsetY = c.Section.GetOffsetY();
                 }
 
-                if(c.Section.Kind() == PatternKind.Circular)
+                if(c.Section.GetKind() == PatternKind.Circular)
                 {
                     d.Layout().SetMode(ModeOption.ModeKind.ExtendedAlt);
                     d.Spacing(c.Section.CircularCount().IntValue);
@@ -1133,23 +1133,23 @@ namespace Paths
                 else
                 {
                     d.BaseValue(new Parameter(0 - c.Section.BaseOffset().Value));
-                    d.Layout().ApplyKind(c.Section.Kind());
-                    d.RowCount(c.Section.RowCount().IntValue);
-                    d.ColumnCount(c.Section.ColumnCount().IntValue);
-                    d.Items(c.Section.RowSpacings());
-                    d.ColumnValues(c.Section.ColumnSpacings());
-                    d.PrimaryMode((App.Dialogs.Alignment)c.Section.PrimaryAlignment());
-                    d.SecondaryMode((App.Dialogs.Alignment)c.Section.SecondaryAlignment());
+                    d.Layout().ApplyKind(c.Section.GetKind());
+                    d.RowCount(c.Section.GetRows().IntValue);
+                    d.ColumnCount(c.Section.GetColumns().IntValue);
+                    d.Items(c.Section.GetPrimaryValues());
+                    d.ColumnValues(c.Section.GetSecondaryValues());
+                    d.PrimaryMode((App.Dialogs.Alignment)c.Section.GetAlignment());
+                    d.SecondaryMode((App.Dialogs.Alignment)c.Section.GetSecondAlignment());
                 }
             }
 
             // The gap is copied only when the pattern comes from the element.
-            if(d.Pattern == PatternSource.FromElement)
+            if(d.Pattern == Dimensioning.Display.PatternKind.FromElement)
             {
                 d.Header().Gap(c.Gap.Value);
             }
 
-            if(d.Direction == ViewKind.Top)
+            if(d.Direction == App.Dialogs.ViewKind.Top)
             {
                 if(d.RowPosition > 0 && d.Header().SpecificationEntries().Count() > k)
                 {
