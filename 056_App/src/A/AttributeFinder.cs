@@ -16,5 +16,17 @@ namespace A
             TFlex.Model.FragmentVariableValue value = fragment.GetVariableValue(name, forChange, withConnector);
             return value != null ? new ParameterValue(value) : new ParameterConflict();
         }
+
+        /// <summary>
+        /// The document's variable of the given name as a value (read through its link to the variable); null when the
+        /// document has no such variable.
+        /// </summary>
+        public static ParameterValue Find(TFlex.Model.Document document, string name)
+        {
+            TFlex.Model.Variable variable = document?.FindVariable(name);
+            if (variable == null)
+                return null;
+            return new ParameterValue(new TFlex.Model.FragmentVariableValue(name, variable.IsText, variable.RealValue, variable.TextValue) { AttachedVariable = variable });
+        }
     }
 }

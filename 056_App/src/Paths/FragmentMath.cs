@@ -69,11 +69,11 @@ namespace Paths
                 // numbering starts from the base text.
                 if(k.Any())
                 {
-                    d = GroupNames.GetNextName(k);
+                    d = global::a.GroupNameGenerator.NextName(k);
                     return;
                 }
 
-                d = GroupNames.GetNextName(k, ResourceStrings2.ResourceText0733());
+                d = global::a.GroupNameGenerator.NextName(k, ResourceStrings2.ResourceText0733());
             }
             catch(Exception l)
             {
@@ -1035,10 +1035,10 @@ namespace Paths
         /// </summary>
         private static double ReadVariableValue(Document c, string d)
         {
-            ParameterValue k = AttributeFinder.Find(c, d);
-            if(k != null && k.IsDefined())
+            global::A.ParameterValue k = AttributeFinder.Find(c, d);
+            if(k != null && k.HasValue())
             {
-                return k.Parameter().Value;
+                return k.GetParameter().Value;
             }
 
             return 0;
@@ -1046,8 +1046,8 @@ namespace Paths
 
         private static bool HasVariable(Document c, string d)
         {
-            ParameterValue k = AttributeFinder.Find(c, d);
-            if(k != null && k.IsDefined())
+            global::A.ParameterValue k = AttributeFinder.Find(c, d);
+            if(k != null && k.HasValue())
             {
                 return true;
             }
