@@ -1136,7 +1136,7 @@ namespace Paths
                     d.Layout().ApplyKind(c.Section.GetKind());
                     d.RowCount(c.Section.GetRows().IntValue);
                     d.ColumnCount(c.Section.GetColumns().IntValue);
-                    d.Items(c.Section.GetPrimaryValues());
+                    d.RowValues(c.Section.GetPrimaryValues());
                     d.ColumnValues(c.Section.GetSecondaryValues());
                     d.PrimaryMode((App.Dialogs.Alignment)c.Section.GetAlignment());
                     d.SecondaryMode((App.Dialogs.Alignment)c.Section.GetSecondAlignment());
