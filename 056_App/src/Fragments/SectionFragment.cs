@@ -184,8 +184,8 @@ namespace Fragments
                 // as well), otherwise at most 0. The written angle is pa - a.
                 double a = AngleMath.ToDegrees(angular.GetAxis().ParameterAt(coordinateSystem.Origin));
                 double pa = AngleMath.ToDegrees(angular.GetAngle());
-                TFlex.Model.Model3D.Geometry.Direction direction = new TFlex.Model.Model3D.Geometry.Direction(dimension.GetFrame().AxisX().ToVector());
-                TFlex.Model.Model3D.Geometry.Direction normal = new TFlex.Model.Model3D.Geometry.Direction(dimension.GetFrame().AxisZ().ToVector());
+                TFlex.Model.Model3D.Geometry.Direction direction = new TFlex.Model.Model3D.Geometry.Direction(dimension.GetFrame().DirectionX);
+                TFlex.Model.Model3D.Geometry.Direction normal = new TFlex.Model.Model3D.Geometry.Direction(dimension.GetFrame().DirectionZ);
                 if (dimension.GetMode() == JointStyle.Reinforced)
                 {
                     direction *= -1.0;
@@ -206,9 +206,9 @@ namespace Fragments
                 if (tj != null)
                 {
                     TFlex.Model.Model3D.Geometry.BasePlane bf2 = dimension.GetPlane();
-                    dimension.GetFrame().AxisX().ToVector();
+                    _ = dimension.GetFrame().DirectionX;
                     IDimensionSet dimensions = OperationRegistry.ReadProfileParameters(tj);
-                    INotchDefinition notch = MateBuilder.ComputeLineMate(dimension.GetFrame().Origin(), direction, normal, bf2, dimensions, punchance, true);
+                    INotchDefinition notch = MateBuilder.ComputeLineMate(dimension.GetFrame().Origin, direction, normal, bf2, dimensions, punchance, true);
                     if (notch != null)
                     {
                         // The default joint style writes the first parameter set; any other style
@@ -237,22 +237,22 @@ namespace Fragments
                             double num2 = 0.0 - notch.GetDepth();
                             // Width and depth signs follow the quadrant of the notch point in X
                             // and Z; exact-zero X with Z of ±1 flips only the width.
-                            if (notch.GetPoint().GetX() < 0.0 && notch.GetPoint().GetZ() > 0.0)
+                            if (notch.GetPosition().X < 0.0 && notch.GetPosition().Z > 0.0)
                             {
                                 num *= -1.0;
                                 num2 *= -1.0;
                             }
-                            else if (notch.GetPoint().GetX() > 0.0 && (notch.GetPoint().GetZ() > 0.0 || notch.GetPoint().GetZ() < 0.0))
+                            else if (notch.GetPosition().X > 0.0 && (notch.GetPosition().Z > 0.0 || notch.GetPosition().Z < 0.0))
                             {
                                 num *= -1.0;
                                 num2 *= -1.0;
                             }
-                            else if (notch.GetPoint().GetX() < 0.0 && notch.GetPoint().GetZ() < 0.0)
+                            else if (notch.GetPosition().X < 0.0 && notch.GetPosition().Z < 0.0)
                             {
                                 num2 *= -1.0;
                                 num *= -1.0;
                             }
-                            else if (notch.GetPoint().GetX() == 0.0 && (notch.GetPoint().GetZ() == 1.0 || notch.GetPoint().GetZ() == -1.0))
+                            else if (notch.GetPosition().X == 0.0 && (notch.GetPosition().Z == 1.0 || notch.GetPosition().Z == -1.0))
                             {
                                 num *= -1.0;
                             }
