@@ -429,13 +429,13 @@ namespace Fragments
 		{
 			var sample = GetReferencePoint();
 			// Only a circular reference sample can be copied; a line sample gives null.
-			if (sample.A() == CurveKind2.ACIRCLE) {
+			if (sample.Kind == CurveKind2.Circle) {
 				var circle = sample as CircleSampler;
 				if (point != null) {
 					// The new start direction points from the center to the point as handled by
 					// the sample, so the copy begins at that point.
-					var direction = ((BaseDirection)((BasePoint3D)((Axis2)circle).A(point) - circle.C())).NormalizedVector();
-					circle = new CircleSampler(new CircleCurve(circle.d(), new Point3D(circle.C()), new Direction(circle.c()), direction));
+					var direction = ((BaseDirection)((BasePoint3D)((Axis2)circle).Project(point) - circle.Origin)).NormalizedVector();
+					circle = new CircleSampler(new CircleCurve(circle.Radius, new Point3D(circle.Origin), new Direction(circle.Direction), direction));
 				}
 				return circle;
 			}
@@ -456,7 +456,7 @@ namespace Fragments
 			BasePlane bestPlane = null;
 			CurvePoint bestPoint = null;
 			foreach (BasePlane plane in planes) {
-				var points = sample.A(plane);
+				var points = sample.IntersectPlane(plane);
 				// Only the first intersection of each plane is taken into account.
 				if (points != null && points.Length > 0) {
 					var distance = sample.a((BasePoint3D)points[0]);
@@ -573,11 +573,11 @@ namespace Fragments
 			}
 			// Reversing the circle normal makes the angle search run the other way from the
 			// against-normal variant.
-			circle = new CircleSampler(new CircleCurve(circle.d(), new Point3D(circle.C()), circle.c() * -1, new Direction(circle.D())));
-			foreach (CurvePoint point in ((Axis2)circle).A(plane)) {
+			circle = new CircleSampler(new CircleCurve(circle.Radius, new Point3D(circle.Origin), circle.Direction * -1, new Direction(circle.XDirection)));
+			foreach (CurvePoint point in ((Axis2)circle).IntersectPlane(plane)) {
 				// Point intersections are skipped.
 				if (point.B() != EdgeSide.Point) {
-					var angle = ((Axis2)circle).a(point.d());
+					var angle = ((Axis2)circle).a(point.Point);
 					// Wraps negative angles into the positive range, e.g. -pi/2 becomes 3pi/2.
 					for (; angle < 0; angle += (2 * Math.PI)) {
 					}
@@ -591,10 +591,10 @@ namespace Fragments
 			}
 			if (nearest != null) {
 				IDimensionSet parameters = new ParameterSet();
-				var axis = ((Axis2)circle).A(nearest.d());
-				var tangent = ((Axis2)circle).a(nearest.d());
-				var definition = MateBuilder.ComputeLineMate(nearest.d(), new Direction(axis.Direction), new Direction(tangent), plane, parameters);
-				nearest = new CurvePoint(nearest.d(), tangent, circle.c(), axis.Direction);
+				var axis = ((Axis2)circle).A(nearest.Point);
+				var tangent = ((Axis2)circle).a(nearest.Point);
+				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters);
+				nearest = new CurvePoint(nearest.Point, tangent, circle.Direction, axis.Direction);
 				dimension = new AngularDimension(definition, JointStyle.Plain, circle, nearest, plane);
 			}
 			return dimension;
@@ -620,9 +620,9 @@ namespace Fragments
 				}
 				plane = new Plane((Point3D)(plane.Origin + (normal * position)), plane.Normal, plane.XAxis);
 			}
-			foreach (CurvePoint point in ((Axis2)circle).A(plane)) {
+			foreach (CurvePoint point in ((Axis2)circle).IntersectPlane(plane)) {
 				if (point.B() != EdgeSide.Point) {
-					var angle = ((Axis2)circle).a(point.d());
+					var angle = ((Axis2)circle).a(point.Point);
 					for (; angle < 0; angle += (2 * Math.PI)) {
 					}
 					if (angle > 0 && bestAngle > angle) {
@@ -633,10 +633,10 @@ namespace Fragments
 			}
 			if (nearest != null) {
 				IDimensionSet parameters = new ParameterSet();
-				var axis = ((Axis2)circle).A(nearest.d());
-				var tangent = ((Axis2)circle).a(nearest.d());
-				var definition = MateBuilder.ComputeLineMate(nearest.d(), new Direction(axis.Direction), new Direction(tangent), plane, parameters);
-				nearest = new CurvePoint(nearest.d(), tangent, circle.c(), axis.Direction);
+				var axis = ((Axis2)circle).A(nearest.Point);
+				var tangent = ((Axis2)circle).a(nearest.Point);
+				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters);
+				nearest = new CurvePoint(nearest.Point, tangent, circle.Direction, axis.Direction);
 				dimension = new AngularDimension(definition, JointStyle.Reinforced, circle, nearest, plane);
 			}
 			return dimension;
@@ -656,12 +656,12 @@ namespace Fragments
 			Axis2 sample = this.Primary();
 			// The range changes only when the clip returns a result; a failed clip keeps the
 			// current range.
-			if (sample.A() == CurveKind2.ALINE) {
+			if (sample.Kind == CurveKind2.Line) {
 				var lineRange = MateBuilder.ClipIntervalToPoint(sample, current, point);
 				if (lineRange != null) {
 					range = lineRange;
 				}
-			} else if (sample.A() == CurveKind2.ACIRCLE) {
+			} else if (sample.Kind == CurveKind2.Circle) {
 				var circleRange = MateBuilder.ClipCircleIntervalToPoint(sample as CircleSampler, current, point);
 				if (circleRange != null) {
 					range = circleRange;
