@@ -197,9 +197,9 @@ namespace Dimensioning
 			Axis axisZ = new Axis(_lcs.Geometry.AxisZ);
 			points.ForEach(delegate (Point3D t)
 			{
-				double distX = AxisPointDistance.A(axisX, t);
-				double distY = AxisPointDistance.A(axisY, t);
-				double distZ = AxisPointDistance.A(axisZ, t);
+				double distX = AxisPointDistance.Compute(axisX, t);
+				double distY = AxisPointDistance.Compute(axisY, t);
+				double distZ = AxisPointDistance.Compute(axisZ, t);
 				if (maxX < distX)
 				{
 					maxX = distX;
@@ -247,7 +247,7 @@ namespace Dimensioning
 			// The box is built from the coordinate-system values above, not from world
 			// coordinates.
 			SetBox(new Box(new Point3D(minX, minY, minZ), new Point3D(maxX, maxY, maxZ)));
-			SetOrigin(AxisPointDistance.A(GetBox()));
+			SetOrigin(AxisPointDistance.Center(GetBox()));
 		}
 
 		public override string ToString()
@@ -497,7 +497,7 @@ namespace Dimensioning
 				}
 			});
 			SetBox(new Box(new Point3D(minX, minY, minZ), new Point3D(maxX, maxY, maxZ)));
-			SetOrigin(AxisPointDistance.A(GetBox()));
+			SetOrigin(AxisPointDistance.Center(GetBox()));
 			SetLength(maxX - minX);
 			SetLocalLength(maxZ - minZ);
 			SetWidth(maxY - minY);
