@@ -521,7 +521,7 @@ namespace Dimensioning
             // When the anchor has changed, points are spread over the projected polyline's length.
             // Otherwise they are spread over the guide's own total length.
             PointDistributor distributor = !Anchor().IsChanged ? new PointDistributor(new EdgeCurveProvider(guide), new Interval(0.0, guide.TotalLength()), Anchor(), guide.IsClosed(), Tolerance()) : new PointDistributor(new EdgeCurveProvider(projected), new Interval(0.0, polyline.TotalLength()), Anchor(), projected.IsClosed(), Tolerance());
-            distributor.SetAnchor(Anchor().Anchor);
+            distributor.SetPlacement(Anchor().Anchor);
             BaseDirection baseDirection = Normal();
             // In reversed mode the base direction is derived from the first frame instead of
             // Normal(), matching the orientation that RebuildSections uses.
@@ -831,7 +831,7 @@ namespace Dimensioning
                                         // also beat earlier work objects.
                                         if (flag && faceCurveIntersectionItem.ParametersOnCurve < tuple.Item1)
                                         {
-                                            tuple = Tuple.Create(faceCurveIntersectionItem.ParametersOnCurve, modelFace, faceCurveIntersectionItem.IntersectionPoint, faceCurveIntersectionItem.SurfaceUV);
+                                            tuple = Tuple.Create(faceCurveIntersectionItem.ParametersOnCurve, modelFace, (BasePoint3D)faceCurveIntersectionItem.IntersectionPoint, faceCurveIntersectionItem.SurfaceUV);
                                         }
                                     }
                                 }

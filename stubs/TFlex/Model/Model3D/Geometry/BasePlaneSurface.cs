@@ -56,5 +56,8 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The plane's X axis, the same everywhere.</summary>
         public override Direction PrincipalDirection1(UV uv) => Plane.XAxis.NormalizedVector();
+
+        /// <summary>The plane's Y axis (normal across X), the same everywhere.</summary>
+        public override Direction PrincipalDirection2(UV uv) => Plane.Normal.NormalizedVector().CrossProduct(Plane.XAxis.NormalizedVector());
     }
 }

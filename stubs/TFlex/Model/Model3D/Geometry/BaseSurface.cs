@@ -51,5 +51,8 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The first principal direction of the surface at the UV; a plain surface has none, so null.</summary>
         public virtual Direction PrincipalDirection1(UV uv) => null;
+
+        /// <summary>The second principal direction at the parameters; a plain surface has none.</summary>
+        public virtual Direction PrincipalDirection2(UV uv) => null;
     }
 }

@@ -9,7 +9,8 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public enum EndType
         {
-            ConstSecondDerivative
+            ConstSecondDerivative,
+            Natural
         }
 
         public EndType Begin { get; set; }
@@ -35,7 +36,13 @@ namespace TFlex.Model.Model3D.Geometry
                 public Point3D Point { get; }
 
                 public double Parameter { get; }
+
+                public Point3D Coord => Point;
             }
+
+            public uint Length => (uint)Count;
+
+            public Position this[uint index] => this[(int)index];
         }
     }
 }
