@@ -21,6 +21,27 @@ namespace TFlex.Model.Model3D
             return false;
         }
 
+        /// <summary>
+        /// Casts a ray from the origin along the direction at the faces of the operation's bodies and gives the
+        /// distances along the ray where it meets them (in the order of the faces); false when it meets none.
+        /// </summary>
+        public static bool RayTest(Operation operation, Geometry.BasePoint3D origin, Geometry.BaseDirection direction, List<double> distances)
+        {
+            Geometry.ModelBodies bodies = operation?.Geometry?.Solid;
+            if (bodies == null || origin == null || direction == null || distances == null)
+                return false;
+            var ray = new Geometry.LineCurve(new Geometry.Axis(origin, direction));
+            var along = new Geometry.Interval(0.0, double.MaxValue);
+            foreach (Geometry.ModelBody body in bodies)
+                foreach (Geometry.ModelFace face in body.Faces)
+                {
+                    Geometry.IntersectCurveSurfaceData hits = face.Surface?.IntersectCurve(ray, along, true);
+                    for (uint i = 0; hits != null && i < hits.Length; i++)
+                        distances.Add(hits[i].Param);
+                }
+            return distances.Count > 0;
+        }
+
         /// <summary>The operation that holds this one as a part of it; null when it stands alone.</summary>
         public Operation TopOperation { get; set; }
 
