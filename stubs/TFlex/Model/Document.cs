@@ -210,5 +210,13 @@ namespace TFlex.Model
 
         /// <summary>The document's object of that name; null when there is none.</summary>
         public ModelObject GetObjectByName(string name) => objects.FirstOrDefault(o => o.Name == name);
+
+        /// <summary>The document's internal databases (tables).</summary>
+        public ICollection<InternalDatabase> GetDatabases() => objects.OfType<InternalDatabase>().ToList();
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+        }
 }
 }

@@ -37,14 +37,6 @@ namespace TFlex.Model
         public virtual void Regenerate(bool full)
         {
         }
-
-        private bool markedChanged;
-
-        /// <summary>Marks the object changed, so the next regeneration rebuilds it.</summary>
-        public void MarkChanged()
-        {
-            markedChanged = true;
-        }
     
         /// <summary>The object type of the group the object is selected in.</summary>
         public ObjectType GroupType { get; set; }
@@ -59,7 +51,21 @@ namespace TFlex.Model
 
         public bool IsInModelObjectGroup => ModelObjectGroup != null;
 
+        /// <summary>Regenerates the object (not fully).</summary>
+        public void Regenerate()
+        {
+            Regenerate(false);
+        }
+
         /// <summary>Whether the object is gone: deleted from its document, or made in none.</summary>
         public bool IsDisposed => Document == null;
+
+        private bool markedChanged;
+
+        /// <summary>Marks the object changed, so the next regeneration rebuilds it.</summary>
+        public void MarkChanged()
+        {
+            markedChanged = true;
+        }
 }
 }

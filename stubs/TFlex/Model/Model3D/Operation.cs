@@ -60,5 +60,14 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The operation's real property of that name; a plain operation has none, so null.</summary>
         public virtual double? GetRealProperty(string name) => null;
+
+        /// <summary>The body the operation belongs to; null while it belongs to none.</summary>
+        public Body3D Body { get; set; }
+    
+        /// <summary>The stand-in operations have no bodies, so a ray hits nothing and no lengths are added.</summary>
+        public static bool RayTest(Operation operation, Geometry.ModelPoint3D origin, Geometry.BaseDirection direction, List<double> lengths)
+        {
+            return false;
+        }
     }
 }

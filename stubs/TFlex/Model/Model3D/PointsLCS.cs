@@ -46,6 +46,11 @@ namespace TFlex.Model.Model3D
                 Geometry.DirectionX = -Geometry.DirectionX;
                 Geometry.DirectionZ = -Geometry.DirectionZ;
             }
+            if (turnedAroundZ)
+            {
+                Geometry.DirectionX = -Geometry.DirectionX;
+                Geometry.DirectionY = -Geometry.DirectionY;
+            }
         }
 
         private bool turnedAroundY;
@@ -55,14 +60,8 @@ namespace TFlex.Model.Model3D
         {
             turnedAroundY = !turnedAroundY;
         }
-
-        /// <summary>Turns the system a quarter turn about its X axis: Y goes to Z, Z to -Y.</summary>
-        public void SwitchAroundX()
-        {
-            BaseDirection y = Geometry.DirectionY;
-            Geometry.DirectionY = Geometry.DirectionZ;
-            Geometry.DirectionZ = new BaseDirection(-y.X, -y.Y, -y.Z);
-        }
+    
+        private bool turnedAroundZ;
 
         /// <summary>Turns the system a quarter turn about its Z axis: X goes to Y, Y to -X.</summary>
         public void SwitchAroundZ()
@@ -71,5 +70,13 @@ namespace TFlex.Model.Model3D
             Geometry.DirectionX = Geometry.DirectionY;
             Geometry.DirectionY = new BaseDirection(-x.X, -x.Y, -x.Z);
         }
-    }
+    
+        /// <summary>Turns the axes a quarter turn about X: Y takes Z's direction, Z the opposite of Y's.</summary>
+        public void SwitchAroundX()
+        {
+            BaseDirection y = Geometry.DirectionY;
+            Geometry.DirectionY = Geometry.DirectionZ;
+            Geometry.DirectionZ = new BaseDirection(-y.X, -y.Y, -y.Z);
+        }
+}
 }

@@ -26,7 +26,7 @@ namespace TFlex.Model.Model3D
 
         public Parameter ForwardLength { get; set; } = new Parameter(0.0);
 
-        public override OperationGeometry Geometry
+        public OperationGeometry Geometry
         {
             get
             {
@@ -43,7 +43,7 @@ namespace TFlex.Model.Model3D
                             turned.Geometry.PlaneDirection = new Direction(face.Geometry.PlaneDirection * sign);
                             body.Faces.Add(turned);
                         }
-                        body.Edges.AddRange(contour[i].Edges);
+                        body.Edges = body.Edges.Concat(contour[i].Edges).ToArray();
                         bodies.Add(body);
                     }
                 }

@@ -9,6 +9,9 @@ namespace TFlex.Model.Model3D
         Local,
         WorldCS,
         ObjectCS,
+        CoordinateX = X,
+        CoordinateY = Y,
+        CoordinateZ = Z,
         tcX = X,
         tcY = Y,
         tcZ = Z,}
