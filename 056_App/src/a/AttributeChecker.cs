@@ -29,22 +29,6 @@ namespace a
 			return fragment?.GetVariableValue(name, forChange) != null;
 		}
 
-		/// <summary>
-		/// The number of the named variable; when the fragment has no such variable, of the first of the alternative
-		/// names it has; 0 when it has none of them.
-		/// </summary>
-		public static double GetDouble(Fragment3D fragment, string name, bool forChange, string[] alternatives)
-		{
-			foreach (string candidate in new[] { name }.Concat(alternatives ?? new string[0]))
-			{
-				if (Exists(fragment, candidate, forChange))
-				{
-					return GetVariableValue(fragment, candidate, forChange);
-				}
-			}
-			return 0.0;
-		}
-
 		/// <summary>The number of the named variable as a whole number (rounded); 0 when the fragment has no such variable.</summary>
 		public static int GetInteger(Fragment3D fragment, string name, bool forChange)
 		{

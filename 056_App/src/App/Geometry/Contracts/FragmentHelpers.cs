@@ -72,17 +72,17 @@ namespace App.Geometry.Contracts
 		public static void ReadParameters(Fragment3D c, ParameterSet d)
 		{
 			d.SetName(a.AttributeChecker.GetTextValue(c, ResourceStrings.agJ()));
-			d.SetDepth(a.AttributeChecker.GetDouble(c, ResourceStrings.agj(), false, new string[0]));
+			d.SetDepth(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agj(), false, new string[0]));
 			bool flag = a.AttributeChecker.Exists(c, ResourceStrings.agK(), false);
 			if (flag)
 			{
-				d.SetHeight(a.AttributeChecker.GetDouble(c, ResourceStrings.agK(), false, new string[0]));
+				d.SetHeight(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agK(), false, new string[0]));
 			}
 			else
 			{
-				d.SetHeight(a.AttributeChecker.GetDouble(c, ResourceStrings.agk(), false, new string[0]));
+				d.SetHeight(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agk(), false, new string[0]));
 			}
-			d.SetThickness(a.AttributeChecker.GetDouble(c, ResourceStrings.agL(), false, new string[0]));
+			d.SetThickness(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agL(), false, new string[0]));
 			bool flag2 = a.AttributeChecker.Exists(c, ResourceStrings.agl(), false);
 			if (flag2)
 			{
@@ -97,42 +97,42 @@ namespace App.Geometry.Contracts
 				}
 				else
 				{
-					d.SetMaterial(FragmentHelpers.GetUnitName(a.AttributeChecker.GetDouble(c, ResourceStrings.agm(), false, new string[0])));
+					d.SetMaterial(FragmentHelpers.GetUnitName(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agm(), false, new string[0])));
 				}
 			}
-			d.SetOffsetX(a.AttributeChecker.GetDouble(c, ResourceStrings.aGU(), false, new string[0]));
-			d.SetOffsetY(a.AttributeChecker.GetDouble(c, ResourceStrings.agN(), false, new string[0]));
-			d.SetOffsetZ(a.AttributeChecker.GetDouble(c, ResourceStrings.agn(), false, new string[0]));
-			d.SetAngle(a.AttributeChecker.GetDouble(c, ResourceStrings.agO(), false, new string[0]));
+			d.SetOffsetX(a.AttributeChecker.GetVariableValue(c, ResourceStrings.aGU(), false, new string[0]));
+			d.SetOffsetY(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agN(), false, new string[0]));
+			d.SetOffsetZ(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agn(), false, new string[0]));
+			d.SetAngle(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agO(), false, new string[0]));
 			d.SetCount(a.AttributeChecker.GetInteger(c, ResourceStrings.ago(), false));
 			d.SetStep(a.AttributeChecker.GetInteger(c, ResourceStrings.agP(), false));
-			d.SetMinValue(a.AttributeChecker.GetDouble(c, ResourceStrings.agh(), false, new string[0]));
+			d.SetMinValue(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agh(), false, new string[0]));
 			bool flag4 = a.AttributeChecker.Exists(c, ResourceStrings.agp(), false);
 			if (flag4)
 			{
-				d.SetMaxValue(a.AttributeChecker.GetDouble(c, ResourceStrings.agp(), false, new string[0]));
+				d.SetMaxValue(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agp(), false, new string[0]));
 			}
 			else
 			{
-				d.SetMaxValue(a.AttributeChecker.GetDouble(c, ResourceStrings.agQ(), false, new string[0]));
+				d.SetMaxValue(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agQ(), false, new string[0]));
 			}
 			bool flag5 = a.AttributeChecker.Exists(c, ResourceStrings.agq(), false);
 			if (flag5)
 			{
-				d.SetPitch(a.AttributeChecker.GetDouble(c, ResourceStrings.agq(), false, new string[0]));
+				d.SetPitch(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agq(), false, new string[0]));
 			}
 			else
 			{
-				d.SetPitch(a.AttributeChecker.GetDouble(c, ResourceStrings.agR(), false, new string[0]));
+				d.SetPitch(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agR(), false, new string[0]));
 			}
-			d.SetSpacing(a.AttributeChecker.GetDouble(c, ResourceStrings.agr(), false, new string[0]));
-			d.SetRadius(a.AttributeChecker.GetDouble(c, ResourceStrings.agS(), false, new string[0]));
-			d.SetTilt(a.AttributeChecker.GetDouble(c, ResourceStrings.ags(), false, new string[0]));
+			d.SetSpacing(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agr(), false, new string[0]));
+			d.SetRadius(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agS(), false, new string[0]));
+			d.SetTilt(a.AttributeChecker.GetVariableValue(c, ResourceStrings.ags(), false, new string[0]));
 			d.SetRepeats(a.AttributeChecker.GetInteger(c, ResourceStrings.agT(), false));
-			d.SetScale(a.AttributeChecker.GetDouble(c, ResourceStrings.agt(), false, new string[0]));
-			d.SetRatio(a.AttributeChecker.GetDouble(c, ResourceStrings.agI(), false, new string[0]));
-			d.SetMargin(a.AttributeChecker.GetDouble(c, ResourceStrings.agU(), false, new string[0]));
-			d.SetDepthLimit(a.AttributeChecker.GetDouble(c, ResourceStrings.agu(), false, new string[0]));
+			d.SetScale(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agt(), false, new string[0]));
+			d.SetRatio(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agI(), false, new string[0]));
+			d.SetMargin(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agU(), false, new string[0]));
+			d.SetDepthLimit(a.AttributeChecker.GetVariableValue(c, ResourceStrings.agu(), false, new string[0]));
 			d.SetOrdinal(a.AttributeChecker.GetInteger(c, ResourceStrings.agV(), false));
 		}
 
