@@ -433,7 +433,7 @@ namespace App.Config
 		/// </summary>
 		private void AddProjection(Direction offset, List<double> nearDistances, List<double> farDistances)
 		{
-			double projection = VectorMath.A(offset, axisDirection);
+			double projection = VectorMath.Dot(offset, axisDirection);
 			if (projection < 1e-08)
 			{
 				nearDistances.Add(projection);

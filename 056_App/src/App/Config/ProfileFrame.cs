@@ -225,7 +225,7 @@ namespace App.Config
             List<Pair<PlaneIntersector, double>> lnslen = new List<Pair<PlaneIntersector, double>>();
             foreach (PlaneIntersector line in _ContourLinesLocation) {
                 // cause axes is a general line, not a vector
-                double angle = VectorMath.A(line.PlaneNormal, new Direction(axis.Direction), false);
+                double angle = VectorMath.AngleBetween(line.PlaneNormal(), new Direction(axis.Direction), false);
                 Pair<PlaneIntersector, double> x = new Pair<PlaneIntersector, double>(line, angle);
                 lnslen.Add(x);
                 if (angle < minAngle) {
@@ -250,7 +250,7 @@ namespace App.Config
             PlaneIntersector line = new PlaneIntersector(new Point3D(_OriginAxis.Origin), direction, normal);
             if (line.Plane != null) {
                 foreach (PlaneIntersector contourline in _ContourLinesLocation) {
-                    double angle = VectorMath.A(line.PlaneNormal, contourline.PlaneNormal);
+                    double angle = VectorMath.Dot(line.PlaneNormal(), contourline.PlaneNormal());
                     Pair<PlaneIntersector, double> x = new Pair<PlaneIntersector, double>(contourline, angle);
                     lnslen.Add(x);
                 }
@@ -332,10 +332,10 @@ namespace App.Config
                             // The box half-sizes are the l and h attribute values divided by 2000:
                             // half the value, scaled down by 1000; e.g. l = 400 gives ±0.2 along
                             // Y.
-                            Point3D p1 = po + VectorMath.A(len, -1 * l.B().Value / 2000) + VectorMath.A(h1, h.B().Value / 2000);
-                            Point3D p2 = po + VectorMath.A(len, l.B().Value / 2000) + VectorMath.A(h1, h.B().Value / 2000);
-                            Point3D p3 = po + VectorMath.A(len, -1 * l.B().Value / 2000) + VectorMath.A(h1, -1 * h.B().Value / 2000);
-                            Point3D p4 = po + VectorMath.A(len, l.B().Value / 2000) + VectorMath.A(h1, -1 * h.B().Value / 2000);
+                            Point3D p1 = po + VectorMath.Scale(len, -1 * l.GetParameter().Value / 2000) + VectorMath.Scale(h1, h.GetParameter().Value / 2000);
+                            Point3D p2 = po + VectorMath.Scale(len, l.GetParameter().Value / 2000) + VectorMath.Scale(h1, h.GetParameter().Value / 2000);
+                            Point3D p3 = po + VectorMath.Scale(len, -1 * l.GetParameter().Value / 2000) + VectorMath.Scale(h1, -1 * h.GetParameter().Value / 2000);
+                            Point3D p4 = po + VectorMath.Scale(len, l.GetParameter().Value / 2000) + VectorMath.Scale(h1, -1 * h.GetParameter().Value / 2000);
                             // The order p1, p2, p4, p3 walks the box around its perimeter, so that
                             // consecutive points form edges and CalcContourLines builds a closed
                             // loop of four sides.
@@ -525,21 +525,21 @@ namespace App.Config
 
             if (target != null) {
                 Direction dir = SurfaceHelpers.DirectionBetweenPoints(new Point3D(target.Geometry.Origin), point);
-                double angle = VectorMath.a(dir, new Direction(target.Geometry.DirectionX));
+                double angle = VectorMath.AngleBetween(dir, new Direction(target.Geometry.DirectionX));
                 // dist is the length from the LCS origin times the cosine of the angle to X, i.e.
                 // the component along X; e.g. length 10 at 60° gives 5.
-                double dist = VectorMath.A(point, new Point3D(target.Geometry.Origin)) * Math.Cos((angle * Math.PI / 180));
-                double dot = VectorMath.A(dir, new Direction(target.Geometry.DirectionX));
+                double dist = VectorMath.Distance(point, new Point3D(target.Geometry.Origin)) * Math.Cos((angle * Math.PI / 180));
+                double dot = VectorMath.Dot(dir, new Direction(target.Geometry.DirectionX));
                 if (dist != 0 && dist != double.NaN) {
                     if (dist > 0 || dist < 0) {
                         Direction d;
                         // The dot product picks the side: at or above Tolerance the point lies
                         // along +X, otherwise the projection is reversed.
                         if (dot >= FragmentHelper.Tolerance) {
-                            d = VectorMath.A(new Direction(target.Geometry.DirectionX.NormalizedVector()), +(dist));
+                            d = VectorMath.Scale(new Direction(target.Geometry.DirectionX.NormalizedVector()), +(dist));
                             location = new Point3D(target.Geometry.Origin.X + d.X, target.Geometry.Origin.Y + d.Y, target.Geometry.Origin.Z + d.Z);
                         } else {
-                            d = VectorMath.A(new Direction(target.Geometry.DirectionX.NormalizedVector()), 0 - (dist));
+                            d = VectorMath.Scale(new Direction(target.Geometry.DirectionX.NormalizedVector()), 0 - (dist));
                             location = new Point3D(target.Geometry.Origin.X + d.X, target.Geometry.Origin.Y + d.Y, target.Geometry.Origin.Z + d.Z);
                         }
                     } else {
@@ -596,8 +596,8 @@ namespace App.Config
                 double __scale = 1 / converter.Scale;
                 Direction originDirection = SurfaceHelpers.DirectionBetweenPoints(ftr, bendLineIntersection);
                 
-                double angl = VectorMath.A(new Direction(_RefProfiles.MainLcs.Geometry.AxisX.Direction).NormalizedVector(), originDirection.NormalizedVector());
-                double bendLength = VectorMath.A(ftr, bendLineIntersection);
+                double angl = VectorMath.Dot(new Direction(_RefProfiles.MainLcs.Geometry.AxisX.Direction).NormalizedVector(), originDirection.NormalizedVector());
+                double bendLength = VectorMath.Distance(ftr, bendLineIntersection);
                 // The length is converted to document units; a negative X direction marks the
                 // plane as lying behind the origin, and isPrev is set.
                 bendLength *= __scale;
@@ -607,8 +607,8 @@ namespace App.Config
                     isPrev = true;
                 }
 
-                double a = VectorMath.a(originDirection, new Direction(plane.Normal));
-                double zeroNormal = VectorMath.A(new Direction(plane.Normal), new Direction(_RefProfiles.MainLcs.Geometry.AxisZ.Direction));
+                double a = VectorMath.AngleBetween(originDirection, new Direction(plane.Normal));
+                double zeroNormal = VectorMath.Dot(new Direction(plane.Normal), new Direction(_RefProfiles.MainLcs.Geometry.AxisZ.Direction));
                 
                 // Sign of the bend angle depends on which side the plane lies and on how its
                 // normal faces the main Z axis.
@@ -622,9 +622,9 @@ namespace App.Config
                 Point3D point = new Point3D(bendLineIntersection.X + plane.Normal.X, bendLineIntersection.Y + plane.Normal.Y, bendLineIntersection.Z + plane.Normal.Z);
                 Point3D plnPoint = _RefProfiles.MainLcs.Geometry.PlaneYZ.PointProjection(point);
                 Direction pntDir = SurfaceHelpers.DirectionBetweenPoints(new Point3D(_RefProfiles.MainLcs.Geometry.Origin), plnPoint);
-                double planeAngle = VectorMath.a(new Direction(_RefProfiles.MainLcs.Geometry.DirectionZ), pntDir);
-                double dotnormal = VectorMath.A(new Direction(_RefProfiles.MainLcs.Geometry.DirectionZ), pntDir);
-                double dotnormalY = VectorMath.A(new Direction(_RefProfiles.MainLcs.Geometry.DirectionY), pntDir);
+                double planeAngle = VectorMath.AngleBetween(new Direction(_RefProfiles.MainLcs.Geometry.DirectionZ), pntDir);
+                double dotnormal = VectorMath.Dot(new Direction(_RefProfiles.MainLcs.Geometry.DirectionZ), pntDir);
+                double dotnormalY = VectorMath.Dot(new Direction(_RefProfiles.MainLcs.Geometry.DirectionY), pntDir);
                 // RIGHT ANGLE VALUE CALCULATION ---
                 if (dotnormal < -FragmentHelper.Tolerance) {
                     planeAngle *= -1;
@@ -643,7 +643,7 @@ namespace App.Config
                 if (plnPoint.Distance(_RefProfiles.MainLcs.Geometry.Origin) < FragmentHelper.Tolerance) {
                     planeAngle = 0;
                 }
-                if (VectorMath.A(new Direction(plane.Normal), originDirection) >= 0) {
+                if (VectorMath.Dot(new Direction(plane.Normal), originDirection) >= 0) {
                     a *= -1;
                 }
                 angle = new BodyBase(excentricityFaces,new List<ModelFace>(), parallelbends, bendLineIntersection, a, planeAngle, bendLength, isPrev, ftr);
@@ -686,7 +686,7 @@ namespace App.Config
             PlaneIntersector bendLine = RelocateByBent(A, B);
 
             SketchFace plane = null;
-            double direction = VectorMath.A(new Direction(A.OriginAxis.Direction), new Direction(B.OriginAxis.Direction));
+            double direction = VectorMath.Dot(new Direction(A.OriginAxis.Direction), new Direction(B.OriginAxis.Direction));
             // Axes that are not parallel or antiparallel within Tolerance give a bent contact;
             // parallel axes are handled below as a straight butt between two origins.
             if (direction < (1.0 - FragmentHelper.Tolerance) && direction > (-1.0 + FragmentHelper.Tolerance)) {
@@ -703,10 +703,10 @@ namespace App.Config
                 bool stand = false;
                 Direction dirA = new Direction(A.OriginAxis.Direction);
                 Direction dirB = new Direction(B.OriginAxis.Direction);
-                double a = VectorMath.A(dirA, new Direction(((BasePlane)B._TargetLCS.Geometry.PlaneXY).Normal));
-                double b = VectorMath.A(dirA, new Direction(((BasePlane)B._TargetLCS.Geometry.PlaneXZ).Normal));
-                double c1 = VectorMath.A(dirB, new Direction(((BasePlane)A._TargetLCS.Geometry.PlaneXY).Normal));
-                double d = VectorMath.A(dirB, new Direction(((BasePlane)A._TargetLCS.Geometry.PlaneXZ).Normal));
+                double a = VectorMath.Dot(dirA, new Direction(((BasePlane)B._TargetLCS.Geometry.PlaneXY).Normal));
+                double b = VectorMath.Dot(dirA, new Direction(((BasePlane)B._TargetLCS.Geometry.PlaneXZ).Normal));
+                double c1 = VectorMath.Dot(dirB, new Direction(((BasePlane)A._TargetLCS.Geometry.PlaneXY).Normal));
+                double d = VectorMath.Dot(dirB, new Direction(((BasePlane)A._TargetLCS.Geometry.PlaneXZ).Normal));
                 // stand is set when A's axis lies in one of B's XY or XZ planes and B's axis lies
                 // in one of A's.
                 if (a - FragmentHelper.Tolerance < 0 && a + FragmentHelper.Tolerance > 0) {
@@ -748,14 +748,14 @@ namespace App.Config
                             Axis acl = new Axis(central_line1.Points()[0], SurfaceHelpers.DirectionBetweenPoints(central_line1.Points()[0], central_line1.Points()[1]));
                             Direction f = SurfaceHelpers.DirectionBetweenPoints(central_line1.Points()[0], central_line2.Points()[0]);
                             Point3D fpoint = central_line2.Points()[0];
-                            if (VectorMath.A(new Direction(acl.Direction), f) != 0) {
+                            if (VectorMath.Dot(new Direction(acl.Direction), f) != 0) {
                                 fpoint = central_line2.Points()[1];
                             }
                             Axis acl1 = new Axis(central_line1.Points()[0], SurfaceHelpers.DirectionBetweenPoints(central_line1.Points()[0], fpoint));
                             Axis accl = new Axis(sub_central_line1.Points()[0], SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points()[0], sub_central_line1.Points()[1]));
                             Direction ff2 = SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points()[0], sub_central_line2.Points()[0]);
                             Point3D fpoint2 = sub_central_line2.Points()[0];
-                            if (VectorMath.A(new Direction(accl.Direction), ff2) != 0) {
+                            if (VectorMath.Dot(new Direction(accl.Direction), ff2) != 0) {
                                 fpoint2 = sub_central_line2.Points()[1];
                             }
                             Axis accl1 = new Axis(sub_central_line1.Points()[0], SurfaceHelpers.DirectionBetweenPoints(sub_central_line1.Points()[0], fpoint2));
@@ -953,8 +953,8 @@ namespace App.Config
             // For each plate, the box edge whose normal is closest in angle to the common normal n
             // and on its positive side.
             aup._ContourLinesLocation.ForEach((e) => {
-                if (VectorMath.A(n, e.PlaneNormal) > 0) {
-                    double x = VectorMath.a(e.PlaneNormal, n);
+                if (VectorMath.Dot(n, e.PlaneNormal()) > 0) {
+                    double x = VectorMath.AngleBetween(e.PlaneNormal(), n);
                     if (x < amin) {
                         amin = x;
                         aline = e.PlaneNormal();
@@ -963,8 +963,8 @@ namespace App.Config
             });
 
             upper._ContourLinesLocation.ForEach((e) => {
-                if (VectorMath.A(n, e.PlaneNormal) > 0) {
-                    double x = VectorMath.a(e.PlaneNormal, n);
+                if (VectorMath.Dot(n, e.PlaneNormal()) > 0) {
+                    double x = VectorMath.AngleBetween(e.PlaneNormal(), n);
                     if (x < bmin) {
                         bmin = x;
                         bline = e.PlaneNormal();
@@ -980,8 +980,8 @@ namespace App.Config
                 Direction bp = (upper.OriginAxis.Direction).CrossProduct(n);
                 // The offset is negated when the edge lies on the positive side of axis × n, so
                 // each box moves toward the other plate.
-                if (VectorMath.A(ap, aline) > 0) { achange = true; }
-                if (VectorMath.A(bp, bline) > 0) { bchange = true; }
+                if (VectorMath.Dot(ap, aline) > 0) { achange = true; }
+                if (VectorMath.Dot(bp, bline) > 0) { bchange = true; }
 
                 if (achange) {
                     amin *= -1;
