@@ -78,7 +78,7 @@ namespace App.Geometry.Contracts
 
             if (kind == Quadrant.First && operation is Fragment3D)
             {
-                var parameter = AttributeFinder.FindParameter(operation as Fragment3D, ResourceStrings.GuidParameterName(), false, false, true);
+                var parameter = AttributeFinder.GetFragmentVariableValue(operation as Fragment3D, ResourceStrings.GuidParameterName(), false, false, true);
                 if (parameter != null && parameter.HasValue())
                 {
                     if (parameter.GetText() == FragmentHandrail.GetFragmentGuid().ToString())
@@ -147,17 +147,17 @@ namespace App.Geometry.Contracts
                 return false;
             }
 
-            if (!AttributeChecker.HasAttribute(fragment, ResourceStrings.RequiredAttribute1(), true))
+            if (!AttributeChecker.Exists(fragment, ResourceStrings.RequiredAttribute1(), true))
             {
                 return false;
             }
 
-            if (!AttributeChecker.HasAttribute(fragment, ResourceStrings.RequiredAttribute2(), true))
+            if (!AttributeChecker.Exists(fragment, ResourceStrings.RequiredAttribute2(), true))
             {
                 return false;
             }
 
-            if (!AttributeChecker.HasAttribute(fragment, ResourceStrings.RequiredAttribute3(), true))
+            if (!AttributeChecker.Exists(fragment, ResourceStrings.RequiredAttribute3(), true))
             {
                 return false;
             }
