@@ -29,22 +29,6 @@ namespace a
 			return fragment?.GetVariableValue(name, forChange) != null;
 		}
 
-		/// <summary>
-		/// The number of the named variable; when the fragment has no such variable, of the first of the alternative
-		/// names it has; 0 when it has none of them.
-		/// </summary>
-		public static double GetDouble(Fragment3D fragment, string name, bool forChange, string[] alternatives)
-		{
-			foreach (string candidate in new[] { name }.Concat(alternatives ?? new string[0]))
-			{
-				if (Exists(fragment, candidate, forChange))
-				{
-					return GetVariableValue(fragment, candidate, forChange);
-				}
-			}
-			return 0.0;
-		}
-
 		/// <summary>The number of the named variable as a whole number (rounded); 0 when the fragment has no such variable.</summary>
 		public static int GetInteger(Fragment3D fragment, string name, bool forChange)
 		{
@@ -55,6 +39,21 @@ namespace a
 		public static void Delete(Fragment3D fragment)
 		{
 			fragment?.Document?.DeleteObjects(new ObjectArray { fragment }, new DeleteOptions { Silent = true });
+		}
+
+		/// <summary>Regenerates a fragment just made, so its variables can be read and set (the callers set them next).</summary>
+		public static void Check(Fragment3D fragment)
+		{
+			fragment?.Regenerate(false);
+		}
+
+		/// <summary>The number of the first of the named variables the fragment has (the name, then the other names in order); 0 when it has none of them.</summary>
+		public static double GetVariableValue(Fragment3D fragment, string name, bool forChange, string[] otherNames)
+		{
+			FragmentVariableValue value = fragment?.GetVariableValue(name, forChange);
+			for (int i = 0; value == null && otherNames != null && i < otherNames.Length; i++)
+				value = fragment?.GetVariableValue(otherNames[i], forChange);
+			return value?.RealValue?.Value ?? 0.0;
 		}
 	}
 }
