@@ -356,7 +356,7 @@ namespace App.Fragments
         /// </summary>
         public NotchKind ApplyPlaneHit(PlanarDimension dimension, double offset = 0d)
         {
-            BasePlane plane = dimension.Plane;
+            BasePlane plane = dimension.GetPlane();
             if (offset != 0d)
             {
                 Point3D hit = plane.LineIntersection(new Axis(this.Origin(), this.Builder().GetStartInterval().Direction));
@@ -462,7 +462,7 @@ namespace App.Fragments
                     else
                     {
                         UV uv = face.Surface.Parameterize(closestPoint);
-                        Direction normal = face.Surface.Normal(uv);
+                        Direction normal = new Direction(face.Surface.Normal(uv));
                         Direction principal = face.Surface.PrincipalDirection1(uv);
                         MateSectionPlane plane = new MateSectionPlane(new Plane(closestPoint + normal.NormalizedVector() * offset, normal, principal.NormalizedVector()));
                         // Without a cylinder surface, the cut comes from the tangent plane at the
