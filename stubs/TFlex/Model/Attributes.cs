@@ -34,6 +34,12 @@ namespace TFlex.Model
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    
+        /// <summary>Keeps a whole number under the name (held as its invariant text).</summary>
+        public void SetIntAttribute(string name, int value)
+        {
+            texts[name] = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
 
         private readonly Dictionary<string, double> reals = new Dictionary<string, double>();
 
@@ -46,10 +52,5 @@ namespace TFlex.Model
         {
             reals[name] = value;
         }
-
-        public void SetIntAttribute(string name, int value)
-        {
-            ints[name] = value;
-        }
-    }
+}
 }

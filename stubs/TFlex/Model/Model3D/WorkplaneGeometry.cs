@@ -10,7 +10,7 @@ namespace TFlex.Model.Model3D
 
         public ModelDirection Direction { get; set; }
 
-        /// <summary>The surface of the workplane: its plane.</summary>
-        public Geometry.BaseSurface Surface => Plane != null ? new Geometry.BasePlaneSurface(Plane) : null;
+        /// <summary>The work plane's surface: its plane as a planar surface (null without a plane).</summary>
+        public BaseSurface Surface => Plane == null ? null : new BasePlaneSurface(Plane);
     }
 }
