@@ -10,5 +10,11 @@ namespace App.Config
         {
             return radians * 180.0 / System.Math.PI;
         }
+
+        /// <summary>The angle in radians of an angle given in degrees (written from FragmentHelpers' display units).</summary>
+        public static double ToRadians(double degrees)
+        {
+            return degrees * System.Math.PI / 180.0;
+        }
     }
 }

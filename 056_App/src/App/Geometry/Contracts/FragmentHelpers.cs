@@ -156,12 +156,12 @@ namespace App.Geometry.Contracts
 
 		public static double ToDisplayUnits(double c)
 		{
-			return AngleMath.A(c);
+			return App.Config.AngleMath.ToDegrees(c);
 		}
 
 		public static double FromDisplayUnits(double c)
 		{
-			return AngleMath.a(c);
+			return App.Config.AngleMath.ToRadians(c);
 		}
 
 		/// <summary>
