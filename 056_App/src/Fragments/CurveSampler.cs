@@ -36,7 +36,7 @@ namespace Fragments
 			return solution;
 		}
 
-		private IDimensionSet solution = new ParameterSet();
+		private IDimensionSet solution = new App.Fragments.ParameterSet();
 
 		/// <summary>
 		/// Список векторов
@@ -590,7 +590,7 @@ namespace Fragments
 				}
 			}
 			if (nearest != null) {
-				IDimensionSet parameters = new ParameterSet();
+				IDimensionSet parameters = new App.Fragments.ParameterSet();
 				var axis = ((Axis2)circle).A(nearest.Point);
 				var tangent = ((Axis2)circle).a(nearest.Point);
 				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters);
@@ -632,7 +632,7 @@ namespace Fragments
 				}
 			}
 			if (nearest != null) {
-				IDimensionSet parameters = new ParameterSet();
+				IDimensionSet parameters = new App.Fragments.ParameterSet();
 				var axis = ((Axis2)circle).A(nearest.Point);
 				var tangent = ((Axis2)circle).a(nearest.Point);
 				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters);
