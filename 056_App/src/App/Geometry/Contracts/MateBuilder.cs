@@ -38,21 +38,21 @@ namespace App.Geometry.Contracts
 			// from the extreme hits, and an empty set is returned if either side has none.
 			var planes = new PlaneSet();
 			SurfaceReferences references = ComputeSurfaceReferences(first, second);
-			planes.PrimaryDirection = references.FirstDirection;
-			planes.SecondaryDirection = references.SecondDirection;
-			planes.Origin = (BasePoint3D)references.FirstPoint;
-			if (references.ReferencePlane != null)
+			planes.PrimaryDirection = references.FirstDirection();
+			planes.SecondaryDirection = references.SecondDirection();
+			planes.Origin = (BasePoint3D)references.FirstPoint();
+			if (references.ReferencePlane() != null)
 			{
-				planes.SecondPlane = references.ReferencePlane;
-				planes.FourthPlane = references.ReferencePlane;
-				planes.ThirdPlane = references.ReferencePlane;
-				planes.FifthPlane = references.ReferencePlane;
-				planes.FirstPlane = references.ReferencePlane;
+				planes.SecondPlane = references.ReferencePlane();
+				planes.FourthPlane = references.ReferencePlane();
+				planes.ThirdPlane = references.ReferencePlane();
+				planes.FifthPlane = references.ReferencePlane();
+				planes.FirstPlane = references.ReferencePlane();
 			}
-			else if (references.ThirdCurve != null && references.FourthCurve != null)
+			else if (references.ThirdCurve() != null && references.FourthCurve() != null)
 			{
-				CurvePoint[] firstExtremes = FindExtremePoints(first, references.ThirdCurve);
-				CurvePoint[] secondExtremes = FindExtremePoints(second, references.FourthCurve);
+				CurvePoint[] firstExtremes = FindExtremePoints(first, references.ThirdCurve());
+				CurvePoint[] secondExtremes = FindExtremePoints(second, references.FourthCurve());
 				if (firstExtremes[0] != null && firstExtremes[1] != null && secondExtremes[0] != null && secondExtremes[1] != null)
 				{
 					planes.SecondPlane = firstExtremes[0].Plane;
@@ -60,11 +60,11 @@ namespace App.Geometry.Contracts
 					planes.ThirdPlane = secondExtremes[0].Plane;
 					planes.FifthPlane = secondExtremes[1].Plane;
 					planes.FirstPlane = ComputeReferencePlane(first, second, planes);
-					if (references.FirstReference != null && planes.FirstPlane != null)
+					if (references.FirstReference() != null && planes.FirstPlane != null)
 					{
 						// The reference plane keeps its orientation but is moved to pass through
 						// the nearest axis crossing.
-						planes.FirstPlane = new Plane((BasePoint3D)references.FirstReference, planes.FirstPlane.Normal, planes.FirstPlane.XAxis);
+						planes.FirstPlane = new Plane((BasePoint3D)references.FirstReference(), planes.FirstPlane.Normal, planes.FirstPlane.XAxis);
 					}
 					planes.ReferencePlane = ComputeMidPlane(first, second, planes);
 				}
@@ -856,7 +856,7 @@ namespace App.Geometry.Contracts
 					{
 						// With a point, the sign of its parameter on the circle started at the
 						// body origin chooses the direction.
-						result = ((Axis2)GetCircleEdge(body, body.Origin)).ParameterAt(point) < 0d
+						result = ((Axis2)GetCircleEdge(body, body.Origin())).ParameterAt(point) < 0d
 							? FindCircleMate(body, plane, offset, JointStyle.Plain)
 							: FindCircleMate(body, plane, offset, JointStyle.Reinforced);
 					}
@@ -992,13 +992,13 @@ namespace App.Geometry.Contracts
 					{
 						nearest = distance;
 						nearestPoint = CreateCrossingPoint(firstAxis, crossing.Coord);
-						references.FirstReference = nearestPoint;
+						references.SetFirstReference(nearestPoint);
 					}
 					if (distance >= farthest)
 					{
 						farthest = distance;
 						farthestPoint = CreateCrossingPoint(firstAxis, crossing.Coord);
-						references.SecondReference = farthestPoint;
+						references.SetSecondReference(farthestPoint);
 					}
 				}
 			}
@@ -1016,14 +1016,14 @@ namespace App.Geometry.Contracts
 				SplitByProximity(onSecond, nearestPoint, farthestPoint, bothLines, nearOnSecond, farOnSecond);
 				SplitByProximity(onFirst, nearestPoint, farthestPoint, bothLines, nearOnFirst, farOnFirst);
 
-				references.FirstPoint = nearestPoint;
-				references.SecondPoint = farthestPoint;
+				references.SetFirstPoint(nearestPoint);
+				references.SetSecondPoint(farthestPoint);
 				BaseDirection firstDirection = first.GetReferencePoint().Direction;
 				BaseDirection secondDirection = second.GetReferencePoint().Direction;
 				// Each direction is flipped to point from its body origin toward the nearest
 				// point.
-				double firstSide = ((BasePoint3D)nearestPoint.Point - first.Origin).NormalizedVector() * firstDirection;
-				double secondSide = ((BasePoint3D)nearestPoint.Point - second.Origin).NormalizedVector() * secondDirection;
+				double firstSide = ((BasePoint3D)nearestPoint.Point - first.Origin()).NormalizedVector() * firstDirection;
+				double secondSide = ((BasePoint3D)nearestPoint.Point - second.Origin()).NormalizedVector() * secondDirection;
 				if (firstSide < 0d)
 				{
 					firstDirection = firstDirection * -1d;
@@ -1032,16 +1032,16 @@ namespace App.Geometry.Contracts
 				{
 					secondDirection = secondDirection * -1d;
 				}
-				references.FirstDirection = DirectionUtil.Normalize(firstDirection);
-				references.SecondDirection = DirectionUtil.Normalize(secondDirection);
-				references.SeventhCurve = new CurvePointCollection(all, firstAxis);
-				references.FirstCurve = new CurvePointCollection(nearAll, firstAxis);
-				references.SecondCurve = new CurvePointCollection(farAll, firstAxis);
-				references.ThirdCurve = new CurvePointCollection(nearOnSecond, firstAxis);
-				references.FourthCurve = new CurvePointCollection(nearOnFirst, firstAxis);
-				references.FifthCurve = new CurvePointCollection(farOnSecond, firstAxis);
-				references.SixthCurve = new CurvePointCollection(farOnFirst, firstAxis);
-				references.ReferencePlane = null;
+				references.SetFirstDirection(DirectionUtil.Normalize(firstDirection));
+				references.SetSecondDirection(DirectionUtil.Normalize(secondDirection));
+				references.SetSeventhCurve(new CurvePointCollection(all, firstAxis));
+				references.SetFirstCurve(new CurvePointCollection(nearAll, firstAxis));
+				references.SetSecondCurve(new CurvePointCollection(farAll, firstAxis));
+				references.SetThirdCurve(new CurvePointCollection(nearOnSecond, firstAxis));
+				references.SetFourthCurve(new CurvePointCollection(nearOnFirst, firstAxis));
+				references.SetFifthCurve(new CurvePointCollection(farOnSecond, firstAxis));
+				references.SetSixthCurve(new CurvePointCollection(farOnFirst, firstAxis));
+				references.SetReferencePlane(null);
 			}
 			return references;
 		}
@@ -1374,7 +1374,7 @@ namespace App.Geometry.Contracts
 				Curve2D arc = global::Geometry.GeometryFactory.ArcFromCenterAndAngles(new Point2D(0d, 0d), circle.Radius, 0d, FullTurn);
 				Curve2D segment = global::Geometry.GeometryFactory.LineFromPoints(localStart, localEnd);
 				global::a.IntersectionResult hits = global::Geometry.CurveIntersector.Intersect(arc, segment);
-				if (hits != null && hits.Count > 0)
+				if (hits != null && hits.Count() > 0)
 				{
 					foreach (global::Geometry.IntersectionPoint hit in hits)
 					{
@@ -1539,8 +1539,8 @@ namespace App.Geometry.Contracts
 
 			Direction normal = DirectionUtil.Normalize(firstAxis.Direction.CrossProduct(secondAxis.Direction));
 			var section = new MateSectionPlane(new Plane(firstAxis.Origin, normal, normal.MakeOrtho()));
-			List<Curve2D> firstCurves = ProjectEdges(section, first.Vertices);
-			List<Curve2D> secondCurves = ProjectEdges(section, second.Vertices);
+			List<Curve2D> firstCurves = ProjectEdges(section, first.Vertices());
+			List<Curve2D> secondCurves = ProjectEdges(section, second.Vertices());
 			Curve2D firstTrack = section.ProjectAxis(firstAxis, 1d);
 			Curve2D secondTrack = section.ProjectAxis(secondAxis, 1d);
 
@@ -1727,13 +1727,13 @@ namespace App.Geometry.Contracts
 		private static AngularDimension FindCircleMate(IOperationBody body, BasePlane plane, double offset, JointStyle style)
 		{
 			AngularDimension result = null;
-			CircleSampler circle = GetCircleEdge(body, body.Origin);
+			CircleSampler circle = GetCircleEdge(body, body.Origin());
 			CurvePoint best = null;
 			double bestParameter = double.MaxValue;
 			// A nonzero offset shifts the plane toward the body origin's side.
 			if (offset != 0d)
 			{
-				double side = (plane.Origin - body.Origin).NormalizedVector() * plane.Normal;
+				double side = (plane.Origin - body.Origin()).NormalizedVector() * plane.Normal;
 				BaseDirection shift = plane.Normal;
 				if (side >= 0d)
 				{
