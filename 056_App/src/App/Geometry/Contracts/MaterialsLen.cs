@@ -361,7 +361,7 @@ namespace App.Geometry.Contracts
 			PointsLCS pointsLCS = Model3DExtensions.ClonePointsLcs(lcs);
 			pointsLCS.Transformations.SourceCSType = TransformationLCSType.CurrentLCS;
 			TransformationGroup transformationGroup = pointsLCS.Transformations.AddBaseTransfGroup();
-			transformationGroup.Name = ResourceStrings2.ResourceString179;
+			transformationGroup.Name = ResourceStrings2.ResourceString179();
 			transformationGroup.AddMoveTransf(TransformationCoordinate.X, point.X);
 			transformationGroup.AddMoveTransf(TransformationCoordinate.Y, point.Y);
 			pointsLCS.Transformations.AddBaseTransfGroup();
@@ -441,7 +441,7 @@ namespace App.Geometry.Contracts
 			if (result == ProfileType.Unknown && so is Fragment3D)
 			{
 				ParameterValue n = AttributeFinder.GetFragmentVariableValue(so as Fragment3D, FragmentHelper.LookupKey024, false, false, true);
-				if (n != null && n.D())
+				if (n != null && n.HasValue())
 				{
 					// Within this block later checks override earlier ones, so the kP test decides
 					// over the Custom and solid-name tests.
@@ -481,7 +481,7 @@ namespace App.Geometry.Contracts
 				if (list.Count > 0)
 				{
 					ParameterValue n = AttributeFinder.GetFragmentVariableValue(list[0], FragmentHelper.LookupKey023, false, false, true);
-					if (n != null && n.D())
+					if (n != null && n.HasValue())
 					{
 						foreach (string item6 in OperationRegistry.SolidOperationNames)
 						{
