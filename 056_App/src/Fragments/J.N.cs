@@ -18,6 +18,7 @@ using TFlex;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
+using Contour = Geometry.Contour;
 
 namespace Fragments
 {
