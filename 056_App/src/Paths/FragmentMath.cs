@@ -1124,15 +1124,15 @@ namespace Paths
                 if(c.Section.GetKind() == PatternKind.Circular)
                 {
                     d.Layout().SetMode(ModeOption.ModeKind.ExtendedAlt);
-                    d.Spacing(c.Section.CircularCount().IntValue);
-                    d.Scale(c.Section.AngleStep());
+                    d.Spacing(c.Section.GetLayers().IntValue);
+                    d.Scale(c.Section.GetSpacingX());
                     // The base offset is stored negated in both branches. A section offset of 15
                     // becomes −15.
-                    d.BaseValue(new Parameter(0 - c.Section.BaseOffset().Value));
+                    d.BaseValue(new Parameter(0 - c.Section.GetSpacingY().Value));
                 }
                 else
                 {
-                    d.BaseValue(new Parameter(0 - c.Section.BaseOffset().Value));
+                    d.BaseValue(new Parameter(0 - c.Section.GetSpacingY().Value));
                     d.Layout().ApplyKind(c.Section.GetKind());
                     d.RowCount(c.Section.GetRows().IntValue);
                     d.ColumnCount(c.Section.GetColumns().IntValue);
@@ -1155,12 +1155,12 @@ namespace Paths
                 {
                     // In the top view, style k and the thickness of item k + 1 both take the
                     // section height, which keeps the style length and the item thickness equal.
-                    d.Header().SpecificationEntries()[k].Length = c.Section.Dimensions().Height().Value;
+                    d.Header().SpecificationEntries()[k].Length = c.Section.GetInnerSettings().GetThickness().Value;
                 }
 
                 if(d.RowPosition > 0 && d.Items().Count() > k + 1)
                 {
-                    d.Items()[k + 1].Thickness = new Parameter(c.Section.Dimensions().Height().Value);
+                    d.Items()[k + 1].Thickness = new Parameter(c.Section.GetInnerSettings().GetThickness().Value);
                 }
             }
         }
