@@ -9,5 +9,13 @@ namespace TFlex.Dialogs
         public ObjectSelectControlPlainObject(ModelObject modelObject) : base(modelObject)
         {
         }
+
+        /// <summary>A row that shows a text and holds no model object.</summary>
+        public ObjectSelectControlPlainObject(string text) : base(null)
+        {
+            Text = text;
+        }
+
+        public string Text { get; }
     }
 }

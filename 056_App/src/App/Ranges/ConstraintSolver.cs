@@ -445,7 +445,7 @@ namespace App.Ranges
             // The corner is switched to the normal-based kind, and its visibility comes from the
             // slot record's unit.
             cornerReal.SetKind(ModeKind.aKA);
-            cornerReal.SetVisibility(item.Unit.ac().j().f().g());
+            cornerReal.SetVisibility(item.Unit.GetSourceData().Section.GetInnerSettings().GetMode());
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace App.Ranges
 		public ProjectContext()
 		{
 			this.Payload = new FragmentSettings();
-			this.Flags = ChangeFlags.zi;
+			this.Flags = ChangeFlags.Undefined;
 			this.IsDirty = false;
 		}
 

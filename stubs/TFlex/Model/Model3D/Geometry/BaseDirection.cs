@@ -82,5 +82,8 @@ namespace TFlex.Model.Model3D.Geometry
             BaseDirection other = Math.Abs(X) <= Math.Abs(Y) && Math.Abs(X) <= Math.Abs(Z) ? new Direction(1, 0, 0) : Math.Abs(Y) <= Math.Abs(Z) ? new Direction(0, 1, 0) : new Direction(0, 0, 1);
             return CrossProduct(other).NormalizedVector();
         }
+
+        /// <summary>The model object the direction was taken from (an edge, axis or face), or null for a plain vector.</summary>
+        public ModelObject Owner { get; set; }
     }
 }
