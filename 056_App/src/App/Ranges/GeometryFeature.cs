@@ -302,17 +302,17 @@ namespace App.Ranges
         /// </summary>
         private void ResolveObjects()
         {
-            _startLcs = VectorMath.A(_document, (ObjectId)_startPointId);
-            _startPoint = UnitScale.A(_document, (ObjectId)_startPointId);
-            _edge = VectorMath.A(_document, _edgeId);
-            _endLcs = VectorMath.A(_document, (ObjectId)_endLcsId);
-            _pointA = UnitScale.A(_document, (ObjectId)_pointAId);
-            _pointB = UnitScale.A(_document, (ObjectId)_pointBId);
-            _faceA = VectorMath.b(_document, (ObjectId)_faceAId);
-            _faceB = VectorMath.b(_document, (ObjectId)_faceBId);
-            _workplaneA = VectorMath.B(_document, (ObjectId)_faceAId);
-            _workplaneB = VectorMath.B(_document, (ObjectId)_faceBId);
-            _operation = VectorMath.a(_document, _operationId);
+            _startLcs = VectorMath.GetLcs(_document, (ObjectId)_startPointId);
+            _startPoint = UnitScale.GetPoint(_document, (ObjectId)_startPointId);
+            _edge = VectorMath.GetLinearEdge(_document, _edgeId);
+            _endLcs = VectorMath.GetLcs(_document, (ObjectId)_endLcsId);
+            _pointA = UnitScale.GetPoint(_document, (ObjectId)_pointAId);
+            _pointB = UnitScale.GetPoint(_document, (ObjectId)_pointBId);
+            _faceA = VectorMath.GetPlanarFace(_document, (ObjectId)_faceAId);
+            _faceB = VectorMath.GetPlanarFace(_document, (ObjectId)_faceBId);
+            _workplaneA = VectorMath.GetWorkplane(_document, (ObjectId)_faceAId);
+            _workplaneB = VectorMath.GetWorkplane(_document, (ObjectId)_faceBId);
+            _operation = VectorMath.GetOperation(_document, _operationId);
         }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace App.Ranges
             }
             else if (_startPoint != null)
             {
-                _lcs = ConstraintSolver.A(_document, _startPoint, _edge, _endLcs, _pointA, _pointB, _faceA, _workplaneA, _faceB, _workplaneB, _context.BaseValue(), _context.RowIndex, GetSettings().OffsetX, GetSettings().OffsetY);
+                _lcs = ConstraintSolver.CreateSectionLcs(_document, _startPoint, _edge, _endLcs, _pointA, _pointB, _faceA, _workplaneA, _faceB, _workplaneB, _context.BaseValue(), _context.RowIndex, GetSettings().OffsetX, GetSettings().OffsetY);
             }
         }
 
@@ -466,7 +466,7 @@ namespace App.Ranges
             {
                 if (_resultId != _operationId)
                 {
-                    Operation operation = VectorMath.a(_document, _resultId);
+                    Operation operation = VectorMath.GetOperation(_document, _resultId);
                     booleanOperation.FirstOperands.Add(operation);
                 }
                 else

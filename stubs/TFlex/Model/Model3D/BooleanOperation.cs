@@ -27,8 +27,22 @@ namespace TFlex.Model.Model3D
             public int Count => operands.Count;
 
             public Operand this[int index] => operands[index];
+
+            public void Add(Operation operation) => operands.Add(new Operand(operation));
         }
 
         public OperandsArray FirstOperands { get; } = new OperandsArray();
+
+        public OperandsArray SecondOperands { get; } = new OperandsArray();
+
+        /// <summary>What the operation does with its two sides.</summary>
+        public enum FunctionType
+        {
+            Union,
+            Difference,
+            Subtraction,
+        }
+
+        public FunctionType Function { get; set; }
     }
 }
