@@ -84,7 +84,7 @@ namespace App.Controls
 
     public double MeasureSize(Fragment3D fragment)
     {
-      LCS lcs = VectorMath.A(fragment, ((ModelObject) fragment).Document, TextResources.LabelTwo);
+      LCS lcs = VectorMath.FindFragmentLcs(fragment, ((ModelObject) fragment).Document, TextResources.LabelTwo);
       // A fragment without the expected coordinate system measures as zero.
       if (lcs == null)
         return 0.0;
