@@ -46,5 +46,11 @@ namespace a
             }
             return left.Value == right.Value;
         }
+
+        /// <summary>A new parameter holding the parameter's value plus the offset's (null counts as 0).</summary>
+        public static Parameter AddOffset(Parameter parameter, Parameter offset)
+        {
+            return new Parameter((parameter != null ? parameter.Value : 0.0) + (offset != null ? offset.Value : 0.0));
+        }
     }
 }

@@ -270,61 +270,61 @@ namespace App.Controls
           info.label = fragmentVariableValue.TextValue;
         }
         else if (str == Localization2.ResourceStrings.zM())
-          info.offset = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.offset = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zm())
-          info.pitch = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.pitch = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.aMK())
-          info.roll = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.roll = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.aMk())
-          info.tilt = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.tilt = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zK())
-          info.rotation = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.rotation = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zk())
-          info.clearance = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.clearance = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.aAs())
           info.label = fragmentVariableValue.TextValue;
         else if (str == Localization2.ResourceStrings.xr())
-          info.mass = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.mass = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xT())
-          info.density = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.density = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xt())
-          info.thickness = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.thickness = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xO())
           info.quantity = ParameterUtil.A(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xP())
-          info.width = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.width = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xq())
-          info.height = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.height = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xR())
-          info.length = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.length = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zA())
           info.code = fragmentVariableValue.TextValue;
         else if (str == Localization2.ResourceStrings.za())
           info.category = fragmentVariableValue.TextValue;
         else if (str == Localization2.ResourceStrings.xs())
-          info.depth = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.depth = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xQ())
-          info.diameter = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.diameter = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.PY())
-          info.minX = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.minX = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.ZY())
-          info.maxX = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.maxX = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.Zy())
-          info.minY = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.minY = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.pu())
-          info.maxY = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.maxY = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.Zx())
-          info.minZ = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.minZ = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zR())
-          info.maxZ = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.maxZ = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zv())
           info.notes = fragmentVariableValue.TextValue;
         else if (str == Localization2.ResourceStrings.aML())
-          info.elevation = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.elevation = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zW())
           info.priority = ParameterUtil.A(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zP())
-          info.applicability = ParameterUtil.B(fragmentVariableValue.RealValue);
+          info.applicability = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
       }
       // When a description is found it replaces the category and name read from the variables
       // above.

@@ -194,7 +194,7 @@ namespace App.Dialogs
                     }
                     else
                     {
-                        this.variableInput.Value = a.ParameterUtil.B(value);
+                        this.variableInput.Value = a.ParameterUtil.ToDouble(value);
                     }
                     this.variableInput.SuppressEvents(false);
                 }

@@ -917,27 +917,27 @@ namespace App.Placement
 			{
 				return;
 			}
-			double num = ParameterUtil.B(parameters.LengthTwo);
-			double num2 = ParameterUtil.B(parameters.Spacing);
-			double result = ParameterUtil.B(parameters.LengthOne);
+			double num = ParameterUtil.ToDouble(parameters.LengthTwo);
+			double num2 = ParameterUtil.ToDouble(parameters.Spacing);
+			double result = ParameterUtil.ToDouble(parameters.LengthOne);
 			switch (parameters.Mode)
 			{
 			case Alignment.ais:
-				num = ParameterUtil.B(parameters.LengthFour);
+				num = ParameterUtil.ToDouble(parameters.LengthFour);
 				break;
 			case Alignment.ait:
-				num = ParameterUtil.B(parameters.LengthFive);
+				num = ParameterUtil.ToDouble(parameters.LengthFive);
 				break;
 			case Alignment.aiU:
-				if (ParameterUtil.B(parameters.LengthThree) > num)
+				if (ParameterUtil.ToDouble(parameters.LengthThree) > num)
 				{
-					num = ParameterUtil.B(parameters.LengthThree);
+					num = ParameterUtil.ToDouble(parameters.LengthThree);
 				}
 				break;
 			}
 			if (parameters.Mode == Alignment.ait)
 			{
-				result = ParameterUtil.B(parameters.LengthFive);
+				result = ParameterUtil.ToDouble(parameters.LengthFive);
 			}
 			first = result;
 			second = num2;

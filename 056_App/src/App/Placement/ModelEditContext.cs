@@ -347,7 +347,7 @@ namespace App.Placement
             if (hit == null)
                 return;
 
-            LCS lcs = AttributeChecker.GetLcs((object)Link.Operation as Fragment3D, hitSide);
+            LCS lcs = VectorMath.FindLcs((object)Link.Operation as Fragment3D, hitSide);
             // A missing LCS, or one that is not points-based, is replaced by a clone. An existing
             // points LCS is moved in place to keep its identity.
             if (Source.GetLcs() == null || !(Source.GetLcs() is PointsLCS))
