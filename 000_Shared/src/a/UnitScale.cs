@@ -30,5 +30,8 @@ namespace a
         /// <summary>The point of the 3D node with the given id; null when the id names no node.</summary>
         public static TFlex.Model.Model3D.Geometry.ModelPoint3D GetPoint(Document document, ObjectId id) =>
             (document.GetObjectById(id) as TFlex.Model.Model3D.Node3D)?.Geometry.Point;
+
+        /// <summary>A parameter holding the number of the document's variable of that name (0 when it has none).</summary>
+        public static Parameter GetParameter(Document document, string name) => new Parameter(GetVariableValue(document, name));
     }
 }

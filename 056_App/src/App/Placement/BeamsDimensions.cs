@@ -54,7 +54,7 @@ namespace App.Placement {
         {
             // Converts the node width from model units into document units. For example, a local
             // width of 0.012 with a scale of 0.001 gives 12, rounded to two decimals.
-            double scale = global::a.UnitScale.A(((IOperationBody)element).Source().Document);
+            double scale = global::a.UnitScale.GetUnitToMeter(((IOperationBody)element).Source().Document);
             double width = Math.Round(node.GetLocalWidth() / scale, 2);
             state = BuildState.Flexible;
             Body = element.Context();
@@ -116,7 +116,7 @@ namespace App.Placement {
                 TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, DimensionBuilder.SecondaryModeKey);
                 if (fragLCS != null) {
                     // необходимо чуть-чуть сместить начало фрагмента для совмещения с серединой профиля
-                    Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, second * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                    Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, second * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                     AxisX = fragLCS.Geometry.DirectionX;
                     AxisY = fragLCS.Geometry.DirectionY;
                     AxisZ = fragLCS.Geometry.DirectionZ;
@@ -194,7 +194,7 @@ namespace App.Placement {
                     TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало фрагмента для совмещения с серединой профиля
-                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                         AxisX = fragLCS.Geometry.DirectionX;
                         AxisY = fragLCS.Geometry.DirectionY;
                         AxisZ = fragLCS.Geometry.DirectionZ;
@@ -252,7 +252,7 @@ namespace App.Placement {
                     TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                         AxisX = fragLCS.Geometry.DirectionX;
                         AxisY = fragLCS.Geometry.DirectionY;
                         AxisZ = fragLCS.Geometry.DirectionZ;
@@ -294,7 +294,7 @@ namespace App.Placement {
                     TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                         AxisX = fragLCS.Geometry.DirectionX;
                         AxisY = fragLCS.Geometry.DirectionY;
                         AxisZ = fragLCS.Geometry.DirectionZ;
@@ -363,7 +363,7 @@ namespace App.Placement {
                     TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                         AxisX = fragLCS.Geometry.DirectionX;
                         AxisY = fragLCS.Geometry.DirectionY;
                         AxisZ = fragLCS.Geometry.DirectionZ;
@@ -424,7 +424,7 @@ namespace App.Placement {
                     TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                         AxisX = fragLCS.Geometry.DirectionX;
                         AxisY = fragLCS.Geometry.DirectionY;
                         AxisZ = fragLCS.Geometry.DirectionZ;
@@ -465,7 +465,7 @@ namespace App.Placement {
                     TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aAv());
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, (-(width + data.Measure39 * 0.5)) * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, (-(width + data.Measure39 * 0.5)) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                         AxisX = fragLCS.Geometry.DirectionX;
                         AxisY = fragLCS.Geometry.DirectionY;
                         AxisZ = fragLCS.Geometry.DirectionZ;
@@ -541,7 +541,7 @@ namespace App.Placement {
                         TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, (-data.Measure27) * 0.5 * global::a.UnitScale.A(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-zeta + thickness * 0.5) * global::a.UnitScale.A(SourceOperation.Document));
+                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, (-data.Measure27) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-zeta + thickness * 0.5) * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                             AxisX = fragLCS.Geometry.DirectionX;
                             AxisY = fragLCS.Geometry.DirectionY;
                             AxisZ = fragLCS.Geometry.DirectionZ;
@@ -582,7 +582,7 @@ namespace App.Placement {
                         TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, (data.Measure39 + width) * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, (data.Measure39 + width) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                             AxisX = fragLCS.Geometry.DirectionX;
                             AxisY = fragLCS.Geometry.DirectionY;
                             AxisZ = fragLCS.Geometry.DirectionZ;
@@ -624,7 +624,7 @@ namespace App.Placement {
                         TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, thickness * 0.5 * global::a.UnitScale.A(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, data.Measure58 * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, thickness * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, data.Measure58 * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                             AxisX = fragLCS.Geometry.DirectionX;
                             // The frame's Y and Z are swapped here and in the reversed case, so
                             // the axes handed on differ from the LCS axes.
@@ -668,7 +668,7 @@ namespace App.Placement {
                         TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.A(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, data.Measure58 + width * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, data.Measure58 + width * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                             AxisX = fragLCS.Geometry.DirectionX;
                             AxisY = fragLCS.Geometry.DirectionZ;
                             AxisZ = fragLCS.Geometry.DirectionY;
@@ -727,7 +727,7 @@ namespace App.Placement {
                         TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.A(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, data.Measure56 * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, data.Measure56 * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                             AxisX = fragLCS.Geometry.DirectionX;
                             AxisY = fragLCS.Geometry.DirectionY;
                             AxisZ = fragLCS.Geometry.DirectionZ;
@@ -768,7 +768,7 @@ namespace App.Placement {
                     TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, data.Measure09 * 0.5 * global::a.UnitScale.A(SourceOperation.Document));
+                        Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, data.Measure09 * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                         // The X and Z axes of the LCS are swapped for the rolled angle. Code using
                         // AxisX gets the LCS Z direction.
                         AxisX = fragLCS.Geometry.DirectionZ;

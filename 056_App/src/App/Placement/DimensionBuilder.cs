@@ -69,17 +69,17 @@ namespace App.Placement
 			FragmentParameterSet parameters = new FragmentParameterSet();
 			parameters.Label = AttributeChecker.GetTextValue(fragment, ResourceStrings.zv());
 			parameters.Mode = ParseAlignment(AttributeChecker.GetTextValue(fragment, ResourceStrings.ahL()));
-			parameters.LengthOne = AttributeChecker.GetDouble(fragment, ResourceStrings.Mt(), false, Array.Empty<string>());
-			parameters.LengthFive = AttributeChecker.GetDouble(fragment, ResourceStrings.jb(), false, Array.Empty<string>());
-			parameters.LengthTwo = AttributeChecker.GetDouble(fragment, ResourceStrings.aIl(), false, Array.Empty<string>());
-			parameters.LengthThree = AttributeChecker.GetDouble(fragment, ResourceStrings.aIM(), false, Array.Empty<string>());
-			parameters.LengthFour = AttributeChecker.GetDouble(fragment, ResourceStrings.aIm(), false, Array.Empty<string>());
-			parameters.Spacing = AttributeChecker.GetDouble(fragment, ResourceStrings.aFu(), false, Array.Empty<string>());
+			parameters.LengthOne = AttributeChecker.GetVariableValue(fragment, ResourceStrings.Mt(), false, Array.Empty<string>());
+			parameters.LengthFive = AttributeChecker.GetVariableValue(fragment, ResourceStrings.jb(), false, Array.Empty<string>());
+			parameters.LengthTwo = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIl(), false, Array.Empty<string>());
+			parameters.LengthThree = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIM(), false, Array.Empty<string>());
+			parameters.LengthFour = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIm(), false, Array.Empty<string>());
+			parameters.Spacing = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aFu(), false, Array.Empty<string>());
 			parameters.Section.SetKind(PatternKind.Linear);
 			parameters.Section.SetMode(MarkerStyle.aKL);
 			// Hole count. It sets the layer count for circular patterns and picks the column and
 			// row grid for all other kinds.
-			int num = (int)AttributeChecker.GetDouble(fragment, ResourceStrings.aIo(), false, Array.Empty<string>());
+			int num = (int)AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIo(), false, Array.Empty<string>());
 			// Alignment ait always gives a circular pattern whose layers equal the count. The two
 			// checks after it can replace the kind only for their own alignments.
 			if (parameters.Mode == Alignment.ait)
@@ -130,8 +130,8 @@ namespace App.Placement
 			}
 			// One primary and one secondary value are stored, and every slot of each list gets
 			// that same value. This is why both alignments are then set to aKj.
-			double num2 = AttributeChecker.GetDouble(fragment, ResourceStrings.aIN(), false, Array.Empty<string>());
-			double num3 = AttributeChecker.GetDouble(fragment, ResourceStrings.aIn(), false, Array.Empty<string>());
+			double num2 = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIN(), false, Array.Empty<string>());
+			double num3 = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIn(), false, Array.Empty<string>());
 			foreach (Parameter item in parameters.Section.GetPrimaryValues())
 			{
 				item.Value = num2;
@@ -142,24 +142,24 @@ namespace App.Placement
 			}
 			parameters.Section.SetAlignment(LayoutAlignment.aKj);
 			parameters.Section.SetSecondAlignment(LayoutAlignment.aKj);
-			parameters.Section.GetInnerSettings().SetPitch(AttributeChecker.GetDouble(fragment, ResourceStrings.aIO(), false, Array.Empty<string>()));
-			parameters.Gap = AttributeChecker.GetDouble(fragment, ResourceStrings.afI(), false, Array.Empty<string>());
-			parameters.Section.GetInnerSettings().SetThickness(AttributeChecker.GetDouble(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetPitch(AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIO(), false, Array.Empty<string>()));
+			parameters.Gap = AttributeChecker.GetVariableValue(fragment, ResourceStrings.afI(), false, Array.Empty<string>());
+			parameters.Section.GetInnerSettings().SetThickness(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
 			// A zero thickness read from the fragment becomes 20. Zero is treated as not set, so a
 			// true zero cannot be stored this way.
 			if (parameters.Section.GetInnerSettings().GetThickness().Value == 0.0)
 			{
 				parameters.Section.GetInnerSettings().SetThickness(20.0);
 			}
-			parameters.Section.SetOffsetY(AttributeChecker.GetDouble(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
-			parameters.Section.SetOffsetX(AttributeChecker.GetDouble(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetClearance(AttributeChecker.GetDouble(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
+			parameters.Section.SetOffsetY(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
+			parameters.Section.SetOffsetX(AttributeChecker.GetVariableValue(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetClearance(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
 			// Zero clearance falls back to 20 for the same reason as the thickness.
 			if (parameters.Section.GetInnerSettings().GetClearance().Value == 0.0)
 			{
 				parameters.Section.GetInnerSettings().SetClearance(20.0);
 			}
-			parameters.Section.GetInnerSettings().SetMode((SideKind)(int)AttributeChecker.GetDouble(fragment, ResourceStrings.ahU(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetMode((SideKind)(int)AttributeChecker.GetVariableValue(fragment, ResourceStrings.ahU(), false, Array.Empty<string>()));
 			// Side mode 0 turns the pattern off. The kind chosen above is overwritten with None,
 			// so this check must stay after the kind logic.
 			if ((int)parameters.Section.GetInnerSettings().GetMode() == 0)
@@ -193,9 +193,9 @@ namespace App.Placement
 				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
 				break;
 			}
-			parameters.ExtentTwo = AttributeChecker.GetDouble(fragment, ResourceStrings.aIp(), false, Array.Empty<string>());
-			parameters.ExtentOne = AttributeChecker.GetDouble(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>());
-			parameters.ExtentThree = AttributeChecker.GetDouble(fragment, ResourceStrings.aIq(), false, Array.Empty<string>());
+			parameters.ExtentTwo = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIp(), false, Array.Empty<string>());
+			parameters.ExtentOne = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>());
+			parameters.ExtentThree = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIq(), false, Array.Empty<string>());
 			parameters.Justify = ParseJustification(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIR()), AttributeChecker.GetInteger(fragment, ResourceStrings.afr(), false));
 			// A level of zero forces justification aJJ. ParseJustification already returns aJJ for
 			// a zero count.
@@ -213,10 +213,10 @@ namespace App.Placement
 			parameters.Placement = Layout.aJg;
 			// Spacing and the min/max values are stored with the opposite sign to the extended
 			// layout, so they are negated on read. CreateFromSource negates the same four values.
-			parameters.Section.SetSpacingX(0.0 - AttributeChecker.GetDouble(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
-			parameters.Section.SetSpacingY(0.0 - AttributeChecker.GetDouble(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
-			parameters.MinimumValue = 0.0 - AttributeChecker.GetDouble(fragment, ResourceStrings.aIu(), false, Array.Empty<string>());
-			parameters.MaximumValue = 0.0 - AttributeChecker.GetDouble(fragment, ResourceStrings.aIV(), false, Array.Empty<string>());
+			parameters.Section.SetSpacingX(0.0 - AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
+			parameters.Section.SetSpacingY(0.0 - AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
+			parameters.MinimumValue = 0.0 - AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIu(), false, Array.Empty<string>());
+			parameters.MaximumValue = 0.0 - AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIV(), false, Array.Empty<string>());
 			return parameters;
 		}
 
@@ -229,50 +229,50 @@ namespace App.Placement
 		{
 			FragmentParameterSet parameters = new FragmentParameterSet();
 			parameters.Mode = ParseAlignment(AttributeChecker.GetTextValue(fragment, ResourceStrings.ahL()));
-			parameters.LengthOne = AttributeChecker.GetDouble(fragment, ResourceStrings.Mt(), false, Array.Empty<string>());
-			parameters.LengthTwo = AttributeChecker.GetDouble(fragment, ResourceStrings.aIl(), false, Array.Empty<string>());
-			parameters.LengthThree = AttributeChecker.GetDouble(fragment, ResourceStrings.aIM(), false, Array.Empty<string>());
-			parameters.LengthFour = AttributeChecker.GetDouble(fragment, ResourceStrings.aIm(), false, Array.Empty<string>());
-			parameters.LengthFive = AttributeChecker.GetDouble(fragment, ResourceStrings.jb(), false, Array.Empty<string>());
-			parameters.Spacing = AttributeChecker.GetDouble(fragment, ResourceStrings.aFu(), false, Array.Empty<string>());
+			parameters.LengthOne = AttributeChecker.GetVariableValue(fragment, ResourceStrings.Mt(), false, Array.Empty<string>());
+			parameters.LengthTwo = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIl(), false, Array.Empty<string>());
+			parameters.LengthThree = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIM(), false, Array.Empty<string>());
+			parameters.LengthFour = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIm(), false, Array.Empty<string>());
+			parameters.LengthFive = AttributeChecker.GetVariableValue(fragment, ResourceStrings.jb(), false, Array.Empty<string>());
+			parameters.Spacing = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aFu(), false, Array.Empty<string>());
 			parameters.Axis = ParseAxisMode(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIx()));
-			parameters.Margin = AttributeChecker.GetDouble(fragment, ResourceStrings.aIY(), false, Array.Empty<string>());
+			parameters.Margin = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIY(), false, Array.Empty<string>());
 			parameters.Label = AttributeChecker.GetTextValue(fragment, ResourceStrings.zv());
 			parameters.Classification = ParseCategory(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIy()));
-			parameters.Gap = AttributeChecker.GetDouble(fragment, ResourceStrings.afI(), false, Array.Empty<string>());
+			parameters.Gap = AttributeChecker.GetVariableValue(fragment, ResourceStrings.afI(), false, Array.Empty<string>());
 			parameters.SecondAxis = ParseAxisMode(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIZ()));
-			parameters.Offset(AttributeChecker.GetDouble(fragment, ResourceStrings.aIz(), false, Array.Empty<string>()));
+			parameters.Offset(AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIz(), false, Array.Empty<string>()));
 			// Columns and rows are read before the pattern kind, because ParsePatternKind needs
 			// them to tell the displaced two-hole layout from the three-hole one.
-			double num = AttributeChecker.GetDouble(fragment, ResourceStrings.aFT(), false, Array.Empty<string>());
-			double num2 = AttributeChecker.GetDouble(fragment, ResourceStrings.aFt(), false, Array.Empty<string>());
-			double num3 = AttributeChecker.GetDouble(fragment, ResourceStrings.aFU(), false, Array.Empty<string>());
+			double num = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aFT(), false, Array.Empty<string>());
+			double num2 = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aFt(), false, Array.Empty<string>());
+			double num3 = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aFU(), false, Array.Empty<string>());
 			parameters.Section.SetKind(ParsePatternKind(AttributeChecker.GetTextValue(fragment, ResourceStrings.aFs()), num, num2));
 			parameters.Section.SetMode(ParseMarkerStyle(AttributeChecker.GetTextValue(fragment, ResourceStrings.aiA()), AttributeChecker.GetInteger(fragment, ResourceStrings.aia(), false)));
-			parameters.Section.GetPrimaryValues()[0] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiB(), false, Array.Empty<string>());
-			parameters.Section.GetPrimaryValues()[1] = AttributeChecker.GetDouble(fragment, ResourceStrings.aib(), false, Array.Empty<string>());
-			parameters.Section.GetPrimaryValues()[2] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiC(), false, Array.Empty<string>());
-			parameters.Section.GetPrimaryValues()[3] = AttributeChecker.GetDouble(fragment, ResourceStrings.aic(), false, Array.Empty<string>());
-			parameters.Section.GetPrimaryValues()[4] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiD(), false, Array.Empty<string>());
-			parameters.Section.GetPrimaryValues()[5] = AttributeChecker.GetDouble(fragment, ResourceStrings.aid(), false, Array.Empty<string>());
-			parameters.Section.GetPrimaryValues()[6] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiE(), false, Array.Empty<string>());
-			parameters.Section.GetSecondaryValues()[0] = AttributeChecker.GetDouble(fragment, ResourceStrings.aie(), false, Array.Empty<string>());
-			parameters.Section.GetSecondaryValues()[1] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiF(), false, Array.Empty<string>());
-			parameters.Section.GetSecondaryValues()[2] = AttributeChecker.GetDouble(fragment, ResourceStrings.aif(), false, Array.Empty<string>());
-			parameters.Section.GetSecondaryValues()[3] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiG(), false, Array.Empty<string>());
-			parameters.Section.GetSecondaryValues()[4] = AttributeChecker.GetDouble(fragment, ResourceStrings.aig(), false, Array.Empty<string>());
-			parameters.Section.GetSecondaryValues()[5] = AttributeChecker.GetDouble(fragment, ResourceStrings.aiH(), false, Array.Empty<string>());
-			parameters.Section.GetSecondaryValues()[6] = AttributeChecker.GetDouble(fragment, ResourceStrings.aih(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[0] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiB(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[1] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aib(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[2] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiC(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[3] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aic(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[4] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiD(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[5] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aid(), false, Array.Empty<string>());
+			parameters.Section.GetPrimaryValues()[6] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiE(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[0] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aie(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[1] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiF(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[2] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aif(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[3] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiG(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[4] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aig(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[5] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiH(), false, Array.Empty<string>());
+			parameters.Section.GetSecondaryValues()[6] = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aih(), false, Array.Empty<string>());
 			parameters.Section.GetInnerSettings().SetCategory(ParseLeaderKey(AttributeChecker.GetTextValue(fragment, ResourceStrings.afb())));
-			parameters.Section.GetInnerSettings().SetLength(AttributeChecker.GetDouble(fragment, ResourceStrings.afc(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetOffset(AttributeChecker.GetDouble(fragment, ResourceStrings.afD(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetAngle(AttributeChecker.GetDouble(fragment, ResourceStrings.afd(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetDepth(AttributeChecker.GetDouble(fragment, ResourceStrings.afE(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetRadius(AttributeChecker.GetDouble(fragment, ResourceStrings.afB(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetThickness(AttributeChecker.GetDouble(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetPitch(AttributeChecker.GetDouble(fragment, ResourceStrings.afa(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetBias(AttributeChecker.GetDouble(fragment, ResourceStrings.aFZ(), false, Array.Empty<string>()));
-			parameters.Section.GetInnerSettings().SetClearance(AttributeChecker.GetDouble(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetLength(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afc(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetOffset(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afD(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetAngle(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afd(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetDepth(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afE(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetRadius(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afB(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetThickness(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afA(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetPitch(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afa(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetBias(AttributeChecker.GetVariableValue(fragment, ResourceStrings.aFZ(), false, Array.Empty<string>()));
+			parameters.Section.GetInnerSettings().SetClearance(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afG(), false, Array.Empty<string>()));
 			// Flag value 1 stores shape 3; any other value stores shape 1.
 			parameters.Section.GetInnerSettings().SetShape((ShapeKind)((AttributeChecker.GetInteger(fragment, ResourceStrings.aFz(), false) == 1) ? 3 : 1));
 			// Only a flag value of exactly 1 enables the side mode. Anything else sets Neutral and
@@ -296,28 +296,28 @@ namespace App.Placement
 			// 50,60,50,... gives 2.
 			parameters.Section.SetAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section.GetPrimaryValues()) ? 1 : 2));
 			parameters.Section.SetSecondAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section.GetSecondaryValues()) ? 1 : 2));
-			parameters.Section.SetOffsetX(AttributeChecker.GetDouble(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
-			parameters.Section.SetOffsetY(AttributeChecker.GetDouble(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
-			parameters.Section.SetSpacingX(AttributeChecker.GetDouble(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
-			parameters.Section.SetSpacingY(AttributeChecker.GetDouble(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
+			parameters.Section.SetOffsetX(AttributeChecker.GetVariableValue(fragment, ResourceStrings.aff(), false, Array.Empty<string>()));
+			parameters.Section.SetOffsetY(AttributeChecker.GetVariableValue(fragment, ResourceStrings.afF(), false, Array.Empty<string>()));
+			parameters.Section.SetSpacingX(AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIt(), false, Array.Empty<string>()));
+			parameters.Section.SetSpacingY(AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIU(), false, Array.Empty<string>()));
 			parameters.Justify = ParseJustification(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIR()), AttributeChecker.GetInteger(fragment, ResourceStrings.aii(), false));
 			parameters.ThirdAxis = ParseAxisMode(AttributeChecker.GetTextValue(fragment, ResourceStrings.aiJ()));
-			parameters.Thickness = AttributeChecker.GetDouble(fragment, ResourceStrings.aij(), false, Array.Empty<string>());
-			parameters.MinimumValue = AttributeChecker.GetDouble(fragment, ResourceStrings.aIu(), false, Array.Empty<string>());
-			parameters.MaximumValue = AttributeChecker.GetDouble(fragment, ResourceStrings.aIV(), false, Array.Empty<string>());
-			parameters.ExtentOne = AttributeChecker.GetDouble(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>());
-			parameters.ExtentTwo = AttributeChecker.GetDouble(fragment, ResourceStrings.aIp(), false, Array.Empty<string>());
-			parameters.ExtentThree = AttributeChecker.GetDouble(fragment, ResourceStrings.aIq(), false, Array.Empty<string>());
-			parameters.ExtentFour = AttributeChecker.GetDouble(fragment, ResourceStrings.aiK(), false, Array.Empty<string>());
-			parameters.Clearance = AttributeChecker.GetDouble(fragment, ResourceStrings.aik(), false, Array.Empty<string>());
-			parameters.Reserve = AttributeChecker.GetDouble(fragment, ResourceStrings.aiL(), false, Array.Empty<string>());
+			parameters.Thickness = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aij(), false, Array.Empty<string>());
+			parameters.MinimumValue = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIu(), false, Array.Empty<string>());
+			parameters.MaximumValue = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIV(), false, Array.Empty<string>());
+			parameters.ExtentOne = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>());
+			parameters.ExtentTwo = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIp(), false, Array.Empty<string>());
+			parameters.ExtentThree = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIq(), false, Array.Empty<string>());
+			parameters.ExtentFour = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiK(), false, Array.Empty<string>());
+			parameters.Clearance = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aik(), false, Array.Empty<string>());
+			parameters.Reserve = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiL(), false, Array.Empty<string>());
 			// The alignment is read with the raw int attribute API, not the AttributeChecker
 			// helper, using IntAttributeKey.
 			int intAttribute = ((ModelObject)fragment).GetAttributes().GetIntAttribute(IntAttributeKey);
 			parameters.Alignment = (ErrorLevel)intAttribute;
 			parameters.Placement = (Layout)AttributeChecker.GetInteger(fragment, ResourceStrings.ail(), false);
 			parameters.Edge = (Orientation2)AttributeChecker.GetInteger(fragment, ResourceStrings.aFS(), false);
-			parameters.Depth = AttributeChecker.GetDouble(fragment, ResourceStrings.aiM(), false, Array.Empty<string>());
+			parameters.Depth = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aiM(), false, Array.Empty<string>());
 			return parameters;
 		}
 
@@ -329,51 +329,51 @@ namespace App.Placement
 		public static FragmentParameterSet CreateDocumentLayout(Document document)
 		{
 			FragmentParameterSet parameters = new FragmentParameterSet();
-			parameters.Mode = ParseAlignment(UnitScale.B(document, ResourceStrings.ahL()));
-			parameters.LengthOne = UnitScale.C(document, ResourceStrings.Mt());
-			parameters.LengthTwo = UnitScale.C(document, ResourceStrings.aIl());
-			parameters.LengthThree = UnitScale.C(document, ResourceStrings.aIM());
-			parameters.LengthFour = UnitScale.C(document, ResourceStrings.aIm());
-			parameters.LengthFive = UnitScale.C(document, ResourceStrings.jb());
-			parameters.Spacing = UnitScale.C(document, ResourceStrings.aFu());
-			parameters.Axis = ParseAxisMode(UnitScale.B(document, ResourceStrings.aIx()));
-			parameters.Margin = UnitScale.C(document, ResourceStrings.aIY());
-			parameters.Label = UnitScale.B(document, ResourceStrings.zv());
-			parameters.Classification = ParseCategory(UnitScale.B(document, ResourceStrings.aIy()));
-			parameters.Gap = UnitScale.C(document, ResourceStrings.afI());
-			parameters.SecondAxis = ParseAxisMode(UnitScale.B(document, ResourceStrings.aIZ()));
-			parameters.Offset(UnitScale.C(document, ResourceStrings.aIz()));
-			double num = UnitScale.C(document, ResourceStrings.aFT());
-			double num2 = UnitScale.C(document, ResourceStrings.aFt());
-			double num3 = UnitScale.C(document, ResourceStrings.aFU());
-			parameters.Section.SetKind(ParsePatternKind(UnitScale.B(document, ResourceStrings.aFs()), num, num2));
-			parameters.Section.SetMode(ParseMarkerStyle(UnitScale.B(document, ResourceStrings.aiA()), UnitScale.c(document, ResourceStrings.aia())));
-			parameters.Section.GetPrimaryValues()[0] = UnitScale.C(document, ResourceStrings.aiB());
-			parameters.Section.GetPrimaryValues()[1] = UnitScale.C(document, ResourceStrings.aib());
-			parameters.Section.GetPrimaryValues()[2] = UnitScale.C(document, ResourceStrings.aiC());
-			parameters.Section.GetPrimaryValues()[3] = UnitScale.C(document, ResourceStrings.aic());
-			parameters.Section.GetPrimaryValues()[4] = UnitScale.C(document, ResourceStrings.aiD());
-			parameters.Section.GetPrimaryValues()[5] = UnitScale.C(document, ResourceStrings.aid());
-			parameters.Section.GetPrimaryValues()[6] = UnitScale.C(document, ResourceStrings.aiE());
-			parameters.Section.GetSecondaryValues()[0] = UnitScale.C(document, ResourceStrings.aie());
-			parameters.Section.GetSecondaryValues()[1] = UnitScale.C(document, ResourceStrings.aiF());
-			parameters.Section.GetSecondaryValues()[2] = UnitScale.C(document, ResourceStrings.aif());
-			parameters.Section.GetSecondaryValues()[3] = UnitScale.C(document, ResourceStrings.aiG());
-			parameters.Section.GetSecondaryValues()[4] = UnitScale.C(document, ResourceStrings.aig());
-			parameters.Section.GetSecondaryValues()[5] = UnitScale.C(document, ResourceStrings.aiH());
-			parameters.Section.GetSecondaryValues()[6] = UnitScale.C(document, ResourceStrings.aih());
-			parameters.Section.GetInnerSettings().SetCategory(ParseLeaderKey(UnitScale.B(document, ResourceStrings.afb())));
-			parameters.Section.GetInnerSettings().SetLength(UnitScale.C(document, ResourceStrings.afc()));
-			parameters.Section.GetInnerSettings().SetOffset(UnitScale.C(document, ResourceStrings.afD()));
-			parameters.Section.GetInnerSettings().SetAngle(UnitScale.C(document, ResourceStrings.afd()));
-			parameters.Section.GetInnerSettings().SetDepth(UnitScale.C(document, ResourceStrings.afE()));
-			parameters.Section.GetInnerSettings().SetRadius(UnitScale.C(document, ResourceStrings.afB()));
-			parameters.Section.GetInnerSettings().SetThickness(UnitScale.C(document, ResourceStrings.afA()));
-			parameters.Section.GetInnerSettings().SetPitch(UnitScale.C(document, ResourceStrings.afa()));
-			parameters.Section.GetInnerSettings().SetBias(UnitScale.C(document, ResourceStrings.aFZ()));
-			parameters.Section.GetInnerSettings().SetClearance(UnitScale.C(document, ResourceStrings.afG()));
-			parameters.Section.GetInnerSettings().SetShape((ShapeKind)((UnitScale.c(document, ResourceStrings.aFz()) == 1) ? 3 : 1));
-			if (UnitScale.c(document, ResourceStrings.aiI()) == 1)
+			parameters.Mode = ParseAlignment(UnitScale.GetTextValue(document, ResourceStrings.ahL()));
+			parameters.LengthOne = UnitScale.GetParameter(document, ResourceStrings.Mt());
+			parameters.LengthTwo = UnitScale.GetParameter(document, ResourceStrings.aIl());
+			parameters.LengthThree = UnitScale.GetParameter(document, ResourceStrings.aIM());
+			parameters.LengthFour = UnitScale.GetParameter(document, ResourceStrings.aIm());
+			parameters.LengthFive = UnitScale.GetParameter(document, ResourceStrings.jb());
+			parameters.Spacing = UnitScale.GetParameter(document, ResourceStrings.aFu());
+			parameters.Axis = ParseAxisMode(UnitScale.GetTextValue(document, ResourceStrings.aIx()));
+			parameters.Margin = UnitScale.GetParameter(document, ResourceStrings.aIY());
+			parameters.Label = UnitScale.GetTextValue(document, ResourceStrings.zv());
+			parameters.Classification = ParseCategory(UnitScale.GetTextValue(document, ResourceStrings.aIy()));
+			parameters.Gap = UnitScale.GetParameter(document, ResourceStrings.afI());
+			parameters.SecondAxis = ParseAxisMode(UnitScale.GetTextValue(document, ResourceStrings.aIZ()));
+			parameters.Offset(UnitScale.GetParameter(document, ResourceStrings.aIz()));
+			double num = UnitScale.GetParameter(document, ResourceStrings.aFT());
+			double num2 = UnitScale.GetParameter(document, ResourceStrings.aFt());
+			double num3 = UnitScale.GetParameter(document, ResourceStrings.aFU());
+			parameters.Section.SetKind(ParsePatternKind(UnitScale.GetTextValue(document, ResourceStrings.aFs()), num, num2));
+			parameters.Section.SetMode(ParseMarkerStyle(UnitScale.GetTextValue(document, ResourceStrings.aiA()), UnitScale.GetVariableValue(document, ResourceStrings.aia())));
+			parameters.Section.GetPrimaryValues()[0] = UnitScale.GetParameter(document, ResourceStrings.aiB());
+			parameters.Section.GetPrimaryValues()[1] = UnitScale.GetParameter(document, ResourceStrings.aib());
+			parameters.Section.GetPrimaryValues()[2] = UnitScale.GetParameter(document, ResourceStrings.aiC());
+			parameters.Section.GetPrimaryValues()[3] = UnitScale.GetParameter(document, ResourceStrings.aic());
+			parameters.Section.GetPrimaryValues()[4] = UnitScale.GetParameter(document, ResourceStrings.aiD());
+			parameters.Section.GetPrimaryValues()[5] = UnitScale.GetParameter(document, ResourceStrings.aid());
+			parameters.Section.GetPrimaryValues()[6] = UnitScale.GetParameter(document, ResourceStrings.aiE());
+			parameters.Section.GetSecondaryValues()[0] = UnitScale.GetParameter(document, ResourceStrings.aie());
+			parameters.Section.GetSecondaryValues()[1] = UnitScale.GetParameter(document, ResourceStrings.aiF());
+			parameters.Section.GetSecondaryValues()[2] = UnitScale.GetParameter(document, ResourceStrings.aif());
+			parameters.Section.GetSecondaryValues()[3] = UnitScale.GetParameter(document, ResourceStrings.aiG());
+			parameters.Section.GetSecondaryValues()[4] = UnitScale.GetParameter(document, ResourceStrings.aig());
+			parameters.Section.GetSecondaryValues()[5] = UnitScale.GetParameter(document, ResourceStrings.aiH());
+			parameters.Section.GetSecondaryValues()[6] = UnitScale.GetParameter(document, ResourceStrings.aih());
+			parameters.Section.GetInnerSettings().SetCategory(ParseLeaderKey(UnitScale.GetTextValue(document, ResourceStrings.afb())));
+			parameters.Section.GetInnerSettings().SetLength(UnitScale.GetParameter(document, ResourceStrings.afc()));
+			parameters.Section.GetInnerSettings().SetOffset(UnitScale.GetParameter(document, ResourceStrings.afD()));
+			parameters.Section.GetInnerSettings().SetAngle(UnitScale.GetParameter(document, ResourceStrings.afd()));
+			parameters.Section.GetInnerSettings().SetDepth(UnitScale.GetParameter(document, ResourceStrings.afE()));
+			parameters.Section.GetInnerSettings().SetRadius(UnitScale.GetParameter(document, ResourceStrings.afB()));
+			parameters.Section.GetInnerSettings().SetThickness(UnitScale.GetParameter(document, ResourceStrings.afA()));
+			parameters.Section.GetInnerSettings().SetPitch(UnitScale.GetParameter(document, ResourceStrings.afa()));
+			parameters.Section.GetInnerSettings().SetBias(UnitScale.GetParameter(document, ResourceStrings.aFZ()));
+			parameters.Section.GetInnerSettings().SetClearance(UnitScale.GetParameter(document, ResourceStrings.afG()));
+			parameters.Section.GetInnerSettings().SetShape((ShapeKind)((UnitScale.GetVariableValue(document, ResourceStrings.aFz()) == 1) ? 3 : 1));
+			if (UnitScale.GetVariableValue(document, ResourceStrings.aiI()) == 1)
 			{
 				parameters.Section.GetInnerSettings().SetMode(SideKind.Forward);
 			}
@@ -384,32 +384,32 @@ namespace App.Placement
 				// None after it was parsed.
 				parameters.Section.SetKind(PatternKind.None);
 			}
-			parameters.Section.GetInnerSettings().SetSide((ShapeKind)((UnitScale.c(document, ResourceStrings.aFy()) == 1) ? 2 : 1));
+			parameters.Section.GetInnerSettings().SetSide((ShapeKind)((UnitScale.GetVariableValue(document, ResourceStrings.aFy()) == 1) ? 2 : 1));
 			parameters.Section.SetColumns(num);
 			parameters.Section.SetRows(num2);
 			parameters.Section.SetLayers(num3);
 			parameters.Section.SetAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section.GetPrimaryValues()) ? 1 : 2));
 			parameters.Section.SetSecondAlignment((LayoutAlignment)(GeometryExtensions.AllEqual<Parameter>(parameters.Section.GetSecondaryValues()) ? 1 : 2));
-			parameters.Section.SetOffsetX(UnitScale.C(document, ResourceStrings.aff()));
-			parameters.Section.SetOffsetY(UnitScale.C(document, ResourceStrings.afF()));
-			parameters.Section.SetSpacingX(UnitScale.C(document, ResourceStrings.aIt()));
-			parameters.Section.SetSpacingY(UnitScale.C(document, ResourceStrings.aIU()));
-			parameters.Justify = ParseJustification(UnitScale.B(document, ResourceStrings.aIR()), UnitScale.c(document, ResourceStrings.aii()));
-			parameters.ThirdAxis = ParseAxisMode(UnitScale.B(document, ResourceStrings.aiJ()));
-			parameters.Thickness = UnitScale.C(document, ResourceStrings.aij());
-			parameters.MinimumValue = UnitScale.C(document, ResourceStrings.aIu());
-			parameters.MaximumValue = UnitScale.C(document, ResourceStrings.aIV());
-			parameters.ExtentOne = UnitScale.C(document, ResourceStrings.aIQ());
-			parameters.ExtentTwo = UnitScale.C(document, ResourceStrings.aIp());
-			parameters.ExtentThree = UnitScale.C(document, ResourceStrings.aIq());
-			parameters.ExtentFour = UnitScale.C(document, ResourceStrings.aiK());
-			parameters.Clearance = UnitScale.C(document, ResourceStrings.aik());
-			parameters.Reserve = UnitScale.C(document, ResourceStrings.aiL());
+			parameters.Section.SetOffsetX(UnitScale.GetParameter(document, ResourceStrings.aff()));
+			parameters.Section.SetOffsetY(UnitScale.GetParameter(document, ResourceStrings.afF()));
+			parameters.Section.SetSpacingX(UnitScale.GetParameter(document, ResourceStrings.aIt()));
+			parameters.Section.SetSpacingY(UnitScale.GetParameter(document, ResourceStrings.aIU()));
+			parameters.Justify = ParseJustification(UnitScale.GetTextValue(document, ResourceStrings.aIR()), UnitScale.GetVariableValue(document, ResourceStrings.aii()));
+			parameters.ThirdAxis = ParseAxisMode(UnitScale.GetTextValue(document, ResourceStrings.aiJ()));
+			parameters.Thickness = UnitScale.GetParameter(document, ResourceStrings.aij());
+			parameters.MinimumValue = UnitScale.GetParameter(document, ResourceStrings.aIu());
+			parameters.MaximumValue = UnitScale.GetParameter(document, ResourceStrings.aIV());
+			parameters.ExtentOne = UnitScale.GetParameter(document, ResourceStrings.aIQ());
+			parameters.ExtentTwo = UnitScale.GetParameter(document, ResourceStrings.aIp());
+			parameters.ExtentThree = UnitScale.GetParameter(document, ResourceStrings.aIq());
+			parameters.ExtentFour = UnitScale.GetParameter(document, ResourceStrings.aiK());
+			parameters.Clearance = UnitScale.GetParameter(document, ResourceStrings.aik());
+			parameters.Reserve = UnitScale.GetParameter(document, ResourceStrings.aiL());
 			int intAttribute = document.GetAttributes().GetIntAttribute(IntAttributeKey);
 			parameters.Alignment = (ErrorLevel)intAttribute;
-			parameters.Placement = (Layout)UnitScale.c(document, ResourceStrings.ail());
-			parameters.Edge = (Orientation2)UnitScale.c(document, ResourceStrings.aFS());
-			parameters.Depth = UnitScale.C(document, ResourceStrings.aiM());
+			parameters.Placement = (Layout)UnitScale.GetVariableValue(document, ResourceStrings.ail());
+			parameters.Edge = (Orientation2)UnitScale.GetVariableValue(document, ResourceStrings.aFS());
+			parameters.Depth = UnitScale.GetParameter(document, ResourceStrings.aiM());
 			return parameters;
 		}
 
@@ -1291,7 +1291,7 @@ namespace App.Placement
 			LCS lCS = source;
 			if (point != null)
 			{
-				double num = UnitScale.A(document);
+				double num = UnitScale.GetUnitToMeter(document);
 				// The source origin is divided by the document unit scale so it is in the same
 				// units as point before the subtraction.
 				Geometry.Direction direction = point - new Geometry.Point3D(source.Geometry.Origin.X / num, source.Geometry.Origin.Y / num, source.Geometry.Origin.Z / num);
@@ -1340,7 +1340,7 @@ namespace App.Placement
 			List<Geometry.IntersectCurveSurfaceData> list = new List<Geometry.IntersectCurveSurfaceData>();
 			List<Geometry.ModelFace> list2 = new List<Geometry.ModelFace>();
 			List<Geometry.ModelBody> list3 = FragmentMath.FindBodiesContainingFaces(operation, face, null);
-			double num2 = UnitScale.A(document);
+			double num2 = UnitScale.GetUnitToMeter(document);
 			foreach (Geometry.ModelBody item in list3)
 			{
 				foreach (Geometry.ModelFace bodyFace in item.Faces)
