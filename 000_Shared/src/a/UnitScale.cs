@@ -33,5 +33,11 @@ namespace a
 
         /// <summary>A parameter holding the number of the document's variable of that name (0 when it has none).</summary>
         public static Parameter GetParameter(Document document, string name) => new Parameter(GetVariableValue(document, name));
+
+        /// <summary>Whether the document has a variable of that name.</summary>
+        public static bool HasVariable(Document document, string name) => document?.FindVariable(name) != null;
+
+        /// <summary>Whether the document has a text variable of that name.</summary>
+        public static bool HasTextVariable(Document document, string name) => document?.FindVariable(name)?.IsText == true;
     }
 }

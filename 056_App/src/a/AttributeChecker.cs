@@ -55,5 +55,11 @@ namespace a
 				value = fragment?.GetVariableValue(otherNames[i], forChange);
 			return value?.RealValue?.Value ?? 0.0;
 		}
+
+		/// <summary>The named variable's number as the fragment gives it (a parameter, linked to a variable when it is); null when the fragment has no such variable.</summary>
+		public static Parameter GetParameter(Fragment3D fragment, string name)
+		{
+			return fragment?.GetVariableValue(name, false)?.RealValue;
+		}
 	}
 }

@@ -401,11 +401,11 @@ namespace App.Dialogs
             // Parameter(-1) is returned when the fragment has neither parameter, which matches the
             // -1 that ReadVariableValue returns.
             Parameter F_Return = new Parameter(-1);
-            if (AttributeChecker.HasParameter(I_Fragment3D, ResourceStrings.strStartSize(), true))
+            if (AttributeChecker.Exists(I_Fragment3D, ResourceStrings.strStartSize(), true))
             {
                 F_Return = AttributeChecker.GetParameter(I_Fragment3D, ResourceStrings.strStartSize());
             }
-            else if (AttributeChecker.HasParameter(I_Fragment3D, ResourceStrings.strGOST_bSizeName(), true))
+            else if (AttributeChecker.Exists(I_Fragment3D, ResourceStrings.strGOST_bSizeName(), true))
             {
                 F_Return = AttributeChecker.GetParameter(I_Fragment3D, ResourceStrings.strGOST_bSizeName());
             }
@@ -441,11 +441,11 @@ namespace App.Dialogs
         {
             // Falls back to Parameter(-1) when the fragment has neither parameter.
             Parameter F_Return = new Parameter(-1);
-            if (AttributeChecker.HasParameter(I_Fragment3D, ResourceStrings.strThicknessVariablesPart(), true))
+            if (AttributeChecker.Exists(I_Fragment3D, ResourceStrings.strThicknessVariablesPart(), true))
             {
                 F_Return = AttributeChecker.GetParameter(I_Fragment3D, ResourceStrings.strThicknessVariablesPart());
             }
-            else if (AttributeChecker.HasParameter(I_Fragment3D, ResourceStrings.strSteelSectionSize(), true))
+            else if (AttributeChecker.Exists(I_Fragment3D, ResourceStrings.strSteelSectionSize(), true))
             {
                 F_Return = AttributeChecker.GetParameter(I_Fragment3D, ResourceStrings.strSteelSectionSize());
             }
@@ -553,7 +553,7 @@ namespace App.Dialogs
                         // neither variable exists. Paths without an entry keep the default sizes
                         // text.
                         F_DefaultVariableSizes = F_Property.Item2 ? (F_Property.Item1.Any() ? F_Property.Item1.First() : string.Empty) :
-                            (!F_IsScale && UnitScale.HasVariable(F_Document, F_Sizes) ? UnitScale.GetVariableText(F_Document, F_Sizes) :
+                            (!F_IsScale && UnitScale.HasVariable(F_Document, F_Sizes) ? UnitScale.GetTextValue(F_Document, F_Sizes) :
                                 (F_IsScale && UnitScale.HasVariable(F_Document, F_Scale) ? UnitScale.GetVariableValue(F_Document, F_Scale).ToString(NumberFormatInfo.InvariantInfo) : string.Empty));
                     }
 

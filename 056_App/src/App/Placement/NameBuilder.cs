@@ -21,11 +21,11 @@ namespace App.Placement
             {
                 if (UnitScale.HasTextVariable(document, DocumentTitleKeyB))
                 {
-                    title = UnitScale.GetTextVariable(document, DocumentTitleKeyB);
+                    title = UnitScale.GetTextValue(document, DocumentTitleKeyB);
                 }
                 if (string.IsNullOrEmpty(title) && UnitScale.HasTextVariable(document, DocumentTitleKeyA))
                 {
-                    title = UnitScale.GetTextVariable(document, DocumentTitleKeyA);
+                    title = UnitScale.GetTextValue(document, DocumentTitleKeyA);
                 }
                 // The file name replaces the title only when the text so far is null or empty. If
                 // neither variable exists, that also depends on the initial resource text.
@@ -47,11 +47,11 @@ namespace App.Placement
             {
                 if (UnitScale.HasTextVariable(document, DocumentTitleKeyA))
                 {
-                    title = UnitScale.GetTextVariable(document, DocumentTitleKeyA);
+                    title = UnitScale.GetTextValue(document, DocumentTitleKeyA);
                 }
                 if (string.IsNullOrEmpty(title) && UnitScale.HasTextVariable(document, DocumentTitleKeyB))
                 {
-                    title = UnitScale.GetTextVariable(document, DocumentTitleKeyB);
+                    title = UnitScale.GetTextValue(document, DocumentTitleKeyB);
                 }
                 if (string.IsNullOrEmpty(title))
                 {
