@@ -9,7 +9,7 @@ namespace TFlex.Model
     /// <summary>
     /// A document: it keeps the objects created in it, each under its own id.
     /// </summary>
-    public class Document
+    public class Document : IDisposable
     {
         private readonly List<ModelObject> objects = new List<ModelObject>();
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace TFlex.Model
 {
-    public class InternalDatabase : ModelObject
+    public class InternalDatabase : Database
     {
         private readonly List<string> columns = new List<string>();
         public InternalDatabase(Document document) : base(document) { }
@@ -18,5 +18,8 @@ namespace TFlex.Model
 
         /// <summary>The number in the given column of the given record.</summary>
         public double GetRealValue(int column, int record) => records[record][column];
+
+        /// <summary>The text of the given column of the given record: the number it holds, written with the invariant culture.</summary>
+        public string GetTextValue(int column, int record) => records[record][column].ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 }

@@ -94,5 +94,12 @@ namespace TFlex.Model
     
         /// <summary>True for a variable shown to the outside (a parameter of the document when it is inserted as a fragment).</summary>
         public bool External { get; set; }
+
+        /// <summary>The values of the variable's list (a variable with a list of values to pick from).</summary>
+        private readonly List<string> valueList = new List<string>();
+
+        public int ValueListCount => valueList.Count;
+
+        public string GetValueListString(int index) => valueList[index];
 }
 }
