@@ -113,7 +113,7 @@ namespace App.Placement {
             // сохраняем лист только если фрагмент сохранен как фрагмент
             // если часть конструкции, то не сохраняем
             if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, DimensionBuilder.SecondaryModeKey);
+                TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, DimensionBuilder.SecondaryModeKey);
                 if (fragLCS != null) {
                     // необходимо чуть-чуть сместить начало фрагмента для совмещения с серединой профиля
                     Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, second * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -191,7 +191,7 @@ namespace App.Placement {
                 Length = new DoubleValueConstraint(thickness);
 
                 if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                    TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
+                    TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало фрагмента для совмещения с серединой профиля
                         Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -249,7 +249,7 @@ namespace App.Placement {
                 double thickness = data.Measure30 + data.Measure31 + data.Measure32 + summand * data.Measure33;
                 Length = new DoubleValueConstraint(thickness);
                 if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                    TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
+                    TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                         Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -291,7 +291,7 @@ namespace App.Placement {
                 double thickness = (data.Count01 - 1) * data.Measure15 + 2 * data.Measure14;
                 Length = new DoubleValueConstraint(thickness);
                 if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                    TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
+                    TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                         Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -360,7 +360,7 @@ namespace App.Placement {
 
                 Length = new DoubleValueConstraint(thickness);
                 if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                    TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
+                    TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                         Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -421,7 +421,7 @@ namespace App.Placement {
                 Length = new DoubleValueConstraint(thickness);
 
                 if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                    TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
+                    TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                         Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -462,7 +462,7 @@ namespace App.Placement {
                 Length = new DoubleValueConstraint(thickness);
 
                 if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                    TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aAv());
+                    TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aAv());
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                         Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, (-(width + data.Measure39 * 0.5)) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -538,7 +538,7 @@ namespace App.Placement {
                     Length = new DoubleValueConstraint(thickness);
 
                     if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                        TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
+                        TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                             Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, (-data.Measure27) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-zeta + thickness * 0.5) * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -579,7 +579,7 @@ namespace App.Placement {
                     Length = new DoubleValueConstraint(thickness);
 
                     if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                        TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
+                        TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                             Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, (data.Measure39 + width) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -621,7 +621,7 @@ namespace App.Placement {
                     Length = new DoubleValueConstraint(thickness);
 
                     if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                        TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
+                        TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                             Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, thickness * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, data.Measure58 * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -665,7 +665,7 @@ namespace App.Placement {
                     Length = new DoubleValueConstraint(thickness);
 
                     if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                        TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
+                        TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                             Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, data.Measure58 + width * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -724,7 +724,7 @@ namespace App.Placement {
                     Length = new DoubleValueConstraint(thickness);
 
                     if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                        TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
+                        TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                             Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionZ, data.Measure56 * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
@@ -765,7 +765,7 @@ namespace App.Placement {
                 Length = new DoubleValueConstraint(thickness);
 
                 if (SourceOperation is TFlex.Model.Model3D.Fragment3D) {
-                    TFlex.Model.Model3D.LCS fragLCS = global::a.AttributeChecker.A((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
+                    TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, TextResources.LabelTwo);
                     if (fragLCS != null) {
                         // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
                         Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, data.Measure09 * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
