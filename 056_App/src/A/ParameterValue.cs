@@ -52,5 +52,23 @@ namespace A
                 return null;
             return value.IsText ? (object)value.TextValue : value.RealValue.Value;
         }
+
+        /// <summary>Whether the fragment has the variable and it is a text variable.</summary>
+        public bool IsText()
+        {
+            return value != null && value.IsText;
+        }
+
+        /// <summary>Whether the fragment has the variable and it holds a number.</summary>
+        public bool IsReal()
+        {
+            return value != null && value.IsReal;
+        }
+
+        /// <summary>The text of a text variable (null when there is no variable).</summary>
+        public string GetText()
+        {
+            return value?.TextValue;
+        }
     }
 }

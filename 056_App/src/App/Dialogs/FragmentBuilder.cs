@@ -190,33 +190,33 @@ namespace App.Dialogs
           Parameter value)
         {
             // A missing parameter, or one that fails the c check, is skipped without an error.
-            ParameterValue parameter = AttributeFinder.A(fragment, name, true, false, true);
-            if (parameter != null && parameter.c())
-                parameter.A(new Parameter(value.Value));
+            global::A.ParameterValue parameter = AttributeFinder.GetFragmentVariableValue(fragment, name, true, false, true);
+            if (parameter != null && parameter.IsReal())
+                parameter.Set(new Parameter(value.Value));
         }
 
         private static void SetParameter(Fragment3D fragment, string name, int value)
         {
-            ParameterValue parameter = AttributeFinder.A(fragment, name, true, false, true);
-            if (parameter != null && parameter.c())
-                parameter.A(new Parameter(value));
+            global::A.ParameterValue parameter = AttributeFinder.GetFragmentVariableValue(fragment, name, true, false, true);
+            if (parameter != null && parameter.IsReal())
+                parameter.Set(new Parameter(value));
         }
 
         private static void SetParameter(Fragment3D fragment, string name, double value)
         {
-            ParameterValue parameter = AttributeFinder.A(fragment, name, true, false, true);
-            if (parameter != null && parameter.c())
-                parameter.A(new Parameter(value));
+            global::A.ParameterValue parameter = AttributeFinder.GetFragmentVariableValue(fragment, name, true, false, true);
+            if (parameter != null && parameter.IsReal())
+                parameter.Set(new Parameter(value));
         }
 
         private static void SetText(Fragment3D fragment, string name, string value)
         {
-            ParameterValue parameter = AttributeFinder.A(fragment, name, true, false, true);
+            global::A.ParameterValue parameter = AttributeFinder.GetFragmentVariableValue(fragment, name, true, false, true);
             // Text is written only where the D check passes, so number parameters are never given
             // a string.
-            if (parameter == null || !parameter.D())
+            if (parameter == null || !parameter.IsText())
                 return;
-            parameter.A(value);
+            parameter.Set(value);
         }
 
         /// <summary>
@@ -1027,8 +1027,8 @@ namespace App.Dialogs
             }
             if (match == default(FragmentMatchResult) && operation is Fragment3D)
             {
-                ParameterValue value = AttributeFinder.A(operation as Fragment3D, ResourceStrings.zs(), false, false, true);
-                if (value != null && value.D() && value.a() == ActiveMarker.ToString())
+                global::A.ParameterValue value = AttributeFinder.GetFragmentVariableValue(operation as Fragment3D, ResourceStrings.zs(), false, false, true);
+                if (value != null && value.IsText() && value.GetText() == ActiveMarker.ToString())
                 {
                     match = FragmentMatchResult.zx;
                     found = operation as Fragment3D;

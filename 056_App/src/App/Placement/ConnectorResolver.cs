@@ -171,69 +171,69 @@ namespace App.Placement
         ParameterValue info = AttributeFinder.GetFragmentVariableValue((Fragment3D)(operation is Fragment3D ? operation : null), ResourceStrings.zs(), false, false, true);
         // The value is used only when D() holds; otherwise this stage is skipped and the
         // parameter-set checks run.
-        if ((info != null) && info.D())
+        if ((info != null) && info.IsText())
         {
-          if (info.a() == ConnectorEntry.ShaftGuid.ToString())
+          if (info.GetText() == ConnectorEntry.ShaftGuid.ToString())
           {
             type2 = ConnectorKind.aHQ;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.KeyGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.KeyGuid.ToString())
           {
             type2 = ConnectorKind.aHr;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.PistonGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.PistonGuid.ToString())
           {
             type2 = ConnectorKind.aHq;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.RotorGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.RotorGuid.ToString())
           {
             type2 = ConnectorKind.aHR;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.GearGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.GearGuid.ToString())
           {
             type2 = ConnectorKind.aHS;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.CamGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.CamGuid.ToString())
           {
             type2 = ConnectorKind.aHs;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.LinkGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.LinkGuid.ToString())
           {
             type2 = ConnectorKind.aHT;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.BeltGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.BeltGuid.ToString())
           {
             type2 = ConnectorKind.aHt;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.PulleyGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.PulleyGuid.ToString())
           {
             type2 = ConnectorKind.aHu;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.ChainGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.ChainGuid.ToString())
           {
             type2 = ConnectorKind.aHU;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.SpringGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.SpringGuid.ToString())
           {
             type2 = ConnectorKind.aHV;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.DamperGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.DamperGuid.ToString())
           {
             type2 = ConnectorKind.aHv;
             outOperation2 = operation is Fragment3D ? operation : null;
           }
-          else if (info.a() == ConnectorEntry.NutGuid.ToString())
+          else if (info.GetText() == ConnectorEntry.NutGuid.ToString())
           {
             type2 = ConnectorKind.aHW;
             outOperation2 = operation is Fragment3D ? operation : null;
