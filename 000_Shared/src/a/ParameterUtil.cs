@@ -52,5 +52,8 @@ namespace a
         {
             return new Parameter((parameter != null ? parameter.Value : 0.0) + (offset != null ? offset.Value : 0.0));
         }
+
+        /// <summary>The parameter's value as a whole number (rounded), as a count or priority is read.</summary>
+        public static int ToInteger(Parameter parameter) => (int)System.Math.Round(parameter.Value);
     }
 }

@@ -290,7 +290,7 @@ namespace App.Controls
         else if (str == Localization2.ResourceStrings.xt())
           info.thickness = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xO())
-          info.quantity = ParameterUtil.A(fragmentVariableValue.RealValue);
+          info.quantity = ParameterUtil.ToInteger(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xP())
           info.width = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.xq())
@@ -322,7 +322,7 @@ namespace App.Controls
         else if (str == Localization2.ResourceStrings.aML())
           info.elevation = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zW())
-          info.priority = ParameterUtil.A(fragmentVariableValue.RealValue);
+          info.priority = ParameterUtil.ToInteger(fragmentVariableValue.RealValue);
         else if (str == Localization2.ResourceStrings.zP())
           info.applicability = ParameterUtil.ToDouble(fragmentVariableValue.RealValue);
       }

@@ -211,7 +211,7 @@ namespace App.Placement
             direction = direction.NormalizedVector();
             var axis_0 = new Axis(extremPoint, direction);
 
-            BasePoint3D point3DResult = VectorMath.IntersectAxis(item_operation, axis_0, out resultModelFace2);
+            BasePoint3D point3DResult = VectorMath.GetNearestPlaneHit(item_operation, axis_0, out resultModelFace2);
             // The cast gives null if the intersection is not a Point3D, while the face is still
             // passed back through the ref parameter.
             var point3d = point3DResult as Point3D;
