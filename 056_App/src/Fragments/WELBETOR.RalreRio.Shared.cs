@@ -662,10 +662,10 @@ namespace Fragments
                 return k;
             }
             System.Collections.Generic.IList<App.Placement.ProfileSpec> m = new System.Collections.Generic.List<App.Placement.ProfileSpec>(k);
-            double n = l.SecondBr().a() - l.FirstBr().a();
+            double n = l.SecondBr().Y - l.FirstBr().Y;
             for (int o = 0; o < m.Count; o++)
             {
-                m[o].Position = new Geometry.Point2D(m[o].Position.A(), n - m[o].Position.a());
+                m[o].Position = new Geometry.Point2D(m[o].Position.X, n - m[o].Position.Y);
             }
             return this.BuildContour(m);
         }
@@ -680,8 +680,8 @@ namespace Fragments
             {
                 return k;
             }
-            double m = l.SecondBr().a() - l.FirstBr().a();
-            k.Position = new Geometry.Point2D(k.Position.A(), m - k.Position.a());
+            double m = l.SecondBr().Y - l.FirstBr().Y;
+            k.Position = new Geometry.Point2D(k.Position.X, m - k.Position.Y);
             return k;
         }
 
@@ -729,12 +729,12 @@ namespace Fragments
             {
                 double x1 = k.a().A();
                 global::Geometry.Point2D v = k.a();
-                double y1 = v.a();
+                double y1 = v.Y;
                 Geometry.Point2D p = new Geometry.Point2D(x1, y1);
                 v = k.B();
-                double x2 = v.A();
+                double x2 = v.X;
                 v = k.B();
-                double y2 = v.a();
+                double y2 = v.Y;
                 Geometry.Point2D q = new Geometry.Point2D(x2, y2);
                 l = new c.LineSegment(p, q);
             }
@@ -746,9 +746,9 @@ namespace Fragments
                 {
                     double rad = r.C();
                     global::Geometry.Point2D v = r.B();
-                    double x = v.A();
+                    double x = v.X;
                     v = r.B();
-                    double y = v.a();
+                    double y = v.Y;
                     Geometry.Point2D center = new Geometry.Point2D(x, y);
                     c.Arc s = new c.Arc(rad, center);
                     if (System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.Tolerance.A())
@@ -767,12 +767,12 @@ namespace Fragments
             {
                 double x1 = k.a().A();
                 global::Geometry.Point2D v = k.a();
-                double y1 = v.a();
+                double y1 = v.Y;
                 Geometry.Point2D p = new Geometry.Point2D(x1, y1);
                 v = k.B();
-                double x2 = v.A();
+                double x2 = v.X;
                 v = k.B();
-                double y2 = v.a();
+                double y2 = v.Y;
                 Geometry.Point2D q = new Geometry.Point2D(x2, y2);
                 l = new c.LineSegment(p, q);
             }
@@ -856,13 +856,13 @@ namespace Fragments
             {
                 // Worked example: k=(0,0), l=(6,0), radius 5. The chord is 6 and the offset from
                 // its midpoint is sqrt(25-9)=4, so the centre is (3,4).
-                double p = l.A() - k.A();
-                double q = l.a() - k.a();
-                Geometry.Point2D r = new Geometry.Point2D((k.A() + l.A()) * 0.5, (k.a() + l.a()) * 0.5);
+                double p = l.X - k.X;
+                double q = l.Y - k.Y;
+                Geometry.Point2D r = new Geometry.Point2D((k.X + l.X) * 0.5, (k.Y + l.Y) * 0.5);
                 double t = k.a(l);
                 double u = System.Math.Sqrt(System.Math.Pow(n, 2d) - System.Math.Pow(t * 0.5, 2d));
-                double v = r.A() - u * q / t;
-                double w = r.a() + u * p / t;
+                double v = r.X - u * q / t;
+                double w = r.Y + u * p / t;
                 Geometry.Point2D x = new Geometry.Point2D(v, w);
                 o = x;
             }
