@@ -44,6 +44,15 @@ namespace TFlex.Model
         /// <summary>A reference to a model object, as an operation keeps it in one of its slots.</summary>
         public class Reference
         {
+            public Reference(ModelObject obj)
+            {
+                Object = obj;
+            }
+
+            /// <summary>The object referred to.</summary>
+            public ModelObject Object { get; }
+
+            public static implicit operator Reference(ModelObject obj) => obj == null ? null : new Reference(obj);
         }
 
         /// <summary>The model object group the object is in; null when it is in none.</summary>
