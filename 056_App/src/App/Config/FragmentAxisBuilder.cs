@@ -1032,7 +1032,7 @@ namespace App.Config
 			}
 			// Reached only for workplane input whose endpoints are not found on both sides of the
 			// origin.
-			DiagnosticsMessage message = new DiagnosticsMessage(DiagnosticsMessageType.Error, LocalizedStrings.LocalizedText92);
+			DiagnosticsMessage message = new DiagnosticsMessage(DiagnosticsMessageType.Error, LocalizedStrings.LocalizedText92());
 			document.Diagnostics.Add(message);
 		}
 

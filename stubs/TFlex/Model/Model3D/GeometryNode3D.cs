@@ -16,6 +16,15 @@ namespace TFlex.Model.Model3D
         {
             if (BasePoint != null)
                 Geometry.Point = BasePoint as BasePoint3D ?? new BasePoint3D(BasePoint.X, BasePoint.Y, BasePoint.Z);
+            if (BasePoint != null && (X != null || Y != null || Z != null))
+                Geometry.Point = new BasePoint3D(BasePoint.X + (X?.Value ?? 0.0), BasePoint.Y + (Y?.Value ?? 0.0), BasePoint.Z + (Z?.Value ?? 0.0));
         }
+
+        /// <summary>The offsets of the node from its base point along X, Y and Z.</summary>
+        public Parameter X { get; set; }
+
+        public Parameter Y { get; set; }
+
+        public Parameter Z { get; set; }
     }
 }

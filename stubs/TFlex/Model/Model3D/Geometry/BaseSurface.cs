@@ -37,6 +37,9 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>Where the two surfaces meet; a plain surface has none, so null.</summary>
         public virtual IntersectSurfaceData IntersectSurface(BaseSurface other) => null;
 
+        /// <summary>The object the surface was taken from (a face's reference, for one).</summary>
+        public Object3D Owner { get; set; }
+
         /// <summary>Where the two surfaces meet, within the boxes and parameter ranges given; worked out as the plain form.</summary>
         public IntersectSurfaceData IntersectSurface(BaseSurface other, bool useBox, BaseBox box, bool useOwnRange, UVBox ownRange, bool useOtherRange, UVBox otherRange, bool usePoint, Point3D point) => IntersectSurface(other);
 
