@@ -309,11 +309,11 @@ namespace App.Geometry.Contracts
 			BaseDirection cylinderDirection = cylinder.Axis.Direction;
 			// The cylinder direction is flipped into the reference plane's half-space so that tilt
 			// is measured against a consistent sense.
-			if (reference.ReferenceDirection * cylinderDirection.NormalizedVector() < 0d)
+			if (reference.Direction() * cylinderDirection.NormalizedVector() < 0d)
 			{
 				cylinderDirection = cylinderDirection * -1d;
 			}
-			double tilt = Math.Round(reference.AngleTo(cylinderDirection), 5);
+			double tilt = Math.Round(reference.GetAngle(cylinderDirection), 5);
 
 			switch (kind)
 			{
