@@ -445,21 +445,21 @@ namespace App.Geometry.Contracts
 				{
 					// Within this block later checks override earlier ones, so the kP test decides
 					// over the Custom and solid-name tests.
-					if (n.a() == TextValues.kn)
+					if ((n.GetValue() as string) == TextValues.kn)
 					{
 						result = ProfileType.Custom;
 						operation = so as Fragment3D;
 					}
 					foreach (string item5 in OperationRegistry.SolidOperationNames)
 					{
-						if (n.a() == item5)
+						if ((n.GetValue() as string) == item5)
 						{
 							result = ProfileType.Round;
 							operation = so;
 							break;
 						}
 					}
-					if (n.a() == TextValues.kP)
+					if ((n.GetValue() as string) == TextValues.kP)
 					{
 						result = ProfileType.Composite;
 						operation = so as Fragment3D;
@@ -485,7 +485,7 @@ namespace App.Geometry.Contracts
 					{
 						foreach (string item6 in OperationRegistry.SolidOperationNames)
 						{
-							if (n.a() == item6)
+							if ((n.GetValue() as string) == item6)
 							{
 								result = ProfileType.Round;
 								operation = list[0];

@@ -81,7 +81,7 @@ namespace App.Geometry.Contracts
                 var parameter = AttributeFinder.GetFragmentVariableValue(operation as Fragment3D, ResourceStrings.GuidParameterName(), false, false, true);
                 if (parameter != null && parameter.HasValue())
                 {
-                    if (parameter.GetText() == FragmentHandrail.GetFragmentGuid().ToString())
+                    if ((parameter.GetValue() as string) == FragmentHandrail.GetFragmentGuid().ToString())
                     {
                         kind = Quadrant.Second;
                         result = operation as Fragment3D;
