@@ -778,7 +778,7 @@ namespace App.Controls
             // Save variables
             string name = session.GetDisplayName();
 
-            VectorMath.A( result );
+            VectorMath.ResetSuffixOptions( result );
 
             // The current fragment, the label and the held session change only when GetNullable is
             // true. Otherwise the previous ones stay.
