@@ -843,7 +843,7 @@ namespace App.Dialogs
 				numericInputControl.AllowVariable = this.AllowVariable;
 				// Step values cannot be negative.
 				numericInputControl.SetMin(0.0);
-				(numericInputControl.Tag as IndexTag).A(i);
+				(numericInputControl.Tag as IndexTag).Index = i;
 				numericInputControl.IncrementStep = 1.0;
 			}
 			// This position also indexes GetSecondaryValues, so the list order must match.
@@ -853,7 +853,7 @@ namespace App.Dialogs
 				numericInputControl2.HasUpDown = false;
 				numericInputControl2.AllowVariable = this.AllowVariable;
 				numericInputControl2.SetMin(0.0);
-				(numericInputControl2.Tag as IndexTag).A(i);
+				(numericInputControl2.Tag as IndexTag).Index = i;
 				numericInputControl2.IncrementStep = 1.0;
 			}
 			this.FirstShapeSizeInput = new NumericInputControl(ResourceStrings.aCT());
@@ -1661,7 +1661,7 @@ namespace App.Dialogs
 		{
 			// The hint note comes from the IndexTag given in CreateControls, so every input wired
 			// here must carry an IndexTag.
-			this.hintText.Note = ((sender as NumericInputControl).Tag as IndexTag).A();
+			this.hintText.Note = ((sender as NumericInputControl).Tag as IndexTag).Key;
 			this.RaiseNoteChanged(this.hintText.Note);
 		}
 
@@ -1691,9 +1691,9 @@ namespace App.Dialogs
 				// Settings are written only when the value really differs. Each write replaces the
 				// slot with a new Parameter built from the value alone, so any variable link on
 				// the input is not carried over.
-				if (input != null && this.settings.GetPrimaryValues()[(input.Tag as IndexTag).a()].Value != input.Value)
+				if (input != null && this.settings.GetPrimaryValues()[(input.Tag as IndexTag).Index].Value != input.Value)
 				{
-					this.settings.GetPrimaryValues()[(input.Tag as IndexTag).a()] = new Parameter(input.Value);
+					this.settings.GetPrimaryValues()[(input.Tag as IndexTag).Index] = new Parameter(input.Value);
 					this.RaisePropertyChanged(ResourceStrings.acQ());
 				}
 			}
@@ -1704,9 +1704,9 @@ namespace App.Dialogs
 			if (!this.isSuppressed)
 			{
 				NumericInputControl input = sender as NumericInputControl;
-				if (input != null && this.settings.GetSecondaryValues()[(input.Tag as IndexTag).a()].Value != input.Value)
+				if (input != null && this.settings.GetSecondaryValues()[(input.Tag as IndexTag).Index].Value != input.Value)
 				{
-					this.settings.GetSecondaryValues()[(input.Tag as IndexTag).a()] = new Parameter(input.Value);
+					this.settings.GetSecondaryValues()[(input.Tag as IndexTag).Index] = new Parameter(input.Value);
 					this.RaisePropertyChanged(ResourceStrings.acq());
 				}
 			}
