@@ -7,6 +7,7 @@ namespace TFlex.Model.Model3D
         Global,
         CoordinateSystem,
         ObjecCS3,
+        CurrentLCS,
         GlobalLCS = Global,
         tctGlobalCS = Global,}
 }
