@@ -47,5 +47,11 @@ namespace a
         ZProfile,
         /// <summary>A fragment that links to a profile file rather than a catalogue profile.</summary>
         LinkToFile,
+        /// <summary>A diameter dimension (VectorMath.IsRadialKind).</summary>
+        Diameter,
+        /// <summary>A radius dimension (VectorMath.IsRadialKind).</summary>
+        Radius,
+        /// <summary>The height at the outer rib: CommonManagerStructure's default axis of a cylinder notch.</summary>
+        HEIGHT_OUTER_RIB,
     }
 }

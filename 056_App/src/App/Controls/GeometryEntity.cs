@@ -241,7 +241,7 @@ namespace App.Controls
 
 		public bool IsVertical()
 		{
-			if (VectorMath.AreParallel(
+			if (VectorMath.IsParallel(
 									new Direction(0, 0, 1),
 									this.ComputeDirection
 				))

@@ -4,10 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace TFlex.Model.Model3D
 {
     /// <summary>The context of editing a fragment inside its assembly.</summary>
-    public class AssemblyContextData3D
+    public class AssemblyContextData3D : AssemblyContextData
     {
-        public Document AssemblyDocument { get; set; }
-
         public Document FragmentDocument { get; set; }
 
         public AffineTransformation FragmentTransformation { get; set; } = new AffineTransformation();
