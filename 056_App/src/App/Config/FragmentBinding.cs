@@ -949,11 +949,11 @@ namespace App.Config
 				{
 					if (t == false)
 					{
-						k.ProjectOntoPlane(m.AnchorEdge.Plane, s);
+						k.ProjectOntoPlane(m.AnchorEdge.Plane(), s);
 					}
 					else
 					{
-						k.ProjectOntoPlane(m.AnchorEdge.Plane, s);
+						k.ProjectOntoPlane(m.AnchorEdge.Plane(), s);
 					}
 				}
 				else
@@ -974,11 +974,11 @@ namespace App.Config
 					{
 						if (t == false)
 						{
-							l.ProjectOntoPlane(m.AnchorEdge.Plane, s);
+							l.ProjectOntoPlane(m.AnchorEdge.Plane(), s);
 						}
 						else
 						{
-							l.ProjectOntoPlane(m.AnchorEdge.Plane, s);
+							l.ProjectOntoPlane(m.AnchorEdge.Plane(), s);
 						}
 					}
 					else

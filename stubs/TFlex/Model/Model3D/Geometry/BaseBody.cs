@@ -75,5 +75,8 @@ namespace TFlex.Model.Model3D.Geometry
             box.Maximum = new Point3D(points.Max(p => p.X), points.Max(p => p.Y), points.Max(p => p.Z));
             return box;
         }
+
+        /// <summary>The vertices of the body (of a wire, in order along it).</summary>
+        public BaseVertices Vertices { get; set; } = new BaseVertices();
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>The vertices of a body, in order.</summary>
-    public class BaseVertices
+    public class BaseVertices : IEnumerable<BaseVertex>
     {
         private readonly List<BaseVertex> vertices;
 
@@ -16,5 +16,9 @@ namespace TFlex.Model.Model3D.Geometry
         public BaseVertex this[int index] => vertices[index];
 
         public int Length => vertices.Count;
+
+        public IEnumerator<BaseVertex> GetEnumerator() => vertices.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }
