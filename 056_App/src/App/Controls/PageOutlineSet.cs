@@ -298,16 +298,16 @@ namespace App.Controls
             {
                 var ellipse = proj.Geometry as EllipseGeometry;
                 // Each semi-axis is the length of the vector from the centre to its axis point.
-                majorR = new Point2D(ellipse.X1 - ellipse.CenterX, ellipse.Y1 - ellipse.CenterY).B();
-                minorR = new Point2D(ellipse.X2 - ellipse.CenterX, ellipse.Y2 - ellipse.CenterY).B();
+                majorR = new Point2D(ellipse.X1 - ellipse.CenterX, ellipse.Y1 - ellipse.CenterY).DistanceTo(new Point2D(0, 0));
+                minorR = new Point2D(ellipse.X2 - ellipse.CenterX, ellipse.Y2 - ellipse.CenterY).DistanceTo(new Point2D(0, 0));
                 centerX = ellipse.CenterX;
                 centerY = ellipse.CenterY;
             }
             else if (proj.GeometryType == ObjectGeometryType.EllipseArc)
             {
                 var ellipse = proj.Geometry as EllipseArcGeometry;
-                majorR = new Point2D(ellipse.X1 - ellipse.CenterX, ellipse.Y1 - ellipse.CenterY).B();
-                minorR = new Point2D(ellipse.X2 - ellipse.CenterX, ellipse.Y2 - ellipse.CenterY).B();
+                majorR = new Point2D(ellipse.X1 - ellipse.CenterX, ellipse.Y1 - ellipse.CenterY).DistanceTo(new Point2D(0, 0));
+                minorR = new Point2D(ellipse.X2 - ellipse.CenterX, ellipse.Y2 - ellipse.CenterY).DistanceTo(new Point2D(0, 0));
                 centerX = ellipse.CenterX;
                 centerY = ellipse.CenterY;
             }
