@@ -53,7 +53,7 @@ namespace App.Config {
 		}
 
 		private void BuildVertices() {
-			TFlex.Model.Model3D.Geometry.Point3D point3D = feature.PrimaryFrame.Context();
+			TFlex.Model.Model3D.Geometry.Point3D point3D = feature.PrimaryFrame.Origin;
 			TFlex.Model.Model3D.Geometry.BasePoint3D basePoint = firstElement.GetBasePoint();
 			TFlex.Model.Model3D.Geometry.BasePoint3D basePoint2 = secondElement.GetBasePoint();
 			// An element with no base point falls back to its anchor's axis origin.
