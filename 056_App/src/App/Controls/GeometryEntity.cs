@@ -274,10 +274,10 @@ namespace App.Controls
 			{
 				ArcEdge a1 = this as ArcEdge;
 				ArcEdge a2 = eq as ArcEdge;
-				if (DirectionUtil.Distance(a2.Index, a1.Index) > 0.00001)
+				if (a2.Index != a1.Index)
 					return false;
 
-				if (DirectionUtil.Distance(a2.IsReversed, a1.IsReversed) > 0.00001)
+				if (a2.IsReversed != a1.IsReversed)
 					return false;
 			}
 
