@@ -1002,22 +1002,22 @@ namespace App.Config
 				{
 					if (t == false)
 					{
-						k.ProjectOntoPlane(m.StartEdge.Plane, s);
+						k.ProjectOntoPlane(m.StartEdge.Plane(), s);
 					}
 					else
 					{
-						k.ProjectOntoPlane(m.ExtraEdge.Plane, s);
+						k.ProjectOntoPlane(m.ExtraEdge.Plane(), s);
 					}
 
 					if (n)
 					{
 						if (t == false)
 						{
-							l.ProjectOntoPlane(m.LastEdge.Plane, s);
+							l.ProjectOntoPlane(m.LastEdge.Plane(), s);
 						}
 						else
 						{
-							l.ProjectOntoPlane(m.EndEdge.Plane, s);
+							l.ProjectOntoPlane(m.EndEdge.Plane(), s);
 						}
 					}
 				}
@@ -1025,22 +1025,22 @@ namespace App.Config
 				{
 					if (t == false)
 					{
-						k.ProjectOntoPlane(m.ExtraEdge.Plane, s);
+						k.ProjectOntoPlane(m.ExtraEdge.Plane(), s);
 					}
 					else
 					{
-						k.ProjectOntoPlane(m.StartEdge.Plane, s);
+						k.ProjectOntoPlane(m.StartEdge.Plane(), s);
 					}
 
 					if (n)
 					{
 						if (t == false)
 						{
-							l.ProjectOntoPlane(m.EndEdge.Plane, s);
+							l.ProjectOntoPlane(m.EndEdge.Plane(), s);
 						}
 						else
 						{
-							l.ProjectOntoPlane(m.LastEdge.Plane, s);
+							l.ProjectOntoPlane(m.LastEdge.Plane(), s);
 						}
 					}
 				}
