@@ -19,6 +19,7 @@ using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using Contour = Geometry.Contour;
+using Orientation = App.Placement.Orientation;
 
 namespace Fragments
 {

@@ -13,6 +13,7 @@ using App.Fragments;
 using App.Model.Processing;
 using App.Placement;
 using Localization2;
+using Orientation = App.Placement.Orientation;
 
 namespace Fragments
 {
@@ -202,6 +203,40 @@ namespace Fragments
             }
         }
         #endregion       
+        /// <summary>
+        /// IXmlWriter's form of the export: the document WriteXml writes is put under parent as one
+        /// element, its root name followed by suffix as with the other IXmlWriter elements.
+        /// </summary>
+        public void AppendElement(XmlNode parent, string suffix = "")
+        {
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            using (XmlWriter writer = XmlWriter.Create(text))
+            {
+                WriteXml(writer);
+            }
+            XmlDocument export = new XmlDocument();
+            export.LoadXml(text.ToString());
+            XmlDocument owner = parent as XmlDocument ?? parent.OwnerDocument;
+            XmlElement element = owner.CreateElement(export.DocumentElement.Name + suffix);
+            foreach (XmlAttribute attribute in export.DocumentElement.Attributes)
+            {
+                element.Attributes.Append((XmlAttribute)owner.ImportNode(attribute, true));
+            }
+            foreach (XmlNode child in export.DocumentElement.ChildNodes)
+            {
+                element.AppendChild(owner.ImportNode(child, true));
+            }
+            parent.AppendChild(element);
+        }
+
+        /// <summary>
+        /// The builder only writes the export; it keeps no state that could be read back.
+        /// </summary>
+        public void AppendNodeContent(XmlNode node)
+        {
+            throw new NotSupportedException(nameof(ProjectionBuilder) + "." + nameof(AppendNodeContent));
+        }
+
         /// <summary>
         /// Writes the whole export document. Document state is saved and welds are hidden before
         /// any geometry is read, and the documents are restored on both the success and the failure

@@ -873,6 +873,15 @@ namespace App.Placement
 		/// кольцо.
 		/// </summary>
 		Ring = 0b_0000_0000_0000_1000,
+		/// <summary>
+		/// The side and corner flags the projection builder reads for the same bits: Left (the
+		/// origin corner) 1, Bottom 2, Right 4 and Top 8; Default is Left.
+		/// </summary>
+		Left = 1,
+		Bottom = 2,
+		Right = 4,
+		Top = 8,
+		Default = Left,
 	}
 	/// <summary>
 	/// Values run 0..13 in declaration order, with M and D names alternating.

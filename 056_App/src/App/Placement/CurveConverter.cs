@@ -5,6 +5,11 @@ using b;
 using Geometry;
 using c;
 using C;
+// The curve API this file reads is 032's: its line, circle and ellipse curves and Geometry2's segment.
+using LineData = Core.Line;
+using ArcEntity = Core.Circle;
+using EllipseData = Core.Ellipse;
+using Segment2 = Geometry2.Segment2;
 namespace App.Placement
 {
 	[Obfuscation(Exclude = false)]
