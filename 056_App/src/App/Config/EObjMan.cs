@@ -559,6 +559,10 @@ namespace App.Ranges
 		IPlaneFeature Create(Operation operation);
 		IPlaneFeature CreateFeature(Document document);
 	}
+}
+// A panel mode of another version; App.Ranges.PanelMode (PanelMode.cs) is the one 056's dialogs use.
+namespace App.Ranges.Legacy
+{
 	public enum PanelMode : int
 	{
 		/// <summary>
@@ -579,6 +583,9 @@ namespace App.Ranges
 		/// </summary>
 		FromPlane = 3,
 	}
+}
+namespace App.Ranges
+{
 	/// <summary>
 	/// Powers of two, so the values can be combined. Undefined = 0 is the empty set.
 	/// </summary>
@@ -874,6 +881,11 @@ namespace App.Placement
 		/// </summary>
 		Ring = 0b_0000_0000_0000_1000,
 	}
+}
+// The connector kinds and roles of another version (thread sizes, role codes): App.Placement's files use
+// others of the same names (App.Placement.Connectors, App.Placement.Profiles), so these keep a namespace of their own.
+namespace App.Placement.Legacy
+{
 	/// <summary>
 	/// Values run 0..13 in declaration order, with M and D names alternating.
 	/// </summary>
@@ -1013,6 +1025,9 @@ namespace App.Placement
 		/// </summary>
 		Kk = 17,
     }
+}
+namespace App.Placement
+{
 	/// <summary>
 	/// Positional measures, counts and texts. Their meaning depends on the profile kind.
 	/// </summary>

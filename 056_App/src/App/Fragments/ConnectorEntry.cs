@@ -1,3 +1,5 @@
+using ConnectorKind = App.Placement.Connectors.ConnectorKind;
+using ConnectorRoleType = App.Placement.Connectors.ConnectorRoleType;
 using System;
 using App.Geometry.Contracts;
 using App.Placement;

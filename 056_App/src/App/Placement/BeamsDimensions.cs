@@ -1,3 +1,5 @@
+using ConnectorKind = App.Placement.Profiles.ConnectorKind;
+using ConnectorRoleType = App.Placement.Connectors.ConnectorRoleType;
 using System;
 using App.Config;
 using App.Dialogs;

@@ -1,3 +1,4 @@
+using ConnectorKind = App.Placement.Connectors.ConnectorKind;
 using System.Collections.Generic;
 using a;
 using A;

@@ -1,3 +1,4 @@
+using ConnectorRoleType = App.Placement.Connectors.ConnectorRoleType;
 namespace App.Placement
 {
   /// <summary>

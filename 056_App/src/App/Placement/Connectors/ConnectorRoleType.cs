@@ -1,0 +1,27 @@
+namespace App.Placement.Connectors
+{
+    /// <summary>
+    /// Role of a connector (AngleHelper.MapElementKind, GetMaterialName, FragmentData.Grade).
+    /// </summary>
+    public enum ConnectorRoleType : int
+    {
+        None = 0,
+        Role01 = 1,
+        Role02 = 2,
+        Role03 = 3,
+        Role04 = 4,
+        Role05 = 5,
+        Role06 = 6,
+        Role07 = 7,
+        Role08 = 8,
+        Role09 = 9,
+        Role10 = 10,
+        Role11 = 11,
+        Role12 = 12,
+        Role13 = 13,
+        Role14 = 14,
+        Role15 = 15,
+        Role16 = 16,
+        Role17 = 17,
+    }
+}

@@ -1,0 +1,16 @@
+namespace App.Placement.Profiles
+{
+    /// <summary>
+    /// Position of a sectioned element (BeamsDimensions.Variant): how a bent profile's flanges lie.
+    /// Another version's enum of the same name as App.Placement.Connectors.ConnectorKind.
+    /// </summary>
+    public enum ConnectorKind : int
+    {
+        Default = 0,
+        ZetaUp = 1,
+        FlangesOut = 2,
+        FlangesIn = 3,
+        FlangesInReversed = 4,
+        Channel = 5,
+    }
+}
