@@ -379,6 +379,10 @@ namespace App.Ranges
 		/// </summary>
 		Y = 2,
 	}
+}
+// Corner/edge pairings of another version; App.Ranges.DisplayState (DisplayState.cs) is ViewController's.
+namespace App.Ranges.Legacy
+{
 	/// <summary>
 	/// There is no member with value 0, so default(DisplayState) is not a named value.
 	/// </summary>
@@ -411,6 +415,9 @@ namespace App.Ranges
 		/// </summary>
 		OppositeDlDr = 4,
 	}
+}
+namespace App.Ranges
+{
 	public enum LocationSource : int
 	{
 		/// <summary>
