@@ -379,6 +379,10 @@ namespace App.Ranges
 		/// </summary>
 		Y = 2,
 	}
+}
+// Corner/edge pairings of another version; App.Ranges.DisplayState (DisplayState.cs) is ViewController's.
+namespace App.Ranges.Legacy
+{
 	/// <summary>
 	/// There is no member with value 0, so default(DisplayState) is not a named value.
 	/// </summary>
@@ -411,6 +415,9 @@ namespace App.Ranges
 		/// </summary>
 		OppositeDlDr = 4,
 	}
+}
+namespace App.Ranges
+{
 	public enum LocationSource : int
 	{
 		/// <summary>
@@ -559,6 +566,10 @@ namespace App.Ranges
 		IPlaneFeature Create(Operation operation);
 		IPlaneFeature CreateFeature(Document document);
 	}
+}
+// A panel mode of another version; App.Ranges.PanelMode (PanelMode.cs) is the one 056's dialogs use.
+namespace App.Ranges.Legacy
+{
 	public enum PanelMode : int
 	{
 		/// <summary>
@@ -579,6 +590,9 @@ namespace App.Ranges
 		/// </summary>
 		FromPlane = 3,
 	}
+}
+namespace App.Ranges
+{
 	/// <summary>
 	/// Powers of two, so the values can be combined. Undefined = 0 is the empty set.
 	/// </summary>
@@ -883,6 +897,11 @@ namespace App.Placement
 		Top = 8,
 		Default = Left,
 	}
+}
+// The connector kinds and roles of another version (thread sizes, role codes): App.Placement's files use
+// others of the same names (App.Placement.Connectors, App.Placement.Profiles), so these keep a namespace of their own.
+namespace App.Placement.Legacy
+{
 	/// <summary>
 	/// Values run 0..13 in declaration order, with M and D names alternating.
 	/// </summary>
@@ -1022,6 +1041,9 @@ namespace App.Placement
 		/// </summary>
 		Kk = 17,
     }
+}
+namespace App.Placement
+{
 	/// <summary>
 	/// Positional measures, counts and texts. Their meaning depends on the profile kind.
 	/// </summary>
