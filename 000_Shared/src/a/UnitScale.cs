@@ -39,5 +39,9 @@ namespace a
 
         /// <summary>Whether the document has a text variable of that name.</summary>
         public static bool HasTextVariable(Document document, string name) => document?.FindVariable(name)?.IsText == true;
-    }
+    
+        /// <summary>The document's main LCS: the first coordinate system created in it that is its own (not a reference to another document's); null when it has none.</summary>
+        public static TFlex.Model.Model3D.LCS GetMainLcs(Document document) =>
+            document == null ? null : System.Linq.Enumerable.FirstOrDefault(TFlex.Model.Model3D.Document3D.GetLCSs(document), l => !(l is TFlex.Model.Model3D.ReferenceLCS));
+}
 }

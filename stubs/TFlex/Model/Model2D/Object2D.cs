@@ -12,5 +12,8 @@ namespace TFlex.Model.Model2D
 
         /// <summary>The box the object covers on its page.</summary>
         public abstract TFlex.Drawing.Rectangle BoundRect { get; }
-    }
+    
+        /// <summary>The page the object stands on.</summary>
+        public Page Page { get; set; }
+}
 }

@@ -17,5 +17,9 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The path's geometry: its reference point and its wire bodies.</summary>
         public PathGeometry Geometry { get; set; } = new PathGeometry(null);
-    }
+    
+        public Path3D() { }
+
+        public Path3D(Document document) : base(document) { }
+}
 }

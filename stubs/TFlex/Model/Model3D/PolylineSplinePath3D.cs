@@ -4,8 +4,10 @@ using TFlex.Model.Model3D.Geometry;
 namespace TFlex.Model.Model3D
 {
     /// <summary>A 3D path through points.</summary>
-    public class PolylineSplinePath3D : Path3D
+    public class PolylineSplinePath3D : SplinePath3D
     {
-        public Point3D[] Points { get; set; } = new Point3D[0];
+        public PolylineSplinePath3D() { }
+
+        public PolylineSplinePath3D(Document document) : base(document) { }
     }
 }

@@ -78,5 +78,27 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The vertices of the body (of a wire, in order along it).</summary>
         public BaseVertices Vertices { get; set; } = new BaseVertices();
-    }
+    
+        /// <summary>Where a point lies with regard to a body.</summary>
+        public enum Enclosure
+        {
+            Outside = 0,
+            OnBoundary = 1,
+            Inside = 2
+        }
+
+        /// <summary>Where the point lies with regard to the body, judged by the body's bound box (exact for boxes); Outside when the body has no points.</summary>
+        public Enclosure ContainsPoint(BasePoint3D point)
+        {
+            const double tolerance = 1e-9;
+            Box3D box = FindBoundBox();
+            if (box == null || point == null)
+                return Enclosure.Outside;
+            bool[] within = { point.X >= box.Minimum.X - tolerance && point.X <= box.Maximum.X + tolerance, point.Y >= box.Minimum.Y - tolerance && point.Y <= box.Maximum.Y + tolerance, point.Z >= box.Minimum.Z - tolerance && point.Z <= box.Maximum.Z + tolerance };
+            if (!within.All(w => w))
+                return Enclosure.Outside;
+            bool inner = point.X > box.Minimum.X + tolerance && point.X < box.Maximum.X - tolerance && point.Y > box.Minimum.Y + tolerance && point.Y < box.Maximum.Y - tolerance && point.Z > box.Minimum.Z + tolerance && point.Z < box.Maximum.Z - tolerance;
+            return inner ? Enclosure.Inside : Enclosure.OnBoundary;
+        }
+}
 }

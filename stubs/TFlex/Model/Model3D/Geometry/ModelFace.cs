@@ -26,5 +26,12 @@ namespace TFlex.Model.Model3D.Geometry
             BasePlaneSurface plane = (Surface ?? Geometry.Surface) as BasePlaneSurface;
             return plane?.Plane.PointProjection(point);
         }
-    }
+    
+        /// <summary>The parameter range of the face's surface; null when none is known (the whole surface).</summary>
+        public UVBox UVBox { get; set; }
+
+        /// <summary>Intersects the face's surface with another surface (see BaseSurface.IntersectSurface).</summary>
+        public IntersectSurfaceData IntersectSurface(BaseSurface other, bool useBox, BaseBox box, bool useOwnRange, UVBox ownRange, bool useOtherRange, UVBox otherRange, bool usePoint, BasePoint3D point) =>
+            (Surface ?? Geometry.Surface)?.IntersectSurface(other, useBox, box, useOwnRange, ownRange, useOtherRange, otherRange, usePoint, point as Point3D);
+}
 }

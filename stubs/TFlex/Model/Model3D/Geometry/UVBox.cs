@@ -3,7 +3,7 @@
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>A range of surface parameters: U from the first to the third value, V from the second to the fourth.</summary>
-    public struct UVBox
+    public class UVBox
     {
         private readonly double uMin;
 
