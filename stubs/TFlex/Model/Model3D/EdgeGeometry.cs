@@ -9,12 +9,12 @@ namespace TFlex.Model.Model3D
         public ModelCurve Curve { get; set; }
 
         /// <summary>The direction of a straight edge; null for a curve.</summary>
-        public Direction LineDirection { get; set; }
+        public ModelDirection LineDirection { get; set; }
 
         /// <summary>The centre point of a circle or ellipse edge.</summary>
         public BasePoint3D CurvePoint { get; set; }
 
         /// <summary>The direction of a straight edge (its line direction); null for a curve.</summary>
-        public Direction Direction { get => LineDirection; set => LineDirection = value; }
+        public Direction Direction { get => LineDirection; set => LineDirection = value as ModelDirection ?? (value == null ? null : new ModelDirection(value)); }
     }
 }

@@ -10,9 +10,9 @@ namespace TFlex.Model.Model3D
 
         public BaseSurface Surface { get; set; }
 
-        public Direction PlaneDirection { get; set; }
+        public ModelDirection PlaneDirection { get; set; }
 
         /// <summary>The direction of a planar face: its plane's direction.</summary>
-        public Direction Direction { get => PlaneDirection; set => PlaneDirection = value; }
+        public Direction Direction { get => PlaneDirection; set => PlaneDirection = value as ModelDirection ?? (value == null ? null : new ModelDirection(value)); }
     }
 }

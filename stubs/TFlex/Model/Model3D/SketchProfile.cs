@@ -36,7 +36,7 @@ namespace TFlex.Model.Model3D
                 body.Edges = body.Edges.Append(edge).ToArray();
             }
             var face = new ModelFace();
-            face.Geometry.PlaneDirection = new Direction(plane.Normal);
+            face.Geometry.PlaneDirection = new ModelDirection(plane.Normal);
             body.Faces.Add(face);
             List<Point3D> points = body.Edges.SelectMany(e => e.Points).ToList();
             BaseBox box = points.Count == 0 ? new BaseBox() : new BaseBox

@@ -40,7 +40,7 @@ namespace TFlex.Model.Model3D
                         foreach (ModelFace face in contour[i].Faces)
                         {
                             var turned = new ModelFace();
-                            turned.Geometry.PlaneDirection = new Direction(face.Geometry.PlaneDirection * sign);
+                            turned.Geometry.PlaneDirection = new ModelDirection(face.Geometry.PlaneDirection * sign);
                             body.Faces.Add(turned);
                         }
                         body.Edges = body.Edges.Concat(contour[i].Edges).ToArray();
