@@ -898,7 +898,7 @@ namespace App.Config
       view.PointToRay(x, y, ref position, ref direction);
       Point3D hitPoint = (Point3D) null;
       double hitDistance = 0.0;
-      Operation.RayTest(operation, (ValueType) position, (ValueType) direction, ref hitPoint, ref hitDistance);
+      Operation.RayTest(operation, position, direction, ref hitPoint, ref hitDistance);
       return hitPoint;
     }
 
@@ -1845,12 +1845,12 @@ namespace App.Config
       yAxisNode.Z = (Parameter) (plane.Origin.Z / factor + plane.XAxis.CrossProduct(plane.Normal).Z / factor);
       ((ModelObject) yAxisNode).Regenerate(true);
       PolylineSplinePath3D normalPath = new PolylineSplinePath3D(document);
-      ((GeometricArray) ((SplinePath3D) normalPath).Points).Add((Geometry) ((Node3D) originNode).Geometry.Point);
-      ((GeometricArray) ((SplinePath3D) normalPath).Points).Add((Geometry) ((Node3D) normalNode).Geometry.Point);
+      ((GeometricArray) ((SplinePath3D) normalPath).Points).Add((TFlex.Model.Model3D.Geometry.Geometry) ((Node3D) originNode).Geometry.Point);
+      ((GeometricArray) ((SplinePath3D) normalPath).Points).Add((TFlex.Model.Model3D.Geometry.Geometry) ((Node3D) normalNode).Geometry.Point);
       ((ModelObject) normalPath).Regenerate(true);
       PolylineSplinePath3D xAxisPath = new PolylineSplinePath3D(document);
-      ((GeometricArray) ((SplinePath3D) xAxisPath).Points).Add((Geometry) ((Node3D) originNode).Geometry.Point);
-      ((GeometricArray) ((SplinePath3D) xAxisPath).Points).Add((Geometry) ((Node3D) xAxisNode).Geometry.Point);
+      ((GeometricArray) ((SplinePath3D) xAxisPath).Points).Add((TFlex.Model.Model3D.Geometry.Geometry) ((Node3D) originNode).Geometry.Point);
+      ((GeometricArray) ((SplinePath3D) xAxisPath).Points).Add((TFlex.Model.Model3D.Geometry.Geometry) ((Node3D) xAxisNode).Geometry.Point);
       ((ModelObject) xAxisPath).Regenerate(true);
       ((ModelObject) new OnPointsWorkplane(document)
       {

@@ -15,8 +15,6 @@ namespace TFlex.Model.Model3D
 
         public void Add(TFlex.Model.Model3D.Geometry.Geometry item) => items.Add(item);
 
-        public void Add(TFlex.Model.Model3D.Geometry.BasePoint3D point) => items.Add(point);
-
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 }

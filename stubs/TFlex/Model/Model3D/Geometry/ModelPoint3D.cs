@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>A point in model space.</summary>
-    public class ModelPoint3D
+    public class ModelPoint3D : Geometry
     {
         public ModelPoint3D(double x, double y, double z)
         {
