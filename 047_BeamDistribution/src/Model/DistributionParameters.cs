@@ -176,9 +176,9 @@ namespace BeamDistribution
                 axisZ = (axisZ * System.Math.Cos(angle) + axisX.CrossProduct(axisZ) * System.Math.Sin(angle)).NormalizedVector();
                 var lcs = new TFlex.Model.Model3D.LCS(target);
                 lcs.Geometry.Origin = beamStarts[index];
-                lcs.Geometry.DirectionX = axisX;
-                lcs.Geometry.DirectionZ = axisZ;
-                lcs.Geometry.DirectionY = axisZ.CrossProduct(axisX);
+                lcs.Geometry.DirectionX = new TFlex.Model.Model3D.Geometry.ModelDirection(axisX);
+                lcs.Geometry.DirectionZ = new TFlex.Model.Model3D.Geometry.ModelDirection(axisZ);
+                lcs.Geometry.DirectionY = new TFlex.Model.Model3D.Geometry.ModelDirection(axisZ.CrossProduct(axisX));
                 var fragment = new TFlex.Model.Model3D.Fragment3D(BeamProfile?.Profile?.FilePath, target)
                 {
                     MaterialName = BeamProfile?.Material

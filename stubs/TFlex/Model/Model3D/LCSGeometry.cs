@@ -8,11 +8,11 @@ namespace TFlex.Model.Model3D
     {
         public BasePoint3D Origin { get; set; } = new BasePoint3D(0, 0, 0);
 
-        public BaseDirection DirectionX { get; set; } = new BaseDirection(1, 0, 0);
+        public ModelDirection DirectionX { get; set; } = new ModelDirection(1, 0, 0);
 
-        public BaseDirection DirectionY { get; set; } = new BaseDirection(0, 1, 0);
+        public ModelDirection DirectionY { get; set; } = new ModelDirection(0, 1, 0);
 
-        public BaseDirection DirectionZ { get; set; } = new BaseDirection(0, 0, 1);
+        public ModelDirection DirectionZ { get; set; } = new ModelDirection(0, 0, 1);
 
         public Axis AxisX => new Axis(Origin, DirectionX);
 

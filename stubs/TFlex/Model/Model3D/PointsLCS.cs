@@ -21,13 +21,13 @@ namespace TFlex.Model.Model3D
         public BaseDirection DirectionToAxisX
         {
             get => Geometry.DirectionX;
-            set => Geometry.DirectionX = value;
+            set => Geometry.DirectionX = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
         }
 
         public BaseDirection DirectionToAxisY
         {
             get => Geometry.DirectionY;
-            set => Geometry.DirectionY = value;
+            set => Geometry.DirectionY = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
         }
 
         public ModelPoint3D PointToAxisX { get; set; }
@@ -38,18 +38,18 @@ namespace TFlex.Model.Model3D
         public override void Regenerate(bool full)
         {
             if (PointToAxisX != null)
-                Geometry.DirectionX = (new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector();
+                Geometry.DirectionX = new ModelDirection((new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector());
             if (PointToAxisY != null)
-                Geometry.DirectionY = (new Point3D(PointToAxisY) - Geometry.Origin).NormalizedVector();
+                Geometry.DirectionY = new ModelDirection((new Point3D(PointToAxisY) - Geometry.Origin).NormalizedVector());
             if (turnedAroundY)
             {
-                Geometry.DirectionX = -Geometry.DirectionX;
-                Geometry.DirectionZ = -Geometry.DirectionZ;
+                Geometry.DirectionX = new ModelDirection(-Geometry.DirectionX);
+                Geometry.DirectionZ = new ModelDirection(-Geometry.DirectionZ);
             }
             if (turnedAroundZ)
             {
-                Geometry.DirectionX = -Geometry.DirectionX;
-                Geometry.DirectionY = -Geometry.DirectionY;
+                Geometry.DirectionX = new ModelDirection(-Geometry.DirectionX);
+                Geometry.DirectionY = new ModelDirection(-Geometry.DirectionY);
             }
         }
 
@@ -68,7 +68,7 @@ namespace TFlex.Model.Model3D
         {
             BaseDirection x = Geometry.DirectionX;
             Geometry.DirectionX = Geometry.DirectionY;
-            Geometry.DirectionY = new BaseDirection(-x.X, -x.Y, -x.Z);
+            Geometry.DirectionY = new ModelDirection(-x.X, -x.Y, -x.Z);
         }
     
         /// <summary>Turns the axes a quarter turn about X: Y takes Z's direction, Z the opposite of Y's.</summary>
@@ -76,7 +76,7 @@ namespace TFlex.Model.Model3D
         {
             BaseDirection y = Geometry.DirectionY;
             Geometry.DirectionY = Geometry.DirectionZ;
-            Geometry.DirectionZ = new BaseDirection(-y.X, -y.Y, -y.Z);
+            Geometry.DirectionZ = new ModelDirection(-y.X, -y.Y, -y.Z);
         }
 }
 }
