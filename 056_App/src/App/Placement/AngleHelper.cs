@@ -226,7 +226,7 @@ public static class AngleHelper
         // the other. If either one fails, the binding is left as it is.
         try
         {
-          lcs1 = App.Config.VectorMath.A(aHookPlane2, App.Config.TextResources.LabelFour);
+          lcs1 = App.Config.VectorMath.FindLcs(aHookPlane2, App.Config.TextResources.LabelFour);
         }
         catch (System.Exception ex)
         {
@@ -234,7 +234,7 @@ public static class AngleHelper
         }
         try
         {
-          lcs2 = App.Config.VectorMath.A(aHookPlane2, App.Config.TextResources.LabelFive);
+          lcs2 = App.Config.VectorMath.FindLcs(aHookPlane2, App.Config.TextResources.LabelFive);
         }
         catch (System.Exception ex)
         {
@@ -248,11 +248,11 @@ public static class AngleHelper
 
           if (p1.Z < p2.Z)
           {
-            aHookPlane2 = App.Config.FragmentBinding.Create(aHookPlane2.GetAnchor().Context.a(), new TFlex.Model.Model3D.Geometry.Point3D(p1)); // новый объект со смещением
+            aHookPlane2 = App.Config.FragmentBinding.Create(aHookPlane2.GetAnchor().Context.Fragment, new TFlex.Model.Model3D.Geometry.Point3D(p1)); // новый объект со смещением
           }
           else
           {
-            aHookPlane2 = App.Config.FragmentBinding.Create(aHookPlane2.GetAnchor().Context.a(), new TFlex.Model.Model3D.Geometry.Point3D(p2));
+            aHookPlane2 = App.Config.FragmentBinding.Create(aHookPlane2.GetAnchor().Context.Fragment, new TFlex.Model.Model3D.Geometry.Point3D(p2));
           }
         }
       }
@@ -261,11 +261,11 @@ public static class AngleHelper
       if (aIntersection != null)
       {
         TFlex.Model.Model3D.Geometry.ModelDirection dirZ;
-        dirZ = aHookPlane1.GetAnchor().Context.d().Geometry.DirectionZ;
+        dirZ = aHookPlane1.GetAnchor().Context.MainLcs.Geometry.DirectionZ;
 
         // A positive dot product means the end face normal points the same way as the first
         // plane's Z axis.
-        double d2r = AngleHelper.DotProduct(aIntersection.EndEdge.C().Normal, new TFlex.Model.Model3D.Geometry.Direction(dirZ));
+        double d2r = AngleHelper.DotProduct(aIntersection.EndEdge.Plane().Normal, new TFlex.Model.Model3D.Geometry.Direction(dirZ));
         if (d2r > 0)
         {
           // нормаль грани направлена вдоль оси Z первой плоскости
@@ -275,8 +275,8 @@ public static class AngleHelper
         // Returns π/2 minus the angle between the two face normals, so perpendicular normals give
         // 0 and parallel normals give π/2. The value is in radians, but it goes to
         // NormalizeAngleAlternate, whose parameter is named aDeg.
-        return AngleHelper.NormalizeAngleAlternate(0 - AngleHelper.AngleBetween(aIntersection.StartEdge.C().Normal,
-                          aIntersection.EndEdge.C().Normal)
+        return AngleHelper.NormalizeAngleAlternate(0 - AngleHelper.AngleBetween(aIntersection.StartEdge.Plane().Normal,
+                          aIntersection.EndEdge.Plane().Normal)
                        + (Math.PI / 2));
       }
       // When the planes have no contact, 0 is returned and the flag stays 0.
@@ -453,7 +453,7 @@ public static class AngleHelper
                 Start1 = aPlaceOfHookParallel1.GetAnchor().GetOriginPoint();
             }
 
-            App.Dialogs.BodyBase cosA1 = aPlaceOfHookParallel1.GetAnchor().FitToPlane(Vector.AnchorEdge.C(), Start1);
+            App.Dialogs.BodyBase cosA1 = aPlaceOfHookParallel1.GetAnchor().FitToPlane(Vector.AnchorEdge.Plane(), Start1);
         if (cosA1 != null)
         {
           aValAngleStart1 = cosA1.Height;
@@ -473,7 +473,7 @@ public static class AngleHelper
                 Start1 = aPlaceOfHookParallel1.GetAnchor().GetOriginPoint();
             }
 
-            cosA1 = aPlaceOfHookParallel2.GetAnchor().FitToPlane(Vector.AnchorEdge.C(), Start1);
+            cosA1 = aPlaceOfHookParallel2.GetAnchor().FitToPlane(Vector.AnchorEdge.Plane(), Start1);
         if (cosA1 != null)
         {
           aValAngleStart2 = cosA1.Height;

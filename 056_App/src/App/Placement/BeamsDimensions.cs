@@ -931,7 +931,7 @@ namespace App.Placement {
         {
             ProfileSpec copy = new ProfileSpec();
             // Position must be set before cloning, because its coordinates are read here.
-            copy.Position = new Point2D(this.Position.A(), this.Position.a());
+            copy.Position = new Point2D(this.Position.X, this.Position.Y);
             copy.Offset = this.Offset;
             copy.Category = this.Category;
             copy.Tag = this.Tag;
@@ -950,7 +950,7 @@ namespace App.Placement {
         /// </summary>
         internal bool IsEquivalentTo(ProfileSpec other)
         {
-            if (this.Position.a(other.Position) > Tolerance.B())
+            if (this.Position.DistanceTo(other.Position) > Tolerance.B())
             {
                 return false;
             }
