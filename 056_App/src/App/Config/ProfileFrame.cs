@@ -91,7 +91,7 @@ namespace App.Config
             // The caller's origin overrides the LCS origin that CalcContourAxises placed on the
             // axis.
             if (_LocationOrigin != null && _OriginAxis != null) {
-                _OriginAxis.Origin = _LocationOrigin;
+                _OriginAxis.Origin = new Point3D(_LocationOrigin);
             }
 
         }
@@ -137,7 +137,7 @@ namespace App.Config
                 }
 
                 if (_LocationOrigin != null && _OriginAxis != null) {
-                    _OriginAxis.Origin = _LocationOrigin;
+                    _OriginAxis.Origin = new Point3D(_LocationOrigin);
                 }
             }
         }
@@ -173,7 +173,7 @@ namespace App.Config
 
             // _OriginAxis is set only inside CalcContourAxises, which is reached only when a
             // target LCS exists.
-            _OriginAxis.Origin = _LocationOrigin == null ? _OriginAxis.Origin : _LocationOrigin;
+            _OriginAxis.Origin = _LocationOrigin == null ? _OriginAxis.Origin : new Point3D(_LocationOrigin);
         }
         #endregion Constructor
 
@@ -196,12 +196,12 @@ namespace App.Config
 
             // The collected corners are moved along the axis by height and replace the box, which
             // is always sized to four points here.
-            Geometry2.Matrix res = (Geometry2.Matrix)new c.Transform((Geometry2.Vector)axis.Origin, (Geometry2.Vector)axis.Direction, height) * temp;
+            Geometry2.Matrix res = (Geometry2.Matrix)new Shapes.TransformMatrix((Geometry2.Vector)axis.Origin, (Geometry2.Vector)axis.Direction, height) * temp;
             _BoxPoints = new Point3D[4];
             _ContourAxises = new List<Axis>();
             _ContourLines = new List<PlaneIntersector>();
-            for (int index = 0; index < res.A(); index++) {
-                Point3D point = (Point3D)res.A(index);
+            for (int index = 0; index < res.RowCount(); index++) {
+                Point3D point = (Point3D)res.GetColumn(index);
                 if ((BasePoint3D)point != null) {
                     _BoxPoints[index] = point;
                 }
@@ -214,7 +214,7 @@ namespace App.Config
             CalcContourLines();
 
             if (_LocationOrigin != null) {
-                _OriginAxis.Origin = _LocationOrigin;
+                _OriginAxis.Origin = new Point3D(_LocationOrigin);
             }
         }
 

@@ -308,7 +308,7 @@ namespace App.Geometry.Contracts
 		/// </summary>
 		public static void ApplyOperationResult(IProfileSource source, IFeatureElement element, Document document)
 		{
-			uint num = element.FragmentId;
+			uint num = element.FragmentId();
 			if (num == 0u)
 			{
 				return;
@@ -341,7 +341,7 @@ namespace App.Geometry.Contracts
 					ModelObject objectById2 = document.GetObjectById(dm.OwnerId);
 					if (objectById2 != null)
 					{
-						((IStore<ParameterId>)profileOperation).A((ModelObject.Reference)objectById2, ParameterId.Offset);
+						((IStore<ParameterId>)profileOperation).Bind((ModelObject.Reference)objectById2, ParameterId.Offset);
 						element.UpdateFeature(false);
 					}
 				}
@@ -388,7 +388,7 @@ namespace App.Geometry.Contracts
 				seo = operation;
 				return result;
 			}
-			ModelAttributes attributes = so.GetAttributes();
+			Attributes attributes = so.GetAttributes();
 			if (attributes != null)
 			{
 				string textAttribute = attributes.GetTextAttribute(OperationBase.SourceTag);
@@ -605,7 +605,7 @@ namespace App.Geometry.Contracts
 		/// </summary>
 		public static Point3D IntersectAxis(FloatVector p0, FloatVector n, IFeatureElement op)
 		{
-			return op.Builder.GetStartInterval().A(new Axis(new Point3D(p0.x, p0.y, p0.z), new Direction(n.x, n.y, n.z)))[0];
+			return op.Builder().GetStartInterval().NearestPoints(new Axis(new Point3D(p0.x, p0.y, p0.z), new Direction(n.x, n.y, n.z)))[0];
 		}
 
 		/// <summary>
@@ -614,7 +614,7 @@ namespace App.Geometry.Contracts
 		/// </summary>
 		public static IDimensionSet ReadProfileParameters(Fragment3D f)
 		{
-			ParameterSet parameterSet = new ParameterSet();
+			App.Fragments.ParameterSet parameterSet = new App.Fragments.ParameterSet();
 			double? realProperty = f.GetRealProperty(FragmentHelper.LookupKey001);
 			double? realProperty2 = f.GetRealProperty(FragmentHelper.LookupKey002);
 			double? realProperty3 = f.GetRealProperty(FragmentHelper.LookupKey003);
