@@ -129,5 +129,8 @@ namespace C
                 points.Add(new Point3D(Origin.X + d.X * t, Origin.Y + d.Y * t, Origin.Z + d.Z * t));
             return points.ToArray();
         }
+
+        /// <summary>The tangent line at the given parameter.</summary>
+        public Axis AxisAtParameter(double parameter) => new Axis(PointAt(parameter), Curve.Tangent(parameter));
     }
 }

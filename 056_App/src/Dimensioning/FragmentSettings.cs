@@ -641,27 +641,27 @@ namespace Dimensioning
 
       // A level counts as linked when the operation's text attribute for that level differs from
       // the CachedText004 value. The same attribute text is parsed below as an object id.
-      var _is_FrP1 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.zy) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP1 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.TopNut1) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasLoadBearingFragment(_is_FrP1);
-      var _is_FrP2 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.zZ) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP2 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.TopNut2) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasBuildingStructureFragment(_is_FrP2);
-      var _is_FrP3 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.zz) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP3 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.TopWasher1) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasBuildingElementFragment(_is_FrP3);
-      var _is_FrP4 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAA) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP4 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.TopWasher2) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasStructuralElementFragment(_is_FrP4);
-      var _is_FrP5 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAa) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP5 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.Bolt) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasBuildingElementPartFragment(_is_FrP5);
-      var _is_FrP6 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAB) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP6 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.UpWasher1) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasStructuralElementPartFragment(_is_FrP6);
-      var _is_FrP7 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAb) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP7 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.UpWasher2) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasComponentFragment(_is_FrP7);
-      var _is_FrP8 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAC) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP8 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomWasher1) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasAssemblyFragment(_is_FrP8);
-      var _is_FrP9 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAc) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP9 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomWasher2) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasSubassemblyFragment(_is_FrP9);
-      var _is_FrP10 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAD) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP10 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomNut1) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasPartFragment(_is_FrP10);
-      var _is_FrP11 = operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAd) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
+      var _is_FrP11 = operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomNut2) + ResourceStrings.anI()) != ResourceStrings.CachedText004();
       result.SetHasWorkshopPartFragment(_is_FrP11);
 
       if (result.HasLoadBearingFragment())
@@ -669,35 +669,35 @@ namespace Dimensioning
         // ObjectId.Parse is applied to the same attribute text that set the flag. The lookup
         // result is used only if it is a Fragment3D; anything else leaves the default designation
         // in place.
-        Fragment3D _fr1 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.zy) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr1 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.TopNut1) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr1 != null)
           result.SetLoadBearingDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr1.FilePath));
       }
 
       if (result.HasBuildingStructureFragment())
       {
-        Fragment3D _fr2 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.zZ) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr2 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.TopNut2) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr2 != null)
           result.SetBuildingStructureDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr2.FilePath));
       }
 
       if (result.HasBuildingElementFragment())
       {
-        Fragment3D _fr3 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.zz) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr3 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.TopWasher1) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr3 != null)
           result.SetBuildingElementDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr3.FilePath));
       }
 
       if (result.HasStructuralElementFragment())
       {
-        Fragment3D _fr4 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAA) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr4 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.TopWasher2) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr4 != null)
           result.SetStructuralElementDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr4.FilePath));
       }
 
       if (result.HasBuildingElementPartFragment())
       {
-        Fragment3D _fr5 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAa) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr5 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.Bolt) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr5 != null)
         {
           result.SetPaintThickness(DocumentValues.FindFragmentParameter(_fr5).Value);
@@ -733,37 +733,37 @@ namespace Dimensioning
 
       if (result.HasStructuralElementPartFragment())
       {
-        Fragment3D _fr6 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAB) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr6 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.UpWasher1) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr6 != null)
           result.SetStructuralElementPartDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr6.FilePath));
       }
       if (result.HasComponentFragment())
       {
-        Fragment3D _fr7 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAb) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr7 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.UpWasher2) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr7 != null)
           result.SetComponentDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr7.FilePath));
       }
       if (result.HasAssemblyFragment())
       {
-        Fragment3D _fr8 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAC) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr8 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomWasher1) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr8 != null)
           result.SetAssemblyDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr8.FilePath));
       }
       if (result.HasSubassemblyFragment())
       {
-        Fragment3D _fr9 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAc) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr9 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomWasher2) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr9 != null)
           result.SetSubassemblyDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr9.FilePath));
       }
       if (result.HasPartFragment())
       {
-        Fragment3D _fr10 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAD) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr10 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomNut1) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr10 != null)
           result.SetPartDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr10.FilePath));
       }
       if (result.HasWorkshopPartFragment())
       {
-        Fragment3D _fr11 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAd) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr11 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomNut2) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr11 != null)
           result.SetWorkshopPartDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr11.FilePath));
       }
@@ -771,13 +771,13 @@ namespace Dimensioning
       // attributes, so it sets the same designations again.
       if (result.HasPartFragment())
       {
-        Fragment3D _fr10 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAD) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr10 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomNut1) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr10 != null)
           result.SetPartDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr10.FilePath));
       }
       if (result.HasWorkshopPartFragment())
       {
-        Fragment3D _fr11 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(AttributeNames.A<AttributeKey>(AttributeKey.aAd) + ResourceStrings.anI()))) as Fragment3D;
+        Fragment3D _fr11 = operation.Document.GetObjectById(ObjectId.Parse(operation.GetAttributes().GetTextAttribute(global::App.Extensions.EnumExtensions.GetDescription(AttributeKey.BottomNut2) + ResourceStrings.anI()))) as Fragment3D;
         if (_fr11 != null)
           result.SetWorkshopPartDesignation(DocumentValues.LoadDocumentInfoFromPath(_fr11.FilePath));
       }

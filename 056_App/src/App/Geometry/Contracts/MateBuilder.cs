@@ -209,9 +209,9 @@ namespace App.Geometry.Contracts
 		{
 			INotchDefinition result = null;
 			var probe = new FaceProbe(face);
-			Point3DPair extent = element.Builder.MeasureExtent((IPointSolver)probe);
-			double startParameter = element.Builder.Axis.ParameterAt(extent.Start);
-			double endParameter = element.Builder.Axis.ParameterAt(extent.End);
+			Point3DPair extent = element.Builder().FindExtremePoints((IPointSolver)probe);
+			double startParameter = element.Builder().GetStartInterval().ParameterAt(extent.Start);
+			double endParameter = element.Builder().GetStartInterval().ParameterAt(extent.End);
 			// Section sampling range over the axis parameter, padded by 0.5 on each side; it
 			// covers the measured extent and always includes parameter 0.
 			double from = -0.5;
@@ -229,7 +229,7 @@ namespace App.Geometry.Contracts
 
 			double nearest = double.MaxValue;
 			BasePoint3D point = null;
-			Axis2 axis = element.Builder.Axis;
+			Axis2 axis = element.Builder().GetStartInterval();
 			// First tries an exact curve/surface intersection over an unbounded interval; sections
 			// are sampled only when that finds nothing.
 			IntersectCurveSurfaceData hits = face.Surface.IntersectCurve(axis.Curve, new Interval(double.MinValue, double.MaxValue), false, (BaseBox)null);
@@ -237,7 +237,7 @@ namespace App.Geometry.Contracts
 			{
 				for (uint i = 0u; i < hits.Length; i++)
 				{
-					double parameter = element.Builder.Axis.ParameterAt(hits[i].Coord);
+					double parameter = element.Builder().GetStartInterval().ParameterAt(hits[i].Coord);
 					// Keeps the hit nearest the axis origin by absolute parameter; with <= a later
 					// equally near hit wins.
 					if (Math.Abs(parameter) <= Math.Abs(nearest))
@@ -249,12 +249,12 @@ namespace App.Geometry.Contracts
 			}
 			else
 			{
-				foreach (PlaneBoundSet section in element.Builder.GetSections(from, to))
+				foreach (PlaneBoundSet section in element.Builder().BuildBoundsBetween(from, to))
 				{
 					UV? uv = section.FindSurfacePoint(face.Surface);
 					if (!uv.HasValue) continue;
 					Point3D surfacePoint = face.Surface.Eval(uv.Value);
-					double parameter = element.Builder.Axis.ParameterAt((BasePoint3D)surfacePoint);
+					double parameter = element.Builder().GetStartInterval().ParameterAt((BasePoint3D)surfacePoint);
 					if (Math.Abs(parameter) <= Math.Abs(nearest))
 					{
 						nearest = parameter;
@@ -286,14 +286,14 @@ namespace App.Geometry.Contracts
 		{
 			// The coordinate system's planes may not be built yet; ZxPlane serves as the check
 			// before any use of the coordinate system's directions.
-			if (element.Builder.CoordinateSystem.ZxPlane == null)
+			if (element.Builder().CoordinateSystem.ZxPlane == null)
 			{
-				element.Builder.CoordinateSystem.RebuildPlanesAndAxes();
+				element.Builder().CoordinateSystem.RebuildPlanesAndAxes();
 			}
 			// (a × c) × c gives a direction perpendicular to the cylinder axis, lying in the plane
 			// of the member axis and the cylinder axis.
-			Direction across = element.Builder.Axis.Direction.CrossProduct(cylinder.Axis.Direction).CrossProduct(cylinder.Axis.Direction);
-			Point3D[] axisPoints = element.Builder.Axis.NearestPoints(new Axis(cylinder.Axis));
+			Direction across = element.Builder().GetStartInterval().Direction.CrossProduct(cylinder.Axis.Direction).CrossProduct(cylinder.Axis.Direction);
+			Point3D[] axisPoints = element.Builder().GetStartInterval().NearestPoints(new Axis(cylinder.Axis));
 			// The nearest point found on the member axis is overwritten with the cylinder axis
 			// origin, so the plane passes through the cylinder axis.
 			axisPoints[0] = new Point3D(cylinder.Axis.Origin);
@@ -305,7 +305,7 @@ namespace App.Geometry.Contracts
 			double shift = 0d;
 			double rotation = 0d;
 
-			var reference = new MateSectionPlane(new Plane(element.Builder.Axis.Origin, element.Builder.Axis.Direction, element.Builder.CoordinateSystem.DirectionZ));
+			var reference = new MateSectionPlane(new Plane(element.Builder().GetStartInterval().Origin, element.Builder().GetStartInterval().Direction, element.Builder().CoordinateSystem.DirectionZ));
 			BaseDirection cylinderDirection = cylinder.Axis.Direction;
 			// The cylinder direction is flipped into the reference plane's half-space so that tilt
 			// is measured against a consistent sense.
@@ -365,13 +365,13 @@ namespace App.Geometry.Contracts
 					break;
 			}
 
-			Point3D[] axisHits = element.Builder.Axis.NearestPoints(new Axis(cylinder.Axis));
-			Point3D[] surfaceHits = element.Builder.Axis.NearestPoints(cylinder);
+			Point3D[] axisHits = element.Builder().GetStartInterval().NearestPoints(new Axis(cylinder.Axis));
+			Point3D[] surfaceHits = element.Builder().GetStartInterval().NearestPoints(cylinder);
 			// The depth direction is the local -Z axis turned by rotation about local X, with its
 			// Y component mirrored, then mapped to global coordinates.
 			var turn = new global::Core.AxisRotationMatrix(new Geometry2.Vector(new double[] { 1d, 0d, 0d }), rotation);
 			Geometry2.Vector rotated = new Geometry2.Vector(new double[] { 0d, 0d, -1d, 0d }) * (Geometry2.Matrix)turn;
-			Direction depthDirection = element.Builder.CoordinateSystem.ToGlobalDirection(new Direction(rotated.Component(0), -rotated.Component(1), rotated.Component(2)));
+			Direction depthDirection = element.Builder().CoordinateSystem.ToGlobalDirection(new Direction(rotated[0], -rotated[1], rotated[2]));
 			// Depth is the distance from the nearest point on the cylinder axis to the nearest
 			// point on the cylinder surface, measured along that direction.
 			double depth = new Axis2((BasePoint3D)axisHits[0], depthDirection.NormalizedVector()).ParameterAt((BasePoint3D)surfaceHits[0]);
@@ -397,15 +397,15 @@ namespace App.Geometry.Contracts
 		private static INotchDefinition GetPlaneConstraint(IFeatureElement element, BasePlane plane, double offset = 0d)
 		{
 			Direction normal = element.Placement.Normal.NormalizedVector();
-			BasePoint3D origin = element.OriginPoint;
-			Direction axisDirection = element.Builder.Axis.Direction.NormalizedVector();
+			BasePoint3D origin = element.OriginPoint();
+			Direction axisDirection = element.Builder().GetStartInterval().Direction.NormalizedVector();
 			double alignment = axisDirection.NormalizedVector() * plane.Normal.NormalizedVector();
 			// Output parameters take precedence over the input parameters when present; both are
 			// cloned so the element's own set is not changed.
-			IDimensionSet dimensions = element.InputParameters.Clone();
-			if (element.OutputParameters != null)
+			IDimensionSet dimensions = element.InputParameters().Clone();
+			if (element.OutputParameters() != null)
 			{
-				dimensions = element.OutputParameters.Clone();
+				dimensions = element.OutputParameters().Clone();
 			}
 			// If the member axis is perpendicular to the plane normal, the axis runs parallel to
 			// the plane, and a Rounded notch with zero angles is returned instead.
@@ -706,17 +706,17 @@ namespace App.Geometry.Contracts
 			FeatureParameter result = null;
 			if (!(dimension is AngularDimension)) return result;
 
-			var first = new Direction(dimension.CurvePoint.FirstAxis.Direction);
-			var second = new Direction(dimension.CurvePoint.SecondAxis.Direction);
+			var first = new Direction(dimension.GetPoint().FirstAxis.Direction);
+			var second = new Direction(dimension.GetPoint().SecondAxis.Direction);
 			// For the Reinforced mode the first axis is reversed before the angles are computed.
 			if (dimension.GetMode() == JointStyle.Reinforced)
 			{
 				first = first * -1d;
 			}
-			BasePlane plane = dimension.Plane;
+			BasePlane plane = dimension.GetPlane();
 			// keepSide is true here, so the notch is always of the Rectangular kind and its width
 			// and depth come from the max/min values.
-			INotchDefinition notch = ComputeLineMate(dimension.CurvePoint.Point, first, second, plane, dimensions, 0d, true);
+			INotchDefinition notch = ComputeLineMate(dimension.GetPoint().Point, first, second, plane, dimensions, 0d, true);
 			if (notch == null) return result;
 
 			NotchKind kind;
@@ -747,7 +747,7 @@ namespace App.Geometry.Contracts
 				dimensions.SetStartValue(depth);
 				kind = NotchKind.Rectangular;
 			}
-			result = new FeatureParameter(dimensions.Clone(), kind, dimension.CurvePoint.Point);
+			result = new FeatureParameter(dimensions.Clone(), kind, dimension.GetPoint().Point);
 			return result;
 		}
 
@@ -841,7 +841,7 @@ namespace App.Geometry.Contracts
 						{
 							// Without a point, the nearer of the two directions wins; ties go to
 							// Reinforced.
-							result = plain.Distance < reinforced.Distance ? plain : reinforced;
+							result = plain.GetParameter() < reinforced.GetParameter() ? plain : reinforced;
 						}
 						else if (plain != null)
 						{
@@ -888,9 +888,9 @@ namespace App.Geometry.Contracts
 				}
 				foreach (PlanarDimension mate in plain.Concat(reinforced))
 				{
-					if (mate.Distance < bestDistance)
+					if (mate.GetParameter() < bestDistance)
 					{
-						bestDistance = mate.Distance;
+						bestDistance = mate.GetParameter();
 						best = mate;
 					}
 				}
@@ -1133,7 +1133,7 @@ namespace App.Geometry.Contracts
 		/// </summary>
 		private static INotchDefinition GetCircularPlaneConstraint(IFeatureElement element, BasePlane plane, bool nearest, double offset = 0d)
 		{
-			Axis2 axis = element.Builder.Axis;
+			Axis2 axis = element.Builder().GetStartInterval();
 			CurvePoint[] crossings = axis.IntersectPlane(plane);
 			if (crossings.Length == 0)
 			{
@@ -1143,9 +1143,9 @@ namespace App.Geometry.Contracts
 			double bestParameter = double.MaxValue;
 			double bestGap = nearest ? double.MaxValue : double.MinValue;
 			double reference = 0d;
-			if (element.Builder.ReferencePoint != null)
+			if (element.Builder().ReferencePoint != null)
 			{
-				reference = axis.ParameterAt(element.Builder.ReferencePoint);
+				reference = axis.ParameterAt(element.Builder().ReferencePoint);
 			}
 			foreach (CurvePoint crossing in crossings)
 			{
@@ -1171,10 +1171,10 @@ namespace App.Geometry.Contracts
 			}
 			Axis tangent = axis.AxisAt(point);
 			Direction normal = axis.NormalAt(point);
-			IDimensionSet dimensions = element.InputParameters.Clone();
-			if (element.OutputParameters != null)
+			IDimensionSet dimensions = element.InputParameters().Clone();
+			if (element.OutputParameters() != null)
 			{
-				dimensions = element.OutputParameters.Clone();
+				dimensions = element.OutputParameters().Clone();
 			}
 			return ComputeLineMate(tangent.Origin, new Direction(tangent.Direction), normal, plane, dimensions, offset, false);
 		}
@@ -1763,7 +1763,7 @@ namespace App.Geometry.Contracts
 			}
 			if (best != null)
 			{
-				IDimensionSet dimensions = new ParameterSet();
+				IDimensionSet dimensions = new App.Fragments.ParameterSet();
 				Axis tangent = ((Axis2)circle).AxisAt(best.Point);
 				Direction normal = ((Axis2)circle).NormalAt(best.Point);
 				INotchDefinition notch = ComputeLineMate(best.Point, new Direction(tangent.Direction), new Direction(normal), plane, dimensions, 0d, false);
