@@ -97,7 +97,7 @@ namespace App.Geometry.Contracts
                 num3 = ((lastPoint == (BasePoint3D)null) ? (0.0 - thirdAxisOffset) : Math.Round(VectorMath.Dot(baseDirection4, (BaseDirection)(object)(lastPoint - point)), 5));
                 if (s)
                 {
-                    BasePoint3D basePoint2 = (BasePoint3D)(object)(jh.StartPoint() + baseDirection2 * num2 + baseDirection4 * num3);
+                    BasePoint3D basePoint2 = (BasePoint3D)(object)(jh.StartPoint + baseDirection2 * num2 + baseDirection4 * num3);
                     if (basePoint2 != (BasePoint3D)null)
                     {
                         list.Add(basePoint2);
@@ -117,13 +117,13 @@ namespace App.Geometry.Contracts
                 }
                 else
                 {
-                    BasePoint3D basePoint4 = (BasePoint3D)(object)(jh.StartPoint() + baseDirection2 * num2 + baseDirection4 * num3);
+                    BasePoint3D basePoint4 = (BasePoint3D)(object)(jh.StartPoint + baseDirection2 * num2 + baseDirection4 * num3);
                     if (basePoint4 != (BasePoint3D)null)
                     {
                         list.Add(basePoint4);
                     }
                 }
-                basePoint = (BasePoint3D)(object)(jh.EndPoint() + baseDirection2 * num2 + baseDirection4 * num3);
+                basePoint = (BasePoint3D)(object)(jh.EndPoint + baseDirection2 * num2 + baseDirection4 * num3);
             }
             for (int n = 1; n < parts.Count; n++)
             {
@@ -142,8 +142,8 @@ namespace App.Geometry.Contracts
                     baseDirection2 = (BaseDirection)((BaseDirection)baseDirection5.CrossProduct(baseDirection)).NormalizedVector();
                 }
                 BaseDirection Try = (BaseDirection)((BaseDirection)((BaseDirection)((BaseDirection)new Direction(baseDirection5.X, baseDirection5.Y, 0.0)).NormalizedVector()).CrossProduct(baseDirection2)).NormalizedVector();
-                BasePoint3D basePoint5 = (BasePoint3D)(object)(jh2.StartPoint() + baseDirection2 * num2 + Try * num3);
-                BasePoint3D basePoint6 = (BasePoint3D)(object)(jh2.EndPoint() + baseDirection2 * num2 + Try * num3);
+                BasePoint3D basePoint5 = (BasePoint3D)(object)(jh2.StartPoint + baseDirection2 * num2 + Try * num3);
+                BasePoint3D basePoint6 = (BasePoint3D)(object)(jh2.EndPoint + baseDirection2 * num2 + Try * num3);
                 LineEdge jh3 = new LineEdge(basePoint5, basePoint6);
                 // The previous offset segment runs from the last accepted point to the previous
                 // edge's offset end, not from its own offset start. This keeps the corners
@@ -166,9 +166,9 @@ namespace App.Geometry.Contracts
                     {
                         if (iS.ArcLength() < num)
                         {
-                            if (iS.StartPoint() != (BasePoint3D)null && iS.StartPoint().Distance(list.Last()) > num)
+                            if (iS.StartPoint != (BasePoint3D)null && iS.StartPoint.Distance(list.Last()) > num)
                             {
-                                list.Add(iS.StartPoint());
+                                list.Add(iS.StartPoint);
                             }
                         }
                         else
@@ -187,54 +187,54 @@ namespace App.Geometry.Contracts
                                     if ((num5 < 0.0 && num4 > num) || (num5 > 0.0 && num4 < 0.0 - num))
                                     {
                                         LineEdge jh5 = new LineEdge(jh3);
-                                        jh5.EndPoint(new Point3D(jh5.EndPoint().X, jh5.EndPoint().Y, jh5.StartPoint().Z));
-                                        iS = GeometryEntity.IntersectSegments((GeometryEntity)jh4, (GeometryEntity)jh3, jh5);
+                                        jh5.EndPoint = new Point3D(jh5.EndPoint.X, jh5.EndPoint.Y, jh5.StartPoint.Z);
+                                        iS = GeometryEntity.LineIntersect((GeometryEntity)jh4, (GeometryEntity)jh3, jh5);
                                     }
                                 }
                                 else if (Math.Abs(num4) < num && ((num5 < 0.0 && i > num) || (num5 > 0.0 && i < 0.0 - num)))
                                 {
                                     LineEdge jh6 = new LineEdge(jh4);
-                                    jh6.EndPoint(new Point3D(jh6.EndPoint().X, jh6.EndPoint().Y, jh6.StartPoint().Z));
-                                    iS = GeometryEntity.IntersectSegments((GeometryEntity)jh4, (GeometryEntity)jh3, jh6);
+                                    jh6.EndPoint = new Point3D(jh6.EndPoint.X, jh6.EndPoint.Y, jh6.StartPoint.Z);
+                                    iS = GeometryEntity.LineIntersect((GeometryEntity)jh4, (GeometryEntity)jh3, jh6);
                                 }
                             }
                             else if ((i > num && num4 > num) || (i < 0.0 - num && num4 < 0.0 - num))
                             {
-                                if ((IsGreaterBeyondTolerance(iS.StartPoint().Z, iS.EndPoint().Z, num) && IsLessBeyondTolerance(jh4.StartPoint().Z, jh4.EndPoint().Z, num) && HasHigherMidZ((GeometryEntity)jh3, (GeometryEntity)jh4)) || (IsLessBeyondTolerance(iS.StartPoint().Z, iS.EndPoint().Z, num) && IsGreaterBeyondTolerance(jh4.StartPoint().Z, jh4.EndPoint().Z, num) && HasHigherMidZ((GeometryEntity)jh3, (GeometryEntity)jh4)))
+                                if ((IsGreaterBeyondTolerance(iS.StartPoint.Z, iS.EndPoint.Z, num) && IsLessBeyondTolerance(jh4.StartPoint.Z, jh4.EndPoint.Z, num) && HasHigherMidZ((GeometryEntity)jh3, (GeometryEntity)jh4)) || (IsLessBeyondTolerance(iS.StartPoint.Z, iS.EndPoint.Z, num) && IsGreaterBeyondTolerance(jh4.StartPoint.Z, jh4.EndPoint.Z, num) && HasHigherMidZ((GeometryEntity)jh3, (GeometryEntity)jh4)))
                                 {
                                     LineEdge jh7 = null;
                                     jh7 = ((!(Math.Abs(i) > Math.Abs(num4))) ? new LineEdge(jh3) : new LineEdge(jh4));
-                                    jh7.EndPoint(new Point3D(jh7.EndPoint().X, jh7.EndPoint().Y, jh7.StartPoint().Z));
-                                    iS = GeometryEntity.IntersectSegments((GeometryEntity)jh4, (GeometryEntity)jh3, jh7);
+                                    jh7.EndPoint = new Point3D(jh7.EndPoint.X, jh7.EndPoint.Y, jh7.StartPoint.Z);
+                                    iS = GeometryEntity.LineIntersect((GeometryEntity)jh4, (GeometryEntity)jh3, jh7);
                                 }
-                                else if ((IsLessBeyondTolerance(iS.StartPoint().Z, iS.EndPoint().Z, num) && IsGreaterBeyondTolerance(jh3.StartPoint().Z, jh3.EndPoint().Z, num) && HasHigherMidZ((GeometryEntity)jh4, (GeometryEntity)jh3)) || (IsGreaterBeyondTolerance(iS.StartPoint().Z, iS.EndPoint().Z, num) && IsLessBeyondTolerance(jh3.StartPoint().Z, jh3.EndPoint().Z, num) && HasHigherMidZ((GeometryEntity)jh4, (GeometryEntity)jh3)))
+                                else if ((IsLessBeyondTolerance(iS.StartPoint.Z, iS.EndPoint.Z, num) && IsGreaterBeyondTolerance(jh3.StartPoint.Z, jh3.EndPoint.Z, num) && HasHigherMidZ((GeometryEntity)jh4, (GeometryEntity)jh3)) || (IsGreaterBeyondTolerance(iS.StartPoint.Z, iS.EndPoint.Z, num) && IsLessBeyondTolerance(jh3.StartPoint.Z, jh3.EndPoint.Z, num) && HasHigherMidZ((GeometryEntity)jh4, (GeometryEntity)jh3)))
                                 {
                                     LineEdge jh8 = null;
                                     jh8 = ((!(Math.Abs(i) > Math.Abs(num4))) ? new LineEdge(jh3) : new LineEdge(jh4));
-                                    jh8.EndPoint(new Point3D(jh8.EndPoint().X, jh8.EndPoint().Y, jh8.StartPoint().Z));
-                                    iS = GeometryEntity.IntersectSegments((GeometryEntity)jh4, (GeometryEntity)jh3, jh8);
+                                    jh8.EndPoint = new Point3D(jh8.EndPoint.X, jh8.EndPoint.Y, jh8.StartPoint.Z);
+                                    iS = GeometryEntity.LineIntersect((GeometryEntity)jh4, (GeometryEntity)jh3, jh8);
                                 }
                             }
                             if (iS != null)
                             {
                                 if (iS.ArcLength() < num)
                                 {
-                                    if (iS.StartPoint() != (BasePoint3D)null && iS.StartPoint().Distance(list.Last()) > num)
+                                    if (iS.StartPoint != (BasePoint3D)null && iS.StartPoint.Distance(list.Last()) > num)
                                     {
-                                        list.Add(iS.StartPoint());
+                                        list.Add(iS.StartPoint);
                                     }
                                 }
                                 else
                                 {
                                     // A connector of real length contributes both ends, so the
                                     // corner becomes a short bridge of two points instead of one.
-                                    if (iS.StartPoint() != (BasePoint3D)null && iS.StartPoint().Distance(list.Last()) > num)
+                                    if (iS.StartPoint != (BasePoint3D)null && iS.StartPoint.Distance(list.Last()) > num)
                                     {
-                                        list.Add(iS.StartPoint());
+                                        list.Add(iS.StartPoint);
                                     }
-                                    if (iS.EndPoint() != (BasePoint3D)null && iS.EndPoint().Distance(list.Last()) > num)
+                                    if (iS.EndPoint != (BasePoint3D)null && iS.EndPoint.Distance(list.Last()) > num)
                                     {
-                                        list.Add(iS.EndPoint());
+                                        list.Add(iS.EndPoint);
                                     }
                                 }
                             }
@@ -261,7 +261,7 @@ namespace App.Geometry.Contracts
                 if (t)
                 {
                     BaseDirection baseDirection7 = (BaseDirection)((BaseDirection)((BaseDirection)new Direction(baseDirection6.X, baseDirection6.Y, 0.0)).CrossProduct(baseDirection2)).NormalizedVector();
-                    BasePoint3D basePoint8 = (BasePoint3D)(object)(jh9.EndPoint() + baseDirection2 * num2 + baseDirection7 * num3);
+                    BasePoint3D basePoint8 = (BasePoint3D)(object)(jh9.EndPoint + baseDirection2 * num2 + baseDirection7 * num3);
                     if (basePoint8 != (BasePoint3D)null && basePoint8.Distance(list.Last()) > num)
                     {
                         list.Add(basePoint8);
@@ -286,7 +286,7 @@ namespace App.Geometry.Contracts
                 else
                 {
                     BaseDirection baseDirection9 = (BaseDirection)((BaseDirection)((BaseDirection)new Direction(baseDirection6.X, baseDirection6.Y, 0.0)).CrossProduct(baseDirection2)).NormalizedVector();
-                    BasePoint3D basePoint10 = (BasePoint3D)(object)(jh9.EndPoint() + baseDirection2 * num2 + baseDirection9 * num3);
+                    BasePoint3D basePoint10 = (BasePoint3D)(object)(jh9.EndPoint + baseDirection2 * num2 + baseDirection9 * num3);
                     if (basePoint10 != (BasePoint3D)null && basePoint10.Distance(list.Last()) > num)
                     {
                         list.Add(basePoint10);
@@ -321,7 +321,7 @@ namespace App.Geometry.Contracts
         /// </summary>
         public static bool HasHigherMidZ(GeometryEntity first, GeometryEntity second)
         {
-            if ((first.StartPoint().Z + first.EndPoint().Z) * 0.5 > (second.StartPoint().Z + second.EndPoint().Z) * 0.5)
+            if ((first.StartPoint.Z + first.EndPoint.Z) * 0.5 > (second.StartPoint.Z + second.EndPoint.Z) * 0.5)
             {
                 return true;
             }
