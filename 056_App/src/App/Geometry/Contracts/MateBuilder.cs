@@ -210,8 +210,8 @@ namespace App.Geometry.Contracts
 			INotchDefinition result = null;
 			var probe = new FaceProbe(face);
 			Point3DPair extent = element.Builder().FindExtremePoints((IPointSolver)probe);
-			double startParameter = element.Builder().GetStartInterval().ParameterAt(extent.Start);
-			double endParameter = element.Builder().GetStartInterval().ParameterAt(extent.End);
+			double startParameter = element.Builder().GetStartInterval().ParameterAt(extent.Start());
+			double endParameter = element.Builder().GetStartInterval().ParameterAt(extent.End());
 			// Section sampling range over the axis parameter, padded by 0.5 on each side; it
 			// covers the measured extent and always includes parameter 0.
 			double from = -0.5;
@@ -268,7 +268,7 @@ namespace App.Geometry.Contracts
 				// The cut plane is tangent to the face at the chosen point, built from the surface
 				// normal and the first principal direction.
 				UV pointUv = face.Surface.Parameterize(point);
-				Direction normal = face.Surface.Normal(pointUv);
+				Direction normal = new Direction(face.Surface.Normal(pointUv));
 				Direction principal = face.Surface.PrincipalDirection1(pointUv);
 				var tangentPlane = new MateSectionPlane(new Plane(point, normal.NormalizedVector(), principal.NormalizedVector()));
 				result = GetPlaneConstraint(element, tangentPlane, offset);
@@ -366,7 +366,7 @@ namespace App.Geometry.Contracts
 			}
 
 			Point3D[] axisHits = element.Builder().GetStartInterval().NearestPoints(new Axis(cylinder.Axis));
-			Point3D[] surfaceHits = element.Builder().GetStartInterval().NearestPoints(cylinder);
+			Point3D[] surfaceHits = element.Builder().GetStartInterval().IntersectSurface(cylinder);
 			// The depth direction is the local -Z axis turned by rotation about local X, with its
 			// Y component mirrored, then mapped to global coordinates.
 			var turn = new global::Core.AxisRotationMatrix(new Geometry2.Vector(new double[] { 1d, 0d, 0d }), rotation);
