@@ -92,5 +92,9 @@ namespace TFlex.Dialogs
     
         /// <summary>Whether the input shows up/down arrows.</summary>
         public bool HasUpDown { get; set; } = true;
+
+        public double? Maximum { get; private set; }
+
+        public void SetMax(double max) { Maximum = max; }
 }
 }

@@ -155,5 +155,11 @@ namespace App.Controls
 			}
 			return false;
 		}
+
+		public static SelectControlItem Find(Collection<SelectControlItem> items, T value)
+		{
+			int index = GetIndexFromCollection(items, value);
+			return index < 0 ? null : items[index];
+		}
 	}
 }

@@ -907,32 +907,32 @@ namespace App.Dialogs
             limitLabel7.Text = ResourceStrings2.LimitLabel7Prefix() + ResourceStrings.Delimiter() + ResourceStrings2.LimitLabel7Suffix();
 
             this.TypeSelect = new SelectControl(ResourceStrings.TypeSelectName());
-            TypeSelect.Mode = SelectControlMode.Dropdown;
+            TypeSelect.Mode = SelectControlMode.ComboBox;
             this.TypeSelectSecondary = new SelectControl(ResourceStrings.TypeSelectSecondaryName());
-            TypeSelectSecondary.Mode = SelectControlMode.Dropdown;
+            TypeSelectSecondary.Mode = SelectControlMode.ComboBox;
             this.UnitSelect = new SelectControl(ResourceStrings.UnitSelectName());
-            UnitSelect.Mode = SelectControlMode.Dropdown;
+            UnitSelect.Mode = SelectControlMode.ComboBox;
             this.UnitSelectSecondary = new SelectControl(ResourceStrings.UnitSelectSecondaryName());
-            UnitSelectSecondary.Mode = SelectControlMode.Dropdown;
+            UnitSelectSecondary.Mode = SelectControlMode.ComboBox;
             this.ModeSelect = new SelectControl(ResourceStrings.ModeSelectName());
-            ModeSelect.Mode = SelectControlMode.Dropdown;
+            ModeSelect.Mode = SelectControlMode.ComboBox;
             this.ModeSelectSecondary = new SelectControl(ResourceStrings.ModeSelectSecondaryName());
-            ModeSelectSecondary.Mode = SelectControlMode.Dropdown;
+            ModeSelectSecondary.Mode = SelectControlMode.ComboBox;
             this.KindSelect = new SelectControl(ResourceStrings.KindSelectName());
-            KindSelect.Mode = SelectControlMode.Dropdown;
+            KindSelect.Mode = SelectControlMode.ComboBox;
             this.KindSelectSecondary = new SelectControl(ResourceStrings.KindSelectSecondaryName());
-            KindSelectSecondary.Mode = SelectControlMode.Dropdown;
+            KindSelectSecondary.Mode = SelectControlMode.ComboBox;
 
             this.PrimaryToggle = new ToggleControl(ResourceStrings.PrimaryToggleName());
-            PrimaryToggle.Type = ToggleControlType.Checker;
+            PrimaryToggle.Type = ToggleControlType.CheckBox;
             PrimaryToggle.Text = ResourceStrings2.PrimaryToggleText();
             PrimaryToggle.CheckState = CheckState.Unchecked;
             this.SecondaryToggle = new ToggleControl(ResourceStrings.SecondaryToggleName());
-            SecondaryToggle.Type = ToggleControlType.Checker;
+            SecondaryToggle.Type = ToggleControlType.CheckBox;
             SecondaryToggle.Text = ResourceStrings2.SecondaryToggleText();
             SecondaryToggle.CheckState = CheckState.Unchecked;
             this.TertiaryToggle = new ToggleControl(ResourceStrings.TertiaryToggleName());
-            TertiaryToggle.Type = ToggleControlType.Checker;
+            TertiaryToggle.Type = ToggleControlType.CheckBox;
             TertiaryToggle.Text = ResourceStrings2.TertiaryToggleText();
             TertiaryToggle.CheckState = CheckState.Unchecked;
 
@@ -1072,7 +1072,7 @@ namespace App.Dialogs
             KindSelectSecondary.SelectedIndex = -1;
             // This reads the segment at model.Offset, so Offset must be a valid index into
             // model.Items.
-            KindSelectSecondary.SelectedIndex = TaggedItem<int>.IndexOf(KindSelectSecondary.Items, (int)FastenerEnumMappings.ToProductKindFromGrade(model.Items[model.Offset].Placement));
+            KindSelectSecondary.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(KindSelectSecondary.Items, (int)FastenerEnumMappings.ToProductKindFromGrade(model.Items()[model.Offset].Placement));
         }
 
         /// <summary>
@@ -1081,7 +1081,7 @@ namespace App.Dialogs
         private void SelectKind()
         {
             KindSelect.SelectedIndex = -1;
-            KindSelect.SelectedIndex = TaggedItem<int>.IndexOf(KindSelect.Items, (int)FastenerEnumMappings.ToProductKind(model.Items[model.Offset].Form));
+            KindSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(KindSelect.Items, (int)FastenerEnumMappings.ToProductKind(model.Items()[model.Offset].Form));
         }
 
         /// <summary>
@@ -1092,7 +1092,7 @@ namespace App.Dialogs
             ModeSelectSecondary.SelectedIndex = -1;
             // Segment list tags equal segment indices, so the current Offset is looked up directly
             // by tag.
-            ModeSelectSecondary.SelectedIndex = TaggedItem<int>.IndexOf(ModeSelectSecondary.Items, model.Offset);
+            ModeSelectSecondary.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(ModeSelectSecondary.Items, model.Offset);
         }
 
         /// <summary>
@@ -1101,7 +1101,7 @@ namespace App.Dialogs
         private void SelectType()
         {
             TypeSelect.SelectedIndex = -1;
-            TypeSelect.SelectedIndex = TaggedItem<int>.IndexOf(TypeSelect.Items, (int)model.Layout().GetMode());
+            TypeSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(TypeSelect.Items, (int)model.Layout().GetMode());
         }
 
         /// <summary>
@@ -1118,11 +1118,11 @@ namespace App.Dialogs
             // Segment 0 is the entry for all segments. When it is shown and the segments disagree,
             // the field shows the many-values text instead of a number, and its variable is
             // cleared so no stale link remains. Any other segment always shows its own value.
-            if (model.Items[model.Offset].WidthUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].WidthUniform || model.Offset != 0)
             {
                 LimitInput1.IsManyValues = false;
-                LimitInput1.Value = model.Items[model.Offset].Width.Value;
-                LimitInput1.Variable = model.Items[model.Offset].Width.Variable;
+                LimitInput1.Value = model.Items()[model.Offset].Width.Value;
+                LimitInput1.Variable = model.Items()[model.Offset].Width.Variable;
             }
             else
             {
@@ -1130,11 +1130,11 @@ namespace App.Dialogs
                 LimitInput1.IsManyValues = true;
                 LimitInput1.ManyValuesText = ResourceStrings2.ResourceText2043();
             }
-            if (model.Items[model.Offset].LengthUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].LengthUniform || model.Offset != 0)
             {
                 LimitInput2.IsManyValues = false;
-                LimitInput2.Value = model.Items[model.Offset].Length.Value;
-                LimitInput2.Variable = model.Items[model.Offset].Length.Variable;
+                LimitInput2.Value = model.Items()[model.Offset].Length.Value;
+                LimitInput2.Variable = model.Items()[model.Offset].Length.Variable;
             }
             else
             {
@@ -1142,11 +1142,11 @@ namespace App.Dialogs
                 LimitInput2.IsManyValues = true;
                 LimitInput2.ManyValuesText = ResourceStrings2.ResourceText2043();
             }
-            if (model.Items[model.Offset].HeightUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].HeightUniform || model.Offset != 0)
             {
                 LimitInput3.IsManyValues = false;
-                LimitInput3.Value = model.Items[model.Offset].Height.Value;
-                LimitInput3.Variable = model.Items[model.Offset].Height.Variable;
+                LimitInput3.Value = model.Items()[model.Offset].Height.Value;
+                LimitInput3.Variable = model.Items()[model.Offset].Height.Variable;
             }
             else
             {
@@ -1154,11 +1154,11 @@ namespace App.Dialogs
                 LimitInput3.IsManyValues = true;
                 LimitInput3.ManyValuesText = ResourceStrings2.ResourceText2043();
             }
-            if (model.Items[model.Offset].ExtensionUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].ExtensionUniform || model.Offset != 0)
             {
                 LimitInput6.IsManyValues = false;
-                LimitInput6.Value = model.Items[model.Offset].Extension.Value;
-                LimitInput6.Variable = model.Items[model.Offset].Extension.Variable;
+                LimitInput6.Value = model.Items()[model.Offset].Extension.Value;
+                LimitInput6.Variable = model.Items()[model.Offset].Extension.Variable;
             }
             else
             {
@@ -1166,11 +1166,11 @@ namespace App.Dialogs
                 LimitInput6.IsManyValues = true;
                 LimitInput6.ManyValuesText = ResourceStrings2.ResourceText2043();
             }
-            if (model.Items[model.Offset].OverhangUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].OverhangUniform || model.Offset != 0)
             {
                 LimitInput7.IsManyValues = false;
-                LimitInput7.Value = model.Items[model.Offset].Overhang.Value;
-                LimitInput7.Variable = model.Items[model.Offset].Overhang.Variable;
+                LimitInput7.Value = model.Items()[model.Offset].Overhang.Value;
+                LimitInput7.Variable = model.Items()[model.Offset].Overhang.Variable;
             }
             else
             {
@@ -1188,22 +1188,22 @@ namespace App.Dialogs
             // as many entries as there are level fields, which is seven.
             foreach (NumericInputControl input in levelInputs)
             {
-                input.Value = model.RowValues[(input.Tag as IndexTag).Index].Value;
+                input.Value = model.RowValues()[(input.Tag as IndexTag).Index].Value;
             }
             foreach (NumericInputControl input in scaleInputs)
             {
-                input.Value = model.ColumnValues[(input.Tag as IndexTag).Index].Value;
+                input.Value = model.ColumnValues()[(input.Tag as IndexTag).Index].Value;
             }
             // Any alignment other than left-aligned or right is shown as the indeterminate state.
-            if (model.PrimaryMode == Alignment.LeftAligned)
+            if (model.PrimaryMode() == Alignment.LeftAligned)
                 PrimaryToggle.CheckState = CheckState.Unchecked;
-            else if (model.PrimaryMode == Alignment.Right)
+            else if (model.PrimaryMode() == Alignment.Right)
                 PrimaryToggle.CheckState = CheckState.Checked;
             else
                 PrimaryToggle.CheckState = CheckState.Indeterminate;
-            if (model.SecondaryMode == Alignment.LeftAligned)
+            if (model.SecondaryMode() == Alignment.LeftAligned)
                 SecondaryToggle.CheckState = CheckState.Unchecked;
-            else if (model.SecondaryMode == Alignment.Right)
+            else if (model.SecondaryMode() == Alignment.Right)
                 SecondaryToggle.CheckState = CheckState.Checked;
             else
                 SecondaryToggle.CheckState = CheckState.Indeterminate;
@@ -1216,13 +1216,13 @@ namespace App.Dialogs
             KindSelect.SelectedIndex = -1;
             // For segment 0 with mixed forms, the selection stays empty so no single form is
             // implied.
-            if (model.Items[model.Offset].FormUniform || model.Offset != 0)
-                KindSelect.SelectedItem = TaggedItem<int>.Find(KindSelect.Items, (int)FastenerEnumMappings.ToProductKind(model.Items[model.Offset].Form));
+            if (model.Items()[model.Offset].FormUniform || model.Offset != 0)
+                KindSelect.SelectedItem = TaggedItem<int>.Find(KindSelect.Items, (int)FastenerEnumMappings.ToProductKind(model.Items()[model.Offset].Form));
             else
                 KindSelect.SelectedIndex = -1;
             KindSelectSecondary.SelectedIndex = -1;
-            if (model.Items[model.Offset].PlacementUniform || model.Offset != 0)
-                KindSelectSecondary.SelectedItem = TaggedItem<int>.Find(KindSelectSecondary.Items, (int)FastenerEnumMappings.ToProductKindFromGrade(model.Items[model.Offset].Placement));
+            if (model.Items()[model.Offset].PlacementUniform || model.Offset != 0)
+                KindSelectSecondary.SelectedItem = TaggedItem<int>.Find(KindSelectSecondary.Items, (int)FastenerEnumMappings.ToProductKindFromGrade(model.Items()[model.Offset].Placement));
             else
                 KindSelectSecondary.SelectedIndex = -1;
             // The segment list always holds RowPosition + 1 entries: entry 0 for all segments,
@@ -1476,16 +1476,16 @@ namespace App.Dialogs
                 return;
             // The value and its variable are written together, so a segment never keeps a variable
             // that belongs to an older value.
-            model.Items[model.Offset].Overhang.Value = LimitInput7.Value;
-            model.Items[model.Offset].Overhang.Variable = LimitInput7.Variable;
+            model.Items()[model.Offset].Overhang.Value = LimitInput7.Value;
+            model.Items()[model.Offset].Overhang.Variable = LimitInput7.Variable;
             // An edit made on segment 0 applies to all segments. Segments from index 1 up copy
             // both the value and the variable from segment 0.
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items[i].Overhang.Value = model.Items[0].Overhang.Value;
-                    model.Items[i].Overhang.Variable = model.Items[0].Overhang.Variable;
+                    model.Items()[i].Overhang.Value = model.Items()[0].Overhang.Value;
+                    model.Items()[i].Overhang.Variable = model.Items()[0].Overhang.Variable;
                 }
             }
         }
@@ -1497,14 +1497,14 @@ namespace App.Dialogs
         {
             if (updating || string.IsNullOrWhiteSpace(LimitInput6.Text))
                 return;
-            model.Items[model.Offset].Extension.Value = LimitInput6.Value;
-            model.Items[model.Offset].Extension.Variable = LimitInput6.Variable;
+            model.Items()[model.Offset].Extension.Value = LimitInput6.Value;
+            model.Items()[model.Offset].Extension.Variable = LimitInput6.Variable;
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items[i].Extension.Value = model.Items[0].Extension.Value;
-                    model.Items[i].Extension.Variable = model.Items[0].Extension.Variable;
+                    model.Items()[i].Extension.Value = model.Items()[0].Extension.Value;
+                    model.Items()[i].Extension.Variable = model.Items()[0].Extension.Variable;
                 }
             }
         }
@@ -1518,14 +1518,14 @@ namespace App.Dialogs
             // skipped, and an edit on segment 0 spreads to every segment.
             if (updating || string.IsNullOrWhiteSpace(LimitInput3.Text))
                 return;
-            model.Items[model.Offset].Height.Value = LimitInput3.Value;
-            model.Items[model.Offset].Height.Variable = LimitInput3.Variable;
+            model.Items()[model.Offset].Height.Value = LimitInput3.Value;
+            model.Items()[model.Offset].Height.Variable = LimitInput3.Variable;
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items[i].Height.Value = model.Items[0].Height.Value;
-                    model.Items[i].Height.Variable = model.Items[0].Height.Variable;
+                    model.Items()[i].Height.Value = model.Items()[0].Height.Value;
+                    model.Items()[i].Height.Variable = model.Items()[0].Height.Variable;
                 }
             }
         }
@@ -1554,6 +1554,24 @@ namespace App.Dialogs
         }
 
         /// <summary>
+        /// Обработка потери фокуса полем (as ParameterPanel.OnInputLostFocus: the note returns to its default)
+        /// </summary>
+        private void InputLostFocus(object sender, BaseEventArgs e)
+        {
+            context.Note = ResourceStrings.CachedText004();
+            OnInputFocused();
+        }
+
+        /// <summary>
+        /// Обработка потери фокуса полем ограничения (as ParameterPanel.OnShapeSizeLostFocus)
+        /// </summary>
+        private void LimitInputLostFocus(object sender, BaseEventArgs e)
+        {
+            context.Caption = StandardDesignations.FourthStandardText;
+            OnInputBlurred();
+        }
+
+        /// <summary>
         /// Обработка изменения поля уровня
         /// </summary>
         private void LevelInputValueChanged(object sender, ValueChangedEventArgs e)
@@ -1563,14 +1581,14 @@ namespace App.Dialogs
                 NumericInputControl i = sender as NumericInputControl;
                 // The model is written only when the value actually differs, so refocusing or
                 // committing an unchanged field does not replace the parameter.
-                if (i != null && model.RowValues[(i.Tag as IndexTag).Index].Value != i.Value)
+                if (i != null && model.RowValues()[(i.Tag as IndexTag).Index].Value != i.Value)
                 {
                     // The row value is replaced by a new Parameter built from the number alone, so
                     // any variable on that row is dropped.
-                    model.RowValues[(i.Tag as IndexTag).Index] = new Parameter(i.Value);
+                    model.RowValues()[(i.Tag as IndexTag).Index] = new Parameter(i.Value);
                     // The alignment is assigned to itself so its setter runs again after the row
                     // values change.
-                    model.PrimaryMode = model.PrimaryMode;
+                    model.PrimaryMode(model.PrimaryMode());
                 }
             }
         }
@@ -1583,12 +1601,12 @@ namespace App.Dialogs
             if (!updating)
             {
                 NumericInputControl i = sender as NumericInputControl;
-                if (i != null && model.ColumnValues[(i.Tag as IndexTag).Index].Value != i.Value)
+                if (i != null && model.ColumnValues()[(i.Tag as IndexTag).Index].Value != i.Value)
                 {
-                    model.ColumnValues[(i.Tag as IndexTag).Index] = new Parameter(i.Value);
+                    model.ColumnValues()[(i.Tag as IndexTag).Index] = new Parameter(i.Value);
                     // The alignment is assigned to itself so its setter runs again after the
                     // column values change.
-                    model.SecondaryMode = model.SecondaryMode;
+                    model.SecondaryMode(model.SecondaryMode());
                 }
             }
         }
@@ -1626,14 +1644,14 @@ namespace App.Dialogs
         {
             if (updating || string.IsNullOrWhiteSpace(LimitInput2.Text))
                 return;
-            model.Items[model.Offset].Length.Value = LimitInput2.Value;
-            model.Items[model.Offset].Length.Variable = LimitInput2.Variable;
+            model.Items()[model.Offset].Length.Value = LimitInput2.Value;
+            model.Items()[model.Offset].Length.Variable = LimitInput2.Variable;
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items[i].Length.Value = model.Items[0].Length.Value;
-                    model.Items[i].Length.Variable = model.Items[0].Length.Variable;
+                    model.Items()[i].Length.Value = model.Items()[0].Length.Value;
+                    model.Items()[i].Length.Variable = model.Items()[0].Length.Variable;
                 }
             }
         }
@@ -1645,14 +1663,14 @@ namespace App.Dialogs
         {
             if (updating || string.IsNullOrWhiteSpace(LimitInput1.Text))
                 return;
-            model.Items[model.Offset].Width.Value = LimitInput1.Value;
-            model.Items[model.Offset].Width.Variable = LimitInput1.Variable;
+            model.Items()[model.Offset].Width.Value = LimitInput1.Value;
+            model.Items()[model.Offset].Width.Variable = LimitInput1.Variable;
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items[i].Width.Value = model.Items[0].Width.Value;
-                    model.Items[i].Width.Variable = model.Items[0].Width.Variable;
+                    model.Items()[i].Width.Value = model.Items()[0].Width.Value;
+                    model.Items()[i].Width.Variable = model.Items()[0].Width.Variable;
                 }
             }
         }
@@ -1667,9 +1685,9 @@ namespace App.Dialogs
                 // An indeterminate check state leaves the model alignment unchanged. The values
                 // are still refreshed and the change is still reported.
                 if (SecondaryToggle.CheckState == CheckState.Unchecked)
-                    model.SecondaryMode = Alignment.LeftAligned;
+                    model.SecondaryMode(Alignment.LeftAligned);
                 else if (SecondaryToggle.CheckState == CheckState.Checked)
-                    model.SecondaryMode = Alignment.Right;
+                    model.SecondaryMode(Alignment.Right);
                 // RefreshValues runs before the host is told, so the active level and scale fields
                 // already reflect the new alignment.
                 RefreshValues();
@@ -1685,9 +1703,9 @@ namespace App.Dialogs
             if (!updating)
             {
                 if (PrimaryToggle.CheckState == CheckState.Unchecked)
-                    model.PrimaryMode = Alignment.LeftAligned;
+                    model.PrimaryMode(Alignment.LeftAligned);
                 else if (PrimaryToggle.CheckState == CheckState.Checked)
-                    model.PrimaryMode = Alignment.Right;
+                    model.PrimaryMode(Alignment.Right);
                 RefreshValues();
                 OnChangesApplied();
             }
@@ -1763,17 +1781,17 @@ namespace App.Dialogs
         {
             // The counts and alignments are captured before any selection changes, so the model
             // can be compared and restored after the lists force a valid value.
-            int rowCount = model.RowCount;
-            int columnCount = model.ColumnCount;
-            int spacing = model.Spacing;
-            Alignment primaryMode = model.PrimaryMode;
-            Alignment secondaryMode = model.SecondaryMode;
+            int rowCount = model.RowCount();
+            int columnCount = model.ColumnCount();
+            int spacing = model.Spacing();
+            Alignment primaryMode = model.PrimaryMode();
+            Alignment secondaryMode = model.SecondaryMode();
             TypeSelectSecondary.SelectedIndex = -1;
             UnitSelect.SelectedIndex = -1;
-            TypeSelectSecondary.SelectedIndex = TaggedItem<int>.IndexOf(TypeSelectSecondary.Items, model.RowCount);
-            UnitSelect.SelectedIndex = TaggedItem<int>.IndexOf(UnitSelect.Items, model.ColumnCount);
+            TypeSelectSecondary.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(TypeSelectSecondary.Items, model.RowCount());
+            UnitSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(UnitSelect.Items, model.ColumnCount());
             UnitSelectSecondary.SelectedIndex = -1;
-            UnitSelectSecondary.SelectedIndex = TaggedItem<int>.IndexOf(UnitSelectSecondary.Items, model.Spacing);
+            UnitSelectSecondary.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(UnitSelectSecondary.Items, model.Spacing());
             // When the model's count or spacing is not offered in the new list, the first entry is
             // selected instead. Each list must therefore have at least one item, or SelectedItem
             // below is null.
@@ -1793,17 +1811,17 @@ namespace App.Dialogs
             // 2.
             if (rowCount != selectedRowCount)
             {
-                model.RowCount = selectedRowCount;
-                model.PrimaryMode = primaryMode;
+                model.RowCount(selectedRowCount);
+                model.PrimaryMode(primaryMode);
             }
             if (columnCount != selectedColumnCount)
             {
-                model.ColumnCount = selectedColumnCount;
-                model.SecondaryMode = secondaryMode;
+                model.ColumnCount(selectedColumnCount);
+                model.SecondaryMode(secondaryMode);
             }
             // Spacing has no paired alignment, so it is simply written.
             if (spacing != selectedSpacing)
-                model.Spacing = selectedSpacing;
+                model.Spacing(selectedSpacing);
         }
 
         /// <summary>
@@ -1874,7 +1892,7 @@ namespace App.Dialogs
             ModeSelect.SelectedIndex = -1;
             // If the stored geometry state is not offered for this layout, the first mode is
             // selected and written back, so the model always holds a state the list can show.
-            ModeSelect.SelectedIndex = TaggedItem<int>.IndexOf(ModeSelect.Items, (int)model.Geometry().State);
+            ModeSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(ModeSelect.Items, (int)model.Geometry().State);
             if (ModeSelect.SelectedIndex == -1)
             {
                 ModeSelect.SelectedIndex = 0;
@@ -1903,15 +1921,15 @@ namespace App.Dialogs
             // and that must not write a form.
             if (updating || KindSelect.SelectedItem == null || KindSelect.SelectedIndex == -1)
                 return;
-            model.Items[model.Offset].Form = FastenerEnumMappings.ToFastenerKindFromProduct((ArrayKind)KindSelect.SelectedItem.Tag);
+            model.Items()[model.Offset].Form = FastenerEnumMappings.ToFastenerKindFromProduct((ArrayKind)KindSelect.SelectedItem.Tag);
             // Header styles are indexed from segment 1, so segment i uses style i - 1. Styles are
             // changed only when there is exactly one more item than there are styles, that is, the
             // extra entry 0 for all segments.
-            if (model.Offset != 0 && model.Items().Count == model.Header().Styles.Count() + 1)
+            if (model.Offset != 0 && model.Items().Count == model.Header().SpecificationEntries().Count() + 1)
             {
                 // A round form, in either of its two variants, hides the segment's header style,
                 // and any other form shows it.
-                model.Header().Styles[model.Offset - 1].Hidden = model.Items[model.Offset].Form == FastenerForm.Round || model.Items[model.Offset].Form == FastenerForm.RoundAlt;
+                model.Header().SpecificationEntries()[model.Offset - 1].Hidden = model.Items()[model.Offset].Form == FastenerForm.Round || model.Items()[model.Offset].Form == FastenerForm.RoundAlt;
             }
             // Choosing a form on segment 0 applies it to every segment and updates each segment's
             // style in the same way.
@@ -1919,10 +1937,10 @@ namespace App.Dialogs
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items[i].Form = model.Items[0].Form;
-                    if (model.Items().Count == model.Header().Styles.Count() + 1)
+                    model.Items()[i].Form = model.Items()[0].Form;
+                    if (model.Items().Count == model.Header().SpecificationEntries().Count() + 1)
                     {
-                        model.Header().Styles[i - 1].Hidden = model.Items[0].Form == FastenerForm.Round || model.Items[0].Form == FastenerForm.RoundAlt;
+                        model.Header().SpecificationEntries()[i - 1].Hidden = model.Items()[0].Form == FastenerForm.Round || model.Items()[0].Form == FastenerForm.RoundAlt;
                     }
                 }
             }
@@ -1939,14 +1957,14 @@ namespace App.Dialogs
         {
             if (updating || KindSelectSecondary.SelectedItem == null || KindSelectSecondary.SelectedIndex == -1)
                 return;
-            model.Items[model.Offset].Placement = FastenerEnumMappings.ToGradeFromProduct((ArrayKind)KindSelectSecondary.SelectedItem.Tag);
+            model.Items()[model.Offset].Placement = FastenerEnumMappings.ToGradeFromProduct((ArrayKind)KindSelectSecondary.SelectedItem.Tag);
             // A placement chosen on segment 0 spreads to every segment. Header styles are not
             // affected.
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items[i].Placement = model.Items[0].Placement;
+                    model.Items()[i].Placement = model.Items()[0].Placement;
                 }
             }
             RefreshValues();
@@ -1989,10 +2007,10 @@ namespace App.Dialogs
             // segment 0 is selected and some segment from 2 to RowPosition differs from segment 1.
             // Items must hold at least two entries, and RowPosition + 1 entries whenever
             // RowPosition is 2 or more.
-            model.Items[0].HeightUniform = true;
+            model.Items()[0].HeightUniform = true;
             // This copies whatever Height holds. If it is a reference type, entry 0 and segment 1
             // then share one object.
-            model.Items[0].Height = model.Items[1].Height;
+            model.Items()[0].Height = model.Items()[1].Height;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
@@ -2000,88 +2018,88 @@ namespace App.Dialogs
                     // Only the numbers are compared, so segments with equal values but different
                     // variables still count as uniform. For example, heights 5, 5 and 7 in
                     // segments 1 to 3 clear the flag, while 5, 5 and 5 keep it.
-                    if (model.Items[i].Height.Value != model.Items[1].Height.Value)
+                    if (model.Items()[i].Height.Value != model.Items()[1].Height.Value)
                     {
-                        model.Items[0].HeightUniform = false;
+                        model.Items()[0].HeightUniform = false;
                         break;
                     }
                 }
             }
-            model.Items[0].WidthUniform = true;
-            model.Items[0].Width = model.Items[1].Width;
+            model.Items()[0].WidthUniform = true;
+            model.Items()[0].Width = model.Items()[1].Width;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items[i].Width.Value != model.Items[1].Width.Value)
+                    if (model.Items()[i].Width.Value != model.Items()[1].Width.Value)
                     {
-                        model.Items[0].WidthUniform = false;
+                        model.Items()[0].WidthUniform = false;
                         break;
                     }
                 }
             }
-            model.Items[0].LengthUniform = true;
-            model.Items[0].Length = model.Items[1].Length;
+            model.Items()[0].LengthUniform = true;
+            model.Items()[0].Length = model.Items()[1].Length;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items[i].Length.Value != model.Items[1].Length.Value)
+                    if (model.Items()[i].Length.Value != model.Items()[1].Length.Value)
                     {
-                        model.Items[0].LengthUniform = false;
+                        model.Items()[0].LengthUniform = false;
                         break;
                     }
                 }
             }
-            model.Items[0].FormUniform = true;
-            model.Items[0].Form = model.Items[1].Form;
+            model.Items()[0].FormUniform = true;
+            model.Items()[0].Form = model.Items()[1].Form;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
                     // Forms and placements are compared as whole values, not through Value.
-                    if (model.Items[i].Form != model.Items[1].Form)
+                    if (model.Items()[i].Form != model.Items()[1].Form)
                     {
-                        model.Items[0].FormUniform = false;
+                        model.Items()[0].FormUniform = false;
                         break;
                     }
                 }
             }
-            model.Items[0].PlacementUniform = true;
-            model.Items[0].Placement = model.Items[1].Placement;
+            model.Items()[0].PlacementUniform = true;
+            model.Items()[0].Placement = model.Items()[1].Placement;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items[i].Placement != model.Items[1].Placement)
+                    if (model.Items()[i].Placement != model.Items()[1].Placement)
                     {
-                        model.Items[0].PlacementUniform = false;
+                        model.Items()[0].PlacementUniform = false;
                         break;
                     }
                 }
             }
-            model.Items[0].ExtensionUniform = true;
-            model.Items[0].Extension = model.Items[1].Extension;
+            model.Items()[0].ExtensionUniform = true;
+            model.Items()[0].Extension = model.Items()[1].Extension;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items[i].Extension.Value != model.Items[1].Extension.Value)
+                    if (model.Items()[i].Extension.Value != model.Items()[1].Extension.Value)
                     {
-                        model.Items[0].ExtensionUniform = false;
+                        model.Items()[0].ExtensionUniform = false;
                         break;
                     }
                 }
             }
-            model.Items[0].OverhangUniform = true;
-            model.Items[0].Overhang = model.Items[1].Overhang;
+            model.Items()[0].OverhangUniform = true;
+            model.Items()[0].Overhang = model.Items()[1].Overhang;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items[i].Overhang.Value != model.Items[1].Overhang.Value)
+                    if (model.Items()[i].Overhang.Value != model.Items()[1].Overhang.Value)
                     {
-                        model.Items[0].OverhangUniform = false;
+                        model.Items()[0].OverhangUniform = false;
                         break;
                     }
                 }
@@ -2095,11 +2113,11 @@ namespace App.Dialogs
         {
             if (!updating && UnitSelect.SelectedItem != null)
             {
-                model.ColumnCount = (int)UnitSelect.SelectedItem.Tag;
+                model.ColumnCount((int)UnitSelect.SelectedItem.Tag);
                 // The alignment is reassigned after a count change so its setter runs with the new
                 // count, as in UpdateComboBoxesValues. The column count handler reassigns
                 // PrimaryMode, not SecondaryMode.
-                model.PrimaryMode = model.PrimaryMode;
+                model.PrimaryMode(model.PrimaryMode());
                 RefreshValues();
                 OnChangesApplied();
             }
@@ -2114,7 +2132,7 @@ namespace App.Dialogs
             {
                 // Spacing carries no alignment, so only the values are refreshed before the host
                 // is told.
-                model.Spacing = (int)UnitSelectSecondary.SelectedItem.Tag;
+                model.Spacing((int)UnitSelectSecondary.SelectedItem.Tag);
                 RefreshValues();
                 OnChangesApplied();
             }
@@ -2129,8 +2147,8 @@ namespace App.Dialogs
             {
                 // A row count change reassigns PrimaryMode so its setter runs with the new row
                 // count.
-                model.RowCount = (int)TypeSelectSecondary.SelectedItem.Tag;
-                model.PrimaryMode = model.PrimaryMode;
+                model.RowCount((int)TypeSelectSecondary.SelectedItem.Tag);
+                model.PrimaryMode(model.PrimaryMode());
                 RefreshValues();
                 OnChangesApplied();
             }
@@ -2551,7 +2569,7 @@ namespace App.Dialogs
                 int scaleCount = GetActiveScaleCount();
                 // The primary toggle is disabled when there are two rows or fewer, or when it is
                 // checked and at most one level field is active. The && binds tighter than ||.
-                if (levelCount <= 1 && PrimaryToggle.CheckState == CheckState.Checked || model.RowCount <= 2)
+                if (levelCount <= 1 && PrimaryToggle.CheckState == CheckState.Checked || model.RowCount() <= 2)
                     PrimaryToggle.IsEnabled = false;
                 else
                     PrimaryToggle.IsEnabled = true;
@@ -2567,7 +2585,7 @@ namespace App.Dialogs
                     FastenerEnumMappings.SetManyValuesState(levelInputs[i], false);
                     levelInputs[i].HintText = ResourceStrings.CachedText004();
                 }
-                if (scaleCount <= 1 && SecondaryToggle.CheckState == CheckState.Checked || model.ColumnCount <= 2)
+                if (scaleCount <= 1 && SecondaryToggle.CheckState == CheckState.Checked || model.ColumnCount() <= 2)
                     SecondaryToggle.IsEnabled = false;
                 else
                     SecondaryToggle.IsEnabled = true;
@@ -2609,10 +2627,10 @@ namespace App.Dialogs
             // Left alignment needs only 1 field, fewer than 2 columns give 0, and Full layouts
             // always use 1. Later rules override earlier ones, so the Full rule applies even with
             // 0 columns.
-            int count = model.ColumnCount - 1;
-            if (model.SecondaryMode == Alignment.LeftAligned)
+            int count = model.ColumnCount() - 1;
+            if (model.SecondaryMode() == Alignment.LeftAligned)
                 count = 1;
-            if (model.ColumnCount <= 1)
+            if (model.ColumnCount() <= 1)
                 count = 0;
             if (model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                 count = 1;
@@ -2627,10 +2645,10 @@ namespace App.Dialogs
             // The same rules apply to rows. For example, 5 rows with right alignment give 4
             // fields, and with left alignment 1. At most seven level fields exist, so a larger
             // count would index past levelLabels.
-            int count = model.RowCount - 1;
-            if (model.PrimaryMode == Alignment.LeftAligned)
+            int count = model.RowCount() - 1;
+            if (model.PrimaryMode() == Alignment.LeftAligned)
                 count = 1;
-            if (model.RowCount <= 1)
+            if (model.RowCount() <= 1)
                 count = 0;
             if (model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                 count = 1;
@@ -2685,7 +2703,7 @@ namespace App.Dialogs
                     limitLabel4.IsEnabled = false;
                     LimitInput4.IsEnabled = false;
                     // A Flat form on the current segment disables the width field.
-                    if (model.Items[model.Offset].Form == FastenerForm.Flat)
+                    if (model.Items()[model.Offset].Form == FastenerForm.Flat)
                     {
                         limitLabel1.IsEnabled = false;
                         LimitInput1.IsEnabled = false;
@@ -2714,7 +2732,7 @@ namespace App.Dialogs
                     limitLabel4.IsEnabled = true;
                     LimitInput4.IsEnabled = true;
                     // A Center placement on the current segment disables the length field.
-                    if (model.Items[model.Offset].Placement == Alignment2.Center)
+                    if (model.Items()[model.Offset].Placement == Alignment2.Center)
                     {
                         limitLabel2.IsEnabled = false;
                         LimitInput2.IsEnabled = false;
@@ -2726,14 +2744,14 @@ namespace App.Dialogs
                     }
                 }
                 // This repeats GetActiveLevelCount, so the two must change together.
-                levelCount = model.RowCount - 1;
-                if (model.PrimaryMode == Alignment.LeftAligned)
+                levelCount = model.RowCount() - 1;
+                if (model.PrimaryMode() == Alignment.LeftAligned)
                     levelCount = 1;
-                if (model.RowCount <= 1)
+                if (model.RowCount() <= 1)
                     levelCount = 0;
                 if (model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                     levelCount = 1;
-                if (levelCount <= 1 && PrimaryToggle.CheckState == CheckState.Checked || model.RowCount <= 2)
+                if (levelCount <= 1 && PrimaryToggle.CheckState == CheckState.Checked || model.RowCount() <= 2)
                     PrimaryToggle.IsEnabled = false;
                 else
                     PrimaryToggle.IsEnabled = true;
@@ -2747,14 +2765,14 @@ namespace App.Dialogs
                     levelLabels[i].IsEnabled = false;
                     FastenerEnumMappings.SetManyValuesState(levelInputs[i], false);
                 }
-                scaleCount = model.ColumnCount - 1;
-                if (model.SecondaryMode == Alignment.LeftAligned)
+                scaleCount = model.ColumnCount() - 1;
+                if (model.SecondaryMode() == Alignment.LeftAligned)
                     scaleCount = 1;
-                if (model.ColumnCount <= 1)
+                if (model.ColumnCount() <= 1)
                     scaleCount = 0;
                 if (model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
                     scaleCount = 1;
-                if (scaleCount <= 1 && SecondaryToggle.CheckState == CheckState.Checked || model.ColumnCount <= 2)
+                if (scaleCount <= 1 && SecondaryToggle.CheckState == CheckState.Checked || model.ColumnCount() <= 2)
                     SecondaryToggle.IsEnabled = false;
                 else
                     SecondaryToggle.IsEnabled = true;
@@ -2774,7 +2792,7 @@ namespace App.Dialogs
             // UpdateLockState has already disabled everything else.
             if (model.Layout().GetMode() == ModeOption.ModeKind.Basic || model.Layout().GetMode() == ModeOption.ModeKind.Extended || model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
             {
-                if (model.Items[model.Offset].Form == FastenerForm.Flat)
+                if (model.Items()[model.Offset].Form == FastenerForm.Flat)
                 {
                     limitLabel1.IsEnabled = false;
                     LimitInput1.IsEnabled = false;
@@ -2786,7 +2804,7 @@ namespace App.Dialogs
             }
             if (model.Layout().GetMode() == ModeOption.ModeKind.ExtendedAlt)
             {
-                if (model.Items[model.Offset].Placement == Alignment2.Center)
+                if (model.Items()[model.Offset].Placement == Alignment2.Center)
                 {
                     limitLabel2.IsEnabled = false;
                     LimitInput2.IsEnabled = false;
@@ -2812,7 +2830,7 @@ namespace App.Dialogs
                 // The record's operation parameters are applied to the model for this entry's
                 // index first. The entry for all segments is then recomputed from the new segment
                 // values before the lists are reloaded.
-                FragmentMath.ApplyOperationParameters(record.Unit.Operation, model, record.Index);
+                FragmentMath.ApplyOperationParameters(record.Unit.GetSourceData(), model, record.Index);
                 CopyFirstValuesToAll();
                 ReloadParameter();
                 RefreshValues();
