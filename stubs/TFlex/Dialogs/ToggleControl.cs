@@ -55,5 +55,11 @@ namespace TFlex.Dialogs
         {
             Text = text;
         }
+
+        public ToggleControl(string name, string text, ToggleControlType type) : base(name)
+        {
+            Text = text;
+            Type = type;
+        }
     }
 }

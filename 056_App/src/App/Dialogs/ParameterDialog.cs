@@ -1072,7 +1072,7 @@ namespace App.Dialogs
             KindSelectSecondary.SelectedIndex = -1;
             // This reads the segment at model.Offset, so Offset must be a valid index into
             // model.Items.
-            KindSelectSecondary.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(KindSelectSecondary.Items, (int)FastenerEnumMappings.ToProductKindFromGrade(model.Items()[model.Offset].Placement));
+            KindSelectSecondary.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(KindSelectSecondary.Items, (int)FastenerEnumMappings.ToProductKindFromGrade(model.Items()[model.Offset].SideMode));
         }
 
         /// <summary>
@@ -1081,7 +1081,7 @@ namespace App.Dialogs
         private void SelectKind()
         {
             KindSelect.SelectedIndex = -1;
-            KindSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(KindSelect.Items, (int)FastenerEnumMappings.ToProductKind(model.Items()[model.Offset].Form));
+            KindSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(KindSelect.Items, (int)FastenerEnumMappings.ToProductKind(model.Items()[model.Offset].FaceMode));
         }
 
         /// <summary>
@@ -1142,7 +1142,7 @@ namespace App.Dialogs
                 LimitInput2.IsManyValues = true;
                 LimitInput2.ManyValuesText = ResourceStrings2.ResourceText2043();
             }
-            if (model.Items()[model.Offset].HeightUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].ShowHeight || model.Offset != 0)
             {
                 LimitInput3.IsManyValues = false;
                 LimitInput3.Value = model.Items()[model.Offset].Height.Value;
@@ -1216,13 +1216,13 @@ namespace App.Dialogs
             KindSelect.SelectedIndex = -1;
             // For segment 0 with mixed forms, the selection stays empty so no single form is
             // implied.
-            if (model.Items()[model.Offset].FormUniform || model.Offset != 0)
-                KindSelect.SelectedItem = TaggedItem<int>.Find(KindSelect.Items, (int)FastenerEnumMappings.ToProductKind(model.Items()[model.Offset].Form));
+            if (model.Items()[model.Offset].ShowFace || model.Offset != 0)
+                KindSelect.SelectedItem = TaggedItem<int>.Find(KindSelect.Items, (int)FastenerEnumMappings.ToProductKind(model.Items()[model.Offset].FaceMode));
             else
                 KindSelect.SelectedIndex = -1;
             KindSelectSecondary.SelectedIndex = -1;
-            if (model.Items()[model.Offset].PlacementUniform || model.Offset != 0)
-                KindSelectSecondary.SelectedItem = TaggedItem<int>.Find(KindSelectSecondary.Items, (int)FastenerEnumMappings.ToProductKindFromGrade(model.Items()[model.Offset].Placement));
+            if (model.Items()[model.Offset].ShowSide || model.Offset != 0)
+                KindSelectSecondary.SelectedItem = TaggedItem<int>.Find(KindSelectSecondary.Items, (int)FastenerEnumMappings.ToProductKindFromGrade(model.Items()[model.Offset].SideMode));
             else
                 KindSelectSecondary.SelectedIndex = -1;
             // The segment list always holds RowPosition + 1 entries: entry 0 for all segments,
@@ -1921,7 +1921,7 @@ namespace App.Dialogs
             // and that must not write a form.
             if (updating || KindSelect.SelectedItem == null || KindSelect.SelectedIndex == -1)
                 return;
-            model.Items()[model.Offset].Form = FastenerEnumMappings.ToFastenerKindFromProduct((ArrayKind)KindSelect.SelectedItem.Tag);
+            model.Items()[model.Offset].FaceMode = FastenerEnumMappings.ToFastenerKindFromProduct((ArrayKind)KindSelect.SelectedItem.Tag);
             // Header styles are indexed from segment 1, so segment i uses style i - 1. Styles are
             // changed only when there is exactly one more item than there are styles, that is, the
             // extra entry 0 for all segments.
@@ -1929,7 +1929,7 @@ namespace App.Dialogs
             {
                 // A round form, in either of its two variants, hides the segment's header style,
                 // and any other form shows it.
-                model.Header().SpecificationEntries()[model.Offset - 1].Hidden = model.Items()[model.Offset].Form == FastenerForm.Round || model.Items()[model.Offset].Form == FastenerForm.RoundAlt;
+                model.Header().SpecificationEntries()[model.Offset - 1].Hidden = model.Items()[model.Offset].FaceMode == FastenerForm.Round || model.Items()[model.Offset].FaceMode == FastenerForm.RoundAlt;
             }
             // Choosing a form on segment 0 applies it to every segment and updates each segment's
             // style in the same way.
@@ -1937,10 +1937,10 @@ namespace App.Dialogs
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items()[i].Form = model.Items()[0].Form;
+                    model.Items()[i].FaceMode = model.Items()[0].FaceMode;
                     if (model.Items().Count == model.Header().SpecificationEntries().Count() + 1)
                     {
-                        model.Header().SpecificationEntries()[i - 1].Hidden = model.Items()[0].Form == FastenerForm.Round || model.Items()[0].Form == FastenerForm.RoundAlt;
+                        model.Header().SpecificationEntries()[i - 1].Hidden = model.Items()[0].FaceMode == FastenerForm.Round || model.Items()[0].FaceMode == FastenerForm.RoundAlt;
                     }
                 }
             }
@@ -1957,14 +1957,14 @@ namespace App.Dialogs
         {
             if (updating || KindSelectSecondary.SelectedItem == null || KindSelectSecondary.SelectedIndex == -1)
                 return;
-            model.Items()[model.Offset].Placement = FastenerEnumMappings.ToGradeFromProduct((ArrayKind)KindSelectSecondary.SelectedItem.Tag);
+            model.Items()[model.Offset].SideMode = FastenerEnumMappings.ToGradeFromProduct((ArrayKind)KindSelectSecondary.SelectedItem.Tag);
             // A placement chosen on segment 0 spreads to every segment. Header styles are not
             // affected.
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items()[i].Placement = model.Items()[0].Placement;
+                    model.Items()[i].SideMode = model.Items()[0].SideMode;
                 }
             }
             RefreshValues();
@@ -2007,7 +2007,7 @@ namespace App.Dialogs
             // segment 0 is selected and some segment from 2 to RowPosition differs from segment 1.
             // Items must hold at least two entries, and RowPosition + 1 entries whenever
             // RowPosition is 2 or more.
-            model.Items()[0].HeightUniform = true;
+            model.Items()[0].ShowHeight = true;
             // This copies whatever Height holds. If it is a reference type, entry 0 and segment 1
             // then share one object.
             model.Items()[0].Height = model.Items()[1].Height;
@@ -2020,7 +2020,7 @@ namespace App.Dialogs
                     // segments 1 to 3 clear the flag, while 5, 5 and 5 keep it.
                     if (model.Items()[i].Height.Value != model.Items()[1].Height.Value)
                     {
-                        model.Items()[0].HeightUniform = false;
+                        model.Items()[0].ShowHeight = false;
                         break;
                     }
                 }
@@ -2051,29 +2051,29 @@ namespace App.Dialogs
                     }
                 }
             }
-            model.Items()[0].FormUniform = true;
-            model.Items()[0].Form = model.Items()[1].Form;
+            model.Items()[0].ShowFace = true;
+            model.Items()[0].FaceMode = model.Items()[1].FaceMode;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
                     // Forms and placements are compared as whole values, not through Value.
-                    if (model.Items()[i].Form != model.Items()[1].Form)
+                    if (model.Items()[i].FaceMode != model.Items()[1].FaceMode)
                     {
-                        model.Items()[0].FormUniform = false;
+                        model.Items()[0].ShowFace = false;
                         break;
                     }
                 }
             }
-            model.Items()[0].PlacementUniform = true;
-            model.Items()[0].Placement = model.Items()[1].Placement;
+            model.Items()[0].ShowSide = true;
+            model.Items()[0].SideMode = model.Items()[1].SideMode;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items()[i].Placement != model.Items()[1].Placement)
+                    if (model.Items()[i].SideMode != model.Items()[1].SideMode)
                     {
-                        model.Items()[0].PlacementUniform = false;
+                        model.Items()[0].ShowSide = false;
                         break;
                     }
                 }
@@ -2703,7 +2703,7 @@ namespace App.Dialogs
                     limitLabel4.IsEnabled = false;
                     LimitInput4.IsEnabled = false;
                     // A Flat form on the current segment disables the width field.
-                    if (model.Items()[model.Offset].Form == FastenerForm.Flat)
+                    if (model.Items()[model.Offset].FaceMode == FastenerForm.Flat)
                     {
                         limitLabel1.IsEnabled = false;
                         LimitInput1.IsEnabled = false;
@@ -2732,7 +2732,7 @@ namespace App.Dialogs
                     limitLabel4.IsEnabled = true;
                     LimitInput4.IsEnabled = true;
                     // A Center placement on the current segment disables the length field.
-                    if (model.Items()[model.Offset].Placement == Alignment2.Center)
+                    if (model.Items()[model.Offset].SideMode == Alignment2.Center)
                     {
                         limitLabel2.IsEnabled = false;
                         LimitInput2.IsEnabled = false;
@@ -2792,7 +2792,7 @@ namespace App.Dialogs
             // UpdateLockState has already disabled everything else.
             if (model.Layout().GetMode() == ModeOption.ModeKind.Basic || model.Layout().GetMode() == ModeOption.ModeKind.Extended || model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
             {
-                if (model.Items()[model.Offset].Form == FastenerForm.Flat)
+                if (model.Items()[model.Offset].FaceMode == FastenerForm.Flat)
                 {
                     limitLabel1.IsEnabled = false;
                     LimitInput1.IsEnabled = false;
@@ -2804,7 +2804,7 @@ namespace App.Dialogs
             }
             if (model.Layout().GetMode() == ModeOption.ModeKind.ExtendedAlt)
             {
-                if (model.Items()[model.Offset].Placement == Alignment2.Center)
+                if (model.Items()[model.Offset].SideMode == Alignment2.Center)
                 {
                     limitLabel2.IsEnabled = false;
                     LimitInput2.IsEnabled = false;

@@ -752,17 +752,17 @@ namespace App.Dialogs
 			this.SpacingYLabel.Text = ResourceStrings2.QY() + ResourceStrings.abO() + ResourceStrings2.Qm();
 			this.SecondSpacingYLabel.Text = ResourceStrings2.Qy() + ResourceStrings.abO() + ResourceStrings2.QN();
 			this.ModeSelect = new SelectControl(ResourceStrings.aCg());
-			this.ModeSelect.Mode = SelectControlMode.List;
+			this.ModeSelect.Mode = SelectControlMode.ListBox;
 			this.FirstParamSelect = new SelectControl(ResourceStrings.aCH());
-			this.FirstParamSelect.Mode = SelectControlMode.List;
+			this.FirstParamSelect.Mode = SelectControlMode.ListBox;
 			this.SecondParamSelect = new SelectControl(ResourceStrings.aCh());
-			this.SecondParamSelect.Mode = SelectControlMode.List;
+			this.SecondParamSelect.Mode = SelectControlMode.ListBox;
 			this.ThirdParamSelect = new SelectControl(ResourceStrings.aCI());
-			this.ThirdParamSelect.Mode = SelectControlMode.List;
+			this.ThirdParamSelect.Mode = SelectControlMode.ListBox;
 			this.MarkerStyleSelect = new SelectControl(ResourceStrings.aCi());
-			this.MarkerStyleSelect.Mode = SelectControlMode.List;
+			this.MarkerStyleSelect.Mode = SelectControlMode.ListBox;
 			this.SectionSelect = new SelectControl(ResourceStrings.aCJ());
-			this.SectionSelect.Mode = SelectControlMode.List;
+			this.SectionSelect.Mode = SelectControlMode.ListBox;
 			// activeMode is still at its default here, because the constructors cannot set it
 			// before this runs. The section selector is therefore always hidden at creation.
 			if (this.activeMode == PanelMode.zc)
@@ -770,9 +770,9 @@ namespace App.Dialogs
 				this.SectionSelect.IsVisible = false;
 			}
 			this.FirstShapeSelect = new SelectControl(ResourceStrings.aCj());
-			this.FirstShapeSelect.Mode = SelectControlMode.List;
+			this.FirstShapeSelect.Mode = SelectControlMode.ListBox;
 			this.SecondShapeSelect = new SelectControl(ResourceStrings.aCK());
-			this.SecondShapeSelect.Mode = SelectControlMode.List;
+			this.SecondShapeSelect.Mode = SelectControlMode.ListBox;
 			this.ReverseToggle = new ToggleControl(ResourceStrings.aCk());
 			this.ReverseToggle.Type = ToggleControlType.CheckBox;
 			this.ReverseToggle.Text = ResourceStrings2.pz();
@@ -1843,10 +1843,10 @@ namespace App.Dialogs
 			// stays the same.
 			this.FirstParamSelect.SelectedIndex = -1;
 			this.SecondParamSelect.SelectedIndex = -1;
-			this.FirstParamSelect.SelectedIndex = TaggedItem<int>.A(this.FirstParamSelect.Items, first);
-			this.SecondParamSelect.SelectedIndex = TaggedItem<int>.A(this.SecondParamSelect.Items, second);
+			this.FirstParamSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(this.FirstParamSelect.Items, first);
+			this.SecondParamSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(this.SecondParamSelect.Items, second);
 			this.ThirdParamSelect.SelectedIndex = -1;
-			this.ThirdParamSelect.SelectedIndex = TaggedItem<int>.A(this.ThirdParamSelect.Items, third);
+			this.ThirdParamSelect.SelectedIndex = TaggedItem<int>.GetIndexFromCollection(this.ThirdParamSelect.Items, third);
 			// A lookup result of -1 means the tag is missing from the refilled list, so the first
 			// item is used. This assumes each list is not empty; otherwise SelectedItem below is
 			// null.
