@@ -661,7 +661,7 @@ namespace Fragments
                     LineGeometry lineGeometry2 = second.Geometry as LineGeometry;
                     // Both the forward and the swapped endpoint order are accepted, so a line
                     // drawn from B to A equals one drawn from A to B.
-                    bool flag3 = Math.Abs(lineGeometry.X1 - lineGeometry2.X1) < Tolerance.Coordinate() && Math.Abs(lineGeometry.Y1 - lineGeometry2.Y1) < Tolerance.Coordinate() && Math.Abs(lineGeometry.X2 - lineGeometry2.X2) < Tolerance.Coordinate() && Math.Abs(lineGeometry.Y2 - lineGeometry2.Y2) < Tolerance.Coordinate() || Math.Abs(lineGeometry.X1 - lineGeometry2.X2) < Tolerance.Coordinate() && Math.Abs(lineGeometry.Y1 - lineGeometry2.Y2) < Tolerance.Coordinate() && Math.Abs(lineGeometry.X2 - lineGeometry2.X1) < Tolerance.Coordinate() && Math.Abs(lineGeometry.Y2 - lineGeometry2.Y1) < Tolerance.Coordinate();
+                    bool flag3 = Math.Abs(lineGeometry.X1 - lineGeometry2.X1) < RouteTolerance.Tolerance && Math.Abs(lineGeometry.Y1 - lineGeometry2.Y1) < RouteTolerance.Tolerance && Math.Abs(lineGeometry.X2 - lineGeometry2.X2) < RouteTolerance.Tolerance && Math.Abs(lineGeometry.Y2 - lineGeometry2.Y2) < RouteTolerance.Tolerance || Math.Abs(lineGeometry.X1 - lineGeometry2.X2) < RouteTolerance.Tolerance && Math.Abs(lineGeometry.Y1 - lineGeometry2.Y2) < RouteTolerance.Tolerance && Math.Abs(lineGeometry.X2 - lineGeometry2.X1) < RouteTolerance.Tolerance && Math.Abs(lineGeometry.Y2 - lineGeometry2.Y1) < RouteTolerance.Tolerance;
                     if (flag3)
                     {
                         return true;
@@ -674,7 +674,7 @@ namespace Fragments
                     if (flag4)
                     {
                         CircleGeometry circleGeometry2 = second.Geometry as CircleGeometry;
-                        bool flag5 = Math.Abs(circleGeometry.CenterX - circleGeometry2.CenterX) < Tolerance.Curve() && Math.Abs(circleGeometry.CenterY - circleGeometry2.CenterY) < Tolerance.Curve() && Math.Abs(circleGeometry.Radius - circleGeometry2.Radius) < Tolerance.Curve();
+                        bool flag5 = Math.Abs(circleGeometry.CenterX - circleGeometry2.CenterX) < RouteTolerance.Tolerance && Math.Abs(circleGeometry.CenterY - circleGeometry2.CenterY) < RouteTolerance.Tolerance && Math.Abs(circleGeometry.Radius - circleGeometry2.Radius) < RouteTolerance.Tolerance;
                         if (flag5)
                         {
                             return true;
@@ -687,7 +687,7 @@ namespace Fragments
                         if (flag6)
                         {
                             CircleArcGeometry circleArcGeometry2 = second.Geometry as CircleArcGeometry;
-                            bool flag7 = Math.Abs(circleArcGeometry.CenterX - circleArcGeometry2.CenterX) < Tolerance.Curve() && Math.Abs(circleArcGeometry.CenterY - circleArcGeometry2.CenterY) < Tolerance.Curve() && Math.Abs(circleArcGeometry.Radius - circleArcGeometry2.Radius) < Tolerance.Curve() && Math.Abs(circleArcGeometry.StartX - circleArcGeometry2.StartX) < Tolerance.Curve() && Math.Abs(circleArcGeometry.StartY - circleArcGeometry2.StartY) < Tolerance.Curve() && Math.Abs(circleArcGeometry.EndX - circleArcGeometry2.EndX) < Tolerance.Curve() && Math.Abs(circleArcGeometry.EndY - circleArcGeometry2.EndY) < Tolerance.Curve() || Math.Abs(circleArcGeometry.StartX - circleArcGeometry2.EndX) < Tolerance.Curve() && Math.Abs(circleArcGeometry.StartY - circleArcGeometry2.EndY) < Tolerance.Curve() && Math.Abs(circleArcGeometry.EndX - circleArcGeometry2.StartX) < Tolerance.Curve() && Math.Abs(circleArcGeometry.EndY - circleArcGeometry2.StartY) < Tolerance.Curve();
+                            bool flag7 = Math.Abs(circleArcGeometry.CenterX - circleArcGeometry2.CenterX) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.CenterY - circleArcGeometry2.CenterY) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.Radius - circleArcGeometry2.Radius) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.StartX - circleArcGeometry2.StartX) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.StartY - circleArcGeometry2.StartY) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.EndX - circleArcGeometry2.EndX) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.EndY - circleArcGeometry2.EndY) < RouteTolerance.Tolerance || Math.Abs(circleArcGeometry.StartX - circleArcGeometry2.EndX) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.StartY - circleArcGeometry2.EndY) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.EndX - circleArcGeometry2.StartX) < RouteTolerance.Tolerance && Math.Abs(circleArcGeometry.EndY - circleArcGeometry2.StartY) < RouteTolerance.Tolerance;
                             if (flag7)
                             {
                                 return true;
@@ -700,7 +700,7 @@ namespace Fragments
                             if (flag8)
                             {
                                 EllipseGeometry ellipseGeometry2 = second.Geometry as EllipseGeometry;
-                                bool flag9 = Math.Abs(ellipseGeometry.CenterX - ellipseGeometry2.CenterX) < Tolerance.Curve() && Math.Abs(ellipseGeometry.CenterY - ellipseGeometry2.CenterY) < Tolerance.Curve() && Math.Abs(ellipseGeometry.X1 - ellipseGeometry2.X1) < Tolerance.Curve() && Math.Abs(ellipseGeometry.Y1 - ellipseGeometry2.Y1) < Tolerance.Curve() && Math.Abs(ellipseGeometry.X2 - ellipseGeometry2.X2) < Tolerance.Curve() && Math.Abs(ellipseGeometry.Y2 - ellipseGeometry2.Y2) < Tolerance.Curve() || Math.Abs(ellipseGeometry.X1 - ellipseGeometry2.X2) < Tolerance.Curve() && Math.Abs(ellipseGeometry.Y1 - ellipseGeometry2.Y2) < Tolerance.Curve() && Math.Abs(ellipseGeometry.X2 - ellipseGeometry2.X1) < Tolerance.Curve() && Math.Abs(ellipseGeometry.Y2 - ellipseGeometry2.Y1) < Tolerance.Curve();
+                                bool flag9 = Math.Abs(ellipseGeometry.CenterX - ellipseGeometry2.CenterX) < RouteTolerance.Tolerance && Math.Abs(ellipseGeometry.CenterY - ellipseGeometry2.CenterY) < RouteTolerance.Tolerance && Math.Abs(ellipseGeometry.X1 - ellipseGeometry2.X1) < RouteTolerance.Tolerance && Math.Abs(ellipseGeometry.Y1 - ellipseGeometry2.Y1) < RouteTolerance.Tolerance && Math.Abs(ellipseGeometry.X2 - ellipseGeometry2.X2) < RouteTolerance.Tolerance && Math.Abs(ellipseGeometry.Y2 - ellipseGeometry2.Y2) < RouteTolerance.Tolerance || Math.Abs(ellipseGeometry.X1 - ellipseGeometry2.X2) < RouteTolerance.Tolerance && Math.Abs(ellipseGeometry.Y1 - ellipseGeometry2.Y2) < RouteTolerance.Tolerance && Math.Abs(ellipseGeometry.X2 - ellipseGeometry2.X1) < RouteTolerance.Tolerance && Math.Abs(ellipseGeometry.Y2 - ellipseGeometry2.Y1) < RouteTolerance.Tolerance;
                                 if (flag9)
                                 {
                                     return true;
@@ -713,7 +713,7 @@ namespace Fragments
                                 if (flag10)
                                 {
                                     EllipseArcGeometry ellipseArcGeometry2 = second.Geometry as EllipseArcGeometry;
-                                    bool flag11 = Math.Abs(ellipseArcGeometry.CenterX - ellipseArcGeometry2.CenterX) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.CenterY - ellipseArcGeometry2.CenterY) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.X1 - ellipseArcGeometry2.X1) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.Y1 - ellipseArcGeometry2.Y1) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.X2 - ellipseArcGeometry2.X2) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.Y2 - ellipseArcGeometry2.Y2) < Tolerance.Curve() || Math.Abs(ellipseArcGeometry.X1 - ellipseArcGeometry2.X2) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.Y1 - ellipseArcGeometry2.Y2) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.X2 - ellipseArcGeometry2.X1) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.Y2 - ellipseArcGeometry2.Y1) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.StartX - ellipseArcGeometry2.StartX) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.StartY - ellipseArcGeometry2.StartY) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.EndX - ellipseArcGeometry2.EndX) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.EndY - ellipseArcGeometry2.EndY) < Tolerance.Curve() || Math.Abs(ellipseArcGeometry.StartX - ellipseArcGeometry2.EndX) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.StartY - ellipseArcGeometry2.EndY) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.EndX - ellipseArcGeometry2.StartX) < Tolerance.Curve() && Math.Abs(ellipseArcGeometry.EndY - ellipseArcGeometry2.StartY) < Tolerance.Curve();
+                                    bool flag11 = Math.Abs(ellipseArcGeometry.CenterX - ellipseArcGeometry2.CenterX) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.CenterY - ellipseArcGeometry2.CenterY) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.X1 - ellipseArcGeometry2.X1) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.Y1 - ellipseArcGeometry2.Y1) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.X2 - ellipseArcGeometry2.X2) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.Y2 - ellipseArcGeometry2.Y2) < RouteTolerance.Tolerance || Math.Abs(ellipseArcGeometry.X1 - ellipseArcGeometry2.X2) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.Y1 - ellipseArcGeometry2.Y2) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.X2 - ellipseArcGeometry2.X1) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.Y2 - ellipseArcGeometry2.Y1) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.StartX - ellipseArcGeometry2.StartX) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.StartY - ellipseArcGeometry2.StartY) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.EndX - ellipseArcGeometry2.EndX) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.EndY - ellipseArcGeometry2.EndY) < RouteTolerance.Tolerance || Math.Abs(ellipseArcGeometry.StartX - ellipseArcGeometry2.EndX) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.StartY - ellipseArcGeometry2.EndY) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.EndX - ellipseArcGeometry2.StartX) < RouteTolerance.Tolerance && Math.Abs(ellipseArcGeometry.EndY - ellipseArcGeometry2.StartY) < RouteTolerance.Tolerance;
                                     if (flag11)
                                     {
                                         return true;
@@ -866,7 +866,7 @@ namespace Fragments
             }
             else
             {
-                double num = Tolerance.Distance();
+                double num = RouteTolerance.Tolerance;
                 result = (first.StartPoint().DistanceTo(second.StartPoint()) < num && first.EndPoint().DistanceTo(second.EndPoint()) < num) || (first.StartPoint().DistanceTo(second.EndPoint()) < num && first.EndPoint().DistanceTo(second.StartPoint()) < num);
             }
 
@@ -887,7 +887,7 @@ namespace Fragments
             }
             else
             {
-                double num = Tolerance.Distance();
+                double num = RouteTolerance.Tolerance;
                 Point2D p = first.PointAt(first.Range().Middle());
                 Point2D p2 = second.PointAt(second.Range().Middle());
                 result = (first.StartPoint().DistanceTo(second.StartPoint()) < num && first.EndPoint().DistanceTo(second.EndPoint()) < num && p.DistanceTo(p2) < num) || (first.StartPoint().DistanceTo(second.EndPoint()) < num && first.EndPoint().DistanceTo(second.StartPoint()) < num && p.DistanceTo(p2) < num);
@@ -910,7 +910,7 @@ namespace Fragments
             }
             else
             {
-                double num = Tolerance.Distance();
+                double num = RouteTolerance.Tolerance;
                 Point2D p = first.PointAt(first.Range().Middle());
                 Point2D p2 = second.PointAt(second.Range().Middle());
                 result = (first.StartPoint().DistanceTo(second.StartPoint()) < num && first.EndPoint().DistanceTo(second.EndPoint()) < num && first.Center().DistanceTo(second.Center()) < num && p.DistanceTo(p2) < num) || (first.StartPoint().DistanceTo(second.EndPoint()) < num && first.EndPoint().DistanceTo(second.StartPoint()) < num && first.Center().DistanceTo(second.Center()) < num && p.DistanceTo(p2) < num);

@@ -105,11 +105,11 @@ namespace Fragments {
 
                         foreach (OutlinePair pair in primaryPairs)
                         {
-                            // An annotation whose centre matches this arc within Tolerance.b() is
+                            // An annotation whose centre matches this arc within RouteTolerance.AngleTolerance is
                             // treated as sharing the centre. Its own outline is excluded by
                             // reference comparison.
-                            if (pair.SecondPart() != segment.E() && System.Math.Abs(pair.FirstPart().FourthMeasure() - arc.B().A()) < Tolerance.b() &&
-                                System.Math.Abs(pair.FirstPart().FifthMeasure() - arc.B().a()) < Tolerance.b())
+                            if (pair.SecondPart() != segment.E() && System.Math.Abs(pair.FirstPart().FourthMeasure() - arc.B().A()) < RouteTolerance.AngleTolerance &&
+                                System.Math.Abs(pair.FirstPart().FifthMeasure() - arc.B().a()) < RouteTolerance.AngleTolerance)
                             {
                                 sameCenter.Add(pair.FirstPart());
                             }
@@ -129,8 +129,8 @@ namespace Fragments {
                     {
                         foreach (OutlinePair pair in secondaryPairs)
                         {
-                            if (pair.SecondPart() != segment.E() && System.Math.Abs(pair.FirstPart().FourthMeasure() - arc.B().A()) < Tolerance.b() &&
-                                System.Math.Abs(pair.FirstPart().FifthMeasure() - arc.B().a()) < Tolerance.b())
+                            if (pair.SecondPart() != segment.E() && System.Math.Abs(pair.FirstPart().FourthMeasure() - arc.B().A()) < RouteTolerance.AngleTolerance &&
+                                System.Math.Abs(pair.FirstPart().FifthMeasure() - arc.B().a()) < RouteTolerance.AngleTolerance)
                             {
                                 sameCenter.Add(pair.FirstPart());
                             }
@@ -150,7 +150,7 @@ namespace Fragments {
                         if (!string.IsNullOrEmpty(text) && text.Contains(ResourceStrings.aGU()))
                         {
                             double value = this.ParseDimensionValue(text);
-                            if (value > Tolerance.A())
+                            if (value > RouteTolerance.Tolerance)
                             {
                                 spec.ContourData.Width = value;
                                 spec.ContourData.ProfileShape = EntityKind.Arc;
@@ -159,9 +159,9 @@ namespace Fragments {
                                 this.ApplyTextValue(spec, text);
                         }
                         // An extra entry is produced only when the annotated diameter and the arc
-                        // diameter differ by more than Tolerance.b(). SeventhMeasure takes
+                        // diameter differ by more than RouteTolerance.AngleTolerance. SeventhMeasure takes
                         // priority over TenthMeasure.
-                        if (System.Math.Abs(arc.a() * 2.0 - ownDimensions.ThirteenthMeasure()) > Tolerance.b())
+                        if (System.Math.Abs(arc.a() * 2.0 - ownDimensions.ThirteenthMeasure()) > RouteTolerance.AngleTolerance)
                         {
                             if (ownDimensions.SeventhMeasure() > 0.0)
                             {
@@ -171,7 +171,7 @@ namespace Fragments {
                                 copy.ContourData.ProfileShape = EntityKind.Line;
                                 copy.ContourData.Length = ownDimensions.ThirteenthMeasure();
                                 double copyValue = this.ParseDimensionValue(text);
-                                if (copyValue > Tolerance.A())
+                                if (copyValue > RouteTolerance.Tolerance)
                                 {
                                     copy.ContourData.Width = copyValue;
                                     copy.ContourData.ProfileShape = EntityKind.Arc;
@@ -189,7 +189,7 @@ namespace Fragments {
                                 copy.ContourData.ProfileShape = EntityKind.Line;
                                 copy.ContourData.Length = ownDimensions.ThirteenthMeasure();
                                 double copyValue = this.ParseDimensionValue(text);
-                                if (copyValue > Tolerance.A())
+                                if (copyValue > RouteTolerance.Tolerance)
                                 {
                                     copy.ContourData.Width = copyValue;
                                     copy.ContourData.ProfileShape = EntityKind.Arc;
@@ -208,7 +208,7 @@ namespace Fragments {
                             copy.ContourData.ProfileShape = EntityKind.Line;
                             copy.ContourData.Length = dimensions.ThirteenthMeasure();
                             double copyValue = this.ParseDimensionValue(dimensions.FirstText());
-                            if (copyValue > Tolerance.A())
+                            if (copyValue > RouteTolerance.Tolerance)
                             {
                                 copy.ContourData.Width = copyValue;
                                 copy.ContourData.ProfileShape = EntityKind.Arc;
@@ -297,10 +297,10 @@ namespace Fragments {
                                 spec.ContourData = new ClampParameters();
                                 spec.ContourData.IsEnabled = true;
                                 // The annotation's size is used only when it matches the actual
-                                // circle diameter within Tolerance.b(). A later matching
+                                // circle diameter within RouteTolerance.AngleTolerance. A later matching
                                 // SeventhMeasure or TenthMeasure overrides the shape and length
                                 // set here.
-                                if (System.Math.Abs(dimensions.ThirteenthMeasure() - num * 2.0) < Tolerance.b())
+                                if (System.Math.Abs(dimensions.ThirteenthMeasure() - num * 2.0) < RouteTolerance.AngleTolerance)
                                 {
                                     spec.ContourData.Length = pair.FirstPart().ThirteenthMeasure();
                                     spec.ContourData.ProfileShape = EntityKind.Line;
@@ -310,20 +310,20 @@ namespace Fragments {
                                     if (!string.IsNullOrEmpty(text) && text.Contains(ResourceStrings.aGU()))
                                     {
                                         double value = this.ParseDimensionValue(text);
-                                        if (value > Tolerance.A())
+                                        if (value > RouteTolerance.Tolerance)
                                         {
                                             spec.ContourData.Width = value;
                                             spec.ContourData.ProfileShape = EntityKind.Arc;
                                         }
                                     }
                                 }
-                                if (dimensions.SeventhMeasure() > 0.0 && System.Math.Abs(dimensions.SeventhMeasure() - num * 2.0) < Tolerance.b())
+                                if (dimensions.SeventhMeasure() > 0.0 && System.Math.Abs(dimensions.SeventhMeasure() - num * 2.0) < RouteTolerance.AngleTolerance)
                                 {
                                     spec.ContourData.ProfileShape = EntityKind.Arc;
                                     spec.ContourData.Width = dimensions.EighthMeasure();
                                     spec.ContourData.Length = dimensions.SeventhMeasure();
                                 }
-                                if (dimensions.TenthMeasure() > 0.0 && System.Math.Abs(dimensions.TenthMeasure() - num * 2.0) < Tolerance.b())
+                                if (dimensions.TenthMeasure() > 0.0 && System.Math.Abs(dimensions.TenthMeasure() - num * 2.0) < RouteTolerance.AngleTolerance)
                                 {
                                     spec.ContourData.ProfileShape = EntityKind.Circle;
                                     spec.ContourData.Height = dimensions.NinthMeasure();
@@ -364,7 +364,7 @@ namespace Fragments {
         /// <summary>
         /// Parses the text after the first occurrence of the marker. If the marker is absent,
         /// IndexOf gives -1 and the whole string is parsed. The loop repeats the replacement until
-        /// no marker substring remains. A failed parse returns 0, which the callers' Tolerance.A()
+        /// no marker substring remains. A failed parse returns 0, which the callers' RouteTolerance.Tolerance
         /// check filters out.
         /// </summary>
         private double ParseDimensionValue(string text)
@@ -591,7 +591,7 @@ namespace Fragments {
                 {
                     Point2D corner = this.GetSharedCorner(current, next);
                     currentPoint = current.C();
-                    if (currentPoint.a(corner) < Tolerance.A())
+                    if (currentPoint.a(corner) < RouteTolerance.Tolerance)
                     {
                         currentPoint = current.c();
                     }
@@ -600,7 +600,7 @@ namespace Fragments {
                 {
                     Point2D corner = this.GetSharedCorner(beforePrevious, previous);
                     previousPoint = previous.c();
-                    if (previousPoint.a(corner) < Tolerance.A())
+                    if (previousPoint.a(corner) < RouteTolerance.Tolerance)
                     {
                         previousPoint = previous.C();
                     }
@@ -612,7 +612,7 @@ namespace Fragments {
                 {
                     Point2D corner = this.GetSharedCorner(beforePrevious, previous);
                     previousPoint = previous.c();
-                    if (previousPoint.a(corner) < Tolerance.A())
+                    if (previousPoint.a(corner) < RouteTolerance.Tolerance)
                     {
                         previousPoint = previous.C();
                     }
@@ -632,7 +632,7 @@ namespace Fragments {
                 {
                     Point2D corner = this.GetSharedCorner(current, next);
                     currentPoint = current.C();
-                    if (currentPoint.a(corner) < Tolerance.A())
+                    if (currentPoint.a(corner) < RouteTolerance.Tolerance)
                     {
                         currentPoint = current.c();
                     }
@@ -682,13 +682,13 @@ namespace Fragments {
             Point2D point2_2 = second.c();
             double num1 = point1_1.a(point1_2);
             double num2 = point1_1.a(point2_2);
-            if (num1 <= Tolerance.A() || num2 <= Tolerance.A())
+            if (num1 <= RouteTolerance.Tolerance || num2 <= RouteTolerance.Tolerance)
                 return point1_1;
             return point2_1;
         }
 
         /// <summary>
-        /// Returns true when any endpoint of one segment lies within Tolerance.A() of any endpoint
+        /// Returns true when any endpoint of one segment lies within RouteTolerance.Tolerance of any endpoint
         /// of the other, and also when either segment is null. It returns false only when all four
         /// endpoint distances exceed the tolerance.
         /// </summary>
@@ -705,7 +705,7 @@ namespace Fragments {
             double num2 = point1_1.a(point2_2);
             double num3 = point2_1.a(point1_2);
             double num4 = point2_1.a(point2_2);
-            if (num1 > Tolerance.A() && num2 > Tolerance.A() && (num3 > Tolerance.A() && num4 > Tolerance.A()))
+            if (num1 > RouteTolerance.Tolerance && num2 > RouteTolerance.Tolerance && (num3 > RouteTolerance.Tolerance && num4 > RouteTolerance.Tolerance))
             {
                 flag = false;
             }
@@ -792,7 +792,7 @@ namespace Fragments {
             {
                 Point2D br1 = list.First<ProfileSpec>().Position;
                 Point2D br2 = list.Last<ProfileSpec>().Position;
-                if (br1.a(br2) > Tolerance.A())
+                if (br1.a(br2) > RouteTolerance.Tolerance)
                     list.Add(new ProfileSpec()
                     {
                         Position = new Point2D(br1)
@@ -881,7 +881,7 @@ namespace Fragments {
                     double num2 = br3.a(br2);
                     double num3 = br4.a(br1);
                     double num4 = br4.a(br2);
-                    if ((num1 < Tolerance.A() || num2 < Tolerance.A()))
+                    if ((num1 < RouteTolerance.Tolerance || num2 < RouteTolerance.Tolerance))
                     {
                         double num5 = 0.0;
                         ArcSegment arcSegment = current as ArcSegment;
@@ -895,7 +895,7 @@ namespace Fragments {
                             Category = category,
                             Offset = num5
                         });
-                    } else if (num3 < Tolerance.A() || num4 < Tolerance.A())
+                    } else if (num3 < RouteTolerance.Tolerance || num4 < RouteTolerance.Tolerance)
                     {
                         double num5 = 0.0;
                         ArcSegment arcSegment = current as ArcSegment;
@@ -916,7 +916,7 @@ namespace Fragments {
                     double num2 = br3.a(br6);
                     double num3 = br4.a(br5);
                     double num4 = br4.a(br6);
-                    if ((num3 < Tolerance.A() || num4 < Tolerance.A()))
+                    if ((num3 < RouteTolerance.Tolerance || num4 < RouteTolerance.Tolerance))
                     {
                         double num5 = 0.0;
                         ArcSegment arcSegment = current as ArcSegment;
@@ -930,7 +930,7 @@ namespace Fragments {
                             Category = category,
                             Offset = num5
                         });
-                    } else if (num1 < Tolerance.A() || num2 < Tolerance.A())
+                    } else if (num1 < RouteTolerance.Tolerance || num2 < RouteTolerance.Tolerance)
                     {
                         double num5 = 0.0;
                         ArcSegment arcSegment = current as ArcSegment;
@@ -958,7 +958,7 @@ namespace Fragments {
             Point2D br = ((SegmentAccessor)segment).C();
             // The end angle's point is returned when it touches the neighbour, and the start point
             // is returned otherwise, including when there is no neighbour.
-            if (neighbour != null && (((SegmentAccessor)segment).c().a(neighbour.C()) < Tolerance.A() || ((SegmentAccessor)segment).c().a(neighbour.c()) < Tolerance.A()))
+            if (neighbour != null && (((SegmentAccessor)segment).c().a(neighbour.C()) < RouteTolerance.Tolerance || ((SegmentAccessor)segment).c().a(neighbour.c()) < RouteTolerance.Tolerance))
                 br = ((SegmentAccessor)segment).c();
             return br;
         }
@@ -981,7 +981,7 @@ namespace Fragments {
                 Point2D insideCurvePoint = this.GetArcStartPoint(segment, neighbour);
                 Point2D crossingPoint = buildPrimitive.A(((SegmentAccessor)segment).b().A());
                 bool flag = false;
-                if (insideCurvePoint.a(crossingPoint) > Tolerance.A())
+                if (insideCurvePoint.a(crossingPoint) > RouteTolerance.Tolerance)
                     flag = true;
                 if (((SegmentAccessor)segment).b().a() > ((SegmentAccessor)segment).b().A())
                 {
@@ -1051,7 +1051,7 @@ namespace Fragments {
             double num = this.GetArcHalfChord(segment);
             Point2D point = ((SegmentAccessor)segment).B(((SegmentAccessor)segment).b().A());
             bool flag = false;
-            if (start.a(point) > Tolerance.A())
+            if (start.a(point) > RouteTolerance.Tolerance)
                 flag = true;
             if (((SegmentAccessor)segment).b().a() > ((SegmentAccessor)segment).b().A())
             {

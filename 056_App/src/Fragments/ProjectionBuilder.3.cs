@@ -853,7 +853,7 @@ namespace Fragments
 							// A single vertex behind the reference plane by more than the
 							// tolerance drops the whole face, so faces that cross the plane are
 							// never kept.
-							if (VectorExtensions.DotProduct(modelDirection, (BaseDirection)(rhs - lhs)) / pNumber < -Tolerance.A())
+							if (VectorExtensions.DotProduct(modelDirection, (BaseDirection)(rhs - lhs)) / pNumber < -RouteTolerance.Tolerance)
 							{
 								flag = true;
 								break;

@@ -57,7 +57,7 @@ namespace Fragments
                         // front of the shifted plane, measured along the workplane normal in
                         // document units; the small negative tolerance keeps faces lying exactly
                         // on the plane.
-                        if (maxDistance > -(global::B.Tolerance.Epsilon()) && minDistance > -(global::B.Tolerance.Epsilon()))
+                        if (maxDistance > -(global::Geometry.RouteTolerance.Epsilon) && minDistance > -(global::Geometry.RouteTolerance.Epsilon))
                         {
                             faces.Add(face);
                         }
@@ -158,12 +158,12 @@ namespace Fragments
                     // An arc whose ends are apart by more than tolerance is drawn through start,
                     // parameter midpoint and end; the midpoint fixes which side the arc bulges to,
                     // which start and end alone cannot.
-                    if (arc.GetStart().DistanceTo(arc.GetEnd()) > global::B.Tolerance.Epsilon())
+                    if (arc.GetStart().DistanceTo(arc.GetEnd()) > global::Geometry.RouteTolerance.Epsilon)
                     {
 
                         new ThreePointArcOutline(document, start, middle, end) { Page = page };
                     }
-                    else if (Math.Abs(Math.Abs(arc.GetRange().GetMax() - arc.GetRange().GetMin()) - 6.283185307179586) < global::B.Tolerance.Epsilon())
+                    else if (Math.Abs(Math.Abs(arc.GetRange().GetMax() - arc.GetRange().GetMin()) - 6.283185307179586) < global::Geometry.RouteTolerance.Epsilon)
                     {
                         // The radius is half the start-to-midpoint distance: on a full turn the
                         // parameter midpoint is diametrically opposite the start, so for a start
@@ -186,12 +186,12 @@ namespace Fragments
                     FreeNode middle = new FreeNode(document, middlePoint.GetX(), middlePoint.GetY()) { Page = page };
                     // The same open-versus-closed test as for arcs: distinct ends give an elliptic
                     // arc through centre, start, end and midpoint.
-                    if (ellipse.GetStart().DistanceTo(ellipse.GetEnd()) > global::B.Tolerance.Epsilon())
+                    if (ellipse.GetStart().DistanceTo(ellipse.GetEnd()) > global::Geometry.RouteTolerance.Epsilon)
                     {
 
                         new EllipseArcOutline(document, center, start, end, middle) { Page = page };
                     }
-                    else if (Math.Abs(Math.Abs(ellipse.GetRange().GetMax() - ellipse.GetRange().GetMin()) - 6.283185307179586) < global::B.Tolerance.Epsilon())
+                    else if (Math.Abs(Math.Abs(ellipse.GetRange().GetMax() - ellipse.GetRange().GetMin()) - 6.283185307179586) < global::Geometry.RouteTolerance.Epsilon)
                     {
                         global::C.Ellipse shape = ellipse.GetCurve() as global::C.Ellipse;
                         new EllipseOutline(document, center, middle, shape.GetRatio()) { Page = page };
@@ -628,7 +628,7 @@ namespace Fragments
                 if (item.Tag == ResourceStrings.CachedText2435())
                 {
                     // Offsets within tolerance of zero are left out rather than written as 0.
-                    if (Math.Abs(item.Offset) > global::B.Tolerance.Epsilon())
+                    if (Math.Abs(item.Offset) > global::Geometry.RouteTolerance.Epsilon)
                     {
                         writer.WriteAttributeString(ResourceStrings.CachedText1608(), item.Offset.ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
                     }
@@ -636,7 +636,7 @@ namespace Fragments
                 }
                 else if (item.Tag == ResourceStrings.CachedText2647())
                 {
-                    if (Math.Abs(item.Offset) > global::B.Tolerance.Epsilon())
+                    if (Math.Abs(item.Offset) > global::Geometry.RouteTolerance.Epsilon)
                     {
                         writer.WriteAttributeString(ResourceStrings.CachedText1608(), item.Offset.ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
                     }
@@ -656,7 +656,7 @@ namespace Fragments
         /// </summary>
         private void WriteDimension(XmlWriter writer, double value)
         {
-            if (Math.Abs(value) <= global::B.Tolerance.Epsilon())
+            if (Math.Abs(value) <= global::Geometry.RouteTolerance.Epsilon)
             {
                 return;
             }

@@ -259,13 +259,13 @@ namespace Fragments
             // when its magnitude exceeds the tolerance epsilon. For example, with an epsilon of
             // 1e-9, a second value of 0 or 5e-10 produces no attribute, while 0.5 produces one. A
             // missing attribute therefore stands for a value within epsilon of zero.
-            if (Math.Abs(data.SecondValue) > Tolerance.GetEpsilon())
+            if (Math.Abs(data.SecondValue) > RouteTolerance.Epsilon)
                 writer.WriteAttributeString(ResourceStrings.SecondValueAttribute(), data.SecondValue.ToString(format, CultureInfo.InvariantCulture));
-            if (Math.Abs(data.ThirdValue) > Tolerance.GetEpsilon())
+            if (Math.Abs(data.ThirdValue) > RouteTolerance.Epsilon)
                 writer.WriteAttributeString(ResourceStrings.LookupString4299(), data.ThirdValue.ToString(format, CultureInfo.InvariantCulture));
-            if (Math.Abs(data.FourthValue) > Tolerance.GetEpsilon())
+            if (Math.Abs(data.FourthValue) > RouteTolerance.Epsilon)
                 writer.WriteAttributeString(ResourceStrings.FourthValueAttribute(), data.FourthValue.ToString(format, CultureInfo.InvariantCulture));
-            if (Math.Abs(data.FifthValue) > Tolerance.GetEpsilon())
+            if (Math.Abs(data.FifthValue) > RouteTolerance.Epsilon)
                 writer.WriteAttributeString(ResourceStrings.FifthValueAttribute(), data.FifthValue.ToString(format, CultureInfo.InvariantCulture));
             // Outline items are written inside the entity element before it is closed, so they
             // nest under the entity.

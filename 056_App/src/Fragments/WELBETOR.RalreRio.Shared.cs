@@ -751,7 +751,7 @@ namespace Fragments
                     double y = v.Y;
                     Geometry.Point2D center = new Geometry.Point2D(x, y);
                     c.Arc s = new c.Arc(rad, center);
-                    if (System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.Tolerance.A())
+                    if (System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.RouteTolerance.Tolerance)
                     {
                         Geometry.AngleRange f0t180 = new Geometry.AngleRange(0d, 2d * System.Math.PI);
                         l = new c.ArcSegment(s, f0t180);
@@ -843,12 +843,12 @@ namespace Fragments
         private c.Arc ComputeArcFromChord(Geometry.Point2D k, Geometry.Point2D l, double m)
         {
             double n = System.Math.Abs(m);
-            if (n < global::Geometry.Tolerance.A() || k.a(l) < global::Geometry.Tolerance.A() || k.a(l) > 2d * n)
+            if (n < global::Geometry.RouteTolerance.Tolerance || k.a(l) < global::Geometry.RouteTolerance.Tolerance || k.a(l) > 2d * n)
             {
                 return new c.Arc(0d, new Geometry.Point2D(0d, 0d));
             }
             Geometry.Point2D o = new Geometry.Point2D(0d, 0d);
-            if (System.Math.Abs(k.a(l) - 2d * n) < global::Geometry.Tolerance.A())
+            if (System.Math.Abs(k.a(l) - 2d * n) < global::Geometry.RouteTolerance.Tolerance)
             {
                 o = (l + k) * 0.5;
             }
@@ -884,7 +884,7 @@ namespace Fragments
                 return null;
             }
             Geometry.Curve2 l = k;
-            if (k.A().A() == C.CurveKind.Arc && System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.Tolerance.A() && (k.A() is C.ArcEntity m))
+            if (k.A().A() == C.CurveKind.Arc && System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.RouteTolerance.Tolerance && (k.A() is C.ArcEntity m))
             {
                 l = global::Geometry.CurveUtils.A(m.B(), m.C(), 0d, 2d * System.Math.PI);
             }

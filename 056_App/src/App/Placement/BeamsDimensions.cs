@@ -952,11 +952,11 @@ namespace App.Placement {
         /// </summary>
         internal bool IsEquivalentTo(ProfileSpec other)
         {
-            if (this.Position.DistanceTo(other.Position) > Tolerance.B())
+            if (this.Position.DistanceTo(other.Position) > RouteTolerance.Epsilon)
             {
                 return false;
             }
-            if (Math.Abs(this.Offset - other.Offset) > Tolerance.b())
+            if (Math.Abs(this.Offset - other.Offset) > RouteTolerance.AngleTolerance)
             {
                 return false;
             }

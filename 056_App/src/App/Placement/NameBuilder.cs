@@ -377,13 +377,13 @@ namespace App.Placement
         {
             if (this.ProfileShape != other.ProfileShape) return false;
             if (this.MaterialKind != other.MaterialKind) return false;
-            // Lengths compare within Tolerance.GetEpsilon(), not exactly. A value equal to the
+            // Lengths compare within RouteTolerance.Epsilon, not exactly. A value equal to the
             // epsilon still passes.
-            if (Math.Abs(Length - other.Length) > Tolerance.GetEpsilon()) return false;
-            if (Math.Abs(Width - other.Width) > Tolerance.GetEpsilon()) return false;
-            if (Math.Abs(Height - other.Height) > Tolerance.GetEpsilon()) return false;
-            if (Math.Abs(Depth - other.Depth) > Tolerance.GetEpsilon()) return false;
-            if (Math.Abs(this.Margin - other.Margin) > Tolerance.GetEpsilon()) return false;
+            if (Math.Abs(Length - other.Length) > RouteTolerance.Epsilon) return false;
+            if (Math.Abs(Width - other.Width) > RouteTolerance.Epsilon) return false;
+            if (Math.Abs(Height - other.Height) > RouteTolerance.Epsilon) return false;
+            if (Math.Abs(Depth - other.Depth) > RouteTolerance.Epsilon) return false;
+            if (Math.Abs(this.Margin - other.Margin) > RouteTolerance.Epsilon) return false;
             return true;
         }
         /// <summary>
