@@ -294,7 +294,7 @@ namespace App.Fragments
                     // which must exist.
                     fragment3D.FixByFragmentLCS(this.GetFragmentName(), Enumerable.ElementAt<TFlex.Model.Model3D.LCS>(TFlex.Model.Model3D.Document3D.GetLCSs(this.GetDocument()), 0));
                 }
-                fragment3D.IncludeInNewBom = TFlex.Model.IncludeInBom.IncludeInBom;
+                fragment3D.IncludeInNewBom = TFlex.Model.Model3D.IncludeInBom.Include;
                 this.SetOperation(fragment3D);
                 fragment3D.Regenerate(true);
                 // Fragments are collected in one named group; the group is created on first use,
@@ -432,9 +432,9 @@ namespace App.Fragments
 
             // Written from the hole type here, but the pattern switch further down may overwrite
             // it, so this line must stay before that switch.
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleModeVariable(), new Parameter((int)data.Section.Hole.Type));
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleModeVariable(), new Parameter((int)data.Section.GetInnerSettings().Type));
 
-            switch (data.Section.Hole.Format)
+            switch (data.Section.GetInnerSettings().GetCategory())
             {
                 // FormatA writes the same text as the X axis option, not a format-specific string.
                 case ItemFormat.FormatA:
@@ -454,12 +454,12 @@ namespace App.Fragments
                     break;
             }
 
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleDiameterVariable(), data.Section.Hole.Diameter);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleDepthVariable(), data.Section.Hole.Depth);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleWidthVariable(), data.Section.Hole.Width);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleHeightVariable(), data.Section.Hole.Height);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleAngleVariable(), data.Section.Hole.Angle);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleChamferVariable(), data.Section.Hole.Chamfer);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleDiameterVariable(), data.Section.GetInnerSettings().Diameter);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleDepthVariable(), data.Section.GetInnerSettings().GetDepth());
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleWidthVariable(), data.Section.GetInnerSettings().Width);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleHeightVariable(), data.Section.GetInnerSettings().Height);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleAngleVariable(), data.Section.GetInnerSettings().GetAngle());
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleChamferVariable(), data.Section.GetInnerSettings().Chamfer);
 
             switch (data.SecondAxis)
             {
@@ -473,7 +473,7 @@ namespace App.Fragments
 
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.OffsetVariable(), data.Offset);
 
-            switch (data.Section.Pattern)
+            switch (data.Section.GetKind())
             {
                 case PatternKind.Linear:
                     TFlexExtensions.SetVariableSource(fragment3D, ResourceStrings.PatternVariable(), (TextParameter)ResourceStrings.LinearPatternText());
@@ -506,7 +506,7 @@ namespace App.Fragments
                     break;
             }
 
-            switch (data.Section.Marker)
+            switch (data.Section.GetMode())
             {
                 case MarkerStyle.FirstPlain:
                     TFlexExtensions.SetVariableSource(fragment3D, ResourceStrings.MarkerVariable(), (TextParameter)ResourceStrings.MarkerFirstText());
@@ -529,40 +529,40 @@ namespace App.Fragments
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstCountVariable(), data.Section.FirstCount);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondCountVariable(), data.Section.SecondCount);
 
-            bool uniformFirst = data.Section.FirstStepsMode == global::Dialogs.Alignment.Uniform;
+            bool uniformFirst = data.Section.GetAlignment() == global::Dialogs.Alignment.Uniform;
             // Step 1 always takes index 0. In Uniform mode every later step also takes index 0, so
             // seven variables get one value; otherwise indices 0 to 6 are read, so FirstSteps must
             // then hold at least seven entries.
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep1Variable(), data.Section.FirstSteps[0]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep2Variable(), data.Section.FirstSteps[uniformFirst ? 0 : 1]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep3Variable(), data.Section.FirstSteps[uniformFirst ? 0 : 2]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep4Variable(), data.Section.FirstSteps[uniformFirst ? 0 : 3]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep5Variable(), data.Section.FirstSteps[uniformFirst ? 0 : 4]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep6Variable(), data.Section.FirstSteps[uniformFirst ? 0 : 5]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep7Variable(), data.Section.FirstSteps[uniformFirst ? 0 : 6]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep1Variable(), data.Section.GetPrimaryValues()[0]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep2Variable(), data.Section.GetPrimaryValues()[uniformFirst ? 0 : 1]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep3Variable(), data.Section.GetPrimaryValues()[uniformFirst ? 0 : 2]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep4Variable(), data.Section.GetPrimaryValues()[uniformFirst ? 0 : 3]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep5Variable(), data.Section.GetPrimaryValues()[uniformFirst ? 0 : 4]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep6Variable(), data.Section.GetPrimaryValues()[uniformFirst ? 0 : 5]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep7Variable(), data.Section.GetPrimaryValues()[uniformFirst ? 0 : 6]);
 
-            bool uniformSecond = data.Section.SecondStepsMode == global::Dialogs.Alignment.Uniform;
+            bool uniformSecond = data.Section.GetSecondAlignment() == global::Dialogs.Alignment.Uniform;
             // Same rule as the first steps: Uniform copies SecondSteps[0] into all seven
             // variables, any other mode needs at least seven entries.
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep1Variable(), data.Section.SecondSteps[0]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep2Variable(), data.Section.SecondSteps[uniformSecond ? 0 : 1]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep3Variable(), data.Section.SecondSteps[uniformSecond ? 0 : 2]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep4Variable(), data.Section.SecondSteps[uniformSecond ? 0 : 3]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep5Variable(), data.Section.SecondSteps[uniformSecond ? 0 : 4]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep6Variable(), data.Section.SecondSteps[uniformSecond ? 0 : 5]);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep7Variable(), data.Section.SecondSteps[uniformSecond ? 0 : 6]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep1Variable(), data.Section.GetSecondaryValues()[0]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep2Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 1]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep3Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 2]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep4Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 3]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep5Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 4]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep6Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 5]);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep7Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 6]);
 
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.PatternAngleVariable(), data.Section.PatternAngle);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.GapVariable(), data.Gap);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleRadiusVariable(), data.Section.Hole.Radius);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleOffsetVariable(), data.Section.Hole.Offset);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleLengthVariable(), data.Section.Hole.Length);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleRadiusVariable(), data.Section.GetInnerSettings().GetRadius());
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleOffsetVariable(), data.Section.GetInnerSettings().GetOffset());
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleLengthVariable(), data.Section.GetInnerSettings().GetLength());
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.StartOffsetVariable(), data.Section.StartOffset);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.EndOffsetVariable(), data.Section.EndOffset);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.OffsetXVariable(), data.Section.OffsetX);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.OffsetYVariable(), data.Section.OffsetY);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.OffsetXVariable(), data.Section.GetOffsetX());
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.OffsetYVariable(), data.Section.GetOffsetY());
 
-            switch (data.Section.Hole.StartShape)
+            switch (data.Section.GetInnerSettings().StartShape)
             {
                 case ShapeKind.Flat:
                     TFlexExtensions.SetParameter(fragment3D, ResourceStrings.StartShapeVariable(), new Parameter(0));
@@ -572,7 +572,7 @@ namespace App.Fragments
                     break;
             }
 
-            switch (data.Section.Hole.EndShape)
+            switch (data.Section.GetInnerSettings().EndShape)
             {
                 case ShapeKind.Flat:
                     TFlexExtensions.SetParameter(fragment3D, ResourceStrings.EndShapeVariable(), new Parameter(0));
