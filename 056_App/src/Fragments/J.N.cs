@@ -867,7 +867,7 @@ namespace Fragments
             else
             {
                 double num = Tolerance.Distance();
-                result = (first.StartPoint().DistanceTo(second.StartPoint()) < num && first.EndPoint().DistanceTo(second.EndPoint()) < num) || (first.StartPoint().DistanceTo(second.EndPoint()) < num && first.EndPoint().DistanceTo(second.StartPoint()) < num);
+                result = (first.GetStart().DistanceTo(second.GetStart()) < num && first.GetEnd().DistanceTo(second.GetEnd()) < num) || (first.GetStart().DistanceTo(second.GetEnd()) < num && first.GetEnd().DistanceTo(second.GetStart()) < num);
             }
 
             return result;
@@ -888,9 +888,9 @@ namespace Fragments
             else
             {
                 double num = Tolerance.Distance();
-                Point2D p = first.PointAt(first.Range().Middle());
-                Point2D p2 = second.PointAt(second.Range().Middle());
-                result = (first.StartPoint().DistanceTo(second.StartPoint()) < num && first.EndPoint().DistanceTo(second.EndPoint()) < num && p.DistanceTo(p2) < num) || (first.StartPoint().DistanceTo(second.EndPoint()) < num && first.EndPoint().DistanceTo(second.StartPoint()) < num && p.DistanceTo(p2) < num);
+                Point2D p = first.GetArc().PointAt(first.GetDirection().Middle);
+                Point2D p2 = second.GetArc().PointAt(second.GetDirection().Middle);
+                result = (first.GetStart().DistanceTo(second.GetStart()) < num && first.GetEnd().DistanceTo(second.GetEnd()) < num && p.DistanceTo(p2) < num) || (first.GetStart().DistanceTo(second.GetEnd()) < num && first.GetEnd().DistanceTo(second.GetStart()) < num && p.DistanceTo(p2) < num);
             }
 
             return result;
@@ -911,9 +911,9 @@ namespace Fragments
             else
             {
                 double num = Tolerance.Distance();
-                Point2D p = first.PointAt(first.Range().Middle());
-                Point2D p2 = second.PointAt(second.Range().Middle());
-                result = (first.StartPoint().DistanceTo(second.StartPoint()) < num && first.EndPoint().DistanceTo(second.EndPoint()) < num && first.Center().DistanceTo(second.Center()) < num && p.DistanceTo(p2) < num) || (first.StartPoint().DistanceTo(second.EndPoint()) < num && first.EndPoint().DistanceTo(second.StartPoint()) < num && first.Center().DistanceTo(second.Center()) < num && p.DistanceTo(p2) < num);
+                Point2D p = first.PointAt(first.GetDirection().Middle);
+                Point2D p2 = second.PointAt(second.GetDirection().Middle);
+                result = (first.GetStart().DistanceTo(second.GetStart()) < num && first.GetEnd().DistanceTo(second.GetEnd()) < num && first.GetCenter().DistanceTo(second.GetCenter()) < num && p.DistanceTo(p2) < num) || (first.GetStart().DistanceTo(second.GetEnd()) < num && first.GetEnd().DistanceTo(second.GetStart()) < num && first.GetCenter().DistanceTo(second.GetCenter()) < num && p.DistanceTo(p2) < num);
             }
 
             return result;

@@ -78,7 +78,7 @@ namespace Fragments {
             ArcSegment arcSegment = segment as ArcSegment;
             if (arcSegment != null)
             {
-                Arc arc = ((SegmentAccessor)arcSegment).B() as Arc;
+                Arc arc = arcSegment.GetArc() as Arc;
                 if (arc != null)
                 {
                     ProfileSpec spec = new ProfileSpec();
@@ -87,9 +87,9 @@ namespace Fragments {
                     List<IShapeDimensions> otherCenter = new List<IShapeDimensions>();
                     if (primaryPairs != null && primaryPairs.Count > 0)
                     {
-                        if (segment.E() != null)
+                        if (segment.Source != null)
                         {
-                            Outline outlineValue = segment.E() as Outline;
+                            Outline outlineValue = segment.Source as Outline;
                             if (outlineValue != null)
                             {
                                 foreach (OutlinePair pair in primaryPairs)
@@ -108,19 +108,19 @@ namespace Fragments {
                             // An annotation whose centre matches this arc within Tolerance.b() is
                             // treated as sharing the centre. Its own outline is excluded by
                             // reference comparison.
-                            if (pair.SecondPart() != segment.E() && System.Math.Abs(pair.FirstPart().FourthMeasure() - arc.B().A()) < Tolerance.b() &&
-                                System.Math.Abs(pair.FirstPart().FifthMeasure() - arc.B().a()) < Tolerance.b())
+                            if (pair.SecondPart() != segment.Source && System.Math.Abs(pair.FirstPart().FourthMeasure() - arc.Center.X) < Tolerance.b() &&
+                                System.Math.Abs(pair.FirstPart().FifthMeasure() - arc.Center.Y) < Tolerance.b())
                             {
                                 sameCenter.Add(pair.FirstPart());
                             }
-                            else if (pair.SecondPart() != segment.E())
+                            else if (pair.SecondPart() != segment.Source)
                             {
                                 // Annotations with another centre become entries that carry the
                                 // arc diameter. These entries are added later as disabled.
                                 SectionProperties properties = new SectionProperties();
                                 properties.Depth(pair.FirstPart().FourthMeasure());
                                 properties.Radius(pair.FirstPart().FifthMeasure());
-                                properties.Offset(arc.a() * 2.0);
+                                properties.Offset(arc.Radius * 2.0);
                                 otherCenter.Add(properties);
                             }
                         }
@@ -129,20 +129,20 @@ namespace Fragments {
                     {
                         foreach (OutlinePair pair in secondaryPairs)
                         {
-                            if (pair.SecondPart() != segment.E() && System.Math.Abs(pair.FirstPart().FourthMeasure() - arc.B().A()) < Tolerance.b() &&
-                                System.Math.Abs(pair.FirstPart().FifthMeasure() - arc.B().a()) < Tolerance.b())
+                            if (pair.SecondPart() != segment.Source && System.Math.Abs(pair.FirstPart().FourthMeasure() - arc.Center.X) < Tolerance.b() &&
+                                System.Math.Abs(pair.FirstPart().FifthMeasure() - arc.Center.Y) < Tolerance.b())
                             {
                                 sameCenter.Add(pair.FirstPart());
                             }
                         }
                     }
                     bool flag = false;
-                    spec.Position = new Point2D(arc.B().A(), arc.B().a());
+                    spec.Position = new Point2D(arc.Center.X, arc.Center.Y);
                     spec.HasContour = true;
                     spec.ContourData = new ClampParameters();
                     // Length starts as the arc diameter. It is replaced when the annotation's
                     // diameter differs from it.
-                    spec.ContourData.Length = arc.a() * 2.0;
+                    spec.ContourData.Length = arc.Radius * 2.0;
                     spec.ContourData.ProfileShape = EntityKind.Line;
                     if (ownDimensions != null)
                     {
@@ -161,7 +161,7 @@ namespace Fragments {
                         // An extra entry is produced only when the annotated diameter and the arc
                         // diameter differ by more than Tolerance.b(). SeventhMeasure takes
                         // priority over TenthMeasure.
-                        if (System.Math.Abs(arc.a() * 2.0 - ownDimensions.ThirteenthMeasure()) > Tolerance.b())
+                        if (System.Math.Abs(arc.Radius * 2.0 - ownDimensions.ThirteenthMeasure()) > Tolerance.b())
                         {
                             if (ownDimensions.SeventhMeasure() > 0.0)
                             {
@@ -431,19 +431,19 @@ namespace Fragments {
             Point2D br2 = maxPoints.First<Point2D>();
             for (int index = 1; index < minPoints.Count; ++index)
             {
-                if (br1.A() > minPoints[index].A())
-                    br1 = new Point2D(minPoints[index].A(), br1.a());
-                if (br1.a() > minPoints[index].a())
-                    br1 = new Point2D(br1.A(), minPoints[index].a());
+                if (br1.X > minPoints[index].X)
+                    br1 = new Point2D(minPoints[index].X, br1.Y);
+                if (br1.Y > minPoints[index].Y)
+                    br1 = new Point2D(br1.X, minPoints[index].Y);
             }
             for (int index = 1; index < maxPoints.Count; ++index)
             {
-                if (br2.A() < maxPoints[index].A())
-                    br2 = new Point2D(maxPoints[index].A(), br2.a());
-                if (br2.a() < maxPoints[index].a())
-                    br2 = new Point2D(br2.A(), maxPoints[index].a());
+                if (br2.X < maxPoints[index].X)
+                    br2 = new Point2D(maxPoints[index].X, br2.Y);
+                if (br2.Y < maxPoints[index].Y)
+                    br2 = new Point2D(br2.X, maxPoints[index].Y);
             }
-            return new BrPair(new Point2D(br1.A() + num / 2.0, br1.a() + num / 2.0), new Point2D(br2.A() - num / 2.0, br2.a() - num / 2.0));
+            return new BrPair(new Point2D(br1.X + num / 2.0, br1.Y + num / 2.0), new Point2D(br2.X - num / 2.0, br2.Y - num / 2.0));
         }
 
         /// <summary>
@@ -475,7 +475,7 @@ namespace Fragments {
 
                         // Any segment that is neither a line nor an arc is replaced by a straight
                         // line between its endpoints.
-                        list.Add(new LineSegment(segment.C(), segment.c()));
+                        list.Add(new LineSegment(segment.GetStart(), segment.GetEnd()));
                     }
                 }
             }
@@ -590,19 +590,19 @@ namespace Fragments {
                 if (this.AreSegmentsSeparated(current, next))
                 {
                     Point2D corner = this.GetSharedCorner(current, next);
-                    currentPoint = current.C();
-                    if (currentPoint.a(corner) < Tolerance.A())
+                    currentPoint = current.GetStart();
+                    if (currentPoint.DistanceTo(corner) < Tolerance.A())
                     {
-                        currentPoint = current.c();
+                        currentPoint = current.GetEnd();
                     }
                 }
                 if (this.AreSegmentsSeparated(beforePrevious, previous))
                 {
                     Point2D corner = this.GetSharedCorner(beforePrevious, previous);
-                    previousPoint = previous.c();
-                    if (previousPoint.a(corner) < Tolerance.A())
+                    previousPoint = previous.GetEnd();
+                    if (previousPoint.DistanceTo(corner) < Tolerance.A())
                     {
-                        previousPoint = previous.C();
+                        previousPoint = previous.GetStart();
                     }
                 }
             }
@@ -611,19 +611,19 @@ namespace Fragments {
                 if (this.AreSegmentsSeparated(beforePrevious, previous))
                 {
                     Point2D corner = this.GetSharedCorner(beforePrevious, previous);
-                    previousPoint = previous.c();
-                    if (previousPoint.a(corner) < Tolerance.A())
+                    previousPoint = previous.GetEnd();
+                    if (previousPoint.DistanceTo(corner) < Tolerance.A())
                     {
-                        previousPoint = previous.C();
+                        previousPoint = previous.GetStart();
                     }
                 }
-                currentPoint = current.C();
-                Point2D currentEnd = current.c();
+                currentPoint = current.GetStart();
+                Point2D currentEnd = current.GetEnd();
                 // previousPoint may still be null here when beforePrevious and previous do not
                 // touch.
-                if (previousPoint.a(currentEnd) < previousPoint.a(currentPoint))
+                if (previousPoint.DistanceTo(currentEnd) < previousPoint.DistanceTo(currentPoint))
                 {
-                    currentPoint = current.c();
+                    currentPoint = current.GetEnd();
                 }
             }
             else if (beforePrevious == null && next != null)
@@ -631,36 +631,36 @@ namespace Fragments {
                 if (this.AreSegmentsSeparated(current, next))
                 {
                     Point2D corner = this.GetSharedCorner(current, next);
-                    currentPoint = current.C();
-                    if (currentPoint.a(corner) < Tolerance.A())
+                    currentPoint = current.GetStart();
+                    if (currentPoint.DistanceTo(corner) < Tolerance.A())
                     {
-                        currentPoint = current.c();
+                        currentPoint = current.GetEnd();
                     }
                 }
-                Point2D previousStart = previous.C();
-                previousPoint = previous.c();
+                Point2D previousStart = previous.GetStart();
+                previousPoint = previous.GetEnd();
                 // currentPoint may still be null here when current and next do not touch.
-                if (currentPoint.a(previousStart) < currentPoint.a(previousPoint))
+                if (currentPoint.DistanceTo(previousStart) < currentPoint.DistanceTo(previousPoint))
                 {
-                    previousPoint = previous.C();
+                    previousPoint = previous.GetStart();
                 }
             }
             else
             {
-                currentPoint = current.C();
-                Point2D currentEnd = current.c();
-                Point2D previousStart = previous.C();
-                previousPoint = previous.c();
+                currentPoint = current.GetStart();
+                Point2D currentEnd = current.GetEnd();
+                Point2D previousStart = previous.GetStart();
+                previousPoint = previous.GetEnd();
                 // When neither segment has a further neighbour, this picks the current end that
                 // lies closer to either end of previous, then the previous end nearest to that
                 // point.
-                if (System.Math.Min(currentPoint.a(previousStart), currentPoint.a(previousPoint)) > System.Math.Min(currentEnd.a(previousStart), currentEnd.a(previousPoint)))
+                if (System.Math.Min(currentPoint.DistanceTo(previousStart), currentPoint.DistanceTo(previousPoint)) > System.Math.Min(currentEnd.DistanceTo(previousStart), currentEnd.DistanceTo(previousPoint)))
                 {
-                    currentPoint = current.c();
+                    currentPoint = current.GetEnd();
                 }
-                if (currentPoint.a(previousPoint) > currentPoint.a(previousStart))
+                if (currentPoint.DistanceTo(previousPoint) > currentPoint.DistanceTo(previousStart))
                 {
-                    previousPoint = previous.C();
+                    previousPoint = previous.GetStart();
                 }
             }
             if (previousPoint != null && currentPoint != null)
@@ -676,12 +676,12 @@ namespace Fragments {
         {
             if (first == null || second == null)
                 return null;
-            Point2D point1_1 = first.C();
-            Point2D point2_1 = first.c();
-            Point2D point1_2 = second.C();
-            Point2D point2_2 = second.c();
-            double num1 = point1_1.a(point1_2);
-            double num2 = point1_1.a(point2_2);
+            Point2D point1_1 = first.GetStart();
+            Point2D point2_1 = first.GetEnd();
+            Point2D point1_2 = second.GetStart();
+            Point2D point2_2 = second.GetEnd();
+            double num1 = point1_1.DistanceTo(point1_2);
+            double num2 = point1_1.DistanceTo(point2_2);
             if (num1 <= Tolerance.A() || num2 <= Tolerance.A())
                 return point1_1;
             return point2_1;
@@ -697,14 +697,14 @@ namespace Fragments {
             if (first == null || second == null)
                 return true;
             bool flag = true;
-            Point2D point1_1 = first.C();
-            Point2D point2_1 = first.c();
-            Point2D point1_2 = second.C();
-            Point2D point2_2 = second.c();
-            double num1 = point1_1.a(point1_2);
-            double num2 = point1_1.a(point2_2);
-            double num3 = point2_1.a(point1_2);
-            double num4 = point2_1.a(point2_2);
+            Point2D point1_1 = first.GetStart();
+            Point2D point2_1 = first.GetEnd();
+            Point2D point1_2 = second.GetStart();
+            Point2D point2_2 = second.GetEnd();
+            double num1 = point1_1.DistanceTo(point1_2);
+            double num2 = point1_1.DistanceTo(point2_2);
+            double num3 = point2_1.DistanceTo(point1_2);
+            double num4 = point2_1.DistanceTo(point2_2);
             if (num1 > Tolerance.A() && num2 > Tolerance.A() && (num3 > Tolerance.A() && num4 > Tolerance.A()))
             {
                 flag = false;
@@ -755,9 +755,9 @@ namespace Fragments {
                                 text4 = ResourceStrings.CachedText004();
                             text = text
                                    + this.LinePrefix + text2 + suffix + this.ValueSeparator +
-                                   this.FormatNumber(value.Position.A(), this.CoordinateWidth + this.DecimalPlaces + 1, this.DecimalPlaces) +
+                                   this.FormatNumber(value.Position.X, this.CoordinateWidth + this.DecimalPlaces + 1, this.DecimalPlaces) +
                                    value.Category + text3 +
-                                   this.FormatNumber(value.Position.a(), this.CoordinateWidth + this.DecimalPlaces + 1, this.DecimalPlaces) +
+                                   this.FormatNumber(value.Position.Y, this.CoordinateWidth + this.DecimalPlaces + 1, this.DecimalPlaces) +
                                    value.Tag + text4 +
                                    this.FormatNumber(value.Offset, this.AngleWidth + this.DecimalPlaces + 1, this.DecimalPlaces) + this.LineEnd;
                         }
@@ -792,7 +792,7 @@ namespace Fragments {
             {
                 Point2D br1 = list.First<ProfileSpec>().Position;
                 Point2D br2 = list.Last<ProfileSpec>().Position;
-                if (br1.a(br2) > Tolerance.A())
+                if (br1.DistanceTo(br2) > Tolerance.A())
                     list.Add(new ProfileSpec()
                     {
                         Position = new Point2D(br1)
@@ -860,27 +860,27 @@ namespace Fragments {
             Point2D br6 = null;
             if (previous != null)
             {
-                br1 = previous.C();
-                br2 = previous.c();
+                br1 = previous.GetStart();
+                br2 = previous.GetEnd();
             }
             if (current != null)
             {
-                br3 = current.C();
-                br4 = current.c();
+                br3 = current.GetStart();
+                br4 = current.GetEnd();
             }
             if (next != null)
             {
-                br5 = next.C();
-                br6 = next.c();
+                br5 = next.GetStart();
+                br6 = next.GetEnd();
             }
             if (br3 != null && br4 != null)
             {
                 if (br1 != null && br2 != null)
                 {
-                    double num1 = br3.a(br1);
-                    double num2 = br3.a(br2);
-                    double num3 = br4.a(br1);
-                    double num4 = br4.a(br2);
+                    double num1 = br3.DistanceTo(br1);
+                    double num2 = br3.DistanceTo(br2);
+                    double num3 = br4.DistanceTo(br1);
+                    double num4 = br4.DistanceTo(br2);
                     if ((num1 < Tolerance.A() || num2 < Tolerance.A()))
                     {
                         double num5 = 0.0;
@@ -912,10 +912,10 @@ namespace Fragments {
                     }
                 } else if (br5 != null && br6 != null)
                 {
-                    double num1 = br3.a(br5);
-                    double num2 = br3.a(br6);
-                    double num3 = br4.a(br5);
-                    double num4 = br4.a(br6);
+                    double num1 = br3.DistanceTo(br5);
+                    double num2 = br3.DistanceTo(br6);
+                    double num3 = br4.DistanceTo(br5);
+                    double num4 = br4.DistanceTo(br6);
                     if ((num3 < Tolerance.A() || num4 < Tolerance.A()))
                     {
                         double num5 = 0.0;
@@ -955,11 +955,11 @@ namespace Fragments {
         /// </summary>
         private Point2D GetArcStartPoint(ArcSegment segment, ProfileSegment neighbour)
         {
-            Point2D br = ((SegmentAccessor)segment).C();
+            Point2D br = segment.GetStart();
             // The end angle's point is returned when it touches the neighbour, and the start point
             // is returned otherwise, including when there is no neighbour.
-            if (neighbour != null && (((SegmentAccessor)segment).c().a(neighbour.C()) < Tolerance.A() || ((SegmentAccessor)segment).c().a(neighbour.c()) < Tolerance.A()))
-                br = ((SegmentAccessor)segment).c();
+            if (neighbour != null && (segment.GetEnd().DistanceTo(neighbour.GetStart()) < Tolerance.A() || segment.GetEnd().DistanceTo(neighbour.GetEnd()) < Tolerance.A()))
+                br = segment.GetEnd();
             return br;
         }
 
@@ -974,39 +974,39 @@ namespace Fragments {
             if (segment == null)
                 return null;
             List<ProfileSegment> list = new List<ProfileSegment>();
-            double num1 = ((SegmentAccessor)segment).b().a() - ((SegmentAccessor)segment).b().A();
+            double num1 = segment.GetDirection().End - segment.GetDirection().Start;
             if (System.Math.Abs(num1) > System.Math.PI)
             {
-                Arc buildPrimitive = ((SegmentAccessor)segment).B() as Arc;
+                Arc buildPrimitive = segment.GetArc() as Arc;
                 Point2D insideCurvePoint = this.GetArcStartPoint(segment, neighbour);
-                Point2D crossingPoint = buildPrimitive.A(((SegmentAccessor)segment).b().A());
+                Point2D crossingPoint = buildPrimitive.PointAt(segment.GetDirection().Start);
                 bool flag = false;
-                if (insideCurvePoint.a(crossingPoint) > Tolerance.A())
+                if (insideCurvePoint.DistanceTo(crossingPoint) > Tolerance.A())
                     flag = true;
-                if (((SegmentAccessor)segment).b().a() > ((SegmentAccessor)segment).b().A())
+                if (segment.GetDirection().End > segment.GetDirection().Start)
                 {
-                    double num2 = ((SegmentAccessor)segment).b().A();
+                    double num2 = segment.GetDirection().Start;
                     do
                     {
                         double num3 = num2 + System.Math.PI;
                         ArcSegment part = new ArcSegment(buildPrimitive, new AngleRange(num2, num3));
                         list.Add(part);
                         num2 = num3;
-                    } while (num2 < ((SegmentAccessor)segment).b().a() - System.Math.PI);
-                    ArcSegment lastPart = new ArcSegment(buildPrimitive, new AngleRange(num2, ((SegmentAccessor)segment).b().a()));
+                    } while (num2 < segment.GetDirection().End - System.Math.PI);
+                    ArcSegment lastPart = new ArcSegment(buildPrimitive, new AngleRange(num2, segment.GetDirection().End));
                     list.Add(lastPart);
                 }
                 else
                 {
-                    double num2 = ((SegmentAccessor)segment).b().A();
+                    double num2 = segment.GetDirection().Start;
                     do
                     {
                         double num3 = num2 - System.Math.PI;
                         ArcSegment part = new ArcSegment(buildPrimitive, new AngleRange(num2, num3));
                         list.Add(part);
                         num2 = num3;
-                    } while (num2 > ((SegmentAccessor)segment).b().a() + System.Math.PI);
-                    ArcSegment lastPart = new ArcSegment(buildPrimitive, new AngleRange(num2, ((SegmentAccessor)segment).b().a()));
+                    } while (num2 > segment.GetDirection().End + System.Math.PI);
+                    ArcSegment lastPart = new ArcSegment(buildPrimitive, new AngleRange(num2, segment.GetDirection().End));
                     list.Add(lastPart);
                 }
                 // The pieces are built from the start angle. When the end that touches the
@@ -1022,7 +1022,7 @@ namespace Fragments {
 
         private double GetArcSweep(ArcSegment segment)
         {
-            return ((SegmentAccessor)segment).b().a() - ((SegmentAccessor)segment).b().A();
+            return segment.GetDirection().End - segment.GetDirection().Start;
         }
 
         private double GetArcAngle(ArcSegment segment)
@@ -1037,7 +1037,7 @@ namespace Fragments {
 
         private double GetArcHalfChord(ArcSegment segment)
         {
-            return (((SegmentAccessor)segment).B(0.0) - ((SegmentAccessor)segment).B(System.Math.PI)).B() * 0.5;
+            return (segment.GetArc().PointAt(0.0) - segment.GetArc().PointAt(System.Math.PI)).B() * 0.5;
         }
 
         /// <summary>
@@ -1049,11 +1049,11 @@ namespace Fragments {
         private double GetArcSignedLength(ArcSegment segment, Point2D start, Point2D end)
         {
             double num = this.GetArcHalfChord(segment);
-            Point2D point = ((SegmentAccessor)segment).B(((SegmentAccessor)segment).b().A());
+            Point2D point = segment.GetArc().PointAt(segment.GetDirection().Start);
             bool flag = false;
-            if (start.a(point) > Tolerance.A())
+            if (start.DistanceTo(point) > Tolerance.A())
                 flag = true;
-            if (((SegmentAccessor)segment).b().a() > ((SegmentAccessor)segment).b().A())
+            if (segment.GetDirection().End > segment.GetDirection().Start)
             {
                 if (flag)
                     num *= -1.0;
@@ -1065,12 +1065,12 @@ namespace Fragments {
 
         private Point2D GetArcMidpoint(ArcSegment segment)
         {
-            return (((SegmentAccessor)segment).B(0.0) + ((SegmentAccessor)segment).B(System.Math.PI)) * 0.5;
+            return (segment.GetArc().PointAt(0.0) + segment.GetArc().PointAt(System.Math.PI)) * 0.5;
         }
 
         private Point2D GetArcEndPoint(ArcSegment segment)
         {
-            return ((SegmentAccessor)segment).B(((SegmentAccessor)segment).b().b());
+            return segment.GetArc().PointAt(segment.GetDirection().Middle);
         }
 
     }

@@ -132,11 +132,11 @@ namespace Fragments
                 if (item.GetSegment() is global::c.LineSegment line)
                 {
                     FreeNode start = new FreeNode(document);
-                    start.X = line.GetStart().GetX();
-                    start.Y = line.GetStart().GetY();
+                    start.X = line.GetStart().X;
+                    start.Y = line.GetStart().Y;
                     FreeNode end = new FreeNode(document);
-                    end.X = line.GetEnd().GetX();
-                    end.Y = line.GetEnd().GetY();
+                    end.X = line.GetEnd().X;
+                    end.Y = line.GetEnd().Y;
                     // Nodes are created first and assigned to the page after the outline, so every
                     // node and the outline end up on the same page.
                     new ConstructionOutline(document, start, end) { Page = page };
@@ -146,15 +146,15 @@ namespace Fragments
                 else if (item.GetSegment() is global::c.ArcSegment arc)
                 {
                     FreeNode start = new FreeNode(document);
-                    start.X = arc.GetStart().GetX();
-                    start.Y = arc.GetStart().GetY();
+                    start.X = arc.GetStart().X;
+                    start.Y = arc.GetStart().Y;
                     FreeNode end = new FreeNode(document);
-                    end.X = arc.GetEnd().GetX();
-                    end.Y = arc.GetEnd().GetY();
+                    end.X = arc.GetEnd().X;
+                    end.Y = arc.GetEnd().Y;
                     FreeNode middle = new FreeNode(document);
-                    global::B.Point2D middlePoint = arc.PointAt(arc.GetRange().GetMid());
-                    middle.X = middlePoint.GetX();
-                    middle.Y = middlePoint.GetY();
+                    global::Geometry.Point2D middlePoint = arc.GetArc().PointAt(arc.GetDirection().Middle);
+                    middle.X = middlePoint.X;
+                    middle.Y = middlePoint.Y;
                     // An arc whose ends are apart by more than tolerance is drawn through start,
                     // parameter midpoint and end; the midpoint fixes which side the arc bulges to,
                     // which start and end alone cannot.
@@ -163,7 +163,7 @@ namespace Fragments
 
                         new ThreePointArcOutline(document, start, middle, end) { Page = page };
                     }
-                    else if (Math.Abs(Math.Abs(arc.GetRange().GetMax() - arc.GetRange().GetMin()) - 6.283185307179586) < global::B.Tolerance.Epsilon())
+                    else if (Math.Abs(Math.Abs(arc.GetDirection().End - arc.GetDirection().Start) - 6.283185307179586) < global::B.Tolerance.Epsilon())
                     {
                         // The radius is half the start-to-midpoint distance: on a full turn the
                         // parameter midpoint is diametrically opposite the start, so for a start
@@ -176,14 +176,14 @@ namespace Fragments
                 }
                 else if (item.GetSegment() is global::c.EllipseCurve ellipse)
                 {
-                    global::B.Point2D startPoint = ellipse.GetStart();
-                    global::B.Point2D endPoint = ellipse.GetEnd();
-                    global::B.Point2D centerPoint = ellipse.GetCenter();
-                    global::B.Point2D middlePoint = ellipse.PointAt(ellipse.GetRange().GetMid());
-                    FreeNode center = new FreeNode(document, centerPoint.GetX(), centerPoint.GetY()) { Page = page };
-                    FreeNode start = new FreeNode(document, startPoint.GetX(), startPoint.GetY()) { Page = page };
-                    FreeNode end = new FreeNode(document, endPoint.GetX(), endPoint.GetY()) { Page = page };
-                    FreeNode middle = new FreeNode(document, middlePoint.GetX(), middlePoint.GetY()) { Page = page };
+                    global::Geometry.Point2D startPoint = ellipse.GetStart();
+                    global::Geometry.Point2D endPoint = ellipse.GetEnd();
+                    global::Geometry.Point2D centerPoint = ellipse.GetCenter();
+                    global::Geometry.Point2D middlePoint = ellipse.PointAt(ellipse.GetDirection().Middle);
+                    FreeNode center = new FreeNode(document, centerPoint.X, centerPoint.Y) { Page = page };
+                    FreeNode start = new FreeNode(document, startPoint.X, startPoint.Y) { Page = page };
+                    FreeNode end = new FreeNode(document, endPoint.X, endPoint.Y) { Page = page };
+                    FreeNode middle = new FreeNode(document, middlePoint.X, middlePoint.Y) { Page = page };
                     // The same open-versus-closed test as for arcs: distinct ends give an elliptic
                     // arc through centre, start, end and midpoint.
                     if (ellipse.GetStart().DistanceTo(ellipse.GetEnd()) > global::B.Tolerance.Epsilon())
@@ -191,7 +191,7 @@ namespace Fragments
 
                         new EllipseArcOutline(document, center, start, end, middle) { Page = page };
                     }
-                    else if (Math.Abs(Math.Abs(ellipse.GetRange().GetMax() - ellipse.GetRange().GetMin()) - 6.283185307179586) < global::B.Tolerance.Epsilon())
+                    else if (Math.Abs(Math.Abs(ellipse.GetDirection().End - ellipse.GetDirection().Start) - 6.283185307179586) < global::B.Tolerance.Epsilon())
                     {
                         global::C.Ellipse shape = ellipse.GetCurve() as global::C.Ellipse;
                         new EllipseOutline(document, center, middle, shape.GetRatio()) { Page = page };
@@ -434,7 +434,7 @@ namespace Fragments
             }
             Workplane workplane = BuildWorkplane(Document, placer, node, DimensionContext.Back);
             Projection projection = CreateProjection(Document, placer.Fragment.TopOperation, placer, node, workplane, ResourceStrings.LookupString3571(), DimensionContext.Back, EdgeIndex, true, false, true);
-            global::B.Contour contour = null;
+            global::Geometry.Contour contour = null;
             if (projection != null)
             {
                 contour = BuildContour(GetOutlines(projection));
@@ -452,7 +452,7 @@ namespace Fragments
                 List<ProfileSpec> specs = BuildSegmentDimensions(BuildSegments(sketch, DimensionContext.Back, bounds, ResourceStrings.CachedText004(), true), DimensionContext.Back, bounds, ResourceStrings.CachedText004(), true).ToList();
                 WriteOutlineGroup(writer, specs, DimensionContext.Back, ResourceStrings.LookupString4287(), ResourceStrings.LookupString4288(), false, false);
             }
-            foreach (global::B.ContourItem item in CollectRootNodes(contour).ToList())
+            foreach (global::Geometry.ContourItem item in CollectRootNodes(contour).ToList())
             {
                 List<ProfileSpec> specs = BuildSegmentDimensions(BuildSegments(item.GetProfile(), DimensionContext.Back, bounds, ResourceStrings.CachedText004(), true), DimensionContext.Back, bounds, ResourceStrings.CachedText004(), true).ToList();
                 WriteOutlineGroup(writer, specs, DimensionContext.Back, ResourceStrings.LookupString4287(), ResourceStrings.LookupString3014(), false, false);
@@ -623,8 +623,8 @@ namespace Fragments
             if (!string.IsNullOrEmpty(item.Tag))
             {
                 writer.WriteStartElement(ResourceStrings.LookupString4292());
-                writer.WriteAttributeString(ResourceStrings.CachedText029(), item.Position.GetX().ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
-                writer.WriteAttributeString(ResourceStrings.CachedText2449(), item.Position.GetY().ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
+                writer.WriteAttributeString(ResourceStrings.CachedText029(), item.Position.X.ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
+                writer.WriteAttributeString(ResourceStrings.CachedText2449(), item.Position.Y.ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
                 if (item.Tag == ResourceStrings.CachedText2435())
                 {
                     // Offsets within tolerance of zero are left out rather than written as 0.
@@ -646,8 +646,8 @@ namespace Fragments
                 return;
             }
             writer.WriteStartElement(ResourceStrings.CachedText2432());
-            writer.WriteAttributeString(ResourceStrings.CachedText029(), item.Position.GetX().ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
-            writer.WriteAttributeString(ResourceStrings.CachedText2449(), item.Position.GetY().ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(ResourceStrings.CachedText029(), item.Position.X.ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(ResourceStrings.CachedText2449(), item.Position.Y.ToString(ResourceStrings.LookupString3810(), CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             WriteDimension(writer, item.Offset);
         }

@@ -91,9 +91,9 @@ public partial class ProjectionBuilder : IXmlWriter
         // The plane built for the far side is not kept. Only the near aligned plane takes part in
         // the curve cut.
         CreateAlignedPlane(farPlane, context);
-        global::System.Collections.Generic.IList<B.Curve2> curves = VectorMath.A(placer.age.TopOperation, nearPlane, alignedPlane);
+        global::System.Collections.Generic.IList<global::Geometry.Curve2> curves = VectorMath.A(placer.age.TopOperation, nearPlane, alignedPlane);
         // Always empty here. It is passed on so that the tuple's shape stays fixed.
-        global::System.Collections.Generic.IList<B.Curve2> extraCurves = new global::System.Collections.Generic.List<B.Curve2>();
+        global::System.Collections.Generic.IList<global::Geometry.Curve2> extraCurves = new global::System.Collections.Generic.List<global::Geometry.Curve2>();
         return new ProjectionTuple(visible, body, hidden, curves, extraCurves);
     }
     /// <summary>
@@ -361,8 +361,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (frontProjection != null && FrontViews != null && FrontViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(FrontViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             // Items are split by child count. Simple contours go through the segment pipeline.
             // Nested ones go through BuildOutlineDimensions together with the edge lists filled by
             // CollectOutlines.
@@ -400,8 +400,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (topProjection != null && RightViews != null && RightViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(RightViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -445,8 +445,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (rightProjection != null && TopViews != null && TopViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(TopViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -475,8 +475,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (isometricProjection != null && BottomViews != null && BottomViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(BottomViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -533,8 +533,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (frontProjection != null && FrontViews != null && FrontViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(FrontViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -562,8 +562,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (topProjection != null && RightViews != null && RightViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(RightViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -597,8 +597,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (rightProjection != null && TopViews != null && TopViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(TopViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -624,8 +624,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (isometricProjection != null && BottomViews != null && BottomViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(BottomViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -744,9 +744,9 @@ public partial class ProjectionBuilder : IXmlWriter
             // position number in the same column either way.
             string separator = string.IsNullOrEmpty(entry.Category) ? ValueSeparator : ResourceStrings.CachedText004();
             return LinePrefix + kindName + ValueSeparator
-                + FormatNumber(entry.Position.A(), numberColumn, digits)
+                + FormatNumber(entry.Position.X, numberColumn, digits)
                 + entry.Category + separator
-                + FormatNumber(entry.Position.a(), numberColumn, digits);
+                + FormatNumber(entry.Position.Y, numberColumn, digits);
         }
 
         var data = entry.ContourData;

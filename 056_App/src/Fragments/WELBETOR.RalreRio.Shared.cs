@@ -843,12 +843,12 @@ namespace Fragments
         private c.Arc ComputeArcFromChord(Geometry.Point2D k, Geometry.Point2D l, double m)
         {
             double n = System.Math.Abs(m);
-            if (n < global::Geometry.Tolerance.A() || k.a(l) < global::Geometry.Tolerance.A() || k.a(l) > 2d * n)
+            if (n < global::Geometry.Tolerance.A() || k.DistanceTo(l) < global::Geometry.Tolerance.A() || k.DistanceTo(l) > 2d * n)
             {
                 return new c.Arc(0d, new Geometry.Point2D(0d, 0d));
             }
             Geometry.Point2D o = new Geometry.Point2D(0d, 0d);
-            if (System.Math.Abs(k.a(l) - 2d * n) < global::Geometry.Tolerance.A())
+            if (System.Math.Abs(k.DistanceTo(l) - 2d * n) < global::Geometry.Tolerance.A())
             {
                 o = (l + k) * 0.5;
             }
@@ -859,7 +859,7 @@ namespace Fragments
                 double p = l.X - k.X;
                 double q = l.Y - k.Y;
                 Geometry.Point2D r = new Geometry.Point2D((k.X + l.X) * 0.5, (k.Y + l.Y) * 0.5);
-                double t = k.a(l);
+                double t = k.DistanceTo(l);
                 double u = System.Math.Sqrt(System.Math.Pow(n, 2d) - System.Math.Pow(t * 0.5, 2d));
                 double v = r.X - u * q / t;
                 double w = r.Y + u * p / t;
@@ -871,7 +871,7 @@ namespace Fragments
 
         private Geometry.AngleRange ComputeArcAngles(Geometry.Point2D k, Geometry.Point2D l, c.Arc m, double n)
         {
-            return new Geometry.AngleRange(m.A(k), m.A(l));
+            return new Geometry.AngleRange(m.PointAt(k), m.PointAt(l));
         }
 
         /// <summary>
