@@ -24,8 +24,8 @@ namespace Fragments
             System.Collections.Generic.List<App.Placement.ProfileSpec> z = new System.Collections.Generic.List<App.Placement.ProfileSpec>();
             switch (s)
             {
-                case App.Placement.Orientation.agz:
-                    if (r.HasFlag(App.Placement.Orientation.agz))
+                case App.Placement.Orientation.Left:
+                    if (r.HasFlag(App.Placement.Orientation.Left))
                     {
                         t = true;
                         u = true;
@@ -41,8 +41,8 @@ namespace Fragments
                         w = 0d;
                     }
                     break;
-                case App.Placement.Orientation.aHA:
-                    if (r.HasFlag(App.Placement.Orientation.aHA))
+                case App.Placement.Orientation.Bottom:
+                    if (r.HasFlag(App.Placement.Orientation.Bottom))
                     {
                         t = true;
                         u = false;
@@ -58,8 +58,8 @@ namespace Fragments
                         w = 0d;
                     }
                     break;
-                case App.Placement.Orientation.aHa:
-                    if (r.HasFlag(App.Placement.Orientation.aHa))
+                case App.Placement.Orientation.Right:
+                    if (r.HasFlag(App.Placement.Orientation.Right))
                     {
                         t = true;
                         u = true;
@@ -75,8 +75,8 @@ namespace Fragments
                         w = n;
                     }
                     break;
-                case App.Placement.Orientation.aHB:
-                    if (r.HasFlag(App.Placement.Orientation.aHB))
+                case App.Placement.Orientation.Top:
+                    if (r.HasFlag(App.Placement.Orientation.Top))
                     {
                         t = true;
                         u = false;
@@ -94,7 +94,7 @@ namespace Fragments
                     break;
                 // The combined agz|aHA value falls through with the defaults set above (t, u true,
                 // origin 0,0, signs +1), so it produces the same points as a present agz corner.
-                case App.Placement.Orientation.agz | App.Placement.Orientation.aHA:
+                case App.Placement.Orientation.Left | App.Placement.Orientation.Bottom:
                     break;
             }
             // With t false, only the bare corner point is emitted. With t true, the points trace
@@ -170,20 +170,20 @@ namespace Fragments
         private System.Collections.Generic.List<App.Placement.ProfileSpec> BuildCenterLines(double k, double l, App.Placement.Orientation m, App.Placement.Orientation n, App.Placement.DimensionContext o)
         {
             System.Collections.Generic.List<App.Placement.ProfileSpec> p = new System.Collections.Generic.List<App.Placement.ProfileSpec>();
-            if (n == App.Placement.Orientation.agz)
+            if (n == App.Placement.Orientation.Left)
             {
                 double q = 0d;
-                if (o == App.Placement.DimensionContext.Left2 && m.HasFlag(App.Placement.Orientation.agz))
+                if (o == App.Placement.DimensionContext.Left2 && m.HasFlag(App.Placement.Orientation.Left))
                 {
                     q = k;
                 }
                 // o is compared with the enum's zero value here, not with a named member, so
                 // renumbering DimensionContext changes this branch.
-                if (o == 0 && m.HasFlag(App.Placement.Orientation.aHB))
+                if (o == 0 && m.HasFlag(App.Placement.Orientation.Top))
                 {
                     q = k;
                 }
-                if (o == App.Placement.DimensionContext.Right2 && m.HasFlag(App.Placement.Orientation.agz))
+                if (o == App.Placement.DimensionContext.Right2 && m.HasFlag(App.Placement.Orientation.Left))
                 {
                     q = k;
                 }
@@ -234,22 +234,22 @@ namespace Fragments
             {
                 if (l.anchor == App.Placement.EdgeType.agr || l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.ags || l.anchor == App.Placement.EdgeType.agT)
                 {
-                    k |= App.Placement.Orientation.aHB;
+                    k |= App.Placement.Orientation.Top;
                 }
                 if (l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.agT || l.anchor == App.Placement.EdgeType.agt || l.anchor == App.Placement.EdgeType.agU)
                 {
-                    k |= App.Placement.Orientation.agz;
+                    k |= App.Placement.Orientation.Left;
                 }
             }
             else
             {
                 if (l.anchor == App.Placement.EdgeType.agr || l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.ags || l.anchor == App.Placement.EdgeType.agT)
                 {
-                    k |= App.Placement.Orientation.aHa;
+                    k |= App.Placement.Orientation.Right;
                 }
                 if (l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.agT || l.anchor == App.Placement.EdgeType.agt || l.anchor == App.Placement.EdgeType.agU)
                 {
-                    k |= App.Placement.Orientation.aHA;
+                    k |= App.Placement.Orientation.Bottom;
                 }
             }
         }
@@ -264,10 +264,10 @@ namespace Fragments
         {
             System.Collections.Generic.List<App.Placement.ProfileSpec> ag = new System.Collections.Generic.List<App.Placement.ProfileSpec>();
             ag.AddRange(this.BuildCenterLines(k, l, ad, ae, af));
-            ag.AddRange(this.BuildViewItems(n, o, p, w, x, y, aa, ad, App.Placement.Orientation.aHA, af));
-            ag.AddRange(this.BuildViewItems(q, r, s, w, x, y, ab, ad, App.Placement.Orientation.aHa, af));
-            ag.AddRange(this.BuildViewItems(t, u, v, w, x, y, ac, ad, App.Placement.Orientation.aHB, af));
-            ag.AddRange(this.BuildViewItems(k, l, m, w, x, y, z, ad, App.Placement.Orientation.agz, af));
+            ag.AddRange(this.BuildViewItems(n, o, p, w, x, y, aa, ad, App.Placement.Orientation.Bottom, af));
+            ag.AddRange(this.BuildViewItems(q, r, s, w, x, y, ab, ad, App.Placement.Orientation.Right, af));
+            ag.AddRange(this.BuildViewItems(t, u, v, w, x, y, ac, ad, App.Placement.Orientation.Top, af));
+            ag.AddRange(this.BuildViewItems(k, l, m, w, x, y, z, ad, App.Placement.Orientation.Left, af));
             return ag;
         }
 
@@ -306,7 +306,7 @@ namespace Fragments
                 App.Placement.CornerKind ag = App.Placement.CornerKind.aGv;
                 // agZ is the neutral starting value that AddEdgeFlags OR-s into, so it has to stay
                 // free of the side flags.
-                App.Placement.Orientation ah = App.Placement.Orientation.agZ;
+                App.Placement.Orientation ah = App.Placement.Orientation.None;
                 if (m != null)
                 {
                     // Both the distance and the depth use the end's width, and both radius slots
@@ -336,9 +336,9 @@ namespace Fragments
                 }
                 // The same inputs are evaluated for three contexts. Only BuildCenterLines reads
                 // the context, so the three lists differ only in their centre-line point.
-                System.Collections.Generic.List<App.Placement.ProfileSpec> ai = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.agz, App.Placement.DimensionContext.Left2).ToList<App.Placement.ProfileSpec>();
-                System.Collections.Generic.List<App.Placement.ProfileSpec> aj = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.agz, App.Placement.DimensionContext.Front).ToList<App.Placement.ProfileSpec>();
-                System.Collections.Generic.List<App.Placement.ProfileSpec> ak = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.agz, App.Placement.DimensionContext.Right2).ToList<App.Placement.ProfileSpec>();
+                System.Collections.Generic.List<App.Placement.ProfileSpec> ai = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.Left, App.Placement.DimensionContext.Left2).ToList<App.Placement.ProfileSpec>();
+                System.Collections.Generic.List<App.Placement.ProfileSpec> aj = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.Left, App.Placement.DimensionContext.Front).ToList<App.Placement.ProfileSpec>();
+                System.Collections.Generic.List<App.Placement.ProfileSpec> ak = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.Left, App.Placement.DimensionContext.Right2).ToList<App.Placement.ProfileSpec>();
                 // The lists are formatted with the views crossed over: Left2 goes with TopSide,
                 // Front with FrontSide and Right2 with RightSide. Keep this pairing if either enum
                 // changes.
