@@ -532,7 +532,7 @@ namespace Fragments
 
         private bool ValidateProjections(FeaturePlacer placer, IGeometryNode node)
         {
-            bool flag = placer == null || placer.Operation == null || !(placer.Operation is Fragment3D);
+            bool flag = placer == null || placer.SourceOperation == null || !(placer.SourceOperation is Fragment3D);
             bool result;
             if (flag)
             {
@@ -540,7 +540,7 @@ namespace Fragments
             }
             else
             {
-                Fragment3D fragment3D = placer.Operation as Fragment3D;
+                Fragment3D fragment3D = placer.SourceOperation as Fragment3D;
                 int num = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey047, false);
                 int num2 = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey048, false);
                 int num3 = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey066, false);
@@ -563,8 +563,8 @@ namespace Fragments
                     // Accept at once when this fragment is itself the top operation, or when
                     // everything above it is a chain of holes that leads back only to this
                     // fragment.
-                    bool flag4 = placer.Operation == placer.Operation.TopOperation ||
-                                 (placer.Operation.TopOperation is Hole && this.IsHoleOnlyOperation(placer.Operation.TopOperation, placer.Operation as Fragment3D));
+                    bool flag4 = placer.SourceOperation == placer.SourceOperation.TopOperation ||
+                                 (placer.SourceOperation.TopOperation is Hole && this.IsHoleOnlyOperation(placer.SourceOperation.TopOperation, placer.SourceOperation as Fragment3D));
                     bool flag5 = flag4;
                     if (flag5)
                     {
@@ -627,7 +627,7 @@ namespace Fragments
         /// </summary>
         private bool IsDirectFragment(FeaturePlacer placer, IGeometryNode node)
         {
-            return placer != null && placer.Operation != null && placer.Operation is Fragment3D && placer.Alignment == Alignment.Center && placer.Alignment == Alignment.Center && placer.Operation == placer.Operation.TopOperation;
+            return placer != null && placer.SourceOperation != null && placer.SourceOperation is Fragment3D && placer.Alignment == Alignment.Center && placer.Alignment == Alignment.Center && placer.SourceOperation == placer.SourceOperation.TopOperation;
         }
 
         /// <summary>
@@ -636,7 +636,7 @@ namespace Fragments
         /// </summary>
         private bool IsTopLevelFragment(FeaturePlacer placer, IGeometryNode node)
         {
-            return placer != null && placer.Operation != null && placer.Operation is Fragment3D && placer.Kind != ConnectorRoleType.None && placer.Kind != ConnectorRoleType.Undefined && placer.Operation == placer.Operation.TopOperation;
+            return placer != null && placer.SourceOperation != null && placer.SourceOperation is Fragment3D && placer.Kind != ConnectorRoleType.None && placer.Kind != ConnectorRoleType.Undefined && placer.SourceOperation == placer.SourceOperation.TopOperation;
         }
 
         /// <summary>
@@ -971,7 +971,7 @@ namespace Fragments
         /// </summary>
         private string FormatProjectionSection(FeaturePlacer placer, IGeometryNode node)
         {
-            bool flag = placer == null || placer.Operation == null || placer.Operation.TopOperation == null || node == null;
+            bool flag = placer == null || placer.SourceOperation == null || placer.SourceOperation.TopOperation == null || node == null;
             string result;
             if (flag)
             {
@@ -983,7 +983,7 @@ namespace Fragments
                 // The bounds are taken once per projection and shared by every sketch, so all
                 // dimensions use the same frame.
                 Workplane workplane = this.BuildWorkplane(this.Document, placer, node, DimensionContext.Back);
-                Projection projection = this.CreateProjection(this.Document, placer.Operation.TopOperation, placer, node, workplane, ResourceStrings.ProjectionLevelText(), DimensionContext.Back, this.EdgeIndex, true, false, true);
+                Projection projection = this.CreateProjection(this.Document, placer.SourceOperation.TopOperation, placer, node, workplane, ResourceStrings.ProjectionLevelText(), DimensionContext.Back, this.EdgeIndex, true, false, true);
                 Contour contour = null;
                 bool flag2 = projection != null;
                 if (flag2)
@@ -1051,7 +1051,7 @@ namespace Fragments
             string text = ResourceStrings.CachedText004();
             UnitScale.Apply(this.sourceDocument);
             FragmentBase body = placer.Body;
-            double num = placer.Length.GetValue();
+            double num = placer.Length.Distance();
             // The field width is labelWidth + valueWidth + 1. With the defaults 6 + 2 + 1 this
             // gives 9 characters, so 12.5 is written with 2 decimals.
             string text2 = string.Concat(text, this.LinePrefix, this.LinePrefix, this.FormatNumber(num, this.labelWidth + this.valueWidth + 1, this.valueWidth), this.LineEnd);

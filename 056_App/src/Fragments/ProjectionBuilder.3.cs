@@ -26,7 +26,7 @@ namespace Fragments
 		/// </summary>
 		private Workplane BuildWorkplane(Document document, FeaturePlacer placer, IGeometryNode node, DimensionContext context)
 		{
-			if (placer == null || placer.age == null || placer.age.TopOperation == null || node == null)
+			if (placer == null || placer.SourceOperation == null || placer.SourceOperation.TopOperation == null || node == null)
 			{
 				return null;
 			}
@@ -458,13 +458,13 @@ namespace Fragments
 					{
 					case DimensionContext.Front:
 					case DimensionContext.Right2:
-						num = placer.Body.e() * 0.5;
+						num = placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Back:
 					case DimensionContext.Bottom2:
 						// Along the length axis the offset is always half the length, whatever the
 						// kind or side, so the plane sits at mid-length.
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Left2:
 					case DimensionContext.Bottom3:
@@ -480,11 +480,11 @@ namespace Fragments
 					case DimensionContext.Front:
 						// Half the size less f(): with e() = 200 and f() = 10 the plane sits at
 						// 90, one f() inside the outer face.
-						num = placer.Body.e() * 0.5 - placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - placer.Body.f();
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
 					case DimensionContext.Left2:
@@ -499,21 +499,21 @@ namespace Fragments
 					switch (context)
 					{
 					case DimensionContext.Right2:
-						num = placer.Body.e() * 0.5;
+						num = placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Front:
 						// Equals -e()/2 + f()/2: with e() = 200 and f() = 10 this gives -95.
-						num = -placer.Body.e() * 0.5 + placer.Body.f() - placer.Body.f() * 0.5;
+						num = -placer.Body.GetHeight() * 0.5 + placer.Body.f() - placer.Body.f() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
-						num = placer.Body.E() * 0.5;
+						num = placer.Body.GetWidth() * 0.5;
 						break;
 					case DimensionContext.Left2:
-						num = -placer.Body.E() * 0.5 + placer.Body.f() - placer.Body.f() * 0.5;
+						num = -placer.Body.GetWidth() * 0.5 + placer.Body.f() - placer.Body.f() * 0.5;
 						break;
 					}
 				}
@@ -522,20 +522,20 @@ namespace Fragments
 					switch (context)
 					{
 					case DimensionContext.Right2:
-						num = placer.Body.e() * 0.5 - placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - placer.Body.f();
 						break;
 					case DimensionContext.Front:
-						num = -placer.Body.e() * 0.5;
+						num = -placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
-						num = placer.Body.E() * 0.5 - placer.Body.f();
+						num = placer.Body.GetWidth() * 0.5 - placer.Body.f();
 						break;
 					case DimensionContext.Left2:
-						num = -placer.Body.E() * 0.5;
+						num = -placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -548,15 +548,15 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = placer.Body.e() * 0.5;
+						num = placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
 					case DimensionContext.Left2:
-						num = placer.Body.E() * 0.5;
+						num = placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -566,15 +566,15 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = -placer.Body.e() * 0.5;
+						num = -placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
 					case DimensionContext.Left2:
-						num = -placer.Body.E() * 0.5;
+						num = -placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -586,15 +586,15 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = placer.Body.e() * 0.5;
+						num = placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
 					case DimensionContext.Left2:
-						num = placer.Body.E() * 0.5;
+						num = placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -604,15 +604,15 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = -placer.Body.e() * 0.5;
+						num = -placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
 					case DimensionContext.Left2:
-						num = -placer.Body.E() * 0.5;
+						num = -placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -624,14 +624,14 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 						// With e() = 200 and f() = 8 this gives -98.
-						num = -placer.Body.e() * 0.5 + placer.Body.f() * 0.25;
+						num = -placer.Body.GetHeight() * 0.5 + placer.Body.f() * 0.25;
 						break;
 					case DimensionContext.Front:
-						num = placer.Body.e() * 0.5;
+						num = placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Left2:
 						// These two sides keep the plane at the origin.
@@ -647,14 +647,14 @@ namespace Fragments
 					switch (context)
 					{
 					case DimensionContext.Right2:
-						num = placer.Body.e() * 0.5 - placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - placer.Body.f();
 						break;
 					case DimensionContext.Front:
-						num = -placer.Body.e() * 0.5;
+						num = -placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
 						num = -placer.Body.F() * 0.5;
@@ -672,15 +672,15 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = placer.Body.e() * 0.5;
+						num = placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
 					case DimensionContext.Left2:
-						num = placer.Body.E() * 0.5;
+						num = placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -690,15 +690,15 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = -placer.Body.e() * 0.5;
+						num = -placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Left2:
 					case DimensionContext.Bottom3:
-						num = -placer.Body.E() * 0.5;
+						num = -placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -711,15 +711,15 @@ namespace Fragments
 					case DimensionContext.Front:
 					case DimensionContext.Right2:
 						// Two f() inside the outer face: e() = 200 and f() = 10 give 80.
-						num = placer.Body.e() * 0.5 - 2.0 * placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - 2.0 * placer.Body.f();
 						break;
 					case DimensionContext.Back:
 					case DimensionContext.Bottom2:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Left2:
 					case DimensionContext.Bottom3:
-						num = placer.Body.E() * 0.5 - 2.0 * placer.Body.f();
+						num = placer.Body.GetWidth() * 0.5 - 2.0 * placer.Body.f();
 						break;
 					}
 				}
@@ -729,15 +729,15 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = -placer.Body.e() * 0.5;
+						num = -placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
 					case DimensionContext.Left2:
-						num = -placer.Body.E() * 0.5;
+						num = -placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -750,17 +750,17 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = placer.Body.e() * 0.5;
+						num = placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Left2:
-						num = -placer.Body.E() * 0.5 + placer.Body.F();
+						num = -placer.Body.GetWidth() * 0.5 + placer.Body.F();
 						break;
 					case DimensionContext.Bottom3:
-						num = placer.Body.E() * 0.5;
+						num = placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}
@@ -770,17 +770,17 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = placer.Body.e() * 0.5 - placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - placer.Body.f();
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
-						num = placer.Length.q() * 0.5;
+						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
-						num = placer.Body.E() * 0.5 - placer.Body.F();
+						num = placer.Body.GetWidth() * 0.5 - placer.Body.F();
 						break;
 					case DimensionContext.Left2:
-						num = -placer.Body.E() * 0.5;
+						num = -placer.Body.GetWidth() * 0.5;
 						break;
 					}
 				}

@@ -349,7 +349,7 @@ namespace Fragments
         private void WriteViewElement(XmlWriter writer, FeaturePlacer placer, IGeometryNode node, DimensionKind kind)
         {
             FragmentBase fragment = placer.Body;
-            double length = placer.Length.GetValue();
+            double length = placer.Length.Distance();
             DimensionSet dimensions = new DimensionSet();
             dimensions.ApplyFrom(fragment, kind);
             writer.WriteStartElement(ResourceStrings.CachedText402());
@@ -428,12 +428,12 @@ namespace Fragments
         /// </summary>
         private void WriteLoopSets(XmlWriter writer, FeaturePlacer placer, IGeometryNode node)
         {
-            if (placer == null || placer.Fragment == null || placer.Fragment.TopOperation == null || node == null)
+            if (placer == null || placer.SourceOperation == null || placer.SourceOperation.TopOperation == null || node == null)
             {
                 return;
             }
             Workplane workplane = BuildWorkplane(Document, placer, node, DimensionContext.Back);
-            Projection projection = CreateProjection(Document, placer.Fragment.TopOperation, placer, node, workplane, ResourceStrings.LookupString3571(), DimensionContext.Back, EdgeIndex, true, false, true);
+            Projection projection = CreateProjection(Document, placer.SourceOperation.TopOperation, placer, node, workplane, ResourceStrings.LookupString3571(), DimensionContext.Back, EdgeIndex, true, false, true);
             global::Geometry.Contour contour = null;
             if (projection != null)
             {
@@ -465,7 +465,7 @@ namespace Fragments
         /// </summary>
         private void WriteEdgeGroups(XmlWriter writer, FeaturePlacer placer)
         {
-            if (placer == null || placer.Fragment == null)
+            if (placer == null || placer.SourceOperation == null)
             {
                 return;
             }
@@ -475,7 +475,7 @@ namespace Fragments
             {
                 return;
             }
-            double length = placer.Length.GetValue();
+            double length = placer.Length.Distance();
             double height = placer.Body.GetHeight();
             double width = placer.Body.GetWidth();
             double firstWidth = 0;
@@ -537,7 +537,7 @@ namespace Fragments
         /// </summary>
         private void WriteOuterLoops(XmlWriter writer, FeaturePlacer placer, IGeometryNode node)
         {
-            if (placer == null || placer.Fragment == null || node == null)
+            if (placer == null || placer.SourceOperation == null || node == null)
             {
                 return;
             }

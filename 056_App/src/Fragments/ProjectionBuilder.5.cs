@@ -22,7 +22,7 @@ namespace Fragments
         {
             // With no placer, source or node there is nothing to project, so no XML is written at
             // all.
-            if (placer == null || placer.Source == null || node == null)
+            if (placer == null || placer.SourceOperation == null || node == null)
                 return;
 
             // View data and caches are refreshed before outlines are collected, so the outlines

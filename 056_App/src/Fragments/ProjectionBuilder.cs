@@ -62,7 +62,7 @@ public partial class ProjectionBuilder : IXmlWriter
     /// on one workplane, plus the section curves cut at the near plane.
     /// </summary>
     private ProjectionTuple BuildProjectionSet(FeaturePlacer placer, IGeometryNode node, DimensionContext context, string name, DimensionKind kind) {
-        if (placer == null || placer.age == null)
+        if (placer == null || placer.SourceOperation == null)
         {
             return null;
         }
@@ -84,14 +84,14 @@ public partial class ProjectionBuilder : IXmlWriter
         // The three calls differ in source and flags. The visible and hidden projections both use
         // the top operation, and the body projection uses age itself. Their flag patterns are
         // false/false, true/false and true/true.
-        TFlex.Model.Model3D.Projection visible = CreateProjection(Document, placer.age.TopOperation, placer, node, workplane, name, context, kind, false, false, true);
-        TFlex.Model.Model3D.Projection body = CreateProjection(Document, placer.age, placer, node, workplane, name, context, kind, true, false, true);
-        TFlex.Model.Model3D.Projection hidden = CreateProjection(Document, placer.age.TopOperation, placer, node, workplane, name, context, kind, true, true, true);
+        TFlex.Model.Model3D.Projection visible = CreateProjection(Document, placer.SourceOperation.TopOperation, placer, node, workplane, name, context, kind, false, false, true);
+        TFlex.Model.Model3D.Projection body = CreateProjection(Document, placer.SourceOperation, placer, node, workplane, name, context, kind, true, false, true);
+        TFlex.Model.Model3D.Projection hidden = CreateProjection(Document, placer.SourceOperation.TopOperation, placer, node, workplane, name, context, kind, true, true, true);
         TFlex.Model.Model3D.Geometry.BasePlane alignedPlane = CreateAlignedPlane(nearPlane, context);
         // The plane built for the far side is not kept. Only the near aligned plane takes part in
         // the curve cut.
         CreateAlignedPlane(farPlane, context);
-        global::System.Collections.Generic.IList<global::Geometry.Curve2> curves = VectorMath.A(placer.age.TopOperation, nearPlane, alignedPlane);
+        global::System.Collections.Generic.IList<global::Geometry.Curve2> curves = VectorMath.A(placer.SourceOperation.TopOperation, nearPlane, alignedPlane);
         // Always empty here. It is passed on so that the tuple's shape stays fixed.
         global::System.Collections.Generic.IList<global::Geometry.Curve2> extraCurves = new global::System.Collections.Generic.List<global::Geometry.Curve2>();
         return new ProjectionTuple(visible, body, hidden, curves, extraCurves);
@@ -344,7 +344,7 @@ public partial class ProjectionBuilder : IXmlWriter
         // On a null placer, a null age or a null node, the method returns the same starting text
         // as an empty report. Callers therefore cannot tell a rejected call from a model with
         // nothing to list.
-        if (placer == null || placer.age == null || node == null)
+        if (placer == null || placer.SourceOperation == null || node == null)
         {
             return ResourceStrings.CachedText004();
         }
@@ -522,7 +522,7 @@ public partial class ProjectionBuilder : IXmlWriter
     /// </summary>
     private string BuildCompactReport(FeaturePlacer placer, IGeometryNode node)
     {
-        if (placer == null || placer.age == null || node == null)
+        if (placer == null || placer.SourceOperation == null || node == null)
         {
             return ResourceStrings.CachedText004();
         }

@@ -273,7 +273,7 @@ namespace Fragments
 
         private string BuildDimensionText(App.Placement.FeaturePlacer k)
         {
-            if (k == null || k.age == null)
+            if (k == null || k.SourceOperation == null)
             {
                 return Localization2.ResourceStrings.CachedText004();
             }
@@ -284,9 +284,9 @@ namespace Fragments
             App.Placement.ElementData n = this.ReadFragmentInfo(k, false);
             if (m != null || n != null)
             {
-                double o = k.Length.q();
-                double p = k.Body.e();
-                double q = k.Body.E();
+                double o = k.Length.Distance();
+                double p = k.Body.GetHeight();
+                double q = k.Body.GetWidth();
                 double r = 0d;
                 double s = 0d;
                 double t = 0d;
@@ -354,14 +354,14 @@ namespace Fragments
         /// </summary>
         private App.Placement.ElementData ReadFragmentInfo(App.Placement.FeaturePlacer k, bool l)
         {
-            if (k == null || k.age == null || !(k.age is TFlex.Model.Model3D.Fragment3D))
+            if (k == null || k.SourceOperation == null || !(k.SourceOperation is TFlex.Model.Model3D.Fragment3D))
             {
                 return null;
             }
             // Body is read and the value discarded, so any evaluation its getter performs happens
             // before the attributes are read.
             _ = k.Body;
-            TFlex.Model.Model3D.Fragment3D m = k.age as TFlex.Model.Model3D.Fragment3D;
+            TFlex.Model.Model3D.Fragment3D m = k.SourceOperation as TFlex.Model.Model3D.Fragment3D;
             string n = Localization2.ResourceStrings.LookupString4234();
             if (!l)
             {
@@ -508,7 +508,7 @@ namespace Fragments
         /// </summary>
         private string BuildDimensionReport(App.Placement.FeaturePlacer k, App.Dialogs.IGeometryNode l)
         {
-            if (k == null || k.age == null || l == null)
+            if (k == null || k.SourceOperation == null || l == null)
             {
                 return Localization2.ResourceStrings.CachedText004();
             }
