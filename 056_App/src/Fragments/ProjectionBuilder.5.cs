@@ -213,7 +213,7 @@ namespace Fragments
             // same precision.
             string format = ResourceStrings.NumberFormat();
 
-            if (data.Kind == EntityKind.Line)
+            if (data.ProfileShape == EntityKind.Line)
             {
                 writer.WriteStartElement(ResourceStrings.LookupString4296());
                 writer.WriteAttributeString(ResourceStrings.LookupString4291(), categoryName);
@@ -225,7 +225,7 @@ namespace Fragments
                 return;
             }
 
-            if (data.Kind == EntityKind.Arc)
+            if (data.ProfileShape == EntityKind.Arc)
             {
                 writer.WriteStartElement(ResourceStrings.LookupString4297());
                 writer.WriteAttributeString(ResourceStrings.LookupString4291(), categoryName);
@@ -236,7 +236,7 @@ namespace Fragments
                 return;
             }
 
-            if (data.Kind == EntityKind.Circle)
+            if (data.ProfileShape == EntityKind.Circle)
             {
                 writer.WriteStartElement(ResourceStrings.LookupString4298());
                 writer.WriteAttributeString(ResourceStrings.LookupString4291(), categoryName);
@@ -249,7 +249,7 @@ namespace Fragments
             }
 
             // Any kind other than line, arc, circle or spline writes nothing.
-            if (data.Kind != EntityKind.Spline)
+            if (data.ProfileShape != EntityKind.Spline)
                 return;
 
             writer.WriteStartElement(ResourceStrings.LookupString4300());
