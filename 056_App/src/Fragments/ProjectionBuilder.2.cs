@@ -1032,12 +1032,12 @@ namespace Fragments {
 
         private double DistanceBetween(Point2D first, Point2D second)
         {
-            return (first - second).B();
+            return (first - second).Length;
         }
 
         private double GetArcHalfChord(ArcSegment segment)
         {
-            return (segment.GetArc().PointAt(0.0) - segment.GetArc().PointAt(System.Math.PI)).B() * 0.5;
+            return (segment.GetArc().PointAt(0.0) - segment.GetArc().PointAt(System.Math.PI)).Length * 0.5;
         }
 
         /// <summary>

@@ -100,9 +100,9 @@ namespace Fragments
 			}
 			CoordinateNode3D coordinateNode3D = new CoordinateNode3D(document)
 			{
-				X = point.X / UnitScale.A(document),
-				Y = point.Y / UnitScale.A(document),
-				Z = point.Z / UnitScale.A(document)
+				X = point.X / UnitScale.GetUnitToMeter(document),
+				Y = point.Y / UnitScale.GetUnitToMeter(document),
+				Z = point.Z / UnitScale.GetUnitToMeter(document)
 			};
 			coordinateNode3D.Regenerate(false);
 			return coordinateNode3D.Geometry.Point;
@@ -122,7 +122,7 @@ namespace Fragments
 			{
 				return direction as ModelDirection;
 			}
-			double pNumber = UnitScale.A(document);
+			double pNumber = UnitScale.GetUnitToMeter(document);
 			CoordinateNode3D coordinateNode3D = new CoordinateNode3D(document)
 			{
 				X = origin.X / pNumber + direction.X / pNumber,
@@ -149,7 +149,7 @@ namespace Fragments
 			{
 				return null;
 			}
-			double pNumber = UnitScale.A(document);
+			double pNumber = UnitScale.GetUnitToMeter(document);
 			PointsLCS pointsLCS = new PointsLCS(document)
 			{
 				PointToOrigin = origin
@@ -826,7 +826,7 @@ namespace Fragments
 			// Move the body geometry into the part's own frame (origin, normal, direction) so the
 			// view normal, the offset point and every vertex are compared in one system.
 			AffineTransformation affineTransformation2 = AffineTransformation.MoveToLCS(placer.Origin, node.GetNormal(), node.GetDirection()).Inverse() as AffineTransformation;
-			double pNumber = UnitScale.A(sourceDocument);
+			double pNumber = UnitScale.GetUnitToMeter(sourceDocument);
 			BaseDirection modelDirection = DirectionUtil.A(((BasePlane)workplane.Geometry.Plane).Normal) * affineTransformation2;
 			// The offset is in document units and is scaled by the unit factor when the point is
 			// built, so the dot product below divides by the same factor to compare against the

@@ -34,7 +34,7 @@ namespace Fragments
             {
                 return faces;
             }
-            double scale = global::a.UnitScale.GetFactor(this.sourceDocument);
+            double scale = global::a.UnitScale.GetUnitToMeter(this.sourceDocument);
             BaseDirection normal = global::a.DirectionUtil.ToDirection(((BasePlane)workplane.Geometry.Plane).Normal);
             double offset = ComputeOffset(placer, dimensionContext, dimensionKind, useAlternateOffset);
             // The reference point is the placer origin moved along the workplane normal by the

@@ -69,7 +69,7 @@ public partial class ProjectionBuilder : IXmlWriter
         TFlex.Model.Model3D.Workplane workplane = BuildWorkplane(Document, placer, node, context);
         // Both offsets are multiplied by the document unit scale. For example, an offset of 5 with
         // a scale of 1000 moves the plane 5000 along the normal.
-        double scale = global::a.UnitScale.A(sourceDocument);
+        double scale = global::a.UnitScale.GetUnitToMeter(sourceDocument);
         double nearOffset = ComputeOffset(placer, context, kind, true) * scale;
         double farOffset = ComputeOffset(placer, context, kind, false) * scale;
         TFlex.Model.Model3D.Geometry.Point3D origin = new(workplane.Geometry.Plane.Origin.X, workplane.Geometry.Plane.Origin.Y, workplane.Geometry.Plane.Origin.Z);
