@@ -62,14 +62,14 @@ public partial class ProjectionBuilder : IXmlWriter
     /// on one workplane, plus the section curves cut at the near plane.
     /// </summary>
     private ProjectionTuple BuildProjectionSet(FeaturePlacer placer, IGeometryNode node, DimensionContext context, string name, DimensionKind kind) {
-        if (placer == null || placer.age == null)
+        if (placer == null || placer.SourceOperation == null)
         {
             return null;
         }
         TFlex.Model.Model3D.Workplane workplane = BuildWorkplane(Document, placer, node, context);
         // Both offsets are multiplied by the document unit scale. For example, an offset of 5 with
         // a scale of 1000 moves the plane 5000 along the normal.
-        double scale = global::a.UnitScale.A(sourceDocument);
+        double scale = global::a.UnitScale.GetUnitToMeter(sourceDocument);
         double nearOffset = ComputeOffset(placer, context, kind, true) * scale;
         double farOffset = ComputeOffset(placer, context, kind, false) * scale;
         TFlex.Model.Model3D.Geometry.Point3D origin = new(workplane.Geometry.Plane.Origin.X, workplane.Geometry.Plane.Origin.Y, workplane.Geometry.Plane.Origin.Z);
@@ -84,16 +84,16 @@ public partial class ProjectionBuilder : IXmlWriter
         // The three calls differ in source and flags. The visible and hidden projections both use
         // the top operation, and the body projection uses age itself. Their flag patterns are
         // false/false, true/false and true/true.
-        TFlex.Model.Model3D.Projection visible = CreateProjection(Document, placer.age.TopOperation, placer, node, workplane, name, context, kind, false, false, true);
-        TFlex.Model.Model3D.Projection body = CreateProjection(Document, placer.age, placer, node, workplane, name, context, kind, true, false, true);
-        TFlex.Model.Model3D.Projection hidden = CreateProjection(Document, placer.age.TopOperation, placer, node, workplane, name, context, kind, true, true, true);
+        TFlex.Model.Model3D.Projection visible = CreateProjection(Document, placer.SourceOperation.TopOperation, placer, node, workplane, name, context, kind, false, false, true);
+        TFlex.Model.Model3D.Projection body = CreateProjection(Document, placer.SourceOperation, placer, node, workplane, name, context, kind, true, false, true);
+        TFlex.Model.Model3D.Projection hidden = CreateProjection(Document, placer.SourceOperation.TopOperation, placer, node, workplane, name, context, kind, true, true, true);
         TFlex.Model.Model3D.Geometry.BasePlane alignedPlane = CreateAlignedPlane(nearPlane, context);
         // The plane built for the far side is not kept. Only the near aligned plane takes part in
         // the curve cut.
         CreateAlignedPlane(farPlane, context);
-        global::System.Collections.Generic.IList<B.Curve2> curves = VectorMath.A(placer.age.TopOperation, nearPlane, alignedPlane);
+        global::System.Collections.Generic.IList<global::Geometry.Curve2> curves = VectorMath.A(placer.SourceOperation.TopOperation, nearPlane, alignedPlane);
         // Always empty here. It is passed on so that the tuple's shape stays fixed.
-        global::System.Collections.Generic.IList<B.Curve2> extraCurves = new global::System.Collections.Generic.List<B.Curve2>();
+        global::System.Collections.Generic.IList<global::Geometry.Curve2> extraCurves = new global::System.Collections.Generic.List<global::Geometry.Curve2>();
         return new ProjectionTuple(visible, body, hidden, curves, extraCurves);
     }
     /// <summary>
@@ -344,7 +344,7 @@ public partial class ProjectionBuilder : IXmlWriter
         // On a null placer, a null age or a null node, the method returns the same starting text
         // as an empty report. Callers therefore cannot tell a rejected call from a model with
         // nothing to list.
-        if (placer == null || placer.age == null || node == null)
+        if (placer == null || placer.SourceOperation == null || node == null)
         {
             return ResourceStrings.CachedText004();
         }
@@ -361,8 +361,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (frontProjection != null && FrontViews != null && FrontViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(FrontViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             // Items are split by child count. Simple contours go through the segment pipeline.
             // Nested ones go through BuildOutlineDimensions together with the edge lists filled by
             // CollectOutlines.
@@ -400,8 +400,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (topProjection != null && RightViews != null && RightViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(RightViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -445,8 +445,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (rightProjection != null && TopViews != null && TopViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(TopViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -475,8 +475,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (isometricProjection != null && BottomViews != null && BottomViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(BottomViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -522,7 +522,7 @@ public partial class ProjectionBuilder : IXmlWriter
     /// </summary>
     private string BuildCompactReport(FeaturePlacer placer, IGeometryNode node)
     {
-        if (placer == null || placer.age == null || node == null)
+        if (placer == null || placer.SourceOperation == null || node == null)
         {
             return ResourceStrings.CachedText004();
         }
@@ -533,8 +533,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (frontProjection != null && FrontViews != null && FrontViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(FrontViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -562,8 +562,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (topProjection != null && RightViews != null && RightViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(RightViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -597,8 +597,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (rightProjection != null && TopViews != null && TopViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(TopViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -624,8 +624,8 @@ public partial class ProjectionBuilder : IXmlWriter
         if (isometricProjection != null && BottomViews != null && BottomViews.B().Count() > 0)
         {
             var nodes = CollectRootNodes(BottomViews).ToList();
-            var simple = new global::System.Collections.Generic.List<B.ContourItem>();
-            var nested = new global::System.Collections.Generic.List<B.ContourItem>();
+            var simple = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
+            var nested = new global::System.Collections.Generic.List<global::Geometry.ContourItem>();
             SplitByChildCount(nodes, simple, nested);
             foreach (var item in simple)
             {
@@ -744,9 +744,9 @@ public partial class ProjectionBuilder : IXmlWriter
             // position number in the same column either way.
             string separator = string.IsNullOrEmpty(entry.Category) ? ValueSeparator : ResourceStrings.CachedText004();
             return LinePrefix + kindName + ValueSeparator
-                + FormatNumber(entry.Position.A(), numberColumn, digits)
+                + FormatNumber(entry.Position.X, numberColumn, digits)
                 + entry.Category + separator
-                + FormatNumber(entry.Position.a(), numberColumn, digits);
+                + FormatNumber(entry.Position.Y, numberColumn, digits);
         }
 
         var data = entry.ContourData;

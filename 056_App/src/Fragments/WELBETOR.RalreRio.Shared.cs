@@ -24,8 +24,8 @@ namespace Fragments
             System.Collections.Generic.List<App.Placement.ProfileSpec> z = new System.Collections.Generic.List<App.Placement.ProfileSpec>();
             switch (s)
             {
-                case App.Placement.Orientation.agz:
-                    if (r.HasFlag(App.Placement.Orientation.agz))
+                case App.Placement.Orientation.Left:
+                    if (r.HasFlag(App.Placement.Orientation.Left))
                     {
                         t = true;
                         u = true;
@@ -41,8 +41,8 @@ namespace Fragments
                         w = 0d;
                     }
                     break;
-                case App.Placement.Orientation.aHA:
-                    if (r.HasFlag(App.Placement.Orientation.aHA))
+                case App.Placement.Orientation.Bottom:
+                    if (r.HasFlag(App.Placement.Orientation.Bottom))
                     {
                         t = true;
                         u = false;
@@ -58,8 +58,8 @@ namespace Fragments
                         w = 0d;
                     }
                     break;
-                case App.Placement.Orientation.aHa:
-                    if (r.HasFlag(App.Placement.Orientation.aHa))
+                case App.Placement.Orientation.Right:
+                    if (r.HasFlag(App.Placement.Orientation.Right))
                     {
                         t = true;
                         u = true;
@@ -75,8 +75,8 @@ namespace Fragments
                         w = n;
                     }
                     break;
-                case App.Placement.Orientation.aHB:
-                    if (r.HasFlag(App.Placement.Orientation.aHB))
+                case App.Placement.Orientation.Top:
+                    if (r.HasFlag(App.Placement.Orientation.Top))
                     {
                         t = true;
                         u = false;
@@ -94,7 +94,7 @@ namespace Fragments
                     break;
                 // The combined agz|aHA value falls through with the defaults set above (t, u true,
                 // origin 0,0, signs +1), so it produces the same points as a present agz corner.
-                case App.Placement.Orientation.agz | App.Placement.Orientation.aHA:
+                case App.Placement.Orientation.Left | App.Placement.Orientation.Bottom:
                     break;
             }
             // With t false, only the bare corner point is emitted. With t true, the points trace
@@ -170,20 +170,20 @@ namespace Fragments
         private System.Collections.Generic.List<App.Placement.ProfileSpec> BuildCenterLines(double k, double l, App.Placement.Orientation m, App.Placement.Orientation n, App.Placement.DimensionContext o)
         {
             System.Collections.Generic.List<App.Placement.ProfileSpec> p = new System.Collections.Generic.List<App.Placement.ProfileSpec>();
-            if (n == App.Placement.Orientation.agz)
+            if (n == App.Placement.Orientation.Left)
             {
                 double q = 0d;
-                if (o == App.Placement.DimensionContext.Left2 && m.HasFlag(App.Placement.Orientation.agz))
+                if (o == App.Placement.DimensionContext.Left2 && m.HasFlag(App.Placement.Orientation.Left))
                 {
                     q = k;
                 }
                 // o is compared with the enum's zero value here, not with a named member, so
                 // renumbering DimensionContext changes this branch.
-                if (o == 0 && m.HasFlag(App.Placement.Orientation.aHB))
+                if (o == 0 && m.HasFlag(App.Placement.Orientation.Top))
                 {
                     q = k;
                 }
-                if (o == App.Placement.DimensionContext.Right2 && m.HasFlag(App.Placement.Orientation.agz))
+                if (o == App.Placement.DimensionContext.Right2 && m.HasFlag(App.Placement.Orientation.Left))
                 {
                     q = k;
                 }
@@ -234,22 +234,22 @@ namespace Fragments
             {
                 if (l.anchor == App.Placement.EdgeType.agr || l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.ags || l.anchor == App.Placement.EdgeType.agT)
                 {
-                    k |= App.Placement.Orientation.aHB;
+                    k |= App.Placement.Orientation.Top;
                 }
                 if (l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.agT || l.anchor == App.Placement.EdgeType.agt || l.anchor == App.Placement.EdgeType.agU)
                 {
-                    k |= App.Placement.Orientation.agz;
+                    k |= App.Placement.Orientation.Left;
                 }
             }
             else
             {
                 if (l.anchor == App.Placement.EdgeType.agr || l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.ags || l.anchor == App.Placement.EdgeType.agT)
                 {
-                    k |= App.Placement.Orientation.aHa;
+                    k |= App.Placement.Orientation.Right;
                 }
                 if (l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.agT || l.anchor == App.Placement.EdgeType.agt || l.anchor == App.Placement.EdgeType.agU)
                 {
-                    k |= App.Placement.Orientation.aHA;
+                    k |= App.Placement.Orientation.Bottom;
                 }
             }
         }
@@ -264,16 +264,16 @@ namespace Fragments
         {
             System.Collections.Generic.List<App.Placement.ProfileSpec> ag = new System.Collections.Generic.List<App.Placement.ProfileSpec>();
             ag.AddRange(this.BuildCenterLines(k, l, ad, ae, af));
-            ag.AddRange(this.BuildViewItems(n, o, p, w, x, y, aa, ad, App.Placement.Orientation.aHA, af));
-            ag.AddRange(this.BuildViewItems(q, r, s, w, x, y, ab, ad, App.Placement.Orientation.aHa, af));
-            ag.AddRange(this.BuildViewItems(t, u, v, w, x, y, ac, ad, App.Placement.Orientation.aHB, af));
-            ag.AddRange(this.BuildViewItems(k, l, m, w, x, y, z, ad, App.Placement.Orientation.agz, af));
+            ag.AddRange(this.BuildViewItems(n, o, p, w, x, y, aa, ad, App.Placement.Orientation.Bottom, af));
+            ag.AddRange(this.BuildViewItems(q, r, s, w, x, y, ab, ad, App.Placement.Orientation.Right, af));
+            ag.AddRange(this.BuildViewItems(t, u, v, w, x, y, ac, ad, App.Placement.Orientation.Top, af));
+            ag.AddRange(this.BuildViewItems(k, l, m, w, x, y, z, ad, App.Placement.Orientation.Left, af));
             return ag;
         }
 
         private string BuildDimensionText(App.Placement.FeaturePlacer k)
         {
-            if (k == null || k.age == null)
+            if (k == null || k.SourceOperation == null)
             {
                 return Localization2.ResourceStrings.CachedText004();
             }
@@ -284,9 +284,9 @@ namespace Fragments
             App.Placement.ElementData n = this.ReadFragmentInfo(k, false);
             if (m != null || n != null)
             {
-                double o = k.Length.q();
-                double p = k.Body.e();
-                double q = k.Body.E();
+                double o = k.Length.Distance();
+                double p = k.Body.GetHeight();
+                double q = k.Body.GetWidth();
                 double r = 0d;
                 double s = 0d;
                 double t = 0d;
@@ -306,7 +306,7 @@ namespace Fragments
                 App.Placement.CornerKind ag = App.Placement.CornerKind.aGv;
                 // agZ is the neutral starting value that AddEdgeFlags OR-s into, so it has to stay
                 // free of the side flags.
-                App.Placement.Orientation ah = App.Placement.Orientation.agZ;
+                App.Placement.Orientation ah = App.Placement.Orientation.None;
                 if (m != null)
                 {
                     // Both the distance and the depth use the end's width, and both radius slots
@@ -336,9 +336,9 @@ namespace Fragments
                 }
                 // The same inputs are evaluated for three contexts. Only BuildCenterLines reads
                 // the context, so the three lists differ only in their centre-line point.
-                System.Collections.Generic.List<App.Placement.ProfileSpec> ai = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.agz, App.Placement.DimensionContext.Left2).ToList<App.Placement.ProfileSpec>();
-                System.Collections.Generic.List<App.Placement.ProfileSpec> aj = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.agz, App.Placement.DimensionContext.Front).ToList<App.Placement.ProfileSpec>();
-                System.Collections.Generic.List<App.Placement.ProfileSpec> ak = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.agz, App.Placement.DimensionContext.Right2).ToList<App.Placement.ProfileSpec>();
+                System.Collections.Generic.List<App.Placement.ProfileSpec> ai = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.Left, App.Placement.DimensionContext.Left2).ToList<App.Placement.ProfileSpec>();
+                System.Collections.Generic.List<App.Placement.ProfileSpec> aj = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.Left, App.Placement.DimensionContext.Front).ToList<App.Placement.ProfileSpec>();
+                System.Collections.Generic.List<App.Placement.ProfileSpec> ak = this.CollectAllElements(s, w, aa, u, y, ac, t, x, ab, r, v, z, p, q, o, ae, ag, af, ad, ah, App.Placement.Orientation.Left, App.Placement.DimensionContext.Right2).ToList<App.Placement.ProfileSpec>();
                 // The lists are formatted with the views crossed over: Left2 goes with TopSide,
                 // Front with FrontSide and Right2 with RightSide. Keep this pairing if either enum
                 // changes.
@@ -354,14 +354,14 @@ namespace Fragments
         /// </summary>
         private App.Placement.ElementData ReadFragmentInfo(App.Placement.FeaturePlacer k, bool l)
         {
-            if (k == null || k.age == null || !(k.age is TFlex.Model.Model3D.Fragment3D))
+            if (k == null || k.SourceOperation == null || !(k.SourceOperation is TFlex.Model.Model3D.Fragment3D))
             {
                 return null;
             }
             // Body is read and the value discarded, so any evaluation its getter performs happens
             // before the attributes are read.
             _ = k.Body;
-            TFlex.Model.Model3D.Fragment3D m = k.age as TFlex.Model.Model3D.Fragment3D;
+            TFlex.Model.Model3D.Fragment3D m = k.SourceOperation as TFlex.Model.Model3D.Fragment3D;
             string n = Localization2.ResourceStrings.LookupString4234();
             if (!l)
             {
@@ -508,7 +508,7 @@ namespace Fragments
         /// </summary>
         private string BuildDimensionReport(App.Placement.FeaturePlacer k, App.Dialogs.IGeometryNode l)
         {
-            if (k == null || k.age == null || l == null)
+            if (k == null || k.SourceOperation == null || l == null)
             {
                 return Localization2.ResourceStrings.CachedText004();
             }
@@ -843,12 +843,12 @@ namespace Fragments
         private c.Arc ComputeArcFromChord(Geometry.Point2D k, Geometry.Point2D l, double m)
         {
             double n = System.Math.Abs(m);
-            if (n < global::Geometry.RouteTolerance.Tolerance || k.a(l) < global::Geometry.RouteTolerance.Tolerance || k.a(l) > 2d * n)
+            if (n < global::Geometry.RouteTolerance.Tolerance || k.DistanceTo(l) < global::Geometry.RouteTolerance.Tolerance || k.DistanceTo(l) > 2d * n)
             {
                 return new c.Arc(0d, new Geometry.Point2D(0d, 0d));
             }
             Geometry.Point2D o = new Geometry.Point2D(0d, 0d);
-            if (System.Math.Abs(k.a(l) - 2d * n) < global::Geometry.RouteTolerance.Tolerance)
+            if (System.Math.Abs(k.DistanceTo(l) - 2d * n) < global::Geometry.RouteTolerance.Tolerance)
             {
                 o = (l + k) * 0.5;
             }
@@ -859,7 +859,7 @@ namespace Fragments
                 double p = l.X - k.X;
                 double q = l.Y - k.Y;
                 Geometry.Point2D r = new Geometry.Point2D((k.X + l.X) * 0.5, (k.Y + l.Y) * 0.5);
-                double t = k.a(l);
+                double t = k.DistanceTo(l);
                 double u = System.Math.Sqrt(System.Math.Pow(n, 2d) - System.Math.Pow(t * 0.5, 2d));
                 double v = r.X - u * q / t;
                 double w = r.Y + u * p / t;
@@ -871,7 +871,7 @@ namespace Fragments
 
         private Geometry.AngleRange ComputeArcAngles(Geometry.Point2D k, Geometry.Point2D l, c.Arc m, double n)
         {
-            return new Geometry.AngleRange(m.A(k), m.A(l));
+            return new Geometry.AngleRange(m.PointAt(k), m.PointAt(l));
         }
 
         /// <summary>
