@@ -280,32 +280,32 @@ namespace App.Dialogs
 
 				// SP and SO show B() under a different label without the abn() prefix. Every other
 				// type, including a null E(), gets the prefix.
-				if (settings.E() != null && (settings.E().u() == ConnectorType.SP || settings.E().u() == ConnectorType.SO))
+				if (settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().u() == ConnectorType.SP || settings.BuildingElementPartDesignation().u() == ConnectorType.SO))
 				{
 					Row1Label.Text = ResourceStrings2.Message044() + ze();
 					// B() is formatted with a fixed culture from yD(), not the user's culture, so
 					// the number format does not depend on the machine's settings.
-					Row1Text.Text = settings.B().ToString(new CultureInfo(yD()));
+					Row1Text.Text = settings.SheetThickness().ToString(new CultureInfo(yD()));
 				}
 				else
 				{
 					Row1Label.Text = ResourceStrings2.ResourceString008() + ze();
-					Row1Text.Text = abn() + settings.B().ToString(new CultureInfo(yD()));
+					Row1Text.Text = abn() + settings.SheetThickness().ToString(new CultureInfo(yD()));
 				}
 
 				// Row 17 always shows A(), with no flag check.
-				Row17Text.Text = settings.A();
-				if (settings.J() && settings.C() != null)
+				Row17Text.Text = settings.MaterialGroup();
+				if (settings.HasLoadBearingFragment() && settings.LoadBearingDesignation() != null)
 				{
-					// settings.E() is dereferenced here with only J() and C() checked, so a
+					// settings.BuildingElementPartDesignation() is dereferenced here with only J() and C() checked, so a
 					// non-null E() is assumed whenever row 2 is shown.
-					if (settings.E().u() == ConnectorType.SO || settings.E().u() == ConnectorType.Sn)
+					if (settings.BuildingElementPartDesignation().u() == ConnectorType.SO || settings.BuildingElementPartDesignation().u() == ConnectorType.Sn)
 					{
-						Row2Text.Text = ResourceStrings2.ResourceText1902() + abO() + settings.E().s();
+						Row2Text.Text = ResourceStrings2.ResourceText1902() + abO() + settings.BuildingElementPartDesignation().s();
 					}
 					else
 					{
-						Row2Text.Text = settings.C().s();
+						Row2Text.Text = settings.LoadBearingDesignation().s();
 					}
 
 					Row2Label.IsVisible = true;
@@ -316,9 +316,9 @@ namespace App.Dialogs
 					Row2Label.IsVisible = false;
 					Row2Text.IsVisible = false;
 				}
-				if (settings.j() && settings.c() != null)
+				if (settings.HasBuildingStructureFragment() && settings.BuildingStructureDesignation() != null)
 				{
-					Row3Text.Text = settings.c().s();
+					Row3Text.Text = settings.BuildingStructureDesignation().s();
 					Row3Label.IsVisible = true;
 					Row3Text.IsVisible = true;
 				}
@@ -327,17 +327,17 @@ namespace App.Dialogs
 					Row3Label.IsVisible = false;
 					Row3Text.IsVisible = false;
 				}
-				if (settings.K() && settings.D() != null)
+				if (settings.HasBuildingElementFragment() && settings.BuildingElementDesignation() != null)
 				{
 					// This follows the same rule as row 2: SO and Sn build the text from E(),
 					// other types from D().
-					if (settings.E().u() == ConnectorType.SO || settings.E().u() == ConnectorType.Sn)
+					if (settings.BuildingElementPartDesignation().u() == ConnectorType.SO || settings.BuildingElementPartDesignation().u() == ConnectorType.Sn)
 					{
-						Row4Text.Text = ResourceStrings2.ResourceText2003() + abO() + settings.E().s();
+						Row4Text.Text = ResourceStrings2.ResourceText2003() + abO() + settings.BuildingElementPartDesignation().s();
 					}
 					else
 					{
-						Row4Text.Text = settings.D().s();
+						Row4Text.Text = settings.BuildingElementDesignation().s();
 					}
 					Row4Label.IsVisible = true;
 					Row4Text.IsVisible = true;
@@ -347,9 +347,9 @@ namespace App.Dialogs
 					Row4Label.IsVisible = false;
 					Row4Text.IsVisible = false;
 				}
-				if (settings.k() && settings.d() != null)
+				if (settings.HasStructuralElementFragment() && settings.StructuralElementDesignation() != null)
 				{
-					Row5Text.Text = settings.d().s();
+					Row5Text.Text = settings.StructuralElementDesignation().s();
 					Row5Label.IsVisible = true;
 					Row5Text.IsVisible = true;
 				}
@@ -358,35 +358,35 @@ namespace App.Dialogs
 					Row5Label.IsVisible = false;
 					Row5Text.IsVisible = false;
 				}
-				if (settings.L() && settings.E() != null)
+				if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null)
 				{
 					Row6Label.IsVisible = true;
 					Row6Text.IsVisible = true;
 					// I() switches both row 6 and row 14 to the prefixed E() text, so the two rows
 					// stay consistent.
-					if (settings.I())
+					if (settings.IsMaterialGroupDetected())
 					{
-						Row6Text.Text = ResourceStrings2.ResourceText1852() + abO() + settings.E().s();
+						Row6Text.Text = ResourceStrings2.ResourceText1852() + abO() + settings.BuildingElementPartDesignation().s();
 					}
 					else
 					{
-						Row6Text.Text = settings.E().s();
+						Row6Text.Text = settings.BuildingElementPartDesignation().s();
 					}
-					if (settings.E().U() == ConnectorGroup.Sq)
+					if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.Sq)
 					{
 						// Values of o() at or below 1E-05 are treated as zero and not appended.
 						// For example, 0.000001 adds nothing, while 0.5 is appended.
-						if (settings.o() > 1E-05)
+						if (settings.PaintThickness() > 1E-05)
 						{
 							StaticTextControl row6Text = Row6Text;
-							row6Text.Text = row6Text.Text + abo() + settings.o().ToString(new CultureInfo(yD()));
+							row6Text.Text = row6Text.Text + abo() + settings.PaintThickness().ToString(new CultureInfo(yD()));
 						}
 					}
-					else if (settings.E().U() == ConnectorGroup.SS)
+					else if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.SS)
 					{
 						StaticTextControl row6Text2 = Row6Text;
 						// For group SS, p() is always appended, even when it is empty.
-						row6Text2.Text = row6Text2.Text + abP() + ResourceStrings2.LocalizedString059() + abp() + settings.p().ToString(new CultureInfo(yD()));
+						row6Text2.Text = row6Text2.Text + abP() + ResourceStrings2.LocalizedString059() + abp() + settings.ProfileUnit().ToString(new CultureInfo(yD()));
 					}
 				}
 				else
@@ -394,9 +394,9 @@ namespace App.Dialogs
 					Row6Label.IsVisible = false;
 					Row6Text.IsVisible = false;
 				}
-				if (settings.l() && settings.e() != null)
+				if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null)
 				{
-					Row7Text.Text = settings.e().s();
+					Row7Text.Text = settings.StructuralElementPartDesignation().s();
 					Row7Label.IsVisible = true;
 					Row7Text.IsVisible = true;
 				}
@@ -405,9 +405,9 @@ namespace App.Dialogs
 					Row7Label.IsVisible = false;
 					Row7Text.IsVisible = false;
 				}
-				if (settings.M() && settings.F() != null)
+				if (settings.HasComponentFragment() && settings.ComponentDesignation() != null)
 				{
-					Row8Text.Text = settings.F().s();
+					Row8Text.Text = settings.ComponentDesignation().s();
 					Row8Label.IsVisible = true;
 					Row8Text.IsVisible = true;
 				}
@@ -417,8 +417,8 @@ namespace App.Dialogs
 					Row8Text.IsVisible = false;
 				}
 				// Rows 9–11 are hidden first so that a count of 0, or anything above 3, leaves all
-				// three hidden. For counts 1–3, settings.f() must hold at least count entries.
-				int count = settings.i();
+				// three hidden. For counts 1–3, settings.SpecificationEntries() must hold at least count entries.
+				int count = settings.SpecificationEntryCount();
 				Row9Label.IsVisible = false;
 				Row9Text.IsVisible = false;
 				Row10Label.IsVisible = false;
@@ -428,45 +428,45 @@ namespace App.Dialogs
 				switch (count)
 				{
 					case 1:
-						Row9Text.Text = settings.f()[0].B();
+						Row9Text.Text = settings.SpecificationEntries()[0].B();
 						Row9Label.IsVisible = true;
 						Row9Text.IsVisible = true;
 						break;
 					case 2:
-						Row9Text.Text = settings.f()[0].B();
+						Row9Text.Text = settings.SpecificationEntries()[0].B();
 						Row9Label.IsVisible = true;
 						Row9Text.IsVisible = true;
 						// The next entry is shown only while the previous entry's b() is 0. With
 						// count 3 and b() values 0 then 1, rows 9 and 10 show and row 11 stays
 						// hidden.
-						if ((int)settings.f()[0].b() == 0)
+						if ((int)settings.SpecificationEntries()[0].b() == 0)
 						{
-							Row10Text.Text = settings.f()[1].B();
+							Row10Text.Text = settings.SpecificationEntries()[1].B();
 							Row10Label.IsVisible = true;
 							Row10Text.IsVisible = true;
 						}
 						break;
 					case 3:
-						Row9Text.Text = settings.f()[0].B();
+						Row9Text.Text = settings.SpecificationEntries()[0].B();
 						Row9Label.IsVisible = true;
 						Row9Text.IsVisible = true;
-						if ((int)settings.f()[0].b() == 0)
+						if ((int)settings.SpecificationEntries()[0].b() == 0)
 						{
-							Row10Text.Text = settings.f()[1].B();
+							Row10Text.Text = settings.SpecificationEntries()[1].B();
 							Row10Label.IsVisible = true;
 							Row10Text.IsVisible = true;
-							if ((int)settings.f()[1].b() == 0)
+							if ((int)settings.SpecificationEntries()[1].b() == 0)
 							{
-								Row11Text.Text = settings.f()[2].B();
+								Row11Text.Text = settings.SpecificationEntries()[2].B();
 								Row11Label.IsVisible = true;
 								Row11Text.IsVisible = true;
 							}
 						}
 						break;
 				}
-				if (settings.m() && settings.G() != null)
+				if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null)
 				{
-					Row12Text.Text = settings.G().s();
+					Row12Text.Text = settings.AssemblyDesignation().s();
 					Row12Label.IsVisible = true;
 					Row12Text.IsVisible = true;
 				}
@@ -475,9 +475,9 @@ namespace App.Dialogs
 					Row12Label.IsVisible = false;
 					Row12Text.IsVisible = false;
 				}
-				if (settings.N() && settings.g() != null)
+				if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null)
 				{
-					Row13Text.Text = settings.g().s();
+					Row13Text.Text = settings.SubassemblyDesignation().s();
 					Row13Label.IsVisible = true;
 					Row13Text.IsVisible = true;
 				}
@@ -488,15 +488,15 @@ namespace App.Dialogs
 				}
 				// When I() is true, row 14 shows text built from E() even if n() is false or H()
 				// is null.
-				if (settings.I() || (settings.n() && settings.H() != null))
+				if (settings.IsMaterialGroupDetected() || (settings.HasPartFragment() && settings.PartDesignation() != null))
 				{
-					if (settings.I())
+					if (settings.IsMaterialGroupDetected())
 					{
-						Row14Text.Text = ResourceStrings2.ResourceText1912() + abO() + settings.E().s();
+						Row14Text.Text = ResourceStrings2.ResourceText1912() + abO() + settings.BuildingElementPartDesignation().s();
 					}
 					else
 					{
-						Row14Text.Text = settings.H().s();
+						Row14Text.Text = settings.PartDesignation().s();
 					}
 					Row14Label.IsVisible = true;
 					Row14Text.IsVisible = true;
@@ -506,9 +506,9 @@ namespace App.Dialogs
 					Row14Label.IsVisible = false;
 					Row14Text.IsVisible = false;
 				}
-				if (settings.O() && settings.h() != null)
+				if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null)
 				{
-					Row15Text.Text = settings.h().s();
+					Row15Text.Text = settings.WorkshopPartDesignation().s();
 					Row15Label.IsVisible = true;
 					Row15Text.IsVisible = true;
 				}
@@ -533,14 +533,14 @@ namespace App.Dialogs
 			// This removes every diagnostic in the active document, not only the ones this dialog
 			// added. Each ShowObject call therefore replaces the whole error list.
 			ClearDiagnostics();
-			// This assumes settings.E() is non-null. A value not contained in settings.E().Y()
+			// This assumes settings.BuildingElementPartDesignation() is non-null. A value not contained in settings.BuildingElementPartDesignation().Y()
 			// gives exactly one error.
-			if (!settings.E().Y().Contains(settings.B()))
+			if (!settings.BuildingElementPartDesignation().Y().Contains(settings.SheetThickness()))
 			{
 				List<string> list = new List<string>
 				{
-					settings.E().s(),
-					settings.B().ToString()
+					settings.BuildingElementPartDesignation().s(),
+					settings.SheetThickness().ToString()
 				};
 				AddError(MessageFormatter.A(LocalizedStrings.LocalizedText11(), list.ToArray()));
 				// Returning here means the second check runs only for an allowed value, so at most
@@ -548,14 +548,14 @@ namespace App.Dialogs
 				return;
 			}
 			// This applies only to ConnectorGroup.SS, and only when p() differs from the
-			// CachedText004() value. The document lookup uses settings.E(), p() and B() together.
-			if (settings.E().U() == ConnectorGroup.SS && settings.p() != CachedText004() && !DocumentValues.DocumentContainsText(settings.E(), settings.p(), settings.B()))
+			// CachedText004() value. The document lookup uses settings.BuildingElementPartDesignation(), p() and B() together.
+			if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.SS && settings.ProfileUnit() != CachedText004() && !DocumentValues.DocumentContainsText(settings.BuildingElementPartDesignation(), settings.ProfileUnit(), settings.SheetThickness()))
 			{
 				List<string> list2 = new List<string>
 				{
-					settings.E().s(),
-					settings.B().ToString(),
-					settings.p()
+					settings.BuildingElementPartDesignation().s(),
+					settings.SheetThickness().ToString(),
+					settings.ProfileUnit()
 				};
 				AddError(MessageFormatter.A(LocalizedStrings.LocalizedText12(), list2.ToArray()));
 			}

@@ -837,7 +837,7 @@ namespace App.Placement
 		/// </summary>
 		public static void ApplyBoundValue(FragmentSettings settings, FragmentParameterSet parameters)
 		{
-			parameters.Gap = settings.B();
+			parameters.Gap = settings.SheetThickness();
 		}
 
 		/// <summary>
@@ -997,32 +997,32 @@ namespace App.Placement
 		/// </summary>
 		public static void WriteFragmentProperties(Fragment3D fragment, FragmentSettings settings, ItemStyle style, Parameter first, Parameter second)
 		{
-			if (fragment == null || settings == null || !settings.L() || settings.E() == null)
+			if (fragment == null || settings == null || !settings.HasBuildingElementPartFragment() || settings.BuildingElementPartDesignation() == null)
 			{
 				return;
 			}
-			if (settings.E().U() == ConnectorGroup.SS)
+			if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.SS)
 			{
-				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afi(), (TextParameter)settings.p());
-				if (settings.E().u() == ConnectorType.SO)
+				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afi(), (TextParameter)settings.ProfileUnit());
+				if (settings.BuildingElementPartDesignation().u() == ConnectorType.SO)
 				{
 					// i() is treated as one-based: i()-1 indexes f(). An i() of 0 or above the
 					// count of f() would go out of range.
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].J());
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].J());
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
 				}
-				else if (settings.E().u() == ConnectorType.Sn)
+				else if (settings.BuildingElementPartDesignation().u() == ConnectorType.Sn)
 				{
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].I());
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].I());
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
 				}
 				// The text variable is written with both its source text and its parsed number.
-				WriteTextValue(fragment, settings.E().W(), settings.E().w());
+				WriteTextValue(fragment, settings.BuildingElementPartDesignation().W(), settings.BuildingElementPartDesignation().w());
 			}
-			else if (settings.E().U() == ConnectorGroup.Sq || settings.E().U() == ConnectorGroup.Ss)
+			else if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.Sq || settings.BuildingElementPartDesignation().U() == ConnectorGroup.Ss)
 			{
-				WriteParameterPair(fragment, first, second, settings.E().X(), ResourceStrings.afh());
-				WriteTextValue(fragment, settings.E().W(), settings.E().w());
+				WriteParameterPair(fragment, first, second, settings.BuildingElementPartDesignation().X(), ResourceStrings.afh());
+				WriteTextValue(fragment, settings.BuildingElementPartDesignation().W(), settings.BuildingElementPartDesignation().w());
 			}
 		}
 
@@ -1108,61 +1108,61 @@ namespace App.Placement
 			double num = 0.0;
 			// The source value stays 0 for connector types SA, SC and Sd, and when the E connector
 			// is absent or not enabled.
-			if (settings.L() && settings.E() != null && settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC && settings.E().u() != ConnectorType.Sd)
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && settings.BuildingElementPartDesignation().u() != ConnectorType.SA && settings.BuildingElementPartDesignation().u() != ConnectorType.SC && settings.BuildingElementPartDesignation().u() != ConnectorType.Sd)
 			{
 				num = ComputeSourceValue(inner);
 			}
-			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale)
+			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().t()) && !options.AutoScale)
 			{
 				// The offsets form a cumulative chain: each text starts where the previous ones
 				// end. For example, I=10 and i=15 put the i text at -10 and the E text at -25.
-				options.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
+				options.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().t(), settings.StructuralElementPartDesignation().x(), settings.SheetThickness()));
 				options.c(0.0);
 				options.c(true);
 			}
-			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight)
+			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().t()) && !options.Highlight)
 			{
-				options.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
+				options.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().t(), settings.ComponentDesignation().x(), settings.SheetThickness()));
 				options.D(0.0 - options.I());
 				options.D(true);
 			}
-			if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().t()))
 			{
 				if (!options.SnapToGrid)
 				{
-					options.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
+					options.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness()));
 					options.C(0.0 - options.I() - options.i());
 					options.C(true);
 				}
-				if (settings.I() && !options.Flip)
+				if (settings.IsMaterialGroupDetected() && !options.Flip)
 				{
-					options.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
+					options.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness(), settings.BuildingElementPartDesignation().u()));
 					options.e(true);
 				}
 			}
-			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror)
+			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().t()) && !options.Mirror)
 			{
-				options.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+				options.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().t(), settings.AssemblyDesignation().x(), settings.SheetThickness()));
 				// This group starts at baseLength minus the source value. With baseLength 100,
 				// source value 12 and J 8, the G text is at 88 and the g text at 96.
 				options.d(0.0 - num + baseLength.Value);
 				options.d(true);
 			}
-			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock)
+			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().t()) && !options.Lock)
 			{
-				options.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
+				options.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().t(), settings.SubassemblyDesignation().x(), settings.SheetThickness()));
 				options.E(0.0 - num + baseLength.Value + options.J());
 				options.E(true);
 			}
-			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip)
+			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().t()) && !settings.IsMaterialGroupDetected() && !options.Flip)
 			{
-				options.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
+				options.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().t(), settings.PartDesignation().x(), settings.SheetThickness(), settings.PartDesignation().u()));
 				options.e(0.0 - num + baseLength.Value + options.J() + options.j());
 				options.e(true);
 			}
-			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded)
+			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().t()) && !options.Rounded)
 			{
-				options.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
+				options.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().t(), settings.WorkshopPartDesignation().x(), settings.SheetThickness(), settings.WorkshopPartDesignation().u()));
 				options.F(0.0 - num + baseLength.Value + options.J() + options.j() + options.K());
 				options.F(true);
 			}
@@ -1173,57 +1173,57 @@ namespace App.Placement
 		{
 			DrawingOptions options = new DrawingOptions();
 			double num = 0.0;
-			if (settings.L() && settings.E() != null && settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC && settings.E().u() != ConnectorType.Sd)
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && settings.BuildingElementPartDesignation().u() != ConnectorType.SA && settings.BuildingElementPartDesignation().u() != ConnectorType.SC && settings.BuildingElementPartDesignation().u() != ConnectorType.Sd)
 			{
 				num = ComputeSourceValue(inner);
 			}
-			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror)
+			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().t()) && !options.Mirror)
 			{
-				options.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+				options.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().t(), settings.AssemblyDesignation().x(), settings.SheetThickness()));
 				options.d(0.0);
 				options.d(true);
 			}
-			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock)
+			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().t()) && !options.Lock)
 			{
-				options.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
+				options.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().t(), settings.SubassemblyDesignation().x(), settings.SheetThickness()));
 				options.E(0.0 - options.J());
 				options.E(true);
 			}
-			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip)
+			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().t()) && !settings.IsMaterialGroupDetected() && !options.Flip)
 			{
-				options.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
+				options.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().t(), settings.PartDesignation().x(), settings.SheetThickness(), settings.PartDesignation().u()));
 				options.e(0.0 - options.J() - options.j());
 				options.e(true);
 			}
-			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded)
+			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().t()) && !options.Rounded)
 			{
-				options.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
+				options.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().t(), settings.WorkshopPartDesignation().x(), settings.SheetThickness(), settings.WorkshopPartDesignation().u()));
 				options.F(0.0 - options.J() - options.j() - options.K());
 				options.F(true);
 			}
-			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale)
+			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().t()) && !options.AutoScale)
 			{
-				options.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
+				options.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().t(), settings.StructuralElementPartDesignation().x(), settings.SheetThickness()));
 				options.c(0.0 - num + baseLength.Value);
 				options.c(true);
 			}
-			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight)
+			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().t()) && !options.Highlight)
 			{
-				options.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
+				options.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().t(), settings.ComponentDesignation().x(), settings.SheetThickness()));
 				options.D(0.0 - num + baseLength.Value + options.I());
 				options.D(true);
 			}
-			if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().t()))
 			{
 				if (!options.SnapToGrid)
 				{
-					options.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
+					options.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness()));
 					options.C(0.0 - num + baseLength.Value + options.I() + options.i());
 					options.C(true);
 				}
-				if (settings.I() && !options.Flip)
+				if (settings.IsMaterialGroupDetected() && !options.Flip)
 				{
-					options.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
+					options.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness(), settings.BuildingElementPartDesignation().u()));
 					options.e(true);
 				}
 			}

@@ -335,7 +335,7 @@ namespace App.Ranges
             {
                 text = StandardDesignations.SecondStandardText;
             }
-            return FragmentBuilder.BuildFragment(StandardDesignations.FirstCombinedText, _document, text, _lcs, _context, GetParameterA(), GetSink(), GetSettings(), GetParameterB(), _context.Header().B(), GetParameterC());
+            return FragmentBuilder.BuildFragment(StandardDesignations.FirstCombinedText, _document, text, _lcs, _context, GetParameterA(), GetSink(), GetSettings(), GetParameterB(), _context.Header().SheetThickness(), GetParameterC());
         }
 
         private SketchElement BuildSecondaryFragment()
@@ -353,7 +353,7 @@ namespace App.Ranges
             {
                 text = StandardDesignations.SecondStandardText;
             }
-            return FragmentBuilder.BuildFragment(StandardDesignations.SecondCombinedText, _document, text, _lcs, _context, GetParameterA(), GetSink(), GetSettings(), GetParameterB(), _context.Header().B(), GetParameterC());
+            return FragmentBuilder.BuildFragment(StandardDesignations.SecondCombinedText, _document, text, _lcs, _context, GetParameterA(), GetSink(), GetSettings(), GetParameterB(), _context.Header().SheetThickness(), GetParameterC());
         }
 
         private double ParseDouble(string text)
