@@ -273,14 +273,14 @@ namespace App.Dialogs
                 // Only the first position gets a base length, and only when the main part's
                 // connector type is none of SA, SC or Sd; otherwise the stack offsets below start
                 // from zero.
-                if (position == 0 && settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().u() != ConnectorType.SA && settings.BuildingElementPartDesignation().u() != ConnectorType.SC) && settings.BuildingElementPartDesignation().u() != ConnectorType.Sd)
+                if (position == 0 && settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SA && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SC) && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sd)
                     baseLength = FragmentMath.GetBaseLength(style);
                 foreach (LCS lcs in lcsList)
                 {
                     // Reset for each point, so the anchor step below acts only on this point's
                     // main part.
                     Fragment3D mainFragment = null;
-                    if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().t()))
+                    if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         // The file link is made on the first pass only; later connector points
@@ -288,7 +288,7 @@ namespace App.Dialogs
                         // build.
                         if (links.a() == null)
                         {
-                            fragment = new Fragment3D(settings.StructuralElementPartDesignation().t(), document);
+                            fragment = new Fragment3D(settings.StructuralElementPartDesignation().GetLabel(), document);
                             links.a(fragment.FileLink);
                         }
                         else
@@ -298,14 +298,14 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.StructuralElementPartDesignation().W(), settings.StructuralElementPartDesignation().x(), settings.StructuralElementPartDesignation().X(), settings.StructuralElementPartDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.StructuralElementPartDesignation().GetPath(), settings.StructuralElementPartDesignation().GetTag(), settings.StructuralElementPartDesignation().GetOwner(), settings.StructuralElementPartDesignation().GetSource());
                             fragment.Regenerate(false);
                             // Each offset is worked out only once, from the first connector point,
                             // and then reused for every later point, because a flag marks it as
                             // already set.
                             if (!offsets.AutoScale)
                             {
-                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().t(), settings.StructuralElementPartDesignation().x(), settings.SheetThickness()));
+                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
                                 offsets.c(0.0);
                                 offsets.c(true);
                             }
@@ -320,12 +320,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().t()))
+                    if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.B() == null)
                         {
-                            fragment = new Fragment3D(settings.ComponentDesignation().t(), document);
+                            fragment = new Fragment3D(settings.ComponentDesignation().GetLabel(), document);
                             links.B(fragment.FileLink);
                         }
                         else
@@ -335,11 +335,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.ComponentDesignation().W(), settings.ComponentDesignation().x(), settings.ComponentDesignation().X(), settings.ComponentDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.ComponentDesignation().GetPath(), settings.ComponentDesignation().GetTag(), settings.ComponentDesignation().GetOwner(), settings.ComponentDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Highlight)
                             {
-                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().t(), settings.ComponentDesignation().x(), settings.SheetThickness()));
+                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
                                 offsets.D(0.0 - offsets.I());
                                 offsets.D(true);
                             }
@@ -352,11 +352,11 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().t()))
+                    if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
                     {
                         if (links.A() == null)
                         {
-                            mainFragment = new Fragment3D(settings.BuildingElementPartDesignation().t(), document);
+                            mainFragment = new Fragment3D(settings.BuildingElementPartDesignation().GetLabel(), document);
                             links.A(mainFragment.FileLink);
                         }
                         else
@@ -368,17 +368,17 @@ namespace App.Dialogs
                             // same as the plain name lookup.
                             string connectorType = ResolveConnectorAlias(mainFragment);
                             mainFragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.BuildingElementPartDesignation().W(), settings.BuildingElementPartDesignation().x(), settings.BuildingElementPartDesignation().X(), settings.BuildingElementPartDesignation().w());
+                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetTag(), settings.BuildingElementPartDesignation().GetOwner(), settings.BuildingElementPartDesignation().GetSource());
                             mainFragment.Regenerate(false);
                             if (!offsets.SnapToGrid)
                             {
-                                offsets.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness()));
+                                offsets.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
                                 offsets.C(0.0 - offsets.I() - offsets.i());
                                 offsets.C(true);
                             }
                             if (settings.IsMaterialGroupDetected() && !offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness(), settings.BuildingElementPartDesignation().u()));
+                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
                                 offsets.e(true);
                             }
                             if (!mainFragment.IsDisposed)
@@ -390,12 +390,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().t()))
+                    if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.b() == null)
                         {
-                            fragment = new Fragment3D(settings.AssemblyDesignation().t(), document);
+                            fragment = new Fragment3D(settings.AssemblyDesignation().GetLabel(), document);
                             links.b(fragment.FileLink);
                         }
                         else
@@ -405,11 +405,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.AssemblyDesignation().W(), settings.AssemblyDesignation().x(), settings.AssemblyDesignation().X(), settings.AssemblyDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.AssemblyDesignation().GetPath(), settings.AssemblyDesignation().GetTag(), settings.AssemblyDesignation().GetOwner(), settings.AssemblyDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Mirror)
                             {
-                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().t(), settings.AssemblyDesignation().x(), settings.SheetThickness()));
+                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // The G part starts the other side of the stack, at the offset
                                 // value less the base length; with offset 40 and base length 12 it
                                 // lands at 28 and is turned by 180 degrees.
@@ -425,12 +425,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().t()))
+                    if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.C() == null)
                         {
-                            fragment = new Fragment3D(settings.SubassemblyDesignation().t(), document);
+                            fragment = new Fragment3D(settings.SubassemblyDesignation().GetLabel(), document);
                             links.C(fragment.FileLink);
                         }
                         else
@@ -440,11 +440,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.SubassemblyDesignation().W(), settings.SubassemblyDesignation().x(), settings.SubassemblyDesignation().X(), settings.SubassemblyDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.SubassemblyDesignation().GetPath(), settings.SubassemblyDesignation().GetTag(), settings.SubassemblyDesignation().GetOwner(), settings.SubassemblyDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Lock)
                             {
-                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().t(), settings.SubassemblyDesignation().x(), settings.SheetThickness()));
+                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // Each later part on this side adds the size of the part before
                                 // it: with J = 8, g lands at 28 + 8 = 36.
                                 offsets.E(0.0 - baseLength + offset.Value + offsets.J());
@@ -459,12 +459,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().t()) && !settings.IsMaterialGroupDetected())
+                    if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected())
                     {
                         Fragment3D fragment;
                         if (links.c() == null)
                         {
-                            fragment = new Fragment3D(settings.PartDesignation().t(), document);
+                            fragment = new Fragment3D(settings.PartDesignation().GetLabel(), document);
                             links.c(fragment.FileLink);
                         }
                         else
@@ -475,11 +475,11 @@ namespace App.Dialogs
                             // H and h try the alternate connector names first.
                             string connectorType = ResolveAltConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.PartDesignation().W(), settings.PartDesignation().x(), settings.PartDesignation().X(), settings.PartDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.PartDesignation().GetPath(), settings.PartDesignation().GetTag(), settings.PartDesignation().GetOwner(), settings.PartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().t(), settings.PartDesignation().x(), settings.SheetThickness(), settings.PartDesignation().u()));
+                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
                                 // H adds j to the running total; K is read here, before the block
                                 // below sets it, so h stacks on the size that H stored.
                                 offsets.e(0.0 - baseLength + offset.Value + offsets.J() + offsets.j());
@@ -494,12 +494,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().t()))
+                    if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.D() == null)
                         {
-                            fragment = new Fragment3D(settings.WorkshopPartDesignation().t(), document);
+                            fragment = new Fragment3D(settings.WorkshopPartDesignation().GetLabel(), document);
                             links.D(fragment.FileLink);
                         }
                         else
@@ -509,11 +509,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveAltConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.WorkshopPartDesignation().W(), settings.WorkshopPartDesignation().x(), settings.WorkshopPartDesignation().X(), settings.WorkshopPartDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.WorkshopPartDesignation().GetPath(), settings.WorkshopPartDesignation().GetTag(), settings.WorkshopPartDesignation().GetOwner(), settings.WorkshopPartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Rounded)
                             {
-                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().t(), settings.WorkshopPartDesignation().x(), settings.SheetThickness(), settings.WorkshopPartDesignation().u()));
+                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
                                 offsets.F(0.0 - baseLength + offset.Value + offsets.J() + offsets.j() + offsets.K());
                                 offsets.F(true);
                             }
@@ -560,17 +560,17 @@ namespace App.Dialogs
             if (lcsList != null && lcsList.Count > 0)
             {
                 double baseLength = 0.0;
-                if (position == 0 && settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().u() != ConnectorType.SA && settings.BuildingElementPartDesignation().u() != ConnectorType.SC) && settings.BuildingElementPartDesignation().u() != ConnectorType.Sd)
+                if (position == 0 && settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SA && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SC) && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sd)
                     baseLength = FragmentMath.GetBaseLength(style);
                 foreach (LCS lcs in lcsList)
                 {
                     Fragment3D mainFragment = null;
-                    if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().t()))
+                    if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.b() == null)
                         {
-                            fragment = new Fragment3D(settings.AssemblyDesignation().t(), document);
+                            fragment = new Fragment3D(settings.AssemblyDesignation().GetLabel(), document);
                             links.b(fragment.FileLink);
                         }
                         else
@@ -580,11 +580,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.AssemblyDesignation().W(), settings.AssemblyDesignation().x(), settings.AssemblyDesignation().X(), settings.AssemblyDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.AssemblyDesignation().GetPath(), settings.AssemblyDesignation().GetTag(), settings.AssemblyDesignation().GetOwner(), settings.AssemblyDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Mirror)
                             {
-                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().t(), settings.AssemblyDesignation().x(), settings.SheetThickness()));
+                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // In reverse the G part starts at zero and is not turned.
                                 offsets.d(0.0);
                                 offsets.d(true);
@@ -598,12 +598,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().t()))
+                    if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.C() == null)
                         {
-                            fragment = new Fragment3D(settings.SubassemblyDesignation().t(), document);
+                            fragment = new Fragment3D(settings.SubassemblyDesignation().GetLabel(), document);
                             links.C(fragment.FileLink);
                         }
                         else
@@ -613,11 +613,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.SubassemblyDesignation().W(), settings.SubassemblyDesignation().x(), settings.SubassemblyDesignation().X(), settings.SubassemblyDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.SubassemblyDesignation().GetPath(), settings.SubassemblyDesignation().GetTag(), settings.SubassemblyDesignation().GetOwner(), settings.SubassemblyDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Lock)
                             {
-                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().t(), settings.SubassemblyDesignation().x(), settings.SheetThickness()));
+                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
                                 offsets.E(0.0 - offsets.J());
                                 offsets.E(true);
                             }
@@ -630,12 +630,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().t()) && !settings.IsMaterialGroupDetected())
+                    if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected())
                     {
                         Fragment3D fragment;
                         if (links.c() == null)
                         {
-                            fragment = new Fragment3D(settings.PartDesignation().t(), document);
+                            fragment = new Fragment3D(settings.PartDesignation().GetLabel(), document);
                             links.c(fragment.FileLink);
                         }
                         else
@@ -645,11 +645,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveAltConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.PartDesignation().W(), settings.PartDesignation().x(), settings.PartDesignation().X(), settings.PartDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.PartDesignation().GetPath(), settings.PartDesignation().GetTag(), settings.PartDesignation().GetOwner(), settings.PartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().t(), settings.PartDesignation().x(), settings.SheetThickness(), settings.PartDesignation().u()));
+                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
                                 offsets.e(0.0 - offsets.J() - offsets.j());
                                 offsets.e(true);
                             }
@@ -662,12 +662,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().t()))
+                    if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.D() == null)
                         {
-                            fragment = new Fragment3D(settings.WorkshopPartDesignation().t(), document);
+                            fragment = new Fragment3D(settings.WorkshopPartDesignation().GetLabel(), document);
                             links.D(fragment.FileLink);
                         }
                         else
@@ -677,11 +677,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveAltConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.WorkshopPartDesignation().W(), settings.WorkshopPartDesignation().x(), settings.WorkshopPartDesignation().X(), settings.WorkshopPartDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.WorkshopPartDesignation().GetPath(), settings.WorkshopPartDesignation().GetTag(), settings.WorkshopPartDesignation().GetOwner(), settings.WorkshopPartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Rounded)
                             {
-                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().t(), settings.WorkshopPartDesignation().x(), settings.SheetThickness(), settings.WorkshopPartDesignation().u()));
+                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
                                 offsets.F(0.0 - offsets.J() - offsets.j() - offsets.K());
                                 offsets.F(true);
                             }
@@ -694,12 +694,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().t()))
+                    if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.a() == null)
                         {
-                            fragment = new Fragment3D(settings.StructuralElementPartDesignation().t(), document);
+                            fragment = new Fragment3D(settings.StructuralElementPartDesignation().GetLabel(), document);
                             links.a(fragment.FileLink);
                         }
                         else
@@ -709,11 +709,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.StructuralElementPartDesignation().W(), settings.StructuralElementPartDesignation().x(), settings.StructuralElementPartDesignation().X(), settings.StructuralElementPartDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.StructuralElementPartDesignation().GetPath(), settings.StructuralElementPartDesignation().GetTag(), settings.StructuralElementPartDesignation().GetOwner(), settings.StructuralElementPartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.AutoScale)
                             {
-                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().t(), settings.StructuralElementPartDesignation().x(), settings.SheetThickness()));
+                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
                                 // The e part moves to the far side in reverse, at the offset less
                                 // the base length, turned by 180 degrees.
                                 offsets.c(0.0 - baseLength + offset.Value);
@@ -728,12 +728,12 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().t()))
+                    if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         if (links.B() == null)
                         {
-                            fragment = new Fragment3D(settings.ComponentDesignation().t(), document);
+                            fragment = new Fragment3D(settings.ComponentDesignation().GetLabel(), document);
                             links.B(fragment.FileLink);
                         }
                         else
@@ -743,11 +743,11 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.ComponentDesignation().W(), settings.ComponentDesignation().x(), settings.ComponentDesignation().X(), settings.ComponentDesignation().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.ComponentDesignation().GetPath(), settings.ComponentDesignation().GetTag(), settings.ComponentDesignation().GetOwner(), settings.ComponentDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Highlight)
                             {
-                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().t(), settings.ComponentDesignation().x(), settings.SheetThickness()));
+                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
                                 offsets.D(0.0 - baseLength + offset.Value + offsets.I());
                                 offsets.D(true);
                             }
@@ -760,11 +760,11 @@ namespace App.Dialogs
                             }
                         }
                     }
-                    if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().t()))
+                    if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
                     {
                         if (links.A() == null)
                         {
-                            mainFragment = new Fragment3D(settings.BuildingElementPartDesignation().t(), document);
+                            mainFragment = new Fragment3D(settings.BuildingElementPartDesignation().GetLabel(), document);
                             links.A(mainFragment.FileLink);
                         }
                         else
@@ -774,18 +774,18 @@ namespace App.Dialogs
                             mainFragment.Regenerate(false);
                             string connectorType = ResolveConnectorAlias(mainFragment);
                             mainFragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.BuildingElementPartDesignation().W(), settings.BuildingElementPartDesignation().x(), settings.BuildingElementPartDesignation().X(), settings.BuildingElementPartDesignation().w());
+                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetTag(), settings.BuildingElementPartDesignation().GetOwner(), settings.BuildingElementPartDesignation().GetSource());
                             mainFragment.Regenerate(false);
                             if (!offsets.SnapToGrid)
                             {
-                                offsets.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness()));
+                                offsets.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
                                 // In reverse the main part lands past e and F: base + I + i.
                                 offsets.C(0.0 - baseLength + offset.Value + offsets.I() + offsets.i());
                                 offsets.C(true);
                             }
                             if (settings.IsMaterialGroupDetected() && !offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness(), settings.BuildingElementPartDesignation().u()));
+                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
                                 offsets.e(true);
                             }
                             if (!mainFragment.IsDisposed)
@@ -834,10 +834,10 @@ namespace App.Dialogs
             // Does nothing unless the main part is enabled and set.
             if (fragment == null || settings == null || !settings.HasBuildingElementPartFragment() || settings.BuildingElementPartDesignation() == null)
                 return;
-            if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.SS)
+            if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS)
             {
                 SetParameter(fragment, ResourceStrings.afi(), settings.ProfileUnit());
-                if (settings.BuildingElementPartDesignation().u() == ConnectorType.SO)
+                if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO)
                 {
                     // Picks the entry numbered i, counting from 1; i must be at least 1 and no
                     // more than the count of f.
@@ -847,7 +847,7 @@ namespace App.Dialogs
                 else
                 {
                     // In group SS, types other than SO and Sn get no extra sizes.
-                    if (settings.BuildingElementPartDesignation().u() != ConnectorType.Sn)
+                    if (settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sn)
                         return;
                     SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].I());
                     SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
@@ -856,9 +856,9 @@ namespace App.Dialogs
             else
             {
                 // Range sizes apply only to groups Sq and Ss.
-                if (settings.BuildingElementPartDesignation().U() != ConnectorGroup.Sq && settings.BuildingElementPartDesignation().U() != ConnectorGroup.Ss)
+                if (settings.BuildingElementPartDesignation().GetKind() != ConnectorGroup.Sq && settings.BuildingElementPartDesignation().GetKind() != ConnectorGroup.Ss)
                     return;
-                ApplyRangeParameters(fragment, new Parameter(range.MaxValue), new Parameter(range.StepValue), settings.BuildingElementPartDesignation().X(), ResourceStrings.afh());
+                ApplyRangeParameters(fragment, new Parameter(range.MaxValue), new Parameter(range.StepValue), settings.BuildingElementPartDesignation().GetOwner(), ResourceStrings.afh());
             }
         }
 

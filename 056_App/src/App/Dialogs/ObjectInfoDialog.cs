@@ -280,7 +280,7 @@ namespace App.Dialogs
 
 				// SP and SO show B() under a different label without the abn() prefix. Every other
 				// type, including a null E(), gets the prefix.
-				if (settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().u() == ConnectorType.SP || settings.BuildingElementPartDesignation().u() == ConnectorType.SO))
+				if (settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SP || settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO))
 				{
 					Row1Label.Text = ResourceStrings2.Message044() + ze();
 					// B() is formatted with a fixed culture from yD(), not the user's culture, so
@@ -299,13 +299,13 @@ namespace App.Dialogs
 				{
 					// settings.BuildingElementPartDesignation() is dereferenced here with only J() and C() checked, so a
 					// non-null E() is assumed whenever row 2 is shown.
-					if (settings.BuildingElementPartDesignation().u() == ConnectorType.SO || settings.BuildingElementPartDesignation().u() == ConnectorType.Sn)
+					if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO || settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
 					{
-						Row2Text.Text = ResourceStrings2.ResourceText1902() + abO() + settings.BuildingElementPartDesignation().s();
+						Row2Text.Text = ResourceStrings2.ResourceText1902() + abO() + settings.BuildingElementPartDesignation().GetTitle();
 					}
 					else
 					{
-						Row2Text.Text = settings.LoadBearingDesignation().s();
+						Row2Text.Text = settings.LoadBearingDesignation().GetTitle();
 					}
 
 					Row2Label.IsVisible = true;
@@ -318,7 +318,7 @@ namespace App.Dialogs
 				}
 				if (settings.HasBuildingStructureFragment() && settings.BuildingStructureDesignation() != null)
 				{
-					Row3Text.Text = settings.BuildingStructureDesignation().s();
+					Row3Text.Text = settings.BuildingStructureDesignation().GetTitle();
 					Row3Label.IsVisible = true;
 					Row3Text.IsVisible = true;
 				}
@@ -331,13 +331,13 @@ namespace App.Dialogs
 				{
 					// This follows the same rule as row 2: SO and Sn build the text from E(),
 					// other types from D().
-					if (settings.BuildingElementPartDesignation().u() == ConnectorType.SO || settings.BuildingElementPartDesignation().u() == ConnectorType.Sn)
+					if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO || settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
 					{
-						Row4Text.Text = ResourceStrings2.ResourceText2003() + abO() + settings.BuildingElementPartDesignation().s();
+						Row4Text.Text = ResourceStrings2.ResourceText2003() + abO() + settings.BuildingElementPartDesignation().GetTitle();
 					}
 					else
 					{
-						Row4Text.Text = settings.BuildingElementDesignation().s();
+						Row4Text.Text = settings.BuildingElementDesignation().GetTitle();
 					}
 					Row4Label.IsVisible = true;
 					Row4Text.IsVisible = true;
@@ -349,7 +349,7 @@ namespace App.Dialogs
 				}
 				if (settings.HasStructuralElementFragment() && settings.StructuralElementDesignation() != null)
 				{
-					Row5Text.Text = settings.StructuralElementDesignation().s();
+					Row5Text.Text = settings.StructuralElementDesignation().GetTitle();
 					Row5Label.IsVisible = true;
 					Row5Text.IsVisible = true;
 				}
@@ -366,13 +366,13 @@ namespace App.Dialogs
 					// stay consistent.
 					if (settings.IsMaterialGroupDetected())
 					{
-						Row6Text.Text = ResourceStrings2.ResourceText1852() + abO() + settings.BuildingElementPartDesignation().s();
+						Row6Text.Text = ResourceStrings2.ResourceText1852() + abO() + settings.BuildingElementPartDesignation().GetTitle();
 					}
 					else
 					{
-						Row6Text.Text = settings.BuildingElementPartDesignation().s();
+						Row6Text.Text = settings.BuildingElementPartDesignation().GetTitle();
 					}
-					if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.Sq)
+					if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.Sq)
 					{
 						// Values of o() at or below 1E-05 are treated as zero and not appended.
 						// For example, 0.000001 adds nothing, while 0.5 is appended.
@@ -382,7 +382,7 @@ namespace App.Dialogs
 							row6Text.Text = row6Text.Text + abo() + settings.PaintThickness().ToString(new CultureInfo(yD()));
 						}
 					}
-					else if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.SS)
+					else if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS)
 					{
 						StaticTextControl row6Text2 = Row6Text;
 						// For group SS, p() is always appended, even when it is empty.
@@ -396,7 +396,7 @@ namespace App.Dialogs
 				}
 				if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null)
 				{
-					Row7Text.Text = settings.StructuralElementPartDesignation().s();
+					Row7Text.Text = settings.StructuralElementPartDesignation().GetTitle();
 					Row7Label.IsVisible = true;
 					Row7Text.IsVisible = true;
 				}
@@ -407,7 +407,7 @@ namespace App.Dialogs
 				}
 				if (settings.HasComponentFragment() && settings.ComponentDesignation() != null)
 				{
-					Row8Text.Text = settings.ComponentDesignation().s();
+					Row8Text.Text = settings.ComponentDesignation().GetTitle();
 					Row8Label.IsVisible = true;
 					Row8Text.IsVisible = true;
 				}
@@ -466,7 +466,7 @@ namespace App.Dialogs
 				}
 				if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null)
 				{
-					Row12Text.Text = settings.AssemblyDesignation().s();
+					Row12Text.Text = settings.AssemblyDesignation().GetTitle();
 					Row12Label.IsVisible = true;
 					Row12Text.IsVisible = true;
 				}
@@ -477,7 +477,7 @@ namespace App.Dialogs
 				}
 				if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null)
 				{
-					Row13Text.Text = settings.SubassemblyDesignation().s();
+					Row13Text.Text = settings.SubassemblyDesignation().GetTitle();
 					Row13Label.IsVisible = true;
 					Row13Text.IsVisible = true;
 				}
@@ -492,11 +492,11 @@ namespace App.Dialogs
 				{
 					if (settings.IsMaterialGroupDetected())
 					{
-						Row14Text.Text = ResourceStrings2.ResourceText1912() + abO() + settings.BuildingElementPartDesignation().s();
+						Row14Text.Text = ResourceStrings2.ResourceText1912() + abO() + settings.BuildingElementPartDesignation().GetTitle();
 					}
 					else
 					{
-						Row14Text.Text = settings.PartDesignation().s();
+						Row14Text.Text = settings.PartDesignation().GetTitle();
 					}
 					Row14Label.IsVisible = true;
 					Row14Text.IsVisible = true;
@@ -508,7 +508,7 @@ namespace App.Dialogs
 				}
 				if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null)
 				{
-					Row15Text.Text = settings.WorkshopPartDesignation().s();
+					Row15Text.Text = settings.WorkshopPartDesignation().GetTitle();
 					Row15Label.IsVisible = true;
 					Row15Text.IsVisible = true;
 				}
@@ -533,13 +533,13 @@ namespace App.Dialogs
 			// This removes every diagnostic in the active document, not only the ones this dialog
 			// added. Each ShowObject call therefore replaces the whole error list.
 			ClearDiagnostics();
-			// This assumes settings.BuildingElementPartDesignation() is non-null. A value not contained in settings.BuildingElementPartDesignation().Y()
+			// This assumes settings.BuildingElementPartDesignation() is non-null. A value not contained in settings.BuildingElementPartDesignation().GetValues()
 			// gives exactly one error.
-			if (!settings.BuildingElementPartDesignation().Y().Contains(settings.SheetThickness()))
+			if (!settings.BuildingElementPartDesignation().GetValues().Contains(settings.SheetThickness()))
 			{
 				List<string> list = new List<string>
 				{
-					settings.BuildingElementPartDesignation().s(),
+					settings.BuildingElementPartDesignation().GetTitle(),
 					settings.SheetThickness().ToString()
 				};
 				AddError(MessageFormatter.A(LocalizedStrings.LocalizedText11(), list.ToArray()));
@@ -549,11 +549,11 @@ namespace App.Dialogs
 			}
 			// This applies only to ConnectorGroup.SS, and only when p() differs from the
 			// CachedText004() value. The document lookup uses settings.BuildingElementPartDesignation(), p() and B() together.
-			if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.SS && settings.ProfileUnit() != CachedText004() && !DocumentValues.DocumentContainsText(settings.BuildingElementPartDesignation(), settings.ProfileUnit(), settings.SheetThickness()))
+			if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS && settings.ProfileUnit() != CachedText004() && !DocumentValues.DocumentContainsText(settings.BuildingElementPartDesignation(), settings.ProfileUnit(), settings.SheetThickness()))
 			{
 				List<string> list2 = new List<string>
 				{
-					settings.BuildingElementPartDesignation().s(),
+					settings.BuildingElementPartDesignation().GetTitle(),
 					settings.SheetThickness().ToString(),
 					settings.ProfileUnit()
 				};

@@ -1001,28 +1001,28 @@ namespace App.Placement
 			{
 				return;
 			}
-			if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.SS)
+			if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS)
 			{
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afi(), (TextParameter)settings.ProfileUnit());
-				if (settings.BuildingElementPartDesignation().u() == ConnectorType.SO)
+				if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO)
 				{
 					// i() is treated as one-based: i()-1 indexes f(). An i() of 0 or above the
 					// count of f() would go out of range.
 					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].J());
 					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
 				}
-				else if (settings.BuildingElementPartDesignation().u() == ConnectorType.Sn)
+				else if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
 				{
 					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].I());
 					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
 				}
 				// The text variable is written with both its source text and its parsed number.
-				WriteTextValue(fragment, settings.BuildingElementPartDesignation().W(), settings.BuildingElementPartDesignation().w());
+				WriteTextValue(fragment, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetSource());
 			}
-			else if (settings.BuildingElementPartDesignation().U() == ConnectorGroup.Sq || settings.BuildingElementPartDesignation().U() == ConnectorGroup.Ss)
+			else if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.Sq || settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.Ss)
 			{
-				WriteParameterPair(fragment, first, second, settings.BuildingElementPartDesignation().X(), ResourceStrings.afh());
-				WriteTextValue(fragment, settings.BuildingElementPartDesignation().W(), settings.BuildingElementPartDesignation().w());
+				WriteParameterPair(fragment, first, second, settings.BuildingElementPartDesignation().GetOwner(), ResourceStrings.afh());
+				WriteTextValue(fragment, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetSource());
 			}
 		}
 
@@ -1108,61 +1108,61 @@ namespace App.Placement
 			double num = 0.0;
 			// The source value stays 0 for connector types SA, SC and Sd, and when the E connector
 			// is absent or not enabled.
-			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && settings.BuildingElementPartDesignation().u() != ConnectorType.SA && settings.BuildingElementPartDesignation().u() != ConnectorType.SC && settings.BuildingElementPartDesignation().u() != ConnectorType.Sd)
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SA && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SC && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sd)
 			{
 				num = ComputeSourceValue(inner);
 			}
-			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().t()) && !options.AutoScale)
+			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()) && !options.AutoScale)
 			{
 				// The offsets form a cumulative chain: each text starts where the previous ones
 				// end. For example, I=10 and i=15 put the i text at -10 and the E text at -25.
-				options.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().t(), settings.StructuralElementPartDesignation().x(), settings.SheetThickness()));
+				options.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
 				options.c(0.0);
 				options.c(true);
 			}
-			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().t()) && !options.Highlight)
+			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()) && !options.Highlight)
 			{
-				options.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().t(), settings.ComponentDesignation().x(), settings.SheetThickness()));
+				options.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
 				options.D(0.0 - options.I());
 				options.D(true);
 			}
-			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().t()))
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
 			{
 				if (!options.SnapToGrid)
 				{
-					options.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness()));
+					options.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
 					options.C(0.0 - options.I() - options.i());
 					options.C(true);
 				}
 				if (settings.IsMaterialGroupDetected() && !options.Flip)
 				{
-					options.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness(), settings.BuildingElementPartDesignation().u()));
+					options.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
 					options.e(true);
 				}
 			}
-			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().t()) && !options.Mirror)
+			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()) && !options.Mirror)
 			{
-				options.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().t(), settings.AssemblyDesignation().x(), settings.SheetThickness()));
+				options.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
 				// This group starts at baseLength minus the source value. With baseLength 100,
 				// source value 12 and J 8, the G text is at 88 and the g text at 96.
 				options.d(0.0 - num + baseLength.Value);
 				options.d(true);
 			}
-			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().t()) && !options.Lock)
+			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()) && !options.Lock)
 			{
-				options.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().t(), settings.SubassemblyDesignation().x(), settings.SheetThickness()));
+				options.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
 				options.E(0.0 - num + baseLength.Value + options.J());
 				options.E(true);
 			}
-			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().t()) && !settings.IsMaterialGroupDetected() && !options.Flip)
+			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected() && !options.Flip)
 			{
-				options.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().t(), settings.PartDesignation().x(), settings.SheetThickness(), settings.PartDesignation().u()));
+				options.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
 				options.e(0.0 - num + baseLength.Value + options.J() + options.j());
 				options.e(true);
 			}
-			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().t()) && !options.Rounded)
+			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()) && !options.Rounded)
 			{
-				options.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().t(), settings.WorkshopPartDesignation().x(), settings.SheetThickness(), settings.WorkshopPartDesignation().u()));
+				options.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
 				options.F(0.0 - num + baseLength.Value + options.J() + options.j() + options.K());
 				options.F(true);
 			}
@@ -1173,57 +1173,57 @@ namespace App.Placement
 		{
 			DrawingOptions options = new DrawingOptions();
 			double num = 0.0;
-			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && settings.BuildingElementPartDesignation().u() != ConnectorType.SA && settings.BuildingElementPartDesignation().u() != ConnectorType.SC && settings.BuildingElementPartDesignation().u() != ConnectorType.Sd)
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SA && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SC && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sd)
 			{
 				num = ComputeSourceValue(inner);
 			}
-			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().t()) && !options.Mirror)
+			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()) && !options.Mirror)
 			{
-				options.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().t(), settings.AssemblyDesignation().x(), settings.SheetThickness()));
+				options.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
 				options.d(0.0);
 				options.d(true);
 			}
-			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().t()) && !options.Lock)
+			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()) && !options.Lock)
 			{
-				options.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().t(), settings.SubassemblyDesignation().x(), settings.SheetThickness()));
+				options.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
 				options.E(0.0 - options.J());
 				options.E(true);
 			}
-			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().t()) && !settings.IsMaterialGroupDetected() && !options.Flip)
+			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected() && !options.Flip)
 			{
-				options.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().t(), settings.PartDesignation().x(), settings.SheetThickness(), settings.PartDesignation().u()));
+				options.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
 				options.e(0.0 - options.J() - options.j());
 				options.e(true);
 			}
-			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().t()) && !options.Rounded)
+			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()) && !options.Rounded)
 			{
-				options.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().t(), settings.WorkshopPartDesignation().x(), settings.SheetThickness(), settings.WorkshopPartDesignation().u()));
+				options.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
 				options.F(0.0 - options.J() - options.j() - options.K());
 				options.F(true);
 			}
-			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().t()) && !options.AutoScale)
+			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()) && !options.AutoScale)
 			{
-				options.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().t(), settings.StructuralElementPartDesignation().x(), settings.SheetThickness()));
+				options.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
 				options.c(0.0 - num + baseLength.Value);
 				options.c(true);
 			}
-			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().t()) && !options.Highlight)
+			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()) && !options.Highlight)
 			{
-				options.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().t(), settings.ComponentDesignation().x(), settings.SheetThickness()));
+				options.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
 				options.D(0.0 - num + baseLength.Value + options.I());
 				options.D(true);
 			}
-			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().t()))
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
 			{
 				if (!options.SnapToGrid)
 				{
-					options.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness()));
+					options.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
 					options.C(0.0 - num + baseLength.Value + options.I() + options.i());
 					options.C(true);
 				}
 				if (settings.IsMaterialGroupDetected() && !options.Flip)
 				{
-					options.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().t(), settings.BuildingElementPartDesignation().x(), settings.SheetThickness(), settings.BuildingElementPartDesignation().u()));
+					options.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
 					options.e(true);
 				}
 			}
