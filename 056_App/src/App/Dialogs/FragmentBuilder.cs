@@ -841,16 +841,16 @@ namespace App.Dialogs
                 {
                     // Picks the entry numbered i, counting from 1; i must be at least 1 and no
                     // more than the count of f.
-                    SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].J());
-                    SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
+                    SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Pressure);
+                    SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Margin2);
                 }
                 else
                 {
                     // In group SS, types other than SO and Sn get no extra sizes.
                     if (settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sn)
                         return;
-                    SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].I());
-                    SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
+                    SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Weight);
+                    SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Margin2);
                 }
             }
             else

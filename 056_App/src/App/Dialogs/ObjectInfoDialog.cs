@@ -278,12 +278,12 @@ namespace App.Dialogs
 			{
 				CurrentObject = settings;
 
-				// SP and SO show B() under a different label without the abn() prefix. Every other
-				// type, including a null E(), gets the prefix.
+				// SP and SO show SheetThickness() under a different label without the abn() prefix. Every other
+				// type, including a null BuildingElementPartDesignation(), gets the prefix.
 				if (settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SP || settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO))
 				{
 					Row1Label.Text = ResourceStrings2.Message044() + ze();
-					// B() is formatted with a fixed culture from yD(), not the user's culture, so
+					// SheetThickness() is formatted with a fixed culture from yD(), not the user's culture, so
 					// the number format does not depend on the machine's settings.
 					Row1Text.Text = settings.SheetThickness().ToString(new CultureInfo(yD()));
 				}
@@ -293,12 +293,12 @@ namespace App.Dialogs
 					Row1Text.Text = abn() + settings.SheetThickness().ToString(new CultureInfo(yD()));
 				}
 
-				// Row 17 always shows A(), with no flag check.
+				// Row 17 always shows MaterialGroup(), with no flag check.
 				Row17Text.Text = settings.MaterialGroup();
 				if (settings.HasLoadBearingFragment() && settings.LoadBearingDesignation() != null)
 				{
-					// settings.BuildingElementPartDesignation() is dereferenced here with only J() and C() checked, so a
-					// non-null E() is assumed whenever row 2 is shown.
+					// settings.BuildingElementPartDesignation() is dereferenced here with only HasLoadBearingFragment() and LoadBearingDesignation() checked, so a
+					// non-null BuildingElementPartDesignation() is assumed whenever row 2 is shown.
 					if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO || settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
 					{
 						Row2Text.Text = ResourceStrings2.ResourceText1902() + abO() + settings.BuildingElementPartDesignation().GetTitle();
@@ -329,8 +329,8 @@ namespace App.Dialogs
 				}
 				if (settings.HasBuildingElementFragment() && settings.BuildingElementDesignation() != null)
 				{
-					// This follows the same rule as row 2: SO and Sn build the text from E(),
-					// other types from D().
+					// This follows the same rule as row 2: SO and Sn build the text from BuildingElementPartDesignation(),
+					// other types from BuildingElementDesignation().
 					if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO || settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
 					{
 						Row4Text.Text = ResourceStrings2.ResourceText2003() + abO() + settings.BuildingElementPartDesignation().GetTitle();
@@ -362,7 +362,7 @@ namespace App.Dialogs
 				{
 					Row6Label.IsVisible = true;
 					Row6Text.IsVisible = true;
-					// I() switches both row 6 and row 14 to the prefixed E() text, so the two rows
+					// IsMaterialGroupDetected() switches both row 6 and row 14 to the prefixed BuildingElementPartDesignation() text, so the two rows
 					// stay consistent.
 					if (settings.IsMaterialGroupDetected())
 					{
@@ -374,7 +374,7 @@ namespace App.Dialogs
 					}
 					if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.Sq)
 					{
-						// Values of o() at or below 1E-05 are treated as zero and not appended.
+						// Values of PaintThickness() at or below 1E-05 are treated as zero and not appended.
 						// For example, 0.000001 adds nothing, while 0.5 is appended.
 						if (settings.PaintThickness() > 1E-05)
 						{
@@ -385,7 +385,7 @@ namespace App.Dialogs
 					else if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS)
 					{
 						StaticTextControl row6Text2 = Row6Text;
-						// For group SS, p() is always appended, even when it is empty.
+						// For group SS, ProfileUnit() is always appended, even when it is empty.
 						row6Text2.Text = row6Text2.Text + abP() + ResourceStrings2.LocalizedString059() + abp() + settings.ProfileUnit().ToString(new CultureInfo(yD()));
 					}
 				}
@@ -428,36 +428,36 @@ namespace App.Dialogs
 				switch (count)
 				{
 					case 1:
-						Row9Text.Text = settings.SpecificationEntries()[0].B();
+						Row9Text.Text = settings.SpecificationEntries()[0].Label;
 						Row9Label.IsVisible = true;
 						Row9Text.IsVisible = true;
 						break;
 					case 2:
-						Row9Text.Text = settings.SpecificationEntries()[0].B();
+						Row9Text.Text = settings.SpecificationEntries()[0].Label;
 						Row9Label.IsVisible = true;
 						Row9Text.IsVisible = true;
-						// The next entry is shown only while the previous entry's b() is 0. With
-						// count 3 and b() values 0 then 1, rows 9 and 10 show and row 11 stays
+						// The next entry is shown only while the previous entry's Kind is 0. With
+						// count 3 and Kind values 0 then 1, rows 9 and 10 show and row 11 stays
 						// hidden.
-						if ((int)settings.SpecificationEntries()[0].b() == 0)
+						if ((int)settings.SpecificationEntries()[0].Kind == 0)
 						{
-							Row10Text.Text = settings.SpecificationEntries()[1].B();
+							Row10Text.Text = settings.SpecificationEntries()[1].Label;
 							Row10Label.IsVisible = true;
 							Row10Text.IsVisible = true;
 						}
 						break;
 					case 3:
-						Row9Text.Text = settings.SpecificationEntries()[0].B();
+						Row9Text.Text = settings.SpecificationEntries()[0].Label;
 						Row9Label.IsVisible = true;
 						Row9Text.IsVisible = true;
-						if ((int)settings.SpecificationEntries()[0].b() == 0)
+						if ((int)settings.SpecificationEntries()[0].Kind == 0)
 						{
-							Row10Text.Text = settings.SpecificationEntries()[1].B();
+							Row10Text.Text = settings.SpecificationEntries()[1].Label;
 							Row10Label.IsVisible = true;
 							Row10Text.IsVisible = true;
-							if ((int)settings.SpecificationEntries()[1].b() == 0)
+							if ((int)settings.SpecificationEntries()[1].Kind == 0)
 							{
-								Row11Text.Text = settings.SpecificationEntries()[2].B();
+								Row11Text.Text = settings.SpecificationEntries()[2].Label;
 								Row11Label.IsVisible = true;
 								Row11Text.IsVisible = true;
 							}
@@ -486,7 +486,7 @@ namespace App.Dialogs
 					Row13Label.IsVisible = false;
 					Row13Text.IsVisible = false;
 				}
-				// When I() is true, row 14 shows text built from E() even if n() is false or H()
+				// When IsMaterialGroupDetected() is true, row 14 shows text built from BuildingElementPartDesignation() even if HasPartFragment() is false or PartDesignation()
 				// is null.
 				if (settings.IsMaterialGroupDetected() || (settings.HasPartFragment() && settings.PartDesignation() != null))
 				{
@@ -547,8 +547,8 @@ namespace App.Dialogs
 				// one error is reported per call.
 				return;
 			}
-			// This applies only to ConnectorGroup.SS, and only when p() differs from the
-			// CachedText004() value. The document lookup uses settings.BuildingElementPartDesignation(), p() and B() together.
+			// This applies only to ConnectorGroup.SS, and only when ProfileUnit() differs from the
+			// CachedText004() value. The document lookup uses settings.BuildingElementPartDesignation(), ProfileUnit() and SheetThickness() together.
 			if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS && settings.ProfileUnit() != CachedText004() && !DocumentValues.DocumentContainsText(settings.BuildingElementPartDesignation(), settings.ProfileUnit(), settings.SheetThickness()))
 			{
 				List<string> list2 = new List<string>

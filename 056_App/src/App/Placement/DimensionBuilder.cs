@@ -992,7 +992,7 @@ namespace App.Placement
 		}
 
 		/// <summary>
-		/// Does nothing unless the fragment and settings are present, the L flag is set and E() is
+		/// Does nothing unless the fragment and settings are present, the main part flag (HasBuildingElementPartFragment) is set and its designation is
 		/// not null. Only groups SS, Sq and Ss write anything.
 		/// </summary>
 		public static void WriteFragmentProperties(Fragment3D fragment, FragmentSettings settings, ItemStyle style, Parameter first, Parameter second)
@@ -1006,15 +1006,15 @@ namespace App.Placement
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afi(), (TextParameter)settings.ProfileUnit());
 				if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO)
 				{
-					// i() is treated as one-based: i()-1 indexes f(). An i() of 0 or above the
-					// count of f() would go out of range.
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].J());
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
+					// SpecificationEntryCount() is treated as one-based: it less 1 indexes SpecificationEntries(). A count of 0 or above the
+					// length of SpecificationEntries() would go out of range.
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Pressure);
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Margin2);
 				}
 				else if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
 				{
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].I());
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].K());
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Weight);
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Margin2);
 				}
 				// The text variable is written with both its source text and its parsed number.
 				WriteTextValue(fragment, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetSource());
