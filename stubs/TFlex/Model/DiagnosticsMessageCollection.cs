@@ -15,5 +15,11 @@ namespace TFlex.Model
             enabled = state;
             return old;
         }
+
+        /// <summary>Removes every message of the document.</summary>
+        public void RemoveAll()
+        {
+            Clear();
+        }
     }
 }
