@@ -401,12 +401,12 @@ namespace Paths
                 s = m - p;
             }
 
-            if(c.HasStructuralElementPartFragment() && c.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.StructuralElementPartDesignation().GetPath()) && !o.AutoScale)
+            if(c.HasStructuralElementPartFragment() && c.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.StructuralElementPartDesignation().GetLabel()) && !o.AutoScale)
             {
                 // Each catalog width is added to all three totals. Its offset is the negative sum
                 // of the widths placed before it, so the parts stack in order: first, then second,
                 // then the main part.
-                o.AutoScaleValue(GetDistanceFromDocument(c.StructuralElementPartDesignation().GetPath(), c.StructuralElementPartDesignation().GetTag(), c.SheetThickness()));
+                o.AutoScaleValue(GetDistanceFromDocument(c.StructuralElementPartDesignation().GetLabel(), c.StructuralElementPartDesignation().GetTag(), c.SheetThickness()));
                 o.AutoScaleOffset(0);
                 o.AutoScale = true;
                 q += o.AutoScaleValue();
@@ -414,9 +414,9 @@ namespace Paths
                 s += o.AutoScaleValue();
             }
 
-            if(c.HasComponentFragment() && c.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(c.ComponentDesignation().GetPath()) && !o.Highlight)
+            if(c.HasComponentFragment() && c.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(c.ComponentDesignation().GetLabel()) && !o.Highlight)
             {
-                o.HighlightValue(GetDistanceFromDocument(c.ComponentDesignation().GetPath(), c.ComponentDesignation().GetTag(), c.SheetThickness()));
+                o.HighlightValue(GetDistanceFromDocument(c.ComponentDesignation().GetLabel(), c.ComponentDesignation().GetTag(), c.SheetThickness()));
                 o.HighlightOffset(0 - o.AutoScaleValue());
                 o.Highlight = true;
                 q += o.HighlightValue();
@@ -424,14 +424,14 @@ namespace Paths
                 s += o.HighlightValue();
             }
 
-            if(c.HasBuildingElementPartFragment() && c.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.BuildingElementPartDesignation().GetPath()))
+            if(c.HasBuildingElementPartFragment() && c.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.BuildingElementPartDesignation().GetLabel()))
             {
                 if(!o.SnapToGrid)
                 {
                     // The main profile adds a database height: three times the height is taken off
                     // the max total when an aKE style is present, or added to it when the
                     // side-profile conditions below hold.
-                    o.SnapToGridValue(LookupDatabaseValue(c.BuildingElementPartDesignation().GetPath(), c.BuildingElementPartDesignation().GetTag(), c.SheetThickness()));
+                    o.SnapToGridValue(LookupDatabaseValue(c.BuildingElementPartDesignation().GetLabel(), c.BuildingElementPartDesignation().GetTag(), c.SheetThickness()));
                     o.SnapToGridOffset(0 - o.AutoScaleValue() - o.HighlightValue());
                     o.SnapToGrid = true;
                     if(n)
@@ -449,16 +449,16 @@ namespace Paths
                 // !Flip.
                 if(c.IsMaterialGroupDetected() && !o.Flip)
                 {
-                    o.FlipValue(LookupHeightValue(c.BuildingElementPartDesignation().GetPath(), c.BuildingElementPartDesignation().GetTag(), c.SheetThickness()));
+                    o.FlipValue(LookupHeightValue(c.BuildingElementPartDesignation().GetLabel(), c.BuildingElementPartDesignation().GetTag(), c.SheetThickness()));
                     o.Flip = true;
                     q += o.FlipValue();
                     r += o.FlipValue();
                 }
             }
 
-            if(c.HasAssemblyFragment() && c.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(c.AssemblyDesignation().GetPath()) && !o.Mirror)
+            if(c.HasAssemblyFragment() && c.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(c.AssemblyDesignation().GetLabel()) && !o.Mirror)
             {
-                o.MirrorValue(GetDistanceFromDocument(c.AssemblyDesignation().GetPath(), c.AssemblyDesignation().GetTag(), c.SheetThickness()));
+                o.MirrorValue(GetDistanceFromDocument(c.AssemblyDesignation().GetLabel(), c.AssemblyDesignation().GetTag(), c.SheetThickness()));
                 // The third and fourth offsets count from the extent minus the base length. For
                 // example, with m = 120, p = 5 and a mirror width of 40, the fourth profile starts
                 // at 155.
@@ -469,9 +469,9 @@ namespace Paths
                 s += o.MirrorValue();
             }
 
-            if(c.HasSubassemblyFragment() && c.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(c.SubassemblyDesignation().GetPath()) && !o.Lock)
+            if(c.HasSubassemblyFragment() && c.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(c.SubassemblyDesignation().GetLabel()) && !o.Lock)
             {
-                o.LockValue(GetDistanceFromDocument(c.SubassemblyDesignation().GetPath(), c.SubassemblyDesignation().GetTag(), c.SheetThickness()));
+                o.LockValue(GetDistanceFromDocument(c.SubassemblyDesignation().GetLabel(), c.SubassemblyDesignation().GetTag(), c.SheetThickness()));
                 o.LockOffset(0 - p + m + o.MirrorValue());
                 o.Lock = true;
                 q += o.LockValue();
@@ -481,9 +481,9 @@ namespace Paths
 
             // The fifth profile fills Flip only when the main height is not used. Its value is a
             // width for channels and a height otherwise.
-            if(c.HasPartFragment() && c.PartDesignation() != null && !string.IsNullOrWhiteSpace(c.PartDesignation().GetPath()) && (!c.IsMaterialGroupDetected() && !o.Flip))
+            if(c.HasPartFragment() && c.PartDesignation() != null && !string.IsNullOrWhiteSpace(c.PartDesignation().GetLabel()) && (!c.IsMaterialGroupDetected() && !o.Flip))
             {
-                o.FlipValue(GetDatabaseValueByType(c.PartDesignation().GetPath(), c.PartDesignation().GetTag(), c.SheetThickness(), c.PartDesignation().GetCategory()));
+                o.FlipValue(GetDatabaseValueByType(c.PartDesignation().GetLabel(), c.PartDesignation().GetTag(), c.SheetThickness(), c.PartDesignation().GetCategory()));
                 o.FlipOffset(0 - p + m + o.MirrorValue() + o.LockValue());
                 o.Flip = true;
                 q += o.FlipValue();
@@ -492,9 +492,9 @@ namespace Paths
 
             // Rounded and Flip add to the min and max totals only. The step total s keeps only the
             // widths.
-            if(c.HasWorkshopPartFragment() && c.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(c.WorkshopPartDesignation().GetPath()) && !o.Rounded)
+            if(c.HasWorkshopPartFragment() && c.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(c.WorkshopPartDesignation().GetLabel()) && !o.Rounded)
             {
-                o.RoundedValue(GetDatabaseValueByType(c.WorkshopPartDesignation().GetPath(), c.WorkshopPartDesignation().GetTag(), c.SheetThickness(), c.WorkshopPartDesignation().GetCategory()));
+                o.RoundedValue(GetDatabaseValueByType(c.WorkshopPartDesignation().GetLabel(), c.WorkshopPartDesignation().GetTag(), c.SheetThickness(), c.WorkshopPartDesignation().GetCategory()));
                 o.RoundedOffset(0 - p + m + o.MirrorValue() + o.LockValue() + o.FlipValue());
                 o.Rounded = true;
                 q += o.RoundedValue();
@@ -503,7 +503,7 @@ namespace Paths
 
             // Results are written only when a main profile path exists. The min total is rounded
             // to 3 decimals, while the max and step totals are left unrounded.
-            if(c.HasBuildingElementPartFragment() && c.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.BuildingElementPartDesignation().GetPath()))
+            if(c.HasBuildingElementPartFragment() && c.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(c.BuildingElementPartDesignation().GetLabel()))
             {
                 k.MinValue = Math.Round(q, 3);
                 k.MaxValue = r;
@@ -1676,7 +1676,7 @@ namespace Paths
             }
 
             k = BuildDimensionResult(c, d);
-            k.MaxValue = VectorMath.FindNearestValue(c.BuildingElementPartDesignation().GetPath(), c.SheetThickness(), k.MaxValue, l);
+            k.MaxValue = VectorMath.FindNearestValue(c.BuildingElementPartDesignation().GetLabel(), c.SheetThickness(), k.MaxValue, l);
             return k;
         }
 
@@ -2042,7 +2042,7 @@ namespace Paths
 
             // Only the outline goes through the height adjustment, using the same side-profile
             // flag as BuildDimensionResultWithLabel.
-            var v = VectorMath.FindNearestValue(m.BuildingElementPartDesignation().GetPath(), m.SheetThickness(), s, u);
+            var v = VectorMath.FindNearestValue(m.BuildingElementPartDesignation().GetLabel(), m.SheetThickness(), s, u);
             c = s;
             d = v;
             k = t;
