@@ -305,15 +305,15 @@ namespace App.Dialogs
                             // already set.
                             if (!offsets.AutoScale)
                             {
-                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
-                                offsets.c(0.0);
-                                offsets.c(true);
+                                offsets.AutoScaleValue(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.AutoScaleOffset(0.0);
+                                offsets.AutoScale = true;
                             }
                             // The part is placed and counted only while it is still live after
                             // regenerating.
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.c()), false);
+                                MoveFragment(fragment, new Parameter(offsets.AutoScaleOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -339,13 +339,13 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Highlight)
                             {
-                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
-                                offsets.D(0.0 - offsets.I());
-                                offsets.D(true);
+                                offsets.HighlightValue(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.HighlightOffset(0.0 - offsets.AutoScaleValue());
+                                offsets.Highlight = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.D()), false);
+                                MoveFragment(fragment, new Parameter(offsets.HighlightOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -372,18 +372,18 @@ namespace App.Dialogs
                             mainFragment.Regenerate(false);
                             if (!offsets.SnapToGrid)
                             {
-                                offsets.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
-                                offsets.C(0.0 - offsets.I() - offsets.i());
-                                offsets.C(true);
+                                offsets.SnapToGridValue(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.SnapToGridOffset(0.0 - offsets.AutoScaleValue() - offsets.HighlightValue());
+                                offsets.SnapToGrid = true;
                             }
                             if (settings.IsMaterialGroupDetected() && !offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
-                                offsets.e(true);
+                                offsets.FlipValue(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
+                                offsets.Flip = true;
                             }
                             if (!mainFragment.IsDisposed)
                             {
-                                MoveFragment(mainFragment, new Parameter(offsets.C()), false);
+                                MoveFragment(mainFragment, new Parameter(offsets.SnapToGridOffset()), false);
                                 mainFragment.IncludeInNewBom = ChildBomMode;
                                 mainFragment.Regenerate(false);
                                 result.Add(new FragmentItem(mainFragment));
@@ -409,16 +409,16 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Mirror)
                             {
-                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.MirrorValue(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // The G part starts the other side of the stack, at the offset
                                 // value less the base length; with offset 40 and base length 12 it
                                 // lands at 28 and is turned by 180 degrees.
-                                offsets.d(0.0 - baseLength + offset.Value);
-                                offsets.d(true);
+                                offsets.MirrorOffset(0.0 - baseLength + offset.Value);
+                                offsets.Mirror = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.d()), true);
+                                MoveFragment(fragment, new Parameter(offsets.MirrorOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -444,15 +444,15 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Lock)
                             {
-                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.LockValue(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // Each later part on this side adds the size of the part before
                                 // it: with J = 8, g lands at 28 + 8 = 36.
-                                offsets.E(0.0 - baseLength + offset.Value + offsets.J());
-                                offsets.E(true);
+                                offsets.LockOffset(0.0 - baseLength + offset.Value + offsets.MirrorValue());
+                                offsets.Lock = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.E()), true);
+                                MoveFragment(fragment, new Parameter(offsets.LockOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -479,15 +479,15 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
+                                offsets.FlipValue(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
                                 // H adds j to the running total; K is read here, before the block
                                 // below sets it, so h stacks on the size that H stored.
-                                offsets.e(0.0 - baseLength + offset.Value + offsets.J() + offsets.j());
-                                offsets.e(true);
+                                offsets.FlipOffset(0.0 - baseLength + offset.Value + offsets.MirrorValue() + offsets.LockValue());
+                                offsets.Flip = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.e()), true);
+                                MoveFragment(fragment, new Parameter(offsets.FlipOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -513,13 +513,13 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Rounded)
                             {
-                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
-                                offsets.F(0.0 - baseLength + offset.Value + offsets.J() + offsets.j() + offsets.K());
-                                offsets.F(true);
+                                offsets.RoundedValue(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
+                                offsets.RoundedOffset(0.0 - baseLength + offset.Value + offsets.MirrorValue() + offsets.LockValue() + offsets.FlipValue());
+                                offsets.Rounded = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.F()), true);
+                                MoveFragment(fragment, new Parameter(offsets.RoundedOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -584,14 +584,14 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Mirror)
                             {
-                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.MirrorValue(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // In reverse the G part starts at zero and is not turned.
-                                offsets.d(0.0);
-                                offsets.d(true);
+                                offsets.MirrorOffset(0.0);
+                                offsets.Mirror = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.d()), false);
+                                MoveFragment(fragment, new Parameter(offsets.MirrorOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -617,13 +617,13 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Lock)
                             {
-                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
-                                offsets.E(0.0 - offsets.J());
-                                offsets.E(true);
+                                offsets.LockValue(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.LockOffset(0.0 - offsets.MirrorValue());
+                                offsets.Lock = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.E()), false);
+                                MoveFragment(fragment, new Parameter(offsets.LockOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -649,13 +649,13 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
-                                offsets.e(0.0 - offsets.J() - offsets.j());
-                                offsets.e(true);
+                                offsets.FlipValue(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
+                                offsets.FlipOffset(0.0 - offsets.MirrorValue() - offsets.LockValue());
+                                offsets.Flip = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.e()), false);
+                                MoveFragment(fragment, new Parameter(offsets.FlipOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -681,13 +681,13 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Rounded)
                             {
-                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
-                                offsets.F(0.0 - offsets.J() - offsets.j() - offsets.K());
-                                offsets.F(true);
+                                offsets.RoundedValue(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
+                                offsets.RoundedOffset(0.0 - offsets.MirrorValue() - offsets.LockValue() - offsets.FlipValue());
+                                offsets.Rounded = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.F()), false);
+                                MoveFragment(fragment, new Parameter(offsets.RoundedOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -713,15 +713,15 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.AutoScale)
                             {
-                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.AutoScaleValue(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
                                 // The e part moves to the far side in reverse, at the offset less
                                 // the base length, turned by 180 degrees.
-                                offsets.c(0.0 - baseLength + offset.Value);
-                                offsets.c(true);
+                                offsets.AutoScaleOffset(0.0 - baseLength + offset.Value);
+                                offsets.AutoScale = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.c()), true);
+                                MoveFragment(fragment, new Parameter(offsets.AutoScaleOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -747,13 +747,13 @@ namespace App.Dialogs
                             fragment.Regenerate(false);
                             if (!offsets.Highlight)
                             {
-                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
-                                offsets.D(0.0 - baseLength + offset.Value + offsets.I());
-                                offsets.D(true);
+                                offsets.HighlightValue(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.HighlightOffset(0.0 - baseLength + offset.Value + offsets.AutoScaleValue());
+                                offsets.Highlight = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.D()), true);
+                                MoveFragment(fragment, new Parameter(offsets.HighlightOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -778,19 +778,19 @@ namespace App.Dialogs
                             mainFragment.Regenerate(false);
                             if (!offsets.SnapToGrid)
                             {
-                                offsets.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.SnapToGridValue(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
                                 // In reverse the main part lands past e and F: base + I + i.
-                                offsets.C(0.0 - baseLength + offset.Value + offsets.I() + offsets.i());
-                                offsets.C(true);
+                                offsets.SnapToGridOffset(0.0 - baseLength + offset.Value + offsets.AutoScaleValue() + offsets.HighlightValue());
+                                offsets.SnapToGrid = true;
                             }
                             if (settings.IsMaterialGroupDetected() && !offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
-                                offsets.e(true);
+                                offsets.FlipValue(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
+                                offsets.Flip = true;
                             }
                             if (!mainFragment.IsDisposed)
                             {
-                                MoveFragment(mainFragment, new Parameter(offsets.C()), true);
+                                MoveFragment(mainFragment, new Parameter(offsets.SnapToGridOffset()), true);
                                 mainFragment.IncludeInNewBom = ChildBomMode;
                                 mainFragment.Regenerate(false);
                                 result.Add(new FragmentItem(mainFragment));

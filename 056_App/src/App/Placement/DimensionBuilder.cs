@@ -1116,55 +1116,55 @@ namespace App.Placement
 			{
 				// The offsets form a cumulative chain: each text starts where the previous ones
 				// end. For example, I=10 and i=15 put the i text at -10 and the E text at -25.
-				options.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
-				options.c(0.0);
-				options.c(true);
+				options.AutoScaleValue(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
+				options.AutoScaleOffset(0.0);
+				options.AutoScale = true;
 			}
 			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()) && !options.Highlight)
 			{
-				options.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
-				options.D(0.0 - options.I());
-				options.D(true);
+				options.HighlightValue(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
+				options.HighlightOffset(0.0 - options.AutoScaleValue());
+				options.Highlight = true;
 			}
 			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
 			{
 				if (!options.SnapToGrid)
 				{
-					options.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
-					options.C(0.0 - options.I() - options.i());
-					options.C(true);
+					options.SnapToGridValue(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
+					options.SnapToGridOffset(0.0 - options.AutoScaleValue() - options.HighlightValue());
+					options.SnapToGrid = true;
 				}
 				if (settings.IsMaterialGroupDetected() && !options.Flip)
 				{
-					options.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
-					options.e(true);
+					options.FlipValue(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
+					options.Flip = true;
 				}
 			}
 			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()) && !options.Mirror)
 			{
-				options.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
+				options.MirrorValue(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
 				// This group starts at baseLength minus the source value. With baseLength 100,
 				// source value 12 and J 8, the G text is at 88 and the g text at 96.
-				options.d(0.0 - num + baseLength.Value);
-				options.d(true);
+				options.MirrorOffset(0.0 - num + baseLength.Value);
+				options.Mirror = true;
 			}
 			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()) && !options.Lock)
 			{
-				options.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
-				options.E(0.0 - num + baseLength.Value + options.J());
-				options.E(true);
+				options.LockValue(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
+				options.LockOffset(0.0 - num + baseLength.Value + options.MirrorValue());
+				options.Lock = true;
 			}
 			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected() && !options.Flip)
 			{
-				options.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
-				options.e(0.0 - num + baseLength.Value + options.J() + options.j());
-				options.e(true);
+				options.FlipValue(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
+				options.FlipOffset(0.0 - num + baseLength.Value + options.MirrorValue() + options.LockValue());
+				options.Flip = true;
 			}
 			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()) && !options.Rounded)
 			{
-				options.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
-				options.F(0.0 - num + baseLength.Value + options.J() + options.j() + options.K());
-				options.F(true);
+				options.RoundedValue(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
+				options.RoundedOffset(0.0 - num + baseLength.Value + options.MirrorValue() + options.LockValue() + options.FlipValue());
+				options.Rounded = true;
 			}
 			return options;
 		}
@@ -1179,52 +1179,52 @@ namespace App.Placement
 			}
 			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()) && !options.Mirror)
 			{
-				options.J(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
-				options.d(0.0);
-				options.d(true);
+				options.MirrorValue(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
+				options.MirrorOffset(0.0);
+				options.Mirror = true;
 			}
 			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()) && !options.Lock)
 			{
-				options.j(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
-				options.E(0.0 - options.J());
-				options.E(true);
+				options.LockValue(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
+				options.LockOffset(0.0 - options.MirrorValue());
+				options.Lock = true;
 			}
 			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected() && !options.Flip)
 			{
-				options.K(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
-				options.e(0.0 - options.J() - options.j());
-				options.e(true);
+				options.FlipValue(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
+				options.FlipOffset(0.0 - options.MirrorValue() - options.LockValue());
+				options.Flip = true;
 			}
 			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()) && !options.Rounded)
 			{
-				options.k(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
-				options.F(0.0 - options.J() - options.j() - options.K());
-				options.F(true);
+				options.RoundedValue(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
+				options.RoundedOffset(0.0 - options.MirrorValue() - options.LockValue() - options.FlipValue());
+				options.Rounded = true;
 			}
 			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()) && !options.AutoScale)
 			{
-				options.I(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
-				options.c(0.0 - num + baseLength.Value);
-				options.c(true);
+				options.AutoScaleValue(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
+				options.AutoScaleOffset(0.0 - num + baseLength.Value);
+				options.AutoScale = true;
 			}
 			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()) && !options.Highlight)
 			{
-				options.i(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
-				options.D(0.0 - num + baseLength.Value + options.I());
-				options.D(true);
+				options.HighlightValue(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
+				options.HighlightOffset(0.0 - num + baseLength.Value + options.AutoScaleValue());
+				options.Highlight = true;
 			}
 			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
 			{
 				if (!options.SnapToGrid)
 				{
-					options.h(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
-					options.C(0.0 - num + baseLength.Value + options.I() + options.i());
-					options.C(true);
+					options.SnapToGridValue(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
+					options.SnapToGridOffset(0.0 - num + baseLength.Value + options.AutoScaleValue() + options.HighlightValue());
+					options.SnapToGrid = true;
 				}
 				if (settings.IsMaterialGroupDetected() && !options.Flip)
 				{
-					options.K(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
-					options.e(true);
+					options.FlipValue(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
+					options.Flip = true;
 				}
 			}
 			return options;
