@@ -286,13 +286,13 @@ namespace App.Dialogs
                         // The file link is made on the first pass only; later connector points
                         // make copies from the same link, so the part file is opened once per
                         // build.
-                        if (links.a() == null)
+                        if (links.Link2 == null)
                         {
                             fragment = new Fragment3D(settings.StructuralElementPartDesignation().GetLabel(), document);
-                            links.a(fragment.FileLink);
+                            links.Link2 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.a());
+                            fragment = new Fragment3D(links.Link2);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -323,13 +323,13 @@ namespace App.Dialogs
                     if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.B() == null)
+                        if (links.Link3 == null)
                         {
                             fragment = new Fragment3D(settings.ComponentDesignation().GetLabel(), document);
-                            links.B(fragment.FileLink);
+                            links.Link3 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.B());
+                            fragment = new Fragment3D(links.Link3);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -354,13 +354,13 @@ namespace App.Dialogs
                     }
                     if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
                     {
-                        if (links.A() == null)
+                        if (links.Link1 == null)
                         {
                             mainFragment = new Fragment3D(settings.BuildingElementPartDesignation().GetLabel(), document);
-                            links.A(mainFragment.FileLink);
+                            links.Link1 = mainFragment.FileLink;
                         }
                         else
-                            mainFragment = new Fragment3D(links.A());
+                            mainFragment = new Fragment3D(links.Link1);
                         if (mainFragment != null)
                         {
                             mainFragment.Regenerate(false);
@@ -393,13 +393,13 @@ namespace App.Dialogs
                     if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.b() == null)
+                        if (links.Link4 == null)
                         {
                             fragment = new Fragment3D(settings.AssemblyDesignation().GetLabel(), document);
-                            links.b(fragment.FileLink);
+                            links.Link4 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.b());
+                            fragment = new Fragment3D(links.Link4);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -428,13 +428,13 @@ namespace App.Dialogs
                     if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.C() == null)
+                        if (links.Link5 == null)
                         {
                             fragment = new Fragment3D(settings.SubassemblyDesignation().GetLabel(), document);
-                            links.C(fragment.FileLink);
+                            links.Link5 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.C());
+                            fragment = new Fragment3D(links.Link5);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -462,13 +462,13 @@ namespace App.Dialogs
                     if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected())
                     {
                         Fragment3D fragment;
-                        if (links.c() == null)
+                        if (links.Link6 == null)
                         {
                             fragment = new Fragment3D(settings.PartDesignation().GetLabel(), document);
-                            links.c(fragment.FileLink);
+                            links.Link6 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.c());
+                            fragment = new Fragment3D(links.Link6);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -497,13 +497,13 @@ namespace App.Dialogs
                     if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.D() == null)
+                        if (links.Link7 == null)
                         {
                             fragment = new Fragment3D(settings.WorkshopPartDesignation().GetLabel(), document);
-                            links.D(fragment.FileLink);
+                            links.Link7 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.D());
+                            fragment = new Fragment3D(links.Link7);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -568,13 +568,13 @@ namespace App.Dialogs
                     if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.b() == null)
+                        if (links.Link4 == null)
                         {
                             fragment = new Fragment3D(settings.AssemblyDesignation().GetLabel(), document);
-                            links.b(fragment.FileLink);
+                            links.Link4 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.b());
+                            fragment = new Fragment3D(links.Link4);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -601,13 +601,13 @@ namespace App.Dialogs
                     if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.C() == null)
+                        if (links.Link5 == null)
                         {
                             fragment = new Fragment3D(settings.SubassemblyDesignation().GetLabel(), document);
-                            links.C(fragment.FileLink);
+                            links.Link5 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.C());
+                            fragment = new Fragment3D(links.Link5);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -633,13 +633,13 @@ namespace App.Dialogs
                     if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected())
                     {
                         Fragment3D fragment;
-                        if (links.c() == null)
+                        if (links.Link6 == null)
                         {
                             fragment = new Fragment3D(settings.PartDesignation().GetLabel(), document);
-                            links.c(fragment.FileLink);
+                            links.Link6 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.c());
+                            fragment = new Fragment3D(links.Link6);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -665,13 +665,13 @@ namespace App.Dialogs
                     if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.D() == null)
+                        if (links.Link7 == null)
                         {
                             fragment = new Fragment3D(settings.WorkshopPartDesignation().GetLabel(), document);
-                            links.D(fragment.FileLink);
+                            links.Link7 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.D());
+                            fragment = new Fragment3D(links.Link7);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -697,13 +697,13 @@ namespace App.Dialogs
                     if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.a() == null)
+                        if (links.Link2 == null)
                         {
                             fragment = new Fragment3D(settings.StructuralElementPartDesignation().GetLabel(), document);
-                            links.a(fragment.FileLink);
+                            links.Link2 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.a());
+                            fragment = new Fragment3D(links.Link2);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -731,13 +731,13 @@ namespace App.Dialogs
                     if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.B() == null)
+                        if (links.Link3 == null)
                         {
                             fragment = new Fragment3D(settings.ComponentDesignation().GetLabel(), document);
-                            links.B(fragment.FileLink);
+                            links.Link3 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.B());
+                            fragment = new Fragment3D(links.Link3);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
@@ -762,13 +762,13 @@ namespace App.Dialogs
                     }
                     if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
                     {
-                        if (links.A() == null)
+                        if (links.Link1 == null)
                         {
                             mainFragment = new Fragment3D(settings.BuildingElementPartDesignation().GetLabel(), document);
-                            links.A(mainFragment.FileLink);
+                            links.Link1 = mainFragment.FileLink;
                         }
                         else
-                            mainFragment = new Fragment3D(links.A());
+                            mainFragment = new Fragment3D(links.Link1);
                         if (mainFragment != null)
                         {
                             mainFragment.Regenerate(false);
