@@ -109,7 +109,7 @@ namespace App.Dialogs
                 SetParameter(fragment, ResourceStrings.aFw(), style.Weight);
                 SetParameter(fragment, ResourceStrings.aFX(), style.Margin2);
             }
-            else if (style.Kind == FragmentKind.aKE)
+            else if (style.Kind == FragmentKind.Secondary)
             {
                 SetParameter(fragment, ResourceStrings.aFu(), style.Limit);
                 SetParameter(fragment, ResourceStrings.aFV(), 0.0);

@@ -1469,7 +1469,7 @@ namespace App.Placement
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFX(), style.Margin2);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aGd(), style.Pressure);
 			}
-			else if (style.Kind == FragmentKind.aKE)
+			else if (style.Kind == FragmentKind.Secondary)
 			{
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFu(), style.Limit);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFV(), 0.0);
