@@ -109,7 +109,7 @@ namespace App.Dialogs
                 SetParameter(fragment, ResourceStrings.aFw(), style.Weight);
                 SetParameter(fragment, ResourceStrings.aFX(), style.Margin2);
             }
-            else if (style.Kind == FragmentKind.aKE)
+            else if (style.Kind == FragmentKind.Secondary)
             {
                 SetParameter(fragment, ResourceStrings.aFu(), style.Limit);
                 SetParameter(fragment, ResourceStrings.aFV(), 0.0);
@@ -244,9 +244,9 @@ namespace App.Dialogs
             if (source != null)
             {
                 if (!reversed)
-                    result.AddRange(BuildForwardFragments(document, source, settings, mode, offset, settings.B(), style, range, position));
+                    result.AddRange(BuildForwardFragments(document, source, settings, mode, offset, settings.SheetThickness(), style, range, position));
                 else
-                    result.AddRange(BuildReversedFragments(document, source, settings, mode, offset, settings.B(), style, range, position));
+                    result.AddRange(BuildReversedFragments(document, source, settings, mode, offset, settings.SheetThickness(), style, range, position));
             }
             return new ReadOnlyCollection<SketchElement>(result);
         }
@@ -273,94 +273,94 @@ namespace App.Dialogs
                 // Only the first position gets a base length, and only when the main part's
                 // connector type is none of SA, SC or Sd; otherwise the stack offsets below start
                 // from zero.
-                if (position == 0 && settings.L() && settings.E() != null && (settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC) && settings.E().u() != ConnectorType.Sd)
+                if (position == 0 && settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SA && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SC) && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sd)
                     baseLength = FragmentMath.GetBaseLength(style);
                 foreach (LCS lcs in lcsList)
                 {
                     // Reset for each point, so the anchor step below acts only on this point's
                     // main part.
                     Fragment3D mainFragment = null;
-                    if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()))
+                    if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
                         // The file link is made on the first pass only; later connector points
                         // make copies from the same link, so the part file is opened once per
                         // build.
-                        if (links.a() == null)
+                        if (links.Link2 == null)
                         {
-                            fragment = new Fragment3D(settings.e().t(), document);
-                            links.a(fragment.FileLink);
+                            fragment = new Fragment3D(settings.StructuralElementPartDesignation().GetLabel(), document);
+                            links.Link2 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.a());
+                            fragment = new Fragment3D(links.Link2);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.e().W(), settings.e().x(), settings.e().X(), settings.e().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.StructuralElementPartDesignation().GetPath(), settings.StructuralElementPartDesignation().GetTag(), settings.StructuralElementPartDesignation().GetOwner(), settings.StructuralElementPartDesignation().GetSource());
                             fragment.Regenerate(false);
                             // Each offset is worked out only once, from the first connector point,
                             // and then reused for every later point, because a flag marks it as
                             // already set.
                             if (!offsets.AutoScale)
                             {
-                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
-                                offsets.c(0.0);
-                                offsets.c(true);
+                                offsets.AutoScaleValue(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.AutoScaleOffset(0.0);
+                                offsets.AutoScale = true;
                             }
                             // The part is placed and counted only while it is still live after
                             // regenerating.
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.c()), false);
+                                MoveFragment(fragment, new Parameter(offsets.AutoScaleOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()))
+                    if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.B() == null)
+                        if (links.Link3 == null)
                         {
-                            fragment = new Fragment3D(settings.F().t(), document);
-                            links.B(fragment.FileLink);
+                            fragment = new Fragment3D(settings.ComponentDesignation().GetLabel(), document);
+                            links.Link3 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.B());
+                            fragment = new Fragment3D(links.Link3);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.F().W(), settings.F().x(), settings.F().X(), settings.F().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.ComponentDesignation().GetPath(), settings.ComponentDesignation().GetTag(), settings.ComponentDesignation().GetOwner(), settings.ComponentDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Highlight)
                             {
-                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
-                                offsets.D(0.0 - offsets.I());
-                                offsets.D(true);
+                                offsets.HighlightValue(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.HighlightOffset(0.0 - offsets.AutoScaleValue());
+                                offsets.Highlight = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.D()), false);
+                                MoveFragment(fragment, new Parameter(offsets.HighlightOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+                    if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
                     {
-                        if (links.A() == null)
+                        if (links.Link1 == null)
                         {
-                            mainFragment = new Fragment3D(settings.E().t(), document);
-                            links.A(mainFragment.FileLink);
+                            mainFragment = new Fragment3D(settings.BuildingElementPartDesignation().GetLabel(), document);
+                            links.Link1 = mainFragment.FileLink;
                         }
                         else
-                            mainFragment = new Fragment3D(links.A());
+                            mainFragment = new Fragment3D(links.Link1);
                         if (mainFragment != null)
                         {
                             mainFragment.Regenerate(false);
@@ -368,158 +368,158 @@ namespace App.Dialogs
                             // same as the plain name lookup.
                             string connectorType = ResolveConnectorAlias(mainFragment);
                             mainFragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.E().W(), settings.E().x(), settings.E().X(), settings.E().w());
+                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetTag(), settings.BuildingElementPartDesignation().GetOwner(), settings.BuildingElementPartDesignation().GetSource());
                             mainFragment.Regenerate(false);
                             if (!offsets.SnapToGrid)
                             {
-                                offsets.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
-                                offsets.C(0.0 - offsets.I() - offsets.i());
-                                offsets.C(true);
+                                offsets.SnapToGridValue(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.SnapToGridOffset(0.0 - offsets.AutoScaleValue() - offsets.HighlightValue());
+                                offsets.SnapToGrid = true;
                             }
-                            if (settings.I() && !offsets.Flip)
+                            if (settings.IsMaterialGroupDetected() && !offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
-                                offsets.e(true);
+                                offsets.FlipValue(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
+                                offsets.Flip = true;
                             }
                             if (!mainFragment.IsDisposed)
                             {
-                                MoveFragment(mainFragment, new Parameter(offsets.C()), false);
+                                MoveFragment(mainFragment, new Parameter(offsets.SnapToGridOffset()), false);
                                 mainFragment.IncludeInNewBom = ChildBomMode;
                                 mainFragment.Regenerate(false);
                                 result.Add(new FragmentItem(mainFragment));
                             }
                         }
                     }
-                    if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()))
+                    if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.b() == null)
+                        if (links.Link4 == null)
                         {
-                            fragment = new Fragment3D(settings.G().t(), document);
-                            links.b(fragment.FileLink);
+                            fragment = new Fragment3D(settings.AssemblyDesignation().GetLabel(), document);
+                            links.Link4 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.b());
+                            fragment = new Fragment3D(links.Link4);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.G().W(), settings.G().x(), settings.G().X(), settings.G().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.AssemblyDesignation().GetPath(), settings.AssemblyDesignation().GetTag(), settings.AssemblyDesignation().GetOwner(), settings.AssemblyDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Mirror)
                             {
-                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+                                offsets.MirrorValue(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // The G part starts the other side of the stack, at the offset
                                 // value less the base length; with offset 40 and base length 12 it
                                 // lands at 28 and is turned by 180 degrees.
-                                offsets.d(0.0 - baseLength + offset.Value);
-                                offsets.d(true);
+                                offsets.MirrorOffset(0.0 - baseLength + offset.Value);
+                                offsets.Mirror = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.d()), true);
+                                MoveFragment(fragment, new Parameter(offsets.MirrorOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()))
+                    if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.C() == null)
+                        if (links.Link5 == null)
                         {
-                            fragment = new Fragment3D(settings.g().t(), document);
-                            links.C(fragment.FileLink);
+                            fragment = new Fragment3D(settings.SubassemblyDesignation().GetLabel(), document);
+                            links.Link5 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.C());
+                            fragment = new Fragment3D(links.Link5);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.g().W(), settings.g().x(), settings.g().X(), settings.g().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.SubassemblyDesignation().GetPath(), settings.SubassemblyDesignation().GetTag(), settings.SubassemblyDesignation().GetOwner(), settings.SubassemblyDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Lock)
                             {
-                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
+                                offsets.LockValue(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // Each later part on this side adds the size of the part before
                                 // it: with J = 8, g lands at 28 + 8 = 36.
-                                offsets.E(0.0 - baseLength + offset.Value + offsets.J());
-                                offsets.E(true);
+                                offsets.LockOffset(0.0 - baseLength + offset.Value + offsets.MirrorValue());
+                                offsets.Lock = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.E()), true);
+                                MoveFragment(fragment, new Parameter(offsets.LockOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I())
+                    if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected())
                     {
                         Fragment3D fragment;
-                        if (links.c() == null)
+                        if (links.Link6 == null)
                         {
-                            fragment = new Fragment3D(settings.H().t(), document);
-                            links.c(fragment.FileLink);
+                            fragment = new Fragment3D(settings.PartDesignation().GetLabel(), document);
+                            links.Link6 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.c());
+                            fragment = new Fragment3D(links.Link6);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             // H and h try the alternate connector names first.
                             string connectorType = ResolveAltConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.H().W(), settings.H().x(), settings.H().X(), settings.H().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.PartDesignation().GetPath(), settings.PartDesignation().GetTag(), settings.PartDesignation().GetOwner(), settings.PartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
+                                offsets.FlipValue(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
                                 // H adds j to the running total; K is read here, before the block
                                 // below sets it, so h stacks on the size that H stored.
-                                offsets.e(0.0 - baseLength + offset.Value + offsets.J() + offsets.j());
-                                offsets.e(true);
+                                offsets.FlipOffset(0.0 - baseLength + offset.Value + offsets.MirrorValue() + offsets.LockValue());
+                                offsets.Flip = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.e()), true);
+                                MoveFragment(fragment, new Parameter(offsets.FlipOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()))
+                    if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.D() == null)
+                        if (links.Link7 == null)
                         {
-                            fragment = new Fragment3D(settings.h().t(), document);
-                            links.D(fragment.FileLink);
+                            fragment = new Fragment3D(settings.WorkshopPartDesignation().GetLabel(), document);
+                            links.Link7 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.D());
+                            fragment = new Fragment3D(links.Link7);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveAltConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.h().W(), settings.h().x(), settings.h().X(), settings.h().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.WorkshopPartDesignation().GetPath(), settings.WorkshopPartDesignation().GetTag(), settings.WorkshopPartDesignation().GetOwner(), settings.WorkshopPartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Rounded)
                             {
-                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
-                                offsets.F(0.0 - baseLength + offset.Value + offsets.J() + offsets.j() + offsets.K());
-                                offsets.F(true);
+                                offsets.RoundedValue(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
+                                offsets.RoundedOffset(0.0 - baseLength + offset.Value + offsets.MirrorValue() + offsets.LockValue() + offsets.FlipValue());
+                                offsets.Rounded = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.F()), true);
+                                MoveFragment(fragment, new Parameter(offsets.RoundedOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
@@ -560,237 +560,237 @@ namespace App.Dialogs
             if (lcsList != null && lcsList.Count > 0)
             {
                 double baseLength = 0.0;
-                if (position == 0 && settings.L() && settings.E() != null && (settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC) && settings.E().u() != ConnectorType.Sd)
+                if (position == 0 && settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && (settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SA && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SC) && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sd)
                     baseLength = FragmentMath.GetBaseLength(style);
                 foreach (LCS lcs in lcsList)
                 {
                     Fragment3D mainFragment = null;
-                    if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()))
+                    if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.b() == null)
+                        if (links.Link4 == null)
                         {
-                            fragment = new Fragment3D(settings.G().t(), document);
-                            links.b(fragment.FileLink);
+                            fragment = new Fragment3D(settings.AssemblyDesignation().GetLabel(), document);
+                            links.Link4 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.b());
+                            fragment = new Fragment3D(links.Link4);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.G().W(), settings.G().x(), settings.G().X(), settings.G().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.AssemblyDesignation().GetPath(), settings.AssemblyDesignation().GetTag(), settings.AssemblyDesignation().GetOwner(), settings.AssemblyDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Mirror)
                             {
-                                offsets.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+                                offsets.MirrorValue(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
                                 // In reverse the G part starts at zero and is not turned.
-                                offsets.d(0.0);
-                                offsets.d(true);
+                                offsets.MirrorOffset(0.0);
+                                offsets.Mirror = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.d()), false);
+                                MoveFragment(fragment, new Parameter(offsets.MirrorOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()))
+                    if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.C() == null)
+                        if (links.Link5 == null)
                         {
-                            fragment = new Fragment3D(settings.g().t(), document);
-                            links.C(fragment.FileLink);
+                            fragment = new Fragment3D(settings.SubassemblyDesignation().GetLabel(), document);
+                            links.Link5 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.C());
+                            fragment = new Fragment3D(links.Link5);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.g().W(), settings.g().x(), settings.g().X(), settings.g().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.SubassemblyDesignation().GetPath(), settings.SubassemblyDesignation().GetTag(), settings.SubassemblyDesignation().GetOwner(), settings.SubassemblyDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Lock)
                             {
-                                offsets.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
-                                offsets.E(0.0 - offsets.J());
-                                offsets.E(true);
+                                offsets.LockValue(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.LockOffset(0.0 - offsets.MirrorValue());
+                                offsets.Lock = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.E()), false);
+                                MoveFragment(fragment, new Parameter(offsets.LockOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I())
+                    if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected())
                     {
                         Fragment3D fragment;
-                        if (links.c() == null)
+                        if (links.Link6 == null)
                         {
-                            fragment = new Fragment3D(settings.H().t(), document);
-                            links.c(fragment.FileLink);
+                            fragment = new Fragment3D(settings.PartDesignation().GetLabel(), document);
+                            links.Link6 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.c());
+                            fragment = new Fragment3D(links.Link6);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveAltConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.H().W(), settings.H().x(), settings.H().X(), settings.H().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.PartDesignation().GetPath(), settings.PartDesignation().GetTag(), settings.PartDesignation().GetOwner(), settings.PartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
-                                offsets.e(0.0 - offsets.J() - offsets.j());
-                                offsets.e(true);
+                                offsets.FlipValue(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
+                                offsets.FlipOffset(0.0 - offsets.MirrorValue() - offsets.LockValue());
+                                offsets.Flip = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.e()), false);
+                                MoveFragment(fragment, new Parameter(offsets.FlipOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()))
+                    if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.D() == null)
+                        if (links.Link7 == null)
                         {
-                            fragment = new Fragment3D(settings.h().t(), document);
-                            links.D(fragment.FileLink);
+                            fragment = new Fragment3D(settings.WorkshopPartDesignation().GetLabel(), document);
+                            links.Link7 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.D());
+                            fragment = new Fragment3D(links.Link7);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveAltConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.h().W(), settings.h().x(), settings.h().X(), settings.h().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.WorkshopPartDesignation().GetPath(), settings.WorkshopPartDesignation().GetTag(), settings.WorkshopPartDesignation().GetOwner(), settings.WorkshopPartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Rounded)
                             {
-                                offsets.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
-                                offsets.F(0.0 - offsets.J() - offsets.j() - offsets.K());
-                                offsets.F(true);
+                                offsets.RoundedValue(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
+                                offsets.RoundedOffset(0.0 - offsets.MirrorValue() - offsets.LockValue() - offsets.FlipValue());
+                                offsets.Rounded = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.F()), false);
+                                MoveFragment(fragment, new Parameter(offsets.RoundedOffset()), false);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()))
+                    if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.a() == null)
+                        if (links.Link2 == null)
                         {
-                            fragment = new Fragment3D(settings.e().t(), document);
-                            links.a(fragment.FileLink);
+                            fragment = new Fragment3D(settings.StructuralElementPartDesignation().GetLabel(), document);
+                            links.Link2 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.a());
+                            fragment = new Fragment3D(links.Link2);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.e().W(), settings.e().x(), settings.e().X(), settings.e().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.StructuralElementPartDesignation().GetPath(), settings.StructuralElementPartDesignation().GetTag(), settings.StructuralElementPartDesignation().GetOwner(), settings.StructuralElementPartDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.AutoScale)
                             {
-                                offsets.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
+                                offsets.AutoScaleValue(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
                                 // The e part moves to the far side in reverse, at the offset less
                                 // the base length, turned by 180 degrees.
-                                offsets.c(0.0 - baseLength + offset.Value);
-                                offsets.c(true);
+                                offsets.AutoScaleOffset(0.0 - baseLength + offset.Value);
+                                offsets.AutoScale = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.c()), true);
+                                MoveFragment(fragment, new Parameter(offsets.AutoScaleOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()))
+                    if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()))
                     {
                         Fragment3D fragment;
-                        if (links.B() == null)
+                        if (links.Link3 == null)
                         {
-                            fragment = new Fragment3D(settings.F().t(), document);
-                            links.B(fragment.FileLink);
+                            fragment = new Fragment3D(settings.ComponentDesignation().GetLabel(), document);
+                            links.Link3 = fragment.FileLink;
                         }
                         else
-                            fragment = new Fragment3D(links.B());
+                            fragment = new Fragment3D(links.Link3);
                         if (fragment != null)
                         {
                             fragment.Regenerate(false);
                             string connectorType = ResolveConnectorName(fragment);
                             fragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.F().W(), settings.F().x(), settings.F().X(), settings.F().w());
+                            ApplyFragmentValue(fragment, new Parameter(baseValue), offset, settings.ComponentDesignation().GetPath(), settings.ComponentDesignation().GetTag(), settings.ComponentDesignation().GetOwner(), settings.ComponentDesignation().GetSource());
                             fragment.Regenerate(false);
                             if (!offsets.Highlight)
                             {
-                                offsets.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
-                                offsets.D(0.0 - baseLength + offset.Value + offsets.I());
-                                offsets.D(true);
+                                offsets.HighlightValue(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
+                                offsets.HighlightOffset(0.0 - baseLength + offset.Value + offsets.AutoScaleValue());
+                                offsets.Highlight = true;
                             }
                             if (!fragment.IsDisposed)
                             {
-                                MoveFragment(fragment, new Parameter(offsets.D()), true);
+                                MoveFragment(fragment, new Parameter(offsets.HighlightOffset()), true);
                                 fragment.IncludeInNewBom = ChildBomMode;
                                 fragment.Regenerate(true);
                                 result.Add(new FragmentItem(fragment));
                             }
                         }
                     }
-                    if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+                    if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
                     {
-                        if (links.A() == null)
+                        if (links.Link1 == null)
                         {
-                            mainFragment = new Fragment3D(settings.E().t(), document);
-                            links.A(mainFragment.FileLink);
+                            mainFragment = new Fragment3D(settings.BuildingElementPartDesignation().GetLabel(), document);
+                            links.Link1 = mainFragment.FileLink;
                         }
                         else
-                            mainFragment = new Fragment3D(links.A());
+                            mainFragment = new Fragment3D(links.Link1);
                         if (mainFragment != null)
                         {
                             mainFragment.Regenerate(false);
                             string connectorType = ResolveConnectorAlias(mainFragment);
                             mainFragment.FixByFragmentLCSToConnector(connectorType, lcs);
-                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.E().W(), settings.E().x(), settings.E().X(), settings.E().w());
+                            ApplyFragmentValue(mainFragment, new Parameter(baseValue), offset, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetTag(), settings.BuildingElementPartDesignation().GetOwner(), settings.BuildingElementPartDesignation().GetSource());
                             mainFragment.Regenerate(false);
                             if (!offsets.SnapToGrid)
                             {
-                                offsets.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
+                                offsets.SnapToGridValue(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
                                 // In reverse the main part lands past e and F: base + I + i.
-                                offsets.C(0.0 - baseLength + offset.Value + offsets.I() + offsets.i());
-                                offsets.C(true);
+                                offsets.SnapToGridOffset(0.0 - baseLength + offset.Value + offsets.AutoScaleValue() + offsets.HighlightValue());
+                                offsets.SnapToGrid = true;
                             }
-                            if (settings.I() && !offsets.Flip)
+                            if (settings.IsMaterialGroupDetected() && !offsets.Flip)
                             {
-                                offsets.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
-                                offsets.e(true);
+                                offsets.FlipValue(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
+                                offsets.Flip = true;
                             }
                             if (!mainFragment.IsDisposed)
                             {
-                                MoveFragment(mainFragment, new Parameter(offsets.C()), true);
+                                MoveFragment(mainFragment, new Parameter(offsets.SnapToGridOffset()), true);
                                 mainFragment.IncludeInNewBom = ChildBomMode;
                                 mainFragment.Regenerate(false);
                                 result.Add(new FragmentItem(mainFragment));
@@ -832,33 +832,33 @@ namespace App.Dialogs
           RangeSettings range)
         {
             // Does nothing unless the main part is enabled and set.
-            if (fragment == null || settings == null || !settings.L() || settings.E() == null)
+            if (fragment == null || settings == null || !settings.HasBuildingElementPartFragment() || settings.BuildingElementPartDesignation() == null)
                 return;
-            if (settings.E().U() == ConnectorGroup.SS)
+            if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS)
             {
-                SetParameter(fragment, ResourceStrings.afi(), settings.p());
-                if (settings.E().u() == ConnectorType.SO)
+                SetParameter(fragment, ResourceStrings.afi(), settings.ProfileUnit());
+                if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO)
                 {
                     // Picks the entry numbered i, counting from 1; i must be at least 1 and no
                     // more than the count of f.
-                    SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].J());
-                    SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+                    SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Pressure);
+                    SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Margin2);
                 }
                 else
                 {
                     // In group SS, types other than SO and Sn get no extra sizes.
-                    if (settings.E().u() != ConnectorType.Sn)
+                    if (settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sn)
                         return;
-                    SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].I());
-                    SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+                    SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Weight);
+                    SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Margin2);
                 }
             }
             else
             {
                 // Range sizes apply only to groups Sq and Ss.
-                if (settings.E().U() != ConnectorGroup.Sq && settings.E().U() != ConnectorGroup.Ss)
+                if (settings.BuildingElementPartDesignation().GetKind() != ConnectorGroup.Sq && settings.BuildingElementPartDesignation().GetKind() != ConnectorGroup.Ss)
                     return;
-                ApplyRangeParameters(fragment, new Parameter(range.MaxValue), new Parameter(range.StepValue), settings.E().X(), ResourceStrings.afh());
+                ApplyRangeParameters(fragment, new Parameter(range.MaxValue), new Parameter(range.StepValue), settings.BuildingElementPartDesignation().GetOwner(), ResourceStrings.afh());
             }
         }
 

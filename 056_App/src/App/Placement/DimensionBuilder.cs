@@ -837,7 +837,7 @@ namespace App.Placement
 		/// </summary>
 		public static void ApplyBoundValue(FragmentSettings settings, FragmentParameterSet parameters)
 		{
-			parameters.Gap = settings.B();
+			parameters.Gap = settings.SheetThickness();
 		}
 
 		/// <summary>
@@ -992,37 +992,37 @@ namespace App.Placement
 		}
 
 		/// <summary>
-		/// Does nothing unless the fragment and settings are present, the L flag is set and E() is
+		/// Does nothing unless the fragment and settings are present, the main part flag (HasBuildingElementPartFragment) is set and its designation is
 		/// not null. Only groups SS, Sq and Ss write anything.
 		/// </summary>
 		public static void WriteFragmentProperties(Fragment3D fragment, FragmentSettings settings, ItemStyle style, Parameter first, Parameter second)
 		{
-			if (fragment == null || settings == null || !settings.L() || settings.E() == null)
+			if (fragment == null || settings == null || !settings.HasBuildingElementPartFragment() || settings.BuildingElementPartDesignation() == null)
 			{
 				return;
 			}
-			if (settings.E().U() == ConnectorGroup.SS)
+			if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS)
 			{
-				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afi(), (TextParameter)settings.p());
-				if (settings.E().u() == ConnectorType.SO)
+				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.afi(), (TextParameter)settings.ProfileUnit());
+				if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO)
 				{
-					// i() is treated as one-based: i()-1 indexes f(). An i() of 0 or above the
-					// count of f() would go out of range.
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].J());
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+					// SpecificationEntryCount() is treated as one-based: it less 1 indexes SpecificationEntries(). A count of 0 or above the
+					// length of SpecificationEntries() would go out of range.
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Pressure);
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Margin2);
 				}
-				else if (settings.E().u() == ConnectorType.Sn)
+				else if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
 				{
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.f()[settings.i() - 1].I());
-					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.f()[settings.i() - 1].K());
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.NM(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Weight);
+					TFlexExtensions.SetParameter(fragment, ResourceStrings.afJ(), settings.SpecificationEntries()[settings.SpecificationEntryCount() - 1].Margin2);
 				}
 				// The text variable is written with both its source text and its parsed number.
-				WriteTextValue(fragment, settings.E().W(), settings.E().w());
+				WriteTextValue(fragment, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetSource());
 			}
-			else if (settings.E().U() == ConnectorGroup.Sq || settings.E().U() == ConnectorGroup.Ss)
+			else if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.Sq || settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.Ss)
 			{
-				WriteParameterPair(fragment, first, second, settings.E().X(), ResourceStrings.afh());
-				WriteTextValue(fragment, settings.E().W(), settings.E().w());
+				WriteParameterPair(fragment, first, second, settings.BuildingElementPartDesignation().GetOwner(), ResourceStrings.afh());
+				WriteTextValue(fragment, settings.BuildingElementPartDesignation().GetPath(), settings.BuildingElementPartDesignation().GetSource());
 			}
 		}
 
@@ -1108,63 +1108,63 @@ namespace App.Placement
 			double num = 0.0;
 			// The source value stays 0 for connector types SA, SC and Sd, and when the E connector
 			// is absent or not enabled.
-			if (settings.L() && settings.E() != null && settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC && settings.E().u() != ConnectorType.Sd)
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SA && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SC && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sd)
 			{
 				num = ComputeSourceValue(inner);
 			}
-			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale)
+			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()) && !options.AutoScale)
 			{
 				// The offsets form a cumulative chain: each text starts where the previous ones
 				// end. For example, I=10 and i=15 put the i text at -10 and the E text at -25.
-				options.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
-				options.c(0.0);
-				options.c(true);
+				options.AutoScaleValue(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
+				options.AutoScaleOffset(0.0);
+				options.AutoScale = true;
 			}
-			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight)
+			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()) && !options.Highlight)
 			{
-				options.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
-				options.D(0.0 - options.I());
-				options.D(true);
+				options.HighlightValue(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
+				options.HighlightOffset(0.0 - options.AutoScaleValue());
+				options.Highlight = true;
 			}
-			if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
 			{
 				if (!options.SnapToGrid)
 				{
-					options.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
-					options.C(0.0 - options.I() - options.i());
-					options.C(true);
+					options.SnapToGridValue(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
+					options.SnapToGridOffset(0.0 - options.AutoScaleValue() - options.HighlightValue());
+					options.SnapToGrid = true;
 				}
-				if (settings.I() && !options.Flip)
+				if (settings.IsMaterialGroupDetected() && !options.Flip)
 				{
-					options.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
-					options.e(true);
+					options.FlipValue(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
+					options.Flip = true;
 				}
 			}
-			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror)
+			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()) && !options.Mirror)
 			{
-				options.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
+				options.MirrorValue(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
 				// This group starts at baseLength minus the source value. With baseLength 100,
 				// source value 12 and J 8, the G text is at 88 and the g text at 96.
-				options.d(0.0 - num + baseLength.Value);
-				options.d(true);
+				options.MirrorOffset(0.0 - num + baseLength.Value);
+				options.Mirror = true;
 			}
-			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock)
+			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()) && !options.Lock)
 			{
-				options.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
-				options.E(0.0 - num + baseLength.Value + options.J());
-				options.E(true);
+				options.LockValue(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
+				options.LockOffset(0.0 - num + baseLength.Value + options.MirrorValue());
+				options.Lock = true;
 			}
-			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip)
+			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected() && !options.Flip)
 			{
-				options.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
-				options.e(0.0 - num + baseLength.Value + options.J() + options.j());
-				options.e(true);
+				options.FlipValue(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
+				options.FlipOffset(0.0 - num + baseLength.Value + options.MirrorValue() + options.LockValue());
+				options.Flip = true;
 			}
-			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded)
+			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()) && !options.Rounded)
 			{
-				options.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
-				options.F(0.0 - num + baseLength.Value + options.J() + options.j() + options.K());
-				options.F(true);
+				options.RoundedValue(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
+				options.RoundedOffset(0.0 - num + baseLength.Value + options.MirrorValue() + options.LockValue() + options.FlipValue());
+				options.Rounded = true;
 			}
 			return options;
 		}
@@ -1173,58 +1173,58 @@ namespace App.Placement
 		{
 			DrawingOptions options = new DrawingOptions();
 			double num = 0.0;
-			if (settings.L() && settings.E() != null && settings.E().u() != ConnectorType.SA && settings.E().u() != ConnectorType.SC && settings.E().u() != ConnectorType.Sd)
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SA && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.SC && settings.BuildingElementPartDesignation().GetCategory() != ConnectorType.Sd)
 			{
 				num = ComputeSourceValue(inner);
 			}
-			if (settings.m() && settings.G() != null && !string.IsNullOrWhiteSpace(settings.G().t()) && !options.Mirror)
+			if (settings.HasAssemblyFragment() && settings.AssemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.AssemblyDesignation().GetLabel()) && !options.Mirror)
 			{
-				options.J(FragmentMath.GetDistanceFromDocument(settings.G().t(), settings.G().x(), settings.B()));
-				options.d(0.0);
-				options.d(true);
+				options.MirrorValue(FragmentMath.GetDistanceFromDocument(settings.AssemblyDesignation().GetLabel(), settings.AssemblyDesignation().GetTag(), settings.SheetThickness()));
+				options.MirrorOffset(0.0);
+				options.Mirror = true;
 			}
-			if (settings.N() && settings.g() != null && !string.IsNullOrWhiteSpace(settings.g().t()) && !options.Lock)
+			if (settings.HasSubassemblyFragment() && settings.SubassemblyDesignation() != null && !string.IsNullOrWhiteSpace(settings.SubassemblyDesignation().GetLabel()) && !options.Lock)
 			{
-				options.j(FragmentMath.GetDistanceFromDocument(settings.g().t(), settings.g().x(), settings.B()));
-				options.E(0.0 - options.J());
-				options.E(true);
+				options.LockValue(FragmentMath.GetDistanceFromDocument(settings.SubassemblyDesignation().GetLabel(), settings.SubassemblyDesignation().GetTag(), settings.SheetThickness()));
+				options.LockOffset(0.0 - options.MirrorValue());
+				options.Lock = true;
 			}
-			if (settings.n() && settings.H() != null && !string.IsNullOrWhiteSpace(settings.H().t()) && !settings.I() && !options.Flip)
+			if (settings.HasPartFragment() && settings.PartDesignation() != null && !string.IsNullOrWhiteSpace(settings.PartDesignation().GetLabel()) && !settings.IsMaterialGroupDetected() && !options.Flip)
 			{
-				options.K(FragmentMath.GetDatabaseValueByType(settings.H().t(), settings.H().x(), settings.B(), settings.H().u()));
-				options.e(0.0 - options.J() - options.j());
-				options.e(true);
+				options.FlipValue(FragmentMath.GetDatabaseValueByType(settings.PartDesignation().GetLabel(), settings.PartDesignation().GetTag(), settings.SheetThickness(), settings.PartDesignation().GetCategory()));
+				options.FlipOffset(0.0 - options.MirrorValue() - options.LockValue());
+				options.Flip = true;
 			}
-			if (settings.O() && settings.h() != null && !string.IsNullOrWhiteSpace(settings.h().t()) && !options.Rounded)
+			if (settings.HasWorkshopPartFragment() && settings.WorkshopPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.WorkshopPartDesignation().GetLabel()) && !options.Rounded)
 			{
-				options.k(FragmentMath.GetDatabaseValueByType(settings.h().t(), settings.h().x(), settings.B(), settings.h().u()));
-				options.F(0.0 - options.J() - options.j() - options.K());
-				options.F(true);
+				options.RoundedValue(FragmentMath.GetDatabaseValueByType(settings.WorkshopPartDesignation().GetLabel(), settings.WorkshopPartDesignation().GetTag(), settings.SheetThickness(), settings.WorkshopPartDesignation().GetCategory()));
+				options.RoundedOffset(0.0 - options.MirrorValue() - options.LockValue() - options.FlipValue());
+				options.Rounded = true;
 			}
-			if (settings.l() && settings.e() != null && !string.IsNullOrWhiteSpace(settings.e().t()) && !options.AutoScale)
+			if (settings.HasStructuralElementPartFragment() && settings.StructuralElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.StructuralElementPartDesignation().GetLabel()) && !options.AutoScale)
 			{
-				options.I(FragmentMath.GetDistanceFromDocument(settings.e().t(), settings.e().x(), settings.B()));
-				options.c(0.0 - num + baseLength.Value);
-				options.c(true);
+				options.AutoScaleValue(FragmentMath.GetDistanceFromDocument(settings.StructuralElementPartDesignation().GetLabel(), settings.StructuralElementPartDesignation().GetTag(), settings.SheetThickness()));
+				options.AutoScaleOffset(0.0 - num + baseLength.Value);
+				options.AutoScale = true;
 			}
-			if (settings.M() && settings.F() != null && !string.IsNullOrWhiteSpace(settings.F().t()) && !options.Highlight)
+			if (settings.HasComponentFragment() && settings.ComponentDesignation() != null && !string.IsNullOrWhiteSpace(settings.ComponentDesignation().GetLabel()) && !options.Highlight)
 			{
-				options.i(FragmentMath.GetDistanceFromDocument(settings.F().t(), settings.F().x(), settings.B()));
-				options.D(0.0 - num + baseLength.Value + options.I());
-				options.D(true);
+				options.HighlightValue(FragmentMath.GetDistanceFromDocument(settings.ComponentDesignation().GetLabel(), settings.ComponentDesignation().GetTag(), settings.SheetThickness()));
+				options.HighlightOffset(0.0 - num + baseLength.Value + options.AutoScaleValue());
+				options.Highlight = true;
 			}
-			if (settings.L() && settings.E() != null && !string.IsNullOrWhiteSpace(settings.E().t()))
+			if (settings.HasBuildingElementPartFragment() && settings.BuildingElementPartDesignation() != null && !string.IsNullOrWhiteSpace(settings.BuildingElementPartDesignation().GetLabel()))
 			{
 				if (!options.SnapToGrid)
 				{
-					options.h(FragmentMath.LookupDatabaseValue(settings.E().t(), settings.E().x(), settings.B()));
-					options.C(0.0 - num + baseLength.Value + options.I() + options.i());
-					options.C(true);
+					options.SnapToGridValue(FragmentMath.LookupDatabaseValue(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness()));
+					options.SnapToGridOffset(0.0 - num + baseLength.Value + options.AutoScaleValue() + options.HighlightValue());
+					options.SnapToGrid = true;
 				}
-				if (settings.I() && !options.Flip)
+				if (settings.IsMaterialGroupDetected() && !options.Flip)
 				{
-					options.K(FragmentMath.GetDatabaseValueByType(settings.E().t(), settings.E().x(), settings.B(), settings.E().u()));
-					options.e(true);
+					options.FlipValue(FragmentMath.GetDatabaseValueByType(settings.BuildingElementPartDesignation().GetLabel(), settings.BuildingElementPartDesignation().GetTag(), settings.SheetThickness(), settings.BuildingElementPartDesignation().GetCategory()));
+					options.Flip = true;
 				}
 			}
 			return options;
@@ -1469,7 +1469,7 @@ namespace App.Placement
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFX(), style.Margin2);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aGd(), style.Pressure);
 			}
-			else if (style.Kind == FragmentKind.aKE)
+			else if (style.Kind == FragmentKind.Secondary)
 			{
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFu(), style.Limit);
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFV(), 0.0);
