@@ -10,8 +10,8 @@ using System;
 /// </summary>
 public static class AngleHelper
 {
-  public static double NormalizeAngle(double aRad) { return B.AngleMath.A(aRad); }
-  public static double NormalizeAngleAlternate(double aDeg) { return B.AngleMath.a(aDeg); }
+  public static double NormalizeAngle(double aRad) { return App.Config.AngleMath.ToRadians(aRad); }
+  public static double NormalizeAngleAlternate(double aDeg) { return App.Config.AngleMath.ToDegrees(aDeg); }
 
   /// <summary>
   /// Returns the unsigned angle in radians, from 0 to π, between two directions. It returns 0 when

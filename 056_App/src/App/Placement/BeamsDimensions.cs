@@ -532,10 +532,10 @@ namespace App.Placement {
                     double thickness = data.Measure54 + data.Measure14 + summad * data.Measure15 + two * data.Measure50 + three * data.Measure51 +
                         four * data.Measure52 + data.Measure53;
 
-                    // Measure67 is converted by AngleMath.A before the cosine is taken. As the
+                    // Measure67 is converted by AngleMath.ToRadians before the cosine is taken. As the
                     // cosine nears zero, zeta grows without bound, and that carries into the
                     // origin shift.
-                    double zeta = data.Measure54 + data.Measure03 / Math.Cos(AngleMath.A(data.Measure67)) * 0.5;
+                    double zeta = data.Measure54 + data.Measure03 / Math.Cos(AngleMath.ToRadians(data.Measure67)) * 0.5;
 
                     Length = new DoubleValueConstraint(thickness);
 
