@@ -535,17 +535,17 @@ public static class AngleHelper
         App.Ranges.PlanarDimension cosA1 = ((App.Ranges.IOperationBody)aPlaceOfHookParallel1).FindClosestToPlane(line.FirstPlane, App.Geometry.Contracts.JointStyle.Sealed, 0, line1Start);
         if (cosA1 != null && cosA1.GetSourceKind() != null)
         {
-          aValAngleStart1 = cosA1.GetSourceKind().c();
-          // Same rule as in ComputeElementAngles: 90 minus the absolute value of C(), for example
-          // C() = 25 gives 65.
-          aValAngleFinish1 = 90 - Math.Abs(cosA1.GetSourceKind().C());
+          aValAngleStart1 = cosA1.GetSourceKind().GetDepth();
+          // Same rule as in ComputeElementAngles: 90 minus the absolute value of GetWidth(), for example
+          // GetWidth() = 25 gives 65.
+          aValAngleFinish1 = 90 - Math.Abs(cosA1.GetSourceKind().GetWidth());
         }
 
         App.Ranges.PlanarDimension cosA2 = ((App.Ranges.IOperationBody)aPlaceOfHookParallel2).FindClosestToPlane(line.FirstPlane, App.Geometry.Contracts.JointStyle.Sealed, 0, line2Start);
         if (cosA2 != null && cosA2.GetSourceKind() != null)
         {
-          aValAngleStart2 = cosA2.GetSourceKind().c();
-          aValAngleFinish2 = 90 - Math.Abs(cosA2.GetSourceKind().C());
+          aValAngleStart2 = cosA2.GetSourceKind().GetDepth();
+          aValAngleFinish2 = 90 - Math.Abs(cosA2.GetSourceKind().GetWidth());
         }
       }
     }
