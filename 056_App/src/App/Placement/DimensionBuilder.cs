@@ -17,6 +17,7 @@ using TFlex.Model.Model3D;
 using FragmentParameterSet = Fragments.ParameterSet;
 using InnerParameterSet = Dimensioning.ParameterSet;
 using LayoutAlignment = Dialogs.Alignment;
+using ShapeKind = Dialogs.ShapeKind;
 
 namespace App.Placement
 {
@@ -80,18 +81,18 @@ namespace App.Placement
 			// Hole count. It sets the layer count for circular patterns and picks the column and
 			// row grid for all other kinds.
 			int num = (int)AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIo(), false, Array.Empty<string>());
-			// Alignment ait always gives a circular pattern whose layers equal the count. The two
+			// Alignment Circle always gives a circular pattern whose layers equal the count. The two
 			// checks after it can replace the kind only for their own alignments.
-			if (parameters.Mode == Alignment.ait)
+			if (parameters.Mode == Alignment.Circle)
 			{
 				parameters.Section.SetKind(PatternKind.Circular);
 				parameters.Section.SetLayers(num);
 			}
-			if (parameters.Mode == Alignment.aiT && num == 8)
+			if (parameters.Mode == Alignment.Rectangle && num == 8)
 			{
 				parameters.Section.SetKind(PatternKind.LinearAround);
 			}
-			if (parameters.Mode == Alignment.aiU && num == 3)
+			if (parameters.Mode == Alignment.Trapezoid && num == 3)
 			{
 				parameters.Section.SetKind(PatternKind.DisplacedThreeHoles);
 			}
@@ -166,46 +167,46 @@ namespace App.Placement
 			{
 				parameters.Section.SetKind(PatternKind.None);
 			}
-			// An unmatched or empty arrow text maps to aJB in ParseArrowPlacement, so the first
-			// case is also the default. Only aJC and aJc set a bias, 0 and 90.
+			// An unmatched or empty arrow text maps to Line in ParseArrowPlacement, so the first
+			// case is also the default. Only Cross and Square set a bias, 0 and 90.
 			switch (ParseArrowPlacement(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIP())))
 			{
-			case ArrowPlacement.aJB:
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKq);
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKq);
+			case ArrowPlacement.Line:
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.ToBase);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToBase);
 				break;
-			case ArrowPlacement.aJb:
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
+			case ArrowPlacement.Circle:
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToPlaneForward);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.ToPlaneForward);
 				break;
-			case ArrowPlacement.aJC:
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKr);
+			case ArrowPlacement.Cross:
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.ToPlaneForward);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToPlaneReverse);
 				parameters.Section.GetInnerSettings().SetBias(0.0);
 				break;
-			case ArrowPlacement.aJc:
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKr);
+			case ArrowPlacement.Square:
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.ToPlaneForward);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToPlaneReverse);
 				parameters.Section.GetInnerSettings().SetBias(90.0);
 				break;
-			case ArrowPlacement.aJD:
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKS);
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
+			case ArrowPlacement.Dots:
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.BySlots);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToPlaneForward);
 				break;
 			}
 			parameters.ExtentTwo = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIp(), false, Array.Empty<string>());
 			parameters.ExtentOne = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIQ(), false, Array.Empty<string>());
 			parameters.ExtentThree = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIq(), false, Array.Empty<string>());
 			parameters.Justify = ParseJustification(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIR()), AttributeChecker.GetInteger(fragment, ResourceStrings.afr(), false));
-			// A level of zero forces justification aJJ. ParseJustification already returns aJJ for
+			// A level of zero forces justification None. ParseJustification already returns None for
 			// a zero count.
 			if (AttributeChecker.GetInteger(fragment, ResourceStrings.afr(), false) == 0)
 			{
-				parameters.Justify = Justification.aJJ;
+				parameters.Justify = Justification.None;
 			}
 			// These fields have no attribute in the short set and get fixed defaults. ExtentFour
 			// is always 30 here.
-			parameters.ThirdAxis = AxisMode.aiW;
+			parameters.ThirdAxis = AxisMode.Disabled;
 			parameters.Thickness = 0.0;
 			parameters.ExtentFour = 30.0;
 			parameters.Clearance = 0.0;
@@ -430,18 +431,18 @@ namespace App.Placement
 			parameters.Spacing = source.Padding;
 			parameters.Section.SetKind(PatternKind.Linear);
 			parameters.Section.SetMode(MarkerStyle.aKL);
-			parameters.Classification = Category2.ajz;
+			parameters.Classification = Category2.Primary;
 			int num = source.Columns;
-			if (parameters.Mode == Alignment.ait)
+			if (parameters.Mode == Alignment.Circle)
 			{
 				parameters.Section.SetKind(PatternKind.Circular);
 				parameters.Section.SetLayers(num);
 			}
-			if (parameters.Mode == Alignment.aiT && num == 8)
+			if (parameters.Mode == Alignment.Rectangle && num == 8)
 			{
 				parameters.Section.SetKind(PatternKind.LinearAround);
 			}
-			if (parameters.Mode == Alignment.aiU && num == 3)
+			if (parameters.Mode == Alignment.Trapezoid && num == 3)
 			{
 				parameters.Section.SetKind(PatternKind.DisplacedThreeHoles);
 			}
@@ -507,35 +508,35 @@ namespace App.Placement
 			}
 			ArrowPlacement placement = ParseArrowPlacement(source.Prefix);
 			// A placement of 0 means the prefix matched none of the key strings. The same text is
-			// then matched against the localized captions. Because ParseArrowPlacement returns aJB
-			// when nothing matches, this fallback runs only if aJB is 0.
+			// then matched against the localized captions. Because ParseArrowPlacement returns Line
+			// when nothing matches, this fallback runs only if Line is 0.
 			if ((int)placement == 0)
 			{
 				placement = ParseLocalizedArrowPlacement(source.Prefix);
 			}
 			switch (placement)
 			{
-			case ArrowPlacement.aJB:
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKq);
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKq);
+			case ArrowPlacement.Line:
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.ToBase);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToBase);
 				break;
-			case ArrowPlacement.aJb:
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
+			case ArrowPlacement.Circle:
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToPlaneForward);
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.ToPlaneForward);
 				break;
-			case ArrowPlacement.aJC:
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKr);
+			case ArrowPlacement.Cross:
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.ToPlaneForward);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToPlaneReverse);
 				parameters.Section.GetInnerSettings().SetBias(0.0);
 				break;
-			case ArrowPlacement.aJc:
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKR);
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKr);
+			case ArrowPlacement.Square:
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.ToPlaneForward);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToPlaneReverse);
 				parameters.Section.GetInnerSettings().SetBias(90.0);
 				break;
-			case ArrowPlacement.aJD:
-				parameters.Section.GetInnerSettings().SetShape(ShapeKind.aKS);
-				parameters.Section.GetInnerSettings().SetSide(ShapeKind.aKR);
+			case ArrowPlacement.Dots:
+				parameters.Section.GetInnerSettings().SetShape(ShapeKind.BySlots);
+				parameters.Section.GetInnerSettings().SetSide(ShapeKind.ToPlaneForward);
 				break;
 			}
 			parameters.Section.SetSpacingX(0.0 - source.Bias);
@@ -545,20 +546,20 @@ namespace App.Placement
 			parameters.ExtentThree = source.TopInset;
 			if (source.Level == 0)
 			{
-				parameters.Justify = Justification.aJJ;
+				parameters.Justify = Justification.None;
 			}
 			else
 			{
 				Justification justification = ParseJustification(source.Prefix, source.Level);
-				// aJi is the result when nothing matched or the level is not 0 or 1. The second
+				// Unknown is the result when nothing matched or the level is not 0 or 1. The second
 				// attempt uses the suffix text, not the prefix.
-				if (justification == Justification.aJi)
+				if (justification == Justification.Unknown)
 				{
 					justification = ParseLocalizedJustification(source.Suffix, source.Level);
 				}
 				parameters.Justify = justification;
 			}
-			parameters.ThirdAxis = AxisMode.aiW;
+			parameters.ThirdAxis = AxisMode.Disabled;
 			parameters.Thickness = 0.0;
 			parameters.ExtentFour = 30.0;
 			parameters.Clearance = 0.0;
@@ -576,7 +577,7 @@ namespace App.Placement
 
 		/// <summary>
 		/// Maps the stored alignment key text to the enum. Text that matches no key, including
-		/// null, gives air. GetDimensionKeyName is the inverse for the five named values.
+		/// null, gives Undefined. GetDimensionKeyName is the inverse for the five named values.
 		/// </summary>
 		private static Alignment ParseAlignment(string value)
 		{
@@ -590,35 +591,35 @@ namespace App.Placement
 						{
 							if (!(value == ResourceStrings.aio()))
 							{
-								return Alignment.air;
+								return Alignment.Undefined;
 							}
-							return Alignment.aiU;
+							return Alignment.Trapezoid;
 						}
-						return Alignment.ait;
+						return Alignment.Circle;
 					}
-					return Alignment.aiT;
+					return Alignment.Rectangle;
 				}
-				return Alignment.ais;
+				return Alignment.Lug;
 			}
-			return Alignment.aiS;
+			return Alignment.Ellipse;
 		}
 
 		public static string GetDimensionKeyName(Alignment alignment)
 		{
 			switch (alignment)
 			{
-			case Alignment.aiS:
+			case Alignment.Ellipse:
 				return ResourceStrings.aim();
-			case Alignment.ais:
+			case Alignment.Lug:
 				return ResourceStrings.aiN();
-			case Alignment.aiT:
+			case Alignment.Rectangle:
 				return ResourceStrings.ain();
-			case Alignment.ait:
+			case Alignment.Circle:
 				return ResourceStrings.aiO();
-			case Alignment.aiU:
+			case Alignment.Trapezoid:
 				return ResourceStrings.aio();
-			// air and any other value map to the agG key, which ParseAlignment does not recognise.
-			// A round trip through these two methods therefore gives air.
+			// Undefined and any other value map to the agG key, which ParseAlignment does not recognise.
+			// A round trip through these two methods therefore gives Undefined.
 			default:
 				return ResourceStrings.agG();
 			}
@@ -634,27 +635,27 @@ namespace App.Placement
 					{
 						if (!(value == ResourceStrings.aIw()))
 						{
-							return ArrowPlacement.aJB;
+							return ArrowPlacement.Line;
 						}
-						return ArrowPlacement.aJD;
+						return ArrowPlacement.Dots;
 					}
-					return ArrowPlacement.aJC;
+					return ArrowPlacement.Cross;
 				}
-				return ArrowPlacement.aJc;
+				return ArrowPlacement.Square;
 			}
-			return ArrowPlacement.aJb;
+			return ArrowPlacement.Circle;
 		}
 
 		/// <summary>
-		/// The text is parsed only when count is 1. Count 0 gives aJJ, and every other count
-		/// (negative or above 1) gives aJi whatever the text is.
+		/// The text is parsed only when count is 1. Count 0 gives None, and every other count
+		/// (negative or above 1) gives Unknown whatever the text is.
 		/// </summary>
 		private static Justification ParseJustification(string value, int count)
 		{
 			switch (count)
 			{
 			case 0:
-				return Justification.aJJ;
+				return Justification.None;
 			case 1:
 				if (!(value == ResourceStrings.aHQ()))
 				{
@@ -664,50 +665,50 @@ namespace App.Placement
 						{
 							break;
 						}
-						return Justification.aJk;
+						return Justification.Longhole;
 					}
-					return Justification.aJK;
+					return Justification.Square;
 				}
-				return Justification.aJj;
+				return Justification.Round;
 			}
-			return Justification.aJi;
+			return Justification.Unknown;
 		}
 
 		private static AxisMode ParseAxisMode(string value)
 		{
-			// The nb key and unknown text both give aiW, so aiW is also the default.
+			// The nb key and unknown text both give Disabled, so Disabled is also the default.
 			if (!(value == ResourceStrings.nb()))
 			{
 				if (!(value == ResourceStrings.aip()))
 				{
 					if (!(value == ResourceStrings.aiQ()))
 					{
-						return AxisMode.aiW;
+						return AxisMode.Disabled;
 					}
-					return AxisMode.aiX;
+					return AxisMode.Rounded;
 				}
-				return AxisMode.aiw;
+				return AxisMode.Chamfered;
 			}
-			return AxisMode.aiW;
+			return AxisMode.Disabled;
 		}
 
 		private static Category2 ParseCategory(string value)
 		{
-			// The aiq key and unknown text both give ajz. Only the aiR key gives ajZ.
+			// The aiq key and unknown text both give Primary. Only the aiR key gives Secondary.
 			if (!(value == ResourceStrings.aiq()))
 			{
 				if (!(value == ResourceStrings.aiR()))
 				{
-					return Category2.ajz;
+					return Category2.Primary;
 				}
-				return Category2.ajZ;
+				return Category2.Secondary;
 			}
-			return Category2.ajz;
+			return Category2.Primary;
 		}
 
 		public static ItemFormat ParseLeaderKey(string value)
 		{
-			// The nb key and unknown text both give aKB. WriteAnchorData writes these same keys
+			// The nb key and unknown text both give Default. WriteAnchorData writes these same keys
 			// back for each format, so the two maps must match.
 			if (!(value == ResourceStrings.nb()))
 			{
@@ -719,17 +720,17 @@ namespace App.Placement
 						{
 							if (!(value == ResourceStrings.afy()))
 							{
-								return ItemFormat.aKB;
+								return ItemFormat.Default;
 							}
-							return ItemFormat.aKD;
+							return ItemFormat.Custom;
 						}
-						return ItemFormat.aKc;
+						return ItemFormat.Full;
 					}
-					return ItemFormat.aKC;
+					return ItemFormat.Extended;
 				}
-				return ItemFormat.aKb;
+				return ItemFormat.Compact;
 			}
-			return ItemFormat.aKB;
+			return ItemFormat.Default;
 		}
 
 		/// <summary>
@@ -795,21 +796,21 @@ namespace App.Placement
 		{
 			if (value == ResourceStrings2.Qf())
 			{
-				return ArrowPlacement.aJc;
+				return ArrowPlacement.Square;
 			}
 			if (value == ResourceStrings2.QG())
 			{
-				return ArrowPlacement.aJC;
+				return ArrowPlacement.Cross;
 			}
 			if (value == ResourceStrings2.Qj())
 			{
-				return ArrowPlacement.aJb;
+				return ArrowPlacement.Circle;
 			}
 			if (value == ResourceStrings2.pX())
 			{
-				return ArrowPlacement.aJD;
+				return ArrowPlacement.Dots;
 			}
-			return ArrowPlacement.aJB;
+			return ArrowPlacement.Line;
 		}
 
 		private static Justification ParseLocalizedJustification(string value, int count)
@@ -817,19 +818,19 @@ namespace App.Placement
 			switch (count)
 			{
 			case 0:
-				return Justification.aJJ;
+				return Justification.None;
 			case 1:
 				if (value == ResourceStrings2.ResourceText043())
 				{
-					return Justification.aJj;
+					return Justification.Round;
 				}
 				if (value == ResourceStrings2.ResourceText0423())
 				{
-					return Justification.aJK;
+					return Justification.Square;
 				}
 				break;
 			}
-			return Justification.aJi;
+			return Justification.Unknown;
 		}
 
 		/// <summary>
@@ -842,8 +843,8 @@ namespace App.Placement
 
 		/// <summary>
 		/// Caption as prefix, value, LengthOne and Spacing. The value is LengthTwo by default,
-		/// LengthFour for ais, LengthFive for ait, and the larger of LengthTwo and LengthThree for
-		/// aiU. For aiU, LengthTwo 40 and LengthThree 60 give 60. For ait, LengthFive also takes
+		/// LengthFour for Lug, LengthFive for Circle, and the larger of LengthTwo and LengthThree for
+		/// Trapezoid. For Trapezoid, LengthTwo 40 and LengthThree 60 give 60. For Circle, LengthFive also takes
 		/// LengthOne's place. A null set returns the CachedText004 text. The numbers are joined
 		/// with the current culture format.
 		/// </summary>
@@ -855,20 +856,20 @@ namespace App.Placement
 				double value = parameters.LengthTwo.Value;
 				switch (parameters.Mode)
 				{
-				case Alignment.ais:
+				case Alignment.Lug:
 					value = parameters.LengthFour.Value;
 					break;
-				case Alignment.ait:
+				case Alignment.Circle:
 					value = parameters.LengthFive.Value;
 					break;
-				case Alignment.aiU:
+				case Alignment.Trapezoid:
 					if (parameters.LengthThree.Value > value)
 					{
 						value = parameters.LengthThree.Value;
 					}
 					break;
 				}
-				result = ((parameters.Mode != Alignment.ait) ? (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value) : (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value));
+				result = ((parameters.Mode != Alignment.Circle) ? (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value) : (GetDimensionPrefix(parameters) + ResourceStrings.abO() + value + ResourceStrings.CachedText029() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value));
 			}
 			return result;
 		}
@@ -891,15 +892,15 @@ namespace App.Placement
 		{
 			switch (parameters.Mode)
 			{
-			case Alignment.aiS:
+			case Alignment.Ellipse:
 				return ResourceStrings2.ResourceText0203();
-			case Alignment.ais:
+			case Alignment.Lug:
 				return ResourceStrings2.ResourceText0223();
-			case Alignment.aiT:
+			case Alignment.Rectangle:
 				return ResourceStrings2.ResourceText0233();
-			case Alignment.ait:
+			case Alignment.Circle:
 				return ResourceStrings2.ResourceText0213();
-			case Alignment.aiU:
+			case Alignment.Trapezoid:
 				return ResourceStrings2.ResourceText0243();
 			default:
 				return ResourceStrings.CachedText004();
@@ -907,7 +908,7 @@ namespace App.Placement
 		}
 
 		/// <summary>
-		/// Returns first as LengthOne (LengthFive for ait), second as Spacing and third by the same
+		/// Returns first as LengthOne (LengthFive for Circle), second as Spacing and third by the same
 		/// rule as BuildDimensionText. Values go through ParameterUtil.B, not .Value. A null set
 		/// leaves all three ref arguments unchanged, so callers should set them first.
 		/// </summary>
@@ -922,20 +923,20 @@ namespace App.Placement
 			double result = ParameterUtil.ToDouble(parameters.LengthOne);
 			switch (parameters.Mode)
 			{
-			case Alignment.ais:
+			case Alignment.Lug:
 				num = ParameterUtil.ToDouble(parameters.LengthFour);
 				break;
-			case Alignment.ait:
+			case Alignment.Circle:
 				num = ParameterUtil.ToDouble(parameters.LengthFive);
 				break;
-			case Alignment.aiU:
+			case Alignment.Trapezoid:
 				if (ParameterUtil.ToDouble(parameters.LengthThree) > num)
 				{
 					num = ParameterUtil.ToDouble(parameters.LengthThree);
 				}
 				break;
 			}
-			if (parameters.Mode == Alignment.ait)
+			if (parameters.Mode == Alignment.Circle)
 			{
 				result = ParameterUtil.ToDouble(parameters.LengthFive);
 			}
@@ -973,20 +974,20 @@ namespace App.Placement
 				double value = parameters.LengthTwo.Value;
 				switch (parameters.Mode)
 				{
-				case Alignment.ais:
+				case Alignment.Lug:
 					value = parameters.LengthFour.Value;
 					break;
-				case Alignment.ait:
+				case Alignment.Circle:
 					value = parameters.LengthFive.Value;
 					break;
-				case Alignment.aiU:
+				case Alignment.Trapezoid:
 					if (parameters.LengthThree.Value > value)
 					{
 						value = parameters.LengthThree.Value;
 					}
 					break;
 				}
-				result = ((parameters.Mode != Alignment.ait) ? (((int)parameters.Classification != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing.Value + ResourceStrings.CachedText029() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value + ResourceStrings.ais() + value)) : (((int)parameters.Classification != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing.Value + ResourceStrings.CachedText029() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value + ResourceStrings.ais() + value)));
+				result = ((parameters.Mode != Alignment.Circle) ? (((int)parameters.Classification != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing.Value + ResourceStrings.CachedText029() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthOne.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value + ResourceStrings.ais() + value)) : (((int)parameters.Classification != 0) ? (ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + parameters.Spacing.Value + ResourceStrings.CachedText029() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + value) : (ResourceStrings2.ResourceText189() + ResourceStrings.abO() + parameters.LengthFive.Value + ResourceStrings.CachedText029() + parameters.Spacing.Value + ResourceStrings.ais() + value)));
 			}
 			return result;
 		}
@@ -1231,20 +1232,20 @@ namespace App.Placement
 		}
 
 		/// <summary>
-		/// Source offset used to shift the second group of texts. Formats aKb, aKc and aKD use the
-		/// stored offset, aKC uses the cone depth, and aKB and any other format give 0.
+		/// Source offset used to shift the second group of texts. Formats Compact, Full and Custom use the
+		/// stored offset, Extended uses the cone depth, and Default and any other format give 0.
 		/// </summary>
 		public static double ComputeSourceValue(InnerParameterSet inner)
 		{
 			double result = 0.0;
 			switch (inner.GetCategory())
 			{
-			case ItemFormat.aKb:
-			case ItemFormat.aKc:
-			case ItemFormat.aKD:
+			case ItemFormat.Compact:
+			case ItemFormat.Full:
+			case ItemFormat.Custom:
 				result = inner.GetOffset().Value;
 				break;
-			case ItemFormat.aKC:
+			case ItemFormat.Extended:
 				result = ComputeConeDepth(inner.GetLength().Value, inner.GetPitch().Value, inner.GetAngle().Value);
 				break;
 			}
@@ -1423,19 +1424,19 @@ namespace App.Placement
 			}
 			switch (layout.GetInnerSettings().GetShape())
 			{
-			case ShapeKind.aKR:
+			case ShapeKind.ToPlaneForward:
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFz(), 0.0);
 				break;
-			case ShapeKind.aKS:
+			case ShapeKind.BySlots:
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFz(), 1.0);
 				break;
 			}
 			switch (layout.GetInnerSettings().GetSide())
 			{
-			case ShapeKind.aKR:
+			case ShapeKind.ToPlaneForward:
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFy(), 0.0);
 				break;
-			case ShapeKind.aKr:
+			case ShapeKind.ToPlaneReverse:
 				TFlexExtensions.SetParameter(fragment, ResourceStrings.aFy(), 1.0);
 				break;
 			}
@@ -1483,19 +1484,19 @@ namespace App.Placement
 			// listed write nothing.
 			switch (style.Format)
 			{
-			case ItemFormat.aKB:
+			case ItemFormat.Default:
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.nb());
 				break;
-			case ItemFormat.aKb:
+			case ItemFormat.Compact:
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afX());
 				break;
-			case ItemFormat.aKC:
+			case ItemFormat.Extended:
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afx());
 				break;
-			case ItemFormat.aKc:
+			case ItemFormat.Full:
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afY());
 				break;
-			case ItemFormat.aKD:
+			case ItemFormat.Custom:
 				TFlexExtensions.SetVariableSource(fragment, ResourceStrings.aiT(), (TextParameter)ResourceStrings.afy());
 				break;
 			}
