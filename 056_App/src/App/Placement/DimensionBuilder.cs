@@ -1,6 +1,7 @@
 using Paths;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using a;
 using App.Config;
 using App.Dialogs;
@@ -16,8 +17,9 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using FragmentParameterSet = Fragments.ParameterSet;
 using InnerParameterSet = Dimensioning.ParameterSet;
-using LayoutAlignment = Dialogs.Alignment;
+using LayoutAlignment = Dimensioning.Alignment;
 using ShapeKind = Dialogs.ShapeKind;
+using GeometryExtensions = App.Model.Processing.GeometryExtensions;
 
 namespace App.Placement
 {
@@ -242,7 +244,7 @@ namespace App.Placement
 			parameters.Classification = ParseCategory(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIy()));
 			parameters.Gap = AttributeChecker.GetVariableValue(fragment, ResourceStrings.afI(), false, Array.Empty<string>());
 			parameters.SecondAxis = ParseAxisMode(AttributeChecker.GetTextValue(fragment, ResourceStrings.aIZ()));
-			parameters.Offset(AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIz(), false, Array.Empty<string>()));
+			parameters.Offset = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIz(), false, Array.Empty<string>());
 			// Columns and rows are read before the pattern kind, because ParsePatternKind needs
 			// them to tell the displaced two-hole layout from the three-hole one.
 			double num = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aFT(), false, Array.Empty<string>());
@@ -343,7 +345,7 @@ namespace App.Placement
 			parameters.Classification = ParseCategory(UnitScale.GetTextValue(document, ResourceStrings.aIy()));
 			parameters.Gap = UnitScale.GetParameter(document, ResourceStrings.afI());
 			parameters.SecondAxis = ParseAxisMode(UnitScale.GetTextValue(document, ResourceStrings.aIZ()));
-			parameters.Offset(UnitScale.GetParameter(document, ResourceStrings.aIz()));
+			parameters.Offset = UnitScale.GetParameter(document, ResourceStrings.aIz());
 			double num = UnitScale.GetParameter(document, ResourceStrings.aFT());
 			double num2 = UnitScale.GetParameter(document, ResourceStrings.aFt());
 			double num3 = UnitScale.GetParameter(document, ResourceStrings.aFU());
@@ -1259,7 +1261,7 @@ namespace App.Placement
 		/// </summary>
 		private static double ComputeConeDepth(double outer, double inner, double angle)
 		{
-			double radians = AngleMath.A(angle);
+			double radians = AngleMath.ToRadians(angle);
 			return (outer - inner) * 0.5 / Math.Tan(radians * 0.5);
 		}
 
@@ -1314,7 +1316,7 @@ namespace App.Placement
 			}
 			// Reuses the first base transformation group if one exists, so repeated calls add
 			// moves to one group instead of creating new groups.
-			TransformationGroup transformationGroup = ((((Object3D)lcs).Transformations.GetBaseTransfCount() <= 0) ? ((Object3D)lcs).Transformations.AddBaseTransfGroup() : ((Object3D)lcs).Transformations.GetBaseTransfGroupAt(0));
+			TransformationGroupBase transformationGroup = ((((Object3D)lcs).Transformations.GetBaseTransfCount() <= 0) ? ((Object3D)lcs).Transformations.AddBaseTransfGroup() : ((Object3D)lcs).Transformations.GetBaseTransfGroupAt(0));
 			// Offsets of 1e-5 or less add no move, but the LCS is still regenerated.
 			if (transformationGroup != null && direction != null && direction.Magnitude > 1E-05)
 			{
