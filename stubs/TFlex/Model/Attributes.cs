@@ -52,5 +52,7 @@ namespace TFlex.Model
         {
             reals[name] = value;
         }
+        /// <summary>The whole number kept under the name (SetIntAttribute holds it as invariant text); 0 when there is none.</summary>
+        public int GetIntAttribute(string name) => name != null && texts.TryGetValue(name, out var text) && int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : 0;
 }
 }
