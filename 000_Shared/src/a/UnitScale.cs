@@ -43,5 +43,8 @@ namespace a
         /// <summary>The document's main LCS: the first coordinate system created in it that is its own (not a reference to another document's); null when it has none.</summary>
         public static TFlex.Model.Model3D.LCS GetMainLcs(Document document) =>
             document == null ? null : System.Linq.Enumerable.FirstOrDefault(TFlex.Model.Model3D.Document3D.GetLCSs(document), l => !(l is TFlex.Model.Model3D.ReferenceLCS));
+
+        /// <summary>The number of the document's variable of that name as a whole number (rounded, as AttributeChecker.GetInteger reads a fragment's); 0 when there is none.</summary>
+        public static int GetInteger(Document document, string name) => (int)System.Math.Round(GetVariableValue(document, name));
 }
 }

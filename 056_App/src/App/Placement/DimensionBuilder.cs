@@ -346,11 +346,11 @@ namespace App.Placement
 			parameters.Gap = UnitScale.GetParameter(document, ResourceStrings.afI());
 			parameters.SecondAxis = ParseAxisMode(UnitScale.GetTextValue(document, ResourceStrings.aIZ()));
 			parameters.Offset = UnitScale.GetParameter(document, ResourceStrings.aIz());
-			double num = UnitScale.GetParameter(document, ResourceStrings.aFT());
-			double num2 = UnitScale.GetParameter(document, ResourceStrings.aFt());
-			double num3 = UnitScale.GetParameter(document, ResourceStrings.aFU());
+			double num = UnitScale.GetVariableValue(document, ResourceStrings.aFT());
+			double num2 = UnitScale.GetVariableValue(document, ResourceStrings.aFt());
+			double num3 = UnitScale.GetVariableValue(document, ResourceStrings.aFU());
 			parameters.Section.SetKind(ParsePatternKind(UnitScale.GetTextValue(document, ResourceStrings.aFs()), num, num2));
-			parameters.Section.SetMode(ParseMarkerStyle(UnitScale.GetTextValue(document, ResourceStrings.aiA()), UnitScale.GetVariableValue(document, ResourceStrings.aia())));
+			parameters.Section.SetMode(ParseMarkerStyle(UnitScale.GetTextValue(document, ResourceStrings.aiA()), UnitScale.GetInteger(document, ResourceStrings.aia())));
 			parameters.Section.GetPrimaryValues()[0] = UnitScale.GetParameter(document, ResourceStrings.aiB());
 			parameters.Section.GetPrimaryValues()[1] = UnitScale.GetParameter(document, ResourceStrings.aib());
 			parameters.Section.GetPrimaryValues()[2] = UnitScale.GetParameter(document, ResourceStrings.aiC());
@@ -397,7 +397,7 @@ namespace App.Placement
 			parameters.Section.SetOffsetY(UnitScale.GetParameter(document, ResourceStrings.afF()));
 			parameters.Section.SetSpacingX(UnitScale.GetParameter(document, ResourceStrings.aIt()));
 			parameters.Section.SetSpacingY(UnitScale.GetParameter(document, ResourceStrings.aIU()));
-			parameters.Justify = ParseJustification(UnitScale.GetTextValue(document, ResourceStrings.aIR()), UnitScale.GetVariableValue(document, ResourceStrings.aii()));
+			parameters.Justify = ParseJustification(UnitScale.GetTextValue(document, ResourceStrings.aIR()), UnitScale.GetInteger(document, ResourceStrings.aii()));
 			parameters.ThirdAxis = ParseAxisMode(UnitScale.GetTextValue(document, ResourceStrings.aiJ()));
 			parameters.Thickness = UnitScale.GetParameter(document, ResourceStrings.aij());
 			parameters.MinimumValue = UnitScale.GetParameter(document, ResourceStrings.aIu());
