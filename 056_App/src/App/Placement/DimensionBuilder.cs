@@ -79,7 +79,7 @@ namespace App.Placement
 			parameters.LengthFour = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIm(), false, Array.Empty<string>());
 			parameters.Spacing = AttributeChecker.GetVariableValue(fragment, ResourceStrings.aFu(), false, Array.Empty<string>());
 			parameters.Section.SetKind(PatternKind.Linear);
-			parameters.Section.SetMode(MarkerStyle.aKL);
+			parameters.Section.SetMode(MarkerStyle.FromPlaneReverse);
 			// Hole count. It sets the layer count for circular patterns and picks the column and
 			// row grid for all other kinds.
 			int num = (int)AttributeChecker.GetVariableValue(fragment, ResourceStrings.aIo(), false, Array.Empty<string>());
@@ -432,7 +432,7 @@ namespace App.Placement
 			parameters.LengthFour = source.Spacing;
 			parameters.Spacing = source.Padding;
 			parameters.Section.SetKind(PatternKind.Linear);
-			parameters.Section.SetMode(MarkerStyle.aKL);
+			parameters.Section.SetMode(MarkerStyle.FromPlaneReverse);
 			parameters.Classification = Category2.Primary;
 			int num = source.Columns;
 			if (parameters.Mode == Alignment.Circle)
@@ -771,7 +771,7 @@ namespace App.Placement
 
 		/// <summary>
 		/// The flag picks between the two variants of each of the two known styles. Unknown text
-		/// gives aKk whatever the flag is.
+		/// gives ToLcsBase whatever the flag is.
 		/// </summary>
 		private static MarkerStyle ParseMarkerStyle(string value, int flag)
 		{
@@ -779,19 +779,19 @@ namespace App.Placement
 			{
 				if (!(value == ResourceStrings.aiS()))
 				{
-					return MarkerStyle.aKk;
+					return MarkerStyle.ToLcsBase;
 				}
 				if (flag != 0)
 				{
-					return MarkerStyle.aKM;
+					return MarkerStyle.FromPlaneToFaceForward;
 				}
-				return MarkerStyle.aKL;
+				return MarkerStyle.FromPlaneReverse;
 			}
 			if (flag != 0)
 			{
-				return MarkerStyle.aKm;
+				return MarkerStyle.FromPlaneToFaceReverse;
 			}
-			return MarkerStyle.aKl;
+			return MarkerStyle.ToFirstExtrusionFace;
 		}
 
 		private static ArrowPlacement ParseLocalizedArrowPlacement(string value)
