@@ -388,7 +388,7 @@ public partial class ProjectionBuilder : IXmlWriter
                         // Only entries whose agc flag is set are printed. Every entry is still
                         // added to the result list above, so duplicate checks in later views also
                         // see entries that were never printed.
-                        if (entry != null && entry.ContourData != null && entry.ContourData.agc)
+                        if (entry != null && entry.ContourData != null && entry.ContourData.IsEnabled)
                         {
                             var shifted = OffsetElement(entry, FrontLineStyle);
                             report += FormatEntry(shifted, DimensionContext.Front);
@@ -421,7 +421,7 @@ public partial class ProjectionBuilder : IXmlWriter
                     RightResultLines.AddRange(dimensions);
                     foreach (var entry in dimensions)
                     {
-                        if (entry != null && entry.ContourData != null && entry.ContourData.agc)
+                        if (entry != null && entry.ContourData != null && entry.ContourData.IsEnabled)
                         {
                             var candidate = entry;
                             // Right2 entries are compared against FrontResultLines, so the front
@@ -463,7 +463,7 @@ public partial class ProjectionBuilder : IXmlWriter
                     TopResultLines.AddRange(dimensions);
                     foreach (var entry in dimensions)
                     {
-                        if (entry != null && entry.ContourData != null && entry.ContourData.agc)
+                        if (entry != null && entry.ContourData != null && entry.ContourData.IsEnabled)
                         {
                             var candidate = entry;
                             report += FormatEntry(candidate, DimensionContext.Left2);
@@ -493,7 +493,7 @@ public partial class ProjectionBuilder : IXmlWriter
                     BottomResultLines.AddRange(dimensions);
                     foreach (var entry in dimensions)
                     {
-                        if (entry != null && entry.ContourData != null && entry.ContourData.agc)
+                        if (entry != null && entry.ContourData != null && entry.ContourData.IsEnabled)
                         {
                             var shifted = OffsetElement(entry, BottomLineStyle);
                             // The shifted entry is the one compared and printed, so the duplicate
@@ -551,7 +551,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 FrontResultLines.AddRange(circles);
                 foreach (var entry in circles)
                 {
-                    if (entry != null && entry.ContourData != null && entry.ContourData.agc)
+                    if (entry != null && entry.ContourData != null && entry.ContourData.IsEnabled)
                     {
                         var shifted = OffsetElement(entry, FrontLineStyle);
                         report += FormatEntry(shifted, DimensionContext.Front);
@@ -578,7 +578,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 RightResultLines.AddRange(circles);
                 foreach (var entry in circles)
                 {
-                    if (entry != null && entry.ContourData != null && entry.ContourData.agc)
+                    if (entry != null && entry.ContourData != null && entry.ContourData.IsEnabled)
                     {
                         var candidate = entry;
                         if (!IsDuplicateEntry(candidate, FrontResultLines, EdgeIndex, DimensionContext.Right2))
@@ -613,7 +613,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 TopResultLines.AddRange(circles);
                 foreach (var entry in circles)
                 {
-                    if (entry != null && entry.ContourData != null && entry.ContourData.agc)
+                    if (entry != null && entry.ContourData != null && entry.ContourData.IsEnabled)
                     {
                         var candidate = entry;
                         report += FormatEntry(candidate, DimensionContext.Left2);
@@ -640,7 +640,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 BottomResultLines.AddRange(circles);
                 foreach (var entry in circles)
                 {
-                    if (entry != null && entry.ContourData != null && entry.ContourData.agc)
+                    if (entry != null && entry.ContourData != null && entry.ContourData.IsEnabled)
                     {
                         var shifted = OffsetElement(entry, BottomLineStyle);
                         if (!IsDuplicateEntry(shifted, TopResultLines, EdgeIndex, DimensionContext.Bottom3))
@@ -666,7 +666,7 @@ public partial class ProjectionBuilder : IXmlWriter
     /// earlier view had nested items.
     /// </summary>
     private bool IsDuplicateEntry(ProfileSpec entry, global::System.Collections.Generic.List<ProfileSpec> existing, DimensionKind kind, DimensionContext context) {
-        if (entry == null || existing == null || existing.Count == 0 || entry.ContourData.agb != EntityKind.Line)
+        if (entry == null || existing == null || existing.Count == 0 || entry.ContourData.ProfileShape != EntityKind.Line)
         {
             return false;
         }
@@ -722,11 +722,11 @@ public partial class ProjectionBuilder : IXmlWriter
         string sideLabel = ResourceStrings.abO();
         // The side label defaults to the first string and is only replaced for the two listed
         // sides.
-        if (entry.ContourData.agC == EntrySide.aHC)
+        if (entry.ContourData.MaterialKind == EntrySide.aHC)
         {
             sideLabel = ResourceStrings.kq();
         }
-        else if (entry.ContourData.agC == EntrySide.aHc)
+        else if (entry.ContourData.MaterialKind == EntrySide.aHc)
         {
             sideLabel = ResourceStrings.nD();
         }
@@ -750,19 +750,19 @@ public partial class ProjectionBuilder : IXmlWriter
         }
 
         var data = entry.ContourData;
-        if (data.agb == EntityKind.Line)
+        if (data.ProfileShape == EntityKind.Line)
         {
             text += Head() + sideLabel
                 + FormatNumber(data.aGZ, valueColumn, digits) + ValueSeparator
                 + FormatNumber(0.0, valueColumn, digits) + LineEnd;
         }
-        else if (data.agb == EntityKind.Arc)
+        else if (data.ProfileShape == EntityKind.Arc)
         {
             text += Head() + ResourceStrings.pu() + ResourceStrings.CachedText004()
                 + FormatNumber(data.aGZ, valueColumn, digits) + ValueSeparator
                 + FormatNumber(data.aGz, valueColumn, digits) + LineEnd;
         }
-        else if (data.agb == EntityKind.Circle)
+        else if (data.ProfileShape == EntityKind.Circle)
         {
             text += Head() + ResourceStrings.pu() + ResourceStrings.CachedText004()
                 + FormatNumber(data.aGZ, valueColumn, digits) + ValueSeparator
@@ -771,7 +771,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 + FormatNumber(0.0, marginColumn, digits) + ValueSeparator
                 + FormatNumber(data.agA, gapColumn, digits) + LineEnd;
         }
-        else if (data.agb == EntityKind.Spline)
+        else if (data.ProfileShape == EntityKind.Spline)
         {
             text += Head() + ValueSeparator
                 + FormatNumber(data.aGZ, valueColumn, digits) + ValueSeparator
