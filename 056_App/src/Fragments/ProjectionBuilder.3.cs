@@ -290,7 +290,7 @@ namespace Fragments
 			bool flag3 = useVisibleFaces;
 			// These kinds always project the general view of the whole top operation instead of a
 			// filtered face set.
-			if (kind == DimensionKind.aGm || kind == DimensionKind.aGN || kind == DimensionKind.aGP)
+			if (kind == DimensionKind.RoundTube || kind == DimensionKind.RectangularTube || kind == DimensionKind.ProfileSO)
 			{
 				flag3 = false;
 			}
@@ -451,7 +451,7 @@ namespace Fragments
 			double num = 0.0;
 			switch (kind)
 			{
-			case DimensionKind.aGk:
+			case DimensionKind.IBeam:
 				if (opposite)
 				{
 					switch (context)
@@ -493,7 +493,7 @@ namespace Fragments
 					}
 				}
 				break;
-			case DimensionKind.aGl:
+			case DimensionKind.Angle:
 				if (opposite)
 				{
 					switch (context)
@@ -540,8 +540,8 @@ namespace Fragments
 					}
 				}
 				break;
-			case DimensionKind.aGm:
-			case DimensionKind.aGN:
+			case DimensionKind.RoundTube:
+			case DimensionKind.RectangularTube:
 				if (opposite)
 				{
 					switch (context)
@@ -579,7 +579,7 @@ namespace Fragments
 					}
 				}
 				break;
-			case DimensionKind.aGn:
+			case DimensionKind.SquareTube:
 				if (opposite)
 				{
 					switch (context)
@@ -617,7 +617,7 @@ namespace Fragments
 					}
 				}
 				break;
-			case DimensionKind.aGo:
+			case DimensionKind.ProfileT:
 				if (opposite)
 				{
 					switch (context)
@@ -665,7 +665,7 @@ namespace Fragments
 					}
 				}
 				break;
-			case DimensionKind.aGP:
+			case DimensionKind.ProfileSO:
 				if (opposite)
 				{
 					switch (context)
@@ -703,7 +703,7 @@ namespace Fragments
 					}
 				}
 				break;
-			case DimensionKind.aGM:
+			case DimensionKind.Tee:
 				if (opposite)
 				{
 					switch (context)
@@ -742,8 +742,8 @@ namespace Fragments
 					}
 				}
 				break;
-			case DimensionKind.aGL:
-			case DimensionKind.aGO:
+			case DimensionKind.Channel:
+			case DimensionKind.ProfileC:
 				if (opposite)
 				{
 					switch (context)

@@ -694,7 +694,7 @@ public partial class ProjectionBuilder : IXmlWriter
         switch (context)
         {
             case DimensionContext.Right2:
-                if (kind == DimensionKind.aGn || kind == DimensionKind.aGl || kind == DimensionKind.aGo)
+                if (kind == DimensionKind.SquareTube || kind == DimensionKind.Angle || kind == DimensionKind.ProfileT)
                 {
                     matches = true;
                 }
@@ -702,7 +702,7 @@ public partial class ProjectionBuilder : IXmlWriter
             case DimensionContext.Bottom3:
                 // The default enum value is listed on purpose, so a zero kind also counts as
                 // matching here.
-                if (kind == DimensionKind.aGn || kind == default(DimensionKind) || kind == DimensionKind.aGL || kind == DimensionKind.aGl || kind == DimensionKind.aGO || kind == DimensionKind.aGo)
+                if (kind == DimensionKind.SquareTube || kind == default(DimensionKind) || kind == DimensionKind.Channel || kind == DimensionKind.Angle || kind == DimensionKind.ProfileC || kind == DimensionKind.ProfileT)
                 {
                     matches = true;
                 }

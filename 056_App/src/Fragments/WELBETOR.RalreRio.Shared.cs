@@ -576,7 +576,7 @@ namespace Fragments
             {
                 return m;
             }
-            if (n == App.Placement.DimensionKind.aGm || n == App.Placement.DimensionKind.aGN || n == App.Placement.DimensionKind.aGP || n == App.Placement.DimensionKind.aGM)
+            if (n == App.Placement.DimensionKind.RoundTube || n == App.Placement.DimensionKind.RectangularTube || n == App.Placement.DimensionKind.ProfileSO || n == App.Placement.DimensionKind.Tee)
             {
                 return l;
             }
