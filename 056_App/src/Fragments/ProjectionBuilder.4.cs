@@ -490,10 +490,10 @@ namespace Fragments
             double firstOuterSpacing = 0;
             double secondSpacing = 0;
             double secondOuterSpacing = 0;
-            CornerKind firstLeftCorner = CornerKind.None;
-            CornerKind firstRightCorner = CornerKind.None;
-            CornerKind secondLeftCorner = CornerKind.None;
-            CornerKind secondRightCorner = CornerKind.None;
+            CornerKind firstLeftCorner = CornerKind.Self;
+            CornerKind firstRightCorner = CornerKind.Self;
+            CornerKind secondLeftCorner = CornerKind.Self;
+            CornerKind secondRightCorner = CornerKind.Self;
             Orientation orientation = Orientation.None;
             if (first != null)
             {

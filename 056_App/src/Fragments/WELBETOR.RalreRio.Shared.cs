@@ -105,7 +105,7 @@ namespace Fragments
                 // Worked example for a present agz corner with aGW, k=10, l=20, m=2: (10,0),
                 // (10,18), (10,20) with Offset -2 and tag Zx, (8,20) with Offset -2, then (0,20).
                 // The list is then reversed because t and u are both true.
-                if (q == App.Placement.CornerKind.aGW || q == App.Placement.CornerKind.aGw)
+                if (q == App.Placement.CornerKind.AxisX1 || q == App.Placement.CornerKind.AxisX2)
                 {
                     App.Placement.ProfileSpec aa = new App.Placement.ProfileSpec();
                     aa.Position = new Geometry.Point2D(v + x * k, w + y * l - y * m);
@@ -120,7 +120,7 @@ namespace Fragments
                     z.Add(aa);
                     // aGw adds one more point past the depth (w + y*(l+m)), so both the inbound
                     // and the outbound segments around the tagged point are rounded.
-                    if (q == App.Placement.CornerKind.aGw)
+                    if (q == App.Placement.CornerKind.AxisX2)
                     {
                         z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l), Offset = -m, Tag = Localization2.ResourceStrings.Xv() });
                         z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l + y * m), Offset = -m });
@@ -194,33 +194,33 @@ namespace Fragments
 
         private App.Placement.CornerKind ClassifyLeftEdge(App.Placement.ElementData k)
         {
-            // Left-end classification: anchors ags and agT give aGW, agr and agS give aGw, and
-            // every other anchor, including one that was never set, falls back to aGv.
-            App.Placement.CornerKind l = App.Placement.CornerKind.aGv;
+            // Left-end classification: anchors ags and agT give AxisX1, agr and agS give AxisX2, and
+            // every other anchor, including one that was never set, falls back to Self.
+            App.Placement.CornerKind l = App.Placement.CornerKind.Self;
             if (k.anchor == App.Placement.EdgeType.ags || k.anchor == App.Placement.EdgeType.agT)
             {
-                l = App.Placement.CornerKind.aGW;
+                l = App.Placement.CornerKind.AxisX1;
             }
             else if (k.anchor == App.Placement.EdgeType.agr || k.anchor == App.Placement.EdgeType.agS)
             {
-                l = App.Placement.CornerKind.aGw;
+                l = App.Placement.CornerKind.AxisX2;
             }
             return l;
         }
 
         private App.Placement.CornerKind ClassifyRightEdge(App.Placement.ElementData k)
         {
-            // Right-end classification uses a different anchor set: agT and agt give aGW, agS and
-            // agU give aGw, anything else gives aGv. agT and agS are the two anchors that count at
+            // Right-end classification uses a different anchor set: agT and agt give AxisX1, agS and
+            // agU give AxisX2, anything else gives Self. agT and agS are the two anchors that count at
             // both ends.
-            App.Placement.CornerKind l = App.Placement.CornerKind.aGv;
+            App.Placement.CornerKind l = App.Placement.CornerKind.Self;
             if (k.anchor == App.Placement.EdgeType.agT || k.anchor == App.Placement.EdgeType.agt)
             {
-                l = App.Placement.CornerKind.aGW;
+                l = App.Placement.CornerKind.AxisX1;
             }
             else if (k.anchor == App.Placement.EdgeType.agS || k.anchor == App.Placement.EdgeType.agU)
             {
-                l = App.Placement.CornerKind.aGw;
+                l = App.Placement.CornerKind.AxisX2;
             }
             return l;
         }
@@ -300,10 +300,10 @@ namespace Fragments
                 double ab = 0d;
                 double ac = 0d;
                 
-                App.Placement.CornerKind ad = App.Placement.CornerKind.aGv;
-                App.Placement.CornerKind ae = App.Placement.CornerKind.aGv;
-                App.Placement.CornerKind af = App.Placement.CornerKind.aGv;
-                App.Placement.CornerKind ag = App.Placement.CornerKind.aGv;
+                App.Placement.CornerKind ad = App.Placement.CornerKind.Self;
+                App.Placement.CornerKind ae = App.Placement.CornerKind.Self;
+                App.Placement.CornerKind af = App.Placement.CornerKind.Self;
+                App.Placement.CornerKind ag = App.Placement.CornerKind.Self;
                 // agZ is the neutral starting value that AddEdgeFlags OR-s into, so it has to stay
                 // free of the side flags.
                 App.Placement.Orientation ah = App.Placement.Orientation.None;
