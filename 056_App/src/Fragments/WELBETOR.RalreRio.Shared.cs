@@ -102,7 +102,7 @@ namespace Fragments
             if (t)
             {
                 z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w) });
-                // Worked example for a present agz corner with aGW, k=10, l=20, m=2: (10,0),
+                // Worked example for a present agz corner with AxisX1, k=10, l=20, m=2: (10,0),
                 // (10,18), (10,20) with Offset -2 and tag Zx, (8,20) with Offset -2, then (0,20).
                 // The list is then reversed because t and u are both true.
                 if (q == App.Placement.CornerKind.AxisX1 || q == App.Placement.CornerKind.AxisX2)
@@ -118,7 +118,7 @@ namespace Fragments
                         aa.Offset = -m;
                     }
                     z.Add(aa);
-                    // aGw adds one more point past the depth (w + y*(l+m)), so both the inbound
+                    // AxisX2 adds one more point past the depth (w + y*(l+m)), so both the inbound
                     // and the outbound segments around the tagged point are rounded.
                     if (q == App.Placement.CornerKind.AxisX2)
                     {
