@@ -541,12 +541,12 @@ namespace Fragments
             else
             {
                 Fragment3D fragment3D = placer.SourceOperation as Fragment3D;
-                int num = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey047, false);
-                int num2 = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey048, false);
-                int num3 = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey066, false);
-                int num4 = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey067, false);
-                double num5 = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey003, false, Array.Empty<string>());
-                double num6 = AttributeChecker.ReadValue(fragment3D, FragmentHelper.LookupKey004, false, Array.Empty<string>());
+                int num = AttributeChecker.GetInteger(fragment3D, FragmentHelper.LookupKey047, false);
+                int num2 = AttributeChecker.GetInteger(fragment3D, FragmentHelper.LookupKey048, false);
+                int num3 = AttributeChecker.GetInteger(fragment3D, FragmentHelper.LookupKey066, false);
+                int num4 = AttributeChecker.GetInteger(fragment3D, FragmentHelper.LookupKey067, false);
+                double num5 = AttributeChecker.GetVariableValue(fragment3D, FragmentHelper.LookupKey003, false, Array.Empty<string>());
+                double num6 = AttributeChecker.GetVariableValue(fragment3D, FragmentHelper.LookupKey004, false, Array.Empty<string>());
                 // A flag value of 1 in any of the four integer attributes, or a rotation in either
                 // angle attribute that is not 0, 90, -90, 180 or 270 degrees, rejects the part
                 // before any projection is built. A value of 45.0 fails the test, while 270.0

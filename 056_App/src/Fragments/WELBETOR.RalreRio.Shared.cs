@@ -368,19 +368,19 @@ namespace Fragments
                 n = Localization2.ResourceStrings.LookupString4235();
             }
             App.Placement.ElementData o = new App.Placement.ElementData();
-            o.anchor = (App.Placement.EdgeType)global::a.AttributeChecker.A(m, Localization2.ResourceStrings.LookupString4236() + n, true);
+            o.anchor = (App.Placement.EdgeType)global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.LookupString4236() + n, true);
             // An anchor of 0 is treated as "no feature at this end". That is why none of the other
             // attributes are read for it.
             if (o.anchor == 0)
             {
                 return null;
             }
-            o.width = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.Hi() + n, true);
-            o.offsetX = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.Ka() + n + Localization2.ResourceStrings.LookupString4237(), true);
-            o.offsetY = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.Ka() + n + Localization2.ResourceStrings.LookupString4238(), true);
-            o.spacing = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.PY() + n, true);
-            o.margin = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.jb() + n, true);
-            o.height = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.aIa() + n, true);
+            o.width = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.Hi() + n, true);
+            o.offsetX = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.Ka() + n + Localization2.ResourceStrings.LookupString4237(), true);
+            o.offsetY = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.Ka() + n + Localization2.ResourceStrings.LookupString4238(), true);
+            o.spacing = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.PY() + n, true);
+            o.margin = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.jb() + n, true);
+            o.height = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.aIa() + n, true);
             return o;
         }
         /// <summary>
