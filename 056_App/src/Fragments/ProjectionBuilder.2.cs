@@ -74,7 +74,7 @@ namespace Fragments {
         private IList<ProfileSpec> BuildOutlineDimensions(ContourItem item, DimensionContext context, BrPair bounds, List<OutlinePair> primaryPairs, List<OutlinePair> secondaryPairs)
         {
             List<ProfileSpec> list = new List<ProfileSpec>();
-            ProfileSegment segment = item.C().ElementAt(0).a();
+            ProfileSegment segment = item.C().ElementAt(0).GetSegment();
             ArcSegment arcSegment = segment as ArcSegment;
             if (arcSegment != null)
             {
@@ -456,7 +456,7 @@ namespace Fragments {
             {
                 for (int i = 0; i < items.Count(); i++)
                 {
-                    ProfileSegment segment = items.ElementAt(i).a();
+                    ProfileSegment segment = items.ElementAt(i).GetSegment();
                     if (segment != null)
                     {
                         if (segment as LineSegment != null)
@@ -468,7 +468,7 @@ namespace Fragments {
                         if (segment as ArcSegment != null)
                         {
                             ProfileSegment previous =
-                                i > 0 ? items.ElementAt(i - 1).a() : items.Last() as ProfileSegment;
+                                i > 0 ? items.ElementAt(i - 1).GetSegment() : items.Last() as ProfileSegment;
                             list.AddRange(this.SplitArcSegment(segment as ArcSegment, previous));
                             continue;
                         }
