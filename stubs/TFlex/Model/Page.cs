@@ -24,5 +24,7 @@ namespace TFlex.Model
         {
             PageType = pageType;
         }
+
+        public double Scale { get; set; } = 1.0;
     }
 }
