@@ -10,5 +10,11 @@ namespace TFlex.Model
         }
 
         public bool Hidden { get; set; }
+
+        public bool Frozen { get; set; }
+
+        public bool VisibleOnlyOnFragment { get; set; }
+
+        public bool Screen { get; set; }
     }
 }

@@ -26,5 +26,9 @@ namespace TFlex.Model
         }
 
         public double Scale { get; set; } = 1.0;
+
+        public bool IsSelectedForPrinting { get; set; }
+
+        public bool IsSelectedForExporting { get; set; }
     }
 }

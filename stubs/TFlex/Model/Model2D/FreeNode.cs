@@ -14,5 +14,11 @@ namespace TFlex.Model.Model2D
         public Parameter Y { get; set; }
 
         public override TFlex.Drawing.Point Position => new TFlex.Drawing.Point(X.Value, Y.Value);
+
+        public FreeNode(Document document) : this(document, 0.0, 0.0)
+        {
+        }
+
+        public Layer Layer { get; set; }
     }
 }
