@@ -194,14 +194,14 @@ namespace Fragments
 
         private App.Placement.CornerKind ClassifyLeftEdge(App.Placement.ElementData k)
         {
-            // Left-end classification: anchors ags and agT give AxisX1, agr and agS give AxisX2, and
+            // Left-end classification: anchors PositiveNegativeAlt and EqualLegs give AxisX1, NegativePositiveAlt and PositiveNegative give AxisX2, and
             // every other anchor, including one that was never set, falls back to Self.
             App.Placement.CornerKind l = App.Placement.CornerKind.Self;
-            if (k.anchor == App.Placement.EdgeType.ags || k.anchor == App.Placement.EdgeType.agT)
+            if (k.anchor == App.Placement.EdgeType.PositiveNegativeAlt || k.anchor == App.Placement.EdgeType.EqualLegs)
             {
                 l = App.Placement.CornerKind.AxisX1;
             }
-            else if (k.anchor == App.Placement.EdgeType.agr || k.anchor == App.Placement.EdgeType.agS)
+            else if (k.anchor == App.Placement.EdgeType.NegativePositiveAlt || k.anchor == App.Placement.EdgeType.PositiveNegative)
             {
                 l = App.Placement.CornerKind.AxisX2;
             }
@@ -210,15 +210,15 @@ namespace Fragments
 
         private App.Placement.CornerKind ClassifyRightEdge(App.Placement.ElementData k)
         {
-            // Right-end classification uses a different anchor set: agT and agt give AxisX1, agS and
-            // agU give AxisX2, anything else gives Self. agT and agS are the two anchors that count at
+            // Right-end classification uses a different anchor set: EqualLegs and EqualLegsAlt give AxisX1, PositiveNegative and
+            // ArbitraryAngle give AxisX2, anything else gives Self. EqualLegs and PositiveNegative are the two anchors that count at
             // both ends.
             App.Placement.CornerKind l = App.Placement.CornerKind.Self;
-            if (k.anchor == App.Placement.EdgeType.agT || k.anchor == App.Placement.EdgeType.agt)
+            if (k.anchor == App.Placement.EdgeType.EqualLegs || k.anchor == App.Placement.EdgeType.EqualLegsAlt)
             {
                 l = App.Placement.CornerKind.AxisX1;
             }
-            else if (k.anchor == App.Placement.EdgeType.agS || k.anchor == App.Placement.EdgeType.agU)
+            else if (k.anchor == App.Placement.EdgeType.PositiveNegative || k.anchor == App.Placement.EdgeType.ArbitraryAngle)
             {
                 l = App.Placement.CornerKind.AxisX2;
             }
@@ -232,22 +232,22 @@ namespace Fragments
             // the second end sets aHa and aHA from the same anchor groups.
             if (m)
             {
-                if (l.anchor == App.Placement.EdgeType.agr || l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.ags || l.anchor == App.Placement.EdgeType.agT)
+                if (l.anchor == App.Placement.EdgeType.NegativePositiveAlt || l.anchor == App.Placement.EdgeType.PositiveNegative || l.anchor == App.Placement.EdgeType.PositiveNegativeAlt || l.anchor == App.Placement.EdgeType.EqualLegs)
                 {
                     k |= App.Placement.Orientation.Top;
                 }
-                if (l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.agT || l.anchor == App.Placement.EdgeType.agt || l.anchor == App.Placement.EdgeType.agU)
+                if (l.anchor == App.Placement.EdgeType.PositiveNegative || l.anchor == App.Placement.EdgeType.EqualLegs || l.anchor == App.Placement.EdgeType.EqualLegsAlt || l.anchor == App.Placement.EdgeType.ArbitraryAngle)
                 {
                     k |= App.Placement.Orientation.Left;
                 }
             }
             else
             {
-                if (l.anchor == App.Placement.EdgeType.agr || l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.ags || l.anchor == App.Placement.EdgeType.agT)
+                if (l.anchor == App.Placement.EdgeType.NegativePositiveAlt || l.anchor == App.Placement.EdgeType.PositiveNegative || l.anchor == App.Placement.EdgeType.PositiveNegativeAlt || l.anchor == App.Placement.EdgeType.EqualLegs)
                 {
                     k |= App.Placement.Orientation.Right;
                 }
-                if (l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.agT || l.anchor == App.Placement.EdgeType.agt || l.anchor == App.Placement.EdgeType.agU)
+                if (l.anchor == App.Placement.EdgeType.PositiveNegative || l.anchor == App.Placement.EdgeType.EqualLegs || l.anchor == App.Placement.EdgeType.EqualLegsAlt || l.anchor == App.Placement.EdgeType.ArbitraryAngle)
                 {
                     k |= App.Placement.Orientation.Bottom;
                 }
