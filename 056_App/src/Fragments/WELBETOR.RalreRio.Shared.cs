@@ -102,10 +102,10 @@ namespace Fragments
             if (t)
             {
                 z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w) });
-                // Worked example for a present agz corner with aGW, k=10, l=20, m=2: (10,0),
+                // Worked example for a present agz corner with AxisX1, k=10, l=20, m=2: (10,0),
                 // (10,18), (10,20) with Offset -2 and tag Zx, (8,20) with Offset -2, then (0,20).
                 // The list is then reversed because t and u are both true.
-                if (q == App.Placement.CornerKind.aGW || q == App.Placement.CornerKind.aGw)
+                if (q == App.Placement.CornerKind.AxisX1 || q == App.Placement.CornerKind.AxisX2)
                 {
                     App.Placement.ProfileSpec aa = new App.Placement.ProfileSpec();
                     aa.Position = new Geometry.Point2D(v + x * k, w + y * l - y * m);
@@ -118,9 +118,9 @@ namespace Fragments
                         aa.Offset = -m;
                     }
                     z.Add(aa);
-                    // aGw adds one more point past the depth (w + y*(l+m)), so both the inbound
+                    // AxisX2 adds one more point past the depth (w + y*(l+m)), so both the inbound
                     // and the outbound segments around the tagged point are rounded.
-                    if (q == App.Placement.CornerKind.aGw)
+                    if (q == App.Placement.CornerKind.AxisX2)
                     {
                         z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l), Offset = -m, Tag = Localization2.ResourceStrings.Xv() });
                         z.Add(new App.Placement.ProfileSpec() { Position = new Geometry.Point2D(v + x * k, w + y * l + y * m), Offset = -m });
@@ -194,33 +194,33 @@ namespace Fragments
 
         private App.Placement.CornerKind ClassifyLeftEdge(App.Placement.ElementData k)
         {
-            // Left-end classification: anchors ags and agT give aGW, agr and agS give aGw, and
-            // every other anchor, including one that was never set, falls back to aGv.
-            App.Placement.CornerKind l = App.Placement.CornerKind.aGv;
-            if (k.anchor == App.Placement.EdgeType.ags || k.anchor == App.Placement.EdgeType.agT)
+            // Left-end classification: anchors PositiveNegativeAlt and EqualLegs give AxisX1, NegativePositiveAlt and PositiveNegative give AxisX2, and
+            // every other anchor, including one that was never set, falls back to Self.
+            App.Placement.CornerKind l = App.Placement.CornerKind.Self;
+            if (k.anchor == App.Placement.EdgeType.PositiveNegativeAlt || k.anchor == App.Placement.EdgeType.EqualLegs)
             {
-                l = App.Placement.CornerKind.aGW;
+                l = App.Placement.CornerKind.AxisX1;
             }
-            else if (k.anchor == App.Placement.EdgeType.agr || k.anchor == App.Placement.EdgeType.agS)
+            else if (k.anchor == App.Placement.EdgeType.NegativePositiveAlt || k.anchor == App.Placement.EdgeType.PositiveNegative)
             {
-                l = App.Placement.CornerKind.aGw;
+                l = App.Placement.CornerKind.AxisX2;
             }
             return l;
         }
 
         private App.Placement.CornerKind ClassifyRightEdge(App.Placement.ElementData k)
         {
-            // Right-end classification uses a different anchor set: agT and agt give aGW, agS and
-            // agU give aGw, anything else gives aGv. agT and agS are the two anchors that count at
+            // Right-end classification uses a different anchor set: EqualLegs and EqualLegsAlt give AxisX1, PositiveNegative and
+            // ArbitraryAngle give AxisX2, anything else gives Self. EqualLegs and PositiveNegative are the two anchors that count at
             // both ends.
-            App.Placement.CornerKind l = App.Placement.CornerKind.aGv;
-            if (k.anchor == App.Placement.EdgeType.agT || k.anchor == App.Placement.EdgeType.agt)
+            App.Placement.CornerKind l = App.Placement.CornerKind.Self;
+            if (k.anchor == App.Placement.EdgeType.EqualLegs || k.anchor == App.Placement.EdgeType.EqualLegsAlt)
             {
-                l = App.Placement.CornerKind.aGW;
+                l = App.Placement.CornerKind.AxisX1;
             }
-            else if (k.anchor == App.Placement.EdgeType.agS || k.anchor == App.Placement.EdgeType.agU)
+            else if (k.anchor == App.Placement.EdgeType.PositiveNegative || k.anchor == App.Placement.EdgeType.ArbitraryAngle)
             {
-                l = App.Placement.CornerKind.aGw;
+                l = App.Placement.CornerKind.AxisX2;
             }
             return l;
         }
@@ -232,22 +232,22 @@ namespace Fragments
             // the second end sets aHa and aHA from the same anchor groups.
             if (m)
             {
-                if (l.anchor == App.Placement.EdgeType.agr || l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.ags || l.anchor == App.Placement.EdgeType.agT)
+                if (l.anchor == App.Placement.EdgeType.NegativePositiveAlt || l.anchor == App.Placement.EdgeType.PositiveNegative || l.anchor == App.Placement.EdgeType.PositiveNegativeAlt || l.anchor == App.Placement.EdgeType.EqualLegs)
                 {
                     k |= App.Placement.Orientation.Top;
                 }
-                if (l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.agT || l.anchor == App.Placement.EdgeType.agt || l.anchor == App.Placement.EdgeType.agU)
+                if (l.anchor == App.Placement.EdgeType.PositiveNegative || l.anchor == App.Placement.EdgeType.EqualLegs || l.anchor == App.Placement.EdgeType.EqualLegsAlt || l.anchor == App.Placement.EdgeType.ArbitraryAngle)
                 {
                     k |= App.Placement.Orientation.Left;
                 }
             }
             else
             {
-                if (l.anchor == App.Placement.EdgeType.agr || l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.ags || l.anchor == App.Placement.EdgeType.agT)
+                if (l.anchor == App.Placement.EdgeType.NegativePositiveAlt || l.anchor == App.Placement.EdgeType.PositiveNegative || l.anchor == App.Placement.EdgeType.PositiveNegativeAlt || l.anchor == App.Placement.EdgeType.EqualLegs)
                 {
                     k |= App.Placement.Orientation.Right;
                 }
-                if (l.anchor == App.Placement.EdgeType.agS || l.anchor == App.Placement.EdgeType.agT || l.anchor == App.Placement.EdgeType.agt || l.anchor == App.Placement.EdgeType.agU)
+                if (l.anchor == App.Placement.EdgeType.PositiveNegative || l.anchor == App.Placement.EdgeType.EqualLegs || l.anchor == App.Placement.EdgeType.EqualLegsAlt || l.anchor == App.Placement.EdgeType.ArbitraryAngle)
                 {
                     k |= App.Placement.Orientation.Bottom;
                 }
@@ -300,10 +300,10 @@ namespace Fragments
                 double ab = 0d;
                 double ac = 0d;
                 
-                App.Placement.CornerKind ad = App.Placement.CornerKind.aGv;
-                App.Placement.CornerKind ae = App.Placement.CornerKind.aGv;
-                App.Placement.CornerKind af = App.Placement.CornerKind.aGv;
-                App.Placement.CornerKind ag = App.Placement.CornerKind.aGv;
+                App.Placement.CornerKind ad = App.Placement.CornerKind.Self;
+                App.Placement.CornerKind ae = App.Placement.CornerKind.Self;
+                App.Placement.CornerKind af = App.Placement.CornerKind.Self;
+                App.Placement.CornerKind ag = App.Placement.CornerKind.Self;
                 // agZ is the neutral starting value that AddEdgeFlags OR-s into, so it has to stay
                 // free of the side flags.
                 App.Placement.Orientation ah = App.Placement.Orientation.None;
@@ -368,19 +368,19 @@ namespace Fragments
                 n = Localization2.ResourceStrings.LookupString4235();
             }
             App.Placement.ElementData o = new App.Placement.ElementData();
-            o.anchor = (App.Placement.EdgeType)global::a.AttributeChecker.A(m, Localization2.ResourceStrings.LookupString4236() + n, true);
+            o.anchor = (App.Placement.EdgeType)global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.LookupString4236() + n, true);
             // An anchor of 0 is treated as "no feature at this end". That is why none of the other
             // attributes are read for it.
             if (o.anchor == 0)
             {
                 return null;
             }
-            o.width = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.Hi() + n, true);
-            o.offsetX = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.Ka() + n + Localization2.ResourceStrings.LookupString4237(), true);
-            o.offsetY = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.Ka() + n + Localization2.ResourceStrings.LookupString4238(), true);
-            o.spacing = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.PY() + n, true);
-            o.margin = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.jb() + n, true);
-            o.height = global::a.AttributeChecker.A(m, Localization2.ResourceStrings.aIa() + n, true);
+            o.width = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.Hi() + n, true);
+            o.offsetX = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.Ka() + n + Localization2.ResourceStrings.LookupString4237(), true);
+            o.offsetY = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.Ka() + n + Localization2.ResourceStrings.LookupString4238(), true);
+            o.spacing = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.PY() + n, true);
+            o.margin = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.jb() + n, true);
+            o.height = global::a.AttributeChecker.GetVariableValue(m, Localization2.ResourceStrings.aIa() + n, true);
             return o;
         }
         /// <summary>
@@ -576,7 +576,7 @@ namespace Fragments
             {
                 return m;
             }
-            if (n == App.Placement.DimensionKind.aGm || n == App.Placement.DimensionKind.aGN || n == App.Placement.DimensionKind.aGP || n == App.Placement.DimensionKind.aGM)
+            if (n == App.Placement.DimensionKind.RoundTube || n == App.Placement.DimensionKind.RectangularTube || n == App.Placement.DimensionKind.ProfileSO || n == App.Placement.DimensionKind.Tee)
             {
                 return l;
             }

@@ -24,5 +24,11 @@ namespace TFlex.Model
         {
             PageType = pageType;
         }
+
+        public double Scale { get; set; } = 1.0;
+
+        public bool IsSelectedForPrinting { get; set; }
+
+        public bool IsSelectedForExporting { get; set; }
     }
 }
