@@ -544,7 +544,7 @@ namespace App.Config
 							SketchFace startContact = ProfileFrame.BuildContact(binding.GetAnchor(), first.EndElement.GetAnchor());
 							if (startContact != null)
 							{
-								startPoint = new Point3D(startContact.PrimaryFrame.a());
+								startPoint = new Point3D(startContact.PrimaryFrame.Origin);
 							}
 						}
 						else if (first.EndNode != null)
@@ -556,7 +556,7 @@ namespace App.Config
 							SketchFace endContact = ProfileFrame.BuildContact(binding.GetAnchor(), last.StartElement.GetAnchor());
 							if (endContact != null)
 							{
-								endPoint = new Point3D(endContact.PrimaryFrame.a());
+								endPoint = new Point3D(endContact.PrimaryFrame.Origin);
 							}
 						}
 						else if (last.StartNode != null)
@@ -716,7 +716,7 @@ namespace App.Config
 						}
 						if (farSurfacePoint != null && farSurfacePoint.Surface.Owner is TopolReference)
 						{
-							Fragment3D createdFragment = fragment.CreateFragment(document, originNode, farSurfacePoint, true, ResourceStrings.CachedText004, false, ResourceStrings.CachedText004);
+							Fragment3D createdFragment = fragment.CreateFragment(document, originNode, farSurfacePoint, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 							if (createdFragment != null)
 							{
 								// FragmentBase.Delete is followed by Regenerate and ApplyChanges
@@ -740,7 +740,7 @@ namespace App.Config
 						}
 						else if (farNode != null && farNode is CoordinateNode3D && farPlane != null)
 						{
-							Fragment3D planeFragment = fragment.CreateFragment(document, originNode, farNode, true, ResourceStrings.CachedText004, false, ResourceStrings.CachedText004);
+							Fragment3D planeFragment = fragment.CreateFragment(document, originNode, farNode, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 							if (planeFragment != null)
 							{
 								FragmentBase.Delete(planeFragment);
@@ -759,7 +759,7 @@ namespace App.Config
 							SketchFace startContact = ProfileFrame.BuildContact(binding.GetAnchor(), first.EndElement.GetAnchor());
 							if (startContact != null)
 							{
-								startPoint = new Point3D(startContact.PrimaryFrame.a());
+								startPoint = new Point3D(startContact.PrimaryFrame.Origin);
 							}
 						}
 						else
@@ -771,7 +771,7 @@ namespace App.Config
 							SketchFace endContact = ProfileFrame.BuildContact(binding.GetAnchor(), last.StartElement.GetAnchor());
 							if (endContact != null)
 							{
-								endPoint = new Point3D(endContact.PrimaryFrame.a());
+								endPoint = new Point3D(endContact.PrimaryFrame.Origin);
 							}
 						}
 						else
@@ -843,11 +843,11 @@ namespace App.Config
 								if (contact != null)
 								{
 									CoordinateNode3D contactNode = new CoordinateNode3D(document);
-									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.GetUnitToMeter(document));
-									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.GetUnitToMeter(document));
-									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.GetUnitToMeter(document));
+									contactNode.X = new Parameter(contact.PrimaryFrame.Origin.X / UnitScale.GetUnitToMeter(document));
+									contactNode.Y = new Parameter(contact.PrimaryFrame.Origin.Y / UnitScale.GetUnitToMeter(document));
+									contactNode.Z = new Parameter(contact.PrimaryFrame.Origin.Z / UnitScale.GetUnitToMeter(document));
 									contactNode.Regenerate(false);
-									Fragment3D bridgeFragment = fragment.CreateFragment(document, endSegment.EndNode, contactNode, true, ResourceStrings.CachedText004, false, ResourceStrings.CachedText004);
+									Fragment3D bridgeFragment = fragment.CreateFragment(document, endSegment.EndNode, contactNode, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 									if (bridgeFragment != null)
 									{
 										FragmentBase.Delete(bridgeFragment);
@@ -875,7 +875,7 @@ namespace App.Config
 						// model face is then projected onto that face.
 						if (item.StartNode != null && item.EndNode != null)
 						{
-							Fragment3D bridge = fragment.CreateFragment(document, item.StartNode, item.EndNode, true, ResourceStrings.CachedText004, false, ResourceStrings.CachedText004);
+							Fragment3D bridge = fragment.CreateFragment(document, item.StartNode, item.EndNode, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 							if (bridge != null)
 							{
 								FragmentBase.Delete(bridge);
@@ -932,9 +932,9 @@ namespace App.Config
 								if (contact != null)
 								{
 									CoordinateNode3D contactNode = new CoordinateNode3D(document);
-									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.GetUnitToMeter(document));
-									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.GetUnitToMeter(document));
-									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.GetUnitToMeter(document));
+									contactNode.X = new Parameter(contact.PrimaryFrame.Origin.X / UnitScale.GetUnitToMeter(document));
+									contactNode.Y = new Parameter(contact.PrimaryFrame.Origin.Y / UnitScale.GetUnitToMeter(document));
+									contactNode.Z = new Parameter(contact.PrimaryFrame.Origin.Z / UnitScale.GetUnitToMeter(document));
 									contactNode.Regenerate(false);
 									startNode = contactNode;
 								}
@@ -952,9 +952,9 @@ namespace App.Config
 								if (contact != null)
 								{
 									CoordinateNode3D contactNode = new CoordinateNode3D(document);
-									contactNode.X = new Parameter(contact.PrimaryFrame.a().X / UnitScale.GetUnitToMeter(document));
-									contactNode.Y = new Parameter(contact.PrimaryFrame.a().Y / UnitScale.GetUnitToMeter(document));
-									contactNode.Z = new Parameter(contact.PrimaryFrame.a().Z / UnitScale.GetUnitToMeter(document));
+									contactNode.X = new Parameter(contact.PrimaryFrame.Origin.X / UnitScale.GetUnitToMeter(document));
+									contactNode.Y = new Parameter(contact.PrimaryFrame.Origin.Y / UnitScale.GetUnitToMeter(document));
+									contactNode.Z = new Parameter(contact.PrimaryFrame.Origin.Z / UnitScale.GetUnitToMeter(document));
 									contactNode.Regenerate(false);
 									endNode = contactNode;
 								}
@@ -967,7 +967,7 @@ namespace App.Config
 							{
 								continue;
 							}
-							Fragment3D bridge = fragment.CreateFragment(document, startNode, endNode, true, ResourceStrings.CachedText004, false, ResourceStrings.CachedText004);
+							Fragment3D bridge = fragment.CreateFragment(document, startNode, endNode, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 							FragmentBinding bridgeBinding = null;
 							if (bridge != null)
 							{
@@ -1048,7 +1048,7 @@ namespace App.Config
 			{
 				if (fragment == null)
 				{
-					fragment = FragmentBase.CreateFromFragment(binding.GetAnchor().Context.Fragment, context, ResourceStrings.CachedText004);
+					fragment = FragmentBase.CreateFromFragment(binding.GetAnchor().Context.Fragment, context, ResourceStrings.CachedText004());
 				}
 				if (fragment != null)
 				{
