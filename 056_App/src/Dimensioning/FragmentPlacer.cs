@@ -74,18 +74,18 @@ namespace Dimensioning
 			// Rebinding at the anchor's own origin puts the binding at the member's frame rather
 			// than at the fragment's target LCS; the second Create depends on the anchor returned
 			// by the first.
-			this.binding = FragmentBinding.Create(this.fragment, new Point3D(this.binding.GetAnchor().Context.E().Geometry.Origin));
+			this.binding = FragmentBinding.Create(this.fragment, new Point3D(this.binding.GetAnchor().Context.SecondLcs.Geometry.Origin));
 			this.frame = this.binding.GetAnchor();
 			// Both end systems are needed to get the member's length and axis; if either is
 			// missing, Rebuild stops and length, direction, edge curves and axis curve keep their
 			// earlier values, or stay unset on first build.
-			if (this.frame.Context.F() == null || this.frame.Context.f() == null)
+			if (this.frame.Context.StartLcs == null || this.frame.Context.EndLcs == null)
 			{
 				return;
 			}
-			this.length = this.frame.Context.F().Geometry.Origin.Distance(this.frame.Context.f().Geometry.Origin);
-			this.direction = this.frame.Context.f().Geometry.Origin - this.frame.Context.F().Geometry.Origin;
-			this.center = this.frame.Context.F().Geometry.Origin + this.direction / 2.0;
+			this.length = this.frame.Context.StartLcs.Geometry.Origin.Distance(this.frame.Context.EndLcs.Geometry.Origin);
+			this.direction = this.frame.Context.EndLcs.Geometry.Origin - this.frame.Context.StartLcs.Geometry.Origin;
+			this.center = this.frame.Context.StartLcs.Geometry.Origin + this.direction / 2.0;
 			// The stored direction points from the f end back to the F end. The center was
 			// computed before the flip, so it is still the midpoint: with F at 0 and f at 1000 on
 			// X, center is 500 and direction is -X.
@@ -96,14 +96,14 @@ namespace Dimensioning
 			{
 				Axis[] axes = new Axis[]
 				{
-					new Axis(this.frame.ContourEdges[0].C().Origin, this.direction),
-					new Axis(this.frame.ContourEdges[1].C().Origin, this.direction),
-					new Axis(this.frame.ContourEdges[2].C().Origin, this.direction),
-					new Axis(this.frame.ContourEdges[3].C().Origin, this.direction),
-					new Axis(this.frame.ContourEdges[0].A(), this.direction),
-					new Axis(this.frame.ContourEdges[1].A(), this.direction),
-					new Axis(this.frame.ContourEdges[2].A(), this.direction),
-					new Axis(this.frame.ContourEdges[3].A(), this.direction)
+					new Axis(this.frame.ContourEdges[0].Plane().Origin, this.direction),
+					new Axis(this.frame.ContourEdges[1].Plane().Origin, this.direction),
+					new Axis(this.frame.ContourEdges[2].Plane().Origin, this.direction),
+					new Axis(this.frame.ContourEdges[3].Plane().Origin, this.direction),
+					new Axis(this.frame.ContourEdges[0].Center(), this.direction),
+					new Axis(this.frame.ContourEdges[1].Center(), this.direction),
+					new Axis(this.frame.ContourEdges[2].Center(), this.direction),
+					new Axis(this.frame.ContourEdges[3].Center(), this.direction)
 				};
 				this.edgeCurves = new LineCurve[8];
 				foreach (Axis axis in axes)
@@ -188,8 +188,8 @@ namespace Dimensioning
 
 		private void AddCutoutSection(List<PlaneSection> sections, Operation operation, SketchFace contact)
 		{
-			Plane startPlane = new Plane(contact.StartEdge.C());
-			Plane endPlane = new Plane(contact.ExtraEdge.C());
+			Plane startPlane = new Plane(contact.StartEdge.Plane());
+			Plane endPlane = new Plane(contact.ExtraEdge.Plane());
 			Point3D startPoint = startPlane.LineIntersection(new Axis(this.axisCurve.Line));
 			Point3D endPoint = endPlane.LineIntersection(new Axis(this.axisCurve.Line));
 			double startParameter = this.axisCurve.Parameterize(startPoint);
@@ -336,19 +336,19 @@ namespace Dimensioning
 		{
 			// The intersection is tested against a line from the F origin along f's X direction,
 			// not along the member's axis curve.
-			LineCurve baseLine = new LineCurve(new Axis(this.binding.GetAnchor().Context.F().Geometry.Origin, this.binding.GetAnchor().Context.f().Geometry.DirectionX));
+			LineCurve baseLine = new LineCurve(new Axis(this.binding.GetAnchor().Context.StartLcs.Geometry.Origin, this.binding.GetAnchor().Context.EndLcs.Geometry.DirectionX));
 			Point3D hit = plane.LineIntersection(new Axis(baseLine.Line));
 			if (hit == null)
 			{
 				return;
 			}
-			double span = this.binding.GetAnchor().Context.F().Geometry.Origin.Distance(this.binding.GetAnchor().Context.f().Geometry.Origin);
-			BaseDirection spanDirection = this.binding.GetAnchor().Context.f().Geometry.Origin - this.binding.GetAnchor().Context.F().Geometry.Origin;
-			BaseDirection hitDirection = hit - this.binding.GetAnchor().Context.F().Geometry.Origin;
+			double span = this.binding.GetAnchor().Context.StartLcs.Geometry.Origin.Distance(this.binding.GetAnchor().Context.EndLcs.Geometry.Origin);
+			BaseDirection spanDirection = this.binding.GetAnchor().Context.EndLcs.Geometry.Origin - this.binding.GetAnchor().Context.StartLcs.Geometry.Origin;
+			BaseDirection hitDirection = hit - this.binding.GetAnchor().Context.StartLcs.Geometry.Origin;
 			double alignment = spanDirection.NormalizedVector() * hitDirection.NormalizedVector();
 			// The plane only counts if the hit lies on the F-to-f side (cosine within 0.001 of 1)
 			// and nearer to F than the member length, so planes outside the member are ignored.
-			if (1.0 - alignment < 0.001 && hit.Distance(this.binding.GetAnchor().Context.F().Geometry.Origin) < span)
+			if (1.0 - alignment < 0.001 && hit.Distance(this.binding.GetAnchor().Context.StartLcs.Geometry.Origin) < span)
 			{
 				double orientation = plane.Normal * this.direction;
 				// Rounding to 5 places makes a plane parallel to the member produce 0, and such a
@@ -404,7 +404,7 @@ namespace Dimensioning
 					// member start to first cut, the gap between each cut and the next, and the
 					// last cut to member end, giving section count plus one dimensions.
 					sections.Sort((first, second) => first.Parameter.CompareTo(second.Parameter));
-					CoordinateSystem coordinateSystem = new CoordinateSystem(this.binding.GetAnchor().Context.d());
+					CoordinateSystem coordinateSystem = new CoordinateSystem(this.binding.GetAnchor().Context.MainLcs);
 					coordinateSystem.RebuildPlanesAndAxes();
 					FragmentBase source = FragmentBase.CreateFromFragment(this.fragment, this.context, ResourceStrings.CachedText004());
 					AngularDimension dimension = new AngularDimension(source, coordinateSystem);
