@@ -268,7 +268,7 @@ namespace Fragments
 			// With a start point the origin is that point as handled by the end sample; without
 			// one the end sample's own C() value is used.
 			if (startPoint != null) {
-				Origin(EndSample().A(startPoint));
+				Origin(EndSample().Project(startPoint));
 			} else {
 				Origin(EndSample().C());
 			}
@@ -459,7 +459,7 @@ namespace Fragments
 				var points = sample.IntersectPlane(plane);
 				// Only the first intersection of each plane is taken into account.
 				if (points != null && points.Length > 0) {
-					var distance = sample.a((BasePoint3D)points[0]);
+					var distance = sample.ParameterAt((BasePoint3D)points[0]);
 					// Plain keeps planes at a non-negative signed distance, Reinforced those at a
 					// non-positive one, and Sealed takes either side by absolute distance. The
 					// nearest wins; on a tie the first plane seen is kept.
@@ -577,7 +577,7 @@ namespace Fragments
 			foreach (CurvePoint point in ((Axis2)circle).IntersectPlane(plane)) {
 				// Point intersections are skipped.
 				if (point.B() != EdgeSide.Point) {
-					var angle = ((Axis2)circle).a(point.Point);
+					var angle = ((Axis2)circle).ParameterAt(point.Point);
 					// Wraps negative angles into the positive range, e.g. -pi/2 becomes 3pi/2.
 					for (; angle < 0; angle += (2 * Math.PI)) {
 					}
@@ -591,8 +591,8 @@ namespace Fragments
 			}
 			if (nearest != null) {
 				IDimensionSet parameters = new App.Fragments.ParameterSet();
-				var axis = ((Axis2)circle).A(nearest.Point);
-				var tangent = ((Axis2)circle).a(nearest.Point);
+				var axis = ((Axis2)circle).AxisAt(nearest.Point);
+				var tangent = ((Axis2)circle).NormalAt(nearest.Point);
 				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters);
 				nearest = new CurvePoint(nearest.Point, tangent, circle.Direction, axis.Direction);
 				dimension = new AngularDimension(definition, JointStyle.Plain, circle, nearest, plane);
@@ -622,7 +622,7 @@ namespace Fragments
 			}
 			foreach (CurvePoint point in ((Axis2)circle).IntersectPlane(plane)) {
 				if (point.B() != EdgeSide.Point) {
-					var angle = ((Axis2)circle).a(point.Point);
+					var angle = ((Axis2)circle).ParameterAt(point.Point);
 					for (; angle < 0; angle += (2 * Math.PI)) {
 					}
 					if (angle > 0 && bestAngle > angle) {
@@ -633,8 +633,8 @@ namespace Fragments
 			}
 			if (nearest != null) {
 				IDimensionSet parameters = new App.Fragments.ParameterSet();
-				var axis = ((Axis2)circle).A(nearest.Point);
-				var tangent = ((Axis2)circle).a(nearest.Point);
+				var axis = ((Axis2)circle).AxisAt(nearest.Point);
+				var tangent = ((Axis2)circle).NormalAt(nearest.Point);
 				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters);
 				nearest = new CurvePoint(nearest.Point, tangent, circle.Direction, axis.Direction);
 				dimension = new AngularDimension(definition, JointStyle.Reinforced, circle, nearest, plane);
