@@ -1512,11 +1512,11 @@ namespace App.Dialogs
 				// real pattern kind uses the forward side.
 				if (this.settings.GetKind() == PatternKind.None)
 				{
-					this.settings.GetInnerSettings().A(SideKind.Neutral);
+					this.settings.GetInnerSettings().SetMode(SideKind.Neutral);
 				}
 				else
 				{
-					this.settings.GetInnerSettings().A(SideKind.Forward);
+					this.settings.GetInnerSettings().SetMode(SideKind.Forward);
 				}
 				// The three count selections are read before OnModeUpdated, because that call
 				// clears and refills all three lists and resets each to its first item.
