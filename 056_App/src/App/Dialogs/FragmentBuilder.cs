@@ -984,14 +984,14 @@ namespace App.Dialogs
         }
 
         /// <summary>
-        /// Returns an item only for a zY match, which is a part the active source recognises; point
+        /// Returns an item only for a Dark match, which is a part the active source recognises; point
         /// is not used.
         /// </summary>
         public static IModelItem FindOperationResult(Operation operation, BasePoint3D point = null)
         {
             IModelItem item = null;
             Operation found = null;
-            if (TryFindFragment(operation, out found) == FragmentMatchResult.zY)
+            if (TryFindFragment(operation, out found) == FragmentMatchResult.Dark)
                 item = ActiveSource.ConvertOperationResult(operation);
             return item;
         }
@@ -1005,23 +1005,23 @@ namespace App.Dialogs
             if (operation == null)
             {
                 fragment = null;
-                return FragmentMatchResult.zw;
+                return FragmentMatchResult.None;
             }
             Operation found = operation;
-            FragmentMatchResult match = FragmentMatchResult.zw;
+            FragmentMatchResult match = FragmentMatchResult.None;
             if (ActiveSource.CanConvert(operation))
             {
-                match = FragmentMatchResult.zY;
+                match = FragmentMatchResult.Dark;
                 found = operation;
             }
-            // zw must be the default value of the enum, or this fallback would never run.
+            // None must be the default value of the enum, or this fallback would never run.
             if (match == default(FragmentMatchResult))
             {
                 ModelAttributes attributes = operation.GetAttributes();
                 // ActiveMarker must be set here, or ToString throws.
                 if (attributes != null && attributes.GetTextAttribute(ResourceStrings.afP()) == ActiveMarker.ToString())
                 {
-                    match = FragmentMatchResult.zX;
+                    match = FragmentMatchResult.White;
                     found = operation as Fragment3D;
                 }
             }
@@ -1030,7 +1030,7 @@ namespace App.Dialogs
                 global::A.ParameterValue value = AttributeFinder.GetFragmentVariableValue(operation as Fragment3D, ResourceStrings.zs(), false, false, true);
                 if (value != null && value.IsText() && value.GetText() == ActiveMarker.ToString())
                 {
-                    match = FragmentMatchResult.zx;
+                    match = FragmentMatchResult.Red;
                     found = operation as Fragment3D;
                 }
             }
