@@ -131,15 +131,15 @@ namespace App.Ranges
                 double num = 0.0;
                 // Sums the first RowCount - 1 spacings, one per gap between rows; with one row or
                 // none the sum stays 0. RowValues must hold at least RowCount - 1 entries.
-                for (int i = 0; i < p.RowCount - 1; i++)
+                for (int i = 0; i < p.RowCount() - 1; i++)
                 {
-                    num += p.RowValues[i].Value;
+                    num += p.RowValues()[i].Value;
                 }
 
                 double num2 = 0.0;
-                for (int j = 0; j < p.ColumnCount - 1; j++)
+                for (int j = 0; j < p.ColumnCount() - 1; j++)
                 {
-                    num2 += p.ColumnValues[j].Value;
+                    num2 += p.ColumnValues()[j].Value;
                 }
 
                 // Corner layout grows right and down from the origin; e.g. row spacings 20 and 30
@@ -152,15 +152,15 @@ namespace App.Ranges
             else
             {
                 double num3 = 0.0;
-                for (int k = 0; k < p.RowCount - 1; k++)
+                for (int k = 0; k < p.RowCount() - 1; k++)
                 {
-                    num3 += p.RowValues[k].Value;
+                    num3 += p.RowValues()[k].Value;
                 }
 
                 double num4 = 0.0;
-                for (int l = 0; l < p.ColumnCount - 1; l++)
+                for (int l = 0; l < p.ColumnCount() - 1; l++)
                 {
-                    num4 += p.ColumnValues[l].Value;
+                    num4 += p.ColumnValues()[l].Value;
                 }
 
                 // Centred layout; e.g. total row spacing 100 gives X from -130 to 130.
