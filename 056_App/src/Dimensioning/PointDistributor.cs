@@ -95,7 +95,7 @@ namespace Dimensioning
 
             switch (arrayType)
             {
-                case ElementData.ElementKind.aTI:
+                case ElementData.ElementKind.Third:
                     int checkCount = GetRule().Count.A();
                     // When IsSelected, both ends are pulled in by half the spacing and three are
                     // taken from the count. Items at the original interval ends are added back
@@ -202,7 +202,7 @@ namespace Dimensioning
                     }
                     else GetRule().Count.A(0d);
                     break;
-                case ElementData.ElementKind.aTh:
+                case ElementData.ElementKind.Second:
                     // For aTh the pitch is the item width plus Placement.A. Secondary treats items
                     // as having zero width.
                     double clearance = GetSpacing();
@@ -221,7 +221,7 @@ namespace Dimensioning
                     if (lineBreakStep == 0)
                         intervalsCount = 1;
 
-                    if (GetRule().Placement.c() == ElementData.PlacementSide.aTj) // Centered 
+                    if (GetRule().Placement.c() == ElementData.PlacementSide.Third) // Centered 
                     {
                         double arrayOrgSize = intervalsCount * lineBreakStep;
                         if (GetPlacement() == EntryListPanel.PanelMode.Secondary && intervalsCount > 1)
@@ -266,7 +266,7 @@ namespace Dimensioning
                         GetRule().Placement.B(px0x / 2 / _scale);
                         GetRule().Placement.A(checkLocations.Count);
                     }
-                    else if (GetRule().Placement.c() == ElementData.PlacementSide.aTJ) // Left
+                    else if (GetRule().Placement.c() == ElementData.PlacementSide.Second) // Left
                     {
                         // For Left, the first centre is half the clearance plus the left margin
                         // from Placement.B.
@@ -304,7 +304,7 @@ namespace Dimensioning
 
                         GetRule().Placement.A(checkLocations.Count);
                     }
-                    else if (GetRule().Placement.c() == ElementData.PlacementSide.aTK)  // Right
+                    else if (GetRule().Placement.c() == ElementData.PlacementSide.Fourth)  // Right
                     {
                         // Right mirrors Left from the section end. It uses margin Placement.b and
                         // writes the leftover space to Placement.a.
@@ -348,7 +348,7 @@ namespace Dimensioning
                     break;
                 // For aTH, the count is derived from the minimum distance in Range.a plus the
                 // clearance.
-                case ElementData.ElementKind.aTH:
+                case ElementData.ElementKind.First:
                     if (GetRule().IsSelected && GetPlacement() == EntryListPanel.PanelMode.Primary)
                     {
                         section = new Interval(section.Start + GetSpacing() / 2, section.End - GetSpacing() / 2);
