@@ -37,7 +37,7 @@ namespace Fragments
 		public bool WorkingDirectoryChanged;
 
 		[XmlIgnore]
-		public List<App.Dialogs.ParameterValue> FragmentVariables;
+		public List<A.ParameterValue> FragmentVariables;
 
 		[XmlIgnore]
 		public bool VariablesChanged;

@@ -50,7 +50,11 @@ namespace c
             var parameters = spread < 1e-12 ? new[] { phi } : new[] { phi - spread, phi + spread };
             var result = new List<CurvePoint>();
             foreach (double parameter in parameters)
-                result.Add(CrossingAt(parameter < 0d ? parameter + 2d * Math.PI : parameter));
+            {
+                CurvePoint crossing = CrossingAt(parameter < 0d ? parameter + 2d * Math.PI : parameter);
+                crossing.Side = parameters.Length == 1 ? EdgeSide.Point : EdgeSide.Crossing;
+                result.Add(crossing);
+            }
             return result.ToArray();
         }
     }

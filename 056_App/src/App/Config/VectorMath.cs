@@ -146,6 +146,35 @@ namespace App.Config
       return list;
     }
 
+    /// <summary>
+    /// The edge as a path of its own: a polyline through the edge's points, each a new node of the
+    /// document (model lengths divided by the document's unit factor). The nodes are auxiliary when
+    /// auxiliary is set; regenerate is passed on to the nodes' and the path's Regenerate. An edge
+    /// with fewer than two points gives no path (null).
+    /// </summary>
+    public static Path3D CreatePathFromEdge(BaseEdge edge, Document document, bool auxiliary, bool regenerate)
+    {
+      if (edge == null || document == null)
+        return (Path3D) null;
+      IList<Point3D> points = edge.GetPolyline();
+      if (points == null || points.Count < 2)
+        return (Path3D) null;
+      double factor = UnitScale.GetUnitToMeter(document);
+      PolylineSplinePath3D path = new PolylineSplinePath3D(document);
+      foreach (Point3D point in points)
+      {
+        CoordinateNode3D node = new CoordinateNode3D(document);
+        node.X = (Parameter) (point.X / factor);
+        node.Y = (Parameter) (point.Y / factor);
+        node.Z = (Parameter) (point.Z / factor);
+        node.Auxiliary = auxiliary;
+        ((ModelObject) node).Regenerate(regenerate);
+        ((GeometricArray) ((SplinePath3D) path).Points).Add((TFlex.Model.Model3D.Geometry.Geometry) ((Node3D) node).Geometry.Point);
+      }
+      ((ModelObject) path).Regenerate(regenerate);
+      return (Path3D) path;
+    }
+
     public static double Distance(BasePoint3D start, BasePoint3D end)
     {
       return Math.Sqrt(Math.Pow(end.X - start.X, 2.0) + Math.Pow(end.Y - start.Y, 2.0) + Math.Pow(end.Z - start.Z, 2.0));
@@ -1589,10 +1618,10 @@ namespace App.Config
     /// Cuts every face of the solid with the plane and maps the cuts into 2D on the target plane.
     /// When no target plane is given, the cutting plane serves as the 2D frame.
     /// </summary>
-    public static IList<Curve2> SectionCurves(Operation operation, BasePlane plane, BasePlane targetPlane)
+    public static IList<Curve2D> SectionCurves(Operation operation, BasePlane plane, BasePlane targetPlane)
     {
       if (operation == null || plane == (BasePlane) null)
-        return (IList<Curve2>) null;
+        return (IList<Curve2D>) null;
       PlaneSurface planeSurface = new PlaneSurface(plane);
       List<IntersectSurfaceData.CurveData.Intersection> intersections = new List<IntersectSurfaceData.CurveData.Intersection>();
       foreach (object body in (ModelBodies) operation.Geometry.Solid)
@@ -1611,14 +1640,14 @@ namespace App.Config
       if (basePlane == (BasePlane) null)
         basePlane = plane;
       MateSectionPlane sectionPlane = new MateSectionPlane(basePlane);
-      List<Curve2> curves = new List<Curve2>();
+      List<Curve2D> curves = new List<Curve2D>();
       UnitConverter unitConverter = new UnitConverter(((ModelObject) operation).Document);
       foreach (IntersectSurfaceData.CurveData.Intersection intersection in intersections)
       {
-        Curve2 planeCurve = sectionPlane.ToPlaneCurve(intersection.Curve, intersection.Interval, unitConverter, (ParamTolerance?) null);
+        Curve2D planeCurve = sectionPlane.SampleCurve(intersection.Curve, intersection.Interval, unitConverter, null);
         curves.Add(planeCurve);
       }
-      return (IList<Curve2>) curves;
+      return (IList<Curve2D>) curves;
     }
 
     /// <summary>

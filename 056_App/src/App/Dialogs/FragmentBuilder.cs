@@ -75,7 +75,7 @@ namespace App.Dialogs
             fragment3D.FixByFragmentLCS(lcsName, lcs);
             ApplyFragmentParameters(fragment3D, pattern, primary, style, dimensions, offset, offsetValue, secondary, path);
             fragment3D.Regenerate(false);
-            AttributeChecker.a(fragment3D);
+            AttributeChecker.Check(fragment3D);
             return new FragmentItem(fragment3D);
         }
 
@@ -127,15 +127,15 @@ namespace App.Dialogs
             // Face and side modes not listed here leave the part's own values as they are.
             switch (dimensions.FaceMode)
             {
-                case FastenerForm.zp:
+                case FastenerForm.CurrentVersion:
                     SetParameter(fragment, ResourceStrings.aFy(), 0);
                     SetParameter(fragment, ResourceStrings.aFZ(), 0);
                     break;
-                case FastenerForm.zQ:
+                case FastenerForm.AllCopies:
                     SetParameter(fragment, ResourceStrings.aFy(), 1);
                     SetParameter(fragment, ResourceStrings.aFZ(), 90);
                     break;
-                case FastenerForm.zq:
+                case FastenerForm.AllCopiesForced:
                     SetParameter(fragment, ResourceStrings.aFy(), 1);
                     SetParameter(fragment, ResourceStrings.aFZ(), 0);
                     break;
@@ -836,7 +836,7 @@ namespace App.Dialogs
                 return;
             if (settings.BuildingElementPartDesignation().GetKind() == ConnectorGroup.SS)
             {
-                SetParameter(fragment, ResourceStrings.afi(), settings.ProfileUnit());
+                SetText(fragment, ResourceStrings.afi(), settings.ProfileUnit());
                 if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO)
                 {
                     // Picks the entry numbered i, counting from 1; i must be at least 1 and no
@@ -868,22 +868,22 @@ namespace App.Dialogs
         /// </summary>
         public static string ResolveConnectorName(Fragment3D fragment)
         {
-            if (VectorMath.B(fragment, ResourceStrings.afj()) != null)
+            if (VectorMath.FindLcs(fragment, ResourceStrings.afj()) != null)
                 return ResourceStrings.afj();
-            if (VectorMath.B(fragment, ResourceStrings.afK()) != null)
+            if (VectorMath.FindLcs(fragment, ResourceStrings.afK()) != null)
                 return ResourceStrings.afK();
             return ResourceStrings.CachedText004();
         }
 
         public static string ResolveAltConnectorName(Fragment3D fragment)
         {
-            if (VectorMath.B(fragment, ResourceStrings.aAv()) != null)
+            if (VectorMath.FindLcs(fragment, ResourceStrings.aAv()) != null)
                 return ResourceStrings.aAv();
-            if (VectorMath.B(fragment, ResourceStrings.afk()) != null)
+            if (VectorMath.FindLcs(fragment, ResourceStrings.afk()) != null)
                 return ResourceStrings.afk();
-            if (VectorMath.B(fragment, ResourceStrings.afK()) != null)
+            if (VectorMath.FindLcs(fragment, ResourceStrings.afK()) != null)
                 return ResourceStrings.afK();
-            if (VectorMath.B(fragment, ResourceStrings.afj()) != null)
+            if (VectorMath.FindLcs(fragment, ResourceStrings.afj()) != null)
                 return ResourceStrings.afj();
             return ResourceStrings.CachedText004();
         }
@@ -952,14 +952,14 @@ namespace App.Dialogs
             switch (mode.GetMode())
             {
                 case ModeOption.ModeKind.Basic:
-                    return VectorMath.a(fragment, ResourceStrings.afL());
+                    return VectorMath.FindLcsList(fragment, ResourceStrings.afL());
                 case ModeOption.ModeKind.Extended:
-                    return VectorMath.a(fragment, ResourceStrings.afl());
+                    return VectorMath.FindLcsList(fragment, ResourceStrings.afl());
                 case ModeOption.ModeKind.ExtendedAlt:
-                    return VectorMath.a(fragment, ResourceStrings.afM());
+                    return VectorMath.FindLcsList(fragment, ResourceStrings.afM());
                 case ModeOption.ModeKind.Full:
                 case ModeOption.ModeKind.FullAlt:
-                    return VectorMath.a(fragment, ResourceStrings.afm());
+                    return VectorMath.FindLcsList(fragment, ResourceStrings.afm());
                 default:
                     return null;
             }
@@ -1017,7 +1017,7 @@ namespace App.Dialogs
             // None must be the default value of the enum, or this fallback would never run.
             if (match == default(FragmentMatchResult))
             {
-                ModelAttributes attributes = operation.GetAttributes();
+                Attributes attributes = operation.GetAttributes();
                 // ActiveMarker must be set here, or ToString throws.
                 if (attributes != null && attributes.GetTextAttribute(ResourceStrings.afP()) == ActiveMarker.ToString())
                 {

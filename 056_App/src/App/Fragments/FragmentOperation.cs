@@ -181,7 +181,7 @@ namespace App.Fragments
             if (flag)
             {
                 TFlex.Model.Model3D.TransformationGroup group = this.GetLcs().Transformations.AddBaseTransfGroup();
-                this.GetLcs().Transformations.SourceCSType = TFlex.Model.Model3D.TransformationLCSType.Local;
+                this.GetLcs().Transformations.SourceCSType = TFlex.Model.Model3D.TransformationLCSType.ObjecCS3;
                 group.AddRotateTransf(coordinate, new Parameter(angle));
             }
         }
@@ -394,10 +394,10 @@ namespace App.Fragments
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.LengthThreeVariable(), data.LengthThree);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.LengthFourVariable(), data.LengthFour);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.LengthFiveVariable(), data.LengthFive);
-            // In Bounded mode LengthOne is capped at LengthFive: the raw value is written first,
+            // In Circle mode LengthOne is capped at LengthFive: the raw value is written first,
             // then overwritten here. Example: LengthOne 120 and LengthFive 80 leave the fragment
             // variable at 80; the ParameterSet itself still holds 120.
-            bool limitLength = data.Mode == global::App.Placement.Alignment.Bounded && data.LengthOne.Value > data.LengthFive.Value;
+            bool limitLength = data.Mode == global::App.Placement.Alignment.Circle && data.LengthOne.Value > data.LengthFive.Value;
             if (limitLength)
             {
                 TFlexExtensions.SetParameter(fragment3D, ResourceStrings.LengthOneVariable(), data.LengthFive);
@@ -432,34 +432,34 @@ namespace App.Fragments
 
             // Written from the hole type here, but the pattern switch further down may overwrite
             // it, so this line must stay before that switch.
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleModeVariable(), new Parameter((int)data.Section.GetInnerSettings().Type));
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleModeVariable(), new Parameter((int)data.Section.GetInnerSettings().GetMode()));
 
             switch (data.Section.GetInnerSettings().GetCategory())
             {
-                // FormatA writes the same text as the X axis option, not a format-specific string.
-                case ItemFormat.FormatA:
+                // Default writes the same text as the X axis option, not a format-specific string.
+                case ItemFormat.Default:
                     TFlexExtensions.SetVariableSource(fragment3D, ResourceStrings.HoleFormatVariable(), (TextParameter)ResourceStrings.OptionXText());
                     break;
-                case ItemFormat.FormatB:
+                case ItemFormat.Compact:
                     TFlexExtensions.SetVariableSource(fragment3D, ResourceStrings.HoleFormatVariable(), (TextParameter)ResourceStrings.FormatBText());
                     break;
-                case ItemFormat.FormatC:
+                case ItemFormat.Extended:
                     TFlexExtensions.SetVariableSource(fragment3D, ResourceStrings.HoleFormatVariable(), (TextParameter)ResourceStrings.FormatCText());
                     break;
-                case ItemFormat.FormatD:
+                case ItemFormat.Full:
                     TFlexExtensions.SetVariableSource(fragment3D, ResourceStrings.HoleFormatVariable(), (TextParameter)ResourceStrings.FormatDText());
                     break;
-                case ItemFormat.FormatE:
+                case ItemFormat.Custom:
                     TFlexExtensions.SetVariableSource(fragment3D, ResourceStrings.HoleFormatVariable(), (TextParameter)ResourceStrings.FormatEText());
                     break;
             }
 
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleDiameterVariable(), data.Section.GetInnerSettings().Diameter);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleDiameterVariable(), data.Section.GetInnerSettings().GetThickness());
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleDepthVariable(), data.Section.GetInnerSettings().GetDepth());
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleWidthVariable(), data.Section.GetInnerSettings().Width);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleHeightVariable(), data.Section.GetInnerSettings().Height);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleWidthVariable(), data.Section.GetInnerSettings().GetPitch());
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleHeightVariable(), data.Section.GetInnerSettings().GetBias());
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleAngleVariable(), data.Section.GetInnerSettings().GetAngle());
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleChamferVariable(), data.Section.GetInnerSettings().Chamfer);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleChamferVariable(), data.Section.GetInnerSettings().GetClearance());
 
             switch (data.SecondAxis)
             {
@@ -526,11 +526,11 @@ namespace App.Fragments
                     break;
             }
 
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstCountVariable(), data.Section.FirstCount);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondCountVariable(), data.Section.SecondCount);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstCountVariable(), data.Section.GetColumns());
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondCountVariable(), data.Section.GetRows());
 
-            bool uniformFirst = data.Section.GetAlignment() == global::Dialogs.Alignment.Uniform;
-            // Step 1 always takes index 0. In Uniform mode every later step also takes index 0, so
+            bool uniformFirst = data.Section.GetAlignment() == global::Dimensioning.Alignment.AlignCenter;
+            // Step 1 always takes index 0. In AlignCenter (uniform) mode every later step also takes index 0, so
             // seven variables get one value; otherwise indices 0 to 6 are read, so FirstSteps must
             // then hold at least seven entries.
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep1Variable(), data.Section.GetPrimaryValues()[0]);
@@ -541,8 +541,8 @@ namespace App.Fragments
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep6Variable(), data.Section.GetPrimaryValues()[uniformFirst ? 0 : 5]);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.FirstStep7Variable(), data.Section.GetPrimaryValues()[uniformFirst ? 0 : 6]);
 
-            bool uniformSecond = data.Section.GetSecondAlignment() == global::Dialogs.Alignment.Uniform;
-            // Same rule as the first steps: Uniform copies SecondSteps[0] into all seven
+            bool uniformSecond = data.Section.GetSecondAlignment() == global::Dimensioning.Alignment.AlignCenter;
+            // Same rule as the first steps: AlignCenter copies SecondSteps[0] into all seven
             // variables, any other mode needs at least seven entries.
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep1Variable(), data.Section.GetSecondaryValues()[0]);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep2Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 1]);
@@ -552,17 +552,17 @@ namespace App.Fragments
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep6Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 5]);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.SecondStep7Variable(), data.Section.GetSecondaryValues()[uniformSecond ? 0 : 6]);
 
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.PatternAngleVariable(), data.Section.PatternAngle);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.PatternAngleVariable(), data.Section.GetLayers());
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.GapVariable(), data.Gap);
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleRadiusVariable(), data.Section.GetInnerSettings().GetRadius());
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleOffsetVariable(), data.Section.GetInnerSettings().GetOffset());
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.HoleLengthVariable(), data.Section.GetInnerSettings().GetLength());
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.StartOffsetVariable(), data.Section.StartOffset);
-            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.EndOffsetVariable(), data.Section.EndOffset);
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.StartOffsetVariable(), data.Section.GetSpacingX());
+            TFlexExtensions.SetParameter(fragment3D, ResourceStrings.EndOffsetVariable(), data.Section.GetSpacingY());
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.OffsetXVariable(), data.Section.GetOffsetX());
             TFlexExtensions.SetParameter(fragment3D, ResourceStrings.OffsetYVariable(), data.Section.GetOffsetY());
 
-            switch (data.Section.GetInnerSettings().StartShape)
+            switch (data.Section.GetInnerSettings().GetShape())
             {
                 case ShapeKind.Flat:
                     TFlexExtensions.SetParameter(fragment3D, ResourceStrings.StartShapeVariable(), new Parameter(0));
@@ -572,7 +572,7 @@ namespace App.Fragments
                     break;
             }
 
-            switch (data.Section.GetInnerSettings().EndShape)
+            switch (data.Section.GetInnerSettings().GetSide())
             {
                 case ShapeKind.Flat:
                     TFlexExtensions.SetParameter(fragment3D, ResourceStrings.EndShapeVariable(), new Parameter(0));

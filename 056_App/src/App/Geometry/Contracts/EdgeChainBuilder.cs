@@ -161,7 +161,7 @@ namespace App.Geometry.Contracts
                     // Otherwise the two segments are joined by a connecting segment. If that
                     // segment is shorter than num, it is a single point and only its start is
                     // kept.
-                    LineEdge iS = GeometryEntity.IntersectSegments((GeometryEntity)jh4, (GeometryEntity)jh3, LineEdge.IsReversed());
+                    LineEdge iS = GeometryEntity.LineIntersect((GeometryEntity)jh4, (GeometryEntity)jh3, LineEdge.ZeroLine);
                     if (iS != null)
                     {
                         if (iS.ArcLength() < num)

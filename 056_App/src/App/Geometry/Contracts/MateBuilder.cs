@@ -286,9 +286,9 @@ namespace App.Geometry.Contracts
 		{
 			// The coordinate system's planes may not be built yet; ZxPlane serves as the check
 			// before any use of the coordinate system's directions.
-			if (element.Builder().CoordinateSystem.ZxPlane == null)
+			if (element.Builder().GetBottomEdge().ZxPlane == null)
 			{
-				element.Builder().CoordinateSystem.RebuildPlanesAndAxes();
+				element.Builder().GetBottomEdge().RebuildPlanesAndAxes();
 			}
 			// (a × c) × c gives a direction perpendicular to the cylinder axis, lying in the plane
 			// of the member axis and the cylinder axis.
@@ -305,7 +305,7 @@ namespace App.Geometry.Contracts
 			double shift = 0d;
 			double rotation = 0d;
 
-			var reference = new MateSectionPlane(new Plane(element.Builder().GetStartInterval().Origin, element.Builder().GetStartInterval().Direction, element.Builder().CoordinateSystem.DirectionZ));
+			var reference = new MateSectionPlane(new Plane(element.Builder().GetStartInterval().Origin, element.Builder().GetStartInterval().Direction, element.Builder().GetBottomEdge().DirectionZ));
 			BaseDirection cylinderDirection = cylinder.Axis.Direction;
 			// The cylinder direction is flipped into the reference plane's half-space so that tilt
 			// is measured against a consistent sense.
@@ -371,7 +371,7 @@ namespace App.Geometry.Contracts
 			// Y component mirrored, then mapped to global coordinates.
 			var turn = new global::Core.AxisRotationMatrix(new Geometry2.Vector(new double[] { 1d, 0d, 0d }), rotation);
 			Geometry2.Vector rotated = new Geometry2.Vector(new double[] { 0d, 0d, -1d, 0d }) * (Geometry2.Matrix)turn;
-			Direction depthDirection = element.Builder().CoordinateSystem.ToGlobalDirection(new Direction(rotated[0], -rotated[1], rotated[2]));
+			Direction depthDirection = element.Builder().GetBottomEdge().ToGlobalDirection(new Direction(rotated[0], -rotated[1], rotated[2]));
 			// Depth is the distance from the nearest point on the cylinder axis to the nearest
 			// point on the cylinder surface, measured along that direction.
 			double depth = new Axis2((BasePoint3D)axisHits[0], depthDirection.NormalizedVector()).ParameterAt((BasePoint3D)surfaceHits[0]);
@@ -396,7 +396,7 @@ namespace App.Geometry.Contracts
 
 		private static INotchDefinition GetPlaneConstraint(IFeatureElement element, BasePlane plane, double offset = 0d)
 		{
-			Direction normal = element.Placement.Normal.NormalizedVector();
+			Direction normal = element.GetSurface().Direction().NormalizedVector();
 			BasePoint3D origin = element.OriginPoint();
 			Direction axisDirection = element.Builder().GetStartInterval().Direction.NormalizedVector();
 			double alignment = axisDirection.NormalizedVector() * plane.Normal.NormalizedVector();
@@ -823,6 +823,31 @@ namespace App.Geometry.Contracts
 			return new CurvePointCollection(points, axis);
 		}
 
+		/// <summary>
+		/// Mates of a curved body with the axis: each pair of its concentric circle edges bounds a
+		/// face, and the points where the axis crosses it carry that face's normal as first axis.
+		/// </summary>
+		public static CurvePointCollection CollectCircleEdgeMates(IOperationBody body, Axis2 axis)
+		{
+			var points = new List<CurvePoint>();
+			foreach (KeyValuePair<Axis2, Axis2> pair in body.GetPairs())
+			{
+				foreach (KeyValuePair<BasePoint3D, BaseDirection> hit in IntersectEdgePair(pair, axis))
+				{
+					Direction normal = hit.Value.NormalizedVector();
+					Direction across = normal.MakeOrtho();
+					points.Add(new CurvePoint(hit.Key, normal, across, normal.CrossProduct(across)));
+				}
+			}
+			return new CurvePointCollection(points, axis);
+		}
+
+		/// <summary>The candidate points in the order of their parameters on the axis.</summary>
+		private static PointsAlongAxis SortAlongAxis(Axis2 axis, KeyValuePair<BasePoint3D, BaseDirection>[] points)
+		{
+			return new PointsAlongAxis(axis, points);
+		}
+
 		public static PlanarDimension FindMateByType(IOperationBody body, BasePlane plane, JointStyle style, double offset, BasePoint3D point = null)
 		{
 			switch (style)
@@ -1143,9 +1168,9 @@ namespace App.Geometry.Contracts
 			double bestParameter = double.MaxValue;
 			double bestGap = nearest ? double.MaxValue : double.MinValue;
 			double reference = 0d;
-			if (element.Builder().ReferencePoint != null)
+			if (element.Builder().GetCenter() != null)
 			{
-				reference = axis.ParameterAt(element.Builder().ReferencePoint);
+				reference = axis.ParameterAt(element.Builder().GetCenter());
 			}
 			foreach (CurvePoint crossing in crossings)
 			{
@@ -1529,13 +1554,15 @@ namespace App.Geometry.Contracts
 			BasePlane result = null;
 			var firstAxis = new Axis2(first.GetReferencePoint());
 			var secondAxis = new Axis2(second.GetReferencePoint());
-			firstAxis.Direction = new Direction(planes.PrimaryDirection);
-			secondAxis.Direction = new Direction(planes.SecondaryDirection);
 			// Only defined for two straight members; otherwise null.
 			if (firstAxis.Kind != CurveKind2.Line || secondAxis.Kind != CurveKind2.Line)
 			{
 				return result;
 			}
+			// Axis2's direction is read-only: the axes are rebuilt on the same origin and range
+			// with the directions of the plane set.
+			firstAxis = new Axis2(firstAxis.Origin, new Direction(planes.PrimaryDirection)) { Interval = firstAxis.Interval };
+			secondAxis = new Axis2(secondAxis.Origin, new Direction(planes.SecondaryDirection)) { Interval = secondAxis.Interval };
 
 			Direction normal = DirectionUtil.Normalize(firstAxis.Direction.CrossProduct(secondAxis.Direction));
 			var section = new MateSectionPlane(new Plane(firstAxis.Origin, normal, normal.MakeOrtho()));
@@ -1749,7 +1776,7 @@ namespace App.Geometry.Contracts
 			foreach (CurvePoint crossing in ((Axis2)circle).IntersectPlane(plane))
 			{
 				// Tangent touches are skipped; the first positive crossing along the circle wins.
-				if (crossing.Side == EdgeSide.Tangent) continue;
+				if (crossing.Side == EdgeSide.Point) continue;
 				double parameter = ((Axis2)circle).ParameterAt((BasePoint3D)crossing.Point);
 				while (parameter < 0d)
 				{

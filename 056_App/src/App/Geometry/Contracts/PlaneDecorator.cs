@@ -37,14 +37,14 @@ namespace App.Geometry.Contracts
          if (element.OutputParameters() != null)
             dimensions = element.OutputParameters();
 
-         element.Builder().Rebuild();
+         element.Builder().Commit();
          
          if (element.Interval() != null)
             element.Interval();
 
          BasePoint3D siColstart = element.StartPoint();
-         BaseDirection siColnormal = element.Builder().Placement().Normal();
-         BaseDirection siColdir = element.Frame().XDirection();
+         BaseDirection siColnormal = element.Builder().GetStartInterval().Direction;
+         BaseDirection siColdir = element.GetSurface().Direction();
          // Values within Precision.Epsilon of zero count as no rotation, so the plane keeps the
          // placement normal and frame X direction unchanged.
          if (Math.Abs(dimensions.StartValue()) > Precision.Epsilon || Math.Abs(dimensions.EndValue()) > Precision.Epsilon)
@@ -71,8 +71,8 @@ namespace App.Geometry.Contracts
          // The old plane starts at the end point and takes its angles from the min and max values,
          // again applied in order: first about the normal, then about the turned X direction.
          BasePoint3D siOldColstart = element.EndPoint();
-         BaseDirection siOldColnormal = element.Builder().Placement().Normal();
-         BaseDirection siOldColdir = element.Frame().XDirection();
+         BaseDirection siOldColnormal = element.Builder().GetStartInterval().Direction;
+         BaseDirection siOldColdir = element.GetSurface().Direction();
 
          if (Math.Abs(dimensions.MinValue()) > Precision.Epsilon)
          {
@@ -158,15 +158,15 @@ namespace App.Geometry.Contracts
 
          // Half width and half height plus the margin; for a 0.2 by 0.1 profile with 0.025 margin
          // the corners lie at ±0.125, ±0.075.
-         double v1 = element.Builder().Profile().Width() / 2 + extra;
-         double h1 = element.Builder().Profile().Height() / 2 + extra;
+         double v1 = element.Builder().Context().Width / 2 + extra;
+         double h1 = element.Builder().Context().Height / 2 + extra;
 
          // Corners go A, B, C, D around the rectangle, so joining consecutive points gives its
          // outline without crossing lines.
-         Point3D A1 = element.Builder().Profile().CoordinateSystem().ToGlobal(-v1, h1);
-         Point3D B1 = element.Builder().Profile().CoordinateSystem().ToGlobal(v1, h1);
-         Point3D C1 = element.Builder().Profile().CoordinateSystem().ToGlobal(v1, -h1);
-         Point3D D1 = element.Builder().Profile().CoordinateSystem().ToGlobal(-v1, -h1);
+         Point3D A1 = element.Builder().Context().Plane.ToWorldPoint(-v1, h1);
+         Point3D B1 = element.Builder().Context().Plane.ToWorldPoint(v1, h1);
+         Point3D C1 = element.Builder().Context().Plane.ToWorldPoint(v1, -h1);
+         Point3D D1 = element.Builder().Context().Plane.ToWorldPoint(-v1, -h1);
 
          pair.Add(A1);
          pair.Add(B1);
@@ -174,17 +174,17 @@ namespace App.Geometry.Contracts
          pair.Add(D1);
 
          //координаты
-         List<Point3D> siNewCoordList = siColplane.ProjectPointListAlong(pair, element.Builder().Placement().Normal());
-         List<Point3D> siOldCoordList = siOldColplane.ProjectPointListAlong(pair, element.Builder().Placement().Normal());
+         List<Point3D> siNewCoordList = siColplane.ProjectPointListAlong(pair, element.Builder().GetStartInterval().Direction);
+         List<Point3D> siOldCoordList = siOldColplane.ProjectPointListAlong(pair, element.Builder().GetStartInterval().Direction);
 
          // Arrow direction points from the plane origin back towards the placement origin.
-         var brepPointP = ((BaseDirection)(element.Builder().Placement().Origin() - ((Plane)siColplane).Origin)).NormalizedVector();
-         var brepPointO = ((BaseDirection)(element.Builder().Placement().Origin() - ((Plane)siOldColplane).Origin)).NormalizedVector();
+         var brepPointP = ((BaseDirection)(element.Builder().GetStartInterval().Origin - ((Plane)siColplane).Origin)).NormalizedVector();
+         var brepPointO = ((BaseDirection)(element.Builder().GetStartInterval().Origin - ((Plane)siOldColplane).Origin)).NormalizedVector();
 
          // Arrow length is half the distance from the placement origin to the plane origin, capped
          // at 0.5; a distance of 3 gives 0.5, a distance of 0.4 gives 0.2.
-         var siLengthNew = element.Builder().Placement().Origin().Distance(((Plane)siColplane).Origin) / 2;
-         var siLengthOld = element.Builder().Placement().Origin().Distance(((Plane)siOldColplane).Origin) / 2;
+         var siLengthNew = element.Builder().GetStartInterval().Origin.Distance(((Plane)siColplane).Origin) / 2;
+         var siLengthOld = element.Builder().GetStartInterval().Origin.Distance(((Plane)siOldColplane).Origin) / 2;
 
          if (siLengthNew > 0.5)
             siLengthNew = 0.5;
@@ -253,12 +253,12 @@ namespace App.Geometry.Contracts
 
          List<D.ContourSegment> siList = new List<D.ContourSegment>();
 
-         foreach (var i in element.Builder().Profile().OuterContours())
+         foreach (var i in element.Builder().Context().OuterProfiles)
          {
             siList.Add(i);
          }
 
-         foreach (var i in element.Builder().Profile().InnerContours())
+         foreach (var i in element.Builder().Context().InnerProfiles)
          {
             siList.Add(i);
          }
@@ -268,7 +268,7 @@ namespace App.Geometry.Contracts
             BasePoint3D[] pair = segment.GetPoints(options);
             var coordsList = pair.ToList();
 
-            List<Point3D> siNewCoordList = siColplane.ProjectPointListAlong(coordsList, element.Builder().Placement().Normal().NormalizedVector());
+            List<Point3D> siNewCoordList = siColplane.ProjectPointListAlong(coordsList, element.Builder().GetStartInterval().Direction.NormalizedVector());
 
             // Repeating the first point closes the polyline; this fails if a segment returns no
             // points.
@@ -279,7 +279,7 @@ namespace App.Geometry.Contracts
             newPolyline.Color = Color.Red;
             siNewDecoration.Add(newPolyline);
 
-            List<Point3D> siOldCoordList = siOldColplane.ProjectPointListAlong(coordsList, element.Builder().Placement().Normal().NormalizedVector());
+            List<Point3D> siOldCoordList = siOldColplane.ProjectPointListAlong(coordsList, element.Builder().GetStartInterval().Direction.NormalizedVector());
 
             siOldCoordList.Add(siOldCoordList[0]);
             pair = siOldCoordList.ToArray();
