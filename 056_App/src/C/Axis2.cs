@@ -132,5 +132,26 @@ namespace C
 
         /// <summary>The tangent line at the given parameter.</summary>
         public Axis AxisAtParameter(double parameter) => new Axis(PointAt(parameter), Curve.Tangent(parameter));
+
+        /// <summary>
+        /// The axis restarted at the point. A line keeps its course and starts at the foot of the point; a circle
+        /// turns about the same axis through the point (its radius the point's distance from that axis). With
+        /// fromPoint the parameters count from there and the interval moves with them; without it the axis keeps
+        /// its own parameter start.
+        /// </summary>
+        public virtual Axis2 A(BasePoint3D point, bool fromPoint)
+        {
+            double start = ParameterAt(point);
+            if (!fromPoint)
+                return new Axis2(Curve, Interval, Kind);
+            var line = new LineCurve(new Axis(PointAt(start), Direction));
+            return new Axis2(line, new Interval(Interval.Start - start, Interval.End - start), Kind);
+        }
+
+        /// <summary>The point at the start of the axis's interval.</summary>
+        public Point3D C() => PointAt(Interval.Start);
+
+        /// <summary>A copy of the axis with its own interval.</summary>
+        public virtual Axis2 Copy() => new Axis2(Curve, new Interval(Interval.Start, Interval.End), Kind);
     }
 }

@@ -73,5 +73,8 @@ namespace C
             Direction normal = axis.NormalAt(point);
             return new CurvePoint(point, tangent, normal, tangent.CrossProduct(normal)) { Parameter = parameter };
         }
+
+        /// <summary>Whether the axis crosses the plane here or only touches it (a circle tangent to the plane).</summary>
+        public EdgeSide Side { get; set; }
     }
 }

@@ -275,6 +275,28 @@ namespace Fragments
 		}
 
 		/// <summary>
+		/// Builds the axis of the curve over the given interval: it becomes the base vector and the end sample, the
+		/// interval the uncut range and the trim range. A curve that is neither a line nor a circle gives no axis.
+		/// </summary>
+		private void BuildSamples(Curve baseCurve, BaseInterval curveInterval, BasePoint3D startPoint)
+		{
+			Axis2 axis = null;
+			if (baseCurve is BaseLineCurve line) {
+				axis = new Axis2(line.Line);
+			} else if (baseCurve is BaseCircleCurve circle) {
+				axis = new CircleSampler(circle);
+			}
+			if (axis == null) {
+				return;
+			}
+			axis.Interval = new Interval(curveInterval.Start, curveInterval.End);
+			range = new Interval(curveInterval.Start, curveInterval.End);
+			SetTrimRange(new Interval(curveInterval.Start, curveInterval.End));
+			SetPrimary(axis.Copy());
+			SetEndSample(axis);
+		}
+
+		/// <summary>
 		/// Список векторов профиля
 		/// </summary>
 		public IEnumerable<Axis2> EnumeratePoints()
@@ -576,7 +598,7 @@ namespace Fragments
 			circle = new CircleSampler(new CircleCurve(circle.Radius, new Point3D(circle.Origin), circle.Direction * -1, new Direction(circle.XDirection)));
 			foreach (CurvePoint point in ((Axis2)circle).IntersectPlane(plane)) {
 				// Point intersections are skipped.
-				if (point.B() != EdgeSide.Point) {
+				if (point.Side != EdgeSide.Point) {
 					var angle = ((Axis2)circle).ParameterAt(point.Point);
 					// Wraps negative angles into the positive range, e.g. -pi/2 becomes 3pi/2.
 					for (; angle < 0; angle += (2 * Math.PI)) {
@@ -593,7 +615,7 @@ namespace Fragments
 				IDimensionSet parameters = new App.Fragments.ParameterSet();
 				var axis = ((Axis2)circle).AxisAt(nearest.Point);
 				var tangent = ((Axis2)circle).NormalAt(nearest.Point);
-				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters);
+				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters, 0);
 				nearest = new CurvePoint(nearest.Point, tangent, circle.Direction, axis.Direction);
 				dimension = new AngularDimension(definition, JointStyle.Plain, circle, nearest, plane);
 			}
@@ -621,7 +643,7 @@ namespace Fragments
 				plane = new Plane((Point3D)(plane.Origin + (normal * position)), plane.Normal, plane.XAxis);
 			}
 			foreach (CurvePoint point in ((Axis2)circle).IntersectPlane(plane)) {
-				if (point.B() != EdgeSide.Point) {
+				if (point.Side != EdgeSide.Point) {
 					var angle = ((Axis2)circle).ParameterAt(point.Point);
 					for (; angle < 0; angle += (2 * Math.PI)) {
 					}
@@ -635,7 +657,7 @@ namespace Fragments
 				IDimensionSet parameters = new App.Fragments.ParameterSet();
 				var axis = ((Axis2)circle).AxisAt(nearest.Point);
 				var tangent = ((Axis2)circle).NormalAt(nearest.Point);
-				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters);
+				var definition = MateBuilder.ComputeLineMate(nearest.Point, new Direction(axis.Direction), new Direction(tangent), plane, parameters, 0);
 				nearest = new CurvePoint(nearest.Point, tangent, circle.Direction, axis.Direction);
 				dimension = new AngularDimension(definition, JointStyle.Reinforced, circle, nearest, plane);
 			}

@@ -354,7 +354,7 @@ namespace Fragments {
         {
             // MaterialKind is set even when the value cannot be parsed, and only Length depends on
             // the parse.
-            spec.ContourData.MaterialKind = EntrySide.aHC;
+            spec.ContourData.MaterialKind = EntrySide.Forward;
             double num = this.ParseRadiusValue(text);
             if (num <= 0.0)
                 return;

@@ -468,7 +468,7 @@ namespace Fragments
 						break;
 					case DimensionContext.Left2:
 					case DimensionContext.Bottom3:
-						num = placer.Body.F() * 0.5;
+						num = placer.Body.GetDepth() * 0.5;
 						break;
 					}
 				}
@@ -480,7 +480,7 @@ namespace Fragments
 					case DimensionContext.Front:
 						// Half the size less f(): with e() = 200 and f() = 10 the plane sits at
 						// 90, one f() inside the outer face.
-						num = placer.Body.GetHeight() * 0.5 - placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - placer.Body.GetScale();
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
@@ -488,7 +488,7 @@ namespace Fragments
 						break;
 					case DimensionContext.Bottom3:
 					case DimensionContext.Left2:
-						num = -placer.Body.F() * 0.5;
+						num = -placer.Body.GetDepth() * 0.5;
 						break;
 					}
 				}
@@ -503,7 +503,7 @@ namespace Fragments
 						break;
 					case DimensionContext.Front:
 						// Equals -e()/2 + f()/2: with e() = 200 and f() = 10 this gives -95.
-						num = -placer.Body.GetHeight() * 0.5 + placer.Body.f() - placer.Body.f() * 0.5;
+						num = -placer.Body.GetHeight() * 0.5 + placer.Body.GetScale() - placer.Body.GetScale() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
@@ -513,7 +513,7 @@ namespace Fragments
 						num = placer.Body.GetWidth() * 0.5;
 						break;
 					case DimensionContext.Left2:
-						num = -placer.Body.GetWidth() * 0.5 + placer.Body.f() - placer.Body.f() * 0.5;
+						num = -placer.Body.GetWidth() * 0.5 + placer.Body.GetScale() - placer.Body.GetScale() * 0.5;
 						break;
 					}
 				}
@@ -522,7 +522,7 @@ namespace Fragments
 					switch (context)
 					{
 					case DimensionContext.Right2:
-						num = placer.Body.GetHeight() * 0.5 - placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - placer.Body.GetScale();
 						break;
 					case DimensionContext.Front:
 						num = -placer.Body.GetHeight() * 0.5;
@@ -532,7 +532,7 @@ namespace Fragments
 						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
-						num = placer.Body.GetWidth() * 0.5 - placer.Body.f();
+						num = placer.Body.GetWidth() * 0.5 - placer.Body.GetScale();
 						break;
 					case DimensionContext.Left2:
 						num = -placer.Body.GetWidth() * 0.5;
@@ -624,7 +624,7 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 						// With e() = 200 and f() = 8 this gives -98.
-						num = -placer.Body.GetHeight() * 0.5 + placer.Body.f() * 0.25;
+						num = -placer.Body.GetHeight() * 0.5 + placer.Body.GetScale() * 0.25;
 						break;
 					case DimensionContext.Front:
 						num = placer.Body.GetHeight() * 0.5;
@@ -647,7 +647,7 @@ namespace Fragments
 					switch (context)
 					{
 					case DimensionContext.Right2:
-						num = placer.Body.GetHeight() * 0.5 - placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - placer.Body.GetScale();
 						break;
 					case DimensionContext.Front:
 						num = -placer.Body.GetHeight() * 0.5;
@@ -657,10 +657,10 @@ namespace Fragments
 						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
-						num = -placer.Body.F() * 0.5;
+						num = -placer.Body.GetDepth() * 0.5;
 						break;
 					case DimensionContext.Left2:
-						num = -placer.Body.F() * 0.5;
+						num = -placer.Body.GetDepth() * 0.5;
 						break;
 					}
 				}
@@ -711,7 +711,7 @@ namespace Fragments
 					case DimensionContext.Front:
 					case DimensionContext.Right2:
 						// Two f() inside the outer face: e() = 200 and f() = 10 give 80.
-						num = placer.Body.GetHeight() * 0.5 - 2.0 * placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - 2.0 * placer.Body.GetScale();
 						break;
 					case DimensionContext.Back:
 					case DimensionContext.Bottom2:
@@ -719,7 +719,7 @@ namespace Fragments
 						break;
 					case DimensionContext.Left2:
 					case DimensionContext.Bottom3:
-						num = placer.Body.GetWidth() * 0.5 - 2.0 * placer.Body.f();
+						num = placer.Body.GetWidth() * 0.5 - 2.0 * placer.Body.GetScale();
 						break;
 					}
 				}
@@ -757,7 +757,7 @@ namespace Fragments
 						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Left2:
-						num = -placer.Body.GetWidth() * 0.5 + placer.Body.F();
+						num = -placer.Body.GetWidth() * 0.5 + placer.Body.GetDepth();
 						break;
 					case DimensionContext.Bottom3:
 						num = placer.Body.GetWidth() * 0.5;
@@ -770,14 +770,14 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						num = placer.Body.GetHeight() * 0.5 - placer.Body.f();
+						num = placer.Body.GetHeight() * 0.5 - placer.Body.GetScale();
 						break;
 					case DimensionContext.Bottom2:
 					case DimensionContext.Back:
 						num = placer.Length.Distance() * 0.5;
 						break;
 					case DimensionContext.Bottom3:
-						num = placer.Body.GetWidth() * 0.5 - placer.Body.F();
+						num = placer.Body.GetWidth() * 0.5 - placer.Body.GetDepth();
 						break;
 					case DimensionContext.Left2:
 						num = -placer.Body.GetWidth() * 0.5;

@@ -219,7 +219,7 @@ namespace Fragments
                 writer.WriteAttributeString(ResourceStrings.LookupString4291(), categoryName);
                 // The invariant culture keeps the decimal separator a dot whatever the machine
                 // locale is, so the XML reads the same everywhere.
-                writer.WriteAttributeString(ResourceStrings.FirstValueAttribute(), data.FirstValue.ToString(format, CultureInfo.InvariantCulture));
+                writer.WriteAttributeString(ResourceStrings.FirstValueAttribute(), data.Length.ToString(format, CultureInfo.InvariantCulture));
                 WriteOutlineItem(writer, spec);
                 writer.WriteEndElement();
                 return;
@@ -229,8 +229,8 @@ namespace Fragments
             {
                 writer.WriteStartElement(ResourceStrings.LookupString4297());
                 writer.WriteAttributeString(ResourceStrings.LookupString4291(), categoryName);
-                writer.WriteAttributeString(ResourceStrings.FirstValueAttribute(), data.FirstValue.ToString(format, CultureInfo.InvariantCulture));
-                writer.WriteAttributeString(ResourceStrings.SecondValueAttribute(), data.SecondValue.ToString(format, CultureInfo.InvariantCulture));
+                writer.WriteAttributeString(ResourceStrings.FirstValueAttribute(), data.Length.ToString(format, CultureInfo.InvariantCulture));
+                writer.WriteAttributeString(ResourceStrings.SecondValueAttribute(), data.Width.ToString(format, CultureInfo.InvariantCulture));
                 WriteOutlineItem(writer, spec);
                 writer.WriteEndElement();
                 return;
@@ -240,9 +240,9 @@ namespace Fragments
             {
                 writer.WriteStartElement(ResourceStrings.LookupString4298());
                 writer.WriteAttributeString(ResourceStrings.LookupString4291(), categoryName);
-                writer.WriteAttributeString(ResourceStrings.FirstValueAttribute(), data.FirstValue.ToString(format, CultureInfo.InvariantCulture));
-                writer.WriteAttributeString(ResourceStrings.SecondValueAttribute(), data.SecondValue.ToString(format, CultureInfo.InvariantCulture));
-                writer.WriteAttributeString(ResourceStrings.LookupString4299(), data.ThirdValue.ToString(format, CultureInfo.InvariantCulture));
+                writer.WriteAttributeString(ResourceStrings.FirstValueAttribute(), data.Length.ToString(format, CultureInfo.InvariantCulture));
+                writer.WriteAttributeString(ResourceStrings.SecondValueAttribute(), data.Width.ToString(format, CultureInfo.InvariantCulture));
+                writer.WriteAttributeString(ResourceStrings.LookupString4299(), data.Height.ToString(format, CultureInfo.InvariantCulture));
                 WriteOutlineItem(writer, spec);
                 writer.WriteEndElement();
                 return;
@@ -254,19 +254,19 @@ namespace Fragments
 
             writer.WriteStartElement(ResourceStrings.LookupString4300());
             writer.WriteAttributeString(ResourceStrings.LookupString4291(), categoryName);
-            writer.WriteAttributeString(ResourceStrings.FirstValueAttribute(), data.FirstValue.ToString(format, CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(ResourceStrings.FirstValueAttribute(), data.Length.ToString(format, CultureInfo.InvariantCulture));
             // For splines only the first value is always written. A later value is written only
             // when its magnitude exceeds the tolerance epsilon. For example, with an epsilon of
             // 1e-9, a second value of 0 or 5e-10 produces no attribute, while 0.5 produces one. A
             // missing attribute therefore stands for a value within epsilon of zero.
-            if (Math.Abs(data.SecondValue) > RouteTolerance.Epsilon)
-                writer.WriteAttributeString(ResourceStrings.SecondValueAttribute(), data.SecondValue.ToString(format, CultureInfo.InvariantCulture));
-            if (Math.Abs(data.ThirdValue) > RouteTolerance.Epsilon)
-                writer.WriteAttributeString(ResourceStrings.LookupString4299(), data.ThirdValue.ToString(format, CultureInfo.InvariantCulture));
-            if (Math.Abs(data.FourthValue) > RouteTolerance.Epsilon)
-                writer.WriteAttributeString(ResourceStrings.FourthValueAttribute(), data.FourthValue.ToString(format, CultureInfo.InvariantCulture));
-            if (Math.Abs(data.FifthValue) > RouteTolerance.Epsilon)
-                writer.WriteAttributeString(ResourceStrings.FifthValueAttribute(), data.FifthValue.ToString(format, CultureInfo.InvariantCulture));
+            if (Math.Abs(data.Width) > RouteTolerance.Epsilon)
+                writer.WriteAttributeString(ResourceStrings.SecondValueAttribute(), data.Width.ToString(format, CultureInfo.InvariantCulture));
+            if (Math.Abs(data.Height) > RouteTolerance.Epsilon)
+                writer.WriteAttributeString(ResourceStrings.LookupString4299(), data.Height.ToString(format, CultureInfo.InvariantCulture));
+            if (Math.Abs(data.Depth) > RouteTolerance.Epsilon)
+                writer.WriteAttributeString(ResourceStrings.FourthValueAttribute(), data.Depth.ToString(format, CultureInfo.InvariantCulture));
+            if (Math.Abs(data.Margin) > RouteTolerance.Epsilon)
+                writer.WriteAttributeString(ResourceStrings.FifthValueAttribute(), data.Margin.ToString(format, CultureInfo.InvariantCulture));
             // Outline items are written inside the entity element before it is closed, so they
             // nest under the entity.
             WriteOutlineItem(writer, spec);

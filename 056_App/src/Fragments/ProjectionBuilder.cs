@@ -27,22 +27,22 @@ public partial class ProjectionBuilder : IXmlWriter
         DateTime started = DateTime.Now;
         if (rightHiddenSet == null && frontHiddenProjection != null)
         {
-            rightHiddenSet = ExtractContour(GetOutlines(frontHiddenProjection));
+            rightHiddenSet = BuildContour(GetOutlines(frontHiddenProjection));
             updated = true;
         }
         if (rightHiddenSetAlt == null && topHiddenProjection != null)
         {
-            rightHiddenSetAlt = ExtractContour(GetOutlines(topHiddenProjection));
+            rightHiddenSetAlt = BuildContour(GetOutlines(topHiddenProjection));
             updated = true;
         }
         if (isometricHiddenSet == null && rightHiddenProjection != null)
         {
-            isometricHiddenSet = ExtractContour(GetOutlines(rightHiddenProjection));
+            isometricHiddenSet = BuildContour(GetOutlines(rightHiddenProjection));
             updated = true;
         }
         if (isometricHiddenSetAlt == null && isometricHiddenProjection != null)
         {
-            isometricHiddenSetAlt = ExtractContour(GetOutlines(isometricHiddenProjection));
+            isometricHiddenSetAlt = BuildContour(GetOutlines(isometricHiddenProjection));
             updated = true;
         }
         // The status bar steps on every call, even when nothing was rebuilt, so the progress count
@@ -91,7 +91,7 @@ public partial class ProjectionBuilder : IXmlWriter
         // The plane built for the far side is not kept. Only the near aligned plane takes part in
         // the curve cut.
         CreateAlignedPlane(farPlane, context);
-        global::System.Collections.Generic.IList<global::Geometry.Curve2> curves = VectorMath.A(placer.SourceOperation.TopOperation, nearPlane, alignedPlane);
+        global::System.Collections.Generic.IList<global::Geometry.Curve2> curves = VectorMath.SectionCurves(placer.SourceOperation.TopOperation, nearPlane, alignedPlane);
         // Always empty here. It is passed on so that the tuple's shape stays fixed.
         global::System.Collections.Generic.IList<global::Geometry.Curve2> extraCurves = new global::System.Collections.Generic.List<global::Geometry.Curve2>();
         return new ProjectionTuple(visible, body, hidden, curves, extraCurves);
@@ -179,7 +179,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 }
                 else
                 {
-                    foreach (var outline in row.Objects2D)
+                    foreach (TFlex.Model.Model2D.Outline outline in row.Objects2D)
                     {
                         if (outline != null)
                         {
@@ -222,7 +222,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 }
                 else
                 {
-                    foreach (var outline in row.Objects2D)
+                    foreach (TFlex.Model.Model2D.Outline outline in row.Objects2D)
                     {
                         if (outline != null)
                         {
@@ -263,7 +263,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 }
                 else
                 {
-                    foreach (var outline in row.Objects2D)
+                    foreach (TFlex.Model.Model2D.Outline outline in row.Objects2D)
                     {
                         if (outline != null)
                         {
@@ -304,7 +304,7 @@ public partial class ProjectionBuilder : IXmlWriter
                 }
                 else
                 {
-                    foreach (var outline in row.Objects2D)
+                    foreach (TFlex.Model.Model2D.Outline outline in row.Objects2D)
                     {
                         if (outline != null)
                         {
@@ -722,11 +722,11 @@ public partial class ProjectionBuilder : IXmlWriter
         string sideLabel = ResourceStrings.abO();
         // The side label defaults to the first string and is only replaced for the two listed
         // sides.
-        if (entry.ContourData.MaterialKind == EntrySide.aHC)
+        if (entry.ContourData.MaterialKind == EntrySide.Forward)
         {
             sideLabel = ResourceStrings.kq();
         }
-        else if (entry.ContourData.MaterialKind == EntrySide.aHc)
+        else if (entry.ContourData.MaterialKind == EntrySide.Any)
         {
             sideLabel = ResourceStrings.nD();
         }
@@ -753,32 +753,32 @@ public partial class ProjectionBuilder : IXmlWriter
         if (data.ProfileShape == EntityKind.Line)
         {
             text += Head() + sideLabel
-                + FormatNumber(data.aGZ, valueColumn, digits) + ValueSeparator
+                + FormatNumber(data.Length, valueColumn, digits) + ValueSeparator
                 + FormatNumber(0.0, valueColumn, digits) + LineEnd;
         }
         else if (data.ProfileShape == EntityKind.Arc)
         {
             text += Head() + ResourceStrings.pu() + ResourceStrings.CachedText004()
-                + FormatNumber(data.aGZ, valueColumn, digits) + ValueSeparator
-                + FormatNumber(data.aGz, valueColumn, digits) + LineEnd;
+                + FormatNumber(data.Length, valueColumn, digits) + ValueSeparator
+                + FormatNumber(data.Width, valueColumn, digits) + LineEnd;
         }
         else if (data.ProfileShape == EntityKind.Circle)
         {
             text += Head() + ResourceStrings.pu() + ResourceStrings.CachedText004()
-                + FormatNumber(data.aGZ, valueColumn, digits) + ValueSeparator
-                + FormatNumber(data.aGz, valueColumn, digits) + ValueSeparator
+                + FormatNumber(data.Length, valueColumn, digits) + ValueSeparator
+                + FormatNumber(data.Width, valueColumn, digits) + ValueSeparator
                 + FormatNumber(0.0, marginColumn, digits) + ValueSeparator
                 + FormatNumber(0.0, marginColumn, digits) + ValueSeparator
-                + FormatNumber(data.agA, gapColumn, digits) + LineEnd;
+                + FormatNumber(data.Height, gapColumn, digits) + LineEnd;
         }
         else if (data.ProfileShape == EntityKind.Spline)
         {
             text += Head() + ValueSeparator
-                + FormatNumber(data.aGZ, valueColumn, digits) + ValueSeparator
-                + FormatNumber(data.aGz, valueColumn, digits) + ValueSeparator
-                + FormatNumber(data.aga, marginColumn, digits) + ValueSeparator
-                + FormatNumber(data.agB, marginColumn, digits) + ValueSeparator
-                + FormatNumber(data.agA, gapColumn, digits) + LineEnd;
+                + FormatNumber(data.Length, valueColumn, digits) + ValueSeparator
+                + FormatNumber(data.Width, valueColumn, digits) + ValueSeparator
+                + FormatNumber(data.Depth, marginColumn, digits) + ValueSeparator
+                + FormatNumber(data.Margin, marginColumn, digits) + ValueSeparator
+                + FormatNumber(data.Height, gapColumn, digits) + LineEnd;
         }
         return text;
     }

@@ -105,7 +105,7 @@ namespace Fragments
 
         public CurvePointCollection ProjectSample(Axis2 p)
         {
-            return MateBuilder.CollectCurvePoints(this, p);
+            return MateBuilder.CollectEdgeMates(this, p);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Fragments
             // Origin is snapped onto the curve before trimming, so later edges start from a point
             // on it.
             Point3D point3D = sampler.Project(origin);
-            referenceCurve = sampler.Trim(point3D, true) as c.CircleSampler;
+            referenceCurve = sampler.A(point3D, true) as c.CircleSampler;
             origin = point3D;
             // fullRange and range hold the same interval here.
             fullRange = new Interval(ej, num);
@@ -309,7 +309,7 @@ namespace Fragments
             ContourSegment segment = OperationRegistry.WrapNamedProfile(fragment);
             if (segment != null)
             {
-                foreach (Point2D elem in segment.Sample(GeometryTools.CurveSampler.Default()))
+                foreach (Point2D elem in segment.MapToPoints(GeometryTools.CurveSampler.Default()))
                 {
                     points.Add(new Point2D(elem.X, elem.Y));
                 }

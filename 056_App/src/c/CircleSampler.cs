@@ -15,6 +15,21 @@ namespace c
         {
         }
 
+        /// <summary>
+        /// The circle of the given radius through the point, about the normal: the first direction is the tangent
+        /// at the point, the third points from the point towards the centre. Parameter 0 is at the point and the
+        /// angle grows along the tangent (the normal is turned round when it would run the other way).
+        /// </summary>
+        public CircleSampler(BasePoint3D point, BaseDirection tangent, BaseDirection normal, BaseDirection towardsCentre, double radius)
+            : this(new CircleCurve(radius, point + towardsCentre.NormalizedVector() * radius,
+                normal.CrossProduct(towardsCentre.NormalizedVector() * -1d) * tangent < 0d ? normal * -1d : normal, towardsCentre.NormalizedVector() * -1d))
+        {
+        }
+
+        private CircleSampler(BaseCircleCurve circle, BaseInterval interval) : base(circle, interval, CurveKind2.Circle)
+        {
+        }
+
         private BaseCircleCurve Circle => (BaseCircleCurve)Curve;
 
         public double Radius => Circle.Radius;
@@ -38,6 +53,34 @@ namespace c
         /// <summary>The unit direction from the circle's point nearest the given point towards the centre.</summary>
         public override Direction NormalAt(BasePoint3D point) => (Circle.Center - PointAt(ParameterAt(point))).NormalizedVector();
 
+        /// <summary>The circle restarted at the point about the same axis (see <see cref="Axis2.A"/>).</summary>
+        public override Axis2 A(BasePoint3D point, bool fromPoint)
+        {
+            BaseDirection offset = point - Circle.Center;
+            double height = offset * Circle.Normal;
+            Point3D centre = Circle.Center + Circle.Normal * height;
+            BaseDirection radial = point - centre;
+            double radius = Math.Sqrt(radial * radial);
+            if (radius < 1e-12)
+                return Copy();
+            double start = fromPoint ? ParameterAt(point) : 0d;
+            Direction xDirection = fromPoint ? radial.NormalizedVector() : XDirection;
+            return new CircleSampler(new CircleCurve(radius, centre, Circle.Normal, xDirection), new Interval(Interval.Start - start, Interval.End - start));
+        }
+
+        /// <summary>A copy of the circle with its own interval.</summary>
+        public override Axis2 Copy() => new CircleSampler(new CircleCurve(Radius, Circle.Center, Circle.Normal, XDirection), new Interval(Interval.Start, Interval.End));
+
+        /// <summary>
+        /// Centres the interval on the given angle, keeping its length: a full turn from 0 moved to 1 runs from
+        /// 1 - pi to 1 + pi, so an arc across the start of the circle lies in one piece.
+        /// </summary>
+        public void MoveTo(double parameter)
+        {
+            double half = (Interval.End - Interval.Start) / 2d;
+            Interval = new Interval(parameter - half, parameter + half);
+        }
+
         /// <summary>The points where the circle crosses the plane: none, one where it touches, or two.</summary>
         public override CurvePoint[] IntersectPlane(BasePlane plane)
         {
@@ -50,7 +93,11 @@ namespace c
             var parameters = spread < 1e-12 ? new[] { phi } : new[] { phi - spread, phi + spread };
             var result = new List<CurvePoint>();
             foreach (double parameter in parameters)
-                result.Add(CrossingAt(parameter < 0d ? parameter + 2d * Math.PI : parameter));
+            {
+                CurvePoint crossing = CrossingAt(parameter < 0d ? parameter + 2d * Math.PI : parameter);
+                crossing.Side = parameters.Length == 1 ? EdgeSide.Point : EdgeSide.Crossing;
+                result.Add(crossing);
+            }
             return result.ToArray();
         }
     }

@@ -362,8 +362,8 @@ namespace App.Placement
     public class ClampParameters
     {
         /// <summary>
-        /// Shallow copy: MaterialKind is copied as a reference, so the clone and the source share
-        /// the same EntrySide object.
+        /// Copies every field; MaterialKind stays null (no cut side set) in the clone when it is in
+        /// the source.
         /// </summary>
         public ClampParameters CloneParameters()
         {
@@ -396,7 +396,7 @@ namespace App.Placement
         public double Height = 0;
         public double Depth = 0;
         public double Margin = 0;
-        public EntrySide MaterialKind = null;
+        public EntrySide? MaterialKind = null;
     }
     /// <summary>
     /// Immutable pair of points; the accessors only return the tuple items.
