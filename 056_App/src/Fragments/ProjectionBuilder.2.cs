@@ -413,7 +413,7 @@ namespace Fragments {
         /// </summary>
         private double ComputeTangentLength(double angle, double outer, double inner)
         {
-            return (outer - inner) * 0.5 / System.Math.Tan(AngleMath.A(angle) * 0.5);
+            return (outer - inner) * 0.5 / System.Math.Tan(App.Config.AngleMath.ToRadians(angle) * 0.5);
         }
 
         /// <summary>
@@ -468,7 +468,7 @@ namespace Fragments {
                         if (segment as ArcSegment != null)
                         {
                             ProfileSegment previous =
-                                i > 0 ? items.ElementAt(i - 1).GetSegment() : items.Last() as ProfileSegment;
+                                i > 0 ? items.ElementAt(i - 1).GetSegment() : items.Last().GetSegment();
                             list.AddRange(this.SplitArcSegment(segment as ArcSegment, previous));
                             continue;
                         }
@@ -583,24 +583,24 @@ namespace Fragments {
         private ProfileSegment CreateConnectorSegment(ProfileSegment previous, ProfileSegment current, ProfileSegment next, ProfileSegment beforePrevious)
         {
             ProfileSegment value = null;
-            Point2D currentPoint = null;
-            Point2D previousPoint = null;
+            Point2D? currentPoint = null;
+            Point2D? previousPoint = null;
             if (beforePrevious != null && next != null)
             {
                 if (this.AreSegmentsSeparated(current, next))
                 {
-                    Point2D corner = this.GetSharedCorner(current, next);
+                    Point2D? corner = this.GetSharedCorner(current, next);
                     currentPoint = current.GetStart();
-                    if (currentPoint.DistanceTo(corner) < RouteTolerance.Tolerance)
+                    if (currentPoint.Value.DistanceTo(corner.Value) < RouteTolerance.Tolerance)
                     {
                         currentPoint = current.GetEnd();
                     }
                 }
                 if (this.AreSegmentsSeparated(beforePrevious, previous))
                 {
-                    Point2D corner = this.GetSharedCorner(beforePrevious, previous);
+                    Point2D? corner = this.GetSharedCorner(beforePrevious, previous);
                     previousPoint = previous.GetEnd();
-                    if (previousPoint.DistanceTo(corner) < RouteTolerance.Tolerance)
+                    if (previousPoint.Value.DistanceTo(corner.Value) < RouteTolerance.Tolerance)
                     {
                         previousPoint = previous.GetStart();
                     }
@@ -610,9 +610,9 @@ namespace Fragments {
             {
                 if (this.AreSegmentsSeparated(beforePrevious, previous))
                 {
-                    Point2D corner = this.GetSharedCorner(beforePrevious, previous);
+                    Point2D? corner = this.GetSharedCorner(beforePrevious, previous);
                     previousPoint = previous.GetEnd();
-                    if (previousPoint.DistanceTo(corner) < RouteTolerance.Tolerance)
+                    if (previousPoint.Value.DistanceTo(corner.Value) < RouteTolerance.Tolerance)
                     {
                         previousPoint = previous.GetStart();
                     }
@@ -621,7 +621,7 @@ namespace Fragments {
                 Point2D currentEnd = current.GetEnd();
                 // previousPoint may still be null here when beforePrevious and previous do not
                 // touch.
-                if (previousPoint.DistanceTo(currentEnd) < previousPoint.DistanceTo(currentPoint))
+                if (previousPoint.Value.DistanceTo(currentEnd) < previousPoint.Value.DistanceTo(currentPoint.Value))
                 {
                     currentPoint = current.GetEnd();
                 }
@@ -630,9 +630,9 @@ namespace Fragments {
             {
                 if (this.AreSegmentsSeparated(current, next))
                 {
-                    Point2D corner = this.GetSharedCorner(current, next);
+                    Point2D? corner = this.GetSharedCorner(current, next);
                     currentPoint = current.GetStart();
-                    if (currentPoint.DistanceTo(corner) < RouteTolerance.Tolerance)
+                    if (currentPoint.Value.DistanceTo(corner.Value) < RouteTolerance.Tolerance)
                     {
                         currentPoint = current.GetEnd();
                     }
@@ -640,7 +640,7 @@ namespace Fragments {
                 Point2D previousStart = previous.GetStart();
                 previousPoint = previous.GetEnd();
                 // currentPoint may still be null here when current and next do not touch.
-                if (currentPoint.DistanceTo(previousStart) < currentPoint.DistanceTo(previousPoint))
+                if (currentPoint.Value.DistanceTo(previousStart) < currentPoint.Value.DistanceTo(previousPoint.Value))
                 {
                     previousPoint = previous.GetStart();
                 }
@@ -654,17 +654,17 @@ namespace Fragments {
                 // When neither segment has a further neighbour, this picks the current end that
                 // lies closer to either end of previous, then the previous end nearest to that
                 // point.
-                if (System.Math.Min(currentPoint.DistanceTo(previousStart), currentPoint.DistanceTo(previousPoint)) > System.Math.Min(currentEnd.DistanceTo(previousStart), currentEnd.DistanceTo(previousPoint)))
+                if (System.Math.Min(currentPoint.Value.DistanceTo(previousStart), currentPoint.Value.DistanceTo(previousPoint.Value)) > System.Math.Min(currentEnd.DistanceTo(previousStart), currentEnd.DistanceTo(previousPoint.Value)))
                 {
                     currentPoint = current.GetEnd();
                 }
-                if (currentPoint.DistanceTo(previousPoint) > currentPoint.DistanceTo(previousStart))
+                if (currentPoint.Value.DistanceTo(previousPoint.Value) > currentPoint.Value.DistanceTo(previousStart))
                 {
                     previousPoint = previous.GetStart();
                 }
             }
             if (previousPoint != null && currentPoint != null)
-                value = new LineSegment(previousPoint, currentPoint);
+                value = new LineSegment(previousPoint.Value, currentPoint.Value);
             return value;
         }
 
@@ -672,7 +672,7 @@ namespace Fragments {
         /// Returns the first segment's start point when that point touches either end of the second
         /// segment, and its end point otherwise, even when the segments do not touch at all.
         /// </summary>
-        private Point2D GetSharedCorner(ProfileSegment first, ProfileSegment second)
+        private Point2D? GetSharedCorner(ProfileSegment first, ProfileSegment second)
         {
             if (first == null || second == null)
                 return null;
@@ -780,7 +780,7 @@ namespace Fragments {
 
         /// <summary>
         /// When the first and last positions differ, a copy of the first position is appended to
-        /// close the path. Positions are shifted by the origin only when origin.B() is positive.
+        /// close the path. Positions are shifted by the origin only when the origin is off (0, 0).
         /// Entries are changed in place, so the caller's objects see the shift.
         /// </summary>
         private IList<ProfileSpec> OffsetEntries(IList<ProfileSpec> entries, Point2D origin)
@@ -798,10 +798,10 @@ namespace Fragments {
                         Position = new Point2D(br1)
                     });
             }
-            if (origin.B() > 0.0)
+            if (origin.DistanceTo(new Point2D(0.0, 0.0)) > 0.0)
             {
                 for (int index = 0; index < list.Count; ++index)
-                    list[index].Position = new Point2D(list[index].Position - origin);
+                    list[index].Position = new Point2D(list[index].Position.X - origin.X, list[index].Position.Y - origin.Y);
             }
             return list;
         }
@@ -852,12 +852,12 @@ namespace Fragments {
         private List<ProfileSpec> BuildCornerEntries(ProfileSegment previous, ProfileSegment current, ProfileSegment next, string category = "u")
         {
             List<ProfileSpec> list = new List<ProfileSpec>();
-            Point2D br1 = null;
-            Point2D br2 = null;
-            Point2D br3 = null;
-            Point2D br4 = null;
-            Point2D br5 = null;
-            Point2D br6 = null;
+            Point2D? br1 = null;
+            Point2D? br2 = null;
+            Point2D? br3 = null;
+            Point2D? br4 = null;
+            Point2D? br5 = null;
+            Point2D? br6 = null;
             if (previous != null)
             {
                 br1 = previous.GetStart();
@@ -877,21 +877,21 @@ namespace Fragments {
             {
                 if (br1 != null && br2 != null)
                 {
-                    double num1 = br3.DistanceTo(br1);
-                    double num2 = br3.DistanceTo(br2);
-                    double num3 = br4.DistanceTo(br1);
-                    double num4 = br4.DistanceTo(br2);
+                    double num1 = br3.Value.DistanceTo(br1.Value);
+                    double num2 = br3.Value.DistanceTo(br2.Value);
+                    double num3 = br4.Value.DistanceTo(br1.Value);
+                    double num4 = br4.Value.DistanceTo(br2.Value);
                     if ((num1 < RouteTolerance.Tolerance || num2 < RouteTolerance.Tolerance))
                     {
                         double num5 = 0.0;
                         ArcSegment arcSegment = current as ArcSegment;
                         if (arcSegment != null)
                         {
-                            num5 = this.GetArcSignedLength(arcSegment, br3, br4);
+                            num5 = this.GetArcSignedLength(arcSegment, br3.Value, br4.Value);
                         }
                         list.Add(new ProfileSpec()
                         {
-                            Position = br3,
+                            Position = br3.Value,
                             Category = category,
                             Offset = num5
                         });
@@ -901,32 +901,32 @@ namespace Fragments {
                         ArcSegment arcSegment = current as ArcSegment;
                         if (arcSegment != null)
                         {
-                            num5 = this.GetArcSignedLength(arcSegment, br4, br3);
+                            num5 = this.GetArcSignedLength(arcSegment, br4.Value, br3.Value);
                         }
                         list.Add(new ProfileSpec()
                         {
-                            Position = br4,
+                            Position = br4.Value,
                             Category = category,
                             Offset = num5
                         });
                     }
                 } else if (br5 != null && br6 != null)
                 {
-                    double num1 = br3.DistanceTo(br5);
-                    double num2 = br3.DistanceTo(br6);
-                    double num3 = br4.DistanceTo(br5);
-                    double num4 = br4.DistanceTo(br6);
+                    double num1 = br3.Value.DistanceTo(br5.Value);
+                    double num2 = br3.Value.DistanceTo(br6.Value);
+                    double num3 = br4.Value.DistanceTo(br5.Value);
+                    double num4 = br4.Value.DistanceTo(br6.Value);
                     if ((num3 < RouteTolerance.Tolerance || num4 < RouteTolerance.Tolerance))
                     {
                         double num5 = 0.0;
                         ArcSegment arcSegment = current as ArcSegment;
                         if (arcSegment != null)
                         {
-                            num5 = this.GetArcSignedLength(arcSegment, br3, br4);
+                            num5 = this.GetArcSignedLength(arcSegment, br3.Value, br4.Value);
                         }
                         list.Add(new ProfileSpec()
                         {
-                            Position = br3,
+                            Position = br3.Value,
                             Category = category,
                             Offset = num5
                         });
@@ -936,11 +936,11 @@ namespace Fragments {
                         ArcSegment arcSegment = current as ArcSegment;
                         if (arcSegment != null)
                         {
-                            num5 = this.GetArcSignedLength(arcSegment, br4, br3);
+                            num5 = this.GetArcSignedLength(arcSegment, br4.Value, br3.Value);
                         }
                         list.Add(new ProfileSpec()
                         {
-                            Position = br4,
+                            Position = br4.Value,
                             Category = category,
                             Offset = num5
                         });
@@ -1027,7 +1027,7 @@ namespace Fragments {
 
         private double GetArcAngle(ArcSegment segment)
         {
-            return AngleMath.a(this.GetArcSweep(segment));
+            return App.Config.AngleMath.ToDegrees(this.GetArcSweep(segment));
         }
 
         private double DistanceBetween(Point2D first, Point2D second)
@@ -1065,7 +1065,7 @@ namespace Fragments {
 
         private Point2D GetArcMidpoint(ArcSegment segment)
         {
-            return (segment.GetArc().PointAt(0.0) + segment.GetArc().PointAt(System.Math.PI)) * 0.5;
+            return segment.GetArc().PointAt(0.0) + (segment.GetArc().PointAt(System.Math.PI) - segment.GetArc().PointAt(0.0)) * 0.5;
         }
 
         private Point2D GetArcEndPoint(ArcSegment segment)

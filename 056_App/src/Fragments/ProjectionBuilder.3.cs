@@ -827,7 +827,7 @@ namespace Fragments
 			// view normal, the offset point and every vertex are compared in one system.
 			AffineTransformation affineTransformation2 = AffineTransformation.MoveToLCS(placer.Origin, node.GetNormal(), node.GetDirection()).Inverse() as AffineTransformation;
 			double pNumber = UnitScale.GetUnitToMeter(sourceDocument);
-			BaseDirection modelDirection = DirectionUtil.A(((BasePlane)workplane.Geometry.Plane).Normal) * affineTransformation2;
+			BaseDirection modelDirection = App.Config.DirectionUtil.Normalize(((BasePlane)workplane.Geometry.Plane).Normal) * affineTransformation2;
 			// The offset is in document units and is scaled by the unit factor when the point is
 			// built, so the dot product below divides by the same factor to compare against the
 			// tolerance.

@@ -35,7 +35,7 @@ namespace Fragments
                 return faces;
             }
             double scale = global::a.UnitScale.GetUnitToMeter(this.sourceDocument);
-            BaseDirection normal = global::a.DirectionUtil.ToDirection(((BasePlane)workplane.Geometry.Plane).Normal);
+            BaseDirection normal = App.Config.DirectionUtil.Normalize(((BasePlane)workplane.Geometry.Plane).Normal);
             double offset = ComputeOffset(placer, dimensionContext, dimensionKind, useAlternateOffset);
             // The reference point is the placer origin moved along the workplane normal by the
             // computed offset, converted to model units by the document scale factor.
@@ -48,7 +48,7 @@ namespace Fragments
                     // are considered.
                     if (!planarOnly || face.Surface is PlaneSurface)
                     {
-                        Box box = ((BaseTopol)face).FindBoundBox();
+                        Box3D box = ((BaseTopol)face).FindBoundBox();
                         // Distances are divided by the unit factor so they compare against the
                         // tolerance in the same units the offset was given in.
                         double maxDistance = VectorExtensions.DotProduct(normal, (BaseDirection)(((BaseBox)box).Maximum - origin)) / scale;
@@ -244,7 +244,7 @@ namespace Fragments
         /// </summary>
         public void WriteXml(XmlWriter writer)
         {
-            SaveDocumentState();
+            BeginDocumentChanges();
             HideWelds(sourceDocument);
             Document.Activate();
             try
@@ -589,7 +589,7 @@ namespace Fragments
             if (items != null && items.Count > 0)
             {
                 string sideName = NameBuilder.ResolveKindName(side, true);
-                string categoryName = NameBuilder.LabelForKind(items.First().Category);
+                string categoryName = items.First().Category;
                 writer.WriteStartElement(groupElement);
                 if (writeSide)
                 {

@@ -42,7 +42,7 @@ namespace Fragments
 
                 foreach (ContourItem item in singleNodes)
                 {
-                    var segments = BuildSegments(item.GetOutlines(), FrontSide, FrontLineStyle, ResourceStrings.SegmentLabel(), true);
+                    var segments = BuildSegments(item.GetProfile(), FrontSide, FrontLineStyle, ResourceStrings.SegmentLabel(), true);
                     List<ProfileSpec> dimensions = BuildSegmentDimensions(segments, FrontSide, FrontLineStyle, ResourceStrings.SegmentLabel(), true).ToList();
                     // The front and bottom single-node entries are offset by the line style before
                     // the contour is built. The right and top entries are used as built.
@@ -87,7 +87,7 @@ namespace Fragments
 
                 foreach (ContourItem item in singleNodes)
                 {
-                    var segments = BuildSegments(item.GetOutlines(), RightSide, RightLineStyle, ResourceStrings.SegmentLabel(), true);
+                    var segments = BuildSegments(item.GetProfile(), RightSide, RightLineStyle, ResourceStrings.SegmentLabel(), true);
                     List<ProfileSpec> dimensions = BuildSegmentDimensions(segments, RightSide, RightLineStyle, ResourceStrings.SegmentLabel(), true).ToList();
                     List<ProfileSpec> entries = BuildContour(dimensions).ToList();
                     WriteOutlineGroup(writer, entries, DimensionContext.Right2, ResourceStrings.LookupString4289(), ResourceStrings.GroupLabel(), true, true);
@@ -126,7 +126,7 @@ namespace Fragments
 
                 foreach (ContourItem item in singleNodes)
                 {
-                    var segments = BuildSegments(item.GetOutlines(), TopSide, TopLineStyle, ResourceStrings.SegmentLabel(), true);
+                    var segments = BuildSegments(item.GetProfile(), TopSide, TopLineStyle, ResourceStrings.SegmentLabel(), true);
                     List<ProfileSpec> dimensions = BuildSegmentDimensions(segments, TopSide, TopLineStyle, ResourceStrings.SegmentLabel(), true).ToList();
                     List<ProfileSpec> entries = BuildContour(dimensions).ToList();
                     WriteOutlineGroup(writer, entries, DimensionContext.Left2, ResourceStrings.LookupString4289(), ResourceStrings.GroupLabel(), true, true);
@@ -163,7 +163,7 @@ namespace Fragments
 
             foreach (ContourItem item in bottomSingleNodes)
             {
-                var segments = BuildSegments(item.GetOutlines(), BottomSide, BottomLineStyle, ResourceStrings.SegmentLabel(), true);
+                var segments = BuildSegments(item.GetProfile(), BottomSide, BottomLineStyle, ResourceStrings.SegmentLabel(), true);
                 List<ProfileSpec> dimensions = BuildSegmentDimensions(segments, BottomSide, BottomLineStyle, ResourceStrings.SegmentLabel(), true).ToList();
                 List<ProfileSpec> shifted = OffsetElements(dimensions, BottomLineStyle).ToList();
                 List<ProfileSpec> entries = BuildContour(shifted).ToList();
@@ -207,7 +207,7 @@ namespace Fragments
             if (spec == null || !spec.HasContour || spec.ContourData == null)
                 return;
 
-            string categoryName = NameBuilder.LabelForKind(spec.Category);
+            string categoryName = spec.Category;
             var data = spec.ContourData;
             // One format string is shared by every numeric attribute, so all entity kinds use the
             // same precision.
