@@ -237,5 +237,21 @@ namespace Dialogs
             Top,
             Bottom
         }
+
+        /// <summary>
+        /// Material captions AngleHelper.GetMaterialName reads; the texts stand nowhere here, so each gives its own name.
+        /// </summary>
+        public static string ame = nameof(ame);
+        public static string amF = nameof(amF);
+        public static string amf = nameof(amf);
+        public static string amG = nameof(amG);
+        public static string amg = nameof(amg);
+        public static string amk = nameof(amk);
+        public static string amH = nameof(amH);
+        public static string amh = nameof(amh);
+        public static string amm = nameof(amm);
+        public static string amM = nameof(amM);
+        public static string amN = nameof(amN);
+        public static string amO = nameof(amO);
     }
 }

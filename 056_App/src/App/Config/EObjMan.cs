@@ -1097,6 +1097,28 @@ namespace App.Placement
 		[Description("Rectangle")] Rectangle = 2,
 		[Description("Circle")] Circle = 3,
 		[Description("Trapezoid")] Trapezoid = 4,
+		/// <summary>
+		/// The same modes as the part's length rules read them (Fragments.ParameterSet.CurrentValue): Secondary takes
+		/// LengthFour as Lug does, Tertiary LengthFive as Circle does, Largest the larger of LengthTwo/LengthThree as
+		/// Trapezoid does (DimensionBuilder.ExtractDimensionValues); Primary is the default (0) with LengthTwo.
+		/// </summary>
+		Primary = Ellipse,
+		Secondary = Lug,
+		Tertiary = Circle,
+		Largest = Trapezoid,
+		/// <summary>
+		/// LengthOne capped by LengthFive (FragmentOperation), the mode whose first size ExtractDimensionValues takes from LengthFive.
+		/// </summary>
+		Bounded = Circle,
+		/// <summary>
+		/// The round pipe's placement (FeaturePlacer.PlaceFragment, "round pipe") that a Direct placement needs.
+		/// </summary>
+		Center = Circle,
+		/// <summary>
+		/// Not a pipe: a flexible element placed on its axis, a section-group profile placed on its edge (FeaturePlacer).
+		/// </summary>
+		Axis = 5,
+		Edge = 6,
 	}
 	/// <summary>
 	/// Disabled = 0 is the default.
@@ -1119,6 +1141,15 @@ namespace App.Placement
 		/// </summary>
 		[Description("Rounded")]
 		Rounded = 2,
+		/// <summary>
+		/// The axis options FragmentOperation writes for the values DimensionBuilder.ParseAxisMode reads back from the
+		/// same variable, in value order (X, Y, Z = the nb, aip, aiQ keys); Auto is the default, which the reader gives for
+		/// the first key and for unknown text.
+		/// </summary>
+		X = Disabled,
+		Y = Chamfered,
+		Z = Rounded,
+		Auto = Disabled,
 	}
 	public enum TrimMode : int
 	{
@@ -1175,6 +1206,21 @@ namespace App.Placement
 		/// Y обратно, X применимо.
 		/// </summary>
 		ReverseYForwardX = 3,
+		/// <summary>
+		/// The kind of a FeaturePlacer's last placement: None before any, then PlaceSimple (Flexible), PlaceFragment (Pipe),
+		/// PlaceThreaded (Profile).
+		/// </summary>
+		None = 4,
+		Flexible = 5,
+		Pipe = 6,
+		Profile = 7,
+		/// <summary>
+		/// The projection builder's names of the same states: TopLevel needs a connector role, which only PlaceThreaded
+		/// sets; Direct needs the centred (round-pipe) alignment, which only PlaceFragment reads from its source.
+		/// </summary>
+		Fragment = Flexible,
+		Direct = Pipe,
+		TopLevel = Profile,
 	}
 	public enum LayoutKind : int
 	{
@@ -1232,6 +1278,30 @@ namespace App.Placement
 		[Description("C")] ProfileC = 7,
 		[Description("T")] ProfileT = 8,
 		[Description("SO")] ProfileSO = 9,
+		/// <summary>
+		/// Section classes of another version (NameBuilder.ResolveGeometryKind, DimensionSet.ApplyFrom, the projection
+		/// builder); no member above is known to hold the same one.
+		/// </summary>
+		Primary = 10,
+		Swapped = 11,
+		Secondary = 12,
+		Linear = 13,
+		Single = 14,
+		Paired = 15,
+		Double = 16,
+		Holder = 17,
+		Clamp = 18,
+		Beam = 19,
+		DoubleBox = 20,
+		StructuralChannel = 21,
+		BentChannel = 22,
+		RolledAngle = 23,
+		StructuralAngle = 24,
+		BentAngle = 25,
+		Sheet = 26,
+		Rotated = 27,
+		Section = 28,
+		Detailed = 29,
 	}
 	/// <summary>
 	/// There is no 0 member. Trim is -1 and the others are 1..4.
@@ -1359,6 +1429,12 @@ namespace App.Placement
 		/// calculated.
 		/// </summary>
 		Calculated = 2,
+		/// <summary>
+		/// The default placement (Fragments.ParameterSet's default, DimensionBuilder's fixed default of the short set;
+		/// ModelEditContext tests the placement against default).
+		/// </summary>
+		Single = Screwed,
+		aJg = Screwed,
 	}
 	/// <summary>
 	/// Unknown is 99, so default(Justification) is None.
@@ -1371,6 +1447,14 @@ namespace App.Placement
 		[Description("Round")] Round = 1,
 		[Description("Square")] Square = 2,
 		[Description("Longhole")] Longhole = 3,
+		/// <summary>
+		/// The positions FragmentOperation writes (flag and text); no member above writes the same pair.
+		/// </summary>
+		Start = 4,
+		Inside = 5,
+		Center = 6,
+		Outside = 7,
+		End = 8,
 	}
 }
 namespace Dialogs

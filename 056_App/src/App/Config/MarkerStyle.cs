@@ -28,5 +28,14 @@ namespace Dialogs
         /// </summary>
         HorizontalLine = 5,
         Vertical_V = 6,
+        /// <summary>
+        /// FragmentOperation's names, in value order: the first marker text with flag 0/1 and the second with flag 0/1,
+        /// as DimensionBuilder.ParseMarkerStyle reads them back (aiS: FromPlaneReverse/FromPlaneToFaceForward, air:
+        /// ToFirstExtrusionFace/FromPlaneToFaceReverse).
+        /// </summary>
+        FirstPlain = FromPlaneReverse,
+        SecondPlain = ToFirstExtrusionFace,
+        FirstFlagged = FromPlaneToFaceForward,
+        SecondFlagged = FromPlaneToFaceReverse,
     }
 }

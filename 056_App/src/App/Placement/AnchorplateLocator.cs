@@ -81,10 +81,10 @@ namespace App.Placement
 
                 if (Result == SolverState.Idle && operation is Fragment3D)
                 {
-                    var attr = AttributeFinder.FindParameter(operation as Fragment3D, ResourceStrings.MarkerParameterKey(), false, false, true);
+                    var attr = global::A.AttributeFinder.GetFragmentVariableValue(operation as Fragment3D, ResourceStrings.MarkerParameterKey(), false, false, true);
                     if (!(attr == null))
                     {
-                        if (attr.InfoIsDefined == true && attr.InfoString == FragmentOperation.MarkerGuid.ToString())
+                        if (attr.IsText() == true && attr.GetText() == FragmentOperation.MarkerGuid.ToString())
                         {
                             Result = SolverState.Running;
                             Parent_1 = operation as Fragment3D;

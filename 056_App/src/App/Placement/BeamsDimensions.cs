@@ -87,7 +87,7 @@ namespace App.Placement {
 
             ObjectSnapshot snapshot = new ObjectSnapshot();
             // по умолчанию внешний диаметр фиксированный
-            if (holder.GetSourceData().G() != default)
+            if (holder.GetSourceData().Classification != default)
             {
                 // изменяем внутренний диаметр
                 profitAchName = ResourceStrings2.LocalizedString1652() + ResourceStrings.abO() + second.ToString() + ResourceStrings.CachedText029() + first.ToString();
@@ -97,7 +97,7 @@ namespace App.Placement {
                 // изменяем внешний диаметр
                 profitAchName = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + first.ToString() + ResourceStrings.CachedText029() + second.ToString();
             }
-            snapshot.category = ElementKind.Rectangle;
+            snapshot.category = ElementKind.FlatBar;
             snapshot.title = profitAchName;
             snapshot.description = profitAchName;
             // first goes to Y and second to X. The Z offset further down uses second, so swapping
@@ -126,7 +126,7 @@ namespace App.Placement {
             }
 
             // тип трубы
-            Alignment = holder.GetSourceData().A();
+            Alignment = holder.GetSourceData().Mode;
 
             // направление по умолчанию
             if (AxisX == null)
@@ -172,7 +172,7 @@ namespace App.Placement {
                 // швеллер или двутавр
 
                 ObjectSnapshot snapshot = new ObjectSnapshot();
-                snapshot.category = ElementKind.Beam;
+                snapshot.category = ElementKind.IBeam;
                 snapshot.title = ResourceStrings.aHX() + data.Measure07.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString();
                 snapshot.description = ResourceStrings2.ResourceText1992() + ResourceStrings.abO() + data.Measure07.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString();
                 snapshot.originY = data.Measure08;
@@ -237,7 +237,7 @@ namespace App.Placement {
                 // 40 + 20 + 10 = 70.
                 double width = data.Measure35 + 2 * data.Measure36 + two * data.Measure37 * 2;
 
-                snapshot.category = ElementKind.Rectangle;
+                snapshot.category = ElementKind.FlatBar;
                 snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
                 snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
                 snapshot.originY = width;
@@ -278,7 +278,7 @@ namespace App.Placement {
                 // The width is the base plus two layers of Measure12. For example, 50 + 2*3 = 56.
                 double width = data.Measure28 + 2 * data.Measure12;
 
-                snapshot.category = ElementKind.Rectangle;
+                snapshot.category = ElementKind.FlatBar;
                 snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
                 snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
                 snapshot.originY = width;
@@ -322,7 +322,7 @@ namespace App.Placement {
                 // snapshot gets no category or sizes but a Body is still created from it.
                 if (data.Text06 == ResourceStrings.aHx())
                 {
-                    snapshot.category = ElementKind.Angle;
+                    snapshot.category = ElementKind.EqualAngle;
                     snapshot.title = ResourceStrings.aHY() + data.Measure38.ToString();
                     snapshot.description = ResourceStrings2.ResourceText2073() + ResourceStrings.abO() + data.Measure38.ToString();
                     snapshot.originY = data.Measure08;
@@ -335,7 +335,7 @@ namespace App.Placement {
                 }
                 else if (data.Text06 == ResourceStrings.aHy())
                 {
-                    snapshot.category = ElementKind.Rectangle;
+                    snapshot.category = ElementKind.FlatBar;
                     snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + data.Measure38.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString();
                     snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + data.Measure38.ToString() + ResourceStrings.CachedText029() + data.Measure08.ToString();
                     snapshot.originY = data.Measure38;
@@ -407,7 +407,7 @@ namespace App.Placement {
                 // For a round bar with the same values it is 20.
                 double width = 2 * data.Measure14 + dct * data.Measure15;
 
-                snapshot.category = ElementKind.Rectangle;
+                snapshot.category = ElementKind.FlatBar;
                 snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure46.ToString();
                 snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure46.ToString();
                 snapshot.originY = width;
@@ -447,7 +447,7 @@ namespace App.Placement {
                 // прямоугольная труба
 
                 ObjectSnapshot snapshot = new ObjectSnapshot();
-                snapshot.category = ElementKind.Rectangle;
+                snapshot.category = ElementKind.FlatBar;
                 double width = data.Measure48;
                 snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString();
                 snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString();
@@ -516,7 +516,7 @@ namespace App.Placement {
                         four = 1; // дополнительный угол
                     }
 
-                    snapshot.category = ElementKind.Rectangle;
+                    snapshot.category = ElementKind.FlatBar;
                     double width = data.Measure28 + 2 * data.Measure12;
                     snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
                     snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure27.ToString();
@@ -564,7 +564,7 @@ namespace App.Placement {
                     // уголок - полка наружу
                     // швеллер - полки наружу
                     ObjectSnapshot snapshot = new ObjectSnapshot();
-                    snapshot.category = ElementKind.Rectangle;
+                    snapshot.category = ElementKind.FlatBar;
                     double width = data.Measure48;
                     snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString();
                     snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure49.ToString();
@@ -606,7 +606,7 @@ namespace App.Placement {
                     // уголок - полка внутрь
                     // швеллер - полки внутрь
                     ObjectSnapshot snapshot = new ObjectSnapshot();
-                    snapshot.category = ElementKind.Rectangle;
+                    snapshot.category = ElementKind.FlatBar;
                     double width = data.Measure59;
                     snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure58.ToString();
                     snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure58.ToString();
@@ -650,7 +650,7 @@ namespace App.Placement {
                     // уголок - полка внутрь
                     // швеллер - полки внутрь
                     ObjectSnapshot snapshot = new ObjectSnapshot();
-                    snapshot.category = ElementKind.Rectangle;
+                    snapshot.category = ElementKind.FlatBar;
                     double width = data.Measure57;
                     snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure60.ToString();
                     snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure60.ToString();
@@ -751,7 +751,7 @@ namespace App.Placement {
                 // уголок не гнутый
                 ObjectSnapshot snapshot = new ObjectSnapshot();
                 double width = data.Measure38;
-                snapshot.category = ElementKind.Rectangle;
+                snapshot.category = ElementKind.FlatBar;
                 snapshot.title = ResourceStrings2.ResourceText189() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString();
                 snapshot.description = ResourceStrings2.ResourceText188() + ResourceStrings.abO() + width.ToString() + ResourceStrings.CachedText029() + data.Measure09.ToString();
                 snapshot.originY = width;

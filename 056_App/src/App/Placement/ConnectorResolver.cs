@@ -87,7 +87,7 @@ namespace App.Placement
 
       // сперва по старому - через параметры
       // смотрим, есть ли атрибут с типом профиля (версия 0.13.17.0)
-      ModelAttributes attributes = operation.GetAttributes();
+      TFlex.Model.Attributes attributes = operation.GetAttributes();
       if (attributes != null)
       {
         // The attribute is compared as text against the GUID's ToString form, so the stored value

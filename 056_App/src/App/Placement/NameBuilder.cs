@@ -6,6 +6,7 @@ using App.Fragments;
 using Fragments;
 using TFlex.Model;
 using TFlex.Model.Model2D;
+using ProfileCode = Status.StatusCode;
 namespace App.Placement
 {
     public static class NameBuilder
@@ -149,16 +150,16 @@ namespace App.Placement
             string label = Localization2.ResourceStrings.PrecisionLabelDefault();
             switch (precision)
             {
-                case PrecisionKind.First:
+                case PrecisionKind.Mode1:
                     label = Localization2.ResourceStrings.PrecisionLabelFirst();
                     break;
-                case PrecisionKind.Second:
+                case PrecisionKind.Mode2:
                     label = Localization2.ResourceStrings.PrecisionLabelSecond();
                     break;
-                case PrecisionKind.Third:
+                case PrecisionKind.Mode3:
                     label = Localization2.ResourceStrings.PrecisionLabelThird();
                     break;
-                case PrecisionKind.Fourth:
+                case PrecisionKind.Unbounded:
                     label = Localization2.ResourceStrings.PrecisionLabelFourth();
                     break;
             }
@@ -170,73 +171,73 @@ namespace App.Placement
         /// </summary>
         public static DimensionKind ResolveGeometryKind(FragmentBase fragment)
         {
-            DimensionKind kind = DimensionKind.None;
-            switch (fragment.GetOwner())
+            DimensionKind kind = DimensionKind.Undefined;
+            switch ((ProfileCode)(int)fragment.GetOwner())
             {
-                // Kind0 counts as Primary only when IsLocked2 holds; otherwise it stays None.
-                case ElementKind.Kind0:
+                // Code0 counts as Primary only when IsLocked2 holds; otherwise it stays Undefined.
+                case ProfileCode.Code0:
                     if (fragment.IsLocked2())
                     {
                         kind = DimensionKind.Primary;
                     }
                     break;
-                case ElementKind.Kind10:
-                case ElementKind.Kind13:
+                case ProfileCode.Code10:
+                case ProfileCode.Code13:
                     kind = DimensionKind.Swapped;
                     break;
-                case ElementKind.Kind29:
+                case ProfileCode.Code29:
                     kind = DimensionKind.Primary;
                     break;
-                case ElementKind.Kind15:
+                case ProfileCode.Code15:
                     kind = DimensionKind.Secondary;
                     break;
-                case ElementKind.Kind2:
-                case ElementKind.Kind3:
-                case ElementKind.Kind4:
-                case ElementKind.Kind5:
-                case ElementKind.Kind6:
+                case ProfileCode.Code2:
+                case ProfileCode.Code3:
+                case ProfileCode.Code4:
+                case ProfileCode.Code5:
+                case ProfileCode.Code6:
                     kind = DimensionKind.Linear;
                     break;
-                case ElementKind.Kind14:
+                case ProfileCode.Code14:
                     kind = DimensionKind.Single;
                     break;
-                case ElementKind.Kind21:
-                case ElementKind.Kind27:
+                case ProfileCode.Code21:
+                case ProfileCode.Code27:
                     kind = DimensionKind.Paired;
                     break;
-                case ElementKind.Kind7:
-                case ElementKind.Kind8:
+                case ProfileCode.Code7:
+                case ProfileCode.Code8:
                     kind = DimensionKind.Double;
                     break;
-                case ElementKind.Kind22:
+                case ProfileCode.Code22:
                     kind = DimensionKind.Double;
                     break;
-                case ElementKind.Kind1:
-                case ElementKind.Kind12:
-                case ElementKind.Kind23:
-                case ElementKind.Kind24:
-                case ElementKind.Kind25:
-                case ElementKind.Kind26:
+                case ProfileCode.Code1:
+                case ProfileCode.Code12:
+                case ProfileCode.Code23:
+                case ProfileCode.Code24:
+                case ProfileCode.Code25:
+                case ProfileCode.Code26:
                     kind = DimensionKind.Holder;
                     break;
-                case ElementKind.Kind16:
-                case ElementKind.Kind18:
-                case ElementKind.Kind19:
-                case ElementKind.Kind28:
-                case ElementKind.Kind30:
-                case ElementKind.Kind31:
+                case ProfileCode.Code16:
+                case ProfileCode.Code18:
+                case ProfileCode.Code19:
+                case ProfileCode.Code28:
+                case ProfileCode.Code30:
+                case ProfileCode.Code31:
                     kind = DimensionKind.Clamp;
                     break;
-                case ElementKind.Kind9:
-                case ElementKind.Kind20:
-                case ElementKind.Kind99:
+                case ProfileCode.Code9:
+                case ProfileCode.Code20:
+                case ProfileCode.Code99:
                     kind = DimensionKind.Primary;
                     break;
-                // Kind11 and Kind17 are listed on purpose and yield None, the same as any kind
+                // Code11 and Code17 are listed on purpose and yield Undefined, the same as any kind
                 // that is not listed.
-                case ElementKind.Kind11:
+                case ProfileCode.Code11:
                     break;
-                case ElementKind.Kind17:
+                case ProfileCode.Code17:
                     break;
             }
             return kind;
@@ -362,8 +363,7 @@ namespace App.Placement
     public class ClampParameters
     {
         /// <summary>
-        /// Shallow copy: MaterialKind is copied as a reference, so the clone and the source share
-        /// the same EntrySide object.
+        /// Shallow copy of all fields; MaterialKind (null when no side is set) is copied as it is.
         /// </summary>
         public ClampParameters CloneParameters()
         {
@@ -396,7 +396,7 @@ namespace App.Placement
         public double Height = 0;
         public double Depth = 0;
         public double Margin = 0;
-        public EntrySide MaterialKind = null;
+        public EntrySide? MaterialKind = null;
     }
     /// <summary>
     /// Immutable pair of points; the accessors only return the tuple items.

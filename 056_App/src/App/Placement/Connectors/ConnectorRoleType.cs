@@ -23,5 +23,21 @@ namespace App.Placement.Connectors
         Role15 = 15,
         Role16 = 16,
         Role17 = 17,
+        /// <summary>No role: the placements not built from a section group (FeaturePlacer), as ConnectorKind.Default.</summary>
+        Default = None,
+        Undefined = -1,
+        /// <summary>
+        /// FeaturePlacer's section groups. MapElementKind gives nine roles; the five connector kinds Kind08..Kind12 share
+        /// Role12 as the five bent-profile variants share BentProfile; the others follow in the kinds' order.
+        /// </summary>
+        Channel = Role04,
+        IBeam = Role01,
+        AngledBend = Role05,
+        RoundedBend = Role06,
+        CornerBead = Role15,
+        PipeOrRod = Role14,
+        RectangularPipe = Role11,
+        BentProfile = Role12,
+        RolledAngle = Role17,
     }
 }
