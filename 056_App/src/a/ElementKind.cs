@@ -53,5 +53,7 @@ namespace a
         Radius,
         /// <summary>The height at the outer rib: CommonManagerStructure's default axis of a cylinder notch.</summary>
         HEIGHT_OUTER_RIB,
+        /// <summary>A profile turned a quarter: its outline's width and height swap (AngularDimension).</summary>
+        Rotated,
     }
 }

@@ -738,6 +738,12 @@ namespace App.Placement
 		/// начало X апликата.
 		/// </summary>
 		XStartApplicate = 2,
+		/// <summary>
+		/// The export mode that writes the host and account: the text report's detailed header and the XML report's
+		/// remote element are both written only in it.
+		/// </summary>
+		Detailed = 3,
+		Remote = Detailed,
 	}
 	public enum QualityKind : int
 	{
@@ -796,6 +802,14 @@ namespace App.Placement
 		/// Начало массива расположено в заданом отступе, направление под углом к оси.
 		/// </summary>
 		OffsetAngled = 1,
+		/// <summary>
+		/// The report's two known display modes (export settings), checked as Orthographic/Isometric and as
+		/// Primary/Secondary in the same order.
+		/// </summary>
+		Orthographic = 2,
+		Isometric = 3,
+		Primary = Orthographic,
+		Secondary = Isometric,
 	}
 	/// <summary>
 	/// Front = 0 is the default. Negative and positive members are not paired by sign.
@@ -1237,6 +1251,14 @@ namespace App.Placement
 		/// поле для ввода глубины, направление применимо для LCS.
 		/// </summary>
 		ForwardDepth = 1,
+		/// <summary>
+		/// The report's two known layouts (export settings); the projection builder checks them as Horizontal/Vertical
+		/// in one place and Standard/Alternative in another, in the same order and with a third value left out.
+		/// </summary>
+		Horizontal = 2,
+		Vertical = 3,
+		Standard = Horizontal,
+		Alternative = Vertical,
 	}
 	/// <summary>
 	/// Undefined is -1, so default(DimensionKind) is IBeam. The descriptions hold the short profile
@@ -1380,6 +1402,8 @@ namespace App.Placement
 		/// скругление угла, с той же стороны что ребро внешнее.
 		/// </summary>
 		RoundOuter = 2,
+		/// <summary>The default edge of Fragments.ParameterSet (another version's name; no member above is its default).</summary>
+		Horizontal = 3,
 	}
 	public enum JointKind : int
 	{
