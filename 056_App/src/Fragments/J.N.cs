@@ -20,6 +20,12 @@ using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using Contour = Geometry.Contour;
 using Orientation = App.Placement.Orientation;
+using Alignment = App.Placement.Alignment;
+using ConnectorRoleType = App.Placement.Connectors.ConnectorRoleType;
+// The export settings' own versions of these enums (see Fragments/Export).
+using LayoutKind = Fragments.Export.LayoutKind;
+using ProjectionKind = Fragments.Export.ProjectionKind;
+using ProjectionMode = Fragments.Export.ProjectionMode;
 
 namespace Fragments
 {
@@ -60,13 +66,13 @@ namespace Fragments
 
         private Projection isometricProjection;
 
-        private List<Curve2> frontEdges;
+        private List<Curve2D> frontEdges;
 
-        private List<Curve2> topEdges;
+        private List<Curve2D> topEdges;
 
-        private List<Curve2> rightEdges;
+        private List<Curve2D> rightEdges;
 
-        private List<Curve2> isometricEdges;
+        private List<Curve2D> isometricEdges;
 
         private Projection frontHiddenProjection;
 
@@ -254,7 +260,7 @@ namespace Fragments
         /// </summary>
         public ProjectionBuilder(Document document, FeaturePlacer placer, IGeometryNode options, SettingsData settings, string creator, string description, string remark, int revision, LogWriter log)
         {
-            ConverterRegistry.Register((GeometryConverterBase)ShapeConverter.Instance());
+            ElementConverter.Register((GeometryConverterBase)ShapeConverter.Instance());
             this.sourceDocument = document;
             this.context = placer;
             this.reportOptions = options;
@@ -371,7 +377,7 @@ namespace Fragments
                         this.LinePrefix + this.remark
                         + this.LineEnd + this.LinePrefix + this.context.Body.GetLabelText() + this.LineEnd + this.LinePrefix
                         + this.revision + this.LineEnd + this.LinePrefix + this.context.Body.GetCategory() + this.LineEnd + this.LinePrefix
-                        + AttributeNames.GetDescription<DimensionKind>(this.EdgeIndex) +
+                        + App.Extensions.EnumExtensions.GetDescription<DimensionKind>(this.EdgeIndex) +
                         this.LineEnd + this.FormatDocumentHeader(this.context, this.reportOptions, this.EdgeIndex) + this.FormatUnitsRow(this.context.Entity) +
                         this.FormatViewHeader(this.context);
                 // The extra back-plane section is written only for the Section kind.
@@ -804,13 +810,13 @@ namespace Fragments
             else
             {
                 ProfileSegment segment = first.GetSegment();
-                bool flag2 = segment != null && segment.GetCurve().GetCurveType() == CurveType.Line;
+                bool flag2 = segment is LineSegment;
                 bool flag3 = flag2;
                 ProfileSegment segment2;
                 if (flag3)
                 {
                     segment2 = second.GetSegment();
-                    bool flag4 = segment2 != null && segment2.GetCurve().GetCurveType() == CurveType.Line && this.AreLinesEqual(new LineSegment(segment.GetStart(), segment.GetEnd()), new LineSegment(segment2.GetStart(), segment2.GetEnd()));
+                    bool flag4 = segment2 is LineSegment && this.AreLinesEqual(new LineSegment(segment.GetStart(), segment.GetEnd()), new LineSegment(segment2.GetStart(), segment2.GetEnd()));
                     bool flag5 = flag4;
                     if (flag5)
                     {
@@ -819,12 +825,12 @@ namespace Fragments
                 }
 
                 ProfileSegment segment3 = first.GetSegment();
-                bool flag6 = segment3 != null && segment3.GetCurve().GetCurveType() == CurveType.Arc;
+                bool flag6 = segment3 is ArcSegment;
                 bool flag7 = flag6;
                 if (flag7)
                 {
                     ProfileSegment segment4 = second.GetSegment();
-                    bool flag8 = segment4 != null && segment4.GetCurve().GetCurveType() == CurveType.Arc && this.AreArcsEqual(new ArcSegment(segment3.GetCurve() as Arc, segment3.GetDirection()), new ArcSegment(segment4.GetCurve() as Arc, segment3.GetDirection()));
+                    bool flag8 = segment4 is ArcSegment && this.AreArcsEqual(new ArcSegment((segment3 as ArcSegment).GetArc(), segment3.GetDirection()), new ArcSegment((segment4 as ArcSegment).GetArc(), segment3.GetDirection()));
                     bool flag9 = flag8;
                     if (flag9)
                     {
@@ -833,12 +839,12 @@ namespace Fragments
                 }
 
                 ProfileSegment segment5 = first.GetSegment();
-                bool flag10 = segment5 != null && segment5.GetCurve().GetCurveType() == CurveType.Ellipse;
+                bool flag10 = segment5 is EllipseCurve;
                 bool flag11 = flag10;
                 if (flag11)
                 {
                     ProfileSegment segment6 = second.GetSegment();
-                    bool flag12 = segment6 != null && segment6.GetCurve().GetCurveType() == CurveType.Ellipse && this.AreEllipsesEqual(new EllipseCurve(segment5.GetCurve() as Ellipse, segment5.GetDirection()), new EllipseCurve(segment6.GetCurve() as Ellipse, segment5.GetDirection()));
+                    bool flag12 = segment6 is EllipseCurve && this.AreEllipsesEqual(new EllipseCurve((segment5 as EllipseCurve).GetCurve(), segment5.GetDirection()), new EllipseCurve((segment6 as EllipseCurve).GetCurve(), segment5.GetDirection()));
                     bool flag13 = flag12;
                     if (flag13)
                     {
@@ -1043,13 +1049,13 @@ namespace Fragments
         }
 
         /// <summary>
-        /// Unit scaling is applied to the source document before the length is read, so the numbers
-        /// written below are already in report units.
+        /// The source document's unit scale is read before the length (its value is not used here);
+        /// the numbers below are written as the model gives them.
         /// </summary>
         private string FormatDocumentHeader(FeaturePlacer placer, IGeometryNode node, DimensionKind kind)
         {
             string text = ResourceStrings.CachedText004();
-            UnitScale.Apply(this.sourceDocument);
+            UnitScale.GetUnitToMeter(this.sourceDocument);
             FragmentBase body = placer.Body;
             double num = placer.Length.Distance();
             // The field width is labelWidth + valueWidth + 1. With the defaults 6 + 2 + 1 this

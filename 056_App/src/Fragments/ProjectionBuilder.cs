@@ -91,9 +91,9 @@ public partial class ProjectionBuilder : IXmlWriter
         // The plane built for the far side is not kept. Only the near aligned plane takes part in
         // the curve cut.
         CreateAlignedPlane(farPlane, context);
-        global::System.Collections.Generic.IList<global::Geometry.Curve2> curves = VectorMath.A(placer.SourceOperation.TopOperation, nearPlane, alignedPlane);
+        global::System.Collections.Generic.IList<global::Geometry.Curve2D> curves = VectorMath.SectionCurves(placer.SourceOperation.TopOperation, nearPlane, alignedPlane);
         // Always empty here. It is passed on so that the tuple's shape stays fixed.
-        global::System.Collections.Generic.IList<global::Geometry.Curve2> extraCurves = new global::System.Collections.Generic.List<global::Geometry.Curve2>();
+        global::System.Collections.Generic.IList<global::Geometry.Curve2D> extraCurves = new global::System.Collections.Generic.List<global::Geometry.Curve2D>();
         return new ProjectionTuple(visible, body, hidden, curves, extraCurves);
     }
     /// <summary>

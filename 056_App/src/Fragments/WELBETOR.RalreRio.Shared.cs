@@ -399,7 +399,7 @@ namespace Fragments
                 if (o != null)
                 {
                     frontProjection = o.FirstProjection();
-                    frontEdges = new System.Collections.Generic.List<Geometry.Curve2>();
+                    frontEdges = new System.Collections.Generic.List<Geometry.Curve2D>();
                     // The primary and secondary edge items are kept in one list. RefreshCaches
                     // turns that list into outlines on a named page.
                     frontEdges.AddRange(o.PrimaryItems());
@@ -416,7 +416,7 @@ namespace Fragments
                 if (p != null)
                 {
                     topProjection = p.FirstProjection();
-                    topEdges = new System.Collections.Generic.List<Geometry.Curve2>();
+                    topEdges = new System.Collections.Generic.List<Geometry.Curve2D>();
                     topEdges.AddRange(p.PrimaryItems());
                     topEdges.AddRange(p.SecondaryItems());
                     topHiddenProjection = p.SecondProjection();
@@ -431,7 +431,7 @@ namespace Fragments
                 if (q != null)
                 {
                     rightProjection = q.FirstProjection();
-                    rightEdges = new System.Collections.Generic.List<Geometry.Curve2>();
+                    rightEdges = new System.Collections.Generic.List<Geometry.Curve2D>();
                     rightEdges.AddRange(q.PrimaryItems());
                     rightEdges.AddRange(q.SecondaryItems());
                     rightHiddenProjection = q.SecondProjection();
@@ -446,7 +446,7 @@ namespace Fragments
                 if (r != null)
                 {
                     isometricProjection = r.FirstProjection();
-                    isometricEdges = new System.Collections.Generic.List<Geometry.Curve2>();
+                    isometricEdges = new System.Collections.Generic.List<Geometry.Curve2D>();
                     isometricEdges.AddRange(r.PrimaryItems());
                     isometricEdges.AddRange(r.SecondaryItems());
                     isometricHiddenProjection = r.SecondProjection();
@@ -694,24 +694,24 @@ namespace Fragments
             b.ProfileItemList l = new b.ProfileItemList();
             foreach (b.ProfileSegment n in k)
             {
-                l.A(n, true, true);
+                l.Add(new b.ProfileItem(n));
             }
             return l;
         }
 
-        private b.ProfileItemList CombineSegments(System.Collections.Generic.IEnumerable<Geometry.Curve2> k)
+        private b.ProfileItemList CombineSegments(System.Collections.Generic.IEnumerable<Geometry.Curve2D> k)
         {
-            if (k == null || k.Count<Geometry.Curve2>() == 0)
+            if (k == null || k.Count<Geometry.Curve2D>() == 0)
             {
                 return null;
             }
             b.ProfileItemList l = new b.ProfileItemList();
-            foreach (Geometry.Curve2 n in k)
+            foreach (Geometry.Curve2D n in k)
             {
                 b.ProfileSegment o = this.ConvertCurve(n);
                 if (o != null)
                 {
-                    l.A(o, true, true);
+                    l.Add(new b.ProfileItem(o));
                 }
             }
             return l;
@@ -722,56 +722,56 @@ namespace Fragments
         /// tolerance of 2π is stored as exactly 0..2π so that it stays closed. Any other curve kind
         /// is reduced to a straight segment between its end points.
         /// </summary>
-        private b.ProfileSegment ConvertCurve(Geometry.Curve2 k)
+        private b.ProfileSegment ConvertCurve(Geometry.Curve2D k)
         {
             b.ProfileSegment l = null;
-            if (k.A().A() == C.CurveKind.Line)
+            if (k.Owner.Kind() == Core.CurveKind.Line)
             {
-                double x1 = k.a().A();
-                global::Geometry.Point2D v = k.a();
+                double x1 = k.Start.X;
+                global::Geometry.Point2D v = k.Start;
                 double y1 = v.Y;
                 Geometry.Point2D p = new Geometry.Point2D(x1, y1);
-                v = k.B();
+                v = k.End;
                 double x2 = v.X;
-                v = k.B();
+                v = k.End;
                 double y2 = v.Y;
                 Geometry.Point2D q = new Geometry.Point2D(x2, y2);
                 l = new c.LineSegment(p, q);
             }
-            else if (k.A().A() == C.CurveKind.Arc)
+            else if (k.Owner.Kind() == Core.CurveKind.Circle)
             {
-                // An arc whose entity is not an ArcEntity gives null, and callers skip null
+                // An arc whose curve is not a circle curve gives null, and callers skip null
                 // segments.
-                if (k.A() is C.ArcEntity r)
+                if (k.Owner is Core.CircleCurve2 r)
                 {
-                    double rad = r.C();
-                    global::Geometry.Point2D v = r.B();
+                    double rad = r.Radius;
+                    global::Geometry.Point2D v = r.Center;
                     double x = v.X;
-                    v = r.B();
+                    v = r.Center;
                     double y = v.Y;
                     Geometry.Point2D center = new Geometry.Point2D(x, y);
                     c.Arc s = new c.Arc(rad, center);
-                    if (System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.RouteTolerance.Tolerance)
+                    if (System.Math.Abs(System.Math.Abs(k.Domain.Start - k.Domain.End) - 2d * System.Math.PI) < global::Geometry.RouteTolerance.Tolerance)
                     {
                         Geometry.AngleRange f0t180 = new Geometry.AngleRange(0d, 2d * System.Math.PI);
                         l = new c.ArcSegment(s, f0t180);
                     }
                     else
                     {
-                        Geometry.AngleRange custom = new Geometry.AngleRange(k.C().Start, k.C().End);
+                        Geometry.AngleRange custom = new Geometry.AngleRange(k.Domain.Start, k.Domain.End);
                         l = new c.ArcSegment(s, custom);
                     }
                 }
             }
             else
             {
-                double x1 = k.a().A();
-                global::Geometry.Point2D v = k.a();
+                double x1 = k.Start.X;
+                global::Geometry.Point2D v = k.Start;
                 double y1 = v.Y;
                 Geometry.Point2D p = new Geometry.Point2D(x1, y1);
-                v = k.B();
+                v = k.End;
                 double x2 = v.X;
-                v = k.B();
+                v = k.End;
                 double y2 = v.Y;
                 Geometry.Point2D q = new Geometry.Point2D(x2, y2);
                 l = new c.LineSegment(p, q);
@@ -794,17 +794,17 @@ namespace Fragments
             b.ProfileItemList l = new b.ProfileItemList();
             if (k.Count == 1 && k.First<App.Placement.ProfileSpec>().HasContour && k.First<App.Placement.ProfileSpec>().ContourData != null)
             {
-                Geometry.Point2D m = new Geometry.Point2D(1d, 0d);
+                Geometry.Vector2D m = new Geometry.Vector2D(1d, 0d);
                 double n = k.First<App.Placement.ProfileSpec>().ContourData.aGZ * 0.5;
-                b.ProfileSegment o = new c.ArcSegment(this.ComputeArcFromChord(k.First<App.Placement.ProfileSpec>().Position + m * n, k.First<App.Placement.ProfileSpec>().Position - m * n, n), new Geometry.AngleRange(0d, 2d * System.Math.PI));
+                b.ProfileSegment o = new c.ArcSegment(this.ComputeArcFromChord(k.First<App.Placement.ProfileSpec>().Position + m * n, k.First<App.Placement.ProfileSpec>().Position + m * -n, n), new Geometry.AngleRange(0d, 2d * System.Math.PI));
                 if (o != null)
                 {
-                    l.A(o, true, true);
+                    l.Add(new b.ProfileItem(o));
                 }
             }
             else
             {
-                Geometry.Point2D p = null;
+                Geometry.Point2D p = default(Geometry.Point2D);
                 if (k.Count > 0)
                 {
                     p = k[0].Position;
@@ -827,7 +827,7 @@ namespace Fragments
                     }
                     if (s != null)
                     {
-                        l.A(s, true, true);
+                        l.Add(new b.ProfileItem(s));
                     }
                 }
             }
@@ -850,7 +850,7 @@ namespace Fragments
             Geometry.Point2D o = new Geometry.Point2D(0d, 0d);
             if (System.Math.Abs(k.DistanceTo(l) - 2d * n) < global::Geometry.RouteTolerance.Tolerance)
             {
-                o = (l + k) * 0.5;
+                o = k + (l - k) * 0.5;
             }
             else
             {
@@ -871,22 +871,22 @@ namespace Fragments
 
         private Geometry.AngleRange ComputeArcAngles(Geometry.Point2D k, Geometry.Point2D l, c.Arc m, double n)
         {
-            return new Geometry.AngleRange(m.PointAt(k), m.PointAt(l));
+            return new Geometry.AngleRange(m.AngleOf(k), m.AngleOf(l));
         }
 
         /// <summary>
         /// Rebuilds a closed arc as an exact 0..2π circle. Every other curve is returned as it is.
         /// </summary>
-        private Geometry.Curve2 NormalizeFullCircle(Geometry.Curve2 k)
+        private Geometry.Curve2D NormalizeFullCircle(Geometry.Curve2D k)
         {
             if (k == null)
             {
                 return null;
             }
-            Geometry.Curve2 l = k;
-            if (k.A().A() == C.CurveKind.Arc && System.Math.Abs(System.Math.Abs(k.C().Start - k.C().End) - 2d * System.Math.PI) < global::Geometry.RouteTolerance.Tolerance && (k.A() is C.ArcEntity m))
+            Geometry.Curve2D l = k;
+            if (k.Owner.Kind() == Core.CurveKind.Circle && System.Math.Abs(System.Math.Abs(k.Domain.Start - k.Domain.End) - 2d * System.Math.PI) < global::Geometry.RouteTolerance.Tolerance && (k.Owner is Core.CircleCurve2 m))
             {
-                l = global::Geometry.CurveUtils.A(m.B(), m.C(), 0d, 2d * System.Math.PI);
+                l = global::Geometry.GeometryFactory.ArcFromCenterAndAngles(m.Center, m.Radius, 0d, 2d * System.Math.PI);
             }
             return l;
         }
@@ -911,7 +911,7 @@ namespace Fragments
             return m;
         }
 
-        private System.Collections.Generic.IList<TFlex.Model.Model2D.Outline> BuildOutlines(System.Collections.Generic.IList<Geometry.Curve2> k, string l)
+        private System.Collections.Generic.IList<TFlex.Model.Model2D.Outline> BuildOutlines(System.Collections.Generic.IList<Geometry.Curve2D> k, string l)
         {
             System.Collections.Generic.List<TFlex.Model.Model2D.Outline> m = new System.Collections.Generic.List<TFlex.Model.Model2D.Outline>();
             if (k != null && k.Count > 0)
@@ -922,7 +922,7 @@ namespace Fragments
                     // Each curve is converted into an outline on the named page (created if
                     // needed) and regenerated before use, so its geometry is current for the
                     // overlap test and the bounds.
-                    TFlex.Model.Model2D.Outline p = k[o].a(Document, n);
+                    TFlex.Model.Model2D.Outline p = k[o].BuildOutline(Document, n);
                     if (p != null)
                     {
                         p.Regenerate(false);

@@ -4,9 +4,11 @@ namespace c
 {
 	/// <summary>
 	/// Turns the host's 2D geometry of one family into the plug-in's profile segments (written from
-	/// its implementations ShapeConverter and CurveConverter).
+	/// its implementations ShapeConverter and CurveConverter). Its three members are those of 032's
+	/// typed value that Geometry.ElementConverter registers and resolves by, so a converter is
+	/// registered there.
 	/// </summary>
-	public interface GeometryConverterBase
+	public interface GeometryConverterBase : global::Geometry.ITypedValue
 	{
 		/// <summary>The type the converter makes.</summary>
 		Type TargetType();

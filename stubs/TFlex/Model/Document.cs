@@ -218,5 +218,11 @@ namespace TFlex.Model
         {
             IsDisposed = true;
         }
+
+        /// <summary>Makes this the host's active document.</summary>
+        public void Activate()
+        {
+            Application.ActiveDocument = this;
+        }
 }
 }

@@ -1589,10 +1589,10 @@ namespace App.Config
     /// Cuts every face of the solid with the plane and maps the cuts into 2D on the target plane.
     /// When no target plane is given, the cutting plane serves as the 2D frame.
     /// </summary>
-    public static IList<Curve2> SectionCurves(Operation operation, BasePlane plane, BasePlane targetPlane)
+    public static IList<Curve2D> SectionCurves(Operation operation, BasePlane plane, BasePlane targetPlane)
     {
       if (operation == null || plane == (BasePlane) null)
-        return (IList<Curve2>) null;
+        return (IList<Curve2D>) null;
       PlaneSurface planeSurface = new PlaneSurface(plane);
       List<IntersectSurfaceData.CurveData.Intersection> intersections = new List<IntersectSurfaceData.CurveData.Intersection>();
       foreach (object body in (ModelBodies) operation.Geometry.Solid)
@@ -1611,14 +1611,14 @@ namespace App.Config
       if (basePlane == (BasePlane) null)
         basePlane = plane;
       MateSectionPlane sectionPlane = new MateSectionPlane(basePlane);
-      List<Curve2> curves = new List<Curve2>();
+      List<Curve2D> curves = new List<Curve2D>();
       UnitConverter unitConverter = new UnitConverter(((ModelObject) operation).Document);
       foreach (IntersectSurfaceData.CurveData.Intersection intersection in intersections)
       {
-        Curve2 planeCurve = sectionPlane.ToPlaneCurve(intersection.Curve, intersection.Interval, unitConverter, (ParamTolerance?) null);
+        Curve2D planeCurve = sectionPlane.ToPlaneCurve(intersection.Curve, intersection.Interval, unitConverter, (ParamTolerance?) null);
         curves.Add(planeCurve);
       }
-      return (IList<Curve2>) curves;
+      return (IList<Curve2D>) curves;
     }
 
     /// <summary>

@@ -20,24 +20,24 @@ namespace App.Placement
             // found, so pairs of any other side kind always compare equal.
             var result = true;
 
-            if (left.Section.Type.Side == SideKind.Forward &&
-                right.Section.Type.Side == SideKind.Forward)
+            if (left.Section.GetInnerSettings().GetMode() == SideKind.Forward &&
+                right.Section.GetInnerSettings().GetMode() == SideKind.Forward)
             {
                 // The scalar fields and whole values are compared first; the per-item loops below
                 // run only when all of these match.
-                if (left.Section.Amount != right.Section.Amount)
+                if (left.Section.GetKind() != right.Section.GetKind())
                     result = false;
-                else if (left.Section.Length != right.Section.Length)
+                else if (left.Section.GetMode() != right.Section.GetMode())
                     result = false;
-                else if (!ParameterUtil.Equals(left.Section.CutLength, right.Section.CutLength))
+                else if (!ParameterUtil.AreEqual(left.Section.GetColumns(), right.Section.GetColumns()))
                     result = false;
-                else if (!ParameterUtil.Equals(left.Section.Material, right.Section.Material))
+                else if (!ParameterUtil.AreEqual(left.Section.GetRows(), right.Section.GetRows()))
                     result = false;
-                else if (!ParameterUtil.Equals(left.Section.Unit, right.Section.Unit))
+                else if (!ParameterUtil.AreEqual(left.Section.GetLayers(), right.Section.GetLayers()))
                     result = false;
-                else if (!ParameterUtil.Equals(left.Section.ProfileName, right.Section.ProfileName))
+                else if (!ParameterUtil.Equals(left.Section.GetAlignment(), right.Section.GetAlignment()))
                     result = false;
-                else if (!ParameterUtil.Equals(left.Section.ProfileType, right.Section.ProfileType))
+                else if (!ParameterUtil.Equals(left.Section.GetSecondAlignment(), right.Section.GetSecondAlignment()))
                     result = false;
                 else
                 {
@@ -45,9 +45,9 @@ namespace App.Placement
                     {
                         // The loop bound comes from the left side only, so the right item list
                         // must hold at least as many entries as the left.
-                        for (int i = 0; i < ParameterUtil.Length(left.Section.CutLength); i++)
+                        for (int i = 0; i < ParameterUtil.ToInteger(left.Section.GetColumns()); i++)
                         {
-                            if (!ParameterUtil.Equals(left.Section.CutLengthItems[i], right.Section.CutLengthItems[i]))
+                            if (!ParameterUtil.AreEqual(left.Section.GetPrimaryValues()[i], right.Section.GetPrimaryValues()[i]))
                             {
                                 result = false;
                                 break;
@@ -56,10 +56,10 @@ namespace App.Placement
                     }
                     if (result == true)
                     {
-                        // Material items are checked only when every cut-length item has matched.
-                        for (int i = 0; i < ParameterUtil.Length(left.Section.Material); i++)
+                        // Secondary values are checked only when every primary value has matched.
+                        for (int i = 0; i < ParameterUtil.ToInteger(left.Section.GetRows()); i++)
                         {
-                            if (!ParameterUtil.Equals(left.Section.MaterialItems[i], right.Section.MaterialItems[i]))
+                            if (!ParameterUtil.AreEqual(left.Section.GetSecondaryValues()[i], right.Section.GetSecondaryValues()[i]))
                             {
                                 result = false;
                                 break;

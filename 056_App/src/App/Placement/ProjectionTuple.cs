@@ -8,7 +8,7 @@ namespace App.Placement
 	/// Bundles three projections with two curve lists; the accessors below only rename Item1 to
 	/// Item5, so argument order in the constructor decides which list is primary.
 	/// </summary>
-	public class ProjectionTuple : Tuple<Projection, Projection, Projection, IList<Curve2>, IList<Curve2> >
+	public class ProjectionTuple : Tuple<Projection, Projection, Projection, IList<Curve2D>, IList<Curve2D> >
 	{
 		public Projection FirstProjection()
 		{
@@ -25,17 +25,17 @@ namespace App.Placement
 			return Item3;
 		}
 
-		public IList<Curve2> PrimaryItems()
+		public IList<Curve2D> PrimaryItems()
 		{
 			return Item4;
 		}
 
-		public IList<Curve2> SecondaryItems()
+		public IList<Curve2D> SecondaryItems()
 		{
 			return Item5;
 		}
 
-		public ProjectionTuple(Projection first, Projection second, Projection third, IList<Curve2> primary, IList<Curve2> secondary) : base(first, second, third, primary, secondary)
+		public ProjectionTuple(Projection first, Projection second, Projection third, IList<Curve2D> primary, IList<Curve2D> secondary) : base(first, second, third, primary, secondary)
 		{
 		}
 	}

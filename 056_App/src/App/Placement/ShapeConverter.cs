@@ -49,6 +49,12 @@ namespace App.Placement
 			return typeof(ProfileSegment);
 		}
 
+		Type global::Geometry.ITypedValue.ValueType() => TargetType();
+
+		bool global::Geometry.ITypedValue.IsCompatible(Type type) => CanConvert(type);
+
+		object global::Geometry.ITypedValue.Cast(object value) => Convert(value);
+
 		/// <summary>
 		/// A type counts as supported when it is one of the listed geometry types or derives from
 		/// one.

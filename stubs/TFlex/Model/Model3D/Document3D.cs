@@ -26,5 +26,7 @@ namespace TFlex.Model.Model3D
         public static ICollection<Fragment3D> GetFragments3D(Document document) => document.GetObjects().OfType<Fragment3D>().ToList();
 
         public static ICollection<Separation> GetSeparations(Document document) => document.GetObjects().OfType<Separation>().ToList();
+
+        public static ICollection<Weld3D> Get3DWelds(Document document) => document.GetObjects().OfType<Weld3D>().ToList();
     }
 }
