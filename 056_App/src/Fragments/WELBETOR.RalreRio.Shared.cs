@@ -780,8 +780,8 @@ namespace Fragments
         }
 
         /// <summary>
-        /// One spec that carries contour data becomes a full circle with diameter aGZ around its
-        /// position. For example, aGZ=10 gives a chord from x-5 to x+5 and a radius of 5. Otherwise
+        /// One spec that carries contour data becomes a full circle with diameter Length around its
+        /// position. For example, Length=10 gives a chord from x-5 to x+5 and a radius of 5. Otherwise
         /// consecutive points are joined, and a non-zero Offset on the earlier point turns that
         /// segment into an arc of radius |Offset|.
         /// </summary>
@@ -795,7 +795,7 @@ namespace Fragments
             if (k.Count == 1 && k.First<App.Placement.ProfileSpec>().HasContour && k.First<App.Placement.ProfileSpec>().ContourData != null)
             {
                 Geometry.Vector2D m = new Geometry.Vector2D(1d, 0d);
-                double n = k.First<App.Placement.ProfileSpec>().ContourData.aGZ * 0.5;
+                double n = k.First<App.Placement.ProfileSpec>().ContourData.Length * 0.5;
                 b.ProfileSegment o = new c.ArcSegment(this.ComputeArcFromChord(k.First<App.Placement.ProfileSpec>().Position + m * n, k.First<App.Placement.ProfileSpec>().Position + m * -n, n), new Geometry.AngleRange(0d, 2d * System.Math.PI));
                 if (o != null)
                 {
