@@ -96,7 +96,7 @@ namespace Dimensioning
             switch (arrayType)
             {
                 case ElementData.ElementKind.Third:
-                    int checkCount = GetRule().Count.A();
+                    int checkCount = GetRule().Count.Number;
                     // When IsSelected, both ends are pulled in by half the spacing and three are
                     // taken from the count. Items at the original interval ends are added back
                     // further down.
@@ -107,7 +107,7 @@ namespace Dimensioning
                         checkCount -= 3;
                     }
 
-                    if (GetRule().Count.A() > 0)
+                    if (GetRule().Count.Number > 0)
                     {
                         double fastenerSize = GetSpacing();
 
@@ -193,17 +193,16 @@ namespace Dimensioning
                                 result.Add(fastener);
                         });
 
-                        // Count.A is overwritten with the step in rule units, so the count read at
-                        // entry is replaced after every build.
+                        // Count.Step receives the step in rule units after every build.
                         if (step > 0)
-                            GetRule().Count.A(step / _scale);
+                            GetRule().Count.Step = step / _scale;
                         else
-                            GetRule().Count.A(0d);
+                            GetRule().Count.Step = 0d;
                     }
-                    else GetRule().Count.A(0d);
+                    else GetRule().Count.Step = 0d;
                     break;
                 case ElementData.ElementKind.Second:
-                    // For aTh the pitch is the item width plus Placement.A. Secondary treats items
+                    // For Second the pitch is the item width plus Placement.Step. Secondary treats items
                     // as having zero width.
                     double clearance = GetSpacing();
                     if (GetPlacement() == EntryListPanel.PanelMode.Secondary)
@@ -211,7 +210,7 @@ namespace Dimensioning
 
                     List<double> checkLocations = new List<double>();
 
-                    double step2 = GetRule().Placement.A() * _scale;
+                    double step2 = GetRule().Placement.Step * _scale;
                     double lineBreakStep = clearance + step2;
 
                     // Truncates toward zero: length 1000 and pitch 300 give 3. A zero pitch makes
@@ -221,7 +220,7 @@ namespace Dimensioning
                     if (lineBreakStep == 0)
                         intervalsCount = 1;
 
-                    if (GetRule().Placement.c() == ElementData.PlacementSide.Third) // Centered 
+                    if (GetRule().Placement.Side == ElementData.PlacementSide.Third) // Centered 
                     {
                         double arrayOrgSize = intervalsCount * lineBreakStep;
                         if (GetPlacement() == EntryListPanel.PanelMode.Secondary && intervalsCount > 1)
@@ -248,7 +247,7 @@ namespace Dimensioning
                             distributedItemAxisOffset = sectionOrgX0 / 2;
 
                         // px0x is the free space at both ends combined. Half of it is written to
-                        // Placement.a and half to Placement.B.
+                        // Placement.StartOffset and half to Placement.EndOffset.
                         double px0x = distributedItemAxisOffset * 2 - clearance;
 
                         while (section.Start + distributedItemAxisOffset < section.End - clearance / 2)
@@ -262,15 +261,15 @@ namespace Dimensioning
                                 break;
                         }
 
-                        GetRule().Placement.a(px0x / 2 / _scale);
-                        GetRule().Placement.B(px0x / 2 / _scale);
-                        GetRule().Placement.A(checkLocations.Count);
+                        GetRule().Placement.StartOffset = px0x / 2 / _scale;
+                        GetRule().Placement.EndOffset = px0x / 2 / _scale;
+                        GetRule().Placement.Count = checkLocations.Count;
                     }
-                    else if (GetRule().Placement.c() == ElementData.PlacementSide.Second) // Left
+                    else if (GetRule().Placement.Side == ElementData.PlacementSide.Second) // Left
                     {
                         // For Left, the first centre is half the clearance plus the left margin
-                        // from Placement.B.
-                        double fastenerLeftOffset = clearance / 2 + GetRule().Placement.B() * _scale;
+                        // from Placement.StartOffset.
+                        double fastenerLeftOffset = clearance / 2 + GetRule().Placement.StartOffset * _scale;
 
                         if (fastenerLeftOffset == 0 && lineBreakStep == 0)
                             fastenerLeftOffset = sectionOrgX0 / 2;
@@ -297,18 +296,18 @@ namespace Dimensioning
                                 checkLocations.RemoveAt(checkLocations.Count - 1);
                         }
 
-                        // Placement.B is replaced by the space left after the last item, in rule
+                        // Placement.EndOffset receives the space left after the last item, in rule
                         // units.
                         if (checkLocations.Count > 0)
-                            GetRule().Placement.B((section.End - checkLocations[checkLocations.Count - 1] - clearance / 2) / _scale);
+                            GetRule().Placement.EndOffset = (section.End - checkLocations[checkLocations.Count - 1] - clearance / 2) / _scale;
 
-                        GetRule().Placement.A(checkLocations.Count);
+                        GetRule().Placement.Count = checkLocations.Count;
                     }
-                    else if (GetRule().Placement.c() == ElementData.PlacementSide.Fourth)  // Right
+                    else if (GetRule().Placement.Side == ElementData.PlacementSide.Fourth)  // Right
                     {
-                        // Right mirrors Left from the section end. It uses margin Placement.b and
-                        // writes the leftover space to Placement.a.
-                        double fastenerRightOffset = clearance / 2 + GetRule().Placement.b() * _scale;
+                        // Right mirrors Left from the section end. It uses margin Placement.EndOffset and
+                        // writes the leftover space to Placement.StartOffset.
+                        double fastenerRightOffset = clearance / 2 + GetRule().Placement.EndOffset * _scale;
 
                         if (fastenerRightOffset == 0 && lineBreakStep == 0)
                             fastenerRightOffset = sectionOrgX0 / 2;
@@ -334,9 +333,9 @@ namespace Dimensioning
                         }
 
                         if (checkLocations.Count > 0)
-                            GetRule().Placement.a((checkLocations[checkLocations.Count - 1] - section.Start - clearance / 2) / _scale);
+                            GetRule().Placement.StartOffset = (checkLocations[checkLocations.Count - 1] - section.Start - clearance / 2) / _scale;
 
-                        GetRule().Placement.A(checkLocations.Count);
+                        GetRule().Placement.Count = checkLocations.Count;
                     }
 
                     checkLocations.ForEach(x =>
@@ -346,7 +345,7 @@ namespace Dimensioning
                             result.Add(fastener);
                     });
                     break;
-                // For aTH, the count is derived from the minimum distance in Range.a plus the
+                // For First, the count is derived from the minimum distance in Range.MaxStep plus the
                 // clearance.
                 case ElementData.ElementKind.First:
                     if (GetRule().IsSelected && GetPlacement() == EntryListPanel.PanelMode.Primary)
@@ -361,7 +360,7 @@ namespace Dimensioning
                     }
 
                     double clearance2 = GetSpacing();
-                    double minOffset = GetRule().Range.a() * _scale;
+                    double minOffset = GetRule().Range.MaxStep * _scale;
 
                     if (GetPlacement() == EntryListPanel.PanelMode.Secondary)
                         clearance2 = 0;
@@ -457,10 +456,10 @@ namespace Dimensioning
                             result.Add(fastener);
                     }
 
-                    // Range.A receives the number of sampled points, which can be lower than the
+                    // Range.Count receives the number of sampled points, which can be lower than the
                     // number of locations.
-                    GetRule().Range.B(minOffset / _scale);
-                    GetRule().Range.A(result.Count);
+                    GetRule().Range.Step = minOffset / _scale;
+                    GetRule().Range.Count = result.Count;
                     break;
             }
 

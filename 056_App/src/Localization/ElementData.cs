@@ -170,14 +170,14 @@ namespace Localization
         }
 
         /// <summary>
-        /// Count and Scale raise PropertyChanged only when the new value differs from the old one.
+        /// Number and Step raise PropertyChanged only when the new value differs from the old one.
         /// </summary>
         public class ElementCount : INotifyPropertyChanged
         {
             private int count = 0;
             private double scale = 0.0;
 
-            public int Count
+            public int Number
             {
                 get
                 {
@@ -189,12 +189,12 @@ namespace Localization
                     count = value;
                     if(previous != count && propertyChanged != null)
                     {
-                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.CountPropertyName()));
+                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.NumberPropertyName()));
                     }
                 }
             }
 
-            public double Scale
+            public double Step
             {
                 get
                 {
@@ -206,9 +206,9 @@ namespace Localization
                     scale = value;
                     if(scale != previous && propertyChanged != null)
                     {
-                        // Scale reports the same property name that Placement.Angle and
-                        // Range.Position use, so a listener cannot tell these apart by name.
-                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.ValuePropertyName()));
+                        // Step reports the same property name that Placement.Step and
+                        // Range.Step use, so a listener cannot tell these apart by name.
+                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.StepPropertyName()));
                     }
                 }
             }
@@ -223,7 +223,7 @@ namespace Localization
 
             /// <summary>
             /// Returns null instead of throwing when the parameter is missing or its value is not a
-            /// boxed int. Only the count is read, so Scale stays 0.
+            /// boxed int. Only the count is read, so Step stays 0.
             /// </summary>
             public static ElementCount Create(Element element)
             {
@@ -260,7 +260,7 @@ namespace Localization
         {
             private double angle = 0.0;
 
-            public double Angle
+            public double Step
             {
                 get
                 {
@@ -272,7 +272,7 @@ namespace Localization
                     angle = value;
                     if(angle != previous && propertyChanged != null)
                     {
-                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.ValuePropertyName()));
+                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.StepPropertyName()));
                     }
                 }
             }
@@ -298,7 +298,7 @@ namespace Localization
 
             private double offset = 0.0;
 
-            public double Offset
+            public double StartOffset
             {
                 get
                 {
@@ -310,14 +310,14 @@ namespace Localization
                     offset = value;
                     if(previous != offset && propertyChanged != null)
                     {
-                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.OffsetPropertyName()));
+                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.StartOffsetPropertyName()));
                     }
                 }
             }
 
             private double height = 0.0;
 
-            public double Height
+            public double EndOffset
             {
                 get
                 {
@@ -329,14 +329,14 @@ namespace Localization
                     height = value;
                     if(height != previous && propertyChanged != null)
                     {
-                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.HeightPropertyName()));
+                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.EndOffsetPropertyName()));
                     }
                 }
             }
 
             private int segments = 0;
 
-            public int Segments
+            public int Count
             {
                 get
                 {
@@ -348,7 +348,7 @@ namespace Localization
                     segments = value;
                     if(segments != previous && propertyChanged != null)
                     {
-                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.SegmentsPropertyName()));
+                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.CountPropertyName()));
                     }
                 }
             }
@@ -382,7 +382,7 @@ namespace Localization
 
             /// <summary>
             /// Reads the angle, side and flip state and returns null if any read or cast fails.
-            /// Offset, Height and Segments keep their zero defaults.
+            /// StartOffset, EndOffset and Count keep their zero defaults.
             /// </summary>
             public static ElementPlacement Create(Element element)
             {
@@ -422,14 +422,14 @@ namespace Localization
         }
 
         /// <summary>
-        /// Minimum and Maximum are kept ordered: a setter that would put Minimum above Maximum, or
-        /// Maximum below Minimum, is ignored without error.
+        /// Minimum and MaxStep are kept ordered: a setter that would put Minimum above MaxStep, or
+        /// MaxStep below Minimum, is ignored without error.
         /// </summary>
         public class ElementRange : INotifyPropertyChanged
         {
             /// <summary>
             /// Both bounds start at 0, so on a fresh range a negative Minimum is accepted, but a
-            /// positive one is rejected until Maximum is raised first.
+            /// positive one is rejected until MaxStep is raised first.
             /// </summary>
             private double minimum = 0;
 
@@ -455,7 +455,7 @@ namespace Localization
 
             private double maximum;
 
-            public double Maximum
+            public double MaxStep
             {
                 get
                 {
@@ -469,7 +469,7 @@ namespace Localization
                         maximum = value;
                         if(previous != maximum && propertyChanged != null)
                         {
-                            propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.MaximumPropertyName()));
+                            propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.MaxStepPropertyName()));
                         }
                     }
                 }
@@ -477,7 +477,7 @@ namespace Localization
 
             private int steps;
 
-            public int Steps
+            public int Count
             {
                 get
                 {
@@ -489,15 +489,15 @@ namespace Localization
                     steps = value;
                     if(steps != previous && propertyChanged != null)
                     {
-                        // Steps reports the same property name as Placement.Segments.
-                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.SegmentsPropertyName()));
+                        // Count reports the same property name as Placement.Count.
+                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.CountPropertyName()));
                     }
                 }
             }
 
             private double position;
 
-            public double Position
+            public double Step
             {
                 get
                 {
@@ -509,7 +509,7 @@ namespace Localization
                     position = value;
                     if(position != previous && propertyChanged != null)
                     {
-                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.ValuePropertyName()));
+                        propertyChanged(this, new PropertyChangedEventArgs(Localization2.ResourceStrings.StepPropertyName()));
                     }
                 }
             }

@@ -72,7 +72,7 @@ namespace App.Controls
 		private string numberFormat;
 
 		[Description("The type of beam distribution")]
-		[DefaultValue(typeof(ElementData.ElementKind), "VariableDistance")]
+		[DefaultValue(typeof(ElementData.ElementKind), "First")]
 		public ElementData.ElementKind BeamDistribution
 		{
 			get
@@ -87,13 +87,13 @@ namespace App.Controls
 				// opens no panel.
 				switch (value)
 				{
-				case ElementData.ElementKind.ByCount:
+				case ElementData.ElementKind.Third:
 					this.countPanel.Mode = LoadMode.Safe;
 					break;
-				case ElementData.ElementKind.FixedDistance:
+				case ElementData.ElementKind.Second:
 					this.placementPanel.Mode = LoadMode.Safe;
 					break;
-				case ElementData.ElementKind.VariableDistance:
+				case ElementData.ElementKind.First:
 					this.variableDistancePanel.Mode = LoadMode.Safe;
 					break;
 				}
@@ -142,11 +142,11 @@ namespace App.Controls
 			this.model.Count.PropertyChanged += new PropertyChangedEventHandler(this.OnCountPropertyChanged);
 			this.model.Range.PropertyChanged += new PropertyChangedEventHandler(this.OnRangePropertyChanged);
 			this.model.Placement.PropertyChanged += new PropertyChangedEventHandler(this.OnPlacementPropertyChanged);
-			this.model.AddKindChanged(new EventHandler(this.OnModelKindChanged));
+			this.model.KindChanged += new EventHandler(this.OnModelKindChanged);
 			// Runs after every model and panel handler is attached, so the panel opening here is
 			// reported back through OnPanelModeChanged and the model kind is set again from the
 			// panel state.
-			this.BeamDistribution = ElementData.ElementKind.VariableDistance;
+			this.BeamDistribution = ElementData.ElementKind.First;
 			this.sideComboBox.SelectedIndexChanged += this.OnSideSelectedIndexChanged;
 			// Index 1 is Center. The handler is attached first, so this selection sets
 			// Placement.Side and disables both offset boxes. Center is the starting state.
@@ -198,7 +198,7 @@ namespace App.Controls
 		{
 			if (this.sideComboBox.SelectedIndex == 0)
 			{
-				this.model.Placement.Side = ElementData.PlacementSide.Start;
+				this.model.Placement.Side = ElementData.PlacementSide.Second;
 				this.startOffsetBox.Enabled = true;
 				this.endOffsetBox.Enabled = false;
 				this.model.NotifyChanged();
@@ -206,7 +206,7 @@ namespace App.Controls
 			}
 			if (this.sideComboBox.SelectedIndex == 1)
 			{
-				this.model.Placement.Side = ElementData.PlacementSide.Center;
+				this.model.Placement.Side = ElementData.PlacementSide.Third;
 				this.startOffsetBox.Enabled = false;
 				this.endOffsetBox.Enabled = false;
 				this.model.NotifyChanged();
@@ -214,7 +214,7 @@ namespace App.Controls
 			}
 			if (this.sideComboBox.SelectedIndex == 2)
 			{
-				this.model.Placement.Side = ElementData.PlacementSide.End;
+				this.model.Placement.Side = ElementData.PlacementSide.Fourth;
 				this.startOffsetBox.Enabled = false;
 				this.endOffsetBox.Enabled = true;
 				this.model.NotifyChanged();
@@ -297,7 +297,7 @@ namespace App.Controls
 		{
 			if (this.countPanel.Mode == LoadMode.Safe)
 			{
-				this.model.Kind = ElementData.ElementKind.ByCount;
+				this.model.Kind = ElementData.ElementKind.Third;
 				if (this.countPanel.Focused)
 				{
 					this.model.NotifyChanged();
@@ -306,7 +306,7 @@ namespace App.Controls
 			}
 			else if (this.placementPanel.Mode == LoadMode.Safe)
 			{
-				this.model.Kind = ElementData.ElementKind.FixedDistance;
+				this.model.Kind = ElementData.ElementKind.Second;
 				if (this.placementPanel.Focused)
 				{
 					this.model.NotifyChanged();
@@ -315,7 +315,7 @@ namespace App.Controls
 			}
 			else if (this.variableDistancePanel.Mode == LoadMode.Safe)
 			{
-				this.model.Kind = ElementData.ElementKind.VariableDistance;
+				this.model.Kind = ElementData.ElementKind.First;
 				if (this.variableDistancePanel.Focused)
 				{
 					this.model.NotifyChanged();
@@ -325,32 +325,32 @@ namespace App.Controls
 
 		private void OnMaxStepValueChanged(object sender, EventArgs e)
 		{
-			this.model.Range.MaxStep = this.maxStepBox.Value;
+			this.model.Range.MaxStep = this.maxStepBox.Value();
 			this.model.NotifyChanged();
 		}
 
 		private void OnPlacementStepValueChanged(object sender, EventArgs e)
 		{
-			this.model.Placement.Step = this.placementStepBox.Value;
+			this.model.Placement.Step = this.placementStepBox.Value();
 			this.model.NotifyChanged();
 		}
 
 		private void OnStartOffsetValueChanged(object sender, EventArgs e)
 		{
-			this.model.Placement.StartOffset = this.startOffsetBox.Value;
+			this.model.Placement.StartOffset = this.startOffsetBox.Value();
 			this.model.NotifyChanged();
 		}
 
 		private void OnEndOffsetValueChanged(object sender, EventArgs e)
 		{
-			this.model.Placement.EndOffset = this.endOffsetBox.Value;
+			this.model.Placement.EndOffset = this.endOffsetBox.Value();
 			this.model.NotifyChanged();
 		}
 
 		private void OnCountNumberValueChanged(object sender, EventArgs e)
 		{
 			// Reads IntegerValue because this box is set to the Integer numeric type.
-			this.model.Count.Number = this.countNumberBox.IntegerValue;
+			this.model.Count.Number = this.countNumberBox.IntegerValue();
 			this.model.NotifyChanged();
 		}
 
@@ -486,7 +486,7 @@ namespace App.Controls
 			this.countNumberBox.Location = new global::System.Drawing.Point(6, 25);
 			this.countNumberBox.Name = Localization2.ResourceStrings.CountNumberBoxName();
 			this.countNumberBox.NumericType = NumericTextBox.NumericKind.Integer;
-			this.countNumberBox.Value = 0.0;
+			this.countNumberBox.Value(0.0);
 			this.countNumberBox.Size = new global::System.Drawing.Size(182, 20);
 			this.countNumberBox.TabIndex = 1;
 			this.countNumberBox.Text = Localization2.ResourceStrings.DefaultBoxText();
@@ -582,7 +582,7 @@ namespace App.Controls
 			this.endOffsetBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.endOffsetBox.Location = new global::System.Drawing.Point(6, 100);
 			this.endOffsetBox.Name = Localization2.ResourceStrings.EndOffsetBoxName();
-			this.endOffsetBox.Value = 0.0;
+			this.endOffsetBox.Value(0.0);
 			this.endOffsetBox.Size = new global::System.Drawing.Size(182, 20);
 			this.endOffsetBox.TabIndex = 1;
 			this.endOffsetBox.Text = Localization2.ResourceStrings.DefaultBoxText();
@@ -590,7 +590,7 @@ namespace App.Controls
 			this.startOffsetBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.startOffsetBox.Location = new global::System.Drawing.Point(6, 75);
 			this.startOffsetBox.Name = Localization2.ResourceStrings.StartOffsetBoxName();
-			this.startOffsetBox.Value = 0.0;
+			this.startOffsetBox.Value(0.0);
 			this.startOffsetBox.Size = new global::System.Drawing.Size(182, 20);
 			this.startOffsetBox.TabIndex = 1;
 			this.startOffsetBox.Text = Localization2.ResourceStrings.DefaultBoxText();
@@ -598,7 +598,7 @@ namespace App.Controls
 			this.placementStepBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.placementStepBox.Location = new global::System.Drawing.Point(6, 25);
 			this.placementStepBox.Name = Localization2.ResourceStrings.PlacementStepBoxName();
-			this.placementStepBox.Value = 0.0;
+			this.placementStepBox.Value(0.0);
 			this.placementStepBox.Size = new global::System.Drawing.Size(182, 20);
 			this.placementStepBox.TabIndex = 1;
 			this.placementStepBox.Text = Localization2.ResourceStrings.DefaultBoxText();
@@ -655,7 +655,7 @@ namespace App.Controls
 			this.maxStepBox.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.maxStepBox.Location = new global::System.Drawing.Point(6, 26);
 			this.maxStepBox.Name = Localization2.ResourceStrings.MaxStepBoxName();
-			this.maxStepBox.Value = 0.0;
+			this.maxStepBox.Value(0.0);
 			this.maxStepBox.Size = new global::System.Drawing.Size(182, 20);
 			this.maxStepBox.TabIndex = 1;
 			this.maxStepBox.Text = Localization2.ResourceStrings.DefaultBoxText();

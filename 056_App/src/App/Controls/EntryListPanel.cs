@@ -293,19 +293,19 @@ namespace App.Controls
         public int AddEntry()
         {
             HeaderPanel panel = new HeaderPanel();
-            panel.Label = ResourceStrings2.Message063();
-            panel.BackColorEnter = Color.LightGray;
-            panel.BackColorClick = Color.LightBlue;
+            panel.Caption = ResourceStrings2.Message063();
+            panel.HeaderColor = Color.LightGray;
+            panel.ActiveHeaderColor = Color.LightBlue;
 
             int y = 0;
             int x = 0;
 
-            // A new entry is placed directly below the last one and becomes that panel's IEvent,
+            // A new entry is placed directly below the last one and becomes that panel's NextPanel,
             // chaining panels in list order.
             if (identifierEquipments.Count > 0)
             {
                 y = identifierEquipments[identifierEquipments.Count - 1].Panel.Bottom; 
-                identifierEquipments[identifierEquipments.Count - 1].Panel.IEvent = panel;
+                identifierEquipments[identifierEquipments.Count - 1].Panel.NextPanel = panel;
             }
 
             // The scroll bar width is reserved so a vertical scroll bar does not cover the panel.
@@ -397,19 +397,19 @@ namespace App.Controls
         /// </summary>
         private void RangePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == Localization2.ResourceStrings.RangeStartPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.MinimumPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
-                    identifierEquipments[i].View.Range.Start = identifierEquipments[0].View.Range.Start;
+                    identifierEquipments[i].View.Range.Minimum = identifierEquipments[0].View.Range.Minimum;
                 }
                 return;
             }
-            if (e.PropertyName == Localization2.ResourceStrings.RangeEndPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.MaxStepPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
-                    identifierEquipments[i].View.Range.End = identifierEquipments[0].View.Range.End;
+                    identifierEquipments[i].View.Range.MaxStep = identifierEquipments[0].View.Range.MaxStep;
                 }
             }
         }
@@ -419,35 +419,35 @@ namespace App.Controls
         /// </summary>
         private void PlacementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == Localization2.ResourceStrings.PlacementFirstPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.StepPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
-                    identifierEquipments[i].View.Placement.First = identifierEquipments[0].View.Placement.First;
+                    identifierEquipments[i].View.Placement.Step = identifierEquipments[0].View.Placement.Step;
                 }
                 return;
             }
-            if (e.PropertyName == Localization2.ResourceStrings.PlacementSecondPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.StartOffsetPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
-                    identifierEquipments[i].View.Placement.Second = identifierEquipments[0].View.Placement.Second;
+                    identifierEquipments[i].View.Placement.StartOffset = identifierEquipments[0].View.Placement.StartOffset;
                 }
                 return;
             }
-            if (e.PropertyName == Localization2.ResourceStrings.PlacementThirdPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.EndOffsetPropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
-                    identifierEquipments[i].View.Placement.Third = identifierEquipments[0].View.Placement.Third;
+                    identifierEquipments[i].View.Placement.EndOffset = identifierEquipments[0].View.Placement.EndOffset;
                 }
                 return;
             }
-            if (e.PropertyName == Localization2.ResourceStrings.PlacementFourthPropertyName())
+            if (e.PropertyName == Localization2.ResourceStrings.SidePropertyName())
             {
                 for (int i = 1; i < identifierEquipments.Count; i++)
                 {
-                    identifierEquipments[i].View.Placement.Fourth = identifierEquipments[0].View.Placement.Fourth;
+                    identifierEquipments[i].View.Placement.Side = identifierEquipments[0].View.Placement.Side;
                 }
             }
         }
@@ -459,7 +459,7 @@ namespace App.Controls
         {
             for (int i = 1; i < identifierEquipments.Count; i++)
             {
-                identifierEquipments[i].View.Count.Value = identifierEquipments[0].View.Count.Value;
+                identifierEquipments[i].View.Count.Number = identifierEquipments[0].View.Count.Number;
             }
         }
         #endregion СИНХРОНИЗАЦИЯ
@@ -478,11 +478,11 @@ namespace App.Controls
 
                 if (i == 0)
                 {
-                    identifierEquipments[i].Panel.LoadMode = LoadMode.Safe;
+                    identifierEquipments[i].Panel.Mode = LoadMode.Safe;
                 }
                 else
                 {
-                    identifierEquipments[i].Panel.LoadMode = LoadMode.Fast;
+                    identifierEquipments[i].Panel.Mode = LoadMode.Fast;
                 }
             }
         }
