@@ -1110,7 +1110,7 @@ namespace Paths
 
                 if(d.RowPosition > 0 && d.Items().Count > k + 1)
                 {
-                    d.Items()[k + 1].FaceMode = FastenerForm.Flush;
+                    d.Items()[k + 1].FaceMode = FastenerForm.CurrentVersion;
                     d.Items()[k + 1].SideMode = Alignment2.Center;
                 }
 
@@ -1146,7 +1146,7 @@ namespace Paths
             // The gap is copied only when the pattern comes from the element.
             if(d.Pattern == Dimensioning.Display.PatternKind.FromElement)
             {
-                d.Header().Gap(c.Gap.Value);
+                d.Header().SetSheetThickness(c.Gap.Value);
             }
 
             if(d.Direction == App.Dialogs.ViewKind.Top)

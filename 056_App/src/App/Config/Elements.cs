@@ -173,8 +173,8 @@ namespace App.Config
 			this.modelItem = modelItem;
 			// The feature's lock and change events drive re-alignment, rebuild and re-selection of
 			// this pair in the model.
-			modelItem.GetFeature().AddLockChanged(new SketchFace.LockChangedHandler(OnLockChanged));
-			modelItem.GetFeature().AddChanged(new SketchFace.ChangedHandler(OnChanged));
+			modelItem.GetFeature().LockChanged += new SketchFace.LockChangedHandler(OnLockChanged);
+			modelItem.GetFeature().Changed += new SketchFace.ChangedHandler(OnChanged);
 			// These handlers are attached to the shared grid, not just to this row, so each row
 			// adds its own subscriptions.
 			grid.RowPrePaint += OnRowPrePaint;

@@ -327,12 +327,12 @@ namespace App.Config
         {
             this.currentItem = item;
             this.SetSelectedName(this.currentItem.GetDisplayName());
-            if (!PickSettings.HasInstance)
+            if (!PickSettings.HasInstance())
             {
                 PickSettings.CreateInstance();
             }
-            PickSettings.Instance.Target = item;
-            PickSettings.Instance.Label = this.selectedName;
+            PickSettings.Instance().Target(item);
+            PickSettings.Instance().Label(this.selectedName);
             this.UpdatePreview();
             this.UpdateDetails();
             if (this.DocumentChanged != null && this.currentItem != null)
@@ -363,10 +363,10 @@ namespace App.Config
 
         private void OnEditorLoad(object sender, EventArgs e)
         {
-            if (PickSettings.HasInstance && PickSettings.Instance.Target != null)
+            if (PickSettings.HasInstance() && PickSettings.Instance().Target() != null)
             {
-                this.currentItem = PickSettings.Instance.Target;
-                this.selectedName = PickSettings.Instance.Label;
+                this.currentItem = PickSettings.Instance().Target();
+                this.selectedName = PickSettings.Instance().Label();
                 this.UpdateDetails();
                 this.UpdateKindLabel();
                 this.UpdatePreview();

@@ -194,9 +194,10 @@ namespace App.Config
                 }
             }
 
-            // The collected corners are moved along the axis by height and replace the box, which
-            // is always sized to four points here.
-            Geometry2.Matrix res = (Geometry2.Matrix)new c.Transform((Geometry2.Vector)axis.Origin, (Geometry2.Vector)axis.Direction, height) * temp;
+            // The collected corners are turned about the axis by the given angle in degrees (the
+            // caller passes the angle to the other plate's edge) and replace the box, which is
+            // always sized to four points here.
+            Geometry2.Matrix res = (Geometry2.Matrix)new Shapes.TransformMatrix((Geometry2.Vector)axis.Origin, (Geometry2.Vector)axis.Direction, height) * temp;
             _BoxPoints = new Point3D[4];
             _ContourAxises = new List<Axis>();
             _ContourLines = new List<PlaneIntersector>();

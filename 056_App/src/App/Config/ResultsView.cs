@@ -146,7 +146,7 @@ namespace App.Config
     private void exceptions_trim_button_Click(object sender, EventArgs e)
     {
       // Only model rows are filtered, so separator rows keep their current visibility. Rows whose
-      // TrimAsAxis is true stay shown.
+      // face is flipped (trimmed on its frame planes) stay shown.
       for (int i = 0; i < analysis_data_grid.Rows.Count; i++)
       {
         if (analysis_data_grid.Rows[i] is ModelRow)
@@ -154,7 +154,7 @@ namespace App.Config
           ModelRow data_row = analysis_data_grid.Rows[i] as ModelRow;
           if (data_row != null)
           {
-            data_row.Visible = data_row.GetModelItem().TrimAsAxis.IsTrue;
+            data_row.Visible = data_row.GetModelItem().GetFeature().IsFlipped;
           }
         }
       }
@@ -164,7 +164,7 @@ namespace App.Config
 
     private void show_trim_button_Click(object sender, EventArgs e)
     {
-      // The inverse of the exceptions filter: only rows whose TrimAsAxis is false stay shown.
+      // The inverse of the exceptions filter: only rows whose face is not flipped stay shown.
       for (int i = 0; i < analysis_data_grid.Rows.Count; i++)
       {
         if (analysis_data_grid.Rows[i] is ModelRow)
@@ -172,7 +172,7 @@ namespace App.Config
           ModelRow data_row = analysis_data_grid.Rows[i] as ModelRow;
           if (data_row != null)
           {
-            data_row.Visible = !data_row.GetModelItem().TrimAsAxis.IsTrue;
+            data_row.Visible = !data_row.GetModelItem().GetFeature().IsFlipped;
           }
         }
       }

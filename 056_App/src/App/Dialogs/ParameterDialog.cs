@@ -1118,11 +1118,11 @@ namespace App.Dialogs
             // Segment 0 is the entry for all segments. When it is shown and the segments disagree,
             // the field shows the many-values text instead of a number, and its variable is
             // cleared so no stale link remains. Any other segment always shows its own value.
-            if (model.Items()[model.Offset].WidthUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].ShowDepth || model.Offset != 0)
             {
                 LimitInput1.IsManyValues = false;
-                LimitInput1.Value = model.Items()[model.Offset].Width.Value;
-                LimitInput1.Variable = model.Items()[model.Offset].Width.Variable;
+                LimitInput1.Value = model.Items()[model.Offset].Depth.Value;
+                LimitInput1.Variable = model.Items()[model.Offset].Depth.Variable;
             }
             else
             {
@@ -1130,11 +1130,11 @@ namespace App.Dialogs
                 LimitInput1.IsManyValues = true;
                 LimitInput1.ManyValuesText = ResourceStrings2.ResourceText2043();
             }
-            if (model.Items()[model.Offset].LengthUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].ShowThickness || model.Offset != 0)
             {
                 LimitInput2.IsManyValues = false;
-                LimitInput2.Value = model.Items()[model.Offset].Length.Value;
-                LimitInput2.Variable = model.Items()[model.Offset].Length.Variable;
+                LimitInput2.Value = model.Items()[model.Offset].Thickness.Value;
+                LimitInput2.Variable = model.Items()[model.Offset].Thickness.Variable;
             }
             else
             {
@@ -1154,11 +1154,11 @@ namespace App.Dialogs
                 LimitInput3.IsManyValues = true;
                 LimitInput3.ManyValuesText = ResourceStrings2.ResourceText2043();
             }
-            if (model.Items()[model.Offset].ExtensionUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].ShowOffsetX || model.Offset != 0)
             {
                 LimitInput6.IsManyValues = false;
-                LimitInput6.Value = model.Items()[model.Offset].Extension.Value;
-                LimitInput6.Variable = model.Items()[model.Offset].Extension.Variable;
+                LimitInput6.Value = model.Items()[model.Offset].OffsetX.Value;
+                LimitInput6.Variable = model.Items()[model.Offset].OffsetX.Variable;
             }
             else
             {
@@ -1166,11 +1166,11 @@ namespace App.Dialogs
                 LimitInput6.IsManyValues = true;
                 LimitInput6.ManyValuesText = ResourceStrings2.ResourceText2043();
             }
-            if (model.Items()[model.Offset].OverhangUniform || model.Offset != 0)
+            if (model.Items()[model.Offset].ShowOffsetY || model.Offset != 0)
             {
                 LimitInput7.IsManyValues = false;
-                LimitInput7.Value = model.Items()[model.Offset].Overhang.Value;
-                LimitInput7.Variable = model.Items()[model.Offset].Overhang.Variable;
+                LimitInput7.Value = model.Items()[model.Offset].OffsetY.Value;
+                LimitInput7.Variable = model.Items()[model.Offset].OffsetY.Variable;
             }
             else
             {
@@ -1476,16 +1476,16 @@ namespace App.Dialogs
                 return;
             // The value and its variable are written together, so a segment never keeps a variable
             // that belongs to an older value.
-            model.Items()[model.Offset].Overhang.Value = LimitInput7.Value;
-            model.Items()[model.Offset].Overhang.Variable = LimitInput7.Variable;
+            model.Items()[model.Offset].OffsetY.Value = LimitInput7.Value;
+            model.Items()[model.Offset].OffsetY.Variable = LimitInput7.Variable;
             // An edit made on segment 0 applies to all segments. Segments from index 1 up copy
             // both the value and the variable from segment 0.
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items()[i].Overhang.Value = model.Items()[0].Overhang.Value;
-                    model.Items()[i].Overhang.Variable = model.Items()[0].Overhang.Variable;
+                    model.Items()[i].OffsetY.Value = model.Items()[0].OffsetY.Value;
+                    model.Items()[i].OffsetY.Variable = model.Items()[0].OffsetY.Variable;
                 }
             }
         }
@@ -1497,14 +1497,14 @@ namespace App.Dialogs
         {
             if (updating || string.IsNullOrWhiteSpace(LimitInput6.Text))
                 return;
-            model.Items()[model.Offset].Extension.Value = LimitInput6.Value;
-            model.Items()[model.Offset].Extension.Variable = LimitInput6.Variable;
+            model.Items()[model.Offset].OffsetX.Value = LimitInput6.Value;
+            model.Items()[model.Offset].OffsetX.Variable = LimitInput6.Variable;
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items()[i].Extension.Value = model.Items()[0].Extension.Value;
-                    model.Items()[i].Extension.Variable = model.Items()[0].Extension.Variable;
+                    model.Items()[i].OffsetX.Value = model.Items()[0].OffsetX.Value;
+                    model.Items()[i].OffsetX.Variable = model.Items()[0].OffsetX.Variable;
                 }
             }
         }
@@ -1644,14 +1644,14 @@ namespace App.Dialogs
         {
             if (updating || string.IsNullOrWhiteSpace(LimitInput2.Text))
                 return;
-            model.Items()[model.Offset].Length.Value = LimitInput2.Value;
-            model.Items()[model.Offset].Length.Variable = LimitInput2.Variable;
+            model.Items()[model.Offset].Thickness.Value = LimitInput2.Value;
+            model.Items()[model.Offset].Thickness.Variable = LimitInput2.Variable;
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items()[i].Length.Value = model.Items()[0].Length.Value;
-                    model.Items()[i].Length.Variable = model.Items()[0].Length.Variable;
+                    model.Items()[i].Thickness.Value = model.Items()[0].Thickness.Value;
+                    model.Items()[i].Thickness.Variable = model.Items()[0].Thickness.Variable;
                 }
             }
         }
@@ -1663,14 +1663,14 @@ namespace App.Dialogs
         {
             if (updating || string.IsNullOrWhiteSpace(LimitInput1.Text))
                 return;
-            model.Items()[model.Offset].Width.Value = LimitInput1.Value;
-            model.Items()[model.Offset].Width.Variable = LimitInput1.Variable;
+            model.Items()[model.Offset].Depth.Value = LimitInput1.Value;
+            model.Items()[model.Offset].Depth.Variable = LimitInput1.Variable;
             if (model.Offset == 0)
             {
                 for (int i = 1; i < model.Items().Count; i++)
                 {
-                    model.Items()[i].Width.Value = model.Items()[0].Width.Value;
-                    model.Items()[i].Width.Variable = model.Items()[0].Width.Variable;
+                    model.Items()[i].Depth.Value = model.Items()[0].Depth.Value;
+                    model.Items()[i].Depth.Variable = model.Items()[0].Depth.Variable;
                 }
             }
         }
@@ -1929,7 +1929,7 @@ namespace App.Dialogs
             {
                 // A round form, in either of its two variants, hides the segment's header style,
                 // and any other form shows it.
-                model.Header().SpecificationEntries()[model.Offset - 1].Hidden = model.Items()[model.Offset].FaceMode == FastenerForm.Round || model.Items()[model.Offset].FaceMode == FastenerForm.RoundAlt;
+                model.Header().SpecificationEntries()[model.Offset - 1].Hidden = model.Items()[model.Offset].FaceMode == FastenerForm.AllCopies || model.Items()[model.Offset].FaceMode == FastenerForm.AllCopiesForced;
             }
             // Choosing a form on segment 0 applies it to every segment and updates each segment's
             // style in the same way.
@@ -1940,7 +1940,7 @@ namespace App.Dialogs
                     model.Items()[i].FaceMode = model.Items()[0].FaceMode;
                     if (model.Items().Count == model.Header().SpecificationEntries().Count() + 1)
                     {
-                        model.Header().SpecificationEntries()[i - 1].Hidden = model.Items()[0].FaceMode == FastenerForm.Round || model.Items()[0].FaceMode == FastenerForm.RoundAlt;
+                        model.Header().SpecificationEntries()[i - 1].Hidden = model.Items()[0].FaceMode == FastenerForm.AllCopies || model.Items()[0].FaceMode == FastenerForm.AllCopiesForced;
                     }
                 }
             }
@@ -2025,28 +2025,28 @@ namespace App.Dialogs
                     }
                 }
             }
-            model.Items()[0].WidthUniform = true;
-            model.Items()[0].Width = model.Items()[1].Width;
+            model.Items()[0].ShowDepth = true;
+            model.Items()[0].Depth = model.Items()[1].Depth;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items()[i].Width.Value != model.Items()[1].Width.Value)
+                    if (model.Items()[i].Depth.Value != model.Items()[1].Depth.Value)
                     {
-                        model.Items()[0].WidthUniform = false;
+                        model.Items()[0].ShowDepth = false;
                         break;
                     }
                 }
             }
-            model.Items()[0].LengthUniform = true;
-            model.Items()[0].Length = model.Items()[1].Length;
+            model.Items()[0].ShowThickness = true;
+            model.Items()[0].Thickness = model.Items()[1].Thickness;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items()[i].Length.Value != model.Items()[1].Length.Value)
+                    if (model.Items()[i].Thickness.Value != model.Items()[1].Thickness.Value)
                     {
-                        model.Items()[0].LengthUniform = false;
+                        model.Items()[0].ShowThickness = false;
                         break;
                     }
                 }
@@ -2078,28 +2078,28 @@ namespace App.Dialogs
                     }
                 }
             }
-            model.Items()[0].ExtensionUniform = true;
-            model.Items()[0].Extension = model.Items()[1].Extension;
+            model.Items()[0].ShowOffsetX = true;
+            model.Items()[0].OffsetX = model.Items()[1].OffsetX;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items()[i].Extension.Value != model.Items()[1].Extension.Value)
+                    if (model.Items()[i].OffsetX.Value != model.Items()[1].OffsetX.Value)
                     {
-                        model.Items()[0].ExtensionUniform = false;
+                        model.Items()[0].ShowOffsetX = false;
                         break;
                     }
                 }
             }
-            model.Items()[0].OverhangUniform = true;
-            model.Items()[0].Overhang = model.Items()[1].Overhang;
+            model.Items()[0].ShowOffsetY = true;
+            model.Items()[0].OffsetY = model.Items()[1].OffsetY;
             if (model.Offset == 0 && model.RowPosition >= 2)
             {
                 for (int i = 2; i < model.RowPosition + 1; i++)
                 {
-                    if (model.Items()[i].Overhang.Value != model.Items()[1].Overhang.Value)
+                    if (model.Items()[i].OffsetY.Value != model.Items()[1].OffsetY.Value)
                     {
-                        model.Items()[0].OverhangUniform = false;
+                        model.Items()[0].ShowOffsetY = false;
                         break;
                     }
                 }
@@ -2703,7 +2703,7 @@ namespace App.Dialogs
                     limitLabel4.IsEnabled = false;
                     LimitInput4.IsEnabled = false;
                     // A Flat form on the current segment disables the width field.
-                    if (model.Items()[model.Offset].FaceMode == FastenerForm.Flat)
+                    if (model.Items()[model.Offset].FaceMode == FastenerForm.CurrentVersion)
                     {
                         limitLabel1.IsEnabled = false;
                         LimitInput1.IsEnabled = false;
@@ -2792,7 +2792,7 @@ namespace App.Dialogs
             // UpdateLockState has already disabled everything else.
             if (model.Layout().GetMode() == ModeOption.ModeKind.Basic || model.Layout().GetMode() == ModeOption.ModeKind.Extended || model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
             {
-                if (model.Items()[model.Offset].FaceMode == FastenerForm.Flat)
+                if (model.Items()[model.Offset].FaceMode == FastenerForm.CurrentVersion)
                 {
                     limitLabel1.IsEnabled = false;
                     LimitInput1.IsEnabled = false;

@@ -1587,7 +1587,7 @@ namespace App.Dialogs
 			// The -1 check skips the moment a list is cleared or being re-selected.
 			if (!this.isSuppressed && this.FirstShapeSelect.SelectedItem != null && this.FirstShapeSelect.SelectedIndex != -1)
 			{
-				this.settings.GetInnerSettings().a((ShapeKind)this.FirstShapeSelect.SelectedItem.Tag);
+				this.settings.GetInnerSettings().SetShape((ShapeKind)this.FirstShapeSelect.SelectedItem.Tag);
 				this.RefreshFieldStates();
 				this.RaisePropertyChanged(ResourceStrings.acj());
 				this.RaisePropertyChanged(ResourceStrings.acN());
@@ -1598,7 +1598,7 @@ namespace App.Dialogs
 		{
 			if (!this.isSuppressed && this.SecondShapeSelect.SelectedItem != null && this.SecondShapeSelect.SelectedIndex != -1)
 			{
-				this.settings.GetInnerSettings().A((ShapeKind)this.SecondShapeSelect.SelectedItem.Tag);
+				this.settings.GetInnerSettings().SetSide((ShapeKind)this.SecondShapeSelect.SelectedItem.Tag);
 				this.RefreshFieldStates();
 				this.RaisePropertyChanged(ResourceStrings.acj());
 				this.RaisePropertyChanged(ResourceStrings.acn());
@@ -1650,10 +1650,10 @@ namespace App.Dialogs
 			{
 				// The inner size is the only size that is also reported through InnerValueChanged,
 				// after the property change.
-				this.settings.GetInnerSettings().e().Value = this.InnerSizeInput.Value;
-				this.settings.GetInnerSettings().e().Variable = this.InnerSizeInput.Variable;
+				this.settings.GetInnerSettings().GetPitch().Value = this.InnerSizeInput.Value;
+				this.settings.GetInnerSettings().GetPitch().Variable = this.InnerSizeInput.Variable;
 				this.RaisePropertyChanged(ResourceStrings.acp());
-				this.RaiseInnerValueChanged(this.settings.GetInnerSettings().e().Value);
+				this.RaiseInnerValueChanged(this.settings.GetInnerSettings().GetPitch().Value);
 			}
 		}
 
@@ -1736,8 +1736,8 @@ namespace App.Dialogs
 		{
 			if (!this.isSuppressed && !string.IsNullOrWhiteSpace(this.SecondShapeSizeInput.Text))
 			{
-				this.settings.GetInnerSettings().f().Value = this.SecondShapeSizeInput.Value;
-				this.settings.GetInnerSettings().f().Variable = this.SecondShapeSizeInput.Variable;
+				this.settings.GetInnerSettings().GetClearance().Value = this.SecondShapeSizeInput.Value;
+				this.settings.GetInnerSettings().GetClearance().Variable = this.SecondShapeSizeInput.Variable;
 				this.RaisePropertyChanged(ResourceStrings.acS());
 			}
 		}
@@ -1746,8 +1746,8 @@ namespace App.Dialogs
 		{
 			if (!this.isSuppressed && !string.IsNullOrWhiteSpace(this.FirstShapeSizeInput.Text))
 			{
-				this.settings.GetInnerSettings().E().Value = this.FirstShapeSizeInput.Value;
-				this.settings.GetInnerSettings().E().Variable = this.FirstShapeSizeInput.Variable;
+				this.settings.GetInnerSettings().GetThickness().Value = this.FirstShapeSizeInput.Value;
+				this.settings.GetInnerSettings().GetThickness().Variable = this.FirstShapeSizeInput.Variable;
 				this.RaisePropertyChanged(ResourceStrings.acs());
 			}
 		}
@@ -1758,16 +1758,16 @@ namespace App.Dialogs
 			{
 				return;
 			}
-			// The alignment is set to aKJ first and then replaced for a checked or unchecked
-			// state. Any other check state leaves it at aKJ.
-			this.settings.SetSecondAlignment(Alignment.aKJ);
+			// The alignment is set to AlignLeft first and then replaced for a checked or unchecked
+			// state. Any other check state leaves it at AlignLeft.
+			this.settings.SetSecondAlignment(Dimensioning.Alignment.AlignLeft);
 			if (this.MirrorToggle.CheckState == CheckState.Unchecked)
 			{
-				this.settings.SetSecondAlignment(Alignment.aKj);
+				this.settings.SetSecondAlignment(Dimensioning.Alignment.AlignCenter);
 			}
 			else if (this.MirrorToggle.CheckState == CheckState.Checked)
 			{
-				this.settings.SetSecondAlignment(Alignment.aKK);
+				this.settings.SetSecondAlignment(Dimensioning.Alignment.AlignRight);
 			}
 			this.RefreshFieldStates();
 			this.RaisePropertyChanged(ResourceStrings.acj());
@@ -1779,14 +1779,14 @@ namespace App.Dialogs
 			if (!this.isSuppressed)
 			{
 				// This follows the same rule as Mirror, but writes the first alignment.
-				this.settings.SetAlignment(Alignment.aKJ);
+				this.settings.SetAlignment(Dimensioning.Alignment.AlignLeft);
 				if (this.ReverseToggle.CheckState == CheckState.Unchecked)
 				{
-					this.settings.SetAlignment(Alignment.aKj);
+					this.settings.SetAlignment(Dimensioning.Alignment.AlignCenter);
 				}
 				else if (this.ReverseToggle.CheckState == CheckState.Checked)
 				{
-					this.settings.SetAlignment(Alignment.aKK);
+					this.settings.SetAlignment(Dimensioning.Alignment.AlignRight);
 				}
 				this.RefreshFieldStates();
 				this.RaisePropertyChanged(ResourceStrings.acj());
@@ -2093,9 +2093,9 @@ namespace App.Dialogs
 			{
 				if ((PatternKind)this.ModeSelect.SelectedItem.Tag == PatternKind.Linear || (PatternKind)this.ModeSelect.SelectedItem.Tag == PatternKind.LinearAround || (PatternKind)this.ModeSelect.SelectedItem.Tag == PatternKind.DisplacedTwoHoles || (PatternKind)this.ModeSelect.SelectedItem.Tag == PatternKind.DisplacedThreeHoles)
 				{
-					// The size field is disabled when shape aKR is chosen and enabled for any
+					// The size field is disabled when shape ToPlaneForward is chosen and enabled for any
 					// other shape.
-					if ((ShapeKind)this.FirstShapeSelect.SelectedItem.Tag == ShapeKind.aKR)
+					if ((ShapeKind)this.FirstShapeSelect.SelectedItem.Tag == ShapeKind.ToPlaneForward)
 					{
 						this.FirstShapeSizeLabel.IsEnabled = false;
 						this.FirstShapeSizeInput.IsEnabled = false;
@@ -2108,7 +2108,7 @@ namespace App.Dialogs
 				}
 				else if ((PatternKind)this.ModeSelect.SelectedItem.Tag == PatternKind.Circular)
 				{
-					if ((ShapeKind)this.SecondShapeSelect.SelectedItem.Tag == ShapeKind.aKR)
+					if ((ShapeKind)this.SecondShapeSelect.SelectedItem.Tag == ShapeKind.ToPlaneForward)
 					{
 						this.SecondShapeSizeLabel.IsEnabled = false;
 						this.SecondShapeSizeInput.IsEnabled = false;
@@ -2142,7 +2142,7 @@ namespace App.Dialogs
 				// enables it.
 				this.OffsetYLabel.IsEnabled = false;
 				this.OffsetYInput.IsEnabled = false;
-				if ((ShapeKind)this.FirstShapeSelect.SelectedItem.Tag == ShapeKind.aKR)
+				if ((ShapeKind)this.FirstShapeSelect.SelectedItem.Tag == ShapeKind.ToPlaneForward)
 				{
 					this.FirstShapeSizeLabel.IsEnabled = false;
 					this.FirstShapeSizeInput.IsEnabled = false;
@@ -2170,7 +2170,7 @@ namespace App.Dialogs
 				}
 				this.OffsetYLabel.IsEnabled = true;
 				this.OffsetYInput.IsEnabled = true;
-				if ((ShapeKind)this.SecondShapeSelect.SelectedItem.Tag == ShapeKind.aKR)
+				if ((ShapeKind)this.SecondShapeSelect.SelectedItem.Tag == ShapeKind.ToPlaneForward)
 				{
 					this.SecondShapeSizeLabel.IsEnabled = false;
 					this.SecondShapeSizeInput.IsEnabled = false;
@@ -2200,7 +2200,7 @@ namespace App.Dialogs
 				this.OffsetYInput.IsEnabled = false;
 				// Both branches disable the second size field, so with no pattern it stays
 				// disabled whatever shape is chosen.
-				if ((ShapeKind)this.SecondShapeSelect.SelectedItem.Tag == ShapeKind.aKR)
+				if ((ShapeKind)this.SecondShapeSelect.SelectedItem.Tag == ShapeKind.ToPlaneForward)
 				{
 					this.SecondShapeSizeLabel.IsEnabled = false;
 					this.SecondShapeSizeInput.IsEnabled = false;
