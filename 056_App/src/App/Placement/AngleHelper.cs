@@ -329,7 +329,7 @@ public static class AngleHelper
           intersection.ThirdPlane != null)
       {
         // спроецируем нормаль2 на нормаль1
-        TFlex.Model.Model3D.Geometry.BaseDirection baseDir = aPlane1.Builder().E().C();
+        TFlex.Model.Model3D.Geometry.BaseDirection baseDir = aPlane1.Builder().GetTopEdge().DirectionZ;
         // The sign is flipped, so the flag is set when the third plane's normal points against the
         // first plane's base direction.
         if (0 - AngleHelper.DotProduct(intersection.ThirdPlane.Normal, baseDir) > 0)

@@ -63,7 +63,7 @@ namespace App.Placement {
             Entity = element.InputParameters();
             SourceOperation = element.Operation();
             Length = new DoubleValueConstraint(width);
-            Origin = element.Builder().C().C();
+            Origin = element.Builder().GetStartInterval().Origin;
             Alignment = Alignment.Axis;
             AxisX = node.GetCoordinateSystem().Geometry.DirectionX;
             AxisY = node.GetCoordinateSystem().Geometry.DirectionY;
