@@ -1079,7 +1079,6 @@ namespace App.Config
 							maxParameter = 0.0;
 							break;
 						case ExtentMode.Infinite:
-							ComputeBounds();
 							searchAxis = new Axis(new Point3D(axis.Origin.X + axis.Direction.X * (0.0 - farOffset), axis.Origin.Y + axis.Direction.Y * (0.0 - farOffset), axis.Origin.Z + axis.Direction.Z * (0.0 - farOffset)), axis.Direction);
 							minParameter = double.MinValue;
 							maxParameter = double.MaxValue;

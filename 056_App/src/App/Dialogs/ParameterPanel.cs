@@ -1650,10 +1650,10 @@ namespace App.Dialogs
 			{
 				// The inner size is the only size that is also reported through InnerValueChanged,
 				// after the property change.
-				this.settings.GetInnerSettings().GetPitch().Value = this.InnerSizeInput.Value;
-				this.settings.GetInnerSettings().GetPitch().Variable = this.InnerSizeInput.Variable;
+				this.settings.GetInnerSettings().GetThickness().Value = this.InnerSizeInput.Value;
+				this.settings.GetInnerSettings().GetThickness().Variable = this.InnerSizeInput.Variable;
 				this.RaisePropertyChanged(ResourceStrings.acp());
-				this.RaiseInnerValueChanged(this.settings.GetInnerSettings().GetPitch().Value);
+				this.RaiseInnerValueChanged(this.settings.GetInnerSettings().GetThickness().Value);
 			}
 		}
 
@@ -1746,8 +1746,8 @@ namespace App.Dialogs
 		{
 			if (!this.isSuppressed && !string.IsNullOrWhiteSpace(this.FirstShapeSizeInput.Text))
 			{
-				this.settings.GetInnerSettings().GetThickness().Value = this.FirstShapeSizeInput.Value;
-				this.settings.GetInnerSettings().GetThickness().Variable = this.FirstShapeSizeInput.Variable;
+				this.settings.GetInnerSettings().GetPitch().Value = this.FirstShapeSizeInput.Value;
+				this.settings.GetInnerSettings().GetPitch().Variable = this.FirstShapeSizeInput.Variable;
 				this.RaisePropertyChanged(ResourceStrings.acs());
 			}
 		}
