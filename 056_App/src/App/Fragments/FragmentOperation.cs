@@ -564,20 +564,20 @@ namespace App.Fragments
 
             switch (data.Section.GetInnerSettings().StartShape)
             {
-                case ShapeKind.Flat:
+                case ShapeKind.ToPlaneForward:
                     TFlexExtensions.SetParameter(fragment3D, ResourceStrings.StartShapeVariable(), new Parameter(0));
                     break;
-                case ShapeKind.Rounded:
+                case ShapeKind.BySlots:
                     TFlexExtensions.SetParameter(fragment3D, ResourceStrings.StartShapeVariable(), new Parameter(1));
                     break;
             }
 
             switch (data.Section.GetInnerSettings().EndShape)
             {
-                case ShapeKind.Flat:
+                case ShapeKind.ToPlaneForward:
                     TFlexExtensions.SetParameter(fragment3D, ResourceStrings.EndShapeVariable(), new Parameter(0));
                     break;
-                case ShapeKind.Chamfered:
+                case ShapeKind.ToPlaneReverse:
                     TFlexExtensions.SetParameter(fragment3D, ResourceStrings.EndShapeVariable(), new Parameter(1));
                     break;
             }
