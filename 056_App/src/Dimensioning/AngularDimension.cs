@@ -750,9 +750,9 @@ namespace Dimensioning
             {
                 Point3D apex = null;
                 List<Point3D> secondProjections = null;
-                Geometry2.SketchPlane secondPlane = null;
+                Geometry2.PlaneProjector secondPlane = null;
                 List<Point3D> firstProjections = null;
-                Geometry2.SketchPlane firstPlane = null;
+                Geometry2.PlaneProjector firstPlane = null;
                 TFlex.Model.Model3D.Geometry.Axis splitAxis = null;
                 Direction splitDirection = null;
                 // A copy of the frame is used so that moving the anchor never moves the
@@ -825,7 +825,7 @@ namespace Dimensioning
 
                 secondProjections = new List<Point3D>();
                 firstProjections = new List<Point3D>();
-                secondPlane = new Geometry2.SketchPlane(new Plane(StartPoint, (Direction)primaryNormal, (Direction)primaryUp));
+                secondPlane = new Geometry2.PlaneProjector(new Plane(StartPoint, (Direction)primaryNormal, (Direction)primaryUp));
                 secondaryRotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)(BaseDirection)frame.DirectionY, secondaryAngle);
                 secondaryNormal = (Geometry2.Vector)(BaseDirection)frame.DirectionX;
                 secondaryNormal *= (Geometry2.Matrix)secondaryRotation;
@@ -833,7 +833,7 @@ namespace Dimensioning
                 secondaryNormal *= (Geometry2.Matrix)secondaryTiltRotation;
                 secondaryUp = (Geometry2.Vector)(BaseDirection)frame.DirectionY * (Geometry2.Matrix)secondaryTiltRotation;
 
-                firstPlane = new Geometry2.SketchPlane(new Plane(EndPoint, (Direction)secondaryNormal, (Direction)secondaryUp));
+                firstPlane = new Geometry2.PlaneProjector(new Plane(EndPoint, (Direction)secondaryNormal, (Direction)secondaryUp));
 
                 // Where the two end planes cross, an outline spanning the crossing would fold
                 // through it.

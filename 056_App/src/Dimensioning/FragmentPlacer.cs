@@ -147,7 +147,7 @@ namespace Dimensioning
 				ProfileType profileType = OperationRegistry.ClassifyOperation(operation, out baseOperation, true);
 				if (profileType == ProfileType.Round || profileType == ProfileType.Oval || profileType == ProfileType.Hexagon)
 				{
-					Fragment3D tool = OperationRegistry.CreateAndRunOperation(operation, this.context, null).l() as Fragment3D;
+					Fragment3D tool = OperationRegistry.CreateAndRunOperation(operation, this.context, null).Operation() as Fragment3D;
 					if (tool != null)
 					{
 						FragmentBinding toolBinding = FragmentBinding.Create(tool, null);

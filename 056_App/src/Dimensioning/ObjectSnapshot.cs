@@ -686,7 +686,7 @@ namespace Dimensioning
                 this.flags = (uint)fragment.ObjectId;
                 // Read after Assign, so the value reflects the coordinate system assigned just
                 // above.
-                this.weight2 = builder.SourceItem().PivotSource;
+                this.weight2 = builder.SourceItem().GetLocalWidth();
                 this.code = AttributeChecker.GetTextValue(fragment, FragmentHelper.LookupKey035);
                 // isHidden marks whether the fragment branch ran: true when the attributes were
                 // loaded, false otherwise; the stream constructor restores it as saved.

@@ -97,7 +97,7 @@ namespace Dimensioning
                 if (fLcs != null)
                 {
                     ModelDirection f_Direction = fLcs.Geometry.DirectionX;
-                    var canvasLcs = global::a.UnitScale.b(fLcs.Document);
+                    var canvasLcs = global::a.UnitScale.GetMainLcs(fLcs.Document);
                     // Rounded absolute dot product of the piece's X axis with global Z; 1 means
                     // the piece runs vertically.
                     double dot = Math.Abs(Math.Round((BaseDirection)(ModelDirection)f_Direction * (BaseDirection)new Direction(0, 0, 1), 2));
@@ -187,7 +187,7 @@ namespace Dimensioning
             _bundprofile.ForEach(b =>
             {
                 b.HideConnectors = false;
-                global::a.AttributeChecker.a(b);
+                global::a.AttributeChecker.Check(b);
                 FragmentBase.Delete(b);
             });
         }
@@ -350,7 +350,7 @@ namespace Dimensioning
         }
         private void AddFragment(FragmentBinding kn)
         {
-            _bundprofile.Add(kn.GetAnchor().Context.SourceItem());
+            _bundprofile.Add(kn.GetAnchor().Context.Fragment);
         }
         private void RotateFragment(Fragment3D regen)
         {

@@ -466,7 +466,7 @@ namespace Dimensioning
             RowPosition++;
             // Header must not be null; the row move is forwarded to it, while column moves are
             // not.
-            this.Header().SelectRow(RowPosition);
+            this.Header().SetSpecificationEntryCount(RowPosition);
         }
         /// <summary>
         /// Переходит к следующему столбцу.
@@ -481,7 +481,7 @@ namespace Dimensioning
         public void PreviousRow()
         {
             RowPosition--;
-            this.Header().SelectRow(RowPosition);
+            this.Header().SetSpecificationEntryCount(RowPosition);
         }
         /// <summary>
         /// Переходит к предыдущему столбцу.

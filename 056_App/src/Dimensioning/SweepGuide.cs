@@ -490,17 +490,17 @@ namespace Dimensioning
             // at most 0. For example, a lowest corner of (3, -2, 5) gives an origin of (-1, -3,
             // -1). Projecting onto this plane flattens the guide along the tangent direction.
             MateSectionPlane sectionPlane = new MateSectionPlane(new Plane(new Point3D(x - 1.0, y - 1.0, z - 1.0), Tangent2(), Tangent2().MakeOrtho()));
-            Point3D[] array = sectionPlane.ProjectPoints(list.ToArray(), null);
+            Point3D[] array = sectionPlane.ToPoints(list.ToArray(), null);
             CurveGuide[] curves2 = new CurveGuide[curves.Length];
             for (int l = 0; l < curves.Length; l++)
             {
-                EdgeCurve edgeCurve = sectionPlane.ProjectCurve(curves[l].Curve, curves[l].CurveRange, null);
-                CurveGuide curveGuide = new CurveGuide(edgeCurve.Curve(), edgeCurve.Range());
+                global::Core.CurveRange edgeCurve = sectionPlane.CreateCurve(curves[l].Curve, curves[l].CurveRange, null);
+                CurveGuide curveGuide = new CurveGuide(edgeCurve.Curve, edgeCurve.Interval);
                 curves2[l] = curveGuide;
             }
             BasePoint3D[] basePoint3Ds = array;
             SplineCurve spline = CreateSpline(basePoint3Ds);
-            SplineData.ControlPoints points2 = spline.Data.Points;
+            SplinewiseData.Positions points2 = spline.Data.Points;
             // This restricts the spline to the span from its first control point to its last.
             spline.Interval(points2[0u].Coord, points2[points2.Length - 1u].Coord);
             PointPolylineChecker polyline = new PointPolylineChecker();
@@ -520,7 +520,7 @@ namespace Dimensioning
             projected.ApplyFrame();
             // When the anchor has changed, points are spread over the projected polyline's length.
             // Otherwise they are spread over the guide's own total length.
-            PointDistributor distributor = !Anchor().IsChanged ? new PointDistributor(new EdgeCurveProvider(guide), new Interval(0.0, guide.TotalLength()), Anchor(), guide.IsClosed(), Tolerance()) : new PointDistributor(new EdgeCurveProvider(projected), new Interval(0.0, polyline.TotalLength()), Anchor(), projected.IsClosed(), Tolerance());
+            PointDistributor distributor = !Anchor().IsChanged ? new PointDistributor(new EdgeCurveProvider(guide), new Interval(0.0, guide.TotalLength()), Anchor(), guide.IsClosed(), Tolerance()) : new PointDistributor(new EdgeCurveProvider(projected), new Interval(0.0, ((SegmentChain)polyline).TotalLength()), Anchor(), projected.IsClosed(), Tolerance());
             distributor.SetPlacement(Anchor().Anchor);
             BaseDirection baseDirection = Normal();
             // In reversed mode the base direction is derived from the first frame instead of
@@ -911,7 +911,7 @@ namespace Dimensioning
                     if (plane != null)
                     {
                         sweep.Thickness(num);
-                        sweep.Plane(sweep.Solid().Source);
+                        sweep.Build(sweep.Solid().Source);
                         sweep.Solid().ComputeAnglesFromPlane(plane);
                         sweep.Solid().UpdateSpanAndFrame();
                     }

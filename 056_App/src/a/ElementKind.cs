@@ -53,5 +53,7 @@ namespace a
         Radius,
         /// <summary>The height at the outer rib: CommonManagerStructure's default axis of a cylinder notch.</summary>
         HEIGHT_OUTER_RIB,
+        /// <summary>A source turned a quarter: AngularDimension swaps its width and height (no profile kind above means that).</summary>
+        Rotated,
     }
 }

@@ -514,6 +514,11 @@ namespace App.Ranges
 		/// Сопряжения активны - красный смайлик с недействующей маркой.
 		/// </summary>
 		ActiveInvalid = 2,
+		/// <summary>
+		/// Kinds of a built sketch element (SketchElement.Constraint: BooleanOperationItem, FragmentItem).
+		/// </summary>
+		BooleanOperation = 3,
+		Fragment = 4,
 	}
 	/// <summary>
 	/// A single member: Refresh.

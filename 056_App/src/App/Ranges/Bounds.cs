@@ -126,7 +126,7 @@ namespace App.Ranges
                 MinY = (0.0 - p.Scale().Value) * 0.5 - 80.0;
                 MaxY = p.Scale().Value * 0.5 + 80.0;
             }
-            else if (p.Geometry().GetState() == DisplayState.Corner)
+            else if (p.Geometry().State == DisplayState.Corner)
             {
                 double num = 0.0;
                 // Sums the first RowCount - 1 spacings, one per gap between rows; with one row or
@@ -184,7 +184,7 @@ namespace App.Ranges
                 MinY = -130.0;
                 MaxY = 80.0;
             }
-            else if (p.GetKind() == PatternKind.Circular)
+            else if (p.GetKind() == global::Dialogs.PatternKind.Circular)
             {
                 // Circular patterns use OffsetY as the diameter of a centred square.
                 MinX = (0.0 - p.GetOffsetY().Value) * 0.5 - 80.0;
@@ -192,7 +192,7 @@ namespace App.Ranges
                 MinY = (0.0 - p.GetOffsetY().Value) * 0.5 - 80.0;
                 MaxY = p.GetOffsetY().Value * 0.5 + 80.0;
             }
-            else if (p.GetMode() == MarkerStyle.Corner || p.GetMode() == MarkerStyle.CornerMirrored)
+            else if ((DisplayState)p.GetMode() == DisplayState.Corner || (DisplayState)p.GetMode() == DisplayState.CornerMirrored)
             {
                 double num = 0.0;
                 for (int i = 0; i < p.GetColumns().IntValue - 1; i++)

@@ -1445,7 +1445,7 @@ namespace App.Ranges
 
             var sectionPoint = new PointsLCS(sourceDocument);
 
-            global::Dialogs.Model3DExtensions.ToPointsLcsFromPoint(sectionPoint, firstModelPoint, true);
+            global::Dialogs.Model3DExtensions.ToPointsLcsFromPoint(sectionPoint, (BasePoint3D)firstModelPoint, true);
             sectionPoint.Regenerate();
 
             BaseDirection directionNoEx = null;
@@ -1479,7 +1479,7 @@ namespace App.Ranges
                     // casts are used without checks.
                     if (pointB.Valid && pointE.Valid)
                     {
-                        orConn = CreateAxisLcs(sourceDocument, pointB, pointE, modelFaceNoEx, wokplaneNoEx);
+                        orConn = CreateAxisLcs(sourceDocument, (BasePoint3D)pointB, (BasePoint3D)pointE, modelFaceNoEx, wokplaneNoEx);
                     }
 
                     if (orConn != null)
@@ -1490,7 +1490,7 @@ namespace App.Ranges
             }
             else if (firstModelRayPoint != null && finishModelRayPoint != null)
             {
-                var otherPointAxis = CreateAxisLcs(sourceDocument, firstModelRayPoint, finishModelRayPoint, modelFaceNoEx, wokplaneNoEx);
+                var otherPointAxis = CreateAxisLcs(sourceDocument, (BasePoint3D)firstModelRayPoint, (BasePoint3D)finishModelRayPoint, modelFaceNoEx, wokplaneNoEx);
 
                 global::Dialogs.Model3DExtensions.ToPointsLcsXDirection(sectionPoint, otherPointAxis.Geometry.DirectionX, true);
 
@@ -1526,7 +1526,7 @@ namespace App.Ranges
             transformations.AddRotateTransf(TransformationCoordinate.tcX, new Parameter(90));
             transformations.AddRotateTransf(TransformationCoordinate.tcX, new Parameter(180 * formatingMethod));
 
-            Axis axis = new Axis(firstModelPoint, directionNoEx * -1);
+            Axis axis = new Axis((BasePoint3D)firstModelPoint, directionNoEx * -1);
 
            // When the check on the inner face along the reversed normal holds, the section is
            // flipped 180° about Z.

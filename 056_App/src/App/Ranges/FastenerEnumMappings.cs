@@ -15,9 +15,9 @@ namespace App.Ranges
             switch (value)
             {
                 case FastenerForm.None: return global::Dialogs.ArrayKind.Invalid;
-                case FastenerForm.Linear: return global::Dialogs.ArrayKind.First;
-                case FastenerForm.Angular: return global::Dialogs.ArrayKind.Second;
-                case FastenerForm.Radial: return global::Dialogs.ArrayKind.Third;
+                case FastenerForm.CurrentVersion: return global::Dialogs.ArrayKind.First;
+                case FastenerForm.AllCopies: return global::Dialogs.ArrayKind.Second;
+                case FastenerForm.AllCopiesForced: return global::Dialogs.ArrayKind.Third;
                 default: return global::Dialogs.ArrayKind.Invalid;
             }
         }
@@ -29,9 +29,9 @@ namespace App.Ranges
         {
             switch (value)
             {
-                case FastenerForm.Linear: return App.Dialogs.FilterKind.Linear;
-                case FastenerForm.Angular: return App.Dialogs.FilterKind.Angular;
-                case FastenerForm.Radial: return App.Dialogs.FilterKind.Radial;
+                case FastenerForm.CurrentVersion: return App.Dialogs.FilterKind.Linear;
+                case FastenerForm.AllCopies: return App.Dialogs.FilterKind.Angular;
+                case FastenerForm.AllCopiesForced: return App.Dialogs.FilterKind.Radial;
                 default: throw new ArgumentOutOfRangeException(Localization2.ResourceStrings.FastenerFormArgumentName(), value, null);
             }
         }
@@ -71,9 +71,9 @@ namespace App.Ranges
         {
             switch (value)
             {
-                case App.Dialogs.FilterKind.Linear: return FastenerForm.Linear;
-                case App.Dialogs.FilterKind.Angular: return FastenerForm.Angular;
-                case App.Dialogs.FilterKind.Radial: return FastenerForm.Radial;
+                case App.Dialogs.FilterKind.Linear: return FastenerForm.CurrentVersion;
+                case App.Dialogs.FilterKind.Angular: return FastenerForm.AllCopies;
+                case App.Dialogs.FilterKind.Radial: return FastenerForm.AllCopiesForced;
                 default: throw new ArgumentOutOfRangeException(Localization2.ResourceStrings.FilterKindArgumentName(), value, null);
             }
         }
@@ -113,26 +113,26 @@ namespace App.Ranges
         /// <summary>
         /// Paired with ToHeadKindFromLegacy; the four formats map by name in both directions.
         /// </summary>
-        public static DisplayState ToHeadKind(this App.Dialogs.ReportFormat value)
+        public static Reports.DisplayState ToHeadKind(this App.Dialogs.ReportFormat value)
         {
             switch (value)
             {
-                case App.Dialogs.ReportFormat.Text: return DisplayState.Text;
-                case App.Dialogs.ReportFormat.Html: return DisplayState.Html;
-                case App.Dialogs.ReportFormat.Csv: return DisplayState.Csv;
-                case App.Dialogs.ReportFormat.Xml: return DisplayState.Xml;
+                case App.Dialogs.ReportFormat.Text: return Reports.DisplayState.Text;
+                case App.Dialogs.ReportFormat.Html: return Reports.DisplayState.Html;
+                case App.Dialogs.ReportFormat.Csv: return Reports.DisplayState.Csv;
+                case App.Dialogs.ReportFormat.Xml: return Reports.DisplayState.Xml;
                 default: throw new ArgumentOutOfRangeException(Localization2.ResourceStrings.ValueArgumentName(), value, null);
             }
         }
 
-        public static App.Dialogs.ReportFormat ToHeadKindFromLegacy(this DisplayState value)
+        public static App.Dialogs.ReportFormat ToHeadKindFromLegacy(this Reports.DisplayState value)
         {
             switch (value)
             {
-                case DisplayState.Text: return App.Dialogs.ReportFormat.Text;
-                case DisplayState.Html: return App.Dialogs.ReportFormat.Html;
-                case DisplayState.Csv: return App.Dialogs.ReportFormat.Csv;
-                case DisplayState.Xml: return App.Dialogs.ReportFormat.Xml;
+                case Reports.DisplayState.Text: return App.Dialogs.ReportFormat.Text;
+                case Reports.DisplayState.Html: return App.Dialogs.ReportFormat.Html;
+                case Reports.DisplayState.Csv: return App.Dialogs.ReportFormat.Csv;
+                case Reports.DisplayState.Xml: return App.Dialogs.ReportFormat.Xml;
                 default: throw new ArgumentOutOfRangeException(Localization2.ResourceStrings.DisplayStateArgumentName(), value, null);
             }
         }
@@ -142,9 +142,9 @@ namespace App.Ranges
             switch (value)
             {
                 case global::Dialogs.ArrayKind.Invalid: return FastenerForm.None;
-                case global::Dialogs.ArrayKind.First: return FastenerForm.Linear;
-                case global::Dialogs.ArrayKind.Second: return FastenerForm.Angular;
-                case global::Dialogs.ArrayKind.Third: return FastenerForm.Radial;
+                case global::Dialogs.ArrayKind.First: return FastenerForm.CurrentVersion;
+                case global::Dialogs.ArrayKind.Second: return FastenerForm.AllCopies;
+                case global::Dialogs.ArrayKind.Third: return FastenerForm.AllCopiesForced;
                 // Fourth has no fastener form and maps to None, so converting None back gives
                 // Invalid, not Fourth.
                 case global::Dialogs.ArrayKind.Fourth: return FastenerForm.None;

@@ -327,11 +327,11 @@ namespace App.Ranges
                 return null;
             }
             string text = ResourceStrings.CachedText004();
-            if (_context.Geometry().a())
+            if (_context.Geometry().IsClosed())
             {
                 text = StandardDesignations.FirstStandardText;
             }
-            else if (_context.Geometry().B())
+            else if (_context.Geometry().IsEditable())
             {
                 text = StandardDesignations.SecondStandardText;
             }
@@ -345,11 +345,11 @@ namespace App.Ranges
                 return null;
             }
             string text = ResourceStrings.CachedText004();
-            if (_context.Geometry().a())
+            if (_context.Geometry().IsClosed())
             {
                 text = StandardDesignations.FirstStandardText;
             }
-            else if (_context.Geometry().B())
+            else if (_context.Geometry().IsEditable())
             {
                 text = StandardDesignations.SecondStandardText;
             }

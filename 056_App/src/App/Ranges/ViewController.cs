@@ -16,22 +16,22 @@ namespace App.Ranges
             get { return state; }
             set { state = value; }
         }
-        private DisplayState state = DisplayState.Initial;
+        private DisplayState state = DisplayState.Centered;
         public ViewController()
         {
-            state = DisplayState.Initial;
+            state = DisplayState.Centered;
         }
         /// <summary>
-        /// Closed and Finished count as closed, Initial and Modified as editable; any other state
-        /// value is neither.
+        /// The corner modes count as closed, the centred ones as editable; any other state value
+        /// is neither.
         /// </summary>
         public bool IsClosed()
         {
-            return state == DisplayState.Closed || state == DisplayState.Finished;
+            return state == DisplayState.CornerMirrored || state == DisplayState.Corner;
         }
         public bool IsEditable()
         {
-            return state == DisplayState.Initial || state == DisplayState.Modified;
+            return state == DisplayState.Centered || state == DisplayState.CenteredMirrored;
         }
         public string GetLabel()
         {
@@ -40,33 +40,33 @@ namespace App.Ranges
             System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo(ResourceStrings.CultureName());
             switch (state)
             {
-                case DisplayState.Initial:
+                case DisplayState.Centered:
                     return ResourceStrings2.ResourceManager.GetString(ResourceStrings.InitialStateLabel(), culture);
 
-                case DisplayState.Finished:
+                case DisplayState.Corner:
                     return ResourceStrings2.ResourceManager.GetString(ResourceStrings.FinishedStateLabel(), culture);
 
-                case DisplayState.Modified:
+                case DisplayState.CenteredMirrored:
                     return ResourceStrings2.ResourceManager.GetString(ResourceStrings.ModifiedStateLabel(), culture);
             }
-            // Closed and any state value outside the named cases fall through to the default
+            // CornerMirrored and any state value outside the named cases fall through to the default
             // label.
             return ResourceStrings2.ResourceManager.GetString(ResourceStrings.DefaultStateLabel(), culture);
         }
         /// <summary>
-        /// Initial and Finished give 0, Modified and Closed give 1; any other value also gives 0,
+        /// Centered and Corner give 0, the mirrored modes give 1; any other value also gives 0,
         /// so it can't be told apart from group 0.
         /// </summary>
         public int GetStateGroup()
         {
             switch (state)
             {
-                case DisplayState.Initial:
-                case DisplayState.Finished:
+                case DisplayState.Centered:
+                case DisplayState.Corner:
                     return 0;
 
-                case DisplayState.Modified:
-                case DisplayState.Closed:
+                case DisplayState.CenteredMirrored:
+                case DisplayState.CornerMirrored:
                     return 1;
             }
             return 0;

@@ -35,5 +35,17 @@ namespace TFlex.Model.Model3D.Geometry
             double f = x - i;
             return new Point3D(points[i].X + (points[i + 1].X - points[i].X) * f, points[i].Y + (points[i + 1].Y - points[i].Y) * f, points[i].Z + (points[i + 1].Z - points[i].Z) * f);
         }
+
+        /// <summary>The spline's data: the points it runs through, first to last, each with its parameter (spaced evenly over 0 to 1).</summary>
+        public SplinewiseData Data
+        {
+            get
+            {
+                SplinewiseData data = new SplinewiseData();
+                for (int i = 0; i < points.Count; i++)
+                    data.Points.Add(new SplinewiseData.Positions.Position(points[i], points.Count > 1 ? (double)i / (points.Count - 1) : 0.0));
+                return data;
+            }
+        }
     }
 }
