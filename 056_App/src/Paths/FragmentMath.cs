@@ -1110,7 +1110,7 @@ namespace Paths
 
                 if(d.RowPosition > 0 && d.Items().Count > k + 1)
                 {
-                    d.Items()[k + 1].FaceMode = FastenerForm.Flush;
+                    d.Items()[k + 1].FaceMode = FastenerForm.CurrentVersion;
                     d.Items()[k + 1].SideMode = Alignment2.Center;
                 }
 

@@ -127,15 +127,15 @@ namespace App.Dialogs
             // Face and side modes not listed here leave the part's own values as they are.
             switch (dimensions.FaceMode)
             {
-                case FastenerForm.zp:
+                case FastenerForm.CurrentVersion:
                     SetParameter(fragment, ResourceStrings.aFy(), 0);
                     SetParameter(fragment, ResourceStrings.aFZ(), 0);
                     break;
-                case FastenerForm.zQ:
+                case FastenerForm.AllCopiesForced:
                     SetParameter(fragment, ResourceStrings.aFy(), 1);
                     SetParameter(fragment, ResourceStrings.aFZ(), 90);
                     break;
-                case FastenerForm.zq:
+                case FastenerForm.AllCopies:
                     SetParameter(fragment, ResourceStrings.aFy(), 1);
                     SetParameter(fragment, ResourceStrings.aFZ(), 0);
                     break;

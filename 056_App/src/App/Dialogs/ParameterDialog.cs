@@ -1929,7 +1929,7 @@ namespace App.Dialogs
             {
                 // A round form, in either of its two variants, hides the segment's header style,
                 // and any other form shows it.
-                model.Header().SpecificationEntries()[model.Offset - 1].Hidden = model.Items()[model.Offset].FaceMode == FastenerForm.Round || model.Items()[model.Offset].FaceMode == FastenerForm.RoundAlt;
+                model.Header().SpecificationEntries()[model.Offset - 1].Hidden = model.Items()[model.Offset].FaceMode == FastenerForm.AllCopies || model.Items()[model.Offset].FaceMode == FastenerForm.AllCopiesForced;
             }
             // Choosing a form on segment 0 applies it to every segment and updates each segment's
             // style in the same way.
@@ -1940,7 +1940,7 @@ namespace App.Dialogs
                     model.Items()[i].FaceMode = model.Items()[0].FaceMode;
                     if (model.Items().Count == model.Header().SpecificationEntries().Count() + 1)
                     {
-                        model.Header().SpecificationEntries()[i - 1].Hidden = model.Items()[0].FaceMode == FastenerForm.Round || model.Items()[0].FaceMode == FastenerForm.RoundAlt;
+                        model.Header().SpecificationEntries()[i - 1].Hidden = model.Items()[0].FaceMode == FastenerForm.AllCopies || model.Items()[0].FaceMode == FastenerForm.AllCopiesForced;
                     }
                 }
             }
@@ -2703,7 +2703,7 @@ namespace App.Dialogs
                     limitLabel4.IsEnabled = false;
                     LimitInput4.IsEnabled = false;
                     // A Flat form on the current segment disables the width field.
-                    if (model.Items()[model.Offset].FaceMode == FastenerForm.Flat)
+                    if (model.Items()[model.Offset].FaceMode == FastenerForm.CurrentVersion)
                     {
                         limitLabel1.IsEnabled = false;
                         LimitInput1.IsEnabled = false;
@@ -2792,7 +2792,7 @@ namespace App.Dialogs
             // UpdateLockState has already disabled everything else.
             if (model.Layout().GetMode() == ModeOption.ModeKind.Basic || model.Layout().GetMode() == ModeOption.ModeKind.Extended || model.Layout().GetMode() == ModeOption.ModeKind.Full || model.Layout().GetMode() == ModeOption.ModeKind.FullAlt)
             {
-                if (model.Items()[model.Offset].FaceMode == FastenerForm.Flat)
+                if (model.Items()[model.Offset].FaceMode == FastenerForm.CurrentVersion)
                 {
                     limitLabel1.IsEnabled = false;
                     LimitInput1.IsEnabled = false;
