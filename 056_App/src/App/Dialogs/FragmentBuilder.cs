@@ -127,15 +127,15 @@ namespace App.Dialogs
             // Face and side modes not listed here leave the part's own values as they are.
             switch (dimensions.FaceMode)
             {
-                case FastenerForm.CurrentVersion:
+                case FastenerForm.zp:
                     SetParameter(fragment, ResourceStrings.aFy(), 0);
                     SetParameter(fragment, ResourceStrings.aFZ(), 0);
                     break;
-                case FastenerForm.AllCopiesForced:
+                case FastenerForm.zQ:
                     SetParameter(fragment, ResourceStrings.aFy(), 1);
                     SetParameter(fragment, ResourceStrings.aFZ(), 90);
                     break;
-                case FastenerForm.AllCopies:
+                case FastenerForm.zq:
                     SetParameter(fragment, ResourceStrings.aFy(), 1);
                     SetParameter(fragment, ResourceStrings.aFZ(), 0);
                     break;
