@@ -6,8 +6,8 @@ using Localization2;
 namespace App.Ranges
 {
     /// <summary>
-    /// Tracks one view's editing state and maps it to a localized label, a two-way group number and
-    /// a numeric code that ParseState reads back.
+    /// Holds a pattern's creation mode (PatternSettings.Geometry(), see DisplayState) and maps it to a
+    /// localized label, a two-way group number and a numeric code that ParseState reads back.
     /// </summary>
     public class ViewController
     {
