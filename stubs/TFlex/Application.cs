@@ -135,5 +135,11 @@ namespace TFlex
         public static Document OpenDocument(string fileName, bool visible, bool readOnly) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible, ReadOnly = readOnly });
 
         public static Document OpenDocument(string fileName, bool visible) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible });
+
+        /// <summary>Opens a fragment's file as a document of its own (null when there is no such file).</summary>
+        public static Document OpenFragmentDocument(string fileName, bool readOnly, bool invisible)
+        {
+            return OpenDocument(fileName, new OpenDocumentOptions { ReadOnly = readOnly, Visible = !invisible });
+        }
     }
 }

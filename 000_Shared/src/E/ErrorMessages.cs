@@ -6,5 +6,6 @@ namespace E
     internal static class ErrorMessages
     {
         public static string t() => nameof(t);
+        public static string pS() => nameof(pS);
     }
 }

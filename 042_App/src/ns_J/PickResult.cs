@@ -26,5 +26,10 @@ namespace J
 
         /// <summary>The fragment the pick found.</summary>
         public Fragment3D C() => Fragment;
+
+        private Attachments.ReferenceHandle parameters;
+
+        /// <summary>The parameters of the bolted connection's mark on the picked fragment (kept with the pick).</summary>
+        public Attachments.ReferenceHandle ac() => parameters ?? (parameters = new Attachments.ReferenceHandle());
 }
 }

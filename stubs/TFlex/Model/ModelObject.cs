@@ -30,7 +30,7 @@ namespace TFlex.Model
 
         public virtual string DisplayName => Name;
 
-        public List<ParentObject> Parents { get; } = new List<ParentObject>();
+        public ParentObjects Parents { get; } = new ParentObjects();
 
         public Attributes GetAttributes() => attributes;
 

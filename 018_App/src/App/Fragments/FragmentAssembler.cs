@@ -17,6 +17,13 @@ using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using App.Fragments.Bolted;
+using Logging;
+using BuildOptions = J.PickResult;
+using LinkHandle = J.FragmentPickResult;
+using OperationKind = G.ResolveStatus;
+using ExternalResolver = g.FragmentResolver;
+using ExternalKind = g.ResolveResult;
 
 namespace App.Fragments
 {
@@ -99,7 +106,7 @@ namespace App.Fragments
             }
             catch (Exception exception)
             {
-                ErrorLogger.A(m_logger, MessageCatalog.C(), exception);
+                LoggerExtensions.LogError(m_logger, MessageCatalog.C(), exception);
                 throw;
             }
         }
@@ -131,7 +138,7 @@ namespace App.Fragments
             }
             catch (Exception exception)
             {
-                ErrorLogger.A(m_logger, MessageCatalog.E(), exception);
+                LoggerExtensions.LogError(m_logger, MessageCatalog.E(), exception);
                 throw;
             }
         }
@@ -162,7 +169,7 @@ namespace App.Fragments
             }
             catch (Exception exception)
             {
-                ErrorLogger.A(m_logger, MessageCatalog.E(), exception);
+                LoggerExtensions.LogError(m_logger, MessageCatalog.E(), exception);
                 throw;
             }
         }
@@ -408,9 +415,9 @@ namespace App.Fragments
             // The resolver fills SourceOperation by reference. Both pair fields are cleared first
             // so that the predicates never see a stale operation.
             OperationKind operationKind = OperationResolver.A(sourceObj as Operation, ref pair.SourceOperation, true);
-            if (operationKind == OperationKind.Fragment || operationKind == OperationKind.Group)
+            if (operationKind == OperationKind.Found || operationKind == OperationKind.Group)
             {
-                if (operationKind == OperationKind.Fragment)
+                if (operationKind == OperationKind.Found)
                 {
                     mode = ChangeMode.Fragment;
                 }
@@ -582,7 +589,7 @@ namespace App.Fragments
                     }
                 }
             }
-            else if (ExternalResolver.A(sourceObj as Operation, ref pair.TargetOperation, true) == ExternalKind.Fragment && (object)pair.TargetOperation != null && (object)(pair.TargetOperation as Fragment3D) != null)
+            else if (ExternalResolver.A(sourceObj as Operation, ref pair.TargetOperation, true) == ExternalKind.Ralrerio && (object)pair.TargetOperation != null && (object)(pair.TargetOperation as Fragment3D) != null)
             {
                 Fragment3D fragment2 = pair.TargetOperation as Fragment3D;
                 // An external fragment that is already linked is removed instead, as with internal
@@ -607,7 +614,7 @@ namespace App.Fragments
                             operationFilter.Operation = null;
                             // Fragment operations that already have an operation link are skipped,
                             // so each one is linked at most once.
-                            if (OperationResolver.A(operation, ref operationFilter.Operation, true) == OperationKind.Fragment && (object)operationFilter.Operation != null && (object)(operationFilter.Operation as Fragment3D) != null && !boltDocument.E().Exists(new Predicate<OperationLink>(operationFilter.MatchesOperation)))
+                            if (OperationResolver.A(operation, ref operationFilter.Operation, true) == OperationKind.Found && (object)operationFilter.Operation != null && (object)(operationFilter.Operation as Fragment3D) != null && !boltDocument.E().Exists(new Predicate<OperationLink>(operationFilter.MatchesOperation)))
                             {
                                 BuildOptions options2 = OperationResolver.A(operationFilter.Operation, null);
                                 if (currentSection == 0)
@@ -830,7 +837,7 @@ namespace App.Fragments
         {
             Operation operation = null;
             // The resolved operation is discarded. Only the kind of operation matters.
-            if (OperationResolver.A(refNode.Owner, ref operation, true) == OperationKind.Fragment)
+            if (OperationResolver.A(refNode.Owner, ref operation, true) == OperationKind.Found)
             {
                 return true;
             }
@@ -1655,7 +1662,7 @@ namespace App.Fragments
         private bool StoreSurfacePoint(BuildResult boltDocument, Node3D node, bool stored, Document doc)
         {
             m_logger.Debug(MessageCatalog.ah());
-            ModelSurface modelSurface = (node as OnSurfacePoint)?.Surface;
+            BaseSurface modelSurface = (node as OnSurfacePoint)?.Surface;
             TopolReference topolReference = null;
             if (modelSurface != null)
             {

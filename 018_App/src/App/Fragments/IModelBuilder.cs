@@ -2,8 +2,9 @@ using f;
 using Sessions;
 using Attachments;
 using TFlex.Model;
+using BuildOptions = J.PickResult;
 
-namespace App.Fragments
+namespace App.Fragments.Bolted
 {
     /// <summary>
     /// Builds 3D bolted-connection models in a document; every overload returns a BuildResult

@@ -1,5 +1,6 @@
 using Ninject;
 using Ninject.Modules;
+using App.Fragments.Bolted;
 
 namespace App.Fragments {
 

@@ -12,5 +12,8 @@ namespace TFlex.Model.Model3D
         public Operation BaseOperation { get; set; }
 
         public Operation TopOperation { get; set; }
+
+        /// <summary>Whether the body takes part in the model.</summary>
+        public bool Active { get; set; } = true;
     }
 }

@@ -62,12 +62,15 @@ namespace TFlex.Model.Model3D
         public virtual double? GetRealProperty(string name) => null;
 
         /// <summary>The body the operation belongs to; null while it belongs to none.</summary>
-        public Body3D Body { get; set; }
+        public BodyPart Body { get; set; }
     
         /// <summary>The stand-in operations have no bodies, so a ray hits nothing and no lengths are added.</summary>
         public static bool RayTest(Operation operation, Geometry.ModelPoint3D origin, Geometry.BaseDirection direction, List<double> lengths)
         {
             return false;
         }
+
+        /// <summary>Whether the operation stands at the top of the model tree.</summary>
+        public bool TopLevel { get; set; }
     }
 }

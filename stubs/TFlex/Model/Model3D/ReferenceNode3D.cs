@@ -19,5 +19,8 @@ namespace TFlex.Model.Model3D
             Name = original.Name;
             Geometry.Point = original.Geometry.Point;
         }
+
+        /// <summary>The fragment operation the node comes from.</summary>
+        public Operation Owner { get; set; }
     }
 }

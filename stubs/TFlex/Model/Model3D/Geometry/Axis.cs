@@ -40,5 +40,7 @@ namespace TFlex.Model.Model3D.Geometry
             Point3D onOther = new Axis(other).LineNearPoints(this);
             return near.Distance(onOther) < 1e-7 ? near : null;
         }
+
+        public Axis(ModelPoint3D origin, BaseDirection direction) : this(new BasePoint3D(origin.X, origin.Y, origin.Z), direction) { }
     }
 }

@@ -100,5 +100,7 @@ namespace TFlex.Model.Model3D.Geometry
             bool inner = point.X > box.Minimum.X + tolerance && point.X < box.Maximum.X - tolerance && point.Y > box.Minimum.Y + tolerance && point.Y < box.Maximum.Y - tolerance && point.Z > box.Minimum.Z + tolerance && point.Z < box.Maximum.Z - tolerance;
             return inner ? Enclosure.Inside : Enclosure.OnBoundary;
         }
+
+        public Enclosure ContainsPoint(ModelPoint3D point) => ContainsPoint(new BasePoint3D(point.X, point.Y, point.Z));
 }
 }

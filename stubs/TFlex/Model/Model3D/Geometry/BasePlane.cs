@@ -58,5 +58,7 @@ namespace TFlex.Model.Model3D.Geometry
             Direction offset = n1 * ((h1 - h2 * n12) / det) + n2 * ((h2 - h1 * n12) / det);
             return new Axis(new Point3D(offset.X, offset.Y, offset.Z), direction.NormalizedVector());
         }
+
+        public Point3D PointProjection(ModelPoint3D point) => PointProjection(new BasePoint3D(point.X, point.Y, point.Z));
     }
 }

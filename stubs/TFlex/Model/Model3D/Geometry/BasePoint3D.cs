@@ -36,5 +36,7 @@ namespace TFlex.Model.Model3D.Geometry
         {
             return new Point3D(a.X - d.X, a.Y - d.Y, a.Z - d.Z);
         }
+
+        public double Distance(ModelPoint3D other) => Distance(new BasePoint3D(other.X, other.Y, other.Z));
     }
 }

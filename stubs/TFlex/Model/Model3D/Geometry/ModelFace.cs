@@ -33,5 +33,10 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>Intersects the face's surface with another surface (see BaseSurface.IntersectSurface).</summary>
         public IntersectSurfaceData IntersectSurface(BaseSurface other, bool useBox, BaseBox box, bool useOwnRange, UVBox ownRange, bool useOtherRange, UVBox otherRange, bool usePoint, BasePoint3D point) =>
             (Surface ?? Geometry.Surface)?.IntersectSurface(other, useBox, box, useOwnRange, ownRange, useOtherRange, otherRange, usePoint, point as Point3D);
+
+        private static int lastIdentify;
+
+        /// <summary>The face's identifier, the same on every copy of the body.</summary>
+        public int Identify { get; set; } = ++lastIdentify;
 }
 }

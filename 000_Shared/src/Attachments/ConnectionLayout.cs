@@ -1,0 +1,22 @@
+namespace Attachments
+{
+    /// <summary>
+    /// The layout of a bolted connection's mark (written from 018's callers): its thread and two counts that a plain
+    /// fragment resets to 0 before it is linked.
+    /// </summary>
+    public class ConnectionLayout
+    {
+        private readonly ThreadSpec thread = new ThreadSpec();
+        private int first;
+        private int second;
+
+        /// <summary>The thread of the connection.</summary>
+        public ThreadSpec f() => thread;
+
+        /// <summary>Sets the first count.</summary>
+        public void c(int value) => first = value;
+
+        /// <summary>Sets the second count.</summary>
+        public void D(int value) => second = value;
+    }
+}

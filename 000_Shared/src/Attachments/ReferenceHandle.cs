@@ -1,0 +1,14 @@
+namespace Attachments
+{
+    /// <summary>
+    /// The parameters of a bolted connection's mark (written from the callers of 018's mating-part builder): its layout,
+    /// which holds the thread. A new handle has a default layout; the builder reads and resets its values.
+    /// </summary>
+    public class ReferenceHandle
+    {
+        private readonly ConnectionLayout layout = new ConnectionLayout();
+
+        /// <summary>The layout of the connection.</summary>
+        public ConnectionLayout j() => layout;
+    }
+}

@@ -1,0 +1,27 @@
+namespace Attachments
+{
+    /// <summary>
+    /// The bolt array fragment of a connection: one hole per section (the first section's hole, then one per section of
+    /// parts), and the angle of the assembly's major axis.
+    /// </summary>
+    public class BoltFragment
+    {
+        private readonly HoleEntry[] holes;
+        private double majorAxisAngle;
+
+        public BoltFragment(HoleEntry[] holes, double majorAxisAngle)
+        {
+            this.holes = holes;
+            this.majorAxisAngle = majorAxisAngle;
+        }
+
+        /// <summary>The holes, by section.</summary>
+        public HoleEntry[] f() => holes;
+
+        /// <summary>The angle of the assembly's major axis.</summary>
+        public double A() => majorAxisAngle;
+
+        /// <summary>Sets the angle of the assembly's major axis.</summary>
+        public void a(double value) => majorAxisAngle = value;
+    }
+}

@@ -1,0 +1,31 @@
+using States;
+
+namespace Attachments
+{
+    /// <summary>
+    /// The hole of one section of a bolted connection: bore type, machining, whether it is made, and its diameter.
+    /// </summary>
+    public class HoleEntry
+    {
+        private ReferenceMode boreType;
+        private OffsetMode machining;
+        private bool enabled = true;
+        private double diameter;
+
+        public ReferenceMode c() => boreType;
+
+        public void A(ReferenceMode value) => boreType = value;
+
+        public OffsetMode b() => machining;
+
+        public void A(OffsetMode value) => machining = value;
+
+        public bool C() => enabled;
+
+        public void A(bool value) => enabled = value;
+
+        public double g() => diameter;
+
+        public void A(double value) => diameter = value;
+    }
+}

@@ -1,0 +1,19 @@
+namespace Attachments
+{
+    /// <summary>
+    /// One row of holes of a bolted connection: its shape and kind.
+    /// </summary>
+    public class HoleRow
+    {
+        private VisibilityFlag shape;
+        private SuppressionFlag kind;
+
+        public VisibilityFlag C() => shape;
+
+        public void A(VisibilityFlag value) => shape = value;
+
+        public SuppressionFlag c() => kind;
+
+        public void A(SuppressionFlag value) => kind = value;
+    }
+}

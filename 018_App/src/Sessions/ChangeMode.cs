@@ -1,0 +1,13 @@
+namespace Sessions
+{
+    /// <summary>
+    /// How an operation link joined the build (written from FragmentAssembler's callers): through a plain fragment or
+    /// through a group.
+    /// </summary>
+    public enum ChangeMode
+    {
+        None,
+        Fragment,
+        Group
+    }
+}

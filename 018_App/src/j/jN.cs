@@ -1,0 +1,20 @@
+using J;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace j
+{
+    /// <summary>
+    /// A pick on one of the plug-in's fragment operations (written from 018's callers): it hands out the picked
+    /// fragment.
+    /// </summary>
+    public class jN : PickResult
+    {
+        public jN(Fragment3D fragment, BasePoint3D point) : base(fragment, point)
+        {
+        }
+
+        /// <summary>The picked fragment.</summary>
+        public object aI() => Fragment;
+    }
+}
