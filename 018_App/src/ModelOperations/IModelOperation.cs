@@ -1,3 +1,7 @@
+using ObjectIndex = Sessions.BuildSpec;
+using JointQuery = J.PickResult;
+using OperationResult = Sessions.BuildResult;
+
 namespace ModelOperations
 {
     /// <summary>
