@@ -22,10 +22,6 @@ using Contour = Geometry.Contour;
 using Orientation = App.Placement.Orientation;
 using Alignment = App.Placement.Alignment;
 using ConnectorRoleType = App.Placement.Connectors.ConnectorRoleType;
-// The export settings' own versions of these enums (see Fragments/Export).
-using LayoutKind = Fragments.Export.LayoutKind;
-using ProjectionKind = Fragments.Export.ProjectionKind;
-using ProjectionMode = Fragments.Export.ProjectionMode;
 
 namespace Fragments
 {

@@ -6,10 +6,6 @@ using App.Model.Processing;
 using App.Placement;
 using Localization;
 using Localization2;
-// The export settings' own versions of these enums (see Fragments/Export).
-using LayoutKind = Fragments.Export.LayoutKind;
-using ProjectionKind = Fragments.Export.ProjectionKind;
-using ProjectionMode = Fragments.Export.ProjectionMode;
 
 namespace Fragments
 {
