@@ -505,7 +505,7 @@ namespace Fragments
 			// The default label comes from localized resources, so its text depends on the current
 			// language.
 			this.label = Localization2.ResourceStrings.DefaultLabel();
-			this.classification = global::Dialogs.Category2.General;
+			this.classification = global::Dialogs.Category2.Primary;
 			this.gap = new Parameter(12.0);
 			this.secondAxis = global::App.Placement.AxisMode.Auto;
 			this.offset = new Parameter(3.0);

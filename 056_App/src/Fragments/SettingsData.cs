@@ -153,9 +153,11 @@ namespace Fragments
 			displayMode = ProjectionKind.aGj;
 			layoutType = LayoutKind.aGh;
 			unitSystem = ProjectionMode.afz;
-			precision = PrecisionKind.aGt;
+			// aGt and aGc are members of another version of these enums that no caller names otherwise; the
+			// defaults are the zero values, the same that AppendNodeContent gives for unreadable text.
+			precision = default(PrecisionKind);
 			visible = true;
-			quality = QualityKind.aGc;
+			quality = default(QualityKind);
 			isModified = false;
 			version = 0;
 		}
