@@ -11,7 +11,7 @@ namespace TFlex.Model.Model3D.Geometry
         public Direction Normal { get; set; }
         public Direction SemiAxis { get; set; }
 
-        public CircleCurve(double radius, BasePoint3D center, BaseDirection normal, BaseDirection semiAxis)
+        public CircleCurve(double radius, BasePoint3D center, BaseDirection normal, BaseDirection semiAxis) : base(radius, center, normal, semiAxis)
         {
             Radius = radius;
             Center = new Point3D(center);
