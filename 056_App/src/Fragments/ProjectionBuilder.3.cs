@@ -478,8 +478,8 @@ namespace Fragments
 					{
 					case DimensionContext.Right2:
 					case DimensionContext.Front:
-						// Half the size less f(): with e() = 200 and f() = 10 the plane sits at
-						// 90, one f() inside the outer face.
+						// Half the size less GetScale(): with GetHeight() = 200 and GetScale() = 10 the plane sits at
+						// 90, one GetScale() inside the outer face.
 						num = placer.Body.GetHeight() * 0.5 - placer.Body.GetScale();
 						break;
 					case DimensionContext.Bottom2:
@@ -502,7 +502,7 @@ namespace Fragments
 						num = placer.Body.GetHeight() * 0.5;
 						break;
 					case DimensionContext.Front:
-						// Equals -e()/2 + f()/2: with e() = 200 and f() = 10 this gives -95.
+						// Equals -GetHeight()/2 + GetScale()/2: with GetHeight() = 200 and GetScale() = 10 this gives -95.
 						num = -placer.Body.GetHeight() * 0.5 + placer.Body.GetScale() - placer.Body.GetScale() * 0.5;
 						break;
 					case DimensionContext.Bottom2:
@@ -623,7 +623,7 @@ namespace Fragments
 					switch (context)
 					{
 					case DimensionContext.Right2:
-						// With e() = 200 and f() = 8 this gives -98.
+						// With GetHeight() = 200 and GetScale() = 8 this gives -98.
 						num = -placer.Body.GetHeight() * 0.5 + placer.Body.GetScale() * 0.25;
 						break;
 					case DimensionContext.Front:
@@ -710,7 +710,7 @@ namespace Fragments
 					{
 					case DimensionContext.Front:
 					case DimensionContext.Right2:
-						// Two f() inside the outer face: e() = 200 and f() = 10 give 80.
+						// Two GetScale() inside the outer face: GetHeight() = 200 and GetScale() = 10 give 80.
 						num = placer.Body.GetHeight() * 0.5 - 2.0 * placer.Body.GetScale();
 						break;
 					case DimensionContext.Back:
