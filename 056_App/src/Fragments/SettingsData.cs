@@ -6,10 +6,6 @@ using App.Model.Processing;
 using App.Placement;
 using Localization;
 using Localization2;
-// The export settings' own versions of these enums (see Fragments/Export).
-using LayoutKind = Fragments.Export.LayoutKind;
-using ProjectionKind = Fragments.Export.ProjectionKind;
-using ProjectionMode = Fragments.Export.ProjectionMode;
 
 namespace Fragments
 {
@@ -150,11 +146,12 @@ namespace Fragments
 			rootFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + ResourceStrings.LookupString4301();
 			host = ResourceStrings2.Message081();
 			account = ResourceStrings2.Message082();
-			displayMode = ProjectionKind.aGj;
-			layoutType = LayoutKind.aGh;
-			unitSystem = ProjectionMode.afz;
-			// aGt and aGc are members of another version of these enums that no caller names otherwise; the
-			// defaults are the zero values, the same that AppendNodeContent gives for unreadable text.
+			// aGj, aGh, afz, aGt and aGc are members of another version of these enums that no caller names
+			// otherwise; the defaults are the zero values, the same that AppendNodeContent gives for unreadable
+			// text: the reports then write no layout, view, host or account.
+			displayMode = default(ProjectionKind);
+			layoutType = default(LayoutKind);
+			unitSystem = default(ProjectionMode);
 			precision = default(PrecisionKind);
 			visible = true;
 			quality = default(QualityKind);

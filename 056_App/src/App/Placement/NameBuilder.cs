@@ -363,7 +363,8 @@ namespace App.Placement
     public class ClampParameters
     {
         /// <summary>
-        /// Shallow copy of all fields; MaterialKind (null when no side is set) is copied as it is.
+        /// Copies every field; MaterialKind stays null (no cut side set) in the clone when it is in
+        /// the source.
         /// </summary>
         public ClampParameters CloneParameters()
         {
