@@ -17,7 +17,7 @@ namespace SteelPlugin.Tests.App056
             saved.SetKind(PatternKind.Circular);
             saved.SetPrimaryValues(new List<Parameter> { new Parameter(40.0), new Parameter(55.5) });
             saved.SetColumns(new Parameter(4));
-            saved.SetSecondAlignment(Alignment.AlignRight);
+            saved.SetSecondAlignment(Dimensioning.Alignment.AlignRight);
             saved.GetInnerSettings().SetDepth(new Parameter(12.0));
             saved.SetSpacingY(new Parameter(75.0));
 
