@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using a;
+using App.Fragments;
+using App.Model.Processing;
+using Fragments;
+using Status;
+using System.Xml;
+using Xunit;
+
+namespace SteelPlugin.Tests.App056
+{
+    // The profile-file archive: the structure file and the linked profile files packed into one zip.
+    public class ArchiveCollectionTests
+    {
+        // Saving over an earlier archive keeps it under the old-file name and writes a zip whose first entry is the
+        // structure file; the temporary structure file beside the target is removed.
+        [Fact]
+        public void SaveOverAnEarlierArchiveKeepsItAsTheOldFileAndPacksTheStructureFile()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "arch056_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string zip = Path.Combine(folder, "set.zip");
+            File.WriteAllBytes(zip, new byte[] { 9 });
+
+            new ArchiveCollection().SaveArchive(zip);
+
+            string earlier = Directory.GetFiles(folder).Single(f => f != zip);
+            Assert.StartsWith("set", Path.GetFileName(earlier));
+            Assert.Equal(".zip", Path.GetExtension(earlier));
+            Assert.Equal(new byte[] { 9 }, File.ReadAllBytes(earlier));
+            using (ZipArchive archive = ZipFile.OpenRead(zip))
+            using (Stream structure = archive.Entries.Single().Open())
+            {
+                var xml = new XmlDocument();
+                xml.Load(structure);
+                Assert.Empty(xml.DocumentElement.ChildNodes);
+            }
+            Directory.Delete(folder, true);
+        }
+
+        // A fragment linked to a profile file, saved, extracted again: one item, the file restored beside the
+        // structure file, the link read back with its guid, name and the file's original path.
+        [Fact(Skip = "RodFileLink.ToXmlNode builds new CultureInfo(ResourceStrings.CultureName()): the hidden culture name's " +
+            "stand-in is its own name, no culture (CultureNotFoundException); ExtractArchive compares the lowered entry name " +
+            "with StructureFileName(), whose stand-in is not lowercase. Passes once both read the real strings.")]
+        public void SavedProfileFileArchiveExtractsToTheLinkedFileAndItsLink()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "arch056_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string profile = Path.Combine(folder, "angle.grb");
+            File.WriteAllBytes(profile, new byte[] { 1, 2, 3, 4 });
+            var guid = Guid.NewGuid();
+            FragmentBase fragment = FragmentBase.Wrap(new SteelSection(7, guid, profile)
+            {
+                Description = new Status.SectionDescription("L", "Angle", "STD", (StatusCode)(int)ElementKind.LinkToFile),
+            });
+            var saved = new ArchiveCollection();
+            saved.AddLink(fragment);
+            string zip = Path.Combine(folder, "set.zip");
+
+            saved.SaveArchive(zip);
+            ArchiveCollection read = ArchiveCollection.ExtractArchive(zip);
+
+            ArchiveItem item = Assert.Single(read.GetItems());
+            Assert.Equal("angle.grb", Path.GetFileName(item.GetPath()));
+            Assert.NotEqual(folder, Path.GetDirectoryName(item.GetPath()));
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(item.GetPath()));
+            var link = Assert.IsType<RodFileLink>(item.GetContent());
+            Assert.Equal(guid, link.GetGuid());
+            Assert.Equal("L", link.GetName());
+            Assert.Equal(profile, Assert.IsType<FileItem>(link.GetFormat()).RelativePath);
+            Directory.Delete(folder, true);
+        }
+    }
+}
