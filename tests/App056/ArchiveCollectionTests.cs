@@ -41,6 +41,32 @@ namespace SteelPlugin.Tests.App056
             Directory.Delete(folder, true);
         }
 
+        // A fragment linked to a profile file is taken only while the file exists, under the file's bare name (the
+        // file sits at the archive's root), its link keeping the full path of the file that goes into the zip.
+        [Fact]
+        public void LinkToAProfileFileIsTakenUnderItsBareNameOnlyWhenTheFileExists()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "arch056_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string profile = Path.Combine(folder, "angle.grb");
+            File.WriteAllBytes(profile, new byte[] { 1 });
+            var archive = new ArchiveCollection();
+
+            archive.AddLink(LinkTo(profile));
+            archive.AddLink(LinkTo(Path.Combine(folder, "missing.grb")));
+
+            ArchiveItem item = Assert.Single(archive.GetItems());
+            Assert.Equal("angle.grb", item.GetPath());
+            var link = Assert.IsType<RodFileLink>(item.GetContent());
+            Assert.Equal(profile, link.GetFormat().GetFile().FullName);
+            Directory.Delete(folder, true);
+        }
+
+        private static FragmentBase LinkTo(string file) => FragmentBase.Wrap(new SteelSection(7, Guid.NewGuid(), file)
+        {
+            Description = new Status.SectionDescription("L", "Angle", "STD", (StatusCode)(int)ElementKind.LinkToFile),
+        });
+
         // A fragment linked to a profile file, saved, extracted again: one item, the file restored beside the
         // structure file, the link read back with its guid, name and the file's original path.
         [Fact(Skip = "RodFileLink.ToXmlNode builds new CultureInfo(ResourceStrings.CultureName()): the hidden culture name's " +
@@ -52,11 +78,8 @@ namespace SteelPlugin.Tests.App056
             Directory.CreateDirectory(folder);
             string profile = Path.Combine(folder, "angle.grb");
             File.WriteAllBytes(profile, new byte[] { 1, 2, 3, 4 });
-            var guid = Guid.NewGuid();
-            FragmentBase fragment = FragmentBase.Wrap(new SteelSection(7, guid, profile)
-            {
-                Description = new Status.SectionDescription("L", "Angle", "STD", (StatusCode)(int)ElementKind.LinkToFile),
-            });
+            FragmentBase fragment = LinkTo(profile);
+            Guid guid = fragment.GetGuid();
             var saved = new ArchiveCollection();
             saved.AddLink(fragment);
             string zip = Path.Combine(folder, "set.zip");
