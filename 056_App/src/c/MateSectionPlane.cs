@@ -25,17 +25,19 @@ namespace c
         public Point2D ToLocal(BasePoint3D point, bool round) => ConvertPoint(point, round);
 
         /// <summary>
-        /// Where the axis crosses the plane, keeping the crossings whose parameter on the axis lies in the range
-        /// (all of them when the range is null); the second interval is not used.
+        /// Where the axis crosses the plane, keeping the crossings whose plane Y coordinate (along Normal x XAxis from
+        /// Origin, as 032's ProjectAxisWithRanges bounds it) lies in the range (all of them when the range is null); the
+        /// second interval is not used. As there, each crossing carries this plane's frame (first axis its normal, second
+        /// its X axis, third the axis's own direction), so the crossing's plane is this plane.
         /// </summary>
         public CurvePointCollection IntersectAxis(Axis2 axis, BaseInterval range, BaseInterval other)
         {
-            IEnumerable<CurvePoint> points = axis.IntersectPlane(this);
+            IEnumerable<CurvePoint> points = axis.IntersectPlane(this).Select(p => new CurvePoint(p.Point, Normal, XAxis, p.FirstAxis.Direction) { Parameter = p.Parameter });
             if (range != null)
             {
                 double low = Math.Min(range.Start, range.End);
                 double high = Math.Max(range.Start, range.End);
-                points = points.Where(p => p.Parameter >= low - 1e-9 && p.Parameter <= high + 1e-9);
+                points = points.Where(p => ConvertPoint(p.Point, true).Y >= low - 1e-9 && ConvertPoint(p.Point, true).Y <= high + 1e-9);
             }
             return new CurvePointCollection(points, axis);
         }
