@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using App.Config;
+using App.Geometry.Contracts;
+using Fragments;
+using Geometry;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+
+namespace SteelPlugin.Tests.App056
+{
+    // A profile's end cut at a plane (IOperationBody.ApplyToPlane of a profile along a line, worked out by
+    // MateBuilder.ComputePlaneMate): the cut's kind tells the end, its angles the plane's tilt, and the profile then
+    // ends at the plane.
+    public class EndCutTests
+    {
+        private static Plane TiltedAboutZ(double x, double degrees)
+        {
+            var normal = new Direction(Math.Cos(degrees * Math.PI / 180), Math.Sin(degrees * Math.PI / 180), 0);
+            return new Plane(new Point3D(x, 0, 0), normal, normal.MakeOrtho());
+        }
+
+        [Fact]
+        public void PlaneAheadCutsTheFarEndAndPlaneBehindTheNearEndAtThePlanesTilt()
+        {
+            var start = new Point3D(0, 0, 0);
+            var section = new List<Point2D> { new Point2D(-50, -50), new Point2D(50, -50), new Point2D(50, 50), new Point2D(-50, 50) };
+            var profile = new CurveSampler(null, section, new LineCurve(new Axis(start, new Direction(1, 0, 0))), new Interval(0, 1000),
+                new CoordinateSystem(start, new Direction(1, 0, 0), new Direction(0, 1, 0), 1.0), start);
+
+            Assert.Equal(NotchKind.None, profile.ApplyToPlane(TiltedAboutZ(600, 30)));
+            Assert.Equal(30.0, Math.Abs(profile.Solution().EndValue()), 6);
+            Assert.Equal(90.0, Math.Abs(profile.Solution().StartValue()), 6);
+            Assert.Equal(600.0, profile.Range().End, 6);
+
+            Assert.Equal(NotchKind.Rectangular, profile.ApplyToPlane(TiltedAboutZ(-100, 30)));
+            Assert.Equal(30.0, Math.Abs(profile.Solution().MaxValue()), 6);
+            Assert.Equal(90.0, Math.Abs(profile.Solution().MinValue()), 6);
+            Assert.Equal(30.0, Math.Abs(profile.Solution().EndValue()), 6);
+            Assert.Equal(-100.0, profile.Range().Start, 6);
+            Assert.Equal(600.0, profile.Range().End, 6);
+        }
+    }
+}
