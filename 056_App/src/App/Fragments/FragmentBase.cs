@@ -310,7 +310,7 @@ namespace App.Fragments
 
         public static ElementKind ParseKind(string text)
         {
-            return ParseKind(text);
+            return (ElementKind)Enum.Parse(typeof(ElementKind), text);
         }
 
         public static FragmentBase CreateFromItem(ObjectSnapshot item)
