@@ -19,5 +19,10 @@ namespace TFlex
         {
             Buttons.Add(commandId);
         }
+
+        public void AddButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
+        {
+            Buttons.Add(commandId);
+        }
     }
 }

@@ -10,5 +10,7 @@ namespace c
     public static class IconProvider
     {
         public static ImageSource A(Icon icon) => icon.ToImageSource();
+
+        public static ImageSource A(Bitmap bitmap) => bitmap.ToImageSource();
     }
 }

@@ -18,32 +18,37 @@ namespace PluginBindings
     using E;
     using M;
     using m;
+    using App.Commands;
+    using App.Selection;
+    using Bootstrap;
+    using Logging;
+    using UpdateCenter.Ui;
 
-    [mc]
+    [CommandMarker]
     internal class PluginModule : NinjectModule
     {
         public override void Load()
         {
             this.Bind<UpdateCheckViewModel>().ToSelf();
             this.Bind<OverviewWindow>().ToMethod(context => new OverviewWindow { DataContext = context.Kernel.Get<UpdateCheckViewModel>() });
-            this.Bind<IOverviewService>().To<OverviewPlugin>().InSingletonScope();
+            this.Bind<IDocumentHost>().To<OverviewPlugin>().InSingletonScope();
             var kernel = Kernel;
-            kernel?.Load(new ServiceModule());
+            kernel?.Load(new UpdateCenterModule());
         }
     }
 
-    [mD(1)]
-    internal class OverviewPlugin : PluginBase
+    [Order(1)]
+    internal class OverviewPlugin : ApplicationModule
     {
-        private readonly IUpdateSettingsProvider _updateSettingsProvider;
-        private readonly LicenseChecker _licenseChecker;
-        private readonly PluginHost _pluginHost;
-        private readonly ComponentResolver _componentResolver;
+        private readonly IUpdateService _updateSettingsProvider;
+        private readonly DW _licenseChecker;
+        private readonly MainPlugin _pluginHost;
+        private readonly IResolver _componentResolver;
         private readonly ILogger _logger;
 
         public OverviewPlugin(
-            IUpdateSettingsProvider updateSettingsProvider, LicenseChecker licenseChecker,
-            PluginHost pluginHost, ComponentResolver componentResolver, ILogger logger)
+            IUpdateService updateSettingsProvider, DW licenseChecker,
+            MainPlugin pluginHost, IResolver componentResolver, ILogger logger)
         {
             _updateSettingsProvider = updateSettingsProvider;
             _licenseChecker = licenseChecker;
@@ -52,36 +57,36 @@ namespace PluginBindings
             _logger = logger;
         }
 
-        public override void ExecuteOverviewCommand(Document document, int commandId)
+        public override void OpenDocument(Document document, int commandId)
         {
-            if (commandId != Commands.OverviewCommandId) return;
-            var window = _componentResolver.A<OverviewWindow>();
+            if (commandId != CommandCodes.Code03) return;
+            var window = _componentResolver.Resolve<OverviewWindow>();
             window.ShowDialog();
-            _componentResolver.A(window);
+            _componentResolver.Release2(window);
         }
 
-        public override IEnumerable<RibbonItemInfo> GetGroupItems()
+        public override IEnumerable<ToolbarEntry> GetMenuItems()
         {
-            yield return new RibbonItemInfo(Commands.OverviewCommandId, LocalizedStrings.RibbonButtonText, ImageLoader.A(LocalizedStrings.RibbonSmallIcon), ImageLoader.A(LocalizedStrings.RibbonButtonImage));
+            yield return new ToolbarEntry(CommandCodes.Code03, LocalizedStrings.RibbonButtonText, IconLoader.A(LocalizedStrings.RibbonSmallIcon), IconLoader.A(LocalizedStrings.RibbonButtonImage));
         }
 
-        public override void AddRibbonButton(RibbonGroup group)
+        public override void AddRibbonGroup(RibbonGroup group)
         {
-            if (group.Caption == RibbonCaptions.d()) group.AddButton(Commands.OverviewCommandId, LocalizedStrings.RibbonButtonText, (Plugin)_pluginHost, default(RibbonButtonStyle));
+            if (group.Caption == ResourceStrings.MessageText) group.AddButton(CommandCodes.Code03, LocalizedStrings.RibbonButtonText, (Plugin)_pluginHost, default(RibbonButtonStyle));
         }
 
-        public override IEnumerable<CommandItem> GetCommandItems(string caption)
+        public override IEnumerable<IdentifiedLabel> FindCommands(string caption)
         {
-            if (caption == RibbonCaptions.d()) yield return new CommandItem(Commands.OverviewCommandId, LocalizedStrings.RibbonButtonText);
+            if (caption == ResourceStrings.MessageText) yield return new IdentifiedLabel(CommandCodes.Code03, LocalizedStrings.RibbonButtonText);
         }
 
-        public override void Initialize()
+        public override void Start()
         {
         }
 
-        public override void UpdateCommandState(CommandUI ui)
+        public override void BindCommandUI(CommandUI ui)
         {
-            if (ui.ID != Commands.OverviewCommandId) return;
+            if (ui.ID != CommandCodes.Code03) return;
             ui.Enable(true);
         }
 
@@ -92,12 +97,12 @@ namespace PluginBindings
 
         private void CheckForUpdates()
         {
-            UpdateSettings settings = _updateSettingsProvider.A();
+            UpdateSettings settings = _updateSettingsProvider.GetSettings();
 
             if (settings == null)
             {
                 var enabled = MessageBox.Show(LocalizedStrings.UpdatesAvailableMessage, Strings.StringTable.GetString0(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
-                settings = _updateSettingsProvider.A(enabled);
+                settings = _updateSettingsProvider.GetSettings(enabled);
             }
 
             if (settings?.AutomaticUpdatesCheckingEnabled != true) return;
@@ -106,250 +111,27 @@ namespace PluginBindings
                 var completionSource = new TaskCompletionSource<UpdateCheckResult>();
                 var task = Task.Run(async () =>
                 {
-                    var result = await _updateSettingsProvider.a();
+                    var result = await _updateSettingsProvider.CheckForUpdates();
                     completionSource.SetResult(result);
                 });
                 completionSource.Task.ConfigureAwait(false);
                 task.Wait();
-                if (completionSource.Task.Result.A())
+                if (completionSource.Task.Result.IsUpdateAvailable)
                 {
-                    var viewModel = _componentResolver.A<AutomaticUpdatesCheckViewModel>();
-                    var window = _componentResolver.A<AutomaticUpdatesCheckingWindow>();
+                    var viewModel = _componentResolver.Resolve<AutomaticUpdatesCheckingWindow2>();
+                    var window = _componentResolver.Resolve<AutomaticUpdatesCheckingWindow>();
                     window.DataContext = viewModel;
                     window.ShowDialog();
                 }
             }
             catch (Exception exception)
             {
-                ErrorLogger.A(_logger, exception.Message, exception);
+                LoggerExtensions.LogError(_logger, exception.Message, exception);
             }
         }
 
         public override void Dispose()
         {
         }
-    }
-}
-
-namespace PluginBindings
-{
-    using System.CodeDom.Compiler;
-    using System.ComponentModel;
-    using System.Diagnostics;
-    using System.Drawing;
-    using System.Globalization;
-
-    [GeneratedCode("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
-    [DebuggerNonUserCode]
-    internal class LocalizedStrings
-    {
-        private static global::System.Resources.ResourceManager resourceMan;
-
-        private static CultureInfo resourceCulture;
-
-        internal LocalizedStrings()
-        {
-        }
-
-        [EditorBrowsable(EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager
-        {
-            get
-            {
-                if (resourceMan == null)
-                {
-                    resourceMan = new global::System.Resources.ResourceManager(Strings.StringTable.GetString1(), typeof(LocalizedStrings).Assembly);
-                }
-                return resourceMan;
-            }
-        }
-
-        [EditorBrowsable(EditorBrowsableState.Advanced)]
-        internal static CultureInfo Culture
-        {
-            get
-            {
-                return resourceCulture;
-            }
-            set
-            {
-                resourceCulture = value;
-            }
-        }
-
-        internal static string AutomaticUpdatesText
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString2(), resourceCulture);
-            }
-        }
-
-        internal static string UpdateFailedText
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString3(), resourceCulture);
-            }
-        }
-
-        internal static string OverviewCheckBoxText
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString4(), resourceCulture);
-            }
-        }
-
-        internal static string UpdatesAvailableMessage
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString5(), resourceCulture);
-            }
-        }
-
-        internal static string OverviewButtonText
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString6(), resourceCulture);
-            }
-        }
-
-        internal static Bitmap UpdateStatusIconImage
-        {
-            get
-            {
-                return (Bitmap)ResourceManager.GetObject(Strings.StringTable.GetString7(), resourceCulture);
-            }
-        }
-
-        internal static string UpdatesCheckMessage
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString8(), resourceCulture);
-            }
-        }
-
-        internal static string NoUpdatesText
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString9(), resourceCulture);
-            }
-        }
-
-        internal static Bitmap OverviewIconImage
-        {
-            get
-            {
-                return (Bitmap)ResourceManager.GetObject(Strings.StringTable.GetString10(), resourceCulture);
-            }
-        }
-
-        internal static string UpdatesCheckingText
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString11(), resourceCulture);
-            }
-        }
-
-        internal static Bitmap RibbonLargeIcon
-        {
-            get
-            {
-                return (Bitmap)ResourceManager.GetObject(Strings.StringTable.GetString12(), resourceCulture);
-            }
-        }
-
-        internal static Bitmap RibbonSmallIcon
-        {
-            get
-            {
-                return (Bitmap)ResourceManager.GetObject(Strings.StringTable.GetString13(), resourceCulture);
-            }
-        }
-
-        internal static Bitmap RibbonButtonImage
-        {
-            get
-            {
-                return (Bitmap)ResourceManager.GetObject(Strings.StringTable.GetString14(), resourceCulture);
-            }
-        }
-
-        internal static string RibbonButtonText
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString15(), resourceCulture);
-            }
-        }
-    }
-}
-
-namespace WELBETOR.RalreRio.Plugins.Overview.Ui
-{
-    using System;
-    using PluginBindings;
-
-    public partial class OverviewWindow : System.Windows.Window
-    {
-        #region Fields
-
-        private UpdateCheckViewModel _viewModel;
-
-        #endregion
-
-        #region Constructors
-
-        public OverviewWindow()
-        {
-            InitializeComponent();
-            overviewButton.Content = LocalizedStrings.OverviewButtonText;
-            automaticUpdatesCheckBox.Content = LocalizedStrings.OverviewCheckBoxText;
-            this.DataContextChanged += OnDataContextChanged;
-        }
-
-        #endregion
-
-        #region Methods
-
-        private async void OnOverviewButtonClick(object sender, System.Windows.RoutedEventArgs e)
-        {
-            try
-            {
-                if (this._viewModel != null) await this._viewModel.CheckForUpdatesAsync().ConfigureAwait(false);
-            }
-            catch
-            {
-                if (this._viewModel != null)
-                {
-                    this._viewModel.UpdatesCheckMessageText = LocalizedStrings.UpdatesCheckMessage;
-                    this._viewModel.UpdateStatusIcon = c.IconProvider.A(LocalizedStrings.UpdateStatusIconImage);
-                    this._viewModel.UpdateStatusIconVisibility = System.Windows.Visibility.Visible;
-                }
-            }
-        }
-
-        private void OnCloseButtonClick(object sender, System.Windows.RoutedEventArgs e)
-        {
-            this._viewModel?.OpenDownloadPage();
-        }
-
-        private void OnHyperlinkRequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)
-        {
-            this._viewModel?.OpenUrl(e.Uri);
-        }
-
-        private void OnDataContextChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
-        {
-            this._viewModel = this.DataContext as UpdateCheckViewModel;
-        }
-
-        #endregion
     }
 }

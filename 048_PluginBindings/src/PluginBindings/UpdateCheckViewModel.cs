@@ -3,6 +3,8 @@ namespace PluginBindings;
 using D;
 using E;
 using c;
+using Bootstrap;
+using UpdateCenter.Ui;
 using WELBETOR.RalreRio.UpdateCenter;
 using System;
 using System.Diagnostics;
@@ -156,9 +158,9 @@ internal class UpdateCheckViewModel : DependencyObject
             typeof(Uri), 
             typeof(UpdateCheckViewModel));
 
-    private readonly LicenseChecker _licensingService;
-    private readonly IUpdateSettingsProvider _updateSettingsProvider;
-    private readonly ComponentResolver _componentResolver;
+    private readonly DW _licensingService;
+    private readonly IUpdateService _updateSettingsProvider;
+    private readonly IResolver _componentResolver;
     /// <summary>
     /// Loaded once in the constructor and mutated in place by the auto-check callback, so the
     /// instance held here is the one that gets saved back.
@@ -327,7 +329,7 @@ internal class UpdateCheckViewModel : DependencyObject
     /// <param name="licensingService">Сервис лицензирования</param>
     /// <param name="updateSettingsProvider">Провайдер настроек обновлений</param>
     /// <param name="componentResolver">Резолвер компонентов</param>
-    public UpdateCheckViewModel(LicenseChecker licensingService, IUpdateSettingsProvider updateSettingsProvider, ComponentResolver componentResolver)
+    public UpdateCheckViewModel(DW licensingService, IUpdateService updateSettingsProvider, IResolver componentResolver)
     {
         _licensingService = licensingService;
         _updateSettingsProvider = updateSettingsProvider;
@@ -341,18 +343,18 @@ internal class UpdateCheckViewModel : DependencyObject
         UpdateStatusIconVisibility = Visibility.Collapsed;
         // The overview image is the idle icon; a check later swaps it for the release icon, the
         // same overview icon again, or the status image on error.
-        UpdateStatusIcon = IconProvider.A(LocalizedStrings.OverviewIconImage());
+        UpdateStatusIcon = IconProvider.A(LocalizedStrings.OverviewIconImage);
         DownloadUpdatesButtonEnabled = false;
 
         // Must run before the next line, because assigning AutomaticUpdatesCheckingEnabled fires
         // its change callback, which writes into _updateSettings.
-        _updateSettings = updateSettingsProvider.A();
+        _updateSettings = updateSettingsProvider.GetSettings();
         // When the stored value differs from the default false, this fires the callback and saves
         // the settings just loaded back through the provider.
         AutomaticUpdatesCheckingEnabled = _updateSettings.AutomaticUpdatesCheckingEnabled;
 
-        ReleaseNotesMessageText = UpdateMessages.d();
-        ReleaseNotesUri = new Uri(UpdateMessages.E());
+        ReleaseNotesMessageText = global::UpdateCenter.Ui.Resources2.GetReleaseNotesText();
+        ReleaseNotesUri = new Uri(global::UpdateCenter.Ui.Resources2.GetReleaseNotesUrl());
 
         // Sets IsLicenseExpired, whose change callback drives CheckForUpdatesButtonEnabled; that
         // button state is set nowhere else during construction.
@@ -371,21 +373,21 @@ internal class UpdateCheckViewModel : DependencyObject
         UpdateStatusIconVisibility = Visibility.Collapsed;
         CheckForUpdatesButtonEnabled = false;
 
-        UpdatesCheckMessageText = UpdateMessages.B();
+        UpdatesCheckMessageText = global::UpdateCenter.Ui.Resources2.GetUpdateCheckingText();
 
         try
         {
-            var release = await _updateSettingsProvider.a();
+            var release = await _updateSettingsProvider.CheckForUpdates();
 
             // Release branch: keeps the address for OpenDownloadPage, hides the check button and
             // enables the download button.
-            if (release.A())
+            if (release.IsUpdateAvailable)
             {
-                _updateCenterUrl = release.a();
+                _updateCenterUrl = release.Version;
 
                 UpdateStatusIconVisibility = Visibility.Visible;
-                UpdateStatusIcon = IconProvider.A(LocalizedStrings.RibbonLargeIcon());
-                UpdatesCheckMessageText = UpdateMessages.C();
+                UpdateStatusIcon = IconProvider.A(LocalizedStrings.RibbonLargeIcon);
+                UpdatesCheckMessageText = global::UpdateCenter.Ui.Resources2.GetUpToDateText();
                 CheckForUpdatesButtonEnabled = true;
                 ShowCheckForUpdatesButton = false;
                 DownloadUpdatesButtonEnabled = true;
@@ -397,8 +399,8 @@ internal class UpdateCheckViewModel : DependencyObject
                 _updateCenterUrl = string.Empty;
 
                 UpdateStatusIconVisibility = Visibility.Visible;
-                UpdateStatusIcon = IconProvider.A(LocalizedStrings.OverviewIconImage());
-                UpdatesCheckMessageText = UpdateMessages.D();
+                UpdateStatusIcon = IconProvider.A(LocalizedStrings.OverviewIconImage);
+                UpdatesCheckMessageText = global::UpdateCenter.Ui.Resources2.GetUpdateAvailableText();
                 CheckForUpdatesButtonEnabled = true;
                 ShowCheckForUpdatesButton = true;
             }
@@ -417,8 +419,8 @@ internal class UpdateCheckViewModel : DependencyObject
             CheckForUpdatesButtonEnabled = true;
             ShowCheckForUpdatesButton = true;
 
-            UpdatesCheckMessageText = LocalizedStrings.UpdatesCheckMessage();
-            UpdateStatusIcon = IconProvider.A(LocalizedStrings.UpdateStatusIconImage());
+            UpdatesCheckMessageText = LocalizedStrings.UpdatesCheckMessage;
+            UpdateStatusIcon = IconProvider.A(LocalizedStrings.UpdateStatusIconImage);
             UpdateStatusIconVisibility = Visibility.Visible;
         }
     }
@@ -458,14 +460,14 @@ internal class UpdateCheckViewModel : DependencyObject
             IsLicenseExpired = !isActive;
             IsPluginActivated = true;
 
-            LicenseStatusText = isActive ? LocalizedStrings.UpdateFailedText() : LocalizedStrings.NoUpdatesText();
+            LicenseStatusText = isActive ? LocalizedStrings.UpdateFailedText : LocalizedStrings.NoUpdatesText;
         }
         catch (Exception)
         {
             IsLicenseExpired = false;
             IsPluginActivated = false;
 
-            LicenseStatusText = LocalizedStrings.AutomaticUpdatesText();
+            LicenseStatusText = LocalizedStrings.AutomaticUpdatesText;
         }
     }
 
@@ -482,7 +484,7 @@ internal class UpdateCheckViewModel : DependencyObject
         {
             // Each change is saved right away through the provider; no explicit save step exists.
             dw._updateSettings.AutomaticUpdatesCheckingEnabled = (bool)e.NewValue;
-            dw._updateSettingsProvider.A(dw._updateSettings);
+            dw._updateSettingsProvider.SaveSettings(dw._updateSettings);
         }
     }
 
@@ -514,7 +516,7 @@ internal class UpdateCheckViewModel : DependencyObject
     {
         // The stored address goes through the provider to build the page address; Process.Start
         // with a URL string opens it via the shell's default handler.
-        Process.Start(_updateSettingsProvider.A(_updateCenterUrl).ToString());
+        Process.Start(_updateSettingsProvider.BuildDownloadUrl(_updateCenterUrl).ToString());
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-namespace Strings;
+namespace PluginBindings.Strings;
 
 using System.Runtime.InteropServices;
 using System.Text;

@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Reflection;
 using System.Security.Authentication;
 using System.Threading.Tasks;
-using Logger;
+using Logging;
 using NLog;
 using Semver;
 
@@ -76,7 +76,7 @@ namespace UpdateCenter.Ui
             {
                 var exceptionMessageText = "An error occurred while executing GetApplicationUpdateCommand";
 
-                Loggers.LogException(_logger, exceptionMessageText, exception);
+                LoggerExtensions.LogError(_logger, exceptionMessageText, exception);
 
                 // Every failure is rethrown wrapped, so the caller sees a single general exception
                 // type.

@@ -2,7 +2,8 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using WELBETOR.RalreRio.UpdateCenter;
-using Logger;
+using Logging;
+using Licensing;
 using NLog;
 using Newtonsoft.Json;
 
@@ -15,13 +16,13 @@ namespace UpdateCenter.Ui
     internal class UpdateSettingsStore : IUpdateService
     {
         private readonly ILogger _logger;
-        private readonly IGetApplicationUpdateCheckLicenseQuery _getApplicationUpdateCheckLicenseQuery;
+        private readonly ILicenseChecker _getApplicationUpdateCheckLicenseQuery;
         private readonly IUpdateChecker _getApplicationUpdateQuery;
         private readonly Uri _remoteUri;
         private readonly string _appReleaseInfoRemoteUriQueryStringFormat;
 
 
-        public UpdateSettingsStore(ILogger logger, IGetApplicationUpdateCheckLicenseQuery getApplicationUpdateCheckLicenseQuery, IUpdateChecker getApplicationUpdateQuery, Uri remoteUri)
+        public UpdateSettingsStore(ILogger logger, ILicenseChecker getApplicationUpdateCheckLicenseQuery, IUpdateChecker getApplicationUpdateQuery, Uri remoteUri)
         {
             _logger = logger;
             _getApplicationUpdateCheckLicenseQuery = getApplicationUpdateCheckLicenseQuery;
@@ -60,7 +61,7 @@ namespace UpdateCenter.Ui
             }
             catch (Exception exception)
             {
-                Loggers.LogException(_logger, "An error occurred while getting the update settings", exception);
+                LoggerExtensions.LogError(_logger, "An error occurred while getting the update settings", exception);
             }
 
             return null;
@@ -96,7 +97,7 @@ namespace UpdateCenter.Ui
             }
             catch (Exception exception)
             {
-                Loggers.LogException(_logger, "An error occurred while settings the update settings", exception);
+                LoggerExtensions.LogError(_logger, "An error occurred while settings the update settings", exception);
             }
 
             return null;
@@ -119,7 +120,7 @@ namespace UpdateCenter.Ui
             }
             catch (Exception exception)
             {
-                Loggers.LogException(_logger, "An error occurred while updating the update settings", exception);
+                LoggerExtensions.LogError(_logger, "An error occurred while updating the update settings", exception);
             }
         }
 
@@ -134,7 +135,7 @@ namespace UpdateCenter.Ui
             {
                 _logger.Debug("Executing GetApplicationUpdateCommand...");
 
-                if (!_getApplicationUpdateCheckLicenseQuery.Execute())
+                if (!_getApplicationUpdateCheckLicenseQuery.IsLicensed())
                 {
                     _logger.Info("GetApplicationUpdateCommand execution restricted by the license. Throwing InvalidLicenseException...");
                     // Raised inside the try so the filter below can rethrow it before the
@@ -154,7 +155,7 @@ namespace UpdateCenter.Ui
             }
             catch (Exception exception)
             {
-                Loggers.LogException(_logger, "An error occurred while executing GetApplicationUpdateCommand", exception);
+                LoggerExtensions.LogError(_logger, "An error occurred while executing GetApplicationUpdateCommand", exception);
             }
 
             // Reached only after a logged failure; the empty version must not be passed to

@@ -12,7 +12,7 @@ public partial class AutomaticUpdatesCheckingWindow
 	{
 		InitializeComponent();
 
-		downloadButton.Content = Resources2.GetWindowTitleText();
+		downloadButton.Content = global::UpdateCenter.Ui.Resources2.GetWindowTitleText();
 		DataContextChanged += OnDataContextChanged;
 		Loaded += OnLoaded;
 	}
