@@ -1,4 +1,4 @@
-namespace Localization
+namespace ProfilePlugin.Localization
 {
     using System.Text;
 

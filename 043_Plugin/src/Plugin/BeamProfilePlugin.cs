@@ -1,4 +1,4 @@
-namespace Plugin
+namespace ProfilePlugin
 {
     using System;
     using System.Collections.Generic;

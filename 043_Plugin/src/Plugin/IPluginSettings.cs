@@ -1,7 +1,7 @@
-namespace Plugin
+namespace ProfilePlugin
 {
     using System;
-    using A;
+    using Status;
 
     /// <summary>
     /// Settings contract: metadata getters and setters, dimensions, beam type and an untyped
@@ -16,7 +16,7 @@ namespace Plugin
         void SetTitle(String value);
         string Author();
         void SetDescription(String value);
-        ProfileDimensions Dimensions();
+        SectionDimensions Dimensions();
         global::a.BeamType BeamType();
         string Comment();
         Object Payload();

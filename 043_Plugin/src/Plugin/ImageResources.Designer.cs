@@ -1,4 +1,4 @@
-namespace Plugin
+namespace ProfilePlugin
 {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
@@ -27,7 +27,7 @@ namespace Plugin
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::Localization.StringTable.Text00(), typeof(ImageResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::ProfilePlugin.Localization.StringTable.Text00(), typeof(ImageResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -49,12 +49,12 @@ namespace Plugin
         }
         
         internal static System.Drawing.Bitmap GetPrimaryBitmap() {
-            object obj = ResourceManager.GetObject(global::Localization.StringTable.Text01(), resourceCulture);
+            object obj = ResourceManager.GetObject(global::ProfilePlugin.Localization.StringTable.Text01(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
         
         internal static System.Drawing.Bitmap GetSecondaryBitmap() {
-            object obj = ResourceManager.GetObject(global::Localization.StringTable.Text02(), resourceCulture);
+            object obj = ResourceManager.GetObject(global::ProfilePlugin.Localization.StringTable.Text02(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
     }

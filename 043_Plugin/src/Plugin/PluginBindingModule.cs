@@ -1,11 +1,11 @@
-namespace Plugin
+namespace ProfilePlugin
 {
-    using m;
+    using App.Selection;
 
     /// <summary>
     /// Ninject module with no bindings; the constructor registers nothing.
     /// </summary>
-    [Module]
+    [CommandMarker]
     class PluginBindingModule : global::Ninject.Modules.NinjectModule
     {
         public PluginBindingModule() { }

@@ -1,7 +1,7 @@
-namespace Plugin
+namespace ProfilePlugin
 {
     using System;
-    using A;
+    using Status;
 
     /// <summary>
     /// Base class that leaves each IPluginSettings member abstract, except Reset, which does
@@ -16,7 +16,7 @@ namespace Plugin
         public abstract void SetTitle(String value);
         public abstract string Author();
         public abstract void SetDescription(String value);
-        public abstract ProfileDimensions Dimensions();
+        public abstract SectionDimensions Dimensions();
         public abstract global::a.BeamType BeamType();
         public abstract string Comment();
         public abstract Object Payload();

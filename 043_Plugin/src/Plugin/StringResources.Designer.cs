@@ -1,4 +1,4 @@
-namespace Plugin
+namespace ProfilePlugin
 {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
@@ -27,7 +27,7 @@ namespace Plugin
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::Localization.StringTable.Text03(), typeof(StringResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::ProfilePlugin.Localization.StringTable.Text03(), typeof(StringResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -49,15 +49,15 @@ namespace Plugin
         }
         
         public static string GetErrorMessage() {
-            return ResourceManager.GetString(global::Localization.StringTable.Text04(), resourceCulture);
+            return ResourceManager.GetString(global::ProfilePlugin.Localization.StringTable.Text04(), resourceCulture);
         }
         
         public static string GetMenuCaption() {
-            return ResourceManager.GetString(global::Localization.StringTable.Text05(), resourceCulture);
+            return ResourceManager.GetString(global::ProfilePlugin.Localization.StringTable.Text05(), resourceCulture);
         }
         
         public static string GetButtonCaption() {
-            return ResourceManager.GetString(global::Localization.StringTable.Text06(), resourceCulture);
+            return ResourceManager.GetString(global::ProfilePlugin.Localization.StringTable.Text06(), resourceCulture);
         }
     }
 }

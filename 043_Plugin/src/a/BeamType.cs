@@ -1,0 +1,12 @@
+namespace a
+{
+    /// <summary>
+    /// The kind of beam a profile request answered with (written for the build from its callers in 043: the
+    /// settings' beam type, the profile manager's state rule): none chosen, or a custom profile.
+    /// </summary>
+    public enum BeamType
+    {
+        None,
+        Custom
+    }
+}
