@@ -1,4 +1,4 @@
-namespace App.Localization
+namespace App.Units.Localization
 {
     using System.Text;
     using System.Runtime.InteropServices;
@@ -20,9 +20,9 @@ namespace App.Localization
         {
             // The size must equal the number of GetText methods. A getter whose index reaches this
             // size would throw IndexOutOfRangeException.
-            global::App.Localization.StringTable.Cache = new string[51] // 0x00000033
+            global::App.Units.Localization.StringTable.Cache = new string[51] // 0x00000033
         ;
-            global::App.Localization.StringTable.EncodedData = new byte[652] // 0x0000028C
+            global::App.Units.Localization.StringTable.EncodedData = new byte[652] // 0x0000028C
         { 206  , 206  , 206  , 200  , 219  , 195  , 216  , 129  , 140  , 211  , 210  , 206  , 192  , 206  , 200  , 236  , 217  , 212  , 214  , 212  , 211  , 220  , 
             209  , 217  , 223  , 222  , 219  , 220  , 240  , 151  , 211  , 222  , 237  , 255  , 229  , 228  , 76  , 61  , 239  , 224  , 64  , 49  , 237  , 67  , 
             52  , 183  , 169  , 180  , 171  , 196  , 234  , 252  , 255  , 243  , 183  , 207  , 253  , 231  , 241  , 229  , 255  , 248  , 250  , 202  , 185  , 146  , 
@@ -39,12 +39,12 @@ namespace App.Localization
         ;
             // Decoding runs once per type initialization. Running it a second time would apply the
             // XOR again and corrupt the text.
-            for (int i = 0; i < global::App.Localization.StringTable.EncodedData.Length; i = (i + 1))
+            for (int i = 0; i < global::App.Units.Localization.StringTable.EncodedData.Length; i = (i + 1))
             {
                 // Each byte is XORed with the low byte of its own index and then with 170. Moving,
                 // inserting or removing a byte shifts every later key, so the table cannot be
                 // edited by hand.
-                global::App.Localization.StringTable.EncodedData[i] = (((byte)((global::App.Localization.StringTable.EncodedData[i] ^ i) ^ 170)));
+                global::App.Units.Localization.StringTable.EncodedData[i] = (((byte)((global::App.Units.Localization.StringTable.EncodedData[i] ^ i) ^ 170)));
             }
         }
         

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Reflection;
-using App.Localization;
+using App.Units.Localization;
 using E;
 using TFlex.CadReportGenerator;
 

@@ -1,4 +1,4 @@
-using App.Localization;
+using App.Units.Localization;
 using TFlex.CadReportGenerator;
 
 namespace App.Units

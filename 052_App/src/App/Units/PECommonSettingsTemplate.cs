@@ -53,29 +53,29 @@ namespace App.Units
         /// Each property name comes from the string table. Registering two properties under the
         /// same name on this owner type makes Register throw when the type initializes.
         /// </summary>
-        public static readonly System.Windows.DependencyProperty WeightUnitsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText36(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
-        public static readonly System.Windows.DependencyProperty SelectedWeightUnitProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText37(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty WeightUnitsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText36(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SelectedWeightUnitProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText37(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
 
-        public static readonly System.Windows.DependencyProperty WeightDecimalDigitsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText38(), typeof(int), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty WeightDecimalDigitsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText38(), typeof(int), typeof(UnitSettingsPanel));
 
-        public static readonly System.Windows.DependencyProperty LengthUnitsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText39(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
-        public static readonly System.Windows.DependencyProperty SelectedLengthUnitProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText40(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty LengthUnitsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText39(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SelectedLengthUnitProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText40(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
 
-        public static readonly System.Windows.DependencyProperty LengthDecimalDigitsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText41(), typeof(int), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty LengthDecimalDigitsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText41(), typeof(int), typeof(UnitSettingsPanel));
 
-        public static readonly System.Windows.DependencyProperty SurfaceUnitsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText42(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
-        public static readonly System.Windows.DependencyProperty SelectedSurfaceUnitProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText43(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SurfaceUnitsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText42(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SelectedSurfaceUnitProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText43(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
 
-        public static readonly System.Windows.DependencyProperty SurfaceDecimalDigitsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText44(), typeof(int), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SurfaceDecimalDigitsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText44(), typeof(int), typeof(UnitSettingsPanel));
 
-        public static readonly System.Windows.DependencyProperty AngleUnitsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText45(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
-        public static readonly System.Windows.DependencyProperty AngleDecimalDigitsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText46(), typeof(int), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty AngleUnitsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText45(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty AngleDecimalDigitsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText46(), typeof(int), typeof(UnitSettingsPanel));
 
-        public static readonly System.Windows.DependencyProperty SortingColumnsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText47(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
-        public static readonly System.Windows.DependencyProperty SelectedSortingColumnProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText48(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SortingColumnsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText47(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SelectedSortingColumnProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText48(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
 
-        public static readonly System.Windows.DependencyProperty SortingDirectionsProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText49(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
-        public static readonly System.Windows.DependencyProperty SelectedSortingDirectionProperty = System.Windows.DependencyProperty.Register(App.Localization.StringTable.GetText50(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SortingDirectionsProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText49(), typeof(System.Windows.Controls.ComboBoxItem[]), typeof(UnitSettingsPanel));
+        public static readonly System.Windows.DependencyProperty SelectedSortingDirectionProperty = System.Windows.DependencyProperty.Register(App.Units.Localization.StringTable.GetText50(), typeof(System.Windows.Controls.ComboBoxItem), typeof(UnitSettingsPanel));
         /// <summary>
         /// The panel holds the settings instance it was given and writes every change straight into
         /// it. No copy is kept, so there is nothing to commit or revert.
@@ -309,7 +309,7 @@ namespace App.Units
             // for it. Only the angle digit count is stored.
             AngleUnits = new[] { new System.Windows.Controls.ComboBoxItem
             {
-                 Content = App.Localization.StringTable.GetText33()
+                 Content = App.Units.Localization.StringTable.GetText33()
             } };
 
             AngleDecimalDigits = settings.GetAreaDigits();
@@ -341,11 +341,11 @@ namespace App.Units
 
             SortingDirections = new[] { new System.Windows.Controls.ComboBoxItem
             {
-                 Content = App.Localization.StringTable.GetText34(),
+                 Content = App.Units.Localization.StringTable.GetText34(),
                  Tag = SortDirectionKind.SortDirectionOption0
             }, new System.Windows.Controls.ComboBoxItem
             {
-                 Content = App.Localization.StringTable.GetText35(),
+                 Content = App.Units.Localization.StringTable.GetText35(),
                  Tag = SortDirectionKind.SortDirectionOption1
             }};
 

@@ -1,4 +1,5 @@
-using App.Localization;
+using App.Units.Localization;
+using E;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -326,7 +327,7 @@ namespace App.Units
                 UnitSettingsPanel profileConfigurationWindowForm = new UnitSettingsPanel(lastSettings == null ? new EvaluationSettings() : lastSettings);
 
                 WELBETOR.RalreRio.Product.Evaluation.Ui.ConfigurationWindow configManager = new WELBETOR.RalreRio.Product.Evaluation.Ui.ConfigurationWindow(profileConfigurationWindowForm);
-                configManager.Title = TitleFormatter.A(ItemLabels.cY(), new[] { GetTemplateName(context) });
+                configManager.Title = global::c.MessageFormatter.A(ItemLabels.cY(), new[] { GetTemplateName(context) });
 
                 // The dialog is modal; if it returns null settings, the previous settings stay in
                 // effect.
@@ -446,7 +447,7 @@ namespace App.Units
                 BomValueType paramType = BomValueType.Auto;
                 for(int g = 0; g < info.PSInfo.Scheme.Parameters.Count; g++)
                 {
-                    ParameterDescriptor param = info.PSInfo.Scheme.Parameters[g];
+                    SchemeParameter param = info.PSInfo.Scheme.Parameters[g];
                     if(param.Name.ToLower() == sortColumn.ToLower())
                     {
                         schemeParam = param.Name;

@@ -6,5 +6,9 @@ namespace TFlex.Model.Data.ProductStructure
     public enum BomValueType
     {
         None,
+        Auto,
+        Int,
+        Float,
+        String,
     }
 }

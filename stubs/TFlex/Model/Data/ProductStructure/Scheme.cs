@@ -10,5 +10,8 @@ namespace TFlex.Model.Data.ProductStructure
 
         /// <summary>The columns of the scheme.</summary>
         public System.Collections.Generic.List<SchemeParameter> Parameters { get; } = new System.Collections.Generic.List<SchemeParameter>();
+
+        /// <summary>The report generators the scheme offers.</summary>
+        public System.Collections.Generic.List<ReportGeneratorWrapper> ReportGenerators { get; } = new System.Collections.Generic.List<ReportGeneratorWrapper>();
     }
 }

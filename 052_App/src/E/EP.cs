@@ -1,0 +1,11 @@
+namespace E
+{
+    /// <summary>
+    /// A hidden text of the report's direction labels (written for the build from its callers): the accessor
+    /// returns its own name.
+    /// </summary>
+    internal static class EP
+    {
+        public static string aR() => nameof(aR);
+    }
+}
