@@ -4,14 +4,14 @@ using Ninject.Modules;
 
 namespace McpIntegration
 {
-    [M.Registration]
+    [App.Selection.CommandMarker]
     internal class McpBindingModule : NinjectModule
     {
         public override void Load()
         {
             // Singleton, so Register and Unregister run on the one instance that holds the
             // resolver.
-            Bind<M.IContribution>().To<McpContributionRegistrar>().InSingletonScope();
+            Bind<App.Commands.IDocumentHost>().To<McpContributionRegistrar>().InSingletonScope();
 
             // Transient, so each resolve gets fresh tool instances with their own injected
             // services.

@@ -9,42 +9,42 @@ namespace McpIntegration
     /// Registers the tools with the MCP host on startup and removes them again on dispose, under
     /// one shared contribution key.
     /// </summary>
-    public class McpContributionRegistrar : M.ContributionBase
+    public class McpContributionRegistrar : App.Selection.ApplicationModule
     {
         private const string ContributionId = "com.example.ralrerio";
 
-        private readonly c.ServiceResolver serviceResolver;
+        private readonly Bootstrap.IResolver serviceResolver;
 
-        public McpContributionRegistrar(c.ServiceResolver kernel)
+        public McpContributionRegistrar(Bootstrap.IResolver kernel)
         {
             serviceResolver = kernel;
         }
 
         public override void Dispose()
         {
-            // Must use the same key as RegisterTools, or the tools stay registered after the
+            // Must use the same key as Start, or the tools stay registered after the
             // contribution is gone.
             McpContributions.Unregister(StringTable.GetString0());
         }
 
-        public override void RegisterTools()
+        public override void Start()
         {
             // Passes every IMcpTool binding the resolver returns, so a tool bound in the module is
             // exposed without any change here.
-            McpContributions.Register(StringTable.GetString0(), serviceResolver.a<IMcpTool>());
+            McpContributions.Register(StringTable.GetString0(), serviceResolver.ResolveAll<IMcpTool>());
         }
 
-        public override void OnCommandUi(TFlex.Command.CommandUI ui)
+        public override void BindCommandUI(TFlex.Command.CommandUI ui)
         {
         }
 
-        public override void OnDocumentChanged(TFlex.Model.Document document, int  referenceId)
+        public override void OpenDocument(TFlex.Model.Document document, int  referenceId)
         {
         }
 
-        public override IEnumerable<M.MenuEntry> GetMenuEntries()
+        public override IEnumerable<App.Selection.ToolbarEntry> GetMenuItems()
         {
-            return Array.Empty<M.MenuEntry>();
+            return Array.Empty<App.Selection.ToolbarEntry>();
         }
     }
 }
