@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using A;
 using App.Codes;
-using Localization;
+using App.Codes.Localization;
 using TFlex.Dialogs;
 using TFlex.Model;
 

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace Localization
+namespace App.Codes.Localization
 {
 	/// <summary>
 	/// String table. All texts live in one byte array and are decoded from UTF-8 on first use per

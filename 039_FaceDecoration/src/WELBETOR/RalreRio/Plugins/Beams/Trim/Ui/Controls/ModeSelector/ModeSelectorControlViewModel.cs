@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows;
 using A;
 using FaceDecoration;
+using FavoriteContracts;
 using Localization;
 
 namespace WELBETOR.RalreRio.Plugins.Beams.Trim.Ui.Controls.ModeSelector
