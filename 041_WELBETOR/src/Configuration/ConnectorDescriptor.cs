@@ -7,7 +7,7 @@ using System.Windows;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
-using App.Strings;
+using StringTable = global::Configuration.StringTable;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using Visibility = System.Windows.Visibility;
 

@@ -44,7 +44,7 @@ namespace Configuration
             set => SetProperty(ref _textBoxColumnWidth, value);
         }
 
-        private string _charLabelText = global::App.Strings.StringTable.TableString82();
+        private string _charLabelText = global::Configuration.StringTable.TableString82();
         [Obfuscation(Exclude = true)]
         public string CharLabelText
         {
@@ -52,7 +52,7 @@ namespace Configuration
             set => SetProperty(ref _charLabelText, value);
         }
 
-        private string _captionText = global::App.Strings.StringTable.TableString82();
+        private string _captionText = global::Configuration.StringTable.TableString82();
         [Obfuscation(Exclude = true)]
         public string CaptionText
         {
@@ -60,7 +60,7 @@ namespace Configuration
             set => SetProperty(ref _captionText, value);
         }
 
-        private string _captionTextFormat = global::App.Strings.StringTable.TableString82();
+        private string _captionTextFormat = global::Configuration.StringTable.TableString82();
         [Obfuscation(Exclude = true)]
         public string CaptionTextFormat
         {

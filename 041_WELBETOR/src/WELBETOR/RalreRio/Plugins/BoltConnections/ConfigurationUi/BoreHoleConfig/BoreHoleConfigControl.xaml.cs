@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using App.Strings;
+using StringTable = global::Configuration.StringTable;
 using WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview;
 using WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.CustomTextBox;
 using WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleTypeSelector;

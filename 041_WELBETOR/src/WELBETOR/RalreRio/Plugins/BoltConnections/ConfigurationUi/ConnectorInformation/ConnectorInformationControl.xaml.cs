@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using App.Strings;
+using StringTable = global::Configuration.StringTable;
 using Configuration;
 
 namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorInformation

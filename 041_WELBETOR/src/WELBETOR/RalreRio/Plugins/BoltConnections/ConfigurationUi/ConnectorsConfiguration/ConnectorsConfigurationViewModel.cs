@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-using App.Strings;
+using StringTable = global::Configuration.StringTable;
 using Configuration;
 using WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorInformation;
 

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using App.Strings;
+using StringTable = global::Configuration.StringTable;
 using c;
 using Configuration;
 using E;

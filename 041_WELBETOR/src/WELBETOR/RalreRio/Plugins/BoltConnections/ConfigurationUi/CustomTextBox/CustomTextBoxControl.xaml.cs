@@ -6,7 +6,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.CustomTextBo
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using App.Strings;
+    using StringTable = global::Configuration.StringTable;
     using Configuration;
 
     public partial class CustomTextBoxControl : UserControl
