@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using App.Options;
-using App.Strings;
+using App.Options.Strings;
 using c;
 using E;
 using L;

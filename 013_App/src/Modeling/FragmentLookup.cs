@@ -1,6 +1,6 @@
 using System;
 using a;
-using App.Strings;
+using App.Options.Strings;
 using L;
 using TFlex.Model;
 using TFlex.Model.Model3D;

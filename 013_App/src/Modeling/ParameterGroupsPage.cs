@@ -11,7 +11,7 @@ using c;
 using e;
 using j;
 using App.Options;
-using App.Strings;
+using App.Options.Strings;
 
 namespace App.Modeling
 {

@@ -7,7 +7,7 @@ using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using App.Strings;
+using App.Options.Strings;
 using A;
 using D;
 using E;

@@ -15,7 +15,7 @@ using e;
 using j;
 using k;
 using App.Options;
-using App.Strings;
+using App.Options.Strings;
 
 namespace App.Modeling
 {

@@ -8,7 +8,7 @@ using E;
 using L;
 using a;
 using App.Options;
-using App.Strings;
+using App.Options.Strings;
 
 namespace App.Modeling
 {

@@ -41,8 +41,8 @@ namespace App.Options
             _rightInput = DialogTabBase.CreateNumericInput(true, null);
             // Locking only disables the control. ShowRight still writes a value into it.
             _rightInput.IsEnabled = !isRightLocked;
-            TFlex.Dialogs.GridControl firstRow = DialogTabBase.CreateLabeledRowWithUnit(leftLabel, global::E.Resources2.QY(), global::E.Resources2.gA(), _leftInput, DialogTabBase.UnitSymbol);
-            TFlex.Dialogs.GridControl secondRow = DialogTabBase.CreateLabeledRowWithUnit(rightLabel, global::E.Resources2.Qy(), global::E.Resources2.QV(), _rightInput, DialogTabBase.UnitSymbol);
+            TFlex.Dialogs.GridControl firstRow = DialogTabBase.CreateLabeledRowWithUnit(leftLabel, global::E.Resources2.QY(), global::E.Resources2.gA(), _leftInput, DialogTabBase.UnitSymbol());
+            TFlex.Dialogs.GridControl secondRow = DialogTabBase.CreateLabeledRowWithUnit(rightLabel, global::E.Resources2.Qy(), global::E.Resources2.QV(), _rightInput, DialogTabBase.UnitSymbol());
             // Both rows go into one column inside a single frame, left row first.
             _frame = DialogTabBase.CreateFrame(global::E.Resources2.FB(), DialogTabBase.CreateColumn(new[] { firstRow, secondRow }));
         }

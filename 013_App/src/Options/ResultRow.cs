@@ -1,5 +1,5 @@
 using System.Windows;
-using App.Strings;
+using App.Options.Strings;
 
 namespace App.Options
 {

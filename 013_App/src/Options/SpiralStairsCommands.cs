@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using App.Modeling;
-using App.Strings;
+using App.Options.Strings;
 using c;
 using D;
 using E;

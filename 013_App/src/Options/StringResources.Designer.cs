@@ -1,5 +1,5 @@
 namespace App.Options {
-    using App.Strings;
+    using App.Options.Strings;
     
     
     /// <summary>

@@ -9,7 +9,7 @@ using I;
 using l;
 using L;
 using App.Modeling;
-using App.Strings;
+using App.Options.Strings;
 using TFlex.Dialogs;
 using TFlex.Model;
 using Localization = E.Resources2;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using App.Options;
-using App.Strings;
+using App.Options.Strings;
 
 namespace WELBETOR.RalreRio.Plugins.SpiralStairs.Controls.Wpf.ResultedSizes
 {
