@@ -26,7 +26,7 @@ namespace App.Options
         {
             // Items has rows for First, Second and Third only. Fourth has no row in this grid.
             _binding = new App.Modeling.GridBinding<L.ParameterChangedArgs>(Items, false, 50.0, 50.0);
-            _binding.AddValueChanged(OnValueChanged);
+            _binding.ValueChanged += OnValueChanged;
         }
 
         #endregion

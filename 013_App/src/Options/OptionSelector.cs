@@ -27,7 +27,7 @@ namespace App.Options
             // Items is static, so every instance is built from the same two entries, First and
             // Second.
             _binding = new App.Modeling.GridBinding<L.SizeChangedArgs>(Items, false, 50.0, 50.0);
-            _binding.AddValueChanged(OnValueChanged);
+            _binding.ValueChanged += OnValueChanged;
         }
 
         #endregion
