@@ -17,7 +17,7 @@ using m;
 using E;
 using M;
 using N;
-using Localization;
+using App.Settings.Localization;
 using LineSegment = c.LineSegment;
 
 namespace App.Settings

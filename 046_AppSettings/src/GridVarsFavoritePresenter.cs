@@ -22,7 +22,7 @@ namespace App.Settings
     using g;
     using h;
     using k;
-    using Localization;
+    using App.Settings.Localization;
 
     /// <summary>
     /// Presenter for a favorite grid preset: keeps the options, parameter and settings panels in

@@ -1,4 +1,4 @@
-using Localization;
+using App.Settings.Localization;
 
 
 namespace App.Settings

@@ -7,7 +7,7 @@ using a;
 using c;
 using E;
 using k;
-using Localization;
+using App.Settings.Localization;
 using m;
 using TFlex.Dialogs;
 using TFlex.Model;

@@ -7,7 +7,7 @@ namespace App.Settings {
     using a;
     using E;
     using k;
-    using Localization;
+    using App.Settings.Localization;
     using m;
     using TFlex.Dialogs;
     using TFlex.Model;

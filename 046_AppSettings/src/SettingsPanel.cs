@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using TFlex.Dialogs;
-using Localization;
+using App.Settings.Localization;
 
 #nullable enable
 

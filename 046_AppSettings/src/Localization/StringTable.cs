@@ -5,7 +5,7 @@ using System.Runtime.Versioning;
 using System.Security.Permissions;
 using System.Text;
 
-namespace Localization
+namespace App.Settings.Localization
 {
 	/// <summary>
 	/// Fixed texts held as one UTF-8 byte block. Each GetStringN reads its own slice once, stores

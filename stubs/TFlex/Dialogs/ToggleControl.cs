@@ -24,7 +24,7 @@ namespace TFlex.Dialogs
                 if (checkState == value)
                     return;
                 checkState = value;
-                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs());
+                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs { Arg = value });
                 if (!EventsSuppressed && value == CheckState.Checked)
                     Checked?.Invoke(this, new BaseEventArgs());
                 if (!EventsSuppressed && value == CheckState.Unchecked)

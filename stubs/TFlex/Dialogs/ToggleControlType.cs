@@ -7,6 +7,7 @@ namespace TFlex.Dialogs
     {
         CheckBox,
         Button,
-        RadioButton
+        RadioButton,
+        ChekBox
     }
 }
