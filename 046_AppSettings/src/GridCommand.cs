@@ -1,4 +1,4 @@
-using M;
+using App.Commands;
 using TFlex.Command;
 using TFlex.Model;
 
@@ -9,9 +9,9 @@ namespace App.Settings
 	/// Command wrapper the plug-in runs for rotation and LCS placement, so exiting either one
 	/// releases the status bar progress lock.
 	/// </summary>
-	public class GridCommand : CommandBase
+	public class GridCommand : ToolCommand
 	{
-		public GridCommand(CommandContext context, Document document, CommandState state) : base(context, document, state)
+		public GridCommand(MainPlugin context, Document document, CommandState state) : base(context, document, state)
 		{
 			
 		}

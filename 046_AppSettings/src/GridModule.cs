@@ -1,4 +1,4 @@
-using m;
+using App.Selection;
 using Ninject.Modules;
 
 
@@ -7,7 +7,7 @@ namespace App.Settings
 	/// <summary>
 	/// Empty module; the attribute alone gets it registered, and it adds no bindings.
 	/// </summary>
-	[ModuleRegistration]
+	[CommandMarker]
 	public class GridModule : NinjectModule
 	{
 	}

@@ -17,7 +17,7 @@ namespace BendedMetalFavorites
 	/// </summary>
 	public class BendFavoriteLoader
 	{
-		private readonly ModelData modelData;
+		private readonly Profiles.IRecordRepository modelData;
 
 		private PlacementStep settings;
 
@@ -29,7 +29,7 @@ namespace BendedMetalFavorites
 
 		private Parameter openAngle = new Parameter(90.0);
 
-		public BendFavoriteLoader(ModelData modelData)
+		public BendFavoriteLoader(Profiles.IRecordRepository modelData)
 		{
 			this.modelData = modelData;
 			// Starts from the state returned by BendState.U, so CurrentState is set before any
@@ -43,10 +43,11 @@ namespace BendedMetalFavorites
 		/// </summary>
 		public void LoadFavorite(WELBETOR.RalreRio.Plugins.Beams.Bended.Controls.Favorites.BendedMetalFavoriteItemPayload payload)
 		{
-			InsertType = payload.InsertType;
-			RadiusMode = payload.RadiusMode;
+			// The payload keeps the two crosswise, as Update writes them.
+			InsertType = payload.RadiusMode;
+			RadiusMode = payload.InsertType;
 			// The profile is found by matching its Guid against the payload.
-			BeamProfile profile = modelData.a((BeamProfile candidate) => candidate.Guid.Equals(payload.BeamProfileGuid));
+			Status.SteelSection profile = modelData.FindFirst((Status.SteelSection candidate) => candidate.Guid.Equals(payload.BeamProfileGuid));
 			CurrentModel.A(profile);
 			CurrentModel.a(payload.Material);
 			CurrentModel.A(payload.FixPoint);

@@ -15,11 +15,11 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Bended.Controls.Favorites
 
         public bool UseMinRadius { get; set; } = false;
 
-        public D.NumericParameter OpenAngle { get; set; } = new D.NumericParameter(90.0);
+        public AppBootstrap.ModelParameter OpenAngle { get; set; } = new AppBootstrap.ModelParameter(90.0);
 
-        public D.NumericParameter Radius { get; set; } = new D.NumericParameter(1000.0);
+        public AppBootstrap.ModelParameter Radius { get; set; } = new AppBootstrap.ModelParameter(1000.0);
 
-        public D.NumericParameter ProfileRotation { get; set; } = new D.NumericParameter(0.0);
+        public AppBootstrap.ModelParameter ProfileRotation { get; set; } = new AppBootstrap.ModelParameter(0.0);
 
         public Guid BeamProfileGuid { get; set; } = new Guid(Resources.StringTable.Resource9());
 
@@ -31,18 +31,18 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Bended.Controls.Favorites
         /// </summary>
         public void Update(BendedMetalFavorites.BendFavoriteLoader variables)
         {
-            // InsertType is taken from RadiusMode() and RadiusMode from InsertType(), so the names
+            // InsertType is taken from RadiusMode and RadiusMode from InsertType, so the names
             // do not match one-to-one.
-            InsertType = variables.RadiusMode();
-            // FixPoint, profile and material all come from the same CurrentState() call chain.
-            FixPoint = variables.CurrentState().v();
-            RadiusMode = variables.InsertType();
-            UseMinRadius = variables.UseMinRadius();
-            ((TFlex.Model.Parameter)OpenAngle).Value = variables.OpenAngle().Value;
-            ((TFlex.Model.Parameter)Radius).Value = variables.RadiusLimit().Value;
-            ((TFlex.Model.Parameter)ProfileRotation).Value = variables.ProfileRotation().Value;
-            BeamProfileGuid = variables.CurrentState().A();
-            Material = variables.CurrentState().K();
+            InsertType = variables.RadiusMode;
+            // FixPoint, profile and material all come from the same CurrentState.
+            FixPoint = variables.CurrentState.v();
+            RadiusMode = variables.InsertType;
+            UseMinRadius = variables.UseMinRadius;
+            ((TFlex.Model.Parameter)OpenAngle).Value = variables.OpenAngle.Value;
+            ((TFlex.Model.Parameter)Radius).Value = variables.RadiusLimit.Value;
+            ((TFlex.Model.Parameter)ProfileRotation).Value = variables.ProfileRotation.Value;
+            BeamProfileGuid = variables.CurrentState.A();
+            Material = variables.CurrentState.K();
         }
     }
 }

@@ -1,0 +1,15 @@
+namespace G
+{
+    /// <summary>
+    /// Which fibre of the bent profile the radius is given for (written for the build from its callers): inner, middle or
+    /// outer, in the order of the parameter panel's list (036's ParameterPanel). The favourite's default, by radius, is
+    /// the loader's default kind 1, the middle fibre.
+    /// </summary>
+    public enum InsertTypeKind
+    {
+        Inner,
+        Middle,
+        Outer,
+        ByRadius = Middle,
+    }
+}

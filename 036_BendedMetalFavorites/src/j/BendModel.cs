@@ -1,0 +1,28 @@
+using D;
+
+namespace j
+{
+    /// <summary>
+    /// The beam a bend is made of (written for the build from its callers): its profile, material and fix point.
+    /// </summary>
+    public class BendModel
+    {
+        public Status.SteelSection Profile { get; private set; }
+
+        public string Material { get; private set; }
+
+        public FixPointKind FixPoint { get; private set; }
+
+        /// <summary>Sets the profile.</summary>
+        public void A(Status.SteelSection profile) => Profile = profile;
+
+        /// <summary>Sets the material.</summary>
+        public void a(string material) => Material = material;
+
+        /// <summary>Sets the fix point.</summary>
+        public void A(FixPointKind fixPoint) => FixPoint = fixPoint;
+
+        /// <summary>The model's state as it is now.</summary>
+        public BendState b() => BendState.a(this);
+    }
+}
