@@ -55,7 +55,7 @@ namespace App.ExternalImport {
                     }
 
                     base.AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Information,
-                        App.Localization.Messages.NoObjectsFound()));
+                        ObjectsConverter.Localization.Messages.NoObjectsFound()));
                     Logger.Warn(StringTable.ConverterGaveNoResult());
                     return ConversionOutcome.NothingToConvert;
                 }
@@ -72,7 +72,7 @@ namespace App.ExternalImport {
                     }
 
                     base.AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Information,
-                        App.Localization.Messages.NoFragmentsFound()));
+                        ObjectsConverter.Localization.Messages.NoFragmentsFound()));
                     Logger.Info(StringTable.ConverterFoundNothing());
                     return ConversionOutcome.NothingFound;
                 }

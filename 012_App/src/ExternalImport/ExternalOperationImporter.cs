@@ -17,7 +17,7 @@ using System.Reflection;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using LocalizedMessages = App.Localization.Messages;
+using LocalizedMessages = ObjectsConverter.Localization.Messages;
 
 namespace App.ExternalImport
 {

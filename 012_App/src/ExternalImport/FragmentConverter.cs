@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using App.FragmentModel;
-using App.Localization;
+using ObjectsConverter.Localization;
 using c;
 using D;
 using e;
@@ -62,7 +62,7 @@ namespace App.ExternalImport
             catch (Exception ex)
             {
                 ErrorLogger.Log(Logger, StringTable.StringAt1425(), ex);
-                AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, App.Localization.Messages.ConversionFailed()));
+                AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, ObjectsConverter.Localization.Messages.ConversionFailed()));
                 return ConversionOutcome.Failure;
             }
             finally
@@ -122,7 +122,7 @@ namespace App.ExternalImport
             try
             {
                 Logger.Debug(StringTable.StringAt1423());
-                TFlex.Application.ActiveMainWindow.StatusBar.Command = App.Localization.Messages.ConversionStatus();
+                TFlex.Application.ActiveMainWindow.StatusBar.Command = ObjectsConverter.Localization.Messages.ConversionStatus();
                 if (!document.IsChanging())
                 {
                     document.BeginChanges(StringTable.StringAt1431());
@@ -290,7 +290,7 @@ namespace App.ExternalImport
                 else
                 {
                     ErrorLogger.Log(Logger, StringTable.StringAt1434() + fragment?.ObjectId?.ToString(), ex);
-                    AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, App.Localization.Messages.FragmentConversionFailed(), fragment));
+                    AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, ObjectsConverter.Localization.Messages.FragmentConversionFailed(), fragment));
                 }
                 return false;
             }
@@ -315,7 +315,7 @@ namespace App.ExternalImport
                 else
                 {
                     ErrorLogger.Log(Logger, StringTable.StringAt1435(), ex);
-                    AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, App.Localization.Messages.ParametersReadFailed(), fragment));
+                    AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, ObjectsConverter.Localization.Messages.ParametersReadFailed(), fragment));
                 }
             }
             return success;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using App.FragmentModel;
-using App.Localization;
+using ObjectsConverter.Localization;
 using StringStore;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -124,7 +124,7 @@ namespace App.ExternalImport
             catch (Exception exc)
             {
                 global::c.ErrorLogger.Log(Logger, StringTable.StringAt1574(), exc);
-                base.AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, App.Localization.Messages.ConversionFailed()));
+                base.AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, ObjectsConverter.Localization.Messages.ConversionFailed()));
                 return ConversionOutcome.Failure;
             }
             finally
@@ -151,7 +151,7 @@ namespace App.ExternalImport
             try
             {
                 Logger.Debug(StringTable.StringAt1571());
-                TFlex.Application.ActiveMainWindow.StatusBar.Command = App.Localization.Messages.ConvertingStatus();
+                TFlex.Application.ActiveMainWindow.StatusBar.Command = ObjectsConverter.Localization.Messages.ConvertingStatus();
                 // A transaction is opened only if none is open, so a caller's open change block is
                 // joined, not nested.
                 if (!document.IsChanging())
@@ -516,7 +516,7 @@ namespace App.ExternalImport
                         global::c.ErrorLogger.Log(Logger, StringTable.StringAt1588() + item?.ObjectId?.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            App.Localization.Messages.ObjectConversionFailed(),
+                            ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                             item));
                     }
                 }
@@ -603,7 +603,7 @@ namespace App.ExternalImport
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
-                    App.Localization.Messages.ObjectConversionFailed(),
+                    ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                     source));
             }
         }
@@ -638,7 +638,7 @@ namespace App.ExternalImport
                         global::c.ErrorLogger.Log(Logger, StringTable.StringAt1598() + item?.Fragment()?.ObjectId?.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            App.Localization.Messages.ObjectConversionFailed(),
+                            ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                             item?.Fragment()));
                     }
                 }
@@ -678,7 +678,7 @@ namespace App.ExternalImport
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
-                    App.Localization.Messages.ObjectConversionFailed(),
+                    ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                     caption?.Fragment()));
             }
         }
@@ -713,7 +713,7 @@ namespace App.ExternalImport
                         global::c.ErrorLogger.Log(Logger, StringTable.StringAt1604() + item?.Fragment()?.ObjectId?.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            App.Localization.Messages.ObjectConversionFailed(),
+                            ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                             item?.Fragment()));
                     }
                 }
@@ -794,7 +794,7 @@ namespace App.ExternalImport
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
-                    App.Localization.Messages.ObjectConversionFailed(),
+                    ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                     wrapper?.Fragment()));
             }
         }
@@ -960,7 +960,7 @@ namespace App.ExternalImport
                         global::c.ErrorLogger.Log(Logger, StringTable.StringAt1619() + item?.Fragment()?.ObjectId?.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            App.Localization.Messages.ObjectConversionFailed(),
+                            ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                             item?.Fragment()));
                     }
                 }
@@ -1070,7 +1070,7 @@ namespace App.ExternalImport
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
-                    App.Localization.Messages.ObjectConversionFailed(),
+                    ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                     marker?.Fragment()));
             }
         }
@@ -1304,7 +1304,7 @@ namespace App.ExternalImport
                         base.AddDiagnostic(
                             new DiagnosticsMessage(
                                 DiagnosticsMessageType.Error,
-                                App.Localization.Messages.ObjectConversionFailed(),
+                                ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                                 item));
                     }
                 }
@@ -1411,7 +1411,7 @@ namespace App.ExternalImport
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
-                    App.Localization.Messages.ObjectConversionFailed(),
+                    ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                     source));
             }
         }
@@ -1501,7 +1501,7 @@ namespace App.ExternalImport
                         global::c.ErrorLogger.Log(Logger, StringTable.StringAt1725() + fragment?.ObjectId?.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            App.Localization.Messages.ObjectConversionFailed(),
+                            ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                             fragment));
                     }
                 }
@@ -1636,7 +1636,7 @@ namespace App.ExternalImport
                         global::c.ErrorLogger.Log(Logger, StringTable.StringAt1735() + fragment?.ObjectId?.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            App.Localization.Messages.ObjectConversionFailed(),
+                            ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                             fragment));
                     }
                 }
@@ -1727,7 +1727,7 @@ namespace App.ExternalImport
                         global::c.ErrorLogger.Log(Logger, StringTable.StringAt1735() + fragment?.ObjectId?.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            App.Localization.Messages.ObjectConversionFailed(),
+                            ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                             fragment));
                     }
                 }
@@ -1796,7 +1796,7 @@ namespace App.ExternalImport
                         global::c.ErrorLogger.Log(Logger, StringTable.StringAt1753() + item?.ObjectId?.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            App.Localization.Messages.ObjectConversionFailed(),
+                            ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                             item));
                     }
                 }
@@ -1881,7 +1881,7 @@ namespace App.ExternalImport
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
-                    App.Localization.Messages.ObjectConversionFailed(),
+                    ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
                     source));
             }
         }

@@ -16,7 +16,7 @@ namespace App.ExternalImport
 	internal class FragmentLcsFixer : ModelOperationBase, FourthStep, IConversionHost, IDisposable
 	{
 		#region Поля
-		private readonly FragmentProcessor _processor;
+		private readonly App.FragmentModel.FragmentProcessor _processor;
 		#endregion /Поля
 
 		#region Конструктор
@@ -26,7 +26,7 @@ namespace App.ExternalImport
 		/// <param name="logger">Логгер.</param>
 		/// <param name="processor">Объект для поиска исходного фрагмента.</param>
 		/// <param name="options">Настройки конвертера.</param>
-		public FragmentLcsFixer(ILogger logger, FragmentProcessor processor, ConverterOptions options)
+		public FragmentLcsFixer(ILogger logger, App.FragmentModel.FragmentProcessor processor, ConverterOptions options)
 			: base(logger, options)
 		{
 			_processor = processor;
@@ -55,7 +55,7 @@ namespace App.ExternalImport
 			catch (Exception ex)
 			{
 				ErrorLogger.Log(Logger, StringTable.StringAt1452(), ex);
-				AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.ERROR, App.Localization.Messages.ErrorFixFragment()));
+				AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.ERROR, ObjectsConverter.Localization.Messages.ErrorFixFragment()));
 				return ConversionOutcome.Faulted;
 			}
 			finally
@@ -81,7 +81,7 @@ namespace App.ExternalImport
 			try
 			{
 				Logger.Debug(StringTable.StringAt1450());
-				TFlex.Application.ActiveMainWindow.StatusBar.Command = App.Localization.Messages.NameOfProcessing();
+				TFlex.Application.ActiveMainWindow.StatusBar.Command = ObjectsConverter.Localization.Messages.NameOfProcessing();
 				if (!doc.IsChanging())
 				{
 					doc.BeginChanges(StringTable.StringAt1454());
@@ -151,11 +151,11 @@ namespace App.ExternalImport
 					Logger.Debug(StringTable.StringAt1458());
 					return false;
 				}
-				var source = _processor.GetSourceFragment(fragment);
+				var source = _processor.ImportFragment(fragment);
 				if (source == null)
 				{
 					Logger.Warn(StringTable.StringAt1459(), fragment.ObjectId.ToString());
-					AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.INFORMATION, App.Localization.Messages.CantGetOperationObject(), fragment));
+					AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.INFORMATION, ObjectsConverter.Localization.Messages.CantGetOperationObject(), fragment));
 					return false;
 				}
 				var lcs = fragment.TargetLCS;
@@ -184,7 +184,7 @@ namespace App.ExternalImport
 					// The null-conditional guards keep the log call from throwing while an earlier
 					// failure is being handled.
 					ErrorLogger.Log(Logger, StringTable.StringAt1461() + fragment?.ObjectId?.ToString(), ex);
-					AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.ERROR, App.Localization.Messages.CantGetKitItemOfObject(), fragment));
+					AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.ERROR, ObjectsConverter.Localization.Messages.CantGetKitItemOfObject(), fragment));
 				}
 				return false;
 			}

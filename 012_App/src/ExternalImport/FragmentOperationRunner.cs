@@ -1,5 +1,5 @@
 using App.FragmentModel;
-using App.Localization;
+using ObjectsConverter.Localization;
 using NLog;
 using StringStore;
 using System;
@@ -64,7 +64,7 @@ namespace App.ExternalImport
 				// Any exception, including one rethrown by Change, is turned into a single error
 				// diagnostic and a Faulted outcome instead of propagating.
 				ErrorLogger.Log(Logger, StringTable.StringAt1445(), ex);
-				AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.ERROR, App.Localization.Messages.ErrorProcessFragment()));
+				AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.ERROR, ObjectsConverter.Localization.Messages.ErrorProcessFragment()));
 				return ConversionOutcome.Faulted;
 			}
 			finally
@@ -97,7 +97,7 @@ namespace App.ExternalImport
 			try
 			{
 				Logger.Info(StringTable.StringAt1443());
-				TFlex.Application.ActiveMainWindow.StatusBar.Command = App.Localization.Messages.ProcessingScale();
+				TFlex.Application.ActiveMainWindow.StatusBar.Command = ObjectsConverter.Localization.Messages.ProcessingScale();
 				// An edit that is already open is reused rather than nested, so this method only
 				// starts one when none is active.
 				if (!doc.IsChanging())
@@ -110,7 +110,7 @@ namespace App.ExternalImport
 
 				foreach (Fragment3D fragment3D in fragments)
 				{
-					AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.INFORMATION, App.Localization.Messages.FragmentScaleInfo(), fragment3D));
+					AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.INFORMATION, ObjectsConverter.Localization.Messages.FragmentScaleInfo(), fragment3D));
 				}
 
 				AddObjects(changedFragments);

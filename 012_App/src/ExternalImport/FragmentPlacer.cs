@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using App.FragmentModel;
-using App.Localization;
+using ObjectsConverter.Localization;
 using NLog;
 using TFlex;
 using TFlex.Model;
@@ -53,7 +53,7 @@ namespace App.ExternalImport
             catch (Exception ex)
             {
                 ErrorLogger.LogError(Logger, StringTable.OperationFailed(), ex);
-                AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, App.Localization.Messages.GeneralError()));
+                AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, ObjectsConverter.Localization.Messages.GeneralError()));
                 return ConversionOutcome.Error;
             }
             finally
@@ -83,7 +83,7 @@ namespace App.ExternalImport
             {
                 Logger.Debug(StringTable.OperationStarted());
 
-                Application.ActiveMainWindow.StatusBar.Command = App.Localization.Messages.CommandName();
+                Application.ActiveMainWindow.StatusBar.Command = ObjectsConverter.Localization.Messages.CommandName();
 
                 // A change block already opened by the caller is reused rather than nested, and
                 // this method will still end or cancel it.
@@ -185,7 +185,7 @@ namespace App.ExternalImport
                 else
                 {
                     ErrorLogger.LogError(Logger, StringTable.FragmentConversionFailed() + (fragment as ModelObject)?.ObjectId?.ToString(), ex);
-                    AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, App.Localization.Messages.InvalidValue(), fragment as ModelObject));
+                    AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, ObjectsConverter.Localization.Messages.InvalidValue(), fragment as ModelObject));
                 }
                 return false;
             }

@@ -1,5 +1,5 @@
 using App.FragmentModel;
-using App.Localization;
+using ObjectsConverter.Localization;
 using NLog;
 using StringStore;
 using System;

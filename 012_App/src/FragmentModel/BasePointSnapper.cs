@@ -7,7 +7,7 @@ namespace App.FragmentModel;
 /// </summary>
 internal class BasePointSnapper : OperationBase
 {
-    public BasePointSnapper(App.Localization.IModelOperation linkedObjectReferenceInitializer, NLog.ILogger logger, TopolResolver geometryPartFinder) :
+    public BasePointSnapper(ObjectsConverter.Localization.IModelOperation linkedObjectReferenceInitializer, NLog.ILogger logger, TopolResolver geometryPartFinder) :
         base(linkedObjectReferenceInitializer, logger, geometryPartFinder)
     {
     }

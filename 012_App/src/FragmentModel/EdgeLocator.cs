@@ -9,7 +9,7 @@ internal class EdgeLocator : TopolLocatorBase
 {
     private readonly TopolMatcher<TFlex.Model.Model3D.Geometry.ModelEdge> matcher;
 
-    public EdgeLocator(App.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger, TopolMatcher<TFlex.Model.Model3D.Geometry.ModelEdge> edgeMatcher) :
+    public EdgeLocator(ObjectsConverter.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger, TopolMatcher<TFlex.Model.Model3D.Geometry.ModelEdge> edgeMatcher) :
         base(modelTopolFinder, logger)
     {
         matcher = edgeMatcher;
@@ -28,7 +28,7 @@ internal class EdgeLocator : TopolLocatorBase
                 {
                     // The first match wins, so the edge order of the body decides which edge is
                     // returned when several match.
-                    if (matcher.A((TFlex.Model.Model3D.Geometry.ModelEdge)baseEdge, modelEdge))
+                    if (matcher.Compare((TFlex.Model.Model3D.Geometry.ModelEdge)baseEdge, modelEdge))
                     {
                         return (TFlex.Model.Model3D.Geometry.ModelEdge)baseEdge;
                     }

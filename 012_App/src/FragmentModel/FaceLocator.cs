@@ -9,7 +9,7 @@ internal class FaceLocator : TopolLocatorBase
 {
     private readonly TopolMatcher<TFlex.Model.Model3D.Geometry.ModelFace> matcher;
 
-    public FaceLocator(App.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger, TopolMatcher<TFlex.Model.Model3D.Geometry.ModelFace> faceMatcher) : base(modelTopolFinder, logger)
+    public FaceLocator(ObjectsConverter.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger, TopolMatcher<TFlex.Model.Model3D.Geometry.ModelFace> faceMatcher) : base(modelTopolFinder, logger)
     {
         matcher = faceMatcher;
     }
@@ -27,7 +27,7 @@ internal class FaceLocator : TopolLocatorBase
                 {
                     // The body's faces are scanned in order and the first one the matcher accepts
                     // is returned.
-                    if (matcher.A((TFlex.Model.Model3D.Geometry.ModelFace)baseFace, modelFace))
+                    if (matcher.Compare((TFlex.Model.Model3D.Geometry.ModelFace)baseFace, modelFace))
                     {
                         return (TFlex.Model.Model3D.Geometry.ModelFace)baseFace;
                     }

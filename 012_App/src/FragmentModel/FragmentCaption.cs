@@ -1,4 +1,4 @@
-using App.Localization;
+using ObjectsConverter.Localization;
 using StringStore;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

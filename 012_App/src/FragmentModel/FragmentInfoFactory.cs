@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using a;
-using App.Localization;
+using ObjectsConverter.Localization;
 using C;
 using F;
 using g;
@@ -342,7 +342,7 @@ namespace App.FragmentModel
                 Fragment3D linked = ((ModelObject)owner).Document.GetObjectById(ObjectId.Parse(attributes.GetTextAttribute(attributeName))) as Fragment3D;
                 if (linked != null)
                 {
-                    Fragment3D processed = fragmentProcessor.A(linked);
+                    Fragment3D processed = fragmentProcessor.ImportFragment(linked);
                     if (processed == null)
                     {
                         throw new ConversionException(StringTable.mX(), null, new DiagnosticsMessage((DiagnosticsMessageType)2, Messages.G(), linked));
@@ -596,7 +596,7 @@ namespace App.FragmentModel
         /// </summary>
         private jA ExtractProfile(Fragment3D fragment)
         {
-            Fragment3D processed = fragmentProcessor.A(fragment);
+            Fragment3D processed = fragmentProcessor.ImportFragment(fragment);
             if (processed == null)
             {
                 return null;

@@ -7,6 +7,6 @@ namespace App.FragmentModel
     /// </summary>
     public interface FragmentProcessor
     {
-        Fragment3D Transform(Fragment3D fragment);
+        Fragment3D ImportFragment(Fragment3D fragment);
     }
 }

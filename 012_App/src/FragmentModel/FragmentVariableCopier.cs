@@ -4,7 +4,7 @@ using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using a;
-using m = App.Localization.VariableMap;
+using VarMap = ObjectsConverter.Localization.VariableMap;
 using s = StringStore.StringTable;
 
 namespace App.FragmentModel
@@ -30,7 +30,7 @@ namespace App.FragmentModel
         /// <summary>
         /// Maps a fragment file path to the path of the fragment that replaces it.
         /// </summary>
-        private readonly m SearchDictionary;
+        private readonly VarMap SearchDictionary;
         private readonly ILogger ModifierLogger;
 
         #endregion // Services
@@ -41,7 +41,7 @@ namespace App.FragmentModel
         /// </summary>
         /// <param name="dict">Словарь для ведения поиска.</param>
         /// <param name="logger">Логгер.</param>
-        public FragmentVariableCopier(m dict, ILogger logger)
+        public FragmentVariableCopier(VarMap dict, ILogger logger)
         {
             // Both dependencies are stored without a null check. A null here surfaces only inside
             // ImportFragment.

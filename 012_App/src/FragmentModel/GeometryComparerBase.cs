@@ -2,7 +2,7 @@ namespace App.FragmentModel;
 
 using TFlex.Model.Model3D;
 
-internal abstract class GeometryComparerBase<T0> : ComparerRoot<T0> {
+internal abstract class GeometryComparerBase<T0> : TopolMatcher<T0> {
 
     public abstract bool Compare(T0 p0, T0 p1);
 

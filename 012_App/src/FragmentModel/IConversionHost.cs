@@ -5,14 +5,14 @@ using TFlex.Model;
 namespace App.FragmentModel
 {
     /// <summary>
-    /// Disposable; wrap in using so the host is released after Import.
+    /// Disposable; wrap in using so the host is released after Run.
     /// </summary>
     internal interface IConversionHost : IDisposable
     {
-        IEnumerable<DiagnosticsMessage> Messages { get; }
+        IEnumerable<DiagnosticsMessage> Messages();
 
-        ConverterOptions Options { get; }
+        ConverterOptions Context();
 
-        ConversionOutcome Import(Document document);
+        ConversionOutcome Run(Document document);
     }
 }

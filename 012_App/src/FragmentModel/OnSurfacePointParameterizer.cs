@@ -8,7 +8,7 @@ namespace App.FragmentModel;
 /// </summary>
 internal class OnSurfacePointParameterizer : OperationBase
 {
-    public OnSurfacePointParameterizer(App.Localization.IModelOperation linkedObjectReferenceInitializer, NLog.ILogger logger, TopolResolver geometryPartFinder) :
+    public OnSurfacePointParameterizer(ObjectsConverter.Localization.IModelOperation linkedObjectReferenceInitializer, NLog.ILogger logger, TopolResolver geometryPartFinder) :
         base(linkedObjectReferenceInitializer, logger, geometryPartFinder)
     {
     }

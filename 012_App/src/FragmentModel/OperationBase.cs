@@ -7,13 +7,13 @@ namespace App.FragmentModel;
 /// Base of the model operation chain: each link applies its own step, then passes the object to the
 /// next link.
 /// </summary>
-internal abstract class OperationBase : App.Localization.IModelOperation
+internal abstract class OperationBase : ObjectsConverter.Localization.IModelOperation
 {
-    protected readonly App.Localization.IModelOperation next;
+    protected readonly ObjectsConverter.Localization.IModelOperation next;
     protected readonly NLog.ILogger logger;
     protected readonly TopolResolver resolver;
 
-    protected OperationBase(App.Localization.IModelOperation linkedObjectReferenceInitializer, NLog.ILogger logger, TopolResolver geometryPartFinder)
+    protected OperationBase(ObjectsConverter.Localization.IModelOperation linkedObjectReferenceInitializer, NLog.ILogger logger, TopolResolver geometryPartFinder)
     {
         next = linkedObjectReferenceInitializer;
         this.logger = logger;

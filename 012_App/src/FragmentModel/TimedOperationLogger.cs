@@ -1,18 +1,18 @@
 using c;
-using App.Localization;
+using ObjectsConverter.Localization;
 
 namespace App.FragmentModel;
 
 /// <summary>
 /// Wraps the whole model operation chain with start, end, failure and elapsed-time logging.
 /// </summary>
-internal sealed class TimedOperationLogger : OP, IModelOperation
+internal sealed class TimedOperationLogger : IOperationExecutor, IModelOperation
 {
-    private readonly IErrorSink container;
+    private readonly Bootstrap.IResolver container;
     private readonly NLog.ILogger logger;
     private readonly IModelOperation operation;
 
-    public TimedOperationLogger(IErrorSink container, NLog.ILogger logger)
+    public TimedOperationLogger(Bootstrap.IResolver container, NLog.ILogger logger)
     {
         this.container = container;
         this.logger = logger;
@@ -25,14 +25,14 @@ internal sealed class TimedOperationLogger : OP, IModelOperation
     /// </summary>
     private IModelOperation CreateChain()
     {
-        var first = container.A<IModelOperation>(
+        var first = container.ResolveNamed<IModelOperation>(
             StringStore.StringTable.StringAt6(),
-            new ServiceArgument<IModelOperation>(null)
+            new Bootstrap.TypedConstructorArgument<IModelOperation>(null)
         );
 
-        return container.A<IModelOperation>(
+        return container.ResolveNamed<IModelOperation>(
             StringStore.StringTable.StringAt7(),
-            new ServiceArgument<IModelOperation>(first)
+            new Bootstrap.TypedConstructorArgument<IModelOperation>(first)
         );
     }
 

@@ -1,5 +1,5 @@
 using c;
-using App.Localization;
+using ObjectsConverter.Localization;
 using System;
 using System.Diagnostics;
 
@@ -10,11 +10,11 @@ namespace App.FragmentModel;
 /// </summary>
 internal sealed class TimedTopolLocatorLogger : TopolResolver, ITopolLocator
 {
-    private readonly IErrorSink container;
+    private readonly Bootstrap.IResolver container;
     private readonly NLog.ILogger logger;
     private readonly ITopolLocator locator;
 
-    public TimedTopolLocatorLogger(IErrorSink container, NLog.ILogger logger)
+    public TimedTopolLocatorLogger(Bootstrap.IResolver container, NLog.ILogger logger)
     {
         this.container = container;
         this.logger = logger;
@@ -27,19 +27,19 @@ internal sealed class TimedTopolLocatorLogger : TopolResolver, ITopolLocator
     /// </summary>
     private ITopolLocator CreateChain()
     {
-        var first = this.container.A<ITopolLocator>(
+        var first = this.container.ResolveNamed<ITopolLocator>(
             StringStore.StringTable.StringAt3(),
-            new ServiceArgument<ITopolLocator>(null)
+            new Bootstrap.TypedConstructorArgument<ITopolLocator>(null)
         );
 
-        var beginConverter = this.container.A<ITopolLocator>(
+        var beginConverter = this.container.ResolveNamed<ITopolLocator>(
             StringStore.StringTable.StringAt4(),
-            new ServiceArgument<ITopolLocator>(first)
+            new Bootstrap.TypedConstructorArgument<ITopolLocator>(first)
         );
 
-        return this.container.A<ITopolLocator>(
+        return this.container.ResolveNamed<ITopolLocator>(
             StringStore.StringTable.StringAt5(),
-            new ServiceArgument<ITopolLocator>(beginConverter)
+            new Bootstrap.TypedConstructorArgument<ITopolLocator>(beginConverter)
         );
     }
 

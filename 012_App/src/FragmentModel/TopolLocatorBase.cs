@@ -7,12 +7,12 @@ namespace App.FragmentModel;
 /// Chain-of-responsibility base for topology lookup: a link's own result takes priority over its
 /// successor's.
 /// </summary>
-internal abstract class TopolLocatorBase : App.Localization.ITopolLocator
+internal abstract class TopolLocatorBase : ObjectsConverter.Localization.ITopolLocator
 {
-    protected readonly App.Localization.ITopolLocator next;
+    protected readonly ObjectsConverter.Localization.ITopolLocator next;
     protected readonly NLog.ILogger logger;
 
-    protected TopolLocatorBase(App.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger)
+    protected TopolLocatorBase(ObjectsConverter.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger)
     {
         next = modelTopolFinder;
         this.logger = logger;

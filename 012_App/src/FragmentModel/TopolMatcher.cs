@@ -5,6 +5,6 @@ namespace App.FragmentModel
         /// <summary>
         /// Lets T be compared by a rule other than its own Equals.
         /// </summary>
-        bool AreEqual(T first, T second);
+        bool Compare(T first, T second);
     }
 }

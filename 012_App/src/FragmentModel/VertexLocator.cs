@@ -9,7 +9,7 @@ internal class VertexLocator : TopolLocatorBase
 {
     private readonly TopolMatcher<TFlex.Model.Model3D.Geometry.ModelVertex> matcher;
 
-    public VertexLocator(App.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger, TopolMatcher<TFlex.Model.Model3D.Geometry.ModelVertex> mVertexComparer) :
+    public VertexLocator(ObjectsConverter.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger, TopolMatcher<TFlex.Model.Model3D.Geometry.ModelVertex> mVertexComparer) :
         base(modelTopolFinder, logger)
     {
         matcher = mVertexComparer;
@@ -29,7 +29,7 @@ internal class VertexLocator : TopolLocatorBase
                 {
                     // Returns the first vertex the matcher accepts; null lets the chain fall back
                     // to the next locator.
-                    if (matcher.A((TFlex.Model.Model3D.Geometry.ModelVertex)baseFace, modelFace))
+                    if (matcher.Compare((TFlex.Model.Model3D.Geometry.ModelVertex)baseFace, modelFace))
                     {
                         return (TFlex.Model.Model3D.Geometry.ModelVertex)baseFace;
                     }

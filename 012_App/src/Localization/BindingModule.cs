@@ -7,7 +7,7 @@ using StringStore;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 
-namespace App.Localization
+namespace ObjectsConverter.Localization
 {
     [MN]
     internal class BindingModule : NinjectModule

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using StringStore;
 
-namespace App.Localization;
+namespace ObjectsConverter.Localization;
 
 /// <summary>
 /// Maps a string code to an object kind; unknown codes fall back to kind 0.

@@ -1,7 +1,7 @@
 using i;
 using TFlex.Model.Model3D;
 
-namespace App.Localization
+namespace ObjectsConverter.Localization
 {
     internal interface ConversionRules
     {

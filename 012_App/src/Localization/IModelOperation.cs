@@ -1,13 +1,13 @@
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
-namespace App.Localization
+namespace ObjectsConverter.Localization
 {
     internal interface IModelOperation
     {
         /// <summary>
         /// Applies to a model object, with the related fragment passed alongside.
         /// </summary>
-        void Apply(ModelObject modelObject, Fragment3D fragment);
+        void Execute(ModelObject modelObject, Fragment3D fragment);
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace App.Localization {
+namespace ObjectsConverter.Localization {
     /// <summary>
     /// Read-only view over one fixed table of text-fragment pairs, where each key maps to its
     /// replacement. Every instance wraps the same static dictionary, so all instances see identical

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace App.Localization {
+namespace ObjectsConverter.Localization {
     /// <summary>
     /// Near-copy of PrimaryReplacementMap with differences in both directions. Some primary pairs
     /// are absent here (for example fE→fe, fF→ff, fX→fx, GB→Gb), and pairs from Il, Im, In, Io, Ip,

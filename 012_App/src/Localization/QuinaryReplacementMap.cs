@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace App.Localization {
+namespace ObjectsConverter.Localization {
     /// <summary>
     /// Small read-only subset, closest to TertiaryReplacementMap but without Ia, Ic, Id, Ie and Ij.
     /// It adds StringAt137→fV and StringAt178→Ht, which the tertiary table lacks.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using StringStore;
 
-namespace App.Localization;
+namespace ObjectsConverter.Localization;
 
 /// <summary>
 /// Словарь, описывающий соответствия реквизитов

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace App.Localization {
+namespace ObjectsConverter.Localization {
     /// <summary>
     /// Smaller read-only variant holding a subset of keys, several shared with
     /// PrimaryReplacementMap plus a few found only here (such as hg, hh, hi, hj, hk). It is not

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace App.Localization
+namespace ObjectsConverter.Localization
 {
     /// <summary>
     /// Словарь переводов значений параметров изделий.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace App.Localization {
+namespace ObjectsConverter.Localization {
     /// <summary>
     /// Another read-only subset variant. It overlaps mostly with SecondaryReplacementMap and
     /// QuinaryReplacementMap, and adds keys such as Ia, Ic, Id, Ie and Ij that appear in no other

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace App.Localization {
+namespace ObjectsConverter.Localization {
     /// <summary>
     /// Finds which known fragment occurs in a piece of text. Every key maps to itself, so a match
     /// returns the matched fragment itself.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace App.Localization {
+namespace ObjectsConverter.Localization {
 	/// <summary>
 	/// A fixed lookup from one stored text to another. Writes through the IDictionary interface
 	/// throw NotSupportedException. The indexer throws KeyNotFoundException for an absent key, so

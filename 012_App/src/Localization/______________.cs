@@ -1,4 +1,4 @@
-namespace App.Localization
+namespace ObjectsConverter.Localization
 {
     #region Anonymous types
 
