@@ -1,4 +1,5 @@
 using a;
+using ModelObjectInfo = Status.SteelSection;
 using System;
 using TFlex.Model.Model3D;
 

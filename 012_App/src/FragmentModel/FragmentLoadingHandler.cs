@@ -1,4 +1,5 @@
 using a;
+using ModelObjectInfo = Status.SteelSection;
 using TFlex.Model.Model3D;
 
 namespace App.FragmentModel

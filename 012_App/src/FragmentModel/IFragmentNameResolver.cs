@@ -1,4 +1,5 @@
 using a;
+using ModelObjectInfo = Status.SteelSection;
 
 namespace App.FragmentModel
 {

@@ -37,7 +37,7 @@ internal abstract class OperationBase : ObjectsConverter.Localization.IModelOper
         }
         catch (System.Exception e)
         {
-            ErrorLogger.A(logger, StringStore.StringTable.StringAt1368(), e);
+            global::Logging.LoggerExtensions.LogError(logger, StringStore.StringTable.StringAt1368(), e);
             // Failures are logged at each link and rethrown, so one exception may be logged once
             // per link it passes through.
             throw;

@@ -103,7 +103,7 @@ namespace App.FragmentModel
                     }
                     catch (Exception exception)
                     {
-                        ErrorLogger.A(this.logger, StringTable.StringAt1386(), exception);
+                        global::Logging.LoggerExtensions.LogError(this.logger, StringTable.StringAt1386(), exception);
                     }
                     try
                     {
@@ -111,7 +111,7 @@ namespace App.FragmentModel
                     }
                     catch (Exception exception)
                     {
-                        ErrorLogger.A(this.logger, StringTable.StringAt1387(), exception);
+                        global::Logging.LoggerExtensions.LogError(this.logger, StringTable.StringAt1387(), exception);
                     }
                     try
                     {
@@ -122,7 +122,7 @@ namespace App.FragmentModel
                     }
                     catch (Exception exception)
                     {
-                        ErrorLogger.A(this.logger, StringTable.StringAt1388(), exception);
+                        global::Logging.LoggerExtensions.LogError(this.logger, StringTable.StringAt1388(), exception);
                     }
                 }
                 return result;
@@ -134,7 +134,7 @@ namespace App.FragmentModel
             catch (Exception exception)
             {
                 string message = StringTable.StringAt1389();
-                ErrorLogger.A(this.logger, message, exception);
+                global::Logging.LoggerExtensions.LogError(this.logger, message, exception);
                 throw new Exception(message, exception);
             }
         }
@@ -158,7 +158,7 @@ namespace App.FragmentModel
             catch (IOException exception)
             {
                 string message = StringTable.StringAt1392();
-                ErrorLogger.A(this.logger, message, exception);
+                global::Logging.LoggerExtensions.LogError(this.logger, message, exception);
                 throw new Exception(message, exception);
             }
         }

@@ -50,7 +50,7 @@ internal sealed class TimedOperationLogger : IOperationExecutor, IModelOperation
         }
         catch (System.Exception e)
         {
-            ErrorLogger.A(logger, StringStore.StringTable.StringAt1418(), e);
+            global::Logging.LoggerExtensions.LogError(logger, StringStore.StringTable.StringAt1418(), e);
             throw;
         }
         finally

@@ -60,7 +60,7 @@ internal sealed class TimedTopolLocatorLogger : TopolResolver, ITopolLocator
         catch (Exception e)
         {
             // This reuses the failure message string used by the operation logger.
-            ErrorLogger.A(this.logger, StringStore.StringTable.StringAt1418(), e);
+            global::Logging.LoggerExtensions.LogError(this.logger, StringStore.StringTable.StringAt1418(), e);
             throw;
         }
         finally

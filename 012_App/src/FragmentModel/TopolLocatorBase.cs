@@ -39,7 +39,7 @@ internal abstract class TopolLocatorBase : ObjectsConverter.Localization.ITopolL
         }
         catch (System.Exception e)
         {
-            ErrorLogger.A(logger, StringStore.StringTable.StringAt1371(), e);
+            global::Logging.LoggerExtensions.LogError(logger, StringStore.StringTable.StringAt1371(), e);
             // The exception is rethrown after logging, so callers still see the failure.
             throw;
         }

@@ -13,32 +13,32 @@ public class CodeLookup
     /// The kinds are numeric casts; the values are not contiguous, 99 is among them, and each value
     /// is used at most once.
     /// </summary>
-    static readonly IReadOnlyDictionary<string, a.ObjectKind> entries = new ReadOnlyDictionary<string, a.ObjectKind>(
-        new Dictionary<string, a.ObjectKind>
+    static readonly IReadOnlyDictionary<string, Status.StatusCode> entries = new ReadOnlyDictionary<string, Status.StatusCode>(
+        new Dictionary<string, Status.StatusCode>
         {
-            { StringTable.StringAt526(), (a.ObjectKind) 99 },
-            { StringTable.StringAt527(), (a.ObjectKind) 10 },
-            { StringTable.StringAt528(), (a.ObjectKind) 29 },
-            { StringTable.StringAt529(), (a.ObjectKind) 16 },
-            { StringTable.StringAt530(), (a.ObjectKind) 18 },
-            { StringTable.StringAt531(), (a.ObjectKind) 19 },
-            { StringTable.StringAt532(), (a.ObjectKind) 15 },
-            { StringTable.StringAt533(), (a.ObjectKind) 2 },
-            { StringTable.StringAt534(), (a.ObjectKind) 12 },
-            { StringTable.StringAt535(), (a.ObjectKind) 1 },
-            { StringTable.StringAt536(), (a.ObjectKind) 0 },
-            { StringTable.StringAt537(), (a.ObjectKind) 14 },
-            { StringTable.StringAt538(), (a.ObjectKind) 20 },
-            { StringTable.StringAt539(), (a.ObjectKind) 13 },
-            { StringTable.StringAt540(), (a.ObjectKind) 11 },
-            { StringTable.StringAt541(), (a.ObjectKind) 27 },
-            { StringTable.StringAt542(), (a.ObjectKind) 21 },
-            { StringTable.StringAt543(), (a.ObjectKind) 8 },
-            { StringTable.StringAt544(), (a.ObjectKind) 22 },
-            { StringTable.StringAt545(), (a.ObjectKind) 24 },
-            { StringTable.StringAt546(), (a.ObjectKind) 25 },
-            { StringTable.StringAt547(), (a.ObjectKind) 26 },
-            { StringTable.StringAt548(), (a.ObjectKind) 9 },
+            { StringTable.StringAt526(), (Status.StatusCode) 99 },
+            { StringTable.StringAt527(), (Status.StatusCode) 10 },
+            { StringTable.StringAt528(), (Status.StatusCode) 29 },
+            { StringTable.StringAt529(), (Status.StatusCode) 16 },
+            { StringTable.StringAt530(), (Status.StatusCode) 18 },
+            { StringTable.StringAt531(), (Status.StatusCode) 19 },
+            { StringTable.StringAt532(), (Status.StatusCode) 15 },
+            { StringTable.StringAt533(), (Status.StatusCode) 2 },
+            { StringTable.StringAt534(), (Status.StatusCode) 12 },
+            { StringTable.StringAt535(), (Status.StatusCode) 1 },
+            { StringTable.StringAt536(), (Status.StatusCode) 0 },
+            { StringTable.StringAt537(), (Status.StatusCode) 14 },
+            { StringTable.StringAt538(), (Status.StatusCode) 20 },
+            { StringTable.StringAt539(), (Status.StatusCode) 13 },
+            { StringTable.StringAt540(), (Status.StatusCode) 11 },
+            { StringTable.StringAt541(), (Status.StatusCode) 27 },
+            { StringTable.StringAt542(), (Status.StatusCode) 21 },
+            { StringTable.StringAt543(), (Status.StatusCode) 8 },
+            { StringTable.StringAt544(), (Status.StatusCode) 22 },
+            { StringTable.StringAt545(), (Status.StatusCode) 24 },
+            { StringTable.StringAt546(), (Status.StatusCode) 25 },
+            { StringTable.StringAt547(), (Status.StatusCode) 26 },
+            { StringTable.StringAt548(), (Status.StatusCode) 9 },
         }
     );
 
@@ -46,7 +46,7 @@ public class CodeLookup
     /// A null code makes TryGetValue throw ArgumentNullException, so callers must pass a non-null
     /// code.
     /// </summary>
-    public a.ObjectKind Find(string code)
+    public Status.StatusCode Find(string code)
     {
         if (entries.TryGetValue(code, out var kind))
         {

@@ -16,5 +16,11 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The direction of a straight edge (its line direction); null for a curve.</summary>
         public Direction Direction { get => LineDirection; set => LineDirection = value as ModelDirection ?? (value == null ? null : new ModelDirection(value)); }
+
+        public Axis Axis { get; set; }
+
+        public ModelPoint3D MiddlePoint { get; set; }
+
+        public ModelDirection PlaneDirection { get; set; }
     }
 }

@@ -85,5 +85,12 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The model object the direction was taken from (an edge, axis or face), or null for a plain vector.</summary>
         public ModelObject Owner { get; set; }
+
+        /// <summary>Lies on one line with the other direction: same or opposite sense (cross product of the unit vectors near zero).</summary>
+        public bool Colinear(BaseDirection other)
+        {
+            if (other == null || Length == 0 || other.Length == 0) return false;
+            return NormalizedVector().CrossProduct(other.NormalizedVector()).Length < 1e-9;
+        }
     }
 }

@@ -38,5 +38,7 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         public double Distance(ModelPoint3D other) => Distance(new BasePoint3D(other.X, other.Y, other.Z));
+
+        public bool Valid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z);
     }
 }

@@ -12,5 +12,7 @@ namespace TFlex.Model.Model3D.Geometry
 
         /// <summary>The geometric vertex: the vertex's point.</summary>
         public BaseVertex Geometry => new BaseVertex { Point = Point };
+
+        public bool Valid => Point != null && Point.Valid;
     }
 }
