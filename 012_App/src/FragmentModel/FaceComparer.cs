@@ -58,7 +58,7 @@ namespace App.FragmentModel
                 var results = new List<bool>(a.Length);
                 for (int i = 0; i < a.Length; i++)
                 {
-                    results.Add(c_vertexComparator.AreEqual(a[i] as ModelVertex, b[i] as ModelVertex));
+                    results.Add(c_vertexComparator.Compare(a[i] as ModelVertex, b[i] as ModelVertex));
                 }
 
                 allMatch = results.All(s => s);
@@ -82,7 +82,7 @@ namespace App.FragmentModel
                 var results = new List<bool>(a.Length);
                 for (int i = 0; i < a.Length; i++)
                 {
-                    results.Add(c_edgeComparator.AreEqual(a[i] as ModelEdge, b[i] as ModelEdge));
+                    results.Add(c_edgeComparator.Compare(a[i] as ModelEdge, b[i] as ModelEdge));
                 }
 
                 allMatch = results.All(s => s);

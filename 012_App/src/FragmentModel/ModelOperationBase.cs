@@ -177,7 +177,7 @@ namespace App.FragmentModel
             // pending changes.
             if (error is ConversionException conversionError)
             {
-                AddDiagnostic(conversionError.A());
+                AddDiagnostic(conversionError.Diagnostics());
             }
             // Cancelling happens only if a change transaction is open, so this is a no-op outside
             // one.

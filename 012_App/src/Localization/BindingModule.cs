@@ -71,7 +71,7 @@ namespace ObjectsConverter.Localization
                 .InSingletonScope();
             this.Bind<TopolMatcher<ModelVertex>>().To<ModelVertexComparer>()
                 .InSingletonScope();
-            this.Bind<TopolMatcher<ModelFace>>().To<ModelFaceComparer>()
+            this.Bind<TopolMatcher<ModelFace>>().To<FaceComparer>()
                 .InSingletonScope();
             this.Bind<TopolMatcher<LCS>>().To<LcsComparer>()
                 .InSingletonScope();

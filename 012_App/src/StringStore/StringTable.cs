@@ -2630,5 +2630,28 @@ namespace StringStore
         internal static string nd() => nameof(nd);
         internal static string ne() => nameof(ne);
         internal static string nf() => nameof(nf);
+        internal static string StringAt526() => nameof(StringAt526);
+        internal static string StringAt527() => nameof(StringAt527);
+        internal static string StringAt528() => nameof(StringAt528);
+        internal static string StringAt529() => nameof(StringAt529);
+        internal static string StringAt530() => nameof(StringAt530);
+        internal static string StringAt531() => nameof(StringAt531);
+        internal static string StringAt532() => nameof(StringAt532);
+        internal static string StringAt533() => nameof(StringAt533);
+        internal static string StringAt534() => nameof(StringAt534);
+        internal static string StringAt535() => nameof(StringAt535);
+        internal static string StringAt536() => nameof(StringAt536);
+        internal static string StringAt537() => nameof(StringAt537);
+        internal static string StringAt538() => nameof(StringAt538);
+        internal static string StringAt539() => nameof(StringAt539);
+        internal static string StringAt540() => nameof(StringAt540);
+        internal static string StringAt541() => nameof(StringAt541);
+        internal static string StringAt542() => nameof(StringAt542);
+        internal static string StringAt543() => nameof(StringAt543);
+        internal static string StringAt544() => nameof(StringAt544);
+        internal static string StringAt545() => nameof(StringAt545);
+        internal static string StringAt546() => nameof(StringAt546);
+        internal static string StringAt547() => nameof(StringAt547);
+        internal static string StringAt548() => nameof(StringAt548);
     }
 }
