@@ -324,18 +324,18 @@ namespace App.Extrusion
         {
             this.i_CornerParameters = global::j.LcsBuilder.U().S();
             this.i_CornerParameters.A(global::D.RectCorner.Center);
-            this.SetRealProp(global::Strings.StringTable.Text42(), 1000d);
-            this.SetRealProp(global::Strings.StringTable.Text43(), 90d);
-            this.SetRealProp(global::Strings.StringTable.Text44(), 0d);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), 1000d);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 90d);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), 0d);
         }
 
         public ArcBendOperation(System.IntPtr Handle) : base(Handle)
         {
             this.i_CornerParameters = global::j.LcsBuilder.U().S();
             this.i_CornerParameters.A(global::D.RectCorner.Center);
-            this.SetRealProp(global::Strings.StringTable.Text42(), 1000d);
-            this.SetRealProp(global::Strings.StringTable.Text43(), 90d);
-            this.SetRealProp(global::Strings.StringTable.Text44(), 0d);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), 1000d);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 90d);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), 0d);
         }
 
         protected override bool IsReallyChanged()
@@ -768,9 +768,9 @@ namespace App.Extrusion
         /// </summary>
         private M.PointsLCS BuildPointsLcs()
         {
-            var originNode = new global::I.NodeBuilder(global::Strings.StringTable.Text45(), global::Strings.StringTable.Text46(), global::Strings.StringTable.Text47(), this.Operation);
-            var directionXNode = new global::I.NodeBuilder(global::Strings.StringTable.Text48(), global::Strings.StringTable.Text49(), global::Strings.StringTable.Text50(), this.Operation);
-            var directionYNode = new global::I.NodeBuilder(global::Strings.StringTable.Text51(), global::Strings.StringTable.Text52(), global::Strings.StringTable.Text53(), this.Operation);
+            var originNode = new global::I.NodeBuilder(global::App.Extrusion.Strings.StringTable.Text45(), global::App.Extrusion.Strings.StringTable.Text46(), global::App.Extrusion.Strings.StringTable.Text47(), this.Operation);
+            var directionXNode = new global::I.NodeBuilder(global::App.Extrusion.Strings.StringTable.Text48(), global::App.Extrusion.Strings.StringTable.Text49(), global::App.Extrusion.Strings.StringTable.Text50(), this.Operation);
+            var directionYNode = new global::I.NodeBuilder(global::App.Extrusion.Strings.StringTable.Text51(), global::App.Extrusion.Strings.StringTable.Text52(), global::App.Extrusion.Strings.StringTable.Text53(), this.Operation);
 
             var collector = new global::I.PointCollector();
             collector.A(originNode);
@@ -837,15 +837,15 @@ namespace App.Extrusion
         {
             var list = new List<global::j.AttributeBinding>();
 
-            var lengthBinding = new global::j.AttributeBinding(global::Strings.StringTable.Text54(), this.Operation);
+            var lengthBinding = new global::j.AttributeBinding(global::App.Extrusion.Strings.StringTable.Text54(), this.Operation);
             lengthBinding.A(global::e.AttributeCodes.sY);
-            var radiusBinding = new global::j.AttributeBinding(global::Strings.StringTable.Text42(), this.Operation);
+            var radiusBinding = new global::j.AttributeBinding(global::App.Extrusion.Strings.StringTable.Text42(), this.Operation);
             radiusBinding.A(global::e.AttributeCodes.TC);
-            var sweepBinding = new global::j.AttributeBinding(global::Strings.StringTable.Text43(), this.Operation);
+            var sweepBinding = new global::j.AttributeBinding(global::App.Extrusion.Strings.StringTable.Text43(), this.Operation);
             sweepBinding.A(global::e.AttributeCodes.Tc);
-            var reverseSweepBinding = new global::j.AttributeBinding(global::Strings.StringTable.Text44(), this.Operation);
+            var reverseSweepBinding = new global::j.AttributeBinding(global::App.Extrusion.Strings.StringTable.Text44(), this.Operation);
             reverseSweepBinding.A(global::e.AttributeCodes.TD);
-            var profileBinding = new global::j.AttributeBinding(global::Strings.StringTable.Text55(), this.Operation);
+            var profileBinding = new global::j.AttributeBinding(global::App.Extrusion.Strings.StringTable.Text55(), this.Operation);
             profileBinding.A(global::e.AttributeCodes.sO);
 
             list.Add(lengthBinding);
@@ -1005,7 +1005,7 @@ namespace App.Extrusion
                 }
             }
 
-            this.SetRealProp(global::Strings.StringTable.Text54(), this.i_Offset);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text54(), this.i_Offset);
         }
 
         /// <summary>
@@ -1020,7 +1020,7 @@ namespace App.Extrusion
             {
                 try
                 {
-                    constraintSource = new global::G.ProfileAdapter(fragment3D.Reference.FindByName(global::Strings.StringTable.Text56()) as M.Profile);
+                    constraintSource = new global::G.ProfileAdapter(fragment3D.Reference.FindByName(global::App.Extrusion.Strings.StringTable.Text56()) as M.Profile);
                 }
                 catch (Exception)
                 {
@@ -1124,15 +1124,15 @@ namespace App.Extrusion
             var pointX = point + localX;
             var pointY = point + localY;
 
-            this.SetRealProp(global::Strings.StringTable.Text45(), point.X);
-            this.SetRealProp(global::Strings.StringTable.Text46(), point.Y);
-            this.SetRealProp(global::Strings.StringTable.Text47(), point.Z);
-            this.SetRealProp(global::Strings.StringTable.Text48(), pointX.X);
-            this.SetRealProp(global::Strings.StringTable.Text49(), pointX.Y);
-            this.SetRealProp(global::Strings.StringTable.Text50(), pointX.Z);
-            this.SetRealProp(global::Strings.StringTable.Text51(), pointY.X);
-            this.SetRealProp(global::Strings.StringTable.Text52(), pointY.Y);
-            this.SetRealProp(global::Strings.StringTable.Text53(), pointY.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text45(), point.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text46(), point.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text47(), point.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text48(), pointX.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text49(), pointX.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text50(), pointX.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text51(), pointY.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text52(), pointY.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text53(), pointY.Z);
 
             dirX = localX;
             dirY = localY;
@@ -1169,23 +1169,23 @@ namespace App.Extrusion
             this.SetArcNormal(new Direction(circleCurve.Normal));
             this.SetMidAngle(radius);
 
-            this.SetRealProp(global::Strings.StringTable.Text42(), radius);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), radius);
             // The sweep goes to exactly one of the two sweep properties depending on the reversed
             // flag, and the other is set to 0.
             if (!this.i_Reversed)
             {
-                this.SetRealProp(global::Strings.StringTable.Text43(), this.i_SweepAngle);
-                this.SetRealProp(global::Strings.StringTable.Text44(), 0d);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), this.i_SweepAngle);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), 0d);
             }
             else
             {
-                this.SetRealProp(global::Strings.StringTable.Text44(), this.i_SweepAngle);
-                this.SetRealProp(global::Strings.StringTable.Text43(), 0d);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), this.i_SweepAngle);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 0d);
             }
-            this.SetRealProp(global::Strings.StringTable.Text57(), circleCurve.Center.X);
-            this.SetRealProp(global::Strings.StringTable.Text58(), circleCurve.Center.Y);
-            this.SetRealProp(global::Strings.StringTable.Text59(), circleCurve.Center.Z);
-            this.SetRealProp(global::Strings.StringTable.Text60(), circleCurve.Radius);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text57(), circleCurve.Center.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text58(), circleCurve.Center.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text59(), circleCurve.Center.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text60(), circleCurve.Radius);
         }
 
         /// <summary>
@@ -1250,15 +1250,15 @@ namespace App.Extrusion
             var arcPointX = arcOrigin + rotatedX;
             var arcPointY = arcOrigin + rotatedY;
 
-            this.SetRealProp(global::Strings.StringTable.Text45(), arcOrigin.X);
-            this.SetRealProp(global::Strings.StringTable.Text46(), arcOrigin.Y);
-            this.SetRealProp(global::Strings.StringTable.Text47(), arcOrigin.Z);
-            this.SetRealProp(global::Strings.StringTable.Text48(), arcPointX.X);
-            this.SetRealProp(global::Strings.StringTable.Text49(), arcPointX.Y);
-            this.SetRealProp(global::Strings.StringTable.Text50(), arcPointX.Z);
-            this.SetRealProp(global::Strings.StringTable.Text51(), arcPointY.X);
-            this.SetRealProp(global::Strings.StringTable.Text52(), arcPointY.Y);
-            this.SetRealProp(global::Strings.StringTable.Text53(), arcPointY.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text45(), arcOrigin.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text46(), arcOrigin.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text47(), arcOrigin.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text48(), arcPointX.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text49(), arcPointX.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text50(), arcPointX.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text51(), arcPointY.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text52(), arcPointY.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text53(), arcPointY.Z);
 
             arcOrigin.X *= unit.Scale;
             arcOrigin.Y *= unit.Scale;
@@ -1274,23 +1274,23 @@ namespace App.Extrusion
             this.SetArcNormal(new Direction(arc.Normal));
             this.SetMidAngle(radius);
 
-            this.SetRealProp(global::Strings.StringTable.Text42(), radius);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), radius);
             if (!this.i_Reversed)
             {
-                this.SetRealProp(global::Strings.StringTable.Text43(), this.i_SweepAngle);
-                this.SetRealProp(global::Strings.StringTable.Text44(), 0d);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), this.i_SweepAngle);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), 0d);
             }
             else
             {
                 // The reversed case stores the complementary angle: a sweep of 270 is stored as
                 // 90.
-                this.SetRealProp(global::Strings.StringTable.Text44(), 360d - this.i_SweepAngle);
-                this.SetRealProp(global::Strings.StringTable.Text43(), 0d);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), 360d - this.i_SweepAngle);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 0d);
             }
-            this.SetRealProp(global::Strings.StringTable.Text57(), arc.Center.X);
-            this.SetRealProp(global::Strings.StringTable.Text58(), arc.Center.Y);
-            this.SetRealProp(global::Strings.StringTable.Text59(), arc.Center.Z);
-            this.SetRealProp(global::Strings.StringTable.Text60(), arc.Radius);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text57(), arc.Center.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text58(), arc.Center.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text59(), arc.Center.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text60(), arc.Radius);
         }
 
         /// <summary>
@@ -1349,15 +1349,15 @@ namespace App.Extrusion
             var arcPointX = arcOrigin + frameX;
             var arcPointY = arcOrigin + rotatedY;
 
-            this.SetRealProp(global::Strings.StringTable.Text45(), arcOrigin.X);
-            this.SetRealProp(global::Strings.StringTable.Text46(), arcOrigin.Y);
-            this.SetRealProp(global::Strings.StringTable.Text47(), arcOrigin.Z);
-            this.SetRealProp(global::Strings.StringTable.Text48(), arcPointX.X);
-            this.SetRealProp(global::Strings.StringTable.Text49(), arcPointX.Y);
-            this.SetRealProp(global::Strings.StringTable.Text50(), arcPointX.Z);
-            this.SetRealProp(global::Strings.StringTable.Text51(), arcPointY.X);
-            this.SetRealProp(global::Strings.StringTable.Text52(), arcPointY.Y);
-            this.SetRealProp(global::Strings.StringTable.Text53(), arcPointY.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text45(), arcOrigin.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text46(), arcOrigin.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text47(), arcOrigin.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text48(), arcPointX.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text49(), arcPointX.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text50(), arcPointX.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text51(), arcPointY.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text52(), arcPointY.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text53(), arcPointY.Z);
 
             arcOrigin.X *= unit.Scale;
             arcOrigin.Y *= unit.Scale;
@@ -1379,21 +1379,21 @@ namespace App.Extrusion
             this.SetArcNormal(new Direction(arc.Normal));
             this.SetMidAngle(radius);
 
-            this.SetRealProp(global::Strings.StringTable.Text42(), radius);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), radius);
             if (side >= 0d)
             {
-                this.SetRealProp(global::Strings.StringTable.Text43(), this.i_SweepAngle);
-                this.SetRealProp(global::Strings.StringTable.Text44(), 0d);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), this.i_SweepAngle);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), 0d);
             }
             else
             {
-                this.SetRealProp(global::Strings.StringTable.Text44(), this.i_SweepAngle);
-                this.SetRealProp(global::Strings.StringTable.Text43(), 0d);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), this.i_SweepAngle);
+                this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 0d);
             }
-            this.SetRealProp(global::Strings.StringTable.Text57(), arc.Center.X);
-            this.SetRealProp(global::Strings.StringTable.Text58(), arc.Center.Y);
-            this.SetRealProp(global::Strings.StringTable.Text59(), arc.Center.Z);
-            this.SetRealProp(global::Strings.StringTable.Text60(), arc.Radius);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text57(), arc.Center.X);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text58(), arc.Center.Y);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text59(), arc.Center.Z);
+            this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text60(), arc.Radius);
         }
 
         public object GetReferenceOrParameter()

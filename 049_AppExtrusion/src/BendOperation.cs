@@ -18,7 +18,7 @@ using I;
 using i;
 using j;
 using J;
-using Strings;
+using App.Extrusion.Strings;
 
 using TFlex;
 using TFlex.Model;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using System.Linq;
 
-using Strings;
+using App.Extrusion.Strings;
 
 namespace App.Extrusion
 {

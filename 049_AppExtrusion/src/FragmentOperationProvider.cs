@@ -1,4 +1,4 @@
-using Strings;
+using App.Extrusion.Strings;
 
 using G;
 

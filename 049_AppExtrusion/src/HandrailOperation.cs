@@ -4,7 +4,7 @@ using G;
 using H;
 using I;
 using J;
-using Strings;
+using App.Extrusion.Strings;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;

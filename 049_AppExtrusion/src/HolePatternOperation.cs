@@ -4,7 +4,7 @@ using System.IO;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using Strings;
+using App.Extrusion.Strings;
 
 namespace App.Extrusion
 {

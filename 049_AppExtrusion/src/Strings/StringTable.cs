@@ -1,4 +1,4 @@
-namespace Strings {
+namespace App.Extrusion.Strings {
     using System.Runtime.InteropServices;
     using System.Text;
 
