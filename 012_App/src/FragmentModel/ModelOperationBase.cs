@@ -152,20 +152,20 @@ namespace App.FragmentModel
                     // writes "L".
                     name = string.IsNullOrWhiteSpace(newName) ? name : newName;
                 }
-                var binding = ParameterFactory.A(target, name, true, false, true);
+                var binding = App.Commands.BindingFactory.Create(target, name, true, false, true);
                 // An attached variable takes priority over the value; a real value comes next, and
                 // text is the fallback.
                 if (variable.AttachedVariable != null)
                 {
-                    binding.A(variable.AttachedVariable);
+                    binding.SetVariable(variable.AttachedVariable);
                     continue;
                 }
                 if (variable.IsReal)
                 {
-                    binding.A(variable.RealValue);
+                    binding.SetParameter(variable.RealValue);
                     continue;
                 }
-                binding.A(variable.TextValue);
+                binding.SetText(variable.TextValue);
             }
             // Regenerated once after all variables are written, not once per variable.
             target.Regenerate(true);

@@ -21,5 +21,19 @@ namespace TFlex.Model
         {
             Clear();
         }
+
+        private readonly Stack<int> openGroups = new Stack<int>();
+
+        /// <summary>Opens a group: the messages added until EndGroup belong to it (groups nest).</summary>
+        public void StartGroup()
+        {
+            openGroups.Push(Count);
+        }
+
+        /// <summary>Closes the group opened last; with none open, nothing happens.</summary>
+        public void EndGroup()
+        {
+            if (openGroups.Count > 0) openGroups.Pop();
+        }
     }
 }
