@@ -7,6 +7,7 @@ namespace ProfilePlugin
     using c;
     using E;
     using NLog;
+    using Bootstrap;
     using I;
     using Localization;
     /// <summary>
@@ -17,13 +18,13 @@ namespace ProfilePlugin
     {
         private BeamType beamType;
         private ProfileState state;
-        private ProfileDimensions dimensions;
-        private ProfileDimensions initialDimensions;
+        private Status.SectionDimensions dimensions;
+        private Status.SectionDimensions initialDimensions;
         private readonly DocumentContext documentContext;
         private readonly ILogger log;
-        private readonly ServiceProvider services;
+        private readonly IResolver services;
 
-        public BeamProfileManager(DocumentContext provider, ILogger logger, ServiceProvider container) {
+        public BeamProfileManager(DocumentContext provider, ILogger logger, IResolver container) {
             documentContext = provider;
             log = logger;
             services = container;
@@ -36,14 +37,14 @@ namespace ProfilePlugin
         public BeamProfileData GetBeamProfile() {
             log.Info(StringTable.Text18());
             // The service is fetched again on each call, not cached.
-            var customProfile =  services.A<BeamProfileService>().A();
+            var customProfile =  services.Resolve<BeamProfileService>().A();
             log.Info(StringTable.Text19());
             return customProfile;
         }
 
         public void SetBeamProfile(BeamProfile profile) {
             log.Info(StringTable.Text20());
-            services.A<BeamProfileService>().b(profile);
+            services.Resolve<BeamProfileService>().b(profile);
             log.Info(StringTable.Text21());
         }
 

@@ -14,6 +14,10 @@ namespace ProfilePlugin
     using M;
     using m;
     using NLog;
+    using App.Commands;
+    using App.Selection;
+    using Bootstrap;
+    using Logging;
     using TFlex;
     using TFlex.Command;
     using TFlex.Model;
@@ -23,52 +27,52 @@ namespace ProfilePlugin
     /// Plug-in entry point. Holds the profile being edited in profileData and ties its drawing's
     /// close to saving that profile.
     /// </summary>
-    [m.PluginAttribute(2)]
-    class BeamProfilePlugin : PluginBase
+    [Order(2)]
+    class BeamProfilePlugin : ApplicationModule
     {
         /// <summary>
         /// Container used for every service lookup; the constructor also hands it to
         /// ServiceContainer.A.
         /// </summary>
-        private readonly ServiceProvider services;
+        private readonly IResolver services;
         private readonly ILogger log;
         private readonly SelectionEventSource selectionSource;
         private BeamProfileData profileData;
         /// <summary>
-        /// Static, so GetPluginHost serves every instance; the last constructed plug-in sets it.
+        /// Static, so GetMainPlugin serves every instance; the last constructed plug-in sets it.
         /// </summary>
-        private static PluginHost pluginHost;
+        private static MainPlugin pluginHost;
 
-        public BeamProfilePlugin(PluginHost plugin, ServiceProvider container, ILogger logger) {
-            SetPluginHost(plugin);
+        public BeamProfilePlugin(MainPlugin plugin, IResolver container, ILogger logger) {
+            SetMainPlugin(plugin);
             services = container;
             ServiceContainer.A(services);
             log = logger;
-            selectionSource = services.A<SelectionEventSource>();
+            selectionSource = services.Resolve<SelectionEventSource>();
             // Subscribes to selection events; Dispose unsubscribes the same handler, so both must
             // name OnSelectionChanged.
             selectionSource.A(OnSelectionChanged);
         }
 
         public override
-        void HandleDocumentCommand(Document paramDocument, Int32 paramInt) {
+        void OpenDocument(Document paramDocument, Int32 paramInt) {
             try {
                 // BZR creates a profile and keeps its data so that closing its drawing can write
                 // the dimensions back.
-                if (paramInt == CommandIds.BZR) {
-                    BeamProfileManager CreateProfile = services.A<BeamProfileManager>();
+                if (paramInt == CommandCodes.Code07) {
+                    BeamProfileManager CreateProfile = services.Resolve<BeamProfileManager>();
                     profileData = CreateProfile.GetBeamProfile();
                 }
-                if (paramInt == CommandIds.BZr) OpenProfileLibrary();
+                if (paramInt == CommandCodes.Code08) OpenProfileLibrary();
             }
             catch (System.Exception ex) {
-                ErrorLogger.A(log, StringTable.Text07(), ex);
+                LoggerExtensions.LogError(log, StringTable.Text07(), ex);
                 System.Windows.Forms.MessageBox.Show(StringResources.GetErrorMessage());
             }
         }
 
         public override
-        void ValidateDocumentClose(DocumentEventArgs param) {
+        void OnDocumentRenamed(DocumentEventArgs param) {
             // Only the drawing that belongs to the current profile is handled; other documents, or
             // no profile at all, pass through untouched.
             if (profileData?.B() != param.Document) return;
@@ -95,7 +99,7 @@ namespace ProfilePlugin
                     profileData.A().Dimensions.FlangeGradient = DimensionCalculator.C(param.Document, StringTable.Text15());
                     profileData.A().Dimensions.FlangeTransitionRadius = DimensionCalculator.C(param.Document, StringTable.Text16());
                     profileData.A().Dimensions.FlangeRadius = DimensionCalculator.C(param.Document, StringTable.Text17());
-                    services.A<BeamProfileManager>().SetBeamProfile(profileData?.A());
+                    services.Resolve<BeamProfileManager>().SetBeamProfile(profileData?.A());
                 }
                 System.Windows.Forms.MessageBox.Show(MessageFormatter.A(MessageKeys.M(), profileData?.A()?.Description?.Name));
             }
@@ -113,40 +117,40 @@ namespace ProfilePlugin
             if (profileData?.B() != eventArgs.Document) return;
 		    profileData = null;
         }
-        public override IEnumerable<ButtonDescriptor> GetButtonDescriptors() {
+        public override IEnumerable<ToolbarEntry> GetMenuItems() {
             // Both buttons use 16 and 32 pixel icons; this order matches commandIds and
             // GetRibbonCommands.
-            yield return new ButtonDescriptor(CommandIds.BZR, RibbonCommandKeys.h(), new System.Drawing.Icon(IconLoader.A(ImageKeys.B()), 16, 16), new System.Drawing.Icon(IconLoader.A(ImageKeys.b()), 32, 32));
-            yield return new ButtonDescriptor(CommandIds.BZr, StringResources.GetButtonCaption(), new System.Drawing.Icon(IconLoader.A(ImageResources.GetPrimaryBitmap()), 16, 16), new System.Drawing.Icon(IconLoader.A(ImageResources.GetSecondaryBitmap()), 32, 32));
+            yield return new ToolbarEntry(CommandCodes.Code07, RibbonCommandKeys.h(), new System.Drawing.Icon(IconLoader.A(ImageKeys.B()), 16, 16), new System.Drawing.Icon(IconLoader.A(ImageKeys.b()), 32, 32));
+            yield return new ToolbarEntry(CommandCodes.Code08, StringResources.GetButtonCaption(), new System.Drawing.Icon(IconLoader.A(ImageResources.GetPrimaryBitmap()), 16, 16), new System.Drawing.Icon(IconLoader.A(ImageResources.GetSecondaryBitmap()), 32, 32));
         }
 
-        public override void AddRibbonButtons(RibbonGroup group) {
-            if (group.Caption == RibbonCaption.B()) {
-                group.AddButton(CommandIds.BZR, GetPluginHost(), default(RibbonButtonStyle));
-                group.AddButton(CommandIds.BZr, GetPluginHost(), default(RibbonButtonStyle));
+        public override void AddRibbonGroup(RibbonGroup group) {
+            if (group.Caption == ResourceStrings.TooltipText) {
+                group.AddButton(CommandCodes.Code07, GetMainPlugin(), default(RibbonButtonStyle));
+                group.AddButton(CommandCodes.Code08, GetMainPlugin(), default(RibbonButtonStyle));
             }
         }
         /// <summary>
         /// Command IDs this plug-in answers for in UpdateCommandState.
         /// </summary>
-        private static readonly Int32[] commandIds = new Int32[] { CommandIds.BZR, CommandIds.BZr };
-        public override IEnumerable<RibbonCommand> GetRibbonCommands(String cmdName) {
-            if (cmdName == RibbonCaption.B()) {
-                yield return new RibbonCommand(CommandIds.BZR, RibbonCommandKeys.h());
-                yield return new RibbonCommand(CommandIds.BZr, StringResources.GetButtonCaption());
+        private static readonly Int32[] commandIds = new Int32[] { CommandCodes.Code07, CommandCodes.Code08 };
+        public override IEnumerable<IdentifiedLabel> FindCommands(String cmdName) {
+            if (cmdName == ResourceStrings.TooltipText) {
+                yield return new IdentifiedLabel(CommandCodes.Code07, RibbonCommandKeys.h());
+                yield return new IdentifiedLabel(CommandCodes.Code08, StringResources.GetButtonCaption());
             }
         }
-        public static PluginHost GetPluginHost() {
+        public static MainPlugin GetMainPlugin() {
             return pluginHost;
         }
-        private static void SetPluginHost(PluginHost value) {
+        private static void SetMainPlugin(MainPlugin value) {
             pluginHost = value;
         }
 
-        public override void Initialize() {
+        public override void Start() {
         }
 
-        public override void UpdateCommandState(CommandUI commandUi) {
+        public override void BindCommandUI(CommandUI commandUi) {
             // Commands that belong to other plug-ins are left unchanged.
             if (!commandIds.Contains(commandUi.ID)) return;
 
@@ -171,7 +175,7 @@ namespace ProfilePlugin
             }
             catch (System.Exception ex) {
                 // Errors here are only logged; no message box is shown.
-                ErrorLogger.A(log, StringTable.Text07(), ex);
+                LoggerExtensions.LogError(log, StringTable.Text07(), ex);
             }
         }
         private void OnSelectionChanged(object sender, SelectionEventArgs eventArgs) {
