@@ -21,5 +21,10 @@ namespace c
         {
             return resolver.ResolveNamed<T>(name, parameters);
         }
+        /// <summary>The service of the type, built with the given constructor values.</summary>
+        public T A<T>(params IArgument[] parameters) where T : class
+        {
+            return resolver.ResolveWithParameters<T>(parameters);
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace BeamProfileCatalogUi
         #region Свойства, доступные из XAML
 
         [Obfuscation(Exclude = true)]
-        public static readonly DependencyProperty ContainerProperty = DependencyProperty.Register("Container", typeof(Core.ServiceContainer), typeof(BeamProfileCatalogViewModel), new PropertyMetadata(null));
+        public static readonly DependencyProperty ContainerProperty = DependencyProperty.Register("Container", typeof(c.ServiceContainer), typeof(BeamProfileCatalogViewModel), new PropertyMetadata(null));
 
         /// <summary>
         ///     Идентификатор свойства зависимости с выбранным материалом.
@@ -42,11 +42,11 @@ namespace BeamProfileCatalogUi
         ///     Контейнер с DI.
         /// </summary>
         [Obfuscation(Exclude = true)]
-        public Core.ServiceContainer Container
+        public c.ServiceContainer Container
         {
             // Returns null if no container was set; AttachView and the add, delete and edit
             // handlers dereference it without a check.
-            get { return GetValue(ContainerProperty) as Core.ServiceContainer; }
+            get { return GetValue(ContainerProperty) as c.ServiceContainer; }
             private set { SetValue(ContainerProperty, value); }
         }
         #endregion Свойства
@@ -60,7 +60,7 @@ namespace BeamProfileCatalogUi
         private CatalogView mView;
         private DocumentPreviewViewModel mPreviewViewModel;
         private readonly FavoriteContracts.IFavoriteCollection<BeamProfileCatalogFavoriteItemPayload> mFavorites;
-        private Func<a.BeamProfile, Boolean> mMaterialFilter;
+        private Func<Status.SteelSection, Boolean> mMaterialFilter;
         private readonly Commands.RelayCommand mSelectMaterialCommand;
         #endregion Поля
 
@@ -150,14 +150,14 @@ namespace BeamProfileCatalogUi
             SetValue(PreviewVisibilityProperty, b);
         }
 
-        public Func<a.BeamProfile, Boolean> GetMaterialFilter() {
+        public Func<Status.SteelSection, Boolean> GetMaterialFilter() {
             return mMaterialFilter;
         }
 
         /// <summary>
         /// The filter is stored even with no view attached, so AttachView can apply it later.
         /// </summary>
-        public void SetMaterialFilter(Func<a.BeamProfile, Boolean> value) {
+        public void SetMaterialFilter(Func<Status.SteelSection, Boolean> value) {
             mMaterialFilter = value;
             if (mView != null)
             {
@@ -256,7 +256,7 @@ namespace BeamProfileCatalogUi
         /// <summary>
         ///     Инициализирует новый экземпляр класса.
         /// </summary>
-        public BeamProfileCatalogViewModel(Core.ServiceContainer container, String selectedMaterial, a.BeamProfile profile)
+        public BeamProfileCatalogViewModel(c.ServiceContainer container, String selectedMaterial, Status.SteelSection profile)
         {
             // The command and its handler are set up before the container and material so the
             // command exists as soon as the object is built.

@@ -27,7 +27,7 @@ namespace BeamProfileCatalogUi
 
         #region Поля
 
-        private readonly Core.ServiceContainer mContainer;
+        private readonly c.ServiceContainer mContainer;
         private Domain2.ProfileSelectionModel mModel;
         private ProfileSelectorControl mSelector;
         private MetalRodProfileDetailsTableControl mDetailsTable;
@@ -55,7 +55,7 @@ namespace BeamProfileCatalogUi
 
         #region Создание
 
-        public MetalRodProfileGridHost(Core.ServiceContainer container, Domain2.ProfileSelectionModel model)
+        public MetalRodProfileGridHost(c.ServiceContainer container, Domain2.ProfileSelectionModel model)
         {
             mContainer = container;
             mModel = model;
@@ -106,7 +106,7 @@ namespace BeamProfileCatalogUi
 
         private void OnProfileChanged(Object sender, ProfileSelectionChangedArgs e)
         {
-            a.BeamProfile profile = e.GetProfile();
+            Status.SteelSection profile = e.GetProfile();
             string material = e.GetMaterial();
 
             // When the event brings no profile, the model's current profile is kept, so the table

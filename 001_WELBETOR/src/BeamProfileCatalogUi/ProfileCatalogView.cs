@@ -10,7 +10,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using a;
 using Commands;
-using Core;
+using c;
 using d;
 using Domain2;
 using WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Domain;
@@ -74,7 +74,7 @@ public class ProfileCatalogView : DependencyObject {
 
     private readonly ICommand _toggleFavoriteCommand;
 
-    private Func<BeamProfile, bool> _profileFilter;
+    private Func<Status.SteelSection, bool> _profileFilter;
     private TypeFilter? _supplementTypeFilter;
     private FavoriteContracts.IFavoriteCollection<BeamProfileCatalogFavoriteItemPayload> _favoritesService;
     private ProfileCatalogSettings _catalogSettings;
@@ -173,7 +173,7 @@ public class ProfileCatalogView : DependencyObject {
         }
     }
 
-    internal Func<BeamProfile, bool> StandardFilterPredicate {
+    internal Func<Status.SteelSection, bool> StandardFilterPredicate {
         get
             => this._profileFilter;
 
@@ -261,7 +261,7 @@ public class ProfileCatalogView : DependencyObject {
     /// Favourite ids are read once into a set, so each profile lookup is constant time; the array
     /// is built before any item is added.
     /// </summary>
-    private void AddProfiles(IEnumerable<BeamProfile> profiles) {
+    private void AddProfiles(IEnumerable<Status.SteelSection> profiles) {
         var favoriteIds = this.GetFavoriteProfileIds();
 
         var viewModels = profiles

@@ -7,16 +7,16 @@ namespace BeamProfileCatalogUi
     /// </summary>
     public class ProfileSelectionChangedArgs
     {
-        private readonly BeamProfile profile;
+        private readonly Status.SteelSection profile;
         private readonly string material;
 
-        public ProfileSelectionChangedArgs(BeamProfile profile, string material)
+        public ProfileSelectionChangedArgs(Status.SteelSection profile, string material)
         {
             this.profile = profile;
             this.material = material;
         }
 
-        public BeamProfile GetProfile()
+        public Status.SteelSection GetProfile()
         {
             return this.profile;
         }

@@ -1,7 +1,7 @@
 namespace BeamProfileCatalogUi
 {
     using a;
-    using Core;
+    using c;
     using Domain2;
     using WELBETOR.RalreRio.Beams.Profiles.UI.Controls.SelectMetalRodProfileButtonsGroup;
     using WELBETOR.RalreRio.Beams.Profiles.UI.Windows;
@@ -20,7 +20,7 @@ namespace BeamProfileCatalogUi
         public event EventHandler SelectMetalRodProfileButtonsGroupCompletedLayout;
 
         private readonly ServiceContainer container;
-        private readonly Func<BeamProfile, bool> checkProfileIsAcceptable;
+        private readonly Func<Status.SteelSection, bool> checkProfileIsAcceptable;
         private ProfileSelectionModel metalRodProfile;
         private string material;
         private SelectMetalRodProfileButtonsGroupViewModel buttonsGroupViewModel;
@@ -29,7 +29,7 @@ namespace BeamProfileCatalogUi
             ServiceContainer container,
             ProfileSelectionModel profile,
             string material,
-            Func<BeamProfile, bool> checkProfileIsAcceptable = default)
+            Func<Status.SteelSection, bool> checkProfileIsAcceptable = default)
         {
             this.container = container;
             this.checkProfileIsAcceptable = checkProfileIsAcceptable;
@@ -122,7 +122,7 @@ namespace BeamProfileCatalogUi
         internal void OpenProfileDialog()
         {
             var viewModel = this.container.Resolve<BeamProfileCatalogViewModel>(
-                new ResolveArgument[] { new ResolveArgument<BeamProfile>(this.MetalRodProfile?.Profile) });
+                new ResolveArgument[] { new ResolveArgument<Status.SteelSection>(this.MetalRodProfile?.Profile) });
             var selectBeamProfileWindow = this.container.Resolve<SelectBeamProfileWindow>(
                 new ResolveArgument[] { new ResolveArgument<BeamProfileCatalogViewModel>(viewModel) });
             selectBeamProfileWindow.SetCheckProfileIsAcceptable(this.checkProfileIsAcceptable);

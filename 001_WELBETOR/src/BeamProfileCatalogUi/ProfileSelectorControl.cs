@@ -1,7 +1,7 @@
 namespace BeamProfileCatalogUi
 {
     using a;
-    using Core;
+    using c;
     using Domain2;
     using WELBETOR.RalreRio.Beams.Profiles.UI.Controls.MetalRodProfileSelector;
     using System;
@@ -13,7 +13,7 @@ namespace BeamProfileCatalogUi
     /// </summary>
     public class ProfileSelectorControl
     {
-        private readonly Func<BeamProfile, bool> profileIsAcceptableChecker;
+        private readonly Func<Status.SteelSection, bool> profileIsAcceptableChecker;
         private ProfileSelectionViewModel metalRodProfileSelectorView;
         private readonly ServiceContainer container;
         private SimpleMetalRodProfileSelector simpleMetalRodProfileSelector;
@@ -24,7 +24,7 @@ namespace BeamProfileCatalogUi
             string label,
             string material,
             ServiceContainer container,
-            Func<BeamProfile, bool> profileIsAcceptableChecker = default)
+            Func<Status.SteelSection, bool> profileIsAcceptableChecker = default)
         {
             // Container and checker must be assigned before the view model is created, since it
             // captures both at construction.

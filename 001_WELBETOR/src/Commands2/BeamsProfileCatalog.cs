@@ -54,9 +54,9 @@ namespace Commands2
         readonly global::System.String materialName;
         readonly global::BeamProfileCatalogUi.StandardFilter favoriteFilter;
         readonly global::BeamProfileCatalogUi.TypeFilter kindFilter;
-        readonly global::System.Func<global::a.BeamProfile, bool> predicate;
+        readonly global::System.Func<global::Status.SteelSection, bool> predicate;
         global::Commands2.ProfileSearchResult result;
-        public ProfileFilterContext(global::System.String searchText, global::System.String standard, global::System.String materialName, global::BeamProfileCatalogUi.StandardFilter favoriteFilter, global::BeamProfileCatalogUi.TypeFilter kindFilter, global::System.Func<global::a.BeamProfile, bool> predicate)
+        public ProfileFilterContext(global::System.String searchText, global::System.String standard, global::System.String materialName, global::BeamProfileCatalogUi.StandardFilter favoriteFilter, global::BeamProfileCatalogUi.TypeFilter kindFilter, global::System.Func<global::Status.SteelSection, bool> predicate)
         {
             this.searchText = searchText;
             this.standard = standard;
@@ -85,7 +85,7 @@ namespace Commands2
         {
             return this.kindFilter;
         }
-        public System.Func<global::a.BeamProfile, bool> GetPredicate()
+        public System.Func<global::Status.SteelSection, bool> GetPredicate()
         {
             return this.predicate;
         }

@@ -11,11 +11,11 @@ namespace Commands2
         event System.EventHandler<BeamProfileCatalogUi.MaterialSelectedEventArgs> materialSelected;
         public bool CanExecute(object a)
         {
-            return a is global::Core.ServiceContainer;
+            return a is global::c.ServiceContainer;
         }
         public void Execute(object parameter)
         {
-            if (parameter is global::Core.ServiceContainer container)
+            if (parameter is global::c.ServiceContainer container)
             {
                 var dialog = container.A<SelectMaterialsDialog>();
                 if (dialog.ShowDialog() == true)

@@ -51,7 +51,7 @@ namespace ProfileDialogs
         /// <summary>
         /// Null until SetMaterialFilter is called.
         /// </summary>
-        private Func<ProfileDocument, bool> materialFilter;
+        private Func<Status.SteelSection, bool> materialFilter;
         private readonly MaterialSelectCommand selectMaterialCommand;
         private const string FavoritesKey = "BeamsProfilesCatalog";
 
@@ -102,7 +102,7 @@ namespace ProfileDialogs
         /// The command handler is wired before any state is set. With a null profile nothing is
         /// selected, so OK then depends on the material alone.
         /// </summary>
-        public BeamsProfileCatalogViewModel(ServiceContainer container, string selectedMaterial, ProfileDocument profile)
+        public BeamsProfileCatalogViewModel(ServiceContainer container, string selectedMaterial, Status.SteelSection profile)
         {
             selectMaterialCommand = new MaterialSelectCommand();
             selectMaterialCommand.A(new EventHandler<FavoriteMaterialEventArgs>(this.OnMaterialSelected));
@@ -158,7 +158,7 @@ namespace ProfileDialogs
             SetValue(PanelVisibilityProperty, value);
         }
 
-        public Func<ProfileDocument, bool> GetMaterialFilter()
+        public Func<Status.SteelSection, bool> GetMaterialFilter()
         {
             return materialFilter;
         }
@@ -167,7 +167,7 @@ namespace ProfileDialogs
         /// May be called before the window attaches the catalog view. In that case the filter is
         /// only stored, and SetCatalogView passes it on later.
         /// </summary>
-        public void SetMaterialFilter(Func<ProfileDocument, bool> value)
+        public void SetMaterialFilter(Func<Status.SteelSection, bool> value)
         {
             materialFilter = value;
             if (catalogView != null)

@@ -81,12 +81,12 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Windows
             profileCatalog.A().A(value);
         }
 
-        public Func<ProfileDocument, bool> GetMaterialFilter()
+        public Func<Status.SteelSection, bool> GetMaterialFilter()
         {
             return GetViewModel()?.GetMaterialFilter();
         }
 
-        public void SetMaterialFilter(Func<ProfileDocument, bool> value)
+        public void SetMaterialFilter(Func<Status.SteelSection, bool> value)
         {
             if (GetViewModel() != null)
                 GetViewModel().SetMaterialFilter(value);

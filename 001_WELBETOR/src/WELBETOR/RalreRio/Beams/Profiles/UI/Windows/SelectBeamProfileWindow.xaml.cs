@@ -1,5 +1,5 @@
 using BeamProfileCatalogUi;
-using Core;
+using c;
 using WELBETOR.RalreRio.Beams.Profiles.Domain;
 using WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview;
 using System;
@@ -117,10 +117,10 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Windows
 		/// <summary>
 		/// Null when no view model is attached.
 		/// </summary>
-		public Func<BeamProfile, bool> GetProfileFilter()
+		public Func<Status.SteelSection, bool> GetProfileFilter()
 			=> GetViewModel()?.GetMaterialFilter();
 
-		public void SetProfileFilter(Func<BeamProfile, bool> value)
+		public void SetProfileFilter(Func<Status.SteelSection, bool> value)
 		{
 			if (GetViewModel() is not null)
 			{

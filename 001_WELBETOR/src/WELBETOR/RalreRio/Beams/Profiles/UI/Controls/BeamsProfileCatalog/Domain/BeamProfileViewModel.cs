@@ -8,7 +8,7 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Domai
     /// </summary>
     public class BeamProfileViewModel : DependencyObject
     {
-        readonly global::a.BeamProfile profile;
+        readonly global::Status.SteelSection profile;
         [Obfuscation(Exclude = true)]
         public string Abbreviation => this.GetValue(AbbreviationProperty) as string;
         [Obfuscation(Exclude = true)]
@@ -72,7 +72,7 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Domai
         /// beamProfile and its Description must be non-null, or the constructor throws
         /// NullReferenceException.
         /// </summary>
-        public BeamProfileViewModel(global::a.BeamProfile beamProfile)
+        public BeamProfileViewModel(global::Status.SteelSection beamProfile)
         {
             this.profile = beamProfile;
             this.SetValue(AbbreviationProperty, this.profile.Description.Abbreviation);
@@ -80,12 +80,12 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Domai
             this.SetValue(StandardProperty, this.profile.Description.Standard);
             this.SetValue(FilePathProperty, this.profile.FilePath);
             // Only custom profiles get a context menu.
-            this.ContextMenuIsEnabled = beamProfile.Description.Type == global::a.ProfileType.Custom;
+            this.ContextMenuIsEnabled = beamProfile.Description.Type == global::Status.StatusCode.FromFile;
             // The && short-circuit means FilePath is read, and must be non-null, only for custom
             // profiles.
-            this.IsExpanded = beamProfile.Description.Type == global::a.ProfileType.Custom && beamProfile.FilePath.Contains(global::Layout.A.b);
+            this.IsExpanded = beamProfile.Description.Type == global::Status.StatusCode.FromFile && beamProfile.FilePath.Contains(global::Resources2.ResourceKeys.b());
         }
-        public global::a.BeamProfile GetProfile()
+        public global::Status.SteelSection GetProfile()
         {
             return this.profile;
         }
@@ -94,7 +94,7 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Domai
         /// expansion and the wrapped profile stay unchanged, so GetProfile still returns the
         /// original object.
         /// </summary>
-        public void UpdateFromDescription(global::a.ProfileDescription description)
+        public void UpdateFromDescription(global::Status.SectionDescription description)
         {
             this.SetValue(AbbreviationProperty, description.Abbreviation);
             this.SetValue(NameProperty, description.Name);

@@ -1,0 +1,79 @@
+// Hidden strings of the profile catalogue: each accessor returns its own name (see DESIGN.md).
+namespace Resources2
+{
+    internal static class ResourceKeys
+    {
+        public static string A() => nameof(A);
+        public static string B() => nameof(B);
+        public static string C() => nameof(C);
+        public static string CachedString100() => nameof(CachedString100);
+        public static string CachedString101() => nameof(CachedString101);
+        public static string CachedString102() => nameof(CachedString102);
+        public static string CachedString103() => nameof(CachedString103);
+        public static string CachedString94() => nameof(CachedString94);
+        public static string CachedString95() => nameof(CachedString95);
+        public static string CachedString96() => nameof(CachedString96);
+        public static string CachedString97() => nameof(CachedString97);
+        public static string CachedString98() => nameof(CachedString98);
+        public static string CachedString99() => nameof(CachedString99);
+        public static string D() => nameof(D);
+        public static string E() => nameof(E);
+        public static string F() => nameof(F);
+        public static string G() => nameof(G);
+        public static string H() => nameof(H);
+        public static string I() => nameof(I);
+        public static string J() => nameof(J);
+        public static string K() => nameof(K);
+        public static string L() => nameof(L);
+        public static string M() => nameof(M);
+        public static string N() => nameof(N);
+        public static string O() => nameof(O);
+        public static string P() => nameof(P);
+        public static string Q() => nameof(Q);
+        public static string R() => nameof(R);
+        public static string S() => nameof(S);
+        public static string T() => nameof(T);
+        public static string U() => nameof(U);
+        public static string V() => nameof(V);
+        public static string W() => nameof(W);
+        public static string X() => nameof(X);
+        public static string Y() => nameof(Y);
+        public static string Z() => nameof(Z);
+        public static string a() => nameof(a);
+        public static string aA() => nameof(aA);
+        public static string aC() => nameof(aC);
+        public static string aP() => nameof(aP);
+        public static string aQ() => nameof(aQ);
+        public static string aR() => nameof(aR);
+        public static string ab() => nameof(ab);
+        public static string ac() => nameof(ac);
+        public static string ao() => nameof(ao);
+        public static string ap() => nameof(ap);
+        public static string aq() => nameof(aq);
+        public static string b() => nameof(b);
+        public static string c() => nameof(c);
+        public static string d() => nameof(d);
+        public static string e() => nameof(e);
+        public static string f() => nameof(f);
+        public static string g() => nameof(g);
+        public static string h() => nameof(h);
+        public static string i() => nameof(i);
+        public static string j() => nameof(j);
+        public static string k() => nameof(k);
+        public static string l() => nameof(l);
+        public static string m() => nameof(m);
+        public static string n() => nameof(n);
+        public static string o() => nameof(o);
+        public static string p() => nameof(p);
+        public static string q() => nameof(q);
+        public static string r() => nameof(r);
+        public static string s() => nameof(s);
+        public static string t() => nameof(t);
+        public static string u() => nameof(u);
+        public static string v() => nameof(v);
+        public static string w() => nameof(w);
+        public static string x() => nameof(x);
+        public static string y() => nameof(y);
+        public static string z() => nameof(z);
+    }
+}
