@@ -9,10 +9,10 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using a;
-using Commands;
+using Commands2;
 using c;
-using d;
-using Domain2;
+using Profiles;
+using WELBETOR.RalreRio.Materials.Ui;
 using WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Domain;
 using WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Favorites;
 using WELBETOR.RalreRio.Favorites.Domain;
@@ -77,7 +77,7 @@ public class ProfileCatalogView : DependencyObject {
     private Func<Status.SteelSection, bool> _profileFilter;
     private TypeFilter? _supplementTypeFilter;
     private FavoriteContracts.IFavoriteCollection<BeamProfileCatalogFavoriteItemPayload> _favoritesService;
-    private ProfileCatalogSettings _catalogSettings;
+    private IRecordRepository _catalogSettings;
     private ProfileFilterCommand _filterCommand;
 
     /// <summary>
@@ -85,17 +85,17 @@ public class ProfileCatalogView : DependencyObject {
     /// property-changed callback fires here.
     /// </summary>
     public ProfileCatalogView() {
-        this._favoriteActiveImageSource = cJ.A(DT.E());
-        this._favoriteInactiveImageSource = cJ.A(DT.e());
+        this._favoriteActiveImageSource = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.GetFavoriteActiveImage());
+        this._favoriteInactiveImageSource = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.GetFavoriteInactiveImage());
         this.SetValue(IsFavoriteModeEnabledProperty, false);
 
-        this._toggleFavoriteCommand = new RelayCommand(
+        this._toggleFavoriteCommand = new FavoriteContracts.RelayCommand(
             this.ToggleFavorite,
             this.CanToggleFavorite
         );
     }
 
-    public event EventHandler<ProfileActivatedEventArgs> ProfileActivated;
+    public event EventHandler<ProfileEventArgs> ProfileActivated;
 
     public event EventHandler FilterChanged;
 
@@ -152,7 +152,7 @@ public class ProfileCatalogView : DependencyObject {
         get
             => this.GetValue(StandardFilterProperty) is StandardFilter standardFilter
                 ? standardFilter
-                : StandardFilter.Bim;
+                : StandardFilter.Default;
 
         set {
             this.SetValue(StandardFilterProperty, value);
@@ -165,7 +165,7 @@ public class ProfileCatalogView : DependencyObject {
         get
             => this.GetValue(TypeFilterProperty) is TypeFilter typeFilter
                 ? typeFilter
-                : TypeFilter.BiO;
+                : TypeFilter.Compact;
 
         set {
             this.SetValue(TypeFilterProperty, value);
@@ -233,7 +233,7 @@ public class ProfileCatalogView : DependencyObject {
         }
     }
 
-    internal ProfileCatalogSettings CatalogQuery {
+    internal IRecordRepository CatalogQuery {
         get
             => this._catalogSettings;
 
@@ -241,7 +241,9 @@ public class ProfileCatalogView : DependencyObject {
         // runs against the previous command, or returns early on the first assignment.
         set {
             this._catalogSettings = value;
-            this.StandardFilterPredicate = this._catalogSettings.A(null);
+            // The repository gives no predicate of its own: the catalogue starts unfiltered until the
+            // view model pushes its material filter.
+            this.StandardFilterPredicate = null;
             this._filterCommand = new(value);
         }
     }
@@ -255,7 +257,7 @@ public class ProfileCatalogView : DependencyObject {
     }
 
     public void RaiseProfileActivated(BeamProfileViewModel profile)
-        => this.ProfileActivated?.Invoke(this, new ProfileActivatedEventArgs(profile));
+        => this.ProfileActivated?.Invoke(this, new ProfileEventArgs(profile));
 
     /// <summary>
     /// Favourite ids are read once into a set, so each profile lookup is constant time; the array
@@ -301,14 +303,14 @@ public class ProfileCatalogView : DependencyObject {
 
         // The whole collection is rebuilt on every refilter, which drops any rows added by
         // AddProfiles or removed by RemoveProfile.
-        if (context.D() != null) {
+        if (context.GetResult() != null) {
             var favoriteIds = this.GetFavoriteProfileIds();
-            IEnumerable<BeamProfileViewModel> profiles = context.D().A();
+            IEnumerable<BeamProfileViewModel> profiles = context.GetResult().GetProfiles();
 
             // Favourite mode is applied after the filter command, by profile Guid, and is
             // materialized before the collection is cleared.
             if (this.IsFavoriteModeEnabled) {
-                profiles = profiles.Where(profile => favoriteIds.Contains(profile.a().Guid)).ToArray();
+                profiles = profiles.Where(profile => favoriteIds.Contains(profile.GetProfile().Guid)).ToArray();
             }
 
             this._profiles.Clear();
@@ -317,7 +319,7 @@ public class ProfileCatalogView : DependencyObject {
             // changes made outside SetFavorite.
             foreach (var profile in profiles) {
                 profile
-                    .IsInFavorite = favoriteIds.Contains(profile.a().Guid);
+                    .IsInFavorite = favoriteIds.Contains(profile.GetProfile().Guid);
                 this._profiles.Add(profile);
             }
         }
@@ -336,7 +338,7 @@ public class ProfileCatalogView : DependencyObject {
         => this._profiles.Remove(profile);
 
     internal void RefreshDescription(BeamProfileViewModel profile)
-        => profile.A(profile.a().Description);
+        => profile.UpdateFromDescription(profile.GetProfile().Description);
 
     internal void RaiseSelectionRefreshed()
         => this.SelectionRefreshed?.Invoke(this, EventArgs.Empty);
@@ -376,7 +378,7 @@ public class ProfileCatalogView : DependencyObject {
         }
 
         if (favoriteItem != null) {
-            this.FavoriteStore.MoveUp(favoriteItem);
+            this.FavoriteStore.Remove(favoriteItem);
             profile.IsInFavorite = false;
         }
     }

@@ -1,5 +1,5 @@
 using System.Linq;
-using Domain2;
+using Profiles;
 
 namespace Commands2
 {
@@ -10,8 +10,8 @@ namespace Commands2
     internal class ProfileFilterCommand : global::System.Windows.Input.ICommand
     {
         public event global::System.EventHandler CanExecuteChanged;
-        readonly global::Domain2.ProfileCatalogSettings settings;
-        public ProfileFilterCommand(global::Domain2.ProfileCatalogSettings settings)
+        readonly global::Profiles.IRecordRepository settings;
+        public ProfileFilterCommand(global::Profiles.IRecordRepository settings)
         {
             this.settings = settings;
         }
@@ -29,7 +29,7 @@ namespace Commands2
                 // Same mapping: the default value gives null, Detailed gives true, and any other
                 // value gives false.
                 var detailed = context.GetKindFilter() != default(global::BeamProfileCatalogUi.TypeFilter) ? context.GetKindFilter() == global::BeamProfileCatalogUi.TypeFilter.Detailed : null as bool?;
-                var profiles = (this.settings.A(context.GetSearchText(), context.GetStandard(), context.GetMaterialName(), favorite, detailed));
+                var profiles = (this.settings.Search(context.GetSearchText(), context.GetStandard(), context.GetMaterialName(), favorite, detailed));
                 if (context.GetPredicate() != null)
                 {
                     // The optional predicate narrows the settings' result further. A null

@@ -8,7 +8,7 @@ namespace Commands2
     /// </summary>
     public class RelayCommand : ICommand
     {
-        event System.EventHandler<BeamProfileCatalogUi.MaterialSelectedEventArgs> materialSelected;
+        event System.EventHandler<Measurement.MaterialSelectedEventArgs> materialSelected;
         public bool CanExecute(object a)
         {
             return a is global::c.ServiceContainer;
@@ -19,7 +19,7 @@ namespace Commands2
             {
                 var dialog = container.A<SelectMaterialsDialog>();
                 if (dialog.ShowDialog() == true)
-                    materialSelected?.Invoke(this, new global::BeamProfileCatalogUi.MaterialSelectedEventArgs(dialog.A().Name));
+                    materialSelected?.Invoke(this, new Measurement.MaterialSelectedEventArgs(dialog.GetSelectedMaterial().Name));
             }
         }
         public event System.EventHandler CanExecuteChanged
@@ -29,11 +29,11 @@ namespace Commands2
             add { System.Windows.Input.CommandManager.RequerySuggested += value; }
             remove { System.Windows.Input.CommandManager.RequerySuggested -= value; }
         }
-        public void AddMaterialSelected(System.EventHandler<BeamProfileCatalogUi.MaterialSelectedEventArgs> handler)
+        public void AddMaterialSelected(System.EventHandler<Measurement.MaterialSelectedEventArgs> handler)
         {
             this.materialSelected += handler;
         }
-        public void RemoveMaterialSelected(System.EventHandler<BeamProfileCatalogUi.MaterialSelectedEventArgs> handler)
+        public void RemoveMaterialSelected(System.EventHandler<Measurement.MaterialSelectedEventArgs> handler)
         {
             this.materialSelected -= handler;
         }
