@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using App.Controls;
 using BendedMetalFavorites;
 using G;
 using H;
@@ -81,13 +82,13 @@ namespace App.Ribbon {
             mainGrid.SetControl(1, 0, descriptionControl);
 
             // Row 1 is the description row, and it is passed false here.
-            ControlStateHelper.a(mainGrid, 1, false);
+            ControlHelper.A(mainGrid, 1, false);
 
             CreateKindSelector();
-            mainGrid.SetControl(2, 0, kindSelector.B());
+            mainGrid.SetControl(2, 0, kindSelector.Control);
             // The selector's grid and row are recorded so SetModeSelectorEnabled can find them
             // later.
-            posControls.Add(kindSelector.B(), (mainGrid, 2, 0));
+            posControls.Add(kindSelector.Control, (mainGrid, 2, 0));
 
             GridControl section = CreateMainSection();
             mainGrid.SetControl(3, 0, section);
@@ -113,8 +114,8 @@ namespace App.Ribbon {
             // The selector is built with no numeric bounds. Items are added before the change
             // handler is attached.
             kindSelector = new KindSelector<InsertTypeKind>(false, default(double?), default(double?));
-            kindSelector.A(kindItems);
-            kindSelector.A(new EventHandler<object>(OnKindChanged));
+            kindSelector.SetItems(kindItems);
+            kindSelector.ValueChanged += OnKindChanged;
         }
 
         public void Reset() {
@@ -201,7 +202,7 @@ namespace App.Ribbon {
         private void OnThirdInputChanged(object sender, ValueChangedEventArgs e) {
             NumericInputControl inputControl = sender as NumericInputControl;
             if (inputControl != null) {
-                NumericBinder.A(GetThirdParameter(), inputControl);
+                GetThirdParameter().ReadFromControl(inputControl);
                 loader.ProfileRotation = GetThirdParameter();
                 thirdParameterChanged?.Invoke(this, GetThirdParameter());
                 RaisePropertyChanged(StringTable.Resource3());
@@ -215,7 +216,7 @@ namespace App.Ribbon {
         private void OnSecondInputChanged(object sender, ValueChangedEventArgs e) {
             NumericInputControl inputControl = sender as NumericInputControl;
             if (inputControl != null) {
-                NumericBinder.A(GetSecondParameter(), inputControl);
+                GetSecondParameter().ReadFromControl(inputControl);
                 loader.OpenAngle = GetSecondParameter();
                 secondParameterChanged?.Invoke(this, GetSecondParameter());
                 RaisePropertyChanged(StringTable.Resource3());
@@ -243,7 +244,7 @@ namespace App.Ribbon {
         private void OnValueInputChanged(object sender, ValueChangedEventArgs e) {
             NumericInputControl inputControl = sender as NumericInputControl;
             if (inputControl != null) {
-                NumericBinder.A(GetFirstParameter(), inputControl);
+                GetFirstParameter().ReadFromControl(inputControl);
                 firstParameterChanged?.Invoke(this, GetFirstParameter());
                 isUpdating = true;
                 if (GetCheckToggleValue()) {
@@ -279,7 +280,7 @@ namespace App.Ribbon {
             if (!isUpdating) {
                 NumericInputControl inputControl = sender as NumericInputControl;
                 if (inputControl != null) {
-                    NumericBinder.A(GetValueParameter(), inputControl);
+                    GetValueParameter().ReadFromControl(inputControl);
                     loader.RadiusLimit = GetValueParameter();
                     valueParameterChanged?.Invoke(this, GetValueParameter());
                     RaisePropertyChanged(StringTable.Resource3());
@@ -327,32 +328,32 @@ namespace App.Ribbon {
             var position = posControls[secondInput];
             GridControl grid = position.Item1;
             int row = position.Item2;
-            ControlStateHelper.a(grid, row, isEnabled);
+            ControlHelper.A(grid, row, isEnabled);
         }
 
         public void SetFirstInputEnabled(bool isEnabled) {
             var position = posControls[firstInput];
             GridControl grid = position.Item1;
             int row = position.Item2;
-            ControlStateHelper.a(grid, row, isEnabled);
+            ControlHelper.A(grid, row, isEnabled);
         }
 
         public void SetThirdInputEnabled(bool isEnabled) {
             var position = posControls[thirdInput];
             GridControl grid = position.Item1;
             int row = position.Item2;
-            ControlStateHelper.a(grid, row, isEnabled);
+            ControlHelper.A(grid, row, isEnabled);
         }
 
         /// <summary>
-        /// The selector's control is looked up by the instance returned from kindSelector.B().
+        /// The selector's control is looked up by the instance returned from kindSelector.Control.
         /// Registration used the same call, so both lookups need to get the same object back.
         /// </summary>
         public void SetModeSelectorEnabled(bool isEnabled) {
-            var position = posControls[kindSelector.B()];
+            var position = posControls[kindSelector.Control];
             GridControl grid = position.Item1;
             int row = position.Item2;
-            ControlStateHelper.a(grid, row, isEnabled);
+            ControlHelper.A(grid, row, isEnabled);
         }
 
         public void SetCheckToggleEnabled(bool isEnabled) {
@@ -371,7 +372,7 @@ namespace App.Ribbon {
         }
 
         public void SetMode(InsertTypeKind kind) {
-            kindSelector.A(kind);
+            kindSelector.Select(kind);
         }
 
         public void SetCheckToggleValue(bool isChecked) {
@@ -390,15 +391,15 @@ namespace App.Ribbon {
         }
 
         public void ApplyFirstParameter(Parameter parameter) {
-            InputBinder.A(firstInput, parameter);
+            firstInput.BindParameter(parameter);
         }
 
         public void ApplySecondParameter(Parameter parameter) {
-            InputBinder.A(secondInput, parameter);
+            secondInput.BindParameter(parameter);
         }
 
         public void ApplyThirdParameter(Parameter parameter) {
-            InputBinder.A(thirdInput, parameter);
+            thirdInput.BindParameter(parameter);
         }
 
         public void AddCheckedChangedHandler(EventHandler<bool> handler) {
