@@ -34,5 +34,24 @@ namespace H
                 }
             }
         }
+    
+
+        /// <summary>
+        /// Shows or hides every control placed in one row of the grid.
+        /// </summary>
+        public static void SetRowVisible(GridControl grid, int row, bool visible)
+        {
+            for (int column = 0; column < grid.ColumnCount; column++)
+            {
+                BaseControl control = grid.GetControl(row, column);
+                if (control != null)
+                    control.IsVisible = visible;
+            }
+        }
+
+        /// <summary>
+        /// Locks (disables) or unlocks every control placed in one row of the grid.
+        /// </summary>
+        public static void SetRowLocked(GridControl grid, int row, bool locked) => A(grid, row, !locked);
     }
 }

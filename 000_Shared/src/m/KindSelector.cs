@@ -80,7 +80,7 @@ namespace m
         }
 
         /// <summary>The picture the value's tile shows.</summary>
-        public void SetImage(T value, Bitmap image) => images[value] = image;
+        public void SetImage(object value, Bitmap image) => images[(T)value] = image;
 
         private void OnTileChanged(T value, CheckState state)
         {

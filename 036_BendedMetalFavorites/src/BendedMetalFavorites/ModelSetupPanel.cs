@@ -13,6 +13,10 @@ using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using ControlStateHelper = H.ControlHelper;
+using RowModel = Adapters.ObjectSlot;
+using StateChangedEventArgs = a.ClosedEventArgs;
+using RowEventArgs = App.Commands.FocusedEventArgs;
 
 namespace BendedMetalFavorites
 {
@@ -124,21 +128,21 @@ namespace BendedMetalFavorites
             // All four rows share the same construction arguments and differ only in their label
             // and the handlers they subscribe.
             this.firstRow = new RowModel(StringTable.Resource3(), null, true, 0d);
-            this.firstRow.DataChanged += this.OnFirstRowDataChanged;
-            this.firstRow.StateChanged += this.OnFirstRowStateChanged;
-            this.firstRow.Clicked += this.OnFirstRowClicked;
+            this.firstRow.Changed += this.OnFirstRowDataChanged;
+            this.firstRow.Closed += this.OnFirstRowStateChanged;
+            this.firstRow.FocusGained += this.OnFirstRowClicked;
             this.secondRow = new RowModel(StringTable.Resource3(), null, true, 0d);
-            this.secondRow.DataChanged += this.OnSecondRowDataChanged;
-            this.secondRow.StateChanged += this.OnSecondRowStateChanged;
-            this.secondRow.Clicked += this.OnSecondRowClicked;
+            this.secondRow.Changed += this.OnSecondRowDataChanged;
+            this.secondRow.Closed += this.OnSecondRowStateChanged;
+            this.secondRow.FocusGained += this.OnSecondRowClicked;
             this.thirdRow = new RowModel(StringTable.Resource3(), null, true, 0d);
-            this.thirdRow.DataChanged += this.OnThirdRowDataChanged;
-            this.thirdRow.StateChanged += this.OnThirdRowStateChanged;
-            this.thirdRow.Clicked += this.OnThirdRowClicked;
+            this.thirdRow.Changed += this.OnThirdRowDataChanged;
+            this.thirdRow.Closed += this.OnThirdRowStateChanged;
+            this.thirdRow.FocusGained += this.OnThirdRowClicked;
             this.fourthRow = new RowModel(StringTable.Resource3(), null, true, 0d);
-            this.fourthRow.DataChanged += this.OnFourthRowDataChanged;
-            this.fourthRow.StateChanged += this.OnFourthRowStateChanged;
-            this.fourthRow.Clicked += this.OnFourthRowClicked;
+            this.fourthRow.Changed += this.OnFourthRowDataChanged;
+            this.fourthRow.Closed += this.OnFourthRowStateChanged;
+            this.fourthRow.FocusGained += this.OnFourthRowClicked;
             rowsGrid.SetControl(0, 0, firstLabel);
             rowsGrid.SetControl(0, 1, this.firstRow.Control);
             // Column 1 is stored, but the row setters below only use the grid and row index. That
@@ -222,10 +226,10 @@ namespace BendedMetalFavorites
                 this.kindSelector.SetImage(method, image);
             }
         }
-        public ModelObject FirstRowObject => this.firstRow.SelectedObject;
-        public ModelObject SecondRowObject => this.secondRow.SelectedObject;
-        public ModelObject ThirdRowObject => this.thirdRow.SelectedObject;
-        public ModelObject FourthRowObject => this.fourthRow.SelectedObject;
+        public ModelObject FirstRowObject => this.firstRow.Value;
+        public ModelObject SecondRowObject => this.secondRow.Value;
+        public ModelObject ThirdRowObject => this.thirdRow.Value;
+        public ModelObject FourthRowObject => this.fourthRow.Value;
         public void SelectKind(InsertMethod method) => this.kindSelector.Select(method);
         /// <summary>
         /// Removes every current selection before adding the new one, so the row ends up holding
@@ -234,35 +238,35 @@ namespace BendedMetalFavorites
         /// </summary>
         public void ReplaceFirstRowObject(ModelObject modelObject)
         {
-            while (this.firstRow.SelectedObject != null)
+            while (this.firstRow.Value != null)
             {
-                this.firstRow.RemoveObject(this.firstRow.SelectedObject);
+                this.firstRow.RemoveObject(this.firstRow.Value);
             }
-            this.firstRow.AddObject(modelObject);
+            this.firstRow.Add(modelObject);
         }
         public void ReplaceSecondRowObject(ModelObject modelObject)
         {
-            while (this.secondRow.SelectedObject != null)
+            while (this.secondRow.Value != null)
             {
-                this.secondRow.RemoveObject(this.secondRow.SelectedObject);
+                this.secondRow.RemoveObject(this.secondRow.Value);
             }
-            this.secondRow.AddObject(modelObject);
+            this.secondRow.Add(modelObject);
         }
         public void ReplaceThirdRowObject(ModelObject modelObject)
         {
-            while (this.thirdRow.SelectedObject != null)
+            while (this.thirdRow.Value != null)
             {
-                this.thirdRow.RemoveObject(this.thirdRow.SelectedObject);
+                this.thirdRow.RemoveObject(this.thirdRow.Value);
             }
-            this.thirdRow.AddObject(modelObject);
+            this.thirdRow.Add(modelObject);
         }
         public void ReplaceFourthRowObject(ModelObject modelObject)
         {
-            while (this.fourthRow.SelectedObject != null)
+            while (this.fourthRow.Value != null)
             {
-                this.fourthRow.RemoveObject(this.fourthRow.SelectedObject);
+                this.fourthRow.RemoveObject(this.fourthRow.Value);
             }
-            this.fourthRow.AddObject(modelObject);
+            this.fourthRow.Add(modelObject);
         }
         public void AppendFirstRowObject(ModelObject modelObject) => this.firstRow.RemoveObject(modelObject);
         public void AppendSecondRowObject(ModelObject modelObject) => this.secondRow.RemoveObject(modelObject);
@@ -275,7 +279,7 @@ namespace BendedMetalFavorites
         public BaseDirection GetFourthRowDirection()
         {
             BaseDirection direction = null;
-            var selected = this.fourthRow.SelectedObject;
+            var selected = this.fourthRow.Value;
             if (selected != null)
             {
                 if (selected is Workplane workplane)

@@ -1,7 +1,7 @@
 namespace N
 {
     /// <summary>
-    /// Hidden strings of the bent beam's parameter panel (written for the build: each accessor returns its own name).
+    /// Hidden strings and pictures of the bent beam's parameter and placement panels (written for the build: each string accessor returns its own name, each picture is a blank placeholder).
     /// </summary>
     internal static class Labels
     {
@@ -17,5 +17,26 @@ namespace N
         public static string l() => nameof(l);
         public static string m() => nameof(m);
         public static string n() => nameof(n);
+        public static string MethodHeader() => nameof(MethodHeader);
+        public static string OnePointHint() => nameof(OnePointHint);
+        public static string TwoPointsHint() => nameof(TwoPointsHint);
+        public static string ThreePointsHint() => nameof(ThreePointsHint);
+        public static string FirstRowLabel() => nameof(FirstRowLabel);
+        public static string SecondRowLabel() => nameof(SecondRowLabel);
+        public static string ThirdRowLabel() => nameof(ThirdRowLabel);
+        public static string FourthRowLabel() => nameof(FourthRowLabel);
+
+        /// <summary>A missing picture is a blank placeholder.</summary>
+        private static System.Drawing.Bitmap Blank() => new System.Drawing.Bitmap(16, 16);
+
+        public static System.Drawing.Bitmap OnePointImage() => Blank();
+        public static System.Drawing.Bitmap TwoPointsImage() => Blank();
+        public static System.Drawing.Bitmap ThreePointsImage() => Blank();
+        public static System.Drawing.Bitmap OnePointStep1() => Blank();
+        public static System.Drawing.Bitmap TwoPointsStep1() => Blank();
+        public static System.Drawing.Bitmap TwoPointsStep2() => Blank();
+        public static System.Drawing.Bitmap ThreePointsStep1() => Blank();
+        public static System.Drawing.Bitmap ThreePointsStep2() => Blank();
+        public static System.Drawing.Bitmap ThreePointsStep3() => Blank();
     }
 }
