@@ -6,88 +6,87 @@ using TFlex.Dialogs;
 namespace m
 {
     /// <summary>
-    /// A row of tiles of which one is chosen, one tile a value of T (written for the build from its callers in 036 and
-    /// 013): each tile is a toggle button; choosing one (by the user or by Select) unchecks the others and raises
-    /// ValueChanged with the chosen value once.
+    /// A grid of picture choices over the values of T (written for the build from its callers in 036 and 013, which
+    /// spelled it N.NE): each choice shows its bitmap (or its text) with its tooltip; choosing one, by the user or by
+    /// Select, raises ValueChanged with the choice's value. Choices are shown as a wrapping tool bar when wrap is set.
     /// </summary>
-    public class KindSelector<T>
+    public sealed class KindSelector<T> where T : struct
     {
-        private readonly GridControl grid = new GridControl();
+        private readonly SelectControl select;
+        private readonly GridControl grid;
+        private readonly double? itemWidth;
+        private readonly double? itemHeight;
 
-        private readonly List<(T Value, ToggleControl Tile)> tiles = new List<(T, ToggleControl)>();
-
-        private readonly Dictionary<T, Bitmap> images = new Dictionary<T, Bitmap>();
-
-        private bool selecting;
-
-        /// <summary>Tiles show their captions when asked to; the width and height of a tile are optional.</summary>
-        public KindSelector(bool showCaptions, double? tileWidth = null, double? tileHeight = null)
+        public KindSelector(bool wrap, double? itemWidth = null, double? itemHeight = null)
         {
-            ShowCaptions = showCaptions;
-            TileWidth = tileWidth;
-            TileHeight = tileHeight;
+            this.itemWidth = itemWidth;
+            this.itemHeight = itemHeight;
+            select = new SelectControl { Mode = SelectControlMode.ToolBar, AllowToolBarMode = true, AllowWrapToolBarMode = wrap, AllowComboBoxMode = false };
+            select.SelectedItemChanged += OnSelectedItemChanged;
+            grid = new GridControl();
+            grid.SetDimensions(1, 1);
+            grid.SetControl(0, 0, select);
         }
 
-        public bool ShowCaptions { get; }
-
-        public double? TileWidth { get; }
-
-        public double? TileHeight { get; }
-
-        /// <summary>The control that holds the tiles.</summary>
+        /// <summary>The control that holds the choices.</summary>
         public GridControl Control => grid;
 
         /// <summary>Raised with the chosen value.</summary>
         public event EventHandler<object> ValueChanged;
 
-        /// <summary>The chosen value; the default of T while none is chosen.</summary>
-        public T SelectedValue { get; private set; }
-
-        /// <summary>One tile an item, in the items' order; a picture item's tile shows it.</summary>
-        public void SetItems(IEnumerable<ContentItem> items)
+        /// <summary>Replaces the choices; none is selected afterwards.</summary>
+        public void SetItems(List<mq> items)
         {
-            tiles.Clear();
-            images.Clear();
-            var list = new List<ContentItem>(items);
-            grid.SetDimensions(1, list.Count);
-            for (int i = 0; i < list.Count; i++)
+            select.SelectedIndex = -1;
+            select.Items.Clear();
+            foreach (mq item in items)
             {
-                var value = (T)list[i].Type;
-                var tile = new ToggleControl(value.ToString(), list[i].Content as string, ToggleControlType.Button) { HintText = list[i].ToolTip };
-                if (list[i].Content is Bitmap bitmap)
-                    images[value] = bitmap;
-                tile.CheckedChanged += (sender, e) => OnTileChanged(value, e.Arg);
-                tiles.Add((value, tile));
-                grid.SetControl(0, i, tile);
+                var choice = new SelectControlItem(item.Type.ToString(), item.Content as string ?? string.Empty) { Tag = item.Type, ToolTip = item.ToolTip, HintText = item.ToolTip };
+                if (item.Content is Bitmap bitmap)
+                    choice.Icon = ToIcon(bitmap);
+                select.Items.Add(choice);
             }
         }
 
-        /// <summary>Chooses the value's tile; a value without a tile unchecks all.</summary>
+        /// <summary>Selects the choice of the value; a value with no choice clears the selection.</summary>
         public void Select(T value)
         {
-            selecting = true;
-            try
+            int index = 0;
+            foreach (SelectControlItem item in select.Items)
             {
-                foreach (var (tileValue, tile) in tiles)
-                    tile.CheckState = Equals(tileValue, value) ? CheckState.Checked : CheckState.Unchecked;
+                if (Equals(item.Tag, value))
+                {
+                    select.SelectedIndex = index;
+                    return;
+                }
+                index++;
             }
-            finally
-            {
-                selecting = false;
-            }
-            SelectedValue = value;
-            ValueChanged?.Invoke(this, value);
+            select.SelectedIndex = -1;
         }
 
-        /// <summary>The picture the value's tile shows.</summary>
-        public void SetImage(object value, Bitmap image) => images[(T)value] = image;
-
-        private void OnTileChanged(T value, CheckState state)
+        /// <summary>The picture the value's choice shows; a value with no choice is left alone.</summary>
+        public void SetImage(object value, Bitmap image)
         {
-            if (selecting)
-                return;
-            if (state == CheckState.Checked)
-                Select(value);
+            foreach (SelectControlItem item in select.Items)
+            {
+                if (Equals(item.Tag, value))
+                    item.Icon = ToIcon(image);
+            }
+        }
+
+        private TFlex.Dialogs.Icon ToIcon(Bitmap bitmap) => new TFlex.Dialogs.Icon(c.IconLoader.A(Resize(bitmap)));
+
+        private Bitmap Resize(Bitmap bitmap)
+        {
+            if (itemWidth == null && itemHeight == null)
+                return bitmap;
+            return new Bitmap(bitmap, (int)(itemWidth ?? bitmap.Width), (int)(itemHeight ?? bitmap.Height));
+        }
+
+        private void OnSelectedItemChanged(object sender, SelectControlItemChangedEventArgs e)
+        {
+            if (e.Item?.Tag is T value)
+                ValueChanged?.Invoke(this, value);
         }
     }
 }

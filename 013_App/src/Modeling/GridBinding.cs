@@ -10,11 +10,11 @@ namespace App.Modeling
         internal const double DefaultThresholdHigh = 50d;
 
         private bool isSilent = false;
-        private readonly N.NE<T> gridSource;
+        private readonly m.KindSelector<T> gridSource;
 
         public TFlex.Dialogs.GridControl Grid
         {
-            get { return this.gridSource.B(); }
+            get { return this.gridSource.Control; }
         }
 
         public event EventHandler<T> ValueChanged;
@@ -26,10 +26,10 @@ namespace App.Modeling
             ,double? defaultMaxSegmentHeight = DefaultThresholdHigh
             )
         {
-            this.gridSource = new N.NE<T>(pointsSource, defaultMaxSegmentEdge, defaultMaxSegmentHeight);
-            gridSource.A(new List<m.mq>(points));
+            this.gridSource = new m.KindSelector<T>(pointsSource, defaultMaxSegmentEdge, defaultMaxSegmentHeight);
+            gridSource.SetItems(new List<m.mq>(points));
             
-            gridSource.A(new EventHandler<object>(OnGridValueChanged));
+            gridSource.ValueChanged += new EventHandler<object>(OnGridValueChanged);
         }
 
         private void OnGridValueChanged(object sender, object value)
@@ -52,7 +52,7 @@ namespace App.Modeling
         {
             isSilent = silent;
                 
-            this.gridSource.A(value);
+            this.gridSource.Select(value);
 
             isSilent = false;
         }

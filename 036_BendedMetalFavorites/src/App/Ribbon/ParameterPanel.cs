@@ -11,6 +11,7 @@ using N;
 using Resources;
 using TFlex.Dialogs;
 using TFlex.Model;
+using ContentItem = m.mq;
 
 namespace App.Ribbon {
 
