@@ -7,5 +7,19 @@ namespace E
     {
         public static string t() => nameof(t);
         public static string pS() => nameof(pS);
+        public static string FirstVariant() => nameof(FirstVariant);
+        public static string SecondVariant() => nameof(SecondVariant);
+        public static string FirstStep() => nameof(FirstStep);
+        public static string SecondStep() => nameof(SecondStep);
+        public static string FifthStep() => nameof(FifthStep);
+        public static string ThirdStep() => nameof(ThirdStep);
+        public static string FourthStep() => nameof(FourthStep);
+        public static string SixthStep() => nameof(SixthStep);
+        public static string FirstIndex() => nameof(FirstIndex);
+        public static string SecondIndex() => nameof(SecondIndex);
+        public static string DefaultMode() => nameof(DefaultMode);
+        public static string AxisNone() => nameof(AxisNone);
+        public static string AxisSecond() => nameof(AxisSecond);
+        public static string AxisThird() => nameof(AxisThird);
     }
 }

@@ -1,4 +1,4 @@
-using Resources;
+using Stairs.Resources;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using App.Core;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -206,7 +206,7 @@ namespace App.Utilities
             }
             catch (Exception exception)
             {
-                ErrorLogger.Log(_logger, StringTable.LazyString189(), exception);
+                Logging.LoggerExtensions.LogError(_logger, StringTable.LazyString189(), exception);
             }
         }
 
@@ -356,7 +356,7 @@ namespace App.Utilities
                     ApplyElementProfile(fragment, Settings.Reference);
                 }
 
-                SetLength(fragment, SpiralStairsKeys.SumWithBaseOffset(ValueConverter.ToDouble(Settings.Length), ValueConverter.ToDouble(Settings.Offset)));
+                SetLength(fragment, SpiralStairsKeys.SumWithBaseOffset(ParameterUtil.ToDouble(Settings.Length), ParameterUtil.ToDouble(Settings.Offset)));
                 fragment.Regenerate(true);
                 StoreIndexedId(StringTable.LazyString192(), index, fragment);
                 FragmentAttributes.SetFlags(fragment, false, true);
@@ -658,7 +658,7 @@ namespace App.Utilities
             _stepFragments = new List<Fragment3D>();
 
             List<NamedParameter> parameters = new List<NamedParameter>();
-            int count = ValueConverter.ToInt(Settings.Divisions);
+            int count = ParameterUtil.ToInteger(Settings.Divisions);
 
             if (count > 1)
             {
@@ -981,8 +981,8 @@ namespace App.Utilities
             FragmentWriter.SetVariable(fragment, StringTable.LazyString231(), Settings.Width);
             FragmentWriter.SetVariable(fragment, StringTable.LazyString232(), Settings.Divisions);
             // Half the Depth goes into two variables. A Depth of 900 writes 450 to each.
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString233(), new Parameter(ValueConverter.ToDouble(Settings.Depth) * 0.5));
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString234(), new Parameter(ValueConverter.ToDouble(Settings.Depth) * 0.5));
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString233(), new Parameter(ParameterUtil.ToDouble(Settings.Depth) * 0.5));
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString234(), new Parameter(ParameterUtil.ToDouble(Settings.Depth) * 0.5));
             FragmentWriter.SetVariable(fragment, StringTable.LazyString235(), (AttributeValue)FragmentParameters.ModeToText(Settings.Arrangement));
             FragmentWriter.SetVariable(fragment, StringTable.LazyString236(), new Parameter(FragmentParameters.PlateKindToIndex(Settings.Kind)));
             FragmentWriter.SetVariable(fragment, StringTable.LazyString237(), new Parameter((int)Settings.Shape));
@@ -1267,8 +1267,8 @@ namespace App.Utilities
 
             FragmentWriter.SetVariable(fragment, StringTable.LazyString294() + suffix, (AttributeValue)StringTable.LazyString203());
 
-            string sizeText = ValueConverter.ToDouble(size).ToString(CultureInfo.InvariantCulture);
-            string thicknessText = ValueConverter.ToDouble(thickness).ToString(CultureInfo.InvariantCulture);
+            string sizeText = ParameterUtil.ToDouble(size).ToString(CultureInfo.InvariantCulture);
+            string thicknessText = ParameterUtil.ToDouble(thickness).ToString(CultureInfo.InvariantCulture);
 
             FragmentWriter.SetVariable(fragment, AttributeKeys.Abbreviation + suffix,
                 (AttributeValue)(StringTable.LazyString295() + sizeText + StringTable.LazyString296() + thicknessText));
@@ -1469,7 +1469,7 @@ namespace App.Utilities
             }
             catch (Exception exception)
             {
-                ErrorLogger.Log(_logger, StringTable.LazyString323(), exception);
+                Logging.LoggerExtensions.LogError(_logger, StringTable.LazyString323(), exception);
                 return;
             }
 
@@ -1483,7 +1483,7 @@ namespace App.Utilities
             // template height.
             if (Settings.Limits != null && Settings.Limits.Height != null)
             {
-                double height = ValueConverter.ToDouble(Settings.Limits.Height);
+                double height = ParameterUtil.ToDouble(Settings.Limits.Height);
                 if (height > 1e-06)
                 {
                     FragmentWriter.SetVariable(platform, StringTable.LazyString266(), new Parameter(height));
@@ -1715,7 +1715,7 @@ namespace App.Utilities
             // starts from 0.
             if (Settings.SurfaceType == Trend.One)
             {
-                length = ValueConverter.ToDouble(Settings.Repeat);
+                length = ParameterUtil.ToDouble(Settings.Repeat);
             }
             else if (Settings.SurfaceType == Trend.Zero && Settings.Reference != null)
             {
@@ -1728,11 +1728,11 @@ namespace App.Utilities
             // Other connection kinds add nothing here.
             if (((ConnectorParameters2)binding).StepConnection == Axis.One || ((ConnectorParameters2)binding).StepConnection == Axis.Two)
             {
-                length += ValueConverter.ToDouble(binding.PlateThickness);
+                length += ParameterUtil.ToDouble(binding.PlateThickness);
             }
             else if (((ConnectorParameters2)binding).StepConnection == Axis.Three)
             {
-                length += ValueConverter.ToDouble(binding.CollarThickness);
+                length += ParameterUtil.ToDouble(binding.CollarThickness);
             }
 
             double size = 12d;
@@ -2171,7 +2171,7 @@ namespace App.Utilities
             }
             catch (Exception exception)
             {
-                ErrorLogger.Log(_logger, StringTable.LazyString347(), exception);
+                Logging.LoggerExtensions.LogError(_logger, StringTable.LazyString347(), exception);
             }
 
             if (CountPlatformProfiles(_platformHandrailFragments) == 0)
@@ -2182,7 +2182,7 @@ namespace App.Utilities
                 }
                 catch (Exception exception)
                 {
-                    ErrorLogger.Log(_logger, StringTable.LazyString350(), exception);
+                    Logging.LoggerExtensions.LogError(_logger, StringTable.LazyString350(), exception);
                 }
             }
 
@@ -2756,7 +2756,7 @@ namespace App.Utilities
             double pitch = post != null ? FragmentAttributes.GetReal(post, StringTable.LazyString365(), false, Array.Empty<string>()) : 0d;
             if (pitch <= 1e-06 && Settings.Joints != null && Settings.Joints.Pitch != null)
             {
-                pitch = ValueConverter.ToDouble(Settings.Joints.Pitch);
+                pitch = ParameterUtil.ToDouble(Settings.Joints.Pitch);
             }
 
             double postSize = GetOuterSize(Settings.Joints != null ? Settings.Joints.PrimaryElement : null);

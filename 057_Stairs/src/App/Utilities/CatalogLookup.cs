@@ -1,6 +1,6 @@
 using App.Core;
 using D;
-using Resources;
+using Stairs.Resources;
 using a;
 using System;
 
@@ -38,6 +38,6 @@ namespace App.Utilities
                           StringTable.LazyString53());
         }
 
-        public static readonly string CatalogKey = ResourceStrings.GetString();
+        public static readonly string CatalogKey = ResourceStrings.GetString;
     }
 }

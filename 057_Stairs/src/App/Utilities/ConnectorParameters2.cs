@@ -155,18 +155,18 @@ namespace App.Utilities {
         /// </summary>
         /// <param name="init">Исходный объект типа <see cref="ConnectorParameters2"/>.</param>
         protected void CopyFrom( ConnectorParameters2 init ) {
-            // Each parameter goes through ValueConverter.C instead of a plain assignment, so this
+            // Each parameter goes through ParameterUtil.Copy instead of a plain assignment, so this
             // instance is not handed the source's Parameter objects; the axis is a value type and
             // is assigned directly.
             StepConnectionValue = init.StepConnectionValue;
-            CollarDistanceValue = ValueConverter.C( init.CollarDistanceValue );
-            CollarLengthValue = ValueConverter.C( init.CollarLengthValue );
-            PlateDistanceValue = ValueConverter.C( init.PlateDistanceValue );
-            PlateAngleValue = ValueConverter.C( init.PlateAngleValue );
-            PlateHeightValue = ValueConverter.C( init.PlateHeightValue );
-            PlateHoleDistanceValue = ValueConverter.C( init.PlateHoleDistanceValue );
-            CollarThicknessValue = ValueConverter.C( init.CollarThicknessValue );
-            PlateThicknessValue = ValueConverter.C( init.PlateThicknessValue );
+            CollarDistanceValue = ParameterUtil.Copy( init.CollarDistanceValue );
+            CollarLengthValue = ParameterUtil.Copy( init.CollarLengthValue );
+            PlateDistanceValue = ParameterUtil.Copy( init.PlateDistanceValue );
+            PlateAngleValue = ParameterUtil.Copy( init.PlateAngleValue );
+            PlateHeightValue = ParameterUtil.Copy( init.PlateHeightValue );
+            PlateHoleDistanceValue = ParameterUtil.Copy( init.PlateHoleDistanceValue );
+            CollarThicknessValue = ParameterUtil.Copy( init.CollarThicknessValue );
+            PlateThicknessValue = ParameterUtil.Copy( init.PlateThicknessValue );
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using WELBETOR.RalreRio.Math;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;
 
-using Resources;
+using Stairs.Resources;
 
 using TFlex.Model;
 
@@ -52,14 +52,14 @@ namespace App.Utilities {
         }
 
         /// <summary>
-        /// Only the diameter is passed through ValueConverter.C; the strings are immutable and the
+        /// Only the diameter is passed through ParameterUtil.Copy; the strings are immutable and the
         /// polarities are value types, so assigning them directly shares nothing that can change.
         /// </summary>
         public void CopyFrom( FastenerOptions init ) {
             InsertHoles = init.InsertHoles;
             InsertBolts = init.InsertBolts;
             InsertWashers = init.InsertWashers;
-            StepHoleDiameter = ValueConverter.C( init.StepHoleDiameter );
+            StepHoleDiameter = ParameterUtil.Copy( init.StepHoleDiameter );
             Thread = init.Thread;
             TensileStrengthClass = init.TensileStrengthClass;
         }

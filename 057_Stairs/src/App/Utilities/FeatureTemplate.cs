@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Resources;
+using Stairs.Resources;
 
 namespace App.Utilities
 {

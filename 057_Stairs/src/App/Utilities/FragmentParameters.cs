@@ -2,7 +2,7 @@ using App.Core;
 using D;
 using F;
 using H;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 using a;
 using e;

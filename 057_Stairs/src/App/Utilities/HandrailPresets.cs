@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Resources;
+using Stairs.Resources;
 
 namespace App.Utilities
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System;
 using System.Xml;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 
 namespace App.Utilities
@@ -132,11 +132,11 @@ namespace App.Utilities
 		{
 			// The usable span is the total length minus both offsets; with the defaults that is
 			// 1200 - (180 + 180) = 840.
-			double length = global::a.ValueConverter.ToDouble(_totalLength) - (global::a.ValueConverter.ToDouble(_startOffset) + global::a.ValueConverter.ToDouble(_endOffset));
+			double length = global::a.ParameterUtil.ToDouble(_totalLength) - (global::a.ParameterUtil.ToDouble(_startOffset) + global::a.ParameterUtil.ToDouble(_endOffset));
 
 			// Ceiling rounds up, so any remainder adds a pole: 840 / 420 = 2 poles, while 900 /
 			// 420 gives 3.
-			_poleCount = (int)Math.Ceiling(length / global::a.ValueConverter.ToDouble(_pitch));
+			_poleCount = (int)Math.Ceiling(length / global::a.ParameterUtil.ToDouble(_pitch));
 			// The count never drops below 2, which also covers spans of zero or less.
 			if(_poleCount < 2)
 				_poleCount = 2;
@@ -147,14 +147,14 @@ namespace App.Utilities
 			// The frame and profile objects are filled in place, while the Parameter values are
 			// cloned so the two settings share no parameters.
 			_frameSettings.CopyFrom(other._frameSettings);
-			_totalLength = global::a.ValueConverter.Clone(other._totalLength);
-			_secondaryLength = global::a.ValueConverter.Clone(other._secondaryLength);
+			_totalLength = global::a.ParameterUtil.Copy(other._totalLength);
+			_secondaryLength = global::a.ParameterUtil.Copy(other._secondaryLength);
 
 			_profileSettings.CopyFrom(other._profileSettings);
-			_pitch = global::a.ValueConverter.Clone(other._pitch);
+			_pitch = global::a.ParameterUtil.Copy(other._pitch);
 
-			_endOffset = global::a.ValueConverter.Clone(other._endOffset);
-			_startOffset = global::a.ValueConverter.Clone(other._startOffset);
+			_endOffset = global::a.ParameterUtil.Copy(other._endOffset);
+			_startOffset = global::a.ParameterUtil.Copy(other._startOffset);
 
 			// PoleCount is derived rather than copied; IsChanged and the version are left
 			// untouched.
@@ -260,23 +260,23 @@ namespace App.Utilities
 			System.Xml.XmlNode totalLengthNode = parent.OwnerDocument.CreateElement(StringTable.LazyString455());
             // Values are written with the invariant culture so LoadFromXml can parse them on any
             // system locale.
-            totalLengthNode.InnerText = global::a.ValueConverter.ToDouble(_totalLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            totalLengthNode.InnerText = global::a.ParameterUtil.ToDouble(_totalLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(totalLengthNode);
             
 			System.Xml.XmlNode secondaryLengthNode = parent.OwnerDocument.CreateElement(StringTable.LazyString457());
-            secondaryLengthNode.InnerText = global::a.ValueConverter.ToDouble(_secondaryLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            secondaryLengthNode.InnerText = global::a.ParameterUtil.ToDouble(_secondaryLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(secondaryLengthNode);
 
 			System.Xml.XmlNode pitchNode = parent.OwnerDocument.CreateElement(StringTable.LazyString458());
-			pitchNode.InnerText = global::a.ValueConverter.ToDouble(_pitch).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			pitchNode.InnerText = global::a.ParameterUtil.ToDouble(_pitch).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(pitchNode);
 
 			System.Xml.XmlNode endOffsetNode = parent.OwnerDocument.CreateElement(StringTable.LazyString456());
-            endOffsetNode.InnerText = global::a.ValueConverter.ToDouble(_endOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            endOffsetNode.InnerText = global::a.ParameterUtil.ToDouble(_endOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(endOffsetNode);
 
 			System.Xml.XmlNode startOffsetNode = parent.OwnerDocument.CreateElement(StringTable.LazyString459());
-            startOffsetNode.InnerText = global::a.ValueConverter.ToDouble(_startOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            startOffsetNode.InnerText = global::a.ParameterUtil.ToDouble(_startOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(startOffsetNode);
 
 			// The element is attached only after it is fully built, so the parent never holds a

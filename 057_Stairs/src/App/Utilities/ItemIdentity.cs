@@ -1,7 +1,7 @@
 namespace App.Utilities
 {
     using System;
-    using Resources;
+    using Stairs.Resources;
 
     /// <summary>
     /// An immutable triple of names in which none of the three may be null or empty.

@@ -1,6 +1,6 @@
 using E;
 using I;
-using Resources;
+using Stairs.Resources;
 using System.Collections.Generic;
 
 namespace App.Utilities

@@ -1,7 +1,7 @@
 using System;
 using D;
 using E;
-using Resources;
+using Stairs.Resources;
 
 namespace App.Utilities
 
@@ -425,9 +425,9 @@ namespace App.Utilities
         /// <summary>
         /// Copied from the data keys at type initialisation, not read live on each access.
         /// </summary>
-        public static readonly string DataKeyFirst = D.DataKeys.kO;
-        public static readonly string DataKeySecond = D.DataKeys.kn;
-        public static readonly string DataKeyThird = D.DataKeys.kP;
+        public static readonly string DataKeyFirst = App.Config.TextValues.kO;
+        public static readonly string DataKeySecond = App.Config.TextValues.kn;
+        public static readonly string DataKeyThird = App.Config.TextValues.kP;
 
         public static readonly Guid ProfileGuid = new Guid(StringTable.LazyString174());
 

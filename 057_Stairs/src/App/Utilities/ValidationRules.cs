@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Resources;
+using Stairs.Resources;
 
 namespace App.Utilities
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WELBETOR.RalreRio.Presentation.Controls.Contracts;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 
 namespace App.Utilities

@@ -9,7 +9,7 @@ using WELBETOR.RalreRio.Stairs.Favorites.Archive;
 using TFlex.Model;
 
 using App.Utilities;
-using Resources;
+using Stairs.Resources;
 
 namespace Stairs.Favorites
 {
@@ -115,25 +115,25 @@ namespace Stairs.Favorites
                     this.StepConnectionValue = FragmentParameters.TextToStepConnection( childNode.InnerText );
                 }
                 else if ( name == StringTable.LazyString643() ) {
-                    this.bindingVars.InsertHoles( FragmentParameters.TextToFlagMode( childNode.InnerText ) );
+                    this.bindingVars.InsertHoles = FragmentParameters.TextToFlagMode( childNode.InnerText );
                 }
                 else if ( name == StringTable.LazyString644() ) {
-                    this.bindingVars.InsertBolts( FragmentParameters.TextToFlagMode( childNode.InnerText ) );
+                    this.bindingVars.InsertBolts = FragmentParameters.TextToFlagMode( childNode.InnerText );
                 }
                 else if ( name == StringTable.LazyString646() ) {
-                    this.bindingVars.InsertWashers( FragmentParameters.TextToFlagMode( childNode.InnerText ) );
+                    this.bindingVars.InsertWashers = FragmentParameters.TextToFlagMode( childNode.InnerText );
                 }
                 else if ( name == StringTable.LazyString648() ) {
                     // Numbers are parsed with invariant culture to match WriteXml, so "2.5" reads
                     // the same under any locale. Malformed text throws, and the children already
                     // applied stay set.
-                    this.bindingVars.StepHoleDiameter( new Parameter( double.Parse( childNode.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture ) ) );
+                    this.bindingVars.StepHoleDiameter = new Parameter( double.Parse( childNode.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture ) );
                 }
                 else if ( name == StringTable.LazyString649() ) {
-                    this.bindingVars.Thread( childNode.InnerText );
+                    this.bindingVars.Thread = childNode.InnerText;
                 }
                 else if ( name == StringTable.LazyString650() ) {
-                    this.bindingVars.TensileStrengthClass( childNode.InnerText );
+                    this.bindingVars.TensileStrengthClass = childNode.InnerText;
                 }
                 else if ( name == StringTable.LazyString642() ) {
                     this.CollarDistanceValue = new Parameter( double.Parse( childNode.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture ) );
@@ -184,60 +184,60 @@ namespace Stairs.Favorites
             element.AppendChild( stepConnectionNode );
 
             var insertHolesNode = node.OwnerDocument.CreateElement( StringTable.LazyString643() );
-            insertHolesNode.InnerText = this.bindingVars.InsertHoles().ToString();
+            insertHolesNode.InnerText = this.bindingVars.InsertHoles.ToString();
             element.AppendChild( insertHolesNode );
 
             var insertBoltsNode = node.OwnerDocument.CreateElement( StringTable.LazyString644() );
-            insertBoltsNode.InnerText = this.bindingVars.InsertBolts().ToString();
+            insertBoltsNode.InnerText = this.bindingVars.InsertBolts.ToString();
             element.AppendChild( insertBoltsNode );
 
             var insertWashersNode = node.OwnerDocument.CreateElement( StringTable.LazyString646() );
-            insertWashersNode.InnerText = this.bindingVars.InsertWashers().ToString();
+            insertWashersNode.InnerText = this.bindingVars.InsertWashers.ToString();
             element.AppendChild( insertWashersNode );
 
             var stepHoleDiameterNode = node.OwnerDocument.CreateElement( StringTable.LazyString648() );
             // Invariant culture keeps the decimal point matching the parsing in ReadXml.
-            stepHoleDiameterNode.InnerText = ValueConverter.ToDouble( this.bindingVars.StepHoleDiameter() ).ToString( CultureInfo.InvariantCulture );
+            stepHoleDiameterNode.InnerText = global::a.ParameterUtil.ToDouble( this.bindingVars.StepHoleDiameter ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( stepHoleDiameterNode );
 
             var threadNode = node.OwnerDocument.CreateElement( StringTable.LazyString649() );
-            threadNode.InnerText = this.bindingVars.Thread();
+            threadNode.InnerText = this.bindingVars.Thread;
             element.AppendChild( threadNode );
 
             var tensileStrengthClassNode = node.OwnerDocument.CreateElement( StringTable.LazyString650() );
-            tensileStrengthClassNode.InnerText = this.bindingVars.TensileStrengthClass();
+            tensileStrengthClassNode.InnerText = this.bindingVars.TensileStrengthClass;
             element.AppendChild( tensileStrengthClassNode );
 
             var collarDistanceNode = node.OwnerDocument.CreateElement( StringTable.LazyString642() );
-            collarDistanceNode.InnerText = ValueConverter.ToDouble( this.CollarDistanceValue ).ToString( CultureInfo.InvariantCulture );
+            collarDistanceNode.InnerText = global::a.ParameterUtil.ToDouble( this.CollarDistanceValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( collarDistanceNode );
 
             var collarLengthNode = node.OwnerDocument.CreateElement( StringTable.LazyString247() );
-            collarLengthNode.InnerText = ValueConverter.ToDouble( this.CollarLengthValue ).ToString( CultureInfo.InvariantCulture );
+            collarLengthNode.InnerText = global::a.ParameterUtil.ToDouble( this.CollarLengthValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( collarLengthNode );
 
             var plateDistanceNode = node.OwnerDocument.CreateElement( StringTable.LazyString647() );
-            plateDistanceNode.InnerText = ValueConverter.ToDouble( this.PlateDistanceValue ).ToString( CultureInfo.InvariantCulture );
+            plateDistanceNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateDistanceValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateDistanceNode );
 
             var plateAngleNode = node.OwnerDocument.CreateElement( StringTable.LazyString651() );
-            plateAngleNode.InnerText = ValueConverter.ToDouble( this.PlateAngleValue ).ToString( CultureInfo.InvariantCulture );
+            plateAngleNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateAngleValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateAngleNode );
 
             var plateHeightNode = node.OwnerDocument.CreateElement( StringTable.LazyString645() );
-            plateHeightNode.InnerText = ValueConverter.ToDouble( this.PlateHeightValue ).ToString( CultureInfo.InvariantCulture );
+            plateHeightNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateHeightValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateHeightNode );
 
             var plateHoleDistanceNode = node.OwnerDocument.CreateElement( StringTable.LazyString652() );
-            plateHoleDistanceNode.InnerText = ValueConverter.ToDouble( this.PlateHoleDistanceValue ).ToString( CultureInfo.InvariantCulture );
+            plateHoleDistanceNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateHoleDistanceValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateHoleDistanceNode );
 
             var collarThicknessNode = node.OwnerDocument.CreateElement( StringTable.LazyString653() );
-            collarThicknessNode.InnerText = ValueConverter.ToDouble( this.CollarThicknessValue ).ToString( CultureInfo.InvariantCulture );
+            collarThicknessNode.InnerText = global::a.ParameterUtil.ToDouble( this.CollarThicknessValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( collarThicknessNode );
 
             var plateThicknessNode = node.OwnerDocument.CreateElement( StringTable.LazyString591() );
-            plateThicknessNode.InnerText = ValueConverter.ToDouble( this.PlateThicknessValue ).ToString( CultureInfo.InvariantCulture );
+            plateThicknessNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateThicknessValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateThicknessNode );
 
             // The element is attached only after all its children have been built.

@@ -50,10 +50,10 @@ namespace Stairs.Favorites
         private System.Collections.Generic.List<TFlex.Model.Model3D.Fragment3D> stepFragments = new System.Collections.Generic.List<TFlex.Model.Model3D.Fragment3D>();
         private bool endAttached;
         private readonly StaircaseFavoriteState context;
-        private readonly string boundParameterKind = global::Resources.StringTable.LazyString326();
-        private readonly string linkedParameterKind = global::Resources.StringTable.LazyString326();
-        private readonly string linkedExtraParameterKind = global::Resources.StringTable.LazyString370();
-        private readonly string stepParameterKind = global::Resources.StringTable.LazyString572();
+        private readonly string boundParameterKind = global::Stairs.Resources.StringTable.LazyString326();
+        private readonly string linkedParameterKind = global::Stairs.Resources.StringTable.LazyString326();
+        private readonly string linkedExtraParameterKind = global::Stairs.Resources.StringTable.LazyString370();
+        private readonly string stepParameterKind = global::Stairs.Resources.StringTable.LazyString572();
         private readonly int level;
         private TFlex.Model.Model3D.Fragment3D mainFragment;
         private global::App.Utilities.Sequence placement;
@@ -89,10 +89,10 @@ namespace Stairs.Favorites
             // These four patterns are built from the same index formats that write the attributes.
             // Changing a format without keeping its placeholder replaceable would stop recovery of
             // existing flights.
-            System.Text.RegularExpressions.Regex childPattern = new System.Text.RegularExpressions.Regex(ChildIndexFormat.Replace(global::Resources.StringTable.LazyString125(), global::Resources.StringTable.LazyString126()));
-            System.Text.RegularExpressions.Regex secondaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatB.Replace(global::Resources.StringTable.LazyString125(), global::Resources.StringTable.LazyString126()));
-            System.Text.RegularExpressions.Regex primaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatA.Replace(global::Resources.StringTable.LazyString125(), global::Resources.StringTable.LazyString126()));
-            System.Text.RegularExpressions.Regex stepPattern = new System.Text.RegularExpressions.Regex(StepIndexFormat.Replace(global::Resources.StringTable.LazyString125(), global::Resources.StringTable.LazyString126()));
+            System.Text.RegularExpressions.Regex childPattern = new System.Text.RegularExpressions.Regex(ChildIndexFormat.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
+            System.Text.RegularExpressions.Regex secondaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatB.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
+            System.Text.RegularExpressions.Regex primaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatA.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
+            System.Text.RegularExpressions.Regex stepPattern = new System.Text.RegularExpressions.Regex(StepIndexFormat.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
             foreach (TFlex.Model.ModelAttribute attribute in ((TFlex.Model.ModelObject)this.MainFragment).GetAttributes())
             {
                 if (childPattern.IsMatch(attribute.Name))
@@ -154,7 +154,7 @@ namespace Stairs.Favorites
                 this.MainFragment.Regenerate(true);
                 document.ApplyChanges(true);
                 this.BuildSegments(this.MainFragment, document);
-                System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::a.ValueConverter.A(this.Context.StepsNumber));
+                System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::a.ParameterUtil.ToInteger(this.Context.StepsNumber));
                 document.ApplyChanges(true);
                 System.Collections.Generic.List<TFlex.Model.Model3D.Operation> results = this.BuildResultOperations(this.MainFragment, document, segmentOperations, profiles.Item1, profiles.Item2, startAttached, endAttached);
                 resultOperations = results;
@@ -196,10 +196,10 @@ namespace Stairs.Favorites
         }
         private static void RemoveIndexAttributes(TFlex.Model.Model3D.Fragment3D fragment)
         {
-            System.Text.RegularExpressions.Regex childPattern = new System.Text.RegularExpressions.Regex(ChildIndexFormat.Replace(global::Resources.StringTable.LazyString125(), global::Resources.StringTable.LazyString126()));
-            System.Text.RegularExpressions.Regex secondaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatB.Replace(global::Resources.StringTable.LazyString125(), global::Resources.StringTable.LazyString126()));
-            System.Text.RegularExpressions.Regex primaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatA.Replace(global::Resources.StringTable.LazyString125(), global::Resources.StringTable.LazyString126()));
-            System.Text.RegularExpressions.Regex stepPattern = new System.Text.RegularExpressions.Regex(StepIndexFormat.Replace(global::Resources.StringTable.LazyString125(), global::Resources.StringTable.LazyString126()));
+            System.Text.RegularExpressions.Regex childPattern = new System.Text.RegularExpressions.Regex(ChildIndexFormat.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
+            System.Text.RegularExpressions.Regex secondaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatB.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
+            System.Text.RegularExpressions.Regex primaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatA.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
+            System.Text.RegularExpressions.Regex stepPattern = new System.Text.RegularExpressions.Regex(StepIndexFormat.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
             TFlex.Model.ModelAttributes attributes = fragment.GetAttributes();
             System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
             foreach (TFlex.Model.ModelAttribute attribute in attributes)
@@ -248,7 +248,7 @@ namespace Stairs.Favorites
                 {
                     global::a.FragmentAttributes.A(this.MainFragment);
                     // The identity attribute marks the fragment as one of these flights.
-                    this.MainFragment.GetAttributes().SetTextAttribute(IdentityAttribute, IdentityGuid.ToString(global::Resources.StringTable.LazyString333()));
+                    this.MainFragment.GetAttributes().SetTextAttribute(IdentityAttribute, IdentityGuid.ToString(global::Stairs.Resources.StringTable.LazyString333()));
                     string lcsName = GetFragmentLcsName(step);
                     this.MainFragment.FixByFragmentLCS(lcsName, lcs);
                     this.MainFragment.IncludeInNewBom = TFlex.Model.IncludeInBom.AlwaysInclude;
@@ -262,7 +262,7 @@ namespace Stairs.Favorites
                         document.ApplyChanges(global::App.Utilities.ResourceKeys.IsSecondaryEnabled);
                     }
                     this.BuildSegments(this.MainFragment, document);
-                    System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::a.ValueConverter.A(this.Context.StepsNumber));
+                    System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::a.ParameterUtil.ToInteger(this.Context.StepsNumber));
                     if (global::App.Utilities.ResourceKeys.IsPrimaryEnabled)
                     {
                         document.ApplyChanges(global::App.Utilities.ResourceKeys.IsSecondaryEnabled);
@@ -309,26 +309,26 @@ namespace Stairs.Favorites
         /// </summary>
         private static string GetFragmentLcsName(global::App.Utilities.Step step)
         {
-            string lcsName = global::Resources.StringTable.LazyString137();
+            string lcsName = global::Stairs.Resources.StringTable.LazyString137();
             switch (step)
             {
                 case global::App.Utilities.Step.Step1:
-                    lcsName = global::Resources.StringTable.LazyString137();
+                    lcsName = global::Stairs.Resources.StringTable.LazyString137();
                     break;
                 case global::App.Utilities.Step.Step2:
-                    lcsName = global::Resources.StringTable.LazyString137();
+                    lcsName = global::Stairs.Resources.StringTable.LazyString137();
                     break;
                 case global::App.Utilities.Step.Step5:
-                    lcsName = global::Resources.StringTable.LazyString137();
+                    lcsName = global::Stairs.Resources.StringTable.LazyString137();
                     break;
                 case global::App.Utilities.Step.Step3:
-                    lcsName = global::Resources.StringTable.LazyString138();
+                    lcsName = global::Stairs.Resources.StringTable.LazyString138();
                     break;
                 case global::App.Utilities.Step.Step4:
-                    lcsName = global::Resources.StringTable.LazyString138();
+                    lcsName = global::Stairs.Resources.StringTable.LazyString138();
                     break;
                 case global::App.Utilities.Step.Step6:
-                    lcsName = global::Resources.StringTable.LazyString138();
+                    lcsName = global::Stairs.Resources.StringTable.LazyString138();
                     break;
             }
             return lcsName;
@@ -347,15 +347,15 @@ namespace Stairs.Favorites
             // one parameter.
             if (stepsCount > 1)
             {
-                parameters.AddRange(BuildStepParameters(global::Resources.StringTable.LazyString573(), global::App.Utilities.ResourceKeys.TertiaryDescriptionSuffix, stepParameterKind, stepsCount, global::App.Utilities.Sign.Positive));
-                parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString574(), global::App.Utilities.ResourceKeys.TertiaryDescriptionSuffix, stepParameterKind));
-                parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString575(), global::App.Utilities.ResourceKeys.TertiaryDescriptionSuffix, stepParameterKind));
+                parameters.AddRange(BuildStepParameters(global::Stairs.Resources.StringTable.LazyString573(), global::App.Utilities.ResourceKeys.TertiaryDescriptionSuffix, stepParameterKind, stepsCount, global::App.Utilities.Sign.Positive));
+                parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString574(), global::App.Utilities.ResourceKeys.TertiaryDescriptionSuffix, stepParameterKind));
+                parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString575(), global::App.Utilities.ResourceKeys.TertiaryDescriptionSuffix, stepParameterKind));
             }
             else
             {
-                parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString576(), global::App.Utilities.ResourceKeys.TertiaryDescriptionSuffix, stepParameterKind));
+                parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString576(), global::App.Utilities.ResourceKeys.TertiaryDescriptionSuffix, stepParameterKind));
             }
-            global::a.FragmentAttributes.A(fragment, parameters, true, stepFragments, null, global::Resources.StringTable.LazyString53(), false, true, true, false, null, true);
+            global::a.FragmentAttributes.A(fragment, parameters, true, stepFragments, null, global::Stairs.Resources.StringTable.LazyString53(), false, true, true, false, null, true);
             for (int i = 0; i < stepFragments.Count; i++)
             {
                 TFlex.Model.Model3D.Fragment3D stepFragment = stepFragments[i];
@@ -373,18 +373,18 @@ namespace Stairs.Favorites
         private static System.Collections.Generic.List<a.NamedParameter> BuildStepParameters(string prefix, string path, string kind, int count, global::App.Utilities.Sign sign)
         {
             System.Collections.Generic.List<a.NamedParameter> parameters = new System.Collections.Generic.List<a.NamedParameter>();
-            string suffix = global::Resources.StringTable.LazyString53();
-            string lastSuffix = global::Resources.StringTable.LazyString53();
+            string suffix = global::Stairs.Resources.StringTable.LazyString53();
+            string lastSuffix = global::Stairs.Resources.StringTable.LazyString53();
             int start = 0;
             switch (sign)
             {
                 case global::App.Utilities.Sign.Zero:
-                    suffix = global::Resources.StringTable.LazyString227();
-                    lastSuffix = global::Resources.StringTable.LazyString577();
+                    suffix = global::Stairs.Resources.StringTable.LazyString227();
+                    lastSuffix = global::Stairs.Resources.StringTable.LazyString577();
                     start = 0;
                     break;
                 case global::App.Utilities.Sign.Positive:
-                    suffix = global::Resources.StringTable.LazyString578();
+                    suffix = global::Stairs.Resources.StringTable.LazyString578();
                     start = 1;
                     break;
             }
@@ -413,30 +413,30 @@ namespace Stairs.Favorites
             {
                 if (this.Context.IsStepBindingBound)
                 {
-                    parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString579(), global::a.AxisLabels.M() + BoundPartSuffix, boundParameterKind));
+                    parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString579(), global::a.AxisLabels.M() + BoundPartSuffix, boundParameterKind));
                 }
                 if (this.Context.IsStepBindingLinked)
                 {
-                    parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString580(), global::a.AxisLabels.G() + LinkedPartSuffix, linkedParameterKind));
-                    parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString581(), global::a.AxisLabels.H() + LinkedExtraPartSuffix, linkedExtraParameterKind));
+                    parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString580(), global::a.AxisLabels.G() + LinkedPartSuffix, linkedParameterKind));
+                    parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString581(), global::a.AxisLabels.H() + LinkedExtraPartSuffix, linkedExtraParameterKind));
                 }
             }
             if (this.Context.StairsContext.a())
             {
                 if (this.Context.IsStepBindingBoundAlt)
                 {
-                    parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString582(), global::a.AxisLabels.M() + BoundPartSuffix, boundParameterKind));
+                    parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString582(), global::a.AxisLabels.M() + BoundPartSuffix, boundParameterKind));
                 }
                 if (this.Context.IsStepBindingLinkedAlt)
                 {
-                    parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString583(), global::a.AxisLabels.G() + LinkedPartSuffix, linkedParameterKind));
-                    parameters.Add(new a.NamedParameter(global::Resources.StringTable.LazyString584(), global::a.AxisLabels.H() + LinkedExtraPartSuffix, linkedExtraParameterKind));
+                    parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString583(), global::a.AxisLabels.G() + LinkedPartSuffix, linkedParameterKind));
+                    parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString584(), global::a.AxisLabels.H() + LinkedExtraPartSuffix, linkedExtraParameterKind));
                 }
             }
             System.Collections.Generic.List<TFlex.Model.Model3D.Fragment3D> children = new System.Collections.Generic.List<TFlex.Model.Model3D.Fragment3D>();
             foreach (TFlex.Model.Model3D.Fragment3D stepFragment in stepFragments)
             {
-                global::a.FragmentAttributes.A(stepFragment, parameters, true, children, null, global::Resources.StringTable.LazyString53(), false, false, true, false, null, true);
+                global::a.FragmentAttributes.A(stepFragment, parameters, true, children, null, global::Stairs.Resources.StringTable.LazyString53(), false, false, true, false, null, true);
             }
             for (int i = 0; i < children.Count; i++)
             {
@@ -465,11 +465,11 @@ namespace Stairs.Favorites
                         TFlex.Model.Model3D.ReferenceProfile profile = (TFlex.Model.Model3D.ReferenceProfile)reference;
                         // Matching uses a substring test of the original profile name, and a
                         // profile may land in both lists.
-                        if (this.Context.IsStepBindingFixed && profile.OriginalName.Contains(global::Resources.StringTable.LazyString585()))
+                        if (this.Context.IsStepBindingFixed && profile.OriginalName.Contains(global::Stairs.Resources.StringTable.LazyString585()))
                         {
                             fixedProfiles.Add(profile);
                         }
-                        if (this.Context.IsStepBindingFixedAlt && profile.OriginalName.Contains(global::Resources.StringTable.LazyString586()))
+                        if (this.Context.IsStepBindingFixedAlt && profile.OriginalName.Contains(global::Stairs.Resources.StringTable.LazyString586()))
                         {
                             fixedAltProfiles.Add(profile);
                         }
@@ -490,7 +490,7 @@ namespace Stairs.Favorites
             if (this.MainFragment != null)
             {
                 this.MainFragment.SaveFragmentToAssemblyFolder = saveToAssemblyFolder;
-                this.MainFragment.FragmentFileFolder = saveToAssemblyFolder ? path : global::Resources.StringTable.LazyString53();
+                this.MainFragment.FragmentFileFolder = saveToAssemblyFolder ? path : global::Stairs.Resources.StringTable.LazyString53();
             }
         }
         public void AddToGroups(TFlex.Model.Model3D.Model3DObjectGroup mainGroup, TFlex.Model.Model3D.Model3DObjectGroup childGroup, TFlex.Model.Model3D.Model3DObjectGroup operationGroup, TFlex.Model.Model3D.Model3DObjectGroup stepGroup)
@@ -534,9 +534,9 @@ namespace Stairs.Favorites
             {
                 return;
             }
-            global::App.Utilities.ConnectorModelData first = new global::App.Utilities.ConnectorModelData(this.Context.StairsContext.D(), secondaryFragments, this.Context.StairsContext.E(), steps, this.Context.StepWidth, children, firstSide, firstLinked, firstBound, LinkedPartSuffix, BoundPartSuffix, LinkedExtraPartSuffix, this.Context.StairsContext.c(), this.Context.StepBindingValue, global::Resources.StringTable.LazyString587(), global::Resources.StringTable.LazyString588());
+            global::App.Utilities.ConnectorModelData first = new global::App.Utilities.ConnectorModelData(this.Context.StairsContext.D(), secondaryFragments, this.Context.StairsContext.E(), steps, this.Context.StepWidth, children, firstSide, firstLinked, firstBound, LinkedPartSuffix, BoundPartSuffix, LinkedExtraPartSuffix, this.Context.StairsContext.c(), this.Context.StepBindingValue, global::Stairs.Resources.StringTable.LazyString587(), global::Stairs.Resources.StringTable.LazyString588());
             this.UpdateConnector(first);
-            global::App.Utilities.ConnectorModelData second = new global::App.Utilities.ConnectorModelData(this.Context.StairsContext.d(), primaryFragments, this.Context.StairsContext.e(), steps, this.Context.StepWidth, children, secondSide, secondLinked, secondBound, LinkedPartSuffix, BoundPartSuffix, LinkedExtraPartSuffix, this.Context.StairsContext.C(), this.Context.StepBindingValueAlt, global::Resources.StringTable.LazyString589(), global::Resources.StringTable.LazyString590());
+            global::App.Utilities.ConnectorModelData second = new global::App.Utilities.ConnectorModelData(this.Context.StairsContext.d(), primaryFragments, this.Context.StairsContext.e(), steps, this.Context.StepWidth, children, secondSide, secondLinked, secondBound, LinkedPartSuffix, BoundPartSuffix, LinkedExtraPartSuffix, this.Context.StairsContext.C(), this.Context.StepBindingValueAlt, global::Stairs.Resources.StringTable.LazyString589(), global::Stairs.Resources.StringTable.LazyString590());
             this.UpdateConnector(second);
         }
         private void UpdateConnector(global::App.Utilities.ConnectorModelData data)
@@ -568,16 +568,16 @@ namespace Stairs.Favorites
             {
                 // The offset comes from the profile member chosen by the stage. For stages other
                 // than One, Two and Three it is measured by ray distance.
-                offset = data.Frame == global::App.Utilities.Stage.Two ? offset + data.Profile.e() : data.Frame == global::App.Utilities.Stage.Three ? offset + data.Profile.D() : data.Frame != global::App.Utilities.Stage.One ? offset + global::App.Utilities.FragmentParameters.MeasureRayDistance(data.ShellFragments2, firstFragment, true, global::a.ValueConverter.B(data.Clearance)) : offset + data.Profile.E();
+                offset = data.Frame == global::App.Utilities.Stage.Two ? offset + data.Profile.e() : data.Frame == global::App.Utilities.Stage.Three ? offset + data.Profile.D() : data.Frame != global::App.Utilities.Stage.One ? offset + global::App.Utilities.FragmentParameters.MeasureRayDistance(data.ShellFragments2, firstFragment, true, global::a.ParameterUtil.ToDouble(data.Clearance)) : offset + data.Profile.E();
             }
             double fragmentValue = 0;
             if (firstFragment != null)
             {
-                fragmentValue = GetFragmentValue(firstFragment, global::Resources.StringTable.LazyString591());
+                fragmentValue = GetFragmentValue(firstFragment, global::Stairs.Resources.StringTable.LazyString591());
             }
             // For example, an offset of 10, a fragment value of 5 and Length2 of 100 give 115
             // before the width and clearance additions.
-            double baseLength = offset + fragmentValue + global::a.ValueConverter.B(data.Length2);
+            double baseLength = offset + fragmentValue + global::a.ParameterUtil.ToDouble(data.Length2);
             double length = CalculateConnectorLength(data.ClearanceFragments, firstPathPart, secondPathPart, thirdPathPart, data.Width, baseLength);
             length = global::e.ConnectorFactory.A(length, true);
             foreach (TFlex.Model.Model3D.Fragment3D connector in data.FrameFragments2)
@@ -627,14 +627,14 @@ namespace Stairs.Favorites
             if (firstFragment != null)
             {
                 double length = baseLength;
-                length += 2 * GetFragmentValue(firstFragment, global::Resources.StringTable.LazyString592());
+                length += 2 * GetFragmentValue(firstFragment, global::Stairs.Resources.StringTable.LazyString592());
                 if (thirdFragment != null)
                 {
-                    length += GetFragmentValue(thirdFragment, global::Resources.StringTable.LazyString593());
+                    length += GetFragmentValue(thirdFragment, global::Stairs.Resources.StringTable.LazyString593());
                 }
                 if (secondFragment != null)
                 {
-                    length += 2 * GetFragmentValue(secondFragment, global::Resources.StringTable.LazyString594());
+                    length += 2 * GetFragmentValue(secondFragment, global::Stairs.Resources.StringTable.LazyString594());
                 }
                 return length;
             }
@@ -668,14 +668,14 @@ namespace Stairs.Favorites
         private System.Collections.Generic.List<TFlex.Model.Model3D.Node3D> FindNodes(TFlex.Model.Model3D.Fragment3D fragment, bool firstSide)
         {
             System.Collections.Generic.List<TFlex.Model.Model3D.Node3D> nodes = new System.Collections.Generic.List<TFlex.Model.Model3D.Node3D>();
-            string prefix = firstSide ? global::Resources.StringTable.LazyString596() : global::Resources.StringTable.LazyString595();
+            string prefix = firstSide ? global::Stairs.Resources.StringTable.LazyString596() : global::Stairs.Resources.StringTable.LazyString595();
             // The node names come from the sequence generated from h() and the end attach state.
             // Missing or failing nodes are skipped silently, so gaps only shorten the list.
             foreach (int index in global::App.Utilities.StepSequence.GenerateSequence(this.Context.StairsContext.h(), endAttached))
             {
                 try
                 {
-                    string nodeName = string.Format(global::Resources.StringTable.LazyString597(), prefix, index);
+                    string nodeName = string.Format(global::Stairs.Resources.StringTable.LazyString597(), prefix, index);
                     TFlex.Model.Model3D.Node3D node = global::e.ConnectorFactory.C(fragment, nodeName);
                     if (node != null)
                     {
@@ -818,9 +818,9 @@ namespace Stairs.Favorites
             }
             // The rotation is added only when nonzero, and it is applied after the optional 180
             // and -90 turns, so order matters.
-            if (global::a.ValueConverter.B(rotation) != 0)
+            if (global::a.ParameterUtil.ToDouble(rotation) != 0)
             {
-                group.AddRotateTransf(TFlex.Model.Model3D.TransformationCoordinate.Local, new TFlex.Model.Parameter(global::a.ValueConverter.B(rotation)));
+                group.AddRotateTransf(TFlex.Model.Model3D.TransformationCoordinate.Local, new TFlex.Model.Parameter(global::a.ParameterUtil.ToDouble(rotation)));
             }
         }
         private System.Collections.Generic.List<TFlex.Model.Model3D.Operation> BuildResultOperations(TFlex.Model.Model3D.Fragment3D fragment, TFlex.Model.Document document, System.Collections.Generic.List<TFlex.Model.Model3D.Operation> segments, System.Collections.Generic.List<TFlex.Model.Model3D.Profile> fixedProfiles, System.Collections.Generic.List<TFlex.Model.Model3D.Profile> fixedAltProfiles, bool startAttached, bool endAttached)
@@ -923,7 +923,7 @@ namespace Stairs.Favorites
                 TFlex.Model.Model3D.BooleanOperation booleanOperation = booleanOperations[i];
                 fragment.GetAttributes().SetTextAttribute(string.Format(BooleanIndexFormat, i.ToString()), booleanOperation.ObjectId.ToString());
             }
-            string profileName = global::Resources.StringTable.LazyString598();
+            string profileName = global::Stairs.Resources.StringTable.LazyString598();
             System.Collections.Generic.List<TFlex.Model.Model3D.Profile> hiddenProfiles = null;
             try
             {
@@ -952,7 +952,7 @@ namespace Stairs.Favorites
             extrusion.LengthType = TFlex.Model.Model3D.ThickenExtrusion.LengthValue.SymmetryThroghAll;
             // A symmetric through-all length is used, so the tool depth is the stairs width
             // converted with a fallback of 0.1. Both directions get the same parameter object.
-            TFlex.Model.Parameter length = extrusion.ForwardLength = global::a.ValueConverter.a(this.Context.StairsWidth, new TFlex.Model.Parameter(0.1));
+            TFlex.Model.Parameter length = extrusion.ForwardLength = global::a.ParameterUtil.AddOffset(this.Context.StairsWidth, new TFlex.Model.Parameter(0.1));
             extrusion.BackwardLength = length;
             extrusion.Regenerate(true);
             // The profile is hidden after it becomes a tool so the cut sketch does not show in the
@@ -966,10 +966,10 @@ namespace Stairs.Favorites
         {
             System.Collections.Generic.List<TFlex.Model.Model3D.Operation> result = new System.Collections.Generic.List<TFlex.Model.Model3D.Operation>();
             cutOperations = new System.Collections.Generic.List<TFlex.Model.Model3D.CutOperation>();
-            string startPlaneName = global::Resources.StringTable.LazyString599();
-            string endPlaneName = global::Resources.StringTable.LazyString600();
-            string startAltPlaneName = global::Resources.StringTable.LazyString601();
-            string endAltPlaneName = global::Resources.StringTable.LazyString602();
+            string startPlaneName = global::Stairs.Resources.StringTable.LazyString599();
+            string endPlaneName = global::Stairs.Resources.StringTable.LazyString600();
+            string startAltPlaneName = global::Stairs.Resources.StringTable.LazyString601();
+            string endAltPlaneName = global::Stairs.Resources.StringTable.LazyString602();
             TFlex.Model.Model3D.Workplane startPlane = null;
             TFlex.Model.Model3D.Workplane endPlane = null;
             TFlex.Model.Model3D.Workplane startAltPlane = null;
@@ -1035,9 +1035,9 @@ namespace Stairs.Favorites
                         // boundary segment takes the W and Y set.
                         if (index == 0 && this.Context.StairsContext.A())
                         {
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelC, calculator.AngleZAlt2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelB2, calculator.AngleZ2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelA, calculator.OffsetZ, global::Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelC, calculator.AngleZAlt2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelB2, calculator.AngleZ2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelA, calculator.OffsetZ, global::Stairs.Resources.StringTable.LazyString53());
                             if (calculator.FlagZ || calculator.FlagZAlt2)
                             {
                                 TFlex.Model.Model3D.CutOperation cut = new TFlex.Model.Model3D.CutOperation(document)
@@ -1054,9 +1054,9 @@ namespace Stairs.Favorites
                                 // so both cuts apply to one body.
                                 current = cut;
                             }
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelF2, calculator.AngleXAlt2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelE2, calculator.AngleX2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelD2, calculator.OffsetX2, global::Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelF2, calculator.AngleXAlt2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelE2, calculator.AngleX2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelD2, calculator.OffsetX2, global::Stairs.Resources.StringTable.LazyString53());
                             if (calculator.FlagX || calculator.FlagXAlt2)
                             {
                                 TFlex.Model.Model3D.CutOperation cut = new TFlex.Model.Model3D.CutOperation(document)
@@ -1073,9 +1073,9 @@ namespace Stairs.Favorites
                         }
                         else
                         {
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelI2, calculator.AngleWAlt2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelH2, calculator.AngleW2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelG2, calculator.OffsetW, global::Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelI2, calculator.AngleWAlt2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelH2, calculator.AngleW2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelG2, calculator.OffsetW, global::Stairs.Resources.StringTable.LazyString53());
                             if (calculator.FlagW2 || calculator.FlagWAlt)
                             {
                                 TFlex.Model.Model3D.CutOperation cut = new TFlex.Model.Model3D.CutOperation(document)
@@ -1089,9 +1089,9 @@ namespace Stairs.Favorites
                                 cut.GetAttributes().SetTextAttribute(OwnerAttribute, fragment.ObjectId.ToString());
                                 current = cut;
                             }
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelL2, calculator.AngleYAlt2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelK2, calculator.AngleY2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelJ2, calculator.OffsetY2, global::Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelL2, calculator.AngleYAlt2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelK2, calculator.AngleY2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelJ2, calculator.OffsetY2, global::Stairs.Resources.StringTable.LazyString53());
                             if (calculator.FlagY2 || calculator.FlagYAlt2)
                             {
                                 TFlex.Model.Model3D.CutOperation cut = new TFlex.Model.Model3D.CutOperation(document)
@@ -1118,9 +1118,9 @@ namespace Stairs.Favorites
                     {
                         if ((index == segments.Count / 2 - 1 && this.Context.StairsContext.A() && this.Context.StairsContext.a()) || (index == segments.Count - 1 && this.Context.StairsContext.A() && !this.Context.StairsContext.a()))
                         {
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelC, calculator.AngleZAlt2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelB2, calculator.AngleZ2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelA, calculator.OffsetZ, global::Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelC, calculator.AngleZAlt2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelB2, calculator.AngleZ2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelA, calculator.OffsetZ, global::Stairs.Resources.StringTable.LazyString53());
                             if (calculator.FlagZ || calculator.FlagZAlt2)
                             {
                                 TFlex.Model.Model3D.CutOperation cut = new TFlex.Model.Model3D.CutOperation(document)
@@ -1137,9 +1137,9 @@ namespace Stairs.Favorites
                         }
                         else
                         {
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelI2, calculator.AngleWAlt2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelH2, calculator.AngleW2, global::Resources.StringTable.LazyString53());
-                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelG2, calculator.OffsetW, global::Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelI2, calculator.AngleWAlt2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelH2, calculator.AngleW2, global::Stairs.Resources.StringTable.LazyString53());
+                            global::a.FragmentAttributes.A(segmentFragment, calculator.LabelG2, calculator.OffsetW, global::Stairs.Resources.StringTable.LazyString53());
                             if (calculator.FlagW2 || calculator.FlagWAlt)
                             {
                                 TFlex.Model.Model3D.CutOperation cut = new TFlex.Model.Model3D.CutOperation(document)
@@ -1160,9 +1160,9 @@ namespace Stairs.Favorites
                 {
                     if ((index == 0 && this.Context.StairsContext.A() && this.Context.StairsContext.a()) || (index == 0 && this.Context.StairsContext.A() && !this.Context.StairsContext.a()))
                     {
-                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelF2, calculator.AngleXAlt2, global::Resources.StringTable.LazyString53());
-                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelE2, calculator.AngleX2, global::Resources.StringTable.LazyString53());
-                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelD2, calculator.OffsetX2, global::Resources.StringTable.LazyString53());
+                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelF2, calculator.AngleXAlt2, global::Stairs.Resources.StringTable.LazyString53());
+                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelE2, calculator.AngleX2, global::Stairs.Resources.StringTable.LazyString53());
+                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelD2, calculator.OffsetX2, global::Stairs.Resources.StringTable.LazyString53());
                         if (calculator.FlagX || calculator.FlagXAlt2)
                         {
                             TFlex.Model.Model3D.CutOperation cut = new TFlex.Model.Model3D.CutOperation(document)
@@ -1179,9 +1179,9 @@ namespace Stairs.Favorites
                     }
                     else
                     {
-                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelL2, calculator.AngleYAlt2, global::Resources.StringTable.LazyString53());
-                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelK2, calculator.AngleY2, global::Resources.StringTable.LazyString53());
-                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelJ2, calculator.OffsetY2, global::Resources.StringTable.LazyString53());
+                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelL2, calculator.AngleYAlt2, global::Stairs.Resources.StringTable.LazyString53());
+                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelK2, calculator.AngleY2, global::Stairs.Resources.StringTable.LazyString53());
+                        global::a.FragmentAttributes.A(segmentFragment, calculator.LabelJ2, calculator.OffsetY2, global::Stairs.Resources.StringTable.LazyString53());
                         if (calculator.FlagY2 || calculator.FlagYAlt2)
                         {
                             TFlex.Model.Model3D.CutOperation cut = new TFlex.Model.Model3D.CutOperation(document)
@@ -1206,54 +1206,54 @@ namespace Stairs.Favorites
             if (fragment != null)
             {
                 this.SetProfileParameters(fragment, this.Context.StairsContext.D(), this.Context.StairsContext.d());
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString86(), (F.AttributeValue)this.Context.Side);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString87(), this.Context.StairsLength);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString88(), this.Context.StairsHeight);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString67(), (F.AttributeValue)this.GetFavoriteKindText());
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString68(), this.Context.GapToWall);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString86(), (F.AttributeValue)this.Context.Side);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString87(), this.Context.StairsLength);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString88(), this.Context.StairsHeight);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString67(), (F.AttributeValue)this.GetFavoriteKindText());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString68(), this.Context.GapToWall);
                 // Booleans are stored as 1 or 0 parameters because the fragment reads numeric
                 // values.
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString89(), new TFlex.Model.Parameter(this.Context.StepProtection ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString90(), new TFlex.Model.Parameter(this.Context.GridVariableStatus));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString91(), new TFlex.Model.Parameter(this.Context.BottomEdgeBinding ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString75(), this.Context.StepHole);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString92(), this.Context.StairsContext.C());
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString93(), this.Context.StairsContext.c());
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString94(), this.Context.StepsNumber);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString95(), this.Context.ScrewSpacing);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString96(), this.Context.DistanceScrewWithSlot);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString97(), this.Context.UnderCutting);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString98(), new TFlex.Model.Parameter((int)this.Context.LengthMode));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString99(), new TFlex.Model.Parameter(this.Context.TopEdgeBinding ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString69(), new TFlex.Model.Parameter(this.Context.AdjustTopLevels ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString100(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBound)));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString101(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBoundAlt)));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString102(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinked)));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString103(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinkedAlt)));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString104(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixed)));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString105(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixedAlt)));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString106(), this.Context.StepBindingParameter);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString107(), this.Context.StepBindingParameterAlt);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString108(), this.Context.StepBindingValue);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString109(), this.Context.StepBindingValueAlt);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString74(), new TFlex.Model.Parameter(this.Context.StairsContext.h()));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString115(), this.Context.StairsFramingBottomVerticalOffset);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString116(), this.Context.StairsFramingTopVerticalOffset);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString117(), this.Context.Cutlery);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString118(), this.Context.BottomFramingExtension);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString119(), this.Context.TopFramingExtension);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString120(), this.Context.YDirectionSupportVerticalOffset);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString72(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.StairsContext.A())));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString73(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.StairsContext.a())));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString121(), new TFlex.Model.Parameter(firstOffset));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString122(), new TFlex.Model.Parameter(secondOffset));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString70(), new TFlex.Model.Parameter(startAttached ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString71(), new TFlex.Model.Parameter(endAttached ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString76(), this.Context.StepWidth);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString77(), this.Context.StepDepth);
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString123(), this.Context.BearingBarsHeight);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString89(), new TFlex.Model.Parameter(this.Context.StepProtection ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString90(), new TFlex.Model.Parameter(this.Context.GridVariableStatus));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString91(), new TFlex.Model.Parameter(this.Context.BottomEdgeBinding ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString75(), this.Context.StepHole);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString92(), this.Context.StairsContext.C());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString93(), this.Context.StairsContext.c());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString94(), this.Context.StepsNumber);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString95(), this.Context.ScrewSpacing);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString96(), this.Context.DistanceScrewWithSlot);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString97(), this.Context.UnderCutting);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString98(), new TFlex.Model.Parameter((int)this.Context.LengthMode));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString99(), new TFlex.Model.Parameter(this.Context.TopEdgeBinding ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString69(), new TFlex.Model.Parameter(this.Context.AdjustTopLevels ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString100(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBound)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString101(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBoundAlt)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString102(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinked)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString103(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinkedAlt)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString104(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixed)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString105(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixedAlt)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString106(), this.Context.StepBindingParameter);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString107(), this.Context.StepBindingParameterAlt);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString108(), this.Context.StepBindingValue);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString109(), this.Context.StepBindingValueAlt);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString74(), new TFlex.Model.Parameter(this.Context.StairsContext.h()));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString115(), this.Context.StairsFramingBottomVerticalOffset);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString116(), this.Context.StairsFramingTopVerticalOffset);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString117(), this.Context.Cutlery);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString118(), this.Context.BottomFramingExtension);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString119(), this.Context.TopFramingExtension);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString120(), this.Context.YDirectionSupportVerticalOffset);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString72(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.StairsContext.A())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString73(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.StairsContext.a())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString121(), new TFlex.Model.Parameter(firstOffset));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString122(), new TFlex.Model.Parameter(secondOffset));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString70(), new TFlex.Model.Parameter(startAttached ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString71(), new TFlex.Model.Parameter(endAttached ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString76(), this.Context.StepWidth);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString77(), this.Context.StepDepth);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString123(), this.Context.BearingBarsHeight);
                 // The gradient angle is converted before it is stored.
-                H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString124(), new TFlex.Model.Parameter(global::B.AngleConverter.a(this.Context.GradientAngle)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString124(), new TFlex.Model.Parameter(global::B.AngleConverter.a(this.Context.GradientAngle)));
             }
         }
         private void SetProfileParameters(TFlex.Model.Model3D.Fragment3D fragment, D.Dimension first, D.Dimension second)
@@ -1262,15 +1262,15 @@ namespace Stairs.Favorites
             {
                 if (first != null)
                 {
-                    global::App.Utilities.FragmentParameters.StoreConnectorParameters(fragment, first, global::Resources.StringTable.LazyString19(), true);
-                    H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString603(), (F.AttributeValue)global::a.ObjectTypeNames.A(first.A().Description.Type));
-                    H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString604(), new TFlex.Model.Parameter(first.G()));
+                    global::App.Utilities.FragmentParameters.StoreConnectorParameters(fragment, first, global::Stairs.Resources.StringTable.LazyString19(), true);
+                    H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString603(), (F.AttributeValue)global::a.ObjectTypeNames.A(first.A().Description.Type));
+                    H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString604(), new TFlex.Model.Parameter(first.G()));
                 }
                 if (second != null)
                 {
-                    global::App.Utilities.FragmentParameters.StoreConnectorParameters(fragment, second, global::Resources.StringTable.LazyString21(), true);
-                    H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString605(), (F.AttributeValue)global::a.ObjectTypeNames.A(second.A().Description.Type));
-                    H.FragmentWriter.A(fragment, global::Resources.StringTable.LazyString606(), new TFlex.Model.Parameter(second.G()));
+                    global::App.Utilities.FragmentParameters.StoreConnectorParameters(fragment, second, global::Stairs.Resources.StringTable.LazyString21(), true);
+                    H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString605(), (F.AttributeValue)global::a.ObjectTypeNames.A(second.A().Description.Type));
+                    H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString606(), new TFlex.Model.Parameter(second.G()));
                 }
             }
         }
@@ -1324,25 +1324,25 @@ namespace Stairs.Favorites
             }
             return operations;
         }
-        private static readonly string BoundPartSuffix = global::Resources.StringTable.LazyString607();
-        private static readonly string LinkedPartSuffix = global::Resources.StringTable.LazyString608();
-        private static readonly string LinkedExtraPartSuffix = global::Resources.StringTable.LazyString609();
+        private static readonly string BoundPartSuffix = global::Stairs.Resources.StringTable.LazyString607();
+        private static readonly string LinkedPartSuffix = global::Stairs.Resources.StringTable.LazyString608();
+        private static readonly string LinkedExtraPartSuffix = global::Stairs.Resources.StringTable.LazyString609();
         /// <summary>
         /// This GUID is static and mutable, yet it tags every fragment created.
         /// </summary>
-        public static System.Guid IdentityGuid = new System.Guid(global::Resources.StringTable.LazyString610());
-        public static readonly string IdentityAttribute = global::Resources.StringTable.LazyString611();
-        private static readonly string OwnerAttribute = global::Resources.StringTable.LazyString612();
-        private static readonly string StepIndexFormat = global::Resources.StringTable.LazyString613();
-        public static readonly string ExcludedNameA = global::Resources.StringTable.LazyString614();
-        public static readonly string ExcludedNameB = global::Resources.StringTable.LazyString615();
-        public static readonly string SegmentIndexFormatA = global::Resources.StringTable.LazyString616();
-        public static readonly string SegmentIndexFormatB = global::Resources.StringTable.LazyString617();
-        private static readonly string ExtrusionIndexFormat = global::Resources.StringTable.LazyString618();
-        private static readonly string BooleanIndexFormat = global::Resources.StringTable.LazyString619();
-        private static readonly string CutIndexFormat = global::Resources.StringTable.LazyString620();
-        private static readonly string ResultIndexFormat = global::Resources.StringTable.LazyString621();
-        private static readonly string ChildIndexFormat = global::Resources.StringTable.LazyString623();
+        public static System.Guid IdentityGuid = new System.Guid(global::Stairs.Resources.StringTable.LazyString610());
+        public static readonly string IdentityAttribute = global::Stairs.Resources.StringTable.LazyString611();
+        private static readonly string OwnerAttribute = global::Stairs.Resources.StringTable.LazyString612();
+        private static readonly string StepIndexFormat = global::Stairs.Resources.StringTable.LazyString613();
+        public static readonly string ExcludedNameA = global::Stairs.Resources.StringTable.LazyString614();
+        public static readonly string ExcludedNameB = global::Stairs.Resources.StringTable.LazyString615();
+        public static readonly string SegmentIndexFormatA = global::Stairs.Resources.StringTable.LazyString616();
+        public static readonly string SegmentIndexFormatB = global::Stairs.Resources.StringTable.LazyString617();
+        private static readonly string ExtrusionIndexFormat = global::Stairs.Resources.StringTable.LazyString618();
+        private static readonly string BooleanIndexFormat = global::Stairs.Resources.StringTable.LazyString619();
+        private static readonly string CutIndexFormat = global::Stairs.Resources.StringTable.LazyString620();
+        private static readonly string ResultIndexFormat = global::Stairs.Resources.StringTable.LazyString621();
+        private static readonly string ChildIndexFormat = global::Stairs.Resources.StringTable.LazyString623();
         /// <summary>
         /// True when the object's owner attribute parses to the main fragment's id. MainFragment
         /// must be set before this runs, and an owner value that is not a valid id makes
@@ -1359,11 +1359,11 @@ namespace Stairs.Favorites
             switch (kind)
             {
                 case global::App.Utilities.Scheme.Beta:
-                    return global::Resources.StringTable.LazyString26();
+                    return global::Stairs.Resources.StringTable.LazyString26();
                 case global::App.Utilities.Scheme.Alpha:
-                    return global::Resources.StringTable.LazyString27();
+                    return global::Stairs.Resources.StringTable.LazyString27();
                 case global::App.Utilities.Scheme.Gamma:
-                    return global::Resources.StringTable.LazyString25();
+                    return global::Stairs.Resources.StringTable.LazyString25();
                 default:
                     // Unlisted kinds are stored by their enum name.
                     return this.Context.FavoriteKind.ToString();

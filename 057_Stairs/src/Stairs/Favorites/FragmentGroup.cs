@@ -1,6 +1,6 @@
 using System;
 
-using Resources;
+using Stairs.Resources;
 using TFlex.Model.Model3D;
 
 namespace Stairs.Favorites {

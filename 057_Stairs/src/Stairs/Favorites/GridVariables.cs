@@ -4,7 +4,7 @@ namespace Stairs.Favorites {
 	using a;
 	using App.Utilities;
 	using WELBETOR.RalreRio.Stairs.Favorites;
-	using Resources;
+	using Stairs.Resources;
 
 	/// <summary>
 	/// Settings of one grating. Parameter fields are replaced with new objects, never changed in
@@ -68,17 +68,17 @@ namespace Stairs.Favorites {
 		}
 		
 		/// <summary>
-		/// Parameters are copied through ValueConverter.Copy and flags by value. The modified flag
+		/// Parameters are copied through ParameterUtil.Copy and flags by value. The modified flag
 		/// and version of this set keep their values.
 		/// </summary>
 		internal void CopyFrom(GridVariables set)
 		{
-			MainRodThickness = ValueConverter.Copy(set.MainRodThickness);
-			FillRodThickness = ValueConverter.Copy(set.FillRodThickness);
-			EdgeRodThickness = ValueConverter.Copy(set.EdgeRodThickness);
-			MainRodDistance = ValueConverter.Copy(set.MainRodDistance);
-			FillRodDistance = ValueConverter.Copy(set.FillRodDistance);
-			GridHeight = ValueConverter.Copy(set.GridHeight);
+			MainRodThickness = ParameterUtil.Copy(set.MainRodThickness);
+			FillRodThickness = ParameterUtil.Copy(set.FillRodThickness);
+			EdgeRodThickness = ParameterUtil.Copy(set.EdgeRodThickness);
+			MainRodDistance = ParameterUtil.Copy(set.MainRodDistance);
+			FillRodDistance = ParameterUtil.Copy(set.FillRodDistance);
+			GridHeight = ParameterUtil.Copy(set.GridHeight);
 			GridAsTexture = set.GridAsTexture;
 			MainRodsSymmetry = set.MainRodsSymmetry;
 			FillRodsSymmetry = set.FillRodsSymmetry;
@@ -231,27 +231,27 @@ namespace Stairs.Favorites {
 			variables.Attributes.Append(versionAttribute);
 
 			XmlNode mainRodsThickness = el.OwnerDocument.CreateElement(StringTable.LazyString127());
-			mainRodsThickness.InnerText = ValueConverter.ToDouble(MainRodThickness).ToString(CultureInfo.InvariantCulture);
+			mainRodsThickness.InnerText = ParameterUtil.ToDouble(MainRodThickness).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(mainRodsThickness);
 
 			XmlNode fillRodsThickness = el.OwnerDocument.CreateElement(StringTable.LazyString520());
-			fillRodsThickness.InnerText = ValueConverter.ToDouble(FillRodThickness).ToString(CultureInfo.InvariantCulture);
+			fillRodsThickness.InnerText = ParameterUtil.ToDouble(FillRodThickness).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(fillRodsThickness);
 
 			XmlNode edgeRodsThickness = el.OwnerDocument.CreateElement(StringTable.LazyString522());
-			edgeRodsThickness.InnerText = ValueConverter.ToDouble(EdgeRodThickness).ToString(CultureInfo.InvariantCulture);
+			edgeRodsThickness.InnerText = ParameterUtil.ToDouble(EdgeRodThickness).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(edgeRodsThickness);
 
 			XmlNode mainRodsDistance = el.OwnerDocument.CreateElement(StringTable.LazyString523());
-			mainRodsDistance.InnerText = ValueConverter.ToDouble(MainRodDistance).ToString(CultureInfo.InvariantCulture);
+			mainRodsDistance.InnerText = ParameterUtil.ToDouble(MainRodDistance).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(mainRodsDistance);
 
 			XmlNode fillRodsDistance = el.OwnerDocument.CreateElement(StringTable.LazyString524());
-			fillRodsDistance.InnerText = ValueConverter.ToDouble(FillRodDistance).ToString(CultureInfo.InvariantCulture);
+			fillRodsDistance.InnerText = ParameterUtil.ToDouble(FillRodDistance).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(fillRodsDistance);
 
 			XmlNode gridHeight = el.OwnerDocument.CreateElement(StringTable.LazyString132());
-			gridHeight.InnerText = ValueConverter.ToDouble(GridHeight).ToString(CultureInfo.InvariantCulture);
+			gridHeight.InnerText = ParameterUtil.ToDouble(GridHeight).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(gridHeight);
 
 			XmlNode gridAsTexture = el.OwnerDocument.CreateElement(StringTable.LazyString526());

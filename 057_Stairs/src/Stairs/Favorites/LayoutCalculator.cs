@@ -1,7 +1,7 @@
 using System;
 
 using App.Utilities;
-using Resources;
+using Stairs.Resources;
 
 namespace Stairs.Favorites {
 	/// <summary>

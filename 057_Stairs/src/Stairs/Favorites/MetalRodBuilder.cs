@@ -14,7 +14,7 @@ namespace Stairs.Favorites {
     using E;
     using h;
     using App.Utilities;
-    using Resources;
+    using Stairs.Resources;
     using NLog;
 
     /// <summary>
@@ -489,7 +489,7 @@ namespace Stairs.Favorites {
             // The helper point is shifted along the global Z axis by the first-step parameter.
             // Together with the two picked points it defines the workplane whose normal becomes
             // the LCS Y direction.
-            point3DTransfGroup.AddMoveTransf( TransformationCoordinate.Z, ValueConverter.ToModelUnits( distanceToBegin ) );
+            point3DTransfGroup.AddMoveTransf( TransformationCoordinate.Z, ParameterUtil.ToModelUnits( distanceToBegin ) );
 
             point.Regenerate( false );
 
@@ -612,7 +612,7 @@ namespace Stairs.Favorites {
                     // Логика добавления обвязки
                     CheckPlatformPoints( conf );
 
-                    var startStepA1        = ValueConverter.ToDouble( steps[0].StepWidth() );
+                    var startStepA1        = ParameterUtil.ToDouble( steps[0].StepWidth() );
                     var beginLanding       = this.CreatePlatform( doc, conf, conf.FirstRightPlatform(), lcS, startStepA1, startStepA1, conf.StairsKind() );
 
                     // AddPlatform adds the landing fragment to group g and queues its rods for
@@ -654,8 +654,8 @@ namespace Stairs.Favorites {
 
                         var lastStepLcs        = GetLcs( lastStepItem, StringTable.LazyString699() );
 
-                        var lastStep           = ValueConverter.ToDouble( steps[i - 1].StepWidth() );
-                        var nextStep           = ValueConverter.ToDouble( steps[i].StepWidth() );
+                        var lastStep           = ParameterUtil.ToDouble( steps[i - 1].StepWidth() );
+                        var nextStep           = ParameterUtil.ToDouble( steps[i].StepWidth() );
 
                         // Unless the landing is built in the inverse direction, the widths are
                         // swapped, so the start offset matches the side that meets the landing.
@@ -704,7 +704,7 @@ namespace Stairs.Favorites {
 
                     var lastStepLcs        = GetLcs( lastStepItem, StringTable.LazyString699() );
                     var stepA              = steps[steps.Count - 1];
-                    var stepHeight         = ValueConverter.ToDouble( stepA.StepWidth() );
+                    var stepHeight         = ParameterUtil.ToDouble( stepA.StepWidth() );
 
                     var landingB1          = this.CreatePlatform( doc, conf, conf.FirstLeftPlatform(), lastStepLcs, stepHeight, stepHeight, Step.Step4 );
 
@@ -729,7 +729,7 @@ namespace Stairs.Favorites {
                 return operations;
             }
             catch ( Exception ex ) {
-                ErrorLogger.LogError( this.logger, StringTable.LazyString702(), ex );
+                Logging.LoggerExtensions.LogError( this.logger, StringTable.LazyString702(), ex );
 
                 throw;
             }
@@ -949,10 +949,10 @@ namespace Stairs.Favorites {
         /// <param name="landing">Данные добавления площадки</param>
         private static bool IsInverseDirection( StairPlatformSettings landing ) {
             // A default shape counts as inverse, as does a left rotation direction.
-            if ( landing.Shape() == default )
+            if ( landing.Shape == default )
                 return true;
 
-            if ( landing.RotationDirection() == Side.Left )
+            if ( landing.RotationDirection == Side.Left )
                 return true;
 
             return false;
@@ -996,7 +996,7 @@ namespace Stairs.Favorites {
             // false here and true in GetEndOffset, which is the only difference between the two.
             return !inverseDirection
                        ? 0.0
-                       : ValueSelector.SelectValue( landing.Shape(), landing.RotationDirection(), false, ValueConverter.ToDouble( landing.Length() ), ValueConverter.ToDouble( landing.Width() ) );
+                       : ValueSelector.SelectValue( landing.Shape, landing.RotationDirection, false, ParameterUtil.ToDouble( landing.Length ), ParameterUtil.ToDouble( landing.Width ) );
         }
 
         /// <summary>
@@ -1009,7 +1009,7 @@ namespace Stairs.Favorites {
 
             return !inverseDirection 
                        ? 0.0
-                       : ValueSelector.SelectValue( landing.Shape(), landing.RotationDirection(), true, ValueConverter.ToDouble( landing.Length() ), ValueConverter.ToDouble( landing.Width() ) );
+                       : ValueSelector.SelectValue( landing.Shape, landing.RotationDirection, true, ParameterUtil.ToDouble( landing.Length ), ParameterUtil.ToDouble( landing.Width ) );
         }
 
         /// <summary>
@@ -1162,7 +1162,7 @@ namespace Stairs.Favorites {
 
             }
             catch ( Exception ex ) {
-                ErrorLogger.LogError( this.logger, StringTable.LazyString707(), ex );
+                Logging.LoggerExtensions.LogError( this.logger, StringTable.LazyString707(), ex );
 
                 throw;
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using Resources;
+using Stairs.Resources;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
 using TFlex.Model;

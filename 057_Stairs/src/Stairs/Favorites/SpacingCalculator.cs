@@ -1,7 +1,7 @@
 using App.Core;
 using c;
 using NLog;
-using Resources;
+using Stairs.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +56,7 @@ namespace Stairs.Favorites
                 // also make the modulo below throw.
                 if (length <= 0 || countOfAngleDimensionsPerStep < 1)
                 {
-                    ErrorLogger.Message(logger, StringTable.LazyString634(), null);
+                    Logging.LoggerExtensions.LogError(logger, StringTable.LazyString634(), null);
                     return defaultLength;
                 }
 
@@ -80,7 +80,7 @@ namespace Stairs.Favorites
                 // count 1 and a 100 mm step).
                 if (result.Count == 0)
                 {
-                    ErrorLogger.Message(logger, StringTable.LazyString635(), null);
+                    Logging.LoggerExtensions.LogError(logger, StringTable.LazyString635(), null);
                     return defaultLength;
                 }
 
@@ -100,7 +100,7 @@ namespace Stairs.Favorites
             }
             catch (Exception ex)
             {
-                ErrorLogger.Message(logger, StringTable.LazyString636(), ex);
+                Logging.LoggerExtensions.LogError(logger, StringTable.LazyString636(), ex);
                 return defaultLength;
             }
         }

@@ -1,6 +1,6 @@
 using App.Utilities;
 using WELBETOR.RalreRio.Stairs.Favorites;
-using Resources;
+using Stairs.Resources;
 using TFlex.Model;
 using a;
 
@@ -44,7 +44,7 @@ namespace Stairs.Favorites
 
         /// <summary>
         /// Copies every setting from another platform; a null source leaves this one unchanged.
-        /// Length, Width and Depth are updated in place through ValueConverter.b, so the existing
+        /// Length, Width and Depth are updated in place through ParameterUtil.Assign, so the existing
         /// Parameter objects are kept, and a null Parameter here is skipped rather than created.
         /// </summary>
         public void CopyFrom(StairPlatformSettings parameters)
@@ -58,11 +58,11 @@ namespace Stairs.Favorites
             RotationDirection = parameters.RotationDirection;
 
             if (Length != null)
-                ValueConverter.b(Length, parameters.Length);
+                ParameterUtil.Assign(Length, parameters.Length);
             if (Width != null)
-                ValueConverter.b(Width, parameters.Width);
+                ParameterUtil.Assign(Width, parameters.Width);
             if (Depth != null)
-                ValueConverter.b(Depth, parameters.Depth);
+                ParameterUtil.Assign(Depth, parameters.Depth);
 
             Material = parameters.Material;
         }
@@ -80,11 +80,11 @@ namespace Stairs.Favorites
             RotationDirection = parameters.RotationDirection;
 
             if (Length != null)
-                ValueConverter.b(Length, parameters.Length);
+                ParameterUtil.Assign(Length, parameters.Length);
             if (Width != null)
-                ValueConverter.b(Width, parameters.Width);
+                ParameterUtil.Assign(Width, parameters.Width);
             if (Depth != null)
-                ValueConverter.b(Depth, parameters.Depth);
+                ParameterUtil.Assign(Depth, parameters.Depth);
 
             Material = parameters.Material;
         }
@@ -100,7 +100,8 @@ namespace Stairs.Favorites
                 return;
 
             Shape = staircaseData.Shape;
-            Insert = staircaseData.Insert;
+            Insert = staircaseData.Type;
+            IsMirrored = staircaseData.Insert;
             RotationDirection = staircaseData.RotationDirection;
 
             Length = new Parameter(staircaseData.Length);

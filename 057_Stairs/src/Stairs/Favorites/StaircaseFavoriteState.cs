@@ -1,6 +1,6 @@
 using A;
 using a;
-using Resources;
+using Stairs.Resources;
 using App.Core;
 using App.Utilities;
 using System.Globalization;
@@ -494,7 +494,7 @@ namespace Stairs.Favorites
         /// </summary>
         public bool IsDefaultFavorite()
         {
-            return FavoriteKey() == ResourceStrings.GetString();
+            return FavoriteKey() == ResourceStrings.GetString;
         }
 
         public SidedFavoriteItem StepBindingVariables()
@@ -603,29 +603,29 @@ namespace Stairs.Favorites
             // Parameter values are passed into this state's existing Parameter objects. The fields
             // themselves are not reassigned, so any reference already taken from a getter keeps
             // pointing at this state's object.
-            ValueConverter.b(this.StairsWidth(), source.StairsWidth());
-            ValueConverter.b(this.StairsHeight(), source.StairsHeight());
-            ValueConverter.b(this.StairsLength(), source.StairsLength());
-            ValueConverter.b(this.GapToWall(), source.GapToWall());
+            ParameterUtil.Assign(this.StairsWidth(), source.StairsWidth());
+            ParameterUtil.Assign(this.StairsHeight(), source.StairsHeight());
+            ParameterUtil.Assign(this.StairsLength(), source.StairsLength());
+            ParameterUtil.Assign(this.GapToWall(), source.GapToWall());
             this.SetStepProtection(source.StepProtection());
             this.SetTopEdgeBinding(source.TopEdgeBinding());
             this.SetBottomEdgeBinding(source.BottomEdgeBinding());
             this.SetAdjustTopLevels(source.AdjustTopLevels());
-            ValueConverter.b(this.StepsNumber(), source.StepsNumber());
-            ValueConverter.b(this.StepHole(), source.StepHole());
-            ValueConverter.b(this.ScrewSpacing(), source.ScrewSpacing());
-            ValueConverter.b(this.DistanceScrewWithSlot(), source.DistanceScrewWithSlot());
-            ValueConverter.b(this.UnderCutting(), source.UnderCutting());
+            ParameterUtil.Assign(this.StepsNumber(), source.StepsNumber());
+            ParameterUtil.Assign(this.StepHole(), source.StepHole());
+            ParameterUtil.Assign(this.ScrewSpacing(), source.ScrewSpacing());
+            ParameterUtil.Assign(this.DistanceScrewWithSlot(), source.DistanceScrewWithSlot());
+            ParameterUtil.Assign(this.UnderCutting(), source.UnderCutting());
             this.SetSwitch(source.Switch());
-            ValueConverter.b(this.StepDepth(), source.StepDepth());
-            ValueConverter.b(this.StepWidth(), source.StepWidth());
-            ValueConverter.b(this.BearingBarsHeight(), source.BearingBarsHeight());
-            ValueConverter.b(this.TopFramingExtension(), source.TopFramingExtension());
-            ValueConverter.b(this.BottomFramingExtension(), source.BottomFramingExtension());
-            ValueConverter.b(this.YDirectionSupportVerticalOffset(), source.YDirectionSupportVerticalOffset());
-            ValueConverter.b(this.StairsFramingTopVerticalOffset(), source.StairsFramingTopVerticalOffset());
-            ValueConverter.b(this.StairsFramingBottomVerticalOffset(), source.StairsFramingBottomVerticalOffset());
-            ValueConverter.b(this.Cutlery(), source.Cutlery());
+            ParameterUtil.Assign(this.StepDepth(), source.StepDepth());
+            ParameterUtil.Assign(this.StepWidth(), source.StepWidth());
+            ParameterUtil.Assign(this.BearingBarsHeight(), source.BearingBarsHeight());
+            ParameterUtil.Assign(this.TopFramingExtension(), source.TopFramingExtension());
+            ParameterUtil.Assign(this.BottomFramingExtension(), source.BottomFramingExtension());
+            ParameterUtil.Assign(this.YDirectionSupportVerticalOffset(), source.YDirectionSupportVerticalOffset());
+            ParameterUtil.Assign(this.StairsFramingTopVerticalOffset(), source.StairsFramingTopVerticalOffset());
+            ParameterUtil.Assign(this.StairsFramingBottomVerticalOffset(), source.StairsFramingBottomVerticalOffset());
+            ParameterUtil.Assign(this.Cutlery(), source.Cutlery());
             this.SetTolerance(source.Tolerance());
             this.SetGradientAngle(source.GradientAngle());
             this.SetLengthMode(source.LengthMode());
@@ -662,30 +662,30 @@ namespace Stairs.Favorites
             this.SetIsFixedWidth(payload.IsFixedWidth);
             this.SetSide(payload.Side);
             this.SetSide(payload.Material);
-            ValueConverter.b(this.StairsWidth(), new Parameter(payload.StairsWidth));
-            ValueConverter.b(this.StairsHeight(), new Parameter(payload.StairsHeight));
-            ValueConverter.b(this.StairsLength(), new Parameter(payload.StairsLength));
-            ValueConverter.b(this.GapToWall(), new Parameter(payload.GapToWall));
+            ParameterUtil.Assign(this.StairsWidth(), new Parameter(payload.StairsWidth));
+            ParameterUtil.Assign(this.StairsHeight(), new Parameter(payload.StairsHeight));
+            ParameterUtil.Assign(this.StairsLength(), new Parameter(payload.StairsLength));
+            ParameterUtil.Assign(this.GapToWall(), new Parameter(payload.GapToWall));
             this.SetStepProtection(payload.StepProtection);
             this.SetTopEdgeBinding(payload.TopEdgeBinding);
             this.SetBottomEdgeBinding(payload.BottomEdgeBinding);
             this.SetAdjustTopLevels(payload.AdjustTopLevels);
-            ValueConverter.b(this.StepsNumber(), new Parameter(payload.StepsNumber));
-            ValueConverter.b(this.StepHole(), new Parameter(payload.StepHole));
-            ValueConverter.b(this.ScrewSpacing(), new Parameter(payload.ScrewSpacing));
-            ValueConverter.b(this.DistanceScrewWithSlot(), new Parameter(payload.DistanceScrewWithSlot));
-            ValueConverter.b(this.UnderCutting(), new Parameter(payload.UnderCutting));
+            ParameterUtil.Assign(this.StepsNumber(), new Parameter(payload.StepsNumber));
+            ParameterUtil.Assign(this.StepHole(), new Parameter(payload.StepHole));
+            ParameterUtil.Assign(this.ScrewSpacing(), new Parameter(payload.ScrewSpacing));
+            ParameterUtil.Assign(this.DistanceScrewWithSlot(), new Parameter(payload.DistanceScrewWithSlot));
+            ParameterUtil.Assign(this.UnderCutting(), new Parameter(payload.UnderCutting));
             this.SetSwitch(payload.Switch);
-            ValueConverter.b(this.StepDepth(), new Parameter(payload.StepDepth));
-            ValueConverter.b(this.StepWidth(), new Parameter(payload.StepWidth));
-            ValueConverter.b(this.BearingBarsHeight(), new Parameter(payload.BearingBarsHeight));
-            ValueConverter.b(this.TopFramingExtension(), new Parameter(payload.TopFramingExtension));
-            ValueConverter.b(this.BottomFramingExtension(), new Parameter(payload.BottomFramingExtension));
+            ParameterUtil.Assign(this.StepDepth(), new Parameter(payload.StepDepth));
+            ParameterUtil.Assign(this.StepWidth(), new Parameter(payload.StepWidth));
+            ParameterUtil.Assign(this.BearingBarsHeight(), new Parameter(payload.BearingBarsHeight));
+            ParameterUtil.Assign(this.TopFramingExtension(), new Parameter(payload.TopFramingExtension));
+            ParameterUtil.Assign(this.BottomFramingExtension(), new Parameter(payload.BottomFramingExtension));
             // Unlike the neighbouring values, this and Cutlery replace the field with a new
             // Parameter instead of writing into the existing one.
             this.SetYDirectionSupportVerticalOffset((Parameter) payload.YDirectionSupportVerticalOffset);
-            ValueConverter.b(this.StairsFramingTopVerticalOffset(), new Parameter(payload.StairsFramingTopVerticalOffset));
-            ValueConverter.b(this.StairsFramingBottomVerticalOffset(), new Parameter(payload.StairsFramingBottomVerticalOffset));
+            ParameterUtil.Assign(this.StairsFramingTopVerticalOffset(), new Parameter(payload.StairsFramingTopVerticalOffset));
+            ParameterUtil.Assign(this.StairsFramingBottomVerticalOffset(), new Parameter(payload.StairsFramingBottomVerticalOffset));
             this.SetCutlery((Parameter) payload.Cutlery);
             this.SetTolerance(payload.Appearance);
             this.SetGradientAngle(payload.GradientAngle);
@@ -735,8 +735,8 @@ namespace Stairs.Favorites
         /// </summary>
         public void SetStairsHeightAndSteps(double height, int steps)
         {
-            ValueConverter.b(this.StairsHeight(), new Parameter(height));
-            ValueConverter.b(this.StepsNumber(), new Parameter(steps));
+            ParameterUtil.Assign(this.StairsHeight(), new Parameter(height));
+            ParameterUtil.Assign(this.StepsNumber(), new Parameter(steps));
         }
 
         /// <summary>
@@ -753,26 +753,26 @@ namespace Stairs.Favorites
             bool hasFirst = false;
             if (secondPlatform != null)
             {
-                hasSecond = secondPlatform.IsMirrored();
+                hasSecond = secondPlatform.IsMirrored;
                 if (hasSecond)
-                    secondOffset = ValueSelector.SelectValue(secondPlatform.Shape(), secondPlatform.RotationDirection(), true, ValueConverter.B(secondPlatform.Length()), ValueConverter.B(secondPlatform.Width()));
+                    secondOffset = ValueSelector.SelectValue(secondPlatform.Shape, secondPlatform.RotationDirection, true, ParameterUtil.ToDouble(secondPlatform.Length), ParameterUtil.ToDouble(secondPlatform.Width));
             }
             if (firstPlatform != null)
             {
-                hasFirst = firstPlatform.IsMirrored();
+                hasFirst = firstPlatform.IsMirrored;
                 if (hasFirst)
-                    firstOffset = ValueSelector.SelectValue(firstPlatform.Shape(), firstPlatform.RotationDirection(), false, ValueConverter.B(firstPlatform.Length()), ValueConverter.B(firstPlatform.Width()));
+                    firstOffset = ValueSelector.SelectValue(firstPlatform.Shape, firstPlatform.RotationDirection, false, ParameterUtil.ToDouble(firstPlatform.Length), ParameterUtil.ToDouble(firstPlatform.Width));
             }
             LayoutInput input = new LayoutInput();
             input.A(this.LengthMode());
-            input.A(ValueConverter.B(this.StairsHeight()));
-            input.a(ValueConverter.B(this.StairsLength()));
-            input.A(ValueConverter.A(this.StepsNumber()));
-            input.B(ValueConverter.B(this.StairsContext().Gradient()));
+            input.A(ParameterUtil.ToDouble(this.StairsHeight()));
+            input.a(ParameterUtil.ToDouble(this.StairsLength()));
+            input.A(ParameterUtil.ToInteger(this.StepsNumber()));
+            input.B(ParameterUtil.ToDouble(this.StairsContext().Gradient()));
             input.A(this.TopEdgeBinding());
             input.a(this.BottomEdgeBinding());
-            input.b(ValueConverter.B(this.StepDepth()));
-            input.C(ValueConverter.B(this.UnderCutting()));
+            input.b(ParameterUtil.ToDouble(this.StepDepth()));
+            input.C(ParameterUtil.ToDouble(this.UnderCutting()));
             input.B(hasSecond);
             input.c(secondOffset);
             input.b(hasFirst);
@@ -803,7 +803,7 @@ namespace Stairs.Favorites
                     break;
             }
             // This summary notification is always raised, whatever the length mode.
-            this.changeNotifier?.A(this, new RangeLimits(ValueConverter.B(this.StairsContext().Gradient()), this.Tolerance(), this.StepSize(), this.GradientAngle()));
+            this.changeNotifier?.A(this, new RangeLimits(ParameterUtil.ToDouble(this.StairsContext().Gradient()), this.Tolerance(), this.StepSize(), this.GradientAngle()));
         }
 
         /// <summary>
@@ -813,7 +813,7 @@ namespace Stairs.Favorites
         /// </summary>
         public void UpdateStepSize()
         {
-            this.SetStepsNumber(new Parameter((int)(ValueConverter.B(this.StairsHeight()) / ValueConverter.B(this.StairsContext().Gradient()))));
+            this.SetStepsNumber(new Parameter((int)(ParameterUtil.ToDouble(this.StairsHeight()) / ParameterUtil.ToDouble(this.StairsContext().Gradient()))));
         }
 
         /// <summary>

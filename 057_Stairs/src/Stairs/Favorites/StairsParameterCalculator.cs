@@ -71,19 +71,19 @@ namespace Stairs.Favorites
         {
             // The stairs width is the step width plus both frames plus the beam offsets. For
             // example, 800 + 10 + 10 + 100 gives 920.
-            return ValueConverter.a(ValueConverter.a(ValueConverter.a(state.StepWidth, state.StairsContext.LeftFrame), state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset));
+            return ParameterUtil.AddOffset(ParameterUtil.AddOffset(ParameterUtil.AddOffset(state.StepWidth, state.StairsContext.LeftFrame), state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset));
         }
 
         private static TFlex.Model.Parameter CalculateStepWidth(StaircaseFavoriteState state, double beamsOffset)
         {
             // The step width is the stairs width minus both frames and the beam offsets. For
             // example, 920 − (10 + 10 + 100) gives 800.
-            return ValueConverter.B(state.StairsWidth, ValueConverter.a(ValueConverter.a(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)));
+            return ParameterUtil.Subtract(state.StairsWidth, ParameterUtil.AddOffset(ParameterUtil.AddOffset(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)));
         }
 
         private static TFlex.Model.Parameter CalculateStairsWidth(StaircaseFavoriteState state, double beamsOffset, NamedSeries series)
         {
-            return ValueConverter.a(ValueConverter.a(ValueConverter.a(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)), new TFlex.Model.Parameter(series.Low));
+            return ParameterUtil.AddOffset(ParameterUtil.AddOffset(ParameterUtil.AddOffset(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)), new TFlex.Model.Parameter(series.Low));
         }
 
         private static double GetBeamsOffset(StaircaseFavoriteState state)
@@ -112,10 +112,10 @@ namespace Stairs.Favorites
             if (state != null)
             {
                 NamedSeries namedSeries = new NamedSeries(state.FavoriteKey);
-                namedSeries.Low = ValueConverter.B(state.StepWidth);
-                namedSeries.High = ValueConverter.B(state.StepDepth);
-                namedSeries.Start = ValueConverter.B(state.BearingBarsHeight);
-                namedSeries.End = ValueConverter.B(state.ScrewSpacing);
+                namedSeries.Low = ParameterUtil.ToDouble(state.StepWidth);
+                namedSeries.High = ParameterUtil.ToDouble(state.StepDepth);
+                namedSeries.Start = ParameterUtil.ToDouble(state.BearingBarsHeight);
+                namedSeries.End = ParameterUtil.ToDouble(state.ScrewSpacing);
                 series = namedSeries;
             }
             return series;

@@ -1,6 +1,6 @@
 using NLog;
 using App.Utilities;
-using Resources;
+using Stairs.Resources;
 using c;
 using System;
 using System.Collections.Generic;
@@ -38,7 +38,7 @@ namespace Stairs.Favorites
             _logger.Info(StringTable.LazyString637());
             if (brushDiameter <= 0 || collarsQty < 1 || partDistance <= 0)
             {
-                ErrorLogger.A(_logger, StringTable.LazyString638(), null);
+                Logging.LoggerExtensions.LogError(_logger, StringTable.LazyString638(), null);
                 return Enumerable.Empty<StepSegment>();
             }
 

@@ -16,7 +16,7 @@ namespace Stairs.Favorites {
 		/// <param name="sLength">Длина второго фланца</param>
 		public static double SelectValue(ProfileShape flangeType, Side isLengthAttached, bool isInvert, double fLength, double sLength) {
 			// Straight and U-shaped profiles always use the first flange. Unknown shapes yield 0.
-			if (flangeType == ProfileShape.Straight) {
+			if (flangeType == ProfileShape.Rectangle) {
 				return fLength;
 			} else if (flangeType == ProfileShape.UForm) {
 				return fLength;

@@ -1,6 +1,6 @@
 namespace Stairs.Favorites
 {
-  using Resources;
+  using Stairs.Resources;
   using App.Utilities;
   using System;
   using System.Collections;

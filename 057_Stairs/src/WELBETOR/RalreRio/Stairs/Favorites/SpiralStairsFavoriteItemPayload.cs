@@ -1,7 +1,7 @@
 using System.Reflection;
 using System.Xml;
 using Stairs.Favorites;
-using Resources;
+using Stairs.Resources;
 
 namespace WELBETOR.RalreRio.Stairs.Favorites
 {

@@ -2,7 +2,7 @@ using System.Reflection;
 using App.Core;
 using App.Utilities;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 
 namespace WELBETOR.RalreRio.Stairs.Favorites
@@ -192,7 +192,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
         /// <summary>
         /// Единица измерения длины шага
         /// </summary>
-        public string StepSizeDenomination { get; set; } = ResourceStrings.GetString();
+        public string StepSizeDenomination { get; set; } = ResourceStrings.GetString;
 
         /// <summary>
         /// Тип ступеней лестницы
@@ -544,15 +544,15 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
                 return;
             }
             // Every numeric field is read through Value; StepConnection is taken as returned.
-            target.CollarDistance = source.CollarDistance().Value;
-            target.CollarThickness = source.CollarThickness().Value;
-            target.CollarLength = source.CollarLength().Value;
-            target.PlateAngle = source.PlateAngle().Value;
-            target.PlateThickness = source.PlateThickness().Value;
-            target.PlateDistance = source.PlateDistance().Value;
-            target.PlateHeight = source.PlateHeight().Value;
-            target.PlateHoleDistance = source.PlateHoleDistance().Value;
-            target.StepConnection = source.StepConnection();
+            target.CollarDistance = source.CollarDistance.Value;
+            target.CollarThickness = source.CollarThickness.Value;
+            target.CollarLength = source.CollarLength.Value;
+            target.PlateAngle = source.PlateAngle.Value;
+            target.PlateThickness = source.PlateThickness.Value;
+            target.PlateDistance = source.PlateDistance.Value;
+            target.PlateHeight = source.PlateHeight.Value;
+            target.PlateHoleDistance = source.PlateHoleDistance.Value;
+            target.StepConnection = source.StepConnection;
         }
 
         /// <summary>
@@ -568,14 +568,14 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
             {
                 return;
             }
-            target.InsertBolts = source.InsertBolts();
-            target.InsertWashers = source.InsertWashers();
-            target.InsertHoles = source.InsertHoles();
+            target.InsertBolts = source.InsertBolts;
+            target.InsertWashers = source.InsertWashers;
+            target.InsertHoles = source.InsertHoles;
             // Only the hole diameter is a wrapped value read through Value; the other fields are
             // copied as returned.
-            target.StepHoleDiameter = source.StepHoleDiameter().Value;
-            target.Thread = source.Thread();
-            target.TensileStrengthClass = source.TensileStrengthClass();
+            target.StepHoleDiameter = source.StepHoleDiameter.Value;
+            target.Thread = source.Thread;
+            target.TensileStrengthClass = source.TensileStrengthClass;
         }
 
         /// <summary>

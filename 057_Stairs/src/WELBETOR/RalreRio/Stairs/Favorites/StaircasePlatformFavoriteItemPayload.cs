@@ -1,7 +1,7 @@
 using System.Reflection;
 using App.Utilities;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 
 namespace WELBETOR.RalreRio.Stairs.Favorites
@@ -71,14 +71,14 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
             }
             // Each field is assigned from the settings accessor paired with it in this block; keep
             // the pairing when fields are reordered or added.
-            Shape = variables.Shape();
-            Type = variables.Insert();
-            Insert = variables.IsMirrored();
-            RotationDirection = variables.RotationDirection();
-            Length = variables.Length().Value;
-            Width = variables.Width().Value;
-            Depth = variables.Depth().Value;
-            Material = variables.Material();
+            Shape = variables.Shape;
+            Type = variables.Insert;
+            Insert = variables.IsMirrored;
+            RotationDirection = variables.RotationDirection;
+            Length = variables.Length.Value;
+            Width = variables.Width.Value;
+            Depth = variables.Depth.Value;
+            Material = variables.Material;
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using App.Utilities;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 
 namespace WELBETOR.RalreRio.Stairs.Favorites
@@ -268,11 +268,11 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
             InsertPoint = variables.StairsKind();
             // StaircaseCount and ConstructionHeight are converted from the design values through
             // the converter rather than assigned directly.
-            StaircaseCount = a.ValueConverter.A(variables.ConstructionHeight());
-            ConstructionHeight = a.ValueConverter.B(variables.MaximumHeight());
+            StaircaseCount = a.ParameterUtil.ToInteger(variables.ConstructionHeight());
+            ConstructionHeight = a.ParameterUtil.ToDouble(variables.MaximumHeight());
             IsAutomaticStaircaseHeightCalculation = variables.IsAutoStaircaseHeight();
             IsAutomaticRiserHeightCalculation = variables.IsAutoRiserHeight();
-            Gradient = a.ValueConverter.B(variables.Gradient());
+            Gradient = a.ParameterUtil.ToDouble(variables.Gradient());
 
             LeftGap = variables.RightFrame().Value;
             RightGap = variables.LeftFrame().Value;

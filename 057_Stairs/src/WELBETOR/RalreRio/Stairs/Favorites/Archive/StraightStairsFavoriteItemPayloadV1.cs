@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using App.Core;
 using App.Utilities;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs;
 
@@ -334,7 +334,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         public string StairsWidthExpression { get; set; } = StringTable.LazyString53();
 
         // Знаменатель размера шага (Выражение)
-        public string StepSizeDenomination { get; set; } = ResourceStrings.GetString();
+        public string StepSizeDenomination { get; set; } = ResourceStrings.GetString;
 
         // Привязка ступеней
         public BindingVarsFavoriteItemPayloadV1 StepBindingVars { get; set; } = new BindingVarsFavoriteItemPayloadV1()

@@ -1,6 +1,6 @@
 using App.Core;
 using App.Utilities;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs;
 
@@ -158,7 +158,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         public string StairsWidthExpression { get; set; } = StringTable.LazyString53();
 
         // Знаменатель размера шага (Выражение)
-        public string StepSizeDenomination { get; set; } = ResourceStrings.GetString();
+        public string StepSizeDenomination { get; set; } = ResourceStrings.GetString;
 
         // Привязка ступеней
         public SidedBindingVarsFavoriteItemPayload StepBindingVars { get; set; } = new SidedBindingVarsFavoriteItemPayload

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Core;
 using App.Utilities;
-using Resources;
+using Stairs.Resources;
 using Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs;
 
@@ -166,7 +166,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         public string StairsWidthExpression { get; set; } = StringTable.LazyString53();
 
         // Знаменатель размера шага (Выражение)
-        public string StepSizeDenomination { get; set; } = ResourceStrings.GetString();
+        public string StepSizeDenomination { get; set; } = ResourceStrings.GetString;
 
         // Привязка ступеней
         public SidedBindingVarsFavoriteItemPayload StepBindingVars { get; set; } = new SidedBindingVarsFavoriteItemPayload
@@ -244,7 +244,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
             // Профиль справа
             RightBeamProfileGuid = model.RightProfileGuid();
             // Gradient goes through the value converter here, while version 1 reads the raw Value.
-            Gradient = a.ValueConverter.B(model.Gradient());
+            Gradient = a.ParameterUtil.ToDouble(model.Gradient());
 
 
             // The rotations are crossed as in version 1.
@@ -315,15 +315,15 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         /// </summary>
         private void FillBindingBase(ConnectorParameters2 source, BindingVarsBaseFavoriteItemPayload target)
         {
-            target.CollarDistance = source.CollarDistance().Value;
-            target.CollarThickness = source.CollarThickness().Value;
-            target.CollarLength = source.CollarLength().Value;
-            target.PlateAngle = source.PlateAngle().Value;
-            target.PlateThickness = source.PlateThickness().Value;
-            target.PlateDistance = source.PlateDistance().Value;
-            target.PlateHeight = source.PlateHeight().Value;
-            target.PlateHoleDistance = source.PlateHoleDistance().Value;
-            target.StepConnection = source.StepConnection();
+            target.CollarDistance = source.CollarDistance.Value;
+            target.CollarThickness = source.CollarThickness.Value;
+            target.CollarLength = source.CollarLength.Value;
+            target.PlateAngle = source.PlateAngle.Value;
+            target.PlateThickness = source.PlateThickness.Value;
+            target.PlateDistance = source.PlateDistance.Value;
+            target.PlateHeight = source.PlateHeight.Value;
+            target.PlateHoleDistance = source.PlateHoleDistance.Value;
+            target.StepConnection = source.StepConnection;
         }
 
         /// <summary>
@@ -331,12 +331,12 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         /// </summary>
         private void FillConnector(FastenerOptions source, ConnectorSideVarsFavoriteItemPayload target)
         {
-            target.InsertBolts = source.InsertBolts();
-            target.InsertWashers = source.InsertWashers();
-            target.InsertHoles = source.InsertHoles();
-            target.StepHoleDiameter = source.StepHoleDiameter().Value;
-            target.Thread = source.Thread();
-            target.TensileStrengthClass = source.TensileStrengthClass();
+            target.InsertBolts = source.InsertBolts;
+            target.InsertWashers = source.InsertWashers;
+            target.InsertHoles = source.InsertHoles;
+            target.StepHoleDiameter = source.StepHoleDiameter.Value;
+            target.Thread = source.Thread;
+            target.TensileStrengthClass = source.TensileStrengthClass;
         }
         #endregion
     }
