@@ -55,22 +55,5 @@ namespace a
 
         /// <summary>The parameter's value as a whole number (rounded), as a count or priority is read.</summary>
         public static int ToInteger(Parameter parameter) => (int)System.Math.Round(parameter.Value);
-
-        /// <summary>Sets the target in place to the source: its variable link when it has one, else its value (057's Assign/b). Nothing happens when either is null.</summary>
-        public static void Assign(Parameter target, Parameter source)
-        {
-            if (target == null || source == null)
-            {
-                return;
-            }
-            target.Variable = source.Variable;
-            target.Value = source.Value;
-        }
-
-        /// <summary>A new parameter holding the first parameter's value less the second's (null counts as 0).</summary>
-        public static Parameter Subtract(Parameter parameter, Parameter subtrahend)
-        {
-            return new Parameter((parameter != null ? parameter.Value : 0.0) - (subtrahend != null ? subtrahend.Value : 0.0));
-        }
     }
 }

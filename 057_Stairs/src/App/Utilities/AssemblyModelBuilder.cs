@@ -356,7 +356,7 @@ namespace App.Utilities
                     ApplyElementProfile(fragment, Settings.Reference);
                 }
 
-                SetLength(fragment, SpiralStairsKeys.SumWithBaseOffset(ParameterUtil.ToDouble(Settings.Length), ParameterUtil.ToDouble(Settings.Offset)));
+                SetLength(fragment, SpiralStairsKeys.SumWithBaseOffset(global::App.Controls.ParameterExtensions.GetDoubleValue(Settings.Length), global::App.Controls.ParameterExtensions.GetDoubleValue(Settings.Offset)));
                 fragment.Regenerate(true);
                 StoreIndexedId(StringTable.LazyString192(), index, fragment);
                 FragmentAttributes.SetFlags(fragment, false, true);
@@ -658,7 +658,7 @@ namespace App.Utilities
             _stepFragments = new List<Fragment3D>();
 
             List<NamedParameter> parameters = new List<NamedParameter>();
-            int count = ParameterUtil.ToInteger(Settings.Divisions);
+            int count = global::App.Controls.ParameterExtensions.GetIntValue(Settings.Divisions);
 
             if (count > 1)
             {
@@ -981,8 +981,8 @@ namespace App.Utilities
             FragmentWriter.SetVariable(fragment, StringTable.LazyString231(), Settings.Width);
             FragmentWriter.SetVariable(fragment, StringTable.LazyString232(), Settings.Divisions);
             // Half the Depth goes into two variables. A Depth of 900 writes 450 to each.
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString233(), new Parameter(ParameterUtil.ToDouble(Settings.Depth) * 0.5));
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString234(), new Parameter(ParameterUtil.ToDouble(Settings.Depth) * 0.5));
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString233(), new Parameter(global::App.Controls.ParameterExtensions.GetDoubleValue(Settings.Depth) * 0.5));
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString234(), new Parameter(global::App.Controls.ParameterExtensions.GetDoubleValue(Settings.Depth) * 0.5));
             FragmentWriter.SetVariable(fragment, StringTable.LazyString235(), (AttributeValue)FragmentParameters.ModeToText(Settings.Arrangement));
             FragmentWriter.SetVariable(fragment, StringTable.LazyString236(), new Parameter(FragmentParameters.PlateKindToIndex(Settings.Kind)));
             FragmentWriter.SetVariable(fragment, StringTable.LazyString237(), new Parameter((int)Settings.Shape));
@@ -1267,8 +1267,8 @@ namespace App.Utilities
 
             FragmentWriter.SetVariable(fragment, StringTable.LazyString294() + suffix, (AttributeValue)StringTable.LazyString203());
 
-            string sizeText = ParameterUtil.ToDouble(size).ToString(CultureInfo.InvariantCulture);
-            string thicknessText = ParameterUtil.ToDouble(thickness).ToString(CultureInfo.InvariantCulture);
+            string sizeText = global::App.Controls.ParameterExtensions.GetDoubleValue(size).ToString(CultureInfo.InvariantCulture);
+            string thicknessText = global::App.Controls.ParameterExtensions.GetDoubleValue(thickness).ToString(CultureInfo.InvariantCulture);
 
             FragmentWriter.SetVariable(fragment, AttributeKeys.Abbreviation + suffix,
                 (AttributeValue)(StringTable.LazyString295() + sizeText + StringTable.LazyString296() + thicknessText));
@@ -1483,7 +1483,7 @@ namespace App.Utilities
             // template height.
             if (Settings.Limits != null && Settings.Limits.Height != null)
             {
-                double height = ParameterUtil.ToDouble(Settings.Limits.Height);
+                double height = global::App.Controls.ParameterExtensions.GetDoubleValue(Settings.Limits.Height);
                 if (height > 1e-06)
                 {
                     FragmentWriter.SetVariable(platform, StringTable.LazyString266(), new Parameter(height));
@@ -1715,7 +1715,7 @@ namespace App.Utilities
             // starts from 0.
             if (Settings.SurfaceType == Trend.One)
             {
-                length = ParameterUtil.ToDouble(Settings.Repeat);
+                length = global::App.Controls.ParameterExtensions.GetDoubleValue(Settings.Repeat);
             }
             else if (Settings.SurfaceType == Trend.Zero && Settings.Reference != null)
             {
@@ -1728,11 +1728,11 @@ namespace App.Utilities
             // Other connection kinds add nothing here.
             if (((ConnectorParameters2)binding).StepConnection == Axis.One || ((ConnectorParameters2)binding).StepConnection == Axis.Two)
             {
-                length += ParameterUtil.ToDouble(binding.PlateThickness);
+                length += global::App.Controls.ParameterExtensions.GetDoubleValue(binding.PlateThickness);
             }
             else if (((ConnectorParameters2)binding).StepConnection == Axis.Three)
             {
-                length += ParameterUtil.ToDouble(binding.CollarThickness);
+                length += global::App.Controls.ParameterExtensions.GetDoubleValue(binding.CollarThickness);
             }
 
             double size = 12d;
@@ -2756,7 +2756,7 @@ namespace App.Utilities
             double pitch = post != null ? FragmentAttributes.GetReal(post, StringTable.LazyString365(), false, Array.Empty<string>()) : 0d;
             if (pitch <= 1e-06 && Settings.Joints != null && Settings.Joints.Pitch != null)
             {
-                pitch = ParameterUtil.ToDouble(Settings.Joints.Pitch);
+                pitch = global::App.Controls.ParameterExtensions.GetDoubleValue(Settings.Joints.Pitch);
             }
 
             double postSize = GetOuterSize(Settings.Joints != null ? Settings.Joints.PrimaryElement : null);

@@ -155,18 +155,18 @@ namespace App.Utilities {
         /// </summary>
         /// <param name="init">Исходный объект типа <see cref="ConnectorParameters2"/>.</param>
         protected void CopyFrom( ConnectorParameters2 init ) {
-            // Each parameter goes through ParameterUtil.Copy instead of a plain assignment, so this
+            // Each parameter goes through ParameterExtensions.Clone instead of a plain assignment, so this
             // instance is not handed the source's Parameter objects; the axis is a value type and
             // is assigned directly.
             StepConnectionValue = init.StepConnectionValue;
-            CollarDistanceValue = ParameterUtil.Copy( init.CollarDistanceValue );
-            CollarLengthValue = ParameterUtil.Copy( init.CollarLengthValue );
-            PlateDistanceValue = ParameterUtil.Copy( init.PlateDistanceValue );
-            PlateAngleValue = ParameterUtil.Copy( init.PlateAngleValue );
-            PlateHeightValue = ParameterUtil.Copy( init.PlateHeightValue );
-            PlateHoleDistanceValue = ParameterUtil.Copy( init.PlateHoleDistanceValue );
-            CollarThicknessValue = ParameterUtil.Copy( init.CollarThicknessValue );
-            PlateThicknessValue = ParameterUtil.Copy( init.PlateThicknessValue );
+            CollarDistanceValue = global::App.Controls.ParameterExtensions.Clone( init.CollarDistanceValue );
+            CollarLengthValue = global::App.Controls.ParameterExtensions.Clone( init.CollarLengthValue );
+            PlateDistanceValue = global::App.Controls.ParameterExtensions.Clone( init.PlateDistanceValue );
+            PlateAngleValue = global::App.Controls.ParameterExtensions.Clone( init.PlateAngleValue );
+            PlateHeightValue = global::App.Controls.ParameterExtensions.Clone( init.PlateHeightValue );
+            PlateHoleDistanceValue = global::App.Controls.ParameterExtensions.Clone( init.PlateHoleDistanceValue );
+            CollarThicknessValue = global::App.Controls.ParameterExtensions.Clone( init.CollarThicknessValue );
+            PlateThicknessValue = global::App.Controls.ParameterExtensions.Clone( init.PlateThicknessValue );
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using a;
 
-using WELBETOR.RalreRio.Math;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;
 
@@ -52,14 +51,14 @@ namespace App.Utilities {
         }
 
         /// <summary>
-        /// Only the diameter is passed through ParameterUtil.Copy; the strings are immutable and the
+        /// Only the diameter is passed through ParameterExtensions.Clone; the strings are immutable and the
         /// polarities are value types, so assigning them directly shares nothing that can change.
         /// </summary>
         public void CopyFrom( FastenerOptions init ) {
             InsertHoles = init.InsertHoles;
             InsertBolts = init.InsertBolts;
             InsertWashers = init.InsertWashers;
-            StepHoleDiameter = ParameterUtil.Copy( init.StepHoleDiameter );
+            StepHoleDiameter = global::App.Controls.ParameterExtensions.Clone( init.StepHoleDiameter );
             Thread = init.Thread;
             TensileStrengthClass = init.TensileStrengthClass;
         }

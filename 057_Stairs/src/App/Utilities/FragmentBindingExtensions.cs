@@ -23,28 +23,28 @@ namespace App.Utilities
             // Загрузка основных параметров
 
             stairs.StairCases().First().SetSide( FragmentAttributes.GetText( f3d, StringTable.LazyString86() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().StairsLength(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString87() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().StairsHeight(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString88() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StairsLength(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString87() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StairsHeight(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString88() ) );
             // The lower part kind must be set before the next line, because ResolveStep reads it
             // back from the model.
             stairs.LowerPartKind( ParseConnectorSide( FragmentAttributes.GetText( f3d, StringTable.LazyString67() ) ) );
             // The step kind comes from the fragment's source LCS name combined with the lower part
             // kind set just above.
             stairs.StairsKind( ResolveStep( f3d.SourceLCSName, stairs.LowerPartKind() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().GapToWall(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString68() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().GapToWall(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString68() ) );
             stairs.StairCases().First().SetStepProtection( FragmentAttributes.GetParameter( f3d, StringTable.LazyString89() ).IntValue == 1 );
             // This flag is held until after the fasteners and the apply call. It then decides how
             // the grid texture flags are set.
             bool bmkpr = ( FragmentAttributes.GetParameter( f3d, StringTable.LazyString90() ).IntValue == 1 );
             stairs.StairCases().First().SetBottomEdgeBinding( FragmentAttributes.GetParameter( f3d, StringTable.LazyString91() ).IntValue == 1 );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().StepHole(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString75() ) );
-            global::a.ParameterUtil.Assign( stairs.LeftFrame(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString92() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepHole(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString75() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.LeftFrame(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString92() ) );
 
-            global::a.ParameterUtil.Assign( stairs.RightFrame(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString93() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().StepsNumber(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString94() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().ScrewSpacing(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString95() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().DistanceScrewWithSlot(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString96() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().UnderCutting(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString97() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.RightFrame(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString93() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepsNumber(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString94() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().ScrewSpacing(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString95() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().DistanceScrewWithSlot(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString96() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().UnderCutting(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString97() ) );
 
             stairs.StairCases().First().SetLengthMode( (Variant)FragmentAttributes.GetParameter( f3d, StringTable.LazyString98() ).IntValue );
             stairs.StairCases().First().SetTopEdgeBinding( FragmentAttributes.GetParameter( f3d, StringTable.LazyString99() ).IntValue == 1 );
@@ -84,8 +84,8 @@ namespace App.Utilities
                 stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertBolts( (Polarity)vASMkPtMt.IntValue );
                 stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertHoles( (Polarity)vApMkMtsS.IntValue );
                 stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertHoles( (Polarity)vApMkPtsS.IntValue );
-                global::a.ParameterUtil.Assign( stairs.StairCases().First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
-                global::a.ParameterUtil.Assign( stairs.StairCases().First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkPtsI );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkPtsI );
                 // Thread is stored as the attribute's integer value in text form; for example, 12
                 // becomes "12".
                 stairs.StairCases().First().StepBindingVariables().LeftFasteners().Thread( $"{vApMkMtsE.IntValue}" );
@@ -103,36 +103,36 @@ namespace App.Utilities
                 stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertHoles( vApMkMts );
                 stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertHoles( vApMkMts );
                 var vApMkMtsD = FragmentAttributes.GetParameter( f3d, StringTable.LazyString113() );
-                global::a.ParameterUtil.Assign( stairs.StairCases().First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
-                global::a.ParameterUtil.Assign( stairs.StairCases().First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkMtsD );
                 var vApMkMtsE = $"{FragmentAttributes.GetParameter( f3d, StringTable.LazyString114() ).IntValue}";
                 stairs.StairCases().First().StepBindingVariables().LeftFasteners().Thread( vApMkMtsE );
                 stairs.StairCases().First().StepBindingVariables().RightFasteners().Thread( vApMkMtsE );
             }
 
             stairs.StepCount( FragmentAttributes.GetParameter( f3d, StringTable.LazyString74() ).IntValue );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().StairsFramingBottomVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString115() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().StairsFramingTopVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString116() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StairsFramingBottomVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString115() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StairsFramingTopVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString116() ) );
 
             stairs.StairCases().First().SetCutlery( FragmentAttributes.GetParameter( f3d, StringTable.LazyString117() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().BottomFramingExtension(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString118() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().BottomFramingExtension(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString118() ) );
 
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().TopFramingExtension(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString119() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().YDirectionSupportVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString120() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().TopFramingExtension(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString119() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().YDirectionSupportVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString120() ) );
 
             stairs.IsLeftEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString72() ).IntValue == 1 );
             stairs.IsRightEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString73() ).IntValue == 1 );
 
-            global::a.ParameterUtil.Assign( stairs.FirstLeftPlatform().Length(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString121() ) );
-            global::a.ParameterUtil.Assign( stairs.FirstRightPlatform().Length(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString122() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.FirstLeftPlatform().Length(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString121() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.FirstRightPlatform().Length(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString122() ) );
             stairs.FirstLeftPlatform().SetEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString70() ).IntValue == 1 );
             stairs.FirstRightPlatform().SetEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString71() ).IntValue == 1 );
 
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().StepWidth(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString76() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().StepDepth(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString77() ) );
-            global::a.ParameterUtil.Assign( stairs.StairCases().First().BearingBarsHeight(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString123() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepWidth(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString76() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepDepth(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString77() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().BearingBarsHeight(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString123() ) );
             // The angle is read as a double and passed through AngleConverter before it is stored.
-            stairs.StairCases().First().SetGradientAngle( AngleConverter.Convert( global::a.ParameterUtil.ToDouble( FragmentAttributes.GetParameter( f3d, StringTable.LazyString124() ) ) ) );
+            stairs.StairCases().First().SetGradientAngle( AngleConverter.Convert( global::App.Controls.ParameterExtensions.GetDoubleValue( FragmentAttributes.GetParameter( f3d, StringTable.LazyString124() ) ) ) );
 
             // The expression is copied only when the length is bound to a variable. Otherwise any
             // existing expression is kept.

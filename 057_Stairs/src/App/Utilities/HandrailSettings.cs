@@ -132,11 +132,11 @@ namespace App.Utilities
 		{
 			// The usable span is the total length minus both offsets; with the defaults that is
 			// 1200 - (180 + 180) = 840.
-			double length = global::a.ParameterUtil.ToDouble(_totalLength) - (global::a.ParameterUtil.ToDouble(_startOffset) + global::a.ParameterUtil.ToDouble(_endOffset));
+			double length = global::App.Controls.ParameterExtensions.GetDoubleValue(_totalLength) - (global::App.Controls.ParameterExtensions.GetDoubleValue(_startOffset) + global::App.Controls.ParameterExtensions.GetDoubleValue(_endOffset));
 
 			// Ceiling rounds up, so any remainder adds a pole: 840 / 420 = 2 poles, while 900 /
 			// 420 gives 3.
-			_poleCount = (int)Math.Ceiling(length / global::a.ParameterUtil.ToDouble(_pitch));
+			_poleCount = (int)Math.Ceiling(length / global::App.Controls.ParameterExtensions.GetDoubleValue(_pitch));
 			// The count never drops below 2, which also covers spans of zero or less.
 			if(_poleCount < 2)
 				_poleCount = 2;
@@ -147,14 +147,14 @@ namespace App.Utilities
 			// The frame and profile objects are filled in place, while the Parameter values are
 			// cloned so the two settings share no parameters.
 			_frameSettings.CopyFrom(other._frameSettings);
-			_totalLength = global::a.ParameterUtil.Copy(other._totalLength);
-			_secondaryLength = global::a.ParameterUtil.Copy(other._secondaryLength);
+			_totalLength = global::App.Controls.ParameterExtensions.Clone(other._totalLength);
+			_secondaryLength = global::App.Controls.ParameterExtensions.Clone(other._secondaryLength);
 
 			_profileSettings.CopyFrom(other._profileSettings);
-			_pitch = global::a.ParameterUtil.Copy(other._pitch);
+			_pitch = global::App.Controls.ParameterExtensions.Clone(other._pitch);
 
-			_endOffset = global::a.ParameterUtil.Copy(other._endOffset);
-			_startOffset = global::a.ParameterUtil.Copy(other._startOffset);
+			_endOffset = global::App.Controls.ParameterExtensions.Clone(other._endOffset);
+			_startOffset = global::App.Controls.ParameterExtensions.Clone(other._startOffset);
 
 			// PoleCount is derived rather than copied; IsChanged and the version are left
 			// untouched.
@@ -260,23 +260,23 @@ namespace App.Utilities
 			System.Xml.XmlNode totalLengthNode = parent.OwnerDocument.CreateElement(StringTable.LazyString455());
             // Values are written with the invariant culture so LoadFromXml can parse them on any
             // system locale.
-            totalLengthNode.InnerText = global::a.ParameterUtil.ToDouble(_totalLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            totalLengthNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(_totalLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(totalLengthNode);
             
 			System.Xml.XmlNode secondaryLengthNode = parent.OwnerDocument.CreateElement(StringTable.LazyString457());
-            secondaryLengthNode.InnerText = global::a.ParameterUtil.ToDouble(_secondaryLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            secondaryLengthNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(_secondaryLength).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(secondaryLengthNode);
 
 			System.Xml.XmlNode pitchNode = parent.OwnerDocument.CreateElement(StringTable.LazyString458());
-			pitchNode.InnerText = global::a.ParameterUtil.ToDouble(_pitch).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			pitchNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(_pitch).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(pitchNode);
 
 			System.Xml.XmlNode endOffsetNode = parent.OwnerDocument.CreateElement(StringTable.LazyString456());
-            endOffsetNode.InnerText = global::a.ParameterUtil.ToDouble(_endOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            endOffsetNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(_endOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(endOffsetNode);
 
 			System.Xml.XmlNode startOffsetNode = parent.OwnerDocument.CreateElement(StringTable.LazyString459());
-            startOffsetNode.InnerText = global::a.ParameterUtil.ToDouble(_startOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            startOffsetNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(_startOffset).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			element.AppendChild(startOffsetNode);
 
 			// The element is attached only after it is fully built, so the parent never holds a

@@ -46,21 +46,21 @@ namespace App.Utilities
         /// </summary>
         internal void CopyFrom(StairConfig trapezeParameters)
         {
-            this.height = a.ParameterUtil.Copy(trapezeParameters.height);
+            this.height = global::App.Controls.ParameterExtensions.Clone(trapezeParameters.height);
             this.heightId = trapezeParameters.heightId;
             this.heightName = trapezeParameters.heightName;
             // A null handle stays null; otherwise the handle's S() result is stored instead of
             // sharing the source's reference.
             this.heightElement = (trapezeParameters.heightElement != null) ? trapezeParameters.heightElement.S() : null;
-            this.depth = a.ParameterUtil.Copy(trapezeParameters.depth);
+            this.depth = global::App.Controls.ParameterExtensions.Clone(trapezeParameters.depth);
             this.depthId = trapezeParameters.depthId;
             this.depthName = trapezeParameters.depthName;
             this.depthElement = (trapezeParameters.depthElement != null) ? trapezeParameters.depthElement.S() : null;
-            this.offset = a.ParameterUtil.Copy(trapezeParameters.offset);
+            this.offset = global::App.Controls.ParameterExtensions.Clone(trapezeParameters.offset);
             this.offsetId = trapezeParameters.offsetId;
             this.offsetName = trapezeParameters.offsetName;
             this.offsetElement = (trapezeParameters.offsetElement != null) ? trapezeParameters.offsetElement.S() : null;
-            this.thickness = a.ParameterUtil.Copy(trapezeParameters.thickness);
+            this.thickness = global::App.Controls.ParameterExtensions.Clone(trapezeParameters.thickness);
             // The payload and the dimensions are copied into the instances this object already
             // holds, so outside references to them stay valid.
             this.nestedData.CopyFrom(trapezeParameters.nestedData);
@@ -262,7 +262,7 @@ namespace App.Utilities
             attribute.InnerText = this.formatVersion.ToString(CultureInfo.InvariantCulture);
             newChild.Attributes.Append(attribute);
             XmlNode node2 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString142());
-            node2.InnerText = a.ParameterUtil.ToDouble(this.height).ToString(CultureInfo.InvariantCulture);
+            node2.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(this.height).ToString(CultureInfo.InvariantCulture);
             newChild.AppendChild(node2);
             XmlNode node3 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString143());
             node3.InnerText = this.heightName;
@@ -271,7 +271,7 @@ namespace App.Utilities
             node4.InnerText = this.heightId.ToString();
             newChild.AppendChild(node4);
             XmlNode node5 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString144());
-            node5.InnerText = a.ParameterUtil.ToDouble(this.depth).ToString(CultureInfo.InvariantCulture);
+            node5.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(this.depth).ToString(CultureInfo.InvariantCulture);
             newChild.AppendChild(node5);
             XmlNode node6 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString147());
             node6.InnerText = this.depthName;
@@ -280,7 +280,7 @@ namespace App.Utilities
             node7.InnerText = this.depthId.ToString();
             newChild.AppendChild(node7);
             XmlNode node8 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString148());
-            node8.InnerText = a.ParameterUtil.ToDouble(this.offset).ToString(CultureInfo.InvariantCulture);
+            node8.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(this.offset).ToString(CultureInfo.InvariantCulture);
             newChild.AppendChild(node8);
             XmlNode node9 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString149());
             node9.InnerText = this.offsetName;
@@ -292,7 +292,7 @@ namespace App.Utilities
             // not of xmlNode.
             this.nestedData.WriteXml(newChild, StringTable.LazyString53());
             XmlNode node11 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString150());
-            node11.InnerText = a.ParameterUtil.ToDouble(this.thickness).ToString(CultureInfo.InvariantCulture);
+            node11.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(this.thickness).ToString(CultureInfo.InvariantCulture);
             newChild.AppendChild(node11);
             XmlNode node12 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString145());
             node12.InnerText = this.kind.ToString();

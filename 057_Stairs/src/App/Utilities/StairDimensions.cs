@@ -94,10 +94,10 @@ namespace App.Utilities
         /// </summary>
         internal void CopyFrom(StairDimensions other)
         {
-            this.rise = a.ParameterUtil.Copy(other.rise);
-            this.run = a.ParameterUtil.Copy(other.run);
-            this.landing = a.ParameterUtil.Copy(other.landing);
-            this.margin = a.ParameterUtil.Copy(other.margin);
+            this.rise = global::App.Controls.ParameterExtensions.Clone(other.rise);
+            this.run = global::App.Controls.ParameterExtensions.Clone(other.run);
+            this.landing = global::App.Controls.ParameterExtensions.Clone(other.landing);
+            this.margin = global::App.Controls.ParameterExtensions.Clone(other.margin);
         }
 
         /// <summary>
@@ -183,16 +183,16 @@ namespace App.Utilities
             attribute.InnerText = this.formatVersion.ToString(CultureInfo.InvariantCulture);
             newChild.Attributes.Append(attribute);
             XmlNode node2 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString159());
-            node2.InnerText = a.ParameterUtil.ToDouble(this.rise).ToString(CultureInfo.InvariantCulture);
+            node2.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(this.rise).ToString(CultureInfo.InvariantCulture);
             newChild.AppendChild(node2);
             XmlNode node3 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString160());
-            node3.InnerText = a.ParameterUtil.ToDouble(this.run).ToString(CultureInfo.InvariantCulture);
+            node3.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(this.run).ToString(CultureInfo.InvariantCulture);
             newChild.AppendChild(node3);
             XmlNode node4 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString161());
-            node4.InnerText = a.ParameterUtil.ToDouble(this.landing).ToString(CultureInfo.InvariantCulture);
+            node4.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(this.landing).ToString(CultureInfo.InvariantCulture);
             newChild.AppendChild(node4);
             XmlNode node5 = xmlNode.OwnerDocument.CreateElement(StringTable.LazyString162());
-            node5.InnerText = a.ParameterUtil.ToDouble(this.margin).ToString(CultureInfo.InvariantCulture);
+            node5.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(this.margin).ToString(CultureInfo.InvariantCulture);
             newChild.AppendChild(node5);
             xmlNode.AppendChild(newChild);
         }

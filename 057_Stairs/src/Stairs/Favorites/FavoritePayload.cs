@@ -197,7 +197,7 @@ namespace Stairs.Favorites
 
             var stepHoleDiameterNode = node.OwnerDocument.CreateElement( StringTable.LazyString648() );
             // Invariant culture keeps the decimal point matching the parsing in ReadXml.
-            stepHoleDiameterNode.InnerText = global::a.ParameterUtil.ToDouble( this.bindingVars.StepHoleDiameter ).ToString( CultureInfo.InvariantCulture );
+            stepHoleDiameterNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.bindingVars.StepHoleDiameter ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( stepHoleDiameterNode );
 
             var threadNode = node.OwnerDocument.CreateElement( StringTable.LazyString649() );
@@ -209,35 +209,35 @@ namespace Stairs.Favorites
             element.AppendChild( tensileStrengthClassNode );
 
             var collarDistanceNode = node.OwnerDocument.CreateElement( StringTable.LazyString642() );
-            collarDistanceNode.InnerText = global::a.ParameterUtil.ToDouble( this.CollarDistanceValue ).ToString( CultureInfo.InvariantCulture );
+            collarDistanceNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.CollarDistanceValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( collarDistanceNode );
 
             var collarLengthNode = node.OwnerDocument.CreateElement( StringTable.LazyString247() );
-            collarLengthNode.InnerText = global::a.ParameterUtil.ToDouble( this.CollarLengthValue ).ToString( CultureInfo.InvariantCulture );
+            collarLengthNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.CollarLengthValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( collarLengthNode );
 
             var plateDistanceNode = node.OwnerDocument.CreateElement( StringTable.LazyString647() );
-            plateDistanceNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateDistanceValue ).ToString( CultureInfo.InvariantCulture );
+            plateDistanceNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.PlateDistanceValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateDistanceNode );
 
             var plateAngleNode = node.OwnerDocument.CreateElement( StringTable.LazyString651() );
-            plateAngleNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateAngleValue ).ToString( CultureInfo.InvariantCulture );
+            plateAngleNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.PlateAngleValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateAngleNode );
 
             var plateHeightNode = node.OwnerDocument.CreateElement( StringTable.LazyString645() );
-            plateHeightNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateHeightValue ).ToString( CultureInfo.InvariantCulture );
+            plateHeightNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.PlateHeightValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateHeightNode );
 
             var plateHoleDistanceNode = node.OwnerDocument.CreateElement( StringTable.LazyString652() );
-            plateHoleDistanceNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateHoleDistanceValue ).ToString( CultureInfo.InvariantCulture );
+            plateHoleDistanceNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.PlateHoleDistanceValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateHoleDistanceNode );
 
             var collarThicknessNode = node.OwnerDocument.CreateElement( StringTable.LazyString653() );
-            collarThicknessNode.InnerText = global::a.ParameterUtil.ToDouble( this.CollarThicknessValue ).ToString( CultureInfo.InvariantCulture );
+            collarThicknessNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.CollarThicknessValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( collarThicknessNode );
 
             var plateThicknessNode = node.OwnerDocument.CreateElement( StringTable.LazyString591() );
-            plateThicknessNode.InnerText = global::a.ParameterUtil.ToDouble( this.PlateThicknessValue ).ToString( CultureInfo.InvariantCulture );
+            plateThicknessNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.PlateThicknessValue ).ToString( CultureInfo.InvariantCulture );
             element.AppendChild( plateThicknessNode );
 
             // The element is attached only after all its children have been built.

@@ -154,7 +154,7 @@ namespace Stairs.Favorites
                 this.MainFragment.Regenerate(true);
                 document.ApplyChanges(true);
                 this.BuildSegments(this.MainFragment, document);
-                System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::a.ParameterUtil.ToInteger(this.Context.StepsNumber));
+                System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::App.Controls.ParameterExtensions.GetIntValue(this.Context.StepsNumber));
                 document.ApplyChanges(true);
                 System.Collections.Generic.List<TFlex.Model.Model3D.Operation> results = this.BuildResultOperations(this.MainFragment, document, segmentOperations, profiles.Item1, profiles.Item2, startAttached, endAttached);
                 resultOperations = results;
@@ -262,7 +262,7 @@ namespace Stairs.Favorites
                         document.ApplyChanges(global::App.Utilities.ResourceKeys.IsSecondaryEnabled);
                     }
                     this.BuildSegments(this.MainFragment, document);
-                    System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::a.ParameterUtil.ToInteger(this.Context.StepsNumber));
+                    System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::App.Controls.ParameterExtensions.GetIntValue(this.Context.StepsNumber));
                     if (global::App.Utilities.ResourceKeys.IsPrimaryEnabled)
                     {
                         document.ApplyChanges(global::App.Utilities.ResourceKeys.IsSecondaryEnabled);
@@ -568,7 +568,7 @@ namespace Stairs.Favorites
             {
                 // The offset comes from the profile member chosen by the stage. For stages other
                 // than One, Two and Three it is measured by ray distance.
-                offset = data.Frame == global::App.Utilities.Stage.Two ? offset + data.Profile.e() : data.Frame == global::App.Utilities.Stage.Three ? offset + data.Profile.D() : data.Frame != global::App.Utilities.Stage.One ? offset + global::App.Utilities.FragmentParameters.MeasureRayDistance(data.ShellFragments2, firstFragment, true, global::a.ParameterUtil.ToDouble(data.Clearance)) : offset + data.Profile.E();
+                offset = data.Frame == global::App.Utilities.Stage.Two ? offset + data.Profile.e() : data.Frame == global::App.Utilities.Stage.Three ? offset + data.Profile.D() : data.Frame != global::App.Utilities.Stage.One ? offset + global::App.Utilities.FragmentParameters.MeasureRayDistance(data.ShellFragments2, firstFragment, true, global::App.Controls.ParameterExtensions.GetDoubleValue(data.Clearance)) : offset + data.Profile.E();
             }
             double fragmentValue = 0;
             if (firstFragment != null)
@@ -577,7 +577,7 @@ namespace Stairs.Favorites
             }
             // For example, an offset of 10, a fragment value of 5 and Length2 of 100 give 115
             // before the width and clearance additions.
-            double baseLength = offset + fragmentValue + global::a.ParameterUtil.ToDouble(data.Length2);
+            double baseLength = offset + fragmentValue + global::App.Controls.ParameterExtensions.GetDoubleValue(data.Length2);
             double length = CalculateConnectorLength(data.ClearanceFragments, firstPathPart, secondPathPart, thirdPathPart, data.Width, baseLength);
             length = global::e.ConnectorFactory.A(length, true);
             foreach (TFlex.Model.Model3D.Fragment3D connector in data.FrameFragments2)
@@ -818,9 +818,9 @@ namespace Stairs.Favorites
             }
             // The rotation is added only when nonzero, and it is applied after the optional 180
             // and -90 turns, so order matters.
-            if (global::a.ParameterUtil.ToDouble(rotation) != 0)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(rotation) != 0)
             {
-                group.AddRotateTransf(TFlex.Model.Model3D.TransformationCoordinate.Local, new TFlex.Model.Parameter(global::a.ParameterUtil.ToDouble(rotation)));
+                group.AddRotateTransf(TFlex.Model.Model3D.TransformationCoordinate.Local, new TFlex.Model.Parameter(global::App.Controls.ParameterExtensions.GetDoubleValue(rotation)));
             }
         }
         private System.Collections.Generic.List<TFlex.Model.Model3D.Operation> BuildResultOperations(TFlex.Model.Model3D.Fragment3D fragment, TFlex.Model.Document document, System.Collections.Generic.List<TFlex.Model.Model3D.Operation> segments, System.Collections.Generic.List<TFlex.Model.Model3D.Profile> fixedProfiles, System.Collections.Generic.List<TFlex.Model.Model3D.Profile> fixedAltProfiles, bool startAttached, bool endAttached)
@@ -952,7 +952,7 @@ namespace Stairs.Favorites
             extrusion.LengthType = TFlex.Model.Model3D.ThickenExtrusion.LengthValue.SymmetryThroghAll;
             // A symmetric through-all length is used, so the tool depth is the stairs width
             // converted with a fallback of 0.1. Both directions get the same parameter object.
-            TFlex.Model.Parameter length = extrusion.ForwardLength = global::a.ParameterUtil.AddOffset(this.Context.StairsWidth, new TFlex.Model.Parameter(0.1));
+            TFlex.Model.Parameter length = extrusion.ForwardLength = global::App.Controls.ParameterExtensions.Add(this.Context.StairsWidth, new TFlex.Model.Parameter(0.1));
             extrusion.BackwardLength = length;
             extrusion.Regenerate(true);
             // The profile is hidden after it becomes a tool so the cut sketch does not show in the

@@ -35,7 +35,7 @@ namespace Stairs.Favorites {
 				// The secondary length of the limits is kept at half the width. Assigning Limits
 				// afterwards replaces that object, and it does not get this value until Width is
 				// set again.
-				this.limits.SecondaryLength = new TFlex.Model.Parameter( a.ParameterUtil.ToDouble( value ) * 0.5 );
+				this.limits.SecondaryLength = new TFlex.Model.Parameter( global::App.Controls.ParameterExtensions.GetDoubleValue( value ) * 0.5 );
 				this.RecalculateDimensions();
 			}
 		}
@@ -418,12 +418,12 @@ namespace Stairs.Favorites {
 		/// </summary>
 		public void CopyFrom( FragmentSettings other ) {
 			this.kind = other.kind;
-			this.length = a.ParameterUtil.Copy( other.length );
-			this.width = a.ParameterUtil.Copy( other.width );
-			this.divisions = a.ParameterUtil.Copy( other.divisions );
-			this.depth = a.ParameterUtil.Copy( other.depth );
-			this.height = a.ParameterUtil.Copy( other.height );
-			this.outerSize = a.ParameterUtil.Copy( other.outerSize );
+			this.length = global::App.Controls.ParameterExtensions.Clone( other.length );
+			this.width = global::App.Controls.ParameterExtensions.Clone( other.width );
+			this.divisions = global::App.Controls.ParameterExtensions.Clone( other.divisions );
+			this.depth = global::App.Controls.ParameterExtensions.Clone( other.depth );
+			this.height = global::App.Controls.ParameterExtensions.Clone( other.height );
+			this.outerSize = global::App.Controls.ParameterExtensions.Clone( other.outerSize );
 			this.arrangement = other.arrangement;
 			this.shape = other.shape;
 			this.pitch = other.pitch;
@@ -437,10 +437,10 @@ namespace Stairs.Favorites {
 			// The reference is null-checked before it is cloned, because Initialize can leave it
 			// null.
 			this.reference = ( other.reference ) == null ? null : other.reference.Clone();
-			this.clearance = a.ParameterUtil.Copy( other.clearance );
-			this.repeat = a.ParameterUtil.Copy( other.repeat );
+			this.clearance = global::App.Controls.ParameterExtensions.Clone( other.clearance );
+			this.repeat = global::App.Controls.ParameterExtensions.Clone( other.repeat );
 			this.label = other.label;
-			this.offset = a.ParameterUtil.Copy( other.offset );
+			this.offset = global::App.Controls.ParameterExtensions.Clone( other.offset );
 			this.flip = other.flip;
 			this.childItems.CopyFrom( other.childItems );
 			this.hasCap = other.hasCap;
@@ -542,18 +542,18 @@ namespace Stairs.Favorites {
 		public void RecalculateDimensions() {
 			// Clearance is the step width unless SurfaceType is Trend.Zero and a reference element
 			// exists, in which case the element's own width (or height when it is rotated) wins.
-			double stepWidth = a.ParameterUtil.ToDouble( this.clearance );
+			double stepWidth = global::App.Controls.ParameterExtensions.GetDoubleValue( this.clearance );
 			if ( this.surfaceType == App.Core.Trend.Zero && this.reference != null ) {
 				stepWidth = this.reference.IsRotated( ) ? this.reference.GetHeight( ) : this.reference.GetWidth( );
 			}
 			// Half of the free space beside the step. With the defaults, width 2000 and step width
 			// 133 give (1000 - 66.5) = 933.5.
-			double overhang = a.ParameterUtil.ToDouble( this.width ) * 0.5 - stepWidth * 0.5;
+			double overhang = global::App.Controls.ParameterExtensions.GetDoubleValue( this.width ) * 0.5 - stepWidth * 0.5;
 			// The walking line sits 60% of the way across the free space, measured from the step
 			// edge. Defaults: 0.6 * 933.5 + 66.5 = 626.6.
 			double radius = 0.6 * overhang + stepWidth * 0.5;
 			if ( this.shape == App.Utilities.Orientation.Low ) {
-				double stepHeight = a.ParameterUtil.ToDouble( this.height );
+				double stepHeight = global::App.Controls.ParameterExtensions.GetDoubleValue( this.height );
 				// Each step is treated as an isosceles triangle whose base is the step height
 				// along the walking line, so the half angle is atan(h/2 / r). Defaults: 2 *
 				// atan(115 / 626.6) is about 0.3636 rad, about 20.8 degrees, which matches the
@@ -562,7 +562,7 @@ namespace Stairs.Favorites {
 				// With 14 divisions the total turn is 14 * 20.8, about 291.5 degrees. This
 				// overwrites the 234.42 set in Initialize, so OuterSize is always derived in this
 				// mode.
-				double totalAngle = a.ParameterUtil.ToDouble( this.divisions ) * stepAngle;
+				double totalAngle = global::App.Controls.ParameterExtensions.GetDoubleValue( this.divisions ) * stepAngle;
 				this.angle = System.Math.Round( B.AngleConverter.ToDegrees( stepAngle ), 5 );
 				// OuterSize is replaced with a new Parameter, so any variable bound to the
 				// previous object is dropped.
@@ -570,7 +570,7 @@ namespace Stairs.Favorites {
 			} else if ( this.shape == App.Utilities.Orientation.High ) {
 				// Zero divisions give an infinite step angle and a non-finite height, because
 				// nothing guards the division.
-				double stepAngle = B.AngleConverter.ToRadians( a.ParameterUtil.ToDouble( this.outerSize ) ) / a.ParameterUtil.ToDouble( this.divisions );
+				double stepAngle = B.AngleConverter.ToRadians( global::App.Controls.ParameterExtensions.GetDoubleValue( this.outerSize ) ) / global::App.Controls.ParameterExtensions.GetDoubleValue( this.divisions );
 				// This is the inverse of the Low branch: h = 2 * tan(a/2) * r, so switching modes
 				// and back reproduces the inputs up to rounding.
 				double stepHeight = 2.0 * System.Math.Tan( stepAngle * 0.5 ) * radius;
@@ -581,10 +581,10 @@ namespace Stairs.Favorites {
 			}
 			// Length is split into divisions + 1 equal parts. Defaults: 3000 / 15 = 200, which
 			// matches the initial Pitch.
-			this.pitch = a.ParameterUtil.ToDouble( this.length ) / ( a.ParameterUtil.ToDouble( this.divisions ) + 1.0 );
+			this.pitch = global::App.Controls.ParameterExtensions.GetDoubleValue( this.length ) / ( global::App.Controls.ParameterExtensions.GetDoubleValue( this.divisions ) + 1.0 );
 			// Defaults: 2 * 200 + 230 = 630, which matches the initial Extent. Extent uses Height
 			// after the branch, so in High mode it already sees the new height.
-			this.extent = 2.0 * this.pitch + a.ParameterUtil.ToDouble( this.height );
+			this.extent = 2.0 * this.pitch + global::App.Controls.ParameterExtensions.GetDoubleValue( this.height );
 		}
 		
 		/// <summary>
@@ -697,22 +697,22 @@ namespace Stairs.Favorites {
 			kindNode.InnerText = this.kind.ToString();
 			element.AppendChild( kindNode );
 			System.Xml.XmlNode lengthNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString230( ) );
-			lengthNode.InnerText = a.ParameterUtil.ToDouble( this.length ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			lengthNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.length ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( lengthNode );
 			System.Xml.XmlNode widthNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString491( ) );
-			widthNode.InnerText = a.ParameterUtil.ToDouble( this.width ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			widthNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.width ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( widthNode );
 			System.Xml.XmlNode divisionsNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString94( ) );
-			divisionsNode.InnerText = a.ParameterUtil.ToInteger( this.divisions ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			divisionsNode.InnerText = global::App.Controls.ParameterExtensions.GetIntValue( this.divisions ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( divisionsNode );
 			System.Xml.XmlNode depthNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString493( ) );
-			depthNode.InnerText = a.ParameterUtil.ToDouble( this.depth ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			depthNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.depth ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( depthNode );
 			System.Xml.XmlNode heightNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString492( ) );
-			heightNode.InnerText = a.ParameterUtil.ToDouble( this.height ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			heightNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.height ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( heightNode );
 			System.Xml.XmlNode outerSizeNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString238( ) );
-			outerSizeNode.InnerText = a.ParameterUtil.ToDouble( this.outerSize ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			outerSizeNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.outerSize ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( outerSizeNode );
 			System.Xml.XmlNode arrangementNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString495( ) );
 			arrangementNode.InnerText = FragmentSettings.AlignmentToText( this.arrangement );
@@ -745,16 +745,16 @@ namespace Stairs.Favorites {
 			partIdNode.InnerText = this.partId.ToString();
 			element.AppendChild( partIdNode );
 			System.Xml.XmlNode clearanceNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString506( ) );
-			clearanceNode.InnerText = a.ParameterUtil.ToDouble( this.clearance ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			clearanceNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.clearance ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( clearanceNode );
 			System.Xml.XmlNode repeatNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString508( ) );
-			repeatNode.InnerText = a.ParameterUtil.ToDouble( this.repeat ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			repeatNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.repeat ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( repeatNode );
 			System.Xml.XmlNode labelNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString507( ) );
 			labelNode.InnerText = this.label;
 			element.AppendChild( labelNode );
 			System.Xml.XmlNode offsetNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString494( ) );
-			offsetNode.InnerText = a.ParameterUtil.ToDouble( this.offset ).ToString( System.Globalization.CultureInfo.InvariantCulture );
+			offsetNode.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue( this.offset ).ToString( System.Globalization.CultureInfo.InvariantCulture );
 			element.AppendChild( offsetNode );
 			System.Xml.XmlNode flipNode = parent.OwnerDocument.CreateElement( Resources.StringTable.LazyString496( ) );
 			flipNode.InnerText = this.flip.ToString();
@@ -837,8 +837,8 @@ namespace Stairs.Favorites {
 			this.divisions = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString232(), this.divisions );
 			// Depth is stored in the fragment as two halves. Each missing half defaults to half
 			// the current depth, so if both are missing the depth is unchanged.
-			double firstHalf = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString234(), a.ParameterUtil.ToDouble( this.depth ) * 0.5 );
-			double secondHalf = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString233(), a.ParameterUtil.ToDouble( this.depth ) * 0.5 );
+			double firstHalf = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString234(), global::App.Controls.ParameterExtensions.GetDoubleValue( this.depth ) * 0.5 );
+			double secondHalf = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString233(), global::App.Controls.ParameterExtensions.GetDoubleValue( this.depth ) * 0.5 );
 			this.depth = new TFlex.Model.Parameter( firstHalf + secondHalf );
 			this.height = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString239(), this.height );
 			this.outerSize = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString238(), this.outerSize );

@@ -274,15 +274,15 @@ namespace Stairs.Favorites {
 			FragmentAttributes.Set(fragment, StringTable.LazyString546(), platformSettings.Insert == Utilities.Tier.Secondary ? StringTable.LazyString549() : platformSettings.Insert == Utilities.Tier.Primary ? StringTable.LazyString548() : StringTable.LazyString547());
 			
 			if (platformSettings.Shape == Utilities.ProfileShape.Straight) {
-				FragmentAttributes.Set(fragment, StringTable.LazyString266(), ParameterUtil.ToDouble(platformSettings.Length), StringTable.LazyString53());
+				FragmentAttributes.Set(fragment, StringTable.LazyString266(), global::App.Controls.ParameterExtensions.GetDoubleValue(platformSettings.Length), StringTable.LazyString53());
 				FragmentAttributes.Set(fragment, StringTable.LazyString267(), levelArea, StringTable.LazyString53());
 			} else if (platformSettings.Shape == Utilities.ProfileShape.LForm) {
-				FragmentAttributes.Set(fragment, StringTable.LazyString266(), ParameterUtil.ToDouble(platformSettings.Length), StringTable.LazyString53());
-				FragmentAttributes.Set(fragment, StringTable.LazyString267(), ParameterUtil.ToDouble(platformSettings.Width), StringTable.LazyString53());
+				FragmentAttributes.Set(fragment, StringTable.LazyString266(), global::App.Controls.ParameterExtensions.GetDoubleValue(platformSettings.Length), StringTable.LazyString53());
+				FragmentAttributes.Set(fragment, StringTable.LazyString267(), global::App.Controls.ParameterExtensions.GetDoubleValue(platformSettings.Width), StringTable.LazyString53());
 			} else if (platformSettings.Shape == Utilities.ProfileShape.UForm) {
-				FragmentAttributes.Set(fragment, StringTable.LazyString266(), ParameterUtil.ToDouble(platformSettings.Length), StringTable.LazyString53());
-				FragmentAttributes.Set(fragment, StringTable.LazyString267(), ParameterUtil.ToDouble(platformSettings.Width), StringTable.LazyString53());
-				FragmentAttributes.Set(fragment, StringTable.LazyString550(), ParameterUtil.ToDouble(platformSettings.Depth), StringTable.LazyString53());
+				FragmentAttributes.Set(fragment, StringTable.LazyString266(), global::App.Controls.ParameterExtensions.GetDoubleValue(platformSettings.Length), StringTable.LazyString53());
+				FragmentAttributes.Set(fragment, StringTable.LazyString267(), global::App.Controls.ParameterExtensions.GetDoubleValue(platformSettings.Width), StringTable.LazyString53());
+				FragmentAttributes.Set(fragment, StringTable.LazyString550(), global::App.Controls.ParameterExtensions.GetDoubleValue(platformSettings.Depth), StringTable.LazyString53());
 			}
 
 			FragmentAttributes.Set(fragment, StringTable.LazyString551(), Utilities.DimensionExtensions.GetPrimaryValue(startDimension, startStage), StringTable.LazyString53());
@@ -290,11 +290,11 @@ namespace Stairs.Favorites {
 			FragmentAttributes.Set(fragment, StringTable.LazyString553(), Utilities.DimensionExtensions.GetPrimaryValue(finishDimension, finishStage), StringTable.LazyString53());
 			FragmentAttributes.Set(fragment, StringTable.LazyString554(), Utilities.DimensionExtensions.GetSecondaryValue(finishDimension, finishStage), StringTable.LazyString53());
 			
-			FragmentAttributes.Set(fragment, StringTable.LazyString127(), ParameterUtil.ToDouble(gridVariables.MainRodThickness), StringTable.LazyString53());
-			FragmentAttributes.Set(fragment, StringTable.LazyString128(), ParameterUtil.ToDouble(gridVariables.FillRodThickness), StringTable.LazyString53());
-			FragmentAttributes.Set(fragment, StringTable.LazyString129(), ParameterUtil.ToDouble(gridVariables.EdgeRodThickness), StringTable.LazyString53());
-			FragmentAttributes.Set(fragment, StringTable.LazyString130(), ParameterUtil.ToDouble(gridVariables.MainRodDistance), StringTable.LazyString53());
-			FragmentAttributes.Set(fragment, StringTable.LazyString131(), ParameterUtil.ToDouble(gridVariables.FillRodDistance), StringTable.LazyString53());
+			FragmentAttributes.Set(fragment, StringTable.LazyString127(), global::App.Controls.ParameterExtensions.GetDoubleValue(gridVariables.MainRodThickness), StringTable.LazyString53());
+			FragmentAttributes.Set(fragment, StringTable.LazyString128(), global::App.Controls.ParameterExtensions.GetDoubleValue(gridVariables.FillRodThickness), StringTable.LazyString53());
+			FragmentAttributes.Set(fragment, StringTable.LazyString129(), global::App.Controls.ParameterExtensions.GetDoubleValue(gridVariables.EdgeRodThickness), StringTable.LazyString53());
+			FragmentAttributes.Set(fragment, StringTable.LazyString130(), global::App.Controls.ParameterExtensions.GetDoubleValue(gridVariables.MainRodDistance), StringTable.LazyString53());
+			FragmentAttributes.Set(fragment, StringTable.LazyString131(), global::App.Controls.ParameterExtensions.GetDoubleValue(gridVariables.FillRodDistance), StringTable.LazyString53());
 			FragmentAttributes.Set(fragment, StringTable.LazyString133(), (int)gridVariables.MeshRotate90, StringTable.LazyString53());
 			FragmentAttributes.Set(fragment, StringTable.LazyString90(), (int)gridVariables.GridAsTexture, StringTable.LazyString53());
 			FragmentAttributes.Set(fragment, StringTable.LazyString134(), (int)gridVariables.MainRodsSymmetry, StringTable.LazyString53());

@@ -68,17 +68,17 @@ namespace Stairs.Favorites {
 		}
 		
 		/// <summary>
-		/// Parameters are copied through ParameterUtil.Copy and flags by value. The modified flag
+		/// Parameters are copied through ParameterExtensions.Clone and flags by value. The modified flag
 		/// and version of this set keep their values.
 		/// </summary>
 		internal void CopyFrom(GridVariables set)
 		{
-			MainRodThickness = ParameterUtil.Copy(set.MainRodThickness);
-			FillRodThickness = ParameterUtil.Copy(set.FillRodThickness);
-			EdgeRodThickness = ParameterUtil.Copy(set.EdgeRodThickness);
-			MainRodDistance = ParameterUtil.Copy(set.MainRodDistance);
-			FillRodDistance = ParameterUtil.Copy(set.FillRodDistance);
-			GridHeight = ParameterUtil.Copy(set.GridHeight);
+			MainRodThickness = global::App.Controls.ParameterExtensions.Clone(set.MainRodThickness);
+			FillRodThickness = global::App.Controls.ParameterExtensions.Clone(set.FillRodThickness);
+			EdgeRodThickness = global::App.Controls.ParameterExtensions.Clone(set.EdgeRodThickness);
+			MainRodDistance = global::App.Controls.ParameterExtensions.Clone(set.MainRodDistance);
+			FillRodDistance = global::App.Controls.ParameterExtensions.Clone(set.FillRodDistance);
+			GridHeight = global::App.Controls.ParameterExtensions.Clone(set.GridHeight);
 			GridAsTexture = set.GridAsTexture;
 			MainRodsSymmetry = set.MainRodsSymmetry;
 			FillRodsSymmetry = set.FillRodsSymmetry;
@@ -231,27 +231,27 @@ namespace Stairs.Favorites {
 			variables.Attributes.Append(versionAttribute);
 
 			XmlNode mainRodsThickness = el.OwnerDocument.CreateElement(StringTable.LazyString127());
-			mainRodsThickness.InnerText = ParameterUtil.ToDouble(MainRodThickness).ToString(CultureInfo.InvariantCulture);
+			mainRodsThickness.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(MainRodThickness).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(mainRodsThickness);
 
 			XmlNode fillRodsThickness = el.OwnerDocument.CreateElement(StringTable.LazyString520());
-			fillRodsThickness.InnerText = ParameterUtil.ToDouble(FillRodThickness).ToString(CultureInfo.InvariantCulture);
+			fillRodsThickness.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(FillRodThickness).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(fillRodsThickness);
 
 			XmlNode edgeRodsThickness = el.OwnerDocument.CreateElement(StringTable.LazyString522());
-			edgeRodsThickness.InnerText = ParameterUtil.ToDouble(EdgeRodThickness).ToString(CultureInfo.InvariantCulture);
+			edgeRodsThickness.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(EdgeRodThickness).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(edgeRodsThickness);
 
 			XmlNode mainRodsDistance = el.OwnerDocument.CreateElement(StringTable.LazyString523());
-			mainRodsDistance.InnerText = ParameterUtil.ToDouble(MainRodDistance).ToString(CultureInfo.InvariantCulture);
+			mainRodsDistance.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(MainRodDistance).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(mainRodsDistance);
 
 			XmlNode fillRodsDistance = el.OwnerDocument.CreateElement(StringTable.LazyString524());
-			fillRodsDistance.InnerText = ParameterUtil.ToDouble(FillRodDistance).ToString(CultureInfo.InvariantCulture);
+			fillRodsDistance.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(FillRodDistance).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(fillRodsDistance);
 
 			XmlNode gridHeight = el.OwnerDocument.CreateElement(StringTable.LazyString132());
-			gridHeight.InnerText = ParameterUtil.ToDouble(GridHeight).ToString(CultureInfo.InvariantCulture);
+			gridHeight.InnerText = global::App.Controls.ParameterExtensions.GetDoubleValue(GridHeight).ToString(CultureInfo.InvariantCulture);
 			variables.AppendChild(gridHeight);
 
 			XmlNode gridAsTexture = el.OwnerDocument.CreateElement(StringTable.LazyString526());

@@ -489,7 +489,7 @@ namespace Stairs.Favorites {
             // The helper point is shifted along the global Z axis by the first-step parameter.
             // Together with the two picked points it defines the workplane whose normal becomes
             // the LCS Y direction.
-            point3DTransfGroup.AddMoveTransf( TransformationCoordinate.Z, ParameterUtil.ToModelUnits( distanceToBegin ) );
+            point3DTransfGroup.AddMoveTransf( TransformationCoordinate.Z, ValueConverter.ToModelUnits( distanceToBegin ) );
 
             point.Regenerate( false );
 
@@ -612,7 +612,7 @@ namespace Stairs.Favorites {
                     // Логика добавления обвязки
                     CheckPlatformPoints( conf );
 
-                    var startStepA1        = ParameterUtil.ToDouble( steps[0].StepWidth() );
+                    var startStepA1        = global::App.Controls.ParameterExtensions.GetDoubleValue( steps[0].StepWidth() );
                     var beginLanding       = this.CreatePlatform( doc, conf, conf.FirstRightPlatform(), lcS, startStepA1, startStepA1, conf.StairsKind() );
 
                     // AddPlatform adds the landing fragment to group g and queues its rods for
@@ -654,8 +654,8 @@ namespace Stairs.Favorites {
 
                         var lastStepLcs        = GetLcs( lastStepItem, StringTable.LazyString699() );
 
-                        var lastStep           = ParameterUtil.ToDouble( steps[i - 1].StepWidth() );
-                        var nextStep           = ParameterUtil.ToDouble( steps[i].StepWidth() );
+                        var lastStep           = global::App.Controls.ParameterExtensions.GetDoubleValue( steps[i - 1].StepWidth() );
+                        var nextStep           = global::App.Controls.ParameterExtensions.GetDoubleValue( steps[i].StepWidth() );
 
                         // Unless the landing is built in the inverse direction, the widths are
                         // swapped, so the start offset matches the side that meets the landing.
@@ -704,7 +704,7 @@ namespace Stairs.Favorites {
 
                     var lastStepLcs        = GetLcs( lastStepItem, StringTable.LazyString699() );
                     var stepA              = steps[steps.Count - 1];
-                    var stepHeight         = ParameterUtil.ToDouble( stepA.StepWidth() );
+                    var stepHeight         = global::App.Controls.ParameterExtensions.GetDoubleValue( stepA.StepWidth() );
 
                     var landingB1          = this.CreatePlatform( doc, conf, conf.FirstLeftPlatform(), lastStepLcs, stepHeight, stepHeight, Step.Step4 );
 
@@ -996,7 +996,7 @@ namespace Stairs.Favorites {
             // false here and true in GetEndOffset, which is the only difference between the two.
             return !inverseDirection
                        ? 0.0
-                       : ValueSelector.SelectValue( landing.Shape, landing.RotationDirection, false, ParameterUtil.ToDouble( landing.Length ), ParameterUtil.ToDouble( landing.Width ) );
+                       : ValueSelector.SelectValue( landing.Shape, landing.RotationDirection, false, global::App.Controls.ParameterExtensions.GetDoubleValue( landing.Length ), global::App.Controls.ParameterExtensions.GetDoubleValue( landing.Width ) );
         }
 
         /// <summary>
@@ -1009,7 +1009,7 @@ namespace Stairs.Favorites {
 
             return !inverseDirection 
                        ? 0.0
-                       : ValueSelector.SelectValue( landing.Shape, landing.RotationDirection, true, ParameterUtil.ToDouble( landing.Length ), ParameterUtil.ToDouble( landing.Width ) );
+                       : ValueSelector.SelectValue( landing.Shape, landing.RotationDirection, true, global::App.Controls.ParameterExtensions.GetDoubleValue( landing.Length ), global::App.Controls.ParameterExtensions.GetDoubleValue( landing.Width ) );
         }
 
         /// <summary>

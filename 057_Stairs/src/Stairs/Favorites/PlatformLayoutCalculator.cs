@@ -195,14 +195,14 @@ namespace Stairs.Favorites
                 topFactor = 1;
             }
 
-            double bottomFirst = CalculateBottomOffset(_staircase.Tolerance, ParameterUtil.ToDouble(_staircase.StairsContext.L()), gradientAngle, firstDimension,
-                ParameterUtil.ToDouble(_staircase.Cutlery), ParameterUtil.ToDouble(_staircase.BottomFramingExtension), bottomFactor);
-            double bottomSecond = CalculateBottomOffset(_staircase.Tolerance, ParameterUtil.ToDouble(_staircase.StairsContext.L()), gradientAngle, secondDimension,
-                ParameterUtil.ToDouble(_staircase.Cutlery), ParameterUtil.ToDouble(_staircase.BottomFramingExtension), bottomFactor);
-            double topFirst = CalculateTopOffset(_staircase.Tolerance, ParameterUtil.ToDouble(_staircase.StairsContext.L()), gradientAngle, firstDimension,
-                ParameterUtil.ToDouble(_staircase.Cutlery), ParameterUtil.ToDouble(_staircase.TopFramingExtension), topFactor, ParameterUtil.ToDouble(_staircase.UnderCutting));
-            double topSecond = CalculateTopOffset(_staircase.Tolerance, ParameterUtil.ToDouble(_staircase.StairsContext.L()), gradientAngle, secondDimension,
-                ParameterUtil.ToDouble(_staircase.Cutlery), ParameterUtil.ToDouble(_staircase.TopFramingExtension), topFactor, ParameterUtil.ToDouble(_staircase.UnderCutting));
+            double bottomFirst = CalculateBottomOffset(_staircase.Tolerance, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext.L()), gradientAngle, firstDimension,
+                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.BottomFramingExtension), bottomFactor);
+            double bottomSecond = CalculateBottomOffset(_staircase.Tolerance, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext.L()), gradientAngle, secondDimension,
+                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.BottomFramingExtension), bottomFactor);
+            double topFirst = CalculateTopOffset(_staircase.Tolerance, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext.L()), gradientAngle, firstDimension,
+                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.TopFramingExtension), topFactor, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.UnderCutting));
+            double topSecond = CalculateTopOffset(_staircase.Tolerance, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext.L()), gradientAngle, secondDimension,
+                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.TopFramingExtension), topFactor, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.UnderCutting));
 
             // Half the dimension measured along the slope. Example: dimension 40 at 30 degrees
             // gives 40 * 0.5 / 0.5 = 40, so Min and Max lie 40 either side of the offset and Mid
@@ -261,21 +261,21 @@ namespace Stairs.Favorites
                 AngleWAlt2 = 90.0;
             }
 
-            if (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) >= _bottomFirstMax - EpsilonValue)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) >= _bottomFirstMax - EpsilonValue)
             {
                 FlagX = false;
                 FlagXAlt2 = false;
                 AngleX2 = -AngleConverter.a(complementAngle);
                 OffsetX2 = 0.0;
             }
-            else if (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) <= _bottomFirstMin + EpsilonValue)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) <= _bottomFirstMin + EpsilonValue)
             {
                 FlagX = false;
                 FlagXAlt2 = false;
                 AngleX2 = AngleConverter.a(gradientAngle);
-                OffsetX2 = (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) - bottomFirst * verticalFactor) / Math.Cos(gradientAngle);
+                OffsetX2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) - bottomFirst * verticalFactor) / Math.Cos(gradientAngle);
             }
-            else if (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) >= _bottomFirstMid)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) >= _bottomFirstMid)
             {
                 AngleX2 = -AngleConverter.a(complementAngle);
                 FlagX = true;
@@ -287,24 +287,24 @@ namespace Stairs.Favorites
                 AngleX2 = AngleConverter.a(gradientAngle);
                 FlagX = false;
                 FlagXAlt2 = true;
-                OffsetX2 = (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) - bottomFirst * verticalFactor) / Math.Cos(gradientAngle);
+                OffsetX2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) - bottomFirst * verticalFactor) / Math.Cos(gradientAngle);
             }
 
-            if (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) >= _topFirstMax - EpsilonValue)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) >= _topFirstMax - EpsilonValue)
             {
                 FlagZ = false;
                 FlagZAlt2 = false;
                 AngleZ2 = -AngleConverter.a(complementAngle);
                 OffsetZ = 0.0;
             }
-            else if (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) <= _topFirstMin + EpsilonValue)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) <= _topFirstMin + EpsilonValue)
             {
                 FlagZ = false;
                 FlagZAlt2 = false;
                 AngleZ2 = AngleConverter.a(gradientAngle);
-                OffsetZ = (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) - topFirst) / Math.Cos(gradientAngle);
+                OffsetZ = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) - topFirst) / Math.Cos(gradientAngle);
             }
-            else if (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) >= _topFirstMid)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) >= _topFirstMid)
             {
                 AngleZ2 = -AngleConverter.a(complementAngle);
                 FlagZ = true;
@@ -316,26 +316,26 @@ namespace Stairs.Favorites
                 AngleZ2 = AngleConverter.a(gradientAngle);
                 FlagZ = false;
                 FlagZAlt2 = true;
-                OffsetZ = (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) - topFirst) / Math.Cos(gradientAngle);
+                OffsetZ = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) - topFirst) / Math.Cos(gradientAngle);
             }
 
             // The second-dimension cases mirror the first: the signs of both angle choices are
             // flipped, while the thresholds and offsets are worked out the same way.
-            if (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) >= _bottomSecondMax - EpsilonValue)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) >= _bottomSecondMax - EpsilonValue)
             {
                 FlagY2 = false;
                 FlagYAlt2 = false;
                 AngleY2 = AngleConverter.a(complementAngle);
                 OffsetY2 = 0.0;
             }
-            else if (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) <= _bottomSecondMin + EpsilonValue)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) <= _bottomSecondMin + EpsilonValue)
             {
                 FlagY2 = false;
                 FlagYAlt2 = false;
                 AngleY2 = -AngleConverter.a(gradientAngle);
-                OffsetY2 = (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) - bottomSecond * verticalFactor) / Math.Cos(gradientAngle);
+                OffsetY2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) - bottomSecond * verticalFactor) / Math.Cos(gradientAngle);
             }
-            else if (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) >= _bottomSecondMid)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) >= _bottomSecondMid)
             {
                 AngleY2 = AngleConverter.a(complementAngle);
                 FlagY2 = true;
@@ -347,24 +347,24 @@ namespace Stairs.Favorites
                 AngleY2 = -AngleConverter.a(gradientAngle);
                 FlagY2 = false;
                 FlagYAlt2 = true;
-                OffsetY2 = (ParameterUtil.ToDouble(_staircase.StairsFramingBottomVerticalOffset) - bottomSecond * verticalFactor) / Math.Cos(gradientAngle);
+                OffsetY2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) - bottomSecond * verticalFactor) / Math.Cos(gradientAngle);
             }
 
-            if (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) >= _topSecondMax - EpsilonValue)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) >= _topSecondMax - EpsilonValue)
             {
                 FlagW2 = false;
                 FlagWAlt = false;
                 AngleW2 = AngleConverter.a(complementAngle);
                 OffsetW = 0.0;
             }
-            else if (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) <= _topSecondMin + EpsilonValue)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) <= _topSecondMin + EpsilonValue)
             {
                 FlagW2 = false;
                 FlagWAlt = false;
                 AngleW2 = -AngleConverter.a(gradientAngle);
-                OffsetW = (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) - topSecond) / Math.Cos(gradientAngle);
+                OffsetW = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) - topSecond) / Math.Cos(gradientAngle);
             }
-            else if (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) >= _topSecondMid)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) >= _topSecondMid)
             {
                 AngleW2 = AngleConverter.a(complementAngle);
                 FlagW2 = true;
@@ -376,7 +376,7 @@ namespace Stairs.Favorites
                 AngleW2 = -AngleConverter.a(gradientAngle);
                 FlagW2 = false;
                 FlagWAlt = true;
-                OffsetW = (ParameterUtil.ToDouble(_staircase.StairsFramingTopVerticalOffset) - topSecond) / Math.Cos(gradientAngle);
+                OffsetW = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) - topSecond) / Math.Cos(gradientAngle);
             }
         }
         #endregion

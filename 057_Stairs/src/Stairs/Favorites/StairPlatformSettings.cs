@@ -44,7 +44,7 @@ namespace Stairs.Favorites
 
         /// <summary>
         /// Copies every setting from another platform; a null source leaves this one unchanged.
-        /// Length, Width and Depth are updated in place through ParameterUtil.Assign, so the existing
+        /// Length, Width and Depth are updated in place through ParameterExtensions.CopyFrom, so the existing
         /// Parameter objects are kept, and a null Parameter here is skipped rather than created.
         /// </summary>
         public void CopyFrom(StairPlatformSettings parameters)
@@ -58,11 +58,11 @@ namespace Stairs.Favorites
             RotationDirection = parameters.RotationDirection;
 
             if (Length != null)
-                ParameterUtil.Assign(Length, parameters.Length);
+                global::App.Controls.ParameterExtensions.CopyFrom(Length, parameters.Length);
             if (Width != null)
-                ParameterUtil.Assign(Width, parameters.Width);
+                global::App.Controls.ParameterExtensions.CopyFrom(Width, parameters.Width);
             if (Depth != null)
-                ParameterUtil.Assign(Depth, parameters.Depth);
+                global::App.Controls.ParameterExtensions.CopyFrom(Depth, parameters.Depth);
 
             Material = parameters.Material;
         }
@@ -80,11 +80,11 @@ namespace Stairs.Favorites
             RotationDirection = parameters.RotationDirection;
 
             if (Length != null)
-                ParameterUtil.Assign(Length, parameters.Length);
+                global::App.Controls.ParameterExtensions.CopyFrom(Length, parameters.Length);
             if (Width != null)
-                ParameterUtil.Assign(Width, parameters.Width);
+                global::App.Controls.ParameterExtensions.CopyFrom(Width, parameters.Width);
             if (Depth != null)
-                ParameterUtil.Assign(Depth, parameters.Depth);
+                global::App.Controls.ParameterExtensions.CopyFrom(Depth, parameters.Depth);
 
             Material = parameters.Material;
         }

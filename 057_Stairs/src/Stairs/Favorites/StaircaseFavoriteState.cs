@@ -603,29 +603,29 @@ namespace Stairs.Favorites
             // Parameter values are passed into this state's existing Parameter objects. The fields
             // themselves are not reassigned, so any reference already taken from a getter keeps
             // pointing at this state's object.
-            ParameterUtil.Assign(this.StairsWidth(), source.StairsWidth());
-            ParameterUtil.Assign(this.StairsHeight(), source.StairsHeight());
-            ParameterUtil.Assign(this.StairsLength(), source.StairsLength());
-            ParameterUtil.Assign(this.GapToWall(), source.GapToWall());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsWidth(), source.StairsWidth());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsHeight(), source.StairsHeight());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsLength(), source.StairsLength());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.GapToWall(), source.GapToWall());
             this.SetStepProtection(source.StepProtection());
             this.SetTopEdgeBinding(source.TopEdgeBinding());
             this.SetBottomEdgeBinding(source.BottomEdgeBinding());
             this.SetAdjustTopLevels(source.AdjustTopLevels());
-            ParameterUtil.Assign(this.StepsNumber(), source.StepsNumber());
-            ParameterUtil.Assign(this.StepHole(), source.StepHole());
-            ParameterUtil.Assign(this.ScrewSpacing(), source.ScrewSpacing());
-            ParameterUtil.Assign(this.DistanceScrewWithSlot(), source.DistanceScrewWithSlot());
-            ParameterUtil.Assign(this.UnderCutting(), source.UnderCutting());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepsNumber(), source.StepsNumber());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepHole(), source.StepHole());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.ScrewSpacing(), source.ScrewSpacing());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.DistanceScrewWithSlot(), source.DistanceScrewWithSlot());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.UnderCutting(), source.UnderCutting());
             this.SetSwitch(source.Switch());
-            ParameterUtil.Assign(this.StepDepth(), source.StepDepth());
-            ParameterUtil.Assign(this.StepWidth(), source.StepWidth());
-            ParameterUtil.Assign(this.BearingBarsHeight(), source.BearingBarsHeight());
-            ParameterUtil.Assign(this.TopFramingExtension(), source.TopFramingExtension());
-            ParameterUtil.Assign(this.BottomFramingExtension(), source.BottomFramingExtension());
-            ParameterUtil.Assign(this.YDirectionSupportVerticalOffset(), source.YDirectionSupportVerticalOffset());
-            ParameterUtil.Assign(this.StairsFramingTopVerticalOffset(), source.StairsFramingTopVerticalOffset());
-            ParameterUtil.Assign(this.StairsFramingBottomVerticalOffset(), source.StairsFramingBottomVerticalOffset());
-            ParameterUtil.Assign(this.Cutlery(), source.Cutlery());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepDepth(), source.StepDepth());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepWidth(), source.StepWidth());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.BearingBarsHeight(), source.BearingBarsHeight());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.TopFramingExtension(), source.TopFramingExtension());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.BottomFramingExtension(), source.BottomFramingExtension());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.YDirectionSupportVerticalOffset(), source.YDirectionSupportVerticalOffset());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsFramingTopVerticalOffset(), source.StairsFramingTopVerticalOffset());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsFramingBottomVerticalOffset(), source.StairsFramingBottomVerticalOffset());
+            global::App.Controls.ParameterExtensions.CopyFrom(this.Cutlery(), source.Cutlery());
             this.SetTolerance(source.Tolerance());
             this.SetGradientAngle(source.GradientAngle());
             this.SetLengthMode(source.LengthMode());
@@ -662,30 +662,30 @@ namespace Stairs.Favorites
             this.SetIsFixedWidth(payload.IsFixedWidth);
             this.SetSide(payload.Side);
             this.SetSide(payload.Material);
-            ParameterUtil.Assign(this.StairsWidth(), new Parameter(payload.StairsWidth));
-            ParameterUtil.Assign(this.StairsHeight(), new Parameter(payload.StairsHeight));
-            ParameterUtil.Assign(this.StairsLength(), new Parameter(payload.StairsLength));
-            ParameterUtil.Assign(this.GapToWall(), new Parameter(payload.GapToWall));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsWidth(), new Parameter(payload.StairsWidth));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsHeight(), new Parameter(payload.StairsHeight));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsLength(), new Parameter(payload.StairsLength));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.GapToWall(), new Parameter(payload.GapToWall));
             this.SetStepProtection(payload.StepProtection);
             this.SetTopEdgeBinding(payload.TopEdgeBinding);
             this.SetBottomEdgeBinding(payload.BottomEdgeBinding);
             this.SetAdjustTopLevels(payload.AdjustTopLevels);
-            ParameterUtil.Assign(this.StepsNumber(), new Parameter(payload.StepsNumber));
-            ParameterUtil.Assign(this.StepHole(), new Parameter(payload.StepHole));
-            ParameterUtil.Assign(this.ScrewSpacing(), new Parameter(payload.ScrewSpacing));
-            ParameterUtil.Assign(this.DistanceScrewWithSlot(), new Parameter(payload.DistanceScrewWithSlot));
-            ParameterUtil.Assign(this.UnderCutting(), new Parameter(payload.UnderCutting));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepsNumber(), new Parameter(payload.StepsNumber));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepHole(), new Parameter(payload.StepHole));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.ScrewSpacing(), new Parameter(payload.ScrewSpacing));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.DistanceScrewWithSlot(), new Parameter(payload.DistanceScrewWithSlot));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.UnderCutting(), new Parameter(payload.UnderCutting));
             this.SetSwitch(payload.Switch);
-            ParameterUtil.Assign(this.StepDepth(), new Parameter(payload.StepDepth));
-            ParameterUtil.Assign(this.StepWidth(), new Parameter(payload.StepWidth));
-            ParameterUtil.Assign(this.BearingBarsHeight(), new Parameter(payload.BearingBarsHeight));
-            ParameterUtil.Assign(this.TopFramingExtension(), new Parameter(payload.TopFramingExtension));
-            ParameterUtil.Assign(this.BottomFramingExtension(), new Parameter(payload.BottomFramingExtension));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepDepth(), new Parameter(payload.StepDepth));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepWidth(), new Parameter(payload.StepWidth));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.BearingBarsHeight(), new Parameter(payload.BearingBarsHeight));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.TopFramingExtension(), new Parameter(payload.TopFramingExtension));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.BottomFramingExtension(), new Parameter(payload.BottomFramingExtension));
             // Unlike the neighbouring values, this and Cutlery replace the field with a new
             // Parameter instead of writing into the existing one.
             this.SetYDirectionSupportVerticalOffset((Parameter) payload.YDirectionSupportVerticalOffset);
-            ParameterUtil.Assign(this.StairsFramingTopVerticalOffset(), new Parameter(payload.StairsFramingTopVerticalOffset));
-            ParameterUtil.Assign(this.StairsFramingBottomVerticalOffset(), new Parameter(payload.StairsFramingBottomVerticalOffset));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsFramingTopVerticalOffset(), new Parameter(payload.StairsFramingTopVerticalOffset));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsFramingBottomVerticalOffset(), new Parameter(payload.StairsFramingBottomVerticalOffset));
             this.SetCutlery((Parameter) payload.Cutlery);
             this.SetTolerance(payload.Appearance);
             this.SetGradientAngle(payload.GradientAngle);
@@ -735,8 +735,8 @@ namespace Stairs.Favorites
         /// </summary>
         public void SetStairsHeightAndSteps(double height, int steps)
         {
-            ParameterUtil.Assign(this.StairsHeight(), new Parameter(height));
-            ParameterUtil.Assign(this.StepsNumber(), new Parameter(steps));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StairsHeight(), new Parameter(height));
+            global::App.Controls.ParameterExtensions.CopyFrom(this.StepsNumber(), new Parameter(steps));
         }
 
         /// <summary>
@@ -755,24 +755,24 @@ namespace Stairs.Favorites
             {
                 hasSecond = secondPlatform.IsMirrored;
                 if (hasSecond)
-                    secondOffset = ValueSelector.SelectValue(secondPlatform.Shape, secondPlatform.RotationDirection, true, ParameterUtil.ToDouble(secondPlatform.Length), ParameterUtil.ToDouble(secondPlatform.Width));
+                    secondOffset = ValueSelector.SelectValue(secondPlatform.Shape, secondPlatform.RotationDirection, true, global::App.Controls.ParameterExtensions.GetDoubleValue(secondPlatform.Length), global::App.Controls.ParameterExtensions.GetDoubleValue(secondPlatform.Width));
             }
             if (firstPlatform != null)
             {
                 hasFirst = firstPlatform.IsMirrored;
                 if (hasFirst)
-                    firstOffset = ValueSelector.SelectValue(firstPlatform.Shape, firstPlatform.RotationDirection, false, ParameterUtil.ToDouble(firstPlatform.Length), ParameterUtil.ToDouble(firstPlatform.Width));
+                    firstOffset = ValueSelector.SelectValue(firstPlatform.Shape, firstPlatform.RotationDirection, false, global::App.Controls.ParameterExtensions.GetDoubleValue(firstPlatform.Length), global::App.Controls.ParameterExtensions.GetDoubleValue(firstPlatform.Width));
             }
             LayoutInput input = new LayoutInput();
             input.A(this.LengthMode());
-            input.A(ParameterUtil.ToDouble(this.StairsHeight()));
-            input.a(ParameterUtil.ToDouble(this.StairsLength()));
-            input.A(ParameterUtil.ToInteger(this.StepsNumber()));
-            input.B(ParameterUtil.ToDouble(this.StairsContext().Gradient()));
+            input.A(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsHeight()));
+            input.a(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsLength()));
+            input.A(global::App.Controls.ParameterExtensions.GetIntValue(this.StepsNumber()));
+            input.B(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient()));
             input.A(this.TopEdgeBinding());
             input.a(this.BottomEdgeBinding());
-            input.b(ParameterUtil.ToDouble(this.StepDepth()));
-            input.C(ParameterUtil.ToDouble(this.UnderCutting()));
+            input.b(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StepDepth()));
+            input.C(global::App.Controls.ParameterExtensions.GetDoubleValue(this.UnderCutting()));
             input.B(hasSecond);
             input.c(secondOffset);
             input.b(hasFirst);
@@ -803,7 +803,7 @@ namespace Stairs.Favorites
                     break;
             }
             // This summary notification is always raised, whatever the length mode.
-            this.changeNotifier?.A(this, new RangeLimits(ParameterUtil.ToDouble(this.StairsContext().Gradient()), this.Tolerance(), this.StepSize(), this.GradientAngle()));
+            this.changeNotifier?.A(this, new RangeLimits(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient()), this.Tolerance(), this.StepSize(), this.GradientAngle()));
         }
 
         /// <summary>
@@ -813,7 +813,7 @@ namespace Stairs.Favorites
         /// </summary>
         public void UpdateStepSize()
         {
-            this.SetStepsNumber(new Parameter((int)(ParameterUtil.ToDouble(this.StairsHeight()) / ParameterUtil.ToDouble(this.StairsContext().Gradient()))));
+            this.SetStepsNumber(new Parameter((int)(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsHeight()) / global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient()))));
         }
 
         /// <summary>

@@ -71,19 +71,19 @@ namespace Stairs.Favorites
         {
             // The stairs width is the step width plus both frames plus the beam offsets. For
             // example, 800 + 10 + 10 + 100 gives 920.
-            return ParameterUtil.AddOffset(ParameterUtil.AddOffset(ParameterUtil.AddOffset(state.StepWidth, state.StairsContext.LeftFrame), state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset));
+            return global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StepWidth, state.StairsContext.LeftFrame), state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset));
         }
 
         private static TFlex.Model.Parameter CalculateStepWidth(StaircaseFavoriteState state, double beamsOffset)
         {
             // The step width is the stairs width minus both frames and the beam offsets. For
             // example, 920 − (10 + 10 + 100) gives 800.
-            return ParameterUtil.Subtract(state.StairsWidth, ParameterUtil.AddOffset(ParameterUtil.AddOffset(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)));
+            return global::App.Controls.ParameterExtensions.Subtract(state.StairsWidth, global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)));
         }
 
         private static TFlex.Model.Parameter CalculateStairsWidth(StaircaseFavoriteState state, double beamsOffset, NamedSeries series)
         {
-            return ParameterUtil.AddOffset(ParameterUtil.AddOffset(ParameterUtil.AddOffset(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)), new TFlex.Model.Parameter(series.Low));
+            return global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)), new TFlex.Model.Parameter(series.Low));
         }
 
         private static double GetBeamsOffset(StaircaseFavoriteState state)
@@ -112,10 +112,10 @@ namespace Stairs.Favorites
             if (state != null)
             {
                 NamedSeries namedSeries = new NamedSeries(state.FavoriteKey);
-                namedSeries.Low = ParameterUtil.ToDouble(state.StepWidth);
-                namedSeries.High = ParameterUtil.ToDouble(state.StepDepth);
-                namedSeries.Start = ParameterUtil.ToDouble(state.BearingBarsHeight);
-                namedSeries.End = ParameterUtil.ToDouble(state.ScrewSpacing);
+                namedSeries.Low = global::App.Controls.ParameterExtensions.GetDoubleValue(state.StepWidth);
+                namedSeries.High = global::App.Controls.ParameterExtensions.GetDoubleValue(state.StepDepth);
+                namedSeries.Start = global::App.Controls.ParameterExtensions.GetDoubleValue(state.BearingBarsHeight);
+                namedSeries.End = global::App.Controls.ParameterExtensions.GetDoubleValue(state.ScrewSpacing);
                 series = namedSeries;
             }
             return series;

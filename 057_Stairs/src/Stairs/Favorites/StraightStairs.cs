@@ -414,10 +414,10 @@ namespace Stairs.Favorites
                 // and a count below 1 is written back into the parameter as 1. As a result, stair
                 // cases and intermediate platforms are never resized to zero.
                 this._constructionHeight = value ?? new Parameter(1);
-                int count = ParameterUtil.ToInteger(this._constructionHeight);
+                int count = global::App.Controls.ParameterExtensions.GetIntValue(this._constructionHeight);
                 if (count < 1)
                 {
-                    ParameterUtil.Assign(this._constructionHeight, new Parameter(1));
+                    global::App.Controls.ParameterExtensions.CopyFrom(this._constructionHeight, new Parameter(1));
                     count = 1;
                 }
                 // Stair cases are resized before the intermediate platforms, and only then is
@@ -621,7 +621,7 @@ namespace Stairs.Favorites
             this.LeftRotation = sourceStairs.LeftRotation;
             // A new Parameter is built from the converted value rather than sharing the source's
             // Gradient instance.
-            this.Gradient = new Parameter(ParameterUtil.ToDouble(sourceStairs.Gradient));
+            this.Gradient = new Parameter(global::App.Controls.ParameterExtensions.GetDoubleValue(sourceStairs.Gradient));
             this.GridVariables = new GridVariables();
             this.GridVariables.CopyFrom(sourceStairs.GridVariables);
         }
@@ -674,7 +674,7 @@ namespace Stairs.Favorites
             this.RightMaterialName = sourceStairs.RightMaterialName;
             this.RightRotation = sourceStairs.RightRotation;
             this.LeftRotation = sourceStairs.LeftRotation;
-            this.Gradient = new Parameter(ParameterUtil.ToDouble(sourceStairs.Gradient));
+            this.Gradient = new Parameter(global::App.Controls.ParameterExtensions.GetDoubleValue(sourceStairs.Gradient));
             // Copies into the existing GridVariables instead of replacing it, so any outside
             // reference to it stays valid.
             this.GridVariables.CopyFrom(sourceStairs.GridVariables);

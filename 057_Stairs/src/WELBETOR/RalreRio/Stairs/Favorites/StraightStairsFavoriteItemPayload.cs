@@ -268,11 +268,11 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
             InsertPoint = variables.StairsKind();
             // StaircaseCount and ConstructionHeight are converted from the design values through
             // the converter rather than assigned directly.
-            StaircaseCount = a.ParameterUtil.ToInteger(variables.ConstructionHeight());
-            ConstructionHeight = a.ParameterUtil.ToDouble(variables.MaximumHeight());
+            StaircaseCount = global::App.Controls.ParameterExtensions.GetIntValue(variables.ConstructionHeight());
+            ConstructionHeight = global::App.Controls.ParameterExtensions.GetDoubleValue(variables.MaximumHeight());
             IsAutomaticStaircaseHeightCalculation = variables.IsAutoStaircaseHeight();
             IsAutomaticRiserHeightCalculation = variables.IsAutoRiserHeight();
-            Gradient = a.ParameterUtil.ToDouble(variables.Gradient());
+            Gradient = global::App.Controls.ParameterExtensions.GetDoubleValue(variables.Gradient());
 
             LeftGap = variables.RightFrame().Value;
             RightGap = variables.LeftFrame().Value;

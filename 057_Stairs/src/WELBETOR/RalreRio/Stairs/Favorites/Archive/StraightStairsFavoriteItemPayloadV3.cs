@@ -244,7 +244,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
             // Профиль справа
             RightBeamProfileGuid = model.RightProfileGuid();
             // Gradient goes through the value converter here, while version 1 reads the raw Value.
-            Gradient = a.ParameterUtil.ToDouble(model.Gradient());
+            Gradient = global::App.Controls.ParameterExtensions.GetDoubleValue(model.Gradient());
 
 
             // The rotations are crossed as in version 1.
