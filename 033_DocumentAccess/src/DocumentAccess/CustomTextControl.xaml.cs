@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using App.Resources;
+using DocumentAccess.Resources;
 
 namespace DocumentAccess
 {

@@ -10,7 +10,7 @@ using NLog;
 using WELBETOR.RalreRio.Beams.Profiles.Domain;
 using WELBETOR.RalreRio.IoC;
 using WELBETOR.RalreRio.Settings;
-using Strings = App.Resources.ResourceStrings;
+using Strings = DocumentAccess.Resources.ResourceStrings;
 
 namespace DocumentAccess
 {

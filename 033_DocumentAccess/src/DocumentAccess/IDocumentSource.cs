@@ -1,3 +1,4 @@
+using CustomProfile = Status.SteelSection;
 using TFlex.Model;
 
 namespace DocumentAccess

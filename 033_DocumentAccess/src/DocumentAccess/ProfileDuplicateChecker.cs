@@ -1,3 +1,5 @@
+using CustomProfile = Status.SteelSection;
+using DocumentQuery = Profiles.IRecordRepository;
 using System;
 using System.Windows.Forms;
 using ProfileViewModels;
@@ -41,13 +43,13 @@ namespace DocumentAccess
         {
             // Returns the first stored profile whose three description fields match; any match
             // counts as a duplicate.
-            CustomProfile isAlreadyExisted = _customProfilesRepository.FindProfile(searchCustomProfile => CheckEquality(searchCustomProfile));
+            CustomProfile isAlreadyExisted = _customProfilesRepository.FindFirst(searchCustomProfile => CheckEquality(searchCustomProfile));
 
             if (isAlreadyExisted != null)
             {
                 // Showing the warning is a side effect of the check, and true is returned only
                 // after the user closes the box.
-                MessageBox.Show(String.Format(DialogResources.ResourceText13(), _customProfile.Description.Name + " - " +
+                MessageBox.Show(String.Format(DialogResources.ResourceText13, _customProfile.Description.Name + " - " +
                                                                                 _customProfile.Description.Abbreviation + " - " +
                                                                                 _customProfile.Description.Standard + "."), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return true;

@@ -1,3 +1,4 @@
+using CustomProfile = Status.SteelSection;
 namespace DocumentAccess
 {
     /// <summary>

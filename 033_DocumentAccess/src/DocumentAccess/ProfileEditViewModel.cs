@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using a;
-using App.Resources;
+using DocumentAccess.Resources;
 using ProfileViewModels;
 
 namespace DocumentAccess

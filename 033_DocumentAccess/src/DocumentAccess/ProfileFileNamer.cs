@@ -1,8 +1,9 @@
+using CustomProfile = Status.SteelSection;
 using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using App.Resources;
+using DocumentAccess.Resources;
 
 namespace DocumentAccess
 {
@@ -22,7 +23,7 @@ namespace DocumentAccess
             string partialFileName = string.Format(ResourceStrings.GetString69(), customProfile.Description.Abbreviation, customProfile.Description.Name, customProfile.Description.Standard).Trim('_').Trim();
             string fullFileName = string.Format(ResourceStrings.GetString70(), partialFileName);
             // The unnumbered name is used whenever no file with it exists yet.
-            if (!File.Exists(Path.Combine(AppPaths.CustomProfilesDirPath, fullFileName)))
+            if (!File.Exists(Path.Combine(global::A.AppPaths.b, fullFileName)))
             {
                 return fullFileName;
             }
@@ -32,7 +33,7 @@ namespace DocumentAccess
             int fileNameCounter = 1;
             // Candidates are ordered by plain string comparison, and the first one in descending
             // order supplies the counter.
-            string lastPickedFileName = Directory.GetFiles(AppPaths.CustomProfilesDirPath, string.Format(ResourceStrings.GetString72(), partialFileName)).Where(path => regex.IsMatch(path)).OrderByDescending(pickedFileName => pickedFileName).ToArray().FirstOrDefault();
+            string lastPickedFileName = Directory.GetFiles(global::A.AppPaths.b, string.Format(ResourceStrings.GetString72(), partialFileName)).Where(path => regex.IsMatch(path)).OrderByDescending(pickedFileName => pickedFileName).ToArray().FirstOrDefault();
             if (!string.IsNullOrWhiteSpace(lastPickedFileName))
             {
                 // Group 2 of the pattern holds the number; int.Parse throws if that group is not

@@ -1,3 +1,5 @@
+using CustomProfile = Status.SteelSection;
+using CommandBase = App.Events.ChangeData;
 namespace DocumentAccess
 {
     /// <summary>

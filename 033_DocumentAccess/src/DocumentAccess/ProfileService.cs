@@ -11,7 +11,7 @@ using WELBETOR.RalreRio.Beams.Profiles.Storage;
 using WELBETOR.RalreRio.IoC;
 using WELBETOR.RalreRio.Settings;
 using ProfileViewModels;
-using Strings = App.Resources.ResourceStrings;
+using Strings = DocumentAccess.Resources.ResourceStrings;
 
 namespace DocumentAccess
 {

@@ -1,3 +1,4 @@
+using ProfileDescription = Status.SectionDescription;
 using System;
 using System.Reflection;
 using System.Windows;

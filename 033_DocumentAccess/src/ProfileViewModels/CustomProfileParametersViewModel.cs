@@ -1,5 +1,5 @@
 using a;
-using App.Resources;
+using DocumentAccess.Resources;
 using DocumentAccess;
 using System;
 using System.Collections.Generic;

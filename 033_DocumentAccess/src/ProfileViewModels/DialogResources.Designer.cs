@@ -1,5 +1,5 @@
 namespace ProfileViewModels {
-    using Strings = global::App.Resources.ResourceStrings;
+    using Strings = global::DocumentAccess.Resources.ResourceStrings;
     
     
     /// <summary>

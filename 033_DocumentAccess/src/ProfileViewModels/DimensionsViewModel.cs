@@ -1,5 +1,5 @@
 using a;
-using App.Resources;
+using DocumentAccess.Resources;
 using DocumentAccess;
 using System;
 using System.Windows;
@@ -161,22 +161,22 @@ namespace ProfileViewModels
             dimensions = e;
             IsLocked = false;
             ControlVisibility = Visibility.Collapsed;
-            this.WidthSetting = new DimensionSetting(ResourceStrings.GetString38(), DialogResources.ResourceText17(), e.Width);
+            this.WidthSetting = new DimensionSetting(ResourceStrings.GetString38(), DialogResources.ResourceText17, e.Width);
             this.WidthSetting.AddValueChanged(OnWidthChanged);
-            this.HeightSetting = new DimensionSetting(ResourceStrings.GetString39(), DialogResources.ResourceText11(), e.Height);
+            this.HeightSetting = new DimensionSetting(ResourceStrings.GetString39(), DialogResources.ResourceText11, e.Height);
             this.HeightSetting.AddValueChanged(OnHeightChanged);
-            this.RadiusSetting = new DimensionSetting(ResourceStrings.GetString40(), DialogResources.ResourceText15(), e.Radius);
+            this.RadiusSetting = new DimensionSetting(ResourceStrings.GetString40(), DialogResources.ResourceText15, e.Radius);
             this.RadiusSetting.AddValueChanged(OnRadiusChanged);
             // The three radius settings share the same units text.
-            this.FlangeTransitionRadiusSetting = new DimensionSetting(ResourceStrings.GetString41(), DialogResources.ResourceText15(), e.FlangeTransitionRadius);
+            this.FlangeTransitionRadiusSetting = new DimensionSetting(ResourceStrings.GetString41(), DialogResources.ResourceText15, e.FlangeTransitionRadius);
             this.FlangeTransitionRadiusSetting.AddValueChanged(OnFlangeTransitionRadiusChanged);
-            this.FlangeRadiusSetting = new DimensionSetting(ResourceStrings.GetString42(), DialogResources.ResourceText15(), e.FlangeRadius);
+            this.FlangeRadiusSetting = new DimensionSetting(ResourceStrings.GetString42(), DialogResources.ResourceText15, e.FlangeRadius);
             this.FlangeRadiusSetting.AddValueChanged(OnFlangeRadiusChanged);
-            this.BarWidthSetting = new DimensionSetting(ResourceStrings.GetString43(), DialogResources.ResourceText03(), e.BarWidth);
+            this.BarWidthSetting = new DimensionSetting(ResourceStrings.GetString43(), DialogResources.ResourceText03, e.BarWidth);
             this.BarWidthSetting.AddValueChanged(OnBarWidthChanged);
-            this.FlangeThicknessSetting = new DimensionSetting(ResourceStrings.GetString44(), DialogResources.ResourceText10(), e.FlangeThickness);
+            this.FlangeThicknessSetting = new DimensionSetting(ResourceStrings.GetString44(), DialogResources.ResourceText10, e.FlangeThickness);
             this.FlangeThicknessSetting.AddValueChanged(OnFlangeThicknessChanged);
-            this.FlangeGradientSetting = new DimensionSetting(ResourceStrings.GetString45(), DialogResources.ResourceText09(), e.FlangeGradient);
+            this.FlangeGradientSetting = new DimensionSetting(ResourceStrings.GetString45(), DialogResources.ResourceText09, e.FlangeGradient);
             this.FlangeGradientSetting.AddValueChanged(OnFlangeGradientChanged);
         }
 

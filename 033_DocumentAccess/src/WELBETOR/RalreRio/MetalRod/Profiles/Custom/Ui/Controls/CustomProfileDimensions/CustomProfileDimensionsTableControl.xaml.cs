@@ -16,10 +16,10 @@ namespace WELBETOR.RalreRio.MetalRod.Profiles.Custom.Ui.Controls.CustomProfileDi
         public CustomProfileDimensionsTableControl()
         {
             this.InitializeComponent();
-            this.FirstLabel.Text = DialogResources.ResourceText06();
-            this.SecondLabel.Text = DialogResources.ResourceText07();
-            this.ThirdLabel.Text = DialogResources.ResourceText08();
-            this.HeaderCheckBox.Content = DialogResources.ResourceText02();
+            this.FirstLabel.Text = DialogResources.ResourceText06;
+            this.SecondLabel.Text = DialogResources.ResourceText07;
+            this.ThirdLabel.Text = DialogResources.ResourceText08;
+            this.HeaderCheckBox.Content = DialogResources.ResourceText02;
         }
     }
 }

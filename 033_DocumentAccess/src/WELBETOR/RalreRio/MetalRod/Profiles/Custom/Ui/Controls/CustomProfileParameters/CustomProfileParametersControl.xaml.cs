@@ -14,7 +14,7 @@ namespace WELBETOR.RalreRio.MetalRod.Profiles.Custom.Ui.Controls.CustomProfilePa
         public CustomProfileParametersControl()
         {
             InitializeComponent();
-            captionLabel.Content = DialogResources.ResourceText14();
+            captionLabel.Content = DialogResources.ResourceText14;
             this.DataContextChanged += new DependencyPropertyChangedEventHandler(OnDataContextChanged);
         }
         /// <summary>
