@@ -72,5 +72,8 @@ namespace App.Commands
     }
     private void OnValueChanged(object sender, ValueChangedEventArgs e) => ValueChanged?.Invoke(sender, e);
     private void OnLostFocus(object sender, BaseEventArgs e) => LostFocus?.Invoke(sender, e);
+
+    /// <summary>Shows the value in the input; the input raises ValueChanged as it does for any set.</summary>
+    public void SetValue(double value) => this._box.Value = value;
   }
 }

@@ -5,6 +5,7 @@ using App.Codes;
 using App.Codes.Localization;
 using TFlex.Dialogs;
 using TFlex.Model;
+using NumericEditX = App.Commands.ParameterEditor;
 
 namespace BeamDialogs
 {
@@ -212,7 +213,7 @@ namespace BeamDialogs
 			var gridControl = new GridControl();
 			gridControl.SetDimensions(2, 1);
 			gridControl.SetControl(0, 0, staticTextControl);
-			gridControl.SetControl(1, 0, numericEditX.Control);
+			gridControl.SetControl(1, 0, numericEditX.GetGrid());
 			return gridControl;
 		}
 

@@ -40,7 +40,7 @@ namespace TFlex.Dialogs
                     return;
                 variable = null;
                 this.value = value;
-                ValueChanged?.Invoke(this, new ValueChangedEventArgs());
+                ValueChanged?.Invoke(this, new ValueChangedEventArgs(Value));
             }
         }
 
@@ -54,7 +54,7 @@ namespace TFlex.Dialogs
                 variable = value;
                 if (value != null && value.IsReal)
                     this.value = value.RealValue;
-                ValueChanged?.Invoke(this, new ValueChangedEventArgs());
+                ValueChanged?.Invoke(this, new ValueChangedEventArgs(Value));
             }
         }
 
@@ -69,7 +69,7 @@ namespace TFlex.Dialogs
         {
             variable = null;
             value = 0.0;
-            ValueChanged?.Invoke(this, new ValueChangedEventArgs());
+            ValueChanged?.Invoke(this, new ValueChangedEventArgs(Value));
         }
 
         public void ApplyChanges()

@@ -5,5 +5,16 @@ namespace TFlex.Dialogs
     /// <summary>Raised when a control's value changes.</summary>
     public class ValueChangedEventArgs : BaseEventArgs
     {
+        public ValueChangedEventArgs()
+        {
+        }
+
+        public ValueChangedEventArgs(double value)
+        {
+            Value = value;
+        }
+
+        /// <summary>The control's value after the change.</summary>
+        public double Value { get; }
     }
 }

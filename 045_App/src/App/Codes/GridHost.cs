@@ -24,15 +24,15 @@ namespace App.Codes
         /// <summary>
         /// Предоставляет поле отображения для группы полей.
         /// </summary>
-        private N.GridModel<Option> grid;
+        private App.BeamSpacing.ToggleGroup<Option> grid;
 
         /// <summary>
         /// Предоставляет список доступных для выбора значений.
         /// </summary>
-        private List<SelectionItem> items = new List<SelectionItem>
+        private List<Measurement.RibbonItemInfo> items = new List<Measurement.RibbonItemInfo>
         {
-           { new SelectionItem(Option.Option1, N.CommandIcons.Z(), N.CommandIcons.bF()) },
-           { new SelectionItem(Option.Option0, N.CommandIcons.y(), N.CommandIcons.be()) },
+           { new Measurement.RibbonItemInfo(Option.Option1, N.CommandIcons.Z(), N.CommandIcons.bF()) },
+           { new Measurement.RibbonItemInfo(Option.Option0, N.CommandIcons.y(), N.CommandIcons.be()) },
         };
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace App.Codes
         {
             // The grid model supplies the control on each call; this host keeps no reference to
             // it.
-            return this.grid.B();
+            return this.grid.Grid;
         }
 
         /// <summary>
@@ -104,14 +104,14 @@ namespace App.Codes
         {
             // The grid model is created before FillItems, because FillItems adds into the grid's
             // collection.
-            this.grid = new N.GridModel<Option>(false);
+            this.grid = new App.BeamSpacing.ToggleGroup<Option>(false);
 
             // The items are added before the change handler is attached, so filling the grid can
             // never reach OnValueChanged or the grid host's subscribers.
             this.FillItems();
 
             // From here on, every value change in the grid is passed to OnValueChanged.
-            this.grid.A(new System.EventHandler<object>(this.OnValueChanged));
+            this.grid.AddSelectionHandler(new System.EventHandler<object>(this.OnValueChanged));
         }
 
         /// <summary>
@@ -119,10 +119,10 @@ namespace App.Codes
         /// </summary>
         private void FillItems()
         {
-            foreach (SelectionItem item in items)
+            foreach (Measurement.RibbonItemInfo item in items)
             {
                 // Items go in list order, so Option1 is shown before Option0.
-                this.grid.A().Add(item);
+                this.grid.Items.Add(item);
             }
         }
 
@@ -156,8 +156,8 @@ namespace App.Codes
         public void AddItem(Option value)
         {
             // The value should be one of the two options added in FillItems; which other values
-            // the grid accepts depends on GridModel.
-            this.grid.A(value);
+            // the grid accepts depends on the toggle group.
+            this.grid.SelectItem(value);
         }
     }
 }
