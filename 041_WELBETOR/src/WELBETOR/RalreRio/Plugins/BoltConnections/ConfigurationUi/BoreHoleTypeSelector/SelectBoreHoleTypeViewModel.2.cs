@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Data;
 using StringTable = global::Configuration.StringTable;
 using Configuration;
+using FavoriteContracts;
 
 namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleTypeSelector {
     public class SelectBoreHoleTypeViewModel : INotifyPropertyChanged {
@@ -166,13 +167,13 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleType
         /// </summary>
         private void InitializeImageTooltips() {
             ImageWithTooltips.Add(new ImageWithTooltipViewModel(StringResources.StringResource07(),
-                    ImageLoader.Load(ImageResources.Bitmap02()), BoreHoleType.UnsetType));
+                    ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap02()), BoreHoleType.UnsetType));
             ImageWithTooltips.Add(new ImageWithTooltipViewModel(StringResources.StringResource09(),
-                ImageLoader.Load(ImageResources.Bitmap08()), BoreHoleType.Slot));
+                ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap08()), BoreHoleType.Slot));
             ImageWithTooltips.Add(new ImageWithTooltipViewModel(StringResources.StringResource08(),
-                    ImageLoader.Load(ImageResources.Bitmap06()), BoreHoleType.Cylinder));
+                    ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap06()), BoreHoleType.Cylinder));
             ImageWithTooltips.Add(new ImageWithTooltipViewModel(StringResources.StringResource10(),
-                ImageLoader.Load(ImageResources.Bitmap04()), BoreHoleType.Cone));
+                ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap04()), BoreHoleType.Cone));
         }
 
         /// <summary>
@@ -182,28 +183,28 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleType
         /// </summary>
         public void UpdateImagesForState(bool isMirrored, bool isDirectionD180) {
             if (isMirrored == true && isDirectionD180 == false) {
-                ImageWithTooltips[0].Image = ImageLoader.Load(ImageResources.Bitmap02());
-                ImageWithTooltips[1].Image = ImageLoader.Load(ImageResources.Bitmap08());
-                ImageWithTooltips[2].Image = ImageLoader.Load(ImageResources.Bitmap06());
-                ImageWithTooltips[3].Image = ImageLoader.Load(ImageResources.Bitmap04());
+                ImageWithTooltips[0].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap02());
+                ImageWithTooltips[1].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap08());
+                ImageWithTooltips[2].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap06());
+                ImageWithTooltips[3].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap04());
             }
             else if (isMirrored == true && isDirectionD180 == true) {
-                ImageWithTooltips[0].Image = ImageLoader.Load(ImageResources.Bitmap01());
-                ImageWithTooltips[1].Image = ImageLoader.Load(ImageResources.Bitmap07());
-                ImageWithTooltips[2].Image = ImageLoader.Load(ImageResources.Bitmap05());
-                ImageWithTooltips[3].Image = ImageLoader.Load(ImageResources.Bitmap03());
+                ImageWithTooltips[0].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap01());
+                ImageWithTooltips[1].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap07());
+                ImageWithTooltips[2].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap05());
+                ImageWithTooltips[3].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap03());
             }
             else if (isMirrored == false && isDirectionD180 == false) {
-                ImageWithTooltips[0].Image = ImageLoader.Load(ImageResources.Bitmap10());
-                ImageWithTooltips[1].Image = ImageLoader.Load(ImageResources.Bitmap16());
-                ImageWithTooltips[2].Image = ImageLoader.Load(ImageResources.Bitmap14());
-                ImageWithTooltips[3].Image = ImageLoader.Load(ImageResources.Bitmap12());
+                ImageWithTooltips[0].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap10());
+                ImageWithTooltips[1].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap16());
+                ImageWithTooltips[2].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap14());
+                ImageWithTooltips[3].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap12());
             }
             else if (isMirrored == false && isDirectionD180 == true) {
-                ImageWithTooltips[0].Image = ImageLoader.Load(ImageResources.Bitmap09());
-                ImageWithTooltips[1].Image = ImageLoader.Load(ImageResources.Bitmap15());
-                ImageWithTooltips[2].Image = ImageLoader.Load(ImageResources.Bitmap13());
-                ImageWithTooltips[3].Image = ImageLoader.Load(ImageResources.Bitmap11());
+                ImageWithTooltips[0].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap09());
+                ImageWithTooltips[1].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap15());
+                ImageWithTooltips[2].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap13());
+                ImageWithTooltips[3].Image = ImageConversion.ImageSourceExtensions.ToImageSource(ImageResources.Bitmap11());
             }
         }
 
