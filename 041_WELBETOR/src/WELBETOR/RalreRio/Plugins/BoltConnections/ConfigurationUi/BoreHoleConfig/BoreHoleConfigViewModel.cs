@@ -1,7 +1,5 @@
 using A;
 using Configuration;
-using WELBETOR.RalreRio.Presentation.Commands;
-using WELBETOR.RalreRio.Presentation.Sheet;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using System.Windows;
