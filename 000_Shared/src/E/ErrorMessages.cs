@@ -7,5 +7,8 @@ namespace E
     {
         public static string t() => nameof(t);
         public static string pS() => nameof(pS);
+        public static string aq() => nameof(aq);
+        public static string aI() => nameof(aI);
+        public static string aL() => nameof(aL);
     }
 }

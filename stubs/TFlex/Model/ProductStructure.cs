@@ -35,5 +35,14 @@ namespace TFlex.Model
         public void MarkChanged()
         {
         }
+
+        private readonly System.Collections.Generic.List<RowElementGroup> rowElementGroups = new System.Collections.Generic.List<RowElementGroup>();
+
+        internal void AddRowElementGroup(RowElementGroup group)
+        {
+            rowElementGroups.Add(group);
+        }
+
+        public RowElementGroup[] GetRowElementGroups() => rowElementGroups.ToArray();
     }
 }

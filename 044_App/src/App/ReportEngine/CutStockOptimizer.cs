@@ -13,7 +13,7 @@ using NLog;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using App.Reports;
-using Strings;
+using App.Reports.Strings;
 
 /// <summary>
 /// Runs the cutting workflow: settings dialog, grouping, validation, layout computation, sheet
@@ -232,9 +232,9 @@ public class CutStockOptimizer
             if (cutEntries.Count == 0) return;
 
             ParameterStore store = new();
-            store.SetValue(StringResources.ShowHiddenEdgesKey(), false);
-            store.SetValue(StringResources.DecimalDigitsKey(), cutParameters.A());
-            store.SetValue(StringResources.AlignStandardsKey(), false);
+            store.SetValue(StringResources.ShowHiddenEdgesKey, false);
+            store.SetValue(StringResources.DecimalDigitsKey, cutParameters.A());
+            store.SetValue(StringResources.AlignStandardsKey, false);
             store.SetValue(templateName, maxGroup);
             ElementBuilder builder = new();
             int written = builder.WriteDocument(cutEntries.ToArray(), doc, templateName, store);

@@ -1,6 +1,6 @@
 using App.Reports;
 using E;
-using Strings;
+using App.Reports.Strings;
 using System;
 using System.Collections.Generic;
 using TFlex;

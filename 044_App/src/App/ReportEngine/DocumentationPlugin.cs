@@ -1,3 +1,4 @@
+using E;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,7 +10,7 @@ using System.Xml;
 using App.Reports;
 using WELBETOR.RalreRio.Plugins.Documentation.Ui;
 using NLog;
-using Strings;
+using App.Reports.Strings;
 using TFlex;
 using TFlex.Command;
 using TFlex.Model;

@@ -60,7 +60,7 @@ namespace App.ReportEngine {
                 productsTree.AddItemAdded(new EventHandler<ItemAddedEventArgs>(ProductsTreeOnReportItemSelected));
                 productsTree.AddItemAdded(new EventHandler<ItemRemovedEventArgs>(ProductsTreeOnReportItemUnselected));
             }
-            SelectAllText=StringResources.LocalizedTextW();
+            SelectAllText=StringResources.LocalizedTextW;
             _document=document;
             SetReportItemsTable(reportItemsTable);
             // reportItemsTable is dereferenced here, so it must not be null.
@@ -72,7 +72,7 @@ namespace App.ReportEngine {
         {
             // The node is matched by its representative Id against the item's Identifier. With no
             // match, the existing highlight is kept.
-            var group=GetProductsTree().Nodes.Select(node=>node.GetNode()).FirstOrDefault(item=>item.Representative().Id()==e.GetItem().Identifier());if(group!=null)SelectObject(group);
+            var group=GetProductsTree().Nodes.Select(node=>node.GetNode()).FirstOrDefault(item=>item.Representative().Id==e.GetItem().Identifier());if(group!=null)SelectObject(group);
         }
         private void ProductsTreeOnItemSelected(object sender,NodeEventArgs e)=>SelectObject(e.GetNode());
         /// <summary>
@@ -83,7 +83,7 @@ namespace App.ReportEngine {
             DisposeMarkManager();_markManager=new MarkManager();
             // The representative comes first, then the group members. Null ids and objects that
             // are not Object3D are left out of the marks.
-            var objectIds=new ObjectId[]{group.Representative().Model().ObjectId}.Concat(group.Items().Select(item=>item.Model().ObjectId)).ToArray();List<KeyValuePair<global::TFlex.Model.Model3D.Object3D,MarkManager.Style>> marks=new(objectIds.Length);
+            var objectIds=new ObjectId[]{group.Representative().Model.ObjectId}.Concat(group.Items.Select(item=>item.Model.ObjectId)).ToArray();List<KeyValuePair<global::TFlex.Model.Model3D.Object3D,MarkManager.Style>> marks=new(objectIds.Length);
             foreach(var id in objectIds)
             {
                 if(id==null)continue;var obj=_document.GetObjectById(id);if(obj!=null&&obj is global::TFlex.Model.Model3D.Object3D object3D)marks.Add(new(object3D,MarkManager.Style.Select));

@@ -1,5 +1,5 @@
 using App.Reports;
-using Strings;
+using App.Reports.Strings;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,25 +36,25 @@ namespace App.ReportEngine
         public static IProductItem CollectPart(ElementGroup objProperty)
         {
             IProductItem mSModel = null;
-            if (objProperty.Representative().Model() != null && objProperty.Representative().Model() is TFlex.Model.Model3D.Operation)
+            if (objProperty.Representative().Model != null && objProperty.Representative().Model is TFlex.Model.Model3D.Operation)
             {
                 ItemNode pr = new ItemNode(objProperty.Representative());
                 pr.Position(1);
 
                 bool flag = false;
 
-                foreach (StructureNode2 p in objProperty.Items())
+                foreach (StructureNode2 p in objProperty.Items)
                 {
-                    if (objProperty.Representative().Row() != null)
+                    if (objProperty.Representative().Row != null)
                     {
-                        if (p.Row() != null && p.Row().ObjectId == objProperty.Representative().Row().ObjectId)
+                        if (p.Row != null && p.Row.ObjectId == objProperty.Representative().Row.ObjectId)
                         {
                             flag = true;
                             break;
                         }
                     }
                     else
-                    if (objProperty.Representative().Model() != null && p.Row() == null && p.Model() != null && p.Model().ObjectId == objProperty.Representative().Model().ObjectId)
+                    if (objProperty.Representative().Model != null && p.Row == null && p.Model != null && p.Model.ObjectId == objProperty.Representative().Model.ObjectId)
                     {
                         flag = true;
                         break;
@@ -67,7 +67,7 @@ namespace App.ReportEngine
                     pr.AddChild(own);
                 }
 
-                foreach (StructureNode2 p in objProperty.Items())
+                foreach (StructureNode2 p in objProperty.Items)
                 {
 
                     ItemNode DataForMSModelOtherAttribParam = new ItemNode(p);
@@ -75,7 +75,7 @@ namespace App.ReportEngine
 
                     // An item with the same title as the group but another row raises the group's
                     // position to its child count plus one.
-                    if (!string.IsNullOrEmpty(DataForMSModelOtherAttribParam.Title()) && p.Row() != null && objProperty.Representative().Row() != null && DataForMSModelOtherAttribParam.Title() == pr.Title() && objProperty.Representative().Row() != p.Row())
+                    if (!string.IsNullOrEmpty(DataForMSModelOtherAttribParam.Title()) && p.Row != null && objProperty.Representative().Row != null && DataForMSModelOtherAttribParam.Title() == pr.Title() && objProperty.Representative().Row != p.Row)
                     {
                         pr.Position(pr.Count() + 1);
                     }
@@ -138,9 +138,9 @@ namespace App.ReportEngine
 
                 // Options stored under the unresolved model name are copied to the resolved path
                 // when the path has no value of its own.
-                if ((userData.A(resolvedModelFile) == null) || (userData.A(resolvedModelFile).ToString() == string.Empty))
+                if ((userData[resolvedModelFile] == null) || (userData[resolvedModelFile].ToString() == string.Empty))
                 {
-                    object userDataObjectLinkToModel = userData.A(modelFile);
+                    object userDataObjectLinkToModel = userData[modelFile];
                     if ((userDataObjectLinkToModel != null) && (userDataObjectLinkToModel.ToString() != string.Empty))
                         userData.SetValue(resolvedModelFile, userDataObjectLinkToModel);
                 }
@@ -149,10 +149,10 @@ namespace App.ReportEngine
 
                 doc.BeginChanges(E.BomFieldNames.CN());
 
-                object modelObj = userData.A(resolvedModelFile);
+                object modelObj = userData[resolvedModelFile];
                 if (modelObj == null || modelObj.ToString() == string.Empty)
                 {
-                    modelObj = userData.A(modelFile);
+                    modelObj = userData[modelFile];
                 }
 
                 st.Prefix(modelObj != null ? modelObj.ToString() : string.Empty);

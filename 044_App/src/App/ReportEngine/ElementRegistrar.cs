@@ -1,5 +1,5 @@
 using App.Reports;
-using Strings;
+using App.Reports.Strings;
 
 namespace App.ReportEngine
 {

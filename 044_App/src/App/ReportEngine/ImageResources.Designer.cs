@@ -51,7 +51,7 @@ namespace App.ReportEngine {
         /// </summary>
         public static System.Drawing.Bitmap PreviewIconLarge {
             get {
-                object obj = Resources.GetObject(global::Strings.StringTable.GetText61(), resourceCulture);
+                object obj = Resources.GetObject(global::App.Reports.Strings.StringTable.GetText61(), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -61,7 +61,7 @@ namespace App.ReportEngine {
         /// </summary>
         public static System.Drawing.Bitmap PreviewIconSmall {
             get {
-                object obj = Resources.GetObject(global::Strings.StringTable.GetText62(), resourceCulture);
+                object obj = Resources.GetObject(global::App.Reports.Strings.StringTable.GetText62(), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -71,7 +71,7 @@ namespace App.ReportEngine {
         /// </summary>
         public static System.Drawing.Bitmap ExportIcon {
             get {
-                object obj = Resources.GetObject(global::Strings.StringTable.GetText63(), resourceCulture);
+                object obj = Resources.GetObject(global::App.Reports.Strings.StringTable.GetText63(), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -81,7 +81,7 @@ namespace App.ReportEngine {
         /// </summary>
         public static System.Drawing.Bitmap SettingsIcon {
             get {
-                object obj = Resources.GetObject(global::Strings.StringTable.GetText64(), resourceCulture);
+                object obj = Resources.GetObject(global::App.Reports.Strings.StringTable.GetText64(), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -91,7 +91,7 @@ namespace App.ReportEngine {
         /// </summary>
         public static System.Drawing.Bitmap HelpIconLarge {
             get {
-                object obj = Resources.GetObject(global::Strings.StringTable.GetText65(), resourceCulture);
+                object obj = Resources.GetObject(global::App.Reports.Strings.StringTable.GetText65(), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -101,7 +101,7 @@ namespace App.ReportEngine {
         /// </summary>
         public static System.Drawing.Bitmap HelpIconSmall {
             get {
-                object obj = Resources.GetObject(global::Strings.StringTable.GetText66(), resourceCulture);
+                object obj = Resources.GetObject(global::App.Reports.Strings.StringTable.GetText66(), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -111,7 +111,7 @@ namespace App.ReportEngine {
         /// </summary>
         public static System.Drawing.Bitmap InfoIconLarge {
             get {
-                object obj = Resources.GetObject(global::Strings.StringTable.GetText67(), resourceCulture);
+                object obj = Resources.GetObject(global::App.Reports.Strings.StringTable.GetText67(), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -121,7 +121,7 @@ namespace App.ReportEngine {
         /// </summary>
         public static System.Drawing.Bitmap InfoIconSmall {
             get {
-                object obj = Resources.GetObject(global::Strings.StringTable.GetText68(), resourceCulture);
+                object obj = Resources.GetObject(global::App.Reports.Strings.StringTable.GetText68(), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

@@ -1,5 +1,6 @@
 using App.Reports;
-using Converters;
+using BitmapIconConverter = ImageConversion.BitmapIconExtensions;
+using ImageSourceConverter = ImageConversion.ImageSourceExtensions;
 using System.Windows;
 
 namespace App.ReportEngine
@@ -14,34 +15,34 @@ namespace App.ReportEngine
             System.Drawing.Icon res = null;
             // A source fragment path on the row takes priority. Then a 3D fragment's file icon is
             // used. Then a built-in icon chosen by group type.
-            if (node?.Representative()?.Row() != null
-                && !string.IsNullOrWhiteSpace(node?.Representative()?.Row()?.SourceFragmentPath))
+            if (node?.Representative()?.Row != null
+                && !string.IsNullOrWhiteSpace(node?.Representative()?.Row?.SourceFragmentPath))
             {
-                res = TFlex.Application.GetDocumentIcon(node.Representative().Row().SourceFragmentPath);
+                res = TFlex.Application.GetDocumentIcon(node.Representative().Row.SourceFragmentPath);
             }
-            else if (node?.Representative()?.Model() is TFlex.Model.Model3D.Fragment3D fragment)
+            else if (node?.Representative()?.Model is TFlex.Model.Model3D.Fragment3D fragment)
             {
                 res = TFlex.Application.GetDocumentIcon(fragment.FilePath);
             }
-            else if (node?.Representative()?.Model() != null)
+            else if (node?.Representative()?.Model != null)
             {
                 // Group types not listed below get no icon, and the method returns null.
-                switch ((int)node.Representative().Model().GroupType)
+                switch ((int)node.Representative().Model.GroupType)
                 {
                     case 42:
-                        res = BitmapIconConverter.ToIcon(ImageResources.HelpIconLarge());
+                        res = BitmapIconConverter.ToIcon(ImageResources.HelpIconLarge);
                         break;
                     case 45:
-                        res = BitmapIconConverter.ToIcon(ImageResources.InfoIconSmall());
+                        res = BitmapIconConverter.ToIcon(ImageResources.InfoIconSmall);
                         break;
                     case 48:
-                        res = BitmapIconConverter.ToIcon(ImageResources.PreviewIconLarge());
+                        res = BitmapIconConverter.ToIcon(ImageResources.PreviewIconLarge);
                         break;
                     case 60:
-                        res = BitmapIconConverter.ToIcon(ImageResources.PreviewIconSmall());
+                        res = BitmapIconConverter.ToIcon(ImageResources.PreviewIconSmall);
                         break;
                     case 204:
-                        res = BitmapIconConverter.ToIcon(ImageResources.HelpIconSmall());
+                        res = BitmapIconConverter.ToIcon(ImageResources.HelpIconSmall);
                         break;
                 }
             }

@@ -6,7 +6,7 @@ using System.Linq;
 
 using System.Text.RegularExpressions;
 
-using Strings;
+using App.Reports.Strings;
 
 using TFlex;
 
@@ -732,7 +732,7 @@ namespace App.ReportEngine
 
 
 
-		private static readonly string ErrorPrefix = ErrorMessages.aL();
+		private static readonly string ErrorPrefix = E.ErrorMessages.aL();
 
 	}
 

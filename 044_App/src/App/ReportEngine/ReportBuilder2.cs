@@ -6,6 +6,7 @@ using TFlex.Model.Model2D;
 using Application = TFlex.Application;
 
 namespace App.ReportEngine {
+    using Strings = App.Reports.Strings;
     /// <summary>
     /// Builds report pages from a template file opened separately; Dispose cancels changes and
     /// closes that template document, so callers should dispose the builder when done.

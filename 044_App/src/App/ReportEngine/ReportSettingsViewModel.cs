@@ -4,7 +4,7 @@ namespace App.ReportEngine
     using WELBETOR.RalreRio.Presentation.Controls.Contracts;
     using System.Reflection;
     using System.Windows;
-    using Strings;
+    using App.Reports.Strings;
 
     /// <summary>
     /// Represents the view-model for the report settings user control.

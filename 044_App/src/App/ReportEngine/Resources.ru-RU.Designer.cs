@@ -1,4 +1,4 @@
-using Strings;
+using App.Reports.Strings;
 
 namespace App.ReportEngine
 {

@@ -63,9 +63,9 @@ namespace App.ReportEngine
             this.rows = new ObservableCollection<ItemRow>();
             // Header captions are fixed once at construction. PositionHeaderText and
             // CountHeaderText have private setters, so only a subclass can change NameHeaderText.
-            PositionHeaderText = StringResources.LocalizedTextT();
-            NameHeaderText = StringResources.LocalizedTextQLower();
-            CountHeaderText = StringResources.LocalizedTextDLower();
+            PositionHeaderText = StringResources.LocalizedTextT;
+            NameHeaderText = StringResources.LocalizedTextQLower;
+            CountHeaderText = StringResources.LocalizedTextDLower;
         }
         /// <summary>
         /// Source of truth behind Rows. Equality is by Identifier(), not by reference, so two

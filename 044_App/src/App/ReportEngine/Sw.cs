@@ -1,5 +1,5 @@
 using App.Reports;
-using Strings;
+using App.Reports.Strings;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using Strings;
+using App.Reports.Strings;
 
 namespace App.ReportEngine
 {

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Reflection;
-using Strings;
+using App.Reports.Strings;
 
 namespace App.Reports {
     /// <summary>

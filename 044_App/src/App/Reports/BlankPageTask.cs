@@ -1,6 +1,6 @@
 using App.ReportEngine;
 
-using Strings;
+using App.Reports.Strings;
 
 
 

@@ -1,10 +1,11 @@
+using E;
 using System;
 
 using System.Globalization;
 
 using App.ReportEngine;
 
-using Strings;
+using App.Reports.Strings;
 
 using TFlex.Model.Data.ProductStructure;
 
@@ -265,7 +266,7 @@ namespace App.Reports
 
 						{
 
-							object obj = base.Context().Bag().A(StringResources.DecimalDigitsKey());
+							object obj = base.Context().Bag()[StringResources.DecimalDigitsKey];
 
 							if (obj != null && !string.IsNullOrEmpty(obj.ToString()))
 
@@ -304,7 +305,7 @@ namespace App.Reports
 
 					{
 
-						int num2 = int.Parse(base.Context().Bag().A(StringResources.DecimalDigitsKey()).ToString());
+						int num2 = int.Parse(base.Context().Bag()[StringResources.DecimalDigitsKey].ToString());
 
 						double num3 = Math.Round(array[0].Weight(), num2);
 

@@ -1,3 +1,4 @@
+using E;
 using System.Data;
 using App.ReportEngine;
 
@@ -44,9 +45,9 @@ namespace App.Reports
 
             base[BomFieldNames.NameField()] = this._item.Label;
             // Count is stored as text, matching the string-typed count column.
-            base[BomFieldNames.CountField()] = this._item.Count.ToString();
+            base[BomFieldNames.CountField()] = this._item.Count().ToString();
             base[BomFieldNames.TitleField()] = this._item.Title;
-            base[BomColumns.ObjectField()] = this._item;
+            base[BomFieldNames.ObjectField()] = this._item;
         }
 
         #endregion

@@ -1,3 +1,4 @@
+using E;
 using System.Collections.Generic;
 using System.Data;
 using App.ReportEngine;
@@ -54,7 +55,7 @@ namespace App.Reports
 
             DataColumn count = new DataColumn(BomFieldNames.CountField(), typeof(string));
 
-            DataColumn obj = new DataColumn(BomColumns.ObjectField(), typeof(IProductItem));
+            DataColumn obj = new DataColumn(BomFieldNames.ObjectField(), typeof(IProductItem));
 
             // Clearing the columns and adding them back does not clear the rows or _items.
             Columns.Clear();
@@ -122,7 +123,7 @@ namespace App.Reports
             // between sorts.
             _items.Sort((x, y) =>
             {
-                int i = x.Count.CompareTo(y.Count);
+                int i = x.Count().CompareTo(y.Count());
                 if (i != 0)
                     i = i * iSortK;
                 return i;
@@ -142,7 +143,7 @@ namespace App.Reports
             {
                 // Throws if x.Label is null. This is a culture-sensitive comparison, unlike the
                 // ordinal one used in Equals.
-                int i = x.Label.CompareTo(y.Label);
+                int i = x.Label().CompareTo(y.Label());
                 if (i != 0)
                     i = i * iSortK;
                 return i;
@@ -163,7 +164,7 @@ namespace App.Reports
             NaturalComparer comparer = new NaturalComparer(sort == SortOrder2.Ascending
                 ? NaturalComparer.SortDirection.Ascending
                 : NaturalComparer.SortDirection.Descending);
-            _items.Sort((x, y) => comparer.Compare(x.Title, y.Title));
+            _items.Sort((x, y) => comparer.Compare(x.Title(), y.Title()));
             _items.ForEach(item => Rows.Add(CreateRow(item)));
         }
         #endregion

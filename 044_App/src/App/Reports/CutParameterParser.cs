@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
 using g;
-using Strings;
+using App.Reports.Strings;
 
 namespace App.Reports {
     /// <summary>

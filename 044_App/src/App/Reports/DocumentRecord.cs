@@ -1,4 +1,4 @@
-using Strings;
+using App.Reports.Strings;
 using F;
 using System;
 using App.ReportEngine;
@@ -113,7 +113,7 @@ namespace App.Reports
             return label;
         }
 
-        public Transformation Transform()
+        public F.Ft Transform()
         {
             return null;
         }

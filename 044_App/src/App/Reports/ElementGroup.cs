@@ -23,7 +23,9 @@ namespace App.Reports
         /// <summary>
         /// Модель
         /// </summary>
-        public StructureNode2 Representative { get; private set; }
+        public StructureNode2 Representative() => representative;
+
+        private StructureNode2 representative;
 
         /// <summary>
         /// Элементы группы
@@ -79,7 +81,7 @@ namespace App.Reports
         /// </summary>
         public ElementGroup(StructureNode2 element)
         {
-            this.Representative = element;
+            this.representative = element;
             this.Category = StatusCode.Ok;
         }
         /// <summary>
@@ -94,7 +96,7 @@ namespace App.Reports
         /// </summary>
         public ElementGroup Duplicate()
         {
-            var result = new ElementGroup(this.Representative);
+            var result = new ElementGroup(this.Representative());
             result.ItemList(_elementDataList.Clone());
 
             foreach (var item in _hierarchyGroupList)

@@ -1,3 +1,4 @@
+using E;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -5,7 +6,7 @@ using TFlex.Model;
 using TFlex.Model.Data.ProductStructure;
 using TFlex.Model.Model3D;
 using App.ReportEngine;
-using Strings;
+using App.Reports.Strings;
 
 namespace App.Reports
 {
@@ -252,7 +253,7 @@ namespace App.Reports
             {
                 return TextValueType;
             }
-            if (columnName.ToLower() == StringResources.LocalizedTextILower().ToLower())
+            if (columnName.ToLower() == StringResources.LocalizedTextILower.ToLower())
             {
                 return IntegerValueType;
             }
@@ -276,7 +277,7 @@ namespace App.Reports
             {
                 return this.Count.ToString();
             }
-            else if (columnName.ToLower() == StringResources.LocalizedTextILower().ToLower())
+            else if (columnName.ToLower() == StringResources.LocalizedTextILower.ToLower())
             {
                 return this.Comment;
             }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using App.ReportEngine;
-using Strings;
+using App.Reports.Strings;
 using TFlex.Model.Data.ProductStructure;
 using TFlex.Model.Model3D;
 

@@ -34,7 +34,7 @@ namespace App.Reports
         public void AddItem(StructureNode2 item)
         {
             var candidate = item;
-            if (items.Find((existing) => existing.Id() == candidate.Id()) != null)
+            if (items.Find((existing) => existing.Id == candidate.Id) != null)
             {
                 return;
             }

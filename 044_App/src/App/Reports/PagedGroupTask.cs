@@ -4,7 +4,7 @@ using System.Linq;
 
 using App.ReportEngine;
 
-using Strings;
+using App.Reports.Strings;
 
 using TFlex.Model;
 

@@ -1,4 +1,4 @@
-using Strings;
+using App.Reports.Strings;
 using g;
 using P;
 using App.ReportEngine;

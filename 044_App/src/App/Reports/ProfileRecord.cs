@@ -1,4 +1,4 @@
-using Strings;
+using App.Reports.Strings;
 using F;
 using App.ReportEngine;
 using System;
@@ -223,7 +223,7 @@ namespace App.Reports
             identifier = value;
         }
 
-        public Transformation Transform()
+        public F.Ft Transform()
         {
             return null;
         }

@@ -1,5 +1,5 @@
 using App.ReportEngine;
-using Strings;
+using App.Reports.Strings;
 
 namespace App.Reports
 {
@@ -17,19 +17,19 @@ namespace App.Reports
         {
         }
 
-        public override string[] RequiredKeys
+        public override string[] RequiredKeys()
         {
-            get { return _requiredKeys; }
+            return _requiredKeys;
         }
 
-        public override bool IsExecutable
+        public override bool IsExecutable()
         {
-            get { return _isExecutable; }
+            return _isExecutable;
         }
 
-        public override bool IsDeferred
+        public override bool IsDeferred()
         {
-            get { return _isDeferred; }
+            return _isDeferred;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace App.Reports {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::Strings.StringTable.GetText218(), typeof(ResourceStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::App.Reports.Strings.StringTable.GetText218(), typeof(ResourceStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -38,59 +38,59 @@ namespace App.Reports {
         }
 
         internal static string GetResourceText01() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText219(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText219(), resourceCulture);
         }
 
         internal static string GetResourceText02() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText220(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText220(), resourceCulture);
         }
 
         internal static string GetResourceText03() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText221(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText221(), resourceCulture);
         }
 
         internal static string GetResourceText04() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText222(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText222(), resourceCulture);
         }
 
         internal static string GetResourceText05() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText223(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText223(), resourceCulture);
         }
 
         internal static string GetResourceText06() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText224(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText224(), resourceCulture);
         }
 
         internal static string GetResourceText07() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText225(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText225(), resourceCulture);
         }
 
         internal static string GetResourceText08() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText226(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText226(), resourceCulture);
         }
 
         internal static string GetResourceText09() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText227(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText227(), resourceCulture);
         }
 
         internal static string GetResourceText10() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText228(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText228(), resourceCulture);
         }
 
         internal static string GetResourceText11() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText229(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText229(), resourceCulture);
         }
 
         internal static string GetResourceText12() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText230(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText230(), resourceCulture);
         }
 
         internal static string GetResourceText13() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText231(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText231(), resourceCulture);
         }
 
         internal static string GetResourceText14() {
-            return ResourceManager.GetString(global::Strings.StringTable.GetText232(), resourceCulture);
+            return ResourceManager.GetString(global::App.Reports.Strings.StringTable.GetText232(), resourceCulture);
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 using App.ReportEngine;
 using b;
 using WELBETOR.RalreRio.Plugins.Documentation;
-using Strings;
+using App.Reports.Strings;
 using TFlex.Model.Data.ProductStructure;
 using TFlex.Model.Model3D;
 

@@ -1,5 +1,5 @@
 using App.ReportEngine;
-using Strings;
+using App.Reports.Strings;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,16 +37,16 @@ namespace App.Reports {
 
 		public int FontSize { get; set; }
 
-		public override bool IsDeferred {
-			get { return false; }
+		public override bool IsDeferred() {
+			return false;
 		}
 
-		public override string[] RequiredKeys {
-			get { return new List<string>() { StringTable.GetText245(), StringTable.GetText273() }.ToArray(); }
+		public override string[] RequiredKeys() {
+			return new List<string>() { StringTable.GetText245(), StringTable.GetText273() }.ToArray();
 		}
 
-		public override bool IsExecutable {
-			get { return false; }
+		public override bool IsExecutable() {
+			return false;
 		}
 
 		public ProjectionView(string sHeader) : base(StringTable.GetText274(), sHeader) {
@@ -589,63 +589,6 @@ namespace App.Reports {
 				linearDimension2.Regenerate(false);
 			}
 			return base.Validate();
-		}
-	}
-}
-
-namespace App.ReportEngine {
-	public class ParameterStore {
-		private Dictionary<string, object> values = new Dictionary<string, object>();
-
-		public object this[string key] {
-			get {
-				// A missing key yields the sentinel text instead of null or an exception, so
-				// callers must test for it.
-				if (!this.values.ContainsKey(key)) {
-					return StringTable.GetText30();
-				}
-				return this.values[key];
-			}
-		}
-
-		/// <summary>
-		/// Adds or overwrites; a key is never removed.
-		/// </summary>
-		public void SetValue(string key, object value) {
-			if (!this.values.ContainsKey(key)) {
-				this.values.Add(key, null);
-			}
-			this.values[key] = value;
-		}
-	}
-
-	public class SourceStack {
-		/// <summary>
-		/// Takes up to count items from the end and removes them. The result puts the newest first;
-		/// for example, items a, b, c with count 2 give c, b. Fewer items are returned when the
-		/// stack runs out.
-		/// </summary>
-		public IProductItem[] TakeLast(int count) {
-			List<IProductItem> list = new List<IProductItem>();
-			for (int i = 0; i < count; i++) {
-				if (this.items.Count <= 0) {
-					break;
-				}
-				list.Insert(0, this.items[this.items.Count - 1]);
-				this.items.RemoveAt(this.items.Count - 1);
-			}
-			list.Reverse();
-			return list.ToArray();
-		}
-
-		private List<IProductItem> items = new List<IProductItem>();
-
-		public int Count {
-			get { return this.items.Count; }
-		}
-
-		public SourceStack(IProductItem[] arrayForRead) {
-			this.items.AddRange(arrayForRead);
 		}
 	}
 }

@@ -80,7 +80,7 @@ public class StructureCollector
 				others.RemoveById((uint)single.Model.ObjectId);
 				if (others.Items.Length != 0)
 				{
-					group.ItemList = others;
+					group.ItemList(others);
 					group.Category = StatusCode.Warning;
 				}
 				else
@@ -99,7 +99,7 @@ public class StructureCollector
 						continue;
 					}
 					ElementGroup group2 = new ElementGroup(root);
-					group2.ItemList = matches;
+					group2.ItemList(matches);
 					group2.Category = StatusCode.Error;
 					view.AddNode(group2);
 					if (progress != null)

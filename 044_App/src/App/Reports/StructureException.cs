@@ -1,6 +1,6 @@
 #pragma warning disable
 using System;
-using Strings;
+using App.Reports.Strings;
 
 namespace App.Reports
 {

@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Strings;
+using App.Reports.Strings;
 
 using TP = TFlex.Model;
 
@@ -18,7 +18,7 @@ namespace App.Reports
         /// <summary>
         /// Элементы узла
         /// </summary>
-        public ElementList Elements { get; internal set; }
+        public ElementCollection Elements { get; internal set; }
 
         /// <summary>
         /// Дочерние узлы
@@ -42,8 +42,6 @@ namespace App.Reports
             // follows the tree.
             var props = new ElementCollection();
 
-            // The cast assumes Elements is an ElementCollection at runtime; any other ElementList
-            // subtype would throw here.
             foreach (var item in ((ElementCollection)this.Elements).Items)
             {
                 props.AddElement(item);
@@ -184,7 +182,7 @@ namespace App.Reports
         /// </summary>
         private StructureNode()
         {
-            this.Elements = new ElementList();
+            this.Elements = new ElementCollection();
             this.Children = new StructureNode[] { };
             this.Parameters = new ParameterValue[] { };
         }

@@ -185,8 +185,8 @@ public class StructureNode2
 		Scheme scheme = Row.ProductStructure.GetScheme();
 		if (!nameParameterId.HasValue)
 		{
-			ParameterDescriptor[] parameters = scheme.Parameters;
-			foreach (ParameterDescriptor parameterDescriptor in parameters)
+			var parameters = scheme.Parameters;
+			foreach (SchemeParameter parameterDescriptor in parameters)
 			{
 				if (parameterDescriptor.Name.ToLower().Trim() == E.BomFieldNames.hK().ToLower() || parameterDescriptor.Name.ToLower().Trim() == E.BomFieldNames.hp().ToLower() || parameterDescriptor.Name.ToLower().Trim() == Strings.StringTable.GetText243() || parameterDescriptor.SynonymName.ToLower().Trim() == Strings.StringTable.GetText244() || parameterDescriptor.Name.ToLower().Trim() == Strings.StringTable.GetText244())
 				{
@@ -199,8 +199,8 @@ public class StructureNode2
 		{
 			return;
 		}
-		ParameterDescriptor[] parameters2 = scheme.Parameters;
-		foreach (ParameterDescriptor parameterDescriptor2 in parameters2)
+		var parameters2 = scheme.Parameters;
+		foreach (SchemeParameter parameterDescriptor2 in parameters2)
 		{
 			if (parameterDescriptor2.Name.ToLower().Trim() == E.BomFieldNames.ht().ToLower() || parameterDescriptor2.Name.ToLower().Trim() == Strings.StringTable.GetText245())
 			{
@@ -225,7 +225,7 @@ public class StructureNode2
 		}
 		node.Model = i;
 		bool flag = i is Fragment3D;
-		ParentObject[] parents = i.Parents;
+		ParentObject[] parents = i.Parents.ToArray();
 		foreach (ParentObject parentObject in parents)
 		{
 			bool flag2 = true;
@@ -268,7 +268,7 @@ public class StructureNode2
 		{
 			return this;
 		}
-		return Attributes.Clone<T>();
+		return Attributes.FindType<T>();
 	}
 
 	public void CollectOfType<T>(ref ElementCollection i)

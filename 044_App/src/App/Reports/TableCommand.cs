@@ -5,7 +5,7 @@ using TFlex.Model.Model2D;
 using System.Globalization;
 using App.ReportEngine;
 using System.Reflection;
-using Strings;
+using App.Reports.Strings;
 
 namespace App.Reports
 {
@@ -173,10 +173,10 @@ namespace App.Reports
 
                                     // The hidden-edges option applies only when its value parses
                                     // as a boolean; any other non-empty text is ignored.
-                                    if (base.Context().Bag().A(StringResources.ShowHiddenEdgesKey()).ToString() != string.Empty)
+                                    if (base.Context().Bag()[StringResources.ShowHiddenEdgesKey].ToString() != string.Empty)
                                     {
                                         var isx = false;
-                                        if (bool.TryParse(base.Context().Bag().A(StringResources.ShowHiddenEdgesKey()).ToString().ToLower(), out isx) == true)
+                                        if (bool.TryParse(base.Context().Bag()[StringResources.ShowHiddenEdgesKey].ToString().ToLower(), out isx) == true)
                                         {
                                             sp.CreateHidden(isx);
                                         }
@@ -216,9 +216,9 @@ namespace App.Reports
                                     // invariant-culture number and a digit count is set; for
                                     // example 3.14159 with 2 digits becomes 3.14. The result is
                                     // then written with the current culture's format.
-                                    if (double.TryParse(tempt, NumberStyles.Any, CultureInfo.InvariantCulture, out tempdop) && base.Context().Bag().A(StringResources.DecimalDigitsKey()) != null)
+                                    if (double.TryParse(tempt, NumberStyles.Any, CultureInfo.InvariantCulture, out tempdop) && base.Context().Bag()[StringResources.DecimalDigitsKey] != null)
                                     {
-                                        var tt = base.Context().Bag().A(StringResources.DecimalDigitsKey());
+                                        var tt = base.Context().Bag()[StringResources.DecimalDigitsKey];
                                         int length = 0;
 
                                         if (tt is string)

@@ -6,5 +6,9 @@ namespace TFlex.Model.Data.ProductStructure
     public enum BomValueType
     {
         None,
+        /// <summary>A column of text (the value 2, as the callers' raw casts have it).</summary>
+        Text = 2,
+        /// <summary>The same kind of column under the name another version of the callers uses.</summary>
+        String = Text,
     }
 }

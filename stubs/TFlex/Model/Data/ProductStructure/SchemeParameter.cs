@@ -11,5 +11,8 @@ namespace TFlex.Model.Data.ProductStructure
         public Guid UID { get; set; }
 
         public BomValueType ValueType { get; set; }
+
+        /// <summary>The parameter's other name.</summary>
+        public string SynonymName { get; set; }
     }
 }

@@ -32,8 +32,8 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui {
 
             InitializeComponent();
 
-            Title = StringResources.LocalizedTextELower();
-            Icon = ImageSourceConverter.ToImageSource(ImageResources.ExportIcon());
+            Title = StringResources.LocalizedTextELower;
+            Icon = ImageSourceConverter.ToImageSource(ImageResources.ExportIcon);
 
             ProductsTreeGroupBox.Header = ResourceStrings.GetResourceText03();
             ReportItemsGroupBox.Header = ResourceStrings.GetResourceText04();
@@ -50,9 +50,9 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui {
             ReportItemsTable.DataContext = Context.ReportItemTable;
             CutStockParameters.DataContext = Context.Parameters;
 
-            OkButton.Content = StringResources.LocalizedTextE();
+            OkButton.Content = StringResources.LocalizedTextE;
             OkButton.Click += OkButtonOnClick;
-            CancelButton.Content = StringResources.LocalizedTextHLower();
+            CancelButton.Content = StringResources.LocalizedTextHLower;
             CancelButton.Click += CancelButtonOnClick;
         }
 

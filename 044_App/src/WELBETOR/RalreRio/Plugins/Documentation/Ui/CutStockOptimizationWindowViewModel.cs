@@ -42,7 +42,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui {
             InitialParams = initialParams ?? new CutParameters();
             ProductsTree = productsTree ?? throw new ArgumentNullException(nameof(productsTree));
             ReportItemTable = reportItemTable ?? throw new ArgumentNullException(nameof(reportItemTable));
-            SelectAllText = StringResources.LocalizedTextW();
+            SelectAllText = StringResources.LocalizedTextW;
             // Blanks are passed as a delegate so the parameters read the table's current rows when
             // they validate, not a snapshot taken at construction.
             Parameters = new CutStockOptimizationParameterViewModel(InitialParams, () => ReportItemTable.GetUiBlanks(), _parameterModel);
@@ -134,7 +134,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui {
         private void ReportItemTableOnReportItemSelected(object? sender, ItemSelectedEventArgs e) {
             // The node is matched by its representative Id against the row item's Identifier. With
             // no match, the current highlight stays as it is.
-            ElementGroup? selectedNode = ProductsTree.Nodes.Select(node => node.GetNode()).FirstOrDefault(item => item.Representative().Id() == e.GetItem().Identifier());
+            ElementGroup? selectedNode = ProductsTree.Nodes.Select(node => node.GetNode()).FirstOrDefault(item => item.Representative().Id == e.GetItem().Identifier());
             if (selectedNode != null)
                 SelectObject(selectedNode);
         }
@@ -159,8 +159,8 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui {
 
             // The representative comes first, then the group members. Null ids and ids that don't
             // resolve to a 3D object are skipped below.
-            var objectIds = new ObjectId[] { item.Representative().Model().ObjectId }
-                .Concat(item.Items().Select(i => i.Model().ObjectId))
+            var objectIds = new ObjectId[] { item.Representative().Model.ObjectId }
+                .Concat(item.Items.Select(i => i.Model.ObjectId))
                 .ToArray();
             List<KeyValuePair<TFlex.Model.Model3D.Object3D, MarkManager.Style>> list = new(objectIds.Length);
 

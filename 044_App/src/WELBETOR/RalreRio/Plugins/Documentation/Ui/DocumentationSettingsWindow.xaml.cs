@@ -19,14 +19,14 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui
         {
             InitializeComponent();
             Title = BomFieldNames.Title();
-            Icon = ImageSourceConverter.ToImageSource(ImageResources.SettingsIcon());
-            ProductsTreeGroupBox.Header = StringResources.LocalizedTextTLower();
-            ReportItemsGroupBox.Header = StringResources.LocalizedTextU();
-            ReportSettingsGroupBox.Header = StringResources.LocalizedTextULower();
+            Icon = ImageSourceConverter.ToImageSource(ImageResources.SettingsIcon);
+            ProductsTreeGroupBox.Header = StringResources.LocalizedTextTLower;
+            ReportItemsGroupBox.Header = StringResources.LocalizedTextU;
+            ReportSettingsGroupBox.Header = StringResources.LocalizedTextULower;
             DataContext = new DocumentationSettingsViewModel(document,data,ProductsTree.GetViewModel(),ReportItemsTable.GetViewModel(),ReportSettings.GetViewModel());
-            OkButton.Content = StringResources.LocalizedTextE();
+            OkButton.Content = StringResources.LocalizedTextE;
             OkButton.Click += OkButtonOnClick;
-            CancelButton.Content = StringResources.LocalizedTextHLower();
+            CancelButton.Content = StringResources.LocalizedTextHLower;
             CancelButton.Click += CancelButtonOnClick;
         }
         private void SelectAllCheckBox_OnChecked(object sender, RoutedEventArgs e)

@@ -85,7 +85,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.ProductsTree
             this.SetBomNode(node);
             // Count is the number of items in the group, not a quantity field, and is 0 for a null
             // node.
-            this.Count = node?.Items()?.Length ?? 0;
+            this.Count = node?.Items?.Length ?? 0;
             this.Icon = ResolveIcon(node);
             this.IsChecked = false;
             
@@ -97,20 +97,20 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.ProductsTree
             // Error and Warning groups always list their subgroups. Pending and Unknown groups
             // list them only when there are two or more. Every other category shows none.
             var needChildren = false;
-            if (node != null && (node.Category() == StatusCode.Error || node.Category() == StatusCode.Warning))
+            if (node != null && (node.Category == StatusCode.Error || node.Category == StatusCode.Warning))
             {
                 needChildren = true;
             }
-            else if (node != null && (node.Category() == StatusCode.Pending || node.Category() == StatusCode.Unknown))
+            else if (node != null && (node.Category == StatusCode.Pending || node.Category == StatusCode.Unknown))
             {
                 // Groups() is not null-checked here, unlike the Children assignment below.
-                if (node.Groups().Length > 1)
+                if (node.Groups.Length > 1)
                     needChildren = true;
             }
             Children =
                 !needChildren 
                 ? Array.Empty<ProductsTreeNodeChildViewModel>() 
-                : node?.Groups()?.Select(CreateChild).ToArray();
+                : node?.Groups?.Select(CreateChild).ToArray();
         }
 
 

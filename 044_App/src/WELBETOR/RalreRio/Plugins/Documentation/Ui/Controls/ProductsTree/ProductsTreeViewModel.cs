@@ -125,8 +125,8 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.ProductsTree
             if (sender is ProductsTreeNodeViewModel vm)
             {
                 // isSelected stops a repeated Check from adding or announcing the same item twice.
-                var isSelected = this.checkedRows.FirstOrDefault(x => x.Identifier() == vm.GetNode().Representative().Id()) != null;
-                var rowReference = this.checkedNodes.FirstOrDefault(x => x.Identifier() == vm.GetNode().Representative().Id());
+                var isSelected = this.checkedRows.FirstOrDefault(x => x.Identifier() == vm.GetNode().Representative().Id) != null;
+                var rowReference = this.checkedNodes.FirstOrDefault(x => x.Identifier() == vm.GetNode().Representative().Id);
                 var rowReferenceExists = rowReference != null;
                 // A node with no matching item in checkedNodes can be ticked, but no event is
                 // raised and nothing is stored.

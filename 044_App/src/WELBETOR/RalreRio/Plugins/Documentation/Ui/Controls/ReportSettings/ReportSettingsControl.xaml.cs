@@ -23,28 +23,28 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.ReportSettings
             // returns null for any other DataContext.
             this.DataContext = new ReportSettingsViewModel();
 
-            this.ShowHiddenEdgesCheckBox.Content = StringResources.LocalizedTextX();
-            this.AlignStandardsCheckBox.Content = StringResources.LocalizedTextBLower();
+            this.ShowHiddenEdgesCheckBox.Content = StringResources.LocalizedTextX;
+            this.AlignStandardsCheckBox.Content = StringResources.LocalizedTextBLower;
 
             // The combo shows item 1 as its default. The view model's DecimalDigits stays at its
             // registered default of 0 until a selection-change event reaches the handler.
-            this.DecimalDigitsComboBox.GetViewModel().FillItems(StringResources.LocalizedTextGLower(), this.GetViewModel().GetDigitItems(), this.GetViewModel().GetDefaultDigitItem(), new GridLength(120));
+            this.DecimalDigitsComboBox.GetViewModel().FillItems(StringResources.LocalizedTextGLower, this.GetViewModel().GetDigitItems(), this.GetViewModel().GetDefaultDigitItem(), new GridLength(120));
             // The handler is attached after the items are filled. From then on, each selection
             // change in the combo is passed to the view model.
             this.DecimalDigitsComboBox.GetViewModel().AddSelectionChangedEventHandler(this.DecimalDigitsComboBox_SelectionChanged);
-            this.EnableDstvExportCheckBox.Content = StringResources.LocalizedTextMLower();
+            this.EnableDstvExportCheckBox.Content = StringResources.LocalizedTextMLower;
 
-            this.DstvExportGroupBox.Header = StringResources.LocalizedTextK();
-            this.ExportFormatLabel.Text = StringResources.LocalizedTextKLower();
+            this.DstvExportGroupBox.Header = StringResources.LocalizedTextK;
+            this.ExportFormatLabel.Text = StringResources.LocalizedTextKLower;
             // The format default is item 0, the same item the view model's constructor already
             // stores as the selected format.
             this.ExportFormatComboBox.GetViewModel().FillItems(string.Empty, this.GetViewModel().GetFormatItems(), this.GetViewModel().GetDefaultFormatItem(), new GridLength(0, GridUnitType.Auto));
             this.ExportFormatComboBox.GetViewModel().AddSelectionChangedEventHandler(this.ExportFormatComboBox_SelectionChanged);
-            this.CompanyLabel.Text = StringResources.LocalizedTextJ();
-            this.UserLabel.Text = StringResources.LocalizedTextL();
-            this.FilePathLabel.Text = StringResources.LocalizedTextJLower();
+            this.CompanyLabel.Text = StringResources.LocalizedTextJ;
+            this.UserLabel.Text = StringResources.LocalizedTextL;
+            this.FilePathLabel.Text = StringResources.LocalizedTextJLower;
 
-            this.ExportDstvOnlyCheckBox.Content = StringResources.LocalizedTextLLower();
+            this.ExportDstvOnlyCheckBox.Content = StringResources.LocalizedTextLLower;
         }
 
         /// <summary>

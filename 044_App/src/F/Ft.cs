@@ -1,0 +1,10 @@
+namespace F
+{
+    /// <summary>
+    /// A product item's placement: what IProductItem.Transform gives (null while the item has not been
+    /// calculated; DocumentRecord and ProfileRecord give none).
+    /// </summary>
+    public class Ft
+    {
+    }
+}
