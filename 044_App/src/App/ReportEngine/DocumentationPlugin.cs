@@ -20,8 +20,8 @@ namespace App.ReportEngine
     /// <summary>
     /// Класс основного плагина для взаимодействия с T-Flex
     /// </summary>
-    [PluginAttribute(1)]
-    internal class DocumentationPlugin : PluginBase
+    [App.Selection.Order(1)]
+    internal class DocumentationPlugin : App.Selection.ApplicationModule
     {
         /// <summary>
         /// The host's log severities are passed as raw casts; these three are the only levels
@@ -35,10 +35,10 @@ namespace App.ReportEngine
         internal static readonly string settingsCaption = CommandTitles.DocumentationSettings;
         internal static readonly string exportCaption = CommandTitles.CutStockExport;
 
-        private readonly ExportContext _exportContext;
+        private readonly A.ExportContext _exportContext;
         private readonly ILogger _logger;
-        private readonly DependencyResolver _resolver;
-        private readonly PluginHost _pluginHost;
+        private readonly Bootstrap.IResolver _resolver;
+        private readonly App.Commands.MainPlugin _pluginHost;
         internal readonly string captionText = StringTable.GetText25();
         internal readonly string progressText = StringTable.GetText26();
         internal readonly string tooltipText = StringTable.GetText27();
@@ -62,7 +62,7 @@ namespace App.ReportEngine
         /// <param name="exportContext"></param>
         /// <param name="resolver"></param>
         /// <param name="pluginHost"></param>
-        public DocumentationPlugin(ILogger logger, ExportContext exportContext, DependencyResolver resolver, PluginHost pluginHost)
+        public DocumentationPlugin(ILogger logger, A.ExportContext exportContext, Bootstrap.IResolver resolver, App.Commands.MainPlugin pluginHost)
         {
             _exportContext = exportContext;
             _resolver = resolver;
@@ -75,7 +75,7 @@ namespace App.ReportEngine
         /// </summary>
         /// <param name="doc"></param>
         /// <param name="value"></param>
-        public override void HandleCommand(Document doc, int value)
+        public override void OpenDocument(Document doc, int value)
         {
             _document = doc;
             if (value == CommandIds.BldBom)
@@ -116,12 +116,12 @@ namespace App.ReportEngine
         /// Метод в коллекции команд документирования
         /// </summary>
         /// <returns></returns>
-        public override IEnumerable<ButtonDefinition> GetButtons()
+        public override IEnumerable<App.Selection.ToolbarEntry> GetMenuItems()
         {
-            yield return new ButtonDefinition(CommandIds.BldBom, settingsCaption,
+            yield return new App.Selection.ToolbarEntry(CommandIds.BldBom, settingsCaption,
                 new Icon(BitmapIconConverter.ToIcon(ImageResources.SettingsIcon), new Size(16, 16)),
                 new Icon(BitmapIconConverter.ToIcon(ImageResources.SettingsIcon), 32, 32));
-            yield return new ButtonDefinition(CommandIds.Cb, exportCaption,
+            yield return new App.Selection.ToolbarEntry(CommandIds.Cb, exportCaption,
                 new Icon(BitmapIconConverter.ToIcon(ImageResources.ExportIcon), new Size(16, 16)),
                 new Icon(BitmapIconConverter.ToIcon(ImageResources.ExportIcon), 32, 32));
         }
@@ -130,7 +130,7 @@ namespace App.ReportEngine
         /// Метод регистрации команды в панели управления T-Flex
         /// </summary>
         /// <param name="group"></param>
-        public override void AddRibbonButtons(RibbonGroup group)
+        public override void AddRibbonGroup(RibbonGroup group)
         {
             if (group.Caption == RibbonCaptions.GroupCaption)
             {
@@ -143,18 +143,18 @@ namespace App.ReportEngine
         /// </summary>
         /// <param name="filter"></param>
         /// <returns></returns>
-        public override IEnumerable<CommandDefinition> GetCommands(string filter)
+        public override IEnumerable<App.Commands.IdentifiedLabel> FindCommands(string filter)
         {
             if (filter == RibbonCaptions.GroupCaption)
             {
-                yield return new CommandDefinition(CommandIds.BldBom, settingsCaption);
+                yield return new App.Commands.IdentifiedLabel(CommandIds.BldBom, settingsCaption);
             }
         }
 
         /// <summary>
         /// Метод автозагрузки плагина
         /// </summary>
-        public override void ConfigureServices()
+        public override void Start()
         {
             new CommandRegistrar<ElementRegistrar>(_resolver)
                 .Load();
@@ -164,7 +164,7 @@ namespace App.ReportEngine
         /// Метод с условиями доступности команды в панели управления T-Flex
         /// </summary>
         /// <param name="cmdUi"></param>
-        public override void UpdateCommandState(CommandUI cmdUi)
+        public override void BindCommandUI(CommandUI cmdUi)
         {
             if (cmdUi.ID != CommandIds.BldBom && cmdUi.ID != CommandIds.Cb)
                 return;

@@ -6,14 +6,14 @@ namespace App.ReportEngine
     /// <summary>
     /// Модуль регистрации плагина документирования в контейнере
     /// </summary>
-    [RegisterModule]
+    [App.Selection.CommandMarker]
     internal class DocumentationPluginModule : NinjectModule
     {
         public override void Load()
         {
             // A single instance is used, so _document and _documentPathCheck are shared between
             // command runs.
-            Bind<IPlugin>().To<DocumentationPlugin>().InSingletonScope();
+            Bind<App.Commands.IDocumentHost>().To<DocumentationPlugin>().InSingletonScope();
         }
     }
 }
