@@ -21,5 +21,8 @@ namespace E
         public static string AxisNone() => nameof(AxisNone);
         public static string AxisSecond() => nameof(AxisSecond);
         public static string AxisThird() => nameof(AxisThird);
+        public static string aq() => nameof(aq);
+        public static string aI() => nameof(aI);
+        public static string aL() => nameof(aL);
     }
 }

@@ -9,6 +9,9 @@ namespace TFlex.Model.Data.ProductStructure
         Auto,
         Int,
         Float,
-        String,
+        /// <summary>The same kind of column under the name another version of the callers uses.</summary>
+        String = Text,
+        /// <summary>A column of text (the value 2, as the callers' raw casts have it).</summary>
+        Text = 2,
     }
 }
