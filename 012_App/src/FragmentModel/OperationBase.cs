@@ -7,13 +7,13 @@ namespace App.FragmentModel;
 /// Base of the model operation chain: each link applies its own step, then passes the object to the
 /// next link.
 /// </summary>
-internal abstract class OperationBase : App.Localization.IModelOperation
+internal abstract class OperationBase : ObjectsConverter.Localization.IModelOperation
 {
-    protected readonly App.Localization.IModelOperation next;
+    protected readonly ObjectsConverter.Localization.IModelOperation next;
     protected readonly NLog.ILogger logger;
     protected readonly TopolResolver resolver;
 
-    protected OperationBase(App.Localization.IModelOperation linkedObjectReferenceInitializer, NLog.ILogger logger, TopolResolver geometryPartFinder)
+    protected OperationBase(ObjectsConverter.Localization.IModelOperation linkedObjectReferenceInitializer, NLog.ILogger logger, TopolResolver geometryPartFinder)
     {
         next = linkedObjectReferenceInitializer;
         this.logger = logger;
@@ -37,7 +37,7 @@ internal abstract class OperationBase : App.Localization.IModelOperation
         }
         catch (System.Exception e)
         {
-            ErrorLogger.A(logger, StringStore.StringTable.StringAt1368(), e);
+            global::Logging.LoggerExtensions.LogError(logger, StringStore.StringTable.StringAt1368(), e);
             // Failures are logged at each link and rethrown, so one exception may be logged once
             // per link it passes through.
             throw;

@@ -7,12 +7,12 @@ namespace App.FragmentModel;
 /// Chain-of-responsibility base for topology lookup: a link's own result takes priority over its
 /// successor's.
 /// </summary>
-internal abstract class TopolLocatorBase : App.Localization.ITopolLocator
+internal abstract class TopolLocatorBase : ObjectsConverter.Localization.ITopolLocator
 {
-    protected readonly App.Localization.ITopolLocator next;
+    protected readonly ObjectsConverter.Localization.ITopolLocator next;
     protected readonly NLog.ILogger logger;
 
-    protected TopolLocatorBase(App.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger)
+    protected TopolLocatorBase(ObjectsConverter.Localization.ITopolLocator modelTopolFinder, NLog.ILogger logger)
     {
         next = modelTopolFinder;
         this.logger = logger;
@@ -39,7 +39,7 @@ internal abstract class TopolLocatorBase : App.Localization.ITopolLocator
         }
         catch (System.Exception e)
         {
-            ErrorLogger.A(logger, StringStore.StringTable.StringAt1371(), e);
+            global::Logging.LoggerExtensions.LogError(logger, StringStore.StringTable.StringAt1371(), e);
             // The exception is rethrown after logging, so callers still see the failure.
             throw;
         }

@@ -7,7 +7,7 @@ using StringStore;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 
-namespace App.Localization
+namespace ObjectsConverter.Localization
 {
     [MN]
     internal class BindingModule : NinjectModule
@@ -71,7 +71,7 @@ namespace App.Localization
                 .InSingletonScope();
             this.Bind<TopolMatcher<ModelVertex>>().To<ModelVertexComparer>()
                 .InSingletonScope();
-            this.Bind<TopolMatcher<ModelFace>>().To<ModelFaceComparer>()
+            this.Bind<TopolMatcher<ModelFace>>().To<FaceComparer>()
                 .InSingletonScope();
             this.Bind<TopolMatcher<LCS>>().To<LcsComparer>()
                 .InSingletonScope();
