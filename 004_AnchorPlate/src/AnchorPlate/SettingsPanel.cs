@@ -211,11 +211,11 @@ public class SettingsPanel : INotifyPropertyChanged
                     // first item passes false and the second passes true.
                     if (e.SelectedItem.Id == StringPool.LazyText131())
                     {
-                              GridHelper.A(GetTopGrid(), 1, false);
+                              H.ControlHelper.A(GetTopGrid(), 1, false);
                     }
                     else if (e.SelectedItem.Id == StringPool.LazyText67())
                     {
-                              GridHelper.A(GetTopGrid(), 1, true);
+                              H.ControlHelper.A(GetTopGrid(), 1, true);
                     }
                     if (!notifyPerProperty)
                     {

@@ -72,7 +72,7 @@ namespace TFlex.Dialogs
         }
 
         /// <summary>The controls placed in the grid's cells.</summary>
-        public ICollection<BaseControl> Children => cells.Values;
+        public IList<BaseControl> Children => new List<BaseControl>(cells.Values);
 
         private readonly Dictionary<(int, int), int> rowSpans = new Dictionary<(int, int), int>();
 
@@ -80,5 +80,8 @@ namespace TFlex.Dialogs
         {
             rowSpans[(row, column)] = span;
         }
+
+        /// <summary>The least width the grid is laid out at.</summary>
+        public double MinWidth { get; set; }
     }
 }

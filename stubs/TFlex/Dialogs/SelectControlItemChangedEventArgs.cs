@@ -14,5 +14,8 @@ namespace TFlex.Dialogs
 
         /// <summary>The index of the selected item, -1 for none.</summary>
         public int SelectedIndex { get; set; } = -1;
+
+        /// <summary>The item now selected.</summary>
+        public SelectControlItem SelectedItem => Item;
     }
 }

@@ -9,6 +9,7 @@ namespace TFlex.Dialogs
         ComboBox,
         ListBox,
         RadioButton,
-        ToolBar
+        ToolBar,
+        Horizontal
     }
 }
