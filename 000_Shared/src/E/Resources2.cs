@@ -11,5 +11,12 @@ namespace E
         public static string Go() => nameof(Go);
         public static string Ka() => nameof(Ka);
         public static string Kc() => nameof(Kc);
+        public static string cB() => nameof(cB);
+        public static string Hv() => nameof(Hv);
+        public static string d() => nameof(d);
+        public static string E() => nameof(E);
+        public static string iN() => nameof(iN);
+        public static string iL() => nameof(iL);
+        public static string il() => nameof(il);
     }
 }

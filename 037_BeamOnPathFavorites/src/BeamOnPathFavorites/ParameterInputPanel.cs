@@ -6,6 +6,10 @@ using TFlex.Model.Model3D;
 
 namespace BeamOnPathFavorites
 {
+    using an;
+    using E;
+    using ParameterReader = h.ParameterAccessor;
+
     /// <summary>
     /// Основной элемент управления для виджета параметра профиля на пути
     /// </summary>

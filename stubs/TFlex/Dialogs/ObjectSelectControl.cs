@@ -63,5 +63,9 @@ namespace TFlex.Dialogs
             HighlightedRow = row;
             ItemHighlighted?.Invoke(this, new ObjectSelectControlHighlightEventArgs());
         }
+
+        public bool AutoEnableButtons { get; set; }
+
+        public bool AutoAddLabelColon { get; set; }
     }
 }

@@ -11,5 +11,7 @@ namespace TFlex.Dialogs
         SelectOne = Regular,
         Edit,
         Single = Regular,
+        CapturePage,
+        SingleObject = Regular,
     }
 }

@@ -61,5 +61,10 @@ namespace TFlex.Dialogs
             Text = text;
             Type = type;
         }
+
+        public ToggleControl(string name, ToggleControlType type) : base(name)
+        {
+            Type = type;
+        }
     }
 }

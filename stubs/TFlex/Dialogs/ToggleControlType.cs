@@ -8,6 +8,7 @@ namespace TFlex.Dialogs
         CheckBox,
         Button,
         RadioButton,
-        ChekBox
+        ChekBox,
+        Switch
     }
 }

@@ -12,5 +12,6 @@ namespace TFlex.Dialogs
         Shown,
         ToolBar,
         Always,
+        Auto,
     }
 }
