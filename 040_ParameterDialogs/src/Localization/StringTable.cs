@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace Localization
+namespace ParameterDialogs.Localization
 {
 	/// <summary>
 	/// Holds every interface text as one byte array plus a parallel cache. Each text is identified
