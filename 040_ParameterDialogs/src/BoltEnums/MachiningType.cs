@@ -1,0 +1,7 @@
+namespace BoltEnums
+{
+    public enum MachiningType
+    {
+        None
+    }
+}

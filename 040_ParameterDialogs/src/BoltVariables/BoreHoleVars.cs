@@ -1,0 +1,172 @@
+namespace BoltVariables
+{
+    /// <summary>
+    /// The variables of one bore hole of a connecting element: type, machining, diameter, chamfer,
+    /// counterbore and depths. Getters and setters are overloads of their own letters; each pair
+    /// reads and writes one value.
+    /// </summary>
+    public class BoreHoleVars
+    {
+        private BoltEnums.BoreHoleType type;
+
+        private BoltEnums.MachiningType machining;
+
+        private double diameter;
+
+        private double chamferDiameter;
+
+        private double chamferT;
+
+        private double chamferW;
+
+        private double counterboreT;
+
+        private double counterboreW;
+
+        private double drillingDepth;
+
+        private double threadDepth;
+
+        private double screwInDepth;
+
+        private double insertionDepth;
+
+        private double excessLength;
+
+        private double embedmentDepth;
+
+        private double usableLength;
+
+        private double mountingHeight;
+
+        private bool threaded;
+
+        private bool isLongHole;
+
+        public BoltEnums.BoreHoleType b() => this.type;
+
+        public BoltEnums.MachiningType C() => this.machining;
+
+        public double c() => this.diameter;
+
+        public double D() => this.chamferDiameter;
+
+        public double d() => this.chamferT;
+
+        public double E() => this.chamferW;
+
+        public double e() => this.counterboreT;
+
+        public double F() => this.counterboreW;
+
+        public double f() => this.drillingDepth;
+
+        public double G() => this.threadDepth;
+
+        public double h() => this.screwInDepth;
+
+        public double I() => this.insertionDepth;
+
+        public double i() => this.excessLength;
+
+        public double J() => this.embedmentDepth;
+
+        public double j() => this.usableLength;
+
+        public double K() => this.mountingHeight;
+
+        public bool g() => this.threaded;
+
+        public bool H() => this.isLongHole;
+
+        public void A(BoltEnums.BoreHoleType value)
+        {
+            this.type = value;
+        }
+
+        public void A(BoltEnums.MachiningType value)
+        {
+            this.machining = value;
+        }
+
+        public void A(double value)
+        {
+            this.diameter = value;
+        }
+
+        public void a(double value)
+        {
+            this.chamferDiameter = value;
+        }
+
+        public void B(double value)
+        {
+            this.chamferT = value;
+        }
+
+        public void b(double value)
+        {
+            this.chamferW = value;
+        }
+
+        public void C(double value)
+        {
+            this.counterboreT = value;
+        }
+
+        public void c(double value)
+        {
+            this.counterboreW = value;
+        }
+
+        public void D(double value)
+        {
+            this.drillingDepth = value;
+        }
+
+        public void d(double value)
+        {
+            this.threadDepth = value;
+        }
+
+        public void E(double value)
+        {
+            this.screwInDepth = value;
+        }
+
+        public void e(double value)
+        {
+            this.insertionDepth = value;
+        }
+
+        public void F(double value)
+        {
+            this.excessLength = value;
+        }
+
+        public void f(double value)
+        {
+            this.embedmentDepth = value;
+        }
+
+        public void G(double value)
+        {
+            this.usableLength = value;
+        }
+
+        public void g(double value)
+        {
+            this.mountingHeight = value;
+        }
+
+        public void A(bool value)
+        {
+            this.threaded = value;
+        }
+
+        public void a(bool value)
+        {
+            this.isLongHole = value;
+        }
+    }
+}

@@ -1,0 +1,281 @@
+namespace BoltVariables
+{
+    /// <summary>
+    /// The variables of a connecting element (screw with its nuts and washers): configuration name,
+    /// thread, type, variant, lengths, the configuration link and use flag of each part, and its bore
+    /// holes f(). Getters and setters are overloads of their own letters; each pair reads and writes
+    /// one value.
+    /// </summary>
+    public class ConnectingElementsVars
+    {
+        private string configName;
+
+        private double thread;
+
+        private BoltEnums.ConnectingElementType type;
+
+        private string variant;
+
+        private double screwLength;
+
+        private double clampLength;
+
+        private bool set;
+
+        private int boreHoleCount;
+
+        private BoltOptions.ConfigLink nutTop1Link;
+
+        private BoltOptions.ConfigLink nutTop2Link;
+
+        private BoltOptions.ConfigLink washerTop1Link;
+
+        private BoltOptions.ConfigLink washerTop2Link;
+
+        private BoltOptions.ConfigLink screwLink;
+
+        private BoltOptions.ConfigLink washerO1Link;
+
+        private BoltOptions.ConfigLink washerO2Link;
+
+        private BoltOptions.ConfigLink washerU1Link;
+
+        private BoltOptions.ConfigLink washerU2Link;
+
+        private BoltOptions.ConfigLink nut1Link;
+
+        private BoltOptions.ConfigLink nut2Link;
+
+        private bool nutTop1Used;
+
+        private bool nutTop2Used;
+
+        private bool washerTop1Used;
+
+        private bool washerTop2Used;
+
+        private bool screwUsed;
+
+        private bool washerO1Used;
+
+        private bool washerO2Used;
+
+        private bool washerU1Used;
+
+        private bool washerU2Used;
+
+        private bool nut1Used;
+
+        private bool nut2Used;
+
+        private BoreHoleVars[] boreHoles = new BoreHoleVars[0];
+
+        public string A() => this.configName;
+
+        public double B() => this.thread;
+
+        public BoltEnums.ConnectingElementType b() => this.type;
+
+        public string p() => this.variant;
+
+        public double o() => this.screwLength;
+
+        public double P() => this.clampLength;
+
+        public bool I() => this.set;
+
+        public int i() => this.boreHoleCount;
+
+        public bool n() => this.nut1Used;
+
+        public bool O() => this.nut2Used;
+
+        public bool K() => this.washerTop1Used;
+
+        public bool k() => this.washerTop2Used;
+
+        public bool m() => this.washerU1Used;
+
+        public bool N() => this.washerU2Used;
+
+        public bool L() => this.screwUsed;
+
+        public bool l() => this.washerO1Used;
+
+        public bool M() => this.washerO2Used;
+
+        public bool J() => this.nutTop1Used;
+
+        public bool j() => this.nutTop2Used;
+
+        public BoltOptions.ConfigLink C() => this.nutTop1Link;
+
+        public BoltOptions.ConfigLink c() => this.nutTop2Link;
+
+        public BoltOptions.ConfigLink E() => this.screwLink;
+
+        public BoltOptions.ConfigLink e() => this.washerO1Link;
+
+        public BoltOptions.ConfigLink F() => this.washerO2Link;
+
+        public BoltOptions.ConfigLink G() => this.washerU1Link;
+
+        public BoltOptions.ConfigLink g() => this.washerU2Link;
+
+        public BoltOptions.ConfigLink H() => this.nut1Link;
+
+        public BoltOptions.ConfigLink h() => this.nut2Link;
+
+        public BoreHoleVars[] f() => this.boreHoles;
+
+        public void A(string value)
+        {
+            this.configName = value;
+        }
+
+        public void A(double value)
+        {
+            this.thread = value;
+        }
+
+        public void A(BoltEnums.ConnectingElementType value)
+        {
+            this.type = value;
+        }
+
+        public void A(BoltOptions.ConfigLink value)
+        {
+            this.nutTop1Link = value;
+        }
+
+        public void a(BoltOptions.ConfigLink value)
+        {
+            this.nutTop2Link = value;
+        }
+
+        public void B(BoltOptions.ConfigLink value)
+        {
+            this.washerTop1Link = value;
+        }
+
+        public void b(BoltOptions.ConfigLink value)
+        {
+            this.washerTop2Link = value;
+        }
+
+        public void C(BoltOptions.ConfigLink value)
+        {
+            this.screwLink = value;
+        }
+
+        public void a(string value)
+        {
+            this.variant = value;
+        }
+
+        public void a(double value)
+        {
+            this.screwLength = value;
+        }
+
+        public void B(double value)
+        {
+            this.clampLength = value;
+        }
+
+        public void c(BoltOptions.ConfigLink value)
+        {
+            this.washerO1Link = value;
+        }
+
+        public void D(BoltOptions.ConfigLink value)
+        {
+            this.washerO2Link = value;
+        }
+
+        public void d(BoltOptions.ConfigLink value)
+        {
+            this.washerU1Link = value;
+        }
+
+        public void E(BoltOptions.ConfigLink value)
+        {
+            this.washerU2Link = value;
+        }
+
+        public void e(BoltOptions.ConfigLink value)
+        {
+            this.nut1Link = value;
+        }
+
+        public void F(BoltOptions.ConfigLink value)
+        {
+            this.nut2Link = value;
+        }
+
+        public void A(bool value)
+        {
+            this.set = value;
+        }
+
+        public void A(int value)
+        {
+            this.boreHoleCount = value;
+        }
+
+        public void a(bool value)
+        {
+            this.nutTop1Used = value;
+        }
+
+        public void B(bool value)
+        {
+            this.nutTop2Used = value;
+        }
+
+        public void b(bool value)
+        {
+            this.washerTop1Used = value;
+        }
+
+        public void C(bool value)
+        {
+            this.washerTop2Used = value;
+        }
+
+        public void c(bool value)
+        {
+            this.screwUsed = value;
+        }
+
+        public void D(bool value)
+        {
+            this.washerO1Used = value;
+        }
+
+        public void d(bool value)
+        {
+            this.washerO2Used = value;
+        }
+
+        public void E(bool value)
+        {
+            this.washerU1Used = value;
+        }
+
+        public void e(bool value)
+        {
+            this.washerU2Used = value;
+        }
+
+        public void F(bool value)
+        {
+            this.nut1Used = value;
+        }
+
+        public void f(bool value)
+        {
+            this.nut2Used = value;
+        }
+    }
+}
