@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using WELBETOR.RalreRio.Presentation.Controls.Contracts;
-using WELBETOR.RalreRio.Presentation.Localization;
 
 namespace ParameterDialogs
 {

@@ -1,0 +1,12 @@
+namespace BoltLayouts
+{
+    /// <summary>
+    /// The arrangement of the bolts of an array that decides which sides can be chosen.
+    /// </summary>
+    public enum ArrangementKind
+    {
+        A,
+        B,
+        C
+    }
+}
