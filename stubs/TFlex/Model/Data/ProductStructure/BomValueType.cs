@@ -7,11 +7,12 @@ namespace TFlex.Model.Data.ProductStructure
     {
         None,
         Auto,
-        Int,
-        Float,
-        /// <summary>The same kind of column under the name another version of the callers uses.</summary>
-        String = Text,
         /// <summary>A column of text (the value 2, as the callers' raw casts have it).</summary>
         Text = 2,
+        Float,
+        /// <summary>A column of whole numbers (the value 4, as the callers' raw casts have it).</summary>
+        Int,
+        /// <summary>The same kind of column as Text, under the name another version of the callers uses.</summary>
+        String = Text,
     }
 }
