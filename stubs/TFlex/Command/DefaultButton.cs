@@ -9,7 +9,9 @@ namespace TFlex.Command
             Unselect = 0,
             Cancel = 2,
             Accept = 1,
-            OK = Accept
+            OK = Accept,
+            ParameterEditor = 3,
+            Close = 4
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -20,6 +20,10 @@ namespace TFlex.Command
         F1 = 1009,
         ENTER = 1014,
         ESCAPE = 1021,
-        RETURN = 13
+        RETURN = 13,
+        D = 68,
+        F = 70,
+        J = 74,
+        X = 88
     }
 }

@@ -38,5 +38,27 @@ namespace ParameterDialogs.Labels
         public static string QG() => nameof(QG);
 
         public static string pX() => nameof(pX);
+
+        public static string jl() => nameof(jl);
+
+        public static string JE() => nameof(JE);
+
+        public static string JG() => nameof(JG);
+
+        public static string JF() => nameof(JF);
+
+        public static string jd() => nameof(jd);
+
+        public static string df() => nameof(df);
+
+        public static string Iw() => nameof(Iw);
+
+        public static string ji() => nameof(ji);
+
+        public static string jj() => nameof(jj);
+
+        public static string Iy() => nameof(Iy);
+
+        public static string jt() => nameof(jt);
     }
 }

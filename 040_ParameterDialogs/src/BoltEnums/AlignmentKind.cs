@@ -1,0 +1,13 @@
+namespace BoltEnums
+{
+    /// <summary>
+    /// The alignment a bolt command starts its automenu with.
+    /// </summary>
+    public enum AlignmentKind
+    {
+        Left,
+        Center,
+        Right,
+        Justify
+    }
+}
