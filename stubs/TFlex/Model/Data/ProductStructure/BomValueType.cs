@@ -7,8 +7,12 @@ namespace TFlex.Model.Data.ProductStructure
     {
         None,
         Auto,
-        Int,
+        /// <summary>A column of text (the value 2, as the callers' raw casts have it).</summary>
+        Text = 2,
         Float,
-        String,
+        /// <summary>A column of whole numbers (the value 4, as the callers' raw casts have it).</summary>
+        Int,
+        /// <summary>The same kind of column as Text, under the name another version of the callers uses.</summary>
+        String = Text,
     }
 }

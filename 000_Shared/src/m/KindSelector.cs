@@ -3,22 +3,21 @@ using System.Collections.Generic;
 using System.Drawing;
 using TFlex.Dialogs;
 
-namespace N
+namespace m
 {
     /// <summary>
-    /// A grid of picture choices over the values of T (written for the build from its callers): each choice shows
-    /// its bitmap (or its text) with its tooltip; choosing one, by the user or by A(T), raises the value-changed
-    /// event with the choice's value. Choices are shown as a wrapping tool bar when wrap is set.
+    /// A grid of picture choices over the values of T (written for the build from its callers in 036 and 013, which
+    /// spelled it N.NE): each choice shows its bitmap (or its text) with its tooltip; choosing one, by the user or by
+    /// Select, raises ValueChanged with the choice's value. Choices are shown as a wrapping tool bar when wrap is set.
     /// </summary>
-    internal sealed class NE<T> where T : struct
+    public sealed class KindSelector<T> where T : struct
     {
         private readonly SelectControl select;
         private readonly GridControl grid;
         private readonly double? itemWidth;
         private readonly double? itemHeight;
-        private EventHandler<object> valueChanged;
 
-        public NE(bool wrap, double? itemWidth, double? itemHeight)
+        public KindSelector(bool wrap, double? itemWidth = null, double? itemHeight = null)
         {
             this.itemWidth = itemWidth;
             this.itemHeight = itemHeight;
@@ -29,26 +28,28 @@ namespace N
             grid.SetControl(0, 0, select);
         }
 
-        public GridControl B() => grid;
+        /// <summary>The control that holds the choices.</summary>
+        public GridControl Control => grid;
+
+        /// <summary>Raised with the chosen value.</summary>
+        public event EventHandler<object> ValueChanged;
 
         /// <summary>Replaces the choices; none is selected afterwards.</summary>
-        public void A(List<m.mq> items)
+        public void SetItems(List<mq> items)
         {
             select.SelectedIndex = -1;
             select.Items.Clear();
-            foreach (m.mq item in items)
+            foreach (mq item in items)
             {
                 var choice = new SelectControlItem(item.Type.ToString(), item.Content as string ?? string.Empty) { Tag = item.Type, ToolTip = item.ToolTip, HintText = item.ToolTip };
                 if (item.Content is Bitmap bitmap)
-                    choice.Icon = new TFlex.Dialogs.Icon(c.IconLoader.A(Resize(bitmap)));
+                    choice.Icon = ToIcon(bitmap);
                 select.Items.Add(choice);
             }
         }
 
-        public void A(EventHandler<object> handler) => valueChanged += handler;
-
         /// <summary>Selects the choice of the value; a value with no choice clears the selection.</summary>
-        public void A(T value)
+        public void Select(T value)
         {
             int index = 0;
             foreach (SelectControlItem item in select.Items)
@@ -63,6 +64,18 @@ namespace N
             select.SelectedIndex = -1;
         }
 
+        /// <summary>The picture the value's choice shows; a value with no choice is left alone.</summary>
+        public void SetImage(object value, Bitmap image)
+        {
+            foreach (SelectControlItem item in select.Items)
+            {
+                if (Equals(item.Tag, value))
+                    item.Icon = ToIcon(image);
+            }
+        }
+
+        private TFlex.Dialogs.Icon ToIcon(Bitmap bitmap) => new TFlex.Dialogs.Icon(c.IconLoader.A(Resize(bitmap)));
+
         private Bitmap Resize(Bitmap bitmap)
         {
             if (itemWidth == null && itemHeight == null)
@@ -73,7 +86,7 @@ namespace N
         private void OnSelectedItemChanged(object sender, SelectControlItemChangedEventArgs e)
         {
             if (e.Item?.Tag is T value)
-                valueChanged?.Invoke(this, value);
+                ValueChanged?.Invoke(this, value);
         }
     }
 }
