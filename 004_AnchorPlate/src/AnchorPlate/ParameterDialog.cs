@@ -98,7 +98,7 @@ namespace AnchorPlate
         private void CreateControls()
         {
             this.ModeSelect = new SelectControl(StringPool.LazyText46());
-            this.ModeSelect.Mode = SelectControlMode.List;
+            this.ModeSelect.Mode = SelectControlMode.ListBox;
             this.ModeSelect.Items.Insert(0, new SelectControlItem(StringPool.LazyText47(), Strings2.cw()));
             this.ModeSelect.Items.Insert(1, new SelectControlItem(StringPool.LazyText48(), Strings2.dE()));
             this.ModeSelect.Items.Insert(2, new SelectControlItem(StringPool.LazyText49(), Strings2.Iu()));
@@ -113,7 +113,7 @@ namespace AnchorPlate
             this.ValueThreeLabel = new StaticTextControl(StringPool.LazyText55());
             this.ValueThreeLabel.Text = Strings2.BV() + StringPool.LazyText53() + Strings2.QQ();
             this.ValueFourLabel = new StaticTextControl(StringPool.LazyText56());
-            this.ValueThreeLabel.Text = Strings2.aW() + StringPool.LazyText53() + Strings2.QP();
+            this.ValueFourLabel.Text = Strings2.aW() + StringPool.LazyText53() + Strings2.QP();
             this.ValueFiveLabel = new StaticTextControl(StringPool.LazyText57());
             this.ValueFiveLabel.Text = Strings2.iO() + StringPool.LazyText53() + Strings2.KU();
             this.ValueSixLabel = new StaticTextControl(StringPool.LazyText58());
@@ -126,7 +126,7 @@ namespace AnchorPlate
             this.ValueFive = new NumericInputControl(StringPool.LazyText63());
             this.ValueSix = new NumericInputControl(StringPool.LazyText64());
 
-            this.TypeSelect = new SelectControl(StringPool.LazyText65(), SelectControlMode.List);
+            this.TypeSelect = new SelectControl(StringPool.LazyText65(), SelectControlMode.ListBox);
             this.TypeSelect.Items.Insert(0, new SelectControlItem(StringPool.LazyText66(), Strings2.cu()));
             this.TypeSelect.Items.Insert(1, new SelectControlItem(StringPool.LazyText67(), Strings2.cU()));
             this.TypeSelect.Items.Insert(2, new SelectControlItem(StringPool.LazyText68(), Strings2.cV()));
@@ -137,7 +137,7 @@ namespace AnchorPlate
             this.ValueSevenLabel.Text = Strings2.cT() + StringPool.LazyText53() + Strings2.cb();
             this.ValueSeven = new NumericInputControl(StringPool.LazyText70());
             this.FormulaSelect = new SelectControl(StringPool.LazyText71());
-            this.FormulaSelect.Mode = SelectControlMode.Radio;
+            this.FormulaSelect.Mode = SelectControlMode.RadioButton;
             this.FormulaSelect.Label = Strings2.js();
             this.FormulaSelect.LabelPosition = LabelPosition.Top;
             // These starting texts are built from the fields' values at creation time, with no
@@ -233,11 +233,11 @@ namespace AnchorPlate
         {
             if (args.SelectedItem.Id == StringPool.LazyText66())
             {
-                GridHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.A(this.LayoutGrid, 5, false);
             }
             else if ((args.SelectedItem.Id == StringPool.LazyText67()) || (args.SelectedItem.Id == StringPool.LazyText68()))
             {
-                GridHelper.A(this.LayoutGrid, 5, true);
+                H.ControlHelper.A(this.LayoutGrid, 5, true);
             }
             if (!this.useDetailedNotifications)
             {
@@ -497,9 +497,9 @@ namespace AnchorPlate
                 this.LayoutGrid.SetControl(2, 1, this.ValueTwo);
                 this.LayoutGrid.SetControl(2, 3, this.emptyText);
                 this.LayoutGrid.SetControl(2, 4, this.emptyText);
-                GridHelper.A(this.LayoutGrid, 3, false);
-                GridHelper.A(this.LayoutGrid, 4, false);
-                GridHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.A(this.LayoutGrid, 3, false);
+                H.ControlHelper.A(this.LayoutGrid, 4, false);
+                H.ControlHelper.A(this.LayoutGrid, 5, false);
             }
             else if (id == StringPool.LazyText48())
             {
@@ -512,9 +512,9 @@ namespace AnchorPlate
                 this.LayoutGrid.SetControl(2, 1, this.ValueFour);
                 this.LayoutGrid.SetControl(2, 3, this.emptyText);
                 this.LayoutGrid.SetControl(2, 4, this.emptyText);
-                GridHelper.A(this.LayoutGrid, 3, false);
-                GridHelper.A(this.LayoutGrid, 4, false);
-                GridHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.A(this.LayoutGrid, 3, false);
+                H.ControlHelper.A(this.LayoutGrid, 4, false);
+                H.ControlHelper.A(this.LayoutGrid, 5, false);
             }
             else if (id == StringPool.LazyText49())
             {
@@ -529,8 +529,8 @@ namespace AnchorPlate
                 this.LayoutGrid.SetControl(2, 4, this.emptyText);
                 // Unlike the other modes, this branch passes true for rows 3 and 4 and leaves row
                 // 5 as the type selection set it.
-                GridHelper.A(this.LayoutGrid, 3, true);
-                GridHelper.A(this.LayoutGrid, 4, true);
+                H.ControlHelper.A(this.LayoutGrid, 3, true);
+                H.ControlHelper.A(this.LayoutGrid, 4, true);
             }
             else if (id == StringPool.LazyText50())
             {
@@ -543,9 +543,9 @@ namespace AnchorPlate
                 this.LayoutGrid.SetControl(2, 1, this.emptyText);
                 this.LayoutGrid.SetControl(2, 3, this.emptyText);
                 this.LayoutGrid.SetControl(2, 4, this.emptyText);
-                GridHelper.A(this.LayoutGrid, 3, false);
-                GridHelper.A(this.LayoutGrid, 4, false);
-                GridHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.A(this.LayoutGrid, 3, false);
+                H.ControlHelper.A(this.LayoutGrid, 4, false);
+                H.ControlHelper.A(this.LayoutGrid, 5, false);
             }
             else if (id == StringPool.LazyText51())
             {
@@ -559,9 +559,9 @@ namespace AnchorPlate
                 this.ValueThreeLabel.Text = Strings2.BV() + StringPool.LazyText53() + Strings2.QQ();
                 this.LayoutGrid.SetControl(2, 3, this.ValueThreeLabel);
                 this.LayoutGrid.SetControl(2, 4, this.ValueThree);
-                GridHelper.A(this.LayoutGrid, 3, false);
-                GridHelper.A(this.LayoutGrid, 4, false);
-                GridHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.A(this.LayoutGrid, 3, false);
+                H.ControlHelper.A(this.LayoutGrid, 4, false);
+                H.ControlHelper.A(this.LayoutGrid, 5, false);
             }
             this.UpdateFormulaItems();
             if (!this.useDetailedNotifications)
@@ -611,7 +611,7 @@ namespace AnchorPlate
             this.LayoutGrid.WidthRatios[4] = 0.3;
             // This matches the starting TypeSelect index 0, which passes false for row 5 in
             // OnTypeChanged.
-            GridHelper.A(this.LayoutGrid, 5, false);
+            H.ControlHelper.A(this.LayoutGrid, 5, false);
         }
 
         private void OnPropertyChanged(string propertyName)

@@ -444,7 +444,7 @@ namespace AnchorPlate
                     SetExtraRowsVisible(true);
                     // Gated by updatesAllowed, so the grid only turns on if
                     // SetUpdatesAllowed(true) was called earlier.
-                    GridHelper.A(grid, 6, updatesAllowed);
+                    ControlHelper.A(grid, 6, updatesAllowed);
                     break;
                 case FourthChoiceKind.Second:
                     ShowRow(rowTwo, 1, 0);
@@ -452,14 +452,14 @@ namespace AnchorPlate
                     ShowRow(rowFive, 2, 0);
                     ShowRow(rowSix, 2, 3);
                     SetExtraRowsVisible(true);
-                    GridHelper.A(grid, 6, updatesAllowed);
+                    ControlHelper.A(grid, 6, updatesAllowed);
                     break;
                 case FourthChoiceKind.Third:
                     ShowRow(rowThree, 1, 0);
                     ShowRow(rowFour, 1, 3);
                     ShowRow(rowFive, 2, 0);
                     SetExtraRowsVisible(true);
-                    GridHelper.A(grid, 6, updatesAllowed);
+                    ControlHelper.A(grid, 6, updatesAllowed);
                     break;
             }
         }
@@ -476,7 +476,7 @@ namespace AnchorPlate
             rowEight.C();
             // Always passes false, so ApplyMode can switch it back on only through its own mode
             // cases.
-            GridHelper.A(grid, 6, false);
+            ControlHelper.A(grid, 6, false);
         }
 
         /// <summary>
@@ -518,11 +518,11 @@ namespace AnchorPlate
             updatesAllowed = isChecked;
             if (updatesAllowed && (FourthChoiceKind)GetUnitComboBox().A().A().Value != FourthChoiceKind.None)
             {
-                GridHelper.A(grid, 6, true);
+                ControlHelper.A(grid, 6, true);
             }
             else
             {
-                GridHelper.A(grid, 6, false);
+                ControlHelper.A(grid, 6, false);
             }
         }
 

@@ -79,5 +79,9 @@ namespace TFlex.Dialogs
         }
     
         public string HintText { get; set; }
+
+        public string Label { get; set; }
+
+        public LabelPosition LabelPosition { get; set; }
 }
 }
