@@ -1,5 +1,6 @@
 using System;
 using Strings;
+using E;
 using System.ComponentModel;
 using TFlex.Dialogs;
 namespace AnchorPlate

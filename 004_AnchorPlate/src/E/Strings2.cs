@@ -1,4 +1,4 @@
-namespace Strings
+namespace E
 {
     /// <summary>
     /// The anchor plates' localized captions (written for the build from their callers). Each accessor returns
