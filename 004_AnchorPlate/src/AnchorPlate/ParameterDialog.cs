@@ -233,11 +233,11 @@ namespace AnchorPlate
         {
             if (args.SelectedItem.Id == StringPool.LazyText66())
             {
-                H.ControlHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 5, false);
             }
             else if ((args.SelectedItem.Id == StringPool.LazyText67()) || (args.SelectedItem.Id == StringPool.LazyText68()))
             {
-                H.ControlHelper.A(this.LayoutGrid, 5, true);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 5, true);
             }
             if (!this.useDetailedNotifications)
             {
@@ -497,9 +497,9 @@ namespace AnchorPlate
                 this.LayoutGrid.SetControl(2, 1, this.ValueTwo);
                 this.LayoutGrid.SetControl(2, 3, this.emptyText);
                 this.LayoutGrid.SetControl(2, 4, this.emptyText);
-                H.ControlHelper.A(this.LayoutGrid, 3, false);
-                H.ControlHelper.A(this.LayoutGrid, 4, false);
-                H.ControlHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 3, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 4, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 5, false);
             }
             else if (id == StringPool.LazyText48())
             {
@@ -512,9 +512,9 @@ namespace AnchorPlate
                 this.LayoutGrid.SetControl(2, 1, this.ValueFour);
                 this.LayoutGrid.SetControl(2, 3, this.emptyText);
                 this.LayoutGrid.SetControl(2, 4, this.emptyText);
-                H.ControlHelper.A(this.LayoutGrid, 3, false);
-                H.ControlHelper.A(this.LayoutGrid, 4, false);
-                H.ControlHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 3, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 4, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 5, false);
             }
             else if (id == StringPool.LazyText49())
             {
@@ -529,8 +529,8 @@ namespace AnchorPlate
                 this.LayoutGrid.SetControl(2, 4, this.emptyText);
                 // Unlike the other modes, this branch passes true for rows 3 and 4 and leaves row
                 // 5 as the type selection set it.
-                H.ControlHelper.A(this.LayoutGrid, 3, true);
-                H.ControlHelper.A(this.LayoutGrid, 4, true);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 3, true);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 4, true);
             }
             else if (id == StringPool.LazyText50())
             {
@@ -543,9 +543,9 @@ namespace AnchorPlate
                 this.LayoutGrid.SetControl(2, 1, this.emptyText);
                 this.LayoutGrid.SetControl(2, 3, this.emptyText);
                 this.LayoutGrid.SetControl(2, 4, this.emptyText);
-                H.ControlHelper.A(this.LayoutGrid, 3, false);
-                H.ControlHelper.A(this.LayoutGrid, 4, false);
-                H.ControlHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 3, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 4, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 5, false);
             }
             else if (id == StringPool.LazyText51())
             {
@@ -559,9 +559,9 @@ namespace AnchorPlate
                 this.ValueThreeLabel.Text = Strings2.BV() + StringPool.LazyText53() + Strings2.QQ();
                 this.LayoutGrid.SetControl(2, 3, this.ValueThreeLabel);
                 this.LayoutGrid.SetControl(2, 4, this.ValueThree);
-                H.ControlHelper.A(this.LayoutGrid, 3, false);
-                H.ControlHelper.A(this.LayoutGrid, 4, false);
-                H.ControlHelper.A(this.LayoutGrid, 5, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 3, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 4, false);
+                H.ControlHelper.SetRowVisible(this.LayoutGrid, 5, false);
             }
             this.UpdateFormulaItems();
             if (!this.useDetailedNotifications)
@@ -611,7 +611,7 @@ namespace AnchorPlate
             this.LayoutGrid.WidthRatios[4] = 0.3;
             // This matches the starting TypeSelect index 0, which passes false for row 5 in
             // OnTypeChanged.
-            H.ControlHelper.A(this.LayoutGrid, 5, false);
+            H.ControlHelper.SetRowVisible(this.LayoutGrid, 5, false);
         }
 
         private void OnPropertyChanged(string propertyName)

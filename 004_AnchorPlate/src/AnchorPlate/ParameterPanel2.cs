@@ -70,7 +70,7 @@ namespace AnchorPlate
         private NumericField bindingEight;
 
         /// <summary>
-        /// Mirrors the last value given to SetUpdatesAllowed. ApplyMode passes it to GridHelper, so
+        /// Mirrors the last value given to SetUpdatesAllowed. ApplyMode passes it to ControlHelper.SetRowVisible, so
         /// a mode switch keeps the current allowance instead of resetting it.
         /// </summary>
         private bool updatesAllowed;
@@ -444,7 +444,7 @@ namespace AnchorPlate
                     SetExtraRowsVisible(true);
                     // Gated by updatesAllowed, so the grid only turns on if
                     // SetUpdatesAllowed(true) was called earlier.
-                    ControlHelper.A(grid, 6, updatesAllowed);
+                    ControlHelper.SetRowVisible(grid, 6, updatesAllowed);
                     break;
                 case FourthChoiceKind.Second:
                     ShowRow(rowTwo, 1, 0);
@@ -452,14 +452,14 @@ namespace AnchorPlate
                     ShowRow(rowFive, 2, 0);
                     ShowRow(rowSix, 2, 3);
                     SetExtraRowsVisible(true);
-                    ControlHelper.A(grid, 6, updatesAllowed);
+                    ControlHelper.SetRowVisible(grid, 6, updatesAllowed);
                     break;
                 case FourthChoiceKind.Third:
                     ShowRow(rowThree, 1, 0);
                     ShowRow(rowFour, 1, 3);
                     ShowRow(rowFive, 2, 0);
                     SetExtraRowsVisible(true);
-                    ControlHelper.A(grid, 6, updatesAllowed);
+                    ControlHelper.SetRowVisible(grid, 6, updatesAllowed);
                     break;
             }
         }
@@ -476,7 +476,7 @@ namespace AnchorPlate
             rowEight.C();
             // Always passes false, so ApplyMode can switch it back on only through its own mode
             // cases.
-            ControlHelper.A(grid, 6, false);
+            ControlHelper.SetRowVisible(grid, 6, false);
         }
 
         /// <summary>
@@ -518,11 +518,11 @@ namespace AnchorPlate
             updatesAllowed = isChecked;
             if (updatesAllowed && (FourthChoiceKind)GetUnitComboBox().A().A().Value != FourthChoiceKind.None)
             {
-                ControlHelper.A(grid, 6, true);
+                ControlHelper.SetRowVisible(grid, 6, true);
             }
             else
             {
-                ControlHelper.A(grid, 6, false);
+                ControlHelper.SetRowVisible(grid, 6, false);
             }
         }
 

@@ -781,7 +781,7 @@ namespace AnchorPlate
 		}
 
 		/// <summary>
-		/// Reassigns cells in rows 1 and 2 for the chosen type, then passes a flag to GridHelper.A
+		/// Reassigns cells in rows 1 and 2 for the chosen type, then passes a flag to ControlHelper.SetRowVisible
 		/// for each row. An id matching none of the four items leaves the grid unchanged but still
 		/// raises PropertyChanged.
 		/// </summary>
@@ -792,12 +792,12 @@ namespace AnchorPlate
 			// Checked. Rows 1 and 2 keep whatever controls the previous mode placed in them.
 			if (id == StringPool.LazyText98())
 			{
-				ControlHelper.A(GetMainGrid(), 1, false);
-				ControlHelper.A(GetMainGrid(), 2, false);
-				ControlHelper.A(GetMainGrid(), 3, false);
-				ControlHelper.A(GetMainGrid(), 4, false);
-				ControlHelper.A(GetMainGrid(), 5, false);
-				ControlHelper.A(GetMainGrid(), 6, false);
+				ControlHelper.SetRowVisible(GetMainGrid(), 1, false);
+				ControlHelper.SetRowVisible(GetMainGrid(), 2, false);
+				ControlHelper.SetRowVisible(GetMainGrid(), 3, false);
+				ControlHelper.SetRowVisible(GetMainGrid(), 4, false);
+				ControlHelper.SetRowVisible(GetMainGrid(), 5, false);
+				ControlHelper.SetRowVisible(GetMainGrid(), 6, false);
 				GetEnableToggle().CheckState = CheckState.Checked;
 			}
 			else if (id == StringPool.LazyText99())
@@ -816,21 +816,21 @@ namespace AnchorPlate
 				GetMainGrid().SetControl(2, 3, new StaticTextControl(StringPool.LazyText7(), StringPool.LazyText7()));
 				GetMainGrid().SetControl(2, 4, new StaticTextControl(StringPool.LazyText7(), StringPool.LazyText7()));
 				GetMainGrid().SetControl(2, 5, new StaticTextControl(StringPool.LazyText7(), StringPool.LazyText7()));
-				ControlHelper.A(GetMainGrid(), 1, true);
-				ControlHelper.A(GetMainGrid(), 2, true);
-				ControlHelper.A(GetMainGrid(), 3, true);
-				ControlHelper.A(GetMainGrid(), 4, true);
-				ControlHelper.A(GetMainGrid(), 5, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 1, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 2, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 3, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 4, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 5, true);
 				// Row 6 follows the stored secondaryChecked flag rather than the toggle's current
 				// state. Setting the flag later through SetSecondaryChecked updates the row
 				// immediately.
 				if (secondaryChecked)
 				{
-					ControlHelper.A(GetMainGrid(), 6, true);
+					ControlHelper.SetRowVisible(GetMainGrid(), 6, true);
 				}
 				else
 				{
-					ControlHelper.A(GetMainGrid(), 6, false);
+					ControlHelper.SetRowVisible(GetMainGrid(), 6, false);
 				}
 			}
 			else if (id == StringPool.LazyText100())
@@ -849,18 +849,18 @@ namespace AnchorPlate
 				GetMainGrid().SetControl(2, 3, GetEighthLabel());
 				GetMainGrid().SetControl(2, 4, GetFourteenthLabel());
 				GetMainGrid().SetControl(2, 5, GetSixthInput());
-				ControlHelper.A(GetMainGrid(), 1, true);
-				ControlHelper.A(GetMainGrid(), 2, true);
-				ControlHelper.A(GetMainGrid(), 3, true);
-				ControlHelper.A(GetMainGrid(), 4, true);
-				ControlHelper.A(GetMainGrid(), 5, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 1, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 2, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 3, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 4, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 5, true);
 				if (secondaryChecked)
 				{
-					ControlHelper.A(GetMainGrid(), 6, true);
+					ControlHelper.SetRowVisible(GetMainGrid(), 6, true);
 				}
 				else
 				{
-					ControlHelper.A(GetMainGrid(), 6, false);
+					ControlHelper.SetRowVisible(GetMainGrid(), 6, false);
 				}
 			}
 			else if (id == StringPool.LazyText101())
@@ -879,18 +879,18 @@ namespace AnchorPlate
 				GetMainGrid().SetControl(2, 3, new StaticTextControl(StringPool.LazyText7(), StringPool.LazyText7()));
 				GetMainGrid().SetControl(2, 4, new StaticTextControl(StringPool.LazyText7(), StringPool.LazyText7()));
 				GetMainGrid().SetControl(2, 5, new StaticTextControl(StringPool.LazyText7(), StringPool.LazyText7()));
-				ControlHelper.A(GetMainGrid(), 1, true);
-				ControlHelper.A(GetMainGrid(), 2, true);
-				ControlHelper.A(GetMainGrid(), 3, true);
-				ControlHelper.A(GetMainGrid(), 4, true);
-				ControlHelper.A(GetMainGrid(), 5, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 1, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 2, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 3, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 4, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 5, true);
 				if (secondaryChecked)
 				{
-					ControlHelper.A(GetMainGrid(), 6, true);
+					ControlHelper.SetRowVisible(GetMainGrid(), 6, true);
 				}
 				else
 				{
-					ControlHelper.A(GetMainGrid(), 6, false);
+					ControlHelper.SetRowVisible(GetMainGrid(), 6, false);
 				}
 			}
 			// The notification is raised after the layout is updated, so listeners that read the
@@ -915,10 +915,10 @@ namespace AnchorPlate
 			secondaryChecked = value;
 			if (secondaryChecked && GetModeSelect().SelectedItem.Id != StringPool.LazyText98())
 			{
-				ControlHelper.A(GetMainGrid(), 6, true);
+				ControlHelper.SetRowVisible(GetMainGrid(), 6, true);
 				return;
 			}
-			ControlHelper.A(GetMainGrid(), 6, false);
+			ControlHelper.SetRowVisible(GetMainGrid(), 6, false);
 		}
 
 		private void OnPropertyChanged(string propertyName)

@@ -208,15 +208,15 @@ public class SettingsPanel : INotifyPropertyChanged
           /// </summary>
           private void OnModeChanged(object sender, SelectControlItemChangedEventArgs e)
           {
-                    // Each branch passes the top grid, the index 1 and a flag to GridHelper.A. The
+                    // Each branch passes the top grid, the index 1 and a flag to ControlHelper.SetRowVisible. The
                     // first item passes false and the second passes true.
                     if (e.SelectedItem.Id == StringPool.LazyText131())
                     {
-                              H.ControlHelper.A(GetTopGrid(), 1, false);
+                              H.ControlHelper.SetRowVisible(GetTopGrid(), 1, false);
                     }
                     else if (e.SelectedItem.Id == StringPool.LazyText67())
                     {
-                              H.ControlHelper.A(GetTopGrid(), 1, true);
+                              H.ControlHelper.SetRowVisible(GetTopGrid(), 1, true);
                     }
                     if (!notifyPerProperty)
                     {

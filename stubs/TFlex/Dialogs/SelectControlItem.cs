@@ -16,6 +16,7 @@ namespace TFlex.Dialogs
         public SelectControlItem(string name, string text)
         {
             Name = name;
+            Id = name;
             Text = text;
         }
 
