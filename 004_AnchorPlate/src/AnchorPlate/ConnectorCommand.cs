@@ -3,12 +3,12 @@ namespace AnchorPlate
     using M;
     using TFlex.Command;
     using TFlex.Model;
-    using l;
+    using App.Commands;
 
     /// <summary>
     /// Космстомная команда SketchGenerator.
     /// </summary>
-    public class ConnectorCommand : PluginCommand
+    public class ConnectorCommand : ToolCommand
     {
         /// <inheritdoc/>
         public ConnectorCommand(MainPlugin plugin, Document document, CommandState state) : base(plugin, document, state)

@@ -10,6 +10,7 @@ namespace TFlex.Command
         Selectable = 1,
         Playback = 2,
         TransactionReady = 4,
-        NoConstraints = 8
+        NoConstraints = 8,
+        Interactive = 16
     }
 }
