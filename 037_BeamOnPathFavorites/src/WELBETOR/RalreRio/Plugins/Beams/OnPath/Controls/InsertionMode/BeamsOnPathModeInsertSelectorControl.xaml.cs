@@ -8,6 +8,9 @@ using m;
 
 namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode
 {
+    using BitmapImageConverter = c.IconProvider;
+    using RelayCommand = FavoriteContracts.RelayCommand;
+
     /// <summary>
     /// Interaction logic for BeamsOnPathModeInsertSelectorControl.xaml
     /// </summary>

@@ -1,0 +1,19 @@
+using System;
+
+namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode
+{
+    /// <summary>
+    /// The beam-creation mode just chosen (written for the build from its callers).
+    /// </summary>
+    public class SelectionChangedArgs : EventArgs
+    {
+        private readonly FilterCriteria mode;
+
+        public SelectionChangedArgs(FilterCriteria mode)
+        {
+            this.mode = mode;
+        }
+
+        public FilterCriteria A() => this.mode;
+    }
+}

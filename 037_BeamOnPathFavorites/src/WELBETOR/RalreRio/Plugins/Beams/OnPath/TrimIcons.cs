@@ -1,0 +1,19 @@
+using System.Drawing;
+
+namespace WELBETOR.RalreRio.Plugins.Beams.OnPath
+{
+    /// <summary>
+    /// Images and tooltips of the beams-on-path option buttons (written for the build from its callers). The images are
+    /// not in the repo: each is a blank placeholder; the tooltips are hidden strings and return their own names.
+    /// </summary>
+    internal static class TrimIcons
+    {
+        public static Bitmap ai() => new Bitmap(16, 16);
+
+        public static Bitmap Bb() => new Bitmap(16, 16);
+
+        public static string BT() => nameof(BT);
+
+        public static string z() => nameof(z);
+    }
+}
