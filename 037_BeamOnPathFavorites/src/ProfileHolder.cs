@@ -1,3 +1,5 @@
+using WELBETOR.RalreRio.Plugins.Beams;
+
 /// <summary>
 /// Информация о созданном вариации.
 /// </summary>

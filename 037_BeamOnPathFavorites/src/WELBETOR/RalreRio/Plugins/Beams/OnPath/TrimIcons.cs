@@ -15,5 +15,21 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath
         public static string BT() => nameof(BT);
 
         public static string z() => nameof(z);
+
+        public static Bitmap full_individual_trim => new Bitmap(16, 16);
+
+        public static Bitmap offset_individual_trim => new Bitmap(16, 16);
+
+        public static Bitmap through_individual_trim => new Bitmap(16, 16);
+
+        public static Bitmap no_individual_trim => new Bitmap(16, 16);
+
+        public static Bitmap offsetSplit_individual_trim => new Bitmap(16, 16);
+
+        public static Bitmap throughSplit_individual_trim => new Bitmap(16, 16);
+
+        public static Bitmap noSplit_individual_trim => new Bitmap(16, 16);
+
+        public static Bitmap standardTrim_white => new Bitmap(16, 16);
     }
 }

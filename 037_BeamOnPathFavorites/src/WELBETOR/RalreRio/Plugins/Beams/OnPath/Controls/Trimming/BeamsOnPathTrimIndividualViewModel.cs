@@ -10,6 +10,10 @@ using WELBETOR.RalreRio.Plugins.Beams;
 
 namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
 {
+    using an;
+    using BitmapImageConverter = c.IconProvider;
+    using RelayCommand = FavoriteContracts.RelayCommand;
+
     /// <summary>
     /// Holds the trim choice for one scope: the shared row of buttons, or one parameter row in the
     /// table when owned by a table cell.
@@ -100,7 +104,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
             var _trimSettings = GetIsIndividualMode() ? _trimSettingButtons : _trimSettingButtonsNoDefault;
             foreach (var item in _trimSettings)
             {
-                ImageSource icon = BitmapImageConverter.Convert(item.Value);
+                ImageSource icon = BitmapImageConverter.A(item.Value);
                 // Single throws if a mode has no hint or more than one, so the hint table and both
                 // button sets must stay in step.
                 string tooltip = _trimSettingButtonHints.Single(hint => hint.Key == item.Key).Value;

@@ -8,6 +8,10 @@ using System.ComponentModel;
 
 namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
 {
+    using an;
+    using BitmapImageConverter = c.IconProvider;
+    using RelayCommand = FavoriteContracts.RelayCommand;
+
     /// <summary>
     /// Drives the toggle between one trim mode for all and per-parameter trimming, and passes on
     /// the current selection.
@@ -30,7 +34,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
         private ImageSource _customTrimImg;
         public BeamsOnPathTrimSelectorViewModel()
         {
-            CustomTrimImg = BitmapImageConverter.Convert(TrimIcons.standardTrim_white);
+            CustomTrimImg = BitmapImageConverter.A(TrimIcons.standardTrim_white);
             TrimModeSeparatelyCommand = new RelayCommand(TrimModeSeparatelyCommand_Execute, arg => arg is ToggleButton);
 
         }

@@ -1,0 +1,19 @@
+using System;
+
+namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
+{
+    /// <summary>
+    /// The trim mode just chosen (written for the build from its callers).
+    /// </summary>
+    public class TrimModeEventArgs : EventArgs
+    {
+        private readonly SelectionMode mode;
+
+        public TrimModeEventArgs(SelectionMode mode)
+        {
+            this.mode = mode;
+        }
+
+        public SelectionMode GetMode() => this.mode;
+    }
+}
