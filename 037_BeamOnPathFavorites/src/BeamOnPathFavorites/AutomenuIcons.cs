@@ -8,6 +8,9 @@ using TFlex.Command;
 
 namespace BeamOnPathFavorites
 {
+	using WELBETOR.RalreRio.Plugins.Beams.OnPath;
+	using IconConverter = c.IconLoader;
+
 	/// <summary>
 	/// The first use of any field registers all seven icons with the command, in declaration order.
 	/// Each field keeps the id that registration returned.

@@ -142,5 +142,10 @@ namespace BeamOnPathFavorites {
             object obj = ResourceManager.GetObject(an.ApplicationSession.f(), resourceCulture);
             return ((System.Drawing.Icon)(obj));
         }
+
+        /// <summary>
+        ///   An icon of the command whose image is not in the repo: a blank placeholder (written for the build from its caller).
+        /// </summary>
+        public static System.Drawing.Icon aq() => System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
     }
 }

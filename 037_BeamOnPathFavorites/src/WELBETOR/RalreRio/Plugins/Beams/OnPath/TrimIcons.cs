@@ -12,6 +12,14 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath
 
         public static Bitmap Bb() => new Bitmap(16, 16);
 
+        public static Bitmap B() => new Bitmap(16, 16);
+
+        public static Bitmap bi() => new Bitmap(16, 16);
+
+        public static Bitmap aW() => new Bitmap(16, 16);
+
+        public static Bitmap ba() => new Bitmap(16, 16);
+
         public static string BT() => nameof(BT);
 
         public static string z() => nameof(z);
