@@ -6,6 +6,7 @@ using App.Bindings;
 using TFlex;
 using A;
 using k;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

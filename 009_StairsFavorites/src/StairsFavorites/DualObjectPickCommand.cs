@@ -8,6 +8,7 @@ using k;
 using Resources;
 using TFlex.Command;
 using TFlex.Model;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

@@ -17,6 +17,7 @@ using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

@@ -9,6 +9,7 @@ using NLog;
 using Resources;
 using TFlex.Command;
 using TFlex.Model;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

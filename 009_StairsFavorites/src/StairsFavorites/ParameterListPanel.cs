@@ -5,6 +5,7 @@ using App.Bindings;
 using L;
 using Resources;
 using TFlex.Dialogs;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

@@ -4,6 +4,7 @@ using d;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using L;
 using Resources;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

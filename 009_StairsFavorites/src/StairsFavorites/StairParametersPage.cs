@@ -6,6 +6,7 @@ using d;
 using k;
 using L;
 using Resources;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

@@ -8,6 +8,7 @@ using j;
 using k;
 using L;
 using Resources;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

@@ -10,6 +10,7 @@ using L;
 using m;
 using Resources;
 using TFlex.Dialogs;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

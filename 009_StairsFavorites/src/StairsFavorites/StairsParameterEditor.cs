@@ -10,6 +10,7 @@ using Resources;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using TFlex.Dialogs;
 using TFlex.Model;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

@@ -17,6 +17,7 @@ using Resources;
 using TFlex.Application.Units;
 using TFlex.Dialogs;
 using TFlex.Model;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

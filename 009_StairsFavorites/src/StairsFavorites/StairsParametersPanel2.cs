@@ -8,6 +8,7 @@ using k;
 using L;
 using Resources;
 using TFlex.Dialogs;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

@@ -10,6 +10,7 @@ using Resources;
 using TFlex.Dialogs;
 using TFlex.Model;
 using CommonUnits = TFlex.Application.Units.CommonUnits;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

@@ -9,6 +9,7 @@ using L;
 using l;
 using Resources;
 using TFlex.Dialogs;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {

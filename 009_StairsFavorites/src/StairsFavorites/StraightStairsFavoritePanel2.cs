@@ -16,6 +16,7 @@ using WELBETOR.RalreRio.Presentation.Favorites;
 using WELBETOR.RalreRio.Stairs.Steps.Storage.Model;
 using App.Bindings;
 using Resources;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace StairsFavorites
 {
@@ -202,8 +203,8 @@ namespace StairsFavorites
         {
             stairTypes = new Dictionary<int, (ImageSource, string, string)>()
             {
-                { 1, (global::c.ImageLoader.A(Labels.bB()), Labels.bb(), StringTable.Text265())},
-                { 2, (global::c.ImageLoader.A(Labels.bC()), Labels.bc(), StringTable.Text266())},
+                { 1, (global::c.IconProvider.A(Labels.bB()), Labels.bb(), StringTable.Text265())},
+                { 2, (global::c.IconProvider.A(Labels.bC()), Labels.bc(), StringTable.Text266())},
             };
             // The combo items are built from the same dictionary, so each item value is a key that
             // is always present in stairTypes.

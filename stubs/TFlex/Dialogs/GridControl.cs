@@ -83,5 +83,11 @@ namespace TFlex.Dialogs
 
         /// <summary>The least width the grid is laid out at.</summary>
         public double MinWidth { get; set; }
+
+        /// <summary>The least height the grid is laid out at.</summary>
+        public double MinHeight { get; set; }
+
+        /// <summary>The greatest height the grid is laid out at.</summary>
+        public double MaxHeight { get; set; }
     }
 }

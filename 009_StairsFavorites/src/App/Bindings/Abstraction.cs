@@ -11,6 +11,7 @@ using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using TFlex.Dialogs;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings
 {

@@ -5,6 +5,7 @@ using c;
 using Resources;
 using StairsFavorites;
 using Bitmap = System.Drawing.Bitmap;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings
 {
@@ -110,7 +111,7 @@ namespace App.Bindings
 
         private Grid AddImage(Grid grid, Bitmap image)
         {
-            var imageControl = new Image { Source = ImageLoader.A(image) };
+            var imageControl = new Image { Source = IconProvider.A(image) };
 
             Grid.SetRow(imageControl, 0);
             Grid.SetColumn(imageControl, 0);

@@ -3,6 +3,7 @@ using L;
 using a;
 using Resources;
 using System.Collections.Generic;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings
 {

@@ -6,6 +6,7 @@ using Resources;
 using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Model;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings
 {

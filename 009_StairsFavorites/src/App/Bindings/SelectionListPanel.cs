@@ -6,6 +6,7 @@ using System.Threading;
 using L;
 using Resources;
 using TFlex.Dialogs;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings
 {

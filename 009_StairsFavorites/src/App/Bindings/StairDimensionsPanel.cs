@@ -1,3 +1,4 @@
+using StringTable = StairsFavorites.Resources.StringTable;
 namespace App.Bindings {
 	/// <summary>
 	/// Width, height and flag inputs bound to the collection. Each edit saves the favourite and
@@ -72,7 +73,7 @@ namespace App.Bindings {
 			widthInput = new a.NumericParameterControl(
 				source2.J(),
 				null,
-				Resources.StringTable.Text225()
+				StringTable.Text225()
 			);
 			widthInput.A(1);
 			
@@ -104,7 +105,7 @@ namespace App.Bindings {
 			heightInput = new a.NumericParameterControl(
 				source2.j(),
 				null,
-				Resources.StringTable.Text226()
+				StringTable.Text226()
 			);
 			
 			heightInput.A(OnHeightChanged);

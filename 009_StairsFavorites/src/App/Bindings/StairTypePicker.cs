@@ -1,3 +1,4 @@
+using StringTable = StairsFavorites.Resources.StringTable;
 namespace App.Bindings {
 	/// <summary>
 	/// Row of image buttons, one per stair kind. The border of the kind the collection holds is
@@ -43,7 +44,7 @@ namespace App.Bindings {
 			// Buttons must exist before CreateButtonStrip, which iterates the array.
 			CreateButtons();
 			grid = new TFlex.Dialogs.GridControl(
-				Resources.StringTable.Text227(),
+				StringTable.Text227(),
 				1,
 				1
 			);
@@ -84,7 +85,7 @@ namespace App.Bindings {
 			}
 
 			return new TFlex.Dialogs.NativeControl(
-				Resources.StringTable.Text228(),
+				StringTable.Text228(),
 				new TFlex.Dialogs.WPFWindow(
 					panel
 				)
@@ -122,7 +123,7 @@ namespace App.Bindings {
 			// square. With Stretch None, a 32-pixel bitmap sits centred in a 48 by 48 box.
 			double size = bitmap.Width * 1.5;
 			System.Windows.Controls.Image image = new System.Windows.Controls.Image {
-				Source = c.ImageLoader.A(bitmap),
+				Source = c.IconProvider.A(bitmap),
 				RenderSize = new System.Windows.Size(
 					bitmap.Width,
 					bitmap.Height

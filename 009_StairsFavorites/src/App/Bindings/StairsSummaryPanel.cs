@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using TFlex.Dialogs;
 using Resources;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings
 {

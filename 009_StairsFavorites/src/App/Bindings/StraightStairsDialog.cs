@@ -1,4 +1,5 @@
 using System.Linq;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings {
 	/// <summary>
@@ -51,7 +52,7 @@ namespace App.Bindings {
 			favoriteStore = store;
 			form = new TFlex.Dialogs.ControlsWindowForm() { Caption = Labels.Text19() };
 			TFlex.Dialogs.GridControl grid = new TFlex.Dialogs.GridControl(
-				Resources.StringTable.Text223(),
+				StringTable.Text223(),
 				9,
 				1
 			);
@@ -206,7 +207,7 @@ namespace App.Bindings {
 			UpdateHint();
 			
 			TFlex.Dialogs.NativeControl hintControl = new TFlex.Dialogs.NativeControl(
-				Resources.StringTable.Text224(),
+				StringTable.Text224(),
 				new TFlex.Dialogs.WPFWindow(
 					hintText
 				)

@@ -15,6 +15,7 @@ using WELBETOR.RalreRio.Stairs.Favorites;
 using Resources;
 using StairsFavorites;
 using TFlex.Dialogs;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings
 {

@@ -7,6 +7,7 @@ using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;
 using Resources;
+using StringTable = StairsFavorites.Resources.StringTable;
 
 namespace App.Bindings
 {
