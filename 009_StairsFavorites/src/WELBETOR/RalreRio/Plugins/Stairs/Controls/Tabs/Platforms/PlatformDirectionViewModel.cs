@@ -37,10 +37,10 @@ namespace WELBETOR.RalreRio.Plugins.Stairs.Controls.Tabs.Platforms
             }
         }
 
-        readonly DirectionCommand _ChangeDirectionCommand;
+        readonly FavoriteContracts.RelayCommand _ChangeDirectionCommand;
 
         [Obfuscation(Exclude = true)]
-        public DirectionCommand ChangeDirectionCommand => _ChangeDirectionCommand;
+        public FavoriteContracts.RelayCommand ChangeDirectionCommand => _ChangeDirectionCommand;
 
         /// <summary>
         /// The predicate accepts only an ItemName parameter, which is the type
@@ -48,7 +48,7 @@ namespace WELBETOR.RalreRio.Plugins.Stairs.Controls.Tabs.Platforms
         /// </summary>
         public PlatformDirectionViewModel()
         {
-            _ChangeDirectionCommand = new DirectionCommand(ChangeSelectedDirectionTag, (buttonCaption) => buttonCaption is ItemName);
+            _ChangeDirectionCommand = new FavoriteContracts.RelayCommand(ChangeSelectedDirectionTag, (buttonCaption) => buttonCaption is ItemName);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1,0 +1,30 @@
+// Hidden strings of 009_StairsFavorites' WPF and grid labels: the table is not in the repo and is not decoded;
+// each accessor returns its own name (see README).
+namespace L
+{
+    internal static class Labels
+    {
+        public static string AllRowHeader => nameof(AllRowHeader);
+        public static string AppliedCurveSideColumnHeader => nameof(AppliedCurveSideColumnHeader);
+        public static string Direction => nameof(Direction);
+        public static string FirstRun => nameof(FirstRun);
+        public static string IsInterSpanColumnHeader => nameof(IsInterSpanColumnHeader);
+        public static string LastRun => nameof(LastRun);
+        public static string Left => nameof(Left);
+        public static string NumberColumnHeader => nameof(NumberColumnHeader);
+        public static string NumberText => nameof(NumberText);
+        public static string Right => nameof(Right);
+        public static string RunNumberColumnHeader => nameof(RunNumberColumnHeader);
+        public static string RunNumberText => nameof(RunNumberText);
+        public static string RunTypeColumnHeader => nameof(RunTypeColumnHeader);
+        public static string SummaryRowHeader => nameof(SummaryRowHeader);
+        public static string Text11 => nameof(Text11);
+        public static string Text165 => nameof(Text165);
+        public static string Text189 => nameof(Text189);
+        public static string Text73 => nameof(Text73);
+        public static string Text90 => nameof(Text90);
+        public static string Text98 => nameof(Text98);
+        public static string Text99 => nameof(Text99);
+        public static string TypeColumnHeader => nameof(TypeColumnHeader);
+    }
+}
