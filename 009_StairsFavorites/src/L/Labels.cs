@@ -18,13 +18,6 @@ namespace L
         public static string RunNumberText => nameof(RunNumberText);
         public static string RunTypeColumnHeader => nameof(RunTypeColumnHeader);
         public static string SummaryRowHeader => nameof(SummaryRowHeader);
-        public static string Text11 => nameof(Text11);
-        public static string Text165 => nameof(Text165);
-        public static string Text189 => nameof(Text189);
-        public static string Text73 => nameof(Text73);
-        public static string Text90 => nameof(Text90);
-        public static string Text98 => nameof(Text98);
-        public static string Text99 => nameof(Text99);
         public static string TypeColumnHeader => nameof(TypeColumnHeader);
     }
 }
