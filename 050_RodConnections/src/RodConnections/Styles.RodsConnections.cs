@@ -1,3 +1,4 @@
+using CatalogItem = Status.SteelSection;
 namespace RodConnections {
 
 
