@@ -1,3 +1,4 @@
+using m;
 using System;
 using System.Collections.Generic;
 using RodConnections;
@@ -24,11 +25,11 @@ namespace ParameterDialogs
         {
             var allSystems = new List<ChoiceItem>
             {
-                new ChoiceItem(UnitSystem.Metric, UiStrings.StringResource42(), string.Empty),
-                new ChoiceItem(UnitSystem.Imperial, UiStrings.StringResource26(), string.Empty)
+                new ChoiceItem(UnitSystem.Metric, UiStrings.StringResource42, string.Empty),
+                new ChoiceItem(UnitSystem.Imperial, UiStrings.StringResource26, string.Empty)
             };
 
-            Label = new StaticTextControl {Text = UiStrings.StringResource14()};
+            Label = new StaticTextControl {Text = UiStrings.StringResource14};
 
             _unitSystemRadioGroup = new RadioPanel<UnitSystem>(allSystems, Orientation.Vertical, HorizontalAlignment.Center);
             _unitSystemRadioGroup.Changed += OnRadioValueChanged;

@@ -52,5 +52,8 @@ namespace TFlex.Dialogs
         {
             EventsSuppressed = suppress;
         }
+
+        /// <summary>How the control is placed across the width of its cell.</summary>
+        public HorizontalAlignment HorizontalAlignment { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using FavoriteContracts;
+using m;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

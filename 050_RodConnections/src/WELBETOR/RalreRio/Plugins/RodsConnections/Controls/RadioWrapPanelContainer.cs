@@ -1,3 +1,4 @@
+using m;
 using System;
 using System.Collections.Generic;
 using System.Linq;
