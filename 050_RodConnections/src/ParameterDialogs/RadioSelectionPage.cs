@@ -1,3 +1,5 @@
+using m;
+using N;
 using System;
 using System.Collections.Generic;
 using RodConnections;
@@ -22,16 +24,16 @@ namespace ParameterDialogs
         {
             var allModes = new List<ChoiceItem>
             {
-                new ChoiceItem(LoadMode.Manual, CatalogProvider.GetManualText(), UiStrings.StringResource54()),
-                new ChoiceItem(LoadMode.Automatic, CatalogProvider.GetAutomaticText(), UiStrings.StringResource55()),
-                new ChoiceItem(LoadMode.Hybrid, CatalogProvider.GetHybridText(), UiStrings.StringResource51())
+                new ChoiceItem(LoadMode.Manual, CatalogProvider.GetManualText(), UiStrings.StringResource54),
+                new ChoiceItem(LoadMode.Automatic, CatalogProvider.GetAutomaticText(), UiStrings.StringResource55),
+                new ChoiceItem(LoadMode.Hybrid, CatalogProvider.GetHybridText(), UiStrings.StringResource51)
             };
 
             _loadModeRadioGroup = new SelectionGroup<LoadMode>(false, null, null);
             _loadModeRadioGroup.InitializeRadioGroup(allModes);
             _loadModeRadioGroup.AddHandler(OnRadioValueChanged);
 
-            _frame = new FrameControl { HeaderText = UiStrings.StringResource50() };
+            _frame = new FrameControl { HeaderText = UiStrings.StringResource50 };
             _frame.Children.Add(_loadModeRadioGroup.RootControl);
             
             Grid = new GridControl

@@ -1,3 +1,5 @@
+using m;
+using N;
 using System;
 using System.Collections.Generic;
 using ParameterDialogs;
@@ -16,8 +18,8 @@ namespace RodConnections
         {
             var allModes = new List<ChoiceItem>
             {
-                new ChoiceItem(RunMode.Start, ItemValues.GetStartText(), UiStrings.StringResource49()),
-                new ChoiceItem(RunMode.Stop, ItemValues.GetStopText(), UiStrings.StringResource48())
+                new ChoiceItem(RunMode.Start, ItemValues.GetStartText(), UiStrings.StringResource49),
+                new ChoiceItem(RunMode.Stop, ItemValues.GetStopText(), UiStrings.StringResource48)
             };
 
             _runModeRadioGroup = new SelectionGroup<RunMode>(false, null, null);
