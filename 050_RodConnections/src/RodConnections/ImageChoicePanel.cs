@@ -39,19 +39,19 @@ namespace RodConnections {
         public ImageChoicePanel(System.Drawing.Bitmap disabledImage, System.Drawing.Bitmap enabledImage) {
             List<m.ChoiceItem> source = new List<m.ChoiceItem>
             {
-                new m.ChoiceItem(ParameterDialogs.Switch.Disabled, disabledImage, UiStrings.StringResource30()),
-                new m.ChoiceItem(ParameterDialogs.Switch.Enabled, enabledImage, UiStrings.StringResource29())
+                new m.ChoiceItem(ParameterDialogs.Switch.Disabled, disabledImage, UiStrings.StringResource30),
+                new m.ChoiceItem(ParameterDialogs.Switch.Enabled, enabledImage, UiStrings.StringResource29)
             };
             choices = new N.SelectionGroup<ParameterDialogs.Switch>();
             // Items must be supplied before the change handler is attached.
-            choices.A(source);
-            choices.A(new EventHandler<object>(OnSelectionChanged));
+            choices.InitializeRadioGroup(source);
+            choices.AddHandler(new EventHandler<object>(OnSelectionChanged));
             frame = new FrameControl
             {
-                HeaderText = UiStrings.StringResource06()
+                HeaderText = UiStrings.StringResource06
             };
             // The choices sit inside a titled frame, and the frame fills the single grid cell.
-            frame.Children.Add(choices.B());
+            frame.Children.Add(choices.RootControl);
             SetGrid(new GridControl
             {
                 RowCount = 1,
@@ -65,7 +65,7 @@ namespace RodConnections {
         /// </summary>
         public void Select(ParameterDialogs.Switch value) {
             // Programmatic selection. Whether this raises selectionChanged depends on the group.
-            choices.A(value);
+            choices.SetRadio(value);
         }
 
         /// <summary>

@@ -40,27 +40,27 @@ namespace RodConnections {
         public ImagePairSelector(Bitmap leftImage, Bitmap rightImage) {
             List<m.ChoiceItem> source = new List<m.ChoiceItem>
             {
-                new m.ChoiceItem(ParameterDialogs.Side.Left, leftImage, UiStrings.StringResource52()),
-                new m.ChoiceItem(ParameterDialogs.Side.Right, rightImage, UiStrings.StringResource53())
+                new m.ChoiceItem(ParameterDialogs.Side.Left, leftImage, UiStrings.StringResource52),
+                new m.ChoiceItem(ParameterDialogs.Side.Right, rightImage, UiStrings.StringResource53)
             };
             choices = new N.SelectionGroup<ParameterDialogs.Side>();
             // Items must be supplied before the change handler is attached.
-            choices.A(source);
-            choices.A(new EventHandler<object>(OnSelectionChanged));
+            choices.InitializeRadioGroup(source);
+            choices.AddHandler(new EventHandler<object>(OnSelectionChanged));
             SetGrid(new GridControl
             {
                 RowCount = 1,
                 ColumnCount = 1
             });
             // The group control goes straight into the single grid cell.
-            GetGrid().SetControl(0, 0, choices.B());
+            GetGrid().SetControl(0, 0, choices.RootControl);
         }
 
         /// <summary>
         /// Заполняет состояния элементов управления переданными значениями
         /// </summary>
         public void Select(ParameterDialogs.Side side) {
-            choices.A(side);
+            choices.SetRadio(side);
         }
 
         /// <summary>

@@ -1,24 +1,25 @@
 namespace m
 {
     /// <summary>
-    /// One option of a radio group: the value it stands for (an enum value), its caption and its hint.
-    /// Written from its callers in 050 (RadioPanel, RadioPanelViewModel, EqualityConverter and the pages that list options).
+    /// One option of a radio group: the value it stands for (an enum value), what it shows (a caption or an
+    /// image) and its hint. Written from its callers in 050 (RadioPanel, SelectionGroup, RadioPanelViewModel,
+    /// EqualityConverter and the pages that list options).
     /// </summary>
     public class ChoiceItem
     {
-        public ChoiceItem(object type, string text, string description)
+        public ChoiceItem(object type, object content, string description = null)
         {
             Type = type;
-            Text = text;
+            Content = content;
             Description = description;
         }
 
         public object Type { get; }
 
-        public string Text { get; }
+        public object Content { get; }
 
         public string Description { get; }
 
-        public override string ToString() => Text;
+        public override string ToString() => Content as string ?? Description ?? Type?.ToString();
     }
 }
