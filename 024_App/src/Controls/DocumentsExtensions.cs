@@ -8,7 +8,7 @@ namespace App.Controls
 {
 	public static class DocumentsExtensions
 	{
-		public static Document FindDocumentByGuid(this Documents b, Guid c)
+		public static Document FindDocumentByGuid(this TFlex.Model.Documents b, Guid c)
 		{
 			DocumentsExtensions.GuidFilter filter = new DocumentsExtensions.GuidFilter();
 			filter.guid = c;
