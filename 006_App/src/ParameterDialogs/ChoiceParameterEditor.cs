@@ -2,7 +2,7 @@ using A;
 using a;
 using App.Fragments;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using E;
 using G;
 using H;

@@ -1,5 +1,5 @@
 using TFlex.Dialogs;
-using KICORE = App.Text.StringTable;
+using KICORE = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

@@ -10,7 +10,7 @@ namespace ParameterDialogs
 	using a;
 	using A;
 	using m;
-	using App.Text;
+	using App.Text.Part006;
 	using App.Fragments;
 	using Localization;
 	

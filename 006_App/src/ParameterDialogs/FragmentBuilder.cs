@@ -10,7 +10,7 @@ using App.Naming;
 using App.Nodes;
 using App.Results;
 using App.State;
-using App.Text;
+using App.Text.Part006;
 using Gui;
 using Localization;
 using TFlex.Model;

@@ -12,7 +12,7 @@ using TFlex.Model.Model3D.Visual;
 using TFlex.Model.Model3D.Visual.Manipulators;
 using App.Fragments;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using c;
 using D;
 using Gui;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using TFlex.Dialogs;
 using App.Fragments;
-using App.Text;
+using App.Text.Part006;
 using Gui;
 using Localization;
 using DataBinding;

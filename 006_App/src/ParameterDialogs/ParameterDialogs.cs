@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using App.Text;
+using App.Text.Part006;
 using TFlex.Dialogs;
 
 

@@ -4,7 +4,7 @@ using System.Threading;
 using A;
 using a;
 using App.Fragments;
-using App.Text;
+using App.Text.Part006;
 using H;
 using m;
 using TFlex;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Fragments;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using TFlex.Dialogs;
 
 namespace ParameterDialogs;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using a;
 using App.Fragments;
-using App.Text;
+using App.Text.Part006;
 using c;
 using e;
 using F;

@@ -13,7 +13,7 @@ namespace ParameterDialogs
     using a;
     using App.Fragments;
     using App.Naming;
-    using App.Text;
+    using App.Text.Part006;
     using D;
     using e;
     using Gui;

@@ -3,7 +3,7 @@ using System.Linq;
 using TFlex;
 using System.Xml;
 using App.Fragments;
-using KICORE = App.Text.StringTable;
+using KICORE = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

@@ -1,7 +1,7 @@
 using A;
 using a;
 using App.Fragments;
-using App.Text;
+using App.Text.Part006;
 using Gui;
 using H;
 using Localization;

@@ -7,7 +7,7 @@ using System.Windows;
 using A;
 using a;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using I;
 using J;
 using m;

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using App.Text;
+using App.Text.Part006;
 using TFlex.Dialogs;
 using Resources2 = Localization.Resources2;
 

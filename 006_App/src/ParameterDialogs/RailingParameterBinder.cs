@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using A;
 using a;
-using App.Text;
+using App.Text.Part006;
 using TFlex.Model;
 using Resources2 = Localization.Resources2;
 

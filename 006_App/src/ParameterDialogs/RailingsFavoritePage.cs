@@ -1,6 +1,6 @@
 using System;
 using App.Fragments;
-using App.Text;
+using App.Text.Part006;
 using Gui;
 using Localization;
 using WELBETOR.RalreRio.Favorites.Domain;

@@ -1,7 +1,7 @@
 using System;
 using App.Fragments;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using TFlex.Dialogs;
 
 namespace ParameterDialogs

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using App.Fragments;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using Gui;
 using H;
 using J;

@@ -1,5 +1,5 @@
 using TFlex.Dialogs;
-using App.Text;
+using App.Text.Part006;
 
 namespace ParameterDialogs
 {

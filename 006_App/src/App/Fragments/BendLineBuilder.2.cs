@@ -20,7 +20,7 @@ using I;
 using J;
 using Gui;
 using Localization;
-using App.Text;
+using App.Text.Part006;
 using ParameterDialogs;
 
 namespace App.Fragments

@@ -1,5 +1,5 @@
 using a;
-using App.Text;
+using App.Text.Part006;
 using e;
 using Gui;
 using H;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using App.Text;
+using App.Text.Part006;
 using Gui;
 using Localization;
 using ParameterDialogs;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using a;
-using App.Text;
+using App.Text.Part006;
 using B;
 using D;
 using e;

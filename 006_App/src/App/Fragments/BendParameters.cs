@@ -3,7 +3,7 @@ using App.Naming;
 using System.Xml.Serialization;
 using H;
 using Gui;
-using App.Text;
+using App.Text.Part006;
 
 namespace App.Fragments
 {

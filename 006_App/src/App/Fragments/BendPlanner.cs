@@ -7,7 +7,7 @@ namespace App.Fragments
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
     using a;
-    using App.Text;
+    using App.Text.Part006;
     using App.Naming;
     using I;
     using j;

@@ -9,7 +9,7 @@ using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using E;
 using G;
 using H;

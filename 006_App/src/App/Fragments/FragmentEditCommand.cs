@@ -8,7 +8,7 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
 
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using Gui;
 using Localization;
 using ParameterDialogs;

@@ -1,5 +1,5 @@
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using ParameterDialogs;
 
 namespace App.Fragments

@@ -5,7 +5,7 @@ using TFlex.Model;
 using A;
 using Localization;
 using a;
-using App.Text;
+using App.Text.Part006;
 
 namespace App.Fragments
 {

@@ -10,7 +10,7 @@ namespace App.Fragments
     using e;
     using m;
     using I;
-    using App.Text;
+    using App.Text.Part006;
     using ParameterDialogs;
 
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using Localization;
 
 namespace App.Fragments

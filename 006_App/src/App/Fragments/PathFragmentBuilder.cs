@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using a;
-using App.Text;
+using App.Text.Part006;
 using D;
 using e;
 using E;

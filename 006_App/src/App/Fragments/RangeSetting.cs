@@ -2,7 +2,7 @@ using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using WELBETOR.RalreRio.Beams.Profiles.Storage;
-using App.Text;
+using App.Text.Part006;
 using App.Naming;
 using H;
 using System.Linq;

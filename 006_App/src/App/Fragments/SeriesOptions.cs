@@ -5,7 +5,7 @@ namespace App.Fragments {
     using g;
     using Gui;
     using J;
-    using App.Text;
+    using App.Text.Part006;
     using App.Naming;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using TM = TFlex.Model.Model3D;
 using TMG = TFlex.Model.Model3D.Geometry;
 namespace App.Fragments

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
-using App.Text;
+using App.Text.Part006;
 using App.Naming;
 using H;
 

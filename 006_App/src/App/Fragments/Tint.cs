@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using App.Text;
+using App.Text.Part006;
 using G;
 using H;
 using J;

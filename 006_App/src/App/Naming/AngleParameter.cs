@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using App.Fragments;
-using App.Text;
+using App.Text.Part006;
 using c;
 using D;
 using J;

@@ -1,4 +1,4 @@
-using App.Text;
+using App.Text.Part006;
 using TFlex.Model;
 
 namespace App.Naming

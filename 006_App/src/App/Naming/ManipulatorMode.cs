@@ -2,7 +2,7 @@ using System;
 using ParameterDialogs;
 using TFlex.Command;
 using App.Fragments;
-using App.Text;
+using App.Text.Part006;
 
 namespace App.Naming
 {

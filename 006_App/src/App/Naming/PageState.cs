@@ -1,4 +1,4 @@
-using App.Text;
+using App.Text.Part006;
 
 namespace App.Naming
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.IO;
-using App.Text;
+using App.Text.Part006;
 namespace App.Naming
 {
     /// <summary>

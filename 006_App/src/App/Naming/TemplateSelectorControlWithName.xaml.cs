@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
-using App.Text;
+using App.Text.Part006;
 
 namespace App.Naming
 {

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using A;
-using App.Text;
+using App.Text.Part006;
 using c;
 using NLog;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using App.Text;
+using App.Text.Part006;
 using Gui;
 
 namespace App.Naming

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using App.Naming;
-using App.Text;
+using App.Text.Part006;
 using ParameterDialogs;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
