@@ -1,0 +1,10 @@
+namespace H
+{
+    /// <summary>
+    /// Common base of 006's setting groups (each reads and writes its own XML element); written from
+    /// its subclasses, which call no member of it.
+    /// </summary>
+    public abstract class ParameterBase
+    {
+    }
+}
