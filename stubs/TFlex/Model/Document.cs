@@ -224,5 +224,16 @@ namespace TFlex.Model
         {
             Application.ActiveDocument = this;
         }
-}
+
+        /// <summary>The 2D fragments of the document.</summary>
+        public ICollection<Model2D.Fragment> GetFragments() => objects.OfType<Model2D.Fragment>().ToList();
+
+        /// <summary>The product structures of the document.</summary>
+        public ICollection<ProductStructure> GetProductStructures() => objects.OfType<ProductStructure>().ToList();
+
+        /// <summary>Joins the last two undo steps into one; the stand-in keeps no undo steps.</summary>
+        public void MergeTwoTailUndoBlocks()
+        {
+        }
+    }
 }

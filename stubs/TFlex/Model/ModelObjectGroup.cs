@@ -1,4 +1,5 @@
 // Stand-in of the CAD host's API (see README).
+using System.Linq;
 
 namespace TFlex.Model
 {
@@ -8,5 +9,11 @@ namespace TFlex.Model
         public ModelObjectGroup(Document document) : base(document)
         {
         }
+
+        /// <summary>Whether the group stands in no other group.</summary>
+        public bool IsOnTopLevel => ModelObjectGroup == null;
+
+        /// <summary>The document's objects that name this group as theirs: nested groups and plain objects.</summary>
+        public ModelObjectGroupItem[] GroupItems => Document.GetObjects().Where(o => o.ModelObjectGroup == this).Select(o => new ModelObjectGroupItem(o)).ToArray();
     }
 }

@@ -30,5 +30,8 @@ namespace TFlex.Model
         public bool IsSelectedForPrinting { get; set; }
 
         public bool IsSelectedForExporting { get; set; }
+    
+        /// <summary>The page's identifier: its object id.</summary>
+        public uint ID => (uint)ObjectId;
     }
 }

@@ -23,6 +23,9 @@ namespace TFlex.Model
             public List<RowElement> MergedElements { get; } = new List<RowElement>();
 
             public Dictionary<Guid, object> MergedCells { get; } = new Dictionary<Guid, object>();
+
+            /// <summary>The groups the merged row is divided into further (its parts).</summary>
+            public List<RowElementGroup> ChildGroups { get; } = new List<RowElementGroup>();
         }
     }
 }

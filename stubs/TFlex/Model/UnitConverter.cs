@@ -11,5 +11,8 @@ namespace TFlex.Model
         }
 
         public double Scale { get; }
+
+        /// <summary>A length in metres in the document's units.</summary>
+        public double FromMeter(double meters) => meters / Scale;
     }
 }

@@ -14,6 +14,10 @@ using App.Reports.Strings;
 using TFlex;
 using TFlex.Command;
 using TFlex.Model;
+using Dstv;
+using G;
+using J;
+using DocumentIdentifier = a.DocumentIdentifier;
 
 namespace App.ReportEngine
 {
@@ -86,12 +90,7 @@ namespace App.ReportEngine
                     // Records which document the settings dialog was opened for, so BuildBom can
                     // refuse to act if the active document changed while the dialog was up.
                     _documentPathCheck = DocumentIdentifier.FromDocument(doc).ToString();
-                    DocumentationSettingsWindow dSWindow = new DocumentationSettingsWindow(doc, structure);
-                    var dialogResult = dSWindow.ShowDialog();
-                    if (dialogResult == true)
-                    {
-                        BuildBom(dSWindow.GetResult());
-                    }
+                    ShowSettingsWindow(doc, structure);
                 }
                 catch (Exception ex)
                 {
@@ -109,6 +108,20 @@ namespace App.ReportEngine
                     _logger.LogEx(StringTable.GetText31(), ex);
                     MessageBox.Show(BomFieldNames.ErrorMessage);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The settings window (WPF) of the bill of materials, and the build on OK; a method of its own, so that the
+        /// window's type is loaded only when the command runs.
+        /// </summary>
+        private void ShowSettingsWindow(Document doc, ModelStructure structure)
+        {
+            DocumentationSettingsWindow dSWindow = new DocumentationSettingsWindow(doc, structure);
+            var dialogResult = dSWindow.ShowDialog();
+            if (dialogResult == true)
+            {
+                BuildBom(dSWindow.GetResult());
             }
         }
 

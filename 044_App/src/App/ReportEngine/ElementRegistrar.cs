@@ -8,7 +8,7 @@ namespace App.ReportEngine
     /// </summary>
     public class ElementRegistrar : M.PluginBase
     {
-        public bool Register()
+        public override bool Register()
         {
             Element.RegisterFactory(delegate (string userOption)
             {
@@ -35,7 +35,7 @@ namespace App.ReportEngine
         }
 
 
-        public void Unregister()
+        public override void Unregister()
         {
 
         }

@@ -88,5 +88,23 @@ namespace App.ReportEngine
 
 
         #endregion
+    
+
+        // PagesFrame's names: the block it fills is the target text, its source the stack of items.
+        public RichText Block() => Target();
+
+        public SourceStack Source() => Parts();
+
+        // ProjectionView's names: the value it looks for is the marker, the target text its document (on its page),
+        // the items its sources, the store its parameters.
+        public object Marker => Value();
+
+        public RichText Document => Target();
+
+        public Page Page => Target()?.Page;
+
+        public SourceStack Sources => Parts();
+
+        public ParameterStore Parameters => Bag();
     }
 }

@@ -13,6 +13,11 @@ namespace App.ReportEngine {
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
+
+        // The image resource named below is not in the repo: its images are blank placeholders.
+        static ImageResources() {
+            resourceMan = new BlankImageResourceManager();
+        }
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal ImageResources() {

@@ -25,5 +25,9 @@ namespace App.ReportEngine {
 			}
 			this.values[key] = value;
 		}
+	
+
+        /// <summary>ReportBuilder2's name for the indexer.</summary>
+        public object A(string key) => this[key];
 	}
 }

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 
 using App.Reports.Strings;
+using FileNameParts = E.FileNameParts;
 
 using TFlex;
 

@@ -68,11 +68,11 @@ namespace App.ReportEngine {
                 throw new InvalidOperationException(Strings.StringTable.GetText194());
             }
 
-            if (t.Tasks == null || t.Tasks.Count == 0) {
+            if (t.Tasks() == null || t.Tasks().Count == 0) {
                 throw new InvalidOperationException(Strings.StringTable.GetText195());
             }
 
-            foreach (Element a in t.Tasks) {
+            foreach (Element a in t.Tasks()) {
                 // Every tag element starts from a fresh stack holding all the items, so each
                 // element walks the whole list on its own.
                 var w = new SourceStack(fragments);
@@ -121,7 +121,7 @@ namespace App.ReportEngine {
             }
 
             // Processing runs only after every element has filled its pages.
-            foreach (Element a in t.Tasks) {
+            foreach (Element a in t.Tasks()) {
                 a.Process();
             }
 
@@ -129,7 +129,7 @@ namespace App.ReportEngine {
             // committed document.
             document.EndChanges();
             document.BeginChanges(Strings.StringTable.GetText197());
-            foreach (Element a in t.Tasks) {
+            foreach (Element a in t.Tasks()) {
                 a.ValidateTree();
             }
 
@@ -207,10 +207,10 @@ namespace App.ReportEngine {
         /// </summary>
         private void RunElement(ParameterStore dataForReport, RichText document, Element richData, SourceStack fragmentData) {
             var sy = new ExecutionContext();
-            sy.Bag = dataForReport;
-            sy.Target = document;
-            sy.Ordinal = 0;
-            sy.Parts = fragmentData;
+            sy.Bag(dataForReport);
+            sy.Target(document);
+            sy.Ordinal(0);
+            sy.Parts(fragmentData);
             document.BeginEdit();
             richData.Run(sy);
             richData.ApplyRecursive();
@@ -335,21 +335,21 @@ namespace App.ReportEngine {
 
         private ReportContext CreateContext(RichText document, IProductItem[] fragments) {
             var st = new ReportContext();
-            st.Body = document;
-            st.Objects = new List<IProductItem>();
-            st.Objects.AddRange(fragments);
+            st.SetBody(document);
+            st.SetObjects(new List<IProductItem>());
+            st.Objects().AddRange(fragments);
             ParseTemplate(st);
             return st;
         }
 
         private void ParseTemplate(ReportContext task) {
-            task.TablePositions = GetTablePositions(task.Body);
-            task.TemplateText = ExtractTemplateText(task.Body, task.TablePositions);
+            task.SetTablePositions(GetTablePositions(task.Body()));
+            task.SetTemplateText(ExtractTemplateText(task.Body(), task.TablePositions()));
             var list = new List<TagNode>();
             int num = 0;
             // The three markers are replaced with one common form before parsing, so the parser
             // sees only one kind.
-            var input = Regex.Unescape(task.TemplateText.Trim()).Replace(Strings.StringTable.GetText188(), Strings.StringTable.GetText30()).Replace(Strings.StringTable.GetText189(), Strings.StringTable.GetText30()).Replace(Strings.StringTable.GetText190(), Strings.StringTable.GetText30()).Trim();
+            var input = Regex.Unescape(task.TemplateText().Trim()).Replace(Strings.StringTable.GetText188(), Strings.StringTable.GetText30()).Replace(Strings.StringTable.GetText189(), Strings.StringTable.GetText30()).Replace(Strings.StringTable.GetText190(), Strings.StringTable.GetText30()).Trim();
             int length = input.Length;
             int num2 = 0;
             TagNode sx;
@@ -371,7 +371,7 @@ namespace App.ReportEngine {
                 segments.Add(Element.CreateFromTag(x) ?? throw new ReportException(TagErrorPrefix + Strings.StringTable.GetText5() + x.TagName));
             });
 
-            task.Tasks = segments;
+            task.SetTasks(segments);
         }
 
         private string ExtractTemplateText(RichText document, List<int> tables) {

@@ -29,5 +29,9 @@ namespace App.ReportEngine {
 		public SourceStack(IProductItem[] arrayForRead) {
 			this.items.AddRange(arrayForRead);
 		}
+	
+
+		/// <summary>PagesFrame's name for TakeLast.</summary>
+		public IProductItem[] GetItems(int count) => TakeLast(count);
 	}
 }

@@ -13,40 +13,38 @@ namespace App.ReportEngine
         /// setter pair like Index can appear as a property.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        int Index();
+        int Index { get; set; }
+
 
         [System.Runtime.CompilerServices.SpecialName]
-        void Index(int value);
+        Guid Identifier { get; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        Guid Identifier();
+        TFlex.Model.Model3D.MaterialCalculation Transform { get; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        F.Ft Transform();
+        string Label { get; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        string Label();
+        string Title { get; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        string Title();
+        int Count { get; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        int Count();
+        TFlex.Model.Model3D.Operation[] Operations { get; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        TFlex.Model.Model3D.Operation[] Operations();
+        IProductItem[] Children { get; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        IProductItem[] Children();
+        string Comment { get; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        string Comment();
+        string Code { set; }
 
         [System.Runtime.CompilerServices.SpecialName]
-        void Code(string value);
-
-        [System.Runtime.CompilerServices.SpecialName]
-        double Weight();
+        double Weight { get; }
 
         TFlex.Model.Data.ProductStructure.BomValueType GetBomValueType(string name);
         
@@ -69,6 +67,16 @@ namespace App.ReportEngine
         Iges,
         Pdf,
         Stl,
+        Dstv,
+        DstvExtended,
+        DstvXml,
+        DstvXmlExtended,
+        // The report settings offer four formats under these names; the export writes the four above, taken in
+        // the same order.
+        FLANGE_WEB_CANCEL = Dstv,
+        CENTRIC = DstvExtended,
+        WEB_CENTRIC = DstvXml,
+        FLANGE_WEB_CENTRIC = DstvXmlExtended,
     }
 
     /// <summary>

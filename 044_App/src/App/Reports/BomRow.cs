@@ -43,10 +43,10 @@ namespace App.Reports
         {
             if (this._item == null) return;
 
-            base[BomFieldNames.NameField()] = this._item.Label();
+            base[BomFieldNames.NameField()] = this._item.Label;
             // Count is stored as text, matching the string-typed count column.
-            base[BomFieldNames.CountField()] = this._item.Count().ToString();
-            base[BomFieldNames.TitleField()] = this._item.Title();
+            base[BomFieldNames.CountField()] = this._item.Count.ToString();
+            base[BomFieldNames.TitleField()] = this._item.Title;
             base[BomFieldNames.ObjectField()] = this._item;
         }
 

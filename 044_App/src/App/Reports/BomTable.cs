@@ -74,7 +74,7 @@ namespace App.Reports
         {
             // Identity comes from Identifier. Items without an Element all share Guid.Empty, so
             // only the first of them is ever added.
-            if (this._items.Find(s => s.Identifier() == item.Identifier()) != null)
+            if (this._items.Find(s => s.Identifier == item.Identifier) != null)
                 return;
             AddItemToRows(item);
         }
@@ -86,11 +86,11 @@ namespace App.Reports
         {
             // _items and Rows are searched separately, so the two lists can fall out of step and a
             // row may be missing for a listed item.
-            if (this._items.Find(s => s.Identifier() == item.Identifier()) == null) return;
+            if (this._items.Find(s => s.Identifier == item.Identifier) == null) return;
 
             for (int i = 0; i < this._items.Count; i++)
             {
-                if (this._items[i].Identifier() != item.Identifier()) continue;
+                if (this._items[i].Identifier != item.Identifier) continue;
                 this._items.RemoveAt(i);
                 break;
             }
@@ -99,7 +99,7 @@ namespace App.Reports
             foreach (BomRow row in this.Rows)
             {
                 // Every row is assumed to be a BomRow with a non-null Item.
-                if (row.Item.Identifier() != item.Identifier()) continue;
+                if (row.Item.Identifier != item.Identifier) continue;
                 removedRow = row;
                 break;
             }
@@ -123,7 +123,7 @@ namespace App.Reports
             // between sorts.
             _items.Sort((x, y) =>
             {
-                int i = x.Count().CompareTo(y.Count());
+                int i = x.Count.CompareTo(y.Count);
                 if (i != 0)
                     i = i * iSortK;
                 return i;
@@ -143,7 +143,7 @@ namespace App.Reports
             {
                 // Throws if x.Label is null. This is a culture-sensitive comparison, unlike the
                 // ordinal one used in Equals.
-                int i = x.Label().CompareTo(y.Label());
+                int i = x.Label.CompareTo(y.Label);
                 if (i != 0)
                     i = i * iSortK;
                 return i;
@@ -164,7 +164,7 @@ namespace App.Reports
             NaturalComparer comparer = new NaturalComparer(sort == SortOrder2.Ascending
                 ? NaturalComparer.SortDirection.Ascending
                 : NaturalComparer.SortDirection.Descending);
-            _items.Sort((x, y) => comparer.Compare(x.Title(), y.Title()));
+            _items.Sort((x, y) => comparer.Compare(x.Title, y.Title));
             _items.ForEach(item => Rows.Add(CreateRow(item)));
         }
         #endregion

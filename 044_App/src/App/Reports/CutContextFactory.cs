@@ -1,5 +1,6 @@
 using App.ReportEngine;
 using D;
+using ExportContext = A.ExportContext;
 using G;
 using J;
 using TFlex.Model.Model3D;
@@ -14,6 +15,9 @@ namespace App.Reports {
         public static NameResolver Create(ExportContext context) {
             return new NameResolver(new Resolver(context).TryResolve);
         }
+
+        /// <summary>CutStockOptimizer's name for Create.</summary>
+        public static NameResolver A(ExportContext context) => Create(context);
 
         private sealed class Resolver {
             private readonly ExportContext _context;

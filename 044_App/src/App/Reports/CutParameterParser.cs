@@ -245,8 +245,35 @@ namespace App.Reports {
             });
         }
 
+        // The names the cut-stock dialog's view models call (another version of this parser): each is one of the
+        // members above; the three unit texts stand for decimal places of lengths, of angles and for counts.
+        public Blank CreateBlank(string material, string profile) => CreateEmptyTableItem(material, profile);
+
+        public IEnumerable<Blank> CreateBlanks(CutParameters parameters) => CreateTableItemsFrom(parameters);
+
+        public Blank FindBlank(IEnumerable<Blank> blanks, string material, string profile) => GetTableItemBy(blanks, material, profile);
+
+        public string FormatDecimalPlaces(int places) => WriteFirstInBatch(places);
+
+        public string FormatAngle(int places) => WriteSubsequentInBatch(places);
+
+        public string FormatInteger(int number) => WriteOther(number);
+
+        public string FormatLength(double length) => WriteLengthField(length);
+
+        public bool TryGetDecimalPlaces(string input, out int places) => TryParseSheetNumber(input, out places);
+
+        public bool TryGetNonNegative(string input, out double value) => TryParseField(input, out value) && value >= 0.0;
+
+        public bool TryGetPositiveInt(string input, out int value) => TryParseInteger(input, out value) && value > 0;
+
+        public bool TryBuildParameter(string decimalPlacesLen, string decimalPlacesAngles, string startOffset, string minClampLen, string bladeThickness, bool isCutPositionLeft, string distBetweenCuts, string maxAmountOfCuts, IEnumerable<Blank> blanks, out CutParameters result) =>
+            TryParseTableItem(decimalPlacesLen, decimalPlacesAngles, startOffset, minClampLen, bladeThickness, isCutPositionLeft, distBetweenCuts, maxAmountOfCuts, blanks, out result);
+
+        public ModeKind EvaluateAccept(CutParameters parameters, IEnumerable<Blank> blanks) => ValidateExportSettings(parameters, blanks);
+
         private Blank _toTableItem(StringPair pair) {
-            return this.CreateEmptyTableItem(pair.First, pair.Second);
+            return this.CreateEmptyTableItem(pair.First(), pair.Second());
         }
     }
 }

@@ -23,9 +23,7 @@ namespace App.Reports
         /// <summary>
         /// Модель
         /// </summary>
-        public StructureNode2 Representative() => representative;
-
-        private StructureNode2 representative;
+        public StructureNode2 Representative { get; private set; }
 
         /// <summary>
         /// Элементы группы
@@ -81,7 +79,7 @@ namespace App.Reports
         /// </summary>
         public ElementGroup(StructureNode2 element)
         {
-            this.representative = element;
+            this.Representative = element;
             this.Category = StatusCode.Ok;
         }
         /// <summary>
@@ -96,7 +94,7 @@ namespace App.Reports
         /// </summary>
         public ElementGroup Duplicate()
         {
-            var result = new ElementGroup(this.Representative());
+            var result = new ElementGroup(this.Representative);
             result.ItemList(_elementDataList.Clone());
 
             foreach (var item in _hierarchyGroupList)

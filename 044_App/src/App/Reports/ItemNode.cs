@@ -7,6 +7,7 @@ using TFlex.Model.Data.ProductStructure;
 using TFlex.Model.Model3D;
 using App.ReportEngine;
 using App.Reports.Strings;
+using VariableKeys = e.VariableKeys;
 
 namespace App.Reports
 {
@@ -130,6 +131,9 @@ namespace App.Reports
             set { this._comment = value; }
         }
 
+        // IProductItem's Code sets the position, as SheetItem's does.
+        string IProductItem.Code { set => Comment = value; }
+
         /// <summary>
         /// Id объекта представляющего раздел
         /// </summary>
@@ -147,6 +151,13 @@ namespace App.Reports
         {
             get { return this._index; }
             set { this._index = value; }
+        }
+
+        /// <summary>The part's position number in the bill of materials (its Index).</summary>
+        public int Position
+        {
+            get { return this.Index; }
+            set { this.Index = value; }
         }
 
         private double _weight = 0;

@@ -8,5 +8,8 @@ namespace App.Reports
         First = 0,
         Second = 1,
         Third = 2,
+        /// <summary>The parameters were accepted: what CutParameterParser's check returns as First.</summary>
+        ACCEPTED = First,
+        Success = First,
     }
 }

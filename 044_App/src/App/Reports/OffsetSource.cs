@@ -103,6 +103,8 @@ namespace App.Reports {
         /// </summary>
         public F.Placement Transform => null;
 
+        TFlex.Model.Model3D.MaterialCalculation IProductItem.Transform => Transform;
+
         public string Title
         {
             get => _Title;

@@ -352,5 +352,19 @@ namespace App.Reports
         {
             return TFlex.Model.Data.ProductStructure.BomValueType.Text;
         }
+    
+
+        // IProductItem's members are properties (the callers read them so); this record's are methods.
+        int IProductItem.Index { get => Index(); set => Index(value); }
+        System.Guid IProductItem.Identifier => Identifier();
+        TFlex.Model.Model3D.MaterialCalculation IProductItem.Transform => Transform();
+        string IProductItem.Label => Label();
+        string IProductItem.Title => Title();
+        int IProductItem.Count => Count();
+        TFlex.Model.Model3D.Operation[] IProductItem.Operations => Operations();
+        IProductItem[] IProductItem.Children => Children();
+        string IProductItem.Comment => Comment();
+        string IProductItem.Code { set => Code(value); }
+        double IProductItem.Weight => Weight();
     }
 }

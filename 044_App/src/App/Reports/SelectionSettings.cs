@@ -7,6 +7,10 @@ namespace App.Reports {
             None = 0,
             Single = 1,
             Multiple = 2,
+            // Two more modes the callers name: the products tree resolves with Default, the structure collector keeps
+            // only operations of a profile kind with CYh.
+            Default = 3,
+            CYh = 4,
         }
     }
 }

@@ -85,6 +85,8 @@ namespace App.Reports {
             set => _Transform = value;
         }
 
+        TFlex.Model.Model3D.MaterialCalculation IProductItem.Transform => Transform;
+
         public string Label
         {
             get => _Label;
@@ -143,6 +145,29 @@ namespace App.Reports {
             get => _Node;
             set => _Node = value;
         }
+
+        // CutStockOptimizer's short forms of the setters above.
+        public void b(string name) => Name = name;
+
+        public void a(int number) => Number = number;
+
+        public void A(double length) => Length = length;
+
+        public void a(double waste) => Waste = waste;
+
+        public void b(int precision) => Precision = precision;
+
+        public void A(IProductItem parent) => Parent = parent;
+
+        public void B(int count) => Count = count;
+
+        public void A(Operation operation) => AddOperation(operation);
+
+        /// <summary>The cutting pattern the sheet shows (PagesFrame draws the bar from it).</summary>
+        public CutResult Beam() => Result;
+
+        /// <summary>The drawn width of the bar: the section depth of the pieces laid on it.</summary>
+        public double Width => Result.Positions.Count > 0 ? Result.Positions[0].Depth : 0.0;
 
         public void AddOperation(Operation operation)
         {

@@ -127,18 +127,18 @@ namespace App.Reports {
 
 		private void ClaimPlaceholderCell() {
 			Guid selectMarkWithPage;
-			if (!(base.Context.Marker is Guid)) {
+			if (!(base.Context().Marker is Guid)) {
 				return;
 			}
 			// The marker GUID is matched against the trimmed cell text, so a placeholder cell
 			// holds exactly that GUID string.
-			selectMarkWithPage = (Guid)base.Context.Marker;
+			selectMarkWithPage = (Guid)base.Context().Marker;
 			// Every exit after BeginEdit must reach EndEdit, including the early return when the
 			// document has no table.
-			base.Context.Document.BeginEdit();
-			TFlex.Model.Model2D.Table? firstTable = base.Context.Document.GetFirstTable();
+			base.Context().Document.BeginEdit();
+			TFlex.Model.Model2D.Table? firstTable = base.Context().Document.GetFirstTable();
 			if(!firstTable.HasValue) {
-				base.Context.Document.EndEdit();
+				base.Context().Document.EndEdit();
 				return;
 			}
 			int cellCount = firstTable.Value.CellCount;
@@ -154,7 +154,7 @@ namespace App.Reports {
 			// The second table is searched as well; if the marker appears in both, the match from
 			// the second table sets Bounds and both cells are cleared.
 			if (firstTable.HasValue) {
-				TFlex.Model.Model2D.Table? nextTable = base.Context.Document.GetNextTable(firstTable.Value);
+				TFlex.Model.Model2D.Table? nextTable = base.Context().Document.GetNextTable(firstTable.Value);
 				if (nextTable.HasValue) {
 					firstTable = nextTable;
 					int cellCount2 = firstTable.Value.CellCount;
@@ -168,14 +168,14 @@ namespace App.Reports {
 					}
 				}
 			}
-			base.Context.Document.EndEdit();
+			base.Context().Document.EndEdit();
 		}
 
 		protected override bool RunWithProgress() {
-			if (base.Context == null) {
+			if (base.Context() == null) {
 				return true;
 			}
-			if (!(base.Context.Marker is Guid) || this.SheetPage == null) {
+			if (!(base.Context().Marker is Guid) || this.SheetPage == null) {
 				return true;
 			}
 			// This must run before CalculateScale, because the scale is fitted to the Bounds
@@ -183,17 +183,17 @@ namespace App.Reports {
 			this.ClaimPlaceholderCell();
 			// TakeLast removes the item from the shared source stack, so a later element will not
 			// see this source again.
-			IProductItem[] array = base.Context.Sources.TakeLast(1);
+			IProductItem[] array = base.Context().Sources.TakeLast(1);
 			if (array.Length == 1) {
 				IProductItem ss = array[0];
 				if (ss is SheetItem) {
-					ss = ((ss as SheetItem).Source);
+					ss = ((ss as SheetItem).Parent);
 				} else if (ss is OffsetSource) {
 					OffsetSource sr = ss as OffsetSource;
 					// An offset source gives the view its rotation, negated so the drawing turns
 					// back by the source rotation plus its offset.
-					this.Angle = -(sr.Rotation + sr.RotationOffset);
-					ss = (ss as OffsetSource).Source;
+					this.Angle = -(sr.RotationAngle + sr.BaseAngle);
+					ss = (ss as OffsetSource).Parent;
 				}
 				if (ss == null) {
 					return true;
@@ -206,7 +206,7 @@ namespace App.Reports {
 				if (ss.Transform == null) {
 					return true;
 				}
-				this.SheetPage = base.Context.Page;
+				this.SheetPage = base.Context().Page;
 				double value = this.CalculateScale(ss);
 				// ObjectId is taken from the source before RegisterScale, because RegisterScale
 				// ignores an ObjectId of zero.
@@ -228,13 +228,13 @@ namespace App.Reports {
 				return;
 			}
 			string key = StringTable.GetText280();
-			object obj = base.Context.Parameters[key];
+			object obj = base.Context().Parameters[key];
 			List<KeyValuePair<int, double>> list = null;
 			// ParameterStore returns its sentinel text rather than null for a missing key, so both
 			// cases mean that the list does not exist yet.
 			if (obj == null || obj.ToString() == StringTable.GetText30()) {
 				list = new List<KeyValuePair<int, double>>();
-				base.Context.Parameters.SetValue(key, list);
+				base.Context().Parameters.SetValue(key, list);
 			}
 			if (obj != null && obj.ToString() != StringTable.GetText30()) {
 				// A stored value that is not this list type gives null here, and then nothing is
@@ -269,11 +269,11 @@ namespace App.Reports {
 			double num = this.currentScale;
 			if (this.ObjectId != 0) {
 				string key = StringTable.GetText280();
-				object obj = base.Context.Parameters[key];
+				object obj = base.Context().Parameters[key];
 				List<KeyValuePair<int, double>> list = null;
 				if (obj == null || obj.ToString() == StringTable.GetText30()) {
 					list = new List<KeyValuePair<int, double>>();
-					base.Context.Parameters.SetValue(key, list);
+					base.Context().Parameters.SetValue(key, list);
 				}
 				if (obj != null && obj.ToString() != StringTable.GetText30()) {
 					list = (obj as List<KeyValuePair<int, double>>);
@@ -292,9 +292,9 @@ namespace App.Reports {
 
 		private TFlex.Model.Model3D.Projection CreateProjection(IProductItem s, TFlex.Model.Model3D.Workplane spWorkPlane, double dScale) {
 			if (s is SheetItem) {
-				s = ((s as SheetItem).Source);
+				s = ((s as SheetItem).Parent);
 			} else if (s is OffsetSource) {
-				s = (s as OffsetSource).Source;
+				s = (s as OffsetSource).Parent;
 			}
 			this.currentScale = dScale;
 			TFlex.Model.Layer freeLayer = this.GetServiceLayer(this.SheetPage.Document);
@@ -336,9 +336,9 @@ namespace App.Reports {
 
 		private TFlex.Model.Model3D.Workplane CreateWorkplane(IProductItem s) {
 			if (s is SheetItem) {
-				s = ((s as SheetItem).Source);
+				s = ((s as SheetItem).Parent);
 			} else if (s is OffsetSource) {
-				s = (s as OffsetSource).Source;
+				s = (s as OffsetSource).Parent;
 			}
 			// The local coordinate system copies the part transform, so the view follows the
 			// placement of the part rather than the world axes.
@@ -386,13 +386,13 @@ namespace App.Reports {
 
 		private double CalculateScale(IProductItem s) {
 			if (s is SheetItem) {
-				s = ((s as SheetItem).Source);
+				s = ((s as SheetItem).Parent);
 			} else if (s is OffsetSource) {
-				s = (s as OffsetSource).Source;
+				s = (s as OffsetSource).Parent;
 			}
 			double num = 0.0;
 			double num2 = 0.0;
-			TFlex.Model.Model3D.Geometry.UnitConverter unitConverter = new TFlex.Model.Model3D.Geometry.UnitConverter(this.SheetPage.Document);
+			TFlex.Model.UnitConverter unitConverter = new TFlex.Model.UnitConverter(this.SheetPage.Document);
 			switch (this.Orientation) {
 			case ViewSide.Top:
 			case ViewSide.Bottom:
@@ -502,7 +502,7 @@ namespace App.Reports {
 
 		protected override bool Validate() {
 			if (this.viewProjection != null && !this.SwapAxes) {
-				object value = base.Context.Parameters[StringResources.AlignStandardsKey];
+				object value = base.Context().Parameters[StringResources.AlignStandardsKey];
 				if (value is bool && (bool)value) {
 					double scale = this.GetSharedScale();
 					// The view is regenerated only when the shared scale differs from its own,
@@ -512,7 +512,7 @@ namespace App.Reports {
 						this.viewProjection.Regenerate(false);
 					}
 				}
-				object obj = base.Context.Parameters[StringResources.DecimalDigitsKey];
+				object obj = base.Context().Parameters[StringResources.DecimalDigitsKey];
 				int minDigits = 1;
 				if (obj != null && !string.IsNullOrEmpty(obj.ToString())) {
 					// A value that fails to parse leaves minDigits at zero, because TryParse

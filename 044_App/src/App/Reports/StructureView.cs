@@ -56,7 +56,7 @@ namespace App.Reports
         {
             TP.ObjectId dt1 = value;
             // Throws if a group's Representative or its Model is null.
-            return this.hierarchyGroupBase.Find(x => (x.Representative().Model.ObjectId == dt1));
+            return this.hierarchyGroupBase.Find(x => (x.Representative.Model.ObjectId == dt1));
         }
 
         /// <summary>
@@ -108,21 +108,21 @@ namespace App.Reports
                     continue;
                 }
 
-                if (!String.IsNullOrEmpty(item.Representative().ParentName))
+                if (!String.IsNullOrEmpty(item.Representative.ParentName))
                     hierarchyGroupDefinitive.Add(item);
                 else
                 {
                     // A group with no parent name keeps only its representative as its single
                     // item; this replaces the item list of the source group itself.
                     ElementCollection test = new ElementCollection();
-                    test.AddElement(item.Representative());
+                    test.AddElement(item.Representative);
                     item.ItemList(test);
                     hierarchyGroupOriginalList.Add(item);
                 }
             }
             //Наименование
             var list2 = from post in hierarchyGroupDefinitive
-                        group post by post.Representative().ParentName into myGroup
+                        group post by post.Representative.ParentName into myGroup
                         select myGroup;
 
             foreach (var item in list2)
@@ -134,7 +134,7 @@ namespace App.Reports
                 var ssGroup = new ElementCollection();
                 //Элемент
                 foreach (var one in list)
-                    ssGroup.AddElement(one.Representative());
+                    ssGroup.AddElement(one.Representative);
                 f.ItemList(ssGroup);
 
                 f.BuildGroups();
@@ -164,10 +164,10 @@ namespace App.Reports
             List<IProductItem> items = new List<IProductItem>();
             result.ForEach(x =>
             {
-                var node = new ItemNode(x.Representative());
+                var node = new ItemNode(x.Representative);
                 int count = x.Items.Length;
                 // An empty group that still has a representative counts as 1.
-                if (count == 0 && x.Representative() != null)
+                if (count == 0 && x.Representative != null)
                     count = 1;
                 // Warning and Error groups always get 1, whatever their item count.
                 node.Position(x.Category == StatusCode.Warning || x.Category == StatusCode.Error ? 1 : count);

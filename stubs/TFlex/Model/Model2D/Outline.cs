@@ -56,5 +56,8 @@ namespace TFlex.Model.Model2D
 
         /// <summary>The name of the hatch pattern the outline belongs to.</summary>
         public string PatternName { get; set; }
+
+        /// <summary>The width the outline is drawn with.</summary>
+        public double LineWidth { get; set; }
     }
 }

@@ -7,5 +7,9 @@ namespace TFlex.Model.Model2D
         Default,
         Start,
         After,
+        /// <summary>The start, under the name another version of the callers uses.</summary>
+        Home = Start,
+        /// <summary>After the whole content, under the name another version of the callers uses.</summary>
+        End = After,
     }
 }

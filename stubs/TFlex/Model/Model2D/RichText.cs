@@ -9,7 +9,7 @@ namespace TFlex.Model.Model2D
     /// takes one character place (its anchor), so positions count tables too. Edits go at the cursor or
     /// replace the selection.
     /// </summary>
-    public class RichText : ModelObject
+    public class RichText : Object2D
     {
         /// <summary>The character that stands for a table in the text.</summary>
         private const char TableAnchor = '\uFFFC';
@@ -26,7 +26,8 @@ namespace TFlex.Model.Model2D
         {
         }
 
-        public Page Page { get; set; }
+        /// <summary>The stand-in lays out no text, so the box is empty, at the page's origin.</summary>
+        public override TFlex.Drawing.Rectangle BoundRect => new TFlex.Drawing.Rectangle(0, 0, 0, 0);
 
         public bool AutoUpdate { get; set; } = true;
 

@@ -11,7 +11,9 @@ namespace TFlex.Model.Model3D
         {
             XY,
             ZX,
-            YZ
+            YZ,
+            /// <summary>The plane of the X and Z axes, under the name another version of the callers uses.</summary>
+            XZ = ZX
         }
 
         public LCSWorkplane(Document document) : base(document)

@@ -20,5 +20,8 @@ namespace TFlex.Model.Model3D
         public IEnumerator<ProjectionOutline> GetEnumerator() => outlines.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>Lets go of the outlines read.</summary>
+        public void Reset() => outlines.Clear();
     }
 }

@@ -14,5 +14,7 @@ namespace TFlex.Model.Data.ProductStructure
         Int,
         /// <summary>The same kind of column as Text, under the name another version of the callers uses.</summary>
         String = Text,
+        /// <summary>The same kind of column as Int, under the name another version of the callers uses.</summary>
+        Integer = Int,
     }
 }

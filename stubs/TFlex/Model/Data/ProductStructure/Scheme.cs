@@ -8,6 +8,9 @@ namespace TFlex.Model.Data.ProductStructure
     {
         public Guid UID { get; set; }
 
+        /// <summary>The file the scheme was loaded from.</summary>
+        public string OriginalPath { get; set; }
+
         /// <summary>The columns of the scheme.</summary>
         public System.Collections.Generic.List<SchemeParameter> Parameters { get; } = new System.Collections.Generic.List<SchemeParameter>();
 

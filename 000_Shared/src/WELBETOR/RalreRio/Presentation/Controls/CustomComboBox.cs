@@ -37,5 +37,8 @@ namespace WELBETOR.RalreRio.Presentation.Controls
         }
 
         public CustomComboBoxModel Model { get; }
+
+        /// <summary>044's name for Model.</summary>
+        public CustomComboBoxModel GetViewModel() => Model;
     }
 }

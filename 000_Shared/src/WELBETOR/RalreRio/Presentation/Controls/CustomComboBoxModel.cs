@@ -61,6 +61,13 @@ namespace WELBETOR.RalreRio.Presentation.Controls
 
         public void AddSelectionChangedHandler(EventHandler handler) => SelectionChanged += handler;
 
+        // 044's report settings call the same members by these names.
+        public void FillItems(string caption, CustomComboBoxItemContract[] items, CustomComboBoxItemContract selected, GridLength captionWidth) => Initialize(caption, items, selected, captionWidth);
+
+        public void AddSelectionChangedEventHandler(EventHandler handler) => AddSelectionChangedHandler(handler);
+
+        public CustomComboBoxItemContract GetSelectedItem() => SelectedItem;
+
         private void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
     }
 }

@@ -11,6 +11,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui {
     using WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.CutStockReportItems;
     using WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.ProductsTree;
     using TFlex.Model;
+    using ImageSourceConverter = ImageConversion.ImageSourceExtensions;
     using MessageBox = System.Windows.Forms.MessageBox;
 
     [SuppressMessage("Performance", "CA1852:Seal internal types", Justification = "Used via WPF reflection or binding")]

@@ -8,6 +8,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui
     using c;
     using E;
     using TFlex.Model;
+    using ImageSourceConverter = ImageConversion.ImageSourceExtensions;
     [SuppressMessage("Performance", "CA1852:Seal internal types", Justification = "Used via WPF reflection or binding")]
     public partial class DocumentationSettingsWindow : Window, IDisposable
     {
@@ -58,6 +59,9 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui
         /// <summary>
         /// Clears any part highlight left in the 3D model.
         /// </summary>
+        /// <summary>The chosen items' table and the report settings, for BuildBom.</summary>
+        public ExportData GetResult() => new ExportData(GetViewModel().GetReportItemsTable(), GetViewModel().GetReportSettings());
+
         public void Dispose() {
             GetViewModel()?.Dispose();
         }

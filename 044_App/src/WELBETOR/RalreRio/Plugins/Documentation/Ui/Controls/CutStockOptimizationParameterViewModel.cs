@@ -7,6 +7,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls
     using g;
     using App.Reports;
     using Strings;
+    using StringTable = App.Reports.Strings.StringTable;
 
     /// <summary>
     /// View model for the cut stock optimization parameter window.

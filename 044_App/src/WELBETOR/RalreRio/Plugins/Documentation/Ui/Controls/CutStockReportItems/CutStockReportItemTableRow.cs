@@ -24,8 +24,8 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.CutStockReportItem
         {
             GroupKey = groupKey;
             Blank = blank ?? throw new ArgumentNullException("blank");
-            Material = groupKey.First;
-            Profile = groupKey.Second;
+            Material = groupKey.First();
+            Profile = groupKey.Second();
             BlankLength = blank.Length;
         }
 

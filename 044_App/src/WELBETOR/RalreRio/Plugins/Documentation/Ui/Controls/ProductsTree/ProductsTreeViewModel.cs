@@ -40,6 +40,11 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.ProductsTree
         {
             this.RowChecked += value;
         }
+        // The view models subscribe to all three events through AddItemAdded: each handler type to its event.
+        public void AddItemAdded(EventHandler<ItemRemovedEventArgs> value) => AddItemRemoved(value);
+
+        public void AddItemAdded(EventHandler<NodeEventArgs> value) => AddNodeSelected(value);
+
         public void RemoveItemAdded(EventHandler<ItemAddedEventArgs> value)
         {
             this.RowChecked -= value;
@@ -93,7 +98,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.ProductsTree
 
             // BuildGroups must run before the mode is set and before results are read. The results
             // are the grouped list that UpdateBom also draws from.
-            var view = new StructureCollector(tree).Resolve(StructureCollector.DefaultPredicate(), SelectionSettings.SelectionMode.Default, null);
+            var view = new StructureCollector(tree).Resolve(StructureCollector.DefaultPredicate, SelectionSettings.SelectionMode.Default, null);
             view.BuildGroups();
             view.SetMode(StructureView.NodeListKind.Grouped);
             this.checkedNodes = view.GetNodeResults(StructureView.NodeListKind.Grouped);

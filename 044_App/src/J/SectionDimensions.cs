@@ -1,0 +1,25 @@
+using System;
+
+namespace J
+{
+    /// <summary>
+    /// The sizes of a profile part: its axis (a(), whose A() is the length), the section height (b()) and width (q()),
+    /// and the section size a cut runs across (B(): the larger of the two).
+    /// </summary>
+    public class SectionDimensions
+    {
+        public double Length { get; set; }
+
+        public double Height { get; set; }
+
+        public double Width { get; set; }
+
+        public AxisSegment a() => new AxisSegment(Length);
+
+        public double b() => Height;
+
+        public double B() => Math.Max(Height, Width);
+
+        public double q() => Width;
+    }
+}
