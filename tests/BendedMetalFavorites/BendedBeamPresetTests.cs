@@ -19,10 +19,8 @@ namespace SteelPlugin.Tests.BendedMetalFavorites
         [Fact]
         public void BentBeamPresetLoadedWithItsCatalogueProfileIsSavedBackUnchanged()
         {
-            var profile = started.Profiles[1];
             var catalogue = started.Container.Resolve<Profiles.IRecordRepository>();
-            if (catalogue.FindFirst(p => p.Guid == profile.Guid) == null)
-                catalogue.Add(profile);
+            var profile = catalogue.FindFirst(p => p.Guid == started.Profiles[1].Guid);
             var saved = new BendedMetalFavoriteItemPayload
             {
                 InsertType = InsertMethod.OnePoint, RadiusMode = InsertTypeKind.Outer, UseMinRadius = true,

@@ -24,9 +24,12 @@ namespace SteelPlugin.Tests.Imports
     /// choice on them, and the chosen profiles saved into the profile catalogue the container builds.
     /// </summary>
     [Collection("AppPaths")]
-    public class ProfileImportTests : IDisposable
+    public class ProfileImportTests : IDisposable, IClassFixture<SteelPlugin.Tests.Start.StartedPlugin>
     {
         private readonly ImportFixture fixture = new ImportFixture();
+        private readonly SteelPlugin.Tests.Start.StartedPlugin started;
+
+        public ProfileImportTests(SteelPlugin.Tests.Start.StartedPlugin started) => this.started = started;
 
         public void Dispose() => fixture.Dispose();
 
@@ -46,9 +49,9 @@ namespace SteelPlugin.Tests.Imports
             return (IProfileImporter)Activator.CreateInstance(assembly.GetType("ProfileImport.ProfileImporter"), LogManager.CreateNullLogger(), catalogue, typeResolver, null);
         }
 
-        private static string Item(string abbreviation, string file) =>
+        private static string Item(string abbreviation, string file, string name = null) =>
             $"<rodarchiveitem linked-filename=\"/Classifiers/Beams/{file}\"><rodinfo guid=\"{Guid.NewGuid()}\" width=\"40\" height=\"80\">" +
-            $"<shortdescription>{abbreviation}</shortdescription><longdescription>{abbreviation} name</longdescription><norm>N1</norm></rodinfo></rodarchiveitem>";
+            $"<shortdescription>{abbreviation}</shortdescription><longdescription>{name ?? abbreviation + " name"}</longdescription><norm>N1</norm></rodinfo></rodarchiveitem>";
 
         [Fact]
         public void ChosenProfilesAreSavedToTheUserCatalogueAndFoundAfterReload()
@@ -110,9 +113,30 @@ namespace SteelPlugin.Tests.Imports
             handler.OnImportExportDialogShown(new TFlex.ImportExportDialogShownEventArgs { FilePath = archive });
 
             Assert.Equal(new[] { "ZIP1", "ZIP2" }, handler.Shown.Select(r => r.Abbreviation));
-            SteelSection saved = Catalogue().Find(p => p.Description.Type == StatusCode.FromFile).Single();
+            SteelSection saved = Catalogue().Find(p => p.Description.Type == StatusCode.FromFile && p.Description.Abbreviation.StartsWith("ZIP")).Single();
             Assert.Equal("ZIP1", saved.Description.Abbreviation);
             Assert.Equal(80, saved.Dimensions.Height);
+        }
+
+        [Fact]
+        public void Tm3daImportOnAFreshInstallShowsTheArchiveAndKeepsTheChosenProfilesFiles()
+        {
+            // from the start, on the catalogue the plug-in ships; the archive holds one of its profiles and two of the user's
+            Document active = TFlex.Application.NewDocument();
+            string archive = Archive("__Profiles.tm3da.xml", "<root>" + Item("IPE", "i/IPE100.grb", "IPE 100") + Item("NEW1", "my/NEW1.grb") + Item("NEW2", "my/NEW2.grb") + "</root>",
+                "my/NEW1.grb", "drawing 1", "my/NEW2.grb", "drawing 2");
+            var handler = new ChoosingHandler();
+
+            handler.OnImportExportDialogShown(new TFlex.ImportExportDialogShownEventArgs { FilePath = archive });
+
+            // the catalogue's own profile is shown and left unchosen; the chosen one keeps its file after the import's folder is gone
+            Assert.Equal(new[] { "IPE", "NEW1", "NEW2" }, handler.Shown.Select(r => r.Abbreviation));
+            Assert.Equal(new[] { true, false, false }, handler.Shown.Select(r => r.ExistsInRepository));
+            SteelSection saved = started.Container.Resolve<IRecordRepository>().Find(p => p.Description.Abbreviation == "NEW2").Single();
+            Assert.Equal(Path.Combine(A.AppPaths.b, "NEW2.grb"), saved.FilePath);
+            Assert.Equal("drawing 2", File.ReadAllText(saved.FilePath));
+            // 016's updater runs on the active document, as the save ran it
+            started.Container.Resolve<ProfileUpdating.IProfileUpdater>().Update(active);
         }
 
         private static string Name(string accessor) =>

@@ -55,23 +55,22 @@ namespace SteelPlugin.Tests.Start
         public readonly IResolver Container;
         public readonly Document Document;
         public RecordingHost Host => Container.ResolveAll<IDocumentHost>().OfType<RecordingHost>().Single();
-        public readonly Status.SteelSection[] Profiles =
-        {
-            new Status.SteelSection(0, Guid.NewGuid(), "a") { Description = new Status.SectionDescription("IPE", "IPE 100", "GOST", Status.StatusCode.Code1) },
-            new Status.SteelSection(1, Guid.NewGuid(), "b") { Description = new Status.SectionDescription("HEA", "HEA 200", "GOST", Status.StatusCode.Code2) },
-        };
+        /// <summary>The built-in profile catalogue the plug-in ships (a fresh install's).</summary>
+        public readonly Status.SteelSection[] Profiles;
 
         public StartedPlugin()
         {
             Application.ActiveMainWindow = new MainWindow();
-            // The plug-in's built-in profile catalogue, which the installation ships beside it. The user's folders stay
-            // where the catalogue tests point them (the migration journal keeps the first path it reads).
+            // The plug-in's built-in profile catalogue, as the installation ships it beside the plug-in (copied, as the
+            // import tests write their own there). The user's folders stay where the catalogue tests point them (the
+            // migration journal keeps the first path it reads).
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Catalog.CatalogTests).TypeHandle);
             A.AppPaths.d = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"), "d");
             Directory.CreateDirectory(Path.GetDirectoryName(A.AppPaths.d));
-            using (var stream = File.Create(A.AppPaths.d))
-            using (var writer = new Newtonsoft.Json.Bson.BsonDataWriter(stream))
-                new Storage.StoreJsonSerializer().Serialize(writer, Profiles);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "d"), A.AppPaths.d);
+            using (var stream = File.OpenRead(A.AppPaths.d))
+            using (var reader = new Newtonsoft.Json.Bson.BsonDataReader(stream) { ReadRootValueAsArray = true })
+                Profiles = new Storage.StoreJsonSerializer().Deserialize<Status.SteelSection[]>(reader);
             Container = KernelResolver.Create(new RecordingHostModule());
             Plugin = new Plugins.PluginFactoryEntry().CreateInstance();
             Plugin.Initialize();

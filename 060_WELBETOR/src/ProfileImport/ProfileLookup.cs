@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using NLog;
 using Profiles;
 using RodProfile = Status.SteelSection;
@@ -17,11 +18,31 @@ namespace ProfileImport
             repository.FindFirstMatch(profile.Description.Name, profile.Description.Abbreviation, profile.Description.Standard);
 
         /// <summary>
-        /// Replaces the matching profile or adds the profile, then has the profiles of the active document updated (016's
+        /// Copies the profile's file (an archive's, which its import deletes when it ends) into the user's data folder, where
+        /// the profile drawings lie, and points the profile at the copy. A profile whose file is not there keeps its path.
+        /// </summary>
+        private static void KeepProfileFile(RodProfile profile)
+        {
+            if (!File.Exists(profile.FilePath))
+            {
+                return;
+            }
+            Directory.CreateDirectory(A.AppPaths.b);
+            string copy = Path.Combine(A.AppPaths.b, Path.GetFileName(profile.FilePath));
+            if (!string.Equals(Path.GetFullPath(profile.FilePath), Path.GetFullPath(copy), StringComparison.OrdinalIgnoreCase))
+            {
+                File.Copy(profile.FilePath, copy, true);
+            }
+            profile.SetFilePath(copy);
+        }
+
+        /// <summary>
+        /// Keeps the profile's file in the user's data folder, replaces the matching profile or adds the profile, then has the profiles of the active document updated (016's
         /// ProfileUpdater rebuilds its sheet profile and writes its bounds). A failed update is logged; the profile stays saved.
         /// </summary>
         public static void AddOrReplaceProfileToRepository(IRecordRepository repository, RodProfile profile, ProfileUpdating.IProfileUpdater profileUpdater, ILogger logger)
         {
+            KeepProfileFile(profile);
             RodProfile existing = GetProfileFromRepository(repository, profile);
             if (existing != null)
             {

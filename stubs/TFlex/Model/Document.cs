@@ -28,10 +28,10 @@ namespace TFlex.Model
         private readonly Attributes attributes = new Attributes();
         private int changeLevel;
 
-        /// <summary>A new document has its first page.</summary>
+        /// <summary>A new document has its first page, named as a host names it.</summary>
         public Document()
         {
-            new Page(this);
+            new Page(this) { Name = "Page 1" };
         }
 
         public Document(string fileName, bool readOnly, bool visible)
