@@ -153,11 +153,14 @@ namespace App.Reports
             set { this._index = value; }
         }
 
-        /// <summary>The part's position number in the bill of materials (its Index).</summary>
+        /// <summary>
+        /// The part's quantity under the name its callers set it by: the structure view sets it to the number of
+        /// items in the group, the element builder raises it from Count.
+        /// </summary>
         public int Position
         {
-            get { return this.Index; }
-            set { this.Index = value; }
+            get { return this.Count; }
+            set { this.Count = value; }
         }
 
         private double _weight = 0;
