@@ -92,12 +92,12 @@ namespace SteelPlugin.Tests.Reports
                 beam.TopOperation = beam;
                 beam.FixByFragmentLCS(string.Empty, new LCS(document));
                 beam.GetVariableValue(e.VariableKeys.sh, true).RealValue = new Parameter(length);
-                // the product structure gives like parts one position
+                // the product structure gives like parts (one profile, one length) one position
                 var row = new RowElement(structure);
                 row.SourceFragmentIdChain.Add(beam.ObjectId);
-                if (!positions.Contains(profile))
-                    positions.Add(profile);
-                row.Position.ValueAsString = (positions.IndexOf(profile) + 1).ToString();
+                if (!positions.Contains(profile + length))
+                    positions.Add(profile + length);
+                row.Position.ValueAsString = (positions.IndexOf(profile + length) + 1).ToString();
             }
             return document;
         }
@@ -168,6 +168,60 @@ namespace SteelPlugin.Tests.Reports
             Answering(Forms.DialogResult.OK, () => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, Id("BldBom")));
             Answering(Forms.DialogResult.OK, () => Call(Host, "BuildBom", DstvOnly(Parts(document), export)));
             Assert.Equal(new[] { "1 (1).nc1", "1.nc1", "2 (1).nc1", "2.nc1" }, Directory.GetFiles(export).Select(Path.GetFileName).OrderBy(n => n));
+        }
+    
+        /// <summary>
+        /// What the cut-stock window's OK hands on (the window is WPF): the optimiser with the chosen settings and stock
+        /// entries, run on the chosen parts grouped by standard and profile; gives the stock entry of IPE 100.
+        /// </summary>
+        private static g.StockItem CutIpe(Document document, double stockLength)
+        {
+            var optimizer = new CutStockOptimizer(new A.ExportContext(), NLog.LogManager.GetLogger("cut-stock-tests"));
+            var stock = new g.StockItem { Material = "EN 10365", Profile = "IPE 100", Length = stockLength };
+            var parameters = new g.CutParameters { StartOffset = 10, MinClampLen = 100, BladeThickness = 3, DistBetweenCuts = 1 };
+            parameters.SetStockItems(new List<g.StockItem> { stock });
+            var fields = BindingFlags.Instance | BindingFlags.NonPublic;
+            typeof(CutStockOptimizer).GetField("cutParameters", fields).SetValue(optimizer, parameters);
+            typeof(CutStockOptimizer).GetProperty("SelectedParams").SetValue(optimizer, new CutStockParamsList(parameters.E()));
+            var groups = CutStockOptimizer.GroupByMaterial(Parts(document), new A.ExportContext());
+            Assert.Equal(new[] { "HEA 200", "IPE 100" }, groups["EN 10365"].Keys.OrderBy(k => k));
+            Answering(Forms.DialogResult.OK, () => Call(optimizer, "ProcessGroups", document, groups));
+            return stock;
+        }
+
+        [Fact]
+        public void CutStockOptimisationCutsTheProfilesPartsFromTheFewestBars()
+        {
+            var document = BeamModel(Path.Combine(Path.GetTempPath(), "cut-" + Guid.NewGuid().ToString("N")), ("IPE 100", 2500), ("IPE 100", 2500), ("IPE 100", 2000), ("HEA 200", 1800));
+            // the command id as the host sends it runs up to the optimisation window (WPF), which cannot open here
+            Answering(Forms.DialogResult.OK, () => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, Id("Cb")));
+            // 10 trimmed at the start and 100 kept by the clamp leave 5890 of a 6000 bar: two 2500 with a 4 cut between
+            // them fit one bar, the 2000 takes a second
+            Assert.Equal(2, CutIpe(document, 6000).Amount);
+        }
+
+        [Fact]
+        public void CutStockOptimisationRefusesAProfileWhosePartIsLongerThanItsStock()
+        {
+            var document = BeamModel(Path.Combine(Path.GetTempPath(), "cut-" + Guid.NewGuid().ToString("N")), ("IPE 100", 2500), ("HEA 200", 1800));
+            Assert.Equal(0, CutIpe(document, 2200).Amount);
+        }
+    
+        [Fact]
+        public void BomWithoutItsTemplateLeavesTheDrawingUnchanged()
+        {
+            var document = BeamModel(Path.Combine(Path.GetTempPath(), "bom-" + Guid.NewGuid().ToString("N")), ("IPE 100", 2500), ("HEA 200", 1800));
+            Answering(Forms.DialogResult.OK, () => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, Id("BldBom")));
+            var parts = Parts(document);
+            var payload = DstvOnly(parts, Path.GetTempPath());
+            var settings = payload.GetType().GetProperty("Settings").GetValue(payload);
+            settings.GetType().GetMethods().Single(m => m.Name == "SetValue" && m.GetParameters().Length == 2 && m.GetParameters()[0].ParameterType.Name == "DependencyProperty")
+                .Invoke(settings, new[] { settings.GetType().GetField("EnableDstvExportProperty").GetValue(null), (object)false });
+            int objects = document.GetObjects().Count;
+            Answering(Forms.DialogResult.OK, () => Call(Host, "BuildBom", payload));
+            // the parts were numbered for the drawing (counting down), then the missing template stopped the fill
+            Assert.Equal(new[] { "GetText1831", "GetText1832" }, parts.Select(p => p.Comment).OrderBy(c => c));
+            Assert.Equal(objects, document.GetObjects().Count);
         }
     }
 }
