@@ -19,6 +19,23 @@ namespace App.Extrusion {
         Value12,
         Value13,
         Value14,
-        Value15
+        Value15,
+        // The names the profile extrusion gives its reference slots (049's ProfileExtrusionOperation): none first, the
+        // others in the order its ToCode maps the parameter kinds, then the primary LCS.
+        None = Value0,
+        NameReference = Value1,
+        UpperTilt = Value2,
+        UpperTwist = Value3,
+        LowerTilt = Value4,
+        LowerTwist = Value5,
+        ReferencePoint = Value6,
+        PrimaryDirection = Value7,
+        SecondaryDirection = Value8,
+        SecondaryLcs = Value9,
+        Thickness = Value10,
+        UpperOffset = Value11,
+        LowerOffset = Value12,
+        ProfileReference = Value13,
+        PrimaryLcs = Value14
     }
 }

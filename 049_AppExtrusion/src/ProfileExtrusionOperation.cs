@@ -193,7 +193,7 @@ namespace App.Extrusion
                 return;
             // Lengths in parameters are multiplied by this scale to get model units; without an
             // operation the scale stays at its last value, 1 by default.
-            mDLen = new TFlex.Model.Model3D.Geometry.UnitConverter(Operation.Document).Scale;
+            mDLen = new TFlex.Model.UnitConverter(Operation.Document).Scale;
         }
 
         /// <summary>

@@ -55,6 +55,12 @@ namespace TFlex
         protected virtual void ImportDialogShownEventHandler(ImportExportDialogShownEventArgs args) { }
         protected virtual ProxyObject CreateObject(Document document, IntPtr handle, int id) => null;
 
+        /// <summary>Host side: the plug-in's object for a type id the host meets (as on a document load); null when it makes none.</summary>
+        public ProxyObject CreateProxy(Document document, IntPtr handle, int id) => CreateObject(document, handle, id);
+
+        /// <summary>Host side: an object of the document changed.</summary>
+        public void ObjectChanged(ObjectEventArgs args) => ObjectChangedEventHandler(args);
+
         /// <summary>Host side: start-up, first stage.</summary>
         public void Initialize() => OnInitialize();
 

@@ -37,5 +37,41 @@ namespace TFlex.Drawing
         {
             DrawnArcs.Add(new[] { start, middle, end });
         }
+    
+        /// <summary>The colour index of what is drawn next.</summary>
+        public int Color { get; set; }
+
+        /// <summary>The font size of the texts drawn next.</summary>
+        public double FontSize { get; set; }
+
+        /// <summary>The line width of what is drawn next.</summary>
+        public double LineWidth { get; private set; }
+
+        /// <summary>The font of the texts drawn next.</summary>
+        public string FontName { get; private set; }
+
+        public void SetLineWidth(double width) => LineWidth = width;
+
+        public void SetFontName(string name) => FontName = name;
+
+        /// <summary>The rectangles drawn (outlined or filled), in order.</summary>
+        public List<Rectangle> DrawnRectangles { get; } = new List<Rectangle>();
+
+        public void Rectangle(Rectangle rectangle) => DrawnRectangles.Add(rectangle);
+
+        public void FillRectangle(Rectangle rectangle) => DrawnRectangles.Add(rectangle);
+
+        /// <summary>The polylines filled, in order.</summary>
+        public List<Polyline> FilledPolylines { get; } = new List<Polyline>();
+
+        public void Fill(Polyline polyline) => FilledPolylines.Add(polyline);
+
+        /// <summary>Draws a line with arrows at its ends (drawn as its line).</summary>
+        public void ArrowLine(Point start, Point end, double startKind, double startSize, double endKind, double endSize) => DrawnLines.Add(new[] { start, end });
+
+        /// <summary>The texts drawn, in order, each with where it stands.</summary>
+        public List<Tuple<Point, string>> DrawnTexts { get; } = new List<Tuple<Point, string>>();
+
+        public void DrawText(Point at, string text) => DrawnTexts.Add(Tuple.Create(at, text));
     }
 }

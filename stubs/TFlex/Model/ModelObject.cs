@@ -76,5 +76,8 @@ namespace TFlex.Model
         {
             markedChanged = true;
         }
+
+        /// <summary>Host side: whether the object was marked changed (for the next regeneration).</summary>
+        public bool IsMarkedChanged => markedChanged;
 }
 }

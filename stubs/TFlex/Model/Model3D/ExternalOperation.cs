@@ -1,14 +1,26 @@
 // Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+using System.IO;
 
 namespace TFlex.Model.Model3D
 {
     /// <summary>An operation of a plug-in: the host keeps the plug-in's object for it and the plug-in's type id.</summary>
     public class ExternalOperation : Operation
     {
+        private readonly Dictionary<int, ModelObject> references = new Dictionary<int, ModelObject>();
+        private readonly Dictionary<int, Object3D.GeomReference> geomReferences = new Dictionary<int, Object3D.GeomReference>();
+
         public ExternalOperation(object constObject, Document document, object plugin) : base(document)
         {
             ConstObject = constObject;
             VolatileObject = constObject;
+            Plugin = plugin;
+            if (constObject is ProxyOperation proxy)
+            {
+                proxy.Operation = this;
+                TypeID = proxy.HostTypeID;
+                Name = DisplayName = proxy.HostTypeName;
+            }
         }
 
         public int TypeID { get; set; }
@@ -16,5 +28,81 @@ namespace TFlex.Model.Model3D
         public object ConstObject { get; }
 
         public object VolatileObject { get; }
+
+        /// <summary>The plug-in the operation belongs to.</summary>
+        public object Plugin { get; }
+
+        public void SetUniqueName(string name)
+        {
+            Name = DisplayName = name;
+        }
+
+        /// <summary>The object in the operation's reference slot; null when the slot is empty.</summary>
+        public ModelObject GetReference(int index) => references.TryGetValue(index, out ModelObject reference) ? reference : null;
+
+        public void SetReference(int index, ModelObject.Reference reference)
+        {
+            if (reference?.Object == null)
+            {
+                references.Remove(index);
+                return;
+            }
+            references[index] = reference.Object;
+            if (!reference.Object.Parents.Exists(p => p.Object == this))
+                reference.Object.Parents.Add(new ParentObject(this));
+        }
+
+        /// <summary>The geometry in the operation's geometry slot; null when the slot is empty.</summary>
+        public object GetGeomReference(int index) => geomReferences.TryGetValue(index, out Object3D.GeomReference reference) ? reference.Geometry : null;
+
+        public void SetGeomReference(int index, Object3D.GeomReference reference)
+        {
+            if (reference == null)
+                geomReferences.Remove(index);
+            else
+                geomReferences[index] = reference;
+        }
+
+        /// <summary>Builds the operation: its plug-in object makes the geometry.</summary>
+        public override void Regenerate(bool full)
+        {
+            if (ConstObject is ProxyOperation proxy && (full || proxy.HostIsReallyChanged()))
+                proxy.HostMakeGeometry();
+        }
+
+        /// <summary>Host side: the operation as a document stores it: the type id, the data version and the plug-in object's data.</summary>
+        public byte[] HostSave()
+        {
+            var proxy = (ProxyOperation)ConstObject;
+            using (var stream = new MemoryStream())
+            {
+                var writer = new BinaryWriter(stream);
+                writer.Write(TypeID);
+                writer.Write(proxy.HostVersion);
+                writer.Flush();
+                proxy.HostWrite(stream);
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Host side: the operation read back from what HostSave stored (as on a document load): the plug-in makes its
+        /// object for the type id, which reads its data; the references are the host's and stay with the operation.
+        /// </summary>
+        public static ExternalOperation HostLoad(Document document, Plugin plugin, byte[] data)
+        {
+            using (var stream = new MemoryStream(data))
+            {
+                var reader = new BinaryReader(stream);
+                int typeId = reader.ReadInt32();
+                int version = reader.ReadInt32();
+                ProxyObject proxy = plugin.CreateProxy(document, System.IntPtr.Zero, typeId);
+                if (proxy == null)
+                    return null;
+                var operation = new ExternalOperation(proxy, document, plugin);
+                proxy.HostRead(stream, version);
+                return operation;
+            }
+        }
     }
 }

@@ -30,6 +30,15 @@ namespace TFlex.Model.Model3D
         /// <summary>A reference to a geometric element (point, direction, plane), as an operation keeps it in one of its slots.</summary>
         public class GeomReference
         {
+            public GeomReference(object geometry)
+            {
+                Geometry = geometry;
+            }
+
+            /// <summary>The referenced geometry (a point, a direction, a face ...).</summary>
+            public object Geometry { get; }
+
+            public static implicit operator GeomReference(Geometry.ModelDirection direction) => direction == null ? null : new GeomReference(direction);
         }
 
         /// <summary>The layer the object is on.</summary>

@@ -24,13 +24,27 @@ namespace TFlex.Model.Model3D.Geometry
             this.backward = backward;
         }
 
+        /// <summary>A generator for a plug-in's operation: its solid is one of the operation's bodies.</summary>
+        public ExtrudeGenerator(ProxyObject owner, BaseDirection direction, Body sheet, double forward, double backward) : this((ModelObject)null, direction, sheet, forward, backward)
+        {
+            forOperation = true;
+        }
+
+        private readonly bool forOperation;
+
+        /// <summary>How far the sheet is pushed along the direction.</summary>
+        public double Forward => forward;
+
+        /// <summary>How far the sheet is pushed against the direction.</summary>
+        public double Backward => backward;
+
         /// <summary>The solid made by Run.</summary>
         public Body[] Result { get; private set; } = new Body[0];
 
         public bool Run()
         {
             bool made = sheet != null && direction != null && forward + backward != 0.0;
-            Result = made ? new[] { new Body() } : new Body[0];
+            Result = made ? new[] { forOperation ? new ProxyOperation.TexturedBody() : new Body() } : new Body[0];
             return made;
         }
     }

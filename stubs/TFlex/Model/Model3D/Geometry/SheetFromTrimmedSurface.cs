@@ -46,6 +46,11 @@ namespace TFlex.Model.Model3D.Geometry
             this.lumps = lumps ?? new Lump[0];
         }
 
+        /// <summary>A generator for a plug-in's operation.</summary>
+        public SheetFromTrimmedSurface(ProxyObject owner, BaseSurface surface, Lump[] lumps) : this((ModelObject)null, surface, lumps)
+        {
+        }
+
         /// <summary>The sheet made by Run.</summary>
         public Body[] Result { get; private set; } = new Body[0];
 

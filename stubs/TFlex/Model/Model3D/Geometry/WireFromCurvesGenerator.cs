@@ -33,6 +33,11 @@ namespace TFlex.Model.Model3D.Geometry
             this.segments = segments ?? new Segment[0];
         }
 
+        /// <summary>A generator for a plug-in's operation.</summary>
+        public WireFromCurvesGenerator(ProxyObject owner, Segment[] segments) : this((ModelObject)null, segments)
+        {
+        }
+
         /// <summary>The wire made by Run.</summary>
         public Body[] Result { get; private set; } = new Body[0];
 

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace G
+{
+    /// <summary>
+    /// Where the plug-in's operation providers register (written for the build from its callers: 049's providers
+    /// register themselves when its plug-in starts; the registered ones are handed out to whoever creates or finds such
+    /// operations) and the profile source of an extrusion is made.
+    /// </summary>
+    public static class FragmentHelper
+    {
+        private static readonly List<string> operationNames = new List<string>();
+
+        /// <summary>The provider of profile extrusions; null until one registered.</summary>
+        public static D.IOperationProvider OperationProvider { get; private set; }
+
+        /// <summary>The provider of arc bends; null until one registered.</summary>
+        public static J.IShapeProvider ShapeProvider { get; private set; }
+
+        /// <summary>The last registered provider of each kind is the one handed out.</summary>
+        public static void Register(D.IOperationProvider provider) => OperationProvider = provider;
+
+        public static void Register(J.IShapeProvider provider) => ShapeProvider = provider;
+
+        /// <summary>The names an extrusion may carry; the first names a new one.</summary>
+        public static List<string> GetOperationNames() => operationNames;
+
+        /// <summary>The profile as the source of an extrusion.</summary>
+        public static D.ConstraintSource A(TFlex.Model.Model3D.Profile profile) => new D.ConstraintSource(profile);
+    }
+}

@@ -1,0 +1,23 @@
+namespace G
+{
+    /// <summary>
+    /// The parameters of a profile extrusion that can be set or referenced (written for the build from its callers: 049's
+    /// ProfileExtrusionOperation maps each onto its reference code).
+    /// </summary>
+    public enum ReferenceKind
+    {
+        Name,
+        UpperTilt,
+        UpperTwist,
+        LowerTilt,
+        LowerTwist,
+        Point,
+        PrimaryDirection,
+        SecondaryDirection,
+        Lcs,
+        Thickness,
+        UpperOffset,
+        LowerOffset,
+        Profile
+    }
+}

@@ -1,0 +1,16 @@
+namespace c
+{
+    /// <summary>
+    /// The surface a profile lies on (written for the build from its callers: 049's ProfileExtrusionOperation keeps it
+    /// with its source profile, D.ConstraintSource.F makes it).
+    /// </summary>
+    public class ProfileSurfaceData
+    {
+        public ProfileSurfaceData(TFlex.Model.Model3D.Geometry.BaseSurface surface)
+        {
+            Surface = surface;
+        }
+
+        public TFlex.Model.Model3D.Geometry.BaseSurface Surface { get; }
+    }
+}
