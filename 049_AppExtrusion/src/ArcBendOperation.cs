@@ -4,10 +4,11 @@ using System.IO;
 using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
-using M = TFlex.Model.Model3D;
+
 
 namespace App.Extrusion
 {
+    using M = TFlex.Model.Model3D;
     /// <summary>
     /// Операция построения проката по дуге
     /// </summary>
@@ -263,9 +264,9 @@ namespace App.Extrusion
             this.i_Locked = v;
         }
 
-        public global::G.OperationKind GetOperationKind()
+        public global::G.OperationStatus GetOperationKind()
         {
-            return global::G.OperationKind.Arc;
+            return global::G.OperationStatus.Arc;
         }
 
         public ModelObject GetOperation()

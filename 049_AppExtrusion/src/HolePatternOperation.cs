@@ -1,3 +1,5 @@
+using IFeatureSource = H.IFeatureSource;
+using AttributeBinding = j.AttributeBinding;
 using System;
 using System.Collections.Generic;
 using System.IO;

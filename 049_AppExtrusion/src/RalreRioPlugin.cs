@@ -1,3 +1,6 @@
+using IPluginService = App.Commands.IDocumentHost;
+using PluginCore = App.Commands.MainPlugin;
+using DocumentEventArgs = TFlex.DocumentEventArgs;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +17,7 @@ using Int32 = System.Int32;
 
 namespace App.Extrusion
 {
-   [m.mc]
+   [App.Selection.CommandMarker]
    internal class PluginModule : NinjectModule
    {
       public override void Load()

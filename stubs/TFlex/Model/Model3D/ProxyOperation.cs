@@ -21,6 +21,9 @@ namespace TFlex.Model.Model3D
         /// <summary>A body an operation's geometry is made of (the generators make these).</summary>
         public class TexturedBody : Geometry.Body
         {
+            internal TexturedBody(IEnumerable<Geometry.BasePoint3D> points) : base(points)
+            {
+            }
         }
 
         /// <summary>The host's operation of this proxy; null until the proxy is put in a document.</summary>

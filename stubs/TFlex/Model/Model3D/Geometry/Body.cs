@@ -23,6 +23,15 @@ namespace TFlex.Model.Model3D.Geometry
 
         private readonly BasePoint3D[] corners = new BasePoint3D[0];
 
+        /// <summary>A body a generator made for a plug-in's operation, known by its points.</summary>
+        internal Body(IEnumerable<BasePoint3D> points)
+        {
+            corners = new List<BasePoint3D>(points).ToArray();
+        }
+
+        /// <summary>The points the body is known by.</summary>
+        internal IReadOnlyList<BasePoint3D> Points => corners;
+
         /// <summary>A body of the one face.</summary>
         public Body(BaseFace face)
         {

@@ -54,13 +54,21 @@ namespace TFlex.Model.Model3D.Geometry
 
         public Bound Second { get; }
 
+        /// <summary>The sheet's points moved along the direction onto each bound (a plane), else kept.</summary>
+        private System.Collections.Generic.IEnumerable<BasePoint3D> Solid()
+        {
+            foreach (BasePoint3D point in sheet.Points)
+                foreach (Bound bound in new[] { First, Second })
+                    yield return ((bound.Surface as BasePlaneSurface)?.Plane.LineIntersection(new Axis(point, direction))) ?? point;
+        }
+
         /// <summary>The solid made by Run.</summary>
         public Body[] Result { get; private set; } = new Body[0];
 
         public bool Run()
         {
             bool made = sheet != null && direction != null && First?.Surface != null && Second?.Surface != null;
-            Result = made ? new Body[] { new ProxyOperation.TexturedBody() } : new Body[0];
+            Result = made ? new Body[] { new ProxyOperation.TexturedBody(Solid()) } : new Body[0];
             return made;
         }
     }

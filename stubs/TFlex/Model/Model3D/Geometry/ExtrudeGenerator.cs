@@ -32,6 +32,17 @@ namespace TFlex.Model.Model3D.Geometry
 
         private readonly bool forOperation;
 
+        /// <summary>The sheet's points pushed forward along the direction and back against it.</summary>
+        private System.Collections.Generic.IEnumerable<BasePoint3D> Solid()
+        {
+            Direction unit = direction.NormalizedVector();
+            foreach (BasePoint3D point in sheet.Points)
+            {
+                yield return point + unit * forward;
+                yield return point - unit * backward;
+            }
+        }
+
         /// <summary>How far the sheet is pushed along the direction.</summary>
         public double Forward => forward;
 
@@ -44,7 +55,7 @@ namespace TFlex.Model.Model3D.Geometry
         public bool Run()
         {
             bool made = sheet != null && direction != null && forward + backward != 0.0;
-            Result = made ? new[] { forOperation ? new ProxyOperation.TexturedBody() : new Body() } : new Body[0];
+            Result = made ? new[] { forOperation ? new ProxyOperation.TexturedBody(Solid()) : new Body() } : new Body[0];
             return made;
         }
     }

@@ -1,5 +1,7 @@
 // Stand-in of the CAD host's API (see README).
 
+using System.Collections.Generic;
+
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>Makes a sheet body from a surface trimmed by loops of wires; running it without a surface or lumps fails.</summary>
@@ -20,6 +22,8 @@ namespace TFlex.Model.Model3D.Geometry
                 private readonly Body wire;
 
                 private readonly uint id;
+
+                internal Body Wire => wire;
             }
 
             public Lump(Loop[] loops, uint id)
@@ -29,6 +33,8 @@ namespace TFlex.Model.Model3D.Geometry
             }
 
             private readonly Loop[] loops;
+
+            internal Loop[] Loops => loops;
 
             private readonly uint id;
         }
@@ -49,6 +55,19 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>A generator for a plug-in's operation.</summary>
         public SheetFromTrimmedSurface(ProxyObject owner, BaseSurface surface, Lump[] lumps) : this((ModelObject)null, surface, lumps)
         {
+            forOperation = true;
+        }
+
+        private readonly bool forOperation;
+
+        /// <summary>The loops' points laid on the surface (projected when it is a plane).</summary>
+        private IEnumerable<BasePoint3D> SheetPoints()
+        {
+            BasePlane plane = (surface as BasePlaneSurface)?.Plane;
+            foreach (Lump lump in lumps)
+                foreach (Lump.Loop loop in lump.Loops)
+                    foreach (BasePoint3D point in loop.Wire.Points)
+                        yield return plane != null ? plane.PointProjection(point) : point;
         }
 
         /// <summary>The sheet made by Run.</summary>
@@ -57,7 +76,7 @@ namespace TFlex.Model.Model3D.Geometry
         public bool Run()
         {
             bool made = surface != null && lumps.Length > 0;
-            Result = made ? new[] { new Body() } : new Body[0];
+            Result = made ? new[] { forOperation ? new Body(SheetPoints()) : new Body() } : new Body[0];
             return made;
         }
     }

@@ -21,6 +21,13 @@ namespace TFlex.Model.Model3D.Geometry
             private readonly BaseInterval interval;
 
             private readonly uint id;
+
+            /// <summary>The segment's start and end points.</summary>
+            internal IEnumerable<BasePoint3D> Ends()
+            {
+                yield return curve.Eval(interval.Start);
+                yield return curve.Eval(interval.End);
+            }
         }
 
         private readonly ModelObject owner;
@@ -36,14 +43,17 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>A generator for a plug-in's operation.</summary>
         public WireFromCurvesGenerator(ProxyObject owner, Segment[] segments) : this((ModelObject)null, segments)
         {
+            forOperation = true;
         }
+
+        private readonly bool forOperation;
 
         /// <summary>The wire made by Run.</summary>
         public Body[] Result { get; private set; } = new Body[0];
 
         public bool Run()
         {
-            Result = segments.Length == 0 ? new Body[0] : new[] { new Body() };
+            Result = segments.Length == 0 ? new Body[0] : new[] { forOperation ? new Body(System.Linq.Enumerable.SelectMany(segments, s => s.Ends())) : new Body() };
             return segments.Length > 0;
         }
     }

@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using TFlex.Model;
+using TFlex.Model.Model2D;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+
+namespace SteelPlugin.Tests.Extrusion
+{
+    /// <summary>
+    /// 049's profile extrusion (type 1001) in a stand-in document, made as its provider makes it (the plug-in's object of a
+    /// host external operation) and built by the host's regeneration. Its provider and plug-in (RalreRioPlugin.cs) are not
+    /// in the build yet, so the operation is made by its type.
+    /// </summary>
+    public class ProfileExtrusionTests
+    {
+        private static readonly Type OperationType = typeof(H.IParameterized).Assembly.GetType("App.Extrusion.ProfileExtrusionOperation");
+
+        /// <summary>A 100 x 50 rectangle sketched on the XY plane, as a profile.</summary>
+        private static Profile Rectangle(Document document)
+        {
+            var page = new Page(document);
+            var workplane = new Workplane(document) { Page = page };
+            workplane.Geometry.Plane = new ModelPlane(new Point3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0));
+            var outline = new PolylineOutline(document, new PolylineGeometry(new[]
+            {
+                new TFlex.Drawing.Point(0, 0), new TFlex.Drawing.Point(100, 0), new TFlex.Drawing.Point(100, 50),
+                new TFlex.Drawing.Point(0, 50), new TFlex.Drawing.Point(0, 0)
+            })) { Page = page };
+            var profile = new SketchProfile(document) { WorkSurface = workplane, Name = "plate" };
+            profile.Regenerate(true);
+            return profile;
+        }
+
+        private static ExternalOperation Extrusion(Document document, D.ConstraintSource source)
+        {
+            var proxy = (ProxyOperation)OperationType.GetConstructor(new[] { typeof(D.ConstraintSource) }).Invoke(new object[] { source });
+            return new ExternalOperation(proxy, document, null);
+        }
+
+        /// <summary>How far the body reaches along the direction: between its extreme points that way and the other.</summary>
+        private static double Extent(BaseBody body, Direction along)
+        {
+            Point3D top = body.FindExtreme(along, new Direction(1, 0, 0), new Direction(0, 1, 0));
+            Point3D bottom = body.FindExtreme(-along, new Direction(1, 0, 0), new Direction(0, 1, 0));
+            return (top - bottom).DotProduct(along);
+        }
+
+        [Fact]
+        public void ExtrusionBuildsTheProfilePrismOfItsThicknessAndOffsets()
+        {
+            var document = new Document();
+            ExternalOperation operation = Extrusion(document, G.FragmentHelper.A(Rectangle(document)));
+            var slots = (H.IReferenceSlot<G.ReferenceKind>)operation.ConstObject;
+            slots.SetParameterValue(G.ReferenceKind.Thickness, 10);
+            slots.SetParameterValue(G.ReferenceKind.UpperOffset, 2);
+            slots.SetParameterValue(G.ReferenceKind.LowerOffset, 3);
+
+            operation.Regenerate(true);
+
+            var proxy = (ProxyOperation)operation.ConstObject;
+            ProxyOperation.TexturedBody solid = Assert.Single(proxy.Solids);
+            // thickness and both offsets along the normal (Z), in the geometry's units (metres); the profile's width across
+            Assert.Equal(0.015, Extent(solid, new Direction(0, 0, 1)), 9);
+            Assert.Equal(100, Extent(solid, new Direction(1, 0, 0)), 9);
+            // named after its profile and its whole length
+            Assert.StartsWith("plate", proxy.HostTypeName);
+            Assert.Contains("15", proxy.HostTypeName);
+            Assert.Empty(document.Diagnostics);
+        }
+
+        [Fact]
+        public void ThicknessFollowsAReferencedVariableAndACoordinateSystemsParameter()
+        {
+            var document = new Document();
+            ExternalOperation operation = Extrusion(document, G.FragmentHelper.A(Rectangle(document)));
+            var slots = (H.IReferenceSlot<G.ReferenceKind>)operation.ConstObject;
+            var proxy = (ProxyOperation)operation.ConstObject;
+
+            // a coordinate system whose connector parameters give the thickness (their names are hidden: each its own);
+            // its X axis is the extrusion's direction
+            var lcs = new LCS(document);
+            lcs.ChangeConnectorParameters().SetRealValue(e.AttributeCodes.sG, new Parameter(40));
+            ((H.IParameterized)proxy).SetSecondaryLcs(lcs);
+            operation.Regenerate(true);
+            Assert.Equal(0.040, Extent(proxy.Solids.Single(), new Direction(1, 0, 0)), 9);
+
+            // a referenced variable wins over the coordinate system
+            var variable = new Variable(document, "t", 25.0);
+            slots.SetObjectReference(variable, G.ReferenceKind.Thickness);
+            operation.Regenerate(true);
+            Assert.Equal(0.025, Extent(proxy.Solids.Single(), new Direction(1, 0, 0)), 9);
+        }
+
+        [Fact]
+        public void ATiltedUpperEndCutsThePrismByItsTiltedPlane()
+        {
+            var document = new Document();
+            ExternalOperation operation = Extrusion(document, G.FragmentHelper.A(Rectangle(document)));
+            var slots = (H.IReferenceSlot<G.ReferenceKind>)operation.ConstObject;
+            slots.SetParameterValue(G.ReferenceKind.Thickness, 10);
+            slots.SetParameterValue(G.ReferenceKind.UpperTilt, 45);
+
+            operation.Regenerate(true);
+
+            // the upper plane (0.010 above the lower one) turns by 45 degrees about the X axis: over the profile's 50
+            // along Y it falls by 50, from 0.010 to 0.010 - 50 (the stand-in's sketch lies in document units, the lengths
+            // are scaled to metres), so the solid reaches from there up to 0.010
+            BaseBody solid = ((ProxyOperation)operation.ConstObject).Solids.Single();
+            Assert.Equal(50, Extent(solid, new Direction(0, 0, 1)), 6);
+        }
+
+        [Fact]
+        public void AValueOfAnotherTypeThanANumberIsIgnoredAndAnExtrusionWithoutProfileIsRefused()
+        {
+            var document = new Document();
+            ExternalOperation operation = Extrusion(document, G.FragmentHelper.A(Rectangle(document)));
+            var slots = (H.IReferenceSlot<G.ReferenceKind>)operation.ConstObject;
+            slots.SetReferenceValue(G.ReferenceKind.Thickness, 10.0);
+            slots.SetReferenceValue(G.ReferenceKind.Thickness, 5);
+            operation.Regenerate(true);
+            Assert.Equal(0.010, Extent(((ProxyOperation)operation.ConstObject).Solids.Single(), new Direction(0, 0, 1)), 9);
+
+            // without a profile (as the host makes it before anything is set) the references can't be read: the operation
+            // raises its own error
+            var empty = new ExternalOperation(OperationType.GetConstructor(Type.EmptyTypes).Invoke(null), document, null);
+            h.he error = Assert.Throws<h.he>(() => empty.Regenerate(true));
+            Assert.Equal(797, error.Code);
+        }
+    }
+}
