@@ -532,7 +532,7 @@ namespace App.Extrusion
             if (this.Operation == null)
                 return;
 
-            this.i_BasePoint = value;
+            this.i_BasePoint = ToBase(value);
             ((M.Object3D)this.Operation).SetGeomReference((int)ReferenceSlot.NormalSecondary, (M.Object3D.GeomReference)value);
             this.Operation.MarkChanged();
         }
@@ -546,7 +546,7 @@ namespace App.Extrusion
             if (this.Operation == null)
                 return;
 
-            this.i_SecondPoint = value;
+            this.i_SecondPoint = ToBase(value);
             ((M.Object3D)this.Operation).SetGeomReference((int)ReferenceSlot.RadiusPrimary, (M.Object3D.GeomReference)value);
             this.Operation.MarkChanged();
         }
@@ -900,9 +900,9 @@ namespace App.Extrusion
             }
 
             if (refStartPoint != null && refStartPoint is ModelPoint3D modelPoint3D)
-                this.i_BasePoint = modelPoint3D;
+                this.i_BasePoint = ToBase(modelPoint3D);
             if (refSecondPoint != null && refSecondPoint is ModelPoint3D modelPoint3D2)
-                this.i_SecondPoint = modelPoint3D2;
+                this.i_SecondPoint = ToBase(modelPoint3D2);
 
             if (refBendSide != null && refBendSide is Variable bendSideVariable)
             {
@@ -973,7 +973,7 @@ namespace App.Extrusion
 
             var refThirdPoint = ((M.Object3D)this.Operation).GetGeomReference((int)ReferenceSlot.RadiusSecondary);
             if (refThirdPoint != null && refThirdPoint is ModelPoint3D modelPoint3D3)
-                this.i_ThirdPoint = modelPoint3D3;
+                this.i_ThirdPoint = ToBase(modelPoint3D3);
 
             this.UpdateProfileBounds();
             this.BuildThreePointArc();

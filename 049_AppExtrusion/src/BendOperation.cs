@@ -1,3 +1,8 @@
+using ProfileInfo = Status.SteelSection;
+using GeneralInfo = Status.SectionDescription;
+using ProfileKind = Status.StatusCode;
+using MaterialSort = A.G;
+using BaseEdges = TFlex.Model.Model3D.Geometry.BodyEdges;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -485,7 +490,7 @@ namespace App.Extrusion
 				if (modelAttribute.Name.StartsWith(FragmentKeys.LinkedIdPrefix))
 				{
 					var id = modelAttribute.Value.ToString();
-					ObjectId objectId = null;
+					ObjectId objectId = default(ObjectId);
 					if (ObjectId.TryParse(id, out objectId))
 					{
 						ModelObject footing = Operation.Document.GetObjectById(objectId);
@@ -1717,6 +1722,12 @@ namespace App.Extrusion
 				endAngle += 360;
 			}
 			return startAngle - endAngle;
+		}
+
+		private double GetArcAngle(CircleCurve circle, ModelPoint3D start, ModelPoint3D end)
+		{
+			// the edges' vertices are model points: measured as the points they stand at
+			return GetArcAngle(circle, new BasePoint3D(start.X, start.Y, start.Z), new BasePoint3D(end.X, end.Y, end.Z));
 		}
 
 		private void UpdateProfileProperties()

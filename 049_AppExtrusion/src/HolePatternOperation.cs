@@ -1,3 +1,5 @@
+using ChangeDescriptions = E.ChangeDescriptions;
+using ModelAttributes = TFlex.Model.Attributes;
 using IFeatureSource = H.IFeatureSource;
 using AttributeBinding = j.AttributeBinding;
 using System;
@@ -343,7 +345,7 @@ namespace App.Extrusion
                 if (attribute.Name.StartsWith(AttributeKeys.LinkPrefix))
                 {
                     string text = attribute.Value.ToString();
-                    ObjectId id = null;
+                    ObjectId id = default(ObjectId);
                     if (ObjectId.TryParse(text, out id))
                     {
                         ModelObject linked = Operation.Document.GetObjectById(id);
@@ -1593,9 +1595,9 @@ namespace App.Extrusion
             if (deleteFragments)
             {
                 targetFragment = null;
-                targetFragmentId = null;
+                targetFragmentId = default(ObjectId);
                 secondFragment = null;
-                secondFragmentId = null;
+                secondFragmentId = default(ObjectId);
                 if (sourceFragments != null)
                 {
                     sourceFragments.Clear();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 
@@ -49,6 +50,47 @@ namespace D
                 }
             }
             return chains.ToArray();
+        }
+
+        private global::a.ProfileOptions options = global::a.ProfileOptions.G();
+
+        /// <summary>Takes the options the section's points are taken with.</summary>
+        public void B(global::a.ProfileOptions value) => options = value ?? global::a.ProfileOptions.G();
+
+        /// <summary>The points of the profile's contours.</summary>
+        public IEnumerable<Point3D> a(global::a.ProfileOptions value)
+        {
+            var points = new List<Point3D>();
+            if (profile?.Geometry?.WireContour is ModelBodies bodies)
+                foreach (ModelBody body in bodies)
+                    foreach (ModelEdge edge in body.Edges)
+                        points.AddRange(edge.Points);
+            return points;
+        }
+
+        /// <summary>
+        /// The box of the section (the contours' points in the profile's plane, its X axis across) turned by the angle
+        /// (degrees); an empty box when the profile has no points.
+        /// </summary>
+        public TFlex.Drawing.Rectangle A(double angle, a.ProfileOptions value)
+        {
+            BasePlane plane = (profile?.Geometry?.Surface as BasePlaneSurface)?.Plane;
+            var offsets = new List<B.PlanarOffset>();
+            foreach (Point3D point in a(value ?? options))
+            {
+                if (plane == null)
+                {
+                    offsets.Add(new B.PlanarOffset(point.X, point.Y));
+                    continue;
+                }
+                Direction x = plane.XAxis.NormalizedVector(), y = plane.Normal.CrossProduct(x).NormalizedVector();
+                Direction d = point - plane.Origin;
+                offsets.Add(new B.PlanarOffset(d.DotProduct(x), d.DotProduct(y)));
+            }
+            if (offsets.Count == 0)
+                return new TFlex.Drawing.Rectangle(0, 0, 0, 0);
+            var turned = offsets.ConvertAll(o => o.Rotate(new B.PlanarOffset(0, 0), global::B.AngleConverter.A(angle)));
+            return new TFlex.Drawing.Rectangle(turned.Min(o => o.GetX()), turned.Min(o => o.GetY()), turned.Max(o => o.GetX()), turned.Max(o => o.GetY()));
         }
 
         /// <summary>The profile's surface.</summary>

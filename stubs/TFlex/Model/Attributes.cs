@@ -8,6 +8,9 @@ namespace TFlex.Model
     {
         private readonly Dictionary<string, string> texts = new Dictionary<string, string>();
 
+        /// <summary>The text attribute of that name; null when there is none.</summary>
+        public string GetTextAttributeIfExist(string name) => GetTextAttribute(name);
+
         public string GetTextAttribute(string name) => name != null && texts.TryGetValue(name, out var value) ? value : null;
 
         public void SetTextAttribute(string name, string value)

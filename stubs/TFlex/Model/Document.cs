@@ -79,6 +79,8 @@ namespace TFlex.Model
 
         public bool EndChanges(bool regenerate, bool notify) => EndChanges();
 
+        public bool EndChanges(bool regenerate) => EndChanges();
+
         public void CancelChanges()
         {
             if (changeLevel > 0)

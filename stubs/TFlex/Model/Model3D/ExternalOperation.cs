@@ -7,9 +7,6 @@ namespace TFlex.Model.Model3D
     /// <summary>An operation of a plug-in: the host keeps the plug-in's object for it and the plug-in's type id.</summary>
     public class ExternalOperation : Operation
     {
-        private readonly Dictionary<int, ModelObject> references = new Dictionary<int, ModelObject>();
-        private readonly Dictionary<int, Object3D.GeomReference> geomReferences = new Dictionary<int, Object3D.GeomReference>();
-
         public ExternalOperation(object constObject, Document document, object plugin) : base(document)
         {
             ConstObject = constObject;
@@ -37,30 +34,22 @@ namespace TFlex.Model.Model3D
             Name = DisplayName = name;
         }
 
-        /// <summary>The object in the operation's reference slot; null when the slot is empty.</summary>
-        public ModelObject GetReference(int index) => references.TryGetValue(index, out ModelObject reference) ? reference : null;
-
-        public void SetReference(int index, ModelObject.Reference reference)
+        /// <summary>The plug-in object's real property of that name; null when it lists none of that name.</summary>
+        public override double? GetRealProperty(string name)
         {
-            if (reference?.Object == null)
-            {
-                references.Remove(index);
-                return;
-            }
-            references[index] = reference.Object;
-            if (!reference.Object.Parents.Exists(p => p.Object == this))
-                reference.Object.Parents.Add(new ParentObject(this));
+            var proxy = ConstObject as ProxyObject;
+            if (proxy == null || !proxy.HostProperties().Exists(p => p.Name == name && p.ValueType == PropertyArray.Type.Real))
+                return null;
+            return proxy.HostRealProp(name);
         }
 
-        /// <summary>The geometry in the operation's geometry slot; null when the slot is empty.</summary>
-        public object GetGeomReference(int index) => geomReferences.TryGetValue(index, out Object3D.GeomReference reference) ? reference.Geometry : null;
-
-        public void SetGeomReference(int index, Object3D.GeomReference reference)
+        /// <summary>The plug-in object's text property of that name; null when it lists none of that name.</summary>
+        public string GetTextProperty(string name)
         {
-            if (reference == null)
-                geomReferences.Remove(index);
-            else
-                geomReferences[index] = reference;
+            var proxy = ConstObject as ProxyObject;
+            if (proxy == null || !proxy.HostProperties().Exists(p => p.Name == name && p.ValueType == PropertyArray.Type.Text))
+                return null;
+            return proxy.HostTextProp(name);
         }
 
         /// <summary>Builds the operation: its plug-in object makes the geometry.</summary>

@@ -56,6 +56,13 @@ namespace TFlex.Model.Model3D
             return variableValues.FirstOrDefault(v => v.Name == name);
         }
 
+        /// <summary>Takes the fragment's variables afresh from its document (the values set on them are dropped, or kept when asked).</summary>
+        public void UpdateVariablesFromFragmentDocument(bool keepValues)
+        {
+            if (!keepValues)
+                variableValues = null;
+        }
+
         public void FixByFragmentLCSToConnector(string fragmentLcsName, LCS target)
         {
             TargetLCS = target;

@@ -21,5 +21,8 @@ namespace TFlex.Model.Model3D
         public Path3D() { }
 
         public Path3D(Document document) : base(document) { }
+
+        /// <summary>The transformation from the path's own coordinates to the model's (the stand-in's paths lie in the model's: none).</summary>
+        public TransformationMatrix GetTransformationMatrix() => new TransformationMatrix();
 }
 }

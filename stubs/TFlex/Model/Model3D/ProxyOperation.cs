@@ -46,6 +46,12 @@ namespace TFlex.Model.Model3D
             solids.Add(body);
         }
 
+        /// <summary>Reports a message in the document's diagnostics.</summary>
+        protected void AddDiagnosticsMessage(DiagnosticsMessage message)
+        {
+            Operation?.Document?.Diagnostics.Add(message);
+        }
+
         /// <summary>Host side: the solids the last build made.</summary>
         public IReadOnlyList<TexturedBody> Solids => solids;
 

@@ -30,6 +30,9 @@ namespace TFlex.Model.Model3D.Geometry
 
         public Direction YDirection => Normal.CrossProduct(XDirection);
 
+        /// <summary>The circle's semi-axis: where its angle is 0 (its X direction).</summary>
+        public Direction SemiAxis => XDirection;
+
         public override Point3D Eval(double t)
         {
             Direction y = YDirection;

@@ -3,7 +3,7 @@ using System;
 
 namespace TFlex.Model.Model3D.Geometry
 {
-    public class Curve : BaseCurve
+    public class Curve : ModelCurve
     {
     }
 }

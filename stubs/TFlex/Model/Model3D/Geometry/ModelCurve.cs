@@ -3,7 +3,7 @@
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>The curve of an edge.</summary>
-    public class ModelCurve
+    public class ModelCurve : BaseCurve
     {
     }
 }

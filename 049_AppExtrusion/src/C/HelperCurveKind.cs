@@ -1,0 +1,9 @@
+namespace C
+{
+    /// <summary>What a helper curve is (written for the build from its callers: 049's bend measures extensions along lines as lengths, along arcs as angles).</summary>
+    public enum HelperCurveKind
+    {
+        Line,
+        Arc
+    }
+}

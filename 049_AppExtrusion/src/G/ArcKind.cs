@@ -1,0 +1,14 @@
+namespace G
+{
+    /// <summary>
+    /// Which way an arc runs from its start to its end plane (written for the build from its callers: 049's arc bend
+    /// looks for a forward or a backward arc, and for either when neither is asked for).
+    /// </summary>
+    public enum ArcKind
+    {
+        Forward,
+        Backward,
+        /// <summary>Neither way asked for: the shorter arc is taken.</summary>
+        Any
+    }
+}

@@ -1,0 +1,11 @@
+namespace App.Extrusion
+{
+    /// <summary>How a hole pattern is turned on its face, plain or mirrored (049's HolePatternOperation) (written for the build from its callers).</summary>
+    public enum ArrangementMode
+    {
+        Horizontal,
+        Vertical,
+        HorizontalMirrored,
+        VerticalMirrored
+    }
+}

@@ -1,0 +1,11 @@
+namespace App.Extrusion
+{
+    /// <summary>The kinds of fastener a hole pattern places (049's HolePatternOperation writes the clamped length for bolts and screws, the hole depth for anchors and studs) (written for the build from its callers).</summary>
+    public enum ConnectorKind
+    {
+        Bolt,
+        Screw,
+        Anchor,
+        Stud
+    }
+}

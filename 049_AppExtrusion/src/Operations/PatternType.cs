@@ -1,0 +1,12 @@
+namespace App.Extrusion
+{
+    /// <summary>The kinds of hole pattern (049's HolePatternOperation; diagonal and row share one fragment text) (written for the build from its callers).</summary>
+    public enum PatternType
+    {
+        Rectangular,
+        Perimeter,
+        Circular,
+        Diagonal,
+        Row
+    }
+}

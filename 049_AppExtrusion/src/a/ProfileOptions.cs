@@ -1,0 +1,26 @@
+namespace a
+{
+    /// <summary>
+    /// How a profile's section points are taken (written for the build from its callers: 049's bends ask for the
+    /// section's outline, with or without hidden contours, at a tolerance).
+    /// </summary>
+    public class ProfileOptions
+    {
+        private bool includeHidden;
+        private double tolerance = 0.01;
+
+        /// <summary>The default options.</summary>
+        public static ProfileOptions G() => new ProfileOptions();
+
+        /// <summary>The options for a section's dimensions: its outline only.</summary>
+        public static ProfileOptions Dimension() => new ProfileOptions();
+
+        public void A(bool hidden) => includeHidden = hidden;
+
+        public void A(double value) => tolerance = value;
+
+        public bool IncludesHidden() => includeHidden;
+
+        public double GetTolerance() => tolerance;
+    }
+}
