@@ -861,8 +861,9 @@ namespace App.Extrusion
                             profile = G.FragmentHelper.A(fragmentProfile);
                     }
                     // The profile is only replaced when its key differs, which avoids rebuilding
-                    // the surface data on each refresh.
-                    if (profile != null && profile.A() != SourceProfile.A())
+                    // the surface data on each refresh; an operation the host made anew (on a document
+                    // load) has none yet and takes it from the reference.
+                    if (profile != null && (SourceProfile == null || profile.A() != SourceProfile.A()))
                         SourceProfile = profile;
                 }
 

@@ -115,6 +115,10 @@ namespace App.Extrusion
                return arcBend;
             case 1006:
                return new HolePatternOperation(handle);
+            // The handrail (type 1009) writes its data for saved documents (HandrailOperation.Write/Read) and was
+            // missing here, so a saved handrail came back without its object.
+            case 1009:
+               return new HandrailOperation(handle);
          }
          return base.CreateProxyObject(document, handle, typeId);
       }

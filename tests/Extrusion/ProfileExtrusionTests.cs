@@ -18,7 +18,7 @@ namespace SteelPlugin.Tests.Extrusion
         private static readonly Type OperationType = typeof(H.IParameterized).Assembly.GetType("App.Extrusion.ProfileExtrusionOperation");
 
         /// <summary>A 100 x 50 rectangle sketched on the XY plane, as a profile.</summary>
-        private static Profile Rectangle(Document document)
+        internal static Profile Rectangle(Document document)
         {
             var page = new Page(document);
             var workplane = new Workplane(document) { Page = page };
@@ -40,7 +40,7 @@ namespace SteelPlugin.Tests.Extrusion
         }
 
         /// <summary>How far the body reaches along the direction: between its extreme points that way and the other.</summary>
-        private static double Extent(BaseBody body, Direction along)
+        internal static double Extent(BaseBody body, Direction along)
         {
             Point3D top = body.FindExtreme(along, new Direction(1, 0, 0), new Direction(0, 1, 0));
             Point3D bottom = body.FindExtreme(-along, new Direction(1, 0, 0), new Direction(0, 1, 0));

@@ -7,8 +7,8 @@ namespace App.Extrusion
 {
     /// <summary>
     /// The points of a handrail over a path's segment (written for the build from its caller, 049's HandrailOperation):
-    /// the segment's points raised by the height, upward turned about the segment's run by the rotation (90 degrees:
-    /// straight up). Where a neighbouring segment meets it, the end is raised by the mean of both segments' upward.
+    /// the segment's points raised by the height, the plumb line turned about the segment's run by the rotation (90
+    /// degrees: straight up). Where a neighbouring segment meets it, the end is raised by the mean of both segments' upward.
     /// </summary>
     public static class SegmentBuilder
     {
@@ -32,17 +32,13 @@ namespace App.Extrusion
             return result;
         }
 
-        /// <summary>Global up turned about the run from start to end by (90 - rotation) degrees.</summary>
+        /// <summary>Global up turned about the run from start to end by (90 - rotation) degrees (Rodrigues' formula).</summary>
         private static Direction Up(BasePoint3D start, BasePoint3D end, double rotation)
         {
-            Direction run = (end - start).NormalizedVector();
+            Direction axis = (end - start).NormalizedVector();
             Direction up = new Direction(0, 0, 1);
-            Direction across = run.CrossProduct(up);
-            if (across.Length < 1e-12)
-                return up;
-            up = across.NormalizedVector().CrossProduct(run).NormalizedVector();
-            double angle = (90 - rotation) * Math.PI / 180.0;
-            return (up * Math.Cos(angle) + run.CrossProduct(up) * Math.Sin(angle)).NormalizedVector();
+            double angle = (90 - rotation) * Math.PI / 180.0, cos = Math.Cos(angle), sin = Math.Sin(angle);
+            return (up * cos + axis.CrossProduct(up) * sin + axis * (axis.DotProduct(up) * (1 - cos))).NormalizedVector();
         }
     }
 }

@@ -39,13 +39,23 @@ namespace h
             return x == 0 && y == 0 && z == 0 ? null : new Direction(x, y, z);
         }
 
-        /// <summary>The profile settings: whether there are any, then the profile's id, GUID, file, names, type and dimensions, the corner, material and code.</summary>
+        /// <summary>The profile settings: whether there are any, whether they have a profile and its id, GUID, file, names, type and dimensions, then the corner, material and code.</summary>
         public static void A(BinaryWriter writer, j.LcsBuilder settings)
         {
             writer.Write(settings != null);
             if (settings == null)
                 return;
             SteelSection profile = settings.V();
+            writer.Write(profile != null);
+            if (profile != null)
+                WriteProfile(writer, profile);
+            writer.Write((int)settings.a());
+            writer.Write(settings.K());
+            writer.Write(settings.GetCode());
+        }
+
+        private static void WriteProfile(BinaryWriter writer, SteelSection profile)
+        {
             writer.Write(profile.Id);
             writer.Write(profile.Guid.ToString());
             writer.Write(profile.FilePath ?? string.Empty);
@@ -56,15 +66,23 @@ namespace h
             SectionDimensions d = profile.Dimensions;
             foreach (double value in new[] { d.Height, d.Width, d.BarWidth, d.FlangeThickness, d.FlangeTransitionRadius, d.FlangeRadius, d.FlangeGradient, d.Radius, d.Diameter })
                 writer.Write(value);
-            writer.Write((int)settings.a());
-            writer.Write(settings.K());
-            writer.Write(settings.GetCode());
         }
 
         public static j.LcsBuilder B(BinaryReader reader)
         {
             if (!reader.ReadBoolean())
                 return null;
+            SteelSection profile = reader.ReadBoolean() ? ReadProfile(reader) : null;
+            var settings = new j.LcsBuilder();
+            var corner = (D.RectCorner)reader.ReadInt32();
+            settings.SetProfile(profile, reader.ReadString());
+            settings.A(corner);
+            settings.a(reader.ReadString());
+            return settings;
+        }
+
+        private static SteelSection ReadProfile(BinaryReader reader)
+        {
             int id = reader.ReadInt32();
             Guid guid = Guid.Parse(reader.ReadString());
             string file = reader.ReadString();
@@ -76,12 +94,7 @@ namespace h
             for (int i = 0; i < values.Length; i++)
                 values[i] = reader.ReadDouble();
             profile.Dimensions = new SectionDimensions(values[0], values[1], values[2], values[3], values[4], values[5], values[6], values[7], values[8]);
-            var settings = new j.LcsBuilder();
-            var corner = (D.RectCorner)reader.ReadInt32();
-            settings.SetProfile(profile, reader.ReadString());
-            settings.A(corner);
-            settings.a(reader.ReadString());
-            return settings;
+            return profile;
         }
 
         public static void Write(BinaryWriter writer, j.LcsBuilder settings) => A(writer, settings);

@@ -15,7 +15,8 @@ namespace j
     {
         private static LcsBuilder current = new LcsBuilder();
 
-        private SteelSection profile = new SteelSection(0, Guid.Empty, string.Empty) { Description = new SectionDescription(string.Empty, string.Empty, string.Empty, StatusCode.Code0), Dimensions = new SectionDimensions(0, 0, 0, 0, 0, 0, 0, 0, 0) };
+        /// <summary>The catalogue profile; none until one is chosen.</summary>
+        private SteelSection profile;
         private global::D.RectCorner corner = global::D.RectCorner.Center;
         private string material = string.Empty;
         private string code = string.Empty;
@@ -27,7 +28,7 @@ namespace j
         public LcsBuilder S()
         {
             var copy = (LcsBuilder)MemberwiseClone();
-            copy.profile = profile.Clone();
+            copy.profile = profile?.Clone();
             return copy;
         }
 
@@ -53,7 +54,7 @@ namespace j
         /// <summary>The placement corner's offset from the section's centre (half the width and height).</summary>
         public TFlex.Drawing.Point W()
         {
-            double halfWidth = profile.Dimensions.Width / 2, halfHeight = profile.Dimensions.Height / 2;
+            double halfWidth = Dimension(d => d.Width) / 2, halfHeight = Dimension(d => d.Height) / 2;
             switch (corner)
             {
                 case global::D.RectCorner.TopLeft:
@@ -72,7 +73,7 @@ namespace j
         /// <summary>The profile's fragment placed on the coordinate system by its connector of that name.</summary>
         public Fragment3D A(Document document, LCS lcs, string connector)
         {
-            var fragment = new Fragment3D(profile.FilePath, document);
+            var fragment = new Fragment3D(profile?.FilePath, document);
             if (!string.IsNullOrEmpty(code))
                 fragment.Name = code;
             fragment.FixByFragmentLCS(connector, lcs);
@@ -96,37 +97,40 @@ namespace j
 
         public SteelSection V() => profile;
 
-        public Guid A() => profile.Guid;
+        public Guid A() => profile?.Guid ?? Guid.Empty;
 
-        public int L() => profile.Id;
+        public int L() => profile?.Id ?? 0;
 
-        public string C() => profile.Description.Abbreviation;
+        public string C() => profile?.Description?.Abbreviation ?? string.Empty;
 
-        public string m() => profile.Description.Name;
+        public string m() => profile?.Description?.Name ?? string.Empty;
 
-        public string c() => profile.Description.Standard;
+        public string c() => profile?.Description?.Standard ?? string.Empty;
 
-        public string D() => profile.Description.Type.ToString();
+        public string D() => profile?.Description?.Type.ToString() ?? string.Empty;
+
+        /// <summary>A dimension of the profile's section; 0 without a profile.</summary>
+        private double Dimension(Func<SectionDimensions, double> of) => profile?.Dimensions == null ? 0.0 : of(profile.Dimensions);
 
         public string K() => material;
 
         public global::A.G l() => global::A.G.Length;
 
-        public double e() => profile.Dimensions.Height;
+        public double e() => Dimension(d => d.Height);
 
-        public double E() => profile.Dimensions.Width;
+        public double E() => Dimension(d => d.Width);
 
-        public double P() => profile.Dimensions.BarWidth;
+        public double P() => Dimension(d => d.BarWidth);
 
-        public double i() => profile.Dimensions.FlangeThickness;
+        public double i() => Dimension(d => d.FlangeThickness);
 
-        public double J() => profile.Dimensions.FlangeTransitionRadius;
+        public double J() => Dimension(d => d.FlangeTransitionRadius);
 
-        public double j() => profile.Dimensions.FlangeRadius;
+        public double j() => Dimension(d => d.FlangeRadius);
 
-        public double F() => profile.Dimensions.FlangeGradient;
+        public double F() => Dimension(d => d.FlangeGradient);
 
-        public double f() => profile.Dimensions.Radius;
+        public double f() => Dimension(d => d.Radius);
 
         /// <summary>The placement corner's offset from the section's centre.</summary>
         public TFlex.Drawing.Point GetOffset() => W();

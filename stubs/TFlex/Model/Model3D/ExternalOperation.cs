@@ -22,9 +22,9 @@ namespace TFlex.Model.Model3D
 
         public int TypeID { get; set; }
 
-        public object ConstObject { get; }
+        public object ConstObject { get; private set; }
 
-        public object VolatileObject { get; }
+        public object VolatileObject { get; private set; }
 
         /// <summary>The plug-in the operation belongs to.</summary>
         public object Plugin { get; }
@@ -59,39 +59,29 @@ namespace TFlex.Model.Model3D
                 proxy.HostMakeGeometry();
         }
 
-        /// <summary>Host side: the operation as a document stores it: the type id, the data version and the plug-in object's data.</summary>
-        public byte[] HostSave()
+        /// <summary>
+        /// Host side: the document saved and opened again: the plug-in object's data is written (with the version it
+        /// gives), the plug-in makes a new object for the operation's type id (as for a document it opens), and that
+        /// object reads the data back; the host's part of the operation (name, references, attributes) stays. False when
+        /// the plug-in makes no object for the type.
+        /// </summary>
+        public bool HostReload(Plugin plugin)
         {
             var proxy = (ProxyOperation)ConstObject;
+            byte[] data;
             using (var stream = new MemoryStream())
             {
-                var writer = new BinaryWriter(stream);
-                writer.Write(TypeID);
-                writer.Write(proxy.HostVersion);
-                writer.Flush();
                 proxy.HostWrite(stream);
-                return stream.ToArray();
+                data = stream.ToArray();
             }
-        }
-
-        /// <summary>
-        /// Host side: the operation read back from what HostSave stored (as on a document load): the plug-in makes its
-        /// object for the type id, which reads its data; the references are the host's and stay with the operation.
-        /// </summary>
-        public static ExternalOperation HostLoad(Document document, Plugin plugin, byte[] data)
-        {
+            var reloaded = plugin.CreateProxy(Document, System.IntPtr.Zero, TypeID) as ProxyOperation;
+            if (reloaded == null)
+                return false;
+            reloaded.Operation = this;
+            ConstObject = VolatileObject = reloaded;
             using (var stream = new MemoryStream(data))
-            {
-                var reader = new BinaryReader(stream);
-                int typeId = reader.ReadInt32();
-                int version = reader.ReadInt32();
-                ProxyObject proxy = plugin.CreateProxy(document, System.IntPtr.Zero, typeId);
-                if (proxy == null)
-                    return null;
-                var operation = new ExternalOperation(proxy, document, plugin);
-                proxy.HostRead(stream, version);
-                return operation;
-            }
+                reloaded.HostRead(stream, proxy.HostVersion);
+            return true;
         }
     }
 }
