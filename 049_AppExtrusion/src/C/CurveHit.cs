@@ -40,9 +40,6 @@ namespace C
         /// <summary>The curve's normal at the point.</summary>
         public DirectedPoint C() => new DirectedPoint(point, normal);
 
-        /// <summary>The direction the hit was looked for along.</summary>
-        public Direction GetAxis() => axis == null ? null : new Direction(axis);
-
         /// <summary>Where the first helper curve meets the planes the second one lies in (the second's circle plane).</summary>
         public static List<CurveHit> A(CircleCurveHelper curve, CircleCurveHelper other)
         {

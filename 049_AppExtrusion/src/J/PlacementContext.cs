@@ -21,10 +21,6 @@ namespace J
             this.point = point;
         }
 
-        public Fragment3D GetFragment() => fragment;
-
-        public D.ModelContext GetContext() => context;
-
         /// <summary>The point; the fragment's origin when none was given.</summary>
         public BasePoint3D GetPoint() => point ?? fragment?.TargetLCS?.Geometry.Origin;
 

@@ -35,8 +35,6 @@ namespace App.Extrusion
 
         public BaseCurve GetCurve() => curve;
 
-        public EdgeFrame GetFrame() => frame;
-
         public EndAngles GetAngles() => angles;
 
         public C.CircleCurveHelper GetOriginalCurve() => curve == null ? null : new C.CircleCurveHelper(curve);

@@ -137,8 +137,5 @@ namespace j
 
         /// <summary>The profile's fragment placed on the coordinate system by its connector of that name.</summary>
         public Fragment3D CreateFragment(Document document, LCS lcs, string connector) => A(document, lcs, connector);
-
-        /// <summary>The placement of the profile by its corner (the connector name).</summary>
-        public string GetPlacement() => u();
     }
 }
