@@ -9,13 +9,15 @@ using Xunit;
 namespace SteelPlugin.Tests.Extrusion
 {
     /// <summary>
-    /// 049's profile extrusion (type 1001) in a stand-in document, made as its provider makes it (the plug-in's object of a
-    /// host external operation) and built by the host's regeneration. Its provider and plug-in (RalreRioPlugin.cs) are not
-    /// in the build yet, so the operation is made by its type.
+    /// The rules of 049's profile extrusion (type 1001) in a stand-in document: made by its provider (registered when the
+    /// plug-in starts) and built by the host's regeneration.
     /// </summary>
+    [Collection("AppPaths")]
     public class ProfileExtrusionTests
     {
-        private static readonly Type OperationType = typeof(H.IParameterized).Assembly.GetType("App.Extrusion.ProfileExtrusionOperation");
+        private readonly Start.StartedPlugin started;
+
+        public ProfileExtrusionTests(Start.StartedPlugin started) => this.started = started;
 
         /// <summary>A 100 x 50 rectangle sketched on the XY plane, as a profile.</summary>
         internal static Profile Rectangle(Document document)
@@ -35,8 +37,8 @@ namespace SteelPlugin.Tests.Extrusion
 
         private static ExternalOperation Extrusion(Document document, D.ConstraintSource source)
         {
-            var proxy = (ProxyOperation)OperationType.GetConstructor(new[] { typeof(D.ConstraintSource) }).Invoke(new object[] { source });
-            return new ExternalOperation(proxy, document, null);
+            var provider = (D.IOperationProvider2<H.IParameterized>)G.FragmentHelper.OperationProvider;
+            return ((ProxyOperation)provider.CreateOperation(source, document)).Operation;
         }
 
         /// <summary>How far the body reaches along the direction: between its extreme points that way and the other.</summary>
@@ -122,9 +124,9 @@ namespace SteelPlugin.Tests.Extrusion
             operation.Regenerate(true);
             Assert.Equal(0.010, Extent(((ProxyOperation)operation.ConstObject).Solids.Single(), new Direction(0, 0, 1)), 9);
 
-            // without a profile (as the host makes it before anything is set) the references can't be read: the operation
-            // raises its own error
-            var empty = new ExternalOperation(OperationType.GetConstructor(Type.EmptyTypes).Invoke(null), document, null);
+            // without a profile (as the host makes it for a document it opens, before anything is set or referenced) the
+            // references can't be read: the operation raises its own error
+            var empty = new ExternalOperation(started.Plugin.CreateProxy(document, IntPtr.Zero, 1001), document, null);
             h.he error = Assert.Throws<h.he>(() => empty.Regenerate(true));
             Assert.Equal(797, error.Code);
         }
