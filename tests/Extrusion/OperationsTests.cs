@@ -181,13 +181,26 @@ namespace SteelPlugin.Tests.Extrusion
             Assert.Equal(0, Real(operation, Text("Text43")), 9);
             Assert.Equal(90, Real(operation, Text("Text44")), 9);
 
+            // arcs from its start along its circle (centre 0.5 below it, in the plane square to its direction) to end planes:
+            // to the plane 0.25 up, 30 degrees forward and 210 backward, the shorter either way; of it and the plane
+            // through the circle's middle (60 degrees forward), the shorter
+            arc.SetReversedParameter(new Parameter(0));
+            operation.Regenerate(true);
+            var up = new Plane(new Point3D(0, 0, 0.25), new Direction(0, 0, 1), new Direction(1, 0, 0));
+            var middle = new Plane(new Point3D(0, -0.25, 0), new Direction(0, 1, 0), new Direction(1, 0, 0));
+            Assert.Equal(30, B.AngleConverter.a(arc.CreateArcFromPlane(up, G.ArcKind.Forward, 0).b()), 6);
+            Assert.Equal(210, B.AngleConverter.a(arc.CreateArcFromPlane(up, G.ArcKind.Backward, 0).b()), 6);
+            Assert.Equal(G.ArcKind.Forward, arc.CreateArcFromPlane(up, G.ArcKind.Any, 0).c());
+            Assert.Equal(60, B.AngleConverter.a(arc.CreateArcFromPlane(middle, G.ArcKind.Forward, 0).b()), 6);
+            Assert.Same(up, arc.CreateArcsFromPlanes(new BasePlane[] { middle, up }, 0, G.ArcKind.Forward).a());
+
             Assert.True(operation.HostReload(started.Plugin));
             var reloaded = (App.Extrusion.ArcBendOperation)operation.ConstObject;
             Assert.NotSame(arc, reloaded);
             Assert.Equal(G.BendMode.CenterRadius, reloaded.GetBendMode());
             Assert.Equal(500, reloaded.GetRadiusParameter().Value, 9);
             Assert.Equal(90, reloaded.GetSweepParameter().Value, 9);
-            Assert.Equal(1, reloaded.GetReversedParameter().Value, 9);
+            Assert.Equal(0, reloaded.GetReversedParameter().Value, 9);
         }
 
         [Fact]
