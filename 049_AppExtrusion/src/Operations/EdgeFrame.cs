@@ -17,7 +17,7 @@ namespace App.Extrusion
         private Direction axisZ = new Direction(0, 0, 1);
         private readonly double tolerance;
 
-        /// <summary>The global frame, with the tolerance its angles are compared at.</summary>
+        /// <summary>The global frame, with the tolerance it was made with (kept with its copies).</summary>
         public EdgeFrame(double tolerance)
         {
             this.tolerance = tolerance;
@@ -75,12 +75,11 @@ namespace App.Extrusion
             axisY = y.NormalizedVector();
         }
 
-        /// <summary>The angle (degrees) from this frame's X axis to the direction, about the run; 0 within the tolerance.</summary>
+        /// <summary>The angle (degrees) from this frame's X axis to the direction, about the run.</summary>
         public double AngleTo(BaseDirection direction)
         {
             Direction d = direction.NormalizedVector();
-            double angle = Math.Atan2(d.DotProduct(axisY), d.DotProduct(axisX)) * 180.0 / Math.PI;
-            return Math.Abs(angle) * Math.PI / 180.0 < tolerance * 1e-6 ? 0.0 : angle;
+            return Math.Atan2(d.DotProduct(axisY), d.DotProduct(axisX)) * 180.0 / Math.PI;
         }
 
         /// <summary>The frame carried along the arc to its point: turned about the arc's normal by the angle swept.</summary>
