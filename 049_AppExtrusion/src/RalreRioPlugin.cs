@@ -1,3 +1,6 @@
+using IPluginService = App.Commands.IDocumentHost;
+using PluginCore = App.Commands.MainPlugin;
+using DocumentEventArgs = TFlex.DocumentEventArgs;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +17,7 @@ using Int32 = System.Int32;
 
 namespace App.Extrusion
 {
-   [m.mc]
+   [App.Selection.CommandMarker]
    internal class PluginModule : NinjectModule
    {
       public override void Load()
@@ -112,6 +115,10 @@ namespace App.Extrusion
                return arcBend;
             case 1006:
                return new HolePatternOperation(handle);
+            // The handrail (type 1009) writes its data for saved documents (HandrailOperation.Write/Read) and was
+            // missing here, so a saved handrail came back without its object.
+            case 1009:
+               return new HandrailOperation(handle);
          }
          return base.CreateProxyObject(document, handle, typeId);
       }

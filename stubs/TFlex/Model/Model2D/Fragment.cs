@@ -5,10 +5,14 @@ using System.Linq;
 
 namespace TFlex.Model.Model2D
 {
-    /// <summary>A 2D fragment on a page: an inserted source document, with values given to that document's variables.</summary>
+    /// <summary>A fragment (an inserted document) on a 2D page, with values given to that document's variables.</summary>
     public class Fragment : Object2D
     {
         private List<FragmentVariableValue> variableValues;
+
+        public Fragment(Document document) : base(document)
+        {
+        }
 
         public Fragment(Document document, string filePath) : base(document)
         {
@@ -17,7 +21,7 @@ namespace TFlex.Model.Model2D
 
         public string FilePath { get; }
 
-        public override TFlex.Drawing.Rectangle BoundRect => new TFlex.Drawing.Rectangle(0, 0, 0, 0);
+        public override TFlex.Drawing.Rectangle BoundRect => new TFlex.Drawing.Rectangle();
 
         /// <summary>The value given to the source document's variable of that name, or null.</summary>
         public FragmentVariableValue GetVariableValue(string name, bool forChange)

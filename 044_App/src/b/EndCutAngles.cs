@@ -2,8 +2,10 @@ using System;
 
 namespace b
 {
-    /// <summary>Brings end-cut angles (radians) into (-pi/2, pi/2] and makes those within the tolerance of a square cut exactly 0.</summary>
-    public static class AngleConverter
+    /// <summary>
+    /// CutStockOptimizer's angle converter (b.AngleConverter there; renamed here, as 049 reads B.AngleConverter with
+    /// namespace b in scope). Brings end-cut angles (radians) into (-pi/2, pi/2] and makes those within the tolerance of a square cut exactly 0.</summary>
+    public static class EndCutAngles
     {
         public static void A(ref double angle1, ref double angle2, ref double angle3, ref double angle4, double tolerance)
         {
