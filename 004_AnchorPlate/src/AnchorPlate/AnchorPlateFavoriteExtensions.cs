@@ -15,38 +15,38 @@ namespace AnchorPlate
 		/// </summary>
 		public static void ApplyAnchorPlateFavorite(this AnchorPlateData anchorPlate, AnchorPlateFavoriteItemPayload payload)
 		{
-			anchorPlate.A(payload.Grundform);
-			anchorPlate.B().Value = payload.H.Value;
-			anchorPlate.b().Value = payload.B1.Value;
-			anchorPlate.C().Value = payload.B2.Value;
-			anchorPlate.c().Value = payload.BL.Value;
-			anchorPlate.D().Value = payload.D.Value;
-			anchorPlate.E().Value = payload.Materialstaerke.Value;
-			anchorPlate.A(payload.OuterEdgeType);
-			anchorPlate.F().Value = payload.OuterEdgeDist.Value;
-			anchorPlate.A(payload.Material);
-			anchorPlate.A(payload.WpType);
-			anchorPlate.g().Value = payload.BoreholeThread.Value;
-			anchorPlate.a(payload.TopEdgeType);
-			anchorPlate.h().Value = payload.TopEdgeDist.Value;
-			anchorPlate.A(payload.InsertSecondAnchorplate);
-			anchorPlate.A(payload.InsertCylinder);
-			anchorPlate.J().Value = payload.CylinderLength.Value;
+			anchorPlate.SetGrundform(payload.Grundform);
+			anchorPlate.GetHeight().Value = payload.Height.Value;
+			anchorPlate.GetWidth1().Value = payload.Width1.Value;
+			anchorPlate.GetWidth2().Value = payload.Width2.Value;
+			anchorPlate.GetLength().Value = payload.Length.Value;
+			anchorPlate.GetDepth().Value = payload.Depth.Value;
+			anchorPlate.GetMaterialstaerke().Value = payload.Materialstaerke.Value;
+			anchorPlate.SetOuterEdgeType(payload.OuterEdgeType);
+			anchorPlate.GetOuterEdgeDist().Value = payload.OuterEdgeDist.Value;
+			anchorPlate.SetMaterial(payload.Material);
+			anchorPlate.SetWpType(payload.WpType);
+			anchorPlate.GetBoreholeThread().Value = payload.BoreholeThread.Value;
+			anchorPlate.SetTopEdgeType(payload.TopEdgeType);
+			anchorPlate.GetTopEdgeDist().Value = payload.TopEdgeDist.Value;
+			anchorPlate.SetInsertSecondAnchorplate(payload.InsertSecondAnchorplate);
+			anchorPlate.SetInsertCylinder(payload.InsertCylinder);
+			anchorPlate.GetCylinderLength().Value = payload.CylinderLength.Value;
 			// The hole pattern is applied between the cylinder and middle hole settings. A null
 			// pattern payload is skipped there, which keeps the plate's current pattern.
-			HolePatternFavoriteExtensions.ApplyHolePatternFavorite(anchorPlate.j(), payload.HolepatternVars);
-			anchorPlate.A(payload.MiddleholeType);
-			anchorPlate.B(payload.MiddleholeEdgeType);
-			anchorPlate.L().Value = payload.MiddleholeEdgeDist.Value;
-			anchorPlate.l().Value = payload.MiddholeOffsetX.Value;
-			anchorPlate.M().Value = payload.MiddholeOffsetY.Value;
-			anchorPlate.m().Value = payload.MiddleholeWidth.Value;
-			anchorPlate.N().Value = payload.MiddleholeHeight.Value;
-			anchorPlate.n().Value = payload.MiddleholeDiameter.Value;
-			anchorPlate.O().Value = payload.MiddleholeLongholeDist.Value;
-			anchorPlate.o().Value = payload.MiddleholeRad.Value;
-			anchorPlate.P().Value = payload.MiddleholeRotW.Value;
-			anchorPlate.A(payload.BeamStickThrough);
+			HolePatternFavoriteExtensions.ApplyHolePatternFavorite(anchorPlate.GetHolepatternVars(), payload.HolepatternVars);
+			anchorPlate.SetMiddleholeType(payload.MiddleholeType);
+			anchorPlate.SetMiddleholeEdgeType(payload.MiddleholeEdgeType);
+			anchorPlate.GetMiddleholeEdgeDist().Value = payload.MiddleholeEdgeDist.Value;
+			anchorPlate.GetMiddholeOffsetX().Value = payload.MiddholeOffsetX.Value;
+			anchorPlate.GetMiddholeOffsetY().Value = payload.MiddholeOffsetY.Value;
+			anchorPlate.GetMiddleholeWidth().Value = payload.MiddleholeWidth.Value;
+			anchorPlate.GetMiddleholeHeight().Value = payload.MiddleholeHeight.Value;
+			anchorPlate.GetMiddleholeDiameter().Value = payload.MiddleholeDiameter.Value;
+			anchorPlate.GetMiddleholeLongholeDist().Value = payload.MiddleholeLongholeDist.Value;
+			anchorPlate.GetMiddleholeRad().Value = payload.MiddleholeRad.Value;
+			anchorPlate.GetMiddleholeRotW().Value = payload.MiddleholeRotW.Value;
+			anchorPlate.SetBeamStickThrough(payload.BeamStickThrough);
 		}
 	}
 }

@@ -183,64 +183,64 @@ namespace AnchorPlate
             {
                 TFlex.Command.CustomButton buttonCtrl = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId01,
-                                    TFlex.KeyCode.P,
+                                    TFlex.Command.KeyCode.P,
                                     global::E.Strings2.SelectionOnlyCaption(), GetSelectionStyle());
 
                 TFlex.Command.CustomButton Boltlarge = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId02,
-                                    TFlex.KeyCode.B,
+                                    TFlex.Command.KeyCode.B,
                                     global::E.Strings2.BoltLargeCaption(), GetBoltStyle());
 
                 TFlex.Command.CustomButton Washerlarge = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId03,
-                                    TFlex.KeyCode.F,
+                                    TFlex.Command.KeyCode.F,
                                     global::E.Strings2.WasherLargeCaption(), GetWasherStyle());
 
                 TFlex.Command.CustomButton HoleNorGab = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId04,
-                                    TFlex.KeyCode.D,
+                                    TFlex.Command.KeyCode.D,
                                     global::E.Strings2.HoleNormalCaption(), GetNormalHoleStyle());
 
                 TFlex.Command.CustomButton HoleExp = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId05,
-                                    TFlex.KeyCode.J,
+                                    TFlex.Command.KeyCode.J,
                                     global::E.Strings2.HoleExpansionCaption(), GetExpansionHoleStyle());
 
                 TFlex.Command.CustomButton HoleGask = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId06,
-                                    TFlex.KeyCode.X,
+                                    TFlex.Command.KeyCode.X,
                                     global::E.Strings2.HoleGasketCaption(), GetGasketStyle());
 
 
                 TFlex.Command.CustomButton HoleRembl = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId07,
-                                    TFlex.KeyCode.L,
+                                    TFlex.Command.KeyCode.L,
                                     global::E.Strings2.HoleRemovableCaption(), GetRemovableHoleStyle());
 
                 TFlex.Command.CustomButton HoleAnchor = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId08,
-                                    TFlex.KeyCode.K,
+                                    TFlex.Command.KeyCode.K,
                                     global::E.Strings2.HoleAnchorCaption(), GetAnchorHoleStyle());
 
                 TFlex.Command.CustomButton TongueWls = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId09,
-                                    TFlex.KeyCode.T,
+                                    TFlex.Command.KeyCode.T,
                                     global::E.Strings2.TongueCaption(), GetTongueStyle());
 
                 TFlex.Command.CustomButton Anchor_1 = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId10,
-                                    TFlex.KeyCode.A,
+                                    TFlex.Command.KeyCode.A,
                                     global::E.Strings2.Anchor1Caption(), GetAnchorStyle());
 
                 // All three anchor buttons share one style, so they switch on and off together.
                 TFlex.Command.CustomButton Anchor_2 = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId11,
-                                    TFlex.KeyCode.O,
+                                    TFlex.Command.KeyCode.O,
                                     global::E.Strings2.Anchor2Caption(), GetAnchorStyle());
 
                 TFlex.Command.CustomButton Anchor_3 = new TFlex.Command.CustomButton(
                                     AutomenuIconRegistry.AutomenuIconId12,
-                                    TFlex.KeyCode.Z,
+                                    TFlex.Command.KeyCode.Z,
                                     global::E.Strings2.Anchor3Caption(), GetAnchorStyle());
 
 

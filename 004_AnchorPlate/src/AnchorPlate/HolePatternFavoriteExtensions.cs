@@ -19,35 +19,35 @@ namespace AnchorPlate
 			{
 				return;
 			}
-			holePattern.A(holePatternFavoriteItemPayload.HoleLayout);
-			holePattern.A(holePatternFavoriteItemPayload.InsertMode);
+			holePattern.SetHoleLayout(holePatternFavoriteItemPayload.HoleLayout);
+			holePattern.SetInsertMode(holePatternFavoriteItemPayload.InsertMode);
 			HolePatternContext context = new HolePatternContext();
 			context.HolePatternTarget = holePattern;
 			// The distances are replaced before the hole counts are set. Both lists are cleared
 			// first, so the favourite's lists replace the old entries instead of being added after
 			// them. A null distance list throws after its axis has already been cleared.
 			HolePatternFavoriteExtensions.CopyDistances(holePatternFavoriteItemPayload.DistancesH, holePatternFavoriteItemPayload.DistancesV, ref context);
-			holePattern.D().Value = holePatternFavoriteItemPayload.CountHolesH.Value;
-			holePattern.d().Value = holePatternFavoriteItemPayload.CountHolesV.Value;
-			holePattern.E().Value = holePatternFavoriteItemPayload.CountHolesZ.Value;
-			holePattern.A(holePatternFavoriteItemPayload.DistancesHIdentical);
-			holePattern.a(holePatternFavoriteItemPayload.DistancesVIdentical);
-			HoleVarsFavoriteExtensions.ApplyHoleVarsFavorite(holePattern.f(), holePatternFavoriteItemPayload.HoleVars);
-			holePattern.G().Value = holePatternFavoriteItemPayload.StartW.Value;
-			holePattern.g().Value = holePatternFavoriteItemPayload.PitchDiameter.Value;
-			holePattern.H().Value = holePatternFavoriteItemPayload.OffsetX.Value;
-			holePattern.h().Value = holePatternFavoriteItemPayload.OffsetY.Value;
+			holePattern.GetCountHolesH().Value = holePatternFavoriteItemPayload.CountHolesH.Value;
+			holePattern.GetCountHolesV().Value = holePatternFavoriteItemPayload.CountHolesV.Value;
+			holePattern.GetCountHolesZ().Value = holePatternFavoriteItemPayload.CountHolesZ.Value;
+			holePattern.SetDistancesHIdentical(holePatternFavoriteItemPayload.DistancesHIdentical);
+			holePattern.SetDistancesVIdentical(holePatternFavoriteItemPayload.DistancesVIdentical);
+			HoleVarsFavoriteExtensions.ApplyHoleVarsFavorite(holePattern.GetHoleVars(), holePatternFavoriteItemPayload.HoleVars);
+			holePattern.GetStartW().Value = holePatternFavoriteItemPayload.StartW.Value;
+			holePattern.GetPitchDiameter().Value = holePatternFavoriteItemPayload.PitchDiameter.Value;
+			holePattern.GetOffsetX().Value = holePatternFavoriteItemPayload.OffsetX.Value;
+			holePattern.GetOffsetY().Value = holePatternFavoriteItemPayload.OffsetY.Value;
 		}
 
 		private static void CopyDistances(List<ParameterReference> distancesH, List<ParameterReference> distancesV, ref HolePatternContext context)
 		{
-			context.HolePatternTarget.C().Clear();
+			context.HolePatternTarget.GetDistancesH().Clear();
 			// New Parameter objects are made from the stored values, so the pattern never shares
 			// the payload's parameter instances.
-			context.HolePatternTarget.A((from distance in distancesH
+			context.HolePatternTarget.GetDistancesH().AddRange((from distance in distancesH
 				select new Parameter(distance.Value)).ToList<Parameter>());
-			context.HolePatternTarget.c().Clear();
-			context.HolePatternTarget.a((from distance in distancesV
+			context.HolePatternTarget.GetDistancesV().Clear();
+			context.HolePatternTarget.GetDistancesV().AddRange((from distance in distancesV
 				select new Parameter(distance.Value)).ToList<Parameter>());
 		}
 

@@ -15,20 +15,20 @@ namespace AnchorPlate
 			{
 				return;
 			}
-			holeVars.A(payload.BoreMachining);
-			holeVars.b().Value = payload.ChamferDia.Value;
-			holeVars.C().Value = payload.ChamferT.Value;
-			holeVars.c().Value = payload.ChamferW.Value;
-			holeVars.D().Value = payload.CounterboreT.Value;
-			holeVars.d().Value = payload.CounterboreW.Value;
-			holeVars.E().Value = payload.AxisDistance.Value;
-			holeVars.e().Value = payload.Diameter.Value;
-			holeVars.F().Value = payload.LongholeW.Value;
-			holeVars.f().Value = payload.OpeningW.Value;
-			holeVars.A(payload.Bananahole);
-			holeVars.A(payload.InsertBoreholes);
-			holeVars.a(payload.Longhole);
-			holeVars.A(payload.MachiningOrientation);
+			holeVars.SetBoreMachining(payload.BoreMachining);
+			holeVars.GetChamferDia().Value = payload.ChamferDia.Value;
+			holeVars.GetChamferT().Value = payload.ChamferT.Value;
+			holeVars.GetChamferW().Value = payload.ChamferW.Value;
+			holeVars.GetCounterboreT().Value = payload.CounterboreT.Value;
+			holeVars.GetCounterboreW().Value = payload.CounterboreW.Value;
+			holeVars.GetAxisDistance().Value = payload.AxisDistance.Value;
+			holeVars.GetDiameter().Value = payload.Diameter.Value;
+			holeVars.GetLongholeW().Value = payload.LongholeW.Value;
+			holeVars.GetOpeningW().Value = payload.OpeningW.Value;
+			holeVars.SetBananahole(payload.Bananahole);
+			holeVars.SetInsertBoreholes(payload.InsertBoreholes);
+			holeVars.SetLonghole(payload.Longhole);
+			holeVars.SetMachiningOrientation(payload.MachiningOrientation);
 		}
 	}
 }

@@ -39,18 +39,18 @@ namespace Strings
         public static string LazyText30() => nameof(LazyText30);
         public static string LazyText31() => nameof(LazyText31);
         public static string LazyText32() => nameof(LazyText32);
-        public static string LazyText33() => nameof(LazyText33);
-        public static string LazyText34() => nameof(LazyText34);
-        public static string LazyText35() => nameof(LazyText35);
-        public static string LazyText36() => nameof(LazyText36);
-        public static string LazyText37() => nameof(LazyText37);
-        public static string LazyText38() => nameof(LazyText38);
-        public static string LazyText39() => nameof(LazyText39);
-        public static string LazyText40() => nameof(LazyText40);
-        public static string LazyText41() => nameof(LazyText41);
-        public static string LazyText42() => nameof(LazyText42);
-        public static string LazyText43() => nameof(LazyText43);
-        public static string LazyText44() => nameof(LazyText44);
+        public static string LazyText33() => NameGuid(nameof(LazyText33));
+        public static string LazyText34() => NameGuid(nameof(LazyText34));
+        public static string LazyText35() => NameGuid(nameof(LazyText35));
+        public static string LazyText36() => NameGuid(nameof(LazyText36));
+        public static string LazyText37() => NameGuid(nameof(LazyText37));
+        public static string LazyText38() => NameGuid(nameof(LazyText38));
+        public static string LazyText39() => NameGuid(nameof(LazyText39));
+        public static string LazyText40() => NameGuid(nameof(LazyText40));
+        public static string LazyText41() => NameGuid(nameof(LazyText41));
+        public static string LazyText42() => NameGuid(nameof(LazyText42));
+        public static string LazyText43() => NameGuid(nameof(LazyText43));
+        public static string LazyText44() => NameGuid(nameof(LazyText44));
         public static string LazyText45() => nameof(LazyText45);
         public static string LazyText46() => nameof(LazyText46);
         public static string LazyText47() => nameof(LazyText47);
@@ -229,5 +229,15 @@ namespace Strings
         public static string LazyText221() => nameof(LazyText221);
         public static string LazyText230() => nameof(LazyText230);
         public static string LazyText231() => nameof(LazyText231);
+
+        /// <summary>
+        /// LazyText33 to LazyText44 are parsed as GUIDs (the automenu icons' ids): those give a GUID made from their
+        /// own name, as 042's hidden GUID strings do.
+        /// </summary>
+        private static string NameGuid(string name)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return new System.Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(name))).ToString();
+        }
     }
 }

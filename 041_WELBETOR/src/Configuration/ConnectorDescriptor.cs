@@ -8,6 +8,7 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using StringTable = global::Configuration.StringTable;
+using RelayCommand = FavoriteContracts.RelayCommand;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using Visibility = System.Windows.Visibility;
 

@@ -4,7 +4,7 @@ namespace TFlex.Command
     /// <summary>The buttons a running command shows in the host's automenu.</summary>
     public class Automenu
     {
-        public Automenu(Button[] buttons)
+        public Automenu(params Button[] buttons)
         {
             Buttons = buttons;
         }

@@ -8,7 +8,12 @@ namespace TFlex.Command
         {
             Normal,
             Disabled,
-            Checked
+            Checked,
+            // The same three styles under the names of another version of the API: on (shown and pressable), off
+            // (shown greyed) and idle (the button of the step the command is at, shown pressed).
+            On = Normal,
+            Off = Disabled,
+            Idle = Checked
         }
 
         public Button(Style style)

@@ -11,7 +11,8 @@ namespace TFlex.Command
             Accept = 1,
             OK = Accept,
             ParameterEditor = 3,
-            Close = 4
+            Close = 4,
+            Apply = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -24,6 +24,7 @@ namespace TFlex.Command
         D = 68,
         F = 70,
         J = 74,
-        X = 88
+        X = 88,
+        B = 66
     }
 }

@@ -1,4 +1,5 @@
 using System.Reflection;
+using AnchorPlate;
 using Strings;
 
 namespace WELBETOR.RalreRio.Plugins.AnchorPlates.Controls.Favorites

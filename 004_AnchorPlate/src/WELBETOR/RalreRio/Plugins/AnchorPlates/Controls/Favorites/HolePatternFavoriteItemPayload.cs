@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using AnchorPlate;
 using TFlex.Model;
 
 namespace WELBETOR.RalreRio.Plugins.AnchorPlates.Controls.Favorites
@@ -15,8 +16,11 @@ namespace WELBETOR.RalreRio.Plugins.AnchorPlates.Controls.Favorites
 		public PrimaryModeKind HoleLayout { get; set; } = PrimaryModeKind.Rectangular;
 
 		public SecondaryModeKind InsertMode { get; set; } = SecondaryModeKind.RadiusAndCount;
+		// Read back in place of the seven defaults, not added after them (the store's reader fills an existing list).
+		[Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
 		public List<ParameterReference> DistancesH { get; set; } = Enumerable.Repeat(new ParameterReference(100.0), 7).ToList();
 
+		[Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
 		public List<ParameterReference> DistancesV { get; set; } = Enumerable.Repeat(new ParameterReference(100.0), 7).ToList();
 		public ParameterReference CountHolesH { get; set; } = new ParameterReference(2.0);
 		public ParameterReference CountHolesV { get; set; } = new ParameterReference(1.0);

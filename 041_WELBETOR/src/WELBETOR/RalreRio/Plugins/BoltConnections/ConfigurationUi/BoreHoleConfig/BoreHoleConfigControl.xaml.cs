@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using StringTable = global::Configuration.StringTable;
+using Configuration;
 using WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview;
 using WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.CustomTextBox;
 using WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleTypeSelector;

@@ -10,6 +10,20 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleType
         Cylinder,
         Cone,
         Barrel,
-        Slot
+        Slot,
+        // The hole's machining as the hole-configuration panel sets it (BoreHoleConfigControl: its preview takes
+        // 0, 1, 2, 3.1 and 3.2 for them) and as the configuration window draws it (ConnectorsConfigurationWindow's
+        // icons); the window spells three of them otherwise: the plain hole is the cylindrical one, countersink
+        // countersunk, counterbore counterbored.
+        Plain,
+        Cylindrical = Plain,
+        Countersink,
+        Countersunk = Countersink,
+        CountersunkAngled,
+        Counterbore,
+        Counterbored = Counterbore,
+        ChamferByDiameter,
+        ChamferByDepth,
+        Stepped
     }
 }

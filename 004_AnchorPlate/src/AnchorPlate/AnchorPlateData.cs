@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using TFlex.Model;
+
+namespace AnchorPlate
+{
+    /// <summary>
+    /// One anchor plate's settings: its form and sizes, edges, material, thread, the second plate and the
+    /// anchor cylinder, its hole pattern, the middle hole and whether the beam sticks through. Written for the build from
+    /// its callers (the anchor-plate favourite copies each value in and out); the sizes are the host's parameters, the
+    /// defaults the saved preset's.
+    /// </summary>
+    public class AnchorPlateData
+    {
+        private FirstChoiceKind _grundform = FirstChoiceKind.Square;
+        private Parameter _height = new Parameter(80.0);
+        private Parameter _width1 = new Parameter(130.0);
+        private Parameter _width2 = new Parameter(150.0);
+        private Parameter _length = new Parameter(130.0);
+        private Parameter _depth = new Parameter(130.0);
+        private Parameter _materialstaerke = new Parameter(15.0);
+        private FlangeKind _outerEdgeType = default;
+        private Parameter _outerEdgeDist = new Parameter(5.0);
+        private string _material = Strings.StringPool.LazyText230();
+        private ThirdChoiceKind _wpType = ThirdChoiceKind.Hotrolled;
+        private Parameter _boreholeThread = new Parameter(12.0);
+        private FlangeKind _topEdgeType = default;
+        private Parameter _topEdgeDist = new Parameter(3.0);
+        private SecondaryCheckState _insertSecondAnchorplate = SecondaryCheckState.No;
+        private PrimaryCheckState _insertCylinder = PrimaryCheckState.Cylinder;
+        private Parameter _cylinderLength = new Parameter(50.0);
+        private HolePatternModel _holepatternVars = new HolePatternModel();
+        private FourthChoiceKind _middleholeType = default;
+        private FlangeKind _middleholeEdgeType = default;
+        private Parameter _middleholeEdgeDist = new Parameter(5.0);
+        private Parameter _middholeOffsetX = new Parameter(0.0);
+        private Parameter _middholeOffsetY = new Parameter(0.0);
+        private Parameter _middleholeWidth = new Parameter(30.0);
+        private Parameter _middleholeHeight = new Parameter(30.0);
+        private Parameter _middleholeDiameter = new Parameter(30.0);
+        private Parameter _middleholeLongholeDist = new Parameter(30.0);
+        private Parameter _middleholeRad = new Parameter(5.0);
+        private Parameter _middleholeRotW = new Parameter(0.0);
+        private FifthChoiceKind _beamStickThrough = FifthChoiceKind.Yes;
+        private bool _insertConnectingElementsParts = false;
+
+        public FirstChoiceKind GetGrundform() => _grundform;
+        public void SetGrundform(FirstChoiceKind value) => _grundform = value;
+        public Parameter GetHeight() => _height;
+        public Parameter GetWidth1() => _width1;
+        public Parameter GetWidth2() => _width2;
+        public Parameter GetLength() => _length;
+        public Parameter GetDepth() => _depth;
+        public Parameter GetMaterialstaerke() => _materialstaerke;
+        public FlangeKind GetOuterEdgeType() => _outerEdgeType;
+        public void SetOuterEdgeType(FlangeKind value) => _outerEdgeType = value;
+        public Parameter GetOuterEdgeDist() => _outerEdgeDist;
+        public string GetMaterial() => _material;
+        public void SetMaterial(string value) => _material = value;
+        public ThirdChoiceKind GetWpType() => _wpType;
+        public void SetWpType(ThirdChoiceKind value) => _wpType = value;
+        public Parameter GetBoreholeThread() => _boreholeThread;
+        public FlangeKind GetTopEdgeType() => _topEdgeType;
+        public void SetTopEdgeType(FlangeKind value) => _topEdgeType = value;
+        public Parameter GetTopEdgeDist() => _topEdgeDist;
+        public SecondaryCheckState GetInsertSecondAnchorplate() => _insertSecondAnchorplate;
+        public void SetInsertSecondAnchorplate(SecondaryCheckState value) => _insertSecondAnchorplate = value;
+        public PrimaryCheckState GetInsertCylinder() => _insertCylinder;
+        public void SetInsertCylinder(PrimaryCheckState value) => _insertCylinder = value;
+        public Parameter GetCylinderLength() => _cylinderLength;
+        public HolePatternModel GetHolepatternVars() => _holepatternVars;
+        public FourthChoiceKind GetMiddleholeType() => _middleholeType;
+        public void SetMiddleholeType(FourthChoiceKind value) => _middleholeType = value;
+        public FlangeKind GetMiddleholeEdgeType() => _middleholeEdgeType;
+        public void SetMiddleholeEdgeType(FlangeKind value) => _middleholeEdgeType = value;
+        public Parameter GetMiddleholeEdgeDist() => _middleholeEdgeDist;
+        public Parameter GetMiddholeOffsetX() => _middholeOffsetX;
+        public Parameter GetMiddholeOffsetY() => _middholeOffsetY;
+        public Parameter GetMiddleholeWidth() => _middleholeWidth;
+        public Parameter GetMiddleholeHeight() => _middleholeHeight;
+        public Parameter GetMiddleholeDiameter() => _middleholeDiameter;
+        public Parameter GetMiddleholeLongholeDist() => _middleholeLongholeDist;
+        public Parameter GetMiddleholeRad() => _middleholeRad;
+        public Parameter GetMiddleholeRotW() => _middleholeRotW;
+        public FifthChoiceKind GetBeamStickThrough() => _beamStickThrough;
+        public void SetBeamStickThrough(FifthChoiceKind value) => _beamStickThrough = value;
+        public bool GetInsertConnectingElementsParts() => _insertConnectingElementsParts;
+        public void SetInsertConnectingElementsParts(bool value) => _insertConnectingElementsParts = value;
+    }
+}

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using TFlex.Model;
+
+namespace AnchorPlate
+{
+    /// <summary>
+    /// The anchor plate's hole pattern: its layout and insert mode, the distances between holes along each axis,
+    /// the hole counts, whether the distances are all alike, the machining of the holes, and the start angle, pitch
+    /// diameter and offset of a circular pattern. Written for the build from its callers (the hole-pattern favourite);
+    /// the defaults are the saved preset's.
+    /// </summary>
+    public class HolePatternModel
+    {
+        private PrimaryModeKind _holeLayout = PrimaryModeKind.Rectangular;
+        private SecondaryModeKind _insertMode = SecondaryModeKind.RadiusAndCount;
+        private List<Parameter> _distancesH = NewDistances();
+        private List<Parameter> _distancesV = NewDistances();
+        private Parameter _countHolesH = new Parameter(2.0);
+        private Parameter _countHolesV = new Parameter(1.0);
+        private Parameter _countHolesZ = new Parameter(3.0);
+        private CheckMode _distancesHIdentical = CheckMode.No;
+        private CheckMode _distancesVIdentical = CheckMode.No;
+        private HoleVarsModel _holeVars = new HoleVarsModel();
+        private Parameter _startW = new Parameter(0.0);
+        private Parameter _pitchDiameter = new Parameter(60.0);
+        private Parameter _offsetX = new Parameter(0.0);
+        private Parameter _offsetY = new Parameter(0.0);
+        private bool _fromOldFavorites = false;
+
+        public PrimaryModeKind GetHoleLayout() => _holeLayout;
+        public void SetHoleLayout(PrimaryModeKind value) => _holeLayout = value;
+        public SecondaryModeKind GetInsertMode() => _insertMode;
+        public void SetInsertMode(SecondaryModeKind value) => _insertMode = value;
+        public List<Parameter> GetDistancesH() => _distancesH;
+        public List<Parameter> GetDistancesV() => _distancesV;
+        public Parameter GetCountHolesH() => _countHolesH;
+        public Parameter GetCountHolesV() => _countHolesV;
+        public Parameter GetCountHolesZ() => _countHolesZ;
+        public CheckMode GetDistancesHIdentical() => _distancesHIdentical;
+        public void SetDistancesHIdentical(CheckMode value) => _distancesHIdentical = value;
+        public CheckMode GetDistancesVIdentical() => _distancesVIdentical;
+        public void SetDistancesVIdentical(CheckMode value) => _distancesVIdentical = value;
+        public HoleVarsModel GetHoleVars() => _holeVars;
+        public Parameter GetStartW() => _startW;
+        public Parameter GetPitchDiameter() => _pitchDiameter;
+        public Parameter GetOffsetX() => _offsetX;
+        public Parameter GetOffsetY() => _offsetY;
+        public bool GetFromOldFavorites() => _fromOldFavorites;
+        public void SetFromOldFavorites(bool value) => _fromOldFavorites = value;
+
+        /// <summary>
+        /// Seven distances of 100 along an axis, one parameter each.
+        /// </summary>
+        private static List<Parameter> NewDistances()
+        {
+            List<Parameter> distances = new List<Parameter>();
+            for (int index = 0; index < 7; index++)
+            {
+                distances.Add(new Parameter(100.0));
+            }
+            return distances;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Configuration
+{
+    public class ConnectionModel
+    {
+    }
+}

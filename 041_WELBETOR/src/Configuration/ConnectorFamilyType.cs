@@ -1,0 +1,13 @@
+namespace Configuration
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public enum ConnectorFamilyType
+    {
+        BoreHolePin,
+        ClipAnchor,
+        SingleSidedConnection,
+        GroupBoltShort
+    }
+}

@@ -1,0 +1,13 @@
+namespace Configuration
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public enum FolderTreeMode
+    {
+        Bolts,
+        Washers,
+        Nuts,
+        Holes
+    }
+}

@@ -1,0 +1,7 @@
+namespace Configuration
+{
+    public interface IDialogHost<T>
+    {
+        bool? ShowDialog();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Configuration
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public enum ImageKind
+    {
+        Bolt,
+        Washer,
+        Nut
+    }
+}

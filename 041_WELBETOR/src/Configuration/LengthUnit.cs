@@ -1,0 +1,11 @@
+namespace Configuration
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public enum LengthUnit
+    {
+        Metric,
+        Inch
+    }
+}

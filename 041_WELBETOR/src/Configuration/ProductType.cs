@@ -1,0 +1,15 @@
+namespace Configuration
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public enum ProductType
+    {
+        None,
+        Screw,
+        ScrewAlternative,
+        Stud,
+        StudBolt,
+        Anchor
+    }
+}

@@ -1,0 +1,10 @@
+namespace Configuration
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public enum SelectionState
+    {
+        None
+    }
+}
