@@ -1,7 +1,8 @@
 namespace Configuration
 {
     /// <summary>
-    /// TODO
+    /// The kind of bolt connection the configuration window sets up (its layout of slots follows it). Written for the build
+    /// from its callers.
     /// </summary>
     public enum BoltConnectionKind
     {

@@ -903,6 +903,58 @@ namespace Configuration
             return description;
         }
 
+        #region * * * The names of another version (the window's and the row control's) * * *
+
+        /// <summary>The row is highlighted (IRecordFields.IsActive, the window's IsSelected).</summary>
+        public bool IsSelected() => _isSelected;
+
+        /// <summary>Whether the row is shown (the row control forwards its IsVisible here).</summary>
+        public bool IsVisible { get; set; } = true;
+
+        /// <summary>The setup the row control runs once when it is given this row (SetConfigureAction).</summary>
+        public Action<ConnectorInformationControl, ConnectorDescriptor> Initializer
+        {
+            get => GetConfigureAction();
+            set => SetConfigureAction(value);
+        }
+
+        /// <summary>The row's button was pressed (the click handlers).</summary>
+        public event EventHandler Updated
+        {
+            add => AddClickHandler(value);
+            remove => RemoveClickHandler(value);
+        }
+
+        /// <summary>The row was switched on or off (the active-changed handlers).</summary>
+        public event EventHandler Dismissed
+        {
+            add => AddActiveChangedHandler(value);
+            remove => RemoveActiveChangedHandler(value);
+        }
+
+        public void SetOwner(CatalogItem connector) => SetBoltItem(connector);
+
+        public BoreHoleParameters GetHoleParameters() => Target();
+
+        public void SetHoleParameters(BoreHoleParameters bolt) => SetConnectorData(bolt);
+
+        public void SetBolt(CatalogItem value) => SetSecondaryBoltItem(value);
+
+        public void SetEntry(ConnectorEntry entry) => SetConnectorInfo(entry);
+
+        public void SetThickness(double value) => SetLengthValue(value);
+
+        public void SelectLength(double value) => SelectLengthByValue(value);
+
+        public void SelectVariant(string value) => SelectVariantByTag(value);
+
+        public ComboBoxItem FindVariant(string variant) => FindVariantItem(variant);
+
+        /// <summary>While the window sets the length itself, the row's change notifications are held back.</summary>
+        public void SetUpdating(bool value) => SetSuppressNotify(value);
+
+        #endregion
+
         public event PropertyChangedEventHandler PropertyChanged;
 
         #region * * * Fields of Control * * * 

@@ -1,15 +1,16 @@
 namespace Configuration
 {
     /// <summary>
-    /// TODO
+    /// A hole's state as the window and the hole panel set it: clearance or threaded, through or closed; and what a row's
+    /// parameters describe, a bolt or a bore hole. Written for the build from its callers.
     /// </summary>
     public enum ConnectorState
     {
-        Bolt,
-        BoreHole,
         Clearance,
         Threaded,
         Through,
-        Closed
+        Closed,
+        Bolt,
+        BoreHole
     }
 }

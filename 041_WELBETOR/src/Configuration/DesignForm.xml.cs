@@ -10,5 +10,6 @@ namespace Configuration {
         bool IsActive();
         CatalogItem Owner();
         BoreHoleParameters Target();
+        bool IsSelected();
     }
 }

@@ -1,7 +1,19 @@
 namespace Configuration
 {
-    public interface IDialogHost<T>
+    /// <summary>
+    /// A modal window that configures a result of type T (041's configuration window): its caller hands it settings by
+    /// name, shows it and reads back the result. Written for the build from its one implementation.
+    /// </summary>
+    public interface IDialogHost<T> : System.IDisposable
     {
+        void ApplySetting(string name, object value);
+
+        object FindNamedResource(string name);
+
+        void SetConfigurationResults(T[] configurationResults);
+
+        T GetConfigurationResult();
+
         bool? ShowDialog();
     }
 }

@@ -1,7 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// TODO
+    /// The unit of the pack thicknesses the window offers. Written for the build from its callers.
     /// </summary>
     public enum LengthUnit
     {

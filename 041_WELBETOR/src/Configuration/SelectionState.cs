@@ -1,7 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// TODO
+    /// What is selected in the configuration window (written for the build from its caller, which sets None).
     /// </summary>
     public enum SelectionState
     {

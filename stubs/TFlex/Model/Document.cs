@@ -79,6 +79,9 @@ namespace TFlex.Model
 
         public bool EndChanges(bool regenerate, bool notify) => EndChanges();
 
+        /// <summary>Drops the changes of the open change block; the flag (regenerate afterwards) changes nothing here.</summary>
+        public void CancelChanges(bool regenerate) => CancelChanges();
+
         public void CancelChanges()
         {
             if (changeLevel > 0)

@@ -7,6 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using StringTable = global::Configuration.StringTable;
 using Configuration;
+using DimensionValue = App.Commands.VariableEntry;
 using WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview;
 using WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.CustomTextBox;
 using WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleTypeSelector;
@@ -107,44 +108,44 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
 
             if (boreTypeDocument == StringTable.TableString82()) return;
 
-            mainPreview.DataSource.SetDocument(boreTypeDocument, StringTable.TableString161(), false, default(Rectangle?));
-            if (mainPreview.DataSource.Document?.IsChanging() == false)
+            mainPreview.GetViewModel().OpenDocument(boreTypeDocument, StringTable.TableString161(), false, default(Rectangle?));
+            if (mainPreview.GetViewModel().Document?.IsChanging() == false)
             {
-                mainPreview.DataSource.Document.BeginChanges(StringTable.TableString162());
+                mainPreview.GetViewModel().Document.BeginChanges(StringTable.TableString162());
             }
-            mainPreview.DataSource.UpdateDocument();
+            mainPreview.Redraw();
             
-            if (mainPreview.DataSource.Document?.IsChanging() == true)
+            if (mainPreview.GetViewModel().Document?.IsChanging() == true)
             {
-                mainPreview.DataSource.Document.EndChanges();
+                mainPreview.GetViewModel().Document.EndChanges();
             }
         }
 
         private void UpdateDetailPreview()
         {
-            detailPreview.DataSource.SetDocument(DrawingPaths.SimpleBoreHoleDocumentPath + DrawingPaths.DrillingHaftHole, StringTable.TableString161(), false, default(Rectangle?));
-            if (detailPreview.DataSource.Document?.IsChanging() == false)
+            detailPreview.GetViewModel().OpenDocument(DrawingPaths.SimpleBoreHoleDocumentPath + DrawingPaths.DrillingHaftHole, StringTable.TableString161(), false, default(Rectangle?));
+            if (detailPreview.GetViewModel().Document?.IsChanging() == false)
             {
-                detailPreview.DataSource.Document.BeginChanges(StringTable.TableString163());
+                detailPreview.GetViewModel().Document.BeginChanges(StringTable.TableString163());
             }
 
             if (ConnectionKind == BoltConnectionKind.SacrificialBolt)
             {
-                detailPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 0d) });
+                detailPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 0d) });
             }
             else if (ConnectionKind == BoltConnectionKind.Plug)
             {
-                detailPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 1d) });
+                detailPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 1d) });
             }
             else if (ConnectionKind == BoltConnectionKind.Plugin)
             {
-                detailPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 2d) });
+                detailPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 2d) });
             }
 
-            detailPreview.DataSource.UpdateDocument();
-            if (detailPreview.DataSource.Document?.IsChanging() == true)
+            detailPreview.Redraw();
+            if (detailPreview.GetViewModel().Document?.IsChanging() == true)
             {
-                detailPreview.DataSource.Document.EndChanges();
+                detailPreview.GetViewModel().Document.EndChanges();
             }
         }
 
@@ -212,9 +213,9 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
 
         private void ChangeComboBox(object sender, SelectionChangedEventArgs e)
         {
-            if (mainPreview.DataSource.Document?.IsChanging() == false)
+            if (mainPreview.GetViewModel().Document?.IsChanging() == false)
             {
-                mainPreview.DataSource.Document.BeginChanges(Labels.IsChanging);
+                mainPreview.GetViewModel().Document.BeginChanges(Labels.IsChanging);
             }
 
             // AddedItems is indexed without a check, so a selection change that adds no item
@@ -240,7 +241,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
                     threadDepthBox.SetInputText(_holeData.ThreadDepth.ToString());
                 }
 
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString165(), 1d) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString165(), 1d) });
             }
             else if (e.AddedItems[0] as string == Labels.BoreHoleConfigurationTypeComboBox_CounterBoreOneLevel)
             {
@@ -260,15 +261,15 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
                     threadDepthBox.SetInputText(StringTable.TableString82());
                 }
 
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString165(), 0d) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString165(), 0d) });
             }
 
             // ApplyChanges runs before EndChanges so the dimension variable set above is applied
             // to the preview before the change block closes.
-            if (mainPreview.DataSource.Document?.IsChanging() == true)
+            if (mainPreview.GetViewModel().Document?.IsChanging() == true)
             {
-                mainPreview.DataSource.Document.ApplyChanges();
-                mainPreview.DataSource.Document.EndChanges();
+                mainPreview.GetViewModel().Document.ApplyChanges();
+                mainPreview.GetViewModel().Document.EndChanges();
             }
             OnPropertyChanged(StringTable.TableString133());
         }
@@ -350,9 +351,9 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
 
         private void OnBoreHoleTypeChanged(object sender, string typeKey)
         {
-            if (mainPreview.DataSource.Document?.IsChanging() == false)
+            if (mainPreview.GetViewModel().Document?.IsChanging() == false)
             {
-                mainPreview.DataSource.Document.BeginChanges(Labels.IsChanging);
+                mainPreview.GetViewModel().Document.BeginChanges(Labels.IsChanging);
             }
 
             // Each hole type sets a type variable in the main preview and enables only the
@@ -360,7 +361,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
             // shows no stale value.
             if (typeKey == StringTable.TableString156())
             {
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 0d) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 0d) });
                 _holeData.BoreHoleType = BoreHoleType.Plain;
                 chamferDiameterBox.SetIsEditable(false);
                 chamferDiameterBox.SetInputText(StringTable.TableString82());
@@ -375,7 +376,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
             }
             else if (typeKey == StringTable.TableString159())
             {
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 1d) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 1d) });
                 _holeData.BoreHoleType = BoreHoleType.Countersink;
                 chamferDiameterBox.SetIsEditable(true);
                 chamferDiameterBox.SetInputText(_holeData.ChamferDiameter.ToString());
@@ -390,7 +391,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
             }
             else if (typeKey == StringTable.TableString160())
             {
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 2d) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 2d) });
                 _holeData.BoreHoleType = BoreHoleType.Counterbore;
                 chamferDiameterBox.SetIsEditable(true);
                 chamferDiameterBox.SetInputText(_holeData.ChamferDiameter.ToString());
@@ -408,7 +409,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
                 // The two chamfer variants share the integer part 3 and are told apart by the
                 // fraction, 3.1 or 3.2. UpdatePreview must send the same numbers for the same
                 // types.
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 3.1) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 3.1) });
                 _holeData.BoreHoleType = BoreHoleType.ChamferByDiameter;
                 chamferDiameterBox.SetIsEditable(true);
                 chamferDiameterBox.SetInputText(_holeData.ChamferDiameter.ToString());
@@ -423,7 +424,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
             }
             else if (typeKey == StringTable.TableString157())
             {
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 3.2) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 3.2) });
                 _holeData.BoreHoleType = BoreHoleType.ChamferByDepth;
                 chamferDiameterBox.SetIsEditable(false);
                 chamferDiameterBox.SetInputText(StringTable.TableString82());
@@ -437,9 +438,9 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
                 counterBoreWidthBox.SetInputText(StringTable.TableString82());
             }
 
-            if (mainPreview.DataSource.Document?.IsChanging() == true)
+            if (mainPreview.GetViewModel().Document?.IsChanging() == true)
             {
-                mainPreview.DataSource.Document.EndChanges();
+                mainPreview.GetViewModel().Document.EndChanges();
             }
             OnPropertyChanged(StringTable.TableString133());
         }
@@ -716,19 +717,19 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
 
         private void UpdatePreview()
         {
-            if (mainPreview.DataSource.Document?.IsChanging() == false)
+            if (mainPreview.GetViewModel().Document?.IsChanging() == false)
             {
-                mainPreview.DataSource.Document.BeginChanges(Labels.IsChanging);
+                mainPreview.GetViewModel().Document.BeginChanges(Labels.IsChanging);
             }
             // The configuration flag maps to 1 for the factory setup and 0 for the custom setup,
             // the same mapping ChangeComboBox uses.
             if (_holeData.BoreHoleConfigurationType)
             {
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString165(), 1d) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString165(), 1d) });
             }
             else
             {
-                mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString165(), 0d) });
+                mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString165(), 0d) });
             }
             // These numbers must match the ones set in OnBoreHoleTypeChanged for the same hole
             // type. If they differed, the preview would change when it is refreshed.
@@ -736,35 +737,35 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConf
             {
                 case BoreHoleType.Plain:
                     {
-                        mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 0d) });
+                        mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 0d) });
                         break;
                     }
                 case BoreHoleType.ChamferByDepth:
                     {
-                        mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 3.2) });
+                        mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 3.2) });
                         break;
                     }
                 case BoreHoleType.ChamferByDiameter:
                     {
-                        mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 3.1) });
+                        mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 3.1) });
                         break;
                     }
                 case BoreHoleType.Countersink:
                     {
-                        mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 1d) });
+                        mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 1d) });
                         break;
                     }
                 case BoreHoleType.Counterbore:
                     {
-                        mainPreview.DataSource.SetVariables(new[] { new DimensionValue(StringTable.TableString164(), 2d) });
+                        mainPreview.GetViewModel().ApplyVariables(new[] { new DimensionValue(StringTable.TableString164(), 2d) });
                         break;
                     }
             }
             
-            if (mainPreview.DataSource.Document?.IsChanging() == true)
+            if (mainPreview.GetViewModel().Document?.IsChanging() == true)
             {
-                mainPreview.DataSource.Document.ApplyChanges();
-                mainPreview.DataSource.Document.EndChanges();
+                mainPreview.GetViewModel().Document.ApplyChanges();
+                mainPreview.GetViewModel().Document.EndChanges();
             }
         }
 

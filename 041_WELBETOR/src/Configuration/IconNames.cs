@@ -1,0 +1,11 @@
+namespace Configuration
+{
+    /// <summary>
+    /// The configuration window's scheme image key, a hidden string (written for the build from its caller): it
+    /// returns its own name.
+    /// </summary>
+    internal static class IconNames
+    {
+        public static string ConnectorScheme() => nameof(ConnectorScheme);
+    }
+}
