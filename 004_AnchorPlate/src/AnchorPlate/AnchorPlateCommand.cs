@@ -24,6 +24,13 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
+// 042's command layer under this part's names: the command base (the running plug-in, the document's id, the
+// container), the running plug-in, the container, a picked object and a key press.
+using App.Commands;
+using ModelCommandBase = App.Commands.SelectionCommand;
+using PluginHost = App.Commands.MainPlugin;
+using ModelContext = Bootstrap.IResolver;
+using CursorEvent = App.Selection.PickEventArgs;
 
 namespace AnchorPlate
 {
@@ -91,7 +98,7 @@ namespace AnchorPlate
 
         private ChangeFlags _changeFlags;
 
-        public override string GetTitle()
+        public override string GetName()
         {
             return StringPool.LazyText6();
         }
@@ -488,7 +495,7 @@ namespace AnchorPlate
             EnsureForm();
         }
 
-        protected override void OnKeyDown(global::M.KeyEventArgs args)
+        protected override void OnKeyEvent(KeyPressArgs args)
         {
             switch ((int)args.GetKeyCode())
             {
@@ -796,9 +803,9 @@ namespace AnchorPlate
             }
         }
 
-        protected override void OnCursorEvent(CursorEvent cursorEvent)
+        protected override void OnObjectPicked(CursorEvent cursorEvent)
         {
-            base.OnCursorEvent(cursorEvent);
+            base.OnObjectPicked(cursorEvent);
             ModelObject selectedObject = cursorEvent.GetArgs().SelectedObject;
             switch (GetState())
             {

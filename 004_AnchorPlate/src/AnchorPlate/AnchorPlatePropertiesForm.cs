@@ -6,7 +6,6 @@ using A;
 using a;
 using c;
 using D;
-using d;
 using e;
 using E;
 using F;
@@ -24,6 +23,7 @@ using TFlex.Model;
 using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Plugins.AnchorPlates.Controls.Favorites;
 using WELBETOR.RalreRio.Presentation.Controls.Contracts;
+using ModelContext = Bootstrap.IResolver;
 
 namespace AnchorPlate
 {

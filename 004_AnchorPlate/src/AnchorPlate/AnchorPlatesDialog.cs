@@ -11,10 +11,11 @@ using m;
 using Strings;
 using WELBETOR.RalreRio.Presentation.Controls;
 using WELBETOR.RalreRio.Presentation.Controls.Contracts;
-using TFlex.Application.Units;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Units;
+using ModelContext = Bootstrap.IResolver;
+using CommitArgs = Measurement.MaterialSelectedEventArgs;
 
 namespace AnchorPlate
 {
@@ -219,7 +220,7 @@ namespace AnchorPlate
         {
             SetModeCombo(new CustomComboBox());
             CustomComboBoxItemContract[] items = Enum.GetValues(typeof(Variant)).Cast<Variant>().Select(value => new CustomComboBoxItemContract(EnumLabels.ViewModeLabel(value), (object)value)).ToArray();
-            GetModeCombo().A().A(ConnectorResources.MenuTooltip(), items, null, null);
+            GetModeCombo().A().A(ConnectorResources.MenuTooltip, items, null, null);
             GetModeCombo().A().A(new EventHandler(OnModeChanged));
             SetUnitCombo(new CustomComboBox());
             CustomComboBoxItemContract[] items2 = Enum.GetValues(typeof(Channel)).Cast<Channel>().Select(value => new CustomComboBoxItemContract(EnumLabels.UnitModeLabel(value), (object)value)).ToArray();
@@ -502,7 +503,7 @@ namespace AnchorPlate
             return layoutGrid;
         }
 
-        private static readonly Unit mm1 = CommonUnits.Milimeter;
+        private static readonly Unit mm1 = TFlex.Application.Units.CommonUnits.Milimeter;
 
         /// <summary>
         /// Per-field record: the label sent to the preview, the hint sent as the property name, the

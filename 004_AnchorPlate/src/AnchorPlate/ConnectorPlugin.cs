@@ -21,6 +21,13 @@ namespace AnchorPlate
     using TFlex.Command;
     using TFlex.Model.Model3D;
     using Fragment3D = TFlex.Model.Model3D.Fragment3D;
+    // 042's host plug-in layer under this part's names: the plug-in base and its ribbon entries, the running
+    // plug-in, the container the command resolves its services from.
+    using App.Commands;
+    using MenuExtender = App.Selection.ApplicationModule;
+    using TextMenuItem = App.Selection.ToolbarEntry;
+    using GroupButton = App.Commands.IdentifiedLabel;
+    using ModelContext = Bootstrap.IResolver;
     using Strings;
 
     using a;
@@ -67,7 +74,7 @@ namespace AnchorPlate
         }
 
         /// <inheritdoc />
-        public override void RunCommand(Document document, int id)
+        public override void OpenDocument(Document document, int id)
         {
             this.logger.Debug(StringPool.LazyText0(), id);
 
@@ -103,7 +110,7 @@ namespace AnchorPlate
         }
 
         /// <inheritdoc />
-        public override void LoadSavedSettings()
+        public override void Start()
         {
             // A missing plugin store leaves the large-hole settings id at whatever value it
             // already had.
@@ -146,7 +153,7 @@ namespace AnchorPlate
         }
 
         /// <inheritdoc />
-        public override IEnumerable<TextMenuItem> GetRibbonItems()
+        public override IEnumerable<TextMenuItem> GetMenuItems()
         {
             Icon icon = IconFactory.GetIcon(FormCaptions.AnchorPlateIcon());
 
@@ -158,7 +165,7 @@ namespace AnchorPlate
         }
 
         /// <inheritdoc />
-        public override void AddRibbonButton(RibbonGroup group)
+        public override void AddRibbonGroup(RibbonGroup group)
         {
             // The button is added only to the bolt-connections tab group; every other group is
             // left untouched.
@@ -171,7 +178,7 @@ namespace AnchorPlate
         }
 
         /// <inheritdoc />
-        public override IEnumerable<GroupButton> GetGroupButtons(string groupName)
+        public override IEnumerable<GroupButton> FindCommands(string groupName)
         {
             if (groupName == BoltConnections.TabName())
             {
@@ -180,12 +187,12 @@ namespace AnchorPlate
         }
 
         /// <inheritdoc />
-        public override void OnStartup()
+        public override void Stop()
         {
         }
 
         /// <inheritdoc />
-        public override void UpdateCommandUI(CommandUI command)
+        public override void BindCommandUI(CommandUI command)
         {
             // Only the plain generator command is gated here; the context-menu variants are
             // offered only when a matching selection exists.
@@ -239,7 +246,7 @@ namespace AnchorPlate
         }
 
         /// <inheritdoc />
-        public override void BuildContextMenu(TrackingContextPopupMenuEventArgs eventArgs)
+        public override void OnPopupMenuShowing(TrackingContextPopupMenuEventArgs eventArgs)
         {
             // A fresh list is assigned, not cleared, so a command already given the previous list
             // keeps its contents.

@@ -1,6 +1,8 @@
 namespace AnchorPlate
 {
     using M;
+    using PluginModuleAttribute = App.Selection.CommandMarkerAttribute;
+    using IMenuExtender = App.Commands.IDocumentHost;
     using Ninject.Modules;
 
     /// <summary>

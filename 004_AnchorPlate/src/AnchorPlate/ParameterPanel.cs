@@ -73,11 +73,11 @@ namespace AnchorPlate
         {
             // Both distance fields start in millimetres.
             var initialUnitProvider = TFlex.Application.Units.CommonUnits.Milimeter;
-            _firstRow = CreateRow(ConnectorResources.MenuDescription(),
+            _firstRow = CreateRow(ConnectorResources.MenuDescription,
                                   Strings2.FirstValueLabel(),
                                   initialUnitProvider,
                                   _defaultAboveDistanceParameter,
-                                  ConnectorResources.MenuDescription(),
+                                  ConnectorResources.MenuDescription,
                                   StringPool.LazyText176(),
                                   out _firstInput);
             _secondRow = CreateRow(StringPool.LazyText7(),

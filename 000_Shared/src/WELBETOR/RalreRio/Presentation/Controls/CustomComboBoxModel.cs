@@ -47,6 +47,15 @@ namespace WELBETOR.RalreRio.Presentation.Controls
         }
 
         /// <summary>
+        /// The selected item's place in the list (-1 when none); setting an index outside the list clears the selection.
+        /// </summary>
+        public int SelectedIndex
+        {
+            get => selectedItem == null ? -1 : Items.IndexOf(selectedItem);
+            set => SelectedItem = value >= 0 && value < Items.Count ? Items[value] : null;
+        }
+
+        /// <summary>
         /// Fills the items; with no item named, the selection stays empty.
         /// </summary>
         public void Initialize(string caption, CustomComboBoxItemContract[] items, CustomComboBoxItemContract selected = null, GridLength? captionWidth = null)

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace AnchorPlate
+{
+    /// <summary>
+    /// A table row made of cells, one a column (a title, a label, an input ...). Written for the build from its callers.
+    /// </summary>
+    public class ControlRow : GridRow
+    {
+        private readonly List<CellItem> cells;
+
+        public ControlRow(CellItem[] cells)
+        {
+            this.cells = new List<CellItem>(cells);
+        }
+
+        public override IList<CellItem> GetCells() => cells;
+    }
+}

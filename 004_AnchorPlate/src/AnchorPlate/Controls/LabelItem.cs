@@ -1,0 +1,23 @@
+using TFlex.Dialogs;
+
+namespace AnchorPlate
+{
+    /// <summary>
+    /// A text cell of a table row: a static text whose text can be changed (A). Written for the build from its callers.
+    /// </summary>
+    public class LabelItem : CellItem
+    {
+        private readonly StaticTextControl control;
+
+        public LabelItem(string text)
+        {
+            control = new StaticTextControl(text, text);
+        }
+
+        public void A(string text) => control.Text = text;
+
+        public string GetText() => control.Text;
+
+        public override BaseControl GetControl() => control;
+    }
+}

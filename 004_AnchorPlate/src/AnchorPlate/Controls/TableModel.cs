@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace AnchorPlate
+{
+    /// <summary>
+    /// The rows a table (ChoiceGroup) shows, in order. Written for the build from its callers, which create it empty
+    /// and hand it to the table.
+    /// </summary>
+    public class TableModel
+    {
+        public List<GridRow> Rows { get; } = new List<GridRow>();
+    }
+}

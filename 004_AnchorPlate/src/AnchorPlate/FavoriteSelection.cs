@@ -1,0 +1,20 @@
+namespace AnchorPlate
+{
+    /// <summary>
+    /// The material chosen in the anchor-plate form's material row (ItemSource.A()): its name, read as text (B, or the
+    /// explicit conversion the form uses to store it in the plate). Written for the build from its callers.
+    /// </summary>
+    public class FavoriteSelection
+    {
+        private readonly string name;
+
+        public FavoriteSelection(string name)
+        {
+            this.name = name;
+        }
+
+        public string B() => name;
+
+        public static explicit operator string(FavoriteSelection selection) => selection?.name;
+    }
+}

@@ -1,0 +1,12 @@
+namespace AnchorPlate
+{
+    /// <summary>
+    /// Which of the two contour orders the sizing panel's profile combo offers is chosen (its items' values). Written for
+    /// the build from its callers.
+    /// </summary>
+    public enum Route
+    {
+        Primary,
+        Secondary
+    }
+}
