@@ -85,5 +85,67 @@ namespace AnchorPlate
         public void SetBeamStickThrough(FifthChoiceKind value) => _beamStickThrough = value;
         public bool GetInsertConnectingElementsParts() => _insertConnectingElementsParts;
         public void SetInsertConnectingElementsParts(bool value) => _insertConnectingElementsParts = value;
+
+        // The spelling of the form (its getters and setters were named apart; each pairs with the value LoadFrom reads
+        // and the Push methods write back, and with the favourite's copy).
+        public FirstChoiceKind A() => GetGrundform();
+        public void A(FirstChoiceKind value) => SetGrundform(value);
+        public Parameter B() => GetHeight();
+        public Parameter b() => GetWidth1();
+        public Parameter C() => GetWidth2();
+        public Parameter c() => GetLength();
+        public Parameter D() => GetDepth();
+        public Parameter E() => GetMaterialstaerke();
+        public void A(Parameter value) => _height = value;
+        public void a(Parameter value) => _width1 = value;
+        public void B(Parameter value) => _width2 = value;
+        public void b(Parameter value) => _length = value;
+        public void C(Parameter value) => _depth = value;
+        public void c(Parameter value) => _materialstaerke = value;
+        public FlangeKind e() => GetOuterEdgeType();
+        public void A(FlangeKind value) => SetOuterEdgeType(value);
+        public Parameter F() => GetOuterEdgeDist();
+        public void D(Parameter value) => _outerEdgeDist = value;
+        public string f() => GetMaterial();
+        public void A(string value) => SetMaterial(value);
+        public ThirdChoiceKind G() => GetWpType();
+        public void A(ThirdChoiceKind value) => SetWpType(value);
+        public Parameter g() => GetBoreholeThread();
+        public Parameter q() => GetBoreholeThread();
+        public FlangeKind H() => GetTopEdgeType();
+        public void a(FlangeKind value) => SetTopEdgeType(value);
+        public Parameter h() => GetTopEdgeDist();
+        public void E(Parameter value) => _topEdgeDist = value;
+        public SecondaryCheckState I() => GetInsertSecondAnchorplate();
+        public void A(SecondaryCheckState value) => SetInsertSecondAnchorplate(value);
+        public PrimaryCheckState i() => GetInsertCylinder();
+        public void A(PrimaryCheckState value) => SetInsertCylinder(value);
+        public Parameter J() => GetCylinderLength();
+        public void e(Parameter value) => _cylinderLength = value;
+        public HolePatternModel j() => GetHolepatternVars();
+        public FourthChoiceKind K() => GetMiddleholeType();
+        public void A(FourthChoiceKind value) => SetMiddleholeType(value);
+        public void B(FlangeKind value) => SetMiddleholeEdgeType(value);
+        public Parameter L() => GetMiddleholeEdgeDist();
+        public Parameter l() => GetMiddholeOffsetX();
+        public Parameter M() => GetMiddholeOffsetY();
+        public Parameter m() => GetMiddleholeWidth();
+        public Parameter N() => GetMiddleholeHeight();
+        public Parameter n() => GetMiddleholeDiameter();
+        public Parameter O() => GetMiddleholeLongholeDist();
+        public Parameter o() => GetMiddleholeRad();
+        public Parameter P() => GetMiddleholeRotW();
+        public void H(Parameter value) => _middleholeHeight = value;
+        public void g(Parameter value) => _middleholeWidth = value;
+        public void h(Parameter value) => _middleholeDiameter = value;
+        public void I(Parameter value) => _middleholeLongholeDist = value;
+        public void J(Parameter value) => _middleholeRotW = value;
+        public void i(Parameter value) => _middleholeRad = value;
+        public void f(Parameter value) => _middholeOffsetX = value;
+        public void G(Parameter value) => _middholeOffsetY = value;
+        public FifthChoiceKind p() => GetBeamStickThrough();
+        public void A(FifthChoiceKind value) => SetBeamStickThrough(value);
+        public bool Q() => GetInsertConnectingElementsParts();
+        public void A(bool value) => SetInsertConnectingElementsParts(value);
     }
 }

@@ -27,7 +27,7 @@ using ModelContext = Bootstrap.IResolver;
 
 namespace AnchorPlate
 {
-    public class AnchorPlatePropertiesForm : FavoriteItemDialogBase<AnchorPlateFavoriteItemPayload>, INotifyPropertyChanged
+    internal class AnchorPlatePropertiesForm : FavoriteItemDialogBase<AnchorPlateFavoriteItemPayload>, INotifyPropertyChanged
     {
         private AnchorPlateData m_platePropertyBag = new();
 
@@ -280,6 +280,12 @@ namespace AnchorPlate
             }
 
             RefreshHostContent();
+        }
+
+        /// <summary>Empties the head's list of placed-on objects (the command's batch is finished).</summary>
+        internal void ResetForm()
+        {
+            ((HeaderView<ModelObject[]>)HeaderControl).Clear();
         }
 
         public void AddModelObject(ModelObject modelObject)
@@ -880,8 +886,8 @@ namespace AnchorPlate
 
         internal FifthChoiceKind FifthChoice
         {
-            get => ConstraintsPanel.GetToggle().CheckState;
-            set => ConstraintsPanel.GetToggle().CheckState = value;
+            get => (FifthChoiceKind)ConstraintsPanel.GetToggle().CheckState;
+            set => ConstraintsPanel.GetToggle().CheckState = (CheckState)value;
         }
 
         public void SetFlagEnabled(bool value)
@@ -1441,14 +1447,14 @@ namespace AnchorPlate
 
         internal SecondaryCheckState SecondaryCheck
         {
-            get => OptionsPanel.PrimaryToggle.CheckState;
-            set => OptionsPanel.PrimaryToggle.CheckState = value;
+            get => (SecondaryCheckState)OptionsPanel.PrimaryToggle.CheckState;
+            set => OptionsPanel.PrimaryToggle.CheckState = (CheckState)value;
         }
 
         internal PrimaryCheckState PrimaryCheck
         {
-            get => OptionsPanel.SecondaryToggle.CheckState;
-            set => OptionsPanel.SecondaryToggle.CheckState = value;
+            get => (PrimaryCheckState)OptionsPanel.SecondaryToggle.CheckState;
+            set => OptionsPanel.SecondaryToggle.CheckState = (CheckState)value;
         }
 
         internal Parameter ExtraLengthParameter

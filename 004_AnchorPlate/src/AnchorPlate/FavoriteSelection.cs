@@ -16,5 +16,7 @@ namespace AnchorPlate
         public string B() => name;
 
         public static explicit operator string(FavoriteSelection selection) => selection?.name;
+
+        public static explicit operator FavoriteSelection(string name) => new FavoriteSelection(name);
     }
 }

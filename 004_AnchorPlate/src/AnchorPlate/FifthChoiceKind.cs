@@ -1,11 +1,11 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// Whether the beam sticks through the plate; the form sets Yes when there is no middle hole. Written for the
-    /// build from its callers.
+    /// Whether the beam sticks through the plate: the form shows it as a check box (Yes is its checked state) and sets
+    /// Yes when there is no middle hole. Written for the build from its callers.
     /// </summary>
     public enum FifthChoiceKind
     {
-        Yes = 0
+        Yes = 1
     }
 }

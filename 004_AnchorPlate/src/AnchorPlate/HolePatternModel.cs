@@ -60,5 +60,33 @@ namespace AnchorPlate
             }
             return distances;
         }
+
+        // The spelling of the panels and the form (their getters and setters were named apart; each pairs with the
+        // value LoadFrom reads and PushAdvancedValues writes back, and with the favourite's copy).
+        public PrimaryModeKind B() => GetHoleLayout();
+        public SecondaryModeKind b() => GetInsertMode();
+        public void A(PrimaryModeKind value) => SetHoleLayout(value);
+        public void A(SecondaryModeKind value) => SetInsertMode(value);
+        public List<Parameter> C() => GetDistancesH();
+        public List<Parameter> c() => GetDistancesV();
+        public Parameter D() => GetCountHolesH();
+        public Parameter d() => GetCountHolesV();
+        public Parameter E() => GetCountHolesZ();
+        public void A(Parameter value) => _countHolesH = value;
+        public void a(Parameter value) => _countHolesV = value;
+        public void B(Parameter value) => _countHolesZ = value;
+        public CheckMode e() => GetDistancesHIdentical();
+        public CheckMode F() => GetDistancesVIdentical();
+        public void A(CheckMode value) => SetDistancesHIdentical(value);
+        public void a(CheckMode value) => SetDistancesVIdentical(value);
+        public HoleVarsModel f() => GetHoleVars();
+        public Parameter G() => GetStartW();
+        public Parameter g() => GetPitchDiameter();
+        public Parameter H() => GetOffsetX();
+        public Parameter h() => GetOffsetY();
+        public void b(Parameter value) => _startW = value;
+        public void C(Parameter value) => _pitchDiameter = value;
+        public void c(Parameter value) => _offsetX = value;
+        public void D(Parameter value) => _offsetY = value;
     }
 }

@@ -9,7 +9,7 @@ using TFlex.Model;
 
 namespace AnchorPlate
 {
-	public class ParameterDialogController : ComboBinder
+	public class ParameterDialogController : ComboBinder, INotifyPropertyChanged
 	{
 		protected HolePatternModel parameters;
 

@@ -1,0 +1,16 @@
+using System;
+using TFlex.Model;
+
+namespace AnchorPlate
+{
+    /// <summary>The objects the form's head lists after the user changed it. Written for the build from its callers.</summary>
+    public class HeaderEventArgs : EventArgs
+    {
+        public HeaderEventArgs(ModelObject[] objects)
+        {
+            Objects = objects;
+        }
+
+        public ModelObject[] Objects { get; }
+    }
+}

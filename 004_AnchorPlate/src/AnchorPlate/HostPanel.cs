@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using System.Windows;
+using TFlex.Dialogs;
+
+namespace AnchorPlate
+{
+    /// <summary>
+    /// The anchor-plate form's help panel above its tabs: it shows the help page of the tab in use with the plate's values
+    /// (A(content)); its control is placed by the form (A()); the handler given (A(handler)) is told when the user asks
+    /// for the full help. Written for the build from its callers; the help pages are not in the repo, so the panel shows
+    /// the page's key and the values.
+    /// </summary>
+    public class HostPanel : IDisposable
+    {
+        private readonly StaticTextControl control;
+        private RoutedEventHandler requested;
+
+        public HostPanel(string name, string pageKey, HostValue[] values)
+        {
+            control = new StaticTextControl(name);
+            A(new HostContent(pageKey, values));
+        }
+
+        public HostContent Content { get; private set; }
+
+        public BaseControl A() => control;
+
+        public void A(RoutedEventHandler handler) => requested += handler;
+
+        public void A(HostContent content)
+        {
+            Content = content;
+            control.Text = content.PageKey + string.Concat(content.Values.Select(value => " " + value.Name + "=" + value.Value));
+        }
+
+        public void Dispose() => control.Dispose();
+    }
+}

@@ -1,0 +1,22 @@
+namespace AnchorPlate
+{
+    /// <summary>
+    /// The anchor-plate form's help pages and hint kinds, hidden strings (written for the build from their callers):
+    /// each gives its own name.
+    /// </summary>
+    internal static class ParameterKind
+    {
+        public static string Yi => nameof(Yi);
+
+        public static string YJ => nameof(YJ);
+
+        public static string Yj => nameof(Yj);
+
+        public static string Ym => nameof(Ym);
+
+        public static string YN => nameof(YN);
+
+        /// <summary>The help panel's name.</summary>
+        public static string a() => nameof(a);
+    }
+}

@@ -1,0 +1,15 @@
+namespace AnchorPlate
+{
+    /// <summary>
+    /// Which tab of the anchor-plate form is shown (each tab's Tag): the parameters, anchor, constraints, options and
+    /// settings tabs, in that order. Written for the build from its callers.
+    /// </summary>
+    public enum Phase
+    {
+        Idle,
+        Start,
+        Running,
+        Pause,
+        Stop
+    }
+}
