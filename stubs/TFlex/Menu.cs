@@ -42,6 +42,9 @@ namespace TFlex
             Items.Add(new KeyValuePair<int, string>(id, label));
         }
 
+        /// <summary>A separator line after the items (kept as an item with id 0 and no label).</summary>
+        public void AppendSeparator() => Items.Add(new KeyValuePair<int, string>(0, null));
+
         public void Insert(int position, int id, string label, Plugin plugin)
         {
             Items.Insert(position, new KeyValuePair<int, string>(id, label));

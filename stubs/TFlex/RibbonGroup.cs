@@ -20,6 +20,8 @@ namespace TFlex
             Buttons.Add(commandId);
         }
 
+        public void AddButton(int commandId, string caption, Plugin plugin) => AddButton(commandId, caption, plugin, default(RibbonButtonStyle));
+
         public void AddButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
         {
             Buttons.Add(commandId);

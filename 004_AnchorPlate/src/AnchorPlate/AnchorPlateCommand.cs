@@ -27,10 +27,10 @@ using TFlex.Model.Model3D.Visual;
 // 042's command layer under this part's names: the command base (the running plug-in, the document's id, the
 // container), the running plug-in, the container, a picked object and a key press.
 using App.Commands;
-using ModelCommandBase = App.Commands.SelectionCommand;
 using PluginHost = App.Commands.MainPlugin;
 using ModelContext = Bootstrap.IResolver;
 using CursorEvent = App.Selection.PickEventArgs;
+using PropertiesWindowForm = TFlex.Dialogs.ControlsWindowForm;
 
 namespace AnchorPlate
 {
@@ -70,7 +70,7 @@ namespace AnchorPlate
 
         private Workplane _bearingWorkplane = null;
 
-        private ObjectId _bearingOperationId = null;
+        private ObjectId? _bearingOperationId = null;
 
         private List<ObjectId> _bearingOperationIds = null;
 
@@ -97,6 +97,18 @@ namespace AnchorPlate
         private CommandMode _mode = (CommandMode)(-1);
 
         private ChangeFlags _changeFlags;
+
+        /// <summary>Plates picked from the context menu: the command edits them (they are its existing plates).</summary>
+        public void SetParts(List<FragmentItem> parts)
+        {
+            _existingItems = parts ?? new List<FragmentItem>();
+        }
+
+        /// <summary>Fitting holes picked from the context menu: the command sets a plate on each.</summary>
+        public void SetFittingHoles(List<SourceFragment> fittingHoles)
+        {
+            _sources = new List<SourceFragment>(fittingHoles ?? new List<SourceFragment>());
+        }
 
         public override string GetName()
         {
@@ -719,7 +731,7 @@ namespace AnchorPlate
                     bool isOwnSource = false;
                     // Comparison is by ObjectId against the top operation of each new item's
                     // source. Existing items are not checked.
-                    Object3D owner = reference.Topol.CreateReference().Owner;
+                    Object3D owner = reference.Topol.CreateReference().Owner as Object3D;
                     if (owner != null)
                     {
                         foreach (FragmentItem item in _newItems)
@@ -982,7 +994,7 @@ namespace AnchorPlate
                 {
                     lcs = new PointsLCS(base.GetDocument());
                     lcs.PointToOrigin = point;
-                    ((ModelObject)lcs).Regenerate(regenerateChildren: false);
+                    ((ModelObject)lcs).Regenerate(false);
                     // The ids of LCS objects created here are recorded in _createdLcsIds.
                     _createdLcsIds.Add((uint)((ModelObject)lcs).ObjectId);
                 }
@@ -1174,7 +1186,7 @@ namespace AnchorPlate
                         {
                             global::TFlex.Log.ForceWrite((global::TFlex.Log.Severity)1, StringPool.LazyText25() + ((ModelObject)anchorFragment).Name);
                             anchorFragment.FixByFragmentLCSToConnector(anchorID, lcs);
-                            ((ModelObject)anchorFragment).Regenerate(regenerateChildren: true);
+                            ((ModelObject)anchorFragment).Regenerate(true);
                             anchorFragment.IncludeInNewBom = (IncludeInBom)0;
                             ((ModelObject)fragment).GetAttributes().SetRealAttribute(AnchorPlateKeys.AnchorFragmentAttribute, (double)(ulong)((ModelObject)anchorFragment).ObjectId);
                             ((ModelObject)anchorFragment).GetAttributes().SetRealAttribute(AnchorPlateKeys.AnchorOwnerAttribute, (double)(ulong)((ModelObject)fragment).ObjectId);
@@ -1252,7 +1264,7 @@ namespace AnchorPlate
             }
             SetChangeFlags(ChangeFlags.None);
             // The source fragment is excluded from further picks once a plate sits on it.
-            ExcludeFromSelection(((FragmentReference)source).GetOperation());
+            ExcludeFromSelection(source.GetOperation());
             base.GetDocument().ApplyChanges();
             UpdateState();
             _menu.SetIsOperationEmpty(true);
@@ -1480,7 +1492,7 @@ namespace AnchorPlate
                         // are both marked.
                         _bearingOperationId = ((ModelObject)faceReference.Topol.Owner).ObjectId;
                         AddMark(faceReference);
-                        AddMark(faceReference.Topol.Owner);
+                        AddMark(faceReference.Topol.Owner as Object3D);
                         SetChangeFlags(GetChangeFlags() | ChangeFlags.References);
                         foreach (FragmentItem item in _newItems)
                         {

@@ -147,5 +147,41 @@ namespace AnchorPlate
         public void A(FifthChoiceKind value) => SetBeamStickThrough(value);
         public bool Q() => GetInsertConnectingElementsParts();
         public void A(bool value) => SetInsertConnectingElementsParts(value);
+
+        // The command's spelling: the anchor is the cylinder under the plate, the mirror the second plate.
+        public PrimaryCheckState GetAnchorState() => GetInsertCylinder();
+        public void SetAnchorState(PrimaryCheckState value) => SetInsertCylinder(value);
+        public SecondaryCheckState GetMirrorState() => GetInsertSecondAnchorplate();
+        public void SetMirrorState(SecondaryCheckState value) => SetInsertSecondAnchorplate(value);
+
+        /// <summary>The plate's form, the type it is marked with in the document.</summary>
+        public FirstChoiceKind GetPlateType() => GetGrundform();
+
+        /// <summary>The plate's thickness.</summary>
+        public Parameter GetThickness() => GetMaterialstaerke();
+
+        /// <summary>The size of the plate its connection is made for: its thickness.</summary>
+        public double GetDimensions() => GetMaterialstaerke().Value;
+
+        private PlateGeometry _geometry;
+
+        /// <summary>The ending and hole pattern its layout is built from.</summary>
+        public PlateGeometry GetGeometry() => _geometry ?? (_geometry = new PlateGeometry(this));
+
+        /// <summary>
+        /// A copy with parameters of its own (values and variables copied), for a second plate made from this one.
+        /// </summary>
+        public AnchorPlateData Clone()
+        {
+            var copy = (AnchorPlateData)MemberwiseClone();
+            copy._geometry = null;
+            foreach (System.Reflection.FieldInfo field in typeof(AnchorPlateData).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (field.GetValue(this) is Parameter parameter)
+                    field.SetValue(copy, new Parameter(parameter.Value) { Variable = parameter.Variable });
+            }
+            copy._holepatternVars = _holepatternVars.Clone();
+            return copy;
+        }
     }
 }

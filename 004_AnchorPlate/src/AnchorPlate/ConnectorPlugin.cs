@@ -28,6 +28,7 @@ namespace AnchorPlate
     using TextMenuItem = App.Selection.ToolbarEntry;
     using GroupButton = App.Commands.IdentifiedLabel;
     using ModelContext = Bootstrap.IResolver;
+    using IconSize = App.Config.IconSize;
     using Strings;
 
     using a;

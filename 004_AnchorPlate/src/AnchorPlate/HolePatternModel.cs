@@ -88,5 +88,20 @@ namespace AnchorPlate
         public void C(Parameter value) => _pitchDiameter = value;
         public void c(Parameter value) => _offsetX = value;
         public void D(Parameter value) => _offsetY = value;
+
+        /// <summary>A copy with parameters and lists of its own, and its own hole machining.</summary>
+        public HolePatternModel Clone()
+        {
+            var copy = (HolePatternModel)MemberwiseClone();
+            foreach (System.Reflection.FieldInfo field in typeof(HolePatternModel).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (field.GetValue(this) is Parameter parameter)
+                    field.SetValue(copy, new Parameter(parameter.Value) { Variable = parameter.Variable });
+            }
+            copy._distancesH = _distancesH.ConvertAll(distance => new Parameter(distance.Value) { Variable = distance.Variable });
+            copy._distancesV = _distancesV.ConvertAll(distance => new Parameter(distance.Value) { Variable = distance.Variable });
+            copy._holeVars = _holeVars.Clone();
+            return copy;
+        }
     }
 }

@@ -71,5 +71,17 @@ namespace AnchorPlate
         public void d(Parameter value) => _longholeW = value;
         public void E(Parameter value) => _openingW = value;
         public void c(Parameter value) => _axisDistance = value;
+
+        /// <summary>A copy with parameters of its own.</summary>
+        public HoleVarsModel Clone()
+        {
+            var copy = (HoleVarsModel)MemberwiseClone();
+            foreach (System.Reflection.FieldInfo field in typeof(HoleVarsModel).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (field.GetValue(this) is Parameter parameter)
+                    field.SetValue(copy, new Parameter(parameter.Value) { Variable = parameter.Variable });
+            }
+            return copy;
+        }
     }
 }

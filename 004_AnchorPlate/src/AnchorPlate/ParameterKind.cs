@@ -16,6 +16,9 @@ namespace AnchorPlate
 
         public static string YN => nameof(YN);
 
+        /// <summary>The anchor's connector it is fixed to the plate by.</summary>
+        public static string AnchorConnector => nameof(AnchorConnector);
+
         /// <summary>The help panel's name.</summary>
         public static string a() => nameof(a);
     }

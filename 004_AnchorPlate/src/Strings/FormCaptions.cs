@@ -23,6 +23,8 @@ namespace Strings
         public static Bitmap bj() => Blank();
         public static Bitmap bk() => Blank();
 
+        public static Bitmap AnchorPlateIcon() => Blank();
+
         private static Bitmap Blank() => new Bitmap(16, 16);
     }
 }

@@ -19,5 +19,14 @@ namespace TFlex.Model
         public bool DeletePageObjects { get; set; }
 
         public bool DisableMacrosSmartFragments { get; set; }
+
+        /// <summary>Deletes the objects with the objects that depend on them.</summary>
+        public DeleteOptions(bool deleteChildren, bool silent = false)
+        {
+            DeleteChildren = deleteChildren;
+            Silent = silent;
+        }
+
+        public bool DeleteChildren { get; set; }
     }
 }

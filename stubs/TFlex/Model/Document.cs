@@ -77,6 +77,11 @@ namespace TFlex.Model
             return true;
         }
 
+        public bool EndChanges(bool regenerate) => EndChanges();
+
+        /// <summary>The object of that id; null for no id.</summary>
+        public ModelObject GetObjectById(ObjectId? id) => id.HasValue ? GetObjectById(id.Value) : null;
+
         public bool EndChanges(bool regenerate, bool notify) => EndChanges();
 
         /// <summary>Drops the changes of the open change block; the flag (regenerate afterwards) changes nothing here.</summary>

@@ -9,6 +9,14 @@ namespace TFlex.Model
         private readonly List<ModelObject> selected = new List<ModelObject>();
         public void DeselectAll() { selected.Clear(); }
         public bool Select(ModelObject modelObject, SelectionContainer.MarkType markType) { if (!selected.Contains(modelObject)) selected.Add(modelObject); return true; }
+        /// <summary>The number of objects selected.</summary>
+        public int GetSize() => selected.Count;
+
+        /// <summary>Whether several objects may be selected at once.</summary>
+        public bool MultipleSelection { get; private set; }
+
+        public void EnableMultipleSelection(bool value) => MultipleSelection = value;
+
         public ModelObject[] GetAllObjects() => selected.ToArray();
             public bool Select(ModelObject modelObject) => Select(modelObject, default(SelectionContainer.MarkType));
         public void Deselect(ModelObject modelObject) { selected.Remove(modelObject); }

@@ -23,5 +23,7 @@ namespace AnchorPlate
         }
 
         public static void A(Parameter parameter, NumericInputControl input) => Bind(parameter, input);
+
+        public static Parameter ToParameter(double value) => new Parameter(value);
     }
 }

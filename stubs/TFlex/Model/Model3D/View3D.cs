@@ -6,6 +6,24 @@ namespace TFlex.Model.Model3D
 {
     public class View3D : View
     {
+        /// <summary>How the view draws: whether bodies are drawn see-through.</summary>
+        public class DrawStyle
+        {
+            public bool SemitransparentMode { get; set; }
+        }
+
+        /// <summary>The view's settings (its draw style); GetParameters gives a copy, SetParameters takes it back.</summary>
+        public class Parameters
+        {
+            public DrawStyle DrawStyle { get; set; } = new DrawStyle();
+        }
+
+        private Parameters parameters = new Parameters();
+
+        public Parameters GetParameters() => new Parameters { DrawStyle = new DrawStyle { SemitransparentMode = parameters.DrawStyle.SemitransparentMode } };
+
+        public void SetParameters(Parameters value) => parameters = value ?? new Parameters();
+
         /// <summary>The stand-in view looks down the Z axis with one model unit a pixel: the ray starts at the pixel.</summary>
         public bool PointToRay(int x, int y, ref FloatVector origin, ref FloatVector direction)
         {

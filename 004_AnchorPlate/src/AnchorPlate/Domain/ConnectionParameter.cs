@@ -1,0 +1,12 @@
+using TFlex.Model;
+
+namespace AnchorPlate
+{
+    /// <summary>One parameter of the plate's connection the settings dialog gets: what it is and its value. Written for the build from its callers.</summary>
+    public class ConnectionParameter
+    {
+        public ConnectionKind Kind { get; set; }
+
+        public Parameter Value { get; set; }
+    }
+}
