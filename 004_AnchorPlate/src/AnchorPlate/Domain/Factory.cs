@@ -30,11 +30,5 @@ namespace AnchorPlate
                 factory = factories.Where(pair => typeof(T).IsAssignableFrom(pair.Key)).Select(pair => pair.Value).FirstOrDefault();
             return factory?.Invoke() as T;
         }
-
-        public static bool IsRegistered<T>() where T : class
-        {
-            lock (factories)
-                return factories.Any(pair => typeof(T).IsAssignableFrom(pair.Key));
-        }
     }
 }
