@@ -31,6 +31,7 @@ using PluginHost = App.Commands.MainPlugin;
 using ModelContext = Bootstrap.IResolver;
 using CursorEvent = App.Selection.PickEventArgs;
 using PropertiesWindowForm = TFlex.Dialogs.ControlsWindowForm;
+using PlateSettingsResult = Configuration.ConfigurationResult;
 
 namespace AnchorPlate
 {

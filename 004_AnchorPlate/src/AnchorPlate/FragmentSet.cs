@@ -2,12 +2,19 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The settings of the anchor plates' layout (the settings tab, SettingsPanelModel): the endings of the connection,
-    /// one here. Written for the build from its callers.
+    /// one here, and the bolt connection the settings dialog configured (041's ConnectionModel). Written for the build
+    /// from its callers.
     /// </summary>
     public class FragmentSet
     {
         private readonly PlateEnding[] endings = { new PlateEnding() };
 
         public PlateEnding[] GetEndings() => endings;
+
+        private Configuration.ConnectionModel connection;
+
+        public Configuration.ConnectionModel GetConnection() => connection;
+
+        public void SetConnection(Configuration.ConnectionModel value) => connection = value;
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleTypeSelector;
+using ChangeFlags = AnchorPlate.ChangeFlags;
 
 namespace Configuration
 {
@@ -87,25 +88,25 @@ namespace Configuration
         }
 
         /// <summary>
-        /// Whether the configured connection differs from the one the window was given: another part or part in use,
-        /// kit, variant, length, thickness, or a hole of another state, machining or size.
+        /// What changed in the configured connection against the one the window was given: another part or part in
+        /// use, kit or hole (state, machining or size) changes the connection's structure; another variant, length or
+        /// thickness its parameters; nothing, None.
         /// </summary>
-        public static bool Compare(ConnectionModel initial, ConnectionModel current)
+        public static ChangeFlags Compare(ConnectionModel initial, ConnectionModel current)
         {
             if (initial == null || current == null)
-                return initial != current;
+                return initial == current ? ChangeFlags.None : ChangeFlags.Structure;
+            ChangeFlags changes = ChangeFlags.None;
             List<KeyValuePair<CatalogItem, bool>> before = UsedParts(initial);
             List<KeyValuePair<CatalogItem, bool>> after = UsedParts(current);
             for (int index = 0; index < before.Count; index++)
             {
                 if (before[index].Value != after[index].Value || before[index].Key?.GetName() != after[index].Key?.GetName()
                     || before[index].Key?.GetStrengthClass() != after[index].Key?.GetStrengthClass())
-                    return true;
+                    changes |= ChangeFlags.Structure;
             }
-            if (initial.IsKit() != current.IsKit() || initial.GetVariant() != current.GetVariant()
-                || initial.GetNominalLength() != current.GetNominalLength() || initial.GetTotalLength() != current.GetTotalLength()
-                || initial.GetThickness() != current.GetThickness())
-                return true;
+            if (initial.GetBolt()?.GetName() != current.GetBolt()?.GetName() || initial.IsBoltUsed() != current.IsBoltUsed() || initial.IsKit() != current.IsKit())
+                changes |= ChangeFlags.Structure;
             for (int index = 0; index < initial.GetHoles().Length; index++)
             {
                 BoreHoleParameters a = initial.GetHoles()[index];
@@ -113,15 +114,18 @@ namespace Configuration
                 if (a == null || b == null)
                 {
                     if (a != b)
-                        return true;
+                        changes |= ChangeFlags.Structure;
                     continue;
                 }
-                if (a.GetState() != b.GetState() || a.GetHoleType() != b.GetHoleType() || a.GetDiameter() != b.GetDiameter()
+                if (a.GetState() != b.GetState() || a.IsThrough() != b.IsThrough() || a.GetHoleType() != b.GetHoleType() || a.GetDiameter() != b.GetDiameter()
                     || a.GetDepth() != b.GetDepth() || a.ThreadDepth != b.ThreadDepth || a.CounterBoreDepth != b.CounterBoreDepth
                     || a.ChamferDepth != b.ChamferDepth)
-                    return true;
+                    changes |= ChangeFlags.Structure;
             }
-            return false;
+            if (initial.GetVariant() != current.GetVariant() || initial.GetNominalLength() != current.GetNominalLength()
+                || initial.GetTotalLength() != current.GetTotalLength() || initial.GetThickness() != current.GetThickness())
+                changes |= ChangeFlags.Parameters;
+            return changes;
         }
 
         private static List<KeyValuePair<CatalogItem, bool>> UsedParts(ConnectionModel model)
