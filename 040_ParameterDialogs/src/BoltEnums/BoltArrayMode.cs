@@ -2,6 +2,9 @@ namespace BoltEnums
 {
     /// <summary>
     /// The mode of a bolt array offered in the main combo box; the texts of modes D and E are single choices.
+    /// The readable names of the other versions share the letters' values as the callers group them: the linear
+    /// family A, B, D, E (ComboItemFactory and the panel treat them alike), circular C, custom F (offered only on
+    /// request).
     /// </summary>
     public enum BoltArrayMode
     {
@@ -10,6 +13,18 @@ namespace BoltEnums
         C,
         D,
         E,
-        F
+        F,
+        Linear = A,
+        Rectangular = A,
+        Grid = A,
+        Staggered = B,
+        Circular = C,
+        OneSided = D,
+        SingleRow = D,
+        Row = D,
+        TwoSided = E,
+        SingleColumn = E,
+        Column = E,
+        Custom = F
     }
 }

@@ -1,7 +1,8 @@
 namespace BoltLayouts
 {
     /// <summary>
-    /// The alignment held by an alignment setting; None when no alignment is chosen.
+    /// The alignment held by an alignment setting; None when no alignment is chosen. The bolted-connection command's
+    /// names First and Second are the two it toggles between: Left and Right.
     /// </summary>
     public enum AlignmentValue
     {
@@ -9,6 +10,8 @@ namespace BoltLayouts
         Left,
         Center,
         Right,
-        Justify
+        Justify,
+        First = Left,
+        Second = Right
     }
 }

@@ -70,6 +70,19 @@ namespace BoltVariables
 
         private BoreHoleVars[] boreHoles = new BoreHoleVars[0];
 
+        public ConnectingElementsVars()
+        {
+        }
+
+        /// <summary>With one bore hole's variables for each plate of the connection.</summary>
+        public ConnectingElementsVars(int boreHoleCount)
+        {
+            this.boreHoles = new BoreHoleVars[boreHoleCount];
+            for (int i = 0; i < boreHoleCount; i++)
+                this.boreHoles[i] = new BoreHoleVars();
+            this.boreHoleCount = boreHoleCount;
+        }
+
         public string A() => this.configName;
 
         public double B() => this.thread;

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Model;
+
+namespace BoltVariables
+{
+    /// <summary>
+    /// The variables of a linear bolt array (written for the build from its callers: the favourite payload and its
+    /// extensions, the layout panels and the parameter editor): its kind H(), insert position d(), favourite id E(),
+    /// bolt counts e() (horizontal), F() (vertical) and f() (circular), the horizontal and vertical distances G() and g()
+    /// with their "all identical" modes J() and j(), rotation b(), pitch-circle diameter K(), the bolts' connecting
+    /// elements A(), and the slotted-hole settings B(): entry 0 stands for all rows, entries 1..k() for the rows (the
+    /// plates of the connection), h() the one being edited. A change of a count, kind or mode is reported to the
+    /// subscribers of A(EventHandler).
+    /// </summary>
+    public class LinearBoltArray
+    {
+        /// <summary>Slotted-hole entries: "all rows" and one a row, for at most three plates.</summary>
+        public const int HoleEntries = 4;
+
+        private readonly BoltLayouts.ArrayKind kind = new BoltLayouts.ArrayKind();
+        private readonly BoltLayouts.AlignmentSetting insertPosition = new BoltLayouts.AlignmentSetting();
+        private readonly List<LongholeVars> holes = Enumerable.Range(0, HoleEntries).Select(_ => new LongholeVars()).ToList();
+        private readonly ConnectingElementsVars elements = new ConnectingElementsVars(HoleEntries - 1);
+        private readonly Parameter rotation = new Parameter(0d);
+        private readonly Parameter circleDiameter = new Parameter(100d);
+        private List<Parameter> distancesH = Enumerable.Range(0, 7).Select(_ => new Parameter(100d)).ToList();
+        private List<Parameter> distancesV = Enumerable.Range(0, 7).Select(_ => new Parameter(100d)).ToList();
+        private Guid favoriteId = new Guid(BoltOptions.DrawingStyles.ZR);
+        private int countH = 2;
+        private int countV = 2;
+        private int countC = 3;
+        private BoltOptions.CheckMode identicalH = BoltOptions.CheckMode.A;
+        private BoltOptions.CheckMode identicalV = BoltOptions.CheckMode.A;
+        private int rowIndex;
+        private int rowCount;
+        private bool keepThreaded = true;
+        private bool threadedOption;
+
+        private event EventHandler changed;
+
+        public BoltLayouts.ArrayKind H() => this.kind;
+
+        public BoltLayouts.AlignmentSetting d() => this.insertPosition;
+
+        public Guid E() => this.favoriteId;
+
+        public void A(Guid value) => this.favoriteId = value;
+
+        public int e() => this.countH;
+
+        public int F() => this.countV;
+
+        public int f() => this.countC;
+
+        /// <summary>Sets the horizontal count; the distances between the bolts grow to count - 1 where fewer.</summary>
+        public void b(int value)
+        {
+            this.countH = Math.Max(1, value);
+            Grow(this.distancesH, this.countH - 1);
+            this.OnChanged();
+        }
+
+        /// <summary>Sets the vertical count; the distances grow likewise.</summary>
+        public void C(int value)
+        {
+            this.countV = Math.Max(1, value);
+            Grow(this.distancesV, this.countV - 1);
+            this.OnChanged();
+        }
+
+        /// <summary>Sets the count on the circle.</summary>
+        public void c(int value)
+        {
+            this.countC = Math.Max(1, value);
+            this.OnChanged();
+        }
+
+        public BoltOptions.CheckMode J() => this.identicalH;
+
+        public BoltOptions.CheckMode j() => this.identicalV;
+
+        /// <summary>Sets the horizontal mode; On gives every horizontal distance the first one's value.</summary>
+        public void A(BoltOptions.CheckMode value)
+        {
+            this.identicalH = value;
+            Equalize(this.distancesH, value);
+            this.OnChanged();
+        }
+
+        /// <summary>Sets the vertical mode; On gives every vertical distance the first one's value.</summary>
+        public void a(BoltOptions.CheckMode value)
+        {
+            this.identicalV = value;
+            Equalize(this.distancesV, value);
+            this.OnChanged();
+        }
+
+        public Parameter b() => this.rotation;
+
+        public Parameter K() => this.circleDiameter;
+
+        public List<Parameter> G() => this.distancesH;
+
+        public List<Parameter> g() => this.distancesV;
+
+        public void A(List<Parameter> value) => this.distancesH = value ?? new List<Parameter>();
+
+        public void a(List<Parameter> value) => this.distancesV = value ?? new List<Parameter>();
+
+        public List<LongholeVars> B() => this.holes;
+
+        public ConnectingElementsVars A() => this.elements;
+
+        /// <summary>The slotted-hole entry being edited (0: all rows).</summary>
+        public int h() => this.rowIndex;
+
+        public void D(int value) => this.rowIndex = Math.Max(0, Math.Min(value, this.k()));
+
+        /// <summary>The rows: the plates of the connection, at most HoleEntries - 1.</summary>
+        public int k() => this.rowCount;
+
+        /// <summary>Sets the number of rows (plates); the entry being edited stays within them.</summary>
+        public void d(int value)
+        {
+            this.rowCount = Math.Max(0, Math.Min(value, HoleEntries - 1));
+            if (this.rowIndex > this.rowCount)
+                this.rowIndex = 0;
+        }
+
+        /// <summary>Whether a threaded part keeps its thread (the editor's third option).</summary>
+        public bool o() => this.keepThreaded;
+
+        public void A(bool value) => this.keepThreaded = value;
+
+        /// <summary>Whether the third option applies: a threaded part is among the connection's parts.</summary>
+        public bool P() => this.threadedOption;
+
+        public void B(bool value) => this.threadedOption = value;
+
+        /// <summary>Subscribes to the changes of the array.</summary>
+        public void A(EventHandler handler) => this.changed += handler;
+
+        private void OnChanged() => this.changed?.Invoke(this, EventArgs.Empty);
+
+        private static void Grow(List<Parameter> distances, int count)
+        {
+            double last = distances.Count > 0 ? distances[distances.Count - 1].Value : 100d;
+            while (distances.Count < count)
+                distances.Add(new Parameter(last));
+        }
+
+        private static void Equalize(List<Parameter> distances, BoltOptions.CheckMode mode)
+        {
+            if (mode != BoltOptions.CheckMode.On || distances.Count == 0)
+                return;
+            for (int i = 1; i < distances.Count; i++)
+                distances[i] = new Parameter(distances[0].Value);
+        }
+    }
+}

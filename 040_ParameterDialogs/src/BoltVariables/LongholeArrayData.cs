@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Model;
+
+namespace BoltVariables
+{
+    /// <summary>
+    /// The slotted-hole array of a placed bolt fragment (written for the build from its caller, the slotted-hole panel
+    /// of the bolt properties window): its mode B(), counts D() (horizontal), d() (vertical) and E() (on the circle),
+    /// insert position b(), "all distances identical" flags e() and F(), the distances C() and c(), its hole f(),
+    /// rotation G(), pitch-circle diameter g(), and the edge distances H() (horizontal) and h() (vertical).
+    /// </summary>
+    public class LongholeArrayData
+    {
+        private BoltEnums.BoltArrayMode mode = BoltEnums.BoltArrayMode.Linear;
+        private int countH = 2;
+        private int countV = 2;
+        private int countC = 3;
+        private readonly BoltLayouts.AlignmentSetting insertPosition = new BoltLayouts.AlignmentSetting();
+        private BoltEnums.FlagState identicalH = BoltEnums.FlagState.On;
+        private BoltEnums.FlagState identicalV = BoltEnums.FlagState.On;
+        private readonly List<Parameter> distancesH = Enumerable.Range(0, 7).Select(_ => new Parameter(100d)).ToList();
+        private readonly List<Parameter> distancesV = Enumerable.Range(0, 7).Select(_ => new Parameter(100d)).ToList();
+        private readonly LongholeSettings hole = new LongholeSettings();
+        private readonly Parameter rotation = new Parameter(0d);
+        private readonly Parameter circleDiameter = new Parameter(100d);
+        private readonly Parameter edgeH = new Parameter(40d);
+        private readonly Parameter edgeV = new Parameter(40d);
+
+        public BoltEnums.BoltArrayMode B() => this.mode;
+
+        public void A(BoltEnums.BoltArrayMode value) => this.mode = value;
+
+        public int D() => this.countH;
+
+        public int d() => this.countV;
+
+        public int E() => this.countC;
+
+        /// <summary>Sets the counts: horizontal, vertical, on the circle.</summary>
+        public void A(int horizontal, int vertical, int circular)
+        {
+            this.countH = horizontal;
+            this.countV = vertical;
+            this.countC = circular;
+        }
+
+        public BoltLayouts.AlignmentSetting b() => this.insertPosition;
+
+        public BoltEnums.FlagState e() => this.identicalH;
+
+        public BoltEnums.FlagState F() => this.identicalV;
+
+        public void A(BoltEnums.FlagState horizontal, BoltEnums.FlagState vertical)
+        {
+            this.identicalH = horizontal;
+            this.identicalV = vertical;
+        }
+
+        public List<Parameter> C() => this.distancesH;
+
+        public List<Parameter> c() => this.distancesV;
+
+        public LongholeSettings f() => this.hole;
+
+        public Parameter G() => this.rotation;
+
+        public Parameter g() => this.circleDiameter;
+
+        public Parameter H() => this.edgeH;
+
+        public Parameter h() => this.edgeV;
+    }
+}

@@ -1,0 +1,29 @@
+using TFlex.Model;
+
+namespace BoltVariables
+{
+    /// <summary>
+    /// The hole of a slotted-hole array (written for the build from its caller, the slotted-hole panel): its kind H(),
+    /// the straight slot's angle F(), the slot length along the arc f(), the hole diameter e() and the slot length E().
+    /// </summary>
+    public class LongholeSettings
+    {
+        private BoltEnums.HoleKind kind;
+        private readonly Parameter angle = new Parameter(0d);
+        private readonly Parameter arcLength = new Parameter(0d);
+        private readonly Parameter diameter = new Parameter(18d);
+        private readonly Parameter length = new Parameter(0d);
+
+        public BoltEnums.HoleKind H() => this.kind;
+
+        public void A(BoltEnums.HoleKind value) => this.kind = value;
+
+        public Parameter F() => this.angle;
+
+        public Parameter f() => this.arcLength;
+
+        public Parameter e() => this.diameter;
+
+        public Parameter E() => this.length;
+    }
+}
