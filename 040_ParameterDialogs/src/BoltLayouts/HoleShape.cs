@@ -1,7 +1,8 @@
 namespace BoltLayouts
 {
     /// <summary>
-    /// The shape of a hole in a linear bolt array.
+    /// The shape of a hole in a linear bolt array. The editor names the two slotted shapes Slot and Oval (both make a
+    /// long hole), the layout panel HorizontalSlot and VerticalSlot: they are one pair of values.
     /// </summary>
     public enum HoleShape
     {
@@ -9,7 +10,7 @@ namespace BoltLayouts
         Round,
         Oval,
         Slot,
-        HorizontalSlot,
-        VerticalSlot
+        HorizontalSlot = Slot,
+        VerticalSlot = Oval
     }
 }

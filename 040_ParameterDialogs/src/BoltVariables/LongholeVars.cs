@@ -5,7 +5,9 @@ namespace BoltVariables
     /// <summary>
     /// The variables of one slotted hole of a bolt array: diameter A(), axis distance B(),
     /// opening b(), offsets D() (x) and d() (y), the linear hole shape C() and the circular
-    /// hole kind c().
+    /// hole kind c(). In the array's "all rows" entry the flags E() (diameter), e() (axis distance), F() (opening),
+    /// f() (shape), G() (circular kind), g() (x offset) and H() (y offset) tell whether all rows agree, and the setters
+    /// by value (A, a, B, b, C of a parameter) copy a row's value into it.
     /// </summary>
     public class LongholeVars
     {
@@ -36,6 +38,52 @@ namespace BoltVariables
         public BoltLayouts.HoleShape C() => this.linearHoleType;
 
         public BoltOptions.CircularHoleKind c() => this.circularHoleType;
+
+        private bool sameDiameter = true, sameAxisDistance = true, sameOpening = true, sameShape = true, sameCircularKind = true, sameOffsetX = true, sameOffsetY = true;
+
+        public bool E() => this.sameDiameter;
+
+        public bool e() => this.sameAxisDistance;
+
+        public bool F() => this.sameOpening;
+
+        public bool f() => this.sameShape;
+
+        public bool G() => this.sameCircularKind;
+
+        public bool g() => this.sameOffsetX;
+
+        public bool H() => this.sameOffsetY;
+
+        public void A(bool value) => this.sameDiameter = value;
+
+        public void a(bool value) => this.sameAxisDistance = value;
+
+        public void B(bool value) => this.sameOpening = value;
+
+        public void b(bool value) => this.sameShape = value;
+
+        public void C(bool value) => this.sameCircularKind = value;
+
+        public void c(bool value) => this.sameOffsetX = value;
+
+        public void D(bool value) => this.sameOffsetY = value;
+
+        public void A(Parameter value) => Copy(value, this.diameter);
+
+        public void a(Parameter value) => Copy(value, this.axisDistance);
+
+        public void B(Parameter value) => Copy(value, this.opening);
+
+        public void b(Parameter value) => Copy(value, this.offsetX);
+
+        public void C(Parameter value) => Copy(value, this.offsetY);
+
+        private static void Copy(Parameter from, Parameter to)
+        {
+            to.Value = from.Value;
+            to.Variable = from.Variable;
+        }
 
         public void A(BoltLayouts.HoleShape value)
         {

@@ -7,12 +7,14 @@ using BoltLayouts;
 using BoltOptions;
 using BoltVariables;
 using WELBETOR.RalreRio.Presentation.Controls.Contracts;
-using Labels;
+using ParameterDialogs.Labels;
+using BoltData = Sessions.OperationLink;
 using Layout;
-using Localization;
+using ParameterDialogs.Localization;
 using ParameterModel;
 using TFlex.Dialogs;
 using TFlex.Model;
+using UnitConverter = ParameterModel.UnitConverter;
 
 namespace ParameterDialogs
 {
@@ -410,12 +412,12 @@ namespace ParameterDialogs
 			ExtraBinding5.A(model.b());
 			foreach (ParameterBinding item in LeftBindings)
 			{
-				Parameter value6 = model.G()[((ControlTag)((BaseControl)item.g()).Tag).a()];
+				Parameter value6 = model.G()[((ControlTag)item.H()).a()];
 				item.A(value6);
 			}
 			foreach (ParameterBinding item2 in RightBindings)
 			{
-				Parameter value7 = model.g()[((ControlTag)((BaseControl)item2.g()).Tag).a()];
+				Parameter value7 = model.g()[((ControlTag)item2.H()).a()];
 				item2.A(value7);
 			}
 			if (model.J() == CheckMode.On)

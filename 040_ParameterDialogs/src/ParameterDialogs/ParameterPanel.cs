@@ -6,8 +6,6 @@ namespace ParameterDialogs
     using System.Windows;
 
     using TFlex;
-    using TFlex.Application;
-    using TFlex.Application.Units;
     using TFlex.Dialogs;
     using TFlex.Model;
     using TFlex.Model.Units;
@@ -24,6 +22,7 @@ namespace ParameterDialogs
     using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 
     using ParameterModel;
+    using UnitConverter = ParameterModel.UnitConverter;
 
     using BoltEnums;
     using BoltLayouts;
@@ -199,6 +198,8 @@ namespace ParameterDialogs
             public TFlex.Model.Parameter BoundParameter { get; set; }
 
             public ControlSet BoundControl { get; set; }
+
+            public TFlex.Model.Parameter b() => this.BoundParameter;
         }
 
         private static NativeControl CreateHost(string ad, CustomComboBox ae)
@@ -1192,7 +1193,7 @@ namespace ParameterDialogs
         /// </summary>
         protected ParameterRow CreateParameterRow(string ad, string ae, TFlex.Model.Parameter af, ControlTag ag, out ParameterBinding ah)
         {
-            Unit ai = CommonUnits.Milimeter;
+            Unit ai = TFlex.Application.Units.CommonUnits.Milimeter;
 
             TextCell aj = new TextCell(ad);
             TextCell ak = new TextCell(ae);

@@ -60,5 +60,59 @@ namespace ParameterDialogs.Labels
         public static string Iy() => nameof(Iy);
 
         public static string jt() => nameof(jt);
+
+        public static string B() => nameof(B);
+
+        public static string BV() => nameof(BV);
+
+        public static string CU() => nameof(CU);
+
+        public static string Cz() => nameof(Cz);
+
+        public static string QA() => nameof(QA);
+
+        public static string QF() => nameof(QF);
+
+        public static string QI() => nameof(QI);
+
+        public static string QJ() => nameof(QJ);
+
+        public static string QK() => nameof(QK);
+
+        public static string QL() => nameof(QL);
+
+        public static string QM() => nameof(QM);
+
+        public static string QN() => nameof(QN);
+
+        public static string QR() => nameof(QR);
+
+        public static string QY() => nameof(QY);
+
+        public static string Qh() => nameof(Qh);
+
+        public static string Qm() => nameof(Qm);
+
+        public static string Qy() => nameof(Qy);
+
+        public static string aW() => nameof(aW);
+
+        public static string by() => nameof(by);
+
+        public static string pT() => nameof(pT);
+
+        public static string pU() => nameof(pU);
+
+        public static string pV() => nameof(pV);
+
+        public static string pZ() => nameof(pZ);
+
+        public static string pr() => nameof(pr);
+
+        public static string pu() => nameof(pu);
+
+        public static string pv() => nameof(pv);
+
+        public static string pz() => nameof(pz);
     }
 }
