@@ -5,7 +5,6 @@ namespace ParameterDialogs
     using System.ComponentModel;
     using System.Windows;
     using Layout;
-    using Icons;
     using Parameters2;
     using Labels;
     using BoltOptions;
@@ -13,12 +12,13 @@ namespace ParameterDialogs
     using BoltEnums;
     using BoltVariables;
     using Localization;
-    using d;
     using WELBETOR.RalreRio.Favorites.Domain;
     using WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite;
     using m;
     using TFlex.Command;
     using TFlex.Dialogs;
+    using BoltData = Sessions.OperationLink;
+    using BoltArrayService = Bootstrap.IResolver;
 
     /// <summary>
     /// Favourite editor for a linear bolt array: it applies the selected favourite to the array,
@@ -420,7 +420,7 @@ namespace ParameterDialogs
 
         public void ApplyLoadingState(bool add)
         {
-            this.GetController().IsInitialized = add;
+            ((ParameterPanel)this.GetController()).IsInitialized = add;
             this.UpdateDrawing();
         }
 

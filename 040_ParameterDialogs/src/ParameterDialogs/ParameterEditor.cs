@@ -231,6 +231,11 @@ namespace ParameterDialogs
 			while (eventHandler != eventHandler2);
 		}
 
+		public void A(EventHandler<bool> handler)
+		{
+			AddToggleChanged(handler);
+		}
+
 		public void RemoveToggleChanged(EventHandler<bool> handler)
 		{
 			EventHandler<bool> eventHandler = toggleChanged;

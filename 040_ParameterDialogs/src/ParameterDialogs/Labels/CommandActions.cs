@@ -114,5 +114,9 @@ namespace ParameterDialogs.Labels
         public static string pv() => nameof(pv);
 
         public static string pz() => nameof(pz);
+
+        public static string Qk() => nameof(Qk);
+
+        public static string Qi() => nameof(Qi);
     }
 }
