@@ -18,5 +18,21 @@ namespace Attachments
 
         /// <summary>Sets the second count.</summary>
         public void D(int value) => second = value;
+
+        // 040's bolted-connection command's names: the thread, and the layout's two offsets (c, D), which it zeroes
+        // for a plain bolt fragment as 018's builder does.
+        public ThreadSpec Thread => thread;
+
+        public TFlex.Model.Parameter OffsetX
+        {
+            get => new TFlex.Model.Parameter(first);
+            set => first = (int)value.Value;
+        }
+
+        public TFlex.Model.Parameter OffsetY
+        {
+            get => new TFlex.Model.Parameter(second);
+            set => second = (int)value.Value;
+        }
     }
 }

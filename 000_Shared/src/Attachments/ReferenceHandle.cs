@@ -10,5 +10,8 @@ namespace Attachments
 
         /// <summary>The layout of the connection.</summary>
         public ConnectionLayout j() => layout;
+
+        /// <summary>The layout (040's bolted-connection command's name of j()).</summary>
+        public ConnectionLayout Layout => layout;
     }
 }

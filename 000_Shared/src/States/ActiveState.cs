@@ -8,6 +8,10 @@ namespace States
     {
         None,
         Active,
-        Always
+        Always,
+        // The bolted-connection command's names of a bolt's thread: threaded into the part (Active), or through a
+        // clearance hole (Always), as 018's mating-part builder compares them.
+        Threaded = Active,
+        Clearance = Always
     }
 }

@@ -7,6 +7,10 @@ namespace States
     public enum Visibility
     {
         Visible,
-        Hidden
+        Hidden,
+        // The bolted-connection command's names: a part picked by hand is shown (Manual), one joined through a bolt's
+        // operation is hidden (Auto), as 018's mating-part builder marks them.
+        Manual = Visible,
+        Auto = Hidden
     }
 }

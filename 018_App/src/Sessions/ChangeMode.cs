@@ -8,6 +8,7 @@ namespace Sessions
     {
         None,
         Fragment,
-        Group
+        Group,
+        Assembly = Group
     }
 }

@@ -19,5 +19,13 @@ namespace Sessions
 
         /// <summary>Sets the axis LCS id.</summary>
         public void B(ulong id) => lcsId = id;
+
+        // The bolted-connection command's names of the axis (040's SelectionCommand, the readable twin): the edge or
+        // the LCS, and which of the two it is taken from.
+        public ulong EdgeId => edgeId;
+
+        public ulong LcsId => lcsId;
+
+        public ParameterDialogs.AxisSelection.Mode Mode { get; set; }
     }
 }

@@ -32,5 +32,18 @@ namespace Sessions
 
         /// <summary>Empties the slot.</summary>
         public void C() => A(0uL, 0uL, 0uL);
+
+        // The bolted-connection command's names of the slot (040's SelectionCommand, the readable twin).
+        public ulong FaceId => faceId;
+
+        public ulong NodeId => nodeId;
+
+        public ulong PartId
+        {
+            get => partId;
+            set => partId = value;
+        }
+
+        public void Clear() => C();
     }
 }

@@ -52,5 +52,30 @@ namespace Sessions
 
         /// <summary>Sets whether the part needs a clearance hole.</summary>
         public void a(bool value) => clearance = value;
+
+        // The bolted-connection command's names of the record (040's SelectionCommand, the readable twin).
+        public ulong PartId => partId;
+
+        public ulong NodeId => nodeId;
+
+        public ulong FaceId => faceId;
+
+        public int ModelIndex
+        {
+            get => section;
+            set => section = value;
+        }
+
+        public Visibility Mode
+        {
+            get => visibility;
+            set => visibility = value;
+        }
+
+        public bool NeedsClearance
+        {
+            get => clearance;
+            set => clearance = value;
+        }
     }
 }

@@ -14,5 +14,8 @@ namespace Sessions
 
         /// <summary>The node's object id.</summary>
         public ulong A() => objectId;
+
+        /// <summary>The node's id (040's SelectionCommand's name).</summary>
+        public ulong ObjectId => objectId;
     }
 }

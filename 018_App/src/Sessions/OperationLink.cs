@@ -55,5 +55,18 @@ namespace Sessions
 
         /// <summary>The arrangement the bolt array editor shows the bolt in: the command makes linear arrays.</summary>
         public BoltLayouts.ArrangementKind d() => BoltLayouts.ArrangementKind.Linear;
+
+        // The bolted-connection command's names of the link (040's SelectionCommand, the readable twin).
+        public PickResult Mark => mark;
+
+        public ulong SourceId => operationId;
+
+        public ulong FaceId => faceId;
+
+        public ulong NodeId => nodeId;
+
+        public ulong OwnerId => ownerId;
+
+        public ulong LcsId => lcsId;
     }
 }

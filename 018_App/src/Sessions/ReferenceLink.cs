@@ -43,5 +43,20 @@ namespace Sessions
 
         /// <summary>The LCS id.</summary>
         public ulong D() => lcsId;
+
+        // The bolted-connection command's names of the link (040's SelectionCommand, the readable twin).
+        public PickResult Mark => mark;
+
+        public PickResult Handle => handle;
+
+        public ulong FaceId => faceId;
+
+        public ulong NodeId => nodeId;
+
+        public ulong OwnerId => ownerId;
+
+        public ulong LcsId => lcsId;
+
+        public int Section => section;
     }
 }

@@ -168,5 +168,36 @@ namespace BoltVariables
         {
             this.isLongHole = value;
         }
+
+        // The bolted-connection command's names (SelectionCommand): the hole's type, machining and diameter, and
+        // whether the plate takes a hole of its own (a plate the bolt is threaded into takes none).
+        private bool enabled = true;
+
+        public BoltEnums.BoreHoleType BoreType
+        {
+            get => this.type;
+            set => this.type = value;
+        }
+
+        public BoltEnums.MachiningType Machining
+        {
+            get => this.machining;
+            set => this.machining = value;
+        }
+
+        public double Diameter
+        {
+            get => this.diameter;
+            set => this.diameter = value;
+        }
+
+        public bool IsEnabled
+        {
+            get => this.enabled;
+            set => this.enabled = value;
+        }
+
+        /// <summary>A copy of the hole's values.</summary>
+        public BoreHoleVars Copy() => (BoreHoleVars)this.MemberwiseClone();
     }
 }

@@ -74,6 +74,9 @@ namespace BoltVariables
         {
         }
 
+        /// <summary>Replaces the bore holes' variables.</summary>
+        protected void SetBoreHoles(BoreHoleVars[] holes) => this.boreHoles = holes;
+
         /// <summary>With one bore hole's variables for each plate of the connection.</summary>
         public ConnectingElementsVars(int boreHoleCount)
         {

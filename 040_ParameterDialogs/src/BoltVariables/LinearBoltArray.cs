@@ -22,7 +22,7 @@ namespace BoltVariables
         private readonly BoltLayouts.ArrayKind kind = new BoltLayouts.ArrayKind();
         private readonly BoltLayouts.AlignmentSetting insertPosition = new BoltLayouts.AlignmentSetting();
         private readonly List<LongholeVars> holes = Enumerable.Range(0, HoleEntries).Select(_ => new LongholeVars()).ToList();
-        private readonly ConnectingElementsVars elements = new ConnectingElementsVars(HoleEntries - 1);
+        private FragmentParams elements = new FragmentParams();
         private readonly Parameter rotation = new Parameter(0d);
         private readonly Parameter circleDiameter = new Parameter(100d);
         private List<Parameter> distancesH = Enumerable.Range(0, 7).Select(_ => new Parameter(100d)).ToList();
@@ -157,6 +157,88 @@ namespace BoltVariables
                 return;
             for (int i = 1; i < distances.Count; i++)
                 distances[i] = new Parameter(distances[0].Value);
+        }
+
+        // The bolted-connection command's names of the array (SelectionCommand, the readable version).
+
+        /// <summary>The insert position (the automenu toggles its alignment).</summary>
+        public BoltLayouts.AlignmentSetting Settings => this.insertPosition;
+
+        /// <summary>The plates of the connection.</summary>
+        public int RowCount
+        {
+            get => this.k();
+            set => this.d(value);
+        }
+
+        /// <summary>How many groups the plates fall in (the last one is the group the nut side is on).</summary>
+        public int ModelCount { get; set; }
+
+        /// <summary>The plates' parameter rows, built from the picked parts.</summary>
+        public List<ParameterModel.ParameterRow> Parameters { get; set; }
+
+        /// <summary>The bolt: its connecting elements and bore holes.</summary>
+        public FragmentParams Fragment
+        {
+            get => this.elements;
+            set => this.elements = value ?? new FragmentParams();
+        }
+
+        /// <summary>The plates' hole rows (entry 0: all rows).</summary>
+        public List<LongholeVars> HoleRows => this.holes;
+
+        /// <summary>The angles of the bolt assembly the bolts came in.</summary>
+        public AssemblyAngles AssemblyOperation { get; set; } = new AssemblyAngles();
+
+        /// <summary>Whether the bolt is threaded into one of the parts (the editor's third option applies).</summary>
+        public bool HasThreadedPart
+        {
+            get => this.threadedOption;
+            set => this.threadedOption = value;
+        }
+
+        /// <summary>Whether the array's parameters were set in its dialog.</summary>
+        public bool IsEdited { get; set; }
+
+        /// <summary>The bolt's type: 0 screw and nut, 1 screw threaded into the last plate.</summary>
+        public int BoltType { get; set; }
+
+        /// <summary>The side of the plates the bolts are put on: 0 the first face's, 1 the second face's.</summary>
+        public int Side { get; set; }
+
+        /// <summary>The screw's direction: 0 from the first face in, 1 from the second face in.</summary>
+        public int MountingDirection { get; set; }
+
+        public void ResetThreadedParameters() => this.threadedOption = false;
+
+        /// <summary>The bore holes start over as clearance holes: each keeps its diameter only.</summary>
+        public void CreateClearanceParameters()
+        {
+            foreach (BoreHoleVars hole in this.elements.BoreHoles)
+            {
+                double diameter = hole.Diameter;
+                hole.BoreType = BoltEnums.BoreHoleType.None;
+                hole.Machining = BoltEnums.MachiningType.None;
+                hole.IsEnabled = true;
+                hole.Diameter = diameter;
+            }
+        }
+
+        /// <summary>The bolt assembly's angles start as the bolt's own.</summary>
+        public void CreateCouplingOperation()
+        {
+            this.AssemblyOperation = new AssemblyAngles { MajorAxisAngle = this.elements.MajorAxisAngle, MinorAxisAngle = this.elements.MinorAxisAngle };
+        }
+
+        /// <summary>The bolt has a bore hole for each plate.</summary>
+        public void CreateMountingFragment()
+        {
+            if (this.elements.BoreHoles.Length >= this.RowCount)
+                return;
+            var fragment = new FragmentParams { MajorAxisAngle = this.elements.MajorAxisAngle, MinorAxisAngle = this.elements.MinorAxisAngle };
+            for (int i = 0; i < this.elements.BoreHoles.Length && i < fragment.BoreHoles.Length; i++)
+                fragment.BoreHoles[i].Diameter = this.elements.BoreHoles[i].Diameter;
+            this.elements = fragment;
         }
     }
 }

@@ -94,5 +94,19 @@ namespace BoltVariables
         {
             this.circularHoleType = value;
         }
+
+        /// <summary>The bolted-connection command's name of the linear hole shape.</summary>
+        public BoltLayouts.HoleShape Shape
+        {
+            get => this.linearHoleType;
+            set => this.linearHoleType = value;
+        }
+
+        /// <summary>The bolted-connection command's name of the circular hole kind.</summary>
+        public BoltOptions.CircularHoleKind Kind
+        {
+            get => this.circularHoleType;
+            set => this.circularHoleType = value;
+        }
     }
 }

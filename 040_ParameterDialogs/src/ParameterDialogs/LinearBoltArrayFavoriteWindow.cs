@@ -454,6 +454,16 @@ namespace ParameterDialogs
             return BoltArrayMode.Custom;
         }
 
+        /// <summary>
+        /// After the connection is built, the window starts over with the array: its panels and drawing show it again.
+        /// </summary>
+        internal void Reset()
+        {
+            this.linearBoltArray.D(0);
+            this.RefreshPanels();
+            this.UpdateDrawing();
+        }
+
         internal void ReloadModel()
         {
             this.GetController().LeftCountCombo();

@@ -14,12 +14,10 @@ using BoltLayouts;
 using BoltOptions;
 using BoltVariables;
 using CommandCore;
-using CursorInput;
 using DialogFactories;
 using GeometryTools;
-using Icons;
-using Labels;
-using Localization;
+using ParameterDialogs.Labels;
+using ParameterDialogs.Localization;
 using Marks;
 using OperationTools;
 using ParameterModel;
@@ -27,6 +25,25 @@ using Results;
 
 namespace ParameterDialogs
 {
+    using CommandBase = App.Commands.SelectionCommand;
+    using CommandContext = App.Commands.MainPlugin;
+    using BoltArrayService = Bootstrap.IResolver;
+    using SelectionArgs = App.Selection.PickEventArgs;
+    using KeyInputArgs = App.Commands.KeyPressArgs;
+    using BoltData = Sessions.OperationLink;
+    using AssemblyPartEntry = Sessions.ReferenceLink;
+    using PartEntry = Sessions.FragmentRecord;
+    using NodeEntry = Sessions.ObjectLink;
+    using PreviewConnection = Sessions.FragmentResult;
+    using ArrangementKind = Sessions.ChangeMode;
+    using MarkObject = J.PickResult;
+    using AssemblyMark = J.PickResult;
+    using MarkParameters = Attachments.ReferenceHandle;
+    using BoltMode = States.Visibility;
+    using ThreadKind = States.ActiveState;
+    using OperationResult = G.ResolveStatus;
+    using ExitEventArgs = TFlex.Command.ExitEventArgs;
+
     /// <summary>
     /// Interactive command that builds a bolted connection. The user picks nodes, an axis or two
     /// points, a first and a second face, and parts. The command keeps a preview of the bolt array
@@ -99,7 +116,7 @@ namespace ParameterDialogs
 
         private LinearBoltArrayFavoriteWindow window;
 
-        public override string GetCommandName()
+        public override string GetName()
         {
             return StringTable.GetString110();
         }
@@ -186,7 +203,7 @@ namespace ParameterDialogs
 
         private void CreateWindow()
         {
-            this.window = new LinearBoltArrayFavoriteWindow(this.Context, this.editor.BoltArray);
+            this.window = new LinearBoltArrayFavoriteWindow(this.services, this.editor.BoltArray);
 
             this.window.AddChanged(this.OnChanged);
             this.window.AddRefreshed(this.OnRefreshed);
@@ -398,7 +415,7 @@ namespace ParameterDialogs
         internal void UpdateStatus()
         {
             this.UpdateAutomenu();
-            base.SetFilterStage((int)this.menuContext.Source);
+            base.SetCurrentCommand((int)this.menuContext.Source);
             this.UpdatePrompt();
         }
 
@@ -453,10 +470,10 @@ namespace ParameterDialogs
         /// Maps automenu key codes to actions. Codes with no case are ignored after the base
         /// handler runs.
         /// </summary>
-        protected override void OnKeyInput(KeyInputArgs args)
+        protected override void OnKeyEvent(KeyInputArgs args)
         {
-            base.OnKeyInput(args);
-            int key = (int)args.Key;
+            base.OnKeyEvent(args);
+            int key = (int)args.GetKeyCode();
 
             switch (key)
             {
@@ -793,10 +810,10 @@ namespace ParameterDialogs
         /// Sends the pick to the handler for the current step. The highlight, the menu flags, the
         /// prompt and the preview are then recomputed from the editor, whatever the handler did.
         /// </summary>
-        protected override void OnSelection(SelectionArgs args)
+        protected override void OnObjectPicked(SelectionArgs args)
         {
-            base.OnSelection(args);
-            ModelObject selectedObject = ((CursorEventArgs)args.Args).SelectedObject;
+            base.OnObjectPicked(args);
+            ModelObject selectedObject = args.GetKeyArgs().SelectedObject;
 
             switch (this.menuContext.Source)
             {
@@ -1484,7 +1501,7 @@ namespace ParameterDialogs
                         MarkObject mark = null;
                         if (args != null)
                         {
-                            mark = args.Find<MarkObject>();
+                            mark = args.ResolveObject<MarkObject>();
                         }
                         if (mark == null)
                         {
@@ -1674,7 +1691,7 @@ namespace ParameterDialogs
                                                         {
                                                             // The last matching face wins when several faces
                                                             // share the Identify.
-                                                            if (((BaseTopol)candidate).Identify == ((BaseTopol)innerFace).Identify)
+                                                            if (candidate.Identify == innerFace.Identify)
                                                             {
                                                                 assemblyFace = candidate;
                                                             }
@@ -2021,7 +2038,7 @@ namespace ParameterDialogs
                     }
                     else if (selected is OnSurfacePoint)
                     {
-                        ModelSurface surface = (selected as OnSurfacePoint).Surface;
+                        ModelSurface surface = (selected as OnSurfacePoint).Surface as ModelSurface;
                         TopolReference topolReference2 = null;
                         if (surface != null)
                         {
@@ -2418,7 +2435,7 @@ namespace ParameterDialogs
             // Vertices are stored by their point's reference object, so the id and the mark refer
             // to the same object.
             this.editor.SetFirstPoint((ulong)((ModelObject)point.Reference).ObjectId);
-            this.marks.Add(new KeyValuePair<Object3D, MarkManager.Style>(point.Reference, (MarkManager.Style)16));
+            this.marks.Add(new KeyValuePair<Object3D, MarkManager.Style>(point.Reference as Object3D, (MarkManager.Style)16));
             this.markManager.Add(this.marks);
             this.menuContext.Source = Level.Step5;
         }
@@ -2476,7 +2493,7 @@ namespace ParameterDialogs
                 this.UnmarkById(this.editor.Axis.LcsId);
                 ModelPoint3D point = (topolReference2.Topol as ModelVertex).Geometry.Point;
                 this.editor.SetSecondPoint((ulong)((ModelObject)point.Reference).ObjectId);
-                this.marks.Add(new KeyValuePair<Object3D, MarkManager.Style>(point.Reference, (MarkManager.Style)16));
+                this.marks.Add(new KeyValuePair<Object3D, MarkManager.Style>(point.Reference as Object3D, (MarkManager.Style)16));
                 this.markManager.Add(this.marks);
                 this.UpdateLevel(this.menuContext.Source, false);
             }
@@ -2514,18 +2531,18 @@ namespace ParameterDialogs
         /// </summary>
         private void AddFilters()
         {
-            base.AddFilter(2, (ObjectType)107, CommandActions.FilterNodeHint(), true);
-            base.AddFilter(4, (ObjectType)107, CommandActions.FilterNodeHint(), true);
-            base.AddFilter(5, (ObjectType)107, CommandActions.FilterNodeHint(), true);
-            base.AddFilter(2, (ObjectType)23, CommandActions.FilterOperationHint(), true);
-            base.AddFilter(4, (ObjectType)23, CommandActions.FilterOperationHint(), true);
-            base.AddFilter(5, (ObjectType)23, CommandActions.FilterOperationHint(), true);
-            base.AddFilter(2, StringTable.GetString121(), CommandActions.FilterWorkplaneHint(), true);
-            base.AddFilter(2, StringTable.GetString122(), CommandActions.FilterFaceHint(), true);
-            base.AddFilter(3, (ObjectType)24, CommandActions.FilterAxisHint(), true);
-            base.AddFilter(6, (ObjectType)25, CommandActions.FilterSurfaceHint(), true);
-            base.AddFilter(7, (ObjectType)25, CommandActions.FilterSurfaceHint(), true);
-            base.AddFilter(8, (ObjectType)29, CommandActions.FilterLcsHint(), true);
+            base.AddObjectTypeFilter(2, (ObjectType)107, CommandActions.FilterNodeHint(), true);
+            base.AddObjectTypeFilter(4, (ObjectType)107, CommandActions.FilterNodeHint(), true);
+            base.AddObjectTypeFilter(5, (ObjectType)107, CommandActions.FilterNodeHint(), true);
+            base.AddObjectTypeFilter(2, (ObjectType)23, CommandActions.FilterOperationHint(), true);
+            base.AddObjectTypeFilter(4, (ObjectType)23, CommandActions.FilterOperationHint(), true);
+            base.AddObjectTypeFilter(5, (ObjectType)23, CommandActions.FilterOperationHint(), true);
+            base.AddNamedFilter(2, StringTable.GetString121(), CommandActions.FilterWorkplaneHint(), true);
+            base.AddNamedFilter(2, StringTable.GetString122(), CommandActions.FilterFaceHint(), true);
+            base.AddObjectTypeFilter(3, (ObjectType)24, CommandActions.FilterAxisHint(), true);
+            base.AddObjectTypeFilter(6, (ObjectType)25, CommandActions.FilterSurfaceHint(), true);
+            base.AddObjectTypeFilter(7, (ObjectType)25, CommandActions.FilterSurfaceHint(), true);
+            base.AddObjectTypeFilter(8, (ObjectType)29, CommandActions.FilterLcsHint(), true);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace ParameterModel
     {
         /// <summary>
         /// The picked bolt's thread goes into the plate it joined in (section): that plate's bore hole takes the thread's
-        /// diameter and no bore, machining or thread of its own, its hole row a round through hole; a threaded bolt makes
+        /// diameter and no bore or machining and no hole of its own, its hole row a round through hole; a threaded bolt makes
         /// the array's threaded-part option apply.
         /// </summary>
         public static void A(Attachments.ReferenceHandle mark, LinearBoltArray model, int section)
@@ -27,7 +27,7 @@ namespace ParameterModel
                 holes[section].A(mark.j().f().e().Value);
                 holes[section].A(BoreHoleType.None);
                 holes[section].A(MachiningType.None);
-                holes[section].A(false);
+                holes[section].IsEnabled = false;
             }
             if (section + 1 < model.B().Count)
             {

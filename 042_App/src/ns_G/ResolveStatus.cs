@@ -7,6 +7,9 @@ namespace G
     {
         None,
         Found,
-        Group
+        Group,
+        // 040's names: a bolt fragment, or a bolt assembly (group).
+        Fragment = Found,
+        Assembly = Group
     }
 }

@@ -31,5 +31,8 @@ namespace J
 
         /// <summary>The parameters of the bolted connection's mark on the picked fragment (kept with the pick).</summary>
         public Attachments.ReferenceHandle ac() => parameters ?? (parameters = new Attachments.ReferenceHandle());
-}
+
+        /// <summary>The mark's parameters (040's bolted-connection command's name of ac()).</summary>
+        public Attachments.ReferenceHandle Parameters => ac();
+    }
 }

@@ -194,6 +194,9 @@ namespace TFlex.Model
             return true;
         }
 
+        /// <summary>Regenerates the 3D model: the document's objects, in full.</summary>
+        public void Regenerate3D() => Regenerate(new RegenerateOptions { Full = true });
+
         /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
         public void Regenerate(RegenerateOptions options)
         {

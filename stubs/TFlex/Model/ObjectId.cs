@@ -56,5 +56,8 @@ namespace TFlex.Model
 
         /// <summary>The id written in the text; throws when the text is no number.</summary>
         public static ObjectId Parse(string text) => new ObjectId(uint.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
+
+        /// <summary>An id from its text; no text is the null id (0).</summary>
+        public static explicit operator ObjectId(string text) => text == null ? new ObjectId(0U) : Parse(text);
     }
 }

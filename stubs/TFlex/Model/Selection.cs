@@ -8,6 +8,11 @@ namespace TFlex.Model
     {
         private readonly List<ModelObject> selected = new List<ModelObject>();
         public void DeselectAll() { selected.Clear(); }
+
+        /// <summary>Whether more than one object can be selected at a time.</summary>
+        public bool MultipleSelection { get; private set; }
+
+        public void EnableMultipleSelection(bool enable) => MultipleSelection = enable;
         public bool Select(ModelObject modelObject, SelectionContainer.MarkType markType) { if (!selected.Contains(modelObject)) selected.Add(modelObject); return true; }
         public ModelObject[] GetAllObjects() => selected.ToArray();
             public bool Select(ModelObject modelObject) => Select(modelObject, default(SelectionContainer.MarkType));

@@ -118,5 +118,74 @@ namespace ParameterDialogs.Labels
         public static string Qk() => nameof(Qk);
 
         public static string Qi() => nameof(Qi);
+
+        public static string Hc() => nameof(Hc);
+
+        public static string JQ() => nameof(JQ);
+
+        public static string Jm() => nameof(Jm);
+
+        public static string JO() => nameof(JO);
+
+        public static string Jy() => nameof(Jy);
+
+        public static string jA() => nameof(jA);
+
+        public static string Jk() => nameof(Jk);
+
+        public static string Jr() => nameof(Jr);
+
+        public static string hB() => nameof(hB);
+
+        public static string QP() => nameof(QP);
+
+        public static string I() => nameof(I);
+
+        public static string CY() => nameof(CY);
+
+        public static string ct() => nameof(ct);
+
+        public static string aO() => nameof(aO);
+
+        public static string Hf() => nameof(Hf);
+
+        // The bolted-connection command's names of the same texts (the marking command, their twin, reads the hidden
+        // accessors above in the same places): the prompts of steps 1 to 8, the hints of the selection filters, and
+        // the undo text (CommandLabels.s, which the marking command begins its changes with).
+        public static string PromptStep1() => Hc();
+
+        public static string PromptStep2() => JQ();
+
+        public static string PromptStep3() => Jm();
+
+        public static string PromptStep4() => JO();
+
+        public static string PromptStep5() => Jy();
+
+        public static string PromptStep6() => jA();
+
+        public static string PromptStep7() => Jk();
+
+        public static string PromptStep8() => Jr();
+
+        public static string FilterNodeHint() => hB();
+
+        public static string FilterOperationHint() => QP();
+
+        public static string FilterWorkplaneHint() => I();
+
+        public static string FilterFaceHint() => CY();
+
+        public static string FilterAxisHint() => ct();
+
+        public static string FilterSurfaceHint() => aO();
+
+        public static string FilterLcsHint() => Hf();
+
+        public static string UndoText() => CommandLabels.s();
+
+        public static string IncompatibleBoltsMessage() => nameof(IncompatibleBoltsMessage);
+
+        public static string WarningCaption() => nameof(WarningCaption);
     }
 }
