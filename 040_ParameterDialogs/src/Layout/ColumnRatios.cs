@@ -1,4 +1,4 @@
-namespace Layout
+namespace ParameterDialogs.Layout
 {
     /// <summary>The column ratios of a parameter group: 024's WeightCollection; A adds the next one.</summary>
     public class ColumnRatios : App.Commands.WeightCollection

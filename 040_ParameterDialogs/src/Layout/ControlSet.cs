@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Layout
+namespace ParameterDialogs.Layout
 {
     /// <summary>The cells of a parameter row shown, hidden, enabled or disabled together: 024's TableRow (b Show, C Hide, c Enable, D Disable).</summary>
     public class ControlSet : App.Controls.TableRow

@@ -1,4 +1,4 @@
-namespace Layout
+namespace ParameterDialogs.Layout
 {
     /// <summary>
     /// The tag of a parameter field: A() the name the layout drawing highlights while the field is edited, a() its

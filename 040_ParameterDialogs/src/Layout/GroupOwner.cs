@@ -1,4 +1,4 @@
-namespace Layout
+namespace ParameterDialogs.Layout
 {
     /// <summary>The owner of a parameter group: the panel's grid takes it in; it holds nothing.</summary>
     public class GroupOwner

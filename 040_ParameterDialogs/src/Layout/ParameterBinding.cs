@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Units;
 
-namespace Layout
+namespace ParameterDialogs.Layout
 {
     /// <summary>
     /// A parameter field of the bolt panels: 024's NumericInputWrapper under the panels' one-letter names. A(parameter)

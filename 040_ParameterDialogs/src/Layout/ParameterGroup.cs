@@ -1,6 +1,6 @@
 using TFlex.Dialogs;
 
-namespace Layout
+namespace ParameterDialogs.Layout
 {
     /// <summary>
     /// A group of parameter rows under column headers: 024's GridTable, made with its column ratios, row count and

@@ -1,4 +1,4 @@
-namespace Layout
+namespace ParameterDialogs.Layout
 {
     /// <summary>The width ratio of one column of a parameter group: 024's Weight.</summary>
     public class RatioValue : App.Commands.Weight

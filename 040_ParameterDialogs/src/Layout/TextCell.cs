@@ -1,6 +1,6 @@
 using TFlex.Dialogs;
 
-namespace Layout
+namespace ParameterDialogs.Layout
 {
     /// <summary>A text cell of a parameter row: 024's TextLabelControl.</summary>
     public class TextCell : App.Controls.TextLabelControl, ControlItem

@@ -1,27 +1,32 @@
 using WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite;
 using System;
 using System.Collections.Generic;
+using App.Commands;
+using App.Selection;
+using TFlex.Command;
 
 namespace ParameterDialogs
 {
+    using CommandIds = BoltRibbon;
+    using RibbonCaptions = BoltRibbon;
     /// <summary>
     /// Registers the plugin with the host through the attribute; the argument 1 is passed as given.
     /// </summary>
-    [m.mD(1)]
-    internal class BoltArrayRibbonPlugin : m.PluginCommandBase
+    [Order(1)]
+    internal class BoltArrayRibbonPlugin : ApplicationModule
         {
-            private readonly M.CommandContext commandContext;
+            private readonly MainPlugin commandContext;
 
-            private readonly Icons.BoltArrayService boltArrayService;
+            private readonly Bootstrap.IResolver boltArrayService;
 
             /// <summary>
             /// Both dependencies are supplied by the container, and the plugin keeps them for the
             /// whole session.
             /// </summary>
-            public BoltArrayRibbonPlugin(M.CommandContext plugin, Icons.BoltArrayService commandPalettesProvider)
+            public BoltArrayRibbonPlugin(MainPlugin plugin, Bootstrap.IResolver commandPalettesProvider)
                 { commandContext = plugin; boltArrayService = commandPalettesProvider; }
 
-            public override void Initialize()
+            public override void Start()
                 {
                 }
 
@@ -33,9 +38,9 @@ namespace ParameterDialogs
             /// Called by the host to refresh the button. Only the command with the id BZq is
             /// handled here, and every other id is left as it is.
             /// </summary>
-            public override void UpdateCommandState(TFlex.Command.CommandUI cmdUI)
+            public override void BindCommandUI(TFlex.Command.CommandUI cmdUI)
                 {
-                    if (cmdUI.ID == M.CommandIds.BZq)
+                    if (cmdUI.ID == CommandIds.BZq)
                     {
                         // The command is enabled only when a document is open and its active view
                         // is a 3D view. Otherwise it is greyed out, so ExecuteCommand is never
@@ -49,11 +54,11 @@ namespace ParameterDialogs
 
 
             /// <inheritdoc />
-            public override void ExecuteCommand(TFlex.Model.Document document, int commandType)
+            public override void OpenDocument(TFlex.Model.Document document, int commandType)
                 {
                     // Any other command type is ignored. A new panel and a new selection command
                     // are built on each run, so no state is carried over between runs.
-                    if (commandType == M.CommandIds.BZq)
+                    if (commandType == CommandIds.BZq)
                     {
                         DocumentCommandPanel commandPanel = new DocumentCommandPanel(commandContext, document, new SelectionCommand(commandContext, document, boltArrayService));
                         commandPanel.Run(document.ActiveView);
@@ -65,36 +70,36 @@ namespace ParameterDialogs
             /// A lazy iterator: the button is listed only for the tab whose caption matches, and
             /// other tabs get an empty sequence.
             /// </summary>
-            public override IEnumerable<M.RibbonButtonInfo> GetRibbonButtons(string ribbonTabCaption) {
-                if (ribbonTabCaption == M.RibbonCaptions.C())
+            public override IEnumerable<IdentifiedLabel> FindCommands(string ribbonTabCaption) {
+                if (ribbonTabCaption == RibbonCaptions.C())
                 {
-                    yield return new M.RibbonButtonInfo(M.CommandIds.BZq, Labels.CommandLabels.s());
+                    yield return new IdentifiedLabel(CommandIds.BZq, Labels.CommandLabels.s());
                 }
             }
 
             /// <summary>
             /// The same caption check as GetRibbonButtons, so the button lands in one group only.
             /// </summary>
-            public override void BuildRibbonGroup(TFlex.RibbonGroup ribbonGroup)
+            public override void AddRibbonGroup(TFlex.RibbonGroup ribbonGroup)
                 {
-                    if (ribbonGroup.Caption == M.RibbonCaptions.C())
+                    if (ribbonGroup.Caption == RibbonCaptions.C())
                     {
-                        ribbonGroup.AddButton(M.CommandIds.BZq, Labels.CommandLabels.s(), commandContext, default(TFlex.RibbonButtonStyle));
+                        ribbonGroup.AddButton(CommandIds.BZq, Labels.CommandLabels.s(), commandContext, default(TFlex.RibbonButtonStyle));
                     }
                 }
 
-            public override IEnumerable<m.RibbonCommandInfo> GetRibbonCommands() {
+            public override IEnumerable<ToolbarEntry> GetMenuItems() {
                 // Small and large icons come from the same source and differ only in the format
                 // flag.
-                yield return new m.RibbonCommandInfo(M.CommandIds.BZq, Labels.CommandLabels.s(), e.GeometryFactory.A(Icons.IconLoader.A(Layout.ApplicationPaths.C()), e.ParameterFormat.Small), e.GeometryFactory.A(Icons.IconLoader.A(Layout.ApplicationPaths.C()), e.ParameterFormat.Large));
+                yield return new ToolbarEntry(CommandIds.BZq, Labels.CommandLabels.s(), new System.Drawing.Icon(c.IconLoader.A(Layout.ApplicationPaths.C()), 16, 16), new System.Drawing.Icon(c.IconLoader.A(Layout.ApplicationPaths.C()), 32, 32));
             }
 
             /// <summary>
             /// Reads the saved favorite id, if one is present, into the shared application state.
             /// </summary>
-            public override void LoadSettings()
+            public override void OnSessionInitialized(TFlex.SessionInitializedEventArgs eventArgs)
                 {
-                    Dictionary<string, string> favoriteItems = e.SettingsService.A().a().A(Labels.SettingKeys.C());
+                    Dictionary<string, string> favoriteItems = ServiceRegistry.GetPickService().GetSection(Labels.SettingKeys.C());
                     // A missing settings section is treated as nothing saved, not as an error.
                     if (favoriteItems == null)
                     {

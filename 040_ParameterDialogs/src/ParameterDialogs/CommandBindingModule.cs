@@ -2,7 +2,7 @@ using Ninject.Modules;
 
 namespace ParameterDialogs
 {
-    [m.ModuleRegistration]
+    [App.Selection.CommandMarker]
     internal class CommandBindingModule : NinjectModule
         {
             /// <summary>
@@ -10,7 +10,7 @@ namespace ParameterDialogs
             /// injected services.
             /// </summary>
             public override void Load() {
-                Bind<M.IRibbonPlugin>().To<BoltArrayRibbonPlugin>().InSingletonScope();
+                Bind<App.Commands.IDocumentHost>().To<BoltArrayRibbonPlugin>().InSingletonScope();
             }
         }
 }

@@ -4,6 +4,9 @@ using TFlex.Model;
 
 namespace ParameterDialogs
 {
+	using CommandPanelBase = App.Commands.ToolCommand;
+	using CommandContext = App.Commands.MainPlugin;
+
 	/// <summary>
 	/// Adds nothing to the base panel; it only passes the context, document and state through to
 	/// it.

@@ -9,7 +9,7 @@ using BoltVariables;
 using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 using ParameterDialogs.Labels;
 using BoltData = Sessions.OperationLink;
-using Layout;
+using ParameterDialogs.Layout;
 using ParameterDialogs.Localization;
 using ParameterModel;
 using TFlex.Dialogs;

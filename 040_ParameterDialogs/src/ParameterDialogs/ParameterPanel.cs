@@ -23,7 +23,7 @@ namespace ParameterDialogs
 
     using ParameterModel;
     using UnitConverter = ParameterModel.UnitConverter;
-    using ParameterRow = Layout.ParameterRow;
+    using ParameterRow = ParameterDialogs.Layout.ParameterRow;
 
     using BoltEnums;
     using BoltLayouts;

@@ -157,7 +157,7 @@ namespace Results
             if (!this.IsComplete)
                 return this.preview.AsReadOnly();
             this.preview.AddRange(this.Build(document));
-            return this.preview.AsReadOnly();
+            return this.preview.ToList().AsReadOnly();
         }
 
         /// <summary>The bolts of the connection: the preview's when they still stand in the document, else built anew.</summary>

@@ -13,6 +13,8 @@ namespace TFlex.Command
         /// <summary>Host side: whether the plug-in left the command enabled (enabled until it says otherwise).</summary>
         public bool Enabled { get; private set; } = true;
 
+        public void Enable() => Enable(true);
+
         public void Enable(bool enable)
         {
             Enabled = enable;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using TFlex.Model;
 
 namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
@@ -28,6 +29,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
         
         public BoltOptions.CheckMode AllDistancesVerticalIdentical { get; set; } = BoltOptions.CheckMode.A;
         
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<LongholeVarsFavoriteItemPayload> LongholeVarsCollection { get; set; } = new List<LongholeVarsFavoriteItemPayload>
         {
             new LongholeVarsFavoriteItemPayload(),
@@ -44,8 +46,10 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
         /// Repeat puts the same ParameterItem instance into all seven slots. Changing the value of
         /// one slot changes all of them, until Update replaces the list.
         /// </summary>
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<Parameters2.ParameterItem> DistancesH { get; set; } = Enumerable.Repeat(new Parameters2.ParameterItem(100d), 7).ToList();
         
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<Parameters2.ParameterItem> DistancesV { get; set; } = Enumerable.Repeat(new Parameters2.ParameterItem(100d), 7).ToList();
         
         public ConnectingElementsVariablesFavoriteItemPayload ConnectingElementsVariables { get; set; } = new ConnectingElementsVariablesFavoriteItemPayload();
