@@ -198,5 +198,50 @@ namespace SteelPlugin.Tests.ParameterDialogs
             read.ApplyLinearBoltArrayFavorite(null);
             Assert.Equal(4, read.e());
         }
+
+        private static string Text(int index) => (string)System.Type.GetType("ParameterDialogs.Localization.StringTable, SteelPlugin")
+            .GetMethod("GetString" + index, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Invoke(null, null);
+
+        private static void Press(CommandState state, KeyCode code, ModelObject picked = null) =>
+            state.OnKeyPressed(new KeyEventArgs { Code = code, State = KeyEventArgs.KeyState.KeyUp, SelectedObject = picked });
+
+        [Fact]
+        public void APlacedBoltsHolesAreMarkedFromTheStartBehindTheLicence()
+        {
+            int id = CommandCodes.Code26;
+            Assert.Contains(Host.FindCommands(ResourceStrings.LabelText), label => label.Index == id);
+            Assert.False(started.Plugin.RunCommand(started.Document, id));
+
+            // a bolt fragment placed in a document: its fragment holds the bolt's node and its mounting LCS (X along Y)
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".grb");
+            System.IO.File.WriteAllText(path, string.Empty);
+            var source = Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ReadOnly = true });
+            new Node3D(source) { Name = Text(114) }.Geometry.Point = new BasePoint3D(10, 20, 0);
+            var mounting = new LCS(source) { Name = Text(124) };
+            mounting.Geometry.DirectionX = new ModelDirection(0, 1, 0);
+            mounting.Geometry.DirectionY = new ModelDirection(-1, 0, 0);
+            var document = Document3D();
+            var bolt = new Fragment3D(path, document);
+
+            // behind the check: the marking command opens its properties window (the slotted-hole layout drawing); the
+            // bolt is picked, R shows its marks, Enter keeps them: a node at each hole of the default 2 x 2 array 100
+            // apart, from the bolt's node along its X direction
+            new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id);
+            var plugin = (MainPlugin)Host.GetType().GetField("commandContext", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Host);
+            var states = (System.Collections.Generic.Stack<object>)typeof(MainPlugin).GetField("stateStack", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(plugin);
+            var state = (CommandState)states.Peek();
+            Assert.IsType<global::ParameterDialogs.BoltPropertiesWindow>(state.PropertiesWindow);
+            // a pick that is no bolt fragment is passed over: nothing to mark
+            var other = new Node3D(document);
+            Press(state, KeyCode.None, other);
+            Press(state, (KeyCode)82);
+            Assert.Single(document.GetObjects().OfType<Node3D>().Where(n => !(n is ReferenceNode3D)));
+            Press(state, KeyCode.None, bolt);
+            Press(state, (KeyCode)82);
+            Press(state, (KeyCode)1014);
+            var marks = document.GetObjects().OfType<Node3D>().Where(n => !(n is ReferenceNode3D) && n != other).Select(n => (Math.Round(n.Geometry.Point.X, 6), Math.Round(n.Geometry.Point.Y, 6))).ToList();
+            Assert.Equal(new[] { (10.0, 20.0), (10, 120), (-90, 20), (-90, 120) }, marks);
+            Assert.False(document.IsChanging());
+        }
     }
 }

@@ -40,7 +40,7 @@ namespace ParameterDialogs
             /// </summary>
             public override void BindCommandUI(TFlex.Command.CommandUI cmdUI)
                 {
-                    if (cmdUI.ID == CommandIds.BZq)
+                    if (cmdUI.ID == CommandIds.BZq || cmdUI.ID == CommandIds.Marks)
                     {
                         // The command is enabled only when a document is open and its active view
                         // is a 3D view. Otherwise it is greyed out, so ExecuteCommand is never
@@ -63,6 +63,11 @@ namespace ParameterDialogs
                         DocumentCommandPanel commandPanel = new DocumentCommandPanel(commandContext, document, new SelectionCommand(commandContext, document, boltArrayService));
                         commandPanel.Run(document.ActiveView);
                     }
+                    // The marking of a placed bolt: nothing else starts MarkSelectionCommand.
+                    if (commandType == CommandIds.Marks)
+                    {
+                        new DocumentCommandPanel(commandContext, document, new MarkSelectionCommand(commandContext, document, boltArrayService)).Run(document.ActiveView);
+                    }
                 }
 
 
@@ -74,6 +79,7 @@ namespace ParameterDialogs
                 if (ribbonTabCaption == RibbonCaptions.C())
                 {
                     yield return new IdentifiedLabel(CommandIds.BZq, Labels.CommandLabels.s());
+                    yield return new IdentifiedLabel(CommandIds.Marks, Localization.StringTable.GetString123());
                 }
             }
 
@@ -85,6 +91,7 @@ namespace ParameterDialogs
                     if (ribbonGroup.Caption == RibbonCaptions.C())
                     {
                         ribbonGroup.AddButton(CommandIds.BZq, Labels.CommandLabels.s(), commandContext, default(TFlex.RibbonButtonStyle));
+                        ribbonGroup.AddButton(CommandIds.Marks, Localization.StringTable.GetString123(), commandContext, default(TFlex.RibbonButtonStyle));
                     }
                 }
 
@@ -92,6 +99,7 @@ namespace ParameterDialogs
                 // Small and large icons come from the same source and differ only in the format
                 // flag.
                 yield return new ToolbarEntry(CommandIds.BZq, Labels.CommandLabels.s(), new System.Drawing.Icon(c.IconLoader.A(Layout.ApplicationPaths.C()), 16, 16), new System.Drawing.Icon(c.IconLoader.A(Layout.ApplicationPaths.C()), 32, 32));
+                yield return new ToolbarEntry(CommandIds.Marks, Localization.StringTable.GetString123(), new System.Drawing.Icon(c.IconLoader.A(Layout.ApplicationPaths.C()), 16, 16), new System.Drawing.Icon(c.IconLoader.A(Layout.ApplicationPaths.C()), 32, 32));
             }
 
             /// <summary>

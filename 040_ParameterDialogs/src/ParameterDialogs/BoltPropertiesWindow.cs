@@ -8,6 +8,7 @@ namespace ParameterDialogs
     using Localization;
     using TFlex.Command;
     using TFlex.Dialogs;
+    using BoltData = Sessions.OperationLink;
 
     /// <summary>
     /// Dialog that hosts the favourites panel above a two-tab area (display state, property view)

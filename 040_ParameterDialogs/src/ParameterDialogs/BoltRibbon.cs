@@ -9,6 +9,9 @@ namespace ParameterDialogs
     {
         public static readonly int BZq = App.Commands.CommandCodes.Code25;
 
+        /// <summary>The id of the marking of a placed bolt (042's code 26): nothing in the code starts that command, so it gets its own.</summary>
+        public static readonly int Marks = App.Commands.CommandCodes.Code26;
+
         public static string C() => App.Commands.ResourceStrings.LabelText;
     }
 }

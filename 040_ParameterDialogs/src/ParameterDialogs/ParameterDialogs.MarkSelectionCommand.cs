@@ -12,18 +12,18 @@ namespace ParameterDialogs {
 	/// Interactive command: the user picks a placed fragment, and its reference point, face and
 	/// coordinate system are handed to the mark controller.
 	/// </summary>
-	public class MarkSelectionCommand : M.CommandBase {
+	public class MarkSelectionCommand : App.Commands.SelectionCommand {
 
 		/// <summary>
 		/// Key codes are compared against the value returned by the key event, so the numbers must
 		/// match what the host sends.
 		/// </summary>
-		private const TFlex.KeyCode RestartKey = (TFlex.KeyCode)80;
-		private const TFlex.KeyCode ShowMarksKey = (TFlex.KeyCode)82;
-		private const TFlex.KeyCode HelpKey = (TFlex.KeyCode)1009;
-		private const TFlex.KeyCode ApplyKey = (TFlex.KeyCode)1014;
-		private const TFlex.KeyCode CancelKey = (TFlex.KeyCode)1021;
-		private const TFlex.KeyCode ExitKey = (TFlex.KeyCode)10001;
+		private const TFlex.Command.KeyCode RestartKey = (TFlex.Command.KeyCode)80;
+		private const TFlex.Command.KeyCode ShowMarksKey = (TFlex.Command.KeyCode)82;
+		private const TFlex.Command.KeyCode HelpKey = (TFlex.Command.KeyCode)1009;
+		private const TFlex.Command.KeyCode ApplyKey = (TFlex.Command.KeyCode)1014;
+		private const TFlex.Command.KeyCode CancelKey = (TFlex.Command.KeyCode)1021;
+		private const TFlex.Command.KeyCode ExitKey = (TFlex.Command.KeyCode)10001;
 
 		private const ObjectType FaceType = (ObjectType)107;
 		private const ObjectType FillingType = (ObjectType)23;
@@ -31,7 +31,7 @@ namespace ParameterDialogs {
 		private const ObjectType AxisType = (ObjectType)25;
 		private const ObjectType MaterialType = (ObjectType)29;
 
-		public override string CommandName() {
+		public override string GetName() {
 			return Localization.StringTable.GetString123();
 		}
 
@@ -49,7 +49,7 @@ namespace ParameterDialogs {
 		/// Multiple selection is switched on for the document as soon as the command is
 		/// constructed, not only on initialize.
 		/// </summary>
-		public MarkSelectionCommand( M.CommandContext man, Document BndDocument, Icons.BoltArrayService options ) : base( man, ParameterModel.ViewAdapter.a( BndDocument ), options ) {
+		public MarkSelectionCommand( App.Commands.MainPlugin man, Document BndDocument, Bootstrap.IResolver options ) : base( man, ParameterModel.ViewAdapter.a( BndDocument ), options ) {
 			this.document = BndDocument;
 			this.level = Level.Step2;
 			this.markManager = new MarkManager();
@@ -68,6 +68,7 @@ namespace ParameterDialogs {
 			this.controller = new BoltVariables.MarkController( this.document );
 			// Subscribes to propertiesWindow before it is attached to the base; both calls use the
 			// field as it already stands.
+			this.propertiesWindow = new BoltPropertiesWindow( new BoltModel() );
 			this.SubscribeWindow();
 			this.AttachPropertiesWindow();
 			this.menuBuilder = new MenuBuilder( this.level, this.controller.aC().b() );
@@ -112,13 +113,13 @@ namespace ParameterDialogs {
 
 		internal void ApplyState() {
 			UpdateAutomenu();
-			base.A( (int) this.level );
+			base.SetCurrentCommand( (int) this.level );
 			UpdatePrompt();
 		}
 
-		protected override void OnCursor( m.mA a ) {
-			base.OnCursor(a);
-			CursorEventArgs cursor = (CursorEventArgs)a.A();
+		protected override void OnObjectPicked( App.Selection.PickEventArgs a ) {
+			base.OnObjectPicked(a);
+			TFlex.Command.KeyEventArgs cursor = a.GetKeyArgs();
 			ModelObject selected_object = cursor.SelectedObject;
 			// Hovered objects are acted on only at Step2, the fragment-picking level.
 			if (this.level != Level.Step2) {
@@ -127,29 +128,29 @@ namespace ParameterDialogs {
 			this.SelectFragment( selected_object, a );
 		}
 
-		private void SelectFragment( ModelObject obj, m.mA mpe ) {
+		private void SelectFragment( ModelObject obj, App.Selection.PickEventArgs mpe ) {
 			Model3D.Operation geom_oper = null;
-			global::H.OperationResult result = global::g.OperationLookup.A( obj as Model3D.Operation, out geom_oper, true );
+			G.ResolveStatus result = OperationTools.OperationLookup.Resolve( obj as Model3D.Operation, out geom_oper, true );
 			// Only a direct hit or a hit inside a fragment is accepted; any other lookup result
 			// leaves the controller unchanged.
-			if (result != global::H.OperationResult.Found && result != global::H.OperationResult.FoundInFragment) {
+			if (result != G.ResolveStatus.Found && result != G.ResolveStatus.Group) {
 				return;
 			}
 			Model3D.Fragment3D fragment = geom_oper as Model3D.Fragment3D;
 			if (fragment == null) {
 				return;
 			}
-			global::J.MarkObject mark = null;
+			global::J.PickResult mark = null;
 			if (mpe != null) {
-				mark = mpe.a<global::J.MarkObject>();
+				mark = mpe.ResolveObject<global::J.PickResult>();
 			}
 			// With no mark object attached to the event, the lookup is called again with a null
 			// base point.
 			if (mark == null) {
-				global::g.OperationLookup.A( geom_oper, (Model3D.Geometry.BasePoint3D)null );
+				OperationTools.OperationLookup.CreateMark( geom_oper, (Model3D.Geometry.BasePoint3D)null );
 			}
-			Model3D.Node3D node = global::e.GeometryFactory.C( fragment, Localization.StringTable.GetString114() ) as Model3D.ReferenceNode3D;
-			Model3D.Geometry.ModelFace face = global::e.GeometryFactory.A( geom_oper, node.Geometry.Point, (Model3D.Geometry.BaseDirection)null );
+			Model3D.Node3D node = Attachments.ReferenceFinder.C( fragment, Localization.StringTable.GetString114() ) as Model3D.ReferenceNode3D;
+			Model3D.Geometry.ModelFace face = Attachments.ReferenceFinder.A( geom_oper, node.Geometry.Point, (Model3D.Geometry.BaseDirection)null );
 			// A face is not always found for the reference point; the controller then receives
 			// null.
 			if (face != null) {
@@ -164,9 +165,9 @@ namespace ParameterDialogs {
 			this.controller.b( geom_oper );
 		}
 
-		protected override void OnKeyPressed( M.KeyInputArgs a ) {
-			base.OnKeyPressed(a);
-			TFlex.KeyCode key = a.a();
+		protected override void OnKeyEvent( App.Commands.KeyPressArgs a ) {
+			base.OnKeyEvent(a);
+			TFlex.Command.KeyCode key = a.GetKeyCode();
 			switch (key) {
 				case RestartKey:
 					this.Restart();
@@ -269,18 +270,18 @@ namespace ParameterDialogs {
 		/// axes at 6 and 7, material at 8.
 		/// </summary>
 		private void SetFilters() {
-			base.A( 2, FaceType, Labels.CommandActions.hB(), true );
-			base.A( 4, FaceType, Labels.CommandActions.hB(), true );
-			base.A( 5, FaceType, Labels.CommandActions.hB(), true );
-			base.A( 2, FillingType, Labels.CommandActions.QP(), true );
-			base.A( 4, FillingType, Labels.CommandActions.QP(), true );
-			base.A( 5, FillingType, Labels.CommandActions.QP(), true );
-			base.A( 2, Localization.StringTable.GetString121(), Labels.CommandActions.I(), true );
-			base.A( 2, Localization.StringTable.GetString122(), Labels.CommandActions.CY(), true );
-			base.A( 3, NoteType, Labels.CommandActions.ct(), true );
-			base.A( 6, AxisType, Labels.CommandActions.aO(), true );
-			base.A( 7, AxisType, Labels.CommandActions.aO(), true );
-			base.A( 8, MaterialType, Labels.CommandActions.Hf(), true );
+			base.AddObjectTypeFilter( 2, FaceType, Labels.CommandActions.hB(), true );
+			base.AddObjectTypeFilter( 4, FaceType, Labels.CommandActions.hB(), true );
+			base.AddObjectTypeFilter( 5, FaceType, Labels.CommandActions.hB(), true );
+			base.AddObjectTypeFilter( 2, FillingType, Labels.CommandActions.QP(), true );
+			base.AddObjectTypeFilter( 4, FillingType, Labels.CommandActions.QP(), true );
+			base.AddObjectTypeFilter( 5, FillingType, Labels.CommandActions.QP(), true );
+			base.AddNamedFilter( 2, Localization.StringTable.GetString121(), Labels.CommandActions.I(), true );
+			base.AddNamedFilter( 2, Localization.StringTable.GetString122(), Labels.CommandActions.CY(), true );
+			base.AddObjectTypeFilter( 3, NoteType, Labels.CommandActions.ct(), true );
+			base.AddObjectTypeFilter( 6, AxisType, Labels.CommandActions.aO(), true );
+			base.AddObjectTypeFilter( 7, AxisType, Labels.CommandActions.aO(), true );
+			base.AddObjectTypeFilter( 8, MaterialType, Labels.CommandActions.Hf(), true );
 		}
 
 		private void Finish() {

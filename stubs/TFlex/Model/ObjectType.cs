@@ -44,5 +44,7 @@ namespace TFlex.Model
         Operation3D,
         Bend,
         BoundsExtrusion2,
+        // The type of nodes (points) that 040's bolt commands filter by its number.
+        NodePoint = 107,
     }
 }

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace BoltVariables
+{
+    /// <summary>
+    /// The marks of a placed bolt fragment (written for the build from its caller, the marking command): the picked
+    /// bolt's point b(point), face B(face), X direction a(direction) and operation b(operation), the slotted-hole array
+    /// a(data) and the alignment B(kind) pushed in from the bolt properties window. F(preview) marks the array's holes
+    /// on the face: a node at each hole centre, laid out by the array's kind, counts and distances from the bolt's
+    /// point along its X direction (centred, or ending at the point, as the alignment says); the marks of one bolt are
+    /// made once.
+    /// </summary>
+    public class MarkController
+    {
+        private readonly Document document;
+        private readonly MarkOptions options = new MarkOptions();
+        private readonly List<Node3D> marks = new List<Node3D>();
+        private LongholeArrayData data = new LongholeArrayData();
+        private BasePoint3D point;
+        private ModelFace face;
+        private BaseDirection directionX;
+        private Operation operation;
+        private Operation marked;
+
+        public MarkController(Document document)
+        {
+            this.document = document;
+        }
+
+        public MarkOptions aC() => this.options;
+
+        public void B(BoltEnums.AlignmentKind alignment) => this.options.A(alignment);
+
+        public void B(ModelFace value) => this.face = value;
+
+        public void a(LongholeArrayData value) => this.data = value ?? new LongholeArrayData();
+
+        public void b(BasePoint3D value) => this.point = value;
+
+        public void a(BaseDirection value) => this.directionX = value;
+
+        public void b(Operation value) => this.operation = value;
+
+        /// <summary>The marks made.</summary>
+        public IReadOnlyList<Node3D> Marks => this.marks;
+
+        /// <summary>Marks the holes of the picked bolt (shown while previewing, kept when applied); a bolt is marked once.</summary>
+        public void F(bool preview)
+        {
+            if (this.point == null || this.operation == null || ReferenceEquals(this.operation, this.marked))
+                return;
+            BaseDirection normal = this.face?.Geometry.PlaneDirection ?? this.face?.Geometry.Plane?.Normal ?? new Direction(0, 0, 1);
+            Direction n = normal.NormalizedVector();
+            BaseDirection along = this.directionX ?? new Direction(1, 0, 0);
+            Direction x = (along - n * (along * n)).NormalizedVector();
+            Direction y = n.CrossProduct(x).NormalizedVector();
+            List<PointF> holes = BoltLayouts.LayoutCalculator.Positions((int)this.data.B(), this.data.D(), this.data.d(), this.data.E(), this.data.C().Select(p => p.Value), this.data.c().Select(p => p.Value), this.data.g().Value);
+            if (holes.Count == 0)
+                return;
+            float dx = 0f;
+            switch (this.options.b())
+            {
+                case BoltEnums.AlignmentKind.Center:
+                    dx = -(holes.Min(p => p.X) + holes.Max(p => p.X)) / 2f;
+                    break;
+                case BoltEnums.AlignmentKind.Right:
+                    dx = -holes.Max(p => p.X);
+                    break;
+            }
+            double angle = this.data.G().Value * Math.PI / 180d;
+            foreach (PointF hole in holes)
+            {
+                double hx = (hole.X + dx) * Math.Cos(angle) - hole.Y * Math.Sin(angle);
+                double hy = (hole.X + dx) * Math.Sin(angle) + hole.Y * Math.Cos(angle);
+                var mark = new Node3D(this.document);
+                mark.Geometry.Point = new Point3D(this.point) + x * hx + y * hy;
+                this.marks.Add(mark);
+            }
+            this.marked = this.operation;
+        }
+    }
+}
