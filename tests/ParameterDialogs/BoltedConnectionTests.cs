@@ -10,6 +10,7 @@ using Results;
 using SteelPlugin.Tests.Start;
 using TFlex;
 using TFlex.Command;
+using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
@@ -223,9 +224,10 @@ namespace SteelPlugin.Tests.ParameterDialogs
             var document = Document3D();
             var bolt = new Fragment3D(path, document);
 
-            // behind the check: the marking command opens its properties window (the slotted-hole layout drawing); the
-            // bolt is picked, R shows its marks, Enter keeps them: a node at each hole of the default 2 x 2 array 100
-            // apart, from the bolt's node along its X direction
+            // behind the check: the marking command opens its properties window (the slotted-hole layout drawing); a pick
+            // that is no bolt is passed over; the array is edited in the window (three holes in a row, pushed into the
+            // marking when the window reports a change); the bolt is picked, R shows its marks, Enter keeps them: a node
+            // at each hole 100 apart, from the bolt's node along its X direction
             new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id);
             var plugin = (MainPlugin)Host.GetType().GetField("commandContext", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Host);
             var states = (System.Collections.Generic.Stack<object>)typeof(MainPlugin).GetField("stateStack", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(plugin);
@@ -236,11 +238,14 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Press(state, KeyCode.None, other);
             Press(state, (KeyCode)82);
             Assert.Single(document.GetObjects().OfType<Node3D>().Where(n => !(n is ReferenceNode3D)));
+            var window = (global::ParameterDialogs.BoltPropertiesWindow)state.PropertiesWindow;
+            window.GetModel().a().A(3, 1, 3);
+            ((ToggleControl)window.GetDisplayState().C().GetControl(1, 0)).CheckState = CheckState.Unchecked;
             Press(state, KeyCode.None, bolt);
             Press(state, (KeyCode)82);
             Press(state, (KeyCode)1014);
             var marks = document.GetObjects().OfType<Node3D>().Where(n => !(n is ReferenceNode3D) && n != other).Select(n => (Math.Round(n.Geometry.Point.X, 6), Math.Round(n.Geometry.Point.Y, 6))).ToList();
-            Assert.Equal(new[] { (10.0, 20.0), (10, 120), (-90, 20), (-90, 120) }, marks);
+            Assert.Equal(new[] { (10.0, 20.0), (10, 120), (10, 220) }, marks);
             Assert.False(document.IsChanging());
         }
     }
