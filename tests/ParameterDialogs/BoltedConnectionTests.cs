@@ -68,6 +68,21 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Assert.True(ui.Enabled);
         }
 
+        [Fact]
+        public void TheSavedFavouriteIdIsReadAtSessionStartAndATextThatIsNoIdIsDropped()
+        {
+            var settings = (SettingsStore)started.Container.Resolve<H.ConfigProviderBase>();
+            string section = global::ParameterDialogs.Labels.SettingKeys.C(), key = global::ParameterDialogs.Labels.SettingKeys.D();
+            var saved = Guid.NewGuid();
+            settings.SetValue(section, key, "{" + saved + "}");
+            Host.OnSessionInitialized(null);
+            Assert.Equal(saved.ToString(), BoltOptions.AppState.ZE);
+
+            settings.SetValue(section, key, "no id");
+            Host.OnSessionInitialized(null);
+            Assert.Equal(saved.ToString(), BoltOptions.AppState.ZE);
+        }
+
         /// <summary>Two plates 20 thick (first face at z = 0, second at z = -20), a node at the origin, an LCS for the axis along X.</summary>
         private static BoltConnectionEditor Connection(Document document)
         {
