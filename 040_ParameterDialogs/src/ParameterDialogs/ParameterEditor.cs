@@ -7,12 +7,14 @@ using BoltLayouts;
 using BoltOptions;
 using BoltVariables;
 using WELBETOR.RalreRio.Presentation.Controls.Contracts;
-using Labels;
-using Layout;
-using Localization;
+using ParameterDialogs.Labels;
+using BoltData = Sessions.OperationLink;
+using ParameterDialogs.Layout;
+using ParameterDialogs.Localization;
 using ParameterModel;
 using TFlex.Dialogs;
 using TFlex.Model;
+using UnitConverter = ParameterModel.UnitConverter;
 
 namespace ParameterDialogs
 {
@@ -229,6 +231,11 @@ namespace ParameterDialogs
 			while (eventHandler != eventHandler2);
 		}
 
+		public void A(EventHandler<bool> handler)
+		{
+			AddToggleChanged(handler);
+		}
+
 		public void RemoveToggleChanged(EventHandler<bool> handler)
 		{
 			EventHandler<bool> eventHandler = toggleChanged;
@@ -410,12 +417,12 @@ namespace ParameterDialogs
 			ExtraBinding5.A(model.b());
 			foreach (ParameterBinding item in LeftBindings)
 			{
-				Parameter value6 = model.G()[((ControlTag)((BaseControl)item.g()).Tag).a()];
+				Parameter value6 = model.G()[((ControlTag)item.H()).a()];
 				item.A(value6);
 			}
 			foreach (ParameterBinding item2 in RightBindings)
 			{
-				Parameter value7 = model.g()[((ControlTag)((BaseControl)item2.g()).Tag).a()];
+				Parameter value7 = model.g()[((ControlTag)item2.H()).a()];
 				item2.A(value7);
 			}
 			if (model.J() == CheckMode.On)
