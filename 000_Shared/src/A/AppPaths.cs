@@ -41,5 +41,11 @@ namespace A
         /// <summary>The favourites: one subfolder per store name, in the user's data folder.</summary>
         /// <summary>The user's data folder of the favourites (one subfolder per store name).</summary>
         public static string I = Path.Combine(b, nameof(I));
+
+        /// <summary>The folder the railings' path settings point at by default (006's SettingsStore), in the user's data folder.</summary>
+        public static string H = Path.Combine(b, nameof(H));
+
+        /// <summary>The railings' path settings (JSON), in that folder (006's SettingsStore creates the folder before writing it).</summary>
+        public static string h = Path.Combine(H, nameof(h));
     }
 }

@@ -11,5 +11,11 @@ namespace Logging
             // ex still logs the message.
             logger.Error(ex, message);
         }
+
+        /// <summary>The same, under the name 006's callers use (cm.A(logger, message, ex)).</summary>
+        public static void A(ILogger logger, string message, Exception ex)
+        {
+            LogError(logger, message, ex);
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
-using WELBETOR.RalreRio.Beams.Profiles.Storage;
 using App.Text.Part006;
 using App.Naming;
 using H;

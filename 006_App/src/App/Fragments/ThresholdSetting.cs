@@ -1,4 +1,3 @@
-using WELBETOR.RalreRio.Beams.Profiles.Storage;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;

@@ -3,6 +3,7 @@ using c;
 using System;
 using System.IO;
 using Newtonsoft.Json;
+using cm = Logging.LoggerExtensions;
 
 namespace App.Naming
 {
@@ -25,9 +26,9 @@ namespace App.Naming
             try
             {
                 logger.Debug(StringTable.GetString909());
-                if (File.Exists(global::A.A.h))
+                if (File.Exists(global::A.AppPaths.h))
                 {
-                    using (var fs = File.Open(global::A.A.h, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    using (var fs = File.Open(global::A.AppPaths.h, FileMode.Open, FileAccess.Read, FileShare.Read))
                     using (var sr = new StreamReader(fs))
                     using (var reader = new JsonTextReader(sr))
                     {
@@ -47,7 +48,7 @@ namespace App.Naming
             var settings = new SavedPathSettings();
 
             // По умолчанию
-            settings.SavedPath = global::A.A.H;
+            settings.SavedPath = global::A.AppPaths.H;
 
             return settings;
         }
@@ -62,12 +63,12 @@ namespace App.Naming
             {
                 logger.Debug(StringTable.GetString912());
 
-                if (!Directory.Exists(global::A.A.H))
+                if (!Directory.Exists(global::A.AppPaths.H))
                 {
-                    Directory.CreateDirectory(global::A.A.H);
+                    Directory.CreateDirectory(global::A.AppPaths.H);
                 }
 
-                using (var fs = File.Open(global::A.A.h, FileMode.Create, FileAccess.Write, FileShare.Read))
+                using (var fs = File.Open(global::A.AppPaths.h, FileMode.Create, FileAccess.Write, FileShare.Read))
                 using (var sr = new StreamWriter(fs))
                 using (var writer = new JsonTextWriter(sr))
                 {

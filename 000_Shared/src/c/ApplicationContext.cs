@@ -1,0 +1,21 @@
+using Bootstrap;
+
+namespace c
+{
+    /// <summary>
+    /// 006's name for the services a command or dialog is built with: the plug-in's container view
+    /// (ServiceContainer, over 030's resolver), which 006's callers also read through Get.
+    /// </summary>
+    public class ApplicationContext : ServiceContainer
+    {
+        public ApplicationContext(IResolver resolver) : base(resolver)
+        {
+        }
+
+        /// <summary>The service of the type, built with the given constructor values.</summary>
+        public T Get<T>(params IArgument[] parameters) where T : class
+        {
+            return A<T>(parameters);
+        }
+    }
+}

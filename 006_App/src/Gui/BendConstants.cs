@@ -1,0 +1,250 @@
+using System.Drawing;
+
+namespace Gui
+{
+    /// <summary>
+    /// 006's railing constants and option kinds, written from their callers (no file holds them).
+    /// Each nested enum holds every member name its callers use. OptionN is the N-th option in the
+    /// order TokenParser reads them; an obfuscated letter and a readable name standing for the same
+    /// option share its value where a caller shows it (ArcKind: G sets no depth, as None; the
+    /// parser's default Option2 is that same "none"). Strings with no readable text in any file
+    /// return their own names, as the hidden accessors do.
+    /// </summary>
+    public class BendConstants
+    {
+        protected BendConstants()
+        {
+        }
+
+        public enum CheckMode
+        {
+            Undefined = -1,
+            Option0 = 0, Option1, Option2, Option3, Option4, Option5, Option6, Option7, Option8, Option9,
+            Mode1 = 0, Mode2 = 1, Mode3 = 2, Mode4 = 3, Profile = 4, Mode6 = 5, Mode7 = 6, Mode8 = 7,
+            Catalog = 8, Custom = 9,
+            B = 20, C, D, E, F, G, h, i, q, r, cxs,
+            All = 40, Anchor, Both, Braced, ByCount, Calculated, Clamped, Directional, Double, End, Extended,
+            Filling_types_vertical_2, First, Fixed, Flat, Fourth, Frame, Framed, Grid, Horizontal, Inclined,
+            LEFTRIGHT, Locked, Mesh, None, Off, Panels, Portal, Posts, PrimaryOnly, SecondAndThird, Single,
+            Staged, Start, Stepped, Third, Triple,
+        }
+
+        public enum AlignMode
+        {
+            Undefined = -1,
+            Option0 = 0, Option1, Option2, Option3, Option4, Option5, Option6,
+            B = 0, C = 1, D = 2, E = 3, F = 4, G = 5, H = 6, O = 7,
+            Left = 10, Right, Item4, Start, End, None,
+        }
+
+        public enum ArcKind
+        {
+            Option0 = 0, Option1 = 1, Option2 = 2,
+            B = 0, C = 1, G = 2,
+            Partial = 0, Full = 1, None = 2,
+        }
+
+        public enum BorderKind
+        {
+            Option0 = 0, Option1 = 1,
+            Flat = 0, Plain = 0, Framed = 1,
+        }
+
+        public enum DimensionOptions
+        {
+            None = 0, Default, Angle, Original, B,
+        }
+
+        public enum DimensionSettings
+        {
+            Undefined = -1,
+            Option0 = 0, Option1, Option2, Option3, Option4, Option5,
+            B = 0, C = 1, D = 2, E = 3, F = 4, G = 5,
+            Angled = 10, Radius, Directional, Double, Flat, Single, Staged, Triple, Filling_types_vertical_2, rtLayoutRade,
+        }
+
+        public enum DirectionKind
+        {
+            Undefined = -1,
+            Option0 = 0, Option1 = 1,
+            B = 0, C = 1,
+            First = 0, Second = 1, None = 2,
+        }
+
+        public enum EdgeKind
+        {
+            Option0 = 0, Option1 = 1, Option2 = 2,
+            B = 0, C = 1, G = 2,
+            None = 0, Single = 1, Double = 2,
+            Regular_form = 10, V25, EdgeKindValue,
+        }
+
+        public enum HorizontalAlign
+        {
+            Undefined = -1,
+            Option0 = 0, Option1 = 1, Option2 = 2,
+            C = 0, F = 1, G = 2,
+            Left = 0, Center = 1, Right = 2, None = 3,
+        }
+
+        public enum LayoutKind
+        {
+            Option0 = 0, Option1 = 1, Option2 = 2,
+            B = 0, C = 1, G = 2,
+            Standard = 0, Mirrored = 1, Combined = 2,
+            Horizontal = 10, Vertical, Even, Fixed, Mixed, None,
+        }
+
+        public enum LineKind
+        {
+            Option0 = 0, Option1 = 1, Option2 = 2,
+            B = 0, C = 1, G = 2,
+            None = 0, Single = 1, Double = 2,
+        }
+
+        public enum ModeKind
+        {
+            Option0 = 0, Option1 = 1, Option2 = 2,
+            B = 0, G = 2,
+            Off = 0, On = 1, Anchored = 2,
+            Active = 10, Custom, Mixed, None, Top,
+        }
+
+        public enum ParameterChoice
+        {
+            None = 0, Auto, Length, Offset, Item_2,
+        }
+
+        public enum ProfileKind
+        {
+            Option0 = 0, Option1 = 1,
+            B = 0, C = 1,
+            Open = 0, Closed = 1,
+        }
+
+        public enum QuadrantKind
+        {
+            Single = 0, First, Middle, Last,
+            cFT = 10, cFU, cFV, cFW,
+        }
+
+        public enum SelectionState
+        {
+            FixedEnds = 0, ByCount = 1, Centered = 2, B = 3,
+        }
+
+        public enum StageKind
+        {
+            Undefined = -1,
+            Option0 = 0, Option1 = 1, Option2 = 2,
+            B = 0, C = 1, G = 2,
+            None = 0, Partial = 1, Full = 2,
+            Disabled = 10, First, Flat, Last, Middle, Offset, Pinnate, PinnateDouble, Spacing,
+        }
+
+        public enum SurfaceKind
+        {
+            Option0 = 0, Option1 = 1,
+            B = 0, C = 1,
+            Outer = 0, Inner = 1,
+            cw = 10,
+        }
+
+        public static readonly Color ActiveBorderColor = Color.Blue;
+        public static readonly Color ActiveFillColor = Color.LightBlue;
+        public static readonly Color DefaultColor = Color.Gray;
+        public static readonly Color DefaultLabelColor = Color.Black;
+        public static readonly Color HighlightColor = Color.Red;
+        public static readonly Color HighlightFillColor = Color.LightPink;
+        public static readonly Color aeN = Color.Green;
+        public static readonly Color aem = Color.Yellow;
+        public static readonly Color aen = Color.DarkGray;
+
+        public const string AltConfig1 = nameof(AltConfig1);
+        public const string AltConfig2 = nameof(AltConfig2);
+        public const string AltConfig3 = nameof(AltConfig3);
+        public const string AltConfig4 = nameof(AltConfig4);
+        public const string AltConfig5 = nameof(AltConfig5);
+        public const string MainConfig1 = nameof(MainConfig1);
+        public const string MainConfig2 = nameof(MainConfig2);
+        public const string MainConfig3 = nameof(MainConfig3);
+        public const string MainConfig4 = nameof(MainConfig4);
+        public const string MainConfig5 = nameof(MainConfig5);
+        public const string CommonConfig6 = nameof(CommonConfig6);
+        public const string CommonConfig7 = nameof(CommonConfig7);
+        public const string CommonConfig8 = nameof(CommonConfig8);
+        public const string SettingsSection = nameof(SettingsSection);
+        public const string DefaultConfigKey = nameof(DefaultConfigKey);
+        public const string AnchorFragment = nameof(AnchorFragment);
+        public const string AssemblyFolder = nameof(AssemblyFolder);
+        public const string CreateDirectionCaption = nameof(CreateDirectionCaption);
+        public const string CreateFragmentsCaption = nameof(CreateFragmentsCaption);
+        public const string DefaultTitle = nameof(DefaultTitle);
+        public const string EditChanges = nameof(EditChanges);
+        public const string PlacementChanges = nameof(PlacementChanges);
+        public const string UndoName = nameof(UndoName);
+        public const string GroupName = nameof(GroupName);
+        public const string SubGroupPrefix = nameof(SubGroupPrefix);
+        public const string StartMarker = nameof(StartMarker);
+        public const string SecondMarker = nameof(SecondMarker);
+        public const string EndMarker = nameof(EndMarker);
+        public const string SystemFragmentMarker = nameof(SystemFragmentMarker);
+        public const string NoneKey = nameof(NoneKey);
+        public const string NoneName = nameof(NoneName);
+        public const string NoneBeam = nameof(NoneBeam);
+        public const string NoneBeamProfileMaterial = nameof(NoneBeamProfileMaterial);
+        public const string ECKVERBINDUNG_KEY = nameof(ECKVERBINDUNG_KEY);
+        public const string ECK_GLAS_HALTER_KEY = nameof(ECK_GLAS_HALTER_KEY);
+        public const string GLAS_HALTER_KEY = nameof(GLAS_HALTER_KEY);
+        public const string BEAM_ABSTANDHALTER_GUID = nameof(BEAM_ABSTANDHALTER_GUID);
+        public const string BEAM_FUELLSTABE_GUID = nameof(BEAM_FUELLSTABE_GUID);
+        public const string BEAM_HANDLAUFHALTER_GUID = nameof(BEAM_HANDLAUFHALTER_GUID);
+        public const string BEAM_HANDLAUF_GUID = nameof(BEAM_HANDLAUF_GUID);
+        public const string BEAM_KASETTE_HALTER_GUID = nameof(BEAM_KASETTE_HALTER_GUID);
+        public const string BEAM_KASETTE_RAHMEN_GUID = nameof(BEAM_KASETTE_RAHMEN_GUID);
+        public const string BEAM_OBERGURT_GUID = nameof(BEAM_OBERGURT_GUID);
+        public const string BEAM_PFOSTEN_GUID = nameof(BEAM_PFOSTEN_GUID);
+        public const string BEAM_UNTERGURT_GUID = nameof(BEAM_UNTERGURT_GUID);
+        public const string BEAM_ZWISCHENGURT_GUID = nameof(BEAM_ZWISCHENGURT_GUID);
+        public const double DefaultBeamRotation = 0d;
+        public const double FirstDirectionValue = 1d;
+        public const double SecondDirectionValue = -1d;
+
+        public const string aDr = nameof(aDr);
+        public const string adB = nameof(adB);
+        public const string adC = nameof(adC);
+        public const string adD = nameof(adD);
+        public const string adF = nameof(adF);
+        public const string adH = nameof(adH);
+        public const string adI = nameof(adI);
+        public const string adK = nameof(adK);
+        public const string adL = nameof(adL);
+        public const string adM = nameof(adM);
+        public const string adN = nameof(adN);
+        public const string adO = nameof(adO);
+        public const string adQ = nameof(adQ);
+        public const string adS = nameof(adS);
+        public const string adT = nameof(adT);
+        public const string adU = nameof(adU);
+        public const string adc = nameof(adc);
+        public const string add = nameof(add);
+        public const string adf = nameof(adf);
+        public const string adg = nameof(adg);
+        public const string adh = nameof(adh);
+        public const string adi = nameof(adi);
+        public const string adk = nameof(adk);
+        public const string adl = nameof(adl);
+        public const string adm = nameof(adm);
+        public const string adn = nameof(adn);
+        public const string ado = nameof(ado);
+        public const double adp = 0d;
+        public const string adq = nameof(adq);
+        public const string adt = nameof(adt);
+        public const string aeQ = nameof(aeQ);
+        public const string aeq = nameof(aeq);
+        public static readonly string[] ads = { adq, adS };
+
+        /// <summary>Stores the code text as it was read; callers compare it with their own codes.</summary>
+        public static string NormalizeCode(string code) => code?.Trim();
+    }
+}

@@ -1,0 +1,23 @@
+namespace Gui
+{
+    /// <summary>
+    /// 006's kind of a path segment (line, arc, polyline) and of a view standard (Main, Alternate),
+    /// written from its callers: TypeSelection maps a line segment to Line and an arc to Arc; the
+    /// label resolver reads Main and Alternate; A and B are the path builder's two segment kinds
+    /// (line and arc).
+    /// </summary>
+    public enum CurveKind
+    {
+        None = -1,
+        Line = 0,
+        Arc = 1,
+        Polyline = 2,
+        Edges = 3,
+        A = Line,
+        B = Arc,
+        arc = Arc,
+        polyline = Polyline,
+        Main = Line,
+        Alternate = Arc,
+    }
+}
