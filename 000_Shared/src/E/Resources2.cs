@@ -18,5 +18,6 @@ namespace E
         public static string iN() => nameof(iN);
         public static string iL() => nameof(iL);
         public static string il() => nameof(il);
+        public static string jt() => nameof(jt);
     }
 }

@@ -165,6 +165,20 @@ namespace TFlex.Model
         /// <summary>The stand-in keeps its documents in memory: there is no file to write.</summary>
         public bool Save() => true;
 
+        /// <summary>Saves the document under a new file name: the stand-in writes an empty file there (it keeps the
+        /// content in memory) so that the file can be opened again, and the document takes that name.</summary>
+        public bool SaveAs(string fileName)
+        {
+            System.IO.File.WriteAllBytes(fileName, new byte[0]);
+            FileName = System.IO.Path.GetFullPath(fileName);
+            return true;
+        }
+
+        /// <summary>Redraws the document's views; the stand-in has none.</summary>
+        public void Redraw(bool full)
+        {
+        }
+
         public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
 
         public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));

@@ -5,7 +5,7 @@ using App.Naming;
 using App.Text.Part006;
 using TM = TFlex.Model.Model3D;
 using TMG = TFlex.Model.Model3D.Geometry;
-namespace App.Fragments
+namespace App.Fragments.Part006
 {
     /// <summary>
     /// Holds one set of flat-pattern layout values, each with a Has flag. A true flag means the

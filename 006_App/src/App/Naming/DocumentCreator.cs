@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using TFlex;
 using TFlex.Model;
+using cm = Logging.LoggerExtensions;
 
 namespace App.Naming
 {

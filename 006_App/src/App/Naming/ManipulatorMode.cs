@@ -3,6 +3,7 @@ using ParameterDialogs;
 using TFlex.Command;
 using App.Fragments;
 using App.Text.Part006;
+using ResourceStrings = App.ParameterDialogs.ResourceStrings;
 
 namespace App.Naming
 {
@@ -36,14 +37,14 @@ namespace App.Naming
             elementDeleteButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString881()), c.IconLoader.A(m.ImageAssets.aS()));
             railingOldValueButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString882()), c.IconLoader.A(m.ImageAssets.Be()));
             continueButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString883()), c.IconLoader.A(m.ImageAssets.BE()));
-            stairTurnButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString884()), c.IconLoader.A(ResourceStrings.ImageTen()));
+            stairTurnButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString884()), c.IconLoader.A(ResourceStrings.ImageTen));
             changeRailingsButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString885()), c.IconLoader.A(m.ImageAssets.BY()));
             turnMaodButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString886()), c.IconLoader.A(A.DefaultIcons.d()));
             changeMaodButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString887()), c.IconLoader.A(m.ImageAssets.BI()));
             valueNodeDefautButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString888()), c.IconLoader.A(m.ImageAssets.ai()));
             // This is registered before valueNodeButtonIcon_II, but the ordinal getters follow
             // field declaration order: Ninth returns valueNode and Tenth returns reset.
-            resetButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString889()), c.IconLoader.A(ResourceStrings.ImageThree()));
+            resetButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString889()), c.IconLoader.A(ResourceStrings.ImageThree));
             valueNodeButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString890()), Localization.CommandIcons.y());
             tabButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString891()), Localization.CommandIcons.BI());
             addButtonIcon_II = TFlex.Command.CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString892()), Localization.CommandIcons.Bh());

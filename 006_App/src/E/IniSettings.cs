@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace E
+{
+    /// <summary>
+    /// Sectioned settings as text: lines "[section]" open a section, lines "entry=value" set an entry
+    /// in it; blank lines and lines starting with ';' are skipped. Read by 006's SettingsProvider.
+    /// </summary>
+    internal class IniSettings
+    {
+        private readonly Dictionary<string, Dictionary<string, string>> sections = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+
+        public static IniSettings Load(string path)
+        {
+            var result = new IniSettings();
+            if (!File.Exists(path))
+                return result;
+            Dictionary<string, string> current = null;
+            foreach (string raw in File.ReadAllLines(path))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith(";"))
+                    continue;
+                if (line.StartsWith("[") && line.EndsWith("]"))
+                {
+                    string name = line.Substring(1, line.Length - 2).Trim();
+                    if (!result.sections.TryGetValue(name, out current))
+                        result.sections[name] = current = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    continue;
+                }
+                int equals = line.IndexOf('=');
+                if (current == null || equals <= 0)
+                    continue;
+                current[line.Substring(0, equals).Trim()] = line.Substring(equals + 1).Trim();
+            }
+            return result;
+        }
+
+        /// <summary>The entry's text, or null when the section or the entry is missing.</summary>
+        public string a(string section, string entry)
+        {
+            return sections.TryGetValue(section, out var values) && values.TryGetValue(entry, out var value) ? value : null;
+        }
+    }
+}
