@@ -10,11 +10,13 @@ namespace E
     /// </summary>
     internal class IniSettings
     {
+        private string path;
+
         private readonly Dictionary<string, Dictionary<string, string>> sections = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
 
         public static IniSettings Load(string path)
         {
-            var result = new IniSettings();
+            var result = new IniSettings { path = path };
             if (!File.Exists(path))
                 return result;
             Dictionary<string, string> current = null;
@@ -42,6 +44,26 @@ namespace E
         public string a(string section, string entry)
         {
             return sections.TryGetValue(section, out var values) && values.TryGetValue(entry, out var value) ? value : null;
+        }
+
+        /// <summary>The same, as 006's label resolver reads it.</summary>
+        public string GetValue(string section, string entry) => a(section, entry);
+
+        /// <summary>Sets the entry and writes the settings back to their file.</summary>
+        public void AddSetting(string section, string entry, string value)
+        {
+            if (!sections.TryGetValue(section, out var values))
+                sections[section] = values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            values[entry] = value;
+            var lines = new List<string>();
+            foreach (var pair in sections)
+            {
+                lines.Add("[" + pair.Key + "]");
+                foreach (var item in pair.Value)
+                    lines.Add(item.Key + "=" + item.Value);
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllLines(path, lines);
         }
     }
 }

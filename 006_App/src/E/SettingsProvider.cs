@@ -28,5 +28,10 @@ namespace E
         {
             return settings ?? (settings = IniSettings.Load(FilePath));
         }
+
+        /// <summary>The same settings, under the names other 006 files read them by (GetSection, UserSettings).</summary>
+        public IniSettings GetSection() => a();
+
+        public IniSettings UserSettings => a();
     }
 }

@@ -1,3 +1,4 @@
+using App.Fragments.Part006;
 using System;
 using App.Fragments;
 using App.Naming;

@@ -1,3 +1,4 @@
+using App.Fragments.Part006;
 using System;
 using System.Collections.Generic;
 using a;

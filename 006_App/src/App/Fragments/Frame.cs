@@ -1,3 +1,4 @@
+using App.Fragments.Part006;
 namespace App.Fragments
 {
     using H;

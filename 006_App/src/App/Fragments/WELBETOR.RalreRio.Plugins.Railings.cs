@@ -1,3 +1,4 @@
+using App.Fragments.Part006;
 #pragma warning disable 1591
 
 namespace App.Fragments

@@ -127,7 +127,7 @@ namespace WELBETOR.RalreRio.Plugins.Railings.Controls
             // Запись с сохранением крыжтка, что не отображать его в дальнейшем
             if (OptionCheckBox.IsChecked.Value)
             {
-                Localization.SettingsProvider.Default.UserSettings.AddSetting(StringTable.GetString270(), _checkBoxSettingKey, "true");
+                global::Localization.SettingsProvider.Default.UserSettings.AddSetting(StringTable.GetString270(), _checkBoxSettingKey, "true");
             }
             this.Close();
         }

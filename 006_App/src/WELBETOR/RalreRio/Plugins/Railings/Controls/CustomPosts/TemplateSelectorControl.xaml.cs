@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using App.Naming;
 using App.Text.Part006;
 using ParameterDialogs;
+using ResourceStrings = App.ParameterDialogs.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
 {
@@ -61,11 +62,11 @@ namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
                 OpenFileDialog dialog = new OpenFileDialog();
                 dialog.InitialDirectory = GetTemplate().GetStoredPath();
                 dialog.Filter =
-                    Localization.Resources2.DDwg +
+                    global::Localization.Resources2.DDwg +
                     StringTable.GetString876() +
-                    Localization.Resources2.DAny +
+                    global::Localization.Resources2.DAny +
                     StringTable.GetString877();
-                dialog.Title = Localization.Resources2.SelectDefaultIconFile;
+                dialog.Title = global::Localization.Resources2.SelectDefaultIconFile;
                 // With RestoreDirectory false, the process's current directory follows the folder
                 // the user browsed to.
                 dialog.RestoreDirectory = false;

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using Gui;
 using WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.PostsTab.ModeControl;
 using ParameterDialogs;
+using ResourceStrings = App.ParameterDialogs.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.PostsTab
 {
@@ -13,8 +14,8 @@ namespace WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.PostsTab
 		public SelectPostsModeControl(BendKind currentMode)
 		{
 			InitializeComponent();
-			FirstModeRadio.Content = ResourceStrings.TextTwelve();
-			SecondModeRadio.Content = ResourceStrings.TextSeptenary();
+			FirstModeRadio.Content = ResourceStrings.TextTwelve;
+			SecondModeRadio.Content = ResourceStrings.TextSeptenary;
 			ViewModel.SelectedMode = currentMode;
 			ViewModel.SelectedModeChanged += ViewModel_ModeChanged;
 		}

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using BendKind = Gui.BendKind;
+using DelegateCommand = FavoriteContracts.RelayCommand;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.PostsTab.ModeControl
 {
