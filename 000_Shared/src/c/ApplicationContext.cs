@@ -17,5 +17,11 @@ namespace c
         {
             return A<T>(parameters);
         }
+
+        /// <summary>The same, under the name 006's windows use.</summary>
+        public T Resolve<T>(params IArgument[] parameters) where T : class
+        {
+            return A<T>(parameters);
+        }
     }
 }

@@ -12,5 +12,8 @@ namespace c
         public static ImageSource A(Icon icon) => icon.ToImageSource();
 
         public static ImageSource A(Bitmap bitmap) => bitmap.ToImageSource();
+
+        /// <summary>The same, under the name 006's windows use.</summary>
+        public static ImageSource GetIcon(Bitmap bitmap) => A(bitmap);
     }
 }

@@ -1,6 +1,7 @@
 using G;
 using I;
 using j;
+using CurveKind = Gui.CurveKind;
 
 namespace App.Fragments
 {

@@ -107,5 +107,11 @@ namespace App.Naming
         internal string GetStoredPath() => storedPath;
 
         internal void SetStoredPath(string value) => storedPath = value;
+
+        /// <summary>The folder of the path, under the name 006's callers use (GetDirectory).</summary>
+        public string A() => GetDirectory();
+
+        /// <summary>Validates the path, under the name 006's callers use (ValidateFilePath).</summary>
+        public bool B() => ValidateFilePath();
     }
 }

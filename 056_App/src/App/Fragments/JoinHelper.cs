@@ -24,7 +24,7 @@ using TopolReference = TFlex.Model.Model3D.TopolReference;
 
 namespace App.Fragments
 {
-    public class ArcEdge : GeometryEntity
+    public class ArcEdge : I.CurveSegment
     {
         private BasePoint3D _startPoint;
         private BasePoint3D _endPoint;
@@ -339,7 +339,7 @@ namespace App.Fragments
     /// A straight profile edge. Its direction is the same at every point, so all direction queries
     /// return the same vector.
     /// </summary>
-    public class LineEdge : GeometryEntity
+    public class LineEdge : I.CurveSegment
     {
         private BasePoint3D _startPoint;
         private BasePoint3D _endPoint;

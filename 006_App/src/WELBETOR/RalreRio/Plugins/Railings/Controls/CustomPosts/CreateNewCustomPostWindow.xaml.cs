@@ -3,6 +3,8 @@ using System.Windows.Controls;
 using App.Naming;
 using c;
 using ParameterDialogs;
+using IResolveArgument = Bootstrap.IArgument;
+using ResourceStrings = App.ParameterDialogs.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
 {
@@ -15,7 +17,7 @@ namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
         public CreateNewCustomPostWindow(string alreadyUsedFilesNames, ApplicationContext context)
         {
             InitializeComponent();
-            Title = Localization.CustomPosts.Title;
+            Title = global::Localization.CustomPosts.Title;
             Icon = IconProvider.GetIcon(ResourceStrings.ImageOne);
             HintTextBlock.Text = ResourceStrings.TextQuaternary;
             SaveButton.Content = ResourceStrings.TextQuinary;

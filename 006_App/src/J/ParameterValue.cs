@@ -1,0 +1,36 @@
+using System;
+using Status;
+
+namespace J
+{
+    /// <summary>
+    /// 006's profile value: a catalogue profile (022's SteelSection) with the material chosen for it,
+    /// written from its callers. The setting groups keep its id text (A().ToString()) and its material
+    /// (K()) and look it up again by them; A(material) changes the material, S() copies the value.
+    /// </summary>
+    public class ParameterValue
+    {
+        private readonly SteelSection section;
+        private string material;
+
+        public ParameterValue(SteelSection section, string material)
+        {
+            this.section = section;
+            this.material = material;
+        }
+
+        /// <summary>The catalogue profile.</summary>
+        public SteelSection Section => section;
+
+        /// <summary>The profile's id.</summary>
+        public Guid A() => section.Guid;
+
+        /// <summary>The material.</summary>
+        public string K() => material;
+
+        public void A(string value) => material = value;
+
+        /// <summary>A copy: its own profile copy and the same material.</summary>
+        public ParameterValue S() => new ParameterValue(section.Clone(), material);
+    }
+}

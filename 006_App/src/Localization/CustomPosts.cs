@@ -1,0 +1,11 @@
+namespace Localization
+{
+    /// <summary>
+    /// 006's texts of the custom-post window (its resource stands nowhere in the repo): each returns its
+    /// own name.
+    /// </summary>
+    internal static class CustomPosts
+    {
+        public static string Title => nameof(Title);
+    }
+}
