@@ -238,6 +238,7 @@ namespace Gui
         public const string adn = nameof(adn);
         public const string ado = nameof(ado);
         public const double adp = 0d;
+        public const int aEd = 0;
         public const string adq = nameof(adq);
         public const string adt = nameof(adt);
         public const string aeQ = nameof(aeQ);

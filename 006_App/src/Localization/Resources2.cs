@@ -121,7 +121,7 @@ namespace Localization
         public static string jJ() => nameof(jJ);
         public static string jL() => nameof(jL);
         public static string jg() => nameof(jg);
-            public static string DDwg => nameof(DDwg);
+        public static string DDwg => nameof(DDwg);
         public static string DAny => nameof(DAny);
         public static string SelectDefaultIconFile => nameof(SelectDefaultIconFile);
     }

@@ -3,6 +3,7 @@ using System.Drawing;
 using App.Text.Part006;
 using Localization;
 using TFlex.Dialogs;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

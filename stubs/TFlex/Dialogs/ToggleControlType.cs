@@ -9,6 +9,7 @@ namespace TFlex.Dialogs
         Button,
         RadioButton,
         ChekBox,
-        Switch
+        Switch,
+        SwitchCheck
     }
 }

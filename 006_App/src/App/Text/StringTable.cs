@@ -286,9 +286,16 @@ namespace App.Text.Part006
         public static string GetString277() => nameof(GetString277);
         public static string GetString278() => nameof(GetString278);
         public static string GetString279() => nameof(GetString279);
+        public static string GetString280() => nameof(GetString280);
         public static string GetString281() => nameof(GetString281);
+        public static string GetString282() => nameof(GetString282);
+        public static string GetString283() => nameof(GetString283);
         public static string GetString284() => nameof(GetString284);
         public static string GetString285() => nameof(GetString285);
+        public static string GetString286() => nameof(GetString286);
+        public static string GetString287() => nameof(GetString287);
+        public static string GetString288() => nameof(GetString288);
+        public static string GetString289() => nameof(GetString289);
         public static string GetString290() => nameof(GetString290);
         public static string GetString291() => nameof(GetString291);
         public static string GetString292() => nameof(GetString292);
@@ -312,6 +319,7 @@ namespace App.Text.Part006
         public static string GetString310() => nameof(GetString310);
         public static string GetString311() => nameof(GetString311);
         public static string GetString312() => nameof(GetString312);
+        public static string GetString313() => nameof(GetString313);
         public static string GetString314() => nameof(GetString314);
         public static string GetString315() => nameof(GetString315);
         public static string GetString316() => nameof(GetString316);

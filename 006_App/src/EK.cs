@@ -1,0 +1,10 @@
+using System.Drawing;
+
+/// <summary>
+/// 006's icon resources that its panels read by obfuscated names (the resources stand nowhere in the
+/// repo): blank placeholder icons.
+/// </summary>
+internal static class EK
+{
+    public static Icon aU() => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+}
