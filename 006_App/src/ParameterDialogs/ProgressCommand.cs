@@ -1,5 +1,6 @@
-using l;
 using M;
+using CommandContext = App.Commands.MainPlugin;
+using Mi = App.Commands.ToolCommand;
 using TFlex.Command;
 using TFlex.Model;
 
@@ -16,7 +17,7 @@ namespace ParameterDialogs
         public ProgressCommand(CommandContext editingJob, Document doc, CommandState state): base(editingJob, doc, state)
         {
             // Установка флага
-            base.A(true);
+            base.SetPersistent(true);
         }// ProgressCommand()
 
         /// <summary>

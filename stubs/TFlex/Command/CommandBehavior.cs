@@ -11,6 +11,9 @@ namespace TFlex.Command
         Playback = 2,
         TransactionReady = 4,
         NoConstraints = 8,
-        Interactive = 16
+        Interactive = 16,
+        EditObjectsBefore = 32,
+        Synchronized = 64,
+        DesignateObjectAtStart = 128
     }
 }
