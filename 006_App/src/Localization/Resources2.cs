@@ -3,7 +3,7 @@ namespace Localization
     /// <summary>
     /// 006's hidden-string accessors (its encoded table stands nowhere in the repo); each returns its own name.
     /// </summary>
-    internal static class Resources2
+    internal class Resources2
     {
         public static string B() => nameof(B);
         public static string BV() => nameof(BV);

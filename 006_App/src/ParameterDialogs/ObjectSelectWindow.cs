@@ -104,7 +104,7 @@ namespace ParameterDialogs
         private void InitializeWindow()
         {
             _window = new ControlsWindowForm();
-            _window.Caption = global::Localization.Resources2.GetString785();
+            _window.Caption = Localization.Resources2.GetString785();
 
             _objectSelect = new ObjectSelectControl(StringTable.GetString314());
             
@@ -114,7 +114,7 @@ namespace ParameterDialogs
             
             var frame = new FrameControl(StringTable.GetString315());
             frame.Children.Add(_objectSelect);
-            frame.HeaderText = global::Localization.Resources2.GetString471();
+            frame.HeaderText = Localization.Resources2.GetString471();
             
             // One-by-one grid whose only cell holds the frame with the select control.
             var grid = new GridControl(StringTable.GetString316(), 1, 1);

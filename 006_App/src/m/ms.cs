@@ -1,0 +1,13 @@
+using System.Drawing;
+
+namespace m
+{
+    /// <summary>
+    /// 006's image of the rotate button (the image resource stands nowhere in the repo): a blank
+    /// placeholder bitmap.
+    /// </summary>
+    internal static class ms
+    {
+        public static Bitmap bi() => new Bitmap(16, 16);
+    }
+}
