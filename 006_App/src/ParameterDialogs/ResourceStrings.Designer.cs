@@ -1,4 +1,4 @@
-namespace App.ParameterDialogs {
+namespace ParameterDialogs.Part006 {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>

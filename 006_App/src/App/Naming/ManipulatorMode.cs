@@ -3,7 +3,7 @@ using ParameterDialogs;
 using TFlex.Command;
 using App.Fragments;
 using App.Text.Part006;
-using ResourceStrings = App.ParameterDialogs.ResourceStrings;
+using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
 
 namespace App.Naming
 {

@@ -4,7 +4,7 @@ using App.Naming;
 using c;
 using ParameterDialogs;
 using IResolveArgument = Bootstrap.IArgument;
-using ResourceStrings = App.ParameterDialogs.ResourceStrings;
+using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
 {

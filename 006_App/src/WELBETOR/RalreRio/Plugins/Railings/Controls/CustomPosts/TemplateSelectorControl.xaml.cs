@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using App.Naming;
 using App.Text.Part006;
 using ParameterDialogs;
-using ResourceStrings = App.ParameterDialogs.ResourceStrings;
+using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
 {
