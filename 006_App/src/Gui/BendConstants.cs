@@ -7,7 +7,8 @@ namespace Gui
     /// Each nested enum holds every member name its callers use. OptionN is the N-th option in the
     /// order TokenParser reads them; an obfuscated letter and a readable name standing for the same
     /// option share its value where a caller shows it (ArcKind: G sets no depth, as None; the
-    /// parser's default Option2 is that same "none"). Strings with no readable text in any file
+    /// parser's default Option2 is that same "none"). The Russian names are the setting groups' defaults
+    /// (BendParameters); nothing maps them onto other names, so each has a value of its own. Strings with no readable text in any file
     /// return their own names, as the hidden accessors do.
     /// </summary>
     public class BendConstants
@@ -27,6 +28,7 @@ namespace Gui
             Filling_types_vertical_2, First, Fixed, Flat, Fourth, Frame, Framed, Grid, Horizontal, Inclined,
             LEFTRIGHT, Locked, Mesh, None, Off, Panels, Portal, Posts, PrimaryOnly, SecondAndThird, Single,
             Staged, Start, Stepped, Third, Triple,
+            Стальной_лист_низкая,
         }
 
         public enum AlignMode
@@ -35,6 +37,7 @@ namespace Gui
             Option0 = 0, Option1, Option2, Option3, Option4, Option5, Option6,
             B = 0, C = 1, D = 2, E = 3, F = 4, G = 5, H = 6, O = 7,
             Left = 10, Right, Item4, Start, End, None,
+            Oбычный_фиксатор_стойка,
         }
 
         public enum ArcKind
@@ -61,6 +64,7 @@ namespace Gui
             Option0 = 0, Option1, Option2, Option3, Option4, Option5,
             B = 0, C = 1, D = 2, E = 3, F = 4, G = 5,
             Angled = 10, Radius, Directional, Double, Flat, Single, Staged, Triple, Filling_types_vertical_2, rtLayoutRade,
+            С_регулируемыми_С_приставными_колоннами, С_поручнем, Без_верха,
         }
 
         public enum DirectionKind
@@ -69,6 +73,7 @@ namespace Gui
             Option0 = 0, Option1 = 1,
             B = 0, C = 1,
             First = 0, Second = 1, None = 2,
+            Без_нижнего_ограждения,
         }
 
         public enum EdgeKind
@@ -93,6 +98,7 @@ namespace Gui
             B = 0, C = 1, G = 2,
             Standard = 0, Mirrored = 1, Combined = 2,
             Horizontal = 10, Vertical, Even, Fixed, Mixed, None,
+            Без_контура,
         }
 
         public enum LineKind

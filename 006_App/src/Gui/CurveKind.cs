@@ -4,7 +4,7 @@ namespace Gui
     /// 006's kind of a path segment (line, arc, polyline) and of a view standard (Main, Alternate),
     /// written from its callers: TypeSelection maps a line segment to Line and an arc to Arc; the
     /// label resolver reads Main and Alternate; A and B are the path builder's two segment kinds
-    /// (line and arc).
+    /// (line and arc); Л (the first letter of the Russian for "line") is BendParameters' default, a line.
     /// </summary>
     public enum CurveKind
     {
@@ -18,6 +18,7 @@ namespace Gui
         arc = Arc,
         polyline = Polyline,
         Main = Line,
+        Л = Line,
         Alternate = Arc,
     }
 }
