@@ -108,3 +108,39 @@ namespace SteelPlugin.Tests.Railings
         }
     }
 }
+
+namespace SteelPlugin.Tests.Railings
+{
+    using WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.DimensionsTab;
+
+    // The handrail-corners preset: read from the model's two corners (lengths from model metres to millimetres)
+    // and applied back; a preset without a side leaves that corner of the model as it is.
+    public class HandrailCornerPresetTests
+    {
+        [Fact]
+        public void CornersAreReadInMillimetresAndAppliedBackAndAMissingSideLeavesItsCorner()
+        {
+            var model = new Gui.DialogOptions();
+            model.GetLeft().SetRadiusEcke(0.08);
+            model.GetLeft().SetÜberstand(0.02);
+            model.GetLeft().SetHandlaufeckenTyp(Gui.EdgeKind.EdgeKindValue.SharpCut);
+            model.GetRight().SetRadiusEcke(0.05);
+            model.GetRight().SetÜberstand(0.05);
+
+            var preset = new RailingsHandrailCornersFavoriteItemPayload();
+            preset.UpdateFromModel(model);
+            Assert.Equal(80, preset.Left.Radius.Value, 6);
+            Assert.Equal(20, preset.Left.Ueberstand.Value, 6);
+            Assert.Equal(Gui.EdgeKind.EdgeKindValue.SharpCut, preset.Left.HandlaufeckenTyp);
+
+            preset.Left.Radius = new D.Dimension(120);
+            preset.Right = null;
+            var target = new Gui.DialogOptions();
+            target.GetRight().SetRadiusEcke(0.3);
+            preset.ApplyToModel(target);
+            Assert.Equal(0.12, target.GetLeft().GetRadiusEcke().Value, 6);
+            Assert.Equal(0.02, target.GetLeft().GetUberstand().Value, 6);
+            Assert.Equal(0.3, target.GetRight().GetRadiusEcke().Value, 6);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using TFlex.Model;
+
+namespace a
+{
+    /// <summary>
+    /// 006's conversion of lengths between the host's model values (metres, as 056 divides model
+    /// lengths by the document's metres-per-unit to get millimetres) and the millimetres its presets
+    /// keep, written from the handrail-corner preset's calls.
+    /// </summary>
+    internal static class LengthMath
+    {
+        private const double MillimetresPerMetre = 1000.0;
+
+        /// <summary>A model length in millimetres.</summary>
+        public static double FromTFlex(Parameter value) => value.Value * MillimetresPerMetre;
+
+        /// <summary>A preset's length as a model value.</summary>
+        public static Parameter ToTFlex(D.Dimension value) => new Parameter(value.Value / MillimetresPerMetre);
+    }
+}
