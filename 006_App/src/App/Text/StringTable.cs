@@ -2,7 +2,8 @@ namespace App.Text.Part006
 {
     /// <summary>
     /// 006's own hidden-string table (its encoded data stands nowhere in the repo). It is not
-    /// 008's App.Text.StringTable, so it stands in a namespace of 006. Each accessor returns its own name.
+    /// 008's App.Text.StringTable, so it stands in a namespace of 006. Each accessor returns its own name
+    /// (those parsed as GUIDs, a GUID made from it).
     /// </summary>
     internal static class StringTable
     {
@@ -863,18 +864,18 @@ namespace App.Text.Part006
         public static string GetString877() => nameof(GetString877);
         public static string GetString879() => nameof(GetString879);
         public static string GetString880() => nameof(GetString880);
-        public static string GetString881() => nameof(GetString881);
-        public static string GetString882() => nameof(GetString882);
-        public static string GetString883() => nameof(GetString883);
-        public static string GetString884() => nameof(GetString884);
-        public static string GetString885() => nameof(GetString885);
-        public static string GetString886() => nameof(GetString886);
-        public static string GetString887() => nameof(GetString887);
-        public static string GetString888() => nameof(GetString888);
-        public static string GetString889() => nameof(GetString889);
-        public static string GetString890() => nameof(GetString890);
-        public static string GetString891() => nameof(GetString891);
-        public static string GetString892() => nameof(GetString892);
+        public static string GetString881() => NameGuid(nameof(GetString881));
+        public static string GetString882() => NameGuid(nameof(GetString882));
+        public static string GetString883() => NameGuid(nameof(GetString883));
+        public static string GetString884() => NameGuid(nameof(GetString884));
+        public static string GetString885() => NameGuid(nameof(GetString885));
+        public static string GetString886() => NameGuid(nameof(GetString886));
+        public static string GetString887() => NameGuid(nameof(GetString887));
+        public static string GetString888() => NameGuid(nameof(GetString888));
+        public static string GetString889() => NameGuid(nameof(GetString889));
+        public static string GetString890() => NameGuid(nameof(GetString890));
+        public static string GetString891() => NameGuid(nameof(GetString891));
+        public static string GetString892() => NameGuid(nameof(GetString892));
         public static string GetString893() => nameof(GetString893);
         public static string GetString894() => nameof(GetString894);
         public static string GetString895() => nameof(GetString895);
@@ -891,5 +892,15 @@ namespace App.Text.Part006
         public static string GetString912() => nameof(GetString912);
         public static string GetString913() => nameof(GetString913);
         public static string GetString914() => nameof(GetString914);
+
+        /// <summary>
+        /// The accessors whose text the code parses as a GUID (ManipulatorMode's automenu icon ids) return a GUID
+        /// made from the table's name and their own, so that the start can run and the ids stay distinct.
+        /// </summary>
+        private static string NameGuid(string name)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return new System.Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(typeof(StringTable).FullName + "." + name))).ToString();
+        }
     }
 }
