@@ -77,9 +77,15 @@ namespace TFlex.Model
             return true;
         }
 
+        public bool EndChanges(bool regenerate) => EndChanges();
+
+        /// <summary>The object of that id; null for no id.</summary>
+        public ModelObject GetObjectById(ObjectId? id) => id.HasValue ? GetObjectById(id.Value) : null;
+
         public bool EndChanges(bool regenerate, bool notify) => EndChanges();
 
-        public bool EndChanges(bool regenerate) => EndChanges();
+        /// <summary>Drops the changes of the open change block; the flag (regenerate afterwards) changes nothing here.</summary>
+        public void CancelChanges(bool regenerate) => CancelChanges();
 
         public void CancelChanges()
         {
@@ -209,6 +215,9 @@ namespace TFlex.Model
             }
             return true;
         }
+
+        /// <summary>Regenerates the 3D model: the document's objects, in full.</summary>
+        public void Regenerate3D() => Regenerate(new RegenerateOptions { Full = true });
 
         /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
         public void Regenerate(RegenerateOptions options)

@@ -8,7 +8,15 @@ namespace TFlex.Model
     {
         private readonly List<ModelObject> selected = new List<ModelObject>();
         public void DeselectAll() { selected.Clear(); }
+
+        /// <summary>Whether more than one object can be selected at a time.</summary>
+        public bool MultipleSelection { get; private set; }
+
+        public void EnableMultipleSelection(bool value) => MultipleSelection = value;
         public bool Select(ModelObject modelObject, SelectionContainer.MarkType markType) { if (!selected.Contains(modelObject)) selected.Add(modelObject); return true; }
+        /// <summary>The number of objects selected.</summary>
+        public int GetSize() => selected.Count;
+
         public ModelObject[] GetAllObjects() => selected.ToArray();
             public bool Select(ModelObject modelObject) => Select(modelObject, default(SelectionContainer.MarkType));
         public void Deselect(ModelObject modelObject) { selected.Remove(modelObject); }
