@@ -16,6 +16,9 @@ namespace c
             this.resolver = resolver;
         }
 
+        /// <summary>The container this view reads (what 042's selection commands are built with).</summary>
+        public IResolver Resolver => resolver;
+
         /// <summary>The service bound under the name, built with the given constructor values.</summary>
         public T A<T>(string name, params IArgument[] parameters) where T : class
         {

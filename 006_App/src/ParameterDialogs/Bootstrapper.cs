@@ -2,10 +2,12 @@ using App.Naming;
 using WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts;
 using M;
 using Ninject.Modules;
+using App.Commands;
+using IPlugin = App.Commands.IDocumentHost;
 
 namespace ParameterDialogs
 {
-    [RalreRioModule]
+    [App.Selection.CommandMarker]
     class Bootstrapper : NinjectModule
     {
         public override void Load()

@@ -12,6 +12,8 @@ using System;
 using System.Collections.Generic;
 using TFlex.Dialogs;
 using TFlex.Model;
+using DialogOptions = Gui.DialogOptions;
+using EdgeKind = Gui.EdgeKind;
 
 namespace ParameterDialogs
 {

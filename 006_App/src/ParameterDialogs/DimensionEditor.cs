@@ -13,6 +13,7 @@ namespace ParameterDialogs
 	using App.Text.Part006;
 	using App.Fragments;
 	using Localization;
+	using StringTable = App.Text.Part006.StringTable;
 	
 	
 	/// <summary>Содержит методы и свойства для создания и управления диалогом построения Ограждения по двум точкам.</summary>

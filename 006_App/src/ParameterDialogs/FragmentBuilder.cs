@@ -1,15 +1,5 @@
-using App.Bending;
-using App.Connections;
-using App.Connectors;
-using App.Core;
-using App.Documents;
 using App.Fragments;
-using App.Labels;
-using App.Models;
 using App.Naming;
-using App.Nodes;
-using App.Results;
-using App.State;
 using App.Text.Part006;
 using Gui;
 using Localization;
@@ -25,6 +15,10 @@ using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
+using H;
+using I;
+using J;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

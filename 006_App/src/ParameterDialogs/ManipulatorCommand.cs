@@ -21,7 +21,8 @@ using J;
 using l;
 using Localization;
 using M;
-using S;
+using CommandContext = App.Commands.MainPlugin;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

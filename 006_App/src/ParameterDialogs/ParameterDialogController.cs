@@ -7,11 +7,6 @@ using App.Fragments;
 using App.Text.Part006;
 using Gui;
 using Localization;
-using DataBinding;
-using BindingControls;
-using Helpers;
-using Lookups;
-using Preview;
 using CheckMode = Gui.BendConstants.CheckMode;
 using DimensionSettings = Gui.BendConstants.DimensionSettings;
 using StageKind = Gui.BendConstants.StageKind;
@@ -19,6 +14,10 @@ using AlignMode = Gui.BendConstants.AlignMode;
 using DirectionKind = Gui.BendConstants.DirectionKind;
 using LayoutKind = Gui.BendConstants.LayoutKind;
 using ModeKind = Gui.BendConstants.ModeKind;
+using A;
+using a;
+using m;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

@@ -13,7 +13,7 @@ namespace ParameterDialogs
         private DimensionEditor SummaryControl;
         private PostsSettingsDialog FillingControl;
         private PostsModePanel H5mmHoleSpacingControl;
-        private ParameterEditor StructH5mmHoleSpacingControl;
+        private Part006.ParameterEditor StructH5mmHoleSpacingControl;
         private FragmentBuilder Summary;
 
         public event EventHandler ValueChanged;
@@ -92,7 +92,7 @@ namespace ParameterDialogs
 
             H5mmHoleSpacingControl.Changed += new EventHandler(this.OnSpanRailingSummaryGridChanged);
 
-            StructH5mmHoleSpacingControl = new ParameterEditor(Summary.GetSettings().F().A(), Summary.GetSettings().F().B());
+            StructH5mmHoleSpacingControl = new Part006.ParameterEditor(Summary.GetSettings().F().A(), Summary.GetSettings().F().B());
 
             // Changes from this editor raise LayoutChanged, while its Applied raises ValueChanged.
             // The two notifications from this editor therefore go out under different presenter
@@ -422,7 +422,7 @@ namespace ParameterDialogs
         private ControlsWindowForm Form;
         private SelectionListPanel NodeUcControl;
         private ParameterDialogController temp;
-        private ParameterPanel tempW;
+        private Part006.ParameterPanel tempW;
         private ChoiceParameterEditor tempC;
         private PathFragmentBuilder Spacers;
 
@@ -489,7 +489,7 @@ namespace ParameterDialogs
             temp.ValueChanged += new EventHandler(CutBeamUcControlChanged);
 
             //
-            tempW = new ParameterPanel(Spacers.CurrentSegment.cLO);
+            tempW = new Part006.ParameterPanel(Spacers.CurrentSegment.cLO);
 
             tempC = new ChoiceParameterEditor(Spacers.CurrentSegment.cLo);
 

@@ -17,7 +17,7 @@ using HorizontalAlign = Gui.BendConstants.HorizontalAlign;
 using LineKind = Gui.BendConstants.LineKind;
 using ProfileKind = Gui.BendConstants.ProfileKind;
 
-namespace ParameterDialogs
+namespace ParameterDialogs.Part006
 {
     public class ParameterEditor
     {

@@ -6,7 +6,7 @@ using App.Naming;
 using App.Text.Part006;
 using TFlex.Dialogs;
 
-namespace ParameterDialogs;
+namespace ParameterDialogs.Part006;
 
 /// <summary>
 /// Settings panel that mirrors model document values into grid controls and pushes user edits back

@@ -10,7 +10,7 @@ public class ParameterWindow
 
 	private GridControl contentGrid;
 
-	private ParameterPanel panel;
+	private Part006.ParameterPanel panel;
 
 	private PathFragmentBuilder context;
 
@@ -67,7 +67,7 @@ public class ParameterWindow
 		window.Caption = Localization.Resources2.dN();
 		contentGrid = new GridControl(StringTable.GetString324(), 1, 1);
 		// The panel is bound to the document of the segment current at construction time.
-		panel = new ParameterPanel(context.CurrentSegment.cLO);
+		panel = new Part006.ParameterPanel(context.CurrentSegment.cLO);
 		panel.Changed += OnPanelChanged;
 		contentGrid.SetControl(0, 0, panel.RootGrid);
 		window.Controls.Add(contentGrid);

@@ -14,6 +14,8 @@ using m;
 using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Model;
+using HeaderPanel = F.HeaderPanel;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

@@ -22,6 +22,9 @@ namespace ParameterDialogs
     using J;
     using j;
     using Localization;
+    using ParameterValue = J.ParameterValue;
+    using StringTable = App.Text.Part006.StringTable;
+    using VectorMath = App.Config.VectorMath;
 
     /// <summary>
     /// Set of balusters

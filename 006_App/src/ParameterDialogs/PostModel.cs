@@ -26,15 +26,10 @@ namespace ParameterDialogs
         int index = 1;
         int version;
         private bool isDirty;
-        public FragmentBuilder Core
-        {
-            get { return this.core; }
-            set { this.core = value; }
-        }
-        public ConnectorFragmentBuilder Markers {
-            get { return this.markers; }
-            set { this.markers = value; }
-        }
+        public FragmentBuilder Core() => this.core;
+        public void Core(FragmentBuilder value) => this.core = value;
+        public ConnectorFragmentBuilder Markers() => this.markers;
+        public void Markers(ConnectorFragmentBuilder value) => this.markers = value;
         [System.Xml.Serialization.XmlIgnore]
         public Path3D Path
         {
@@ -71,11 +66,8 @@ namespace ParameterDialogs
             get { return isDirty; }
             set { isDirty = value; }
         }
-        public int Index
-        {
-            get { return index; }
-            set { index = value; }
-        }
+        public int Index() => index;
+        public void Index(int value) => index = value;
 
         public PostModel()
         {

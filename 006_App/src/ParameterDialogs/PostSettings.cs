@@ -46,41 +46,20 @@ namespace ParameterDialogs
                 secondarySettings = value;
             }
         }
-        public ModelDocument Anchor
-        {
-            get { return anchor; }
-            set { anchor = value; }
-        }
-        public Tint Rail
-        {
-            get { return rail; }
-            set { rail = value; }
-        }
-        public FittingSettings Fittings
-        {
-            get { return fittings; }
-            set { fittings = value; }
-        }
-        public BendParameters Profile
-        {
-            get { return profile; }
-            set { profile = value; }
-        }
-        public ThresholdSetting Coating
-        {
-            get { return coating; }
-            set { coating = value; }
-        }
-        public BracketSettings Bracket
-        {
-            get { return bracket; }
-            set { bracket = value; }
-        }
-        public BendFlangeInfo Finish
-        {
-            get { return finish; }
-            set { finish = value; }
-        }
+        public ModelDocument Anchor() => anchor;
+        public void Anchor(ModelDocument value) => anchor = value;
+        public Tint Rail() => rail;
+        public void Rail(Tint value) => rail = value;
+        public FittingSettings Fittings() => fittings;
+        public void Fittings(FittingSettings value) => fittings = value;
+        public BendParameters Profile() => profile;
+        public void Profile(BendParameters value) => profile = value;
+        public ThresholdSetting Coating() => coating;
+        public void Coating(ThresholdSetting value) => coating = value;
+        public BracketSettings Bracket() => bracket;
+        public void Bracket(BracketSettings value) => bracket = value;
+        public BendFlangeInfo Finish() => finish;
+        public void Finish(BendFlangeInfo value) => finish = value;
         [System.Xml.Serialization.XmlIgnore]
         public List<Options> Items
         {
@@ -103,11 +82,8 @@ namespace ParameterDialogs
             get { return needsUpdate; }
             set { needsUpdate = value; }
         }
-        public bool Visible
-        {
-            get { return visible; }
-            set { visible = value; }
-        }
+        public bool Visible() => visible;
+        public void Visible(bool value) => visible = value;
 
         /// <summary>
         /// Without primary view settings the standard bend kind is assumed.

@@ -2,6 +2,7 @@ using App.Text.Part006;
 using Localization;
 using System;
 using TFlex.Dialogs;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {
@@ -15,7 +16,7 @@ namespace ParameterDialogs
     private GridControl layout;
     private PostsSettingsDialog settingsDialog;
     private PostsModePanel modePanel;
-    private ParameterEditor parameterEditor;
+    private Part006.ParameterEditor parameterEditor;
     private FragmentBuilder data;
     private readonly c.DocumentServices services;
 
@@ -81,7 +82,7 @@ namespace ParameterDialogs
       this.settingsDialog.ControlChanged += new System.EventHandler(this.OnSettingsApplied);
       this.modePanel = new PostsModePanel(this.data.GetSettings().F().b(), this.data.GetSettings().F().c());
       this.modePanel.AddChanged(new System.EventHandler(this.OnModeChanged));
-      this.parameterEditor = new ParameterEditor(this.data.GetSettings().F().A(), this.data.GetSettings().F().B());
+      this.parameterEditor = new Part006.ParameterEditor(this.data.GetSettings().F().A(), this.data.GetSettings().F().B());
       this.parameterEditor.AddChanged(new System.EventHandler(this.OnParametersRefreshed));
       // Applied from the parameter editor is forwarded as Changed, not Applied.
       this.parameterEditor.AddApplied(new System.EventHandler(this.OnParametersApplied));

@@ -13,6 +13,8 @@ using Localization;
 using j;
 using l;
 using c;
+using CommandContext = App.Commands.MainPlugin;
+using IPlugin = App.Commands.IDocumentHost;
 
 namespace ParameterDialogs
 {
@@ -20,7 +22,7 @@ namespace ParameterDialogs
     /// Plugin module that registers the railing commands, ribbon buttons and context-menu entry and
     /// starts each command in a progress runner.
     /// </summary>
-    [M.ModuleOrder(1)]
+    [App.Selection.Order(1)]
     internal class RailingCommands : M.PluginModule
     {
         static CommandContext host = null;

@@ -3,9 +3,9 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using App.Text.Part006;
 using TFlex.Dialogs;
-using Resources2 = Localization.Resources2;
 
 namespace ParameterDialogs;
+using Resources2 = Localization.Resources2;
 
 /// <summary>
 /// Wraps the parameter dialog in a window and forwards its events to the host, which subscribes

@@ -3,9 +3,9 @@ using A;
 using a;
 using App.Text.Part006;
 using TFlex.Model;
-using Resources2 = Localization.Resources2;
 
 namespace ParameterDialogs;
+using Resources2 = Localization.Resources2;
 
 /// <summary>
 /// Binds fourteen railing parameters to one dialog table; each parameter keeps the value its row

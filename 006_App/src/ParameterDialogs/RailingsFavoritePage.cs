@@ -7,6 +7,9 @@ using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.DimensionsTab;
 using TFlex.Dialogs;
 using TFlex.Model;
+using c;
+using J;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using App.Text.Part006;
 using Localization;
 using TFlex.Dialogs;
+using SimpleListControl = TFlex.Dialogs.ListControl;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {

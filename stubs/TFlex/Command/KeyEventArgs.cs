@@ -4,7 +4,7 @@ using TFlex.Model;
 
 namespace TFlex.Command
 {
-    public class KeyEventArgs : EventArgs
+    public class KeyEventArgs : CursorEventArgs
     {
         public enum KeyState { KeyDown, KeyUp }
 
@@ -25,14 +25,10 @@ namespace TFlex.Command
 
         public KeyState State { get; set; }
 
-        public ModelObject SelectedObject { get; set; }
-
         public bool Handled { get; set; }
 
         public Coordinate X { get; set; }
 
         public Coordinate Y { get; set; }
-
-        public TFlex.Model.Document Document { get; set; }
     }
 }

@@ -16,5 +16,8 @@ namespace TFlex.Dialogs
 
         /// <summary>The control's value after the change.</summary>
         public double Value { get; }
+
+        /// <summary>Where the input stands: a value set (Applied, the default) or still being typed.</summary>
+        public NumericInputControlState State { get; set; } = NumericInputControlState.Applied;
     }
 }

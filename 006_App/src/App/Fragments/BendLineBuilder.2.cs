@@ -23,6 +23,8 @@ using Gui;
 using Localization;
 using App.Text.Part006;
 using ParameterDialogs;
+using StringTable = App.Text.Part006.StringTable;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {

@@ -11,6 +11,7 @@ using G;
 using I;
 using j;
 using ParameterDialogs;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {
@@ -547,7 +548,7 @@ namespace App.Fragments
         /// <summary>
         /// собирает углы и смещения траектории относительно следующей траектории
         /// </summary>
-        public static Options BuildPathDimensionData(Path3D path, Path3D path2, Path3D path3, BendConstants.DimensionOptions geomType, bool resetLCS, Document document, BendConstants.DimensionSettings dimensionSettings, bool _changingAxis = false)
+        public static ParameterDialogs.Options BuildPathDimensionData(Path3D path, Path3D path2, Path3D path3, BendConstants.DimensionOptions geomType, bool resetLCS, Document document, BendConstants.DimensionSettings dimensionSettings, bool _changingAxis = false)
         {
             Options pointForMP = new Options();
             Direction direction1 = null;

@@ -10,6 +10,8 @@ using ParameterDialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using StringTable = App.Text.Part006.StringTable;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {

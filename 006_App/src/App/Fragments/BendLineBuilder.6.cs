@@ -16,6 +16,7 @@ using TFlex;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {

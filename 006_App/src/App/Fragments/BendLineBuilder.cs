@@ -9,6 +9,7 @@ namespace App.Fragments
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
     using TFlex.Model.Model3D.Visual;
+    using VectorMath = App.Config.VectorMath;
 
     /// <summary>
     /// Вспомогательный класс для работы со стойками ограждения

@@ -14,6 +14,8 @@ namespace App.Fragments
     using j;
     using Localization;
     using Gui;
+    using StringTable = App.Text.Part006.StringTable;
+    using VectorMath = App.Config.VectorMath;
 
     /// <summary>
     /// Класс фрагмента с 3д путем.

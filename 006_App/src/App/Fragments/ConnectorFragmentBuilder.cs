@@ -25,6 +25,7 @@ using a;
 using e;
 using i;
 using j;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {
@@ -488,7 +489,7 @@ namespace App.Fragments
 			}
 		}
 
-		internal static List<Options> CreateSegments(PathItem pathItem, BendConstants.DimensionOptions options, Document document, BendConstants.DimensionSettings settings)
+		internal static List<ParameterDialogs.Options> CreateSegments(PathItem pathItem, BendConstants.DimensionOptions options, Document document, BendConstants.DimensionSettings settings)
 		{
 			List<Options> list;
 			if (pathItem == null || pathItem.a() == null || pathItem.a().Count == 0)

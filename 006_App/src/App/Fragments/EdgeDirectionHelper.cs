@@ -6,7 +6,7 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model2D;
 using StringTable = App.Text.Part006.StringTable;
-using VectorMath = a.VectorMath;
+using VectorMath = App.Config.VectorMath;
 using DocumentHelper = a.DocumentHelper;
 using PlanePoint = B.PlanePoint;
 using WorkplaneProjector = c.WorkplaneProjector;

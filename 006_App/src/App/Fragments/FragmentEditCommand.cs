@@ -12,6 +12,7 @@ using App.Text.Part006;
 using Gui;
 using Localization;
 using ParameterDialogs;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace App.Fragments
 {
@@ -74,7 +75,7 @@ namespace App.Fragments
         private ExitCode exitCode;
         private readonly D.DisplaySettings displaySettings;
 
-        public FragmentEditCommand(l.CommandContext context, Document document, ManipulatorMode mode, c.ApplicationContext appContext) :
+        public FragmentEditCommand(App.Commands.MainPlugin context, Document document, ManipulatorMode mode, c.ApplicationContext appContext) :
             base(context, global::a.DocumentHelper.GetView(document), appContext)
         {
             this.document = document;

@@ -1,6 +1,13 @@
 using App.Naming;
 using App.Text.Part006;
 using ParameterDialogs;
+using M;
+using c;
+using D;
+using e;
+using CommandContext = App.Commands.MainPlugin;
+using a;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {

@@ -8,6 +8,7 @@ using I;
 using j;
 using Localization;
 using TFlex.Model.Model3D.Geometry;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {

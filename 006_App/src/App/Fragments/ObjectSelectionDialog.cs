@@ -6,6 +6,7 @@ using A;
 using Localization;
 using a;
 using App.Text.Part006;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace App.Fragments
 {

@@ -3,6 +3,7 @@ using System;
 using App.Naming;
 using App.Text.Part006;
 using Localization;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace App.Fragments
 {

@@ -21,6 +21,9 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
+using DialogOptions = Gui.DialogOptions;
+using EdgeKind = Gui.EdgeKind;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {

@@ -5,6 +5,7 @@ using E;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {

@@ -1,6 +1,7 @@
 using System;
 using App.Text.Part006;
 using Localization;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace App.Fragments
 {

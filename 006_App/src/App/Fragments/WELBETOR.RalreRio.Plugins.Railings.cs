@@ -1,4 +1,6 @@
 using App.Fragments.Part006;
+using DialogOptions = Gui.DialogOptions;
+using EdgeKind = Gui.EdgeKind;
 #pragma warning disable 1591
 
 namespace App.Fragments
@@ -330,7 +332,7 @@ namespace App.Fragments
         /// Adds to the current start list without a null check. This needs a non-null list, which
         /// holds unless SetStartNodes was given null.
         /// </summary>
-        public void AddStartNode(App.Fragments.NodeReference m)
+        public void AddStartNode(NodeReference m)
         {
             this.startNodes.Add(m);
         }

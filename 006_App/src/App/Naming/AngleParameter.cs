@@ -9,6 +9,7 @@ using j;
 using Localization;
 using ParameterDialogs;
 using TFlex.Model;
+using StringTable = App.Text.Part006.StringTable;
 
 namespace App.Naming
 {

@@ -3,6 +3,7 @@ using TFlex;
 using TFlex.Command;
 using App.Fragments;
 using System.Collections.Generic;
+using PathFragmentBuilder = ParameterDialogs.PathFragmentBuilder;
 
 namespace App.Naming
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using ParameterDialogs;
 using App.Fragments;
+using PathFragmentBuilder = ParameterDialogs.PathFragmentBuilder;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.DimensionsTab;
 

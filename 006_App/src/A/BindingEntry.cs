@@ -1,0 +1,7 @@
+namespace A
+{
+    /// <summary>A cell of a railing dialog row (a label or an input): 024's ControlBase.</summary>
+    public interface BindingEntry : App.Commands.ControlBase
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using App.Controls;
+
+namespace A
+{
+    /// <summary>
+    /// What a railing dialog's binder keeps for a field: its name (A()), the value it holds (B(): a parameter or the
+    /// text of a text row) and its row (b()/GetRow()).
+    /// </summary>
+    public class BoundField
+    {
+        private readonly string name;
+        private readonly ItemBase value;
+        private readonly a.BindingRow row;
+
+        public BoundField(string name, ItemBase value, a.BindingRow row)
+        {
+            this.name = name;
+            this.value = value;
+            this.row = row;
+        }
+
+        public string A() => name;
+
+        public ItemBase B() => value;
+
+        public a.BindingRow b() => row;
+
+        public a.BindingRow GetRow() => row;
+    }
+}

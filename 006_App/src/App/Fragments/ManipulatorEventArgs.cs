@@ -1,0 +1,8 @@
+using System;
+
+namespace App.Fragments
+{
+    public class ManipulatorEventArgs : EventArgs
+    {
+    }
+}

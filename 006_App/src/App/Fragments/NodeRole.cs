@@ -1,0 +1,10 @@
+using System;
+
+namespace App.Fragments
+{
+    public enum NodeRole
+    {
+        cGa,
+        cGB,
+    }
+}

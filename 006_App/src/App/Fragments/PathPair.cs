@@ -1,0 +1,8 @@
+using System;
+
+namespace App.Fragments
+{
+    public class PathPair<T1, T2>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace App.Fragments
+{
+    public enum SideState
+    {
+        ByEdge,
+        ByPoints,
+        ByAxis,
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace App.Naming
+{
+    public class DocumentEvent
+    {
+    }
+}

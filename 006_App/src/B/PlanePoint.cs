@@ -1,0 +1,8 @@
+using System;
+
+namespace B
+{
+    public class PlanePoint
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace D
+{
+    public class DisplaySettings
+    {
+    }
+}

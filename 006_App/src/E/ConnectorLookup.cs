@@ -1,0 +1,8 @@
+using System;
+
+namespace E
+{
+    public static class ConnectorLookup
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace F
+{
+    public class HeaderPanel
+    {
+    }
+}

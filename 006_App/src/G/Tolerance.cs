@@ -1,0 +1,8 @@
+using System;
+
+namespace G
+{
+    public static class Tolerance
+    {
+    }
+}

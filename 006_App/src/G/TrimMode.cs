@@ -1,0 +1,10 @@
+using System;
+
+namespace G
+{
+    public enum TrimMode
+    {
+        Full,
+        Partial,
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Gui
+{
+    public class BendMetrics
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Gui
+{
+    public enum DisplayMode
+    {
+        Standard,
+        Custom,
+    }
+}

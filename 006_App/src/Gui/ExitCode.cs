@@ -1,0 +1,12 @@
+using System;
+
+namespace Gui
+{
+    public enum ExitCode
+    {
+        Normal,
+        Child,
+        Transfer,
+        Pending,
+    }
+}

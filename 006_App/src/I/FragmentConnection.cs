@@ -1,0 +1,8 @@
+using System;
+
+namespace I
+{
+    public class FragmentConnection
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace J
+{
+    public class DimensionInfo
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace M
+{
+    public class EventHub<T>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace e
+{
+    public class FragmentHolder
+    {
+    }
+}

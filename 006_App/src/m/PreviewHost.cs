@@ -1,0 +1,8 @@
+using System;
+
+namespace m
+{
+    public class PreviewHost
+    {
+    }
+}
