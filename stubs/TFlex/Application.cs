@@ -141,5 +141,20 @@ namespace TFlex
         {
             return OpenDocument(fileName, new OpenDocumentOptions { ReadOnly = readOnly, Visible = !invisible });
         }
-    }
+    
+        /// <summary>Lets the host process its pending window messages (nothing waits here).</summary>
+        public static void DoEvents()
+        {
+        }
+
+        /// <summary>Holds the host's interface updates for a document until the lock is disposed.</summary>
+        public static IDisposable LockUpdateUI(Document document) => new UpdateLock();
+
+        private sealed class UpdateLock : IDisposable
+        {
+            public void Dispose()
+            {
+            }
+        }
+}
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 
 namespace Gui
@@ -253,5 +256,31 @@ namespace Gui
 
         /// <summary>Stores the code text as it was read; callers compare it with their own codes.</summary>
         public static string NormalizeCode(string code) => code?.Trim();
-    }
+    
+        /// <summary>
+        /// The choices of the railing dialogs' select controls: each kind's caption (a hidden string in the product:
+        /// here the kind's own name) with its value, in the order of the kind's values.
+        /// </summary>
+        private static KeyValuePair<string, int>[] Items<T>(params T[] values) where T : struct
+        {
+            return values.Select(v => new KeyValuePair<string, int>(v.ToString(), Convert.ToInt32(v))).ToArray();
+        }
+
+        public static readonly KeyValuePair<string, int>[] StageItems = Items(StageKind.None, StageKind.Partial, StageKind.Full);
+        public static readonly KeyValuePair<string, int>[] AlignItems = Items(AlignMode.Option0, AlignMode.Option1, AlignMode.Option2, AlignMode.Option3, AlignMode.Option4, AlignMode.Option5, AlignMode.Option6);
+        public static readonly KeyValuePair<string, int>[] DirectionItems = Items(DirectionKind.First, DirectionKind.Second);
+        public static readonly KeyValuePair<string, int>[] LayoutItems = Items(LayoutKind.Standard, LayoutKind.Mirrored, LayoutKind.Combined);
+        public static readonly KeyValuePair<string, int>[] CurveItems = Items(CurveKind.Line, CurveKind.Arc, CurveKind.Polyline, CurveKind.Edges);
+        public static readonly KeyValuePair<string, int>[] SecondaryDimensionItems = Items(DimensionSettings.Option0, DimensionSettings.Option1, DimensionSettings.Option2, DimensionSettings.Option3, DimensionSettings.Option4, DimensionSettings.Option5);
+        public static KeyValuePair<string, int>[] GetPrimaryDimensionItems() => SecondaryDimensionItems;
+        public static readonly KeyValuePair<string, int>[] HorizontalAlignItems = Items(HorizontalAlign.Left, HorizontalAlign.Center, HorizontalAlign.Right);
+        public static readonly KeyValuePair<string, int>[] ProfileKindItems = Items(ProfileKind.Open, ProfileKind.Closed);
+        public static readonly KeyValuePair<string, int>[] BorderKindItems = Items(BorderKind.Flat, BorderKind.Framed);
+        public static readonly KeyValuePair<string, int>[] LineKindItems = Items(LineKind.None, LineKind.Single, LineKind.Double);
+        public static readonly KeyValuePair<string, int>[] ArcKindItems = Items(ArcKind.Partial, ArcKind.Full, ArcKind.None);
+        /// <summary>The posts' modes (fixed ends, by count, centred), read back by their index.</summary>
+        public static readonly KeyValuePair<string, int>[] aeH = Items(SelectionState.FixedEnds, SelectionState.ByCount, SelectionState.Centered);
+        public static readonly KeyValuePair<string, int>[] aEG = Items(EdgeKind.None, EdgeKind.Single, EdgeKind.Double);
+        public static readonly KeyValuePair<string, int>[] aEh = Items(SurfaceKind.Outer, SurfaceKind.Inner);
+}
 }

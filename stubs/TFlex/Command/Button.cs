@@ -13,7 +13,10 @@ namespace TFlex.Command
             // (shown greyed) and idle (the button of the step the command is at, shown pressed).
             On = Normal,
             Off = Disabled,
-            Idle = Checked
+            Idle = Checked,
+            // and under the names the railing commands use: the usual button and the one of the step in use.
+            Default = Normal,
+            ActionCheck = Checked
         }
 
         public Button(Style style)

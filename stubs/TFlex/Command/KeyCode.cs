@@ -25,6 +25,8 @@ namespace TFlex.Command
         F = 70,
         J = 74,
         X = 88,
-        B = 66
+        B = 66,
+        H = 72,
+        U = 85
     }
 }

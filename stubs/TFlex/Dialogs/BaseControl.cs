@@ -55,5 +55,10 @@ namespace TFlex.Dialogs
 
         /// <summary>How the control is placed across the width of its cell.</summary>
         public HorizontalAlignment HorizontalAlignment { get; set; }
-    }
+    
+        /// <summary>The controls placed in this one.</summary>
+        public List<BaseControl> Children { get; } = new List<BaseControl>();
+
+        public bool AutoAddLabelColon { get; set; } = true;
+}
 }

@@ -26,5 +26,7 @@ namespace TFlex.Dialogs
             Name = name;
             Caption = caption;
         }
-    }
+    
+        public bool Visible { get; set; }
+}
 }

@@ -89,5 +89,12 @@ namespace TFlex.Dialogs
 
         /// <summary>The greatest height the grid is laid out at.</summary>
         public double MaxHeight { get; set; }
-    }
+    
+        public HashSet<int> AutoHeightRows { get; } = new HashSet<int>();
+
+        public void SetAutoHeight(int row)
+        {
+            AutoHeightRows.Add(row);
+        }
+}
 }

@@ -83,5 +83,8 @@ namespace TFlex.Dialogs
         public string Label { get; set; }
 
         public LabelPosition LabelPosition { get; set; }
+
+        /// <summary>The text shown while nothing is selected.</summary>
+        public string PlaceholderText { get; set; }
 }
 }

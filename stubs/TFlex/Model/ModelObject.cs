@@ -79,5 +79,8 @@ namespace TFlex.Model
 
         /// <summary>Host side: whether the object was marked changed (for the next regeneration).</summary>
         public bool IsMarkedChanged => markedChanged;
+
+        /// <summary>The object's text property of that name; a plain object has none, so null.</summary>
+        public virtual string GetTextProperty(string name) => null;
 }
 }

@@ -22,5 +22,7 @@ namespace TFlex.Model
         public void Deselect(ModelObject modelObject) { selected.Remove(modelObject); }
         /// <summary>Whether the object is selected.</summary>
         public bool IsSelected(ModelObject modelObject) => selected.Contains(modelObject);
+
+        public ModelObject GetAt(int index) => selected[index];
 }
 }

@@ -101,5 +101,14 @@ namespace TFlex.Model
         public int ValueListCount => valueList.Count;
 
         public string GetValueListString(int index) => valueList[index];
+
+        /// <summary>The group the variable is listed under in the variables editor.</summary>
+        public string GroupName { get; set; }
+
+        /// <summary>Whether the variable is shown in the parameters window.</summary>
+        public bool Visible { get; set; } = true;
+
+        /// <summary>Whether the variable is hidden in the variables editor.</summary>
+        public bool Hidden { get; set; }
 }
 }

@@ -15,6 +15,7 @@ using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {
+    using Options = ParameterDialogs.Options;
     public static partial class BendLineBuilder
     {
         /// <summary>
@@ -548,7 +549,7 @@ namespace App.Fragments
         /// <summary>
         /// собирает углы и смещения траектории относительно следующей траектории
         /// </summary>
-        public static ParameterDialogs.Options BuildPathDimensionData(Path3D path, Path3D path2, Path3D path3, BendConstants.DimensionOptions geomType, bool resetLCS, Document document, BendConstants.DimensionSettings dimensionSettings, bool _changingAxis = false)
+        public static Options BuildPathDimensionData(Path3D path, Path3D path2, Path3D path3, BendConstants.DimensionOptions geomType, bool resetLCS, Document document, BendConstants.DimensionSettings dimensionSettings, bool _changingAxis = false)
         {
             Options pointForMP = new Options();
             Direction direction1 = null;

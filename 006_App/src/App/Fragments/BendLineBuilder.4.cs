@@ -18,6 +18,7 @@ using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {
+    using Options = ParameterDialogs.Options;
 	public static partial class BendLineBuilder
 	{
 		/// <summary>

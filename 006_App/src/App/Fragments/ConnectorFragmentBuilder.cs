@@ -29,6 +29,7 @@ using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {
+    using Options = ParameterDialogs.Options;
 	public class ConnectorFragmentBuilder : ParameterBase
 	{
 		internal static readonly string PrimaryLabel = StringTable.GetString564();
@@ -489,7 +490,7 @@ namespace App.Fragments
 			}
 		}
 
-		internal static List<ParameterDialogs.Options> CreateSegments(PathItem pathItem, BendConstants.DimensionOptions options, Document document, BendConstants.DimensionSettings settings)
+		internal static List<Options> CreateSegments(PathItem pathItem, BendConstants.DimensionOptions options, Document document, BendConstants.DimensionSettings settings)
 		{
 			List<Options> list;
 			if (pathItem == null || pathItem.a() == null || pathItem.a().Count == 0)

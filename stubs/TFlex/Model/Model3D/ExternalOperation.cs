@@ -44,7 +44,7 @@ namespace TFlex.Model.Model3D
         }
 
         /// <summary>The plug-in object's text property of that name; null when it lists none of that name.</summary>
-        public string GetTextProperty(string name)
+        public override string GetTextProperty(string name)
         {
             var proxy = ConstObject as ProxyObject;
             if (proxy == null || !proxy.HostProperties().Exists(p => p.Name == name && p.ValueType == PropertyArray.Type.Text))

@@ -98,7 +98,7 @@ namespace TFlex.Model.Model3D
         public string GetDefaultLCS() => null;
 
         /// <summary>The fragment's text property of that name (its source document's text variable), or null.</summary>
-        public string GetTextProperty(string name)
+        public override string GetTextProperty(string name)
         {
             FragmentVariableValue value = GetVariableValue(name, false);
             return value != null && value.IsText ? value.TextValue : null;
@@ -148,5 +148,20 @@ namespace TFlex.Model.Model3D
     
         /// <summary>The link to the fragment's file when it was inserted through one; null otherwise.</summary>
         public FileLink FileLink { get; private set; }
+
+        /// <summary>Gives this fragment the values the other fragment gives to the variables both have.</summary>
+        public void GetVariablesFromFragment(Fragment3D other)
+        {
+            foreach (FragmentVariableValue value in other.GetVariables())
+            {
+                FragmentVariableValue own = GetVariableValue(value.Name, true);
+                if (own == null)
+                    continue;
+                if (value.IsText)
+                    own.TextValue = value.TextValue;
+                else
+                    own.RealValue = value.RealValue;
+            }
+        }
 }
 }

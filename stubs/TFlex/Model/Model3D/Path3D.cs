@@ -24,5 +24,8 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The transformation from the path's own coordinates to the model's (the stand-in's paths lie in the model's: none).</summary>
         public TransformationMatrix GetTransformationMatrix() => new TransformationMatrix();
+
+        /// <summary>Whether the path runs from its end to its start.</summary>
+        public bool Reverse { get; set; }
 }
 }
