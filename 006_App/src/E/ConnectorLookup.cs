@@ -1,8 +1,58 @@
-using System;
+using System.Collections.Generic;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using VectorMath = App.Config.VectorMath;
 
 namespace E
 {
+    /// <summary>
+    /// 006's name for the static model helper whose readable form is 056's App.Config.VectorMath (the same lookups of
+    /// a fragment's coordinate systems, nodes and paths, the same vector tests): its obfuscated names (A/a/B/C/D, by
+    /// their arguments) and the readable ones 006's other version calls, each pointed at 056's member.
+    /// </summary>
     public static class ConnectorLookup
     {
+        /// <summary>A path along the model edge (056's CreatePathFromEdge).</summary>
+        public static Path3D A(BaseEdge edge, Document document, bool auxiliary, bool regenerate) => VectorMath.CreatePathFromEdge(edge, document, auxiliary, regenerate);
+
+        /// <summary>The reference coordinate system the fragment's coordinate system stands for.</summary>
+        public static ReferenceLCS A(LCS lcs) => VectorMath.GetReferenceLcs(lcs);
+
+        /// <summary>The scalar product of two directions.</summary>
+        public static double A(BaseDirection first, BaseDirection second) => VectorMath.Dot(first, second);
+
+        public static double ScalarProduct(BaseDirection first, BaseDirection second) => VectorMath.Dot(first, second);
+
+        /// <summary>The fragment's coordinate systems whose names hold the name.</summary>
+        public static List<LCS> a(Fragment3D fragment, string name) => VectorMath.FindLcsList(fragment, name);
+
+        public static List<LCS> FindLcs(Fragment3D fragment, string name) => VectorMath.FindLcsList(fragment, name);
+
+        /// <summary>The point of a picked object (a node, a vertex, a coordinate system).</summary>
+        public static ModelPoint3D a(ModelObject modelObject, Document document) => VectorMath.GetPoint(modelObject, document);
+
+        public static ModelPoint3D GetPoint(ModelObject modelObject, Document document) => VectorMath.GetPoint(modelObject, document);
+
+        /// <summary>Whether two directions are parallel (either way round).</summary>
+        public static bool B(BaseDirection first, BaseDirection second) => VectorMath.IsParallel(first, second);
+
+        public static bool IsParallel(BaseDirection first, BaseDirection second) => VectorMath.IsParallel(first, second);
+
+        public static bool IsEqual(BaseDirection first, BaseDirection second, double tolerance) => VectorMath.IsEqual(first, second, tolerance);
+
+        public static double AngleBetween(BaseDirection first, BaseDirection second) => VectorMath.AngleBetween(first, second);
+
+        /// <summary>The fragment's node of that name.</summary>
+        public static Node3D C(Fragment3D fragment, string name) => VectorMath.FindNode(fragment, name);
+
+        public static Node3D FindNode(Fragment3D fragment, string name) => VectorMath.FindNode(fragment, name);
+
+        public static List<ReferenceNode3D> FindReferenceNodes(Fragment3D fragment, string name) => VectorMath.FindNodes(fragment, name);
+
+        /// <summary>The fragment's path of that name.</summary>
+        public static Path3D D(Fragment3D fragment, string name) => VectorMath.FindPath(fragment, name);
+
+        public static Path3D FindPath(Fragment3D fragment, string name) => VectorMath.FindPath(fragment, name);
     }
 }

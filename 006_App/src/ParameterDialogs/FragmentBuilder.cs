@@ -19,6 +19,8 @@ using H;
 using I;
 using J;
 using StringTable = App.Text.Part006.StringTable;
+using a;
+using ConnectorLookup = E.ConnectorLookup;
 
 namespace ParameterDialogs
 {

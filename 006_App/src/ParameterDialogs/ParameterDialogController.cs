@@ -18,6 +18,8 @@ using A;
 using a;
 using m;
 using StringTable = App.Text.Part006.StringTable;
+using H;
+using ConnectorLookup = E.ConnectorLookup;
 
 namespace ParameterDialogs
 {

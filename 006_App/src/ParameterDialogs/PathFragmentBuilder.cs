@@ -25,6 +25,7 @@ namespace ParameterDialogs
     using ParameterValue = J.ParameterValue;
     using StringTable = App.Text.Part006.StringTable;
     using VectorMath = App.Config.VectorMath;
+    using ConnectorLookup = E.ConnectorLookup;
 
     /// <summary>
     /// Set of balusters

@@ -6,7 +6,7 @@ namespace a
     /// Written for the build from its one caller (MainPlugin, inside the save's change bracket). What the plug-in
     /// changes in a document before it is saved is not in the repo, so B changes nothing.
     /// </summary>
-    internal static class DocumentHelper
+    internal static partial class DocumentHelper
     {
         public static void B(Document document)
         {

@@ -25,6 +25,7 @@ using App.Text.Part006;
 using ParameterDialogs;
 using StringTable = App.Text.Part006.StringTable;
 using VectorMath = App.Config.VectorMath;
+using ConnectorLookup = E.ConnectorLookup;
 
 namespace App.Fragments
 {

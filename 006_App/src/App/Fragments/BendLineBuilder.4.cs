@@ -19,6 +19,7 @@ using VectorMath = App.Config.VectorMath;
 namespace App.Fragments
 {
     using Options = ParameterDialogs.Options;
+    using ConnectorLookup = E.ConnectorLookup;
 	public static partial class BendLineBuilder
 	{
 		/// <summary>

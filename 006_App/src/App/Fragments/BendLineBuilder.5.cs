@@ -16,6 +16,7 @@ using VectorMath = App.Config.VectorMath;
 namespace App.Fragments
 {
     using Options = ParameterDialogs.Options;
+    using ConnectorLookup = E.ConnectorLookup;
 	public static partial class BendLineBuilder
 	{
 		/// <summary>
@@ -84,7 +85,7 @@ namespace App.Fragments
 					if (Math.Abs(offset) > 1E-05)
 					{
 						Direction up = segment.C();
-						Direction direction2 = global::a.VectorMath.A(direction.CrossProduct(up));
+						Direction direction2 = global::App.Config.VectorMath.A(direction.CrossProduct(up));
 						CoordinateNode3D coordinateNode3D = new CoordinateNode3D(contour.Document);
 						Point3D point3D = list[i].Geometry.Point + direction2 * -offset * global::a.DocumentHelper.A(document);
 						coordinateNode3D.X = point3D.X / global::a.DocumentHelper.A(contour.Document);
@@ -117,12 +118,12 @@ namespace App.Fragments
 					if (Math.Abs(offset) > 1E-05)
 					{
 						Direction direction3 = (arcEdge as global::I.CurveSegment).B(list[i].Geometry.Point);
-						Direction direction4 = global::a.VectorMath.A(direction.CrossProduct(direction3));
+						Direction direction4 = global::App.Config.VectorMath.A(direction.CrossProduct(direction3));
 						(arcEdge as global::I.CurveSegment).A(list[i].Geometry.Point + direction4 * -offset * global::a.DocumentHelper.A(contour.Document));
 						// The end side takes the cross product in the opposite order from the
 						// start side. Swapping either order moves that end to the other side of
 						// the arc.
-						Direction direction5 = global::a.VectorMath.A((arcEdge as global::I.CurveSegment).B(list[i + 1].Geometry.Point).CrossProduct(direction));
+						Direction direction5 = global::App.Config.VectorMath.A((arcEdge as global::I.CurveSegment).B(list[i + 1].Geometry.Point).CrossProduct(direction));
 						(arcEdge as global::I.CurveSegment).a(list[i + 1].Geometry.Point + direction5 * -offset * global::a.DocumentHelper.A(contour.Document));
 					}
 					else

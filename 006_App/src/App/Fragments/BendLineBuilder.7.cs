@@ -3,6 +3,7 @@ namespace App.Fragments
 {
     using System;
     using TFlex.Command;
+    using ConnectorLookup = E.ConnectorLookup;
 
     public static partial class BendLineBuilder
     {

@@ -10,6 +10,8 @@ namespace App.Fragments
     using TFlex.Model.Model3D.Geometry;
     using TFlex.Model.Model3D.Visual;
     using VectorMath = App.Config.VectorMath;
+    using ConnectorLookup = E.ConnectorLookup;
+    using ManipulatorHelper = App.Fragments.PointReference;
 
     /// <summary>
     /// Вспомогательный класс для работы со стойками ограждения
@@ -517,7 +519,7 @@ namespace App.Fragments
         {
             // Both directions are normalized before they are compared, so only orientation
             // matters, with a tolerance of 1e-5.
-            return AreDirectionsClose(global::a.VectorMath.Normalize(m_firstDirection), global::a.VectorMath.Normalize(a_otherDirection), 1e-5);
+            return AreDirectionsClose(global::App.Config.VectorMath.Normalize(m_firstDirection), global::App.Config.VectorMath.Normalize(a_otherDirection), 1e-5);
         }
 
         public static bool AreParallel(BaseDirection m_firstDirection, BaseDirection a_otherDirection)

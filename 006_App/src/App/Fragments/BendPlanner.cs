@@ -16,6 +16,7 @@ namespace App.Fragments
     using Gui;
     using StringTable = App.Text.Part006.StringTable;
     using VectorMath = App.Config.VectorMath;
+    using ConnectorLookup = E.ConnectorLookup;
 
     /// <summary>
     /// Класс фрагмента с 3д путем.

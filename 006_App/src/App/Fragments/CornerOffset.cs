@@ -1,8 +1,32 @@
-using System;
-
 namespace App.Fragments
 {
+    /// <summary>
+    /// How a handrail meets the next one at a corner: not at all (Nothing), straight on (Straight: a sharp cut or a
+    /// vertex corner) or cut on the diagonal (Diagonal: a symmetric corner), with the length the ends are moved by (a()).
+    /// B() tells whether the ends are joined (any kind but Nothing).
+    /// </summary>
     public class CornerOffset
     {
+        public enum jp
+        {
+            Nothing,
+            Straight,
+            Diagonal,
+        }
+
+        private readonly jp kind;
+        private readonly double offset;
+
+        public CornerOffset(jp kind, double offset)
+        {
+            this.kind = kind;
+            this.offset = offset;
+        }
+
+        public jp A() => kind;
+
+        public double a() => offset;
+
+        public bool B() => kind != jp.Nothing;
     }
 }

@@ -13,6 +13,7 @@ using Gui;
 using Localization;
 using ParameterDialogs;
 using StringTable = App.Text.Part006.StringTable;
+using ConnectorLookup = E.ConnectorLookup;
 
 namespace App.Fragments
 {

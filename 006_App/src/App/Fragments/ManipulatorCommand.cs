@@ -8,6 +8,8 @@ using e;
 using CommandContext = App.Commands.MainPlugin;
 using a;
 using VectorMath = App.Config.VectorMath;
+using ConnectorLookup = E.ConnectorLookup;
+using ManipulatorHelper = App.Fragments.PointReference;
 
 namespace App.Fragments
 {
@@ -49,7 +51,7 @@ namespace App.Fragments
 			return base.Command as ProgressCommand;
 		}
 
-		public ManipulatorCommand(CommandContext context, TFlex.Model.Document targetDocument, ApplicationContext appContext, ManipulatorMode mode) : base(context, global::DocumentHelper.GetModelDocument(targetDocument), appContext)
+		public ManipulatorCommand(CommandContext context, TFlex.Model.Document targetDocument, ApplicationContext appContext, ManipulatorMode mode) : base(context, global::a.DocumentHelper.GetModelDocument(targetDocument), appContext)
 		{
 			document = targetDocument;
 			workingState = new FragmentBuilder(document);
@@ -133,7 +135,7 @@ namespace App.Fragments
 		{
 			if (null == childCommand)
 			{
-				childCommand = new ChildCommand(global::DocumentHelper.GetModelDocument(document), this.CommandContext, this.AppContext, SideKind.None, ActionKind.Edit);
+				childCommand = new ChildCommand(global::a.DocumentHelper.GetModelDocument(document), this.CommandContext, this.AppContext, SideKind.None, ActionKind.Edit);
 			}
 			// The exit code tells Cleanup and OnExit that this command is only suspended, so
 			// resources stay alive for the return from the child command.

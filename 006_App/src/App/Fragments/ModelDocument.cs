@@ -9,6 +9,7 @@ using j;
 using Localization;
 using TFlex.Model.Model3D.Geometry;
 using VectorMath = App.Config.VectorMath;
+using ConnectorLookup = E.ConnectorLookup;
 
 namespace App.Fragments
 {

@@ -1,6 +1,7 @@
 using App.Fragments.Part006;
 using DialogOptions = Gui.DialogOptions;
 using EdgeKind = Gui.EdgeKind;
+using ConnectorLookup = E.ConnectorLookup;
 #pragma warning disable 1591
 
 namespace App.Fragments

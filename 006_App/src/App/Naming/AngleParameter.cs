@@ -10,6 +10,7 @@ using Localization;
 using ParameterDialogs;
 using TFlex.Model;
 using StringTable = App.Text.Part006.StringTable;
+using ConnectorLookup = E.ConnectorLookup;
 
 namespace App.Naming
 {

@@ -55,5 +55,27 @@ namespace App.Naming
         {
             _tempDocument.Redraw(true);
         }
-    }
+    
+        /// <summary>Regenerations of the railing's objects are full ones (the flag their Regenerate takes).</summary>
+        internal const bool RegenerateFull = true;
+        internal const bool FullRegenerate = RegenerateFull;
+        internal const bool cgd = RegenerateFull;
+
+        /// <summary>The flag the railing's document changes are applied with.</summary>
+        internal const bool cge = true;
+
+        /// <summary>Whether the railing's fragments are copied into a subfolder (the setting read at start).</summary>
+        internal static bool cgE => subfolderCopyResult;
+
+        internal static bool ReadBool(string section, string entry, bool defaultValue) => ReadFlag(section, entry, defaultValue);
+
+        internal static bool Confirm(string section, string entry, bool defaultValue) => ReadFlag(section, entry, defaultValue);
+
+        /// <summary>Redraws the document with what was changed in it.</summary>
+        internal static void Refresh(Document document) => document?.Redraw(true);
+
+        internal static void RefreshNames(Document document) => document?.Redraw(true);
+
+        internal static void UpdateDocument(Document document) => document?.Redraw(true);
+}
 }
