@@ -67,6 +67,37 @@ namespace App.Naming
         cHz = 27,
         chA = 28,
         cha = 29,
-        chB = 30
+        chB = 30,
+        // The names the manipulate and edit commands use, by what the automenu offers in each state (AutomenuProvider):
+        // 0/1 the create command's path pick, 2-5 the manipulate command's object, origin, axis and start-point steps
+        // (P, Z, U, X checked), 6 the edit command's paths; the picks after them show Esc alone (the prompt states
+        // 7-18 and 21-23), then the edit, build and exit steps.
+        Initial = 0,
+        SelectObjects = 2,
+        SelectOrigin = 3,
+        SelectAxisPoint = 4,
+        SelectStartPoint = 5,
+        SelectPath = 6,
+        SelectFragment = 7,
+        SelectLayoutJoint = 8,
+        SelectDisplayJoint = 9,
+        SelectParameterJoint = 10,
+        SelectDimension = 11,
+        SelectAlignment = 12,
+        SelectProfile = 13,
+        SelectFirstElement = 14,
+        SelectSecondElement = 15,
+        SelectThirdElement = 16,
+        SelectFourthElement = 17,
+        SelectFifthElement = 18,
+        SelectConnectors = 21,
+        SelectPrototype = 22,
+        SelectReference = 23,
+        EditParameters = 24,
+        EditFragment = 25,
+        Building = 26,
+        Previewing = 27,
+        Cancelling = 28,
+        Aborting = 29
     }
 }

@@ -1,0 +1,31 @@
+using App.Naming;
+using App.Text.Part006;
+using H;
+using System.Collections.Generic;
+using System.Collections;
+using System.Globalization;
+using System.Xml.Serialization;
+using System.Xml;
+using System;
+
+namespace App.Fragments
+{
+    /// <summary>
+    /// The names the railing code calls SeriesSettings's members by in its other version: each obfuscated name given, in the
+    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
+    /// obfuscator gave them (A, a, B, b, ...; the first parameterless name is the base's).
+    /// </summary>
+    public static class SeriesSettingsNames
+    {
+        public static RangeSetting a(this SeriesSettings x) => x.GetSeries();
+        public static void A(this SeriesSettings x, RangeSetting p0) => x.SetSeries(p0);
+        public static SecondaryModel B(this SeriesSettings x) => x.GetStyle();
+        public static void A(this SeriesSettings x, SecondaryModel p0) => x.SetStyle(p0);
+        public static void A(this SeriesSettings x, XmlNode p0) => x.LoadXml(p0);
+        public static void A(this SeriesSettings x, XmlNode p0, string p1) => x.SaveXml(p0, p1);
+        public static bool b(this SeriesSettings x) => x.Dirty;
+        public static void A(this SeriesSettings x, bool value) => x.Dirty = value;
+        public static void A(this SeriesSettings x, SeriesSettings p0) => x.CopyFrom(p0);
+        public static void A(this SeriesSettings x, SeriesSettings p0, bool p1) => x.MarkChanges(p0, p1);
+    }
+}
