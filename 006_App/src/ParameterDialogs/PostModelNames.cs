@@ -16,6 +16,7 @@ namespace ParameterDialogs
     /// </summary>
     public static class PostModelNames
     {
+        public static FragmentBuilder A(this PostModel x) => x.Core();
         public static FragmentBuilder a(this PostModel x) => x.Core();
         public static void A(this PostModel x, FragmentBuilder p0) => x.Core(p0);
         public static ConnectorFragmentBuilder B(this PostModel x) => x.Markers();

@@ -14,6 +14,7 @@ namespace ParameterDialogs
     /// </summary>
     public static class PostSettingsNames
     {
+        public static ViewSettings A(this PostSettings x) => x.PrimarySettings;
         public static ViewSettings a(this PostSettings x) => x.PrimarySettings;
         public static void A(this PostSettings x, ViewSettings value) => x.PrimarySettings = value;
         public static ViewSettings B(this PostSettings x) => x.SecondarySettings;

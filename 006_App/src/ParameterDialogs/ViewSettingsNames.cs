@@ -18,6 +18,7 @@ namespace ParameterDialogs
     /// </summary>
     public static class ViewSettingsNames
     {
+        public static BendConstants.CheckMode A(this ViewSettings x) => x.GetMode();
         public static BendConstants.CheckMode a(this ViewSettings x) => x.GetMode();
         public static void A(this ViewSettings x, BendConstants.CheckMode p0) => x.SetMode(p0);
         public static double B(this ViewSettings x) => x.Pitch;

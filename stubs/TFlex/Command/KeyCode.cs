@@ -27,6 +27,9 @@ namespace TFlex.Command
         X = 88,
         B = 66,
         H = 72,
-        U = 85
+        U = 85,
+        Escape = ESCAPE,
+        F5 = 116,
+        F10 = 121
     }
 }

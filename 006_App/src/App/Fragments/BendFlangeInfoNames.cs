@@ -15,6 +15,7 @@ namespace App.Fragments
     /// </summary>
     public static class BendFlangeInfoNames
     {
+        public static BendConstants.ModeKind A(this BendFlangeInfo x) => x.GetLineType();
         public static BendConstants.ModeKind a(this BendFlangeInfo x) => x.GetLineType();
         public static void A(this BendFlangeInfo x, BendConstants.ModeKind p0) => x.SetLineType(p0);
         public static bool B(this BendFlangeInfo x) => x.LineTypeEnabled;

@@ -14,6 +14,7 @@ namespace App.Fragments
     /// </summary>
     public static class BendParametersNames
     {
+        public static double A(this BendParameters x) => x.GetDurability();
         public static double a(this BendParameters x) => x.GetDurability();
         public static void A(this BendParameters x, double p0) => x.SetDurability(p0);
         public static bool B(this BendParameters x) => x.DurabilityIncluded;

@@ -16,6 +16,7 @@ namespace App.Fragments
     /// </summary>
     public static class BendTailNames
     {
+        public static int A(this BendTail x) => x.GetStartIndex();
         public static int a(this BendTail x) => x.GetStartIndex();
         public static void A(this BendTail x, int p0) => x.SetStartIndex(p0);
         public static void A(this BendTail x, XmlNode p0) => x.LoadXml(p0);
@@ -54,6 +55,7 @@ namespace App.Fragments
         public static void d(this BendTail x, bool value) => x.LabelPositionSet = value;
         public static bool J(this BendTail x) => x.Dirty;
         public static void E(this BendTail x, bool value) => x.Dirty = value;
+        public static void A(this BendTail x, BendTail p0) => x.CopyFrom(p0);
         public static void A(this BendTail x, BendTail p0, bool p1) => x.MarkChanges(p0, p1);
     }
 }

@@ -18,6 +18,7 @@ namespace App.Fragments
     /// </summary>
     public static class FrameNames
     {
+        public static ModelSettings A(this Frame x) => x.GetGeneral();
         public static ModelSettings a(this Frame x) => x.GetGeneral();
         public static void A(this Frame x, ModelSettings p0) => x.SetGeneral(p0);
         public static SettingsProfile B(this Frame x) => x.GetAxis();
@@ -36,6 +37,7 @@ namespace App.Fragments
         public static void A(this Frame x, BendFlangeInfo p0) => x.SetTitle(p0);
         public static BendParameters E(this Frame x) => x.GetExport();
         public static void A(this Frame x, BendParameters p0) => x.SetExport(p0);
+        public static void A(this Frame x, Frame p0) => x.CopyFrom(p0);
         public static void A(this Frame x, Frame p0, bool p1) => x.MarkChanges(p0, p1);
     }
 }

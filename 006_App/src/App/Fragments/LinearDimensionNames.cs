@@ -17,6 +17,7 @@ namespace App.Fragments
     /// </summary>
     public static class LinearDimensionNames
     {
+        public static double A(this LinearDimension x) => x.GetWidth();
         public static double a(this LinearDimension x) => x.GetWidth();
         public static void A(this LinearDimension x, double p0) => x.SetWidth(p0);
         public static double B(this LinearDimension x) => x.GetHeight();

@@ -880,49 +880,49 @@ namespace App.Fragments
 			base.OnKeyPressed(keyEvent);
 			// While fragments are being built, only Escape is handled, so it can abort a long
 			// build.
-			if (this.isBusy && TFlex.KeyCode.Escape != keyEvent.GetKeyCode())
+			if (this.isBusy && TFlex.Command.KeyCode.Escape != keyEvent.GetKeyCode())
 			{
 				return;
 			}
 			switch (keyEvent.GetKeyCode())
 			{
-				case TFlex.KeyCode.Escape:
+				case TFlex.Command.KeyCode.Escape:
                     this.CancelOrExit();
 					break;
-				case TFlex.KeyCode.Z:
+				case TFlex.Command.KeyCode.Z:
 					currentState = CommandState2.SelectOrigin;
 					propertiesWindow.SetPanelViewState(InputKind.InputKindValue.Axis);
 					this.UpdateManipulators();
 					this.RefreshAutomenu();
 					break;
-				case TFlex.KeyCode.X:
+				case TFlex.Command.KeyCode.X:
 					this.SwitchToPointInput();
 					break;
-				case TFlex.KeyCode.U:
+				case TFlex.Command.KeyCode.U:
 					currentState = CommandState2.SelectAxisPoint;
 					propertiesWindow.SetPanelViewState(InputKind.InputKindValue.Axis);
 					this.UpdateManipulators();
 					this.RefreshAutomenu();
 					break;
-				case TFlex.KeyCode.P:
+				case TFlex.Command.KeyCode.P:
 					this.ResetToSelection();
 					break;
-				case TFlex.KeyCode.F10:
+				case TFlex.Command.KeyCode.F10:
 					this.CancelOrExit();
 					break;
-				case TFlex.KeyCode.F1:
+				case TFlex.Command.KeyCode.F1:
 					TFlex.Application.ShowHelp();
 					break;
-				case TFlex.KeyCode.G:
+				case TFlex.Command.KeyCode.G:
 					this.FlipDirection();
 					break;
-				case TFlex.KeyCode.H:
+				case TFlex.Command.KeyCode.H:
 					this.BeginAlignment();
 					break;
-				case TFlex.KeyCode.R:
+				case TFlex.Command.KeyCode.R:
 					this.BuildPreview();
 					break;
-				case TFlex.KeyCode.F5:
+				case TFlex.Command.KeyCode.F5:
 					this.ApplyFragments();
 					break;
 			}

@@ -17,6 +17,7 @@ namespace App.Fragments
     /// </summary>
     public static class PrimaryModelNames
     {
+        public static int A(this PrimaryModel x) => x.GetValue();
         public static int a(this PrimaryModel x) => x.GetValue();
         public static void A(this PrimaryModel x, int p0) => x.SetValue(p0);
         public static void A(this PrimaryModel x, XmlNode p0) => x.LoadXml(p0);

@@ -15,6 +15,7 @@ namespace App.Fragments
     /// </summary>
     public static class ProbeSettingsNames
     {
+        public static string A(this ProbeSettings x) => x.GetPrimaryLabel();
         public static string a(this ProbeSettings x) => x.GetPrimaryLabel();
         public static void A(this ProbeSettings x, string p0) => x.SetPrimaryLabel(p0);
         public static string B(this ProbeSettings x) => x.GetSecondaryLabel();

@@ -16,6 +16,7 @@ namespace App.Fragments
     /// </summary>
     public static class RangeSettingNames
     {
+        public static double A(this RangeSetting x) => x.GetMinimum();
         public static double a(this RangeSetting x) => x.GetMinimum();
         public static void A(this RangeSetting x, double p0) => x.SetMinimum(p0);
         public static double B(this RangeSetting x) => x.GetMaximum();

@@ -14,6 +14,7 @@ namespace App.Fragments
     /// </summary>
     public static class SecondaryModelNames
     {
+        public static int A(this SecondaryModel x) => x.GetFirstCount();
         public static int a(this SecondaryModel x) => x.GetFirstCount();
         public static void A(this SecondaryModel x, int p0) => x.SetFirstCount(p0);
         public static int B(this SecondaryModel x) => x.GetSecondCount();

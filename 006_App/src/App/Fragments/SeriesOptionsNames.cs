@@ -16,6 +16,7 @@ namespace App.Fragments
     /// </summary>
     public static class SeriesOptionsNames
     {
+        public static ParameterValue A(this SeriesOptions x) => x.NameLink;
         public static ParameterValue a(this SeriesOptions x) => x.NameLink;
         public static void A(this SeriesOptions x, ParameterValue value) => x.NameLink = value;
         public static ParameterValue B(this SeriesOptions x) => x.PageLink;

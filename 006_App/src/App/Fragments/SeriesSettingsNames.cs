@@ -17,6 +17,7 @@ namespace App.Fragments
     /// </summary>
     public static class SeriesSettingsNames
     {
+        public static RangeSetting A(this SeriesSettings x) => x.GetSeries();
         public static RangeSetting a(this SeriesSettings x) => x.GetSeries();
         public static void A(this SeriesSettings x, RangeSetting p0) => x.SetSeries(p0);
         public static SecondaryModel B(this SeriesSettings x) => x.GetStyle();

@@ -9,6 +9,7 @@ namespace App.Fragments
     /// </summary>
     public static class SettingsProfileNames
     {
+        public static bool A(this SettingsProfile x) => x.LeftMarginSet;
         public static void A(this SettingsProfile x, double p0) => x.SetLeftMargin(p0);
         public static bool a(this SettingsProfile x) => x.LeftMarginSet;
         public static void A(this SettingsProfile x, bool value) => x.LeftMarginSet = value;

@@ -17,6 +17,7 @@ namespace App.Fragments
     /// </summary>
     public static class ThresholdSettingNames
     {
+        public static double A(this ThresholdSetting x) => x.GetLower();
         public static double a(this ThresholdSetting x) => x.GetLower();
         public static void A(this ThresholdSetting x, double p0) => x.SetLower(p0);
         public static bool B(this ThresholdSetting x) => x.LowerSet;

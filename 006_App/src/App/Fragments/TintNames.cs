@@ -14,6 +14,7 @@ namespace App.Fragments
     /// </summary>
     public static class TintNames
     {
+        public static ParameterValue A(this Tint x) => x.LinkedObject;
         public static ParameterValue a(this Tint x) => x.LinkedObject;
         public static void A(this Tint x, ParameterValue value) => x.LinkedObject = value;
         public static double B(this Tint x) => x.GetNumericValue();

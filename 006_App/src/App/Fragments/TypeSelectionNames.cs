@@ -1,0 +1,20 @@
+using CurveKind = Gui.CurveKind;
+using G;
+using I;
+using j;
+
+namespace App.Fragments
+{
+    /// <summary>
+    /// The names the railing code calls TypeSelection's members by in its other version: each obfuscated name given, in the
+    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
+    /// obfuscator gave them (A, a, B, b, ...).
+    /// </summary>
+    public static class TypeSelectionNames
+    {
+        public static CurveKind A(this TypeSelection x) => x.GetSelectionKind();
+        public static void A(this TypeSelection x, CurveKind p0) => x.SetSelectionKind(p0);
+        public static void A(this TypeSelection x, CurveSegment p0) => x.SetSelectedItem(p0);
+        public static CurveSegment a(this TypeSelection x) => x.GetSelectedItem();
+    }
+}

@@ -1,0 +1,17 @@
+using System.Xml.Serialization;
+
+namespace App.Naming
+{
+    /// <summary>
+    /// The names the railing code calls BuildContext's members by in its other version: each obfuscated name given, in the
+    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
+    /// obfuscator gave them (A, a, B, b, ...).
+    /// </summary>
+    public static class BuildContextNames
+    {
+        public static bool A(this BuildContext x) => x.IsEnabled;
+        public static void A(this BuildContext x, bool value) => x.IsEnabled = value;
+        public static bool a(this BuildContext x) => x.IsVisible;
+        public static void a(this BuildContext x, bool value) => x.IsVisible = value;
+    }
+}

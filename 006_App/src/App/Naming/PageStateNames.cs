@@ -1,0 +1,18 @@
+using App.Text.Part006;
+
+namespace App.Naming
+{
+    /// <summary>
+    /// The names the railing code calls PageState's members by in its other version: each obfuscated name given, in the
+    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
+    /// obfuscator gave them (A, a, B, b, ...).
+    /// </summary>
+    public static class PageStateNames
+    {
+        public static string A(this PageState x) => x.GetDisplayName();
+        public static void A(this PageState x, string p0) => x.SetDisplayName(p0);
+        public static string a(this PageState x) => x.GetSuffixText();
+        public static void a(this PageState x, string p0) => x.SetSuffixText(p0);
+        public static void B(this PageState x) => x.ClearSuffix();
+    }
+}
