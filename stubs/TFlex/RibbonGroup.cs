@@ -20,11 +20,12 @@ namespace TFlex
             Buttons.Add(commandId);
         }
 
-        public void AddButton(int commandId, string caption, Plugin plugin) => AddButton(commandId, caption, plugin, default(RibbonButtonStyle));
+        public RibbonButton AddButton(int commandId, string caption, Plugin plugin) => AddButton(commandId, caption, plugin, default(RibbonButtonStyle));
 
-        public void AddButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
+        public RibbonButton AddButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
         {
             Buttons.Add(commandId);
+            return new RibbonButton(this, commandId, caption);
         }
     }
 }

@@ -23,5 +23,8 @@ namespace c
         {
             return A<T>(parameters);
         }
-    }
+    
+        /// <summary>Hands a resolved object back to the container (a dialog once closed).</summary>
+        public void Release(object instance) => Resolver.Release2(instance);
+}
 }

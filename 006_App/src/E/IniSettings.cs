@@ -65,5 +65,11 @@ namespace E
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllLines(path, lines);
         }
-    }
+    
+        /// <summary>The entries of a section (a copy), or null when the file has no such section.</summary>
+        public Dictionary<string, string> GetSection(string section)
+        {
+            return sections.TryGetValue(section, out var values) ? new Dictionary<string, string>(values, StringComparer.OrdinalIgnoreCase) : null;
+        }
+}
 }

@@ -33,5 +33,8 @@ namespace E
         public IniSettings GetSection() => a();
 
         public IniSettings UserSettings => a();
-    }
+    
+        /// <summary>The settings file (its sections).</summary>
+        public IniSettings GetStorage() => a();
+}
 }

@@ -10,8 +10,9 @@ namespace M
     /// with 006's container view (c.ApplicationContext) and called under the names the three railing commands use: the
     /// title (GetTitle = GetName), a pick (OnCursorEvent / OnObjectSelected, with the host's key event under the cursor),
     /// a picked beam or plane operation's fragment (OnPointInput / OnObjectPlaced / OnObjectAccepted), a key
-    /// (OnKeyEvent / OnKeyPressed), the step (A(int) = SetCurrentCommand), the filters (A(index, type or name, caption,
-    /// enabled)) and an operation handed to the selection (A(operation) = ProcessOperation). Each command overrides one
+    /// (OnKeyEvent / OnKeyPressed), the step (A/ApplyState(int) = SetCurrentCommand), the filters of a step (A/AddFilter/
+    /// RegisterFilter(step, type or name, caption, enabled)) and an operation handed to the selection (A/EditOperation/
+    /// PickJoint(operation) = ProcessOperation). Each command overrides one
     /// name of each pair; the others stay empty.
     /// </summary>
     public abstract class ManipulatorCommandBase : SelectionCommand
@@ -91,5 +92,19 @@ namespace M
 
         /// <summary>A picked operation: its beam or plane fragment comes back through OnOperationResult.</summary>
         protected void A(TFlex.Model.Model3D.Operation operation) => ProcessOperation(operation);
+
+        protected void EditOperation(TFlex.Model.Model3D.Operation operation) => ProcessOperation(operation);
+
+        protected void PickJoint(TFlex.Model.Model3D.Operation operation) => ProcessOperation(operation);
+
+        protected void ApplyState(int state) => SetCurrentCommand(state);
+
+        protected void AddFilter(int state, ObjectType objectType, string caption, bool enabled) => AddObjectTypeFilter(state, objectType, caption, enabled);
+
+        protected void AddFilter(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
+
+        protected void RegisterFilter(int state, ObjectType objectType, string caption, bool enabled) => AddObjectTypeFilter(state, objectType, caption, enabled);
+
+        protected void RegisterFilter(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
     }
 }

@@ -4,6 +4,7 @@ using M;
 using Ninject.Modules;
 using App.Commands;
 using IPlugin = App.Commands.IDocumentHost;
+using Storage;
 
 namespace ParameterDialogs
 {

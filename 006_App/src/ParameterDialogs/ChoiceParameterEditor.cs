@@ -17,6 +17,7 @@ using EdgeKind = Gui.EdgeKind;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
 	public class ChoiceParameterEditor
 	{
 		private readonly Parameter startLengthParameter = new Parameter(0.0);

@@ -1,5 +1,6 @@
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
 	using System;
 	using System.Collections.Generic;
 	using System.Windows;

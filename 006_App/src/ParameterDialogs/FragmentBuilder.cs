@@ -21,6 +21,7 @@ using J;
 using StringTable = App.Text.Part006.StringTable;
 using a;
 using ConnectorLookup = E.ConnectorLookup;
+using AppPaths = A.AppPaths;
 
 namespace ParameterDialogs
 {

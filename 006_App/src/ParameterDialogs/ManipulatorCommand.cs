@@ -26,6 +26,7 @@ using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
 	public class ManipulatorCommand : ManipulatorCommandBase
 	{
 		private const MarkManager.Style SelectedStyle = (MarkManager.Style)16;

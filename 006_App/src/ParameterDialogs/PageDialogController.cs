@@ -4,6 +4,7 @@ using TFlex.Dialogs;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
     /// <summary>
     /// Форма, содержащая таблицу "Секции перил"
     /// </summary>

@@ -23,6 +23,7 @@ using ConnectorLookup = E.ConnectorLookup;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
     public class ParameterDialogController
     {
         GridControl _rootGrid;

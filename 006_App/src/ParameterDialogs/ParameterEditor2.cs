@@ -13,6 +13,7 @@ using TFlex.Model;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
     public class ParameterEditor2
     {
 		private readonly Parameter minimumParameter = new Parameter(0.0);

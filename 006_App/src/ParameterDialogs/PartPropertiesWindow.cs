@@ -19,6 +19,7 @@ using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
 	/// <summary>
 	/// Properties window for the railing command. It owns four tabs (posts, object selection,
 	/// single panel, settings) plus a header and an object selector panel, and it re-raises their

@@ -13,6 +13,7 @@ using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
   /// <summary>
   /// Panel that picks the edge and surface kind and edits up to four parameters of a BendTail,
   /// feeding a live preview; the isUpdating flag separates programmatic refreshes from user edits.

@@ -18,6 +18,10 @@ using IPlugin = App.Commands.IDocumentHost;
 
 namespace ParameterDialogs
 {
+    using Messages = global::Localization.Messages;
+    using SettingKeys = global::Localization.SettingKeys;
+    using RibbonGroups = global::Localization.RibbonGroups;
+    using CommandCaptions = global::Localization.CommandCaptions;
     /// <summary>
     /// Plugin module that registers the railing commands, ribbon buttons and context-menu entry and
     /// starts each command in a progress runner.
@@ -104,10 +108,10 @@ namespace ParameterDialogs
 
         public override IEnumerable<M.CommandDefinition> GetCommandDefinitions()
         {
-            yield return new M.CommandDefinition(M.CommandIds.CreateRailing, CommandCaptions.GetRailingCaption(), c.ImageHelper.ToImage(ResourceStrings.ImageEight), c.ImageHelper.ToImage(ResourceStrings.ImageNine));
-            yield return new M.CommandDefinition(M.CommandIds.EditFragments, CommandCaptions.GetEditCaption(), c.ImageHelper.ToImage(ResourceStrings.ImageSix), c.ImageHelper.ToImage(ResourceStrings.ImageSeven));
-            yield return new M.CommandDefinition(M.CommandIds.ManipulateFragments, CommandCaptions.GetManipulateCaption(), c.ImageHelper.ToImage(ResourceStrings.ImageFour), c.ImageHelper.ToImage(ResourceStrings.ImageFive));
-            yield return new M.CommandDefinition(M.CommandIds.CustomPostOptions, CommandCaptions.GetCustomPostsCaption(), c.ImageHelper.ToImage(ResourceStrings.ImageOne), c.ImageHelper.ToImage(ResourceStrings.ImageTwo));
+            yield return new M.CommandDefinition(M.CommandIds.CreateRailing, CommandCaptions.GetRailingCaption(), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageEight), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageNine));
+            yield return new M.CommandDefinition(M.CommandIds.EditFragments, CommandCaptions.GetEditCaption(), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageSix), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageSeven));
+            yield return new M.CommandDefinition(M.CommandIds.ManipulateFragments, CommandCaptions.GetManipulateCaption(), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageFour), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageFive));
+            yield return new M.CommandDefinition(M.CommandIds.CustomPostOptions, CommandCaptions.GetCustomPostsCaption(), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageOne), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageTwo));
 
         }
         /// <summary>
@@ -230,8 +234,8 @@ namespace ParameterDialogs
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show(ResourceStrings.TextTertiary, String.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    Log.ForceWrite(Log.Severity.Error, ResourceStrings.TextTertiary);
+                    MessageBox.Show(Part006.ResourceStrings.TextTertiary, String.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Log.ForceWrite(Log.Severity.Error, Part006.ResourceStrings.TextTertiary);
                 }
             }
             applicationContext.Release(dialog);

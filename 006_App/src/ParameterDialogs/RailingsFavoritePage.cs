@@ -13,6 +13,7 @@ using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
 /// <summary>
 /// Properties page for railings: hosts the selection, page, railing, parameter, posts, check-state
 /// and parameter-grid panels, relays their events and keeps tab visibility in step with the current

@@ -8,6 +8,7 @@ using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
 {
+    using Resources2 = global::Localization.Resources2;
     /// <summary>
     /// Таблица "Секции перил"
     /// </summary>

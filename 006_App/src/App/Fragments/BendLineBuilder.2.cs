@@ -26,6 +26,7 @@ using ParameterDialogs;
 using StringTable = App.Text.Part006.StringTable;
 using VectorMath = App.Config.VectorMath;
 using ConnectorLookup = E.ConnectorLookup;
+using AppPaths = A.AppPaths;
 
 namespace App.Fragments
 {

@@ -16,6 +16,7 @@ using VectorMath = App.Config.VectorMath;
 namespace App.Fragments
 {
     using Options = ParameterDialogs.Options;
+    using CurveKind = Gui.CurveKind;
     public static partial class BendLineBuilder
     {
         /// <summary>

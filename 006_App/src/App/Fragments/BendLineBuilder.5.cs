@@ -17,6 +17,7 @@ namespace App.Fragments
 {
     using Options = ParameterDialogs.Options;
     using ConnectorLookup = E.ConnectorLookup;
+    using AppPaths = A.AppPaths;
 	public static partial class BendLineBuilder
 	{
 		/// <summary>

@@ -17,6 +17,9 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using VectorMath = App.Config.VectorMath;
+using AngleHelper = Gui.AngleHelper;
+using AppPaths = A.AppPaths;
+using BendKind = Gui.BendKind;
 
 namespace App.Fragments
 {

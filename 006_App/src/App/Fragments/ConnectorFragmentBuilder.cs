@@ -30,6 +30,8 @@ using VectorMath = App.Config.VectorMath;
 namespace App.Fragments
 {
     using Options = ParameterDialogs.Options;
+    using AngleHelper = Gui.AngleHelper;
+    using BendKind = Gui.BendKind;
 	public class ConnectorFragmentBuilder : ParameterBase
 	{
 		internal static readonly string PrimaryLabel = StringTable.GetString564();

@@ -17,6 +17,7 @@ using ConnectorLookup = E.ConnectorLookup;
 
 namespace App.Fragments
 {
+    using Resources2 = global::Localization.Resources2;
     /// <summary>
     /// Railing edit command. It works as a state machine over CommandState2, and the document is
     /// held in a change block while the preview is edited.

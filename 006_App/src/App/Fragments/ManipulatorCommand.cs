@@ -10,6 +10,7 @@ using a;
 using VectorMath = App.Config.VectorMath;
 using ConnectorLookup = E.ConnectorLookup;
 using ManipulatorHelper = App.Fragments.PointReference;
+using ParameterValue = J.ParameterValue;
 
 namespace App.Fragments
 {

@@ -10,6 +10,7 @@ using StringTable = App.Text.Part006.StringTable;
 
 namespace App.Fragments
 {
+    using Resources2 = global::Localization.Resources2;
 	public class ObjectSelectionDialog
 	{
 		private TFlex.Dialogs.ControlsWindowForm controlsForm;
@@ -315,7 +316,7 @@ namespace App.Fragments
 			// event raises cancelled, and its ValueChanged event raises activated.
 			parameterController.AddChanged(RaiseCancelled);
 			parameterController.AddValueChanged(RaiseActivated);
-			pathPicker = new MultiObjectPicker(ParameterDialogs.ResourceStrings.TextEleven(), null, true, 0.0);
+			pathPicker = new MultiObjectPicker(ParameterDialogs.Part006.ResourceStrings.TextEleven, null, true, 0.0);
 			((IObjectList<ModelObject[]>)pathPicker).AddEdited(new EventHandler<EditArgs>(OnPathObjectsEdited));
 			((IObjectList<ModelObject[]>)pathPicker).AddItemsRemoved(new EventHandler<ItemEventArgs>(OnPathObjectsRemoved));
 			// The dialog subscribes to the builder's property changes and never unsubscribes, so

@@ -1,5 +1,6 @@
 namespace App.Fragments
 {
+    using Resources2 = global::Localization.Resources2;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -56,7 +57,7 @@ namespace App.Fragments
             // Two rows, one column: row 0 holds the object list, row 1 the frame with the viewer.
             Grid = new GridControl(StringTable.GetString324(), 2, 1);
             
-            ModelObjectChooser = new MultiObjectPicker(ResourceStrings.TextThirteen(), null, true, 0d);
+            ModelObjectChooser = new MultiObjectPicker(ParameterDialogs.Part006.ResourceStrings.TextThirteen, null, true, 0d);
             ModelObjectChooser.ModelObjectChanged += OnModelObjectWasChanged;
             ModelObjectChooser.ModelObjectSelected += OnModelObjectWasSelected;
             

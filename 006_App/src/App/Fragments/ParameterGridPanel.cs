@@ -7,6 +7,7 @@ using StringTable = App.Text.Part006.StringTable;
 
 namespace App.Fragments
 {
+    using Resources2 = global::Localization.Resources2;
 	/// <summary>
 	/// Panel of six angle editors bound to the settings reached through GetParameters().c() of a
 	/// ConnectorFragmentBuilder. Editor input is written straight into those settings and re-raised

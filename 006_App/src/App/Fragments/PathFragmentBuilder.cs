@@ -24,6 +24,7 @@ using TFlex.Model.Model3D.Visual;
 using DialogOptions = Gui.DialogOptions;
 using EdgeKind = Gui.EdgeKind;
 using VectorMath = App.Config.VectorMath;
+using AngleHelper = Gui.AngleHelper;
 
 namespace App.Fragments
 {

@@ -5,6 +5,7 @@ using StringTable = App.Text.Part006.StringTable;
 
 namespace App.Fragments
 {
+    using Resources2 = global::Localization.Resources2;
 	/// <summary>
 	/// Panel with a check-state editor and a parameter editor, both filled from GetParameters().E()
 	/// and D(). Any change from either one is passed on as Changed.

@@ -14,6 +14,7 @@ using ConnectorLookup = E.ConnectorLookup;
 
 namespace App.Naming
 {
+    using Resources2 = global::Localization.Resources2;
 	public class AngleParameter : AngleRotator
 	{
 		private EventHandler angleChanged;

@@ -1,8 +1,28 @@
 using System;
+using System.IO;
+using App.Text.Part006;
 
 namespace App.Naming
 {
-    public class CustomPostStorage
+    /// <summary>
+    /// Saves a custom post: the template document chosen in the custom-post window copied into the library folder under
+    /// the name given (a name already taken there is refused with a LocalizedException, as the caller expects), the new
+    /// post given a GUID, registered (PostRegistry) and kept in the plug-in's settings section, where the plug-in reads it
+    /// at its next start.
+    /// </summary>
+    internal class CustomPostStorage
     {
+        public Guid Save(string rootPath, string templatePath, string name)
+        {
+            string target = Path.Combine(rootPath, name + Path.GetExtension(templatePath));
+            if (File.Exists(target))
+                throw new LocalizedException(global::Localization.Messages.GetSaveConflictText());
+            Directory.CreateDirectory(rootPath);
+            File.Copy(templatePath, target);
+            Guid guid = Guid.NewGuid();
+            PostRegistry.Register(guid);
+            E.SettingsProvider.A().a().AddSetting(global::Localization.SettingKeys.GetPluginName(), global::Localization.SettingKeys.GetPostGuidsKey(), guid.ToString());
+            return guid;
+        }
     }
 }

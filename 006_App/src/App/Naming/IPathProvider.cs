@@ -7,5 +7,10 @@ namespace App.Naming
     {
         SavedPathSettings GetItem();
         void SetItem(SavedPathSettings settings);
-    }
+    
+        /// <summary>The saved library settings (its root folder).</summary>
+        SavedPathSettings GetLibrary();
+
+        void SaveLibrary(SavedPathSettings settings);
+}
 }

@@ -6,5 +6,9 @@ namespace App.Naming
     public class SavedPathSettings
     {
         public string SavedPath { get; set; }
-    }
+    
+        /// <summary>The library's root folder: the path saved.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string RootPath { get => SavedPath; set => SavedPath = value; }
+}
 }

@@ -81,5 +81,9 @@ namespace App.Naming
                 cm.A(logger, StringTable.GetString914(), ex);
             }
         }
-    }
+    
+        public SavedPathSettings GetLibrary() => GetItem();
+
+        public void SaveLibrary(SavedPathSettings settings) => SetItem(settings);
+}
 }

@@ -82,5 +82,15 @@ namespace App.Naming
         {
             TemplateSelectorControlViewModel.FilePath = filePath;
         }
-    }
+    
+        /// <summary>The folder the custom post is saved in (the path the selector was opened with).</summary>
+        public string RootPath
+        {
+            get => TemplateSelectorControlViewModel.GetStoredPath();
+            set => TemplateSelectorControlViewModel.SetStoredPath(value);
+        }
+
+        /// <summary>The template document chosen.</summary>
+        public string SelectedPath => GetFilePath();
+}
 }

@@ -53,5 +53,7 @@ namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
         {
             GetViewModel()?.ValidateName(NameTextBox.Text);
         }
-    }
+    
+        public FileNameInput ViewModel => GetViewModel();
+}
 }

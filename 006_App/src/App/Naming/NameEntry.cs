@@ -1,0 +1,8 @@
+namespace App.Naming
+{
+    /// <summary>A name the railings plug-in keeps in its store of names (bound at its start; no caller reads one yet).</summary>
+    public class NameEntry
+    {
+        public string Name { get; set; }
+    }
+}
