@@ -12,5 +12,31 @@ namespace Gui
         public EdgeKind GetLeft() => left;
 
         public EdgeKind GetRight() => right;
-    }
+    
+        /// <summary>The left (start) and right (end) corner under the names the railing code calls them.</summary>
+        public EdgeKind A() => left;
+
+        public EdgeKind a() => right;
+
+        public EdgeKind GetStartEdge() => left;
+
+        public EdgeKind GetEndEdge() => right;
+
+        /// <summary>
+        /// The two whole numbers the railing hands to its fragments' variables for its start (aDi) and end (aDI); they
+        /// change places when the railing is reversed.
+        /// </summary>
+        public int aDi;
+
+        public int aDI;
+
+        /// <summary>Both corners back to their defaults.</summary>
+        public void Reset()
+        {
+            left.SetHandlaufeckenTyp(EdgeKind.EdgeKindValue.Bend);
+            right.SetHandlaufeckenTyp(EdgeKind.EdgeKindValue.Bend);
+            left.A(BendConstants.ParameterChoice.None);
+            right.A(BendConstants.ParameterChoice.None);
+        }
+}
 }

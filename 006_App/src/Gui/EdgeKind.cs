@@ -36,5 +36,53 @@ namespace Gui
         public BendConstants.ParameterChoice GetComboBoxEckeIndex() => choice;
 
         public void SetComboBoxEckeIndex(BendConstants.ParameterChoice value) => choice = value;
-    }
+    
+        /// <summary>How much of the corner's fittings is built: none, the plain corner, or its basic, extended or full set.</summary>
+        public enum OptionLevel
+        {
+            Off,
+            On,
+            Basic,
+            Extended,
+            Full,
+        }
+
+        private OptionLevel level = OptionLevel.On;
+        private string text = string.Empty;
+        private bool choiceSet;
+        private bool textSet;
+        private bool kindSet;
+
+        // The names the railing dialogs and builders call the corner's members by (the obfuscator's, in declaration
+        // order: radius, overhang, kind, its text, the length choice, the fittings' level; F() whether a choice was set).
+        public Parameter A() => radius;
+
+        public Parameter a() => overhang;
+
+        public EdgeKindValue B() => kind;
+
+        public string b() => text;
+
+        public BendConstants.ParameterChoice C() => choice;
+
+        public OptionLevel c() => level;
+
+        public bool F() => choiceSet;
+
+        public void A(BendConstants.ParameterChoice value) => choice = value;
+
+        public void A(OptionLevel value) => level = value;
+
+        public void A(string value) => text = value;
+
+        public void C(bool value) => choiceSet = value;
+
+        public void b(bool value) => textSet = value;
+
+        public void B(bool value) => kindSet = value;
+
+        public bool IsTextSet() => textSet;
+
+        public bool IsKindSet() => kindSet;
+}
 }

@@ -19,5 +19,8 @@ namespace j
         public LineEdgeWrapper(App.Fragments.LineEdge edge) : base(edge)
         {
         }
-    }
+    
+        /// <summary>The zero line (056's LineEdge.ZeroLine), what a line intersection gives when it finds none.</summary>
+        public static App.Fragments.LineEdge F() => ZeroLine;
+}
 }

@@ -1,0 +1,24 @@
+using TFlex.Model.Model3D.Geometry;
+
+namespace App.Fragments
+{
+    /// <summary>
+    /// The names 006's railing code calls an arc segment's own members by (056's ArcEdge): its parameterless methods
+    /// named on after GeometryEntity's (J, j, K: the circle, the direction flag and the end directions recomputed from
+    /// the points; its centre, middle point and radius were fields, read here under the other version's names).
+    /// </summary>
+    public static class ArcEdgeNames
+    {
+        public static void J(this ArcEdge x) => x.UpdateDCircle();
+
+        public static void j(this ArcEdge x) => x.UpdateDirected();
+
+        public static void K(this ArcEdge x) => x.UpdateDirections();
+
+        public static BasePoint3D GetStartPoint(this ArcEdge x) => x.StartPoint;
+
+        public static BasePoint3D GetEndPoint(this ArcEdge x) => x.EndPoint;
+
+        public static BasePoint3D GetMidPoint(this ArcEdge x) => x.MidPoint;
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace App.Fragments
+{
+    /// <summary>
+    /// The names the railing code calls BendRange's members by in its other version: each obfuscated name given, in the
+    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
+    /// obfuscator gave them (A, a, B, b, ...).
+    /// </summary>
+    public static class BendRangeNames
+    {
+        public static bool A(this BendRange x) => x.GetEnabled();
+        public static void A(this BendRange x, bool p0) => x.SetEnabled(p0);
+        public static List<int> a(this BendRange x) => x.GetIds();
+        public static void A(this BendRange x, List<int> p0) => x.SetIds(p0);
+        public static void B(this BendRange x) => x.Reset();
+    }
+}
