@@ -12,8 +12,8 @@ namespace A
     /// field's focus got, focus lost and changes applied), under the names 006's panels call. A(label, hint, parameter,
     /// tag, out field) / CreateRow makes a row of a numeric field bound to the parameter, A(label, hint, text, tag, out
     /// text row) one of a text input; aX/Items is what it keeps for each field (name, value, row); A/a/GetValue(field)
-    /// the value entered; A/SetEnabled(field, flag) enables or disables the field's row, a/SetVisible(field, flag)
-    /// shows or hides it. A()/GetLabelWidth() and b()/GetFieldWidth() are the column weights and headers its rows are
+    /// the value entered; a/SetEnabled(field, flag) enables or disables the field's row, A/SetVisible(field, flag)
+    /// shows or hides it (the compact binder hides its unused rows by A(field, false)). A()/GetLabelWidth() and b()/GetFieldWidth() are the column weights and headers its rows are
     /// laid out with (label, hint, input).
     /// </summary>
     public class ValueBinder : ControlBindings
@@ -67,9 +67,9 @@ namespace A
 
         public double GetValue(a.BindableElement field) => GetParameterValue(field);
 
-        public void A(WrappedControlBase field, bool enabled) => SetEnabled(field, enabled);
+        public void A(WrappedControlBase field, bool visible) => SetVisible(field, visible);
 
-        public void a(WrappedControlBase field, bool visible) => SetVisible(field, visible);
+        public void a(WrappedControlBase field, bool enabled) => SetEnabled(field, enabled);
 
         public void SetEnabled(WrappedControlBase field, bool enabled)
         {

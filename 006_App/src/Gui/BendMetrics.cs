@@ -1,8 +1,52 @@
-using System;
+using System.Collections.Generic;
 
 namespace Gui
 {
+    /// <summary>
+    /// What a designer post's document gives its railing (read from the post document's variables by
+    /// BendLineBuilder.FillDocumentSettings): its texts, kept under the name each is set by (the obfuscator's), and its
+    /// lengths: the first two numbers set are the post's total length and side length (GetTotalLength, GetSideLength:
+    /// what a measured post's railing takes), the next two kept as set.
+    /// </summary>
     public class BendMetrics
     {
+        private readonly Dictionary<string, string> texts = new Dictionary<string, string>();
+        private double totalLength;
+        private double sideLength;
+        private double third;
+        private double fourth;
+
+        public IReadOnlyDictionary<string, string> Texts => texts;
+
+        public double GetTotalLength() => totalLength;
+
+        public double GetSideLength() => sideLength;
+
+        public void A(double value) => totalLength = value;
+        public void a(double value) => sideLength = value;
+        public void B(double value) => third = value;
+        public void b(double value) => fourth = value;
+
+        public double GetThird() => third;
+
+        public double GetFourth() => fourth;
+
+        public void A(string value) => texts[nameof(A)] = value;
+        public void a(string value) => texts[nameof(a)] = value;
+        public void b(string value) => texts[nameof(b)] = value;
+        public void C(string value) => texts[nameof(C)] = value;
+        public void c(string value) => texts[nameof(c)] = value;
+        public void D(string value) => texts[nameof(D)] = value;
+        public void d(string value) => texts[nameof(d)] = value;
+        public void E(string value) => texts[nameof(E)] = value;
+        public void e(string value) => texts[nameof(e)] = value;
+        public void F(string value) => texts[nameof(F)] = value;
+        public void f(string value) => texts[nameof(f)] = value;
+        public void G(string value) => texts[nameof(G)] = value;
+        public void H(string value) => texts[nameof(H)] = value;
+        public void h(string value) => texts[nameof(h)] = value;
+        public void I(string value) => texts[nameof(I)] = value;
+        public void i(string value) => texts[nameof(i)] = value;
+        public void J(string value) => texts[nameof(J)] = value;
     }
 }

@@ -1,8 +1,62 @@
-using System;
+using System.Collections.Generic;
+using Gui;
+using TFlex.Model;
 
 namespace J
 {
+    /// <summary>
+    /// What a railing's posts are (a post's "legend"): its kind (Kind, also aYa: standard, designer, measured, flush,
+    /// outer, ...), a designer post's document (aYB) and the expression made from it (aYb), the values read from that
+    /// document (aYC), its variables as set in the post window (A/B, GetParameters), its label, nodes and size, and the
+    /// flags the post windows keep (aYc, aYD, aYe; the designer-post names the favourites read and write).
+    /// </summary>
     public class BendDescriptor
     {
+        private Dictionary<string, object> variables = new Dictionary<string, object>();
+
+        public BendKind Kind { get; set; } = BendKind.Standard;
+
+        public BendKind aYa { get => Kind; set => Kind = value; }
+
+        /// <summary>The designer post's document (its path).</summary>
+        public string aYB { get; set; } = string.Empty;
+
+        public string aYb { get; set; } = string.Empty;
+
+        public BendMetrics aYC { get; } = new BendMetrics();
+
+        public bool aYc { get; set; }
+
+        public bool aYD { get; set; }
+
+        public bool aYe { get; set; }
+
+        /// <summary>Whether a designer post document is set.</summary>
+        public bool A() => !string.IsNullOrEmpty(aYB);
+
+        /// <summary>The post document's variables as set in the post window.</summary>
+        public object B() => variables;
+
+        public void A(Dictionary<string, object> values) => variables = values ?? new Dictionary<string, object>();
+
+        public Dictionary<string, object> GetParameters() => variables;
+
+        public string Label { get; set; } = string.Empty;
+
+        public List<A.NodeTransfer> Nodes { get; set; } = new List<A.NodeTransfer>();
+
+        public bool UseNodes { get; set; }
+
+        public Parameter Size { get; set; } = new Parameter(0.0);
+
+        public string DesignerPfosten_FullPath { get => aYB; set => aYB = value; }
+
+        public Dictionary<string, object> DesignerPfosten_AlleParameter { get => variables; set => A(value); }
+
+        public bool DesignerPfosten_WPFFormular { get; set; }
+
+        public BendKind PfostenNutzen { get; set; }
+
+        public bool PfostenNutzenSichtbar { get; set; }
     }
 }

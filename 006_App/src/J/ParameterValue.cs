@@ -32,5 +32,10 @@ namespace J
 
         /// <summary>A copy: its own profile copy and the same material.</summary>
         public ParameterValue S() => new ParameterValue(section.Clone(), material);
-    }
+    
+        /// <summary>The profile's id and material under the names the beam-profile favourite reads.</summary>
+        public System.Guid Id => A();
+
+        public string BeamMaterial() => K();
+}
 }

@@ -1,6 +1,7 @@
 using App.Fragments;
 using App.Naming;
 using App.Text.Part006;
+using AppPaths = A.AppPaths;
 using ConnectorLookup = E.ConnectorLookup;
 using Gui;
 using H;
@@ -27,7 +28,7 @@ namespace ParameterDialogs
     /// <summary>
     /// The names the railing code calls FragmentBuilder's members by in its other version: each obfuscated name given, in the
     /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...; the first parameterless name is the base's).
+    /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
     /// </summary>
     public static class FragmentBuilderNames
     {
@@ -78,29 +79,16 @@ namespace ParameterDialogs
         public static ModelPoint3D l(this FragmentBuilder x) => x.GetFirstPoint();
         public static ModelPoint3D M(this FragmentBuilder x) => x.GetLastPoint();
         public static List<ModelPoint3D> m(this FragmentBuilder x) => x.GetAllPoints();
-        public static double A(this FragmentBuilder x, BaseDirection p0) => x.ComputeAngleTo(p0);
         public static void N(this FragmentBuilder x) => x.ClearFragments();
         public static void n(this FragmentBuilder x) => x.DeleteFragments();
         public static bool O(this FragmentBuilder x) => x.HasPoints();
-        public static void o(this FragmentBuilder x) => x.Initialize();
         public static void a(this FragmentBuilder x, Document p0) => x.SetDocument(p0);
-        public static void A(this FragmentBuilder x, bool p0, bool p1) => x.CreateInitialFragments(p0, p1);
-        public static void A(this FragmentBuilder x, bool p0, bool p1, bool p2) => x.AppendFragments(p0, p1, p2);
-        public static List<LCS> P(this FragmentBuilder x) => x.CreatePendingLcs();
-        public static void a(this FragmentBuilder x, bool p0, bool p1) => x.UpdateExistingFragments(p0, p1);
-        public static List<LCS> p(this FragmentBuilder x) => x.CreateAllLcs();
         public static List<Fragment3D> B(this FragmentBuilder x, bool p0, bool p1) => x.CreateFragments(p0, p1);
         public static void C(this FragmentBuilder x, bool p0) => x.ApplyFragmentSettings(p0);
         public static void Q(this FragmentBuilder x) => x.EnsureGroups();
         public static void q(this FragmentBuilder x) => x.AddFragmentsToGroup();
-        public static List<Fragment3D> A(this FragmentBuilder x, Fragment3D p0, Model3DObjectGroup p1, Model3DObjectGroup p2, List<Operation> p3) => x.CreateAttachedFragments(p0, p1, p2, p3);
-        public static void A(this FragmentBuilder x, Fragment3D p0) => x.ShowConnectorNode(p0);
-        public static void a(this FragmentBuilder x, Fragment3D p0) => x.FixConnectorFragment(p0);
         public static List<Fragment3D> A(this FragmentBuilder x, Document p0, bool p1, bool p2, bool p3) => x.CreateFragmentsForDocument(p0, p1, p2, p3);
         public static List<Decoration> a(this FragmentBuilder x, bool p0, bool p1, bool p2) => x.CreateDecorations(p0, p1, p2);
-        public static List<Decoration> A(this FragmentBuilder x, List<LCS> p0, ParameterValue p1, double p2, bool p3) => x.CreateScaledDecorations(p0, p1, p2, p3);
-        public static List<Decoration> A(this FragmentBuilder x, List<LCS> p0, BendOperation p1, bool p2) => x.CreateBendDecorations(p0, p1, p2);
-        public static List<Decoration> A(this FragmentBuilder x, List<LCS> p0, ParameterValue p1, bool p2) => x.CreateProfileDecorations(p0, p1, p2);
         public static void R(this FragmentBuilder x) => x.RemoveFragmentAttributes();
         public static void r(this FragmentBuilder x) => x.RefreshParameters();
         public static int S(this FragmentBuilder x) => x.CountValidOperations();

@@ -61,5 +61,49 @@ namespace ParameterDialogs
             firstIndex = other.firstIndex;
             lastIndex = other.lastIndex;
         }
-    }
+    
+        // The segment values the railing code reads and writes under the obfuscator's field names (declared here in
+        // their sequence, CUd ... CUr); the readable names of the other version stand for the same fields, as the two
+        // versions' code fills the same items (Inclination = CUE, Angle/EndAngle = CUg/CUp, Length = CUh, Kind = CUR,
+        // Dimension = CUL, ArcHeight/ArcSide = CUQ/CUr).
+        public double CUd;
+        public double CUE;
+        public double CUe;
+        public double CUF;
+        public double CUf;
+        public double CUG;
+        public double CUg = 180;
+        public double CUH;
+        public double CUh;
+        public string CUI = StringTable.GetString0();
+        public double CUi;
+        public int CUJ;
+        public double CUj;
+        public int CUK;
+        public BendConstants.QuadrantKind CUk;
+        public BendConstants.DimensionOptions CUL;
+        public double CUl;
+        public int CUO = 1;
+        public int CUo = 1;
+        public double CUP;
+        public double CUp = 180;
+        public double CUQ;
+        public string CUq = StringTable.GetString0();
+        public CurveKind CUR;
+        public double CUr;
+
+        public double Inclination { get => CUE; set => CUE = value; }
+        public double Angle { get => CUg; set => CUg = value; }
+        public double EndAngle { get => CUp; set => CUp = value; }
+        public double Length { get => CUh; set => CUh = value; }
+        public CurveKind Kind { get => CUR; set => CUR = value; }
+        public BendConstants.DimensionOptions Dimension { get => CUL; set => CUL = value; }
+        public double ArcHeight { get => CUQ; set => CUQ = value; }
+        public double ArcSide { get => CUr; set => CUr = value; }
+        public double StartShift { get; set; }
+        public double EndShift { get; set; }
+        public double StartOffset { get; set; }
+        public double EndOffset { get; set; }
+        public double Height { get; set; }
+}
 }

@@ -223,5 +223,9 @@ namespace ParameterDialogs
 
             Items.AppendChild(Item1);
         }
-    }
+    
+        /// <summary>The posts' settings under the name the obfuscated callers read them by.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public ModelDocument cLO { get => frame; set => frame = value; }
+}
 }

@@ -12,7 +12,7 @@ namespace ParameterDialogs
     /// <summary>
     /// The names the railing code calls PostModel's members by in its other version: each obfuscated name given, in the
     /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...; the first parameterless name is the base's).
+    /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
     /// </summary>
     public static class PostModelNames
     {
@@ -36,10 +36,11 @@ namespace ParameterDialogs
         public static int e(this PostModel x) => x.Index();
         public static void A(this PostModel x, int p0) => x.Index(p0);
         public static void F(this PostModel x) => x.Bind();
-        public static void f(this PostModel x) => x.InitializationData();
         public static void A(this PostModel x, Document p0) => x.Load(p0);
         public static void G(this PostModel x) => x.Release();
         public static void A(this PostModel x, XmlNode p0) => x.ReadXml(p0);
         public static void A(this PostModel x, XmlNode p0, string p1) => x.WriteXml(p0, p1);
+        public static ModelDocument g(this PostModel x) => x.cLO;
+        public static void a(this PostModel x, ModelDocument value) => x.cLO = value;
     }
 }

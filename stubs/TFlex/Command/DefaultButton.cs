@@ -9,6 +9,7 @@ namespace TFlex.Command
             Unselect = 0,
             Cancel = 2,
             Accept = 1,
+            Check = Accept,
             OK = Accept,
             ParameterEditor = 3,
             Close = 4,

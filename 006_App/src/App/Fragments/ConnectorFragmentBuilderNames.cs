@@ -1,5 +1,7 @@
+using AngleHelper = Gui.AngleHelper;
 using App.Naming;
 using App.Text.Part006;
+using BendKind = Gui.BendKind;
 using E;
 using G;
 using H;
@@ -33,7 +35,7 @@ namespace App.Fragments
     /// <summary>
     /// The names the railing code calls ConnectorFragmentBuilder's members by in its other version: each obfuscated name given, in the
     /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...; the first parameterless name is the base's).
+    /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
     /// </summary>
     public static class ConnectorFragmentBuilderNames
     {
@@ -88,31 +90,18 @@ namespace App.Fragments
         public static void o(this ConnectorFragmentBuilder x) => x.ReleaseFragments();
         public static void P(this ConnectorFragmentBuilder x) => x.ClearFragmentList();
         public static void p(this ConnectorFragmentBuilder x) => x.FlushPending();
-        public static void Q(this ConnectorFragmentBuilder x) => x.Initialize();
         public static void a(this ConnectorFragmentBuilder x, Document p0) => x.SetDocument(p0);
         public static List<Fragment3D> A(this ConnectorFragmentBuilder x, Document p0, bool p1) => x.BuildFragments(p0, p1);
         public static List<Decoration> C(this ConnectorFragmentBuilder x, bool p0) => x.CreateDecorations(p0);
-        public static bool A(this ConnectorFragmentBuilder x, int p0) => x.HasSegmentSettings(p0);
-        public static ParameterValue B(this ConnectorFragmentBuilder x, double p0) => x.CreateAngleLabel(p0);
-        public static ParameterValue A(this ConnectorFragmentBuilder x, BendConstants.AlignMode p0, bool p1) => x.CreateAlignLabel(p0, p1);
-        public static void c(this ConnectorFragmentBuilder x, bool p0) => x.AppendFragments(p0);
-        public static void q(this ConnectorFragmentBuilder x) => x.UpdateFragmentParameters();
-        public static Quad R(this ConnectorFragmentBuilder x) => x.CollectNewSegments();
         public static PathEntryList A(this ConnectorFragmentBuilder x, PathEntryList p0) => x.BuildPaths(p0);
         public static int r(this ConnectorFragmentBuilder x) => x.CountBendItems();
         public static int S(this ConnectorFragmentBuilder x) => x.CountBendItemsCached();
         public static int s(this ConnectorFragmentBuilder x) => x.CountPaths();
-        public static List<Decoration> A(this ConnectorFragmentBuilder x, List<LCS> p0, ParameterValue p1, double p2, double p3, bool p4) => x.CreateConnectorDecorations(p0, p1, p2, p3, p4);
-        public static List<Decoration> A(this ConnectorFragmentBuilder x, List<LCS> p0, ParameterValue p1, bool p2) => x.CreateDecorationsFor(p0, p1, p2);
-        public static void D(this ConnectorFragmentBuilder x, bool p0) => x.CreateAllFragments(p0);
         public static Quad T(this ConnectorFragmentBuilder x) => x.CollectAllSegments();
         public static List<Fragment3D> t(this ConnectorFragmentBuilder x) => x.BuildAndPlaceFragments();
         public static void d(this ConnectorFragmentBuilder x, bool p0) => x.ApplyAssemblySaveMode(p0);
         public static void U(this ConnectorFragmentBuilder x) => x.EnsureGroups();
         public static void u(this ConnectorFragmentBuilder x) => x.AddFragmentsToGroup();
-        public static List<Fragment3D> A(this ConnectorFragmentBuilder x, Fragment3D p0, Model3DObjectGroup p1, string p2, string p3) => x.AddLabelFragments(p0, p1, p2, p3);
-        public static List<Fragment3D> A(this ConnectorFragmentBuilder x, Fragment3D p0, Model3DObjectGroup p1) => x.AddConnectorFragments(p0, p1);
-        public static void A(this ConnectorFragmentBuilder x, Fragment3D p0, List<Tuple<string, string, string>> p1, bool p2, List<Fragment3D> p3, Model3DObjectGroup p4, bool p5) => x.AttachReferencedFragments(p0, p1, p2, p3, p4, p5);
         public static void B(this ConnectorFragmentBuilder x, Document p0) => x.ApplySelectedSegments(p0);
         public static int V(this ConnectorFragmentBuilder x) => x.GetResultPathCount();
         public static void a(this ConnectorFragmentBuilder x, ConnectorFragmentBuilder p0) => x.LoadSettingsFrom(p0);

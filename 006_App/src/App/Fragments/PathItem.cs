@@ -24,9 +24,9 @@ namespace App.Fragments
             this.picked = picked;
             if (path?.Geometry?.Contour != null && path.Geometry.Contour.Count > 0)
             {
-                TFlex.Model.Model3D.Geometry.BaseEdge[] edges = path.Geometry.Contour[0].Edges;
-                for (int i = 0; i < edges.Length; i++)
-                    segments.Add(EdgeDirectionHelper.CreateSegment(edges[i], i));
+                int i = 0;
+                foreach (TFlex.Model.Model3D.Geometry.BaseEdge edge in path.Geometry.Contour[0].Edges)
+                    segments.Add(EdgeDirectionHelper.CreateSegment(edge, i++));
             }
         }
 
