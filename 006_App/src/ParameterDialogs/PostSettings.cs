@@ -4,6 +4,8 @@ using TFlex;
 using System.Xml;
 using App.Fragments;
 using KICORE = App.Text.Part006.StringTable;
+using FittingSettings = App.Fragments.ProbeSettings;
+using BracketSettings = App.Fragments.SeriesSettings;
 
 namespace ParameterDialogs
 {

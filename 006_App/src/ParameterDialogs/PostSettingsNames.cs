@@ -1,4 +1,6 @@
 using App.Fragments;
+using BracketSettings = App.Fragments.SeriesSettings;
+using FittingSettings = App.Fragments.ProbeSettings;
 using KICORE = App.Text.Part006.StringTable;
 using System.Collections.Generic;
 using System.Linq;

@@ -507,5 +507,11 @@ namespace App.Fragments
             // if building a child throws.
             myNode.AppendChild(myNode4);
         }
-    }
+    
+        // The fields the railing code uses under their obfuscated names: the profile and setup groups (cMC, cMc) and
+        // the capacity (clw).
+        public ProbeSettings cMC { get => profile; set => profile = value; }
+        public Tint cMc { get => setup; set => setup = value; }
+        public int clw { get => capacity; set => capacity = value; }
+}
 }

@@ -762,5 +762,18 @@ namespace App.Fragments
             // The element is attached only after all its children are built.
             node.AppendChild(element);
         }
-    }
+    
+        // The six bindings and their "set" flags under the obfuscated field names the railing code reads and writes
+        // (in their sequence: the bindings cME..cMg, then eighteen flags, six for each kind of slot value; a binding's
+        // flag is set beside it: cME/cMK, cMF/cML, cMg/cMm).
+        public ParameterValue cME { get => primaryBinding; set => primaryBinding = value; }
+        public ParameterValue cMe { get => secondaryBinding; set => secondaryBinding = value; }
+        public ParameterValue cMF { get => tertiaryBinding; set => tertiaryBinding = value; }
+        public ParameterValue cMf { get => quaternaryBinding; set => quaternaryBinding = value; }
+        public ParameterValue cMG { get => quinaryBinding; set => quinaryBinding = value; }
+        public ParameterValue cMg { get => senaryBinding; set => senaryBinding = value; }
+        public bool cMH, cMh, cMI, cMi, cMJ, cMj;
+        public bool cMK, cMk, cML, cMl, cMM, cMm;
+        public bool cMN, cMn, cMO, cMo, cMP, cMp;
+}
 }

@@ -625,5 +625,24 @@ namespace App.Fragments {
 
             parent.AppendChild(element);
         }
-    }
+    
+        // The three links and thirteen "same" flags under the obfuscated field names the railing code uses, in their
+        // sequence (cMW, cMw, cMX the name, page and title links; cMx ... cmd the flags in declaration order).
+        public ParameterValue cMW { get => NameLink; set => NameLink = value; }
+        public ParameterValue cMw { get => PageLink; set => PageLink = value; }
+        public ParameterValue cMX { get => TitleLink; set => TitleLink = value; }
+        public bool cMx { get => NameSame; set => NameSame = value; }
+        public bool cMY { get => PageSame; set => PageSame = value; }
+        public bool cMy { get => TitleSame; set => TitleSame = value; }
+        public bool cMZ { get => NameKeySame; set => NameKeySame = value; }
+        public bool cMz { get => PageKeySame; set => PageKeySame = value; }
+        public bool cmA { get => TitleKeySame; set => TitleKeySame = value; }
+        public bool cma { get => BrushKeySame; set => BrushKeySame = value; }
+        public bool cmB { get => XOffsetSame; set => XOffsetSame = value; }
+        public bool cmb { get => BrushTextSame; set => BrushTextSame = value; }
+        public bool cmC { get => YOffsetSame; set => YOffsetSame = value; }
+        public bool cmc { get => WidthSame; set => WidthSame = value; }
+        public bool cmD { get => HeightSame; set => HeightSame = value; }
+        public bool cmd { get => BrushSame; set => BrushSame = value; }
+}
 }

@@ -209,5 +209,14 @@ namespace App.Fragments
             condMat.AppendChild(mat);
             nodeData_.AppendChild(condMat);
         }
-    }
+    
+        // The fields the railing code reads and writes under their obfuscated names, in their sequence: the linked
+        // profile and its three "apply" flags, the material and its name (cMv, set to a material's name).
+        public ParameterValue cMT { get => LinkedObject; set => LinkedObject = value; }
+        public bool cMt { get => applyDiameterSize; set => applyDiameterSize = value; }
+        public bool cMU { get => applyLengthSize; set => applyLengthSize = value; }
+        public bool cMu { get => applyMaterial; set => applyMaterial = value; }
+        public string cMV { get => material; set => material = value; }
+        public string cMv { get => materialName; set => materialName = value; }
+}
 }

@@ -1,8 +1,0 @@
-using System;
-
-namespace App.Fragments
-{
-    public class FittingSettings
-    {
-    }
-}
