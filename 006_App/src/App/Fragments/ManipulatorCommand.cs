@@ -11,6 +11,7 @@ using VectorMath = App.Config.VectorMath;
 using ConnectorLookup = E.ConnectorLookup;
 using ManipulatorHelper = App.Fragments.PointReference;
 using ParameterValue = J.ParameterValue;
+using ObjectList = A.ObjectList;
 
 namespace App.Fragments
 {
