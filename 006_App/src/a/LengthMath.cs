@@ -16,5 +16,8 @@ namespace a
 
         /// <summary>A preset's length as a model value.</summary>
         public static Parameter ToTFlex(D.Dimension value) => new Parameter(value.Value / MillimetresPerMetre);
-    }
+    
+        /// <summary>A corner's length (a model length) in millimetres, the name the path builders use.</summary>
+        public static double B(Parameter value) => FromTFlex(value);
+}
 }

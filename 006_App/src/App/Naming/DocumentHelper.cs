@@ -77,5 +77,14 @@ namespace App.Naming
         internal static void RefreshNames(Document document) => document?.Redraw(true);
 
         internal static void UpdateDocument(Document document) => document?.Redraw(true);
+
+        /// <summary>The document's length unit in metres (a.DocumentHelper's), where 006's files reach this class by the name.</summary>
+        internal static double A(Document document) => global::a.DocumentHelper.A(document);
+
+        internal static double GetScale(Document document) => global::a.DocumentHelper.A(document);
+
+        internal static double GetLengthFactor(Document document) => global::a.DocumentHelper.A(document);
+
+        internal static double GetUnitScale(Document document) => global::a.DocumentHelper.A(document);
 }
 }
