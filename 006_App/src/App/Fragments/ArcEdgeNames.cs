@@ -15,6 +15,14 @@ namespace App.Fragments
 
         public static void K(this ArcEdge x) => x.UpdateDirections();
 
+        /// <summary>The arc's centre (f(); "at least the radius from f()" in ModelDocument) and middle point (F()), and the
+        /// centre set (C(point)): an arc's own names, standing over GeometryEntity's f()/F() for arcs.</summary>
+        public static BasePoint3D f(this ArcEdge x) => x.Center;
+
+        public static BasePoint3D F(this ArcEdge x) => x.MidPoint;
+
+        public static void C(this ArcEdge x, BasePoint3D center) => x.Center = center;
+
         public static BasePoint3D GetStartPoint(this ArcEdge x) => x.StartPoint;
 
         public static BasePoint3D GetEndPoint(this ArcEdge x) => x.EndPoint;

@@ -1631,5 +1631,77 @@ namespace App.Fragments
       else
         this.centerItem.SetCheckMark(CheckState.Indeterminate);
     }
-  }
+  
+    // The fields the railing code reads and writes under their obfuscated names where what is stored in them shows the
+    // field: the two check snapshots (cmj, cmK: their level/rank/score read as ints), the ten display items in their
+    // order (cmT the mode item, its position the selected mode ... cmx; read for enabled/visible/locked/expanded state,
+    // weight and check mark), and the three link selections (cNB, cNb, cNC: a curve kind, None = -1).
+    public ValueSnapshot cmj { get => startCheck; set => startCheck = value; }
+    public ValueSnapshot cmK { get => endCheck; set => endCheck = value; }
+    public CheckableItem cmT { get => modeItem; set => modeItem = value; }
+    public CheckableItem cmt { get => countItem; set => countItem = value; }
+    public CheckableItem cmU { get => baseLengthItem; set => baseLengthItem = value; }
+    public CheckableItem cmu { get => totalLengthItem; set => totalLengthItem = value; }
+    public CheckableItem cmV { get => pitchItem; set => pitchItem = value; }
+    public CheckableItem cmv { get => startOffsetItem; set => startOffsetItem = value; }
+    public CheckableItem cmW { get => endOffsetItem; set => endOffsetItem = value; }
+    public CheckableItem cmw { get => startCheckItem; set => startCheckItem = value; }
+    public CheckableItem cmX { get => centerItem; set => centerItem = value; }
+    public CheckableItem cmx { get => endCheckItem; set => endCheckItem = value; }
+    public TypeSelection cNB { get => baseLink; set => baseLink = value; }
+    public TypeSelection cNb { get => startLink; set => startLink = value; }
+    public TypeSelection cNC { get => endLink; set => endLink = value; }
+
+    // The segment values the obfuscated builders keep on a post's settings and read back themselves (the readable
+    // fields above do not show which of them they are): numbers (a segment's inclinations cmf/cmG/cmg, its start and
+    // end angles cmH/cmI/cmi, its length cme, the neighbours' values ceO/ceP/ceQ ...), the names made from the picked
+    // points (cmJ, cND, with their copies), and flags; typed by what is stored in them.
+    public double ceO;
+    public double ceP;
+    public double ceQ;
+    public double ceq;
+    public double ceS;
+    public double ces;
+    public double ceT;
+    public double cet;
+    public double ceW;
+    public double cew;
+    public double cex;
+    public double ceY;
+    public double cey;
+    public double ceZ;
+    public double cez;
+    public double cFA;
+    public double cme;
+    public double cmF;
+    public double cmf;
+    public double cmG;
+    public double cmg;
+    public double cmH;
+    public double cmh;
+    public double cmI;
+    public double cmi;
+    public double cmy;
+    public double cmZ;
+    public double cNc;
+    public double cNd;
+    public string ceo = string.Empty;
+    public string cep = string.Empty;
+    public string ceR = string.Empty;
+    public string cer = string.Empty;
+    public string cmJ = string.Empty;
+    public string cND = string.Empty;
+    public bool cmk;
+    public bool cml;
+    public bool cmM;
+    public bool cmm;
+    public bool cmN;
+    public bool cmn;
+    public bool cmO;
+    public bool cms;
+    public bool cNa;
+
+    /// <summary>The offset the other version reads and sets on a post's settings.</summary>
+    public double Offset { get; set; }
+}
 }

@@ -1,0 +1,28 @@
+using App.Naming;
+using System.Xml.Serialization;
+
+namespace App.Fragments
+{
+    /// <summary>
+    /// The names the railing code calls ValueSnapshot's members by in its other version: each obfuscated name given, in the
+    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
+    /// obfuscator gave them (A, a, B, b, ...).
+    /// </summary>
+    public static class ValueSnapshotNames
+    {
+        public static int A(this ValueSnapshot x) => x.GetLevel();
+        public static void A(this ValueSnapshot x, int p0) => x.SetLevel(p0);
+        public static bool a(this ValueSnapshot x) => x.LevelIncluded;
+        public static void A(this ValueSnapshot x, bool value) => x.LevelIncluded = value;
+        public static int B(this ValueSnapshot x) => x.GetRank();
+        public static void a(this ValueSnapshot x, int p0) => x.SetRank(p0);
+        public static bool b(this ValueSnapshot x) => x.RankIncluded;
+        public static void a(this ValueSnapshot x, bool value) => x.RankIncluded = value;
+        public static int C(this ValueSnapshot x) => x.GetScore();
+        public static void B(this ValueSnapshot x, int p0) => x.SetScore(p0);
+        public static bool c(this ValueSnapshot x) => x.ScoreIncluded;
+        public static void B(this ValueSnapshot x, bool value) => x.ScoreIncluded = value;
+        public static void A(this ValueSnapshot x, ValueSnapshot p0) => x.CopyEnabledFrom(p0);
+        public static void A(this ValueSnapshot x, ValueSnapshot p0, bool p1) => x.MarkDifferencesFrom(p0, p1);
+    }
+}
