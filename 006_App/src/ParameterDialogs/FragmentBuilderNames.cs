@@ -23,7 +23,9 @@ using TFlex.Model.Model3D;
 using TFlex.Model;
 using a;
 
-namespace ParameterDialogs
+using ParameterDialogs;
+
+namespace App.Fragments
 {
     /// <summary>
     /// The names the railing code calls FragmentBuilder's members by in its other version: each obfuscated name given, in the

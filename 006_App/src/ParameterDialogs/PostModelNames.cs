@@ -7,7 +7,9 @@ using TFlex.Model.Model3D;
 using TFlex.Model;
 using TFlex;
 
-namespace ParameterDialogs
+using ParameterDialogs;
+
+namespace App.Fragments
 {
     /// <summary>
     /// The names the railing code calls PostModel's members by in its other version: each obfuscated name given, in the

@@ -7,8 +7,11 @@ using System.Linq;
 using System.Xml;
 using TFlex;
 
-namespace ParameterDialogs
+using ParameterDialogs;
+
+namespace App.Fragments
 {
+    using Options = ParameterDialogs.Options;
     /// <summary>
     /// The names the railing code calls PostSettings's members by in its other version: each obfuscated name given, in the
     /// declaration order of the members of one signature (its getters, then each parameter list apart), as the

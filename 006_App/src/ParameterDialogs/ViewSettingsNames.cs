@@ -9,7 +9,9 @@ using System.Globalization;
 using System.Xml.Serialization;
 using System.Xml;
 
-namespace ParameterDialogs
+using ParameterDialogs;
+
+namespace App.Fragments
 {
     /// <summary>
     /// The names the railing code calls ViewSettings's members by in its other version: each obfuscated name given, in the

@@ -367,5 +367,40 @@ namespace App.Fragments
 			xmlNode.AppendChild(xmlNode7);
 			d.AppendChild(xmlNode);
 		}
-	}
+	
+		// The names the other version's dialogs read and set these by: the mode the line type (the one ModeKind), the
+		// stage the arrow type (the one StageKind), with their flags; its four lengths in their order (width, length,
+		// flange, depth = Height1, Height2, Gap, Height3, with their flags); the angle and offset it keeps apart.
+		private double angle;
+		private double offset;
+		private bool angleSet;
+		public BendConstants.ModeKind GetMode() => GetLineType();
+		public void SetMode(BendConstants.ModeKind value) => SetLineType(value);
+		public bool ModeSet { get => LineTypeEnabled; set => LineTypeEnabled = value; }
+		public bool IsModeSet => LineTypeEnabled;
+		public BendConstants.StageKind GetStage() => GetArrowType();
+		public BendConstants.StageKind GetStageKind() => GetArrowType();
+		public void SetStage(BendConstants.StageKind value) => SetArrowType(value);
+		public bool StageSet { get => ArrowEnabled; set => ArrowEnabled = value; }
+		public bool IsStageSet => ArrowEnabled;
+		public double GetWidth() => GetHeight1();
+		public void SetWidth(double value) => SetHeight1(value);
+		public bool WidthSet { get => Height1Enabled; set => Height1Enabled = value; }
+		public double GetLength() => GetHeight2();
+		public void SetLength(double value) => SetHeight2(value);
+		public bool LengthSet { get => Height2Enabled; set => Height2Enabled = value; }
+		public double GetFlange() => GetGap();
+		public void SetFlange(double value) => SetGap(value);
+		public bool IsFlangeSet => GapEnabled;
+		public double GetDepth() => GetHeight3();
+		public void SetDepth(double value) => SetHeight3(value);
+		public bool IsDepthSet => Height3Enabled;
+		public double GetAngle() => angle;
+		public void SetAngle(double value) { angle = value; angleSet = true; }
+		public void SetConnectorAngle(double value) => SetAngle(value);
+		public void SetDerivedAngle(double value) => angle = value;
+		public void SetNormalizedAngle(double value) => SetAngle(Gui.AngleHelper.Normalize(value));
+		public bool IsAngleSet => angleSet;
+		public double GetOffset() => offset;
+}
 }

@@ -513,5 +513,57 @@ namespace App.Fragments
         public ProbeSettings cMC { get => profile; set => profile = value; }
         public Tint cMc { get => setup; set => setup = value; }
         public int clw { get => capacity; set => capacity = value; }
+
+        // The names the other version's dialog (ParameterDialogController) reads and sets these by, each paired with the
+        // member of its kind (the one check mode, layout kind, align mode, dimension setting, direction and curve kind;
+        // the seven values Value1..Value7 the seven numbers in their order, with their "set" flags; the row count the
+        // count; the spacing the weight; the extra the bonus).
+        public BendConstants.CheckMode GetCheckMode() => GetCategory();
+        public void SetCheckMode(BendConstants.CheckMode value) => SetCategory(value);
+        public BendConstants.LayoutKind GetLayout() => GetKind();
+        public void SetLayout(BendConstants.LayoutKind value) => SetKind(value);
+        public bool LayoutSet { get => KindIncluded; set => KindIncluded = value; }
+        public BendConstants.AlignMode GetAlignMode() => GetTier();
+        public void SetAlignMode(BendConstants.AlignMode value) => SetTier(value);
+        public bool AlignModeSet { get => TierIncluded; set => TierIncluded = value; }
+        public BendConstants.DimensionSettings GetDimension() => GetMode();
+        public void SetDimension(BendConstants.DimensionSettings value) => SetMode(value);
+        public bool DimensionSet { get => CategoryModeIncluded; set => CategoryModeIncluded = value; }
+        public BendConstants.DirectionKind GetDirection() => GetPhase();
+        public void SetDirection(BendConstants.DirectionKind value) => SetPhase(value);
+        public bool DirectionSet { get => PhaseIncluded; set => PhaseIncluded = value; }
+        public CurveKind GetCurve() => GetFaction();
+        public void SetCurve(CurveKind value) => SetFaction(value);
+        public double GetValue1() => GetDurability();
+        public void SetValue1(double value) => SetDurability(value);
+        public bool Value1Set { get => DurabilityIncluded; set => DurabilityIncluded = value; }
+        public double GetValue2() => GetSpeed();
+        public void SetValue2(double value) => SetSpeed(value);
+        public bool Value2Set { get => SpeedIncluded; set => SpeedIncluded = value; }
+        public double GetValue3() => GetAcceleration();
+        public void SetValue3(double value) => SetAcceleration(value);
+        public bool Value3Set { get => AccelerationIncluded; set => AccelerationIncluded = value; }
+        public double GetValue4() => GetArmor();
+        public void SetValue4(double value) => SetArmor(value);
+        public bool Value4Set { get => ArmorIncluded; set => ArmorIncluded = value; }
+        public double GetValue5() => GetShield();
+        public void SetValue5(double value) => SetShield(value);
+        public bool Value5Set { get => ShieldIncluded; set => ShieldIncluded = value; }
+        public double GetValue6() => GetRegeneration();
+        public void SetValue6(double value) => SetRegeneration(value);
+        public bool Value6Set { get => RegenerationIncluded; set => RegenerationIncluded = value; }
+        public double GetValue7() => GetRange();
+        public void SetValue7(double value) => SetRange(value);
+        public bool Value7Set { get => RangeIncluded; set => RangeIncluded = value; }
+        public int RowCount { get => GetCount(); set => SetCount(value); }
+        public int StepCount { get => GetCount(); set => SetCount(value); }
+        public double GetSpacing() => GetWeight();
+        public void SetSpacing(double value) => SetWeight(value);
+        public bool SpacingSet { get => WeightIncluded; set => WeightIncluded = value; }
+        public double GetExtra() => Bonus;
+        public void SetExtra(double value) => Bonus = value;
+        public bool ExtraSet { get => BonusIncluded; set => BonusIncluded = value; }
+        public void WriteXml(System.Xml.XmlNode node, string suffix = "") => SaveToXml(node, suffix);
+        public void ReadXml(System.Xml.XmlNode node) => LoadFromXml(node);
 }
 }
