@@ -181,5 +181,19 @@ namespace App.Fragments
 
             node.AppendChild(element);
         }
-    }
+    
+        // The other version's names for the four counts ("states") and their "defined" flags, in order.
+        public int GetFirstState() => GetFirstCount();
+        public void SetFirstState(int value) => SetFirstCount(value);
+        public int GetSecondState() => GetSecondCount();
+        public void SetSecondState(int value) => SetSecondCount(value);
+        public int GetThirdState() => GetThirdCount();
+        public void SetThirdState(int value) => SetThirdCount(value);
+        public int GetFourthState() => GetFourthCount();
+        public void SetFourthState(int value) => SetFourthCount(value);
+        public bool firstStateDefined { get => FirstCountChanged; set => FirstCountChanged = value; }
+        public bool secondStateDefined { get => SecondCountChanged; set => SecondCountChanged = value; }
+        public bool thirdStateDefined { get => ThirdCountChanged; set => ThirdCountChanged = value; }
+        public bool fourthStateDefined { get => FourthCountChanged; set => FourthCountChanged = value; }
+}
 }

@@ -644,5 +644,12 @@ namespace App.Fragments {
         public bool cmc { get => WidthSame; set => WidthSame = value; }
         public bool cmD { get => HeightSame; set => HeightSame = value; }
         public bool cmd { get => BrushSame; set => BrushSame = value; }
+
+        // The other version's names: its plate (GetBend = the brush, the one BendOperation) and its three profiles in
+        // order (start, middle, end = the name, page and title links).
+        public BendOperation GetBend() => GetBrush();
+        public ParameterValue StartProfile { get => NameLink; set => NameLink = value; }
+        public ParameterValue MiddleProfile { get => PageLink; set => PageLink = value; }
+        public ParameterValue EndProfile { get => TitleLink; set => TitleLink = value; }
 }
 }
