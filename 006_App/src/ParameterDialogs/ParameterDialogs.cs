@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using App.Text.Part006;
 using TFlex.Dialogs;
+using App.Fragments;
 
 
 namespace ParameterDialogs

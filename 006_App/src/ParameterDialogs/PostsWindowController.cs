@@ -7,6 +7,7 @@ using StringTable = App.Text.Part006.StringTable;
 namespace ParameterDialogs
 {
     using Resources2 = global::Localization.Resources2;
+    using App.Fragments;
   /// <summary>
   /// Builds one window that stacks the settings dialog, the mode panel and the parameter editor,
   /// and forwards their events as Changed, Refreshed and Applied.
