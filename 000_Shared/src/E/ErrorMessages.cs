@@ -24,5 +24,14 @@ namespace E
         public static string aq() => nameof(aq);
         public static string aI() => nameof(aI);
         public static string aL() => nameof(aL);
+        public static string BaseProfileSuffix() => nameof(BaseProfileSuffix);
+        public static string ComponentSuffix() => nameof(ComponentSuffix);
+        public static string DefaultFragmentFolder() => nameof(DefaultFragmentFolder);
+        public static string FillingProfileSuffix() => nameof(FillingProfileSuffix);
+        public static string ModelSuffix() => nameof(ModelSuffix);
+        public static string OutsideGroupSuffix() => nameof(OutsideGroupSuffix);
+        public static string TargetGroupName() => nameof(TargetGroupName);
+        public static string UpholsteryProfileSuffix() => nameof(UpholsteryProfileSuffix);
+        public static string gy() => nameof(gy);
     }
 }

@@ -55,5 +55,11 @@ namespace a
 
         /// <summary>The parameter's value as a whole number (rounded), as a count or priority is read.</summary>
         public static int ToInteger(Parameter parameter) => (int)System.Math.Round(parameter.Value);
+
+        /// <summary>
+        /// A length of the document (millimetres) in the model's units (metres), as a move of a transformation takes it
+        /// (written for 057's staircase builder, which shifts a helper point by a flight's first-step length).
+        /// </summary>
+        public static double ToModelUnits(Parameter parameter) => parameter.Value / 1000.0;
     }
 }

@@ -2,9 +2,10 @@ namespace a
 {
     /// <summary>
     /// An entry of the stair catalogue, read from its BSON file by FileEntryStore and handed out by
-    /// IEntrySource. No caller reads a member of it, so it declares none.
+    /// IEntrySource. Its members are those of a stairs element (j.ElementHandle), which 057's
+    /// model context finds among these entries.
     /// </summary>
-    public class ax
+    public class ax : j.ElementHandle
     {
     }
 }

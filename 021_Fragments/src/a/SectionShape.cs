@@ -38,6 +38,13 @@ namespace a
         Tee,
         BentAngle,
         Rail,
-        Custom
+        Custom,
+
+        // Names 057's stairs give the shapes they tell apart (a flight's stringer kind, a round step's diameter).
+        Channel,
+        Diameter,
+        BentChannel,
+        IBeam,
+        Angle
     }
 }

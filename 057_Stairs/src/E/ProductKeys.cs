@@ -23,5 +23,9 @@ namespace E
         public static string aZ() => nameof(aZ);
         public static string aa() => nameof(aa);
         public static string BS() => nameof(BS);
+        public static string HandrailKey() => nameof(HandrailKey);
+        public static string HandrailKeyAlt() => nameof(HandrailKeyAlt);
+        public static string LibraryPrefix() => nameof(LibraryPrefix);
+        public static string PlatformKey() => nameof(PlatformKey);
     }
 }

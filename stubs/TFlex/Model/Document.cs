@@ -194,6 +194,11 @@ namespace TFlex.Model
             return true;
         }
 
+        /// <summary>Redraws the document's views; the stand-in has no view to draw.</summary>
+        public void Redraw(bool full)
+        {
+        }
+
         /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
         public void Regenerate(RegenerateOptions options)
         {

@@ -15,5 +15,11 @@ namespace TFlex.Model
         public bool Projections { get; set; }
 
         public bool UpdateProductStructures { get; set; }
+
+        public bool UpdateDrawingViews { get; set; }
+
+        public bool UpdateSymbols { get; set; }
+
+        public bool NotifyPlugins { get; set; }
     }
 }

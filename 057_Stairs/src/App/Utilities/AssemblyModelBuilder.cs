@@ -1161,14 +1161,14 @@ namespace App.Utilities
 
         private static void WriteBindingFlags(Fragment3D fragment, FavoritePayload binding, string suffix, string connectorSuffix)
         {
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString284() + suffix + connectorSuffix, new Parameter(binding.StepConnection.CutOut == Polarity.High ? 1 : 0));
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString285() + suffix, new Parameter(binding.StepConnection.Doubled == Polarity.High ? 1 : 0));
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString286() + suffix, new Parameter(binding.StepConnection.WithPost == Polarity.High ? 1 : 0));
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString287() + suffix, (AttributeValue)binding.StepConnection.SizeText);
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString288() + suffix, (AttributeValue)binding.StepConnection.Designation);
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString284() + suffix + connectorSuffix, new Parameter(binding.StepConnection().CutOut == Polarity.High ? 1 : 0));
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString285() + suffix, new Parameter(binding.StepConnection().Doubled == Polarity.High ? 1 : 0));
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString286() + suffix, new Parameter(binding.StepConnection().WithPost == Polarity.High ? 1 : 0));
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString287() + suffix, (AttributeValue)binding.StepConnection().SizeText);
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString288() + suffix, (AttributeValue)binding.StepConnection().Designation);
             // The same offset value goes into two variables.
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString289() + suffix, binding.StepConnection.Offset);
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString290() + suffix, binding.StepConnection.Offset);
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString289() + suffix, binding.StepConnection().Offset);
+            FragmentWriter.SetVariable(fragment, StringTable.LazyString290() + suffix, binding.StepConnection().Offset);
         }
 
         private static void WriteElementAttributes(Fragment3D fragment, ElementHandle element, Parameter offset, string label, string suffix)
@@ -1297,7 +1297,7 @@ namespace App.Utilities
             _assemblyFragment = fragment;
             ResetLists();
 
-            ModelAttributes attributes = fragment.GetAttributes();
+            Attributes attributes = fragment.GetAttributes();
             if (attributes.HaveAttribute(StringTable.LazyString190()))
             {
                 ModelFolder = attributes.GetTextAttribute(StringTable.LazyString190());
@@ -1504,9 +1504,9 @@ namespace App.Utilities
             _platformSupportFragments = new List<Fragment3D>();
 
             FavoritePayload binding = Settings.Limits.Binding;
-            bool doubled = binding.StepConnection.Doubled == Polarity.High;
-            bool withPost = binding.StepConnection.WithPost == Polarity.High;
-            bool cutOut = binding.StepConnection.CutOut == Polarity.High;
+            bool doubled = binding.StepConnection().Doubled == Polarity.High;
+            bool withPost = binding.StepConnection().WithPost == Polarity.High;
+            bool cutOut = binding.StepConnection().CutOut == Polarity.High;
 
             // Nonzero connection with no option set produces no supports, and any existing list
             // has already been cleared above.
@@ -1549,7 +1549,7 @@ namespace App.Utilities
             for (int index = 0; index < _platformSupportFragments.Count; index++)
             {
                 Fragment3D fragment = _platformSupportFragments[index];
-                ApplySupportSize(fragment, binding.StepConnection.SizeText, binding.StepConnection.Designation);
+                ApplySupportSize(fragment, binding.StepConnection().SizeText, binding.StepConnection().Designation);
                 ApplySupportLength(fragment, length);
                 StoreOwnerId(fragment);
                 fragment.Regenerate(true);
@@ -1567,9 +1567,9 @@ namespace App.Utilities
             _stepSupportFragments = new List<Fragment3D>();
 
             FavoritePayload binding = Settings.ChildItems.Binding;
-            bool doubled = binding.StepConnection.Doubled == Polarity.High;
-            bool withPost = binding.StepConnection.WithPost == Polarity.High;
-            bool cutOut = binding.StepConnection.CutOut == Polarity.High;
+            bool doubled = binding.StepConnection().Doubled == Polarity.High;
+            bool withPost = binding.StepConnection().WithPost == Polarity.High;
+            bool cutOut = binding.StepConnection().CutOut == Polarity.High;
 
             if (!IsSpecialMode(((ConnectorParameters2)binding).StepConnection) || !(doubled | cutOut | withPost))
             {
@@ -1609,7 +1609,7 @@ namespace App.Utilities
             for (int index = 0; index < _stepSupportFragments.Count; index++)
             {
                 Fragment3D fragment = _stepSupportFragments[index];
-                ApplySupportSize(fragment, binding.StepConnection.SizeText, binding.StepConnection.Designation);
+                ApplySupportSize(fragment, binding.StepConnection().SizeText, binding.StepConnection().Designation);
                 ApplySupportLength(fragment, length);
                 StoreOwnerId(fragment);
                 fragment.Regenerate(true);
@@ -1740,9 +1740,9 @@ namespace App.Utilities
             // own catalog value, and three platform offsets are always added. For example, Repeat
             // 3, connection One with PlateThickness 8, no post and a catalog offset of 2 gives 3 +
             // 8 + 3·2 = 17.
-            if (double.TryParse(binding.StepConnection.SizeText, out size))
+            if (double.TryParse(binding.StepConnection().SizeText, out size))
             {
-                if (binding.StepConnection.WithPost == Polarity.High)
+                if (binding.StepConnection().WithPost == Polarity.High)
                 {
                     length += PartCatalog.LookupValue(SpiralStairsKeys.PostKeyPrimary, StringTable.LazyString330(), size);
                 }
@@ -2065,8 +2065,8 @@ namespace App.Utilities
 
             List<string> labels = GetLabels(template);
             FavoritePayload binding = Settings.Joints.Binding;
-            bool doubled = binding.StepConnection.Doubled == Polarity.High;
-            bool withPost = binding.StepConnection.WithPost == Polarity.High;
+            bool doubled = binding.StepConnection().Doubled == Polarity.High;
+            bool withPost = binding.StepConnection().WithPost == Polarity.High;
 
             foreach (Fragment3D step in _stepFragments)
             {
@@ -2201,8 +2201,8 @@ namespace App.Utilities
             _platformPostFragments.AddRange(posts);
 
             FavoritePayload binding = Settings.Joints.Binding;
-            bool doubled = binding.StepConnection.Doubled == Polarity.High;
-            bool withPost = binding.StepConnection.WithPost == Polarity.High;
+            bool doubled = binding.StepConnection().Doubled == Polarity.High;
+            bool withPost = binding.StepConnection().WithPost == Polarity.High;
 
             // Two sets of supports are inserted on the platform, one per support position. Each
             // gets its own doubled pieces.
@@ -3576,7 +3576,7 @@ namespace App.Utilities
             }
 
             Regex pattern = new Regex(StringTable.LazyString318() + Regex.Escape(prefix) + StringTable.LazyString429());
-            ModelAttributes attributes = _assemblyFragment.GetAttributes();
+            Attributes attributes = _assemblyFragment.GetAttributes();
             List<string> names = new List<string>();
 
             foreach (ModelAttribute attribute in attributes)

@@ -2,6 +2,10 @@ using App.Core;
 using D;
 using Stairs.Resources;
 using a;
+using CatalogEntry = a.SectionRecord;
+using CatalogDescription = a.SectionDescription;
+using CatalogDimensions = Status.SectionDimensions;
+using DescriptionType = a.SectionShape;
 using System;
 
 namespace App.Utilities
@@ -21,6 +25,9 @@ namespace App.Utilities
             }
             return new CatalogConnectorItem(entry, name, null, StringTable.LazyString53());
         }
+
+        // The name its callers in StraightStairs give FindProfile.
+        internal static Dimension A(Guid guid, string name, ModelContext context) => FindProfile(guid, name, context);
 
         /// <summary>Создать профиль по умолчанию.</summary>
         /// <returns>Созданный профиль.</returns>

@@ -118,5 +118,18 @@ namespace App.Utilities {
 
             return diff;
         }
+
+        // The letter accessors callers use, in the order the values are declared above.
+        public Polarity A() => InsertHoles;
+
+        public Polarity a() => InsertBolts;
+
+        public Polarity B() => InsertWashers;
+
+        public Parameter b() => StepHoleDiameter;
+
+        public string C() => Thread;
+
+        public string c() => TensileStrengthClass;
     }
 }

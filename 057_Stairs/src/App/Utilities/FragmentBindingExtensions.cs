@@ -1,4 +1,6 @@
 using System.Linq;
+using OptionsContext = Ninject.IKernel;
+using FragmentAttributes = a.FragmentAttributes;
 
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -22,33 +24,33 @@ namespace App.Utilities
 
             // Загрузка основных параметров
 
-            stairs.StairCases().First().SetSide( FragmentAttributes.GetText( f3d, StringTable.LazyString86() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StairsLength(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString87() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StairsHeight(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString88() ) );
+            stairs.StairCases.First().SetSide( FragmentAttributes.GetText( f3d, StringTable.LazyString86() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StairsLength(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString87() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StairsHeight(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString88() ) );
             // The lower part kind must be set before the next line, because ResolveStep reads it
             // back from the model.
-            stairs.LowerPartKind( ParseConnectorSide( FragmentAttributes.GetText( f3d, StringTable.LazyString67() ) ) );
+            stairs.LowerPartKind = ParseConnectorSide( FragmentAttributes.GetText( f3d, StringTable.LazyString67() ) );
             // The step kind comes from the fragment's source LCS name combined with the lower part
             // kind set just above.
-            stairs.StairsKind( ResolveStep( f3d.SourceLCSName, stairs.LowerPartKind() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().GapToWall(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString68() ) );
-            stairs.StairCases().First().SetStepProtection( FragmentAttributes.GetParameter( f3d, StringTable.LazyString89() ).IntValue == 1 );
+            stairs.StairsKind = ResolveStep( f3d.SourceLCSName, stairs.LowerPartKind );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().GapToWall(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString68() ) );
+            stairs.StairCases.First().SetStepProtection( FragmentAttributes.GetParameter( f3d, StringTable.LazyString89() ).IntValue == 1 );
             // This flag is held until after the fasteners and the apply call. It then decides how
             // the grid texture flags are set.
             bool bmkpr = ( FragmentAttributes.GetParameter( f3d, StringTable.LazyString90() ).IntValue == 1 );
-            stairs.StairCases().First().SetBottomEdgeBinding( FragmentAttributes.GetParameter( f3d, StringTable.LazyString91() ).IntValue == 1 );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepHole(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString75() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.LeftFrame(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString92() ) );
+            stairs.StairCases.First().SetBottomEdgeBinding( FragmentAttributes.GetParameter( f3d, StringTable.LazyString91() ).IntValue == 1 );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepHole(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString75() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.LeftFrame, FragmentAttributes.GetParameter( f3d, StringTable.LazyString92() ) );
 
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.RightFrame(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString93() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepsNumber(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString94() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().ScrewSpacing(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString95() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().DistanceScrewWithSlot(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString96() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().UnderCutting(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString97() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.RightFrame, FragmentAttributes.GetParameter( f3d, StringTable.LazyString93() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepsNumber(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString94() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().ScrewSpacing(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString95() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().DistanceScrewWithSlot(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString96() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().UnderCutting(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString97() ) );
 
-            stairs.StairCases().First().SetLengthMode( (Variant)FragmentAttributes.GetParameter( f3d, StringTable.LazyString98() ).IntValue );
-            stairs.StairCases().First().SetTopEdgeBinding( FragmentAttributes.GetParameter( f3d, StringTable.LazyString99() ).IntValue == 1 );
-            stairs.StairCases().First().SetAdjustTopLevels( FragmentAttributes.GetParameter( f3d, StringTable.LazyString69() ).IntValue == 1 );
+            stairs.StairCases.First().SetLengthMode( (Variant)FragmentAttributes.GetParameter( f3d, StringTable.LazyString98() ).IntValue );
+            stairs.StairCases.First().SetTopEdgeBinding( FragmentAttributes.GetParameter( f3d, StringTable.LazyString99() ).IntValue == 1 );
+            stairs.StairCases.First().SetAdjustTopLevels( FragmentAttributes.GetParameter( f3d, StringTable.LazyString69() ).IntValue == 1 );
 
             Fragment3D f3dMinus;
             Fragment3D f3dPlus;
@@ -78,108 +80,108 @@ namespace App.Utilities
                 var vApMkPtsI = FragmentAttributes.GetParameter( f3d, StringTable.LazyString107() );
                 var vApMkMtsE = FragmentAttributes.GetParameter( f3d, StringTable.LazyString108() );
                 var vApMkPtsE = FragmentAttributes.GetParameter( f3d, StringTable.LazyString109() );
-                stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertWashers( (Polarity)vApMkMtMt.IntValue );
-                stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertWashers( (Polarity)vApMkPtMt.IntValue );
-                stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertBolts( (Polarity)vASMkMtMt.IntValue );
-                stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertBolts( (Polarity)vASMkPtMt.IntValue );
-                stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertHoles( (Polarity)vApMkMtsS.IntValue );
-                stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertHoles( (Polarity)vApMkPtsS.IntValue );
-                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
-                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkPtsI );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers( (Polarity)vApMkMtMt.IntValue );
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertWashers( (Polarity)vApMkPtMt.IntValue );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts( (Polarity)vASMkMtMt.IntValue );
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertBolts( (Polarity)vASMkPtMt.IntValue );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles( (Polarity)vApMkMtsS.IntValue );
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertHoles( (Polarity)vApMkPtsS.IntValue );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkPtsI );
                 // Thread is stored as the attribute's integer value in text form; for example, 12
                 // becomes "12".
-                stairs.StairCases().First().StepBindingVariables().LeftFasteners().Thread( $"{vApMkMtsE.IntValue}" );
-                stairs.StairCases().First().StepBindingVariables().RightFasteners().Thread( $"{vApMkPtsE.IntValue}" );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread( $"{vApMkMtsE.IntValue}" );
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().Thread( $"{vApMkPtsE.IntValue}" );
             }
             else
             {
                 var vApMkMt = (Polarity)FragmentAttributes.GetParameter( f3d, StringTable.LazyString110() ).IntValue;
-                stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertWashers( vApMkMt );
-                stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertWashers( vApMkMt );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers( vApMkMt );
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertWashers( vApMkMt );
                 var vASMkMt = (Polarity)FragmentAttributes.GetParameter( f3d, StringTable.LazyString111() ).IntValue;
-                stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertBolts( vASMkMt );
-                stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertBolts( vASMkMt );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts( vASMkMt );
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertBolts( vASMkMt );
                 var vApMkMts = (Polarity)FragmentAttributes.GetParameter( f3d, StringTable.LazyString112() ).IntValue;
-                stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertHoles( vApMkMts );
-                stairs.StairCases().First().StepBindingVariables().RightFasteners().InsertHoles( vApMkMts );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles( vApMkMts );
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertHoles( vApMkMts );
                 var vApMkMtsD = FragmentAttributes.GetParameter( f3d, StringTable.LazyString113() );
-                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
-                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkMtsD );
                 var vApMkMtsE = $"{FragmentAttributes.GetParameter( f3d, StringTable.LazyString114() ).IntValue}";
-                stairs.StairCases().First().StepBindingVariables().LeftFasteners().Thread( vApMkMtsE );
-                stairs.StairCases().First().StepBindingVariables().RightFasteners().Thread( vApMkMtsE );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread( vApMkMtsE );
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().Thread( vApMkMtsE );
             }
 
-            stairs.StepCount( FragmentAttributes.GetParameter( f3d, StringTable.LazyString74() ).IntValue );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StairsFramingBottomVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString115() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StairsFramingTopVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString116() ) );
+            stairs.StepCount = FragmentAttributes.GetParameter( f3d, StringTable.LazyString74() ).IntValue;
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StairsFramingBottomVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString115() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StairsFramingTopVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString116() ) );
 
-            stairs.StairCases().First().SetCutlery( FragmentAttributes.GetParameter( f3d, StringTable.LazyString117() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().BottomFramingExtension(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString118() ) );
+            stairs.StairCases.First().SetCutlery( FragmentAttributes.GetParameter( f3d, StringTable.LazyString117() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().BottomFramingExtension(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString118() ) );
 
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().TopFramingExtension(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString119() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().YDirectionSupportVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString120() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().TopFramingExtension(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString119() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().YDirectionSupportVerticalOffset(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString120() ) );
 
-            stairs.IsLeftEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString72() ).IntValue == 1 );
-            stairs.IsRightEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString73() ).IntValue == 1 );
+            stairs.IsLeftEnabled = FragmentAttributes.GetParameter( f3d, StringTable.LazyString72() ).IntValue == 1;
+            stairs.IsRightEnabled = FragmentAttributes.GetParameter( f3d, StringTable.LazyString73() ).IntValue == 1;
 
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.FirstLeftPlatform().Length(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString121() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.FirstRightPlatform().Length(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString122() ) );
-            stairs.FirstLeftPlatform().SetEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString70() ).IntValue == 1 );
-            stairs.FirstRightPlatform().SetEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString71() ).IntValue == 1 );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.FirstLeftPlatform.Length, FragmentAttributes.GetParameter( f3d, StringTable.LazyString121() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.FirstRightPlatform.Length, FragmentAttributes.GetParameter( f3d, StringTable.LazyString122() ) );
+            stairs.FirstLeftPlatform.SetEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString70() ).IntValue == 1 );
+            stairs.FirstRightPlatform.SetEnabled( FragmentAttributes.GetParameter( f3d, StringTable.LazyString71() ).IntValue == 1 );
 
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepWidth(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString76() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().StepDepth(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString77() ) );
-            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases().First().BearingBarsHeight(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString123() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepWidth(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString76() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepDepth(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString77() ) );
+            global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().BearingBarsHeight(), FragmentAttributes.GetParameter( f3d, StringTable.LazyString123() ) );
             // The angle is read as a double and passed through AngleConverter before it is stored.
-            stairs.StairCases().First().SetGradientAngle( AngleConverter.Convert( global::App.Controls.ParameterExtensions.GetDoubleValue( FragmentAttributes.GetParameter( f3d, StringTable.LazyString124() ) ) ) );
+            stairs.StairCases.First().SetGradientAngle( AngleConverter.Convert( global::App.Controls.ParameterExtensions.GetDoubleValue( FragmentAttributes.GetParameter( f3d, StringTable.LazyString124() ) ) ) );
 
             // The expression is copied only when the length is bound to a variable. Otherwise any
             // existing expression is kept.
-            if ( stairs.StairCases().First().StairsLength().Variable is not null )
+            if ( stairs.StairCases.First().StairsLength().Variable is not null )
             {
-                stairs.StairCases().First().SetStairsLengthExpression( stairs.StairCases().First().StairsLength().Variable.Expression );
+                stairs.StairCases.First().SetStairsLengthExpression( stairs.StairCases.First().StairsLength().Variable.Expression );
             }
 
-            if ( stairs.StairCases().First().StairsHeight().Variable is not null )
+            if ( stairs.StairCases.First().StairsHeight().Variable is not null )
             {
-                stairs.StairCases().First().SetStairsHeightExpression( stairs.StairCases().First().StairsHeight().Variable.Expression );
+                stairs.StairCases.First().SetStairsHeightExpression( stairs.StairCases.First().StairsHeight().Variable.Expression );
             }
 
             // The platform step connection copies the left fasteners only, even when the left and
             // right values were loaded separately.
-            stairs.StairCases().First().PlatformBindingVariables().StepConnection().InsertBolts( stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertBolts() );
-            stairs.StairCases().First().PlatformBindingVariables().StepConnection().InsertWashers( stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertWashers() );
-            stairs.StairCases().First().PlatformBindingVariables().StepConnection().InsertHoles( stairs.StairCases().First().StepBindingVariables().LeftFasteners().InsertHoles() );
-            stairs.StairCases().First().PlatformBindingVariables().StepConnection().StepHoleDiameter( stairs.StairCases().First().StepBindingVariables().LeftFasteners().StepHoleDiameter() );
-            stairs.StairCases().First().PlatformBindingVariables().StepConnection().Thread( stairs.StairCases().First().StepBindingVariables().LeftFasteners().Thread() );
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertBolts = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts();
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertWashers = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers();
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertHoles = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles();
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().StepHoleDiameter = stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter();
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().Thread = stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread();
 
             // When true, only the step grid is changed. When false, the shared grid is also set,
             // but LoadGrid below may overwrite that flag.
             if ( bmkpr )
             {
 
-                stairs.StairCases().First().StepGridVariables().GridAsTexture = Polarity.High;
+                stairs.StairCases.First().StepGridVariables().GridAsTexture = Polarity.High;
 
             }
             else
             {
 
-                stairs.StairCases().First().StepGridVariables().GridAsTexture = Polarity.Middle;
-                stairs.GridVariables().GridAsTexture = Polarity.Middle;
+                stairs.StairCases.First().StepGridVariables().GridAsTexture = Polarity.Middle;
+                stairs.GridVariables.GridAsTexture = Polarity.Middle;
 
             }
 
             // Apply runs before platforms and beams are resolved, so it sees only the settings
             // loaded above.
-            cqObserver.Get<IApplier>().Apply( stairs.StairCases().First() );
+            cqObserver.Get<IApplier>().Apply( stairs.StairCases.First() );
 
             f3dMinus = null;
             f3dPlus = null;
             // Uses the first attribute whose name contains ExcludedNameA, and reads its value as
             // an object id. If the id does not parse, Parse throws. If the object is not a
             // Fragment3D, the result stays null and that platform's grid is skipped.
-            if ( stairs.FirstLeftPlatform().IsEnabled() )
+            if ( stairs.FirstLeftPlatform.IsEnabled() )
             {
                 foreach ( ModelAttribute modelAttribute in f3d.GetAttributes() )
                 {
@@ -198,7 +200,7 @@ namespace App.Utilities
             }
 
             // Same lookup for the right platform using ExcludedNameB. The first match wins.
-            if ( stairs.FirstRightPlatform().IsEnabled() )
+            if ( stairs.FirstRightPlatform.IsEnabled() )
             {
                 foreach ( ModelAttribute modelAttribute in f3d.GetAttributes() )
                 {
@@ -218,7 +220,7 @@ namespace App.Utilities
 
             // One model context is shared by both beam builds below.
             var lowerLimitSizeLCS = cqObserver.Get<ModelContext>();
-            if ( stairs.IsLeftEnabled() )
+            if ( stairs.IsLeftEnabled )
             {
                 Fragment3D f3dBk = null;
                 foreach ( ModelAttribute modelAttribute in f3d.GetAttributes() )
@@ -242,13 +244,13 @@ namespace App.Utilities
                     if ( operation is not null )
                     {
                         var parameter = ObsoleteModelExtensions.ToParameterSet( operation.Data() );
-                        stairs.LeftBeamProfile( parameter );
-                        stairs.LeftMaterialName( parameter.MaterialName() );
-                        stairs.LeftProfileGuid( parameter.Profile().Guid );
+                        stairs.LeftBeamProfile = parameter;
+                        stairs.LeftMaterialName = parameter.MaterialName();
+                        stairs.LeftProfileGuid = parameter.Profile.Guid;
                     }
                 }
             }
-            if ( stairs.IsRightEnabled() )
+            if ( stairs.IsRightEnabled )
             {
                 Fragment3D f3dSk = null;
                 foreach ( ModelAttribute modelAttribute in f3d.GetAttributes() )
@@ -270,9 +272,9 @@ namespace App.Utilities
                     if ( operation is not null )
                     {
                         var parameter = ObsoleteModelExtensions.ToParameterSet( operation.Data() );
-                        stairs.RightBeamProfile( parameter );
-                        stairs.RightMaterialName( parameter.MaterialName() );
-                        stairs.RightProfileGuid( parameter.Profile().Guid );
+                        stairs.RightBeamProfile = parameter;
+                        stairs.RightMaterialName = parameter.MaterialName();
+                        stairs.RightProfileGuid = parameter.Profile.Guid;
                     }
                 }
             }
@@ -282,13 +284,13 @@ namespace App.Utilities
             if ( f3dMinus is not null )
             {
                 LoadGrid( stairs, f3dMinus, isLeft: true );
-                stairs.FirstLeftPlatform().SetSide( FragmentAttributes.GetText( f3dMinus, StringTable.LazyString86() ) );
+                stairs.FirstLeftPlatform.SetSide( FragmentAttributes.GetText( f3dMinus, StringTable.LazyString86() ) );
             }
 
             if ( f3dPlus is not null )
             {
                 LoadGrid( stairs, f3dPlus, isLeft: false );
-                stairs.FirstRightPlatform().SetSide( FragmentAttributes.GetText( f3dPlus, StringTable.LazyString86() ) );
+                stairs.FirstRightPlatform.SetSide( FragmentAttributes.GetText( f3dPlus, StringTable.LazyString86() ) );
             }
 
         }
@@ -298,8 +300,8 @@ namespace App.Utilities
         /// </summary>
         private static void LoadGrid( StraightStairs stairs, Fragment3D f3dMz, bool isLeft )
         {
-            ReadGridDimensions( f3dMz, stairs.GridVariables(), StringTable.LazyString53() );
-            ReadGridFlags( f3dMz, stairs.GridVariables(), StringTable.LazyString53() );
+            ReadGridDimensions( f3dMz, stairs.GridVariables, StringTable.LazyString53() );
+            ReadGridFlags( f3dMz, stairs.GridVariables, StringTable.LazyString53() );
         }
 
         private static void ReadGridDimensions( Fragment3D fragment, GridVariables grid, string suffix )

@@ -85,7 +85,10 @@ namespace App.Utilities
         [Description("L-Form")]
         LForm,
         [Description("U-Form")]
-        UForm
+        UForm,
+
+        // The name the grating builder gives the rectangular platform: its switches take Straight beside LForm and UForm.
+        Straight = Rectangle
     }
 
     public enum Stage
@@ -177,7 +180,11 @@ namespace App.Utilities
     public enum Variant
     {
         First,
-        Second
+        Second,
+
+        // The name another version gives the first mode: the flight's state notifies the undercutting computed
+        // in the First branch of the layout calculation under it.
+        None = First
     }
 
     public enum Scheme
@@ -212,7 +219,10 @@ namespace App.Utilities
         [Description("Links")]
         Left,
         [Description("Rechts")]
-        Right
+        Right,
+
+        // No side: the grating builder takes a grating of no side as a straight one (another version's name).
+        None = -1
     }
 
     public enum Tier

@@ -516,7 +516,7 @@ namespace App.Utilities
             this.offsetElement = e.ConnectorFactory.A(this.offsetId.ToString(), this.modelContext, this.offsetName, null);
             this.thickness = new Parameter(0.0);
             this.nestedData = new FavoritePayload();
-            this.nestedData.StepConnection(Axis.None);
+            ((ConnectorParameters2)this.nestedData).StepConnection = Axis.None;
             this.kind = Rotation.Neutral;
             this.dimensions = new StairDimensions();
             this.changed = false;

@@ -32,6 +32,11 @@ namespace Stairs.Favorites {
 			return new Point3D(result.X, result.Y, result.Z);
 		}
 
+		// The name the staircase builder calls CalculatePoint by.
+		public static BasePoint3D Solve(CoordinateTriad lcses, BasePoint3D alpha21, BasePoint3D alpha22, BasePoint3D beta11, BasePoint3D beta12, BasePoint3D beta21, bool isSymSteps = true) {
+			return CornerPointSolver.CalculatePoint(lcses, alpha21, alpha22, beta11, beta12, beta21, isSymSteps);
+		}
+
 		private static Vector3 ToVector(TFlex.Model.Model3D.LCS lcs) {
 			TFlex.Model.Model3D.Geometry.ModelPoint3D origin = lcs?.Geometry?.Origin;
 			// A missing frame, geometry or origin is treated as the world origin (0,0,0) instead

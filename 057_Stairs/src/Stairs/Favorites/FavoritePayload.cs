@@ -13,6 +13,7 @@ using Stairs.Resources;
 
 namespace Stairs.Favorites
 {
+    using Options = App.Utilities.Options;
     /// <summary>
     /// Представляет данные лестницы в формате "устарело 2".
     /// </summary>
@@ -244,5 +245,8 @@ namespace Stairs.Favorites
             node.AppendChild( element );
         }
         #endregion
+
+        // The letter accessor the payloads call: the one connector (StepConnection).
+        public FastenerOptions A() => StepConnection();
     }
 }

@@ -146,7 +146,7 @@ namespace Stairs.Favorites
                 this.MainFragment = new TFlex.Model.Model3D.Fragment3D(fragmentPath, document);
                 string lcsName = GetFragmentLcsName(step);
                 this.MainFragment.FixByFragmentLCS(lcsName, lcs);
-                this.MainFragment.IncludeInNewBom = TFlex.Model.IncludeInBom.AlwaysInclude;
+                this.MainFragment.IncludeInNewBom = TFlex.Model.Model3D.IncludeInBom.AlwaysInclude;
                 this.SetFragmentParameters(this.MainFragment, startAttached, endAttached, firstOffset, secondOffset);
                 // The parameters must be written and the links refreshed before segments are
                 // built, because node positions come from the regenerated fragment.
@@ -154,7 +154,7 @@ namespace Stairs.Favorites
                 this.MainFragment.Regenerate(true);
                 document.ApplyChanges(true);
                 this.BuildSegments(this.MainFragment, document);
-                System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::App.Controls.ParameterExtensions.GetIntValue(this.Context.StepsNumber));
+                System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::App.Controls.ParameterExtensions.GetIntValue(this.Context.StepsNumber()));
                 document.ApplyChanges(true);
                 System.Collections.Generic.List<TFlex.Model.Model3D.Operation> results = this.BuildResultOperations(this.MainFragment, document, segmentOperations, profiles.Item1, profiles.Item2, startAttached, endAttached);
                 resultOperations = results;
@@ -200,7 +200,7 @@ namespace Stairs.Favorites
             System.Text.RegularExpressions.Regex secondaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatB.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
             System.Text.RegularExpressions.Regex primaryPattern = new System.Text.RegularExpressions.Regex(SegmentIndexFormatA.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
             System.Text.RegularExpressions.Regex stepPattern = new System.Text.RegularExpressions.Regex(StepIndexFormat.Replace(global::Stairs.Resources.StringTable.LazyString125(), global::Stairs.Resources.StringTable.LazyString126()));
-            TFlex.Model.ModelAttributes attributes = fragment.GetAttributes();
+            TFlex.Model.Attributes attributes = fragment.GetAttributes();
             System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
             foreach (TFlex.Model.ModelAttribute attribute in attributes)
             {
@@ -251,7 +251,7 @@ namespace Stairs.Favorites
                     this.MainFragment.GetAttributes().SetTextAttribute(IdentityAttribute, IdentityGuid.ToString(global::Stairs.Resources.StringTable.LazyString333()));
                     string lcsName = GetFragmentLcsName(step);
                     this.MainFragment.FixByFragmentLCS(lcsName, lcs);
-                    this.MainFragment.IncludeInNewBom = TFlex.Model.IncludeInBom.AlwaysInclude;
+                    this.MainFragment.IncludeInNewBom = TFlex.Model.Model3D.IncludeInBom.AlwaysInclude;
                     this.MainFragment.Regenerate(true);
                     this.SetFragmentParameters(this.MainFragment, startAttached, endAttached, firstOffset, secondOffset);
                     this.MainFragment.Regenerate(true);
@@ -262,7 +262,7 @@ namespace Stairs.Favorites
                         document.ApplyChanges(global::App.Utilities.ResourceKeys.IsSecondaryEnabled);
                     }
                     this.BuildSegments(this.MainFragment, document);
-                    System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::App.Controls.ParameterExtensions.GetIntValue(this.Context.StepsNumber));
+                    System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> profiles = this.InsertStepFragments(this.MainFragment, global::App.Controls.ParameterExtensions.GetIntValue(this.Context.StepsNumber()));
                     if (global::App.Utilities.ResourceKeys.IsPrimaryEnabled)
                     {
                         document.ApplyChanges(global::App.Utilities.ResourceKeys.IsSecondaryEnabled);
@@ -409,25 +409,25 @@ namespace Stairs.Favorites
             System.Collections.Generic.List<a.NamedParameter> parameters = new System.Collections.Generic.List<a.NamedParameter>();
             // Binding children are added per side only when that side exists. The parameter list
             // is shared by every step.
-            if (this.Context.StairsContext.A())
+            if (this.Context.StairsContext().A())
             {
-                if (this.Context.IsStepBindingBound)
+                if (this.Context.IsStepBindingBound())
                 {
                     parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString579(), global::a.AxisLabels.M() + BoundPartSuffix, boundParameterKind));
                 }
-                if (this.Context.IsStepBindingLinked)
+                if (this.Context.IsStepBindingLinked())
                 {
                     parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString580(), global::a.AxisLabels.G() + LinkedPartSuffix, linkedParameterKind));
                     parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString581(), global::a.AxisLabels.H() + LinkedExtraPartSuffix, linkedExtraParameterKind));
                 }
             }
-            if (this.Context.StairsContext.a())
+            if (this.Context.StairsContext().a())
             {
-                if (this.Context.IsStepBindingBoundAlt)
+                if (this.Context.IsStepBindingBoundAlt())
                 {
                     parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString582(), global::a.AxisLabels.M() + BoundPartSuffix, boundParameterKind));
                 }
-                if (this.Context.IsStepBindingLinkedAlt)
+                if (this.Context.IsStepBindingLinkedAlt())
                 {
                     parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString583(), global::a.AxisLabels.G() + LinkedPartSuffix, linkedParameterKind));
                     parameters.Add(new a.NamedParameter(global::Stairs.Resources.StringTable.LazyString584(), global::a.AxisLabels.H() + LinkedExtraPartSuffix, linkedExtraParameterKind));
@@ -445,7 +445,7 @@ namespace Stairs.Favorites
             }
             // The connectors must be updated before childFragments is replaced, and they read the
             // new children list.
-            this.UpdateConnectors(fragment, children, stepFragments, this.Context.StairsContext.A(), this.Context.StairsContext.a(), this.Context.IsStepBindingBound, this.Context.IsStepBindingBoundAlt, this.Context.IsStepBindingLinked, this.Context.IsStepBindingLinkedAlt);
+            this.UpdateConnectors(fragment, children, stepFragments, this.Context.StairsContext().A(), this.Context.StairsContext().a(), this.Context.IsStepBindingBound(), this.Context.IsStepBindingBoundAlt(), this.Context.IsStepBindingLinked(), this.Context.IsStepBindingLinkedAlt());
             childFragments = children;
         }
         private System.ValueTuple<System.Collections.Generic.List<TFlex.Model.Model3D.Profile>, System.Collections.Generic.List<TFlex.Model.Model3D.Profile>> CollectCutProfiles()
@@ -465,11 +465,11 @@ namespace Stairs.Favorites
                         TFlex.Model.Model3D.ReferenceProfile profile = (TFlex.Model.Model3D.ReferenceProfile)reference;
                         // Matching uses a substring test of the original profile name, and a
                         // profile may land in both lists.
-                        if (this.Context.IsStepBindingFixed && profile.OriginalName.Contains(global::Stairs.Resources.StringTable.LazyString585()))
+                        if (this.Context.IsStepBindingFixed() && profile.OriginalName.Contains(global::Stairs.Resources.StringTable.LazyString585()))
                         {
                             fixedProfiles.Add(profile);
                         }
-                        if (this.Context.IsStepBindingFixedAlt && profile.OriginalName.Contains(global::Stairs.Resources.StringTable.LazyString586()))
+                        if (this.Context.IsStepBindingFixedAlt() && profile.OriginalName.Contains(global::Stairs.Resources.StringTable.LazyString586()))
                         {
                             fixedAltProfiles.Add(profile);
                         }
@@ -534,9 +534,9 @@ namespace Stairs.Favorites
             {
                 return;
             }
-            global::App.Utilities.ConnectorModelData first = new global::App.Utilities.ConnectorModelData(this.Context.StairsContext.D(), secondaryFragments, this.Context.StairsContext.E(), steps, this.Context.StepWidth, children, firstSide, firstLinked, firstBound, LinkedPartSuffix, BoundPartSuffix, LinkedExtraPartSuffix, this.Context.StairsContext.c(), this.Context.StepBindingValue, global::Stairs.Resources.StringTable.LazyString587(), global::Stairs.Resources.StringTable.LazyString588());
+            global::App.Utilities.ConnectorModelData first = new global::App.Utilities.ConnectorModelData(this.Context.StairsContext().D(), secondaryFragments, this.Context.StairsContext().E(), steps, this.Context.StepWidth(), children, firstSide, firstLinked, firstBound, LinkedPartSuffix, BoundPartSuffix, LinkedExtraPartSuffix, this.Context.StairsContext().c(), this.Context.StepBindingValue(), global::Stairs.Resources.StringTable.LazyString587(), global::Stairs.Resources.StringTable.LazyString588());
             this.UpdateConnector(first);
-            global::App.Utilities.ConnectorModelData second = new global::App.Utilities.ConnectorModelData(this.Context.StairsContext.d(), primaryFragments, this.Context.StairsContext.e(), steps, this.Context.StepWidth, children, secondSide, secondLinked, secondBound, LinkedPartSuffix, BoundPartSuffix, LinkedExtraPartSuffix, this.Context.StairsContext.C(), this.Context.StepBindingValueAlt, global::Stairs.Resources.StringTable.LazyString589(), global::Stairs.Resources.StringTable.LazyString590());
+            global::App.Utilities.ConnectorModelData second = new global::App.Utilities.ConnectorModelData(this.Context.StairsContext().d(), primaryFragments, this.Context.StairsContext().e(), steps, this.Context.StepWidth(), children, secondSide, secondLinked, secondBound, LinkedPartSuffix, BoundPartSuffix, LinkedExtraPartSuffix, this.Context.StairsContext().C(), this.Context.StepBindingValueAlt(), global::Stairs.Resources.StringTable.LazyString589(), global::Stairs.Resources.StringTable.LazyString590());
             this.UpdateConnector(second);
         }
         private void UpdateConnector(global::App.Utilities.ConnectorModelData data)
@@ -644,7 +644,7 @@ namespace Stairs.Favorites
         {
             // Segments are built only when both side dimensions exist, even if only one side is
             // enabled. Otherwise the previous lists stay.
-            if (this.Context.StairsContext.D() == null || this.Context.StairsContext.d() == null)
+            if (this.Context.StairsContext().D() == null || this.Context.StairsContext().d() == null)
             {
                 return;
             }
@@ -653,12 +653,12 @@ namespace Stairs.Favorites
             primaryFragments = new System.Collections.Generic.List<TFlex.Model.Model3D.Fragment3D>();
             int index = 0;
             System.Collections.Generic.List<System.Tuple<TFlex.Model.Model3D.Fragment3D, TFlex.Model.Model3D.Node3D, TFlex.Model.Model3D.Node3D>> firstSegments = null;
-            if (this.Context.StairsContext.A())
+            if (this.Context.StairsContext().A())
             {
                 firstSegments = this.CreateSegments(fragment, document, true, ref index);
             }
             System.Collections.Generic.List<System.Tuple<TFlex.Model.Model3D.Fragment3D, TFlex.Model.Model3D.Node3D, TFlex.Model.Model3D.Node3D>> secondSegments = null;
-            if (this.Context.StairsContext.a())
+            if (this.Context.StairsContext().a())
             {
                 secondSegments = this.CreateSegments(fragment, document, false, ref index);
             }
@@ -671,7 +671,7 @@ namespace Stairs.Favorites
             string prefix = firstSide ? global::Stairs.Resources.StringTable.LazyString596() : global::Stairs.Resources.StringTable.LazyString595();
             // The node names come from the sequence generated from h() and the end attach state.
             // Missing or failing nodes are skipped silently, so gaps only shorten the list.
-            foreach (int index in global::App.Utilities.StepSequence.GenerateSequence(this.Context.StairsContext.h(), endAttached))
+            foreach (int index in global::App.Utilities.StepSequence.GenerateSequence(this.Context.StairsContext().h(), endAttached))
             {
                 try
                 {
@@ -738,7 +738,7 @@ namespace Stairs.Favorites
                 // only for segments that were actually created.
                 if (!(this.GetDistance(nodes[i].Geometry.Point, nodes[i + 1].Geometry.Point) < 1e-05))
                 {
-                    D.Dimension dimension = firstSide ? this.Context.StairsContext.D() : this.Context.StairsContext.d();
+                    D.Dimension dimension = firstSide ? this.Context.StairsContext().D() : this.Context.StairsContext().d();
                     TFlex.Model.Model3D.LCS sourceLcs = global::a.FragmentAttributes.A(fragment, fragment.SourceLCSName);
                     TFlex.Model.Model3D.Fragment3D segment = null;
                     TFlex.Model.Model3D.Geometry.ModelDirection direction = null;
@@ -750,30 +750,30 @@ namespace Stairs.Favorites
                     {
                         // Without a source LCS Y direction, the segment falls back to default
                         // orientation.
-                        segment = dimension.C().A(document, nodes[i], nodes[i + 1], true);
+                        segment = dimension.C().CreateFragment(document, nodes[i], nodes[i + 1], true);
                     }
                     else
                     {
-                        segment = dimension.C().A(document, nodes[i], nodes[i + 1], direction, true);
+                        segment = dimension.C().CreateFragment(document, nodes[i], nodes[i + 1], direction, true);
                     }
                     if (segment != null)
                     {
                         segment.Regenerate(true);
                         if (firstSide)
                         {
-                            H.FragmentWriter.A(segment, global::e.AttributeKeys.sx, (F.AttributeValue)this.Context.StairsContext.B());
-                            this.ApplyRotation(segment, false, this.Context.StairsContext.E(), this.Context.StairsContext.G());
+                            H.FragmentWriter.A(segment, global::e.AttributeKeys.sx, (F.AttributeValue)this.Context.StairsContext().B());
+                            this.ApplyRotation(segment, false, this.Context.StairsContext().E(), this.Context.StairsContext().G());
                         }
                         else
                         {
-                            H.FragmentWriter.A(segment, global::e.AttributeKeys.sx, (F.AttributeValue)this.Context.StairsContext.b());
-                            this.ApplyRotation(segment, false, this.Context.StairsContext.e(), this.Context.StairsContext.f());
+                            H.FragmentWriter.A(segment, global::e.AttributeKeys.sx, (F.AttributeValue)this.Context.StairsContext().b());
+                            this.ApplyRotation(segment, false, this.Context.StairsContext().e(), this.Context.StairsContext().f());
                         }
                         segment.Regenerate(true);
                         global::a.FragmentAttributes.B(segment);
                         // Segments are excluded from the BOM while the main fragment is always
                         // included, so the flight is not counted twice.
-                        segment.IncludeInNewBom = TFlex.Model.IncludeInBom.AlwaysExclude;
+                        segment.IncludeInNewBom = TFlex.Model.Model3D.IncludeInBom.AlwaysExclude;
                         segment.GetAttributes().SetTextAttribute(OwnerAttribute, MainFragment.ObjectId.ToString());
                         segments.Add(new System.Tuple<TFlex.Model.Model3D.Fragment3D, TFlex.Model.Model3D.Node3D, TFlex.Model.Model3D.Node3D>(segment, nodes[i], nodes[i + 1]));
                         segmentOperations.Add(segment);
@@ -852,12 +852,12 @@ namespace Stairs.Favorites
             // The alternate fixed profiles cut the primary side and the main fixed profiles cut
             // the secondary side. This matches the way UpdateConnectors pairs D() with the
             // secondary fragments.
-            if (this.Context.IsStepBindingFixedAlt && fixedAltProfiles != null && fixedAltProfiles.Count > 0)
+            if (this.Context.IsStepBindingFixedAlt() && fixedAltProfiles != null && fixedAltProfiles.Count > 0)
             {
                 primaryFinal = this.SubtractProfiles(primaryResults, fixedAltProfiles, fragment, document);
             }
             System.Collections.Generic.List<TFlex.Model.Model3D.Operation> secondaryFinal = secondaryResults;
-            if (this.Context.IsStepBindingFixed && fixedProfiles != null && fixedProfiles.Count > 0)
+            if (this.Context.IsStepBindingFixed() && fixedProfiles != null && fixedProfiles.Count > 0)
             {
                 secondaryFinal = this.SubtractProfiles(secondaryResults, fixedProfiles, fragment, document);
             }
@@ -952,7 +952,7 @@ namespace Stairs.Favorites
             extrusion.LengthType = TFlex.Model.Model3D.ThickenExtrusion.LengthValue.SymmetryThroghAll;
             // A symmetric through-all length is used, so the tool depth is the stairs width
             // converted with a fallback of 0.1. Both directions get the same parameter object.
-            TFlex.Model.Parameter length = extrusion.ForwardLength = global::App.Controls.ParameterExtensions.Add(this.Context.StairsWidth, new TFlex.Model.Parameter(0.1));
+            TFlex.Model.Parameter length = extrusion.ForwardLength = global::App.Controls.ParameterExtensions.Add(this.Context.StairsWidth(), new TFlex.Model.Parameter(0.1));
             extrusion.BackwardLength = length;
             extrusion.Regenerate(true);
             // The profile is hidden after it becomes a tool so the cut sketch does not show in the
@@ -992,7 +992,7 @@ namespace Stairs.Favorites
             }
             // The end is cut only when the flight is not attached at its end and h() equals 1. For
             // any other h() value the end planes are never looked up.
-            if (!endAttached && this.Context.StairsContext.h() == 1)
+            if (!endAttached && this.Context.StairsContext().h() == 1)
             {
                 cutEnd = true;
                 endPlane = global::e.ConnectorFactory.E(fragment, endPlaneName);
@@ -1033,7 +1033,7 @@ namespace Stairs.Favorites
                     {
                         // Index 0 on the first side takes the Z and X label set. Every other
                         // boundary segment takes the W and Y set.
-                        if (index == 0 && this.Context.StairsContext.A())
+                        if (index == 0 && this.Context.StairsContext().A())
                         {
                             global::a.FragmentAttributes.A(segmentFragment, calculator.LabelC, calculator.AngleZAlt2, global::Stairs.Resources.StringTable.LazyString53());
                             global::a.FragmentAttributes.A(segmentFragment, calculator.LabelB2, calculator.AngleZ2, global::Stairs.Resources.StringTable.LazyString53());
@@ -1114,9 +1114,9 @@ namespace Stairs.Favorites
                     // ends, because the second side's nodes were reversed in CreateSegments. With
                     // one side present, the start end is the last segment for the first side and
                     // the first segment for the second side.
-                    if (((index == segments.Count / 2 - 1 || index == segments.Count / 2) && (this.Context.StairsContext.A() && this.Context.StairsContext.a())) || ((index == segments.Count - 1 && this.Context.StairsContext.A() && !this.Context.StairsContext.a()) || (index == 0 && this.Context.StairsContext.a() && !this.Context.StairsContext.A())))
+                    if (((index == segments.Count / 2 - 1 || index == segments.Count / 2) && (this.Context.StairsContext().A() && this.Context.StairsContext().a())) || ((index == segments.Count - 1 && this.Context.StairsContext().A() && !this.Context.StairsContext().a()) || (index == 0 && this.Context.StairsContext().a() && !this.Context.StairsContext().A())))
                     {
-                        if ((index == segments.Count / 2 - 1 && this.Context.StairsContext.A() && this.Context.StairsContext.a()) || (index == segments.Count - 1 && this.Context.StairsContext.A() && !this.Context.StairsContext.a()))
+                        if ((index == segments.Count / 2 - 1 && this.Context.StairsContext().A() && this.Context.StairsContext().a()) || (index == segments.Count - 1 && this.Context.StairsContext().A() && !this.Context.StairsContext().a()))
                         {
                             global::a.FragmentAttributes.A(segmentFragment, calculator.LabelC, calculator.AngleZAlt2, global::Stairs.Resources.StringTable.LazyString53());
                             global::a.FragmentAttributes.A(segmentFragment, calculator.LabelB2, calculator.AngleZ2, global::Stairs.Resources.StringTable.LazyString53());
@@ -1156,9 +1156,9 @@ namespace Stairs.Favorites
                         }
                     }
                 }
-                else if (cutEnd && (((index == 0 || index == segments.Count - 1) && (this.Context.StairsContext.A() && this.Context.StairsContext.a())) || ((index == 0 && this.Context.StairsContext.A() && !this.Context.StairsContext.a()) || (index == segments.Count - 1 && this.Context.StairsContext.a() && !this.Context.StairsContext.A()))))
+                else if (cutEnd && (((index == 0 || index == segments.Count - 1) && (this.Context.StairsContext().A() && this.Context.StairsContext().a())) || ((index == 0 && this.Context.StairsContext().A() && !this.Context.StairsContext().a()) || (index == segments.Count - 1 && this.Context.StairsContext().a() && !this.Context.StairsContext().A()))))
                 {
-                    if ((index == 0 && this.Context.StairsContext.A() && this.Context.StairsContext.a()) || (index == 0 && this.Context.StairsContext.A() && !this.Context.StairsContext.a()))
+                    if ((index == 0 && this.Context.StairsContext().A() && this.Context.StairsContext().a()) || (index == 0 && this.Context.StairsContext().A() && !this.Context.StairsContext().a()))
                     {
                         global::a.FragmentAttributes.A(segmentFragment, calculator.LabelF2, calculator.AngleXAlt2, global::Stairs.Resources.StringTable.LazyString53());
                         global::a.FragmentAttributes.A(segmentFragment, calculator.LabelE2, calculator.AngleX2, global::Stairs.Resources.StringTable.LazyString53());
@@ -1205,55 +1205,55 @@ namespace Stairs.Favorites
         {
             if (fragment != null)
             {
-                this.SetProfileParameters(fragment, this.Context.StairsContext.D(), this.Context.StairsContext.d());
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString86(), (F.AttributeValue)this.Context.Side);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString87(), this.Context.StairsLength);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString88(), this.Context.StairsHeight);
+                this.SetProfileParameters(fragment, this.Context.StairsContext().D(), this.Context.StairsContext().d());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString86(), (F.AttributeValue)this.Context.Side());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString87(), this.Context.StairsLength());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString88(), this.Context.StairsHeight());
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString67(), (F.AttributeValue)this.GetFavoriteKindText());
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString68(), this.Context.GapToWall);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString68(), this.Context.GapToWall());
                 // Booleans are stored as 1 or 0 parameters because the fragment reads numeric
                 // values.
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString89(), new TFlex.Model.Parameter(this.Context.StepProtection ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString90(), new TFlex.Model.Parameter(this.Context.GridVariableStatus));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString91(), new TFlex.Model.Parameter(this.Context.BottomEdgeBinding ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString75(), this.Context.StepHole);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString92(), this.Context.StairsContext.C());
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString93(), this.Context.StairsContext.c());
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString94(), this.Context.StepsNumber);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString95(), this.Context.ScrewSpacing);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString96(), this.Context.DistanceScrewWithSlot);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString97(), this.Context.UnderCutting);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString98(), new TFlex.Model.Parameter((int)this.Context.LengthMode));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString99(), new TFlex.Model.Parameter(this.Context.TopEdgeBinding ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString69(), new TFlex.Model.Parameter(this.Context.AdjustTopLevels ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString89(), new TFlex.Model.Parameter(this.Context.StepProtection() ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString90(), new TFlex.Model.Parameter(this.Context.GridVariableStatus()));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString91(), new TFlex.Model.Parameter(this.Context.BottomEdgeBinding() ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString75(), this.Context.StepHole());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString92(), this.Context.StairsContext().C());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString93(), this.Context.StairsContext().c());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString94(), this.Context.StepsNumber());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString95(), this.Context.ScrewSpacing());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString96(), this.Context.DistanceScrewWithSlot());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString97(), this.Context.UnderCutting());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString98(), new TFlex.Model.Parameter((int)this.Context.LengthMode()));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString99(), new TFlex.Model.Parameter(this.Context.TopEdgeBinding() ? 1 : 0));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString69(), new TFlex.Model.Parameter(this.Context.AdjustTopLevels() ? 1 : 0));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString100(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBound)));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString101(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBoundAlt)));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString102(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinked)));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString103(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinkedAlt)));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString104(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixed)));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString105(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixedAlt)));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString106(), this.Context.StepBindingParameter);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString107(), this.Context.StepBindingParameterAlt);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString108(), this.Context.StepBindingValue);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString109(), this.Context.StepBindingValueAlt);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString74(), new TFlex.Model.Parameter(this.Context.StairsContext.h()));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString115(), this.Context.StairsFramingBottomVerticalOffset);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString116(), this.Context.StairsFramingTopVerticalOffset);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString117(), this.Context.Cutlery);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString118(), this.Context.BottomFramingExtension);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString119(), this.Context.TopFramingExtension);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString120(), this.Context.YDirectionSupportVerticalOffset);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString72(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.StairsContext.A())));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString73(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.StairsContext.a())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString106(), this.Context.StepBindingParameter());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString107(), this.Context.StepBindingParameterAlt());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString108(), this.Context.StepBindingValue());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString109(), this.Context.StepBindingValueAlt());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString74(), new TFlex.Model.Parameter(this.Context.StairsContext().h()));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString115(), this.Context.StairsFramingBottomVerticalOffset());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString116(), this.Context.StairsFramingTopVerticalOffset());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString117(), this.Context.Cutlery());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString118(), this.Context.BottomFramingExtension());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString119(), this.Context.TopFramingExtension());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString120(), this.Context.YDirectionSupportVerticalOffset());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString72(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.StairsContext().A())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString73(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.StairsContext().a())));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString121(), new TFlex.Model.Parameter(firstOffset));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString122(), new TFlex.Model.Parameter(secondOffset));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString70(), new TFlex.Model.Parameter(startAttached ? 1 : 0));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString71(), new TFlex.Model.Parameter(endAttached ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString76(), this.Context.StepWidth);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString77(), this.Context.StepDepth);
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString123(), this.Context.BearingBarsHeight);
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString76(), this.Context.StepWidth());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString77(), this.Context.StepDepth());
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString123(), this.Context.BearingBarsHeight());
                 // The gradient angle is converted before it is stored.
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString124(), new TFlex.Model.Parameter(global::B.AngleConverter.a(this.Context.GradientAngle)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString124(), new TFlex.Model.Parameter(global::B.AngleConverter.a(this.Context.GradientAngle())));
             }
         }
         private void SetProfileParameters(TFlex.Model.Model3D.Fragment3D fragment, D.Dimension first, D.Dimension second)
@@ -1302,7 +1302,7 @@ namespace Stairs.Favorites
                 // new objects.
                 if (!this.HasOperations)
                 {
-                    result = this.RebuildFragments(lcs, document, startAttached, endAttached, firstOffset, secondOffset, this.Context.StairsContext.i());
+                    result = this.RebuildFragments(lcs, document, startAttached, endAttached, firstOffset, secondOffset, this.Context.StairsContext().i());
                     operations = result;
                 }
                 else
@@ -1318,7 +1318,7 @@ namespace Stairs.Favorites
             // back.
             if (this.HasOperations)
             {
-                System.Collections.Generic.List<TFlex.Model.Model3D.Operation> result = this.BuildFragments(lcs, document, startAttached, endAttached, firstOffset, secondOffset, this.Context.StairsContext.i());
+                System.Collections.Generic.List<TFlex.Model.Model3D.Operation> result = this.BuildFragments(lcs, document, startAttached, endAttached, firstOffset, secondOffset, this.Context.StairsContext().i());
                 operations.Clear();
                 operations = result;
             }
@@ -1350,12 +1350,12 @@ namespace Stairs.Favorites
         /// </summary>
         private bool BelongsToMainFragment(TFlex.Model.ModelObject modelObject)
         {
-            TFlex.Model.ModelAttributes attributes = modelObject.GetAttributes();
+            TFlex.Model.Attributes attributes = modelObject.GetAttributes();
             return attributes.HaveAttribute(OwnerAttribute) && TFlex.Model.ObjectId.Parse(attributes.GetTextAttribute(OwnerAttribute)) == MainFragment.ObjectId;
         }
         private string GetFavoriteKindText()
         {
-            global::App.Utilities.Scheme kind = this.Context.FavoriteKind;
+            global::App.Utilities.Scheme kind = this.Context.FavoriteKind();
             switch (kind)
             {
                 case global::App.Utilities.Scheme.Beta:
@@ -1366,7 +1366,7 @@ namespace Stairs.Favorites
                     return global::Stairs.Resources.StringTable.LazyString25();
                 default:
                     // Unlisted kinds are stored by their enum name.
-                    return this.Context.FavoriteKind.ToString();
+                    return this.Context.FavoriteKind().ToString();
             }
         }
     }

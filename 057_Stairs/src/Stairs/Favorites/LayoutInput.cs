@@ -235,5 +235,32 @@ namespace Stairs.Favorites {
 				this.endGap = value;
 			}
 		}
+
+		// The letter setters callers use, one a value, in the order the values are declared above.
+		public void A(Variant value) { this.Mode = value; }
+
+		public void A(double value) { this.Pitch = value; }
+
+		public void a(double value) { this.Length = value; }
+
+		public void A(int value) { this.Turns = value; }
+
+		public void B(double value) { this.Radius = value; }
+
+		public void A(bool value) { this.StartOpen = value; }
+
+		public void a(bool value) { this.EndOpen = value; }
+
+		public void b(double value) { this.Span = value; }
+
+		public void C(double value) { this.StartOffset = value; }
+
+		public void B(bool value) { this.HasStartGap = value; }
+
+		public void c(double value) { this.StartGap = value; }
+
+		public void b(bool value) { this.HasEndGap = value; }
+
+		public void D(double value) { this.EndGap = value; }
 	}
 }

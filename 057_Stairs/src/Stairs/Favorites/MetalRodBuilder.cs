@@ -120,7 +120,7 @@ namespace Stairs.Favorites {
 
                     // Only the first flight's height is used to place the coordinate system.
                     // First() throws when there are no flights.
-                    var tuple                         = this.CreateLcs( doc, startNodeId, endNodeId, topol, rotationAngle, customerAngleMeasuringDirection, conf.StairCases().First().StairsHeight(), conf.StairsKind() );
+                    var tuple                         = this.CreateLcs( doc, startNodeId, endNodeId, topol, rotationAngle, customerAngleMeasuringDirection, conf.StairCases.First().StairsHeight(), conf.StairsKind );
                     resultLcs                         = tuple.Item1;
                     customerAngleMeasuringDirection   = tuple.Item2;
                 }
@@ -256,14 +256,14 @@ namespace Stairs.Favorites {
 
             this.CreateGroups( doc );
 
-            var item           = new FragmentBuilder( configuration.StairCases().First(), null, 0 );
+            var item           = new FragmentBuilder( configuration.StairCases.First(), null, 0 );
             // The end platform is paired with the start offset and the start platform with the end
             // offset, as in BuildConstruction.
-            var firstWidth     = GetStartOffset( configuration.FirstLeftPlatform(), configuration.FirstLeftPlatform().IsMirrored() );
-            var lastWidth      = GetEndOffset( configuration.FirstRightPlatform(), configuration.FirstRightPlatform().IsMirrored() );
+            var firstWidth     = GetStartOffset( configuration.FirstLeftPlatform, configuration.FirstLeftPlatform.IsMirrored );
+            var lastWidth      = GetEndOffset( configuration.FirstRightPlatform, configuration.FirstRightPlatform.IsMirrored );
 
             // Построение конструкций лестницы
-            item.RebuildFragments( newLcs, doc, configuration.FirstLeftPlatform().IsMirrored(), configuration.FirstRightPlatform().IsMirrored(), firstWidth, lastWidth, configuration.StairsKind() );
+            item.RebuildFragments( newLcs, doc, configuration.FirstLeftPlatform.IsMirrored, configuration.FirstRightPlatform.IsMirrored, firstWidth, lastWidth, configuration.StairsKind );
 
             return item;
         }
@@ -284,19 +284,19 @@ namespace Stairs.Favorites {
         /// Создание необходимых групп
         /// </summary>
         private Model3DObjectGroup CreateComponentGroup( Document doc, ModelGroupPair groups ) {
-            var mainGroupName = ErrorMessages.ComponentSuffix() + StringTable.LazyString688() + groups.SecondaryGroup().DisplayName + StringTable.LazyString172();
+            var mainGroupName = ErrorMessages.ComponentSuffix() + StringTable.LazyString688() + groups.SecondaryGroup.DisplayName + StringTable.LazyString172();
             // Existing groups found by name are passed to GetFreeName to pick an unused name. If
             // it returns blank, the base name is passed as well.
             var subGroups     = DocumentUnits.FindGroups( doc, StringTable.LazyString318() + mainGroupName ).ToArray();
 
             mainGroupName = GroupNameHelper.GetFreeName( subGroups );
             if ( string.IsNullOrWhiteSpace( mainGroupName ) ) {
-                mainGroupName = GroupNameHelper.GetFreeName( subGroups, ErrorMessages.ComponentSuffix() + StringTable.LazyString688() + groups.SecondaryGroup().DisplayName + StringTable.LazyString172() );
+                mainGroupName = GroupNameHelper.GetFreeName( subGroups, ErrorMessages.ComponentSuffix() + StringTable.LazyString688() + groups.SecondaryGroup.DisplayName + StringTable.LazyString172() );
             }
 
             var newGroup = new Model3DObjectGroup( doc, mainGroupName, ObjectType.Model3DObjectGroup );
 
-            groups.SecondaryGroup().Add( newGroup );
+            groups.SecondaryGroup.Add( newGroup );
 
             return newGroup;
         }
@@ -308,7 +308,7 @@ namespace Stairs.Favorites {
 
             var info = new GridObjectGroups();
             
-            info.SetMainRodsGroup( currentInfo.SecondaryGroup() );
+            info.SetMainRodsGroup( currentInfo.SecondaryGroup );
 
             info = CompleteGridGroups( doc, info );
 
@@ -489,7 +489,7 @@ namespace Stairs.Favorites {
             // The helper point is shifted along the global Z axis by the first-step parameter.
             // Together with the two picked points it defines the workplane whose normal becomes
             // the LCS Y direction.
-            point3DTransfGroup.AddMoveTransf( TransformationCoordinate.Z, ValueConverter.ToModelUnits( distanceToBegin ) );
+            point3DTransfGroup.AddMoveTransf( TransformationCoordinate.Z, ParameterUtil.ToModelUnits( distanceToBegin ) );
 
             point.Regenerate( false );
 
@@ -580,20 +580,20 @@ namespace Stairs.Favorites {
 
                 // A mirrored start platform also forces the lower part kind to Beta before any
                 // geometry is built.
-                if ( conf.FirstRightPlatform().IsMirrored() ) {
-                    conf.LowerPartKind( Scheme.Beta );
+                if ( conf.FirstRightPlatform.IsMirrored ) {
+                    conf.LowerPartKind = Scheme.Beta;
                 }
 
                 var aWaitingJoints  = new List<FragmentGroup>();
                 var bWaitingJoints  = new List<FragmentGroup>();
                 var operations      = new List<ModelObject>();
 
-                var steps           = conf.StairCases().ToList();
+                var steps           = conf.StairCases.ToList();
 
                 if ( steps.Count == 0 )
                     throw new InvalidOperationException( StringTable.LazyString695() );
 
-                var prevsteps       = conf.Platforms().Where( platform => platform.Insert() == Tier.Tertiary ).ToList();
+                var prevsteps       = conf.Platforms.Where( platform => platform.Insert == Tier.Tertiary ).ToList();
 
                 // Every flight after the first needs one intermediate (Tertiary) platform in front
                 // of it, so N flights need at least N-1 of them. With 3 flights and only 1 such
@@ -608,16 +608,16 @@ namespace Stairs.Favorites {
                 Double     startStepHeight;
                 Double     endStepHeight;
 
-                if ( conf.FirstRightPlatform().IsMirrored() ) {
+                if ( conf.FirstRightPlatform.IsMirrored ) {
                     // Логика добавления обвязки
                     CheckPlatformPoints( conf );
 
                     var startStepA1        = global::App.Controls.ParameterExtensions.GetDoubleValue( steps[0].StepWidth() );
-                    var beginLanding       = this.CreatePlatform( doc, conf, conf.FirstRightPlatform(), lcS, startStepA1, startStepA1, conf.StairsKind() );
+                    var beginLanding       = this.CreatePlatform( doc, conf, conf.FirstRightPlatform, lcS, startStepA1, startStepA1, conf.StairsKind );
 
                     // AddPlatform adds the landing fragment to group g and queues its rods for
                     // joining.
-                    this.AddPlatform( beginLanding, conf.FirstRightPlatform(), operations, g, aWaitingJoints, bWaitingJoints );
+                    this.AddPlatform( beginLanding, conf.FirstRightPlatform, operations, g, aWaitingJoints, bWaitingJoints );
 
                     // Добавляем КСК на начало лестницы
                     lcs = GetLcs( beginLanding.GetFragment(), StringTable.LazyString697() );
@@ -632,7 +632,7 @@ namespace Stairs.Favorites {
                 endStepHeight   = GetEndOffset( GetPreviousPlatform( conf, 0, steps.Count, prevsteps ), isFirstReversed );
 
                 // Добавляем ступени
-                var firstStepItem   = this.BuildStep( doc, steps[0], 0, lcs, isFirstReversed, isLastReversed, startStepHeight, endStepHeight, groups, operations, aWaitingJoints, bWaitingJoints, conf.FirstRightPlatform().IsMirrored() ? Step.Step4 : conf.StairsKind() );
+                var firstStepItem   = this.BuildStep( doc, steps[0], 0, lcs, isFirstReversed, isLastReversed, startStepHeight, endStepHeight, groups, operations, aWaitingJoints, bWaitingJoints, conf.FirstRightPlatform.IsMirrored ? Step.Step4 : conf.StairsKind );
 
 
                 for ( int i = 1; i < steps.Count; i++ ) {
@@ -642,12 +642,12 @@ namespace Stairs.Favorites {
                     var platform               = prevsteps[i - 1];
 
                     // Площадка на перелете
-                    if ( platform.IsMirrored() ) {
+                    if ( platform.IsMirrored ) {
                         CheckPlatformPoints( conf );
 
                         // Despite its name, firstStepItem always holds the most recently built
                         // flight, whose end LCS places the next part.
-                        var lastStepItem       = firstStepItem.Item1?.MainFragment();
+                        var lastStepItem       = firstStepItem.Item1?.MainFragment;
 
                         if ( lastStepItem == null )
                             throw new InvalidOperationException( StringTable.LazyString698() );
@@ -671,7 +671,7 @@ namespace Stairs.Favorites {
 
                         lcs = GetLcs( landing.GetFragment(), StringTable.LazyString697() );
                     } else {
-                        var lastStepItem       = firstStepItem.Item1?.MainFragment();
+                        var lastStepItem       = firstStepItem.Item1?.MainFragment;
 
                         if ( lastStepItem == null )
                             throw new InvalidOperationException( StringTable.LazyString698() );
@@ -694,10 +694,10 @@ namespace Stairs.Favorites {
                 }
 
                 // Площадка конца лестницы
-                if ( conf.FirstLeftPlatform().IsMirrored() ) {
+                if ( conf.FirstLeftPlatform.IsMirrored ) {
                     CheckPlatformPoints( conf );
 
-                    var lastStepItem       = firstStepItem.Item1?.MainFragment();
+                    var lastStepItem       = firstStepItem.Item1?.MainFragment;
 
                     if ( lastStepItem == null )
                         throw new InvalidOperationException( StringTable.LazyString700() );
@@ -706,9 +706,9 @@ namespace Stairs.Favorites {
                     var stepA              = steps[steps.Count - 1];
                     var stepHeight         = global::App.Controls.ParameterExtensions.GetDoubleValue( stepA.StepWidth() );
 
-                    var landingB1          = this.CreatePlatform( doc, conf, conf.FirstLeftPlatform(), lastStepLcs, stepHeight, stepHeight, Step.Step4 );
+                    var landingB1          = this.CreatePlatform( doc, conf, conf.FirstLeftPlatform, lastStepLcs, stepHeight, stepHeight, Step.Step4 );
 
-                    this.AddPlatform( landingB1, conf.FirstLeftPlatform(), operations, g, aWaitingJoints, bWaitingJoints );
+                    this.AddPlatform( landingB1, conf.FirstLeftPlatform, operations, g, aWaitingJoints, bWaitingJoints );
                 }
 
                 // All objects of one build are tagged with the same fresh identifier, so they can
@@ -784,14 +784,14 @@ namespace Stairs.Favorites {
                 }
             }
 
-            foreach ( var frag in item.SecondaryFragments() ) {
+            foreach ( var frag in item.SecondaryFragments ) {
                 if ( frag != null )
                     aWaitingJoints.Add( new FragmentGroup( frag, Switch.Off ) );
             }
 
             // Primary fragments go in reverse order, so the reverse joint list meets them from the
             // far end. Secondary fragments keep their order.
-            foreach ( var frag in Enumerable.Reverse( item.PrimaryFragments() ) ) {
+            foreach ( var frag in Enumerable.Reverse( item.PrimaryFragments ) ) {
                 if ( frag != null )
                     bWaitingJoints.Add( new FragmentGroup( frag, Switch.Off ) );
             }
@@ -823,7 +823,7 @@ namespace Stairs.Favorites {
                 throw new InvalidOperationException( StringTable.LazyString704() );
 
             var item           = new GridFragmentBuilder( doc, landing, workplane, firstPoint, firstPointToLengthAngle, secondPoint, secondPointToLengthAngle,
-                                          startOffset, lastOffGet, CanJoinFirst( conf, inverseDirection, firstPoint ), CanJoinSecond( conf, inverseDirection, secondPoint ), conf.GridVariables(),
+                                          startOffset, lastOffGet, CanJoinFirst( conf, inverseDirection, firstPoint ), CanJoinSecond( conf, inverseDirection, secondPoint ), conf.GridVariables,
                                           this.geometryFactory, step, this.logger );
 
             // The landing's rod groups are kept so that DisposeItems can release them on the next
@@ -836,7 +836,7 @@ namespace Stairs.Favorites {
 
         private static void CheckPlatformPoints( StraightStairs conf ) {
 
-            if ( conf.LeftBeamProfile() != null && conf.RightBeamProfile() != null )
+            if ( conf.LeftBeamProfile != null && conf.RightBeamProfile != null )
                 return;
 
             throw new InvalidOperationException( StringTable.LazyString704() );
@@ -966,7 +966,7 @@ namespace Stairs.Favorites {
             // The last flight, or a lone flight, ends at the final platform. Otherwise flight i
             // ends at intermediate platform i.
             if ( count == 1 || index == count - 1 )
-                return conf.FirstLeftPlatform();
+                return conf.FirstLeftPlatform;
 
             return prevStepsInfo[ index ];
         }
@@ -979,7 +979,7 @@ namespace Stairs.Favorites {
             // The first flight starts at the start platform; flight i starts at intermediate
             // platform i-1.
             if ( index == 0 )
-                return conf.FirstRightPlatform();
+                return conf.FirstRightPlatform;
 
             return prevStepsInfo[ index - 1 ];
         }
@@ -1023,15 +1023,15 @@ namespace Stairs.Favorites {
                 // Inverse direction takes the left beam as the first joint point; otherwise the
                 // right beam comes first. CanJoinFirst and CanJoinSecond follow the same order, so
                 // the joint points and the enabled flags stay matched.
-                firstPoint                   = config.LeftBeamProfile();
-                firstPointToLengthAngle      = config.LeftBeamKind();
-                secondPoint                  = config.RightBeamProfile();
-                secondPointToLengthAngle     = config.RightBeamKind();
+                firstPoint                   = config.LeftBeamProfile;
+                firstPointToLengthAngle      = config.LeftBeamKind;
+                secondPoint                  = config.RightBeamProfile;
+                secondPointToLengthAngle     = config.RightBeamKind;
             } else {
-                firstPoint                   = config.RightBeamProfile();
-                firstPointToLengthAngle      = config.RightBeamKind();
-                secondPoint                  = config.LeftBeamProfile();
-                secondPointToLengthAngle     = config.LeftBeamKind();
+                firstPoint                   = config.RightBeamProfile;
+                firstPointToLengthAngle      = config.RightBeamKind;
+                secondPoint                  = config.LeftBeamProfile;
+                secondPointToLengthAngle     = config.LeftBeamKind;
             }
         }
 
@@ -1046,8 +1046,8 @@ namespace Stairs.Favorites {
 
             // Порядок угла
             return inverseDirection
-                       ? config.IsLeftEnabled()
-                       : config.IsRightEnabled();
+                       ? config.IsLeftEnabled
+                       : config.IsRightEnabled;
 
         }
 
@@ -1061,8 +1061,8 @@ namespace Stairs.Favorites {
 
             // Порядок угла
             return inverseDirection 
-                       ? config.IsRightEnabled() 
-                       : config.IsLeftEnabled();
+                       ? config.IsRightEnabled 
+                       : config.IsLeftEnabled;
 
         }
 
@@ -1074,14 +1074,14 @@ namespace Stairs.Favorites {
         private static void GetReversal( StraightStairs conf, int index, int stepsCount, out bool isFirstReversed, out bool isLastReversed ) {
 
             if ( stepsCount == 1 ) {
-                isFirstReversed         = conf.FirstRightPlatform().IsMirrored();
-                isLastReversed          = conf.FirstLeftPlatform().IsMirrored();
+                isFirstReversed         = conf.FirstRightPlatform.IsMirrored;
+                isLastReversed          = conf.FirstLeftPlatform.IsMirrored;
             } else if ( index == 0 ) {
-                isFirstReversed         = conf.FirstRightPlatform().IsMirrored();
+                isFirstReversed         = conf.FirstRightPlatform.IsMirrored;
                 isLastReversed          = true;
             } else if ( index == stepsCount - 1 ) {
                 isFirstReversed         = true;
-                isLastReversed          = conf.FirstLeftPlatform().IsMirrored();
+                isLastReversed          = conf.FirstLeftPlatform.IsMirrored;
             } else {
                 isFirstReversed         = true;
                 isLastReversed          = true;
@@ -1122,18 +1122,18 @@ namespace Stairs.Favorites {
 
                     var prevInverse    = true;
 
-                    if ( frag.Context() == Switch.Off && nextFrag.Context() == Switch.On ) {
+                    if ( frag.Context == Switch.Off && nextFrag.Context == Switch.On ) {
                         // Steps are queued as Off groups, and only the first fragment of such a
                         // group is used as the joining piece.
-                        frag3DA        = frag.Fragments()[ 0 ];
-                        frag3DB        = FindJoinTarget( frag3DA, nextFrag.Fragments() );
-                    } else if ( frag.Context() == Switch.On && nextFrag.Context() == Switch.Off ) {
-                        frag3DB        = FindJoinTarget( nextFrag.Fragments()[ 0 ], frag.Fragments() );
-                        frag3DA        = nextFrag.Fragments()[ 0 ];
+                        frag3DA        = frag.Fragments[ 0 ];
+                        frag3DB        = FindJoinTarget( frag3DA, nextFrag.Fragments );
+                    } else if ( frag.Context == Switch.On && nextFrag.Context == Switch.Off ) {
+                        frag3DB        = FindJoinTarget( nextFrag.Fragments[ 0 ], frag.Fragments );
+                        frag3DA        = nextFrag.Fragments[ 0 ];
                         prevInverse    = false;
-                    } else if ( frag.Context() == Switch.Off && nextFrag.Context() == Switch.Off ) {
-                        frag3DA        = frag.Fragments()[ 0 ];
-                        frag3DB        = nextFrag.Fragments()[ 0 ];
+                    } else if ( frag.Context == Switch.Off && nextFrag.Context == Switch.Off ) {
+                        frag3DA        = frag.Fragments[ 0 ];
+                        frag3DB        = nextFrag.Fragments[ 0 ];
                     }
 
                     if ( frag3DA != null && frag3DB != null ) {

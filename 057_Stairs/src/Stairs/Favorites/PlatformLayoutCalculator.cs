@@ -5,6 +5,7 @@ using D;
 using Stairs.Resources;
 using a;
 using e;
+using DescriptionType = a.SectionShape;
 
 namespace Stairs.Favorites
 {
@@ -171,7 +172,7 @@ namespace Stairs.Favorites
         /// </summary>
         public void CalculateLayout()
         {
-            double gradientAngle = _staircase.GradientAngle;
+            double gradientAngle = _staircase.GradientAngle();
             // The gradient is in radians, because Math.Sin, Math.Cos and Math.Tan take radians. A
             // gradient of zero makes the 1 / sin and 1 / tan terms below divide by zero.
             double complementAngle = Math.PI / 2 - gradientAngle;
@@ -184,25 +185,25 @@ namespace Stairs.Favorites
             int bottomFactor = 0;
             // Always 1, so bottomFirst * verticalFactor is the same as bottomFirst.
             int verticalFactor = 1;
-            if (!_staircase.BottomEdgeBinding)
+            if (!_staircase.BottomEdgeBinding())
             {
                 bottomFactor = 1;
             }
 
             int topFactor = 0;
-            if (!_staircase.TopEdgeBinding)
+            if (!_staircase.TopEdgeBinding())
             {
                 topFactor = 1;
             }
 
-            double bottomFirst = CalculateBottomOffset(_staircase.Tolerance, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext.L()), gradientAngle, firstDimension,
-                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.BottomFramingExtension), bottomFactor);
-            double bottomSecond = CalculateBottomOffset(_staircase.Tolerance, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext.L()), gradientAngle, secondDimension,
-                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.BottomFramingExtension), bottomFactor);
-            double topFirst = CalculateTopOffset(_staircase.Tolerance, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext.L()), gradientAngle, firstDimension,
-                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.TopFramingExtension), topFactor, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.UnderCutting));
-            double topSecond = CalculateTopOffset(_staircase.Tolerance, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext.L()), gradientAngle, secondDimension,
-                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.TopFramingExtension), topFactor, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.UnderCutting));
+            double bottomFirst = CalculateBottomOffset(_staircase.Tolerance(), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext().L()), gradientAngle, firstDimension,
+                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery()), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.BottomFramingExtension()), bottomFactor);
+            double bottomSecond = CalculateBottomOffset(_staircase.Tolerance(), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext().L()), gradientAngle, secondDimension,
+                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery()), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.BottomFramingExtension()), bottomFactor);
+            double topFirst = CalculateTopOffset(_staircase.Tolerance(), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext().L()), gradientAngle, firstDimension,
+                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery()), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.TopFramingExtension()), topFactor, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.UnderCutting()));
+            double topSecond = CalculateTopOffset(_staircase.Tolerance(), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsContext().L()), gradientAngle, secondDimension,
+                global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.Cutlery()), global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.TopFramingExtension()), topFactor, global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.UnderCutting()));
 
             // Half the dimension measured along the slope. Example: dimension 40 at 30 degrees
             // gives 40 * 0.5 / 0.5 = 40, so Min and Max lie 40 either side of the offset and Mid
@@ -239,43 +240,43 @@ namespace Stairs.Favorites
             LabelG2 = AttributeKeys.sK;
 
             // For any other Stage value these angles keep what they held before.
-            if (_staircase.StairsContext.E() == Stage.One || _staircase.StairsContext.E() == Stage.Two)
+            if (_staircase.StairsContext().E() == Stage.One || _staircase.StairsContext().E() == Stage.Two)
             {
                 AngleXAlt2 = 0.0;
                 AngleZAlt2 = 0.0;
             }
-            else if (_staircase.StairsContext.E() == Stage.Three)
+            else if (_staircase.StairsContext().E() == Stage.Three)
             {
                 AngleXAlt2 = 90.0;
                 AngleZAlt2 = -90.0;
             }
 
-            if (_staircase.StairsContext.e() == Stage.One || _staircase.StairsContext.e() == Stage.Two)
+            if (_staircase.StairsContext().e() == Stage.One || _staircase.StairsContext().e() == Stage.Two)
             {
                 AngleYAlt2 = 0.0;
                 AngleWAlt2 = 0.0;
             }
-            else if (_staircase.StairsContext.e() == Stage.Three)
+            else if (_staircase.StairsContext().e() == Stage.Three)
             {
                 AngleYAlt2 = -90.0;
                 AngleWAlt2 = 90.0;
             }
 
-            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) >= _bottomFirstMax - EpsilonValue)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) >= _bottomFirstMax - EpsilonValue)
             {
                 FlagX = false;
                 FlagXAlt2 = false;
                 AngleX2 = -AngleConverter.a(complementAngle);
                 OffsetX2 = 0.0;
             }
-            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) <= _bottomFirstMin + EpsilonValue)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) <= _bottomFirstMin + EpsilonValue)
             {
                 FlagX = false;
                 FlagXAlt2 = false;
                 AngleX2 = AngleConverter.a(gradientAngle);
-                OffsetX2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) - bottomFirst * verticalFactor) / Math.Cos(gradientAngle);
+                OffsetX2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) - bottomFirst * verticalFactor) / Math.Cos(gradientAngle);
             }
-            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) >= _bottomFirstMid)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) >= _bottomFirstMid)
             {
                 AngleX2 = -AngleConverter.a(complementAngle);
                 FlagX = true;
@@ -287,24 +288,24 @@ namespace Stairs.Favorites
                 AngleX2 = AngleConverter.a(gradientAngle);
                 FlagX = false;
                 FlagXAlt2 = true;
-                OffsetX2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) - bottomFirst * verticalFactor) / Math.Cos(gradientAngle);
+                OffsetX2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) - bottomFirst * verticalFactor) / Math.Cos(gradientAngle);
             }
 
-            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) >= _topFirstMax - EpsilonValue)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) >= _topFirstMax - EpsilonValue)
             {
                 FlagZ = false;
                 FlagZAlt2 = false;
                 AngleZ2 = -AngleConverter.a(complementAngle);
                 OffsetZ = 0.0;
             }
-            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) <= _topFirstMin + EpsilonValue)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) <= _topFirstMin + EpsilonValue)
             {
                 FlagZ = false;
                 FlagZAlt2 = false;
                 AngleZ2 = AngleConverter.a(gradientAngle);
-                OffsetZ = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) - topFirst) / Math.Cos(gradientAngle);
+                OffsetZ = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) - topFirst) / Math.Cos(gradientAngle);
             }
-            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) >= _topFirstMid)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) >= _topFirstMid)
             {
                 AngleZ2 = -AngleConverter.a(complementAngle);
                 FlagZ = true;
@@ -316,26 +317,26 @@ namespace Stairs.Favorites
                 AngleZ2 = AngleConverter.a(gradientAngle);
                 FlagZ = false;
                 FlagZAlt2 = true;
-                OffsetZ = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) - topFirst) / Math.Cos(gradientAngle);
+                OffsetZ = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) - topFirst) / Math.Cos(gradientAngle);
             }
 
             // The second-dimension cases mirror the first: the signs of both angle choices are
             // flipped, while the thresholds and offsets are worked out the same way.
-            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) >= _bottomSecondMax - EpsilonValue)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) >= _bottomSecondMax - EpsilonValue)
             {
                 FlagY2 = false;
                 FlagYAlt2 = false;
                 AngleY2 = AngleConverter.a(complementAngle);
                 OffsetY2 = 0.0;
             }
-            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) <= _bottomSecondMin + EpsilonValue)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) <= _bottomSecondMin + EpsilonValue)
             {
                 FlagY2 = false;
                 FlagYAlt2 = false;
                 AngleY2 = -AngleConverter.a(gradientAngle);
-                OffsetY2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) - bottomSecond * verticalFactor) / Math.Cos(gradientAngle);
+                OffsetY2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) - bottomSecond * verticalFactor) / Math.Cos(gradientAngle);
             }
-            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) >= _bottomSecondMid)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) >= _bottomSecondMid)
             {
                 AngleY2 = AngleConverter.a(complementAngle);
                 FlagY2 = true;
@@ -347,24 +348,24 @@ namespace Stairs.Favorites
                 AngleY2 = -AngleConverter.a(gradientAngle);
                 FlagY2 = false;
                 FlagYAlt2 = true;
-                OffsetY2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset) - bottomSecond * verticalFactor) / Math.Cos(gradientAngle);
+                OffsetY2 = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingBottomVerticalOffset()) - bottomSecond * verticalFactor) / Math.Cos(gradientAngle);
             }
 
-            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) >= _topSecondMax - EpsilonValue)
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) >= _topSecondMax - EpsilonValue)
             {
                 FlagW2 = false;
                 FlagWAlt = false;
                 AngleW2 = AngleConverter.a(complementAngle);
                 OffsetW = 0.0;
             }
-            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) <= _topSecondMin + EpsilonValue)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) <= _topSecondMin + EpsilonValue)
             {
                 FlagW2 = false;
                 FlagWAlt = false;
                 AngleW2 = -AngleConverter.a(gradientAngle);
-                OffsetW = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) - topSecond) / Math.Cos(gradientAngle);
+                OffsetW = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) - topSecond) / Math.Cos(gradientAngle);
             }
-            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) >= _topSecondMid)
+            else if (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) >= _topSecondMid)
             {
                 AngleW2 = AngleConverter.a(complementAngle);
                 FlagW2 = true;
@@ -376,7 +377,7 @@ namespace Stairs.Favorites
                 AngleW2 = -AngleConverter.a(gradientAngle);
                 FlagW2 = false;
                 FlagWAlt = true;
-                OffsetW = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset) - topSecond) / Math.Cos(gradientAngle);
+                OffsetW = (global::App.Controls.ParameterExtensions.GetDoubleValue(_staircase.StairsFramingTopVerticalOffset()) - topSecond) / Math.Cos(gradientAngle);
             }
         }
         #endregion
@@ -386,10 +387,10 @@ namespace Stairs.Favorites
         {
             if (first)
             {
-                return GetDimensionValue(_staircase.StairsContext.D());
+                return GetDimensionValue(_staircase.StairsContext().D());
             }
 
-            return GetDimensionValue(_staircase.StairsContext.d());
+            return GetDimensionValue(_staircase.StairsContext().d());
         }
 
         /// <summary>

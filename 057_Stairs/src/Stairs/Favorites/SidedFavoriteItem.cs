@@ -79,5 +79,10 @@ namespace Stairs.Favorites
         {
             this.rightConnector = value;
         }
+
+        // The letter accessors the payloads call: A() the left connector (StepConnection), a() the right (IsFixed).
+        public FastenerOptions A() => StepConnection();
+
+        public FastenerOptions a() => IsFixed();
     }
 }

@@ -660,7 +660,7 @@ namespace Stairs.Favorites
             if (payload == null)
                 return;
             this.SetIsFixedWidth(payload.IsFixedWidth);
-            this.SetSide(payload.Side);
+            this.SetFavoriteKind(payload.Side);
             this.SetSide(payload.Material);
             global::App.Controls.ParameterExtensions.CopyFrom(this.StairsWidth(), new Parameter(payload.StairsWidth));
             global::App.Controls.ParameterExtensions.CopyFrom(this.StairsHeight(), new Parameter(payload.StairsHeight));
@@ -768,7 +768,7 @@ namespace Stairs.Favorites
             input.A(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsHeight()));
             input.a(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsLength()));
             input.A(global::App.Controls.ParameterExtensions.GetIntValue(this.StepsNumber()));
-            input.B(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient()));
+            input.B(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient));
             input.A(this.TopEdgeBinding());
             input.a(this.BottomEdgeBinding());
             input.b(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StepDepth()));
@@ -781,16 +781,16 @@ namespace Stairs.Favorites
             // before the call. Tolerance, undercutting, step size and angle are then replaced by
             // its results.
             LayoutResult result = new LayoutCalculator().Calculate(input);
-            this.SetTolerance(result.Step());
+            this.SetTolerance(result.Step);
             // UnderCutting gets a new Parameter object, so listeners read the value from the
             // notification rather than from a reference held earlier.
-            this.SetUnderCutting(new Parameter(result.Remainder()));
-            this.SetStepSize(result.OuterExtent());
-            this.SetGradientAngle(result.Angle());
+            this.SetUnderCutting(new Parameter(result.Remainder));
+            this.SetStepSize(result.OuterExtent);
+            this.SetGradientAngle(result.Angle);
             // Only in this mode is the overall length derived from the layout. In the other modes
             // the length stays an input.
             if (this.LengthMode() == Variant.Second)
-                this.SetStairsLength(new Parameter(result.Total()));
+                this.SetStairsLength(new Parameter(result.Total));
             // In mode None listeners hear the new undercutting, and in mode Second the new length.
             // Any other mode raises no value-specific notification here.
             switch (this.LengthMode())
@@ -803,7 +803,7 @@ namespace Stairs.Favorites
                     break;
             }
             // This summary notification is always raised, whatever the length mode.
-            this.changeNotifier?.A(this, new RangeLimits(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient()), this.Tolerance(), this.StepSize(), this.GradientAngle()));
+            this.changeNotifier?.A(this, new RangeLimits(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient), this.Tolerance(), this.StepSize(), this.GradientAngle()));
         }
 
         /// <summary>
@@ -813,7 +813,7 @@ namespace Stairs.Favorites
         /// </summary>
         public void UpdateStepSize()
         {
-            this.SetStepsNumber(new Parameter((int)(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsHeight()) / global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient()))));
+            this.SetStepsNumber(new Parameter((int)(global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsHeight()) / global::App.Controls.ParameterExtensions.GetDoubleValue(this.StairsContext().Gradient))));
         }
 
         /// <summary>

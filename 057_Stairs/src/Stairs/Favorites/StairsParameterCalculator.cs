@@ -17,24 +17,24 @@ namespace Stairs.Favorites
             NamedSeries series = null;
             // A series is built only for states whose key differs from the catalog key. Its values
             // are snapshots of the state's current step parameters.
-            if (state.FavoriteKey != CatalogLookup.CatalogKey)
+            if (state.FavoriteKey() != CatalogLookup.CatalogKey)
             {
                 series = StairsParameterCalculator.CreateSeries(state);
             }
             double beamsOffset = StairsParameterCalculator.GetBeamsOffset(state);
-            TFlex.Model.Parameter stairsWidth = state.StairsWidth;
+            TFlex.Model.Parameter stairsWidth = state.StairsWidth();
             bool stairsWidthChanged = false;
             bool stepDimensionsChanged = false;
-            TFlex.Model.Parameter stepWidth = state.StepWidth;
-            TFlex.Model.Parameter stepDepth = state.StepDepth;
-            TFlex.Model.Parameter bearingBarsHeight = state.BearingBarsHeight;
-            TFlex.Model.Parameter screwSpacing = state.ScrewSpacing;
-            TFlex.Model.Parameter distanceScrewWithSlot = state.DistanceScrewWithSlot;
+            TFlex.Model.Parameter stepWidth = state.StepWidth();
+            TFlex.Model.Parameter stepDepth = state.StepDepth();
+            TFlex.Model.Parameter bearingBarsHeight = state.BearingBarsHeight();
+            TFlex.Model.Parameter screwSpacing = state.ScrewSpacing();
+            TFlex.Model.Parameter distanceScrewWithSlot = state.DistanceScrewWithSlot();
             // There are three cases. A series without fixed width sets the step parameters from
             // the snapshot and recomputes the stairs width from the snapshot's step width. Fixed
             // width keeps the stairs width and derives the step width. Otherwise the stairs width
             // is derived from the current step width.
-            if (series != null && !state.IsFixedWidth)
+            if (series != null && !state.IsFixedWidth())
             {
                 stepWidth = new TFlex.Model.Parameter(series.Low);
                 stepDepth = new TFlex.Model.Parameter(series.High);
@@ -43,10 +43,10 @@ namespace Stairs.Favorites
                 stairsWidth = StairsParameterCalculator.CalculateStairsWidth(state, beamsOffset, series);
                 stairsWidthChanged = true;
                 // This takes the state's current ScrewSpacing, not the snapshot value.
-                distanceScrewWithSlot = state.ScrewSpacing;
+                distanceScrewWithSlot = state.ScrewSpacing();
                 stepDimensionsChanged = true;
             }
-            else if (state.IsFixedWidth)
+            else if (state.IsFixedWidth())
             {
                 stepWidth = StairsParameterCalculator.CalculateStepWidth(state, beamsOffset);
                 stepDimensionsChanged = true;
@@ -71,32 +71,32 @@ namespace Stairs.Favorites
         {
             // The stairs width is the step width plus both frames plus the beam offsets. For
             // example, 800 + 10 + 10 + 100 gives 920.
-            return global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StepWidth, state.StairsContext.LeftFrame), state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset));
+            return global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StepWidth(), state.StairsContext().LeftFrame), state.StairsContext().RightFrame), new TFlex.Model.Parameter(beamsOffset));
         }
 
         private static TFlex.Model.Parameter CalculateStepWidth(StaircaseFavoriteState state, double beamsOffset)
         {
             // The step width is the stairs width minus both frames and the beam offsets. For
             // example, 920 − (10 + 10 + 100) gives 800.
-            return global::App.Controls.ParameterExtensions.Subtract(state.StairsWidth, global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)));
+            return global::App.Controls.ParameterExtensions.Subtract(state.StairsWidth(), global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StairsContext().LeftFrame, state.StairsContext().RightFrame), new TFlex.Model.Parameter(beamsOffset)));
         }
 
         private static TFlex.Model.Parameter CalculateStairsWidth(StaircaseFavoriteState state, double beamsOffset, NamedSeries series)
         {
-            return global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StairsContext.LeftFrame, state.StairsContext.RightFrame), new TFlex.Model.Parameter(beamsOffset)), new TFlex.Model.Parameter(series.Low));
+            return global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(global::App.Controls.ParameterExtensions.Add(state.StairsContext().LeftFrame, state.StairsContext().RightFrame), new TFlex.Model.Parameter(beamsOffset)), new TFlex.Model.Parameter(series.Low));
         }
 
         private static double GetBeamsOffset(StaircaseFavoriteState state)
         {
             // Only enabled beams add to the offset. With both beams disabled, the offset is 0.
             double offset = 0.0;
-            if (state.StairsContext.IsRightEnabled)
+            if (state.StairsContext().IsRightEnabled)
             {
-                offset = StairsParameterCalculator.AddBeamOffset(offset, state.StairsContext.RightBeamKind, state.StairsContext.RightBeamProfile);
+                offset = StairsParameterCalculator.AddBeamOffset(offset, state.StairsContext().RightBeamKind, state.StairsContext().RightBeamProfile);
             }
-            if (state.StairsContext.IsLeftEnabled)
+            if (state.StairsContext().IsLeftEnabled)
             {
-                offset = StairsParameterCalculator.AddBeamOffset(offset, state.StairsContext.LeftBeamKind, state.StairsContext.LeftBeamProfile);
+                offset = StairsParameterCalculator.AddBeamOffset(offset, state.StairsContext().LeftBeamKind, state.StairsContext().LeftBeamProfile);
             }
             return offset;
         }
@@ -111,11 +111,11 @@ namespace Stairs.Favorites
             NamedSeries series = null;
             if (state != null)
             {
-                NamedSeries namedSeries = new NamedSeries(state.FavoriteKey);
-                namedSeries.Low = global::App.Controls.ParameterExtensions.GetDoubleValue(state.StepWidth);
-                namedSeries.High = global::App.Controls.ParameterExtensions.GetDoubleValue(state.StepDepth);
-                namedSeries.Start = global::App.Controls.ParameterExtensions.GetDoubleValue(state.BearingBarsHeight);
-                namedSeries.End = global::App.Controls.ParameterExtensions.GetDoubleValue(state.ScrewSpacing);
+                NamedSeries namedSeries = new NamedSeries(state.FavoriteKey());
+                namedSeries.Low = global::App.Controls.ParameterExtensions.GetDoubleValue(state.StepWidth());
+                namedSeries.High = global::App.Controls.ParameterExtensions.GetDoubleValue(state.StepDepth());
+                namedSeries.Start = global::App.Controls.ParameterExtensions.GetDoubleValue(state.BearingBarsHeight());
+                namedSeries.End = global::App.Controls.ParameterExtensions.GetDoubleValue(state.ScrewSpacing());
                 series = namedSeries;
             }
             return series;

@@ -14,6 +14,8 @@ using a;
 
 namespace Stairs.Favorites
 {
+    using Options = App.Utilities.Options;
+    using DescriptionType = a.SectionShape;
     /// <summary>
     /// Прямая лестница.
     /// </summary>
@@ -343,7 +345,7 @@ namespace Stairs.Favorites
             {
                 if (this._stairCases.Count > 0)
                 {
-                    return this._stairCases[0].FavoriteKind;
+                    return this._stairCases[0].FavoriteKind();
                 }
                 return Scheme.Beta;
             }
@@ -927,7 +929,7 @@ namespace Stairs.Favorites
         {
             // Throws if profile is null. This is reachable through the LeftBeamProfile or
             // RightBeamProfile setters when the catalog lookup returns null.
-            DescriptionType type = profile.Dimension.Description.Type;
+            DescriptionType type = profile.A().Description.Type;
             // Channels and tubes give Stage.Two, I-beams give Stage.Three, and angles and strips
             // give Stage.One. Any other profile type gives Stage.Four.
             if (type == DescriptionType.BentChannel || type == DescriptionType.Channel || type == DescriptionType.SquareTube || type == DescriptionType.RectangularTube)
@@ -976,7 +978,7 @@ namespace Stairs.Favorites
             this.LeftProfileGuid = q.LeftBeamProfileGuid;
             this.RightProfileGuid = q.RightBeamProfileGuid;
             this.FramesEqual = q.FramesEqual;
-            this.LowerPartKind = q.StairsLowerPartType;
+            this.StepCount = q.StairsLowerPartType;
             this.StairsKind = q.InsertPoint;
             this.IsAutoStaircaseHeight = q.IsAutomaticStaircaseHeightCalculation;
             this.IsAutoRiserHeight = q.IsAutomaticRiserHeightCalculation;
@@ -1033,5 +1035,37 @@ namespace Stairs.Favorites
                 stairsPlatform?.LoadFromPayload(platform);
             }
         }
+
+        // The letter accessors the builders call: the properties above in the order they are declared
+        // (A = IsLeftEnabled, a = IsRightEnabled, B, b, C, c, D, d, E, e, F, f, G, g, H, h, I, i, J, j, K, k, L).
+        public bool A() => this.IsLeftEnabled;
+
+        public bool a() => this.IsRightEnabled;
+
+        public string B() => this.LeftMaterialName;
+
+        public string b() => this.RightMaterialName;
+
+        public Parameter C() => this.LeftFrame;
+
+        public Parameter c() => this.RightFrame;
+
+        public Dimension D() => this.LeftBeamProfile;
+
+        public Dimension d() => this.RightBeamProfile;
+
+        public Stage E() => this.LeftBeamKind;
+
+        public Stage e() => this.RightBeamKind;
+
+        public Parameter f() => this.LeftRotation;
+
+        public Parameter G() => this.RightRotation;
+
+        public int h() => this.StepCount;
+
+        public Step i() => this.StairsKind;
+
+        public Parameter L() => this.Gradient;
     }
 }

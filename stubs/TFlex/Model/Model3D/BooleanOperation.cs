@@ -20,6 +20,8 @@ namespace TFlex.Model.Model3D
                 }
 
                 public Operation Operation { get; }
+
+                public static explicit operator Operand(Operation operation) => new Operand(operation);
             }
 
             private readonly System.Collections.Generic.List<Operand> operands = new System.Collections.Generic.List<Operand>();
@@ -29,6 +31,8 @@ namespace TFlex.Model.Model3D
             public Operand this[int index] => operands[index];
 
             public void Add(Operation operation) => operands.Add(new Operand(operation));
+
+            public void Add(Operand operand) => operands.Add(operand);
         }
 
         public OperandsArray FirstOperands { get; } = new OperandsArray();

@@ -15,6 +15,9 @@ namespace TFlex.Model.Model3D
 
         public Operation Operation { get; set; }
 
+        /// <summary>The workplane the operation cuts with.</summary>
+        public Workplane Workplane { get; set; }
+
         public List<ModelContour> Sheets { get; } = new List<ModelContour>();
     }
 }

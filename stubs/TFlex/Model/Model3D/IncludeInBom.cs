@@ -11,5 +11,8 @@ namespace TFlex.Model.Model3D
         Include,
         Item,
         Custom,
-        Auto,}
+        Auto,
+        AlwaysInclude,
+        AlwaysExclude,
+        IfThere,}
 }

@@ -10,7 +10,21 @@ namespace TFlex.Model.Model3D
         public enum Path3DSegmentType
         {
             Line,
-            Arc
+            Arc,
+            Round = Arc
+        }
+
+        /// <summary>One segment of the path (a type of the path, as the code names it: Path3D.Path3DSegment).</summary>
+        public class Path3DSegment
+        {
+            public Path3DSegmentType Type { get; set; }
+
+            public BasePoint3D Start { get; set; }
+
+            public BasePoint3D End { get; set; }
+
+            /// <summary>The arc of an arc segment.</summary>
+            public Round3D Round { get; set; }
         }
 
         public Path3DSegment[] Path3DSegments { get; set; } = new Path3DSegment[0];

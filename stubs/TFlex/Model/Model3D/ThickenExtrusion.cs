@@ -13,7 +13,8 @@ namespace TFlex.Model.Model3D
     {
         public enum LengthValue
         {
-            Куда_угодно
+            Куда_угодно,
+            SymmetryThroghAll
         }
 
         public ThickenExtrusion(Document document) : base(document)
@@ -25,6 +26,8 @@ namespace TFlex.Model.Model3D
         public LengthValue LengthType { get; set; }
 
         public Parameter ForwardLength { get; set; } = new Parameter(0.0);
+
+        public Parameter BackwardLength { get; set; } = new Parameter(0.0);
 
         public OperationGeometry Geometry
         {

@@ -17,6 +17,14 @@ namespace TFlex.Model.Model3D
         /// <summary>The axis-to-direction steps added, in order: the axis turned, the axis it turns about, the direction.</summary>
         public List<System.Tuple<TransformationCoordinate, TransformationCoordinate, Geometry.BaseDirection>> AxisToDirectionSteps { get; } = new List<System.Tuple<TransformationCoordinate, TransformationCoordinate, Geometry.BaseDirection>>();
 
+        /// <summary>The coordinate system the group's transformations are given in.</summary>
+        public LCS LCS { get; private set; }
+
+        public void SetLCS(LCS lcs, bool keep)
+        {
+            LCS = lcs;
+        }
+
         public void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction)
         {
             AxisToDirectionSteps.Add(System.Tuple.Create(axis, byAxis, direction));

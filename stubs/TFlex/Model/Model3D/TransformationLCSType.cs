@@ -8,6 +8,7 @@ namespace TFlex.Model.Model3D
         CoordinateSystem,
         ObjecCS3,
         CurrentLCS,
+        Incoming,
         GlobalLCS = Global,
         tctGlobalCS = Global,}
 }

@@ -11,6 +11,8 @@ namespace TFlex.Model.Model3D.Visual
 
         public DecorationPoint(string name, FloatVector point, float size) : this(name, point) { LineWidth = size; }
 
+        public DecorationPoint(string name, Geometry.BasePoint3D point) : this(name, new FloatVector(point)) { }
+
         public FloatVector Point { get; }
     }
 }

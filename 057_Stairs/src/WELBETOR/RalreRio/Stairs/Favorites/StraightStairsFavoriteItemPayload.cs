@@ -156,8 +156,8 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
             UpdateRootFrom(variables);
             // A flight list that is empty but not null gives an empty StairsCases. A null sequence
             // throws in the LINQ Select.
-            UpdateFlightsFrom(variables.StairCases());
-            UpdatePlatformsFrom(variables.Platforms());
+            UpdateFlightsFrom(variables.StairCases);
+            UpdatePlatformsFrom(variables.Platforms);
         }
 
         /// <summary>
@@ -257,31 +257,31 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
         /// </summary>
         private void UpdateRootFrom(StraightStairs variables)
         {
-            InsertLeftFrame = variables.IsLeftEnabled();
-            InsertRightFrame = variables.IsRightEnabled();
-            LeftBeamMaterial = variables.LeftMaterialName();
-            RightBeamMaterial = variables.RightMaterialName();
-            LeftBeamProfileGuid = variables.LeftProfileGuid();
-            RightBeamProfileGuid = variables.RightProfileGuid();
-            FramesEqual = variables.FramesEqual();
-            StairsLowerPartType = variables.StepCount();
-            InsertPoint = variables.StairsKind();
+            InsertLeftFrame = variables.IsLeftEnabled;
+            InsertRightFrame = variables.IsRightEnabled;
+            LeftBeamMaterial = variables.LeftMaterialName;
+            RightBeamMaterial = variables.RightMaterialName;
+            LeftBeamProfileGuid = variables.LeftProfileGuid;
+            RightBeamProfileGuid = variables.RightProfileGuid;
+            FramesEqual = variables.FramesEqual;
+            StairsLowerPartType = variables.StepCount;
+            InsertPoint = variables.StairsKind;
             // StaircaseCount and ConstructionHeight are converted from the design values through
             // the converter rather than assigned directly.
-            StaircaseCount = global::App.Controls.ParameterExtensions.GetIntValue(variables.ConstructionHeight());
-            ConstructionHeight = global::App.Controls.ParameterExtensions.GetDoubleValue(variables.MaximumHeight());
-            IsAutomaticStaircaseHeightCalculation = variables.IsAutoStaircaseHeight();
-            IsAutomaticRiserHeightCalculation = variables.IsAutoRiserHeight();
-            Gradient = global::App.Controls.ParameterExtensions.GetDoubleValue(variables.Gradient());
+            StaircaseCount = global::App.Controls.ParameterExtensions.GetIntValue(variables.ConstructionHeight);
+            ConstructionHeight = global::App.Controls.ParameterExtensions.GetDoubleValue(variables.MaximumHeight);
+            IsAutomaticStaircaseHeightCalculation = variables.IsAutoStaircaseHeight;
+            IsAutomaticRiserHeightCalculation = variables.IsAutoRiserHeight;
+            Gradient = global::App.Controls.ParameterExtensions.GetDoubleValue(variables.Gradient);
 
-            LeftGap = variables.RightFrame().Value;
-            RightGap = variables.LeftFrame().Value;
-            RotationBeamL = variables.RightRotation().Value;
-            RotationBeamR = variables.LeftRotation().Value;
+            LeftGap = variables.RightFrame.Value;
+            RightGap = variables.LeftFrame.Value;
+            RotationBeamL = variables.RightRotation.Value;
+            RotationBeamR = variables.LeftRotation.Value;
 
             // The platform grid is updated inside the existing object and keeps its values if the
             // source grid is null.
-            PlatformGridVariables.Update(variables.GridVariables());
+            PlatformGridVariables.Update(variables.GridVariables);
         }
 
         /// <summary>

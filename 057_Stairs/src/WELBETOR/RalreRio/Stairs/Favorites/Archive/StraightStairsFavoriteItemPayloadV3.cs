@@ -229,36 +229,36 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         {
             // Unlike version 1, this reads almost nothing through the first staircase; the
             // per-flight values go into StairsCases below.
-            InsertLeftFrame = model.IsLeftEnabled();
-            InsertRightFrame = model.IsRightEnabled();
-            StairsLowerPartType = model.StepCount();
-            InsertPoint = model.StairsKind();
-            LeftBeamMaterial = model.LeftMaterialName();
-            RightBeamMaterial = model.RightMaterialName();
-            Side = model.LowerPartKind();
+            InsertLeftFrame = model.IsLeftEnabled;
+            InsertRightFrame = model.IsRightEnabled;
+            StairsLowerPartType = model.StepCount;
+            InsertPoint = model.StairsKind;
+            LeftBeamMaterial = model.LeftMaterialName;
+            RightBeamMaterial = model.RightMaterialName;
+            Side = model.LowerPartKind;
             // Правый зазор
-            RightGap = model.LeftFrame().Value;
-            LeftGap = model.RightFrame().Value;
+            RightGap = model.LeftFrame.Value;
+            LeftGap = model.RightFrame.Value;
             // Профиль слева
-            LeftBeamProfileGuid = model.LeftProfileGuid();
+            LeftBeamProfileGuid = model.LeftProfileGuid;
             // Профиль справа
-            RightBeamProfileGuid = model.RightProfileGuid();
+            RightBeamProfileGuid = model.RightProfileGuid;
             // Gradient goes through the value converter here, while version 1 reads the raw Value.
-            Gradient = global::App.Controls.ParameterExtensions.GetDoubleValue(model.Gradient());
+            Gradient = global::App.Controls.ParameterExtensions.GetDoubleValue(model.Gradient);
 
 
             // The rotations are crossed as in version 1.
-            RotationBeamL = model.RightRotation().Value;
-            RotationBeamR = model.LeftRotation().Value;
+            RotationBeamL = model.RightRotation.Value;
+            RotationBeamR = model.LeftRotation.Value;
 
-            FramesEqual = model.FramesEqual();
+            FramesEqual = model.FramesEqual;
 
-            IsAutomaticRiserHeightCalculation = model.IsAutoRiserHeight();
+            IsAutomaticRiserHeightCalculation = model.IsAutoRiserHeight;
 
             // Настройки сетки
-            PlatformGridVariables.Update(model.GridVariables());
+            PlatformGridVariables.Update(model.GridVariables);
             // Лестничные марши.
-            StairsCases = model.StairCases().Select(f =>
+            StairsCases = model.StairCases.Select(f =>
             {
                 // Each model flight gets a new payload, so the default single flight is replaced
                 // and an empty model gives an empty list.
@@ -272,7 +272,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
             else
                 Platforms.Clear();
             // Площадки
-            foreach (var item in model.Platforms())
+            foreach (var item in model.Platforms)
             {
                 // Platforms are added in model order; nothing filters them by tier.
                 var payload = new StaircasePlatformFavoriteItemPayload();
@@ -292,20 +292,20 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
 
             // Only the first platform of each tier feeds the flat top and bottom fields; with
             // none, those fields keep their earlier values.
-            var topPlatform = model.Platforms().FirstOrDefault(p => p.Insert() == Tier.Primary);
-            var bottomPlatform = model.Platforms().FirstOrDefault(p => p.Insert() == Tier.Secondary);
+            var topPlatform = model.Platforms.FirstOrDefault(p => p.Insert == Tier.Primary);
+            var bottomPlatform = model.Platforms.FirstOrDefault(p => p.Insert == Tier.Secondary);
             if (topPlatform != null)
             {
-                TopPlatformMaterial = topPlatform.Material();
-                TopPlatformParameter = topPlatform.Length().Value;
-                InsertTopPlatform = topPlatform.IsMirrored();
+                TopPlatformMaterial = topPlatform.Material;
+                TopPlatformParameter = topPlatform.Length.Value;
+                InsertTopPlatform = topPlatform.IsMirrored;
             }
 
             if (bottomPlatform != null)
             {
-                BottomPlatformMaterial = bottomPlatform.Material();
-                BottomPlatformParameter = bottomPlatform.Length().Value;
-                InsertBottomPlatform = bottomPlatform.IsMirrored();
+                BottomPlatformMaterial = bottomPlatform.Material;
+                BottomPlatformParameter = bottomPlatform.Length.Value;
+                InsertBottomPlatform = bottomPlatform.IsMirrored;
             }
         }
 

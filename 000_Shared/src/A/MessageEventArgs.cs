@@ -1,0 +1,20 @@
+using System;
+
+namespace A
+{
+    /// <summary>
+    /// Carries one change message to the notifier's handlers (written for the build from its callers: 009's
+    /// handlers read the message with A()).
+    /// </summary>
+    public class MessageEventArgs : EventArgs
+    {
+        private readonly IChangeMessage message;
+
+        public MessageEventArgs(IChangeMessage message)
+        {
+            this.message = message;
+        }
+
+        public IChangeMessage A() => message;
+    }
+}

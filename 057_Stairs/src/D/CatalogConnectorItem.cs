@@ -1,0 +1,17 @@
+using CatalogEntry = a.SectionRecord;
+
+namespace D
+{
+    /// <summary>
+    /// A catalogue profile taken with its material, label and description (written for the build from its callers:
+    /// CatalogLookup and ObsoleteModelExtensions build it from an entry, the material name, a label and a text, the
+    /// shape of 021's SectionModel, which it builds on).
+    /// </summary>
+    public class CatalogConnectorItem : Dimension
+    {
+        public CatalogConnectorItem(CatalogEntry entry, string materialName, string label, string description)
+            : base(entry, materialName, label, description)
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using j;
+
+namespace F
+{
+    /// <summary>
+    /// The connection of two segment ends (written for the build from FragmentBuilder's ConnectSegments, which turns it
+    /// on with a(true) before the ends are joined).
+    /// </summary>
+    public class ConnectionObject
+    {
+        public ConnectionObject(FragmentConnector first, FragmentConnector second)
+        {
+            First = first;
+            Second = second;
+        }
+
+        public FragmentConnector First { get; }
+
+        public FragmentConnector Second { get; }
+
+        public bool IsEnabled { get; private set; }
+
+        public void a(bool enabled) => IsEnabled = enabled;
+    }
+}

@@ -1,0 +1,18 @@
+using j;
+
+namespace e
+{
+    /// <summary>
+    /// Makes the connection of two segment ends (written for the build from FragmentBuilder's ConnectSegments): none
+    /// when either end is missing.
+    /// </summary>
+    public static class ConnectionFactory
+    {
+        public static F.ConnectionObject B(FragmentConnector first, FragmentConnector second)
+        {
+            if (first?.Fragment == null || second?.Fragment == null)
+                return null;
+            return new F.ConnectionObject(first, second);
+        }
+    }
+}
