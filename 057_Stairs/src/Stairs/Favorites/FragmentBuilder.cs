@@ -1226,12 +1226,12 @@ namespace Stairs.Favorites
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString98(), new TFlex.Model.Parameter((int)this.Context.LengthMode()));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString99(), new TFlex.Model.Parameter(this.Context.TopEdgeBinding() ? 1 : 0));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString69(), new TFlex.Model.Parameter(this.Context.AdjustTopLevels() ? 1 : 0));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString100(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBound)));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString101(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBoundAlt)));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString102(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinked)));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString103(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinkedAlt)));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString104(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixed)));
-                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString105(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixedAlt)));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString100(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBound())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString101(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingBoundAlt())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString102(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinked())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString103(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingLinkedAlt())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString104(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixed())));
+                H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString105(), new TFlex.Model.Parameter(System.Convert.ToDouble(this.Context.IsStepBindingFixedAlt())));
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString106(), this.Context.StepBindingParameter());
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString107(), this.Context.StepBindingParameterAlt());
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString108(), this.Context.StepBindingValue());

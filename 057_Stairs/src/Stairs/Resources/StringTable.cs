@@ -335,7 +335,9 @@ namespace Stairs.Resources
         public static string LazyString330() => nameof(LazyString330);
         public static string LazyString331() => nameof(LazyString331);
         public static string LazyString332() => nameof(LazyString332);
-        public static string LazyString333() => nameof(LazyString333);
+        // Its callers format Guids with it (Guid.ToString(format)); its own name is no Guid format, so it gives the
+        // format Guid.ToString() takes when given none.
+        public static string LazyString333() => "D";
         public static string LazyString334() => nameof(LazyString334);
         public static string LazyString335() => nameof(LazyString335);
         public static string LazyString336() => nameof(LazyString336);
@@ -520,7 +522,9 @@ namespace Stairs.Resources
         public static string LazyString515() => nameof(LazyString515);
         public static string LazyString516() => nameof(LazyString516);
         public static string LazyString517() => nameof(LazyString517);
-        public static string LazyString518() => nameof(LazyString518);
+        // Its callers take it as the name of the fixed culture numbers are read in (new CultureInfo(name)); its own
+        // name is no culture, so it gives the invariant culture's name.
+        public static string LazyString518() => string.Empty;
         public static string LazyString519() => nameof(LazyString519);
         public static string LazyString520() => nameof(LazyString520);
         public static string LazyString521() => nameof(LazyString521);
@@ -612,7 +616,7 @@ namespace Stairs.Resources
         public static string LazyString607() => nameof(LazyString607);
         public static string LazyString608() => nameof(LazyString608);
         public static string LazyString609() => nameof(LazyString609);
-        public static string LazyString610() => nameof(LazyString610);
+        public static string LazyString610() => NameGuid(nameof(LazyString610));
         public static string LazyString611() => nameof(LazyString611);
         public static string LazyString612() => nameof(LazyString612);
         public static string LazyString613() => nameof(LazyString613);
