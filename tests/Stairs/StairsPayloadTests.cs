@@ -1,0 +1,52 @@
+using System.Linq;
+using A;
+using D;
+using Newtonsoft.Json;
+using Stairs.Favorites;
+using WELBETOR.RalreRio.Stairs.Favorites;
+using WELBETOR.RalreRio.Stairs.Favorites.Archive;
+using Xunit;
+
+namespace SteelPlugin.Tests.Stairs
+{
+    /// <summary>
+    /// 057's straight-stairs favourite payloads: one saved in the flat format of version 3 is read back, migrated to the
+    /// current payload and applied to a staircase model; the current payload round-trips a model.
+    /// </summary>
+    public class StairsPayloadTests
+    {
+        private static StraightStairs NewStairs() => new StraightStairs(new ModelContext(null), new ChangeNotifier());
+
+        [Fact]
+        public void FlatVersion3Payload_MigratesToOneFlightOfItsHeightAndSteps()
+        {
+            var saved = JsonConvert.SerializeObject(new StraightStairsFavoriteItemPayloadV3 { StairsHeight = 2800, StepsNumber = 16, StairsCases = null });
+            var archive = JsonConvert.DeserializeObject<StraightStairsFavoriteItemPayloadV3>(saved);
+
+            var current = new StraightStairsFavoriteItemPayload();
+            current.ReadFromArchive(archive);
+            var stairs = NewStairs();
+            stairs.ApplyPayload(current);
+
+            StaircaseFlightFavoriteItemPayload flight = Assert.Single(current.StairsCases);
+            Assert.Equal(2800, flight.StairsHeight);
+            Assert.Equal(2800, stairs.StairCases.First().StairsHeight().Value);
+            Assert.Equal(16, stairs.StairCases.First().StepsNumber().Value);
+        }
+
+        [Fact]
+        public void CurrentPayload_RoundTripsTheModelsFlights()
+        {
+            var stairs = NewStairs();
+            stairs.StairCases.First().SetStairsHeightAndSteps(3300, 19);
+            var payload = new StraightStairsFavoriteItemPayload();
+            payload.ReadFromVariables(stairs);
+
+            var restored = NewStairs();
+            restored.ApplyPayload(payload);
+
+            Assert.Equal(3300, restored.StairCases.First().StairsHeight().Value);
+            Assert.Equal(19, restored.StairCases.First().StepsNumber().Value);
+        }
+    }
+}
