@@ -26,12 +26,17 @@ namespace SteelPlugin.Tests.Stairs
 
         public StraightStairsBuildTests(StartedPlugin started) => this.started = started;
 
-        private static void WithFlightSource(Action<Document> test)
+        internal static void WriteEmptyStairCatalogue()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(AppPaths.e));
             using (var stream = File.Create(AppPaths.e))
             using (var writer = new Newtonsoft.Json.Bson.BsonDataWriter(stream))
                 new global::Storage.StoreJsonSerializer().Serialize(writer, new object[0]);
+        }
+
+        private static void WithFlightSource(Action<Document> test)
+        {
+            WriteEmptyStairCatalogue();
             string file = Path.GetFullPath(ResourceKeys.TertiaryTitleSuffix);
             File.WriteAllText(file, string.Empty);
             Document source = Application.OpenDocument(file, new OpenDocumentOptions());

@@ -8,22 +8,28 @@ namespace H
     /// <summary>
     /// Writes the stairs' values into the variables of a placed fragment (written for the build from its callers,
     /// which hand a number as a Parameter and a text as an AttributeValue; the writes are 024's FragmentExtensions).
-    /// A name the fragment has no variable for is not written.
+    /// A name the fragment has no variable for is not written (the write says so).
     /// </summary>
     public static class FragmentWriter
     {
-        public static void SetVariable(Fragment3D fragment, string name, Parameter value)
+        /// <summary>Writes the number; false when the fragment has no variable of that name.</summary>
+        public static bool SetVariable(Fragment3D fragment, string name, Parameter value)
         {
+            bool found = fragment.HasVariable(name);
             fragment.SetRealVariable(name, ParameterExtensions.GetDoubleValue(value));
+            return found;
         }
 
-        public static void SetVariable(Fragment3D fragment, string name, AttributeValue value)
+        /// <summary>Writes the text; false when the fragment has no variable of that name.</summary>
+        public static bool SetVariable(Fragment3D fragment, string name, AttributeValue value)
         {
+            bool found = fragment.HasVariable(name);
             fragment.SetTextVariable(name, value.Text);
+            return found;
         }
 
-        public static void A(Fragment3D fragment, string name, Parameter value) => SetVariable(fragment, name, value);
+        public static bool A(Fragment3D fragment, string name, Parameter value) => SetVariable(fragment, name, value);
 
-        public static void A(Fragment3D fragment, string name, AttributeValue value) => SetVariable(fragment, name, value);
+        public static bool A(Fragment3D fragment, string name, AttributeValue value) => SetVariable(fragment, name, value);
     }
 }

@@ -3420,8 +3420,8 @@ namespace App.Utilities
             if (_stepSupportFragments != null && _stepSupportFragments.Count > 0)
             {
                 double length = ComputeSupportLength(FindPlatformSupport(_stepSupportFragments), true);
-                string sizeText = Settings.ChildItems.Binding.StepConnection.SizeText;
-                string designation = Settings.ChildItems.Binding.StepConnection.Designation;
+                string sizeText = Settings.ChildItems.Binding.StepConnection().SizeText;
+                string designation = Settings.ChildItems.Binding.StepConnection().Designation;
 
                 foreach (Fragment3D fragment in _stepSupportFragments)
                 {
@@ -3434,8 +3434,8 @@ namespace App.Utilities
             if (_platformSupportFragments != null && _platformSupportFragments.Count > 0)
             {
                 double length = ComputeSupportLength(FindPlatformSupport(_platformSupportFragments), false);
-                string sizeText = Settings.Limits.Binding.StepConnection.SizeText;
-                string designation = Settings.Limits.Binding.StepConnection.Designation;
+                string sizeText = Settings.Limits.Binding.StepConnection().SizeText;
+                string designation = Settings.Limits.Binding.StepConnection().Designation;
 
                 foreach (Fragment3D fragment in _platformSupportFragments)
                 {

@@ -131,5 +131,30 @@ namespace App.Utilities {
         public string C() => Thread;
 
         public string c() => TensileStrengthClass;
+
+        // The names the spiral stair's builder writes and its fragment reader reads these values under, in the same
+        // order under the same keys: CutOut/Name, Doubled/Distance, WithPost/Size (the three inserts), SizeText and
+        // Designation (the two texts), Offset/Count (the hole diameter).
+        public Polarity CutOut { get => InsertHoles; set => InsertHoles = value; }
+
+        public Polarity Name { get => InsertHoles; set => InsertHoles = value; }
+
+        public Polarity Doubled { get => InsertBolts; set => InsertBolts = value; }
+
+        public Polarity Distance { get => InsertBolts; set => InsertBolts = value; }
+
+        public Polarity WithPost { get => InsertWashers; set => InsertWashers = value; }
+
+        public Polarity Size { get => InsertWashers; set => InsertWashers = value; }
+
+        public string SizeText { get => Thread; set => Thread = value; }
+
+        public string Designation { get => TensileStrengthClass; set => TensileStrengthClass = value; }
+
+        public string Spacing { get => TensileStrengthClass; set => TensileStrengthClass = value; }
+
+        public Parameter Offset { get => StepHoleDiameter; set => StepHoleDiameter = value; }
+
+        public Parameter Count { get => StepHoleDiameter; set => StepHoleDiameter = value; }
     }
 }

@@ -285,5 +285,23 @@ namespace App.Utilities
 		}
 
 		#endregion
+
+		// The names the spiral stair's builder writes these under; its fragment reader reads the same keys back into
+		// the members named here (266 .. 273, and the grid and binding of suffix 268).
+		public Parameter Height => TotalLength;
+
+		public Parameter Width => SecondaryLength;
+
+		public int Count => PoleCount;
+
+		public Parameter Depth => Pitch;
+
+		public Parameter Spacing => EndOffset;
+
+		public Parameter Margin => StartOffset;
+
+		public GridVariables Grid => FrameSettings;
+
+		public FavoritePayload Binding => ProfileSettings;
 	}
 }

@@ -522,5 +522,28 @@ namespace App.Utilities
             this.changed = false;
             this.formatVersion = 0;
         }
+
+        // The names the spiral stair's builder reads these under: the keys it writes them to are those its fragment
+        // reader reads back into the members named here (255 height, 256 kind, 257 nested data, 258-260 the three
+        // elements, each with the parameter the reader pairs with it).
+        public Parameter Pitch => GetHeight();
+
+        public Rotation Rotation => GetKind();
+
+        public FavoritePayload Binding => GetNestedData();
+
+        public j.ElementHandle PrimaryElement => GetHeightElement();
+
+        public j.ElementHandle SecondaryElement => GetDepthElement();
+
+        public j.ElementHandle TertiaryElement => GetOffsetElement();
+
+        public Parameter PrimaryOffset => GetDepth();
+
+        public Parameter SecondaryOffset => GetOffset();
+
+        public Parameter TertiaryOffset => GetThickness();
+
+        public StairDimensions Frame => GetDimensions();
     }
 }

@@ -196,5 +196,23 @@ namespace App.Utilities
             newChild.AppendChild(node5);
             xmlNode.AppendChild(newChild);
         }
+
+        // The names the spiral stair's builder (Frame.First .. Fourth) and its fragment reader (Length .. Thickness) give
+        // these four values under the same keys, in the order they are declared above.
+        public Parameter Length { get => this.rise; set => this.rise = value; }
+
+        public Parameter Width { get => this.run; set => this.run = value; }
+
+        public Parameter Height { get => this.landing; set => this.landing = value; }
+
+        public Parameter Thickness { get => this.margin; set => this.margin = value; }
+
+        public Parameter First => this.rise;
+
+        public Parameter Second => this.run;
+
+        public Parameter Third => this.landing;
+
+        public Parameter Fourth => this.margin;
     }
 }

@@ -972,7 +972,7 @@ namespace Stairs.Favorites {
 			payload.StepConnection().Name = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString284() + suffix + Resources.StringTable.LazyString243(), payload.StepConnection().Name );
 			payload.StepConnection().Distance = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString285() + suffix, payload.StepConnection().Distance );
 			payload.StepConnection().Size = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString286() + suffix, payload.StepConnection().Size );
-			payload.StepConnection().Offset = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString287() + suffix, payload.StepConnection().Offset );
+			payload.StepConnection().SizeText = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString287() + suffix, payload.StepConnection().SizeText );
 			payload.StepConnection().Spacing = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString288() + suffix, payload.StepConnection().Spacing );
 			payload.StepConnection().Count = FragmentSettings.ReadAttribute( fragment, Resources.StringTable.LazyString289() + suffix, payload.StepConnection().Count );
 		}

@@ -84,5 +84,9 @@ namespace Stairs.Favorites
         public FastenerOptions A() => StepConnection();
 
         public FastenerOptions a() => IsFixed();
+
+        public FastenerOptions LeftFasteners => StepConnection();
+
+        public FastenerOptions RightFasteners => IsFixed();
     }
 }

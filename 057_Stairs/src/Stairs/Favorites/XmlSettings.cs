@@ -149,5 +149,13 @@ namespace Stairs.Favorites
         newChild.AppendChild(node2);
         parent.AppendChild(newChild);
     }
+
+    // The names the spiral stair's builder reads these under (its fragment reader reads key 211 into Kind and the
+    // suffix 210 into Header and Body).
+    public Mode Mode => Kind;
+
+    public GridVariables Grid => Header;
+
+    public FavoritePayload Binding => Body;
   }
 }

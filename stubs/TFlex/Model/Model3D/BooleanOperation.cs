@@ -19,7 +19,15 @@ namespace TFlex.Model.Model3D
                     Operation = operation;
                 }
 
+                public Operand(Operation operation, bool reversed) : this(operation)
+                {
+                    Reversed = reversed;
+                }
+
                 public Operation Operation { get; }
+
+                /// <summary>Whether the operand's body is taken turned inside out.</summary>
+                public bool Reversed { get; }
 
                 public static explicit operator Operand(Operation operation) => new Operand(operation);
             }

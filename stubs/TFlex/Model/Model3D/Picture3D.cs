@@ -1,0 +1,14 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model3D
+{
+    /// <summary>A picture placed on a workplane of the model.</summary>
+    public class Picture3D : Object3D
+    {
+        public Picture3D(Document document) : base(document)
+        {
+        }
+
+        public Workplane Workplane { get; set; }
+    }
+}
