@@ -1,6 +1,8 @@
 using System.Linq;
 using OptionsContext = Ninject.IKernel;
 using FragmentAttributes = a.FragmentAttributes;
+using AngleConverter = B.AngleConverter;
+using ModelContext = D.ModelContext;
 
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -80,36 +82,36 @@ namespace App.Utilities
                 var vApMkPtsI = FragmentAttributes.GetParameter( f3d, StringTable.LazyString107() );
                 var vApMkMtsE = FragmentAttributes.GetParameter( f3d, StringTable.LazyString108() );
                 var vApMkPtsE = FragmentAttributes.GetParameter( f3d, StringTable.LazyString109() );
-                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers( (Polarity)vApMkMtMt.IntValue );
-                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertWashers( (Polarity)vApMkPtMt.IntValue );
-                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts( (Polarity)vASMkMtMt.IntValue );
-                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertBolts( (Polarity)vASMkPtMt.IntValue );
-                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles( (Polarity)vApMkMtsS.IntValue );
-                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertHoles( (Polarity)vApMkPtsS.IntValue );
-                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
-                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkPtsI );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers = (Polarity)vApMkMtMt.IntValue;
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertWashers = (Polarity)vApMkPtMt.IntValue;
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts = (Polarity)vASMkMtMt.IntValue;
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertBolts = (Polarity)vASMkPtMt.IntValue;
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles = (Polarity)vApMkMtsS.IntValue;
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertHoles = (Polarity)vApMkPtsS.IntValue;
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter, vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().RightFasteners().StepHoleDiameter, vApMkPtsI );
                 // Thread is stored as the attribute's integer value in text form; for example, 12
                 // becomes "12".
-                stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread( $"{vApMkMtsE.IntValue}" );
-                stairs.StairCases.First().StepBindingVariables().RightFasteners().Thread( $"{vApMkPtsE.IntValue}" );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread = $"{vApMkMtsE.IntValue}";
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().Thread = $"{vApMkPtsE.IntValue}";
             }
             else
             {
                 var vApMkMt = (Polarity)FragmentAttributes.GetParameter( f3d, StringTable.LazyString110() ).IntValue;
-                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers( vApMkMt );
-                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertWashers( vApMkMt );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers = vApMkMt;
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertWashers = vApMkMt;
                 var vASMkMt = (Polarity)FragmentAttributes.GetParameter( f3d, StringTable.LazyString111() ).IntValue;
-                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts( vASMkMt );
-                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertBolts( vASMkMt );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts = vASMkMt;
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertBolts = vASMkMt;
                 var vApMkMts = (Polarity)FragmentAttributes.GetParameter( f3d, StringTable.LazyString112() ).IntValue;
-                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles( vApMkMts );
-                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertHoles( vApMkMts );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles = vApMkMts;
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().InsertHoles = vApMkMts;
                 var vApMkMtsD = FragmentAttributes.GetParameter( f3d, StringTable.LazyString113() );
-                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter(), vApMkMtsD );
-                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().RightFasteners().StepHoleDiameter(), vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter, vApMkMtsD );
+                global::App.Controls.ParameterExtensions.CopyFrom( stairs.StairCases.First().StepBindingVariables().RightFasteners().StepHoleDiameter, vApMkMtsD );
                 var vApMkMtsE = $"{FragmentAttributes.GetParameter( f3d, StringTable.LazyString114() ).IntValue}";
-                stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread( vApMkMtsE );
-                stairs.StairCases.First().StepBindingVariables().RightFasteners().Thread( vApMkMtsE );
+                stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread = vApMkMtsE;
+                stairs.StairCases.First().StepBindingVariables().RightFasteners().Thread = vApMkMtsE;
             }
 
             stairs.StepCount = FragmentAttributes.GetParameter( f3d, StringTable.LazyString74() ).IntValue;
@@ -150,11 +152,11 @@ namespace App.Utilities
 
             // The platform step connection copies the left fasteners only, even when the left and
             // right values were loaded separately.
-            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertBolts = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts();
-            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertWashers = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers();
-            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertHoles = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles();
-            stairs.StairCases.First().PlatformBindingVariables().StepConnection().StepHoleDiameter = stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter();
-            stairs.StairCases.First().PlatformBindingVariables().StepConnection().Thread = stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread();
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertBolts = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertBolts;
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertWashers = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertWashers;
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().InsertHoles = stairs.StairCases.First().StepBindingVariables().LeftFasteners().InsertHoles;
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().StepHoleDiameter = stairs.StairCases.First().StepBindingVariables().LeftFasteners().StepHoleDiameter;
+            stairs.StairCases.First().PlatformBindingVariables().StepConnection().Thread = stairs.StairCases.First().StepBindingVariables().LeftFasteners().Thread;
 
             // When true, only the step grid is changed. When false, the shared grid is also set,
             // but LoadGrid below may overwrite that flag.

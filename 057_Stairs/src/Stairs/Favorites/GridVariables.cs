@@ -278,5 +278,28 @@ namespace Stairs.Favorites {
 			// unchanged.
 			el.AppendChild(variables);
 		}
+
+		// The letter names the version-1 payload reads these under (it assigns each to the value of its own name).
+		public TFlex.Model.Parameter BVj => MainRodThickness;
+
+		public TFlex.Model.Parameter BVK => FillRodThickness;
+
+		public TFlex.Model.Parameter BVk => EdgeRodThickness;
+
+		public TFlex.Model.Parameter BVL => MainRodDistance;
+
+		public TFlex.Model.Parameter BVl => FillRodDistance;
+
+		public TFlex.Model.Parameter BVM => GridHeight;
+
+		public Polarity BVm => GridAsTexture;
+
+		public Polarity BVN => MainRodsSymmetry;
+
+		public Polarity BVn => FillRodsSymmetry;
+
+		public Polarity BVO => MeshSymbol;
+
+		public Polarity BVo => MeshRotate90;
 	}
 }

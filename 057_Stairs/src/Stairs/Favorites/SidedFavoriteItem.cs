@@ -85,8 +85,8 @@ namespace Stairs.Favorites
 
         public FastenerOptions a() => IsFixed();
 
-        public FastenerOptions LeftFasteners => StepConnection();
+        public FastenerOptions LeftFasteners() => StepConnection();
 
-        public FastenerOptions RightFasteners => IsFixed();
+        public FastenerOptions RightFasteners() => IsFixed();
     }
 }

@@ -109,5 +109,13 @@ namespace Stairs.Favorites
             Depth = new Parameter(staircaseData.Depth);
             Material = staircaseData.Material;
         }
+
+        // The names the fragment reader gives these: a platform is present when IsMirrored is set (the flight's layout
+        // counts a platform only then), and the text the flight writes under its side key is the material.
+        public bool IsEnabled() => IsMirrored;
+
+        public void SetEnabled(bool value) => IsMirrored = value;
+
+        public void SetSide(string value) => Material = value;
     }
 }

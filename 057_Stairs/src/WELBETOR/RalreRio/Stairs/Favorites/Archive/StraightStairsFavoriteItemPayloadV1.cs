@@ -194,10 +194,10 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
             // StepBindingVars is the object created by the property initializer, so the default
             // thread, hole diameter, strength class and insert flags set there stay in place; only
             // the fields assigned below are replaced.
-            this.StepBindingVars.CollarDistance = model.StairCases.First().StepBindingVariables().CollarDistance().Value;
+            this.StepBindingVars.CollarDistance = ((ConnectorParameters2)model.StairCases.First().StepBindingVariables()).CollarDistance.Value;
             // This repeats the assignment above with the same source, so the stored value is the
             // same whether one or both lines run.
-            this.StepBindingVars.CollarDistance = model.StairCases.First().StepBindingVariables().CollarDistance().Value;
+            this.StepBindingVars.CollarDistance = ((ConnectorParameters2)model.StairCases.First().StepBindingVariables()).CollarDistance.Value;
             this.StepBindingVars.CollarThickness = model.StairCases.First().StepBindingVariables().CollarThickness.Value;
             this.StepBindingVars.CollarLength = model.StairCases.First().StepBindingVariables().CollarLength.Value;
             this.StepBindingVars.PlateAngle = model.StairCases.First().StepBindingVariables().PlateAngle.Value;
@@ -205,7 +205,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
             this.StepBindingVars.PlateDistance = model.StairCases.First().StepBindingVariables().PlateDistance.Value;
             this.StepBindingVars.PlateHeight = model.StairCases.First().StepBindingVariables().PlateHeight.Value;
             this.StepBindingVars.PlateHoleDistance = model.StairCases.First().StepBindingVariables().PlateHoleDistance.Value;
-            this.StepBindingVars.StepConnection = model.StairCases.First().StepBindingVariables().StepConnection();
+            this.StepBindingVars.StepConnection = ((ConnectorParameters2)model.StairCases.First().StepBindingVariables()).StepConnection;
             // Шаблоны сетки ступень.
             this.StepGridVariables.EdgeRodThickness = model.StairCases.First().StepGridVariables().BVk.Value;
             this.StepGridVariables.FillRodDistance = model.StairCases.First().StepGridVariables().BVl.Value;
@@ -235,7 +235,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
             this.PlatformBindingVars.PlateDistance = model.StairCases.First().PlatformBindingVariables().PlateDistance.Value;
             this.PlatformBindingVars.PlateHeight = model.StairCases.First().PlatformBindingVariables().PlateHeight.Value;
             this.PlatformBindingVars.PlateHoleDistance = model.StairCases.First().PlatformBindingVariables().PlateHoleDistance.Value;
-            this.PlatformBindingVars.StepConnection = model.StairCases.First().PlatformBindingVariables().StepConnection();
+            this.PlatformBindingVars.StepConnection = ((ConnectorParameters2)model.StairCases.First().PlatformBindingVariables()).StepConnection;
             this.PlatformBindingVars.StepHoleDiameter = model.StairCases.First().PlatformBindingVariables().A().StepHoleDiameter.Value;
             this.PlatformBindingVars.Thread = model.StairCases.First().PlatformBindingVariables().A().Thread;
             this.PlatformBindingVars.TensileStrengthClass = model.StairCases.First().PlatformBindingVariables().A().TensileStrengthClass;
