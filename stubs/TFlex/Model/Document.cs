@@ -28,10 +28,10 @@ namespace TFlex.Model
         private readonly Attributes attributes = new Attributes();
         private int changeLevel;
 
-        /// <summary>A new document has its first page.</summary>
+        /// <summary>A new document has its first page, named as a host names it.</summary>
         public Document()
         {
-            new Page(this);
+            new Page(this) { Name = "Page 1" };
         }
 
         public Document(string fileName, bool readOnly, bool visible)
@@ -77,7 +77,15 @@ namespace TFlex.Model
             return true;
         }
 
+        public bool EndChanges(bool regenerate) => EndChanges();
+
+        /// <summary>The object of that id; null for no id.</summary>
+        public ModelObject GetObjectById(ObjectId? id) => id.HasValue ? GetObjectById(id.Value) : null;
+
         public bool EndChanges(bool regenerate, bool notify) => EndChanges();
+
+        /// <summary>Drops the changes of the open change block; the flag (regenerate afterwards) changes nothing here.</summary>
+        public void CancelChanges(bool regenerate) => CancelChanges();
 
         public void CancelChanges()
         {
@@ -198,6 +206,9 @@ namespace TFlex.Model
         public void Redraw(bool full)
         {
         }
+
+        /// <summary>Regenerates the 3D model: the document's objects, in full.</summary>
+        public void Regenerate3D() => Regenerate(new RegenerateOptions { Full = true });
 
         /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
         public void Regenerate(RegenerateOptions options)

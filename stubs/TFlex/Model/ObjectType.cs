@@ -45,5 +45,7 @@ namespace TFlex.Model
         Bend,
         BoundsExtrusion2,
         Model3DObjectGroup,
+        // The type of nodes (points) that 040's bolt commands filter by its number.
+        NodePoint = 107,
     }
 }

@@ -14,5 +14,8 @@ namespace TFlex.Model.Model3D
         Auto,
         AlwaysInclude,
         AlwaysExclude,
-        IfThere,}
+        IfThere,
+
+        /// <summary>Included as a part to manufacture.</summary>
+        IncludeAsToManufacture,}
 }

@@ -6,6 +6,24 @@ namespace TFlex.Model.Model3D
 {
     public class View3D : View
     {
+        /// <summary>How the view draws: whether bodies are drawn see-through.</summary>
+        public class DrawStyle
+        {
+            public bool SemitransparentMode { get; set; }
+        }
+
+        /// <summary>The view's settings (its draw style); GetParameters gives a copy, SetParameters takes it back.</summary>
+        public class Parameters
+        {
+            public DrawStyle DrawStyle { get; set; } = new DrawStyle();
+        }
+
+        private Parameters parameters = new Parameters();
+
+        public Parameters GetParameters() => new Parameters { DrawStyle = new DrawStyle { SemitransparentMode = parameters.DrawStyle.SemitransparentMode } };
+
+        public void SetParameters(Parameters value) => parameters = value ?? new Parameters();
+
         /// <summary>The stand-in view looks down the Z axis with one model unit a pixel: the ray starts at the pixel.</summary>
         public bool PointToRay(int x, int y, ref FloatVector origin, ref FloatVector direction)
         {
@@ -15,6 +33,25 @@ namespace TFlex.Model.Model3D
         }
 
         private FloatVector[] containedPoints = new FloatVector[0];
+
+        private Parameters parameters = new Parameters();
+
+        /// <summary>A copy of the view's parameters; SetParameters applies a changed copy.</summary>
+        public Parameters GetParameters() => new Parameters { DrawStyle = new DrawStyleParameters { SemitransparentMode = parameters.DrawStyle.SemitransparentMode } };
+
+        public void SetParameters(Parameters value) => parameters = value;
+
+        /// <summary>The view's parameters: how it draws.</summary>
+        public class Parameters
+        {
+            public DrawStyleParameters DrawStyle { get; set; } = new DrawStyleParameters();
+        }
+
+        /// <summary>How the view draws: the model semitransparent or not.</summary>
+        public class DrawStyleParameters
+        {
+            public bool SemitransparentMode { get; set; }
+        }
 
         /// <summary>Moves the camera so the points are in view; the stand-in view keeps the points it was asked to show.</summary>
         public void MoveCameraToContainPoints(FloatVector[] points, int margin, bool animate)
