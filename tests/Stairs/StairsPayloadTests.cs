@@ -15,7 +15,7 @@ namespace SteelPlugin.Tests.Stairs
     /// </summary>
     public class StairsPayloadTests
     {
-        private static StraightStairs NewStairs() => new StraightStairs(new ModelContext(null), new ChangeNotifier());
+        private static StraightStairs NewStairs() => new StraightStairs(new ModelContext(null, null), new ChangeNotifier());
 
         [Fact]
         public void FlatVersion3Payload_MigratesToOneFlightOfItsHeightAndSteps()

@@ -7,20 +7,28 @@ using CatalogEntry = a.SectionRecord;
 namespace D
 {
     /// <summary>
-    /// The catalogues the stairs build from (written for the build from 057's callers): the profiles they look up by
-    /// their GUID (a(predicate)) and the elements (steps, posts, spindles) they find by id or name, which are the
-    /// entries of 011's stair catalogue.
+    /// The catalogues the plug-in's operations and stairs take their parts from (written for the build from its callers):
+    /// 049's plug-in gets it from the container and gives it to the bends, whose default profile is the profile
+    /// catalogue's first (GetProfiles, over 042's profile repository); 057's stairs look their profiles up by GUID
+    /// (a(predicate)) and find their elements (steps, posts, spindles) by id or name among the entries of 011's stair
+    /// catalogue, which is read when they are first asked for.
     /// </summary>
     public class ModelContext
     {
+        private readonly Profiles.IRecordRepository repository;
+
+        private readonly Bootstrap.IResolver resolver;
+
         private readonly List<CatalogEntry> profiles = new List<CatalogEntry>();
 
-        private readonly IEntrySource elements;
-
-        public ModelContext(IEntrySource elements)
+        public ModelContext(Profiles.IRecordRepository repository, Bootstrap.IResolver resolver)
         {
-            this.elements = elements;
+            this.repository = repository;
+            this.resolver = resolver;
         }
+
+        /// <summary>The catalogue's profiles.</summary>
+        public Status.SteelSection[] GetProfiles() => repository?.Find(null)?.ToArray() ?? new Status.SteelSection[0];
 
         public void Add(CatalogEntry profile)
         {
@@ -33,9 +41,10 @@ namespace D
             return profiles.FirstOrDefault(predicate);
         }
 
+        /// <summary>The stair catalogue's elements (none without a container).</summary>
         public IEnumerable<j.ElementHandle> Elements()
         {
-            return elements?.GetEntries() ?? Enumerable.Empty<j.ElementHandle>();
+            return resolver?.Resolve<IEntrySource>().GetEntries() ?? Enumerable.Empty<j.ElementHandle>();
         }
     }
 }

@@ -4,7 +4,8 @@ namespace B
 {
     /// <summary>
     /// Degrees and radians (written for the build from its callers: 049's bends turn their frames and profile offsets by
-    /// angles given in degrees, and report arc angles measured in radians in degrees).
+    /// angles given in degrees, and report arc angles measured in radians in degrees; 057's platform layout writes its
+    /// calculated angles in degrees with a()).
     /// </summary>
     public static class AngleConverter
     {
@@ -17,5 +18,8 @@ namespace B
         public static double ToRadians(double degrees) => A(degrees);
 
         public static double ToDegrees(double radians) => a(radians);
+
+        /// <summary>Degrees to radians (057's fragment reader takes a flight's gradient angle back so).</summary>
+        public static double Convert(double degrees) => A(degrees);
     }
 }
