@@ -25,9 +25,16 @@ namespace SteelPlugin.Tests.Stairs
         public SpiralStairsBuildTests(StartedPlugin started) => this.started = started;
 
         [Fact]
-        public void BuildFromLcs_FixesTheAssemblyAtTheLcs_AndWritesItsSizes()
+        public void BuildFromLcs_FixesTheAssemblyAtTheLcs_AndWritesItsSizesAndItsCatalogueStep()
         {
-            StraightStairsBuildTests.WriteEmptyStairCatalogue();
+            StraightStairsBuildTests.WriteStairCatalogue();
+            BuildAndCheck(
+                builder => Assert.Equal(300, builder.Settings.Reference.GetWidth()),
+                assembly => Assert.Equal(40, assembly.GetVariableValue("LazyString242", false).RealValue.Value));
+        }
+
+        private void BuildAndCheck(Action<AssemblyModelBuilder> checkBuilder, Action<Fragment3D> checkAssembly)
+        {
             string file = Path.GetFullPath(SpiralStairsKeys.SpindleKeyPrimary);
             File.WriteAllText(file, string.Empty);
             Document source = Application.OpenDocument(file, new OpenDocumentOptions());
@@ -35,8 +42,10 @@ namespace SteelPlugin.Tests.Stairs
             {
                 source.CreateRealVariable("LazyString230", 0);
                 source.CreateRealVariable("LazyString233", 0);
+                source.CreateRealVariable("LazyString242", 0);
                 Document document = Application.NewDocument();
                 var builder = started.Container.Resolve<AssemblyModelBuilder>();
+                checkBuilder(builder);
                 builder.Settings.Length = new Parameter(2400);
                 builder.Settings.Depth = new Parameter(900);
                 var lcs = new PointsLCS(document);
@@ -48,6 +57,7 @@ namespace SteelPlugin.Tests.Stairs
                 Assert.Same(lcs, assembly.TargetLCS);
                 Assert.Equal(2400, assembly.GetVariableValue("LazyString230", false).RealValue.Value);
                 Assert.Equal(450, assembly.GetVariableValue("LazyString233", false).RealValue.Value);
+                checkAssembly(assembly);
             }
             finally
             {

@@ -26,17 +26,34 @@ namespace SteelPlugin.Tests.Stairs
 
         public StraightStairsBuildTests(StartedPlugin started) => this.started = started;
 
-        internal static void WriteEmptyStairCatalogue()
+        /// <summary>
+        /// The stair catalogue (011's BSON file) with one step element: its default name, its size and the catalogue
+        /// profile it is made of. The started plug-in's container reads it once, so every stairs test writes the same.
+        /// </summary>
+        internal static void WriteStairCatalogue()
         {
+            var elements = new object[]
+            {
+                new
+                {
+                    Id = Guid.NewGuid(), Designation = "DefaultMaterialName", Height = 40.0, Width = 300.0,
+                    Profile = new
+                    {
+                        Id = 1, Guid = Guid.NewGuid(), FilePath = "step.grb",
+                        Description = new { Abbreviation = "G", Name = "G 30", Standard = "S", Type = 13 },
+                        Dimensions = new { Height = 30.0, Width = 300.0, BarWidth = 3.0, FlangeThickness = 0.0, FlangeTransitionRadius = 0.0, FlangeRadius = 0.0, FlangeGradient = 0.0, Radius = 0.0, Diameter = 0.0 },
+                    },
+                },
+            };
             Directory.CreateDirectory(Path.GetDirectoryName(AppPaths.e));
             using (var stream = File.Create(AppPaths.e))
             using (var writer = new Newtonsoft.Json.Bson.BsonDataWriter(stream))
-                new global::Storage.StoreJsonSerializer().Serialize(writer, new object[0]);
+                new global::Storage.StoreJsonSerializer().Serialize(writer, elements);
         }
 
         private static void WithFlightSource(Action<Document> test)
         {
-            WriteEmptyStairCatalogue();
+            WriteStairCatalogue();
             string file = Path.GetFullPath(ResourceKeys.TertiaryTitleSuffix);
             File.WriteAllText(file, string.Empty);
             Document source = Application.OpenDocument(file, new OpenDocumentOptions());
