@@ -5,7 +5,8 @@ namespace A
     /// <summary>
     /// Hands change messages of the stairs model to its subscribers (written for the build from its callers: 057's
     /// StraightStairs and StaircaseFavoriteState send with A(sender, message); 009's panels, which name it EventBus,
-    /// subscribe with A(handler)). Every handler gets every message, in the order they subscribed.
+    /// subscribe with A(handler) or Subscribe and send with Publish). Every handler gets every message, in the order
+    /// they subscribed.
     /// </summary>
     public class ChangeNotifier
     {
@@ -20,5 +21,9 @@ namespace A
         {
             handlers?.Invoke(sender, new MessageEventArgs(message));
         }
+
+        public void Subscribe(EventHandler<MessageEventArgs> handler) => A(handler);
+
+        public void Publish(object sender, IChangeMessage message) => A(sender, message);
     }
 }
