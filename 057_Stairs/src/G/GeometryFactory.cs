@@ -13,7 +13,7 @@ namespace G
     /// </summary>
     public class GeometryFactory
     {
-        public PathFragment CreatePathFragment(Document document, Path3D path, D.Dimension profile, BaseDirection offsetDirection,
+        public PathFragment CreatePathFragment(Document document, Path3D path, global::Stairs.Catalog.Dimension profile, BaseDirection offsetDirection,
             Parameter angle, PathKind kind, bool hidden)
         {
             if (document == null || path == null || profile == null)

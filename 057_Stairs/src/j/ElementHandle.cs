@@ -38,7 +38,7 @@ namespace j
         public string Label { get; set; }
 
         /// <summary>The element's profile with its material, or null for an element of no profile.</summary>
-        public D.Dimension Dimension => Profile == null ? null : this.ToParameterSet();
+        public global::Stairs.Catalog.Dimension Dimension => Profile == null ? null : this.ToParameterSet();
 
         public Guid GetId() => Id;
 

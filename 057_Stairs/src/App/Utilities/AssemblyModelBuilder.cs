@@ -18,7 +18,7 @@ using F;
 using H;
 using i;
 using j;
-using Dimension = D.Dimension;
+using Dimension = global::Stairs.Catalog.Dimension;
 using ILogger = NLog.ILogger;
 
 namespace App.Utilities

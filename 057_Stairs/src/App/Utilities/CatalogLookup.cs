@@ -1,5 +1,7 @@
 using App.Core;
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
+using CatalogConnectorItem = global::Stairs.Catalog.CatalogConnectorItem;
 using Stairs.Resources;
 using a;
 using CatalogEntry = a.SectionRecord;

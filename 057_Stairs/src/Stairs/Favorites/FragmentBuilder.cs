@@ -738,7 +738,7 @@ namespace Stairs.Favorites
                 // only for segments that were actually created.
                 if (!(this.GetDistance(nodes[i].Geometry.Point, nodes[i + 1].Geometry.Point) < 1e-05))
                 {
-                    D.Dimension dimension = firstSide ? this.Context.StairsContext().D() : this.Context.StairsContext().d();
+                    global::Stairs.Catalog.Dimension dimension = firstSide ? this.Context.StairsContext().D() : this.Context.StairsContext().d();
                     TFlex.Model.Model3D.LCS sourceLcs = global::a.FragmentAttributes.A(fragment, fragment.SourceLCSName);
                     TFlex.Model.Model3D.Fragment3D segment = null;
                     TFlex.Model.Model3D.Geometry.ModelDirection direction = null;
@@ -1256,7 +1256,7 @@ namespace Stairs.Favorites
                 H.FragmentWriter.A(fragment, global::Stairs.Resources.StringTable.LazyString124(), new TFlex.Model.Parameter(global::B.AngleConverter.a(this.Context.GradientAngle())));
             }
         }
-        private void SetProfileParameters(TFlex.Model.Model3D.Fragment3D fragment, D.Dimension first, D.Dimension second)
+        private void SetProfileParameters(TFlex.Model.Model3D.Fragment3D fragment, global::Stairs.Catalog.Dimension first, global::Stairs.Catalog.Dimension second)
         {
             if (fragment != null)
             {

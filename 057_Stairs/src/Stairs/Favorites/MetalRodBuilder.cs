@@ -1015,7 +1015,7 @@ namespace Stairs.Favorites {
         /// <summary>
         /// Параметры стыковки ступени и площадки
         /// </summary>
-        private static void GetJointPoints( StraightStairs config, bool inverseDirection, out D.Dimension firstPoint, out Stage firstPointToLengthAngle, out D.Dimension secondPoint,
+        private static void GetJointPoints( StraightStairs config, bool inverseDirection, out global::Stairs.Catalog.Dimension firstPoint, out Stage firstPointToLengthAngle, out global::Stairs.Catalog.Dimension secondPoint,
                                      out Stage secondPointToLengthAngle ) {
 
             // Порядок угла
@@ -1038,7 +1038,7 @@ namespace Stairs.Favorites {
         /// <summary>
         /// Может ли быть к точке подсоединена ступень
         /// </summary>
-        private static bool CanJoinFirst( StraightStairs config, bool inverseDirection, D.Dimension point ) {
+        private static bool CanJoinFirst( StraightStairs config, bool inverseDirection, global::Stairs.Catalog.Dimension point ) {
 
             // A missing joint point can never be joined, whatever the enabled flags say.
             if ( point == null )
@@ -1054,7 +1054,7 @@ namespace Stairs.Favorites {
         /// <summary>
         /// Может ли быть к точке подсоединена ступень
         /// </summary>
-        private static bool CanJoinSecond( StraightStairs config, bool inverseDirection, D.Dimension point ) {
+        private static bool CanJoinSecond( StraightStairs config, bool inverseDirection, global::Stairs.Catalog.Dimension point ) {
 
             if ( point == null )
                 return false;

@@ -2,6 +2,7 @@ using System;
 using App.Utilities;
 using B;
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
 using Stairs.Resources;
 using a;
 using e;

@@ -1,5 +1,6 @@
 using App.Utilities;
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
 using a;
 
 namespace Stairs.Favorites

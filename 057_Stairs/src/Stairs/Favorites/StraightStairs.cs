@@ -6,6 +6,7 @@ using A;
 using App.Core;
 using App.Utilities;
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using NLog;
 using Stairs.Resources;

@@ -1,6 +1,6 @@
 using CatalogEntry = a.SectionRecord;
 
-namespace D
+namespace Stairs.Catalog
 {
     /// <summary>
     /// A catalogue profile taken with its material, label and description (written for the build from its callers:
