@@ -10,6 +10,12 @@ namespace a
         /// <summary>The size of one length unit of the document in metres (0.001 for millimetres).</summary>
         public static double GetUnitToMeter(Document document) => new UnitConverter(document).Scale;
 
+        /// <summary>The size of the document's working length unit in metres (045's spelling of GetUnitToMeter).</summary>
+        public static double GetWorkingUnit(Document document) => GetUnitToMeter(document);
+
+        /// <summary>The Guid that identifies the document while it is open (045's spelling of GetDocumentGuid).</summary>
+        public static System.Guid a(Document document) => GetDocumentGuid(document);
+
         /// <summary>The Guid that identifies the document while it is open.</summary>
         public static System.Guid GetDocumentGuid(Document document) => document.Guid;
 

@@ -6,7 +6,8 @@ namespace TFlex.Command
 {
     public class KeyEventArgs : EventArgs
     {
-        public enum KeyState { KeyDown, KeyUp }
+        /// <summary>Key down is 2 in the host (045 and 051 compare a key's state with 2 for it).</summary>
+        public enum KeyState { KeyUp = 1, KeyDown = 2 }
 
         /// <summary>A screen coordinate of the cursor.</summary>
         public struct Coordinate

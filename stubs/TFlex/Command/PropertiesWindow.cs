@@ -12,6 +12,13 @@ namespace TFlex.Command
 
         public string Caption { get; set; }
 
+        public enum HeaderType
+        {
+            Default,
+        }
+
+        public HeaderType PropertiesHeaderType { get; set; }
+
         public IReadOnlyList<ControlsWindowForm> Forms => forms;
 
         public void AppendForm(ControlsWindowForm form) => forms.Add(form);

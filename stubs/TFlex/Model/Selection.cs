@@ -17,6 +17,8 @@ namespace TFlex.Model
         /// <summary>The number of objects selected.</summary>
         public int GetSize() => selected.Count;
 
+        public ModelObject GetAt(int index) => selected[index];
+
         public ModelObject[] GetAllObjects() => selected.ToArray();
             public bool Select(ModelObject modelObject) => Select(modelObject, default(SelectionContainer.MarkType));
         public void Deselect(ModelObject modelObject) { selected.Remove(modelObject); }

@@ -93,7 +93,7 @@ namespace App.Codes
         /// </summary>
         private readonly bool _rotationEnabled = true;
 
-        public ContourEditCommand(global::M.CommandContext model, Guid commandId, global::c.CommandContext generalResources)
+        public ContourEditCommand(App.Commands.MainPlugin model, Guid commandId, Bootstrap.IResolver generalResources)
             : base(model, commandId, generalResources)
         {
         }
@@ -119,19 +119,17 @@ namespace App.Codes
             // Selectors are registered before CheckSelection. A preselected profile then goes
             // through the same path that SetMode relies on.
             StartSelectFrameProfileMode();
-            // A profile that is already selected is taken as the frame. CheckSelection runs before
-            // CreateWindow, which leaves _propertiesWindow null if ProfileSelected is reached
-            // here.
-            CheckSelection();
             UpdateStatusBar();
             CreateWindow();
             CreateAutomenu();
             SetMode((int)_state);
             // This line throws if _state is anything other than 506, 502 or 505 at this point.
-            // CheckSelection can move _state to 510 first.
             _propertiesWindow.AddLayoutItem(GetState(_state));
             _propertiesWindow.SetGridVisible(_isTogglingType);
             _propertiesWindow.SetDimension(DirectionKinds.DimensionArgs.Default);
+            // A profile that is already selected is taken as the frame, once the panel it is shown
+            // in stands and the frame state is laid out.
+            CheckSelection();
         }
 
         /// <summary>

@@ -2,6 +2,8 @@ using Ninject;
 using Ninject.Modules;
 using M;
 using m;
+using ModuleMarker = App.Selection.CommandMarkerAttribute;
+using PluginInterface = App.Commands.IDocumentHost;
 
 namespace App.Codes
 {

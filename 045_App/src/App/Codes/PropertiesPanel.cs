@@ -56,7 +56,7 @@ namespace App.Codes
         /// <summary>
         /// Предоставляет поле контекста команды.
         /// </summary>
-        private c.CommandContext commandContext;
+        private Bootstrap.IResolver commandContext;
 
         /// <summary>
         /// Предоставляет поле контекста документа.
@@ -158,7 +158,7 @@ namespace App.Codes
         /// </summary>
         /// <param name="commandContext"> Предоставляет контекст команды.</param>
         /// <param name="documentContext"> Предоставляет контекст документа.</param>
-        public PropertiesPanel(c.CommandContext commandContext, E.DocumentContext documentContext)
+        public PropertiesPanel(Bootstrap.IResolver commandContext, E.DocumentContext documentContext)
         {
             // Both contexts are stored first because the model factory and the dimension editor
             // further down read them during construction.
@@ -234,7 +234,7 @@ namespace App.Codes
 
             // The model is built from the data store held by the command context. This is why
             // commandContext must already be assigned on the line above.
-            var model = global::i.ModelFactory.a(this.commandContext.A<D.DataStore>());
+            var model = global::i.ModelFactory.a(this.commandContext.Resolve<Profiles.IRecordRepository>());
 
             // The editor gets the same command context as the panel, plus the freshly built model.
             this.modelEditor = new j.ModelEditor(commandContext, model);
@@ -571,7 +571,7 @@ namespace App.Codes
         {
             // A null mode is passed through unchanged; how null is handled is left to the profile
             // selector.
-            this.beamDialog.GetProfileSelector().A(mode, state);
+            this.beamDialog.GetProfileSelector().SetSelectedItem(mode, state);
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace App.Codes
         {
             // The first value goes to the parameter panel's lower-case setter and the second value
             // to the upper-case one. Swapping the calls would exchange width and height.
-            this.beamDialog.GetParameterPanel().a(value);
+            this.beamDialog.GetParameterPanel().SetSecondValue(value);
         }
 
         /// <summary>
@@ -591,7 +591,7 @@ namespace App.Codes
         /// <param name="value"> Предоставляет значение.</param>
         public void SetHeight(double value)
         {
-            this.beamDialog.GetParameterPanel().A(value);
+            this.beamDialog.GetParameterPanel().SetThirdValue(value);
         }
 
         /// <summary>

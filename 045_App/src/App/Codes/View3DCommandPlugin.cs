@@ -9,6 +9,12 @@ using TFlex;
 using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using App.Commands;
+using App.Selection;
+using PluginInfo = App.Selection.OrderAttribute;
+using CommandContext = App.Commands.MainPlugin;
+using DataStore = Profiles.IRecordRepository;
+using DocumentEventArgs = TFlex.DocumentEventArgs;
 
 namespace App.Codes
 {
@@ -17,16 +23,16 @@ namespace App.Codes
     /// icons and enabled state are all keyed on one command id.
     /// </summary>
     [PluginInfo(6)]
-    class View3DCommandPlugin : PluginBase
+    class View3DCommandPlugin : ApplicationModule
     {
         public View3DCommandPlugin(NLog.ILogger logger,
-            CommandContext context, global::c.CommandContext commandContext, DataStore dataStore) :
+            CommandContext context, Bootstrap.IResolver commandContext, DataStore dataStore) :
             base(logger, context, commandContext, dataStore)
         {
             
         }
 
-        public override void OnInitialize()
+        public override void Start()
         {
         }
 
@@ -34,7 +40,7 @@ namespace App.Codes
         {
         }
 
-        public override void OnShutdown()
+        public override void Stop()
         {
         }
 
@@ -52,12 +58,12 @@ namespace App.Codes
             
         }
 
-        public override void OnDocumentActivated(DocumentEventArgs eventArgs)
+        public void OnDocumentActivated(DocumentEventArgs eventArgs)
         {
 
         }
 
-        public override void OnDocumentCreated(DocumentEventArgs eventArgs)
+        public void OnDocumentCreated(DocumentEventArgs eventArgs)
         {
             
         }
@@ -65,7 +71,7 @@ namespace App.Codes
         /// <summary>
         /// Codes other than this command's id fall through and do nothing.
         /// </summary>
-        protected override void ExecuteCommand(Document document, int code)
+        public override void OpenDocument(Document document, int code)
         {
             if (code == CommandIds.BZT)
             {
@@ -75,49 +81,49 @@ namespace App.Codes
 
                 // The unit scale is taken from the document being edited, so contour input is
                 // measured in that document's units.
-                var command = new ContourEditCommand(bai, global::a.UnitScale.a(document), baJ);
+                var command = new ContourEditCommand(MainPlugin, global::a.UnitScale.a(document), SystemStorage);
                 // Runs on the active view; this command is enabled only while that view is a 3D
                 // view.
-                new ViewCommand(bai, document, command).Run(document.ActiveView);
+                new ViewCommand(MainPlugin, document, command).Run(document.ActiveView);
             }
         }
 
-        public override IEnumerable<ButtonDescriptor> GetButtonsForCaption(string tabName)
+        public override IEnumerable<IdentifiedLabel> FindCommands(string tabName)
         {
             if (tabName == Captions.B())
             {
-                yield return new ButtonDescriptor(CommandIds.BZT, ResourceLookup.k());
+                yield return new IdentifiedLabel(CommandIds.BZT, ResourceLookup.k());
             }
         }
 
         /// <summary>
         /// Создание кнопок ленты
         /// </summary>
-        protected override void AddRibbonButton(RibbonGroup group)
+        public override void AddRibbonGroup(RibbonGroup group)
         {
             // Only the group whose caption matches gets the button; every other group is left
             // unchanged.
             if (group.Caption == Captions.B())
             {
-                group.AddButton(CommandIds.BZT, (Plugin)bai, RibbonButtonStyle.SmallIconAndCaption);
+                group.AddButton(CommandIds.BZT, (Plugin)MainPlugin, RibbonButtonStyle.SmallIconAndCaption);
             }
         }
 
-        protected override void OnActiveChanged(bool force)
+        protected void OnActiveChanged(bool force)
         {
 
         }
 
-        public override IEnumerable<ButtonImageInfo> GetButtonIcons()
+        public override IEnumerable<ToolbarEntry> GetMenuItems()
         {
             // Both icon sizes are built from the same icon resource, so one image serves the 16
             // and 32 pixel slots.
-            yield return new ButtonImageInfo(CommandIds.BZT, ResourceLookup.k(),
+            yield return new ToolbarEntry(CommandIds.BZT, ResourceLookup.k(),
                 new System.Drawing.Icon(global::c.IconLoader.A(CommandIcons.BJ()), new System.Drawing.Size(16, 16)),
                 new System.Drawing.Icon(global::c.IconLoader.A(CommandIcons.BJ()), new System.Drawing.Size(32, 32)));
         }
 
-        public override void UpdateCommandState(CommandUI commandUi)
+        public override void BindCommandUI(CommandUI commandUi)
         {
             if (commandUi.ID == CommandIds.BZT)
             {

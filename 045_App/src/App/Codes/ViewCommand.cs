@@ -2,6 +2,8 @@ using M;
 using TFlex;
 using TFlex.Command;
 using TFlex.Model;
+using CommandBase = App.Commands.ToolCommand;
+using CommandContext = App.Commands.MainPlugin;
 
 namespace App.Codes
 {

@@ -19,6 +19,38 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>The edges of the body.</summary>
         public BodyEdges Edges { get; set; } = new BodyEdges();
 
+        /// <summary>
+        /// The plane a wire body lies in, as a plane surface (its origin the first point of its edges, its normal from the
+        /// first two directions along them that are not parallel); null when its edges do not lie in one plane.
+        /// </summary>
+        public BasePlaneSurface PlaneIfWire
+        {
+            get
+            {
+                var points = Edges.SelectMany(edge => edge.GetPolyline()).ToList();
+                if (points.Count < 3)
+                    return null;
+                var origin = points[0];
+                Direction normal = null, xAxis = null;
+                foreach (var point in points.Skip(1))
+                {
+                    var along = point - origin;
+                    if (along.Length < 1e-9)
+                        continue;
+                    if (xAxis == null)
+                        xAxis = along.NormalizedVector();
+                    else if (xAxis.CrossProduct(along).Length > 1e-9)
+                    {
+                        normal = xAxis.CrossProduct(along).NormalizedVector();
+                        break;
+                    }
+                }
+                if (normal == null || points.Any(point => Math.Abs((point - origin) * normal) > 1e-9))
+                    return null;
+                return new BasePlaneSurface(new Plane(origin, normal, xAxis));
+            }
+        }
+
         /// <summary>The points the body is known by (its corners or vertices); none for a plain body.</summary>
         protected virtual IEnumerable<BasePoint3D> KnownPoints() => new BasePoint3D[0];
 

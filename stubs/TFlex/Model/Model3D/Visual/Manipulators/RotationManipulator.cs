@@ -20,5 +20,7 @@ namespace TFlex.Model.Model3D.Visual.Manipulators
         public void SetAxis(Axis axis) { this.axis = axis; }
 
         public double GetPendingAngle() => pendingAngle;
+
+        public void Dispose() { }
     }
 }

@@ -1,0 +1,14 @@
+namespace I
+{
+    /// <summary>The kinds the fill command's object selector gives (written for the build from its callers in 045).</summary>
+    public static class TargetKinds
+    {
+        /// <summary>What the rods' direction is taken from: nothing, two nodes, or an edge.</summary>
+        public enum Selection
+        {
+            None,
+            Points,
+            Edge,
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using TFlex.Dialogs;
+
+namespace N
+{
+    /// <summary>
+    /// The fill command's dimension editor (written for the build from its callers in 045): the dimension kind of the step
+    /// as a choice (set by the command through d(), or chosen by the user, which is reported), with its sizes and the
+    /// document kind it is shown on; it belongs to the command's document context.
+    /// </summary>
+    public class DimensionEditor : IDimensionControl
+    {
+        private readonly E.DocumentContext context;
+        private readonly SelectControl kinds = new SelectControl();
+        private readonly DimensionSettings settings = new DimensionSettings();
+        private readonly DimensionSettings.ValueSlot document = new DimensionSettings.ValueSlot();
+        private readonly DimensionSettings.ValueSlot kind = new DimensionSettings.ValueSlot();
+        private EventHandler<I.DirectionKinds.DimensionArgs> changed;
+
+        public DimensionEditor(E.DocumentContext context)
+        {
+            this.context = context;
+            foreach (I.DirectionKinds.DimensionArgs item in Enum.GetValues(typeof(I.DirectionKinds.DimensionArgs)))
+                kinds.Items.Add(new SelectControlItem(item.ToString(), item.ToString()) { Tag = item });
+            kinds.SelectedIndex = 0;
+            kind.A(I.DirectionKinds.DimensionArgs.Default);
+            kinds.SelectedItemChanged += (sender, args) =>
+            {
+                if (kinds.SelectedItem?.Tag is I.DirectionKinds.DimensionArgs value && !Equals(kind.Kind, value))
+                {
+                    kind.A(value);
+                    changed?.Invoke(this, value);
+                }
+            };
+        }
+
+        void IDimensionControl.A(EventHandler<I.DirectionKinds.DimensionArgs> handler) => changed += handler;
+
+        BaseControl IDimensionControl.c() => kinds;
+
+        I.DirectionKinds.DimensionArgs IDimensionControl.a() => (I.DirectionKinds.DimensionArgs)kind.Kind;
+
+        DimensionSettings.ValueSlot IDimensionControl.d() => kind;
+
+        DimensionSettings IDimensionControl.E() => settings;
+
+        DimensionSettings.ValueSlot IDimensionControl.e() => document;
+    }
+}

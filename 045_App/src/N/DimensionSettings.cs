@@ -1,0 +1,41 @@
+namespace N
+{
+    /// <summary>
+    /// The sizes of the fill command's dimension editor (written for the build from its callers in 045): C() its width,
+    /// c() its height and the view kind it is shown in, b() its text size.
+    /// </summary>
+    public class DimensionSettings
+    {
+        private readonly ValueSlot width = new ValueSlot();
+        private readonly ValueSlot height = new ValueSlot();
+        private readonly ValueSlot textSize = new ValueSlot();
+
+        public ValueSlot C() => width;
+
+        public ValueSlot c() => height;
+
+        public ValueSlot b() => textSize;
+
+        /// <summary>One setting: a number (A), its limit (a) and a kind (A of an enum).</summary>
+        public class ValueSlot
+        {
+            public double Number { get; private set; }
+
+            public double Limit { get; private set; }
+
+            public object Kind { get; private set; }
+
+            public void A(double value) => Number = value;
+
+            public void A(int value) => Number = value;
+
+            public void a(double value) => Limit = value;
+
+            public void A(E.DocumentContext.ViewKind value) => Kind = value;
+
+            public void A(E.DocumentContext.DocumentKind value) => Kind = value;
+
+            public void A(I.DirectionKinds.DimensionArgs value) => Kind = value;
+        }
+    }
+}

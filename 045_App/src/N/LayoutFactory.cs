@@ -1,0 +1,16 @@
+using TFlex.Dialogs;
+
+namespace N
+{
+    /// <summary>Frames the fill command's panels put their controls in (written for the build from its callers in 045).</summary>
+    public static class LayoutFactory
+    {
+        /// <summary>A frame under the caption holding the controls.</summary>
+        public static BaseControl A(string caption, BaseControl[] controls)
+        {
+            var frame = new FrameControl { HeaderText = caption };
+            frame.Children.AddRange(controls);
+            return frame;
+        }
+    }
+}

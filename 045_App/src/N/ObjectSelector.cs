@@ -1,0 +1,107 @@
+using System;
+using TFlex.Dialogs;
+using TFlex.Model;
+
+namespace N
+{
+    /// <summary>
+    /// The fill command's direction picker (written for the build from its callers in 045): the source of the rods'
+    /// direction (two nodes or an edge) as a choice, and the objects picked for it. A(node) puts the first node, a(node)
+    /// the second, B(edge) the edge; A() gives the nodes (A() the first, a() the second), a() the edge (A()).
+    /// </summary>
+    public class ObjectSelector : m.IObjectSelector
+    {
+        private readonly GridControl grid = new GridControl();
+        private readonly SelectControl sources = new SelectControl();
+        private readonly ObjectSelectControl picked = new ObjectSelectControl();
+        private readonly PickedObjects nodes = new PickedObjects();
+        private readonly PickedObjects edge = new PickedObjects();
+        private EventHandler<m.ModelArgs> changed;
+        private bool isUpdatingUi;
+
+        /// <summary>The objects of one direction source.</summary>
+        public class PickedObjects
+        {
+            private readonly A.ValueWrapper<ModelObject> first = new A.ValueWrapper<ModelObject>();
+            private readonly A.ValueWrapper<ModelObject> second = new A.ValueWrapper<ModelObject>();
+
+            public object A() => first;
+
+            public object a() => second;
+
+            internal void Set(ModelObject firstObject, ModelObject secondObject)
+            {
+                first.A(firstObject);
+                second.A(secondObject);
+            }
+        }
+
+        public ObjectSelector()
+        {
+            foreach (I.TargetKinds.Selection item in Enum.GetValues(typeof(I.TargetKinds.Selection)))
+                sources.Items.Add(new SelectControlItem(item.ToString(), item.ToString()) { Tag = item });
+            sources.SelectedIndex = 0;
+            grid.SetDimensions(2, 1);
+            grid.SetControl(0, 0, sources);
+            grid.SetControl(1, 0, picked);
+            sources.SelectedItemChanged += (sender, args) =>
+            {
+                if (!isUpdatingUi && sources.SelectedItem?.Tag is I.TargetKinds.Selection selection)
+                    changed?.Invoke(this, new m.ModelArgs(selection));
+            };
+        }
+
+        void m.IObjectSelector.A(EventHandler<m.ModelArgs> handler) => changed += handler;
+
+        BaseControl m.IObjectSelector.a() => grid;
+
+        I.TargetKinds.Selection m.IObjectSelector.A() => (I.TargetKinds.Selection)sources.SelectedItem.Tag;
+
+        void m.IObjectSelector.a(I.TargetKinds.Selection selection)
+        {
+            isUpdatingUi = true;
+            sources.SelectedIndex = (int)selection;
+            isUpdatingUi = false;
+        }
+
+        void m.IObjectSelector.B()
+        {
+            nodes.Set(null, null);
+            edge.Set(null, null);
+            Show();
+        }
+
+        public PickedObjects A() => nodes;
+
+        public PickedObjects a() => edge;
+
+        public void A(ModelObject item)
+        {
+            nodes.Set(item, ((A.ValueWrapper<ModelObject>)nodes.a()).A());
+            Show();
+        }
+
+        public void a(ModelObject item)
+        {
+            nodes.Set(((A.ValueWrapper<ModelObject>)nodes.A()).A(), item);
+            Show();
+        }
+
+        public void B(ModelObject item)
+        {
+            edge.Set(item, null);
+            Show();
+        }
+
+        private void Show()
+        {
+            picked.Objects.Clear();
+            foreach (var holder in new[] { nodes.A(), nodes.a(), edge.A() })
+            {
+                var item = ((A.ValueWrapper<ModelObject>)holder).A();
+                if (item != null)
+                    picked.Objects.Add(item);
+            }
+        }
+    }
+}

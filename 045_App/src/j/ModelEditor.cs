@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using TFlex.Dialogs;
+
+namespace j
+{
+    /// <summary>
+    /// The fill command's element editor (written for the build from its callers in 045): the rods' profile, chosen from
+    /// the profile catalogue, and their material; and a button that lets the user pick an operation in the model to take
+    /// them from. A(handler of SourceArgs) follows a change of the element, A(handler) the button; A() is its control,
+    /// a() the element shown, A(model, profile) shows another element with that profile.
+    /// </summary>
+    public class ModelEditor
+    {
+        private readonly Profiles.IRecordRepository catalogue;
+        private readonly GridControl grid = new GridControl();
+        private readonly SelectControl profiles = new SelectControl();
+        private readonly ButtonControl pick = new ButtonControl();
+        private D.CommitArgs model;
+        private EventHandler<K.SourceArgs> sourceChanged;
+        private EventHandler activated;
+        private bool isUpdatingUi;
+
+        public ModelEditor(Bootstrap.IResolver commandContext, D.CommitArgs model)
+        {
+            catalogue = commandContext.Resolve<Profiles.IRecordRepository>();
+            this.model = model;
+            foreach (var profile in catalogue.Find())
+                profiles.Items.Add(new SelectControlItem(profile.Guid.ToString(), profile.Description?.ToString()) { Tag = profile });
+            grid.SetDimensions(2, 1);
+            grid.SetControl(0, 0, profiles);
+            grid.SetControl(1, 0, pick);
+            Show();
+            profiles.SelectedItemChanged += (sender, args) =>
+            {
+                if (!isUpdatingUi && profiles.SelectedItem?.Tag is Status.SteelSection profile)
+                {
+                    this.model.A(profile);
+                    sourceChanged?.Invoke(this, new K.SourceArgs(this.model));
+                }
+            };
+            pick.Clicked += (sender, args) => activated?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void A(EventHandler<K.SourceArgs> handler) => sourceChanged += handler;
+
+        public void A(EventHandler handler) => activated += handler;
+
+        public BaseControl A() => grid;
+
+        public D.CommitArgs a() => model;
+
+        /// <summary>Shows the element (an operation's, picked in the model) with that profile.</summary>
+        public void A(D.CommitArgs newModel, Status.SteelSection profile)
+        {
+            model = new D.CommitArgs(profile, newModel.Material);
+            Show();
+            sourceChanged?.Invoke(this, new K.SourceArgs(model));
+        }
+
+        private void Show()
+        {
+            isUpdatingUi = true;
+            var items = profiles.Items.ToList();
+            profiles.SelectedIndex = items.FindIndex(item => ReferenceEquals(item.Tag, model?.Profile) || (item.Tag as Status.SteelSection)?.Guid == model?.Profile?.Guid);
+            isUpdatingUi = false;
+        }
+    }
+}

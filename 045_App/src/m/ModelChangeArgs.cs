@@ -1,0 +1,15 @@
+namespace m
+{
+    /// <summary>A change of the rods' profile (its footprint, A()) (written for the build from its callers in 045).</summary>
+    public class ModelChangeArgs : System.EventArgs
+    {
+        private readonly Status.SteelSection footprint;
+
+        public ModelChangeArgs(Status.SteelSection footprint)
+        {
+            this.footprint = footprint;
+        }
+
+        public Status.SteelSection A() => footprint;
+    }
+}

@@ -1,0 +1,15 @@
+namespace m
+{
+    /// <summary>The layout panel's notice of the frame source chosen (written for the build from its callers in 045).</summary>
+    public class PickModeArgs : System.EventArgs
+    {
+        private readonly N.LayoutItem item;
+
+        public PickModeArgs(N.LayoutItem item)
+        {
+            this.item = item;
+        }
+
+        public N.LayoutItem GetItem() => item;
+    }
+}
