@@ -19,6 +19,13 @@ using M;
 using N;
 using App.Settings.Localization;
 using LineSegment = c.LineSegment;
+using PluginOrder = App.Selection.OrderAttribute;
+using CommandSettings = Bootstrap.IResolver;
+using CommandContext = App.Commands.MainPlugin;
+using MenuItemDefinition = App.Commands.IdentifiedLabel;
+using ButtonDefinition = App.Selection.ToolbarEntry;
+using Point2D = Geometry.Point2D;
+using LcsPlacementCommand = RalreRio.Commands.Lcs.LcsPlacementCommand;
 
 namespace App.Settings
 {
@@ -164,7 +171,7 @@ namespace App.Settings
 		{
 			// Only a non-empty value under the expected key that parses as a GUID replaces the
 			// stored fragment ID; it is stored in the standard dashed form.
-			var result = SettingsStore.A().a().A(SettingKeys.C());
+			var result = App.Commands.ServiceRegistry.GetPickService().GetSection(SettingKeys.C());
 			if (result == null)
 				return;
 

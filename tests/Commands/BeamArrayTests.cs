@@ -33,7 +33,7 @@ namespace SteelPlugin.Tests.Commands
         private CommandState Send(Document document)
         {
             new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, CommandCodes.Code02);
-            var host = started.Container.ResolveAll<IDocumentHost>().Single(h => h.GetType().Name == "View3DCommandPlugin");
+            var host = started.Container.ResolveAll<IDocumentHost>().Single(h => h.GetType().FullName == "BeamDistribution.View3DCommandPlugin");
             var plugin = (MainPlugin)host.GetType().GetProperty("MainPlugin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
             var states = (Stack<object>)typeof(MainPlugin).GetField("stateStack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plugin);
             return (CommandState)states.Peek();

@@ -28,6 +28,9 @@ namespace Geometry
             return new TFlex.Drawing.Point() { X = p.X, Y = p.Y };
         }
 
+        /// <summary>A page point as a plane point (046's grating outline reads its projected points so).</summary>
+        public static explicit operator Point2D(TFlex.Drawing.Point p) => new Point2D(p.X, p.Y);
+
         /// <summary>
         /// Coordinates are truncated toward zero: (2.7, -1.9) becomes (2, -1).
         /// </summary>

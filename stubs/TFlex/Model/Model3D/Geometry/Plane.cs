@@ -15,5 +15,7 @@ namespace TFlex.Model.Model3D.Geometry
         public Plane() { Origin = new Point3D(0, 0, 0); Normal = new Direction(0, 0, 1); XAxis = new Direction(1, 0, 0); }
 
         public Plane(BasePlane plane) : this(plane.Origin, plane.Normal, plane.XAxis) { }
+
+        public Plane(ModelPoint3D origin, BaseDirection normal, BaseDirection xAxis) : this(origin as BasePoint3D ?? new BasePoint3D(origin.X, origin.Y, origin.Z), normal, xAxis) { }
     }
 }

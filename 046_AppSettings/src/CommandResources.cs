@@ -1,0 +1,10 @@
+using System.Drawing;
+
+namespace App.Settings
+{
+    /// <summary>The start dialog command's icon: not in the repo, a blank placeholder.</summary>
+    internal static class CommandResources
+    {
+        public static Icon aG() => c.IconLoader.A(new Bitmap(32, 32));
+    }
+}

@@ -1,0 +1,175 @@
+using System.Collections.Generic;
+using TFlex.Model;
+
+namespace k
+{
+    /// <summary>
+    /// The settings of a grating preset (written for the build from its callers in 046): its kind, template, material,
+    /// sizes, thicknesses and options. Getters and setters are named apart, as the preset editor's loading (getters) and
+    /// building (setters) and the favourite's Apply (getters written through) pair them field by field. The values are
+    /// the objects themselves, so a value written through a getter stays in the settings.
+    /// </summary>
+    public class FavoriteSettings : FavoriteSettingsBase
+    {
+        /// <summary>
+        /// The kinds of grating the mode list offers (kind = list index + 1); Undefined (several kinds at once) has no list
+        /// entry; Template is the list's first kind (the others are not named in the code).
+        /// </summary>
+        public enum GridKind
+        {
+            Undefined = 0,
+            Template = 1,
+        }
+
+        private GridKind kind;
+        private List<string> selectedEdges = new List<string>();
+        private FormatOption format = null;
+        private FormatOption material = null;
+        private NullableCheckState enableLeadingEdge = new NullableCheckState(0);
+        private Parameter leadingEdgeSize = new Parameter(0.0);
+        private Parameter customGridWidth = new Parameter(0.0);
+        private Parameter totalGridWidth = new Parameter(0.0);
+        private Parameter customGridLength = new Parameter(0.0);
+        private Parameter totalGridLength = new Parameter(0.0);
+        private Parameter gridHeight = new Parameter(0.0);
+        private Parameter gridWidth = new Parameter(0.0);
+        private Parameter gridLength = new Parameter(0.0);
+        private Parameter meshWidthFiller = new Parameter(0.0);
+        private Parameter meshWidthMain = new Parameter(0.0);
+        private Parameter gapSize = new Parameter(0.0);
+        private Parameter edgeThickness = new Parameter(0.0);
+        private Parameter mainRodThickness = new Parameter(0.0);
+        private Parameter fillerRodThickness = new Parameter(0.0);
+        private Parameter frameThickness = new Parameter(0.0);
+        private NullableCheckState replaceFillerAndSupportRods = new NullableCheckState(0);
+        private NullableCheckState symmetryRodMain = new NullableCheckState(0);
+        private NullableCheckState symmetryRodFiller = new NullableCheckState(0);
+        private NullableCheckState enableMeshSymbol = new NullableCheckState(0);
+        private NullableCheckState enableGridAsTexture = new NullableCheckState(0);
+
+        /// <summary>The kind of grating.</summary>
+        public GridKind A() => kind;
+
+        public void A(GridKind value) => kind = value;
+
+        /// <summary>The names of the edges picked on the grating's outline.</summary>
+        public List<string> M() => selectedEdges;
+
+        public void A(List<string> value) => selectedEdges = value;
+
+        /// <summary>The template the grating is made from (its name).</summary>
+        public FormatOption L() => format;
+
+        public void A(FormatOption value) => format = value;
+
+        /// <summary>The material.</summary>
+        public FormatOption l() => material;
+
+        public void a(FormatOption value) => material = value;
+
+        /// <summary>Whether the grating has a leading edge.</summary>
+        public NullableCheckState B() => enableLeadingEdge;
+
+        public void A(NullableCheckState value) => enableLeadingEdge = value;
+
+        /// <summary>The leading edge's size.</summary>
+        public Parameter b() => leadingEdgeSize;
+
+        public void A(Parameter value) => leadingEdgeSize = value;
+
+        /// <summary>The width set by hand.</summary>
+        public Parameter C() => customGridWidth;
+
+        public void a(Parameter value) => customGridWidth = value;
+
+        /// <summary>The total width.</summary>
+        public Parameter c() => totalGridWidth;
+
+        public void B(Parameter value) => totalGridWidth = value;
+
+        /// <summary>The length set by hand.</summary>
+        public Parameter D() => customGridLength;
+
+        public void b(Parameter value) => customGridLength = value;
+
+        /// <summary>The total length.</summary>
+        public Parameter d() => totalGridLength;
+
+        public void C(Parameter value) => totalGridLength = value;
+
+        /// <summary>The height.</summary>
+        public Parameter E() => gridHeight;
+
+        public void c(Parameter value) => gridHeight = value;
+
+        /// <summary>The width.</summary>
+        public Parameter e() => gridWidth;
+
+        public void D(Parameter value) => gridWidth = value;
+
+        /// <summary>The length.</summary>
+        public Parameter F() => gridLength;
+
+        public void d(Parameter value) => gridLength = value;
+
+        /// <summary>The mesh width along the filler rods.</summary>
+        public Parameter f() => meshWidthFiller;
+
+        public void E(Parameter value) => meshWidthFiller = value;
+
+        /// <summary>The mesh width along the main rods.</summary>
+        public Parameter G() => meshWidthMain;
+
+        public void e(Parameter value) => meshWidthMain = value;
+
+        /// <summary>The gap.</summary>
+        public Parameter g() => gapSize;
+
+        public void F(Parameter value) => gapSize = value;
+
+        /// <summary>The edge's thickness.</summary>
+        public Parameter i() => edgeThickness;
+
+        public void f(Parameter value) => edgeThickness = value;
+
+        /// <summary>The main rods' thickness.</summary>
+        public Parameter J() => mainRodThickness;
+
+        public void G(Parameter value) => mainRodThickness = value;
+
+        /// <summary>The filler rods' thickness.</summary>
+        public Parameter j() => fillerRodThickness;
+
+        public void g(Parameter value) => fillerRodThickness = value;
+
+        /// <summary>The frame's thickness.</summary>
+        public Parameter K() => frameThickness;
+
+        public void H(Parameter value) => frameThickness = value;
+
+        /// <summary>Whether filler and support rods change places.</summary>
+        public NullableCheckState H() => replaceFillerAndSupportRods;
+
+        public void a(NullableCheckState value) => replaceFillerAndSupportRods = value;
+
+        /// <summary>Whether the main rods stand symmetrically.</summary>
+        public NullableCheckState h() => symmetryRodMain;
+
+        public void B(NullableCheckState value) => symmetryRodMain = value;
+
+        /// <summary>Whether the filler rods stand symmetrically.</summary>
+        public NullableCheckState I() => symmetryRodFiller;
+
+        public void b(NullableCheckState value) => symmetryRodFiller = value;
+
+        /// <summary>Whether the mesh symbol is shown.</summary>
+        public NullableCheckState k() => enableMeshSymbol;
+
+        public void C(NullableCheckState value) => enableMeshSymbol = value;
+
+        /// <summary>Whether the grating is shown as a texture.</summary>
+        public NullableCheckState m() => enableGridAsTexture;
+
+        public void c(NullableCheckState value) => enableGridAsTexture = value;
+    }
+}

@@ -1,0 +1,17 @@
+namespace k
+{
+    /// <summary>A named choice of the grating preset (its template, its material) (written for the build from its callers in 046): B() the name.</summary>
+    public class FormatOption
+    {
+        private readonly string text;
+
+        public FormatOption(string text)
+        {
+            this.text = text;
+        }
+
+        public string B() => text;
+
+        public static explicit operator FormatOption(string text) => new FormatOption(text);
+    }
+}
