@@ -234,7 +234,7 @@ namespace CadStandardLookup
                 !(value is string str) ||
                 string.IsNullOrWhiteSpace(str))
             {
-                return (null, false);
+                return (default(ObjectId), false);
             }
 
             if (!ObjectId.TryParse(str, out var objectId))
@@ -316,7 +316,7 @@ namespace CadStandardLookup
             throw new ArgumentException(StringTable.GetString58());
         }
 
-        private global::a.ModelEntry GetBeamCatalogElement(Guid profileGuid)
+        private Status.SteelSection GetBeamCatalogElement(Guid profileGuid)
         {
             logger.Debug(StringTable.GetString59());
             // Returns the first catalog entry with a matching Guid; none raises a general failure,

@@ -239,7 +239,7 @@ namespace CadStandardLookup
             return cutLength;
         }
 
-        private global::a.ModelEntry GetBeamCatalogElement(Guid profileGuid)
+        private Status.SteelSection GetBeamCatalogElement(Guid profileGuid)
         {
             var catalogElement = objectFinder.a(p => p.Guid == profileGuid);
             if (catalogElement == null)
@@ -250,7 +250,7 @@ namespace CadStandardLookup
             return catalogElement;
         }
 
-        private D.ObjectHandle GetBeamStorageCatalogItem(global::a.ModelEntry catalogElement)
+        private D.ObjectHandle GetBeamStorageCatalogItem(Status.SteelSection catalogElement)
         {
             return new D.ObjectHandle(catalogElement, null, null, StringTable.GetString34());
         }

@@ -1,5 +1,6 @@
 using a;
 using D;
+using ModelEntry = Status.SteelSection;
 using WELBETOR.MCP.Core;
 using NLog;
 using System;

@@ -7,6 +7,7 @@ using D;
 using f;
 using G;
 using H;
+using ObjectHandle = H.ObjectHandle;
 using J;
 using TFlex.Model;
 using TFlex.Model.Model3D;

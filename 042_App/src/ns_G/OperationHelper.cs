@@ -1,6 +1,7 @@
 using D;
 using E;
 using H;
+using ObjectHandle = H.ObjectHandle;
 using J;
 using f;
 using TFlex.Model.Model3D;

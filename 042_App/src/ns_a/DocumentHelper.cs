@@ -14,5 +14,19 @@ namespace a
     
         /// <summary>The identifier a command keeps of the document it runs in.</summary>
         public static System.Guid a(Document document) => document.Guid;
+
+        /// <summary>
+        /// The document's global coordinate system: its coordinate system at the origin on the world axes (written for
+        /// 020's tools, which read its axes); made, hidden, when the document has none.
+        /// </summary>
+        public static TFlex.Model.Model3D.LCS b(Document document)
+        {
+            foreach (TFlex.Model.Model3D.LCS lcs in System.Linq.Enumerable.OfType<TFlex.Model.Model3D.LCS>(document.GetObjects()))
+                if (lcs.Geometry.Origin.X == 0 && lcs.Geometry.Origin.Y == 0 && lcs.Geometry.Origin.Z == 0 && lcs.Geometry.DirectionX.X == 1 && lcs.Geometry.DirectionZ.Z == 1)
+                    return lcs;
+            var global = new TFlex.Model.Model3D.PointsLCS(document) { VisibleInScene = false };
+            global.Regenerate(false);
+            return global;
+        }
 }
 }

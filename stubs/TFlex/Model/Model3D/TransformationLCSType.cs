@@ -9,5 +9,6 @@ namespace TFlex.Model.Model3D
         ObjecCS3,
         CurrentLCS,
         GlobalLCS = Global,
-        tctGlobalCS = Global,}
+        tctGlobalCS = Global,
+        PointAndDirections,}
 }

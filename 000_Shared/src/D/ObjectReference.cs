@@ -1,0 +1,101 @@
+using System;
+using Status;
+
+namespace D
+{
+    /// <summary>
+    /// A catalogue profile with the material it is made of, as the profile search, the catalogue window and the
+    /// placing tools read it (written for the build from its callers in 020 and 001): its sizes by their letters, its
+    /// section area (mm², from the catalogue entry's dimensions) and its weight per metre (kg/m, the area by the
+    /// material's density). No material table stands in the repo: a material is steel (7850 kg/m³) unless a density
+    /// is given.
+    /// </summary>
+    public class ObjectReference
+    {
+        /// <summary>The density of steel, kg/m³.</summary>
+        public const double SteelDensity = 7850.0;
+
+        public ObjectReference(SteelSection profile, string material, double? density, string format)
+        {
+            Profile = profile;
+            Material = material;
+            Density = density ?? SteelDensity;
+            Format = format;
+        }
+
+        public SteelSection Profile { get; }
+
+        /// <summary>The catalogue entry under the name 001's selection model reads it by.</summary>
+        public SteelSection Designation => Profile;
+
+        public string Material { get; }
+
+        public double Density { get; }
+
+        /// <summary>The text the values are shown with (a hidden string of the callers).</summary>
+        public string Format { get; }
+
+        private SectionDimensions Dimensions => Profile?.Dimensions;
+
+        public double H => Dimensions?.Height ?? 0;
+
+        public double B => Dimensions?.Width ?? 0;
+
+        /// <summary>The web's (wall's) thickness.</summary>
+        public double S => Dimensions?.BarWidth ?? 0;
+
+        /// <summary>The flange's thickness.</summary>
+        public double A => Dimensions?.FlangeThickness ?? 0;
+
+        public double Radius => Dimensions?.Radius ?? 0;
+
+        public double Bz => Dimensions?.FlangeRadius ?? 0;
+
+        public double Hz => Dimensions?.FlangeTransitionRadius ?? 0;
+
+        /// <summary>
+        /// The section's area, mm²: a round section by its diameter (a pipe when its wall is thinner than its radius);
+        /// a section with flanges and a web as an I-section (two flanges, the web between them and the four root
+        /// fillets of the flanges' transition radius); a closed section with a wall as a hollow rectangle; else the full rectangle.
+        /// </summary>
+        public double Area
+        {
+            get
+            {
+                if (Dimensions == null)
+                    return 0;
+                double d = Dimensions.Diameter;
+                if (d > 0)
+                {
+                    double inner = S > 0 && S < d / 2 ? d - 2 * S : 0;
+                    return Math.PI / 4 * (d * d - inner * inner);
+                }
+                if (A > 0 && S > 0)
+                    return 2 * B * A + (H - 2 * A) * S + (4 - Math.PI) * Hz * Hz;
+                if (S > 0 && 2 * S < Math.Min(B, H))
+                    return B * H - (B - 2 * S) * (H - 2 * S);
+                return B * H;
+            }
+        }
+
+        /// <summary>The weight of a metre, kg/m.</summary>
+        public double Weight => Area * 1e-6 * Density;
+
+        // The eight sizes a profile's drawing carries, in the order its close writes them back (043).
+        public double d() => Dimensions?.Width ?? 0;
+
+        public double D() => Dimensions?.Height ?? 0;
+
+        public double G() => Dimensions?.BarWidth ?? 0;
+
+        public double E() => Dimensions?.FlangeThickness ?? 0;
+
+        public double e() => Dimensions?.Radius ?? 0;
+
+        public double g() => Dimensions?.FlangeGradient ?? 0;
+
+        public double F() => Dimensions?.FlangeTransitionRadius ?? 0;
+
+        public double f() => Dimensions?.FlangeRadius ?? 0;
+    }
+}

@@ -1,0 +1,15 @@
+namespace G
+{
+    /// <summary>
+    /// How a profile is placed along a path (written for the build from 020's path tool, which parses these four
+    /// names): along the path from its start or from its end; on the beam itself its section keeps the host's
+    /// orientation, the other modes turn it to the base direction.
+    /// </summary>
+    public enum DirectionMode
+    {
+        PlaceOnBeam,
+        PlaceOnBeamEnd,
+        PlaceTo2D,
+        PlaceTo2DEnd
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using TFlex.Model.Model3D;
+
+namespace G
+{
+    /// <summary>
+    /// The profile fragment a placing operation created (written for the build from 020's tools): rebuilt on request,
+    /// read for its object id, let go when the tool is done.
+    /// </summary>
+    public class ResultHandle : IDisposable
+    {
+        private Fragment3D fragment;
+
+        public ResultHandle(Fragment3D fragment)
+        {
+            this.fragment = fragment;
+        }
+
+        /// <summary>The created fragment.</summary>
+        public Fragment3D l() => fragment;
+
+        /// <summary>The created fragment (the path tool's name).</summary>
+        public Fragment3D h() => fragment;
+
+        /// <summary>Rebuilds the fragment with what was set on it.</summary>
+        public void A(bool full) => fragment?.Regenerate(full);
+
+        /// <summary>Rebuilds the fragment before the document's change is applied.</summary>
+        public void a() => A(false);
+
+        public void Dispose() => fragment = null;
+    }
+}

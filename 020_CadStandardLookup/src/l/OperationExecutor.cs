@@ -1,0 +1,26 @@
+using NLog;
+
+namespace l
+{
+    /// <summary>
+    /// Runs a placing operation in the tools' open document change and hands back its result (written for the build
+    /// from 020's tools, which take it from the container).
+    /// </summary>
+    internal class OperationExecutor
+    {
+        private readonly ILogger logger;
+
+        public OperationExecutor(ILogger logger)
+        {
+            this.logger = logger;
+        }
+
+        public OperationResult A(PlacingOperation operation)
+        {
+            G.ResultHandle handle = operation.Execute();
+            if (handle == null)
+                logger.Warn(nameof(OperationExecutor));
+            return new OperationResult(handle);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace l
+{
+    /// <summary>What the operation executor hands back from a placing (written for the build from 020's tools).</summary>
+    internal class OperationResult
+    {
+        private readonly G.ResultHandle handle;
+
+        public OperationResult(G.ResultHandle handle)
+        {
+            this.handle = handle;
+        }
+
+        /// <summary>The created fragment's handle; null when nothing was placed.</summary>
+        public G.ResultHandle A() => handle;
+    }
+}
