@@ -136,6 +136,12 @@ namespace TFlex
 
         public static Document OpenDocument(string fileName, bool visible) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible });
 
+        /// <summary>Opens an existing file as a visible document; null when there is no such file.</summary>
+        public static Document OpenDocument(string fileName) => OpenDocument(fileName, new OpenDocumentOptions());
+
+        /// <summary>A new visible document from a prototype file (the stand-in reads no file).</summary>
+        public static Document NewDocument(string prototypePath) => NewDocument(prototypePath, true);
+
         /// <summary>Opens a fragment's file as a document of its own (null when there is no such file).</summary>
         public static Document OpenFragmentDocument(string fileName, bool readOnly, bool invisible)
         {

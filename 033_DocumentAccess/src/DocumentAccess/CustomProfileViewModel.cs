@@ -1,3 +1,6 @@
+using CustomProfile = Status.SteelSection;
+using DocumentQuery = Profiles.IRecordRepository;
+using ProfileTypeChangedHandler = ProfileViewModels.ProfileSelectionViewModel.ProfileTypeChangedHandler;
 using System;
 using System.Windows;
 

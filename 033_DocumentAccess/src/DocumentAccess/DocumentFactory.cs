@@ -1,3 +1,4 @@
+using CustomProfile = Status.SteelSection;
 using System;
 using System.IO;
 using System.Linq;
@@ -10,10 +11,10 @@ using NLog;
 using WELBETOR.RalreRio.Beams.Profiles.Domain;
 using WELBETOR.RalreRio.IoC;
 using WELBETOR.RalreRio.Settings;
-using Strings = DocumentAccess.Resources.ResourceStrings;
 
 namespace DocumentAccess
 {
+    using Strings = DocumentAccess.Resources.ResourceStrings;
     /// <summary>
     /// Creates and opens profile drawings and writes the profile dimensions into their variables.
     /// </summary>
@@ -56,7 +57,7 @@ namespace DocumentAccess
 
             if (customProfile != null)
             {
-                if (customProfile.Description.Type == ProfileKind.Ngrb)
+                if ((ProfileKind)customProfile.Description.Type == ProfileKind.Ngrb)
                 {
                     var profileFileName = ProfileFileNamer.BuildUniqueFileName(customProfile);
                     var invalidChars = Path.GetInvalidFileNameChars();

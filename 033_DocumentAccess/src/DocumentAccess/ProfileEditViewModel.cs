@@ -1,3 +1,8 @@
+using WELBETOR.RalreRio.Beams.Profiles.Domain;
+using ResourceStrings = DocumentAccess.Resources.ResourceStrings;
+using CustomProfile = Status.SteelSection;
+using DocumentQuery = Profiles.IRecordRepository;
+using WELBETOR.RalreRio.Beams.Profiles.Storage;
 using System;
 using System.Windows;
 using a;
@@ -13,14 +18,14 @@ namespace DocumentAccess
         /// GetProfile, then shows only the dimensions that apply to the starting profile kind.
         /// Saving starts enabled, before the abbreviation has been checked at all.
         /// </summary>
-        public ProfileEditViewModel(CustomProfile begin, Modeling.DocumentQuery profile)
+        public ProfileEditViewModel(CustomProfile begin, DocumentQuery profile)
             : base(begin.A(), profile)
         {
             Description = new ProfileViewModel(GetProfile().Description);
             // Every later description change re-evaluates whether saving is allowed.
             Description.AddChanged(OnDescriptionChanged);
             Dimensions = new DimensionsViewModel(GetProfile().Dimensions);
-            Dimensions.ApplyProfileType(begin.Description.Type);
+            Dimensions.ApplyProfileType((ProfileKind)begin.Description.Type);
             SaveProfileButtonEnabled = true;
         }
         

@@ -1,3 +1,8 @@
+using CustomProfile = Status.SteelSection;
+using DocumentQuery = Profiles.IRecordRepository;
+using IResolver = Bootstrap.IResolver;
+using IParameter = Bootstrap.IArgument;
+using IEventPublisher = App.Events.IChangeNotifier;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -11,10 +16,10 @@ using WELBETOR.RalreRio.Beams.Profiles.Storage;
 using WELBETOR.RalreRio.IoC;
 using WELBETOR.RalreRio.Settings;
 using ProfileViewModels;
-using Strings = DocumentAccess.Resources.ResourceStrings;
 
 namespace DocumentAccess
 {
+    using Strings = DocumentAccess.Resources.ResourceStrings;
     /// <summary>
     /// Creates, edits, deletes and saves custom profiles and their drawings through modal dialogs
     /// and the profile database.
@@ -51,7 +56,7 @@ namespace DocumentAccess
             var newCustomProfileName = Strings.GetString93();
 
             var customProfile = new CustomProfile(newCustomProfileId, Guid.NewGuid(), newCustomProfileName);
-            customProfile.Description.Type = ProfileKind.Ngrb;
+            customProfile.Description.Type = (Status.StatusCode)ProfileKind.Ngrb;
 
             var window = _resolver.Get<CreateCustomProfileWindow>(new IParameter[] { new ConstructorArgument<CustomProfile>(customProfile) });
 

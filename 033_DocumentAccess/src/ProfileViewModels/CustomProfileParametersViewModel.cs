@@ -1,3 +1,5 @@
+using CustomProfile = Status.SteelSection;
+using WELBETOR.RalreRio.Beams.Profiles.Domain;
 using a;
 using DocumentAccess.Resources;
 using DocumentAccess;
@@ -41,6 +43,23 @@ namespace ProfileViewModels
             get => GetValue(DescriptionProperty) as ProfileViewModel;
             private set => SetValue(DescriptionProperty, value);
         }
+        /// <summary>
+        /// Over a custom profile (written for the build from its caller, the create-profile view model): its
+        /// description is shown and edited in the description view model, whose changes are passed on; the kinds to
+        /// choose from are the named shapes, each item tagged with its kind.
+        /// </summary>
+        public ProfileSelectionViewModel(CustomProfile customProfile)
+        {
+            this.customProfile = customProfile;
+            Description = new ProfileViewModel(customProfile.Description);
+            Description.AddChanged(OnDescriptionChanged);
+            var items = new List<ComboBoxItem>();
+            foreach (ProfileKind kind in Enum.GetValues(typeof(ProfileKind)))
+                if (kind != ProfileKind.None && (kind != ProfileKind.Ngrb || items.TrueForAll(item => (ProfileKind)item.Tag != kind)))
+                    items.Add(new ComboBoxItem { Content = kind.ToString(), Tag = kind });
+            ComboBoxItems = items;
+        }
+
         private event EventHandler descriptionChanged;
         public delegate void ProfileTypeChangedHandler(object sender, ProfileTypeChangedEventArgs e);
         private event ProfileTypeChangedHandler profileTypeChanged;

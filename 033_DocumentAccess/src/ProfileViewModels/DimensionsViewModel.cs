@@ -1,3 +1,5 @@
+using ProfileDimensions = Status.SectionDimensions;
+using WELBETOR.RalreRio.Beams.Profiles.Domain;
 using a;
 using DocumentAccess.Resources;
 using DocumentAccess;

@@ -8,7 +8,7 @@ namespace ProfileViewModels {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class ResourceStrings {
+    internal partial class ResourceStrings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

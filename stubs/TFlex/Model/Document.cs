@@ -173,6 +173,24 @@ namespace TFlex.Model
         /// <summary>The stand-in keeps its documents in memory: there is no file to write.</summary>
         public bool Save() => true;
 
+        /// <summary>Saves the document under a new name: it takes the file's full path, and the file exists afterwards
+        /// (the stand-in writes no content); false when the file cannot be written.</summary>
+        public bool SaveAs(string fileName)
+        {
+            try
+            {
+                string path = System.IO.Path.GetFullPath(fileName);
+                if (!System.IO.File.Exists(path))
+                    System.IO.File.WriteAllText(path, string.Empty);
+                FileName = path;
+                return true;
+            }
+            catch (System.IO.IOException)
+            {
+                return false;
+            }
+        }
+
         public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
 
         public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));

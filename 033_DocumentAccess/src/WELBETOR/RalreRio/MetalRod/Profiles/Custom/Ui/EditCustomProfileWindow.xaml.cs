@@ -1,3 +1,5 @@
+using CustomProfile = Status.SteelSection;
+using DocumentQuery = Profiles.IRecordRepository;
 using System.Windows;
 
 using WELBETOR.RalreRio.Beams.Profiles.Domain;

@@ -1,3 +1,5 @@
+using SelectionChangedEventArgs = System.Windows.Controls.SelectionChangedEventArgs;
+using WELBETOR.RalreRio.Beams.Profiles.Domain;
 using System.Windows;
 using System.Windows.Controls;
 using a;
