@@ -16,5 +16,8 @@ namespace TFlex
         }
 
         public TFlex.Model.Document Document { get; }
+
+        /// <summary>Set by a plug-in that keeps a closing document open.</summary>
+        public bool Cancel { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace D
 {
     /// <summary>
     /// A catalogue profile with the material it is made of, as the profile search, the catalogue window and the
-    /// placing tools read it (written for the build from its callers in 020 and 001): its sizes by their letters, its
+    /// placing tools read it (written for the build from its callers in 020; 001's selection model reads its values through it): its sizes by their letters, its
     /// section area (mm², from the catalogue entry's dimensions) and its weight per metre (kg/m, the area by the
     /// material's density). No material table stands in the repo: a material is steel (7850 kg/m³) unless a density
     /// is given.
@@ -24,9 +24,6 @@ namespace D
         }
 
         public SteelSection Profile { get; }
-
-        /// <summary>The catalogue entry under the name 001's selection model reads it by.</summary>
-        public SteelSection Designation => Profile;
 
         public string Material { get; }
 
@@ -80,22 +77,5 @@ namespace D
 
         /// <summary>The weight of a metre, kg/m.</summary>
         public double Weight => Area * 1e-6 * Density;
-
-        // The eight sizes a profile's drawing carries, in the order its close writes them back (043).
-        public double d() => Dimensions?.Width ?? 0;
-
-        public double D() => Dimensions?.Height ?? 0;
-
-        public double G() => Dimensions?.BarWidth ?? 0;
-
-        public double E() => Dimensions?.FlangeThickness ?? 0;
-
-        public double e() => Dimensions?.Radius ?? 0;
-
-        public double g() => Dimensions?.FlangeGradient ?? 0;
-
-        public double F() => Dimensions?.FlangeTransitionRadius ?? 0;
-
-        public double f() => Dimensions?.FlangeRadius ?? 0;
     }
 }

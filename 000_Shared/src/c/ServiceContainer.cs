@@ -7,7 +7,7 @@ namespace c
     /// handlers, operation wrappers, input panels): a view of the plug-in's container (030's
     /// resolver) that resolves a named service with constructor values.
     /// </summary>
-    public class ServiceContainer
+    public class ServiceContainer : IResolver
     {
         private readonly IResolver resolver;
 
@@ -26,5 +26,23 @@ namespace c
         {
             return resolver.ResolveWithParameters<T>(parameters);
         }
+
+        /// <summary>001's name for a resolve with constructor values.</summary>
+        public T Resolve<T>(params IArgument[] parameters) where T : class
+        {
+            return resolver.ResolveWithParameters<T>(parameters);
+        }
+
+        // The holder serves as 030's resolver itself, where a caller hands it to a call that takes one (001's
+        // favourites store).
+        T IResolver.Resolve<T>() => resolver.Resolve<T>();
+
+        T IResolver.ResolveWithParameters<T>(IArgument[] parameters) => resolver.ResolveWithParameters<T>(parameters);
+
+        T IResolver.ResolveNamed<T>(string name, params IArgument[] parameters) => resolver.ResolveNamed<T>(name, parameters);
+
+        System.Collections.Generic.IEnumerable<T> IResolver.ResolveAll<T>(params IArgument[] parameters) => resolver.ResolveAll<T>(parameters);
+
+        bool IResolver.Release2(object instance) => resolver.Release2(instance);
     }
 }

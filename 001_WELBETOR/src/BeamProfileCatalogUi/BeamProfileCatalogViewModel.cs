@@ -1,3 +1,9 @@
+using d = Domain2;
+using CatalogView = BeamProfileCatalogUi.ProfileCatalogView;
+using ProfileActivatedEventArgs = BeamProfileCatalogUi.ProfileEventArgs;
+using MaterialSelectedEventArgs = Measurement.MaterialSelectedEventArgs;
+using Commands = Commands2;
+using Layout = Domain2;
 using System;
 using System.Reflection;
 using System.Windows;

@@ -103,6 +103,26 @@ public class ProfileCatalogView : DependencyObject {
 
     public event EventHandler SelectionRefreshed;
 
+    /// <summary>
+    /// The requests of a custom profile's context menu (its row's edit-profile, delete-profile and edit-drawing items,
+    /// whose texts the profile's view model carries): written for the build from the catalogue window's view model,
+    /// which answers them through the user's profile store.
+    /// </summary>
+    public event EventHandler EditProfileRequested;
+
+    public event EventHandler DeleteProfileRequested;
+
+    public event EventHandler EditDrawingRequested;
+
+    public void RaiseEditProfileRequested()
+        => this.EditProfileRequested?.Invoke(this, EventArgs.Empty);
+
+    public void RaiseDeleteProfileRequested()
+        => this.DeleteProfileRequested?.Invoke(this, EventArgs.Empty);
+
+    public void RaiseEditDrawingRequested()
+        => this.EditDrawingRequested?.Invoke(this, EventArgs.Empty);
+
     [Obfuscation(Exclude = true)]
     public ObservableCollection<BeamProfileViewModel> Profiles
         => this._profiles;

@@ -41,6 +41,12 @@ namespace BeamProfileCatalogUi
         public event EventHandler<ProfileSelectionChangedArgs> ProfileChanged;
         public event EventHandler MetalRodProfileSelectButtonsGroupCompletedLayout;
 
+        /// <summary>
+        /// The grid's cell changed its layout (written for the build from the grid host, which passes it on to its
+        /// dialog): raised when the buttons group has laid itself out anew.
+        /// </summary>
+        public event EventHandler CellsChanged;
+
         public GridControl GetGridControl()
         {
             return this.controlContainer;
@@ -87,6 +93,7 @@ namespace BeamProfileCatalogUi
         private void OnSelectMetalRodProfileButtonsGroupCompletedLayout(object sender, EventArgs e)
         {
             this.MetalRodProfileSelectButtonsGroupCompletedLayout?.Invoke(this, e);
+            this.CellsChanged?.Invoke(this, e);
         }
 
         private void OnProfileChanged(object sender, ProfileSelectionChangedArgs e)

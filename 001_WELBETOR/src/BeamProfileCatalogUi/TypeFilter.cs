@@ -7,6 +7,9 @@ namespace BeamProfileCatalogUi
         /// </summary>
         Compact,
         Standard,
-        Detailed
+        Detailed,
+        // 043 limits the catalogue window to the catalogue's own profiles (the filter's Standard: not from a
+        // user's file).
+        BeamData = Standard
     }
 }

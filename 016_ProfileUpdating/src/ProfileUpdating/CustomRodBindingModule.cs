@@ -12,6 +12,9 @@ namespace ProfileUpdating
         {
             this.Bind<IDistanceCalculator>().To(typeof(PointDistanceCalculator));
             this.Bind<IProfileUpdater>().To(typeof(ProfileUpdater));
+            // The macro entry a profile drawing calls (DocumentApi.Save) reaches the updater through the container the
+            // start builds (030's, process-wide).
+            KernelHolder.SetKernel(Kernel.Get<Bootstrap.IResolver>());
         }
     }
 }

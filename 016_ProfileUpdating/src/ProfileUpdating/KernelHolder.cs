@@ -17,5 +17,8 @@ namespace ProfileUpdating
         {
             KernelHolder.kernel = value;
         }
+
+        /// <summary>The container handed over (043's custom-profile plug-in calls it ServiceContainer.A).</summary>
+        public static void A(Bootstrap.IResolver value) => SetKernel(value);
     }
 }

@@ -8,6 +8,7 @@ namespace ProfileViewModels
     /// Registers the profile dialogs as self-bound and maps the document interfaces to their
     /// implementations in this module.
     /// </summary>
+    [App.Selection.CommandMarker]
     public class CompositionModule : NinjectModule
     {
         public override void Load()

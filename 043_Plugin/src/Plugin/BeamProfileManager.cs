@@ -10,6 +10,9 @@ namespace ProfilePlugin
     using Bootstrap;
     using I;
     using Localization;
+    using BeamProfileData = DocumentAccess.ProfileEditContext;
+    using BeamProfile = Status.SteelSection;
+    using BeamProfileService = DocumentAccess.IDocumentHandler;
     /// <summary>
     /// Loads and saves custom beam profiles through BeamProfileService, with log lines around each
     /// call.

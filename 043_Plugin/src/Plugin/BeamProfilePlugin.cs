@@ -23,6 +23,14 @@ namespace ProfilePlugin
     using TFlex.Model;
     using TFlex.Model.Model3D;
     using WELBETOR.RalreRio.Beams.Profiles.UI.Windows;
+    using SelectionEventSource = App.Events.IChangeNotifier;
+    using SelectionEventArgs = App.Events.ChangeEventArgs;
+    using BeamProfileData = DocumentAccess.ProfileEditContext;
+    using BeamProfileChangedArgs = DocumentAccess.ProfileSaveContext;
+    using BeamProfile = Status.SteelSection;
+    using ProfileSelection = BeamProfileCatalogUi.BeamProfileCatalogViewModel;
+    using ProfileKind = BeamProfileCatalogUi.TypeFilter;
+    using ServiceContainer = ProfileUpdating.KernelHolder;
     /// <summary>
     /// Plug-in entry point. Holds the profile being edited in profileData and ties its drawing's
     /// close to saving that profile.
@@ -111,7 +119,7 @@ namespace ProfilePlugin
             }
         }
 
-        public override void ReleaseDocument(DocumentEventArgs eventArgs) {
+        public override void OnDocumentClosed(DocumentEventArgs eventArgs) {
             // Forget the profile only when its own drawing is released, so that closing another
             // document keeps it.
             if (profileData?.B() != eventArgs.Document) return;

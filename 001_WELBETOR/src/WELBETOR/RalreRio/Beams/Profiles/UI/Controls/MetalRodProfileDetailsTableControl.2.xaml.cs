@@ -19,5 +19,8 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls
 			((DataGridTextColumn)DetailsGrid.Columns[0]).Header = ProfileResources.ResourceText17();
 			((DataGridTextColumn)DetailsGrid.Columns[1]).Header = ProfileResources.ResourceText18();
 		}
+
+		/// <summary>The table's view model (the name 001's grid host reads it by).</summary>
+		internal MetalRodProfileDetailsTableViewModel BhK => DetailsViewModel;
 	}
 }

@@ -1,3 +1,5 @@
+using IconLoader = c.IconProvider;
+using ProfileCatalogViewModel = BeamProfileCatalogUi.ProfileCatalogView;
 using BeamProfileCatalogUi;
 using c;
 using WELBETOR.RalreRio.Beams.Profiles.Domain;

@@ -37,6 +37,9 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.MetalRodProfileDetailsTab
     /// NullReferenceException. Rows are matched by key text, so if two resource texts were equal,
     /// the later branch would overwrite that row.
     /// </summary>
+    /// <summary>The rows shown for a profile (the grid host's name).</summary>
+    internal void A( ProfileSelectionModel profile ) => UpdateParameterValues( profile );
+
     internal void UpdateParameterValues( ProfileSelectionModel profile )
     {
       // Replacing by index keeps Count fixed, so each row is visited once. KeyValuePair is

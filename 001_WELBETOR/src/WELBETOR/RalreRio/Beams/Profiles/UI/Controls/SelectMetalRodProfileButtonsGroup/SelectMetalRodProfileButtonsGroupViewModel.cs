@@ -119,6 +119,16 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.SelectMetalRodProfileButt
         ApplyProfile( metalRodProfile );
     }
 
+    /// <summary>
+    /// The material a host starts its rods with (written for the build from its caller): it replaces the default
+    /// material while no other is chosen; a material chosen stays.
+    /// </summary>
+    internal void SetDefaultCategory( string category )
+    {
+      if( Material == Resource.Controls.Beams.UI.DEFAULT_MATERIAL )
+        Material = category;
+    }
+
     internal void RaisePrimaryClicked()
     {
       primaryClicked?.Invoke( this, EventArgs.Empty );

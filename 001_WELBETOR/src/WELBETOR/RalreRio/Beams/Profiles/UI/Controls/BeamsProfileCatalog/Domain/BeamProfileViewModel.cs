@@ -89,6 +89,11 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Domai
         {
             return this.profile;
         }
+
+        /// <summary>The wrapped profile (the name the catalogue window's callers read it by).</summary>
+        public global::Status.SteelSection Profile => this.profile;
+
+        public global::Status.SteelSection a() => this.profile;
         /// <summary>
         /// Refreshes only the displayed abbreviation, name and standard. File path, menu flag,
         /// expansion and the wrapped profile stay unchanged, so GetProfile still returns the

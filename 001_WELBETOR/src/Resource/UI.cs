@@ -1,0 +1,13 @@
+namespace Resource.Controls.Beams
+{
+    /// <summary>
+    /// Texts of the profile selector's buttons from a resource library that is not in the repo (written for the build
+    /// from its callers): each returns its own name.
+    /// </summary>
+    internal static class UI
+    {
+        public const string DEFAULT_MATERIAL = nameof(DEFAULT_MATERIAL);
+
+        public const string SELECT_METAL_ROD_PROFILE_TEXT = nameof(SELECT_METAL_ROD_PROFILE_TEXT);
+    }
+}
