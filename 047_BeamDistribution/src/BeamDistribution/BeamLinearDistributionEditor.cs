@@ -18,6 +18,7 @@ using WELBETOR.RalreRio.Shared.Classes;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model;
 using TFlex.Dialogs;
+using ResourceStrings = App.Resources.ResourceStrings;
 
 namespace BeamDistribution
 {

@@ -26,6 +26,7 @@ using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
 using TFlex.Model.Model3D.Visual.Manipulators;
 using i;
+using ResourceStrings = App.Resources.ResourceStrings;
 
 namespace BeamDistribution
 {

@@ -27,6 +27,6 @@ namespace ParameterDialogs
         public delegate void ExitHandler(TFlex.Command.ExitEventArgs args);
 
         /// <summary>Вызывается при нажатии клавиши на клавиатуре.</summary>
-        public delegate void KeyPressedHandler(CommandHost host, TFlex.KeyCode code);
+        public delegate void KeyPressedHandler(CommandHost host, TFlex.Command.KeyCode code);
     }
 }

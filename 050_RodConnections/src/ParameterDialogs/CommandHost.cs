@@ -1,3 +1,4 @@
+using CommandContext = App.Commands.MainPlugin;
 namespace ParameterDialogs
 {
     public sealed partial class CommandHost

@@ -15,6 +15,7 @@ namespace ParameterDialogs
 	using RodConnections;
 	using TFlex.Dialogs;
 	using Parameter = TFlex.Model.Parameter;
+	using ResourceStrings = E.ResourceStrings;
 
 	/// <summary>
 	/// Dialog page for cap, neck, bore, thread, seal and offset sizes, plus a rod count selector

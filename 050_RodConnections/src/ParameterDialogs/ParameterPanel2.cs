@@ -13,6 +13,7 @@ namespace ParameterDialogs
 	using RodConnections;
 	using Services;
 	using Parameter = TFlex.Model.Parameter;
+	using ResourceStrings = E.ResourceStrings;
 
 	/// <summary>
 	/// Panel that keeps seven dimension fields and the connection model in step, and shows the last

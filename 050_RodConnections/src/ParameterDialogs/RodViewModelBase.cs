@@ -4,6 +4,7 @@ using RodConnections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using AlignMode = Kernel.AlignMode;
 
 namespace ParameterDialogs
 {

@@ -6,6 +6,8 @@ using ParameterDialogs;
 using RodConnections;
 using System;
 using System.Linq;
+using AlignMode = Kernel.AlignMode;
+using ElementKind = RodConnections.ElementKind;
 
 namespace RodConnectionCommands
 {
@@ -57,7 +59,7 @@ namespace RodConnectionCommands
         public new ParameterDialogs.Category Width()
         {
             // Falls back to GroupA only when no profile is set; Profile never leaves it null.
-            return this.SelectedRecords()?.Mode() ?? ParameterDialogs.Category.GroupA;
+            return this.SelectedRecords()?.Mode ?? ParameterDialogs.Category.GroupA;
         }
 
         /// <summary>
@@ -71,12 +73,12 @@ namespace RodConnectionCommands
                 return;
             }
 
-            this.SelectedRecords().Mode(m);
+            this.SelectedRecords().Mode = m;
         }
 
         public new double Angle()
         {
-            return this.SelectedRecords()?.Margin() ?? 0;
+            return this.SelectedRecords()?.Margin ?? 0;
         }
 
 
@@ -117,7 +119,7 @@ namespace RodConnectionCommands
 
         public new ElementKind Layout()
         {
-            return this.SelectedRecords()?.Kind() ?? ElementKind.Bolt;
+            return this.SelectedRecords()?.Kind ?? ElementKind.Bolt;
         }
 
         /// <summary>
@@ -126,7 +128,7 @@ namespace RodConnectionCommands
         /// </summary>
         public void Kind(ElementKind m)
         {
-            this.SelectedRecords().Kind(m);
+            this.SelectedRecords().Kind = m;
         }
 
         internal static bool IsStandardKind(ElementKind m)
@@ -208,13 +210,13 @@ namespace RodConnectionCommands
                 // A clone keeps the label, kind and other fields of the current model that the
                 // part does not overwrite.
                 var model = this.SelectedRecords().Clone();
-                model.Label(m.A().Description.Abbreviation);
+                model.Label = m.A().Description.Abbreviation;
 
                 if (IsStandardKind(m.A().Description.Type))
                 {
-                    model.Spacing(m.D());
-                    model.Radius(m.d());
-                    model.Margin(m.e());
+                    model.Spacing = m.D();
+                    model.Radius = m.d();
+                    model.Margin = m.e();
                     model.I(m.E());
                     model.g(m.F());
                     model.H(m.f());
@@ -222,14 +224,14 @@ namespace RodConnectionCommands
                 }
                 else if (IsAlternateKind(m.A().Description.Type))
                 {
-                    model.Spacing(m.d());
-                    model.Radius(m.D());
-                    model.Margin(m.D());
+                    model.Spacing = m.d();
+                    model.Radius = m.D();
+                    model.Margin = m.D();
                 }
 
                 // Kind is set last, after the sizes, so a kind change on the clone already sees
                 // the new sizes.
-                model.Kind(m.A().Description.Type);
+                model.Kind = m.A().Description.Type;
                 this.Profile(model);
             }
         }
@@ -252,7 +254,7 @@ namespace RodConnectionCommands
             }
 
             this.scope = m;
-            this.SelectedRecords().IsEnabled(m == Side.Left);
+            this.SelectedRecords().IsEnabled = m == Side.Left;
         }
 
         public new DisplayModel SelectedRecords()
@@ -314,14 +316,14 @@ namespace RodConnectionCommands
             // user's locale.
             var culture = new System.Globalization.CultureInfo(StringTable.GetString306());
 
-            var height = this.SelectedRecords().Height();
-            var label = this.SelectedRecords().Label();
+            var height = this.SelectedRecords().Height;
+            var label = this.SelectedRecords().Label;
             var standard = this.part?.A()?.Description?.Standard;
             // The standard and a separator go in front only when the chosen part names a standard;
             // otherwise the prefix is the default text.
             var prefix = !string.IsNullOrWhiteSpace(standard) ? standard + StringTable.GetString349() : StringTable.GetString86();
 
-            if (IsStandardKind(this.SelectedRecords().Kind()))
+            if (IsStandardKind(this.SelectedRecords().Kind))
             {
                 this.Title(
                     StringTable.GetString597() +
@@ -336,10 +338,10 @@ namespace RodConnectionCommands
 
             // The alternate kind shows three numbers, height, spacing and margin, instead of the
             // label and height.
-            if (IsAlternateKind(this.SelectedRecords().Kind()))
+            if (IsAlternateKind(this.SelectedRecords().Kind))
             {
-                var spacing = this.SelectedRecords().Spacing();
-                var margin = this.SelectedRecords().Margin();
+                var spacing = this.SelectedRecords().Spacing;
+                var margin = this.SelectedRecords().Margin;
 
                 this.Title(
                     StringTable.GetString599() +

@@ -15,6 +15,7 @@ using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnectionCommands
 {

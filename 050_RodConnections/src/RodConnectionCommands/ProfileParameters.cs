@@ -5,6 +5,7 @@ using D;
 using g;
 using ParameterDialogs;
 using RodConnections;
+using AlignMode = Kernel.AlignMode;
 
 namespace RodConnectionCommands
 {
@@ -55,23 +56,20 @@ namespace RodConnectionCommands
 
         public ProfileParameters()
         {
-            Keywords = BoltConverter.EnumerateExtendedLabels().ToDictionary(t => t, t => t);
-            Aliases = BoltConverter.GetOptionLabels(IsDefaultState).ToDictionary(t => t, t => t);
-            Synonyms = BoltConverter.EnumerateShortListLabels().ToDictionary(t => t, t => t);
+            Keywords(BoltConverter.EnumerateExtendedLabels().ToDictionary(t => t, t => t));
+            Aliases(BoltConverter.GetOptionLabels(IsDefaultState()).ToDictionary(t => t, t => t));
+            Synonyms(BoltConverter.EnumerateShortListLabels().ToDictionary(t => t, t => t));
         }
 
         /// <summary>
         /// Any Mode other than the default value gives Fixed.
         /// </summary>
-        public override AlignMode Category
+        public override AlignMode Category()
         {
-            get
-            {
                 if (Mode != default(Switch))
                     return AlignMode.Fixed;
                 return AlignMode.Adaptive;
             }
-        }
 
         public Switch Mode
         {
@@ -145,49 +143,46 @@ namespace RodConnectionCommands
             set => tertiaryState = value;
         }
 
-        public override bool IsFrozen
-        {
-            get => isFrozen;
-            set => isFrozen = value;
-        }
+        public override bool IsFrozen() => isFrozen;
+
+        public override void IsFrozen(bool value) => isFrozen = value;
 
         /// <summary>
         /// The default ToolState and Busy count as available, while Ready and Busy count as
         /// applicable, so Busy satisfies both.
         /// </summary>
         public bool IsPrimaryAvailable
-          => IsEnabled && (PrimaryState == default(ToolState) || PrimaryState == ToolState.Busy);
+          => IsEnabled() && (PrimaryState == default(ToolState) || PrimaryState == ToolState.Busy);
 
         public bool IsPrimaryApplicable
-          => IsEnabled && (PrimaryState == ToolState.Ready || PrimaryState == ToolState.Busy);
+          => IsEnabled() && (PrimaryState == ToolState.Ready || PrimaryState == ToolState.Busy);
 
         public bool IsSecondaryAvailable
-          => IsExpanded && (SecondaryState == default(ToolState) || SecondaryState == ToolState.Busy);
+          => IsExpanded() && (SecondaryState == default(ToolState) || SecondaryState == ToolState.Busy);
 
         public bool IsSecondaryApplicable
-          => IsExpanded && (SecondaryState == ToolState.Ready || SecondaryState == ToolState.Busy);
+          => IsExpanded() && (SecondaryState == ToolState.Ready || SecondaryState == ToolState.Busy);
 
         /// <summary>
         /// IsTertiaryEnabled and IsTertiaryAvailable are the same test, as are IsTertiaryApplicable
         /// and IsTertiaryPrompt.
         /// </summary>
         public bool IsTertiaryEnabled
-          => IsSelectable && (TertiaryState == default(ToolState) || TertiaryState == ToolState.Busy);
+          => IsSelectable() && (TertiaryState == default(ToolState) || TertiaryState == ToolState.Busy);
 
         public bool IsTertiaryAvailable
-          => IsSelectable && (TertiaryState == default(ToolState) || TertiaryState == ToolState.Busy);
+          => IsSelectable() && (TertiaryState == default(ToolState) || TertiaryState == ToolState.Busy);
 
         public bool IsTertiaryApplicable
-          => IsSelectable && (TertiaryState == ToolState.Ready || TertiaryState == ToolState.Busy);
+          => IsSelectable() && (TertiaryState == ToolState.Ready || TertiaryState == ToolState.Busy);
 
         public bool IsTertiaryPrompt
-          => IsSelectable && (TertiaryState == ToolState.Ready || TertiaryState == ToolState.Busy);
+          => IsSelectable() && (TertiaryState == ToolState.Ready || TertiaryState == ToolState.Busy);
 
-        public override bool IsEnabled
+        public override bool IsEnabled() => isEnabled;
+
+        public override void IsEnabled(bool value)
         {
-            get => isEnabled;
-            set
-            {
                 if (isEnabled == value)
                     return;
                 isEnabled = value;
@@ -196,15 +191,13 @@ namespace RodConnectionCommands
                 // Enabling does not restore either one.
                 if (value)
                     return;
-                IsExpanded = false;
+                IsExpanded(false);
             }
-        }
 
-        public override bool IsExpanded
+        public override bool IsExpanded() => isExpanded;
+
+        public override void IsExpanded(bool value)
         {
-            get => isExpanded;
-            set
-            {
                 if (isExpanded == value)
                     return;
                 isExpanded = value;
@@ -212,22 +205,19 @@ namespace RodConnectionCommands
                 if (value)
                     return;
                 // Collapsing also clears IsSelectable; expanding does not restore it.
-                IsSelectable = false;
+                IsSelectable(false);
             }
-        }
 
-        public override bool IsSelectable
+        public override bool IsSelectable() => isSelectable;
+
+        public override void IsSelectable(bool value)
         {
-            get => isSelectable;
-            set
-            {
                 if (isSelectable == value)
                     return;
                 isSelectable = value;
                 // Selectability changes are reported through IsVisibleChanged.
                 IsVisibleChanged?.Invoke(this, value);
             }
-        }
 
         public ConnectionValue CurrentItem
         {
@@ -350,7 +340,7 @@ namespace RodConnectionCommands
         {
             // Blank parts are skipped; for example, an empty Standard gives just Abbreviation and
             // Caption joined by the separator.
-            Title = string.Join(StringTable.GetString349(), new string[] { Standard, Abbreviation, Caption }.Where(t => !string.IsNullOrWhiteSpace(t)));
+            Title(string.Join(StringTable.GetString349(), new string[] { Standard, Abbreviation, Caption() }.Where(t => !string.IsNullOrWhiteSpace(t))));
         }
 
         public void SetDimension(double value)

@@ -63,12 +63,12 @@ namespace RodConnectionCommands
         {
             // Each label list becomes a dictionary mapping every label to itself; a duplicate
             // label makes ToDictionary throw here.
-            base.Keywords = RodConnections.BoltConverter.EnumerateExtendedLabels().ToDictionary(s => s, s => s);
+            base.Keywords(RodConnections.BoltConverter.EnumerateExtendedLabels().ToDictionary(s => s, s => s));
 
             // Uses the overlay type as set in the field initializer, since the constructor runs
             // before any SetMode call.
-            base.Aliases = RodConnections.BoltConverter.GetOptionLabels(base.IsDefaultState).ToDictionary(s => s, s => s);
-            base.Synonyms = RodConnections.BoltConverter.EnumerateShortListLabels().ToDictionary(s => s, s => s);
+            base.Aliases(RodConnections.BoltConverter.GetOptionLabels(base.IsDefaultState()).ToDictionary(s => s, s => s));
+            base.Synonyms(RodConnections.BoltConverter.EnumerateShortListLabels().ToDictionary(s => s, s => s));
 
             // The summary is subscribed before any caption refresh, so a later change in the
             // descriptor rebuilds the title.
@@ -85,7 +85,7 @@ namespace RodConnectionCommands
         /// <summary>
         /// Используется при обновлении существующих пластин. Определяет не ассоцитивную пластину.
         /// </summary>
-        public override Kernel.AlignMode Category => IsDefaultState() == global::ParameterDialogs.Switch.Disabled ? Kernel.AlignMode.Detached : Kernel.AlignMode.Attached;
+        public override Kernel.AlignMode Category() => IsDefaultState() == global::ParameterDialogs.Switch.Disabled ? Kernel.AlignMode.Detached : Kernel.AlignMode.Attached;
 
         /// <summary>
         /// Параметры пластины.
@@ -164,7 +164,7 @@ namespace RodConnectionCommands
         /// <summary>
         /// Толщина накладки.
         /// </summary>
-        public new double Aliases() => base.Width;
+        public new double Aliases() => base.Width();
 
         /// <summary>
         /// Положение первой пластины.
@@ -501,7 +501,7 @@ namespace RodConnectionCommands
             if (_firstPlateFastener != null)
             {
                 _summary.SetDiameter(_firstPlateFastener.GetDiameter());
-                base.Width = _firstPlateFastener.GetThickness();
+                base.Width(_firstPlateFastener.GetThickness());
             }
         }
 
@@ -509,7 +509,7 @@ namespace RodConnectionCommands
         {
             if (_jointFastener != null)
             {
-                base.Height = _jointFastener.GetDiameter();
+                base.Height(_jointFastener.GetDiameter());
                 Width(_jointFastener.GetSpacing());
             }
         }
@@ -552,13 +552,10 @@ namespace RodConnectionCommands
         /// <summary>
         ///  Создание первых пластин.
         /// </summary>
-        public override bool IsEnabled
+        public override bool IsEnabled() => _createFirstPlates;
+
+        public override void IsEnabled(bool value)
         {
-            get => _createFirstPlates;
-            // Turning first plates off cascades: flange overlays go off, which in turn turns web
-            // overlays off.
-            set
-            {
                 if (_createFirstPlates == value)
                 {
                     return;
@@ -567,19 +564,17 @@ namespace RodConnectionCommands
                 _isEnabledChanged?.Invoke(this, value);
                 if (value == false)
                 {
-                    IsExpanded = false;
+                    IsExpanded(false);
                 }
             }
-        }
 
         /// <summary>
         /// Создание накладок полки.
         /// </summary>
-        public override bool IsExpanded
+        public override bool IsExpanded() => _createFlangeOverlays;
+
+        public override void IsExpanded(bool value)
         {
-            get => _createFlangeOverlays;
-            set
-            {
                 if (_createFlangeOverlays == value)
                 {
                     return;
@@ -595,19 +590,17 @@ namespace RodConnectionCommands
                 _isExpandedChanged?.Invoke(this, value);
                 if (value == false)
                 {
-                    IsSelectable = false;
+                    IsSelectable(false);
                 }
             }
-        }
 
         /// <summary>
         /// Создание накладок стенки.
         /// </summary>
-        public override bool IsSelectable
+        public override bool IsSelectable() => _createWebOverlays;
+
+        public override void IsSelectable(bool value)
         {
-            get => _createWebOverlays;
-            set
-            {
                 if (_createWebOverlays == value)
                 {
                     return;
@@ -625,27 +618,26 @@ namespace RodConnectionCommands
                 _createWebOverlays = value;
                 _isSelectableChanged?.Invoke(this, value);
             }
-        }
 
         /// <summary>
         /// Обновлять первую пластину.
         /// </summary>
         public bool CanActivatePrimary() => 
-            IsEnabled &&
+            IsEnabled() &&
             (Keywords() == global::ParameterDialogs.ToolState.Ready || Keywords() == global::ParameterDialogs.ToolState.Busy);
 
         /// <summary>
         /// Обновлять накладки первых пластин.
         /// </summary>
         public bool CanActivateSecondary() =>
-            IsExpanded &&
+            IsExpanded() &&
             (Synonyms() == global::ParameterDialogs.ToolState.Ready || Synonyms() == global::ParameterDialogs.ToolState.Busy);
 
         /// <summary>
         /// Обновлять стыковые накладки.
         /// </summary>
         public bool CanActivateTertiary() =>
-            IsSelectable &&
+            IsSelectable() &&
             (Layout() == global::ParameterDialogs.ToolState.Ready ||
              Layout() == global::ParameterDialogs.ToolState.Busy);
 
@@ -653,27 +645,27 @@ namespace RodConnectionCommands
         /// Обновлять накладки в стене.
         /// </summary>
         public bool IsTertiaryReady() =>
-            IsSelectable &&
+            IsSelectable() &&
             (Layout() == global::ParameterDialogs.ToolState.Ready ||
              Layout() == global::ParameterDialogs.ToolState.Busy);
 
         public bool CanEditPrimary() =>
-            IsEnabled &&
+            IsEnabled() &&
             (Keywords() == global::ParameterDialogs.ToolState.Ready ||
              Keywords() == global::ParameterDialogs.ToolState.Busy);
 
         public bool CanEditSecondary() =>
-            IsExpanded &&
+            IsExpanded() &&
             (Synonyms() == global::ParameterDialogs.ToolState.Ready ||
              Synonyms() == global::ParameterDialogs.ToolState.Busy);
 
         public bool CanEditTertiary() =>
-            IsSelectable &&
+            IsSelectable() &&
             (Layout() == global::ParameterDialogs.ToolState.Ready ||
              Layout() == global::ParameterDialogs.ToolState.Busy);
 
         public bool IsTertiaryEditable() =>
-            IsSelectable &&
+            IsSelectable() &&
             (Layout() == global::ParameterDialogs.ToolState.Ready ||
              Layout() == global::ParameterDialogs.ToolState.Busy);
 
@@ -705,7 +697,7 @@ namespace RodConnectionCommands
         /// <summary>
         /// Название соединения.
         /// </summary>
-        public string GetDisplayText() => Caption;
+        public string GetDisplayText() => Caption();
 
         /// <summary>
         /// Caption format: fastener, separator, diameter, separator, caption; the fastener part is
@@ -739,11 +731,11 @@ namespace RodConnectionCommands
             }
             if (string.IsNullOrWhiteSpace(fastener) == true)
             {
-                Title = diameter + App.Strings.StringTable.GetString596() + caption;
+                Title(diameter + App.Strings.StringTable.GetString596() + caption);
             }
             else
             {
-                Title = fastener + App.Strings.StringTable.GetString596() + diameter + App.Strings.StringTable.GetString596() + caption;
+                Title(fastener + App.Strings.StringTable.GetString596() + diameter + App.Strings.StringTable.GetString596() + caption);
             }
         }
     }

@@ -15,6 +15,8 @@ using j;
 using J;
 using ParameterDialogs;
 using RodConnections;
+using AlignMode = Kernel.AlignMode;
+using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnectionCommands
 {
@@ -71,13 +73,13 @@ namespace RodConnectionCommands
 
 		public RodConnectionModel(ServiceContainer services)
 		{
-			base.Layout = Stage.Running;
-			base.Info = CommandAction.Create;
-			base.IsVisible = false;
-			base.IsLocked = false;
-			this.Keywords = BoltConverter.EnumerateExtendedLabels().ToDictionary(label => label, label => label);
-			base.Aliases = BoltConverter.GetOptionLabels(base.IsDefaultState).ToDictionary(label => label, label => label);
-			this.Synonyms = BoltConverter.EnumerateDefaultLabels().ToDictionary(label => label, label => label);
+			base.Layout(Stage.Running);
+			base.Info(CommandAction.Create);
+			base.IsVisible(false);
+			base.IsLocked(false);
+			this.Keywords(BoltConverter.EnumerateExtendedLabels().ToDictionary(label => label, label => label));
+			base.Aliases(BoltConverter.GetOptionLabels(base.IsDefaultState()).ToDictionary(label => label, label => label));
+			this.Synonyms(BoltConverter.EnumerateDefaultLabels().ToDictionary(label => label, label => label));
 			decorationService = services.A<DecorationService>();
 			// When no catalog item matches, primaryValue and secondaryValue stay null and every
 			// Selected and Secondary size reads 0 or the default label.
@@ -87,9 +89,9 @@ namespace RodConnectionCommands
 				primaryValue = new AngleRodParameters(item, null, null, StringTable.GetString86());
 				secondaryValue = new AngleRodParameters(item, null, null, StringTable.GetString86());
 			}
-			IsEnabled = true;
-			IsExpanded = true;
-			IsSelectable = true;
+			IsEnabled(true);
+			IsExpanded(true);
+			IsSelectable(true);
 		}
 
 		/// <summary>
@@ -316,12 +318,12 @@ namespace RodConnectionCommands
 		/// </summary>
 		public bool HasTopFlange
 		{
-			get { return IsEnabled; }
+			get { return IsEnabled(); }
 			set
 			{
-				if (IsEnabled != value)
+				if (IsEnabled() != value)
 				{
-					IsEnabled = value;
+					IsEnabled(value);
 					OnPropertyChanged(StringTable.GetString569());
 				}
 			}
@@ -449,12 +451,12 @@ namespace RodConnectionCommands
 		/// </summary>
 		public bool HasBottomFlange
 		{
-			get { return IsSelectable; }
+			get { return IsSelectable(); }
 			set
 			{
-				if (IsSelectable != value)
+				if (IsSelectable() != value)
 				{
-					IsSelectable = value;
+					IsSelectable(value);
 					OnPropertyChanged(StringTable.GetString636());
 				}
 			}
@@ -465,12 +467,12 @@ namespace RodConnectionCommands
 		/// </summary>
 		public bool HasSideFlange
 		{
-			get { return IsExpanded; }
+			get { return IsExpanded(); }
 			set
 			{
-				if (IsExpanded != value)
+				if (IsExpanded() != value)
 				{
-					IsExpanded = value;
+					IsExpanded(value);
 					OnPropertyChanged(StringTable.GetString570());
 				}
 			}
@@ -683,7 +685,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				List<RodConnectionGroupedRecord> records = base.Records;
+				List<RodConnectionGroupedRecord> records = base.Records();
 				ConnectionEnd profile = records == null ? null : records.FirstOrDefault()?.Profil;
 				return profile as RodProfile;
 			}
@@ -693,7 +695,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				List<RodConnectionGroupedRecord> records = base.SelectedRecords;
+				List<RodConnectionGroupedRecord> records = base.SelectedRecords();
 				ConnectionEnd profile = records == null ? null : records.FirstOrDefault()?.Profil;
 				return profile as RodProfile;
 			}
@@ -717,7 +719,7 @@ namespace RodConnectionCommands
 		{
 			if (record == null)
 				return;
-			base.Records?.Add(record);
+			base.Records()?.Add(record);
 			UpdateAngles();
 			OnPropertyChanged(StringTable.GetString641());
 		}
@@ -726,7 +728,7 @@ namespace RodConnectionCommands
 		{
 			if (record == null)
 				return;
-			base.SelectedRecords?.Add(record);
+			base.SelectedRecords()?.Add(record);
 			UpdateAngles();
 			OnPropertyChanged(StringTable.GetString642());
 		}
@@ -738,10 +740,10 @@ namespace RodConnectionCommands
 		/// </summary>
 		private void UpdateAngles()
 		{
-			if (base.Records == null || base.Records.Count == 0 || base.SelectedRecords == null || base.SelectedRecords.Count == 0)
+			if (base.Records == null || base.Records().Count == 0 || base.SelectedRecords == null || base.SelectedRecords().Count == 0)
 				return;
-			ConnectionEnd primary = base.Records[0].Profil;
-			ConnectionEnd secondary = base.SelectedRecords[0].Profil;
+			ConnectionEnd primary = base.Records()[0].Profil;
+			ConnectionEnd secondary = base.SelectedRecords()[0].Profil;
 			if (primary == null || secondary == null)
 				return;
 			double clearanceXValue = 0d;
@@ -755,7 +757,7 @@ namespace RodConnectionCommands
 			ClearanceY = clearanceYValue;
 			PrimaryAngle = primaryAngleValue;
 			SecondaryAngle = secondaryAngleValue;
-			base.Angle = PrimaryAngle + SecondaryAngle;
+			base.Angle(PrimaryAngle + SecondaryAngle);
 		}
 
 		public ApplicationHost.DesignationCodeA PrimaryStyle
@@ -787,42 +789,38 @@ namespace RodConnectionCommands
 			get { return ApplicationHost.DesignationCode.Secondary; }
 		}
 
-		public override AlignMode Category
-		{
-			get { return AlignMode.RodConnection; }
-		}
+		public override AlignMode Category()
+		{ return AlignMode.RodConnection; }
 
-		public override bool IsFrozen
-		{
-			get { return isFrozen; }
-			set { isFrozen = value; }
-		}
+		public override bool IsFrozen()
+		{ return isFrozen; }
 
-		public override string Caption
+		public override void IsFrozen(bool value)
+		{ isFrozen = value; }
+
+		public override string Caption()
+		{ return base.Caption(); }
+
+		public override void Caption(string value)
 		{
-			get { return base.Caption; }
-			set
-			{
-				if (base.Caption != value)
+				if (base.Caption() != value)
 				{
-					base.Caption = value;
+					base.Caption(value);
 					OnPropertyChanged(StringTable.GetString643());
 				}
 			}
-		}
 
-		public override string Title
+		public override string Title()
+		{ return base.Title(); }
+
+		public override void Title(string value)
 		{
-			get { return base.Title; }
-			set
-			{
-				if (base.Title != value)
+				if (base.Title() != value)
 				{
-					base.Title = value;
+					base.Title(value);
 					OnPropertyChanged(StringTable.GetString644());
 				}
 			}
-		}
 
 		/// <summary>
 		/// Numbers are formatted with a fixed culture so the title does not depend on the user's
@@ -835,13 +833,13 @@ namespace RodConnectionCommands
 			string title;
 			if (Mode == Finish.Polished)
 			{
-				title = ResourceStrings.jv() + StringTable.GetString593() + FlangeWidth.ToString(culture) + StringTable.GetString594() + FlangeHeight.ToString(culture) + StringTable.GetString138() + Caption;
+				title = ResourceStrings.jv() + StringTable.GetString593() + FlangeWidth.ToString(culture) + StringTable.GetString594() + FlangeHeight.ToString(culture) + StringTable.GetString138() + Caption();
 			}
 			else
 			{
-				title = ResourceStrings.jv() + StringTable.GetString593() + FlangeWidth.ToString(culture) + StringTable.GetString594() + EndWidth.ToString(culture) + StringTable.GetString594() + EndHeight.ToString(culture) + StringTable.GetString138() + Caption;
+				title = ResourceStrings.jv() + StringTable.GetString593() + FlangeWidth.ToString(culture) + StringTable.GetString594() + EndWidth.ToString(culture) + StringTable.GetString594() + EndHeight.ToString(culture) + StringTable.GetString138() + Caption();
 			}
-			Title = title;
+			Title(title);
 		}
 
 		protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)

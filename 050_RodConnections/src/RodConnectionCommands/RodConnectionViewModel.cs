@@ -16,24 +16,24 @@ namespace RodConnectionCommands
         public RodConnectionViewModel(c.ServiceContainer parameters)
         : base()
         {
-            Layout = Stage.Running;
-            Info = g.CommandAction.Create;
-            IsVisible = false;
-            IsLocked = false;
+            Layout(Stage.Running);
+            Info(g.CommandAction.Create);
+            IsVisible(false);
+            IsLocked(false);
             // Each of the three dictionaries maps every label to itself.
-            Keywords = (
+            Keywords(
                 BoltConverter.EnumerateExtendedLabels().ToDictionary(
                     key => key,
                     value => value)
             );
 
-            Aliases = (
-                BoltConverter.GetOptionLabels(IsDefaultState).ToDictionary(
+            Aliases(
+                BoltConverter.GetOptionLabels(IsDefaultState()).ToDictionary(
                     key => key,
                     value => value)
             );
 
-            Synonyms = (
+            Synonyms(
                 BoltConverter.EnumerateDefaultLabels().ToDictionary(
                     key => key,
                     value => value)
@@ -581,7 +581,7 @@ namespace RodConnectionCommands
 
             // If Records is null, nothing is added, but the angle update and notification still
             // run.
-            Records?.Add(value);
+            Records()?.Add(value);
             UpdateAngle();
             RaisePropertyChanged(propertyName: StringTable.GetString641());
         }
@@ -595,7 +595,7 @@ namespace RodConnectionCommands
 
             // If SelectedRecords is null, nothing is added, but the angle update and notification
             // still run.
-            SelectedRecords?.Add(value);
+            SelectedRecords()?.Add(value);
             UpdateAngle();
             RaisePropertyChanged(propertyName: StringTable.GetString642());
         }
@@ -604,13 +604,13 @@ namespace RodConnectionCommands
         {
             // The angle needs a record on both sides. Until both lists hold at least one record,
             // Angle and Direction keep their previous values.
-            if (Records == null || Records.Count == 0 || SelectedRecords == null || SelectedRecords.Count == 0)
+            if (Records == null || Records().Count == 0 || SelectedRecords == null || SelectedRecords().Count == 0)
             {
                 return;
             }
 
-            var first = Records[0].Profil;
-            var second = SelectedRecords[0].Profil;
+            var first = Records()[0].Profil;
+            var second = SelectedRecords()[0].Profil;
 
             if (first == null || second == null)
             {
@@ -620,7 +620,7 @@ namespace RodConnectionCommands
             UInt16 flag = 0;
             // The angle is rounded to two decimals with banker's rounding, so an exact midpoint
             // goes to the even digit. For example, 45.125 becomes 45.12.
-            Angle = Math.Round(g.Logger.CalculateAngle(first, second, ref flag), 2, MidpointRounding.ToEven);
+            Angle(Math.Round(g.Logger.CalculateAngle(first, second, ref flag), 2, MidpointRounding.ToEven));
             // Direction is 1 when the calculation leaves flag at 0, otherwise 0. The flag is reset
             // to 0 before every call, so no earlier result leaks in.
             Direction = (UInt16)((flag == 0) ? 1 : 0);
@@ -690,7 +690,7 @@ namespace RodConnectionCommands
         public Boolean IsWeldJoint => (JointType == FlipMode.Normal);
         public Boolean IsFlangeJoint => (JointType == FlipMode.Normal);
         public Boolean IsClampJoint => (JointType == FlipMode.Normal);
-        public Boolean GetAvailability => IsFrozen;
+        public Boolean GetAvailability => IsFrozen();
         public h.ApplicationHost.DesignationCodeA ClassifyDesignationA
         {
             get
@@ -731,27 +731,25 @@ namespace RodConnectionCommands
         public Double GetNeckWidthValue => NeckWidth;
         public Double GetCapWidthValue => CapWidth;
         public String GetSelectedAbbreviation => SelectedProfileAbbreviation;
-        public String GetTitle => Caption;
+        public String GetTitle => Caption();
         /// <summary>
         /// Тип для визуализации соединения
         /// </summary>
-        public override g.AlignMode Category => g.AlignMode.RodConnection;
+        public override Kernel.AlignMode Category() => Kernel.AlignMode.RodConnection;
         /// <summary>
         /// Changing the frozen state also goes through RaisePropertyChanged and so rebuilds the
         /// title. GetAvailability simply mirrors this value.
         /// </summary>
-        public override Boolean IsFrozen
+        public override Boolean IsFrozen() => isFrozen;
+
+        public override void IsFrozen(Boolean value)
         {
-            get => isFrozen;
-            set
-            {
                 if(isFrozen != value)
                 {
                     isFrozen = value;
                     RaisePropertyChanged(propertyName: StringTable.GetString567());
                 }
             }
-        }
         #endregion
         #region Методы
         /// <summary>
@@ -787,7 +785,7 @@ namespace RodConnectionCommands
                 RodCountAtLeastFive * SealHeight + 
                 SealWidth
             );
-            Title = (
+            Title(
                 E.ResourceStrings.GetDialogTitle() + 
                 StringTable.GetString594() + 
                 E.ResourceStrings.GetSizeTitle() + 

@@ -12,6 +12,7 @@ using WELBETOR.RalreRio.Extensions.String;
 using WELBETOR.RalreRio.RodConnections.Storage.Domains.Connections;
 using ParameterDialogs;
 using RodConnections;
+using AlignMode = Kernel.AlignMode;
 
 namespace RodConnectionCommands {
     /// <summary>

@@ -6,6 +6,7 @@ using E;
 using j;
 using ParameterDialogs;
 using RodConnections;
+using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnectionCommands
 {
@@ -16,11 +17,11 @@ namespace RodConnectionCommands
 		{
 			// The three label dictionaries map each label to itself, so the dialog shows and
 			// stores the same string.
-			base.Keywords = BoltConverter.EnumerateExtendedLabels().ToDictionary(s => s, s => s);
+			base.Keywords(BoltConverter.EnumerateExtendedLabels().ToDictionary(s => s, s => s));
 			// The option labels depend on IsDefaultState, which is read here while state still
 			// holds its default value.
-			base.Aliases = BoltConverter.GetOptionLabels(base.IsDefaultState).ToDictionary(s => s, s => s);
-			base.Synonyms = BoltConverter.EnumerateShortLabels().ToDictionary(s => s, s => s);
+			base.Aliases(BoltConverter.GetOptionLabels(base.IsDefaultState()).ToDictionary(s => s, s => s));
+			base.Synonyms(BoltConverter.EnumerateShortLabels().ToDictionary(s => s, s => s));
 		}
 
 		public Toggle ProfileType
@@ -93,7 +94,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsSelectable;
+				return this.IsSelectable();
 			}
 		}
 
@@ -101,7 +102,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsSelectable;
+				return this.IsSelectable();
 			}
 		}
 
@@ -109,7 +110,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsEnabled;
+				return this.IsEnabled();
 			}
 		}
 
@@ -130,7 +131,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsExpanded;
+				return this.IsExpanded();
 			}
 		}
 
@@ -138,18 +139,17 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsFrozen;
+				return this.IsFrozen();
 			}
 		}
 
-		public override Kernel.AlignMode Category
+		public override Kernel.AlignMode Category()
 		{
-			get
-			{
 				return DefaultCategory;
 			}
-			set
-			{
+
+		public override void Category(Kernel.AlignMode value)
+		{
 				// Only Left, Center and Right are accepted; any other alignment throws and leaves
 				// DefaultCategory unchanged.
 				if (value == Kernel.AlignMode.Left || value == Kernel.AlignMode.Center || value == Kernel.AlignMode.Right)
@@ -159,7 +159,6 @@ namespace RodConnectionCommands
 				}
 				throw new ArgumentOutOfRangeException(StringTable.GetString592(), value, null);
 			}
-		}
 
 		public int Records
 		{
@@ -191,7 +190,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return base.Width;
+				return base.Width();
 			}
 		}
 
@@ -199,7 +198,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.Caption;
+				return this.Caption();
 			}
 		}
 
@@ -216,7 +215,7 @@ namespace RodConnectionCommands
 		public override void Refresh()
 		{
 			// The title lists depth, length and height in that order, followed by the caption.
-			this.Title = ResourceStrings.GetTitlePrefix() + StringTable.GetString593() + this.GetGuid().Depth.ToString() + StringTable.GetString594() + this.GetGuid().Length.ToString() + StringTable.GetString594() + this.GetGuid().Height.ToString() + StringTable.GetString138() + this.Caption;
+			this.Title(ResourceStrings.GetTitlePrefix() + StringTable.GetString593() + this.GetGuid().Depth.ToString() + StringTable.GetString594() + this.GetGuid().Length.ToString() + StringTable.GetString594() + this.GetGuid().Height.ToString() + StringTable.GetString138() + this.Caption());
 		}
 
 		/// <summary>
@@ -225,24 +224,24 @@ namespace RodConnectionCommands
 		/// </summary>
 		public void AdjustLength()
 		{
-			if (base.Records == null || base.Records.Count <= 0 || base.Records[0].Profil == null)
+			if (base.Records == null || base.Records().Count <= 0 || base.Records()[0].Profil == null)
 			{
 				// The base width is the length minus radius and start offset, e.g. 500 - 40 - 10 =
 				// 450.
-				base.Width = this.GetGuid().Length - this.GetGuid().Radius - this.GetGuid().StartOffset;
+				base.Width(this.GetGuid().Length - this.GetGuid().Radius - this.GetGuid().StartOffset);
 				// With the profile on, the width is projected by the sine of the complement of the
 				// angle, e.g. at 60 degrees 450 / sin 30 = 900. At 90 degrees within Tolerance it
 				// stays unchanged, which also avoids a near-zero divisor.
-				if (this.ProfileType == Toggle.On && Math.Abs(90d - base.Angle) > Tolerance)
+				if (this.ProfileType == Toggle.On && Math.Abs(90d - base.Angle()) > Tolerance)
 				{
-					base.Width = base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(90d - base.Angle)));
+					base.Width(base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(90d - base.Angle()))));
 					return;
 				}
 				// With the profile at its default value, the sine of the angle itself is used, so
 				// an angle near 0 is skipped to avoid division by nearly zero.
-				if (this.ProfileType == default(Toggle) && Math.Abs(base.Angle) > Tolerance)
+				if (this.ProfileType == default(Toggle) && Math.Abs(base.Angle()) > Tolerance)
 				{
-					base.Width = base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(base.Angle)));
+					base.Width(base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(base.Angle))));
 				}
 			}
 		}
@@ -254,17 +253,17 @@ namespace RodConnectionCommands
 			// the profile is not a RodProfile.
 			if (this.ProfileType == Toggle.On)
 			{
-				if (Math.Abs(90d - base.Angle) <= Tolerance)
+				if (Math.Abs(90d - base.Angle()) <= Tolerance)
 				{
 					return;
 				}
-				if (base.Records != null && base.Records.Count > 0)
+				if (base.Records != null && base.Records().Count > 0)
 				{
-					RodProfile profile = base.Records[0].Profil as RodProfile;
+					RodProfile profile = base.Records()[0].Profil as RodProfile;
 					if (profile != null)
 					{
-						base.Width = profile.GetSection().GetWidth();
-						base.Width = base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(90d - base.Angle)));
+						base.Width(profile.GetSection().GetWidth());
+						base.Width(base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(90d - base.Angle()))));
 					}
 				}
 			}
@@ -276,17 +275,17 @@ namespace RodConnectionCommands
 				{
 					return;
 				}
-				if (Math.Abs(base.Angle) <= Tolerance)
+				if (Math.Abs(base.Angle()) <= Tolerance)
 				{
 					return;
 				}
-				if (base.Records != null && base.Records.Count > 0)
+				if (base.Records != null && base.Records().Count > 0)
 				{
-					RodProfile profile = base.Records[0].Profil as RodProfile;
+					RodProfile profile = base.Records()[0].Profil as RodProfile;
 					if (profile != null)
 					{
-						base.Width = profile.GetSection().GetWidth();
-						base.Width = base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(base.Angle)));
+						base.Width(profile.GetSection().GetWidth());
+						base.Width(base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(base.Angle))));
 					}
 				}
 			}
@@ -336,7 +335,7 @@ namespace RodConnectionCommands
 			}
 			// Radius is Length minus Width and the start offset, so Width must already be current
 			// when this runs.
-			snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch + snapshot.Gap - base.Width - snapshot.StartOffset;
+			snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch + snapshot.Gap - base.Width() - snapshot.StartOffset;
 			snapshot.Length = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch + snapshot.Gap;
 		}
 
@@ -349,12 +348,12 @@ namespace RodConnectionCommands
 			{
 				case 4:
 				case 8:
-					snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch - base.Width - snapshot.StartOffset;
+					snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch - base.Width() - snapshot.StartOffset;
 					snapshot.Length = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch;
 					break;
 				case 6:
 				case 12:
-					snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch + snapshot.Gap - base.Width - snapshot.StartOffset;
+					snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch + snapshot.Gap - base.Width() - snapshot.StartOffset;
 					snapshot.Length = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch + snapshot.Gap;
 					break;
 			}
@@ -367,11 +366,11 @@ namespace RodConnectionCommands
 			{
 				case 4:
 				case 8:
-					snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch - snapshot.StartOffset - base.Width;
+					snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch - snapshot.StartOffset - base.Width();
 					break;
 				case 6:
 				case 12:
-					snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch + snapshot.Gap - snapshot.StartOffset - base.Width;
+					snapshot.Radius = snapshot.Spacing + snapshot.Clearance + snapshot.Pitch + snapshot.Gap - snapshot.StartOffset - base.Width();
 					break;
 			}
 		}
@@ -381,7 +380,7 @@ namespace RodConnectionCommands
 			SettingsSnapshot snapshot = this.GetGuid();
 			// Unlike ComputeRemainder, this keeps the current Length and derives only the radius
 			// from it.
-			snapshot.Radius = snapshot.Length - snapshot.StartOffset - base.Width;
+			snapshot.Radius = snapshot.Length - snapshot.StartOffset - base.Width();
 		}
 
 		private Toggle profileType = Toggle.On;

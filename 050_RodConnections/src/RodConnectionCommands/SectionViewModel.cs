@@ -4,6 +4,7 @@ using ParameterDialogs;
 using RodConnections;
 using System;
 using System.Linq;
+using AlignMode = Kernel.AlignMode;
 
 namespace RodConnectionCommands
 {
@@ -36,7 +37,7 @@ namespace RodConnectionCommands
 
         public new ParameterDialogs.Category Width()
         {
-            return this.Height()?.Layout() ?? ParameterDialogs.Category.GroupA;
+            return this.Height()?.Layout ?? ParameterDialogs.Category.GroupA;
         }
 
         /// <summary>
@@ -50,7 +51,7 @@ namespace RodConnectionCommands
             }
 
             var parameters = this.Height().Clone();
-            parameters.Layout(m);
+            parameters.Layout = m;
             this.Profile(parameters);
         }
 
@@ -77,7 +78,7 @@ namespace RodConnectionCommands
             this.scope = m;
 
             var parameters = this.Height().Clone();
-            parameters.IsVisible(m == Side.Left);
+            parameters.IsVisible = m == Side.Left;
             this.Profile(parameters);
         }
 
@@ -138,9 +139,9 @@ namespace RodConnectionCommands
 
             var culture = new System.Globalization.CultureInfo(StringTable.GetString306());
 
-            var a2 = this.Height().Depth();
-            var a1 = this.Height().Height();
-            var length = this.Height().Length();
+            var a2 = this.Height().Depth;
+            var a1 = this.Height().Height;
+            var length = this.Height().Length;
 
             // The two sizes are put in ascending order, so 120 and 80 are always written as 80
             // then 120, whatever field holds which.

@@ -8,6 +8,7 @@ using App.Strings;
 using E;
 using ParameterDialogs;
 using RodConnections;
+using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnectionCommands
 {
@@ -82,24 +83,21 @@ namespace RodConnectionCommands
 		[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		public NotifyingFlag()
 		{
-			this.IsVisible = true;
-			this.IsLocked = false;
+			this.IsVisible(true);
+			this.IsLocked(false);
 			// Subscribes to the model created by the field initializer; SetOptions moves this
 			// subscription when the model is replaced.
 			this.options.ModelChanged += this.OnOptionsChanged;
 		}
 
-		public override Kernel.AlignMode Category
+		public override Kernel.AlignMode Category()
 		{
-			get
-			{
 				return Kernel.AlignMode.Stretch;
 			}
-		}
 
 		public override void Refresh()
 		{
-			this.Title = StringTable.GetString86();
+			this.Title(StringTable.GetString86());
 		}
 
 		private EventHandler captionChanged;
@@ -112,9 +110,9 @@ namespace RodConnectionCommands
 		[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		public SectionModel()
 		{
-			base.Keywords = BoltConverter.EnumerateExtendedLabels().ToDictionary(s => s, s => s);
-			base.Aliases = BoltConverter.GetOptionLabels(base.IsDefaultState).ToDictionary(s => s, s => s);
-			base.Synonyms = BoltConverter.EnumerateListLabels().ToDictionary(s => s, s => s);
+			base.Keywords(BoltConverter.EnumerateExtendedLabels().ToDictionary(s => s, s => s));
+			base.Aliases(BoltConverter.GetOptionLabels(base.IsDefaultState()).ToDictionary(s => s, s => s));
+			base.Synonyms(BoltConverter.EnumerateListLabels().ToDictionary(s => s, s => s));
 			// The sizes are formatted with one fixed culture so that keys and displayed values
 			// match regardless of the user's locale.
 			this.Aliases(ConnectionCalculator.GetSelectableSizes(null).ToDictionary(d => d.ToString(new CultureInfo(StringTable.GetString306())), d => d.ToString(new CultureInfo(StringTable.GetString306()))));
@@ -130,14 +128,11 @@ namespace RodConnectionCommands
 			this.sizes = value;
 		}
 
-		public override Kernel.AlignMode Category
+		public override Kernel.AlignMode Category()
 		{
-			get
-			{
 				// Any orientation other than the default value aligns to the top.
 				return (this.Aliases() != default(Switch)) ? Kernel.AlignMode.Top : Kernel.AlignMode.Bottom;
 			}
-		}
 
 		public ConnectionModel Angle()
 		{
@@ -161,7 +156,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsEnabled;
+				return this.IsEnabled();
 			}
 			set
 			{
@@ -240,7 +235,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return base.Width;
+				return base.Width();
 			}
 		}
 
@@ -248,7 +243,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsSelectable;
+				return this.IsSelectable();
 			}
 		}
 
@@ -256,7 +251,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsSelectable;
+				return this.IsSelectable();
 			}
 		}
 
@@ -264,7 +259,7 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsExpanded;
+				return this.IsExpanded();
 			}
 		}
 
@@ -285,13 +280,13 @@ namespace RodConnectionCommands
 		{
 			get
 			{
-				return this.IsFrozen;
+				return this.IsFrozen();
 			}
 		}
 
 		public override void Refresh()
 		{
-			this.Title = ResourceStrings.GetTitlePrefix() + StringTable.GetString593() + this.memberData.Elevation.ToString() + StringTable.GetString594() + this.memberData.Scale.ToString() + StringTable.GetString594() + this.memberData.Weight.ToString() + StringTable.GetString138() + this.Caption;
+			this.Title(ResourceStrings.GetTitlePrefix() + StringTable.GetString593() + this.memberData.Elevation.ToString() + StringTable.GetString594() + this.memberData.Scale.ToString() + StringTable.GetString594() + this.memberData.Weight.ToString() + StringTable.GetString138() + this.Caption());
 		}
 
 		public void ComputeDimensions()
@@ -311,7 +306,7 @@ namespace RodConnectionCommands
 			{
 				// For the default visibility, Gain is Yaw plus a margin of 10 when Width exceeds
 				// 600, or 5 otherwise. ComputeSpacingB applies the inverse of this.
-				settingsData.Gain = (base.Width > 600d ? 10d : 5d) + settingsData.Yaw;
+				settingsData.Gain = (base.Width() > 600d ? 10d : 5d) + settingsData.Yaw;
 				return;
 			}
 			if (this.State == Visibility.Collapsed)
@@ -320,7 +315,7 @@ namespace RodConnectionCommands
 			}
 			// Otherwise the layout is centred: half of Width minus half of Scale, plus Yaw, e.g.
 			// 400/2 - 220/2 + 40 = 130.
-			settingsData.Gain = base.Width / 2d - settingsData.Scale / 2d + settingsData.Yaw;
+			settingsData.Gain = base.Width() / 2d - settingsData.Scale / 2d + settingsData.Yaw;
 		}
 
 		public void ComputeSpacingB()
@@ -332,12 +327,12 @@ namespace RodConnectionCommands
 			}
 			// This is the inverse of ComputeSpacingA's default case, so Yaw and Gain stay
 			// consistent when the same Width is used.
-			settingsData.Yaw = settingsData.Gain - (base.Width > 600d ? 10d : 5d);
+			settingsData.Yaw = settingsData.Gain - (base.Width() > 600d ? 10d : 5d);
 		}
 
 		public bool NeedsAdjustment()
 		{
-			return !(Math.Abs(90d - base.Angle) <= Tolerance);
+			return !(Math.Abs(90d - base.Angle()) <= Tolerance);
 		}
 
 		private Dictionary<string, string> sizes;

@@ -19,6 +19,7 @@ using RodConnectionCommands;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
+using AlignMode = Kernel.AlignMode;
 namespace RodConnections
 {
     /// <summary>

@@ -283,7 +283,7 @@ namespace RodConnections
 		private void CreateControls()
 		{
 			InitializeIcons();
-			InitializeTable(global::g.AlignMode.Stretch);
+			InitializeTable(global::Kernel.AlignMode.Stretch);
 			CreateSelectionGrid();
 			CreateOrientationPage();
 			CreateParameterControl();

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using TFlex.Model.Model2D;
 using App.Strings;
 using E;
+using AlignMode = Kernel.AlignMode;
+using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnections
 {

@@ -1,4 +1,5 @@
 using System;
+using Styles = h;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using a;

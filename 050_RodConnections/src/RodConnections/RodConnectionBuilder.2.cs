@@ -6,6 +6,7 @@ using TFlex.Model.Model3D;
 
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
+using AlignMode = Kernel.AlignMode;
 
 
 namespace RodConnections
@@ -84,7 +85,7 @@ namespace RodConnections
             return projector.A(new TFlex.Model.Model3D.Geometry.Point3D(point1)).Distance(new TFlex.Model.Model3D.Geometry.Point3D(point2)) / global::a.DocumentHelper.A(targetDocument);
         }
 
-        public TFlex.Model.ModelObject ApplyConstraint(global::g.AlignMode type, global::e.AssociationLink dowel1, global::e.AssociationLink dowel2, TFlex.Model.ModelObject obj1, TFlex.Model.ModelObject obj2, TFlex.Model.Model3D.Geometry.ModelFace geometry1, TFlex.Model.Model3D.Geometry.ModelFace geometry2, ParameterDialogs.RodViewModelBase viewModel, string groupSuffix, bool buildPairs, bool applyFeatures, bool rotatePairs, bool applyAssociations, double startOffset)
+        public TFlex.Model.ModelObject ApplyConstraint(global::Kernel.AlignMode type, global::e.AssociationLink dowel1, global::e.AssociationLink dowel2, TFlex.Model.ModelObject obj1, TFlex.Model.ModelObject obj2, TFlex.Model.Model3D.Geometry.ModelFace geometry1, TFlex.Model.Model3D.Geometry.ModelFace geometry2, ParameterDialogs.RodViewModelBase viewModel, string groupSuffix, bool buildPairs, bool applyFeatures, bool rotatePairs, bool applyAssociations, double startOffset)
         {
             TFlex.Model.ModelObject mVar = null;
             string connectionName = global::g.Logger.A(type);
@@ -239,7 +240,7 @@ namespace RodConnections
             {
                 // When there is no dowel at all, only AlignMode.None stops early. Other modes
                 // continue and may still build groups and fragments.
-                if (type == global::g.AlignMode.None)
+                if (type == global::Kernel.AlignMode.None)
                     return null;
             }
             // Default choice before any pair analysis. If the start LCS lies closer to the solved
@@ -248,7 +249,7 @@ namespace RodConnections
             AdjustStartOffset = startDistance <= endDistance;
             if ((dowel1 != null) && (dowel2 != null))
             {
-                if ((global::g.AlignMode.VerticalPair == type) || (global::g.AlignMode.PairCross == type) || (global::g.AlignMode.PairChain == type))
+                if ((global::Kernel.AlignMode.VerticalPair == type) || (global::Kernel.AlignMode.PairCross == type) || (global::Kernel.AlignMode.PairChain == type))
                 {
                     try
                     {
@@ -347,7 +348,7 @@ namespace RodConnections
             }
             // Nearest mode overrides any earlier choice. The closest of the four end-to-end
             // distances decides both flags at once. Ties are broken by Tuple ordering on the enum.
-            if ((dowel1 != null) && (dowel2 != null) && (global::g.AlignMode.Nearest == type))
+            if ((dowel1 != null) && (dowel2 != null) && (global::Kernel.AlignMode.Nearest == type))
             {
                 try
                 {
@@ -453,11 +454,11 @@ namespace RodConnections
             objectGroup = null;
             // Single, SingleChain and SingleCross get a group only when pairs are built. None
             // never gets one.
-            if (type != global::g.AlignMode.None && (type != global::g.AlignMode.Single || buildPairs) && (type != global::g.AlignMode.SingleChain || buildPairs) && (type != global::g.AlignMode.SingleCross || buildPairs))
+            if (type != global::Kernel.AlignMode.None && (type != global::Kernel.AlignMode.Single || buildPairs) && (type != global::Kernel.AlignMode.SingleChain || buildPairs) && (type != global::Kernel.AlignMode.SingleCross || buildPairs))
             {
                 // Lantern connections share one group with a fixed name, which is reused if it
                 // exists. All other modes get a new uniquely named group.
-                if (global::g.AlignMode.Lantern == type)
+                if (global::Kernel.AlignMode.Lantern == type)
                 {
                     var lantern_group = global::h.GroupNames.aMB;
                     // ищу группу
@@ -489,7 +490,7 @@ namespace RodConnections
             {
                 List<TFlex.Model.Model3D.Fragment3D> fr3d = BuildFragments(dowel1, dowel2, connectionName, viewModel, PairDistance, KeepOrder);
 
-                if ((fr3d != null) && (type != global::g.AlignMode.Fixed) && (rotatePairs == true))
+                if ((fr3d != null) && (type != global::Kernel.AlignMode.Fixed) && (rotatePairs == true))
                 {
                     foreach (TFlex.Model.Model3D.Fragment3D fragment in fr3d)
                     {
@@ -538,9 +539,9 @@ namespace RodConnections
         /// Rotation about X in the target LCS applies only to modes that need alignment, excluding
         /// Nearest. The side is taken from AdjustStartOffset, not from startSide.
         /// </summary>
-        private void RotateFragments(List<TFlex.Model.Model3D.Fragment3D> fragments, global::e.AssociationLink link, bool startSide, global::g.AlignMode type)
+        private void RotateFragments(List<TFlex.Model.Model3D.Fragment3D> fragments, global::e.AssociationLink link, bool startSide, global::Kernel.AlignMode type)
         {
-            if ((link == null) || (type == global::g.AlignMode.Nearest) || !NeedsAlignment(type))
+            if ((link == null) || (type == global::Kernel.AlignMode.Nearest) || !NeedsAlignment(type))
             {
                 return;
             }
@@ -571,9 +572,9 @@ namespace RodConnections
         /// This is the same as RotateFragments, but the angle is read from the end's fragment. If
         /// that is not a Fragment3D, the cast yields null.
         /// </summary>
-        private void RotateFragmentsOf(List<TFlex.Model.Model3D.Fragment3D> fragments, J.ConnectionEnd end, bool startSide, global::g.AlignMode type)
+        private void RotateFragmentsOf(List<TFlex.Model.Model3D.Fragment3D> fragments, J.ConnectionEnd end, bool startSide, global::Kernel.AlignMode type)
         {
-            if ((end == null) || (type == global::g.AlignMode.Nearest) || !NeedsAlignment(type))
+            if ((end == null) || (type == global::Kernel.AlignMode.Nearest) || !NeedsAlignment(type))
             {
                 return;
             }
@@ -642,9 +643,9 @@ namespace RodConnections
         /// <summary>
         /// Nearest counts here, but both rotate methods exclude it separately.
         /// </summary>
-        private bool NeedsAlignment(global::g.AlignMode type)
+        private bool NeedsAlignment(global::Kernel.AlignMode type)
         {
-            if (type == global::g.AlignMode.Vertical || type == global::g.AlignMode.VerticalPair || type == global::g.AlignMode.VerticalChain || type == global::g.AlignMode.VerticalCross || type == global::g.AlignMode.Nearest)
+            if (type == global::Kernel.AlignMode.Vertical || type == global::Kernel.AlignMode.VerticalPair || type == global::Kernel.AlignMode.VerticalChain || type == global::Kernel.AlignMode.VerticalCross || type == global::Kernel.AlignMode.Nearest)
                 return true;
             else
                 return false;

@@ -13,6 +13,7 @@ using J;
 using App.Strings;
 using ParameterDialogs;
 using RodConnectionCommands;
+using AlignMode = Kernel.AlignMode;
 
 namespace RodConnections
 {

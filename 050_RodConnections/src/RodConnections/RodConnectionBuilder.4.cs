@@ -5,6 +5,7 @@ using ParameterDialogs;
 using RodConnectionCommands;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using Library = e;
 
 
 namespace RodConnections

@@ -14,6 +14,8 @@ using ParameterDialogs;
 using RodConnectionCommands;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using AlignMode = Kernel.AlignMode;
+using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnections
 {

@@ -11,6 +11,7 @@ namespace RodConnections
     using TFlex.Model.Model3D.Geometry;
     using AlignMode = Kernel.AlignMode;
     using Logger = Kernel.Logger;
+    using J;
 
     public partial class RodConnectionBuilder
     {

@@ -20,6 +20,8 @@ namespace RodConnections
     using TFlex.Model;
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
+    using AlignMode = Kernel.AlignMode;
+    using ResourceStrings = E.ResourceStrings;
 
     public partial class RodConnectionBuilder
     {

@@ -17,6 +17,9 @@ using F;
 using J;
 using j;
 using M;
+using AlignMode = Kernel.AlignMode;
+using CommandContext = App.Commands.MainPlugin;
+using CommandBase = App.Commands.SelectionCommand;
 
 namespace RodConnections
 {
@@ -146,7 +149,7 @@ namespace RodConnections
 
         }
 
-        public void HandleKeyPress(CommandHost host, TFlex.KeyCode key)
+        public void HandleKeyPress(CommandHost host, TFlex.Command.KeyCode key)
         {
          
         }

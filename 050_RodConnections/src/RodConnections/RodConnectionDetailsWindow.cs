@@ -20,6 +20,7 @@ using App.Strings;
 using ParameterDialogs;
 using RodConnectionCommands;
 using NLog;
+using AlignMode = Kernel.AlignMode;
 
 namespace RodConnections
 {

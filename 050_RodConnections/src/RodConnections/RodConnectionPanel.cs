@@ -26,6 +26,7 @@ using Math = System.Math;
 using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
 using Switch = ParameterDialogs.Switch;
 using Visibility = ParameterDialogs.Visibility;
+using AlignMode = Kernel.AlignMode;
 
 #endregion
 

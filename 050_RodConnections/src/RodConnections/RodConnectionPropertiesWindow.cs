@@ -20,6 +20,7 @@ using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
+using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnections
 {

@@ -10,6 +10,8 @@ using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
+using AlignMode = Kernel.AlignMode;
+using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnections
 {

@@ -19,6 +19,7 @@ using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
+using ResourceStrings = E.ResourceStrings;
 namespace RodConnections {
 	/// <summary>
 	/// Properties window that lays out three forms (selections, options, parameters) and mirrors

@@ -106,7 +106,7 @@ namespace RodConnections
             throw new InvalidCastException();
         }
 
-        protected virtual void InitializeTable(g.AlignMode mode)
+        protected virtual void InitializeTable(Kernel.AlignMode mode)
         {
             TableView = new TableDstv();
             // The WPF table is wrapped so it can be hosted in the native window; each host gets a

@@ -9,6 +9,7 @@ using ParameterDialogs;
 using RodConnectionCommands;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using AlignMode = Kernel.AlignMode;
 namespace RodConnections
 {public partial class RodConnectionBuilder
 {

@@ -7,6 +7,7 @@ using E;
 using I;
 using i;
 using TFlex.Model;
+using ResourceStrings = App.Resources.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.LinearMetalRodsArray.Controls.Favorite
 {

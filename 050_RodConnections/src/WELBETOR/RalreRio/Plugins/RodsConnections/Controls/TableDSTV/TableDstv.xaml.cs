@@ -34,7 +34,7 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
         /// All columns are hidden first, so each mode shows only its own set; any mode not listed
         /// falls through to the diameter, code, strength and description set.
         /// </summary>
-        public void UpdateColumnVisibility(g.AlignMode mode)
+        public void UpdateColumnVisibility(Kernel.AlignMode mode)
         {
             TypeColumn.Visibility = Visibility.Collapsed;
             DiameterColumn.Visibility = Visibility.Collapsed;
@@ -44,14 +44,14 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
 
             switch (mode)
             {
-                case g.AlignMode.Left:
-                case g.AlignMode.Center:
-                case g.AlignMode.Right:
+                case Kernel.AlignMode.Left:
+                case Kernel.AlignMode.Center:
+                case Kernel.AlignMode.Right:
                     TypeColumn.Visibility = Visibility.Visible;
                     CodeColumn.Visibility = Visibility.Visible;
                     StrengthColumn.Visibility = Visibility.Visible;
                     break;
-                case g.AlignMode.Custom:
+                case Kernel.AlignMode.Custom:
                     CodeColumn.Visibility = Visibility.Visible;
                     break;
                 default:

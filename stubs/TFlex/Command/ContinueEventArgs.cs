@@ -1,0 +1,10 @@
+// Stand-in of the CAD host's API (see README).
+using System;
+
+namespace TFlex.Command
+{
+    public class ContinueEventArgs : EventArgs
+    {
+        public TFlex.Model.Document Document { get; set; }
+    }
+}
