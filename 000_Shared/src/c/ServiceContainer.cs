@@ -26,5 +26,11 @@ namespace c
         {
             return resolver.ResolveWithParameters<T>(parameters);
         }
+
+        /// <summary>The service of the type.</summary>
+        public T Get<T>() where T : class
+        {
+            return resolver.ResolveWithParameters<T>(new IArgument[0]);
+        }
     }
 }

@@ -7,7 +7,6 @@ using RodConnections;
 using System;
 using System.Linq;
 using AlignMode = Kernel.AlignMode;
-using ElementKind = RodConnections.ElementKind;
 
 namespace RodConnectionCommands
 {

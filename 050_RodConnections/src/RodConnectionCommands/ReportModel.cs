@@ -712,7 +712,7 @@ namespace RodConnectionCommands
             // The summary designation wins; the catalog abbreviation is used only when it is null,
             // not when it is empty.
             var designation = GetGuid().GetDesignation() ?? Info()?.GetCatalogItem()?.Description?.Abbreviation;
-            var caption = Caption;
+            var caption = Caption();
             var diameter = App.Strings.StringTable.GetString595() + GetGuid().GetDiameter().ToString(culture);
             string fastener = null;
             // Standard and designation are joined with a separator when both are present,

@@ -501,7 +501,7 @@ namespace RodConnectionCommands
         {
             get
             {
-                var records = Records;
+                var records = Records();
                 // The first profile always comes from the first entry of Records. It is null when
                 // the list is absent or empty, or when that entry's profile is not a j.RodProfile.
                 return records?.FirstOrDefault()?.Profil as j.RodProfile;
@@ -513,7 +513,7 @@ namespace RodConnectionCommands
             get
             {
                 // The second profile comes from SelectedRecords, not Records.
-                var records = SelectedRecords;
+                var records = SelectedRecords();
                 return records?.FirstOrDefault()?.Profil as j.RodProfile;
             }
         }

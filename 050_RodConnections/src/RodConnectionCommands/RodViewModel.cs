@@ -7,9 +7,6 @@ using System.Runtime.CompilerServices;
 using App.Strings;
 using g;
 using j;
-using WELBETOR.RalreRio.Beams.Profiles.Storage.Domains.Properties;
-using WELBETOR.RalreRio.Extensions.String;
-using WELBETOR.RalreRio.RodConnections.Storage.Domains.Connections;
 using ParameterDialogs;
 using RodConnections;
 using AlignMode = Kernel.AlignMode;
@@ -354,7 +351,7 @@ namespace RodConnectionCommands {
             base.Info(CommandAction.Edit);
             base.IsVisible(false);
             base.IsLocked(false);
-            this.AddCaptionChanged(new EventHandler<string>(this.OnCaptionChanged));
+            this.CaptionChanged += this.OnCaptionChanged;
             this.Aliases(new Dictionary<string, string>());
             this.Keywords(new Dictionary<string, string>());
             this.Synonyms(new Dictionary<string, string>());

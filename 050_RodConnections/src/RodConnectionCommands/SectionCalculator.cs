@@ -234,14 +234,14 @@ namespace RodConnectionCommands
 				// stays unchanged, which also avoids a near-zero divisor.
 				if (this.ProfileType == Toggle.On && Math.Abs(90d - base.Angle()) > Tolerance)
 				{
-					base.Width(base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(90d - base.Angle()))));
+					base.Width(base.Width() / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(90d - base.Angle()))));
 					return;
 				}
 				// With the profile at its default value, the sine of the angle itself is used, so
 				// an angle near 0 is skipped to avoid division by nearly zero.
 				if (this.ProfileType == default(Toggle) && Math.Abs(base.Angle()) > Tolerance)
 				{
-					base.Width(base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(base.Angle))));
+					base.Width(base.Width() / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(base.Angle()))));
 				}
 			}
 		}
@@ -263,7 +263,7 @@ namespace RodConnectionCommands
 					if (profile != null)
 					{
 						base.Width(profile.GetSection().GetWidth());
-						base.Width(base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(90d - base.Angle()))));
+						base.Width(base.Width() / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(90d - base.Angle()))));
 					}
 				}
 			}
@@ -285,7 +285,7 @@ namespace RodConnectionCommands
 					if (profile != null)
 					{
 						base.Width(profile.GetSection().GetWidth());
-						base.Width(base.Width / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(base.Angle))));
+						base.Width(base.Width() / Math.Abs(Math.Sin(Kernel.Logger.DegreesToRadians(base.Angle()))));
 					}
 				}
 			}

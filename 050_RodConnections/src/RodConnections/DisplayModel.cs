@@ -646,5 +646,16 @@ namespace RodConnections
 
             return x;
         }
+
+        // The obfuscated setters ConnectionViewModel calls after Spacing, Radius and Margin, in the
+        // order of the properties that follow them here (their change names are the next hidden
+        // strings): Offset, Span, Inset, Extent.
+        public void I(double value) => Offset = value;
+
+        public void g(double value) => Span = value;
+
+        public void H(double value) => Inset = value;
+
+        public void h(double value) => Extent = value;
     }
 }

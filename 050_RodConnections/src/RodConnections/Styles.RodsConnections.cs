@@ -1,4 +1,4 @@
-using CatalogItem = Status.SteelSection;
+using CatalogItem = a.CatalogItem;
 namespace RodConnections {
 
 
@@ -94,6 +94,8 @@ namespace RodConnections {
         Drilled,
         [global::System.ComponentModel.DescriptionAttribute("gerundet")]
         Rounded,
+        // RodViewModel's name for an edge left as cut.
+        Plain,
     }
 
     public enum Finish {

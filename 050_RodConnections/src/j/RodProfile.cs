@@ -1,10 +1,25 @@
+using a;
+using J;
+using TFlex.Model;
+using TFlex.Model.Model3D.Geometry;
+
 namespace j
 {
     /// <summary>
-    /// The end of a threaded rod (a rod whose profile carries thread dimensions): the rod's end with
-    /// its thread sizes.
+    /// A picked threaded rod (bolt, stud, anchor): a rod end whose profile carries thread dimensions.
     /// </summary>
-    public class RodProfile : J.ConnectionEnd
+    public class RodProfile : ConnectionEnd
     {
+        public RodProfile(ModelObject modelObject, CatalogItem profile, BasePoint3D start, BasePoint3D end, BasePoint3D picked, ThreadDimensions dimensions)
+            : base(modelObject, profile, start, end, picked)
+        {
+            Dimensions = dimensions;
+        }
+
+        /// <summary>The thread's dimensions (null when the catalogue gives none).</summary>
+        public new ThreadDimensions Dimensions { get; }
+
+        /// <summary>The rod's section.</summary>
+        public ProfileSection GetSection() => r();
     }
 }

@@ -1,0 +1,43 @@
+using a;
+
+namespace J
+{
+    /// <summary>
+    /// The section of a picked rod: its catalogue item and the sizes the connection reads from the
+    /// item's dimensions. The letters are the obfuscated getters the models call: e the height, f the
+    /// flange thickness, F the width, E the web (bar) width (the catalogue's channel 180 x 90 x 12
+    /// gives the models' defaults 180 and 12 for e and f); P, i, J, j the further dimensions in the
+    /// catalogue's order; m the designation.
+    /// </summary>
+    public class ProfileSection
+    {
+        public ProfileSection(CatalogItem item)
+        {
+            Item = item;
+        }
+
+        public CatalogItem Item { get; }
+
+        public CatalogItem V() => Item;
+
+        public double e() => Item?.Dimensions?.Height ?? 0;
+
+        public double f() => Item?.Dimensions?.FlangeThickness ?? 0;
+
+        public double F() => Item?.Dimensions?.Width ?? 0;
+
+        public double E() => Item?.Dimensions?.BarWidth ?? 0;
+
+        public double P() => Item?.Dimensions?.FlangeTransitionRadius ?? 0;
+
+        public double i() => Item?.Dimensions?.FlangeRadius ?? 0;
+
+        public double J() => Item?.Dimensions?.FlangeGradient ?? 0;
+
+        public double j() => Item?.Dimensions?.Radius ?? 0;
+
+        public string m() => Item?.Description?.Abbreviation ?? string.Empty;
+
+        public double GetWidth() => F();
+    }
+}
