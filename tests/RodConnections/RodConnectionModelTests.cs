@@ -1,0 +1,87 @@
+using System;
+using a;
+using c;
+using j;
+using ParameterDialogs;
+using RodConnectionCommands;
+using RodConnections;
+using SteelPlugin.Tests.Start;
+using TFlex;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+
+namespace SteelPlugin.Tests.RodConnections
+{
+    /// <summary>
+    /// 050's connection models: the length a section connection takes along a slanted rod, and the angle and
+    /// clearances of two rods meeting, as the models work them out from the rods picked.
+    /// </summary>
+    [Collection("AppPaths")]
+    public class RodConnectionModelTests
+    {
+        private readonly StartedPlugin started;
+
+        public RodConnectionModelTests(StartedPlugin started) => this.started = started;
+
+        private static RodConnectionGroupedRecord Picked(J.ConnectionEnd end) => new RodConnectionGroupedRecord(end, end.C(), null);
+
+        private static RodProfile Rod(Document document, double x1, double y1, double x2, double y2, double sectionWidth)
+        {
+            var item = new CatalogItem(1, Guid.NewGuid(), "rod") { Dimensions = new ItemDimensions(200, sectionWidth, 0, 10, 0, 0, 0, 0, 0) };
+            return new RodProfile(new Fragment3D("rod", document), item, new BasePoint3D(x1, y1, 0), new BasePoint3D(x2, y2, 0), null, new ThreadDimensions());
+        }
+
+        [Fact]
+        public void SectionLength_IsTheLengthLessRadiusAndOffset_ProjectedAlongASlantedRod()
+        {
+            var calculator = new SectionCalculator();
+            calculator.GetGuid().Length = 500;
+            calculator.GetGuid().Radius = 40;
+            calculator.GetGuid().StartOffset = 10;
+
+            calculator.AdjustLength();
+            Assert.Equal(450, calculator.Width(), 9);
+
+            calculator.SetProfileType(Toggle.On);
+            calculator.Angle(60);
+            calculator.AdjustLength();
+            Assert.Equal(900, calculator.Width(), 9);
+        }
+
+        [Fact]
+        public void SectionLength_OfAPickedRod_IsItsSectionWidthProjected_AndLeftAtASquareAngle()
+        {
+            Document document = Application.NewDocument();
+            var calculator = new SectionCalculator();
+            ((RodViewModelBase)calculator).Records().Add(Picked(Rod(document, 0, 0, 100, 0, 90)));
+            calculator.SetProfileType(Toggle.On);
+
+            calculator.Width(7);
+            calculator.AdjustForProfile();
+            Assert.Equal(7, calculator.Width());
+
+            calculator.Angle(60);
+            calculator.AdjustForProfile();
+            Assert.Equal(180, calculator.Width(), 9);
+        }
+
+        [Fact]
+        public void TwoRodsMeeting_GiveTheAngleBetweenThem_AndEachRodsClearanceToTheJoint()
+        {
+            Document document = Application.NewDocument();
+            var model = new RodConnectionModel(new ServiceContainer(started.Container));
+            ((RodViewModelBase)model).Records().Add(Picked(Rod(document, 0, 0, 95, 0, 90)));
+            ((RodViewModelBase)model).SelectedRecords().Add(Picked(Rod(document, 100, 10, 100, 200, 90)));
+
+            model.PrimaryAngle = 1;
+
+            Assert.Equal(90, model.Angle(), 9);
+            Assert.Equal(45, model.PrimaryAngle, 9);
+            Assert.Equal(45, model.SecondaryAngle, 9);
+            Assert.Equal(5, model.ClearanceX, 9);
+            Assert.Equal(10, model.ClearanceY, 9);
+        }
+    }
+}
