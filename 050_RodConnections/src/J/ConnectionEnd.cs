@@ -44,7 +44,7 @@ namespace J
         public System.Guid GetGuid() => Item?.Guid ?? System.Guid.Empty;
 
         /// <summary>The rod's section.</summary>
-        public ProfileSection r() => new ProfileSection(Item);
+        public j.DesignResult r() => new j.DesignResult(Item);
 
         /// <summary>The point picked on the rod (null when the rod was picked as a whole).</summary>
         public BasePoint3D B() => Picked;

@@ -178,17 +178,17 @@ namespace RodConnections
             }
             if (record.aH != null && record.aH.Count > 4)
             {
-                model.Sides((int)record.aH[0].af);
-                model.Rows((int)record.aH[1].af);
-                model.Offset(record.aH[2].af);
-                model.Ratio(record.aH[3].af);
-                model.Weight(record.aH[4].af);
+                model.Sides = (int)record.aH[0].af;
+                model.Rows = (int)record.aH[1].af;
+                model.Offset = record.aH[2].af;
+                model.Ratio = record.aH[3].af;
+                model.Weight = record.aH[4].af;
             }
             if (record.ag != null && record.ag.Count > 0)
             {
                 try
                 {
-                    model.Designation((from e in record.ag
+                    model.Designation = ((from e in record.ag
                                        where e.al.Contains(StringTable.GetString346())
                                        select e).First<PropertyRecord>().aM);
                 }
@@ -204,7 +204,7 @@ namespace RodConnections
                                       where e.al.Contains(StringTable.GetString96())
                                       select e).First<PropertyRecord>().aM, NumberStyles.Integer, new CultureInfo(StringTable.GetString306()), out num))
                     {
-                        model.Quantity(num);
+                        model.Quantity = num;
                     }
                 }
                 catch
@@ -218,7 +218,7 @@ namespace RodConnections
                     ValueRecord field = record.a(StringTable.GetString343());
                     if (field != null)
                     {
-                        model.Standard(field.aK as string);
+                        model.Standard = field.aK as string;
                     }
                 }
                 catch
@@ -230,25 +230,25 @@ namespace RodConnections
                     if (field2 != null)
                     {
                         string text = field2.aK as string;
-                        model.Pitch(ParseDigitsToDouble(text));
+                        model.Pitch = ParseDigitsToDouble(text);
                         // Reach is always Pitch + 1, for example 16 then 17.
-                        model.Reach(model.Pitch() + 1.0);
+                        model.Reach = model.Pitch + 1.0;
                     }
                 }
                 catch
                 {
                 }
             }
-            ComponentRecord table = FindRecord(StringTable.GetString345(), StringTable.GetString346(), model.Designation().Trim());
+            ComponentRecord table = FindRecord(StringTable.GetString345(), StringTable.GetString346(), model.Designation.Trim());
             if (table != null)
             {
                 if (table.aH.Count > 4)
                 {
-                    model.Run(table.aH[0].af);
-                    model.Drop(table.aH[1].af);
-                    model.Rise(table.aH[2].af);
-                    model.Setback(table.aH[3].af);
-                    model.Bend(table.aH[4].af);
+                    model.Run = table.aH[0].af;
+                    model.Drop = table.aH[1].af;
+                    model.Rise = table.aH[2].af;
+                    model.Setback = table.aH[3].af;
+                    model.Bend = table.aH[4].af;
                 }
                 if (table.ah.Count > 0)
                 {
@@ -256,10 +256,10 @@ namespace RodConnections
                     DesignResult design = FindByAbbreviation(abbreviation);
                     if (design != null)
                     {
-                        model.Inset(design.e());
-                        model.Depth(design.E());
-                        model.Tolerance(GetPrimaryValue(design));
-                        model.Span(GetFallbackValue(design));
+                        model.Inset = design.e();
+                        model.Depth = design.E();
+                        model.Tolerance = GetPrimaryValue(design);
+                        model.Span = GetFallbackValue(design);
                         designation = design.b();
                         standard = design.D();
                     }
@@ -535,7 +535,7 @@ namespace RodConnections
             {
                 try
                 {
-                    info.Title((from e in record.ag
+                    info.Title = ((from e in record.ag
                                 where e.al.Contains(StringTable.GetString346())
                                 select e).First<PropertyRecord>().aM);
                 }

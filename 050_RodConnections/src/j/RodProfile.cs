@@ -20,6 +20,6 @@ namespace j
         public new ThreadDimensions Dimensions { get; }
 
         /// <summary>The rod's section.</summary>
-        public ProfileSection GetSection() => r();
+        public DesignResult GetSection() => r();
     }
 }

@@ -1,6 +1,6 @@
 using a;
 
-namespace J
+namespace j
 {
     /// <summary>
     /// The section of a picked rod: its catalogue item and the sizes the connection reads from the
@@ -9,9 +9,9 @@ namespace J
     /// gives the models' defaults 180 and 12 for e and f); P, i, J, j the further dimensions in the
     /// catalogue's order; m the designation.
     /// </summary>
-    public class ProfileSection
+    public class DesignResult
     {
-        public ProfileSection(CatalogItem item)
+        public DesignResult(CatalogItem item)
         {
             Item = item;
         }
@@ -39,5 +39,17 @@ namespace J
         public string m() => Item?.Description?.Abbreviation ?? string.Empty;
 
         public double GetWidth() => F();
+
+        /// <summary>The item's designation (name), standard, catalogue GUID and abbreviation.</summary>
+        public string b() => Item?.Description?.Name ?? string.Empty;
+
+        public string D() => Item?.Description?.Standard ?? string.Empty;
+
+        public System.Guid A() => Item?.Guid ?? System.Guid.Empty;
+
+        public string c() => m();
+
+        /// <summary>The section of a catalogue item; null without one.</summary>
+        public static DesignResult A(CatalogItem item) => item == null ? null : new DesignResult(item);
     }
 }

@@ -1,0 +1,17 @@
+using c;
+
+namespace Q
+{
+    /// <summary>
+    /// The rod-connection plug-in's services, kept from its start (FragmentPlugin hands them in) for
+    /// the static helpers that look up the catalogue.
+    /// </summary>
+    public static class ProjectSource
+    {
+        private static ServiceContainer services;
+
+        public static void A(ServiceContainer value) => services = value;
+
+        public static ServiceContainer A() => services;
+    }
+}

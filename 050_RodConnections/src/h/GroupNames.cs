@@ -1,0 +1,13 @@
+namespace h
+{
+    /// <summary>
+    /// Hidden names of the rod connections' model groups and a catalogue message; each returns its
+    /// own name (see README).
+    /// </summary>
+    public static class GroupNames
+    {
+        public static string aMB => nameof(aMB);
+
+        public static string alt => nameof(alt);
+    }
+}
