@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using a;
 using c;
 using j;
@@ -83,5 +84,54 @@ namespace SteelPlugin.Tests.RodConnections
             Assert.Equal(5, model.ClearanceX, 9);
             Assert.Equal(10, model.ClearanceY, 9);
         }
-    }
+            [Fact]
+        public void BoltRows_GiveTheSectionsSizes_AndItsSpacing_CentredOrFromTheEdge()
+        {
+            var section = new SectionModel();
+            Assert.Equal(new[] { 60.0, 80, 100, 120, 150 }, section.Width().Keys.Select(double.Parse));
+
+            SettingsData data = section.memberData;
+            data.Rank = 6;
+            data.Yaw = 40;
+            data.Bias = 70;
+            data.Roll = 100;
+            data.Tilt = 10;
+            section.ComputeDimensions();
+            Assert.Equal(220, data.Scale);
+            Assert.Equal(120, data.Weight);
+
+            ((RodViewModelBase)section).Width(400);
+            section.ComputeSpacingA();
+            Assert.Equal(130, data.Gain);
+
+            section.SetAlignment(Visibility.Hidden);
+            ((RodViewModelBase)section).Width(700);
+            section.ComputeSpacingA();
+            Assert.Equal(50, data.Gain);
+            data.Yaw = 0;
+            section.ComputeSpacingB();
+            Assert.Equal(40, data.Yaw);
+        }
+
+        [Fact]
+        public void AChosenFastener_FillsTheSummary_AHoleWithoutSizeTakingTheBoltsDiameter()
+        {
+            var bolt = new CatalogItem(2, Guid.NewGuid(), "bolt") { Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt) };
+            var report = new ReportModel();
+
+            report.SetCurrentItem(new D.ConnectionValue(bolt) { Diameter = 16, Thickness = 10, Spacing = 70 });
+
+            global::RodConnections.SummaryBuilder summary = report.GetGuid();
+            Assert.Equal(16, summary.GetHoleDiameter());
+            Assert.Equal(16, summary.GetSecondaryHoleDiameter());
+            Assert.Equal(10, summary.GetThickness());
+            Assert.Equal(70, summary.GetSpacing());
+            Assert.Equal(bolt.Guid.ToString(), summary.GetGuid());
+            Assert.Equal("M16", summary.GetDesignation());
+
+            report.SetCurrentItem(new D.ConnectionValue(bolt) { Diameter = 16, HoleDiameter = 18 });
+            Assert.Equal(18, report.GetGuid().GetHoleDiameter());
+            Assert.Equal(18, report.GetGuid().GetSecondaryHoleDiameter());
+        }
+}
 }
