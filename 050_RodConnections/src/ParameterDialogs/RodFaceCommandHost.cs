@@ -1,5 +1,6 @@
-using Commands;
+using CommandHostBase = App.Commands.ToolCommand;
 using TFlex.Model;
+using CommandContext = App.Commands.MainPlugin;
 
 namespace ParameterDialogs
 {
