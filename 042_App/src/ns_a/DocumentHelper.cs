@@ -14,5 +14,22 @@ namespace a
     
         /// <summary>The identifier a command keeps of the document it runs in.</summary>
         public static System.Guid a(Document document) => document.Guid;
-}
+        /// <summary>
+        /// The document's length scale (model units per millimetre): the stand-in host's documents
+        /// are in millimetres, so 1.
+        /// </summary>
+        public static double A(Document document) => 1.0;
+
+        /// <summary>The document's 3D object groups whose names begin with the text.</summary>
+        public static System.Collections.Generic.IEnumerable<TFlex.Model.Model3D.Model3DObjectGroup> A(Document document, string prefix)
+        {
+            return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<TFlex.Model.Model3D.Model3DObjectGroup>(document.GetObjects()), group => group.Name != null && group.Name.StartsWith(prefix ?? string.Empty)));
+        }
+
+        /// <summary>The document's 3D object group of that name; null when it has none.</summary>
+        public static TFlex.Model.Model3D.Model3DObjectGroup a(Document document, string name)
+        {
+            return System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<TFlex.Model.Model3D.Model3DObjectGroup>(document.GetObjects()), group => group.Name == name);
+        }
+    }
 }

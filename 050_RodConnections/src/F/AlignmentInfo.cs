@@ -1,9 +1,25 @@
+using f;
+using TFlex.Model.Model3D.Geometry;
+
 namespace F
 {
     /// <summary>
-    /// How two rods stand to each other: the point where their axes meet.
+    /// How two rods stand to each other: the point where their axes meet (A(), G()) and the mitre
+    /// plane halving their angle (E()).
     /// </summary>
     public class AlignmentInfo
     {
+        private readonly fW joint;
+
+        public AlignmentInfo(fW joint)
+        {
+            this.joint = joint;
+        }
+
+        public AlignmentPoint A() => new AlignmentPoint(joint.E());
+
+        public AlignmentPoint G() => new AlignmentPoint(joint.E());
+
+        public AlignmentPlane E() => new AlignmentPlane(joint.A());
     }
 }

@@ -688,23 +688,23 @@ namespace RodConnections
             {
                 list.Add(new ParameterBinding(StringTable.GetString162(), ApplicationHost.amI, StringTable.GetString154()));
             }
-            if (connectionViewModel.FirstRodActive() == 1)
+            if (connectionViewModel.FirstRodActive == 1)
             {
                 list.Add(new ParameterBinding(StringTable.GetString163(), ApplicationHost.ami, StringTable.GetString154()));
             }
-            if (connectionViewModel.SecondRodActive() == 1)
+            if (connectionViewModel.SecondRodActive == 1)
             {
                 list.Add(new ParameterBinding(StringTable.GetString164(), ApplicationHost.ami, StringTable.GetString154()));
             }
-            if (connectionViewModel.ThirdRodActive() == 1)
+            if (connectionViewModel.ThirdRodActive == 1)
             {
                 list.Add(new ParameterBinding(StringTable.GetString165(), ApplicationHost.ami, StringTable.GetString154()));
             }
-            if (connectionViewModel.HasPlainConnection() == 1)
+            if (connectionViewModel.HasPlainConnection == 1)
             {
                 list.Add(new ParameterBinding(StringTable.GetString166(), ApplicationHost.amJ, StringTable.GetString154()));
             }
-            else if (connectionViewModel.HasPlainConnection() == 0)
+            else if (connectionViewModel.HasPlainConnection == 0)
             {
                 list.Add(new ParameterBinding(StringTable.GetString166(), ApplicationHost.amj, StringTable.GetString154()));
                 list.Add(new ParameterBinding(StringTable.GetString166(), ApplicationHost.amK, StringTable.GetString154()));
@@ -834,7 +834,7 @@ namespace RodConnections
                         ProfileParameters profileParameters = rod as ProfileParameters;
                         if (profileParameters != null)
                         {
-                            startOffset = -profileParameters.Parameters().B();
+                            startOffset = -profileParameters.Parameters.B();
                         }
                         break;
                     }
@@ -853,7 +853,7 @@ namespace RodConnections
                         {
                             cosine = Math.Cos(global::g.Logger.A(((RodViewModelBase)connectionViewModel).Angle()));
                         }
-                        startOffset = -connectionViewModel.GetCapHeightValue() / cosine;
+                        startOffset = -connectionViewModel.GetCapHeightValue / cosine;
                         break;
                     }
                 case AlignMode.y:
@@ -892,14 +892,14 @@ namespace RodConnections
                             sign = -1;
                         }
                         DisplayModel displayModel = connectionModel.SelectedRecords();
-                        if (displayModel.IsEnabled())
+                        if (displayModel.IsEnabled)
                         {
-                            startOffset = (sign * length - displayModel.Bias()) / 2.0;
+                            startOffset = (sign * length - displayModel.Bias) / 2.0;
                             endOffset = startOffset;
                         }
                         else
                         {
-                            startOffset = sign * length - displayModel.Bias();
+                            startOffset = sign * length - displayModel.Bias;
                         }
                         break;
                     }

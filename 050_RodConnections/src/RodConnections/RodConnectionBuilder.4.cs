@@ -107,7 +107,7 @@ namespace RodConnections
                         break;
                     }
                     // The start moves back by the profile thickness, with no angle correction.
-                    startDelta = -((ProfileParameters)rod).Parameters().Thickness();
+                    startDelta = -((ProfileParameters)rod).Parameters.Thickness();
                     break;
                 // Legacy, Rod and RodModel leave both deltas at zero, so their fragments are not
                 // touched.
@@ -125,7 +125,7 @@ namespace RodConnections
                     {
                         jointCosine = Math.Cos(Kernel.Logger.A(((RodViewModelBase)joint).Angle()));
                     }
-                    startDelta = -joint.GetCapHeightValue() / jointCosine;
+                    startDelta = -joint.GetCapHeightValue / jointCosine;
                     break;
                 case Kernel.AlignMode.SectionView:
                     if (!(rod is SectionViewModel sectionView))
@@ -159,15 +159,15 @@ namespace RodConnections
                         connectionSign = -1;
                     }
                     DisplayModel display = connectionView.SelectedRecords();
-                    if (display.IsEnabled())
+                    if (display.IsEnabled)
                     {
                         // Same split rule as SectionView, with Bias() in place of I(). When the
                         // display is not enabled, only the start takes the full amount.
-                        startDelta = ((connectionSign * length) - display.Bias()) / 2.0d;
+                        startDelta = ((connectionSign * length) - display.Bias) / 2.0d;
                         endDelta = startDelta;
                         break;
                     }
-                    startDelta = (connectionSign * length) - display.Bias();
+                    startDelta = (connectionSign * length) - display.Bias;
                     break;
                 case Kernel.AlignMode.RodModel:
                     break;
@@ -727,33 +727,33 @@ namespace RodConnections
         /// </summary>
         private void WritePlateRod(Fragment3D fragment3D, ProfileParameters profile, int side)
         {
-            RodProfileModel parameters = profile.Parameters();
+            RodProfileModel parameters = profile.Parameters;
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString167(), profile.Caption());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString109(), parameters.Thickness(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString69(), parameters.Run(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString70(), parameters.Drop(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString71(), parameters.Rise(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString110(), parameters.Bend(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString72(), parameters.Setback(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString107(), parameters.Reach(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString108(), parameters.Standard());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString62(), parameters.Pitch(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString68(), parameters.Inset(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString111(), parameters.Depth(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString66(), parameters.Tolerance(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString112(), parameters.Span(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString96(), parameters.Quantity(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString113(), parameters.Sides(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString106(), parameters.Rows(), StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString109(), parameters.Thickness, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString69(), parameters.Run, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString70(), parameters.Drop, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString71(), parameters.Rise, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString110(), parameters.Bend, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString72(), parameters.Setback, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString107(), parameters.Reach, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString108(), parameters.Standard);
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString62(), parameters.Pitch, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString68(), parameters.Inset, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString111(), parameters.Depth, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString66(), parameters.Tolerance, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString112(), parameters.Span, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString96(), parameters.Quantity, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString113(), parameters.Sides, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString106(), parameters.Rows, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString104(), profile.Angle(), StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString105(), profile.IsDefaultState(), StringTable.GetString86());
             // Half of the difference between Height() and IsDefaultState(). For example, 300 and
             // 200 give 50.
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString197(), (-profile.IsDefaultState() + profile.Height()) / 2.0, StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString179(), profile.ItemGuid());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString180(), profile.Abbreviation());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString181(), profile.Name());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString182(), profile.Standard());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString179(), profile.ItemGuid);
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString180(), profile.Abbreviation);
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString181(), profile.Name);
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString182(), profile.Standard);
             if (profile.SelectedRecords())
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString183(), 1, StringTable.GetString86());
@@ -794,7 +794,7 @@ namespace RodConnections
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString174(), 0, StringTable.GetString86());
             }
-            if (profile.IsTertiaryApplicable())
+            if (profile.IsTertiaryApplicable)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString186(), 1, StringTable.GetString86());
             }

@@ -31,9 +31,9 @@ namespace RodConnections
 			{
 				return;
 			}
-			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.GetTitle());
+			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.GetTitle);
 			ParameterWriter.SetText(fragment, StringTable.GetString72(), model.BoreDepth, StringTable.GetString86());
-			ParameterWriter.SetText(fragment, StringTable.GetString67(), model.GetCapWidthValue(), StringTable.GetString86());
+			ParameterWriter.SetText(fragment, StringTable.GetString67(), model.GetCapWidthValue, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString208(), model.RodCount, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString209(), model.SealHeight, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString210(), model.ThreadDiameter, StringTable.GetString86());
@@ -43,9 +43,9 @@ namespace RodConnections
 			ParameterWriter.SetText(fragment, StringTable.GetString71(), model.GetGuid(), StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString69(), model.OffsetWidth, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString65(), model.OffsetLength, StringTable.GetString86());
-			ParameterWriter.SetText(fragment, StringTable.GetString124(), model.GetSelectedAbbreviation());
-			ParameterWriter.SetText(fragment, StringTable.GetString213(), model.GetCapHeightValue(), StringTable.GetString86());
-			ParameterWriter.SetText(fragment, StringTable.GetString214(), model.GetNeckWidthValue(), StringTable.GetString86());
+			ParameterWriter.SetText(fragment, StringTable.GetString124(), model.GetSelectedAbbreviation);
+			ParameterWriter.SetText(fragment, StringTable.GetString213(), model.GetCapHeightValue, StringTable.GetString86());
+			ParameterWriter.SetText(fragment, StringTable.GetString214(), model.GetNeckWidthValue, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString215(), model.SecondProfileHeadDiameter, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString105(), model.SecondProfileShankLength, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString216(), model.SecondProfileShankDiameter, StringTable.GetString86());
@@ -70,7 +70,7 @@ namespace RodConnections
 			ParameterWriter.SetText(fragment, StringTable.GetString82(), model.SelectedProfileDensity, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString83(), model.SelectedProfileCoating, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString126(), model.SelectedProfileMass, StringTable.GetString86());
-			ParameterWriter.SetText(fragment, StringTable.GetString180(), model.GetSelectedAbbreviation());
+			ParameterWriter.SetText(fragment, StringTable.GetString180(), model.GetSelectedAbbreviation);
 			ParameterWriter.SetText(fragment, StringTable.GetString181(), model.SelectedProfileName);
 			ParameterWriter.SetText(fragment, StringTable.GetString182(), model.SelectedProfileStandard);
 			ParameterWriter.SetText(fragment, StringTable.GetString230(), model.FirstRodActive, StringTable.GetString86());
@@ -115,11 +115,11 @@ namespace RodConnections
 			{
 				return;
 			}
-			DisplayModel display = model.SelectedRecords;
+			DisplayModel display = model.SelectedRecords();
 			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption);
 			// Standard and alternate layouts get fixed labels; any other layout is written using
 			// its enum name.
-			string kind = ConnectionViewModel.IsStandardKind(model.Layout) ? StringTable.GetString259() : (ConnectionViewModel.IsAlternateKind(model.Layout) ? StringTable.GetString258() : model.Layout.ToString());
+			string kind = ConnectionViewModel.IsStandardKind(model.Layout()) ? StringTable.GetString259() : (ConnectionViewModel.IsAlternateKind(model.Layout()) ? StringTable.GetString258() : model.Layout().ToString());
 			ParameterWriter.SetText(fragment, StringTable.GetString260(), kind);
 			ParameterWriter.SetText(fragment, StringTable.GetString125(), TextFormatter.Format<Category>(model.Width));
 			ParameterWriter.SetText(fragment, StringTable.GetString111(), display.Radius, StringTable.GetString86());
@@ -138,7 +138,7 @@ namespace RodConnections
 			ParameterWriter.SetText(fragment, StringTable.GetString126(), display.ProfileMass, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString82(), display.ProfileDensity, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString83(), display.ProfileCoating, StringTable.GetString86());
-			CatalogItem item = model.Info.GetItem();
+			CatalogItem item = model.Info().GetItem();
 			if (item != null)
 			{
 				string abbreviation = item.Description?.Abbreviation ?? StringTable.GetString86();
@@ -160,7 +160,7 @@ namespace RodConnections
 				ParameterWriter.SetText(fragment, StringTable.GetString181(), item.Description?.Name ?? StringTable.GetString86());
 				ParameterWriter.SetText(fragment, StringTable.GetString182(), standard);
 			}
-			ParameterWriter.SetText(fragment, StringTable.GetString172(), model.IsDefaultState ? 1 : 0, StringTable.GetString86());
+			ParameterWriter.SetText(fragment, StringTable.GetString172(), model.IsDefaultState() ? 1 : 0, StringTable.GetString86());
 		}
 
 		/// <summary>
@@ -170,7 +170,7 @@ namespace RodConnections
 		/// </summary>
 		private void WriteHoleProperties(Fragment3D fragment, SectionViewModel model, int index)
 		{
-			ViewSettings settings = model.Height;
+			ViewSettings settings = model.Height();
 			ParameterWriter.SetText(fragment, StringTable.GetString264(), TextFormatter.Format<Category>(settings.Layout));
 			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption);
 			ParameterWriter.SetText(fragment, StringTable.GetString66(), settings.Depth, StringTable.GetString86());
@@ -182,7 +182,7 @@ namespace RodConnections
 			ParameterWriter.SetText(fragment, StringTable.GetString73(), settings.Tolerance, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString67(), settings.Radius, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString62(), settings.Width, StringTable.GetString86());
-			if (model.IsEnabled)
+			if (model.IsEnabled())
 			{
 				ParameterWriter.SetText(fragment, StringTable.GetString172(), 1, StringTable.GetString86());
 			}
@@ -208,7 +208,7 @@ namespace RodConnections
 		{
 			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption);
 			// Height and IsDefaultState are added into one stored value.
-			ParameterWriter.SetText(fragment, StringTable.GetString268(), model.Height + model.IsDefaultState, StringTable.GetString86());
+			ParameterWriter.SetText(fragment, StringTable.GetString268(), model.Height() + model.IsDefaultState, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString269(), model.ClearanceX, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString270(), model.Angle, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString271(), model.PlateHeight, StringTable.GetString86());
@@ -218,12 +218,12 @@ namespace RodConnections
 			ParameterWriter.SetText(fragment, StringTable.GetString275(), model.BoltSpacing, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString276(), model.Label, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString172(), model.TopFlangeFlag, StringTable.GetString86());
-			ParameterWriter.SetText(fragment, StringTable.GetString277(), this.GetOrientationLabel(model.IsVisible));
+			ParameterWriter.SetText(fragment, StringTable.GetString277(), this.GetOrientationLabel(model.IsVisible()));
 			ParameterWriter.SetText(fragment, StringTable.GetString278(), model.GetGuid(), StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString279(), model.SpacingX, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString280(), model.SpacingY, StringTable.GetString86());
 			// Round holes store 0 for the cover height, since only slotted shapes use it.
-			if (model.IsVisible == HoleShape.RoundHole)
+			if (model.IsVisible() == HoleShape.RoundHole)
 			{
 				ParameterWriter.SetText(fragment, StringTable.GetString281(), 0, StringTable.GetString86());
 			}
@@ -239,7 +239,7 @@ namespace RodConnections
 			ParameterWriter.SetText(fragment, StringTable.GetString283(), model.Info, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString284(), model.Records, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString285(), model.SelectedRecords, StringTable.GetString86());
-			ParameterWriter.SetText(fragment, StringTable.GetString286(), this.GetDirectionLabel(model.State));
+			ParameterWriter.SetText(fragment, StringTable.GetString286(), this.GetDirectionLabel(model.State()));
 			ParameterWriter.SetText(fragment, StringTable.GetString62(), model.GapWidth, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString287(), model.BottomFlangeFlag, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString288(), model.SideFlangeFlag, StringTable.GetString86());
@@ -421,9 +421,9 @@ namespace RodConnections
 		{
 			// Reads as: a hole pass needs CanActivatePrimary and a notch pass needs
 			// CanEditPrimary; otherwise the solid is returned unchanged.
-			if ((!hole || report.CanActivatePrimary) && (hole || report.CanEditPrimary))
+			if ((!hole() || report.CanActivatePrimary) && (hole() || report.CanEditPrimary))
 			{
-				return this.ThickenSolids(result, fragment, cutters, hole, report.CanActivatePrimary, report.CanEditPrimary);
+				return this.ThickenSolids(result, fragment, cutters, hole, report.CanActivatePrimary(), report.CanEditPrimary());
 			}
 			return result;
 		}
@@ -432,9 +432,9 @@ namespace RodConnections
 		{
 			// Same gate as ApplyExtrude: SelectedRecords enables the hole pass and IsVisible the
 			// notch pass.
-			if ((!hole || profileParameters.SelectedRecords) && (hole || profileParameters.IsVisible))
+			if ((!hole() || profileParameters.SelectedRecords) && (hole() || profileParameters.IsVisible))
 			{
-				return this.ThickenSolids(result, fragment, cutters, hole, profileParameters.SelectedRecords, profileParameters.IsVisible);
+				return this.ThickenSolids(result, fragment, cutters, hole, profileParameters.SelectedRecords(), profileParameters.IsVisible());
 			}
 			return result;
 		}
@@ -480,7 +480,7 @@ namespace RodConnections
 				return result;
 			}
 			// Only a model in its default state is cut; the same flag fills both enable arguments.
-			bool isDefault = model.IsDefaultState;
+			bool isDefault = model.IsDefaultState();
 			if (!isDefault)
 			{
 				return result;
@@ -491,9 +491,9 @@ namespace RodConnections
 		private ModelObject ApplyHole(ModelObject result, Fragment3D fragment, SectionViewModel model, List<Fragment3D> cutters, bool hole)
 		{
 			// Enabled holes are cut on both passes; model is not null-checked here.
-			if (model.IsEnabled)
+			if (model.IsEnabled())
 			{
-				return this.ThickenSolids(result, fragment, cutters, hole, model.IsEnabled, model.IsEnabled);
+				return this.ThickenSolids(result, fragment, cutters, hole, model.IsEnabled(), model.IsEnabled());
 			}
 			return result;
 		}
@@ -688,7 +688,7 @@ namespace RodConnections
 			string size = profile.Pitch.ToString(new CultureInfo(StringTable.GetString306())).Trim().Replace(StringTable.GetString307(), StringTable.GetString308());
 			double extent = this.RoundToTolerance(this.MeasureTallPanelExtent(profileParameters, hole, size, profile.Standard));
 			double baseValue = this.MeasureTallPanelBase(profileParameters, hole, size, profile.Standard);
-			this.CreateFragmentsFromLcs(collection, hole, profileParameters.IsLocked, profileParameters.GetGuid(), profileParameters.IsTertiaryAvailable, profileParameters.Label, profileParameters.IsTertiaryApplicable, profileParameters.IsTertiaryPrompt, profile.Pitch, extent, profile.Standard, baseValue, profile.GetKind(), profile.GetClass(), profile.GetMode(), profileParameters.IsFrozen, profileParameters.IsFrozen, profileParameters.Category, 0);
+			this.CreateFragmentsFromLcs(collection, hole, profileParameters.IsLocked, profileParameters.GetGuid(), profileParameters.IsTertiaryAvailable, profileParameters.Label, profileParameters.IsTertiaryApplicable, profileParameters.IsTertiaryPrompt, profile.Pitch, extent, profile.Standard, baseValue, profile.GetKind, profile.GetClass, profile.GetMode, profileParameters.IsFrozen, profileParameters.IsFrozen, profileParameters.Category, 0);
 		}
 
 		private void WriteChamferDetails(SectionModel section, List<Fragment3D> collection, bool hole, int index)
@@ -702,7 +702,7 @@ namespace RodConnections
 			string size = data.Ratio.ToString(new CultureInfo(StringTable.GetString306())).Trim().Replace(StringTable.GetString307(), StringTable.GetString308());
 			double extent = this.RoundToTolerance(this.MeasureRibExtent(section, hole, size, data.Mode));
 			double baseValue = this.MeasureRibBase(section, hole, size, data.Mode);
-			this.CreateFragmentsFromLcs(collection, hole, false, false, false, section.IsLocked, section.Records, section.SelectedRecords, data.Ratio, extent, data.Mode, baseValue, data.Kind, data.Style, data.Fill, section.IsActive, section.IsActive, section.Category, 0);
+			this.CreateFragmentsFromLcs(collection, hole, false, false, false, section.IsLocked, section.Records, section.SelectedRecords, data.Ratio, extent, data.Mode, baseValue, data.Kind, data.Style, data.Fill, section.IsActive, section.IsActive, section.Category(), 0);
 		}
 
 		private void WriteFilletDetails(SectionCalculator calculator, List<Fragment3D> collection, bool hole, int index)
@@ -716,7 +716,7 @@ namespace RodConnections
 			string size = snapshot.Width.ToString(new CultureInfo(StringTable.GetString306())).Trim().Replace(StringTable.GetString307(), StringTable.GetString308());
 			double extent = this.RoundToTolerance(this.MeasureCapExtent(calculator, hole, size, snapshot.Type));
 			double baseValue = this.MeasureCapBase(calculator, hole, size, snapshot.Type);
-			this.CreateFragmentsFromLcs(collection, hole, false, false, false, calculator.Layout, calculator.Aliases, calculator.Keywords, snapshot.Width, extent, snapshot.Type, baseValue, snapshot.Kind, snapshot.Style, snapshot.Fill, calculator.Info, calculator.Info, calculator.Category, 0);
+			this.CreateFragmentsFromLcs(collection, hole, false, false, false, calculator.Layout, calculator.Aliases, calculator.Keywords, snapshot.Width, extent, snapshot.Type, baseValue, snapshot.Kind, snapshot.Style, snapshot.Fill, calculator.Info, calculator.Info, calculator.Category(), 0);
 		}
 
 		private void WriteShellDetails(RodConnectionViewModel model, List<Fragment3D> collection, bool hole, int index)
@@ -732,7 +732,7 @@ namespace RodConnections
 			// count, so the count before new fragments are added affects the result.
 			double extent = this.RoundToTolerance(this.MeasureBeamExtent(model, hole, collection.Count, size, model.Designation));
 			double baseValue = this.MeasureBeamBase(model, hole, collection.Count, size, model.Designation);
-			this.CreateFragmentsFromLcs(collection, hole, false, false, false, model.IsWeldJoint, model.IsFlangeJoint, model.IsClampJoint, model.Clearance, extent, model.Designation, baseValue, model.ClassifyDesignationA(), model.ClassifyDesignationB(), model.DefaultDesignationCode, model.GetAvailability(), model.GetAvailability(), model.Category, 0);
+			this.CreateFragmentsFromLcs(collection, hole, false, false, false, model.IsWeldJoint, model.IsFlangeJoint, model.IsClampJoint, model.Clearance, extent, model.Designation, baseValue, model.ClassifyDesignationA, model.ClassifyDesignationB, model.DefaultDesignationCode, model.GetAvailability, model.GetAvailability, model.Category, 0);
 		}
 	}
 }

@@ -12,6 +12,7 @@ namespace RodConnections
     using AlignMode = Kernel.AlignMode;
     using Logger = Kernel.Logger;
     using J;
+    using a;
 
     public partial class RodConnectionBuilder
     {

@@ -9,7 +9,6 @@ using TFlex.Model.Model3D;
 using App.Strings;
 using ParameterDialogs;
 using a;
-using B;
 using c;
 using D;
 using e;

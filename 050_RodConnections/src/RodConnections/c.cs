@@ -26,20 +26,20 @@ namespace RodConnections
         // The diameter is formatted with a fixed culture and then normalised, so the key matches
         // the exact two-character keys in GetSpacingA and the other tables on any machine locale.
         // If the key doesn't match, every table lookup returns 0.
-        string mainThreadDiameter = az.Width().ToString(new System.Globalization.CultureInfo(StringTable.GetString306()))
+        string mainThreadDiameter = az.Width.ToString(new System.Globalization.CultureInfo(StringTable.GetString306()))
             .Trim().Replace(StringTable.GetString307(),StringTable.GetString308());
         // Only the full length goes through RoundToTolerance. The base length is passed on
         // unrounded.
-        double frag1machireSizeZ = ((RoundToTolerance(MeasurePlainPanelExtent(cp, isEnd, thList.Count, mainThreadDiameter, az.Title()))));
-        double frag1hookOutOfBlockmainX = ((MeasurePlainPanelBase(cp, isEnd, thList.Count, mainThreadDiameter, az.Title())));
+        double frag1machireSizeZ = ((RoundToTolerance(MeasurePlainPanelExtent(cp, isEnd, thList.Count, mainThreadDiameter, az.Title))));
+        double frag1hookOutOfBlockmainX = ((MeasurePlainPanelBase(cp, isEnd, thList.Count, mainThreadDiameter, az.Title)));
 
         // The first-side and second-side flag triples get the same values. The last argument 0
         // selects the non-humidifier LCS properties.
         CreateFragmentsFromLcs(thList, isEnd       
             , cp.HasFirst(), cp.HasSecond(), cp.HasSecond()       
             , cp.HasFirst(), cp.HasSecond(), cp.HasSecond()                    
-            , az.Width(), frag1machireSizeZ, az.Title(), frag1hookOutOfBlockmainX                  
-            , az.Kind(), az.Style(), az.Fill()
+            , az.Width, frag1machireSizeZ, az.Title, frag1hookOutOfBlockmainX                  
+            , az.Kind, az.Style, az.Fill
             , cp.IsCurved(), cp.IsCurved()                           
             , cp.Category(), 0);
     }   
@@ -53,17 +53,17 @@ namespace RodConnections
         if (cb == null || isEnd) { return; }
         //Frag1
         DisplayModel az = cb.SelectedRecords();
-        string mainThreadDiameter = az.Width().ToString(new System.Globalization.CultureInfo(StringTable.GetString306()))
+        string mainThreadDiameter = az.Width.ToString(new System.Globalization.CultureInfo(StringTable.GetString306()))
             .Trim().Replace(StringTable.GetString307(), StringTable.GetString308());
         // With spacing 1.75, Angle 4, Height 6, no flags and offset 10.8, the extent is 3.5 + 8 +
         // 6 + 10.8 = 28.3 before rounding.
-        double frag1machireSizeZ = ((RoundToTolerance(MeasureFlatPanelExtent(cb, isEnd, thList.Count, mainThreadDiameter, az.Status()))));
-        double frag1hookOutOfBlockmainX = ((MeasureFlatPanelBase(cb, isEnd, thList.Count, mainThreadDiameter, az.Status())));
+        double frag1machireSizeZ = ((RoundToTolerance(MeasureFlatPanelExtent(cb, isEnd, thList.Count, mainThreadDiameter, az.Status))));
+        double frag1hookOutOfBlockmainX = ((MeasureFlatPanelBase(cb, isEnd, thList.Count, mainThreadDiameter, az.Status)));
         CreateFragmentsFromLcs(thList, isEnd
             , cb.State(), cb.Aliases(), cb.Keywords()
             , cb.State(), cb.Aliases(), cb.Keywords()
-            , az.Width(), frag1machireSizeZ, az.Status(), frag1hookOutOfBlockmainX
-            , az.ResolveKindCode(), az.ResolveLevel(), az.DefaultLevel()
+            , az.Width, frag1machireSizeZ, az.Status, frag1hookOutOfBlockmainX
+            , az.ResolveKindCode, az.ResolveLevel, az.DefaultLevel
             , cb.Synonyms(), cb.Synonyms()
             , cb.Category(), 0);
     }
@@ -75,16 +75,16 @@ namespace RodConnections
     {
         if (crc == null || !isEnd) { return; }
         //Frag1
-        string frag1MainThreadDiameter = crc.ClearanceX().ToString(new System.Globalization.CultureInfo(StringTable.GetString306()))
+        string frag1MainThreadDiameter = crc.ClearanceX.ToString(new System.Globalization.CultureInfo(StringTable.GetString306()))
             .Trim().Replace(StringTable.GetString307(), StringTable.GetString308());
-        double frag1machireSizeZ = ((RoundToTolerance(MeasureEdgePanelExtent(crc, frag1MainThreadDiameter, crc.Label2()))));
-        double frag1hookOutOfBlockmainX = ((MeasureEdgePanelBase(crc, frag1MainThreadDiameter, crc.Label2())));
+        double frag1machireSizeZ = ((RoundToTolerance(MeasureEdgePanelExtent(crc, frag1MainThreadDiameter, crc.Label2))));
+        double frag1hookOutOfBlockmainX = ((MeasureEdgePanelBase(crc, frag1MainThreadDiameter, crc.Label2)));
         // The second-side flags are passed as false, so the colCount branch never runs for this
         // connection.
-        CreateFragmentsFromLcs(thList, isEnd, crc.SideFlangeActive(), crc.BottomFlangeEnabled(), crc.BottomFlangeActive()
+        CreateFragmentsFromLcs(thList, isEnd, crc.SideFlangeActive, crc.BottomFlangeEnabled, crc.BottomFlangeActive
             , false, false, false
-            , crc.ClearanceX(), frag1machireSizeZ, crc.Label2(), frag1hookOutOfBlockmainX
-            , crc.PrimaryStyle(), crc.SecondaryStyle(), crc.TertiaryStyle()
+            , crc.ClearanceX, frag1machireSizeZ, crc.Label2, frag1hookOutOfBlockmainX
+            , crc.PrimaryStyle, crc.SecondaryStyle, crc.TertiaryStyle
             , crc.IsFrozen(), crc.IsFrozen()
             , crc.Category(), 0);
     }
@@ -674,7 +674,7 @@ namespace RodConnections
     {
         double machiresisze = 2 * GetSpacingA(diam);
 
-        RodProfileModel curproflist = cp.Parameters();
+        RodProfileModel curproflist = cp.Parameters;
 
         // A non-end connection starts from IsDefaultState and an end connection starts from Angle.
         // Both are used as lengths here.
@@ -682,19 +682,19 @@ namespace RodConnections
             ? machiresisze + cp.IsDefaultState()
             : machiresisze + cp.Angle();
 
-        if (!isEnd && cp.Keywords() == 1) { globalsizeExit += curproflist.Tolerance(); }
+        if (!isEnd && cp.Keywords() == 1) { globalsizeExit += curproflist.Tolerance; }
 
-        double outhole111 = globalsizeExit + curproflist.Tolerance();
+        double outhole111 = globalsizeExit + curproflist.Tolerance;
 
         double outholestep = GetOffsetB(diam, stand);
 
         // For an end connection with value 2, the tolerance is added once more. The flags after it
         // each add one step.
-        if (isEnd && cp.Synonyms() == 2) { outhole111 += curproflist.Tolerance(); }
+        if (isEnd && cp.Synonyms() == 2) { outhole111 += curproflist.Tolerance; }
         if (isEnd && cp.GetGuid()) { outhole111 += outholestep; }
-        if (isEnd && cp.IsTertiaryAvailable()) { outhole111 += outholestep; }
-        if (!isEnd && cp.IsTertiaryApplicable()) { outhole111 += outholestep; }
-        if (!isEnd && cp.IsTertiaryPrompt()) { outhole111 += outholestep; }
+        if (isEnd && cp.IsTertiaryAvailable) { outhole111 += outholestep; }
+        if (!isEnd && cp.IsTertiaryApplicable) { outhole111 += outholestep; }
+        if (!isEnd && cp.IsTertiaryPrompt) { outhole111 += outholestep; }
 
         return outhole111 + GetOffsetA(diam, stand);
     }
@@ -707,23 +707,23 @@ namespace RodConnections
     {
         double machiresisze = 0;
 
-        RodProfileModel curproflist = cp.Parameters();
+        RodProfileModel curproflist = cp.Parameters;
 
         double globalsizeExit = !isEnd
             ? machiresisze + cp.IsDefaultState()
             : machiresisze + cp.Angle();
 
-        if (!isEnd && cp.Keywords() == 1) { globalsizeExit += curproflist.Tolerance(); }
+        if (!isEnd && cp.Keywords() == 1) { globalsizeExit += curproflist.Tolerance; }
 
-        double outhole111 = globalsizeExit + curproflist.Tolerance();
+        double outhole111 = globalsizeExit + curproflist.Tolerance;
 
         double outholestep = GetOffsetB(diam, stand);
 
-        if (isEnd && cp.Synonyms() == 2) { outhole111 += curproflist.Tolerance(); }
+        if (isEnd && cp.Synonyms() == 2) { outhole111 += curproflist.Tolerance; }
         if (isEnd && cp.GetGuid()) { outhole111 += outholestep; }
-        if (isEnd && cp.IsTertiaryAvailable()) { outhole111 += outholestep; }
-        if (!isEnd && cp.IsTertiaryApplicable()) { outhole111 += outholestep; }
-        if (!isEnd && cp.IsTertiaryPrompt()) { outhole111 += outholestep; }
+        if (isEnd && cp.IsTertiaryAvailable) { outhole111 += outholestep; }
+        if (!isEnd && cp.IsTertiaryApplicable) { outhole111 += outholestep; }
+        if (!isEnd && cp.IsTertiaryPrompt) { outhole111 += outholestep; }
 
         return outhole111;
 
@@ -777,11 +777,11 @@ namespace RodConnections
 
         // Spacing is keyed on diamBase. The standard for both offsets comes from the parameter
         // named diam.
-        double machiresisze = 2 * GetSpacingA(diamBase) + cm.GetCapHeightValue() + cm.SecondProfileShankLength;
+        double machiresisze = 2 * GetSpacingA(diamBase) + cm.GetCapHeightValue + cm.SecondProfileShankLength;
         double outholestep = GetOffsetB(diamBase, diam);
 
-        if (cm.IsFlangeJoint()) { machiresisze += outholestep; }
-        if (cm.IsClampJoint()) { machiresisze += outholestep; }
+        if (cm.IsFlangeJoint) { machiresisze += outholestep; }
+        if (cm.IsClampJoint) { machiresisze += outholestep; }
 
         return machiresisze + GetOffsetA(diamBase, diam);
     }
@@ -792,11 +792,11 @@ namespace RodConnections
     {
         if (cm == null) { return 0; }
 
-        double machiresisze = 0 + cm.GetCapHeightValue() + cm.SecondProfileShankLength;
+        double machiresisze = 0 + cm.GetCapHeightValue + cm.SecondProfileShankLength;
         double outholestep = GetOffsetB(diamBase, diam);
 
-        if (cm.IsFlangeJoint()) { machiresisze += outholestep; }
-        if (cm.IsClampJoint()) { machiresisze += outholestep; }
+        if (cm.IsFlangeJoint) { machiresisze += outholestep; }
+        if (cm.IsClampJoint) { machiresisze += outholestep; }
 
         return machiresisze;
     }
@@ -837,7 +837,7 @@ namespace RodConnections
     private double MeasurePlainPanelExtent(SectionViewModel cq, bool isEnd, int thNumber, string diamBase, string diam)
     {
         ViewSettings cuproflist = cq.Height();
-        double machiresisze = 2 * GetSpacingA(diamBase) + 2 * cuproflist.Depth();
+        double machiresisze = 2 * GetSpacingA(diamBase) + 2 * cuproflist.Depth;
         double outholestep = GetOffsetB(diamBase, diam);
 
         // The step is added once for each of these checks that holds.
@@ -849,7 +849,7 @@ namespace RodConnections
     private double MeasurePlainPanelBase(SectionViewModel cq, bool isEnd, int thNumber, string diamBase, string diam)
     {
         ViewSettings cuproflist = cq.Height();
-        double machiresisze = 0 + 2 * cuproflist.Depth();
+        double machiresisze = 0 + 2 * cuproflist.Depth;
         double outholestep = GetOffsetB(diamBase, diam);
 
         if (cq.HasSecond()) { machiresisze += outholestep; }
@@ -868,8 +868,8 @@ namespace RodConnections
         double machiresisze = 2 * GetSpacingA(diamBase) + 2 * crr.Synonyms();
         double outholestep = GetOffsetB(diamBase, diam);
 
-        if (crr.BottomFlangeEnabled()) { machiresisze += outholestep; }
-        if (crr.BottomFlangeActive()) { machiresisze += outholestep; }
+        if (crr.BottomFlangeEnabled) { machiresisze += outholestep; }
+        if (crr.BottomFlangeActive) { machiresisze += outholestep; }
 
         return machiresisze + GetOffsetA(diamBase, diam);
     }
@@ -881,8 +881,8 @@ namespace RodConnections
         double machiresisze = 2 * crr.Synonyms();
         double outholestep = GetOffsetB(diamBase, diam);
 
-        if (crr.BottomFlangeEnabled()) { machiresisze += outholestep; }
-        if (crr.BottomFlangeActive()) { machiresisze += outholestep; }
+        if (crr.BottomFlangeEnabled) { machiresisze += outholestep; }
+        if (crr.BottomFlangeActive) { machiresisze += outholestep; }
 
         return machiresisze;
 

@@ -1,10 +1,31 @@
+using f;
+using G;
+using TFlex.Model.Model3D;
+
 namespace e
 {
     /// <summary>
-    /// Finds how two linked fragments' rods stand to each other: the point where their axes meet (null
-    /// when they are parallel).
+    /// How two linked rods stand to each other: where their axes meet and the mitre plane between
+    /// them (059's joint of two rods, G.GC); null when they are parallel or an axis is missing.
     /// </summary>
     public static class AlignmentFactory
     {
+        public static F.AlignmentInfo B(LinkTarget first, LinkTarget second)
+        {
+            fv a = Rod(first);
+            fv b = Rod(second);
+            if (a == null || b == null)
+                return null;
+            fW joint = GC.A(a, b);
+            return joint == null ? null : new F.AlignmentInfo(joint);
+        }
+
+        private static fv Rod(LinkTarget target)
+        {
+            Fragment3D fragment = target?.a().a();
+            LCS start = FragmentOps.A(fragment, LcsNames.rw);
+            LCS end = FragmentOps.A(fragment, LcsNames.rX);
+            return start == null || end == null ? null : new fv(fragment, start.Geometry.Origin, end.Geometry.Origin);
+        }
     }
 }

@@ -30,6 +30,9 @@ namespace g
 
         public static double DegreesToRadians(double degrees) => A(degrees);
 
+        /// <summary>The point's coordinate along the axis (the dot product of the two directions).</summary>
+        public static double a(BaseDirection axis, BaseDirection point) => axis.X * point.X + axis.Y * point.Y + axis.Z * point.Z;
+
         /// <summary>
         /// The angle between two rods in degrees, measured between their directions away from the
         /// point where they meet (0 to 180). The flag is set to 1 when the rods do not meet (parallel

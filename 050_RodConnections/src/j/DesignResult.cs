@@ -49,6 +49,9 @@ namespace j
 
         public string c() => m();
 
+        /// <summary>Brings a fragment made for a connection up to date (fully).</summary>
+        public static void a(TFlex.Model.Model3D.Fragment3D fragment) => fragment?.Regenerate(true);
+
         /// <summary>The section of a catalogue item; null without one.</summary>
         public static DesignResult A(CatalogItem item) => item == null ? null : new DesignResult(item);
     }

@@ -44,5 +44,6 @@ namespace TFlex.Model
         Operation3D,
         Bend,
         BoundsExtrusion2,
+        ModelObject3DGroup,
     }
 }

@@ -11,5 +11,7 @@ namespace TFlex.Model.Model3D
         Include,
         Item,
         Custom,
-        Auto,}
+        Auto,
+        Exclude,
+        AllowsToManageManually,}
 }

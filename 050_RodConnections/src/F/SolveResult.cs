@@ -1,0 +1,21 @@
+namespace F
+{
+    /// <summary>
+    /// Which end of a rod meets a face or plane (a(): true for its end, false for its start), and the
+    /// gap left to it.
+    /// </summary>
+    public class SolveResult
+    {
+        private readonly bool atEnd;
+
+        public SolveResult(bool atEnd, double gap)
+        {
+            this.atEnd = atEnd;
+            Gap = gap;
+        }
+
+        public bool a() => atEnd;
+
+        public double Gap { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace e
+{
+    /// <summary>
+    /// Which end of a rod a plane or joint cuts: none (COi), the end (COj) or the start (COk).
+    /// </summary>
+    public enum GI
+    {
+        COi,
+        COj,
+        COk
+    }
+}

@@ -1,0 +1,43 @@
+namespace e
+{
+    /// <summary>
+    /// The names of a rod-connection fragment's variables and the file of its copy; hidden names,
+    /// each returns its own name (see README).
+    /// </summary>
+    public static class ParameterNames
+    {
+        public static string sj => nameof(sj);
+
+        public static string sK => nameof(sK);
+
+        public static string sh => nameof(sh);
+
+        public static string sI => nameof(sI);
+
+        public static string sG => nameof(sG);
+
+        public static string sz => nameof(sz);
+
+        public static string Length => nameof(Length);
+
+        public static string Thickness => nameof(Thickness);
+
+        public static string Height => nameof(Height);
+
+        public static string Width => nameof(Width);
+
+        public static string OffsetX => nameof(OffsetX);
+
+        public static string OffsetY => nameof(OffsetY);
+
+        public static string OffsetZ => nameof(OffsetZ);
+
+        public static string Rotation => nameof(Rotation);
+
+        /// <summary>How a rod is fixed against a face: lying flat on it.</summary>
+        public enum ConstraintFlag
+        {
+            Flat
+        }
+    }
+}
