@@ -4,10 +4,11 @@ using System.IO;
 using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
-using M = TFlex.Model.Model3D;
+
 
 namespace App.Extrusion
 {
+    using M = TFlex.Model.Model3D;
     /// <summary>
     /// Операция построения проката по дуге
     /// </summary>
@@ -263,9 +264,9 @@ namespace App.Extrusion
             this.i_Locked = v;
         }
 
-        public global::G.OperationKind GetOperationKind()
+        public global::G.OperationStatus GetOperationKind()
         {
-            return global::G.OperationKind.Arc;
+            return global::G.OperationStatus.Arc;
         }
 
         public ModelObject GetOperation()
@@ -531,7 +532,7 @@ namespace App.Extrusion
             if (this.Operation == null)
                 return;
 
-            this.i_BasePoint = value;
+            this.i_BasePoint = ToBase(value);
             ((M.Object3D)this.Operation).SetGeomReference((int)ReferenceSlot.NormalSecondary, (M.Object3D.GeomReference)value);
             this.Operation.MarkChanged();
         }
@@ -545,7 +546,7 @@ namespace App.Extrusion
             if (this.Operation == null)
                 return;
 
-            this.i_SecondPoint = value;
+            this.i_SecondPoint = ToBase(value);
             ((M.Object3D)this.Operation).SetGeomReference((int)ReferenceSlot.RadiusPrimary, (M.Object3D.GeomReference)value);
             this.Operation.MarkChanged();
         }
@@ -899,9 +900,9 @@ namespace App.Extrusion
             }
 
             if (refStartPoint != null && refStartPoint is ModelPoint3D modelPoint3D)
-                this.i_BasePoint = modelPoint3D;
+                this.i_BasePoint = ToBase(modelPoint3D);
             if (refSecondPoint != null && refSecondPoint is ModelPoint3D modelPoint3D2)
-                this.i_SecondPoint = modelPoint3D2;
+                this.i_SecondPoint = ToBase(modelPoint3D2);
 
             if (refBendSide != null && refBendSide is Variable bendSideVariable)
             {
@@ -972,7 +973,7 @@ namespace App.Extrusion
 
             var refThirdPoint = ((M.Object3D)this.Operation).GetGeomReference((int)ReferenceSlot.RadiusSecondary);
             if (refThirdPoint != null && refThirdPoint is ModelPoint3D modelPoint3D3)
-                this.i_ThirdPoint = modelPoint3D3;
+                this.i_ThirdPoint = ToBase(modelPoint3D3);
 
             this.UpdateProfileBounds();
             this.BuildThreePointArc();

@@ -13,5 +13,7 @@ namespace TFlex.Model.Model3D
         Custom,
         Auto,
         Exclude,
-        AllowsToManageManually,}
+        AllowsToManageManually,
+        /// <summary>Included as a part to manufacture.</summary>
+        IncludeAsToManufacture,}
 }
