@@ -23,6 +23,9 @@ namespace f
 
         public BasePlane c() => across;
 
+        /// <summary>The plane across the second rod at the joint (c()): the first rod of a tee is cut against it.</summary>
+        public BasePlane a() => across;
+
         public BasePoint3D E() => point;
     }
 }

@@ -1,4 +1,5 @@
 using a;
+using f;
 using D;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -48,5 +49,54 @@ namespace J
 
         /// <summary>The point picked on the rod (null when the rod was picked as a whole).</summary>
         public BasePoint3D B() => Picked;
+
+        /// <summary>The rod's start and end points.</summary>
+        public BasePoint3D V() => Start;
+
+        public BasePoint3D v() => End;
+
+        /// <summary>The middle of the rod: where it is taken from when no point was picked.</summary>
+        public BasePoint3D s() => new BasePoint3D((Start.X + End.X) / 2, (Start.Y + End.Y) / 2, (Start.Z + End.Z) / 2);
+
+        /// <summary>The rod's object.</summary>
+        public ModelObject l() => modelObject;
+
+        public j.DesignResult GetDesignResult() => r();
+
+        private fv rod;
+
+        /// <summary>The rod as 059's rod (its cuts are kept on it).</summary>
+        public fv Rod => rod ?? (rod = new fv(modelObject, Start, End));
+
+        public static implicit operator fv(ConnectionEnd end) => end?.Rod;
+
+        /// <summary>The rod's cut against the plane at the end nearest the point (G.Ge.c, G.Ge.G) or at the end given.</summary>
+        public fx A(BasePlane plane, global::G.Ge end, double distance, BasePoint3D point) => Rod.A(plane, end, distance, point);
+
+        /// <summary>
+        /// Gives the rod the cut, leaving the distance to it; which end it cuts: e.GI.COk its start,
+        /// COj its end, COi none (no cut).
+        /// </summary>
+        public global::e.GI A(fx cut, double distance)
+        {
+            if (cut == null)
+                return global::e.GI.COi;
+            Rod.A(cut, distance);
+            return cut.End == global::G.Ge.A ? global::e.GI.COk : global::e.GI.COj;
+        }
+
+        /// <summary>Cuts the rod against the plane at the end the plane meets nearer, leaving the distance to it.</summary>
+        public global::e.GI A(BasePlane plane, double distance)
+        {
+            if (plane == null)
+                return global::e.GI.COi;
+            BasePoint3D hit = plane.LineIntersection(Rod.Axis);
+            if (hit == null)
+                return global::e.GI.COi;
+            return A(Rod.A(plane, global::G.Ge.c, distance, hit), distance);
+        }
+
+        /// <summary>Brings the rod's object up to date with its cuts (fully when true).</summary>
+        public void A(bool full) => Rod.A(full);
     }
 }

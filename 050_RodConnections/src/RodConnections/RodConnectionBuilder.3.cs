@@ -14,6 +14,7 @@ using App.Strings;
 using ParameterDialogs;
 using RodConnectionCommands;
 using AlignMode = Kernel.AlignMode;
+using AttributeNames = e.AttributeNames;
 
 namespace RodConnections
 {
