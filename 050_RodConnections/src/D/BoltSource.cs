@@ -7,11 +7,12 @@ namespace D
     /// whose JSON keys are these names (Bp flange width, Hp profile height, Tp flange thickness,
     /// U1/U2 hole gauges, E1-E4 edge distances, W1-W3 widths).
     /// </summary>
-    public class BoltSource
+    public class BoltSource : ConnectionEntity
     {
         private readonly MetalRodProfile profile;
 
         public BoltSource(MetalRodProfile profile)
+            : base(profile)
         {
             this.profile = profile;
         }

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ParameterDialogs;
 using RodConnections;
+using Visibility = System.Windows.Visibility;
 
 namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
 {
@@ -21,11 +22,11 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
         {
             InitializeComponent();
 
-            TypeColumn.Header = UiStrings.StringResource45();
-            DiameterColumn.Header = UiStrings.StringResource11();
-            CodeColumn.Header = UiStrings.StringResource10();
-            StrengthColumn.Header = UiStrings.StringResource37();
-            DescriptionColumn.Header = UiStrings.StringResource39();
+            TypeColumn.Header = UiStrings.StringResource45;
+            DiameterColumn.Header = UiStrings.StringResource11;
+            CodeColumn.Header = UiStrings.StringResource10;
+            StrengthColumn.Header = UiStrings.StringResource37;
+            DescriptionColumn.Header = UiStrings.StringResource39;
 
             ViewModel.SelectedChanged += ViewModel_SelectedChanged;
         }

@@ -1,0 +1,21 @@
+using Model;
+
+namespace D
+{
+    /// <summary>
+    /// A bolted connection of the catalogue (053's ConnectionBase): its code and hole pattern.
+    /// </summary>
+    public abstract class BoltSpecification : ConnectionEntity
+    {
+        protected BoltSpecification(ConnectionBase connection)
+            : base(connection)
+        {
+        }
+
+        private ConnectionBase Connection => (ConnectionBase)Entity;
+
+        public string Code => Connection.Code;
+
+        public HolePatternLayout HolePattern => Connection.HolePattern;
+    }
+}
