@@ -20,9 +20,9 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Commands.IK
         public AusklinkungTable()
         {
             this.InitializeComponent();
-            nameColumn.Header = UiStrings.StringResource11();
-            codeColumn.Header = UiStrings.StringResource20();
-            numberColumn.Header = UiStrings.StringResource24();
+            nameColumn.Header = UiStrings.StringResource11;
+            codeColumn.Header = UiStrings.StringResource20;
+            numberColumn.Header = UiStrings.StringResource24;
             // viewModel is created by the XAML DataContext, so this subscription is only valid
             // after InitializeComponent.
             this.viewModel.SelectionChanged += new EventHandler<Ausklinkung>(this.OnSelectionChanged);
