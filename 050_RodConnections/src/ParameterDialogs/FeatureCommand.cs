@@ -6,9 +6,9 @@ namespace ParameterDialogs
     /// <summary>
     /// Adds nothing to the base host; the constructor only forwards its arguments.
     /// </summary>
-    public class FeatureCommand : M.CommandHostBase
+    public class FeatureCommand : App.Commands.ToolCommand
     {
-        public FeatureCommand(M.CommandContext context, Document document, CommandState state)
+        public FeatureCommand(App.Commands.MainPlugin context, Document document, CommandState state)
           : base(context, document, state)
         { }
     }

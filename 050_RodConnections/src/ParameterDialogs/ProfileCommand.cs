@@ -6,9 +6,9 @@ namespace ParameterDialogs
     /// <summary>
     /// Adds nothing to the base host; the constructor only forwards its arguments.
     /// </summary>
-    public class ProfileCommand : M.CommandHostBase
+    public class ProfileCommand : App.Commands.ToolCommand
     {
-        public ProfileCommand(M.CommandContext context, Document document, CommandState state)
+        public ProfileCommand(App.Commands.MainPlugin context, Document document, CommandState state)
           : base(context, document, state)
         { }
     }

@@ -7,7 +7,7 @@ namespace ParameterDialogs
     /// <summary>
     /// Диалог создания (редактирования) соединения стержней
     /// </summary>
-    public class RodDialogView : M.CommandHostBase
+    public class RodDialogView : App.Commands.ToolCommand
     {
         #region Конструктор
         /// <summary>
@@ -16,7 +16,7 @@ namespace ParameterDialogs
         /// <param name="builder">Строитель диалога</param>
         /// <param name="document">ТФлекс-документ</param>
         /// <param name="commandState">Состояние команды</param>
-        public RodDialogView(M.CommandContext builder, Document document, CommandState commandState)
+        public RodDialogView(App.Commands.MainPlugin builder, Document document, CommandState commandState)
         :base(builder, document, commandState)
         {
         }

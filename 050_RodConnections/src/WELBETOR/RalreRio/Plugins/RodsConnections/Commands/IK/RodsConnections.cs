@@ -1,7 +1,5 @@
 using WELBETOR.RalreRio.RodConnections.Storage.Model;
 
-namespace ParameterDialogs { public class RodPropertiesCommand : M.CommandHostBase { public RodPropertiesCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, TFlex.Model.Document
- document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, document, commandState) { } } }
 namespace RodConnectionCommands { public class ProfileOperationCommand : ParameterDialogs.MarkingCommand { private RodConnections.RodConnectionWindow window;
 private NotifyingFlag Core {
 	get {
@@ -115,8 +113,6 @@ private sealed class OperationMatchState {
 		return (object) record.Profil.GetOperation() == (object)targetOperation;
 	}
 } } }
-namespace ParameterDialogs { public class RodDetailCommand : M.CommandHostBase { public RodDetailCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, TFlex.Model.Document
- document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, document, commandState) { } } }
 namespace RodConnectionCommands { public class ProfileDualCommand : ParameterDialogs.MarkingCommand { private RodConnections.RodConnectionDetailsWindow window;
 private SectionCalculator Core {
 	get {
@@ -244,8 +240,6 @@ private sealed class OperationMatchStateSecond {
 		return (object) record.Profil.GetOperation() == (object)targetOperation;
 	}
 } } }
-namespace ParameterDialogs { public class RodSelectionCommand : M.CommandHostBase { public RodSelectionCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, TFlex.Model.Document
- document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, document, commandState) { } } }
 namespace RodConnectionCommands { public class ProfileSelectionCommand : ParameterDialogs.MarkingCommand { private RodConnections.AngleConnectionPresenter presenter;
 private ProfileParameters Core {
 	get {

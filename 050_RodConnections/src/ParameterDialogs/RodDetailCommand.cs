@@ -1,0 +1,2 @@
+namespace ParameterDialogs { public class RodDetailCommand : App.Commands.ToolCommand { public RodDetailCommand(App.Commands.MainPlugin welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, TFlex.Model.Document
+ document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, document, commandState) { } } }

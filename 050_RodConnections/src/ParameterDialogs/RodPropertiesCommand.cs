@@ -1,0 +1,2 @@
+namespace ParameterDialogs { public class RodPropertiesCommand : App.Commands.ToolCommand { public RodPropertiesCommand(App.Commands.MainPlugin welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, TFlex.Model.Document
+ document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, document, commandState) { } } }

@@ -1,0 +1,2 @@
+namespace ParameterDialogs { public class RodSelectionCommand : App.Commands.ToolCommand { public RodSelectionCommand(App.Commands.MainPlugin welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, TFlex.Model.Document
+ document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, document, commandState) { } } }
