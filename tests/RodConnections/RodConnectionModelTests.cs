@@ -133,5 +133,24 @@ namespace SteelPlugin.Tests.RodConnections
             Assert.Equal(18, report.GetGuid().GetHoleDiameter());
             Assert.Equal(18, report.GetGuid().GetSecondaryHoleDiameter());
         }
+        [Fact]
+        public void AProfileChosenFromTheCatalogue_GivesTheConnectionItsSizes()
+        {
+            var catalogue = new ServiceContainer(started.Container).A<D.DecorationService>();
+            CatalogItem ipe = catalogue.a(item => item.Description?.Name == "IPE 100");
+            Assert.NotNull(ipe);
+            Assert.True(ipe.Dimensions.Height > 0 && ipe.Dimensions.FlangeThickness > 0);
+            var profile = new ProfileParameters();
+
+            profile.CurrentItem = new D.AngleRodParameters(ipe, null, null, string.Empty);
+
+            RodProfileModel sizes = profile.Parameters;
+            Assert.Equal(ipe.Dimensions.FlangeThickness, sizes.Inset);
+            Assert.Equal(ipe.Dimensions.Width, sizes.Depth);
+            Assert.Equal(ipe.Dimensions.Height, sizes.Tolerance);
+            Assert.Equal(ipe.Dimensions.Height, sizes.Span);
+            Assert.Equal(ipe.Description.Abbreviation, sizes.Label);
+            Assert.Equal(ipe.Guid.ToString(), sizes.Grade);
+        }
 }
 }
