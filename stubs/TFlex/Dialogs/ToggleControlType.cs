@@ -9,6 +9,8 @@ namespace TFlex.Dialogs
         Button,
         RadioButton,
         ChekBox,
-        Switch
+        Switch,
+        SwitchCheck,
+        Checkbox = CheckBox
     }
 }

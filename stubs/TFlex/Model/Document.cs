@@ -77,9 +77,15 @@ namespace TFlex.Model
             return true;
         }
 
+        public bool EndChanges(bool regenerate) => EndChanges();
+
+        /// <summary>The object of that id; null for no id.</summary>
+        public ModelObject GetObjectById(ObjectId? id) => id.HasValue ? GetObjectById(id.Value) : null;
+
         public bool EndChanges(bool regenerate, bool notify) => EndChanges();
 
-        public bool EndChanges(bool regenerate) => EndChanges();
+        /// <summary>Drops the changes of the open change block; the flag (regenerate afterwards) changes nothing here.</summary>
+        public void CancelChanges(bool regenerate) => CancelChanges();
 
         public void CancelChanges()
         {
@@ -167,6 +173,20 @@ namespace TFlex.Model
         /// <summary>The stand-in keeps its documents in memory: there is no file to write.</summary>
         public bool Save() => true;
 
+        /// <summary>Saves the document under a new file name: the stand-in writes an empty file there (it keeps the
+        /// content in memory) so that the file can be opened again, and the document takes that name.</summary>
+        public bool SaveAs(string fileName)
+        {
+            System.IO.File.WriteAllBytes(fileName, new byte[0]);
+            FileName = System.IO.Path.GetFullPath(fileName);
+            return true;
+        }
+
+        /// <summary>Redraws the document's views; the stand-in has none.</summary>
+        public void Redraw(bool full)
+        {
+        }
+
         public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
 
         public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));
@@ -195,6 +215,9 @@ namespace TFlex.Model
             }
             return true;
         }
+
+        /// <summary>Regenerates the 3D model: the document's objects, in full.</summary>
+        public void Regenerate3D() => Regenerate(new RegenerateOptions { Full = true });
 
         /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
         public void Regenerate(RegenerateOptions options)
@@ -226,5 +249,16 @@ namespace TFlex.Model
         {
             Application.ActiveDocument = this;
         }
-}
+
+        /// <summary>The 2D fragments of the document.</summary>
+        public ICollection<Model2D.Fragment> GetFragments() => objects.OfType<Model2D.Fragment>().ToList();
+
+        /// <summary>The product structures of the document.</summary>
+        public ICollection<ProductStructure> GetProductStructures() => objects.OfType<ProductStructure>().ToList();
+
+        /// <summary>Joins the last two undo steps into one; the stand-in keeps no undo steps.</summary>
+        public void MergeTwoTailUndoBlocks()
+        {
+        }
+    }
 }

@@ -44,6 +44,8 @@ namespace TFlex.Model
         Operation3D,
         Bend,
         BoundsExtrusion2,
+        // The type of nodes (points) that 040's bolt commands filter by its number.
+        NodePoint = 107,
         ModelObject3DGroup,
     }
 }

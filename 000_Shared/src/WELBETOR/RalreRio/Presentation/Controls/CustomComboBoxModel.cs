@@ -47,6 +47,15 @@ namespace WELBETOR.RalreRio.Presentation.Controls
         }
 
         /// <summary>
+        /// The selected item's place in the list (-1 when none); setting an index outside the list clears the selection.
+        /// </summary>
+        public int SelectedIndex
+        {
+            get => selectedItem == null ? -1 : Items.IndexOf(selectedItem);
+            set => SelectedItem = value >= 0 && value < Items.Count ? Items[value] : null;
+        }
+
+        /// <summary>
         /// Fills the items; with no item named, the selection stays empty.
         /// </summary>
         public void Initialize(string caption, CustomComboBoxItemContract[] items, CustomComboBoxItemContract selected = null, GridLength? captionWidth = null)
@@ -60,6 +69,13 @@ namespace WELBETOR.RalreRio.Presentation.Controls
         }
 
         public void AddSelectionChangedHandler(EventHandler handler) => SelectionChanged += handler;
+
+        // 044's report settings call the same members by these names.
+        public void FillItems(string caption, CustomComboBoxItemContract[] items, CustomComboBoxItemContract selected, GridLength captionWidth) => Initialize(caption, items, selected, captionWidth);
+
+        public void AddSelectionChangedEventHandler(EventHandler handler) => AddSelectionChangedHandler(handler);
+
+        public CustomComboBoxItemContract GetSelectedItem() => SelectedItem;
 
         private void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
     }

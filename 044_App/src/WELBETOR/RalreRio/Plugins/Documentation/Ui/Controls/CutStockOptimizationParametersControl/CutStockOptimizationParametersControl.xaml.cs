@@ -3,6 +3,7 @@ using E;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
+using ResourceStrings = App.Reports.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.CutStockOptimizationParametersControl
 {

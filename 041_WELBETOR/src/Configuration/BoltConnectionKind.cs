@@ -1,0 +1,18 @@
+namespace Configuration
+{
+    /// <summary>
+    /// The kind of bolt connection the configuration window sets up (its layout of slots follows it). Written for the build
+    /// from its callers.
+    /// </summary>
+    public enum BoltConnectionKind
+    {
+        Bolt,
+        Screw,
+        Stud,
+        StudBolt,
+        Anchor,
+        Plug,
+        Plugin,
+        SacrificialBolt
+    }
+}
