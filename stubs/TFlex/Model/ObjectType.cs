@@ -47,5 +47,6 @@ namespace TFlex.Model
         Model3DObjectGroup,
         // The type of nodes (points) that 040's bolt commands filter by its number.
         NodePoint = 107,
+        ModelObject3DGroup,
     }
 }

@@ -16,6 +16,8 @@ namespace TFlex.Model.Model3D
         AlwaysExclude,
         IfThere,
 
+        Exclude,
+        AllowsToManageManually,
         /// <summary>Included as a part to manufacture.</summary>
         IncludeAsToManufacture,}
 }

@@ -10,5 +10,7 @@ namespace TFlex.Model.Model3D
         CurrentLCS,
         Incoming,
         GlobalLCS = Global,
-        tctGlobalCS = Global,}
+        tctGlobalCS = Global,
+        TargetLCS,
+        CS_TYPE_CURRENT = CurrentLCS,}
 }
