@@ -8,7 +8,7 @@ namespace App.FragmentModel
     /// <summary>
     /// Интерфейс, используемый для доступа к контейнеру.
     /// </summary>
-    interface ConverterOptions : IDisposable
+    partial interface ConverterOptions : IDisposable
     {
         /// <summary>
         /// Возвращает все объекты контейнера.

@@ -5,6 +5,7 @@ namespace App.FragmentModel
     using NLog;
     using StringStore;
     using a;
+    using ModelObjectInfo = Status.SteelSection;
 
     public static class PartMatcher
     {

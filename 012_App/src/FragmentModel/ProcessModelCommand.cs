@@ -4,6 +4,9 @@ using M;
 using StringStore;
 using System;
 using TFlex.Command;
+using MI = App.Commands.SelectionCommand;
+using lp = App.Commands.MainPlugin;
+using IErrorSink = Bootstrap.IResolver;
 
 namespace App.FragmentModel
 {
@@ -20,7 +23,7 @@ namespace App.FragmentModel
             host = errorSink.A<IConversionHost>();
         }
 
-        public override string A()
+        public override string GetName()
         {
             return StringTable.mK();
         }

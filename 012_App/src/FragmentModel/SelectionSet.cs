@@ -46,6 +46,24 @@ namespace App.FragmentModel
             items.Clear();
         }
 
+        /// <summary>
+        /// The objects held, in order; setting replaces them all.
+        /// </summary>
+        public IEnumerable<ModelObject> Objects
+        {
+            get { return items; }
+            set { items.Clear(); items.AddRange(value ?? Enumerable.Empty<ModelObject>()); }
+        }
+
+        /// <summary>
+        /// Removes the objects with the same ObjectId as the given one (as Contains matches them);
+        /// false when none was held.
+        /// </summary>
+        public bool Remove(ModelObject modelObject)
+        {
+            return items.RemoveAll(item => item.ObjectId == modelObject.ObjectId) > 0;
+        }
+
         public bool Contains(ModelObject target)
         {
             // Matching is by ObjectId, not by reference, so a different wrapper with the same id

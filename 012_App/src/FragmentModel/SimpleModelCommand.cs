@@ -2,6 +2,8 @@ using l;
 using M;
 using TFlex.Command;
 using TFlex.Model;
+using Mi = App.Commands.ToolCommand;
+using lp = App.Commands.MainPlugin;
 
 namespace App.FragmentModel
 {

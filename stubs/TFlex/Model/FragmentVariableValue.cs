@@ -24,6 +24,9 @@ namespace TFlex.Model
 
         public bool IsValueFromConnector { get; set; }
 
+        /// <summary>True when the variable is an external variable of the fragment's source document (the values a fragment gives are those: true unless set otherwise).</summary>
+        public bool IsExternal { get; set; } = true;
+
         public Variable AttachedVariable { get; set; }
 
         public Parameter RealValue

@@ -28,6 +28,18 @@ namespace TFlex.Model
 
         public string Name { get; set; }
 
+        /// <summary>The values the host measures on this object; the stand-in has no kernel, so they are the values set here.</summary>
+        public List<TFlex.Model.Measure.MeasureResult> MeasureResults { get; } = new List<TFlex.Model.Measure.MeasureResult>();
+
+        /// <summary>Measures the objects (against the reference object): the values of each object, in order.</summary>
+        public static TFlex.Model.Measure.MeasureResult[] Measure(ObjectArray objects, ModelObject reference)
+        {
+            var results = new List<TFlex.Model.Measure.MeasureResult>();
+            foreach (ModelObject item in objects)
+                results.AddRange(item.MeasureResults);
+            return results.ToArray();
+        }
+
         public virtual string DisplayName => Name;
 
         public ParentObjects Parents { get; } = new ParentObjects();

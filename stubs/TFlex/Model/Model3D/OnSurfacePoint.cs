@@ -18,5 +18,11 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The point's second surface parameter.</summary>
         public Parameter V { get; set; }
+
+        /// <summary>The first surface parameter under its other name (the same value as U).</summary>
+        public Parameter ParameterU { get => U; set => U = value; }
+
+        /// <summary>The second surface parameter under its other name (the same value as V).</summary>
+        public Parameter ParameterV { get => V; set => V = value; }
     }
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace TFlex.Model.Model3D.Geometry
 {
     /// <summary>The surface of a face.</summary>
-    public class BaseSurface
+    public class BaseSurface : Geometry
     {
 
         /// <summary>Where the curve over the interval meets the surface; a plain surface has no points, so null.</summary>

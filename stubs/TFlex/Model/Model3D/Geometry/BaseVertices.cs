@@ -13,6 +13,9 @@ namespace TFlex.Model.Model3D.Geometry
             this.vertices = new List<BaseVertex>(vertices);
         }
 
+        /// <summary>The vertices of an array, in its order.</summary>
+        public static implicit operator BaseVertices(BaseVertex[] vertices) => new BaseVertices(vertices ?? new BaseVertex[0]);
+
         public BaseVertex this[int index] => vertices[index];
 
         public int Length => vertices.Count;

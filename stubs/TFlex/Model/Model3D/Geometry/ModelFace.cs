@@ -20,6 +20,9 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>The face's vertices in order round its outline.</summary>
         public BaseVertex[] Vertices { get; set; } = new BaseVertex[0];
 
+        /// <summary>The face's edges in order round its outline.</summary>
+        public BaseEdges Edges { get; set; } = new BaseEdges();
+
         /// <summary>The point of the face nearest to the given one: its foot on a planar face; null on other faces.</summary>
         public Point3D RangePoint(BasePoint3D point)
         {

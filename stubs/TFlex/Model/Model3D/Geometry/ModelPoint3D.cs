@@ -22,7 +22,6 @@ namespace TFlex.Model.Model3D.Geometry
 
         public double Z { get; set; }
         public Object3D Owner { get; set; }
-        public ModelObject Reference { get; set; }
     
         /// <summary>True when the point has coordinates (it is not an empty point).</summary>
         public bool Valid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z);

@@ -1,0 +1,22 @@
+using System;
+using ModelObjectInfo = Status.SteelSection;
+
+namespace D
+{
+    /// <summary>
+    /// The profile catalogue of the document being converted, as the converter looks profiles up,
+    /// adds and replaces them (written from PartMatcher's and the importer's calls).
+    /// </summary>
+    public interface IDocumentContext
+    {
+        /// <summary>The id the next new profile takes.</summary>
+        int GetDocument();
+
+        /// <summary>The first profile that matches; null when none does.</summary>
+        ModelObjectInfo FindObject(Func<ModelObjectInfo, bool> predicate);
+
+        void Add(ModelObjectInfo info);
+
+        void Replace(ModelObjectInfo info);
+    }
+}

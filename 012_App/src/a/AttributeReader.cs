@@ -1,0 +1,35 @@
+using System.Linq;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+
+namespace a
+{
+    /// <summary>
+    /// Reads the values an imported fragment gives to the variables of its source document, by
+    /// variable name (written from the converter's callers: the profile setters read its numbers and
+    /// texts into a profile's description and dimensions, the fragment copier checks its names).
+    /// </summary>
+    internal static class AttributeReader
+    {
+        /// <summary>The number of the named variable; 0 when the fragment gives it no value.</summary>
+        public static double A(Fragment3D fragment, string name)
+        {
+            return fragment?.GetVariableValue(name, false)?.RealValue?.Value ?? 0.0;
+        }
+
+        /// <summary>The text of the named variable (a number's text when the variable is a number); an empty text when the fragment gives it no value.</summary>
+        public static string b(Fragment3D fragment, string name)
+        {
+            FragmentVariableValue value = fragment?.GetVariableValue(name, false);
+            if (value == null)
+                return string.Empty;
+            return value.IsText ? value.TextValue : value.RealValue?.Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>True when the fragment gives a value to each of the named variables (looked up for change when forChange is set).</summary>
+        public static bool A(Fragment3D fragment, string[] names, bool forChange)
+        {
+            return fragment != null && names.All(name => fragment.GetVariableValue(name, forChange) != null);
+        }
+    }
+}
