@@ -1,3 +1,4 @@
+using c;
 using App.FragmentModel;
 using NLog;
 using StringStore;
@@ -183,7 +184,7 @@ namespace App.ExternalImport
 				{
 					// The null-conditional guards keep the log call from throwing while an earlier
 					// failure is being handled.
-					ErrorLogger.Log(Logger, StringTable.StringAt1461() + fragment?.ObjectId?.ToString(), ex);
+					ErrorLogger.Log(Logger, StringTable.StringAt1461() + fragment?.ObjectId.ToString(), ex);
 					AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.ERROR, ObjectsConverter.Localization.Messages.CantGetKitItemOfObject(), fragment));
 				}
 				return false;

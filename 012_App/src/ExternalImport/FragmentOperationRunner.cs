@@ -1,3 +1,4 @@
+using c;
 using App.FragmentModel;
 using ObjectsConverter.Localization;
 using NLog;

@@ -1,3 +1,7 @@
+using StringStore;
+using c;
+using PlacementContext = App.Geometry.LcsPlacementContext;
+using PlacementTarget = App.Geometry.FragmentDefinition;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -184,7 +188,7 @@ namespace App.ExternalImport
                 }
                 else
                 {
-                    ErrorLogger.LogError(Logger, StringTable.FragmentConversionFailed() + (fragment as ModelObject)?.ObjectId?.ToString(), ex);
+                    ErrorLogger.LogError(Logger, StringTable.FragmentConversionFailed() + (fragment as ModelObject)?.ObjectId.ToString(), ex);
                     AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, ObjectsConverter.Localization.Messages.InvalidValue(), fragment as ModelObject));
                 }
                 return false;

@@ -10,5 +10,8 @@ namespace TFlex.Model
         Warning,
         Information,
         Success,
+        /// <summary>The same kinds under the upper-case names some callers use.</summary>
+        ERROR = Error,
+        INFORMATION = Information,
     }
 }

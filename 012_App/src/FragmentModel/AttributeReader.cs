@@ -2,7 +2,7 @@ using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
-namespace a
+namespace App.FragmentModel
 {
     /// <summary>
     /// Reads the values an imported fragment gives to the variables of its source document, by
@@ -30,6 +30,19 @@ namespace a
         public static bool A(Fragment3D fragment, string[] names, bool forChange)
         {
             return fragment != null && names.All(name => fragment.GetVariableValue(name, forChange) != null);
+        }
+
+        /// <summary>The value of the named group parameter of the fragment (a variable of its source): its text.</summary>
+        public static string GetGroupParameterValue(Fragment3D fragment, string name)
+        {
+            return b(fragment, name);
+        }
+
+        /// <summary>True when the fragment's file lies in one of the folders (its path holds the folder's name; compared ignoring case when ignoreCase is set).</summary>
+        public static bool IsInFolders(Fragment3D fragment, string[] folders, bool ignoreCase)
+        {
+            string path = fragment?.FilePath ?? string.Empty;
+            return folders.Any(folder => ignoreCase ? path.ToLowerInvariant().Contains(folder.ToLowerInvariant()) : path.Contains(folder));
         }
     }
 }
