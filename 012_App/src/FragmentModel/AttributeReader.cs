@@ -44,5 +44,23 @@ namespace App.FragmentModel
             string path = fragment?.FilePath ?? string.Empty;
             return folders.Any(folder => ignoreCase ? path.ToLowerInvariant().Contains(folder.ToLowerInvariant()) : path.Contains(folder));
         }
+
+        /// <summary>The number of the named variable (looked up for change when forChange is set); 0 when the fragment gives it no value.</summary>
+        public static double A(Fragment3D fragment, string name, bool forChange)
+        {
+            return fragment?.GetVariableValue(name, forChange)?.RealValue?.Value ?? 0.0;
+        }
+
+        /// <summary>The named variable's number as a parameter; a parameter of 0 when the fragment gives it no value.</summary>
+        public static Parameter B(Fragment3D fragment, string name)
+        {
+            return fragment?.GetVariableValue(name, false)?.RealValue ?? new Parameter(0.0);
+        }
+
+        /// <summary>True when the fragment gives a value to the named variable (looked up for change when forChange is set).</summary>
+        public static bool a(Fragment3D fragment, string name, bool forChange)
+        {
+            return fragment?.GetVariableValue(name, forChange) != null;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using IO = System.IO;
+using ModelAttributes = TFlex.Model.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -345,7 +346,7 @@ namespace App.FragmentModel
                     Fragment3D processed = fragmentProcessor.ImportFragment(linked);
                     if (processed == null)
                     {
-                        throw new ConversionException(StringTable.mX(), null, new DiagnosticsMessage((DiagnosticsMessageType)2, Messages.G(), linked));
+                        throw new ConversionException(StringTable.mX(), null, new DiagnosticsMessage((DiagnosticsMessageType)2, ObjectsConverter.Localization.Messages.G(), linked));
                     }
 
                     // The processed copy is deleted right after its profile is read from its file
@@ -454,7 +455,7 @@ namespace App.FragmentModel
             Direction mX = null;
             Direction mY = null;
             Direction mZ = null;
-            objectTransformManipulator.GetOrientation(false, out pnt, out mX, out mY, out mZ);
+            objectTransformManipulator.GetOrientation(false, ref pnt, ref mX, ref mY, ref mZ);
             // The sign test is made after CB.A maps the origin into the target coordinate system.
             // An X of exactly 0.0 counts as not positive.
             pnt = CB.A(fragment.TargetLCS, pnt);
@@ -616,7 +617,7 @@ namespace App.FragmentModel
             Direction mX = null;
             Direction mY = null;
             Direction mZ = null;
-            objectTransformManipulator.GetOrientation(false, out pnt, out mX, out mY, out mZ);
+            objectTransformManipulator.GetOrientation(false, ref pnt, ref mX, ref mY, ref mZ);
             pnt = CB.A(fragment.TargetLCS, pnt);
             double x = pnt.X;
             objectTransformManipulator.Dispose();
@@ -626,5 +627,40 @@ namespace App.FragmentModel
             // matches none of the zero, negative or positive tests.
             return new KeyValuePair<Fragment3D, double>(fragment, x / DocumentProvider.A(((ModelObject)fragment).Document));
         }
+
+        // ConversionRules: its members and this class's stand for one another by their types and
+        // order (the external operation by itself; the parameter sets read from the operation and
+        // rebuilt from the fragment; the five attribute names in order).
+        ParameterSet ConversionRules.GetSolid(Fragment3D fragment) => CreateFragmentInfo(fragment);
+
+        ParameterSet ConversionRules.GetSurface(Fragment3D fragment) => BuildFragmentInfo(fragment);
+
+        ExternalOperation ConversionRules.GetExternalOperation(Fragment3D fragment) => FindExternalOperation(fragment);
+
+        string ConversionRules.Name => ExternalOperationAttributeName();
+
+        string ConversionRules.Category => FirstFragmentAttributeName();
+
+        string ConversionRules.DisplayName => SecondFragmentAttributeName();
+
+        string ConversionRules.Tag => ThirdFragmentAttributeName();
+
+        string ConversionRules.Description => FourthFragmentAttributeName();
+
+        // The names the fragment converter calls: a plate is marked by the attribute that links it
+        // to its external operation, and its parameters are read from that operation.
+        public ParameterSet ReadParameters(Fragment3D fragment) => CreateFragmentInfo(fragment);
+
+        public string PlateAttributeName() => ExternalOperationAttributeName();
+
+        public ExternalOperation FindPlateOperation(Fragment3D fragment) => FindExternalOperation(fragment);
+
+        public string ParentFragmentAttributeName() => FirstFragmentAttributeName();
+
+        public string FirstLinkAttributeName() => SecondFragmentAttributeName();
+
+        public string SecondLinkAttributeName() => ThirdFragmentAttributeName();
+
+        public string FrameAttributeName() => FourthFragmentAttributeName();
     }
 }

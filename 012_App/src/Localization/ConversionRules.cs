@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 
 namespace ObjectsConverter.Localization
 {
-    internal interface ConversionRules
+    internal partial interface ConversionRules
     {
         /// <summary>
         /// Solid and surface parameters vary per fragment; name, category and tag stay fixed per

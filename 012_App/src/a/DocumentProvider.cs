@@ -15,5 +15,11 @@ namespace a
         {
             return document?.GetObjects().OfType<LCS>().FirstOrDefault();
         }
+
+        /// <summary>The document's length unit in millimetres, by which part offsets are divided so that they compare across documents (1 for a document in millimetres).</summary>
+        public static double A(Document document)
+        {
+            return document?.LengthUnitScale ?? 1.0;
+        }
     }
 }

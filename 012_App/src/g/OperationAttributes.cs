@@ -16,5 +16,8 @@ namespace g
         public static readonly string ahC = nameof(ahC);
         public static readonly string ahc = nameof(ahc);
         public static readonly string ahD = nameof(ahD);
+
+        /// <summary>The code of a part as its fragment stores it: the stored text without surrounding blanks (an empty text for none).</summary>
+        public static string C(string text) => text?.Trim() ?? string.Empty;
     }
 }

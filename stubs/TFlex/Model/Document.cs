@@ -104,6 +104,9 @@ namespace TFlex.Model
             Application.Documents.Remove(this);
         }
 
+        /// <summary>How many millimetres the document's length unit is (1 for a document in millimetres).</summary>
+        public double LengthUnitScale { get; set; } = 1.0;
+
         public ICollection<Variable> GetVariables() => objects.OfType<Variable>().ToList();
 
         public Variable FindVariable(string name) => objects.OfType<Variable>().FirstOrDefault(v => v.Name == name);

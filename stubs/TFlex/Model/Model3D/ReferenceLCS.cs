@@ -18,6 +18,9 @@ namespace TFlex.Model.Model3D
         }
 
         public string OriginalName { get; }
+
+        /// <summary>The fragment whose source the coordinate system belongs to.</summary>
+        public Fragment3D Fragment { get; set; }
         public ReferenceLCS() { }
         public ReferenceLCS(Document document) : base(document) { }
     }

@@ -1,0 +1,16 @@
+namespace h
+{
+    /// <summary>
+    /// The kind of a plate as its fragment stores it (by name or number: the converter parses the
+    /// stored text; an empty text gives 4). Written from FragmentInfoFactory; the kinds' names are
+    /// hidden, so they are numbered.
+    /// </summary>
+    internal enum hC
+    {
+        Kind0,
+        Kind1,
+        Kind2,
+        Kind3,
+        Kind4
+    }
+}

@@ -1,0 +1,15 @@
+namespace h
+{
+    /// <summary>
+    /// The type of a plate's part as its fragment stores it (parsed from the stored text by name or
+    /// number). Written from FragmentInfoFactory.ReadFragmentInfo; the names are hidden, so they
+    /// are numbered.
+    /// </summary>
+    internal enum hb
+    {
+        Type0,
+        Type1,
+        Type2,
+        Type3
+    }
+}

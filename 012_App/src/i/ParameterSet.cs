@@ -1,0 +1,116 @@
+namespace i
+{
+    /// <summary>
+    /// The parameter set of a plate assembled from parts, read back from an imported fragment
+    /// (written from FragmentInfoFactory, which fills it, and the converter, which hands it to the
+    /// placement): its name, kind, count of part slots and length; for each of its eleven linked
+    /// parts (four extra parts, the reference part, four side parts, a pair) whether it is there and
+    /// its profile; the reference part's two offsets; the infos of the part slots. Member names are
+    /// those the callers use: the flags are set by a, B, b, C, c, D, d, E, e, F, f and read by J, j,
+    /// K, k, L, l, M, m, N, n, O in the same order; the profiles are set by A, a, B, b, C, c, D, d,
+    /// E, e, F in that order.
+    /// </summary>
+    internal class ParameterSet
+    {
+        private readonly bool[] present = new bool[11];
+        private readonly j.jA[] profiles = new j.jA[11];
+        private readonly ir[] parts = new ir[3];
+        private string name;
+        private h.hC kind;
+        private int count;
+        private double length;
+        private double firstOffset;
+        private double secondOffset;
+        private bool offsetsFixed;
+
+        public string Name => name;
+
+        public h.hC Kind => kind;
+
+        public double Length => length;
+
+        public double FirstOffset => firstOffset;
+
+        public double SecondOffset => secondOffset;
+
+        public bool OffsetsFixed => offsetsFixed;
+
+        public void A(string value) => name = value;
+
+        public void A(h.hC value) => kind = value;
+
+        public void A(int value) => count = value;
+
+        public void B(double value) => length = value;
+
+        /// <summary>The count of part slots.</summary>
+        public int i() => count;
+
+        /// <summary>The infos of the part slots.</summary>
+        public ir[] f() => parts;
+
+        public void a(double value) => firstOffset = value;
+
+        /// <summary>The first offset given as text (a number); text that is no number leaves it as it is.</summary>
+        public void a(string value)
+        {
+            if (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double number))
+                firstOffset = number;
+        }
+
+        public void A(double value) => secondOffset = value;
+
+        public void A(bool value) => offsetsFixed = value;
+
+        public void a(bool value) => present[0] = value;
+        public void B(bool value) => present[1] = value;
+        public void b(bool value) => present[2] = value;
+        public void C(bool value) => present[3] = value;
+        public void c(bool value) => present[4] = value;
+        public void D(bool value) => present[5] = value;
+        public void d(bool value) => present[6] = value;
+        public void E(bool value) => present[7] = value;
+        public void e(bool value) => present[8] = value;
+        public void F(bool value) => present[9] = value;
+        public void f(bool value) => present[10] = value;
+
+        public bool J() => present[0];
+        public bool j() => present[1];
+        public bool K() => present[2];
+        public bool k() => present[3];
+        public bool L() => present[4];
+        public bool l() => present[5];
+        public bool M() => present[6];
+        public bool m() => present[7];
+        public bool N() => present[8];
+        public bool n() => present[9];
+        public bool O() => present[10];
+
+        public void A(j.jA value) => profiles[0] = value;
+        public void a(j.jA value) => profiles[1] = value;
+        public void B(j.jA value) => profiles[2] = value;
+        public void b(j.jA value) => profiles[3] = value;
+        public void C(j.jA value) => profiles[4] = value;
+        public void c(j.jA value) => profiles[5] = value;
+        public void D(j.jA value) => profiles[6] = value;
+        public void d(j.jA value) => profiles[7] = value;
+        public void E(j.jA value) => profiles[8] = value;
+        public void e(j.jA value) => profiles[9] = value;
+        public void F(j.jA value) => profiles[10] = value;
+
+        /// <summary>The profile of the first extra part.</summary>
+        public j.jA C() => profiles[0];
+
+        /// <summary>The profile of the second extra part.</summary>
+        public j.jA c() => profiles[1];
+
+        /// <summary>The profile of the reference part.</summary>
+        public j.jA E() => profiles[4];
+
+        /// <summary>The profile of the pair's first part.</summary>
+        public j.jA H() => profiles[9];
+
+        /// <summary>The profile of the pair's second part.</summary>
+        public j.jA h() => profiles[10];
+    }
+}

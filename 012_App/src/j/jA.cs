@@ -1,0 +1,20 @@
+namespace j
+{
+    /// <summary>
+    /// The profile of a part as the converter reads it from the part's fragment file (written from
+    /// its callers: F.FP.A(path) makes it from the file, E sets its designation).
+    /// </summary>
+    internal class jA
+    {
+        public jA(string filePath)
+        {
+            FilePath = filePath;
+        }
+
+        public string FilePath { get; }
+
+        public string Designation { get; private set; }
+
+        public void E(string value) => Designation = value;
+    }
+}
