@@ -18,6 +18,14 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using LocalizedMessages = ObjectsConverter.Localization.Messages;
+using Logging;
+using ObjectsConverter.Localization;
+using ModelObjectInfo = Status.SteelSection;
+using ObjectKind = Status.StatusCode;
+using ModelAttributes = TFlex.Model.Attributes;
+using ConnectorMode = App.Geometry.ConnectorMode;
+using ProfileRegistry = App.FragmentModel.PartMatcher;
+using IErrorSink = Bootstrap.IResolver;
 
 namespace App.ExternalImport
 {
@@ -588,7 +596,7 @@ namespace App.ExternalImport
 		/// </summary>
 		private static T InvokeMethod<T>(ExternalOperation iExternalOperation, string propName, params object[] args)
 		{
-			ProxyOperation constObject = iExternalOperation.ConstObject;
+			object constObject = iExternalOperation.ConstObject;
 			MethodInfo method = constObject.GetType().GetMethod(propName, BindingFlags.Instance | BindingFlags.Public);
 			if (method != null)
 			{
@@ -662,7 +670,7 @@ namespace App.ExternalImport
 				// The type is set after the field setters and before the dimension setters run.
 				info.Description.Type = kind;
 				ApplyDimensions(info, sourceFragment3D);
-				if (ProfileRegistry.TryFindExisting(documentContext, info, Logger, out var existing))
+				if (ProfileRegistry.TryFindPart(documentContext, info, Logger, out var existing))
 				{
 					return existing;
 				}
@@ -714,7 +722,7 @@ namespace App.ExternalImport
 
 		private ModelObjectInfo RegisterUnique(ModelObjectInfo rProfileUnique)
 		{
-			return ProfileRegistry.Register(documentContext, rProfileUnique, profileStore, Logger);
+			return ProfileRegistry.StorePart(documentContext, rProfileUnique, profileStore, Logger);
 		}
 
 		/// <summary>
@@ -847,7 +855,7 @@ namespace App.ExternalImport
 				FragmentRecord param = new FragmentRecord(CreateObject(frag), null, null, frag.SourceLCSName);
 				// A connector target LCS is replaced by a copy with mapped parameters, and any
 				// other LCS is used as is.
-				LCS lCS = (frag.TargetLCS.IsConnector() ? CreateLcsCopy(frag.TargetLCS, parameterMap, parameterMap.Names()) : frag.TargetLCS);
+				LCS lCS = (frag.TargetLCS.IsConnector() ? CreateLcsCopy(frag.TargetLCS, parameterMap, parameterMap.Names) : frag.TargetLCS);
 				ConnectorOperationBuilder param2 = new ConnectorOperationBuilder((IObjectDescriptorSource)param, document, lCS);
 				param2.SetOrigin(new Point3D((BasePoint3D)lCS.Geometry.Origin));
 				param2.SetSourceLcsName(param.GetSourceLcsName());
@@ -880,8 +888,17 @@ namespace App.ExternalImport
 		private void CopyFragmentVariables(Fragment3D ifObject, Fragment3D ifObjectDestination)
 		{
 			Logger.Debug(StringTable.StringAt1546());
-			CopyVariables(ifObject, ifObjectDestination, parameterMap, parameterMap.Names());
+			CopyVariables(ifObject, ifObjectDestination, parameterMap, parameterMap.Names);
 			Logger.Debug(StringTable.StringAt1547());
+		}
+
+		/// <summary>
+		/// The profile of an imported fragment (FirstStep's lookup): the profile CreateObject makes
+		/// or finds for it.
+		/// </summary>
+		public ModelObjectInfo GetContext(Fragment3D fragment)
+		{
+			return CreateObject(fragment);
 		}
 	}
 }

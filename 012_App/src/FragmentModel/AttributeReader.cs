@@ -62,5 +62,11 @@ namespace App.FragmentModel
         {
             return fragment?.GetVariableValue(name, forChange) != null;
         }
+
+        /// <summary>The text of the named variable (as b gives it).</summary>
+        public static string GetValue(Fragment3D fragment, string name) => b(fragment, name);
+
+        /// <summary>True when the fragment gives a value to the named variable (as a tells it).</summary>
+        public static bool HasAttribute(Fragment3D fragment, string name, bool forChange) => a(fragment, name, forChange);
     }
 }

@@ -1,12 +1,22 @@
+using System.Linq;
 using App.ExternalImport;
 using App.Geometry;
+using App.Parameters;
+using D;
+using l;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using ModelObjectInfo = Status.SteelSection;
 
 namespace App.FragmentModel
 {
     /// <summary>
-    /// The converter's operation factory: a placement runs through 015's placer (IFaceEvaluator),
-    /// which creates the plug-in's fragment at the context's coordinate system and writes its
-    /// definition's parameters into the fragment's variables.
+    /// The converter's operation factory: every operation places the plug-in's fragment through
+    /// 015's placer (IFaceEvaluator), which creates it at the coordinate system and writes its
+    /// definition's parameters into its variables. A profile's dimensions and name become the
+    /// definition's width, height, thickness and tag; a profile operation adds its offsets, its
+    /// flip and the length it runs; a profile along a path is placed at the path's start.
     /// </summary>
     internal class OperationFactory : IOperationFactory
     {
@@ -18,5 +28,60 @@ namespace App.FragmentModel
         }
 
         public ExternalImport.Placement Create(LcsPlacementContext context) => new ExternalImport.Placement(placer, context);
+
+        public OperationResult Create(ProfileOperationBuilder builder)
+        {
+            FragmentDefinition definition = Define(builder.Descriptor.GetProfile());
+            definition.ConnectorMode = builder.Mode;
+            ParameterSet parameters = definition.Parameters;
+            if (builder.FirstOffset != null)
+                parameters.Offset = builder.FirstOffset;
+            if (builder.SecondOffset != null)
+                parameters.Depth = builder.SecondOffset;
+            if (builder.Length.HasValue)
+                parameters.Length = new Parameter(builder.Length.Value);
+            parameters.Reversed = builder.Flipped;
+            Fragment3D fragment = Place(builder.Document, definition, builder.Lcs);
+            return new OperationResult(fragment, new OperationHandle(fragment));
+        }
+
+        public BuildResult<AttributeBinding> Create(LinkOperationBuilder builder)
+        {
+            FragmentDefinition definition = Define(builder.Descriptor.GetProfile());
+            if (builder.BoundaryOffset != null)
+                definition.Parameters.Offset = builder.BoundaryOffset;
+            var start = new PointsLCS(builder.Document) { PointToOrigin = builder.Path?.Geometry?.Point ?? new BasePoint3D(0, 0, 0) };
+            if (builder.Direction != null)
+                start.DirectionToAxisX = builder.Direction;
+            start.Regenerate(false);
+            Fragment3D fragment = Place(builder.Document, definition, start);
+            return new BuildResult<AttributeBinding>(new AttributeBinding(fragment, new ModelObject[] { builder.Path }.Where(item => item != null)));
+        }
+
+        public BuildResult<PlacementRecord> Create(ConnectorOperationBuilder builder)
+        {
+            FragmentDefinition definition = Define(builder.Descriptor.GetProfile());
+            Fragment3D fragment = Place(builder.Document, definition, builder.Lcs);
+            return new BuildResult<PlacementRecord>(new PlacementRecord(fragment, fragment));
+        }
+
+        /// <summary>The definition of a profile's fragment: its dimensions and name as parameters.</summary>
+        private static FragmentDefinition Define(ModelObjectInfo profile)
+        {
+            var parameters = new ParameterSet();
+            if (profile != null)
+            {
+                parameters.Width = new Parameter(profile.Dimensions.Width);
+                parameters.Height = new Parameter(profile.Dimensions.Height);
+                parameters.Thickness = new Parameter(profile.Dimensions.FlangeThickness);
+                parameters.Tag = new App.Dialogs.TextParameter(profile.Description.Name);
+            }
+            return new FragmentDefinition { Parameters = parameters };
+        }
+
+        private Fragment3D Place(Document document, FragmentDefinition definition, LCS lcs)
+        {
+            return placer.Evaluate(new LcsPlacementContext(document, definition, lcs)).Placement.Fragment.Fragment;
+        }
     }
 }

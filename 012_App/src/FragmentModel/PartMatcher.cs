@@ -6,6 +6,7 @@ namespace App.FragmentModel
     using StringStore;
     using a;
     using ModelObjectInfo = Status.SteelSection;
+    using ObjectKind = Status.StatusCode;
 
     public static class PartMatcher
     {

@@ -2,7 +2,8 @@ namespace StringStore
 {
     /// <summary>
     /// Accessors of the table that its other files call and it does not hold: each returns its
-    /// own name (hidden strings are not decoded).
+    /// own name (hidden strings are not decoded); those whose callers parse a Guid return a Guid
+    /// made from their own name.
     /// </summary>
     internal partial class StringTable
     {
@@ -47,7 +48,7 @@ namespace StringStore
         internal static string PlacementStarted() => nameof(PlacementStarted);
         internal static string SeventhStepFinished() => nameof(SeventhStepFinished);
         internal static string SeventhStepStarted() => nameof(SeventhStepStarted);
-        internal static string SteelProductClassIdText() => nameof(SteelProductClassIdText);
+        internal static string SteelProductClassIdText() => NameGuid(nameof(SteelProductClassIdText));
         internal static string StringAt1376() => nameof(StringAt1376);
         internal static string StringAt1377() => nameof(StringAt1377);
         internal static string StringAt1450() => nameof(StringAt1450);
@@ -119,5 +120,91 @@ namespace StringStore
         internal static string mx() => nameof(mx);
         internal static string my() => nameof(my);
         internal static string mz() => nameof(mz);
+        internal static string StringAt1552() => NameGuid(nameof(StringAt1552));
+        internal static string StringAt1553() => NameGuid(nameof(StringAt1553));
+
+        private static string NameGuid(string name)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return new System.Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(name))).ToString();
+        }
+        internal static string StringAt1047() => nameof(StringAt1047);
+        internal static string StringAt1060() => nameof(StringAt1060);
+        internal static string StringAt1068() => nameof(StringAt1068);
+        internal static string StringAt1480() => nameof(StringAt1480);
+        internal static string StringAt1481() => nameof(StringAt1481);
+        internal static string StringAt1482() => nameof(StringAt1482);
+        internal static string StringAt1483() => nameof(StringAt1483);
+        internal static string StringAt1484() => nameof(StringAt1484);
+        internal static string StringAt1485() => nameof(StringAt1485);
+        internal static string StringAt1486() => nameof(StringAt1486);
+        internal static string StringAt1487() => nameof(StringAt1487);
+        internal static string StringAt1488() => nameof(StringAt1488);
+        internal static string StringAt1489() => nameof(StringAt1489);
+        internal static string StringAt1490() => nameof(StringAt1490);
+        internal static string StringAt1491() => nameof(StringAt1491);
+        internal static string StringAt1492() => nameof(StringAt1492);
+        internal static string StringAt1493() => nameof(StringAt1493);
+        internal static string StringAt1494() => nameof(StringAt1494);
+        internal static string StringAt1495() => nameof(StringAt1495);
+        internal static string StringAt1496() => nameof(StringAt1496);
+        internal static string StringAt1497() => nameof(StringAt1497);
+        internal static string StringAt1498() => nameof(StringAt1498);
+        internal static string StringAt1499() => nameof(StringAt1499);
+        internal static string StringAt1500() => nameof(StringAt1500);
+        internal static string StringAt1501() => nameof(StringAt1501);
+        internal static string StringAt1502() => nameof(StringAt1502);
+        internal static string StringAt1503() => nameof(StringAt1503);
+        internal static string StringAt1504() => nameof(StringAt1504);
+        internal static string StringAt1505() => nameof(StringAt1505);
+        internal static string StringAt1506() => nameof(StringAt1506);
+        internal static string StringAt1507() => nameof(StringAt1507);
+        internal static string StringAt1508() => nameof(StringAt1508);
+        internal static string StringAt1509() => nameof(StringAt1509);
+        internal static string StringAt1510() => nameof(StringAt1510);
+        internal static string StringAt1511() => nameof(StringAt1511);
+        internal static string StringAt1512() => nameof(StringAt1512);
+        internal static string StringAt1513() => nameof(StringAt1513);
+        internal static string StringAt1514() => nameof(StringAt1514);
+        internal static string StringAt1515() => nameof(StringAt1515);
+        internal static string StringAt1516() => nameof(StringAt1516);
+        internal static string StringAt1517() => nameof(StringAt1517);
+        internal static string StringAt1518() => nameof(StringAt1518);
+        internal static string StringAt1519() => nameof(StringAt1519);
+        internal static string StringAt1520() => nameof(StringAt1520);
+        internal static string StringAt1521() => nameof(StringAt1521);
+        internal static string StringAt1522() => nameof(StringAt1522);
+        internal static string StringAt1523() => nameof(StringAt1523);
+        internal static string StringAt1524() => nameof(StringAt1524);
+        internal static string StringAt1525() => nameof(StringAt1525);
+        internal static string StringAt1526() => nameof(StringAt1526);
+        internal static string StringAt1527() => nameof(StringAt1527);
+        internal static string StringAt1528() => nameof(StringAt1528);
+        internal static string StringAt1529() => nameof(StringAt1529);
+        internal static string StringAt1530() => nameof(StringAt1530);
+        internal static string StringAt1531() => nameof(StringAt1531);
+        internal static string StringAt1532() => nameof(StringAt1532);
+        internal static string StringAt1533() => nameof(StringAt1533);
+        internal static string StringAt1534() => nameof(StringAt1534);
+        internal static string StringAt1535() => nameof(StringAt1535);
+        internal static string StringAt1536() => nameof(StringAt1536);
+        internal static string StringAt1537() => nameof(StringAt1537);
+        internal static string StringAt1538() => nameof(StringAt1538);
+        internal static string StringAt1539() => nameof(StringAt1539);
+        internal static string StringAt1540() => nameof(StringAt1540);
+        internal static string StringAt1541() => nameof(StringAt1541);
+        internal static string StringAt1542() => nameof(StringAt1542);
+        internal static string StringAt1543() => nameof(StringAt1543);
+        internal static string StringAt1544() => nameof(StringAt1544);
+        internal static string StringAt1545() => nameof(StringAt1545);
+        internal static string StringAt1546() => nameof(StringAt1546);
+        internal static string StringAt1547() => nameof(StringAt1547);
+        internal static string StringAt1550() => nameof(StringAt1550);
+        internal static string StringAt1551() => nameof(StringAt1551);
+        internal static string StringAt1557() => nameof(StringAt1557);
+        internal static string StringAt1558() => nameof(StringAt1558);
+        internal static string StringAt1559() => nameof(StringAt1559);
+        internal static string StringAt1560() => nameof(StringAt1560);
+        internal static string StringAt1561() => nameof(StringAt1561);
     }
 }

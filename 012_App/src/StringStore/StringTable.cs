@@ -2047,7 +2047,7 @@ namespace StringStore
         internal static string Mg() => nameof(Mg);
         internal static string Mh() => nameof(Mh);
         internal static string Mi() => nameof(Mi);
-        internal static string Mm() => nameof(Mm);
+        internal static string Mm() => NameGuid(nameof(Mm));
         internal static string NK() => nameof(NK);
         internal static string NL() => nameof(NL);
         internal static string NM() => nameof(NM);
@@ -2066,7 +2066,7 @@ namespace StringStore
         internal static string SixthSourceLabel() => nameof(SixthSourceLabel);
         internal static string SixthSourcePath() => nameof(SixthSourcePath);
         internal static string StringAt1272() => nameof(StringAt1272);
-        internal static string StringAt1273() => nameof(StringAt1273);
+        internal static string StringAt1273() => NameGuid(nameof(StringAt1273));
         internal static string StringAt1275() => nameof(StringAt1275);
         internal static string StringAt1276() => nameof(StringAt1276);
         internal static string StringAt1277() => nameof(StringAt1277);

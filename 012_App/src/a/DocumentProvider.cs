@@ -21,5 +21,11 @@ namespace a
         {
             return document?.LengthUnitScale ?? 1.0;
         }
+
+        /// <summary>The first object selected in the document; null when nothing is.</summary>
+        public static object GetSelectedObject(Document document)
+        {
+            return document?.Selection?.GetAllObjects().FirstOrDefault();
+        }
     }
 }

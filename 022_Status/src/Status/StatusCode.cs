@@ -49,6 +49,12 @@ namespace Status
       /// </summary>
       Code99 = 99,
       /// <summary>
+      /// The names 012's converter gives two kinds (its ObjectKind): a profile of a kind it does not
+      /// know (CodeLookup gives 0 for an unknown code), named by its own file, and a part (99).
+      /// </summary>
+      Other = Code0,
+      Part = Code99,
+      /// <summary>
       /// A second block starts here at 1000 and runs without gaps to 1035.
       /// </summary>
       Code1000 = 1000,

@@ -14,5 +14,15 @@ namespace D
         }
 
         public Fragment3D Fragment { get; }
+
+        /// <summary>A result that also hands on the handle of the operation made (012's converter keeps these).</summary>
+        public OperationResult(Fragment3D fragment, OperationHandle handle) : this(fragment)
+        {
+            Handle = handle;
+        }
+
+        public OperationHandle Handle { get; }
+
+        public OperationHandle GetResult() => Handle;
     }
 }

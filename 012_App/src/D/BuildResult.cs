@@ -1,0 +1,18 @@
+namespace D
+{
+    /// <summary>
+    /// What an operation builder gives back through the converter's factory (written from its
+    /// callers: factory.Create(builder).GetResult()).
+    /// </summary>
+    public class BuildResult<T>
+    {
+        private readonly T result;
+
+        public BuildResult(T result)
+        {
+            this.result = result;
+        }
+
+        public T GetResult() => result;
+    }
+}
