@@ -19,6 +19,8 @@ using StringStore;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using ModelAttributes = TFlex.Model.Attributes;
+using ParameterSet = i.ParameterSet;
 
 namespace App.ExternalImport
 {
@@ -289,7 +291,7 @@ namespace App.ExternalImport
                 }
                 else
                 {
-                    ErrorLogger.Log(Logger, StringTable.StringAt1434() + fragment?.ObjectId?.ToString(), ex);
+                    ErrorLogger.Log(Logger, StringTable.StringAt1434() + fragment?.ObjectId.ToString(), ex);
                     AddDiagnostic(new DiagnosticsMessage(DiagnosticsMessageType.Error, ObjectsConverter.Localization.Messages.FragmentConversionFailed(), fragment));
                 }
                 return false;
@@ -492,7 +494,7 @@ namespace App.ExternalImport
         private (ModelFace, Workplane) GetBase(Document document, ObjectWrapper source)
         {
             ModelAttributes attributes = source.GetFragment().GetAttributes();
-            ObjectId id = null;
+            ObjectId id = default(ObjectId);
             if (attributes.HaveAttribute(OperationAttributes.BaseAttribute))
             {
                 id = (ObjectId)(ulong)attributes.GetRealAttribute(OperationAttributes.BaseAttribute);

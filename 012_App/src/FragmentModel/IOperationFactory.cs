@@ -20,5 +20,7 @@ namespace App.FragmentModel
         BuildResult<AttributeBinding> Create(LinkOperationBuilder builder);
 
         BuildResult<PlacementRecord> Create(ConnectorOperationBuilder builder);
+
+        l.PlacementResult Create(PlacementCommand command);
     }
 }

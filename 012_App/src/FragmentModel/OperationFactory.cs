@@ -65,6 +65,26 @@ namespace App.FragmentModel
             return new BuildResult<PlacementRecord>(new PlacementRecord(fragment, fragment));
         }
 
+        /// <summary>
+        /// A placement of FragmentConverter: the fragment at the command's coordinate system, its
+        /// parameter set's name and length as the definition's tag and length, the command's
+        /// attributes written on it; a typed placement also writes its part type.
+        /// </summary>
+        public l.PlacementResult Create(PlacementCommand command)
+        {
+            var definition = new FragmentDefinition();
+            if (command.Parameters != null)
+            {
+                definition.Parameters.Tag = new App.Dialogs.TextParameter(command.Parameters.Name);
+                definition.Parameters.Length = new Parameter(command.Parameters.Length);
+            }
+            Fragment3D fragment = Place(command.Document, definition, command.Lcs);
+            command.Attributes?.WriteTo(fragment);
+            if (command is TypedPlacementCommand typed && typed.PartType != null)
+                fragment.GetAttributes().SetTextAttribute(g.OperationAttributes.PartTypeAttribute, typed.PartType);
+            return new l.PlacementResult(new ConvertedEntry(new j.ObjectWrapper(fragment)));
+        }
+
         /// <summary>The definition of a profile's fragment: its dimensions and name as parameters.</summary>
         private static FragmentDefinition Define(ModelObjectInfo profile)
         {

@@ -206,5 +206,23 @@ namespace StringStore
         internal static string StringAt1559() => nameof(StringAt1559);
         internal static string StringAt1560() => nameof(StringAt1560);
         internal static string StringAt1561() => nameof(StringAt1561);
+        internal static string StringAt1423() => nameof(StringAt1423);
+        internal static string StringAt1424() => nameof(StringAt1424);
+        internal static string StringAt1425() => nameof(StringAt1425);
+        internal static string StringAt1426() => nameof(StringAt1426);
+        internal static string StringAt1427() => nameof(StringAt1427);
+        internal static string StringAt1428() => nameof(StringAt1428);
+        internal static string StringAt1429() => nameof(StringAt1429);
+        internal static string StringAt1430() => nameof(StringAt1430);
+        internal static string StringAt1431() => nameof(StringAt1431);
+        internal static string StringAt1432() => nameof(StringAt1432);
+        internal static string StringAt1433() => nameof(StringAt1433);
+        internal static string StringAt1434() => nameof(StringAt1434);
+        internal static string StringAt1435() => nameof(StringAt1435);
+        internal static string StringAt1436() => nameof(StringAt1436);
+        internal static string StringAt1437() => nameof(StringAt1437);
+        internal static string StringAt1438() => nameof(StringAt1438);
+        internal static string StringAt1439() => nameof(StringAt1439);
+        internal static string StringAt1440() => nameof(StringAt1440);
     }
 }

@@ -19,5 +19,19 @@ namespace g
 
         /// <summary>The code of a part as its fragment stores it: the stored text without surrounding blanks (an empty text for none).</summary>
         public static string C(string text) => text?.Trim() ?? string.Empty;
+
+        /// <summary>Names of the attributes a converted fragment carries its references by (hidden names: their own names).</summary>
+        public static readonly string ReferenceAttribute = nameof(ReferenceAttribute);
+        public static readonly string SecondReferenceAttribute = nameof(SecondReferenceAttribute);
+        public static readonly string CatalogAttribute = nameof(CatalogAttribute);
+        public static readonly string PartTypeAttribute = nameof(PartTypeAttribute);
+        public static readonly string BaseAttribute = nameof(BaseAttribute);
+        public static readonly string BaseByAxisAttribute = nameof(BaseByAxisAttribute);
+
+        /// <summary>The attributes of a fragment as a bag to write on another.</summary>
+        public static AttributeBag Create(TFlex.Model.Model3D.Fragment3D fragment)
+        {
+            return new AttributeBag(fragment?.GetAttributes() ?? (System.Collections.Generic.IEnumerable<TFlex.Model.ModelAttribute>)new TFlex.Model.ModelAttribute[0]);
+        }
     }
 }

@@ -27,10 +27,14 @@ namespace TFlex.Model
             ints.Remove(name);
         }
 
-        /// <summary>The attributes held, by name and value.</summary>
+        /// <summary>The attributes held, by name and value: the texts (whole numbers are held as text), then the reals.</summary>
         public IEnumerator<ModelAttribute> GetEnumerator()
         {
             foreach (KeyValuePair<string, string> pair in texts)
+            {
+                yield return new ModelAttribute(pair.Key, pair.Value);
+            }
+            foreach (KeyValuePair<string, double> pair in reals)
             {
                 yield return new ModelAttribute(pair.Key, pair.Value);
             }

@@ -14,5 +14,8 @@ namespace TFlex.Model
         public string Name { get; }
 
         public object Value { get; }
+
+        /// <summary>The kind of the value: a whole number, a real or a text.</summary>
+        public AttributeType Type => Value is int ? AttributeType.Int : Value is double ? AttributeType.Real : AttributeType.Text;
     }
 }
