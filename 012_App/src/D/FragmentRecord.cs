@@ -24,6 +24,9 @@ namespace D
 
         public ModelObjectInfo GetProfile() => profile;
 
+        /// <summary>The profile (as GetProfile).</summary>
+        public ModelObjectInfo Source => profile;
+
         public string GetSourceLcsName() => sourceLcsName;
     }
 }

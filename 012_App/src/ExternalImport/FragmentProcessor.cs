@@ -1,3 +1,5 @@
+using c;
+using D;
 using App.FragmentModel;
 using ObjectsConverter.Localization;
 using NLog;
@@ -71,7 +73,7 @@ namespace App.ExternalImport
                 AddDiagnostic(
                     new DiagnosticsMessage(
                         DiagnosticsMessageType.Error,
-                        Messages.Message_ObjectsConverter_Failed
+                        ObjectsConverter.Localization.Messages.Message_ObjectsConverter_Failed
                     )
                 );
 
@@ -133,7 +135,7 @@ namespace App.ExternalImport
             try
             {
                 Logger.Debug(StringTable.OperationStarted());
-                TFlex.Application.ActiveMainWindow.StatusBar.Command = Messages.Message_StatusBarText_ObjectsConverterPlugin;
+                TFlex.Application.ActiveMainWindow.StatusBar.Command = ObjectsConverter.Localization.Messages.Message_StatusBarText_ObjectsConverterPlugin;
 
                 // Reuses a change block that is already open instead of nesting a second one.
                 if (!doc.IsChanging())
@@ -225,7 +227,7 @@ namespace App.ExternalImport
                     AddDiagnostic(
                         new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
-                            Messages.Message_FragmentConversion_Failed,
+                            ObjectsConverter.Localization.Messages.Message_FragmentConversion_Failed,
                             fragment
                         )
                     );

@@ -68,5 +68,11 @@ namespace App.FragmentModel
 
         /// <summary>True when the fragment gives a value to the named variable (as a tells it).</summary>
         public static bool HasAttribute(Fragment3D fragment, string name, bool forChange) => a(fragment, name, forChange);
+
+        /// <summary>The named variable's number as a parameter (as B gives it).</summary>
+        public static Parameter ReadValue(Fragment3D fragment, string name) => B(fragment, name);
+
+        /// <summary>The named variable's text (as b gives it).</summary>
+        public static string ReadText(Fragment3D fragment, string name) => b(fragment, name);
     }
 }

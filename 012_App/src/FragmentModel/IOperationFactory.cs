@@ -22,5 +22,7 @@ namespace App.FragmentModel
         BuildResult<PlacementRecord> Create(ConnectorOperationBuilder builder);
 
         l.PlacementResult Create(PlacementCommand command);
+
+        LabelResult Execute(LookupRequest request);
     }
 }

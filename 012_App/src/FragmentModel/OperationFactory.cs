@@ -85,6 +85,31 @@ namespace App.FragmentModel
             return new l.PlacementResult(new ConvertedEntry(new j.ObjectWrapper(fragment)));
         }
 
+        /// <summary>
+        /// The plug-in's label of an imported one: a fragment at the request's coordinate system
+        /// whose variables take the label's first style (name, sizes, angle, offset, the header's
+        /// number as its note, its visibility and lock) and its count.
+        /// </summary>
+        public LabelResult Execute(LookupRequest request)
+        {
+            LabelStyle style = request.Settings.Styles.First();
+            var parameters = new ParameterSet
+            {
+                Tag = new App.Dialogs.TextParameter(style.Name),
+                Note = new App.Dialogs.TextParameter(style.Header.Primary.Value),
+                Width = new Parameter(style.Width.Value),
+                Height = new Parameter(style.Height.Value),
+                Depth = new Parameter(style.Depth.Value),
+                Angle = new Parameter(style.Angle.Value),
+                Offset = new Parameter(style.OffsetX.Value),
+                Segments = new Parameter(request.Settings.Count),
+                Visible = style.IsVisible,
+                Locked = style.IsLocked
+            };
+            Fragment3D fragment = Place(request.Document, new FragmentDefinition { Parameters = parameters }, request.Lcs);
+            return new LabelResult(fragment);
+        }
+
         /// <summary>The definition of a profile's fragment: its dimensions and name as parameters.</summary>
         private static FragmentDefinition Define(ModelObjectInfo profile)
         {
