@@ -93,6 +93,13 @@ namespace TFlex
             return ActiveDocument;
         }
 
+        /// <summary>A new document from a template file; the stand-in reads no file. The new document becomes the active one.</summary>
+        public static Document NewDocument(string templateName)
+        {
+            ActiveDocument = NewDocument();
+            return ActiveDocument;
+        }
+
         /// <summary>A new blank document, which becomes the active one.</summary>
         public static Document NewDocument(bool model3D, bool visible)
         {

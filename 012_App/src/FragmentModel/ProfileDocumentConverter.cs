@@ -9,6 +9,11 @@ namespace App.FragmentModel
     using TFlex.Drawing;
     using TFlex.Model;
     using TFlex.Model.Model2D;
+    using ModelObjectInfo = Status.SteelSection;
+    using ObjectKind = Status.StatusCode;
+    using a;
+    using A;
+    using Vector2D = Geometry2.Vector2D;
 
     /// <summary>
     /// Builds a new profile drawing from the standard template. It copies outlines, nodes and the
@@ -215,7 +220,7 @@ namespace App.FragmentModel
 
         private static Page FindPage(Document document, string name)
         {
-            Page[] pages = document.GetPages();
+            Page[] pages = document.GetPages().ToArray();
             foreach (Page page in pages)
             {
                 if (String.Equals(page.Name, name, StringComparison.OrdinalIgnoreCase))
@@ -399,7 +404,7 @@ namespace App.FragmentModel
                 double y2 = 0.0;
                 double x3 = 0.0;
                 double y3 = 0.0;
-                geometry.GetThreePoints(ref x1, ref y1, ref x2, ref y2, ref x3, ref y3);
+                geometry.GetThreePoints(out x1, out y1, out x2, out y2, out x3, out y3);
                 FreeNode firstNode = new FreeNode(document, x1, y1);
                 FreeNode thirdNode = new FreeNode(document, x3, y3);
                 FreeNode secondNode = new FreeNode(document, x2, y2);

@@ -27,5 +27,11 @@ namespace a
         {
             return document?.Selection?.GetAllObjects().FirstOrDefault();
         }
+
+        /// <summary>True when the document has a variable of that name.</summary>
+        public static bool b(Document document, string name)
+        {
+            return document?.FindVariable(name) != null;
+        }
     }
 }

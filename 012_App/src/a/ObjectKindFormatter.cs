@@ -7,5 +7,8 @@ namespace a
     internal static class ObjectKindFormatter
     {
         public static string GetName(Status.StatusCode kind) => kind.ToString();
+
+        /// <summary>The file name of the drawing template of a kind: the kind's name as a drawing file.</summary>
+        public static string a(Status.StatusCode kind) => kind + ".grb";
     }
 }

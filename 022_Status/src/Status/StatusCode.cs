@@ -55,6 +55,11 @@ namespace Status
       Other = Code0,
       Part = Code99,
       /// <summary>
+      /// The kind 012's converter names the template of a profile drawing by (not a catalogue
+      /// code, so a value of its own).
+      /// </summary>
+      Pb = 100,
+      /// <summary>
       /// A second block starts here at 1000 and runs without gaps to 1035.
       /// </summary>
       Code1000 = 1000,

@@ -168,6 +168,14 @@ namespace TFlex.Model
         /// <summary>The stand-in keeps its documents in memory: there is no file to write.</summary>
         public bool Save() => true;
 
+        /// <summary>Saves the document under a new file name: the stand-in writes an empty file there and keeps the name.</summary>
+        public bool SaveAs(string fileName)
+        {
+            System.IO.File.WriteAllText(fileName, string.Empty);
+            FileName = fileName;
+            return true;
+        }
+
         public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
 
         public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));

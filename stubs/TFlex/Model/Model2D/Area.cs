@@ -15,5 +15,13 @@ namespace TFlex.Model.Model2D
         public int ContourCount => contours.Count;
 
         public Contour GetContour(int index) => contours[index];
+
+        /// <summary>A new empty contour appended to the area.</summary>
+        public Contour AppendContour()
+        {
+            var contour = new Contour();
+            contours.Add(contour);
+            return contour;
+        }
     }
 }

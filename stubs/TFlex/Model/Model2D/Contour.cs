@@ -9,5 +9,8 @@ namespace TFlex.Model.Model2D
         public int SegmentCount => segments.Count;
 
         public ContourSegment GetSegment(int index) => segments[index];
+
+        /// <summary>Appends a segment to the contour (a segment made on a contour is appended to it).</summary>
+        internal void AddSegment(ContourSegment segment) => segments.Add(segment);
     }
 }

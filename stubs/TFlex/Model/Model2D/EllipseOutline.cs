@@ -20,6 +20,9 @@ namespace TFlex.Model.Model2D
 
         public Parameter MinorRadius { get; set; }
 
+        /// <summary>The minor radius as a number.</summary>
+        public double Radius { get => MinorRadius?.Value ?? 0.0; set => MinorRadius = value; }
+
         public override IList<TFlex.Drawing.Point> GetPoints()
         {
             TFlex.Drawing.Point c = Center.Position;

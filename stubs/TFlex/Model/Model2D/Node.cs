@@ -14,6 +14,12 @@ namespace TFlex.Model.Model2D
 
         public Page Page { get; set; }
 
+        /// <summary>The node's position (as Position).</summary>
+        public TFlex.Drawing.Point Coordinates => Position;
+
+        /// <summary>The distance from the node to the point.</summary>
+        public double GetDistance(TFlex.Drawing.Point point) => System.Math.Sqrt((Position.X - point.X) * (Position.X - point.X) + (Position.Y - point.Y) * (Position.Y - point.Y));
+
         public double AbsX => Position.X;
 
         public double AbsY => Position.Y;

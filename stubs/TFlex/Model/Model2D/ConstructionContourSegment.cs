@@ -1,0 +1,22 @@
+// Stand-in of the CAD host's API (see README).
+
+namespace TFlex.Model.Model2D
+{
+    /// <summary>A contour segment that runs along a construction line between two nodes.</summary>
+    public class ConstructionContourSegment : ContourSegment
+    {
+        public ConstructionContourSegment()
+        {
+        }
+
+        /// <summary>A new segment appended to the contour.</summary>
+        public ConstructionContourSegment(Contour contour)
+        {
+            contour?.AddSegment(this);
+        }
+
+        public Node StartNode { get; set; }
+
+        public Node EndNode { get; set; }
+    }
+}
