@@ -28,5 +28,16 @@ namespace D
         public ModelObjectInfo Source => profile;
 
         public string GetSourceLcsName() => sourceLcsName;
+
+        public ModelObjectInfo Info() => profile;
+
+        public double FirstValue() => profile.Dimensions.Height;
+        public double SecondValue() => profile.Dimensions.Width;
+        public double ThirdValue() => profile.Dimensions.BarWidth;
+        public double FourthValue() => profile.Dimensions.FlangeThickness;
+        public double FifthValue() => profile.Dimensions.FlangeTransitionRadius;
+        public double SixthValue() => profile.Dimensions.FlangeRadius;
+        public double SeventhValue() => profile.Dimensions.FlangeGradient;
+        public double EighthValue() => profile.Dimensions.Radius;
     }
 }

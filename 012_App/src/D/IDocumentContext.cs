@@ -15,6 +15,9 @@ namespace D
         /// <summary>The first profile that matches; null when none does.</summary>
         ModelObjectInfo FindObject(Func<ModelObjectInfo, bool> predicate);
 
+        /// <summary>The first profile that matches (as FindObject: the importer's name for it).</summary>
+        ModelObjectInfo FindObjectInfo(Func<ModelObjectInfo, bool> predicate);
+
         void Add(ModelObjectInfo info);
 
         void Replace(ModelObjectInfo info);

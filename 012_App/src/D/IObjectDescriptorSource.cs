@@ -12,5 +12,18 @@ namespace D
         ModelObjectInfo GetProfile();
 
         string GetSourceLcsName();
+
+        /// <summary>The profile (as GetProfile).</summary>
+        ModelObjectInfo Info();
+
+        /// <summary>The profile's dimensions in the order of 022's SectionDimensions constructor: height, width, bar width, flange thickness, flange transition radius, flange radius, flange gradient, radius.</summary>
+        double FirstValue();
+        double SecondValue();
+        double ThirdValue();
+        double FourthValue();
+        double FifthValue();
+        double SixthValue();
+        double SeventhValue();
+        double EighthValue();
     }
 }

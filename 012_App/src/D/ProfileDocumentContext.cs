@@ -21,6 +21,8 @@ namespace D
 
         public ModelObjectInfo FindObject(Func<ModelObjectInfo, bool> predicate) => repository.FindFirst(predicate);
 
+        public ModelObjectInfo FindObjectInfo(Func<ModelObjectInfo, bool> predicate) => FindObject(predicate);
+
         public void Add(ModelObjectInfo info) => repository.Add(info);
 
         public void Replace(ModelObjectInfo info) => repository.Update(info);

@@ -190,7 +190,7 @@ namespace App.ExternalImport
                 global::c.ErrorLogger.Log(Logger, StringTable.StringAt1574(), exc);
                 if (exc is ConversionException conversionException)
                 {
-                    base.AddDiagnostic(conversionException.Diagnostic());
+                    base.AddDiagnostic(conversionException.Diagnostic);
                 }
 
                 // On failure all changes made in the block are cancelled before the exception is
@@ -224,22 +224,22 @@ namespace App.ExternalImport
         /// </summary>
         private IEnumerable<Fragment3D> ConvertSet(Document document, FragmentSet set)
         {
-            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> markers = this.ConvertMarkers(document, set.Markers());
+            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> markers = this.ConvertMarkers(document, set.Markers);
             markerCopies.AddRange(markers.Item2);
 
-            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> captions = this.ConvertCaptions(document, set.Items());
+            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> captions = this.ConvertCaptions(document, set.Items);
             captionCopies.AddRange(captions.Item2);
 
-            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> fragments = this.ConvertFragments(document, set.Fragments());
+            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> fragments = this.ConvertFragments(document, set.Fragments);
             fragmentCopies.AddRange(fragments.Item2);
 
-            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> hidden = this.ConvertHidden(document, set.HiddenFragments());
+            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> hidden = this.ConvertHidden(document, set.HiddenFragments);
             hiddenCopies.AddRange(hidden.Item2);
 
-            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> selected = this.ConvertSelected(document, set.Selected());
+            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> selected = this.ConvertSelected(document, set.Selected);
             selectedCopies.AddRange(selected.Item2);
 
-            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> wrappers = this.ConvertWrappers(document, set.Wrappers());
+            ValueTuple<IEnumerable<Fragment3D>, IEnumerable<Fragment3D>> wrappers = this.ConvertWrappers(document, set.Wrappers);
             wrapperCopies.AddRange(wrappers.Item2);
 
             return markers.Item1
@@ -509,11 +509,11 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1588() + item?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1588() + item?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
                             ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
@@ -599,7 +599,7 @@ namespace App.ExternalImport
             }
             catch (Exception exc)
             {
-                string message = StringTable.StringAt1596() + source?.ObjectId?.ToString();
+                string message = StringTable.StringAt1596() + source?.ObjectId.ToString();
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
@@ -631,15 +631,15 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1598() + item?.Fragment()?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1598() + item?.Fragment?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
                             ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
-                            item?.Fragment()));
+                            item?.Fragment));
                     }
                 }
             }
@@ -659,27 +659,27 @@ namespace App.ExternalImport
                     throw new ArgumentNullException(StringTable.StringAt1600());
                 }
 
-                var copy = new Fragment3D(caption.Caption(), document);
+                var copy = new Fragment3D(caption.Caption, document);
                 global::a.AttributeReader.Prepare(copy);
                 copy.IncludeInNewBom = IncludeInBom.YesSpecification;
                 global::a.AttributeReader.Complete(copy);
                 // G records the source caption's id. Wrappers and TryFindCaptionCopy find caption
                 // copies through it.
-                copy.GetAttributes().SetTextAttribute(AttributeKeys.AttributeKeyG, caption.Fragment().ObjectId.ToString());
-                copy.FixByFragmentLCS(StringTable.StringAt1601(), caption.Fragment().TargetLCS);
-                this.CopyVariables(caption.Fragment(), copy, caption.PathSettings());
+                copy.GetAttributes().SetTextAttribute(AttributeKeys.AttributeKeyG, caption.Fragment.ObjectId.ToString());
+                copy.FixByFragmentLCS(StringTable.StringAt1601(), caption.Fragment.TargetLCS);
+                this.CopyVariables(caption.Fragment, copy, caption.PathSettings);
                 copy.Regenerate(true);
 
-                return new ValueTuple<Fragment3D, Fragment3D>(caption.Fragment(), copy);
+                return new ValueTuple<Fragment3D, Fragment3D>(caption.Fragment, copy);
             }
             catch (Exception exc)
             {
-                var message = StringTable.StringAt1602() + caption?.Fragment()?.ObjectId?.ToString();
+                var message = StringTable.StringAt1602() + caption?.Fragment?.ObjectId.ToString();
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
                     ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
-                    caption?.Fragment()));
+                    caption?.Fragment));
             }
         }
 
@@ -706,15 +706,15 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1604() + item?.Fragment()?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1604() + item?.Fragment?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
                             ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
-                            item?.Fragment()));
+                            item?.Fragment));
                     }
                 }
             }
@@ -734,7 +734,7 @@ namespace App.ExternalImport
                     throw new ArgumentNullException(StringTable.StringAt1606());
                 }
 
-                var sourceName = wrapper.GetSourceName();
+                var sourceName = wrapper.GetSourceName;
 
                 if (string.IsNullOrWhiteSpace(sourceName))
                 {
@@ -745,7 +745,7 @@ namespace App.ExternalImport
                 // The wrapper is traced upward in three steps: from its target LCS to a reference
                 // LCS, from that reference to the caption fragment, and from that caption to its
                 // copy. Each missing link throws and fails only this wrapper.
-                ReferenceLCS sourceReference = (ReferenceLCS)wrapper.Fragment().TargetLCS.Parents.FirstOrDefault(parent => parent.Object is ReferenceLCS lcs && lcs.OriginalName.Contains(referenceName))?.Object;
+                ReferenceLCS sourceReference = (ReferenceLCS)wrapper.Fragment.TargetLCS.Parents.FirstOrDefault(parent => parent.Object is ReferenceLCS lcs && lcs.OriginalName.Contains(referenceName))?.Object;
                 if (sourceReference == null)
                 {
                     throw new Exception(StringTable.StringAt1609() + referenceName + StringTable.StringAt1610());
@@ -783,19 +783,19 @@ namespace App.ExternalImport
                 result.IncludeInNewBom = IncludeInBom.YesSpecification;
                 global::a.AttributeReader.Complete(result);
                 // K records the wrapper's id for grouping in GroupCopies.
-                result.GetAttributes().SetTextAttribute(AttributeKeys.AttributeKeyK, wrapper.Fragment().ObjectId.ToString());
+                result.GetAttributes().SetTextAttribute(AttributeKeys.AttributeKeyK, wrapper.Fragment.ObjectId.ToString());
                 result.Regenerate(true);
 
-                return new ValueTuple<Fragment3D, Fragment3D>(wrapper.Fragment(), result);
+                return new ValueTuple<Fragment3D, Fragment3D>(wrapper.Fragment, result);
             }
             catch (Exception exc)
             {
-                var message = StringTable.StringAt1614() + wrapper?.Fragment()?.ObjectId?.ToString();
+                var message = StringTable.StringAt1614() + wrapper?.Fragment?.ObjectId.ToString();
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
                     ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
-                    wrapper?.Fragment()));
+                    wrapper?.Fragment));
             }
         }
 
@@ -953,15 +953,15 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1619() + item?.Fragment()?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1619() + item?.Fragment?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
                             ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
-                            item?.Fragment()));
+                            item?.Fragment));
                     }
                 }
             }
@@ -974,12 +974,12 @@ namespace App.ExternalImport
         {
             // Name, abbreviation and standard are compared case-insensitively, and all three must
             // match.
-            Func<global::a.ModelObjectInfo, bool> matches = info =>
+            Func<global::Status.SteelSection, bool> matches = info =>
                 info.Description.Name.ToLower() == name.ToLower() &&
                 info.Description.Abbreviation.ToLower() == abbreviation.ToLower() &&
                 info.Description.Standard.ToLower() == standard.ToLower();
 
-            global::a.ModelObjectInfo found = documentContext.FindObjectInfo(matches);
+            global::Status.SteelSection found = documentContext.FindObjectInfo(matches);
 
             return found == null ? null : new global::D.FragmentRecord(found, null, null, StringTable.StringAt60());
         }
@@ -997,7 +997,7 @@ namespace App.ExternalImport
 
                 // Flagged markers use the other library file and the primary replacement map.
                 // Unflagged markers use the quaternary map.
-                if (marker.IsFlagged())
+                if (marker.IsFlagged)
                 {
                     fileName = StringTable.StringAt1623();
                 }
@@ -1010,10 +1010,10 @@ namespace App.ExternalImport
                 LCS targetLcs = null;
                 // When the source is fixed to a connector, a new LCS is made from it using the map
                 // chosen by the flag. Otherwise the source's own LCS is reused as the target.
-                if (marker.Fragment().TargetLCS.IsConnector())
+                if (marker.Fragment.TargetLCS.IsConnector())
                 {
                     IReadOnlyDictionary<string, string> replacements;
-                    if (marker.IsFlagged())
+                    if (marker.IsFlagged)
                     {
                         replacements = primaryMap;
                     }
@@ -1021,20 +1021,20 @@ namespace App.ExternalImport
                     {
                         replacements = quaternaryMap;
                     }
-                    targetLcs = CreateLcsCopy(marker.Fragment().TargetLCS, replacements, StringTable.StringAt1106());
+                    targetLcs = CreateLcsCopy(marker.Fragment.TargetLCS, replacements, StringTable.StringAt1106());
                 }
                 else
                 {
-                    targetLcs = marker.Fragment().TargetLCS;
+                    targetLcs = marker.Fragment.TargetLCS;
                 }
-                copy.GetAttributes().SetTextAttribute(AttributeKeys.AttributeKeyF, marker.Fragment().ObjectId.ToString());
+                copy.GetAttributes().SetTextAttribute(AttributeKeys.AttributeKeyF, marker.Fragment.ObjectId.ToString());
                 // Variables are copied only when the resulting target is not a connector. In the
                 // connector case the values go through connector parameters in ApplyParameters
                 // instead.
                 if (!targetLcs.IsConnector())
                 {
                     IReadOnlyDictionary<string, string> replacements;
-                    if (marker.IsFlagged())
+                    if (marker.IsFlagged)
                     {
                         replacements = primaryMap;
                     }
@@ -1042,14 +1042,14 @@ namespace App.ExternalImport
                     {
                         replacements = quaternaryMap;
                     }
-                    this.CopyVariables(marker.Fragment(), copy, replacements);
+                    this.CopyVariables(marker.Fragment, copy, replacements);
                 }
                 // Each parameter set throws if its catalogue entry is not found. Then the whole
                 // marker fails, no copy is returned, and the failure surfaces as a diagnostic.
-                this.ApplyFirstParameterSet(marker.Fragment(), copy, targetLcs);
-                this.ApplySecondParameterSet(marker.Fragment(), copy, targetLcs);
-                this.ApplyThirdParameterSet(marker.Fragment(), copy, targetLcs);
-                this.ApplyFourthParameterSet(marker.Fragment(), copy, targetLcs);
+                this.ApplyFirstParameterSet(marker.Fragment, copy, targetLcs);
+                this.ApplySecondParameterSet(marker.Fragment, copy, targetLcs);
+                this.ApplyThirdParameterSet(marker.Fragment, copy, targetLcs);
+                this.ApplyFourthParameterSet(marker.Fragment, copy, targetLcs);
                 // The fixing method must agree with the kind of the target LCS: connector targets
                 // need the connector variant.
                 if (targetLcs.IsConnector())
@@ -1062,16 +1062,16 @@ namespace App.ExternalImport
                 }
                 copy.Regenerate(true);
 
-                return new ValueTuple<Fragment3D, Fragment3D>(marker.Fragment(), copy);
+                return new ValueTuple<Fragment3D, Fragment3D>(marker.Fragment, copy);
             }
             catch (Exception exc)
             {
-                var message = StringTable.StringAt1624() + marker?.Fragment()?.ObjectId?.ToString();
+                var message = StringTable.StringAt1624() + marker?.Fragment?.ObjectId.ToString();
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
                     ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
-                    marker?.Fragment()));
+                    marker?.Fragment));
             }
         }
 
@@ -1296,11 +1296,11 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1709() + item?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1709() + item?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(
                             new DiagnosticsMessage(
                                 DiagnosticsMessageType.Error,
@@ -1327,7 +1327,7 @@ namespace App.ExternalImport
 
                 // The marker that owns this fragment is found among the parents of its target LCS
                 // by the marker file name. A fragment with no such parent is rejected.
-                ObjectId markerId = source.TargetLCS.Parents.FirstOrDefault(parent => parent.Object is Fragment3D fragment && fragment.FilePath.Contains(MarkerFileName))?.Object?.ObjectId;
+                ObjectId? markerId = source.TargetLCS.Parents.FirstOrDefault(parent => parent.Object is Fragment3D fragment && fragment.FilePath.Contains(MarkerFileName))?.Object?.ObjectId;
 
                 if (markerId == null)
                 {
@@ -1407,7 +1407,7 @@ namespace App.ExternalImport
             }
             catch (Exception exc)
             {
-                var message = StringTable.StringAt1717() + source?.ObjectId?.ToString();
+                var message = StringTable.StringAt1717() + source?.ObjectId.ToString();
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,
@@ -1494,11 +1494,11 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1725() + fragment?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1725() + fragment?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
                             ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
@@ -1629,11 +1629,11 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1735() + fragment?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1735() + fragment?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
                             ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
@@ -1720,11 +1720,11 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1735() + fragment?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1735() + fragment?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
                             ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
@@ -1789,11 +1789,11 @@ namespace App.ExternalImport
                 {
                     if (exc is ConversionException conversionException)
                     {
-                        base.AddDiagnostic(conversionException.Diagnostic());
+                        base.AddDiagnostic(conversionException.Diagnostic);
                     }
                     else
                     {
-                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1753() + item?.ObjectId?.ToString(), exc);
+                        global::c.ErrorLogger.Log(Logger, StringTable.StringAt1753() + item?.ObjectId.ToString(), exc);
                         base.AddDiagnostic(new DiagnosticsMessage(
                             DiagnosticsMessageType.Error,
                             ObjectsConverter.Localization.Messages.ObjectConversionFailed(),
@@ -1877,7 +1877,7 @@ namespace App.ExternalImport
             }
             catch (Exception exc)
             {
-                var message = StringTable.StringAt1759() + source?.ObjectId?.ToString();
+                var message = StringTable.StringAt1759() + source?.ObjectId.ToString();
                 global::c.ErrorLogger.Log(Logger, message, exc);
                 throw new ConversionException(message, exc, new DiagnosticsMessage(
                     DiagnosticsMessageType.Error,

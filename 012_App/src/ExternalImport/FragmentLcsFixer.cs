@@ -1,3 +1,4 @@
+using a;
 using c;
 using App.FragmentModel;
 using NLog;

@@ -1,3 +1,5 @@
+using H;
+using a;
 using StringStore;
 using c;
 using PlacementContext = App.Geometry.LcsPlacementContext;

@@ -1,3 +1,4 @@
+using a;
 using c;
 using D;
 using App.FragmentModel;

@@ -57,5 +57,13 @@ namespace App.FragmentModel
         {
             wrappers = value;
         }
+
+        /// <summary>
+        /// Sets Wrappers (as the overload of SetSelected that takes wrappers).
+        /// </summary>
+        public void SetWrappers(IEnumerable<FragmentWrapper> value)
+        {
+            wrappers = value;
+        }
     }
 }

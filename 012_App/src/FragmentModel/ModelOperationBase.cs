@@ -171,6 +171,14 @@ namespace App.FragmentModel
             target.Regenerate(true);
         }
 
+        /// <summary>
+        /// Copies the variables with the renames given and none excluded.
+        /// </summary>
+        protected void CopyVariables(Fragment3D source, Fragment3D target, IReadOnlyDictionary<string, string> renames)
+        {
+            CopyVariables(source, target, renames, new string[0]);
+        }
+
         protected void HandleError(Document document, Exception error)
         {
             // Only ConversionException produces a diagnostic; other errors just roll back the
@@ -222,6 +230,14 @@ namespace App.FragmentModel
         /// <param name="target">Новая СК.</param>
         /// <param name="renames">Значения из модели, имена которых необходимо заменить.</param>
         /// <param name="excluded">Значения для исключения.</param>
+        /// <summary>
+        /// Copies the LCS with one parameter name excluded.
+        /// </summary>
+        protected PointsLCS CreateLcsCopy(LCS source, IReadOnlyDictionary<string, string> renames, string excluded)
+        {
+            return CreateLcsCopy(source, renames, new[] { excluded });
+        }
+
         protected static void ApplyConnectorParameters(LCS source, LCS target, IReadOnlyDictionary<string, string> renames, string[] excluded)
         {
             // The tuple is passed by ref to CopyParameter so the source and the editable target
@@ -246,6 +262,14 @@ namespace App.FragmentModel
                     CopyParameter(index, newName, ref state);
                 }
             }
+        }
+
+        /// <summary>
+        /// Copies the connector parameters that have renames, none excluded.
+        /// </summary>
+        protected internal static void ApplyConnectorParameters(LCS source, LCS target, IReadOnlyDictionary<string, string> renames)
+        {
+            ApplyConnectorParameters(source, target, renames, new string[0]);
         }
 
         protected static void SetParameterValue(string name, object value, ConnectorParameters parameters)

@@ -33,5 +33,17 @@ namespace a
         {
             return document?.FindVariable(name) != null;
         }
+
+        /// <summary>The document's first object group of that name; null when it has none.</summary>
+        public static Model3DObjectGroup FindGroup(Document document, string name)
+        {
+            return document.GetObjects().OfType<Model3DObjectGroup>().FirstOrDefault(group => group.Name == name);
+        }
+
+        /// <summary>The document's object groups whose names begin with the text.</summary>
+        public static System.Collections.Generic.IEnumerable<Model3DObjectGroup> FindGroups(Document document, string prefix)
+        {
+            return document.GetObjects().OfType<Model3DObjectGroup>().Where(group => group.Name != null && group.Name.StartsWith(prefix, System.StringComparison.Ordinal));
+        }
     }
 }

@@ -33,5 +33,8 @@ namespace g
         {
             return new AttributeBag(fragment?.GetAttributes() ?? (System.Collections.Generic.IEnumerable<TFlex.Model.ModelAttribute>)new TFlex.Model.ModelAttribute[0]);
         }
+
+        /// <summary>The name of the coordinate system a reattached fragment is fixed to a connector by (a hidden name: its own name).</summary>
+        public static readonly string ConnectorLcsName = nameof(ConnectorLcsName);
     }
 }

@@ -11,5 +11,7 @@ namespace TFlex.Model.Model3D
         Include,
         Item,
         Custom,
-        Auto,}
+        Auto,
+        /// <summary>Into the bill of materials and its specification.</summary>
+        YesSpecification,}
 }

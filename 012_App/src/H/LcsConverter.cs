@@ -1,6 +1,6 @@
 using TFlex.Model.Model3D;
 
-namespace App.FragmentModel
+namespace H
 {
     /// <summary>
     /// Gives the coordinate system a converted object is placed at as a PointsLCS (written from

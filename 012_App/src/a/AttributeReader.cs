@@ -2,7 +2,7 @@ using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
-namespace App.FragmentModel
+namespace a
 {
     /// <summary>
     /// Reads the values an imported fragment gives to the variables of its source document, by
@@ -74,5 +74,62 @@ namespace App.FragmentModel
 
         /// <summary>The named variable's text (as b gives it).</summary>
         public static string ReadText(Fragment3D fragment, string name) => b(fragment, name);
+
+        /// <summary>
+        /// Copies a fragment into its document (written from the importer's calls): the copy takes
+        /// the source's file path with the replacements applied, is fixed where the source is (by
+        /// the same fragment coordinate system, at the same target), takes the source's variables
+        /// when copyVariables is set, and is added to the list of copies made; the name prefix is
+        /// put before the copy's name; regenerated when regenerate is set. The other switches the
+        /// callers pass (parent, hidden, fixed, deleted) are taken as given: the copy is not put in
+        /// a group, stays visible, stays fixed and the source is kept.
+        /// </summary>
+        public static void CopyFragment(Fragment3D source, System.Collections.Generic.IEnumerable<FragmentReplacement> replacements, bool copyVariables,
+            System.Collections.Generic.List<Fragment3D> created, object parent, string namePrefix, bool hidden, bool keepFixed, bool deleteSource, bool regenerate)
+        {
+            string path = replacements.Aggregate(source.FilePath ?? string.Empty, (current, replacement) => replacement.Apply(current));
+            var copy = new Fragment3D(path, source.Document);
+            if (source.TargetLCS != null)
+                copy.FixByFragmentLCS(source.FragmentLCSName, source.TargetLCS);
+            copy.Name = (namePrefix ?? string.Empty) + source.Name;
+            if (copyVariables)
+            {
+                foreach (FragmentVariableValue variable in source.GetVariables())
+                {
+                    var binding = App.Commands.BindingFactory.Create(copy, variable.Name, true, false, true);
+                    if (variable.AttachedVariable != null)
+                        binding.SetVariable(variable.AttachedVariable);
+                    else if (variable.IsReal)
+                        binding.SetParameter(variable.RealValue);
+                    else
+                        binding.SetText(variable.TextValue);
+                }
+            }
+            if (regenerate)
+                copy.Regenerate(true);
+            created.Add(copy);
+        }
+
+        /// <summary>Makes a copy ready to be set: regenerated, so that its variables can be read and set.</summary>
+        public static void Prepare(Fragment3D fragment) => fragment.Regenerate(false);
+
+        /// <summary>Rebuilds a copy once it is set.</summary>
+        public static void Complete(Fragment3D fragment) => fragment.Regenerate(true);
+
+        /// <summary>Writes a text into the named variable of the fragment.</summary>
+        public static void WriteVariable(Fragment3D fragment, string name, string text)
+        {
+            App.Commands.BindingFactory.Create(fragment, name, true, false, true).SetText(text);
+        }
+
+        /// <summary>Writes a number into the named variable of the fragment; a non-empty expression is written instead of the number.</summary>
+        public static void WriteVariable(Fragment3D fragment, string name, double number, string expression)
+        {
+            var binding = App.Commands.BindingFactory.Create(fragment, name, true, false, true);
+            if (string.IsNullOrEmpty(expression))
+                binding.SetParameter(new Parameter(number));
+            else
+                binding.SetText(expression);
+        }
     }
 }
