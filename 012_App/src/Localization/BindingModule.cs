@@ -6,6 +6,8 @@ using Ninject.Syntax;
 using StringStore;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using MA = App.Commands.IDocumentHost;
+using MN = App.Selection.CommandMarkerAttribute;
 
 namespace ObjectsConverter.Localization
 {
@@ -33,6 +35,10 @@ namespace ObjectsConverter.Localization
             this.Bind<IFragmentSource>().To<FragmentConverter>();
 
             this.Bind<IPlacementHandler>().To<FragmentPlacer>();
+            // The profile catalogue and the operation factory the steps are handed (bound nowhere
+            // else): 023's repository and 015's placer behind them.
+            this.Bind<D.IDocumentContext>().To<D.ProfileDocumentContext>();
+            this.Bind<IOperationFactory>().To<OperationFactory>();
             ((IBindingInSyntax<VariableMap>)this.Bind<VariableMap>().ToSelf()).InSingletonScope();
             (this.Bind<App.FragmentModel.FragmentProcessor>().To<FragmentVariableCopier>())
                 .InSingletonScope();
