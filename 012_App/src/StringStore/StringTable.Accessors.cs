@@ -7,6 +7,19 @@ namespace StringStore
     /// </summary>
     internal partial class StringTable
     {
+        /// <summary>
+        /// The table's encoded texts (RawData) are not in the code: nothing fills them. Its cache is
+        /// filled with each encoded accessor's own name (StringAt0 ... StringAt384 read slots 0 ...
+        /// 384), so that each returns its name as a missing accessor does; the decoder is never
+        /// reached and stays as it is.
+        /// </summary>
+        static StringTable()
+        {
+            CachedStrings = new string[385];
+            for (int index = 0; index < CachedStrings.Length; index++)
+                CachedStrings[index] = "StringAt" + index;
+        }
+
         internal static string StringAt1266() => nameof(StringAt1266);
         internal static string StringAt1267() => nameof(StringAt1267);
         internal static string StringAt1268() => nameof(StringAt1268);
