@@ -12,6 +12,8 @@ namespace TFlex.Model.Model3D
         Item,
         Custom,
         Auto,
+        /// <summary>Included as a part to manufacture.</summary>
+        IncludeAsToManufacture,
         /// <summary>Into the bill of materials and its specification.</summary>
         YesSpecification,}
 }
