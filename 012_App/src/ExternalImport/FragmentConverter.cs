@@ -21,6 +21,7 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using ModelAttributes = TFlex.Model.Attributes;
 using ParameterSet = i.ParameterSet;
+using AttributeBinding = l.AttributeBinding;
 
 namespace App.ExternalImport
 {

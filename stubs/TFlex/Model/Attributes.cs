@@ -13,8 +13,6 @@ namespace TFlex.Model
 
         public string GetTextAttribute(string name) => name != null && texts.TryGetValue(name, out var value) ? value : null;
 
-        /// <summary>The text attribute of that name; null when there is none.</summary>
-        public string GetTextAttributeIfExist(string name) => GetTextAttribute(name);
 
         public void SetTextAttribute(string name, string value)
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
-namespace D
+namespace l
 {
     /// <summary>
     /// The attributes of an object made along a path, written together (written from
