@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,26 +14,68 @@ using Xunit;
 namespace SteelPlugin.Tests.Converter
 {
     /// <summary>
-    /// An external operation of the profile type (its plug-in object's class has the hidden name the importer looks
-    /// for) that names no source fragment.
+    /// The plug-in object of an external profile operation: its class has the hidden name the importer looks for, and
+    /// it answers the properties and methods the importer reads by their hidden names (a point pair: mode 1, with the
+    /// coordinate system, the boundary point and the cylinder centre it is given).
     /// </summary>
     public class StringAt1550
     {
+        public PointsLCS StringAt1489 { get; set; }
+
+        public int StringAt1490 { get; set; } = 1;
+
+        public int StringAt1491 { get; set; }
+
+        public BasePoint3D BoundaryPoint { get; set; }
+
+        public BasePoint3D CylinderCenter { get; set; }
+
+        public Parameter StringAt1496 { get; set; } = new Parameter(0.0);
+
+        public object StringAt1492() => new Parameter(0.0);
+
+        public Parameter StringAt1493() => new Parameter(5.0);
+
+        public Parameter StringAt1494() => new Parameter(0.0);
+
+        public BasePoint3D StringAt1495() => CylinderCenter;
+
+        public BasePoint3D StringAt1497() => CylinderCenter;
+
+        public BasePoint3D StringAt1498() => BoundaryPoint;
+
+        public BaseDirection StringAt1500() => new Direction(1, 0, 0);
     }
 
     /// <summary>
     /// 012's objects converter, its command sent as the host would behind the licence check on a stand-in 3D document.
     /// Hidden names (variables, attributes) are the accessors' own names; the Guids of the two profile types are read
-    /// from the part's string table.
+    /// from the part's string table. The plug-in's fragment (file BlBw) gives its width, name and length to the
+    /// variables d, D and E.
     /// </summary>
     [Collection("AppPaths")]
-    public class ObjectsConverterTests
+    public class ObjectsConverterTests : IDisposable
     {
         private static readonly Assembly Plugin = typeof(MainPlugin).Assembly;
 
         private readonly StartedPlugin started;
+        private readonly List<string> files = new List<string>();
 
-        public ObjectsConverterTests(StartedPlugin started) => this.started = started;
+        public ObjectsConverterTests(StartedPlugin started)
+        {
+            this.started = started;
+            SourceFile("BlBw", ("d", 0.0), ("D", string.Empty), ("E", 0.0));
+        }
+
+        public void Dispose()
+        {
+            foreach (string file in files)
+            {
+                foreach (Document open in Application.Documents.Where(d => string.Equals(d.FileName, file, StringComparison.OrdinalIgnoreCase)).ToArray())
+                    open.Close();
+                File.Delete(file);
+            }
+        }
 
         private static string Hidden(string accessor) =>
             (string)Plugin.GetType("StringStore.StringTable").GetMethod(accessor, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
@@ -41,10 +84,11 @@ namespace SteelPlugin.Tests.Converter
             (int)Plugin.GetType("App.FragmentModel.ConverterPlugin").GetField("CommandId", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 
         /// <summary>A fragment file: a stand-in document of that name holding the variables.</summary>
-        private static string SourceFile(string name, params (string Name, object Value)[] variables)
+        private string SourceFile(string name, params (string Name, object Value)[] variables)
         {
             string file = Path.GetFullPath(name);
             File.WriteAllText(file, string.Empty);
+            files.Add(file);
             Document source = Application.OpenDocument(file, new OpenDocumentOptions());
             foreach (var variable in variables)
             {
@@ -56,6 +100,10 @@ namespace SteelPlugin.Tests.Converter
             return file;
         }
 
+        /// <summary>The file of an imported profile: its code (a kind CodeLookup knows), description and width.</summary>
+        private string ProfileFile(string name, string profileName, double width) =>
+            SourceFile(name, (Hidden("StringAt1068"), "StringAt527"), (Hidden("KE"), profileName.Split(' ')[0]), (Hidden("Ke"), profileName), (Hidden("KF"), "T"), (Hidden("KG"), width), (Hidden("Kf"), 100.0));
+
         private static PointsLCS Lcs(Document document, double x)
         {
             var lcs = new PointsLCS(document) { PointToOrigin = new BasePoint3D(x, 0, 0) };
@@ -63,16 +111,14 @@ namespace SteelPlugin.Tests.Converter
             return lcs;
         }
 
-        /// <summary>An imported profile fragment of one of the two supported types, fixed at the LCS.</summary>
-        private static Fragment3D ImportedProfile(Document document, string file, string typeGuid, LCS lcs)
+        private static Fragment3D Fixed(Document document, string file, LCS lcs)
         {
             var fragment = new Fragment3D(file, document);
             fragment.FixByFragmentLCS("L", lcs);
-            fragment.GetAttributes().SetTextAttribute(Hidden("StringAt1557"), typeGuid);
             return fragment;
         }
 
-        private void Send(Document document)
+        private static void Send(Document document)
         {
             Application.ActiveDocument = document;
             new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, CommandId);
@@ -88,52 +134,78 @@ namespace SteelPlugin.Tests.Converter
         [Fact]
         public void Convert_ImportedProfilesBecomeProfileFragmentsAtTheirLcs_LabelsAreWritten_AndAnUnmatchedOperationIsReported()
         {
-            // The plug-in's fragment (its variables d and D take the width and the name), two imported profiles and an
-            // imported label.
-            SourceFile("BlBw", ("d", 0.0), ("D", string.Empty));
-            string ipe = SourceFile("converter-ipe.grb", (Hidden("StringAt1068"), "StringAt527"), (Hidden("KE"), "IPX"), (Hidden("Ke"), "IPX 120"), (Hidden("KF"), "T1"), (Hidden("KG"), 64.0), (Hidden("Kf"), 120.0));
-            string hea = SourceFile("converter-hea.grb", (Hidden("StringAt1068"), "StringAt528"), (Hidden("KE"), "HEX"), (Hidden("Ke"), "HEX 220"), (Hidden("KF"), "T2"), (Hidden("KG"), 220.0), (Hidden("Kf"), 210.0));
+            string ipe = ProfileFile("converter-ipe.grb", "IPX 120", 64.0);
+            string hea = ProfileFile("converter-hea.grb", "HEX 220", 220.0);
             object names = Activator.CreateInstance(Plugin.GetType("App.FragmentModel.ReverseNameMap"));
             string labelNameKey = (string)names.GetType().GetMethod("ReverseLookup").Invoke(names, new object[] { Hidden("StringAt74") });
             string label = SourceFile("converter-label.grb", (labelNameKey, "POS-1"));
             Document document = Document3D();
-            try
-            {
-                PointsLCS first = Lcs(document, 100), second = Lcs(document, 200), third = Lcs(document, 300);
-                Fragment3D importedIpe = ImportedProfile(document, ipe, Hidden("StringAt1552"), first);
-                Fragment3D importedHea = ImportedProfile(document, hea, Hidden("StringAt1553"), second);
-                var importedLabel = new Fragment3D(label, document);
-                importedLabel.FixByFragmentLCS("L", third);
-                importedLabel.GetAttributes().SetTextAttribute(Hidden("StringAt1277"), string.Empty);
-                var unmatched = new ExternalOperation(new StringAt1550(), document, null) { TypeID = 5 };
+            PointsLCS first = Lcs(document, 100), second = Lcs(document, 200), third = Lcs(document, 300);
+            Fragment3D importedIpe = Fixed(document, ipe, first);
+            importedIpe.GetAttributes().SetTextAttribute(Hidden("StringAt1557"), Hidden("StringAt1552"));
+            Fragment3D importedHea = Fixed(document, hea, second);
+            importedHea.GetAttributes().SetTextAttribute(Hidden("StringAt1557"), Hidden("StringAt1553"));
+            Fragment3D importedLabel = Fixed(document, label, third);
+            importedLabel.GetAttributes().SetTextAttribute(Hidden("StringAt1277"), string.Empty);
+            var unmatched = new ExternalOperation(new StringAt1550(), document, null) { TypeID = 5 };
 
-                Send(document);
+            Send(document);
 
-                Fragment3D[] placed = document.GetObjects().OfType<Fragment3D>().Where(f => f.GetAttributes().HaveAttribute(Hidden("StringAt1561"))).ToArray();
-                Fragment3D placedIpe = placed.Single(f => f.GetAttributes().GetTextAttribute(Hidden("StringAt1561")) == importedIpe.ObjectId.ToString());
-                Fragment3D placedHea = placed.Single(f => f.GetAttributes().GetTextAttribute(Hidden("StringAt1561")) == importedHea.ObjectId.ToString());
-                Assert.Same(first, placedIpe.TargetLCS);
-                Assert.Same(second, placedHea.TargetLCS);
-                Assert.Equal(64, placedIpe.GetVariableValue("d", false).RealValue.Value);
-                Assert.Equal("IPX 120", placedIpe.GetVariableValue("D", false).TextValue);
-                Assert.Equal(220, placedHea.GetVariableValue("d", false).RealValue.Value);
-                Assert.Equal("HEX 220", placedHea.GetVariableValue("D", false).TextValue);
-                Assert.False(importedIpe.VisibleInScene);
-                Assert.False(importedHea.VisibleInScene);
+            Fragment3D[] placed = document.GetObjects().OfType<Fragment3D>().Where(f => f.GetAttributes().HaveAttribute(Hidden("StringAt1561"))).ToArray();
+            Fragment3D placedIpe = placed.Single(f => f.GetAttributes().GetTextAttribute(Hidden("StringAt1561")) == importedIpe.ObjectId.ToString());
+            Fragment3D placedHea = placed.Single(f => f.GetAttributes().GetTextAttribute(Hidden("StringAt1561")) == importedHea.ObjectId.ToString());
+            Assert.Same(first, placedIpe.TargetLCS);
+            Assert.Same(second, placedHea.TargetLCS);
+            Assert.Equal(64, placedIpe.GetVariableValue("d", false).RealValue.Value);
+            Assert.Equal("IPX 120", placedIpe.GetVariableValue("D", false).TextValue);
+            Assert.Equal(220, placedHea.GetVariableValue("d", false).RealValue.Value);
+            Assert.Equal("HEX 220", placedHea.GetVariableValue("D", false).TextValue);
+            Assert.False(importedIpe.VisibleInScene);
+            Assert.False(importedHea.VisibleInScene);
 
-                Fragment3D placedLabel = document.GetObjects().OfType<Fragment3D>().Single(f => f.GetAttributes().GetTextAttribute(Hidden("StringAt1278")) == importedLabel.ObjectId.ToString());
-                Assert.Same(third, placedLabel.TargetLCS);
-                Assert.Equal("POS-1", placedLabel.GetVariableValue("D", false).TextValue);
-                Assert.False(importedLabel.VisibleInScene);
+            Fragment3D placedLabel = document.GetObjects().OfType<Fragment3D>().Single(f => f.GetAttributes().GetTextAttribute(Hidden("StringAt1278")) == importedLabel.ObjectId.ToString());
+            Assert.Same(third, placedLabel.TargetLCS);
+            Assert.Equal("POS-1", placedLabel.GetVariableValue("D", false).TextValue);
+            Assert.False(importedLabel.VisibleInScene);
 
-                Assert.Contains(document.Diagnostics, m => m.Object == unmatched && m.Text == "ProfileSourceMissing");
-                Assert.True(unmatched.VisibleInScene);
-            }
-            finally
-            {
-                foreach (Document open in Application.Documents.Where(d => d.FileName != null && Path.GetFileName(d.FileName).StartsWith("converter-")).ToArray())
-                    open.Close();
-            }
+            Assert.Contains(document.Diagnostics, m => m.Object == unmatched && m.Text == "ProfileSourceMissing");
+            Assert.True(unmatched.VisibleInScene);
+        }
+
+        [Fact]
+        public void Convert_AProfileOperationBetweenTwoPoints_BecomesItsProfileFragmentRunningTheirDistance()
+        {
+            string source = ProfileFile("converter-source.grb", "UPX 80", 45.0);
+            Document document = Document3D();
+            PointsLCS lcs = Lcs(document, 50);
+            Fragment3D sourceFragment = Fixed(document, source, Lcs(document, 0));
+            var profile = new StringAt1550 { StringAt1489 = lcs, BoundaryPoint = new BasePoint3D(0, 0, 0), CylinderCenter = new BasePoint3D(300, 400, 0) };
+            var operation = new ExternalOperation(profile, document, null) { TypeID = 5 };
+            operation.GetAttributes().SetTextAttribute(Hidden("StringAt1551"), sourceFragment.ObjectId.ToString());
+
+            Send(document);
+
+            Fragment3D placed = document.GetObjects().OfType<Fragment3D>().Single(f => f.TargetLCS == lcs);
+            Assert.Equal(45, placed.GetVariableValue("d", false).RealValue.Value);
+            Assert.Equal("UPX 80", placed.GetVariableValue("D", false).TextValue);
+            Assert.Equal(500, placed.GetVariableValue("E", false).RealValue.Value, 6);
+            Assert.False(operation.VisibleInScene);
+            Assert.False(sourceFragment.VisibleInScene);
+        }
+
+        [Fact]
+        public void Convert_Unlicensed_IsDisabledAndDoesNotRun()
+        {
+            string ipe = ProfileFile("converter-unlicensed.grb", "IPX 120", 64.0);
+            Document document = Document3D();
+            Fragment3D imported = Fixed(document, ipe, Lcs(document, 0));
+            imported.GetAttributes().SetTextAttribute(Hidden("StringAt1557"), Hidden("StringAt1552"));
+            var before = document.GetObjects().ToArray();
+
+            Assert.False(started.Plugin.UpdateCommand(CommandId).Enabled);
+            Assert.False(started.Plugin.RunCommand(document, CommandId));
+            Assert.Equal(before, document.GetObjects());
+            Assert.True(imported.VisibleInScene);
         }
 
         [Fact]
