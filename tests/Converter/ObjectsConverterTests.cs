@@ -194,6 +194,54 @@ namespace SteelPlugin.Tests.Converter
         }
 
         [Fact]
+        public void Convert_AProfileTheCatalogueHolds_IsPlacedWithTheCataloguesDimensions()
+        {
+            Status.SteelSection known = started.Profiles.First(p => p.Description.Type != Status.StatusCode.Part);
+            string file = SourceFile("converter-known.grb", (Hidden("StringAt1068"), "StringAt527"), (Hidden("KE"), known.Description.Abbreviation.ToUpper()),
+                (Hidden("Ke"), known.Description.Name.ToLower()), (Hidden("KF"), known.Description.Standard), (Hidden("KG"), known.Dimensions.Width + 7));
+            Document document = Document3D();
+            Fragment3D imported = Fixed(document, file, Lcs(document, 0));
+            imported.GetAttributes().SetTextAttribute(Hidden("StringAt1557"), Hidden("StringAt1552"));
+
+            Send(document);
+
+            Fragment3D placed = document.GetObjects().OfType<Fragment3D>().Single(f => f.GetAttributes().GetTextAttribute(Hidden("StringAt1561")) == imported.ObjectId.ToString());
+            Assert.Equal(known.Dimensions.Width, placed.GetVariableValue("d", false).RealValue.Value);
+            Assert.Equal(known.Description.Name, placed.GetVariableValue("D", false).TextValue);
+        }
+
+        [Fact]
+        public void Convert_AnImportedProfileMarkedConverted_IsLeftAsItIs()
+        {
+            string file = ProfileFile("converter-marked.grb", "IPX 120", 64.0);
+            Document document = Document3D();
+            Fragment3D imported = Fixed(document, file, Lcs(document, 0));
+            imported.GetAttributes().SetTextAttribute(Hidden("StringAt1557"), Hidden("StringAt1552"));
+            imported.GetAttributes().SetTextAttribute(Hidden("StringAt1559"), "1");
+
+            Send(document);
+
+            Assert.DoesNotContain(document.GetObjects().OfType<Fragment3D>(), f => f.GetAttributes().HaveAttribute(Hidden("StringAt1561")));
+            Assert.True(imported.VisibleInScene);
+        }
+
+        [Fact]
+        public void Convert_ASteelProductFragment_IsReplacedAtItsLcsByThePluginsFragmentWithItsVariables()
+        {
+            string file = SourceFile("converter-product.grb", (Hidden("GroupClassIdKey"), Hidden("SteelProductClassIdText")), ("d", 33.0), ("D", "PL 10"));
+            Document document = Document3D();
+            PointsLCS lcs = Lcs(document, 70);
+            Fragment3D imported = Fixed(document, file, lcs);
+
+            Send(document);
+
+            Fragment3D placed = document.GetObjects().OfType<Fragment3D>().Single(f => f != imported && f.TargetLCS == lcs);
+            Assert.Equal(33, placed.GetVariableValue("d", false).RealValue.Value);
+            Assert.Equal("PL 10", placed.GetVariableValue("D", false).TextValue);
+            Assert.False(imported.VisibleInScene);
+        }
+
+        [Fact]
         public void Convert_Unlicensed_IsDisabledAndDoesNotRun()
         {
             string ipe = ProfileFile("converter-unlicensed.grb", "IPX 120", 64.0);
