@@ -39,7 +39,7 @@ namespace TFlex.Model.Model3D
 
         public string FragmentFileFolder { get; set; }
 
-        public FragmentReference Reference => new FragmentReference(Document, FindSourceDocument());
+        public FragmentReference Reference => new FragmentReference(Document, FindSourceDocument(), this);
 
         /// <summary>The value given to the source document's variable of that name, or null.</summary>
         public FragmentVariableValue GetVariableValue(string name, bool forChange, bool withConnector = true)

@@ -10,14 +10,15 @@ namespace TFlex.Model.Model3D
     {
         private readonly List<Object3D> items = new List<Object3D>();
 
-        public FragmentReference(Document document, Document source)
+        /// <summary>The source's objects; its coordinate systems know the fragment they belong to when it is given.</summary>
+        public FragmentReference(Document document, Document source, Fragment3D owner = null)
         {
             if (source == null)
                 return;
             foreach (Object3D obj in source.GetObjects().OfType<Object3D>())
             {
                 if (obj is LCS lcs)
-                    items.Add(new ReferenceLCS(document, lcs));
+                    items.Add(new ReferenceLCS(document, lcs) { Fragment = owner });
                 else if (obj is Profile profile)
                     items.Add(new ReferenceProfile(document, profile));
                 else if (obj is Node3D node)
