@@ -213,6 +213,9 @@ namespace TFlex.Model
             return true;
         }
 
+        /// <summary>Regenerates the 3D model: the document's objects, in full.</summary>
+        public void Regenerate3D() => Regenerate(new RegenerateOptions { Full = true });
+
         /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
         public void Regenerate(RegenerateOptions options)
         {
@@ -243,5 +246,16 @@ namespace TFlex.Model
         {
             Application.ActiveDocument = this;
         }
-}
+
+        /// <summary>The 2D fragments of the document.</summary>
+        public ICollection<Model2D.Fragment> GetFragments() => objects.OfType<Model2D.Fragment>().ToList();
+
+        /// <summary>The product structures of the document.</summary>
+        public ICollection<ProductStructure> GetProductStructures() => objects.OfType<ProductStructure>().ToList();
+
+        /// <summary>Joins the last two undo steps into one; the stand-in keeps no undo steps.</summary>
+        public void MergeTwoTailUndoBlocks()
+        {
+        }
+    }
 }
