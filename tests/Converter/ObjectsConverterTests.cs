@@ -242,6 +242,24 @@ namespace SteelPlugin.Tests.Converter
         }
 
         [Fact]
+        public void Convert_AMarkedFragment_IsPlacedAgainAtItsLcs_WithItsMappedAttributes()
+        {
+            string file = SourceFile("converter-marked-fragment.grb", ("d", 12.0));
+            Document document = Document3D();
+            PointsLCS lcs = Lcs(document, 40);
+            Fragment3D marked = Fixed(document, file, lcs);
+            marked.GetAttributes().SetTextAttribute(Hidden("MM"), Hidden("Mm"));
+            marked.GetAttributes().SetTextAttribute(Hidden("StringAt47"), "A-7");
+
+            Send(document);
+
+            Fragment3D placed = document.GetObjects().OfType<Fragment3D>().Where(f => f != marked && f.TargetLCS == lcs).Single();
+            Assert.Equal(marked.ObjectId.ToString(), placed.GetAttributes().GetTextAttribute(Hidden("StringAt1275")));
+            Assert.Equal("A-7", placed.GetAttributes().GetTextAttribute("aHz"));
+            Assert.False(marked.VisibleInScene);
+        }
+
+        [Fact]
         public void Convert_Unlicensed_IsDisabledAndDoesNotRun()
         {
             string ipe = ProfileFile("converter-unlicensed.grb", "IPX 120", 64.0);
