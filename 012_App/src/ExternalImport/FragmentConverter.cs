@@ -22,6 +22,7 @@ using TFlex.Model.Model3D.Geometry;
 using ModelAttributes = TFlex.Model.Attributes;
 using ParameterSet = i.ParameterSet;
 using AttributeBinding = l.AttributeBinding;
+using AttributeKeys = App.FragmentModel.AttributeKeys;
 
 namespace App.ExternalImport
 {

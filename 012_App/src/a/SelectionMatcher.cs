@@ -22,7 +22,7 @@ namespace a
         {
             if (selected is LCS lcs && lcs.Geometry != null)
                 return new Direction(lcs.Geometry.DirectionX);
-            Path3DSegment segment = path?.Path3DSegments?.FirstOrDefault(item => item.Start != null && item.End != null);
+            Path3D.Path3DSegment segment = path?.Path3DSegments?.FirstOrDefault(item => item.Start != null && item.End != null);
             if (segment != null)
                 return new Direction(segment.End.X - segment.Start.X, segment.End.Y - segment.Start.Y, segment.End.Z - segment.Start.Z);
             return null;

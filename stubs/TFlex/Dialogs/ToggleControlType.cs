@@ -10,6 +10,7 @@ namespace TFlex.Dialogs
         RadioButton,
         ChekBox,
         Switch,
+        SwitchCheck,
         Checkbox = CheckBox
     }
 }

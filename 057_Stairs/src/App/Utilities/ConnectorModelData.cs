@@ -4,6 +4,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
 
 namespace App.Utilities {
     /// <summary>

@@ -1,5 +1,6 @@
 using App.Core;
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
 using F;
 using H;
 using Stairs.Resources;

@@ -12,6 +12,10 @@ namespace TFlex.Model.Model3D
         Item,
         Custom,
         Auto,
+        AlwaysInclude,
+        AlwaysExclude,
+        IfThere,
+
         /// <summary>Included as a part to manufacture.</summary>
         IncludeAsToManufacture,
         /// <summary>Into the bill of materials and its specification.</summary>
