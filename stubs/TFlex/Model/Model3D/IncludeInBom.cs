@@ -19,5 +19,7 @@ namespace TFlex.Model.Model3D
         Exclude,
         AllowsToManageManually,
         /// <summary>Included as a part to manufacture.</summary>
-        IncludeAsToManufacture,}
+        IncludeAsToManufacture,
+        /// <summary>Into the bill of materials and its specification.</summary>
+        YesSpecification,}
 }

@@ -1,0 +1,29 @@
+using ModelObjectInfo = Status.SteelSection;
+
+namespace D
+{
+    /// <summary>
+    /// What a converted object is built from (written from its callers, which hand a FragmentRecord
+    /// to the operation builders): the profile and the name of the coordinate system of its source
+    /// fragment.
+    /// </summary>
+    public interface IObjectDescriptorSource
+    {
+        ModelObjectInfo GetProfile();
+
+        string GetSourceLcsName();
+
+        /// <summary>The profile (as GetProfile).</summary>
+        ModelObjectInfo Info();
+
+        /// <summary>The profile's dimensions in the order of 022's SectionDimensions constructor: height, width, bar width, flange thickness, flange transition radius, flange radius, flange gradient, radius.</summary>
+        double FirstValue();
+        double SecondValue();
+        double ThirdValue();
+        double FourthValue();
+        double FifthValue();
+        double SixthValue();
+        double SeventhValue();
+        double EighthValue();
+    }
+}
