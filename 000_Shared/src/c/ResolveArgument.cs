@@ -1,14 +1,15 @@
 using Bootstrap;
-using Ninject.Parameters;
 
 namespace c
 {
     /// <summary>
-    /// A constructor value handed to the container by its type (written for the build from its callers in 001 and
-    /// 006): 030's typed constructor argument.
+    /// 006's name for a constructor value handed to the container when a service is resolved: 030's
+    /// TypedConstructorArgument (the value goes to the constructor parameter of type T).
     /// </summary>
-    public abstract class ResolveArgument : IArgument
+    public class ResolveArgument<T> : TypedConstructorArgument<T>, ResolveArgument
     {
-        public abstract IParameter Parameter { get; }
+        public ResolveArgument(T value) : base(value)
+        {
+        }
     }
 }

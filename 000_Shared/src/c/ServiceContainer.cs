@@ -44,5 +44,11 @@ namespace c
         System.Collections.Generic.IEnumerable<T> IResolver.ResolveAll<T>(params IArgument[] parameters) => resolver.ResolveAll<T>(parameters);
 
         bool IResolver.Release2(object instance) => resolver.Release2(instance);
+
+        /// <summary>The service of the type.</summary>
+        public T Get<T>() where T : class
+        {
+            return resolver.ResolveWithParameters<T>(new IArgument[0]);
+        }
     }
 }

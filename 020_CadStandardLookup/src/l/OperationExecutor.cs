@@ -15,12 +15,12 @@ namespace l
             this.logger = logger;
         }
 
-        public OperationResult A(PlacingOperation operation)
+        public PlacingResult A(PlacingOperation operation)
         {
             G.ResultHandle handle = operation.Execute();
             if (handle == null)
                 logger.Warn(nameof(OperationExecutor));
-            return new OperationResult(handle);
+            return new PlacingResult(handle);
         }
     }
 }

@@ -49,6 +49,17 @@ namespace Status
       /// </summary>
       Code99 = 99,
       /// <summary>
+      /// The names 012's converter gives two kinds (its ObjectKind): a profile of a kind it does not
+      /// know (CodeLookup gives 0 for an unknown code), named by its own file, and a part (99).
+      /// </summary>
+      Other = Code0,
+      Part = Code99,
+      /// <summary>
+      /// The kind 012's converter names the template of a profile drawing by (not a catalogue
+      /// code, so a value of its own).
+      /// </summary>
+      Pb = 100,
+      /// <summary>
       /// A second block starts here at 1000 and runs without gaps to 1035.
       /// </summary>
       Code1000 = 1000,

@@ -31,6 +31,7 @@ namespace ProfilePlugin
     using ProfileSelection = BeamProfileCatalogUi.BeamProfileCatalogViewModel;
     using ProfileKind = BeamProfileCatalogUi.TypeFilter;
     using ServiceContainer = ProfileUpdating.KernelHolder;
+    using ResourceStrings = App.Commands.ResourceStrings;
     /// <summary>
     /// Plug-in entry point. Holds the profile being edited in profileData and ties its drawing's
     /// close to saving that profile.

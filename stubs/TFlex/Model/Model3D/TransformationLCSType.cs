@@ -8,7 +8,10 @@ namespace TFlex.Model.Model3D
         CoordinateSystem,
         ObjecCS3,
         CurrentLCS,
+        Incoming,
         GlobalLCS = Global,
         tctGlobalCS = Global,
-        PointAndDirections,}
+        PointAndDirections,
+        TargetLCS,
+        CS_TYPE_CURRENT = CurrentLCS,}
 }

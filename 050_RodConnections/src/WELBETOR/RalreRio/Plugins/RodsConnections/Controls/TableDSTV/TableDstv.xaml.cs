@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ParameterDialogs;
 using RodConnections;
+using Visibility = System.Windows.Visibility;
 
 namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
 {
@@ -21,11 +22,11 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
         {
             InitializeComponent();
 
-            TypeColumn.Header = UiStrings.StringResource45();
-            DiameterColumn.Header = UiStrings.StringResource11();
-            CodeColumn.Header = UiStrings.StringResource10();
-            StrengthColumn.Header = UiStrings.StringResource37();
-            DescriptionColumn.Header = UiStrings.StringResource39();
+            TypeColumn.Header = UiStrings.StringResource45;
+            DiameterColumn.Header = UiStrings.StringResource11;
+            CodeColumn.Header = UiStrings.StringResource10;
+            StrengthColumn.Header = UiStrings.StringResource37;
+            DescriptionColumn.Header = UiStrings.StringResource39;
 
             ViewModel.SelectedChanged += ViewModel_SelectedChanged;
         }
@@ -34,7 +35,7 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
         /// All columns are hidden first, so each mode shows only its own set; any mode not listed
         /// falls through to the diameter, code, strength and description set.
         /// </summary>
-        public void UpdateColumnVisibility(g.AlignMode mode)
+        public void UpdateColumnVisibility(Kernel.AlignMode mode)
         {
             TypeColumn.Visibility = Visibility.Collapsed;
             DiameterColumn.Visibility = Visibility.Collapsed;
@@ -44,14 +45,14 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
 
             switch (mode)
             {
-                case g.AlignMode.Left:
-                case g.AlignMode.Center:
-                case g.AlignMode.Right:
+                case Kernel.AlignMode.Left:
+                case Kernel.AlignMode.Center:
+                case Kernel.AlignMode.Right:
                     TypeColumn.Visibility = Visibility.Visible;
                     CodeColumn.Visibility = Visibility.Visible;
                     StrengthColumn.Visibility = Visibility.Visible;
                     break;
-                case g.AlignMode.Custom:
+                case Kernel.AlignMode.Custom:
                     CodeColumn.Visibility = Visibility.Visible;
                     break;
                 default:
