@@ -9,6 +9,7 @@ namespace BeamProfileCatalogUi
     ///     Представляет модуль зависимостей библиотеки с пользовательским интерфейсом 
     ///     каталога профилей балок.
     /// </summary>
+    [App.Selection.CommandMarker]
     public class BeamProfileCatalogModule : NinjectModule
     {
         #region Поля
@@ -21,6 +22,15 @@ namespace BeamProfileCatalogUi
         #endregion Поля
 
         #region Конструкторы
+
+        /// <summary>
+        /// The module as the start loads it (nothing else loaded it, so the catalogue window and its view model, which
+        /// 001's selector and 043's plug-in resolve, could not be made): no material chosen yet; the user picks one in
+        /// the window.
+        /// </summary>
+        public BeamProfileCatalogModule() : this(null)
+        {
+        }
 
         public BeamProfileCatalogModule(String selectedMaterial)
         {
