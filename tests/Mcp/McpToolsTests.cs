@@ -24,8 +24,23 @@ namespace SteelPlugin.Tests.Mcp
 
         public McpToolsTests(StartedPlugin started) => this.started = started;
 
-        private static Dictionary<string, object> Call(string tool, Dictionary<string, object> arguments) =>
-            McpContributions.MergeBuiltInsWithContributions(new Dictionary<string, IMcpTool>())[tool].Invoke(arguments);
+        /// <summary>
+        /// The client's tool list. The start registered the tools; a test of the exit (which disposes the hosts, and so
+        /// unregisters them) may have run before in this process: the registrar then starts again, as a new session's
+        /// start would.
+        /// </summary>
+        private Dictionary<string, IMcpTool> Tools()
+        {
+            var tools = McpContributions.MergeBuiltInsWithContributions(new Dictionary<string, IMcpTool>());
+            if (tools.Count == 0)
+            {
+                started.Container.ResolveAll<App.Commands.IDocumentHost>().OfType<McpIntegration.McpContributionRegistrar>().Single().Start();
+                tools = McpContributions.MergeBuiltInsWithContributions(new Dictionary<string, IMcpTool>());
+            }
+            return tools;
+        }
+
+        private Dictionary<string, object> Call(string tool, Dictionary<string, object> arguments) => Tools()[tool].Invoke(arguments);
 
         private Status.SteelSection Ipe => started.Profiles.Single(p => p.Description.Type == Status.StatusCode.Code1);
 
@@ -56,7 +71,9 @@ namespace SteelPlugin.Tests.Mcp
         [Fact]
         public void TheStartRegistersTheThreeTools()
         {
-            var tools = McpContributions.MergeBuiltInsWithContributions(new Dictionary<string, IMcpTool>());
+            // the registrar is one of the start's hosts; its start registers the three tools with the core
+            Assert.Single(started.Container.ResolveAll<App.Commands.IDocumentHost>().OfType<McpIntegration.McpContributionRegistrar>());
+            var tools = Tools();
             Assert.Contains("GetString92", tools.Keys);
             Assert.Contains("GetString70", tools.Keys);
             Assert.Contains("GetString13", tools.Keys);
