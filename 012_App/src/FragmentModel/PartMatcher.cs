@@ -5,6 +5,8 @@ namespace App.FragmentModel
     using NLog;
     using StringStore;
     using a;
+    using ModelObjectInfo = Status.SteelSection;
+    using ObjectKind = Status.StatusCode;
 
     public static class PartMatcher
     {

@@ -16,6 +16,10 @@ namespace TFlex.Model.Model3D
         AlwaysExclude,
         IfThere,
 
+        Exclude,
+        AllowsToManageManually,
         /// <summary>Included as a part to manufacture.</summary>
-        IncludeAsToManufacture,}
+        IncludeAsToManufacture,
+        /// <summary>Into the bill of materials and its specification.</summary>
+        YesSpecification,}
 }

@@ -10,5 +10,8 @@ namespace TFlex.Model.Model3D
         CurrentLCS,
         Incoming,
         GlobalLCS = Global,
-        tctGlobalCS = Global,}
+        tctGlobalCS = Global,
+        PointAndDirections,
+        TargetLCS,
+        CS_TYPE_CURRENT = CurrentLCS,}
 }
