@@ -18,11 +18,11 @@ namespace App.Settings
     using a;
     using b;
     using c;
-    using d;
     using g;
     using h;
     using k;
     using App.Settings.Localization;
+    using CommandSettings = Bootstrap.IResolver;
 
     /// <summary>
     /// Presenter for a favorite grid preset: keeps the options, parameter and settings panels in

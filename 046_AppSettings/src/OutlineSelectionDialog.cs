@@ -12,6 +12,8 @@ using m;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model2D;
+using CommandSettings = Bootstrap.IResolver;
+using PanelEventArgs = Measurement.MaterialSelectedEventArgs;
 
 namespace App.Settings
 {

@@ -23,6 +23,9 @@ namespace A
         /// <summary>The built-in profile catalogue (BSON).</summary>
         public static string d = Path.Combine(InstallFolder, nameof(d));
 
+        /// <summary>The folder of the grating preset's preview schemes beside the plug-in (046), ending with the separator.</summary>
+        public static string BMC = Path.Combine(InstallFolder, nameof(BMC)) + Path.DirectorySeparatorChar;
+
         /// <summary>The user's profiles as BSON, in the user's data folder.</summary>
         public static string E = Path.Combine(b, nameof(E));
 

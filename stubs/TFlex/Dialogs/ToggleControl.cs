@@ -12,6 +12,10 @@ namespace TFlex.Dialogs
 
         public string HintText { get; set; }
 
+        public int HintDelay { get; set; }
+
+        public int HintDuration { get; set; }
+
         public ToggleControlType Type { get; set; }
 
         public event EventHandler<CheckedChangedEventArgs> CheckedChanged;

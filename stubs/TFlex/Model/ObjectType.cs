@@ -48,5 +48,6 @@ namespace TFlex.Model
         // The type of nodes (points) that 040's bolt commands filter by its number.
         NodePoint = 107,
         ModelObject3DGroup,
+        Outline,
     }
 }
