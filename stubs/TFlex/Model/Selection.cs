@@ -12,15 +12,10 @@ namespace TFlex.Model
         /// <summary>Whether more than one object can be selected at a time.</summary>
         public bool MultipleSelection { get; private set; }
 
-        public void EnableMultipleSelection(bool enable) => MultipleSelection = enable;
+        public void EnableMultipleSelection(bool value) => MultipleSelection = value;
         public bool Select(ModelObject modelObject, SelectionContainer.MarkType markType) { if (!selected.Contains(modelObject)) selected.Add(modelObject); return true; }
         /// <summary>The number of objects selected.</summary>
         public int GetSize() => selected.Count;
-
-        /// <summary>Whether several objects may be selected at once.</summary>
-        public bool MultipleSelection { get; private set; }
-
-        public void EnableMultipleSelection(bool value) => MultipleSelection = value;
 
         public ModelObject[] GetAllObjects() => selected.ToArray();
             public bool Select(ModelObject modelObject) => Select(modelObject, default(SelectionContainer.MarkType));

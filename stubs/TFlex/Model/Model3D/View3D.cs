@@ -34,25 +34,6 @@ namespace TFlex.Model.Model3D
 
         private FloatVector[] containedPoints = new FloatVector[0];
 
-        private Parameters parameters = new Parameters();
-
-        /// <summary>A copy of the view's parameters; SetParameters applies a changed copy.</summary>
-        public Parameters GetParameters() => new Parameters { DrawStyle = new DrawStyleParameters { SemitransparentMode = parameters.DrawStyle.SemitransparentMode } };
-
-        public void SetParameters(Parameters value) => parameters = value;
-
-        /// <summary>The view's parameters: how it draws.</summary>
-        public class Parameters
-        {
-            public DrawStyleParameters DrawStyle { get; set; } = new DrawStyleParameters();
-        }
-
-        /// <summary>How the view draws: the model semitransparent or not.</summary>
-        public class DrawStyleParameters
-        {
-            public bool SemitransparentMode { get; set; }
-        }
-
         /// <summary>Moves the camera so the points are in view; the stand-in view keeps the points it was asked to show.</summary>
         public void MoveCameraToContainPoints(FloatVector[] points, int margin, bool animate)
         {

@@ -68,13 +68,6 @@ namespace WELBETOR.RalreRio.Presentation.Controls
             SelectedItem = selected;
         }
 
-        /// <summary>The selected item's index in the items, -1 when none is; setting an index out of range clears the selection.</summary>
-        public int SelectedIndex
-        {
-            get => selectedItem == null ? -1 : Items.IndexOf(selectedItem);
-            set => SelectedItem = value >= 0 && value < Items.Count ? Items[value] : null;
-        }
-
         public void AddSelectionChangedHandler(EventHandler handler) => SelectionChanged += handler;
 
         private void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
