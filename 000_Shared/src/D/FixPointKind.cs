@@ -7,5 +7,6 @@ namespace D
     public enum FixPointKind
     {
         Center,
+        RIGHT,
     }
 }

@@ -13,7 +13,10 @@ namespace TFlex.Command
             // (shown greyed) and idle (the button of the step the command is at, shown pressed).
             On = Normal,
             Off = Disabled,
-            Idle = Checked
+            Idle = Checked,
+            // and under the names 038's placement command uses
+            Default = Normal,
+            Pressed = Checked
         }
 
         public Button(Style style)

@@ -25,6 +25,9 @@ namespace TFlex.Command
         F = 70,
         J = 74,
         X = 88,
-        B = 66
+        B = 66,
+        F5 = 1013,
+        Escape = ESCAPE,
+        MouseRight = 10001
     }
 }

@@ -15,6 +15,8 @@ namespace TFlex.Command
         /// <summary>The edit of the panel's transformations.</summary>
         public class ChangedEventArgs : EventArgs
         {
+            /// <summary>The object whose transformations the panel shows.</summary>
+            public Object3D Object3d { get; set; }
         }
 
         private Object3D source;
@@ -35,7 +37,7 @@ namespace TFlex.Command
         public void AddRotation(TransformationCoordinate axis, Parameter angle)
         {
             rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
-            Changed?.Invoke(this, new ChangedEventArgs());
+            Changed?.Invoke(this, new ChangedEventArgs { Object3d = source });
         }
 
         /// <summary>Reads the rotations again from the source object.</summary>
@@ -53,6 +55,9 @@ namespace TFlex.Command
             this.source = source;
             Update();
         }
+
+        /// <summary>Closes the panel.</summary>
+        public void Dispose() => source = null;
 
         /// <summary>Adds the panel's rotations to the object's last group (a new group when it has none).</summary>
         public void ApplyTransformation(Object3D target)

@@ -46,5 +46,10 @@ namespace TFlex.Model
         BoundsExtrusion2,
         // The type of nodes (points) that 040's bolt commands filter by its number.
         NodePoint = 107,
+        // The names 038's placement command filters by: points are nodes, coordinate systems and their Z axes, faces.
+        Point = Node3D,
+        Constraint_LCS = LCS,
+        Constraint_LCSAxisZ = 108,
+        Face = Face3D,
     }
 }

@@ -1,3 +1,6 @@
+using IServiceContext = Bootstrap.IResolver;
+using IBeamSettings = Profiles.IRecordRepository;
+using ObjectsEventArgs = a.ObjectsEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -109,6 +112,19 @@ namespace App.Fragments
 		/// Shows the first command's edit context and material, or the default settings when the
 		/// sequence is empty; only the first element feeds the element panel.
 		/// </summary>
+		// The handlers under the names 038's beam edit command adds and removes them by.
+		public void A(EventHandler<ObjectsEventArgs> handler) => AddClosedHandler(handler);
+
+		public void a(EventHandler<ObjectsEventArgs> handler) => RemoveClosedHandler(handler);
+
+		public void A(EventHandler<ControlEventArgs> handler) => AddClosedHandler(handler);
+
+		public void a(EventHandler<ControlEventArgs> handler) => RemoveClosedHandler(handler);
+
+		public void A(EventHandler<ElementEventArgs> handler) => AddClosedHandler(handler);
+
+		public void a(EventHandler<ElementEventArgs> handler) => RemoveClosedHandler(handler);
+
 		public void SetElements(IEnumerable<FeatureHandle> command)
 		{
 			// Suppresses AfterChanged while SetValues runs; reset at the end. An exception from
@@ -196,7 +212,7 @@ namespace App.Fragments
 			};
 			return new ControlsWindowForm
 			{
-			    Caption = LocalizedResources.LocalizedText16(),
+			    Caption = LocalizedResources.LocalizedText16,
 			    Controls = { beamPointsControl.Build() }
 			};
 		}

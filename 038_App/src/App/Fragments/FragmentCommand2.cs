@@ -1,3 +1,11 @@
+using IServiceContext = Bootstrap.IResolver;
+using IBeamSettings = Profiles.IRecordRepository;
+using MF = App.Commands.MainPlugin;
+using Mx = RalreRio.Commands.Lcs.PlacementCommandBase;
+using Ga = RalreRio.Commands.Lcs.FeatureFactory;
+using Dn = D.EditContext;
+using ControlEventArgs = a.ControlEventArgs;
+using CursorEventArgs = TFlex.Command.KeyEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,9 +59,9 @@ namespace App.Fragments
             mode = Mode.Mode0;
         }
 
-        public override string Title()
+        public override string Title
         {
-            return x.StringResources.GetText40();
+            get { return x.StringResources.GetText40(); }
         }
 
         public void SetFragments(IEnumerable<ModelObject> objects)
@@ -125,7 +133,7 @@ namespace App.Fragments
             }
             catch (Exception exception)
             {
-                cS.A(logger, x.StringResources.GetText42(), exception);
+                Logging.LoggerExtensions.LogError(logger, x.StringResources.GetText42(), exception);
             }
             base.OnExit(args);
         }

@@ -1,3 +1,4 @@
+using Icon = System.Drawing.Icon;
 using System;
 using System.Drawing;
 using A;
@@ -41,17 +42,35 @@ namespace App.Fragments
 
     public GridControl Grid { get; private set; }
 
+    /// <summary>
+    /// The panel of 038's beam properties window: the same tiles over an editor of its own; the beam chosen is shown in
+    /// the last tile (SetParameter), whose action hands it on (AfterApply).
+    /// </summary>
+    public ModelObjectPanel() : this(new StraightBeamEditor { Profile = new global::D.EditContext() })
+    {
+    }
+
+    public event EventHandler<ControlEventArgs> AfterApply
+    {
+      add => TertiaryTileAction += value;
+      remove => TertiaryTileAction -= value;
+    }
+
+    public void SetParameter(ModelObject modelObject) => SetTertiaryObject(modelObject);
+
+    public GridControl Build() => Grid;
+
     public ModelObjectPanel(StraightBeamEditor editor)
     {
       this.editor = editor;
       this.Grid = new GridControl();
       this.Grid.SetDimensions(5, 1);
       // The first two tiles take 70.0 as their last argument; the tertiary tile uses 0.0.
-      primaryTile = new ObjectTile(LocalizedResources.LocalizedText27(), (Icon)null, true, 70.0);
+      primaryTile = new ObjectTile(LocalizedResources.LocalizedText27, (Icon)null, true, 70.0);
       ((IValueControl<ModelObject>)primaryTile).A(new EventHandler<TransformEventArgs>(OnPrimaryTileTransformed));
       this.Grid.SetControl(0, 0, ((IValueControl<ModelObject>)primaryTile).a());
 
-      secondaryTile = new ObjectTile(LocalizedResources.LocalizedText19(), (Icon)null, true, 70.0);
+      secondaryTile = new ObjectTile(LocalizedResources.LocalizedText19, (Icon)null, true, 70.0);
       ((IValueControl<ModelObject>)secondaryTile).A(new EventHandler<TransformEventArgs>(OnSecondaryTileTransformed));
       ((IValueControl<ModelObject>)secondaryTile).A(new EventHandler<ControlEventArgs>(OnSecondaryTileAction));
       this.Grid.SetControl(1, 0, ((IValueControl<ModelObject>)secondaryTile).a());
@@ -65,7 +84,7 @@ namespace App.Fragments
 
       var staticTextControl = new StaticTextControl
       {
-        Text = LocalizedResources.LocalizedText22()
+        Text = LocalizedResources.LocalizedText22
       };
       this.Grid.SetControl(3, 0, staticTextControl);
 

@@ -57,7 +57,7 @@ namespace App.Fragments
       objectPanel.SecondaryTileTransformed += OnSecondaryTileTransformed;
       objectPanel.TertiaryTileTransformed += OnTertiaryTileTransformed;
       // Each child grid is wrapped in a titled frame before being placed in its row.
-      objectFrame = ControlBuilder.A(LocalizedResources.LocalizedText20(), new BaseControl[1]
+      objectFrame = ControlBuilder.A(LocalizedResources.LocalizedText20, new BaseControl[1]
       {
       this.objectPanel.Grid
       });
@@ -67,7 +67,7 @@ namespace App.Fragments
       // in its initial state.
       parameterEditor = new NumericParameterEditor(this.editor);
       parameterEditor.ParameterChanged += OnParameterChanged;
-      parameterFrame = ControlBuilder.A(LocalizedResources.LocalizedText05(), new BaseControl[1]
+      parameterFrame = ControlBuilder.A(LocalizedResources.LocalizedText05, new BaseControl[1]
       {
       this.parameterEditor.Grid
       });
@@ -192,5 +192,36 @@ namespace App.Fragments
     public void SetSecondaryEnabled(bool value) => objectPanel.SetPrimaryEnabled(value);
 
     public void SetParameterActive(bool value) => parameterEditor.SetActive(value);
+
+    // The panel's events under the names 038's favourites editor subscribes by: the end point tile's and the direction
+    // tile's actions, the length, the fix point, and the pick requests of the end point, start point and direction
+    // tiles (the editor hands them on to the placement command in that sense).
+    public void AddBeamInsertionPointChanged(EventHandler<ControlEventArgs> handler) => SecondaryTileAction += handler;
+
+    public void RemoveBeamInsertionPointChanged(EventHandler<ControlEventArgs> handler) => SecondaryTileAction -= handler;
+
+    public void AddBeamInstallationPointEditEvent(EventHandler<ControlEventArgs> handler) => TertiaryTileAction += handler;
+
+    public void RemoveBeamInstallationPointEditEvent(EventHandler<ControlEventArgs> handler) => TertiaryTileAction -= handler;
+
+    public void AddBeamLCSEditEvent(EventHandler<ParameterEventArgs> handler) => ParameterChanged += handler;
+
+    public void RemoveBeamLCSEditEvent(EventHandler<ParameterEventArgs> handler) => ParameterChanged -= handler;
+
+    public void ModifyBeamInstallationPointMoveCoordinates(EventHandler<ObjectEventArgs> handler) => ObjectChanged += handler;
+
+    public void RemoveBeamInstallationPointMoveCoordinates(EventHandler<ObjectEventArgs> handler) => ObjectChanged -= handler;
+
+    public void AddMoveSelectRotation(EventHandler<TransformEventArgs> handler) => SecondaryTileTransformed += handler;
+
+    public void RemoveMoveSelectRotation(EventHandler<TransformEventArgs> handler) => SecondaryTileTransformed -= handler;
+
+    public void AddLengthMovePreviewChanged(EventHandler<TransformEventArgs> handler) => PrimaryTileTransformed += handler;
+
+    public void RemoveLengthMovePreviewChanged(EventHandler<TransformEventArgs> handler) => PrimaryTileTransformed -= handler;
+
+    public void AddRotationPreviewChanged(EventHandler<TransformEventArgs> handler) => TertiaryTileTransformed += handler;
+
+    public void RemoveRotationPreviewChanged(EventHandler<TransformEventArgs> handler) => TertiaryTileTransformed -= handler;
   }
 }

@@ -25,7 +25,7 @@ namespace App.Fragments
     public NumericParameterEditor(StraightBeamEditor editor)
     {
       this.editor = editor;
-      parameterControl = new ParameterControl(LocalizedResources.LocalizedText11(), LocalizedResources.LocalizedText10());
+      parameterControl = new ParameterControl(LocalizedResources.LocalizedText11, LocalizedResources.LocalizedText10);
       parameterControl.A(new EventHandler<ValueChangedEventArgs>(OnValueChanged));
       this.RefreshFromModel();
     }

@@ -94,6 +94,13 @@ namespace App.Fragments
         private event EventHandler<LCS> LcsChanged;
         private event EventHandler Committed;
 
+        // The events under the names 038's placement command subscribes by (one name for several event types).
+        public void AddFrameChangedHandler(EventHandler<Guid> handler) => AddEditStartedHandler(handler);
+
+        public void AddFrameChangedHandler(EventHandler<LCS> handler) => AddLcsChangedHandler(handler);
+
+        public void AddLayoutChangedHandler(EventHandler<double> handler) => AddLengthChangedHandler(handler);
+
         public void AddValueChangedHandler(EventHandler<ValueChangedEventArgs2> handler)
         {
             ValueChanged += handler;

@@ -1,8 +1,9 @@
+using IServiceContext = Bootstrap.IResolver;
 using System;
 using a;
 using A;
 using c;
-using d;
+using D;
 using D;
 using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Plugins.Beams.Straight.Controls.Favorites;
@@ -53,7 +54,7 @@ namespace App.Fragments
 
 		public TFlex.Model.ModelObject GetModelObject()
 		{
-			return parametersPanel?.SelectedObject();
+			return parametersPanel?.SelectedObject;
 		}
 
 		public StraightBeamFavoriteEditor(IServiceContext context, StraightBeamEditor variables, CommandStateHolder mode) : base(context, StringResources.GetText37())
@@ -61,7 +62,7 @@ namespace App.Fragments
 			this.context = context;
 			this.variables = variables;
 			this.mode = mode;
-			base.Caption = LocalizedResources.LocalizedText04();
+			base.Caption = LocalizedResources.LocalizedText04;
 			// At Level0 the selected favourite is loaded into variables before the controls are
 			// built, so the panels start with its values; with no selection or a different item
 			// type, ApplyFavorite receives null.
@@ -120,7 +121,7 @@ namespace App.Fragments
 		{
 			variablesForm = new ControlsWindowForm
 			{
-				Caption = LocalizedResources.LocalizedText16()
+				Caption = LocalizedResources.LocalizedText16
 			};
 			elementPanel = new ElementPanel(context, variables.Profile);
 			elementPanel.ValuesChanged += MpOnParameterValueChanged;
@@ -167,7 +168,7 @@ namespace App.Fragments
 		{
 			installPointControlsForm = new ControlsWindowForm
 			{
-				Caption = LocalizedResources.LocalizedText15()
+				Caption = LocalizedResources.LocalizedText15
 			};
 			parametersPanel = new ModelParameterPanel(variables);
 			parametersPanel.AddBeamInsertionPointChanged(MpOnBeamInsertionPointChanged);
@@ -177,7 +178,7 @@ namespace App.Fragments
 			parametersPanel.AddMoveSelectRotation(MpOnMoveSelectRotationChanged);
 			parametersPanel.AddLengthMovePreviewChanged(MpOnLengthMovePreviewChanged);
 			parametersPanel.AddRotationPreviewChanged(MpOnRotationPreviewChanged);
-			installPointControlsForm.Controls.Add(parametersPanel.Grid());
+			installPointControlsForm.Controls.Add(parametersPanel.Grid);
 			AppendForm(installPointControlsForm);
 		}
 
@@ -342,6 +343,12 @@ namespace App.Fragments
 			favoriteApplied = (EventHandler)Delegate.Remove(favoriteApplied, favoriteAppliedHandler);
 		}
 
+		/// <summary>Saves the editor's values into the selected favourite (the placement command commits its beams).</summary>
+		public void CommitChanges()
+		{
+			LoadVariables(variables);
+		}
+
 		public void SetParameter(TFlex.Model.Parameter parameter)
 		{
 			parametersPanel.SetParameter(parameter);
@@ -374,7 +381,7 @@ namespace App.Fragments
 		public void ShowObjectTransform(TFlex.Model.Model3D.LCS lcs)
 		{
 			transformationForm?.Dispose();
-			transformationForm = new TFlex.Command.Object3dTransformationForm(lcs) {Caption = LocalizedResources.LocalizedText28()};
+			transformationForm = new TFlex.Command.Object3dTransformationForm(lcs) {Caption = LocalizedResources.LocalizedText28};
 			transformationForm.Changed += OnApplyClicked;
 			AppendBaseForm(transformationForm);
 		}

@@ -19,12 +19,15 @@ using Parameter = TFlex.Model.Parameter;
 
 namespace App.Fragments
 {
-    [m.mc]
+    // Not marked for the start's scan ([m.mc] = 042's CommandMarker): the plug-in's ribbon captions and every text of its
+    // commands come from LocalizedResources, whose resource bundle is named by the encoded table x.StringResources and
+    // is not in the repo, so registering the plug-in's commands would stop the start (see README).
     internal class PluginBindingModule : NinjectModule
     {
         public override void Load()
         {
-            Bind<M.Mp>().To<FragmentCommand>().InSingletonScope();
+            Bind<App.Commands.IDocumentHost>().To<FragmentCommand>().InSingletonScope();
+            Bind<IFeatureBuilderFactory>().To<FeatureBuilderFactory>();
         }
     }
 
@@ -218,12 +221,12 @@ namespace App.Fragments
         }
     }
 
-    [m.mD(1)]
+    [App.Selection.Order(1)]
     internal class FragmentCommand : m.mP
     {
         private List<Fragment3D> _fragments;
 
-        public FragmentCommand(NLog.ILogger logger, M.MF service, global::c.IServiceContext serviceContext, global::D.IBeamSettings settings) : base(logger, service, serviceContext, settings)
+        public FragmentCommand(NLog.ILogger logger, App.Commands.MainPlugin service, Bootstrap.IResolver serviceContext, Profiles.IRecordRepository settings) : base(logger, service, serviceContext, settings)
         {
             _fragments = new List<Fragment3D>();
         }
@@ -273,11 +276,11 @@ namespace App.Fragments
         {
         }
 
-        public override IEnumerable<m.mb> GetRibbonButtons()
+        public override IEnumerable<App.Selection.ToolbarEntry> GetRibbonButtons()
         {
-            yield return new m.mb(M.MZ.BZO, E.ER.n(), new Icon(global::c.cO.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.cO.A(N.StringResources.Bl()), 32, 32));
-            yield return new m.mb(M.MZ.BZo, E.ER.B(), new Icon(global::c.cO.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.cO.A(N.StringResources.Bl()), 32, 32));
-            yield return new m.mb(M.MZ.Bzg, LocalizedResources.LocalizedText02, new Icon(global::c.cO.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.cO.A(N.StringResources.Bl()), 32, 32));
+            yield return new App.Selection.ToolbarEntry(M.MZ.BZO, E.ER.n(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
+            yield return new App.Selection.ToolbarEntry(M.MZ.BZo, E.ER.B(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
+            yield return new App.Selection.ToolbarEntry(M.MZ.Bzg, LocalizedResources.LocalizedText02, new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
         }
 
         protected override void AddRibbonButtons(RibbonGroup caption)
@@ -296,39 +299,39 @@ namespace App.Fragments
         {
             if (commandId == M.MZ.BZO)
             {
-                LcsPlacementCommand commandState = new LcsPlacementCommand(bai, global::a.ae.a(document), baJ);
-                new N.NJ(bai, document, commandState).Run(document.ActiveView);
+                LcsPlacementCommand commandState = new LcsPlacementCommand(bai, global::a.DocumentHelper.a(document), baJ);
+                new App.BeamSpacing.AutomenuCommand(bai, document, commandState).Run(document.ActiveView);
             }
             else if (commandId == M.MZ.BZo)
             {
-                LcsPlacementCommand placementCommand = new LcsPlacementCommand(bai, global::a.ae.a(document), baJ);
+                LcsPlacementCommand placementCommand = new LcsPlacementCommand(bai, global::a.DocumentHelper.a(document), baJ);
                 foreach (Fragment3D item in _fragments)
                 {
                     placementCommand.AddOperation(item);
                 }
-                new N.NJ(bai, document, placementCommand).Run(document.ActiveView);
+                new App.BeamSpacing.AutomenuCommand(bai, document, placementCommand).Run(document.ActiveView);
             }
             else if (commandId == M.MZ.Bzg)
             {
-                FragmentCommand2 fragmentCommand = new FragmentCommand2(bai, global::a.ae.a(document), baJ);
+                FragmentCommand2 fragmentCommand = new FragmentCommand2(bai, global::a.DocumentHelper.a(document), baJ);
                 fragmentCommand.SetFragments(_fragments);
-                new N.NJ(bai, document, fragmentCommand).Run(document.ActiveView);
+                new App.BeamSpacing.AutomenuCommand(bai, document, fragmentCommand).Run(document.ActiveView);
             }
             baK.Clear();
         }
 
-        public override IEnumerable<M.MS> GetMenuItems(string commandName)
+        public override IEnumerable<App.Commands.IdentifiedLabel> GetMenuItems(string commandName)
         {
             if (commandName == M.MK.B())
             {
-                yield return new M.MS(M.MZ.BZO, E.ER.n());
+                yield return new App.Commands.IdentifiedLabel(M.MZ.BZO, E.ER.n());
             }
         }
 
         public override void OnPopupMenuShowing(TrackingContextPopupMenuEventArgs e)
         {
             base.OnPopupMenuShowing(e);
-            ModelObject[] allObjects = ((DocumentEventArgs)e).Document.Selection.GetAllObjects();
+            ModelObject[] allObjects = e.Document.Selection.GetAllObjects();
             _fragments = new List<Fragment3D>();
             ModelObject[] array = allObjects;
             foreach (ModelObject modelObject in array)
@@ -367,7 +370,7 @@ namespace App.Fragments
 
     public class StraightBeamEditor
     {
-        private readonly global::D.IBeamSettings _context;
+        private readonly Profiles.IRecordRepository _context;
 
         public global::D.EditContext Profile { get; set; }
 
@@ -381,7 +384,7 @@ namespace App.Fragments
         {
         }
 
-        public StraightBeamEditor(global::D.IBeamSettings context)
+        public StraightBeamEditor(Profiles.IRecordRepository context)
         {
             _context = context;
             Profile = global::i.ContextFactory.a(context);
@@ -391,7 +394,7 @@ namespace App.Fragments
 
         internal void ApplyFavorite(StraightBeamFavoriteItemPayload beamPayload)
         {
-            var beamProfile = _context.a(profile => profile.Guid.Equals(beamPayload.BeamProfileGuid));
+            var beamProfile = _context.FindFirst(profile => profile.Guid.Equals(beamPayload.BeamProfileGuid));
             Profile.A(beamProfile);
             Profile.a(beamPayload.Material);
             Profile.A(beamPayload.FixPoint);

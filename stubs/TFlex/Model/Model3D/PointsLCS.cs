@@ -15,14 +15,17 @@ namespace TFlex.Model.Model3D
         public ModelPoint3D PointToOrigin
         {
             get => Geometry.Origin;
-            set => Geometry.Origin = value as BasePoint3D ?? new BasePoint3D(value.X, value.Y, value.Z);
+            set => Geometry.Origin = baseOrigin = value as BasePoint3D ?? new BasePoint3D(value.X, value.Y, value.Z);
         }
 
         public BaseDirection DirectionToAxisX
         {
             get => Geometry.DirectionX;
-            set => Geometry.DirectionX = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
+            set => Geometry.DirectionX = baseDirectionX = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
         }
+
+        private BasePoint3D baseOrigin;
+        private ModelDirection baseDirectionX;
 
         public BaseDirection DirectionToAxisY
         {
@@ -37,6 +40,18 @@ namespace TFlex.Model.Model3D
         /// <summary>Axes given by points point from the origin to them.</summary>
         public override void Regenerate(bool full)
         {
+            // A system with transformations is made afresh from its point and X direction (Y and Z square to X), then
+            // its transformation steps are applied in order.
+            if (Transformations.GroupCount > 0 && baseOrigin != null)
+            {
+                Geometry.Origin = baseOrigin;
+                if (baseDirectionX != null)
+                    Geometry.DirectionX = baseDirectionX;
+                if (PointToAxisX != null)
+                    Geometry.DirectionX = new ModelDirection((new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector());
+                ApplyTransformations();
+                return;
+            }
             if (PointToAxisX != null)
                 Geometry.DirectionX = new ModelDirection((new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector());
             if (PointToAxisY != null)

@@ -17,9 +17,10 @@ namespace TFlex.Model.Model3D
         /// <summary>The axis-to-direction steps added, in order: the axis turned, the axis it turns about, the direction.</summary>
         public List<System.Tuple<TransformationCoordinate, TransformationCoordinate, Geometry.BaseDirection>> AxisToDirectionSteps { get; } = new List<System.Tuple<TransformationCoordinate, TransformationCoordinate, Geometry.BaseDirection>>();
 
-        public void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction)
+        public new void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction)
         {
             AxisToDirectionSteps.Add(System.Tuple.Create(axis, byAxis, direction));
+            base.AddDirectAxisByAxisToDirectionTransf(axis, byAxis, direction);
         }
     }
 }

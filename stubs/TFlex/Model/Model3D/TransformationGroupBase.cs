@@ -11,6 +11,7 @@ namespace TFlex.Model.Model3D
         public void AddRotateTransf(TransformationCoordinate axis, Parameter angle)
         {
             Rotations.Add(new KeyValuePair<TransformationCoordinate, Parameter>(axis, angle));
+            Steps.Add(new object[] { "Rotate", axis, angle });
         }
     
         public List<KeyValuePair<TransformationCoordinate, Parameter>> Moves { get; } = new List<KeyValuePair<TransformationCoordinate, Parameter>>();
@@ -36,5 +37,19 @@ namespace TFlex.Model.Model3D
         {
             AxisDirections.Add(new KeyValuePair<TransformationCoordinate, Geometry.BaseDirection>(coordinate, direction));
         }
+
+        /// <summary>The steps of the group in the order they were added: each turns or moves the system (see LCS.ApplyTransformations).</summary>
+        public List<object[]> Steps { get; } = new List<object[]>();
+
+        /// <summary>Adds a step that turns the axis to point at the point.</summary>
+        public void AddDirectAxisToPointTransf(TransformationCoordinate axis, Geometry.ModelPoint3D point) => Steps.Add(new object[] { "ToPoint", axis, point });
+
+        /// <summary>Adds a step that turns the system about the first axis so that the second points along the direction.</summary>
+        public void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction) => Steps.Add(new object[] { "ByAxis", axis, byAxis, direction });
+
+        /// <summary>The coordinate system the group's steps are given in (null: the object's own).</summary>
+        public LCS SourceLCS { get; private set; }
+
+        public void SetLCS(LCS lcs, bool relative) => SourceLCS = lcs;
 }
 }

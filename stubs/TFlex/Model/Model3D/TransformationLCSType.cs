@@ -9,5 +9,9 @@ namespace TFlex.Model.Model3D
         ObjecCS3,
         CurrentLCS,
         GlobalLCS = Global,
-        tctGlobalCS = Global,}
+        tctGlobalCS = Global,
+        // given in the world's system, in another element's system, from the target system to the source
+        ToKRS,
+        ToElement,
+        TransformTargetToSource,}
 }

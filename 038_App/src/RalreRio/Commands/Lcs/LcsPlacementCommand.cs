@@ -1,3 +1,12 @@
+using IServiceContext = Bootstrap.IResolver;
+using IBeamSettings = Profiles.IRecordRepository;
+using CommandSource = App.Commands.MainPlugin;
+using KeyCommandEventArgs = App.Commands.KeyPressArgs;
+using StateCommandEventArgs = App.Selection.PickEventArgs;
+using ControlEventArgs = a.ControlEventArgs;
+using ObjectEventArgs = a.ObjectEventArgs;
+using LoggingExtensions = Logging.LoggerExtensions;
+using StringResources = x.StringResources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -171,12 +180,12 @@ internal class LcsPlacementCommand : PlacementCommandBase {
       var okButton = new DefaultButton(DefaultButton.Kind.OK, ok);
       var exitButton = new DefaultButton(DefaultButton.Kind.Exit, exit);
 
-      var startButton = new CustomButton(CommandIcons.StartPoint, KeyCode.S, LocalizedResources.LocalizedText26(), start);
-      var endButton = new CustomButton(CommandIcons.EndPoint, KeyCode.E, LocalizedResources.LocalizedText18(), end);
-      var rotateXButton = new CustomButton(CommandIcons.RotateX, KeyCode.A, LocalizedResources.LocalizedText23(), rotateX);
-      var rotateYButton = new CustomButton(CommandIcons.RotateY, KeyCode.O, LocalizedResources.LocalizedText24(), rotateY);
-      var rotateZButton = new CustomButton(CommandIcons.RotateZ, KeyCode.Z, LocalizedResources.LocalizedText25(), rotateZ);
-      var directionButton = new CustomButton(CommandIcons.Direction, KeyCode.F, LocalizedResources.LocalizedText21(), directionStyle);
+      var startButton = new CustomButton(CommandIcons.StartPoint, KeyCode.S, LocalizedResources.LocalizedText26, start);
+      var endButton = new CustomButton(CommandIcons.EndPoint, KeyCode.E, LocalizedResources.LocalizedText18, end);
+      var rotateXButton = new CustomButton(CommandIcons.RotateX, KeyCode.A, LocalizedResources.LocalizedText23, rotateX);
+      var rotateYButton = new CustomButton(CommandIcons.RotateY, KeyCode.O, LocalizedResources.LocalizedText24, rotateY);
+      var rotateZButton = new CustomButton(CommandIcons.RotateZ, KeyCode.Z, LocalizedResources.LocalizedText25, rotateZ);
+      var directionButton = new CustomButton(CommandIcons.Direction, KeyCode.F, LocalizedResources.LocalizedText21, directionStyle);
 
       List<Button> items;
       // While an operation is being picked, only Exit is offered.
@@ -399,7 +408,7 @@ internal class LcsPlacementCommand : PlacementCommandBase {
         if (result && e.Object is TopolReference) {
           TopolReference topolReference = e.Object as TopolReference;
           bool isTopolReferenceHandler = false;
-          Object3D referenceOwner = topolReference.Topol.CreateReference().Owner;
+          Object3D referenceOwner = topolReference.Topol.CreateReference().Owner as Object3D;
           if (referenceOwner != null) {
             foreach (FeatureHandle operationHandler in features) {
               if (operationHandler.GetOperation().TopOperation.ObjectId == referenceOwner.ObjectId) {
@@ -420,15 +429,15 @@ internal class LcsPlacementCommand : PlacementCommandBase {
     }
 
     private void RegisterFilters() {
-      AddFilter(1, ObjectType.Point, LocalizedResources.LocalizedText29(), true);
-      AddFilter(1, ObjectType.Constraint_LCS, LocalizedResources.LocalizedText14(), true);
-      AddFilter(1, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText09(), false);
+      AddFilter(1, ObjectType.Point, LocalizedResources.LocalizedText29, true);
+      AddFilter(1, ObjectType.Constraint_LCS, LocalizedResources.LocalizedText14, true);
+      AddFilter(1, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText09, false);
 
-      AddFilter(2, ObjectType.Point, LocalizedResources.LocalizedText29(), true);
-      AddFilter(2, ObjectType.Constraint_LCS, LocalizedResources.LocalizedText14(), true);
-      AddFilter(2, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText09(), true);
+      AddFilter(2, ObjectType.Point, LocalizedResources.LocalizedText29, true);
+      AddFilter(2, ObjectType.Constraint_LCS, LocalizedResources.LocalizedText14, true);
+      AddFilter(2, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText09, true);
 
-      AddFilter(7, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText08(), true);
+      AddFilter(7, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText08, true);
       AddFilter(7, ObjectType.Face, CommonStrings.GetFaceHint(), true);
       AddFilter(7, ObjectType.Edge, CommonStrings.GetEdgeHint(), true);
       AddFilter(7, ObjectType.Vertex, CommonStrings.GetVertexHint(), true);
@@ -593,7 +602,7 @@ internal class LcsPlacementCommand : PlacementCommandBase {
         handler.AttachTo(editors[0]);
       }
       else {
-        handler.AddFrameChangedHandler(new EventHandler<ValueChangedEventArgs2>(OnValueChanged));
+        handler.AddValueChangedHandler(new EventHandler<ValueChangedEventArgs2>(OnValueChanged));
         handler.AddFrameChangedHandler(new EventHandler(OnFrameChanged));
         handler.AddLayoutChangedHandler(new EventHandler<double>(OnLengthChanged));
         handler.AddLayoutChangedHandler(new EventHandler(OnLayoutChanged));
@@ -748,5 +757,7 @@ internal class LcsPlacementCommand : PlacementCommandBase {
 
     internal class CommandStateHolder {
         public Level CurrentLevel { get; set; }
+
+        public Level GetLevel() => CurrentLevel;
     }
 }

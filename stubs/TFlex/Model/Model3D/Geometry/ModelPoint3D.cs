@@ -34,5 +34,7 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         public static Direction operator -(ModelPoint3D a, ModelPoint3D b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+
+        public static Point3D operator +(ModelPoint3D a, BaseDirection d) => new Point3D(a.X + d.X, a.Y + d.Y, a.Z + d.Z);
 }
 }

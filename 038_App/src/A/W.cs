@@ -1,0 +1,20 @@
+using System;
+using TFlex.Model;
+
+namespace A
+{
+    /// <summary>Event data that carry model objects (written for the build from its callers in 038: the objects of a tile or of a beam list).</summary>
+    public class W : EventArgs
+    {
+        private readonly ModelObject[] objects;
+
+        public W(ModelObject[] objects)
+        {
+            this.objects = objects ?? new ModelObject[0];
+        }
+
+        public ModelObject[] A() => objects;
+
+        public ModelObject[] GetObjects() => objects;
+    }
+}

@@ -1,0 +1,8 @@
+namespace App.Fragments
+{
+    /// <summary>Hidden texts of 038's placement editor: they stand nowhere, each accessor returns its own name.</summary>
+    public static class Messages
+    {
+        public static string ar() => nameof(ar);
+    }
+}

@@ -1,0 +1,8 @@
+namespace D
+{
+    /// <summary>The value of the attribute that tags a fragment as 038's straight beam (a hidden string that stands nowhere: its own name).</summary>
+    public static class DL
+    {
+        public static readonly string kO = nameof(kO);
+    }
+}

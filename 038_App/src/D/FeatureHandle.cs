@@ -1,0 +1,90 @@
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+
+namespace D
+{
+    /// <summary>
+    /// A straight beam in a document (written for the build from its callers in 038): the fragment of its profile's file,
+    /// fixed by the beam's coordinate system (its origin the beam's start, its X axis along the beam), the section it is
+    /// made of, and the parameter its length variable is bound to. A beam is a rod from its start to its end (f.fv).
+    /// The readable and the one-letter names are the same members (the placement editor uses the latter).
+    /// </summary>
+    public class FeatureHandle : f.fv
+    {
+        private readonly Fragment3D fragment;
+        private readonly LCS lcs;
+        private readonly EditContext context;
+        private Parameter length;
+
+        public FeatureHandle(Fragment3D fragment, LCS lcs, EditContext context, Parameter length)
+            : base(fragment, lcs?.Geometry.Origin, lcs?.Geometry.Origin)
+        {
+            this.fragment = fragment;
+            this.lcs = lcs;
+            this.context = context ?? new EditContext();
+            this.length = length;
+        }
+
+        /// <summary>The name of the beam fragment's length variable.</summary>
+        public static string LengthVariable => x.StringResources.GetText45();
+
+        public Operation GetOperation() => fragment;
+
+        public ModelObject GetObject() => fragment;
+
+        public Fragment3D l() => fragment;
+
+        public EditContext GetDescriptor() => context;
+
+        public EditContext GetSettings() => context;
+
+        public LCS GetLcs() => lcs;
+
+        public LCS R() => lcs;
+
+        public BeamPlacement GetPlacement() => new BeamPlacement(this);
+
+        public BeamPlacement i() => GetPlacement();
+
+        public Parameter GetLength() => length;
+
+        /// <summary>The beam's length in document units (its parameter's value, its variable's when it has one).</summary>
+        public double GetLengthValue() => App.Fragments.ParameterValues.GetValue(length);
+
+        public void SetFixPointKind(FixPointKind kind) => context.A(kind);
+
+        /// <summary>Binds the length: the fragment's length variable takes the parameter (its value, or its variable).</summary>
+        public void BindParameter(Parameter parameter)
+        {
+            length = parameter;
+            FragmentVariableValue variable = fragment?.GetVariableValue(LengthVariable, true);
+            if (variable != null)
+                variable.RealValue = parameter;
+        }
+
+        public void A(Parameter parameter) => BindParameter(parameter);
+
+        /// <summary>Sets the section: the fragment takes the profile's file and the material.</summary>
+        public void ApplyContext(EditContext value)
+        {
+            context.SetProfile(value?.GetProfile());
+            context.SetMaterial(value?.GetMaterial());
+            if (fragment != null)
+                fragment.MaterialName = value?.GetMaterial();
+        }
+
+        /// <summary>Regenerates the beam's coordinate system from its transformations.</summary>
+        public void Y() => lcs?.Regenerate(false);
+
+        /// <summary>Rebuilds the beam: its coordinate system and (when asked) its fragment.</summary>
+        public void Refresh(bool full)
+        {
+            lcs?.Regenerate(full);
+            if (full)
+                fragment?.Regenerate(false);
+        }
+
+        public void A(bool full) => Refresh(full);
+    }
+}

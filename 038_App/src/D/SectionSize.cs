@@ -1,0 +1,19 @@
+namespace D
+{
+    /// <summary>The size of a beam's section (written for the build from its caller, 038's placement editor): across (a) and up (B).</summary>
+    public class SectionSize
+    {
+        private readonly double width;
+        private readonly double height;
+
+        public SectionSize(double width, double height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
+        public double a() => width;
+
+        public double B() => height;
+    }
+}

@@ -1,0 +1,10 @@
+namespace E
+{
+    /// <summary>Hidden texts of 038's straight-beam commands (captions): they stand nowhere, each accessor returns its own name.</summary>
+    public static class ER
+    {
+        public static string n() => nameof(n);
+
+        public static string B() => nameof(B);
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using D;
+
+namespace K
+{
+    /// <summary>A beam's section was changed (written for the build from its callers in 038).</summary>
+    public class FavoriteEventArgs : EventArgs
+    {
+        private readonly EditContext profile;
+
+        public FavoriteEventArgs(EditContext profile)
+        {
+            this.profile = profile;
+        }
+
+        public EditContext GetProfile() => profile;
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Drawing;
+using TFlex.Command;
+
+namespace N
+{
+    /// <summary>The automenu icon of 038's beam edit command's reset button: the image is not in the repo, a blank placeholder registered under a GUID made from its name.</summary>
+    public static class Nj
+    {
+        public static readonly int bcX = CustomCommand.RegisterAutomenuIcon(
+            new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(typeof(Nj).FullName + nameof(bcX)))),
+            Icon.FromHandle(new Bitmap(16, 16).GetHicon()));
+    }
+}

@@ -1,0 +1,18 @@
+namespace RalreRio.Commands.Lcs
+{
+    /// <summary>Texts of the placement command: hidden strings that stand nowhere, each accessor returns its own name (written for the build from its callers).</summary>
+    public static class CommonStrings
+    {
+        public static string GetChangesName() => nameof(GetChangesName);
+
+        public static string GetTransformationGroupName() => nameof(GetTransformationGroupName);
+
+        public static string GetFaceHint() => nameof(GetFaceHint);
+
+        public static string GetEdgeHint() => nameof(GetEdgeHint);
+
+        public static string GetVertexHint() => nameof(GetVertexHint);
+
+        public static string GetOperationHint() => nameof(GetOperationHint);
+    }
+}

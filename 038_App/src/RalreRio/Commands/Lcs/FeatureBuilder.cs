@@ -1,0 +1,28 @@
+using D;
+using TFlex.Model.Model3D;
+
+namespace RalreRio.Commands.Lcs
+{
+    /// <summary>Builds one straight beam at its placement (written for the build from its caller, the placement command).</summary>
+    public class FeatureBuilder
+    {
+        private readonly PlacementParameters parameters;
+
+        public FeatureBuilder(PlacementParameters parameters)
+        {
+            this.parameters = parameters;
+        }
+
+        public FeatureHandle Build()
+        {
+            EditContext context = parameters.GetContext()?.Clone() ?? new EditContext();
+            var fragment = new Fragment3D(context.GetProfile()?.FilePath, parameters.GetDocument())
+            {
+                MaterialName = context.GetMaterial()
+            };
+            fragment.FixByFragmentLCS(null, parameters.GetLcs());
+            fragment.GetAttributes().SetTextAttribute(G.Go.adf, global::D.DL.kO);
+            return new FeatureHandle(fragment, parameters.GetLcs(), context, null);
+        }
+    }
+}

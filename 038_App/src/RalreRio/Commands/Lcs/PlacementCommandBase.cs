@@ -1,0 +1,111 @@
+using System;
+using App.Commands;
+using App.Selection;
+using D;
+using TFlex.Command;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Visual;
+
+namespace RalreRio.Commands.Lcs
+{
+    /// <summary>
+    /// 042's selection command (its filters, marks, state stack and key handling) under the names 038's commands (and
+    /// 046's grating placement) call, written for the build from its callers: a filter by object type or by name at a
+    /// state (AddFilter, A), the current state (SetState, A), a pick of the current state (HandleStateCommand, and
+    /// OnCursorEvent with the picked object as a beam), a key or automenu button (HandleKey, OnKeyPressed(My)), marks
+    /// (AddMark, A), and an operation picked to take its section from (EditObject, A(Operation)), which reaches
+    /// OnCurrentObjectChanged and OnPropertyCommitted with the operation's section (null when it is no beam).
+    /// </summary>
+    public abstract class PlacementCommandBase : SelectionCommand
+    {
+        protected PlacementCommandBase(MainPlugin plugin, Guid documentId, Bootstrap.IResolver services)
+            : base(plugin, documentId, services)
+        {
+        }
+
+        public abstract string Title { get; }
+
+        public override string GetName() => Title;
+
+        public Bootstrap.IResolver ServiceContext => services;
+
+        public Bootstrap.IResolver BZe => services;
+
+        public Document d() => GetDocument();
+
+        protected void AddFilter(int state, ObjectType objectType, string caption, bool enabled) => AddObjectTypeFilter(state, objectType, caption, enabled);
+
+        protected void AddFilter(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
+
+        protected void A(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
+
+        protected void SetState(int state) => SetCurrentCommand(state);
+
+        protected void A(int state) => SetCurrentCommand(state);
+
+        /// <summary>Whether the object may be picked by the command's filters (042's selection rule).</summary>
+        protected bool CanSelect(SelectEventArgs args)
+        {
+            base.OnSelect(args);
+            return args.Result;
+        }
+
+        protected void AddMark(ModelObject modelObject, MarkManager.Style style) => MarkObject(modelObject, style);
+
+        protected void A(ModelObject modelObject, MarkManager.Style style) => MarkObject(modelObject, style);
+
+        protected void A(ModelObject modelObject) => UnmarkObject(modelObject);
+
+        /// <summary>Redraws the document's active view.</summary>
+        protected void Redraw() => GetDocument()?.ActiveView?.Redraw();
+
+        protected override void OnObjectPicked(PickEventArgs args)
+        {
+            HandleStateCommand(args);
+            OnCursorEvent(new m.mA(args, services));
+        }
+
+        protected virtual void HandleStateCommand(PickEventArgs args)
+        {
+        }
+
+        protected virtual void OnCursorEvent(m.mA args)
+        {
+        }
+
+        protected override void OnKeyEvent(KeyPressArgs args)
+        {
+            HandleKey(args);
+            OnKeyPressed(new m.My(args));
+        }
+
+        protected virtual void HandleKey(KeyPressArgs args)
+        {
+        }
+
+        protected virtual void OnKeyPressed(m.My args)
+        {
+        }
+
+        /// <summary>Takes the section of a picked operation: a beam's section, or null for any other operation.</summary>
+        public void EditObject(ModelObject modelObject)
+        {
+            EditContext context = modelObject is Fragment3D fragment
+                ? FeatureFactory.FromOperation(fragment, services.Resolve<Profiles.IRecordRepository>(), null)?.GetDescriptor()
+                : null;
+            OnCurrentObjectChanged(modelObject, context);
+            OnPropertyCommitted(modelObject, context);
+        }
+
+        protected void A(Operation operation) => EditObject(operation);
+
+        protected virtual void OnCurrentObjectChanged(ModelObject modelObject, EditContext context)
+        {
+        }
+
+        protected virtual void OnPropertyCommitted(ModelObject modelObject, EditContext context)
+        {
+        }
+    }
+}

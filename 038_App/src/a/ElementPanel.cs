@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using D;
+using Status;
+using TFlex.Dialogs;
+
+namespace a
+{
+    /// <summary>
+    /// The section of a beam: its profile, chosen from the profile catalogue the container gives, and its material
+    /// (written for the build from its callers in 038). A choice raises ValuesChanged with the profile and material
+    /// chosen, then AfterRefresh; setting the values shows them without raising either.
+    /// </summary>
+    public class ElementPanel
+    {
+        private readonly SelectControl profiles;
+        private readonly SelectControl materials;
+        private readonly List<SteelSection> catalogue;
+        private readonly GridControl grid;
+        private bool isUpdating;
+
+        public event EventHandler<K.ElementEventArgs> ValuesChanged;
+
+        public event EventHandler AfterRefresh;
+
+        public ElementPanel(Bootstrap.IResolver context, EditContext section)
+        {
+            catalogue = context.Resolve<Profiles.IRecordRepository>().Find().ToList();
+            profiles = new SelectControl(nameof(profiles), SelectControlMode.ComboBox);
+            foreach (SteelSection profile in catalogue)
+                profiles.Items.Add(new SelectControlItem(profile.Guid.ToString(), profile.Description?.Name));
+            materials = new SelectControl(nameof(materials), SelectControlMode.ComboBox);
+            profiles.SelectedItemChanged += OnChanged;
+            materials.SelectedItemChanged += OnChanged;
+            grid = new GridControl(nameof(ElementPanel), 2, 1);
+            grid.SetControl(0, 0, profiles);
+            grid.SetControl(1, 0, materials);
+            SetValues(section, section?.GetMaterial());
+        }
+
+        public BaseControl Build() => grid;
+
+        public SelectControl Profiles => profiles;
+
+        public SelectControl Materials => materials;
+
+        /// <summary>Shows the section's profile and the material (a material not listed yet is added).</summary>
+        public void SetValues(EditContext section, string material)
+        {
+            isUpdating = true;
+            profiles.SelectedIndex = catalogue.FindIndex(p => section?.GetProfile() != null && p.Guid == section.GetProfile().Guid);
+            if (!string.IsNullOrEmpty(material) && materials.Items.All(i => i.Text != material))
+                materials.Items.Add(new SelectControlItem(material, material));
+            materials.SelectedIndex = materials.Items.ToList().FindIndex(i => i.Text == material);
+            isUpdating = false;
+        }
+
+        private void OnChanged(object sender, SelectControlItemChangedEventArgs e)
+        {
+            if (isUpdating)
+                return;
+            SteelSection profile = profiles.SelectedIndex >= 0 ? catalogue[profiles.SelectedIndex] : null;
+            ValuesChanged?.Invoke(this, new K.ElementEventArgs(profile, materials.SelectedItem?.Text));
+            AfterRefresh?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using App.Commands;
+using TFlex.Command;
+
+namespace m
+{
+    /// <summary>A key or automenu button in a command, as 038's beam edit command reads it (written for the build from its caller): its key code (a).</summary>
+    public class My
+    {
+        private readonly KeyPressArgs args;
+
+        public My(KeyPressArgs args)
+        {
+            this.args = args;
+        }
+
+        public KeyCode a() => args.GetKeyCode();
+    }
+}
