@@ -8,6 +8,8 @@ namespace E
     {
         public static string l() => nameof(l);
 
+        public static string aV() => nameof(aV);
+
         public static string ai() => nameof(ai);
 
         public static string ah() => nameof(ah);

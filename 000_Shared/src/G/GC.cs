@@ -27,7 +27,7 @@ namespace G
             Direction normal = (d1 - d2).NormalizedVector();
             var mitre = new BasePlane(point, normal, normal.MakeOrtho());
             var across = new BasePlane(point, a2.Direction, a2.Direction.MakeOrtho());
-            return new fW(mitre, across, point);
+            return new fW(mitre, across, point, a1.Direction, a2.Direction);
         }
     }
 }

@@ -8,6 +8,9 @@ namespace G
         A,
         B,
         c,
-        G
+        G,
+        // 039's names: the end nearest the joint point (as c), and the end a plane is met nearest to (either end).
+        PerpendicularMode = c,
+        Both
     }
 }

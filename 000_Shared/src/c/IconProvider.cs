@@ -12,5 +12,11 @@ namespace c
         public static ImageSource A(Icon icon) => icon.ToImageSource();
 
         public static ImageSource A(Bitmap bitmap) => bitmap.ToImageSource();
+
+        /// <summary>The image of a bitmap (039's name).</summary>
+        public static ImageSource GetPath(Bitmap bitmap) => A(bitmap);
+
+        /// <summary>The icon of a bitmap, as 042's IconLoader makes it (039's name).</summary>
+        public static Icon GetIcon(Bitmap bitmap) => IconLoader.A(bitmap);
     }
 }

@@ -19,6 +19,41 @@ namespace f
             this.point = point;
         }
 
+        private readonly Direction first;
+        private readonly Direction second;
+
+        /// <summary>The joint with the two rods' directions, from which the butt planes are made.</summary>
+        public fW(BasePlane mitre, BasePlane across, BasePoint3D point, BaseDirection first, BaseDirection second) : this(mitre, across, point)
+        {
+            this.first = new Direction(first).NormalizedVector();
+            this.second = new Direction(second).NormalizedVector();
+        }
+
+        // The planes of a butt joint (039's profile workpiece trim): the first rod butting against the second (a: the
+        // plane through the joint holding the second rod's axis, square to the first rod's side of it) with the second
+        // cut square across its axis (C); or the other way round (B: the plane holding the first rod's axis, b: across
+        // the first rod's axis). Null without the rods' directions.
+        public BasePlane a() => Butt(first, second);
+
+        public BasePlane C() => Across(second);
+
+        public BasePlane B() => Butt(second, first);
+
+        public BasePlane b() => Across(first);
+
+        private BasePlane Across(Direction axis) => axis == null ? null : new BasePlane(point, axis, axis.MakeOrtho());
+
+        private BasePlane Butt(Direction butting, Direction through)
+        {
+            if (butting == null || through == null)
+                return null;
+            Direction normal = butting - through * (butting * through);
+            if (normal.Length < 1e-9)
+                return null;
+            normal = normal.NormalizedVector();
+            return new BasePlane(point, normal, normal.MakeOrtho());
+        }
+
         public BasePlane A() => mitre;
 
         public BasePlane c() => across;

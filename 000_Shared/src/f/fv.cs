@@ -84,6 +84,55 @@ namespace f
             Cuts.Add(new fx(face, flag, distance));
         }
 
+        // The rod as 039's trimming reads it (written for the build from its callers): its object, the point it was
+        // picked at, its axis as a curve and its edges, whether it is a solid or a closed sketch, the cut of the end a
+        // plane is met nearest to (or of the end given) and giving it a cut.
+
+        /// <summary>The point the rod was picked at (null when it was not picked at a point).</summary>
+        public BasePoint3D PickPoint { get; set; }
+
+        public ModelObject GetObject() => modelObject;
+
+        public BasePoint3D GetPickPoint() => PickPoint;
+
+        public void SetPickPoint(BasePoint3D point) => PickPoint = point;
+
+        /// <summary>The point the rod is marked at: where it was picked, else its middle.</summary>
+        public BasePoint3D B() => PickPoint ?? new BasePoint3D((Start.X + End.X) / 2, (Start.Y + End.Y) / 2, (Start.Z + End.Z) / 2);
+
+        public RodCurve GetAxisCurve() => new RodCurve(this, Start, End);
+
+        public RodCurve e() => GetAxisCurve();
+
+        /// <summary>The edges of the rod along its length: its axis (the rod's own curve; a body's edges are not kept here).</summary>
+        public IEnumerable<RodCurve> GetCurves()
+        {
+            yield return GetAxisCurve();
+        }
+
+        /// <summary>A rod is a solid; a rod of a closed sketch is made by its sketch's owner.</summary>
+        public virtual FeatureKind GetFeatureKind() => FeatureKind.EntireSolid;
+
+        public virtual ReferenceKind GetReferenceKind() => ReferenceKind.Body;
+
+        /// <summary>
+        /// The cut against the planes: of the given end, or (Both) of whichever end a plane is met nearest to; null when
+        /// no plane is met near an end.
+        /// </summary>
+        public fx Construct(IEnumerable<BasePlane> planes, double distance, Ge mode)
+        {
+            var array = System.Linq.Enumerable.ToArray(planes);
+            if (mode != Ge.Both)
+                return A(array, distance, mode);
+            fx start = A(array, distance, Ge.A);
+            fx end = A(array, distance, Ge.B);
+            if (start == null || end == null)
+                return start ?? end;
+            return start.Point.Distance(Start) <= end.Point.Distance(End) ? start : end;
+        }
+
+        public void ApplyResult(fx cut, double distance) => A(cut, distance);
+
         /// <summary>
         /// Brings the rod's object up to date with its cuts (fully when true).
         /// </summary>

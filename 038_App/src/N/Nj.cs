@@ -10,5 +10,14 @@ namespace N
         public static readonly int bcX = CustomCommand.RegisterAutomenuIcon(
             new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(typeof(Nj).FullName + nameof(bcX)))),
             Icon.FromHandle(new Bitmap(16, 16).GetHicon()));
+
+        /// <summary>The automenu icons of 039's trim commands' options (mirrored, reversed): blank placeholders as bcX.</summary>
+        public static readonly int bDB = Register(nameof(bDB));
+
+        public static readonly int bDa = Register(nameof(bDa));
+
+        private static int Register(string name) => CustomCommand.RegisterAutomenuIcon(
+            new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(typeof(Nj).FullName + name))),
+            Icon.FromHandle(new Bitmap(16, 16).GetHicon()));
     }
 }

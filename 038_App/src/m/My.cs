@@ -14,5 +14,9 @@ namespace m
         }
 
         public KeyCode a() => args.GetKeyCode();
+
+        public KeyCode GetCode() => args.GetKeyCode();
+
+        public KeyEventArgs A() => args.GetKeyArgs();
     }
 }

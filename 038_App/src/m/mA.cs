@@ -24,14 +24,24 @@ namespace m
 
         public KeyEventArgs A() => pick.GetKeyArgs();
 
+        /// <summary>The picked object as T: a beam (a rod) read back from a picked beam fragment, picked at the point of the pick.</summary>
         public T a<T>() where T : class
         {
-            if (typeof(T) == typeof(FeatureHandle))
+            if (typeof(T).IsAssignableFrom(typeof(FeatureHandle)))
             {
                 Fragment3D fragment = pick.ResolveObject<Fragment3D>() ?? pick.GetKeyArgs().SelectedObject as Fragment3D;
-                return global::RalreRio.Commands.Lcs.FeatureFactory.FromOperation(fragment, services.Resolve<Profiles.IRecordRepository>(), null) as T;
+                FeatureHandle beam = global::RalreRio.Commands.Lcs.FeatureFactory.FromOperation(fragment, services.Resolve<Profiles.IRecordRepository>(), null);
+                if (beam != null && pick.GetKeyArgs().SelectedObject is TopolReference reference && reference.Topol is TFlex.Model.Model3D.Geometry.ModelVertex vertex)
+                    beam.PickPoint = vertex.Point;
+                return beam as T;
             }
             return pick.ResolveObject<T>();
         }
+
+        public T B<T>() where T : class => a<T>();
+
+        public T GetPicked<T>() where T : class => a<T>();
+
+        public KeyEventArgs GetArgs() => pick.GetKeyArgs();
     }
 }

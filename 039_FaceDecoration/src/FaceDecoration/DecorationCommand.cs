@@ -1,3 +1,16 @@
+using CommandBase = RalreRio.Commands.Lcs.PlacementCommandBase;
+using ConstructionResult = f.fx;
+using GenerationMode = G.Ge;
+using ValueBinder = App.Fragments.ParameterValues;
+using ParameterItem = f.fv;
+using FeatureKind = f.FeatureKind;
+using ReferenceKind = f.ReferenceKind;
+using Curve = f.RodCurve;
+using ServiceLocator = App.Commands.MainPlugin;
+using CommandSettings = Bootstrap.IResolver;
+using ObjectsEventArgs = a.ObjectsEventArgs;
+using ButtonInput = m.My;
+using CursorInput = m.mA;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -35,9 +48,9 @@ namespace FaceDecoration
         private SelectionList selectionList;
         private TrimPropertiesWindow propertiesWindow;
 
-        public override string CommandName()
+        public override string CommandName
         {
-            return StringPool.LookupString41();
+            get { return StringPool.LookupString41(); }
         }
         public DecorationCommand(ServiceLocator services, Guid id, CommandSettings settings)
             : base(services, id, settings)
@@ -463,8 +476,8 @@ namespace FaceDecoration
             // The panel value is scaled by the document unit scale; with a scale of 0.001, a value
             // of 5 gives an offset of 0.005.
             double offset = ValueBinder.GetValue(this.selectionList.GetParameter()) * new UnitConverter(base.GetDocument()).Scale;
-            List<BasePlane> planes = GeometryExtractor.GetPlanes(objects, base.GetDocument()).ToList<BasePlane>();
-            List<BaseFace> faces = GeometryExtractor.GetFaces(objects).ToList<BaseFace>();
+            List<BasePlane> planes = global::a.ag.A(objects.ToArray(), base.GetDocument()).ToList<BasePlane>();
+            List<BaseFace> faces = global::a.ag.A(objects.ToArray()).ToList<BaseFace>();
             foreach (ParameterItem item in ((ParameterModel)this.selectionList).GetItems())
             {
                 if (item.GetFeatureKind() == FeatureKind.EntireSolid)
@@ -508,7 +521,7 @@ namespace FaceDecoration
                         if (point != null)
                         {
                             UV uv = face.Surface.Parameterize2(point);
-                            Direction direction = face.Surface.Normal(uv);
+                            Direction direction = new Direction(face.Surface.Normal(uv));
                             // The plane is tangent to the face at the hit point, with the face
                             // normal as its direction.
                             Plane plane = new Plane(face.Surface.Eval(uv), direction, direction.MakeOrtho());
@@ -528,7 +541,7 @@ namespace FaceDecoration
                 }
                 else if (item.GetFeatureKind() == FeatureKind.ClosedSketch)
                 {
-                    SketchTrimmer.Trim(item, planes, offset, faces, this.closedSketchMode);
+                    global::K.KN.A(item, planes, offset, faces, this.closedSketchMode);
                     this.GetDocument().ApplyChanges();
                 }
             }

@@ -11,11 +11,11 @@ namespace FaceDecoration
 		/// </summary>
 		public ParameterModel()
 		{
-			items = new List<f.PickedItem>();
+			items = new List<global::f.fv>();
 			parameter = new Parameter(0);
 		}
 
-		public IEnumerable<f.PickedItem> GetItems()
+		public IEnumerable<global::f.fv> GetItems()
 		{
 			return items;
 		}
@@ -25,7 +25,7 @@ namespace FaceDecoration
 			return parameter;
 		}
 
-		public void AddItem(f.PickedItem item)
+		public void AddItem(global::f.fv item)
 		{
 			items.Add(item);
 		}
@@ -36,7 +36,7 @@ namespace FaceDecoration
 		/// </summary>
 		public void RemoveItemFor(ModelObject modelObject)
 		{
-			f.PickedItem item = items.SingleOrDefault((f.PickedItem candidate) => candidate.C().ObjectId == modelObject.ObjectId);
+			global::f.fv item = items.SingleOrDefault((global::f.fv candidate) => candidate.C().ObjectId == modelObject.ObjectId);
 			if (item == null)
 			{
 				return;
@@ -44,7 +44,7 @@ namespace FaceDecoration
 			items.Remove(item);
 		}
 
-		private readonly IList<f.PickedItem> items;
+		private readonly IList<global::f.fv> items;
 
 		private readonly Parameter parameter;
 	}

@@ -1,3 +1,5 @@
+using ModelObjectPanel = App.Fragments.ModelObjectPanel;
+using IconLoader = c.IconProvider;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -164,6 +166,12 @@ namespace FaceDecoration
 			}
 			while (eventHandler != eventHandler2);
 		}
+
+		// The handlers under the names 039's trim command adds them by: the objects picked into the first (points) and
+		// the second (planes) list.
+		public void AddObjectsChanged(EventHandler<ObjectsEventArgs> handler) => AddObjectsPicked(handler);
+
+		public void AddValueChangedHandler(EventHandler<ObjectsEventArgs> handler) => AddSecondaryObjectsPicked(handler);
 
 		public void AddObject(ModelObject modelObject)
 		{

@@ -1,3 +1,4 @@
+using ValueBinder = App.Fragments.ParameterValues;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -121,6 +122,9 @@ namespace FaceDecoration
 		/// <summary>
 		/// Does nothing when the object panel has not been created.
 		/// </summary>
+		/// <summary>The objects removed from the list, under the name 039's trim command adds the handler by.</summary>
+		public void AddObjectsChanged(EventHandler<ObjectsEventArgs> handler) => AddObjectsPicked(handler);
+
 		public void AddObject(ModelObject modelObject)
 		{
 			objectPanel?.A(modelObject);

@@ -4,7 +4,9 @@ namespace FaceDecoration {
     /// </summary>
     internal enum ItemKind {
         Off,
-        On
+        On,
+        // the name 039's profile-workpiece command gives the state with no beam picked (the default, the first pick's)
+        None = Off
     }
     /// <summary>
     /// The three levels are ordered First = 0, Second = 1 and Third = 2, and the default is First.

@@ -1,9 +1,13 @@
+using CommandBase = RalreRio.Commands.Lcs.PlacementCommandBase;
+using ConstructionResult = f.fx;
+using GenerationMode = G.Ge;
+using ValueBinder = App.Fragments.ParameterValues;
+using PickedItem = f.fv;
+using fW = f.fW;
+using cQ = Bootstrap.IResolver;
+using CommandContext = App.Commands.MainPlugin;
 using c;
 using E;
-using FaceDecoration.C;
-using FaceDecoration.f;
-using FaceDecoration.G;
-using FaceDecoration.M;
 using N;
 using TFlex.Command;
 using TFlex.Model;
@@ -372,7 +376,7 @@ namespace FaceDecoration
 			{
 				// Errors are logged and shown but not rethrown, so the command stays active after
 				// a failed trim.
-				cS.A(this.logger, StringPool.LookupString30(), ex);
+				Logging.LoggerExtensions.LogError(this.logger, StringPool.LookupString30(), ex);
 				System.Windows.MessageBox.Show(Eo.aV(), StringPool.LookupString18());
 				TFlex.Log.ForceWrite(TFlex.Log.Severity.FatalError, StringPool.LookupString31() + ex.Message + StringPool.LookupString32() + ((ex.InnerException != null) ? ex.InnerException.StackTrace : null));
 			}

@@ -1,8 +1,13 @@
+using CommandBase = RalreRio.Commands.Lcs.PlacementCommandBase;
+using ConstructionResult = f.fx;
+using GenerationMode = G.Ge;
+using ValueBinder = App.Fragments.ParameterValues;
+using PickedItem = f.fv;
+using fW = f.fW;
+using cQ = Bootstrap.IResolver;
+using CommandContext = App.Commands.MainPlugin;
 using c;
 using E;
-using FaceDecoration.f;
-using FaceDecoration.G;
-using FaceDecoration.M;
 using N;
 using TFlex;
 using TFlex.Command;
@@ -337,7 +342,7 @@ namespace FaceDecoration
 			{
 				// Errors are only logged here; there is no message box and no rollback, unlike in
 				// PointPairCommand.
-				cS.A(this.logger, StringPool.LookupString30(), ex);
+				Logging.LoggerExtensions.LogError(this.logger, StringPool.LookupString30(), ex);
 			}
 		}
 

@@ -1,3 +1,4 @@
+using IconLoader = c.IconProvider;
 using WELBETOR.RalreRio.Plugins.Beams.Trim.Ui.Controls.ModeSelector;
 using Localization;
 using System;
@@ -33,7 +34,7 @@ namespace FaceDecoration
     /// <summary>
     /// Needs CreateControls to have run first, since modeSelectorControl is only assigned there.
     /// </summary>
-    public void ApplySelectedMode() => this.modeSelectorControl.viewModel.SetSelected(Convert.ToInt32(this.model.GetItems()));
+    public void ApplySelectedMode() => this.modeSelectorControl.viewModel.SetSelected(Convert.ToInt32(this.model.Reversed));
 
     protected override IEnumerable<BaseControl> CreateControls()
     {
@@ -54,7 +55,7 @@ namespace FaceDecoration
     {
       // The model is updated before listeners are notified, so handlers of ObjectsChanged read the
       // new value.
-      this.model.Reversed(Convert.ToBoolean(this.modeSelectorControl.viewModel.Selected));
+      this.model.Reversed = Convert.ToBoolean(this.modeSelectorControl.viewModel.Selected);
       // Copied to a local so a handler removed on another thread between the check and the call
       // cannot cause a null call.
       EventHandler objectsChanged = this.ObjectsChanged;

@@ -1,3 +1,12 @@
+using ExtensionOrderAttribute = App.Selection.OrderAttribute;
+using ServiceLocator = App.Commands.MainPlugin;
+using IResourceManagerService = Bootstrap.IResolver;
+using IStorageProfilesService = Bootstrap.IResolver;
+using ButtonIcon = App.Selection.ToolbarEntry;
+using ButtonDescriptor = App.Commands.IdentifiedLabel;
+using CustomCommandRunner = App.BeamSpacing.AutomenuCommand;
+using ParameterItem = f.fv;
+using IconProvider = c.IconProvider;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -13,7 +13,8 @@ namespace TFlex.Command
             ParameterEditor = 3,
             Close = 4,
             Apply = Accept,
-            Exit = Cancel
+            Exit = Cancel,
+            Ok = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

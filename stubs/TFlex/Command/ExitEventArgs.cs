@@ -3,8 +3,7 @@ using System;
 
 namespace TFlex.Command
 {
-    public class ExitEventArgs : EventArgs
+    public class ExitEventArgs : CommandEventArgs
     {
-        public TFlex.Model.Document Document { get; set; }
     }
 }

@@ -3,8 +3,9 @@ using System;
 
 namespace TFlex.Command
 {
-    public class InitializeEventArgs : EventArgs
+    public class InitializeEventArgs : CommandEventArgs
     {
-        public TFlex.Model.Document Document { get; set; }
+        /// <summary>The view the command starts in.</summary>
+        public TFlex.Model.View Window { get; set; }
     }
 }

@@ -26,6 +26,7 @@ namespace TFlex.Command
         J = 74,
         X = 88,
         B = 66,
+        W = 87,
         F5 = 1013,
         Escape = ESCAPE,
         MouseRight = 10001

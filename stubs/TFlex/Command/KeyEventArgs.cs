@@ -4,7 +4,7 @@ using TFlex.Model;
 
 namespace TFlex.Command
 {
-    public class KeyEventArgs : EventArgs
+    public class KeyEventArgs : CommandEventArgs
     {
         public enum KeyState { KeyDown, KeyUp }
 
@@ -26,6 +26,13 @@ namespace TFlex.Command
         public KeyState State { get; set; }
 
         public ModelObject SelectedObject { get; set; }
+
+        /// <summary>Takes the selected object into the document's context: a reference to a topology is made anew in it.</summary>
+        public void ConvertSelectedObject(TFlex.Model.Document document)
+        {
+            if (SelectedObject is TFlex.Model.Model3D.TopolReference reference && reference.Topol != null && document != null)
+                SelectedObject = reference.Topol.CreateReference(document);
+        }
 
         public bool Handled { get; set; }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Icon = System.Drawing.Icon;
 using System;
 using System.Drawing;
@@ -14,7 +15,7 @@ namespace App.Fragments
   /// Five-row column: primary tile, secondary tile, kind selector, a caption, then the tertiary
   /// tile. Only the secondary and tertiary tiles raise action events.
   /// </summary>
-  public class ModelObjectPanel
+  public class ModelObjectPanel : IModelObjectCollection<ModelObject[]>
   {
     private bool isUpdating;
     private readonly StraightBeamEditor editor;
@@ -59,6 +60,40 @@ namespace App.Fragments
     public void SetParameter(ModelObject modelObject) => SetTertiaryObject(modelObject);
 
     public GridControl Build() => Grid;
+
+    /// <summary>
+    /// The list form of the panel, as 039's trim window builds it: one list of objects under its caption (the objects
+    /// the command adds, read back all or the first, cleared).
+    /// </summary>
+    public ModelObjectPanel(string caption, Icon icon, bool hasAction, double width)
+    {
+      objectList = new ObjectSelectControl(caption, ObjectSelectControlMode.Multiple) { Label = caption };
+      this.Grid = new GridControl();
+      this.Grid.SetDimensions(1, 1);
+      this.Grid.SetControl(0, 0, objectList);
+    }
+
+    private readonly ObjectSelectControl objectList;
+    private EventHandler<ObjectsEventArgs> objectsPicked;
+    private EventHandler<SettingsEventArgs> settingsChanged;
+
+    BaseControl IModelObjectCollection<ModelObject[]>.a() => Grid;
+
+    ModelObject[] IModelObjectCollection<ModelObject[]>.A() => objectList.Objects.Select(o => o.ModelObject).ToArray();
+
+    ModelObject IModelObjectCollection<ModelObject[]>.b() => objectList.Objects.Select(o => o.ModelObject).FirstOrDefault();
+
+    void IModelObjectCollection<ModelObject[]>.A(ModelObject modelObject)
+    {
+      if (modelObject != null && !objectList.Objects.Contains(modelObject))
+        objectList.Objects.Add(modelObject);
+    }
+
+    void IModelObjectCollection<ModelObject[]>.B() => objectList.Objects.Clear();
+
+    void IModelObjectCollection<ModelObject[]>.A(EventHandler<ObjectsEventArgs> handler) => objectsPicked += handler;
+
+    void IModelObjectCollection<ModelObject[]>.A(EventHandler<SettingsEventArgs> handler) => settingsChanged += handler;
 
     public ModelObjectPanel(StraightBeamEditor editor)
     {

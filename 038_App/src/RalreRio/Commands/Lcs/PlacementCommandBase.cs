@@ -16,6 +16,8 @@ namespace RalreRio.Commands.Lcs
     /// OnCursorEvent with the picked object as a beam), a key or automenu button (HandleKey, OnKeyPressed(My)), marks
     /// (AddMark, A), and an operation picked to take its section from (EditObject, A(Operation)), which reaches
     /// OnCurrentObjectChanged and OnPropertyCommitted with the operation's section (null when it is no beam).
+    /// 039's trim commands (CommandBase) call the same members by their names: CommandName, SetFilterMode,
+    /// FilterSelection, a pick (OnCursorInput, OnObjectPicked(mA)) and a key (OnButtonPressed, OnCommandEvent).
     /// </summary>
     public abstract class PlacementCommandBase : SelectionCommand
     {
@@ -24,9 +26,15 @@ namespace RalreRio.Commands.Lcs
         {
         }
 
-        public abstract string Title { get; }
+        public virtual string Title => CommandName;
+
+        public virtual string CommandName => null;
 
         public override string GetName() => Title;
+
+        protected void SetFilterMode(int state) => SetCurrentCommand(state);
+
+        protected bool FilterSelection(SelectEventArgs args) => CanSelect(args);
 
         public Bootstrap.IResolver ServiceContext => services;
 
@@ -57,13 +65,34 @@ namespace RalreRio.Commands.Lcs
 
         protected void A(ModelObject modelObject) => UnmarkObject(modelObject);
 
+        // marks under 039's names: an object marked, unmarked, all marks cleared
+        protected void a(ModelObject modelObject) => MarkObject(modelObject, MarkManager.Style.Select);
+
+        protected void B(ModelObject modelObject) => UnmarkObject(modelObject);
+
+        protected void G() => ClearMarks();
+
         /// <summary>Redraws the document's active view.</summary>
         protected void Redraw() => GetDocument()?.ActiveView?.Redraw();
 
+        /// <summary>A pick: the key event is taken as in the command's document (as the host gives it).</summary>
         protected override void OnObjectPicked(PickEventArgs args)
         {
+            if (args.GetKeyArgs().Document == null)
+                args.GetKeyArgs().Document = GetDocument();
             HandleStateCommand(args);
-            OnCursorEvent(new m.mA(args, services));
+            var pick = new m.mA(args, services);
+            OnCursorEvent(pick);
+            OnCursorInput(pick);
+            OnObjectPicked(pick);
+        }
+
+        protected virtual void OnCursorInput(m.mA args)
+        {
+        }
+
+        protected virtual void OnObjectPicked(m.mA args)
+        {
         }
 
         protected virtual void HandleStateCommand(PickEventArgs args)
@@ -76,8 +105,21 @@ namespace RalreRio.Commands.Lcs
 
         protected override void OnKeyEvent(KeyPressArgs args)
         {
+            if (args.GetKeyArgs().Document == null)
+                args.GetKeyArgs().Document = GetDocument();
             HandleKey(args);
-            OnKeyPressed(new m.My(args));
+            var key = new m.My(args);
+            OnKeyPressed(key);
+            OnButtonPressed(key);
+            OnCommandEvent(key);
+        }
+
+        protected virtual void OnButtonPressed(m.My args)
+        {
+        }
+
+        protected virtual void OnCommandEvent(m.My args)
+        {
         }
 
         protected virtual void HandleKey(KeyPressArgs args)

@@ -65,6 +65,15 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Trim.Ui.Controls.ModeSelector
 			this.Items = items;
 		}
 
+		// The selection under the names 039's mode dialogs use.
+		public event EventHandler SelectionChanged
+		{
+			add => AddSelectionChanged(value);
+			remove => RemoveSelectionChanged(value);
+		}
+
+		public void SetSelected(int mode) => SelectMode(mode);
+
 		public void AddSelectionChanged(EventHandler handler)
 		{
 			EventHandler eventHandler = selectionChanged;

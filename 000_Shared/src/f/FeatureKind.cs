@@ -1,0 +1,9 @@
+namespace f
+{
+    /// <summary>What a rod is (written for the build from its callers in 039's trimming): a whole solid, or a closed sketch.</summary>
+    public enum FeatureKind
+    {
+        EntireSolid,
+        ClosedSketch,
+    }
+}
