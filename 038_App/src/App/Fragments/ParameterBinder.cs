@@ -8,7 +8,8 @@ namespace App.Fragments
     /// <summary>
     /// The length binding of a straight beam, as 038's placement editor casts a beam to it (written for the build from
     /// its caller): the length bound to a parameter (A(parameter)), to a point (A(point, out variable): a new variable
-    /// whose value is the point's distance along the beam's axis from its start, in document units) and the length's
+    /// whose value is the point's distance along the beam's axis from its start, in document units, the axis as its
+    /// coordinate system stands once regenerated) and the length's
     /// expression (a(kind)), which a tied beam's length variable takes.
     /// </summary>
     public class ParameterBinder
@@ -26,6 +27,8 @@ namespace App.Fragments
 
         public void A(ModelPoint3D point, out Variable variable)
         {
+            // the beam's axis as its coordinate system now stands (a point it was just turned to included)
+            feature.Y();
             Document document = feature.GetObject().Document;
             double scale = new UnitConverter(document).Scale;
             CoordinateFrame axis = feature.GetPlacement().C();

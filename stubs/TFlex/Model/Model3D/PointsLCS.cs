@@ -26,11 +26,12 @@ namespace TFlex.Model.Model3D
 
         private BasePoint3D baseOrigin;
         private ModelDirection baseDirectionX;
+        private ModelDirection baseDirectionY;
 
         public BaseDirection DirectionToAxisY
         {
             get => Geometry.DirectionY;
-            set => Geometry.DirectionY = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
+            set => Geometry.DirectionY = baseDirectionY = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
         }
 
         public ModelPoint3D PointToAxisX { get; set; }
@@ -47,6 +48,8 @@ namespace TFlex.Model.Model3D
                 Geometry.Origin = baseOrigin;
                 if (baseDirectionX != null)
                     Geometry.DirectionX = baseDirectionX;
+                // Y is the one given, else the world's Y (made square to X before the steps)
+                Geometry.DirectionY = baseDirectionY ?? new ModelDirection(0, 1, 0);
                 if (PointToAxisX != null)
                     Geometry.DirectionX = new ModelDirection((new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector());
                 ApplyTransformations();
