@@ -17,13 +17,24 @@ namespace D
         private readonly EditContext context;
         private Parameter length;
 
+        /// <summary>A beam is a rod from its start to its end as its coordinate system and length stand when it is read.</summary>
         public FeatureHandle(Fragment3D fragment, LCS lcs, EditContext context, Parameter length)
-            : base(fragment, lcs?.Geometry.Origin, lcs?.Geometry.Origin)
+            : base(fragment, End(fragment, lcs, length, 0), End(fragment, lcs, length, 1))
         {
             this.fragment = fragment;
             this.lcs = lcs;
             this.context = context ?? new EditContext();
             this.length = length;
+        }
+
+        /// <summary>The start (at 0) or end (at 1) of a beam's axis: its coordinate system's origin, and that along X by the length.</summary>
+        private static BasePoint3D End(Fragment3D fragment, LCS lcs, Parameter length, double at)
+        {
+            if (lcs == null)
+                return null;
+            double scale = fragment?.Document != null ? new UnitConverter(fragment.Document).Scale : 0.001;
+            Point3D point = new Point3D(lcs.Geometry.Origin) + new Direction(lcs.Geometry.DirectionX) * (App.Fragments.ParameterValues.GetValue(length) * scale * at);
+            return point;
         }
 
         /// <summary>The name of the beam fragment's length variable.</summary>

@@ -4,7 +4,6 @@ using a;
 using A;
 using c;
 using D;
-using D;
 using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Plugins.Beams.Straight.Controls.Favorites;
 using j;
