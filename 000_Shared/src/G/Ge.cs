@@ -10,7 +10,7 @@ namespace G
         c,
         G,
         // 039's names: the end nearest the joint point (as c), and the end a plane is met nearest to (either end).
-        PerpendicularMode = c,
-        Both
+        Both = 4,
+        PerpendicularMode = c
     }
 }

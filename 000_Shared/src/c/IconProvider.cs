@@ -16,7 +16,7 @@ namespace c
         /// <summary>The image of a bitmap (039's name).</summary>
         public static ImageSource GetPath(Bitmap bitmap) => A(bitmap);
 
-        /// <summary>The icon of a bitmap, as 042's IconLoader makes it (039's name).</summary>
-        public static Icon GetIcon(Bitmap bitmap) => IconLoader.A(bitmap);
+        /// <summary>The same, under the name 006's windows use.</summary>
+        public static ImageSource GetIcon(Bitmap bitmap) => A(bitmap);
     }
 }

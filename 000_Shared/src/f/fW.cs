@@ -29,12 +29,10 @@ namespace f
             this.second = new Direction(second).NormalizedVector();
         }
 
-        // The planes of a butt joint (039's profile workpiece trim): the first rod butting against the second (a: the
-        // plane through the joint holding the second rod's axis, square to the first rod's side of it) with the second
-        // cut square across its axis (C); or the other way round (B: the plane holding the first rod's axis, b: across
-        // the first rod's axis). Null without the rods' directions.
-        public BasePlane a() => Butt(first, second);
-
+        // The planes of 039's profile workpiece trim, beside a (across the second rod): across the second rod's axis
+        // (C); the second rod butting against the first (B: the plane through the joint holding the first rod's axis,
+        // square to the second rod's side of it) with the first cut square across its own axis (b). Null without the
+        // rods' directions.
         public BasePlane C() => Across(second);
 
         public BasePlane B() => Butt(second, first);
@@ -57,6 +55,9 @@ namespace f
         public BasePlane A() => mitre;
 
         public BasePlane c() => across;
+
+        /// <summary>The plane across the second rod at the joint (c()): the first rod of a tee is cut against it.</summary>
+        public BasePlane a() => across;
 
         public BasePoint3D E() => point;
     }

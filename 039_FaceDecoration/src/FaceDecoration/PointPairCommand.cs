@@ -1,3 +1,4 @@
+using l;
 using CommandBase = RalreRio.Commands.Lcs.PlacementCommandBase;
 using ConstructionResult = f.fx;
 using GenerationMode = G.Ge;

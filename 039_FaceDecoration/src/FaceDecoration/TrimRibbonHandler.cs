@@ -6,7 +6,7 @@ using ButtonIcon = App.Selection.ToolbarEntry;
 using ButtonDescriptor = App.Commands.IdentifiedLabel;
 using CustomCommandRunner = App.BeamSpacing.AutomenuCommand;
 using ParameterItem = f.fv;
-using IconProvider = c.IconProvider;
+using IconProvider = c.IconLoader;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

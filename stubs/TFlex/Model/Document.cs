@@ -112,6 +112,9 @@ namespace TFlex.Model
             Application.Documents.Remove(this);
         }
 
+        /// <summary>How many millimetres the document's length unit is (1 for a document in millimetres).</summary>
+        public double LengthUnitScale { get; set; } = 1.0;
+
         public ICollection<Variable> GetVariables() => objects.OfType<Variable>().ToList();
 
         public Variable FindVariable(string name) => objects.OfType<Variable>().FirstOrDefault(v => v.Name == name);
@@ -172,6 +175,20 @@ namespace TFlex.Model
 
         /// <summary>The stand-in keeps its documents in memory: there is no file to write.</summary>
         public bool Save() => true;
+
+        /// <summary>Saves the document under a new file name: the stand-in writes an empty file there (it keeps the
+        /// content in memory) so that the file can be opened again, and the document takes that name.</summary>
+        public bool SaveAs(string fileName)
+        {
+            System.IO.File.WriteAllBytes(fileName, new byte[0]);
+            FileName = System.IO.Path.GetFullPath(fileName);
+            return true;
+        }
+
+        /// <summary>Redraws the document's views; the stand-in has none.</summary>
+        public void Redraw(bool full)
+        {
+        }
 
         public ICollection<Outline> GetOutlines() => objects.OfType<Outline>().ToList();
 
@@ -235,5 +252,16 @@ namespace TFlex.Model
         {
             Application.ActiveDocument = this;
         }
-}
+
+        /// <summary>The 2D fragments of the document.</summary>
+        public ICollection<Model2D.Fragment> GetFragments() => objects.OfType<Model2D.Fragment>().ToList();
+
+        /// <summary>The product structures of the document.</summary>
+        public ICollection<ProductStructure> GetProductStructures() => objects.OfType<ProductStructure>().ToList();
+
+        /// <summary>Joins the last two undo steps into one; the stand-in keeps no undo steps.</summary>
+        public void MergeTwoTailUndoBlocks()
+        {
+        }
+    }
 }

@@ -1,3 +1,4 @@
+using l;
 using IServiceContext = Bootstrap.IResolver;
 using IBeamSettings = Profiles.IRecordRepository;
 using MF = App.Commands.MainPlugin;

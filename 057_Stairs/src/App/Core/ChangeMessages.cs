@@ -1,6 +1,7 @@
 using A;
 using App.Utilities;
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
 using Stairs.Favorites;
 using TFlex.Model;
 

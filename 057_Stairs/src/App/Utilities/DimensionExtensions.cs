@@ -1,4 +1,5 @@
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
 
 namespace App.Utilities
 {

@@ -46,10 +46,5 @@ namespace TFlex.Model.Model3D
 
         /// <summary>Adds a step that turns the system about the first axis so that the second points along the direction.</summary>
         public void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction) => Steps.Add(new object[] { "ByAxis", axis, byAxis, direction });
-
-        /// <summary>The coordinate system the group's steps are given in (null: the object's own).</summary>
-        public LCS SourceLCS { get; private set; }
-
-        public void SetLCS(LCS lcs, bool relative) => SourceLCS = lcs;
 }
 }

@@ -8,10 +8,13 @@ namespace TFlex.Model.Model3D
         CoordinateSystem,
         ObjecCS3,
         CurrentLCS,
-        GlobalLCS = Global,
-        tctGlobalCS = Global,
+        Incoming,
         // given in the world's system, in another element's system, from the target system to the source
         ToKRS,
         ToElement,
-        TransformTargetToSource,}
+        TransformTargetToSource,
+        GlobalLCS = Global,
+        tctGlobalCS = Global,
+        TargetLCS,
+        CS_TYPE_CURRENT = CurrentLCS,}
 }
