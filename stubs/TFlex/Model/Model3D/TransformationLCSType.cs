@@ -15,6 +15,7 @@ namespace TFlex.Model.Model3D
         TransformTargetToSource,
         GlobalLCS = Global,
         tctGlobalCS = Global,
+        PointAndDirections,
         TargetLCS,
         CS_TYPE_CURRENT = CurrentLCS,}
 }
