@@ -5,6 +5,7 @@ namespace TFlex
     {
         SmallButton,
         BigButton,
+        LargeIcon = BigButton,
         SmallIconAndCaption
     }
 }

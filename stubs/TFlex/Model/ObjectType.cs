@@ -48,6 +48,12 @@ namespace TFlex.Model
         // The type of nodes (points) that 040's bolt commands filter by its number.
         NodePoint = 107,
         ModelObject3DGroup,
-        Outline,
+        // The names 038's placement command filters by: points are nodes, coordinate systems and their Z axes, faces.
+        Point = Node3D,
+        Constraint_LCS = LCS,
+        Constraint_LCSAxisZ = 109,
+        Face = Face3D,
+        // The outlines 046's grating preview picks from.
+        Outline = 110,
     }
 }
