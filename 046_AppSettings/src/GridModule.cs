@@ -5,10 +5,18 @@ using Ninject.Modules;
 namespace App.Settings
 {
 	/// <summary>
-	/// Empty module; the attribute alone gets it registered, and it adds no bindings.
+	/// The attribute gets it registered; it binds the grating plug-in.
 	/// </summary>
 	[CommandMarker]
 	public class GridModule : NinjectModule
 	{
+		/// <summary>Binds the grating plug-in to 042's host interface, as one instance (as 047's module does).</summary>
+		public override void Load()
+		{
+			Bind<App.Commands.IDocumentHost>().To<GridPlugin>().InSingletonScope();
+			// The grating is placed through 038's LcsPlacementCommand, which takes its feature builder from the container;
+			// 038's own module (which binds it too) is not marked for the start's scan (its texts are a hidden resource).
+			Bind<RalreRio.Commands.Lcs.IFeatureBuilderFactory>().To<RalreRio.Commands.Lcs.FeatureBuilderFactory>();
+		}
 	}
 }

@@ -86,10 +86,18 @@ namespace TFlex
             return false;
         }
 
-        /// <summary>A new document from a prototype file; the stand-in reads no file. The new document becomes the active one.</summary>
+        /// <summary>
+        /// A new document from a prototype file; the stand-in reads no file: when the prototype is open, the new document
+        /// gets its pages (by name). The new document becomes the active one.
+        /// </summary>
         public static Document NewDocument(string prototypePath, bool visible)
         {
+            Document prototype = string.IsNullOrEmpty(prototypePath) ? null : System.Linq.Enumerable.FirstOrDefault(Documents,
+                open => string.Equals(open.FileName, Path.GetFullPath(prototypePath), System.StringComparison.OrdinalIgnoreCase));
             ActiveDocument = NewDocument();
+            if (prototype != null)
+                foreach (Page page in prototype.GetPages())
+                    new Page(ActiveDocument) { Name = page.Name };
             return ActiveDocument;
         }
 

@@ -124,6 +124,39 @@ internal class LcsPlacementCommand : PlacementCommandBase {
     /// Queues an existing fragment to be edited; call it before initialization so it is picked up
     /// there.
     /// </summary>
+    private ModelObject targetObject;
+    private string targetName;
+    private PointsLCS pointsLcs;
+
+    /// <summary>
+    /// The object the placement starts at (a node, a coordinate system or a vertex picked before the command): only its
+    /// point is taken, not the rest of the selection (046's grating placement; call it before initialization).
+    /// </summary>
+    public void SetTargetObject(ModelObject target) {
+      targetObject = target;
+    }
+
+    /// <summary>
+    /// The file placed at the start point instead of a beam of the chosen profile (046's grating, made and saved before the
+    /// command; call it before initialization).
+    /// </summary>
+    public void SetTargetName(string fileName) {
+      targetName = fileName;
+    }
+
+    /// <summary>The coordinate system the named file is fixed at (046's grating: the one of its picked points); without it, one at the start point.</summary>
+    public void SetPointsLcs(PointsLCS lcs) {
+      pointsLcs = lcs;
+    }
+
+    /// <summary>The named file placed at the point: a fragment fixed at the given coordinate system, or at one made at the point.</summary>
+    private void PlaceNamed(ModelPoint3D point) {
+      LCS lcs = pointsLcs ?? new PointsLCS(GetDocument()) { PointToOrigin = point };
+      var fragment = new Fragment3D(targetName, GetDocument());
+      fragment.FixByFragmentLCS(null, lcs);
+      GetDocument().ApplyChanges();
+    }
+
     public void AddOperation(ModelObject operationToCopy) {
       hasSourceOperations = true;
       FeatureHandle operation = FeatureFactory.FromOperation(operationToCopy as Fragment3D, settings, null);
@@ -322,6 +355,10 @@ internal class LcsPlacementCommand : PlacementCommandBase {
     /// one, otherwise a new one built from the point and a direction.
     /// </summary>
     private void CreateAtPoint(ModelPoint3D point) {
+      if (targetName != null) {
+        PlaceNamed(point);
+        return;
+      }
       bool baseHasMirroring = false;
 
       LCS lcs = LcsHelper.GetActiveLcs(GetDocument());
@@ -387,6 +424,13 @@ internal class LcsPlacementCommand : PlacementCommandBase {
 
     private List<ModelPoint3D> GetSelectedPoints() {
       List<ModelPoint3D> localPoints = new List<ModelPoint3D>();
+      // A target set before the command is the one start point.
+      if (targetObject is Object3D target) {
+        if (ObjectGeometry.GetBasePoint(target) is ModelPoint3D targetPoint) {
+          localPoints.Add(targetPoint);
+        }
+        return localPoints;
+      }
       if (GetDocument().Selection.GetSize() > 0) {
         foreach (ModelObject obj in GetDocument().Selection.GetAllObjects()) {
           if (obj is Object3D) {
