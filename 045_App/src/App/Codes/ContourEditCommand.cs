@@ -780,6 +780,10 @@ namespace App.Codes
 
         private void ApplyParameters()
         {
+            // Without a frame there is no editor to set: a direction picked before any frame (the
+            // panel's direction kinds can be chosen first) would otherwise reach a null editor.
+            if (_fillingBeam == null)
+                return;
             // A direction is set only when a direction source is fully given. Otherwise the editor
             // keeps its previous direction.
             if (_propertiesWindow.GetSelection() == TargetKinds.Selection.Edge)
@@ -823,8 +827,6 @@ namespace App.Codes
                 }
             }
 
-            // The direction branches above call _fillingBeam without checking it for null. This
-            // check guards only the shared settings below.
             if (_fillingBeam == null)
                 return;
             _fillingBeam.SetElementType(AppServices.GetElementType(_propertiesWindow.GetModel()));
