@@ -99,16 +99,19 @@ namespace AnchorPlate
 
         private ChangeFlags _changeFlags;
 
-        /// <summary>Plates picked from the context menu: the command edits them (they are its existing plates).</summary>
+        /// <summary>
+        /// Plates picked from the context menu: the command edits them, read back as its existing plates with their
+        /// settings, layouts, sources and faces (LoadExisting).
+        /// </summary>
         public void SetParts(List<FragmentItem> parts)
         {
-            _existingItems = parts ?? new List<FragmentItem>();
+            LoadExisting((parts ?? new List<FragmentItem>()).ConvertAll(part => part.GetPlate()));
         }
 
-        /// <summary>Fitting holes picked from the context menu: the command sets a plate on each.</summary>
+        /// <summary>Fitting holes picked from the context menu: the command sets a plate on each (AddSources).</summary>
         public void SetFittingHoles(List<SourceFragment> fittingHoles)
         {
-            _sources = new List<SourceFragment>(fittingHoles ?? new List<SourceFragment>());
+            AddSources(fittingHoles ?? new List<SourceFragment>());
         }
 
         public override string GetName()

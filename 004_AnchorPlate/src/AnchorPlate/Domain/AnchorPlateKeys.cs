@@ -35,7 +35,7 @@ namespace AnchorPlate
         {
             if (settings == null || plate == null || settings.GetEndings().Length == 0)
                 return;
-            PlacementHelper.CopyEnding(settings.GetEndings()[0], plate.GetGeometry().GetEnding());
+            PlacementHelper.CopyEnding(plate.GetGeometry().GetEnding(), settings.GetEndings()[0]);
         }
     }
 }

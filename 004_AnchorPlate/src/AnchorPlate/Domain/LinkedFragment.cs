@@ -59,7 +59,7 @@ namespace AnchorPlate
                 if (variable != null && variable.IsReal)
                     variable.RealValue = value.Value;
             }
-            FragmentVariableValue material = fragment.GetVariableValue(nameof(AnchorPlateData.GetMaterial), true);
+            FragmentVariableValue material = fragment.GetVariableValue(nameof(AnchorPlateData.GetMaterial).Substring(3), true);
             if (material != null && material.IsText)
                 material.TextValue = data.GetMaterial();
             fragment.MaterialName = data.GetMaterial();

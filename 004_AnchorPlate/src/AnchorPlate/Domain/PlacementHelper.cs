@@ -12,7 +12,9 @@ namespace AnchorPlate
     /// </summary>
     internal static class PlacementHelper
     {
-        public static void CopyEnding(PlateEnding from, PlateEnding to)
+        /// <summary>Gives the first ending the second's shape and length (the command copies the plate's into the settings
+        /// before the settings dialog, and the settings' back into the plate after it).</summary>
+        public static void CopyEnding(PlateEnding to, PlateEnding from)
         {
             if (from == null || to == null)
                 return;
