@@ -50,6 +50,27 @@ namespace TFlex
         }
         public static void ShowHelp() { }
 
+        /// <summary>How many locks of the user interface's updates are held (LockUpdateUI until the lock is disposed).</summary>
+        public static int UpdateUILocks { get; private set; }
+
+        public static IDisposable LockUpdateUI(Document document)
+        {
+            UpdateUILocks++;
+            return new UpdateUILock();
+        }
+
+        private sealed class UpdateUILock : IDisposable
+        {
+            private bool disposed;
+
+            public void Dispose()
+            {
+                if (disposed) return;
+                disposed = true;
+                UpdateUILocks--;
+            }
+        }
+
         /// <summary>Host side: the loaded plug-ins (each registers itself when created).</summary>
         public static List<Plugin> Plugins { get; } = new List<Plugin>();
 

@@ -14,6 +14,7 @@ using Button = TFlex.Command.Button;
 
 namespace App.Modeling
 {
+    using Resources2 = E.Resources2;
     /// <summary>
     /// Генератор меню
     /// </summary>
@@ -23,10 +24,10 @@ namespace App.Modeling
         /// Each icon is registered once, on first use of the type. An unparsable GUID string makes
         /// Guid.Parse throw, which surfaces as a TypeInitializationException.
         /// </summary>
-        private static readonly int RosetteIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString71()), ImageConverter.A(ImageResources.BitmapSeven()));
-        private static readonly int ProfileIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString72()), ImageConverter.A(ImageResources.BitmapEight()));
-        private static readonly int FlightIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString73()), ImageConverter.A(ImageResources.BitmapEleven()));
-        private static readonly int LandingIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString74()), ImageConverter.A(ImageResources.BitmapThree()));
+        private static readonly int RosetteIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString71()), ImageConverter.A(ImageResources.BitmapSeven));
+        private static readonly int ProfileIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString72()), ImageConverter.A(ImageResources.BitmapEight));
+        private static readonly int FlightIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString73()), ImageConverter.A(ImageResources.BitmapEleven));
+        private static readonly int LandingIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString74()), ImageConverter.A(ImageResources.BitmapThree));
         private static readonly int DirectionIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString75()), ImageConverter.A(global::A.D.d()));
 
         internal static Automenu BuildMenu(
@@ -45,14 +46,14 @@ namespace App.Modeling
                 new List<Button>
                 {
                     new TFlex.Command.DefaultButton(TFlex.Command.DefaultButton.Kind.Enter, GetEnterStyle(canEnter)), 
-                    new TFlex.Command.CustomButton(RosetteIcon, TFlex.KeyCode.P, Resources2.jl(), GetCheckedStyle(state, PromptState.CoEfP)),  // розетка
-                    new TFlex.Command.CustomButton(ProfileIcon, TFlex.KeyCode.X, Resources2.JE(), GetCheckedStyle(state, PromptState.CoEfX)),  // профиль
-                    new TFlex.Command.CustomButton(FlightIcon, TFlex.KeyCode.F, Resources2.JG(), GetCheckedStyle(state, PromptState.CoEfF)),  // маршевая
-                    new TFlex.Command.CustomButton(LandingIcon, TFlex.KeyCode.D, Resources2.JF(), GetCheckedStyle(state, PromptState.CoEfD)),  // площадка
-                    new TFlex.Command.CustomButton(Nj.bcV, TFlex.KeyCode.A, Resources2.ij(), GetEnabledStyle(canUseFavorites)), // добавить
-                    new TFlex.Command.CustomButton(Nj.bcv, TFlex.KeyCode.O, Resources2.iK(), GetEnabledStyle(canUseFavorites)), // открыть
-                    new TFlex.Command.CustomButton(Nj.bcW, TFlex.KeyCode.Z, Resources2.ik(), GetEnabledStyle(canUseFavorites)), // сохранить
-                    new TFlex.Command.CustomButton(DirectionIcon, TFlex.KeyCode.R, Resources2.Iw(), GetDirectionStyle(mode, canEnter)), // Задать направление на начальной точке
+                    new TFlex.Command.CustomButton(RosetteIcon, TFlex.Command.KeyCode.P, Resources2.jl(), GetCheckedStyle(state, PromptState.CoEfP)),  // розетка
+                    new TFlex.Command.CustomButton(ProfileIcon, TFlex.Command.KeyCode.X, Resources2.JE(), GetCheckedStyle(state, PromptState.CoEfX)),  // профиль
+                    new TFlex.Command.CustomButton(FlightIcon, TFlex.Command.KeyCode.F, Resources2.JG(), GetCheckedStyle(state, PromptState.CoEfF)),  // маршевая
+                    new TFlex.Command.CustomButton(LandingIcon, TFlex.Command.KeyCode.D, Resources2.JF(), GetCheckedStyle(state, PromptState.CoEfD)),  // площадка
+                    new TFlex.Command.CustomButton(Nj.bcV, TFlex.Command.KeyCode.A, Resources2.ij(), GetEnabledStyle(canUseFavorites)), // добавить
+                    new TFlex.Command.CustomButton(Nj.bcv, TFlex.Command.KeyCode.O, Resources2.iK(), GetEnabledStyle(canUseFavorites)), // открыть
+                    new TFlex.Command.CustomButton(Nj.bcW, TFlex.Command.KeyCode.Z, Resources2.ik(), GetEnabledStyle(canUseFavorites)), // сохранить
+                    new TFlex.Command.CustomButton(DirectionIcon, TFlex.Command.KeyCode.R, Resources2.Iw(), GetDirectionStyle(mode, canEnter)), // Задать направление на начальной точке
                     // кнопка отмена
                     new TFlex.Command.DefaultButton(TFlex.Command.DefaultButton.Kind.Cancel, Button.Style.Default)
                 };

@@ -52,9 +52,9 @@ namespace App.Modeling
             var modelAttributes = fragment.GetAttributes();
 
             // When the GUID attribute exists, it alone decides and the fallback check is skipped.
-            if (modelAttributes.HaveAttribute(StringTable.GetString77()))
+            if (modelAttributes.HaveAttribute(Stairs.Resources.StringTable.LazyString180()))
             {
-                return Guid.TryParse(modelAttributes.GetTextAttribute(StringTable.GetString77()), out var id) && id == Lu.Bqu;
+                return Guid.TryParse(modelAttributes.GetTextAttribute(Stairs.Resources.StringTable.LazyString180()), out var id) && id == Lu.Bqu;
             }
 
             return af.A(fragment, new string[] { StringTable.GetString78(), StringTable.GetString79(), StringTable.GetString80() }, true);

@@ -13,8 +13,13 @@ using j;
 using App.Options;
 using App.Options.Strings;
 
+using CommandOptions = Bootstrap.IResolver;
+using DataSource = D.ModelContext;
+using EditorValue = D.ItemValue;
+using ItemEntity = j.ElementHandle;
 namespace App.Modeling
 {
+    using Resources2 = E.Resources2;
     /// <summary>
     /// Tab with three rows, each taking a dropped item and an angle. Each row has its own change
     /// event, in addition to the page notification raised on model writes.

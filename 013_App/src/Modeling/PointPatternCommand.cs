@@ -22,8 +22,16 @@ using k;
 using l;
 using m;
 
+using CommandInfo = App.Commands.MainPlugin;
+using CommandOptions = Bootstrap.IResolver;
+using DataSource = D.ModelContext;
+using ItemValue = D.ItemValue;
+using ItemEntity = j.ElementHandle;
+using KeyCode = TFlex.Command.KeyCode;
+using Application = TFlex.Application;
 namespace App.Modeling
 {
+    using Resources2 = E.Resources2;
 	internal class PointPatternCommand : PromptCommandBase
 	{
 		private const double RotationAngle = 90d;

@@ -2,6 +2,7 @@ using M;
 using TFlex.Command;
 using TFlex.Model;
 
+using CommandInfo = App.Commands.MainPlugin;
 namespace App.Modeling
 {
     /// <summary>

@@ -4,6 +4,8 @@ using M;
 using System;
 using TFlex;
 using TFlex.Model;
+using CommandInfo = App.Commands.MainPlugin;
+using CommandOptions = Bootstrap.IResolver;
 namespace App.Modeling
 {
 	internal abstract class PromptCommandBase : CommandBase

@@ -17,8 +17,16 @@ using k;
 using App.Options;
 using App.Options.Strings;
 
+using CommandOptions = Bootstrap.IResolver;
+using DataSource = D.ModelContext;
+using EditorValue = D.ItemValue;
+using ItemEntity = j.ElementHandle;
+using ItemDescriptor = a.SectionRecord;
+using ItemKind = a.SectionShape;
+using ParameterBinding = App.Controls.TableRow;
 namespace App.Modeling
 {
+    using Resources2 = E.Resources2;
     /// <summary>
     /// Dialog tab for the stair kind, the profile (picked from a list or entered by name with two
     /// values) and one extra value. Each edit is written to the current model at once, followed by
@@ -110,9 +118,9 @@ namespace App.Modeling
             GridControl profileGrid = DialogTabBase.CreateGrid(2, 1);
             profileGrid.SetControl(0, 0, this.pickerGrid);
             profileGrid.SetControl(1, 0, this.customGrid);
-            this.profileFrame = DialogTabBase.CreateFrame(StringResources.TextTwo(), profileGrid);
+            this.profileFrame = DialogTabBase.CreateFrame(StringResources.TextTwo, profileGrid);
             this.extraValuesGrid = DialogTabBase.CreateGrid(1, 1);
-            this.extraFrame = DialogTabBase.CreateFrame(StringResources.TextEight(), this.extraValuesGrid);
+            this.extraFrame = DialogTabBase.CreateFrame(StringResources.TextEight, this.extraValuesGrid);
             GridControl root = DialogTabBase.CreateGrid(3, 1);
             root.SetControl(0, 0, this.kindSelector.GetGrid());
             root.SetControl(1, 0, this.profileFrame);
@@ -383,6 +391,7 @@ namespace App.Modeling
 
 namespace App.Modeling
 {
+    using Resources2 = E.Resources2;
     /// <summary>
     /// Tab whose settings are shown only while the model's enable flag is Yes. It holds the dual
     /// numeric input and the option and parameter panels.
@@ -503,6 +512,7 @@ namespace App.Modeling
 
 namespace App.Options
 {
+    using Resources2 = E.Resources2;
     /// <summary>
     /// Immutable carrier for one string. The text may be null.
     /// </summary>

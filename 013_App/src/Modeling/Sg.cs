@@ -10,8 +10,10 @@ using a;
 using App.Options;
 using App.Options.Strings;
 
+using ParameterBinding = App.Controls.TableRow;
 namespace App.Modeling
 {
+    using Resources2 = E.Resources2;
     /// <summary>
     /// Tab with two toggles. The mode choice and the numeric value show only while at least one
     /// toggle is on.
@@ -34,8 +36,8 @@ namespace App.Modeling
 
         protected override GridControl CreateContent()
         {
-            this.firstToggle = DialogTabBase.CreateToggle(StringResources.TextFour(), true, new EventHandler<CheckedChangedEventArgs>(this.OnFirstToggleChanged));
-            this.secondToggle = DialogTabBase.CreateToggle(StringResources.TextThree(), true, new EventHandler<CheckedChangedEventArgs>(this.OnSecondToggleChanged));
+            this.firstToggle = DialogTabBase.CreateToggle(StringResources.TextFour, true, new EventHandler<CheckedChangedEventArgs>(this.OnFirstToggleChanged));
+            this.secondToggle = DialogTabBase.CreateToggle(StringResources.TextThree, true, new EventHandler<CheckedChangedEventArgs>(this.OnSecondToggleChanged));
             // Only Second and First can be chosen here. A stored Third is shown as Second.
             this.modeSelect = DialogTabBase.CreateModeSelect(new SelectControlItem[2]
             {
@@ -178,6 +180,7 @@ namespace App.Modeling
 
 namespace App.Modeling
 {
+    using Resources2 = E.Resources2;
     /// <summary>
     /// Same option and parameter panels as AttributeMappingPage, without the toggle and inputs,
     /// sorted ascending and reading l() instead of n().

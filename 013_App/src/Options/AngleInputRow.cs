@@ -57,7 +57,7 @@ namespace App.Options
 
         #region Constructors
 
-        public AngleInputRow(string label, c.CommandOptions options, System.Func<a.ItemDescriptor, bool> filter = null)
+        public AngleInputRow(string label, Bootstrap.IResolver options, System.Func<a.SectionRecord, bool> filter = null)
         {
             // Item drops and picker changes are re-raised as this row's ItemDropped and Changed
             // events, with the picker's sender passed on.
@@ -131,6 +131,11 @@ namespace App.Options
         /// <summary>
         /// Подписывает обработчик на выбор элемента.
         /// </summary>
+        /// <summary>
+        /// Subscribes to the dropped items under the name the groups page calls it by.
+        /// </summary>
+        public void A(System.EventHandler<K.ItemDropEventArgs> handler) => AddItemDropped(handler);
+
         public void AddItemDropped(System.EventHandler<K.ItemDropEventArgs> handler)
         {
             // Lock-free add. The field is replaced only if it still holds the value read;

@@ -124,5 +124,10 @@ namespace App.Options {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        /// <summary>The fastening group's column headers (hidden texts): each returns its own name.</summary>
+        internal static string b() => nameof(b);
+
+        internal static string c() => nameof(c);
     }
 }

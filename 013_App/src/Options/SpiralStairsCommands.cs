@@ -15,8 +15,15 @@ using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
+using CommandOptions = Bootstrap.IResolver;
+using CommandInfo = App.Commands.MainPlugin;
+using ModuleOrder = App.Selection.OrderAttribute;
+using CommandDescriptor = App.Selection.ToolbarEntry;
+using ResolutionArgument = Bootstrap.IArgument;
+using DataSource = D.ModelContext;
 namespace App.Options
 {
+    using Resources2 = E.Resources2;
 	[ModuleOrder(2)]
 	internal class SpiralStairsCommands : PluginCommandBase
 	{

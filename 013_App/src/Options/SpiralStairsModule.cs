@@ -3,6 +3,8 @@ using App.Modeling;
 using M;
 using m;
 
+using ModuleRegistration = App.Selection.CommandMarkerAttribute;
+using ICommandHandler = App.Commands.IDocumentHost;
 namespace App.Options
 {
 	[ModuleRegistration]

@@ -15,6 +15,10 @@ using TFlex.Model;
 using Localization = E.Resources2;
 
 namespace App.Options {
+    using Enableable = App.Controls.WrappedControlBase;
+    using ParameterBinding = App.Controls.TableRow;
+    using ParameterItem2 = App.Commands.NameValuePair;
+    using Localization = E.Resources2;
     /// <summary>
     /// Shared base for the staircase dialog tabs. A subclass calls BuildControl once it can build
     /// its content, and implements RefreshControls to copy model values into the controls. While
@@ -139,6 +143,10 @@ namespace App.Options {
         /// <summary>
         /// Null text becomes empty. A null or empty unit returns the text with no unit part.
         /// </summary>
+        /// <summary>
+        /// The same with the unit read from its accessor (callers hand the accessor itself).
+        /// </summary>
+        internal static string ComposeLabel(string text, Func<string> unit) => ComposeLabel(text, unit());
         internal static string ComposeLabel(string text, string unit) {
             if (string.IsNullOrEmpty(unit))
                 return text ?? string.Empty;
@@ -462,7 +470,7 @@ namespace App.Options {
             mainBinder = new ParameterBinder(null, OnBinderChanged, null);
             var builder = new GroupBuilder(new DefaultBuilderBase(), ParameterBinder.A(), 3, HeaderItems);
             builder.A(new ParameterBinding[] {
-                mainBinder.A(StringResources.TextTen(), model.A().A() == BoolFlag.True, StringResources.TextNine(), model.A().b(), StringTable.GetString53(), ref mainToggle, ref mainTarget, ref mainValue),
+                mainBinder.A(StringResources.TextTen, model.A().A() == BoolFlag.True, StringResources.TextNine, model.A().b(), StringTable.GetString53(), ref mainToggle, ref mainTarget, ref mainValue),
                 mainBinder.A(Localization.Ox(), model.A().a() == BoolFlag.True, Localization.kA(), firstOptions, 0, StringTable.GetString54(), ref secondToggle, ref secondTarget, ref secondSelect),
                 mainBinder.A(Localization.OX(), model.A().B() == BoolFlag.True, Localization.Oj(), secondOptions, 0, StringTable.GetString55(), ref thirdToggle, ref thirdTarget, ref thirdSelect),
             });

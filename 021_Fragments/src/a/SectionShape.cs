@@ -45,6 +45,12 @@ namespace a
         Diameter,
         BentChannel,
         IBeam,
-        Angle
+        Angle,
+
+        // The kinds 013's spindle picker accepts (the catalogue's rails and rail brackets, both ways).
+        HorizontalRails,
+        VerticalRails,
+        HorizontalRailBrackets,
+        VerticalRailBrackets
     }
 }

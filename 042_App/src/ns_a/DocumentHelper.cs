@@ -31,5 +31,14 @@ namespace a
         {
             return System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<TFlex.Model.Model3D.Model3DObjectGroup>(document.GetObjects()), group => group.Name == name);
         }
+
+        /// <summary>The identifier a command keeps of the document it runs in, under the name 013's stair command calls it by.</summary>
+        public static System.Guid GetContext(Document document) => a(document);
+
+        /// <summary>The document's main LCS (000_Shared's UnitScale.GetMainLcs), as 013's stair command aligns its LCS by it.</summary>
+        public static TFlex.Model.Model3D.LCS GetMainLcs(Document document) => UnitScale.GetMainLcs(document);
+
+        /// <summary>The document's 3D object groups whose names begin with the text (A), as 013's stair command numbers its groups by them.</summary>
+        public static System.Collections.Generic.IEnumerable<TFlex.Model.Model3D.Model3DObjectGroup> FindGroups(Document document, string prefix) => A(document, prefix);
     }
 }

@@ -13,7 +13,10 @@ namespace TFlex.Command
             // (shown greyed) and idle (the button of the step the command is at, shown pressed).
             On = Normal,
             Off = Disabled,
-            Idle = Checked
+            Idle = Checked,
+            // The names 013's automenu gives them: shown and pressable, shown greyed.
+            Default = Normal,
+            ReadOnly = Disabled
         }
 
         public Button(Style style)

@@ -7,6 +7,8 @@ namespace TFlex.Dialogs
     {
         Unchecked,
         Checked,
-        Indeterminate
+        Indeterminate,
+        // The unchecked state under the name 013's grating panel shows a flag by.
+        Normal = Unchecked
     }
 }

@@ -43,6 +43,14 @@ namespace TFlex.Dialogs
             AutoWidthColumns.Add(column);
         }
 
+        /// <summary>The rows that take the height of their content.</summary>
+        public List<int> AutoHeightRows { get; } = new List<int>();
+
+        public void SetAutoHeight(int row)
+        {
+            AutoHeightRows.Add(row);
+        }
+
         public void SetControl(int row, int column, BaseControl control)
         {
             cells[(row, column)] = control;

@@ -10,6 +10,9 @@ namespace TFlex.Dialogs
         ListBox,
         RadioButton,
         ToolBar,
-        Horizontal
+        Horizontal,
+        // The names 013's tabs set: a drop-down list and a row of switches.
+        DropDown = ComboBox,
+        Tumbler = RadioButton
     }
 }

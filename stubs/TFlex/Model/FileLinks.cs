@@ -8,5 +8,10 @@ namespace TFlex.Model
         public int Refreshes { get; private set; }
 
         public void RefreshNonActual() => Refreshes++;
+
+        /// <summary>How often all links were refreshed.</summary>
+        public int FullRefreshes { get; private set; }
+
+        public void RefreshAll() => FullRefreshes++;
     }
 }

@@ -1,0 +1,17 @@
+using System;
+
+namespace j
+{
+    /// <summary>A name entered in 013's name field (A() the text).</summary>
+    public class NameChangedEventArgs : EventArgs
+    {
+        private readonly string text;
+
+        public NameChangedEventArgs(string text)
+        {
+            this.text = text;
+        }
+
+        public string A() => text;
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using a;
+using D;
+using K;
+using TFlex.Dialogs;
+
+namespace j
+{
+    /// <summary>
+    /// The catalogue-element field of 013's tabs: a row with the element's name and a button. The host drops a
+    /// library element on it (Drop): one its filter accepts is handed on to ItemDropped (A(handler)); the button asks
+    /// for an element to be picked (A(handler) of the plain event). A() is its control, A(value, text) shows an
+    /// element. Written for the build from its callers.
+    /// </summary>
+    public class ObjectPicker
+    {
+        private readonly Func<SectionRecord, bool> filter;
+        private readonly StaticTextControl text;
+        private readonly ButtonControl button;
+        private readonly GridControl grid;
+        private ItemValue value;
+        private EventHandler<ItemDropEventArgs> itemDropped;
+        private EventHandler changed;
+
+        public ObjectPicker(object owner, string label, object tag, Bootstrap.IResolver services, Func<SectionRecord, bool> filter)
+        {
+            this.filter = filter;
+            text = new StaticTextControl(label, string.Empty);
+            button = new ButtonControl(label, label);
+            button.Clicked += (sender, args) => changed?.Invoke(this, EventArgs.Empty);
+            grid = new GridControl();
+            grid.SetDimensions(1, 2);
+            grid.SetControl(0, 0, text);
+            grid.SetControl(0, 1, button);
+        }
+
+        public BaseControl A() => grid;
+
+        public void A(EventHandler<ItemDropEventArgs> handler) => itemDropped += handler;
+
+        public void A(EventHandler handler) => changed += handler;
+
+        public void A(ItemValue shown, string name)
+        {
+            value = shown;
+            text.Text = name ?? string.Empty;
+        }
+
+        public ItemValue GetValue() => value;
+
+        public string GetText() => text.Text;
+
+        /// <summary>A library element dropped on the field: handed on when the filter accepts it.</summary>
+        public void Drop(SectionRecord entry, string name)
+        {
+            if (filter != null && !filter(entry))
+                return;
+            itemDropped?.Invoke(this, new ItemDropEventArgs(entry, name));
+        }
+    }
+}
