@@ -132,5 +132,67 @@ namespace SteelPlugin.Tests.SpiralStairs
             Assert.False(document.IsChanging());
             Assert.Contains(document.GetObjects().OfType<Model3DObjectGroup>(), group => group.Objects.Contains(stair));
         }
+
+        [Fact]
+        public void EditSpiralStair_ReadsTheSelectedStairBack_AndRebuildsItWithAChangedDiameter()
+        {
+            var document = Document3D();
+            var node = new Node3D(document);
+            Fragment3D stair = Create(document, node);
+            document.Selection.Select(stair);
+
+            var state = Send(document, Id("Bzh"));
+
+            // the placed stair's settings were read back into the editor's first tab
+            Assert.NotNull(state);
+            var editor = state.PropertiesWindow;
+            var pages = (System.Collections.IEnumerable)editor.GetType().GetMethod("GetPages").Invoke(editor, null);
+            object geometry = pages.Cast<object>().First();
+            var diameter = (TFlex.Dialogs.NumericInputControl)geometry.GetType().GetField("diameter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(geometry);
+            Assert.Equal(2000, diameter.Value);
+
+            // a new diameter entered, then applied: the same stair rebuilt with it
+            diameter.Value = 2400;
+            Key(state, 1014);
+
+            Assert.DoesNotContain(state, States);
+            Assert.Same(stair, Stair(document));
+            Assert.Equal(2400, stair.GetVariableValue("LazyString231", false).RealValue.Value);
+            Assert.False(document.IsChanging());
+        }
+
+        [Fact]
+        public void EditSpiralStair_WithNoStairSelected_StartsNoCommand()
+        {
+            var document = Document3D();
+            var node = new Node3D(document);
+            document.Selection.Select(node);
+            int objects = document.GetObjects().Count();
+
+            Assert.Null(Send(document, Id("Bzh")));
+
+            Assert.Equal(objects, document.GetObjects().Count());
+            Assert.False(document.IsChanging());
+        }
+
+        [Fact]
+        public void CreateSpiralStair_RebuiltTwice_ShowsOnePreview_AndEndingUnappliedLeavesNothing()
+        {
+            var document = Document3D();
+            var node = new Node3D(document);
+            var state = Send(document, Id("BzH"));
+            Pick(state, node);
+
+            // the rebuild key twice: the first preview is replaced, not doubled
+            Key(state, 'R');
+            Key(state, 'R');
+            Assert.Single(document.GetObjects().OfType<Fragment3D>(), f => f.GetAttributes().HaveAttribute("LazyString180"));
+
+            // Enter without applying: the command ends and its change block is cancelled
+            Key(state, 10001);
+            Assert.DoesNotContain(state, States);
+            Assert.DoesNotContain(document.GetObjects().OfType<Fragment3D>(), f => f.GetAttributes().HaveAttribute("LazyString180"));
+            Assert.False(document.IsChanging());
+        }
     }
 }
