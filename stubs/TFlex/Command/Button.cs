@@ -14,8 +14,10 @@ namespace TFlex.Command
             On = Normal,
             Off = Disabled,
             Idle = Checked,
-            // The names 013's automenu gives them: shown and pressable, shown greyed.
+            // and under the names 038's placement command uses
             Default = Normal,
+            Pressed = Checked,
+            // and 013's automenu: shown greyed.
             ReadOnly = Disabled
         }
 

@@ -13,6 +13,8 @@ namespace TFlex.Command
             ParameterEditor = 3,
             Close = 4,
             Apply = Accept,
+            Exit = Cancel,
+            Ok = Accept,
             Enter = Accept
         }
 

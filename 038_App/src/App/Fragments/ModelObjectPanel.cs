@@ -1,3 +1,5 @@
+using System.Linq;
+using Icon = System.Drawing.Icon;
 using System;
 using System.Drawing;
 using A;
@@ -13,7 +15,7 @@ namespace App.Fragments
   /// Five-row column: primary tile, secondary tile, kind selector, a caption, then the tertiary
   /// tile. Only the secondary and tertiary tiles raise action events.
   /// </summary>
-  public class ModelObjectPanel
+  public class ModelObjectPanel : IModelObjectCollection<ModelObject[]>
   {
     private bool isUpdating;
     private readonly StraightBeamEditor editor;
@@ -41,17 +43,69 @@ namespace App.Fragments
 
     public GridControl Grid { get; private set; }
 
+    /// <summary>
+    /// The panel of 038's beam properties window: the same tiles over an editor of its own; the beam chosen is shown in
+    /// the last tile (SetParameter), whose action hands it on (AfterApply).
+    /// </summary>
+    public ModelObjectPanel() : this(new StraightBeamEditor { Profile = new global::D.EditContext() })
+    {
+    }
+
+    public event EventHandler<ControlEventArgs> AfterApply
+    {
+      add => TertiaryTileAction += value;
+      remove => TertiaryTileAction -= value;
+    }
+
+    public void SetParameter(ModelObject modelObject) => SetTertiaryObject(modelObject);
+
+    public GridControl Build() => Grid;
+
+    /// <summary>
+    /// The list form of the panel, as 039's trim window builds it: one list of objects under its caption (the objects
+    /// the command adds, read back all or the first, cleared).
+    /// </summary>
+    public ModelObjectPanel(string caption, Icon icon, bool hasAction, double width)
+    {
+      objectList = new ObjectSelectControl(caption, ObjectSelectControlMode.Multiple) { Label = caption };
+      this.Grid = new GridControl();
+      this.Grid.SetDimensions(1, 1);
+      this.Grid.SetControl(0, 0, objectList);
+    }
+
+    private readonly ObjectSelectControl objectList;
+    private EventHandler<ObjectsEventArgs> objectsPicked;
+    private EventHandler<SettingsEventArgs> settingsChanged;
+
+    BaseControl IModelObjectCollection<ModelObject[]>.a() => Grid;
+
+    ModelObject[] IModelObjectCollection<ModelObject[]>.A() => objectList.Objects.Select(o => o.ModelObject).ToArray();
+
+    ModelObject IModelObjectCollection<ModelObject[]>.b() => objectList.Objects.Select(o => o.ModelObject).FirstOrDefault();
+
+    void IModelObjectCollection<ModelObject[]>.A(ModelObject modelObject)
+    {
+      if (modelObject != null && !objectList.Objects.Contains(modelObject))
+        objectList.Objects.Add(modelObject);
+    }
+
+    void IModelObjectCollection<ModelObject[]>.B() => objectList.Objects.Clear();
+
+    void IModelObjectCollection<ModelObject[]>.A(EventHandler<ObjectsEventArgs> handler) => objectsPicked += handler;
+
+    void IModelObjectCollection<ModelObject[]>.A(EventHandler<SettingsEventArgs> handler) => settingsChanged += handler;
+
     public ModelObjectPanel(StraightBeamEditor editor)
     {
       this.editor = editor;
       this.Grid = new GridControl();
       this.Grid.SetDimensions(5, 1);
       // The first two tiles take 70.0 as their last argument; the tertiary tile uses 0.0.
-      primaryTile = new ObjectTile(LocalizedResources.LocalizedText27(), (Icon)null, true, 70.0);
+      primaryTile = new ObjectTile(LocalizedResources.LocalizedText27, (Icon)null, true, 70.0);
       ((IValueControl<ModelObject>)primaryTile).A(new EventHandler<TransformEventArgs>(OnPrimaryTileTransformed));
       this.Grid.SetControl(0, 0, ((IValueControl<ModelObject>)primaryTile).a());
 
-      secondaryTile = new ObjectTile(LocalizedResources.LocalizedText19(), (Icon)null, true, 70.0);
+      secondaryTile = new ObjectTile(LocalizedResources.LocalizedText19, (Icon)null, true, 70.0);
       ((IValueControl<ModelObject>)secondaryTile).A(new EventHandler<TransformEventArgs>(OnSecondaryTileTransformed));
       ((IValueControl<ModelObject>)secondaryTile).A(new EventHandler<ControlEventArgs>(OnSecondaryTileAction));
       this.Grid.SetControl(1, 0, ((IValueControl<ModelObject>)secondaryTile).a());
@@ -65,7 +119,7 @@ namespace App.Fragments
 
       var staticTextControl = new StaticTextControl
       {
-        Text = LocalizedResources.LocalizedText22()
+        Text = LocalizedResources.LocalizedText22
       };
       this.Grid.SetControl(3, 0, staticTextControl);
 

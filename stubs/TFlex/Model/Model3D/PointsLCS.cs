@@ -15,19 +15,23 @@ namespace TFlex.Model.Model3D
         public ModelPoint3D PointToOrigin
         {
             get => Geometry.Origin;
-            set => Geometry.Origin = value as BasePoint3D ?? new BasePoint3D(value.X, value.Y, value.Z);
+            set => Geometry.Origin = baseOrigin = value as BasePoint3D ?? new BasePoint3D(value.X, value.Y, value.Z);
         }
 
         public BaseDirection DirectionToAxisX
         {
             get => Geometry.DirectionX;
-            set => Geometry.DirectionX = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
+            set => Geometry.DirectionX = baseDirectionX = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
         }
+
+        private BasePoint3D baseOrigin;
+        private ModelDirection baseDirectionX;
+        private ModelDirection baseDirectionY;
 
         public BaseDirection DirectionToAxisY
         {
             get => Geometry.DirectionY;
-            set => Geometry.DirectionY = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
+            set => Geometry.DirectionY = baseDirectionY = value as ModelDirection ?? (value == null ? null : new ModelDirection(value));
         }
 
         public ModelPoint3D PointToAxisX { get; set; }
@@ -37,6 +41,20 @@ namespace TFlex.Model.Model3D
         /// <summary>Axes given by points point from the origin to them.</summary>
         public override void Regenerate(bool full)
         {
+            // A system with transformations is made afresh from its point and X direction (Y and Z square to X), then
+            // its transformation steps are applied in order.
+            if (Transformations.GroupCount > 0 && baseOrigin != null)
+            {
+                Geometry.Origin = baseOrigin;
+                if (baseDirectionX != null)
+                    Geometry.DirectionX = baseDirectionX;
+                // Y is the one given, else the world's Y (made square to X before the steps)
+                Geometry.DirectionY = baseDirectionY ?? new ModelDirection(0, 1, 0);
+                if (PointToAxisX != null)
+                    Geometry.DirectionX = new ModelDirection((new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector());
+                ApplyTransformations();
+                return;
+            }
             if (PointToAxisX != null)
                 Geometry.DirectionX = new ModelDirection((new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector());
             if (PointToAxisY != null)
