@@ -194,5 +194,25 @@ namespace SteelPlugin.Tests.SpiralStairs
             Assert.DoesNotContain(document.GetObjects().OfType<Fragment3D>(), f => f.GetAttributes().HaveAttribute("LazyString180"));
             Assert.False(document.IsChanging());
         }
+
+        [Fact]
+        public void CreateSpiralStair_QuarterTurnsBeforeTheBase_AreCountedModuloFour_AndTurnTheStairsLcs()
+        {
+            var document = Document3D();
+            var node = new Node3D(document);
+            var state = Send(document, Id("BzH"));
+
+            // five quarter turns about Z before there is an LCS: four make a full turn, one is left
+            for (int turn = 0; turn < 5; turn++)
+                Key(state, 'Z');
+            Pick(state, node);
+            Key(state, 1014);
+            Key(state, 10001);
+
+            var rotations = Stair(document).TargetLCS.Transformations.GetBaseTransfGroupAt(0).Rotations;
+            var rotation = Assert.Single(rotations);
+            Assert.Equal(TransformationCoordinate.Z, rotation.Key);
+            Assert.Equal(90, rotation.Value.Value);
+        }
     }
 }

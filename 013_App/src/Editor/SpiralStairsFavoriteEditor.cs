@@ -57,7 +57,8 @@ namespace App.Modeling
             geometry.AxisCleared += (sender, args) => ObjectChanged?.Invoke(this, new SelectionEventArgs(Take(ref rootObject)));
             AddPage(geometry);
             tabs.Tabs.Add(geometry);
-            // The other tabs are built when first shown (the spindle's and the elements' hold WPF controls).
+            // The other tabs are built when first shown (they hold WPF controls or 024's binder, whose text-box handler is
+            // a WPF type).
             AddLater(E.Resources2.fQ(), () =>
             {
                 var spindle = new ModelPropertiesPage(services, dataSource);
