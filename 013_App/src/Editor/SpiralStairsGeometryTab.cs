@@ -1,6 +1,8 @@
 using System;
 using App.Controls;
+using App.Utilities;
 using E;
+using L;
 using TFlex.Dialogs;
 using TFlex.Model;
 
@@ -8,8 +10,10 @@ namespace App.Options
 {
     /// <summary>
     /// The spiral stair's main sizes in its editor (the tab DimensionTabs names the group of: height, diameter, steps):
-    /// the stair's height (Length), diameter (Width), step count (Divisions) and step height (Height), each edit
-    /// written into the settings, which recalculate the step angle and total turn; and its placement: the base and
+    /// its scheme (013's ModeSelector: the settings' Kind) and tactic (OptionSelector: the step height or the total turn
+    /// given, the settings' Shape Low or High), the stair's height (Length), diameter (Width), step count (Divisions),
+    /// step height (Height) and total turn (OuterSize), each edit written into the settings, which recalculate what
+    /// the tactic derives (shown again); and its placement: the base and
     /// the axis asked for (BaseRequested, AxisRequested) or taken off (BaseCleared, AxisCleared).
     /// Written for the build from the editor's and the command's calls.
     /// </summary>
@@ -19,6 +23,9 @@ namespace App.Options
         private NumericInputControl diameter;
         private NumericInputControl steps;
         private NumericInputControl stepHeight;
+        private NumericInputControl turn;
+        private ModeSelector scheme;
+        private OptionSelector tactic;
 
         public event EventHandler BaseRequested;
         public event EventHandler AxisRequested;
@@ -36,17 +43,23 @@ namespace App.Options
             diameter = CreateNumericInputControl(true, OnValueChanged);
             steps = CreateNumericInputControl(true, OnValueChanged);
             stepHeight = CreateNumericInputControl(true, OnValueChanged);
+            turn = CreateNumericInputControl(true, OnValueChanged);
+            scheme = new ModeSelector();
+            scheme.AddValueChanged(OnSchemeChanged);
+            tactic = new OptionSelector();
+            tactic.AddValueChanged(OnTacticChanged);
             GridControl sizes = CreateColumn(
                 CreateLabeledRowWithUnit(DimensionTabs.MainHeightKey, string.Empty, DimensionTabs.MainHeightKey, height, UnitSymbol()),
                 CreateLabeledRowWithUnit(DimensionTabs.MainDiameterKey, string.Empty, DimensionTabs.MainDiameterKey, diameter, UnitSymbol()),
                 CreateLabeledRow(DimensionTabs.MainStepsParamsKey, string.Empty, DimensionTabs.MainStepsParamsKey, steps),
-                CreateLabeledRowWithUnit(DimensionTabs.StepsDimensionsKey, string.Empty, DimensionTabs.StepsDimensionsKey, stepHeight, UnitSymbol()));
+                CreateLabeledRowWithUnit(DimensionTabs.StepsDimensionsKey, string.Empty, DimensionTabs.StepsDimensionsKey, stepHeight, UnitSymbol()),
+                CreateLabeledRowWithUnit(DimensionTabs.SelectedDimensionKey, string.Empty, DimensionTabs.SelectedDimensionKey, turn, AltUnitSymbol()));
             GridControl placement = CreateGrid(2, 2);
             placement.SetControl(0, 0, Button(nameof(BaseRequested), () => BaseRequested));
             placement.SetControl(0, 1, Button(nameof(BaseCleared), () => BaseCleared));
             placement.SetControl(1, 0, Button(nameof(AxisRequested), () => AxisRequested));
             placement.SetControl(1, 1, Button(nameof(AxisCleared), () => AxisCleared));
-            return CreateColumn(sizes, placement);
+            return CreateColumn(scheme.GetGrid(), tactic.GetGrid(), sizes, placement);
         }
 
         private ButtonControl Button(string name, Func<EventHandler> handler)
@@ -62,6 +75,29 @@ namespace App.Options
             diameter.BindParameter(GetCurrentModel().Width);
             steps.BindParameter(GetCurrentModel().Divisions);
             stepHeight.BindParameter(GetCurrentModel().Height);
+            turn.BindParameter(GetCurrentModel().OuterSize);
+            scheme.SetValue((ParameterChangedArgs)(int)GetCurrentModel().Kind);
+            tactic.SetValue(GetCurrentModel().Shape == Orientation.High ? SizeChangedArgs.Second : SizeChangedArgs.First);
+        }
+
+        /// <summary>The scheme (057's Kind: the index its fragment reader gives Zero, Plus, Double and Triple).</summary>
+        private void OnSchemeChanged(object sender, ParameterChangedArgs value)
+        {
+            if (IsUpdating())
+                return;
+            GetCurrentModel().Kind = (Offset)(int)value;
+            RaiseChanged();
+        }
+
+        /// <summary>The tactic: the step height given (057's Shape Low) or the total turn (High), as the settings recalculate.</summary>
+        private void OnTacticChanged(object sender, SizeChangedArgs value)
+        {
+            if (IsUpdating())
+                return;
+            GetCurrentModel().Shape = value == SizeChangedArgs.Second ? Orientation.High : Orientation.Low;
+            GetCurrentModel().RecalculateDimensions();
+            RefreshFromModel();
+            RaiseChanged();
         }
 
         private void OnValueChanged(object sender, ValueChangedEventArgs args)
@@ -76,7 +112,11 @@ namespace App.Options
                 GetCurrentModel().Divisions = Read(steps);
             else if (sender == stepHeight)
                 GetCurrentModel().Height = Read(stepHeight);
+            else if (sender == turn)
+                GetCurrentModel().OuterSize = Read(turn);
             GetCurrentModel().RecalculateDimensions();
+            // the values the settings derived (the step height or the total turn) are shown again
+            RefreshFromModel();
             RaiseChanged();
         }
 
