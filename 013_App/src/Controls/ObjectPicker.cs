@@ -46,10 +46,6 @@ namespace j
             text.Text = name ?? string.Empty;
         }
 
-        public ItemValue GetValue() => value;
-
-        public string GetText() => text.Text;
-
         /// <summary>A library element dropped on the field: handed on when the filter accepts it.</summary>
         public void Drop(SectionRecord entry, string name)
         {

@@ -14,9 +14,10 @@ namespace App.Modeling
     /// <summary>
     /// The spiral stair's properties window (the command's editor): the favourite editor of the spiral stair's
     /// presets (040's FavoriteEditorBase over 057's SpiralStairsFavoriteItemPayload: a chosen preset's variables are
-    /// restored into the settings) with the stair's tabs (each but the first built when first shown): its main sizes and placement (SpiralStairsGeometryTab), the
-    /// spindle (ModelPropertiesPage), the handrails (OptionsPage) and their three elements (ParameterGroupsPage), the
-    /// platform (AttributeMappingPage) and the steps (MappingOptionsPage). It tells its command (IModelNotifier) of an
+    /// restored into the settings) with the stair's tabs (each but the first built when first shown): its main sizes and
+    /// placement (SpiralStairsGeometryTab), the spindle (ModelPropertiesPage), the handrails (OptionsPage) and their
+    /// three elements (ParameterGroupsPage), the platform (AttributeMappingPage) and the steps (MappingOptionsPage),
+    /// each showing the settings it is given (ApplyParameters) and shown again on Reset. It tells its command (IModelNotifier) of an
     /// edit (Opened), of an element asked for (Closed: the spindle's tube, Changed/Refreshed/Started: the three
     /// handrail elements), of the base or axis asked for (Stopped, Updated) or taken off (ObjectChanging,
     /// ObjectChanged), and holds the base and axis the command picked (AddObject/InsertObject and
@@ -111,16 +112,12 @@ namespace App.Modeling
             args.SelectedTab.Control = page.Control;
         }
 
-        public TabControl GetTabs() => tabs;
-
         private ModelObject activeModel;
         private ModelObject rootObject;
 
         public ModelObject ActiveModel => activeModel;
 
         public ModelObject RootObject => rootObject;
-
-        public CommandMode GetMode() => mode;
 
         public IReadOnlyList<DialogTabBase> GetPages() => pages;
 

@@ -21,8 +21,6 @@ namespace App.Modeling
         {
         }
 
-        public CommandMode GetMode() => mode;
-
         public void SetMode(CommandMode value) => mode = value;
 
         public void A(CommandMode value) => SetMode(value);
