@@ -53,5 +53,7 @@ namespace TFlex.Model
         Constraint_LCS = LCS,
         Constraint_LCSAxisZ = 109,
         Face = Face3D,
+        // The outlines 046's grating preview picks from.
+        Outline = 110,
     }
 }
