@@ -4,6 +4,7 @@ namespace TFlex
     public enum RibbonButtonStyle
     {
         SmallButton,
-        BigButton
+        BigButton,
+        LargeIcon = BigButton
     }
 }

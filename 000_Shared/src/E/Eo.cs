@@ -2,7 +2,8 @@ namespace E
 {
     /// <summary>
     /// Hidden message strings (the accessors the parts call and no file holds: each returns its own name). 049's profile
-    /// extrusion reports its failed build stages with them.
+    /// extrusion reports its failed build stages with them, 036's bent beam its refused picks (b: three points on a line,
+    /// C: a radius above the limit).
     /// </summary>
     public static class Eo
     {
@@ -19,5 +20,9 @@ namespace E
         public static string K() => nameof(K);
 
         public static string aF() => nameof(aF);
+
+        public static string b() => nameof(b);
+
+        public static string C() => nameof(C);
     }
 }

@@ -4,7 +4,6 @@ using a;
 using App.Ribbon;
 using c;
 using D;
-using d;
 using E;
 using G;
 using i;
@@ -19,13 +18,16 @@ using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
+using PluginContext = Bootstrap.IResolver;
+using ModelData = Profiles.IRecordRepository;
+using StateChangedEventArgs = a.ClosedEventArgs;
 
 namespace BendedMetalFavorites;
 
 /// <summary>
 /// Окно свойств избранного элемента гнутого профиля.
 /// </summary>
-internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavoriteItemPayload>
+internal class BendedMetalFavoriteEditor : ParameterDialogs.FavoriteEditorBase<BendedMetalFavoriteItemPayload>
 {
     /// <summary>
     /// Панель "Параметры профиля".
@@ -74,7 +76,7 @@ internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavorit
         // The model is assigned before LoadFavorite, so the load works on a fresh model built from
         // the current ModelData.
         this.bendFavoriteLoader.CurrentModel = profileWithLocation;
-        var favoriteItemBendedMetal = (base.GetFacade().GetSelectedNode()?.GetItem() as FavoriteItem<BendedMetalFavoriteItemPayload>);
+        var favoriteItemBendedMetal = (this.GetFacade().GetSelectedNode()?.GetItem() as FavoriteItem<BendedMetalFavoriteItemPayload>);
         this.bendFavoriteLoader.LoadFavorite(favoriteItemBendedMetal?.Payload);
         var controlsWindowParams = new ControlsWindowForm
         {
@@ -104,15 +106,15 @@ internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavorit
         // subscription order, so the fix point is already in the loader when the favourite is
         // saved.
         this.joinPanel.JoinChanged += OnFixPointChanged;
-        var frameControlFacade = FrameFactory.Create(Labels.SetupFrameTitle(), new BaseControl[]
+        var frameControlFacade = App.BeamSpacing.DialogFrames.CreateFrameWithControls(Labels.SetupFrameTitle(), new BaseControl[]
         {
             modelSetupPanel.Grid
         });
-        var frameControlForJoin = FrameFactory.Create(Labels.JoinFrameTitle(), new BaseControl[]
+        var frameControlForJoin = App.BeamSpacing.DialogFrames.CreateFrameWithControls(Labels.JoinFrameTitle(), new BaseControl[]
         {
             joinPanel.GetControl()
         });
-        var frameControl = FrameFactory.Create(Labels.ParametersFrameTitle(), new BaseControl[]
+        var frameControl = App.BeamSpacing.DialogFrames.CreateFrameWithControls(Labels.ParametersFrameTitle(), new BaseControl[]
         {
             parameterPanel.GetMainGrid()
         });
@@ -142,7 +144,7 @@ internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavorit
         controlsWindowParamsModified.Controls.Add(this.profileSelector.GetControl());
         // The forms are appended in this order: favourites list, then placement and parameters,
         // then the profile form.
-        this.AppendForm(FavoritesForm);
+        this.AppendForm(lY);
         this.AppendForm(controlsWindowParams);
         this.AppendForm(controlsWindowParamsModified);
         this.Caption = UiStrings.WindowCaption();
@@ -213,7 +215,7 @@ internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavorit
     /// Метод устанавливает данные для создания объекта.
     /// </summary>
     /// <param name="data"></param>
-    protected override void OnFavoriteItemChanged(FavoriteItem<BendedMetalFavoriteItemPayload> data)
+    protected override void A(FavoriteItem<BendedMetalFavoriteItemPayload> data)
     {
         // The loader is assigned in the constructor body, after the base constructor has run. If
         // this override is invoked earlier, the field is still null and the call returns.
@@ -240,7 +242,7 @@ internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavorit
         {
             return;
         }
-        var facade = base.GetFacade();
+        var facade = this.GetFacade();
         // Only a selected node whose item carries this payload type is updated. In every other
         // case the change stays only in the loader.
         var facadeItem = (facade.GetSelectedNode()?.GetItem() as FavoriteItem<BendedMetalFavoriteItemPayload>);
@@ -873,7 +875,7 @@ internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavorit
     public ModelPoint3D GetStartPoint()
     {
         var obj = this.GetFirstRowObject() as Object3D;
-        var basePoint = (obj is null ? null : GeometryHelper.GetBasePoint(obj));
+        var basePoint = (obj is null ? null : global::a.ai.A(obj));
         return basePoint as ModelPoint3D;
     }
 
@@ -883,7 +885,7 @@ internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavorit
     public ModelPoint3D GetEndPoint()
     {
         var obj = this.GetSecondRowObject() as Object3D;
-        var basePoint = (obj is null ? null : GeometryHelper.GetBasePoint(obj));
+        var basePoint = (obj is null ? null : global::a.ai.A(obj));
         return basePoint as ModelPoint3D;
     }
 
@@ -893,7 +895,7 @@ internal class BendedMetalFavoriteEditor : FavoriteEditorBase<BendedMetalFavorit
     public ModelPoint3D GetCenterPoint()
     {
         var obj = this.GetThirdRowObject() as Object3D;
-        var basePoint = (obj is null ? null : GeometryHelper.GetBasePoint(obj));
+        var basePoint = (obj is null ? null : global::a.ai.A(obj));
         return basePoint as ModelPoint3D;
     }
 

@@ -21,6 +21,15 @@ namespace BendedMetalFavorites
     using TFlex.Model;
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
+    using CommandContext = App.Commands.MainPlugin;
+    using cQ = Bootstrap.IResolver;
+    using cp = Bootstrap.IArgument;
+    using My = App.Commands.KeyPressArgs;
+    using mA = App.Selection.PickEventArgs;
+    using ModelData = Profiles.IRecordRepository;
+    using CursorEventArgs = TFlex.Command.KeyEventArgs;
+    using Jb = J.IBendHost;
+    using BendModel = j.BendModel;
 
     public class Object3dPlacementCommand : Object3dCommandBase
     {
@@ -155,7 +164,7 @@ namespace BendedMetalFavorites
             return num;
         }
 
-        private FixMode CheckPoints(BasePoint3D first, BasePoint3D second, BasePoint3D third)
+        private FixMode CheckPoints(ModelPoint3D first, ModelPoint3D second, ModelPoint3D third)
         {
             // Unset means the pick is accepted; Fixed and Free are rejection reasons that choose
             // the error text. Any other method always accepts.
@@ -264,7 +273,7 @@ namespace BendedMetalFavorites
                             // mode.
                             if ((brende0 != null) && (brende != null) && ((this.favoriteLoader.RadiusMode == InsertMethod.effectiveSurfaces) || (brende2 != null)) && ((brende0.Owner == null) || !(brende0.Owner is LCS)))
                             {
-                                LCS targetCSbyOrigin = ae.b(base.d());
+                                LCS targetCSbyOrigin = global::a.UnitScale.GetMainLcs(base.d());
                                 pcs.PointToOrigin = brende0;
                                 // Both Y sources are cleared first so only the one set below
                                 // drives the Y axis.
@@ -327,7 +336,7 @@ namespace BendedMetalFavorites
                         {
                             // A start point owned by a coordinate system reuses it: a PointsLCS as
                             // is, any other LCS through hA.A.
-                            lcscreated = !(brende5.Owner is PointsLCS) ? hA.A(brende5.Owner as LCS) : (brende5.Owner as PointsLCS);
+                            lcscreated = !(brende5.Owner is PointsLCS) ? global::App.Geometry.LcsHelpers.CreatePointsLcs(brende5.Owner as LCS) : (brende5.Owner as PointsLCS);
                         }
                         else
                         {
@@ -353,11 +362,11 @@ namespace BendedMetalFavorites
                     {
                         if ((brende7.Owner != null) && (brende7.Owner is LCS))
                         {
-                            lcscreated = !(brende7.Owner is PointsLCS) ? hA.A(brende7.Owner as LCS) : (brende7.Owner as PointsLCS);
+                            lcscreated = !(brende7.Owner is PointsLCS) ? global::App.Geometry.LcsHelpers.CreatePointsLcs(brende7.Owner as LCS) : (brende7.Owner as PointsLCS);
                         }
                         else
                         {
-                            LCS lcs = ae.b(base.d());
+                            LCS lcs = global::a.UnitScale.GetMainLcs(base.d());
                             PointsLCS pcs4 = new PointsLCS (c) {
                                 PointToOrigin = brende7,
                                 PointToAxisX = brende8
@@ -407,7 +416,7 @@ namespace BendedMetalFavorites
             base.d().BeginChanges(ER.e());
             if (this.sourceOperation != null)
             {
-                Jb tolpoperation = Ga.D().a(this.sourceOperation);
+                Jb tolpoperation = global::G.FragmentHelper.ShapeProvider.FindConstObject(this.sourceOperation);
                 if (tolpoperation != null)
                 {
                     this.Placement = new PlacementHandle (tolpoperation);
@@ -443,22 +452,22 @@ namespace BendedMetalFavorites
 
         protected override void OnCommandKey(My c)
         {
-            if (c.a() == TFlex.KeyCode.S)
+            if (c.a() == TFlex.Command.KeyCode.S)
             {
                 this.favoriteLoader.Settings = PlacementStep.StartPoint;
                 this.UpdateAutomenu();
             }
-            else if (c.a() == TFlex.KeyCode.E)
+            else if (c.a() == TFlex.Command.KeyCode.E)
             {
                 this.favoriteLoader.Settings = PlacementStep.EndPoint;
                 this.UpdateAutomenu();
             }
-            else if (c.a() == TFlex.KeyCode.B)
+            else if (c.a() == TFlex.Command.KeyCode.B)
             {
                 this.favoriteLoader.Settings = PlacementStep.ThirdPoint;
                 this.UpdateAutomenu();
             }
-            else if (c.a() == TFlex.KeyCode.R)
+            else if (c.a() == TFlex.Command.KeyCode.R)
             {
                 this.favoriteLoader.Settings = PlacementStep.ReferenceObject;
                 this.UpdateAutomenu();
@@ -516,13 +525,13 @@ namespace BendedMetalFavorites
                     base.Command.GoToPrevState();
                 }
             }
-            else if (c.a() == TFlex.KeyCode.F)
+            else if (c.a() == TFlex.Command.KeyCode.F)
             {
                 this.isFlipped = !this.isFlipped;
                 this.UpdateAutomenu();
                 this.Rebuild();
             }
-            else if (c.a() == TFlex.KeyCode.A)
+            else if (c.a() == TFlex.Command.KeyCode.A)
             {
                 if (this.Placement != null)
                 {
@@ -530,7 +539,7 @@ namespace BendedMetalFavorites
                     this.Rebuild();
                 }
             }
-            else if (c.a() == TFlex.KeyCode.O)
+            else if (c.a() == TFlex.Command.KeyCode.O)
             {
                 if (this.Placement != null)
                 {
@@ -538,7 +547,7 @@ namespace BendedMetalFavorites
                     this.Rebuild();
                 }
             }
-            else if ((c.a() == TFlex.KeyCode.Z) && (this.Placement != null))
+            else if ((c.a() == TFlex.Command.KeyCode.Z) && (this.Placement != null))
             {
                 this.Placement.aG();
                 this.Rebuild();
@@ -986,14 +995,14 @@ namespace BendedMetalFavorites
             }
             DefaultButton item = new DefaultButton(DefaultButton.Kind.OK, normal);
             DefaultButton button2 = new DefaultButton(DefaultButton.Kind.Cancel);
-            CustomButton button3 = new CustomButton(ButtonIds.bcT, TFlex.KeyCode.S, UiStrings.aV(), style);
-            CustomButton button4 = new CustomButton(ButtonIds.bct, TFlex.KeyCode.E, UiStrings.aR(), style3);
-            CustomButton button5 = new CustomButton(ButtonIds.bcU, TFlex.KeyCode.B, UiStrings.aU(), style4);
-            CustomButton button6 = new CustomButton(ButtonIds.bcV, TFlex.KeyCode.A, UiStrings.@as(), Button.Style.normal);
-            CustomButton button7 = new CustomButton(ButtonIds.bcv, TFlex.KeyCode.O, UiStrings.aT(), Button.Style.normal);
-            CustomButton button8 = new CustomButton(ButtonIds.bcW, TFlex.KeyCode.Z, UiStrings.at(), Button.Style.normal);
-            CustomButton button9 = new CustomButton(ButtonIds.bcz, TFlex.KeyCode.R, UiStrings.aS(), style5);
-            CustomButton button10 = new CustomButton(ButtonIds.bDA, TFlex.KeyCode.F, UiStrings.aq(), style6);
+            CustomButton button3 = new CustomButton(ButtonIds.bcT, TFlex.Command.KeyCode.S, UiStrings.aV(), style);
+            CustomButton button4 = new CustomButton(ButtonIds.bct, TFlex.Command.KeyCode.E, UiStrings.aR(), style3);
+            CustomButton button5 = new CustomButton(ButtonIds.bcU, TFlex.Command.KeyCode.B, UiStrings.aU(), style4);
+            CustomButton button6 = new CustomButton(ButtonIds.bcV, TFlex.Command.KeyCode.A, UiStrings.@as(), Button.Style.normal);
+            CustomButton button7 = new CustomButton(ButtonIds.bcv, TFlex.Command.KeyCode.O, UiStrings.aT(), Button.Style.normal);
+            CustomButton button8 = new CustomButton(ButtonIds.bcW, TFlex.Command.KeyCode.Z, UiStrings.at(), Button.Style.normal);
+            CustomButton button9 = new CustomButton(ButtonIds.bcz, TFlex.Command.KeyCode.R, UiStrings.aS(), style5);
+            CustomButton button10 = new CustomButton(ButtonIds.bDA, TFlex.Command.KeyCode.F, UiStrings.aq(), style6);
             // While an operation is picked only Cancel is offered.
             if (this.favoriteLoader.Settings == PlacementStep.SelectOperation)
             {

@@ -38,5 +38,14 @@ namespace N
         public static System.Drawing.Bitmap ThreePointsStep1() => Blank();
         public static System.Drawing.Bitmap ThreePointsStep2() => Blank();
         public static System.Drawing.Bitmap ThreePointsStep3() => Blank();
+        public static string EditorCaption() => nameof(EditorCaption);
+        public static string SetupFrameTitle() => nameof(SetupFrameTitle);
+        public static string JoinFrameTitle() => nameof(JoinFrameTitle);
+        public static string ParametersFrameTitle() => nameof(ParametersFrameTitle);
+        public static string ProfileFormCaption() => nameof(ProfileFormCaption);
+        public static string FixPointCaption() => nameof(FixPointCaption);
+        public static string ProfileCaption() => nameof(ProfileCaption);
+        /// <summary>The hidden name of the bent beam command's picture.</summary>
+        public static string key => nameof(key);
     }
 }

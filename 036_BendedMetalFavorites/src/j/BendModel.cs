@@ -3,7 +3,8 @@ using D;
 namespace j
 {
     /// <summary>
-    /// The beam a bend is made of (written for the build from its callers): its profile, material and fix point.
+    /// The beam a bend is made of (written for the build from its callers): its profile, material and fix point. The
+    /// editor reads and writes them by readable names, the loader and payload by one-letter ones.
     /// </summary>
     public class BendModel
     {
@@ -24,5 +25,11 @@ namespace j
 
         /// <summary>The model's state as it is now.</summary>
         public BendState b() => BendState.a(this);
+
+        public Status.SteelSection GetProfile() => Profile;
+
+        public void SetProfile(Status.SteelSection profile) => A(profile);
+
+        public void SetFixPoint(FixPointKind fixPoint) => A(fixPoint);
     }
 }

@@ -13,7 +13,11 @@ namespace TFlex.Command
             // (shown greyed) and idle (the button of the step the command is at, shown pressed).
             On = Normal,
             Off = Disabled,
-            Idle = Checked
+            Idle = Checked,
+            // and under a third version's names: normal, off (vkl) and pressed.
+            normal = Normal,
+            vkl = Disabled,
+            pressed = Checked
         }
 
         public Button(Style style)

@@ -20,6 +20,15 @@ namespace TFlex.Command
 
         public bool IsDisposed { get; private set; }
 
-        public void Dispose() => IsDisposed = true;
+        public void Dispose()
+        {
+            IsDisposed = true;
+            Dispose(true);
+        }
+
+        /// <summary>What a panel of the plug-in's own releases.</summary>
+        protected virtual void Dispose(bool disposing)
+        {
+        }
     }
 }

@@ -46,5 +46,14 @@ namespace TFlex.Model
         BoundsExtrusion2,
         // The type of nodes (points) that 040's bolt commands filter by its number.
         NodePoint = 107,
+        // Names of the same kinds under another version of the API (036's and 037's filters), and the direction kind.
+        Point = Node3D,
+        Node = Node3D,
+        Trajectory = Path3D,
+        Path = Path3D,
+        LineSegment = Edge3D,
+        Face = Face3D,
+        Axis = Axis3D,
+        Direction = 108,
     }
 }

@@ -17,6 +17,12 @@ using TFlex;
 using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using BeamsPluginAttribute = App.Selection.OrderAttribute;
+using DocumentEventArgs = TFlex.DocumentEventArgs;
+using RibbonButton = App.Selection.ToolbarEntry;
+using RibbonMenu = App.Commands.IdentifiedLabel;
+using CommandContext = App.Commands.MainPlugin;
+using ModelData = Profiles.IRecordRepository;
 
 namespace App.Ribbon
 {
@@ -26,7 +32,7 @@ namespace App.Ribbon
         /// <summary>
         /// Everything is passed to the base class; this type adds no state of its own.
         /// </summary>
-        public RibbonPlugin(ILogger logger, CommandContext commandContext, ConfigurationProvider<PluginConfiguration> configuration, ModelData modelData) : base(logger, commandContext, configuration, modelData) { }
+        public RibbonPlugin(ILogger logger, CommandContext commandContext, Bootstrap.IResolver configuration, ModelData modelData) : base(logger, commandContext, configuration, modelData) { }
 
         protected override void AddRibbonButtons(RibbonGroup group)
         {

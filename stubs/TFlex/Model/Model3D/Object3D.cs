@@ -20,7 +20,7 @@ namespace TFlex.Model.Model3D
         public bool Auxiliary { get; set; }
 
         /// <summary>A reference to this object for use in another document.</summary>
-        public ModelObject CreateReference(Document document)
+        public Object3D CreateReference(Document document)
         {
             return new TopolReference(document, null);
         }

@@ -55,6 +55,13 @@ namespace TFlex.Model.Model3D
 
         private bool turnedAroundY;
 
+        /// <summary>Drops the half turns given before (the axes follow their points and directions again).</summary>
+        public void ClearSwitch()
+        {
+            turnedAroundY = false;
+            turnedAroundZ = false;
+        }
+
         /// <summary>Turns the system half a turn about its Y axis (X and Z reversed); a second call turns it back.</summary>
         public void SwitchAroundY()
         {

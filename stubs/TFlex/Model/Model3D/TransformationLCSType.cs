@@ -9,5 +9,7 @@ namespace TFlex.Model.Model3D
         ObjecCS3,
         CurrentLCS,
         GlobalLCS = Global,
-        tctGlobalCS = Global,}
+        tctGlobalCS = Global,
+        // transformations relative to the parent coordinate system
+        Parent = CoordinateSystem,}
 }

@@ -1,0 +1,10 @@
+namespace App.Ribbon
+{
+    /// <summary>
+    /// The bent beam's command id (hidden: it stands nowhere): 042's code 341, which no other part takes.
+    /// </summary>
+    internal static class Ids
+    {
+        public static readonly int BendedBeam = App.Commands.CommandCodes.Code341;
+    }
+}

@@ -1,0 +1,15 @@
+using TFlex.Model;
+
+namespace BendedMetalFavorites
+{
+    /// <summary>
+    /// The builder of the bent beam's properties (written for the build from its caller): it holds the object the beam is
+    /// trimmed by, which the editor hands the placement as the radius's reference object.
+    /// </summary>
+    public class BendPropertiesBuilder
+    {
+        public ModelObject TrimObject { get; set; }
+
+        public ModelObject GetTrimObject() => TrimObject;
+    }
+}

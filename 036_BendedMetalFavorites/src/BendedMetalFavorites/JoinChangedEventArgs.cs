@@ -1,0 +1,18 @@
+using System;
+using D;
+
+namespace BendedMetalFavorites
+{
+    /// <summary>The fix point chosen in the bent beam's join panel (written for the build from its callers).</summary>
+    public class JoinChangedEventArgs : EventArgs
+    {
+        private readonly FixPointKind fixPoint;
+
+        public JoinChangedEventArgs(FixPointKind fixPoint)
+        {
+            this.fixPoint = fixPoint;
+        }
+
+        public FixPointKind GetFixPoint() => fixPoint;
+    }
+}

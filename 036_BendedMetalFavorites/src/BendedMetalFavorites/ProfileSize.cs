@@ -1,0 +1,16 @@
+namespace BendedMetalFavorites
+{
+    /// <summary>The size of a bent beam's section (written for the build from its callers): its height and width, in mm.</summary>
+    public class ProfileSize
+    {
+        public ProfileSize(double height, double width)
+        {
+            Height = height;
+            Width = width;
+        }
+
+        public double Height { get; }
+
+        public double Width { get; }
+    }
+}
