@@ -2,6 +2,8 @@ using System;
 using WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode;
 using TFlex.Dialogs;
 using TFlex.Model;
+using BeamOnPathFavorites;
+using ApplicationSession = an.ApplicationSession;
 
 /// <summary>
 /// Выбор режима создания балки. На направляющей или на направляющей с гранями.
@@ -38,11 +40,11 @@ internal class BeamsOnPathInsertPanel
     private void CreateElements()
     {
         // Both pickers are built the same way; only their caption and change handler differ.
-        this._insertModeElement = new A.U(ApplicationSession.u(), null, true, 0);
+        this._insertModeElement = new ElementBinding(ApplicationSession.u(), null, true, 0);
         this._insertModeElement.B(StringResources.ResourceText12());
         this._insertModeElement.A(this.OnInsertModeElementChanged);
         this.GetLayoutGrid().SetControl(1, 0, this._insertModeElement.a());
-        this._pathModeElement = new A.U(ApplicationSession.u(), null, true, 0);
+        this._pathModeElement = new ElementBinding(ApplicationSession.u(), null, true, 0);
         this._pathModeElement.B(StringResources.ResourceText10());
         this._pathModeElement.A(this.OnPathModeElementChanged);
         this.GetLayoutGrid().SetControl(2, 0, this._pathModeElement.a());
@@ -81,6 +83,11 @@ internal class BeamsOnPathInsertPanel
     }
 
     public event EventHandler<ObjectChangedArgs>? InsertModeChanged;
+
+    /// <summary>The elements panel's names for subscribing to the mode chosen and to the user's changes of the paths list.</summary>
+    public void AddInsertModeChanged(EventHandler<SelectionChangedArgs> handler) => this.ModeSelectionChanged += handler;
+
+    public void AddInsertModeChanged(EventHandler<ObjectChangedArgs> handler) => this.InsertModeChanged += handler;
 
     public event EventHandler<ObjectChangedArgs>? PathModeChanged;
 

@@ -4,6 +4,11 @@ using System;
 using System.Collections.Generic;
 using TFlex.Dialogs;
 using TFlex.Model;
+using WELBETOR.RalreRio.Plugins.Beams;
+using WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode;
+using WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming;
+using HostContext = Bootstrap.IResolver;
+using ApplicationSession = an.ApplicationSession;
 
 namespace BeamOnPathFavorites
 {
@@ -12,7 +17,7 @@ namespace BeamOnPathFavorites
     /// forms (elements, individual options, trimming), and writes every user edit back into the
     /// favourite currently selected in the holder.
     /// </summary>
-    internal class BeamOnPathFavoriteEditor : FavoriteEditorBase<BeamOnPathFavoriteItemPayload>
+    internal class BeamOnPathFavoriteEditor : ParameterDialogs.FavoriteEditorBase<BeamOnPathFavoriteItemPayload>
     {
         private ControlsWindowForm elementsForm;
 
@@ -228,7 +233,7 @@ namespace BeamOnPathFavorites
         /// </summary>
         protected void ApplyStateToFavorite(PayloadState state)
         {
-            FavoriteItemHolder<BeamOnPathFavoriteItemPayload> holder = base.GetHolder();
+            var holder = this.GetHolder();
             FavoriteItem<BeamOnPathFavoriteItemPayload> item = holder.GetSelected()?.GetItem() as FavoriteItem<BeamOnPathFavoriteItemPayload>;
             if (item != null)
             {
@@ -265,7 +270,7 @@ namespace BeamOnPathFavorites
         {
             hostContext = context;
             payloadState = state;
-            FavoriteItem<BeamOnPathFavoriteItemPayload> item = base.GetHolder().GetSelected()?.GetItem() as FavoriteItem<BeamOnPathFavoriteItemPayload>;
+            FavoriteItem<BeamOnPathFavoriteItemPayload> item = this.GetHolder().GetSelected()?.GetItem() as FavoriteItem<BeamOnPathFavoriteItemPayload>;
             // With no selected favourite this passes null to LoadPayload.
             payloadState.LoadPayload(item?.Payload);
             this.BuildForms();
@@ -300,7 +305,7 @@ namespace BeamOnPathFavorites
         /// </summary>
         private void BuildForms()
         {
-            base.AppendBaseForm(baseForm);
+            base.AppendBaseForm(lY);
             CreateElementsForm();
             base.AppendForm(GetElementsForm());
             CreateIndividualForm(hostContext);
@@ -313,7 +318,7 @@ namespace BeamOnPathFavorites
         /// are refreshed, and then updated is raised once. If payloadState is still null, for
         /// example when called during base construction, the call is ignored.
         /// </summary>
-        protected override void ApplyFavoriteItem(FavoriteItem<BeamOnPathFavoriteItemPayload> item)
+        protected override void A(FavoriteItem<BeamOnPathFavoriteItemPayload> item)
         {
             if (payloadState != null)
             {
@@ -624,6 +629,33 @@ namespace BeamOnPathFavorites
             }
             while ((object)current != (object)original);
         }
+        // The editor's events as the command subscribes to them (the add and remove methods above are their accessors
+        // under the names the decompiler gave them).
+        public event EventHandler<ParameterChangedArgs> ParameterChanged { add => AddFavoriteItemChanged(value); remove => RemoveFavoriteItemChanged(value); }
+
+        /// <summary>The direction binding was updated: the command goes to picking the direction.</summary>
+        public event EventHandler SetDirection { add => elementUpdated += new EventHandler<ElementUpdatedArgs>(value); remove => elementUpdated -= new EventHandler<ElementUpdatedArgs>(value); }
+
+        /// <summary>The direction objects changed in the panel: the beams take their direction anew.</summary>
+        public event EventHandler MirrorChanged { add => objectChanged += new EventHandler<ObjectChangedArgs>(value); remove => objectChanged -= new EventHandler<ObjectChangedArgs>(value); }
+
+        public event EventHandler<ValidationArgs> SectionChanged { add => AddFavoriteItemChanged(value); remove => RemoveFavoriteItemChanged(value); }
+
+        public event EventHandler<FavoriteItemArgs> FavoriteItemSelected { add => AddFavoriteItemChanged(value); remove => RemoveFavoriteItemChanged(value); }
+
+        public event EventHandler<ObjectChangedArgs> ObjectsRemoved { add => AddConfirmed(value); remove => RemoveConfirmed(value); }
+
+        public event EventHandler<SelectionChangedArgs> SelectionModeChanged { add => AddFavoriteItemChanged(value); remove => RemoveFavoriteItemChanged(value); }
+
+        public event EventHandler<TrimModeEventArgs> TrimModeChanged { add => AddFavoriteItemChanged(value); remove => RemoveFavoriteItemChanged(value); }
+
+        public event EventHandler FavoriteItemChanged { add => AddFavoriteItemChanged(value); remove => RemoveFavoriteItemChanged(value); }
+
+        public event EventHandler Confirmed { add => AddConfirmed(value); remove => RemoveConfirmed(value); }
+
+        /// <summary>The panel is left: its objects are let go.</summary>
+        public void HideClean() => DeselectAllObjects();
+
         public void AddObject(ModelObject modelObject)
         {
             GetElementsPanel().BindElement(modelObject);

@@ -6,6 +6,7 @@ using D;
 using N;
 using a;
 using m;
+using WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode;
 
 namespace BeamOnPathFavorites
 {
@@ -41,7 +42,7 @@ namespace BeamOnPathFavorites
                 insertPanel.GetLayoutGrid(),
                 valueChannel.GetControl(),
             };
-            inputSetsFrame = ControlLayoutFactory.CreateFrame(StringResources.ResourceText08(), controls);
+            inputSetsFrame = App.BeamSpacing.DialogFrames.CreateFrameWithControls(StringResources.ResourceText08(), controls);
 
             // Needs mainGrid from CreateMainGrid and the insert panel and value channel created
             // first, or the frame holds null controls.
@@ -82,7 +83,7 @@ namespace BeamOnPathFavorites
         {
             // parameterPanel must exist before this frame is built, so CreateParameterPanel runs
             // first in the constructor.
-            parametersFrame = ControlLayoutFactory.CreateFrame(StringResources.ResourceText05(), new TFlex.Dialogs.BaseControl[] { parameterPanel.MainGrid() });
+            parametersFrame = App.BeamSpacing.DialogFrames.CreateFrameWithControls(StringResources.ResourceText05(), new TFlex.Dialogs.BaseControl[] { parameterPanel.MainGrid() });
             this.MainGrid().SetControl(1, 0, parametersFrame);
         }
 

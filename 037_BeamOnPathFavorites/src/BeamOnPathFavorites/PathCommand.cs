@@ -11,9 +11,22 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
+using WELBETOR.RalreRio.Plugins.Beams;
+using WELBETOR.RalreRio.Plugins.Beams.OnPath;
+using WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode;
+using WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming;
+using RalreRioPlugin = App.Commands.MainPlugin;
+using HostContext = Bootstrap.IResolver;
+using IProfileParametersStorage = Profiles.IRecordRepository;
+using CommandResources = BeamOnPathFavorites.PathResources;
+using ApplicationSession = an.ApplicationSession;
+using CursorEventArgs = TFlex.Command.KeyEventArgs;
+using CommandEventArgs = TFlex.Command.KeyEventArgs;
 
 namespace BeamOnPathFavorites
 {
+    using Resources2 = PathResources;
+
     /// <summary>
     /// Параллельный перенос двутавров вдоль полилинии в пространстве
     /// </summary>
@@ -44,6 +57,9 @@ namespace BeamOnPathFavorites
         private ObjectArray _helpersObjects = new ObjectArray();
 
         internal PathStage Stage { get; set; }
+
+        /// <summary>What the command was started on (the plug-in sets it).</summary>
+        public BeamBuildMode Mode { get; set; }
 
         /// <summary>
         /// Пути для изменения
@@ -155,7 +171,7 @@ namespace BeamOnPathFavorites
         /// </summary>
         private void InitializePropertiesWindow()
         {
-            _pathAutoMenu = new BeamOnPathFavoriteEditor(ParamStorageId, _state);
+            _pathAutoMenu = new BeamOnPathFavoriteEditor(services, _state);
             // While the panel loads values, its change events still fire. _authorize stays false
             // until loading ends, so the handlers update the beams' data but skip Regenerate and
             // ApplyChanges.
@@ -788,6 +804,22 @@ namespace BeamOnPathFavorites
                     Document.Selection.Select(operation);
                 }
             }
+        }
+
+        /// <summary>
+        /// Takes over the beam of a picked operation (written for the build from its caller: as the command does with the
+        /// operations it is started on) and goes back to the step kept before beam picking.
+        /// </summary>
+        private void AddBeamToGroup(Operation operation)
+        {
+            var beam = BeamOnPath.CheckGroup(operation, Document, _state.SectionData, ParamStorageId);
+            if (beam != null)
+            {
+                _beams.Add(beam);
+                _pathAutoMenu.ActivateObject(beam.Path);
+                MarkObject(operation);
+            }
+            _currentFunction = _lastFunction;
         }
 
         /// <summary>

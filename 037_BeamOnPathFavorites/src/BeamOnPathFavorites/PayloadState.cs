@@ -6,6 +6,10 @@ using WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Favorites;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Model;
+using WELBETOR.RalreRio.Plugins.Beams;
+using TrimMode = WELBETOR.RalreRio.Plugins.Beams.SelectionMode;
+using ProfileRepository = Profiles.IRecordRepository;
+using ProfileRecord = Status.SteelSection;
 
 namespace BeamOnPathFavorites
 {
@@ -174,5 +178,81 @@ namespace BeamOnPathFavorites
 			SetAllValues(payload.FixPoint);
 			Context = payload.GlobalTrimType;
 		}
+	
+		// The same state under the names the other files of 037 read and write it by (another version's spellings):
+		// the favourite's payload by one letter, the editor and panels and the command readably.
+
+		/// <summary>The section (the payload's A()).</summary>
+		public ItemData A() => Target;
+
+		/// <summary>The trim of the beams (the payload's D()).</summary>
+		public TrimMode D() => Context;
+
+		/// <summary>The shared anchor point (the payload's c()).</summary>
+		public SelectionMode c() => GetUniformValue();
+
+		/// <summary>The rotation of the section (the payload's b()).</summary>
+		public Parameter b() => RotationParameter;
+
+		public ItemData GetItemData() => Target;
+
+		public ItemData SectionData => Target;
+
+		public Parameter RotationAngle => RotationParameter;
+
+		/// <summary>The object the beams take their direction from.</summary>
+		public ModelObject DirectionHolder => TargetObject;
+
+		public TrimMode Trim => Context;
+
+		/// <summary>The trim of each of the beams' joints.</summary>
+		public ObjectFilter TrimTarget => Collection;
+
+		public string Section => Target?.Section;
+
+		/// <summary>Takes a favourite (none leaves the state as it is).</summary>
+		public void LoadPayload(BeamOnPathFavoriteItemPayload payload)
+		{
+			if (payload != null)
+				ApplyFavorite(payload);
+		}
+
+		public ObjectFilter GetObjectFilter() => Collection;
+
+		public void SetObjectFilter(ObjectFilter filter) => Collection = filter;
+
+		/// <summary>The trim of one joint (by its id).</summary>
+		public void SetParameterMode(int id, SelectionMode mode) => SetValueAt(id, mode);
+
+		/// <summary>One trim for all joints.</summary>
+		public void SetSelectionMode(SelectionMode mode)
+		{
+			SetAllValues(mode);
+			Context = mode;
+		}
+
+		public bool HasGlobalMode() => IsEnabled;
+
+		public SelectionMode GetGlobalMode() => GetUniformValue();
+
+		private readonly Parameter offsetParameter = new Parameter(0);
+
+		/// <summary>The offset of the beams from their path.</summary>
+		public Parameter OffsetParameter() => offsetParameter;
+
+		public string InputSet() => Target?.Section ?? string.Empty;
+
+		public void SetInputSet(string value)
+		{
+			if (Target != null)
+				Target.Section = value;
+		}
+
+		/// <summary>The objects bound in the panel: the last is the one the beams take their direction from.</summary>
+		public void SetElements(ModelObject[] elements) => TargetObject = elements == null || elements.Length == 0 ? null : elements[elements.Length - 1];
+
+		public PayloadState Settings() => this;
+
+		public PayloadState Defaults() => this;
 	}
 }

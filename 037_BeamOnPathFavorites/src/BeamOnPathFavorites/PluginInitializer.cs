@@ -16,6 +16,19 @@ namespace BeamOnPathFavorites {
     using TFlex.Model;
     using TFlex.Model.Model3D;
     using global::WELBETOR.RalreRio.Beams.Profiles.Storage.Extensions;
+    using global::WELBETOR.RalreRio.Plugins.Beams.Models.Beams.Abstractions;
+    using PluginModuleAttribute = App.Selection.CommandMarkerAttribute;
+    using PluginAttribute = App.Selection.OrderAttribute;
+    using IPlugin = App.Commands.IDocumentHost;
+    using MDocumentManager = App.Commands.MainPlugin;
+    using HostContext = Bootstrap.IResolver;
+    using IConfigurationManager = Profiles.IRecordRepository;
+    using DocumentEventArgs = TFlex.DocumentEventArgs;
+    using CommandResource = App.Selection.ToolbarEntry;
+    using CommandMenuItem = App.Commands.IdentifiedLabel;
+    using BeamCommandHelper = BeamOnPathFavorites.PathCommand;
+    using Resources2 = BeamOnPathFavorites.PathResources;
+    using global::WELBETOR.RalreRio.Plugins.Beams.OnPath;
     
     /// <summary>
     /// Сервис инициализации плагина "Балки на пути".
@@ -25,6 +38,8 @@ namespace BeamOnPathFavorites {
         public override void Load() {
             // Bound as a singleton, so every request for IPlugin shares one plugin instance.
             this.Bind<IPlugin>().To<BeamOnPathPlugin>().InSingletonScope();
+            // The beams' maker the command resolves.
+            this.Bind<IBeamsOnPathFactory>().To<BeamsOnPathFactory>();
         }
     }
     
@@ -88,9 +103,9 @@ namespace BeamOnPathFavorites {
         
         public override IEnumerable<CommandResource> GetRibbonIcons() {
             // All three commands use the same icon, at 16 and 32 pixels.
-            yield return new CommandResource(CommandIds.BeamsOnPath, CommandTexts.BeamsOnPath(), new Icon(IconLoader.Load(TrimIcons.BeamsOnPath()), 16, 16), new Icon(IconLoader.Load(TrimIcons.BeamsOnPath()), 32, 32));
-            yield return new CommandResource(CommandIds.BeamsOnSelectedPaths, Resources2.BuildBeamsOnPath(), new Icon(IconLoader.Load(TrimIcons.BeamsOnPath()), 16, 16), new Icon(IconLoader.Load(TrimIcons.BeamsOnPath()), 32, 32));
-            yield return new CommandResource(CommandIds.BeamsOnProfileModels, Resources2.BuildBeamsOnProfiles(), new Icon(IconLoader.Load(TrimIcons.BeamsOnPath()), 16, 16), new Icon(IconLoader.Load(TrimIcons.BeamsOnPath()), 32, 32));
+            yield return new CommandResource(CommandIds.BeamsOnPath, CommandTexts.BeamsOnPath(), new Icon(IconLoader.A(TrimIcons.BeamsOnPath()), 16, 16), new Icon(IconLoader.A(TrimIcons.BeamsOnPath()), 32, 32));
+            yield return new CommandResource(CommandIds.BeamsOnSelectedPaths, Resources2.BuildBeamsOnPath(), new Icon(IconLoader.A(TrimIcons.BeamsOnPath()), 16, 16), new Icon(IconLoader.A(TrimIcons.BeamsOnPath()), 32, 32));
+            yield return new CommandResource(CommandIds.BeamsOnProfileModels, Resources2.BuildBeamsOnProfiles(), new Icon(IconLoader.A(TrimIcons.BeamsOnPath()), 16, 16), new Icon(IconLoader.A(TrimIcons.BeamsOnPath()), 32, 32));
         }
         
         /// <summary>

@@ -1,6 +1,7 @@
 using WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming;
 using System;
 using TFlex.Dialogs;
+using WELBETOR.RalreRio.Plugins.Beams;
 
 namespace BeamOnPathFavorites
 {

@@ -5,6 +5,16 @@ namespace an
     internal static class ApplicationSession
     {
         public static string A() => nameof(A);
+        public static string CommandName => nameof(CommandName);
+        public static string OperationObjectType => nameof(OperationObjectType);
+        public static string ClosedWireMessage => nameof(ClosedWireMessage);
+        public static string RemoveBeamFailedMessage => nameof(RemoveBeamFailedMessage);
+
+        private static string NameGuid(string name)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return new System.Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(name))).ToString();
+        }
         public static string B() => nameof(B);
         public static string C() => nameof(C);
         public static string D() => nameof(D);
@@ -45,7 +55,8 @@ namespace an
         public static string ad() => nameof(ad);
         public static string ae() => nameof(ae);
         public static string af() => nameof(af);
-        public static string ag() => nameof(ag);
+        /// <summary>The default profile's GUID: the payload parses it, so it is a GUID made from the accessor's name.</summary>
+        public static string ag() => NameGuid(nameof(ag));
         public static string b() => nameof(b);
         public static string c() => nameof(c);
         public static string d() => nameof(d);

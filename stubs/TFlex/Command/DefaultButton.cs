@@ -12,7 +12,8 @@ namespace TFlex.Command
             OK = Accept,
             ParameterEditor = 3,
             Close = 4,
-            Apply = Accept
+            Apply = Accept,
+            Done = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

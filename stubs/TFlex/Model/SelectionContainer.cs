@@ -6,6 +6,6 @@ namespace TFlex.Model
 {
     public class SelectionContainer
     {
-        public enum MarkType { Any, Pick, Preselect }
+        public enum MarkType { Any, Pick, Preselect, Marked }
     }
 }

@@ -8,6 +8,9 @@ namespace TFlex.Model.Model3D
     {
         public ModelCurve Curve { get; set; }
 
+        /// <summary>The edge's wire (its curve).</summary>
+        public ModelCurve Wire => Curve;
+
         /// <summary>The direction of a straight edge; null for a curve.</summary>
         public ModelDirection LineDirection { get; set; }
 

@@ -15,6 +15,8 @@ namespace TFlex.Model.Model3D
 
         public void Add(TFlex.Model.Model3D.Geometry.Geometry item) => items.Add(item);
 
+        public void DeleteAll() => items.Clear();
+
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 }

@@ -10,7 +10,8 @@ namespace TFlex.Model.Model3D.Visual
         public enum Style
         {
             Select,
-            Bright2
+            Bright2,
+            Point
         }
 
         private readonly List<KeyValuePair<Object3D, Style>> marks = new List<KeyValuePair<Object3D, Style>>();

@@ -1,14 +1,29 @@
 namespace WELBETOR.RalreRio.Plugins.Beams
 {
     /// <summary>
-    /// How a beam on a path is trimmed (written for the build from its callers): the default of its profile, with an
-    /// offset, through, or not at all.
+    /// The mode of a beam on a path or of one of its profile's parameters (written for the build from its callers): how it
+    /// is trimmed, how the profiles are aligned, the point it is fixed by. The files of 037 use the names of several
+    /// versions and no code maps one onto another, so each name used is its own member: the trim selector's (the default
+    /// of its profile, with an offset, through, or not at all; global), the trim table's (isolated, in a row,
+    /// continuous), the command's (with cutting, by the projected plane), the alignment window's (along X, Y, Z) and the
+    /// favourite's fix points (the middle, the lower right).
     /// </summary>
     public enum SelectionMode
     {
         Default,
         Offset,
         Through,
-        NoTrim
+        NoTrim,
+        IsolatedTrimming,
+        RowTrimming,
+        ContinuousTrimming,
+        WithCutting,
+        ByProjectedPlane,
+        Global,
+        bXALigning,
+        bYALigning,
+        bZALigning,
+        Middle2D,
+        LowerRight_RIGHT,
     }
 }

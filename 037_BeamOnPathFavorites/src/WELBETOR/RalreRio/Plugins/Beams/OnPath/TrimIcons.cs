@@ -10,6 +10,13 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath
     {
         public static Bitmap ai() => new Bitmap(16, 16);
 
+        /// <summary>The beams-on-path command's picture, and the captions of its path and points buttons (hidden).</summary>
+        public static Bitmap BeamsOnPath() => new Bitmap(16, 16);
+
+        public static string SelectPath => nameof(SelectPath);
+
+        public static string SelectPoints => nameof(SelectPoints);
+
         public static Bitmap Bb() => new Bitmap(16, 16);
 
         public static Bitmap B() => new Bitmap(16, 16);

@@ -1,4 +1,5 @@
 using System;
+using ApplicationSession = an.ApplicationSession;
 
 namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Favorites
 {
@@ -25,14 +26,14 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Favorites
 
         public SelectionMode GlobalTrimType { get; set; } = SelectionMode.IsolatedTrimming;
 
-        public D.Dk FixPoint { get; set; } = D.Dk.Middle2D;
+        public SelectionMode FixPoint { get; set; } = SelectionMode.Middle2D;
 
-        public D.DZ RotationDegree { get; set; } = new D.DZ(0.0);
+        public AppBootstrap.ModelParameter RotationDegree { get; set; } = new AppBootstrap.ModelParameter(0.0);
 
         /// <summary>
         /// Обновление полезной нагрузки.
         /// </summary>
-        public void Update(PayloadState variables)
+        public void Update(BeamOnPathFavorites.PayloadState variables)
         {
             this.BeamProfileGuid = variables.A().A().Guid;
             this.Material = variables.A().a();

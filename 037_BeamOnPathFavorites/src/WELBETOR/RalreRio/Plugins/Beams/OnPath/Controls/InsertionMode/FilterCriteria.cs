@@ -7,6 +7,9 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode
     public enum FilterCriteria
     {
         DependOnPath,
-        DistancesOnPath
+        DistancesOnPath,
+        // the command's names: beams on picked paths (the paths list), on a path through picked points (the points list)
+        ByPath = DependOnPath,
+        ByPoints = DistancesOnPath
     }
 }

@@ -15,5 +15,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode
         }
 
         public FilterCriteria A() => this.mode;
+
+        public FilterCriteria Criteria => this.mode;
     }
 }

@@ -15,5 +15,8 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
             (dataGrid.Columns[0] as DataGridTextColumn).Header = StringResources.ResourceText01();
             (dataGrid.Columns[1] as DataGridTemplateColumn).Header = StringResources.ResourceText16();
         }
+
+        /// <summary>The table's view model under the name the trim panel reads it by.</summary>
+        internal BeamsOnPathTrimTableViewModel viewModel => tableViewModel;
     }
 }

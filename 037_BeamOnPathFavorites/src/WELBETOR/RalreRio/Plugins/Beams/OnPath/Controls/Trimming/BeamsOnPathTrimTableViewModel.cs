@@ -15,6 +15,9 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
         /// Replaces all rows with one per parameter whose Alias is not empty; a null filter or null
         /// parameter list leaves the table empty.
         /// </summary>
+        /// <summary>The trim panel's name for LoadParameters.</summary>
+        public void LoadFilter(ObjectFilter filter) => LoadParameters(filter);
+
         public void LoadParameters(ObjectFilter filter)
         {
             Parameters.Clear();

@@ -15,5 +15,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
         }
 
         public SelectionMode GetMode() => this.mode;
+
+        public SelectionMode Mode => this.mode;
     }
 }

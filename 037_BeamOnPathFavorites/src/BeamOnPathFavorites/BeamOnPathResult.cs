@@ -1,0 +1,15 @@
+namespace BeamOnPathFavorites
+{
+    /// <summary>A beam on a path just made (written for the build from its caller).</summary>
+    public class BeamOnPathResult
+    {
+        private readonly BeamOnPath beam;
+
+        public BeamOnPathResult(BeamOnPath beam)
+        {
+            this.beam = beam;
+        }
+
+        public BeamOnPath GetBeam() => beam;
+    }
+}

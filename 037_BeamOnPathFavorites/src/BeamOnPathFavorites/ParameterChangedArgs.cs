@@ -1,0 +1,16 @@
+using System;
+using TFlex.Model;
+
+namespace BeamOnPathFavorites
+{
+    /// <summary>A parameter of the beams on a path changed (written for the build from its callers): its value.</summary>
+    public class ParameterChangedArgs : EventArgs
+    {
+        public ParameterChangedArgs(Parameter value)
+        {
+            Value = value;
+        }
+
+        public Parameter Value { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Linq;
+
+namespace BeamOnPathFavorites
+{
+    /// <summary>The section beams on a path start with (written for the build from its caller): the catalogue's first profile.</summary>
+    internal static class ProfileHistory
+    {
+        public static ItemData a(Profiles.IRecordRepository repository)
+        {
+            var data = new ItemData();
+            data.A(repository?.Find().FirstOrDefault());
+            return data;
+        }
+    }
+}

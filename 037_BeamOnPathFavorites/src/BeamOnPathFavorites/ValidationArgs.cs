@@ -1,0 +1,17 @@
+using System;
+
+namespace BeamOnPathFavorites
+{
+    /// <summary>The input set (the section variant) chosen for the beams on a path (written for the build from its callers).</summary>
+    public class ValidationArgs : EventArgs
+    {
+        public ValidationArgs(string section)
+        {
+            Section = section;
+        }
+
+        public string Section { get; }
+
+        public string Value() => Section;
+    }
+}
