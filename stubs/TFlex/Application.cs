@@ -93,6 +93,13 @@ namespace TFlex
             return ActiveDocument;
         }
 
+        /// <summary>A new document from a template file; the stand-in reads no file. The new document becomes the active one.</summary>
+        public static Document NewDocument(string templateName)
+        {
+            ActiveDocument = NewDocument();
+            return ActiveDocument;
+        }
+
         /// <summary>A new blank document, which becomes the active one.</summary>
         public static Document NewDocument(bool model3D, bool visible)
         {
@@ -135,6 +142,9 @@ namespace TFlex
         public static Document OpenDocument(string fileName, bool visible, bool readOnly) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible, ReadOnly = readOnly });
 
         public static Document OpenDocument(string fileName, bool visible) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible });
+
+        /// <summary>Opens an existing file as a visible document; null when there is no such file.</summary>
+        public static Document OpenDocument(string fileName) => OpenDocument(fileName, new OpenDocumentOptions());
 
         /// <summary>Opens a fragment's file as a document of its own (null when there is no such file).</summary>
         public static Document OpenFragmentDocument(string fileName, bool readOnly, bool invisible)

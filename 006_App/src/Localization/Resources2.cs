@@ -3,7 +3,7 @@ namespace Localization
     /// <summary>
     /// 006's hidden-string accessors (its encoded table stands nowhere in the repo); each returns its own name.
     /// </summary>
-    internal static class Resources2
+    internal class Resources2
     {
         public static string B() => nameof(B);
         public static string BV() => nameof(BV);
@@ -121,5 +121,8 @@ namespace Localization
         public static string jJ() => nameof(jJ);
         public static string jL() => nameof(jL);
         public static string jg() => nameof(jg);
+        public static string DDwg => nameof(DDwg);
+        public static string DAny => nameof(DAny);
+        public static string SelectDefaultIconFile => nameof(SelectDefaultIconFile);
     }
 }

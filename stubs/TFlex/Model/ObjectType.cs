@@ -44,8 +44,10 @@ namespace TFlex.Model
         Operation3D,
         Bend,
         BoundsExtrusion2,
+        Model3DObjectGroup,
         // The type of nodes (points) that 040's bolt commands filter by its number.
         NodePoint = 107,
+        ModelObject3DGroup,
         // Names of the same kinds under another version of the API (036's and 037's filters), and the direction kind.
         Point = Node3D,
         Node = Node3D,
@@ -54,6 +56,6 @@ namespace TFlex.Model
         LineSegment = Edge3D,
         Face = Face3D,
         Axis = Axis3D,
-        Direction = 108,
+        Direction = 1108,
     }
 }

@@ -1,5 +1,6 @@
 using App.Core;
 using D;
+using Dimension = global::Stairs.Catalog.Dimension;
 
 namespace Stairs.Favorites
 {

@@ -35,9 +35,9 @@ namespace Stairs.Favorites {
 		// Incoming parameters
 		private StairPlatformSettings platformSettings;
 		private readonly TFlex.Model.Model3D.LCS referenceLcs;
-		private D.Dimension startDimension;
+		private global::Stairs.Catalog.Dimension startDimension;
 		private Utilities.Stage startStage;
-		private D.Dimension finishDimension;
+		private global::Stairs.Catalog.Dimension finishDimension;
 		private Utilities.Stage finishStage;
 		private double levelArea;
 		private double floorLevel;
@@ -88,7 +88,7 @@ namespace Stairs.Favorites {
 		/// otherwise Create throws. Only doc and logger are checked for null. The other arguments
 		/// are stored as given and used during creation.
 		/// </summary>
-		public GridFragmentBuilder(Document doc, StairPlatformSettings metrics, TFlex.Model.Model3D.LCS refLCS, D.Dimension stDir, Utilities.Stage st, D.Dimension fnDir, Utilities.Stage fn, double la, double fl, bool mainRods, bool fillRods, GridVariables set, GeometryFactory mainRodGen, Utilities.Step gridHeightDirection, NLog.ILogger logger)
+		public GridFragmentBuilder(Document doc, StairPlatformSettings metrics, TFlex.Model.Model3D.LCS refLCS, global::Stairs.Catalog.Dimension stDir, Utilities.Stage st, global::Stairs.Catalog.Dimension fnDir, Utilities.Stage fn, double la, double fl, bool mainRods, bool fillRods, GridVariables set, GeometryFactory mainRodGen, Utilities.Step gridHeightDirection, NLog.ILogger logger)
 		{
 			// Validate arguments
 			document = doc ?? throw new System.ArgumentNullException(StringTable.LazyString528());
@@ -353,7 +353,7 @@ namespace Stairs.Favorites {
 				return;
 			}
 			
-			D.Dimension rodAlongContextPath = isMainRodsFragment ? startDimension : finishDimension;
+			global::Stairs.Catalog.Dimension rodAlongContextPath = isMainRodsFragment ? startDimension : finishDimension;
 			Utilities.Stage rodExternalSide = isMainRodsFragment ? startStage : finishStage;
 			TFlex.Model.Parameter curveLengthParameter = GetCurveAngle(isMainRodsFragment, rodExternalSide, platformSettings.Shape);
 			PathFragment rodsGroup = geometryFactory.CreatePathFragment(document, path, rodAlongContextPath, GetOffsetDirection(path), curveLengthParameter, PathKind.Rod, true);
@@ -468,7 +468,7 @@ namespace Stairs.Favorites {
 		/// regenerates, and then lays new groups only for the enabled kinds. It needs an open
 		/// change session and a fragment built earlier.
 		/// </summary>
-		public void Update(StairPlatformSettings propertiesGeometry, D.Dimension frmDir, Utilities.Stage frm, D.Dimension toDir, Utilities.Stage to, bool mainRodsFragment, bool fillRodsFragment, GridVariables set, double levelArea, double floorLevel)
+		public void Update(StairPlatformSettings propertiesGeometry, global::Stairs.Catalog.Dimension frmDir, Utilities.Stage frm, global::Stairs.Catalog.Dimension toDir, Utilities.Stage to, bool mainRodsFragment, bool fillRodsFragment, GridVariables set, double levelArea, double floorLevel)
 		{
 			logger.Info(StringTable.LazyString560());
 			Stopwatch upadte_watch = Stopwatch.StartNew();

@@ -8,8 +8,12 @@ namespace TFlex.Model.Model3D
         CoordinateSystem,
         ObjecCS3,
         CurrentLCS,
+        Incoming,
         GlobalLCS = Global,
         tctGlobalCS = Global,
+        PointAndDirections,
+        TargetLCS,
+        CS_TYPE_CURRENT = CurrentLCS,
         // transformations relative to the parent coordinate system
         Parent = CoordinateSystem,}
 }

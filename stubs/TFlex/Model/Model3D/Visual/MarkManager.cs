@@ -11,6 +11,7 @@ namespace TFlex.Model.Model3D.Visual
         {
             Select,
             Bright2,
+            YELLOW,
             Point
         }
 
