@@ -1,5 +1,7 @@
 using System;
 using TFlex.Dialogs;
+using WELBETOR.RalreRio.Plugins.Beams;
+using BeamOnPathFavorites;
 
 /// <summary>
 /// Список элементов.
@@ -17,6 +19,13 @@ public class ProfileListControl : F.Fi<SimpleListControl>
     public event EventHandler<ObjectEventArgs>? ItemActionRequested;
 
     public event EventHandler? ContentChanged;
+
+    /// <summary>The selection window's names for subscribing: a row selected, a row's action asked for, the content changed.</summary>
+    public void AddContentChanged(EventHandler<ObjectEventArgs> handler) => this.ItemSelected += handler;
+
+    public void AddItemActionRequested(EventHandler<ObjectEventArgs> handler) => this.ItemActionRequested += handler;
+
+    public void AddContentChanged(EventHandler handler) => this.ContentChanged += handler;
 
     public ProfileListControl(string d) : base(d)
     {

@@ -42,14 +42,14 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
                 edges[i].Geometry.Curve = (LineCurve)edges[i].Curve;
             }
             var path = new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = edges }) } };
-            path.Path3DSegments = new Path3DSegment[edges.Length];
+            path.Path3DSegments = new Path3D.Path3DSegment[edges.Length];
             return path;
         }
 
         [Fact]
         public void BeamsOnPathRunFromTheStartBehindTheLicence()
         {
-            int id = CommandCodes.Code342;
+            int id = CommandCodes.Code13;
             // in the ribbon's beams group and its menu, and refused unlicensed
             var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
             Assert.Contains(id, tab.Groups.Single(g => g.Caption == ResourceStrings.TooltipText).Buttons);
@@ -98,7 +98,7 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
             document.Selection.Select(tagged);
             var menu = new Menu();
             Host.OnPopupMenuShowing(new TrackingContextPopupMenuEventArgs { Document = document, Menu = menu });
-            Assert.Contains(menu.Items, item => item.Key == CommandCodes.Code344);
+            Assert.Contains(menu.Items, item => item.Key == CommandCodes.Code15);
 
             var stale = Document3D();
             var dangling = new Path3D(stale);

@@ -147,5 +147,11 @@ namespace BeamOnPathFavorites {
         ///   An icon of the command whose image is not in the repo: a blank placeholder (written for the build from its caller).
         /// </summary>
         public static System.Drawing.Icon aq() => System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
+
+        // The trim and alignment pictures of the profile list and the selection window (hidden names): blank placeholders.
+        public static System.Drawing.Icon aO() => aq();
+        public static System.Drawing.Icon By() => aq();
+        public static System.Drawing.Icon Bx() => aq();
+        public static System.Drawing.Icon M() => aq();
     }
 }

@@ -21,6 +21,10 @@ namespace BeamOnPathFavorites
         public static string OperationParameters => nameof(OperationParameters);
         public static string SelectPoints => nameof(SelectPoints);
         public static string BuildBeamsOnPath() => nameof(BuildBeamsOnPath);
+        public static string mn() => nameof(mn);
+        public static string mR() => nameof(mR);
+        public static string mQ() => nameof(mQ);
+        public static string mq() => nameof(mq);
         public static string BuildBeamsOnProfiles() => nameof(BuildBeamsOnProfiles);
     }
 }

@@ -1,11 +1,14 @@
 using System;
 using System.Drawing;
 using TFlex;
-using TFlex.DocumentModel;
 using TFlex.Dialogs;
 
 namespace BeamOnPathFavorites
 {
+    using WELBETOR.RalreRio.Plugins.Beams;
+    using Resources2 = PathResources;
+    using ApplicationSession = an.ApplicationSession;
+
     /// <summary>
     /// Window holding the alignment-plane selector above the profile list; forwards list and
     /// alignment changes to its subscribers.

@@ -55,5 +55,10 @@ namespace TFlex.Dialogs
 
         /// <summary>How the control is placed across the width of its cell.</summary>
         public HorizontalAlignment HorizontalAlignment { get; set; }
+
+        /// <summary>The controls a container holds (a group's or frame's own list).</summary>
+        public virtual List<BaseControl> Children => children ?? (children = new List<BaseControl>());
+
+        private List<BaseControl> children;
     }
 }

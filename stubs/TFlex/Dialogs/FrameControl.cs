@@ -12,7 +12,7 @@ namespace TFlex.Dialogs
 
         public bool AutoAddLabelColon { get; set; }
 
-        public List<BaseControl> Children { get; } = new List<BaseControl>();
+        public override List<BaseControl> Children { get; } = new List<BaseControl>();
 
         public FrameControl()
         {

@@ -20,6 +20,6 @@ namespace TFlex.Dialogs
 
         public LabelPosition LabelPosition { get; set; }
 
-        public List<BaseControl> Children { get; } = new List<BaseControl>();
+        public override List<BaseControl> Children { get; } = new List<BaseControl>();
     }
 }

@@ -1,0 +1,20 @@
+using TFlex.Dialogs;
+
+namespace F
+{
+    /// <summary>
+    /// A control of the plug-in's own made around a host control (written for the build from its caller, 037's profile
+    /// list): it is named as the host control it holds, which A() gives.
+    /// </summary>
+    public class Fi<T> : BaseControl where T : BaseControl, new()
+    {
+        private readonly T control = new T();
+
+        public Fi(string name) : base(name)
+        {
+            Children.Add(control);
+        }
+
+        public T A() => control;
+    }
+}
