@@ -108,5 +108,25 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
             Host.OnPopupMenuShowing(new TrackingContextPopupMenuEventArgs { Document = stale, Menu = none });
             Assert.Empty(none.Items);
         }
+    
+        [Fact]
+        public void ThePresetIsReadBackAsItWasSaved()
+        {
+            // a preset of the catalogue's second profile, taken by the command's state and saved back from it
+            var saved = new WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Favorites.BeamOnPathFavoriteItemPayload
+            {
+                BeamProfileGuid = started.Profiles[1].Guid, Material = "S355",
+                GlobalTrimType = WELBETOR.RalreRio.Plugins.Beams.SelectionMode.WithCutting,
+                FixPoint = WELBETOR.RalreRio.Plugins.Beams.SelectionMode.LowerRight_RIGHT,
+                RotationDegree = new AppBootstrap.ModelParameter(30.0),
+            };
+            var state = new global::BeamOnPathFavorites.PayloadState(started.Container.Resolve<Profiles.IRecordRepository>());
+            state.LoadPayload(saved);
+            var read = new WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Favorites.BeamOnPathFavoriteItemPayload();
+            read.Update(state);
+
+            Assert.Equal(started.Profiles[1].Guid, state.SectionData.Profile.Guid);
+            Assert.Equal(Newtonsoft.Json.JsonConvert.SerializeObject(saved), Newtonsoft.Json.JsonConvert.SerializeObject(read));
+        }
     }
 }

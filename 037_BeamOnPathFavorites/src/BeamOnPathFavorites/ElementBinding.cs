@@ -9,8 +9,9 @@ namespace BeamOnPathFavorites
     /// <summary>
     /// The list of picked model objects of the beams-on-path panel (written for the build from its callers; the insert
     /// panel spells it A.U, as 047 its own list): the host's object selection control with the objects, its caption and
-    /// hint; objects added or removed from the code are shown, objects the user removes in the control are dropped and
-    /// reported.
+    /// hint. Objects added or removed from the code are shown and raise nothing; objects the user removes in the control
+    /// are dropped and reported (ObjectChanged, with the removed ones); a row the user highlights reports the binding
+    /// asked for (ElementUpdated: the command then picks into it).
     /// </summary>
     public class ElementBinding : IBoundElement<ModelObject>, IBoundElement<ModelObject[]>
     {
@@ -30,6 +31,7 @@ namespace BeamOnPathFavorites
                 Mode = allowMany ? ObjectSelectControlMode.Multiple : ObjectSelectControlMode.Regular
             };
             control.StateUpdated += OnStateUpdated;
+            control.ItemHighlighted += OnItemHighlighted;
         }
 
         public ModelObject[] A() => objects.ToArray();
@@ -41,20 +43,24 @@ namespace BeamOnPathFavorites
             if (modelObject == null || objects.Contains(modelObject))
                 return;
             objects.Add(modelObject);
-            updated?.Invoke(this, new ElementUpdatedArgs());
+            control.Objects.Add(modelObject);
         }
 
         public void BindElement(ModelObject modelObject) => A(modelObject);
 
         public void a(ModelObject modelObject)
         {
-            if (objects.Remove(modelObject))
-                updated?.Invoke(this, new ElementUpdatedArgs());
+            objects.Remove(modelObject);
+            control.Objects.Remove(modelObject);
         }
 
         public void UnbindElement(ModelObject modelObject) => a(modelObject);
 
-        public void B() => objects.Clear();
+        public void B()
+        {
+            objects.Clear();
+            control.Objects.Clear();
+        }
 
         public void B(string caption) => control.Label = caption;
 
@@ -68,10 +74,16 @@ namespace BeamOnPathFavorites
 
         public void AddElementUpdated(EventHandler<ElementUpdatedArgs> handler) => updated += handler;
 
-        /// <summary>The user removed objects in the control: the ones it no longer holds are dropped and reported.</summary>
+        /// <summary>The user changed the control's list: the objects it no longer holds are dropped and reported.</summary>
         private void OnStateUpdated(object sender, ObjectSelectControlStateUpdateEventArgs e)
         {
-            changed?.Invoke(this, new ObjectChangedArgs(objects.ToArray()));
+            ModelObject[] removed = objects.Where(o => !control.Objects.Contains(o)).ToArray();
+            if (removed.Length == 0)
+                return;
+            objects.RemoveAll(o => removed.Contains(o));
+            changed?.Invoke(this, new ObjectChangedArgs(removed));
         }
+
+        private void OnItemHighlighted(object sender, ObjectSelectControlHighlightEventArgs e) => updated?.Invoke(this, new ElementUpdatedArgs());
     }
 }

@@ -188,8 +188,8 @@ namespace BeamOnPathFavorites
 		/// <summary>The trim of the beams (the payload's D()).</summary>
 		public TrimMode D() => Context;
 
-		/// <summary>The shared anchor point (the payload's c()).</summary>
-		public SelectionMode c() => GetUniformValue();
+		/// <summary>The section's fix point (the payload's c(): ApplyFavorite puts the payload's FixPoint there).</summary>
+		public SelectionMode c() => Target.FixPoint;
 
 		/// <summary>The rotation of the section (the payload's b()).</summary>
 		public Parameter b() => RotationParameter;
