@@ -87,7 +87,7 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
         }
 
         [Fact]
-        public void AProfileModelIsOfferedInTheContextMenuOnlyWhenItsReferenceResolves()
+        public void TheContextMenuOffersProfileModelsWhoseReferenceResolvesAndSelectedPathsOnOperations()
         {
             // an object tagged with the id of an object of the document offers beams on profile models; one whose id
             // resolves to nothing offers nothing
@@ -107,6 +107,12 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
             var none = new Menu();
             Host.OnPopupMenuShowing(new TrackingContextPopupMenuEventArgs { Document = stale, Menu = none });
             Assert.Empty(none.Items);
+
+            // a right-clicked operation (of the host's operation group) offers beams on the selected paths alone
+            var operation = new Path3D(stale) { GroupType = (ObjectType)70 };
+            var onOperation = new Menu();
+            Host.OnPopupMenuShowing(new TrackingContextPopupMenuEventArgs { Document = stale, Object = operation, Menu = onOperation });
+            Assert.Equal(new[] { CommandCodes.Code14 }, onOperation.Items.Select(item => item.Key));
         }
     
         [Fact]

@@ -14,7 +14,7 @@ namespace BendedMetalFavorites
     /// whose selection filters are on, A(step, type/filter, caption, on) a filter of a step, a(object) an object of the
     /// command's own that is not to be picked, A(args) whether a pick passes the filters, A(document) ends the document's
     /// changes, F() forgets the command's own objects, G() its marks, A(operation) takes a picked operation: a bent beam
-    /// hands its beam (profile, material, fix point) to OnObjectChanged. A key the user presses comes to OnCommandKey, a
+    /// hands its beam (profile, material, fix point) to OnObjectChanged, another beam its fragment's profile. A key the user presses comes to OnCommandKey, a
     /// pick to OnCursorClick. BZe is the container.
     /// </summary>
     public abstract class Object3dCommandBase : SelectionCommand
@@ -71,6 +71,19 @@ namespace BendedMetalFavorites
 
         protected virtual void OnObjectChanged(ModelObject modelObject, BendModel model)
         {
+        }
+
+        /// <summary>
+        /// A picked beam (042 hands its fragment): its beam's profile is the catalogue's profile of the fragment's file.
+        /// </summary>
+        protected override void OnOperationResult(ModelObject modelObject, D.OperationResult result)
+        {
+            string file = result?.Fragment?.FilePath;
+            if (string.IsNullOrEmpty(file))
+                return;
+            var model = new BendModel();
+            model.A(services.Resolve<Profiles.IRecordRepository>().FindFirst(profile => profile.FilePath == file));
+            OnObjectChanged(modelObject, model);
         }
 
         protected override void OnKeyEvent(KeyPressArgs args) => OnCommandKey(args);
