@@ -49,9 +49,6 @@ namespace BendedMetalFavorites
             this.fragmentMade = true;
         }
 
-        /// <summary>The arc bend operation.</summary>
-        public ArcBendOperation Operation => arc;
-
         public void A(EventHandler<Parameter> handler) => parameterChanged += handler;
 
         /// <summary>The beam's fragment is to be made (as soon as its profile is known).</summary>

@@ -8,13 +8,16 @@ namespace BendedMetalFavorites
     /// <summary>
     /// The bent beam's profile panel (written for the build from its caller, the editor): a choice of the catalogue's
     /// profiles (023's repository from the container) for the beam's model; choosing one gives the model that profile and
-    /// raises ProfileChanged with it and the model's fix point; setting one from the code raises nothing.
+    /// raises ProfileChanged with it and the model's fix point; setting one from the code raises nothing. Its button asks
+    /// for the profile to be taken from a placed beam (EditProfileRequested).
     /// </summary>
     public class ProfileSelectorPanel
     {
         private readonly SelectControl selector = new SelectControl();
 
-        private readonly GridControl grid = new GridControl(string.Empty, 1, 1);
+        private readonly GridControl grid = new GridControl(string.Empty, 2, 1);
+
+        private readonly ButtonControl pickButton = new ButtonControl(string.Empty, N.Labels.ProfileCaption());
 
         private BendModel model;
 
@@ -29,6 +32,8 @@ namespace BendedMetalFavorites
                 selector.Items.Add(new SelectControlItem(profile.Guid.ToString(), profile.Description?.Name) { Tag = profile });
             selector.SelectedItemChanged += OnSelectedItemChanged;
             grid.SetControl(0, 0, selector);
+            pickButton.Clicked += (sender, e) => EditProfileRequested?.Invoke(this, EventArgs.Empty);
+            grid.SetControl(1, 0, pickButton);
             SetModel(this.model, this.model.GetProfile());
         }
 
@@ -52,9 +57,6 @@ namespace BendedMetalFavorites
                     selector.SelectedIndex = index;
             isUpdating = false;
         }
-
-        /// <summary>Asks for the profile to be taken from a placed beam.</summary>
-        public void RequestEdit() => EditProfileRequested?.Invoke(this, EventArgs.Empty);
 
         private void OnSelectedItemChanged(object sender, SelectControlItemChangedEventArgs e)
         {

@@ -28,7 +28,7 @@ namespace BeamOnPathFavorites
 
         private BaseDirection direction;
 
-        private SelectionMode trim = SelectionMode.WithCutting;
+        private readonly SelectionMode trim = SelectionMode.WithCutting;
 
         public BeamOnPath(BeamOnPathSettings settings)
         {
@@ -107,12 +107,6 @@ namespace BeamOnPathFavorites
                 if (value != null)
                     bend.SetDirection(value);
             }
-        }
-
-        public SelectionMode Trim
-        {
-            get => trim;
-            set => trim = value;
         }
 
         public ObjectFilter TrimTarget { get; }
