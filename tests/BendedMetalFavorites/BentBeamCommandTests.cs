@@ -22,7 +22,7 @@ namespace SteelPlugin.Tests.BendedMetalFavorites
 
         public BentBeamCommandTests(StartedPlugin started) => this.started = started;
 
-        private static readonly int Id = CommandCodes.Code341;
+        private static readonly int Id = CommandCodes.Code22;
 
         /// <summary>The command the host sent, running in the document (the plug-in's state stack holds it).</summary>
         private CommandState Send(Document document)

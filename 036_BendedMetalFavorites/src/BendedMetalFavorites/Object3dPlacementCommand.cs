@@ -30,6 +30,7 @@ namespace BendedMetalFavorites
     using CursorEventArgs = TFlex.Command.KeyEventArgs;
     using Jb = J.IBendHost;
     using BendModel = j.BendModel;
+    using ER = N.ER;
 
     public class Object3dPlacementCommand : Object3dCommandBase
     {

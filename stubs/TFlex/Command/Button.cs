@@ -17,7 +17,10 @@ namespace TFlex.Command
             // and under a third version's names: normal, off (vkl) and pressed.
             normal = Normal,
             vkl = Disabled,
-            pressed = Checked
+            pressed = Checked,
+            // and under the names 038's placement command uses
+            Default = Normal,
+            Pressed = Checked
         }
 
         public Button(Style style)

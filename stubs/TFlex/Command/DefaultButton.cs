@@ -13,7 +13,9 @@ namespace TFlex.Command
             ParameterEditor = 3,
             Close = 4,
             Apply = Accept,
-            Done = Accept
+            Done = Accept,
+            Exit = Cancel,
+            Ok = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -9,6 +9,10 @@ namespace TFlex.Model.Model3D
         ObjecCS3,
         CurrentLCS,
         Incoming,
+        // given in the world's system, in another element's system, from the target system to the source
+        ToKRS,
+        ToElement,
+        TransformTargetToSource,
         GlobalLCS = Global,
         tctGlobalCS = Global,
         PointAndDirections,
