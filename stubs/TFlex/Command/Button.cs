@@ -14,6 +14,10 @@ namespace TFlex.Command
             On = Normal,
             Off = Disabled,
             Idle = Checked,
+            // and under a third version's names: normal, off (vkl) and pressed.
+            normal = Normal,
+            vkl = Disabled,
+            pressed = Checked,
             // and under the names 038's placement command uses
             Default = Normal,
             Pressed = Checked,

@@ -13,6 +13,7 @@ namespace TFlex.Command
             ParameterEditor = 3,
             Close = 4,
             Apply = Accept,
+            Done = Accept,
             Exit = Cancel,
             Ok = Accept,
             Enter = Accept
