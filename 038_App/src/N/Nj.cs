@@ -16,6 +16,13 @@ namespace N
 
         public static readonly int bDa = Register(nameof(bDa));
 
+        /// <summary>The automenu icons of the favourites' buttons (add, open, save) of 013's stair command: blank placeholders as bcX.</summary>
+        public static readonly int bcV = Register(nameof(bcV));
+
+        public static readonly int bcv = Register(nameof(bcv));
+
+        public static readonly int bcW = Register(nameof(bcW));
+
         private static int Register(string name) => CustomCommand.RegisterAutomenuIcon(
             new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(typeof(Nj).FullName + name))),
             Icon.FromHandle(new Bitmap(16, 16).GetHicon()));

@@ -14,9 +14,15 @@ namespace TFlex.Command
             On = Normal,
             Off = Disabled,
             Idle = Checked,
+            // and under a third version's names: normal, off (vkl) and pressed.
+            normal = Normal,
+            vkl = Disabled,
+            pressed = Checked,
             // and under the names 038's placement command uses
             Default = Normal,
-            Pressed = Checked
+            Pressed = Checked,
+            // and 013's automenu: shown greyed.
+            ReadOnly = Disabled
         }
 
         public Button(Style style)

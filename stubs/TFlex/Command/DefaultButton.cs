@@ -13,8 +13,10 @@ namespace TFlex.Command
             ParameterEditor = 3,
             Close = 4,
             Apply = Accept,
+            Done = Accept,
             Exit = Cancel,
-            Ok = Accept
+            Ok = Accept,
+            Enter = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -55,5 +55,12 @@ namespace TFlex.Model
         Face = Face3D,
         // The outlines 046's grating preview picks from.
         Outline = 110,
+        // Names of the same kinds under another version of the API (036's and 037's filters), and the direction kind.
+        Node = Node3D,
+        Trajectory = Path3D,
+        Path = Path3D,
+        LineSegment = Edge3D,
+        Axis = Axis3D,
+        Direction = 1108,
     }
 }

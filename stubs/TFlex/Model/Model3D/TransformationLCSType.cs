@@ -17,5 +17,7 @@ namespace TFlex.Model.Model3D
         tctGlobalCS = Global,
         PointAndDirections,
         TargetLCS,
-        CS_TYPE_CURRENT = CurrentLCS,}
+        CS_TYPE_CURRENT = CurrentLCS,
+        // transformations relative to the parent coordinate system
+        Parent = CoordinateSystem,}
 }

@@ -12,6 +12,7 @@ namespace TFlex.Model.Model3D.Visual
             Select,
             Bright2,
             YELLOW,
+            Point,
             AnchorPoint,
             Contour
         }
