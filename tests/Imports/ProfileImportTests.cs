@@ -102,29 +102,14 @@ namespace SteelPlugin.Tests.Imports
         }
 
         [Fact]
-        public void Tm3daArchiveChosenInTheImportDialogSavesTheChosenProfiles()
-        {
-            fixture.WriteBuiltInCatalogue();
-            string archive = Archive("__Profiles.tm3da.xml", "<root>" + Item("ZIP1", "my/ZIP1.grb") + Item("ZIP2", "my/ZIP2.grb") + "</root>", "my/ZIP1.grb", "");
-
-            // The start offers the filter; its own handler stops at the window, which does not load here.
-            Assert.Contains(TFlex.Application.ShowImportDialog(archive).Filters, f => f.Item1.EndsWith("*.tm3da"));
-            var handler = new ChoosingHandler();
-            handler.OnImportExportDialogShown(new TFlex.ImportExportDialogShownEventArgs { FilePath = archive });
-
-            Assert.Equal(new[] { "ZIP1", "ZIP2" }, handler.Shown.Select(r => r.Abbreviation));
-            SteelSection saved = Catalogue().Find(p => p.Description.Type == StatusCode.FromFile && p.Description.Abbreviation.StartsWith("ZIP")).Single();
-            Assert.Equal("ZIP1", saved.Description.Abbreviation);
-            Assert.Equal(80, saved.Dimensions.Height);
-        }
-
-        [Fact]
         public void Tm3daImportOnAFreshInstallShowsTheArchiveAndKeepsTheChosenProfilesFiles()
         {
             // from the start, on the catalogue the plug-in ships; the archive holds one of its profiles and two of the user's
             Document active = TFlex.Application.NewDocument();
             string archive = Archive("__Profiles.tm3da.xml", "<root>" + Item("IPE", "i/IPE100.grb", "IPE 100") + Item("NEW1", "my/NEW1.grb") + Item("NEW2", "my/NEW2.grb") + "</root>",
                 "my/NEW1.grb", "drawing 1", "my/NEW2.grb", "drawing 2");
+            // The start offers the filter; its own handler stops at the window, which does not load here.
+            Assert.Contains(TFlex.Application.ShowImportDialog(archive).Filters, f => f.Item1.EndsWith("*.tm3da"));
             var handler = new ChoosingHandler();
 
             handler.OnImportExportDialogShown(new TFlex.ImportExportDialogShownEventArgs { FilePath = archive });

@@ -30,10 +30,9 @@ namespace a
         }
 
         /// <summary>
-        /// The document's length scale (model units per millimetre): the stand-in host's documents
-        /// are in millimetres, so 1.
+        /// The document's length scale (model units per millimetre), as the document gives it.
         /// </summary>
-        public static double A(Document document) => 1.0;
+        public static double A(Document document) => document.LengthUnitScale;
 
         /// <summary>The document's 3D object groups whose names begin with the text.</summary>
         public static System.Collections.Generic.IEnumerable<TFlex.Model.Model3D.Model3DObjectGroup> A(Document document, string prefix)

@@ -335,9 +335,9 @@ namespace Stairs.Resources
         public static string LazyString330() => nameof(LazyString330);
         public static string LazyString331() => nameof(LazyString331);
         public static string LazyString332() => nameof(LazyString332);
-        // Its callers format Guids with it (Guid.ToString(format)); its own name is no Guid format, so it gives the
-        // format Guid.ToString() takes when given none.
-        public static string LazyString333() => "D";
+        // Its callers format Guids with it (Guid.ToString(format)); its own name is no Guid format, so it gives no text
+        // (the empty format, which Guid.ToString reads as its default).
+        public static string LazyString333() => string.Empty;
         public static string LazyString334() => nameof(LazyString334);
         public static string LazyString335() => nameof(LazyString335);
         public static string LazyString336() => nameof(LazyString336);
@@ -523,7 +523,7 @@ namespace Stairs.Resources
         public static string LazyString516() => nameof(LazyString516);
         public static string LazyString517() => nameof(LazyString517);
         // Its callers take it as the name of the fixed culture numbers are read in (new CultureInfo(name)); its own
-        // name is no culture, so it gives the invariant culture's name.
+        // name is no culture, so it gives no text (the empty name, the invariant culture).
         public static string LazyString518() => string.Empty;
         public static string LazyString519() => nameof(LazyString519);
         public static string LazyString520() => nameof(LazyString520);
