@@ -1,12 +1,12 @@
 using NLog;
 using TFlex;
 using TFlex.Command;
-using d = System.Drawing;
 using TFlex.Model.Model3D.Geometry;
 using System.Collections.Generic;
 
 namespace FragmentSelection
 {
+	using d = System.Drawing; // inside the namespace: 009's namespace d stands beside it now
 	[App.Selection.Order(2)]
 	internal class View3DPlugin : App.Selection.ApplicationModule
 	{

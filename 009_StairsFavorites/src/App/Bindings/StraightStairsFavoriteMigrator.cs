@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using d;
+using FavoriteDescriptor = FavoriteContracts.SyncRequest;
 using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;

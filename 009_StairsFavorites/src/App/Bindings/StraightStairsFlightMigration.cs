@@ -2,10 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using d;
+using FavoriteDescriptor = FavoriteContracts.SyncRequest;
 using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;
 using L;
+using FavoriteSelectionKind = App.Utilities.Tier;
+using ItemKind = App.Utilities.ProfileShape;
+using ItemName = App.Utilities.Side;
 using Resources;
 using StringTable = StairsFavorites.Resources.StringTable;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using d;
+using FavoriteDescriptor = FavoriteContracts.SyncRequest;
 using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using WELBETOR.RalreRio.Stairs.Favorites.Archive;

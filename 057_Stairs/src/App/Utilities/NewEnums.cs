@@ -229,7 +229,19 @@ namespace App.Utilities
     {
         Primary,
         Secondary,
-        Tertiary
+        Tertiary,
+
+        // 009's names (FavoriteSelectionKind): its V2-to-V3 migration makes the top platform Standard and the bottom one
+        // Intermediate where 057's payload makes them Primary and Secondary; its panels read a flight or platform as
+        // Top/First, Bottom/Last or Middle/Regular.
+        Standard = Primary,
+        Top = Primary,
+        First = Primary,
+        Intermediate = Secondary,
+        Bottom = Secondary,
+        Last = Secondary,
+        Middle = Tertiary,
+        Regular = Tertiary
     }
 
     public enum Quality

@@ -115,11 +115,15 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
         /// <summary>
         /// Перечень данных о маршах лестницы 
         /// </summary>
+        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight came back twice).
+        [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<StaircaseFlightFavoriteItemPayload> StairsCases { get; set; } = new List<StaircaseFlightFavoriteItemPayload>{ new StaircaseFlightFavoriteItemPayload() };
 
         /// <summary>
         /// Перечень данных о площадках
         /// </summary>
+        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight came back twice).
+        [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<StaircasePlatformFavoriteItemPayload> Platforms { get; set; } = new List<StaircasePlatformFavoriteItemPayload>{
             new StaircasePlatformFavoriteItemPayload
             {
@@ -344,5 +348,13 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
                 return sc;
             }).ToList();
         }
+
+        /// <summary>009's spellings: A(model)/UpdateFrom(model) = ReadFromVariables (its panels save the model into the
+        /// favourite), A(archive) = ReadFromArchive (its V3-to-current migration).</summary>
+        public void A(StraightStairs variables) => ReadFromVariables(variables);
+
+        public void UpdateFrom(StraightStairs variables) => ReadFromVariables(variables);
+
+        public void A(StraightStairsFavoriteItemPayloadV3 source) => ReadFromArchive(source);
     }
 }

@@ -21,6 +21,10 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         /// <summary>Защита шага.</summary>
         public bool StepProtection { get; set; }
         public int VerticalSpacingMode { get; set; }
+
+        /// <summary>009's migrations copy the grid variable status under the flight payload's name Vs (the flight payload reads VerticalSpacingMode as Vs).</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public int Vs { get => VerticalSpacingMode; set => VerticalSpacingMode = value; }
         /// <summary>Привязка внешнего края.</summary>
         public bool TopEdgeBinding { get; set; }
         /// <summary>Привязка внутреннего края.</summary>

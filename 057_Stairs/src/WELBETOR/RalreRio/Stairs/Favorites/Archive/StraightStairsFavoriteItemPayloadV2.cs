@@ -22,6 +22,10 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         /// VerticalSpacingMode keeps the int form of the grid variable status, as in version 1.
         /// </summary>
         public int VerticalSpacingMode { get; set; }
+
+        /// <summary>009's migrations copy the grid variable status under the flight payload's name Vs (the flight payload reads VerticalSpacingMode as Vs).</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public int Vs { get => VerticalSpacingMode; set => VerticalSpacingMode = value; }
         /// <summary>Привязка внешнего края.</summary>
         public bool TopEdgeBinding { get; set; }
         /// <summary>Привязка внутреннего края.</summary>

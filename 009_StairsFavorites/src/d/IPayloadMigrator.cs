@@ -1,0 +1,14 @@
+using FavoriteContracts;
+
+namespace d
+{
+    /// <summary>
+    /// A migration step from TSource to TTarget payloads, as 009's module binds it: 027's IFavoriteProjector under 009's
+    /// name (written for the build: the open generic cannot be an alias).
+    /// </summary>
+    public interface IPayloadMigrator<TSource, TTarget> : IFavoriteProjector<TSource, TTarget>
+        where TSource : class, new()
+        where TTarget : class, new()
+    {
+    }
+}
