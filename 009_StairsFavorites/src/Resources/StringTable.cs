@@ -38,16 +38,16 @@ namespace StairsFavorites.Resources
         public static string Text226() => nameof(Text226);
         public static string Text227() => nameof(Text227);
         public static string Text228() => nameof(Text228);
-        public static string Text236() => nameof(Text236);
-        public static string Text237() => nameof(Text237);
-        public static string Text238() => nameof(Text238);
-        public static string Text239() => nameof(Text239);
-        public static string Text240() => nameof(Text240);
-        public static string Text241() => nameof(Text241);
-        public static string Text242() => nameof(Text242);
-        public static string Text243() => nameof(Text243);
-        public static string Text244() => nameof(Text244);
-        public static string Text245() => nameof(Text245);
+        public static string Text236() => NameGuid(nameof(Text236));
+        public static string Text237() => NameGuid(nameof(Text237));
+        public static string Text238() => NameGuid(nameof(Text238));
+        public static string Text239() => NameGuid(nameof(Text239));
+        public static string Text240() => NameGuid(nameof(Text240));
+        public static string Text241() => NameGuid(nameof(Text241));
+        public static string Text242() => NameGuid(nameof(Text242));
+        public static string Text243() => NameGuid(nameof(Text243));
+        public static string Text244() => NameGuid(nameof(Text244));
+        public static string Text245() => NameGuid(nameof(Text245));
         public static string Text246() => nameof(Text246);
         public static string Text247() => nameof(Text247);
         public static string Text248() => nameof(Text248);
@@ -95,5 +95,13 @@ namespace StairsFavorites.Resources
         public static string Text293() => nameof(Text293);
         public static string Text294() => nameof(Text294);
         public static string Text295() => nameof(Text295);
+
+        // Text236-245 are the automenu icons' ids, which the code parses as GUIDs: a GUID made from the accessor's name
+        // (as 042's are).
+        private static string NameGuid(string name)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return new System.Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(name))).ToString();
+        }
     }
 }

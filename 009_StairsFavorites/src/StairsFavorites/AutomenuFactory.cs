@@ -1,3 +1,4 @@
+using L;
 using System.Collections.Generic;
 using c;
 using TFlex.Command;

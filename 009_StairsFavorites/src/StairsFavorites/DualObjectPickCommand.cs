@@ -1,3 +1,4 @@
+using L;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,11 +20,11 @@ namespace StairsFavorites
     [System.Reflection.Obfuscation(Exclude = false)]
     internal class DualObjectPickCommand : PickCommandBase, IDisposable
     {
-        private const TFlex.KeyCode FirstObjectKey = (TFlex.KeyCode)83;
-        private const TFlex.KeyCode SecondObjectKey = (TFlex.KeyCode)69;
-        private const TFlex.KeyCode FinishKey = (TFlex.KeyCode)1014;
-        private const TFlex.KeyCode CancelKey = (TFlex.KeyCode)1021;
-        private const TFlex.KeyCode CancelButtonKey = (TFlex.KeyCode)10001;
+        private const TFlex.Command.KeyCode FirstObjectKey = (TFlex.Command.KeyCode)83;
+        private const TFlex.Command.KeyCode SecondObjectKey = (TFlex.Command.KeyCode)69;
+        private const TFlex.Command.KeyCode FinishKey = (TFlex.Command.KeyCode)1014;
+        private const TFlex.Command.KeyCode CancelKey = (TFlex.Command.KeyCode)1021;
+        private const TFlex.Command.KeyCode CancelButtonKey = (TFlex.Command.KeyCode)10001;
 
         private const ObjectType MainObjectType = (ObjectType)107;
         private const ObjectType AlternativeObjectType = (ObjectType)23;
@@ -72,7 +73,7 @@ namespace StairsFavorites
         private void SetSecondaryObject(ModelObject value) => secondaryObject = value;
 
         public DualObjectPickCommand(
-            l.CommandContext context,
+            App.Commands.MainPlugin context,
             Document document,
             AutomenuMode automenuMode,
             StartMode startMode,
@@ -182,7 +183,7 @@ namespace StairsFavorites
             this.SelectFirstObject();
         }
 
-        protected override void OnKeyDown(M.KeyEventArgs e)
+        protected override void OnKeyDown(TFlex.Command.KeyEventArgs e)
         {
             base.OnKeyDown(e);
 

@@ -18,6 +18,23 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
 using StringTable = StairsFavorites.Resources.StringTable;
+// The stairs model and services this command works with, under the names its version gives them: the straight-stairs
+// model (FavoriteCollection) over the model context (Dk) and change notifier (EventBus), 057's straight-stairs builder
+// (Ly) and its result (LY), the riser calculator (ke) and step divider (Le); the preset editor panel (oQ); the
+// start mode (kx); the running plug-in (CommandContext); a picked beam's catalogue profile (IStairFavorite).
+using FavoriteCollection = global::Stairs.Favorites.StraightStairs;
+using Dk = D.ModelContext;
+using EventBus = A.ChangeNotifier;
+using Ly = global::Stairs.Favorites.IFeatureBuilder;
+using LY = global::Stairs.Favorites.LcsPointsSource;
+using ke = App.Core.IEvaluator;
+using Le = App.Utilities.IProfileSource;
+using oQ = App.Bindings.StraightStairsFavoriteEditor;
+using kx = k.CommandMode;
+using CommandContext = App.Commands.MainPlugin;
+using CursorCommandArgs = M.CursorCommandArgs;
+using IStairFavorite = global::Stairs.Catalog.Dimension;
+using FavoriteContext = global::Stairs.Favorites.IApplier;
 
 namespace StairsFavorites
 {
@@ -65,7 +82,7 @@ namespace StairsFavorites
         private const double RotationAngle = 90d;
 
         //command state
-        protected override void HandleKeyDown(M.KeyEventArgs args)
+        protected override void HandleKeyDown(TFlex.Command.KeyEventArgs args)
         {
             // Key bindings are rebuilt on every key press; only the listed codes trigger an action
             // and any other key falls through after the base handler runs.

@@ -1,3 +1,4 @@
+using L;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,11 +20,11 @@ namespace StairsFavorites
     /// </summary>
     internal class ModePickCommand : PickCommandBase, IDisposable
     {
-        private const TFlex.KeyCode LeftKey = (TFlex.KeyCode)80;
-        private const TFlex.KeyCode RightKey = (TFlex.KeyCode)88;
-        private const TFlex.KeyCode FinishKey = (TFlex.KeyCode)1014;
-        private const TFlex.KeyCode CancelKey = (TFlex.KeyCode)1021;
-        private const TFlex.KeyCode CancelButtonKey = (TFlex.KeyCode)10001;
+        private const TFlex.Command.KeyCode LeftKey = (TFlex.Command.KeyCode)80;
+        private const TFlex.Command.KeyCode RightKey = (TFlex.Command.KeyCode)88;
+        private const TFlex.Command.KeyCode FinishKey = (TFlex.Command.KeyCode)1014;
+        private const TFlex.Command.KeyCode CancelKey = (TFlex.Command.KeyCode)1021;
+        private const TFlex.Command.KeyCode CancelButtonKey = (TFlex.Command.KeyCode)10001;
 
         private const ObjectType MainObjectType = (ObjectType)107;
         private const ObjectType AdditionalObjectType = (ObjectType)108;
@@ -54,7 +55,7 @@ namespace StairsFavorites
         private readonly List<ModelObject> highlightedObjects;
         private bool highlightPending = true;
 
-        public ModePickCommand(l.CommandContext context, Document document,
+        public ModePickCommand(App.Commands.MainPlugin context, Document document,
             global::c.ServiceLocator serviceLocator,
             AutomenuMode automenuMode,
             StartMode startMode,
@@ -143,20 +144,20 @@ namespace StairsFavorites
         }
 
 
-        protected override void OnKeyDown(M.KeyEventArgs code)
+        protected override void OnKeyDown(TFlex.Command.KeyEventArgs code)
         {
             base.OnKeyDown(code);
 
             // The key map is rebuilt on every key press; the Cancel key and the automenu cancel
             // button both go to Cancel.
-            Dictionary<TFlex.KeyCode, Action> actions = new Dictionary<TFlex.KeyCode, Action>();
+            Dictionary<TFlex.Command.KeyCode, Action> actions = new Dictionary<TFlex.Command.KeyCode, Action>();
             actions.Add(LeftKey, new Action(SelectLeftObject));
             actions.Add(RightKey, new Action(this.SelectRightObject));
             actions.Add(FinishKey, new Action(this.Finish));
             actions.Add(CancelKey, new Action(Cancel));
             actions.Add(CancelButtonKey, new Action(Cancel));
 
-            TFlex.KeyCode e = code.a();
+            TFlex.Command.KeyCode e = code.a();
 
             if (actions.TryGetValue(e, out Action action))
             {
@@ -225,7 +226,7 @@ namespace StairsFavorites
 
             if (propertiesPane == null)
             {
-                this.propertiesPane = global::ServiceLocator.A<PropertiesPane>();
+                this.propertiesPane = this.ServiceLocator.A<PropertiesPane>();
                 propertiesPane.A(new EventHandler<A.WindowEventArgs>(OnFirstButtonClicked));
                 propertiesPane.A(new EventHandler<a.SelectionEventArgs>(OnFirstSelectionChanged));
                 propertiesPane.B(new EventHandler<A.WindowEventArgs>(OnSecondButtonClicked));

@@ -2,6 +2,7 @@ using l;
 using M;
 using TFlex.Command;
 using TFlex.Model;
+using CommandContext = App.Commands.MainPlugin;
 
 namespace StairsFavorites
 {

@@ -1,3 +1,4 @@
+using L;
 using System;
 using App.Bindings;
 using k;
@@ -12,7 +13,7 @@ namespace StairsFavorites
     internal abstract class PickCommandBase : M.CommandBase
     {
         protected PickCommandBase(
-            l.CommandContext context,
+            App.Commands.MainPlugin context,
             Guid guid,
             global::c.ServiceLocator serviceLocator) : base(
             context,

@@ -1,3 +1,4 @@
+using L;
 using System;
 using TFlex.Dialogs;
 using WELBETOR.RalreRio.Presentation.Controls;

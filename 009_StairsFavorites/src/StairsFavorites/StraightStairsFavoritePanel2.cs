@@ -1,3 +1,4 @@
+using L;
 using System;
 using System.Linq;
 using TFlex.Dialogs;

@@ -13,7 +13,11 @@ namespace TFlex.Command
             // (shown greyed) and idle (the button of the step the command is at, shown pressed).
             On = Normal,
             Off = Disabled,
-            Idle = Checked
+            Idle = Checked,
+            // And under the upper-case names of a third.
+            NOT_CHECKED = Normal,
+            DISABLED = Disabled,
+            CHECKED = Checked
         }
 
         public Button(Style style)

@@ -14,6 +14,8 @@ namespace TFlex.Command
         Interactive = 16,
         EditObjectsBefore = 32,
         Synchronized = 64,
-        DesignateObjectAtStart = 128
+        DesignateObjectAtStart = 128,
+        AutoRepeat = 256,
+        Default = None
     }
 }

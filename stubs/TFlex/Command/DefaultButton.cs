@@ -12,7 +12,11 @@ namespace TFlex.Command
             OK = Accept,
             ParameterEditor = 3,
             Close = 4,
-            Apply = Accept
+            Apply = Accept,
+            // The upper-case names of another version, and the button that opens a command's additional options.
+            CANCEL = Cancel,
+            UNCHECK_ALL = Unselect,
+            ADDITIONAL = 5
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -4,7 +4,7 @@ using TFlex.Model;
 
 namespace TFlex.Command
 {
-    public class KeyEventArgs : EventArgs
+    public class KeyEventArgs : CursorEventArgs
     {
         public enum KeyState { KeyDown, KeyUp }
 
@@ -24,10 +24,6 @@ namespace TFlex.Command
         public KeyCode Code { get; set; }
 
         public KeyState State { get; set; }
-
-        public ModelObject SelectedObject { get; set; }
-
-        public bool Handled { get; set; }
 
         public Coordinate X { get; set; }
 

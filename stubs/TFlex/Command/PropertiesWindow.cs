@@ -20,6 +20,8 @@ namespace TFlex.Command
 
         public bool IsDisposed { get; private set; }
 
-        public void Dispose() => IsDisposed = true;
+        public void Dispose() => Dispose(true);
+
+        protected virtual void Dispose(bool disposing) => IsDisposed = true;
     }
 }

@@ -11,6 +11,17 @@ using TFlex;
 using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using Bootstrap;
+// 042's host plug-in layer under this part's names: the plug-in base (its order attribute) and its ribbon and menu
+// entries, the running plug-in the commands receive; the stairs model the command may be handed (DocumentCache).
+using Plugin = App.Selection.OrderAttribute;
+using CommandProvider = App.Selection.ApplicationModule;
+using CommandEntry = App.Commands.IdentifiedLabel;
+using CommandDescriptor = App.Selection.ToolbarEntry;
+using CommandContext = App.Commands.MainPlugin;
+using DocumentCache = global::Stairs.Favorites.StraightStairs;
+using FavoriteCollection = global::Stairs.Favorites.StraightStairs;
+using CommandMode = k.CommandMode;
 
 namespace App.Bindings
 {
@@ -64,7 +75,7 @@ namespace App.Bindings
             _getSourceLoadFormFabrikaOfLFM = null;
         }
 
-        public override void RegisterCommands()
+        public override void Start()
         {
             _toolbarCommandId = 348;
             _meshTreadCommandId = 349;
@@ -76,7 +87,7 @@ namespace App.Bindings
         }
 
         //Взаимодействие с контекстным меню
-        public override void BeforeTrackingContextPopupMenu(CommandUI commandUi)
+        public override void BindCommandUI(CommandUI commandUi)
         {
             if (commandUi.ID == CommandIds.MeshTread)
             {
@@ -94,7 +105,7 @@ namespace App.Bindings
         }
 
         //Запуск Команд
-        public override void RunCommand(Document activeDocument, int commandId)
+        public override void OpenDocument(Document activeDocument, int commandId)
         {
             if (_actionDictionary.TryGetValue(commandId, out var action))
             {
@@ -105,7 +116,7 @@ namespace App.Bindings
         }
 
         // Создание кнопок
-        public override IEnumerable<CommandEntry> GetRibbonTabs(string caption)
+        public override IEnumerable<CommandEntry> FindCommands(string caption)
         {
             // Captions other than the engineering tools tab yield no entries.
             if (caption == Localizer.EngineeringToolsTab())
@@ -114,7 +125,7 @@ namespace App.Bindings
             }
         }
 
-        public override void CreateRibbonButtons(RibbonGroup group)
+        public override void AddRibbonGroup(RibbonGroup group)
         {
             if (group.Caption == Localizer.EngineeringToolsTab())
             {
@@ -122,7 +133,7 @@ namespace App.Bindings
             }
         }
 
-        public override IEnumerable<CommandDescriptor> GetCommands()
+        public override IEnumerable<CommandDescriptor> GetMenuItems()
         {
             // Both commands use the tread icon, at 16 and 32 pixels.
             yield return new CommandDescriptor(CommandIds.MeshTread, Labels.MeshTreadCaption(),
@@ -133,9 +144,9 @@ namespace App.Bindings
                 new Icon(IconRegistry.Get(Labels.MeshTreadIcon()), 32, 32));
         }
 
-        public override void OnTrackingContextPopupMenu(TrackingContextPopupMenuEventArgs args)
+        public override void OnPopupMenuShowing(TrackingContextPopupMenuEventArgs args)
         {
-            base.OnTrackingContextPopupMenu(args);
+            base.OnPopupMenuShowing(args);
         }
 
         private void RunMeshtread(Document doc)

@@ -8,6 +8,19 @@ using k;
 using StairsFavorites;
 using Ninject;
 using Ninject.Modules;
+// 042's marker of the modules its start loads, and 027's favourites migration machinery, under this part's names: the
+// migration steps (each bound also as the synchronizer's descriptor, IMigratorFactory), the favourites store's backup
+// of a file being migrated (IFavoriteStore/FavoriteStore) and the record of the migrations run on it (FavoriteParser);
+// FavoriteExporter runs them.
+using ModuleRegistration = App.Selection.CommandMarkerAttribute;
+using IMigratorFactory = FavoriteContracts.IFavoriteDescriptor;
+using IFavoriteStore = FavoriteContracts.IFavoriteStateWriter;
+using FavoriteStore = FavoriteContracts.LocalFavoriteStore;
+using FavoriteParser = FavoriteContracts.FavoriteNameFile;
+using FavoriteExporter = FavoriteContracts.FavoriteSynchronizer;
+using StraightStairsV1Migration = App.Bindings.StraightStairsFavoriteMigrator;
+using StraightStairsV2Migration = App.Bindings.StraightStairsFlightMigration;
+using StraightStairsV3Migration = App.Bindings.StraightStairsMultiFlightMigration;
 [ModuleRegistration]
 internal class FavoritesModule : NinjectModule
 {

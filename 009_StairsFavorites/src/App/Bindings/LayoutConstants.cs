@@ -1,3 +1,4 @@
+using L;
 using A;
 using TFlex.Model;
 

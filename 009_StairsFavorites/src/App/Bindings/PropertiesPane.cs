@@ -1,3 +1,4 @@
+using L;
 using System;
 using A;
 using a;
@@ -166,5 +167,21 @@ namespace App.Bindings
         }
 
         #endregion
+
+        // The names the coordinate-system pick calls (obfuscated; one to one with the members above): A/B(handler) the
+        // first and second side's events, A()/a() the objects, A/a(object) attach, B/b(object) detach, B() the count.
+        public void A(EventHandler<PayloadChangedArgs> handler) => AddFirstSelectionChanged(handler);
+        public void A(EventHandler<SelectionEventArgs> handler) => AddFirstSelectionChanged(handler);
+        public void A(EventHandler<WindowEventArgs> handler) => AddFirstSelectionChanged(handler);
+        public void B(EventHandler<PayloadChangedArgs> handler) => AddSecondSelectionChanged(handler);
+        public void B(EventHandler<SelectionEventArgs> handler) => AddSecondSelectionChanged(handler);
+        public void B(EventHandler<WindowEventArgs> handler) => AddSecondSelectionChanged(handler);
+        public ModelObject A() => FirstObject();
+        public ModelObject a() => SecondObject();
+        public void A(ModelObject selectModelObject) => AttachFirstObject(selectModelObject);
+        public void a(ModelObject selectModelObject) => AttachSecondObject(selectModelObject);
+        public void B(ModelObject selectModelObject) => DetachFirstObject(selectModelObject);
+        public void b(ModelObject selectModelObject) => DetachSecondObject(selectModelObject);
+        public int B() => GetCount();
     }
 }

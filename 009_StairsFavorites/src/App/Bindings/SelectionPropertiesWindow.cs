@@ -1,3 +1,4 @@
+using L;
 using System;
 using System.Threading;
 using a;
@@ -304,5 +305,20 @@ namespace App.Bindings
         {
             this._leftPayloadChanged?.Invoke(this, e);
         }
+
+        // The names the two-object pick calls (obfuscated; one to one with the members above): A/B(handler) the left
+        // and right side's events, A()/a() the objects, A/a(object) select, B/b(object) deselect.
+        public void A(EventHandler<PayloadChangedArgs> handler) => AddLeftPayloadChanged(handler);
+        public void A(EventHandler<SelectionEventArgs> handler) => AddLeftPayloadChanged(handler);
+        public void A(EventHandler<WindowEventArgs> handler) => AddLeftPayloadChanged(handler);
+        public void B(EventHandler<PayloadChangedArgs> handler) => AddRightPayloadChanged(handler);
+        public void B(EventHandler<SelectionEventArgs> handler) => AddRightPayloadChanged(handler);
+        public void B(EventHandler<WindowEventArgs> handler) => AddRightPayloadChanged(handler);
+        public ModelObject A() => GetLeftSelection();
+        public ModelObject a() => GetRightSelection();
+        public void A(ModelObject modelObject) => SelectLeft(modelObject);
+        public void a(ModelObject modelObject) => SelectRight(modelObject);
+        public void B(ModelObject modelObject) => DeselectLeft(modelObject);
+        public void b(ModelObject modelObject) => DeselectRight(modelObject);
     }
 }

@@ -1,3 +1,4 @@
+using L;
 using StringTable = StairsFavorites.Resources.StringTable;
 namespace App.Bindings {
 	/// <summary>

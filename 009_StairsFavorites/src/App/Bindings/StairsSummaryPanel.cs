@@ -1,3 +1,4 @@
+using L;
 using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricBeams.Controls.Events;
 using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricStairs.Controls.Events;
 using WELBETOR.RalreRio.UI.Extensions;

@@ -1,3 +1,4 @@
+using L;
 using System.Linq;
 using StringTable = StairsFavorites.Resources.StringTable;
 

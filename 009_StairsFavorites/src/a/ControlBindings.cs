@@ -1,0 +1,18 @@
+using App.Controls;
+using TFlex.Dialogs;
+using TFlex.Model;
+
+namespace a
+{
+    /// <summary>
+    /// A numeric input bound to a model parameter, as 009's panes read and write it (written for the build): A(input,
+    /// parameter) shows the parameter (024's BindParameter: its variable, else its value); A(input) is what the input
+    /// holds, as a parameter (its variable, else its value).
+    /// </summary>
+    internal static class ControlBindings
+    {
+        public static void A(NumericInputControl input, Parameter parameter) => input.BindParameter(parameter);
+
+        public static Parameter A(NumericInputControl input) => input.Variable != null ? new Parameter(input.Variable) : new Parameter(input.Value);
+    }
+}

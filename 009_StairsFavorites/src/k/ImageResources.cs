@@ -1,0 +1,8 @@
+namespace k
+{
+    /// <summary>The name of the stair automenu's settings image (a hidden string; written for the build).</summary>
+    internal static class ImageResources
+    {
+        public static string d() => nameof(d);
+    }
+}
