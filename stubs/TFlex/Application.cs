@@ -50,6 +50,21 @@ namespace TFlex
         }
         public static void ShowHelp() { }
 
+        /// <summary>Holds the document's screen updates until the returned lock is disposed; LockedUI is the document
+        /// locked now, if any.</summary>
+        public static IDisposable LockUpdateUI(Document document)
+        {
+            LockedUI = document;
+            return new UILock();
+        }
+
+        public static Document LockedUI { get; private set; }
+
+        private sealed class UILock : IDisposable
+        {
+            public void Dispose() => LockedUI = null;
+        }
+
         /// <summary>Host side: the loaded plug-ins (each registers itself when created).</summary>
         public static List<Plugin> Plugins { get; } = new List<Plugin>();
 

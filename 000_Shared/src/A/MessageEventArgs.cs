@@ -16,5 +16,10 @@ namespace A
         }
 
         public IChangeMessage A() => message;
+
+        /// <summary>The same, under the name 009's panels read it by.</summary>
+        public IChangeMessage Message() => message;
+
+        public IChangeMessage GetMessage() => message;
     }
 }

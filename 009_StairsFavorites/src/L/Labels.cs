@@ -100,13 +100,13 @@ namespace L
         public static string SupportBeamLabel() => nameof(SupportBeamLabel);
         public static string Text125() => nameof(Text125);
         public static string Text126() => nameof(Text126);
-        public static string Text127() => nameof(Text127);
+        public static System.Drawing.Bitmap Text127() => new System.Drawing.Bitmap(32, 32);
         public static string Text132() => nameof(Text132);
         public static string Text135() => nameof(Text135);
-        public static string Text136() => nameof(Text136);
+        public static System.Drawing.Bitmap Text136() => new System.Drawing.Bitmap(32, 32);
         public static string Text139() => nameof(Text139);
         public static string Text143() => nameof(Text143);
-        public static string Text144() => nameof(Text144);
+        public static System.Drawing.Bitmap Text144() => new System.Drawing.Bitmap(32, 32);
         public static string Text149() => nameof(Text149);
         public static string Text151() => nameof(Text151);
         public static string Text153() => nameof(Text153);
@@ -118,12 +118,12 @@ namespace L
         public static string Text33() => nameof(Text33);
         public static string Text38() => nameof(Text38);
         public static string Text4() => nameof(Text4);
-        public static string Text47() => nameof(Text47);
+        public static System.Drawing.Bitmap Text47() => new System.Drawing.Bitmap(32, 32);
         public static string Text48() => nameof(Text48);
-        public static string Text49() => nameof(Text49);
+        public static System.Drawing.Bitmap Text49() => new System.Drawing.Bitmap(32, 32);
         public static string Text5() => nameof(Text5);
         public static string Text50() => nameof(Text50);
-        public static string Text51() => nameof(Text51);
+        public static System.Drawing.Bitmap Text51() => new System.Drawing.Bitmap(32, 32);
         public static string Text52() => nameof(Text52);
         public static string Text74() => nameof(Text74);
         public static string ThirdParameter() => nameof(ThirdParameter);
@@ -149,8 +149,8 @@ namespace L
         public static string aq() => nameof(aq);
         public static string ay() => nameof(ay);
         public static string b() => nameof(b);
-        public static string bB() => nameof(bB);
-        public static string bC() => nameof(bC);
+        public static System.Drawing.Icon bB() => c.IconLoader.A(new System.Drawing.Bitmap(32, 32));
+        public static System.Drawing.Icon bC() => c.IconLoader.A(new System.Drawing.Bitmap(32, 32));
         public static string bD() => nameof(bD);
         public static string bE() => nameof(bE);
         public static string bG() => nameof(bG);
@@ -180,5 +180,15 @@ namespace L
         public static string m() => nameof(m);
         public static string n() => nameof(n);
         public static string s() => nameof(s);
+
+        // Accessors read as properties (the pictures among the methods above are blank placeholders: the images are
+        // not in the repo).
+        public static string Text11 => nameof(Text11);
+        public static string Text165 => nameof(Text165);
+        public static string Text189 => nameof(Text189);
+        public static string Text73 => nameof(Text73);
+        public static string Text90 => nameof(Text90);
+        public static string Text98 => nameof(Text98);
+        public static string Text99 => nameof(Text99);
     }
 }

@@ -96,6 +96,18 @@ namespace StairsFavorites.Resources
         public static string Text294() => nameof(Text294);
         public static string Text295() => nameof(Text295);
 
+        // Texts the list panels read as properties.
+        public static string Text229 => nameof(Text229);
+        public static string Text230 => nameof(Text230);
+        public static string Text231 => nameof(Text231);
+        public static string Text232 => nameof(Text232);
+        public static string Text233 => nameof(Text233);
+        public static string Text234 => nameof(Text234);
+        public static string Text235 => nameof(Text235);
+        public static string Text256 => nameof(Text256);
+        public static string Text257 => nameof(Text257);
+        public static string Text258 => nameof(Text258);
+
         // Text236-245 are the automenu icons' ids, which the code parses as GUIDs: a GUID made from the accessor's name
         // (as 042's are).
         private static string NameGuid(string name)

@@ -6,6 +6,7 @@ using App.Operations;
 using cu;
 using l;
 using TFlex.Dialogs;
+using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
 
 namespace SelectionGridPanels;
 

@@ -2,6 +2,7 @@ using M;
 using TFlex;
 using TFlex.Command;
 using TFlex.Model;
+using CommandContext = App.Commands.MainPlugin;
 
 namespace SelectionGridPanels;
 

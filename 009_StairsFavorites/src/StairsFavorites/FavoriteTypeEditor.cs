@@ -13,6 +13,9 @@ using k;
 using L;
 using TFlex.Dialogs;
 using GridLength = System.Windows.GridLength;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using static ParameterDialogs.ComboBoxExtensions;
+using FavoriteOption = App.Utilities.Mode;
 
 namespace StairsFavorites
 {

@@ -22,9 +22,9 @@ using StringTable = StairsFavorites.Resources.StringTable;
 // model (FavoriteCollection) over the model context (Dk) and change notifier (EventBus), 057's straight-stairs builder
 // (Ly) and its result (LY), the riser calculator (ke) and step divider (Le); the preset editor panel (oQ); the
 // start mode (kx); the running plug-in (CommandContext); a picked beam's catalogue profile (IStairFavorite).
-using FavoriteCollection = global::Stairs.Favorites.StraightStairs;
+using FavoriteCollection = L.FavoriteCollection;
 using Dk = D.ModelContext;
-using EventBus = A.ChangeNotifier;
+using EventBus = A.EventBus;
 using Ly = global::Stairs.Favorites.IFeatureBuilder;
 using LY = global::Stairs.Favorites.LcsPointsSource;
 using ke = App.Core.IEvaluator;
@@ -34,7 +34,22 @@ using kx = k.CommandMode;
 using CommandContext = App.Commands.MainPlugin;
 using CursorCommandArgs = M.CursorCommandArgs;
 using IStairFavorite = global::Stairs.Catalog.Dimension;
-using FavoriteContext = global::Stairs.Favorites.IApplier;
+// The change messages the command reacts to (obfuscated names), as 057's model and 009's panels send them: a flight's
+// length (ko: the steps are laid out again), its gradient limits (kp: the contour), the left and right stringer
+// profile (kj, kM), the construction height (kk: rebuild), the construction mode (kL: reset), the first and second
+// stringer (kl, kK: the sides), the preset selected (Lz), a stringer material (lA), a flight's undercutting (kI).
+using ko = App.Core.ParameterHolder;
+using kp = App.Core.RangeLimits;
+using kj = global::Stairs.Favorites.PrimaryDimension;
+using kM = global::Stairs.Favorites.SecondaryDimension;
+using kk = App.Core.OptionalRule;
+using kL = App.Core.ComponentHolder;
+using kl = k.PrimaryFlightMessage;
+using kK = k.SecondaryFlightMessage;
+using Lz = k.FavoriteSelectedMessage;
+using lA = App.Core.GammaRule;
+using kI = App.Core.ParameterWrapper;
+using Formatter = a.Formatter;
 
 namespace StairsFavorites
 {
@@ -46,8 +61,8 @@ namespace StairsFavorites
         private readonly Document document;
         private List<Operation> operations;
         private LCS lcs;
-        private ObjectId primaryObjectId;
-        private ObjectId secondaryObjectId;
+        private ObjectId? primaryObjectId;
+        private ObjectId? secondaryObjectId;
         private AutomenuMode automenuMode;
         private CommandKind commandKind;
         private CommandKind previousCommandKind;

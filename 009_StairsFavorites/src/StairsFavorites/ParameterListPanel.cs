@@ -6,6 +6,7 @@ using L;
 using Resources;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
 
 namespace StairsFavorites
 {

@@ -7,6 +7,8 @@ using k;
 using L;
 using Resources;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using Formatter = a.Formatter;
 
 namespace StairsFavorites
 {
@@ -79,6 +81,9 @@ namespace StairsFavorites
             }
             while ((object)eventHandler != eventHandler2);
         }
+
+        /// <summary>The same subscription under the name the landing panel uses (written for the build).</summary>
+        public void AddChangedHandler(System.EventHandler value) => AddValueChangedHandler(value);
 
         public void AddValueChangedHandler(System.EventHandler value)
         {

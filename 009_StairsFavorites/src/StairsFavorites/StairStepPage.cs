@@ -9,6 +9,9 @@ using k;
 using L;
 using Resources;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using IStairFavorite = global::Stairs.Catalog.Dimension;
+using StairFavoriteEntry = global::Stairs.Catalog.CatalogConnectorItem;
 
 namespace StairsFavorites
 {
@@ -80,6 +83,9 @@ namespace StairsFavorites
         /// Subscribers receive a CommandKind payload naming which distance editor's control value
         /// changed.
         /// </summary>
+        /// <summary>The same subscription under the name the landing panel uses (written for the build).</summary>
+        public void AddPayloadHandler(System.EventHandler<PayloadEventArgs> value) => AddValueChangedHandler(value);
+
         public void AddValueChangedHandler(System.EventHandler<PayloadEventArgs> value)
         {
             System.EventHandler<PayloadEventArgs> eventHandler = _controlValueChanged;

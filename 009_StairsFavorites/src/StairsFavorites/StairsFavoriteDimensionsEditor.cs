@@ -11,6 +11,8 @@ using m;
 using Resources;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using Formatter = a.Formatter;
 
 namespace StairsFavorites
 {

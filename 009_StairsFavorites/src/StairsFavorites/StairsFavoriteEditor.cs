@@ -9,6 +9,7 @@ using WELBETOR.RalreRio.Stairs.Favorites;
 using k;
 using L;
 using TFlex.Dialogs;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
 
 namespace StairsFavorites
 {
@@ -111,7 +112,7 @@ namespace StairsFavorites
 			var favoritePage = CreateFavoriteEditorPage();
 			var optionsPage = CreateOptionsPage();
 
-			_grid.SetControl(0, Column, _selectionTracker.Control());
+			_grid.SetControl(0, Column, _selectionTracker.Control);
 			_grid.SetControl(1, Column, typePage);
 			_grid.SetControl(2, Column, dimensionsPage);
 			_grid.SetControl(3, Column, straightStairsPage);
@@ -152,12 +153,12 @@ namespace StairsFavorites
 		{
 			var editor = new StraightStairsFavoriteEditor(_favorites, _favorite.y(), _eventBus, favoriteSource);
 
-			editor.FirstToggleVisible(true);
-			editor.SecondToggleVisible(false);
-			editor.ThirdToggleVisible(false);
-			editor.FourthToggleVisible(false);
-			editor.FifthToggleVisible(false);
-			editor.FrameVisible(true);
+			editor.FirstToggleVisible = true;
+			editor.SecondToggleVisible = false;
+			editor.ThirdToggleVisible = false;
+			editor.FourthToggleVisible = false;
+			editor.FifthToggleVisible = false;
+			editor.FrameVisible = true;
 
 			_favoriteEditor = editor;
 

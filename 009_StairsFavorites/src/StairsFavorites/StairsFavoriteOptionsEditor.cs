@@ -9,6 +9,10 @@ using WELBETOR.RalreRio.Stairs.Favorites;
 using k;
 using L;
 using TFlex.Dialogs;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using Formatter = a.Formatter;
+using SideOptions = App.Utilities.FastenerOptions;
+using OptionState = App.Utilities.Polarity;
 
 namespace StairsFavorites
 {

@@ -3,26 +3,15 @@ using System;
 using TFlex.Dialogs;
 using WELBETOR.RalreRio.Presentation.Controls;
 using Contracts = WELBETOR.RalreRio.Presentation.Controls.Contracts;
-using WELBETOR.RalreRio.Peresentation.WPF.Extensions;
-using WELBETOR.RalreRio.Math.Extensions;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricStairs.Controls.Events;
-using WELBETOR.RalreRio.Stairs.Steps.Setup.Storage.Contracts;
-using WELBETOR.RalreRio.Stairs.Steps.Setup.Storage.Enumerations;
-using WELBETOR.RalreRio.Plugins.Beams.Abstractions.Events;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using WELBETOR.RalreRio.UI.Extensions;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricBeams.Controls.Events;
-using WELBETOR.RalreRio.Favourites;
-using WELBETOR.RalreRio.Plugins.Beams.Profiles.Options.Favorites;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricBeams;
 using System.Linq;
-using WELBETOR.RalreRio.Presentation.Favorites;
-using WELBETOR.RalreRio.Stairs.Steps.Storage.Model;
 using System.Windows.Markup;
-using WELBETOR.RalreRio.Presentation.Localization;
 using App.Bindings;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using EventBus = A.EventBus;
+using static ParameterDialogs.ComboBoxExtensions;
 
 namespace StairsFavorites
 {
@@ -38,7 +27,7 @@ namespace StairsFavorites
         private readonly GridControl grid;
         private readonly App.Bindings.SelectionState selectionState;
         private Contracts.CustomComboBoxItemContract[] flagItems;
-        private readonly L.FavoriteContext context;
+        private readonly FavoriteContext context;
         private readonly A.EventBus eventBus;
 
         /// <summary>
@@ -47,7 +36,7 @@ namespace StairsFavorites
         /// </summary>
         private bool isUpdatingSide;
         private CustomComboBox sideComboBox;
-        private L.FavoriteEntry currentEntry;
+        private FavoriteEntry currentEntry;
         private System.EventHandler<A.ChangeEventArgs> changed;
 
         private const int SingleCell = 1;
@@ -154,7 +143,7 @@ namespace StairsFavorites
                 return;
             }
 
-            var control = sender as Contracts.CustomComboBoxViewModel;
+            var control = sender as WELBETOR.RalreRio.Presentation.Controls.CustomComboBoxModel;
 
             if (control == null)
             {
@@ -236,7 +225,7 @@ namespace StairsFavorites
                 return;
             }
 
-            var control = sender as Contracts.CustomComboBoxViewModel;
+            var control = sender as WELBETOR.RalreRio.Presentation.Controls.CustomComboBoxModel;
 
             if (control == null)
             {
@@ -332,7 +321,7 @@ namespace StairsFavorites
             return (bool)item.Value == currentEntry.A();
         }
 
-        public void SetFavorites(IEnumerable<L.FavoriteEntry> addressedVariations)
+        public void SetFavorites(IEnumerable<FavoriteEntry> addressedVariations)
         {
             selectionTracker?.AppendItems(addressedVariations);
         }
@@ -381,7 +370,7 @@ namespace StairsFavorites
             d.FavoriteEditorContext<WELBETOR.RalreRio.Stairs.Favorites.StraightStairsFavoriteItemPayload> stairsSettingsFavoriteRepository,
             A.EventBus updateInformationController,
             App.Bindings.SelectionState stepsAmountSettings,
-            L.FavoriteContext wasDetaliPushedButtonEvent)
+            FavoriteContext wasDetaliPushedButtonEvent)
             : base(stairsSettingsFavoriteRepository)
         {
             eventBus = updateInformationController;
@@ -470,7 +459,7 @@ namespace StairsFavorites
             var editorControl = CreateEditor();
             var parallelStairsWidthControl = CreateSummaryPanel();
 
-            grid.SetControl(0, 0, selectionTracker.Control());
+            grid.SetControl(0, 0, selectionTracker.Control);
             grid.SetControl(1, 0, widthControl);
             grid.SetControl(2, 0, flagControl);
             grid.SetControl(3, 0, parametersControl);

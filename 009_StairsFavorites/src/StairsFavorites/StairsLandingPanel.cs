@@ -13,6 +13,7 @@ using k;
 using L;
 
 using TFlex.Dialogs;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
 
 namespace StairsFavorites
 {
@@ -82,6 +83,9 @@ namespace StairsFavorites
         {
             changed -= handler;
         }
+
+        /// <summary>The same subscription under the name the preset editor uses (written for the build).</summary>
+        public void AddChangedHandler(EventHandler<PayloadEventArgs> handler) => AddPayloadHandler(handler);
 
         public void AddPayloadHandler(EventHandler<PayloadEventArgs> handler)
         {
@@ -166,10 +170,10 @@ namespace StairsFavorites
 
         private void OnMessageReceived(object sender, MessageEventArgs e)
         {
-            if (e?.Message is ItemSelectedEvent || e?.Message is ItemValuesEvent)
+            if (e?.Message() is ItemSelectedEvent || e?.Message() is ItemValuesEvent)
                 sectionsPage?.Apply();
 
-            if (e?.Message is RefreshMessage)
+            if (e?.Message() is RefreshMessage)
                 parameterList?.RefreshRows(favorites.Entries);
         }
 
@@ -188,12 +192,12 @@ namespace StairsFavorites
 
             // With all selected the panel edits the first entry, whose values are later copied to
             // the rest.
-            var entry = selectionState.IsSet
+            var entry = selectionState.IsSet()
                 ? favorites.Entries.First()
-                : favorites.Entries.ElementAt(selectionState.Value);
+                : favorites.Entries.ElementAt(selectionState.Value());
             parametersPage.SetSegment(entry);
             // First and last flags are always false when all segments are selected.
-            parametersPage.ShowDimensionRows(selectionState.IsSet, isFirst, isLast);
+            parametersPage.ShowDimensionRows(selectionState.IsSet(), isFirst, isLast);
         }
 
         /// <summary>
@@ -204,7 +208,7 @@ namespace StairsFavorites
             eventBus.Publish(this, new RefreshMessage());
             eventBus.Publish(this, new RecalcEvent());
 
-            if (selectionState.IsSet)
+            if (selectionState.IsSet())
             {
                 var first = favorites.Entries.First();
                 // With all selected, every other segment takes the first entry's values.

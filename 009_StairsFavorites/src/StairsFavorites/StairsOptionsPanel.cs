@@ -10,6 +10,8 @@ using L;
 using Resources;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using Formatter = a.Formatter;
 
 namespace StairsFavorites
 {
@@ -252,7 +254,7 @@ namespace StairsFavorites
             stepControl.AddFocusHandler(this.OnFocused);
             stepControl.AddLeaveHandler(this.OnLeave);
             stepRow = new FormRow(new IControlItem[] { indent, stepLabel, stepControl });
-            this.UpdateStepRow(entry.Side());
+            this.UpdateStepRow(entry.U());
             return stepRow;
         }
 
@@ -379,11 +381,11 @@ namespace StairsFavorites
             }
 
             var collection = entry.Collection();
-            int count = collection.Entries().Count();
+            int count = collection.Entries.Count();
             // Availability depends on each side's kind, the number of entries and the selected
             // index.
-            firstToggle.IsEnabled = ToggleRules.CanEnableFirst(collection.FirstSide().Kind(), count, selectedIndex);
-            secondToggle.IsEnabled = ToggleRules.CanEnableSecond(collection.SecondSide().Kind(), count, selectedIndex);
+            firstToggle.IsEnabled = ToggleRules.CanEnableFirst(collection.FirstSide().Kind, count, selectedIndex);
+            secondToggle.IsEnabled = ToggleRules.CanEnableSecond(collection.SecondSide().Kind, count, selectedIndex);
         }
 
         private void OnToggleChanged(IChangeMessage message)

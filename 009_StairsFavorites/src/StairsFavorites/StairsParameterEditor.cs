@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using A;
 using L;
 using a;
@@ -11,6 +12,8 @@ using WELBETOR.RalreRio.Stairs.Favorites;
 using TFlex.Dialogs;
 using TFlex.Model;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using Formatter = a.Formatter;
 
 namespace StairsFavorites
 {
@@ -81,6 +84,17 @@ namespace StairsFavorites
             _applying = true;
             _input?.A(_parameter);
             _applying = false;
+        }
+
+        /// <summary>The row as one control (written for the build): its cells side by side.</summary>
+        public override BaseControl CreateControl()
+        {
+            var cells = GetCells().ToList();
+            var grid = new GridControl();
+            grid.SetDimensions(1, cells.Count);
+            for (int i = 0; i < cells.Count; i++)
+                grid.SetControl(0, i, cells[i].GetControl());
+            return grid;
         }
 
         #endregion

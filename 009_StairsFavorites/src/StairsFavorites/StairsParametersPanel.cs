@@ -14,10 +14,13 @@ using m;
 
 using Resources;
 
-using TFlex.Application.Units;
 using TFlex.Dialogs;
 using TFlex.Model;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
+using Formatter = a.Formatter;
+using ItemKind = App.Utilities.ProfileShape;
 
 namespace StairsFavorites
 {
@@ -113,6 +116,11 @@ namespace StairsFavorites
         {
             panelChanged -= handler;
         }
+
+        // The same subscriptions under the name the placement control uses (written for the build).
+        public void AddChangedHandler(EventHandler<DetailChangedEventArgs> handler) => AddDetailChangedHandler(handler);
+
+        public void AddChangedHandler(EventHandler<SelectAllEventArgs> handler) => AddSelectAllHandler(handler);
 
         public void AddDetailChangedHandler(EventHandler<DetailChangedEventArgs> handler)
         {
@@ -248,7 +256,7 @@ namespace StairsFavorites
 
         private IFormRow CreateHeightRow()
         {
-            var nameLabel = new ControlLabel(StringTable.Text255);
+            var nameLabel = new ControlLabel(StringTable.Text255());
             var descriptionLabel = new ControlLabel(Labels.Text165);
             heightControl = new NumericParameterControl(entry.HeightParameter, CommonUnits.Milimeter, string.Empty);
             var row = new FormRow(new IControlItem[] { nameLabel, descriptionLabel, heightControl });
@@ -305,7 +313,7 @@ namespace StairsFavorites
             // With no length parameter the value is not written, but the owner is still updated
             // and saved.
             if (parameter != null)
-                Formatter.ApplyValue(parameter, ((IParameterInput)lengthControl).Input as NumericInputControl);
+                Formatter.ApplyValue(parameter, ((IParameterInput)lengthControl).Input() as NumericInputControl);
 
             entry.Owner.Update();
             SaveToFavorite(entry.Owner);
@@ -320,7 +328,7 @@ namespace StairsFavorites
 
             var parameter = platform.WidthParameter;
             if (parameter != null)
-                Formatter.ApplyValue(parameter, ((IParameterInput)widthControl).Input as NumericInputControl);
+                Formatter.ApplyValue(parameter, ((IParameterInput)widthControl).Input() as NumericInputControl);
 
             entry.Owner.Update();
             SaveToFavorite(entry.Owner);
@@ -335,7 +343,7 @@ namespace StairsFavorites
 
             var parameter = platform.DepthParameter;
             if (parameter != null)
-                Formatter.ApplyValue(parameter, ((IParameterInput)depthControl).Input as NumericInputControl);
+                Formatter.ApplyValue(parameter, ((IParameterInput)depthControl).Input() as NumericInputControl);
 
             entry.Owner.Update();
             SaveToFavorite(entry.Owner);

@@ -9,6 +9,8 @@ using L;
 using Resources;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using Formatter = a.Formatter;
 
 namespace StairsFavorites
 {
@@ -81,7 +83,7 @@ namespace StairsFavorites
         /// </summary>
         public override void Apply()
         {
-            this.UpdateRows(entry.Level(), entry.Side(), entry.IsFlagged());
+            this.UpdateRows(entry.Level(), entry.U(), entry.IsFlagged());
             this.OnSecondValue(new ParameterValueMessage(entry.SecondParameter()));
             this.OnThirdValue(new ItemSelectedEvent(entry.ThirdParameter()));
             this.RefreshFirstValue();
@@ -149,7 +151,7 @@ namespace StairsFavorites
             secondControl.AddFocusHandler(this.OnFocused);
             secondControl.AddLeaveHandler(this.OnLeave);
             secondRow = new FormRow(new IControlItem[] { indent, secondLabel, secondControl });
-            this.UpdateRows(entry.Level(), entry.Side(), entry.IsFlagged());
+            this.UpdateRows(entry.Level(), entry.U(), entry.IsFlagged());
             return secondRow;
         }
 
@@ -175,7 +177,7 @@ namespace StairsFavorites
             thirdControl.AddFocusHandler(this.OnFocused);
             thirdControl.AddLeaveHandler(this.OnLeave);
             thirdRow = new FormRow(new IControlItem[] { indent, thirdLabel, thirdControl });
-            this.UpdateRows(entry.Level(), entry.Side(), entry.IsFlagged());
+            this.UpdateRows(entry.Level(), entry.U(), entry.IsFlagged());
             return thirdRow;
         }
 
@@ -234,7 +236,7 @@ namespace StairsFavorites
         {
             if (message is FlagChangedMessage flagMessage)
             {
-                this.UpdateRows(entry.Level(), entry.Side(), flagMessage.Value());
+                this.UpdateRows(entry.Level(), entry.U(), flagMessage.Value());
             }
         }
 
@@ -404,7 +406,7 @@ namespace StairsFavorites
         {
             if (message is FavoriteSelectedMessage selectedMessage)
             {
-                this.UpdateRows(selectedMessage.Level(), entry.Side(), entry.IsFlagged());
+                this.UpdateRows(selectedMessage.Level(), entry.U(), entry.IsFlagged());
             }
         }
     }

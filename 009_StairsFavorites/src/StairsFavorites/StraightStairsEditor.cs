@@ -9,8 +9,9 @@ using L;
 using Resources;
 using TFlex.Dialogs;
 using TFlex.Model;
-using CommonUnits = TFlex.Application.Units.CommonUnits;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using Formatter = a.Formatter;
 
 namespace StairsFavorites
 {

@@ -12,6 +12,9 @@ using m;
 using Resources;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
+using FavoriteSelectionKind = App.Utilities.Tier;
 
 namespace StairsFavorites
 {
@@ -64,7 +67,7 @@ namespace StairsFavorites
         {
             _k = k;
             _favorites = favorites;
-            _firstEntry = favorites.Entries().First();
+            _firstEntry = favorites.Entries.First();
             _eventBus = k.Get<EventBus>();
             _control = CreateDynamicParamsControl();
         }
@@ -93,7 +96,7 @@ namespace StairsFavorites
             _selectionList = new SelectionListPanel(_favorites.ListEntries());
             _selectionList.AddChangedListener(new EventHandler(OnSelectionChanged));
 
-            grouper.SetControl(0, 0, _selectionList.Grid());
+            grouper.SetControl(0, 0, _selectionList.Grid);
             grouper.SetControl(1, 0, CreateCaptionControl());
 
             _stairsPanel = new StraightStairsPanel(favoriteSource);
@@ -194,7 +197,7 @@ namespace StairsFavorites
             if (_isUpdating)
                 return;
 
-            IReadOnlyList<int> selectedRows = _selectionList.SelectedRows();
+            IReadOnlyList<int> selectedRows = _selectionList.SelectedRows;
             if (selectedRows.Count == 0)
                 return;
 
@@ -307,21 +310,21 @@ namespace StairsFavorites
 
             // A bottom entry can only get steps below it, a top entry only steps above; a middle
             // one neither.
-            if (_currentEntry.Kind() == FavoriteSelectionKind.Bottom)
+            if (_currentEntry.SelectionKind == FavoriteSelectionKind.Bottom)
             {
                 _prevStepsControl.IsEnabled = true;
                 _nextStepsControl.IsEnabled = false;
                 return;
             }
 
-            if (_currentEntry.Kind() == FavoriteSelectionKind.Top)
+            if (_currentEntry.SelectionKind == FavoriteSelectionKind.Top)
             {
                 _prevStepsControl.IsEnabled = false;
                 _nextStepsControl.IsEnabled = true;
                 return;
             }
 
-            if (_currentEntry.Kind() == FavoriteSelectionKind.Middle)
+            if (_currentEntry.SelectionKind == FavoriteSelectionKind.Middle)
             {
                 _prevStepsControl.IsEnabled = false;
                 _nextStepsControl.IsEnabled = false;

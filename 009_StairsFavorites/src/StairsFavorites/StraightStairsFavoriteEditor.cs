@@ -6,6 +6,8 @@ using WELBETOR.RalreRio.Stairs.Favorites;
 using k;
 using L;
 using TFlex.Dialogs;
+using OptionState = App.Utilities.Polarity;
+using StepsConfig = global::Stairs.Favorites.GridVariables;
 
 namespace StairsFavorites
 {

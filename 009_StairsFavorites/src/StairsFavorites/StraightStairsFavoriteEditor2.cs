@@ -10,6 +10,10 @@ using l;
 using Resources;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using IStairFavorite = global::Stairs.Catalog.Dimension;
+using PrimaryFlightMessage = k.PrimaryFlightMessage;
+using SecondaryFlightMessage = k.SecondaryFlightMessage;
 
 namespace StairsFavorites
 {

@@ -90,12 +90,12 @@ namespace StairsFavorites
         private BaseControl CreateGeneralParams()
         {
             var editor = new StraightStairsFavoriteEditor(_favorites, _favorites.GeneralSettings(), _eventBus, favoriteSource);
-            editor.FourthToggleVisible(true);
-            editor.ThirdToggleVisible(true);
-            editor.FirstToggleVisible(true);
-            editor.SecondToggleVisible(true);
-            editor.FifthToggleVisible(true);
-            editor.FrameVisible(true);
+            editor.FourthToggleVisible = true;
+            editor.ThirdToggleVisible = true;
+            editor.FirstToggleVisible = true;
+            editor.SecondToggleVisible = true;
+            editor.FifthToggleVisible = true;
+            editor.FrameVisible = true;
             _favoriteEditor = editor;
             return _favoriteEditor.CreateControl();
         }

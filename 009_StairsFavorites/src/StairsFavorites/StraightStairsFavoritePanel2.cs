@@ -3,21 +3,15 @@ using System;
 using System.Linq;
 using TFlex.Dialogs;
 using WELBETOR.RalreRio.Presentation.Controls;
-using WELBETOR.RalreRio.Peresentation.WPF.Extensions;
 using Contracts = WELBETOR.RalreRio.Presentation.Controls.Contracts;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Windows.Media;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricBeams.Controls.Presenters;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricBeams.Controls.Events;
-using WELBETOR.RalreRio.Plugins.Beams.Profiles.Options.Favorites;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricBeams;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricStairs.Controls.Events;
-using WELBETOR.RalreRio.Presentation.Favorites;
-using WELBETOR.RalreRio.Stairs.Steps.Storage.Model;
 using App.Bindings;
 using Resources;
 using StringTable = StairsFavorites.Resources.StringTable;
+using EventBus = A.EventBus;
+using static ParameterDialogs.ComboBoxExtensions;
 
 namespace StairsFavorites
 {

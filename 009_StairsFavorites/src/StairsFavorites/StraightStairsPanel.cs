@@ -13,6 +13,10 @@ using WELBETOR.RalreRio.Stairs.Favorites;
 using L;
 
 using TFlex.Dialogs;
+using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
+using ItemKind = App.Utilities.ProfileShape;
+using static ParameterDialogs.ComboBoxExtensions;
+using Converter = c.Converter;
 
 namespace StairsFavorites
 {
@@ -65,6 +69,9 @@ namespace StairsFavorites
         {
             changed -= handler;
         }
+
+        /// <summary>The same subscription under the name the placement control uses (written for the build).</summary>
+        public void AddChangedHandler(EventHandler<PlatformSelectionArgs> handler) => AddPlatformSelectedHandler(handler);
 
         public void AddPlatformSelectedHandler(EventHandler<PlatformSelectionArgs> handler)
         {

@@ -43,6 +43,13 @@ namespace TFlex.Dialogs
             AutoWidthColumns.Add(column);
         }
 
+        public HashSet<int> AutoHeightRows { get; } = new HashSet<int>();
+
+        public void SetAutoHeight(int row)
+        {
+            AutoHeightRows.Add(row);
+        }
+
         public void SetControl(int row, int column, BaseControl control)
         {
             cells[(row, column)] = control;

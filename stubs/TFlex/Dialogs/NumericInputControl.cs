@@ -15,6 +15,9 @@ namespace TFlex.Dialogs
 
         public bool AllowVariable { get; set; }
 
+        /// <summary>Whether only whole numbers are taken.</summary>
+        public bool IsIntegral { get; set; }
+
         public bool IsManyValues { get; set; }
 
         public string ManyValuesText { get; set; }

@@ -8,5 +8,7 @@ namespace TFlex.Model
         public int Refreshes { get; private set; }
 
         public void RefreshNonActual() => Refreshes++;
+
+        public void RefreshAll() => Refreshes++;
     }
 }

@@ -100,6 +100,9 @@ namespace App.Bindings
 
         public abstract void Apply();
 
+        /// <summary>The row's control, as a dialog control (PanelBase/IControlPanel): the one it creates.</summary>
+        public BaseControl GetControl() => CreateControl();
+
         #endregion
 
         protected FavoriteEditorBase(FavoriteEditorContext<StraightStairsFavoriteItemPayload> source)

@@ -19,8 +19,8 @@ using CommandProvider = App.Selection.ApplicationModule;
 using CommandEntry = App.Commands.IdentifiedLabel;
 using CommandDescriptor = App.Selection.ToolbarEntry;
 using CommandContext = App.Commands.MainPlugin;
-using DocumentCache = global::Stairs.Favorites.StraightStairs;
-using FavoriteCollection = global::Stairs.Favorites.StraightStairs;
+using DocumentCache = L.FavoriteCollection;
+using FavoriteCollection = L.FavoriteCollection;
 using CommandMode = k.CommandMode;
 
 namespace App.Bindings

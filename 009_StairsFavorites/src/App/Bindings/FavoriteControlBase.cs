@@ -38,6 +38,12 @@ namespace App.Bindings
 
         public abstract void Apply();
 
+        /// <summary>The same save for the model a flight belongs to (as a flight's Owner gives it).</summary>
+        protected void SaveToFavorite(global::Stairs.Favorites.StraightStairs collection) => SaveToFavorite(collection as FavoriteCollection);
+
+        /// <summary>The panel's control, as a dialog control (PanelBase/IControlPanel): the one it creates.</summary>
+        public BaseControl GetControl() => CreateControl();
+
         #endregion
 
         /// <summary>

@@ -7,6 +7,7 @@ using WELBETOR.RalreRio.Favorites.Domain;
 using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using TFlex.Dialogs;
+using aD = a.RefreshableTab;
 
 namespace App.Bindings
 {

@@ -26,6 +26,8 @@ internal class FavoritesModule : NinjectModule
 {
     public override void Load()
     {
+        // The stairs plug-in on 042's host interface, as 047's module binds its plug-in: the start finds it there.
+        _ = this.Bind<App.Commands.IDocumentHost>().To<CommandHandler>().InSingletonScope();
         _ = this.Bind<LcsTransformCommand>().ToSelf().InTransientScope();
         _ = this.Bind<ParameterCommand>().ToSelf().InTransientScope();
         _ = this.Bind<FavoriteParser>().ToSelf().InTransientScope();

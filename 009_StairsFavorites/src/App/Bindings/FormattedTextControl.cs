@@ -55,6 +55,16 @@ namespace App.Bindings
 			while (eventHandler != eventHandler2);
 		}
 
+		// The name line's other subscriptions and its control, under the names the panels use (written for the build):
+		// a detail changed is what the line reports when its text is edited; this line shows a text and is not edited.
+		private EventHandler<L.DetailChangedEventArgs> _detailChanged;
+
+		public void AddChanged(EventHandler<L.DetailChangedEventArgs> value) => _detailChanged += value;
+
+		public void AddDetailChanged(EventHandler<L.DetailChangedEventArgs> value) => _detailChanged += value;
+
+		public BaseControl Control => GetControl();
+
 		public void UpdateText()
 		{
 			// UpdateText skips the write when the control is gone, while the constructor writes

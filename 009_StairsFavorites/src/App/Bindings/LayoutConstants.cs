@@ -27,6 +27,41 @@ namespace App.Bindings
         /// </summary>
         public static readonly DimensionList DefaultSizes = CreateDefaultSizes();
 
+        // The tables' column widths and headers, under the names the panels use (written for the build: their values
+        // are not in this version): the three columns of a row (indent, caption, input) take the default sizes and show
+        // no headers; the two-column tables split evenly.
+        public static readonly DimensionList bhi = DefaultSizes;
+
+        public static readonly DimensionList ColumnCount = DefaultSizes;
+
+        public static readonly DimensionList LabelWidth = DefaultSizes;
+
+        public static readonly string[] bhh = { string.Empty, string.Empty, string.Empty };
+
+        public static readonly string[] Spacing = bhh;
+
+        public static readonly DimensionList TwoColumnWidths = CreateTwoColumns();
+
+        public static readonly string[] TwoColumnHeaders = { string.Empty, string.Empty };
+
+        private static DimensionList CreateTwoColumns()
+        {
+            var r = new DimensionList(2);
+            r.A(new DimensionValue(0.5));
+            r.A(new DimensionValue(0.5));
+            return r;
+        }
+
+        // The names under which the step page reports which stringer's distance changed (hidden in this version).
+        public static readonly string bhJ = nameof(bhJ);
+
+        public static readonly string bhj = nameof(bhj);
+
+        // The names under which the placement control reports its steps-below and steps-above options (hidden).
+        public static readonly string PrevStepsControl = nameof(PrevStepsControl);
+
+        public static readonly string NextStepsControl = nameof(NextStepsControl);
+
         public static readonly string PrimaryLabel = "DescriptionTokenName",
             SecondaryLabel = "DescriptionTokenValue",
             TertiaryLabel = "DescriptionParameterName",

@@ -4,6 +4,8 @@ using a;
 using Resources;
 using System.Collections.Generic;
 using StringTable = StairsFavorites.Resources.StringTable;
+using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
+using ItemKind = App.Utilities.ProfileShape;
 
 namespace App.Bindings
 {
@@ -110,5 +112,15 @@ namespace App.Bindings
 
             return variables.ToArray();
         }
+
+        // The names the platform panels call (written for the build): the name back to its default, the name of the
+        // input in focus, the preview's values and formula of a platform.
+        public void Refresh() => ResetName();
+
+        public void SetCurrentControl(NumericParameterControl item) => SetFromItem(item);
+
+        public ChangeItem[] CreateItems(ListEntry platformVariables, params ChangeItem[] additionalVariables) => BuildVariables(platformVariables, additionalVariables);
+
+        public ChangeInfo Build(ListEntry platformVariables, params ChangeItem[] additionalVariables) => CreateFormula(platformVariables, additionalVariables);
     }
 }

@@ -1,6 +1,8 @@
 using System;
 
 using L;
+using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
+using ItemKind = App.Utilities.ProfileShape;
 
 namespace App.Bindings
 {

@@ -1,4 +1,5 @@
 using System;
+using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
 
 namespace App.Bindings
 {

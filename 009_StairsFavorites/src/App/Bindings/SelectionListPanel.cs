@@ -7,6 +7,9 @@ using L;
 using Resources;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
+using FavoriteSelectionKind = App.Utilities.Tier;
+using ItemKind = App.Utilities.ProfileShape;
 
 namespace App.Bindings
 {
@@ -189,8 +192,8 @@ namespace App.Bindings
         {
             if (run is null)
             {
-                return new List<object>() { name, StringTable.Text203, StringTable.Text203,
-                    StringTable.Text203 };
+                return new List<object>() { name, StringTable.Text203(), StringTable.Text203(),
+                    StringTable.Text203() };
             }
             // Column order here is kind, IsInterSpan text, then applied curve side, which is not
             // the header order for columns 2 and 3.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using L;
 using StairsFavorites;
 using TFlex.Dialogs;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
 
 namespace App.Bindings
 {

@@ -1,5 +1,6 @@
 using L;
 using StringTable = StairsFavorites.Resources.StringTable;
+using EventBus = A.EventBus;
 namespace App.Bindings {
 	/// <summary>
 	/// Width, height and flag inputs bound to the collection. Each edit saves the favourite and

@@ -1,5 +1,7 @@
 using L;
 using StringTable = StairsFavorites.Resources.StringTable;
+using EventBus = A.EventBus;
+using StairKind = App.Utilities.Step;
 namespace App.Bindings {
 	/// <summary>
 	/// Row of image buttons, one per stair kind. The border of the kind the collection holds is
@@ -98,17 +100,17 @@ namespace App.Bindings {
 				CreateButton(
 					Labels.Text52(),
 					Labels.Text51(),
-					k.StairKind.Variant4
+					StairKind.Variant4
 				),
 				CreateButton(
 					Labels.Text50(),
 					Labels.Text49(),
-					k.StairKind.Variant6
+					StairKind.Variant6
 				),
 				CreateButton(
 					Labels.Text48(),
 					Labels.Text47(),
-					k.StairKind.Variant3
+					StairKind.Variant3
 				)
 			};
 			// Highlights the current kind at construction time, before the buttons are shown.
@@ -118,7 +120,7 @@ namespace App.Bindings {
 		private System.Windows.Controls.Border CreateButton(
 			string toolTip,
 			System.Drawing.Bitmap bitmap,
-			k.StairKind kind
+			StairKind kind
 		) {
 			// The image box is fixed at 1.5 times the bitmap width on both sides, so it stays
 			// square. With Stretch None, a 32-pixel bitmap sits centred in a 48 by 48 box.
@@ -161,7 +163,7 @@ namespace App.Bindings {
 		private void OnButtonClicked(object sender, System.Windows.RoutedEventArgs e) {
 			if ( sender is System.Windows.Controls.Border border
 				&& border.Child is System.Windows.Controls.Image image
-				&& image.Tag is k.StairKind kind
+				&& image.Tag is StairKind kind
 			) {
 				// The kind is stored first, then the highlight is updated, then the favourite is
 				// saved, and only then are the refresh and kind-changed messages sent.
@@ -189,7 +191,7 @@ namespace App.Bindings {
 			// matches, all keep the normal colour.
 			foreach (System.Windows.Controls.Border button in buttons) {
 				if ( button.Child is System.Windows.Controls.Image image
-					&& image.Tag is k.StairKind kind
+					&& image.Tag is StairKind kind
 					&& kind == source.i()
 				) {
 					button.BorderBrush = new System.Windows.Media.SolidColorBrush(

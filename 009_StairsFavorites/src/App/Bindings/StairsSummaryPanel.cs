@@ -1,13 +1,12 @@
 using L;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricBeams.Controls.Events;
-using WELBETOR.RalreRio.Peresentation.WPF.DialogsSystem.ParametricStairs.Controls.Events;
-using WELBETOR.RalreRio.UI.Extensions;
 using System;
 using System.Windows.Controls;
 using System.Windows.Input;
 using TFlex.Dialogs;
 using Resources;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using EventBus = A.EventBus;
 
 namespace App.Bindings
 {
@@ -23,7 +22,7 @@ namespace App.Bindings
 
         private readonly TFlex.Dialogs.BaseControl rootControl;
         private readonly A.EventBus eventBus;
-        private L.FavoriteEntry stairs;
+        private FavoriteEntry stairs;
         private StaticTextControl firstValueText;
         private StaticTextControl secondValueText;
         private StaticTextControl lengthValueText;
@@ -34,7 +33,7 @@ namespace App.Bindings
 
         public StairsSummaryPanel(
             A.EventBus updateInformationController,
-            L.FavoriteEntry portion)
+            FavoriteEntry portion)
         {
             eventBus = updateInformationController;
             // Subscribes before rootControl exists; the bus must not deliver a summary message
@@ -46,7 +45,7 @@ namespace App.Bindings
 
         #endregion
 
-        public void SetStairs(L.FavoriteEntry currentStairObject)
+        public void SetStairs(FavoriteEntry currentStairObject)
         {
             stairs = currentStairObject;
             RefreshState();
@@ -215,6 +214,9 @@ namespace App.Bindings
         {
             return rootControl;
         }
+
+        /// <summary>The panel as a dialog control (PanelBase/IControlPanel): its frame.</summary>
+        public TFlex.Dialogs.BaseControl GetControl() => GetRootControl();
 
         public void AddValueChanged(EventHandler<A.ChangeEventArgs> handler)
         {

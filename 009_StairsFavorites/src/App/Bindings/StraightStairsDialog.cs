@@ -1,6 +1,8 @@
 using L;
 using System.Linq;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
+using EventBus = A.EventBus;
 
 namespace App.Bindings {
 	/// <summary>
@@ -30,7 +32,7 @@ namespace App.Bindings {
 
 		private L.AccessLevel level = L.AccessLevel.Basic;
 		private readonly L.FavoriteCollection source;
-		private readonly L.FavoriteEntry entry;
+		private readonly FavoriteEntry entry;
 		private readonly A.EventBus context;
 
 		private readonly d.FavoriteEditorContext<WELBETOR.RalreRio.Stairs.Favorites.StraightStairsFavoriteItemPayload> favoriteStore;
@@ -305,6 +307,18 @@ namespace App.Bindings {
 		private bool IsSelectorLocked() => a.Formatter.A(source.J()) > 1;
 
 		public void CommitPending() => stairsPanel?.RefreshNumeric();
+
+		// The names the preset editor subscribes by (written for the build): the three choice changes (edge type,
+		// channel type, profile) under the first three, in the order they are declared, and the four plain events;
+		// BuildFrame is the dialog's form.
+		public void AddCommitted(System.EventHandler<StairsFavorites.EmptyEventArgs> handler) => EdgeTypeChanged += handler;
+		public void AddClosed(System.EventHandler<StairsFavorites.EmptyEventArgs> handler) => ChannelTypeChanged += handler;
+		public void AddCancelled(System.EventHandler<StairsFavorites.EmptyEventArgs> handler) => ProfileChanged += handler;
+		public void AddCommitted(System.EventHandler handler) => Committed += handler;
+		public void AddClosed(System.EventHandler handler) => Closed += handler;
+		public void AddCancelled(System.EventHandler handler) => Cancelled += handler;
+		public void AddApplied(System.EventHandler handler) => Applied += handler;
+		public TFlex.Dialogs.ControlsWindowForm BuildFrame() => Form;
 
 		private void SaveToFavorite(L.FavoriteCollection collection) {
 			// Saves only if the current selection is a straight-stairs favourite item; otherwise

@@ -16,6 +16,7 @@ using Resources;
 using StairsFavorites;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
 
 namespace App.Bindings
 {
@@ -639,5 +640,39 @@ namespace App.Bindings
         {
             this._tabChanged?.Invoke(this, e);
         }
+
+        // The names the stair command calls the panel by (obfuscated; written for the build): its subscriptions by the
+        // handler's type, in the order they are declared (A/B/C the three choice changes and A..E the plain events,
+        // which it adds as the pick buttons and the model's changes), the items and model it is handed (A), and its
+        // refreshes: b() all panels, C() the tabs, a()/c() the dialog's pending values.
+        public void A(EventHandler<EmptyEventArgs> handler) => AddModelChanged(handler);
+
+        public void B(EventHandler<EmptyEventArgs> handler) => AddLinesChanged(handler);
+
+        public void C(EventHandler<EmptyEventArgs> handler) => AddResetRequested(handler);
+
+        public void A(EventHandler<PayloadEventArgs> handler) => AddModelChanged(handler);
+
+        public void A(EventHandler handler) => AddModelChanged(handler);
+
+        public void B(EventHandler handler) => AddLinesChanged(handler);
+
+        public void C(EventHandler handler) => AddResetRequested(handler);
+
+        public void D(EventHandler handler) => AddStandardSelected(handler);
+
+        public void E(EventHandler handler) => AddApplyRequested(handler);
+
+        public void A(IEnumerable<FavoriteEntry> entries) => PushItemsToTabs(entries);
+
+        public void A(FavoriteCollection options) => ApplyModel(options);
+
+        public void a() => CommitDetails();
+
+        public void b() => RefreshAllPanels();
+
+        public void C() => RefreshTabs();
+
+        public void c() => CommitDetails();
     }
 }

@@ -10,6 +10,9 @@ using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
 using WELBETOR.RalreRio.Stairs.Favorites;
 using TFlex.Dialogs;
 using StringTable = StairsFavorites.Resources.StringTable;
+using Formatter = a.Formatter;
+using aS = a.CheckParameterControl;
+using kG = k.FlagChangedMessage;
 
 namespace App.Bindings
 {

@@ -25,7 +25,12 @@ namespace App.Utilities
     {
         Low = -1,
         Middle,
-        High
+        High,
+
+        // 009's names (OptionState): a switch undecided, off or on.
+        Undefined = Low,
+        Off = Middle,
+        On = High
     }
 
     public enum Sequence
@@ -65,7 +70,10 @@ namespace App.Utilities
     {
         Invalid = -1,
         Default,
-        Custom
+        Custom,
+
+        // 009's name (FavoriteOption): no step type chosen.
+        None = Invalid
     }
 
     public enum Toggle
@@ -88,7 +96,15 @@ namespace App.Utilities
         UForm,
 
         // The name the grating builder gives the rectangular platform: its switches take Straight beside LForm and UForm.
-        Straight = Rectangle
+        Straight = Rectangle,
+
+        // 009's names (ItemKind): its platform shapes (straight, corner, U-turn), the codes its parameter builder maps
+        // them to (First = 1, Second = 2) and the radial platform its list shows apart.
+        Corner = LForm,
+        UTurn = UForm,
+        First = LForm,
+        Second = UForm,
+        Radial = 3
     }
 
     public enum Stage
@@ -140,7 +156,12 @@ namespace App.Utilities
         Step3,
         Step4,
         Step5,
-        Step6
+        Step6,
+
+        // 009's names (StairKind): the kinds its stair-type picker offers.
+        Variant3 = Step3,
+        Variant4 = Step4,
+        Variant6 = Step6
     }
 
     public enum Phase

@@ -301,5 +301,16 @@ namespace Stairs.Favorites {
 		public Polarity BVO => MeshSymbol;
 
 		public Polarity BVo => MeshRotate90;
+
+		// 009's names (its grating page's StepsConfig): the five switches in the order they are declared.
+		public Polarity CalculationTypes { get => GridAsTexture; set => GridAsTexture = value; }
+
+		public Polarity CalculationParamsWidth { get => MainRodsSymmetry; set => MainRodsSymmetry = value; }
+
+		public Polarity CalculationParamsWall { get => FillRodsSymmetry; set => FillRodsSymmetry = value; }
+
+		public Polarity CalculationParamsWidthW { get => MeshSymbol; set => MeshSymbol = value; }
+
+		public Polarity CalculationParamsWallW { get => MeshRotate90; set => MeshRotate90 = value; }
 	}
 }

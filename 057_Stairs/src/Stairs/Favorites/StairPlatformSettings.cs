@@ -117,5 +117,34 @@ namespace Stairs.Favorites
         public void SetEnabled(bool value) => IsMirrored = value;
 
         public void SetSide(string value) => Material = value;
+
+        // 009's names of the platform's values (its panels and lists read a platform as ListEntry): its shape (Kind), its
+        // place among the platforms (SelectionKind), its sizes, its turn (Direction, as 009's left/right ItemName),
+        // its material (Name/ItemName; SetDetail sets it, as SetSide does) and its length and width (First/SecondValue).
+        public ProfileShape Kind => Shape;
+
+        public Tier SelectionKind => Insert;
+
+        public Parameter LengthParameter => Length;
+
+        public Parameter WidthParameter => Width;
+
+        public Parameter DepthParameter => Depth;
+
+        public L.ItemName Direction => (L.ItemName)(int)RotationDirection;
+
+        public string Name => Material;
+
+        public string ItemName => Material;
+
+        public Parameter FirstValue => Length;
+
+        public Parameter SecondValue => Width;
+
+        public void SetDetail(string value) => Material = value;
+
+        public void SetDirection(L.ItemName direction) => RotationDirection = (Side)(int)direction;
+
+        public void SetDirection(ProfileShape shape) => Shape = shape;
     }
 }

@@ -864,5 +864,13 @@ namespace Stairs.Favorites
             this.SetFromOldFavorites(false);
             this.SetFavoriteKind(Scheme.Beta);
         }
+
+        /// <summary>The flight's value 009's landing list shows beside its number: its height.</summary>
+        public double Value => this.StairsHeight().Value;
+
+        /// <summary>009's names: the flight's height (its platform panel shows it) and the model it belongs to.</summary>
+        public Parameter HeightParameter => this.StairsHeight();
+
+        public StraightStairs Owner => this.StairsContext();
     }
 }

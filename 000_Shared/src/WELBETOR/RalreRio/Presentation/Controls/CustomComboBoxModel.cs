@@ -77,6 +77,9 @@ namespace WELBETOR.RalreRio.Presentation.Controls
 
         public CustomComboBoxItemContract GetSelectedItem() => SelectedItem;
 
+        /// <summary>The caption, under the name 009's panels read it by.</summary>
+        public string LabelText => Title;
+
         private void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
     }
 }

@@ -20,6 +20,13 @@ namespace WELBETOR.RalreRio.Plugins.Stairs.Controls.Tabs.Platforms
 
         public ItemName SelectedDirection => viewModel.SelectedDirection;
 
+        // The names the platform panel calls (written for the build): set the direction shown, show it again, subscribe.
+        public void SetDirection(ItemName direction) => ChangeDirection(direction);
+
+        public void Refresh() => EnsureViewModel();
+
+        public void AddDirectionChangedHandler(EventHandler<ItemName> handler) => DirectionChanged += handler;
+
         public PlatformDirectionControl(ItemName initialDirection)
         {
             InitializeComponent();

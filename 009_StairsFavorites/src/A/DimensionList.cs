@@ -1,0 +1,12 @@
+namespace A
+{
+    /// <summary>Column widths under the layout constants' name (written for the build): 024's WeightCollection; A adds one.</summary>
+    public class DimensionList : App.Commands.WeightCollection
+    {
+        public DimensionList(int count) : base(count)
+        {
+        }
+
+        public void A(DimensionValue width) => Add(width);
+    }
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+    /// <summary>One row of a preset panel's table (written for the build): 024's table row.</summary>
+    public interface IFormRow : App.Controls.ITableRow
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace E
+{
+    /// <summary>
+    /// Hidden strings of the stair command (the helper group's name gY, the apply-from-beam filter's caption ig): the
+    /// table is not in the repo and is not decoded; each accessor returns its own name (written for the build).
+    /// </summary>
+    internal static class EM
+    {
+        public static string gY() => nameof(gY);
+
+        public static string ig() => nameof(ig);
+    }
+}

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using System.Linq;
+using D;
+
+namespace L
+{
+    /// <summary>
+    /// The step elements the preset panels offer (written for the build from its callers): the stair catalogue's
+    /// elements the model context holds (011's catalogue), by designation.
+    /// </summary>
+    public class ChoiceProvider
+    {
+        private readonly ModelContext context;
+
+        public ChoiceProvider(ModelContext context)
+        {
+            this.context = context;
+        }
+
+        public IEnumerable<ChoiceItem> a() => context.Elements().Select(element => new ChoiceItem { Name = element.Designation, Element = element }).ToList();
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace L
+{
+    /// <summary>
+    /// A stringer profile chosen in a step page's profile cell (written for the build from its callers, which make
+    /// the stringer from it): A() the catalogue profile, a() its material.
+    /// </summary>
+    public class ParameterEditArgs : EventArgs
+    {
+        private readonly a.SectionRecord profile;
+
+        private readonly string material;
+
+        public ParameterEditArgs(a.SectionRecord profile, string material)
+        {
+            this.profile = profile;
+            this.material = material;
+        }
+
+        public a.SectionRecord A() => profile;
+
+        public string a() => material;
+    }
+}

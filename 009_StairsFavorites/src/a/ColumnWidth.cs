@@ -1,0 +1,10 @@
+namespace a
+{
+    /// <summary>One column's share of a preset panel's table (written for the build): 024's Weight.</summary>
+    public class ColumnWidth : App.Commands.Weight
+    {
+        public ColumnWidth(double width) : base(width)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace a
+{
+    /// <summary>One cell of a preset panel's row (written for the build): 024's control cell (ControlBase).</summary>
+    public interface IControlItem : App.Commands.ControlBase
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using A;
+
+namespace k
+{
+    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): the dialog's level was chosen.</summary>
+    public class FavoriteSelectedMessage : IChangeMessage
+    {
+        private readonly L.AccessLevel value;
+
+        public FavoriteSelectedMessage(L.AccessLevel value)
+        {
+            this.value = value;
+        }
+
+        public L.AccessLevel Level() => value;
+    }
+}

@@ -1,0 +1,36 @@
+using A;
+using TFlex.Model;
+
+namespace k
+{
+    /// <summary>
+    /// A flight's five values changed (written for the build from its senders: the result value and the four
+    /// lengths it is made of). Its receivers read them as Value()/A() (the first), GetFirstParameter()/a(),
+    /// GetSecondParameter()/B(), b() and C(), in the order they are given.
+    /// </summary>
+    public class ItemValuesEvent : IChangeMessage
+    {
+        private readonly Parameter[] values;
+
+        public ItemValuesEvent(Parameter value, Parameter first, Parameter second, Parameter third, Parameter fourth)
+        {
+            values = new[] { value, first, second, third, fourth };
+        }
+
+        public Parameter Value() => values[0];
+
+        public Parameter A() => values[0];
+
+        public Parameter GetFirstParameter() => values[1];
+
+        public Parameter a() => values[1];
+
+        public Parameter GetSecondParameter() => values[2];
+
+        public Parameter B() => values[2];
+
+        public Parameter b() => values[3];
+
+        public Parameter C() => values[4];
+    }
+}

@@ -1,0 +1,20 @@
+using A;
+
+namespace k
+{
+    /// <summary>
+    /// The primary stringer's profile changed (written for the build from its sender and receiver: Favorite() is the
+    /// stringer's catalogue profile).
+    /// </summary>
+    public class PrimaryFlightMessage : IChangeMessage
+    {
+        private readonly global::Stairs.Catalog.Dimension favorite;
+
+        public PrimaryFlightMessage(global::Stairs.Catalog.Dimension favorite)
+        {
+            this.favorite = favorite;
+        }
+
+        public global::Stairs.Catalog.Dimension Favorite() => favorite;
+    }
+}

@@ -1,0 +1,26 @@
+using A;
+
+namespace k
+{
+    /// <summary>
+    /// A flight's summary values (written for the build from its sender and receiver): the riser height, then the
+    /// tolerance, step size and gradient angle, read as A/a/B/b in that order.
+    /// </summary>
+    public class StairsSummaryMessage : IChangeMessage
+    {
+        private readonly double[] values;
+
+        public StairsSummaryMessage(double height, double tolerance, double stepSize, double angle)
+        {
+            values = new[] { height, tolerance, stepSize, angle };
+        }
+
+        public double A() => values[0];
+
+        public double a() => values[1];
+
+        public double B() => values[2];
+
+        public double b() => values[3];
+    }
+}

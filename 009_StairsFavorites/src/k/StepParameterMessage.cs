@@ -1,0 +1,17 @@
+using A;
+
+namespace k
+{
+    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): a flight's step changed.</summary>
+    public class StepParameterMessage : IChangeMessage
+    {
+        private readonly TFlex.Model.Parameter value;
+
+        public StepParameterMessage(TFlex.Model.Parameter value)
+        {
+            this.value = value;
+        }
+
+        public TFlex.Model.Parameter Value() => value;
+    }
+}
