@@ -58,17 +58,52 @@ namespace TFlex.Command
             return true;
         }
 
-        /// <summary>Goes on to the next state; with none the command ends and the host calls its exit.</summary>
+        private readonly Stack<CommandState> previousStates = new Stack<CommandState>();
+
+        private CommandState activeState;
+
+        /// <summary>Host side: the state the command is in (its first state, or the one it went on to).</summary>
+        public CommandState ActiveState => activeState ?? State;
+
+        /// <summary>
+        /// Goes on to the next state: the host leaves the state the command is in (its exit) and starts the next one
+        /// (its initialize), keeping the one left to go back to; with none the command ends and the host calls its exit.
+        /// </summary>
         public void GoToNextState(CommandState next)
         {
-            if (next != null || !IsRunning)
+            if (!IsRunning)
                 return;
-            IsRunning = false;
-            View = null;
-            OnExit(new ExitEventArgs { Document = Application.ActiveDocument });
+            if (next == null)
+            {
+                IsRunning = false;
+                View = null;
+                previousStates.Clear();
+                activeState = null;
+                OnExit(new ExitEventArgs { Document = Application.ActiveDocument });
+                return;
+            }
+            CommandState current = ActiveState;
+            current?.OnExit(new ExitEventArgs { Document = Application.ActiveDocument });
+            previousStates.Push(current);
+            activeState = next;
+            next.Command = this;
+            next.OnInitialize(new InitializeEventArgs { Document = Application.ActiveDocument });
         }
 
-        /// <summary>Goes back to the previous state; a command of one state ends.</summary>
-        public void GoToPrevState() => GoToNextState(null);
+        /// <summary>Goes back to the state left for this one (the host exits this one and starts that one again); a
+        /// command in its first state ends.</summary>
+        public void GoToPrevState()
+        {
+            if (!IsRunning)
+                return;
+            if (previousStates.Count == 0)
+            {
+                GoToNextState(null);
+                return;
+            }
+            ActiveState.OnExit(new ExitEventArgs { Document = Application.ActiveDocument });
+            activeState = previousStates.Pop();
+            ActiveState.OnInitialize(new InitializeEventArgs { Document = Application.ActiveDocument });
+        }
 }
 }
