@@ -7,7 +7,7 @@ namespace M
     /// <summary>
     /// The outer command of 009's stair tool (written for the build): 042's ToolCommand under 009's name, built with
     /// the running plug-in, the document and the command state it runs. SendTutorialData is the one flag the tool
-    /// command holds (persistent).
+    /// command holds (persistent); IsProgressLocked locks the status bar's progress.
     /// </summary>
     public abstract class CommandBase2 : ToolCommand
     {
@@ -21,5 +21,20 @@ namespace M
             get => IsPersistent();
             set => SetPersistent(value);
         }
+
+        /// <summary>Whether the status bar's progress is locked for the command (setting it locks it; the command's
+        /// exit unlocks it).</summary>
+        public bool IsProgressLocked
+        {
+            get => progressLocked;
+            set
+            {
+                progressLocked = value;
+                if (value)
+                    TFlex.Application.ActiveMainWindow?.StatusBar.LockProgress();
+            }
+        }
+
+        private bool progressLocked;
     }
 }

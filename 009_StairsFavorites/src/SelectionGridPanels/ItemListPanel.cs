@@ -6,7 +6,8 @@ using App.Operations;
 using cu;
 using l;
 using TFlex.Dialogs;
-using ListEntry = global::Stairs.Favorites.StairPlatformSettings;
+// The entries this list shows are flights (each by its step height).
+using ListEntry = global::Stairs.Favorites.StaircaseFavoriteState;
 
 namespace SelectionGridPanels;
 

@@ -3,6 +3,8 @@ using TFlex;
 using TFlex.Command;
 using TFlex.Model;
 using CommandContext = App.Commands.MainPlugin;
+// The tool command base under this version's name (M.CommandBase is the pick commands' base).
+using CommandBase = M.CommandBase2;
 
 namespace SelectionGridPanels;
 

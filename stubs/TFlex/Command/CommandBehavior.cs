@@ -16,6 +16,8 @@ namespace TFlex.Command
         Synchronized = 64,
         DesignateObjectAtStart = 128,
         AutoRepeat = 256,
+        Dialog = 512,
+        Callback = 1024,
         Default = None
     }
 }

@@ -872,5 +872,8 @@ namespace Stairs.Favorites
         public Parameter HeightParameter => this.StairsHeight();
 
         public StraightStairs Owner => this.StairsContext();
+
+        /// <summary>009's name of the flight's step size (its list of flights shows it).</summary>
+        public double StepHeight => this.StepSize();
     }
 }
