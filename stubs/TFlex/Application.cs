@@ -101,8 +101,23 @@ namespace TFlex
             return false;
         }
 
-        /// <summary>A new document from a prototype file; the stand-in reads no file. The new document becomes the active one.</summary>
+        /// <summary>
+        /// A new document from a prototype file; the stand-in reads no file: when the prototype is open, the new document
+        /// gets its pages (by name). The new document becomes the active one.
+        /// </summary>
         public static Document NewDocument(string prototypePath, bool visible)
+        {
+            Document prototype = string.IsNullOrEmpty(prototypePath) ? null : System.Linq.Enumerable.FirstOrDefault(Documents,
+                open => string.Equals(open.FileName, Path.GetFullPath(prototypePath), System.StringComparison.OrdinalIgnoreCase));
+            ActiveDocument = NewDocument();
+            if (prototype != null)
+                foreach (Page page in prototype.GetPages())
+                    new Page(ActiveDocument) { Name = page.Name };
+            return ActiveDocument;
+        }
+
+        /// <summary>A new document from a template file; the stand-in reads no file. The new document becomes the active one.</summary>
+        public static Document NewDocument(string templateName)
         {
             ActiveDocument = NewDocument();
             return ActiveDocument;
@@ -150,6 +165,9 @@ namespace TFlex
         public static Document OpenDocument(string fileName, bool visible, bool readOnly) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible, ReadOnly = readOnly });
 
         public static Document OpenDocument(string fileName, bool visible) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible });
+
+        /// <summary>Opens an existing file as a visible document; null when there is no such file.</summary>
+        public static Document OpenDocument(string fileName) => OpenDocument(fileName, new OpenDocumentOptions());
 
         /// <summary>Opens a fragment's file as a document of its own (null when there is no such file).</summary>
         public static Document OpenFragmentDocument(string fileName, bool readOnly, bool invisible)

@@ -16,5 +16,8 @@ namespace D
         }
 
         public double Value { get; set; }
+
+        /// <summary>The length as a parameter (038's straight beam takes its favourite's length so).</summary>
+        public static explicit operator TFlex.Model.Parameter(Dimension dimension) => new TFlex.Model.Parameter(dimension?.Value ?? 0.0);
     }
 }

@@ -13,6 +13,9 @@ namespace c
 
         public static ImageSource A(Bitmap bitmap) => bitmap.ToImageSource();
 
+        /// <summary>The image of a bitmap (039's name).</summary>
+        public static ImageSource GetPath(Bitmap bitmap) => A(bitmap);
+
         /// <summary>The same, under the name 006's windows use.</summary>
         public static ImageSource GetIcon(Bitmap bitmap) => A(bitmap);
     }

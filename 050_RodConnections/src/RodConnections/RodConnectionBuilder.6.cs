@@ -11,6 +11,8 @@ namespace RodConnections
     using TFlex.Model.Model3D.Geometry;
     using AlignMode = Kernel.AlignMode;
     using Logger = Kernel.Logger;
+    using J;
+    using a;
 
     public partial class RodConnectionBuilder
     {

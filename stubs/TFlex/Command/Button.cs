@@ -17,7 +17,14 @@ namespace TFlex.Command
             // And under the upper-case names of a third.
             NOT_CHECKED = Normal,
             DISABLED = Disabled,
-            CHECKED = Checked
+            CHECKED = Checked,
+            // and under a third version's names: normal, off (vkl) and pressed.
+            normal = Normal,
+            vkl = Disabled,
+            pressed = Checked,
+            // and under the names 038's placement command uses
+            Default = Normal,
+            Pressed = Checked
         }
 
         public Button(Style style)

@@ -16,7 +16,10 @@ namespace TFlex.Command
             // The upper-case names of another version, and the button that opens a command's additional options.
             CANCEL = Cancel,
             UNCHECK_ALL = Unselect,
-            ADDITIONAL = 5
+            ADDITIONAL = 5,
+            Done = Accept,
+            Exit = Cancel,
+            Ok = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -12,6 +12,13 @@ namespace TFlex.Command
 
         public string Caption { get; set; }
 
+        public enum HeaderType
+        {
+            Default,
+        }
+
+        public HeaderType PropertiesHeaderType { get; set; }
+
         public IReadOnlyList<ControlsWindowForm> Forms => forms;
 
         public void AppendForm(ControlsWindowForm form) => forms.Add(form);
@@ -20,8 +27,15 @@ namespace TFlex.Command
 
         public bool IsDisposed { get; private set; }
 
-        public void Dispose() => Dispose(true);
+        public void Dispose()
+        {
+            IsDisposed = true;
+            Dispose(true);
+        }
 
-        protected virtual void Dispose(bool disposing) => IsDisposed = true;
+        /// <summary>What a panel of the plug-in's own releases.</summary>
+        protected virtual void Dispose(bool disposing)
+        {
+        }
     }
 }

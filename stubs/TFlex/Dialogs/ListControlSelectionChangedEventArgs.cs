@@ -1,8 +1,10 @@
 // Stand-in of the CAD host's API (see README).
+using System;
+
 namespace TFlex.Dialogs
 {
-    /// <summary>The user changed the rows selected in a list control.</summary>
-    public class ListControlSelectionChangedEventArgs : BaseEventArgs
+    /// <summary>The selected row of a list changed.</summary>
+    public class ListControlSelectionChangedEventArgs : EventArgs
     {
     }
 }

@@ -47,5 +47,20 @@ namespace TFlex.Model
         Model3DObjectGroup,
         // The type of nodes (points) that 040's bolt commands filter by its number.
         NodePoint = 107,
+        ModelObject3DGroup,
+        // The names 038's placement command filters by: points are nodes, coordinate systems and their Z axes, faces.
+        Point = Node3D,
+        Constraint_LCS = LCS,
+        Constraint_LCSAxisZ = 109,
+        Face = Face3D,
+        // The outlines 046's grating preview picks from.
+        Outline = 110,
+        // Names of the same kinds under another version of the API (036's and 037's filters), and the direction kind.
+        Node = Node3D,
+        Trajectory = Path3D,
+        Path = Path3D,
+        LineSegment = Edge3D,
+        Axis = Axis3D,
+        Direction = 1108,
     }
 }

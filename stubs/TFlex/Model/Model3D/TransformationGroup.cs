@@ -25,9 +25,10 @@ namespace TFlex.Model.Model3D
             LCS = lcs;
         }
 
-        public void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction)
+        public new void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction)
         {
             AxisToDirectionSteps.Add(System.Tuple.Create(axis, byAxis, direction));
+            base.AddDirectAxisByAxisToDirectionTransf(axis, byAxis, direction);
         }
     }
 }

@@ -1,3 +1,12 @@
+using IServiceContext = Bootstrap.IResolver;
+using IBeamSettings = Profiles.IRecordRepository;
+using CommandSource = App.Commands.MainPlugin;
+using KeyCommandEventArgs = App.Commands.KeyPressArgs;
+using StateCommandEventArgs = App.Selection.PickEventArgs;
+using ControlEventArgs = a.ControlEventArgs;
+using ObjectEventArgs = a.ObjectEventArgs;
+using LoggingExtensions = Logging.LoggerExtensions;
+using StringResources = x.StringResources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -115,6 +124,39 @@ internal class LcsPlacementCommand : PlacementCommandBase {
     /// Queues an existing fragment to be edited; call it before initialization so it is picked up
     /// there.
     /// </summary>
+    private ModelObject targetObject;
+    private string targetName;
+    private PointsLCS pointsLcs;
+
+    /// <summary>
+    /// The object the placement starts at (a node, a coordinate system or a vertex picked before the command): only its
+    /// point is taken, not the rest of the selection (046's grating placement; call it before initialization).
+    /// </summary>
+    public void SetTargetObject(ModelObject target) {
+      targetObject = target;
+    }
+
+    /// <summary>
+    /// The file placed at the start point instead of a beam of the chosen profile (046's grating, made and saved before the
+    /// command; call it before initialization).
+    /// </summary>
+    public void SetTargetName(string fileName) {
+      targetName = fileName;
+    }
+
+    /// <summary>The coordinate system the named file is fixed at (046's grating: the one of its picked points); without it, one at the start point.</summary>
+    public void SetPointsLcs(PointsLCS lcs) {
+      pointsLcs = lcs;
+    }
+
+    /// <summary>The named file placed at the point: a fragment fixed at the given coordinate system, or at one made at the point.</summary>
+    private void PlaceNamed(ModelPoint3D point) {
+      LCS lcs = pointsLcs ?? new PointsLCS(GetDocument()) { PointToOrigin = point };
+      var fragment = new Fragment3D(targetName, GetDocument());
+      fragment.FixByFragmentLCS(null, lcs);
+      GetDocument().ApplyChanges();
+    }
+
     public void AddOperation(ModelObject operationToCopy) {
       hasSourceOperations = true;
       FeatureHandle operation = FeatureFactory.FromOperation(operationToCopy as Fragment3D, settings, null);
@@ -171,12 +213,12 @@ internal class LcsPlacementCommand : PlacementCommandBase {
       var okButton = new DefaultButton(DefaultButton.Kind.OK, ok);
       var exitButton = new DefaultButton(DefaultButton.Kind.Exit, exit);
 
-      var startButton = new CustomButton(CommandIcons.StartPoint, KeyCode.S, LocalizedResources.LocalizedText26(), start);
-      var endButton = new CustomButton(CommandIcons.EndPoint, KeyCode.E, LocalizedResources.LocalizedText18(), end);
-      var rotateXButton = new CustomButton(CommandIcons.RotateX, KeyCode.A, LocalizedResources.LocalizedText23(), rotateX);
-      var rotateYButton = new CustomButton(CommandIcons.RotateY, KeyCode.O, LocalizedResources.LocalizedText24(), rotateY);
-      var rotateZButton = new CustomButton(CommandIcons.RotateZ, KeyCode.Z, LocalizedResources.LocalizedText25(), rotateZ);
-      var directionButton = new CustomButton(CommandIcons.Direction, KeyCode.F, LocalizedResources.LocalizedText21(), directionStyle);
+      var startButton = new CustomButton(CommandIcons.StartPoint, KeyCode.S, LocalizedResources.LocalizedText26, start);
+      var endButton = new CustomButton(CommandIcons.EndPoint, KeyCode.E, LocalizedResources.LocalizedText18, end);
+      var rotateXButton = new CustomButton(CommandIcons.RotateX, KeyCode.A, LocalizedResources.LocalizedText23, rotateX);
+      var rotateYButton = new CustomButton(CommandIcons.RotateY, KeyCode.O, LocalizedResources.LocalizedText24, rotateY);
+      var rotateZButton = new CustomButton(CommandIcons.RotateZ, KeyCode.Z, LocalizedResources.LocalizedText25, rotateZ);
+      var directionButton = new CustomButton(CommandIcons.Direction, KeyCode.F, LocalizedResources.LocalizedText21, directionStyle);
 
       List<Button> items;
       // While an operation is being picked, only Exit is offered.
@@ -313,6 +355,10 @@ internal class LcsPlacementCommand : PlacementCommandBase {
     /// one, otherwise a new one built from the point and a direction.
     /// </summary>
     private void CreateAtPoint(ModelPoint3D point) {
+      if (targetName != null) {
+        PlaceNamed(point);
+        return;
+      }
       bool baseHasMirroring = false;
 
       LCS lcs = LcsHelper.GetActiveLcs(GetDocument());
@@ -378,6 +424,13 @@ internal class LcsPlacementCommand : PlacementCommandBase {
 
     private List<ModelPoint3D> GetSelectedPoints() {
       List<ModelPoint3D> localPoints = new List<ModelPoint3D>();
+      // A target set before the command is the one start point.
+      if (targetObject is Object3D target) {
+        if (ObjectGeometry.GetBasePoint(target) is ModelPoint3D targetPoint) {
+          localPoints.Add(targetPoint);
+        }
+        return localPoints;
+      }
       if (GetDocument().Selection.GetSize() > 0) {
         foreach (ModelObject obj in GetDocument().Selection.GetAllObjects()) {
           if (obj is Object3D) {
@@ -399,7 +452,7 @@ internal class LcsPlacementCommand : PlacementCommandBase {
         if (result && e.Object is TopolReference) {
           TopolReference topolReference = e.Object as TopolReference;
           bool isTopolReferenceHandler = false;
-          Object3D referenceOwner = topolReference.Topol.CreateReference().Owner;
+          Object3D referenceOwner = topolReference.Topol.CreateReference().Owner as Object3D;
           if (referenceOwner != null) {
             foreach (FeatureHandle operationHandler in features) {
               if (operationHandler.GetOperation().TopOperation.ObjectId == referenceOwner.ObjectId) {
@@ -420,15 +473,15 @@ internal class LcsPlacementCommand : PlacementCommandBase {
     }
 
     private void RegisterFilters() {
-      AddFilter(1, ObjectType.Point, LocalizedResources.LocalizedText29(), true);
-      AddFilter(1, ObjectType.Constraint_LCS, LocalizedResources.LocalizedText14(), true);
-      AddFilter(1, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText09(), false);
+      AddFilter(1, ObjectType.Point, LocalizedResources.LocalizedText29, true);
+      AddFilter(1, ObjectType.Constraint_LCS, LocalizedResources.LocalizedText14, true);
+      AddFilter(1, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText09, false);
 
-      AddFilter(2, ObjectType.Point, LocalizedResources.LocalizedText29(), true);
-      AddFilter(2, ObjectType.Constraint_LCS, LocalizedResources.LocalizedText14(), true);
-      AddFilter(2, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText09(), true);
+      AddFilter(2, ObjectType.Point, LocalizedResources.LocalizedText29, true);
+      AddFilter(2, ObjectType.Constraint_LCS, LocalizedResources.LocalizedText14, true);
+      AddFilter(2, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText09, true);
 
-      AddFilter(7, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText08(), true);
+      AddFilter(7, ObjectType.Constraint_LCSAxisZ, LocalizedResources.LocalizedText08, true);
       AddFilter(7, ObjectType.Face, CommonStrings.GetFaceHint(), true);
       AddFilter(7, ObjectType.Edge, CommonStrings.GetEdgeHint(), true);
       AddFilter(7, ObjectType.Vertex, CommonStrings.GetVertexHint(), true);
@@ -593,7 +646,7 @@ internal class LcsPlacementCommand : PlacementCommandBase {
         handler.AttachTo(editors[0]);
       }
       else {
-        handler.AddFrameChangedHandler(new EventHandler<ValueChangedEventArgs2>(OnValueChanged));
+        handler.AddValueChangedHandler(new EventHandler<ValueChangedEventArgs2>(OnValueChanged));
         handler.AddFrameChangedHandler(new EventHandler(OnFrameChanged));
         handler.AddLayoutChangedHandler(new EventHandler<double>(OnLengthChanged));
         handler.AddLayoutChangedHandler(new EventHandler(OnLayoutChanged));
@@ -748,5 +801,7 @@ internal class LcsPlacementCommand : PlacementCommandBase {
 
     internal class CommandStateHolder {
         public Level CurrentLevel { get; set; }
+
+        public Level GetLevel() => CurrentLevel;
     }
 }

@@ -22,7 +22,6 @@ namespace TFlex.Model.Model3D.Geometry
 
         public double Z { get; set; }
         public Object3D Owner { get; set; }
-        public ModelObject Reference { get; set; }
     
         /// <summary>True when the point has coordinates (it is not an empty point).</summary>
         public bool Valid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z);
@@ -34,5 +33,7 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         public static Direction operator -(ModelPoint3D a, ModelPoint3D b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+
+        public static Point3D operator +(ModelPoint3D a, BaseDirection d) => new Point3D(a.X + d.X, a.Y + d.Y, a.Z + d.Z);
 }
 }

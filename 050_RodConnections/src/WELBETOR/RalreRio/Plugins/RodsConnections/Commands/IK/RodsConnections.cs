@@ -1,161 +1,5 @@
 using WELBETOR.RalreRio.RodConnections.Storage.Model;
 
-namespace WELBETOR.RalreRio.Plugins.RodsConnections.Commands.IK { public class AusklinkungTableViewModel : System.ComponentModel.INotifyPropertyChanged { public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-public System.EventHandler<Ausklinkung> SelectionChanged;
-private System.Collections.ObjectModel.ObservableCollection<Ausklinkung> ausklinkungCollection;
-private Ausklinkung selected;
-[System.Reflection.Obfuscation(Exclude = true)]
-public System.Collections.ObjectModel.ObservableCollection<Ausklinkung> AusklinkungCollection {
-	get {
-		return ausklinkungCollection;
-	}
-	private set {
-		ausklinkungCollection = value;
-	}
-}
-public AusklinkungTableViewModel() {
-	AusklinkungCollection = new System.Collections.ObjectModel.ObservableCollection<Ausklinkung>();
-}
-[System.Reflection.Obfuscation(Exclude = true)]
-public Ausklinkung Selected {
-	get {
-		return selected;
-	}
-	set {
-		// SetProperty returns false when the value is equal, so choosing the same item again
-		// raises no PropertyChanged and no SelectionChanged. Setting null raises PropertyChanged
-		// but not SelectionChanged.
-		if (this.SetProperty(ref selected, value, App.Strings.StringTable.GetString547()) &&
-		 selected != null) {
-			SelectionChanged?.Invoke((object) this, selected);
-		}
-	}
-}
-/// <summary>
-/// The collection is cleared first, so an empty source leaves the table empty and Selected keeps
-/// its previous value.
-/// </summary>
-public void SetItems(System.Collections.Generic.IEnumerable<Ausklinkung> source) {
-	AusklinkungCollection.Clear();
-	System.Collections.Generic.List<Ausklinkung> items = System.Linq.Enumerable.ToList<Ausklinkung>(source);
-	if (!System.Linq.Enumerable.Any<Ausklinkung>((System.Collections.Generic.IEnumerable<Ausklinkung>) items)) {
-		return;
-	}
-	int index;
-	for (index = 0; index <
-	 items.Count; index++) {
-		AusklinkungCollection.Add(items[index]);
-	}
-	// The first item is selected automatically, which fires SelectionChanged when it differs from
-	// the current selection.
-	Selected =
-	 items[0];
-}
-protected virtual void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) {
-	PropertyChanged?.Invoke((object) this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-}
-/// <summary>
-/// This returns true only when the value changed and PropertyChanged has been raised, and callers
-/// rely on that result.
-/// </summary>
-protected bool SetProperty<T> (ref T field, T newValue, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) {
-	if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field,
-	 newValue)) {
-		return false;
-	}
-	field =
-	 newValue;
-	this.OnPropertyChanged(propertyName);
-	return true;
-} } }
-namespace ParameterDialogs { public class ConnectionModel { public event System.EventHandler ModelChanged;
-private Status state;
-private bool isActive;
-private RodConnections.UnitSystem details;
-public WELBETOR.RalreRio.Plugins.RodsConnections.Ausklinkung Connection {
-	get {
-		return connection;
-	}
-	set {
-		// This is reference comparison: assigning the same instance again neither rewires the
-		// handlers nor raises ModelChanged.
-		if ((object)connection !=
-		 (object) value) {
-			if (
-		connection != null) {
-				// The handler is unhooked from the old connection before replacing it, so the old
-				// instance no longer raises ModelChanged on this model.
-				connection.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(this.OnConnectionChanged);
-			}
-			connection = value;
-			if (
-		connection != null) {
-				connection.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.OnConnectionChanged);
-			}
-			// ModelChanged is raised once for the swap itself, including when the new value is
-			// null.
-			this.OnConnectionChanged((object) this, System.EventArgs.Empty);
-		}
-	}
-}
-private void OnConnectionChanged(object sender, System.EventArgs e) {
-	ModelChanged?.Invoke((object) this, System.EventArgs.Empty);
-}
-public Status State {
-	get {
-		return state;
-	}
-	set {
-		state = value;
-	}
-}
-public bool IsEnabled {
-	get {
-		return isEnabled;
-	}
-	set {
-		isEnabled = value;
-	}
-}
-public bool IsActive {
-	get {
-		return isActive;
-	}
-	set {
-		isActive = value;
-	}
-}
-public RodConnections.UnitSystem Details {
-	get {
-		return details;
-	}
-	set {
-		details =
-		 value;
-	}
-}
-public Priority Mode {
-	get {
-		return mode;
-	}
-	set {
-		mode =
-		 value;
-	}
-}
-/// <summary>
-/// The field starts with a new instance, so Connection is non-null until a caller assigns null. The
-/// constructor hooks this initial instance.
-/// </summary>
-private WELBETOR.RalreRio.Plugins.RodsConnections.Ausklinkung connection = new WELBETOR.RalreRio.Plugins.RodsConnections.Ausklinkung();
-private bool isEnabled = true;
-private
- Priority mode = Priority.Low;
-public ConnectionModel() {
-	connection.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.OnConnectionChanged);
-} } }
-namespace ParameterDialogs { public class RodPropertiesCommand : M.CommandHostBase { public RodPropertiesCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, TFlex.Model.Document
- document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, document, commandState) { } } }
 namespace RodConnectionCommands { public class ProfileOperationCommand : ParameterDialogs.MarkingCommand { private RodConnections.RodConnectionWindow window;
 private NotifyingFlag Core {
 	get {
@@ -269,8 +113,6 @@ private sealed class OperationMatchState {
 		return (object) record.Profil.GetOperation() == (object)targetOperation;
 	}
 } } }
-namespace ParameterDialogs { public class RodDetailCommand : M.CommandHostBase { public RodDetailCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, TFlex.Model.Document
- document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, document, commandState) { } } }
 namespace RodConnectionCommands { public class ProfileDualCommand : ParameterDialogs.MarkingCommand { private RodConnections.RodConnectionDetailsWindow window;
 private SectionCalculator Core {
 	get {
@@ -398,8 +240,6 @@ private sealed class OperationMatchStateSecond {
 		return (object) record.Profil.GetOperation() == (object)targetOperation;
 	}
 } } }
-namespace ParameterDialogs { public class RodSelectionCommand : M.CommandHostBase { public RodSelectionCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, TFlex.Model.Document
- document, TFlex.Command.CommandState commandState) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, document, commandState) { } } }
 namespace RodConnectionCommands { public class ProfileSelectionCommand : ParameterDialogs.MarkingCommand { private RodConnections.AngleConnectionPresenter presenter;
 private ProfileParameters Core {
 	get {
