@@ -130,5 +130,41 @@ namespace SteelPlugin.Tests.StairsFavorites
                 File.Delete(file);
             }
         }
+
+        private static object Invoke(object target, string method, params object[] arguments) =>
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, arguments);
+
+        [Fact]
+        public void ThePlacementPickTakesTheTwoNodesInTurn()
+        {
+            var document = Document3D();
+            var (command, states) = Start(document);
+            try
+            {
+                // the editor's placement button: the stair command goes on to its two-object pick, whose panel shows
+                // a field for each node; picks fill the first field, then the second, in turn
+                Call(command, "OnPickPlace", null, EventArgs.Empty);
+                var pick = ((CommandState)command).Command.ActiveState;
+                Assert.Equal("DualObjectPickCommand", pick.GetType().Name);
+                Node3D bottom = Node(document, 0, 0), top = Node(document, 3, 2), elsewhere = Node(Application.NewDocument(), 1, 1);
+                void Press(ModelObject picked) => pick.OnKeyPressed(new KeyEventArgs { State = KeyEventArgs.KeyState.KeyUp, SelectedObject = picked });
+
+                Press(bottom);
+                Press(elsewhere); // not the document's: the fields and the focus stay
+                Press(top);
+
+                // the first field's node is the pick's secondary object and the second's its primary (the stair command
+                // places the flight from the secondary to the primary)
+                Assert.Same(bottom, Invoke(pick, "GetSecondaryObject"));
+                Assert.Same(top, Invoke(pick, "GetPrimaryObject"));
+                Assert.Same(bottom, Invoke(pick.PropertiesWindow, "GetLeftSelection"));
+                Assert.Same(top, Invoke(pick.PropertiesWindow, "GetRightSelection"));
+            }
+            finally
+            {
+                document.CancelChanges();
+                states.Clear();
+            }
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace a
         {
             if (modelObject == null || document == null)
                 return null;
-            return document.GetObjectById(modelObject.ObjectId) ?? (modelObject.Document == document ? modelObject : null);
+            return modelObject.Document == document ? modelObject : null;
         }
 
         public static bool A(ModelObject modelObject, bool node, bool coordinateSystem, bool point = false)
