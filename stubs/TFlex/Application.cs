@@ -50,19 +50,25 @@ namespace TFlex
         }
         public static void ShowHelp() { }
 
-        /// <summary>Holds the document's screen updates until the returned lock is disposed; LockedUI is the document
-        /// locked now, if any.</summary>
+        /// <summary>How many locks of the user interface's updates are held (LockUpdateUI until the lock is disposed).</summary>
+        public static int UpdateUILocks { get; private set; }
+
         public static IDisposable LockUpdateUI(Document document)
         {
-            LockedUI = document;
-            return new UILock();
+            UpdateUILocks++;
+            return new UpdateUILock();
         }
 
-        public static Document LockedUI { get; private set; }
-
-        private sealed class UILock : IDisposable
+        private sealed class UpdateUILock : IDisposable
         {
-            public void Dispose() => LockedUI = null;
+            private bool disposed;
+
+            public void Dispose()
+            {
+                if (disposed) return;
+                disposed = true;
+                UpdateUILocks--;
+            }
         }
 
         /// <summary>Host side: the loaded plug-ins (each registers itself when created).</summary>

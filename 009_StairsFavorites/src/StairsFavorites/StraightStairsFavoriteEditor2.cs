@@ -14,6 +14,7 @@ using FavoriteEntry = global::Stairs.Favorites.StaircaseFavoriteState;
 using IStairFavorite = global::Stairs.Catalog.Dimension;
 using PrimaryFlightMessage = k.PrimaryFlightMessage;
 using SecondaryFlightMessage = k.SecondaryFlightMessage;
+using ChangeEventArgs = A.ChangeEventArgs;
 
 namespace StairsFavorites
 {

@@ -24,7 +24,9 @@ namespace TFlex.Command
             pressed = Checked,
             // and under the names 038's placement command uses
             Default = Normal,
-            Pressed = Checked
+            Pressed = Checked,
+            // and 013's automenu: shown greyed.
+            ReadOnly = Disabled
         }
 
         public Button(Style style)

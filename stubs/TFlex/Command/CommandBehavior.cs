@@ -15,9 +15,11 @@ namespace TFlex.Command
         EditObjectsBefore = 32,
         Synchronized = 64,
         DesignateObjectAtStart = 128,
-        AutoRepeat = 256,
-        Dialog = 512,
-        Callback = 1024,
+        StickyPropertyPalette = 256,
+        RestartOnExit = 512,
+        AutoRepeat = 1024,
+        Dialog = 2048,
+        Callback = 4096,
         Default = None
     }
 }

@@ -19,7 +19,8 @@ namespace TFlex.Command
             ADDITIONAL = 5,
             Done = Accept,
             Exit = Cancel,
-            Ok = Accept
+            Ok = Accept,
+            Enter = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

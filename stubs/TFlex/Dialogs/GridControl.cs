@@ -43,7 +43,8 @@ namespace TFlex.Dialogs
             AutoWidthColumns.Add(column);
         }
 
-        public HashSet<int> AutoHeightRows { get; } = new HashSet<int>();
+        /// <summary>The rows that take the height of their content.</summary>
+        public List<int> AutoHeightRows { get; } = new List<int>();
 
         public void SetAutoHeight(int row)
         {

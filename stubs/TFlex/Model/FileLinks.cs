@@ -9,6 +9,9 @@ namespace TFlex.Model
 
         public void RefreshNonActual() => Refreshes++;
 
-        public void RefreshAll() => Refreshes++;
+        /// <summary>How often all links were refreshed.</summary>
+        public int FullRefreshes { get; private set; }
+
+        public void RefreshAll() => FullRefreshes++;
     }
 }
