@@ -18,6 +18,38 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
 using StringTable = StairsFavorites.Resources.StringTable;
+// The stairs model and services this command works with, under the names its version gives them: the straight-stairs
+// model (FavoriteCollection) over the model context (Dk) and change notifier (EventBus), 057's straight-stairs builder
+// (Ly) and its result (LY), the riser calculator (ke) and step divider (Le); the preset editor panel (oQ); the
+// start mode (kx); the running plug-in (CommandContext); a picked beam's catalogue profile (IStairFavorite).
+using FavoriteCollection = L.FavoriteCollection;
+using Dk = D.ModelContext;
+using EventBus = A.EventBus;
+using Ly = global::Stairs.Favorites.IFeatureBuilder;
+using LY = global::Stairs.Favorites.LcsPointsSource;
+using ke = App.Core.IEvaluator;
+using Le = App.Utilities.IProfileSource;
+using oQ = App.Bindings.StraightStairsFavoriteEditor;
+using kx = k.CommandMode;
+using CommandContext = App.Commands.MainPlugin;
+using CursorCommandArgs = M.CursorCommandArgs;
+using IStairFavorite = global::Stairs.Catalog.Dimension;
+// The change messages the command reacts to (obfuscated names), as 057's model and 009's panels send them: a flight's
+// length (ko: the steps are laid out again), its gradient limits (kp: the contour), the left and right stringer
+// profile (kj, kM), the construction height (kk: rebuild), the construction mode (kL: reset), the first and second
+// stringer (kl, kK: the sides), the preset selected (Lz), a stringer material (lA), a flight's undercutting (kI).
+using ko = App.Core.ParameterHolder;
+using kp = App.Core.RangeLimits;
+using kj = global::Stairs.Favorites.PrimaryDimension;
+using kM = global::Stairs.Favorites.SecondaryDimension;
+using kk = App.Core.OptionalRule;
+using kL = App.Core.ComponentHolder;
+using kl = k.PrimaryFlightMessage;
+using kK = k.SecondaryFlightMessage;
+using Lz = k.FavoriteSelectedMessage;
+using lA = App.Core.GammaRule;
+using kI = App.Core.ParameterWrapper;
+using Formatter = a.Formatter;
 
 namespace StairsFavorites
 {
@@ -29,8 +61,8 @@ namespace StairsFavorites
         private readonly Document document;
         private List<Operation> operations;
         private LCS lcs;
-        private ObjectId primaryObjectId;
-        private ObjectId secondaryObjectId;
+        private ObjectId? primaryObjectId;
+        private ObjectId? secondaryObjectId;
         private AutomenuMode automenuMode;
         private CommandKind commandKind;
         private CommandKind previousCommandKind;
@@ -65,7 +97,7 @@ namespace StairsFavorites
         private const double RotationAngle = 90d;
 
         //command state
-        protected override void HandleKeyDown(M.KeyEventArgs args)
+        protected override void HandleKeyDown(TFlex.Command.KeyEventArgs args)
         {
             // Key bindings are rebuilt on every key press; only the listed codes trigger an action
             // and any other key falls through after the base handler runs.

@@ -32,6 +32,8 @@ using Application = TFlex.Application;
 namespace App.Modeling
 {
     using Resources2 = E.Resources2;
+using ChangeEventArgs = l.ChangeEventArgs; // 009's A.ChangeEventArgs and a.SelectionEventArgs stand beside these now
+using SelectionEventArgs = l.SelectionEventArgs;
 	internal class PointPatternCommand : PromptCommandBase
 	{
 		private const double RotationAngle = 90d;

@@ -14,6 +14,10 @@ namespace TFlex.Command
             On = Normal,
             Off = Disabled,
             Idle = Checked,
+            // And under the upper-case names of a third.
+            NOT_CHECKED = Normal,
+            DISABLED = Disabled,
+            CHECKED = Checked,
             // and under a third version's names: normal, off (vkl) and pressed.
             normal = Normal,
             vkl = Disabled,

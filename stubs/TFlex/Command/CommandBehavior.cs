@@ -16,6 +16,10 @@ namespace TFlex.Command
         Synchronized = 64,
         DesignateObjectAtStart = 128,
         StickyPropertyPalette = 256,
-        RestartOnExit = 512
+        RestartOnExit = 512,
+        AutoRepeat = 1024,
+        Dialog = 2048,
+        Callback = 4096,
+        Default = None
     }
 }

@@ -13,6 +13,10 @@ namespace TFlex.Command
             ParameterEditor = 3,
             Close = 4,
             Apply = Accept,
+            // The upper-case names of another version, and the button that opens a command's additional options.
+            CANCEL = Cancel,
+            UNCHECK_ALL = Unselect,
+            ADDITIONAL = 5,
             Done = Accept,
             Exit = Cancel,
             Ok = Accept,
