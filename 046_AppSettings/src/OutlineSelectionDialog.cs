@@ -12,6 +12,10 @@ using m;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model2D;
+using CommandSettings = Bootstrap.IResolver;
+using PanelEventArgs = Measurement.MaterialSelectedEventArgs;
+using NamedValue = k.NamedValue;
+using BindingEntry = k.BindingEntry;
 
 namespace App.Settings
 {

@@ -11,6 +11,7 @@ namespace App.Settings {
     using m;
     using TFlex.Dialogs;
     using TFlex.Model;
+    using NamedValue = k.NamedValue;
 
     public class ParameterEditor : INotifyPropertyChanged {
         /// <summary>

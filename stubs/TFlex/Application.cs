@@ -50,6 +50,27 @@ namespace TFlex
         }
         public static void ShowHelp() { }
 
+        /// <summary>How many locks of the user interface's updates are held (LockUpdateUI until the lock is disposed).</summary>
+        public static int UpdateUILocks { get; private set; }
+
+        public static IDisposable LockUpdateUI(Document document)
+        {
+            UpdateUILocks++;
+            return new UpdateUILock();
+        }
+
+        private sealed class UpdateUILock : IDisposable
+        {
+            private bool disposed;
+
+            public void Dispose()
+            {
+                if (disposed) return;
+                disposed = true;
+                UpdateUILocks--;
+            }
+        }
+
         /// <summary>Host side: the loaded plug-ins (each registers itself when created).</summary>
         public static List<Plugin> Plugins { get; } = new List<Plugin>();
 
@@ -86,8 +107,23 @@ namespace TFlex
             return false;
         }
 
-        /// <summary>A new document from a prototype file; the stand-in reads no file. The new document becomes the active one.</summary>
+        /// <summary>
+        /// A new document from a prototype file; the stand-in reads no file: when the prototype is open, the new document
+        /// gets its pages (by name). The new document becomes the active one.
+        /// </summary>
         public static Document NewDocument(string prototypePath, bool visible)
+        {
+            Document prototype = string.IsNullOrEmpty(prototypePath) ? null : System.Linq.Enumerable.FirstOrDefault(Documents,
+                open => string.Equals(open.FileName, Path.GetFullPath(prototypePath), System.StringComparison.OrdinalIgnoreCase));
+            ActiveDocument = NewDocument();
+            if (prototype != null)
+                foreach (Page page in prototype.GetPages())
+                    new Page(ActiveDocument) { Name = page.Name };
+            return ActiveDocument;
+        }
+
+        /// <summary>A new document from a template file; the stand-in reads no file. The new document becomes the active one.</summary>
+        public static Document NewDocument(string templateName)
         {
             ActiveDocument = NewDocument();
             return ActiveDocument;
@@ -136,6 +172,9 @@ namespace TFlex
 
         public static Document OpenDocument(string fileName, bool visible) => OpenDocument(fileName, new OpenDocumentOptions { Visible = visible });
 
+        /// <summary>Opens an existing file as a visible document; null when there is no such file.</summary>
+        public static Document OpenDocument(string fileName) => OpenDocument(fileName, new OpenDocumentOptions());
+
         /// <summary>Opens a fragment's file as a document of its own (null when there is no such file).</summary>
         public static Document OpenFragmentDocument(string fileName, bool readOnly, bool invisible)
         {
@@ -145,16 +184,6 @@ namespace TFlex
         /// <summary>Lets the host process its pending window messages (nothing waits here).</summary>
         public static void DoEvents()
         {
-        }
-
-        /// <summary>Holds the host's interface updates for a document until the lock is disposed.</summary>
-        public static IDisposable LockUpdateUI(Document document) => new UpdateLock();
-
-        private sealed class UpdateLock : IDisposable
-        {
-            public void Dispose()
-            {
-            }
         }
 }
 }

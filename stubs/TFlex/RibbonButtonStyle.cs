@@ -4,6 +4,8 @@ namespace TFlex
     public enum RibbonButtonStyle
     {
         SmallButton,
-        BigButton
+        BigButton,
+        LargeIcon = BigButton,
+        SmallIconAndCaption
     }
 }

@@ -19,9 +19,45 @@ namespace f
             this.point = point;
         }
 
+        private readonly Direction first;
+        private readonly Direction second;
+
+        /// <summary>The joint with the two rods' directions, from which the butt planes are made.</summary>
+        public fW(BasePlane mitre, BasePlane across, BasePoint3D point, BaseDirection first, BaseDirection second) : this(mitre, across, point)
+        {
+            this.first = new Direction(first).NormalizedVector();
+            this.second = new Direction(second).NormalizedVector();
+        }
+
+        // The planes of 039's profile workpiece trim, beside a (across the second rod): across the second rod's axis
+        // (C); the second rod butting against the first (B: the plane through the joint holding the first rod's axis,
+        // square to the second rod's side of it) with the first cut square across its own axis (b). Null without the
+        // rods' directions.
+        public BasePlane C() => Across(second);
+
+        public BasePlane B() => Butt(second, first);
+
+        public BasePlane b() => Across(first);
+
+        private BasePlane Across(Direction axis) => axis == null ? null : new BasePlane(point, axis, axis.MakeOrtho());
+
+        private BasePlane Butt(Direction butting, Direction through)
+        {
+            if (butting == null || through == null)
+                return null;
+            Direction normal = butting - through * (butting * through);
+            if (normal.Length < 1e-9)
+                return null;
+            normal = normal.NormalizedVector();
+            return new BasePlane(point, normal, normal.MakeOrtho());
+        }
+
         public BasePlane A() => mitre;
 
         public BasePlane c() => across;
+
+        /// <summary>The plane across the second rod at the joint (c()): the first rod of a tee is cut against it.</summary>
+        public BasePlane a() => across;
 
         public BasePoint3D E() => point;
     }

@@ -1,3 +1,8 @@
+using CatalogView = BeamProfileCatalogUi.ProfileCatalogView;
+using ProfileActivatedEventArgs = BeamProfileCatalogUi.ProfileEventArgs;
+using MaterialSelectedEventArgs = Measurement.MaterialSelectedEventArgs;
+using Commands = Commands2;
+using Layout = Domain2;
 using System;
 using System.Reflection;
 using System.Windows;
@@ -9,6 +14,7 @@ using WELBETOR.RalreRio.Beams.Profiles.UI.Windows;
 
 namespace BeamProfileCatalogUi
 {
+    using d = Domain2; // inside the namespace: 009's namespace d stands beside it now
     /// <summary>
     ///     Предоставляет модель представления для диалога библиотеки профилей балок.
     /// </summary>

@@ -44,7 +44,7 @@ namespace A
             List<ControlBase> cells = new List<ControlBase> { new a.ItemLabel(label), new a.ItemLabel(hint), field };
             a.BindingRow row = new a.BindingRow(cells);
             RegisterParameter(hint, field, parameter, row);
-            fields[field] = new BoundField(hint, new ParameterItem(parameter), row);
+            fields[field] = new BoundField(hint, new App.Controls.ParameterItem(parameter), row);
             return row;
         }
 

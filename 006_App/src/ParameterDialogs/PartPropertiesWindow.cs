@@ -16,6 +16,7 @@ using TFlex.Dialogs;
 using TFlex.Model;
 using HeaderPanel = F.HeaderPanel;
 using StringTable = App.Text.Part006.StringTable;
+using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
 
 namespace ParameterDialogs
 {

@@ -38,6 +38,19 @@ namespace a
         Tee,
         BentAngle,
         Rail,
-        Custom
+        Custom,
+
+        // Names 057's stairs give the shapes they tell apart (a flight's stringer kind, a round step's diameter).
+        Channel,
+        Diameter,
+        BentChannel,
+        IBeam,
+        Angle,
+
+        // The kinds 013's spindle picker accepts (the catalogue's rails and rail brackets, both ways).
+        HorizontalRails,
+        VerticalRails,
+        HorizontalRailBrackets,
+        VerticalRailBrackets
     }
 }

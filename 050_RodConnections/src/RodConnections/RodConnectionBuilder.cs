@@ -9,7 +9,6 @@ using TFlex.Model.Model3D;
 using App.Strings;
 using ParameterDialogs;
 using a;
-using B;
 using c;
 using D;
 using e;
@@ -17,6 +16,9 @@ using F;
 using J;
 using j;
 using M;
+using AlignMode = Kernel.AlignMode;
+using CommandContext = App.Commands.MainPlugin;
+using CommandBase = App.Commands.SelectionCommand;
 
 namespace RodConnections
 {
@@ -146,7 +148,7 @@ namespace RodConnections
 
         }
 
-        public void HandleKeyPress(CommandHost host, TFlex.KeyCode key)
+        public void HandleKeyPress(CommandHost host, TFlex.Command.KeyCode key)
         {
          
         }

@@ -14,8 +14,20 @@ namespace TFlex.Command
             On = Normal,
             Off = Disabled,
             Idle = Checked,
-            // and under the names the railing commands use: the usual button and the one of the step in use.
+            // And under the upper-case names of a third.
+            NOT_CHECKED = Normal,
+            DISABLED = Disabled,
+            CHECKED = Checked,
+            // and under a third version's names: normal, off (vkl) and pressed.
+            normal = Normal,
+            vkl = Disabled,
+            pressed = Checked,
+            // and under the names 038's placement command uses
             Default = Normal,
+            Pressed = Checked,
+            // and 013's automenu: shown greyed.
+            ReadOnly = Disabled,
+            // and the railing commands' step in use.
             ActionCheck = Checked
         }
 

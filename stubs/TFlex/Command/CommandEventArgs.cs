@@ -3,7 +3,7 @@ using System;
 
 namespace TFlex.Command
 {
-    /// <summary>Arguments of a command event: the document it happens in.</summary>
+    /// <summary>An event of a command in a document.</summary>
     public class CommandEventArgs : EventArgs
     {
         public TFlex.Model.Document Document { get; set; }

@@ -28,8 +28,10 @@ namespace TFlex.Command
         B = 66,
         H = 72,
         U = 85,
+        W = 87,
+        F5 = 1013,
+        F10 = 121,
         Escape = ESCAPE,
-        F5 = 116,
-        F10 = 121
+        MouseRight = 10001
     }
 }

@@ -6,7 +6,8 @@ namespace TFlex.Command
 {
     public class KeyEventArgs : CursorEventArgs
     {
-        public enum KeyState { KeyDown, KeyUp }
+        /// <summary>Key down is 2 in the host (045 and 051 compare a key's state with 2 for it).</summary>
+        public enum KeyState { KeyUp = 1, KeyDown = 2 }
 
         /// <summary>A screen coordinate of the cursor.</summary>
         public struct Coordinate
@@ -25,7 +26,12 @@ namespace TFlex.Command
 
         public KeyState State { get; set; }
 
-        public bool Handled { get; set; }
+        /// <summary>Takes the selected object into the document's context: a reference to a topology is made anew in it.</summary>
+        public void ConvertSelectedObject(TFlex.Model.Document document)
+        {
+            if (SelectedObject is TFlex.Model.Model3D.TopolReference reference && reference.Topol != null && document != null)
+                SelectedObject = reference.Topol.CreateReference(document);
+        }
 
         public Coordinate X { get; set; }
 

@@ -55,10 +55,12 @@ namespace TFlex.Dialogs
 
         /// <summary>How the control is placed across the width of its cell.</summary>
         public HorizontalAlignment HorizontalAlignment { get; set; }
-    
-        /// <summary>The controls placed in this one.</summary>
-        public List<BaseControl> Children { get; } = new List<BaseControl>();
+
+        /// <summary>The controls a container holds (a group's or frame's own list).</summary>
+        public virtual List<BaseControl> Children => children ?? (children = new List<BaseControl>());
+
+        private List<BaseControl> children;
 
         public bool AutoAddLabelColon { get; set; } = true;
-}
+    }
 }

@@ -8,6 +8,8 @@ namespace TFlex.Dialogs
         Unchecked,
         Checked,
         Indeterminate,
-        Indefinite = Indeterminate
+        Indefinite = Indeterminate,
+        // The unchecked state under the name 013's grating panel shows a flag by.
+        Normal = Unchecked
     }
 }

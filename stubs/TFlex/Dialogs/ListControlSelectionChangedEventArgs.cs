@@ -1,9 +1,10 @@
 // Stand-in of the CAD host's API (see README).
+using System;
 
 namespace TFlex.Dialogs
 {
-    /// <summary>Raised when a list's selected rows change.</summary>
-    public class ListControlSelectionChangedEventArgs : BaseEventArgs
+    /// <summary>The selected row of a list changed.</summary>
+    public class ListControlSelectionChangedEventArgs : EventArgs
     {
     }
 }

@@ -17,12 +17,12 @@ namespace TFlex.Model
         /// <summary>The number of objects selected.</summary>
         public int GetSize() => selected.Count;
 
+        public ModelObject GetAt(int index) => selected[index];
+
         public ModelObject[] GetAllObjects() => selected.ToArray();
             public bool Select(ModelObject modelObject) => Select(modelObject, default(SelectionContainer.MarkType));
         public void Deselect(ModelObject modelObject) { selected.Remove(modelObject); }
         /// <summary>Whether the object is selected.</summary>
         public bool IsSelected(ModelObject modelObject) => selected.Contains(modelObject);
-
-        public ModelObject GetAt(int index) => selected[index];
-}
+    }
 }

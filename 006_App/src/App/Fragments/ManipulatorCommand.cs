@@ -12,6 +12,7 @@ using ConnectorLookup = E.ConnectorLookup;
 using ManipulatorHelper = App.Fragments.PointReference;
 using ParameterValue = J.ParameterValue;
 using ObjectList = A.ObjectList;
+using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
 
 namespace App.Fragments
 {

@@ -1,7 +1,9 @@
 using System;
 
-namespace App.Fragments
+namespace App.Fragments.Part006
 {
+    /// <summary>A railing panel's manipulator changed (006's own; in a namespace of its own as 038's App.Fragments reads
+    /// the host's ManipulatorEventArgs).</summary>
     public class ManipulatorEventArgs : EventArgs
     {
     }

@@ -1,3 +1,4 @@
+using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
 namespace App.Fragments
 {
     using Resources2 = global::Localization.Resources2;

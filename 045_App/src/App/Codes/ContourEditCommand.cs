@@ -93,7 +93,7 @@ namespace App.Codes
         /// </summary>
         private readonly bool _rotationEnabled = true;
 
-        public ContourEditCommand(global::M.CommandContext model, Guid commandId, global::c.CommandContext generalResources)
+        public ContourEditCommand(App.Commands.MainPlugin model, Guid commandId, Bootstrap.IResolver generalResources)
             : base(model, commandId, generalResources)
         {
         }
@@ -119,19 +119,17 @@ namespace App.Codes
             // Selectors are registered before CheckSelection. A preselected profile then goes
             // through the same path that SetMode relies on.
             StartSelectFrameProfileMode();
-            // A profile that is already selected is taken as the frame. CheckSelection runs before
-            // CreateWindow, which leaves _propertiesWindow null if ProfileSelected is reached
-            // here.
-            CheckSelection();
             UpdateStatusBar();
             CreateWindow();
             CreateAutomenu();
             SetMode((int)_state);
             // This line throws if _state is anything other than 506, 502 or 505 at this point.
-            // CheckSelection can move _state to 510 first.
             _propertiesWindow.AddLayoutItem(GetState(_state));
             _propertiesWindow.SetGridVisible(_isTogglingType);
             _propertiesWindow.SetDimension(DirectionKinds.DimensionArgs.Default);
+            // A profile that is already selected is taken as the frame, once the panel it is shown
+            // in stands and the frame state is laid out.
+            CheckSelection();
         }
 
         /// <summary>
@@ -782,6 +780,10 @@ namespace App.Codes
 
         private void ApplyParameters()
         {
+            // Without a frame there is no editor to set: a direction picked before any frame (the
+            // panel's direction kinds can be chosen first) would otherwise reach a null editor.
+            if (_fillingBeam == null)
+                return;
             // A direction is set only when a direction source is fully given. Otherwise the editor
             // keeps its previous direction.
             if (_propertiesWindow.GetSelection() == TargetKinds.Selection.Edge)
@@ -825,8 +827,6 @@ namespace App.Codes
                 }
             }
 
-            // The direction branches above call _fillingBeam without checking it for null. This
-            // check guards only the shared settings below.
             if (_fillingBeam == null)
                 return;
             _fillingBeam.SetElementType(AppServices.GetElementType(_propertiesWindow.GetModel()));

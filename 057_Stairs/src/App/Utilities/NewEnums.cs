@@ -25,7 +25,12 @@ namespace App.Utilities
     {
         Low = -1,
         Middle,
-        High
+        High,
+
+        // 009's names (OptionState): a switch undecided, off or on.
+        Undefined = Low,
+        Off = Middle,
+        On = High
     }
 
     public enum Sequence
@@ -65,7 +70,10 @@ namespace App.Utilities
     {
         Invalid = -1,
         Default,
-        Custom
+        Custom,
+
+        // 009's name (FavoriteOption): no step type chosen.
+        None = Invalid
     }
 
     public enum Toggle
@@ -85,7 +93,18 @@ namespace App.Utilities
         [Description("L-Form")]
         LForm,
         [Description("U-Form")]
-        UForm
+        UForm,
+
+        // The name the grating builder gives the rectangular platform: its switches take Straight beside LForm and UForm.
+        Straight = Rectangle,
+
+        // 009's names (ItemKind): its platform shapes (straight, corner, U-turn), the codes its parameter builder maps
+        // them to (First = 1, Second = 2) and the radial platform its list shows apart.
+        Corner = LForm,
+        UTurn = UForm,
+        First = LForm,
+        Second = UForm,
+        Radial = 3
     }
 
     public enum Stage
@@ -137,7 +156,12 @@ namespace App.Utilities
         Step3,
         Step4,
         Step5,
-        Step6
+        Step6,
+
+        // 009's names (StairKind): the kinds its stair-type picker offers.
+        Variant3 = Step3,
+        Variant4 = Step4,
+        Variant6 = Step6
     }
 
     public enum Phase
@@ -177,7 +201,11 @@ namespace App.Utilities
     public enum Variant
     {
         First,
-        Second
+        Second,
+
+        // The name another version gives the first mode: the flight's state notifies the undercutting computed
+        // in the First branch of the layout calculation under it.
+        None = First
     }
 
     public enum Scheme
@@ -212,14 +240,29 @@ namespace App.Utilities
         [Description("Links")]
         Left,
         [Description("Rechts")]
-        Right
+        Right,
+
+        // No side: the grating builder takes a grating of no side as a straight one (another version's name).
+        None = -1
     }
 
     public enum Tier
     {
         Primary,
         Secondary,
-        Tertiary
+        Tertiary,
+
+        // 009's names (FavoriteSelectionKind): its V2-to-V3 migration makes the top platform Standard and the bottom one
+        // Intermediate where 057's payload makes them Primary and Secondary; its panels read a flight or platform as
+        // Top/First, Bottom/Last or Middle/Regular.
+        Standard = Primary,
+        Top = Primary,
+        First = Primary,
+        Intermediate = Secondary,
+        Bottom = Secondary,
+        Last = Secondary,
+        Middle = Tertiary,
+        Regular = Tertiary
     }
 
     public enum Quality

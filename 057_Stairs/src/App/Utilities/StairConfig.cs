@@ -516,11 +516,34 @@ namespace App.Utilities
             this.offsetElement = e.ConnectorFactory.A(this.offsetId.ToString(), this.modelContext, this.offsetName, null);
             this.thickness = new Parameter(0.0);
             this.nestedData = new FavoritePayload();
-            this.nestedData.StepConnection(Axis.None);
+            ((ConnectorParameters2)this.nestedData).StepConnection = Axis.None;
             this.kind = Rotation.Neutral;
             this.dimensions = new StairDimensions();
             this.changed = false;
             this.formatVersion = 0;
         }
+
+        // The names the spiral stair's builder reads these under: the keys it writes them to are those its fragment
+        // reader reads back into the members named here (255 height, 256 kind, 257 nested data, 258-260 the three
+        // elements, each with the parameter the reader pairs with it).
+        public Parameter Pitch => GetHeight();
+
+        public Rotation Rotation => GetKind();
+
+        public FavoritePayload Binding => GetNestedData();
+
+        public j.ElementHandle PrimaryElement => GetHeightElement();
+
+        public j.ElementHandle SecondaryElement => GetDepthElement();
+
+        public j.ElementHandle TertiaryElement => GetOffsetElement();
+
+        public Parameter PrimaryOffset => GetDepth();
+
+        public Parameter SecondaryOffset => GetOffset();
+
+        public Parameter TertiaryOffset => GetThickness();
+
+        public StairDimensions Frame => GetDimensions();
     }
 }

@@ -13,7 +13,7 @@ namespace App.Utilities
         /// <summary>
         /// Builds the parameter set from three element values and a fixed string-table entry.
         /// </summary>
-        public static D.Dimension ToParameterSet(this j.ElementHandle element) => new D.CatalogConnectorItem(
+        public static global::Stairs.Catalog.Dimension ToParameterSet(this j.ElementHandle element) => new global::Stairs.Catalog.CatalogConnectorItem(
             element.V(), element.K(), element.M(), StringTable.LazyString53());
     }
 }

@@ -278,5 +278,39 @@ namespace Stairs.Favorites {
 			// unchanged.
 			el.AppendChild(variables);
 		}
+
+		// The letter names the version-1 payload reads these under (it assigns each to the value of its own name).
+		public TFlex.Model.Parameter BVj => MainRodThickness;
+
+		public TFlex.Model.Parameter BVK => FillRodThickness;
+
+		public TFlex.Model.Parameter BVk => EdgeRodThickness;
+
+		public TFlex.Model.Parameter BVL => MainRodDistance;
+
+		public TFlex.Model.Parameter BVl => FillRodDistance;
+
+		public TFlex.Model.Parameter BVM => GridHeight;
+
+		public Polarity BVm => GridAsTexture;
+
+		public Polarity BVN => MainRodsSymmetry;
+
+		public Polarity BVn => FillRodsSymmetry;
+
+		public Polarity BVO => MeshSymbol;
+
+		public Polarity BVo => MeshRotate90;
+
+		// 009's names (its grating page's StepsConfig): the five switches in the order they are declared.
+		public Polarity CalculationTypes { get => GridAsTexture; set => GridAsTexture = value; }
+
+		public Polarity CalculationParamsWidth { get => MainRodsSymmetry; set => MainRodsSymmetry = value; }
+
+		public Polarity CalculationParamsWall { get => FillRodsSymmetry; set => FillRodsSymmetry = value; }
+
+		public Polarity CalculationParamsWidthW { get => MeshSymbol; set => MeshSymbol = value; }
+
+		public Polarity CalculationParamsWallW { get => MeshRotate90; set => MeshRotate90 = value; }
 	}
 }

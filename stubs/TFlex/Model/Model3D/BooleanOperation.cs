@@ -19,7 +19,17 @@ namespace TFlex.Model.Model3D
                     Operation = operation;
                 }
 
+                public Operand(Operation operation, bool reversed) : this(operation)
+                {
+                    Reversed = reversed;
+                }
+
                 public Operation Operation { get; }
+
+                /// <summary>Whether the operand's body is taken turned inside out.</summary>
+                public bool Reversed { get; }
+
+                public static explicit operator Operand(Operation operation) => new Operand(operation);
             }
 
             private readonly System.Collections.Generic.List<Operand> operands = new System.Collections.Generic.List<Operand>();
@@ -29,6 +39,8 @@ namespace TFlex.Model.Model3D
             public Operand this[int index] => operands[index];
 
             public void Add(Operation operation) => operands.Add(new Operand(operation));
+
+            public void Add(Operand operand) => operands.Add(operand);
         }
 
         public OperandsArray FirstOperands { get; } = new OperandsArray();

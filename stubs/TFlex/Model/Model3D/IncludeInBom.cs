@@ -12,6 +12,14 @@ namespace TFlex.Model.Model3D
         Item,
         Custom,
         Auto,
+        AlwaysInclude,
+        AlwaysExclude,
+        IfThere,
+
+        Exclude,
+        AllowsToManageManually,
         /// <summary>Included as a part to manufacture.</summary>
-        IncludeAsToManufacture,}
+        IncludeAsToManufacture,
+        /// <summary>Into the bill of materials and its specification.</summary>
+        YesSpecification,}
 }

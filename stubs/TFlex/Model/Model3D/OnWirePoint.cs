@@ -16,26 +16,40 @@ namespace TFlex.Model.Model3D
         {
             Start,
             End,
+            // the name 037 places its middle points under: measured as from the start.
+            WorldCoordinateSystem = Start,
         }
+
+        public enum ParameterizationType { NormalizedParameter }
 
         public OnWirePoint(Document document) : base(document)
         {
         }
 
-        public ModelBodies Path { get; set; }
+        /// <summary>The wire: a path's bodies or an edge's curve.</summary>
+        public object Path { get; set; }
 
         public ReferenceType Reference { get; set; }
 
-        public double Param { get; set; }
+        public ParameterizationType Parameterization { get; set; }
+
+        public Parameter Param { get; set; } = new Parameter(0.0);
 
         public override void Regenerate(bool full)
         {
             base.Regenerate(full);
-            List<BaseEdge> edges = Path == null ? new List<BaseEdge>() : Path.SelectMany(body => body.Edges).Cast<BaseEdge>().ToList();
+            if (Path is BaseCurve curve)
+            {
+                Point3D point = curve.Eval(Param.Value);
+                if (point != null)
+                    Geometry.Point = new BasePoint3D(point.X, point.Y, point.Z);
+                return;
+            }
+            List<BaseEdge> edges = !(Path is ModelBodies bodies) ? new List<BaseEdge>() : bodies.SelectMany(body => body.Edges).Cast<BaseEdge>().ToList();
             if (edges.Count == 0)
                 return;
             double[] lengths = edges.Select(EdgeLength).ToArray();
-            double target = lengths.Sum() * (Reference == ReferenceType.End ? 1.0 - Param : Param);
+            double target = lengths.Sum() * (Reference == ReferenceType.End ? 1.0 - Param.Value : Param.Value);
             for (int i = 0; i < edges.Count; i++)
             {
                 if (target <= lengths[i] || i == edges.Count - 1)

@@ -12,7 +12,11 @@ namespace TFlex.Model.Model3D.Visual
             Select,
             Bright2,
             Chosen,
-            RightHalf
+            RightHalf,
+            YELLOW,
+            Point,
+            AnchorPoint,
+            Contour
         }
 
         private readonly List<KeyValuePair<Object3D, Style>> marks = new List<KeyValuePair<Object3D, Style>>();

@@ -5,32 +5,38 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D.Visual.Manipulators
 {
-    /// <summary>A handle that shows an offset along an axis and lets the user drag it.</summary>
+    /// <summary>A handle dragged along an axis; it reports the offset the user drags it to.</summary>
     public class TranslationManipulator : IDisposable
     {
-        public bool UseDynamicEditor { get; set; }
+        private double offset;
+        private Axis axis;
 
-        public bool Visible { get; set; }
+        public class OffsetEnqueuedEventArgs : EventArgs
+        {
+            public OffsetEnqueuedEventArgs(double offset)
+            {
+                Offset = offset;
+            }
+
+            public double Offset { get; }
+        }
+
+        public event EventHandler<OffsetEnqueuedEventArgs> OffsetEnqueued;
 
         public Color Color { get; set; }
 
-        public Axis Axis { get; private set; }
+        public bool UseDynamicEditor { get; set; }
 
-        public double Offset { get; private set; }
+        public bool Visible { get; set; } = true;
 
-        public void SetAxis(Axis axis)
-        {
-            Axis = axis;
-        }
+        public Axis Axis => axis;
 
-        public void ResetOffset(double value)
-        {
-            Offset = value;
-        }
+        public double Offset => offset;
 
-        public void Dispose()
-        {
-            Visible = false;
-        }
+        public void SetAxis(Axis axis) { this.axis = axis; }
+
+        public void ResetOffset(double offset) { this.offset = offset; }
+
+        public void Dispose() { }
     }
 }

@@ -13,6 +13,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui {
     using TFlex.Model;
     using ImageSourceConverter = ImageConversion.ImageSourceExtensions;
     using MessageBox = System.Windows.Forms.MessageBox;
+    using ResourceStrings = App.Reports.ResourceStrings;
 
     [SuppressMessage("Performance", "CA1852:Seal internal types", Justification = "Used via WPF reflection or binding")]
     [Obfuscation(Exclude = true, ApplyToMembers = true)]
