@@ -2,7 +2,20 @@ using System;
 
 namespace B
 {
+    /// <summary>A point in a workplane's own coordinates (what WorkplaneProjector gives): A() along its X axis, a() along its Y.</summary>
     public class PlanePoint
     {
+        private readonly double x;
+        private readonly double y;
+
+        public PlanePoint(double x, double y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public double A() => x;
+
+        public double a() => y;
     }
 }

@@ -19,6 +19,23 @@ namespace j
         public LineEdgeWrapper(App.Fragments.LineEdge edge) : base(edge)
         {
         }
+
+        /// <summary>A line over another segment's end points (an arc measured as its chord).</summary>
+        public LineEdgeWrapper(I.CurveSegment segment) : base(segment)
+        {
+        }
+
+        /// <summary>
+        /// The distance from the point to the segment: to its nearest point between the end points (the nearest-edge
+        /// search measures each edge of a path so).
+        /// </summary>
+        public static double A(App.Fragments.LineEdge line, BasePoint3D point)
+        {
+            Direction along = line.EndPoint - line.StartPoint;
+            double length2 = along.DotProduct(along);
+            double t = length2 > 0 ? System.Math.Max(0.0, System.Math.Min(1.0, (point - line.StartPoint).DotProduct(along) / length2)) : 0.0;
+            return (line.StartPoint + along * t).Distance(point);
+        }
     
         /// <summary>The zero line (056's LineEdge.ZeroLine), what a line intersection gives when it finds none.</summary>
         public static App.Fragments.LineEdge F() => ZeroLine;

@@ -5,6 +5,7 @@ using RodConnections;
 using System;
 using System.Linq;
 using AlignMode = Kernel.AlignMode;
+using ViewSettings = RodConnections.ViewSettings;
 
 namespace RodConnectionCommands
 {

@@ -4,6 +4,7 @@ namespace TFlex.Model
     public enum PageType
     {
         Normal,
-        Workplane
+        Workplane,
+        Auxiliary
     }
 }

@@ -227,7 +227,7 @@ namespace App.Fragments
                                            double xModSharedPoint)
     {
       // Получение точек привязки.
-      ModelPoint3D p1IntersectPoint = GetMainPoint(p1, PointRole.Start);
+      BasePoint3D p1IntersectPoint = GetMainPoint(p1, PointRole.Start);
 
       BasePoint3D p1PathPoint = null;
       BasePoint3D p2PathPoint = null;
@@ -242,7 +242,7 @@ namespace App.Fragments
       BasePoint3D p1MoveProfToolPoint = p1IntersectPoint != null ? p1IntersectPoint : p1PathPoint;
 
       // Start uses StartNodeKey and end EndNodeKey; each falls back to the contour on its own.
-      ModelPoint3D p2IntersectPoint = GetMainPoint(p2, PointRole.End);
+      BasePoint3D p2IntersectPoint = GetMainPoint(p2, PointRole.End);
       BasePoint3D p2MoveProfToolPoint = p2IntersectPoint != null ? p2IntersectPoint : p2PathPoint;
 
       if (p1MoveProfToolPoint == null || p2MoveProfToolPoint == null)
@@ -289,7 +289,7 @@ namespace App.Fragments
     /// <param name="fragment">Фрагмент.</param>
     /// <param name="typeConnection">Тип точки.</param>
     /// <returns>Найденная точка пересечения или null.</returns>
-    private static ModelPoint3D GetMainPoint(Fragment3D fragment, PointRole typeConnection)
+    private static BasePoint3D GetMainPoint(Fragment3D fragment, PointRole typeConnection)
     {
       if (typeConnection == PointRole.Start)
       {
@@ -320,11 +320,11 @@ namespace App.Fragments
     /// <param name="widhtProp">Префикс имени свойства.</param>
     /// <param name="propName">Имя свойства.</param>
     /// <returns>Найденная точка.</returns>
-    private static ModelPoint3D GetPoint3DPropS(Fragment3D fragment, string widhtProp, string propName)
+    private static BasePoint3D GetPoint3DPropS(Fragment3D fragment, string widhtProp, string propName)
     {
       // The key is the prefix followed directly by the name.
       Node3D findNode = ConnectorLookup.C(fragment, widhtProp + propName);
-      ModelPoint3D findPoint = null;
+      BasePoint3D findPoint = null;
       if (findNode != null)
       {
         findPoint = findNode.Geometry.Point;
@@ -338,7 +338,7 @@ namespace App.Fragments
     /// </summary>
     /// <param name="fragment">Фрагмент.</param>
     /// <returns>Главная точка фрагмента</returns>
-    private static ModelPoint3D GetMainPoint(Fragment3D fragment)
+    private static BasePoint3D GetMainPoint(Fragment3D fragment)
     {
       return ConnectorLookup.C(fragment, StartPointKey)?.Geometry.Point;
     }
@@ -1405,7 +1405,7 @@ namespace App.Fragments
     {
       // The main point is looked up with StartPointKey whatever jwl is; jwl only chooses the
       // comparison below.
-      ModelPoint3D nodePoint = GetMainPoint(fragment);
+      BasePoint3D nodePoint = GetMainPoint(fragment);
       if (nodePoint == null)
       {
         return -1;
@@ -1495,8 +1495,8 @@ namespace App.Fragments
         nameProp2 = StringTable.GetString501();
       }
 
-      ModelPoint3D pm1 = GetPoint3DPropS(p1, stepText, nameProp1);
-      ModelPoint3D pm2 = GetPoint3DPropS(p2, stepText, nameProp2);
+      BasePoint3D pm1 = GetPoint3DPropS(p1, stepText, nameProp1);
+      BasePoint3D pm2 = GetPoint3DPropS(p2, stepText, nameProp2);
 
       Path3D path1 = null;
       Document doc = p1.Document;

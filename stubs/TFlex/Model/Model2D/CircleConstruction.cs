@@ -17,5 +17,13 @@ namespace TFlex.Model.Model2D
             Center = center;
             Radius = radius;
         }
+
+        /// <summary>The three nodes the circle runs through, when it is given by them (SetThreeNodes).</summary>
+        public Node[] ThroughNodes { get; private set; }
+
+        public void SetThreeNodes(Node first, Node second, Node third)
+        {
+            ThroughNodes = new[] { first, second, third };
+        }
     }
 }

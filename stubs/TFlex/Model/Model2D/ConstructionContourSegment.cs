@@ -18,5 +18,8 @@ namespace TFlex.Model.Model2D
         public Node StartNode { get; set; }
 
         public Node EndNode { get; set; }
+
+        /// <summary>The construction line the segment runs along.</summary>
+        public Construction Construction { get; set; }
     }
 }

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace TFlex.Model.Model3D
 {
     /// <summary>A path along edges; its reference point is the start of the first edge, or the end of the last when reversed.</summary>
-    public class EdgePath : Object3D
+    public class EdgePath : Path3D
     {
         public EdgePath(Document document) : base(document)
         {
@@ -14,9 +14,7 @@ namespace TFlex.Model.Model3D
 
         public List<ModelEdge> Edges { get; } = new List<ModelEdge>();
 
-        public bool Reverse { get; set; }
-
-        public PathGeometry Geometry
+        public override PathGeometry Geometry
         {
             get
             {

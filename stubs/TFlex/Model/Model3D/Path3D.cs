@@ -30,7 +30,7 @@ namespace TFlex.Model.Model3D
         public Path3DSegment[] Path3DSegments { get; set; } = new Path3DSegment[0];
 
         /// <summary>The path's geometry: its reference point and its wire bodies.</summary>
-        public PathGeometry Geometry { get; set; } = new PathGeometry(null);
+        public virtual PathGeometry Geometry { get; set; } = new PathGeometry(null);
     
         public Path3D() { }
 

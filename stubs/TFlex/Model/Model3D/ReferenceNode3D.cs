@@ -17,6 +17,7 @@ namespace TFlex.Model.Model3D
         {
             Document = document;
             Name = original.Name;
+            OriginalName = original.Name;
             Geometry.Point = original.Geometry.Point;
         }
 

@@ -1,0 +1,54 @@
+using System.IO;
+using App.Fragments;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+using Application = TFlex.Application;
+
+namespace SteelPlugin.Tests.Railings
+{
+    // 006's railing path helper (EdgeDirectionHelper): which edge of a path a part's main point stands at.
+    public class RailingPathTests
+    {
+        private static Path3D Path(Document document, params Point3D[] points)
+        {
+            var edges = new ModelEdge[points.Length - 1];
+            for (int i = 0; i < edges.Length; i++)
+                edges[i] = new ModelEdge { Vertices = new BaseVertex[] { new BaseVertex { Point = points[i] }, new BaseVertex { Point = points[i + 1] } } };
+            return new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = edges }) } };
+        }
+
+        // The part's main point (its node named by StartPointKey) is measured against every edge: the nearest edge's
+        // index is given; of two edges equally near (the point on their shared corner) a start takes the first and an
+        // end the last; a part without the node gives -1.
+        [Fact]
+        public void ClosestEdgeIsTheNearestAndOfEqualOnesAStartTakesTheFirstAndAnEndTheLast()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".grb");
+            File.WriteAllBytes(file, new byte[0]);
+            Document source = Application.OpenDocument(file, new OpenDocumentOptions());
+            try
+            {
+                Document document = Application.NewDocument();
+                Path3D path = Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0), new Point3D(3, 1, 0));
+                var fragment = new Fragment3D(file, document);
+                Assert.Equal(-1, EdgeDirectionHelper.FindClosestEdgeIndex(path, fragment, EdgeDirectionHelper.PointRole.Start, 1e-5));
+
+                var node = new CoordinateNode3D(source) { Name = EdgeDirectionHelper.StartPointKey };
+                node.Geometry.Point = new BasePoint3D(1, 0, 0);
+                Assert.Equal(0, EdgeDirectionHelper.FindClosestEdgeIndex(path, fragment, EdgeDirectionHelper.PointRole.Start, 1e-5));
+                Assert.Equal(1, EdgeDirectionHelper.FindClosestEdgeIndex(path, fragment, EdgeDirectionHelper.PointRole.End, 1e-5));
+
+                node.Geometry.Point = new BasePoint3D(2.5, 1.2, 0);
+                Assert.Equal(2, EdgeDirectionHelper.FindClosestEdgeIndex(path, fragment, EdgeDirectionHelper.PointRole.Start, 1e-5));
+                Assert.Equal(2, EdgeDirectionHelper.FindClosestEdgeIndex(path, fragment, EdgeDirectionHelper.PointRole.End, 1e-5));
+            }
+            finally
+            {
+                source.Close();
+                File.Delete(file);
+            }
+        }
+    }
+}
