@@ -37,5 +37,19 @@ namespace J
         public System.Guid Id => A();
 
         public string BeamMaterial() => K();
+
+        /// <summary>
+        /// The profile a part in the document was made of, read from its fragment's variables (the names with the suffix)
+        /// and looked up in the catalogue (056's ProfileElement.CreateFromFragment), with the fragment's material; null
+        /// when the fragment names none the catalogue holds.
+        /// </summary>
+        public static ParameterValue A(TFlex.Model.Model3D.Fragment3D fragment, D.DisplaySettings settings, string suffix)
+        {
+            if (fragment == null || settings == null)
+                return null;
+            App.Fragments.ProfileElement element = App.Fragments.ProfileElement.CreateFromFragment(fragment, settings.Repository, suffix);
+            SteelSection found = element?.GetDocument();
+            return found == null ? null : new ParameterValue(found, fragment.MaterialName);
+        }
 }
 }

@@ -14,7 +14,7 @@ namespace TFlex.Dialogs
             Window = window;
         }
 
-        public WPFWindow Window { get; set; }
+        public NativeWindow Window { get; set; }
 
         /// <summary>A control showing the WinForms window, sized by the given value.</summary>
         public NativeControl(string name, WinFormsWindow window, int size) : base(name)

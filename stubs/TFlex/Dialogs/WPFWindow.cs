@@ -4,7 +4,7 @@ using System.Windows;
 namespace TFlex.Dialogs
 {
     /// <summary>A WPF element hosted in a dialog.</summary>
-    public class WPFWindow
+    public class WPFWindow : NativeWindow
     {
         public WPFWindow(UIElement element)
         {

@@ -46,13 +46,13 @@ namespace App.Fragments
                 normalZ = zero.Geometry.DirectionZ;
             }
 
-            var profile = J.ParameterValue.A(element, CacheHolder.Current().A<D.DisplaySettings>(), StringTable.GetString0());
+            var profile = J.ParameterValue.A(element, CacheHolder.Current.A<D.DisplaySettings>(), StringTable.GetString0());
             if (profile == null)
             {
                 return null;
             }
 
-            var parentLCS = global::a.FragmentOps.A(element, element.SourceLCSName);
+            var parentLCS = global::a.FragmentOps.FindLcs(element, element.SourceLCSName);
             if (parentLCS == null)
             {
                 return null;

@@ -9,6 +9,7 @@ using ParameterDialogs;
 using WELBETOR.RalreRio.Plugins.Railings.Controls.Profiles;
 using TFlex.Dialogs;
 using EventHandler = System.EventHandler;
+using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
 namespace App.Naming
 {
   /// <summary>
