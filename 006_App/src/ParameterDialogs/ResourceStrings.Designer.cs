@@ -47,9 +47,6 @@ namespace ParameterDialogs.Part006 {
             }
         }
         
-        /// <summary>A hidden caption (the anchor-plate button's text), its own name.</summary>
-        public static string r() => nameof(r);
-
         public static string TextPrimary {
             get {
                 return Resources.GetString(global::App.Text.Part006.StringTable.GetString291(), resourceCulture);

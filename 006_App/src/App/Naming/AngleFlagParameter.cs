@@ -9,7 +9,7 @@ using ParameterDialogs;
 using WELBETOR.RalreRio.Plugins.Railings.Controls.Profiles;
 using TFlex.Dialogs;
 using EventHandler = System.EventHandler;
-using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
+using ResourceStrings = App.Naming.HiddenCaptions;
 namespace App.Naming
 {
   /// <summary>
