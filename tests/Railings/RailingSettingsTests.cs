@@ -113,5 +113,30 @@ namespace SteelPlugin.Tests.Railings
             Assert.Equal(12.5, TokenParser.ParseDouble("12.5"));
             Assert.Throws<FormatException>(() => TokenParser.ParseDouble("12,5x"));
         }
+    
+        // The infill corner profile read from its element (current version): the vertical alignment and the border
+        // kind each by their own word list, so the second word of each gives the second kind; a legacy element puts
+        // the value under the shared name into the offset, a current one into the maximum width.
+        [Fact]
+        public void CornerProfileReadsEachKindByItsOwnWordsAndTheSharedNameByVersion()
+        {
+            var xml = new XmlDocument();
+            XmlElement element = xml.CreateElement("profile");
+            element.SetAttribute("GetString201", "GetString573");
+            foreach (var (name, text) in new[] { ("GetString586", "GetString801"), ("GetString584", "GetString805"), ("GetString588", "35") })
+                element.AppendChild(xml.CreateElement(name)).InnerText = text;
+
+            var current = new SettingsProfile();
+            current.LoadFromXml(element);
+            Assert.Equal(Gui.BendConstants.ProfileKind.Closed, current.GetVerticalAlign());
+            Assert.Equal(Gui.BendConstants.BorderKind.Framed, current.GetBorderKind());
+            Assert.Equal(35, current.GetMaxWidth());
+
+            element.SetAttribute("GetString201", "GetString202");
+            var legacy = new SettingsProfile();
+            legacy.LoadFromXml(element);
+            Assert.Equal(35, legacy.Offset);
+            Assert.True(legacy.OffsetSet);
+        }
     }
 }

@@ -860,11 +860,11 @@ namespace App.Fragments
                 }
                 else if (name == global::App.Text.Part006.StringTable.GetString586())
                 {
-                    this.verticalAlign = global::App.Naming.TokenParser.ParseKindA(child.InnerText);
+                    this.verticalAlign = global::App.Naming.TokenParser.ParseKindC(child.InnerText);
                 }
                 else if (name == global::App.Text.Part006.StringTable.GetString584())
                 {
-                    this.borderKind = global::App.Naming.TokenParser.ParseKindC(child.InnerText);
+                    this.borderKind = global::App.Naming.TokenParser.ParseKindE(child.InnerText);
                 }
                 else if (name == global::App.Text.Part006.StringTable.GetString587())
                 {
