@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
+using System.Xml;
 using AnchorPlate;
 using TFlex.Model;
 
@@ -29,5 +32,33 @@ namespace J
         public BendOperation ToDimension() => From(this);
 
         public string GetName() => f();
+
+        /// <summary>
+        /// Writes the configuration into the node: each size under its own name (the plate part's variable names) with
+        /// the suffix, and the material, numbers in the invariant culture.
+        /// </summary>
+        public void A(XmlNode node, string suffix)
+        {
+            foreach (KeyValuePair<string, TFlex.Model.Parameter> value in AnchorPlate.LinkedFragment.Values(this))
+                node.AppendChild(node.OwnerDocument.CreateElement(value.Key + suffix)).InnerText = value.Value.Value.ToString(CultureInfo.InvariantCulture);
+            node.AppendChild(node.OwnerDocument.CreateElement(MaterialName + suffix)).InnerText = GetMaterial() ?? string.Empty;
+        }
+
+        /// <summary>Reads the configuration from the node's children of those names (sizes and material); others are left.</summary>
+        public void A(XmlNode node)
+        {
+            var sizes = new Dictionary<string, TFlex.Model.Parameter>();
+            foreach (KeyValuePair<string, TFlex.Model.Parameter> value in AnchorPlate.LinkedFragment.Values(this))
+                sizes[value.Key] = value.Value;
+            foreach (XmlNode child in node.ChildNodes)
+            {
+                if (sizes.TryGetValue(child.Name, out TFlex.Model.Parameter size))
+                    size.Value = double.Parse(child.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture);
+                else if (child.Name == MaterialName)
+                    SetMaterial(child.InnerText);
+            }
+        }
+
+        private static readonly string MaterialName = nameof(GetMaterial).Substring(3);
     }
 }

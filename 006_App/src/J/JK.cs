@@ -2,7 +2,12 @@ using System;
 
 namespace J
 {
-    public class JK
+    /// <summary>
+    /// An anchor-plate configuration read from a railing setting's XML (A(node), BendOperation's reader), before it is
+    /// taken over as the setting's own (g.ModelFactory.A); e() its width (the first width).
+    /// </summary>
+    public class JK : BendOperation
     {
+        public double e() => GetWidth1().Value;
     }
 }

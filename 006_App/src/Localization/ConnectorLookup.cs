@@ -15,5 +15,18 @@ namespace Localization
         public static double ScalarProduct(BaseDirection first, BaseDirection second) => E.ConnectorLookup.ScalarProduct(first, second);
 
         public static Node3D C(Fragment3D fragment, string name) => E.ConnectorLookup.C(fragment, name);
+
+        /// <summary>
+        /// The catalogue profile a railing setting names by its id text (what the settings keep: the profile's Guid),
+        /// looked up in the profile repository, with the material given; the fallback (null: none) when the text is no
+        /// id or the catalogue holds no profile of it.
+        /// </summary>
+        public static J.ParameterValue A(string id, D.DisplaySettings settings, string material, J.ParameterValue fallback)
+        {
+            if (settings?.Repository == null || !System.Guid.TryParse(id, out System.Guid guid))
+                return fallback;
+            Status.SteelSection section = settings.Repository.FindFirst(s => s != null && s.Guid == guid);
+            return section == null ? fallback : new J.ParameterValue(section, material);
+        }
     }
 }

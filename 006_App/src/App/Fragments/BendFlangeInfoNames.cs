@@ -12,6 +12,10 @@ namespace App.Fragments
     /// The names the railing code calls BendFlangeInfo's members by in its other version: each obfuscated name given, in the
     /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
     /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
+    /// The getters the railing code copies a flange's values by (BendLineBuilder.CopyParameters: each setter given its own
+    /// getter: a(D()), b(f()), B(e()), A(A()), A(b()), A(c())) and reads the infill's stage and thickness by (b(), e())
+    /// are its six values in order: A the line type, b the stage (arrow type), c/D the first/second height, e the gap,
+    /// f the third height.
     /// </summary>
     public static class BendFlangeInfoNames
     {
@@ -20,23 +24,23 @@ namespace App.Fragments
         public static void A(this BendFlangeInfo x, BendConstants.ModeKind p0) => x.SetLineType(p0);
         public static bool B(this BendFlangeInfo x) => x.LineTypeEnabled;
         public static void A(this BendFlangeInfo x, bool value) => x.LineTypeEnabled = value;
-        public static bool b(this BendFlangeInfo x) => x.GetChanged();
+        public static BendConstants.StageKind b(this BendFlangeInfo x) => x.GetArrowType();
         public static void a(this BendFlangeInfo x, bool p0) => x.SetChanged(p0);
         public static BendConstants.StageKind C(this BendFlangeInfo x) => x.GetArrowType();
         public static void A(this BendFlangeInfo x, BendConstants.StageKind p0) => x.SetArrowType(p0);
-        public static bool c(this BendFlangeInfo x) => x.ArrowEnabled;
+        public static double c(this BendFlangeInfo x) => x.GetHeight1();
         public static void B(this BendFlangeInfo x, bool value) => x.ArrowEnabled = value;
-        public static double D(this BendFlangeInfo x) => x.GetHeight1();
+        public static double D(this BendFlangeInfo x) => x.GetHeight2();
         public static void A(this BendFlangeInfo x, double p0) => x.SetHeight1(p0);
         public static double d(this BendFlangeInfo x) => x.GetHeight2();
         public static void a(this BendFlangeInfo x, double p0) => x.SetHeight2(p0);
         public static bool E(this BendFlangeInfo x) => x.Height1Enabled;
         public static void b(this BendFlangeInfo x, bool value) => x.Height1Enabled = value;
-        public static bool e(this BendFlangeInfo x) => x.Height2Enabled;
+        public static double e(this BendFlangeInfo x) => x.GetGap();
         public static void C(this BendFlangeInfo x, bool value) => x.Height2Enabled = value;
         public static double F(this BendFlangeInfo x) => x.GetGap();
         public static void B(this BendFlangeInfo x, double p0) => x.SetGap(p0);
-        public static bool f(this BendFlangeInfo x) => x.GapEnabled;
+        public static double f(this BendFlangeInfo x) => x.GetHeight3();
         public static void c(this BendFlangeInfo x, bool value) => x.GapEnabled = value;
         public static double G(this BendFlangeInfo x) => x.GetHeight3();
         public static void b(this BendFlangeInfo x, double p0) => x.SetHeight3(p0);

@@ -68,6 +68,9 @@ namespace App.Naming
       this.UpdateText();
     }
 
+    /// <summary>The same copy under the name the setting groups call it by (SeriesOptions' brush).</summary>
+    public static J.BendOperation A(J.BendOperation m, string str) => CopyWithName(m, str);
+
     public static J.BendOperation CopyWithName(J.BendOperation m, string str)
     {
       J.BendOperation copy;
