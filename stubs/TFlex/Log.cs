@@ -6,7 +6,7 @@ namespace TFlex
 {
     public static class Log
     {
-        public enum Severity { Info, Warning, Error, System, Debug, FatalError, ERROR = Error, WARNING = Warning }
+        public enum Severity { Info, Warning, Error, System, Debug, FatalError, ERROR = Error, WARNING = Warning, warning = Warning }
 
         public static List<string> Lines { get; } = new List<string>();
 

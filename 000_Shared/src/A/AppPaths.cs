@@ -26,6 +26,9 @@ namespace A
         /// <summary>The folder of the grating preset's preview schemes beside the plug-in (046), ending with the separator.</summary>
         public static string BMC = Path.Combine(InstallFolder, nameof(BMC)) + Path.DirectorySeparatorChar;
 
+        /// <summary>006's folder of the railing dialogs' preview documents (a file name is appended to it).</summary>
+        public static string Ba() => Path.Combine(InstallFolder, nameof(Ba)) + Path.DirectorySeparatorChar;
+
         /// <summary>The user's profiles as BSON, in the user's data folder.</summary>
         public static string E = Path.Combine(b, nameof(E));
 

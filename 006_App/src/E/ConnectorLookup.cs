@@ -43,6 +43,10 @@ namespace E
 
         public static double AngleBetween(BaseDirection first, BaseDirection second) => VectorMath.AngleBetween(first, second);
 
+        /// <summary>The first fragment the predicate accepts: the object itself, the fragments under it, its parents when asked
+        /// (056's FindFragment; visited collects the objects passed).</summary>
+        public static Fragment3D A(TFlex.Model.ModelObject modelObject, bool searchParents, System.Func<Operation, bool> predicate, List<TFlex.Model.ModelObject> visited) => VectorMath.FindFragment(modelObject, searchParents, predicate, visited);
+
         /// <summary>The fragment's node of that name.</summary>
         public static Node3D C(Fragment3D fragment, string name) => VectorMath.FindNode(fragment, name);
 

@@ -12,6 +12,8 @@ using I;
 using j;
 using ParameterDialogs;
 using VectorMath = App.Config.VectorMath;
+// A path's wire is its wire bodies (PathGeometry.Wire), what OnWirePoint runs along.
+using Wire = TFlex.Model.Model3D.Geometry.ModelBodies;
 
 namespace App.Fragments
 {

@@ -15,6 +15,7 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using StringTable = App.Text.Part006.StringTable;
 using VectorMath = App.Config.VectorMath;
+using DirectionMath = App.Config.VectorMath;
 
 namespace App.Fragments
 {

@@ -101,5 +101,10 @@ namespace App.Fragments
         public static void A(this BendParameters x, BendParameters p0, bool p1) => x.MarkDifferencesFrom(p0, p1);
         public static void A(this BendParameters x, System.Xml.XmlNode p0) => x.LoadFromXml(p0);
         public static void A(this BendParameters x, System.Xml.XmlNode p0, string p1) => x.SaveToXml(p0, p1);
+
+        // The other version's names of the two stored offsets (BendLineBuilder.ComputeValue/ComputeValueAlt give them back
+        // unless computed: start offset, other offset), b() and c() here, as the row counts take both off the height A().
+        public static double GetPrimaryValue(this BendParameters x) => x.GetSpeed();
+        public static double GetSecondaryValue(this BendParameters x) => x.GetAcceleration();
     }
 }

@@ -15,6 +15,9 @@ namespace App.Fragments
     /// The names the railing code calls Frame's members by in its other version: each obfuscated name given, in the
     /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
     /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
+    /// Its seven part getters run A, B, b, C, c, D, d (the flag Dirty apart), as their callers read them: D() the post
+    /// (a BendFlangeInfo: IsConnectorType's second value) and d() the rail settings (a BendParameters: its first, and
+    /// its row count clw).
     /// </summary>
     public static class FrameNames
     {
@@ -31,11 +34,11 @@ namespace App.Fragments
         public static void A(this Frame x, PrimaryModel p0) => x.SetIndex(p0);
         public static void A(this Frame x, XmlNode p0) => x.LoadXml(p0);
         public static void A(this Frame x, XmlNode p0, string p1) => x.SaveXml(p0, p1);
-        public static bool D(this Frame x) => x.Dirty;
+        public static bool E(this Frame x) => x.Dirty;
         public static void A(this Frame x, bool value) => x.Dirty = value;
-        public static BendFlangeInfo d(this Frame x) => x.GetTitle();
+        public static BendFlangeInfo D(this Frame x) => x.GetTitle();
         public static void A(this Frame x, BendFlangeInfo p0) => x.SetTitle(p0);
-        public static BendParameters E(this Frame x) => x.GetExport();
+        public static BendParameters d(this Frame x) => x.GetExport();
         public static void A(this Frame x, BendParameters p0) => x.SetExport(p0);
         public static void A(this Frame x, Frame p0) => x.CopyFrom(p0);
         public static void A(this Frame x, Frame p0, bool p1) => x.MarkChanges(p0, p1);

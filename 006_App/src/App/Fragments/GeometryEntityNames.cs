@@ -40,5 +40,12 @@ namespace App.Fragments
         public static bool a(this GeometryEntity x, GeometryEntity p0) => x.IsSameGeometry(p0);
         public static GeometryEntity.EndpointMatch B(this GeometryEntity x, GeometryEntity p0) => x.CompareEndpoints(p0);
         public static BasePoint3D A(this GeometryEntity x, List<BasePoint3D> p0, BasePoint3D p1, BaseCurve p2, BaseInterval p3) => x.GetNearPoint(p0, p1, p2, p3);
+
+        // The other version's readable names (BendLineBuilder's segment measures): the segment's overall direction (from
+        // its start to its end), its directions at its ends, its length along it.
+        public static Direction GetDirection(this GeometryEntity x) => x.ComputeDirection;
+        public static Direction GetStartDirection(this GeometryEntity x) => x.StartDirection;
+        public static Direction GetEndDirection(this GeometryEntity x) => x.EndDirection;
+        public static double GetLength(this GeometryEntity x) => x.ArcLength();
     }
 }

@@ -48,5 +48,8 @@ namespace App.Fragments
         public static void c(this LinearDimension x, bool value) => x.CaptionSet = value;
         public static void A(this LinearDimension x, LinearDimension p0) => x.CopyFrom(p0);
         public static void A(this LinearDimension x, LinearDimension p0, bool p1) => x.MarkChanges(p0, p1);
+
+        /// <summary>The value the offsets are computed up to (ComputeValueWithSettings; B() in ComputeOffsetFromPoint).</summary>
+        public static double GetValue(this LinearDimension x) => x.GetHeight();
     }
 }

@@ -18,7 +18,7 @@ namespace TFlex.Model.Model3D
         public BasePoint3D CurvePoint { get; set; }
 
         /// <summary>The direction of a straight edge (its line direction); null for a curve.</summary>
-        public Direction Direction { get => LineDirection; set => LineDirection = value as ModelDirection ?? (value == null ? null : new ModelDirection(value)); }
+        public ModelDirection Direction { get => LineDirection; set => LineDirection = value; }
 
         public Axis Axis { get; set; }
 

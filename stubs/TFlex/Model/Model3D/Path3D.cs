@@ -11,7 +11,8 @@ namespace TFlex.Model.Model3D
         {
             Line,
             Arc,
-            Round = Arc
+            Round = Arc,
+            Polyline
         }
 
         /// <summary>One segment of the path (a type of the path, as the code names it: Path3D.Path3DSegment).</summary>

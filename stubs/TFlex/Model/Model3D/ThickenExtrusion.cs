@@ -14,7 +14,8 @@ namespace TFlex.Model.Model3D
         public enum LengthValue
         {
             Куда_угодно,
-            SymmetryThroghAll
+            SymmetryThroghAll,
+            Middle
         }
 
         public ThickenExtrusion(Document document) : base(document)

@@ -18,6 +18,7 @@ namespace TFlex.Model.Model3D
         PointAndDirections,
         TargetLCS,
         CS_TYPE_CURRENT = CurrentLCS,
+        PointsLCS,
         // transformations relative to the parent coordinate system
         Parent = CoordinateSystem,}
 }
