@@ -587,7 +587,7 @@ namespace App.Fragments
 
 		public static VisibilityFlags ToSegmentOptions(ConnectorFragmentBuilder builder)
 		{
-			return EdgeInfoToSegmentOptions(builder.GetParameters().Profile);
+			return EdgeInfoToSegmentOptions(builder.GetParameters().Profile());
 		}
 
 		/// <summary>

@@ -72,7 +72,7 @@ namespace App.Fragments
 				parameterController.GetMainParameters().OriginX = owner.GetParameters().GetOriginX();
 				// The parameters become read-only only when a profile is present and its bend kind
 				// is Fixed. With no profile they stay editable.
-				parameterController.SetReadOnly(owner.GetParameters().Profile != null && owner.GetParameters().Profile.GetSettings().BendKind == Gui.BendKind.Fixed);
+				parameterController.SetReadOnly(owner.GetParameters().Profile() != null && owner.GetParameters().Profile().GetSettings().BendKind == Gui.BendKind.Fixed);
 			}
 		}
 
