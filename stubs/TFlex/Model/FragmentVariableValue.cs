@@ -18,6 +18,9 @@ namespace TFlex.Model
 
         public string Name { get; }
 
+        /// <summary>What the variable is (its name).</summary>
+        public FragmentVariableInfo Info => new FragmentVariableInfo(Name);
+
         public bool IsText { get; }
 
         public bool IsReal => !IsText;

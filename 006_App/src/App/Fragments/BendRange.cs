@@ -37,6 +37,12 @@ namespace App.Fragments
         {
         }
 
+        /// <summary>Whether the range names no fragment (no list, or an empty one).</summary>
+        public bool IsEmpty() => ids == null || ids.Count == 0;
+
+        /// <summary>The fragment numbers in the range (the other version's name of GetIds).</summary>
+        public List<int> GetIndices() => GetIds();
+
         public BendRange(bool doDefault, List<int> array)
         {
             this.enabled = doDefault;

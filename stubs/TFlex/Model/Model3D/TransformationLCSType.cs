@@ -19,6 +19,7 @@ namespace TFlex.Model.Model3D
         TargetLCS,
         CS_TYPE_CURRENT = CurrentLCS,
         PointsLCS,
+        constructing,
         // transformations relative to the parent coordinate system
         Parent = CoordinateSystem,}
 }

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using TFlex.Model.Model3D;
+
+namespace App.Fragments
+{
+    /// <summary>
+    /// The other version's names of a post's placements and node lists (ParameterDialogs.Quad): its coordinate systems
+    /// (GetLcsList = GetPlacements) and its first and second nodes (the top and bottom ones), as BendLineBuilder reads them.
+    /// </summary>
+    public static class QuadNames
+    {
+        public static List<LCS> GetLcsList(this ParameterDialogs.Quad quad) => quad.GetPlacements();
+
+        public static List<Node3D> GetFirstNodes(this ParameterDialogs.Quad quad) => quad.GetTopNodes();
+
+        public static List<Node3D> GetSecondNodes(this ParameterDialogs.Quad quad) => quad.GetBottomNodes();
+    }
+}
