@@ -77,5 +77,8 @@ namespace I
             Apply(fragment, values);
             fragment?.Regenerate(false);
         }
+
+        /// <summary>The same, under the other version's name (BendLineBuilder's posts).</summary>
+        public static void Apply(Document document, Fragment3D fragment, List<FragmentConnection> values) => A(document, fragment, values);
     }
 }

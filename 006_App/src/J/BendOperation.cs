@@ -33,6 +33,9 @@ namespace J
 
         public string GetName() => f();
 
+        /// <summary>The configuration's width (its first width), half of which the infill corner adds to its offset (ComputeAdjustedValue).</summary>
+        public TFlex.Model.Parameter GetParameter() => GetWidth1();
+
         /// <summary>
         /// Writes the configuration into the node: each size under its own name (the plate part's variable names) with
         /// the suffix, and the material, numbers in the invariant culture.
