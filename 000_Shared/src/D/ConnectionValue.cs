@@ -23,6 +23,8 @@ namespace D
 
         public CatalogItem GetCatalogItem() => Item;
 
+        public CatalogItem GetItem() => Item;
+
         public double Thickness { get; set; }
 
         public double Depth { get; set; }

@@ -84,7 +84,7 @@ namespace a
         }
 
         /// <summary>The fragment's LCS of the name, else the variable's value (a number or a text); null when neither.</summary>
-        public static object A(Fragment3D fragment, string name)
+        public static dynamic A(Fragment3D fragment, string name)
         {
             LCS lcs = e.FragmentOps.A(fragment, name);
             if (lcs != null)
@@ -94,6 +94,9 @@ namespace a
                 return null;
             return variable.IsText ? (object)variable.TextValue : variable.RealValue.Value;
         }
+
+        /// <summary>The variable's number, in the value's own unit (the units named are those it may be given in).</summary>
+        public static double A(Fragment3D fragment, string name, bool forChange, string[] units) => GetNumber(fragment, name, forChange);
 
         /// <summary>The unit of the variable's value: the values are kept as given, so none.</summary>
         public static string C(Fragment3D fragment, string name) => string.Empty;

@@ -16,5 +16,8 @@ namespace C
 
         /// <summary>The foot of the point on the line.</summary>
         public Point3D A(Point3D point) => axis.PointProjection(point);
+
+        /// <summary>The line's direction.</summary>
+        public BaseDirection c() => axis.Direction;
     }
 }

@@ -61,7 +61,16 @@ namespace J
         /// <summary>The rod's object.</summary>
         public ModelObject l() => modelObject;
 
-        public j.DesignResult GetDesignResult() => r();
+        public j.DesignResult GetDesignResult()
+        {
+            j.DesignResult result = r();
+            if (Start != null && End != null)
+                result.Length = Start.Distance(End);
+            return result;
+        }
+
+        /// <summary>The projector onto the rod's axis (null without its ends).</summary>
+        public new C.PointProjector e() => Start == null || End == null ? null : new C.PointProjector(new Axis(Start, (End - Start).NormalizedVector()));
 
         private fv rod;
 

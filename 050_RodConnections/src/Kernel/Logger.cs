@@ -14,5 +14,7 @@ namespace Kernel
         public static void Log(string message) => g.Logger.Log(message);
 
         public static double DegreesToRadians(double degrees) => g.Logger.DegreesToRadians(degrees);
+
+        public static double A(double degrees) => g.Logger.A(degrees);
     }
 }

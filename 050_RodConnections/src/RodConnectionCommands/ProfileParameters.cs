@@ -363,5 +363,22 @@ namespace RodConnectionCommands
 
         public string Standard
           => CurrentItem != null ? CurrentItem.Item.Description?.Standard ?? string.Empty : Parameters.Notes ?? string.Empty;
+
+        // The builder's names for this model's values, by the order of declaration (the report
+        // model's twins in brackets): the count mode and the side selector (GetModeFlag,
+        // GetKindValue), the primary/secondary/tertiary flags (CanActivate/CanEdit).
+        public new int Keywords() => ModeIndex;
+
+        public new int Synonyms() => LoadModeIndex;
+
+        public new bool SelectedRecords() => IsPrimaryAvailable;
+
+        public new bool IsVisible() => IsPrimaryApplicable;
+
+        public new bool IsLocked() => IsSecondaryAvailable;
+
+        public new bool Label() => IsSecondaryApplicable;
+
+        public new bool GetGuid() => IsTertiaryEnabled;
     }
 }

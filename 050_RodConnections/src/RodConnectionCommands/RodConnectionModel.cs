@@ -858,5 +858,37 @@ namespace RodConnectionCommands
 		{
 			return item.Guid == templateGuid;
 		}
+
+		// The builder's names for this model's values, in the order of declaration (checked by the
+		// names the changes are told under: Rotation 270, SegmentCount 276, as the builder writes them).
+		public new double Angle => Rotation;
+
+		public new double Height() => PrimaryAngle;
+
+		public new double IsDefaultState => SecondaryAngle;
+
+		public new Finish State() => Mode;
+
+		public new double Aliases => EndWidth;
+
+		public new double Keywords => EndHeight;
+
+		public new double Synonyms => FlangeWidth;
+
+		public new double Layout => FlangeHeight;
+
+		public new double Info => EffectiveHeight;
+
+		public new double Records => OffsetX;
+
+		public new double SelectedRecords => OffsetY;
+
+		public new HoleShape IsVisible() => Anchor;
+
+		public new Pattern IsLocked => Placement;
+
+		public new int Label => SegmentCount;
+
+		public new double GetGuid() => CoverWidth;
 	}
 }

@@ -796,5 +796,23 @@ namespace RodConnectionCommands
             );
         }
         #endregion
+
+        // The builder's names for the sizes it writes without naming them, in the order of
+        // declaration (the sizes it names are written under their own names).
+        public new Double Angle => CarrierLength;
+
+        public new Double Aliases => CarrierWallThickness;
+
+        public new Double Keywords => AttachedLength;
+
+        public new Double Synonyms => BottomThickness;
+
+        public new Double Layout => FlangeHeight;
+
+        public new Double Info => FlangeWidth;
+
+        public new Double Records => NeckHeight;
+
+        public new Double SelectedRecords => BoreDiameter;
     }
 }

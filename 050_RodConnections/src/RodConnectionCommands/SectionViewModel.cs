@@ -158,5 +158,13 @@ namespace RodConnectionCommands
                 StringTable.GetString138() +
                 this.Caption());
         }
+
+        // The builder's names for the first-side and second-side flags and the curved flag: the
+        // same flags ConnectionViewModel hands it as State/Aliases/Keywords and Synonyms.
+        public bool HasFirst() => this.IsExpanded();
+
+        public bool HasSecond() => this.IsSelectable();
+
+        public bool IsCurved() => this.IsFrozen();
     }
 }

@@ -657,5 +657,15 @@ namespace RodConnections
         public void H(double value) => Inset = value;
 
         public void h(double value) => Extent = value;
+
+        // The builder's names for the part's sums it writes (its parameter names are those these
+        // values' changes are told under: 85, 82, 83; the mass the one left, 84).
+        public double ProfileRadius => ArmaturesTotal;
+
+        public double ProfileMass => ArmaturesOverall;
+
+        public double ProfileDensity => ArmaturesWeight;
+
+        public double ProfileCoating => ArmaturesNo;
     }
 }

@@ -138,7 +138,7 @@ namespace RodConnections
                             if (!(viewModel is RodConnectionCommands.ConnectionViewModel) && !(viewModel is RodConnectionCommands.SectionViewModel) && !(viewModel is RodConnectionCommands.ReportStub))
                             {
                                 var calculator = viewModel as RodConnectionCommands.SectionCalculator;
-                                if (calculator == null || !calculator.Height())
+                                if (calculator == null || !calculator.Height)
                                 {
                                     solveResult = dowel1.A(alignment.E().C(), 0d, null);
                                     dowel1.c().a().a().Regenerate(false);
@@ -264,10 +264,10 @@ namespace RodConnections
                         double startValue2 = global::g.Logger.a(direction, new TFlex.Model.Model3D.Geometry.Direction(startLcs2.Geometry.Origin.X, startLcs2.Geometry.Origin.Y, startLcs2.Geometry.Origin.Z));
                         double endValue1 = global::g.Logger.a(direction, new TFlex.Model.Model3D.Geometry.Direction(endLcs1.Geometry.Origin.X, endLcs1.Geometry.Origin.Y, endLcs1.Geometry.Origin.Z));
                         double endValue2 = global::g.Logger.a(direction, new TFlex.Model.Model3D.Geometry.Direction(endLcs2.Geometry.Origin.X, endLcs2.Geometry.Origin.Y, endLcs2.Geometry.Origin.Z));
-                        points.Add(Tuple.Create(startLcs1.Geometry.Origin, AxisSide.FirstNear, startValue1));
-                        points.Add(Tuple.Create(startLcs2.Geometry.Origin, AxisSide.SecondNear, startValue2));
-                        points.Add(Tuple.Create(endLcs1.Geometry.Origin, AxisSide.FirstFar, endValue1));
-                        points.Add(Tuple.Create(endLcs2.Geometry.Origin, AxisSide.SecondFar, endValue2));
+                        points.Add(Tuple.Create<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double>(startLcs1.Geometry.Origin, AxisSide.FirstNear, startValue1));
+                        points.Add(Tuple.Create<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double>(startLcs2.Geometry.Origin, AxisSide.SecondNear, startValue2));
+                        points.Add(Tuple.Create<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double>(endLcs1.Geometry.Origin, AxisSide.FirstFar, endValue1));
+                        points.Add(Tuple.Create<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double>(endLcs2.Geometry.Origin, AxisSide.SecondFar, endValue2));
                         if (points.Count > 1)
                         {
                             points.Sort(delegate (Tuple<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double> d1, Tuple<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double> d2)

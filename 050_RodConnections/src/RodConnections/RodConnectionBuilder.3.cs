@@ -185,7 +185,7 @@ namespace RodConnections
                             break;
                         }
                         // L is the only category whose notch also changes the part length.
-                        ApplyNotch(notifyingFlag.Width().A(), link, isFirst, adjustLength: true);
+                        ApplyNotch(notifyingFlag.Width.A(), link, isFirst, adjustLength: true);
                         break;
                     }
                 default:
@@ -240,7 +240,7 @@ namespace RodConnections
                         }
                         // For A/aa, the end-based overload writes a notch only when the section
                         // model's flag is set.
-                        if (!sectionModel.Height())
+                        if (!sectionModel.Height)
                         {
                             break;
                         }
@@ -254,7 +254,7 @@ namespace RodConnections
                         {
                             break;
                         }
-                        ApplyNotch(notifyingFlag.Width().A(), end, isFirst, adjustLength: true);
+                        ApplyNotch(notifyingFlag.Width.A(), end, isFirst, adjustLength: true);
                         break;
                     }
                 default:
@@ -767,8 +767,8 @@ namespace RodConnections
                         {
                             cosine = Math.Cos(global::g.Logger.A(((RodViewModelBase)calculator).Angle()));
                         }
-                        SettingsSnapshot snapshot = calculator.Width();
-                        if (!calculator.Height())
+                        SettingsSnapshot snapshot = calculator.Width;
+                        if (!calculator.Height)
                         {
                             // Without the Height flag, only the start is shortened by the
                             // projected depth; category p shortens by twice that, for example a
@@ -789,7 +789,7 @@ namespace RodConnections
                         // When both ends are affected, half the signed length less the projected
                         // depth goes to each end; for example length 1000 with depth 10 gives 490
                         // at each end, or -510 when not forward.
-                        if (calculator.Angle())
+                        if (calculator.Angle)
                         {
                             startOffset = sign * length / 2.0 - snapshot.Depth / cosine;
                             endOffset = startOffset;
@@ -913,8 +913,8 @@ namespace RodConnections
                         }
                         // Each end is shortened by the same value divided by the cosine of 90
                         // minus that end's own angle; at an angle of 90 the divisor is 1.
-                        startOffset = -rodConnectionModel.Synonyms() / Math.Cos(global::g.Logger.A(90.0 - rodConnectionModel.Height()));
-                        endOffset = -rodConnectionModel.Synonyms() / Math.Cos(global::g.Logger.A(90.0 - rodConnectionModel.IsDefaultState()));
+                        startOffset = -rodConnectionModel.Synonyms / Math.Cos(global::g.Logger.A(90.0 - rodConnectionModel.Height()));
+                        endOffset = -rodConnectionModel.Synonyms / Math.Cos(global::g.Logger.A(90.0 - rodConnectionModel.IsDefaultState));
                         break;
                     }
                 default:

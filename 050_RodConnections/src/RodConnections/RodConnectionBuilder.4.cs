@@ -43,8 +43,8 @@ namespace RodConnections
                     }
                     // Depth from these settings, divided by the angle cosine, is the length taken
                     // off the rod in every Section branch below.
-                    SettingsSnapshot settings = section.Width();
-                    if (!section.Height())
+                    SettingsSnapshot settings = section.Width;
+                    if (!section.Height)
                     {
                         // When Height() is false, only the start moves back by the projected
                         // depth. SectionDouble takes it twice: Depth 10 at angle 0 gives -20.
@@ -66,7 +66,7 @@ namespace RodConnections
                     // In the symmetric case each end takes half the length less one projected
                     // depth. For example, length 100, Depth 10, angle 0, forward gives 40 on both
                     // ends.
-                    if (section.Angle())
+                    if (section.Angle)
                     {
                         startDelta = (sign * length / 2.0d) - (settings.Depth / cosine);
                         endDelta = startDelta;
@@ -107,7 +107,7 @@ namespace RodConnections
                         break;
                     }
                     // The start moves back by the profile thickness, with no angle correction.
-                    startDelta = -((ProfileParameters)rod).Parameters.Thickness();
+                    startDelta = -((ProfileParameters)rod).Parameters.Thickness;
                     break;
                 // Legacy, Rod and RodModel leave both deltas at zero, so their fragments are not
                 // touched.
@@ -408,8 +408,8 @@ namespace RodConnections
         /// </summary>
         private void WriteStraightRod(Fragment3D fragment3D, SectionCalculator section, int side)
         {
-            SettingsSnapshot settings = section.Width();
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString167(), section.Label());
+            SettingsSnapshot settings = section.Width;
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString167(), section.Label);
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString168(), settings.Depth, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString116(), settings.Spacing, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString117(), settings.Clearance, StringTable.GetString86());
@@ -421,13 +421,13 @@ namespace RodConnections
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString121(), settings.Bevel, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString122(), settings.Taper, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString107(), settings.EndOffset, StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString171(), section.IsLocked(), StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString171(), section.IsLocked, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString62(), settings.Width, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString108(), settings.Type);
             // When Height() or State() is true, this value is the setting depth; otherwise it is
             // the rod's own height. The mode value written further down follows the same
             // condition.
-            if (section.Height() || section.State())
+            if (section.Height || section.State)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString105(), settings.Depth, StringTable.GetString86());
             }
@@ -435,7 +435,7 @@ namespace RodConnections
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString105(), ((RodViewModelBase)section).Height(), StringTable.GetString86());
             }
-            if (section.Synonyms())
+            if (section.Synonyms)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString172(), 1, StringTable.GetString86());
             }
@@ -443,7 +443,7 @@ namespace RodConnections
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString172(), 0, StringTable.GetString86());
             }
-            if (section.Layout())
+            if (section.Layout)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString173(), 1, StringTable.GetString86());
             }
@@ -451,7 +451,7 @@ namespace RodConnections
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString173(), 0, StringTable.GetString86());
             }
-            if (section.Aliases() || section.Keywords())
+            if (section.Aliases || section.Keywords)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString174(), 1, StringTable.GetString86());
             }
@@ -480,7 +480,7 @@ namespace RodConnections
                     Kernel.Logger.A(StringTable.GetString127());
                     break;
             }
-            if (section.Height() || section.State())
+            if (section.Height || section.State)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString123(), 2, StringTable.GetString86());
             }
@@ -488,9 +488,9 @@ namespace RodConnections
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString123(), 1, StringTable.GetString86());
             }
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString176(), section.Records(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString177(), section.SelectedRecords(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString178(), section.IsVisible(), StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString176(), section.Records, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString177(), section.SelectedRecords, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString178(), section.IsVisible, StringTable.GetString86());
         }
 
         /// <summary>
@@ -661,11 +661,11 @@ namespace RodConnections
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString108(), data.Mode);
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString168(), data.Elevation, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString115(), data.Gain, StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString196(), member.Layout(), StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString196(), member.Layout, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString105(), ((RodViewModelBase)member).Height(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString171(), member.Info(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString104(), member.Synonyms(), StringTable.GetString86());
-            if (member.IsVisible())
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString171(), member.Info, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString104(), member.Synonyms, StringTable.GetString86());
+            if (member.IsVisible)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString172(), 1, StringTable.GetString86());
             }
@@ -673,7 +673,7 @@ namespace RodConnections
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString172(), 0, StringTable.GetString86());
             }
-            if (member.IsLocked())
+            if (member.IsLocked)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString173(), 1, StringTable.GetString86());
             }
@@ -681,7 +681,7 @@ namespace RodConnections
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString173(), 0, StringTable.GetString86());
             }
-            if (member.Records())
+            if (member.Records)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString174(), 1, StringTable.GetString86());
             }
@@ -689,7 +689,7 @@ namespace RodConnections
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString174(), 0, StringTable.GetString86());
             }
-            if (member.IsDefaultState() != 0)
+            if (member.IsDefaultState != 0)
             {
                 global::WELBETOR.RalreRio.Plugins.RodsConnections.Ausklinkung notch = member.Angle().A();
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString189(), notch.AKTyp, StringTable.GetString86());
@@ -705,13 +705,13 @@ namespace RodConnections
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString189(), 0, StringTable.GetString86());
             }
             // A label of 1 or 0 is written as is; any other label is logged and skipped.
-            if (member.Label() == 1)
+            if (member.Label == 1)
             {
                 global::a.ParameterWriter.A(fragment3D, StringTable.GetString188(), 1, StringTable.GetString86());
             }
             else
             {
-                if (member.Label() == 0)
+                if (member.Label == 0)
                 {
                     global::a.ParameterWriter.A(fragment3D, StringTable.GetString188(), 0, StringTable.GetString86());
                 }
@@ -745,11 +745,11 @@ namespace RodConnections
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString96(), parameters.Quantity, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString113(), parameters.Sides, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString106(), parameters.Rows, StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString104(), profile.Angle(), StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString105(), profile.IsDefaultState(), StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString104(), profile.Angle, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString105(), profile.SecondaryDimensionLimit, StringTable.GetString86());
             // Half of the difference between Height() and IsDefaultState(). For example, 300 and
             // 200 give 50.
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString197(), (-profile.IsDefaultState() + profile.Height()) / 2.0, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString197(), (-profile.SecondaryDimensionLimit + profile.Height) / 2.0, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString179(), profile.ItemGuid);
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString180(), profile.Abbreviation);
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString181(), profile.Name);

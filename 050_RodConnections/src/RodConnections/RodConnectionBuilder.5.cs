@@ -116,12 +116,12 @@ namespace RodConnections
 				return;
 			}
 			DisplayModel display = model.SelectedRecords();
-			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption);
+			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption());
 			// Standard and alternate layouts get fixed labels; any other layout is written using
 			// its enum name.
 			string kind = ConnectionViewModel.IsStandardKind(model.Layout()) ? StringTable.GetString259() : (ConnectionViewModel.IsAlternateKind(model.Layout()) ? StringTable.GetString258() : model.Layout().ToString());
 			ParameterWriter.SetText(fragment, StringTable.GetString260(), kind);
-			ParameterWriter.SetText(fragment, StringTable.GetString125(), TextFormatter.Format<Category>(model.Width));
+			ParameterWriter.SetText(fragment, StringTable.GetString125(), TextFormatter.Format<Category>(model.Width()));
 			ParameterWriter.SetText(fragment, StringTable.GetString111(), display.Radius, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString64(), display.Spacing, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString66(), display.Margin, StringTable.GetString86());
@@ -132,7 +132,7 @@ namespace RodConnections
 			ParameterWriter.SetText(fragment, StringTable.GetString72(), display.Limit, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString261(), display.Bias, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString67(), display.Offset, StringTable.GetString86());
-			ParameterWriter.SetText(fragment, StringTable.GetString104(), model.Height, StringTable.GetString86());
+			ParameterWriter.SetText(fragment, StringTable.GetString104(), model.Height(), StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString62(), display.Width, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString85(), display.ProfileRadius, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString126(), display.ProfileMass, StringTable.GetString86());
@@ -172,7 +172,7 @@ namespace RodConnections
 		{
 			ViewSettings settings = model.Height();
 			ParameterWriter.SetText(fragment, StringTable.GetString264(), TextFormatter.Format<Category>(settings.Layout));
-			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption);
+			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption());
 			ParameterWriter.SetText(fragment, StringTable.GetString66(), settings.Depth, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString69(), settings.StartOffset, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString265(), settings.EndOffset, StringTable.GetString86());
@@ -206,7 +206,7 @@ namespace RodConnections
 
 		private void WriteSurfaceProperties(Fragment3D fragment, RodConnectionModel model, int index)
 		{
-			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption);
+			ParameterWriter.SetText(fragment, StringTable.GetString167(), model.Caption());
 			// Height and IsDefaultState are added into one stored value.
 			ParameterWriter.SetText(fragment, StringTable.GetString268(), model.Height() + model.IsDefaultState, StringTable.GetString86());
 			ParameterWriter.SetText(fragment, StringTable.GetString269(), model.ClearanceX, StringTable.GetString86());
@@ -383,7 +383,7 @@ namespace RodConnections
 			{
 				return null;
 			}
-			switch (model.Category)
+			switch (model.Category())
 			{
 			case AlignMode.Straight:
 			case AlignMode.StraightPair:
@@ -421,7 +421,7 @@ namespace RodConnections
 		{
 			// Reads as: a hole pass needs CanActivatePrimary and a notch pass needs
 			// CanEditPrimary; otherwise the solid is returned unchanged.
-			if ((!hole() || report.CanActivatePrimary) && (hole() || report.CanEditPrimary))
+			if ((!hole || report.CanActivatePrimary()) && (hole || report.CanEditPrimary()))
 			{
 				return this.ThickenSolids(result, fragment, cutters, hole, report.CanActivatePrimary(), report.CanEditPrimary());
 			}
@@ -432,7 +432,7 @@ namespace RodConnections
 		{
 			// Same gate as ApplyExtrude: SelectedRecords enables the hole pass and IsVisible the
 			// notch pass.
-			if ((!hole() || profileParameters.SelectedRecords) && (hole() || profileParameters.IsVisible))
+			if ((!hole || profileParameters.SelectedRecords()) && (hole || profileParameters.IsVisible()))
 			{
 				return this.ThickenSolids(result, fragment, cutters, hole, profileParameters.SelectedRecords(), profileParameters.IsVisible());
 			}
@@ -602,7 +602,7 @@ namespace RodConnections
 			{
 				return;
 			}
-			switch (model.Category)
+			switch (model.Category())
 			{
 			case AlignMode.Straight:
 			case AlignMode.StraightPair:
@@ -679,7 +679,7 @@ namespace RodConnections
 			double extent = this.RoundToTolerance(this.MeasureWidePanelExtent(report, hole, size, summary.Standard));
 			double baseValue = this.MeasureWidePanelBase(report, hole, size, summary.Standard);
 			// The index parameter is not passed on; the last argument is always 0.
-			this.CreateFragmentsFromLcs(collection, hole, report.CanActivateSecondary, report.CanActivateTertiary, report.IsTertiaryReady, report.CanEditSecondary, report.CanEditTertiary, report.IsTertiaryEditable, summary.Size, extent, summary.Standard, baseValue, summary.GetKind(), summary.GetClass(), summary.GetMode(), false, false, report.Category, 0);
+			this.CreateFragmentsFromLcs(collection, hole, report.CanActivateSecondary(), report.CanActivateTertiary(), report.IsTertiaryReady(), report.CanEditSecondary(), report.CanEditTertiary(), report.IsTertiaryEditable(), summary.Size, extent, summary.Standard, baseValue, summary.GetKind, summary.GetClass, summary.GetMode, false, false, report.Category(), 0);
 		}
 
 		private void WriteRevolveDetails(ProfileParameters profileParameters, List<Fragment3D> collection, bool hole, int index)
@@ -688,7 +688,7 @@ namespace RodConnections
 			string size = profile.Pitch.ToString(new CultureInfo(StringTable.GetString306())).Trim().Replace(StringTable.GetString307(), StringTable.GetString308());
 			double extent = this.RoundToTolerance(this.MeasureTallPanelExtent(profileParameters, hole, size, profile.Standard));
 			double baseValue = this.MeasureTallPanelBase(profileParameters, hole, size, profile.Standard);
-			this.CreateFragmentsFromLcs(collection, hole, profileParameters.IsLocked, profileParameters.GetGuid(), profileParameters.IsTertiaryAvailable, profileParameters.Label, profileParameters.IsTertiaryApplicable, profileParameters.IsTertiaryPrompt, profile.Pitch, extent, profile.Standard, baseValue, profile.GetKind, profile.GetClass, profile.GetMode, profileParameters.IsFrozen, profileParameters.IsFrozen, profileParameters.Category, 0);
+			this.CreateFragmentsFromLcs(collection, hole, profileParameters.IsLocked(), profileParameters.GetGuid(), profileParameters.IsTertiaryAvailable, profileParameters.Label(), profileParameters.IsTertiaryApplicable, profileParameters.IsTertiaryPrompt, profile.Pitch, extent, profile.Standard, baseValue, profile.GetKind, profile.GetClass, profile.GetMode, profileParameters.IsFrozen(), profileParameters.IsFrozen(), profileParameters.Category(), 0);
 		}
 
 		private void WriteChamferDetails(SectionModel section, List<Fragment3D> collection, bool hole, int index)
@@ -732,7 +732,7 @@ namespace RodConnections
 			// count, so the count before new fragments are added affects the result.
 			double extent = this.RoundToTolerance(this.MeasureBeamExtent(model, hole, collection.Count, size, model.Designation));
 			double baseValue = this.MeasureBeamBase(model, hole, collection.Count, size, model.Designation);
-			this.CreateFragmentsFromLcs(collection, hole, false, false, false, model.IsWeldJoint, model.IsFlangeJoint, model.IsClampJoint, model.Clearance, extent, model.Designation, baseValue, model.ClassifyDesignationA, model.ClassifyDesignationB, model.DefaultDesignationCode, model.GetAvailability, model.GetAvailability, model.Category, 0);
+			this.CreateFragmentsFromLcs(collection, hole, false, false, false, model.IsWeldJoint, model.IsFlangeJoint, model.IsClampJoint, model.Clearance, extent, model.Designation, baseValue, model.ClassifyDesignationA, model.ClassifyDesignationB, model.DefaultDesignationCode, model.GetAvailability, model.GetAvailability, model.Category(), 0);
 		}
 	}
 }

@@ -200,7 +200,7 @@ namespace RodConnections
                     break;
 
                 case AlignMode.RodConnectionRR:
-                    if ((c_fr2db as SectionModel).Label() == 1 && number % 2 == 0)
+                    if ((c_fr2db as SectionModel).Label == 1 && number % 2 == 0)
                         return false;
                     break;
 
@@ -238,7 +238,7 @@ namespace RodConnections
                 case AlignMode.RodConnectionRR:
                     SectionModel c_fr2db_downcast_RR = c_fr2db as SectionModel;
                     if (c_fr2db_downcast_RR != null)
-                        return c_fr2db_downcast_RR.Keywords() / 2d - ((RodViewModelBase)c_fr2db_downcast_RR).Height() / 2d;
+                        return c_fr2db_downcast_RR.Keywords / 2d - ((RodViewModelBase)c_fr2db_downcast_RR).Height() / 2d;
                     break;
 
                 default:

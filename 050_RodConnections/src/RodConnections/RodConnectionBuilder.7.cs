@@ -21,6 +21,8 @@ namespace RodConnections
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
     using AlignMode = Kernel.AlignMode;
+    using GC = G.GC;
+    using GroupNames = h.GroupNames;
     using ResourceStrings = E.ResourceStrings;
 
     public partial class RodConnectionBuilder

@@ -657,5 +657,11 @@ namespace RodConnections
                 notes = this.notes
             };
         }
+
+        /// <summary>The builder's name for the thickness it shortens a profile rod by.</summary>
+        public double B() => Thickness;
+
+        /// <summary>Drops the subscribers (a copy made member by member starts with none).</summary>
+        protected void ClearChanged() => Changed = null;
     }
 }

@@ -61,5 +61,8 @@ namespace RodConnections
                 return DesignationCode.Solid;
             }
         }
+
+        /// <summary>The builder's name for the member's elevation (the end offset it shortens by).</summary>
+        public double CdY => Elevation;
     }
 }

@@ -519,5 +519,11 @@ namespace RodConnections
                 description = description
             };
         }
+
+        // The builder's names: the split flag and the length taken off (DisplayModel's IsEnabled
+        // and Bias, whose change is told under the same name as Tolerance's).
+        public bool i() => IsVisible;
+
+        public double I() => Tolerance;
     }
 }

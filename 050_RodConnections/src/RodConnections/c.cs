@@ -636,17 +636,17 @@ namespace RodConnections
     {
         double machiresisze = 2*GetSpacingA(diam);
 
-        SettingsSnapshot curproflist = cp.Width();
+        SettingsSnapshot curproflist = cp.Width;
 
         double globalsizeExit = (machiresisze + curproflist.Depth);
         // If either flag is set, the depth is counted twice. Otherwise the model Height is added
         // instead.
-        double outhole111 = cp.Height() || cp.State() ? globalsizeExit + curproflist.Depth : globalsizeExit + (((RodViewModelBase)cp).Height());
+        double outhole111 = cp.Height || cp.State ? globalsizeExit + curproflist.Depth : globalsizeExit + (((RodViewModelBase)cp).Height());
 
         double outholestep = GetOffsetB(diam, stand);
 
-        if (cp.Aliases()) { outhole111 += outholestep; }
-        if (cp.Keywords()) { outhole111 += outholestep; }
+        if (cp.Aliases) { outhole111 += outholestep; }
+        if (cp.Keywords) { outhole111 += outholestep; }
 
         return outhole111 +GetOffsetA(diam, stand);
     }
@@ -658,15 +658,15 @@ namespace RodConnections
     {
         double machiresisze = 0;
 
-        SettingsSnapshot curproflist =cp.Width();
+        SettingsSnapshot curproflist =cp.Width;
 
         double globalsizeExit = (machiresisze + curproflist.Depth);
-        double outhole111 = cp.Height() || cp.State() ? globalsizeExit + curproflist.Depth : globalsizeExit + (((RodViewModelBase)cp).Height());
+        double outhole111 = cp.Height || cp.State ? globalsizeExit + curproflist.Depth : globalsizeExit + (((RodViewModelBase)cp).Height());
 
         double outholestep = GetOffsetB(diam, stand);
 
-        if (cp.Aliases()) { outhole111 += outholestep; }
-        if (cp.Keywords()) { outhole111 += outholestep; }
+        if (cp.Aliases) { outhole111 += outholestep; }
+        if (cp.Keywords) { outhole111 += outholestep; }
 
         return outhole111 ;
     }
@@ -679,8 +679,8 @@ namespace RodConnections
         // A non-end connection starts from IsDefaultState and an end connection starts from Angle.
         // Both are used as lengths here.
         double globalsizeExit = !isEnd
-            ? machiresisze + cp.IsDefaultState()
-            : machiresisze + cp.Angle();
+            ? machiresisze + cp.SecondaryDimensionLimit
+            : machiresisze + cp.Angle;
 
         if (!isEnd && cp.Keywords() == 1) { globalsizeExit += curproflist.Tolerance; }
 
@@ -710,8 +710,8 @@ namespace RodConnections
         RodProfileModel curproflist = cp.Parameters;
 
         double globalsizeExit = !isEnd
-            ? machiresisze + cp.IsDefaultState()
-            : machiresisze + cp.Angle();
+            ? machiresisze + cp.SecondaryDimensionLimit
+            : machiresisze + cp.Angle;
 
         if (!isEnd && cp.Keywords() == 1) { globalsizeExit += curproflist.Tolerance; }
 
@@ -736,13 +736,13 @@ namespace RodConnections
 
         // isEnd is not read. Elevation is added once, and a second time when Label is non-zero.
         double globalsizeExit = machiresisze + curproflist.Elevation + (((RodViewModelBase)cp).Height());
-        if (cp.Label() != 0) { globalsizeExit += curproflist.Elevation; }
+        if (cp.Label != 0) { globalsizeExit += curproflist.Elevation; }
 
         double outholestep = GetOffsetB(diam, stand);
 
         // Each true flag adds one step. The sum is kept in globalsizeExit and returned directly.
-        if (cp.Records()) { globalsizeExit += outholestep; }
-        if (cp.SelectedRecords()) { globalsizeExit += outholestep; }
+        if (cp.Records) { globalsizeExit += outholestep; }
+        if (cp.SelectedRecords) { globalsizeExit += outholestep; }
 
         return globalsizeExit + GetOffsetA(diam, stand);
     }
@@ -757,12 +757,12 @@ namespace RodConnections
         SettingsData curproflist = cp.GetGuid();
 
         double globalsizeExit = machiresisze + curproflist.Elevation + (((RodViewModelBase)cp).Height());
-        if (cp.Label() != 0) { globalsizeExit += curproflist.Elevation; }
+        if (cp.Label != 0) { globalsizeExit += curproflist.Elevation; }
 
         double outholestep = GetOffsetB(diam, stand);
 
-        if (cp.Records()) { globalsizeExit += outholestep; }
-        if (cp.SelectedRecords()) { globalsizeExit += outholestep; }
+        if (cp.Records) { globalsizeExit += outholestep; }
+        if (cp.SelectedRecords) { globalsizeExit += outholestep; }
 
         return globalsizeExit;
 
@@ -865,7 +865,7 @@ namespace RodConnections
     /// </summary>
     private double MeasureEdgePanelExtent(RodConnectionModel crr, string diamBase, string diam)
     {
-        double machiresisze = 2 * GetSpacingA(diamBase) + 2 * crr.Synonyms();
+        double machiresisze = 2 * GetSpacingA(diamBase) + 2 * crr.Synonyms;
         double outholestep = GetOffsetB(diamBase, diam);
 
         if (crr.BottomFlangeEnabled) { machiresisze += outholestep; }
@@ -878,7 +878,7 @@ namespace RodConnections
     /// </summary>
     private double MeasureEdgePanelBase(RodConnectionModel crr, string diamBase, string diam)
     {
-        double machiresisze = 2 * crr.Synonyms();
+        double machiresisze = 2 * crr.Synonyms;
         double outholestep = GetOffsetB(diamBase, diam);
 
         if (crr.BottomFlangeEnabled) { machiresisze += outholestep; }

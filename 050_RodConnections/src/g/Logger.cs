@@ -67,6 +67,15 @@ namespace g
             clearanceY = Math.Min(joint.Distance(second.Start), joint.Distance(second.End));
         }
 
+        /// <summary>The connection fragment found at a pick, with the kind it was found for.</summary>
+        public static RodConnections.FragmentResult A(TFlex.Model.Model3D.Fragment3D fragment, Kernel.AlignMode mode) => new RodConnections.FragmentResult(fragment, mode);
+
+        /// <summary>
+        /// The fragment file a connection of the kind is built from (a hidden name in the plug-in:
+        /// the kind's own name, as the other hidden names return theirs).
+        /// </summary>
+        public static string A(Kernel.AlignMode mode) => mode.ToString();
+
         private static BasePoint3D Joint(ConnectionEnd first, ConnectionEnd second)
         {
             if (first?.Start == null || second?.Start == null)

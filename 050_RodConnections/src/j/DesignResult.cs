@@ -49,6 +49,26 @@ namespace j
 
         public string c() => m();
 
+        // The sizes the builder copies into a connection fragment, as it copies a linked rod's
+        // fragment variables of the same names: the rod's length, the section's sizes, and where the
+        // section lies on the rod's axis (a picked rod's section sits on its axis: no offsets, no
+        // rotation unless set).
+        public double Length { get; set; }
+
+        public double Thickness => f();
+
+        public double Height => e();
+
+        public double Width => F();
+
+        public double OffsetX { get; set; }
+
+        public double OffsetY { get; set; }
+
+        public double OffsetZ { get; set; }
+
+        public double Rotation { get; set; }
+
         /// <summary>Brings a fragment made for a connection up to date (fully).</summary>
         public static void a(TFlex.Model.Model3D.Fragment3D fragment) => fragment?.Regenerate(true);
 

@@ -146,6 +146,23 @@ namespace TFlex.Model.Model3D
         /// <summary>The full path of the fragment's file.</summary>
         public string FullFilePath => string.IsNullOrEmpty(FilePath) ? FilePath : System.IO.Path.GetFullPath(FilePath);
     
+        /// <summary>Gives the fragment's variables the values the other fragment gives its variables of the same names.</summary>
+        public void GetVariablesFromFragment(Fragment3D other)
+        {
+            if (other == null)
+                return;
+            foreach (FragmentVariableValue value in other.GetVariables())
+            {
+                FragmentVariableValue own = GetVariableValue(value.Name, true);
+                if (own == null)
+                    continue;
+                if (own.IsText)
+                    own.TextValue = value.TextValue;
+                else
+                    own.RealValue = value.RealValue;
+            }
+        }
+
         /// <summary>The link to the fragment's file when it was inserted through one; null otherwise.</summary>
         public FileLink FileLink { get; private set; }
 }

@@ -25,6 +25,14 @@ namespace TFlex.Model.Model3D
             LCS = lcs;
         }
 
+        /// <summary>The maps added, in order: each places its object from the first coordinate system onto the second.</summary>
+        public List<System.Tuple<LCS, LCS>> Maps { get; } = new List<System.Tuple<LCS, LCS>>();
+
+        public void AddMap(System.Tuple<LCS, LCS> map)
+        {
+            Maps.Add(map);
+        }
+
         public void AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate axis, TransformationCoordinate byAxis, Geometry.BaseDirection direction)
         {
             AxisToDirectionSteps.Add(System.Tuple.Create(axis, byAxis, direction));
