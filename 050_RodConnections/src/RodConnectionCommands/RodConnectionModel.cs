@@ -790,7 +790,7 @@ namespace RodConnectionCommands
 		}
 
 		public override AlignMode Category()
-		{ return AlignMode.RodConnection; }
+		{ return AlignMode.RodModel; }
 
 		public override bool IsFrozen()
 		{ return isFrozen; }

@@ -32,7 +32,7 @@ namespace RodConnectionCommands
 
         public override AlignMode Category()
         {
-            return AlignMode.Section;
+            return AlignMode.SectionView;
         }
 
         public new ParameterDialogs.Category Width()

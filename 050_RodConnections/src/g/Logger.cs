@@ -71,10 +71,11 @@ namespace g
         public static RodConnections.FragmentResult A(TFlex.Model.Model3D.Fragment3D fragment, Kernel.AlignMode mode) => new RodConnections.FragmentResult(fragment, mode);
 
         /// <summary>
-        /// The fragment file a connection of the kind is built from (a hidden name in the plug-in:
-        /// the kind's own name, as the other hidden names return theirs).
+        /// The fragment file a connection of the kind is built from: in the rod connections' fragment
+        /// folder, named (a hidden name in the plug-in) by the kind's own name, as the other hidden
+        /// names return theirs.
         /// </summary>
-        public static string A(Kernel.AlignMode mode) => mode.ToString();
+        public static string A(Kernel.AlignMode mode) => System.IO.Path.Combine(h.ApplicationHost.FragmentFolder, Enum.GetName(typeof(Kernel.AlignMode), mode) + ".grb");
 
         private static BasePoint3D Joint(ConnectionEnd first, ConnectionEnd second)
         {

@@ -8,6 +8,9 @@ namespace h
     /// </summary>
     public static class ApplicationHost
     {
+        /// <summary>The folder of the rod connections' fragment files: beside the plug-in's assembly (as 004's library parts lie).</summary>
+        public static string FragmentFolder => System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ApplicationHost).Assembly.Location) ?? string.Empty, nameof(FragmentFolder));
+
         public static string Application => nameof(Application);
 
         public static string amr => nameof(amr);

@@ -61,10 +61,6 @@ namespace a
         CAR,
         CAg,
         CAG,
-        Bolt,
-        Stud,
-        Screw,
-        Anchor,
         Plate,
         Rib,
         Stiffener,
@@ -75,6 +71,13 @@ namespace a
         StrigelyazheniyaObvyazkoySoOsnovanieyanorsalnymiErgonomichnymiHomutami,
         StrigelyazheniyaObvyazkoyAnonormalnymiHomutami,
         ProsechkiZaSharnirom,
+        // The same four kinds under the names ConnectionViewModel gives them: its three standard
+        // kinds and its alternate kind take the branches DisplayModel takes for its three
+        // Strigelyazheniya kinds and its hinge kind (and its default, Bolt, is DisplayModel's).
+        Bolt = StrigelyazheniyaObvyazkoyAnonorsalnymiErgonimicheskimiHomutami,
+        Stud = StrigelyazheniyaObvyazkoySoOsnovanieyanorsalnymiErgonomichnymiHomutami,
+        Screw = StrigelyazheniyaObvyazkoyAnonormalnymiHomutami,
+        Anchor = ProsechkiZaSharnirom,
         PredefinedProfileVariationPath,
         Profile,
         CustomTableProfile,

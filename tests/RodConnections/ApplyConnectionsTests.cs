@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Linq;
+using a;
+using c;
+using J;
+using ParameterDialogs;
+using RodConnectionCommands;
+using RodConnections;
+using SteelPlugin.Tests.Start;
+using TFlex;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+
+namespace SteelPlugin.Tests.RodConnections
+{
+    /// <summary>
+    /// 050's builder as the plug-in creates it (its running plug-in, its services, the document): ApplyConnections joins
+    /// the ends of the first group of rods to those of the second, a connection fragment at each pair, with the values
+    /// of the command's model written into its variables.
+    /// </summary>
+    [Collection("AppPaths")]
+    public class ApplyConnectionsTests
+    {
+        private readonly StartedPlugin started;
+
+        public ApplyConnectionsTests(StartedPlugin started) => this.started = started;
+
+        /// <summary>A variable name the builder writes: the plug-in's own string (a hidden one, read as the builder reads it).</summary>
+        private static string Name(int number) =>
+            (string)typeof(RodConnectionBuilder).Assembly.GetType("App.Strings.StringTable").GetMethod("GetString" + number).Invoke(null, null);
+
+        /// <summary>A fragment file with these variables (the builder's fragment of a kind, or a rod).</summary>
+        private static string FragmentFile(string path, params string[] variables)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, new byte[0]);
+            Document source = Application.OpenDocument(path, new OpenDocumentOptions());
+            foreach (string variable in variables)
+                if (source.GetVariables().All(v => v.Name != variable))
+                    new Variable(source, variable, "0");
+            return path;
+        }
+
+        private static RodConnectionGroupedRecord Rod(Document document, string file, double x1, double y1, double x2, double y2)
+        {
+            var item = new CatalogItem(1, Guid.NewGuid(), "rod") { Dimensions = new ItemDimensions(200, 20, 0, 10, 0, 0, 0, 0, 0) };
+            var end = new ConnectionEnd(new Fragment3D(file, document), item, new BasePoint3D(x1, y1, 0), new BasePoint3D(x2, y2, 0), null);
+            return new RodConnectionGroupedRecord(end, end.C(), null);
+        }
+
+        [Fact]
+        public void EachEndOfTheFirstGroup_IsJoinedToEachOfTheSecond_WithTheModelsValues()
+        {
+            Document document = Application.NewDocument();
+            var model = new ConnectionViewModel();
+            string connectionFile = FragmentFile(g.Logger.A(model.Category()), Name(66), Name(69), Name(111));
+            string rodFile = FragmentFile(Path.Combine(Path.GetTempPath(), "rod" + Guid.NewGuid().ToString("N") + ".grb"), "sj", "sK");
+            // The part chosen from the table: its sizes become the connection's (spacing, radius, margin, offset, span,
+            // inset, extent).
+            var bolt = new CatalogItem(2, Guid.NewGuid(), "bolt") { Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt) };
+            var part = new D.ConnectionValue(bolt);
+            part.SetSizes(16, 60, 25, 17, 60, 30, 60);
+            model.Part(part);
+            var rods = (RodViewModelBase)model;
+            rods.Records().Add(Rod(document, rodFile, 0, 0, 1000, 0));
+            rods.Records().Add(Rod(document, rodFile, 0, 500, 1000, 500));
+            rods.SelectedRecords().Add(Rod(document, rodFile, 1000, 0, 1000, 1000));
+            rods.SelectedRecords().Add(Rod(document, rodFile, 0, 0, 0, 1000));
+            rods.IsLocked(true);
+
+            var builder = new RodConnectionBuilder((App.Commands.MainPlugin)started.Plugin, new ServiceContainer(started.Container), document);
+            builder.ApplyConnections(model, "C1");
+
+            Fragment3D[] connections = document.GetObjects().OfType<Fragment3D>().Where(f => f.FilePath == connectionFile).ToArray();
+            Assert.Equal(4, connections.Length);
+            foreach (Fragment3D connection in connections)
+            {
+                Assert.Equal(25, connection.GetVariableValue(Name(66), false).RealValue.Value);
+                Assert.Equal(30, connection.GetVariableValue(Name(69), false).RealValue.Value);
+                Assert.Equal(60, connection.GetVariableValue(Name(111), false).RealValue.Value);
+            }
+        }
+    }
+}
