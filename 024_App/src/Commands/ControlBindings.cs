@@ -226,6 +226,9 @@ namespace App.Commands
             this.Entries.Add(select, entry);
         }
 
+        /// <summary>Registers a choice built elsewhere with its row (as AddSelectControl registers its own).</summary>
+        protected void RegisterChoice<T>(string name, SelectField<T> select, TableRow row) => this.RegisterSelect<T>(name, select, row);
+
         private void RegisterText(string name, TextBoxControl textBox, TableRow row)
         {
             BindingEntry<WrappedControlBase, ItemBase> entry = new BindingEntry<WrappedControlBase, ItemBase>();

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using TFlex.Dialogs;
+
+namespace a
+{
+    /// <summary>
+    /// A choice of the rod-connection panels: 024's SelectField (a pop-up list of the items, each value the item's
+    /// tag) under the names the panels call it by.
+    /// </summary>
+    public class ChoiceCell<T> : App.Controls.SelectField<T>
+    {
+        public ChoiceCell(IDictionary<string, T> items, int selectedIndex, object tag) : base(items, selectedIndex, tag)
+        {
+        }
+
+        public BaseControl A() => GetControl();
+
+        /// <summary>Selects the item of the value (the first one when none).</summary>
+        public void A(T value) => SelectByTag(value);
+
+        public void A(EventHandler<SelectControlItemChangedEventArgs> handler) => SelectedItemChanged += handler;
+
+        public event EventHandler<SelectControlItemChangedEventArgs> SelectionChanged
+        {
+            add => SelectedItemChanged += value;
+            remove => SelectedItemChanged -= value;
+        }
+    }
+}

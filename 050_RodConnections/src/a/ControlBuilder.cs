@@ -1,0 +1,23 @@
+using App.Commands;
+using TFlex.Dialogs;
+
+namespace a
+{
+    /// <summary>
+    /// A grid of dialog rows of the rod-connection panels: 024's GridTable (column weights, the number of rows, the
+    /// column captions) under the names the panels call it by: A(rows) lays the rows in, A() is its control.
+    /// </summary>
+    public class ControlBuilder : App.Controls.GridTable
+    {
+        public ControlBuilder(BuildContext context, WeightCollection widths, int rowCount, string[] headers)
+        {
+            Initialize(widths, rowCount, headers);
+        }
+
+        public void A(A.BindingEntry[] rows) => SetRows(rows);
+
+        public void AddEntries(A.BindingEntry[] rows) => SetRows(rows);
+
+        public BaseControl A() => GetControl();
+    }
+}

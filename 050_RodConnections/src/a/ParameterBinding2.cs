@@ -1,0 +1,80 @@
+using System;
+using TFlex.Dialogs;
+using TFlex.Model;
+using TFlex.Model.Units;
+
+namespace a
+{
+    /// <summary>
+    /// A parameter field of the rod-connection panels: 024's NumericInputWrapper under the names the panels of each
+    /// version call it by (the one-letter ones as 040's twin, Layout.ParameterBinding, names them: a(flag) lets it
+    /// take variables, A/B/C(handler) subscribe to focus got, focus lost and changes applied, A(handler of values) to
+    /// the value changes, G() applies what was typed; K() is its value, A(value)/SetValue shows a value).
+    /// </summary>
+    public class ParameterBinding2 : App.Controls.NumericInputWrapper
+    {
+        public ParameterBinding2(Parameter parameter, Unit unit, object tag) : base(parameter, unit, tag)
+        {
+        }
+
+        public BaseControl A() => GetControl();
+
+        public void A(double value) => SetValue(value);
+
+        public void Set(double value) => SetValue(value);
+
+        public void A(Parameter parameter) => BindParameter(parameter);
+
+        public void SetParameter(Parameter parameter) => BindParameter(parameter);
+
+        public void Bind(Parameter parameter) => BindParameter(parameter);
+
+        public double K() => GetValue();
+
+        public double Value
+        {
+            get => GetValue();
+            set => SetValue(value);
+        }
+
+        public object H() => GetTag();
+
+        public void a(bool allowVariable) => SetAllowVariable(allowVariable);
+
+        public void A(EventHandler<ValueChangedEventArgs> handler) => AddValueChangedHandler(handler);
+
+        public void A(EventHandler handler) => AddGotFocusHandler(handler);
+
+        public void B(EventHandler handler) => AddLostFocusHandler(handler);
+
+        public void C(EventHandler handler) => AddChangesAppliedHandler(handler);
+
+        public void G() => ApplyPendingChanges();
+
+        public void ApplyChanges() => ApplyPendingChanges();
+
+        public event EventHandler<ValueChangedEventArgs> ValueChanged
+        {
+            add => AddValueChangedHandler(value);
+            remove => RemoveValueChangedHandler(value);
+        }
+
+        public event EventHandler LostFocus
+        {
+            add => AddLostFocusHandler(value);
+            remove => RemoveLostFocusHandler(value);
+        }
+
+        public event EventHandler ChangesApplied
+        {
+            add => AddChangesAppliedHandler(value);
+            remove => RemoveChangesAppliedHandler(value);
+        }
+
+        public bool AutoApplyByTimeout
+        {
+            get => GetAutoApplyByTimeout();
+            set => SetAutoApplyByTimeout(value);
+        }
+    }
+}
