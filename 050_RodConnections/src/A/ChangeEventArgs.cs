@@ -1,0 +1,9 @@
+using System;
+
+namespace A
+{
+    /// <summary>Raised when a rod-connection selection list gets the focus (024's FocusedEventArgs).</summary>
+    public class ChangeEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using TFlex.Dialogs;
+using TFlex.Model;
+
+namespace A
+{
+    /// <summary>
+    /// A list of model objects picked in the model, as the rod-connection windows hold it (024's object selector under
+    /// the names of each version): its control, the objects in it, adding and removing them, and its events: objects
+    /// picked in (SelectionChangedEventArgs), objects removed (DetailsEventArgs), the focus got (ChangeEventArgs).
+    /// </summary>
+    public interface ISelectionHost<T>
+    {
+        BaseControl a();
+
+        BaseControl GetControl();
+
+        BaseControl CreateControl();
+
+        T Value { get; }
+
+        T GetObjects();
+
+        bool AddObject(T objects);
+
+        bool TryAdd(T objects);
+
+        void RemoveObject(ModelObject modelObject);
+
+        void Remove(ModelObject modelObject);
+
+        void A(EventHandler<global::a.DetailsEventArgs> handler);
+
+        void A(EventHandler<global::a.SelectionChangedEventArgs> handler);
+
+        void A(EventHandler<ChangeEventArgs> handler);
+
+        void Subscribe(EventHandler<global::a.DetailsEventArgs> handler);
+
+        void Subscribe(EventHandler<global::a.SelectionChangedEventArgs> handler);
+
+        void Subscribe(EventHandler<ChangeEventArgs> handler);
+
+        event EventHandler<global::a.SelectionChangedEventArgs> SelectionChanged;
+
+        event EventHandler<global::a.DetailsEventArgs> DetailsRequested;
+
+        event EventHandler<ChangeEventArgs> ItemChanged;
+    }
+}

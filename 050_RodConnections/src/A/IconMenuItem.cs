@@ -1,0 +1,72 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using TFlex.Dialogs;
+using TFlex.Model;
+
+namespace A
+{
+    /// <summary>
+    /// A rod-connection window's list of picked model objects: 024's ModelObjectSelectControl (same caption, icon,
+    /// auto-apply flag and time-out) under the names the windows call it by. Its events are the selector's: objects
+    /// picked in (as a.SelectionChangedEventArgs, all the objects now in it), objects removed (a.DetailsEventArgs),
+    /// the focus got (ChangeEventArgs).
+    /// </summary>
+    public class IconMenuItem : App.Commands.ModelObjectSelectControl, ISelectionHost<ModelObject[]>
+    {
+        public IconMenuItem(string text, System.Drawing.Icon image, bool autoApplyByTimeout, double autoApplyTimeout)
+            : base(text, image, autoApplyByTimeout, autoApplyTimeout)
+        {
+            SelectedObjectsChanged += (sender, e) => SelectionChanged?.Invoke(this, new global::a.SelectionChangedEventArgs(e.GetObjects()));
+            SelectedObjectsRemoved += (sender, e) => DetailsRequested?.Invoke(this, new global::a.DetailsEventArgs(e.GetObjects()));
+            FocusGained += (sender, e) => ItemChanged?.Invoke(this, new ChangeEventArgs());
+        }
+
+        public event EventHandler<global::a.SelectionChangedEventArgs> SelectionChanged;
+
+        public event EventHandler<global::a.DetailsEventArgs> DetailsRequested;
+
+        public event EventHandler<ChangeEventArgs> ItemChanged;
+
+        public BaseControl a() => GetRootControl();
+
+        public BaseControl GetControl() => GetRootControl();
+
+        public BaseControl CreateControl() => GetRootControl();
+
+        public ModelObject[] Value => GetSelected();
+
+        public ModelObject[] GetObjects() => GetSelected();
+
+        /// <summary>Adds the objects not yet in the list; true when any was added.</summary>
+        public bool AddObject(ModelObject[] objects)
+        {
+            bool added = false;
+            foreach (ModelObject modelObject in objects ?? new ModelObject[0])
+                added |= TryAddObject(modelObject);
+            return added;
+        }
+
+        public bool TryAdd(ModelObject[] objects) => AddObject(objects);
+
+        public void Remove(ModelObject modelObject) => RemoveObject(modelObject);
+
+        public void A(EventHandler<global::a.DetailsEventArgs> handler) => DetailsRequested += handler;
+
+        public void A(EventHandler<global::a.SelectionChangedEventArgs> handler) => SelectionChanged += handler;
+
+        public void A(EventHandler<ChangeEventArgs> handler) => ItemChanged += handler;
+
+        public void Subscribe(EventHandler<global::a.DetailsEventArgs> handler) => A(handler);
+
+        public void Subscribe(EventHandler<global::a.SelectionChangedEventArgs> handler) => A(handler);
+
+        public void Subscribe(EventHandler<ChangeEventArgs> handler) => A(handler);
+
+        public void AddSelectionChanged(EventHandler<global::a.SelectionChangedEventArgs> handler) => A(handler);
+
+        public void AddDetailsRequested(EventHandler<global::a.DetailsEventArgs> handler) => A(handler);
+
+        public void AddValueChanged(EventHandler<ChangeEventArgs> handler) => A(handler);
+    }
+}

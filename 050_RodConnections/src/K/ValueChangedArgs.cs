@@ -1,0 +1,17 @@
+using System;
+
+namespace K
+{
+    /// <summary>Raised when a catalogue part is picked in a rod-connection panel: the part picked.</summary>
+    public class ValueChangedArgs : EventArgs
+    {
+        private readonly a.CatalogItem item;
+
+        public ValueChangedArgs(a.CatalogItem item)
+        {
+            this.item = item;
+        }
+
+        public a.CatalogItem A() => item;
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace m
+{
+    /// <summary>Raised when a text is chosen in a rod-connection panel's list: the text chosen.</summary>
+    public class ChangeEventArgs : EventArgs
+    {
+        private readonly string text;
+
+        public ChangeEventArgs(string text)
+        {
+            this.text = text;
+        }
+
+        public string A() => text;
+    }
+}
