@@ -27,6 +27,9 @@ namespace c
             return resolver.ResolveWithParameters<T>(parameters);
         }
 
+        /// <summary>The container this view resolves from.</summary>
+        public IResolver Resolver => resolver;
+
         /// <summary>The service of the type.</summary>
         public T Get<T>() where T : class
         {

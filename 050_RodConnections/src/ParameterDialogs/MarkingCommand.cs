@@ -1,3 +1,9 @@
+using CommandBase = RodConnections.CommandBase;
+using CommandContext = App.Commands.MainPlugin;
+using ConnectionEnd = J.ConnectionEnd;
+using CursorInput = App.Selection.PickEventArgs;
+using DecorationService = D.DecorationService;
+using ServiceContainer = c.ServiceContainer;
 using App.Strings;
 using WELBETOR.RalreRio.Beams.Profiles.Domain;
 using NLog;

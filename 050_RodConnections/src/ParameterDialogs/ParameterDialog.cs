@@ -1,3 +1,5 @@
+using ParameterBinder = A.ParameterBinder;
+using ParameterBinding2 = a.ParameterBinding2;
 namespace ParameterDialogs
 {
 	using System;

@@ -1,3 +1,4 @@
+using ChangeEventArgs = m.ChangeEventArgs;
 using System;
 using A;
 using a;

@@ -1,6 +1,12 @@
+using ConnectionValue = D.ConnectionValue;
+using ParameterBinder = A.ParameterBinder;
+using ParameterBinding2 = a.ParameterBinding2;
+using ServiceContainer = c.ServiceContainer;
+using ValueChangedArgs = K.ValueChangedArgs;
 namespace ParameterDialogs
 {
 	using System;
+	using ChangeEventArgs = m.ChangeEventArgs;
 	using App.Strings;
 	using Bindings;
 	using DialogControls;

@@ -1,6 +1,7 @@
 namespace RodConnectionCommands
 {
     using System;
+    using ChangeEventArgs = m.ChangeEventArgs;
     using A;
     using a;
     using App.Strings;

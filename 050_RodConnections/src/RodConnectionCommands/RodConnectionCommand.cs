@@ -27,7 +27,7 @@ namespace RodConnectionCommands
             return Session as SectionModel;
         }
 
-        public RodConnectionCommand(M.CommandContext context, Guid commandId, c.ServiceContainer services, SectionModel model, RodConnections.RodConnectionBuilder builder)
+        public RodConnectionCommand(App.Commands.MainPlugin context, Guid commandId, c.ServiceContainer services, SectionModel model, RodConnections.RodConnectionBuilder builder)
             : base(context, commandId, services, model, builder)
         {
         }

@@ -1,3 +1,8 @@
+using CommandContext = App.Commands.MainPlugin;
+using ConnectionEnd = J.ConnectionEnd;
+using ConnectionValue = D.ConnectionValue;
+using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
+using ServiceContainer = c.ServiceContainer;
 using Actions;
 using App.Strings;
 using Commands;

@@ -1,3 +1,7 @@
+using CommandContext = App.Commands.MainPlugin;
+using ConnectionEnd = J.ConnectionEnd;
+using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
+using ServiceContainer = c.ServiceContainer;
 using Actions;
 using App.Strings;
 using Commands;

@@ -1,6 +1,7 @@
 namespace RodConnectionCommands
 {
     using TFlex.Model;
+    using ChangeEventArgs = m.ChangeEventArgs;
 
     using A;
     using a;

@@ -1,3 +1,4 @@
+using CommandContext = App.Commands.MainPlugin;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using ChangeEventArgs = A.ChangeEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -17,10 +17,10 @@ namespace RodConnections
     [m.mD(2)]
     public class FragmentPlugin : m.mh
     {
-        private M.CommandHostBase commandHost;
+        private App.Commands.ToolCommand commandHost;
         private MarkingCommand command;
         private readonly HashSet<int> commandIds;
-        private readonly M.CommandContext context;
+        private readonly App.Commands.MainPlugin context;
         private readonly c.ServiceContainer services;
         private RodConnectionBuilder builder;
 
@@ -28,7 +28,7 @@ namespace RodConnections
         /// The constructor of the command plugin, which will be created and initialized after the start of the plugin
         /// </summary>
         /// <param name="plugin">Plugin object, which can be used to configure the plugin and command groups</param>
-        public FragmentPlugin(M.CommandContext plugin, c.ServiceContainer ioc)
+        public FragmentPlugin(App.Commands.MainPlugin plugin, c.ServiceContainer ioc)
         {
             context = plugin;
             services = ioc;

@@ -1,3 +1,5 @@
+using ParameterPanel = RodConnectionCommands.ParameterPanel;
+using ChangeEventArgs = A.ChangeEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

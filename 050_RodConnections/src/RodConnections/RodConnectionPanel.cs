@@ -1,3 +1,4 @@
+using ChangeEventArgs = A.ChangeEventArgs;
 #region
 
 using System;

@@ -1,3 +1,4 @@
+using ChangeEventArgs = A.ChangeEventArgs;
 using System;
 using TFlex.Command;
 using TFlex.Dialogs;

@@ -1,3 +1,14 @@
+using ItemRepository = D.ItemRepository;
+using ChangeEventArgs = A.ChangeEventArgs;
+using ConnectionEnd = J.ConnectionEnd;
+using DecorationService = D.DecorationService;
+using DetailsEventArgs = a.DetailsEventArgs;
+using ElementKind = a.ElementKind;
+using IconMenuItem = A.IconMenuItem;
+using ModelHandle = m.ModelHandle;
+using ParameterBinder = A.ParameterBinder;
+using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
+using ServiceContainer = c.ServiceContainer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using ChangeEventArgs = A.ChangeEventArgs;
 using A;
 using a;
 using c;

@@ -6,7 +6,7 @@ private NotifyingFlag Core {
 		return Session as NotifyingFlag;
 	}
 }
-public ProfileOperationCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, System.Guid
+public ProfileOperationCommand(App.Commands.MainPlugin welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, System.Guid
  guid, c.ServiceContainer disposablesManager, NotifyingFlag ausklinkungCommandCore, RodConnections.RodConnectionBuilder commandPropertiesWindowConfig) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_AusklinkungCommandParameters, guid, disposablesManager, ausklinkungCommandCore, commandPropertiesWindowConfig) { }
 /// <summary>
 /// The window must exist before SubscribeWindowEvents, which dereferences it, and the buttons are
@@ -119,7 +119,7 @@ private SectionCalculator Core {
 		return Session as SectionCalculator;
 	}
 }
-public ProfileDualCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, System.Guid
+public ProfileDualCommand(App.Commands.MainPlugin welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, System.Guid
  guid, c.ServiceContainer disposablesManager, SectionCalculator insertRodConnectionCommandCore, RodConnections.RodConnectionBuilder commandPropertiesWindowConfig) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_InsertRodConnectionCommandParameters, guid, disposablesManager, insertRodConnectionCommandCore, commandPropertiesWindowConfig) { }
 public override void OnInitialize(TFlex.Command.InitializeEventArgs
  initializeEventArgs) {
@@ -246,7 +246,7 @@ private ProfileParameters Core {
 		return Session as ProfileParameters;
 	}
 }
-public ProfileSelectionCommand(M.CommandContext welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, System.Guid
+public ProfileSelectionCommand(App.Commands.MainPlugin welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, System.Guid
  guid, c.ServiceContainer disposablesManager, ProfileParameters positionTrimmingCommandCore, RodConnections.RodConnectionBuilder commandPropertiesWindowConfig) : base(welbetor_RalreRio_Shared_Parameters_Rods_Connections_PositionTrimmingCommandParameters, guid, disposablesManager, positionTrimmingCommandCore, commandPropertiesWindowConfig) { }
 public override void OnInitialize(TFlex.Command.InitializeEventArgs
  initializeEventArgs) {
