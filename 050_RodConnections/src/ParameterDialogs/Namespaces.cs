@@ -1,8 +1,7 @@
 // The namespaces the files of the readable version import (they name their types by namespaces no part holds:
-// Bindings, DialogControls, Frames ...). The types those files use are the plug-in's own, imported by their
+// Bindings, DialogControls, Frames ...; their import of Commands is dropped: 001 names an alias Commands). The types those files use are the plug-in's own, imported by their
 // names elsewhere; the namespaces are declared here so that their imports stand.
 namespace Actions { }
-namespace Commands { }
 namespace Common { }
 namespace Infrastructure { }
 namespace Topology { }

@@ -4,7 +4,6 @@ using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
 using ServiceContainer = c.ServiceContainer;
 using Actions;
 using App.Strings;
-using Commands;
 using Infrastructure;
 using Localization;
 using ParameterDialogs;

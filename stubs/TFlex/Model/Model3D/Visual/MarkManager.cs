@@ -11,7 +11,9 @@ namespace TFlex.Model.Model3D.Visual
         {
             Select,
             Bright2,
-            YELLOW
+            YELLOW,
+            AnchorPoint,
+            Contour
         }
 
         private readonly List<KeyValuePair<Object3D, Style>> marks = new List<KeyValuePair<Object3D, Style>>();
