@@ -22,9 +22,11 @@ namespace TFlex
 
         public void AddButton(int commandId, string caption, Plugin plugin) => AddButton(commandId, caption, plugin, default(RibbonButtonStyle));
 
-        public void AddButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
+        /// <summary>Adds the button; the button returned takes child buttons (listed in the group after it).</summary>
+        public RibbonButton AddButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
         {
             Buttons.Add(commandId);
+            return new RibbonButton(this, commandId);
         }
     }
 }

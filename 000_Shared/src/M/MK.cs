@@ -9,5 +9,8 @@ namespace M
     public static class MK
     {
         public static string B() => ResourceStrings.TooltipText;
+
+        /// <summary>The rod-connections group (050's buttons): 042's HintText group, which no other part fills.</summary>
+        public static string C() => ResourceStrings.HintText;
     }
 }

@@ -13,5 +13,34 @@ namespace M
         public static readonly int BZo = CommandCodes.Code05;
 
         public static readonly int Bzg = CommandCodes.Code06;
+
+        // 050's rod connections (hidden ids: unused codes of 042's, see README): the parent button, its ten child
+        // commands, and the two ids FragmentPlugin accepts with no branch of its own (337-343, 346-348 were free;
+        // 349-351 added, as the codes the other parts take are not known while they are joined).
+        public static readonly int BZx = CommandCodes.Code348;
+
+        public static readonly int BZY = CommandCodes.Code347;
+
+        public static readonly int BZZ = CommandCodes.Code346;
+
+        public static readonly int BZy = CommandCodes.Code343;
+
+        public static readonly int BZz = CommandCodes.Code342;
+
+        public static readonly int BzA = CommandCodes.Code341;
+
+        public static readonly int BzD = CommandCodes.Code340;
+
+        public static readonly int Bzd = CommandCodes.Code339;
+
+        public static readonly int BzB = CommandCodes.Code338;
+
+        public static readonly int Bza = CommandCodes.Code337;
+
+        public static readonly int Bzc = CommandCodes.Code349;
+
+        public static readonly int Bzb = CommandCodes.Code350;
+
+        public static readonly int BzC = CommandCodes.Code351;
     }
 }

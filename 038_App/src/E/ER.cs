@@ -6,5 +6,7 @@ namespace E
         public static string n() => nameof(n);
 
         public static string B() => nameof(B);
+
+        public static string d() => nameof(d);
     }
 }

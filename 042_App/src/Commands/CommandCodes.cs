@@ -51,5 +51,8 @@ namespace App.Commands
         public static readonly int Code35 = 35;
         public static readonly int Code36 = 36;
         public static readonly int Code37 = 37;
+        public static readonly int Code349 = 349;
+        public static readonly int Code350 = 350;
+        public static readonly int Code351 = 351;
     }
 }

@@ -1,0 +1,28 @@
+// Stand-in of the CAD host's API (see README).
+using System.Collections.Generic;
+
+namespace TFlex
+{
+    /// <summary>A ribbon button of a group; a drop-down button holds child buttons (each also listed in its group).</summary>
+    public class RibbonButton
+    {
+        private readonly RibbonGroup group;
+
+        public RibbonButton(RibbonGroup group, int commandId)
+        {
+            this.group = group;
+            CommandId = commandId;
+        }
+
+        public int CommandId { get; }
+
+        /// <summary>Host side: the command ids of the child buttons.</summary>
+        public List<int> Children { get; } = new List<int>();
+
+        public void AddChildButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
+        {
+            Children.Add(commandId);
+            group.Buttons.Add(commandId);
+        }
+    }
+}
