@@ -25,6 +25,9 @@ namespace D
 
         public CatalogItem GetItem() => Item;
 
+        /// <summary>The part's designation (what a part picker shows it by).</summary>
+        public string a() => Item?.Description?.Abbreviation;
+
         public double Thickness { get; set; }
 
         public double Depth { get; set; }

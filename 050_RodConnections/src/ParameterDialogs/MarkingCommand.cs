@@ -1,3 +1,4 @@
+using ConnectionValue = D.ConnectionValue;
 using CommandBase = RodConnections.CommandBase;
 using CommandContext = App.Commands.MainPlugin;
 using ConnectionEnd = J.ConnectionEnd;
@@ -242,6 +243,18 @@ namespace ParameterDialogs
         }
 
         protected abstract void RefreshState();
+
+        /// <summary>
+        /// A catalogue part picked for a rod in the command's window (the commands of the other versions override it
+        /// under these three names).
+        /// </summary>
+        protected virtual void OnModelObjectChanged(ModelObject modelObject, ConnectionValue value)
+        {
+        }
+
+        protected virtual void OnFaceObjectChanged(ModelObject modelObject, ConnectionValue value) => OnModelObjectChanged(modelObject, value);
+
+        protected virtual void ApplySelection(ModelObject modelObject, ConnectionValue value) => OnModelObjectChanged(modelObject, value);
 
         protected virtual void OnModeChanged()
         {

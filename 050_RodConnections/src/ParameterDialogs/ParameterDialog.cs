@@ -9,7 +9,6 @@ namespace ParameterDialogs
 	using System.Linq;
 	using App.Strings;
 	using Bindings;
-	using DialogControls;
 	using Frames;
 	using Helpers;
 	using Localization;

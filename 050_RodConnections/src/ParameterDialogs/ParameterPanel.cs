@@ -6,7 +6,7 @@ using RodConnections;
 using TFlex.Dialogs;
 using TFlex.Model;
 
-namespace ParameterDialogs
+namespace ParameterDialogs.Part050
 {
     public class ParameterPanel
     {

@@ -9,7 +9,6 @@ namespace ParameterDialogs
 	using ChangeEventArgs = m.ChangeEventArgs;
 	using App.Strings;
 	using Bindings;
-	using DialogControls;
 	using Documents;
 	using Events;
 	using Localization;

@@ -27,9 +27,9 @@ namespace ParameterDialogs
         private ToggleControl _toggleNotching;
         private ToggleControl _toggleBoltedGusset;
 
-        private ParameterPanel _indentSettings;
-        private ParameterPanel _notchingSettings;
-        private ParameterPanel _boltedGussetSettings;
+        private Part050.ParameterPanel _indentSettings;
+        private Part050.ParameterPanel _notchingSettings;
+        private Part050.ParameterPanel _boltedGussetSettings;
 
         private FrameControl _indentFrame;
         private FrameControl _notchingFrame;
@@ -108,9 +108,9 @@ namespace ParameterDialogs
 
             // A null model passes null dimensions to the panels; the rest of the editor tolerates
             // this through null checks.
-            _indentSettings = new ParameterPanel(_main, StringTable.GetString502(), _model?.Width);
-            _notchingSettings = new ParameterPanel(_main, StringTable.GetString503(), _model?.Angle);
-            _boltedGussetSettings = new ParameterPanel(_main, StringTable.GetString504(), _model?.Height);
+            _indentSettings = new Part050.ParameterPanel(_main, StringTable.GetString502(), _model?.Width);
+            _notchingSettings = new Part050.ParameterPanel(_main, StringTable.GetString503(), _model?.Angle);
+            _boltedGussetSettings = new Part050.ParameterPanel(_main, StringTable.GetString504(), _model?.Height);
 
             _indentFrame = Q.FrameFactory.A(UiStrings.StringResource65() + StringTable.GetString505(), new BaseControl[] { _indentSettings.Control });
             _notchingFrame = Q.FrameFactory.A(UiStrings.StringResource65() + StringTable.GetString506(), new BaseControl[] { _notchingSettings.Control });

@@ -59,6 +59,12 @@ namespace RodConnections {
         public virtual void RemoveChanged(EventHandler handler) {
             changed -= handler;
         }
+
+        /// <summary>The tab's change event under the name of the pages of the other version.</summary>
+        public virtual event EventHandler Changed {
+            add { AddChanged(value); }
+            remove { RemoveChanged(value); }
+        }
         #endregion
 
         /// <summary>

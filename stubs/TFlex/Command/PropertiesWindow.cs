@@ -20,6 +20,15 @@ namespace TFlex.Command
 
         public bool IsDisposed { get; private set; }
 
-        public void Dispose() => IsDisposed = true;
+        public void Dispose()
+        {
+            Dispose(true);
+            IsDisposed = true;
+        }
+
+        /// <summary>Releases what the window holds (a window that holds more overrides it).</summary>
+        protected virtual void Dispose(bool disposing)
+        {
+        }
     }
 }
