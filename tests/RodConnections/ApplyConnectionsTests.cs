@@ -83,5 +83,32 @@ namespace SteelPlugin.Tests.RodConnections
                 Assert.Equal(60, connection.GetVariableValue(Name(111), false).RealValue.Value);
             }
         }
+            [Fact]
+        public void AProfileConnection_WritesTheProfilesSizesAndRules_AndWithoutTheGroupFlag_JoinsOnlyTheFirstEnd()
+        {
+            Document document = Application.NewDocument();
+            var model = new ProfileParameters();
+            var angle = new CatalogItem(3, Guid.NewGuid(), "angle") { Dimensions = new ItemDimensions(80, 60, 0, 8, 0, 0, 0, 0, 0), Description = new ItemDescription("L80x60x8", "Angle", "GOST", ElementKind.UnequalAngle) };
+            model.CurrentItem = new D.AngleRodParameters(angle, null, null, string.Empty);
+            string connectionFile = FragmentFile(g.Logger.A(model.Category()), Name(68), Name(111), Name(187), Name(188), Name(183));
+            string rodFile = FragmentFile(Path.Combine(Path.GetTempPath(), "rod" + Guid.NewGuid().ToString("N") + ".grb"), "sj", "sK");
+            var rods = (RodViewModelBase)model;
+            rods.Records().Add(Rod(document, rodFile, 0, 0, 1000, 0));
+            rods.Records().Add(Rod(document, rodFile, 0, 500, 1000, 500));
+            rods.SelectedRecords().Add(Rod(document, rodFile, 1000, 0, 1000, 1000));
+            // Without the flag only the first end of the first group is joined (to the first of the second).
+            rods.IsVisible(false);
+
+            var builder = new RodConnectionBuilder((App.Commands.MainPlugin)started.Plugin, new ServiceContainer(started.Container), document);
+            builder.ApplyConnections(model, "P1");
+
+            Fragment3D connection = Assert.Single(document.GetObjects().OfType<Fragment3D>().Where(f => f.FilePath == connectionFile));
+            Assert.Equal(8, connection.GetVariableValue(Name(68), false).RealValue.Value);
+            Assert.Equal(60, connection.GetVariableValue(Name(111), false).RealValue.Value);
+            // Both sides (the load mode's default), one part a side (the mode's default), the first plate made.
+            Assert.Equal(2, connection.GetVariableValue(Name(187), false).RealValue.Value);
+            Assert.Equal(0, connection.GetVariableValue(Name(188), false).RealValue.Value);
+            Assert.Equal(1, connection.GetVariableValue(Name(183), false).RealValue.Value);
+        }
     }
 }
