@@ -61,6 +61,14 @@ namespace ParameterDialogs
 
         public event EventHandler<UnitSystem> StateChanged;
 
+        // The subscriptions under the names the panels of the other version call them by (their captions' and titles'
+        // texts, the unit system).
+        public void AddCaptionChanged(EventHandler<string> handler) => CaptionChanged += handler;
+
+        public void AddTitleChanged(EventHandler<string> handler) => TitleChanged += handler;
+
+        public void AddCaptionChanged(EventHandler<UnitSystem> handler) => StateChanged += handler;
+
         /// <summary>
         /// Свойство с полной записью размеров профиля
         /// </summary>

@@ -90,7 +90,7 @@ namespace RodConnections {
             context = services;
             options = binder;
             Provider = provider;
-            label = title ?? UiStrings.StringResource41();
+            label = title ?? UiStrings.StringResource41;
             CreateGrid();
             CreateInputPanel();
         }
@@ -150,7 +150,7 @@ namespace RodConnections {
             // to the provider, which would re-enter here.
             if (!isUpdating) {
                 isUpdating = true;
-                inputPanel.UpdateValues(Provider.Title, Provider.Caption);
+                inputPanel.UpdateValues(Provider.Title(), Provider.Caption());
                 isUpdating = false;
             }
         }
@@ -161,12 +161,12 @@ namespace RodConnections {
         protected virtual void ApplyPanelValue(object sender, m.ChangeEventArgs e) {
             // This still runs during Refresh because it has no isUpdating check. Programmatic
             // updates of the type selector write back to Caption.
-            Provider.Caption = e.A();
+            Provider.Caption(e.A());
         }
 
         protected void OnTextChanged(object sender, wpfControls.TextChangedEventArgs e) {
             if (sender is wpfControls.TextBox textBox) {
-                Provider.Title = textBox.Text;
+                Provider.Title(textBox.Text);
             }
         }
 

@@ -117,9 +117,9 @@ namespace RodConnections
 
         protected virtual void InitializeIcons()
         {
-            ItemAdd = new A.IconMenuItem(UiStrings.StringResource03(), null, true, 0d);
+            ItemAdd = new A.IconMenuItem(UiStrings.StringResource03, null, true, 0d);
 
-            ItemDelete = new A.IconMenuItem(UiStrings.StringResource25(), null, true, 0d);
+            ItemDelete = new A.IconMenuItem(UiStrings.StringResource25, null, true, 0d);
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace RodConnections {
             this.viewModel = viewModel;
             this.filter = filter;
             StaticTextControl staticTextControl = new StaticTextControl();
-            staticTextControl.Text = UiStrings.StringResource15();
+            staticTextControl.Text = UiStrings.StringResource15;
             wpf.TextBox textBox = new wpf.TextBox();
             textBox.Height = 20.0;
             textBox.VerticalContentAlignment = System.Windows.VerticalAlignment.Center;
@@ -106,7 +106,7 @@ namespace RodConnections {
                     viewModel.AddCaptionChanged(new EventHandler<UnitSystem>(OnStateChanged));
                     // Applies the current mode immediately so the first display matches the view
                     // model.
-                    UpdateVisibilityByMode(viewModel.State);
+                    UpdateVisibilityByMode(viewModel.State());
                 }
             }
             SubscribeEvents();

@@ -1,0 +1,8 @@
+namespace a
+{
+    /// <summary>The catalogue path of a kind's predefined profile variations (a hidden name: the kind's own name).</summary>
+    public static class aX
+    {
+        public static string a(ElementKind kind) => kind.ToString();
+    }
+}
