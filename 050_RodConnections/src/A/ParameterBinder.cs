@@ -110,6 +110,15 @@ namespace A
 
         public static string[] DefaultStyle() => C();
 
+
+
+        public static WeightCollection LabelWidth() => a();
+
+        public static string[] ControlWidth() => C();
+
+        public static WeightCollection GetLayout() => a();
+
+        public static string[] GetStyle() => C();
         public static WeightCollection GetUnit() => a();
 
         public static string[] GetNumberFormat() => C();

@@ -13,5 +13,10 @@ namespace K
         }
 
         public a.CatalogItem A() => item;
+
+        public a.CatalogItem Value => item;
+
+        /// <summary>The part's designation (the text the picker shows it by).</summary>
+        public string Text => item?.Description?.Abbreviation;
     }
 }

@@ -49,6 +49,15 @@ namespace N
         }
 
         /// <summary>Selects the option of the value (raising the change); false when no option has it.</summary>
+        // The names the panels of the other version call it by.
+        public void A(List<ChoiceItem> options) => InitializeRadioGroup(options);
+
+        public void A(EventHandler<object> handler) => AddHandler(handler);
+
+        public bool A(T value) => SetRadio(value);
+
+        public GridControl B() => RootControl;
+
         public bool SetRadio(T value)
         {
             return container.SelectItem(value);

@@ -33,7 +33,7 @@ namespace RodConnectionCommands
             ServiceContainer services,
             ParameterBinder binder,
             ProfileParameters profile)
-            : base(services, binder, profile, UiStrings.StringResource74())
+            : base(services, binder, profile, UiStrings.StringResource74)
         {
         }
 
@@ -82,7 +82,7 @@ namespace RodConnectionCommands
             }
 
             isUpdating = true;
-            inputPanel.UpdateWithParameter(Profile.Title, Profile.Caption, Profile.CurrentItem, true);
+            inputPanel.UpdateWithParameter(Profile.Title(), Profile.Caption(), Profile.CurrentItem, true);
             var parameters = Profile.Parameters;
             // The bindings are filled by BuildContent; calling Refresh before it has run throws a
             // NullReferenceException.
@@ -125,7 +125,7 @@ namespace RodConnectionCommands
             Profile.CurrentItem = new AngleRodParameters(e.Value, null, null, StringTable.GetString86());
             // Setting Caption raises CaptionChanged, which goes through OnProfileChanged and
             // refreshes this page.
-            Profile.Caption = e.Text;
+            Profile.Caption(e.Text);
         }
 
         protected override void ApplyPanelValue(object sender, ChangeEventArgs e)
@@ -135,7 +135,7 @@ namespace RodConnectionCommands
                 return;
             }
 
-            Profile.Caption = e.Value;
+            Profile.Caption(e.Value);
         }
 
         protected override void OnSourceChanged(object sender, string source)

@@ -42,11 +42,11 @@ namespace RodConnectionCommands
         /// </summary>
         protected override void ApplyPanelValue(object sender, ChangeEventArgs args)
         {
-            this.Calculator.Angle = args.Value;
+            this.Calculator.Caption(args.Value);
 
             this.Calculator.Refresh();
 
-            this.inputPanel.Update(this.Calculator.Title, this.Calculator.Caption);
+            this.inputPanel.Update(this.Calculator.Title(), this.Calculator.Caption());
         }
 
         /// <summary>

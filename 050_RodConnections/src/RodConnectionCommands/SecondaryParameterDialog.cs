@@ -61,11 +61,11 @@ namespace RodConnectionCommands
         {
             if (this.isUpdating) return;
 
-            this.Section.Angle = args.Value;
+            this.Section.Caption(args.Value);
 
             this.Section.Refresh();
 
-            this.inputPanel.Update(this.Section.Title, this.Section.Caption);
+            this.inputPanel.Update(this.Section.Title(), this.Section.Caption());
         }
 
         protected override void BuildContent()

@@ -667,5 +667,13 @@ namespace RodConnections
         public double ProfileDensity => ArmaturesWeight;
 
         public double ProfileCoating => ArmaturesNo;
+
+        // The panel's names for the sizes it shows (its fields are named by these sizes' change names: spacing 64,
+        // margin 66; the first, read-only, the height worked out from the others).
+        public double E() => Height;
+
+        public double e() => Spacing;
+
+        public double f() => Margin;
     }
 }

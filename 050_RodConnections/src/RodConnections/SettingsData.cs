@@ -64,5 +64,15 @@ namespace RodConnections
 
         /// <summary>The builder's name for the member's elevation (the end offset it shortens by).</summary>
         public double CdY => Elevation;
+
+        // The dialog's names for the sizes it shows (by the names the builder writes them under: 168 the elevation,
+        // 115 the gain; the first two, read-only, the weight and scale ComputeDimensions works out).
+        public double FirstSpacing => Weight;
+
+        public double SecondSpacing => Scale;
+
+        public double ThirdSpacing => Elevation;
+
+        public double FourthSpacing => Gain;
     }
 }

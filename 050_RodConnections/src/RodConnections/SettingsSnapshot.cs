@@ -11,6 +11,18 @@ namespace RodConnections
     /// </summary>
     public class SettingsSnapshot
     {
+        // The panel's names for the gaps it shows (by the names the builder writes them under: 168 the depth, 169 the
+        // radius, 170 the start offset; the first two, read-only, the height and length the calculator works out).
+        public double FirstGap => Height;
+
+        public double SecondGap => Length;
+
+        public double ThirdGap => Depth;
+
+        public double FourthGap => Radius;
+
+        public double FifthGap => StartOffset;
+
         public string Type = StringTable.GetString80();
         public int Index = 0;
         public string Title = null;

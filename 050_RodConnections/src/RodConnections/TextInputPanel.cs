@@ -59,6 +59,17 @@ namespace RodConnections {
             itemChanged -= handler;
         }
 
+        // The panel's events under the names of the pages of the other version: a part picked, anything changed.
+        public event EventHandler<K.ValueChangedArgs> ValueChanged {
+            add { AddItemChanged(value); }
+            remove { RemoveItemChanged(value); }
+        }
+
+        public event EventHandler ItemChanged {
+            add { AddItemChanged(value); }
+            remove { RemoveItemChanged(value); }
+        }
+
         /// <summary>
         /// viewModel only matters when showParameter is true. Without it, visibility is not tied to
         /// the mode and stays at its default.
@@ -123,6 +134,11 @@ namespace RodConnections {
         public GridControl GetGrid() {
             return grid;
         }
+
+        public GridControl A() => GetGrid();
+
+        /// <summary>The name and type shown, under the name of the pages of the other version.</summary>
+        public void Update(string text, string value) => UpdateValues(text, value);
 
         public void SetGrid(GridControl value) {
             grid = value;

@@ -525,5 +525,13 @@ namespace RodConnections
         public bool i() => IsVisible;
 
         public double I() => Tolerance;
+
+        // The panel's names for the sizes it shows (by the names the same sizes' changes are told under in
+        // RodConnectionModel: 97, 98, 99): the overall height and length (worked out, shown read-only) and the depth.
+        public double d() => Height;
+
+        public double E() => Length;
+
+        public double e() => Depth;
     }
 }

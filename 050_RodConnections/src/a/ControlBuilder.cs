@@ -18,6 +18,10 @@ namespace a
 
         public void AddEntries(A.BindingEntry[] rows) => SetRows(rows);
 
+        public void SetEntries(A.BindingEntry[] rows) => SetRows(rows);
+
+        public void AddRange(A.BindingEntry[] rows) => SetRows(rows);
+
         public BaseControl A() => GetControl();
     }
 }

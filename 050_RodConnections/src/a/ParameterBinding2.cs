@@ -51,6 +51,11 @@ namespace a
 
         public void G() => ApplyPendingChanges();
 
+        /// <summary>Makes the field read-only (its row's D() in 040's twin: disable).</summary>
+        public void D() => Disable();
+
+        public void Update(double value) => SetValue(value);
+
         public void ApplyChanges() => ApplyPendingChanges();
 
         public event EventHandler<ValueChangedEventArgs> ValueChanged

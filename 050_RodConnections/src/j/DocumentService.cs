@@ -4,5 +4,7 @@ namespace j
     public static class DocumentService
     {
         public static string M() => nameof(M);
+
+        public static string GetActiveDocument() => M();
     }
 }

@@ -13,5 +13,7 @@ namespace m
         }
 
         public string A() => text;
+
+        public string Value => text;
     }
 }
