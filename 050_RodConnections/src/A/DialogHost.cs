@@ -3,5 +3,14 @@ namespace A
     /// <summary>A grid of dialog rows as the rod-connection panels hold it (024's GridTable; their ControlBuilder builds one).</summary>
     public class DialogHost : App.Controls.GridTable
     {
+        public void A(BindingEntry[] rows) => SetRows(rows);
+
+        public void AddEntries(BindingEntry[] rows) => SetRows(rows);
+
+        public void SetEntries(BindingEntry[] rows) => SetRows(rows);
+
+        public void AddRange(BindingEntry[] rows) => SetRows(rows);
+
+        public TFlex.Dialogs.BaseControl A() => GetControl();
     }
 }

@@ -560,7 +560,7 @@ namespace ParameterDialogs
             // has a different label from its boxed name.
             builder.AddEntries(new A.BindingEntry[] { binder.CreateEntry(StringTable.GetString116(), string.Empty, FirstParameter, new A.BoxedValue(StringTable.GetString116()), ref firstBinding), binder.CreateEntry(StringTable.GetString117(), string.Empty, SecondParameter, new A.BoxedValue(StringTable.GetString117()), ref secondBinding), binder.CreateEntry(StringTable.GetString112(), string.Empty, RadiusParameter, new A.BoxedValue(StringTable.GetString112()), ref radiusBinding), binder.CreateEntry(StringTable.GetString67(), string.Empty, DiameterParameter, new A.BoxedValue(StringTable.GetString67()), ref diameterBinding), binder.CreateEntry(StringTable.GetString68(), string.Empty, AngleParameter, new A.BoxedValue(StringTable.GetString68()), ref angleBinding), binder.CreateEntry(StringTable.GetString522(), string.Empty, DimensionParameter, new A.BoxedValue(StringTable.GetString523()), ref dimensionBinding) });
             binder.SetVisible(dimensionBinding, showDimension);
-            parametersFrame = Q.FrameFactory.Create(UiStrings.StringResource19(), new BaseControl[] { builder.GetControl() });
+            parametersFrame = Q.FrameFactory.Create(UiStrings.StringResource19, new BaseControl[] { builder.GetControl() });
         }
 
         private void CreateToggles()
@@ -568,18 +568,18 @@ namespace ParameterDialogs
             firstToggle = new ToggleControl
             {
                 Type = 0,
-                Text = UiStrings.StringResource28(),
+                Text = UiStrings.StringResource28,
                 HorizontalAlignment = HorizontalAlignment.Center
             };
             secondToggle = new ToggleControl
             {
                 Type = 0,
-                Text = UiStrings.StringResource46(),
+                Text = UiStrings.StringResource46,
                 HorizontalAlignment = HorizontalAlignment.Center
             };
             toggleLabel = new StaticTextControl
             {
-                Text = UiStrings.StringResource44()
+                Text = UiStrings.StringResource44
             };
             toggleGrid = new GridControl
             {
@@ -603,19 +603,19 @@ namespace ParameterDialogs
         {
             notchTable = new AusklinkungTable();
             notchTableControl = new NativeControl(Guid.NewGuid().ToString(), new WPFWindow(notchTable));
-            tableFrame = Q.FrameFactory.Create(UiStrings.StringResource47(), new BaseControl[] { notchTableControl });
+            tableFrame = Q.FrameFactory.Create(UiStrings.StringResource47, new BaseControl[] { notchTableControl });
         }
 
         private void CreateStatusPanel()
         {
             List<m.ChoiceItem> list = new List<m.ChoiceItem>
         {
-            new m.ChoiceItem(Status.Open, UiStrings.StringResource17(), string.Empty),
-            new m.ChoiceItem(Status.Closed, UiStrings.StringResource33(), string.Empty),
+            new m.ChoiceItem(Status.Open, UiStrings.StringResource17, string.Empty),
+            new m.ChoiceItem(Status.Closed, UiStrings.StringResource33, string.Empty),
         };
             statusLabel = new StaticTextControl
             {
-                Text = UiStrings.StringResource36()
+                Text = UiStrings.StringResource36
             };
             statusPanel = new RadioPanel<Status>(list, Orientation.Horizontal, HorizontalAlignment.Center);
             statusGrid = new GridControl
@@ -638,7 +638,7 @@ namespace ParameterDialogs
         };
             priorityLabel = new StaticTextControl
             {
-                Text = UiStrings.StringResource18()
+                Text = UiStrings.StringResource18
             };
             priorityPanel = new RadioPanel<Priority>(list, Orientation.Horizontal, HorizontalAlignment.Center);
             priorityGrid = new GridControl

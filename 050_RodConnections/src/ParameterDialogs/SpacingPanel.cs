@@ -51,7 +51,7 @@ namespace ParameterDialogs
         private readonly TFlex.Model.Parameter pitchValue = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter clearanceValue = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter offsetValue = new TFlex.Model.Parameter(0.0);
-        public SpacingPanel(c.ServiceContainer services, A.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(services, binder, connectionModel, RodConnections.UiStrings.StringResource41())
+        public SpacingPanel(c.ServiceContainer services, A.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(services, binder, connectionModel, RodConnections.UiStrings.StringResource41)
         {
         }
         protected override void CreateInputPanel()
@@ -93,12 +93,12 @@ namespace ParameterDialogs
                 {
                     // Values are pushed before UpdateFieldStates so that enabling reflects the
                     // loaded state.
-                    startField?.A(this.ConnectionModel.Aliases());
-                    endField?.A(this.ConnectionModel.Keywords());
-                    midField?.A(this.ConnectionModel.Synonyms());
-                    pitchField?.A(this.ConnectionModel.Layout());
-                    clearanceField?.A(this.ConnectionModel.Records());
-                    offsetField?.A(this.ConnectionModel.SelectedRecords());
+                    startField?.A(this.ConnectionModel.Aliases);
+                    endField?.A(this.ConnectionModel.Keywords);
+                    midField?.A(this.ConnectionModel.Synonyms);
+                    pitchField?.A(this.ConnectionModel.Layout);
+                    clearanceField?.A(this.ConnectionModel.Records);
+                    offsetField?.A(this.ConnectionModel.SelectedRecords);
                     this.UpdateFieldStates();
                 }
             }
@@ -179,27 +179,27 @@ namespace ParameterDialogs
         }
         private void SetEndWidth(double value)
         {
-            this.ConnectionModel.EndWidth(value);
+            this.ConnectionModel.EndWidth = value;
         }
         private void SetEndHeight(double value)
         {
-            this.ConnectionModel.EndHeight(value);
+            this.ConnectionModel.EndHeight = value;
         }
         private void SetFlangeWidth(double value)
         {
-            this.ConnectionModel.FlangeWidth(value);
+            this.ConnectionModel.FlangeWidth = value;
         }
         private void SetFlangeHeight(double value)
         {
-            this.ConnectionModel.FlangeHeight(value);
+            this.ConnectionModel.FlangeHeight = value;
         }
         private void SetOffsetX(double value)
         {
-            this.ConnectionModel.OffsetX(value);
+            this.ConnectionModel.OffsetX = value;
         }
         private void SetOffsetY(double value)
         {
-            this.ConnectionModel.OffsetY(value);
+            this.ConnectionModel.OffsetY = value;
         }
     }
 }

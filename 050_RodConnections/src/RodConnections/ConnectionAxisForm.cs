@@ -174,7 +174,7 @@ namespace RodConnections {
             this.selector.Items.Clear();
             // Items come from the values of Synonyms in enumeration order, so an item's index
             // follows that order. The keys are not stored.
-            H.CollectionHelper.AddRange(this.selector.Items, System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(this.model.Synonyms, pair => pair.Value)));
+            H.CollectionHelper.AddRange(this.selector.Items, System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(this.model.Synonyms(), pair => pair.Value)));
             TFlex.Dialogs.GridControl layout = new TFlex.Dialogs.GridControl();
             layout.RowCount = 2;
             layout.ColumnCount = 2;
@@ -207,8 +207,8 @@ namespace RodConnections {
             // CreateEntry fills firstInput and secondInput through ref. SubscribeEvents relies on
             // these fields, bound to Aliases and Keywords.
             this.rangeEditor.AddEntries(new A.BindingEntry[] {
-                        this.context.CreateEntry<string>(null, UiStrings.StringResource40, this.model.Aliases, 0, System.Guid.NewGuid(), ref this.firstInput),
-                        this.context.CreateEntry<string>(null, UiStrings.StringResource43, this.model.Keywords, 0, System.Guid.NewGuid(), ref this.secondInput),
+                        this.context.CreateEntry<string>(null, UiStrings.StringResource40, this.model.Aliases(), 0, System.Guid.NewGuid(), ref this.firstInput),
+                        this.context.CreateEntry<string>(null, UiStrings.StringResource43, this.model.Keywords(), 0, System.Guid.NewGuid(), ref this.secondInput),
                     });
             TFlex.Dialogs.GridControl layout = new TFlex.Dialogs.GridControl();
             layout.RowCount = 2;
@@ -242,7 +242,7 @@ namespace RodConnections {
                 return;
             }
             // Any state other than Checked, including an indeterminate one, maps to false.
-            this.model.IsFrozen = (e.Arg == TFlex.Dialogs.CheckState.Checked);
+            this.model.IsFrozen(e.Arg == TFlex.Dialogs.CheckState.Checked);
         }
         
         protected virtual void OnMainToggleChecked(object sender, TFlex.Dialogs.CheckedChangedEventArgs e) {
@@ -250,10 +250,10 @@ namespace RodConnections {
                 return;
             }
             if ((e.Arg == TFlex.Dialogs.CheckState.Checked)) {
-                this.model.IsEnabled = true;
+                this.model.IsEnabled(true);
             }
             else {
-                this.model.IsEnabled = false;
+                this.model.IsEnabled(false);
             }
         }
         
@@ -262,10 +262,10 @@ namespace RodConnections {
                 return;
             }
             if ((e.Arg == TFlex.Dialogs.CheckState.Checked)) {
-                this.model.IsExpanded = true;
+                this.model.IsExpanded(true);
             }
             else {
-                this.model.IsExpanded = false;
+                this.model.IsExpanded(false);
             }
         }
         
@@ -273,7 +273,7 @@ namespace RodConnections {
             if (this.suppressEvents) {
                 return;
             }
-            this.model.IsSelectable = (e.Arg == TFlex.Dialogs.CheckState.Checked);
+            this.model.IsSelectable(e.Arg == TFlex.Dialogs.CheckState.Checked);
         }
         
         /// <summary>
@@ -286,13 +286,13 @@ namespace RodConnections {
             try {
                 // The null checks let this run before BuildLayout has created the controls.
                 if ((this.mainToggle != null)) {
-                    this.mainToggle.IsChecked = this.model.IsEnabled;
+                    this.mainToggle.IsChecked = this.model.IsEnabled();
                 }
                 if ((this.firstOption != null)) {
-                    this.firstOption.IsChecked = this.model.IsExpanded;
+                    this.firstOption.IsChecked = this.model.IsExpanded();
                 }
                 if ((this.thirdOption != null)) {
-                    this.thirdOption.IsChecked = this.model.IsSelectable;
+                    this.thirdOption.IsChecked = this.model.IsSelectable();
                 }
             }
             finally {

@@ -21,6 +21,8 @@ namespace a
 
         public void A(EventHandler<SelectControlItemChangedEventArgs> handler) => SelectedItemChanged += handler;
 
+        public void AddSelectionChanged(EventHandler<SelectControlItemChangedEventArgs> handler) => SelectedItemChanged += handler;
+
         public event EventHandler<SelectControlItemChangedEventArgs> SelectionChanged
         {
             add => SelectedItemChanged += value;

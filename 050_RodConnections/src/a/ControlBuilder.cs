@@ -5,7 +5,7 @@ namespace a
 {
     /// <summary>
     /// A grid of dialog rows of the rod-connection panels: 024's GridTable (column weights, the number of rows, the
-    /// column captions) under the names the panels call it by: A(rows) lays the rows in, A() is its control.
+    /// column captions) under the names the panels call it by (its DialogHost's: A(rows) lays the rows in, A() is its control).
     /// </summary>
     public class ControlBuilder : A.DialogHost
     {
@@ -13,15 +13,5 @@ namespace a
         {
             Initialize(widths, rowCount, headers);
         }
-
-        public void A(A.BindingEntry[] rows) => SetRows(rows);
-
-        public void AddEntries(A.BindingEntry[] rows) => SetRows(rows);
-
-        public void SetEntries(A.BindingEntry[] rows) => SetRows(rows);
-
-        public void AddRange(A.BindingEntry[] rows) => SetRows(rows);
-
-        public BaseControl A() => GetControl();
     }
 }

@@ -58,6 +58,8 @@ namespace a
 
         public void ApplyChanges() => ApplyPendingChanges();
 
+        public void Update() => ApplyPendingChanges();
+
         public event EventHandler<ValueChangedEventArgs> ValueChanged
         {
             add => AddValueChangedHandler(value);

@@ -9,5 +9,7 @@ namespace TFlex.Dialogs
         Center,
         Right,
         Stretch,
+        Expand,
+        Comfort,
     }
 }

@@ -10,6 +10,7 @@ namespace TFlex.Dialogs
         ListBox,
         RadioButton,
         ToolBar,
-        Horizontal
+        Horizontal,
+        Down
     }
 }
