@@ -59,7 +59,7 @@ namespace ParameterDialogs
         /// Верхняя стойка, профиль которой отображается в интерфейсе.
         /// </param>
         public PrimaryParameterPanel(ParameterBinder mres, SectionViewModel verticalRod)
-            : base(mres, verticalRod, UiStrings.StringResource23())
+            : base(mres, verticalRod, UiStrings.StringResource23)
         {
         }
 
@@ -280,7 +280,7 @@ namespace ParameterDialogs
                                  ref sixthBinding)
                    });
 
-            return Q.FrameFactory.A(UiStrings.StringResource22(),
+            return Q.FrameFactory.A(UiStrings.StringResource22,
                                     detailEditor.A());
         }
 

@@ -53,7 +53,7 @@ namespace ParameterDialogs
         /// Верхняя стойка, профиль которой отображается в интерфейсе.
         /// </param>
         public SecondaryParameterPanel(ParameterBinder mres, ConnectionViewModel verticalRod)
-            : base(mres, verticalRod, UiStrings.StringResource23())
+            : base(mres, verticalRod, UiStrings.StringResource23)
         {
         }
 
@@ -287,7 +287,7 @@ namespace ParameterDialogs
                                  ref sixthBinding)
                 });
 
-            return Q.FrameFactory.A(UiStrings.StringResource22(),
+            return Q.FrameFactory.A(UiStrings.StringResource22,
                                     detailEditor.A());
         }
 

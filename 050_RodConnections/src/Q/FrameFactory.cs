@@ -10,6 +10,8 @@ namespace Q
     {
         public static FrameControl A(string caption, BaseControl[] controls) => App.Fragments.ControlBuilder.A(caption, controls);
 
+        public static FrameControl A(string caption, BaseControl control) => A(caption, new[] { control });
+
         public static FrameControl Create(string caption, BaseControl[] controls) => A(caption, controls);
 
         public static FrameControl Create(string caption, BaseControl control) => A(caption, new[] { control });

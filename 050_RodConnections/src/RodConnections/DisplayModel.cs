@@ -647,10 +647,11 @@ namespace RodConnections
             return x;
         }
 
-        // The obfuscated setters ConnectionViewModel calls after Spacing, Radius and Margin, in the
-        // order of the properties that follow them here (their change names are the next hidden
-        // strings): Offset, Span, Inset, Extent.
-        public void I(double value) => Offset = value;
+        // The obfuscated setters ConnectionViewModel calls, named as the getters the panels read (lettered in the
+        // order the values are declared: C Label, c Status, D Columns, d Width, E Height, e Spacing, F Radius, f Margin,
+        // G Offset, g Span, H Inset, h Extent, I Gap, i Limit; checked by the names the panels' fields carry, which are
+        // these values' change names: 68, 69, 70, 71, 72, 67, 64, 66): Gap, Span, Inset, Extent.
+        public void I(double value) => Gap = value;
 
         public void g(double value) => Span = value;
 
@@ -675,5 +676,30 @@ namespace RodConnections
         public double e() => Spacing;
 
         public double f() => Margin;
+
+        public string c() => Status;
+
+        public int D() => Columns;
+
+        public double d() => Width;
+
+        public double G() => Offset;
+
+        public double g() => Span;
+
+        public double H() => Inset;
+
+        public double h() => Extent;
+
+        public double I() => Gap;
+
+        public double i() => Limit;
+
+        // The values the panels' lists set: the standard (a text), the size (a number), the columns (a count).
+        public void b(string value) => Status = value;
+
+        public void A(double value) => Width = value;
+
+        public void a(int value) => Columns = value;
     }
 }

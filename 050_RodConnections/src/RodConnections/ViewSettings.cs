@@ -526,8 +526,37 @@ namespace RodConnections
 
         public double I() => Tolerance;
 
-        // The panel's names for the sizes it shows (by the names the same sizes' changes are told under in
-        // RodConnectionModel: 97, 98, 99): the overall height and length (worked out, shown read-only) and the depth.
+        // The panels' names for the values (the obfuscated getters, lettered in the order the values are declared:
+        // b Layout, C Title, c Segments, D Width, d Height, E Length, e Depth, F Radius, f StartOffset, G EndOffset,
+        // g Spacing, H Clearance, h Pitch, I Tolerance, i IsVisible; checked by the names the panels' fields carry,
+        // which are these values' change names: 69, 70, 100, 71, 72, 67, and by RodConnectionModel's 97, 98, 99).
+        public Category b() => Layout;
+
+        public string C() => Title;
+
+        public int c() => Segments;
+
+        public double D() => Width;
+
+        public double F() => Radius;
+
+        public double f() => StartOffset;
+
+        public double G() => EndOffset;
+
+        public double g() => Spacing;
+
+        public double H() => Clearance;
+
+        public double h() => Pitch;
+
+        // The values the panels' lists set: the standard (a text), the size (a number), the segments (a count).
+        public void a(string value) => Title = value;
+
+        public void A(double value) => Width = value;
+
+        public void a(int value) => Segments = value;
+
         public double d() => Height;
 
         public double E() => Length;
