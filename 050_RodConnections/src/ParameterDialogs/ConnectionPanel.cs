@@ -88,7 +88,7 @@ namespace ParameterDialogs
         private readonly TFlex.Model.Parameter seventhParameter = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter eighthParameter = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter ninthParameter = new TFlex.Model.Parameter(0.0);
-        public ConnectionPanel(A.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(binder, connectionModel, RodConnections.UiStrings.StringResource23())
+        public ConnectionPanel(A.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(binder, connectionModel, RodConnections.UiStrings.StringResource23)
         {
         }
         /// <summary>
@@ -216,10 +216,10 @@ namespace ParameterDialogs
         {
             thirdOption = new TFlex.Dialogs.ToggleControl()
             {
-                Text = RodConnections.UiStrings.StringResource72(),
+                Text = RodConnections.UiStrings.StringResource72,
                 Type = TFlex.Dialogs.ToggleControlType.CheckBox
             };
-            toggleFrame = Q.FrameFactory.A(RodConnections.UiStrings.StringResource72(), new TFlex.Dialogs.BaseControl[1]
+            toggleFrame = Q.FrameFactory.A(RodConnections.UiStrings.StringResource72, new TFlex.Dialogs.BaseControl[1]
             {
                 thirdOption
             });
@@ -256,7 +256,7 @@ namespace ParameterDialogs
         {
             if (suppressEvents)
                 return;
-            ConnectionModel.HasSideFlange(e.Arg == TFlex.Dialogs.CheckState.Checked);
+            ConnectionModel.HasSideFlange = e.Arg == TFlex.Dialogs.CheckState.Checked;
         }
         protected override void OnThirdOptionChecked(object sender, TFlex.Dialogs.CheckedChangedEventArgs e)
         {
@@ -316,7 +316,7 @@ namespace ParameterDialogs
             string tag = e.SelectedItem?.Tag as string;
             int count;
             if (tag != null && System.Int32.TryParse(tag, out count))
-                ConnectionModel.SegmentCount(count);
+                ConnectionModel.SegmentCount = count;
         }
         private void OnShapeChanged(object sender, TFlex.Dialogs.SelectControlItemChangedEventArgs e)
         {
@@ -329,7 +329,7 @@ namespace ParameterDialogs
                 // the same TextFormatter.
                 RodConnections.HoleShape? shape = ParseEnum<RodConnections.HoleShape>(tag);
                 if (shape.HasValue)
-                    ConnectionModel.Anchor(shape.Value);
+                    ConnectionModel.Anchor = shape.Value;
             }
         }
         private void OnPatternChanged(object sender, TFlex.Dialogs.SelectControlItemChangedEventArgs e)
@@ -341,7 +341,7 @@ namespace ParameterDialogs
             {
                 RodConnections.Pattern? pattern = ParseEnum<RodConnections.Pattern>(tag);
                 if (pattern.HasValue)
-                    ConnectionModel.Placement(pattern.Value);
+                    ConnectionModel.Placement = pattern.Value;
             }
         }
         /// <summary>
@@ -374,7 +374,7 @@ namespace ParameterDialogs
             // The invariant culture matches how UpdateSecondInput writes the value, so "2.5"
             // round-trips on any locale.
             if (tag != null && double.TryParse(tag, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
-                ConnectionModel.GapWidth(value);
+                ConnectionModel.GapWidth = value;
         }
         /// <summary>
         /// Re-entrant calls are ignored. The finally clears the flag even when an update throws, so
@@ -410,14 +410,14 @@ namespace ParameterDialogs
             if (ConnectionModel != null)
             {
                 firstValueField?.A(ConnectionModel.GetGuid());
-                secondValueField?.A(ConnectionModel.CoverHeight());
-                thirdValueField?.A(ConnectionModel.SpacingX());
-                fourthValueField?.A(ConnectionModel.SpacingY());
-                fifthValueField?.A(ConnectionModel.PlateWidth());
-                sixthValueField?.A(ConnectionModel.PlateHeight());
-                seventhValueField?.A(ConnectionModel.BoltSpacing());
-                eighthValueField?.A(ConnectionModel.BoltOffset());
-                ninthValueField?.A(ConnectionModel.EdgeDistance());
+                secondValueField?.A(ConnectionModel.CoverHeight);
+                thirdValueField?.A(ConnectionModel.SpacingX);
+                fourthValueField?.A(ConnectionModel.SpacingY);
+                fifthValueField?.A(ConnectionModel.PlateWidth);
+                sixthValueField?.A(ConnectionModel.PlateHeight);
+                seventhValueField?.A(ConnectionModel.BoltSpacing);
+                eighthValueField?.A(ConnectionModel.BoltOffset);
+                ninthValueField?.A(ConnectionModel.EdgeDistance);
             }
         }
         /// <summary>
@@ -428,9 +428,9 @@ namespace ParameterDialogs
         {
             if (ConnectionModel == null)
                 return;
-            if (!ConnectionModel.HasTopFlange())
+            if (!ConnectionModel.HasTopFlange)
                 return;
-            bool linear = ConnectionModel.IsLocked() == RodConnections.Pattern.Linear;
+            bool linear = ConnectionModel.IsLocked == RodConnections.Pattern.Linear;
             bool round = ConnectionModel.IsVisible() == RodConnections.HoleShape.RoundHole;
             // In the linear pattern, fields two to four are disabled and five and six are enabled;
             // the first field is disabled for round holes. Otherwise the enabled groups swap, and
@@ -467,13 +467,13 @@ namespace ParameterDialogs
         {
             TFlex.Dialogs.SelectControl control = firstInput?.A() as TFlex.Dialogs.SelectControl;
             if (control != null)
-                global::h.ControlValueSetter.A(control, ConnectionModel.Label2());
+                global::h.ControlValueSetter.A(control, ConnectionModel.Label2);
         }
         private void UpdateSecondInput()
         {
             TFlex.Dialogs.SelectControl control = secondInput?.A() as TFlex.Dialogs.SelectControl;
             if (control != null)
-                global::h.ControlValueSetter.A(control, ConnectionModel.GapWidth().ToString(CultureInfo.InvariantCulture));
+                global::h.ControlValueSetter.A(control, ConnectionModel.GapWidth.ToString(CultureInfo.InvariantCulture));
         }
         private void UpdateSegmentSelector()
         {
@@ -528,7 +528,7 @@ namespace ParameterDialogs
         }
         private void UpdatePatternChoice()
         {
-            string text = global::c.TextFormatter.A(ConnectionModel.IsLocked());
+            string text = global::c.TextFormatter.A(ConnectionModel.IsLocked);
             TFlex.Dialogs.SelectControl control = typeChoice?.A() as TFlex.Dialogs.SelectControl;
             if (control != null)
                 global::h.ControlValueSetter.A(control, text);
@@ -538,7 +538,7 @@ namespace ParameterDialogs
             if (ConnectionModel == null)
                 return;
             // The top flange flag hides or shows all dependent frames together.
-            bool visible = ConnectionModel.HasTopFlange();
+            bool visible = ConnectionModel.HasTopFlange;
             if (connectionGrid != null)
                 connectionGrid.A().IsVisible = visible;
             if (parameterFrameBase != null)
@@ -552,49 +552,49 @@ namespace ParameterDialogs
         {
             if (ConnectionModel == null)
                 return;
-            bool visible = ConnectionModel.HasSideFlange();
+            bool visible = ConnectionModel.HasSideFlange;
             if (rangeEditor != null)
                 rangeEditor.A().IsVisible = visible;
             // toggleFrame follows the side flange only while the top flange is visible, so a
             // hidden top flange keeps it hidden.
-            if (toggleFrame != null && ConnectionModel.HasTopFlange())
+            if (toggleFrame != null && ConnectionModel.HasTopFlange)
                 toggleFrame.IsVisible = visible;
         }
         private void SetCoverWidth(double value)
         {
-            ConnectionModel.CoverWidth(value);
+            ConnectionModel.CoverWidth = value;
         }
         private void SetCoverHeight(double value)
         {
-            ConnectionModel.CoverHeight(value);
+            ConnectionModel.CoverHeight = value;
         }
         private void SetSpacingX(double value)
         {
-            ConnectionModel.SpacingX(value);
+            ConnectionModel.SpacingX = value;
         }
         private void SetSpacingY(double value)
         {
-            ConnectionModel.SpacingY(value);
+            ConnectionModel.SpacingY = value;
         }
         private void SetPlateWidth(double value)
         {
-            ConnectionModel.PlateWidth(value);
+            ConnectionModel.PlateWidth = value;
         }
         private void SetPlateHeight(double value)
         {
-            ConnectionModel.PlateHeight(value);
+            ConnectionModel.PlateHeight = value;
         }
         private void SetBoltSpacing(double value)
         {
-            ConnectionModel.BoltSpacing(value);
+            ConnectionModel.BoltSpacing = value;
         }
         private void SetBoltOffset(double value)
         {
-            ConnectionModel.BoltOffset(value);
+            ConnectionModel.BoltOffset = value;
         }
         private void SetEdgeDistance(double value)
         {
-            ConnectionModel.EdgeDistance(value);
+            ConnectionModel.EdgeDistance = value;
         }
     }
 }

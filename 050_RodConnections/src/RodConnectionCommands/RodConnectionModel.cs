@@ -861,6 +861,8 @@ namespace RodConnectionCommands
 
 		// The builder's names for this model's values, in the order of declaration (checked by the
 		// names the changes are told under: Rotation 270, SegmentCount 276, as the builder writes them).
+		public new HoleShape[] Width() => GetHoleShapes();
+
 		public new double Angle => Rotation;
 
 		public new double Height() => PrimaryAngle;
