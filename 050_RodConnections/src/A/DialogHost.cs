@@ -12,5 +12,7 @@ namespace A
         public void AddRange(BindingEntry[] rows) => SetRows(rows);
 
         public TFlex.Dialogs.BaseControl A() => GetControl();
+
+        public TFlex.Dialogs.BaseControl Build() => GetControl();
     }
 }

@@ -83,7 +83,7 @@ namespace RodConnectionCommands
             {
                 // A failed parse stores 0 in Count, which matches no case in UpdateVisibility, so
                 // the rows keep their last visibility.
-                int.TryParse(tag, NumberStyles.Integer, new CultureInfo(StringTable.GetString306()), out this.Calculator.GetGuid().Count);
+                int.TryParse(tag, NumberStyles.Integer, new CultureInfo(StringTable.GetString306()), out this.Calculator.GetGuid().Segments);
 
                 this.UpdateVisibility();
             }
@@ -108,7 +108,7 @@ namespace RodConnectionCommands
 
             try
             {
-                this.secondOption.IsChecked = this.Calculator.IsFrozen;
+                this.secondOption.IsChecked = this.Calculator.IsFrozen();
             }
             finally
             {
@@ -131,7 +131,7 @@ namespace RodConnectionCommands
         private void FillSelectors()
         {
             this.selector.Items.Clear();
-            CollectionHelper.AddRange(this.selector.Items, ((RodViewModelBase)this.Calculator).Synonyms.Select(pair => pair.Value).ToList());
+            CollectionHelper.AddRange(this.selector.Items, ((RodViewModelBase)this.Calculator).Synonyms().Select(pair => pair.Value).ToList());
             ControlValueSetter.Select(this.selector, this.Calculator.GetGuid().Count.ToString());
 
             var releaseControl = this.firstInput.GetControl() as SelectControl;
@@ -139,7 +139,7 @@ namespace RodConnectionCommands
             if (releaseControl != null)
             {
                 releaseControl.Items.Clear();
-                CollectionHelper.AddRange(releaseControl.Items, ((RodViewModelBase)this.Calculator).Aliases.Select(pair => pair.Value).ToList());
+                CollectionHelper.AddRange(releaseControl.Items, ((RodViewModelBase)this.Calculator).Aliases().Select(pair => pair.Value).ToList());
                 ControlValueSetter.Select(releaseControl, this.Calculator.GetGuid().Release);
             }
 
@@ -148,7 +148,7 @@ namespace RodConnectionCommands
             if (widthControl != null)
             {
                 widthControl.Items.Clear();
-                CollectionHelper.AddRange(widthControl.Items, ((RodViewModelBase)this.Calculator).Keywords.Select(pair => pair.Value).ToList());
+                CollectionHelper.AddRange(widthControl.Items, ((RodViewModelBase)this.Calculator).Keywords().Select(pair => pair.Value).ToList());
                 ControlValueSetter.Select(widthControl, this.Calculator.GetGuid().Width.ToString(new CultureInfo(StringTable.GetString306())));
             }
         }
@@ -173,7 +173,7 @@ namespace RodConnectionCommands
                 this.context.CreateParameter(StringTable.GetString67(), string.Empty, this.EighthParameter, new BoxedValue(StringTable.GetString67()), ref this.eighthBinding)
             });
 
-            return FrameFactory.Create(UiStrings.StringResource22(), new BaseControl[]
+            return FrameFactory.Create(UiStrings.StringResource22, new BaseControl[]
             {
                 this.detailEditor.Build()
             });

@@ -103,7 +103,7 @@ namespace RodConnectionCommands
             {
                 // The same culture is used when FillSelectors formats OverlapWidth, so the text
                 // stays matched to the item for selection.
-                double.TryParse(tag, NumberStyles.Float, new CultureInfo(StringTable.GetString306()), out this.Section.memberData.OverlapWidth);
+                double.TryParse(tag, NumberStyles.Float, new CultureInfo(StringTable.GetString306()), out this.Section.memberData.Ratio);
             }
         }
 
@@ -120,7 +120,7 @@ namespace RodConnectionCommands
             if (tag != null)
             {
                 // A failed parse sets Render to 0 and still goes on to recompute.
-                int.TryParse(tag, NumberStyles.Integer, new CultureInfo(StringTable.GetString306()), out this.Section.memberData.Render);
+                int.TryParse(tag, NumberStyles.Integer, new CultureInfo(StringTable.GetString306()), out this.Section.memberData.Rank);
 
                 this.Section.ComputeDimensions();
 
@@ -170,10 +170,10 @@ namespace RodConnectionCommands
                 this.context.CreateParameter(StringTable.GetString71(), string.Empty, this.SecondParameter, new BoxedValue(StringTable.GetString71()), ref this.betweenPanelsBinding),
                 this.context.CreateParameter(StringTable.GetString72(), string.Empty, this.ThirdParameter, new BoxedValue(StringTable.GetString72()), ref this.endPanelBinding),
                 this.context.CreateParameter(StringTable.GetString67(), string.Empty, this.FourthParameter, new BoxedValue(StringTable.GetString67()), ref this.sapLabelsBinding),
-                this.context.CreateChoice<string>(StringTable.GetString65(), null, this.Section.Width, 0, new BoxedValue(StringTable.GetString65()), ref this.offsetCell)
+                this.context.CreateChoice<string>(StringTable.GetString65(), null, this.Section.Width(), 0, new BoxedValue(StringTable.GetString65()), ref this.offsetCell)
             });
 
-            return FrameFactory.Create(UiStrings.StringResource22(), new BaseControl[]
+            return FrameFactory.Create(UiStrings.StringResource22, new BaseControl[]
             {
                 this.detailEditor.Build()
             });
@@ -207,7 +207,7 @@ namespace RodConnectionCommands
 
             try
             {
-                this.secondOption.IsChecked = this.Section.IsFrozen;
+                this.secondOption.IsChecked = this.Section.IsFrozen();
             }
             finally
             {
@@ -231,7 +231,7 @@ namespace RodConnectionCommands
         private void FillSelectors()
         {
             this.selector.Items.Clear();
-            CollectionHelper.AddRange(this.selector.Items, ((RodViewModelBase)this.Section).Synonyms.Select(pair => pair.Value).ToList());
+            CollectionHelper.AddRange(this.selector.Items, ((RodViewModelBase)this.Section).Synonyms().Select(pair => pair.Value).ToList());
             ControlValueSetter.Select(this.selector, this.Section.memberData.Render.ToString());
 
             var releaseControl = this.firstInput.GetControl() as SelectControl;
@@ -239,7 +239,7 @@ namespace RodConnectionCommands
             if (releaseControl != null)
             {
                 releaseControl.Items.Clear();
-                CollectionHelper.AddRange(releaseControl.Items, ((RodViewModelBase)this.Section).Aliases.Select(pair => pair.Value).ToList());
+                CollectionHelper.AddRange(releaseControl.Items, ((RodViewModelBase)this.Section).Aliases().Select(pair => pair.Value).ToList());
                 ControlValueSetter.Select(releaseControl, this.Section.memberData.AdditionalRelease);
             }
 
@@ -248,7 +248,7 @@ namespace RodConnectionCommands
             if (widthControl != null)
             {
                 widthControl.Items.Clear();
-                CollectionHelper.AddRange(widthControl.Items, ((RodViewModelBase)this.Section).Keywords.Select(pair => pair.Value).ToList());
+                CollectionHelper.AddRange(widthControl.Items, ((RodViewModelBase)this.Section).Keywords().Select(pair => pair.Value).ToList());
                 ControlValueSetter.Select(widthControl, this.Section.memberData.OverlapWidth.ToString(new CultureInfo(StringTable.GetString306())));
             }
 
@@ -257,7 +257,7 @@ namespace RodConnectionCommands
             if (offsetControl != null)
             {
                 offsetControl.Items.Clear();
-                CollectionHelper.AddRange(offsetControl.Items, this.Section.Width.Select(pair => pair.Value).ToList());
+                CollectionHelper.AddRange(offsetControl.Items, this.Section.Width().Select(pair => pair.Value).ToList());
                 ControlValueSetter.Select(offsetControl, this.Section.memberData.UpperPointOffset.ToString(new CultureInfo(StringTable.GetString306())));
             }
         }

@@ -74,5 +74,32 @@ namespace RodConnections
         public double ThirdSpacing => Elevation;
 
         public double FourthSpacing => Gain;
+
+        // The primary dialog's names (its fields named by the names the builder writes the same values under: 69 tilt,
+        // 71 yaw, 72 bias, 65 roll, 62 ratio, 108 the standard; 67 the offset, as DisplayModel's offset is told; the
+        // rows its list sets).
+        public double StartPanel => Tilt;
+
+        public double BetweenPanels => Yaw;
+
+        public double EndPanel => Bias;
+
+        public double SapLabelsDistance => Offset;
+
+        public double UpperPointOffset
+        {
+            get => Roll;
+            set => Roll = value;
+        }
+
+        public double OverlapWidth => Ratio;
+
+        public int Render => Rank;
+
+        public string AdditionalRelease
+        {
+            get => Mode;
+            set => Mode = value;
+        }
     }
 }

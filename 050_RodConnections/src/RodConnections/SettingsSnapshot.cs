@@ -23,6 +23,33 @@ namespace RodConnections
 
         public double FifthGap => StartOffset;
 
+        // The geometry dialog's names (its fields named by the names the builder writes the same values under:
+        // 116 spacing, 117 clearance, 118 pitch, 119 gap, 120 margin, 121 bevel, 122 taper, 67 the radius worked out;
+        // the count of segments its list sets, the standard its list sets).
+        public double FirstOffset => Spacing;
+
+        public double SecondOffset => Clearance;
+
+        public double ThirdOffset => Pitch;
+
+        public double FourthOffset => Gap;
+
+        public double FifthOffset => Margin;
+
+        public double SixthOffset => Bevel;
+
+        public double SeventhOffset => Taper;
+
+        public double EighthOffset => Radius;
+
+        public int Count => Segments;
+
+        public string Release
+        {
+            get => Type;
+            set => Type = value;
+        }
+
         public string Type = StringTable.GetString80();
         public int Index = 0;
         public string Title = null;

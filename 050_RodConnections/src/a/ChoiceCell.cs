@@ -23,6 +23,8 @@ namespace a
 
         public void AddSelectionChanged(EventHandler<SelectControlItemChangedEventArgs> handler) => SelectedItemChanged += handler;
 
+        public void AddChanged(EventHandler<SelectControlItemChangedEventArgs> handler) => SelectedItemChanged += handler;
+
         public event EventHandler<SelectControlItemChangedEventArgs> SelectionChanged
         {
             add => SelectedItemChanged += value;
