@@ -46,7 +46,7 @@ namespace RodConnectionCommands
         public ModelingOptionsPage(
             ParameterBinder binder,
             ProfileParameters profile)
-            : base(binder, profile, UiStrings.StringResource23())
+            : base(binder, profile, UiStrings.StringResource23)
         {
             Profile.IsEnabledChanged += OnIsEnabledChanged;
             Profile.IsExpandedChanged += OnIsExpandedChanged;
@@ -131,7 +131,7 @@ namespace RodConnectionCommands
 
             // Indeterminate or unchecked both count as off.
             var isChecked = e.Arg == CheckState.Checked;
-            Profile.IsEnabled = isChecked;
+            Profile.IsEnabled(isChecked);
         }
 
         protected override void OnFirstOptionChecked(object sender, CheckedChangedEventArgs e)
@@ -142,7 +142,7 @@ namespace RodConnectionCommands
             }
 
             var isChecked = e.Arg == CheckState.Checked;
-            Profile.IsExpanded = isChecked;
+            Profile.IsExpanded(isChecked);
         }
 
         protected override void OnThirdOptionChecked(object sender, CheckedChangedEventArgs e)
@@ -153,7 +153,7 @@ namespace RodConnectionCommands
             }
 
             var isChecked = e.Arg == CheckState.Checked;
-            Profile.IsSelectable = isChecked;
+            Profile.IsSelectable(isChecked);
         }
 
         /// <summary>
@@ -255,7 +255,7 @@ namespace RodConnectionCommands
 
         protected override FrameControl CreateSelectionFrame()
         {
-            mainToggle = new ToggleControl(Guid.NewGuid().ToString(), UiStrings.StringResource23(), ToggleControlType.CheckBox);
+            mainToggle = new ToggleControl(Guid.NewGuid().ToString(), UiStrings.StringResource23, ToggleControlType.CheckBox);
             mainToggle.HorizontalAlignment = HorizontalAlignment.Right;
             _primarySelector = new AlignmentSelector(HorizontalAlignment.Stretch);
             var layout = new GridControl { RowCount = 1, ColumnCount = 2 };
@@ -263,14 +263,14 @@ namespace RodConnectionCommands
             layout.WidthRatios[1] = 0.8;
             layout.SetControl(0, 0, mainToggle);
             layout.SetControl(0, 1, _primarySelector.GetControl());
-            return FrameFactory.Create(UiStrings.StringResource23(), new BaseControl[] { layout });
+            return FrameFactory.Create(UiStrings.StringResource23, new BaseControl[] { layout });
         }
 
         protected override FrameControl CreateOptionsFrame()
         {
             firstOption = new ToggleControl
             {
-                Text = UiStrings.StringResource09(),
+                Text = UiStrings.StringResource09,
                 Type = ToggleControlType.CheckBox,
             };
             firstOption.HorizontalAlignment = HorizontalAlignment.Right;
@@ -288,8 +288,8 @@ namespace RodConnectionCommands
             {
                 context.AddChoice(null, StringTable.GetString580(), rowLabels, 0, new BoxedValue(StringTable.GetString114()), ref _rowsChoice),
                 context.AddChoice(null, StringTable.GetString581(), sideLabels, 0, new BoxedValue(StringTable.GetString582()), ref _sidesChoice),
-                context.AddChoice(null, UiStrings.StringResource40(), model.Aliases, 0, Guid.NewGuid(), ref firstInput),
-                context.AddChoice(null, UiStrings.StringResource43(), model.Keywords, 0, Guid.NewGuid(), ref secondInput),
+                context.AddChoice(null, UiStrings.StringResource40, model.Aliases(), 0, Guid.NewGuid(), ref firstInput),
+                context.AddChoice(null, UiStrings.StringResource43, model.Keywords(), 0, Guid.NewGuid(), ref secondInput),
             });
 
             // _rowsChoice and _sidesChoice are subscribed here rather than in SubscribeEvents,
@@ -313,7 +313,7 @@ namespace RodConnectionCommands
             // The range editor takes the full second row, under both the check box column and the
             // selector column.
             layout.SetColumnSpan(1, 0, 2);
-            return FrameFactory.Create(UiStrings.StringResource09(), new BaseControl[] { layout });
+            return FrameFactory.Create(UiStrings.StringResource09, new BaseControl[] { layout });
         }
 
         /// <summary>
@@ -334,14 +334,14 @@ namespace RodConnectionCommands
                 context.AddParameter(StringTable.GetString110(), string.Empty, MaximumDepth, new BoxedValue(StringTable.GetString110()), ref _maximumDepthBinding),
                 context.AddParameter(StringTable.GetString67(), string.Empty, MinimumScale, new BoxedValue(StringTable.GetString67()), ref _minimumScaleBinding),
             });
-            return FrameFactory.Create(UiStrings.StringResource22(), new BaseControl[] { detailEditor.GetControl() });
+            return FrameFactory.Create(UiStrings.StringResource22, new BaseControl[] { detailEditor.GetControl() });
         }
 
         protected override FrameControl CreateToggleFrame()
         {
             thirdOption = new ToggleControl
             {
-                Text = UiStrings.StringResource72(),
+                Text = UiStrings.StringResource72,
                 Type = ToggleControlType.CheckBox,
             };
             thirdOption.HorizontalAlignment = HorizontalAlignment.Right;
@@ -351,7 +351,7 @@ namespace RodConnectionCommands
             layout.WidthRatios[1] = 0.8;
             layout.SetControl(0, 0, thirdOption);
             layout.SetControl(0, 1, _tertiarySelector.GetControl());
-            return FrameFactory.Create(UiStrings.StringResource72(), new BaseControl[] { layout });
+            return FrameFactory.Create(UiStrings.StringResource72, new BaseControl[] { layout });
         }
 
         private void OnRowsChanged(object sender, SelectControlItemChangedEventArgs e)
@@ -429,17 +429,17 @@ namespace RodConnectionCommands
 
         private void UpdateToggles()
         {
-            mainToggle.IsChecked = Profile.IsEnabled;
-            firstOption.IsChecked = Profile.IsExpanded;
-            thirdOption.IsChecked = Profile.IsSelectable;
-            firstOption.IsEnabled = Profile.IsEnabled;
-            thirdOption.IsEnabled = Profile.IsExpanded;
+            mainToggle.IsChecked = Profile.IsEnabled();
+            firstOption.IsChecked = Profile.IsExpanded();
+            thirdOption.IsChecked = Profile.IsSelectable();
+            firstOption.IsEnabled = Profile.IsEnabled();
+            thirdOption.IsEnabled = Profile.IsExpanded();
             _primarySelector.Select(Profile.Layout);
-            _primarySelector.GetControl().IsVisible = Profile.IsEnabled;
+            _primarySelector.GetControl().IsVisible = Profile.IsEnabled();
             _secondarySelector.Select(Profile.Info);
-            _secondarySelector.GetControl().IsVisible = Profile.IsExpanded;
+            _secondarySelector.GetControl().IsVisible = Profile.IsExpanded();
             _tertiarySelector.Select(Profile.Records);
-            _tertiarySelector.GetControl().IsVisible = Profile.IsSelectable;
+            _tertiarySelector.GetControl().IsVisible = Profile.IsSelectable();
             // Called last because it reads the Rows and Sides values that the selectors above have
             // just shown.
             UpdateParameterAvailability();
@@ -469,7 +469,7 @@ namespace RodConnectionCommands
                 // Items are rebuilt from the profile each time, because the available standards
                 // and pitches may differ from one profile to the next.
                 standardSelect.Items.Clear();
-                CollectionHelper.AddRange(standardSelect.Items, Profile.Aliases.Select(x => x.Value).ToList());
+                CollectionHelper.AddRange(standardSelect.Items, Profile.Aliases().Select(x => x.Value).ToList());
                 ControlValueSetter.Select(standardSelect, Profile.Parameters.Standard);
             }
 
@@ -477,7 +477,7 @@ namespace RodConnectionCommands
             if (pitchSelect != null)
             {
                 pitchSelect.Items.Clear();
-                CollectionHelper.AddRange(pitchSelect.Items, Profile.Keywords.Select(x => x.Value).ToList());
+                CollectionHelper.AddRange(pitchSelect.Items, ((RodViewModelBase)Profile).Keywords().Select(x => x.Value).ToList());
                 // The pitch is formatted with the same culture that OnSecondInputChanged parses
                 // with, so the text matches an item tag.
                 ControlValueSetter.Select(

@@ -380,5 +380,13 @@ namespace RodConnectionCommands
         public new bool Label() => IsSecondaryApplicable;
 
         public new bool GetGuid() => IsTertiaryEnabled;
+
+        // The options page's names for the three states (after the count and side in the same order: as the report
+        // model's Keywords/Synonyms/Layout are its first/flange/web positions).
+        public new ToolState Layout => PrimaryState;
+
+        public new ToolState Info => SecondaryState;
+
+        public new ToolState Records => TertiaryState;
     }
 }

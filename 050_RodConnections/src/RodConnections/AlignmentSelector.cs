@@ -25,6 +25,11 @@ namespace RodConnections {
             control = value;
         }
 
+        public event EventHandler<ParameterDialogs.ToolState> SelectionChanged {
+            add { AddSelectionChanged(value); }
+            remove { RemoveSelectionChanged(value); }
+        }
+
         public void AddSelectionChanged(EventHandler<ParameterDialogs.ToolState> handler) {
             selectionChanged += handler;
         }
