@@ -11,6 +11,8 @@ namespace A
 
         public void AddRange(BindingEntry[] rows) => SetRows(rows);
 
+        public void AddRows(BindingEntry[] rows) => SetRows(rows);
+
         public TFlex.Dialogs.BaseControl A() => GetControl();
 
         public TFlex.Dialogs.BaseControl Build() => GetControl();

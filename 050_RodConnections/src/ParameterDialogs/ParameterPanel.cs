@@ -1,3 +1,7 @@
+using BindingEntry = A.BindingEntry;
+using BoxedValue = A.BoxedValue;
+using BuildContext = a.BuildContext;
+using ControlBuilder = a.ControlBuilder;
 using ParameterBinder = A.ParameterBinder;
 using ParameterBinding2 = a.ParameterBinding2;
 using System;
@@ -120,15 +124,15 @@ namespace ParameterDialogs.Part050
 
             builder.AddRows(new BindingEntry[]
             {
-                Presentation.CreateParameterEditor(StringTable.GetString111(), LocalizedStrings.GetEndPlateTitle(), WidthParameter,
+                Presentation.CreateParameterEditor(StringTable.GetString111(), LocalizedStrings.GetEndPlateTitle, WidthParameter,
                     new BoxedValue(inputNameExtension + StringTable.GetString496()), ref _firstInput),
-                Presentation.CreateParameterEditor(StringTable.GetString66(), LocalizedStrings.GetExecutionTitle(), HeightParameter,
+                Presentation.CreateParameterEditor(StringTable.GetString66(), LocalizedStrings.GetExecutionTitle, HeightParameter,
                     new BoxedValue(inputNameExtension + StringTable.GetString497()), ref _secondInput),
-                Presentation.CreateParameterEditor(StringTable.GetString498(), LocalizedStrings.GetExecutionHint(), DepthParameter,
+                Presentation.CreateParameterEditor(StringTable.GetString498(), LocalizedStrings.GetExecutionHint, DepthParameter,
                     new BoxedValue(inputNameExtension + StringTable.GetString499()), ref _thirdInput),
-                Presentation.CreateParameterEditor(StringTable.GetString370(), LocalizedStrings.GetStiffenerHint(), OffsetParameter,
+                Presentation.CreateParameterEditor(StringTable.GetString370(), LocalizedStrings.GetStiffenerHint, OffsetParameter,
                     new BoxedValue(inputNameExtension + StringTable.GetString500()), ref _fourthInput),
-                Presentation.CreateParameterEditor(StringTable.GetString371(), LocalizedStrings.GetEndPlateHint(), AngleParameter,
+                Presentation.CreateParameterEditor(StringTable.GetString371(), LocalizedStrings.GetEndPlateHint, AngleParameter,
                     new BoxedValue(inputNameExtension + StringTable.GetString501()), ref _fifthInput)
             });
 

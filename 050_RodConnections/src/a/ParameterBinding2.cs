@@ -15,6 +15,7 @@ namespace a
     {
         public ParameterBinding2(Parameter parameter, Unit unit, object tag) : base(parameter, unit, tag)
         {
+            GetNumericControl().Activated += (sender, e) => ButtonClick?.Invoke(this, e);
         }
 
         public BaseControl A() => GetControl();
@@ -59,6 +60,34 @@ namespace a
         public void ApplyChanges() => ApplyPendingChanges();
 
         public void Update() => ApplyPendingChanges();
+
+        // The names of the panels of the other version: no negative entry (a minimum of 0), the control's button,
+        // an edit asked for (the focus got), a value given (the value changed), an edit begun (the focus given).
+        public bool EnableMinusButton
+        {
+            get => GetNumericControl().Minimum == null;
+            set
+            {
+                if (!value)
+                    SetMinimum(0);
+            }
+        }
+
+        public event EventHandler ButtonClick;
+
+        public event EventHandler EditRequested
+        {
+            add => AddGotFocusHandler(value);
+            remove => RemoveGotFocusHandler(value);
+        }
+
+        public event EventHandler<ValueChangedEventArgs> ValueCommitted
+        {
+            add => AddValueChangedHandler(value);
+            remove => RemoveValueChangedHandler(value);
+        }
+
+        public void BeginEdit() => GetNumericControl().Focus();
 
         public event EventHandler<ValueChangedEventArgs> ValueChanged
         {
