@@ -29,6 +29,13 @@ namespace A
 
         void Remove(ModelObject modelObject);
 
+        /// <summary>The one-letter names of the windows: add the objects (true when any was added), the objects in the list, remove one.</summary>
+        bool A(T objects);
+
+        T A();
+
+        void a(ModelObject modelObject);
+
         void A(EventHandler<global::a.DetailsEventArgs> handler);
 
         void A(EventHandler<global::a.SelectionChangedEventArgs> handler);

@@ -51,6 +51,12 @@ namespace A
 
         public void Remove(ModelObject modelObject) => RemoveObject(modelObject);
 
+        public bool A(ModelObject[] objects) => AddObject(objects);
+
+        public ModelObject[] A() => GetObjects();
+
+        public void a(ModelObject modelObject) => RemoveObject(modelObject);
+
         public void A(EventHandler<global::a.DetailsEventArgs> handler) => DetailsRequested += handler;
 
         public void A(EventHandler<global::a.SelectionChangedEventArgs> handler) => SelectionChanged += handler;

@@ -106,12 +106,12 @@ namespace RodConnections
 		/// </summary>
 		private void InitializePrimaryElementsSelector()
 		{
-			_primaryElementsSelector = new IconMenuItem(UiStrings.StringResource03(), null, true, 0d);
+			_primaryElementsSelector = new IconMenuItem(UiStrings.StringResource03, null, true, 0d);
 		}
 
 		private void InitializeParametersDialog()
 		{
-			_parametersDialog = new RodConnectionDialog(_InstrumentsAsIWithPropertiesPage.Width(), true);
+			_parametersDialog = new RodConnectionDialog(_InstrumentsAsIWithPropertiesPage.Width, true);
 		}
 
 		/// <summary>
@@ -122,7 +122,7 @@ namespace RodConnections
 			_propertiesPagePrimaryElements.Controls.Add(PrimarySelector.a());
 
 			_propertiesPageAdditionalElements.Controls.Add(_modelHandle.A());
-			_propertiesPageAdditionalElements.Controls.Add(_parametersDialog.MainGrid());
+			_propertiesPageAdditionalElements.Controls.Add(_parametersDialog.MainGrid);
 		}
 
 		private void AppendForms()
@@ -138,12 +138,12 @@ namespace RodConnections
 		{
 			_propertiesPagePrimaryElements = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource13()
+				Caption = UiStrings.StringResource13
 			};
 
 			_propertiesPageAdditionalElements = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource12()
+				Caption = UiStrings.StringResource12
 			};
 		}
 

@@ -116,13 +116,13 @@ namespace RodConnections {
 
 		private void CreateForms() {
 			this.selectionForm = new ControlsWindowForm {
-				Caption = UiStrings.StringResource13()
+				Caption = UiStrings.StringResource13
 			};
 			this.optionsForm = new ControlsWindowForm {
-				Caption = UiStrings.StringResource05()
+				Caption = UiStrings.StringResource05
 			};
 			this.parametersForm = new ControlsWindowForm {
-				Caption = UiStrings.StringResource12()
+				Caption = UiStrings.StringResource12
 			};
 		}
 
@@ -157,8 +157,8 @@ namespace RodConnections {
 		}
 
 		private void CreateSelections() {
-			this.SelectionA = new IconMenuItem(UiStrings.StringResource03(), null, true, 0.0);
-			this.SelectionB = new IconMenuItem(UiStrings.StringResource25(), null, true, 0.0);
+			this.SelectionA = new IconMenuItem(UiStrings.StringResource03, null, true, 0.0);
+			this.SelectionB = new IconMenuItem(UiStrings.StringResource25, null, true, 0.0);
 		}
 
 		private void CreateTabs() {
@@ -228,7 +228,7 @@ namespace RodConnections {
 		/// </summary>
 		public void ProcessRodConnectionA(ConnectionEnd end, ModelObject modelObject, ModelFace face) {
 			ISelectionHost<ModelObject[]> selection = this.SelectionA;
-			if (this.Document.IsVisible)
+			if (this.Document.IsVisible())
 			{
 				if (selection.A(ModelObjectConverter.A(end.l())))
 				{
@@ -243,7 +243,7 @@ namespace RodConnections {
 			{
 				ModelObject target = selection.A().First<ModelObject>();
 				selection.a(target);
-				List<RodConnectionGroupedRecord> list = this.Document.Records;
+				List<RodConnectionGroupedRecord> list = this.Document.Records();
 				list.RemoveAll(record => ReferenceEquals(record.ModelObject, target));
 			}
 			bool flag = selection.A(ModelObjectConverter.A(end.l()));
@@ -259,7 +259,7 @@ namespace RodConnections {
 		/// </summary>
 		public void ProcessRodConnectionB(ConnectionEnd end, ModelObject modelObject, ModelFace face) {
 			ISelectionHost<ModelObject[]> selection = this.SelectionB;
-			if (this.Document.IsLocked)
+			if (this.Document.IsLocked())
 			{
 				if (selection.A(ModelObjectConverter.A(end.l())))
 				{
@@ -271,7 +271,7 @@ namespace RodConnections {
 			{
 				ModelObject target = selection.A().First<ModelObject>();
 				selection.a(target);
-				List<RodConnectionGroupedRecord> list = this.Document.SelectedRecords;
+				List<RodConnectionGroupedRecord> list = this.Document.SelectedRecords();
 				list.RemoveAll(record => ReferenceEquals(record.ModelObject, target));
 			}
 			bool flag = selection.A(ModelObjectConverter.A(end.l()));
@@ -308,7 +308,7 @@ namespace RodConnections {
 		}
 
 		private void RefreshFinish() {
-			this.finishSelector?.A(this.Model.State);
+			this.finishSelector?.A(this.Model.State());
 		}
 
 		/// <summary>

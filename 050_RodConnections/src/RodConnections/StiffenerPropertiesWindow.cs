@@ -267,9 +267,9 @@ namespace RodConnections
 
         private void CreateForms()
         {
-            this.selectionForm = new ControlsWindowForm() { Caption = UiStrings.StringResource13() };
-            this.settingsForm = new ControlsWindowForm() { Caption = UiStrings.StringResource05() };
-            this.parametersForm = new ControlsWindowForm() { Caption = UiStrings.StringResource12() };
+            this.selectionForm = new ControlsWindowForm() { Caption = UiStrings.StringResource13 };
+            this.settingsForm = new ControlsWindowForm() { Caption = UiStrings.StringResource05 };
+            this.parametersForm = new ControlsWindowForm() { Caption = UiStrings.StringResource12 };
         }
 
         private void CreateControls()
@@ -297,7 +297,7 @@ namespace RodConnections
             stiffenerBuilder = new a.ControlBuilder(new a.BuildContext(), A.ParameterBinder.a(), 6, A.ParameterBinder.C());
             // Each entry binds one field parameter and writes the resulting binding back through
             // ref. The binding fields are null until this line runs.
-            stiffenerBuilder.A(new A.BindingEntry[] { this.checkBindings.A(StringTable.GetString64(), LocalizedStrings.GetStiffenerTitle(), this.widthParameter, new A.BoxedValue(StringTable.GetString64()), ref this.widthBinding), this.checkBindings.A(StringTable.GetString111(), LocalizedStrings.GetEndPlateTitle(), this.angleParameter, new A.BoxedValue(StringTable.GetString111()), ref this.angleBinding), this.checkBindings.A(StringTable.GetString168(), LocalizedStrings.GetExecutionTitle(), this.spacingParameter, new A.BoxedValue(StringTable.GetString168()), ref this.spacingBinding), this.checkBindings.A(StringTable.GetString369(), LocalizedStrings.GetExecutionHint(), this.thicknessParameter, new A.BoxedValue(StringTable.GetString369()), ref this.thicknessBinding), this.checkBindings.A(StringTable.GetString370(), LocalizedStrings.GetStiffenerHint(), this.radiusParameter, new A.BoxedValue(StringTable.GetString370()), ref this.radiusBinding), this.checkBindings.A(StringTable.GetString371(), LocalizedStrings.GetEndPlateHint(), this.lengthParameter, new A.BoxedValue(StringTable.GetString371()), ref this.lengthBinding) });
+            stiffenerBuilder.A(new A.BindingEntry[] { this.checkBindings.A(StringTable.GetString64(), LocalizedStrings.GetStiffenerTitle, this.widthParameter, new A.BoxedValue(StringTable.GetString64()), ref this.widthBinding), this.checkBindings.A(StringTable.GetString111(), LocalizedStrings.GetEndPlateTitle, this.angleParameter, new A.BoxedValue(StringTable.GetString111()), ref this.angleBinding), this.checkBindings.A(StringTable.GetString168(), LocalizedStrings.GetExecutionTitle, this.spacingParameter, new A.BoxedValue(StringTable.GetString168()), ref this.spacingBinding), this.checkBindings.A(StringTable.GetString369(), LocalizedStrings.GetExecutionHint, this.thicknessParameter, new A.BoxedValue(StringTable.GetString369()), ref this.thicknessBinding), this.checkBindings.A(StringTable.GetString370(), LocalizedStrings.GetStiffenerHint, this.radiusParameter, new A.BoxedValue(StringTable.GetString370()), ref this.radiusBinding), this.checkBindings.A(StringTable.GetString371(), LocalizedStrings.GetEndPlateHint, this.lengthParameter, new A.BoxedValue(StringTable.GetString371()), ref this.lengthBinding) });
             inputGrid.SetControl(1, 0, stiffenerBuilder.A());
             FrameControl stiffenerFrame;
             stiffenerFrame = new FrameControl() { HeaderText = E.ResourceStrings.pQ() };
@@ -312,7 +312,7 @@ namespace RodConnections
             offsetBuilder = new a.ControlBuilder(new a.BuildContext(), A.ParameterBinder.a(), 2, A.ParameterBinder.C());
             // Bindings on the two offset parameters. They are enabled only for a partial sheet
             // with the label option on; see UpdateHeightBindings.
-            offsetBuilder.A(new A.BindingEntry[] { this.checkBindings.A(StringTable.GetString372(), LocalizedStrings.GetStiffenerTitle(), this.OffsetParameter(), new A.BoxedValue(StringTable.GetString372()), ref this.heightBinding), this.checkBindings.A(StringTable.GetString373(), LocalizedStrings.GetEndPlateTitle(), this.OffsetValueParameter(), new A.BoxedValue(StringTable.GetString373()), ref this.depthBinding) });
+            offsetBuilder.A(new A.BindingEntry[] { this.checkBindings.A(StringTable.GetString372(), LocalizedStrings.GetStiffenerTitle, this.OffsetParameter(), new A.BoxedValue(StringTable.GetString372()), ref this.heightBinding), this.checkBindings.A(StringTable.GetString373(), LocalizedStrings.GetEndPlateTitle, this.OffsetValueParameter(), new A.BoxedValue(StringTable.GetString373()), ref this.depthBinding) });
             GridControl repeatGrid;
             repeatGrid = new GridControl() { RowCount = 2, ColumnCount = 1 };
             repeatGrid.SetControl(0, 0, this.repeatModePanel.Grid);
@@ -357,7 +357,7 @@ namespace RodConnections
 
         private void CreateSelectionTracker()
         {
-            this.selectionTracker = new A.IconMenuItem(UiStrings.StringResource03(), null, true, 0.0);
+            this.selectionTracker = new A.IconMenuItem(UiStrings.StringResource03, null, true, 0.0);
         }
 
         private void FillForms()

@@ -22,6 +22,8 @@ namespace m
 
         public void Update(A.ModelRecord record) => ShowPreview(record);
 
+        public void A(A.ModelRecord record) => ShowPreview(record);
+
         public void SetRecord(A.ModelRecord record) => ShowPreview(record);
     }
 }

@@ -6,6 +6,7 @@ namespace TFlex.Dialogs
     public enum ToggleControlType
     {
         CheckBox,
+        Default,
         Button,
         RadioButton,
         ChekBox,
