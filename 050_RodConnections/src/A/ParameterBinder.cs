@@ -79,6 +79,9 @@ namespace A
 
         public void SetEditable(WrappedControlBase field, bool state) => SetVisibleState(field, state);
 
+        /// <summary>The registered fields with their entries (the windows' name for ControlBindings' Entries).</summary>
+        public Dictionary<WrappedControlBase, App.Commands.BindingEntry<WrappedControlBase, ItemBase>> aX => Entries;
+
         /// <summary>The registered fields, each handed to the action.</summary>
         public void ForEach(Action<WrappedControlBase> action)
         {

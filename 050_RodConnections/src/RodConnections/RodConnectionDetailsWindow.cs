@@ -112,17 +112,17 @@ namespace RodConnections
 		{
 			_propertiesPagePrimaryElements = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource13()
+				Caption = UiStrings.StringResource13
 			};
 
 			_propertiesPageGrids = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource05()
+				Caption = UiStrings.StringResource05
 			};
 
 			_propertiesPageAdditionalElements = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource12()
+				Caption = UiStrings.StringResource12
 			};
 		}
 
@@ -192,12 +192,12 @@ namespace RodConnections
 			_parameterPanel = new ParameterPanel(Services, EventBindings, Calculator);
 			_parameterPanel.InitializeView();
 			_tabControl.Tabs.Add(_parameterPanel.GetActiveTab());
-			_tabControl.Tabs.Add(_geometryDialog.Tab());
+			_tabControl.Tabs.Add(_geometryDialog.Tab);
 		}
 
 		private void InitializeWidthControl()
 		{
-			_widthControl = new NumericParameterControl(UiStrings.StringResource32(), false);
+			_widthControl = new NumericParameterControl(UiStrings.StringResource32, false);
 		}
 
 		private void InitializeOrientationPage()
@@ -213,8 +213,8 @@ namespace RodConnections
 		{
 			List<ChoiceItem> choices = new List<ChoiceItem>
 			{
-				new ChoiceItem(Toggle.Off, ItemValues.B(), UiStrings.StringResource60()),
-				new ChoiceItem(Toggle.On, ItemValues.b(), UiStrings.StringResource61())
+				new ChoiceItem(Toggle.Off, ItemValues.B(), UiStrings.StringResource60),
+				new ChoiceItem(Toggle.On, ItemValues.b(), UiStrings.StringResource61)
 			};
 
 			_toggleSelector = new SelectionGroup<Toggle>(false, null, null);
@@ -222,10 +222,10 @@ namespace RodConnections
 			_sideSelector = new ImagePairSelector(ItemValues.C(), ItemValues.c());
 			_runModeSelector = new LayoutControl();
 
-			FrameControl toggleFrame = new FrameControl { HeaderText = UiStrings.StringResource35() };
+			FrameControl toggleFrame = new FrameControl { HeaderText = UiStrings.StringResource35 };
 			toggleFrame.Children.Add(_toggleSelector.B());
 
-			FrameControl modeFrame = new FrameControl { HeaderText = UiStrings.StringResource31() };
+			FrameControl modeFrame = new FrameControl { HeaderText = UiStrings.StringResource31 };
 			_sideGrid = new GridControl { RowCount = 1, ColumnCount = 1 };
 			_sideGrid.SetControl(0, 0, _sideSelector.GetGrid());
 			_runModeGrid = new GridControl { RowCount = 1, ColumnCount = 1 };
@@ -298,9 +298,9 @@ namespace RodConnections
 			Calculator.GetGuid().Depth = _parameterPanel.ThirdParameter.Value;
 			Calculator.GetGuid().Radius = _parameterPanel.FourthParameter.Value;
 			Calculator.GetGuid().StartOffset = _parameterPanel.FifthParameter.Value;
-			Calculator.GetGuid().Spacing = _geometryDialog.BuildLayout().Value;
+			Calculator.GetGuid().Spacing = _geometryDialog.FirstParameter.Value;
 			Calculator.GetGuid().Clearance = _geometryDialog.SecondParameter.Value;
-			Calculator.GetGuid().Pitch = _geometryDialog.CreateRangeSettings().Value;
+			Calculator.GetGuid().Pitch = _geometryDialog.ThirdParameter.Value;
 			Calculator.GetGuid().Gap = _geometryDialog.FourthParameter.Value;
 			Calculator.GetGuid().Margin = _geometryDialog.FifthParameter.Value;
 			Calculator.GetGuid().Bevel = _geometryDialog.SixthParameter.Value;
@@ -415,11 +415,11 @@ namespace RodConnections
 		private void UpdateCategory()
 		{
 			BaseModel.Category(AlignMode.Primary);
-			if (Calculator.LoadKind() == RunMode.Stop)
+			if (Calculator.LoadKind == RunMode.Stop)
 			{
 				BaseModel.Category(AlignMode.Tertiary);
 			}
-			if (Calculator.ProfileType() == Toggle.Off)
+			if (Calculator.ProfileType == Toggle.Off)
 			{
 				BaseModel.Category(AlignMode.Secondary);
 			}
@@ -459,9 +459,9 @@ namespace RodConnections
 
 		private void RefreshSelectors()
 		{
-			_toggleSelector.A(Calculator.ProfileType());
-			_sideSelector.Select(Calculator.State2());
-			_runModeSelector.SelectValue(Calculator.LoadKind());
+			_toggleSelector.A(Calculator.ProfileType);
+			_sideSelector.Select(Calculator.State2);
+			_runModeSelector.SelectValue(Calculator.LoadKind);
 		}
 
 		/// <summary>

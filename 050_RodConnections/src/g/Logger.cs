@@ -77,6 +77,9 @@ namespace g
         /// </summary>
         public static string A(Kernel.AlignMode mode) => System.IO.Path.Combine(h.ApplicationHost.FragmentFolder, Enum.GetName(typeof(Kernel.AlignMode), mode) + ".grb");
 
+        /// <summary>The angle between the two rods (CalculateAngle: the flag set when they do not meet).</summary>
+        public static double A(ConnectionEnd first, ConnectionEnd second, ref ushort flag) => CalculateAngle(first, second, ref flag);
+
         private static BasePoint3D Joint(ConnectionEnd first, ConnectionEnd second)
         {
             if (first?.Start == null || second?.Start == null)

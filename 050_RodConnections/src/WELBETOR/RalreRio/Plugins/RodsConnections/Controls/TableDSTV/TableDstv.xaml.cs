@@ -18,6 +18,13 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
         /// </summary>
         public EventHandler<RodConnectionItem> RodSelected;
 
+        /// <summary>The row chosen, under the name the details window subscribes by.</summary>
+        public event EventHandler<RodConnectionItem> CJU
+        {
+            add => RodSelected += value;
+            remove => RodSelected -= value;
+        }
+
         public TableDstv()
         {
             InitializeComponent();
