@@ -36,6 +36,15 @@ namespace A
 
         void a(ModelObject modelObject);
 
+        /// <summary>The names of the other window's version: the objects, remove one, add objects, the focus got.</summary>
+        T GetSelected();
+
+        void Deselect(ModelObject modelObject);
+
+        bool TrySelect(T objects);
+
+        event EventHandler<ChangeEventArgs> Changed;
+
         void A(EventHandler<global::a.DetailsEventArgs> handler);
 
         void A(EventHandler<global::a.SelectionChangedEventArgs> handler);

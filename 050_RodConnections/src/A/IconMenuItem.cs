@@ -57,6 +57,16 @@ namespace A
 
         public void a(ModelObject modelObject) => RemoveObject(modelObject);
 
+        public void Deselect(ModelObject modelObject) => RemoveObject(modelObject);
+
+        public bool TrySelect(ModelObject[] objects) => AddObject(objects);
+
+        public event EventHandler<ChangeEventArgs> Changed
+        {
+            add => ItemChanged += value;
+            remove => ItemChanged -= value;
+        }
+
         public void A(EventHandler<global::a.DetailsEventArgs> handler) => DetailsRequested += handler;
 
         public void A(EventHandler<global::a.SelectionChangedEventArgs> handler) => SelectionChanged += handler;

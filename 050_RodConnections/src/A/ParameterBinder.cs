@@ -82,6 +82,8 @@ namespace A
         /// <summary>The registered fields with their entries (the windows' name for ControlBindings' Entries).</summary>
         public Dictionary<WrappedControlBase, App.Commands.BindingEntry<WrappedControlBase, ItemBase>> aX => Entries;
 
+        public Dictionary<WrappedControlBase, App.Commands.BindingEntry<WrappedControlBase, ItemBase>> Bindings => Entries;
+
         /// <summary>The registered fields, each handed to the action.</summary>
         public void ForEach(Action<WrappedControlBase> action)
         {

@@ -36,6 +36,8 @@ namespace J
 
         public ModelObject GetModelObject() => modelObject;
 
+        public ModelObject GetRod() => modelObject;
+
         /// <summary>The rod's operation (null when the rod is not an operation).</summary>
         public Operation Operation => modelObject as Operation;
 

@@ -123,6 +123,12 @@ namespace ParameterDialogs
         /// </summary>
         public void AddSelectionChanged(System.EventHandler<Category> _) => selectionChanged += _;
 
+        public event System.EventHandler<Category> SelectionChanged
+        {
+            add => AddSelectionChanged(value);
+            remove => RemoveSelectionChanged(value);
+        }
+
         /// <summary>
         /// Событие определения типа половины соединительного элемента,
         /// выбранного пользователем в интерфейсе.

@@ -29,6 +29,11 @@ namespace RodConnections {
             grid = value;
         }
 
+        public event EventHandler<ParameterDialogs.Side> SelectionChanged {
+            add { AddSelectionChanged(value); }
+            remove { RemoveSelectionChanged(value); }
+        }
+
         public void AddSelectionChanged(EventHandler<ParameterDialogs.Side> handler) {
             selectionChanged += handler;
         }

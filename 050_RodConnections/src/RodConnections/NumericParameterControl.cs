@@ -31,6 +31,17 @@ namespace RodConnections {
         /// event: ValueChangedEventArgs goes to per-edit changes, BaseEventArgs to applied changes,
         /// and a plain EventHandler to focus loss.
         /// </summary>
+        // The input's events under the names of the other window's version: applied changes and value changes.
+        public event EventHandler<BaseEventArgs> ChangesApplied {
+            add { AddChangesApplied(value); }
+            remove { RemoveChangesApplied(value); }
+        }
+
+        public event EventHandler<ValueChangedEventArgs> ValueChanged {
+            add { AddChangesApplied(value); }
+            remove { RemoveChangesApplied(value); }
+        }
+
         public void AddChangesApplied(EventHandler<ValueChangedEventArgs> handler) {
             valueChanged += handler;
         }

@@ -93,7 +93,7 @@ namespace RodConnections {
         private void CreateModelHandle () {
             modelHandle = new m.ModelHandle (h.ApplicationHost.Instance, string.Empty, System.Array.Empty<A.ControlItem> ());
             modelHandle.Update (new A.ModelRecord (recordKey, new A.ControlItem[] {
-                new A.ControlItem (App.Strings.StringTable.GetString384 (), global::c.TextFormatter.Format<ParameterDialogs.Category> (ViewModel.Width)),
+                new A.ControlItem (App.Strings.StringTable.GetString384 (), global::c.TextFormatter.Format<ParameterDialogs.Category> (ViewModel.Width())),
             }));
         }
 
@@ -107,12 +107,12 @@ namespace RodConnections {
                 ParameterDialogs.Category.GroupB,
             };
             typeFilterPanel = new ParameterDialogs.TypeFilterPanel (categories);
-            typeFilterPanel.SelectType (ViewModel.Width);
+            typeFilterPanel.SelectType (ViewModel.Width());
         }
 
         private void CreateSideSelector () {
             sideSelector = new ImagePairSelector (Q.ParameterResources.FirstImage, Q.ParameterResources.SecondImage);
-            sideSelector.Select (ViewModel.Angle);
+            sideSelector.Select (ViewModel.Angle());
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace RodConnections {
             selectionForm.Controls.Add (((A.ISelectionHost<ModelObject[]>)firstRodSelector).GetControl ());
             selectionForm.Controls.Add (((A.ISelectionHost<ModelObject[]>)secondRodSelector).GetControl ());
             typeForm.Controls.Add (modelHandle.GetControl ());
-            typeForm.Controls.Add ((TFlex.Dialogs.BaseControl)typeFilterPanel.Grid);
+            typeForm.Controls.Add ((TFlex.Dialogs.BaseControl)typeFilterPanel.Grid());
             var sideFrame = new TFlex.Dialogs.FrameControl () {
                 HeaderText = global::E.ResourceStrings.SideHeader,
             };
@@ -197,21 +197,21 @@ namespace RodConnections {
         private void OnParameterChanged (object sender, System.EventArgs e) {
             if ( suppressUpdates )
                 return;
-            ViewSettings settings = ViewModel.Height.Clone ();
+            ViewSettings settings = ViewModel.Height().Clone ();
             if ( basicPanel != null ) {
-                settings.Height = basicPanel.FirstParameter.Value;
-                settings.Length = basicPanel.SecondParameter.Value;
-                settings.Depth = basicPanel.ThirdParameter.Value;
+                settings.Height = basicPanel.FirstParameter().Value;
+                settings.Length = basicPanel.SecondParameter().Value;
+                settings.Depth = basicPanel.ThirdParameter().Value;
             }
             if ( primaryPanel != null ) {
-                settings.StartOffset = primaryPanel.BuildLayout.Value;
-                settings.EndOffset = primaryPanel.SecondParameter.Value;
-                settings.Spacing = primaryPanel.CreateRangeSettings.Value;
-                settings.Clearance = primaryPanel.FourthParameter.Value;
-                settings.Pitch = primaryPanel.FifthParameter.Value;
-                settings.Radius = primaryPanel.SixthParameter.Value;
+                settings.StartOffset = primaryPanel.BuildLayout().Value;
+                settings.EndOffset = primaryPanel.SecondParameter().Value;
+                settings.Spacing = primaryPanel.CreateRangeSettings().Value;
+                settings.Clearance = primaryPanel.FourthParameter().Value;
+                settings.Pitch = primaryPanel.FifthParameter().Value;
+                settings.Radius = primaryPanel.SixthParameter().Value;
             }
-            ViewModel.Profile = settings;
+            ViewModel.Profile(settings);
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace RodConnections {
         private void OnNumericValueChanged (object sender, TFlex.Dialogs.ValueChangedEventArgs e) {
             suppressUpdates = true;
             {
-                ViewModel.Height.Tolerance = e.Value;
+                ViewModel.Height().Tolerance = e.Value;
             }
             suppressUpdates = false;
         }
@@ -240,7 +240,7 @@ namespace RodConnections {
         private void OnSideChanged (object sender, ParameterDialogs.Side side) {
             if ( suppressUpdates )
                 return;
-            ViewModel.Scope = side;
+            ViewModel.Scope(side);
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace RodConnections {
             modelHandle.Update (new A.ModelRecord (recordKey, new A.ControlItem[] {
                 new A.ControlItem (App.Strings.StringTable.GetString384 (), global::c.TextFormatter.Format<ParameterDialogs.Category> (category)),
             }));
-            ViewModel.Status = category;
+            ViewModel.Status(category);
         }
 
         /// <summary>
@@ -271,7 +271,7 @@ namespace RodConnections {
         /// </summary>
         public void OnFirstFacePicked (J.ConnectionEnd group, ModelObject element, ModelFace face) {
             var selector = (A.ISelectionHost<ModelObject[]>)firstRodSelector;
-            if (!ViewModel.IsVisible) {
+            if (!ViewModel.IsVisible()) {
                 while (selector.GetSelected ().FirstOrDefault () != null) {
                     selector.Deselect (selector.GetSelected ().First ());
                 }
@@ -280,7 +280,7 @@ namespace RodConnections {
             // A record is added only when the selector accepts the rod, which keeps Records in
             // step with the selection. A null Records is skipped.
             if (selector.TrySelect (H.ModelObjectConverter.Convert ((ModelObject)group.GetRod ()))) {
-                ViewModel.Records?.Add (new RodConnectionGroupedRecord (group, element, face));
+                ViewModel.Records()?.Add (new RodConnectionGroupedRecord (group, element, face));
             }
         }
 
@@ -290,14 +290,14 @@ namespace RodConnections {
         /// </summary>
         public void OnSecondFacePicked (J.ConnectionEnd group, ModelObject element, ModelFace face) {
             var selector = (A.ISelectionHost<ModelObject[]>)secondRodSelector;
-            if (!ViewModel.IsLocked) {
+            if (!ViewModel.IsLocked()) {
                 while (selector.GetSelected ().FirstOrDefault () != null) {
                     selector.Deselect (selector.GetSelected ().First ());
                 }
             }
 
             if (selector.TrySelect (H.ModelObjectConverter.Convert ((ModelObject)group.GetRod ()))) {
-                ViewModel.SelectedRecords?.Add (new RodConnectionGroupedRecord (group, element, face));
+                ViewModel.SelectedRecords()?.Add (new RodConnectionGroupedRecord (group, element, face));
             }
         }
 
@@ -313,9 +313,9 @@ namespace RodConnections {
             // and every guarded handler keeps ignoring input.
             suppressUpdates = true;
             ViewModel.Refresh ();
-            typeFilterPanel?.SelectType (ViewModel.Width);
-            sideSelector?.Select (ViewModel.Angle);
-            numericControl?.SetParameter (new TFlex.Model.Parameter (ViewModel.Height.Tolerance));
+            typeFilterPanel?.SelectType (ViewModel.Width());
+            sideSelector?.Select (ViewModel.Angle());
+            numericControl?.SetParameter (new TFlex.Model.Parameter (ViewModel.Height().Tolerance));
             basicPanel?.Refresh ();
             primaryPanel?.Refresh ();
             RefreshPrimaryPanel ();

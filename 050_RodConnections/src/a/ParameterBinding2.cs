@@ -61,6 +61,8 @@ namespace a
 
         public void Update() => ApplyPendingChanges();
 
+        public void SetAutoUpdate(bool value) => SetAutoApplyByTimeout(value);
+
         // The names of the panels of the other version: no negative entry (a minimum of 0), the control's button,
         // an edit asked for (the focus got), a value given (the value changed), an edit begun (the focus given).
         public bool EnableMinusButton
