@@ -1,37 +1,31 @@
-using System;
+using System.Collections.Generic;
 using Model;
 
 namespace D
 {
     /// <summary>
-    /// A connection plate of the catalogue (053's ConnectionPlate).
+    /// A shear plate of the catalogue (053's ShearPlate: its bolt count and height, as RodConnectionPanel reads them).
     /// </summary>
     public class BoltConnection : BoltSpecification
     {
-        private readonly ConnectionPlate plate;
+        private readonly ShearPlate plate;
 
-        public BoltConnection(ConnectionPlate plate)
+        public BoltConnection(ShearPlate plate)
             : base(plate)
         {
             this.plate = plate;
         }
 
-        public static implicit operator BoltConnection(ConnectionPlate plate) => plate == null ? null : new BoltConnection(plate);
+        public static implicit operator BoltConnection(ShearPlate plate) => plate == null ? null : new BoltConnection(plate);
 
         public string StrengthClass => plate.StrengthClass;
 
         public string BoltDiameter => plate.BoltDiameter;
 
-        public int VerticalBoltCount => plate.VerticalBoltCount;
+        public int BoltsCount => plate.BoltsCount;
 
-        public int HorizontalBoltCount => plate.HorizontalBoltCount;
+        public double Height => plate.Height;
 
-        public double DistanceBetweenBolts => plate.DistanceBetweenBolts;
-
-        public double AngleLength => plate.AngleLength;
-
-        public double GaugeDistance => plate.GaugeDistance;
-
-        public Guid? AngleMetalRodGuid => plate.AngleMetalRodGuid;
+        public IEnumerable<double> Widths => plate.Widths;
     }
 }

@@ -4,36 +4,34 @@ using Model;
 namespace D
 {
     /// <summary>
-    /// An angle connection of the catalogue (053's AngleConnection).
+    /// A connection plate of the catalogue (053's ConnectionPlate: its angle length, bolt rows and spacing, as BoltConnectionPage reads them).
     /// </summary>
     public class BoltConnectionData : BoltSpecification
     {
-        private readonly AngleConnection angle;
+        private readonly ConnectionPlate plate;
 
-        public BoltConnectionData(AngleConnection angle)
-            : base(angle)
+        public BoltConnectionData(ConnectionPlate plate)
+            : base(plate)
         {
-            this.angle = angle;
+            this.plate = plate;
         }
 
-        public static implicit operator BoltConnectionData(AngleConnection angle) => angle == null ? null : new BoltConnectionData(angle);
+        public static implicit operator BoltConnectionData(ConnectionPlate plate) => plate == null ? null : new BoltConnectionData(plate);
 
-        public string StrengthClass => angle.StrengthClass;
+        public string StrengthClass => plate.StrengthClass;
 
-        public string BoltDiameter => angle.BoltDiameter;
+        public string BoltDiameter => plate.BoltDiameter;
 
-        public int VerticalBoltCount => angle.VerticalBoltCount;
+        public int VerticalBoltCount => plate.VerticalBoltCount;
 
-        public int HorizontalBoltCount => angle.HorizontalBoltCount;
+        public int HorizontalBoltCount => plate.HorizontalBoltCount;
 
-        public double DistanceBetweenBolts => angle.DistanceBetweenBolts;
+        public double DistanceBetweenBolts => plate.DistanceBetweenBolts;
 
-        public double AngleLength => angle.AngleLength;
+        public double AngleLength => plate.AngleLength;
 
-        public double UpperLegHeight => angle.UpperLegHeight;
+        public double GaugeDistance => plate.GaugeDistance;
 
-        public double LowerLegHeight => angle.LowerLegHeight;
-
-        public Guid? AngleMetalRodGuid => angle.AngleMetalRodGuid;
+        public Guid? AngleMetalRodGuid => plate.AngleMetalRodGuid;
     }
 }

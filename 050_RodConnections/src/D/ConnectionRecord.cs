@@ -1,31 +1,43 @@
-using System.Collections.Generic;
+using System;
 using Model;
 
 namespace D
 {
     /// <summary>
-    /// A shear plate (bolted gusset) of the catalogue (053's ShearPlate).
+    /// An angle connection of the catalogue (053's AngleConnection: its angle profile, bolt rows, length and leg heights, as AngleConnectionPresenter reads them).
     /// </summary>
     public class ConnectionRecord : BoltSpecification
     {
-        private readonly ShearPlate plate;
+        private readonly AngleConnection angle;
 
-        public ConnectionRecord(ShearPlate plate)
-            : base(plate)
+        public ConnectionRecord(AngleConnection angle)
+            : base(angle)
         {
-            this.plate = plate;
+            this.angle = angle;
         }
 
-        public static implicit operator ConnectionRecord(ShearPlate plate) => plate == null ? null : new ConnectionRecord(plate);
+        public static implicit operator ConnectionRecord(AngleConnection angle) => angle == null ? null : new ConnectionRecord(angle);
 
-        public string StrengthClass => plate.StrengthClass;
+        public string StrengthClass => angle.StrengthClass;
 
-        public string BoltDiameter => plate.BoltDiameter;
+        public string BoltDiameter => angle.BoltDiameter;
 
-        public int BoltsCount => plate.BoltsCount;
+        public int VerticalBoltCount => angle.VerticalBoltCount;
 
-        public double Height => plate.Height;
+        public int HorizontalBoltCount => angle.HorizontalBoltCount;
 
-        public IEnumerable<double> Widths => plate.Widths;
+        public double DistanceBetweenBolts => angle.DistanceBetweenBolts;
+
+        public double AngleLength => angle.AngleLength;
+
+        public double UpperLegHeight => angle.UpperLegHeight;
+
+        public double LowerLegHeight => angle.LowerLegHeight;
+
+        public Guid? AngleMetalRodGuid => angle.AngleMetalRodGuid;
+
+        public double H1 => UpperLegHeight;
+
+        public double H2 => LowerLegHeight;
     }
 }
