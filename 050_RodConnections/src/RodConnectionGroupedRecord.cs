@@ -28,4 +28,13 @@ public class RodConnectionGroupedRecord
     public ModelObject STORED_POSITION_model_object => ModelObject;
 
     public ModelFace STORED_FACE_model_object => ModelObjectFace;
+
+    /// <summary>The face picked (the windows' name of the other version) and the object it belongs to.</summary>
+    public ModelFace ModelFace
+    {
+        get => ModelObjectFace;
+        set => ModelObjectFace = value;
+    }
+
+    public ModelObject FaceObject { get; set; }
 }

@@ -12,6 +12,8 @@ namespace A
 
         public string A() => name;
 
+        public string GetKey() => name;
+
         public override string ToString() => name;
     }
 }

@@ -23,6 +23,8 @@ namespace A
 
         bool AddObject(T objects);
 
+        bool AddObject(ModelObject modelObject);
+
         bool TryAdd(T objects);
 
         void RemoveObject(ModelObject modelObject);

@@ -49,6 +49,8 @@ namespace A
 
         public bool TryAdd(ModelObject[] objects) => AddObject(objects);
 
+        public bool AddObject(ModelObject modelObject) => TryAddObject(modelObject);
+
         public void Remove(ModelObject modelObject) => RemoveObject(modelObject);
 
         public bool A(ModelObject[] objects) => AddObject(objects);

@@ -27,5 +27,7 @@ namespace D
         public double Height => plate.Height;
 
         public IEnumerable<double> Widths => plate.Widths;
+
+        public IEnumerable<double> W => Widths;
     }
 }

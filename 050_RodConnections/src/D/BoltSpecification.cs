@@ -16,6 +16,6 @@ namespace D
 
         public string Code => Connection.Code;
 
-        public HolePatternLayout HolePattern => Connection.HolePattern;
+        public HoleLayout HolePattern => Connection.HolePattern == null ? null : new HoleLayout(Connection.HolePattern);
     }
 }

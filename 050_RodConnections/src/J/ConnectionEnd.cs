@@ -38,6 +38,8 @@ namespace J
 
         public ModelObject GetRod() => modelObject;
 
+        public ModelObject GetObject() => modelObject;
+
         /// <summary>The rod's operation (null when the rod is not an operation).</summary>
         public Operation Operation => modelObject as Operation;
 

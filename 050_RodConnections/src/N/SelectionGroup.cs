@@ -58,6 +58,14 @@ namespace N
 
         public GridControl B() => RootControl;
 
+        public void AddValueChanged(EventHandler<object> handler) => AddHandler(handler);
+
+        public void SetItems(List<ChoiceItem> options) => InitializeRadioGroup(options);
+
+        public GridControl GetControl() => RootControl;
+
+        public bool SelectValue(T value) => SetRadio(value);
+
         public bool SetRadio(T value)
         {
             return container.SelectItem(value);

@@ -159,7 +159,7 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
         Section.memberData.Elevation = _secondaryDialog.ThirdParameter.Value;
         Section.memberData.Gain = _secondaryDialog.FourthParameter.Value;
         Section.memberData.Tilt = _primaryDialog.FirstParameter.Value;
-        Section.memberData.Yaw = _primaryDialog.CreateRangeSettings().Value;
+        Section.memberData.Yaw = _primaryDialog.SecondParameter.Value;
         Section.memberData.Bias = _primaryDialog.ThirdParameter.Value;
         Section.memberData.Azimuth = _primaryDialog.FourthParameter.Value;
         if (sender is ParameterBinding2 binding)
@@ -301,7 +301,7 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
         _visibilityToggle = new ToggleControl
         {
             Type = ToggleControlType.Switch,
-            Text = UiStrings.StringResource04()
+            Text = UiStrings.StringResource04
         };
         CreatePreview();
     }
@@ -321,11 +321,11 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
     private void OnVisibilityToggled(object sender, CheckedChangedEventArgs e)
     {
         bool flag = e.Arg == CheckState.Yes;
-        _extraTab.Tab().Control.IsVisible = flag;
+        _extraTab.Tab.Control.IsVisible = flag;
         Section.IsVisible(flag);
         // If the tab being hidden is the selected one, the selection moves to the first tab, so a
         // hidden tab never stays selected.
-        if (!flag && _tabs.SelectedTab == _extraTab.Tab())
+        if (!flag && _tabs.SelectedTab == _extraTab.Tab)
         {
             _tabs.SelectedTab = ((FileTabBase)_secondaryDialog).GetActiveTab();
         }
@@ -342,11 +342,11 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
         _extraTab = new TabHolder(Section.Angle(), false);
         // The extra tab starts visible or hidden according to the same Section.Height() flag that
         // drives the toggle.
-        _extraTab.Tab().Control.IsVisible = Section.Height();
+        _extraTab.Tab.Control.IsVisible = Section.Height;
         _tabs = new TabControl();
         _tabs.Tabs.Add(((FileTabBase)_secondaryDialog).GetActiveTab());
-        _tabs.Tabs.Add(((DialogPageBase)_primaryDialog).Tab());
-        _tabs.Tabs.Add(_extraTab.Tab());
+        _tabs.Tabs.Add(((DialogPageBase)_primaryDialog).Tab);
+        _tabs.Tabs.Add(_extraTab.Tab);
     }
 
     private void CreateOrientationPage()
@@ -359,15 +359,15 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
     {
         List<ChoiceItem> list = new List<ChoiceItem>
         {
-            new ChoiceItem(Visibility.Hidden, ProfileCatalog.HiddenImage(), UiStrings.StringResource57()),
-            new ChoiceItem(Visibility.Visible, ProfileCatalog.VisibleImage(), UiStrings.StringResource58()),
-            new ChoiceItem(Visibility.Collapsed, ProfileCatalog.CollapsedImage(), UiStrings.StringResource59())
+            new ChoiceItem(Visibility.Hidden, ProfileCatalog.HiddenImage(), UiStrings.StringResource57),
+            new ChoiceItem(Visibility.Visible, ProfileCatalog.VisibleImage(), UiStrings.StringResource58),
+            new ChoiceItem(Visibility.Collapsed, ProfileCatalog.CollapsedImage(), UiStrings.StringResource59)
         };
         _alignmentGroup = new SelectionGroup<Visibility>(false, null, null);
         _alignmentGroup.SetItems(list);
         _orientationPanel = new ImageChoicePanel(ProfileCatalog.FirstOrientationImage(), ProfileCatalog.SecondOrientationImage());
         FrameControl frameControl = new FrameControl();
-        frameControl.HeaderText = UiStrings.StringResource41();
+        frameControl.HeaderText = UiStrings.StringResource41;
         frameControl.Children.Add(_alignmentGroup.GetControl());
         SetGrid(new GridControl());
         GetGrid().SetDimensions(1, 2);
@@ -401,15 +401,15 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
     {
         _selectionForm = new ControlsWindowForm
         {
-            Caption = UiStrings.StringResource13()
+            Caption = UiStrings.StringResource13
         };
         _viewForm = new ControlsWindowForm
         {
-            Caption = UiStrings.StringResource05()
+            Caption = UiStrings.StringResource05
         };
         _parametersForm = new ControlsWindowForm
         {
-            Caption = UiStrings.StringResource12()
+            Caption = UiStrings.StringResource12
         };
     }
 
@@ -436,12 +436,12 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
 
     private void UpdateVisibilityToggle()
     {
-        _visibilityToggle.IsChecked = Section.Height();
+        _visibilityToggle.IsChecked = Section.Height;
     }
 
     private void UpdateAlignment()
     {
-        _alignmentGroup.SelectValue(Section.State());
+        _alignmentGroup.SelectValue(Section.State);
         _orientationPanel.Select(Section.Aliases());
     }
 
@@ -563,7 +563,7 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
         if (rodConnectionGroupedRecord != null && rodConnectionGroupedRecord.Profil is RodProfile rodProfile)
         {
             Section.Angle(rodProfile.Section().SlopeAngle());
-            ((RodViewModelBase)Section).Width(rodProfile.Section().Width());
+            ((RodViewModelBase)Section).Width(rodProfile.Section().Width);
         }
 
         UpdateAngle();
@@ -597,7 +597,7 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
         // Height and flange width are taken from the first secondary record.
         if (rodConnectionGroupedRecord != null && rodConnectionGroupedRecord.Profil is RodProfile rodProfile)
         {
-            Section.Height(rodProfile.Section().Height());
+            Section.Height(rodProfile.Section().Height);
             Section.Width(rodProfile.Section().FlangeWidth());
         }
 
@@ -618,7 +618,7 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
         RodConnectionGroupedRecord rodConnectionGroupedRecord = ((RodViewModelBase)Section)?.Records()?.FirstOrDefault();
         if (rodConnectionGroupedRecord != null && rodConnectionGroupedRecord.Profil is RodProfile rodProfile && Section.NeedsAdjustment())
         {
-            ((RodViewModelBase)Section).Width(rodProfile.Section().Width() / Math.Abs(Math.Sin(global::g.Logger.ToRadians(90.0 - ((RodViewModelBase)Section).Angle()))));
+            ((RodViewModelBase)Section).Width(rodProfile.Section().Width / Math.Abs(Math.Sin(global::g.Logger.ToRadians(90.0 - ((RodViewModelBase)Section).Angle()))));
         }
     }
 
@@ -635,7 +635,7 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
             // This requires at least one secondary record, because index 0 is accessed without a
             // count check. The face is stored only when the host accepts the object.
             RodSourceRef.SelectedRecords()[0].ModelFace = face;
-            RodSourceRef.SelectedRecords()[0].ModelObjectFace = modelObject;
+            RodSourceRef.SelectedRecords()[0].FaceObject = modelObject;
         }
     }
 
@@ -644,7 +644,7 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
         // The removal is skipped when no secondary record exists.
         if (RodSourceRef.SelectedRecords().Count > 0)
         {
-            HoleSelection.RemoveObject(RodSourceRef.SelectedRecords()[0].ModelObjectFace);
+            HoleSelection.RemoveObject(RodSourceRef.SelectedRecords()[0].FaceObject);
         }
     }
 

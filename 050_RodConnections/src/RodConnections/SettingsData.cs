@@ -66,25 +66,26 @@ namespace RodConnections
         public double CdY => Elevation;
 
         // The dialog's names for the sizes it shows (by the names the builder writes them under: 168 the elevation,
-        // 115 the gain; the first two, read-only, the weight and scale ComputeDimensions works out).
-        public double FirstSpacing => Weight;
+        // 115 the gain; the first two, read-only, the scale and weight ComputeDimensions works out, in the order
+        // RodConnectionPanel copies the dialog's fields back).
+        public double FirstSpacing => Scale;
 
-        public double SecondSpacing => Scale;
+        public double SecondSpacing => Weight;
 
         public double ThirdSpacing => Elevation;
 
         public double FourthSpacing => Gain;
 
         // The primary dialog's names (its fields named by the names the builder writes the same values under: 69 tilt,
-        // 71 yaw, 72 bias, 65 roll, 62 ratio, 108 the standard; 67 the offset, as DisplayModel's offset is told; the
-        // rows its list sets).
+        // 71 yaw, 72 bias, 65 roll, 62 ratio, 108 the standard; the fourth the azimuth, as RodConnectionPanel copies the
+        // dialog's fourth field back; the rows its list sets).
         public double StartPanel => Tilt;
 
         public double BetweenPanels => Yaw;
 
         public double EndPanel => Bias;
 
-        public double SapLabelsDistance => Offset;
+        public double SapLabelsDistance => Azimuth;
 
         public double UpperPointOffset
         {

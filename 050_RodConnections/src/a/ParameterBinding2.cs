@@ -63,6 +63,14 @@ namespace a
 
         public void SetAutoUpdate(bool value) => SetAutoApplyByTimeout(value);
 
+        public void SetAutoRefresh(bool value) => SetAutoApplyByTimeout(value);
+
+        public void AddValueChanged(EventHandler handler) => AddValueChangedHandler((sender, e) => handler(sender, e));
+
+        public void AddEditFinished(EventHandler handler) => AddChangesAppliedHandler(handler);
+
+        public void Commit() => ApplyPendingChanges();
+
         // The names of the panels of the other version: no negative entry (a minimum of 0), the control's button,
         // an edit asked for (the focus got), a value given (the value changed), an edit begun (the focus given).
         public bool EnableMinusButton

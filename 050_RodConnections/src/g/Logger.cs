@@ -80,6 +80,8 @@ namespace g
         /// <summary>The angle between the two rods (CalculateAngle: the flag set when they do not meet).</summary>
         public static double A(ConnectionEnd first, ConnectionEnd second, ref ushort flag) => CalculateAngle(first, second, ref flag);
 
+        public static double AngleBetween(ConnectionEnd first, ConnectionEnd second, ref ushort flag) => CalculateAngle(first, second, ref flag);
+
         private static BasePoint3D Joint(ConnectionEnd first, ConnectionEnd second)
         {
             if (first?.Start == null || second?.Start == null)

@@ -61,6 +61,11 @@ namespace j
 
         public double Width => F();
 
+        /// <summary>The flange's width (the section's width) and its slope (the flange gradient).</summary>
+        public double FlangeWidth() => F();
+
+        public double SlopeAngle() => J();
+
         public double OffsetX { get; set; }
 
         public double OffsetY { get; set; }

@@ -21,5 +21,7 @@ namespace j
 
         /// <summary>The rod's section.</summary>
         public DesignResult GetSection() => r();
+
+        public DesignResult Section() => r();
     }
 }

@@ -7,6 +7,7 @@ namespace TFlex.Dialogs
     {
         Unchecked,
         Checked,
-        Indeterminate
+        Indeterminate,
+        Yes = Checked
     }
 }

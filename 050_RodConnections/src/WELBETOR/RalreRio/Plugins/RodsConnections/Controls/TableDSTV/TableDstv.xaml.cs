@@ -19,6 +19,12 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
         public EventHandler<RodConnectionItem> RodSelected;
 
         /// <summary>The row chosen, under the name the details window subscribes by.</summary>
+        public event EventHandler<RodConnectionItem> RowSelected
+        {
+            add => RodSelected += value;
+            remove => RodSelected -= value;
+        }
+
         public event EventHandler<RodConnectionItem> CJU
         {
             add => RodSelected += value;
