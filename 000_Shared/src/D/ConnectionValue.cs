@@ -28,6 +28,9 @@ namespace D
         /// <summary>The part's designation (what a part picker shows it by).</summary>
         public string a() => Item?.Description?.Abbreviation;
 
+        /// <summary>The part's name.</summary>
+        public string Name => Item?.Description?.Name;
+
         public double Thickness { get; set; }
 
         public double Depth { get; set; }

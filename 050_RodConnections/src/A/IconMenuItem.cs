@@ -28,6 +28,23 @@ namespace A
 
         public event EventHandler<ChangeEventArgs> ItemChanged;
 
+        // The angle presenter's names of the removal and the picking events.
+        public event EventHandler<global::a.DetailsEventArgs> ShelfAdded
+        {
+            add => DetailsRequested += value;
+            remove => DetailsRequested -= value;
+        }
+
+        public event EventHandler<global::a.SelectionChangedEventArgs> ShelfRemoved
+        {
+            add => SelectionChanged += value;
+            remove => SelectionChanged -= value;
+        }
+
+        public bool Add(ModelObject[] objects) => AddObject(objects);
+
+        public ModelObject[] GetItems() => GetObjects();
+
         public BaseControl a() => GetRootControl();
 
         public BaseControl GetControl() => GetRootControl();

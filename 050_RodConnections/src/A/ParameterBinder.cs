@@ -84,6 +84,8 @@ namespace A
 
         public Dictionary<WrappedControlBase, App.Commands.BindingEntry<WrappedControlBase, ItemBase>> Bindings => Entries;
 
+        public Dictionary<WrappedControlBase, App.Commands.BindingEntry<WrappedControlBase, ItemBase>> Items => Entries;
+
         /// <summary>The registered fields, each handed to the action.</summary>
         public void ForEach(Action<WrappedControlBase> action)
         {

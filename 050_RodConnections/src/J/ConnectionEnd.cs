@@ -40,6 +40,13 @@ namespace J
 
         public ModelObject GetObject() => modelObject;
 
+        /// <summary>The rod the end belongs to: its profile (the angle it is) and the rod itself as a part.</summary>
+        public ConnectionEnd GetParent() => this;
+
+        public a.CatalogItem GetFirstParentAngle() => Item;
+
+        public ConnectionValue GetFirstParentStraightBeam() => this;
+
         /// <summary>The rod's operation (null when the rod is not an operation).</summary>
         public Operation Operation => modelObject as Operation;
 

@@ -388,5 +388,7 @@ namespace RodConnectionCommands
         public new ToolState Info => SecondaryState;
 
         public new ToolState Records => TertiaryState;
+
+        public void AddCaptionChanged(EventHandler handler) => CaptionChanged += handler;
     }
 }

@@ -457,7 +457,7 @@ namespace RodConnections
                 return;
             }
 
-            GetProfileParameters().Category = value;
+            GetProfileParameters().LoadMode = value;
         }
 
         private void OnOptionValueChanged(object sender, EventArgs e)
@@ -614,13 +614,13 @@ namespace RodConnections
         {
             // When IsVisible is true, faces accumulate: each pick is added alongside the earlier
             // ones.
-            if (((RodViewModelBase)GetProfileParameters()).IsVisible)
+            if (((RodViewModelBase)GetProfileParameters()).IsVisible())
             {
                 // A record is stored only when Add reports success, so a rejected owner adds no
                 // record. If Records is null, the owner is still added but no record is kept.
                 if (ItemAdd.Add(ModelObjectConverter.GetMainOwner((ModelObject)connectionEnd.GetModelObject())))
                 {
-                    var list = ((RodViewModelBase)GetProfileParameters()).Records;
+                    var list = ((RodViewModelBase)GetProfileParameters()).Records();
                     list?.Add(new RodConnectionGroupedRecord(connectionEnd, iModelObject, iModelFace));
                 }
             }
@@ -633,7 +633,7 @@ namespace RodConnections
                 }
                 if (ItemAdd.Add(ModelObjectConverter.GetMainOwner((ModelObject)connectionEnd.GetModelObject())))
                 {
-                    ((RodViewModelBase)GetProfileParameters()).Records?.Add(new RodConnectionGroupedRecord(connectionEnd, iModelObject, iModelFace));
+                    ((RodViewModelBase)GetProfileParameters()).Records()?.Add(new RodConnectionGroupedRecord(connectionEnd, iModelObject, iModelFace));
                 }
             }
 
@@ -653,11 +653,11 @@ namespace RodConnections
             // The shelf without holes uses IsLocked and SelectedRecords the way the shelf with
             // holes uses IsVisible and Records: true accumulates, false keeps only the latest
             // pick.
-            if (((RodViewModelBase)GetProfileParameters()).IsLocked)
+            if (((RodViewModelBase)GetProfileParameters()).IsLocked())
             {
                 if (ItemDelete.Add(ModelObjectConverter.GetMainOwner((ModelObject)connectionEnd.GetModelObject())))
                 {
-                    var list = ((RodViewModelBase)GetProfileParameters()).SelectedRecords;
+                    var list = ((RodViewModelBase)GetProfileParameters()).SelectedRecords();
                     list?.Add(new RodConnectionGroupedRecord(connectionEnd, iModelObject, iModelFace));
                 }
             }
@@ -669,7 +669,7 @@ namespace RodConnections
                 }
                 if (ItemDelete.Add(ModelObjectConverter.GetMainOwner((ModelObject)connectionEnd.GetModelObject())))
                 {
-                    ((RodViewModelBase)GetProfileParameters()).SelectedRecords?.Add(new RodConnectionGroupedRecord(connectionEnd, iModelObject, iModelFace));
+                    ((RodViewModelBase)GetProfileParameters()).SelectedRecords()?.Add(new RodConnectionGroupedRecord(connectionEnd, iModelObject, iModelFace));
                 }
             }
 
@@ -709,8 +709,8 @@ namespace RodConnections
 
         private void UpdateSelectors()
         {
-            imageChoicePanel.Select(GetProfileParameters().Width);
-            radioSelectionPage.SelectValue(GetProfileParameters().Aliases);
+            imageChoicePanel.Select(GetProfileParameters().Mode);
+            radioSelectionPage.SelectValue(GetProfileParameters().LoadMode);
         }
 
         private void UpdateParameterControls()

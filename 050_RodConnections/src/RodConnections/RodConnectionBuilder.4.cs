@@ -745,11 +745,11 @@ namespace RodConnections
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString96(), parameters.Quantity, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString113(), parameters.Sides, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString106(), parameters.Rows, StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString104(), profile.Angle, StringTable.GetString86());
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString105(), profile.SecondaryDimensionLimit, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString104(), profile.Width, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString105(), profile.Height, StringTable.GetString86());
             // Half of the difference between Height() and IsDefaultState(). For example, 300 and
             // 200 give 50.
-            global::a.ParameterWriter.A(fragment3D, StringTable.GetString197(), (-profile.SecondaryDimensionLimit + profile.Height) / 2.0, StringTable.GetString86());
+            global::a.ParameterWriter.A(fragment3D, StringTable.GetString197(), (-profile.Height + profile.Angle) / 2.0, StringTable.GetString86());
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString179(), profile.ItemGuid);
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString180(), profile.Abbreviation);
             global::a.ParameterWriter.A(fragment3D, StringTable.GetString181(), profile.Name);

@@ -679,8 +679,8 @@ namespace RodConnections
         // A non-end connection starts from IsDefaultState and an end connection starts from Angle.
         // Both are used as lengths here.
         double globalsizeExit = !isEnd
-            ? machiresisze + cp.SecondaryDimensionLimit
-            : machiresisze + cp.Angle;
+            ? machiresisze + cp.Height
+            : machiresisze + cp.Width;
 
         if (!isEnd && cp.Keywords() == 1) { globalsizeExit += curproflist.Tolerance; }
 
@@ -710,8 +710,8 @@ namespace RodConnections
         RodProfileModel curproflist = cp.Parameters;
 
         double globalsizeExit = !isEnd
-            ? machiresisze + cp.SecondaryDimensionLimit
-            : machiresisze + cp.Angle;
+            ? machiresisze + cp.Height
+            : machiresisze + cp.Width;
 
         if (!isEnd && cp.Keywords() == 1) { globalsizeExit += curproflist.Tolerance; }
 

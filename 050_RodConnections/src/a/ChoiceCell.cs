@@ -25,6 +25,12 @@ namespace a
 
         public void AddChanged(EventHandler<SelectControlItemChangedEventArgs> handler) => SelectedItemChanged += handler;
 
+        public event EventHandler<SelectControlItemChangedEventArgs> SelectedValueChanged
+        {
+            add => SelectedItemChanged += value;
+            remove => SelectedItemChanged -= value;
+        }
+
         public event EventHandler<SelectControlItemChangedEventArgs> SelectionChanged
         {
             add => SelectedItemChanged += value;

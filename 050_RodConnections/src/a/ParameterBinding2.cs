@@ -71,6 +71,23 @@ namespace a
 
         public void Commit() => ApplyPendingChanges();
 
+        // The angle presenter's names: applying by time-out, applying, changes applied, the focus lost.
+        public void SetValidation(bool value) => SetAutoApplyByTimeout(value);
+
+        public void Validate() => ApplyPendingChanges();
+
+        public event EventHandler RemoveShelfClick
+        {
+            add => AddChangesAppliedHandler(value);
+            remove => RemoveChangesAppliedHandler(value);
+        }
+
+        public event EventHandler AddShelfClick
+        {
+            add => AddLostFocusHandler(value);
+            remove => RemoveLostFocusHandler(value);
+        }
+
         // The names of the panels of the other version: no negative entry (a minimum of 0), the control's button,
         // an edit asked for (the focus got), a value given (the value changed), an edit begun (the focus given).
         public bool EnableMinusButton

@@ -25,6 +25,12 @@ namespace WELBETOR.RalreRio.Plugins.RodsConnections.Controls.TableDSTV
             remove => RodSelected -= value;
         }
 
+        public event EventHandler<RodConnectionItem> SelectedItemChanged
+        {
+            add => RodSelected += value;
+            remove => RodSelected -= value;
+        }
+
         public event EventHandler<RodConnectionItem> CJU
         {
             add => RodSelected += value;

@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace RodConnections
+{
+    /// <summary>The pictures of the angle connection's two layouts: hidden resources that stand nowhere, blank placeholders.</summary>
+    public static class ConnectionImages
+    {
+        public static Bitmap GetFirstImage() => new Bitmap(32, 32);
+
+        public static Bitmap GetSecondImage() => new Bitmap(32, 32);
+    }
+}
