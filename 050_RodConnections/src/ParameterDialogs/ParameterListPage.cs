@@ -58,7 +58,7 @@ namespace ParameterDialogs
             // the updates do not call Refresh again.
             isUpdating = true;
 
-            inputPanel.UpdateWithParameter(Model.Title, Model.Caption, Model.Info, true);
+            inputPanel.UpdateWithParameter(Model.Title(), Model.Caption(), Model.Info(), true);
             // The bindings are assigned in BuildContent; Refresh assumes the content was built
             // before it is called.
             lengthBinding.SetParameter(Model.GetGuid().RodLengthParameter());
@@ -86,14 +86,14 @@ namespace ParameterDialogs
                 return;
             }
 
-            ((RodViewModelBase)Model).Caption = e.Value;
+            ((RodViewModelBase)Model).Caption(e.Value);
         }
 
         /// <inheritdoc/>
         protected override void CreateInputPanel()
         {
-            inputPanel = new TextInputPanel(context, true, Model.Info, DocumentService.GetActive(), Model, IsSupportedFile);
-            inputPanel.ItemChanged += OnItemChanged;
+            inputPanel = new TextInputPanel(context, true, Model.Info(), DocumentService.GetActive(), Model, IsSupportedFile);
+            inputPanel.ValueChanged += OnItemChanged;
             inputPanel.Changed += OnPanelChanged;
         }
 
@@ -140,7 +140,7 @@ namespace ParameterDialogs
                 return;
             }
 
-            inputPanel.UpdateWithParameter(Model.Title, Model.Caption, Model.Info, true);
+            inputPanel.UpdateWithParameter(Model.Title(), Model.Caption(), Model.Info(), true);
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace ParameterDialogs
             // The selected item is sent to the model before the caption, so the caption change is
             // applied to the new current item.
             Model.SetCurrentItem(new AngleRodParameters(e.Name, null, null, StringTable.GetString86()));
-            ((RodViewModelBase)Model).Caption = e.Value;
+            ((RodViewModelBase)Model).Caption(e.Text);
         }
 
         /// <inheritdoc/>

@@ -130,7 +130,7 @@ namespace ParameterDialogs
             }
 
             var parameter = e.Arg == CheckState.Checked;
-            ((RodViewModelBase)Model).IsEnabled = parameter;
+            ((RodViewModelBase)Model).IsEnabled(parameter);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace ParameterDialogs
             }
 
             var parameter = e.Arg == CheckState.Checked;
-            ((RodViewModelBase)Model).IsExpanded = parameter;
+            ((RodViewModelBase)Model).IsExpanded(parameter);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace ParameterDialogs
             }
 
             var parameter = e.Arg == CheckState.Checked;
-            ((RodViewModelBase)Model).IsSelectable = parameter;
+            ((RodViewModelBase)Model).IsSelectable(parameter);
         }
 
         /// <summary>
@@ -313,8 +313,8 @@ namespace ParameterDialogs
             rangeEditor.Add(
                 context.Create<string>(null, StringTable.GetString580(), typeItems, 0, new BoxedValue(StringTable.GetString114()), ref typeSelector),
                 context.Create<string>(null, StringTable.GetString581(), statusItems, 0, new BoxedValue(StringTable.GetString582()), ref statusSelector),
-                context.Create<string>(null, UiStrings.StringResource40, model.Aliases, 0, Guid.NewGuid(), ref firstInput),
-                context.Create<string>(null, UiStrings.StringResource43, model.Keywords, 0, Guid.NewGuid(), ref secondInput));
+                context.Create<string>(null, UiStrings.StringResource40, model.Aliases(), 0, Guid.NewGuid(), ref firstInput),
+                context.Create<string>(null, UiStrings.StringResource43, model.Keywords(), 0, Guid.NewGuid(), ref secondInput));
 
             // Create may leave the reference null, so the handler is attached only when a selector
             // was actually built.
@@ -486,18 +486,18 @@ namespace ParameterDialogs
 
         private void FillToggles()
         {
-            mainToggle.IsChecked = Model.IsEnabled;
-            firstOption.IsChecked = Model.IsExpanded;
-            thirdOption.IsChecked = Model.IsSelectable;
-            firstOption.IsEnabled = Model.IsEnabled;
-            thirdOption.IsEnabled = Model.IsExpanded;
+            mainToggle.IsChecked = Model.IsEnabled();
+            firstOption.IsChecked = Model.IsExpanded();
+            thirdOption.IsChecked = Model.IsSelectable();
+            firstOption.IsEnabled = Model.IsEnabled();
+            thirdOption.IsEnabled = Model.IsExpanded();
 
-            firstLevelSelector.Select(Model.Keywords);
-            firstLevelSelector.GetControl().IsVisible = Model.IsEnabled;
-            secondLevelSelector.Select(Model.Synonyms);
-            secondLevelSelector.GetControl().IsVisible = Model.IsExpanded;
-            thirdLevelSelector.Select(Model.Layout);
-            thirdLevelSelector.GetControl().IsVisible = Model.IsSelectable;
+            firstLevelSelector.Select(Model.Keywords());
+            firstLevelSelector.GetControl().IsVisible = Model.IsEnabled();
+            secondLevelSelector.Select(Model.Synonyms());
+            secondLevelSelector.GetControl().IsVisible = Model.IsExpanded();
+            thirdLevelSelector.Select(Model.Layout());
+            thirdLevelSelector.GetControl().IsVisible = Model.IsSelectable();
 
             UpdateEnabledInputs();
         }
@@ -522,7 +522,7 @@ namespace ParameterDialogs
             if (sectionSelect != null)
             {
                 sectionSelect.Items.Clear();
-                CollectionHelper.AddRange(sectionSelect.Items, ((RodViewModelBase)Model).Aliases.Select(p => p.Value).ToList());
+                CollectionHelper.AddRange(sectionSelect.Items, ((RodViewModelBase)Model).Aliases().Select(p => p.Value).ToList());
                 ControlValueSetter.SetValue(sectionSelect, Model.GetGuid().GetSection());
             }
 
@@ -530,7 +530,7 @@ namespace ParameterDialogs
             if (valueSelect != null)
             {
                 valueSelect.Items.Clear();
-                CollectionHelper.AddRange(valueSelect.Items, ((RodViewModelBase)Model).Keywords.Select(p => p.Value).ToList());
+                CollectionHelper.AddRange(valueSelect.Items, ((RodViewModelBase)Model).Keywords().Select(p => p.Value).ToList());
                 // Formatted with the same culture the change handler parses with, so the text
                 // matches an item tag and the selection can be found.
                 ControlValueSetter.SetValue(valueSelect, Model.GetGuid().GetUniversalValue().ToString(new CultureInfo(StringTable.GetString306())));

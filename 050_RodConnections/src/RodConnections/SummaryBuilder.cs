@@ -97,5 +97,52 @@ namespace RodConnections
 
         /// <summary>Where an end connection's bolt length starts from (the profile connection's height).</summary>
         public double EndOffset() => Height;
+
+        // The pages' names (ParameterListPage, ParameterSettingsPage) of the values, by the labels they edit them
+        // under (the builder's parameter names) and, past those, by the order the model declares them in: the list
+        // page's Length/Width/Height (68/111/66) are the inset, depth and tolerance, its Depth and Radius the span
+        // and pitch; the settings page's seven are the hole pattern's, as ModelingOptionsPage's feed
+        // AngleConnectionPresenter (Run, Drop, Rise, Setback, ReturnLength, Bend, Reach); its section the standard
+        // (the strength class), its value the diameter, its type and status the vertical and horizontal bolt counts
+        // (status above one enables the x spacing, type above one the z spacing).
+        public TFlex.Model.Parameter RodLengthParameter() => new TFlex.Model.Parameter(Inset);
+
+        public TFlex.Model.Parameter RodWidthParameter() => new TFlex.Model.Parameter(Depth);
+
+        public TFlex.Model.Parameter RodHeightParameter() => new TFlex.Model.Parameter(Tolerance);
+
+        public TFlex.Model.Parameter RodDepthParameter() => new TFlex.Model.Parameter(Span);
+
+        public TFlex.Model.Parameter RodRadiusParameter() => new TFlex.Model.Parameter(Pitch);
+
+        public TFlex.Model.Parameter HeightParameter() => new TFlex.Model.Parameter(Run);
+
+        public TFlex.Model.Parameter DepthParameter() => new TFlex.Model.Parameter(Drop);
+
+        public TFlex.Model.Parameter LengthParameter() => new TFlex.Model.Parameter(Rise);
+
+        public TFlex.Model.Parameter OffsetParameter() => new TFlex.Model.Parameter(Setback);
+
+        public TFlex.Model.Parameter ThicknessParameter() => new TFlex.Model.Parameter(ReturnLength);
+
+        public TFlex.Model.Parameter ShelfThicknessParameter() => new TFlex.Model.Parameter(Bend);
+
+        public TFlex.Model.Parameter ClearanceParameter() => new TFlex.Model.Parameter(Reach);
+
+        public string GetSection() => Standard;
+
+        public void SetSection(string value) => Standard = value;
+
+        public double GetUniversalValue() => Pitch;
+
+        public void SetUniversalValue(double value) => Pitch = value;
+
+        public int GetBracketType() => Rows;
+
+        public void SetBracketType(int value) => Rows = value;
+
+        public int GetBracketStatus() => Sides;
+
+        public void SetBracketStatus(int value) => Sides = value;
     }
 }

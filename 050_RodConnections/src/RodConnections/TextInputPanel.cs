@@ -70,6 +70,12 @@ namespace RodConnections {
             remove { RemoveItemChanged(value); }
         }
 
+        /// <summary>Anything changed, under ParameterListPage's name (its ItemChanged is the part picked: ValueChanged here).</summary>
+        public event EventHandler Changed {
+            add { AddItemChanged(value); }
+            remove { RemoveItemChanged(value); }
+        }
+
         /// <summary>
         /// viewModel only matters when showParameter is true. Without it, visibility is not tied to
         /// the mode and stays at its default.

@@ -31,6 +31,12 @@ namespace a
             remove => SelectedItemChanged -= value;
         }
 
+        public event EventHandler<SelectControlItemChangedEventArgs> ItemChanged
+        {
+            add => SelectedItemChanged += value;
+            remove => SelectedItemChanged -= value;
+        }
+
         public event EventHandler<SelectControlItemChangedEventArgs> SelectionChanged
         {
             add => SelectedItemChanged += value;

@@ -6,5 +6,7 @@ namespace j
         public static string M() => nameof(M);
 
         public static string GetActiveDocument() => M();
+
+        public static string GetActive() => M();
     }
 }
