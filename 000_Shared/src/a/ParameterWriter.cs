@@ -112,6 +112,15 @@ namespace a
             return double.TryParse(variable.TextValue, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : 0;
         }
 
+        /// <summary>The variable's text (a number's text when it is a number); an empty text when the fragment gives it no value.</summary>
+        public static string GetValue(Fragment3D fragment, string name)
+        {
+            FragmentVariableValue variable = fragment?.GetVariableValue(name, false);
+            if (variable == null)
+                return string.Empty;
+            return variable.IsText ? variable.TextValue : variable.RealValue?.Value.ToString(CultureInfo.InvariantCulture);
+        }
+
         public static LCS GetLCSByName(Fragment3D fragment, string name) => e.FragmentOps.A(fragment, name);
 
         /// <summary>The profiles of the fragment's source whose names contain the text.</summary>

@@ -6,6 +6,11 @@ using CursorInput = App.Selection.PickEventArgs;
 using DecorationService = D.DecorationService;
 using ServiceContainer = c.ServiceContainer;
 using App.Strings;
+using CatalogItem = a.CatalogItem;
+using CommandAction = g.CommandAction;
+using ErrorLogger = c.ErrorLogger;
+using ParameterNames = e.ParameterNames;
+using ParameterWriter = a.ParameterWriter;
 using WELBETOR.RalreRio.Beams.Profiles.Domain;
 using NLog;
 using RodConnections;
@@ -98,7 +103,7 @@ namespace ParameterDialogs
             {
                 return;
             }
-            if (Session.Layout == Stage.Paused && selected is TopolReference)
+            if (Session.Layout() == Stage.Paused && selected is TopolReference)
             {
                 TopolReference reference = selected as TopolReference;
                 AssemblyContextData3D assemblyContext = Document3D.GetAssemblyContextData3D(b.GetArgs().Document);
@@ -109,9 +114,9 @@ namespace ParameterDialogs
                 ModelObject owner = null;
                 ModelFace face = null;
                 RodConnectionBuilder.ResolveTopolOwner(context.GetSelectedObject(), context.GetTopology(), ref owner, ref face);
-                if (Session.SelectedRecords.Count > 0)
+                if (Session.SelectedRecords().Count > 0)
                 {
-                    Fragment3D fragment = Session.SelectedRecords[0].Profil.GetModelObject() as Fragment3D;
+                    Fragment3D fragment = Session.SelectedRecords()[0].Profil.GetModelObject() as Fragment3D;
                     // OnPicked fires only when the pick is linked to the fragment of the first
                     // selected record; with no selected record nothing is reported.
                     if (fragment != null && TopologyLinkChecker.IsLinked(selected, fragment))
@@ -123,7 +128,7 @@ namespace ParameterDialogs
             // Picking still runs after the paused branch, so a paused pick may reach OnPicked and
             // PickObject in the same event.
             PickObject(b.GetArgs());
-            if (Session.Layout == Stage.Aborted)
+            if (Session.Layout() == Stage.Aborted)
             {
                 Operation operation = selected as Operation;
                 if (operation != null)
@@ -157,7 +162,7 @@ namespace ParameterDialogs
             // OverflowException on 64-bit processes instead of being truncated.
             int x = ((IntPtr)context.GetKeyArgs().X).ToInt32();
             int y = ((IntPtr)context.GetKeyArgs().Y).ToInt32();
-            if (Session.Layout == Stage.Running)
+            if (Session.Layout() == Stage.Running)
             {
                 Operation operation = null;
                 if (context.GetSelectedObject() is Operation)
@@ -179,7 +184,7 @@ namespace ParameterDialogs
                 // just refreshes state.
                 if (result == SelectResult.Found || result == SelectResult.FoundInAssembly || result == SelectResult.FoundInFragment)
                 {
-                    if (Session.Layout == Stage.Running && Session.Info == CommandAction.Attach)
+                    if (Session.Layout() == Stage.Running && Session.Info() == CommandAction.Attach)
                     {
                         ModelObject target = operation;
                         BasePoint3D point = RodConnectionBuilder.GetIntersectionPoint(target.Document.ActiveView as View3D, target as Operation, x, y);
@@ -197,21 +202,21 @@ namespace ParameterDialogs
                         Guid catalogGuid = FindCatalogGuid(end);
                         // The first attached profile sets the catalog item; later picks are
                         // attached only if they resolve to the same catalog Guid.
-                        if (Session.Records.Count == 0 || IsCurrentProfile(catalogGuid))
+                        if (Session.Records().Count == 0 || IsCurrentProfile(catalogGuid))
                         {
                             AttachProfile(end, owner, face);
                             RodConnectionBuilder.ApplyObjectMark(GetDocument(), MarkedObjects, Marks, target, true);
-                            RodConnectionBuilder.ShowPointDecorations(Decorations, Session.Records.Select(r => r.Profil).ToList(), Session.SelectedRecords.Select(r => r.Profil).ToList());
+                            RodConnectionBuilder.ShowPointDecorations(Decorations, Session.Records().Select(r => r.Profil).ToList(), Session.SelectedRecords().Select(r => r.Profil).ToList());
                         }
                         // With the panel visible, or no records yet, the method returns here, so
                         // the Replace branch below never runs for an Attach pick.
-                        if (Session.IsVisible || Session.Records.Count <= 0)
+                        if (Session.IsVisible() || Session.Records().Count <= 0)
                         {
                             RefreshState();
                             return;
                         }
                     }
-                    if (Session.Layout == Stage.Running && Session.Info == CommandAction.Replace)
+                    if (Session.Layout() == Stage.Running && Session.Info() == CommandAction.Replace)
                     {
                         ModelObject target = operation;
                         BasePoint3D point = RodConnectionBuilder.GetIntersectionPoint(target.Document.ActiveView as View3D, target as Operation, x, y);
@@ -224,12 +229,12 @@ namespace ParameterDialogs
                             string label = ParameterWriter.GetValue(end.GetModelObject() as Fragment3D, ParameterNames.Abbreviation);
                             // Replace accepts picks only with the abbreviation of the first
                             // selected one; an empty selection adopts the new abbreviation.
-                            if (Session.SelectedRecords.Count == 0 || label == Session.Label)
+                            if (Session.SelectedRecords().Count == 0 || label == Session.Label())
                             {
-                                Session.Label = label;
+                                Session.Label(label);
                                 ReplaceProfile(end, owner, face);
                                 RodConnectionBuilder.ApplyObjectMark(GetDocument(), MarkedObjects, Marks, target, true);
-                                RodConnectionBuilder.ShowPointDecorations(Decorations, Session.Records.Select(r => r.Profil).ToList(), Session.SelectedRecords.Select(r => r.Profil).ToList());
+                                RodConnectionBuilder.ShowPointDecorations(Decorations, Session.Records().Select(r => r.Profil).ToList(), Session.SelectedRecords().Select(r => r.Profil).ToList());
                             }
                         }
                     }
@@ -258,7 +263,7 @@ namespace ParameterDialogs
 
         protected virtual void OnModeChanged()
         {
-            base.SwitchState((int)Session.Layout);
+            base.SwitchState((int)Session.Layout());
         }
 
         protected abstract void AttachProfile(ConnectionEnd end, ModelObject owner, ModelFace face);
@@ -300,9 +305,9 @@ namespace ParameterDialogs
             // pending changes, otherwise the changes are rolled back and the session reset.
             if ((int)code == 1021 || (int)code == 10001)
             {
-                if (Session.Layout == Stage.Aborted)
+                if (Session.Layout() == Stage.Aborted)
                 {
-                    Session.Layout = ResetMode;
+                    Session.Layout(ResetMode);
                     RefreshState();
                     OnModeChanged();
                     return;

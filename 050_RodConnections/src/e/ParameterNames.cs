@@ -34,6 +34,14 @@ namespace e
 
         public static string Rotation => nameof(Rotation);
 
+        // The catalogue description a connection's fragment carries (the names RodConnectionBuilder writes it under:
+        // the part's abbreviation, name and standard), read back by the commands from a picked fragment.
+        public static string Abbreviation => App.Strings.StringTable.GetString180();
+
+        public static string Name => App.Strings.StringTable.GetString181();
+
+        public static string Standard => App.Strings.StringTable.GetString182();
+
         /// <summary>How a rod is fixed against a face: lying flat on it.</summary>
         public enum ConstraintFlag
         {

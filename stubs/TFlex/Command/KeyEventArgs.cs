@@ -19,6 +19,9 @@ namespace TFlex.Command
             }
 
             public int ToInt32() => (int)value;
+
+            /// <summary>The coordinate as the host's pointer-sized screen value.</summary>
+            public static explicit operator System.IntPtr(Coordinate coordinate) => new System.IntPtr((long)coordinate.value);
         }
 
         public KeyCode Code { get; set; }
