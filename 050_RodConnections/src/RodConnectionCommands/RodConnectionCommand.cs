@@ -67,7 +67,7 @@ namespace RodConnectionCommands
             {
                 return;
             }
-            var rodConnectionGroupedRecord = Session.SelectedRecords.FirstOrDefault(record => ReferenceEquals(record.ModelObjectFace, selection.GetObjects()[0]));
+            var rodConnectionGroupedRecord = Session.SelectedRecords().FirstOrDefault(record => ReferenceEquals(record.ModelObjectFace, selection.GetObjects()[0]));
             if (rodConnectionGroupedRecord == null)
             {
                 return;
@@ -81,24 +81,24 @@ namespace RodConnectionCommands
 
         private void OnReset(object sender, EventArgs e)
         {
-            GetSectionModel().Layout = ParameterDialogs.Stage.Paused;
-            GetSectionModel().Info = g.CommandAction.Second;
+            Session.Layout(ParameterDialogs.Stage.Paused);
+            Session.Info(g.CommandAction.Second);
             RefreshState();
         }
 
         private void OnItemChanged(object sender, EventArgs e)
         {
-            GetSectionModel().Layout = ParameterDialogs.Stage.Running;
-            GetSectionModel().Info = g.CommandAction.First;
-            GetSectionModel().IsVisible = true;
+            Session.Layout(ParameterDialogs.Stage.Running);
+            Session.Info(g.CommandAction.First);
+            Session.IsVisible(true);
             RefreshState();
         }
 
         private void OnApplied(object sender, EventArgs e)
         {
-            GetSectionModel().Layout = ParameterDialogs.Stage.Running;
-            GetSectionModel().Info = g.CommandAction.Second;
-            GetSectionModel().IsLocked = false;
+            Session.Layout(ParameterDialogs.Stage.Running);
+            Session.Info(g.CommandAction.Second);
+            Session.IsLocked(false);
             RefreshState();
         }
 
@@ -112,7 +112,7 @@ namespace RodConnectionCommands
                 var target = operation;
                 // Every record whose profile resolves to this operation is dropped, so one removal
                 // can clear several records.
-                GetSectionModel().Records.RemoveAll(record => record.Profil.GetGuid() == target);
+                Session.Records().RemoveAll(record => record.Profil.GetOperation() == target);
             }
 
             // The panel is refreshed before marks and buttons so its list no longer shows the
@@ -132,7 +132,7 @@ namespace RodConnectionCommands
                 // The hole selection is cleared once per removed operation, even when no selected
                 // record refers to it.
                 panel.ClearHoleSelection();
-                GetSectionModel().SelectedRecords.RemoveAll(record => record.Profil.GetGuid() == target);
+                Session.SelectedRecords().RemoveAll(record => record.Profil.GetOperation() == target);
             }
 
             RodConnections.RodConnectionBuilder.ApplyObjectMarks(base.GetDocument(), MarkedObjects, Marks, selection.GetObjects().ToList(), false);
@@ -160,8 +160,8 @@ namespace RodConnectionCommands
             // The default style is used when there are records and either nothing is selected or
             // the first selected record already has a hole face; a selected record with no face
             // keeps the extended style.
-            if (GetSectionModel().Records.Count > 0 && GetSectionModel().SelectedRecords.Count > 0 && GetSectionModel().SelectedRecords[0].ModelObjectFace != null ||
-                    GetSectionModel().Records.Count > 0 && GetSectionModel().SelectedRecords.Count == 0)
+            if (Session.Records().Count > 0 && Session.SelectedRecords().Count > 0 && Session.SelectedRecords()[0].ModelObjectFace != null ||
+                    Session.Records().Count > 0 && Session.SelectedRecords().Count == 0)
             {
                 applyStyle = DefaultButton.Style.Default;
             }

@@ -2,6 +2,9 @@ using CommandContext = App.Commands.MainPlugin;
 using ConnectionEnd = J.ConnectionEnd;
 using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
 using ServiceContainer = c.ServiceContainer;
+using ISelectionSource = A.ISelectionSource;
+using CommandAction = g.CommandAction;
+using TextFormatter = c.TextFormatter;
 using Actions;
 using App.Strings;
 using Infrastructure;
@@ -81,7 +84,7 @@ namespace RodConnectionCommands
             // deselection can remove several records.
             foreach (var operation in ((ISelectionSource)select).ModelObjects.OfType<Operation>())
             {
-                CommandState.Records.RemoveAll(element => element.Profil.Operation == operation);
+                CommandState.Records().RemoveAll(element => element.Profil.Operation == operation);
             }
 
             // Marks are switched off for exactly the objects that left the list.
@@ -93,7 +96,7 @@ namespace RodConnectionCommands
         {
             foreach (var operation in ((ISelectionSource)select).ModelObjects.OfType<Operation>())
             {
-                CommandState.SelectedRecords.RemoveAll(element => element.Profil.Operation == operation);
+                CommandState.SelectedRecords().RemoveAll(element => element.Profil.Operation == operation);
             }
 
             RodConnectionBuilder.ApplyObjectMarks(Document, MarkedObjects, Marks, ((ISelectionSource)select).ModelObjects.ToList(), false);
@@ -102,19 +105,19 @@ namespace RodConnectionCommands
 
         private void AddSelectObjectToFirstList(object sender, EventArgs e)
         {
-            CommandState.Layout = Stage.Running;
-            CommandState.State = CommandAction.FirstSelect;
+            CommandState.Layout(Stage.Running);
+            CommandState.Info(CommandAction.FirstSelect);
             // First-list picking keeps the preview visible here.
-            CommandState.IsVisible = true;
+            CommandState.IsVisible(true);
 
             RefreshState();
         }
 
         private void AddSelectObjectToSecondList(object sender, EventArgs e)
         {
-            CommandState.Layout = Stage.Running;
-            CommandState.State = CommandAction.SecondSelect;
-            CommandState.IsLocked = false;
+            CommandState.Layout(Stage.Running);
+            CommandState.Info(CommandAction.SecondSelect);
+            CommandState.IsLocked(false);
             RefreshState();
         }
 
@@ -126,7 +129,7 @@ namespace RodConnectionCommands
             // Create is enabled only when both lists are non-empty.
             Button.Style createButton = Button.Style.Disabled;
             Button.Style closeButton = Button.Style.Default;
-            if (CommandState.Records.Count > 0 && CommandState.SelectedRecords.Count > 0)
+            if (CommandState.Records().Count > 0 && CommandState.SelectedRecords().Count > 0)
             {
                 createButton = Button.Style.Default;
             }
@@ -183,9 +186,9 @@ namespace RodConnectionCommands
             {
                 // The option group name is used when present; otherwise the name is built from a
                 // fixed prefix and the category of the option being created.
-                var name = CommandState.Height.GetOptionGroupName();
+                var name = CommandState.Height().GetOptionGroupName();
                 if (string.IsNullOrEmpty(name))
-                    name = StringTable.GetString674() + TextFormatter.GetDescription<Category>(CommandState.Height.GetOptionCreate());
+                    name = StringTable.GetString674() + TextFormatter.GetDescription<Category>(CommandState.Height().GetOptionCreate());
 
                 GetCommandHelper().ApplyConnections(CommandState, name);                
                 

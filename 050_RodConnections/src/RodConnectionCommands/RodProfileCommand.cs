@@ -2,6 +2,9 @@ using CommandContext = App.Commands.MainPlugin;
 using ConnectionEnd = J.ConnectionEnd;
 using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
 using ServiceContainer = c.ServiceContainer;
+using ISelectionSource = A.ISelectionSource;
+using CommandAction = g.CommandAction;
+using StringTable = App.Strings.StringTable;
 using Actions;
 using App.Strings;
 using Infrastructure;
@@ -83,7 +86,7 @@ namespace RodConnectionCommands
             // that operation, so duplicates of one operation all go at once.
             foreach (var operation in ((ISelectionSource)select).ModelObjects.OfType<Operation>())
             {
-                CommandState.Records.RemoveAll(element => element.Profil.Operation == operation);
+                Session.Records().RemoveAll(element => element.Profil.Operation == operation);
             }
 
             // Marks are cleared for the removed objects only; the last argument turns marking off
@@ -96,7 +99,7 @@ namespace RodConnectionCommands
         {
             foreach (var operation in ((ISelectionSource)select).ModelObjects.OfType<Operation>())
             {
-                CommandState.SelectedRecords.RemoveAll(element => element.Profil.Operation == operation);
+                Session.SelectedRecords().RemoveAll(element => element.Profil.Operation == operation);
             }
 
             RodConnectionBuilder.ApplyObjectMarks(Document, MarkedObjects, Marks, ((ISelectionSource)select).ModelObjects.ToList(), false);
@@ -107,18 +110,18 @@ namespace RodConnectionCommands
         {
             // Switching to first-list picking hides the preview, unlike the other commands which
             // show it here.
-            CommandState.Layout = Stage.Running;
-            CommandState.State = CommandAction.FirstSelect;
-            CommandState.IsVisible = false;
+            Session.Layout(Stage.Running);
+            Session.Info(CommandAction.FirstSelect);
+            Session.IsVisible(false);
 
             RefreshState();
         }
 
         private void AddSelectObjectToSecondList(object sender, EventArgs e)
         {
-            CommandState.Layout = Stage.Running;
-            CommandState.State = CommandAction.SecondSelect;
-            CommandState.IsLocked = false;
+            Session.Layout(Stage.Running);
+            Session.Info(CommandAction.SecondSelect);
+            Session.IsLocked(false);
 
             RefreshState();
         }
@@ -132,7 +135,7 @@ namespace RodConnectionCommands
             // available.
             Button.Style createButton = Button.Style.Disabled;
             Button.Style closeButton = Button.Style.Default;
-            if (CommandState.Records.Count > 0 && CommandState.SelectedRecords.Count > 0)
+            if (Session.Records().Count > 0 && Session.SelectedRecords().Count > 0)
             {
                 createButton = Button.Style.Default;
             }

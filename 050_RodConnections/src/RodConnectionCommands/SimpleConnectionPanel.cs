@@ -53,16 +53,16 @@ namespace RodConnectionCommands
         {
             // Records whose operation was deselected are removed before the marks are redrawn.
             foreach (var operation in ((ISelectionSource)e).GetObjects().OfType<Operation>())
-                ViewModel.Records.RemoveAll(t => t.Profil.GetOperation() == operation);
+                Session.Records().RemoveAll(t => t.Profil.GetOperation() == operation);
             RodConnectionBuilder.ApplyObjectMarks(GetDocument(), MarkedObjects, Marks, ((ISelectionSource)e).GetObjects().ToList<ModelObject>(), false);
             RefreshState();
         }
 
         private void OnRefreshed(object sender, EventArgs e)
         {
-            ViewModel.Layout = Stage.Running;
-            ViewModel.Info = CommandAction.PickFirst;
-            ViewModel.IsVisible = false;
+            ViewModel.Layout(Stage.Running);
+            ViewModel.Info(CommandAction.PickFirst);
+            ViewModel.IsVisible(false);
             RefreshState();
         }
 
@@ -71,7 +71,7 @@ namespace RodConnectionCommands
             Button.Style closeStyle = Button.Style.Disabled;
             Button.Style cancelStyle = Button.Style.Normal;
             // This panel needs only one list to be non-empty for OK to be enabled.
-            if (ViewModel.Records.Count > 0)
+            if (Session.Records().Count > 0)
                 closeStyle = Button.Style.Normal;
             DefaultButton close = new DefaultButton(DefaultButton.Kind.Ok, closeStyle);
             DefaultButton cancel = new DefaultButton(DefaultButton.Kind.Cancel, cancelStyle);

@@ -460,6 +460,23 @@ public class RodConnectionPanel : RodProfileWindowBase<BoltConnection>
         _itemChanged -= value;
     }
 
+    // The objects removed from the rods' and the holes' lists under the bolted join command's names (each beside the
+    // list's pick event of the same name: its handlers drop the records, or the hole face, of the objects removed).
+    public void SubscribeItemChanged(EventHandler<SelectionChangedEventArgs> value)
+    {
+        _primaryDetails += value.Invoke;
+    }
+
+    public void SubscribeApplied(EventHandler<SelectionChangedEventArgs> value)
+    {
+        _secondaryDetails += value.Invoke;
+    }
+
+    public void SubscribeReset(EventHandler<SelectionChangedEventArgs> value)
+    {
+        HoleSelection.Subscribe(new EventHandler<DetailsEventArgs>(value.Invoke));
+    }
+
     public void SubscribeApplied(EventHandler value)
     {
         _applied += value;

@@ -46,6 +46,19 @@ namespace RodConnections {
 
         public event System.EventHandler<a.DetailsEventArgs> SecondDetailsRequested;
 
+        // The objects removed from the two lists under the joint command's names (its handlers drop those objects' records).
+        public event System.EventHandler<a.SelectionChangedEventArgs> SelectedObjectChangedFirstList
+        {
+            add => FirstDetailsRequested += value.Invoke;
+            remove => FirstDetailsRequested -= value.Invoke;
+        }
+
+        public event System.EventHandler<a.SelectionChangedEventArgs> SelectedObjectChangedSecondList
+        {
+            add => SecondDetailsRequested += value.Invoke;
+            remove => SecondDetailsRequested -= value.Invoke;
+        }
+
         public RodConnectionPropertiesWindow2 ( c.ServiceContainer context, ILogger logger, RodConnectionCommands.SectionViewModel viewModel) {
             this.context = context;
             this.logger = logger;

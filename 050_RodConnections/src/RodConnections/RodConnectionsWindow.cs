@@ -88,6 +88,19 @@ namespace RodConnections {
 
 		public event EventHandler<DetailsEventArgs> DetailsBRequested;
 
+		// The objects removed from the two lists under the profile command's names (its handlers drop those objects' records).
+		public event EventHandler<a.SelectionChangedEventArgs> SelectedObjectChangedFirstList
+		{
+			add => DetailsARequested += value.Invoke;
+			remove => DetailsARequested -= value.Invoke;
+		}
+
+		public event EventHandler<a.SelectionChangedEventArgs> SelectedObjectChangedSecondList
+		{
+			add => DetailsBRequested += value.Invoke;
+			remove => DetailsBRequested -= value.Invoke;
+		}
+
 		/// <summary>
 		/// The call order matters: the tabs read Model and Handlers while they are built, the
 		/// controls must exist before they are added to forms, and events are subscribed before the

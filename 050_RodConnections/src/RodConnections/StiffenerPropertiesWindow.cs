@@ -160,6 +160,20 @@ namespace RodConnections
             while (current != previous);
         }
 
+        // The window's events under the stiffener command's names: the add button (Refreshed) and the objects removed
+        // from the list (SelectionChanged: its handler drops the records of the objects the event carries).
+        public event EventHandler Refreshed
+        {
+            add => AddRefreshed(value);
+            remove => RemoveRefreshed(value);
+        }
+
+        public event EventHandler<a.SelectionChangedEventArgs> SelectionChanged
+        {
+            add => AddDetailsRequested(value.Invoke);
+            remove => RemoveDetailsRequested(value.Invoke);
+        }
+
         public void AddSelectionChanged(EventHandler<a.SelectionChangedEventArgs> handler)
         {
             EventHandler<a.SelectionChangedEventArgs> current = this.selectionChanged;

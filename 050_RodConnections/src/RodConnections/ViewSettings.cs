@@ -532,6 +532,11 @@ namespace RodConnections
         // which are these values' change names: 69, 70, 100, 71, 72, 67, and by RodConnectionModel's 97, 98, 99).
         public Category b() => Layout;
 
+        /// <summary>The joint's name as the joint command names its connections: its title, else the kind it creates (Layout).</summary>
+        public string GetOptionGroupName() => Title;
+
+        public Category GetOptionCreate() => Layout;
+
         public string C() => Title;
 
         public int c() => Segments;

@@ -7,7 +7,7 @@ namespace a
     /// The commands of the other version take it as the selection's event args and read the objects through
     /// ISelectionSource.
     /// </summary>
-    public class DetailsEventArgs : SelectionChangedEventArgs, A.ISelectionSource
+    public class DetailsEventArgs : SelectionChangedEventArgs
     {
         public DetailsEventArgs(ModelObject[] objects) : base(objects)
         {

@@ -16,7 +16,9 @@ namespace TFlex.Command
             Idle = Checked,
             // and under the names 038's placement command uses
             Default = Normal,
-            Pressed = Checked
+            Pressed = Checked,
+            // and 050's name of the greyed style (its apply button before the picks are complete)
+            Extended = Disabled
         }
 
         public Button(Style style)

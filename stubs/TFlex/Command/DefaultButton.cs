@@ -14,7 +14,10 @@ namespace TFlex.Command
             Close = 4,
             Apply = Accept,
             Exit = Cancel,
-            Ok = Accept
+            Ok = Accept,
+            // 050's rod commands' names: create the connections (accept), stop (cancel)
+            Create = Accept,
+            Stop = Cancel
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -29,6 +29,7 @@ namespace TFlex.Command
         W = 87,
         F5 = 1013,
         Escape = ESCAPE,
-        MouseRight = 10001
+        MouseRight = 10001,
+        Ok = ENTER
     }
 }

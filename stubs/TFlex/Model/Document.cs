@@ -84,6 +84,8 @@ namespace TFlex.Model
 
         public bool EndChanges(bool regenerate, bool notify) => EndChanges();
 
+        public bool EndChanges(bool regenerate, bool notify, bool undo) => EndChanges();
+
         /// <summary>Drops the changes of the open change block; the flag (regenerate afterwards) changes nothing here.</summary>
         public void CancelChanges(bool regenerate) => CancelChanges();
 

@@ -53,5 +53,7 @@ namespace TFlex.Model
         Constraint_LCS = LCS,
         Constraint_LCSAxisZ = 109,
         Face = Face3D,
+        // The type 050's bolted join filters its hole step by (3D radial dimensions).
+        Dim3DRadius = 110,
     }
 }
