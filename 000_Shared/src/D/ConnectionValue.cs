@@ -25,6 +25,10 @@ namespace D
 
         public CatalogItem GetItem() => Item;
 
+        public CatalogItem GetElement() => Item;
+
+        public string GetName() => Name;
+
         /// <summary>The part's designation (what a part picker shows it by).</summary>
         public string a() => Item?.Description?.Abbreviation;
 

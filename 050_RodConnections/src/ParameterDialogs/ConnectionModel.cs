@@ -81,6 +81,8 @@ private WELBETOR.RalreRio.Plugins.RodsConnections.Ausklinkung connection = new W
 private bool isEnabled = true;
 private
  Priority mode = Priority.Low;
+/// <summary>The notch under the notching command's name (its code names the connections it applies).</summary>
+public WELBETOR.RalreRio.Plugins.RodsConnections.Ausklinkung GetProfile() => Connection;
 public ConnectionModel() {
 	connection.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.OnConnectionChanged);
 } } }

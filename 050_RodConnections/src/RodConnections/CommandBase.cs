@@ -44,6 +44,8 @@ namespace RodConnections
 
         protected void InsertMenu(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
 
+        protected void AddSelectionPrompt(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
+
         protected void RegisterPrompt(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
 
         /// <summary>The keys the commands answer by name: Enter is the OK key (1014), which applies the connections.</summary>

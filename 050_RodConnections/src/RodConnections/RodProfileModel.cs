@@ -137,6 +137,9 @@ namespace RodConnections
             }
         }
 
+        /// <summary>The connection's code (its designation: the angle cleat's code AngleConnectionPresenter writes there), under the angle command's name.</summary>
+        public string GetCode() => Designation;
+
         public string Designation
         {
             get { return designation; }

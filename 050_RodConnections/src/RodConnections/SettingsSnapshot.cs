@@ -53,6 +53,9 @@ namespace RodConnections
         public string Type = StringTable.GetString80();
         public int Index = 0;
         public string Title = null;
+
+        /// <summary>The DSTV table's connection type the snapshot was taken from (its Title), under the DSTV command's name: it names the connections it applies.</summary>
+        public string Code => Title;
         public int Segments = 0;
         public double Width =0.0;
         public double Height = 0.0;

@@ -32,7 +32,7 @@ private void OnSelectionRemoved(object sender, a.SelectionChangedEventArgs event
 		while (operations.MoveNext()) {
 			ProfileOperationCommand.OperationMatchState matchState = new ProfileOperationCommand.OperationMatchState();
 			matchState.targetOperation = operations.Current;
-			this.Core.Records.RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
+			this.Session.Records().RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
 		}
 	}
 	// The marks are reapplied with the removed objects and false, after the records are gone, so
@@ -46,15 +46,15 @@ private void OnSelectionRemoved(object sender, a.SelectionChangedEventArgs event
 /// refreshes the buttons.
 /// </summary>
 private void OnItemChanged(object sender, System.EventArgs e) {
-	this.Core.Layout = ParameterDialogs.Stage.Running;
-	((ParameterDialogs.RodViewModelBase)this.Core).Category = (g.CommandAction)1;
-	this.Core.IsVisible = true;
+	this.Session.Layout(ParameterDialogs.Stage.Running);
+	((ParameterDialogs.RodViewModelBase)this.Core).Info((g.CommandAction)1);
+	this.Session.IsVisible(true);
 	this.RefreshState();
 }
 protected override void RefreshState() {
 	TFlex.Command.Button.Style okStyle = (TFlex.Command.Button.Style)1;
 	TFlex.Command.Button.Style backStyle = (TFlex.Command.Button.Style)0;
-	if (this.Core.Records.Count >
+	if (this.Session.Records().Count >
 	 0) {
 		okStyle = (TFlex.Command.Button.Style)0;
 	}
@@ -143,7 +143,7 @@ private void OnFirstSelectionRemoved(object sender, a.SelectionChangedEventArgs 
 			// The first list is Records; the second handler below prunes SelectedRecords instead.
 			// Each list has its own event and its own refresh path.
 			matchState.targetOperation = operations.Current;
-			((ParameterDialogs.RodViewModelBase)this.Core).Records.RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
+			((ParameterDialogs.RodViewModelBase)this.Core).Records().RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
 		}
 	}
 	((RodConnections.RodProfileWindowBase<D.BoltSource>) window).Refresh();
@@ -155,35 +155,35 @@ private void OnSecondSelectionRemoved(object sender, a.SelectionChangedEventArgs
 		while (operations.MoveNext()) {
 			ProfileDualCommand.OperationMatchStateSecond matchState = new ProfileDualCommand.OperationMatchStateSecond();
 			matchState.targetOperation = operations.Current;
-			((ParameterDialogs.RodViewModelBase)this.Core).SelectedRecords.RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
+			((ParameterDialogs.RodViewModelBase)this.Core).SelectedRecords().RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
 		}
 	}
 	RodConnections.RodConnectionBuilder.ApplyObjectMarks(base.GetDocument(), MarkedObjects, Marks, System.Linq.Enumerable.ToList<TFlex.Model.ModelObject>((System.Collections.Generic.IEnumerable<TFlex.Model.ModelObject>) ((A.ISelectionSource)eventArgs).GetSelectedObjects()), false);
 	this.RefreshState();
 }
 private void OnFirstItemChanged(object sender, System.EventArgs e) {
-	((ParameterDialogs.RodViewModelBase)this.Core).Layout = ParameterDialogs.Stage.Running;
-	((ParameterDialogs.RodViewModelBase)this.Core).Category = (g.CommandAction)1;
-	this.Core.IsVisible = true;
+	((ParameterDialogs.RodViewModelBase)this.Core).Layout(ParameterDialogs.Stage.Running);
+	((ParameterDialogs.RodViewModelBase)this.Core).Info((g.CommandAction)1);
+	this.Session.IsVisible(true);
 	// When ProfileType is 0 the session is hidden again, overriding the line above.
 	if ((int)this.Core.ProfileType ==
 	 0) {
-		this.Core.IsVisible = false;
+		this.Session.IsVisible(false);
 	}
 	this.RefreshState();
 }
 private void OnSecondItemChanged(object sender, System.EventArgs e) {
-	((ParameterDialogs.RodViewModelBase)this.Core).Layout = ParameterDialogs.Stage.Running;
-	((ParameterDialogs.RodViewModelBase)this.Core).Category = (g.CommandAction)2;
+	((ParameterDialogs.RodViewModelBase)this.Core).Layout(ParameterDialogs.Stage.Running);
+	((ParameterDialogs.RodViewModelBase)this.Core).Info((g.CommandAction)2);
 	// A committed second item unlocks the session and switches the category to 2.
-	this.Core.IsLocked = false;
+	this.Session.IsLocked(false);
 	this.RefreshState();
 }
 protected override void RefreshState() {
 	TFlex.Command.Button.Style okStyle = (TFlex.Command.Button.Style)1;
 	TFlex.Command.Button.Style backStyle = (TFlex.Command.Button.Style)0;
 	// OK depends only on Records; pruning SelectedRecords alone does not change its enabled state.
-	if (((ParameterDialogs.RodViewModelBase)this.Core).Records.Count > 0) {
+	if (((ParameterDialogs.RodViewModelBase)this.Core).Records().Count > 0) {
 		okStyle = (TFlex.Command.Button.Style)0;
 	}
 	TFlex.Command.DefaultButton okButton = new TFlex.Command.DefaultButton((TFlex.Command.DefaultButton.Kind)0, okStyle);
@@ -268,7 +268,7 @@ private void OnFirstSelectionRemoved(object sender, a.SelectionChangedEventArgs 
 		while (operations.MoveNext()) {
 			ProfileSelectionCommand.OperationMatchStateThird matchState = new ProfileSelectionCommand.OperationMatchStateThird();
 			matchState.targetOperation = operations.Current;
-			((ParameterDialogs.RodViewModelBase)this.Core).Records.RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
+			((ParameterDialogs.RodViewModelBase)this.Core).Records().RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
 		}
 	}
 	((RodConnections.RodProfileWindowBase<D.ConnectionRecord>) presenter).Refresh();
@@ -280,28 +280,28 @@ private void OnSecondSelectionRemoved(object sender, a.SelectionChangedEventArgs
 		while (operations.MoveNext()) {
 			ProfileSelectionCommand.OperationMatchStateFourth matchState = new ProfileSelectionCommand.OperationMatchStateFourth();
 			matchState.targetOperation = operations.Current;
-			((ParameterDialogs.RodViewModelBase)this.Core).SelectedRecords.RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
+			((ParameterDialogs.RodViewModelBase)this.Core).SelectedRecords().RemoveAll(new System.Predicate<RodConnectionGroupedRecord>(matchState.MatchesOperation));
 		}
 	}
 	RodConnections.RodConnectionBuilder.ApplyObjectMarks(base.GetDocument(), MarkedObjects, Marks, System.Linq.Enumerable.ToList<TFlex.Model.ModelObject>((System.Collections.Generic.IEnumerable<TFlex.Model.ModelObject>) ((A.ISelectionSource)eventArgs).GetSelectedObjects()), false);
 	this.RefreshState();
 }
 private void OnFirstItemChanged(object sender, System.EventArgs e) {
-	((ParameterDialogs.RodViewModelBase)this.Core).Layout = ParameterDialogs.Stage.Running;
-	((ParameterDialogs.RodViewModelBase)this.Core).Category = (g.CommandAction)1;
-	((ParameterDialogs.RodViewModelBase)this.Core).IsVisible = true;
+	((ParameterDialogs.RodViewModelBase)this.Core).Layout(ParameterDialogs.Stage.Running);
+	((ParameterDialogs.RodViewModelBase)this.Core).Info((g.CommandAction)1);
+	((ParameterDialogs.RodViewModelBase)this.Core).IsVisible(true);
 	this.RefreshState();
 }
 private void OnSecondItemChanged(object sender, System.EventArgs e) {
-	((ParameterDialogs.RodViewModelBase)this.Core).Layout = ParameterDialogs.Stage.Running;
-	((ParameterDialogs.RodViewModelBase)this.Core).Category = (g.CommandAction)2;
-	this.Core.IsLocked = false;
+	((ParameterDialogs.RodViewModelBase)this.Core).Layout(ParameterDialogs.Stage.Running);
+	((ParameterDialogs.RodViewModelBase)this.Core).Info((g.CommandAction)2);
+	this.Session.IsLocked(false);
 	this.RefreshState();
 }
 protected override void RefreshState() {
 	TFlex.Command.Button.Style okStyle = (TFlex.Command.Button.Style)1;
 	TFlex.Command.Button.Style backStyle = (TFlex.Command.Button.Style)0;
-	if (((ParameterDialogs.RodViewModelBase)this.Core).Records.Count > 0) {
+	if (((ParameterDialogs.RodViewModelBase)this.Core).Records().Count > 0) {
 		okStyle = (TFlex.Command.Button.Style)0;
 	}
 	TFlex.Command.DefaultButton okButton = new TFlex.Command.DefaultButton((TFlex.Command.DefaultButton.Kind)0, okStyle);
@@ -309,7 +309,7 @@ protected override void RefreshState() {
 	System.Collections.Generic.List<TFlex.Command.Button> buttons;
 	// When the form was closed, only the back button is offered, because OK would apply records
 	// while the panel is gone.
-	if (Session.Layout == ParameterDialogs.Stage.Aborted) {
+	if (Session.Layout() == ParameterDialogs.Stage.Aborted) {
 		buttons = new System.Collections.Generic.List<TFlex.Command.Button>() {backButton};
 	} else {
 		buttons = new System.Collections.Generic.List<TFlex.Command.Button>() {okButton, backButton};
@@ -336,8 +336,8 @@ private void CreatePropertiesWindow() {
 private void OnFormClosed(object sender, System.EventArgs e) {
 	// The current layout is saved before it is set to aborted, so that a later accepted model
 	// object can restore it in OnModelObjectChanged.
-	ResetMode = Session.Layout;
-	Session.Layout = ParameterDialogs.Stage.Aborted;
+	ResetMode = Session.Layout();
+	Session.Layout(ParameterDialogs.Stage.Aborted);
 	this.RefreshState();
 	this.OnModeChanged();
 }
@@ -367,7 +367,7 @@ protected override void OnModelObjectChanged(TFlex.Model.ModelObject modelObject
 		presenter.ForwardRodValue(value, value.GetName());
 		// This restores the layout saved when the form closed, which brings the OK button back on
 		// the next refresh. If the form never closed, ResetMode holds whatever it held before.
-		Session.Layout = ResetMode;
+		Session.Layout(ResetMode);
 	}
 }
 public override string ToolName {
