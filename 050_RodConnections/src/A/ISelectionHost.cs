@@ -66,3 +66,12 @@ namespace A
         event EventHandler<ChangeEventArgs> ItemChanged;
     }
 }
+
+namespace RodConnections
+{
+    /// <summary>One object put into a selection list (the bolted page's face list takes the face's object alone).</summary>
+    public static class SelectionHostExtensions
+    {
+        public static bool A(this A.ISelectionHost<ModelObject[]> host, ModelObject modelObject) => host.A(new[] { modelObject });
+    }
+}

@@ -32,6 +32,9 @@ namespace D
 
         public double GaugeDistance => plate.GaugeDistance;
 
+        /// <summary>The gauge under the bolted page's name (u: the bolt line's distance from the angle's back).</summary>
+        public double U => GaugeDistance;
+
         public Guid? AngleMetalRodGuid => plate.AngleMetalRodGuid;
     }
 }

@@ -387,6 +387,13 @@ namespace RodConnectionCommands
         /// Raises ExpandedChanged even when the value is null, but rebuilds the summary only for a
         /// non-null fastener.
         /// </summary>
+        // The report's events under the bolted page's names: any value changed, the caption's and the title's.
+        public void AddPropertyChangedHandler(EventHandler handler) => PropertyChanged += handler;
+
+        public void AddCaptionChanged(EventHandler handler) => CaptionChanged += handler;
+
+        public void AddTitleChanged(EventHandler handler) => TitleChanged += handler;
+
         public void SetCurrentItem(D.ConnectionValue value)
         {
             _overlayFastener = value;

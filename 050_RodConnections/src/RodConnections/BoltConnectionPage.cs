@@ -164,19 +164,19 @@ namespace RodConnections
 		private void OnParameterValueChanged(object sender, EventArgs e)
 		{
 			if (Initialized) return;
-			Report.GetGuid().B(parameterListPage.Length().Value);
-			Report.GetGuid().b(parameterListPage.Width().Value);
-			Report.GetGuid().C(parameterListPage.Height().Value);
-			Report.GetGuid().a(parameterListPage.Depth().Value);
-			Report.GetGuid().h(parameterListPage.Radius().Value);
+			Report.GetGuid().B(parameterListPage.Length.Value);
+			Report.GetGuid().b(parameterListPage.Width.Value);
+			Report.GetGuid().C(parameterListPage.Height.Value);
+			Report.GetGuid().a(parameterListPage.Depth.Value);
+			Report.GetGuid().h(parameterListPage.Radius.Value);
 
-			Report.GetGuid().d(parameterSettingsPage.BuildLayout().Value);
-			Report.GetGuid().E(parameterSettingsPage.UpperBound().Value);
-			Report.GetGuid().e(parameterSettingsPage.CreateRangeSettings().Value);
-			Report.GetGuid().F(parameterSettingsPage.StepCount().Value);
-			Report.GetGuid().f(parameterSettingsPage.MinRange().Value);
-			Report.GetGuid().G(parameterSettingsPage.MaxRange().Value);
-			Report.GetGuid().D(parameterSettingsPage.Gain().Value);
+			Report.GetGuid().d(parameterSettingsPage.BuildLayout.Value);
+			Report.GetGuid().E(parameterSettingsPage.UpperBound.Value);
+			Report.GetGuid().e(parameterSettingsPage.CreateRangeSettings.Value);
+			Report.GetGuid().F(parameterSettingsPage.StepCount.Value);
+			Report.GetGuid().f(parameterSettingsPage.MinRange.Value);
+			Report.GetGuid().G(parameterSettingsPage.MaxRange.Value);
+			Report.GetGuid().D(parameterSettingsPage.Gain.Value);
 			
 			UpdateControls();
 		}
@@ -274,7 +274,7 @@ namespace RodConnections
 
 				Report.SetCurrentItem(new global::D.AngleRodParameters(angleProfile, null, null, StringTable.GetString86()));
 				
-				parameterListPage.SetText(Report.Info, Report.Info?.a());
+				parameterListPage.SetText(Report.Info(), Report.Info()?.a());
 
 				UpdateControls();
 			}
@@ -291,7 +291,7 @@ namespace RodConnections
 			toggleControl = new ToggleControl
 			{
 				Type = ToggleControlType.NormalText,
-				Text = UiStrings.StringResource04()
+				Text = UiStrings.StringResource04
 			};
 			CreateModelHandle();
 		}
@@ -309,7 +309,7 @@ namespace RodConnections
 
 		private void CreateParameterControl()
 		{
-			numericParameterControl = new NumericParameterControl(UiStrings.StringResource02(), false);
+			numericParameterControl = new NumericParameterControl(UiStrings.StringResource02, false);
 		}
 
 		/// <summary>
@@ -320,7 +320,7 @@ namespace RodConnections
 		private void OnParameterValueEdited(object sender, ValueChangedEventArgs e)
 		{
 			Initialized = true;
-			Report.Width.A().AKdl = e.Value;
+			Report.Width().A().AKdl = e.Value;
 			Initialized = false;
 		}
 
@@ -357,13 +357,13 @@ namespace RodConnections
 			((DialogPageBase)parameterSettingsPage).BuildLayout();
 			
 			// The angle tab starts visible only when the report's Angle flag is set.
-			tabHolder = new TabHolder(Report.Width, true);
-			tabHolder.Tab().Control.IsVisible = Report.Angle;
+			tabHolder = new TabHolder(Report.Width(), true);
+			tabHolder.Tab.Control.IsVisible = Report.Angle();
 
 			tabControl = new TabControl();
 			tabControl.Tabs.Add(((FileTabBase)parameterListPage).GetActiveTab());
-			tabControl.Tabs.Add(((DialogPageBase)parameterSettingsPage).Tab());
-			tabControl.Tabs.Add(tabHolder.Tab());
+			tabControl.Tabs.Add(((DialogPageBase)parameterSettingsPage).Tab);
+			tabControl.Tabs.Add(tabHolder.Tab);
 		}
 
 		/// <summary>
@@ -373,8 +373,8 @@ namespace RodConnections
 		private void OnToggleChecked(object sender, CheckedChangedEventArgs e)
 		{
 			var state = e.Arg == CheckState.Checked;
-			tabHolder.Tab().Control.IsVisible = state;
-			Report.IsVisible = state;
+			tabHolder.Tab.Control.IsVisible = state;
+			Report.IsVisible(state);
 
 			UpdateControls();
 		}
@@ -404,15 +404,15 @@ namespace RodConnections
 		{
 			selectionForm = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource13()
+				Caption = UiStrings.StringResource13
 			};
 			viewForm = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource05()
+				Caption = UiStrings.StringResource05
 			};
 			parametersForm = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource12()
+				Caption = UiStrings.StringResource12
 			};
 		}
 
@@ -437,20 +437,20 @@ namespace RodConnections
 
 		private void UpdateOrientation()
 		{
-			orientationPage.SelectValue(((RodViewModelBase)Report).State);
+			orientationPage.SelectValue(((RodViewModelBase)Report).State());
 		}
 
 		private void UpdateParameter()
 		{
 			// The numeric control is rebuilt from the report's current width value on every
 			// refresh.
-			numericParameterControl.SetParameter(new Parameter(Report.Width.A().AKdl));
+			numericParameterControl.SetParameter(new Parameter(Report.Width().A().AKdl));
 		}
 
 		private void OnUnitSystemChanged(object sender, UnitSystem e)
 		{
 			if (Initialized) return;
-			((RodViewModelBase)Report).State = e;
+			((RodViewModelBase)Report).State(e);
 			UpdateControls();
 		}
 
@@ -462,13 +462,13 @@ namespace RodConnections
 
 		private void UpdateSelection()
 		{
-			imageChoicePanel.Select(Report.IsDefaultState);
+			imageChoicePanel.Select(Report.IsDefaultState());
 			radioSelectionPage.SelectValue(Report.GetKind());
 		}
 
 		private void UpdateToggle()
 		{
-			toggleControl.IsChecked = Report.Angle;
+			toggleControl.IsChecked = Report.Angle();
 		}
 
 		/// <summary>
@@ -480,12 +480,12 @@ namespace RodConnections
 		{
 			if (Initialized) return;
 
-			if (tabHolder?.Tab()?.Control != null)
+			if (tabHolder?.Tab?.Control != null)
 			{
-				var buttonIsChecked = Report.Angle;
-				tabHolder.Tab().Control.IsVisible = buttonIsChecked;
+				var buttonIsChecked = Report.Angle();
+				tabHolder.Tab.Control.IsVisible = buttonIsChecked;
 
-				if (!buttonIsChecked && tabControl.SelectedTab == tabHolder.Tab())
+				if (!buttonIsChecked && tabControl.SelectedTab == tabHolder.Tab)
 				{
 					tabControl.SelectedTab = ((FileTabBase)parameterListPage).GetActiveTab();
 				}
@@ -600,11 +600,11 @@ namespace RodConnections
 		public void OnFacePicked(global::J.ConnectionEnd element, ModelObject obj, ModelFace face)
 		{
 			var itemAddHost = (global::A.ISelectionHost<ModelObject[]>)ItemAdd;
-			if (((RodViewModelBase)Report).IsVisible)
+			if (((RodViewModelBase)Report).IsVisible())
 			{
 				if (itemAddHost.A(global::H.ModelObjectConverter.A((ModelObject)element.l())))
 				{
-					((RodViewModelBase)Report).Records?.Add(new RodConnectionGroupedRecord(element, obj, face));
+					((RodViewModelBase)Report).Records()?.Add(new RodConnectionGroupedRecord(element, obj, face));
 				}
 			}
 			else
@@ -618,7 +618,7 @@ namespace RodConnections
 
 				if (itemAddHost.A(global::H.ModelObjectConverter.A((ModelObject)element.l())))
 				{
-					((RodViewModelBase)Report).Records?.Add(new RodConnectionGroupedRecord(element, obj, face));
+					((RodViewModelBase)Report).Records()?.Add(new RodConnectionGroupedRecord(element, obj, face));
 				}
 			}
 
@@ -633,11 +633,11 @@ namespace RodConnections
 		public void OnFacePickedSecondary(global::J.ConnectionEnd element, ModelObject obj, ModelFace face)
 		{
 			var itemDeleteHost = (global::A.ISelectionHost<ModelObject[]>)ItemDelete;
-			if (((RodViewModelBase)Report).IsLocked)
+			if (((RodViewModelBase)Report).IsLocked())
 			{
 				if (itemDeleteHost.A(global::H.ModelObjectConverter.A((ModelObject)element.l())))
 				{
-					((RodViewModelBase)Report).SelectedRecords?.Add(new RodConnectionGroupedRecord(element, obj, face));
+					((RodViewModelBase)Report).SelectedRecords()?.Add(new RodConnectionGroupedRecord(element, obj, face));
 				}
 			}
 			else
@@ -649,7 +649,7 @@ namespace RodConnections
 
 				if (itemDeleteHost.A(global::H.ModelObjectConverter.A((ModelObject)element.l())))
 				{
-					((RodViewModelBase)Report).SelectedRecords?.Add(new RodConnectionGroupedRecord(element, obj, face));
+					((RodViewModelBase)Report).SelectedRecords()?.Add(new RodConnectionGroupedRecord(element, obj, face));
 				}
 			}
 
@@ -671,8 +671,8 @@ namespace RodConnections
 
 			if (faceHost.A(obj))
 			{
-				RodSourceRef.SelectedRecords[0].ModelFace = face;
-				RodSourceRef.SelectedRecords[0].ModelObjectFace = obj;
+				RodSourceRef.SelectedRecords()[0].ModelFace = face;
+				RodSourceRef.SelectedRecords()[0].ModelObjectFace = obj;
 			}
 		}
 
@@ -682,9 +682,9 @@ namespace RodConnections
 		/// </summary>
 		public void ApplyPickedFace()
 		{
-			if (RodSourceRef.SelectedRecords.Count > 0)
+			if (RodSourceRef.SelectedRecords().Count > 0)
 			{
-				((global::A.ISelectionHost<ModelObject[]>)faceItem).a(RodSourceRef.SelectedRecords[0].ModelObjectFace);
+				((global::A.ISelectionHost<ModelObject[]>)faceItem).a(RodSourceRef.SelectedRecords()[0].ModelObjectFace);
 			}
 		}
 

@@ -7,5 +7,7 @@ namespace RodConnections
     public static class FinderExtensions
     {
         public static CatalogItem Find(this IFinder finder, Func<CatalogItem, bool> predicate) => finder.FindFirst(predicate);
+
+        public static CatalogItem A(this IFinder finder, Func<CatalogItem, bool> predicate) => finder.FindFirst(predicate);
     }
 }

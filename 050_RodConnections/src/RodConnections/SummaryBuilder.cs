@@ -99,9 +99,10 @@ namespace RodConnections
         public double EndOffset() => Height;
 
         // The pages' names (ParameterListPage, ParameterSettingsPage) of the values, by the labels they edit them
-        // under (the builder's parameter names) and, past those, by the order the model declares them in: the list
-        // page's Length/Width/Height (68/111/66) are the inset, depth and tolerance, its Depth and Radius the span
-        // and pitch; the settings page's seven are the hole pattern's, as ModelingOptionsPage's feed
+        // under (the builder's parameter names) and by the setters BoltConnectionPage writes them back with (the same
+        // setters it copies a catalogue plate with): the list page's Length/Width/Height (68/111/66) are the inset,
+        // depth and tolerance, its Depth the offset (the plate's angle length), its Radius the span (the plate's
+        // gauge, by the model's order past the tolerance); the settings page's seven are the hole pattern's, as ModelingOptionsPage's feed
         // AngleConnectionPresenter (Run, Drop, Rise, Setback, ReturnLength, Bend, Reach); its section the standard
         // (the strength class), its value the diameter, its type and status the vertical and horizontal bolt counts
         // (status above one enables the x spacing, type above one the z spacing).
@@ -111,9 +112,9 @@ namespace RodConnections
 
         public TFlex.Model.Parameter RodHeightParameter() => new TFlex.Model.Parameter(Tolerance);
 
-        public TFlex.Model.Parameter RodDepthParameter() => new TFlex.Model.Parameter(Span);
+        public TFlex.Model.Parameter RodDepthParameter() => new TFlex.Model.Parameter(Offset);
 
-        public TFlex.Model.Parameter RodRadiusParameter() => new TFlex.Model.Parameter(Pitch);
+        public TFlex.Model.Parameter RodRadiusParameter() => new TFlex.Model.Parameter(Span);
 
         public TFlex.Model.Parameter HeightParameter() => new TFlex.Model.Parameter(Run);
 
@@ -128,6 +129,45 @@ namespace RodConnections
         public TFlex.Model.Parameter ShelfThicknessParameter() => new TFlex.Model.Parameter(Bend);
 
         public TFlex.Model.Parameter ClearanceParameter() => new TFlex.Model.Parameter(Reach);
+
+        // BoltConnectionPage's setters: the pages' values written back (B, b, C, a, h; d, E, e, F, f, G, D) and a
+        // catalogue plate copied in (a/B its vertical/horizontal bolt counts, A its code and diameter, b its strength
+        // class, f its bolt distance, a its angle length, h its gauge, d..G its hole pattern), each setter one value
+        // whichever way it is called (the hole pattern as AngleConnectionPresenter copies it: Run, Drop, Rise,
+        // Setback, Bend).
+        public void a(int value) => Rows = value;
+
+        public void B(int value) => Sides = value;
+
+        public void A(string value) => Designation = value;
+
+        public void b(string value) => Standard = value;
+
+        public void A(double value) => Pitch = value;
+
+        public void B(double value) => Inset = value;
+
+        public void b(double value) => Depth = value;
+
+        public void C(double value) => Tolerance = value;
+
+        public void a(double value) => Offset = value;
+
+        public void h(double value) => Span = value;
+
+        public void d(double value) => Run = value;
+
+        public void E(double value) => Drop = value;
+
+        public void e(double value) => Rise = value;
+
+        public void F(double value) => Setback = value;
+
+        public void f(double value) => ReturnLength = value;
+
+        public void G(double value) => Bend = value;
+
+        public void D(double value) => Reach = value;
 
         public string GetSection() => Standard;
 

@@ -47,6 +47,9 @@ namespace j
 
         public System.Guid A() => Item?.Guid ?? System.Guid.Empty;
 
+        /// <summary>The item as a catalogue value (the fastener the bolted page hands its report for a second-list pick).</summary>
+        public D.ConnectionValue T() => new D.ConnectionValue(Item);
+
         public string c() => m();
 
         // The sizes the builder copies into a connection fragment, as it copies a linked rod's

@@ -12,6 +12,8 @@ namespace TFlex.Dialogs
         ChekBox,
         Switch,
         SwitchCheck,
-        Checkbox = CheckBox
+        Checkbox = CheckBox,
+        // 050's bolted page's name of the plain (text) toggle
+        NormalText = Default
     }
 }
