@@ -3,6 +3,10 @@ using ConnectionEnd = J.ConnectionEnd;
 using ConnectionValue = D.ConnectionValue;
 using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
 using ServiceContainer = c.ServiceContainer;
+using ISelectionSource = A.ISelectionSource;
+using CommandAction = g.CommandAction;
+using StringTable = App.Strings.StringTable;
+using ElementKind = a.ElementKind;
 using Actions;
 using App.Strings;
 using Infrastructure;
@@ -91,7 +95,7 @@ namespace RodConnectionCommands
 
             // Only the first selected object is matched, against the face stored on each
             // second-list record; when no record holds it nothing changes.
-            var objectSelect = Session.SelectedRecords.FirstOrDefault(element => element.ModelObjectFace == ((ISelectionSource)selectEventArgs).ModelObjects[0]);
+            var objectSelect = Session.SelectedRecords().FirstOrDefault(element => element.ModelObjectFace == ((ISelectionSource)selectEventArgs).ModelObjects[0]);
 
             if (objectSelect == null) return;
 
@@ -107,8 +111,8 @@ namespace RodConnectionCommands
         private void ClearSelectFace(object sender, EventArgs eventArgs)
         {
             // Validation pauses picking while keeping the second-list mode.
-            CommandState.Layout = Stage.Paused;
-            CommandState.State = CommandAction.SecondSelect;
+            CommandState.Layout(Stage.Paused);
+            CommandState.Info(CommandAction.SecondSelect);
 
             RefreshState();
         }
@@ -117,11 +121,11 @@ namespace RodConnectionCommands
         {
             foreach (var operation in ((ISelectionSource)select).ModelObjects.OfType<Operation>())
             {
-                CommandState.Records.RemoveAll(element => element.Profil.Operation == operation);
+                Session.Records().RemoveAll(element => element.Profil.Operation == operation);
             }
 
             // When the last first-list record is removed the page's item is reset to empty.
-            if (CommandState.Records.Count == 0)
+            if (Session.Records().Count == 0)
             {
                 CommandState.LoadItem(null, true);
             }
@@ -137,7 +141,7 @@ namespace RodConnectionCommands
                 // The picked face is applied once for each removed operation, before that
                 // operation's records are removed.
                 _propertyWindow.ApplyPickedFace();
-                CommandState.SelectedRecords.RemoveAll(element => element.Profil.Operation == operation);
+                Session.SelectedRecords().RemoveAll(element => element.Profil.Operation == operation);
             }
 
             RodConnectionBuilder.ApplyObjectMarks(Document, MarkedObjects, Marks, ((ISelectionSource)select).ModelObjects.ToList(), false);
@@ -146,18 +150,18 @@ namespace RodConnectionCommands
 
         private void AddSelectObjectToFirstList(object sender, EventArgs args)
         {
-            CommandState.Layout = Stage.Running;
-            CommandState.State = CommandAction.FirstSelect;
-            CommandState.IsVisible = true;
+            CommandState.Layout(Stage.Running);
+            CommandState.Info(CommandAction.FirstSelect);
+            Session.IsVisible(true);
             
             RefreshState();
         }
 
         private void AddSelectObjectToSecondList(object sender, EventArgs args)
         {
-            CommandState.Layout = Stage.Running;
-            CommandState.State = CommandAction.SecondSelect;
-            CommandState.IsLocked = false;
+            CommandState.Layout(Stage.Running);
+            CommandState.Info(CommandAction.SecondSelect);
+            CommandState.IsLocked(false);
 
             RefreshState();
         }
@@ -173,8 +177,8 @@ namespace RodConnectionCommands
             // Create is allowed with members in the first list and either no second-list record or
             // a first second-list record that has a face, so a connection can be made with no
             // face.
-            if (CommandState.Records.Count > 0 && CommandState.SelectedRecords.Count > 0 && CommandState.SelectedRecords[0].ModelObjectFace != null
-                || CommandState.Records.Count > 0 && CommandState.SelectedRecords.Count == 0)
+            if (Session.Records().Count > 0 && Session.SelectedRecords().Count > 0 && Session.SelectedRecords()[0].ModelObjectFace != null
+                || Session.Records().Count > 0 && Session.SelectedRecords().Count == 0)
                 createButton = Button.Style.Default;
             
             DefaultButton confirmDefaultButtonMove = new DefaultButton(DefaultButton.Kind.Create, createButton);
@@ -184,7 +188,7 @@ namespace RodConnectionCommands
 
             // After the page finishes only Stop is offered; Create returns once a supported
             // element restores the saved layout.
-            if (Session.Layout == Stage.Aborted)
+            if (Session.Layout() == Stage.Aborted)
                 buttonsMove = new List<Button> { stopDefaultButtonMove };
             else
                 buttonsMove = new List<Button> { confirmDefaultButtonMove, stopDefaultButtonMove };
@@ -227,8 +231,8 @@ namespace RodConnectionCommands
         {
             // The current layout is saved so OnFaceObjectChanged can restore it after a supported
             // element is picked.
-            ResetMode = Session.Layout;
-            Session.Layout = Stage.Aborted;
+            ResetMode = Session.Layout();
+            Session.Layout(Stage.Aborted);
             RefreshState();
             OnModeChanged();
         }
@@ -261,7 +265,7 @@ namespace RodConnectionCommands
 
             _propertyWindow.ApplyParameters(connectionValue, connectionValue.GetName());
             // Restores the layout saved when the page finished, undoing the aborted state.
-            Session.Layout = ResetMode;
+            Session.Layout(ResetMode);
         }
 
         private void CreateMenu()

@@ -496,6 +496,52 @@ namespace RodConnections
 			tabHolder?.Activate();
 		}
 
+		// The page's events under the bolt command's names: the first list's and the second list's pick buttons
+		// (ItemChanged, Closed) and objects removed from them (their handlers drop the records of the objects removed),
+		// the face list's pick button and selection (Validated, SelectedObjectChanged), the parameters' part picker
+		// (Finished: the command waits for a part).
+		public event EventHandler ItemChanged
+		{
+			add => AddItemChanged(value);
+			remove => RemoveItemChanged(value);
+		}
+
+		public event EventHandler<global::a.SelectionChangedEventArgs> SelectedObjectChangedFirstList
+		{
+			add => AddFinished(new EventHandler<global::a.DetailsEventArgs>(value.Invoke));
+			remove => RemoveFinished(new EventHandler<global::a.DetailsEventArgs>(value.Invoke));
+		}
+
+		public event EventHandler Closed
+		{
+			add => AddClosed(value);
+			remove => RemoveClosed(value);
+		}
+
+		public event EventHandler<global::a.SelectionChangedEventArgs> SelectedObjectChangedSecondList
+		{
+			add => AddItemChanged(new EventHandler<global::a.DetailsEventArgs>(value.Invoke));
+			remove => RemoveItemChanged(new EventHandler<global::a.DetailsEventArgs>(value.Invoke));
+		}
+
+		public event EventHandler Validated
+		{
+			add => AddValidated(value);
+			remove => RemoveValidated(value);
+		}
+
+		public event EventHandler<global::a.SelectionChangedEventArgs> SelectedObjectChanged
+		{
+			add => AddClosed(value);
+			remove => RemoveClosed(value);
+		}
+
+		public event EventHandler Finished
+		{
+			add => AddFinished(value);
+			remove => RemoveFinished(value);
+		}
+
 		public void AddItemChanged(EventHandler value)
 		{
 			itemAddChanged += value;

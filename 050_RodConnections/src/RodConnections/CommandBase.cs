@@ -44,6 +44,8 @@ namespace RodConnections
 
         protected void InsertMenu(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
 
+        protected void InsertMenu(int state, TFlex.Model.ObjectType objectType, string caption, bool enabled) => AddObjectTypeFilter(state, objectType, caption, enabled);
+
         protected void AddSelectionPrompt(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);
 
         protected void RegisterPrompt(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);

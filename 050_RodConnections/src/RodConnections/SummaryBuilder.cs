@@ -46,6 +46,9 @@ namespace RodConnections
 
         public string GetDesignation() => Label;
 
+        /// <summary>The fastener's designation under the bolt command's name (it names the connections it applies).</summary>
+        public string GetName() => GetDesignation();
+
         public void SetDesignation(string value)
         {
             Label = value;
