@@ -48,6 +48,9 @@ namespace c
 
         bool IResolver.Release2(object instance) => resolver.Release2(instance);
 
+        /// <summary>The service of the type (050's windows' name).</summary>
+        public T GetService<T>() where T : class => Get<T>();
+
         /// <summary>The service of the type.</summary>
         public T Get<T>() where T : class
         {

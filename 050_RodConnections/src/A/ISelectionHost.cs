@@ -59,6 +59,21 @@ namespace A
 
         void Subscribe(EventHandler<ChangeEventArgs> handler);
 
+        /// <summary>The table window's names: the list's control, its events, whether objects were added, the objects, remove one.</summary>
+        BaseControl Control { get; }
+
+        void AddDetailsRequested(EventHandler<global::a.DetailsEventArgs> handler);
+
+        void AddSelectionChanged(EventHandler<global::a.SelectionChangedEventArgs> handler);
+
+        void AddValueChanged(EventHandler<ChangeEventArgs> handler);
+
+        bool IsMatchElement(T objects);
+
+        T Elements { get; }
+
+        void Cancel(ModelObject modelObject);
+
         event EventHandler<global::a.SelectionChangedEventArgs> SelectionChanged;
 
         event EventHandler<global::a.DetailsEventArgs> DetailsRequested;

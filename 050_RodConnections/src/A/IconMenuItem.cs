@@ -103,5 +103,13 @@ namespace A
         public void AddDetailsRequested(EventHandler<global::a.DetailsEventArgs> handler) => A(handler);
 
         public void AddValueChanged(EventHandler<ChangeEventArgs> handler) => A(handler);
+
+        public BaseControl Control => GetRootControl();
+
+        public bool IsMatchElement(ModelObject[] objects) => AddObject(objects);
+
+        public ModelObject[] Elements => GetObjects();
+
+        public void Cancel(ModelObject modelObject) => RemoveObject(modelObject);
     }
 }

@@ -35,6 +35,8 @@ namespace D
 
         public CatalogItem Find(Func<CatalogItem, bool> predicate) => a(predicate);
 
+        public IEnumerable<CatalogItem> FindAll(Func<CatalogItem, bool> predicate) => A(predicate);
+
         public CatalogItem FindCatalogItem(Func<CatalogItem, bool> predicate) => a(predicate);
 
         private CatalogItem ToItem(SteelSection section)

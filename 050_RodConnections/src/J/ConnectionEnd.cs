@@ -40,6 +40,9 @@ namespace J
 
         public ModelObject GetObject() => modelObject;
 
+        /// <summary>The rod (the table window's name for the end's object; a catalogue value's GetElement is its part).</summary>
+        public new ModelObject GetElement() => modelObject;
+
         /// <summary>The rod the end belongs to: its profile (the angle it is) and the rod itself as a part.</summary>
         public ConnectionEnd GetParent() => this;
 

@@ -20,6 +20,10 @@ namespace Q
 
         public static Bitmap FirstImage => Blank();
 
+        public static Bitmap PrimaryImage => FirstImage;
+
+        public static Bitmap SecondaryImage => SecondImage;
+
         public static Bitmap SecondImage => Blank();
 
         private static Bitmap Blank() => new Bitmap(32, 32);

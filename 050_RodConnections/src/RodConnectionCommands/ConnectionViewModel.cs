@@ -29,6 +29,11 @@ namespace RodConnectionCommands
         /// The label dictionaries map each label to itself, so keys and displayed values are always
         /// equal.
         /// </summary>
+        // The caption's and the kind's changes under the table window's name.
+        public void AddCaptionChanged(EventHandler handler) => CaptionChanged += handler;
+
+        public void AddCaptionChanged(EventHandler<ElementKind> handler) => KindChanged += handler;
+
         public ConnectionViewModel()
         {
             this.profile = new DisplayModel();

@@ -2,6 +2,9 @@ using CommandContext = App.Commands.MainPlugin;
 using ConnectionEnd = J.ConnectionEnd;
 using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
 using ServiceContainer = c.ServiceContainer;
+using ISelectionSource = A.ISelectionSource;
+using CommandAction = g.CommandAction;
+using TextFormatter = c.TextFormatter;
 using Actions;
 using App.Strings;
 using Infrastructure;
@@ -78,7 +81,7 @@ namespace RodConnectionCommands
             // ConnectionViewModel must derive from it.
             foreach (var operation in ((ISelectionSource)select).ModelObjects.OfType<Operation>())
             {
-                ((RodViewModelBase)CommandState).Records.RemoveAll(element => element.Profil.Operation == operation);
+                ((RodViewModelBase)CommandState).Records().RemoveAll(element => element.Profil.Operation == operation);
             }
 
             // Marks are cleared only for the objects removed from the list.
@@ -90,7 +93,7 @@ namespace RodConnectionCommands
         {
             foreach (var operation in ((ISelectionSource)select).ModelObjects.OfType<Operation>())
             {
-                ((RodViewModelBase)CommandState).SelectedRecords.RemoveAll(element => element.Profil.Operation == operation);
+                ((RodViewModelBase)CommandState).SelectedRecords().RemoveAll(element => element.Profil.Operation == operation);
             }
 
             RodConnectionBuilder.ApplyObjectMarks(Document, MarkedObjects, Marks, ((ISelectionSource)select).ModelObjects.ToList(), false);
@@ -99,18 +102,18 @@ namespace RodConnectionCommands
 
         private void AddSelectObjectToFirstList(object sender, EventArgs e)
         {
-            CommandState.Layout = Stage.Running;
-            CommandState.State = CommandAction.FirstSelect;
-            CommandState.IsVisible = true;
+            CommandState.Layout(Stage.Running);
+            CommandState.Info(CommandAction.FirstSelect);
+            CommandState.IsVisible(true);
 
             RefreshState();
         }
 
         private void AddSelectObjectToSecondList(object sender, EventArgs e)
         {
-            CommandState.Layout = Stage.Running;
-            CommandState.State = CommandAction.SecondSelect;
-            CommandState.IsLocked = false;
+            CommandState.Layout(Stage.Running);
+            CommandState.Info(CommandAction.SecondSelect);
+            CommandState.IsLocked(false);
 
             RefreshState();
         }
@@ -123,7 +126,7 @@ namespace RodConnectionCommands
             Button.Style createButton = Button.Style.Disabled;
             Button.Style closeButton = Button.Style.Default;
             // Create is enabled only when both lists hold records.
-            if (((RodViewModelBase)CommandState).Records.Count > 0 && ((RodViewModelBase)CommandState).SelectedRecords.Count > 0)
+            if (((RodViewModelBase)CommandState).Records().Count > 0 && ((RodViewModelBase)CommandState).SelectedRecords().Count > 0)
             {
                 createButton = Button.Style.Default;
             }
@@ -168,7 +171,7 @@ namespace RodConnectionCommands
             {
                 // The connection name is joined from two fixed strings, the name taken from the
                 // selected records and the description of their category.
-                var name = StringTable.GetString676() + CommandState.SelectedRecords.GetConnectionName() + StringTable.GetString677() + TextFormatter.GetDescription<Category>(CommandState.SelectedRecords.GetConnectionCategory());
+                var name = StringTable.GetString676() + CommandState.SelectedRecords().GetConnectionName() + StringTable.GetString677() + TextFormatter.GetDescription<Category>(CommandState.SelectedRecords().GetConnectionCategory());
                 // Apply, commit, then reset, in that order, so the new connections are saved
                 // before the selection is cleared.
                 GetCommandHelper().ApplyConnections(CommandState, name);

@@ -245,6 +245,11 @@ namespace RodConnections
             return kind == ElementKind.ProsechkiZaSharnirom;
         }
 
+        /// <summary>The connection's name and kind as the table command names the connections it applies (the part's abbreviation, the mode).</summary>
+        public string GetConnectionName() => Label;
+
+        public Category GetConnectionCategory() => Mode;
+
         public string Label
         {
             get => _label;

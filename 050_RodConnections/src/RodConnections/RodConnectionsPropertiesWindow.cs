@@ -22,6 +22,14 @@ using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 using AlignMode = Kernel.AlignMode;
+using A;
+using AngleRodParameters = D.AngleRodParameters;
+using ApplicationHost = h.ApplicationHost;
+using CatalogItem = a.CatalogItem;
+using ModelObjectConverter = H.ModelObjectConverter;
+using ParameterBinding2 = a.ParameterBinding2;
+using ParameterResources = Q.ParameterResources;
+using TextFormatter = c.TextFormatter;
 using ResourceStrings = E.ResourceStrings;
 
 namespace RodConnections
@@ -81,6 +89,32 @@ namespace RodConnections
         /// subscribers. The overloads are told apart only by the handler type, so EventHandler,
         /// SelectionChangedEventArgs and DetailsEventArgs each reach a different event.
         /// </summary>
+        // The lists' events under the table command's names: each list's pick button and the objects removed from it
+        // (their handlers drop the records of the objects removed).
+        public event EventHandler FaceSelected
+        {
+            add => AddFaceSelected(value);
+            remove => RemoveFaceSelected(value);
+        }
+
+        public event EventHandler<SelectionChangedEventArgs> SelectedObjectChangedFirstList
+        {
+            add => AddFaceSelected(new EventHandler<DetailsEventArgs>(value.Invoke));
+            remove => RemoveFaceSelected(new EventHandler<DetailsEventArgs>(value.Invoke));
+        }
+
+        public event EventHandler SecondaryFaceSelected
+        {
+            add => AddSecondaryFaceSelected(value);
+            remove => RemoveSecondaryFaceSelected(value);
+        }
+
+        public event EventHandler<SelectionChangedEventArgs> SelectedObjectChangedSecondList
+        {
+            add => AddSecondaryFaceSelected(new EventHandler<DetailsEventArgs>(value.Invoke));
+            remove => RemoveSecondaryFaceSelected(new EventHandler<DetailsEventArgs>(value.Invoke));
+        }
+
         public void AddFaceSelected(EventHandler handler)
         {
             primaryChanged += handler;
@@ -207,7 +241,7 @@ namespace RodConnections
             // the current Width. MagnetoFrictionalScrewControlOnMetalRodProfileChanged later
             // rebuilds it with the same format.
             modelHandle = new ModelHandle(ApplicationHost.Instance, string.Empty, Array.Empty<ControlItem>());
-            modelHandle.Update(new ModelRecord(ProfileSelectionCheckFormatString, new[] { new ControlItem(StringTable.GetString384(), TextFormatter.Format<Category>(ViewModel.Width)) }));
+            modelHandle.Update(new ModelRecord(ProfileSelectionCheckFormatString, new[] { new ControlItem(StringTable.GetString384(), TextFormatter.Format<Category>(ViewModel.Width())) }));
         }
 
         private void CreateElementsList()
@@ -220,25 +254,25 @@ namespace RodConnections
             };
 
             magnetoFrictionalScrewControl = new TypeFilterPanel(visible);
-            magnetoFrictionalScrewControl.SelectType(ViewModel.Width);
+            magnetoFrictionalScrewControl.SelectType(ViewModel.Width());
         }
 
         private void CreateDimensionsForm()
         {
             _overallDimensionsControl = new ModePanel();
-            _overallDimensionsControl.SetMode(ViewModel.Layout);
+            _overallDimensionsControl.SetMode(ViewModel.Layout());
         }
 
         private void CreateShiftDimensionsControl()
         {
             _shiftDimensionsControl = new ImagePairSelector(ParameterResources.PrimaryImage, ParameterResources.SecondaryImage);
-            _shiftDimensionsControl.Select(ViewModel.Records);
+            _shiftDimensionsControl.Select(ViewModel.Records());
         }
 
         private FrameControl CreateOverallDimensionsFrame()
         {
             FrameControl cgr = new FrameControl { HeaderText = ResourceStrings.OverallDimensionsGroupCaption };
-            cgr.Children.Add(_overallDimensionsControl.Grid);
+            cgr.Children.Add(_overallDimensionsControl.Grid());
 
             return cgr;
         }
@@ -246,7 +280,7 @@ namespace RodConnections
         private FrameControl CreateShiftDimensionsFrame()
         {
             FrameControl cgr = new FrameControl { HeaderText = StringTable.GetString385() };
-            cgr.Children.Add(magnetoFrictionalScrewControl.TypeGrid);
+            cgr.Children.Add(magnetoFrictionalScrewControl.TypeGrid());
 
             return cgr;
         }
@@ -365,7 +399,7 @@ namespace RodConnections
                 return;
             }
 
-            ElementKind sizeValue = ViewModel.Layout;
+            ElementKind sizeValue = ViewModel.Layout();
 
             List<RodConnectionItem> rows;
             if (IsRebarsGroup(sizeValue))
@@ -400,7 +434,7 @@ namespace RodConnections
                 return;
             }
 
-            ViewModel.Part = new AngleRodParameters(e.MetalRodProfile, null, null, StringTable.GetString86());
+            ViewModel.Part(new AngleRodParameters(e.MetalRodProfile, null, null, StringTable.GetString86()));
         }
 
         private void CreateMagnetoFrictionalScrewFormSteelRebarTables()
@@ -445,7 +479,7 @@ namespace RodConnections
                 return;
             }
 
-            ViewModel.Scope = e;
+            ViewModel.Scope(e);
         }
 
         /// <summary>
@@ -461,23 +495,23 @@ namespace RodConnections
                 return;
             }
 
-            DisplayModel settings = ViewModel.SelectedRecords.Clone();
+            DisplayModel settings = ViewModel.SelectedRecords().Clone();
             if (coversSettingsControl != null)
             {
-                settings.Height = coversSettingsControl.FirstParameter.Value;
-                settings.Spacing = coversSettingsControl.SecondParameter.Value;
-                settings.Margin = coversSettingsControl.ThirdParameter.Value;
+                settings.Height = coversSettingsControl.FirstParameter().Value;
+                settings.Spacing = coversSettingsControl.SecondParameter().Value;
+                settings.Margin = coversSettingsControl.ThirdParameter().Value;
             }
             if (coverParametersControl != null)
             {
-                settings.Span = coverParametersControl.BuildLayout.Value;
-                settings.Inset = coverParametersControl.SecondParameter.Value;
-                settings.Extent = coverParametersControl.CreateRangeSettings.Value;
-                settings.Gap = coverParametersControl.FourthParameter.Value;
-                settings.Limit = coverParametersControl.FifthParameter.Value;
-                settings.Offset = coverParametersControl.SixthParameter.Value;
+                settings.Span = coverParametersControl.BuildLayout().Value;
+                settings.Inset = coverParametersControl.SecondParameter().Value;
+                settings.Extent = coverParametersControl.CreateRangeSettings().Value;
+                settings.Gap = coverParametersControl.FourthParameter().Value;
+                settings.Limit = coverParametersControl.FifthParameter().Value;
+                settings.Offset = coverParametersControl.SixthParameter().Value;
             }
-            ViewModel.Profile = settings;
+            ViewModel.Profile(settings);
         }
 
         private void ConnectionTypeControlOnValueChanged(object sender, ValueChangedEventArgs e)
@@ -496,7 +530,7 @@ namespace RodConnections
                 // The Bias value is written straight into SelectedRecords, not through a view
                 // model setter. The form reloads only when the ChangesApplied handler calls
                 // UpdateFormAccordingToParameters.
-                ViewModel.SelectedRecords.Bias = e.Value;
+                ViewModel.SelectedRecords().Bias = e.Value;
             }
             finally
             {
@@ -525,7 +559,7 @@ namespace RodConnections
                 return;
             }
 
-            ViewModel.Kind = e;
+            ViewModel.Kind(e);
         }
 
         /// <summary>
@@ -540,7 +574,7 @@ namespace RodConnections
             }
 
             modelHandle.Update(new ModelRecord(ProfileSelectionCheckFormatString, new[] { new ControlItem(StringTable.GetString384(), TextFormatter.Format<Category>(e)) }));
-            ViewModel.Status = e;
+            ViewModel.Status(e);
         }
 
         private void UpdateCoverCheckBoxes()
@@ -558,11 +592,11 @@ namespace RodConnections
         {
             ISelectionHost<ModelObject[]> host = leftSelection;
 
-            if (ViewModel.IsVisible)
+            if (ViewModel.IsVisible())
             {
                 if (host.IsMatchElement(ModelObjectConverter.Convert((ModelObject)obj.GetElement())))
                 {
-                    connectionContext.Records?.Add(new RodConnectionGroupedRecord(obj, objOwner, modelFace));
+                    connectionContext.Records()?.Add(new RodConnectionGroupedRecord(obj, objOwner, modelFace));
                 }
             }
             else
@@ -577,7 +611,7 @@ namespace RodConnections
 
                 if (host.IsMatchElement(ModelObjectConverter.Convert((ModelObject)obj.GetElement())))
                 {
-                    connectionContext.Records?.Add(new RodConnectionGroupedRecord(obj, objOwner, modelFace));
+                    connectionContext.Records()?.Add(new RodConnectionGroupedRecord(obj, objOwner, modelFace));
                 }
             }
         }
@@ -590,11 +624,11 @@ namespace RodConnections
         {
             ISelectionHost<ModelObject[]> host = rightSelection;
 
-            if (ViewModel.IsLocked)
+            if (ViewModel.IsLocked())
             {
                 if (host.IsMatchElement(ModelObjectConverter.Convert((ModelObject)obj.GetElement())))
                 {
-                    connectionContext.SelectedRecords?.Add(new RodConnectionGroupedRecord(obj, objOwner, modelFace));
+                    connectionContext.SelectedRecords()?.Add(new RodConnectionGroupedRecord(obj, objOwner, modelFace));
                 }
             }
             else
@@ -606,7 +640,7 @@ namespace RodConnections
 
                 if (host.IsMatchElement(ModelObjectConverter.Convert((ModelObject)obj.GetElement())))
                 {
-                    connectionContext.SelectedRecords?.Add(new RodConnectionGroupedRecord(obj, objOwner, modelFace));
+                    connectionContext.SelectedRecords()?.Add(new RodConnectionGroupedRecord(obj, objOwner, modelFace));
                 }
             }
         }
@@ -629,10 +663,10 @@ namespace RodConnections
             // method again.
             suppressUpdates = true;
             ViewModel.Refresh();
-            magnetoFrictionalScrewControl?.SelectType(ViewModel.Width);
-            _overallDimensionsControl?.SetMode(ViewModel.Layout);
-            _shiftDimensionsControl?.Select(ViewModel.Records);
-            connectionTypeControl?.SetParameter(new Parameter(ViewModel.SelectedRecords.Bias));
+            magnetoFrictionalScrewControl?.SelectType(ViewModel.Width());
+            _overallDimensionsControl?.SetMode(ViewModel.Layout());
+            _shiftDimensionsControl?.Select(ViewModel.Records());
+            connectionTypeControl?.SetParameter(new Parameter(ViewModel.SelectedRecords().Bias));
             coversSettingsControl?.Refresh();
             coverParametersControl?.Refresh();
             UpdateCoverCheckBoxes();

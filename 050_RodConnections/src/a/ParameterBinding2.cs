@@ -102,6 +102,19 @@ namespace a
 
         public event EventHandler ButtonClick;
 
+        /// <summary>The table window's names: its timed apply (AllChecked) and a value changed (CheckedChanged).</summary>
+        public bool AllChecked
+        {
+            get => AutoApplyByTimeout;
+            set => AutoApplyByTimeout = value;
+        }
+
+        public event EventHandler CheckedChanged
+        {
+            add => ValueChanged += value.Invoke;
+            remove => ValueChanged -= value.Invoke;
+        }
+
         public event EventHandler EditRequested
         {
             add => AddGotFocusHandler(value);
