@@ -61,6 +61,8 @@ namespace A
 
         public BindingEntry Create<T>(string label, string caption, IDictionary<string, T> items, int selectedIndex, object tag, ref a.ChoiceCell<T> choice) => A(label, caption, items, selectedIndex, tag, ref choice);
 
+        public BindingEntry CreateSelector<T>(string label, string caption, IDictionary<string, T> items, int selectedIndex, object tag, ref a.ChoiceCell<T> choice) => A(label, caption, items, selectedIndex, tag, ref choice);
+
         public BindingEntry AddChoice<T>(string label, string caption, IDictionary<string, T> items, int selectedIndex, object tag, ref a.ChoiceCell<T> choice) => A(label, caption, items, selectedIndex, tag, ref choice);
 
         public BindingEntry CreateEntry<T>(string label, string caption, IDictionary<string, T> items, int selectedIndex, object tag, ref a.ChoiceCell<T> choice) => A(label, caption, items, selectedIndex, tag, ref choice);

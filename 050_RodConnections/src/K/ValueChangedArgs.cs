@@ -19,6 +19,8 @@ namespace K
         /// <summary>The part picked, under the name ParameterListPage reads it by (the catalogue item its fastener is made from).</summary>
         public a.CatalogItem Name => item;
 
+        public a.CatalogItem Profile => item;
+
         /// <summary>The part's designation (the text the picker shows it by).</summary>
         public string Text => item?.Description?.Abbreviation;
     }

@@ -64,6 +64,10 @@ namespace N
 
         public GridControl GetControl() => RootControl;
 
+        public GridControl CreateControl() => RootControl;
+
+        public bool SetValue(T value) => SetRadio(value);
+
         public bool SelectValue(T value) => SetRadio(value);
 
         public bool SetRadio(T value)

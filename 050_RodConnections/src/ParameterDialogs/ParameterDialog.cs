@@ -1,5 +1,13 @@
 using ParameterBinder = A.ParameterBinder;
 using ParameterBinding2 = a.ParameterBinding2;
+using BindingEntry = A.BindingEntry;
+using BoxedValue = A.BoxedValue;
+using BuildContext = a.BuildContext;
+using CollectionHelper = H.CollectionHelper;
+using ControlBuilder = a.ControlBuilder;
+using FrameFactory = Q.FrameFactory;
+using GridCheckHelper = H.GridCheckHelper;
+using Styles = h;
 namespace ParameterDialogs
 {
 	using System;
@@ -16,7 +24,7 @@ namespace ParameterDialogs
 	using RodConnections;
 	using TFlex.Dialogs;
 	using Parameter = TFlex.Model.Parameter;
-	using ResourceStrings = E.ResourceStrings;
+	using StringTable = App.Strings.StringTable;
 
 	/// <summary>
 	/// Dialog page for cap, neck, bore, thread, seal and offset sizes, plus a rod count selector
@@ -49,7 +57,7 @@ namespace ParameterDialogs
 		private readonly Parameter angleParameter = new Parameter(0d);
 
 		public ParameterDialog(ParameterBinder binder, RodConnectionViewModel model)
-			: base(binder, model, UiStrings.StringResource08())
+			: base(binder, model, UiStrings.StringResource08)
 		{
 		}
 
@@ -94,67 +102,67 @@ namespace ParameterDialogs
 			{
 				BindingFactory.Create(
 					StringTable.GetString66(),
-					ResourceStrings.CapHeightIcon(),
+					E.ResourceStrings.CapHeightIcon(),
 					BuildLayout,
 					new BoxedValue(StringTable.GetString66()),
 					ref capHeightBinding),
 				BindingFactory.Create(
 					StringTable.GetString566(),
-					ResourceStrings.NeckWidthIcon(),
+					E.ResourceStrings.NeckWidthIcon(),
 					EndParameter,
 					new BoxedValue(StringTable.GetString566()),
 					ref neckWidthBinding),
 				BindingFactory.Create(
 					StringTable.GetString67(),
-					ResourceStrings.CapWidthIcon(),
+					E.ResourceStrings.CapWidthIcon(),
 					CreateRangeSettings,
 					new BoxedValue(StringTable.GetString67()),
 					ref capWidthBinding),
 				BindingFactory.Create(
 					StringTable.GetString71(),
-					ResourceStrings.BoreDiameterIcon(),
+					E.ResourceStrings.BoreDiameterIcon(),
 					WidthParameter,
 					new BoxedValue(StringTable.GetString71()),
 					ref boreDiameterBinding),
 				BindingFactory.Create(
 					StringTable.GetString72(),
-					ResourceStrings.BoreDepthIcon(),
+					E.ResourceStrings.BoreDepthIcon(),
 					HeightParameter,
 					new BoxedValue(StringTable.GetString72()),
 					ref boreDepthBinding),
 				BindingFactory.Create(
 					StringTable.GetString211(),
-					ResourceStrings.ThreadLengthIcon(),
+					E.ResourceStrings.ThreadLengthIcon(),
 					DepthParameter,
 					new BoxedValue(StringTable.GetString211()),
 					ref threadLengthBinding),
 				BindingFactory.Create(
 					StringTable.GetString210(),
-					ResourceStrings.ThreadDiameterIcon(),
+					E.ResourceStrings.ThreadDiameterIcon(),
 					RadiusParameter,
 					new BoxedValue(StringTable.GetString210()),
 					ref threadDiameterBinding),
 				BindingFactory.Create(
 					StringTable.GetString209(),
-					ResourceStrings.SealHeightIcon(),
+					E.ResourceStrings.SealHeightIcon(),
 					ThicknessParameter,
 					new BoxedValue(StringTable.GetString209()),
 					ref sealHeightBinding),
 				BindingFactory.Create(
 					StringTable.GetString212(),
-					ResourceStrings.SealWidthIcon(),
+					E.ResourceStrings.SealWidthIcon(),
 					OffsetParameter,
 					new BoxedValue(StringTable.GetString212()),
 					ref sealWidthBinding),
 				BindingFactory.Create(
 					StringTable.GetString65(),
-					ResourceStrings.OffsetLengthIcon(),
+					E.ResourceStrings.OffsetLengthIcon(),
 					SpacingParameter,
 					new BoxedValue(StringTable.GetString65()),
 					ref offsetLengthBinding),
 				BindingFactory.Create(
 					StringTable.GetString69(),
-					ResourceStrings.OffsetWidthIcon(),
+					E.ResourceStrings.OffsetWidthIcon(),
 					AngleParameter,
 					new BoxedValue(StringTable.GetString69()),
 					ref offsetWidthBinding)
@@ -162,7 +170,7 @@ namespace ParameterDialogs
 
 			var label = new StaticTextControl
 			{
-				Text = ResourceStrings.RodCountLabel(),
+				Text = E.ResourceStrings.RodCountLabel(),
 			};
 
 			selector = new SelectControl
@@ -173,7 +181,7 @@ namespace ParameterDialogs
 			selector.Items.Clear();
 			CollectionHelper.AddRange(
 				selector.Items,
-				((RodViewModelBase)Model).Synonyms.Select(_ => _.Value).ToList());
+				((RodViewModelBase)Model).Synonyms().Select(_ => _.Value).ToList());
 
 			var selectorRow = new GridControl
 			{
@@ -195,14 +203,14 @@ namespace ParameterDialogs
 			layout.SetControl(0, 0, selectorRow);
 			layout.SetControl(1, 0, builder.Build());
 
-			return FrameFactory.Create(UiStrings.StringResource38(), new BaseControl[] { layout });
+			return FrameFactory.Create(UiStrings.StringResource38, new BaseControl[] { layout });
 		}
 
 		protected override FrameControl CreateOptionsFrame()
 		{
 			secondOption = new ToggleControl
 			{
-				Text = UiStrings.StringResource34(),
+				Text = UiStrings.StringResource34,
 				Type = ToggleControlType.CheckBox,
 				HorizontalAlignment = HorizontalAlignment.Stretch,
 			};
@@ -212,15 +220,15 @@ namespace ParameterDialogs
 			{
 				BindingFactory.CreateSelector<string>(
 					null,
-					UiStrings.StringResource40(),
-					((RodViewModelBase)Model).Aliases,
+					UiStrings.StringResource40,
+					((RodViewModelBase)Model).Aliases(),
 					0,
 					Guid.NewGuid(),
 					ref firstInput),
 				BindingFactory.CreateSelector<string>(
 					null,
-					UiStrings.StringResource43(),
-					((RodViewModelBase)Model).Keywords,
+					UiStrings.StringResource43,
+					((RodViewModelBase)Model).Keywords(),
 					0,
 					Guid.NewGuid(),
 					ref secondInput)
@@ -234,7 +242,7 @@ namespace ParameterDialogs
 			localGridControl.SetControl(0, 0, secondOption);
 			localGridControl.SetControl(1, 0, rangeEditor.Build());
 
-			return FrameFactory.Create(UiStrings.StringResource09(), new BaseControl[] { localGridControl });
+			return FrameFactory.Create(UiStrings.StringResource09, new BaseControl[] { localGridControl });
 		}
 
 		protected override BaseControl CreatePreviewControl()
@@ -343,7 +351,7 @@ namespace ParameterDialogs
 			{
 				suppressEvents = true;
 
-				secondOption.IsChecked = Model.IsFrozen;
+				secondOption.IsChecked = Model.IsFrozen();
 
 				suppressEvents = false;
 			}
@@ -358,7 +366,7 @@ namespace ParameterDialogs
 				return;
 			}
 
-			((RodViewModelBase)Model).IsFrozen = e.Arg == CheckState.Checked;
+			((RodViewModelBase)Model).IsFrozen(e.Arg == CheckState.Checked);
 		}
 
 		private void LinkParameters()
@@ -485,7 +493,7 @@ namespace ParameterDialogs
 
 			try
 			{
-				secondOption.IsChecked = Model.IsFrozen;
+				secondOption.IsChecked = Model.IsFrozen();
 			}
 			finally
 			{
@@ -502,22 +510,22 @@ namespace ParameterDialogs
 
 			if (capHeightBinding != null)
 			{
-				capHeightBinding.SetValue(Model.IsVisible);
+				capHeightBinding.SetValue(Model.CapHeight);
 			}
 
 			if (neckWidthBinding != null)
 			{
-				neckWidthBinding.SetValue(Model.IsLocked);
+				neckWidthBinding.SetValue(Model.NeckWidth);
 			}
 
 			if (capWidthBinding != null)
 			{
-				capWidthBinding.SetValue(Model.Label);
+				capWidthBinding.SetValue(Model.CapWidth);
 			}
 
 			if (boreDiameterBinding != null)
 			{
-				boreDiameterBinding.SetValue(Model.GetGuid());
+				boreDiameterBinding.SetValue(Model.BoreDiameter);
 			}
 
 			if (boreDepthBinding != null)
@@ -579,7 +587,7 @@ namespace ParameterDialogs
 				firstSelect.Items.Clear();
 				CollectionHelper.AddRange(
 					firstSelect.Items,
-					((RodViewModelBase)Model).Aliases.Select(_ => _.Value).ToList());
+					((RodViewModelBase)Model).Aliases().Select(_ => _.Value).ToList());
 
 				// An empty designation leaves the item list without a selection.
 				if (!string.IsNullOrEmpty(Model.Designation))
@@ -595,7 +603,7 @@ namespace ParameterDialogs
 				secondSelect.Items.Clear();
 				CollectionHelper.AddRange(
 					secondSelect.Items,
-					((RodViewModelBase)Model).Keywords.Select(_ => _.Value).ToList());
+					((RodViewModelBase)Model).Keywords().Select(_ => _.Value).ToList());
 
 				// Formatted with the same culture OnSecondInputChanged uses to parse, so a value
 				// such as 0.5 matches its list entry.

@@ -3,6 +3,12 @@ using ParameterBinder = A.ParameterBinder;
 using ParameterBinding2 = a.ParameterBinding2;
 using ServiceContainer = c.ServiceContainer;
 using ValueChangedArgs = K.ValueChangedArgs;
+using AngleRodParameters = D.AngleRodParameters;
+using BindingEntry = A.BindingEntry;
+using BoxedValue = A.BoxedValue;
+using BuildContext = a.BuildContext;
+using ControlBuilder = a.ControlBuilder;
+using DocumentService = j.DocumentService;
 namespace ParameterDialogs
 {
 	using System;
@@ -18,7 +24,7 @@ namespace ParameterDialogs
 	using RodConnections;
 	using Services;
 	using Parameter = TFlex.Model.Parameter;
-	using ResourceStrings = E.ResourceStrings;
+	using StringTable = App.Strings.StringTable;
 
 	/// <summary>
 	/// Panel that keeps seven dimension fields and the connection model in step, and shows the last
@@ -50,7 +56,7 @@ namespace ParameterDialogs
 			ServiceContainer services,
 			ParameterBinder binder,
 			RodConnectionViewModel model
-		) : base(services, binder, model, UiStrings.StringResource07())
+		) : base(services, binder, model, UiStrings.StringResource07)
 		{
 		}
 
@@ -154,7 +160,7 @@ namespace ParameterDialogs
 			// Guards the whole refresh so the values pushed into the bindings below do not travel
 			// back into the model through ControlValueChanged.
 			isUpdating = true;
-			inputPanel.UpdateWithParameter(Model.Title, Model.Caption, Model.IsDefaultState, true);
+			inputPanel.UpdateWithParameter(Model.Title(), Model.Caption(), Model.SelectedProfile, true);
 			ApplyDirection(Model.ConnectionType);
 			RefreshParametersView();
 			isUpdating = false;
@@ -207,7 +213,7 @@ namespace ParameterDialogs
 			inputPanel = new TextInputPanel(
 				context,
 				true,
-				Model.IsDefaultState,
+				Model.SelectedProfile,
 				DocumentService.GetActiveDocument(),
 				Model,
 				item => ItemTypeNames.GetName(item.Description.Type) == StringTable.GetString589());
@@ -225,7 +231,7 @@ namespace ParameterDialogs
 			// The profile goes into the model before the caption, so handlers raised by the
 			// caption change already see the new profile.
 			Model.SelectedProfile = new AngleRodParameters(e.Profile, null, null, StringTable.GetString86());
-			Model.Caption = e.Text;
+			Model.Caption(e.Text);
 		}
 
 		protected override void ApplyPanelValue(object sender, ChangeEventArgs e)
@@ -235,7 +241,7 @@ namespace ParameterDialogs
 				return;
 			}
 
-			Model.Caption = e.Text;
+			Model.Caption(e.Text);
 		}
 
 		protected override void OnSourceChanged(object sender, string e)
@@ -269,43 +275,43 @@ namespace ParameterDialogs
 			{
 				ControlStateFactory.Create(
 					StringTable.GetString320(),
-					ResourceStrings.WidthIcon(),
+					E.ResourceStrings.WidthIcon(),
 					WidthParameter,
 					new BoxedValue(StringTable.GetString320()),
 					ref widthBinding),
 				ControlStateFactory.Create(
 					StringTable.GetString64(),
-					ResourceStrings.HeightIcon(),
+					E.ResourceStrings.HeightIcon(),
 					HeightParameter,
 					new BoxedValue(StringTable.GetString64()),
 					ref heightBinding),
 				ControlStateFactory.Create(
 					StringTable.GetString68(),
-					ResourceStrings.DepthIcon(),
+					E.ResourceStrings.DepthIcon(),
 					DepthParameter,
 					new BoxedValue(StringTable.GetString68()),
 					ref depthBinding),
 				ControlStateFactory.Create(
 					StringTable.GetString111(),
-					ResourceStrings.DepthIcon(),
+					E.ResourceStrings.DepthIcon(),
 					OffsetParameter,
 					new BoxedValue(StringTable.GetString111()),
 					ref offsetBinding),
 				ControlStateFactory.Create(
 					StringTable.GetString563(),
-					ResourceStrings.SpacingIcon(),
+					E.ResourceStrings.SpacingIcon(),
 					SpacingParameter,
 					new BoxedValue(StringTable.GetString563()),
 					ref spacingBinding),
 				ControlStateFactory.Create(
 					StringTable.GetString564(),
-					ResourceStrings.CountIcon(),
+					E.ResourceStrings.CountIcon(),
 					CountParameter,
 					new BoxedValue(StringTable.GetString564()),
 					ref countBinding),
 				ControlStateFactory.Create(
 					StringTable.GetString565(),
-					ResourceStrings.AngleIcon(),
+					E.ResourceStrings.AngleIcon(),
 					AngleParameter,
 					new BoxedValue(StringTable.GetString565()),
 					ref angleBinding)
@@ -317,19 +323,19 @@ namespace ParameterDialogs
 			inputPanel.SetParameter(value, text);
 		}
 
-		private void WidthValue_Changed(double value) => Model.Width = value;
+		private void WidthValue_Changed(double value) => Model.CarrierLength = value;
 
 		/// <summary>
 		/// The field names and the model properties differ by design of the mapping; for example
 		/// Height writes Model.Angle and Spacing writes Model.Height.
 		/// </summary>
-		private void HeightValue_Changed(double value) => Model.Angle = value;
+		private void HeightValue_Changed(double value) => Model.CarrierWallThickness = value;
 
 		private void DepthValue_Changed(double value) => Model.FlangeWidth = value;
 
 		private void OffsetValue_Changed(double value) => Model.NeckHeight = value;
 
-		private void SpacingValue_Changed(double value) => Model.Height = value;
+		private void SpacingValue_Changed(double value) => Model.AttachedLength = value;
 
 		private void CountValue_Changed(double value) => Model.BottomThickness = value;
 

@@ -41,11 +41,14 @@ namespace ParameterDialogs
             private set { _tab = value; }
         }
 
+        /// <summary>The tab, under the profile window's name.</summary>
+        public Tab Tab => Page;
+
         public RodConnectionEditor(A.ParameterBinder main, RodConnectionViewModel model)
         {
             _main = main;
             _model = model;
-            _title = UiStrings.StringResource65();
+            _title = UiStrings.StringResource65;
         }
 
         /// <summary>
@@ -87,17 +90,17 @@ namespace ParameterDialogs
         {
             // Each toggle gets a fresh GUID as its name, so names never collide across editor
             // instances; the fallback text is used when the resource lookup returns null.
-            _toggleIndent = new ToggleControl(Guid.NewGuid().ToString(), UiStrings.StringResource62() ?? StringTable.GetString86(), ToggleControlType.Checkbox)
+            _toggleIndent = new ToggleControl(Guid.NewGuid().ToString(), UiStrings.StringResource62 ?? StringTable.GetString86(), ToggleControlType.Checkbox)
             {
                 HorizontalAlignment = HorizontalAlignment.Left
             };
 
-            _toggleNotching = new ToggleControl(Guid.NewGuid().ToString(), UiStrings.StringResource63() ?? StringTable.GetString86(), ToggleControlType.Checkbox)
+            _toggleNotching = new ToggleControl(Guid.NewGuid().ToString(), UiStrings.StringResource63 ?? StringTable.GetString86(), ToggleControlType.Checkbox)
             {
                 HorizontalAlignment = HorizontalAlignment.Left
             };
 
-            _toggleBoltedGusset = new ToggleControl(Guid.NewGuid().ToString(), UiStrings.StringResource64() ?? StringTable.GetString86(), ToggleControlType.Checkbox)
+            _toggleBoltedGusset = new ToggleControl(Guid.NewGuid().ToString(), UiStrings.StringResource64 ?? StringTable.GetString86(), ToggleControlType.Checkbox)
             {
                 HorizontalAlignment = HorizontalAlignment.Left
             };
@@ -109,12 +112,12 @@ namespace ParameterDialogs
             // A null model passes null dimensions to the panels; the rest of the editor tolerates
             // this through null checks.
             _indentSettings = new Part050.ParameterPanel(_main, StringTable.GetString502(), _model?.Width);
-            _notchingSettings = new Part050.ParameterPanel(_main, StringTable.GetString503(), _model?.Angle);
+            _notchingSettings = new Part050.ParameterPanel(_main, StringTable.GetString503(), _model?.SecondRod);
             _boltedGussetSettings = new Part050.ParameterPanel(_main, StringTable.GetString504(), _model?.Height);
 
-            _indentFrame = Q.FrameFactory.A(UiStrings.StringResource65() + StringTable.GetString505(), new BaseControl[] { _indentSettings.Control });
-            _notchingFrame = Q.FrameFactory.A(UiStrings.StringResource65() + StringTable.GetString506(), new BaseControl[] { _notchingSettings.Control });
-            _boltedGussetFrame = Q.FrameFactory.A(UiStrings.StringResource65() + StringTable.GetString507(), new BaseControl[] { _boltedGussetSettings.Control });
+            _indentFrame = Q.FrameFactory.A(UiStrings.StringResource65 + StringTable.GetString505(), new BaseControl[] { _indentSettings.Control });
+            _notchingFrame = Q.FrameFactory.A(UiStrings.StringResource65 + StringTable.GetString506(), new BaseControl[] { _notchingSettings.Control });
+            _boltedGussetFrame = Q.FrameFactory.A(UiStrings.StringResource65 + StringTable.GetString507(), new BaseControl[] { _boltedGussetSettings.Control });
 
             // Row indexes 1, 2 and 3 here are the same ids passed to SetControlState, so moving a
             // frame to another row requires changing those ids too.
@@ -141,9 +144,9 @@ namespace ParameterDialogs
                 _model.Width.PropertyChanged += OnIndentPropertyChanged;
             }
 
-            if (_model?.Angle != null)
+            if (_model?.SecondRod != null)
             {
-                _model.Angle.PropertyChanged += OnNotchingPropertyChanged;
+                _model.SecondRod.PropertyChanged += OnNotchingPropertyChanged;
             }
 
             if (_model?.Height != null)
@@ -212,9 +215,9 @@ namespace ParameterDialogs
         {
             if (IsUpdating) return;
 
-            if (_model?.Angle != null)
+            if (_model?.SecondRod != null)
             {
-                _model.Angle.AutoScale = arg.Arg == CheckState.Checked;
+                _model.SecondRod.AutoScale = arg.Arg == CheckState.Checked;
             }
         }
 
@@ -259,11 +262,11 @@ namespace ParameterDialogs
             {
                 // A missing dimension counts as AutoScale false: unchecked box, disabled row.
                 _toggleIndent.CheckState = (_model.Width?.AutoScale ?? false) ? CheckState.Checked : CheckState.Unchecked;
-                _toggleNotching.CheckState = (_model.Angle?.AutoScale ?? false) ? CheckState.Checked : CheckState.Unchecked;
+                _toggleNotching.CheckState = (_model.SecondRod?.AutoScale ?? false) ? CheckState.Checked : CheckState.Unchecked;
                 _toggleBoltedGusset.CheckState = (_model.Height?.AutoScale ?? false) ? CheckState.Checked : CheckState.Unchecked;
 
                 SetControlState(1, _model.Width?.AutoScale ?? false);
-                SetControlState(2, _model.Angle?.AutoScale ?? false);
+                SetControlState(2, _model.SecondRod?.AutoScale ?? false);
                 SetControlState(3, _model.Height?.AutoScale ?? false);
 
                 _indentSettings?.RefreshInputs();

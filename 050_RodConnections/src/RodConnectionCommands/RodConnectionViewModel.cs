@@ -109,6 +109,14 @@ namespace RodConnectionCommands
         /// <summary>
         /// The setter is private, so only this class can swap a rod model.
         /// </summary>
+        /// <summary>
+        /// The first and third rods' dimensions under the names the settings tab (RodConnectionEditor) reads them by, in
+        /// their order (its second, Angle, is the builder's carrier length here: the tab reads the second rod by its name).
+        /// </summary>
+        public new RodDimensionsModel Width => FirstRod;
+
+        public new RodDimensionsModel Height => ThirdRod;
+
         public RodDimensionsModel FirstRod { get => firstRod; private set => firstRod = value; }
         private RodDimensionsModel firstRod;
         public RodDimensionsModel SecondRod { get => secondRod; private set => secondRod = value; }
@@ -797,22 +805,57 @@ namespace RodConnectionCommands
         }
         #endregion
 
-        // The builder's names for the sizes it writes without naming them, in the order of
-        // declaration (the sizes it names are written under their own names).
-        public new Double Angle => CarrierLength;
+        // The builder's names for the sizes it writes without naming them (the sizes it names are written under their
+        // own names). ParameterPanel2 reads seven of them into its fields and writes each field back: four under the
+        // size's own name (Records the flange width, SelectedRecords the neck height, Layout the bottom thickness, Info
+        // the flange height), three under other names of this version (Aliases, Keywords, Synonyms: the first three
+        // sizes, in the order of declaration, as its width, height and spacing fields). So its seven fields are the
+        // seven sizes declared first, and the builder's eighth, Angle (written beside the direction), is the joint's
+        // angle (the view model's own).
+        public new Double Angle => base.Angle();
 
-        public new Double Aliases => CarrierWallThickness;
+        public new Double Aliases => CarrierLength;
 
-        public new Double Keywords => AttachedLength;
+        public new Double Keywords => CarrierWallThickness;
 
-        public new Double Synonyms => BottomThickness;
+        public new Double Synonyms => AttachedLength;
 
-        public new Double Layout => FlangeHeight;
+        public new Double Layout => BottomThickness;
 
-        public new Double Info => FlangeWidth;
+        public new Double Info => FlangeHeight;
 
-        public new Double Records => NeckHeight;
+        public new Double Records => FlangeWidth;
 
-        public new Double SelectedRecords => BoreDiameter;
+        public new Double SelectedRecords => NeckHeight;
+
+        /// <summary>The rod count's change under ParameterDialog's name.</summary>
+        public event EventHandler<Int32> RodCountChanged
+        {
+            add => CountRowsChanged += value;
+            remove => CountRowsChanged -= value;
+        }
+
+        /// <summary>The direction's change under ParameterPanel2's name.</summary>
+        public event EventHandler<AxisDirection> DirectionChanged
+        {
+            add => WorkingAreaChanged += value;
+            remove => WorkingAreaChanged -= value;
+        }
+
+        private EventHandler captionChangedPlain;
+
+        /// <summary>The caption's change as ParameterPanel2 subscribes to it (without the caption).</summary>
+        public new event EventHandler CaptionChanged
+        {
+            add
+            {
+                if (captionChangedPlain == null)
+                    AddCaptionChanged(new EventHandler<string>(OnBaseCaptionChanged));
+                captionChangedPlain += value;
+            }
+            remove => captionChangedPlain -= value;
+        }
+
+        private void OnBaseCaptionChanged(object sender, string caption) => captionChangedPlain?.Invoke(sender, EventArgs.Empty);
     }
 }

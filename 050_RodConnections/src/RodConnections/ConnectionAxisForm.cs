@@ -50,6 +50,9 @@ namespace RodConnections {
     /// </summary>
     public abstract class DialogPageBase {
         protected readonly A.ParameterBinder context;
+
+        /// <summary>The binder under ParameterDialog's name (it makes and shows the fields).</summary>
+        protected A.ParameterBinder BindingFactory => context;
         
         protected ParameterDialogs.RodViewModelBase model;
         

@@ -21,6 +21,9 @@ namespace RodConnections {
         protected readonly A.ParameterBinder options;
         protected a.ControlBuilder extraControl;
         protected TextInputPanel inputPanel;
+
+        /// <summary>The binder under ParameterPanel2's name (it makes and shows the fields).</summary>
+        protected A.ParameterBinder ControlStateFactory => options;
         /// <summary>
         /// Re-entrancy guard. It is set while Refresh pushes model values into the panel, so the
         /// source-change handlers do not start a nested Refresh.

@@ -22,6 +22,7 @@ using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 using ResourceStrings = E.ResourceStrings;
+using Styles = h;
 
 namespace RodConnections
 {
@@ -420,7 +421,7 @@ namespace RodConnections
             // When IsVisible is set, picks accumulate and the view model record is added only if
             // TryAdd accepts the object, so a rejected pick (for example one already present) adds
             // no record.
-            if (this.ViewModel.IsVisible)
+            if (this.ViewModel.IsVisible())
             {
                 if (this.executionSelection.TryAdd(ModelObjectConverter.ToArray(h.GetModelObject())))
                 {
@@ -443,7 +444,7 @@ namespace RodConnections
         {
             // The end-plate side uses IsLocked where the execution side uses IsVisible; apart from
             // that the two pick handlers follow the same steps.
-            if (this.ViewModel.IsLocked)
+            if (this.ViewModel.IsLocked())
             {
                 if (this.endPlateSelection.TryAdd(ModelObjectConverter.ToArray(h.GetModelObject())))
                 {

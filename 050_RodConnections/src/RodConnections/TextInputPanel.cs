@@ -70,6 +70,12 @@ namespace RodConnections {
             remove { RemoveItemChanged(value); }
         }
 
+        /// <summary>A part picked, under ParameterPanel2's name.</summary>
+        public event EventHandler<K.ValueChangedArgs> ProfileChanged {
+            add { AddItemChanged(value); }
+            remove { RemoveItemChanged(value); }
+        }
+
         /// <summary>Anything changed, under ParameterListPage's name (its ItemChanged is the part picked: ValueChanged here).</summary>
         public event EventHandler Changed {
             add { AddItemChanged(value); }

@@ -24,6 +24,19 @@ namespace a
 
         public void Set(double value) => SetValue(value);
 
+        public void Set(Parameter parameter) => BindParameter(parameter);
+
+        /// <summary>ParameterPanel2's names: its timed apply, the row's visibility shown again.</summary>
+        public void PreventEmptyValue(bool value) => SetAutoApplyByTimeout(value);
+
+        public void UpdateVisibility()
+        {
+            if (IsVisible())
+                Show();
+            else
+                Hide();
+        }
+
         public void A(Parameter parameter) => BindParameter(parameter);
 
         public void SetParameter(Parameter parameter) => BindParameter(parameter);
@@ -113,6 +126,26 @@ namespace a
         {
             add => ValueChanged += value.Invoke;
             remove => ValueChanged -= value.Invoke;
+        }
+
+        // ParameterPanel2's names: a value applied to the parameter (ObjectValueChanged), the field's visibility
+        // (ObjectVisibilityChanged: on its focus lost), an edit in the control (ControlValueChanged).
+        public event EventHandler ObjectValueChanged
+        {
+            add => AddChangesAppliedHandler(value);
+            remove => RemoveChangesAppliedHandler(value);
+        }
+
+        public event EventHandler ObjectVisibilityChanged
+        {
+            add => AddLostFocusHandler(value);
+            remove => RemoveLostFocusHandler(value);
+        }
+
+        public event EventHandler<ValueChangedEventArgs> ControlValueChanged
+        {
+            add => AddValueChangedHandler(value);
+            remove => RemoveValueChangedHandler(value);
         }
 
         public event EventHandler EditRequested

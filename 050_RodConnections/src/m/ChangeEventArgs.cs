@@ -15,5 +15,7 @@ namespace m
         public string A() => text;
 
         public string Value => text;
+
+        public string Text => text;
     }
 }

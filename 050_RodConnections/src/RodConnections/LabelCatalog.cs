@@ -1,0 +1,14 @@
+namespace RodConnections
+{
+    /// <summary>The captions of the profile connection's direction and flip choices: hidden strings that stand nowhere (each its own name, see README).</summary>
+    public static class LabelCatalog
+    {
+        public static string HorizontalCaption => nameof(HorizontalCaption);
+
+        public static string VerticalCaption => nameof(VerticalCaption);
+
+        public static string NormalCaption => nameof(NormalCaption);
+
+        public static string MirroredCaption => nameof(MirroredCaption);
+    }
+}
