@@ -61,7 +61,7 @@ namespace RodConnectionCommands
             // Records that belong to a deselected operation are dropped before the marks are
             // redrawn, so the marks and the record list stay in step.
             foreach (var operation in ((ISelectionSource)e).GetObjects().OfType<Operation>())
-                ViewModel.Records.RemoveAll(t => t.Profil.GetOperation() == operation);
+                Session.Records().RemoveAll(t => t.Profil.GetOperation() == operation);
             // Marks are refreshed from the objects of the same event, and then RefreshState
             // recomputes whether OK is enabled.
             RodConnectionBuilder.ApplyObjectMarks(GetDocument(), MarkedObjects, Marks, ((ISelectionSource)e).GetObjects().ToList<ModelObject>(), false);
@@ -71,7 +71,7 @@ namespace RodConnectionCommands
         private void OnEndPlateSelectionChanged(object sender, a.SelectionChangedEventArgs e)
         {
             foreach (var operation in ((ISelectionSource)e).GetObjects().OfType<Operation>())
-                ViewModel.SelectedRecords.RemoveAll(t => t.Profil.GetOperation() == operation);
+                Session.SelectedRecords().RemoveAll(t => t.Profil.GetOperation() == operation);
             RodConnectionBuilder.ApplyObjectMarks(GetDocument(), MarkedObjects, Marks, ((ISelectionSource)e).GetObjects().ToList<ModelObject>(), false);
             RefreshState();
         }
@@ -80,18 +80,18 @@ namespace RodConnectionCommands
         {
             // Picking goes back to the first member, and the window is hidden until the pick is
             // made.
-            ViewModel.Layout = Stage.Running;
-            ViewModel.Info = CommandAction.PickFirst;
-            ViewModel.IsVisible = false;
+            Session.Layout(Stage.Running);
+            Session.Info(CommandAction.PickFirst);
+            Session.IsVisible(false);
             RefreshState();
         }
 
         private void OnEndPlateChanged(object sender, EventArgs e)
         {
-            ViewModel.Layout = Stage.Running;
+            Session.Layout(Stage.Running);
             // Goes back to picking the second member rather than the first.
-            ViewModel.Info = CommandAction.PickSecond;
-            ViewModel.IsLocked = false;
+            Session.Info(CommandAction.PickSecond);
+            Session.IsLocked(false);
             RefreshState();
         }
 
@@ -101,14 +101,14 @@ namespace RodConnectionCommands
             Button.Style cancelStyle = Button.Style.Normal;
             // OK is enabled only when both lists are non-empty; if either is empty, the user can
             // only cancel.
-            if (ViewModel.Records.Count > 0 && ViewModel.SelectedRecords.Count > 0)
+            if (Session.Records().Count > 0 && Session.SelectedRecords().Count > 0)
             {
                 closeStyle = Button.Style.Normal;
             }
             DefaultButton close = new DefaultButton(DefaultButton.Kind.Ok, closeStyle);
             DefaultButton cancel = new DefaultButton(DefaultButton.Kind.Cancel, cancelStyle);
             // While the session is Aborted, the menu shows only Cancel.
-            var list = Session.Layout == Stage.Aborted ? new List<Button>() { cancel } : new List<Button>() { close, cancel };
+            var list = Session.Layout() == Stage.Aborted ? new List<Button>() { cancel } : new List<Button>() { close, cancel };
             Automenu = new Automenu(list.ToArray());
             Command.Automenu = Automenu;
             OnModeChanged();
@@ -140,8 +140,8 @@ namespace RodConnectionCommands
         {
             // The current layout is saved before aborting, so ApplySelection can restore it
             // afterwards.
-            ResetMode = Session.Layout;
-            Session.Layout = Stage.Aborted;
+            ResetMode = Session.Layout();
+            Session.Layout(Stage.Aborted);
             RefreshState();
             OnModeChanged();
         }
@@ -156,7 +156,7 @@ namespace RodConnectionCommands
                 return;
             propertiesWindow.SetParameter(value, value.Name);
             // Restores the layout that OnContentsRefreshed saved.
-            Session.Layout = ResetMode;
+            Session.Layout(ResetMode);
         }
 
         public override void OnKeyPressed(KeyEventArgs e)

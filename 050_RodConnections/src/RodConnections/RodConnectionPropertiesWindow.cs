@@ -105,6 +105,39 @@ namespace RodConnections
         /// below raise again; Details and selection events pass the original sender on, while
         /// OnMainPanelChanged passes this window.
         /// </summary>
+        // The window's events under the profile command's names: each list's pick button, the objects removed from it
+        // (ExecutionSelectionChanged, EndPlateSelectionChanged: their handlers drop those objects' records, so they are
+        // the lists' removals, not their selection changes) and the main tab's part picker (ContentsRefreshed).
+        public event EventHandler ExecutionChanged
+        {
+            add => AddExecutionChanged(value);
+            remove => RemoveExecutionChanged(value);
+        }
+
+        public event EventHandler<SelectionChangedEventArgs> ExecutionSelectionChanged
+        {
+            add => AddExecutionDetails(value.Invoke);
+            remove => RemoveExecutionDetails(value.Invoke);
+        }
+
+        public event EventHandler EndPlateChanged
+        {
+            add => AddEndPlateChanged(value);
+            remove => RemoveEndPlateChanged(value);
+        }
+
+        public event EventHandler<SelectionChangedEventArgs> EndPlateSelectionChanged
+        {
+            add => AddEndPlateDetails(value.Invoke);
+            remove => RemoveEndPlateDetails(value.Invoke);
+        }
+
+        public event EventHandler ContentsRefreshed
+        {
+            add => AddContentsRefreshed(value);
+            remove => RemoveContentsRefreshed(value);
+        }
+
         public void AddExecutionChanged(EventHandler h)
         {
             executionChanged += h;
