@@ -61,18 +61,18 @@ namespace RodConnections
             // BZx is the parent ribbon button and the rest are its children. Each entry pairs a
             // command id with its caption and two icons, and uses the same caption getter as the
             // matching AddChildButton call in BuildRibbon.
-            yield return new m.mb(M.MZ.BZx, StringTable.GetString553(), c.cO.A(UiImages.ImageResource13()), c.cO.A(UiImages.ImageResource14()));
+            yield return new m.mb(M.MZ.BZx, StringTable.GetString553(), c.cO.A(UiImages.ImageResource13), c.cO.A(UiImages.ImageResource14));
             // This command reuses one image for both icon slots, unlike the others.
-            yield return new m.mb(M.MZ.BZY, E.ResourceStrings.Nt(), c.cO.A(UiImages.ImageResource03()), c.cO.A(UiImages.ImageResource03()));
-            yield return new m.mb(M.MZ.BZZ, E.ResourceStrings.nj(), c.cO.A(UiImages.ImageResource07()), c.cO.A(UiImages.ImageResource08()));
-            yield return new m.mb(M.MZ.BZy, E.ResourceStrings.nk(), c.cO.A(UiStrings.BitmapResource01()), c.cO.A(UiStrings.BitmapResource02()));
-            yield return new m.mb(M.MZ.BZz, E.ResourceStrings.Ns(), c.cO.A(UiImages.ImageResource01()), c.cO.A(UiImages.ImageResource02()));
-            yield return new m.mb(M.MZ.Bzd, E.ResourceStrings.oL(), c.cO.A(UiImages.ImageResource09()), c.cO.A(UiImages.ImageResource10()));
-            yield return new m.mb(M.MZ.BzD, E.ResourceStrings.ol(), c.cO.A(UiImages.ImageResource11()), c.cO.A(UiImages.ImageResource12()));
-            yield return new m.mb(M.MZ.BzB, E.ResourceStrings.pR(), c.cO.A(UiImages.ImageResource19()), c.cO.A(UiImages.ImageResource20()));
-            yield return new m.mb(M.MZ.Bza, E.ResourceStrings.pq(), c.cO.A(UiImages.ImageResource17()), c.cO.A(UiImages.ImageResource18()));
-            yield return new m.mb(M.MZ.BzA, E.ResourceStrings.Nu(), c.cO.A(UiImages.ImageResource05()), c.cO.A(UiImages.ImageResource06()));
-            yield return new m.mb(M.MZ.Bzc, E.ResourceStrings.oS(), c.cO.A(UiImages.ImageResource15()), c.cO.A(UiImages.ImageResource16()));
+            yield return new m.mb(M.MZ.BZY, E.ResourceStrings.Nt(), c.cO.A(UiImages.ImageResource03), c.cO.A(UiImages.ImageResource03));
+            yield return new m.mb(M.MZ.BZZ, E.ResourceStrings.nj(), c.cO.A(UiImages.ImageResource07), c.cO.A(UiImages.ImageResource08));
+            yield return new m.mb(M.MZ.BZy, E.ResourceStrings.nk(), c.cO.A(UiStrings.BitmapResource01), c.cO.A(UiStrings.BitmapResource02));
+            yield return new m.mb(M.MZ.BZz, E.ResourceStrings.Ns(), c.cO.A(UiImages.ImageResource01), c.cO.A(UiImages.ImageResource02));
+            yield return new m.mb(M.MZ.Bzd, E.ResourceStrings.oL(), c.cO.A(UiImages.ImageResource09), c.cO.A(UiImages.ImageResource10));
+            yield return new m.mb(M.MZ.BzD, E.ResourceStrings.ol(), c.cO.A(UiImages.ImageResource11), c.cO.A(UiImages.ImageResource12));
+            yield return new m.mb(M.MZ.BzB, E.ResourceStrings.pR(), c.cO.A(UiImages.ImageResource19), c.cO.A(UiImages.ImageResource20));
+            yield return new m.mb(M.MZ.Bza, E.ResourceStrings.pq(), c.cO.A(UiImages.ImageResource17), c.cO.A(UiImages.ImageResource18));
+            yield return new m.mb(M.MZ.BzA, E.ResourceStrings.Nu(), c.cO.A(UiImages.ImageResource05), c.cO.A(UiImages.ImageResource06));
+            yield return new m.mb(M.MZ.Bzc, E.ResourceStrings.oS(), c.cO.A(UiImages.ImageResource15), c.cO.A(UiImages.ImageResource16));
         }
 
         /// <summary>
