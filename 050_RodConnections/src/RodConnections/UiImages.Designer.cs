@@ -20,7 +20,7 @@ namespace RodConnections {
         internal static global::System.Resources.ResourceManager ImageResources {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::App.Strings.StringTable.GetString474(), typeof(UiImages).Assembly);
+                    global::System.Resources.ResourceManager temp = new PlaceholderResourceManager(global::App.Strings.StringTable.GetString474(), typeof(UiImages).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

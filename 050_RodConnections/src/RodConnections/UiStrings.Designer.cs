@@ -21,7 +21,7 @@ namespace RodConnections {
         internal static global::System.Resources.ResourceManager StringResources {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::App.Strings.StringTable.GetString391(), typeof(UiStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new PlaceholderResourceManager(global::App.Strings.StringTable.GetString391(), typeof(UiStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

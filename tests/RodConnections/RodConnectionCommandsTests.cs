@@ -1,0 +1,141 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using a;
+using App.Commands;
+using J;
+using ParameterDialogs;
+using RodConnectionCommands;
+using RodConnections;
+using SteelPlugin.Tests.Start;
+using TFlex;
+using TFlex.Command;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+
+namespace SteelPlugin.Tests.RodConnections
+{
+    /// <summary>
+    /// 050's ten rod-connection commands joined to the start: FragmentPlugin, bound by its marked module, puts the parent
+    /// button and its ten children in the rod group, enabled in a 3D view; each id runs behind the licence check, makes
+    /// the command and model its branch names, and the OK key (1014) ends in RodConnectionBuilder.ApplyConnections.
+    /// </summary>
+    [Collection("AppPaths")]
+    public class RodConnectionCommandsTests
+    {
+        private static readonly int[] Ids = { M.MZ.BZY, M.MZ.BZZ, M.MZ.BZy, M.MZ.BZz, M.MZ.BzA, M.MZ.BzD, M.MZ.Bzd, M.MZ.BzB, M.MZ.Bza, M.MZ.Bzc };
+
+        private readonly StartedPlugin started;
+
+        public RodConnectionCommandsTests(StartedPlugin started) => this.started = started;
+
+        private FragmentPlugin Host => started.Container.ResolveAll<IDocumentHost>().OfType<FragmentPlugin>().Single();
+
+        private static readonly FieldInfo CommandField = typeof(FragmentPlugin).GetField("command", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private static Document Document3D()
+        {
+            var document = Application.NewDocument();
+            document.ActiveView = new View3D();
+            return document;
+        }
+
+        [Fact]
+        public void TheRodGroupHoldsTheParentButtonAndItsTenCommands_EnabledInA3DView_RefusedUnlicensed()
+        {
+            var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
+            var group = tab.Groups.Single(g => g.Caption == M.MK.C());
+            Assert.Contains(M.MZ.BZx, group.Buttons);
+            foreach (int id in Ids)
+            {
+                Assert.Contains(id, group.Buttons);
+                Assert.False(started.Plugin.RunCommand(started.Document, id));
+            }
+            Assert.Contains(Host.FindCommands(M.MK.C()), label => label.Index == M.MZ.BZx);
+
+            var ui = new CommandUI(M.MZ.BZx) { Document = Application.NewDocument() };
+            Host.BindCommandUI(ui);
+            Assert.False(ui.Enabled);
+            ui.Document = Document3D();
+            Host.BindCommandUI(ui);
+            Assert.True(ui.Enabled);
+        }
+
+        [Fact]
+        public void TheParentButtonRunsNothing()
+        {
+            // Only the children are in the plug-in's ids: the parent's id returns before a command is made.
+            CommandField.SetValue(Host, null);
+            new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(Document3D(), M.MZ.BZx);
+            Assert.Null(CommandField.GetValue(Host));
+        }
+
+        private static RodConnectionGroupedRecord Rod(Document document, string file, double x1, double y1, double x2, double y2)
+        {
+            var item = new CatalogItem(1, Guid.NewGuid(), "rod") { Dimensions = new ItemDimensions(200, 20, 0, 10, 0, 0, 0, 0, 0) };
+            var end = new ConnectionEnd(new Fragment3D(file, document), item, new BasePoint3D(x1, y1, 0), new BasePoint3D(x2, y2, 0), null);
+            return new RodConnectionGroupedRecord(end, end.C(), null);
+        }
+
+        private static string EmptyFile(string path)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, new byte[0]);
+            return path;
+        }
+
+        [Theory]
+        [InlineData(nameof(M.MZ.BZY), nameof(ProfileDualCommand), nameof(SectionCalculator))]
+        [InlineData(nameof(M.MZ.BZZ), nameof(RodConnectionCommand), nameof(SectionModel))]
+        [InlineData(nameof(M.MZ.BZy), nameof(RodFaceCommand), nameof(ReportModel))]
+        [InlineData(nameof(M.MZ.BZz), nameof(ProfileSelectionCommand), nameof(ProfileParameters))]
+        [InlineData(nameof(M.MZ.BzA), nameof(ProfileOperationCommand), nameof(NotifyingFlag))]
+        [InlineData(nameof(M.MZ.BzD), nameof(RodJointCommand), nameof(SectionViewModel))]
+        [InlineData(nameof(M.MZ.Bzd), nameof(RodSketchCommand), nameof(ConnectionViewModel))]
+        [InlineData(nameof(M.MZ.BzB), nameof(ProfileConnectionPanel), nameof(RodConnectionViewModel))]
+        [InlineData(nameof(M.MZ.Bza), nameof(SimpleConnectionPanel), nameof(RodViewModel))]
+        [InlineData(nameof(M.MZ.Bzc), nameof(RodProfileCommand), nameof(RodConnectionModel))]
+        public void EachCommandRunsBehindTheLicence_AndItsOkJoinsTheTwoGroupsOfRods(string idName, string commandName, string modelName)
+        {
+            int id = (int)typeof(M.MZ).GetField(idName).GetValue(null);
+            Document document = Document3D();
+
+            // The id as the host sends it: the command of its branch starts on the document and builds its properties
+            // window, which holds WPF controls (WPF does not run here) or reads its texts from a resource the repo
+            // does not have (named by 050's encoded string table): the start ends there, the command made.
+            Exception stop = Record.Exception(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
+            Assert.True(stop is TypeLoadException || stop is MissingManifestResourceException, stop?.ToString());
+            var command = (MarkingCommand)CommandField.GetValue(Host);
+            Assert.Equal(commandName, command.GetType().Name);
+            var session = (RodViewModelBase)typeof(MarkingCommand).GetField("Session", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(command);
+            Assert.Equal(modelName, session.GetType().Name);
+
+            // Two rods picked into each group (the picks the window would add), each group taking several.
+            string connectionFile = EmptyFile(g.Logger.A(session.Category()));
+            string rodFile = EmptyFile(Path.Combine(Path.GetTempPath(), "rod" + Guid.NewGuid().ToString("N") + ".grb"));
+            session.Records().Add(Rod(document, rodFile, 0, 0, 1000, 0));
+            session.Records().Add(Rod(document, rodFile, 0, 500, 1000, 500));
+            session.SelectedRecords().Add(Rod(document, rodFile, 1000, 0, 1000, 1000));
+            session.SelectedRecords().Add(Rod(document, rodFile, 0, 0, 0, 1000));
+            session.IsVisible(true);
+            session.IsLocked(true);
+            if (session is ConnectionViewModel table)
+            {
+                // The part chosen from the table (this command's connection is named by it).
+                var part = new D.ConnectionValue(new CatalogItem(2, Guid.NewGuid(), "bolt") { Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt) });
+                part.SetSizes(16, 60, 25, 17, 60, 30, 60);
+                table.Part(part);
+            }
+
+            command.OnKeyPressed(new KeyEventArgs { Code = (KeyCode)1014 });
+
+            // A connection fragment of the command's kind at each pair: each end of the first group joined to each of
+            // the second.
+            Assert.Equal(4, document.GetObjects().OfType<Fragment3D>().Count(f => f.FilePath == connectionFile));
+        }
+    }
+}
