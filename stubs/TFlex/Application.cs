@@ -50,6 +50,27 @@ namespace TFlex
         }
         public static void ShowHelp() { }
 
+        /// <summary>How many locks of the user interface's updates are held (LockUpdateUI until the lock is disposed).</summary>
+        public static int UpdateUILocks { get; private set; }
+
+        public static IDisposable LockUpdateUI(Document document)
+        {
+            UpdateUILocks++;
+            return new UpdateUILock();
+        }
+
+        private sealed class UpdateUILock : IDisposable
+        {
+            private bool disposed;
+
+            public void Dispose()
+            {
+                if (disposed) return;
+                disposed = true;
+                UpdateUILocks--;
+            }
+        }
+
         /// <summary>Host side: the loaded plug-ins (each registers itself when created).</summary>
         public static List<Plugin> Plugins { get; } = new List<Plugin>();
 
@@ -86,10 +107,18 @@ namespace TFlex
             return false;
         }
 
-        /// <summary>A new document from a prototype file; the stand-in reads no file. The new document becomes the active one.</summary>
+        /// <summary>
+        /// A new document from a prototype file; the stand-in reads no file: when the prototype is open, the new document
+        /// gets its pages (by name). The new document becomes the active one.
+        /// </summary>
         public static Document NewDocument(string prototypePath, bool visible)
         {
+            Document prototype = string.IsNullOrEmpty(prototypePath) ? null : System.Linq.Enumerable.FirstOrDefault(Documents,
+                open => string.Equals(open.FileName, Path.GetFullPath(prototypePath), System.StringComparison.OrdinalIgnoreCase));
             ActiveDocument = NewDocument();
+            if (prototype != null)
+                foreach (Page page in prototype.GetPages())
+                    new Page(ActiveDocument) { Name = page.Name };
             return ActiveDocument;
         }
 

@@ -14,26 +14,26 @@ namespace M
 
         public static readonly int Bzg = CommandCodes.Code06;
 
-        // 050's rod connections (hidden ids: unused codes of 042's, see README): the parent button, its ten child
-        // commands, and the two ids FragmentPlugin accepts with no branch of its own (337-343, 346-348 were free;
-        // 349-351 added, as the codes the other parts take are not known while they are joined).
+        // 050's rod connections (hidden ids: codes of 042's no other part sends, see README): the parent button, its
+        // ten child commands, and the two ids FragmentPlugin accepts with no branch of its own (27-34, 337 and 348 are
+        // free; 349-351 added).
         public static readonly int BZx = CommandCodes.Code348;
 
-        public static readonly int BZY = CommandCodes.Code347;
+        public static readonly int BZY = CommandCodes.Code30;
 
-        public static readonly int BZZ = CommandCodes.Code346;
+        public static readonly int BZZ = CommandCodes.Code31;
 
-        public static readonly int BZy = CommandCodes.Code343;
+        public static readonly int BZy = CommandCodes.Code32;
 
-        public static readonly int BZz = CommandCodes.Code342;
+        public static readonly int BZz = CommandCodes.Code33;
 
-        public static readonly int BzA = CommandCodes.Code341;
+        public static readonly int BzA = CommandCodes.Code34;
 
-        public static readonly int BzD = CommandCodes.Code340;
+        public static readonly int BzD = CommandCodes.Code27;
 
-        public static readonly int Bzd = CommandCodes.Code339;
+        public static readonly int Bzd = CommandCodes.Code28;
 
-        public static readonly int BzB = CommandCodes.Code338;
+        public static readonly int BzB = CommandCodes.Code29;
 
         public static readonly int Bza = CommandCodes.Code337;
 

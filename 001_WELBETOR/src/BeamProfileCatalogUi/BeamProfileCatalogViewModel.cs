@@ -1,4 +1,3 @@
-using d = Domain2;
 using CatalogView = BeamProfileCatalogUi.ProfileCatalogView;
 using ProfileActivatedEventArgs = BeamProfileCatalogUi.ProfileEventArgs;
 using MaterialSelectedEventArgs = Measurement.MaterialSelectedEventArgs;
@@ -15,6 +14,7 @@ using WELBETOR.RalreRio.Beams.Profiles.UI.Windows;
 
 namespace BeamProfileCatalogUi
 {
+    using d = Domain2; // inside the namespace: 009's namespace d stands beside it now
     /// <summary>
     ///     Предоставляет модель представления для диалога библиотеки профилей балок.
     /// </summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using App.Commands;
 
-namespace A
+namespace A.Part050
 {
     /// <summary>A row of a rod-connection panel's grid: 024's TableRow (its cells shown, hidden, enabled as one).</summary>
     public class BindingEntry : App.Controls.TableRow

@@ -45,19 +45,19 @@ namespace A
 
         bool TrySelect(T objects);
 
-        event EventHandler<ChangeEventArgs> Changed;
+        event EventHandler<Part050.ChangeEventArgs> Changed;
 
         void A(EventHandler<global::a.DetailsEventArgs> handler);
 
         void A(EventHandler<global::a.SelectionChangedEventArgs> handler);
 
-        void A(EventHandler<ChangeEventArgs> handler);
+        void A(EventHandler<Part050.ChangeEventArgs> handler);
 
         void Subscribe(EventHandler<global::a.DetailsEventArgs> handler);
 
         void Subscribe(EventHandler<global::a.SelectionChangedEventArgs> handler);
 
-        void Subscribe(EventHandler<ChangeEventArgs> handler);
+        void Subscribe(EventHandler<Part050.ChangeEventArgs> handler);
 
         /// <summary>The table window's names: the list's control, its events, whether objects were added, the objects, remove one.</summary>
         BaseControl Control { get; }
@@ -66,7 +66,7 @@ namespace A
 
         void AddSelectionChanged(EventHandler<global::a.SelectionChangedEventArgs> handler);
 
-        void AddValueChanged(EventHandler<ChangeEventArgs> handler);
+        void AddValueChanged(EventHandler<Part050.ChangeEventArgs> handler);
 
         bool IsMatchElement(T objects);
 
@@ -78,7 +78,7 @@ namespace A
 
         event EventHandler<global::a.DetailsEventArgs> DetailsRequested;
 
-        event EventHandler<ChangeEventArgs> ItemChanged;
+        event EventHandler<Part050.ChangeEventArgs> ItemChanged;
     }
 }
 

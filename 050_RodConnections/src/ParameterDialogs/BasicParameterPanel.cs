@@ -1,4 +1,6 @@
 using A;
+using BindingEntry = A.Part050.BindingEntry;
+using ParameterBinder = A.Part050.ParameterBinder;
 using a;
 using c;
 using App.Strings;

@@ -1,6 +1,7 @@
-using ChangeEventArgs = m.ChangeEventArgs;
+using ChangeEventArgs = m.Part050.ChangeEventArgs;
 using System;
 using A;
+using ParameterBinder = A.Part050.ParameterBinder;
 using a;
 using App.Strings;
 using c;

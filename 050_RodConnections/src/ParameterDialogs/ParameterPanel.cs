@@ -1,8 +1,8 @@
-using BindingEntry = A.BindingEntry;
+using BindingEntry = A.Part050.BindingEntry;
 using BoxedValue = A.BoxedValue;
 using BuildContext = a.BuildContext;
 using ControlBuilder = a.ControlBuilder;
-using ParameterBinder = A.ParameterBinder;
+using ParameterBinder = A.Part050.ParameterBinder;
 using ParameterBinding2 = a.ParameterBinding2;
 using System;
 using App.Strings;

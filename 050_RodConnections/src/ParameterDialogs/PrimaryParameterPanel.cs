@@ -1,5 +1,7 @@
 using System.Linq;
 using A;
+using BindingEntry = A.Part050.BindingEntry;
+using ParameterBinder = A.Part050.ParameterBinder;
 using a;
 using H;
 using h;

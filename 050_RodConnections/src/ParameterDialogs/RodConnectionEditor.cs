@@ -16,7 +16,7 @@ namespace ParameterDialogs
     {
         private readonly RodConnectionViewModel _model;
         private readonly string _title;
-        private readonly A.ParameterBinder _main;
+        private readonly A.Part050.ParameterBinder _main;
 
         protected GridControl Grid;
         protected bool IsUpdating;
@@ -44,7 +44,7 @@ namespace ParameterDialogs
         /// <summary>The tab, under the profile window's name.</summary>
         public Tab Tab => Page;
 
-        public RodConnectionEditor(A.ParameterBinder main, RodConnectionViewModel model)
+        public RodConnectionEditor(A.Part050.ParameterBinder main, RodConnectionViewModel model)
         {
             _main = main;
             _model = model;

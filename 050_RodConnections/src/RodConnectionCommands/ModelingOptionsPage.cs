@@ -4,6 +4,8 @@ namespace RodConnectionCommands
     using System.Globalization;
     using System.Linq;
     using A;
+    using BindingEntry = A.Part050.BindingEntry;
+    using ParameterBinder = A.Part050.ParameterBinder;
     using a;
     using App.Strings;
     using H;

@@ -1,8 +1,10 @@
 namespace RodConnectionCommands
 {
     using System;
-    using ChangeEventArgs = m.ChangeEventArgs;
+    using ChangeEventArgs = m.Part050.ChangeEventArgs;
     using A;
+    using BindingEntry = A.Part050.BindingEntry;
+    using ParameterBinder = A.Part050.ParameterBinder;
     using a;
     using App.Strings;
     using c;

@@ -1,9 +1,11 @@
 namespace RodConnectionCommands
 {
     using TFlex.Model;
-    using ChangeEventArgs = m.ChangeEventArgs;
+    using ChangeEventArgs = m.Part050.ChangeEventArgs;
 
     using A;
+    using BindingEntry = A.Part050.BindingEntry;
+    using ParameterBinder = A.Part050.ParameterBinder;
     using a;
     using App.Strings;
     using c;

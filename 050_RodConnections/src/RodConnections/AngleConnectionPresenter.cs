@@ -1,4 +1,4 @@
-using ChangeEventArgs = A.ChangeEventArgs;
+using ChangeEventArgs = A.Part050.ChangeEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 using ParameterPanel = RodConnectionCommands.ParameterPanel;
-using ChangeEventArgs = A.ChangeEventArgs;
+using ChangeEventArgs = A.Part050.ChangeEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,6 @@
-using ChangeEventArgs = A.ChangeEventArgs;
+using ChangeEventArgs = A.Part050.ChangeEventArgs;
 using A;
+using ParameterBinder = A.Part050.ParameterBinder;
 using a;
 using App.Strings;
 using c;

@@ -1,6 +1,6 @@
 using System;
 
-namespace m
+namespace m.Part050
 {
     /// <summary>Raised when a text is chosen in a rod-connection panel's list: the text chosen.</summary>
     public class ChangeEventArgs : EventArgs

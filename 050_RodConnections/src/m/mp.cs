@@ -1,4 +1,5 @@
 using System;
+using m.Part050;
 using System.Linq;
 using TFlex.Dialogs;
 
@@ -7,7 +8,7 @@ namespace m
     /// <summary>
     /// The type choice of a rod-connection panel's name row: the connection's short record (its Caption). It offers
     /// the models' default record and every record it has been shown, keeps the one shown selected, and tells the
-    /// text chosen (m.ChangeEventArgs).
+    /// text chosen (m.Part050.ChangeEventArgs).
     /// </summary>
     public class mp
     {

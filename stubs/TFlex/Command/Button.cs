@@ -14,11 +14,21 @@ namespace TFlex.Command
             On = Normal,
             Off = Disabled,
             Idle = Checked,
+            // And under the upper-case names of a third.
+            NOT_CHECKED = Normal,
+            DISABLED = Disabled,
+            CHECKED = Checked,
+            // and under a third version's names: normal, off (vkl) and pressed.
+            normal = Normal,
+            vkl = Disabled,
+            pressed = Checked,
             // and under the names 038's placement command uses
             Default = Normal,
             Pressed = Checked,
             // and 050's name of the greyed style (its apply button before the picks are complete)
-            Extended = Disabled
+            Extended = Disabled,
+            // and 013's automenu: shown greyed.
+            ReadOnly = Disabled
         }
 
         public Button(Style style)

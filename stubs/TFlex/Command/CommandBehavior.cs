@@ -14,6 +14,12 @@ namespace TFlex.Command
         Interactive = 16,
         EditObjectsBefore = 32,
         Synchronized = 64,
-        DesignateObjectAtStart = 128
+        DesignateObjectAtStart = 128,
+        StickyPropertyPalette = 256,
+        RestartOnExit = 512,
+        AutoRepeat = 1024,
+        Dialog = 2048,
+        Callback = 4096,
+        Default = None
     }
 }

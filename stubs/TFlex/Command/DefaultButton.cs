@@ -13,11 +13,17 @@ namespace TFlex.Command
             ParameterEditor = 3,
             Close = 4,
             Apply = Accept,
+            // The upper-case names of another version, and the button that opens a command's additional options.
+            CANCEL = Cancel,
+            UNCHECK_ALL = Unselect,
+            ADDITIONAL = 5,
+            Done = Accept,
             Exit = Cancel,
             Ok = Accept,
             // 050's rod commands' names: create the connections (accept), stop (cancel)
             Create = Accept,
-            Stop = Cancel
+            Stop = Cancel,
+            Enter = Accept
         }
 
         public DefaultButton(Kind kind, Style style = Style.Normal) : base(style)

@@ -12,6 +12,13 @@ namespace TFlex.Command
 
         public string Caption { get; set; }
 
+        public enum HeaderType
+        {
+            Default,
+        }
+
+        public HeaderType PropertiesHeaderType { get; set; }
+
         public IReadOnlyList<ControlsWindowForm> Forms => forms;
 
         public void AppendForm(ControlsWindowForm form) => forms.Add(form);
@@ -22,11 +29,11 @@ namespace TFlex.Command
 
         public void Dispose()
         {
-            Dispose(true);
             IsDisposed = true;
+            Dispose(true);
         }
 
-        /// <summary>Releases what the window holds (a window that holds more overrides it).</summary>
+        /// <summary>What a panel of the plug-in's own releases.</summary>
         protected virtual void Dispose(bool disposing)
         {
         }

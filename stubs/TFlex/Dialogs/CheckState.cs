@@ -8,6 +8,8 @@ namespace TFlex.Dialogs
         Unchecked,
         Checked,
         Indeterminate,
-        Yes = Checked
+        Yes = Checked,
+        // The unchecked state under the name 013's grating panel shows a flag by.
+        Normal = Unchecked
     }
 }

@@ -11,6 +11,9 @@ namespace TFlex.Dialogs
         RadioButton,
         ToolBar,
         Horizontal,
-        Down
+        Down,
+        // The names 013's tabs set: a drop-down list and a row of switches.
+        DropDown = ComboBox,
+        Tumbler = RadioButton
     }
 }

@@ -54,6 +54,15 @@ namespace TFlex.Model
         Constraint_LCSAxisZ = 109,
         Face = Face3D,
         // The type 050's bolted join filters its hole step by (3D radial dimensions).
-        Dim3DRadius = 110,
+        Dim3DRadius = 111,
+        // The outlines 046's grating preview picks from.
+        Outline = 110,
+        // Names of the same kinds under another version of the API (036's and 037's filters), and the direction kind.
+        Node = Node3D,
+        Trajectory = Path3D,
+        Path = Path3D,
+        LineSegment = Edge3D,
+        Axis = Axis3D,
+        Direction = 1108,
     }
 }
