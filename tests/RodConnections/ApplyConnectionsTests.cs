@@ -44,10 +44,20 @@ namespace SteelPlugin.Tests.RodConnections
             return path;
         }
 
-        private static RodConnectionGroupedRecord Rod(Document document, string file, double x1, double y1, double x2, double y2)
+        /// <summary>A rod's fragment file with its length variables and its end coordinate systems (the builder's names).</summary>
+        private static string RodFile()
+        {
+            string path = FragmentFile(Path.Combine(Path.GetTempPath(), "rod" + Guid.NewGuid().ToString("N") + ".grb"), "sj", "sK");
+            Document source = Application.OpenDocument(path, new OpenDocumentOptions());
+            foreach (string name in new[] { e.LcsNames.rw, e.LcsNames.rX, e.LcsNames.rx, e.LcsNames.rY })
+                new LCS(source) { Name = name };
+            return path;
+        }
+
+        private static RodConnectionGroupedRecord Rod(Document document, string file, double x1, double y1, double x2, double y2, BasePoint3D picked = null)
         {
             var item = new CatalogItem(1, Guid.NewGuid(), "rod") { Dimensions = new ItemDimensions(200, 20, 0, 10, 0, 0, 0, 0, 0) };
-            var end = new ConnectionEnd(new Fragment3D(file, document), item, new BasePoint3D(x1, y1, 0), new BasePoint3D(x2, y2, 0), null);
+            var end = new ConnectionEnd(new Fragment3D(file, document), item, new BasePoint3D(x1, y1, 0), new BasePoint3D(x2, y2, 0), picked);
             return new RodConnectionGroupedRecord(end, end.C(), null);
         }
 
@@ -57,7 +67,7 @@ namespace SteelPlugin.Tests.RodConnections
             Document document = Application.NewDocument();
             var model = new ConnectionViewModel();
             string connectionFile = FragmentFile(g.Logger.A(model.Category()), Name(66), Name(69), Name(111));
-            string rodFile = FragmentFile(Path.Combine(Path.GetTempPath(), "rod" + Guid.NewGuid().ToString("N") + ".grb"), "sj", "sK");
+            string rodFile = RodFile();
             // The part chosen from the table: its sizes become the connection's (spacing, radius, margin, offset, span,
             // inset, extent).
             var bolt = new CatalogItem(2, Guid.NewGuid(), "bolt") { Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt) };
@@ -66,7 +76,8 @@ namespace SteelPlugin.Tests.RodConnections
             model.Part(part);
             var rods = (RodViewModelBase)model;
             rods.Records().Add(Rod(document, rodFile, 0, 0, 1000, 0));
-            rods.Records().Add(Rod(document, rodFile, 0, 500, 1000, 500));
+            // The second rod picked near its end: its connections sit at that end.
+            rods.Records().Add(Rod(document, rodFile, 0, 500, 1000, 500, new BasePoint3D(900, 500, 0)));
             rods.SelectedRecords().Add(Rod(document, rodFile, 1000, 0, 1000, 1000));
             rods.SelectedRecords().Add(Rod(document, rodFile, 0, 0, 0, 1000));
             rods.IsLocked(true);
@@ -82,6 +93,13 @@ namespace SteelPlugin.Tests.RodConnections
                 Assert.Equal(30, connection.GetVariableValue(Name(69), false).RealValue.Value);
                 Assert.Equal(60, connection.GetVariableValue(Name(111), false).RealValue.Value);
             }
+            // Each linked to its rod of the first group: at the start (no point picked) or at the picked end.
+            string[] links = connections.Select(c => ((ReferenceLCS)c.TargetLCS).Name + rods.Records().FindIndex(r => r.STORED_POSITION.l() == ((ReferenceLCS)c.TargetLCS).Fragment)).ToArray();
+            Assert.Equal(new[] { e.LcsNames.rw + 0, e.LcsNames.rw + 0, e.LcsNames.rX + 1, e.LcsNames.rX + 1 }, links);
+            // All in the one document change the builder opens (the command ends it): cancelled, none stays.
+            Assert.True(document.IsChanging());
+            document.CancelChanges();
+            Assert.DoesNotContain(document.GetObjects(), o => o is Fragment3D f && f.FilePath == connectionFile);
         }
             [Fact]
         public void AProfileConnection_WritesTheProfilesSizesAndRules_AndWithoutTheGroupFlag_JoinsOnlyTheFirstEnd()

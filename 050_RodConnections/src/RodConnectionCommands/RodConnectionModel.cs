@@ -740,7 +740,7 @@ namespace RodConnectionCommands
 		/// </summary>
 		private void UpdateAngles()
 		{
-			if (base.Records == null || base.Records().Count == 0 || base.SelectedRecords == null || base.SelectedRecords().Count == 0)
+			if (base.Records() == null || base.Records().Count == 0 || base.SelectedRecords() == null || base.SelectedRecords().Count == 0)
 				return;
 			ConnectionEnd primary = base.Records()[0].Profil;
 			ConnectionEnd secondary = base.SelectedRecords()[0].Profil;

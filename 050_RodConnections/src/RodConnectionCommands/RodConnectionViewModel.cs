@@ -612,7 +612,7 @@ namespace RodConnectionCommands
         {
             // The angle needs a record on both sides. Until both lists hold at least one record,
             // Angle and Direction keep their previous values.
-            if (Records == null || Records().Count == 0 || SelectedRecords == null || SelectedRecords().Count == 0)
+            if (Records() == null || Records().Count == 0 || SelectedRecords() == null || SelectedRecords().Count == 0)
             {
                 return;
             }

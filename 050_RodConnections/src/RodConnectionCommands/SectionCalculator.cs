@@ -224,7 +224,7 @@ namespace RodConnectionCommands
 		/// </summary>
 		public void AdjustLength()
 		{
-			if (base.Records == null || base.Records().Count <= 0 || base.Records()[0].Profil == null)
+			if (base.Records() == null || base.Records().Count <= 0 || base.Records()[0].Profil == null)
 			{
 				// The base width is the length minus radius and start offset, e.g. 500 - 40 - 10 =
 				// 450.
@@ -257,7 +257,7 @@ namespace RodConnectionCommands
 				{
 					return;
 				}
-				if (base.Records != null && base.Records().Count > 0)
+				if (base.Records() != null && base.Records().Count > 0)
 				{
 					RodProfile profile = base.Records()[0].Profil as RodProfile;
 					if (profile != null)
@@ -279,7 +279,7 @@ namespace RodConnectionCommands
 				{
 					return;
 				}
-				if (base.Records != null && base.Records().Count > 0)
+				if (base.Records() != null && base.Records().Count > 0)
 				{
 					RodProfile profile = base.Records()[0].Profil as RodProfile;
 					if (profile != null)
