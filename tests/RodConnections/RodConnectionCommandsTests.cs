@@ -137,5 +137,40 @@ namespace SteelPlugin.Tests.RodConnections
             // the second.
             Assert.Equal(4, document.GetObjects().OfType<Fragment3D>().Count(f => f.FilePath == connectionFile));
         }
+
+        [Fact]
+        public void ARodOfAnotherProfile_PickedIntoTheFirstGroup_IsRefused()
+        {
+            Document document = Document3D();
+            // The stiffeners' command from the start (its window stops the start: see above), picking rods into its first group.
+            Record.Exception(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, M.MZ.Bza));
+            var command = (MarkingCommand)CommandField.GetValue(Host);
+            var session = (RodViewModelBase)typeof(MarkingCommand).GetField("Session", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(command);
+            var catalogue = new c.ServiceContainer(started.Container).A<D.DecorationService>();
+            CatalogItem[] profiles = catalogue.FindAll(item => item.Description != null).Take(2).ToArray();
+            Assert.Equal(2, profiles.Length);
+
+            // The first group holds a rod of the first profile; a rod of the second is picked (its fragment names its
+            // profile and has its two end coordinate systems).
+            string rodFile = EmptyFile(Path.Combine(Path.GetTempPath(), "rod" + Guid.NewGuid().ToString("N") + ".grb"));
+            Document source = Application.OpenDocument(rodFile, new OpenDocumentOptions());
+            new LCS(source) { Name = e.LcsNames.rw };
+            new LCS(source) { Name = e.LcsNames.rX };
+            new Variable(source, true) { Name = e.ParameterNames.Abbreviation, Expression = "\"" + profiles[1].Description.Abbreviation + "\"" };
+            new Variable(source, true) { Name = e.ParameterNames.Name, Expression = "\"" + profiles[1].Description.Name + "\"" };
+            new Variable(source, true) { Name = e.ParameterNames.Standard, Expression = "\"" + profiles[1].Description.Standard + "\"" };
+            var first = new ConnectionEnd(new Fragment3D(rodFile, document), profiles[0], new BasePoint3D(0, 0, 0), new BasePoint3D(1000, 0, 0), null);
+            session.Records().Add(new RodConnectionGroupedRecord(first, first.C(), null));
+            session.Layout(Stage.Running);
+            session.Info(g.CommandAction.Attach);
+            var picked = new Fragment3D(rodFile, document);
+
+            Exception error = Record.Exception(() => command.OnKeyPressed(new KeyEventArgs { State = KeyEventArgs.KeyState.KeyUp, SelectedObject = picked, Document = document }));
+
+            // Refused before the window's list is reached (the first group's rods are of one profile): no record, no mark.
+            Assert.Null(error);
+            Assert.Single(session.Records());
+            Assert.Empty((System.Collections.IList)typeof(MarkingCommand).GetField("MarkedObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(command));
+        }
     }
 }
