@@ -49,12 +49,10 @@ namespace SteelPlugin.Tests.RodConnections
         {
             var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
             var group = tab.Groups.Single(g => g.Caption == M.MK.C());
-            Assert.Contains(M.MZ.BZx, group.Buttons);
+            // The parent button, its ten children listed after it.
+            Assert.Equal(new[] { M.MZ.BZx }.Concat(Ids).OrderBy(id => id), group.Buttons.SkipWhile(id => id != M.MZ.BZx).Take(11).OrderBy(id => id));
             foreach (int id in Ids)
-            {
-                Assert.Contains(id, group.Buttons);
                 Assert.False(started.Plugin.RunCommand(started.Document, id));
-            }
             Assert.Contains(Host.FindCommands(M.MK.C()), label => label.Index == M.MZ.BZx);
 
             var ui = new CommandUI(M.MZ.BZx) { Document = Application.NewDocument() };
