@@ -31,9 +31,9 @@ namespace Core
         protected virtual string Describe(Intersection3 d)
         {
             string e = Formatter.o() + d.Segment().Settings().GetType().Name + Formatter.P() + d.Segment().Origin().ToString() + Formatter.p() + d.Segment().Anchor().ToString();
-            if (d.Segment().Tag != null)
+            if (d.Segment().Tag() != null)
             {
-                string f = MathHelper.ReadDisplayName(d.Segment().Tag);
+                string f = MathHelper.ReadDisplayName(d.Segment().Tag());
                 if (!string.IsNullOrWhiteSpace(f))
                 {
                     e = e + Formatter.d() + f;

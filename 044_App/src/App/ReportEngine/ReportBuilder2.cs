@@ -368,7 +368,7 @@ namespace App.ReportEngine {
             list.ForEach(delegate (TagNode x) {
                 // An unknown tag name fails the whole parse with a ReportException, which
                 // BuildContext reports as a diagnostic.
-                segments.Add(Element.CreateFromTag(x) ?? throw new ReportException(TagErrorPrefix + Strings.StringTable.GetText5() + x.TagName));
+                segments.Add(Element.CreateFromTag(x) ?? throw new ReportException(TagErrorPrefix + Strings.StringTable.GetText5() + x.TagName()));
             });
 
             task.SetTasks(segments);
