@@ -3,15 +3,19 @@ using System.Collections.Generic;
 
 namespace TFlex
 {
-    /// <summary>A button of a ribbon group; the buttons under it (a drop-down) are the group's buttons too.</summary>
+    /// <summary>A ribbon button of a group; a drop-down button holds child buttons (each also listed in its group).</summary>
     public class RibbonButton
     {
         private readonly RibbonGroup group;
 
-        public RibbonButton(RibbonGroup group, int commandId, string caption)
+        public RibbonButton(RibbonGroup group, int commandId)
         {
             this.group = group;
             CommandId = commandId;
+        }
+
+        public RibbonButton(RibbonGroup group, int commandId, string caption) : this(group, commandId)
+        {
             Caption = caption;
         }
 
@@ -19,13 +23,19 @@ namespace TFlex
 
         public string Caption { get; }
 
-        /// <summary>Host side: the command ids of the buttons under this one.</summary>
+        /// <summary>Host side: the command ids of the child buttons.</summary>
         public List<int> Children { get; } = new List<int>();
 
-        public RibbonButton AddChildButton(int commandId, string caption, Plugin plugin)
+        public void AddChildButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
         {
             Children.Add(commandId);
             group.Buttons.Add(commandId);
+        }
+
+        /// <summary>A child button, itself given back (it may take buttons of its own).</summary>
+        public RibbonButton AddChildButton(int commandId, string caption, Plugin plugin)
+        {
+            AddChildButton(commandId, caption, plugin, default(RibbonButtonStyle));
             return new RibbonButton(group, commandId, caption);
         }
     }

@@ -22,6 +22,7 @@ namespace TFlex
 
         public RibbonButton AddButton(int commandId, string caption, Plugin plugin) => AddButton(commandId, caption, plugin, default(RibbonButtonStyle));
 
+        /// <summary>Adds the button; the button returned takes child buttons (listed in the group after it).</summary>
         public RibbonButton AddButton(int commandId, string caption, Plugin plugin, RibbonButtonStyle style)
         {
             Buttons.Add(commandId);

@@ -23,6 +23,18 @@ namespace D
 
         public CatalogItem GetCatalogItem() => Item;
 
+        public CatalogItem GetItem() => Item;
+
+        public CatalogItem GetElement() => Item;
+
+        public string GetName() => Name;
+
+        /// <summary>The part's designation (what a part picker shows it by).</summary>
+        public string a() => Item?.Description?.Abbreviation;
+
+        /// <summary>The part's name.</summary>
+        public string Name => Item?.Description?.Name;
+
         public double Thickness { get; set; }
 
         public double Depth { get; set; }

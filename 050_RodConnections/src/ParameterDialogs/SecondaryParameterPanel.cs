@@ -1,4 +1,6 @@
 using A;
+using BindingEntry = A.Part050.BindingEntry;
+using ParameterBinder = A.Part050.ParameterBinder;
 using H;
 using h;
 using App.Strings;
@@ -53,7 +55,7 @@ namespace ParameterDialogs
         /// Верхняя стойка, профиль которой отображается в интерфейсе.
         /// </param>
         public SecondaryParameterPanel(ParameterBinder mres, ConnectionViewModel verticalRod)
-            : base(mres, verticalRod, UiStrings.StringResource23())
+            : base(mres, verticalRod, UiStrings.StringResource23)
         {
         }
 
@@ -287,7 +289,7 @@ namespace ParameterDialogs
                                  ref sixthBinding)
                 });
 
-            return Q.FrameFactory.A(UiStrings.StringResource22(),
+            return Q.FrameFactory.A(UiStrings.StringResource22,
                                     detailEditor.A());
         }
 

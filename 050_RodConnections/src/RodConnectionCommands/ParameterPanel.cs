@@ -1,8 +1,11 @@
 namespace RodConnectionCommands
 {
     using TFlex.Model;
+    using ChangeEventArgs = m.Part050.ChangeEventArgs;
 
     using A;
+    using BindingEntry = A.Part050.BindingEntry;
+    using ParameterBinder = A.Part050.ParameterBinder;
     using a;
     using App.Strings;
     using c;
@@ -41,11 +44,11 @@ namespace RodConnectionCommands
         /// </summary>
         protected override void ApplyPanelValue(object sender, ChangeEventArgs args)
         {
-            this.Calculator.Angle = args.Value;
+            this.Calculator.Caption(args.Value);
 
             this.Calculator.Refresh();
 
-            this.inputPanel.Update(this.Calculator.Title, this.Calculator.Caption);
+            this.inputPanel.Update(this.Calculator.Title(), this.Calculator.Caption());
         }
 
         /// <summary>

@@ -363,5 +363,32 @@ namespace RodConnectionCommands
 
         public string Standard
           => CurrentItem != null ? CurrentItem.Item.Description?.Standard ?? string.Empty : Parameters.Notes ?? string.Empty;
+
+        // The builder's names for this model's values, by the order of declaration (the report
+        // model's twins in brackets): the count mode and the side selector (GetModeFlag,
+        // GetKindValue), the primary/secondary/tertiary flags (CanActivate/CanEdit).
+        public new int Keywords() => ModeIndex;
+
+        public new int Synonyms() => LoadModeIndex;
+
+        public new bool SelectedRecords() => IsPrimaryAvailable;
+
+        public new bool IsVisible() => IsPrimaryApplicable;
+
+        public new bool IsLocked() => IsSecondaryAvailable;
+
+        public new bool Label() => IsSecondaryApplicable;
+
+        public new bool GetGuid() => IsTertiaryEnabled;
+
+        // The options page's names for the three states (after the count and side in the same order: as the report
+        // model's Keywords/Synonyms/Layout are its first/flange/web positions).
+        public new ToolState Layout => PrimaryState;
+
+        public new ToolState Info => SecondaryState;
+
+        public new ToolState Records => TertiaryState;
+
+        public void AddCaptionChanged(EventHandler handler) => CaptionChanged += handler;
     }
 }

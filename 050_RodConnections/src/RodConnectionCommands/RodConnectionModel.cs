@@ -740,7 +740,7 @@ namespace RodConnectionCommands
 		/// </summary>
 		private void UpdateAngles()
 		{
-			if (base.Records == null || base.Records().Count == 0 || base.SelectedRecords == null || base.SelectedRecords().Count == 0)
+			if (base.Records() == null || base.Records().Count == 0 || base.SelectedRecords() == null || base.SelectedRecords().Count == 0)
 				return;
 			ConnectionEnd primary = base.Records()[0].Profil;
 			ConnectionEnd secondary = base.SelectedRecords()[0].Profil;
@@ -790,7 +790,7 @@ namespace RodConnectionCommands
 		}
 
 		public override AlignMode Category()
-		{ return AlignMode.RodConnection; }
+		{ return AlignMode.RodModel; }
 
 		public override bool IsFrozen()
 		{ return isFrozen; }
@@ -858,5 +858,39 @@ namespace RodConnectionCommands
 		{
 			return item.Guid == templateGuid;
 		}
+
+		// The builder's names for this model's values, in the order of declaration (checked by the
+		// names the changes are told under: Rotation 270, SegmentCount 276, as the builder writes them).
+		public new HoleShape[] Width() => GetHoleShapes();
+
+		public new double Angle => Rotation;
+
+		public new double Height() => PrimaryAngle;
+
+		public new double IsDefaultState => SecondaryAngle;
+
+		public new Finish State() => Mode;
+
+		public new double Aliases => EndWidth;
+
+		public new double Keywords => EndHeight;
+
+		public new double Synonyms => FlangeWidth;
+
+		public new double Layout => FlangeHeight;
+
+		public new double Info => EffectiveHeight;
+
+		public new double Records => OffsetX;
+
+		public new double SelectedRecords => OffsetY;
+
+		public new HoleShape IsVisible() => Anchor;
+
+		public new Pattern IsLocked => Placement;
+
+		public new int Label => SegmentCount;
+
+		public new double GetGuid() => CoverWidth;
 	}
 }

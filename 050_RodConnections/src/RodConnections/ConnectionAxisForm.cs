@@ -49,7 +49,10 @@ namespace RodConnections {
     /// Базовый класс для предоставления действий в форме
     /// </summary>
     public abstract class DialogPageBase {
-        protected readonly A.ParameterBinder context;
+        protected readonly A.Part050.ParameterBinder context;
+
+        /// <summary>The binder under ParameterDialog's name (it makes and shows the fields).</summary>
+        protected A.Part050.ParameterBinder BindingFactory => context;
         
         protected ParameterDialogs.RodViewModelBase model;
         
@@ -102,7 +105,7 @@ namespace RodConnections {
         /// <summary>
         /// CTOR
         /// </summary>
-        public DialogPageBase(A.ParameterBinder context, ParameterDialogs.RodViewModelBase model, string label = null) {
+        public DialogPageBase(A.Part050.ParameterBinder context, ParameterDialogs.RodViewModelBase model, string label = null) {
             this.context = context;
             this.model = model;
             // A null label falls back to the same resource text that captions the main toggle and
@@ -174,7 +177,7 @@ namespace RodConnections {
             this.selector.Items.Clear();
             // Items come from the values of Synonyms in enumeration order, so an item's index
             // follows that order. The keys are not stored.
-            H.CollectionHelper.AddRange(this.selector.Items, System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(this.model.Synonyms, pair => pair.Value)));
+            H.CollectionHelper.AddRange(this.selector.Items, System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(this.model.Synonyms(), pair => pair.Value)));
             TFlex.Dialogs.GridControl layout = new TFlex.Dialogs.GridControl();
             layout.RowCount = 2;
             layout.ColumnCount = 2;
@@ -203,12 +206,12 @@ namespace RodConnections {
             this.secondOption.Type = TFlex.Dialogs.ToggleControlType.CheckBox;
             this.secondOption.HorizontalAlignment = TFlex.Dialogs.HorizontalAlignment.Comfort;
             // Two columns split 0.8 / 0.2 by CreateRangeSettings.
-            this.rangeEditor = new a.ControlBuilder(new a.BuildContext(), this.CreateRangeSettings(), 2, A.ParameterBinder.DefaultStyle());
+            this.rangeEditor = new a.ControlBuilder(new a.BuildContext(), this.CreateRangeSettings(), 2, A.Part050.ParameterBinder.DefaultStyle());
             // CreateEntry fills firstInput and secondInput through ref. SubscribeEvents relies on
             // these fields, bound to Aliases and Keywords.
-            this.rangeEditor.AddEntries(new A.BindingEntry[] {
-                        this.context.CreateEntry<string>(null, UiStrings.StringResource40, this.model.Aliases, 0, System.Guid.NewGuid(), ref this.firstInput),
-                        this.context.CreateEntry<string>(null, UiStrings.StringResource43, this.model.Keywords, 0, System.Guid.NewGuid(), ref this.secondInput),
+            this.rangeEditor.AddEntries(new A.Part050.BindingEntry[] {
+                        this.context.CreateEntry<string>(null, UiStrings.StringResource40, this.model.Aliases(), 0, System.Guid.NewGuid(), ref this.firstInput),
+                        this.context.CreateEntry<string>(null, UiStrings.StringResource43, this.model.Keywords(), 0, System.Guid.NewGuid(), ref this.secondInput),
                     });
             TFlex.Dialogs.GridControl layout = new TFlex.Dialogs.GridControl();
             layout.RowCount = 2;
@@ -242,7 +245,7 @@ namespace RodConnections {
                 return;
             }
             // Any state other than Checked, including an indeterminate one, maps to false.
-            this.model.IsFrozen = (e.Arg == TFlex.Dialogs.CheckState.Checked);
+            this.model.IsFrozen(e.Arg == TFlex.Dialogs.CheckState.Checked);
         }
         
         protected virtual void OnMainToggleChecked(object sender, TFlex.Dialogs.CheckedChangedEventArgs e) {
@@ -250,10 +253,10 @@ namespace RodConnections {
                 return;
             }
             if ((e.Arg == TFlex.Dialogs.CheckState.Checked)) {
-                this.model.IsEnabled = true;
+                this.model.IsEnabled(true);
             }
             else {
-                this.model.IsEnabled = false;
+                this.model.IsEnabled(false);
             }
         }
         
@@ -262,10 +265,10 @@ namespace RodConnections {
                 return;
             }
             if ((e.Arg == TFlex.Dialogs.CheckState.Checked)) {
-                this.model.IsExpanded = true;
+                this.model.IsExpanded(true);
             }
             else {
-                this.model.IsExpanded = false;
+                this.model.IsExpanded(false);
             }
         }
         
@@ -273,7 +276,7 @@ namespace RodConnections {
             if (this.suppressEvents) {
                 return;
             }
-            this.model.IsSelectable = (e.Arg == TFlex.Dialogs.CheckState.Checked);
+            this.model.IsSelectable(e.Arg == TFlex.Dialogs.CheckState.Checked);
         }
         
         /// <summary>
@@ -286,13 +289,13 @@ namespace RodConnections {
             try {
                 // The null checks let this run before BuildLayout has created the controls.
                 if ((this.mainToggle != null)) {
-                    this.mainToggle.IsChecked = this.model.IsEnabled;
+                    this.mainToggle.IsChecked = this.model.IsEnabled();
                 }
                 if ((this.firstOption != null)) {
-                    this.firstOption.IsChecked = this.model.IsExpanded;
+                    this.firstOption.IsChecked = this.model.IsExpanded();
                 }
                 if ((this.thirdOption != null)) {
-                    this.thirdOption.IsChecked = this.model.IsSelectable;
+                    this.thirdOption.IsChecked = this.model.IsSelectable();
                 }
             }
             finally {

@@ -18,9 +18,12 @@ namespace RodConnections {
         protected string label;
         protected TFlex.Dialogs.GridControl grid;
         protected readonly c.ServiceContainer context;
-        protected readonly A.ParameterBinder options;
+        protected readonly A.Part050.ParameterBinder options;
         protected a.ControlBuilder extraControl;
         protected TextInputPanel inputPanel;
+
+        /// <summary>The binder under ParameterPanel2's name (it makes and shows the fields).</summary>
+        protected A.Part050.ParameterBinder ControlStateFactory => options;
         /// <summary>
         /// Re-entrancy guard. It is set while Refresh pushes model values into the panel, so the
         /// source-change handlers do not start a nested Refresh.
@@ -59,6 +62,12 @@ namespace RodConnections {
         public virtual void RemoveChanged(EventHandler handler) {
             changed -= handler;
         }
+
+        /// <summary>The tab's change event under the name of the pages of the other version.</summary>
+        public virtual event EventHandler Changed {
+            add { AddChanged(value); }
+            remove { RemoveChanged(value); }
+        }
         #endregion
 
         /// <summary>
@@ -80,11 +89,11 @@ namespace RodConnections {
         /// The grid and panel built here are replaced by InitializeView. Handlers must only be
         /// attached after that call, or they would sit on discarded objects.
         /// </summary>
-        public FileTabBase(c.ServiceContainer services, A.ParameterBinder binder, ParameterDialogs.RodViewModelBase provider, string title = null) {
+        public FileTabBase(c.ServiceContainer services, A.Part050.ParameterBinder binder, ParameterDialogs.RodViewModelBase provider, string title = null) {
             context = services;
             options = binder;
             Provider = provider;
-            label = title ?? UiStrings.StringResource41();
+            label = title ?? UiStrings.StringResource41;
             CreateGrid();
             CreateInputPanel();
         }
@@ -101,7 +110,7 @@ namespace RodConnections {
             LayoutControls();
             // Casts pick the matching AddItemChanged overload: the type choice feeds Caption and
             // the text box feeds Title.
-            inputPanel.AddItemChanged((EventHandler<m.ChangeEventArgs>)ApplyPanelValue);
+            inputPanel.AddItemChanged((EventHandler<m.Part050.ChangeEventArgs>)ApplyPanelValue);
             inputPanel.AddItemChanged((EventHandler<wpfControls.TextChangedEventArgs>)OnTextChanged);
             // Handlers are added on the provider on every call and never removed here. Calling
             // this twice subscribes twice.
@@ -144,7 +153,7 @@ namespace RodConnections {
             // to the provider, which would re-enter here.
             if (!isUpdating) {
                 isUpdating = true;
-                inputPanel.UpdateValues(Provider.Title, Provider.Caption);
+                inputPanel.UpdateValues(Provider.Title(), Provider.Caption());
                 isUpdating = false;
             }
         }
@@ -152,15 +161,15 @@ namespace RodConnections {
         /// <summary>
         /// Обработчик изменения значения в панели ввода
         /// </summary>
-        protected virtual void ApplyPanelValue(object sender, m.ChangeEventArgs e) {
+        protected virtual void ApplyPanelValue(object sender, m.Part050.ChangeEventArgs e) {
             // This still runs during Refresh because it has no isUpdating check. Programmatic
             // updates of the type selector write back to Caption.
-            Provider.Caption = e.A();
+            Provider.Caption(e.A());
         }
 
         protected void OnTextChanged(object sender, wpfControls.TextChangedEventArgs e) {
             if (sender is wpfControls.TextBox textBox) {
-                Provider.Title = textBox.Text;
+                Provider.Title(textBox.Text);
             }
         }
 

@@ -19,6 +19,7 @@ using M;
 using AlignMode = Kernel.AlignMode;
 using CommandContext = App.Commands.MainPlugin;
 using CommandBase = App.Commands.SelectionCommand;
+using FragmentOps = e.FragmentOps;
 
 namespace RodConnections
 {

@@ -1,4 +1,6 @@
+using ChangeEventArgs = A.Part050.ChangeEventArgs;
 using A;
+using ParameterBinder = A.Part050.ParameterBinder;
 using a;
 using App.Strings;
 using c;
@@ -21,6 +23,7 @@ using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 using ResourceStrings = E.ResourceStrings;
+using Styles = h;
 
 namespace RodConnections
 {
@@ -103,6 +106,39 @@ namespace RodConnections
         /// below raise again; Details and selection events pass the original sender on, while
         /// OnMainPanelChanged passes this window.
         /// </summary>
+        // The window's events under the profile command's names: each list's pick button, the objects removed from it
+        // (ExecutionSelectionChanged, EndPlateSelectionChanged: their handlers drop those objects' records, so they are
+        // the lists' removals, not their selection changes) and the main tab's part picker (ContentsRefreshed).
+        public event EventHandler ExecutionChanged
+        {
+            add => AddExecutionChanged(value);
+            remove => RemoveExecutionChanged(value);
+        }
+
+        public event EventHandler<SelectionChangedEventArgs> ExecutionSelectionChanged
+        {
+            add => AddExecutionDetails(value.Invoke);
+            remove => RemoveExecutionDetails(value.Invoke);
+        }
+
+        public event EventHandler EndPlateChanged
+        {
+            add => AddEndPlateChanged(value);
+            remove => RemoveEndPlateChanged(value);
+        }
+
+        public event EventHandler<SelectionChangedEventArgs> EndPlateSelectionChanged
+        {
+            add => AddEndPlateDetails(value.Invoke);
+            remove => RemoveEndPlateDetails(value.Invoke);
+        }
+
+        public event EventHandler ContentsRefreshed
+        {
+            add => AddContentsRefreshed(value);
+            remove => RemoveContentsRefreshed(value);
+        }
+
         public void AddExecutionChanged(EventHandler h)
         {
             executionChanged += h;
@@ -419,7 +455,7 @@ namespace RodConnections
             // When IsVisible is set, picks accumulate and the view model record is added only if
             // TryAdd accepts the object, so a rejected pick (for example one already present) adds
             // no record.
-            if (this.ViewModel.IsVisible)
+            if (this.ViewModel.IsVisible())
             {
                 if (this.executionSelection.TryAdd(ModelObjectConverter.ToArray(h.GetModelObject())))
                 {
@@ -442,7 +478,7 @@ namespace RodConnections
         {
             // The end-plate side uses IsLocked where the execution side uses IsVisible; apart from
             // that the two pick handlers follow the same steps.
-            if (this.ViewModel.IsLocked)
+            if (this.ViewModel.IsLocked())
             {
                 if (this.endPlateSelection.TryAdd(ModelObjectConverter.ToArray(h.GetModelObject())))
                 {

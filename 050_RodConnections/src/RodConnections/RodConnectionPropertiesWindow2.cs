@@ -25,7 +25,7 @@ namespace RodConnections {
         private m.ModelHandle modelHandle;
         private RodConnectionCommands.SectionViewModel ViewModel => host as RodConnectionCommands.SectionViewModel;
         protected readonly c.ServiceContainer context;
-        protected readonly A.ParameterBinder eventRegistry;
+        protected readonly A.Part050.ParameterBinder eventRegistry;
         protected readonly ILogger logger;
         protected readonly ParameterDialogs.RodViewModelBase host;
         protected bool suppressUpdates;
@@ -46,13 +46,26 @@ namespace RodConnections {
 
         public event System.EventHandler<a.DetailsEventArgs> SecondDetailsRequested;
 
+        // The objects removed from the two lists under the joint command's names (its handlers drop those objects' records).
+        public event System.EventHandler<a.SelectionChangedEventArgs> SelectedObjectChangedFirstList
+        {
+            add => FirstDetailsRequested += value.Invoke;
+            remove => FirstDetailsRequested -= value.Invoke;
+        }
+
+        public event System.EventHandler<a.SelectionChangedEventArgs> SelectedObjectChangedSecondList
+        {
+            add => SecondDetailsRequested += value.Invoke;
+            remove => SecondDetailsRequested -= value.Invoke;
+        }
+
         public RodConnectionPropertiesWindow2 ( c.ServiceContainer context, ILogger logger, RodConnectionCommands.SectionViewModel viewModel) {
             this.context = context;
             this.logger = logger;
             host = viewModel;
             // Bindings are collected from this binder when events are wired, so it has to exist
             // before the tab panels are built and before SubscribeEvents runs.
-            eventRegistry = new A.ParameterBinder (null, null, null);
+            eventRegistry = new A.Part050.ParameterBinder (null, null, null);
             // The order matters: forms and controls must exist before they are filled and
             // appended, events are hooked only once every control is present, and UpdateControls
             // runs last so the first sync goes through the same guarded path as later ones.
@@ -93,7 +106,7 @@ namespace RodConnections {
         private void CreateModelHandle () {
             modelHandle = new m.ModelHandle (h.ApplicationHost.Instance, string.Empty, System.Array.Empty<A.ControlItem> ());
             modelHandle.Update (new A.ModelRecord (recordKey, new A.ControlItem[] {
-                new A.ControlItem (App.Strings.StringTable.GetString384 (), global::c.TextFormatter.Format<ParameterDialogs.Category> (ViewModel.Width)),
+                new A.ControlItem (App.Strings.StringTable.GetString384 (), global::c.TextFormatter.Format<ParameterDialogs.Category> (ViewModel.Width())),
             }));
         }
 
@@ -107,12 +120,12 @@ namespace RodConnections {
                 ParameterDialogs.Category.GroupB,
             };
             typeFilterPanel = new ParameterDialogs.TypeFilterPanel (categories);
-            typeFilterPanel.SelectType (ViewModel.Width);
+            typeFilterPanel.SelectType (ViewModel.Width());
         }
 
         private void CreateSideSelector () {
             sideSelector = new ImagePairSelector (Q.ParameterResources.FirstImage, Q.ParameterResources.SecondImage);
-            sideSelector.Select (ViewModel.Angle);
+            sideSelector.Select (ViewModel.Angle());
         }
 
         /// <summary>
@@ -151,7 +164,7 @@ namespace RodConnections {
             selectionForm.Controls.Add (((A.ISelectionHost<ModelObject[]>)firstRodSelector).GetControl ());
             selectionForm.Controls.Add (((A.ISelectionHost<ModelObject[]>)secondRodSelector).GetControl ());
             typeForm.Controls.Add (modelHandle.GetControl ());
-            typeForm.Controls.Add ((TFlex.Dialogs.BaseControl)typeFilterPanel.Grid);
+            typeForm.Controls.Add ((TFlex.Dialogs.BaseControl)typeFilterPanel.Grid());
             var sideFrame = new TFlex.Dialogs.FrameControl () {
                 HeaderText = global::E.ResourceStrings.SideHeader,
             };
@@ -197,21 +210,21 @@ namespace RodConnections {
         private void OnParameterChanged (object sender, System.EventArgs e) {
             if ( suppressUpdates )
                 return;
-            ViewSettings settings = ViewModel.Height.Clone ();
+            ViewSettings settings = ViewModel.Height().Clone ();
             if ( basicPanel != null ) {
-                settings.Height = basicPanel.FirstParameter.Value;
-                settings.Length = basicPanel.SecondParameter.Value;
-                settings.Depth = basicPanel.ThirdParameter.Value;
+                settings.Height = basicPanel.FirstParameter().Value;
+                settings.Length = basicPanel.SecondParameter().Value;
+                settings.Depth = basicPanel.ThirdParameter().Value;
             }
             if ( primaryPanel != null ) {
-                settings.StartOffset = primaryPanel.BuildLayout.Value;
-                settings.EndOffset = primaryPanel.SecondParameter.Value;
-                settings.Spacing = primaryPanel.CreateRangeSettings.Value;
-                settings.Clearance = primaryPanel.FourthParameter.Value;
-                settings.Pitch = primaryPanel.FifthParameter.Value;
-                settings.Radius = primaryPanel.SixthParameter.Value;
+                settings.StartOffset = primaryPanel.BuildLayout().Value;
+                settings.EndOffset = primaryPanel.SecondParameter().Value;
+                settings.Spacing = primaryPanel.CreateRangeSettings().Value;
+                settings.Clearance = primaryPanel.FourthParameter().Value;
+                settings.Pitch = primaryPanel.FifthParameter().Value;
+                settings.Radius = primaryPanel.SixthParameter().Value;
             }
-            ViewModel.Profile = settings;
+            ViewModel.Profile(settings);
         }
 
         /// <summary>
@@ -222,7 +235,7 @@ namespace RodConnections {
         private void OnNumericValueChanged (object sender, TFlex.Dialogs.ValueChangedEventArgs e) {
             suppressUpdates = true;
             {
-                ViewModel.Height.Tolerance = e.Value;
+                ViewModel.Height().Tolerance = e.Value;
             }
             suppressUpdates = false;
         }
@@ -240,7 +253,7 @@ namespace RodConnections {
         private void OnSideChanged (object sender, ParameterDialogs.Side side) {
             if ( suppressUpdates )
                 return;
-            ViewModel.Scope = side;
+            ViewModel.Scope(side);
         }
 
         /// <summary>
@@ -253,7 +266,7 @@ namespace RodConnections {
             modelHandle.Update (new A.ModelRecord (recordKey, new A.ControlItem[] {
                 new A.ControlItem (App.Strings.StringTable.GetString384 (), global::c.TextFormatter.Format<ParameterDialogs.Category> (category)),
             }));
-            ViewModel.Status = category;
+            ViewModel.Status(category);
         }
 
         /// <summary>
@@ -271,7 +284,7 @@ namespace RodConnections {
         /// </summary>
         public void OnFirstFacePicked (J.ConnectionEnd group, ModelObject element, ModelFace face) {
             var selector = (A.ISelectionHost<ModelObject[]>)firstRodSelector;
-            if (!ViewModel.IsVisible) {
+            if (!ViewModel.IsVisible()) {
                 while (selector.GetSelected ().FirstOrDefault () != null) {
                     selector.Deselect (selector.GetSelected ().First ());
                 }
@@ -280,7 +293,7 @@ namespace RodConnections {
             // A record is added only when the selector accepts the rod, which keeps Records in
             // step with the selection. A null Records is skipped.
             if (selector.TrySelect (H.ModelObjectConverter.Convert ((ModelObject)group.GetRod ()))) {
-                ViewModel.Records?.Add (new RodConnectionGroupedRecord (group, element, face));
+                ViewModel.Records()?.Add (new RodConnectionGroupedRecord (group, element, face));
             }
         }
 
@@ -290,14 +303,14 @@ namespace RodConnections {
         /// </summary>
         public void OnSecondFacePicked (J.ConnectionEnd group, ModelObject element, ModelFace face) {
             var selector = (A.ISelectionHost<ModelObject[]>)secondRodSelector;
-            if (!ViewModel.IsLocked) {
+            if (!ViewModel.IsLocked()) {
                 while (selector.GetSelected ().FirstOrDefault () != null) {
                     selector.Deselect (selector.GetSelected ().First ());
                 }
             }
 
             if (selector.TrySelect (H.ModelObjectConverter.Convert ((ModelObject)group.GetRod ()))) {
-                ViewModel.SelectedRecords?.Add (new RodConnectionGroupedRecord (group, element, face));
+                ViewModel.SelectedRecords()?.Add (new RodConnectionGroupedRecord (group, element, face));
             }
         }
 
@@ -313,9 +326,9 @@ namespace RodConnections {
             // and every guarded handler keeps ignoring input.
             suppressUpdates = true;
             ViewModel.Refresh ();
-            typeFilterPanel?.SelectType (ViewModel.Width);
-            sideSelector?.Select (ViewModel.Angle);
-            numericControl?.SetParameter (new TFlex.Model.Parameter (ViewModel.Height.Tolerance));
+            typeFilterPanel?.SelectType (ViewModel.Width());
+            sideSelector?.Select (ViewModel.Angle());
+            numericControl?.SetParameter (new TFlex.Model.Parameter (ViewModel.Height().Tolerance));
             basicPanel?.Refresh ();
             primaryPanel?.Refresh ();
             RefreshPrimaryPanel ();
@@ -342,7 +355,7 @@ namespace RodConnections {
             FirstSelectionChanged?.Invoke (sender, e);
         }
 
-        private void OnFirstObjectChanged (object sender, A.ChangeEventArgs e) {
+        private void OnFirstObjectChanged (object sender, A.Part050.ChangeEventArgs e) {
             FirstObjectChanged?.Invoke (sender, e);
         }
 
@@ -354,7 +367,7 @@ namespace RodConnections {
             SecondSelectionChanged?.Invoke (sender, e);
         }
 
-        private void OnSecondObjectChanged (object sender, A.ChangeEventArgs e) {
+        private void OnSecondObjectChanged (object sender, A.Part050.ChangeEventArgs e) {
             SecondObjectChanged?.Invoke (sender, e);
         }
 

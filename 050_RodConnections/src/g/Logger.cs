@@ -67,6 +67,21 @@ namespace g
             clearanceY = Math.Min(joint.Distance(second.Start), joint.Distance(second.End));
         }
 
+        /// <summary>The connection fragment found at a pick, with the kind it was found for.</summary>
+        public static RodConnections.FragmentResult A(TFlex.Model.Model3D.Fragment3D fragment, Kernel.AlignMode mode) => new RodConnections.FragmentResult(fragment, mode);
+
+        /// <summary>
+        /// The fragment file a connection of the kind is built from: in the rod connections' fragment
+        /// folder, named (a hidden name in the plug-in) by the kind's own name, as the other hidden
+        /// names return theirs.
+        /// </summary>
+        public static string A(Kernel.AlignMode mode) => System.IO.Path.Combine(h.ApplicationHost.FragmentFolder, Enum.GetName(typeof(Kernel.AlignMode), mode) + ".grb");
+
+        /// <summary>The angle between the two rods (CalculateAngle: the flag set when they do not meet).</summary>
+        public static double A(ConnectionEnd first, ConnectionEnd second, ref ushort flag) => CalculateAngle(first, second, ref flag);
+
+        public static double AngleBetween(ConnectionEnd first, ConnectionEnd second, ref ushort flag) => CalculateAngle(first, second, ref flag);
+
         private static BasePoint3D Joint(ConnectionEnd first, ConnectionEnd second)
         {
             if (first?.Start == null || second?.Start == null)

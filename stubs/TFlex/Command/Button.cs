@@ -25,6 +25,8 @@ namespace TFlex.Command
             // and under the names 038's placement command uses
             Default = Normal,
             Pressed = Checked,
+            // and 050's name of the greyed style (its apply button before the picks are complete)
+            Extended = Disabled,
             // and 013's automenu: shown greyed.
             ReadOnly = Disabled,
             // and the railing commands' step in use.

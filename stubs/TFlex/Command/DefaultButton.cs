@@ -21,6 +21,9 @@ namespace TFlex.Command
             Done = Accept,
             Exit = Cancel,
             Ok = Accept,
+            // 050's rod commands' names: create the connections (accept), stop (cancel)
+            Create = Accept,
+            Stop = Cancel,
             Enter = Accept
         }
 

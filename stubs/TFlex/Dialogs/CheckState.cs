@@ -9,6 +9,7 @@ namespace TFlex.Dialogs
         Checked,
         Indeterminate,
         Indefinite = Indeterminate,
+        Yes = Checked,
         // The unchecked state under the name 013's grating panel shows a flag by.
         Normal = Unchecked
     }

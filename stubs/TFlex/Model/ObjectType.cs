@@ -53,6 +53,8 @@ namespace TFlex.Model
         Constraint_LCS = LCS,
         Constraint_LCSAxisZ = 109,
         Face = Face3D,
+        // The type 050's bolted join filters its hole step by (3D radial dimensions).
+        Dim3DRadius = 111,
         // The outlines 046's grating preview picks from.
         Outline = 110,
         // Names of the same kinds under another version of the API (036's and 037's filters), and the direction kind.

@@ -1,0 +1,21 @@
+using System;
+
+namespace m.Part050
+{
+    /// <summary>Raised when a text is chosen in a rod-connection panel's list: the text chosen.</summary>
+    public class ChangeEventArgs : EventArgs
+    {
+        private readonly string text;
+
+        public ChangeEventArgs(string text)
+        {
+            this.text = text;
+        }
+
+        public string A() => text;
+
+        public string Value => text;
+
+        public string Text => text;
+    }
+}
