@@ -26,6 +26,7 @@ using e;
 using i;
 using j;
 using VectorMath = App.Config.VectorMath;
+using BuildContext = App.Naming.BuildContext;
 
 namespace App.Fragments
 {

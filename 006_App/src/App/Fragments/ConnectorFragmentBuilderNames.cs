@@ -29,6 +29,7 @@ using a;
 using e;
 using i;
 using j;
+using BuildContext = App.Naming.BuildContext;
 
 namespace App.Fragments
 {
