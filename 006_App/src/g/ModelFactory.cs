@@ -7,6 +7,14 @@ namespace g
     /// </summary>
     public static class ModelFactory
     {
+        /// <summary>The connector coordinate system a linked connector part is placed by, and the attributes that tie a
+        /// linked part to its fragment and its parent (hidden names: their own names).</summary>
+        public const string ConnectorLcsName = nameof(ConnectorLcsName);
+
+        public const string LinkedFragmentAttribute = nameof(LinkedFragmentAttribute);
+
+        public const string ParentFragmentAttribute = nameof(ParentFragmentAttribute);
+
         public static string a(J.BendOperation operation) => GetKindName(operation.A());
 
         /// <summary>A configuration read from XML taken over as a railing setting's own (a copy).</summary>

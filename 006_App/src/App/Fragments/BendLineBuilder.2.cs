@@ -27,6 +27,9 @@ using StringTable = App.Text.Part006.StringTable;
 using VectorMath = App.Config.VectorMath;
 using ConnectorLookup = E.ConnectorLookup;
 using AppPaths = A.AppPaths;
+// 006's own helpers where other parts wrote classes of the same names in e and i (050's e.FragmentOps, 045's i.ModelFactory).
+using FragmentOps = a.FragmentOps;
+using ModelFactory = g.ModelFactory;
 
 namespace App.Fragments
 {

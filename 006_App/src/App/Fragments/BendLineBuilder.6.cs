@@ -20,6 +20,8 @@ using VectorMath = App.Config.VectorMath;
 using AngleHelper = Gui.AngleHelper;
 using AppPaths = A.AppPaths;
 using BendKind = Gui.BendKind;
+// 006's own fragment helper (050 wrote e.FragmentOps, another class).
+using FragmentOps = a.FragmentOps;
 
 namespace App.Fragments
 {

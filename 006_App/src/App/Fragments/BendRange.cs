@@ -37,6 +37,9 @@ namespace App.Fragments
         {
         }
 
+        /// <summary>Whether the range is the whole path (its flag, set by default and by Reset), not the fragments listed.</summary>
+        public bool IsComplete() => enabled;
+
         /// <summary>Whether the range names no fragment (no list, or an empty one).</summary>
         public bool IsEmpty() => ids == null || ids.Count == 0;
 

@@ -27,6 +27,7 @@ using i;
 using j;
 using VectorMath = App.Config.VectorMath;
 using BuildContext = App.Naming.BuildContext;
+using FragmentOps = a.FragmentOps;
 
 namespace App.Fragments
 {

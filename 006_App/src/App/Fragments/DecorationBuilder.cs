@@ -85,6 +85,13 @@ namespace App.Fragments
 
         public void AddCutPlane(Plane plane) => cutPlanes.Add(plane);
 
+        /// <summary>The part's start and end (once worked out; the points given before) and its length between them.</summary>
+        public BasePoint3D GetStart() => partStart ?? start;
+
+        public BasePoint3D GetEnd() => partEnd ?? end;
+
+        public double GetLength() => GetStart() == null || GetEnd() == null ? 0.0 : GetStart().Distance(GetEnd());
+
         /// <summary>
         /// The part's ends: the points moved along the part by the extensions (positive inward), each end then cut by the
         /// cut plane nearest to it (where the part's line meets it), the whole moved along the frame's Y by the top and
