@@ -18,5 +18,20 @@ namespace App.Naming
             IsEnabled = copy2D;
             IsVisible = copy3D;
         }
+
+        // The other version's names of the two flags, as the builders read them between posts (the path builder's
+        // PumpEvents/SkipRegeneration): whether UI messages are pumped (IsVisible, set by default) and whether the build
+        // stops there (IsEnabled, unset by default).
+        [XmlIgnore]
+        public bool cNV { get => IsVisible; set => IsVisible = value; }
+
+        [XmlIgnore]
+        public bool ProcessEvents { get => IsVisible; set => IsVisible = value; }
+
+        [XmlIgnore]
+        public bool cNu { get => IsEnabled; set => IsEnabled = value; }
+
+        [XmlIgnore]
+        public bool SkipRefresh { get => IsEnabled; set => IsEnabled = value; }
     }
 }
