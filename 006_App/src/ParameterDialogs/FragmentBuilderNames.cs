@@ -40,11 +40,9 @@ namespace App.Fragments
         public static ViewSettings B(this FragmentBuilder x) => x.GetSettings();
         public static void A(this FragmentBuilder x, ViewSettings p0) => x.SetSettings(p0);
         public static List<PointReference> b(this FragmentBuilder x) => x.Points;
-        public static void A(this FragmentBuilder x, List<PointReference> value) => x.Points = value;
         public static bool C(this FragmentBuilder x) => x.IsDecorated;
         public static void A(this FragmentBuilder x, bool value) => x.IsDecorated = value;
         public static int c(this FragmentBuilder x) => x.FragmentCount;
-        public static void A(this FragmentBuilder x, int value) => x.FragmentCount = value;
         public static PointReference D(this FragmentBuilder x) => x.StartPoint;
         public static void A(this FragmentBuilder x, PointReference value) => x.StartPoint = value;
         public static Document d(this FragmentBuilder x) => x.Document;
@@ -101,5 +99,7 @@ namespace App.Fragments
         public static ModelDirection t(this FragmentBuilder x) => x.GetDirectionFromPoints();
         public static void A(this FragmentBuilder x, XmlNode p0) => x.LoadFromXml(p0);
         public static void A(this FragmentBuilder x, XmlNode p0, string p1) => x.SaveToXml(p0, p1);
+        /// <summary>The favourites' (German) name of the railing's settings: its posts' values ("Pfosten").</summary>
+        public static ViewSettings GetPostsVars(this FragmentBuilder x) => x.GetSettings();
     }
 }

@@ -108,15 +108,15 @@ namespace ParameterDialogs
         {
             this.markers.GetParameters().SecondarySettings = this.core.GetSettings();
             this.markers.GetParameters().PrimarySettings = this.core.GetSettings();
-            this.markers.GetParameters().Coating.Enabled = false;
-            this.markers.GetParameters().Anchor = this.frame;
-            this.markers.GetParameters().Rail = this.core.GetSettings().GetTint();
-            this.markers.GetParameters().Profile.LinkedTint = this.core.GetSettings().GetTint();
+            this.markers.GetParameters().Coating().Enabled = false;
+            this.markers.GetParameters().Anchor(this.frame);
+            this.markers.GetParameters().Rail(this.core.GetSettings().GetTint());
+            this.markers.GetParameters().Profile().LinkedTint = this.core.GetSettings().GetTint();
             // The frame and the core settings are linked both ways: the frame takes the settings
             // and the settings frame registers the finish and profile of the connector.
             this.frame.ApplySettings(this.core.GetSettings());
-            this.core.GetSettings().GetFrame().Register(this.markers.GetParameters().Finish);
-            this.core.GetSettings().GetFrame().Register(this.markers.GetParameters().Profile);
+            this.core.GetSettings().GetFrame().Register(this.markers.GetParameters().Finish());
+            this.core.GetSettings().GetFrame().Register(this.markers.GetParameters().Profile());
 
         }
 

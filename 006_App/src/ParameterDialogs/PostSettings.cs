@@ -136,11 +136,11 @@ namespace ParameterDialogs
         public void CopyFrom(PostSettings ParamsMod)
         {
             // Only the nested parts are merged; coating is not touched here.
-            this.Fittings.MergeFrom(ParamsMod.Fittings);
-            this.Profile.MergeFrom(ParamsMod.Profile);
-            this.Bracket.MergeFrom(ParamsMod.Bracket);
-            this.Rail.MergeFrom(ParamsMod.Rail);
-            this.Finish.MergeFrom(ParamsMod.Finish);
+            this.Fittings().MergeFrom(ParamsMod.Fittings());
+            this.Profile().MergeFrom(ParamsMod.Profile());
+            this.Bracket().MergeFrom(ParamsMod.Bracket());
+            this.Rail().MergeFrom(ParamsMod.Rail());
+            this.Finish().MergeFrom(ParamsMod.Finish());
 
             // Items are deep-copied one by one so the two settings objects never share Options
             // instances.
@@ -163,11 +163,11 @@ namespace ParameterDialogs
         /// <param name="SwithcFL">Переключатели</param>
         public void CopyFromWithOptions(PostSettings ParamsMod, bool SwithcFL)
         {
-            this.Profile.MergeFrom(ParamsMod.Profile, SwithcFL);
-            this.Bracket.MergeFrom(ParamsMod.Bracket, SwithcFL);
-            this.Fittings.MergeFrom(ParamsMod.Fittings, SwithcFL);
-            this.Rail.MergeFrom(ParamsMod.Rail, SwithcFL);
-            this.Finish.MergeFrom(ParamsMod.Finish, SwithcFL);
+            this.Profile().MergeFrom(ParamsMod.Profile(), SwithcFL);
+            this.Bracket().MergeFrom(ParamsMod.Bracket(), SwithcFL);
+            this.Fittings().MergeFrom(ParamsMod.Fittings(), SwithcFL);
+            this.Rail().MergeFrom(ParamsMod.Rail(), SwithcFL);
+            this.Finish().MergeFrom(ParamsMod.Finish(), SwithcFL);
         }
         /// <summary>
         /// Загрузка параметров из XML

@@ -9,6 +9,7 @@ using m;
 using System;
 using System.Collections.Generic;
 using TFlex.Dialogs;
+using BindingTarget = a.BindableElement;
 using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using App.Fragments;
 using App.Text.Part006;
 using TFlex.Dialogs;
 
@@ -57,8 +58,8 @@ public class RailingDialogController
 		railingItem = value;
 		// All three sets come from the same marker object of the current segment; a segment
 		// without markers will fail here.
-		parameterController.SetFirstSet(railingItem.CurrentSegment.Markers().A().D());
-		parameterController.SetMainParameters(railingItem.CurrentSegment.Markers().A().d());
+		parameterController.SetFirstSet(railingItem.CurrentSegment.Markers().A().d());
+		parameterController.SetMainParameters(railingItem.CurrentSegment.Markers().A().D());
 		parameterController.SetSecondSet(railingItem.CurrentSegment.Markers().A().e());
 	}
 
@@ -217,8 +218,7 @@ public class RailingDialogController
 		dialogWindow = new ControlsWindowForm();
 		dialogWindow.Caption = Resources2.Es();
 		gridControl = new GridControl(StringTable.GetString324(), 1, 1);
-		// The constructor takes the sets in a different order from the setters: main set first,
-		// then the first set, then the second.
+		// The constructor takes the first set (the coating), the main parameters (the profile), then the second set.
 		parameterController = new ParameterDialogController(railingItem.CurrentSegment.Markers().A().d(), railingItem.CurrentSegment.Markers().A().D(), railingItem.CurrentSegment.Markers().A().e(), true);
 		// A change event from the controller is forwarded as an apply request, while value changes
 		// are forwarded as they are.

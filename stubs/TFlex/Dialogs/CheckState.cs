@@ -10,6 +10,9 @@ namespace TFlex.Dialogs
         Indeterminate,
         Indefinite = Indeterminate,
         // The unchecked state under the name 013's grating panel shows a flag by.
-        Normal = Unchecked
+        Normal = Unchecked,
+        // The names 006's railing editors set: the indeterminate state (a value not set) and the unchecked one.
+        Ignore = Indeterminate,
+        UnChecked = Unchecked
     }
 }

@@ -13,6 +13,8 @@ namespace TFlex.Dialogs
         Horizontal,
         // The names 013's tabs set: a drop-down list and a row of switches.
         DropDown = ComboBox,
-        Tumbler = RadioButton
+        Tumbler = RadioButton,
+        // The name 006's railing editors set: a group of switches.
+        Group = RadioButton
     }
 }

@@ -1,0 +1,67 @@
+using App.Naming;
+using Gui;
+using TFlex.Model;
+
+namespace ParameterDialogs
+{
+    /// <summary>
+    /// What the railing's path builder does with a side's handrail corners (Gui.DialogOptions, its two EdgeKind ends) as
+    /// with each of its setting groups: A(source) takes over the source's values (both corners: radius, overhang, kind,
+    /// text, length choice, fittings level and their marks; the two whole numbers of its start and end), A(source,
+    /// reset) marks what merged railings share (with reset every mark on; after it a mark is cleared where the values
+    /// differ: the kind, the text, the length choice). The build context's flags under the other version's field names
+    /// (cNu, cNV: its first and second flag in declaration order).
+    /// </summary>
+    internal static class CornerNames
+    {
+        public static void A(this DialogOptions target, DialogOptions source)
+        {
+            target.A().A(source.A());
+            target.a().A(source.a());
+            target.aDi = source.aDi;
+            target.aDI = source.aDI;
+        }
+
+        public static void A(this DialogOptions target, DialogOptions source, bool reset)
+        {
+            target.A().A(source.A(), reset);
+            target.a().A(source.a(), reset);
+        }
+
+        public static void A(this EdgeKind target, EdgeKind source)
+        {
+            target.SetRadiusEcke(source.A() == null ? null : new Parameter(source.A().Value));
+            target.SetÜberstand(source.a() == null ? null : new Parameter(source.a().Value));
+            target.SetHandlaufeckenTyp(source.B());
+            target.A(source.b());
+            target.A(source.C());
+            target.A(source.c());
+            target.C(source.F());
+            target.b(source.IsTextSet());
+            target.B(source.IsKindSet());
+        }
+
+        public static void A(this EdgeKind target, EdgeKind source, bool reset)
+        {
+            if (reset)
+            {
+                target.C(true);
+                target.b(true);
+                target.B(true);
+                return;
+            }
+            if (target.B() != source.B())
+                target.B(false);
+            if (target.b() != source.b())
+                target.b(false);
+            if (target.C() != source.C())
+                target.C(false);
+        }
+
+        extension(BuildContext x)
+        {
+            public bool cNu { get => x.IsEnabled; set => x.IsEnabled = value; }
+            public bool cNV { get => x.IsVisible; set => x.IsVisible = value; }
+        }
+    }
+}
