@@ -119,7 +119,7 @@ namespace ParameterDialogs
             
             _grid = new GridControl(StringTable.GetString324(), 1, 1);
 
-            _editor = new DimensionEditor(_builder.GetSettings().GetDimensionParameters().GetContext(), _builder.GetSettings().GetDimensionParameters().GetDimension(), _builder.GetSettings().GetDimensionParameters().GetConstraints(), _builder.GetSettings().Offset);
+            _editor = new DimensionEditor(_builder.GetSettings().GetDimensionParameters().GetDimension(), _builder.GetSettings().GetDimensionParameters().GetContext(), _builder.GetSettings().GetDimensionParameters().GetConstraints(), _builder.GetSettings().Offset);
             _editor.Context.SetCheckMode(Gui.BendConstants.CheckMode.All);
             // The editor's Changed maps to ContentChanged and Edited maps to StatusChanged. All
             // four handlers pass the editor's sender and arguments on unchanged.

@@ -54,11 +54,8 @@ namespace ParameterDialogs
             get { return this.graphics; }
             set { this.graphics = value; }
         }
-        public string Label
-        {
-            get { return label; }
-            set { label = value; }
-        }
+        public string Label() => label;
+        public void Label(string value) => label = value;
 
         [System.Xml.Serialization.XmlIgnore]
         public bool IsDirty

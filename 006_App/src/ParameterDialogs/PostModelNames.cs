@@ -31,8 +31,8 @@ namespace App.Fragments
         public static void A(this PostModel x, ModelDocument value) => x.Frame = value;
         public static Gui.DialogOptions D(this PostModel x) => x.Graphics;
         public static void A(this PostModel x, Gui.DialogOptions value) => x.Graphics = value;
-        public static string d(this PostModel x) => x.Label;
-        public static void A(this PostModel x, string value) => x.Label = value;
+        public static string d(this PostModel x) => x.Label();
+        public static void A(this PostModel x, string value) => x.Label(value);
         public static bool E(this PostModel x) => x.IsDirty;
         public static void A(this PostModel x, bool value) => x.IsDirty = value;
         public static int e(this PostModel x) => x.Index();

@@ -49,8 +49,8 @@ namespace ParameterDialogs
       this.settingsDialog.Model = this.data.GetSettings().k();
       this.modePanel.SetModel(this.data.GetSettings().F().b());
       this.modePanel.SetContext(this.data.GetSettings().F().c());
-      this.parameterEditor.SetOptions(this.data.GetSettings().F().A());
-      this.parameterEditor.SetDocument(this.data.GetSettings().F().B());
+      this.parameterEditor.SetOptions(this.data.GetSettings().F().B());
+      this.parameterEditor.SetDocument(this.data.GetSettings().F().A());
     }
 
     public GridControl GetLayout() => this.layout;

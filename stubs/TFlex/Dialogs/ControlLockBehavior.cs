@@ -6,6 +6,7 @@ namespace TFlex.Dialogs
     {
         None,
         FromColumn,
-        LockWidth
+        LockWidth,
+        FixedHeight
     }
 }

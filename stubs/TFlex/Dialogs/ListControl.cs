@@ -41,6 +41,35 @@ namespace TFlex.Dialogs
 
         public string GetCell(int row, int column) => rows[row][column];
 
+        /// <summary>A row of values (shown as text), as 006's section list adds them.</summary>
+        public int AddRow(List<object> cells) => AddRow(Texts(cells));
+
+        /// <summary>Sets a row's values; the row after the last is added.</summary>
+        public void SetRowContent(int row, List<object> cells)
+        {
+            if (row == rows.Count)
+                rows.Add(Texts(cells));
+            else
+                rows[row] = Texts(cells);
+        }
+
+        public void RemoveRows(int first, int count) => rows.RemoveRange(first, count);
+
+        public List<double> WidthCoefficients { get; private set; }
+
+        public void SetWidthCoefficients(List<double> coefficients) => WidthCoefficients = coefficients;
+
+        public ControlLockBehavior LockBehavior { get; set; }
+
+        public double MinHeight { get; set; }
+
+        /// <summary>The list's data: a cell's value changed by row, column and role.</summary>
+        public ListControlModel Model => new ListControlModel(rows);
+
+        internal static string Text(object cell) => Convert.ToString(cell, System.Globalization.CultureInfo.InvariantCulture);
+
+        private static string[] Texts(List<object> cells) => cells.ConvertAll(Text).ToArray();
+
         public IList<int> SelectedRows
         {
             get => selectedRows;
