@@ -8,7 +8,7 @@ namespace ParameterDialogs
     /// The names the object-selection presenter reads a railing's dimension groups and subscribes to its editor by (the
     /// other version's): the settings' dimension parameters are its frame, whose context (the profile: BendParameters),
     /// dimension (LinearDimension) and constraints (BendFlangeInfo) are the export, layout and title groups, as the
-    /// summary dialog hands the frame's groups to the same editor; the settings' Offset its offset; the editor's
+    /// summary dialog hands the frame's groups to the same editor; the settings' Offset (and ckY) its offset; the editor's
     /// AddChanged/AddEdited its Changed/Edited, AddObjectAdded/AddObjectRemoved its two events of those argument types
     /// (a railing plan selected, a new one asked for).
     /// </summary>
@@ -33,6 +33,9 @@ namespace ParameterDialogs
         extension(ViewSettings x)
         {
             public double Offset => x.GetOffset();
+
+            /// <summary>The offset under its obfuscated field name (the summary dialog hands it to the same editor's last argument).</summary>
+            public double ckY => x.GetOffset();
         }
     }
 }

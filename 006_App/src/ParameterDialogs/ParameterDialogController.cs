@@ -59,8 +59,8 @@ namespace ParameterDialogs
         bool _isPrimary = true;
         string _lastEditedValue = StringTable.GetString432();
 
-        event EventHandler Changed;
-        event EventHandler ValueChanged;
+        public event EventHandler Changed;
+        public event EventHandler ValueChanged;
 
         public ParameterDialogController(ThresholdSetting firstSet, BendParameters mainParameters, BendFlangeInfo secondSet, bool isPrimary)
         {

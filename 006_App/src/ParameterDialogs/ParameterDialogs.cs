@@ -196,7 +196,7 @@ namespace ParameterDialogs
             {
                 Summary = value;
 
-                MarkingControl.ValueSource = Summary.GetSettings().F().c();
+                MarkingControl.PrimaryValues(Summary.GetSettings().F().c());
             }
         }
 
@@ -211,8 +211,8 @@ namespace ParameterDialogs
         /// </summary>
         public bool IsChecked
         {
-            get { return MarkingControl.RootGridVisible; }
-            set { MarkingControl.RootGridVisible = value; }
+            get { return MarkingControl.RootGridVisible(); }
+            set { MarkingControl.RootGridVisible(value); }
         }
 
         public GridControl Grid
@@ -236,12 +236,12 @@ namespace ParameterDialogs
             // Model later replaces the value source but does not re-evaluate this flag.
             MarkingControl = new CheckStatePanel(Summary.GetSettings().F().c(), Summary.GetSettings().k().aYa == DisplayMode.UNDERPLATE);
 
-            MarkingControl.Changed += new EventHandler(OnMarkingControlChanged);
+            MarkingControl.Changed(new EventHandler(OnMarkingControlChanged));
 
             // A 1×1 grid, so the marking panel is its only cell.
             RackMarkGridControl = new GridControl(StringTable.GetString336(), 1, 1);
 
-            RackMarkGridControl.SetControl(0, 0, MarkingControl.RootGrid);
+            RackMarkGridControl.SetControl(0, 0, MarkingControl.RootGrid());
 
             Form.Controls.Add(RackMarkGridControl);
         }
@@ -458,7 +458,7 @@ namespace ParameterDialogs
                 // InitializeControls uses, which keeps the controller consistent with its original
                 // binding.
                 temp.SetMainParameters(Spacers.CurrentSegment.B().A().D());
-                temp.SetSecondSet(Spacers.CurrentSegment.B().A().d());
+                temp.SetFirstSet(Spacers.CurrentSegment.B().A().d());
 
                 tempW.Document = Spacers.CurrentSegment.cLO;
                 tempC.Options = Spacers.CurrentSegment.cLo;

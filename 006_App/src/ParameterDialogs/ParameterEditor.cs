@@ -160,6 +160,11 @@ namespace ParameterDialogs.Part006
         /// holds the value that was read; if another thread changed it in between, the loop retries
         /// with the new value. The other three accessors follow the same pattern.
         /// </summary>
+        /// <summary>The editor's two notifications as events, over the accessors below (as the presenters subscribe to them).</summary>
+        public event EventHandler Changed { add => AddChanged(value); remove => RemoveChanged(value); }
+
+        public event EventHandler Applied { add => AddApplied(value); remove => RemoveApplied(value); }
+
         public void AddChanged(EventHandler o)
         {
             EventHandler p = changedHandler;

@@ -224,5 +224,9 @@ namespace ParameterDialogs
         /// <summary>The posts' settings under the name the obfuscated callers read them by.</summary>
         [System.Xml.Serialization.XmlIgnore]
         public ModelDocument cLO { get => frame; set => frame = value; }
+
+        /// <summary>The handrail corners under the next obfuscated field name (the field declared after the posts' settings).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Gui.DialogOptions cLo { get => graphics; set => graphics = value; }
 }
 }

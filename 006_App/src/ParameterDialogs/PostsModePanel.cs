@@ -44,7 +44,7 @@ namespace ParameterDialogs
     private readonly TFlex.Model.Parameter thirdParameter = new TFlex.Model.Parameter(0.0);
     private readonly TFlex.Model.Parameter fourthParameter = new TFlex.Model.Parameter(0.0);
 
-    private event EventHandler Changed;
+    public event EventHandler Changed;
 
     public PostsModePanel(BendTail model, PrimaryModel context)
     {

@@ -136,6 +136,11 @@ namespace ParameterDialogs
         /// <summary>
         /// Добавление обработчика события
         /// </summary>
+        /// <summary>The panel's two notifications as events, over their accessors (as the presenters subscribe to them).</summary>
+        public event System.EventHandler SelectionChanged { add => AddSelectionChanged(value); remove => RemoveSelectionChanged(value); }
+
+        public event System.EventHandler SettingsChanged { add => AddSettingsChanged(value); remove => RemoveSettingsChanged(value); }
+
         public void AddSelectionChanged(System.EventHandler e)
         {
             // Получаем текущее значение.
