@@ -59,6 +59,11 @@ namespace ParameterDialogs
 			return this.ReadSaveFragmentsSetting();
 		}
 
+		/// <summary>The command's services and host under the obfuscated names its page and child command are built with.</summary>
+		private ApplicationContext BUE => AppContext;
+
+		private CommandContext BUe => CommandContext;
+
 		internal ProgressCommand GetCustomCommand()
 		{
 			return base.Command as ProgressCommand;

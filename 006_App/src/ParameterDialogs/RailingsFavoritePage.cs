@@ -10,6 +10,7 @@ using TFlex.Model;
 using c;
 using J;
 using StringTable = App.Text.Part006.StringTable;
+using DocumentServices = c.ApplicationContext;
 
 namespace ParameterDialogs
 {
