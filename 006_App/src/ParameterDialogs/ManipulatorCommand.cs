@@ -23,6 +23,7 @@ using Localization;
 using M;
 using CommandContext = App.Commands.MainPlugin;
 using StringTable = App.Text.Part006.StringTable;
+using TN = App.Fragments.ContourMeasure;
 
 namespace ParameterDialogs
 {

@@ -225,6 +225,10 @@ namespace ParameterDialogs
         [System.Xml.Serialization.XmlIgnore]
         public ModelDocument cLO { get => frame; set => frame = value; }
 
+        /// <summary>The segment's path piece under the obfuscated field name before cLO (its start point, its edge index).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public I.CurveSegment cLn { get => layout; set => layout = value; }
+
         /// <summary>The handrail corners under the next obfuscated field name (the field declared after the posts' settings).</summary>
         [System.Xml.Serialization.XmlIgnore]
         public Gui.DialogOptions cLo { get => graphics; set => graphics = value; }
