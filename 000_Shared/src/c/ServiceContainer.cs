@@ -16,9 +16,6 @@ namespace c
             this.resolver = resolver;
         }
 
-        /// <summary>The container this view reads (what 042's selection commands are built with).</summary>
-        public IResolver Resolver => resolver;
-
         /// <summary>The service bound under the name, built with the given constructor values.</summary>
         public T A<T>(string name, params IArgument[] parameters) where T : class
         {
@@ -29,6 +26,9 @@ namespace c
         {
             return resolver.ResolveWithParameters<T>(parameters);
         }
+
+        /// <summary>The container this view resolves from.</summary>
+        public IResolver Resolver => resolver;
 
         /// <summary>001's name for a resolve with constructor values.</summary>
         public T Resolve<T>(params IArgument[] parameters) where T : class
@@ -47,6 +47,9 @@ namespace c
         System.Collections.Generic.IEnumerable<T> IResolver.ResolveAll<T>(params IArgument[] parameters) => resolver.ResolveAll<T>(parameters);
 
         bool IResolver.Release2(object instance) => resolver.Release2(instance);
+
+        /// <summary>The service of the type (050's windows' name).</summary>
+        public T GetService<T>() where T : class => Get<T>();
 
         /// <summary>The service of the type.</summary>
         public T Get<T>() where T : class

@@ -36,6 +36,20 @@ namespace J
 
         public ModelObject GetModelObject() => modelObject;
 
+        public ModelObject GetRod() => modelObject;
+
+        public ModelObject GetObject() => modelObject;
+
+        /// <summary>The rod (the table window's name for the end's object; a catalogue value's GetElement is its part).</summary>
+        public new ModelObject GetElement() => modelObject;
+
+        /// <summary>The rod the end belongs to: its profile (the angle it is) and the rod itself as a part.</summary>
+        public ConnectionEnd GetParent() => this;
+
+        public a.CatalogItem GetFirstParentAngle() => Item;
+
+        public ConnectionValue GetFirstParentStraightBeam() => this;
+
         /// <summary>The rod's operation (null when the rod is not an operation).</summary>
         public Operation Operation => modelObject as Operation;
 
@@ -61,7 +75,16 @@ namespace J
         /// <summary>The rod's object.</summary>
         public ModelObject l() => modelObject;
 
-        public j.DesignResult GetDesignResult() => r();
+        public j.DesignResult GetDesignResult()
+        {
+            j.DesignResult result = r();
+            if (Start != null && End != null)
+                result.Length = Start.Distance(End);
+            return result;
+        }
+
+        /// <summary>The projector onto the rod's axis (null without its ends).</summary>
+        public new C.PointProjector e() => Start == null || End == null ? null : new C.PointProjector(new Axis(Start, (End - Start).NormalizedVector()));
 
         private fv rod;
 

@@ -1,5 +1,7 @@
 using System.Linq;
 using A;
+using BindingEntry = A.Part050.BindingEntry;
+using ParameterBinder = A.Part050.ParameterBinder;
 using a;
 using H;
 using h;
@@ -59,7 +61,7 @@ namespace ParameterDialogs
         /// Верхняя стойка, профиль которой отображается в интерфейсе.
         /// </param>
         public PrimaryParameterPanel(ParameterBinder mres, SectionViewModel verticalRod)
-            : base(mres, verticalRod, UiStrings.StringResource23())
+            : base(mres, verticalRod, UiStrings.StringResource23)
         {
         }
 
@@ -280,7 +282,7 @@ namespace ParameterDialogs
                                  ref sixthBinding)
                    });
 
-            return Q.FrameFactory.A(UiStrings.StringResource22(),
+            return Q.FrameFactory.A(UiStrings.StringResource22,
                                     detailEditor.A());
         }
 

@@ -51,7 +51,7 @@ namespace ParameterDialogs
 
         private NativeControl notchTableControl;
 
-        private A.ParameterBinder binder;
+        private A.Part050.ParameterBinder binder;
 
         private a.ControlBuilder builder;
 
@@ -91,7 +91,7 @@ namespace ParameterDialogs
         {
             // The binder has to exist before CreateParameters, which creates every binding through
             // it.
-            binder = new A.ParameterBinder(null, RefreshBinding, OnParameterChanged);
+            binder = new A.Part050.ParameterBinder(null, RefreshBinding, OnParameterChanged);
             this.model = model;
             this.showDimension = showDimension;
             // The notch list is built before the table and the first FilterNotches call, since
@@ -555,12 +555,12 @@ namespace ParameterDialogs
         private void CreateParameters()
         {
             var context = new a.BuildContext();
-            builder = new a.ControlBuilder(context, A.ParameterBinder.GetUnit(), 6, A.ParameterBinder.GetNumberFormat());
+            builder = new a.ControlBuilder(context, A.Part050.ParameterBinder.GetUnit(), 6, A.Part050.ParameterBinder.GetNumberFormat());
             // The binding refs are filled here, and every later method uses them. The last entry
             // has a different label from its boxed name.
-            builder.AddEntries(new A.BindingEntry[] { binder.CreateEntry(StringTable.GetString116(), string.Empty, FirstParameter, new A.BoxedValue(StringTable.GetString116()), ref firstBinding), binder.CreateEntry(StringTable.GetString117(), string.Empty, SecondParameter, new A.BoxedValue(StringTable.GetString117()), ref secondBinding), binder.CreateEntry(StringTable.GetString112(), string.Empty, RadiusParameter, new A.BoxedValue(StringTable.GetString112()), ref radiusBinding), binder.CreateEntry(StringTable.GetString67(), string.Empty, DiameterParameter, new A.BoxedValue(StringTable.GetString67()), ref diameterBinding), binder.CreateEntry(StringTable.GetString68(), string.Empty, AngleParameter, new A.BoxedValue(StringTable.GetString68()), ref angleBinding), binder.CreateEntry(StringTable.GetString522(), string.Empty, DimensionParameter, new A.BoxedValue(StringTable.GetString523()), ref dimensionBinding) });
+            builder.AddEntries(new A.Part050.BindingEntry[] { binder.CreateEntry(StringTable.GetString116(), string.Empty, FirstParameter, new A.BoxedValue(StringTable.GetString116()), ref firstBinding), binder.CreateEntry(StringTable.GetString117(), string.Empty, SecondParameter, new A.BoxedValue(StringTable.GetString117()), ref secondBinding), binder.CreateEntry(StringTable.GetString112(), string.Empty, RadiusParameter, new A.BoxedValue(StringTable.GetString112()), ref radiusBinding), binder.CreateEntry(StringTable.GetString67(), string.Empty, DiameterParameter, new A.BoxedValue(StringTable.GetString67()), ref diameterBinding), binder.CreateEntry(StringTable.GetString68(), string.Empty, AngleParameter, new A.BoxedValue(StringTable.GetString68()), ref angleBinding), binder.CreateEntry(StringTable.GetString522(), string.Empty, DimensionParameter, new A.BoxedValue(StringTable.GetString523()), ref dimensionBinding) });
             binder.SetVisible(dimensionBinding, showDimension);
-            parametersFrame = Q.FrameFactory.Create(UiStrings.StringResource19(), new BaseControl[] { builder.GetControl() });
+            parametersFrame = Q.FrameFactory.Create(UiStrings.StringResource19, new BaseControl[] { builder.GetControl() });
         }
 
         private void CreateToggles()
@@ -568,18 +568,18 @@ namespace ParameterDialogs
             firstToggle = new ToggleControl
             {
                 Type = 0,
-                Text = UiStrings.StringResource28(),
+                Text = UiStrings.StringResource28,
                 HorizontalAlignment = HorizontalAlignment.Center
             };
             secondToggle = new ToggleControl
             {
                 Type = 0,
-                Text = UiStrings.StringResource46(),
+                Text = UiStrings.StringResource46,
                 HorizontalAlignment = HorizontalAlignment.Center
             };
             toggleLabel = new StaticTextControl
             {
-                Text = UiStrings.StringResource44()
+                Text = UiStrings.StringResource44
             };
             toggleGrid = new GridControl
             {
@@ -603,19 +603,19 @@ namespace ParameterDialogs
         {
             notchTable = new AusklinkungTable();
             notchTableControl = new NativeControl(Guid.NewGuid().ToString(), new WPFWindow(notchTable));
-            tableFrame = Q.FrameFactory.Create(UiStrings.StringResource47(), new BaseControl[] { notchTableControl });
+            tableFrame = Q.FrameFactory.Create(UiStrings.StringResource47, new BaseControl[] { notchTableControl });
         }
 
         private void CreateStatusPanel()
         {
             List<m.ChoiceItem> list = new List<m.ChoiceItem>
         {
-            new m.ChoiceItem(Status.Open, UiStrings.StringResource17(), string.Empty),
-            new m.ChoiceItem(Status.Closed, UiStrings.StringResource33(), string.Empty),
+            new m.ChoiceItem(Status.Open, UiStrings.StringResource17, string.Empty),
+            new m.ChoiceItem(Status.Closed, UiStrings.StringResource33, string.Empty),
         };
             statusLabel = new StaticTextControl
             {
-                Text = UiStrings.StringResource36()
+                Text = UiStrings.StringResource36
             };
             statusPanel = new RadioPanel<Status>(list, Orientation.Horizontal, HorizontalAlignment.Center);
             statusGrid = new GridControl
@@ -638,7 +638,7 @@ namespace ParameterDialogs
         };
             priorityLabel = new StaticTextControl
             {
-                Text = UiStrings.StringResource18()
+                Text = UiStrings.StringResource18
             };
             priorityPanel = new RadioPanel<Priority>(list, Orientation.Horizontal, HorizontalAlignment.Center);
             priorityGrid = new GridControl

@@ -51,7 +51,7 @@ namespace ParameterDialogs
         private readonly TFlex.Model.Parameter pitchValue = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter clearanceValue = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter offsetValue = new TFlex.Model.Parameter(0.0);
-        public SpacingPanel(c.ServiceContainer services, A.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(services, binder, connectionModel, RodConnections.UiStrings.StringResource41())
+        public SpacingPanel(c.ServiceContainer services, A.Part050.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(services, binder, connectionModel, RodConnections.UiStrings.StringResource41)
         {
         }
         protected override void CreateInputPanel()
@@ -61,8 +61,8 @@ namespace ParameterDialogs
         protected override void BuildContent()
         {
             a.BuildContext buildContext = new a.BuildContext();
-            extraControl = new a.ControlBuilder(buildContext, global::A.ParameterBinder.a(), 6, global::A.ParameterBinder.C());
-            extraControl.A(new A.BindingEntry[6]
+            extraControl = new a.ControlBuilder(buildContext, global::A.Part050.ParameterBinder.a(), 6, global::A.Part050.ParameterBinder.C());
+            extraControl.A(new A.Part050.BindingEntry[6]
             {
                 options.A(App.Strings.StringTable.GetString64(), global::E.ResourceStrings.Oo(), this.StartParameter(), new A.BoxedValue(App.Strings.StringTable.GetString64()), ref startField),
                 options.A(App.Strings.StringTable.GetString111(), global::E.ResourceStrings.Oa(), this.EndParameter(), new A.BoxedValue(App.Strings.StringTable.GetString111()), ref endField),
@@ -93,12 +93,12 @@ namespace ParameterDialogs
                 {
                     // Values are pushed before UpdateFieldStates so that enabling reflects the
                     // loaded state.
-                    startField?.A(this.ConnectionModel.Aliases());
-                    endField?.A(this.ConnectionModel.Keywords());
-                    midField?.A(this.ConnectionModel.Synonyms());
-                    pitchField?.A(this.ConnectionModel.Layout());
-                    clearanceField?.A(this.ConnectionModel.Records());
-                    offsetField?.A(this.ConnectionModel.SelectedRecords());
+                    startField?.A(this.ConnectionModel.Aliases);
+                    endField?.A(this.ConnectionModel.Keywords);
+                    midField?.A(this.ConnectionModel.Synonyms);
+                    pitchField?.A(this.ConnectionModel.Layout);
+                    clearanceField?.A(this.ConnectionModel.Records);
+                    offsetField?.A(this.ConnectionModel.SelectedRecords);
                     this.UpdateFieldStates();
                 }
             }
@@ -179,27 +179,27 @@ namespace ParameterDialogs
         }
         private void SetEndWidth(double value)
         {
-            this.ConnectionModel.EndWidth(value);
+            this.ConnectionModel.EndWidth = value;
         }
         private void SetEndHeight(double value)
         {
-            this.ConnectionModel.EndHeight(value);
+            this.ConnectionModel.EndHeight = value;
         }
         private void SetFlangeWidth(double value)
         {
-            this.ConnectionModel.FlangeWidth(value);
+            this.ConnectionModel.FlangeWidth = value;
         }
         private void SetFlangeHeight(double value)
         {
-            this.ConnectionModel.FlangeHeight(value);
+            this.ConnectionModel.FlangeHeight = value;
         }
         private void SetOffsetX(double value)
         {
-            this.ConnectionModel.OffsetX(value);
+            this.ConnectionModel.OffsetX = value;
         }
         private void SetOffsetY(double value)
         {
-            this.ConnectionModel.OffsetY(value);
+            this.ConnectionModel.OffsetY = value;
         }
     }
 }

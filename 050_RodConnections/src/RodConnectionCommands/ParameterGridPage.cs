@@ -1,7 +1,10 @@
 namespace RodConnectionCommands
 {
     using System;
+    using ChangeEventArgs = m.Part050.ChangeEventArgs;
     using A;
+    using BindingEntry = A.Part050.BindingEntry;
+    using ParameterBinder = A.Part050.ParameterBinder;
     using a;
     using App.Strings;
     using c;
@@ -32,7 +35,7 @@ namespace RodConnectionCommands
             ServiceContainer services,
             ParameterBinder binder,
             ProfileParameters profile)
-            : base(services, binder, profile, UiStrings.StringResource74())
+            : base(services, binder, profile, UiStrings.StringResource74)
         {
         }
 
@@ -81,7 +84,7 @@ namespace RodConnectionCommands
             }
 
             isUpdating = true;
-            inputPanel.UpdateWithParameter(Profile.Title, Profile.Caption, Profile.CurrentItem, true);
+            inputPanel.UpdateWithParameter(Profile.Title(), Profile.Caption(), Profile.CurrentItem, true);
             var parameters = Profile.Parameters;
             // The bindings are filled by BuildContent; calling Refresh before it has run throws a
             // NullReferenceException.
@@ -124,7 +127,7 @@ namespace RodConnectionCommands
             Profile.CurrentItem = new AngleRodParameters(e.Value, null, null, StringTable.GetString86());
             // Setting Caption raises CaptionChanged, which goes through OnProfileChanged and
             // refreshes this page.
-            Profile.Caption = e.Text;
+            Profile.Caption(e.Text);
         }
 
         protected override void ApplyPanelValue(object sender, ChangeEventArgs e)
@@ -134,7 +137,7 @@ namespace RodConnectionCommands
                 return;
             }
 
-            Profile.Caption = e.Value;
+            Profile.Caption(e.Value);
         }
 
         protected override void OnSourceChanged(object sender, string source)

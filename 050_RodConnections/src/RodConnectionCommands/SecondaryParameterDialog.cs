@@ -1,8 +1,11 @@
 namespace RodConnectionCommands
 {
     using TFlex.Model;
+    using ChangeEventArgs = m.Part050.ChangeEventArgs;
 
     using A;
+    using BindingEntry = A.Part050.BindingEntry;
+    using ParameterBinder = A.Part050.ParameterBinder;
     using a;
     using App.Strings;
     using c;
@@ -60,11 +63,11 @@ namespace RodConnectionCommands
         {
             if (this.isUpdating) return;
 
-            this.Section.Angle = args.Value;
+            this.Section.Caption(args.Value);
 
             this.Section.Refresh();
 
-            this.inputPanel.Update(this.Section.Title, this.Section.Caption);
+            this.inputPanel.Update(this.Section.Title(), this.Section.Caption());
         }
 
         protected override void BuildContent()

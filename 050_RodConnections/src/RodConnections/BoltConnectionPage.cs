@@ -103,11 +103,11 @@ namespace RodConnections
 		{
 			((global::A.ISelectionHost<ModelObject[]>)ItemAdd).A(new EventHandler<global::a.DetailsEventArgs>(OnItemAddDetails));
 			((global::A.ISelectionHost<ModelObject[]>)ItemAdd).A(new EventHandler<global::a.SelectionChangedEventArgs>(OnItemAddSelectionChanged));
-			((global::A.ISelectionHost<ModelObject[]>)ItemAdd).A(new EventHandler<global::A.ChangeEventArgs>(OnItemAddChanged));
+			((global::A.ISelectionHost<ModelObject[]>)ItemAdd).A(new EventHandler<global::A.Part050.ChangeEventArgs>(OnItemAddChanged));
 			((global::A.ISelectionHost<ModelObject[]>)ItemDelete).A(new EventHandler<global::a.DetailsEventArgs>(OnItemDeleteDetails));
 			((global::A.ISelectionHost<ModelObject[]>)ItemDelete).A(new EventHandler<global::a.SelectionChangedEventArgs>(OnItemDeleteSelectionChanged));
-			((global::A.ISelectionHost<ModelObject[]>)ItemDelete).A(new EventHandler<global::A.ChangeEventArgs>(OnItemDeleteChanged));
-			((global::A.ISelectionHost<ModelObject[]>)faceItem).A(new EventHandler<global::A.ChangeEventArgs>(OnFaceItemChanged));
+			((global::A.ISelectionHost<ModelObject[]>)ItemDelete).A(new EventHandler<global::A.Part050.ChangeEventArgs>(OnItemDeleteChanged));
+			((global::A.ISelectionHost<ModelObject[]>)faceItem).A(new EventHandler<global::A.Part050.ChangeEventArgs>(OnFaceItemChanged));
 			((global::A.ISelectionHost<ModelObject[]>)faceItem).A(new EventHandler<global::a.SelectionChangedEventArgs>(OnFaceItemSelectionChanged));
 
 			TableView.CJU += OnConnectionSelected;
@@ -164,19 +164,19 @@ namespace RodConnections
 		private void OnParameterValueChanged(object sender, EventArgs e)
 		{
 			if (Initialized) return;
-			Report.GetGuid().B(parameterListPage.Length().Value);
-			Report.GetGuid().b(parameterListPage.Width().Value);
-			Report.GetGuid().C(parameterListPage.Height().Value);
-			Report.GetGuid().a(parameterListPage.Depth().Value);
-			Report.GetGuid().h(parameterListPage.Radius().Value);
+			Report.GetGuid().B(parameterListPage.Length.Value);
+			Report.GetGuid().b(parameterListPage.Width.Value);
+			Report.GetGuid().C(parameterListPage.Height.Value);
+			Report.GetGuid().a(parameterListPage.Depth.Value);
+			Report.GetGuid().h(parameterListPage.Radius.Value);
 
-			Report.GetGuid().d(parameterSettingsPage.BuildLayout().Value);
-			Report.GetGuid().E(parameterSettingsPage.UpperBound().Value);
-			Report.GetGuid().e(parameterSettingsPage.CreateRangeSettings().Value);
-			Report.GetGuid().F(parameterSettingsPage.StepCount().Value);
-			Report.GetGuid().f(parameterSettingsPage.MinRange().Value);
-			Report.GetGuid().G(parameterSettingsPage.MaxRange().Value);
-			Report.GetGuid().D(parameterSettingsPage.Gain().Value);
+			Report.GetGuid().d(parameterSettingsPage.BuildLayout.Value);
+			Report.GetGuid().E(parameterSettingsPage.UpperBound.Value);
+			Report.GetGuid().e(parameterSettingsPage.CreateRangeSettings.Value);
+			Report.GetGuid().F(parameterSettingsPage.StepCount.Value);
+			Report.GetGuid().f(parameterSettingsPage.MinRange.Value);
+			Report.GetGuid().G(parameterSettingsPage.MaxRange.Value);
+			Report.GetGuid().D(parameterSettingsPage.Gain.Value);
 			
 			UpdateControls();
 		}
@@ -274,7 +274,7 @@ namespace RodConnections
 
 				Report.SetCurrentItem(new global::D.AngleRodParameters(angleProfile, null, null, StringTable.GetString86()));
 				
-				parameterListPage.SetText(Report.Info, Report.Info?.a());
+				parameterListPage.SetText(Report.Info(), Report.Info()?.a());
 
 				UpdateControls();
 			}
@@ -291,7 +291,7 @@ namespace RodConnections
 			toggleControl = new ToggleControl
 			{
 				Type = ToggleControlType.NormalText,
-				Text = UiStrings.StringResource04()
+				Text = UiStrings.StringResource04
 			};
 			CreateModelHandle();
 		}
@@ -309,7 +309,7 @@ namespace RodConnections
 
 		private void CreateParameterControl()
 		{
-			numericParameterControl = new NumericParameterControl(UiStrings.StringResource02(), false);
+			numericParameterControl = new NumericParameterControl(UiStrings.StringResource02, false);
 		}
 
 		/// <summary>
@@ -320,7 +320,7 @@ namespace RodConnections
 		private void OnParameterValueEdited(object sender, ValueChangedEventArgs e)
 		{
 			Initialized = true;
-			Report.Width.A().AKdl = e.Value;
+			Report.Width().A().AKdl = e.Value;
 			Initialized = false;
 		}
 
@@ -357,13 +357,13 @@ namespace RodConnections
 			((DialogPageBase)parameterSettingsPage).BuildLayout();
 			
 			// The angle tab starts visible only when the report's Angle flag is set.
-			tabHolder = new TabHolder(Report.Width, true);
-			tabHolder.Tab().Control.IsVisible = Report.Angle;
+			tabHolder = new TabHolder(Report.Width(), true);
+			tabHolder.Tab.Control.IsVisible = Report.Angle();
 
 			tabControl = new TabControl();
 			tabControl.Tabs.Add(((FileTabBase)parameterListPage).GetActiveTab());
-			tabControl.Tabs.Add(((DialogPageBase)parameterSettingsPage).Tab());
-			tabControl.Tabs.Add(tabHolder.Tab());
+			tabControl.Tabs.Add(((DialogPageBase)parameterSettingsPage).Tab);
+			tabControl.Tabs.Add(tabHolder.Tab);
 		}
 
 		/// <summary>
@@ -373,8 +373,8 @@ namespace RodConnections
 		private void OnToggleChecked(object sender, CheckedChangedEventArgs e)
 		{
 			var state = e.Arg == CheckState.Checked;
-			tabHolder.Tab().Control.IsVisible = state;
-			Report.IsVisible = state;
+			tabHolder.Tab.Control.IsVisible = state;
+			Report.IsVisible(state);
 
 			UpdateControls();
 		}
@@ -404,15 +404,15 @@ namespace RodConnections
 		{
 			selectionForm = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource13()
+				Caption = UiStrings.StringResource13
 			};
 			viewForm = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource05()
+				Caption = UiStrings.StringResource05
 			};
 			parametersForm = new ControlsWindowForm
 			{
-				Caption = UiStrings.StringResource12()
+				Caption = UiStrings.StringResource12
 			};
 		}
 
@@ -437,20 +437,20 @@ namespace RodConnections
 
 		private void UpdateOrientation()
 		{
-			orientationPage.SelectValue(((RodViewModelBase)Report).State);
+			orientationPage.SelectValue(((RodViewModelBase)Report).State());
 		}
 
 		private void UpdateParameter()
 		{
 			// The numeric control is rebuilt from the report's current width value on every
 			// refresh.
-			numericParameterControl.SetParameter(new Parameter(Report.Width.A().AKdl));
+			numericParameterControl.SetParameter(new Parameter(Report.Width().A().AKdl));
 		}
 
 		private void OnUnitSystemChanged(object sender, UnitSystem e)
 		{
 			if (Initialized) return;
-			((RodViewModelBase)Report).State = e;
+			((RodViewModelBase)Report).State(e);
 			UpdateControls();
 		}
 
@@ -462,13 +462,13 @@ namespace RodConnections
 
 		private void UpdateSelection()
 		{
-			imageChoicePanel.Select(Report.IsDefaultState);
+			imageChoicePanel.Select(Report.IsDefaultState());
 			radioSelectionPage.SelectValue(Report.GetKind());
 		}
 
 		private void UpdateToggle()
 		{
-			toggleControl.IsChecked = Report.Angle;
+			toggleControl.IsChecked = Report.Angle();
 		}
 
 		/// <summary>
@@ -480,12 +480,12 @@ namespace RodConnections
 		{
 			if (Initialized) return;
 
-			if (tabHolder?.Tab()?.Control != null)
+			if (tabHolder?.Tab?.Control != null)
 			{
-				var buttonIsChecked = Report.Angle;
-				tabHolder.Tab().Control.IsVisible = buttonIsChecked;
+				var buttonIsChecked = Report.Angle();
+				tabHolder.Tab.Control.IsVisible = buttonIsChecked;
 
-				if (!buttonIsChecked && tabControl.SelectedTab == tabHolder.Tab())
+				if (!buttonIsChecked && tabControl.SelectedTab == tabHolder.Tab)
 				{
 					tabControl.SelectedTab = ((FileTabBase)parameterListPage).GetActiveTab();
 				}
@@ -494,6 +494,52 @@ namespace RodConnections
 			UpdateParameter();
 
 			tabHolder?.Activate();
+		}
+
+		// The page's events under the bolt command's names: the first list's and the second list's pick buttons
+		// (ItemChanged, Closed) and objects removed from them (their handlers drop the records of the objects removed),
+		// the face list's pick button and selection (Validated, SelectedObjectChanged), the parameters' part picker
+		// (Finished: the command waits for a part).
+		public event EventHandler ItemChanged
+		{
+			add => AddItemChanged(value);
+			remove => RemoveItemChanged(value);
+		}
+
+		public event EventHandler<global::a.SelectionChangedEventArgs> SelectedObjectChangedFirstList
+		{
+			add => AddFinished(new EventHandler<global::a.DetailsEventArgs>(value.Invoke));
+			remove => RemoveFinished(new EventHandler<global::a.DetailsEventArgs>(value.Invoke));
+		}
+
+		public event EventHandler Closed
+		{
+			add => AddClosed(value);
+			remove => RemoveClosed(value);
+		}
+
+		public event EventHandler<global::a.SelectionChangedEventArgs> SelectedObjectChangedSecondList
+		{
+			add => AddItemChanged(new EventHandler<global::a.DetailsEventArgs>(value.Invoke));
+			remove => RemoveItemChanged(new EventHandler<global::a.DetailsEventArgs>(value.Invoke));
+		}
+
+		public event EventHandler Validated
+		{
+			add => AddValidated(value);
+			remove => RemoveValidated(value);
+		}
+
+		public event EventHandler<global::a.SelectionChangedEventArgs> SelectedObjectChanged
+		{
+			add => AddClosed(value);
+			remove => RemoveClosed(value);
+		}
+
+		public event EventHandler Finished
+		{
+			add => AddFinished(value);
+			remove => RemoveFinished(value);
 		}
 
 		public void AddItemChanged(EventHandler value)
@@ -600,11 +646,11 @@ namespace RodConnections
 		public void OnFacePicked(global::J.ConnectionEnd element, ModelObject obj, ModelFace face)
 		{
 			var itemAddHost = (global::A.ISelectionHost<ModelObject[]>)ItemAdd;
-			if (((RodViewModelBase)Report).IsVisible)
+			if (((RodViewModelBase)Report).IsVisible())
 			{
 				if (itemAddHost.A(global::H.ModelObjectConverter.A((ModelObject)element.l())))
 				{
-					((RodViewModelBase)Report).Records?.Add(new RodConnectionGroupedRecord(element, obj, face));
+					((RodViewModelBase)Report).Records()?.Add(new RodConnectionGroupedRecord(element, obj, face));
 				}
 			}
 			else
@@ -618,7 +664,7 @@ namespace RodConnections
 
 				if (itemAddHost.A(global::H.ModelObjectConverter.A((ModelObject)element.l())))
 				{
-					((RodViewModelBase)Report).Records?.Add(new RodConnectionGroupedRecord(element, obj, face));
+					((RodViewModelBase)Report).Records()?.Add(new RodConnectionGroupedRecord(element, obj, face));
 				}
 			}
 
@@ -633,11 +679,11 @@ namespace RodConnections
 		public void OnFacePickedSecondary(global::J.ConnectionEnd element, ModelObject obj, ModelFace face)
 		{
 			var itemDeleteHost = (global::A.ISelectionHost<ModelObject[]>)ItemDelete;
-			if (((RodViewModelBase)Report).IsLocked)
+			if (((RodViewModelBase)Report).IsLocked())
 			{
 				if (itemDeleteHost.A(global::H.ModelObjectConverter.A((ModelObject)element.l())))
 				{
-					((RodViewModelBase)Report).SelectedRecords?.Add(new RodConnectionGroupedRecord(element, obj, face));
+					((RodViewModelBase)Report).SelectedRecords()?.Add(new RodConnectionGroupedRecord(element, obj, face));
 				}
 			}
 			else
@@ -649,7 +695,7 @@ namespace RodConnections
 
 				if (itemDeleteHost.A(global::H.ModelObjectConverter.A((ModelObject)element.l())))
 				{
-					((RodViewModelBase)Report).SelectedRecords?.Add(new RodConnectionGroupedRecord(element, obj, face));
+					((RodViewModelBase)Report).SelectedRecords()?.Add(new RodConnectionGroupedRecord(element, obj, face));
 				}
 			}
 
@@ -671,8 +717,8 @@ namespace RodConnections
 
 			if (faceHost.A(obj))
 			{
-				RodSourceRef.SelectedRecords[0].ModelFace = face;
-				RodSourceRef.SelectedRecords[0].ModelObjectFace = obj;
+				RodSourceRef.SelectedRecords()[0].ModelFace = face;
+				RodSourceRef.SelectedRecords()[0].ModelObjectFace = obj;
 			}
 		}
 
@@ -682,9 +728,9 @@ namespace RodConnections
 		/// </summary>
 		public void ApplyPickedFace()
 		{
-			if (RodSourceRef.SelectedRecords.Count > 0)
+			if (RodSourceRef.SelectedRecords().Count > 0)
 			{
-				((global::A.ISelectionHost<ModelObject[]>)faceItem).a(RodSourceRef.SelectedRecords[0].ModelObjectFace);
+				((global::A.ISelectionHost<ModelObject[]>)faceItem).a(RodSourceRef.SelectedRecords()[0].ModelObjectFace);
 			}
 		}
 
@@ -713,7 +759,7 @@ namespace RodConnections
 			itemAddSelectionChanged?.Invoke(sender, e);
 		}
 
-		private void OnItemAddChanged(object sender, global::A.ChangeEventArgs e)
+		private void OnItemAddChanged(object sender, global::A.Part050.ChangeEventArgs e)
 		{
 			itemAddChanged?.Invoke(sender, e);
 		}
@@ -728,12 +774,12 @@ namespace RodConnections
 			itemDeleteSelectionChanged?.Invoke(sender, e);
 		}
 
-		private void OnItemDeleteChanged(object sender, global::A.ChangeEventArgs e)
+		private void OnItemDeleteChanged(object sender, global::A.Part050.ChangeEventArgs e)
 		{
 			itemDeleteChanged?.Invoke(sender, e);
 		}
 
-		private void OnFaceItemChanged(object sender, global::A.ChangeEventArgs e)
+		private void OnFaceItemChanged(object sender, global::A.Part050.ChangeEventArgs e)
 		{
 			faceItemChanged?.Invoke(sender, e);
 		}

@@ -245,6 +245,11 @@ namespace RodConnections
             return kind == ElementKind.ProsechkiZaSharnirom;
         }
 
+        /// <summary>The connection's name and kind as the table command names the connections it applies (the part's abbreviation, the mode).</summary>
+        public string GetConnectionName() => Label;
+
+        public Category GetConnectionCategory() => Mode;
+
         public string Label
         {
             get => _label;
@@ -647,15 +652,59 @@ namespace RodConnections
             return x;
         }
 
-        // The obfuscated setters ConnectionViewModel calls after Spacing, Radius and Margin, in the
-        // order of the properties that follow them here (their change names are the next hidden
-        // strings): Offset, Span, Inset, Extent.
-        public void I(double value) => Offset = value;
+        // The obfuscated setters ConnectionViewModel calls, named as the getters the panels read (lettered in the
+        // order the values are declared: C Label, c Status, D Columns, d Width, E Height, e Spacing, F Radius, f Margin,
+        // G Offset, g Span, H Inset, h Extent, I Gap, i Limit; checked by the names the panels' fields carry, which are
+        // these values' change names: 68, 69, 70, 71, 72, 67, 64, 66): Gap, Span, Inset, Extent.
+        public void I(double value) => Gap = value;
 
         public void g(double value) => Span = value;
 
         public void H(double value) => Inset = value;
 
         public void h(double value) => Extent = value;
+
+        // The builder's names for the part's sums it writes (its parameter names are those these
+        // values' changes are told under: 85, 82, 83; the mass the one left, 84).
+        public double ProfileRadius => ArmaturesTotal;
+
+        public double ProfileMass => ArmaturesOverall;
+
+        public double ProfileDensity => ArmaturesWeight;
+
+        public double ProfileCoating => ArmaturesNo;
+
+        // The panel's names for the sizes it shows (its fields are named by these sizes' change names: spacing 64,
+        // margin 66; the first, read-only, the height worked out from the others).
+        public double E() => Height;
+
+        public double e() => Spacing;
+
+        public double f() => Margin;
+
+        public string c() => Status;
+
+        public int D() => Columns;
+
+        public double d() => Width;
+
+        public double G() => Offset;
+
+        public double g() => Span;
+
+        public double H() => Inset;
+
+        public double h() => Extent;
+
+        public double I() => Gap;
+
+        public double i() => Limit;
+
+        // The values the panels' lists set: the standard (a text), the size (a number), the columns (a count).
+        public void b(string value) => Status = value;
+
+        public void A(double value) => Width = value;
+
+        public void a(int value) => Columns = value;
     }
 }

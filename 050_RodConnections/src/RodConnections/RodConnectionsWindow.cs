@@ -1,4 +1,6 @@
+using ChangeEventArgs = A.Part050.ChangeEventArgs;
 using A;
+using ParameterBinder = A.Part050.ParameterBinder;
 using a;
 using c;
 using E;
@@ -87,6 +89,19 @@ namespace RodConnections {
 
 		public event EventHandler<DetailsEventArgs> DetailsBRequested;
 
+		// The objects removed from the two lists under the profile command's names (its handlers drop those objects' records).
+		public event EventHandler<a.SelectionChangedEventArgs> SelectedObjectChangedFirstList
+		{
+			add => DetailsARequested += value.Invoke;
+			remove => DetailsARequested -= value.Invoke;
+		}
+
+		public event EventHandler<a.SelectionChangedEventArgs> SelectedObjectChangedSecondList
+		{
+			add => DetailsBRequested += value.Invoke;
+			remove => DetailsBRequested -= value.Invoke;
+		}
+
 		/// <summary>
 		/// The call order matters: the tabs read Model and Handlers while they are built, the
 		/// controls must exist before they are added to forms, and events are subscribed before the
@@ -115,13 +130,13 @@ namespace RodConnections {
 
 		private void CreateForms() {
 			this.selectionForm = new ControlsWindowForm {
-				Caption = UiStrings.StringResource13()
+				Caption = UiStrings.StringResource13
 			};
 			this.optionsForm = new ControlsWindowForm {
-				Caption = UiStrings.StringResource05()
+				Caption = UiStrings.StringResource05
 			};
 			this.parametersForm = new ControlsWindowForm {
-				Caption = UiStrings.StringResource12()
+				Caption = UiStrings.StringResource12
 			};
 		}
 
@@ -156,8 +171,8 @@ namespace RodConnections {
 		}
 
 		private void CreateSelections() {
-			this.SelectionA = new IconMenuItem(UiStrings.StringResource03(), null, true, 0.0);
-			this.SelectionB = new IconMenuItem(UiStrings.StringResource25(), null, true, 0.0);
+			this.SelectionA = new IconMenuItem(UiStrings.StringResource03, null, true, 0.0);
+			this.SelectionB = new IconMenuItem(UiStrings.StringResource25, null, true, 0.0);
 		}
 
 		private void CreateTabs() {
@@ -227,7 +242,7 @@ namespace RodConnections {
 		/// </summary>
 		public void ProcessRodConnectionA(ConnectionEnd end, ModelObject modelObject, ModelFace face) {
 			ISelectionHost<ModelObject[]> selection = this.SelectionA;
-			if (this.Document.IsVisible)
+			if (this.Document.IsVisible())
 			{
 				if (selection.A(ModelObjectConverter.A(end.l())))
 				{
@@ -242,7 +257,7 @@ namespace RodConnections {
 			{
 				ModelObject target = selection.A().First<ModelObject>();
 				selection.a(target);
-				List<RodConnectionGroupedRecord> list = this.Document.Records;
+				List<RodConnectionGroupedRecord> list = this.Document.Records();
 				list.RemoveAll(record => ReferenceEquals(record.ModelObject, target));
 			}
 			bool flag = selection.A(ModelObjectConverter.A(end.l()));
@@ -258,7 +273,7 @@ namespace RodConnections {
 		/// </summary>
 		public void ProcessRodConnectionB(ConnectionEnd end, ModelObject modelObject, ModelFace face) {
 			ISelectionHost<ModelObject[]> selection = this.SelectionB;
-			if (this.Document.IsLocked)
+			if (this.Document.IsLocked())
 			{
 				if (selection.A(ModelObjectConverter.A(end.l())))
 				{
@@ -270,7 +285,7 @@ namespace RodConnections {
 			{
 				ModelObject target = selection.A().First<ModelObject>();
 				selection.a(target);
-				List<RodConnectionGroupedRecord> list = this.Document.SelectedRecords;
+				List<RodConnectionGroupedRecord> list = this.Document.SelectedRecords();
 				list.RemoveAll(record => ReferenceEquals(record.ModelObject, target));
 			}
 			bool flag = selection.A(ModelObjectConverter.A(end.l()));
@@ -307,7 +322,7 @@ namespace RodConnections {
 		}
 
 		private void RefreshFinish() {
-			this.finishSelector?.A(this.Model.State);
+			this.finishSelector?.A(this.Model.State());
 		}
 
 		/// <summary>

@@ -137,6 +137,9 @@ namespace RodConnections
             }
         }
 
+        /// <summary>The connection's code (its designation: the angle cleat's code AngleConnectionPresenter writes there), under the angle command's name.</summary>
+        public string GetCode() => Designation;
+
         public string Designation
         {
             get { return designation; }
@@ -657,5 +660,11 @@ namespace RodConnections
                 notes = this.notes
             };
         }
+
+        /// <summary>The builder's name for the thickness it shortens a profile rod by.</summary>
+        public double B() => Thickness;
+
+        /// <summary>Drops the subscribers (a copy made member by member starts with none).</summary>
+        protected void ClearChanged() => Changed = null;
     }
 }

@@ -8,7 +8,7 @@ namespace RodConnections {
     /// swaps visibility with the type selector.
     /// </summary>
     public class TextInputPanel {
-        private event EventHandler<m.ChangeEventArgs> valueChanged;
+        private event EventHandler<m.Part050.ChangeEventArgs> valueChanged;
         private event EventHandler<wpf.TextChangedEventArgs> textChanged;
         private event EventHandler<K.ValueChangedArgs> parameterChanged;
         private event EventHandler itemChanged;
@@ -27,11 +27,11 @@ namespace RodConnections {
         private GridControl grid;
 
 
-        public void AddItemChanged(EventHandler<m.ChangeEventArgs> handler) {
+        public void AddItemChanged(EventHandler<m.Part050.ChangeEventArgs> handler) {
             valueChanged += handler;
         }
 
-        public void RemoveItemChanged(EventHandler<m.ChangeEventArgs> handler) {
+        public void RemoveItemChanged(EventHandler<m.Part050.ChangeEventArgs> handler) {
             valueChanged -= handler;
         }
 
@@ -59,6 +59,29 @@ namespace RodConnections {
             itemChanged -= handler;
         }
 
+        // The panel's events under the names of the pages of the other version: a part picked, anything changed.
+        public event EventHandler<K.ValueChangedArgs> ValueChanged {
+            add { AddItemChanged(value); }
+            remove { RemoveItemChanged(value); }
+        }
+
+        public event EventHandler ItemChanged {
+            add { AddItemChanged(value); }
+            remove { RemoveItemChanged(value); }
+        }
+
+        /// <summary>A part picked, under ParameterPanel2's name.</summary>
+        public event EventHandler<K.ValueChangedArgs> ProfileChanged {
+            add { AddItemChanged(value); }
+            remove { RemoveItemChanged(value); }
+        }
+
+        /// <summary>Anything changed, under ParameterListPage's name (its ItemChanged is the part picked: ValueChanged here).</summary>
+        public event EventHandler Changed {
+            add { AddItemChanged(value); }
+            remove { RemoveItemChanged(value); }
+        }
+
         /// <summary>
         /// viewModel only matters when showParameter is true. Without it, visibility is not tied to
         /// the mode and stays at its default.
@@ -70,7 +93,7 @@ namespace RodConnections {
             this.viewModel = viewModel;
             this.filter = filter;
             StaticTextControl staticTextControl = new StaticTextControl();
-            staticTextControl.Text = UiStrings.StringResource15();
+            staticTextControl.Text = UiStrings.StringResource15;
             wpf.TextBox textBox = new wpf.TextBox();
             textBox.Height = 20.0;
             textBox.VerticalContentAlignment = System.Windows.VerticalAlignment.Center;
@@ -106,7 +129,7 @@ namespace RodConnections {
                     viewModel.AddCaptionChanged(new EventHandler<UnitSystem>(OnStateChanged));
                     // Applies the current mode immediately so the first display matches the view
                     // model.
-                    UpdateVisibilityByMode(viewModel.State);
+                    UpdateVisibilityByMode(viewModel.State());
                 }
             }
             SubscribeEvents();
@@ -124,6 +147,11 @@ namespace RodConnections {
             return grid;
         }
 
+        public GridControl A() => GetGrid();
+
+        /// <summary>The name and type shown, under the name of the pages of the other version.</summary>
+        public void Update(string text, string value) => UpdateValues(text, value);
+
         public void SetGrid(GridControl value) {
             grid = value;
         }
@@ -136,7 +164,7 @@ namespace RodConnections {
         }
 
         private void SubscribeEvents() {
-            typeSelector.A(new EventHandler<m.ChangeEventArgs>(OnValueChanged));
+            typeSelector.A(new EventHandler<m.Part050.ChangeEventArgs>(OnValueChanged));
             textBox.TextChanged += OnTextChanged;
         }
 
@@ -227,7 +255,7 @@ namespace RodConnections {
             itemChanged?.Invoke(this, e);
         }
 
-        private void OnValueChanged(object sender, m.ChangeEventArgs e) {
+        private void OnValueChanged(object sender, m.Part050.ChangeEventArgs e) {
             valueChanged?.Invoke(sender, e);
         }
 

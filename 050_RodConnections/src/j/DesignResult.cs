@@ -47,7 +47,35 @@ namespace j
 
         public System.Guid A() => Item?.Guid ?? System.Guid.Empty;
 
+        /// <summary>The item as a catalogue value (the fastener the bolted page hands its report for a second-list pick).</summary>
+        public D.ConnectionValue T() => new D.ConnectionValue(Item);
+
         public string c() => m();
+
+        // The sizes the builder copies into a connection fragment, as it copies a linked rod's
+        // fragment variables of the same names: the rod's length, the section's sizes, and where the
+        // section lies on the rod's axis (a picked rod's section sits on its axis: no offsets, no
+        // rotation unless set).
+        public double Length { get; set; }
+
+        public double Thickness => f();
+
+        public double Height => e();
+
+        public double Width => F();
+
+        /// <summary>The flange's width (the section's width) and its slope (the flange gradient).</summary>
+        public double FlangeWidth() => F();
+
+        public double SlopeAngle() => J();
+
+        public double OffsetX { get; set; }
+
+        public double OffsetY { get; set; }
+
+        public double OffsetZ { get; set; }
+
+        public double Rotation { get; set; }
 
         /// <summary>Brings a fragment made for a connection up to date (fully).</summary>
         public static void a(TFlex.Model.Model3D.Fragment3D fragment) => fragment?.Regenerate(true);

@@ -32,6 +32,7 @@ namespace TFlex.Command
         F5 = 1013,
         F10 = 121,
         Escape = ESCAPE,
-        MouseRight = 10001
+        MouseRight = 10001,
+        Ok = ENTER
     }
 }

@@ -9,6 +9,7 @@ namespace TFlex.Dialogs
         Checked,
         Indeterminate,
         Indefinite = Indeterminate,
+        Yes = Checked,
         // The unchecked state under the name 013's grating panel shows a flag by.
         Normal = Unchecked,
         // The names 006's railing editors set: the indeterminate state (a value not set) and the unchecked one.

@@ -11,6 +11,7 @@ namespace TFlex.Dialogs
         RadioButton,
         ToolBar,
         Horizontal,
+        Down,
         // The names 013's tabs set: a drop-down list and a row of switches.
         DropDown = ComboBox,
         Tumbler = RadioButton,

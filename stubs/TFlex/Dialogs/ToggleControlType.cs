@@ -6,11 +6,14 @@ namespace TFlex.Dialogs
     public enum ToggleControlType
     {
         CheckBox,
+        Default,
         Button,
         RadioButton,
         ChekBox,
         Switch,
         SwitchCheck,
-        Checkbox = CheckBox
+        Checkbox = CheckBox,
+        // 050's bolted page's name of the plain (text) toggle
+        NormalText = Default
     }
 }
