@@ -22,6 +22,7 @@ using StringTable = App.Text.Part006.StringTable;
 using a;
 using ConnectorLookup = E.ConnectorLookup;
 using AppPaths = A.AppPaths;
+using BuildContext = App.Naming.BuildContext;
 
 namespace ParameterDialogs
 {

@@ -24,6 +24,7 @@ using TFlex.Model;
 using a;
 
 using ParameterDialogs;
+using BuildContext = App.Naming.BuildContext;
 
 namespace App.Fragments
 {
