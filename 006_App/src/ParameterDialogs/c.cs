@@ -607,11 +607,11 @@ namespace ParameterDialogs
 			checkStatePanel.Mode(document.GetParameters().GetLayout().GetCheckMode());
 			checkStatePanel.ValueSource(document.GetParameters().GetLayout().GetLayoutKind());
 
-			parameterEditor.State(document.GetParameters().GetModels().GetState());
-			parameterEditor.Mode(document.GetParameters().GetLayout().GetCheckMode());
-			parameterEditor.Kind(document.GetParameters().GetLayout().GetLayoutKind());
+			parameterEditor.State = document.GetParameters().GetModels().GetState();
+			parameterEditor.Mode = document.GetParameters().GetLayout().GetCheckMode();
+			parameterEditor.Kind = document.GetParameters().GetLayout().GetLayoutKind();
 
-			choiceEditor.Options(options);
+			choiceEditor.Options = options;
 		}
 		public FragmentBuilder Context() => context;
 		public void Context(FragmentBuilder value) => context = value;
@@ -664,20 +664,20 @@ namespace ParameterDialogs
 			// child control as sender.
 			checkStatePanel.Changed(new EventHandler(OnChildChanged));
 			parameterEditor = new ParameterEditor2(document.GetParameters().GetModels().GetState());
-			parameterEditor.Mode(document.GetParameters().GetLayout().GetCheckMode());
-			parameterEditor.Kind(document.GetParameters().GetLayout().GetLayoutKind());
-			parameterEditor.Changed(new EventHandler(OnChildChanged));
+			parameterEditor.Mode = document.GetParameters().GetLayout().GetCheckMode();
+			parameterEditor.Kind = document.GetParameters().GetLayout().GetLayoutKind();
+			parameterEditor.Changed += new EventHandler(OnChildChanged);
 			choiceEditor = new ChoiceParameterEditor(options);
 			// Option changes are forwarded unchanged, with the choice editor's own sender and
 			// arguments.
-			choiceEditor.Changed(new EventHandler(OnOptionsChanged));
+			choiceEditor.Changed += new EventHandler(OnOptionsChanged);
 			layoutGrid = new GridControl(StringTable.GetString336(), 3, 1);
 			layoutGrid.SetControl(0, 0, checkStatePanel.RootGrid());
-			layoutGrid.SetControl(1, 0, parameterEditor.Layout());
-			layoutGrid.SetControl(2, 0, choiceEditor.Layout());
+			layoutGrid.SetControl(1, 0, parameterEditor.Layout);
+			layoutGrid.SetControl(2, 0, choiceEditor.Layout);
 			window.Controls.Add(layoutGrid);
 		}
-		internal void ApplyEnabled(bool value) => choiceEditor.SimpleMode(value);
+		internal void ApplyEnabled(bool value) => choiceEditor.SimpleMode = value;
 		private void OnOptionsChanged(object sender, EventArgs e)
 		{
 			EventHandler handler = changed;
@@ -725,8 +725,8 @@ namespace ParameterDialogs
 			// Brings the checkboxes back in line with the models without raising Changed.
 			checkStatePanel.RefreshCheckStates();
 
-			parameterEditor.Mode(document.GetParameters().GetLayout().GetCheckMode());
-			parameterEditor.Kind(document.GetParameters().GetLayout().GetLayoutKind());
+			parameterEditor.Mode = document.GetParameters().GetLayout().GetCheckMode();
+			parameterEditor.Kind = document.GetParameters().GetLayout().GetLayoutKind();
 			parameterEditor.Commit();
 		}
 	}
