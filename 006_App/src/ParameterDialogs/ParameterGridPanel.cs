@@ -23,7 +23,7 @@ namespace ParameterDialogs
         private App.Naming.AngleParameter angleParameter;
         private FragmentBuilder documentContext;
         private App.Fragments.ConnectorFragmentBuilder modelSource;
-        private readonly c.DocumentServices documentServices;
+        private readonly c.ApplicationContext documentServices;
         private EventHandler changed;
         private EventHandler refreshed;
         private EventHandler selectionChanged;

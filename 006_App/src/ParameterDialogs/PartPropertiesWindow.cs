@@ -386,23 +386,23 @@ namespace ParameterDialogs
 			headerPanel = new HeaderPanel();
 			headerPanel.A(new EventHandler(OnHeaderChanged));
 			selectorPanel = new ObjectSelectorPanel();
-			selectorPanel.Changed(new EventHandler<ItemEventArgs>(OnPanelItemChanged));
-			selectorPanel.SelectionChanged(new PanelEvents.ObjectsClearedHandler(OnPanelObjectsChosen));
-			selectorPanel.Changed(new EventHandler<ManipulatorEventArgs>(OnPanelManipulatorChanged));
-			selectorPanel.Activated(new EventHandler<ItemEventArgs>(OnPanelItemActivated));
-			selectorPanel.Deleted(new EventHandler<ItemEventArgs>(OnPanelItemDeleted));
-			selectorPanel.Cancelled(new EventHandler<ItemEventArgs>(OnPanelItemCancelled));
+			selectorPanel.Changed += new EventHandler<ItemEventArgs>(OnPanelItemChanged);
+			selectorPanel.SelectionChanged += new PanelEvents.ObjectsClearedHandler(OnPanelObjectsChosen);
+			selectorPanel.Manipulated += new EventHandler<ManipulatorEventArgs>(OnPanelManipulatorChanged);
+			selectorPanel.Activated += new EventHandler<ItemEventArgs>(OnPanelItemActivated);
+			selectorPanel.Deleted += new EventHandler<ItemEventArgs>(OnPanelItemDeleted);
+			selectorPanel.Cancelled += new EventHandler<ItemEventArgs>(OnPanelItemCancelled);
 			postsController = new PostsWindowController(context, application);
 			postsController.AddRefreshed(new EventHandler(OnPostsRefreshed));
 			postsController.AddChanged(new EventHandler(OnContentChanged));
 			postsController.AddApplied(new EventHandler(OnPostsApplied));
 			selectPresenter = new ObjectSelectPresenter(context);
-			selectPresenter.add_ContentChanged(new EventHandler(OnContentChanged));
-			selectPresenter.add_StatusChanged(new EventHandler(OnSelectStatusChanged));
-			// The ActivationEventArgs and ItemEventArgs overloads of add_ContentChanged subscribe
-			// to separate selector events from the plain content change above.
-			selectPresenter.add_ContentChanged(new EventHandler<ActivationEventArgs>(OnSelectorActivated));
-			selectPresenter.add_ContentChanged(new EventHandler<ItemEventArgs>(OnSelectorItemChanged));
+			selectPresenter.ContentChanged += new EventHandler(OnContentChanged);
+			selectPresenter.StatusChanged += new EventHandler(OnSelectStatusChanged);
+			// The ActivationEventArgs and ItemEventArgs handlers subscribe to the selector's object
+			// events, apart from the plain content change above.
+			selectPresenter.ObjectAdded += new EventHandler<ActivationEventArgs>(OnSelectorActivated);
+			selectPresenter.ObjectRemoved += new EventHandler<ItemEventArgs>(OnSelectorItemChanged);
 			panelPresenter = new SinglePanelPresenter(context);
 			panelPresenter.AddValueChanged(new EventHandler(OnPresenterValueChanged));
 			settingsDialog = new SettingsDialog(context);
@@ -415,7 +415,7 @@ namespace ParameterDialogs
 			// Tab order in the control follows the Add calls below: posts, select, panel,
 			// settings.
 			base.Caption = Resources2.eD();
-			AppendBaseForm(selectorPanel.Window());
+			AppendBaseForm(selectorPanel.Window);
 			ControlsWindowForm controlsWindowForm = new ControlsWindowForm(StringTable.GetString361());
 			controlsWindowForm.Caption = Resources2.dr();
 			TabControl tabControl = new TabControl(StringTable.GetString362());
@@ -423,13 +423,13 @@ namespace ParameterDialogs
 			postsTab.Control = postsController.GetLayout();
 			postsTab.Control.Label = Resources2.Es();
 			selectTab = new Tab();
-			selectTab.Control = selectPresenter.get_Grid();
+			selectTab.Control = selectPresenter.Grid;
 			selectTab.Control.Label = Resources2.ES();
 			panelTab = new Tab();
-			panelTab.Control = panelPresenter.Grid();
+			panelTab.Control = panelPresenter.Grid;
 			panelTab.Control.Label = Resources2.eB();
 			settingsTab = new Tab();
-			settingsTab.Control = settingsDialog.LayoutGrid();
+			settingsTab.Control = settingsDialog.LayoutGrid;
 			settingsTab.Control.Label = Resources2.eK();
 			tabControl.Tabs.Add(postsTab);
 			tabControl.Tabs.Add(selectTab);
@@ -472,9 +472,9 @@ namespace ParameterDialogs
 		public void ApplyContext()
 		{
 			postsController.SetData(context);
-			selectPresenter.set_Context(context);
-			panelPresenter.Model(context);
-			settingsDialog.Model(context);
+			selectPresenter.Context = context;
+			panelPresenter.Model = context;
+			settingsDialog.Model = context;
 			ReinitializePages();
 			contextChanged?.Invoke(this, null);
 		}
@@ -532,7 +532,7 @@ namespace ParameterDialogs
 			{
 				postsController.SetPanelsEnabled(true);
 				postsController.SetSettingsEnabled(false);
-				selectPresenter.set_Interactive(false);
+				selectPresenter.Interactive = false;
 				panelTab.Control.IsVisible = true;
 				settingsTab.Control.IsVisible = true;
 			}
@@ -540,7 +540,7 @@ namespace ParameterDialogs
 			{
 				postsController.SetPanelsEnabled(false);
 				postsController.SetSettingsEnabled(true);
-				selectPresenter.set_Interactive(true);
+				selectPresenter.Interactive = true;
 				panelTab.Control.IsVisible = false;
 				settingsTab.Control.IsVisible = true;
 			}
@@ -548,7 +548,7 @@ namespace ParameterDialogs
 			{
 				postsController.SetPanelsEnabled(false);
 				postsController.SetSettingsEnabled(false);
-				selectPresenter.set_Interactive(false);
+				selectPresenter.Interactive = false;
 				panelTab.Control.IsVisible = false;
 				settingsTab.Control.IsVisible = false;
 			}

@@ -23,7 +23,7 @@ public class PostsSettingsDialog
     private const string UserParameterGroupName = "Benutzerparameter";
     private GridControl rootGrid;
     private BendDescriptor model;
-    private readonly c.DocumentServices documentServices;
+    private readonly c.ApplicationContext documentServices;
     private bool isUpdating;
     private PreviewHost preview;
     private SelectPostsModeControl postsModeControl;
@@ -58,7 +58,7 @@ public class PostsSettingsDialog
 
     public event EventHandler? ControlChanged;
 
-    public PostsSettingsDialog(BendDescriptor? a, c.DocumentServices jc)
+    public PostsSettingsDialog(BendDescriptor? a, c.ApplicationContext jc)
     {
         model = a;
         documentServices = jc;

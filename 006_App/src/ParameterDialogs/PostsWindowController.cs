@@ -20,7 +20,7 @@ namespace ParameterDialogs
     private PostsModePanel modePanel;
     private Part006.ParameterEditor parameterEditor;
     private FragmentBuilder data;
-    private readonly c.DocumentServices services;
+    private readonly c.ApplicationContext services;
 
     private event EventHandler Changed;
 
@@ -28,7 +28,7 @@ namespace ParameterDialogs
 
     private event EventHandler Applied;
 
-    public PostsWindowController(FragmentBuilder data, c.DocumentServices services)
+    public PostsWindowController(FragmentBuilder data, c.ApplicationContext services)
     {
       this.data = data;
       this.services = services;
