@@ -5,7 +5,9 @@ namespace ParameterDialogs
     /// <summary>
     /// How the part properties window subscribes to its panels' events by their accessor names: the single-panel
     /// presenter's AddValueChanged and the settings dialog's AddChanged/AddFirstCommitted/AddSecondCommitted/
-    /// AddThirdCommitted/AddFlagChanged/AddCommitted add to the events of those names.
+    /// AddThirdCommitted/AddFlagChanged/AddCommitted, and the fragments' parameter grid's AddChanged/AddApplied/
+    /// AddRefreshed/AddReset/AddCommitted/AddValidated/AddClosed (as the railing parameter grid wires it) add to the
+    /// events of those names.
     /// </summary>
     internal static class PartWindowNames
     {
@@ -22,5 +24,19 @@ namespace ParameterDialogs
         public static void AddFlagChanged(this SettingsDialog dialog, EventHandler handler) => dialog.FlagChanged += handler;
 
         public static void AddCommitted(this SettingsDialog dialog, EventHandler handler) => dialog.Committed += handler;
+
+        public static void AddChanged(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Changed += handler;
+
+        public static void AddApplied(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Applied += handler;
+
+        public static void AddRefreshed(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Refreshed += handler;
+
+        public static void AddReset(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Reset += handler;
+
+        public static void AddCommitted(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Committed += handler;
+
+        public static void AddValidated(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Validated += handler;
+
+        public static void AddClosed(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Closed += handler;
     }
 }
