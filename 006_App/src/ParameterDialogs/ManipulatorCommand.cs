@@ -23,6 +23,7 @@ using Localization;
 using M;
 using CommandContext = App.Commands.MainPlugin;
 using StringTable = App.Text.Part006.StringTable;
+using TN = App.Fragments.ContourMeasure;
 
 namespace ParameterDialogs
 {
@@ -58,6 +59,11 @@ namespace ParameterDialogs
 		{
 			return this.ReadSaveFragmentsSetting();
 		}
+
+		/// <summary>The command's services and host under the obfuscated names its page and child command are built with.</summary>
+		private ApplicationContext BUE => AppContext;
+
+		private CommandContext BUe => CommandContext;
 
 		internal ProgressCommand GetCustomCommand()
 		{

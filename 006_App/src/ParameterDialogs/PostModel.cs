@@ -54,11 +54,8 @@ namespace ParameterDialogs
             get { return this.graphics; }
             set { this.graphics = value; }
         }
-        public string Label
-        {
-            get { return label; }
-            set { label = value; }
-        }
+        public string Label() => label;
+        public void Label(string value) => label = value;
 
         [System.Xml.Serialization.XmlIgnore]
         public bool IsDirty
@@ -108,15 +105,15 @@ namespace ParameterDialogs
         {
             this.markers.GetParameters().SecondarySettings = this.core.GetSettings();
             this.markers.GetParameters().PrimarySettings = this.core.GetSettings();
-            this.markers.GetParameters().Coating.Enabled = false;
-            this.markers.GetParameters().Anchor = this.frame;
-            this.markers.GetParameters().Rail = this.core.GetSettings().GetTint();
-            this.markers.GetParameters().Profile.LinkedTint = this.core.GetSettings().GetTint();
+            this.markers.GetParameters().Coating().Enabled = false;
+            this.markers.GetParameters().Anchor(this.frame);
+            this.markers.GetParameters().Rail(this.core.GetSettings().GetTint());
+            this.markers.GetParameters().Profile().LinkedTint = this.core.GetSettings().GetTint();
             // The frame and the core settings are linked both ways: the frame takes the settings
             // and the settings frame registers the finish and profile of the connector.
             this.frame.ApplySettings(this.core.GetSettings());
-            this.core.GetSettings().GetFrame().Register(this.markers.GetParameters().Finish);
-            this.core.GetSettings().GetFrame().Register(this.markers.GetParameters().Profile);
+            this.core.GetSettings().GetFrame().Register(this.markers.GetParameters().Finish());
+            this.core.GetSettings().GetFrame().Register(this.markers.GetParameters().Profile());
 
         }
 
@@ -227,5 +224,13 @@ namespace ParameterDialogs
         /// <summary>The posts' settings under the name the obfuscated callers read them by.</summary>
         [System.Xml.Serialization.XmlIgnore]
         public ModelDocument cLO { get => frame; set => frame = value; }
+
+        /// <summary>The segment's path piece under the obfuscated field name before cLO (its start point, its edge index).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public I.CurveSegment cLn { get => layout; set => layout = value; }
+
+        /// <summary>The handrail corners under the next obfuscated field name (the field declared after the posts' settings).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Gui.DialogOptions cLo { get => graphics; set => graphics = value; }
 }
 }

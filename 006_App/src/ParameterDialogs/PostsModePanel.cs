@@ -9,6 +9,7 @@ using m;
 using System;
 using System.Collections.Generic;
 using TFlex.Dialogs;
+using BindingTarget = a.BindableElement;
 using StringTable = App.Text.Part006.StringTable;
 
 namespace ParameterDialogs
@@ -43,7 +44,7 @@ namespace ParameterDialogs
     private readonly TFlex.Model.Parameter thirdParameter = new TFlex.Model.Parameter(0.0);
     private readonly TFlex.Model.Parameter fourthParameter = new TFlex.Model.Parameter(0.0);
 
-    private event EventHandler Changed;
+    public event EventHandler Changed;
 
     public PostsModePanel(BendTail model, PrimaryModel context)
     {

@@ -20,7 +20,7 @@ namespace ParameterDialogs
     private PostsModePanel modePanel;
     private Part006.ParameterEditor parameterEditor;
     private FragmentBuilder data;
-    private readonly c.DocumentServices services;
+    private readonly c.ApplicationContext services;
 
     private event EventHandler Changed;
 
@@ -28,7 +28,7 @@ namespace ParameterDialogs
 
     private event EventHandler Applied;
 
-    public PostsWindowController(FragmentBuilder data, c.DocumentServices services)
+    public PostsWindowController(FragmentBuilder data, c.ApplicationContext services)
     {
       this.data = data;
       this.services = services;
@@ -49,8 +49,8 @@ namespace ParameterDialogs
       this.settingsDialog.Model = this.data.GetSettings().k();
       this.modePanel.SetModel(this.data.GetSettings().F().b());
       this.modePanel.SetContext(this.data.GetSettings().F().c());
-      this.parameterEditor.SetOptions(this.data.GetSettings().F().A());
-      this.parameterEditor.SetDocument(this.data.GetSettings().F().B());
+      this.parameterEditor.SetOptions(this.data.GetSettings().F().B());
+      this.parameterEditor.SetDocument(this.data.GetSettings().F().A());
     }
 
     public GridControl GetLayout() => this.layout;
