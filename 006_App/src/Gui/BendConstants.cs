@@ -135,6 +135,8 @@ namespace Gui
         {
             Single = 0, First, Middle, Last,
             cFT = 10, cFU, cFV, cFW,
+            // The planner's names of another version (hanging, standing): each name used is held; no code maps them onto the four above.
+            Висевший = 20, Стоявший,
         }
 
         public enum SelectionState

@@ -20,6 +20,10 @@ namespace I
 
         public void a(BasePoint3D point) => EndPoint = point;
 
+        public void A(ModelPoint3D point) => StartPoint = App.Config.VectorMath.AsBasePoint(point);
+
+        public void a(ModelPoint3D point) => EndPoint = App.Config.VectorMath.AsBasePoint(point);
+
         public BasePoint3D A(CurveSegment other) => IntersectWith(other);
 
         /// <summary>The line where the two segments' lines cross (056's LineIntersect with the line given for no data).</summary>

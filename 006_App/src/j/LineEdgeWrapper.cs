@@ -16,6 +16,11 @@ namespace j
         {
         }
 
+        /// <summary>A line between two model points (the railing's node points).</summary>
+        public LineEdgeWrapper(ModelPoint3D start, ModelPoint3D end) : base(App.Config.VectorMath.AsBasePoint(start), App.Config.VectorMath.AsBasePoint(end))
+        {
+        }
+
         public LineEdgeWrapper(App.Fragments.LineEdge edge) : base(edge)
         {
         }

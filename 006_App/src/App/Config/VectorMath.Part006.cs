@@ -19,5 +19,14 @@ namespace App.Config
         }
 
         public static double A(BasePoint3D first, BasePoint3D second) => Distance(first, second);
+
+        /// <summary>The distance between two model points (the railing's node points are the host's model points).</summary>
+        public static double A(ModelPoint3D first, ModelPoint3D second) => Distance(AsBasePoint(first), AsBasePoint(second));
+
+        /// <summary>
+        /// A model point as the point with the arithmetic of points (the host's model point is one; the stand-in keeps
+        /// them apart, so the point is copied when it is not one already).
+        /// </summary>
+        public static BasePoint3D AsBasePoint(ModelPoint3D point) => point == null ? null : point as BasePoint3D ?? new BasePoint3D(point.X, point.Y, point.Z);
     }
 }

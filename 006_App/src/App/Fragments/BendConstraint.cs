@@ -36,6 +36,16 @@ namespace App.Fragments
             FillSegments(d);
         }
 
+        // The names the connector builder reads the entry by (its other version's PathItem): the path, its segments,
+        // their count, the object picked for it.
+        public Path3D A() => Path;
+
+        public List<I.CurveSegment> a() => Segments;
+
+        public int B() => SegmentCount;
+
+        public ModelObject C() => Owner;
+
         private void FillSegments(Document r)
         {
             // contour empty

@@ -17,6 +17,7 @@ namespace App.Fragments
     using StringTable = App.Text.Part006.StringTable;
     using VectorMath = App.Config.VectorMath;
     using ConnectorLookup = E.ConnectorLookup;
+    using DocumentHelper = App.Naming.DocumentHelper;
 
     /// <summary>
     /// Класс фрагмента с 3д путем.

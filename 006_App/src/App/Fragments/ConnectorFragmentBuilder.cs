@@ -28,12 +28,18 @@ using j;
 using VectorMath = App.Config.VectorMath;
 using BuildContext = App.Naming.BuildContext;
 using FragmentOps = a.FragmentOps;
+// The other version's name of a path entry (path, segments, their count, the object picked): 006's BendConstraint, as PathEntryList holds it.
+using PathItem = App.Fragments.BendConstraint;
+// The other version's name of the edge helper (its paths between fragments, the edge a fragment meets) and of its end role.
+using EdgeFactory = App.Fragments.EdgeDirectionHelper;
+using PathEndKind = App.Fragments.EdgeDirectionHelper.PointRole;
 
 namespace App.Fragments
 {
     using Options = ParameterDialogs.Options;
     using AngleHelper = Gui.AngleHelper;
     using BendKind = Gui.BendKind;
+    using CurveKind = Gui.CurveKind;
 	public class ConnectorFragmentBuilder : ParameterBase
 	{
 		internal static readonly string PrimaryLabel = StringTable.GetString564();

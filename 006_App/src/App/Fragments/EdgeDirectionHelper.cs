@@ -24,7 +24,7 @@ namespace App.Fragments
   /// <summary>
   /// Строительные функции.
   /// </summary>
-  public class EdgeDirectionHelper
+  public partial class EdgeDirectionHelper
   {
     /// <summary>
     /// Selects which end of a fragment a node lookup refers to. None matches no node.
@@ -45,6 +45,9 @@ namespace App.Fragments
       /// Конец.
       /// </summary>
       End = 2,
+
+      // The connector builder's names (another version, in declaration order): the first fragment's end, the second's.
+      cIU = Start, cIu = End,
     }
 
     /// <summary>

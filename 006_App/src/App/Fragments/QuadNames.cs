@@ -14,5 +14,8 @@ namespace App.Fragments
         public static List<Node3D> GetFirstNodes(this ParameterDialogs.Quad quad) => quad.GetTopNodes();
 
         public static List<Node3D> GetSecondNodes(this ParameterDialogs.Quad quad) => quad.GetBottomNodes();
+
+        /// <summary>The count of posts (the connector builder tests C() == 0 before it builds): its fifth getter, GetCount.</summary>
+        public static int C(this ParameterDialogs.Quad quad) => quad.GetCount();
     }
 }

@@ -694,6 +694,8 @@ namespace App.Fragments.Part006
         {
             return node;
         }
+        /// <summary>The node (the planner reads its geometry's point as A()).</summary>
+        public TM.Node3D A() => node;
         public void SetNode(TM.Node3D value)
         {
             node = value;

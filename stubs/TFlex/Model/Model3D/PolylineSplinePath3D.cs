@@ -9,5 +9,8 @@ namespace TFlex.Model.Model3D
         public PolylineSplinePath3D() { }
 
         public PolylineSplinePath3D(Document document) : base(document) { }
+
+        /// <summary>True when the path closes from its last point back to its first.</summary>
+        public bool Periodic { get; set; }
     }
 }
