@@ -258,6 +258,14 @@ namespace Gui
 
         /// <summary>Stores the code text as it was read; callers compare it with their own codes.</summary>
         public static string NormalizeCode(string code) => code?.Trim();
+
+        /// <summary>The code as the builders read it under their other version's names (the label path's name, the code parameter's text): the one code reading written.</summary>
+        public static string B(string code) => NormalizeCode(code);
+
+        public static string b(string code) => NormalizeCode(code);
+
+        /// <summary>The title a catalog profile takes when its code is ael (hidden: its own name).</summary>
+        public const string aeh = nameof(aeh);
     
         /// <summary>
         /// The choices of the railing dialogs' select controls: each kind's caption (a hidden string in the product:

@@ -94,12 +94,16 @@ namespace a
 
         public static void a(Fragment3D fragment) => FinishFragment(fragment);
 
+        /// <summary>The builders' name of RemoveAttributes (a fragment let go of, or one placed and to be rebuilt).</summary>
+        public static void A(Fragment3D fragment, bool recursive, bool regenerate) => RemoveAttributes(fragment, recursive, regenerate);
+
         /// <summary>
-        /// Puts each part at the fragment's connector of its name: a fragment of the part's file (in the folder) fixed by
-        /// the part's coordinate system to that connector (or placed at it when not to be fixed), built and added to the
+        /// Puts each part at the fragment's connector of its name: a fragment of the part's file (its name after the
+        /// prefix) fixed by the part's coordinate system to that connector (or placed at it when not to be fixed), built,
+        /// put in the model group (the folder every caller hands: the railing's group of 3D objects) and added to the
         /// result. A part whose connector the fragment lacks is left out. The other flags are the product's.
         /// </summary>
-        public static void InsertConnectors(Fragment3D fragment, List<ConnectorDescriptor> parts, bool fix, List<Fragment3D> result, string folder, string prefix, bool flag1, bool flag2, bool flag3, bool flag4, object tag)
+        public static void InsertConnectors(Fragment3D fragment, List<ConnectorDescriptor> parts, bool fix, List<Fragment3D> result, Model3DObjectGroup folder, string prefix, bool flag1, bool flag2, bool flag3, bool flag4, object tag)
         {
             if (fragment == null || parts == null)
                 return;
@@ -108,7 +112,7 @@ namespace a
                 LCS connector = FindLcs(fragment, part.B());
                 if (connector == null)
                     continue;
-                string file = string.IsNullOrEmpty(folder) ? part.A() : Path.Combine(folder, prefix + part.A());
+                string file = prefix + part.A();
                 Fragment3D placed = new Fragment3D(file, fragment.Document);
                 if (fix)
                     placed.FixByFragmentLCSToConnector(part.C(), connector);
@@ -116,11 +120,12 @@ namespace a
                     placed.FixByFragmentLCS(part.C(), connector);
                 placed.Regenerate(false);
                 Initialize(placed);
+                folder?.Add(placed);
                 result?.Add(placed);
             }
         }
 
-        public static void A(Fragment3D fragment, List<ConnectorDescriptor> parts, bool fix, List<Fragment3D> result, string folder, string prefix, bool flag1, bool flag2, bool flag3, bool flag4, object tag)
+        public static void A(Fragment3D fragment, List<ConnectorDescriptor> parts, bool fix, List<Fragment3D> result, Model3DObjectGroup folder, string prefix, bool flag1, bool flag2, bool flag3, bool flag4, object tag)
             => InsertConnectors(fragment, parts, fix, result, folder, prefix, flag1, flag2, flag3, flag4, tag);
     }
 }
