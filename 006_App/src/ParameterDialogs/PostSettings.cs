@@ -48,6 +48,20 @@ namespace ParameterDialogs
                 secondarySettings = value;
             }
         }
+        // The parts under the names the edit command and the selection dialog give them (another version): the two
+        // view settings, the fittings as its elements, the profile as the bend/main parameters, the coating as the
+        // threshold/first set, the finish as the connector/second set.
+        [System.Xml.Serialization.XmlIgnore]
+        public ViewSettings FirstSettings { get => PrimarySettings; set => PrimarySettings = value; }
+        [System.Xml.Serialization.XmlIgnore]
+        public ViewSettings SecondSettings { get => SecondarySettings; set => SecondarySettings = value; }
+        public FittingSettings GetElements() => fittings;
+        public BendParameters GetBend() => profile;
+        public BendParameters GetMainParameters() => profile;
+        public ThresholdSetting GetThreshold() => coating;
+        public ThresholdSetting GetFirstSet() => coating;
+        public BendFlangeInfo GetConnector() => finish;
+        public BendFlangeInfo GetSecondSet() => finish;
         public ModelDocument Anchor() => anchor;
         public void Anchor(ModelDocument value) => anchor = value;
         public Tint Rail() => rail;

@@ -30,10 +30,16 @@ namespace a
             return value.RealValue.Value;
         }
 
+        /// <summary>
+        /// The fragment's whole-number variable of that name (a count, an index, a kind), as the railing builders read
+        /// counts and kinds by the two-argument form; 0 when it has none.
+        /// </summary>
+        public static int A(Fragment3D fragment, string name) => (int)Math.Round(A(fragment, name, true));
+
         /// <summary>Whether the fragment's number variable of that name is set (not 0).</summary>
         public static bool a(Fragment3D fragment, string name)
         {
-            double value = A(fragment, name);
+            double value = A(fragment, name, true);
             return Math.Abs(value) > 1e-9;
         }
 

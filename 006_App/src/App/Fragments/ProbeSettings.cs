@@ -140,6 +140,21 @@ namespace App.Fragments
         /// saved. Assigning a binding overwrites the value with A().ToString() and the label with
         /// K(). Assigning null clears the binding but keeps both strings.
         /// </summary>
+        // The six bindings under the edit command's names (its other version: the post's profile, then its five elements
+        // in order).
+        [XmlIgnore]
+        public ParameterValue Profile { get => PrimaryBinding; set => PrimaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue FirstElement { get => SecondaryBinding; set => SecondaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue SecondElement { get => TertiaryBinding; set => TertiaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue ThirdElement { get => QuaternaryBinding; set => QuaternaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue FourthElement { get => QuinaryBinding; set => QuinaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue FifthElement { get => SenaryBinding; set => SenaryBinding = value; }
+
         [XmlIgnore]
         public ParameterValue PrimaryBinding {
             get { return primaryBinding; }
