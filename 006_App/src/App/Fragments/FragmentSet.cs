@@ -1,8 +1,23 @@
 using System;
+using System.Collections.Generic;
+using TFlex.Model.Model3D;
 
 namespace App.Fragments
 {
+    /// <summary>
+    /// What the path builder makes along one bundle of segments: the fragments built (a(), the list the builder adds
+    /// each built fragment to and joins to the next set) and the sweep operation they came from when one was used
+    /// (A(operation) sets it, A() gives it).
+    /// </summary>
     public class FragmentSet
     {
+        private readonly List<Fragment3D> fragments = new List<Fragment3D>();
+        private FragmentOperation operation;
+
+        public List<Fragment3D> a() => fragments;
+
+        public FragmentOperation A() => operation;
+
+        public void A(FragmentOperation value) => operation = value;
     }
 }
