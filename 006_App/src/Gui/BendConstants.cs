@@ -27,11 +27,15 @@ namespace Gui
             Mode1 = 0, Mode2 = 1, Mode3 = 2, Mode4 = 3, Profile = 4, Mode6 = 5, Mode7 = 6, Mode8 = 7,
             Catalog = 8, Custom = 9,
             B = 20, C, D, E, F, G, h, i, q, r, cxs,
-            All = 40, Anchor, Both, Braced, ByCount, Calculated, Clamped, Directional, Double, End, Extended,
-            Filling_types_vertical_2, First, Fixed, Flat, Fourth, Frame, Framed, Grid, Horizontal, Inclined,
+            All = 40, Anchor, Both, ByCount, Calculated, Directional, Double, End, Extended,
+            Filling_types_vertical_2, First, Fixed, Flat, Fourth, Frame, Horizontal, Inclined,
             LEFTRIGHT, Locked, Mesh, None, Off, Panels, Portal, Posts, PrimaryOnly, SecondAndThird, Single,
             Staged, Start, Stepped, Third, Triple,
             Стальной_лист_низкая,
+            // The readable version's names of the same modes: the bend builder gates its bends on Framed, Grid and
+            // Braced where the connector builder gates the same call on Frame, Panels and Posts, and tests Clamped with
+            // the two catalogue type names where the connector builder tests Catalog.
+            Framed = Frame, Grid = Panels, Braced = Posts, Clamped = Catalog,
         }
 
         public enum AlignMode

@@ -73,6 +73,9 @@ namespace Gui
 
         public void A(OptionLevel value) => level = value;
 
+        /// <summary>The bend builder's name of the fittings' level setter (its other version).</summary>
+        public void SetLevel(OptionLevel value) => level = value;
+
         public void A(string value) => text = value;
 
         public void C(bool value) => choiceSet = value;

@@ -60,7 +60,7 @@ namespace App.Fragments
         Fragment3D fragment3D = fragments[index];
         // Only the Framed, Grid and Braced modes produce bend layouts. In every other mode the
         // planner stays empty and the result is an empty list.
-        if (postSettings.Profile().GetMode() == BendConstants.CheckMode.Framed || postSettings.Profile().GetMode() == BendConstants.CheckMode.Grid || postSettings.Profile().GetMode() == BendConstants.CheckMode.Braced)
+        if (postSettings.Profile().GetCategory() == BendConstants.CheckMode.Framed || postSettings.Profile().GetCategory() == BendConstants.CheckMode.Grid || postSettings.Profile().GetCategory() == BendConstants.CheckMode.Braced)
         {
           double angle = System.Math.Abs(postSettings.Items[index].Angle);
           // Posts whose absolute angle is within 1E-05 of 90 degrees are skipped, since a square
@@ -72,7 +72,7 @@ namespace App.Fragments
             // Mirrored layout is the only case that switches the kind away from Standard.
             if (postSettings.Profile().GetLayout() == BendConstants.LayoutKind.Mirrored)
               kind = ParameterDialogs.Settings.Kind.Mirrored;
-            planner.Add(new FragmentLayout(fragment3D, postSettings.Profile().GetMode(), postSettings.Items[index].Length, index, postSettings.Items[index].Height, postSettings.Items[index].StartOffset, postSettings.Items[index].EndOffset, postSettings.Items[index].StartShift, postSettings.Items[index].EndShift, postSettings.Items[index].Angle, kind));
+            planner.Add(new FragmentLayout(fragment3D, postSettings.Profile().GetCategory(), postSettings.Items[index].Length, index, postSettings.Items[index].Height, postSettings.Items[index].StartOffset, postSettings.Items[index].EndOffset, postSettings.Items[index].StartShift, postSettings.Items[index].EndShift, postSettings.Items[index].Angle, kind));
           }
         }
       }
@@ -215,13 +215,13 @@ namespace App.Fragments
       // Without it, the upper threshold is used.
       double frameWidth = !useFrame ? threshold.GetUpper() : AngleHelper.Resolve(parameters.Frame.Link, parameters.Frame.GetDefault());
       double flangeWidth = 0.0;
-      if (parameters.GetMode() == BendConstants.CheckMode.Framed)
+      if (parameters.GetCategory() == BendConstants.CheckMode.Framed)
         flangeWidth = AngleHelper.Resolve(parameters.Flange.WidthLink, parameters.Flange.GetWidth());
       double depth = 0.0;
-      if (parameters.GetMode() == BendConstants.CheckMode.Grid)
+      if (parameters.GetCategory() == BendConstants.CheckMode.Grid)
         depth = AngleHelper.Resolve(parameters.Flange.DepthLink, parameters.Flange.GetDepth());
       double gap = 0.0;
-      if (parameters.GetMode() == BendConstants.CheckMode.Grid || parameters.GetMode() == BendConstants.CheckMode.Braced)
+      if (parameters.GetCategory() == BendConstants.CheckMode.Grid || parameters.GetCategory() == BendConstants.CheckMode.Braced)
         gap = AngleHelper.Resolve(parameters.Flange.GapLink, parameters.Flange.GetGap());
       // The flange width is subtracted twice, once for each side. Example in Framed mode: length
       // 1000, indents 50 and 50, flange 20, frame 40 gives 1000 - 50 - 50 - 40 - 0 - 0 - 40 = 820.
@@ -341,7 +341,7 @@ namespace App.Fragments
         {
           // Only Clamped mode with one of the two listed type names uses the fixed 13.95 added to
           // half the width. Every other case stays at 0.
-          if (parameters.GetMode() == BendConstants.CheckMode.Clamped && (parameters.GetTypeName() == StringTable.GetString273() || parameters.GetTypeName() == StringTable.GetString274()))
+          if (parameters.GetCategory() == BendConstants.CheckMode.Clamped && (parameters.GetTypeName() == StringTable.GetString273() || parameters.GetTypeName() == StringTable.GetString274()))
             offset = AngleHelper.Resolve(options.NameLink, options.GetXOffset()) / 2.0 + 13.95;
         }
       }

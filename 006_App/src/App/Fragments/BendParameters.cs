@@ -510,6 +510,16 @@ namespace App.Fragments
     
         // The fields the railing code uses under their obfuscated names: the profile and setup groups (cMC, cMc) and
         // the capacity (clw).
+        // The readable version's names the bend builder's offset reads (the same sums BendLineBuilder.7's ComputeOffset
+        // takes: the height A() less the two stored offsets b()/c(); the setup's linked profile as the frame, whose width
+        // the spigot case takes; the profile group's links as the flange); the code as the type name (tested with the
+        // two catalogue names as the connector builder tests j()); the category as the mode the builders gate on.
+        public Tint Frame => setup;
+        public ProbeSettings Flange => profile;
+        public double GetLength() => GetDurability();
+        public double GetStartIndent() => GetSpeed();
+        public double GetEndIndent() => GetAcceleration();
+        public string GetTypeName() => GetCode();
         public ProbeSettings cMC { get => profile; set => profile = value; }
         public Tint cMc { get => setup; set => setup = value; }
         public int clw { get => capacity; set => capacity = value; }

@@ -85,6 +85,11 @@ namespace App.Fragments
             links.Add(link);
         }
 
+        /// <summary>The bend builder's names (its other version): Add = AddLink, Count() = LinkCount.</summary>
+        public void Add(FragmentLayout link) => AddLink(link);
+
+        public int Count() => LinkCount;
+
         #region Вычисление ключа группы для горизонтальных сегментов 3D путей
         /// <summary>
         /// Вычисляет ключа группы для горизонтальных сегментов 3D путей.

@@ -781,6 +781,16 @@ namespace App.Fragments
         // The six bindings and their "set" flags under the obfuscated field names the railing code reads and writes
         // (in their sequence: the bindings cME..cMg, then eighteen flags, six for each kind of slot value; a binding's
         // flag is set beside it: cME/cMK, cMF/cML, cMg/cMm).
+        // The readable version's flange links (the bend builder's offset): the width where the frame mode needs it (the
+        // third binding: only the frame mode's profile requires it), the depth of the panel mode (the fourth: only the
+        // panels require it), the gap of the panel and post modes (the fifth: both require it), each with its reading.
+        public ParameterValue WidthLink => tertiaryBinding;
+        public double GetWidth() => GetReading3();
+        public ParameterValue DepthLink => quaternaryBinding;
+        public double GetDepth() => GetReading4();
+        public ParameterValue GapLink => quinaryBinding;
+        public double GetGap() => GetReading5();
+
         public ParameterValue cME { get => primaryBinding; set => primaryBinding = value; }
         public ParameterValue cMe { get => secondaryBinding; set => secondaryBinding = value; }
         public ParameterValue cMF { get => tertiaryBinding; set => tertiaryBinding = value; }

@@ -213,6 +213,9 @@ namespace App.Fragments
         // The fields the railing code reads and writes under their obfuscated names, in their sequence: the linked
         // profile and its three "apply" flags, the material and its name (cMv, set to a material's name).
         public ParameterValue cMT { get => LinkedObject; set => LinkedObject = value; }
+        // The readable version's names (the bend builder's frame width): the linked profile and the value used without one.
+        public ParameterValue Link => LinkedObject;
+        public double GetDefault() => GetNumericValue();
         public bool cMt { get => applyDiameterSize; set => applyDiameterSize = value; }
         public bool cMU { get => applyLengthSize; set => applyLengthSize = value; }
         public bool cMu { get => applyMaterial; set => applyMaterial = value; }
