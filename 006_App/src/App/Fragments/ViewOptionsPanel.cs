@@ -36,6 +36,9 @@ namespace App.Fragments
 		/// </summary>
 		public event EventHandler Changed;
 
+		/// <summary>The properties window's name of the subscription (its other version's accessor).</summary>
+		public void AddChanged(EventHandler handler) => Changed += handler;
+
 		/// <summary>
 		/// Параметры
 		/// </summary>
@@ -128,7 +131,7 @@ namespace App.Fragments
 			);
 			// Both editors feed one handler, so subscribers cannot tell which editor changed
 			// except through sender.
-			m_uStepConstraintRateForCompareControl.Changed += HandleParameterChanged;
+			m_uStepConstraintRateForCompareControl.Changed(HandleParameterChanged);
 
 			m_uStepConstraintRateForCompareLastStepControl = new ParameterDialogs.ParameterEditor2(
 				m_uParameters.GetParameters().E().A()
@@ -141,7 +144,7 @@ namespace App.Fragments
 
 			// Two rows by one column: the check-state editor first, then the parameter editor.
 			m_controlCanvas = new TFlex.Dialogs.GridControl(StringTable.GetString336(), 2, 1);
-			m_controlCanvas.SetControl(0, 0, m_uStepConstraintRateForCompareControl.RootGrid);
+			m_controlCanvas.SetControl(0, 0, m_uStepConstraintRateForCompareControl.RootGrid());
 			m_controlCanvas.SetControl(1, 0, m_uStepConstraintRateForCompareLastStepControl.Layout);
 			m_controlWnd.Controls.Add(m_controlCanvas);
 		}

@@ -1,0 +1,22 @@
+using System;
+using a;
+
+namespace App.Fragments
+{
+    /// <summary>
+    /// The other version's names of the selection dialog's event adders, as the properties window subscribes (the
+    /// obfuscator's names in the declaration order of the accessors of one signature: add, then remove, of each event):
+    /// A(activation handler) its object activation, A/B(item handler) its path objects' and its objects' removal, A(edit
+    /// handler) its path objects' edit.
+    /// </summary>
+    public static class ObjectSelectionDialogNames
+    {
+        public static void A(this ObjectSelectionDialog dialog, EventHandler<ActivationEventArgs> handler) => dialog.AddObjectActivated(handler);
+
+        public static void A(this ObjectSelectionDialog dialog, EventHandler<ItemEventArgs> handler) => dialog.AddPathObjectsRemoved(handler);
+
+        public static void B(this ObjectSelectionDialog dialog, EventHandler<ItemEventArgs> handler) => dialog.AddObjectRemoved(handler);
+
+        public static void A(this ObjectSelectionDialog dialog, EventHandler<global::A.EditArgs> handler) => dialog.AddPathObjectsEdited(handler);
+    }
+}
