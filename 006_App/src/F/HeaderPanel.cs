@@ -1,8 +1,30 @@
 using System;
+using TFlex.Dialogs;
 
 namespace F
 {
+    /// <summary>
+    /// The header of a railing properties window: the railing's name in a text input. A(text) shows a name (the
+    /// program's, not handed on); a name the user applies is handed to the A(handler) subscribers (the windows relay it
+    /// as the railing renamed); A() gives the text shown.
+    /// </summary>
     public class HeaderPanel
     {
+        private readonly CompoundStringControl input = new CompoundStringControl(nameof(HeaderPanel));
+        private EventHandler renamed;
+
+        public HeaderPanel()
+        {
+            input.ChangesApplied += (sender, e) => renamed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void A(EventHandler handler) => renamed += handler;
+
+        public void A(string text) => input.Text = text;
+
+        public string A() => input.Text;
+
+        /// <summary>The input (for a window to place).</summary>
+        public BaseControl Control => input;
     }
 }

@@ -79,6 +79,15 @@ namespace App.Fragments
 
 		public event EventHandler Closed;
 
+		// The properties window's names of the subscriptions (its other version's accessors).
+		public void AddChanged(EventHandler handler) => Changed += handler;
+		public void AddApplied(EventHandler handler) => Applied += handler;
+		public void AddReset(EventHandler handler) => Reset += handler;
+		public void AddRefreshed(EventHandler handler) => Refreshed += handler;
+		public void AddCommitted(EventHandler handler) => Committed += handler;
+		public void AddValidated(EventHandler handler) => Validated += handler;
+		public void AddClosed(EventHandler handler) => Closed += handler;
+
 		/// <summary>
 		/// Параметры
 		/// </summary>
