@@ -192,6 +192,19 @@ namespace App.Fragments
             this.export = value;
         }
 
+        // The edit command's names (its other version): the post's connector part is the title group, its bend the export
+        // group (as FrameNames' D()/d() read them), the post's placement the layout (the manipulator sets a post's side,
+        // angle and width on the same layout).
+        public BendFlangeInfo GetConnector() => GetTitle();
+
+        public void SetConnector(BendFlangeInfo value) => SetTitle(value);
+
+        public BendParameters GetBend() => GetExport();
+
+        public void SetBend(BendParameters value) => SetExport(value);
+
+        public LinearDimension GetPlacement() => GetLayout();
+
         /// <summary>
         /// Each group merges by its own rules; for the groups with "set" flags, only the values
         /// flagged on the source are taken. The getters return the live child objects, so changes

@@ -50,6 +50,21 @@ namespace App.Fragments
             return this.height;
         }
 
+        /// <summary>
+        /// As a post's placement (the edit command and the manipulator set it on a frame's layout): the angle the post
+        /// stands at on the rail, in degrees (the path builder reads it as cNf to slant the half profile width) and its
+        /// distance along the rail; kept with the layout, not written to XML.
+        /// </summary>
+        public double Angle { get; set; }
+
+        public double cNf { get => Angle; set => Angle = value; }
+
+        private double distance;
+
+        public void SetDistance(double value) => distance = value;
+
+        public double GetDistance() => distance;
+
         public void SetHeight(double value)
         {
             this.height = value;
