@@ -30,6 +30,18 @@ namespace J
 
         public void A(string value) => material = value;
 
+        /// <summary>
+        /// The profile section's width and height (the edit command takes the height for a profile turned by 90 or 270
+        /// degrees; the path builder takes E() for a rotation that is no multiple of 180, else e()).
+        /// </summary>
+        public double GetWidth() => section.Dimensions.Width;
+
+        public double GetHeight() => section.Dimensions.Height;
+
+        public double E() => GetHeight();
+
+        public double e() => GetWidth();
+
         /// <summary>A copy: its own profile copy and the same material.</summary>
         public ParameterValue S() => new ParameterValue(section.Clone(), material);
     

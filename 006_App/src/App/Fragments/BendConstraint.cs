@@ -46,6 +46,9 @@ namespace App.Fragments
 
         public ModelObject C() => Owner;
 
+        /// <summary>The edit command's name of the object picked for the path.</summary>
+        public ModelObject GetObject() => Owner;
+
         private void FillSegments(Document r)
         {
             // contour empty

@@ -46,6 +46,15 @@ namespace App.Fragments
             railing = document;
             ApplyDocument();
         }
+        // The edit command's names of the selection tab's subscriptions by their argument type (its other version): the
+        // path objects removed from the list (it drops their marks and goes back to picking a path), the objects removed,
+        // the edit.
+        public void AddItemAdded(System.EventHandler<a.ItemEventArgs> handler) => AddSecondaryItemChanged(handler);
+
+        public void AddItemActivated(System.EventHandler<a.ItemEventArgs> handler) => AddPrimaryItemChanged(handler);
+
+        public void AddItemActivated(System.EventHandler<A.EditArgs> handler) => AddEdited(handler);
+
         /// <summary>
         /// Each Add and Remove method updates its delegate field without a lock: it builds a
         /// combined delegate from a snapshot and installs it with CompareExchange, retrying if
