@@ -42,6 +42,33 @@ namespace J
 
         public double e() => GetWidth();
 
+        /// <summary>The profile's id as text (what the setting groups keep of it, and the railing hands to its parts).</summary>
+        public string m() => A().ToString();
+
+        /// <summary>
+        /// The profile as a part's fragment variables with the suffix: its category, type name and title, the three
+        /// names a part's profile is read back by (056's ProfileElement.CreateFromFragment looks the catalogue entry up
+        /// by them: abbreviation, name, standard).
+        /// </summary>
+        public System.Collections.Generic.List<I.FragmentConnection> B(string suffix)
+        {
+            var list = new System.Collections.Generic.List<I.FragmentConnection>();
+            SectionDescription description = section?.Description;
+            if (description == null)
+                return list;
+            list.Add(Text(Localization2.ResourceStrings.CategoryVariable() + suffix, description.Abbreviation));
+            list.Add(Text(Localization2.ResourceStrings.TypeNameVariable() + suffix, description.Name));
+            list.Add(Text(App.Config.FragmentHelper.LookupKey028 + suffix, description.Standard));
+            return list;
+        }
+
+        private static I.FragmentConnection Text(string name, string value)
+        {
+            var connection = new I.FragmentConnection(name);
+            connection.B(value);
+            return connection;
+        }
+
         /// <summary>A copy: its own profile copy and the same material.</summary>
         public ParameterValue S() => new ParameterValue(section.Clone(), material);
     

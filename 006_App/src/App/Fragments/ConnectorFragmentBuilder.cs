@@ -1622,7 +1622,7 @@ namespace App.Fragments
 			}
 			else
 			{
-				list.AddRange(FragmentBuilder.A(settings, true, true, suffix));
+				list.AddRange(ParameterDialogs.FragmentBuilder.BuildConnections(settings, true, true, suffix));
 			}
 			return list;
 		}
