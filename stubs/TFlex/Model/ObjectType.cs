@@ -64,5 +64,9 @@ namespace TFlex.Model
         LineSegment = Edge3D,
         Axis = Axis3D,
         Direction = 1108,
+        // 006's names: the 3D objects a railing's group holds, points (nodes) and planes its manipulator picks.
+        Model3D = Object3D,
+        Point3D = Node3D,
+        PlaneXY = Workplane,
     }
 }

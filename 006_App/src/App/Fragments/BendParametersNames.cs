@@ -89,9 +89,11 @@ namespace App.Fragments
         public static void A(this BendParameters x, ProbeSettings value) => x.Profile = value;
         public static Tint s(this BendParameters x) => x.Setup;
         public static void A(this BendParameters x, Tint value) => x.Setup = value;
-        public static bool T(this BendParameters x) => x.SetupIncluded;
+        // The setup's flag is no getter of the other version (as a group's Dirty flag is none): T() is the faction (the
+        // connector builder resolves its label by the category and T()), t() the weight (a number it hands to the part).
+        public static CurveKind T(this BendParameters x) => x.GetFaction();
         public static void I(this BendParameters x, bool value) => x.SetupIncluded = value;
-        public static CurveKind t(this BendParameters x) => x.GetFaction();
+        public static double t(this BendParameters x) => x.GetWeight();
         public static void A(this BendParameters x, CurveKind p0) => x.SetFaction(p0);
         public static double U(this BendParameters x) => x.GetWeight();
         public static void E(this BendParameters x, double p0) => x.SetWeight(p0);
