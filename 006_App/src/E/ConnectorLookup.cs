@@ -58,5 +58,32 @@ namespace E
         public static Path3D D(Fragment3D fragment, string name) => VectorMath.FindPath(fragment, name);
 
         public static Path3D FindPath(Fragment3D fragment, string name) => VectorMath.FindPath(fragment, name);
+
+        /// <summary>
+        /// The profile a part's fragment names by its variables with the suffix (a part's profile as the settings read it
+        /// back: J.ParameterValue.A, 056's ProfileElement.CreateFromFragment), with the fragment's material; null when the
+        /// catalogue holds none of it. The number is the angle the caller sets beside the profile; the profile itself
+        /// carries none.
+        /// </summary>
+        public static J.ParameterValue A(Fragment3D fragment, string suffix, double angle, D.DisplaySettings settings)
+            => J.ParameterValue.A(fragment, settings, suffix);
+
+        /// <summary>
+        /// The profile a part's document names by its variables with the suffix (category, type name and title, the
+        /// names J.ParameterValue.B writes), looked up in the catalogue; null when it holds none of them. The number is
+        /// the angle the caller sets beside the profile.
+        /// </summary>
+        public static J.ParameterValue A(Document document, string suffix, double angle, D.DisplaySettings settings)
+        {
+            if (document == null || settings?.Repository == null)
+                return null;
+            string category = global::a.DocumentHelper.B(document, Localization2.ResourceStrings.CategoryVariable() + suffix);
+            string typeName = global::a.DocumentHelper.B(document, Localization2.ResourceStrings.TypeNameVariable() + suffix);
+            string title = global::a.DocumentHelper.B(document, App.Config.FragmentHelper.LookupKey028 + suffix);
+            if (string.IsNullOrWhiteSpace(category) || string.IsNullOrEmpty(typeName))
+                return null;
+            Status.SteelSection section = App.Fragments.ProfileCatalog.Find(settings.Repository, typeName, category, title);
+            return section == null ? null : new J.ParameterValue(section, string.Empty);
+        }
     }
 }

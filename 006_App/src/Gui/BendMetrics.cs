@@ -48,5 +48,23 @@ namespace Gui
         public void I(string value) => texts[nameof(I)] = value;
         public void i(string value) => texts[nameof(i)] = value;
         public void J(string value) => texts[nameof(J)] = value;
+
+        // The post document's numbers the bend builder reads into the metrics beside its texts (a document's number
+        // variables come by DocumentHelper.C), kept under the name each is set by, as the texts are.
+        private readonly Dictionary<string, double> numbers = new Dictionary<string, double>();
+
+        public IReadOnlyDictionary<string, double> Numbers => numbers;
+
+        public void C(double value) => numbers[nameof(C)] = value;
+        public void c(double value) => numbers[nameof(c)] = value;
+        public void D(double value) => numbers[nameof(D)] = value;
+        public void d(double value) => numbers[nameof(d)] = value;
+        public void E(double value) => numbers[nameof(E)] = value;
+        public void e(double value) => numbers[nameof(e)] = value;
+        public void F(double value) => numbers[nameof(F)] = value;
+        public void f(double value) => numbers[nameof(f)] = value;
+        public void G(double value) => numbers[nameof(G)] = value;
+        public void H(double value) => numbers[nameof(H)] = value;
+        public void h(double value) => numbers[nameof(h)] = value;
     }
 }

@@ -27,13 +27,21 @@ namespace a
 
         public static bool b(Document document, string name) => document?.FindVariable(name) != null;
 
-        public static string C(Document document, string name)
+        /// <summary>
+        /// The document's variable of that name as text (a number as its text); empty when it has none. The bend builder
+        /// reads a part document's texts by B and its numbers by C, as it reads a part fragment's by FragmentOps.b and A
+        /// (the label's code, variable 130, is a text; its angle, variable 124, a number: the path builder writes them so).
+        /// </summary>
+        public static string B(Document document, string name)
         {
             Variable variable = document?.FindVariable(name);
             if (variable == null)
                 return string.Empty;
             return variable.IsText ? variable.TextValue : variable.RealValue.ToString(CultureInfo.InvariantCulture);
         }
+
+        /// <summary>The document's number variable of that name; 0 when it has none or it holds a text.</summary>
+        public static double C(Document document, string name) => c(document, name);
 
         public static double c(Document document, string name)
         {

@@ -174,6 +174,12 @@ namespace App.Fragments {
         }
 
         public double GetXOffset() => xOffset;
+
+        /// <summary>The label's angle as the edit command reads it: the value the path builder writes as the angle (variable 124) and the bend builder reads back into it.</summary>
+        public double GetAngle() => xOffset;
+
+        /// <summary>The label's profile (the edit command's name of the name link).</summary>
+        public ParameterValue Profile => NameLink;
         public void SetXOffset(double value) => xOffset = value;
 
         public double GetYOffset() => yOffset;
