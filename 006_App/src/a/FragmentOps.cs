@@ -31,6 +31,27 @@ namespace a
         }
 
         /// <summary>
+        /// The fragment's number variable of the first name it has, else of the second; a fragment with neither takes the
+        /// number its connector (the coordinate system it is fixed to) hands under the connector name; without any of
+        /// them 0 when asked for a default, NaN when not (the bend builder reads a post's offset so, by its old and new
+        /// variable names and the connector's).
+        /// </summary>
+        public static double A(Fragment3D fragment, string name, bool defaultValueIfParametersNotExist, string alternateName, string connectorName)
+        {
+            foreach (string candidate in new[] { name, alternateName })
+            {
+                FragmentVariableValue value = fragment?.GetVariableValue(candidate, false);
+                if (value != null && !value.IsText)
+                    return value.RealValue.Value;
+            }
+            ConnectorParameters parameters = fragment?.TargetLCS?.ConnectorParameters;
+            int index = parameters == null ? -1 : parameters.Find(connectorName);
+            if (index >= 0 && parameters.IsReal(index))
+                return parameters.GetRealValue(index);
+            return defaultValueIfParametersNotExist ? 0.0 : double.NaN;
+        }
+
+        /// <summary>
         /// The fragment's whole-number variable of that name (a count, an index, a kind), as the railing builders read
         /// counts and kinds by the two-argument form; 0 when it has none.
         /// </summary>
