@@ -270,6 +270,14 @@ namespace Gui
 
         /// <summary>The title a catalog profile takes when its code is ael (hidden: its own name).</summary>
         public const string aeh = nameof(aeh);
+
+        /// <summary>The bend builder's hidden codes and titles (their own names): the alignment code aeb, the description ael
+        /// that selects title aeh and the first direction, the title aeI of any other.</summary>
+        public const string aeb = nameof(aeb);
+
+        public const string ael = nameof(ael);
+
+        public const string aeI = nameof(aeI);
     
         /// <summary>
         /// The choices of the railing dialogs' select controls: each kind's caption (a hidden string in the product:
