@@ -60,6 +60,25 @@ namespace E
         public static Path3D FindPath(Fragment3D fragment, string name) => VectorMath.FindPath(fragment, name);
 
         /// <summary>
+        /// Whether the point lies on the line through the segment's two end points (within 1E-05): the path builder moves
+        /// a segment's end to the end of the joint between two segments that lies on that segment's line.
+        /// </summary>
+        public static bool A(BasePoint3D start, BasePoint3D end, BasePoint3D point)
+        {
+            if (start == null || end == null || point == null)
+                return false;
+            Direction along = end - start;
+            double length = System.Math.Sqrt(along.X * along.X + along.Y * along.Y + along.Z * along.Z);
+            Direction offset = point - start;
+            if (length < 1e-12)
+                return System.Math.Sqrt(offset.X * offset.X + offset.Y * offset.Y + offset.Z * offset.Z) < 1e-05;
+            double cx = offset.Y * along.Z - offset.Z * along.Y;
+            double cy = offset.Z * along.X - offset.X * along.Z;
+            double cz = offset.X * along.Y - offset.Y * along.X;
+            return System.Math.Sqrt(cx * cx + cy * cy + cz * cz) / length < 1e-05;
+        }
+
+        /// <summary>
         /// The profile a part's fragment names by its variables with the suffix (a part's profile as the settings read it
         /// back: J.ParameterValue.A, 056's ProfileElement.CreateFromFragment), with the fragment's material; null when the
         /// catalogue holds none of it. The number is the angle the caller sets beside the profile; the profile itself
