@@ -25,6 +25,8 @@ using DialogOptions = Gui.DialogOptions;
 using EdgeKind = Gui.EdgeKind;
 using VectorMath = App.Config.VectorMath;
 using AngleHelper = Gui.AngleHelper;
+// 006's G.GC (the sweep's side), not System.GC: both namespaces are imported.
+using GC = G.GC;
 
 namespace App.Fragments
 {
