@@ -53,7 +53,7 @@ namespace App.Fragments
         private void Initialize()
         {
             Window = new ControlsWindowForm();
-            Window.Caption = Localization.Resources2.DrawMarker;
+            Window.Caption = Localization.Resources2.DrawMarker();
 
             // Two rows, one column: row 0 holds the object list, row 1 the frame with the viewer.
             Grid = new GridControl(StringTable.GetString324(), 2, 1);
@@ -71,7 +71,7 @@ namespace App.Fragments
             FrameControl frame = new FrameControl(StringTable.GetString466());
             frame.AutoAddLabelColon = true;
             frame.Children.Add(NamedObjectViewer.RootControl);
-            frame.HeaderText = Localization.Resources2.TextLabelText;
+            frame.HeaderText = Localization.Resources2.TextLabelText();
             
             Grid.SetControl(0, 0, ModelObjectChooser.RootControl);
             Grid.SetControl(1, 0, frame);
