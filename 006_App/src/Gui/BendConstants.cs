@@ -27,11 +27,15 @@ namespace Gui
             Mode1 = 0, Mode2 = 1, Mode3 = 2, Mode4 = 3, Profile = 4, Mode6 = 5, Mode7 = 6, Mode8 = 7,
             Catalog = 8, Custom = 9,
             B = 20, C, D, E, F, G, h, i, q, r, cxs,
-            All = 40, Anchor, Both, Braced, ByCount, Calculated, Clamped, Directional, Double, End, Extended,
-            Filling_types_vertical_2, First, Fixed, Flat, Fourth, Frame, Framed, Grid, Horizontal, Inclined,
+            All = 40, Anchor, Both, ByCount, Calculated, Directional, Double, End, Extended,
+            Filling_types_vertical_2, First, Fixed, Flat, Fourth, Frame, Horizontal, Inclined,
             LEFTRIGHT, Locked, Mesh, None, Off, Panels, Portal, Posts, PrimaryOnly, SecondAndThird, Single,
             Staged, Start, Stepped, Third, Triple,
             Стальной_лист_низкая,
+            // The readable version's names of the same modes: the bend builder gates its bends on Framed, Grid and
+            // Braced where the connector builder gates the same call on Frame, Panels and Posts, and tests Clamped with
+            // the two catalogue type names where the connector builder tests Catalog.
+            Framed = Frame, Grid = Panels, Braced = Posts, Clamped = Catalog,
         }
 
         public enum AlignMode
@@ -135,6 +139,8 @@ namespace Gui
         {
             Single = 0, First, Middle, Last,
             cFT = 10, cFU, cFV, cFW,
+            // The planner's names of another version (hanging, standing): each name used is held; no code maps them onto the four above.
+            Висевший = 20, Стоявший,
         }
 
         public enum SelectionState
@@ -256,6 +262,22 @@ namespace Gui
 
         /// <summary>Stores the code text as it was read; callers compare it with their own codes.</summary>
         public static string NormalizeCode(string code) => code?.Trim();
+
+        /// <summary>The code as the builders read it under their other version's names (the label path's name, the code parameter's text): the one code reading written.</summary>
+        public static string B(string code) => NormalizeCode(code);
+
+        public static string b(string code) => NormalizeCode(code);
+
+        /// <summary>The title a catalog profile takes when its code is ael (hidden: its own name).</summary>
+        public const string aeh = nameof(aeh);
+
+        /// <summary>The bend builder's hidden codes and titles (their own names): the alignment code aeb, the description ael
+        /// that selects title aeh and the first direction, the title aeI of any other.</summary>
+        public const string aeb = nameof(aeb);
+
+        public const string ael = nameof(ael);
+
+        public const string aeI = nameof(aeI);
     
         /// <summary>
         /// The choices of the railing dialogs' select controls: each kind's caption (a hidden string in the product:

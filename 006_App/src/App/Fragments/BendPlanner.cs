@@ -17,6 +17,7 @@ namespace App.Fragments
     using StringTable = App.Text.Part006.StringTable;
     using VectorMath = App.Config.VectorMath;
     using ConnectorLookup = E.ConnectorLookup;
+    using DocumentHelper = App.Naming.DocumentHelper;
 
     /// <summary>
     /// Класс фрагмента с 3д путем.
@@ -83,6 +84,11 @@ namespace App.Fragments
             // Order matters: levels and groups follow insertion order.
             links.Add(link);
         }
+
+        /// <summary>The bend builder's names (its other version): Add = AddLink, Count() = LinkCount.</summary>
+        public void Add(FragmentLayout link) => AddLink(link);
+
+        public int Count() => LinkCount;
 
         #region Вычисление ключа группы для горизонтальных сегментов 3D путей
         /// <summary>

@@ -140,6 +140,21 @@ namespace App.Fragments
         /// saved. Assigning a binding overwrites the value with A().ToString() and the label with
         /// K(). Assigning null clears the binding but keeps both strings.
         /// </summary>
+        // The six bindings under the edit command's names (its other version: the post's profile, then its five elements
+        // in order).
+        [XmlIgnore]
+        public ParameterValue Profile { get => PrimaryBinding; set => PrimaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue FirstElement { get => SecondaryBinding; set => SecondaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue SecondElement { get => TertiaryBinding; set => TertiaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue ThirdElement { get => QuaternaryBinding; set => QuaternaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue FourthElement { get => QuinaryBinding; set => QuinaryBinding = value; }
+        [XmlIgnore]
+        public ParameterValue FifthElement { get => SenaryBinding; set => SenaryBinding = value; }
+
         [XmlIgnore]
         public ParameterValue PrimaryBinding {
             get { return primaryBinding; }
@@ -766,6 +781,16 @@ namespace App.Fragments
         // The six bindings and their "set" flags under the obfuscated field names the railing code reads and writes
         // (in their sequence: the bindings cME..cMg, then eighteen flags, six for each kind of slot value; a binding's
         // flag is set beside it: cME/cMK, cMF/cML, cMg/cMm).
+        // The readable version's flange links (the bend builder's offset): the width where the frame mode needs it (the
+        // third binding: only the frame mode's profile requires it), the depth of the panel mode (the fourth: only the
+        // panels require it), the gap of the panel and post modes (the fifth: both require it), each with its reading.
+        public ParameterValue WidthLink => tertiaryBinding;
+        public double GetWidth() => GetReading3();
+        public ParameterValue DepthLink => quaternaryBinding;
+        public double GetDepth() => GetReading4();
+        public ParameterValue GapLink => quinaryBinding;
+        public double GetGap() => GetReading5();
+
         public ParameterValue cME { get => primaryBinding; set => primaryBinding = value; }
         public ParameterValue cMe { get => secondaryBinding; set => secondaryBinding = value; }
         public ParameterValue cMF { get => tertiaryBinding; set => tertiaryBinding = value; }
