@@ -877,7 +877,7 @@ namespace ParameterDialogs
             {
                 list4.Add(Tuple.Create(StringTable.GetString8(), BendConstants.AnchorFragment, StringTable.GetString2()));
             }
-            if (settings.GetFrame().GetLayout().GetPostMode() == 0)
+            if (settings.GetFrame().GetGeneral().GetPostMode() == 0)
             {
                 list6.Add(Tuple.Create(StringTable.GetString9(), AttachmentNames.PostNode, ModelFactory.DefaultConnector));
                 string item = StringTable.GetString10();
@@ -895,7 +895,7 @@ namespace ParameterDialogs
                 {
                     list5.Add(Tuple.Create(StringTable.GetString12(), AttachmentNames.CornerNode, item));
                 }
-                if (settings.GetFrame().GetLayout().GetExtraPostMode() == 1)
+                if (settings.GetFrame().GetGeneral().GetExtraPostMode() == 1)
                 {
                     list6.Add(Tuple.Create(StringTable.GetString13(), AttachmentNames.PostNode, ModelFactory.DefaultConnector));
                     if (Math.Abs(settings.MaxPitch % 180.0) > 1E-05)
@@ -1053,11 +1053,11 @@ namespace ParameterDialogs
                     // the document.
                     list.AddRange(this.CreateScaledDecorations(list5, settings.GetLabel().StartProfile, settings.GetFrame().GetStep().GetOffset(), d));
                 }
-                if (settings.GetFrame().GetLayout().GetPostMode() == 0)
+                if (settings.GetFrame().GetGeneral().GetPostMode() == 0)
                 {
                     List<LCS> list6 = ConnectorLookup.FindLcs(c2, StringTable.GetString23());
                     list.AddRange(this.CreateBendDecorations(list6, settings.GetLabel().GetBend(), d));
-                    if (settings.GetFrame().GetLayout().GetExtraPostMode() == 1)
+                    if (settings.GetFrame().GetGeneral().GetExtraPostMode() == 1)
                     {
                         List<LCS> list7 = ConnectorLookup.FindLcs(c2, StringTable.GetString24());
                         list.AddRange(this.CreateBendDecorations(list7, settings.GetLabel().GetBend(), d));
@@ -1263,16 +1263,16 @@ namespace ParameterDialogs
             {
                 return list;
             }
-            double num = BendLineBuilder.ComputeSideLength(c.Core().GetSettings().GetFrame().GetLayout(), c.Core().GetSettings().GetFrame().GetDimensions(), c.Core().GetSettings().GetLabel(), c.Core().GetSettings().GetLegend(), c.Core().GetSettings().GetLegend().Coating);
+            double num = BendLineBuilder.ComputeSideLength(c.Core().GetSettings().GetFrame().GetGeneral(), c.Core().GetSettings().GetFrame().GetDimensions(), c.Core().GetSettings().GetLabel(), c.Core().GetSettings().GetLegend(), c.Core().GetSettings().GetLegend().Coating);
             double val = num;
             double val2 = num;
             if (d != null && d.Core() != null && d.Core().GetSettings() != null && d.Core().GetSettings().GetFrame() != null)
             {
-                val = BendLineBuilder.ComputeSideLength(d.Core().GetSettings().GetFrame().GetLayout(), d.Core().GetSettings().GetFrame().GetDimensions(), d.Core().GetSettings().GetLabel(), d.Core().GetSettings().GetLegend(), d.Core().GetSettings().GetLegend().Coating);
+                val = BendLineBuilder.ComputeSideLength(d.Core().GetSettings().GetFrame().GetGeneral(), d.Core().GetSettings().GetFrame().GetDimensions(), d.Core().GetSettings().GetLabel(), d.Core().GetSettings().GetLegend(), d.Core().GetSettings().GetLegend().Coating);
             }
             if (e != null && e.Core() != null && e.Core().GetSettings() != null && e.Core().GetSettings().GetFrame() != null)
             {
-                val2 = BendLineBuilder.ComputeSideLength(e.Core().GetSettings().GetFrame().GetLayout(), e.Core().GetSettings().GetFrame().GetDimensions(), e.Core().GetSettings().GetLabel(), e.Core().GetSettings().GetLegend(), e.Core().GetSettings().GetLegend().Coating);
+                val2 = BendLineBuilder.ComputeSideLength(e.Core().GetSettings().GetFrame().GetGeneral(), e.Core().GetSettings().GetFrame().GetDimensions(), e.Core().GetSettings().GetLabel(), e.Core().GetSettings().GetLegend(), e.Core().GetSettings().GetLegend().Coating);
             }
             list.Add(NumberConnection(StringTable.GetString26(), val));
             list.Add(NumberConnection(StringTable.GetString27(), num));
@@ -1572,16 +1572,16 @@ namespace ParameterDialogs
             {
                 list.Add(NumberConnection(StringTable.GetString120(), c.GetFrame().GetRail().GetSize()));
                 list.Add(NumberConnection(StringTable.GetString121(), c.GetFrame().GetRail().GetSize()));
-                if (c.GetFrame().GetRail().HasCustomName)
+                if (c.GetFrame().GetRail().Visible)
                 {
                     // Reassigns the same size that the entry was created with, so the value does
                     // not change.
                     list[list.Count - 1].SetValue(c.GetFrame().GetRail().GetSize());
                 }
                 list.Add(TextConnection(StringTable.GetString116(), StringTable.GetString122()));
-                if (c.GetFrame().GetRail().HasCustomName)
+                if (c.GetFrame().GetRail().Visible)
                 {
-                    list[list.Count - 1].SetText(c.GetFrame().GetRail().CustomName);
+                    list[list.Count - 1].SetText(c.GetFrame().GetRail().Title);
                 }
                 list.Add(NumberConnection(StringTable.GetString119(), c.GetFrame().GetRail().GetSize()));
             }
@@ -1640,7 +1640,7 @@ namespace ParameterDialogs
             {
                 list.Add(NumberConnection(StringTable.GetString137(), c.GetOffset()));
                 list.Add(NumberConnection(StringTable.GetString138(), c.GetZoom()));
-                if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+                if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
                 {
                     // For right alignment these are label offset plus zoom (or offset) minus label
                     // angle. For example, offset 10, zoom 5 and angle 90 give -75.
@@ -1714,7 +1714,7 @@ namespace ParameterDialogs
                 list.Add(NumberConnection(StringTable.GetString155(), 0.0));
                 list.Add(NumberConnection(StringTable.GetString156(), (double)c.GetFrame().GetCounts().GetCount()));
             }
-            list.Add(NumberConnection(StringTable.GetString157(), c.GetFrame().GetRail().Pitch * c.Repeat));
+            list.Add(NumberConnection(StringTable.GetString157(), c.GetFrame().GetRail().LeftMargin * c.Repeat));
             if (!d)
             {
                 list.Add(NumberConnection(StringTable.GetString158(), 0.0));
@@ -1747,13 +1747,13 @@ namespace ParameterDialogs
             {
                 list.Add(NumberConnection(StringTable.GetString120(), c.GetFrame().GetRail().GetSize()));
                 list.Add(NumberConnection(StringTable.GetString121(), c.GetFrame().GetRail().GetSize()));
-                if (!c.GetFrame().GetRail().HasCustomName)
+                if (!c.GetFrame().GetRail().Visible)
                 {
                     list.Add(TextConnection(StringTable.GetString116(), StringTable.GetString122()));
                 }
                 else
                 {
-                    list.Add(TextConnection(StringTable.GetString116(), c.GetFrame().GetRail().CustomName));
+                    list.Add(TextConnection(StringTable.GetString116(), c.GetFrame().GetRail().Title));
                 }
                 list.Add(NumberConnection(StringTable.GetString119(), c.GetFrame().GetRail().GetSize()));
             }
@@ -1767,54 +1767,54 @@ namespace ParameterDialogs
         internal static List<FragmentConnection> BuildFrameConnections(ViewSettings c, bool d, bool e)
         {
             List<FragmentConnection> list = new List<FragmentConnection>();
-            list.Add(NumberConnection(StringTable.GetString167(), (double)c.GetFrame().GetLayout().GetColumns()));
+            list.Add(NumberConnection(StringTable.GetString167(), (double)c.GetFrame().GetGeneral().GetColumns()));
             FragmentConnection iM = new FragmentConnection(StringTable.GetString141());
-            iM.SetValue((double)c.GetFrame().GetLayout().GetLeftCount());
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+            iM.SetValue((double)c.GetFrame().GetGeneral().GetLeftCount());
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
             {
                 iM.SetValue(0.0);
             }
             list.Add(iM);
-            list.Add(NumberConnection(StringTable.GetString142(), (double)c.GetFrame().GetLayout().GetMiddleCount()));
+            list.Add(NumberConnection(StringTable.GetString142(), (double)c.GetFrame().GetGeneral().GetMiddleCount()));
             FragmentConnection iM2 = new FragmentConnection(StringTable.GetString143());
-            iM2.SetValue((double)c.GetFrame().GetLayout().GetTopCount());
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+            iM2.SetValue((double)c.GetFrame().GetGeneral().GetTopCount());
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
             {
                 iM2.SetValue(0.0);
             }
             list.Add(iM2);
             FragmentConnection iM3 = new FragmentConnection(StringTable.GetString144());
-            iM3.SetValue((double)c.GetFrame().GetLayout().GetSideCount());
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+            iM3.SetValue((double)c.GetFrame().GetGeneral().GetSideCount());
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
             {
                 iM3.SetValue(0.0);
             }
             list.Add(iM3);
             FragmentConnection iM4 = new FragmentConnection(StringTable.GetString145());
-            iM4.SetValue((double)c.GetFrame().GetLayout().GetBottomCount());
+            iM4.SetValue((double)c.GetFrame().GetGeneral().GetBottomCount());
             // The bottom count is also zeroed when there is no side count.
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right || c.GetFrame().GetLayout().GetSideCount() == 0)
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right || c.GetFrame().GetGeneral().GetSideCount() == 0)
             {
                 iM4.SetValue(0.0);
             }
             list.Add(iM4);
-            list.Add(NumberConnection(StringTable.GetString168(), (double)c.GetFrame().GetLayout().GetLevelCount()));
-            list.Add(NumberConnection(StringTable.GetString146(), (double)c.GetFrame().GetLayout().GetPostMode()));
-            list.Add(NumberConnection(StringTable.GetString147(), (double)c.GetFrame().GetLayout().GetPostMode()));
+            list.Add(NumberConnection(StringTable.GetString168(), (double)c.GetFrame().GetGeneral().GetLevelCount()));
+            list.Add(NumberConnection(StringTable.GetString146(), (double)c.GetFrame().GetGeneral().GetPostMode()));
+            list.Add(NumberConnection(StringTable.GetString147(), (double)c.GetFrame().GetGeneral().GetPostMode()));
             FragmentConnection iM5 = new FragmentConnection(StringTable.GetString148());
-            iM5.SetValue((double)c.GetFrame().GetLayout().GetExtraPostMode());
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+            iM5.SetValue((double)c.GetFrame().GetGeneral().GetExtraPostMode());
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
             {
                 iM5.SetValue(0.0);
             }
             list.Add(iM5);
-            list.Add(NumberConnection(StringTable.GetString162(), (double)c.GetFrame().GetLayout().GetFlags()));
-            list.Add(NumberConnection(StringTable.GetString149(), (c.GetFrame().GetLayout().GetAlign() != BendConstants.HorizontalAlign.Right) ? c.GetFrame().GetDimensions().GetWidth() : c.GetFrame().GetDimensions().GetDepth()));
+            list.Add(NumberConnection(StringTable.GetString162(), (double)c.GetFrame().GetGeneral().GetFlags()));
+            list.Add(NumberConnection(StringTable.GetString149(), (c.GetFrame().GetGeneral().GetAlign() != BendConstants.HorizontalAlign.Right) ? c.GetFrame().GetDimensions().GetWidth() : c.GetFrame().GetDimensions().GetDepth()));
             list.Add(NumberConnection(StringTable.GetString169(), c.GetFrame().GetDimensions().GetHeight()));
-            list.Add(NumberConnection(StringTable.GetString150(), (c.GetFrame().GetLayout().GetAlign() != BendConstants.HorizontalAlign.Right) ? c.GetFrame().GetDimensions().GetDepth() : c.GetFrame().GetDimensions().GetWidth()));
+            list.Add(NumberConnection(StringTable.GetString150(), (c.GetFrame().GetGeneral().GetAlign() != BendConstants.HorizontalAlign.Right) ? c.GetFrame().GetDimensions().GetDepth() : c.GetFrame().GetDimensions().GetWidth()));
             FragmentConnection iM6 = new FragmentConnection(StringTable.GetString155());
             iM6.SetValue(0.0);
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Left)
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Left)
             {
                 iM6.SetValue(c.GetFrame().GetDimensions().GetDepth());
             }
@@ -1829,7 +1829,7 @@ namespace ParameterDialogs
             list.Add(NumberConnection(StringTable.GetString172(), c.GetFrame().GetDimensions().GetSideOffset()));
             FragmentConnection iM7 = new FragmentConnection(StringTable.GetString173());
             iM7.SetValue(0.0);
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Center)
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Center)
             {
                 iM7.SetValue(c.GetFrame().GetDimensions().GetInnerOffset());
             }
@@ -1839,9 +1839,9 @@ namespace ParameterDialogs
             }
             list.Add(iM7);
             FragmentConnection iM8 = new FragmentConnection(StringTable.GetString174());
-            iM8.SetValue(c.GetFrame().GetDimensions().GetGap());
+            iM8.SetValue(c.GetFrame().GetDimensions().GetPadding());
             // The gap is sent only when there are top elements.
-            if (c.GetFrame().GetLayout().GetTopCount() == 0)
+            if (c.GetFrame().GetGeneral().GetTopCount() == 0)
             {
                 iM8.SetValue(0.0);
             }
@@ -1867,15 +1867,15 @@ namespace ParameterDialogs
             {
                 // The rail length plus extension, plus the depth for left alignment when not
                 // enabled. For example, 1000 + 50 + 200 gives 1250.
-                double num = c.GetFrame().GetRail().GetLength() + c.GetFrame().GetRail().Extension;
-                if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Left && !c.IsEnabled)
+                double num = c.GetFrame().GetRail().GetLength() + c.GetFrame().GetRail().TopMargin;
+                if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Left && !c.IsEnabled)
                 {
                     num += c.GetFrame().GetDimensions().GetDepth();
                 }
                 list.Add(NumberConnection(StringTable.GetString151(), c.GetFrame().GetRail().GetLength()));
                 list.Add(NumberConnection(StringTable.GetString152(), num));
             }
-            list.Add(NumberConnection(StringTable.GetString179(), c.GetFrame().GetRail().Pitch * c.Repeat));
+            list.Add(NumberConnection(StringTable.GetString179(), c.GetFrame().GetRail().LeftMargin * c.Repeat));
             list.Add(NumberConnection(StringTable.GetString180(), (double)c.Repeat));
             if (!d)
             {
@@ -1905,8 +1905,8 @@ namespace ParameterDialogs
             {
                 list.Add(NumberConnection(StringTable.GetString191(), (double)((int)c.GetFrame().GetBase().GetModeKind())));
                 list.Add(NumberConnection(StringTable.GetString192(), (double)((int)c.GetFrame().GetBase().GetSecondaryKind())));
-                list.Add(NumberConnection(StringTable.GetString193(), c.GetFrame().GetBase().GetOffset()));
-                list.Add(NumberConnection(StringTable.GetString194(), (double)c.GetFrame().GetProfile().Sections));
+                list.Add(NumberConnection(StringTable.GetString193(), c.GetFrame().GetBase().GetWidth()));
+                list.Add(NumberConnection(StringTable.GetString194(), (double)c.GetFrame().GetProfile().Capacity));
                 list.Add(NumberConnection(StringTable.GetString195(), c.GetFrame().GetProfile().GetLength()));
                 list.Add(NumberConnection(StringTable.GetString196(), BendLineBuilder.ComputeValue(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
                 list.Add(NumberConnection(StringTable.GetString197(), BendLineBuilder.ComputeValueAlt(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
@@ -1920,7 +1920,7 @@ namespace ParameterDialogs
                     iM12.SetValue(c.GetFrame().GetBase().GetHeight() + 2.0);
                 }
                 list.Add(iM12);
-                list.Add(NumberConnection(StringTable.GetString200(), c.GetFrame().GetBase().GetDepth()));
+                list.Add(NumberConnection(StringTable.GetString200(), c.GetFrame().GetBase().GetFlange()));
             }
             return list;
         }
