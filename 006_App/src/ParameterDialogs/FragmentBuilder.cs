@@ -23,6 +23,10 @@ using a;
 using ConnectorLookup = E.ConnectorLookup;
 using AppPaths = A.AppPaths;
 using BuildContext = App.Naming.BuildContext;
+using NodeTransfer = A.NodeTransfer;
+using AngleHelper = ParameterDialogs.ProfileSizes;
+using ConnectorConstants = e.ConnectorConstants;
+using ModelFactory = g.ModelFactory;
 
 namespace ParameterDialogs
 {
@@ -245,7 +249,7 @@ namespace ParameterDialogs
             }
             set
             {
-                options.IsInteractive = value;
+                options.IsVisible = value;
             }
         }
 
@@ -821,7 +825,7 @@ namespace ParameterDialogs
             int num = 1;
             if (mainGroup == null)
             {
-                string name = NameHelper.Normalize(App.Documents.DocumentHelper.GetUniqueName(document, StringTable.GetString4() + BendConstants.GroupName));
+                string name = NameHelper.Normalize(global::a.DocumentHelper.GetUniqueName(document, StringTable.GetString4() + BendConstants.GroupName));
                 mainGroup = new Model3DObjectGroup(document, name, ObjectType.Model3DObjectGroup);
             }
             if (subGroup != null)
@@ -879,7 +883,7 @@ namespace ParameterDialogs
             }
             if (settings.GetFrame().GetGeneral().GetPostMode() == 0)
             {
-                list6.Add(Tuple.Create(StringTable.GetString9(), AttachmentNames.PostNode, ModelFactory.DefaultConnector));
+                list6.Add(Tuple.Create(StringTable.GetString9(), AttachmentNames.PostNode, ModelFactory.ConnectorLcsName));
                 string item = StringTable.GetString10();
                 // The corner connector variant depends on which side of 180 the maximum pitch lies
                 // and on the sign of Repeat: above 180 with positive Repeat, or below 180 with
@@ -897,7 +901,7 @@ namespace ParameterDialogs
                 }
                 if (settings.GetFrame().GetGeneral().GetExtraPostMode() == 1)
                 {
-                    list6.Add(Tuple.Create(StringTable.GetString13(), AttachmentNames.PostNode, ModelFactory.DefaultConnector));
+                    list6.Add(Tuple.Create(StringTable.GetString13(), AttachmentNames.PostNode, ModelFactory.ConnectorLcsName));
                     if (Math.Abs(settings.MaxPitch % 180.0) > 1E-05)
                     {
                         list5.Add(Tuple.Create(StringTable.GetString14(), AttachmentNames.CornerNode, item));
@@ -1097,7 +1101,7 @@ namespace ParameterDialogs
                     ParameterValue value = ParameterValue.FromLabel(labelBuilder);
                     List<double> offsets = Enumerable.ToList(Enumerable.Repeat(0.0, 4));
                     // For example, an offset of 20 at a document scale of 0.5 gives a depth of 10.
-                    list.AddRange(BendLineBuilder.BuildConnectorDecorations(document, current, value, e * App.Documents.DocumentHelper.GetScale(document), offsets, 0.0, 0.0, 0.0, color, color2));
+                    list.AddRange(BendLineBuilder.BuildConnectorDecorations(document, current, value, e * global::a.DocumentHelper.GetScale(document), offsets, 0.0, 0.0, 0.0, color, color2));
                 }
             }
             return list;
@@ -1132,7 +1136,7 @@ namespace ParameterDialogs
                     labelBuilder.SetHeight(d.GetHeight().Value);
                     ParameterValue value = ParameterValue.FromLabel(labelBuilder);
                     List<double> offsets = Enumerable.ToList(Enumerable.Repeat(0.0, 4));
-                    list.AddRange(BendLineBuilder.BuildConnectorDecorations(document, current, value, d.GetLength().Value * App.Documents.DocumentHelper.GetScale(document), offsets, settings.GetLabel().GetOffset(), 0.0, 0.0, color, color2));
+                    list.AddRange(BendLineBuilder.BuildConnectorDecorations(document, current, value, d.GetLength().Value * global::a.DocumentHelper.GetScale(document), offsets, settings.GetLabel().GetOffset(), 0.0, 0.0, color, color2));
                 }
             }
             return list;
@@ -1572,16 +1576,16 @@ namespace ParameterDialogs
             {
                 list.Add(NumberConnection(StringTable.GetString120(), c.GetFrame().GetRail().GetSize()));
                 list.Add(NumberConnection(StringTable.GetString121(), c.GetFrame().GetRail().GetSize()));
-                if (c.GetFrame().GetRail().Visible)
+                if (c.GetFrame().GetRail().HasCustomName)
                 {
                     // Reassigns the same size that the entry was created with, so the value does
                     // not change.
                     list[list.Count - 1].SetValue(c.GetFrame().GetRail().GetSize());
                 }
                 list.Add(TextConnection(StringTable.GetString116(), StringTable.GetString122()));
-                if (c.GetFrame().GetRail().Visible)
+                if (c.GetFrame().GetRail().HasCustomName)
                 {
-                    list[list.Count - 1].SetText(c.GetFrame().GetRail().Title);
+                    list[list.Count - 1].SetText(c.GetFrame().GetRail().CustomName);
                 }
                 list.Add(NumberConnection(StringTable.GetString119(), c.GetFrame().GetRail().GetSize()));
             }
@@ -1714,7 +1718,7 @@ namespace ParameterDialogs
                 list.Add(NumberConnection(StringTable.GetString155(), 0.0));
                 list.Add(NumberConnection(StringTable.GetString156(), (double)c.GetFrame().GetCounts().GetCount()));
             }
-            list.Add(NumberConnection(StringTable.GetString157(), c.GetFrame().GetRail().LeftMargin * c.Repeat));
+            list.Add(NumberConnection(StringTable.GetString157(), c.GetFrame().GetRail().Pitch * c.Repeat));
             if (!d)
             {
                 list.Add(NumberConnection(StringTable.GetString158(), 0.0));
@@ -1747,13 +1751,13 @@ namespace ParameterDialogs
             {
                 list.Add(NumberConnection(StringTable.GetString120(), c.GetFrame().GetRail().GetSize()));
                 list.Add(NumberConnection(StringTable.GetString121(), c.GetFrame().GetRail().GetSize()));
-                if (!c.GetFrame().GetRail().Visible)
+                if (!c.GetFrame().GetRail().HasCustomName)
                 {
                     list.Add(TextConnection(StringTable.GetString116(), StringTable.GetString122()));
                 }
                 else
                 {
-                    list.Add(TextConnection(StringTable.GetString116(), c.GetFrame().GetRail().Title));
+                    list.Add(TextConnection(StringTable.GetString116(), c.GetFrame().GetRail().CustomName));
                 }
                 list.Add(NumberConnection(StringTable.GetString119(), c.GetFrame().GetRail().GetSize()));
             }
@@ -1867,7 +1871,7 @@ namespace ParameterDialogs
             {
                 // The rail length plus extension, plus the depth for left alignment when not
                 // enabled. For example, 1000 + 50 + 200 gives 1250.
-                double num = c.GetFrame().GetRail().GetLength() + c.GetFrame().GetRail().TopMargin;
+                double num = c.GetFrame().GetRail().GetLength() + c.GetFrame().GetRail().Extension;
                 if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Left && !c.IsEnabled)
                 {
                     num += c.GetFrame().GetDimensions().GetDepth();
@@ -1875,7 +1879,7 @@ namespace ParameterDialogs
                 list.Add(NumberConnection(StringTable.GetString151(), c.GetFrame().GetRail().GetLength()));
                 list.Add(NumberConnection(StringTable.GetString152(), num));
             }
-            list.Add(NumberConnection(StringTable.GetString179(), c.GetFrame().GetRail().LeftMargin * c.Repeat));
+            list.Add(NumberConnection(StringTable.GetString179(), c.GetFrame().GetRail().Pitch * c.Repeat));
             list.Add(NumberConnection(StringTable.GetString180(), (double)c.Repeat));
             if (!d)
             {
@@ -1906,10 +1910,10 @@ namespace ParameterDialogs
                 list.Add(NumberConnection(StringTable.GetString191(), (double)((int)c.GetFrame().GetBase().GetModeKind())));
                 list.Add(NumberConnection(StringTable.GetString192(), (double)((int)c.GetFrame().GetBase().GetSecondaryKind())));
                 list.Add(NumberConnection(StringTable.GetString193(), c.GetFrame().GetBase().GetWidth()));
-                list.Add(NumberConnection(StringTable.GetString194(), (double)c.GetFrame().GetProfile().Capacity));
+                list.Add(NumberConnection(StringTable.GetString194(), (double)c.GetFrame().GetProfile().Sections));
                 list.Add(NumberConnection(StringTable.GetString195(), c.GetFrame().GetProfile().GetLength()));
-                list.Add(NumberConnection(StringTable.GetString196(), BendLineBuilder.ComputeValue(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
-                list.Add(NumberConnection(StringTable.GetString197(), BendLineBuilder.ComputeValueAlt(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
+                list.Add(NumberConnection(StringTable.GetString196(), BendLineBuilder.ComputeValueWithSettings(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
+                list.Add(NumberConnection(StringTable.GetString197(), BendLineBuilder.ComputeValueWithSettingsAlt(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
                 list.Add(NumberConnection(StringTable.GetString198(), c.GetFrame().GetBase().GetHeight()));
                 FragmentConnection iM12 = new FragmentConnection(StringTable.GetString199());
                 iM12.SetValue(c.GetFrame().GetBase().GetMaxHeight());

@@ -36,6 +36,10 @@ namespace ParameterDialogs
 
             /// <summary>The offset under its obfuscated field name (the summary dialog hands it to the same editor's last argument).</summary>
             public double ckY => x.GetOffset();
+
+            /// <summary>Whether the offsets run the other way: the flag the builders hand the offset computations as their option
+            /// (FragmentBuilder's ComputeValue(..., IsEnabled), the editor's ComputeOffsetFromPoint(..., IsReversed)).</summary>
+            public bool Reversed => x.IsEnabled;
         }
     }
 }

@@ -10,6 +10,16 @@ namespace ParameterDialogs
     /// </summary>
     public class PageDialogController
     {
+        /// <summary>Its values as the railing page reads and sets them (their Get/Set methods).</summary>
+        public PathFragmentBuilder Settings { get => GetSettings(); set => SetSettings(value); }
+        public ControlsWindowForm Window { get => GetWindow(); set => SetWindow(value); }
+
+        /// <summary>The events under the names the railing page subscribes by (their Add/Remove accessors).</summary>
+        public event EventHandler CountChanged { add => AddCountChanged(value); remove => RemoveCountChanged(value); }
+        public event EventHandler PagesChanged { add => AddPagesChanged(value); remove => RemovePagesChanged(value); }
+        public event EventHandler ApplyRequested { add => AddApplyRequested(value); remove => RemoveApplyRequested(value); }
+        public event EventHandler CancelRequested { add => AddCancelRequested(value); remove => RemoveCancelRequested(value); }
+
         /// <summary>
         /// Содержит панель с контролами, к которой будут привязаны внутренние контролы
         /// </summary>

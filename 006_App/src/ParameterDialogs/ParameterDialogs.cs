@@ -234,7 +234,7 @@ namespace ParameterDialogs
 
             // The initial check state is true only when the display mode is UNDERPLATE. Assigning
             // Model later replaces the value source but does not re-evaluate this flag.
-            MarkingControl = new CheckStatePanel(Summary.GetSettings().F().c(), Summary.GetSettings().k().aYa == DisplayMode.UNDERPLATE);
+            MarkingControl = new CheckStatePanel(Summary.GetSettings().F().c(), Summary.GetSettings().k().aYa == Gui.BendKind.Primary);
 
             MarkingControl.Changed(new EventHandler(OnMarkingControlChanged));
 

@@ -11,6 +11,21 @@ namespace ParameterDialogs
     /// </summary>
     public class ParameterGridPanel
     {
+        /// <summary>The events under the names the railing page subscribes by (their Add/Remove accessors).</summary>
+        public event EventHandler Changed { add => AddChanged(value); remove => RemoveChanged(value); }
+        public event EventHandler Refreshed { add => AddRefreshed(value); remove => RemoveRefreshed(value); }
+        public event EventHandler SelectionChanged { add => AddSelectionChanged(value); remove => RemoveSelectionChanged(value); }
+        public event EventHandler Validated { add => AddValidated(value); remove => RemoveValidated(value); }
+        public event EventHandler Activated { add => AddActivated(value); remove => RemoveActivated(value); }
+        public event EventHandler Deactivated { add => AddDeactivated(value); remove => RemoveDeactivated(value); }
+        public event EventHandler Updated { add => AddUpdated(value); remove => RemoveUpdated(value); }
+        public event EventHandler Reset { add => AddReset(value); remove => RemoveReset(value); }
+        public event EventHandler Edited { add => AddEdited(value); remove => RemoveEdited(value); }
+        public event EventHandler Cleared { add => AddCleared(value); remove => RemoveCleared(value); }
+        public event EventHandler Committed { add => AddCommitted(value); remove => RemoveCommitted(value); }
+        public event EventHandler Cancelled { add => AddCancelled(value); remove => RemoveCancelled(value); }
+        public event EventHandler Closed { add => AddClosed(value); remove => RemoveClosed(value); }
+
         private ControlsWindowForm dialogWindow;
         private GridControl grid;
         /// <summary>

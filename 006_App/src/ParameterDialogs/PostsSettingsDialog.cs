@@ -68,7 +68,7 @@ public class PostsSettingsDialog
         // subscribed.
         CreateControls();
         CollectCustomModeControls();
-        SetControlsVisible(model.aYa == Gui.DisplayMode.Custom);
+        SetControlsVisible(model.aYa == Gui.BendKind.Custom);
         SubscribeEvents();
     }
 
@@ -128,7 +128,7 @@ public class PostsSettingsDialog
             model.aYa = Gui.DisplayMode.Standard;
         }
 
-        bool flag1 = model.aYa == Gui.DisplayMode.Custom;
+        bool flag1 = model.aYa == Gui.BendKind.Custom;
         SetControlsVisible(flag1);
 
         if (flag1)

@@ -14,6 +14,10 @@ namespace ParameterDialogs
   /// </summary>
   public class PostsWindowController
   {
+    /// <summary>Its values as the railing page reads and sets them (their Get/Set methods).</summary>
+    public FragmentBuilder Data { get => GetData(); set => SetData(value); }
+    public GridControl Layout { get => GetLayout(); set => SetLayout(value); }
+
     private TFlex.Dialogs.ControlsWindowForm window;
     private GridControl layout;
     private PostsSettingsDialog settingsDialog;
@@ -22,11 +26,11 @@ namespace ParameterDialogs
     private FragmentBuilder data;
     private readonly c.ApplicationContext services;
 
-    private event EventHandler Changed;
+    public event EventHandler Changed;
 
-    private event EventHandler Refreshed;
+    public event EventHandler Refreshed;
 
-    private event EventHandler Applied;
+    public event EventHandler Applied;
 
     public PostsWindowController(FragmentBuilder data, c.ApplicationContext services)
     {

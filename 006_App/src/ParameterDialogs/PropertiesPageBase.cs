@@ -20,6 +20,9 @@ namespace ParameterDialogs
 
         protected FavoriteHolder<T> PrototypesStateManager { get; }
 
+        /// <summary>The page's favourites form (the base's lY, as 009's FavoriteForm names it), the first form it shows.</summary>
+        protected TFlex.Dialogs.ControlsWindowForm GeneralInfoWindowForm => lY;
+
         protected sealed override void A(FavoriteItem<T> item) => LoadFavorite(item);
 
         protected abstract void LoadFavorite(FavoriteItem<T> favoriteItem);

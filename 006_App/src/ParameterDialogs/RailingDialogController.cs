@@ -14,6 +14,16 @@ using Resources2 = Localization.Resources2;
 /// </summary>
 public class RailingDialogController
 {
+	/// <summary>Its values as the railing page reads and sets them (their Get/Set methods).</summary>
+	public PathFragmentBuilder RailingItem { get => GetRailingItem(); set => SetRailingItem(value); }
+	public GridControl GridControl { get => GetGridControl(); set => SetGridControl(value); }
+
+	/// <summary>The events under the names the railing page subscribes by (their Add/Remove accessors).</summary>
+	public event EventHandler ApplyRequested { add => AddApplyRequested(value); remove => RemoveApplyRequested(value); }
+	public event EventHandler ValueChanged { add => AddValueChanged(value); remove => RemoveValueChanged(value); }
+	public event EventHandler CancelRequested { add => AddCancelRequested(value); remove => RemoveCancelRequested(value); }
+	public event EventHandler CloseRequested { add => AddCloseRequested(value); remove => RemoveCloseRequested(value); }
+
 	private ControlsWindowForm dialogWindow;
 
 	private GridControl gridControl;

@@ -140,13 +140,13 @@ public class RailingsFavoritePage :
     this.railingDialogController.CloseRequested += new EventHandler(this.OnHandrailChanged);
     // These panels take the current segment's parts rather than the whole model, so BindModel has
     // to reassign them whenever the model or segment changes.
-    this.postsWindowController = new PostsWindowController(this.model.CurrentSegment.Core, this.documentServices);
+    this.postsWindowController = new PostsWindowController(this.model.CurrentSegment.Core(), this.documentServices);
     this.postsWindowController.Refreshed += new EventHandler(this.OnPostsRefreshed);
     this.postsWindowController.Changed += new EventHandler(this.OnChildChanged);
     this.postsWindowController.Applied += new EventHandler(this.OnPostsApplied);
-    this.checkStateDialog = new CheckStateDialog(this.model.CurrentSegment.Markers, this.model.CurrentSegment.Core, this.model.CurrentSegment.Graphics);
-    this.checkStateDialog.Changed += new EventHandler(this.OnCheckStateChanged);
-    this.parameterGridPanel = new ParameterGridPanel(this.model.CurrentSegment.Core, this.model.CurrentSegment.Markers);
+    this.checkStateDialog = new CheckStateDialog(this.model.CurrentSegment.Markers(), this.model.CurrentSegment.Core(), this.model.CurrentSegment.Graphics);
+    this.checkStateDialog.Changed(new EventHandler(this.OnCheckStateChanged));
+    this.parameterGridPanel = new ParameterGridPanel(this.model.CurrentSegment.Core(), this.model.CurrentSegment.Markers());
     this.parameterGridPanel.Changed += new EventHandler(this.OnGridChanged);
     this.parameterGridPanel.Refreshed += new EventHandler(this.OnBalusterChanged);
     this.parameterGridPanel.SelectionChanged += new EventHandler(this.OnTopChanged);
@@ -161,28 +161,28 @@ public class RailingsFavoritePage :
     this.parameterGridPanel.Cancelled += new EventHandler(this.OnShapeChanged);
     this.parameterGridPanel.Closed += new EventHandler(this.OnPostSelected);
 
-    this.Caption = Resources2.RailsFlyOutName;
+    this.Caption = Resources2.RailsFlyOutName();
     this.AppendBaseForm(this.GeneralInfoWindowForm);
     this.AppendBaseForm(this.objectSelectWindow.Window);
     this.AppendBaseForm(this.pageDialogController.Window);
     ControlsWindowForm cwf = new ControlsWindowForm(StringTable.GetString361());
-    cwf.Caption = Resources2.RailsCaption;
+    cwf.Caption = Resources2.RailsCaption();
     TabControl tabControl1 = new TabControl(StringTable.GetString362());
     this.railingTab = new Tab();
     this.railingTab.Control = this.railingDialogController.GridControl;
-    this.railingTab.Control.Label = Resources2.FirstTab;
+    this.railingTab.Control.Label = Resources2.FirstTab();
     this.parameterTab = new Tab();
     this.parameterTab.Control = this.parameterWindow.ContentGrid;
-    this.parameterTab.Control.Label = Resources2.SecondTabAnother;
+    this.parameterTab.Control.Label = Resources2.SecondTabAnother();
     this.postsTab = new Tab();
     this.postsTab.Control = this.postsWindowController.Layout;
-    this.postsTab.Control.Label = Resources2.InplaceTab;
+    this.postsTab.Control.Label = Resources2.InplaceTab();
     this.checkStateTab = new Tab();
-    this.checkStateTab.Control = this.checkStateDialog.LayoutGrid;
-    this.checkStateTab.Control.Label = Resources2.CapTab;
+    this.checkStateTab.Control = this.checkStateDialog.LayoutGrid();
+    this.checkStateTab.Control.Label = Resources2.CapTab();
     this.parameterGridTab = new Tab();
     this.parameterGridTab.Control = this.parameterGridPanel.Grid;
-    this.parameterGridTab.Control.Label = Resources2.FastenersTab;
+    this.parameterGridTab.Control.Label = Resources2.FastenersTab();
     // Tabs appear in the order they are added: railing, parameters, posts, check state, parameter
     // grid.
     tabControl1.Tabs.Add(this.railingTab);
@@ -430,21 +430,21 @@ public class RailingsFavoritePage :
   /// </summary>
   public void ApplyModelKindState()
   {
-    if (this.model.CurrentSegment.Core.Specification.Layout.Mode == DisplayMode.Step)
+    if (this.model.CurrentSegment.Core().GetSettings().GetLegend().aYa == Gui.BendKind.Primary)
     {
       this.postsWindowController.SetPanelsEnabled(true);
       this.postsWindowController.SetSettingsEnabled(false);
       this.railingDialogController.SetControlsEnabled(false);
       this.parameterGridPanel.SetListState(true);
     }
-    else if (this.model.CurrentSegment.Core.Specification.Layout.Mode == DisplayMode.ByRailMount)
+    else if (this.model.CurrentSegment.Core().GetSettings().GetLegend().aYa == Gui.BendKind.Secondary)
     {
       this.postsWindowController.SetPanelsEnabled(false);
       this.postsWindowController.SetSettingsEnabled(true);
       this.railingDialogController.SetControlsEnabled(true);
       this.parameterGridPanel.SetListState(false);
     }
-    else if (this.model.CurrentSegment.Core.Specification.Layout.Mode == DisplayMode.NoFilling)
+    else if (this.model.CurrentSegment.Core().GetSettings().GetLegend().aYa == Gui.BendKind.None)
     {
       this.postsWindowController.SetPanelsEnabled(false);
       this.postsWindowController.SetSettingsEnabled(false);
@@ -461,19 +461,19 @@ public class RailingsFavoritePage :
   /// </summary>
   public void UpdateDimensionTabVisibility()
   {
-    if (this.model.CurrentSegment.Core.Specification.Layout.Mode == DisplayMode.Step)
+    if (this.model.CurrentSegment.Core().GetSettings().GetLegend().aYa == Gui.BendKind.Primary)
     {
       this.checkStateTab.Control.IsVisible = true;
       return;
     }
-    if (this.model.CurrentSegment.Core.Specification.Layout.Mode == DisplayMode.ByRailMount)
+    if (this.model.CurrentSegment.Core().GetSettings().GetLegend().aYa == Gui.BendKind.Secondary)
     {
-      if (this.model.CurrentSegment.Markers.Profile.Connection.GetMode() != BendConstants.CheckMode.None && this.model.CurrentSegment.Markers.Profile.Connection.GetMode() != BendConstants.CheckMode.All)
+      if (this.model.CurrentSegment.Markers().GetParameters().Profile().GetCheckMode() != BendConstants.CheckMode.None && this.model.CurrentSegment.Markers().GetParameters().Profile().GetCheckMode() != BendConstants.CheckMode.All)
         return;
       this.checkStateTab.Control.IsVisible = false;
       return;
     }
-    if (this.model.CurrentSegment.Core.Specification.Layout.Mode != DisplayMode.NoFilling || this.model.CurrentSegment.Markers.Profile.Connection.GetMode() != BendConstants.CheckMode.None && this.model.CurrentSegment.Markers.Profile.Connection.GetMode() != BendConstants.CheckMode.All)
+    if (this.model.CurrentSegment.Core().GetSettings().GetLegend().aYa != Gui.BendKind.None || this.model.CurrentSegment.Markers().GetParameters().Profile().GetCheckMode() != BendConstants.CheckMode.None && this.model.CurrentSegment.Markers().GetParameters().Profile().GetCheckMode() != BendConstants.CheckMode.All)
       return;
     this.checkStateTab.Control.IsVisible = false;
   }
@@ -493,13 +493,13 @@ public class RailingsFavoritePage :
   private void UpdateSegmentPaths()
   {
     foreach (PostModel segment in this.model.GetSegments())
-      BendLineBuilder.UpdateDocumentPath(segment.Core);
+      BendLineBuilder.UpdateDocumentPath(segment.Core());
   }
 
   private void RestoreSegmentPaths()
   {
     foreach (PostModel segment in this.model.GetSegments())
-      BendLineBuilder.RestoreDocumentPath(segment.Core);
+      BendLineBuilder.RestoreDocumentPath(segment.Core());
   }
 
   /// <summary>
@@ -511,11 +511,11 @@ public class RailingsFavoritePage :
     this.pageDialogController.Settings = this.model;
     this.railingDialogController.RailingItem = this.model;
     this.parameterWindow.Context = this.model;
-    this.postsWindowController.Data = this.model.CurrentSegment.Core;
-    this.checkStateDialog.Document = this.model.CurrentSegment.Markers;
-    this.checkStateDialog.Context = this.model.CurrentSegment.Core;
-    this.parameterGridPanel.ModelSource = this.model.CurrentSegment.Markers;
-    this.parameterGridPanel.DocumentContext = this.model.CurrentSegment.Core;
+    this.postsWindowController.Data = this.model.CurrentSegment.Core();
+    this.checkStateDialog.Document(this.model.CurrentSegment.Markers());
+    this.checkStateDialog.Context(this.model.CurrentSegment.Core());
+    this.parameterGridPanel.ModelSource = this.model.CurrentSegment.Markers();
+    this.parameterGridPanel.DocumentContext = this.model.CurrentSegment.Core();
     // Refreshes each panel, then derives enablement, saves the grid, and applies the mode state
     // last, so the mode-based enable flags override anything the refreshes set.
     this.ResetPanels();
@@ -547,7 +547,7 @@ public class RailingsFavoritePage :
   /// </summary>
   public void UpdatePostEnabled()
   {
-    this.checkStateDialog.ApplyValues(this.model.CurrentSegment.Core.Specification.Layout.Mode == DisplayMode.Step);
+    this.checkStateDialog.ApplyValues(this.model.CurrentSegment.Core().GetSettings().GetLegend().aYa == Gui.BendKind.Primary);
   }
 
   internal void RefreshParameters()

@@ -21,5 +21,8 @@ namespace TFlex.Model.Model3D
         /// <summary>Included as a part to manufacture.</summary>
         IncludeAsToManufacture,
         /// <summary>Into the bill of materials and its specification.</summary>
-        YesSpecification,}
+        YesSpecification,
+        /// <summary>006's railing builder's names: kept out (= No) and listed as any part (= Include).</summary>
+        None = No,
+        Normal = Include,}
 }
