@@ -29,6 +29,15 @@ namespace A
         /// <summary>006's folder of the railing dialogs' preview documents (a file name is appended to it).</summary>
         public static string Ba() => Path.Combine(InstallFolder, nameof(Ba)) + Path.DirectorySeparatorChar;
 
+        /// <summary>006's folder of the railing's part fragments beside the plug-in (the step part's file is appended to it), ending with the separator.</summary>
+        public static string GetFragmentsFolder() => Path.Combine(InstallFolder, nameof(GetFragmentsFolder)) + Path.DirectorySeparatorChar;
+
+        /// <summary>The railing's step part's file name (hidden: its own name).</summary>
+        public static string GetStepFileName() => nameof(GetStepFileName);
+
+        /// <summary>The same folder of the railing's part fragments as the path builder names it (it places its interference-check part from there).</summary>
+        public static string BG() => GetFragmentsFolder();
+
         /// <summary>The user's profiles as BSON, in the user's data folder.</summary>
         public static string E = Path.Combine(b, nameof(E));
 

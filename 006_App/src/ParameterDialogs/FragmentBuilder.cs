@@ -27,6 +27,14 @@ using NodeTransfer = A.NodeTransfer;
 using AngleHelper = ParameterDialogs.ProfileSizes;
 using ConnectorConstants = e.ConnectorConstants;
 using ModelFactory = g.ModelFactory;
+using PlacementKind = ParameterDialogs.Plates.PlacementKind;
+using DirectionKind = ParameterDialogs.Plates.DirectionKind;
+using CornerKind = ParameterDialogs.Plates.CornerKind;
+using ValueMode = ParameterDialogs.Plates.ValueMode;
+using EndKind = ParameterDialogs.Plates.EndKind;
+using CutMode = ParameterDialogs.Plates.CutMode;
+using AttachmentNames = ParameterDialogs.Parts.AttachmentNames;
+using Result = ParameterDialogs.Parts.Result;
 
 namespace ParameterDialogs
 {

@@ -102,5 +102,19 @@ namespace App.Fragments
         public static void A(this FragmentBuilder x, XmlNode p0, string p1) => x.SaveToXml(p0, p1);
         /// <summary>The favourites' (German) name of the railing's settings: its posts' values ("Pfosten").</summary>
         public static ViewSettings GetPostsVars(this FragmentBuilder x) => x.GetSettings();
+
+        /// <summary>The builder's static value lists under the names the path builder calls them by (one of each signature):
+        /// a post's settings' values, a settings' values (BuildConnections), a segment's lengths beside its neighbours, and the
+        /// values set by hand in a custom post's window (a(settings): BuildExtraConnections, the path builder's custom-post values).</summary>
+        extension(FragmentBuilder)
+        {
+            public static List<FragmentConnection> A(PostSettings c, ViewSettings d) => FragmentBuilder.BuildPostConnections(c, d);
+
+            public static List<FragmentConnection> A(ViewSettings c, bool d, bool e, string f) => FragmentBuilder.BuildConnections(c, d, e, f);
+
+            public static List<FragmentConnection> A(PostModel c, PostModel d, PostModel e) => FragmentBuilder.BuildLengthConnections(c, d, e);
+
+            public static IEnumerable<FragmentConnection> a(ViewSettings c) => FragmentBuilder.BuildExtraConnections(c);
+        }
     }
 }

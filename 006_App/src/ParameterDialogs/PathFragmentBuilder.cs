@@ -28,6 +28,10 @@ namespace ParameterDialogs
     using VectorMath = App.Config.VectorMath;
     using ConnectorLookup = E.ConnectorLookup;
     using BuildContext = App.Naming.BuildContext;
+    using FragmentOps = a.FragmentOps;
+    using ArcEdge = App.Fragments.ArcEdge;
+    using Tt = App.Fragments.FragmentSet;
+    using Tm = App.Fragments.PointReference;
 
     /// <summary>
     /// Set of balusters
