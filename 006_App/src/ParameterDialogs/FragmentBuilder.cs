@@ -35,6 +35,8 @@ using EndKind = ParameterDialogs.Plates.EndKind;
 using CutMode = ParameterDialogs.Plates.CutMode;
 using AttachmentNames = ParameterDialogs.Parts.AttachmentNames;
 using Result = ParameterDialogs.Parts.Result;
+using OperationChecker = G.OperationHelper;
+using CheckResult = G.OperationStatus;
 
 namespace ParameterDialogs
 {

@@ -14,7 +14,8 @@ namespace App.Fragments
     /// ComputeSideLength takes in the same place). The build context's abort and interactive flags its IsEnabled
     /// ("stop there") and IsVisible ("pump UI messages"), as the path builder reads them. A label made into a profile
     /// value (FromLabel: LabelBuilder.ToValue), and a post fragment finished after its regeneration (ResetFragment: its
-    /// connectors hidden, as the builder finishes its end and step pieces).
+    /// connectors hidden, as the builder finishes its end and step pieces). The profile's kind and its text (key 115),
+    /// and the fragment check (042's G.OperationHelper under the builder's OperationChecker/CheckResult).
     /// </summary>
     public static class FragmentBuilderPropertyNames
     {
@@ -57,6 +58,28 @@ namespace App.Fragments
                 get => x.IsVisible;
                 set => x.IsVisible = value;
             }
+        }
+
+        extension(BendParameters x)
+        {
+            /// <summary>The profile's code: what the connector builder writes under the same key 115 (BendConstants.b(Profile().j()))
+            /// and BendLineBuilder.FillFragmentSettings reads straight back into the code.</summary>
+            public string GetProfileKind() => x.GetCode();
+        }
+
+        extension(BendConstants)
+        {
+            /// <summary>The text a profile code is written to the post's variable as: the code itself (the read back takes the
+            /// variable's text as the code); an unset code writes an empty text.</summary>
+            public static string GetProfileText(string code) => code ?? string.Empty;
+        }
+
+        extension(G.OperationHelper)
+        {
+            /// <summary>The builder's check of a fragment: 042's G.OperationHelper.A (the plug-in fragment or rod behind an
+            /// operation; None when there is none).</summary>
+            public static G.OperationStatus Check(TFlex.Model.Model3D.Operation operation, ref TFlex.Model.Model3D.Operation related, bool searchNested)
+                => G.OperationHelper.A(operation, ref related, searchNested);
         }
 
         extension(ParameterValue)

@@ -16,6 +16,9 @@ namespace TFlex.Dialogs
         DropDown = ComboBox,
         Tumbler = RadioButton,
         // The name 006's railing editors set: a group of switches.
-        Group = RadioButton
+        Group = RadioButton,
+        // The names 006's railing panels set for a drop-down list.
+        Combobox = ComboBox,
+        DropDownList = ComboBox
     }
 }
