@@ -124,8 +124,8 @@ public class PostsSettingsDialog
         }
         else
         {
-            postsModeControl.A(Gui.DisplayMode.Standard);
-            model.aYa = Gui.DisplayMode.Standard;
+            postsModeControl.A(Gui.BendKind.Standard);
+            model.aYa = Gui.BendKind.Standard;
         }
 
         bool flag1 = model.aYa == Gui.BendKind.Custom;
@@ -442,7 +442,7 @@ public class PostsSettingsDialog
         return StringTable.GetString0();
     }
 
-    private void OnModeChanged(object baseControl, Gui.DisplayMode mode)
+    private void OnModeChanged(object baseControl, Gui.BendKind mode)
     {
         if (isUpdating)
         {
@@ -451,10 +451,10 @@ public class PostsSettingsDialog
 
         // The mode is reset to Standard first, and a custom mode is kept only when the control
         // reports a non-Standard choice.
-        model.aYa = Gui.DisplayMode.Standard;
+        model.aYa = Gui.BendKind.Standard;
         model.aYc = false;
 
-        if (postsModeControl.A() != Gui.DisplayMode.Standard)
+        if (postsModeControl.A() != Gui.BendKind.Standard)
         {
             model.aYa = mode;
             model.aYc = true;
