@@ -29,7 +29,7 @@ namespace ParameterDialogs
         /// <summary>
         ///     Элементы контрола.
         /// </summary>
-        private J.ConstraintInfo[] _items;
+        private J.ParameterValue[] _items;
 
         /// <summary>
         ///     Группа контролов, в которую входит контрол.
@@ -216,6 +216,6 @@ namespace ParameterDialogs
         ///     Задать элементы контрола.
         /// </summary>
         /// <param name="items">Элементы контрола.</param>
-        public void SetItems(J.ConstraintInfo[] items) => _items = items;
+        public void SetItems(J.ParameterValue[] items) => _items = items;
     }
 }

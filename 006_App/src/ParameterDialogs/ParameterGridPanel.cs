@@ -805,7 +805,7 @@ namespace ParameterDialogs
         /// isFromCAD is true because the value arrives from the CAD side rather than from user
         /// input in the dialog.
         /// </summary>
-        internal void NotifyOptions(J.ConstraintInfo value)
+        internal void NotifyOptions(J.ParameterValue value)
         {
             angleParameter.SetValue(value, isFromCAD: true);
         }
@@ -815,17 +815,17 @@ namespace ParameterDialogs
         /// values of the settings editor. Those are the values whose commits raise
         /// SelectionChanged, Validated and Activated.
         /// </summary>
-        internal void NotifyList(J.ConstraintInfo value)
+        internal void NotifyList(J.ParameterValue value)
         {
             settingsDialog.SetFirstValue(value);
         }
 
-        internal void NotifyListChange(J.ConstraintInfo value)
+        internal void NotifyListChange(J.ParameterValue value)
         {
             settingsDialog.SetSecondValue(value);
         }
 
-        internal void NotifyListRefresh(J.ConstraintInfo value)
+        internal void NotifyListRefresh(J.ParameterValue value)
         {
             settingsDialog.SetThirdValue(value);
         }
@@ -834,7 +834,7 @@ namespace ParameterDialogs
         /// Takes a dimension rather than a constraint. It feeds the flag value whose change raises
         /// Deactivated.
         /// </summary>
-        internal void NotifyListSelection(J.DimensionInfo value)
+        internal void NotifyListSelection(J.BendOperation value)
         {
             settingsDialog.SetFlagValue(value);
         }
@@ -843,32 +843,32 @@ namespace ParameterDialogs
         /// The NotifyDetail methods feed the first through sixth values of the fragment editor, in
         /// declaration order.
         /// </summary>
-        internal void NotifyDetailChange(J.ConstraintInfo value)
+        internal void NotifyDetailChange(J.ParameterValue value)
         {
             fragmentPanel.SetFirstValue(value);
         }
 
-        internal void NotifyDetailUpdate(J.ConstraintInfo value)
+        internal void NotifyDetailUpdate(J.ParameterValue value)
         {
             fragmentPanel.SetSecondValue(value);
         }
 
-        internal void NotifyDetailRefresh(J.ConstraintInfo value)
+        internal void NotifyDetailRefresh(J.ParameterValue value)
         {
             fragmentPanel.SetThirdValue(value);
         }
 
-        internal void NotifyDetailSelect(J.ConstraintInfo value)
+        internal void NotifyDetailSelect(J.ParameterValue value)
         {
             fragmentPanel.SetFourthValue(value);
         }
 
-        internal void NotifyDetailEdit(J.ConstraintInfo value)
+        internal void NotifyDetailEdit(J.ParameterValue value)
         {
             fragmentPanel.SetFifthValue(value);
         }
 
-        internal void NotifyDetailClear(J.ConstraintInfo value)
+        internal void NotifyDetailClear(J.ParameterValue value)
         {
             fragmentPanel.SetSixthValue(value);
         }

@@ -11,6 +11,9 @@ using c;
 using J;
 using StringTable = App.Text.Part006.StringTable;
 using DocumentServices = c.ApplicationContext;
+// The values the page applies: profiles (J.ConstraintInfo, an empty placeholder, is the profile value) and plate sets.
+using ConstraintInfo = J.ParameterValue;
+using DimensionInfo = J.BendOperation;
 
 namespace ParameterDialogs
 {

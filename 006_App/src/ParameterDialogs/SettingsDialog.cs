@@ -383,7 +383,7 @@ namespace ParameterDialogs
         /// <summary>
         ///     Задать значение первого редактора.
         /// </summary>
-        internal void SetFirstValue(J.ConstraintInfo value)
+        internal void SetFirstValue(J.ParameterValue value)
         {
             // Passing true here does not go through UpdatesLocked, so whether this call raises
             // change events is decided inside the editor.
@@ -393,7 +393,7 @@ namespace ParameterDialogs
         /// <summary>
         ///     Задать значение второго редактора.
         /// </summary>
-        internal void SetSecondValue(J.ConstraintInfo value)
+        internal void SetSecondValue(J.ParameterValue value)
         {
             _secondAngle.A(value, true);
         }
@@ -401,7 +401,7 @@ namespace ParameterDialogs
         /// <summary>
         ///     Задать значение третьего редактора.
         /// </summary>
-        internal void SetThirdValue(J.ConstraintInfo value)
+        internal void SetThirdValue(J.ParameterValue value)
         {
             _thirdAngle.A(value, true);
         }
@@ -409,7 +409,7 @@ namespace ParameterDialogs
         /// <summary>
         ///     Задать значение редактора с признаком.
         /// </summary>
-        internal void SetFlagValue(J.DimensionInfo value)
+        internal void SetFlagValue(J.BendOperation value)
         {
             _flagAngle.A(value);
         }
