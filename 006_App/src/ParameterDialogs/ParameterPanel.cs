@@ -5,7 +5,6 @@ using App.Fragments;
 using App.Naming;
 using App.Text.Part006;
 using TFlex.Dialogs;
-using BendOptions = ParameterDialogs.Panels.BendOptions;
 
 namespace ParameterDialogs.Part006;
 
