@@ -835,7 +835,7 @@ namespace ParameterDialogs
             int num = 1;
             if (mainGroup == null)
             {
-                string name = NameHelper.Normalize(global::a.DocumentHelper.GetUniqueName(document, StringTable.GetString4() + BendConstants.GroupName));
+                string name = NameHelper.A(global::a.DocumentHelper.A(document, StringTable.GetString4() + BendConstants.GroupName));
                 mainGroup = new Model3DObjectGroup(document, name, ObjectType.Model3DObjectGroup);
             }
             if (subGroup != null)

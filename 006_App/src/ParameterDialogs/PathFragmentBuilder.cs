@@ -2480,8 +2480,8 @@ namespace ParameterDialogs
             if (next == null && prev == null)
             {
                 // Single baluster. No neighbours to process.
-                current.Frame.B(null);
-                current.Frame.a(null);
+                current.Frame.B((ViewSettings)null);
+                current.Frame.a((ViewSettings)null);
 
                 Options intens = BendLineBuilder.BuildAngleData(current.Layout, null, null, BendConstants.DimensionOptions.B, true, this._doc, current.Markers().GetParameters().D().m());
 
@@ -2550,7 +2550,7 @@ namespace ParameterDialogs
             }
             else
             {
-                current.Frame.B(null);
+                current.Frame.B((ViewSettings)null);
                 current.Frame.cmj.a(0);
                 current.Frame.cmj.B(0);
                 current.Frame.cmH = 180;
@@ -2583,7 +2583,7 @@ namespace ParameterDialogs
             }
             else
             {
-                current.Frame.a(null);
+                current.Frame.a((ViewSettings)null);
             }
         }
 
