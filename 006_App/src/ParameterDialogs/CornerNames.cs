@@ -28,6 +28,26 @@ namespace ParameterDialogs
             target.a().A(source.a(), reset);
         }
 
+        /// <summary>The choice editor's setters of a corner end: its kind, its offset (the first size, A()) and its length (the
+        /// second, a()), each a size of its own once set.</summary>
+        public static void A(this EdgeKind target, EdgeKind.EdgeKindValue kind) => target.SetHandlaufeckenTyp(kind);
+
+        public static void A(this EdgeKind target, double offset)
+        {
+            if (target.A() == null)
+                target.SetRadiusEcke(new Parameter(offset));
+            else
+                target.A().Value = offset;
+        }
+
+        public static void a(this EdgeKind target, double length)
+        {
+            if (target.a() == null)
+                target.SetÜberstand(new Parameter(length));
+            else
+                target.a().Value = length;
+        }
+
         public static void A(this EdgeKind target, EdgeKind source)
         {
             target.SetRadiusEcke(source.A() == null ? null : new Parameter(source.A().Value));
