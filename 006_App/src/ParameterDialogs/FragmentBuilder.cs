@@ -23,6 +23,20 @@ using a;
 using ConnectorLookup = E.ConnectorLookup;
 using AppPaths = A.AppPaths;
 using BuildContext = App.Naming.BuildContext;
+using NodeTransfer = A.NodeTransfer;
+using AngleHelper = ParameterDialogs.ProfileSizes;
+using ConnectorConstants = e.ConnectorConstants;
+using ModelFactory = g.ModelFactory;
+using PlacementKind = ParameterDialogs.Plates.PlacementKind;
+using DirectionKind = ParameterDialogs.Plates.DirectionKind;
+using CornerKind = ParameterDialogs.Plates.CornerKind;
+using ValueMode = ParameterDialogs.Plates.ValueMode;
+using EndKind = ParameterDialogs.Plates.EndKind;
+using CutMode = ParameterDialogs.Plates.CutMode;
+using AttachmentNames = ParameterDialogs.Parts.AttachmentNames;
+using Result = ParameterDialogs.Parts.Result;
+using OperationChecker = G.OperationHelper;
+using CheckResult = G.OperationStatus;
 
 namespace ParameterDialogs
 {
@@ -245,7 +259,7 @@ namespace ParameterDialogs
             }
             set
             {
-                options.IsInteractive = value;
+                options.IsVisible = value;
             }
         }
 
@@ -821,7 +835,7 @@ namespace ParameterDialogs
             int num = 1;
             if (mainGroup == null)
             {
-                string name = NameHelper.Normalize(App.Documents.DocumentHelper.GetUniqueName(document, StringTable.GetString4() + BendConstants.GroupName));
+                string name = NameHelper.A(global::a.DocumentHelper.A(document, StringTable.GetString4() + BendConstants.GroupName));
                 mainGroup = new Model3DObjectGroup(document, name, ObjectType.Model3DObjectGroup);
             }
             if (subGroup != null)
@@ -877,9 +891,9 @@ namespace ParameterDialogs
             {
                 list4.Add(Tuple.Create(StringTable.GetString8(), BendConstants.AnchorFragment, StringTable.GetString2()));
             }
-            if (settings.GetFrame().GetLayout().GetPostMode() == 0)
+            if (settings.GetFrame().GetGeneral().GetPostMode() == 0)
             {
-                list6.Add(Tuple.Create(StringTable.GetString9(), AttachmentNames.PostNode, ModelFactory.DefaultConnector));
+                list6.Add(Tuple.Create(StringTable.GetString9(), AttachmentNames.PostNode, ModelFactory.ConnectorLcsName));
                 string item = StringTable.GetString10();
                 // The corner connector variant depends on which side of 180 the maximum pitch lies
                 // and on the sign of Repeat: above 180 with positive Repeat, or below 180 with
@@ -895,9 +909,9 @@ namespace ParameterDialogs
                 {
                     list5.Add(Tuple.Create(StringTable.GetString12(), AttachmentNames.CornerNode, item));
                 }
-                if (settings.GetFrame().GetLayout().GetExtraPostMode() == 1)
+                if (settings.GetFrame().GetGeneral().GetExtraPostMode() == 1)
                 {
-                    list6.Add(Tuple.Create(StringTable.GetString13(), AttachmentNames.PostNode, ModelFactory.DefaultConnector));
+                    list6.Add(Tuple.Create(StringTable.GetString13(), AttachmentNames.PostNode, ModelFactory.ConnectorLcsName));
                     if (Math.Abs(settings.MaxPitch % 180.0) > 1E-05)
                     {
                         list5.Add(Tuple.Create(StringTable.GetString14(), AttachmentNames.CornerNode, item));
@@ -1053,11 +1067,11 @@ namespace ParameterDialogs
                     // the document.
                     list.AddRange(this.CreateScaledDecorations(list5, settings.GetLabel().StartProfile, settings.GetFrame().GetStep().GetOffset(), d));
                 }
-                if (settings.GetFrame().GetLayout().GetPostMode() == 0)
+                if (settings.GetFrame().GetGeneral().GetPostMode() == 0)
                 {
                     List<LCS> list6 = ConnectorLookup.FindLcs(c2, StringTable.GetString23());
                     list.AddRange(this.CreateBendDecorations(list6, settings.GetLabel().GetBend(), d));
-                    if (settings.GetFrame().GetLayout().GetExtraPostMode() == 1)
+                    if (settings.GetFrame().GetGeneral().GetExtraPostMode() == 1)
                     {
                         List<LCS> list7 = ConnectorLookup.FindLcs(c2, StringTable.GetString24());
                         list.AddRange(this.CreateBendDecorations(list7, settings.GetLabel().GetBend(), d));
@@ -1097,7 +1111,7 @@ namespace ParameterDialogs
                     ParameterValue value = ParameterValue.FromLabel(labelBuilder);
                     List<double> offsets = Enumerable.ToList(Enumerable.Repeat(0.0, 4));
                     // For example, an offset of 20 at a document scale of 0.5 gives a depth of 10.
-                    list.AddRange(BendLineBuilder.BuildConnectorDecorations(document, current, value, e * App.Documents.DocumentHelper.GetScale(document), offsets, 0.0, 0.0, 0.0, color, color2));
+                    list.AddRange(BendLineBuilder.BuildConnectorDecorations(document, current, value, e * global::a.DocumentHelper.GetScale(document), offsets, 0.0, 0.0, 0.0, color, color2));
                 }
             }
             return list;
@@ -1132,7 +1146,7 @@ namespace ParameterDialogs
                     labelBuilder.SetHeight(d.GetHeight().Value);
                     ParameterValue value = ParameterValue.FromLabel(labelBuilder);
                     List<double> offsets = Enumerable.ToList(Enumerable.Repeat(0.0, 4));
-                    list.AddRange(BendLineBuilder.BuildConnectorDecorations(document, current, value, d.GetLength().Value * App.Documents.DocumentHelper.GetScale(document), offsets, settings.GetLabel().GetOffset(), 0.0, 0.0, color, color2));
+                    list.AddRange(BendLineBuilder.BuildConnectorDecorations(document, current, value, d.GetLength().Value * global::a.DocumentHelper.GetScale(document), offsets, settings.GetLabel().GetOffset(), 0.0, 0.0, color, color2));
                 }
             }
             return list;
@@ -1263,16 +1277,16 @@ namespace ParameterDialogs
             {
                 return list;
             }
-            double num = BendLineBuilder.ComputeSideLength(c.Core().GetSettings().GetFrame().GetLayout(), c.Core().GetSettings().GetFrame().GetDimensions(), c.Core().GetSettings().GetLabel(), c.Core().GetSettings().GetLegend(), c.Core().GetSettings().GetLegend().Coating);
+            double num = BendLineBuilder.ComputeSideLength(c.Core().GetSettings().GetFrame().GetGeneral(), c.Core().GetSettings().GetFrame().GetDimensions(), c.Core().GetSettings().GetLabel(), c.Core().GetSettings().GetLegend(), c.Core().GetSettings().GetLegend().Coating);
             double val = num;
             double val2 = num;
             if (d != null && d.Core() != null && d.Core().GetSettings() != null && d.Core().GetSettings().GetFrame() != null)
             {
-                val = BendLineBuilder.ComputeSideLength(d.Core().GetSettings().GetFrame().GetLayout(), d.Core().GetSettings().GetFrame().GetDimensions(), d.Core().GetSettings().GetLabel(), d.Core().GetSettings().GetLegend(), d.Core().GetSettings().GetLegend().Coating);
+                val = BendLineBuilder.ComputeSideLength(d.Core().GetSettings().GetFrame().GetGeneral(), d.Core().GetSettings().GetFrame().GetDimensions(), d.Core().GetSettings().GetLabel(), d.Core().GetSettings().GetLegend(), d.Core().GetSettings().GetLegend().Coating);
             }
             if (e != null && e.Core() != null && e.Core().GetSettings() != null && e.Core().GetSettings().GetFrame() != null)
             {
-                val2 = BendLineBuilder.ComputeSideLength(e.Core().GetSettings().GetFrame().GetLayout(), e.Core().GetSettings().GetFrame().GetDimensions(), e.Core().GetSettings().GetLabel(), e.Core().GetSettings().GetLegend(), e.Core().GetSettings().GetLegend().Coating);
+                val2 = BendLineBuilder.ComputeSideLength(e.Core().GetSettings().GetFrame().GetGeneral(), e.Core().GetSettings().GetFrame().GetDimensions(), e.Core().GetSettings().GetLabel(), e.Core().GetSettings().GetLegend(), e.Core().GetSettings().GetLegend().Coating);
             }
             list.Add(NumberConnection(StringTable.GetString26(), val));
             list.Add(NumberConnection(StringTable.GetString27(), num));
@@ -1640,7 +1654,7 @@ namespace ParameterDialogs
             {
                 list.Add(NumberConnection(StringTable.GetString137(), c.GetOffset()));
                 list.Add(NumberConnection(StringTable.GetString138(), c.GetZoom()));
-                if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+                if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
                 {
                     // For right alignment these are label offset plus zoom (or offset) minus label
                     // angle. For example, offset 10, zoom 5 and angle 90 give -75.
@@ -1767,54 +1781,54 @@ namespace ParameterDialogs
         internal static List<FragmentConnection> BuildFrameConnections(ViewSettings c, bool d, bool e)
         {
             List<FragmentConnection> list = new List<FragmentConnection>();
-            list.Add(NumberConnection(StringTable.GetString167(), (double)c.GetFrame().GetLayout().GetColumns()));
+            list.Add(NumberConnection(StringTable.GetString167(), (double)c.GetFrame().GetGeneral().GetColumns()));
             FragmentConnection iM = new FragmentConnection(StringTable.GetString141());
-            iM.SetValue((double)c.GetFrame().GetLayout().GetLeftCount());
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+            iM.SetValue((double)c.GetFrame().GetGeneral().GetLeftCount());
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
             {
                 iM.SetValue(0.0);
             }
             list.Add(iM);
-            list.Add(NumberConnection(StringTable.GetString142(), (double)c.GetFrame().GetLayout().GetMiddleCount()));
+            list.Add(NumberConnection(StringTable.GetString142(), (double)c.GetFrame().GetGeneral().GetMiddleCount()));
             FragmentConnection iM2 = new FragmentConnection(StringTable.GetString143());
-            iM2.SetValue((double)c.GetFrame().GetLayout().GetTopCount());
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+            iM2.SetValue((double)c.GetFrame().GetGeneral().GetTopCount());
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
             {
                 iM2.SetValue(0.0);
             }
             list.Add(iM2);
             FragmentConnection iM3 = new FragmentConnection(StringTable.GetString144());
-            iM3.SetValue((double)c.GetFrame().GetLayout().GetSideCount());
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+            iM3.SetValue((double)c.GetFrame().GetGeneral().GetSideCount());
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
             {
                 iM3.SetValue(0.0);
             }
             list.Add(iM3);
             FragmentConnection iM4 = new FragmentConnection(StringTable.GetString145());
-            iM4.SetValue((double)c.GetFrame().GetLayout().GetBottomCount());
+            iM4.SetValue((double)c.GetFrame().GetGeneral().GetBottomCount());
             // The bottom count is also zeroed when there is no side count.
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right || c.GetFrame().GetLayout().GetSideCount() == 0)
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right || c.GetFrame().GetGeneral().GetSideCount() == 0)
             {
                 iM4.SetValue(0.0);
             }
             list.Add(iM4);
-            list.Add(NumberConnection(StringTable.GetString168(), (double)c.GetFrame().GetLayout().GetLevelCount()));
-            list.Add(NumberConnection(StringTable.GetString146(), (double)c.GetFrame().GetLayout().GetPostMode()));
-            list.Add(NumberConnection(StringTable.GetString147(), (double)c.GetFrame().GetLayout().GetPostMode()));
+            list.Add(NumberConnection(StringTable.GetString168(), (double)c.GetFrame().GetGeneral().GetLevelCount()));
+            list.Add(NumberConnection(StringTable.GetString146(), (double)c.GetFrame().GetGeneral().GetPostMode()));
+            list.Add(NumberConnection(StringTable.GetString147(), (double)c.GetFrame().GetGeneral().GetPostMode()));
             FragmentConnection iM5 = new FragmentConnection(StringTable.GetString148());
-            iM5.SetValue((double)c.GetFrame().GetLayout().GetExtraPostMode());
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Right)
+            iM5.SetValue((double)c.GetFrame().GetGeneral().GetExtraPostMode());
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Right)
             {
                 iM5.SetValue(0.0);
             }
             list.Add(iM5);
-            list.Add(NumberConnection(StringTable.GetString162(), (double)c.GetFrame().GetLayout().GetFlags()));
-            list.Add(NumberConnection(StringTable.GetString149(), (c.GetFrame().GetLayout().GetAlign() != BendConstants.HorizontalAlign.Right) ? c.GetFrame().GetDimensions().GetWidth() : c.GetFrame().GetDimensions().GetDepth()));
+            list.Add(NumberConnection(StringTable.GetString162(), (double)c.GetFrame().GetGeneral().GetFlags()));
+            list.Add(NumberConnection(StringTable.GetString149(), (c.GetFrame().GetGeneral().GetAlign() != BendConstants.HorizontalAlign.Right) ? c.GetFrame().GetDimensions().GetWidth() : c.GetFrame().GetDimensions().GetDepth()));
             list.Add(NumberConnection(StringTable.GetString169(), c.GetFrame().GetDimensions().GetHeight()));
-            list.Add(NumberConnection(StringTable.GetString150(), (c.GetFrame().GetLayout().GetAlign() != BendConstants.HorizontalAlign.Right) ? c.GetFrame().GetDimensions().GetDepth() : c.GetFrame().GetDimensions().GetWidth()));
+            list.Add(NumberConnection(StringTable.GetString150(), (c.GetFrame().GetGeneral().GetAlign() != BendConstants.HorizontalAlign.Right) ? c.GetFrame().GetDimensions().GetDepth() : c.GetFrame().GetDimensions().GetWidth()));
             FragmentConnection iM6 = new FragmentConnection(StringTable.GetString155());
             iM6.SetValue(0.0);
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Left)
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Left)
             {
                 iM6.SetValue(c.GetFrame().GetDimensions().GetDepth());
             }
@@ -1829,7 +1843,7 @@ namespace ParameterDialogs
             list.Add(NumberConnection(StringTable.GetString172(), c.GetFrame().GetDimensions().GetSideOffset()));
             FragmentConnection iM7 = new FragmentConnection(StringTable.GetString173());
             iM7.SetValue(0.0);
-            if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Center)
+            if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Center)
             {
                 iM7.SetValue(c.GetFrame().GetDimensions().GetInnerOffset());
             }
@@ -1839,9 +1853,9 @@ namespace ParameterDialogs
             }
             list.Add(iM7);
             FragmentConnection iM8 = new FragmentConnection(StringTable.GetString174());
-            iM8.SetValue(c.GetFrame().GetDimensions().GetGap());
+            iM8.SetValue(c.GetFrame().GetDimensions().GetPadding());
             // The gap is sent only when there are top elements.
-            if (c.GetFrame().GetLayout().GetTopCount() == 0)
+            if (c.GetFrame().GetGeneral().GetTopCount() == 0)
             {
                 iM8.SetValue(0.0);
             }
@@ -1868,7 +1882,7 @@ namespace ParameterDialogs
                 // The rail length plus extension, plus the depth for left alignment when not
                 // enabled. For example, 1000 + 50 + 200 gives 1250.
                 double num = c.GetFrame().GetRail().GetLength() + c.GetFrame().GetRail().Extension;
-                if (c.GetFrame().GetLayout().GetAlign() == BendConstants.HorizontalAlign.Left && !c.IsEnabled)
+                if (c.GetFrame().GetGeneral().GetAlign() == BendConstants.HorizontalAlign.Left && !c.IsEnabled)
                 {
                     num += c.GetFrame().GetDimensions().GetDepth();
                 }
@@ -1905,11 +1919,11 @@ namespace ParameterDialogs
             {
                 list.Add(NumberConnection(StringTable.GetString191(), (double)((int)c.GetFrame().GetBase().GetModeKind())));
                 list.Add(NumberConnection(StringTable.GetString192(), (double)((int)c.GetFrame().GetBase().GetSecondaryKind())));
-                list.Add(NumberConnection(StringTable.GetString193(), c.GetFrame().GetBase().GetOffset()));
+                list.Add(NumberConnection(StringTable.GetString193(), c.GetFrame().GetBase().GetWidth()));
                 list.Add(NumberConnection(StringTable.GetString194(), (double)c.GetFrame().GetProfile().Sections));
                 list.Add(NumberConnection(StringTable.GetString195(), c.GetFrame().GetProfile().GetLength()));
-                list.Add(NumberConnection(StringTable.GetString196(), BendLineBuilder.ComputeValue(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
-                list.Add(NumberConnection(StringTable.GetString197(), BendLineBuilder.ComputeValueAlt(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
+                list.Add(NumberConnection(StringTable.GetString196(), BendLineBuilder.ComputeValueWithSettings(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
+                list.Add(NumberConnection(StringTable.GetString197(), BendLineBuilder.ComputeValueWithSettingsAlt(c.GetFrame().GetProfile(), c.GetFrame().GetRail(), c.GetFrame().GetBase(), c.Pitch, c.IsEnabled)));
                 list.Add(NumberConnection(StringTable.GetString198(), c.GetFrame().GetBase().GetHeight()));
                 FragmentConnection iM12 = new FragmentConnection(StringTable.GetString199());
                 iM12.SetValue(c.GetFrame().GetBase().GetMaxHeight());
@@ -1920,7 +1934,7 @@ namespace ParameterDialogs
                     iM12.SetValue(c.GetFrame().GetBase().GetHeight() + 2.0);
                 }
                 list.Add(iM12);
-                list.Add(NumberConnection(StringTable.GetString200(), c.GetFrame().GetBase().GetDepth()));
+                list.Add(NumberConnection(StringTable.GetString200(), c.GetFrame().GetBase().GetFlange()));
             }
             return list;
         }

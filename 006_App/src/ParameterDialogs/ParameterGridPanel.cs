@@ -11,6 +11,21 @@ namespace ParameterDialogs
     /// </summary>
     public class ParameterGridPanel
     {
+        /// <summary>The events under the names the railing page subscribes by (their Add/Remove accessors).</summary>
+        public event EventHandler Changed { add => AddChanged(value); remove => RemoveChanged(value); }
+        public event EventHandler Refreshed { add => AddRefreshed(value); remove => RemoveRefreshed(value); }
+        public event EventHandler SelectionChanged { add => AddSelectionChanged(value); remove => RemoveSelectionChanged(value); }
+        public event EventHandler Validated { add => AddValidated(value); remove => RemoveValidated(value); }
+        public event EventHandler Activated { add => AddActivated(value); remove => RemoveActivated(value); }
+        public event EventHandler Deactivated { add => AddDeactivated(value); remove => RemoveDeactivated(value); }
+        public event EventHandler Updated { add => AddUpdated(value); remove => RemoveUpdated(value); }
+        public event EventHandler Reset { add => AddReset(value); remove => RemoveReset(value); }
+        public event EventHandler Edited { add => AddEdited(value); remove => RemoveEdited(value); }
+        public event EventHandler Cleared { add => AddCleared(value); remove => RemoveCleared(value); }
+        public event EventHandler Committed { add => AddCommitted(value); remove => RemoveCommitted(value); }
+        public event EventHandler Cancelled { add => AddCancelled(value); remove => RemoveCancelled(value); }
+        public event EventHandler Closed { add => AddClosed(value); remove => RemoveClosed(value); }
+
         private ControlsWindowForm dialogWindow;
         private GridControl grid;
         /// <summary>
@@ -790,7 +805,7 @@ namespace ParameterDialogs
         /// isFromCAD is true because the value arrives from the CAD side rather than from user
         /// input in the dialog.
         /// </summary>
-        internal void NotifyOptions(J.ConstraintInfo value)
+        internal void NotifyOptions(J.ParameterValue value)
         {
             angleParameter.SetValue(value, isFromCAD: true);
         }
@@ -800,17 +815,17 @@ namespace ParameterDialogs
         /// values of the settings editor. Those are the values whose commits raise
         /// SelectionChanged, Validated and Activated.
         /// </summary>
-        internal void NotifyList(J.ConstraintInfo value)
+        internal void NotifyList(J.ParameterValue value)
         {
             settingsDialog.SetFirstValue(value);
         }
 
-        internal void NotifyListChange(J.ConstraintInfo value)
+        internal void NotifyListChange(J.ParameterValue value)
         {
             settingsDialog.SetSecondValue(value);
         }
 
-        internal void NotifyListRefresh(J.ConstraintInfo value)
+        internal void NotifyListRefresh(J.ParameterValue value)
         {
             settingsDialog.SetThirdValue(value);
         }
@@ -819,7 +834,7 @@ namespace ParameterDialogs
         /// Takes a dimension rather than a constraint. It feeds the flag value whose change raises
         /// Deactivated.
         /// </summary>
-        internal void NotifyListSelection(J.DimensionInfo value)
+        internal void NotifyListSelection(J.BendOperation value)
         {
             settingsDialog.SetFlagValue(value);
         }
@@ -828,32 +843,32 @@ namespace ParameterDialogs
         /// The NotifyDetail methods feed the first through sixth values of the fragment editor, in
         /// declaration order.
         /// </summary>
-        internal void NotifyDetailChange(J.ConstraintInfo value)
+        internal void NotifyDetailChange(J.ParameterValue value)
         {
             fragmentPanel.SetFirstValue(value);
         }
 
-        internal void NotifyDetailUpdate(J.ConstraintInfo value)
+        internal void NotifyDetailUpdate(J.ParameterValue value)
         {
             fragmentPanel.SetSecondValue(value);
         }
 
-        internal void NotifyDetailRefresh(J.ConstraintInfo value)
+        internal void NotifyDetailRefresh(J.ParameterValue value)
         {
             fragmentPanel.SetThirdValue(value);
         }
 
-        internal void NotifyDetailSelect(J.ConstraintInfo value)
+        internal void NotifyDetailSelect(J.ParameterValue value)
         {
             fragmentPanel.SetFourthValue(value);
         }
 
-        internal void NotifyDetailEdit(J.ConstraintInfo value)
+        internal void NotifyDetailEdit(J.ParameterValue value)
         {
             fragmentPanel.SetFifthValue(value);
         }
 
-        internal void NotifyDetailClear(J.ConstraintInfo value)
+        internal void NotifyDetailClear(J.ParameterValue value)
         {
             fragmentPanel.SetSixthValue(value);
         }
