@@ -71,5 +71,9 @@ namespace J
         public static Parameter GetAngle(this HoleVarsModel x) => x.GetDiameter();
         public static Parameter GetStep(this HoleVarsModel x) => x.GetLongholeW();
         public static Parameter GetGap(this HoleVarsModel x) => x.GetOpeningW();
+        // The hole's form and its start/end edge kinds: its enums after the nine sizes, type for type (ShapeForm, HoleEdge).
+        public static FlagKind GetForm(this HoleVarsModel x) => x.GetInsertBoreholes();
+        public static CategoryKindValue GetStartEdge(this HoleVarsModel x) => x.GetBananahole();
+        public static CategoryKindValue GetEndEdge(this HoleVarsModel x) => x.GetLonghole();
     }
 }
