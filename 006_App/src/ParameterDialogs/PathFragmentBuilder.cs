@@ -27,6 +27,7 @@ namespace ParameterDialogs
     using StringTable = App.Text.Part006.StringTable;
     using VectorMath = App.Config.VectorMath;
     using ConnectorLookup = E.ConnectorLookup;
+    using SettingsProvider = E.SettingsProvider;
     using BuildContext = App.Naming.BuildContext;
     using FragmentOps = a.FragmentOps;
     using ArcEdge = App.Fragments.ArcEdge;
