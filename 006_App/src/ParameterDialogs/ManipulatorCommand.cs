@@ -218,7 +218,8 @@ namespace ParameterDialogs
 			case CommandState2.cHM:
 			{
 				this.BeginDocumentChanges();
-				Path3D path3D = BendLineBuilder.GetPathReference(selectedObject, document);
+				// The path the picked object gives (GetCheckedPath: a path, referenced into this document when picked elsewhere; GetPathReference is the coordinate-system/node pick).
+				Path3D path3D = BendLineBuilder.GetCheckedPath(selectedObject, document);
 				// Objects that are not a path with segments, and paths already assigned to the
 				// builder, are ignored.
 				if (!BendLineBuilder.HasSegments(path3D) || this.builder.ContainsPath(path3D))
