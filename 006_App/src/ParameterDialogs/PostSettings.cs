@@ -98,6 +98,12 @@ namespace ParameterDialogs
             get { return needsUpdate; }
             set { needsUpdate = value; }
         }
+        /// <summary>The weld joints between the post's node pairs, in the order the bend builder numbers them.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<PostJoint> Joints { get; } = new List<PostJoint>();
+        /// <summary>The thickness a joint whose label is kept is reset to.</summary>
+        public double DefaultThickness { get; set; }
+        public double GetDefaultThickness() => DefaultThickness;
         public bool Visible() => visible;
         public void Visible(bool value) => visible = value;
 
