@@ -16,6 +16,14 @@ namespace E
         /// <summary>A path along the model edge (056's CreatePathFromEdge).</summary>
         public static Path3D A(BaseEdge edge, Document document, bool auxiliary, bool regenerate) => VectorMath.CreatePathFromEdge(edge, document, auxiliary, regenerate);
 
+        /// <summary>Each edge of the path as a path of its own (the bend builder's GetFilteredPaths splits a picked path
+        /// so): 056's SplitPath, whose two flags the edges' paths are made with.</summary>
+        public static List<Path3D> A(Path3D path, Document document, bool clearOldObjects, bool includeNestedModels) => VectorMath.SplitPath(path, document, clearOldObjects, includeNestedModels);
+
+        /// <summary>Whether the direction is vertical (the bend builder keeps the split paths whose first edge is not:
+        /// the rails, not the posts).</summary>
+        public static bool a(BaseDirection direction) => VectorMath.IsVertical(direction);
+
         /// <summary>The reference coordinate system the fragment's coordinate system stands for.</summary>
         public static ReferenceLCS A(LCS lcs) => VectorMath.GetReferenceLcs(lcs);
 

@@ -27,5 +27,37 @@ namespace Gui
         }
 
         public static double a(J.ParameterValue profile, double value) => Resolve(profile, value);
+
+        /// <summary>A number of a post document as the text the metrics keep (the bend builder's last fallback of a
+        /// text read: the number variable, where the two text variables are missing), in the invariant culture.</summary>
+        public static string A(double value) => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// The expression made from a post's document path (aYb): the path resolved (its placeholders expanded) and made
+        /// full; empty without a path. The bend builder recomputes it whenever it sets or resolves the path (aYB), and
+        /// turns its root back with the path's.
+        /// </summary>
+        public static string A(J.BendDescriptor legend)
+        {
+            string path = global::A.PathTemplateResolver.A(legend?.aYB);
+            return string.IsNullOrEmpty(path) ? string.Empty : System.IO.Path.GetFullPath(path);
+        }
+
+        /// <summary>
+        /// A fragment placed from a designer post's document read into the post's legend in place: the document is the
+        /// fragment's file (aYB, with its expression aYb) and the post's variables are the fragment's own (name and
+        /// value, a text or a number), as the post window sets them.
+        /// </summary>
+        public static void A(TFlex.Model.Model3D.Fragment3D fragment, J.BendDescriptor legend)
+        {
+            if (fragment == null || legend == null)
+                return;
+            legend.aYB = fragment.FilePath ?? string.Empty;
+            legend.aYb = A(legend);
+            var values = new System.Collections.Generic.Dictionary<string, object>();
+            foreach (TFlex.Model.FragmentVariableValue variable in fragment.GetVariables())
+                values[variable.Name] = variable.IsText ? (object)variable.TextValue : variable.RealValue.Value;
+            legend.A(values);
+        }
     }
 }

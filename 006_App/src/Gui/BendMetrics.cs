@@ -66,5 +66,8 @@ namespace Gui
         public void G(double value) => numbers[nameof(G)] = value;
         public void H(double value) => numbers[nameof(H)] = value;
         public void h(double value) => numbers[nameof(h)] = value;
+        public void I(double value) => numbers[nameof(I)] = value;
+        public void i(double value) => numbers[nameof(i)] = value;
+        public void J(double value) => numbers[nameof(J)] = value;
     }
 }

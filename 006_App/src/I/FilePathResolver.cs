@@ -8,5 +8,15 @@ namespace I
     /// </summary>
     public class FilePathResolver : UserControl
     {
+        /// <summary>The file a post's kept document path names (resolved, full), or empty when it names none that
+        /// exists (the bend builder then opens no document).</summary>
+        public static string A(string path)
+        {
+            string resolved = global::A.PathTemplateResolver.A(path);
+            if (string.IsNullOrWhiteSpace(resolved))
+                return string.Empty;
+            resolved = System.IO.Path.GetFullPath(resolved);
+            return System.IO.File.Exists(resolved) ? resolved : string.Empty;
+        }
     }
 }

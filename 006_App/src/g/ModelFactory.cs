@@ -21,5 +21,35 @@ namespace g
         public static J.BendOperation A(J.JK model) => J.BendOperation.From(model);
 
         public static string GetKindName(AnchorPlate.FirstChoiceKind kind) => kind.ToString();
+
+        /// <summary>The configuration of the plate part a fragment places: the sizes and material its variables hold
+        /// (004's LinkedFragment reads a plate in the document so), as a railing configuration (the bend builder's
+        /// post offset and span read a post's plate part so).</summary>
+        public static J.BendOperation A(TFlex.Model.Model3D.Fragment3D fragment)
+            => J.BendOperation.From(new AnchorPlate.LinkedFragment(fragment, AnchorPlate.LoadMode.Existing).GetData());
+
+        public static J.BendOperation a(TFlex.Model.Model3D.Fragment3D fragment) => A(fragment);
+
+        /// <summary>The configuration a plate part's own document holds in its variables (the names the part's
+        /// fragment variables have).</summary>
+        public static J.BendOperation A(TFlex.Model.Document document) => Read(new J.BendOperation(), document);
+
+        /// <summary>The plate's sizes set from the document's number variables of their names; the material from its
+        /// text variable; what the document lacks keeps its value.</summary>
+        internal static T Read<T>(T operation, TFlex.Model.Document document) where T : J.BendOperation
+        {
+            if (document == null)
+                return operation;
+            foreach (System.Collections.Generic.KeyValuePair<string, TFlex.Model.Parameter> value in AnchorPlate.LinkedFragment.Values(operation))
+            {
+                TFlex.Model.Variable variable = document.FindVariable(value.Key);
+                if (variable != null && !variable.IsText)
+                    value.Value.Value = variable.RealValue;
+            }
+            TFlex.Model.Variable material = document.FindVariable(nameof(AnchorPlate.AnchorPlateData.GetMaterial).Substring(3));
+            if (material != null && material.IsText)
+                operation.SetMaterial(material.TextValue);
+            return operation;
+        }
     }
 }

@@ -18,7 +18,8 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using VectorMath = App.Config.VectorMath;
 using AngleHelper = Gui.AngleHelper;
-using AppPaths = A.AppPaths;
+using AppPaths = A.PostPaths;
+using PathTemplateResolver = A.PathTemplateResolver;
 using BendKind = Gui.BendKind;
 // 006's own fragment helper (050 wrote e.FragmentOps, another class).
 using FragmentOps = a.FragmentOps;
