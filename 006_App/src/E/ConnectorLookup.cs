@@ -24,6 +24,24 @@ namespace E
         /// the rails, not the posts).</summary>
         public static bool a(BaseDirection direction) => VectorMath.IsVertical(direction);
 
+        /// <summary>
+        /// The two lengths the bend builder writes on a part it placed between two edge crossings (its nominal and actual
+        /// length variables): the actual length is the part's length as handed (document units); the nominal one its run
+        /// along the coordinate system's X axis, the line the crossings were found on (the same units: the part's length
+        /// times the share of its direction along that axis). A part without length, or without the axis, gives both as handed.
+        /// </summary>
+        public static void MeasureSpan(Fragment3D fragment, LCS lcs, string placeId, BasePoint3D start, BasePoint3D end, double length, ref double nominalLength, ref double actualLength)
+        {
+            actualLength = length;
+            nominalLength = length;
+            if (start == null || end == null || lcs?.Geometry?.DirectionX == null)
+                return;
+            Direction along = end - start;
+            if (along.Length < 1E-12)
+                return;
+            nominalLength = length * System.Math.Abs(along.NormalizedVector() * new Direction(lcs.Geometry.DirectionX).NormalizedVector());
+        }
+
         /// <summary>The reference coordinate system the fragment's coordinate system stands for.</summary>
         public static ReferenceLCS A(LCS lcs) => VectorMath.GetReferenceLcs(lcs);
 

@@ -12,6 +12,17 @@ namespace I
     /// </summary>
     public abstract class CurveSegment : GeometryEntity
     {
+        /// <summary>How two segments' ends match (056's EndpointMatch under the bend builder's names): the same ends in
+        /// the same order, the ends swapped (running opposite), or no match.</summary>
+        public enum Relation
+        {
+            Same = App.Controls.GeometryEntity.EndpointMatch.Direct,
+            Opposite = App.Controls.GeometryEntity.EndpointMatch.Crossed,
+            None = App.Controls.GeometryEntity.EndpointMatch.None,
+        }
+
+        public Relation Compare(GeometryEntity other) => (Relation)CompareEndpoints(other);
+
         public BasePoint3D A() => StartPoint;
 
         public BasePoint3D a() => EndPoint;

@@ -22,6 +22,9 @@ namespace J
         /// <summary>The catalogue profile.</summary>
         public SteelSection Section => section;
 
+        /// <summary>The catalogue profile (the bend builder sweeps it along a bent path).</summary>
+        public SteelSection GetProfile() => section;
+
         /// <summary>The profile's id.</summary>
         public Guid A() => section.Guid;
 

@@ -26,7 +26,7 @@ using ParameterDialogs;
 using StringTable = App.Text.Part006.StringTable;
 using VectorMath = App.Config.VectorMath;
 using ConnectorLookup = E.ConnectorLookup;
-using AppPaths = A.AppPaths;
+using AppPaths = A.PostPaths;
 // 006's own helpers where other parts wrote classes of the same names in e and i (050's e.FragmentOps, 045's i.ModelFactory).
 using FragmentOps = a.FragmentOps;
 using ModelFactory = g.ModelFactory;
@@ -72,7 +72,7 @@ namespace App.Fragments
             // Mirrored layout is the only case that switches the kind away from Standard.
             if (postSettings.Profile().GetLayout() == BendConstants.LayoutKind.Mirrored)
               kind = ParameterDialogs.Settings.Kind.Mirrored;
-            planner.Add(new FragmentLayout(fragment3D, postSettings.Profile().GetCategory(), postSettings.Items[index].Length, index, postSettings.Items[index].Height, postSettings.Items[index].StartOffset, postSettings.Items[index].EndOffset, postSettings.Items[index].StartShift, postSettings.Items[index].EndShift, postSettings.Items[index].Angle, kind));
+            planner.Add(new FragmentLayout(fragment3D, postSettings.Profile().GetCategory(), postSettings.Items[index].CUk, index, postSettings.Items[index].CUR, postSettings.Items[index].StartOffset, postSettings.Items[index].EndOffset, postSettings.Items[index].StartShift, postSettings.Items[index].EndShift, postSettings.Items[index].Angle, kind));
           }
         }
       }

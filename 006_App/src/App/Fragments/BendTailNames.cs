@@ -16,6 +16,11 @@ namespace App.Fragments
     /// </summary>
     public static class BendTailNames
     {
+        // The bend builder's readable names (ComputeTailLength: the tail's length counts only while its state is 0): the
+        // state the first index (the first of the two 0/1 choices the posts' favourites keep as H1/H2; the builder's
+        // toggles test both for 1), the length the first size (the part above the handrail, "A oben" in the favourites).
+        public static int GetState(this BendTail x) => x.GetStartIndex();
+        public static double GetLength(this BendTail x) => x.GetBarWidth();
         public static int A(this BendTail x) => x.GetStartIndex();
         public static int a(this BendTail x) => x.GetStartIndex();
         public static void A(this BendTail x, int p0) => x.SetStartIndex(p0);

@@ -85,6 +85,15 @@ namespace App.Fragments
 
         public void AddCutPlane(Plane plane) => cutPlanes.Add(plane);
 
+        /// <summary>The plane the start (end) is cut by, as a span's solver gives it; none leaves the end square.</summary>
+        public void SetStartCut(Plane plane)
+        {
+            if (plane != null)
+                cutPlanes.Add(plane);
+        }
+
+        public void SetEndCut(Plane plane) => SetStartCut(plane);
+
         /// <summary>The part's start and end (once worked out; the points given before) and its length between them.</summary>
         public BasePoint3D GetStart() => partStart ?? start;
 

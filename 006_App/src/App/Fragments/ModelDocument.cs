@@ -109,6 +109,12 @@ namespace App.Fragments
     private bool showKind;
     private bool isClosed;
 
+    /// <summary>Whether the bend builder marked the segment (ApplySegmentStates sets it with the options).</summary>
+    public bool IsMarked { get; set; }
+
+    /// <summary>The segment's options level (the bend builder's name of SetKind).</summary>
+    public void SetOptions(BendOptions g) => SetKind(g);
+
     [System.Runtime.CompilerServices.SpecialName]
     public BendConstants.SelectionState GetMode() => this.mode;
 

@@ -1,0 +1,10 @@
+namespace g
+{
+    /// <summary>What the bend builder does with a post plate's linked connector part (SyncConnectorFragment): create it
+    /// or delete it.</summary>
+    public enum OperationKind
+    {
+        Create,
+        Delete,
+    }
+}
