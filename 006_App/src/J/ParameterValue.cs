@@ -25,6 +25,9 @@ namespace J
         /// <summary>The catalogue profile (the bend builder sweeps it along a bent path).</summary>
         public SteelSection GetProfile() => section;
 
+        /// <summary>A mark the connector builder draws as a profile (LabelBuilder: a plain section of its sizes), no material.</summary>
+        public static ParameterValue A(App.Fragments.LabelBuilder builder) => new ParameterValue(builder.Build(), string.Empty);
+
         /// <summary>The profile's id.</summary>
         public Guid A() => section.Guid;
 
