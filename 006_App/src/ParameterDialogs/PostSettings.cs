@@ -104,6 +104,10 @@ namespace ParameterDialogs
         /// <summary>The thickness a joint whose label is kept is reset to.</summary>
         public double DefaultThickness { get; set; }
         public double GetDefaultThickness() => DefaultThickness;
+        /// <summary>The post's two sizes under the names the selection dialog hands them to the main parameters by
+        /// (the connector builder's origin X/Y pair, written in the same order as Length then Depth).</summary>
+        public double GetOriginX() => Length;
+        public double GetOriginY() => Depth;
         public bool Visible() => visible;
         public void Visible(bool value) => visible = value;
 

@@ -91,6 +91,12 @@ namespace App.Fragments
         private double weight = 8;
         private bool weightIncluded = true;
 
+        /// <summary>The post's origin sizes the selection dialog hands the main parameters (its post settings' length and depth).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double OriginX { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double OriginY { get; set; }
+
         public double GetDurability() { return durability; }
         public void SetDurability(double i) { this.durability = i; }
 

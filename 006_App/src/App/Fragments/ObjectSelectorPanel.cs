@@ -175,7 +175,7 @@ namespace App.Fragments
         public ObjectId GetPrimaryObjectId()
         {
             // Yields null when nothing is chosen in that chooser.
-            return NamedObjectViewer.PrimaryGroup().FirstChooser().SelectedModelObject?.ObjectId;
+            return NamedObjectViewer.PrimaryGroup().FirstChooser().SelectedModelObject?.ObjectId ?? default(ObjectId);
         }
 
         public ModelObject GetSecondaryObject()
@@ -186,7 +186,7 @@ namespace App.Fragments
         
         public ObjectId GetSecondaryObjectId()
         {
-            return NamedObjectViewer.SecondaryGroup().FirstChooser().SelectedModelObject?.ObjectId;
+            return NamedObjectViewer.SecondaryGroup().FirstChooser().SelectedModelObject?.ObjectId ?? default(ObjectId);
         }
 
         public string GetSecondaryName()
@@ -204,7 +204,7 @@ namespace App.Fragments
         
         public ObjectId GetTertiaryObjectId()
         {
-            return NamedObjectViewer.SecondaryGroup().SecondChooser().SelectedModelObject?.ObjectId;
+            return NamedObjectViewer.SecondaryGroup().SecondChooser().SelectedModelObject?.ObjectId ?? default(ObjectId);
         }
         
         public string GetTertiaryName()
