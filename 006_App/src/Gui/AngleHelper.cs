@@ -28,6 +28,21 @@ namespace Gui
 
         public static double a(J.ParameterValue profile, double value) => Resolve(profile, value);
 
+        /// <summary>
+        /// The profile of a picked object (the edit command's profile step, the manipulator's pick): the railing part the
+        /// object is or belongs to (the fragment itself, else the fragment found from it and its parents, 056's
+        /// FindFragment), read back as the catalogue profile its variables name (J.ParameterValue.A, no suffix); none
+        /// for an object of no part.
+        /// </summary>
+        public static J.ParameterValue FindParameterValue(TFlex.Model.ModelObject modelObject, D.DisplaySettings settings)
+        {
+            TFlex.Model.Model3D.Fragment3D fragment = modelObject as TFlex.Model.Model3D.Fragment3D
+                ?? App.Config.VectorMath.FindFragment(modelObject, true, operation => true, new System.Collections.Generic.List<TFlex.Model.ModelObject>());
+            return fragment == null ? null : J.ParameterValue.A(fragment, settings, string.Empty);
+        }
+
+        public static J.ParameterValue A(TFlex.Model.ModelObject modelObject, D.DisplaySettings settings) => FindParameterValue(modelObject, settings);
+
         /// <summary>A number of a post document as the text the metrics keep (the bend builder's last fallback of a
         /// text read: the number variable, where the two text variables are missing), in the invariant culture.</summary>
         public static string A(double value) => value.ToString(System.Globalization.CultureInfo.InvariantCulture);

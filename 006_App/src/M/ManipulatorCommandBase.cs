@@ -99,6 +99,9 @@ namespace M
 
         protected void ApplyState(int state) => SetCurrentCommand(state);
 
+        /// <summary>The edit command's name of the same (the step's filters put in force as its state changes).</summary>
+        protected void UpdateFilters(int state) => SetCurrentCommand(state);
+
         protected void AddFilter(int state, ObjectType objectType, string caption, bool enabled) => AddObjectTypeFilter(state, objectType, caption, enabled);
 
         protected void AddFilter(int state, string filterName, string caption, bool enabled) => AddNamedFilter(state, filterName, caption, enabled);

@@ -579,6 +579,17 @@ namespace App.Fragments
         public double GetExtra() => Bonus;
         public void SetExtra(double value) => Bonus = value;
         public bool ExtraSet { get => BonusIncluded; set => BonusIncluded = value; }
+        // The edit command's names (its alignment to an anchor): the axis the profile is aligned to = the extras (a
+        // direction and an origin); the offset found from it = the extra (bonus), and being aligned = the extra being set
+        // (it starts unset, as the profile starts unaligned); the angle of the tilt found (kept, as the command sets it).
+        [System.Xml.Serialization.XmlIgnore]
+        public DirectionAnchor Axis { get => Extras; set => Extras = value; }
+        public void SetOffset(double value) => Bonus = value;
+        public double GetOffset() => Bonus;
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsAligned { get => BonusIncluded; set => BonusIncluded = value; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double Angle { get; set; }
         public void WriteXml(System.Xml.XmlNode node, string suffix = "") => SaveToXml(node, suffix);
         public void ReadXml(System.Xml.XmlNode node) => LoadFromXml(node);
 }

@@ -174,7 +174,7 @@ namespace App.Fragments
             switch (state)
             {
                 case CommandState2.SelectPath:
-                    Path3D path = BendLineBuilder.GetPathReference(modelObject, activeDocument);
+                    Path3D path = BendLineBuilder.GetCheckedPath(modelObject, activeDocument);
                     // A path already held by the builder is ignored, so picking it again neither
                     // marks it twice nor adds it to the builder twice.
                     if (this.builder.ContainsPath(path))

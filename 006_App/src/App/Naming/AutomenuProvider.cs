@@ -76,6 +76,13 @@ namespace App.Naming
         /// Получить кнопки по умолчанию
         /// </summary>
         /// <param name="elementType">Тип элемента</param>
+        /// <summary>The edit command's name of BuildAutomenu (the manipulators' Build and A as well).</summary>
+        public Automenu CreateAutomenu(CommandState2 elementType, bool flag) => BuildAutomenu(elementType, flag);
+
+        public Automenu Build(CommandState2 elementType, bool flag) => BuildAutomenu(elementType, flag);
+
+        public Automenu A(CommandState2 elementType, bool flag) => BuildAutomenu(elementType, flag);
+
         public Automenu BuildAutomenu(
             CommandState2 elementType, bool flag)
         {
