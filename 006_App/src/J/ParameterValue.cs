@@ -28,6 +28,8 @@ namespace J
         /// <summary>A mark the connector builder draws as a profile (LabelBuilder: a plain section of its sizes), no material.</summary>
         public static ParameterValue A(App.Fragments.LabelBuilder builder) => new ParameterValue(builder.Build(), string.Empty);
 
+        public static ParameterValue FromLabel(App.Fragments.LabelBuilder builder) => A(builder);
+
         /// <summary>The profile's id.</summary>
         public Guid A() => section.Guid;
 
@@ -88,6 +90,9 @@ namespace J
         /// and looked up in the catalogue (056's ProfileElement.CreateFromFragment), with the fragment's material; null
         /// when the fragment names none the catalogue holds.
         /// </summary>
+        /// <summary>The edit command's name of A(fragment, settings, suffix).</summary>
+        public static ParameterValue Find(TFlex.Model.Model3D.Fragment3D fragment, D.DisplaySettings settings, string suffix) => A(fragment, settings, suffix);
+
         public static ParameterValue A(TFlex.Model.Model3D.Fragment3D fragment, D.DisplaySettings settings, string suffix)
         {
             if (fragment == null || settings == null)
