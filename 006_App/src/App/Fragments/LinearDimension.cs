@@ -184,6 +184,10 @@ namespace App.Fragments
             }
         }
 
+        /// <summary>The manipulator's name of the placement's direction anchor (Style: a direction and an origin).</summary>
+        [XmlIgnore]
+        public DirectionAnchor Anchor { get => Style; set => Style = value; }
+
         [XmlIgnore]
         public DirectionAnchor Style
         {
