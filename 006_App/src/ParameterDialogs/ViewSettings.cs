@@ -113,6 +113,9 @@ namespace ParameterDialogs {
             frame = value;
         }
 
+        /// <summary>The manipulator's name of the frame (the post's layout: its placement and bend, Frame.GetParameters/GetBendParameters).</summary>
+        public Frame GetLayout() => GetFrame();
+
         public SeriesOptions GetLabel() {
             return label;
         }

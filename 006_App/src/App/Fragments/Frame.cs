@@ -205,6 +205,12 @@ namespace App.Fragments
 
         public LinearDimension GetPlacement() => GetLayout();
 
+        // The manipulator's names of the same (it reads a post's frame as the view settings' layout): the placement as its
+        // parameters, the bend (export group) as its bend parameters.
+        public LinearDimension GetParameters() => GetLayout();
+
+        public BendParameters GetBendParameters() => GetExport();
+
         /// <summary>
         /// Each group merges by its own rules; for the groups with "set" flags, only the values
         /// flagged on the source are taken. The getters return the live child objects, so changes
