@@ -116,6 +116,9 @@ namespace ParameterDialogs {
         /// <summary>The manipulator's name of the frame (the post's layout: its placement and bend, Frame.GetParameters/GetBendParameters).</summary>
         public Frame GetLayout() => GetFrame();
 
+        /// <summary>The manipulator's name of the label (SeriesOptions: its plate and profiles, as the style it edits).</summary>
+        public SeriesOptions GetStyle() => GetLabel();
+
         public SeriesOptions GetLabel() {
             return label;
         }

@@ -657,5 +657,17 @@ namespace App.Fragments {
         public ParameterValue StartProfile { get => NameLink; set => NameLink = value; }
         public ParameterValue MiddleProfile { get => PageLink; set => PageLink = value; }
         public ParameterValue EndProfile { get => TitleLink; set => TitleLink = value; }
+
+        // The manipulator's names (it reads the view settings' label as their style): the plate as the section it hands
+        // the child command and takes back (GetSection/SetDimension = the brush), the three profiles it sets from picked
+        // joints in the order it declares them (layout, display, parameter = start, middle, end).
+        public BendOperation GetSection() => GetBrush();
+        public void SetDimension(BendOperation value) => SetBrush(value);
+        [System.Xml.Serialization.XmlIgnore]
+        public ParameterValue LayoutConstraint { get => NameLink; set => NameLink = value; }
+        [System.Xml.Serialization.XmlIgnore]
+        public ParameterValue DisplayConstraint { get => PageLink; set => PageLink = value; }
+        [System.Xml.Serialization.XmlIgnore]
+        public ParameterValue ParameterConstraint { get => TitleLink; set => TitleLink = value; }
 }
 }
