@@ -119,6 +119,10 @@ namespace ParameterDialogs {
         /// <summary>The manipulator's name of the label (SeriesOptions: its plate and profiles, as the style it edits).</summary>
         public SeriesOptions GetStyle() => GetLabel();
 
+        /// <summary>The sign the manipulator turns the path's normal by for a post's default axis (1 or -1; a key flips it).</summary>
+        [XmlIgnore]
+        public int DirectionSign { get; set; } = 1;
+
         public SeriesOptions GetLabel() {
             return label;
         }

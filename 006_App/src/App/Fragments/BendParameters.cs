@@ -586,6 +586,8 @@ namespace App.Fragments
         public DirectionAnchor Axis { get => Extras; set => Extras = value; }
         public void SetOffset(double value) => Bonus = value;
         public double GetOffset() => Bonus;
+        /// <summary>The manipulator's name of the same offset (it copies the placement's length into it).</summary>
+        public void SetLength(double value) => SetOffset(value);
         [System.Xml.Serialization.XmlIgnore]
         public bool IsAligned { get => BonusIncluded; set => BonusIncluded = value; }
         [System.Xml.Serialization.XmlIgnore]

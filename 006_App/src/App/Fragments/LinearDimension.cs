@@ -65,6 +65,11 @@ namespace App.Fragments
 
         public double GetDistance() => distance;
 
+        /// <summary>The manipulator's names of the distance (the post's offset from the anchor it is aligned to).</summary>
+        public void SetLength(double value) => SetDistance(value);
+
+        public double GetLength() => GetDistance();
+
         public void SetHeight(double value)
         {
             this.height = value;
