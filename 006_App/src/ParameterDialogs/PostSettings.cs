@@ -98,6 +98,16 @@ namespace ParameterDialogs
             get { return needsUpdate; }
             set { needsUpdate = value; }
         }
+        /// <summary>The weld joints between the post's node pairs, in the order the bend builder numbers them.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<PostJoint> Joints { get; } = new List<PostJoint>();
+        /// <summary>The thickness a joint whose label is kept is reset to.</summary>
+        public double DefaultThickness { get; set; }
+        public double GetDefaultThickness() => DefaultThickness;
+        /// <summary>The post's two sizes under the names the selection dialog hands them to the main parameters by
+        /// (the connector builder's origin X/Y pair, written in the same order as Length then Depth).</summary>
+        public double GetOriginX() => Length;
+        public double GetOriginY() => Depth;
         public bool Visible() => visible;
         public void Visible(bool value) => visible = value;
 

@@ -91,6 +91,12 @@ namespace App.Fragments
         private double weight = 8;
         private bool weightIncluded = true;
 
+        /// <summary>The post's origin sizes the selection dialog hands the main parameters (its post settings' length and depth).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double OriginX { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double OriginY { get; set; }
+
         public double GetDurability() { return durability; }
         public void SetDurability(double i) { this.durability = i; }
 
@@ -573,6 +579,19 @@ namespace App.Fragments
         public double GetExtra() => Bonus;
         public void SetExtra(double value) => Bonus = value;
         public bool ExtraSet { get => BonusIncluded; set => BonusIncluded = value; }
+        // The edit command's names (its alignment to an anchor): the axis the profile is aligned to = the extras (a
+        // direction and an origin); the offset found from it = the extra (bonus), and being aligned = the extra being set
+        // (it starts unset, as the profile starts unaligned); the angle of the tilt found (kept, as the command sets it).
+        [System.Xml.Serialization.XmlIgnore]
+        public DirectionAnchor Axis { get => Extras; set => Extras = value; }
+        public void SetOffset(double value) => Bonus = value;
+        public double GetOffset() => Bonus;
+        /// <summary>The manipulator's name of the same offset (it copies the placement's length into it).</summary>
+        public void SetLength(double value) => SetOffset(value);
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsAligned { get => BonusIncluded; set => BonusIncluded = value; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double Angle { get; set; }
         public void WriteXml(System.Xml.XmlNode node, string suffix = "") => SaveToXml(node, suffix);
         public void ReadXml(System.Xml.XmlNode node) => LoadFromXml(node);
 }
