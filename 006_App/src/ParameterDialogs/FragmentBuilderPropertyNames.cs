@@ -13,7 +13,7 @@ namespace App.Fragments
     /// reads as Rail().cMT beside the same keys 119/128). The legend's (BendDescriptor) coating its metrics aYC (what
     /// ComputeSideLength takes in the same place). The build context's abort and interactive flags its IsEnabled
     /// ("stop there") and IsVisible ("pump UI messages"), as the path builder reads them. A label made into a profile
-    /// value (FromLabel: LabelBuilder.ToValue), and a post fragment finished after its regeneration (ResetFragment: its
+    /// value (FromLabel: ParameterValue's own), and a post fragment finished after its regeneration (ResetFragment: its
     /// connectors hidden, as the builder finishes its end and step pieces). The profile's kind and its text (key 115),
     /// and the fragment check (042's G.OperationHelper under the builder's OperationChecker/CheckResult).
     /// </summary>
@@ -84,8 +84,6 @@ namespace App.Fragments
 
         extension(ParameterValue)
         {
-            public static ParameterValue FromLabel(LabelBuilder label) => label.ToValue();
-
             public static void ResetFragment(Fragment3D fragment) => a.FragmentOps.FinishFragment(fragment);
         }
     }
