@@ -33,10 +33,6 @@ namespace J
 
         public string GetName() => f();
 
-        /// <summary>Whether the plate's connecting parts are to be inserted (004's InsertConnectingElementsParts): Create, else
-        /// Delete (the bend builder creates the linked connector part, or deletes the one there).</summary>
-        public global::g.OperationKind GetKind() => GetInsertConnectingElementsParts() ? global::g.OperationKind.Create : global::g.OperationKind.Delete;
-
         /// <summary>The configuration's width (its first width), half of which the infill corner adds to its offset (ComputeAdjustedValue).</summary>
         public TFlex.Model.Parameter GetParameter() => GetWidth1();
 
