@@ -13,6 +13,10 @@ namespace E
     /// </summary>
     public static class ConnectorLookup
     {
+        /// <summary>Whether a connector key names a part (the dialog shows its angle, else a hint): set, and not the
+        /// settings' "none" key (BendConstants.adQ, a new Tint's key).</summary>
+        public static bool Contains(string key) => !string.IsNullOrEmpty(key) && key != Gui.BendConstants.adQ;
+
         /// <summary>A path along the model edge (056's CreatePathFromEdge).</summary>
         public static Path3D A(BaseEdge edge, Document document, bool auxiliary, bool regenerate) => VectorMath.CreatePathFromEdge(edge, document, auxiliary, regenerate);
 

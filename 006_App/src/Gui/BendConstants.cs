@@ -268,6 +268,28 @@ namespace Gui
 
         public static string b(string code) => NormalizeCode(code);
 
+        /// <summary>
+        /// The holder code an align choice stands for (the dialog's glass-holder list, its item text the choice's name): the
+        /// code the bend builder reads back into that align mode (BendLineBuilder.6: aeb B, 273 C, 600 D, 763 E, 482 F, 762 G,
+        /// 764 H); an unknown text gives an empty code.
+        /// </summary>
+        public static string ParseAlignValue(string text)
+        {
+            if (!Enum.TryParse(text, out AlignMode mode))
+                return string.Empty;
+            switch (mode)
+            {
+                case AlignMode.B: return aeb;
+                case AlignMode.C: return App.Text.Part006.StringTable.GetString273();
+                case AlignMode.D: return App.Text.Part006.StringTable.GetString600();
+                case AlignMode.E: return App.Text.Part006.StringTable.GetString763();
+                case AlignMode.F: return App.Text.Part006.StringTable.GetString482();
+                case AlignMode.G: return App.Text.Part006.StringTable.GetString762();
+                case AlignMode.H: return App.Text.Part006.StringTable.GetString764();
+                default: return string.Empty;
+            }
+        }
+
         /// <summary>The title a catalog profile takes when its code is ael (hidden: its own name).</summary>
         public const string aeh = nameof(aeh);
 

@@ -215,7 +215,7 @@ namespace ParameterDialogs
             var element = sender as BindableElement;
             if (element != null)
             {
-                string comment = (element.GetValue() as NamedValue)?.GetName() ?? string.Empty;
+                string comment = (element.GetTag() as NamedValue)?.GetName() ?? string.Empty;
                 _groupSettings.comment = comment;
                 UpdatePreview();
             }

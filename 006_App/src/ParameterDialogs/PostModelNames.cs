@@ -38,6 +38,9 @@ namespace App.Fragments
         public static int e(this PostModel x) => x.Index();
         public static void A(this PostModel x, int p0) => x.Index(p0);
         public static void F(this PostModel x) => x.Bind();
+        /// <summary>The manipulator's per-segment update once the neighbours' links are filled: the settings shared again (Bind:
+        /// the frame takes the core settings anew).</summary>
+        public static void f(this PostModel x) => x.Bind();
         public static void A(this PostModel x, Document p0) => x.Load(p0);
         public static void G(this PostModel x) => x.Release();
         public static void A(this PostModel x, XmlNode p0) => x.ReadXml(p0);

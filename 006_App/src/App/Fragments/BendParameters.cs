@@ -592,6 +592,19 @@ namespace App.Fragments
         public bool IsAligned { get => BonusIncluded; set => BonusIncluded = value; }
         [System.Xml.Serialization.XmlIgnore]
         public double Angle { get; set; }
+        // The other version's dialog's connector (its angle in the staged mode): the setup link, the linked part whose key and
+        // number the angle settings read (RailProfileNames: the key the direction, the number the angle).
+        public Tint Connector => setup;
+        // Its glass-holder choice (AlignMode) keeps the holder's code, its corner-connection choice (DirectionKind) the
+        // description and, by the direction's value, the title, as the bend builder reads the three back (BendLineBuilder.6:
+        // the code gives the align mode; the description ael the title aeh and the first direction, else aeI and the second).
+        public void SetAlignValue(string code) => SetCode(code);
+        public void SetDirectionText(string text) => SetDescription(text);
+        public void SetDirectionValue(double value) => SetTitle(value == BendConstants.FirstDirectionValue ? BendConstants.aeh : BendConstants.aeI);
+        // Value6 (the distance to the side, FSeite) by alignment: the field's own default (20) in general; aligned to the
+        // start or end of the holder row: no file gives it; no distance (0), the holder standing at the side.
+        public double StandardValue6Default => 20;
+        public double AlignedValue6Default => 0;
         public void WriteXml(System.Xml.XmlNode node, string suffix = "") => SaveToXml(node, suffix);
         public void ReadXml(System.Xml.XmlNode node) => LoadFromXml(node);
 }

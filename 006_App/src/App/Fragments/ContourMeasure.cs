@@ -16,5 +16,16 @@ namespace App.Fragments
         public void SetSegment(I.CurveSegment value) => segment = value;
 
         public I.CurveSegment a() => segment;
+
+        /// <summary>The same measured segment as the selection the frame keeps of a neighbour (TypeSelection, the fuller twin:
+        /// its segment, document and the segment's kind), as the manipulator stores the node it measured into the frame's links.</summary>
+        public static implicit operator TypeSelection(ContourMeasure measure)
+        {
+            if (measure == null)
+                return null;
+            TypeSelection selection = new TypeSelection { Document = measure.Document };
+            selection.SetSelectedItem(measure.a());
+            return selection;
+        }
     }
 }

@@ -14,6 +14,15 @@ namespace App.Fragments
     /// </summary>
     public static class TintNames
     {
+        /// <summary>The other version's dialog's names of a connector (BendParameters.Connector): its key the object key, its
+        /// size the number (RailLabelNames.GetSize), manual when no catalogue part is linked (the number then being set by hand, as AngleHelper.Resolve
+        /// takes it).</summary>
+        extension(Tint x)
+        {
+            public string Key => x.GetObjectKey();
+            public bool IsManual => x.LinkedObject == null;
+        }
+
         public static ParameterValue A(this Tint x) => x.LinkedObject;
         public static ParameterValue a(this Tint x) => x.LinkedObject;
         public static void A(this Tint x, ParameterValue value) => x.LinkedObject = value;
