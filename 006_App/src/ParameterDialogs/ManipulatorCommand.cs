@@ -24,6 +24,9 @@ using M;
 using CommandContext = App.Commands.MainPlugin;
 using StringTable = App.Text.Part006.StringTable;
 using TN = App.Fragments.ContourMeasure;
+// The items kept with a selected index: the host dialogs' select list (TFlex.Dialogs, as 006's dialogs keep Items with SelectedIndex), not
+// WPF's ItemCollection, whose assembly Mono lacks (the field's type failed to load with the command).
+using ItemCollection = TFlex.Dialogs.Collection<TFlex.Dialogs.SelectControlItem>;
 
 namespace ParameterDialogs
 {

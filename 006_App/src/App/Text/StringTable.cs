@@ -371,7 +371,10 @@ namespace App.Text.Part006
         public static string GetString361() => nameof(GetString361);
         public static string GetString362() => nameof(GetString362);
         public static string GetString363() => nameof(GetString363);
-        public static string GetString364() => nameof(GetString364);
+        /// <summary>The culture the railing's numbers are shown in (the frame's tooltips, the angle's text), which the code
+        /// parses as a culture name: no culture is made from the accessor's own name, so it gives the invariant
+        /// culture's (empty), as the GUID accessors give a GUID, and the numbers show as the invariant culture writes them.</summary>
+        public static string GetString364() => string.Empty;
         public static string GetString365() => nameof(GetString365);
         public static string GetString366() => nameof(GetString366);
         public static string GetString367() => nameof(GetString367);
