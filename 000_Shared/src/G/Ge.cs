@@ -11,6 +11,8 @@ namespace G
         G,
         // 039's names: the end nearest the joint point (as c), and the end a plane is met nearest to (either end).
         Both = 4,
-        PerpendicularMode = c
+        PerpendicularMode = c,
+        // 006's name (the path builder cuts two rails meeting at a corner each at its end nearest the joint).
+        Trim = c
     }
 }

@@ -6,8 +6,8 @@ namespace Gui
     /// </summary>
     public class DialogOptions
     {
-        private readonly EdgeKind left = new EdgeKind();
-        private readonly EdgeKind right = new EdgeKind();
+        private EdgeKind left = new EdgeKind();
+        private EdgeKind right = new EdgeKind();
 
         public EdgeKind GetLeft() => left;
 
@@ -17,6 +17,11 @@ namespace Gui
         public EdgeKind A() => left;
 
         public EdgeKind a() => right;
+
+        /// <summary>The corners set (the railing builder swaps them on a reversed path and shares one between neighbours).</summary>
+        public void A(EdgeKind value) => left = value;
+
+        public void a(EdgeKind value) => right = value;
 
         public EdgeKind GetStartEdge() => left;
 

@@ -53,6 +53,17 @@ namespace J
         /// <summary>The profile's id as text (what the setting groups keep of it, and the railing hands to its parts).</summary>
         public string m() => A().ToString();
 
+        /// <summary>What the profile is used for (the path builder marks a rail's profile Sweep before sweeping it along the path).</summary>
+        public DF Use { get; private set; }
+
+        public void A(DF use) => Use = use;
+
+        /// <summary>
+        /// The name of the connector a fragment of the profile is placed by (the path builder names a rail's part so): its
+        /// centre's, as 049's LcsBuilder names a catalogue profile's placement corner.
+        /// </summary>
+        public string u() => j.LcsBuilder.GetPlacement(D.RectCorner.Center);
+
         /// <summary>
         /// The profile as a part's fragment variables with the suffix: its category, type name and title, the three
         /// names a part's profile is read back by (056's ProfileElement.CreateFromFragment looks the catalogue entry up

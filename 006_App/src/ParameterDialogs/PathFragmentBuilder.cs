@@ -33,6 +33,8 @@ namespace ParameterDialogs
     using ArcEdge = App.Fragments.ArcEdge;
     using Tt = App.Fragments.FragmentSet;
     using Tm = App.Fragments.PointReference;
+    // 006's sweep of a rail along the path (049's bend), not 056's App.Fragments.FragmentOperation.
+    using FragmentOperation = App.Fragments.Part006.FragmentOperation;
 
     /// <summary>
     /// Set of balusters
@@ -691,7 +693,7 @@ namespace ParameterDialogs
 
                         var location = LengthMath.B(this._balusters[i].Graphics.a().A());
                         var angle = this._balusters[i].Frame.cmh;
-                        TFlex.Model.Model3D.LCS floatingLCS = FragmentOps.A(element, StringTable.GetString211());
+                        TFlex.Model.Model3D.LCS floatingLCS = FragmentOps.FindLcs(element, StringTable.GetString211());
 
                         // Create estimated fragment
                         var estimatedFragment = new Fragment3D(sDecisionColorParams, this._doc);

@@ -121,6 +121,9 @@ namespace a
 
         public static void a(Fragment3D fragment) => FinishFragment(fragment);
 
+        /// <summary>The railing builder's name of Initialize (a new fragment it made, marked as a railing part).</summary>
+        public static void A(Fragment3D fragment) => Initialize(fragment);
+
         /// <summary>The builders' name of RemoveAttributes (a fragment let go of, or one placed and to be rebuilt).</summary>
         public static void A(Fragment3D fragment, bool recursive, bool regenerate) => RemoveAttributes(fragment, recursive, regenerate);
 

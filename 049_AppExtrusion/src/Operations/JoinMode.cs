@@ -5,6 +5,8 @@ namespace App.Extrusion
     {
         Miter,
         Butt,
-        Lap
+        Lap,
+        // 006's name: the path builder lays a railing's rail along its path with mitred joints (a continuous rail).
+        Left = Miter
     }
 }

@@ -377,12 +377,12 @@ namespace App.Fragments
 		public BendConstants.ModeKind GetMode() => GetLineType();
 		public void SetMode(BendConstants.ModeKind value) => SetLineType(value);
 		public bool ModeSet { get => LineTypeEnabled; set => LineTypeEnabled = value; }
-		public bool IsModeSet => LineTypeEnabled;
+		public bool IsModeSet { get => LineTypeEnabled; set => LineTypeEnabled = value; }
 		public BendConstants.StageKind GetStage() => GetArrowType();
 		public BendConstants.StageKind GetStageKind() => GetArrowType();
 		public void SetStage(BendConstants.StageKind value) => SetArrowType(value);
 		public bool StageSet { get => ArrowEnabled; set => ArrowEnabled = value; }
-		public bool IsStageSet => ArrowEnabled;
+		public bool IsStageSet { get => ArrowEnabled; set => ArrowEnabled = value; }
 		public double GetWidth() => GetHeight1();
 		public void SetWidth(double value) => SetHeight1(value);
 		public bool WidthSet { get => Height1Enabled; set => Height1Enabled = value; }
@@ -391,16 +391,16 @@ namespace App.Fragments
 		public bool LengthSet { get => Height2Enabled; set => Height2Enabled = value; }
 		public double GetFlange() => GetGap();
 		public void SetFlange(double value) => SetGap(value);
-		public bool IsFlangeSet => GapEnabled;
+		public bool IsFlangeSet { get => GapEnabled; set => GapEnabled = value; }
 		public double GetDepth() => GetHeight3();
 		public void SetDepth(double value) => SetHeight3(value);
-		public bool IsDepthSet => Height3Enabled;
+		public bool IsDepthSet { get => Height3Enabled; set => Height3Enabled = value; }
 		public double GetAngle() => angle;
 		public void SetAngle(double value) { angle = value; angleSet = true; }
 		public void SetConnectorAngle(double value) => SetAngle(value);
 		public void SetDerivedAngle(double value) => angle = value;
 		public void SetNormalizedAngle(double value) => SetAngle(Gui.AngleHelper.Normalize(value));
-		public bool IsAngleSet => angleSet;
+		public bool IsAngleSet { get => angleSet; set => angleSet = value; }
 		public double GetOffset() => offset;
 }
 }

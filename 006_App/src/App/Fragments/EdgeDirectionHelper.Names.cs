@@ -39,5 +39,8 @@ namespace App.Fragments
         public static Path3D A(List<CurveSegment> segments, Document document) => CreatePolylinePath(segments, document);
 
         public static CurveSegment A(BaseEdge edge, int index) => CreateSegment(edge, index);
+
+        /// <summary>The segment's direction (GetEndDirection: its run, the path builder asks whether a segment stands upright).</summary>
+        public static Direction B(CurveSegment edge) => GetEndDirection(edge);
     }
 }

@@ -25,8 +25,18 @@ using DialogOptions = Gui.DialogOptions;
 using EdgeKind = Gui.EdgeKind;
 using VectorMath = App.Config.VectorMath;
 using AngleHelper = Gui.AngleHelper;
-// 006's G.GC (the sweep's side), not System.GC: both namespaces are imported.
-using GC = G.GC;
+// The sweep's join of its segments: 049's JoinMode (Left = mitred), not System.GC nor the shared G.GC (the rods' joint, fw).
+using GC = App.Extrusion.JoinMode;
+// The cut of two rails meeting at a corner, as 059's KN cuts two rods: the rod (fQ), its joint (fw.A gives fq, whose A()
+// is the mitre plane), the cut of an end against it (fS), the end nearest the joint (fZ.Trim).
+using fQ = f.fv;
+using fq = f.fW;
+using fw = G.GC;
+using fS = f.fx;
+using fZ = G.Ge;
+// The bent rail on an arc: 036's bent beam placement (049's arc bend), laid on the beam's middle fibre.
+using PointsLcsEditor = BendedMetalFavorites.PlacementHandle;
+using fY = G.InsertTypeKind;
 
 namespace App.Fragments
 {
@@ -406,7 +416,7 @@ namespace App.Fragments
             }
             if (useOperation)
             {
-                FragmentOperation operation = new FragmentOperation(document, LF.A(profile), TY.A());
+                Part006.FragmentOperation operation = new Part006.FragmentOperation(document, LF.A(profile), TY.A());
                 fragmentSet.A(operation);
                 if (group != null)
                     group.Add(operation.f() as TFlex.Model.Model3D.Object3D);
