@@ -40,10 +40,13 @@ namespace E
             return result;
         }
 
-        /// <summary>The entry's text, or null when the section or the entry is missing.</summary>
+        /// <summary>
+        /// The entry's text; empty when the section or the entry is missing (the railing builder lower-cases the answer as
+        /// it is, its other readers take an empty one as not set).
+        /// </summary>
         public string a(string section, string entry)
         {
-            return sections.TryGetValue(section, out var values) && values.TryGetValue(entry, out var value) ? value : null;
+            return sections.TryGetValue(section, out var values) && values.TryGetValue(entry, out var value) ? value : string.Empty;
         }
 
         /// <summary>The same, as 006's label resolver reads it.</summary>

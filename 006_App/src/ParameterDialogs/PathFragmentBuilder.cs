@@ -2614,6 +2614,18 @@ namespace ParameterDialogs
                 {
                     _recalcOptionsOnNextOpen = false;
 
+                    ShowOrientationWarning();
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The orientation warning (a WPF window): in a method of its own, so the railing takes its path where WPF
+        /// doesn't load (the window's type is loaded only when it is shown).
+        /// </summary>
+        private static void ShowOrientationWarning()
+        {
                     var warnWindowReworkOrientation = new WELBETOR.RalreRio.Plugins.Railings.Controls.InfoWindowWithCheckbox(StringTable.GetString271())
                     {
                         WindowTitle = Resources2.Qo(),
@@ -2622,9 +2634,6 @@ namespace ParameterDialogs
                     };
 
                     warnWindowReworkOrientation.ShowDialog();
-                    break;
-                }
-            }
         }
 
         private void BuildSegmentPaths(

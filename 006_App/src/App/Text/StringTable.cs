@@ -371,7 +371,8 @@ namespace App.Text.Part006
         public static string GetString361() => nameof(GetString361);
         public static string GetString362() => nameof(GetString362);
         public static string GetString363() => nameof(GetString363);
-        public static string GetString364() => nameof(GetString364);
+        // A culture name (the railing model and the angle rotator format numbers by it): the invariant culture, as 057 gives its hidden culture name.
+        public static string GetString364() => string.Empty;
         public static string GetString365() => nameof(GetString365);
         public static string GetString366() => nameof(GetString366);
         public static string GetString367() => nameof(GetString367);
