@@ -7,6 +7,8 @@ namespace App.Fragments {
     using J;
     using App.Text.Part006;
     using App.Naming;
+    // The plain copy of a named plate configuration, not the WPF control of that name (its type cannot load under Mono).
+    using AngleFlagParameter = App.Naming.AngleFlagValue;
 
     /// <summary>
     /// Display settings of one series. Each value has a paired "Same" flag that stays true while

@@ -69,7 +69,7 @@ namespace App.Naming
     }
 
     /// <summary>The same copy under the name the setting groups call it by (SeriesOptions' brush).</summary>
-    public static J.BendOperation A(J.BendOperation m, string str) => CopyWithName(m, str);
+    public static J.BendOperation A(J.BendOperation m, string str) => AngleFlagValue.A(m, str);
 
     public static J.BendOperation CopyWithName(J.BendOperation m, string str)
     {
