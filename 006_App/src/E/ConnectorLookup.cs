@@ -13,6 +13,11 @@ namespace E
     /// </summary>
     public static class ConnectorLookup
     {
+        /// <summary>The connectors of a (profile's) document: the names of its coordinate systems (056's FindLcsList of
+        /// the document, every name); none when it has none.</summary>
+        public static App.Naming.ModelData Find(Document document) =>
+            new App.Naming.ModelData(VectorMath.FindLcsList(document, string.Empty)?.ConvertAll(lcs => lcs.Name));
+
         /// <summary>A path along the model edge (056's CreatePathFromEdge).</summary>
         public static Path3D A(BaseEdge edge, Document document, bool auxiliary, bool regenerate) => VectorMath.CreatePathFromEdge(edge, document, auxiliary, regenerate);
 

@@ -77,6 +77,16 @@ namespace J
             return connection;
         }
 
+        /// <summary>The value of a profile picked in the rail editor (no material: the editor keeps that beside it); none for none.</summary>
+        public static ParameterValue Create(SteelSection section) => section == null ? null : new ParameterValue(section, string.Empty);
+
+        private App.Naming.ModelData modelData;
+
+        /// <summary>The connectors of the profile's own document, once the rail editor has read them (null: not yet).</summary>
+        public App.Naming.ModelData GetModelData() => modelData;
+
+        public void SetModelData(App.Naming.ModelData value) => modelData = value;
+
         /// <summary>A copy: its own profile copy and the same material.</summary>
         public ParameterValue S() => new ParameterValue(section.Clone(), material);
     

@@ -496,7 +496,7 @@ namespace ParameterDialogs
             // A refresh request from the angle editor only re-raises Refreshed; unlike mode and
             // angle changes, it does not write anything back to the document.
             angleParameter.AddRefreshRequested(RaiseRefreshed);
-            angleParameter.AddAngleChanged(OnAngleChanged);
+            angleParameter.AngleChanged += OnAngleChanged;
 
             settingsDialog = new SettingsDialog(documentContext);
             // Event names do not line up one to one. For example, FirstCommitted is re-raised as

@@ -144,6 +144,14 @@ namespace ParameterDialogs
         /// </summary>
         public event EventHandler Committed;
 
+        // The railing panel's names of the subscriptions (its other version's accessors).
+        public void AddChanged(EventHandler handler) => Changed += handler;
+        public void AddFirstCommitted(EventHandler handler) => FirstCommitted += handler;
+        public void AddSecondCommitted(EventHandler handler) => SecondCommitted += handler;
+        public void AddThirdCommitted(EventHandler handler) => ThirdCommitted += handler;
+        public void AddFlagChanged(EventHandler handler) => FlagChanged += handler;
+        public void AddCommitted(EventHandler handler) => Committed += handler;
+
         /// <summary>
         ///     Создать новый экземпляр класса <see cref="SettingsDialog"/>.
         /// </summary>

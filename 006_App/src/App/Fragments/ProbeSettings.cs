@@ -797,8 +797,25 @@ namespace App.Fragments
         public ParameterValue cMf { get => quaternaryBinding; set => quaternaryBinding = value; }
         public ParameterValue cMG { get => quinaryBinding; set => quinaryBinding = value; }
         public ParameterValue cMg { get => senaryBinding; set => senaryBinding = value; }
-        public bool cMH, cMh, cMI, cMi, cMJ, cMj;
-        public bool cMK, cMk, cML, cMl, cMM, cMm;
-        public bool cMN, cMn, cMO, cMo, cMP, cMp;
+        // The flags are the slots' own "same" flags (the readings', the values', the labels'), which CopyFrom and
+        // UpdateChangeFlags use, in the order of the slots' obfuscated names (cME primary, cMe secondary, cMF tertiary ...).
+        public bool cMH { get => Reading1Changed; set => Reading1Changed = value; }
+        public bool cMh { get => Reading2Changed; set => Reading2Changed = value; }
+        public bool cMI { get => Reading3Changed; set => Reading3Changed = value; }
+        public bool cMi { get => Reading4Changed; set => Reading4Changed = value; }
+        public bool cMJ { get => Reading5Changed; set => Reading5Changed = value; }
+        public bool cMj { get => Reading6Changed; set => Reading6Changed = value; }
+        public bool cMK { get => PrimaryValueChanged; set => PrimaryValueChanged = value; }
+        public bool cMk { get => SecondaryValueChanged; set => SecondaryValueChanged = value; }
+        public bool cML { get => TertiaryValueChanged; set => TertiaryValueChanged = value; }
+        public bool cMl { get => QuaternaryValueChanged; set => QuaternaryValueChanged = value; }
+        public bool cMM { get => QuinaryValueChanged; set => QuinaryValueChanged = value; }
+        public bool cMm { get => SenaryValueChanged; set => SenaryValueChanged = value; }
+        public bool cMN { get => PrimaryLabelChanged; set => PrimaryLabelChanged = value; }
+        public bool cMn { get => SecondaryLabelChanged; set => SecondaryLabelChanged = value; }
+        public bool cMO { get => TertiaryLabelChanged; set => TertiaryLabelChanged = value; }
+        public bool cMo { get => QuaternaryLabelChanged; set => QuaternaryLabelChanged = value; }
+        public bool cMP { get => QuinaryLabelChanged; set => QuinaryLabelChanged = value; }
+        public bool cMp { get => SenaryLabelChanged; set => SenaryLabelChanged = value; }
 }
 }

@@ -68,9 +68,6 @@ namespace App.Naming
       this.UpdateText();
     }
 
-    /// <summary>The same copy under the name the setting groups call it by (SeriesOptions' brush).</summary>
-    public static J.BendOperation A(J.BendOperation m, string str) => AngleFlagValue.A(m, str);
-
     public static J.BendOperation CopyWithName(J.BendOperation m, string str)
     {
       J.BendOperation copy;

@@ -6,8 +6,7 @@ namespace App.Naming
     /// The value half of AngleFlagParameter without its WPF control: the named copy of a post's plate configuration
     /// (J.BendOperation) that the setting groups keep (SeriesOptions' brush is made by it). AngleFlagParameter derives from
     /// AngleRotator, whose fields are WPF controls, so under Mono its type cannot load and a static call on it throws;
-    /// the setting groups call this plain class under that name instead (an alias in SeriesOptions), and the control's
-    /// A points here too.
+    /// the setting groups call this plain class under that name instead (an alias in SeriesOptions).
     /// </summary>
     public static class AngleFlagValue
     {

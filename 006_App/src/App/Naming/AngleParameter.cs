@@ -15,6 +15,7 @@ using ConnectorLookup = E.ConnectorLookup;
 namespace App.Naming
 {
     using Resources2 = global::Localization.Resources2;
+    using App.Naming.RailEditor;
 	public class AngleParameter : AngleRotator
 	{
 		private EventHandler angleChanged;
@@ -112,7 +113,7 @@ namespace App.Naming
 			}
 		}
 
-		public new ParameterValue RootGrid
+		public ParameterValue Profile
 		{
 			get
 			{
@@ -141,7 +142,7 @@ namespace App.Naming
 
 		public void SetDocument(ParameterValue parameterValue, bool enable)
 		{
-			// When disabled, the parameter and name are cleared, so RootGrid returns null.
+			// When disabled, the parameter and name are cleared, so Profile returns null.
 			if (!enable)
 			{
 				parameter = null;
@@ -159,7 +160,7 @@ namespace App.Naming
 					// still shown.
 					try
 					{
-						parameter.SetModelData(Angle());
+						parameter.SetModelData(ReadModelData());
 					}
 					catch
 					{
@@ -194,7 +195,7 @@ namespace App.Naming
 		/// then discards the edits, so the file on disk is left unchanged. Needs a non-null
 		/// parameter; SetDocument calls it only after its null check.
 		/// </summary>
-		public new ModelData Angle()
+		public ModelData ReadModelData()
 		{
 			ModelData result = null;
 			Document document = TFlex.Application.OpenDocument(parameter.GetFilePath(), false, false);

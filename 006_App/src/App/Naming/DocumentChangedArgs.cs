@@ -1,8 +1,19 @@
-using System;
+using BeamProfileCatalogUi;
 
 namespace App.Naming
 {
-    public class DocumentChangedArgs : EventArgs
+    /// <summary>
+    /// A profile picked in the rail editor's picker (DocumentTreeControl): 001's ProfileSelectionChangedArgs under the
+    /// names AngleParameter reads, the picked catalogue profile (GetValue; null: none) and its material (GetName).
+    /// </summary>
+    public class DocumentChangedArgs : ProfileSelectionChangedArgs
     {
+        public DocumentChangedArgs(Status.SteelSection profile, string material) : base(profile, material)
+        {
+        }
+
+        public Status.SteelSection GetValue() => GetProfile();
+
+        public string GetName() => GetMaterial();
     }
 }
