@@ -193,7 +193,7 @@ namespace ParameterDialogs
 
             _flagAngle = new AngleFlagParameter(_model.GetSettings().f().f(), _model.GetSettings().f().h(), _model.GetSettings().f().d(), Localization.Resources2.I());
             _flagAngle.A(new EventHandler(FlagAngle_ValueChanged));
-            _flagAngle.AngleChanged += FlagAngle_AngleChanged;
+            ((AngleRotator)_flagAngle).AngleChanged += FlagAngle_AngleChanged;
             // For the flag editor the commit handler is attached after AngleChanged, while the
             // other three attach it before; the order matters only if these registrations fire
             // events straight away.

@@ -10,7 +10,8 @@ namespace App.Naming
     /// event), A(bool) enabled, B(bool) events suppressed, A() the profile, a() its material, A(profile, angle, material,
     /// profile set, angle set, material set) all three shown (ApplyParameters), A(profile, true) the profile shown. The
     /// plate editor: A(handler) its configure button clicked (the panel's subscriber configures the plate), B(handler) its
-    /// own value event, A(plate, angle, name, three flags) Initialize, A(plate) the plate shown.
+    /// own value event (AngleChanged, which hides AngleRotator's rotation event; SettingsDialog takes the rotation from
+    /// AngleRotator's), A(plate, angle, name, three flags) Initialize, A(plate) the plate shown.
     /// </summary>
     public static class AngleParameterNames
     {
