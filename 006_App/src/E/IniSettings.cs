@@ -40,8 +40,10 @@ namespace E
             return result;
         }
 
-        /// <summary>The entry's text, empty when the section or the entry is missing (as a profile reader gives its empty
-        /// default: the path builder lower-cases what it reads unchecked; DocumentHelper takes empty as missing).</summary>
+        /// <summary>
+        /// The entry's text; empty when the section or the entry is missing (the railing builder lower-cases the answer as
+        /// it is, its other readers take an empty one as not set).
+        /// </summary>
         public string a(string section, string entry)
         {
             return sections.TryGetValue(section, out var values) && values.TryGetValue(entry, out var value) ? value : string.Empty;

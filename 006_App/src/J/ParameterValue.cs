@@ -53,6 +53,17 @@ namespace J
         /// <summary>The profile's id as text (what the setting groups keep of it, and the railing hands to its parts).</summary>
         public string m() => A().ToString();
 
+        /// <summary>What the profile is used for (the path builder marks a rail's profile Sweep before sweeping it along the path).</summary>
+        public DF Use { get; private set; }
+
+        public void A(DF use) => Use = use;
+
+        /// <summary>
+        /// The name of the connector a fragment of the profile is placed by (the path builder names a rail's part so): its
+        /// centre's, as 049's LcsBuilder names a catalogue profile's placement corner.
+        /// </summary>
+        public string u() => j.LcsBuilder.GetPlacement(D.RectCorner.Center);
+
         /// <summary>
         /// The profile as a part's fragment variables with the suffix: its category, type name and title, the three
         /// names a part's profile is read back by (056's ProfileElement.CreateFromFragment looks the catalogue entry up
@@ -76,6 +87,16 @@ namespace J
             connection.B(value);
             return connection;
         }
+
+        /// <summary>The value of a profile picked in the rail editor (no material: the editor keeps that beside it); none for none.</summary>
+        public static ParameterValue Create(SteelSection section) => section == null ? null : new ParameterValue(section, string.Empty);
+
+        private App.Naming.ModelData modelData;
+
+        /// <summary>The connectors of the profile's own document, once the rail editor has read them (null: not yet).</summary>
+        public App.Naming.ModelData GetModelData() => modelData;
+
+        public void SetModelData(App.Naming.ModelData value) => modelData = value;
 
         /// <summary>A copy: its own profile copy and the same material.</summary>
         public ParameterValue S() => new ParameterValue(section.Clone(), material);

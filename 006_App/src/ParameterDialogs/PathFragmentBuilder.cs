@@ -33,6 +33,8 @@ namespace ParameterDialogs
     using ArcEdge = App.Fragments.ArcEdge;
     using Tt = App.Fragments.FragmentSet;
     using Tm = App.Fragments.PointReference;
+    // 006's sweep of a rail along the path (049's bend), not 056's App.Fragments.FragmentOperation.
+    using FragmentOperation = App.Fragments.Part006.FragmentOperation;
 
     /// <summary>
     /// Set of balusters
@@ -691,7 +693,7 @@ namespace ParameterDialogs
 
                         var location = LengthMath.B(this._balusters[i].Graphics.a().A());
                         var angle = this._balusters[i].Frame.cmh;
-                        TFlex.Model.Model3D.LCS floatingLCS = FragmentOps.A(element, StringTable.GetString211());
+                        TFlex.Model.Model3D.LCS floatingLCS = FragmentOps.FindLcs(element, StringTable.GetString211());
 
                         // Create estimated fragment
                         var estimatedFragment = new Fragment3D(sDecisionColorParams, this._doc);
@@ -2612,6 +2614,18 @@ namespace ParameterDialogs
                 {
                     _recalcOptionsOnNextOpen = false;
 
+                    ShowOrientationWarning();
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The orientation warning (a WPF window): in a method of its own, so the railing takes its path where WPF
+        /// doesn't load (the window's type is loaded only when it is shown).
+        /// </summary>
+        private static void ShowOrientationWarning()
+        {
                     var warnWindowReworkOrientation = new WELBETOR.RalreRio.Plugins.Railings.Controls.InfoWindowWithCheckbox(StringTable.GetString271())
                     {
                         WindowTitle = Resources2.Qo(),
@@ -2620,9 +2634,6 @@ namespace ParameterDialogs
                     };
 
                     warnWindowReworkOrientation.ShowDialog();
-                    break;
-                }
-            }
         }
 
         private void BuildSegmentPaths(

@@ -144,6 +144,14 @@ namespace ParameterDialogs
         /// </summary>
         public event EventHandler Committed;
 
+        // The railing panel's names of the subscriptions (its other version's accessors).
+        public void AddChanged(EventHandler handler) => Changed += handler;
+        public void AddFirstCommitted(EventHandler handler) => FirstCommitted += handler;
+        public void AddSecondCommitted(EventHandler handler) => SecondCommitted += handler;
+        public void AddThirdCommitted(EventHandler handler) => ThirdCommitted += handler;
+        public void AddFlagChanged(EventHandler handler) => FlagChanged += handler;
+        public void AddCommitted(EventHandler handler) => Committed += handler;
+
         /// <summary>
         ///     Создать новый экземпляр класса <see cref="SettingsDialog"/>.
         /// </summary>
@@ -185,7 +193,7 @@ namespace ParameterDialogs
 
             _flagAngle = new AngleFlagParameter(_model.GetSettings().f().f(), _model.GetSettings().f().h(), _model.GetSettings().f().d(), Localization.Resources2.I());
             _flagAngle.A(new EventHandler(FlagAngle_ValueChanged));
-            _flagAngle.AngleChanged += FlagAngle_AngleChanged;
+            ((AngleRotator)_flagAngle).AngleChanged += FlagAngle_AngleChanged;
             // For the flag editor the commit handler is attached after AngleChanged, while the
             // other three attach it before; the order matters only if these registrations fire
             // events straight away.

@@ -371,9 +371,7 @@ namespace App.Text.Part006
         public static string GetString361() => nameof(GetString361);
         public static string GetString362() => nameof(GetString362);
         public static string GetString363() => nameof(GetString363);
-        /// <summary>The culture the railing's numbers are shown in (the frame's tooltips, the angle's text), which the code
-        /// parses as a culture name: no culture is made from the accessor's own name, so it gives the invariant
-        /// culture's (empty), as the GUID accessors give a GUID, and the numbers show as the invariant culture writes them.</summary>
+        // A culture name (the railing model and the angle rotator format numbers by it): the invariant culture, as 057 gives its hidden culture name.
         public static string GetString364() => string.Empty;
         public static string GetString365() => nameof(GetString365);
         public static string GetString366() => nameof(GetString366);
