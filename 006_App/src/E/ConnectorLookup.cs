@@ -60,6 +60,10 @@ namespace E
 
         public static ModelPoint3D GetPoint(ModelObject modelObject, Document document) => VectorMath.GetPoint(modelObject, document);
 
+        /// <summary>The sheet part a picked object is or belongs to, with its frame (056's FindBinding: the point under the
+        /// screen position x, y picked on it when asked; its parents searched when asked), as the railing's anchor; null for none.</summary>
+        public static e.FragmentHolder Find(ModelObject modelObject, bool pickPoint, bool searchParents, int x, int y) => VectorMath.FindBinding(modelObject, pickPoint, searchParents, x, y);
+
         /// <summary>Whether two directions are parallel (either way round).</summary>
         public static bool B(BaseDirection first, BaseDirection second) => VectorMath.IsParallel(first, second);
 

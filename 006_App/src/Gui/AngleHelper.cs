@@ -29,6 +29,20 @@ namespace Gui
         public static double a(J.ParameterValue profile, double value) => Resolve(profile, value);
 
         /// <summary>
+        /// The anchor plate a picked object is (or, with withOwner, belongs to: the fragment over a picked face's operation),
+        /// told as 004 tells it (its plate type attribute), with the settings it was made with read back from its
+        /// variables; null for an object of no plate.
+        /// </summary>
+        public static DimensionResult Resolve(TFlex.Model.ModelObject modelObject, bool withOwner)
+        {
+            TFlex.Model.Model3D.Operation plate = null;
+            if (AnchorPlate.GeometryClassifier.Classify(modelObject as TFlex.Model.Model3D.Operation, ref plate, withOwner) != AnchorPlate.GeometryKind.Part)
+                return null;
+            var fragment = plate as TFlex.Model.Model3D.Fragment3D;
+            return new DimensionResult(fragment, J.BendOperation.From(new AnchorPlate.LinkedFragment(fragment, AnchorPlate.LoadMode.Existing).GetData()));
+        }
+
+        /// <summary>
         /// The profile of a picked object (the edit command's profile step, the manipulator's pick): the railing part the
         /// object is or belongs to (the fragment itself, else the fragment found from it and its parents, 056's
         /// FindFragment), read back as the catalogue profile its variables name (J.ParameterValue.A, no suffix); none

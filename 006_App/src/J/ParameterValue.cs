@@ -93,6 +93,14 @@ namespace J
         /// <summary>The edit command's name of A(fragment, settings, suffix).</summary>
         public static ParameterValue Find(TFlex.Model.Model3D.Fragment3D fragment, D.DisplaySettings settings, string suffix) => A(fragment, settings, suffix);
 
+        /// <summary>
+        /// The profile of a picked beam operation (the commands' joint: the part's fragment behind the pick), read back as A
+        /// does (no suffix) with the catalogue the container holds; null for a joint without a part or a part of no profile.
+        /// </summary>
+        public static ParameterValue FromJoint(D.JointData joint) => joint?.Fragment == null ? null : A(joint.Fragment, App.Fragments.TY.A().A<D.DisplaySettings>(), string.Empty);
+
+        public static ParameterValue FromJointData(D.JointData joint) => FromJoint(joint);
+
         public static ParameterValue A(TFlex.Model.Model3D.Fragment3D fragment, D.DisplaySettings settings, string suffix)
         {
             if (fragment == null || settings == null)

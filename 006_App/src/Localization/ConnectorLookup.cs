@@ -16,6 +16,10 @@ namespace Localization
 
         public static Node3D C(Fragment3D fragment, string name) => E.ConnectorLookup.C(fragment, name);
 
+        public static e.FragmentHolder FindHolder(TFlex.Model.ModelObject modelObject, bool pickPoint, bool searchParents, int x, int y) => E.ConnectorLookup.Find(modelObject, pickPoint, searchParents, x, y);
+
+        public static ModelPoint3D GetPoint(TFlex.Model.ModelObject modelObject, TFlex.Model.Document document) => E.ConnectorLookup.GetPoint(modelObject, document);
+
         /// <summary>
         /// The catalogue profile a railing setting names by its id text (what the settings keep: the profile's Guid),
         /// looked up in the profile repository, with the material given; the fallback (null: none) when the text is no

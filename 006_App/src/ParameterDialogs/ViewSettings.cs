@@ -123,6 +123,10 @@ namespace ParameterDialogs {
         [XmlIgnore]
         public int DirectionSign { get; set; } = 1;
 
+        /// <summary>Whether the manipulator shows the railing's preview as it goes (it starts with none).</summary>
+        [XmlIgnore]
+        public bool ShowPreview { get; set; } = true;
+
         public SeriesOptions GetLabel() {
             return label;
         }

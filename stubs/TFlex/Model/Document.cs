@@ -196,6 +196,8 @@ namespace TFlex.Model
 
         public ModelObject GetObjectById(uint id) => GetObjectById(ObjectId.Create(id));
 
+        public ModelObject GetObjectById(ulong id) => GetObjectById(ObjectId.Create((uint)id));
+
         public IEnumerable<ModelObjectGroup> ModelObjectGroups => objects.OfType<ModelObjectGroup>().ToList();
 
         public IEnumerable<Model3D.BodyPart> Bodies => objects.OfType<Model3D.BodyPart>().ToList();

@@ -26,6 +26,44 @@ namespace App.Fragments
 
         public double GetAngle() => angle;
 
+        private SideKind side = SideKind.None;
+
+        /// <summary>The side of the posts' line (seen from above, along its run) the reference point lies on; None without one.</summary>
+        public SideKind GetSide() => side;
+
+        /// <summary>
+        /// The manipulator's form: the same distance and tilt from the anchor to the line the posts stand on (through the first
+        /// point, along the base direction), and the side of that line the reference point lies on (Left where it lies to the
+        /// left of the run seen from above the document's coordinate system, Right to the right, None on the line or without
+        /// a point). None for no base direction or first point.
+        /// </summary>
+        public static DirectionCalculator Calculate(BaseDirection direction, BasePoint3D origin, BaseDirection baseDirection, ModelPoint3D firstPoint, ModelPoint3D referencePoint, TFlex.Model.Document document)
+        {
+            if (direction == null || origin == null || baseDirection == null || firstPoint == null)
+                return null;
+            Direction along = new Direction(baseDirection.X, baseDirection.Y, baseDirection.Z);
+            Direction dir = new Direction(direction);
+            if (along.Length < 1E-12 || dir.Length < 1E-12)
+                return null;
+            along = along.NormalizedVector();
+            dir = dir.NormalizedVector();
+            double cos = dir * along;
+            if (Math.Abs(Math.Abs(cos) - 1.0) < 1E-09)
+                return null;
+            Direction w = new Direction(origin.X - firstPoint.X, origin.Y - firstPoint.Y, origin.Z - firstPoint.Z);
+            double t = (cos * (along * w) - dir * w) / (1.0 - cos * cos);
+            double tilt = Math.Asin(Math.Max(-1.0, Math.Min(1.0, cos))) * 180.0 / Math.PI;
+            var result = new DirectionCalculator(t, tilt);
+            if (referencePoint != null)
+            {
+                BaseDirection up = BendLineBuilder.GetDocumentLcs(document)?.Geometry?.DirectionZ ?? new Direction(0, 0, 1);
+                Direction toPoint = new Direction(referencePoint.X - firstPoint.X, referencePoint.Y - firstPoint.Y, referencePoint.Z - firstPoint.Z);
+                double turn = along.CrossProduct(toPoint) * up;
+                result.side = turn > 1E-09 ? SideKind.Left : turn < -1E-09 ? SideKind.Right : SideKind.None;
+            }
+            return result;
+        }
+
         public static DirectionCalculator Calculate(BaseDirection direction, BasePoint3D origin, Path3D path)
         {
             if (direction == null || origin == null || path?.Geometry?.Contour == null || path.Geometry.Contour.Length == 0)

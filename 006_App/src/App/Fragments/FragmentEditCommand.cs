@@ -14,6 +14,7 @@ using Localization;
 using ParameterDialogs;
 using StringTable = App.Text.Part006.StringTable;
 using ConnectorLookup = E.ConnectorLookup;
+using OperationResult = Gui.OperationResult;
 
 namespace App.Fragments
 {

@@ -70,6 +70,23 @@ namespace App.Fragments
 
         public double GetLength() => GetDistance();
 
+        /// <summary>
+        /// The manipulator's alignment to a part (kept with the layout, not written to XML): the side of the posts' line the
+        /// reference lies on, whether the layout is aligned, and the part's thickness and height (Height is the layout's
+        /// height, as Width its width).
+        /// </summary>
+        [XmlIgnore]
+        public SideKind Side { get; set; }
+
+        [XmlIgnore]
+        public bool IsAligned { get; set; }
+
+        [XmlIgnore]
+        public double Thickness { get; set; }
+
+        [XmlIgnore]
+        public double Height { get => GetHeight(); set => SetHeight(value); }
+
         public void SetHeight(double value)
         {
             this.height = value;

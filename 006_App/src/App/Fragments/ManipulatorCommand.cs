@@ -13,6 +13,10 @@ using ManipulatorHelper = App.Fragments.PointReference;
 using ParameterValue = J.ParameterValue;
 using ObjectList = A.ObjectList;
 using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
+using BendOperation = J.BendOperation;
+using ObjectRef = F.ObjectRef;
+using Result = Gui.DimensionResult;
+using OperationFinder = f.OperationFinder;
 
 namespace App.Fragments
 {
@@ -709,7 +713,7 @@ namespace App.Fragments
 			// the reference object is used.
 			if (propertiesWindow.GetPanelViewState() != InputKind.InputKindValue.Point)
 			{
-				return this.GetPoint(document.GetObjectById(propertiesWindow.GetPanelReferenceId()));
+				return this.GetPoint(document.GetObjectById(propertiesWindow.GetPanelReferenceId())) as TFlex.Model.Model3D.Geometry.BasePoint3D;
 			}
 			else
 			{
