@@ -64,19 +64,12 @@ namespace Gui
 
         public static J.ParameterValue A(TFlex.Model.ModelObject modelObject, D.DisplaySettings settings) => FindParameterValue(modelObject, settings);
 
-        /// <summary>
-        /// The anchor plate a picked object is (the manipulator's plate pick): 004's classification of the picked operation
-        /// (a plate's fragment, or with withOwner the fragment a picked part of it belongs to), its settings read back from
-        /// the fragment's variables (004's LinkedFragment); none for an object that is no plate.
-        /// </summary>
+        /// <summary>The anchor plate a picked object is, under the railing command's name (Resolve: none for an object that
+        /// is no plate).</summary>
         public static j.Result A(TFlex.Model.ModelObject modelObject, bool withOwner)
         {
-            TFlex.Model.Model3D.Operation operation = modelObject as TFlex.Model.Model3D.Operation;
-            TFlex.Model.Model3D.Operation fragment = null;
-            if (operation == null || global::AnchorPlate.GeometryClassifier.Classify(operation, ref fragment, withOwner) != global::AnchorPlate.GeometryKind.Part)
-                return null;
-            var plate = new global::AnchorPlate.LinkedFragment(fragment as TFlex.Model.Model3D.Fragment3D, global::AnchorPlate.LoadMode.Existing);
-            return new j.Result(J.BendOperation.From(plate.GetData()));
+            DimensionResult result = Resolve(modelObject, withOwner);
+            return result == null ? null : new j.Result(result);
         }
 
         /// <summary>A number of a post document as the text the metrics keep (the bend builder's last fallback of a

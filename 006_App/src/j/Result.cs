@@ -1,19 +1,16 @@
 namespace j
 {
     /// <summary>
-    /// An anchor plate picked in the model (the railing manipulator's pick of a post plate, state cHR, written from its
-    /// caller): ac() the plate's settings as the railing keeps them for its posts (J.BendOperation), which the page and
-    /// the current segment take over, as they take the plate the anchor-plate child command gives back.
+    /// An anchor plate picked in the model under the name the railing command's plate pick (ParameterDialogs'
+    /// ManipulatorCommand, state cHR) uses: Gui.DimensionResult (the plate's fragment and settings, as AngleHelper.Resolve
+    /// reads them), ac() the plate's settings as the railing keeps them for its posts (J.BendOperation).
     /// </summary>
-    public class Result
+    public class Result : Gui.DimensionResult
     {
-        private readonly J.BendOperation plate;
-
-        public Result(J.BendOperation plate)
+        public Result(Gui.DimensionResult result) : base(result.Fragment, result.GetDimension())
         {
-            this.plate = plate;
         }
 
-        public J.BendOperation ac() => plate;
+        public J.BendOperation ac() => GetDimension();
     }
 }
