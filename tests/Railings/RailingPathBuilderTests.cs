@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Xml;
+using ParameterDialogs;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+using Application = TFlex.Application;
+using PathFragmentBuilder = ParameterDialogs.PathFragmentBuilder;
+
+namespace SteelPlugin.Tests.Railings
+{
+    // 006's railing model (ParameterDialogs.PathFragmentBuilder): the posts it lays along a picked path, and its posts
+    // read back from the railing's XML.
+    [Collection("AppPaths")]
+    public class RailingPathBuilderTests
+    {
+        private static Path3D Path(Document document, params Point3D[] points)
+        {
+            var edges = new ModelEdge[points.Length - 1];
+            var segments = new Path3D.Path3DSegment[edges.Length];
+            for (int i = 0; i < edges.Length; i++)
+            {
+                Direction run = points[i + 1] - points[i];
+                edges[i] = new ModelEdge
+                {
+                    Curve = new LineCurve(new Axis(points[i], run.NormalizedVector())),
+                    Interval = new BaseInterval(0, run.Length),
+                    Vertices = new BaseVertex[] { new ModelVertex { Point = points[i] }, new ModelVertex { Point = points[i + 1] } }
+                };
+                edges[i].Geometry.Curve = (LineCurve)edges[i].Curve;
+                segments[i] = new Path3D.Path3DSegment { Type = Path3D.Path3DSegmentType.Line, Start = points[i], End = points[i + 1] };
+            }
+            return new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = edges }) }, Path3DSegments = segments };
+        }
+
+        private static void SetPath(PathFragmentBuilder railing, Path3D path) =>
+            typeof(PathFragmentBuilder).GetMethod("SetPath", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, new object[] { path, path });
+
+        // A picked path gives one post a segment, each on its segment; neighbours share the corner between them (the
+        // end corner of one is the start corner of the next) and only the open path's first start and last end are
+        // flagged as ends; a path of fewer segments drops the posts from the end.
+        [Fact]
+        public void APickedPathGivesAPostASegmentSharingTheCornersAndAShorterPathDropsTheLast()
+        {
+            Document document = Application.NewDocument();
+            var railing = new PathFragmentBuilder(document, new D.DisplaySettings(null));
+            SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0), new Point3D(2, 1, 0)));
+
+            List<PostModel> posts = railing.GetSegments();
+            Assert.Equal(3, railing.GetSegmentCount());
+            Assert.Equal(new[] { 0, 1, 2 }, posts.ConvertAll(p => p.Layout.Index));
+            Assert.Same(posts[0].Graphics.a(), posts[1].Graphics.A());
+            Assert.Same(posts[1].Graphics.a(), posts[2].Graphics.A());
+            Assert.Equal(new[] { 1, 0, 0 }, posts.ConvertAll(p => p.Graphics.aDi));
+            Assert.Equal(new[] { 0, 0, 1 }, posts.ConvertAll(p => p.Graphics.aDI));
+
+            SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0)));
+            Assert.Equal(2, railing.GetSegmentCount());
+            Assert.Equal(new[] { 0, 1 }, railing.GetSegments().ConvertAll(p => p.Graphics.aDI));
+        }
+
+        // The posts are read back only from a railing element of the accepted version (the hidden string's value), a
+        // later post list replacing an earlier one; an element of another version leaves the railing without posts.
+        [Fact]
+        public void PostsAreReadBackOnlyUnderTheAcceptedVersionAndALaterListReplacesAnEarlierOne()
+        {
+            Document document = Application.NewDocument();
+            var railing = new PathFragmentBuilder(document, new D.DisplaySettings(null));
+            SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0)));
+            var xml = new XmlDocument();
+            xml.AppendChild(xml.CreateElement("root"));
+            railing.SaveState(xml.DocumentElement);
+            var element = (XmlElement)xml.DocumentElement.FirstChild;
+            Assert.Equal(2, element.FirstChild.ChildNodes.Count);
+
+            var read = new PathFragmentBuilder();
+            element.SetAttribute("GetString201", "GetString202");
+            read.LoadState(element);
+            Assert.Equal(2, read.GetSegmentCount());
+
+            element.AppendChild(element.OwnerDocument.CreateElement(element.FirstChild.Name));
+            read.LoadState(element);
+            Assert.Equal(0, read.GetSegmentCount());
+
+            element.RemoveChild(element.LastChild);
+            element.SetAttribute("GetString201", "7");
+            read.LoadState(element);
+            Assert.Equal(0, read.GetSegmentCount());
+        }
+    }
+}
