@@ -47,7 +47,9 @@ namespace SteelPlugin.Tests.RailingManipulator
             var other = new Fragment3D(path, document);
             plate.GetAttributes().SetIntAttribute(AnchorPlateKeys.PlateTypeAttribute, 0);
 
-            Assert.Equal(250.0, Gui.AngleHelper.Resolve(plate, false).GetDimension().GetHeight().Value);
+            Gui.DimensionResult result = Gui.AngleHelper.Resolve(plate, false);
+            Assert.Same(plate, result.Fragment);
+            Assert.Equal(250.0, result.GetDimension().GetHeight().Value);
             Assert.Null(Gui.AngleHelper.Resolve(other, false));
         }
     }

@@ -11,13 +11,6 @@ namespace Gui
     {
         public static double ToRadians(double degrees) => degrees * Math.PI / 180.0;
 
-        /// <summary>The complementary angle (90 less the angle, degrees): the traverse's derived angle its length edit sets.</summary>
-        public static double Complement(double degrees) => 90.0 - degrees;
-
-        /// <summary>The angle a connector gives (the other version's dialog's staged angle): the number its settings keep
-        /// as the angle (RailProfileNames reads a Tint's number as its angle), brought into [0, 360); an empty key none.</summary>
-        public static double FromConnector(string key, double size) => string.IsNullOrEmpty(key) ? 0.0 : Normalize(size);
-
         public static double a(double degrees) => ToRadians(degrees);
 
         public static double Normalize(double degrees)
@@ -35,9 +28,19 @@ namespace Gui
 
         public static double a(J.ParameterValue profile, double value) => Resolve(profile, value);
 
-        /// <summary>The manipulator's name of A(object, withOwner): the anchor plate a picked object is (or, with withOwner,
-        /// belongs to), with the settings it was made with; null for an object of no plate.</summary>
-        public static j.Result Resolve(TFlex.Model.ModelObject modelObject, bool withOwner) => A(modelObject, withOwner);
+        /// <summary>
+        /// The anchor plate a picked object is (or, with withOwner, belongs to: the fragment over a picked face's operation),
+        /// told as 004 tells it (its plate type attribute), with the settings it was made with read back from its
+        /// variables; null for an object of no plate.
+        /// </summary>
+        public static DimensionResult Resolve(TFlex.Model.ModelObject modelObject, bool withOwner)
+        {
+            TFlex.Model.Model3D.Operation plate = null;
+            if (AnchorPlate.GeometryClassifier.Classify(modelObject as TFlex.Model.Model3D.Operation, ref plate, withOwner) != AnchorPlate.GeometryKind.Part)
+                return null;
+            var fragment = plate as TFlex.Model.Model3D.Fragment3D;
+            return new DimensionResult(fragment, J.BendOperation.From(new AnchorPlate.LinkedFragment(fragment, AnchorPlate.LoadMode.Existing).GetData()));
+        }
 
         /// <summary>
         /// The profile of a picked object (the edit command's profile step, the manipulator's pick): the railing part the
@@ -53,21 +56,6 @@ namespace Gui
         }
 
         public static J.ParameterValue A(TFlex.Model.ModelObject modelObject, D.DisplaySettings settings) => FindParameterValue(modelObject, settings);
-
-        /// <summary>
-        /// The anchor plate a picked object is (the manipulator's plate pick): 004's classification of the picked operation
-        /// (a plate's fragment, or with withOwner the fragment a picked part of it belongs to), its settings read back from
-        /// the fragment's variables (004's LinkedFragment); none for an object that is no plate.
-        /// </summary>
-        public static j.Result A(TFlex.Model.ModelObject modelObject, bool withOwner)
-        {
-            TFlex.Model.Model3D.Operation operation = modelObject as TFlex.Model.Model3D.Operation;
-            TFlex.Model.Model3D.Operation fragment = null;
-            if (operation == null || global::AnchorPlate.GeometryClassifier.Classify(operation, ref fragment, withOwner) != global::AnchorPlate.GeometryKind.Part)
-                return null;
-            var plate = new global::AnchorPlate.LinkedFragment(fragment as TFlex.Model.Model3D.Fragment3D, global::AnchorPlate.LoadMode.Existing);
-            return new j.Result(J.BendOperation.From(plate.GetData()));
-        }
 
         /// <summary>A number of a post document as the text the metrics keep (the bend builder's last fallback of a
         /// text read: the number variable, where the two text variables are missing), in the invariant culture.</summary>

@@ -15,7 +15,7 @@ using ObjectList = A.ObjectList;
 using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
 using BendOperation = J.BendOperation;
 using ObjectRef = F.ObjectRef;
-using Result = j.Result;
+using Result = Gui.DimensionResult;
 using OperationFinder = f.OperationFinder;
 
 namespace App.Fragments
