@@ -18,5 +18,17 @@ namespace App.Fragments
         public static void B(this ObjectSelectionDialog dialog, EventHandler<ItemEventArgs> handler) => dialog.AddObjectRemoved(handler);
 
         public static void A(this ObjectSelectionDialog dialog, EventHandler<global::A.EditArgs> handler) => dialog.AddPathObjectsEdited(handler);
+
+        /// <summary>
+        /// The other version's settings of a post's profile parameters, where the owner reads whether the profile is
+        /// fixed: the parameters are their own settings here, and their kind is Fixed when their category is the
+        /// option word Fixed (BendConstants.CheckMode.Fixed), else Manual.
+        /// </summary>
+        public static BendParameters GetSettings(this BendParameters parameters) => parameters;
+
+        extension(BendParameters parameters)
+        {
+            public Gui.BendKind BendKind => parameters.GetCategory() == Gui.BendConstants.CheckMode.Fixed ? Gui.BendKind.Fixed : Gui.BendKind.Manual;
+        }
     }
 }
