@@ -85,7 +85,7 @@ namespace TFlex.Model
             else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
                 realValue = value;
         }
-        public Variable(Document document, string name, double value) : base(document) { Name = name; RealValue = value; }
+        public Variable(Document document, string name, double value) : this(document) { Name = name; RealValue = value; }
 
         public Variable(Document document, string name, string expression, bool external) : this(document, name, expression) { External = external; }
 
