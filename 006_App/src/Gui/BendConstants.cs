@@ -26,7 +26,9 @@ namespace Gui
             Option0 = 0, Option1, Option2, Option3, Option4, Option5, Option6, Option7, Option8, Option9,
             Mode1 = 0, Mode2 = 1, Mode3 = 2, Mode4 = 3, Profile = 4, Mode6 = 5, Mode7 = 6, Mode8 = 7,
             Catalog = 8, Custom = 9,
-            B = 20, C, D, E, F, G, h, i, q, r, cxs,
+            // The obfuscated names run 0, 1, 2 ... as in every other kind here: the railing prototype's kinds (default B, its
+            // file kinds C..G) are modes the post configurations resolve (Mode1 ...), so a railing rebuilt from a picked one finds its file.
+            B = 0, C, D, E, F, G, h = 26, i, q, r, cxs,
             All = 40, Anchor, Both, ByCount, Calculated, Directional, Double, End, Extended,
             Filling_types_vertical_2, First, Fixed, Flat, Fourth, Frame, Horizontal, Inclined,
             LEFTRIGHT, Locked, Mesh, None, Off, Panels, Portal, Posts, PrimaryOnly, SecondAndThird, Single,

@@ -17,7 +17,8 @@ namespace Gui
         B = Arc,
         arc = Arc,
         polyline = Polyline,
-        Main = Line,
+        // The post configurations' two views are the two kinds a path segment's frame gives (CreatePathLcs: arc or polyline).
+        Main = Polyline,
         Л = Line,
         Alternate = Arc,
     }
