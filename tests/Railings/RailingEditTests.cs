@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using App.Commands;
+using App.Fragments;
+using SteelPlugin.Tests.Start;
+using TFlex;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+
+namespace SteelPlugin.Tests.Railings
+{
+    /// <summary>
+    /// 006's "edit railing" from the start: the command id sent behind the licence check on a 3D document holding a
+    /// railing starts FragmentEditCommand, whose properties window (ObjectPropertiesWindow) is WPF and stops there; past
+    /// it, the command's own handlers' steps on its builder: the railing's post picked as the prototype (its settings
+    /// read back from the fragment), a setting changed in the model the window edits, the railing's path picked, and
+    /// Apply's build: the railing's fragment along the path carries the changed setting.
+    /// </summary>
+    [Collection("AppPaths")]
+    public class RailingEditTests
+    {
+        private static readonly Assembly Plugin = typeof(MainPlugin).Assembly;
+        private const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        private static string Text(string name) => (string)Plugin.GetType("App.Text.Part006.StringTable").GetMethod(name).Invoke(null, null);
+
+        /// <summary>A fragment file of the library (an open document with the post's variable).</summary>
+        private static Document Library(string file, string variable, double value)
+        {
+            File.WriteAllBytes(file, new byte[0]);
+            var source = Application.OpenDocument(file);
+            new Variable(source, variable, value);
+            return source;
+        }
+
+        [Fact]
+        public void EditRailing_FromTheStart_AChangedSettingIsWrittenToTheRailingsFragments()
+        {
+            string range = Text("GetString195");
+            string folder = Path.Combine(Path.GetTempPath(), "edit006_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(folder);
+            // the post's configuration a straight segment of the posts' kind is built from, and the railing's post file
+            var config = Library(Path.Combine(folder, Gui.BendConstants.MainConfig4), range, 0);
+            var postFile = Library(Path.Combine(folder, "post" + Text("GetString730") + ".grb"), range, 0);
+            try
+            {
+                // the document: the railing's path (straight, 1000 long) and its post, with the range the program wrote
+                var document = Application.NewDocument();
+                document.ActiveView = new View3D();
+                Point3D start = new Point3D(0, 0, 0), end = new Point3D(1000, 0, 0);
+                var path = new Path3D(document)
+                {
+                    Path3DSegments = new[] { new Path3D.Path3DSegment { Type = Path3D.Path3DSegmentType.Polyline, Start = start, End = end } },
+                    Geometry = new PathGeometry(null)
+                    {
+                        Contour = new ModelBodies(new ModelBody
+                        {
+                            Edges = new[] { new ModelEdge { Vertices = new BaseVertex[] { new BaseVertex { Point = start }, new BaseVertex { Point = end } }, Curve = new LineCurve(new Axis(start, new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1000) } }
+                        })
+                    }
+                };
+                var post = new Fragment3D(postFile.FileName, document);
+                post.GetVariableValue(range, true).RealValue = new Parameter(900);
+
+                // behind the licence check: the command starts and stops where its WPF window is made
+                int id = (int)Plugin.GetType("M.CommandIds").GetField("EditFragments").GetValue(null);
+                var stop = Assert.Throws<TypeLoadException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
+                Assert.Contains("ControlBindings", stop.Message);
+                object commands = Plugin.GetType("ParameterDialogs.RailingCommands").GetField("instance").GetValue(null);
+                object command = commands.GetType().GetField("pendingCommand", Own).GetValue(commands);
+                var builder = (ConnectorFragmentBuilder)command.GetType().GetField("builder", Own).GetValue(command);
+                object display = command.GetType().GetField("displaySettings", Own).GetValue(command);
+
+                // the prototype pick (SelectPrototype): the path is no railing part and is refused; the post's settings
+                // are read back from it into the builder's settings, which the window shows
+                MethodInfo prototype = typeof(BendLineBuilder).GetMethod("FindFragmentByPath", BindingFlags.Static | BindingFlags.NonPublic);
+                Assert.Null(prototype.Invoke(null, new[] { path, builder.GetParameters(), false, display }));
+                Assert.Same(post, prototype.Invoke(null, new[] { post, builder.GetParameters(), false, display }));
+                var settings = builder.GetParameters().GetMainParameters();
+                Assert.Equal(900, settings.GetRange());
+
+                // the range changed as the window's field does it (ParameterDialogController.OnValue7Changed), the
+                // railing's path picked (SelectPath: AddPath), then Apply's build
+                settings.Value7Set = true;
+                settings.SetValue7(1100);
+                typeof(ConnectorFragmentBuilder).GetMethod("AddPath", Own).Invoke(builder, new object[] { path, path, Gui.BendConstants.DimensionOptions.None });
+                builder.BuildFragments(document, true);
+                var railing = document.GetObjects().OfType<Fragment3D>().Where(f => f != post).ToList();
+                Assert.Equal(config.FileName, Path.GetFullPath(railing.Single().FilePath));
+                Assert.Equal(1100, railing.Single().GetVariableValue(range, false).RealValue.Value);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                config.Close();
+                postFile.Close();
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
