@@ -41,7 +41,12 @@ namespace J
 
         public Dictionary<string, object> GetParameters() => variables;
 
-        public string Label { get; set; } = string.Empty;
+        /// <summary>
+        /// The name the manipulator's railing model (ParameterDialogs.FragmentBuilder, of another version) reads a
+        /// designer post's fragment file by: the designer post's document (aYB), as the path model's same build
+        /// (PathFragmentBuilder: kind B = Custom) takes aYB there; nothing sets a label of its own.
+        /// </summary>
+        public string Label { get => aYB; set => aYB = value; }
 
         public List<A.NodeTransfer> Nodes { get; set; } = new List<A.NodeTransfer>();
 

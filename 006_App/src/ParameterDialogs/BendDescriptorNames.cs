@@ -13,8 +13,8 @@ namespace ParameterDialogs
     /// What the railing settings (ViewSettings) do with their posts' legend, as they do with each of their groups:
     /// A(source) takes over the source's values (copy), A(source, reset) is its part of a merge of several
     /// railings' settings (which marks the values they share: the legend keeps no marks, so the first one's stands), A(node) reads it from its element
-    /// of the settings' XML and A(parent, suffix) writes it there (an element of its own holding its kind, designer document,
-    /// label, size, flags and variables: numbers as numbers, texts as texts).
+    /// of the settings' XML and A(parent, suffix) writes it there (an element of its own holding its kind, designer document
+    /// (the label is the same), size, flags and variables: numbers as numbers, texts as texts).
     /// </summary>
     internal static class BendDescriptorNames
     {
@@ -31,7 +31,6 @@ namespace ParameterDialogs
             target.aYc = source.aYc;
             target.aYD = source.aYD;
             target.aYe = source.aYe;
-            target.Label = source.Label;
             target.Nodes = new List<A.NodeTransfer>(source.Nodes);
             target.UseNodes = source.UseNodes;
             target.Size = new Parameter(source.Size.Value);
@@ -54,7 +53,6 @@ namespace ParameterDialogs
                     target.Kind = kind;
                 target.aYB = element.GetAttribute(nameof(BendDescriptor.aYB));
                 target.aYb = element.GetAttribute(nameof(BendDescriptor.aYb));
-                target.Label = element.GetAttribute(nameof(BendDescriptor.Label));
                 target.aYc = element.GetAttribute(nameof(BendDescriptor.aYc)) == bool.TrueString;
                 target.aYD = element.GetAttribute(nameof(BendDescriptor.aYD)) == bool.TrueString;
                 target.aYe = element.GetAttribute(nameof(BendDescriptor.aYe)) == bool.TrueString;
@@ -82,7 +80,6 @@ namespace ParameterDialogs
             element.SetAttribute(nameof(BendDescriptor.Kind), source.Kind.ToString());
             element.SetAttribute(nameof(BendDescriptor.aYB), source.aYB);
             element.SetAttribute(nameof(BendDescriptor.aYb), source.aYb);
-            element.SetAttribute(nameof(BendDescriptor.Label), source.Label);
             element.SetAttribute(nameof(BendDescriptor.aYc), source.aYc.ToString());
             element.SetAttribute(nameof(BendDescriptor.aYD), source.aYD.ToString());
             element.SetAttribute(nameof(BendDescriptor.aYe), source.aYe.ToString());
