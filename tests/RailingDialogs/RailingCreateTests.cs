@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using App.Fragments;
@@ -15,24 +16,50 @@ namespace SteelPlugin.Tests.RailingDialogs
     // The create-railing page's favourite (RailingsFavoriteItemPayload) over the railing the command builds along a picked
     // path (global::ParameterDialogs.PathFragmentBuilder: one post model a segment).
     [Collection("AppPaths")]
-    public class RailingFavoriteTests : IClassFixture<StartedPlugin>
+    public class RailingCreateTests : IClassFixture<StartedPlugin>
     {
         private readonly StartedPlugin started;
 
-        public RailingFavoriteTests(StartedPlugin started) => this.started = started;
+        public RailingCreateTests(StartedPlugin started) => this.started = started;
 
         private global::ParameterDialogs.PathFragmentBuilder Railing(params Point3D[] points)
         {
             Document document = Application.NewDocument();
             var edges = new ModelEdge[points.Length - 1];
             for (int i = 0; i < edges.Length; i++)
-                edges[i] = new ModelEdge { Vertices = new BaseVertex[] { new BaseVertex { Point = points[i] }, new BaseVertex { Point = points[i + 1] } } };
+            {
+                Direction run = points[i + 1] - points[i];
+                edges[i] = new ModelEdge { Curve = new LineCurve(new Axis(points[i], run.NormalizedVector())), Interval = new BaseInterval(0, run.Length), Vertices = new BaseVertex[] { new BaseVertex { Point = points[i] }, new BaseVertex { Point = points[i + 1] } } };
+                edges[i].Points.Add(points[i]);
+                edges[i].Points.Add(points[i + 1]);
+            }
             var path = new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = edges }) } };
             path.Path3DSegments = edges.Select((e, i) => new Path3D.Path3DSegment { Type = Path3D.Path3DSegmentType.Line, Start = points[i], End = points[i + 1] }).ToArray();
             var railing = new global::ParameterDialogs.PathFragmentBuilder(document, new c.ApplicationContext(started.Container).Get<D.DisplaySettings>());
-            // the command's first step on a picked path: the path set, its segments made
-            typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("SetPath", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, new object[] { path, path });
+            // the command's first step on a picked path (InitializeModel): the path assigned, its ends and segments made
+            typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("AssignPath", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, new object[] { path, path });
+            typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("UpdateEndpoints", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, null);
             return railing;
+        }
+
+        // The create command's build along a picked path (ParameterDialogs.ManipulatorCommand's finish key: the railing model
+        // over the path, the settings its page gives first, BuildFragmentsFor): a post fragment a segment, and the handrail
+        // as fragments of its catalogue profile along the path.
+        [Fact]
+        public void RailingIsBuiltAlongThePathAsPostsAndHandrailFragments()
+        {
+            var railing = Railing(new Point3D(0, 0, 0), new Point3D(3000, 0, 0), new Point3D(3000, 2000, 0));
+            new RailingsFavoriteItemPayload().ApplyToModel(railing);
+            Status.SteelSection profile = started.Profiles[0];
+            foreach (var segment in railing.GetSegments())
+                segment.Core().GetSettings().GetTint().LinkedObject = new J.ParameterValue(profile, "S235");
+
+            List<Fragment3D> posts = (List<Fragment3D>)typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("BuildFragmentsFor", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, new object[] { null });
+
+            Assert.Equal(2, posts.Count);
+            Document made = posts[0].Document;
+            Assert.All(posts, post => Assert.Contains(post, made.GetObjects()));
+            Assert.Equal(2, made.GetObjects().OfType<Fragment3D>().Count(f => f.FilePath != null && Path.GetFileName(f.FilePath) == Path.GetFileName(profile.FilePath)));
         }
 
         private static BendParameters Infill(global::ParameterDialogs.PostModel segment) => segment.Markers().GetParameters().Profile();
