@@ -22,9 +22,8 @@ namespace SteelPlugin.Tests.RailingDialogs
 
         public RailingCreateTests(StartedPlugin started) => this.started = started;
 
-        private global::ParameterDialogs.PathFragmentBuilder Railing(params Point3D[] points)
+        private static Path3D Path(Document document, params Point3D[] points)
         {
-            Document document = Application.NewDocument();
             var edges = new ModelEdge[points.Length - 1];
             for (int i = 0; i < edges.Length; i++)
             {
@@ -35,6 +34,13 @@ namespace SteelPlugin.Tests.RailingDialogs
             }
             var path = new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = edges }) } };
             path.Path3DSegments = edges.Select((e, i) => new Path3D.Path3DSegment { Type = Path3D.Path3DSegmentType.Line, Start = points[i], End = points[i + 1] }).ToArray();
+            return path;
+        }
+
+        private global::ParameterDialogs.PathFragmentBuilder Railing(params Point3D[] points)
+        {
+            Document document = Application.NewDocument();
+            var path = Path(document, points);
             var railing = new global::ParameterDialogs.PathFragmentBuilder(document, new c.ApplicationContext(started.Container).Get<D.DisplaySettings>());
             // the command's first step on a picked path (InitializeModel): the path assigned, its ends and segments made
             typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("AssignPath", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, new object[] { path, path });
@@ -42,13 +48,25 @@ namespace SteelPlugin.Tests.RailingDialogs
             return railing;
         }
 
-        // The create command's build along a picked path (ParameterDialogs.ManipulatorCommand's finish key: the railing model
-        // over the path, the settings its page gives first, BuildFragmentsFor): a post fragment a segment, and the handrail
-        // as fragments of its catalogue profile along the path.
+        // Create railing from the start: the command id sent behind the licence check on a 3D document with a two-segment
+        // path selected; RailingCommands runs ParameterDialogs.ManipulatorCommand by ProgressCommand, which takes the path
+        // (a post model a segment) and then opens its properties page, WPF, which does not load here. Past the page, as its
+        // finish key does with the settings the page gives first (its favourite applied, a handrail profile chosen), the
+        // command's model builds the railing: a post fragment a segment and the handrail as fragments of its profile.
         [Fact]
-        public void RailingIsBuiltAlongThePathAsPostsAndHandrailFragments()
+        public void CreateRailing_FromTheStart_BuildsPostsAndHandrailAlongTheSelectedPath()
         {
-            var railing = Railing(new Point3D(0, 0, 0), new Point3D(3000, 0, 0), new Point3D(3000, 2000, 0));
+            var host = started.Container.ResolveAll<App.Commands.IDocumentHost>().Single(h => h.GetType().FullName == "ParameterDialogs.RailingCommands");
+            Document document = Application.NewDocument();
+            document.ActiveView = new View3D();
+            document.Selection.Select(Path(document, new Point3D(0, 0, 0), new Point3D(3000, 0, 0), new Point3D(3000, 2000, 0)));
+            int id = (int)typeof(App.Commands.MainPlugin).Assembly.GetType("M.CommandIds").GetField("CreateRailing").GetValue(null);
+            var sent = Record.Exception(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
+            Assert.True(sent == null || sent is System.TypeLoadException, sent?.ToString());
+
+            object command = host.GetType().GetProperty("Command").GetValue(host);
+            var railing = (global::ParameterDialogs.PathFragmentBuilder)command.GetType().GetField("builder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
+            Assert.Equal(2, railing.GetSegments().Count);
             new RailingsFavoriteItemPayload().ApplyToModel(railing);
             Status.SteelSection profile = started.Profiles[0];
             foreach (var segment in railing.GetSegments())
@@ -59,7 +77,7 @@ namespace SteelPlugin.Tests.RailingDialogs
             Assert.Equal(2, posts.Count);
             Document made = posts[0].Document;
             Assert.All(posts, post => Assert.Contains(post, made.GetObjects()));
-            Assert.Equal(2, made.GetObjects().OfType<Fragment3D>().Count(f => f.FilePath != null && Path.GetFileName(f.FilePath) == Path.GetFileName(profile.FilePath)));
+            Assert.Equal(2, made.GetObjects().OfType<Fragment3D>().Count(f => f.FilePath != null && System.IO.Path.GetFileName(f.FilePath) == System.IO.Path.GetFileName(profile.FilePath)));
         }
 
         private static BendParameters Infill(global::ParameterDialogs.PostModel segment) => segment.Markers().GetParameters().Profile();
