@@ -89,6 +89,7 @@ namespace SteelPlugin.Tests.RailingManipulator
             // Esc leaves the command: the unapplied posts are cancelled
             Press(command, KeyCode.Escape);
             Assert.Empty(document.GetObjects().OfType<Fragment3D>());
+            File.Delete(post);
         }
     }
 }
