@@ -12,5 +12,7 @@ namespace TFlex.Model.Model3D
 
         /// <summary>True when the path closes from its last point back to its first.</summary>
         public bool Periodic { get; set; }
+
+        protected override bool Closed => Periodic;
     }
 }
