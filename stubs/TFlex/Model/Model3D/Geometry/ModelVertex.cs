@@ -8,7 +8,8 @@ namespace TFlex.Model.Model3D.Geometry
     public class ModelVertex : BaseVertex
     {
 
-        public BasePoint3D Point { get; set; }
+        /// <summary>The vertex's point (the one point of the vertex, read as a model or a base vertex alike).</summary>
+        public new BasePoint3D Point { get => base.Point; set => base.Point = value; }
 
         /// <summary>The geometric vertex: the vertex's point.</summary>
         public BaseVertex Geometry => new BaseVertex { Point = Point };
