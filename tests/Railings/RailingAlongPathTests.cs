@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using ParameterDialogs;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+using Application = TFlex.Application;
+using PathFragmentBuilder = ParameterDialogs.PathFragmentBuilder;
+
+namespace SteelPlugin.Tests.Railings
+{
+    // 006's railing model built along a path picked in the document: its posts (one a segment) and its rail.
+    [Collection("AppPaths")]
+    public class RailingAlongPathTests
+    {
+        private static object Call(PathFragmentBuilder railing, string name, params object[] arguments) =>
+            typeof(PathFragmentBuilder).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, arguments);
+
+        // A polyline path through three points (two segments), as the user draws it: through nodes of the document.
+        private static PolylineSplinePath3D TwoSegmentPath(Document document)
+        {
+            var path = new PolylineSplinePath3D(document);
+            foreach (Point3D point in new[] { new Point3D(0, 0, 0), new Point3D(2, 0, 0), new Point3D(2, 1, 0) })
+            {
+                var node = new CoordinateNode3D(document) { X = new Parameter(point.X), Y = new Parameter(point.Y), Z = new Parameter(point.Z) };
+                node.Regenerate(false);
+                path.Points.Add(node.Geometry.Point);
+            }
+            path.Regenerate(false);
+            return path;
+        }
+
+        // The picked path gives a post a segment, placed in the document at its segment's start, and the rail swept
+        // with the chosen handrail profile from the path's start, above it and beside it.
+        [Fact]
+        public void ARailingAlongAPickedTwoSegmentPathMakesAPostASegmentAndItsRail()
+        {
+            Document document = Application.NewDocument();
+            PolylineSplinePath3D path = TwoSegmentPath(document);
+            document.Selection.Select(path);
+            var railing = new PathFragmentBuilder(document, new D.DisplaySettings(null));
+            Assert.Same(path, Call(railing, "GetSelectedPath", true));
+            Call(railing, "UpdateEndpoints");
+            Assert.Equal(2, railing.GetSegmentCount());
+
+            // what the dialog's presets give before the build: the handrail profile and the corners' sizes
+            var profile = new Status.SteelSection(1, Guid.NewGuid(), "handrail.grb")
+            {
+                Description = new Status.SectionDescription("SHS", "SHS 40x40x3", "EN", default(Status.StatusCode)),
+                Dimensions = new Status.SectionDimensions(40, 40, 3, 3, 0, 0, 0, 0, 0),
+            };
+            foreach (PostModel post in railing.GetSegments())
+            {
+                post.Core().GetSettings().GetTint().cMT = new J.ParameterValue(profile, "S235");
+                foreach (Gui.EdgeKind corner in new[] { post.Graphics.A(), post.Graphics.a() })
+                {
+                    corner.SetRadiusEcke(new Parameter(0.0));
+                    corner.SetÜberstand(new Parameter(0.0));
+                }
+            }
+            Call(railing, "BuildFragments");
+
+            List<Fragment3D> fragments = document.GetObjects().OfType<Fragment3D>().ToList();
+            List<Fragment3D> posts = fragments.Where(f => f.FilePath != "handrail.grb").ToList();
+            Assert.Equal(2, posts.Count);
+            Assert.All(posts, post => Assert.Equal(0.0, post.TargetLCS.Geometry.Origin.Y, 9));
+            Assert.All(posts, post => Assert.Equal(0.0, post.TargetLCS.Geometry.Origin.Z, 9));
+            Assert.Equal(0.0, posts[0].TargetLCS.Geometry.Origin.X, 9);
+            Assert.True(posts[1].TargetLCS.Geometry.Origin.X > 0);
+
+            Fragment3D rail = Assert.Single(fragments, f => f.FilePath == "handrail.grb");
+            Assert.Equal(0.0, rail.TargetLCS.Geometry.Origin.X, 9);
+            Assert.True(rail.TargetLCS.Geometry.Origin.Z > 0);
+        }
+    }
+}
