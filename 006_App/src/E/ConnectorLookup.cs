@@ -13,6 +13,10 @@ namespace E
     /// </summary>
     public static class ConnectorLookup
     {
+        /// <summary>Whether a connector key names a part (the dialog shows its angle, else a hint): set, and not the
+        /// settings' "none" key (BendConstants.adQ, a new Tint's key).</summary>
+        public static bool Contains(string key) => !string.IsNullOrEmpty(key) && key != Gui.BendConstants.adQ;
+
         /// <summary>The connectors of a (profile's) document: the names of its coordinate systems (056's FindLcsList of
         /// the document, every name); none when it has none.</summary>
         public static App.Naming.ModelData Find(Document document) =>

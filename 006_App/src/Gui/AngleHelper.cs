@@ -11,6 +11,13 @@ namespace Gui
     {
         public static double ToRadians(double degrees) => degrees * Math.PI / 180.0;
 
+        /// <summary>The complementary angle (90 less the angle, degrees): the traverse's derived angle its length edit sets.</summary>
+        public static double Complement(double degrees) => 90.0 - degrees;
+
+        /// <summary>The angle a connector gives (the other version's dialog's staged angle): the number its settings keep
+        /// as the angle (RailProfileNames reads a Tint's number as its angle), brought into [0, 360); an empty key none.</summary>
+        public static double FromConnector(string key, double size) => string.IsNullOrEmpty(key) ? 0.0 : Normalize(size);
+
         public static double a(double degrees) => ToRadians(degrees);
 
         public static double Normalize(double degrees)
@@ -56,6 +63,14 @@ namespace Gui
         }
 
         public static J.ParameterValue A(TFlex.Model.ModelObject modelObject, D.DisplaySettings settings) => FindParameterValue(modelObject, settings);
+
+        /// <summary>The anchor plate a picked object is, under the railing command's name (Resolve: none for an object that
+        /// is no plate).</summary>
+        public static j.Result A(TFlex.Model.ModelObject modelObject, bool withOwner)
+        {
+            DimensionResult result = Resolve(modelObject, withOwner);
+            return result == null ? null : new j.Result(result);
+        }
 
         /// <summary>A number of a post document as the text the metrics keep (the bend builder's last fallback of a
         /// text read: the number variable, where the two text variables are missing), in the invariant culture.</summary>
