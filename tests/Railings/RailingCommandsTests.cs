@@ -77,9 +77,14 @@ namespace SteelPlugin.Tests.Railings
         }
 
         [Fact]
-        public void CustomPost_SavedByTheStartedCommands_IsRegisteredKeptAndReadBackOnReload_ATakenNameRefused()
+        public void CustomPost_SavedByTheStartedCommands_InTheLibraryFolderOfThePathSettings_IsRegisteredKeptAndReadBackOnReload_ATakenNameRefused()
         {
-            // what the custom-post window hands its storage when confirmed: the library folder, the chosen template, a name
+            // the custom-post window opens on the library folder of the path settings the started commands hold (their
+            // JSON file); confirmed, the folder chosen is saved there and read back, then the post saved into it
+            object paths = Host.GetType().GetField("pathProvider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Host);
+            string oldFolder = A.AppPaths.H, oldFile = A.AppPaths.h;
+            A.AppPaths.H = Path.Combine(Path.GetTempPath(), "paths006_" + Guid.NewGuid().ToString("N"));
+            A.AppPaths.h = Path.Combine(A.AppPaths.H, "paths.json");
             object storage = Host.GetType().GetField("postStorage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Host);
             MethodInfo save = storage.GetType().GetMethod("Save");
             string root = Path.Combine(Path.GetTempPath(), "posts006_" + Guid.NewGuid().ToString("N"));
@@ -87,6 +92,12 @@ namespace SteelPlugin.Tests.Railings
             File.WriteAllText(template, "post");
             try
             {
+                var library = (App.Naming.SavedPathSettings)paths.GetType().GetMethod("GetLibrary").Invoke(paths, null);
+                library.RootPath = root;
+                paths.GetType().GetMethod("SaveLibrary").Invoke(paths, new object[] { library });
+                Assert.Contains(root.Replace(@"\", @"\\"), File.ReadAllText(A.AppPaths.h));
+                Assert.Equal(root, ((App.Naming.SavedPathSettings)paths.GetType().GetMethod("GetLibrary").Invoke(paths, null)).RootPath);
+
                 var guid = (Guid)save.Invoke(storage, new object[] { root, template, "Post" });
                 Assert.Equal("post", File.ReadAllText(Path.Combine(root, "Post" + Path.GetExtension(template))));
                 Assert.True(Registered(guid));
@@ -106,6 +117,9 @@ namespace SteelPlugin.Tests.Railings
             }
             finally
             {
+                Directory.Delete(A.AppPaths.H, true);
+                A.AppPaths.H = oldFolder;
+                A.AppPaths.h = oldFile;
                 File.Delete(template);
                 if (Directory.Exists(root))
                     Directory.Delete(root, true);
