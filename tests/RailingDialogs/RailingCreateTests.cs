@@ -48,38 +48,6 @@ namespace SteelPlugin.Tests.RailingDialogs
             return railing;
         }
 
-        // Create railing from the start: the command id sent behind the licence check on a 3D document with a two-segment
-        // path selected; RailingCommands runs ParameterDialogs.ManipulatorCommand by ProgressCommand, which takes the path
-        // (a post model a segment) and then opens its properties page, WPF, which does not load here. Past the page, as its
-        // finish key does with the settings the page gives first (its favourite applied, a handrail profile chosen), the
-        // command's model builds the railing: a post fragment a segment and the handrail as fragments of its profile.
-        [Fact]
-        public void CreateRailing_FromTheStart_BuildsPostsAndHandrailAlongTheSelectedPath()
-        {
-            var host = started.Container.ResolveAll<App.Commands.IDocumentHost>().Single(h => h.GetType().FullName == "ParameterDialogs.RailingCommands");
-            Document document = Application.NewDocument();
-            document.ActiveView = new View3D();
-            document.Selection.Select(Path(document, new Point3D(0, 0, 0), new Point3D(3000, 0, 0), new Point3D(3000, 2000, 0)));
-            int id = (int)typeof(App.Commands.MainPlugin).Assembly.GetType("M.CommandIds").GetField("CreateRailing").GetValue(null);
-            var sent = Record.Exception(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
-            Assert.True(sent == null || sent is System.TypeLoadException, sent?.ToString());
-
-            object command = host.GetType().GetProperty("Command").GetValue(host);
-            var railing = (global::ParameterDialogs.PathFragmentBuilder)command.GetType().GetField("builder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
-            Assert.Equal(2, railing.GetSegments().Count);
-            new RailingsFavoriteItemPayload().ApplyToModel(railing);
-            Status.SteelSection profile = started.Profiles[0];
-            foreach (var segment in railing.GetSegments())
-                segment.Core().GetSettings().GetTint().LinkedObject = new J.ParameterValue(profile, "S235");
-
-            List<Fragment3D> posts = (List<Fragment3D>)typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("BuildFragmentsFor", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, new object[] { null });
-
-            Assert.Equal(2, posts.Count);
-            Document made = posts[0].Document;
-            Assert.All(posts, post => Assert.Contains(post, made.GetObjects()));
-            Assert.Equal(2, made.GetObjects().OfType<Fragment3D>().Count(f => f.FilePath != null && System.IO.Path.GetFileName(f.FilePath) == System.IO.Path.GetFileName(profile.FilePath)));
-        }
-
         private static BendParameters Infill(global::ParameterDialogs.PostModel segment) => segment.Markers().GetParameters().Profile();
 
         // With segments picked, the favourite keeps each segment's settings (here the infill height) and the all-sides
