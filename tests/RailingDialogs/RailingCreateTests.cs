@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using App.Fragments;
@@ -15,23 +16,35 @@ namespace SteelPlugin.Tests.RailingDialogs
     // The create-railing page's favourite (RailingsFavoriteItemPayload) over the railing the command builds along a picked
     // path (global::ParameterDialogs.PathFragmentBuilder: one post model a segment).
     [Collection("AppPaths")]
-    public class RailingFavoriteTests : IClassFixture<StartedPlugin>
+    public class RailingCreateTests : IClassFixture<StartedPlugin>
     {
         private readonly StartedPlugin started;
 
-        public RailingFavoriteTests(StartedPlugin started) => this.started = started;
+        public RailingCreateTests(StartedPlugin started) => this.started = started;
+
+        private static Path3D Path(Document document, params Point3D[] points)
+        {
+            var edges = new ModelEdge[points.Length - 1];
+            for (int i = 0; i < edges.Length; i++)
+            {
+                Direction run = points[i + 1] - points[i];
+                edges[i] = new ModelEdge { Curve = new LineCurve(new Axis(points[i], run.NormalizedVector())), Interval = new BaseInterval(0, run.Length), Vertices = new BaseVertex[] { new BaseVertex { Point = points[i] }, new BaseVertex { Point = points[i + 1] } } };
+                edges[i].Points.Add(points[i]);
+                edges[i].Points.Add(points[i + 1]);
+            }
+            var path = new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = edges }) } };
+            path.Path3DSegments = edges.Select((e, i) => new Path3D.Path3DSegment { Type = Path3D.Path3DSegmentType.Line, Start = points[i], End = points[i + 1] }).ToArray();
+            return path;
+        }
 
         private global::ParameterDialogs.PathFragmentBuilder Railing(params Point3D[] points)
         {
             Document document = Application.NewDocument();
-            var edges = new ModelEdge[points.Length - 1];
-            for (int i = 0; i < edges.Length; i++)
-                edges[i] = new ModelEdge { Vertices = new BaseVertex[] { new BaseVertex { Point = points[i] }, new BaseVertex { Point = points[i + 1] } } };
-            var path = new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = edges }) } };
-            path.Path3DSegments = edges.Select((e, i) => new Path3D.Path3DSegment { Type = Path3D.Path3DSegmentType.Line, Start = points[i], End = points[i + 1] }).ToArray();
+            var path = Path(document, points);
             var railing = new global::ParameterDialogs.PathFragmentBuilder(document, new c.ApplicationContext(started.Container).Get<D.DisplaySettings>());
-            // the command's first step on a picked path: the path set, its segments made
-            typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("SetPath", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, new object[] { path, path });
+            // the command's first step on a picked path (InitializeModel): the path assigned, its ends and segments made
+            typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("AssignPath", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, new object[] { path, path });
+            typeof(global::ParameterDialogs.PathFragmentBuilder).GetMethod("UpdateEndpoints", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(railing, null);
             return railing;
         }
 
