@@ -71,7 +71,8 @@ namespace SteelPlugin.Tests.Railings
                 // behind the licence check: the command starts and stops where its WPF window is made
                 int id = (int)Plugin.GetType("M.CommandIds").GetField("EditFragments").GetValue(null);
                 var stop = Assert.Throws<TypeLoadException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
-                Assert.Contains("ControlBindings", stop.Message);
+                // (ObjectSelectionDialog's controller, whose binder is 024's ControlBindings with a WPF handler field)
+                Assert.Contains("at App.Fragments.ObjectSelectionDialog.", stop.StackTrace);
                 object commands = Plugin.GetType("ParameterDialogs.RailingCommands").GetField("instance").GetValue(null);
                 object command = commands.GetType().GetField("pendingCommand", Own).GetValue(commands);
                 var builder = (ConnectorFragmentBuilder)command.GetType().GetField("builder", Own).GetValue(command);
