@@ -18,7 +18,8 @@ namespace SteelPlugin.Tests.Railings
     /// railing starts FragmentEditCommand, whose properties window (ObjectPropertiesWindow) is WPF and stops there; past
     /// it, the command's own handlers' steps on its builder: the railing's post picked as the prototype (its settings
     /// read back from the fragment), a setting changed in the model the window edits, the railing's path picked, and
-    /// Apply's build: the railing's fragment along the path carries the changed setting.
+    /// Apply's build: the railing's fragment along the path carries the changed setting
+    /// and keeps the others.
     /// </summary>
     [Collection("AppPaths")]
     public class RailingEditTests
@@ -29,28 +30,30 @@ namespace SteelPlugin.Tests.Railings
         private static string Text(string name) => (string)Plugin.GetType("App.Text.Part006.StringTable").GetMethod(name).Invoke(null, null);
 
         /// <summary>A fragment file of the library (an open document with the post's variable).</summary>
-        private static Document Library(string file, string variable, double value)
+        private static Document Library(string file, params string[] variables)
         {
             File.WriteAllBytes(file, new byte[0]);
             var source = Application.OpenDocument(file);
-            new Variable(source, variable, value);
+            foreach (string variable in variables)
+                new Variable(source, variable, 0.0);
             return source;
         }
 
         [Fact]
         public void EditRailing_FromTheStart_AChangedSettingIsWrittenToTheRailingsFragments()
         {
-            string range = Text("GetString195");
+            string range = Text("GetString195"), layout = Text("GetString534");
             string folder = Path.Combine(Path.GetTempPath(), "edit006_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string cwd = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(folder);
             // the post's configuration a straight segment of the posts' kind is built from, and the railing's post file
-            var config = Library(Path.Combine(folder, Gui.BendConstants.MainConfig4), range, 0);
-            var postFile = Library(Path.Combine(folder, "post" + Text("GetString730") + ".grb"), range, 0);
+            var config = Library(Path.Combine(folder, Gui.BendConstants.MainConfig4), range, layout);
+            var postFile = Library(Path.Combine(folder, "post" + Text("GetString730") + ".grb"), range, layout);
             try
             {
-                // the document: the railing's path (straight, 1000 long) and its post, with the range the program wrote
+                // the document: the railing's path (straight, 1000 long) and its post, with the range and the layout (mirrored)
+                // the program wrote
                 var document = Application.NewDocument();
                 document.ActiveView = new View3D();
                 Point3D start = new Point3D(0, 0, 0), end = new Point3D(1000, 0, 0);
@@ -67,6 +70,7 @@ namespace SteelPlugin.Tests.Railings
                 };
                 var post = new Fragment3D(postFile.FileName, document);
                 post.GetVariableValue(range, true).RealValue = new Parameter(900);
+                post.GetVariableValue(layout, true).RealValue = new Parameter((double)Gui.BendConstants.LayoutKind.Mirrored);
 
                 // behind the licence check: the command starts and stops where its WPF window is made
                 int id = (int)Plugin.GetType("M.CommandIds").GetField("EditFragments").GetValue(null);
@@ -85,6 +89,7 @@ namespace SteelPlugin.Tests.Railings
                 Assert.Same(post, prototype.Invoke(null, new[] { post, builder.GetParameters(), false, display }));
                 var settings = builder.GetParameters().GetMainParameters();
                 Assert.Equal(900, settings.GetRange());
+                Assert.Equal(Gui.BendConstants.LayoutKind.Mirrored, settings.GetKind());
 
                 // the range changed as the window's field does it (ParameterDialogController.OnValue7Changed), the
                 // railing's path picked (SelectPath: AddPath), then Apply's build
@@ -95,6 +100,7 @@ namespace SteelPlugin.Tests.Railings
                 var railing = document.GetObjects().OfType<Fragment3D>().Where(f => f != post).ToList();
                 Assert.Equal(config.FileName, Path.GetFullPath(railing.Single().FilePath));
                 Assert.Equal(1100, railing.Single().GetVariableValue(range, false).RealValue.Value);
+                Assert.Equal((double)Gui.BendConstants.LayoutKind.Mirrored, railing.Single().GetVariableValue(layout, false).RealValue.Value);
             }
             finally
             {

@@ -104,7 +104,9 @@ namespace Gui
         public enum LayoutKind
         {
             Option0 = 0, Option1 = 1, Option2 = 2,
-            B = 0, C = 1, G = 2,
+            // As a railing's part reads its layout back (FillFragmentClassification: 1 → B, 2 → C, any other → G) from the
+            // number the builder writes (its layout as a number), so a picked railing keeps its layout.
+            G = 0, B = 1, C = 2,
             Standard = 0, Mirrored = 1, Combined = 2,
             Horizontal = 10, Vertical, Even, Fixed, Mixed, None,
             Без_контура,
