@@ -18,8 +18,7 @@ namespace SteelPlugin.Tests.Railings
     /// railing starts FragmentEditCommand, whose properties window (ObjectPropertiesWindow) is WPF and stops there; past
     /// it, the command's own handlers' steps on its builder: the railing's post picked as the prototype (its settings
     /// read back from the fragment), a setting changed in the model the window edits, the railing's path picked, and
-    /// Apply's build: the railing's fragment along the path carries the changed setting
-    /// and keeps the others.
+    /// Apply's build: the railing's fragment along the path carries the changed setting and keeps the others.
     /// </summary>
     [Collection("AppPaths")]
     public class RailingEditTests
@@ -29,7 +28,7 @@ namespace SteelPlugin.Tests.Railings
 
         private static string Text(string name) => (string)Plugin.GetType("App.Text.Part006.StringTable").GetMethod(name).Invoke(null, null);
 
-        /// <summary>A fragment file of the library (an open document with the post's variable).</summary>
+        /// <summary>A fragment file of the library (an open document with the post's variables).</summary>
         private static Document Library(string file, params string[] variables)
         {
             File.WriteAllBytes(file, new byte[0]);
@@ -47,7 +46,8 @@ namespace SteelPlugin.Tests.Railings
             Directory.CreateDirectory(folder);
             string cwd = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(folder);
-            // the post's configuration a straight segment of the posts' kind is built from, and the railing's post file
+            // the post's configuration a straight segment of the posts' kind is built from (its relative name found in the
+            // current folder, as the host finds a library file), and the railing's post file
             var config = Library(Path.Combine(folder, Gui.BendConstants.MainConfig4), range, layout);
             var postFile = Library(Path.Combine(folder, "post" + Text("GetString730") + ".grb"), range, layout);
             try
