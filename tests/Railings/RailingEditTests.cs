@@ -52,22 +52,18 @@ namespace SteelPlugin.Tests.Railings
             var postFile = Library(Path.Combine(folder, "post" + Text("GetString730") + ".grb"), range, layout);
             try
             {
-                // the document: the railing's path (straight, 1000 long) and its post, with the range and the layout (mirrored)
-                // the program wrote
+                // the document: the railing's path (a polyline through two nodes, 1000 long, as the user draws it) and its
+                // post, with the range and the layout (mirrored) the program wrote
                 var document = Application.NewDocument();
                 document.ActiveView = new View3D();
-                Point3D start = new Point3D(0, 0, 0), end = new Point3D(1000, 0, 0);
-                var path = new Path3D(document)
+                var path = new PolylineSplinePath3D(document);
+                foreach (double x in new[] { 0.0, 1000 })
                 {
-                    Path3DSegments = new[] { new Path3D.Path3DSegment { Type = Path3D.Path3DSegmentType.Polyline, Start = start, End = end } },
-                    Geometry = new PathGeometry(null)
-                    {
-                        Contour = new ModelBodies(new ModelBody
-                        {
-                            Edges = new[] { new ModelEdge { Vertices = new BaseVertex[] { new BaseVertex { Point = start }, new BaseVertex { Point = end } }, Curve = new LineCurve(new Axis(start, new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1000) } }
-                        })
-                    }
-                };
+                    var node = new CoordinateNode3D(document) { X = new Parameter(x), Y = new Parameter(0), Z = new Parameter(0) };
+                    node.Regenerate(false);
+                    path.Points.Add(node.Geometry.Point);
+                }
+                path.Regenerate(false);
                 var post = new Fragment3D(postFile.FileName, document);
                 post.GetVariableValue(range, true).RealValue = new Parameter(900);
                 post.GetVariableValue(layout, true).RealValue = new Parameter((double)Gui.BendConstants.LayoutKind.Mirrored);
