@@ -59,7 +59,7 @@ namespace SteelPlugin.Tests.Railings
             var railing = (PathFragmentBuilder)command.GetType().GetField("builder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
             Assert.Equal(2, railing.GetSegmentCount());
 
-            // what the dialog's presets give before the build: the handrail profile and the corners' sizes
+            // what the dialog's presets give before the build: the handrail profile (the corners keep their zero sizes)
             var profile = new Status.SteelSection(1, Guid.NewGuid(), "handrail.grb")
             {
                 Description = new Status.SectionDescription("SHS", "SHS 40x40x3", "EN", default(Status.StatusCode)),
@@ -68,11 +68,6 @@ namespace SteelPlugin.Tests.Railings
             foreach (PostModel post in railing.GetSegments())
             {
                 post.Core().GetSettings().GetTint().cMT = new J.ParameterValue(profile, "S235");
-                foreach (Gui.EdgeKind corner in new[] { post.Graphics.A(), post.Graphics.a() })
-                {
-                    corner.SetRadiusEcke(new Parameter(0.0));
-                    corner.SetÜberstand(new Parameter(0.0));
-                }
             }
             Call(railing, "BuildFragments");
 

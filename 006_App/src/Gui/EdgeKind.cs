@@ -16,8 +16,10 @@ namespace Gui
             B = Bend,
         }
 
-        private Parameter radius;
-        private Parameter overhang;
+        // A new corner has no radius and no overhang (the path builder reads both for every corner; a preset sets the
+        // sizes it holds).
+        private Parameter radius = new Parameter(0.0);
+        private Parameter overhang = new Parameter(0.0);
         private EdgeKindValue kind = EdgeKindValue.Bend;
         private BendConstants.ParameterChoice choice = BendConstants.ParameterChoice.None;
 
