@@ -26,7 +26,7 @@ namespace App.Settings
 			{
 				if (resourceMan == null)
 				{
-					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.GetString4(), typeof(LocalizedStrings).Assembly);
+					global::System.Resources.ResourceManager temp = new global::RodConnections.PlaceholderResourceManager(StringTable.GetString4(), typeof(LocalizedStrings).Assembly);
 					resourceMan = temp;
 				}
 				return resourceMan;

@@ -25,7 +25,7 @@ namespace FragmentSelection {
         internal static global::System.Resources.ResourceManager ResourceManagerInstance {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::FragmentSelection.Resources.StringResources.GetResource0(), typeof(UiStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::RodConnections.PlaceholderResourceManager(global::FragmentSelection.Resources.StringResources.GetResource0(), typeof(UiStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

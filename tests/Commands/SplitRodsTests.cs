@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Resources;
 using App.Commands;
 using FragmentSelection;
 using SteelPlugin.Tests.Start;
@@ -40,15 +39,14 @@ namespace SteelPlugin.Tests.Commands
             // behind the check: the command id as the host sends it, on a line, an arc and a spline rod (the plug-in's rod
             // operations, as 049 keeps them) and a selected operation that is no rod. The rods stand for their fragments and
             // stay selected; the other operation is taken out of the selection, and the selection command starts in the 3D
-            // view. Its properties panel reads captions from a resource whose name is a hidden string the repo has no
-            // resource for, so the start ends there.
+            // view. Its properties panel's caption controls are WPF, so the start ends there.
             var document = Document3D();
             var rods = new[] { G.OperationStatus.Line, G.OperationStatus.Arc, G.OperationStatus.Spline }
                 .Select(kind => new ExternalOperation(new Rod(kind, new Fragment3D("rod.grb", document)), document, null)).ToArray();
             var other = new Fragment3D("other.grb", document);
             foreach (var operation in rods.Cast<ModelObject>().Append(other))
                 document.Selection.Select(operation);
-            Assert.Throws<MissingManifestResourceException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
+            Assert.Throws<System.IO.FileNotFoundException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
             Assert.Equal(rods, document.Selection.GetAllObjects());
         }
 

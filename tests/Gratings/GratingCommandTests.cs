@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Resources;
 using App.Commands;
 using SteelPlugin.Tests.Start;
 using TFlex;
@@ -163,8 +162,7 @@ namespace SteelPlugin.Tests.Gratings
                 Node(document, 1, 0.6, 0);
                 Node(document, 0, 0.6, 0);
 
-                // the placement's texts are a hidden resource the repo has no bundle for: it stops there, once started
-                Assert.Throws<MissingManifestResourceException>(() => Answering(() => Send(document, Make)));
+                Answering(() => Send(document, Make));
                 CommandState running = Running();
 
                 // the grating document: made from the template, its outline drawn on the template's page (millimetres, in the
@@ -209,17 +207,17 @@ namespace SteelPlugin.Tests.Gratings
                 }
                 Assert.False(Directory.Exists(files.Gratings) && Directory.GetFiles(files.Gratings).Any());
 
-                // with fewer than three points picked, the command places at an LCS from the picked one (its texts stop it)
+                // with fewer than three points picked, the command places at an LCS from the picked one
                 var other = Document3D();
                 Node3D picked = Node(other, 0, 0, 0);
-                Assert.Throws<MissingManifestResourceException>(() => Send(other, Make));
+                Send(other, Make);
                 Assert.Equal("LcsPlacementCommand", Running().GetType().Name);
                 Assert.Same(picked, Field<ModelObject>(Running(), "targetObject"));
                 Assert.Null(Field<string>(Running(), "targetName"));
 
                 // with nothing picked, placement at an LCS the user picks
                 var empty = Document3D();
-                Assert.Throws<MissingManifestResourceException>(() => Send(empty, Make));
+                Send(empty, Make);
                 Assert.Equal("LcsPlacementCommand", Running().GetType().Name);
                 Assert.Null(Field<ModelObject>(Running(), "targetObject"));
             }

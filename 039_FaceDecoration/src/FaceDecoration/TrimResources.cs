@@ -25,7 +25,7 @@ namespace FaceDecoration
       get
       {
         if (resourceMan == null)
-          resourceMan = new ResourceManager(StringPool.LookupString1(), typeof(TrimResources).Assembly);
+          resourceMan = new global::RodConnections.PlaceholderResourceManager(StringPool.LookupString1(), typeof(TrimResources).Assembly);
         return resourceMan;
       }
     }

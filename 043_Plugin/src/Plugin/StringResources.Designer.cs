@@ -27,7 +27,7 @@ namespace ProfilePlugin
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::ProfilePlugin.Localization.StringTable.Text03(), typeof(StringResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::RodConnections.PlaceholderResourceManager(global::ProfilePlugin.Localization.StringTable.Text03(), typeof(StringResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -25,7 +25,7 @@ namespace PluginBindings
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new global::System.Resources.ResourceManager(Strings.StringTable.GetString1(), typeof(LocalizedStrings).Assembly);
+                    resourceMan = new global::RodConnections.PlaceholderResourceManager(Strings.StringTable.GetString1(), typeof(LocalizedStrings).Assembly);
                 }
                 return resourceMan;
             }

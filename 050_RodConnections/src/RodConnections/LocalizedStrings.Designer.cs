@@ -23,7 +23,7 @@ namespace RodConnections
             {
                 if (LocalizedStrings.resourceManager == null)
                 {
-                    LocalizedStrings.resourceManager = new ResourceManager(StringTable.GetString362(), typeof(LocalizedStrings).Assembly);
+                    LocalizedStrings.resourceManager = new PlaceholderResourceManager(StringTable.GetString362(), typeof(LocalizedStrings).Assembly);
                 }
                 return LocalizedStrings.resourceManager;
             }

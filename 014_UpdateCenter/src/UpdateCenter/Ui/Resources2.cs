@@ -27,7 +27,7 @@ namespace UpdateCenter.Ui
             {
                 if (_resourceManager == null)
                 {
-                    _resourceManager = new ResourceManager(StringTable.GetString01(), typeof(Resources2).Assembly);
+                    _resourceManager = new global::RodConnections.PlaceholderResourceManager(StringTable.GetString01(), typeof(Resources2).Assembly);
                 }
                 return _resourceManager;
             }

@@ -46,7 +46,7 @@ namespace App.Fragments
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    ResourceManager resourceManager = new ResourceManager(global::x.StringResources.GetText0(), typeof(LocalizedResources).Assembly);
+                    ResourceManager resourceManager = new global::RodConnections.PlaceholderResourceManager(global::x.StringResources.GetText0(), typeof(LocalizedResources).Assembly);
                     resourceMan = resourceManager;
                 }
                 return resourceMan;

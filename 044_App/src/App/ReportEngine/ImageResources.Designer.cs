@@ -13,11 +13,6 @@ namespace App.ReportEngine {
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
-
-        // The image resource named below is not in the repo: its images are blank placeholders.
-        static ImageResources() {
-            resourceMan = new BlankImageResourceManager();
-        }
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal ImageResources() {
@@ -30,7 +25,7 @@ namespace App.ReportEngine {
         public static global::System.Resources.ResourceManager Resources {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("WELBETOR.RalreRio.Plugins.Documentation.Properties.Resources", typeof(ImageResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::RodConnections.PlaceholderResourceManager("WELBETOR.RalreRio.Plugins.Documentation.Properties.Resources", typeof(ImageResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

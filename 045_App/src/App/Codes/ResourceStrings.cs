@@ -24,7 +24,7 @@ namespace App.Codes
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new global::System.Resources.ResourceManager(LocalizedStrings.GetString0(), typeof(ResourceStrings).Assembly);
+                    resourceMan = new global::RodConnections.PlaceholderResourceManager(LocalizedStrings.GetString0(), typeof(ResourceStrings).Assembly);
                 }
                 return resourceMan;
             }
