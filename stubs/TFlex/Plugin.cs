@@ -93,6 +93,16 @@ namespace TFlex
             Application.Plugins.Remove(this);
         }
 
+        /// <summary>Host side: the user closes a document; the plug-in is told first, and when it cancels, the document stays open.</summary>
+        public bool CloseDocument(Document document)
+        {
+            var args = new DocumentEventArgs(document);
+            ClosingDocumentEventHandler(args);
+            if (args.Cancel) return false;
+            document.Close();
+            return true;
+        }
+
         /// <summary>Host side: the host's import dialog is about to show.</summary>
         public void ShowImportDialog(ShowingImportExportDialogEventArgs args) => ShowingImportDialogEventHandler(args);
 
