@@ -105,11 +105,19 @@ namespace SteelPlugin.Tests.CustomProfiles
             Assert.Equal(Path.GetFullPath(A.AppPaths.b), Path.GetDirectoryName(drawing.FileName));
             Assert.Equal(80, drawing.FindVariable("Высота").RealValue);
 
-            // the user draws the profile on its page, changes its sizes and closes the drawing through the host
+            // closed before the profile is drawn on its page: refused, kept open with the plug-in's message, nothing saved
+            SetSizes(drawing, 1, 999);
+            bool closed = true;
+            shown = MessageBoxes.Answer(() => closed = started.Plugin.CloseDocument(drawing));
+            Assert.False(closed);
+            Assert.Single(shown);
+            Assert.Contains(drawing, Application.Documents);
+            Assert.Equal(40, Saved(profile.Guid).Width);
+
+            // the user draws the profile on its page, changes its sizes and closes the drawing again
             var page = new Page(drawing) { Name = Text(8) };
             new Area(drawing) { Page = page };
             SetSizes(drawing, 1, 150, 75, 7, 10.7, 3, 8, 9, 4);
-            bool closed = false;
             shown = MessageBoxes.Answer(() => closed = started.Plugin.CloseDocument(drawing));
 
             // closed, with the plug-in's message; the eight sizes saved into the user's catalogue file and repository
@@ -123,7 +131,7 @@ namespace SteelPlugin.Tests.CustomProfiles
         }
 
         [Fact]
-        public void ProfileLibrarysDrawingClosedWithoutTheProfilesPageIsRefusedAndSavesNothing()
+        public void ProfileLibraryFromTheStartOpensACustomProfilesDrawingForEditing()
         {
             int library = CommandCodes.Code08;
             AssertListedAndRefused(library);
@@ -132,7 +140,7 @@ namespace SteelPlugin.Tests.CustomProfiles
             Assert.Single(MessageBoxes.Answer(() => Send(library)));
 
             // past the window, its "edit drawing" on a custom profile of the user's catalogue (the view model's
-            // OnEditRequested: 001's profile repository): the drawing opened with the profile's sizes, handed to the plug-in
+            // OnEditRequested: 001's profile repository): the profile's drawing opened, active, with its sizes written
             Directory.CreateDirectory(A.AppPaths.b);
             string file = Path.Combine(A.AppPaths.b, "custom-" + Guid.NewGuid().ToString("N") + ".grb");
             File.WriteAllText(file, string.Empty);
@@ -147,16 +155,7 @@ namespace SteelPlugin.Tests.CustomProfiles
             profiles.GetType().GetMethod("a").Invoke(profiles, new object[] { profile });
             Document drawing = Application.ActiveDocument;
             Assert.Equal(profile.FilePath, drawing.FileName);
-            Assert.Equal(80, drawing.FindVariable("Высота").RealValue);
-
-            // closed without the profile's page: refused, kept open with the plug-in's message, nothing saved
-            SetSizes(drawing, 1, 999);
-            bool closed = true;
-            var shown = MessageBoxes.Answer(() => closed = started.Plugin.CloseDocument(drawing));
-            Assert.False(closed);
-            Assert.Single(shown);
-            Assert.Contains(drawing, Application.Documents);
-            Assert.Equal(40, repository.FindFirst(p => p.Guid == profile.Guid).Dimensions.Width);
+            Assert.Equal(new[] { 40d, 80 }, new[] { drawing.FindVariable("Ширина").RealValue, drawing.FindVariable("Высота").RealValue });
         }
 
         [Fact]
