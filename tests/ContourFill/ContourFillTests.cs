@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using App.Commands;
 using SteelPlugin.Tests.Start;
 using TFlex;
@@ -14,9 +15,10 @@ using Xunit;
 namespace SteelPlugin.Tests.ContourFill
 {
     /// <summary>
-    /// 045's "fill a contour" from the start (its module marked, its plug-in an IDocumentHost) and its frame-filling engine
-    /// as the command drives it: a path's closed contour in, the direction, the step and the rods' element set as its
-    /// handlers set them, the rods made on Enter in one change block.
+    /// 045's "fill a contour" from the start (its module marked, its plug-in an IDocumentHost) up to its properties panel
+    /// (WPF), past it the calls of the running command, and its frame-filling engine as the command drives it: a path's
+    /// closed contour in, the direction, the step and the rods' element set as its handlers set them, the rods made on
+    /// Enter in one change block.
     /// </summary>
     [Collection("AppPaths")]
     public class ContourFillTests
@@ -48,18 +50,21 @@ namespace SteelPlugin.Tests.ContourFill
             return new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = edges }) } };
         }
 
-        /// <summary>A closed rectangle of 1000 x 600 mm in the XY plane.</summary>
-        private static Path3D Rectangle(Document document) => Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 0.6, 0),
-            new Point3D(0, 0.6, 0), new Point3D(0, 0, 0));
+        /// <summary>A closed rectangle of the sizes (metres) in the XY plane.</summary>
+        private static Path3D Rectangle(Document document, double x = 1, double y = 0.6) => Path(document, new Point3D(0, 0, 0), new Point3D(x, 0, 0),
+            new Point3D(x, y, 0), new Point3D(0, y, 0), new Point3D(0, 0, 0));
 
-        /// <summary>The engine on a path's contour as the command's path pick makes it (its edges a body, its plane the first body's).</summary>
-        private i.ContourEditor Editor(Document document, Path3D path)
+        /// <summary>
+        /// The engine on a path's contour as the command's path pick makes it: its edges a body, its plane the first body's,
+        /// the command's document context, the element the panel starts with (the catalogue's first profile).
+        /// </summary>
+        private i.ContourEditor Editor(Document document, Path3D path, E.DocumentContext context = null)
         {
             var bodies = (ModelBodies)path.Geometry.Contour;
             var edges = bodies.Select(body => body.Edges.Cast<BaseEdge>().ToList()).ToList();
-            var editor = new i.ContourEditor(new E.DocumentContext(), edges, new Plane(((BaseBody)bodies[0]).PlaneIfWire.Plane),
+            var editor = new i.ContourEditor(context ?? new E.DocumentContext(), edges, new Plane(((BaseBody)bodies[0]).PlaneIfWire.Plane),
                 i.ContourEditor.ContourMode.Default, a.UnitScale.GetWorkingUnit(document));
-            editor.SetElementType(App.Codes.AppServices.GetElementType(new D.CommitArgs(started.Profiles[0], "steel")));
+            editor.SetElementType(App.Codes.AppServices.GetElementType(i.ModelFactory.a(started.Container.Resolve<Profiles.IRecordRepository>())));
             return editor;
         }
 
@@ -95,6 +100,27 @@ namespace SteelPlugin.Tests.ContourFill
             public double Length => (End - Start).Length;
         }
 
+        /// <summary>The command running last, as the plug-in's state stack holds it.</summary>
+        private CommandState Running()
+        {
+            var plugin = typeof(App.Selection.ApplicationModule).GetProperty("MainPlugin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Host);
+            return (CommandState)((Stack<object>)typeof(MainPlugin).GetField("stateStack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plugin)).Peek();
+        }
+
+        private static FieldInfo Field(object command, string name) => command.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+
+        /// <summary>A step typed in the panel (document units), as its event reaches the command.</summary>
+        private static void Step(object command, double step) =>
+            command.GetType().GetMethod("StepChangedHandler", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(command, new object[] { null, step });
+
+        /// <summary>The rods shown in the document's 3D view: the positions across of those along X (their Y) and of those along Y (their X), in metres.</summary>
+        private static (double[] AlongX, double[] AlongY) Shown(Document document)
+        {
+            var rods = DecorationManager.GetManager(document).Decorations.Cast<DecorationLine>().Select(line => new Rod(line)).ToList();
+            return (rods.Where(r => Math.Abs(r.Start.Y - r.End.Y) < 1e-6).Select(r => Math.Round(r.Start.Y, 6)).OrderBy(y => y).ToArray(),
+                rods.Where(r => Math.Abs(r.Start.X - r.End.X) < 1e-6).Select(r => Math.Round(r.Start.X, 6)).OrderBy(x => x).ToArray());
+        }
+
         [Fact]
         public void FillAContourRunsFromTheStartBehindTheLicence()
         {
@@ -113,56 +139,41 @@ namespace SteelPlugin.Tests.ContourFill
             Assert.False(noView.Enabled);
 
             // behind the check: the command starts on the 3D document (its prompt asks for a profile, the frame source it
-            // starts with); its properties panel holds a WPF toggle button (WPF does not run here) and reads its captions
-            // from a resource whose name is a hidden string the repo has no resource for, so the start ends there
+            // starts with); its properties panel (blank texts) holds a WPF toggle button, so the start ends there
             var document = Document3D();
             Application.ActiveDocument = document;
             var stop = Assert.Throws<TypeLoadException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, Id));
             Assert.Contains("SingleToggleButton", stop.Message);
             Assert.Equal("SelectProfilePrompt", Application.ActiveMainWindow.StatusBar.Prompt);
-        }
 
-        [Fact]
-        public void AClosedRectangleIsFilledWithRodsAtTheStepAndAChangedStepRecalculatesThem()
-        {
-            var document = Document3D();
-            var editor = Editor(document, Rectangle(document));
+            // past the panel, the calls of the running command. Its path pick: a closed 1200 x 600 mm rectangle in an engine of
+            // the command's context, checked closed; its parameters: the panel's dimension, the grid option on as it starts
+            var command = Running();
+            var editor = Editor(document, Rectangle(document, 1.2), (E.DocumentContext)Field(command, "_resources").GetValue(command));
             Assert.True(editor.SideRecalculate());
-            int recalculated = 0;
-            editor.AddActionAfterRecalculate((sender, args) => recalculated++);
-            // the command's defaults: the grid option on, the default dimension; a step of 200 mm from the panel
-            editor.SetTypeToggled(true);
             editor.SetDimension(I.DirectionKinds.DimensionArgs.Default);
-            editor.SetStep(200 * a.UnitScale.GetWorkingUnit(document));
-            Assert.True(editor.IsReady());
-            editor.Recalculate();
-            Assert.Equal(1, recalculated);
+            editor.SetTypeToggled((bool)Field(command, "_isTogglingType").GetValue(command));
+            Field(command, "_fillingBeam").SetValue(command, editor);
 
-            // rods along the longest side, 200 mm apart across the 600 mm side (y 0, 0.2, 0.4), and across at x 0.2 ... 1.0
-            // (the other direction of the grid), as the preview shows them
-            var rods = Rods(editor);
-            var along = rods.Where(r => Math.Abs(r.Start.Y - r.End.Y) < 1e-6).ToList();
-            var across = rods.Except(along).ToList();
-            Assert.Equal(new[] { 0.0, 0.2, 0.4 }, along.Select(r => Math.Round(r.Start.Y, 6)).OrderBy(y => y));
-            Assert.All(along, r => Assert.Equal(1.0, r.Length, 6));
-            Assert.Equal(5, across.Count);
-            Assert.All(across, r => Assert.Equal(0.6, r.Length, 6));
+            // the panel's step of 200 mm (its event's handler): rods along the longest side at y 0, 0.2, 0.4 and across it at
+            // x 0.2 ... 1.2, the far side's rod included, shown in the view
+            Step(command, 200);
+            Assert.Equal(new[] { 0.0, 0.2, 0.4 }, Shown(document).AlongX);
+            Assert.Equal(new[] { 0.2, 0.4, 0.6, 0.8, 1.0, 1.2 }, Shown(document).AlongY);
 
-            // Enter: a fragment of the element's profile a rod, with its material, fixed at the rod's start along it
+            // a step of 400 mm recalculates them: y 0, 0.4; x 0.4, 0.8 and the far side's 1.2
+            Step(command, 400);
+            Assert.Equal(new[] { 0.0, 0.4 }, Shown(document).AlongX);
+            Assert.Equal(new[] { 0.4, 0.8, 1.2 }, Shown(document).AlongY);
+
+            // Enter's calls: a fragment of the element's profile a rod, fixed at the rod's start with X along it
             var made = Confirm(document, editor);
-            Assert.Equal(8, made.Length);
-            Assert.All(made, f => Assert.Equal(started.Profiles[0].FilePath, f.FilePath));
-            Assert.All(made, f => Assert.Equal("steel", f.MaterialName));
-            Assert.Equal(new[] { 0.0, 0.2, 0.4 },
-                made.Where(f => Math.Abs(f.TargetLCS.Geometry.DirectionX.Y) < 1e-9).Select(f => Math.Round(f.TargetLCS.Geometry.Origin.Y, 9)).OrderBy(y => y));
-            Assert.Equal(8, document.GetObjects().OfType<Fragment3D>().Count());
-
-            // a step of 300 mm: 2 rods along (y 0, 0.3), 3 across (x 0.3, 0.6, 0.9)
-            editor.SetStep(300 * a.UnitScale.GetWorkingUnit(document));
-            editor.Recalculate();
-            Assert.Equal(2, recalculated);
-            Assert.Equal(2, Rods(editor).Count(r => Math.Abs(r.Start.Y - r.End.Y) < 1e-6));
-            Assert.Equal(3, Rods(editor).Count(r => Math.Abs(r.Start.X - r.End.X) < 1e-6));
+            Assert.Equal(5, made.Length);
+            Assert.All(made, f => Assert.Equal(started.Container.Resolve<Profiles.IRecordRepository>().Find().First().FilePath, f.FilePath));
+            var alongX = made.Where(f => Math.Abs(f.TargetLCS.Geometry.DirectionX.Y) < 1e-9).ToList();
+            Assert.Equal(new[] { 0.0, 0.4 }, alongX.Select(f => Math.Round(f.TargetLCS.Geometry.Origin.Y, 9)).OrderBy(y => y));
+            Assert.Equal(new[] { 0.4, 0.8, 1.2 }, made.Except(alongX).Select(f => Math.Round(f.TargetLCS.Geometry.Origin.X, 9)).OrderBy(x => x));
+            Assert.Equal(5, document.GetObjects().OfType<Fragment3D>().Count());
         }
 
         [Fact]

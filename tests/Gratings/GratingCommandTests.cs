@@ -7,6 +7,7 @@ using App.Commands;
 using SteelPlugin.Tests.Start;
 using TFlex;
 using TFlex.Command;
+using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
@@ -102,16 +103,18 @@ namespace SteelPlugin.Tests.Gratings
             public void Dispose() => Application.Plugins.Remove(this);
         }
 
-        /// <summary>The plug-in's user folders in a folder of the test's own, its grating template beside the plug-in (a page of the template's name).</summary>
+        /// <summary>The plug-in's user folders (favourites too) in a folder of the test's own, its grating template beside the plug-in (a page of the template's name).</summary>
         private sealed class GratingFiles : IDisposable
         {
             private readonly string userFolder = A.AppPaths.b;
+            private readonly string favorites = A.AppPaths.I;
             public readonly string Root = Path.Combine(Path.GetTempPath(), "gratings-" + Guid.NewGuid().ToString("N"));
             public readonly string Template = Path.Combine(Path.GetDirectoryName(typeof(MainPlugin).Assembly.Location), "g");
 
             public GratingFiles()
             {
                 A.AppPaths.b = Root;
+                A.AppPaths.I = Path.Combine(Root, "I");
                 var template = Application.NewDocument();
                 new Page(template) { Name = Text("GetString105") };
                 template.SaveAs(Template);
@@ -123,6 +126,7 @@ namespace SteelPlugin.Tests.Gratings
             public void Dispose()
             {
                 A.AppPaths.b = userFolder;
+                A.AppPaths.I = favorites;
                 File.Delete(Template);
                 if (Directory.Exists(Root))
                     Directory.Delete(Root, true);
@@ -157,10 +161,10 @@ namespace SteelPlugin.Tests.Gratings
             using (var made = new NewDocuments())
             {
                 var document = Document3D();
-                Node(document, 0, 0, 0);
-                Node(document, 1, 0, 0);
-                Node(document, 1, 0.6, 0);
-                Node(document, 0, 0.6, 0);
+                Node(document, 2, 1, 0);
+                Node(document, 3, 1, 0);
+                Node(document, 3, 1.6, 0);
+                Node(document, 2, 1.6, 0);
 
                 Answering(() => Send(document, Make));
                 CommandState running = Running();
@@ -179,14 +183,30 @@ namespace SteelPlugin.Tests.Gratings
                 // the points' LCS in the model (origin at the first, X to the second, Y to the third), and the placement of
                 // the saved grating there started, from the first point
                 PointsLCS lcs = document.GetObjects().OfType<PointsLCS>().Single();
-                Assert.Equal((0.0, 0.0, 0.0), (lcs.PointToOrigin.X, lcs.PointToOrigin.Y, lcs.PointToOrigin.Z));
-                Assert.Equal((1.0, 0.0), (lcs.PointToAxisX.X, lcs.PointToAxisX.Y));
-                Assert.Equal((1.0, 0.6), (lcs.PointToAxisY.X, lcs.PointToAxisY.Y));
+                Assert.Equal((2.0, 1.0, 0.0), (lcs.PointToOrigin.X, lcs.PointToOrigin.Y, lcs.PointToOrigin.Z));
+                Assert.Equal((3.0, 1.0), (lcs.PointToAxisX.X, lcs.PointToAxisX.Y));
+                Assert.Equal((3.0, 1.6), (lcs.PointToAxisY.X, lcs.PointToAxisY.Y));
                 Assert.Equal("LcsPlacementCommand", running.GetType().Name);
                 Assert.Equal(Path.GetFullPath(saved), Path.GetFullPath(Field<string>(running, "targetName")));
                 Assert.Same(lcs, Field<PointsLCS>(running, "pointsLcs"));
                 Assert.Same(document.Selection.GetAllObjects()[0], Field<ModelObject>(running, "targetObject"));
                 Assert.Same(document, Application.ActiveDocument);
+
+                // the placement goes on to the grating: its fragment of the saved file fixed at the points' LCS, at the first
+                // point, in the placement's change block
+                Fragment3D placed = document.GetObjects().OfType<Fragment3D>().Single();
+                Assert.Equal(Path.GetFullPath(saved), Path.GetFullPath(placed.FilePath));
+                Assert.Same(lcs, placed.TargetLCS);
+                Assert.Equal((2.0, 1.0, 0.0), (placed.TargetLCS.Geometry.Origin.X, placed.TargetLCS.Geometry.Origin.Y, placed.TargetLCS.Geometry.Origin.Z));
+                Assert.True(document.IsChanging());
+
+                // F5 commits it and saves the panel's beam favourite: the default one's profile is not in the shipped
+                // catalogue, so a profile is chosen in the panel first
+                var element = running.PropertiesWindow.Forms.SelectMany(f => f.Controls).OfType<GridControl>().Single(g => g.Name == "ElementPanel");
+                ((SelectControl)element.GetControl(0, 0)).SelectedIndex = 0;
+                running.OnKeyPressed(new KeyEventArgs { Code = KeyCode.F5, State = KeyEventArgs.KeyState.KeyUp });
+                Assert.False(document.IsChanging());
+                Assert.Same(placed, document.GetObjects().OfType<Fragment3D>().Single());
             }
         }
 

@@ -268,12 +268,14 @@ namespace i
             for (long index = first; index <= last; index++)
             {
                 double height = offset + index * step;
+                // the line as compared with the corners: within the step index's tolerance below a corner's height it is at the corner
+                double level = height + Tolerance * step;
                 var crossings = new List<double>();
                 foreach (var piece in contour)
                 {
                     double h0 = From(piece.Start), h1 = From(piece.End);
                     // half-open, so a line through a corner counts it once
-                    if ((h0 <= height && height < h1) || (h1 <= height && height < h0))
+                    if ((h0 <= level && level < h1) || (h1 <= level && level < h0))
                     {
                         double t = (height - h0) / (h1 - h0);
                         crossings.Add(Along(piece.Start) + (Along(piece.End) - Along(piece.Start)) * t);
