@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using App.Commands;
 using FragmentSelection;
 using SteelPlugin.Tests.Start;
@@ -6,6 +10,8 @@ using TFlex;
 using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using TFlex.Model.Model3D.Visual;
 using Xunit;
 
 namespace SteelPlugin.Tests.Commands
@@ -48,6 +54,140 @@ namespace SteelPlugin.Tests.Commands
                 document.Selection.Select(operation);
             Assert.Throws<System.IO.FileNotFoundException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
             Assert.Equal(rods, document.Selection.GetAllObjects());
+        }
+
+        /// <summary>
+        /// A straight rod of the plug-in in the document: its operation, whose fragment (a part with the beam's length
+        /// variable) is fixed by an LCS at the rod's start (metres) with its X axis along the rod, the length given (mm).
+        /// </summary>
+        private static ExternalOperation StraightRod(Document document, string part, BasePoint3D start, ModelDirection run, double length)
+        {
+            if (!File.Exists(part))
+            {
+                File.WriteAllText(part, string.Empty);
+                Application.OpenDocument(part, false).CreateRealVariable(D.FeatureHandle.LengthVariable, 0);
+            }
+            var lcs = new PointsLCS(document) { PointToOrigin = start, DirectionToAxisX = run, DirectionToAxisY = new ModelDirection(run.Y, -run.X, 0) };
+            var fragment = new Fragment3D(part, document) { MaterialName = "S235JR" };
+            fragment.FixByFragmentLCS(null, lcs);
+            fragment.GetVariableValue(D.FeatureHandle.LengthVariable, true).RealValue = new Parameter(length);
+            return new ExternalOperation(new Rod(G.OperationStatus.Line, fragment), document, null);
+        }
+
+        private static string Part() => Path.Combine(Path.GetTempPath(), "rod" + Guid.NewGuid().ToString("N") + ".grb");
+
+        /// <summary>
+        /// "Split rods" sent behind the licence check on a 3D document with the rod selected (3 m along X from (1, 0.5, 0)):
+        /// the command, as the plug-in's state stack holds it, stopped at its properties panel.
+        /// </summary>
+        private CommandState SendOnRod(Document document, string part)
+        {
+            document.Selection.Select(StraightRod(document, part, new BasePoint3D(1, 0.5, 0), new ModelDirection(1, 0, 0), 3000));
+            Assert.Throws<FileNotFoundException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, CommandCodes.Code01));
+            var plugin = Host.GetType().GetProperty("MainPlugin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Host);
+            return (CommandState)((Stack<object>)typeof(MainPlugin).GetField("stateStack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plugin)).Peek();
+        }
+
+        /// <summary>
+        /// Objects picked in the 3D view, as a pick hands them on past the properties panel (whose list is WPF): into the
+        /// command's set and to each of its rods.
+        /// </summary>
+        private static void Pick(CommandState command, params ModelObject[] picked)
+        {
+            var set = (SelectionSet)command.GetType().GetField("selectionSet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
+            foreach (ModelObject modelObject in picked)
+            {
+                set.AddObject(modelObject);
+                foreach (i.FragmentItem item in set.GetItems())
+                    item.AddObject(modelObject);
+            }
+        }
+
+        private static void Press(CommandState command, int key) =>
+            command.OnKeyPressed(new KeyEventArgs { Code = (KeyCode)key, State = KeyEventArgs.KeyState.KeyDown });
+
+        private const int ObjectKey = 65, ApplyKey = 1014, CancelKey = 1021;
+
+        private static Workplane PlaneAcrossX(Document document, double x)
+        {
+            var plane = new Workplane(document);
+            plane.Geometry.Plane = new ModelPlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0));
+            return plane;
+        }
+
+        private static List<Fragment3D> Pieces(Document document, string part) =>
+            document.GetObjects().OfType<Fragment3D>().Where(f => f.FilePath == part).OrderBy(f => f.TargetLCS.Geometry.Origin.X).ToList();
+
+        private static double Length(Fragment3D fragment) => fragment.GetVariableValue(D.FeatureHandle.LengthVariable, false).RealValue.Value;
+
+        [Fact]
+        public void ARodPickedAndTwoObjectsCuttingItGiveThreePiecesAlongItsAxisInOneUndoStep()
+        {
+            var document = Document3D();
+            string part = Part();
+            var command = SendOnRod(document, part);
+
+            // a work plane across the rod at x 1.5 and another rod crossing it at x 2.5 picked: the command marks both places
+            var crossing = StraightRod(document, Part(), new BasePoint3D(2.5, 0, 0), new ModelDirection(0, 1, 0), 1000);
+            Pick(command, PlaneAcrossX(document, 1.5), crossing);
+            Press(command, ObjectKey);
+            var marks = DecorationManager.GetManager(document).Decorations.OfType<DecorationPoint>().Select(d => d.Point).ToList();
+            Assert.Equal(new[] { 1.5, 2.5 }, marks.Select(p => (double)p.X).OrderBy(x => x));
+            Assert.All(marks, p => Assert.Equal(0.5, p.Y, 6));
+
+            // applied: three pieces of the rod's file and material, 500, 1000 and 1500 long (the rod's 3000), each fixed at
+            // its start on the rod's axis and running along it, made in one undo step
+            int steps = document.UndoSteps.Count;
+            Press(command, ApplyKey);
+            var pieces = Pieces(document, part);
+            Assert.Equal(new[] { 500d, 1000, 1500 }, pieces.Select(Length));
+            Assert.Equal(new[] { 1, 1.5, 2.5 }, pieces.Select(p => p.TargetLCS.Geometry.Origin.X));
+            Assert.All(pieces, p =>
+            {
+                Assert.Equal(0.5, p.TargetLCS.Geometry.Origin.Y, 9);
+                Assert.Equal(0, p.TargetLCS.Geometry.Origin.Z, 9);
+                Assert.Equal(1, p.TargetLCS.Geometry.DirectionX.X, 9);
+                Assert.Equal("S235JR", p.MaterialName);
+            });
+            Assert.Equal(steps + 1, document.UndoSteps.Count);
+            Assert.False(document.IsChanging());
+            Assert.Empty(DecorationManager.GetManager(document).Decorations);
+        }
+
+        [Fact]
+        public void ObjectsOffTheRodSplitNothing()
+        {
+            var document = Document3D();
+            string part = Part();
+            var command = SendOnRod(document, part);
+
+            // a node beside the axis, a plane past the rod's end, a rod whose axis line crosses it beyond that rod's own end
+            var node = new Node3D(document);
+            node.Geometry.Point = new BasePoint3D(2, 0.6, 0);
+            var apart = StraightRod(document, Part(), new BasePoint3D(2, 1, 0), new ModelDirection(0, 1, 0), 1000);
+            Pick(command, node, PlaneAcrossX(document, 5), apart);
+            Press(command, ObjectKey);
+            Assert.Empty(DecorationManager.GetManager(document).Decorations);
+
+            Press(command, ApplyKey);
+            Assert.Equal(new[] { 3000d }, Pieces(document, part).Select(Length));
+        }
+
+        [Fact]
+        public void CancelLeavesTheDocumentAsItWas()
+        {
+            var document = Document3D();
+            string part = Part();
+            var command = SendOnRod(document, part);
+            Pick(command, PlaneAcrossX(document, 2));
+            var objects = document.GetObjects().ToList();
+            int steps = document.UndoSteps.Count;
+
+            Press(command, CancelKey);
+            Assert.Equal(objects, document.GetObjects());
+            Assert.Equal(new[] { 3000d }, Pieces(document, part).Select(Length));
+            Assert.Equal(steps, document.UndoSteps.Count);
+            Assert.Empty(DecorationManager.GetManager(document).Decorations);
         }
 
         /// <summary>A rod operation of the plug-in as the host keeps it (049's rod operations are not in the build).</summary>

@@ -64,6 +64,8 @@ namespace TFlex.Model
 
         public void BeginChanges(string name)
         {
+            if (changeLevel == 0)
+                changesName = name;
             changeLevel++;
         }
 
@@ -73,9 +75,17 @@ namespace TFlex.Model
                 return false;
             changeLevel--;
             if (changeLevel == 0)
+            {
                 createdInChanges.Clear();
+                UndoSteps.Add(changesName);
+            }
             return true;
         }
+
+        private string changesName;
+
+        /// <summary>Host side: the document's undo steps, one for each outermost change block ended (its name).</summary>
+        public List<string> UndoSteps { get; } = new List<string>();
 
         public bool EndChanges(bool regenerate) => EndChanges();
 
@@ -263,9 +273,11 @@ namespace TFlex.Model
         /// <summary>The product structures of the document.</summary>
         public ICollection<ProductStructure> GetProductStructures() => objects.OfType<ProductStructure>().ToList();
 
-        /// <summary>Joins the last two undo steps into one; the stand-in keeps no undo steps.</summary>
+        /// <summary>Joins the last two undo steps into one (under the first one's name).</summary>
         public void MergeTwoTailUndoBlocks()
         {
+            if (UndoSteps.Count > 1)
+                UndoSteps.RemoveAt(UndoSteps.Count - 1);
         }
     }
 }
