@@ -33,8 +33,6 @@ namespace SteelPlugin.Tests.Railings
 
         private static bool Registered(Guid guid) => (bool)Plugin.GetType("App.Naming.PostRegistry").GetMethod("Contains").Invoke(null, new object[] { guid });
 
-        private static string Setting(string name) => (string)Plugin.GetType("Localization.SettingKeys").GetMethod(name).Invoke(null, null);
-
         private static Document Document3D()
         {
             var document = Application.NewDocument();
@@ -77,7 +75,7 @@ namespace SteelPlugin.Tests.Railings
         }
 
         [Fact]
-        public void CustomPost_SavedByTheStartedCommands_InTheLibraryFolderOfThePathSettings_IsRegisteredKeptAndReadBackOnReload_ATakenNameRefused()
+        public void CustomPosts_SavedByTheStartedCommands_InTheLibraryFolderOfThePathSettings_AreRegisteredKeptAndAllReadBackAtTheNextStart_ATakenNameRefused()
         {
             // the custom-post window opens on the library folder of the path settings the started commands hold (their
             // JSON file); confirmed, the folder chosen is saved there and read back, then the post saved into it
@@ -106,14 +104,15 @@ namespace SteelPlugin.Tests.Railings
                 var refused = Assert.Throws<TargetInvocationException>(() => save.Invoke(storage, new object[] { root, template, "Post" }));
                 Assert.Equal("LocalizedException", refused.InnerException.GetType().Name);
 
-                // a post kept in the plug-in's settings section by an earlier session is registered when the plug-in starts
-                var settings = Plugin.GetType("E.SettingsProvider").GetMethod("A").Invoke(null, null);
-                var file = settings.GetType().GetMethod("a").Invoke(settings, null);
-                var earlier = Guid.NewGuid();
-                file.GetType().GetMethod("AddSetting").Invoke(file, new object[] { Setting("GetPluginName"), Setting("GetPostGuidsKey"), earlier.ToString() });
-                Assert.False(Registered(earlier));
+                // a second post saved beside the first: at the next start (the plug-in's settings read anew from their file,
+                // no post registered yet) both are registered
+                var second = (Guid)save.Invoke(storage, new object[] { root, template, "Post 2" });
+                Plugin.GetType("E.SettingsProvider").GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                object posts = Plugin.GetType("App.Naming.PostRegistry").GetField("posts", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                posts.GetType().GetMethod("Clear").Invoke(posts, null);
                 Host.Start();
-                Assert.True(Registered(earlier));
+                Assert.True(Registered(guid));
+                Assert.True(Registered(second));
             }
             finally
             {

@@ -162,6 +162,9 @@ namespace SteelPlugin.Tests.Reports
             Assert.Contains("  IPE 100\r\n  I\r\n  2500.00\r\n", ipe);
             Assert.Contains("  S235JR\r\n  2\r\n", ipe);
             Assert.EndsWith("EN\r\n", ipe);
+            // the sizes of the part's catalogue profile (HEA 200): flange width and thickness, web, root radius, then its
+            // weight a metre of steel and its painting surface a metre
+            Assert.Contains("  1800.00\r\n  100.00\r\n  200.00\r\n  10.00\r\n  6.50\r\n  18.00\r\n  42.26\r\n  1.14\r\n", File.ReadAllText(Path.Combine(export, "2.nc1")));
             Assert.Contains("ExportSucceededCaption", captions);
 
             // a second export beside the first: the files there are kept and the new ones written under free names
@@ -174,16 +177,17 @@ namespace SteelPlugin.Tests.Reports
         /// What the cut-stock window's OK hands on (the window is WPF): the optimiser with the chosen settings and stock
         /// entries, run on the chosen parts grouped by standard and profile; gives the stock entry of IPE 100.
         /// </summary>
-        private static g.StockItem CutIpe(Document document, double stockLength)
+        private g.StockItem CutIpe(Document document, double stockLength)
         {
-            var optimizer = new CutStockOptimizer(new A.ExportContext(), NLog.LogManager.GetLogger("cut-stock-tests"));
+            var profiles = started.Container.Resolve<D.ExportContext>();
+            var optimizer = new CutStockOptimizer(profiles, NLog.LogManager.GetLogger("cut-stock-tests"));
             var stock = new g.StockItem { Material = "EN 10365", Profile = "IPE 100", Length = stockLength };
-            var parameters = new g.CutParameters { StartOffset = 10, MinClampLen = 100, BladeThickness = 3, DistBetweenCuts = 1 };
+            var parameters = new g.CutParameters { StartOffset = 15, MinClampLen = 120, BladeThickness = 4, DistBetweenCuts = 2 };
             parameters.SetStockItems(new List<g.StockItem> { stock });
             var fields = BindingFlags.Instance | BindingFlags.NonPublic;
             typeof(CutStockOptimizer).GetField("cutParameters", fields).SetValue(optimizer, parameters);
             typeof(CutStockOptimizer).GetProperty("SelectedParams").SetValue(optimizer, new CutStockParamsList(parameters.E()));
-            var groups = CutStockOptimizer.GroupByMaterial(Parts(document), new A.ExportContext());
+            var groups = CutStockOptimizer.GroupByMaterial(Parts(document), profiles);
             Assert.Equal(new[] { "HEA 200", "IPE 100" }, groups["EN 10365"].Keys.OrderBy(k => k));
             Answering(Forms.DialogResult.OK, () => Call(optimizer, "ProcessGroups", document, groups));
             return stock;
@@ -192,12 +196,13 @@ namespace SteelPlugin.Tests.Reports
         [Fact]
         public void CutStockOptimisationCutsTheProfilesPartsFromTheFewestBars()
         {
-            var document = BeamModel(Path.Combine(Path.GetTempPath(), "cut-" + Guid.NewGuid().ToString("N")), ("IPE 100", 2500), ("IPE 100", 2500), ("IPE 100", 2000), ("HEA 200", 1800));
+            var document = BeamModel(Path.Combine(Path.GetTempPath(), "cut-" + Guid.NewGuid().ToString("N")),
+                ("IPE 100", 3500), ("IPE 100", 2400), ("IPE 100", 2400), ("IPE 100", 2400), ("IPE 100", 1800), ("IPE 100", 1800), ("HEA 200", 1800));
             // the command id as the host sends it runs up to the optimisation window (WPF), which cannot open here
             Answering(Forms.DialogResult.OK, () => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, Id("Cb")));
-            // 10 trimmed at the start and 100 kept by the clamp leave 5890 of a 6000 bar: two 2500 with a 4 cut between
-            // them fit one bar, the 2000 takes a second
-            Assert.Equal(2, CutIpe(document, 6000).Amount);
+            // 15 trimmed at the start and 120 kept by the clamp leave 7365 of a 7500 bar, a 6 cut between pieces: 3500 and
+            // the two 1800 fill one bar, the three 2400 a second (the longest first into the fullest bar would take three)
+            Assert.Equal(2, CutIpe(document, 7500).Amount);
         }
 
         [Fact]

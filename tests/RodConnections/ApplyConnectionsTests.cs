@@ -29,11 +29,11 @@ namespace SteelPlugin.Tests.RodConnections
         public ApplyConnectionsTests(StartedPlugin started) => this.started = started;
 
         /// <summary>A variable name the builder writes: the plug-in's own string (a hidden one, read as the builder reads it).</summary>
-        private static string Name(int number) =>
+        internal static string Name(int number) =>
             (string)typeof(RodConnectionBuilder).Assembly.GetType("App.Strings.StringTable").GetMethod("GetString" + number).Invoke(null, null);
 
         /// <summary>A fragment file with these variables (the builder's fragment of a kind, or a rod).</summary>
-        private static string FragmentFile(string path, params string[] variables)
+        internal static string FragmentFile(string path, params string[] variables)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllBytes(path, new byte[0]);
@@ -68,12 +68,14 @@ namespace SteelPlugin.Tests.RodConnections
             var model = new ConnectionViewModel();
             string connectionFile = FragmentFile(g.Logger.A(model.Category()), Name(66), Name(69), Name(111));
             string rodFile = RodFile();
-            // The part chosen from the table: its sizes become the connection's (spacing, radius, margin, offset, span,
-            // inset, extent).
-            var bolt = new CatalogItem(2, Guid.NewGuid(), "bolt") { Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt) };
-            var part = new D.ConnectionValue(bolt);
-            part.SetSizes(16, 60, 25, 17, 60, 30, 60);
-            model.Part(part);
+            // The part chosen from the table, as its row event hands it on: its catalogue dimensions become the
+            // connection's sizes (height the spacing, width the radius, flange thickness the margin, flange radius the inset ...).
+            var bolt = new CatalogItem(2, Guid.NewGuid(), "bolt")
+            {
+                Description = new ItemDescription("M20", "Bolt", "ISO", ElementKind.Bolt),
+                Dimensions = new ItemDimensions(20, 48, 15, 32, 70, 35, 65, 0, 20),
+            };
+            model.Part(new D.AngleRodParameters(bolt, null, null, string.Empty));
             var rods = (RodViewModelBase)model;
             rods.Records().Add(Rod(document, rodFile, 0, 0, 1000, 0));
             // The second rod picked near its end: its connections sit at that end.
@@ -89,9 +91,9 @@ namespace SteelPlugin.Tests.RodConnections
             Assert.Equal(4, connections.Length);
             foreach (Fragment3D connection in connections)
             {
-                Assert.Equal(25, connection.GetVariableValue(Name(66), false).RealValue.Value);
-                Assert.Equal(30, connection.GetVariableValue(Name(69), false).RealValue.Value);
-                Assert.Equal(60, connection.GetVariableValue(Name(111), false).RealValue.Value);
+                Assert.Equal(32, connection.GetVariableValue(Name(66), false).RealValue.Value);
+                Assert.Equal(35, connection.GetVariableValue(Name(69), false).RealValue.Value);
+                Assert.Equal(48, connection.GetVariableValue(Name(111), false).RealValue.Value);
             }
             // Each linked to its rod of the first group: at the start (no point picked) or at the picked end.
             string[] links = connections.Select(c => ((ReferenceLCS)c.TargetLCS).Name + rods.Records().FindIndex(r => r.STORED_POSITION.l() == ((ReferenceLCS)c.TargetLCS).Fragment)).ToArray();

@@ -121,19 +121,33 @@ namespace SteelPlugin.Tests.RodConnections
             session.SelectedRecords().Add(Rod(document, rodFile, 0, 0, 0, 1000));
             session.IsVisible(true);
             session.IsLocked(true);
-            if (session is ConnectionViewModel table)
+            var table = session as ConnectionViewModel;
+            if (table != null)
             {
-                // The part chosen from the table (this command's connection is named by it).
-                var part = new D.ConnectionValue(new CatalogItem(2, Guid.NewGuid(), "bolt") { Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt) });
-                part.SetSizes(16, 60, 25, 17, 60, 30, 60);
-                table.Part(part);
+                // The part chosen in the table, as its row event hands it on (this command's connection is named by it,
+                // its catalogue dimensions give the connection's sizes: the flange thickness its margin, the width its
+                // radius).
+                var bolt = new CatalogItem(2, Guid.NewGuid(), "bolt")
+                {
+                    Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt),
+                    Dimensions = new ItemDimensions(16, 44, 12, 27, 60, 30, 60, 0, 16),
+                };
+                table.Part(new D.AngleRodParameters(bolt, null, null, string.Empty));
+                ApplyConnectionsTests.FragmentFile(connectionFile, ApplyConnectionsTests.Name(66), ApplyConnectionsTests.Name(111));
             }
 
             command.OnKeyPressed(new KeyEventArgs { Code = (KeyCode)1014 });
 
             // A connection fragment of the command's kind at each pair: each end of the first group joined to each of
             // the second.
-            Assert.Equal(4, document.GetObjects().OfType<Fragment3D>().Count(f => f.FilePath == connectionFile));
+            Fragment3D[] connections = document.GetObjects().OfType<Fragment3D>().Where(f => f.FilePath == connectionFile).ToArray();
+            Assert.Equal(4, connections.Length);
+            if (table != null)
+                foreach (Fragment3D connection in connections)
+                {
+                    Assert.Equal(27, connection.GetVariableValue(ApplyConnectionsTests.Name(66), false).RealValue.Value);
+                    Assert.Equal(44, connection.GetVariableValue(ApplyConnectionsTests.Name(111), false).RealValue.Value);
+                }
         }
 
         [Fact]

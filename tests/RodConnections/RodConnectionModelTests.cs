@@ -116,22 +116,21 @@ namespace SteelPlugin.Tests.RodConnections
         [Fact]
         public void AChosenFastener_FillsTheSummary_AHoleWithoutSizeTakingTheBoltsDiameter()
         {
-            var bolt = new CatalogItem(2, Guid.NewGuid(), "bolt") { Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt) };
+            var bolt = new CatalogItem(2, Guid.NewGuid(), "bolt")
+            {
+                Description = new ItemDescription("M16", "Bolt", "ISO", ElementKind.Bolt),
+                Dimensions = new ItemDimensions(60, 24, 0, 10, 0, 0, 0, 0, 16),
+            };
             var report = new ReportModel();
 
-            report.SetCurrentItem(new D.ConnectionValue(bolt) { Diameter = 16, Thickness = 10, Spacing = 70 });
+            report.SetCurrentItem(new D.ConnectionValue(bolt));
 
             global::RodConnections.SummaryBuilder summary = report.GetGuid();
             Assert.Equal(16, summary.GetHoleDiameter());
             Assert.Equal(16, summary.GetSecondaryHoleDiameter());
             Assert.Equal(10, summary.GetThickness());
-            Assert.Equal(70, summary.GetSpacing());
             Assert.Equal(bolt.Guid.ToString(), summary.GetGuid());
             Assert.Equal("M16", summary.GetDesignation());
-
-            report.SetCurrentItem(new D.ConnectionValue(bolt) { Diameter = 16, HoleDiameter = 18 });
-            Assert.Equal(18, report.GetGuid().GetHoleDiameter());
-            Assert.Equal(18, report.GetGuid().GetSecondaryHoleDiameter());
         }
         [Fact]
         public void AProfileChosenFromTheCatalogue_GivesTheConnectionItsSizes()

@@ -30,7 +30,12 @@ namespace SteelPlugin.Tests.Stairs
             StraightStairsBuildTests.WriteStairCatalogue();
             BuildAndCheck(
                 builder => Assert.Equal(300, builder.Settings.Reference.GetWidth()),
-                assembly => Assert.Equal(40, assembly.GetVariableValue("LazyString242", false).RealValue.Value));
+                assembly =>
+                {
+                    Assert.Equal(40, assembly.GetVariableValue("LazyString242", false).RealValue.Value);
+                    // the step's catalogue profile (300 x 30, its wall 3) weighs 15.26 kg a metre of steel
+                    Assert.Equal(15.26, assembly.GetVariableValue("WeightLazyString243", false).RealValue.Value, 2);
+                });
         }
 
         private void BuildAndCheck(Action<AssemblyModelBuilder> checkBuilder, Action<Fragment3D> checkAssembly)
@@ -43,6 +48,7 @@ namespace SteelPlugin.Tests.Stairs
                 source.CreateRealVariable("LazyString230", 0);
                 source.CreateRealVariable("LazyString233", 0);
                 source.CreateRealVariable("LazyString242", 0);
+                source.CreateRealVariable("WeightLazyString243", 0);
                 Document document = Application.NewDocument();
                 var builder = started.Container.Resolve<AssemblyModelBuilder>();
                 checkBuilder(builder);

@@ -4,10 +4,13 @@ namespace D
 {
     /// <summary>
     /// A part of a connection chosen from the catalogue (a profile, bolt, stud, anchor ...): the
-    /// catalogue item and the sizes the connection takes from it. Its callers read the sizes under
-    /// readable names (Thickness, Diameter, HoleDiameter ...; GetX() and the property read the same
-    /// value) and under the obfuscated letters D, d, e, E, F, f, G, which the rod-connection models
-    /// copy into their own sizes in that order (spacing, radius, margin, then four more).
+    /// catalogue item and the sizes the connection takes from its dimensions. Its callers read the
+    /// sizes under readable names (length the height, depth the width, thickness the flange
+    /// thickness, diameter and radius as given; the section's area and weight a metre as the profile
+    /// search computes them; GetX() and the property read the same value) and under the obfuscated
+    /// letters D, d, E, e, F, f, G, which read the dimensions in the order SectionDimensions takes
+    /// them (height, width, bar width, flange thickness, transition radius, flange radius, flange
+    /// gradient). Sizes the catalogue does not give are 0.
     /// </summary>
     public class ConnectionValue
     {
@@ -35,35 +38,40 @@ namespace D
         /// <summary>The part's name.</summary>
         public string Name => Item?.Description?.Name;
 
-        public double Thickness { get; set; }
+        private Status.SectionDimensions Dimensions => Item?.Dimensions;
 
-        public double Depth { get; set; }
+        /// <summary>The item's section as the profile search reads it (area and weight a metre, of steel).</summary>
+        private ObjectReference Section => new ObjectReference(Item, null, null, null);
 
-        public double Diameter { get; set; }
+        public double Thickness => Dimensions?.FlangeThickness ?? 0;
 
-        public double Length { get; set; }
+        public double Depth => Dimensions?.Width ?? 0;
 
-        public double Span { get; set; }
+        public double Diameter => Dimensions?.Diameter ?? 0;
 
-        public double Radius { get; set; }
+        public double Length => Dimensions?.Height ?? 0;
 
-        public double Spacing { get; set; }
+        public double Span { get; }
 
-        public double HoleDiameter { get; set; }
+        public double Radius => Dimensions?.Radius ?? 0;
 
-        public double SecondaryHoleDiameter { get; set; }
+        public double Spacing { get; }
 
-        public double Area { get; set; }
+        public double HoleDiameter { get; }
 
-        public double Mass { get; set; }
+        public double SecondaryHoleDiameter { get; }
 
-        public double Weight { get; set; }
+        public double Area => Section.Area;
 
-        public double Density { get; set; }
+        public double Mass { get; }
 
-        public double Coating { get; set; }
+        public double Weight => Section.Weight;
 
-        public double Gauge { get; set; }
+        public double Density => Section.Density;
+
+        public double Coating { get; }
+
+        public double Gauge { get; }
 
         public double GetThickness() => Thickness;
 
@@ -75,27 +83,18 @@ namespace D
 
         public double GetSecondaryHoleDiameter() => SecondaryHoleDiameter;
 
-        private readonly double[] sizes = new double[7];
+        public double D() => Dimensions?.Height ?? 0;
 
-        /// <summary>Sets the sizes read as D, d, e, E, F, f, G (in that order).</summary>
-        public void SetSizes(params double[] values)
-        {
-            for (int i = 0; i < sizes.Length && i < values.Length; i++)
-                sizes[i] = values[i];
-        }
+        public double d() => Dimensions?.Width ?? 0;
 
-        public double D() => sizes[0];
+        public double E() => Dimensions?.BarWidth ?? 0;
 
-        public double d() => sizes[1];
+        public double e() => Dimensions?.FlangeThickness ?? 0;
 
-        public double e() => sizes[2];
+        public double F() => Dimensions?.FlangeTransitionRadius ?? 0;
 
-        public double E() => sizes[3];
+        public double f() => Dimensions?.FlangeRadius ?? 0;
 
-        public double F() => sizes[4];
-
-        public double f() => sizes[5];
-
-        public double G() => sizes[6];
+        public double G() => Dimensions?.FlangeGradient ?? 0;
     }
 }

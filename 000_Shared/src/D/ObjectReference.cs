@@ -6,7 +6,7 @@ namespace D
     /// <summary>
     /// A catalogue profile with the material it is made of, as the profile search, the catalogue window and the
     /// placing tools read it (written for the build from its callers in 020; 001's selection model reads its values through it): its sizes by their letters, its
-    /// section area (mm², from the catalogue entry's dimensions) and its weight per metre (kg/m, the area by the
+    /// section area (mm², from the catalogue entry's dimensions), its outline and its weight per metre (kg/m, the area by the
     /// material's density). No material table stands in the repo: a material is steel (7850 kg/m³) unless a density
     /// is given.
     /// </summary>
@@ -23,6 +23,15 @@ namespace D
             Format = format;
         }
 
+        /// <summary>A section of these dimensions (of no catalogue profile) with its material.</summary>
+        public ObjectReference(SectionDimensions dimensions, string material, double? density, string format)
+            : this((SteelSection)null, material, density, format)
+        {
+            this.dimensions = dimensions;
+        }
+
+        private readonly SectionDimensions dimensions;
+
         public SteelSection Profile { get; }
 
         public string Material { get; }
@@ -32,7 +41,7 @@ namespace D
         /// <summary>The text the values are shown with (a hidden string of the callers).</summary>
         public string Format { get; }
 
-        private SectionDimensions Dimensions => Profile?.Dimensions;
+        private SectionDimensions Dimensions => Profile?.Dimensions ?? dimensions;
 
         public double H => Dimensions?.Height ?? 0;
 
@@ -72,6 +81,25 @@ namespace D
                 if (S > 0 && 2 * S < Math.Min(B, H))
                     return B * H - (B - 2 * S) * (H - 2 * S);
                 return B * H;
+            }
+        }
+
+        /// <summary>
+        /// The section's outline, mm (the surface a metre of it shows is this many mm², its painting surface): a round
+        /// section its circle; a section with flanges and a web its flanges' and web's faces, the four root fillets of the
+        /// flanges' transition radius as arcs; else its rectangle.
+        /// </summary>
+        public double Perimeter
+        {
+            get
+            {
+                if (Dimensions == null)
+                    return 0;
+                if (Dimensions.Diameter > 0)
+                    return Math.PI * Dimensions.Diameter;
+                if (A > 0 && S > 0)
+                    return 4 * B + 2 * H - 2 * S + (2 * Math.PI - 8) * Hz;
+                return 2 * (B + H);
             }
         }
 

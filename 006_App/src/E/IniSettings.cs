@@ -1,25 +1,28 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
 
 namespace E
 {
     /// <summary>
     /// Sectioned settings as text: lines "[section]" open a section, lines "entry=value" set an entry
-    /// in it; blank lines and lines starting with ';' are skipped. Read by 006's SettingsProvider.
+    /// in it; blank lines and lines starting with ';' are skipped. An entry may stand in a section more
+    /// than once (one line a value, as the custom posts are kept). Read by 006's SettingsProvider.
     /// </summary>
     internal class IniSettings
     {
         private string path;
 
-        private readonly Dictionary<string, Dictionary<string, string>> sections = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, List<KeyValuePair<string, string>>> sections = new Dictionary<string, List<KeyValuePair<string, string>>>(StringComparer.OrdinalIgnoreCase);
 
         public static IniSettings Load(string path)
         {
             var result = new IniSettings { path = path };
             if (!File.Exists(path))
                 return result;
-            Dictionary<string, string> current = null;
+            List<KeyValuePair<string, string>> current = null;
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.Trim();
@@ -27,37 +30,47 @@ namespace E
                     continue;
                 if (line.StartsWith("[") && line.EndsWith("]"))
                 {
-                    string name = line.Substring(1, line.Length - 2).Trim();
-                    if (!result.sections.TryGetValue(name, out current))
-                        result.sections[name] = current = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    current = result.Entries(line.Substring(1, line.Length - 2).Trim());
                     continue;
                 }
                 int equals = line.IndexOf('=');
                 if (current == null || equals <= 0)
                     continue;
-                current[line.Substring(0, equals).Trim()] = line.Substring(equals + 1).Trim();
+                current.Add(new KeyValuePair<string, string>(line.Substring(0, equals).Trim(), line.Substring(equals + 1).Trim()));
             }
             return result;
         }
 
+        private List<KeyValuePair<string, string>> Entries(string section)
+        {
+            if (!sections.TryGetValue(section, out var values))
+                sections[section] = values = new List<KeyValuePair<string, string>>();
+            return values;
+        }
+
         /// <summary>
-        /// The entry's text; empty when the section or the entry is missing (the railing builder lower-cases the answer as
-        /// it is, its other readers take an empty one as not set).
+        /// The entry's text (its last value); empty when the section or the entry is missing (the railing builder
+        /// lower-cases the answer as it is, its other readers take an empty one as not set).
         /// </summary>
         public string a(string section, string entry)
         {
-            return sections.TryGetValue(section, out var values) && values.TryGetValue(entry, out var value) ? value : string.Empty;
+            return sections.TryGetValue(section, out var values) ? values.LastOrDefault(pair => string.Equals(pair.Key, entry, StringComparison.OrdinalIgnoreCase)).Value ?? string.Empty : string.Empty;
         }
 
         /// <summary>The same, as 006's label resolver reads it.</summary>
         public string GetValue(string section, string entry) => a(section, entry);
 
-        /// <summary>Sets the entry and writes the settings back to their file.</summary>
+        /// <summary>Sets the entry (its one value) and writes the settings back to their file.</summary>
         public void AddSetting(string section, string entry, string value)
         {
-            if (!sections.TryGetValue(section, out var values))
-                sections[section] = values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            values[entry] = value;
+            Entries(section).RemoveAll(pair => string.Equals(pair.Key, entry, StringComparison.OrdinalIgnoreCase));
+            AddValue(section, entry, value);
+        }
+
+        /// <summary>Adds a value to the entry, keeping the values it has, and writes the settings back to their file.</summary>
+        public void AddValue(string section, string entry, string value)
+        {
+            Entries(section).Add(new KeyValuePair<string, string>(entry, value));
             var lines = new List<string>();
             foreach (var pair in sections)
             {
@@ -68,11 +81,29 @@ namespace E
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllLines(path, lines);
         }
-    
-        /// <summary>The entries of a section (a copy), or null when the file has no such section.</summary>
+
+        /// <summary>
+        /// The entries of a section (a copy, each value of an entry given more than once kept under its own copy of the
+        /// entry's name), or null when the file has no such section.
+        /// </summary>
         public Dictionary<string, string> GetSection(string section)
         {
-            return sections.TryGetValue(section, out var values) ? new Dictionary<string, string>(values, StringComparer.OrdinalIgnoreCase) : null;
+            if (!sections.TryGetValue(section, out var values))
+                return null;
+            var copy = new Dictionary<string, string>(EachEntry.Instance);
+            foreach (var pair in values)
+                copy.Add(new string(pair.Key.ToCharArray()), pair.Value);
+            return copy;
         }
-}
+
+        /// <summary>Tells a section's entries apart by the entry itself, so that an entry given more than once is there each time.</summary>
+        private sealed class EachEntry : IEqualityComparer<string>
+        {
+            public static readonly EachEntry Instance = new EachEntry();
+
+            public bool Equals(string x, string y) => ReferenceEquals(x, y);
+
+            public int GetHashCode(string text) => RuntimeHelpers.GetHashCode(text);
+        }
+    }
 }

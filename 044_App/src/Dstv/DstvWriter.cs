@@ -91,7 +91,7 @@ namespace Dstv
         private List<KeyValuePair<string, string>> Header(DstvPart part)
         {
             string profile = string.Empty, code = "SO", grade = string.Empty;
-            double length = 0, height = 0, width = 0, flange = 0, web = 0;
+            double length = 0, height = 0, width = 0, flange = 0, web = 0, radius = 0, weight = 0, surface = 0;
             double[] cuts = new double[4];
             if (part.Profile != null)
             {
@@ -102,6 +102,13 @@ namespace Dstv
                 height = part.Profile.Dimensions.Height;
                 width = part.Profile.Dimensions.Width;
                 cuts = new[] { part.Profile.Cuts.StartWeb, part.Profile.Cuts.EndWeb, part.Profile.Cuts.StartFlange, part.Profile.Cuts.EndFlange };
+                // The section's sizes, weight a metre (of the part's material) and outline from its catalogue profile.
+                var section = new global::D.ObjectReference(part.Profile.Section.Profile, grade, null, null);
+                flange = section.A;
+                web = section.S;
+                radius = section.Hz;
+                weight = section.Weight;
+                surface = section.Perimeter / 1000;
             }
             else if (part.Plate != null)
             {
@@ -133,9 +140,9 @@ namespace Dstv
                 Field("FlangeWidth", Number(width)),
                 Field("FlangeThickness", Number(flange)),
                 Field("WebThickness", Number(web)),
-                Field("Radius", Number(0)),
-                Field("WeightPerMeter", Number(0)),
-                Field("PaintingSurfacePerMeter", Number(0)),
+                Field("Radius", Number(radius)),
+                Field("WeightPerMeter", Number(weight)),
+                Field("PaintingSurfacePerMeter", Number(surface)),
                 Field("WebStartCut", Number(cuts[0])),
                 Field("WebEndCut", Number(cuts[1])),
                 Field("FlangeStartCut", Number(cuts[2])),

@@ -21,8 +21,11 @@ namespace G
 
         public static OperationKind A(Operation operation, out Operation baseOperation, bool top) => GetOperationKind(operation, out baseOperation, top);
 
-        /// <summary>The profile part's geometry; null when the operation is no profile part. The export context names no profile the variables lack, so it is not read.</summary>
-        public static J.BaseGeometry CreateGeometry(Operation operation, A.ExportContext context, BasePoint3D startPoint)
+        /// <summary>
+        /// The profile part's geometry; null when the operation is no profile part. Its section's catalogue profile (and
+        /// with it the section's width) is the one the export context's catalogue holds under its designation and standard.
+        /// </summary>
+        public static J.BaseGeometry CreateGeometry(Operation operation, D.ExportContext context, BasePoint3D startPoint)
         {
             Fragment3D fragment = FindProfileFragment(operation, true);
             if (fragment == null)
@@ -34,12 +37,14 @@ namespace G
             geometry.Material = Text(fragment, e.VariableKeys.sH);
             geometry.Dimensions.Length = Real(fragment, e.VariableKeys.sh);
             geometry.Dimensions.Height = Real(fragment, e.VariableKeys.sI);
+            geometry.Section.Profile = context?.Find(geometry.Section.Designation, geometry.Section.Standard);
+            geometry.Dimensions.Width = geometry.Section.Profile?.Dimensions?.Width ?? 0;
             return geometry;
         }
 
-        public static J.BaseGeometry a(Operation operation, A.ExportContext context, BasePoint3D startPoint) => CreateGeometry(operation, context, startPoint);
+        public static J.BaseGeometry a(Operation operation, D.ExportContext context, BasePoint3D startPoint) => CreateGeometry(operation, context, startPoint);
 
-        public static J.BaseGeometry GetBaseGeometry(Operation operation, A.ExportContext context, BasePoint3D startPoint) => CreateGeometry(operation, context, startPoint);
+        public static J.BaseGeometry GetBaseGeometry(Operation operation, D.ExportContext context, BasePoint3D startPoint) => CreateGeometry(operation, context, startPoint);
 
         private static Fragment3D FindProfileFragment(Operation operation, bool top)
         {

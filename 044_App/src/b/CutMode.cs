@@ -1,6 +1,6 @@
 namespace b
 {
-    /// <summary>How the optimiser lays pieces onto bars: Optimal puts each piece, longest first, into the bar it fills best.</summary>
+    /// <summary>How the optimiser lays pieces onto bars: Optimal on the fewest bars.</summary>
     public enum CutMode
     {
         Optimal,

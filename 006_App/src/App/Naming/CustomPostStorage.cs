@@ -7,8 +7,8 @@ namespace App.Naming
     /// <summary>
     /// Saves a custom post: the template document chosen in the custom-post window copied into the library folder under
     /// the name given (a name already taken there is refused with a LocalizedException, as the caller expects), the new
-    /// post given a GUID, registered (PostRegistry) and kept in the plug-in's settings section, where the plug-in reads it
-    /// at its next start.
+    /// post given a GUID, registered (PostRegistry) and kept in the plug-in's settings section beside the posts saved
+    /// before, where the plug-in reads them at its next start.
     /// </summary>
     internal class CustomPostStorage
     {
@@ -21,7 +21,7 @@ namespace App.Naming
             File.Copy(templatePath, target);
             Guid guid = Guid.NewGuid();
             PostRegistry.Register(guid);
-            E.SettingsProvider.A().a().AddSetting(global::Localization.SettingKeys.GetPluginName(), global::Localization.SettingKeys.GetPostGuidsKey(), guid.ToString());
+            E.SettingsProvider.A().a().AddValue(global::Localization.SettingKeys.GetPluginName(), global::Localization.SettingKeys.GetPostGuidsKey(), guid.ToString());
             return guid;
         }
     }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
-using D = A;
 using System.Text;
 using System.Windows.Forms;
 using WELBETOR.RalreRio.Plugins.Documentation;

@@ -39,7 +39,7 @@ namespace App.ReportEngine
         internal static readonly string settingsCaption = CommandTitles.DocumentationSettings;
         internal static readonly string exportCaption = CommandTitles.CutStockExport;
 
-        private readonly A.ExportContext _exportContext;
+        private readonly D.ExportContext _exportContext;
         private readonly ILogger _logger;
         private readonly Bootstrap.IResolver _resolver;
         private readonly App.Commands.MainPlugin _pluginHost;
@@ -66,7 +66,7 @@ namespace App.ReportEngine
         /// <param name="exportContext"></param>
         /// <param name="resolver"></param>
         /// <param name="pluginHost"></param>
-        public DocumentationPlugin(ILogger logger, A.ExportContext exportContext, Bootstrap.IResolver resolver, App.Commands.MainPlugin pluginHost)
+        public DocumentationPlugin(ILogger logger, D.ExportContext exportContext, Bootstrap.IResolver resolver, App.Commands.MainPlugin pluginHost)
         {
             _exportContext = exportContext;
             _resolver = resolver;

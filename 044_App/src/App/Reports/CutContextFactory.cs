@@ -1,6 +1,5 @@
 using App.ReportEngine;
 using D;
-using ExportContext = A.ExportContext;
 using G;
 using J;
 using TFlex.Model.Model3D;

@@ -53,8 +53,8 @@ namespace Stairs.Catalog
 
         public double Radius => Profile.Dimensions.Radius;
 
-        /// <summary>The catalogue gives no weight of its profiles.</summary>
-        public double Weight => 0d;
+        /// <summary>The weight of a metre of the profile, kg/m: its section's area from its dimensions, of steel.</summary>
+        public double Weight => new global::D.ObjectReference(Profile.Dimensions, materialName, null, null).Weight;
 
         public double D() => Profile.Dimensions.Height;
 
