@@ -2,7 +2,7 @@ using TFlex.Model;
 
 namespace ProfilePlugin
 {
-    /// <summary>A profile drawing's size by its variable's name (written for the build from its caller): the variable's value, 0 without one.</summary>
+    /// <summary>A profile drawing's size by its variable's name: the variable's value, 0 without one.</summary>
     internal static class DimensionCalculator
     {
         public static double C(Document document, string name) => document.FindVariable(name)?.RealValue ?? 0.0;

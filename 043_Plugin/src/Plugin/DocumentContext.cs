@@ -1,7 +1,7 @@
 namespace ProfilePlugin
 {
     /// <summary>
-    /// The context the profile manager is made with (written for the build from its one caller, which keeps it and
+    /// The context the profile manager is made with (the manager keeps it and
     /// reads nothing of it): the document active when the manager was made.
     /// </summary>
     internal class DocumentContext

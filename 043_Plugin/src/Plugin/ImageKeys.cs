@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace ProfilePlugin
 {
-    /// <summary>The custom-profile button's icons, not in the repo (written for the build): blank placeholders.</summary>
+    /// <summary>The custom-profile button's icons: blank placeholders.</summary>
     internal static class ImageKeys
     {
         public static Bitmap B() => new Bitmap(16, 16);

@@ -1,8 +1,8 @@
 namespace ProfilePlugin
 {
     /// <summary>
-    /// The messages shown when a profile drawing closes, hidden strings that no file holds (written for the build
-    /// from their caller, which puts the profile's name into them): each is its own name.
+    /// The messages shown when a profile drawing closes, hidden strings (their caller
+    /// puts the profile's name into them): each is its own name.
     /// </summary>
     internal static class MessageKeys
     {

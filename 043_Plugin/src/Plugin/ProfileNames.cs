@@ -8,7 +8,7 @@ using WELBETOR.RalreRio.Beams.Profiles.UI.Windows;
 namespace ProfilePlugin
 {
     /// <summary>
-    /// The custom-profile plug-in's calls under their one-letter names (joined for the build): its profile service is
+    /// The custom-profile plug-in's calls under their one-letter names: its profile service is
     /// 033's document handler (A creates a profile and its drawing, b saves a profile, adding it when new), its profile
     /// data are 033's edit and save contexts (A the profile, a the overwrite flag, B the drawing), its selection
     /// source is 034's change notifier (A adds a handler, a removes it; the change's payload is A), and its container
