@@ -1,8 +1,8 @@
 namespace E
 {
     /// <summary>
-    /// The report part's localized texts (field names, captions, messages). Their resource is not in the
-    /// repo: each accessor returns its own name, so keys stay distinct.
+    /// The report part's localized texts (field names, captions, messages):
+    /// each accessor returns its own name, so keys stay distinct.
     /// </summary>
     internal static class BomFieldNames
     {

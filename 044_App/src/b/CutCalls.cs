@@ -1,6 +1,6 @@
 namespace b
 {
-    /// <summary>The method form in which PagesFrame reads a cut's and a laid piece's values (another version of these classes).</summary>
+    /// <summary>The method form in which PagesFrame reads a cut's and a laid piece's values.</summary>
     public static class CutCalls
     {
         public static double Position(this CutAngle angle) => angle.Position;

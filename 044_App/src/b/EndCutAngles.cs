@@ -3,8 +3,8 @@ using System;
 namespace b
 {
     /// <summary>
-    /// CutStockOptimizer's angle converter (b.AngleConverter there; renamed here, as 049 reads B.AngleConverter with
-    /// namespace b in scope). Brings end-cut angles (radians) into (-pi/2, pi/2] and makes those within the tolerance of a square cut exactly 0.</summary>
+    /// CutStockOptimizer's angle converter.
+    /// Brings end-cut angles (radians) into (-pi/2, pi/2] and makes those within the tolerance of a square cut exactly 0.</summary>
     public static class EndCutAngles
     {
         public static void A(ref double angle1, ref double angle2, ref double angle3, ref double angle4, double tolerance)

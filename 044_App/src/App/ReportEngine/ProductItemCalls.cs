@@ -2,7 +2,7 @@ namespace App.ReportEngine
 {
     /// <summary>
     /// The method form in which some of 044's files read an IProductItem's properties (item.Identifier(),
-    /// item.Label() ...), as the older version of the interface declared them, and an ItemNode's position and a
+    /// item.Label() ...), and an ItemNode's position and a
     /// SourceStack's count.
     /// </summary>
     public static class ProductItemCalls

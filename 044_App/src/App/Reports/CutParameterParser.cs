@@ -245,7 +245,7 @@ namespace App.Reports {
             });
         }
 
-        // The names the cut-stock dialog's view models call (another version of this parser): each is one of the
+        // The names the cut-stock dialog's view models call: each is one of the
         // members above; the three unit texts stand for decimal places of lengths, of angles and for counts.
         public Blank CreateBlank(string material, string profile) => CreateEmptyTableItem(material, profile);
 

@@ -1,7 +1,7 @@
 namespace App.Reports.Strings
 {
     /// <summary>
-    /// The report part's hidden strings. Its encoded table is not in the repo: each accessor returns
+    /// The report part's hidden strings: each accessor returns
     /// its own name, so keys stay distinct.
     /// </summary>
     internal static class StringTable
