@@ -1,7 +1,7 @@
 namespace D
 {
     /// <summary>
-    /// The rods' element as the model editor shows it (written for the build from its callers in 045): the profile and
+    /// The rods' element as the model editor shows it: the profile and
     /// the material. a() is the profile; A(profile) puts another profile in (the footprint a model change carries).
     /// </summary>
     public class CommitArgs

@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// The fill command's document context (written for the build from its callers in 045): made by the command, handed to
+    /// The fill command's document context: made by the command, handed to
     /// its frame-filling engine and its dimension editor, which shows its dimensions on a drawing kind and view kind.
     /// </summary>
     public class DocumentContext

@@ -1,6 +1,6 @@
 namespace I
 {
-    /// <summary>The kinds the fill command's dimension editor gives (written for the build from its callers in 045).</summary>
+    /// <summary>The kinds the fill command's dimension editor gives.</summary>
     public static class DirectionKinds
     {
         /// <summary>How the step between the rods is dimensioned; the one kind the code names is the default (between axes).</summary>

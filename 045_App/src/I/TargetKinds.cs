@@ -1,6 +1,6 @@
 namespace I
 {
-    /// <summary>The kinds the fill command's object selector gives (written for the build from its callers in 045).</summary>
+    /// <summary>The kinds the fill command's object selector gives.</summary>
     public static class TargetKinds
     {
         /// <summary>What the rods' direction is taken from: nothing, two nodes, or an edge.</summary>

@@ -3,8 +3,8 @@ using System.Drawing;
 namespace N
 {
     /// <summary>
-    /// Images and tooltips of the frame-filling command's buttons (ribbon, automenu, option and mode buttons) (written for the build from its callers). The
-    /// images are not in the repo: each is a blank placeholder; the tooltips are hidden strings and return their own names.
+    /// Images and tooltips of the frame-filling command's buttons (ribbon, automenu, option and mode buttons). The
+    /// images are blank placeholders; the tooltips are hidden strings and return their own names.
     /// </summary>
     internal static class CommandIcons
     {

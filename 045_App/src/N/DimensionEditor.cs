@@ -4,7 +4,7 @@ using TFlex.Dialogs;
 namespace N
 {
     /// <summary>
-    /// The fill command's dimension editor (written for the build from its callers in 045): the dimension kind of the step
+    /// The fill command's dimension editor: the dimension kind of the step
     /// as a choice (set by the command through d(), or chosen by the user, which is reported), with its sizes and the
     /// document kind it is shown on; it belongs to the command's document context.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace N
 {
     /// <summary>
-    /// The sizes of the fill command's dimension editor (written for the build from its callers in 045): C() its width,
+    /// The sizes of the fill command's dimension editor: C() its width,
     /// c() its height and the view kind it is shown in, b() its text size.
     /// </summary>
     public class DimensionSettings

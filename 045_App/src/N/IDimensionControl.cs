@@ -4,7 +4,7 @@ using TFlex.Dialogs;
 namespace N
 {
     /// <summary>
-    /// The fill command's dimension editor as its properties panel sees it (written for the build from its callers in 045):
+    /// The fill command's dimension editor as its properties panel sees it:
     /// A(handler) follows the dimension kind chosen, c() is its control, a() the kind chosen, d() its kind's slot, E() its
     /// sizes, e() the document kind it is shown on.
     /// </summary>

@@ -4,7 +4,7 @@ using TFlex.Dialogs;
 namespace N
 {
     /// <summary>
-    /// The fill command's layout panel as its properties panel sees it (written for the build from its callers in 045):
+    /// The fill command's layout panel as its properties panel sees it:
     /// A(handler) follows the frame source chosen or a request to read the frame's geometry again, A() is its control,
     /// A(item) shows a frame source as chosen.
     /// </summary>

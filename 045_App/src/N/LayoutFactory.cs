@@ -2,7 +2,7 @@ using TFlex.Dialogs;
 
 namespace N
 {
-    /// <summary>Frames the fill command's panels put their controls in (written for the build from its callers in 045).</summary>
+    /// <summary>Frames the fill command's panels put their controls in.</summary>
     public static class LayoutFactory
     {
         /// <summary>A frame under the caption holding the controls.</summary>

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace N
 {
     /// <summary>
-    /// The fill command's layout panel (written for the build from its callers in 045): the frame sources (profile, path,
+    /// The fill command's layout panel: the frame sources (profile, path,
     /// loop) as a choice, the picked frame object, and a button that asks for the frame's geometry to be read again.
     /// The command puts the picked frame in by its source: A a profile, a a path, B a loop.
     /// </summary>

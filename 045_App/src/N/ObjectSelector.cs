@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace N
 {
     /// <summary>
-    /// The fill command's direction picker (written for the build from its callers in 045): the source of the rods'
+    /// The fill command's direction picker: the source of the rods'
     /// direction (two nodes or an edge) as a choice, and the objects picked for it. A(node) puts the first node, a(node)
     /// the second, B(edge) the edge; A() gives the nodes (A() the first, a() the second), a() the edge (A()).
     /// </summary>

@@ -9,7 +9,7 @@ using TFlex.Model.Model3D.Visual;
 namespace i
 {
     /// <summary>
-    /// The frame-filling engine of the "fill a contour" command (written for the build from its callers in
+    /// The frame-filling engine of the "fill a contour" command (used by
     /// ContourEditCommand, PropertiesPanel and ProfileSelector). In: a closed contour (the edges of a profile's bodies, a
     /// path's contours or a loop, lying in one plane), the direction the rods run in, the step between them and the
     /// rods' element (profile and material). Out: the rods that fill the contour, as preview lines and, on Enter, as
@@ -25,7 +25,7 @@ namespace i
     public class ContourEditor
     {
         /// <summary>
-        /// How the rods' direction is found. The profile selector offers the two modes under another version's names:
+        /// How the rods' direction is found. The profile selector offers the two modes under other names:
         /// its first item (Weld) is the first mode, its second (Threaded) the second, so each pair shares a value.
         /// </summary>
         public enum ContourMode

@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace i
 {
-    /// <summary>The element the fill command starts with (written for the build from its callers in 045): the catalogue's first profile, no material.</summary>
+    /// <summary>The element the fill command starts with: the catalogue's first profile, no material.</summary>
     public static class ModelFactory
     {
         public static D.CommitArgs a(Profiles.IRecordRepository catalogue) => new D.CommitArgs(catalogue.Find().FirstOrDefault(), null);

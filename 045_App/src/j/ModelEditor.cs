@@ -5,7 +5,7 @@ using TFlex.Dialogs;
 namespace j
 {
     /// <summary>
-    /// The fill command's element editor (written for the build from its callers in 045): the rods' profile, chosen from
+    /// The fill command's element editor: the rods' profile, chosen from
     /// the profile catalogue, and their material; and a button that lets the user pick an operation in the model to take
     /// them from. A(handler of SourceArgs) follows a change of the element, A(handler) the button; A() is its control,
     /// a() the element shown, A(model, profile) shows another element with that profile.

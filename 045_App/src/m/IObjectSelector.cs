@@ -4,7 +4,7 @@ using TFlex.Dialogs;
 namespace m
 {
     /// <summary>
-    /// The fill command's object selector as its properties panel sees it (written for the build from its callers in 045):
+    /// The fill command's object selector as its properties panel sees it:
     /// A(handler) follows the direction source chosen, a() is its control, A() the source chosen, a(source) shows one
     /// chosen, B() clears the picked objects.
     /// </summary>

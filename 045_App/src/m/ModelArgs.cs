@@ -1,6 +1,6 @@
 namespace m
 {
-    /// <summary>The object selector's notice of the direction source chosen (written for the build from its callers in 045).</summary>
+    /// <summary>The object selector's notice of the direction source chosen.</summary>
     public class ModelArgs : System.EventArgs
     {
         private readonly I.TargetKinds.Selection selection;

@@ -1,6 +1,6 @@
 namespace m
 {
-    /// <summary>A change of the rods' profile (its footprint, A()) (written for the build from its callers in 045).</summary>
+    /// <summary>A change of the rods' profile (its footprint, A()).</summary>
     public class ModelChangeArgs : System.EventArgs
     {
         private readonly Status.SteelSection footprint;

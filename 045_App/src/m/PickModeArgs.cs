@@ -1,6 +1,6 @@
 namespace m
 {
-    /// <summary>The layout panel's notice of the frame source chosen (written for the build from its callers in 045).</summary>
+    /// <summary>The layout panel's notice of the frame source chosen.</summary>
     public class PickModeArgs : System.EventArgs
     {
         private readonly N.LayoutItem item;

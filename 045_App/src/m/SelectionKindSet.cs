@@ -2,7 +2,7 @@ using TFlex.Dialogs;
 
 namespace m
 {
-    /// <summary>The execution modes the fill command offers, as a choice (written for the build from its callers in 045): A() its control, A(mode) the mode chosen.</summary>
+    /// <summary>The execution modes the fill command offers, as a choice: A() its control, A(mode) the mode chosen.</summary>
     public class SelectionKindSet
     {
         private readonly SelectControl control = new SelectControl();

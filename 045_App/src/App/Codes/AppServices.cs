@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace App.Codes
 {
     /// <summary>
-    /// The fill command's helpers (written for the build from its callers; 047's ModelConverter is their twin): U() the
+    /// The fill command's helpers (047's ModelConverter is their twin): U() the
     /// execution mode commands start with; GetElementType the rods' element from the editor's model; GetModel the element
     /// of an operation picked in the model (its fragment's catalogue profile and material); CheckAndRemoveParents
     /// detaches a made rod from parents that are not in its document.

@@ -1,8 +1,8 @@
 namespace App.Codes
 {
     /// <summary>
-    /// Where the fill command stands in 042's ribbon and menu: B() the caption of its group (named by a hidden accessor
-    /// that stands nowhere, so one of 042's groups is taken: DescriptionText, which no other part fills).
+    /// Where the fill command stands in 042's ribbon and menu: B() the caption of its group (one of 042's groups:
+    /// DescriptionText, which no other part fills).
     /// </summary>
     internal static class Captions
     {

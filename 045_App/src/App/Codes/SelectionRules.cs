@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace App.Codes
 {
     /// <summary>
-    /// What an operation picked in the model is, as the fill command asks it (written for the build from its caller):
+    /// What an operation picked in the model is, as the fill command asks it:
     /// 042's OperationHelper, whose result ProcessOperation reads, under the command's kinds: a fragment (found, or
     /// nested), a body (a beam), a sheet (a plate, a sandwich panel, a coating) or a path (a line, arc or spline rod).
     /// </summary>

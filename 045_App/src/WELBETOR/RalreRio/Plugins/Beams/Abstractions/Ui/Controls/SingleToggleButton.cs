@@ -5,7 +5,7 @@ using System.Windows.Controls.Primitives;
 namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls
 {
     /// <summary>
-    /// A single on/off button of the beam panels (WPF; written for the build from its callers in 045): Fill(state) sets its
+    /// A single on/off button of the beam panels (WPF): Fill(state) sets its
     /// state without a notice, ValueChanged tells of the user's toggles.
     /// </summary>
     public class SingleToggleButton : ToggleButton
