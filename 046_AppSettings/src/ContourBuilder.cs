@@ -6,8 +6,8 @@ using Geometry;
 namespace App.Settings
 {
     /// <summary>
-    /// Builds the grating's outline from the ring of straight pieces joining the picked points (written for the build from
-    /// its caller): A(piece) adds the next piece; A() gives the closed polygon, or null when the pieces do not close into
+    /// Builds the grating's outline from the ring of straight pieces joining the picked points:
+    /// A(piece) adds the next piece; A() gives the closed polygon, or null when the pieces do not close into
     /// a ring or enclose no area (three points on one line, points picked twice).
     /// </summary>
     internal class ContourBuilder

@@ -7,8 +7,8 @@ using TFlex.Model.Model2D;
 namespace App.Settings
 {
     /// <summary>
-    /// The grating's outline, a closed polygon in the plane of the picked points (in document units; written for the
-    /// build from its callers): A(document, page, relative) draws it on the page of the grating document as one closed
+    /// The grating's outline, a closed polygon in the plane of the picked points (in document units):
+    /// A(document, page, relative) draws it on the page of the grating document as one closed
     /// polyline, from its own first point when relative.
     /// </summary>
     internal class ContourResult

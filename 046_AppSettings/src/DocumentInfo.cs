@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace App.Settings
 {
-    /// <summary>The grating command's image: not in the repo, a blank placeholder.</summary>
+    /// <summary>The grating command's image: a blank placeholder.</summary>
     internal static class DocumentInfo
     {
         public static Bitmap aO() => new Bitmap(32, 32);

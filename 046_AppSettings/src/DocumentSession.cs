@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace App.Settings
 {
     /// <summary>
-    /// The grating plug-in's session (written for the build from its callers): the grating file being made (the path it
+    /// The grating plug-in's session: the grating file being made (the path it
     /// is saved to and the path it is placed from), the grating document the start dialog made and whether that dialog is
     /// shown for it. CreateFromDialog asks for the new grating's name in the gratings folder (a free name proposed);
     /// RunStartup (the start dialog) makes a new grating document from the template under a name the user gives.

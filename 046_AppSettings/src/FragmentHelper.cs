@@ -5,7 +5,7 @@ using TFlex.Model.Model3D;
 namespace App.Settings
 {
     /// <summary>
-    /// The grating plug-in's fragments (written for the build from its callers): BME the id of the grating preset saved in
+    /// The grating plug-in's fragments: BME the id of the grating preset saved in
     /// the settings (read at session start); A(fragment) whether a fragment is a grating: one of the grating files the
     /// plug-in saves into its gratings folder.
     /// </summary>

@@ -8,7 +8,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Settings
 {
     /// <summary>
-    /// Turns the picked gratings in their plane (written for the build from its callers; on 042's SelectionCommand): each
+    /// Turns the picked gratings in their plane (on 042's SelectionCommand): each
     /// about the normal of its placement (its coordinate system's Z axis, through its origin), a quarter turn to start
     /// with; R turns them a quarter more, Enter fixes each at a coordinate system turned so (one change of the
     /// document), Esc leaves them as they were. A grating placed without a coordinate system is left.

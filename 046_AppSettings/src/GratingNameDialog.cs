@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace App.Settings
 {
-    /// <summary>The dialog that asks for a new grating's file name (written for the build from DocumentSession's callers): a name box, OK and Cancel.</summary>
+    /// <summary>The dialog that asks for a new grating's file name: a name box, OK and Cancel.</summary>
     internal class GratingNameDialog : Form
     {
         private readonly TextBox name = new TextBox { Dock = DockStyle.Top };

@@ -1,8 +1,8 @@
 namespace App.Settings
 {
     /// <summary>
-    /// Where the grating command stands in 042's ribbon and menu: E() the caption of its group (named by a hidden
-    /// accessor that stands nowhere, so one of 042's groups is taken: HintText, which no other part fills).
+    /// Where the grating command stands in 042's ribbon and menu: E() the caption of its group (one of 042's groups:
+    /// HintText, which no other part fills).
     /// </summary>
     internal static class GroupCaptions
     {

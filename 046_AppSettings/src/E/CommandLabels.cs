@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Hidden strings of the grid commands (written for the build: each accessor returns its own name).
+    /// Hidden strings of the grid commands: each accessor returns its own name.
     /// </summary>
     internal static class CommandLabels
     {

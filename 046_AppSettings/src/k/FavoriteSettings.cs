@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace k
 {
     /// <summary>
-    /// The settings of a grating preset (written for the build from its callers in 046): its kind, template, material,
+    /// The settings of a grating preset: its kind, template, material,
     /// sizes, thicknesses and options. Getters and setters are named apart, as the preset editor's loading (getters) and
     /// building (setters) and the favourite's Apply (getters written through) pair them field by field. The values are
     /// the objects themselves, so a value written through a getter stays in the settings.

@@ -1,6 +1,6 @@
 namespace k
 {
-    /// <summary>A named choice of the grating preset (its template, its material) (written for the build from its callers in 046): B() the name.</summary>
+    /// <summary>A named choice of the grating preset (its template, its material): B() the name.</summary>
     public class FormatOption
     {
         private readonly string text;

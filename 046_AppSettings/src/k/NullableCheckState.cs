@@ -1,7 +1,7 @@
 namespace k
 {
     /// <summary>
-    /// An on/off setting of the grating preset that can also be unset (written for the build from its callers in 046):
+    /// An on/off setting of the grating preset that can also be unset:
     /// the check state of a toggle (null when undetermined), Value 1 when on and 0 when off, as the preset writes it.
     /// </summary>
     public class NullableCheckState

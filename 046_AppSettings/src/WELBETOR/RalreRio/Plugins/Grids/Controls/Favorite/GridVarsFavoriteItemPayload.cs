@@ -5,7 +5,7 @@ using k;
 namespace WELBETOR.RalreRio.Plugins.Grids.Controls.Favorite
 {
     /// <summary>
-    /// The saved grating preset (written for the build from its callers in 046: the favourite's Apply reads it, the
+    /// The saved grating preset (the favourite's Apply reads it, the
     /// preset editor's Update writes it from the preset's settings).
     /// </summary>
     [Obfuscation(Exclude = true, ApplyToMembers = true)]
