@@ -254,7 +254,7 @@ namespace BeamDistribution
 		}
 
 		/// <summary>
-		/// Empties the objects shown with the preview (written for the build from its caller, which starts a new row).
+		/// Empties the objects shown with the preview (its caller starts a new row).
 		/// </summary>
 		public void a()
 		{

@@ -1,7 +1,7 @@
 namespace BeamDistribution
 {
     /// <summary>
-    /// Caption of the linear array command; a hidden string that returns its own name (written for the build from its callers).
+    /// Caption of the linear array command; a hidden string that returns its own name.
     /// </summary>
     internal static class CaptionProvider
     {

@@ -3,7 +3,7 @@ using System;
 namespace BeamDistribution
 {
     /// <summary>
-    /// Carries where the row's coordinate system is to be taken from (written for the build from its callers).
+    /// Carries where the row's coordinate system is to be taken from.
     /// </summary>
     internal class CommitArgs : EventArgs
     {

@@ -3,7 +3,7 @@ using System;
 namespace BeamDistribution
 {
     /// <summary>
-    /// Raised when the beam profile was chosen again, so the row is recalculated (written for the build from its callers).
+    /// Raised when the beam profile was chosen again, so the row is recalculated.
     /// </summary>
     internal class DataRefreshArgs : EventArgs
     {

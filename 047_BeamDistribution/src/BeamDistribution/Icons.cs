@@ -3,8 +3,8 @@ using System.Drawing;
 namespace BeamDistribution
 {
     /// <summary>
-    /// Images and button captions of the linear array command. The images are not in the repo: each is a blank
-    /// placeholder; the captions are hidden strings and return their own names (written for the build from its callers).
+    /// Images and button captions of the linear array command. The images are blank
+    /// placeholders; the captions are hidden strings and return their own names.
     /// </summary>
     internal static class Icons
     {

@@ -3,7 +3,7 @@ using System;
 namespace BeamDistribution
 {
     /// <summary>
-    /// Carries the kind of objects chosen in the editor (written for the build from its callers).
+    /// Carries the kind of objects chosen in the editor.
     /// </summary>
     internal class ItemSelectedArgs : EventArgs
     {

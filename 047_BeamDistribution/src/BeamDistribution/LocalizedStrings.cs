@@ -135,7 +135,7 @@ namespace BeamDistribution {
             return ResourceManager.GetString("UseCrystalLatticeElementName", resourceCulture);
         }
 
-        // Captions of the beam row's properties panel, read from the same resources (written for the build from their callers).
+        // Captions of the beam row's properties panel, read from the same resources.
         internal static string BeamProfileTitle => ResourceManager.GetString("BeamProfileTitle", resourceCulture);
 
         internal static string GuidingProfile => ResourceManager.GetString("GuidingProfile", resourceCulture);

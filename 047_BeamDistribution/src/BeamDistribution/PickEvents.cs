@@ -1,7 +1,7 @@
 namespace BeamDistribution
 {
     /// <summary>
-    /// Steps of picking the objects the row is laid along (written for the build from its callers).
+    /// Steps of picking the objects the row is laid along.
     /// </summary>
     internal static class PickEvents
     {

@@ -1,8 +1,7 @@
 namespace BeamDistribution
 {
     /// <summary>
-    /// Status bar prompts and automenu captions of the direction command; hidden strings, each returns its own name
-    /// (written for the build from its callers).
+    /// Status bar prompts and automenu captions of the direction command; hidden strings, each returns its own name.
     /// </summary>
     internal static class Prompts
     {

@@ -1,7 +1,7 @@
 namespace BeamDistribution
 {
     /// <summary>
-    /// Kind of objects the row is laid along: paths, edges, nodes or loops (written for the build from its callers).
+    /// Kind of objects the row is laid along: paths, edges, nodes or loops.
     /// </summary>
     internal enum SelectionKind
     {

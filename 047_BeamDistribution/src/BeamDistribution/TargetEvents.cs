@@ -1,7 +1,7 @@
 namespace BeamDistribution
 {
     /// <summary>
-    /// Where the row's coordinate system is taken from (written for the build from its callers).
+    /// Where the row's coordinate system is taken from.
     /// </summary>
     internal static class TargetEvents
     {

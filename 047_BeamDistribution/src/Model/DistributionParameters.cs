@@ -29,7 +29,7 @@ namespace BeamDistribution
         /// </summary>
         public void B(bool mirror) => isMirrored = mirror;
 
-        // What the direction command gives the row (written for the build from its callers): the document the beams are
+        // What the direction command gives the row: the document the beams are
         // made in, the line they are laid along, the direction they stand in and its normal, the plane distances are
         // projected on, and the objects shown with the preview; and what the calculation gives: the positions along the
         // line, the beams' points and axes, and the decorations drawn for them.

@@ -1,6 +1,6 @@
 namespace BeamDistribution
 {
-    /// <summary>The fix point a fresh beam takes until the user picks another (written for the build from its callers).</summary>
+    /// <summary>The fix point a fresh beam takes until the user picks another.</summary>
     public class FixPointDefault
     {
         private FixPointMode mode = FixPointMode.Default;

@@ -15,7 +15,7 @@ namespace BeamDistribution
         }
 
         /// <summary>
-        /// The beam of a picked beam operation (written for the build from its callers): the catalogue's profile of the
+        /// The beam of a picked beam operation: the catalogue's profile of the
         /// operation's fragment file, with the fragment's material; null without a fragment.
         /// </summary>
         public static PointValue A(D.OperationResult result, Profiles.IRecordRepository catalogue)
@@ -31,11 +31,11 @@ namespace BeamDistribution
 
         private static readonly FixPointDefault fixPointDefault = new FixPointDefault();
 
-        /// <summary>The fix point new beams take (written for the build from its callers).</summary>
+        /// <summary>The fix point new beams take.</summary>
         public static FixPointDefault U() => fixPointDefault;
 
         /// <summary>
-        /// The fix points a beam of the profile can take (written for the build from its callers): without a profile only
+        /// The fix points a beam of the profile can take: without a profile only
         /// the default one, with one also its start.
         /// </summary>
         public static FixPointMode[] GetFixPointModes(Status.SteelSection profile)

@@ -1,6 +1,6 @@
 namespace BeamDistribution
 {
-    /// <summary>The model a beam row is made in: the command's document (written for the build from its callers).</summary>
+    /// <summary>The model a beam row is made in: the command's document.</summary>
     internal static class ModelFactory
     {
         public static TFlex.Model.Document A(TFlex.Model.Document document) => document;

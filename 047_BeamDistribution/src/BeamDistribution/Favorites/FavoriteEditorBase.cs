@@ -7,7 +7,7 @@ using WELBETOR.RalreRio.Favorites.Domain;
 namespace K
 {
     /// <summary>
-    /// A command's properties panel over favourites of payload T (written for the build from its callers): the
+    /// A command's properties panel over favourites of payload T: the
     /// favourites are kept in the program's favourites store under the panel's name; the selected one is the current
     /// favourite, which the panel reads when it opens and writes back when the user edits; choosing another favourite
     /// has the panel load it. Its first form is the favourites list.

@@ -7,7 +7,7 @@ using WELBETOR.RalreRio.Favorites.Domain;
 namespace K
 {
     /// <summary>
-    /// The favourites of a store with the one selected (written for the build from its callers): selecting one unselects
+    /// The favourites of a store with the one selected: selecting one unselects
     /// the others and each is saved with its state; Update saves the edits of one.
     /// </summary>
     internal class FavoriteSelection<T> where T : class, new()

@@ -2,7 +2,7 @@ using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
 
 namespace K
 {
-    /// <summary>The favourite selected in a favourites list (written for the build from its callers).</summary>
+    /// <summary>The favourite selected in a favourites list.</summary>
     internal class SelectedFavorite
     {
         public SelectedFavorite(IFavoriteItem valueSource)

@@ -1,6 +1,6 @@
 namespace m
 {
-    /// <summary>Holds a value a panel shows and edits, e.g. the objects of a list (written for the build from its callers).</summary>
+    /// <summary>Holds a value a panel shows and edits, e.g. the objects of a list.</summary>
     internal class ArrayHolder<T>
     {
         public ArrayHolder(T value)

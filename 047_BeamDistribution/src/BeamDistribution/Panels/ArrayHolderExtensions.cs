@@ -3,7 +3,7 @@ using TFlex.Model;
 
 namespace m
 {
-    /// <summary>Adding to a held list of objects (written for the build from its callers).</summary>
+    /// <summary>Adding to a held list of objects.</summary>
     internal static class ArrayHolderExtensions
     {
         /// <summary>Adds the object at the end of the list, once; null is not added.</summary>

@@ -6,7 +6,7 @@ using TFlex.Dialogs;
 namespace m
 {
     /// <summary>
-    /// The panel of the beam placed at each point (written for the build from its callers): its profile, chosen from the
+    /// The panel of the beam placed at each point: its profile, chosen from the
     /// program's profile catalogue, and its fix point; a button asks to take the beam from one in the model. A profile
     /// chosen by the user is reported through ProfileSelected; SetValue shows a beam without a report.
     /// </summary>

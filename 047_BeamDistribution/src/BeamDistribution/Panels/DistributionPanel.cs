@@ -6,7 +6,7 @@ using TFlex.Dialogs;
 namespace m
 {
     /// <summary>
-    /// The panel of what the row is laid along (written for the build from its callers): the kind (paths, edges, nodes or
+    /// The panel of what the row is laid along: the kind (paths, edges, nodes or
     /// loops), the objects picked for each kind, and whether a row through nodes closes on its first node. Choosing a
     /// kind in the panel is reported through ItemSelected; the command sets it through SetMode without a report.
     /// </summary>

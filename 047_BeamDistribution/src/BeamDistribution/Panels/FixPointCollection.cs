@@ -4,7 +4,7 @@ using TFlex.Dialogs;
 
 namespace m
 {
-    /// <summary>The fix points the beam's profile offers, as a choice (written for the build from its callers).</summary>
+    /// <summary>The fix points the beam's profile offers, as a choice.</summary>
     internal class FixPointCollection
     {
         private readonly SelectControl select = new SelectControl();

@@ -2,7 +2,7 @@ using BeamDistribution;
 
 namespace m
 {
-    /// <summary>The picked nodes a row runs through (written for the build from its callers).</summary>
+    /// <summary>The picked nodes a row runs through.</summary>
     internal class ObjectCollectionSource : SelectableList<SelectionKind>
     {
         public ObjectCollectionSource(string label) : base(SelectionKind.Nodes, label)

@@ -10,7 +10,7 @@ using WELBETOR.RalreRio.Shared.Classes;
 namespace m
 {
     /// <summary>
-    /// The panel of the direction the beams stand in (written for the build from its callers): taken from a coordinate
+    /// The panel of the direction the beams stand in: taken from a coordinate
     /// system's axis, from one vertex or node to another, or along a straight edge. The user's choice of where it is
     /// taken from is reported through Committed; each new direction through OnDockPlaneChanged. With auto-rotation on,
     /// the panel's controls are disabled.

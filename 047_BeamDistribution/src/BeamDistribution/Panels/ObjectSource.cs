@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace m
 {
-    /// <summary>The picked edges a row runs along, each with the point it was picked at (written for the build from its callers).</summary>
+    /// <summary>The picked edges a row runs along, each with the point it was picked at.</summary>
     internal class ObjectSource : SelectableList<SelectionKind>
     {
         public ObjectSource(string label) : base(SelectionKind.Edges, label)

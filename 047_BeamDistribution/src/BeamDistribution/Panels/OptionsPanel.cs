@@ -8,7 +8,7 @@ using WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionSpaci
 namespace m
 {
     /// <summary>
-    /// The panel of how the beams are spread along the line (written for the build from its callers): the distance
+    /// The panel of how the beams are spread along the line: the distance
     /// method and the settings of each (largest step; step, offset and free distances at the ends; count and start),
     /// how distances are measured, whether they are projected and whether the ends of the line take beams. The user's
     /// edits go into the distance settings and are reported through their DistanceChanged; Refresh shows the settings

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace BeamDistribution
 {
     /// <summary>
-    /// A captioned numeric input of a parameter (written for the build from its callers): A() is its control, A(handler)
+    /// A captioned numeric input of a parameter: A() is its control, A(handler)
     /// subscribes to the input's value changes (the input is the sender), A(parameter) shows a parameter's value.
     /// </summary>
     internal class Q

@@ -4,8 +4,7 @@ using TFlex.Model;
 namespace m
 {
     /// <summary>
-    /// The objects picked in the model for one kind of line of the row, shown in an object list (written for the build
-    /// from its callers).
+    /// The objects picked in the model for one kind of line of the row, shown in an object list.
     /// </summary>
     internal class SelectableList<TKind>
     {

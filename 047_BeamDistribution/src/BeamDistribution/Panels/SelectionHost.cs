@@ -3,7 +3,7 @@ using BeamDistribution;
 
 namespace m
 {
-    /// <summary>A panel where the user chooses the kind of objects the row is laid along (written for the build from its callers).</summary>
+    /// <summary>A panel where the user chooses the kind of objects the row is laid along.</summary>
     internal class SelectionHost
     {
         public event EventHandler<ItemSelectedArgs> ItemSelected;

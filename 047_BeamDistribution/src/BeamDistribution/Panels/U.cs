@@ -6,7 +6,7 @@ using TFlex.Model;
 namespace BeamDistribution
 {
     /// <summary>
-    /// A list of model objects picked for the preview (written for the build from its callers): a() is its control,
+    /// A list of model objects picked for the preview: a() is its control,
     /// A(handler) subscribes to the user's changes of the list.
     /// </summary>
     internal class U : ArrayHolder<ModelObject[]>

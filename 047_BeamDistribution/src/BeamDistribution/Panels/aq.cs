@@ -2,7 +2,7 @@ using System;
 
 namespace BeamDistribution
 {
-    /// <summary>The user changed a list of model objects (written for the build from its callers).</summary>
+    /// <summary>The user changed a list of model objects.</summary>
     internal class aq : EventArgs
     {
     }

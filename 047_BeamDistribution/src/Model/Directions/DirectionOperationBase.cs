@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BeamDistribution
 {
     /// <summary>
-    /// A direction operation kept as a polyline (written for the build from its callers): each curve is taken by points
+    /// A direction operation kept as a polyline: each curve is taken by points
     /// along its parameter range, lengths and points are measured along the polyline.
     /// </summary>
     internal abstract class DirectionOperationBase : IDirectionOperation

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BeamDistribution
 {
     /// <summary>
-    /// The line of picked edges, in the order they were picked (written for the build from its callers): each edge is
+    /// The line of picked edges, in the order they were picked: each edge is
     /// walked from the end away from the point where it was clicked to the other, so the row starts where the user
     /// clicked.
     /// </summary>

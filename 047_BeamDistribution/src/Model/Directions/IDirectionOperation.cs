@@ -3,8 +3,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace BeamDistribution
 {
     /// <summary>
-    /// The line a beam row is laid along, built from what was picked (a path, edges, a loop or nodes) (written for the
-    /// build from its callers): D() builds it, C() tells whether it closes on itself (a closed line has no ends to put
+    /// The line a beam row is laid along, built from what was picked (a path, edges, a loop or nodes):
+    /// D() builds it, C() tells whether it closes on itself (a closed line has no ends to put
     /// beams on); the row's settings measure distances along it.
     /// </summary>
     public interface IDirectionOperation

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace BeamDistribution
 {
-    /// <summary>The line of a picked loop: its edges in order, closed (written for the build from its callers).</summary>
+    /// <summary>The line of a picked loop: its edges in order, closed.</summary>
     internal class LoopOperation : DirectionOperationBase
     {
         private readonly BaseLoop loop;

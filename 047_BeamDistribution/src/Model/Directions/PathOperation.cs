@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace BeamDistribution
 {
-    /// <summary>The line of a picked 3D path: the edges of its wire bodies in order (written for the build from its callers).</summary>
+    /// <summary>The line of a picked 3D path: the edges of its wire bodies in order.</summary>
     internal class PathOperation : DirectionOperationBase
     {
         private readonly Path3D path;

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BeamDistribution
 {
     /// <summary>
-    /// The line through picked nodes, in the order they were picked (written for the build from its callers); with the
+    /// The line through picked nodes, in the order they were picked; with the
     /// panel's closing state set it goes back to the first node.
     /// </summary>
     internal class PointDirectionOperation : DirectionOperationBase

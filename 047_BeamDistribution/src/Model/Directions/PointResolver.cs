@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BeamDistribution
 {
     /// <summary>
-    /// The point of an edge the user clicked on (written for the build from its callers): the point of the edge's curve
+    /// The point of an edge the user clicked on: the point of the edge's curve
     /// nearest to the ray the document's 3D view casts through the cursor; the edge's start without a 3D view.
     /// </summary>
     internal static class PointResolver
