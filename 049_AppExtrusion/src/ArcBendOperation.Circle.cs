@@ -2,7 +2,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace App.Extrusion
 {
-    /// <summary>The arc bend's parts its decompiled file calls and does not hold (written for the build from their callers in ArcBendOperation.cs).</summary>
+    /// <summary>The arc bend's parts ArcBendOperation.cs calls.</summary>
     public partial class ArcBendOperation
     {
         /// <summary>

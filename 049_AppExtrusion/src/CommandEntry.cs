@@ -1,7 +1,7 @@
 namespace App.Extrusion
 {
     /// <summary>
-    /// A command the plug-in lists by id and text (written for the build from its caller, 049's ModelPlugin.GetCommands):
+    /// A command the plug-in lists by id and text (049's ModelPlugin.GetCommands):
     /// 042's menu entry with no icons.
     /// </summary>
     public class CommandEntry : App.Selection.ToolbarEntry

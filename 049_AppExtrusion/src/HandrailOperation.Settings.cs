@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>The handrail's part its decompiled file calls and does not hold (written for the build from its caller, RebuildHandrail).</summary>
+    /// <summary>The handrail's part RebuildHandrail calls.</summary>
     public partial class HandrailOperation
     {
         /// <summary>

@@ -7,8 +7,8 @@ using TFlex.Model;
 namespace App.Extrusion
 {
     /// <summary>
-    /// 042's plug-in base (ApplicationModule: the host interface's members) under the names 049's ModelPlugin overrides
-    /// (written for the build from its one caller): the start creates the operation providers, the command entries are the
+    /// 042's plug-in base (ApplicationModule: the host interface's members) under the names 049's ModelPlugin overrides:
+    /// the start creates the operation providers, the command entries are the
     /// host's menu items, the features its object-type icons, a command sent on a document reaches OnDocumentUpdated, a
     /// proxy the host asks for comes from CreateProxyObject, an object changed reaches OnObjectChanged, a document the host
     /// opens reaches OnDocumentOpened (a new one reaches it through ApplicationModule's member of that name).

@@ -1,7 +1,7 @@
 namespace App.Extrusion
 {
     /// <summary>
-    /// An object-type icon the plug-in offers (written for the build from its caller, 049's ModelPlugin.GetFeatures, which
+    /// An object-type icon the plug-in offers (049's ModelPlugin.GetFeatures, which
     /// offers none): 042's icon item.
     /// </summary>
     public class PluginFeature : App.Selection.IconItem

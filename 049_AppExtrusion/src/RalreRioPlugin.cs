@@ -115,8 +115,8 @@ namespace App.Extrusion
                return arcBend;
             case 1006:
                return new HolePatternOperation(handle);
-            // The handrail (type 1009) writes its data for saved documents (HandrailOperation.Write/Read) and was
-            // missing here, so a saved handrail came back without its object.
+            // The handrail (type 1009) writes its data for saved documents (HandrailOperation.Write/Read);
+            // a saved handrail comes back with its object.
             case 1009:
                return new HandrailOperation(handle);
          }

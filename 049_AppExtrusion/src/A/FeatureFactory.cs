@@ -1,7 +1,7 @@
 namespace A
 {
     /// <summary>
-    /// A placed fragment's variables (written for the build from its callers: 049's arc bend reads and sets its
+    /// A placed fragment's variables (049's arc bend reads and sets its
     /// fragment's offset and sweep variables through it).
     /// </summary>
     public static class FeatureFactory

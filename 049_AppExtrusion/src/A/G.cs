@@ -1,6 +1,6 @@
 namespace A
 {
-    /// <summary>How a profile's material is counted (written for the build from its callers: 049's bends list their material by length).</summary>
+    /// <summary>How a profile's material is counted (049's bends list their material by length).</summary>
     public enum G
     {
         Length

@@ -3,7 +3,7 @@ using System;
 namespace B
 {
     /// <summary>
-    /// Degrees and radians (written for the build from its callers: 049's bends turn their frames and profile offsets by
+    /// Degrees and radians (049's bends turn their frames and profile offsets by
     /// angles given in degrees, and report arc angles measured in radians in degrees; 057's platform layout writes its
     /// calculated angles in degrees with a()).
     /// </summary>

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace B
 {
     /// <summary>
-    /// Circles of the arc bend's input (written for the build from its callers: 049's arc bend fits its arc through two
+    /// Circles of the arc bend's input (049's arc bend fits its arc through two
     /// points with a radius, or through three points, in a plane). The circle's parameter 0 is at the first point.
     /// </summary>
     public static class ArcFactory

@@ -3,7 +3,7 @@ using System;
 namespace B
 {
     /// <summary>
-    /// A point of a profile's section plane (written for the build from its callers: 049's bends keep the section's
+    /// A point of a profile's section plane (049's bends keep the section's
     /// outline and the profile's anchor offset as these and turn them about a centre).
     /// </summary>
     public class PlanarOffset

@@ -1,7 +1,7 @@
 namespace B
 {
     /// <summary>
-    /// A point of a section plane turned about its origin (written for the build from its callers: 049's arc bend turns
+    /// A point of a section plane turned about its origin (049's arc bend turns
     /// the profile's anchor and corners by the profile's rotation).
     /// </summary>
     public class PlanarPoint

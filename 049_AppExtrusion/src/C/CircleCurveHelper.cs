@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// A helper curve, a line or a circle, that the bends measure along (written for the build from its callers: 049's
+    /// A helper curve, a line or a circle, that the bends measure along (049's
     /// bend keeps a segment's trimmed and original curve as these and measures parameters on them; the arc bend finds
     /// where its circle meets planes, projects points onto it and makes coaxial circles through points). A circle's
     /// parameter is its angle from the semi-axis about the normal (radians); a line's the distance from its origin.

@@ -3,8 +3,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// An arc of a circle from a start hit to where the circle meets an end plane (written for the build from its
-    /// callers: 049's arc bend compares candidate arcs by their sweep and places its profile from their start and plane).
+    /// An arc of a circle from a start hit to where the circle meets an end plane
+    /// (049's arc bend compares candidate arcs by their sweep and places its profile from their start and plane).
     /// </summary>
     public class CircularCurve
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace C
 {
     /// <summary>
-    /// A connected chain of curve segments, one contour of a profile (written for the build from its callers: 049's
+    /// A connected chain of curve segments, one contour of a profile (049's
     /// ProfileExtrusionOperation turns each into a wire; D.ConstraintSource makes them).
     /// </summary>
     public class CurveChain

@@ -4,8 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// Where a curve meets something, with the curve's tangent and normal there (written for the build from its callers:
-    /// 049's arc bend finds where its circle meets a plane and starts an arc from the nearest hit).
+    /// Where a curve meets something, with the curve's tangent and normal there
+    /// (049's arc bend finds where its circle meets a plane and starts an arc from the nearest hit).
     /// </summary>
     public class CurveHit
     {

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// A curve over a range of its parameter (written for the build from its callers: 049's ProfileExtrusionOperation
+    /// A curve over a range of its parameter (049's ProfileExtrusionOperation
     /// makes a wire generator's segment of A() and a()).
     /// </summary>
     public class CurveSegment

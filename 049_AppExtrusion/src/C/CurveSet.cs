@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace C
 {
-    /// <summary>The hits found on a curve (written for the build from its callers: 049's arc bend collects where a curve meets its boundary).</summary>
+    /// <summary>The hits found on a curve (049's arc bend collects where a curve meets its boundary).</summary>
     public class CurveSet : List<CurveHit>
     {
         public CurveSet(IEnumerable<CurveHit> hits, CircleCurveHelper curve) : base(hits)

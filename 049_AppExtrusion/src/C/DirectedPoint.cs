@@ -2,7 +2,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace C
 {
-    /// <summary>A direction at a point of a curve hit (written for the build from its callers: 049's arc bend reads a hit's tangent and normal through it).</summary>
+    /// <summary>A direction at a point of a curve hit (049's arc bend reads a hit's tangent and normal through it).</summary>
     public class DirectedPoint
     {
         private readonly BasePoint3D point;

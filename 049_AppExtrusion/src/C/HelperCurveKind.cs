@@ -1,6 +1,6 @@
 namespace C
 {
-    /// <summary>What a helper curve is (written for the build from its callers: 049's bend measures extensions along lines as lengths, along arcs as angles).</summary>
+    /// <summary>What a helper curve is (049's bend measures extensions along lines as lengths, along arcs as angles).</summary>
     public enum HelperCurveKind
     {
         Line,

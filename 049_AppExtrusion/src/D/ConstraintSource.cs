@@ -7,7 +7,7 @@ namespace D
 {
     /// <summary>
     /// A 3D profile as the source of an extrusion: its key, its name, its contours as chains of curve segments and its
-    /// surface (written for the build from its callers: 049's ProfileExtrusionOperation builds its wires from d(), compares
+    /// surface (049's ProfileExtrusionOperation builds its wires from d(), compares
     /// A() to know whether the profile changed, names itself after e() and keeps F(); G.FragmentHelper.A makes it).
     /// </summary>
     public class ConstraintSource

@@ -1,8 +1,8 @@
 namespace D
 {
     /// <summary>
-    /// The provider of the plug-in's profile extrusions as the registry hands it out (written for the build from its
-    /// implementation, 049's ProxyOperationManager): tells the host's operations that are such extrusions.
+    /// The provider of the plug-in's profile extrusions as the registry hands it out
+    /// (implemented by 049's ProxyOperationManager): tells the host's operations that are such extrusions.
     /// </summary>
     public interface IOperationProvider
     {

@@ -1,8 +1,8 @@
 namespace D
 {
     /// <summary>
-    /// A provider that creates, finds and deletes the plug-in's operations of one kind (written for the build from its
-    /// implementation, 049's ProxyOperationManager over H.IParameterized).
+    /// A provider that creates, finds and deletes the plug-in's operations of one kind
+    /// (implemented by 049's ProxyOperationManager over H.IParameterized).
     /// </summary>
     public interface IOperationProvider2<T>
     {

@@ -1,7 +1,7 @@
 namespace G
 {
     /// <summary>
-    /// Which way an arc runs from its start to its end plane (written for the build from its callers: 049's arc bend
+    /// Which way an arc runs from its start to its end plane (049's arc bend
     /// looks for a forward or a backward arc, and for either when neither is asked for).
     /// </summary>
     public enum ArcKind

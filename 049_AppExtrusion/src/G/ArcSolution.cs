@@ -1,7 +1,7 @@
 namespace G
 {
     /// <summary>
-    /// Where an end plane lies from a profile section at the end of an arc (written for the build from its callers: 049's
+    /// Where an end plane lies from a profile section at the end of an arc (049's
     /// arc bend sets its fragment's end offsets from it): the plane's point offset in the section's up and side
     /// directions, less the profile's anchor, and the plane's normal in the section's frame.
     /// </summary>

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace G
 {
     /// <summary>
-    /// The geometry the bends solve at their joints and ends (written for the build from its callers: 049's bend meets
+    /// The geometry the bends solve at their joints and ends (049's bend meets
     /// two neighbouring segments, the arc bend places its profile at an end plane and picks the arc to a set of planes).
     /// </summary>
     public static class ArcSolver

@@ -1,6 +1,6 @@
 namespace G
 {
-    /// <summary>The arc bend's default placement mode (049's ArcBendOperation.GetDefaultMode) (written for the build from its callers).</summary>
+    /// <summary>The arc bend's default placement mode (049's ArcBendOperation.GetDefaultMode).</summary>
     public enum DefaultMode
     {
         Normal

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace G
 {
     /// <summary>
-    /// Where the plug-in's operation providers register (written for the build from its callers: 049's providers
+    /// Where the plug-in's operation providers register (049's providers
     /// register themselves when its plug-in starts; the registered ones are handed out to whoever creates or finds such
     /// operations) and the profile source of an extrusion is made.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace G
 {
     /// <summary>
-    /// The parameters of a profile extrusion that can be set or referenced (written for the build from its callers: 049's
+    /// The parameters of a profile extrusion that can be set or referenced (049's
     /// ProfileExtrusionOperation maps each onto its reference code).
     /// </summary>
     public enum ReferenceKind

@@ -1,6 +1,6 @@
 namespace G
 {
-    /// <summary>A plane's normal in a profile section's frame (written for the build from its callers: 049's arc bend flips its offsets by the signs of its parts).</summary>
+    /// <summary>A plane's normal in a profile section's frame (049's arc bend flips its offsets by the signs of its parts).</summary>
     public class SolutionAxis
     {
         private readonly double up;

@@ -1,7 +1,7 @@
 namespace H
 {
     /// <summary>
-    /// A parametric operation of the plug-in as its providers hand it out (written for the build from its callers: 049's
+    /// A parametric operation of the plug-in as its providers hand it out (049's
     /// ProxyOperationManager creates, finds and deletes them; the profile extrusion implements it).
     /// </summary>
     public interface IParameterized

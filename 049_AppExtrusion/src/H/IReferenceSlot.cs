@@ -2,7 +2,7 @@ namespace H
 {
     /// <summary>
     /// An operation whose parameters are set by kind: as a value, or as a reference to a model object or a geometry
-    /// (written for the build from its callers: 049's profile extrusion implements it over G.ReferenceKind).
+    /// (049's profile extrusion implements it over G.ReferenceKind).
     /// </summary>
     public interface IReferenceSlot<TKind>
     {

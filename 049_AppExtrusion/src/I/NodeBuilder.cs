@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace I
 {
     /// <summary>
-    /// A node placed by three real properties of a plug-in operation (written for the build from its callers: 049's bends
+    /// A node placed by three real properties of a plug-in operation (049's bends
     /// and handrail keep their points as properties in document units and make nodes of them in the model's).
     /// </summary>
     public class NodeBuilder

@@ -5,8 +5,8 @@ using TFlex.Model.Model3D;
 namespace I
 {
     /// <summary>
-    /// A coordinate system given by three nodes: its origin, a point on its X axis and one towards its Y axis (written for
-    /// the build from its callers: 049's bends place their fragments by these).
+    /// A coordinate system given by three nodes: its origin, a point on its X axis and one towards its Y axis
+    /// (049's bends place their fragments by these).
     /// </summary>
     public class PointCollector
     {

@@ -1,8 +1,8 @@
 namespace J
 {
     /// <summary>
-    /// An arc the arc bend found to an end plane, with the placement solved there (written for the build from its
-    /// callers: 049's arc bend finds these forward and backward and makes its arc from one).
+    /// An arc the arc bend found to an end plane, with the placement solved there
+    /// (049's arc bend finds these forward and backward and makes its arc from one).
     /// </summary>
     public class ArcCandidate : f.ArcCurve
     {

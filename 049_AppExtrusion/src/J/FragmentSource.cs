@@ -1,7 +1,7 @@
 namespace J
 {
     /// <summary>
-    /// Where a profile section is anchored (written for the build from its callers: 049's arc bend subtracts the anchor
+    /// Where a profile section is anchored (049's arc bend subtracts the anchor
     /// of its fragment's section, or none for a new one, when it places its end).
     /// </summary>
     public abstract class FragmentSource

@@ -1,8 +1,8 @@
 namespace J
 {
     /// <summary>
-    /// The plug-in's handrail operation as its provider hands it out (written for the build from its implementation,
-    /// 049's HandrailOperation, and its provider): set on a path's segment with height and rotation, then built.
+    /// The plug-in's handrail operation as its provider hands it out
+    /// (implemented by 049's HandrailOperation): set on a path's segment with height and rotation, then built.
     /// </summary>
     public interface IHandrailHost
     {

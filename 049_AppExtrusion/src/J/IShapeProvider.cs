@@ -1,7 +1,7 @@
 namespace J
 {
     /// <summary>
-    /// The provider of the plug-in's arc bends (written for the build from its implementation, 049's
+    /// The provider of the plug-in's arc bends (implemented by 049's
     /// ExternalOperationFactory): creates one in a document and finds the one behind an operation or its fragment.
     /// </summary>
     public interface IShapeProvider

@@ -4,8 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace J
 {
     /// <summary>
-    /// A placed profile fragment at a point, with the catalogue it came from (written for the build from its callers:
-    /// 049's arc bend places its profile from it). The section runs along the fragment's coordinate system's X axis with
+    /// A placed profile fragment at a point, with the catalogue it came from
+    /// (049's arc bend places its profile from it). The section runs along the fragment's coordinate system's X axis with
     /// its Z axis up.
     /// </summary>
     public class PlacementContext

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>How a hole pattern is turned on its face, plain or mirrored (049's HolePatternOperation) (written for the build from its callers).</summary>
+    /// <summary>How a hole pattern is turned on its face, plain or mirrored (049's HolePatternOperation).</summary>
     public enum ArrangementMode
     {
         Horizontal,

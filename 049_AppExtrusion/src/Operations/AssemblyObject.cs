@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Extrusion
 {
     /// <summary>
-    /// The plug-in's hole pattern as its provider hands it out (written for the build from its implementation, 049's
+    /// The plug-in's hole pattern as its provider hands it out (implemented by 049's
     /// HolePatternOperation, and its provider, which restores its records and references from its attributes).
     /// </summary>
     public interface AssemblyObject

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D;
 namespace App.Extrusion
 {
     /// <summary>
-    /// A fastener set a hole pattern places at each hole (written for the build from its callers: 049's hole pattern and
+    /// A fastener set a hole pattern places at each hole (049's hole pattern and
     /// its provider): its name and kind, its holes, its parts by where they stack, the hole depth, the base length and
     /// the parameter value (the pattern's property it is stored under).
     /// </summary>

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>One part of a fastener set: its catalogue data, its fragment file and how thick it stacks (written for the build from its callers: 049's hole pattern places and sizes its parts by it).</summary>
+    /// <summary>One part of a fastener set: its catalogue data, its fragment file and how thick it stacks (049's hole pattern places and sizes its parts by it).</summary>
     public class AssemblyPart
     {
         public AssemblyPart(string designation, string standard, string material, string size, string fragmentPath, double thickness)

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>Where the hole-pattern provider registers when the plug-in starts (written for the build from its caller, 049's AssemblyOperationProvider); the registered one is handed out.</summary>
+    /// <summary>Where the hole-pattern provider registers when the plug-in starts (049's AssemblyOperationProvider); the registered one is handed out.</summary>
     public static class AssemblyProviderRegistry
     {
         public static IAssemblyProvider Provider { get; private set; }

@@ -1,8 +1,8 @@
 namespace App.Extrusion
 {
     /// <summary>
-    /// Attribute names linking a hole pattern, the objects it makes and the objects it stands on (no file holds them:
-    /// written for the build from their callers, 049's HolePatternOperation and its provider). The provider reads back
+    /// Attribute names linking a hole pattern, the objects it makes and the objects it stands on (used by
+    /// 049's HolePatternOperation and its provider). The provider reads back
     /// under one name what the operation writes under another, so those names are one: the pattern fragment (Profile),
     /// the first cut tool (Part) and the further ones (CapListBuilder, numbered), the boolean cuts (EntryBuilder,
     /// InsertListBuilder), the faces (Path, InstancePath) and the coordinate system (StartLcs). Every link the operation

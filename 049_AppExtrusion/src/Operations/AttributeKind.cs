@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>The parts of a fastener set, in the order they are stacked (written for the build from its callers).</summary>
+    /// <summary>The parts of a fastener set, in the order they are stacked.</summary>
     public enum AttributeKind
     {
         Upper1,

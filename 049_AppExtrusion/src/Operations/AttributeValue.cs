@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>A text value written into a fragment's variable (written for the build from its callers: 049's hole pattern).</summary>
+    /// <summary>A text value written into a fragment's variable (049's hole pattern).</summary>
     public class AttributeValue
     {
         private AttributeValue(string text)

@@ -3,7 +3,7 @@ using System;
 namespace App.Extrusion
 {
     /// <summary>
-    /// The profile a bend places along its path (written for the build from its callers: 049's BendOperation copies it,
+    /// The profile a bend places along its path (049's BendOperation copies it,
     /// writes its data into its properties, places its fragments through its builder and measures its section): the
     /// catalogue profile, where it came from and the name of the data. Its sizes are the profile's; a profile a bend
     /// stored carries the bend's own sizes.

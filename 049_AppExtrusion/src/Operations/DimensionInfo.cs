@@ -1,7 +1,7 @@
 namespace App.Extrusion
 {
     /// <summary>
-    /// A profile's sizes as a bend stores them with its data (written for the build from its caller, 049's
+    /// A profile's sizes as a bend stores them with its data (049's
     /// BendOperation, which rebuilds its profile from its stored properties): 022's section dimensions, their height and
     /// width the bounding ones, with the bend's own values beside.
     /// </summary>

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D;
 namespace App.Extrusion
 {
     /// <summary>
-    /// The document's units and named objects the operations look up (written for the build from its callers: 049's
+    /// The document's units and named objects the operations look up (049's
     /// operations keep lengths as properties in document units and the model in the geometry's).
     /// </summary>
     public static class DocumentScale

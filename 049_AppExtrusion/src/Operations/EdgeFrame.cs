@@ -4,8 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Extrusion
 {
     /// <summary>
-    /// A right-handed frame a bend's profile section travels with along its path (written for the build from its callers:
-    /// 049's BendOperation): its origin, the section's X and Y axes and the run direction Z. A frame is carried from one
+    /// A right-handed frame a bend's profile section travels with along its path
+    /// (049's BendOperation): its origin, the section's X and Y axes and the run direction Z. A frame is carried from one
     /// segment to the next by turning it (the least turn that takes its Z to the new run) and along an arc by turning it
     /// about the arc's normal.
     /// </summary>

@@ -6,8 +6,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Extrusion
 {
     /// <summary>
-    /// One segment of a bend: its curve over its interval, the frame of its section and the section's outline (written for
-    /// the build from its callers: 049's BendOperation trims neighbouring segments at their joint). Trimming by a plane cuts
+    /// One segment of a bend: its curve over its interval, the frame of its section and the section's outline
+    /// (049's BendOperation trims neighbouring segments at their joint). Trimming by a plane cuts
     /// the end nearer to where the plane meets the curve, records the trimmed interval and the angles the cut makes with
     /// the section's axes.
     /// </summary>

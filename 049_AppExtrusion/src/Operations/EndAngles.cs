@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>The miter and twist angles (degrees) a segment of a bend is cut by at its start and end (written for the build from its callers: 049's BendOperation).</summary>
+    /// <summary>The miter and twist angles (degrees) a segment of a bend is cut by at its start and end (049's BendOperation).</summary>
     public class EndAngles
     {
         private double startMiter;

@@ -2,7 +2,7 @@ using TFlex.Model.Model3D;
 
 namespace App.Extrusion
 {
-    /// <summary>A placed fragment and its document (written for the build from its callers: 049's hole pattern).</summary>
+    /// <summary>A placed fragment and its document (049's hole pattern).</summary>
     public static class FragmentDocumentService
     {
         public static bool HasVariable(Fragment3D fragment, string name, bool withConnector) => fragment?.GetVariableValue(name, false, withConnector) != null;

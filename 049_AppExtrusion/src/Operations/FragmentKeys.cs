@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>Attribute names linking a bend and its fragments (no file holds them: each is its own name).</summary>
+    /// <summary>Attribute names linking a bend and its fragments (each is its own name).</summary>
     public static class FragmentKeys
     {
         public static readonly string LinkedIdPrefix = nameof(LinkedIdPrefix);

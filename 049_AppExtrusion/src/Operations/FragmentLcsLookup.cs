@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 
 namespace App.Extrusion
 {
-    /// <summary>A fragment's coordinate systems by name (written for the build from its callers: 049's hole pattern finds its hole positions and its parts' connectors by them).</summary>
+    /// <summary>A fragment's coordinate systems by name (049's hole pattern finds its hole positions and its parts' connectors by them).</summary>
     public static class FragmentLcsLookup
     {
         public static LCS Find(Fragment3D fragment, string name) => fragment?.Reference.FindByName(name) as LCS;

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>Names of the hole pattern's fragment, its connectors and its parts' variables (no file holds them: each is its own name).</summary>
+    /// <summary>Names of the hole pattern's fragment, its connectors and its parts' variables (each is its own name).</summary>
     public static class FragmentNames
     {
         public static readonly string PatternFragment = nameof(PatternFragment);

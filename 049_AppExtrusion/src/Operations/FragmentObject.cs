@@ -1,7 +1,7 @@
 namespace App.Extrusion
 {
     /// <summary>
-    /// The plug-in's bend as its provider hands it out (written for the build from its implementation, 049's
+    /// The plug-in's bend as its provider hands it out (implemented by 049's
     /// BendOperation, and its provider): set on a path with a direction, then its fragments generated.
     /// </summary>
     public interface FragmentObject

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>Where the hole pattern's hole tool fragment is (written for the build from its caller): in the plug-in's library folder, under a hidden file name (its own name).</summary>
+    /// <summary>Where the hole pattern's hole tool fragment is: in the plug-in's library folder, under a hidden file name (its own name).</summary>
     public static class FragmentPaths
     {
         public static string GetLibraryFolder() => global::A.PluginSettings.LibraryPath + System.IO.Path.DirectorySeparatorChar;

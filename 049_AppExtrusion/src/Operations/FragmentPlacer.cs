@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 
 namespace App.Extrusion
 {
-    /// <summary>The hole pattern's fastener lengths and groups (written for the build from its callers: 049's HolePatternOperation).</summary>
+    /// <summary>The hole pattern's fastener lengths and groups (049's HolePatternOperation).</summary>
     public static class FragmentPlacer
     {
         /// <summary>

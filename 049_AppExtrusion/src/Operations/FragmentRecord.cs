@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>A fastener fragment a hole pattern placed, and which part it is (written for the build from its callers: 049's HolePatternOperation).</summary>
+    /// <summary>A fastener fragment a hole pattern placed, and which part it is (049's HolePatternOperation).</summary>
     public class FragmentRecord
     {
         public FragmentRecord(TFlex.Model.ObjectId id, AttributeKind kind)

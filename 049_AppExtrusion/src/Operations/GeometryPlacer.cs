@@ -7,7 +7,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Extrusion
 {
     /// <summary>
-    /// How a hole pattern sizes and places what it makes (written for the build from its callers: 049's
+    /// How a hole pattern sizes and places what it makes (049's
     /// HolePatternOperation): where each part of a fastener set sits along its hole, the variables of parts and hole
     /// tools, moving a part along its hole, and measuring from the pattern's coordinate system to the operations it
     /// cuts. Lengths the operation keeps are in document units; the model's in the geometry's.

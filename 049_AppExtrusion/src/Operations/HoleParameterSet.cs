@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace App.Extrusion
 {
     /// <summary>
-    /// Where each part of a fastener set sits along its hole (written for the build from its callers: 049's hole pattern
+    /// Where each part of a fastener set sits along its hole (049's hole pattern
     /// moves each placed part by its offset). Only the parts the set has carry an offset.
     /// </summary>
     public class HoleParameterSet

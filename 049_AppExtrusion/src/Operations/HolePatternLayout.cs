@@ -4,7 +4,7 @@ namespace App.Extrusion
 {
     /// <summary>
     /// How a hole pattern is laid on its face: from which corner, its grid, edge distances, offset, rotation and the
-    /// sides it keeps to (written for the build from its caller, 049's HolePatternOperation). The values set on it.
+    /// sides it keeps to (049's HolePatternOperation). The values set on it.
     /// </summary>
     public class HolePatternLayout
     {

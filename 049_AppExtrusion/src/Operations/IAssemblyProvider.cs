@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>The provider of the plug-in's hole patterns (written for the build from its implementation, 049's AssemblyOperationProvider).</summary>
+    /// <summary>The provider of the plug-in's hole patterns (implemented by 049's AssemblyOperationProvider).</summary>
     public interface IAssemblyProvider
     {
         AssemblyObject CreateVolatileObject(TFlex.Model.Document document);

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>The provider of the plug-in's bends (written for the build from its implementation, 049's FragmentOperationProvider).</summary>
+    /// <summary>The provider of the plug-in's bends (implemented by 049's FragmentOperationProvider).</summary>
     public interface IFragmentProvider
     {
         FragmentObject CreateOperationObject(TFlex.Model.Document document, BendData data);

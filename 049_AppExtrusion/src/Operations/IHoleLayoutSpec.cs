@@ -2,7 +2,7 @@ using TFlex.Model;
 
 namespace App.Extrusion
 {
-    /// <summary>One hole of a fastener set: its type and sizes (written for the build from its callers: 049's hole pattern sizes its hole tools and main part by it).</summary>
+    /// <summary>One hole of a fastener set: its type and sizes (049's hole pattern sizes its hole tools and main part by it).</summary>
     public interface IHoleLayoutSpec
     {
         string GetHoleType();

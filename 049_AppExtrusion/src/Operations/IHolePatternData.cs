@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace App.Extrusion
 {
     /// <summary>
-    /// A hole pattern's settings (written for the build from its caller, 049's HolePatternOperation, which copies them
+    /// A hole pattern's settings (049's HolePatternOperation, which copies them
     /// into its properties): the kind of pattern, its counts, spacings and circle, and how it is laid on its face.
     /// </summary>
     public interface IHolePatternData

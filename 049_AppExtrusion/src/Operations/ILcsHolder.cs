@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace App.Extrusion
 {
-    /// <summary>What a bend keeps of its segments' joints (written for the build from its implementation, LcsStore, which BendOperation.GetLcsHolder hands out).</summary>
+    /// <summary>What a bend keeps of its segments' joints (implemented by LcsStore, which BendOperation.GetLcsHolder hands out).</summary>
     public interface ILcsHolder
     {
         List<LcsEntry> GetEntries();

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>How a bend's neighbouring segments are joined (written for the build from its callers: 049's BendOperation trims both by the bisecting plane, one by the other's inner planes, or laps them).</summary>
+    /// <summary>How a bend's neighbouring segments are joined (049's BendOperation trims both by the bisecting plane, one by the other's inner planes, or laps them).</summary>
     public enum JoinMode
     {
         Miter,

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Extrusion
 {
     /// <summary>
-    /// One segment of a bend as its store keeps it (written for the build from its callers: 049's BendOperation): its
+    /// One segment of a bend as its store keeps it (049's BendOperation): its
     /// index, the fragments it joins, how it is joined to the one before, the angles it is cut by, and its curve before
     /// and after trimming.
     /// </summary>

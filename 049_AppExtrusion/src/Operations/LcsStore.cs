@@ -4,7 +4,7 @@ using System.IO;
 namespace App.Extrusion
 {
     /// <summary>
-    /// A bend's segments and their joints (written for the build from its callers: 049's BendOperation adds one entry a
+    /// A bend's segments and their joints (049's BendOperation adds one entry a
     /// segment, sets how each is joined, and stores them with its data: count, then each entry's join type, fragment ids
     /// and four angles).
     /// </summary>

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>Hidden messages of the bend's checks (no file holds them: each is its own name).</summary>
+    /// <summary>Hidden messages of the bend's checks (each is its own name).</summary>
     public static class Messages
     {
         public static string ProfileNotFound() => nameof(ProfileNotFound);

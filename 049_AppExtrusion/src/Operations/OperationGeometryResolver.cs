@@ -7,7 +7,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Extrusion
 {
     /// <summary>
-    /// The operations a hole pattern stands on (written for the build from its callers: 049's hole pattern). A fragment
+    /// The operations a hole pattern stands on (049's hole pattern). A fragment
     /// resolves to the operation its owner attribute names; an operation to its coordinate system (a fragment's
     /// target one, else the document's base one), its origin and how thick its bodies are along the system's X axis.
     /// </summary>

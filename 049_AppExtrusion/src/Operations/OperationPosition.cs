@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace App.Extrusion
 {
-    /// <summary>Where a hole pattern stands on its target: the coordinate system, its point and the target's thickness along it (written for the build from its callers).</summary>
+    /// <summary>Where a hole pattern stands on its target: the coordinate system, its point and the target's thickness along it.</summary>
     public class OperationPosition
     {
         private readonly LCS lcs;

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>A target operation resolved for a hole pattern (written for the build from its callers: 049's hole pattern takes its coordinate system, origin and fallback distance from it).</summary>
+    /// <summary>A target operation resolved for a hole pattern (049's hole pattern takes its coordinate system, origin and fallback distance from it).</summary>
     public class OperationSolution
     {
         private readonly OperationPosition position;

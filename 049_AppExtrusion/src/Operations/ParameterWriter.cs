@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 
 namespace App.Extrusion
 {
-    /// <summary>Writes values into a fragment's variables of those names (those the fragment has) (written for the build from its callers: 049's hole pattern).</summary>
+    /// <summary>Writes values into a fragment's variables of those names (those the fragment has) (049's hole pattern).</summary>
     public static class ParameterWriter
     {
         public static void Write(Fragment3D fragment, string name, AttributeValue value)

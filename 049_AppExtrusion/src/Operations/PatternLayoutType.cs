@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>Where a hole pattern is laid from on its face (049's HolePatternOperation) (written for the build from its callers).</summary>
+    /// <summary>Where a hole pattern is laid from on its face (049's HolePatternOperation).</summary>
     public enum PatternLayoutType
     {
         TopLeft,

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>The kinds of hole pattern (049's HolePatternOperation; diagonal and row share one fragment text) (written for the build from its callers).</summary>
+    /// <summary>The kinds of hole pattern (049's HolePatternOperation; diagonal and row share one fragment text).</summary>
     public enum PatternType
     {
         Rectangular,

@@ -1,6 +1,6 @@
 namespace App.Extrusion
 {
-    /// <summary>The name of a profile's type (written for the build from its caller, 049's BendOperation, which lists it among its properties).</summary>
+    /// <summary>The name of a profile's type (049's BendOperation, which lists it among its properties).</summary>
     public static class ProfileTypeNames
     {
         public static string GetName(Status.StatusCode type) => type.ToString();

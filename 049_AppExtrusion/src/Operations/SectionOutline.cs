@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace App.Extrusion
 {
     /// <summary>
-    /// The outline of a profile's section as a bend measures it (written for the build from its caller, 049's
+    /// The outline of a profile's section as a bend measures it (049's
     /// BendOperation, which keeps its points and checks its bend radius against its width): the section's box about its
     /// centre.
     /// </summary>

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Extrusion
 {
     /// <summary>
-    /// The points of a handrail over a path's segment (written for the build from its caller, 049's HandrailOperation):
+    /// The points of a handrail over a path's segment (049's HandrailOperation):
     /// the segment's points raised by the height, the plumb line turned about the segment's run by the rotation (90
     /// degrees: straight up). Where a neighbouring segment meets it, the end is raised by the mean of both segments' upward.
     /// </summary>

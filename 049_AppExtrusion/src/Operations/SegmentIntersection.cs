@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Extrusion
 {
     /// <summary>
-    /// How two neighbouring segments of a bend meet at their joint (written for the build from its callers: 049's
+    /// How two neighbouring segments of a bend meet at their joint (049's
     /// BendOperation trims them by these planes): the bisecting plane (a miter), the planes square to each one's run
     /// (a butt joint) and those planes moved half the section's width on (a lap joint).
     /// </summary>

@@ -2,7 +2,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace App.Extrusion
 {
-    /// <summary>Direction helpers of the bends (written for the build from its callers: 049's BendOperation sets up its first frame with them).</summary>
+    /// <summary>Direction helpers of the bends (049's BendOperation sets up its first frame with them).</summary>
     public static class Vectors
     {
         public static Direction Normalize(BaseDirection direction) => direction.NormalizedVector();

@@ -1,7 +1,7 @@
 namespace a
 {
     /// <summary>
-    /// How a profile's section points are taken (written for the build from its callers: 049's bends ask for the
+    /// How a profile's section points are taken (049's bends ask for the
     /// section's outline, with or without hidden contours, at a tolerance).
     /// </summary>
     public class ProfileOptions

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace b
 {
     /// <summary>
-    /// A direction as an operand of 032's matrix arithmetic (written for the build from its callers: 049's
+    /// A direction as an operand of 032's matrix arithmetic (049's
     /// ProfileExtrusionOperation turns a direction by a rotation as (DirectionOperand)direction * (ScalarOperand)rotation).
     /// </summary>
     public class DirectionOperand

@@ -1,7 +1,7 @@
 namespace b
 {
     /// <summary>
-    /// A matrix as an operand of 032's matrix arithmetic (written for the build from its callers: see DirectionOperand).
+    /// A matrix as an operand of 032's matrix arithmetic (see DirectionOperand).
     /// </summary>
     public class ScalarOperand
     {

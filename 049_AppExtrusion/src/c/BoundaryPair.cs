@@ -6,7 +6,7 @@ namespace c
 {
     /// <summary>
     /// An edge of a profile swept about the arc bend's axis: the band between two coaxial circles of the edge's ends
-    /// (written for the build from its callers: 049's arc bend finds the boundary nearest a point, where curves meet the
+    /// (049's arc bend finds the boundary nearest a point, where curves meet the
     /// boundary and the planes of the boundary).
     /// </summary>
     public class BoundaryPair

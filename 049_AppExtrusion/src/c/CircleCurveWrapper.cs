@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace c
 {
     /// <summary>
-    /// A circle as a helper curve (written for the build from its callers: 049's bends measure arc angles on it and build
+    /// A circle as a helper curve (049's bends measure arc angles on it and build
     /// a circle through a point from its tangent, normal, radial direction and radius).
     /// </summary>
     public class CircleCurveWrapper : C.CircleCurveHelper

@@ -1,8 +1,8 @@
 namespace c
 {
     /// <summary>
-    /// The text of a hidden text key (written for the build from its caller, 049's ModelPlugin.GetCommands): no
-    /// translation table stands in the repo, so a key's text is the key itself.
+    /// The text of a hidden text key (049's ModelPlugin.GetCommands):
+    /// a key's text is the key itself.
     /// </summary>
     public static class LocalizationHelper
     {

@@ -1,7 +1,7 @@
 namespace c
 {
     /// <summary>
-    /// The surface a profile lies on (written for the build from its callers: 049's ProfileExtrusionOperation keeps it
+    /// The surface a profile lies on (049's ProfileExtrusionOperation keeps it
     /// with its source profile, D.ConstraintSource.F makes it).
     /// </summary>
     public class ProfileSurfaceData

@@ -1,7 +1,7 @@
 namespace c
 {
     /// <summary>
-    /// A plane that bounds an extrusion (written for the build from its callers: 049's ProfileExtrusionOperation builds
+    /// A plane that bounds an extrusion (049's ProfileExtrusionOperation builds
     /// its tilted end planes as these and makes plane surfaces of them).
     /// </summary>
     public class WorkPlane

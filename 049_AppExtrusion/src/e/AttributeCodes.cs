@@ -3,7 +3,7 @@ namespace e
     /// <summary>
     /// Names of the properties and connector parameters of the plug-in's operations (049's extrusion reads its values from
     /// a coordinate system's connector parameters by them, the bends write their profile's data and their segments'
-    /// values under them); no file holds them, and the obfuscated ones are hidden: each is its own name.
+    /// values under them); hidden names: each is its own name.
     /// </summary>
     public static class AttributeCodes
     {

@@ -1,7 +1,7 @@
 namespace e
 {
     /// <summary>
-    /// Tolerances (written for the build from its callers: 049's profile extrusion treats an angle within rq of zero as
+    /// Tolerances (049's profile extrusion treats an angle within rq of zero as
     /// none).
     /// </summary>
     public static class eH

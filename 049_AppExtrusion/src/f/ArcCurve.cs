@@ -1,6 +1,6 @@
 namespace f
 {
-    /// <summary>An arc of the arc bend to an end plane, run one way (written for the build from its callers: 049's arc bend).</summary>
+    /// <summary>An arc of the arc bend to an end plane, run one way (049's arc bend).</summary>
     public class ArcCurve : C.CircularCurve
     {
         private readonly G.ArcKind kind;

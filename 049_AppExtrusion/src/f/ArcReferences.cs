@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace f
 {
     /// <summary>
-    /// The profile properties a bend hands to what it places (written for the build from its callers: 049's bend and arc
+    /// The profile properties a bend hands to what it places (049's bend and arc
     /// bend bind them into the coordinate systems of their fragments): one binding for each of the profile's property
     /// names the operation has, the texts as texts.
     /// </summary>

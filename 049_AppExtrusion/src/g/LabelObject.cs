@@ -1,7 +1,7 @@
 namespace g
 {
     /// <summary>
-    /// The label of one segment of a dimension chain (written for the build from its callers: 049's DimensionChain
+    /// The label of one segment of a dimension chain (049's DimensionChain
     /// writes each segment's label over it).
     /// </summary>
     public class LabelObject

@@ -6,8 +6,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace h
 {
     /// <summary>
-    /// The stored form of the bends' section bounds, directions and profile settings (written for the build from its
-    /// callers: 049's arc bend and handrail write these into their document data and read them back in the same order).
+    /// The stored form of the bends' section bounds, directions and profile settings
+    /// (049's arc bend and handrail write these into their document data and read them back in the same order).
     /// </summary>
     public static class ArcSerializer
     {

@@ -3,8 +3,8 @@ using System;
 namespace h
 {
     /// <summary>
-    /// The error an operation of the plug-in raises when it can't read its references (written for the build from its
-    /// callers: 049's profile extrusion wraps any failure in it with an error code and where it happened).
+    /// The error an operation of the plug-in raises when it can't read its references
+    /// (049's profile extrusion wraps any failure in it with an error code and where it happened).
     /// </summary>
     public class he : Exception
     {

@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace i
 {
-    /// <summary>The data a new bend starts from (written for the build from its caller, 049's plug-in): the catalogue's first profile.</summary>
+    /// <summary>The data a new bend starts from (049's plug-in): the catalogue's first profile.</summary>
     public static class iO
     {
         /// <summary>The bend data of the catalogue's first profile; null when the catalogue is empty.</summary>

@@ -6,8 +6,8 @@ using TFlex.Model.Model3D;
 namespace j
 {
     /// <summary>
-    /// A property of a plug-in operation handed to what the operation builds (written for the build from its callers:
-    /// 049's bends and hole pattern bind their properties into the connector parameters of the coordinate systems they
+    /// A property of a plug-in operation handed to what the operation builds
+    /// (049's bends and hole pattern bind their properties into the connector parameters of the coordinate systems they
     /// place fragments by, and into the variables of their fragments). The property is named; it is handed on under its
     /// code (its own name until one is set, and any further names added), as a number or as a text.
     /// </summary>

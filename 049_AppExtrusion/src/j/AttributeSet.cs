@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace j
 {
-    /// <summary>Named values of a handrail's segment (written for the build from its caller, 049's HandrailOperation, whose copies take the original's values).</summary>
+    /// <summary>Named values of a handrail's segment (049's HandrailOperation, whose copies take the original's values).</summary>
     public class AttributeSet : Dictionary<string, double>
     {
         /// <summary>Takes the other set's values.</summary>

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D;
 namespace j
 {
     /// <summary>
-    /// The profile a bend places, and how (written for the build from its callers: 049's arc bend and handrail keep it,
+    /// The profile a bend places, and how (049's arc bend and handrail keep it,
     /// copy it, store it and write its profile's data into their properties; the bend places its fragments by a corner
     /// of it). Holds the catalogue profile, the corner of the section box it is placed by, its material and the code the
     /// fragment is marked with. The section's values it reports are the profile's dimensions.
