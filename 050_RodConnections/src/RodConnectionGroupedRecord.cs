@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 /// <summary>
 /// One picked member of a rod connection: its end (the rod and the end picked), the model object
 /// picked and the face picked on it (null when none), and the face's object. The files read it under two
-/// versions of names (Profil / STORED_POSITION, ModelObject / STORED_POSITION_model_object, ModelFace /
+/// sets of names (Profil / STORED_POSITION, ModelObject / STORED_POSITION_model_object, ModelFace /
 /// STORED_FACE_model_object, ModelObjectFace / FaceObject); both read the same values.
 /// </summary>
 public class RodConnectionGroupedRecord
@@ -25,8 +25,8 @@ public class RodConnectionGroupedRecord
     public ModelFace ModelFace { get; set; }
 
     /// <summary>
-    /// The object the face picked belongs to (its hole's object in a face list), as the windows and commands of the
-    /// other version keep it beside the face (they clear it when the face leaves the list).
+    /// The object the face picked belongs to (its hole's object in a face list), as the windows and commands
+    /// keep it beside the face (they clear it when the face leaves the list).
     /// </summary>
     public ModelObject ModelObjectFace { get; set; }
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace FragmentSelection
 {
-	using d = System.Drawing; // inside the namespace: 009's namespace d stands beside it now
+	using d = System.Drawing; // inside the namespace: 009's namespace d stands beside it
 	[App.Selection.Order(2)]
 	internal class View3DPlugin : App.Selection.ApplicationModule
 	{

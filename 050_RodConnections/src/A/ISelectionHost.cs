@@ -6,7 +6,7 @@ namespace A
 {
     /// <summary>
     /// A list of model objects picked in the model, as the rod-connection windows hold it (024's object selector under
-    /// the names of each version): its control, the objects in it, adding and removing them, and its events: objects
+    /// the windows' names): its control, the objects in it, adding and removing them, and its events: objects
     /// picked in (SelectionChangedEventArgs), objects removed (DetailsEventArgs), the focus got (ChangeEventArgs).
     /// </summary>
     public interface ISelectionHost<T>
@@ -38,7 +38,7 @@ namespace A
 
         void a(ModelObject modelObject);
 
-        /// <summary>The names of the other window's version: the objects, remove one, add objects, the focus got.</summary>
+        /// <summary>The other windows' names: the objects, remove one, add objects, the focus got.</summary>
         T GetSelected();
 
         void Deselect(ModelObject modelObject);

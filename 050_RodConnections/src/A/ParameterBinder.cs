@@ -8,7 +8,7 @@ namespace A.Part050
 {
     /// <summary>
     /// The rod-connection panels' binder of dialog rows: 024's ControlBindings (its constructor takes the same focus
-    /// got, focus lost and changes-applied handlers) under the names the panels of each version call it by. A row is
+    /// got, focus lost and changes-applied handlers) under the names the panels call it by. A row is
     /// a label, a caption and the field (a parameter field, a choice); the field is handed back through ref, the row
     /// is returned for the panel's grid; a field's row is shown/enabled as a whole. The static column layouts are
     /// ControlBindings' (the letters in the order they are declared: equal, skewed and pair weights, pair and triple

@@ -2,7 +2,7 @@ namespace E
 {
     /// <summary>
     /// 050's hidden strings (captions, prompts, icon and group names of the rod-connection
-    /// commands). None is decoded: each accessor returns its own name (see README). 006 and 040 hold
+    /// commands): each accessor returns its own name. 006 and 040 hold
     /// other classes of this name in ParameterDialogs; this one is 050's.
     /// </summary>
     public static class ResourceStrings

@@ -2,8 +2,8 @@ namespace Kernel
 {
     /// <summary>
     /// The kind of a rod connection: which fragment set the builder places and which rules it
-    /// follows. The files name it in several versions (g.AlignMode, Kernel.AlignMode; English,
-    /// obfuscated and Russian member names); it holds each name used.
+    /// follows. The files name it in several forms (g.AlignMode, Kernel.AlignMode; English
+    /// and Russian member names); it holds each name used.
     /// </summary>
     public enum AlignMode
     {

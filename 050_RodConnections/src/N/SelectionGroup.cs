@@ -9,8 +9,8 @@ namespace N
 {
     /// <summary>
     /// A radio group of ChoiceItem options hosted in a dialog grid, reporting the chosen option's value.
-    /// Written from its callers in 050 (LayoutControl, RadioSelectionPage, the image choice panels, the
-    /// properties windows), on the same host control as RadioPanel.
+    /// Used by 050's LayoutControl, RadioSelectionPage, the image choice panels and the
+    /// properties windows; it sits on the same host control as RadioPanel.
     /// </summary>
     public class SelectionGroup<T>
     {
@@ -49,7 +49,7 @@ namespace N
         }
 
         /// <summary>Selects the option of the value (raising the change); false when no option has it.</summary>
-        // The names the panels of the other version call it by.
+        // The names other panels call it by.
         public void A(List<ChoiceItem> options) => InitializeRadioGroup(options);
 
         public void A(EventHandler<object> handler) => AddHandler(handler);

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The part of CommandHost the file leaves out (it is partial): the key events and the topology a
+    /// CommandHost's key events and the topology a
     /// pick resolves to.
     /// </summary>
     public sealed partial class CommandHost

@@ -250,7 +250,7 @@ namespace ParameterDialogs
         protected abstract void RefreshState();
 
         /// <summary>
-        /// A catalogue part picked for a rod in the command's window (the commands of the other versions override it
+        /// A catalogue part picked for a rod in the command's window (other commands override it
         /// under these three names).
         /// </summary>
         protected virtual void OnModelObjectChanged(ModelObject modelObject, ConnectionValue value)

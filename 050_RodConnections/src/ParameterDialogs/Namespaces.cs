@@ -1,5 +1,5 @@
-// The namespaces the files of the readable version import (they name their types by namespaces no part holds:
-// Bindings, DialogControls, Frames ...; their imports of Commands and DialogControls are dropped: 001 names an alias Commands, 006 a class ParameterDialogs.DialogControls). The types those files use are the plug-in's own, imported by their
+// The namespaces the files with readable names import (they name their types by namespaces no part holds:
+// Bindings, DialogControls, Frames ...; Commands and DialogControls are not declared here: 001 names an alias Commands, 006 a class ParameterDialogs.DialogControls). The types those files use are the plug-in's own, imported by their
 // names elsewhere; the namespaces are declared here so that their imports stand.
 namespace Actions { }
 namespace Common { }

@@ -61,7 +61,7 @@ namespace ParameterDialogs
 
         public event EventHandler<UnitSystem> StateChanged;
 
-        // The subscriptions under the names the panels of the other version call them by (their captions' and titles'
+        // The subscriptions under the names other panels call them by (their captions' and titles'
         // texts, the unit system).
         public void AddCaptionChanged(EventHandler<string> handler) => CaptionChanged += handler;
 

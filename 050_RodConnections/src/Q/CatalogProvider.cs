@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace Q
 {
-    /// <summary>The pictures of the bolted page's two overlay types: hidden resources that stand nowhere, blank placeholders.</summary>
+    /// <summary>The pictures of the bolted page's two overlay types: hidden resources, blank placeholders.</summary>
     public static class CatalogProvider
     {
         public static Bitmap B() => new Bitmap(32, 32);

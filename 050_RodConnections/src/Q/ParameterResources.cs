@@ -4,7 +4,7 @@ namespace Q
 {
     /// <summary>
     /// The pictures of the rod-connection panels' choices (the kind of element, the group of a connection, the side):
-    /// hidden resources that stand nowhere in the repo, so each is a blank placeholder image.
+    /// hidden resources, each a blank placeholder image.
     /// </summary>
     public static class ParameterResources
     {

@@ -3,8 +3,8 @@ using System.Drawing;
 namespace Q
 {
     /// <summary>
-    /// The pictures of the stiffener window's choices (sheet shapes, edge treatments): hidden resources that stand
-    /// nowhere in the repo, so each is a blank placeholder image.
+    /// The pictures of the stiffener window's choices (sheet shapes, edge treatments): hidden resources,
+    /// each a blank placeholder image.
     /// </summary>
     public static class QY
     {

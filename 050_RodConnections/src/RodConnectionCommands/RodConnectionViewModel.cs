@@ -808,7 +808,7 @@ namespace RodConnectionCommands
         // The builder's names for the sizes it writes without naming them (the sizes it names are written under their
         // own names). ParameterPanel2 reads seven of them into its fields and writes each field back: four under the
         // size's own name (Records the flange width, SelectedRecords the neck height, Layout the bottom thickness, Info
-        // the flange height), three under other names of this version (Aliases, Keywords, Synonyms: the first three
+        // the flange height), three under other names (Aliases, Keywords, Synonyms: the first three
         // sizes, in the order of declaration, as its width, height and spacing fields). So its seven fields are the
         // seven sizes declared first, and the builder's eighth, Angle (written beside the direction), is the joint's
         // angle (the view model's own).

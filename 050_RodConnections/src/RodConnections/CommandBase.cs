@@ -10,8 +10,8 @@ namespace RodConnections
     /// container) under the names MarkingCommand calls it by: its name (ToolName), a pick (HandleCursor, on 042's
     /// OnObjectPicked), an operation picked for a mark (SelectOperation = ProcessOperation), its step (SwitchState =
     /// SetCurrentCommand) and the release of its marks and own objects (DisposeResources); its document, its steps' filters
-    /// (AddFilter, InsertMenu, RegisterPrompt: 042's AddNamedFilter/AddObjectTypeFilter) and the OK key (Key.Enter). Written for the build from
-    /// its caller, as 004's ModelCommandBase is.
+    /// (AddFilter, InsertMenu, RegisterPrompt: 042's AddNamedFilter/AddObjectTypeFilter) and the OK key (Key.Enter).
+    /// Like 004's ModelCommandBase.
     /// </summary>
     public abstract class CommandBase : SelectionCommand
     {

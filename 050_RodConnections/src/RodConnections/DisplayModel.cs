@@ -652,7 +652,7 @@ namespace RodConnections
             return x;
         }
 
-        // The obfuscated setters ConnectionViewModel calls, named as the getters the panels read (lettered in the
+        // The setters ConnectionViewModel calls, named as the getters the panels read (lettered in the
         // order the values are declared: C Label, c Status, D Columns, d Width, E Height, e Spacing, F Radius, f Margin,
         // G Offset, g Span, H Inset, h Extent, I Gap, i Limit; checked by the names the panels' fields carry, which are
         // these values' change names: 68, 69, 70, 71, 72, 67, 64, 66): Gap, Span, Inset, Extent.

@@ -63,7 +63,7 @@ namespace RodConnections {
             changed -= handler;
         }
 
-        /// <summary>The tab's change event under the name of the pages of the other version.</summary>
+        /// <summary>The tab's change event under the name other pages use.</summary>
         public virtual event EventHandler Changed {
             add { AddChanged(value); }
             remove { RemoveChanged(value); }

@@ -7,8 +7,8 @@ namespace RodConnections
 
         public static string GetStopText() => nameof(GetStopText);
 
-        // The pictures of the toggle's two states and of the two sides (hidden resources that stand nowhere in the
-        // repo: blank placeholder images).
+        // The pictures of the toggle's two states and of the two sides (hidden resources:
+        // blank placeholder images).
         public static System.Drawing.Bitmap B() => new System.Drawing.Bitmap(32, 32);
 
         public static System.Drawing.Bitmap b() => new System.Drawing.Bitmap(32, 32);

@@ -1,6 +1,6 @@
 namespace RodConnections
 {
-    /// <summary>The captions of the profile connection's direction and flip choices: hidden strings that stand nowhere (each its own name, see README).</summary>
+    /// <summary>The captions of the profile connection's direction and flip choices: hidden strings (each its own name).</summary>
     public static class LabelCatalog
     {
         public static string HorizontalCaption => nameof(HorizontalCaption);

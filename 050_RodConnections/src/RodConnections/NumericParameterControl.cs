@@ -31,7 +31,7 @@ namespace RodConnections {
         /// event: ValueChangedEventArgs goes to per-edit changes, BaseEventArgs to applied changes,
         /// and a plain EventHandler to focus loss.
         /// </summary>
-        // The input's events under the names of the other window's version: applied changes and value changes.
+        // The input's events under the other windows' names: applied changes and value changes.
         public event EventHandler<BaseEventArgs> ChangesApplied {
             add { AddChangesApplied(value); }
             remove { RemoveChangesApplied(value); }

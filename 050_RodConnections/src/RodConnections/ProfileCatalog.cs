@@ -3,8 +3,8 @@ using System.Drawing;
 namespace RodConnections
 {
     /// <summary>
-    /// The pictures of the bolted panel's choices (hidden, shown, collapsed; the two orientations): hidden resources
-    /// that stand nowhere in the repo, so each is a blank placeholder image.
+    /// The pictures of the bolted panel's choices (hidden, shown, collapsed; the two orientations): hidden resources,
+    /// each a blank placeholder image.
     /// </summary>
     public static class ProfileCatalog
     {

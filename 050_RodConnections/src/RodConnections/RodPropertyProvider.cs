@@ -4,7 +4,7 @@ namespace RodConnections
 {
     /// <summary>
     /// The pictures of the finishes the rod connections window offers (raw, coated, anodized, polished): hidden
-    /// resources that stand nowhere in the repo, so each is a blank placeholder image.
+    /// resources, each a blank placeholder image.
     /// </summary>
     public static class RodPropertyProvider
     {

@@ -59,7 +59,7 @@ namespace RodConnections {
             itemChanged -= handler;
         }
 
-        // The panel's events under the names of the pages of the other version: a part picked, anything changed.
+        // The panel's events under the names other pages use: a part picked, anything changed.
         public event EventHandler<K.ValueChangedArgs> ValueChanged {
             add { AddItemChanged(value); }
             remove { RemoveItemChanged(value); }
@@ -149,7 +149,7 @@ namespace RodConnections {
 
         public GridControl A() => GetGrid();
 
-        /// <summary>The name and type shown, under the name of the pages of the other version.</summary>
+        /// <summary>The name and type shown, under the name other pages use.</summary>
         public void Update(string text, string value) => UpdateValues(text, value);
 
         public void SetGrid(GridControl value) {

@@ -526,7 +526,7 @@ namespace RodConnections
 
         public double I() => Tolerance;
 
-        // The panels' names for the values (the obfuscated getters, lettered in the order the values are declared:
+        // The panels' names for the values (the getters, lettered in the order the values are declared:
         // b Layout, C Title, c Segments, D Width, d Height, E Length, e Depth, F Radius, f StartOffset, G EndOffset,
         // g Spacing, H Clearance, h Pitch, I Tolerance, i IsVisible; checked by the names the panels' fields carry,
         // which are these values' change names: 69, 70, 100, 71, 72, 67, and by RodConnectionModel's 97, 98, 99).

@@ -4,7 +4,7 @@ namespace a
 {
     /// <summary>
     /// Raised when objects leave a rod-connection selection list (024's ObjectsRemovedEventArgs): the objects removed.
-    /// The commands of the other version take it as the selection's event args and read the objects through
+    /// Other commands take it as the selection's event args and read the objects through
     /// ISelectionSource.
     /// </summary>
     public class DetailsEventArgs : SelectionChangedEventArgs

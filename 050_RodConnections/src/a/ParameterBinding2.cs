@@ -6,8 +6,8 @@ using TFlex.Model.Units;
 namespace a
 {
     /// <summary>
-    /// A parameter field of the rod-connection panels: 024's NumericInputWrapper under the names the panels of each
-    /// version call it by (the one-letter ones as 040's twin, Layout.ParameterBinding, names them: a(flag) lets it
+    /// A parameter field of the rod-connection panels: 024's NumericInputWrapper under the names the panels
+    /// call it by (the one-letter ones as 040's twin, Layout.ParameterBinding, names them: a(flag) lets it
     /// take variables, A/B/C(handler) subscribe to focus got, focus lost and changes applied, A(handler of values) to
     /// the value changes, G() applies what was typed; K() is its value, A(value)/SetValue shows a value).
     /// </summary>
@@ -101,7 +101,7 @@ namespace a
             remove => RemoveLostFocusHandler(value);
         }
 
-        // The names of the panels of the other version: no negative entry (a minimum of 0), the control's button,
+        // The names other panels use: no negative entry (a minimum of 0), the control's button,
         // an edit asked for (the focus got), a value given (the value changed), an edit begun (the focus given).
         public bool EnableMinusButton
         {

@@ -1,7 +1,7 @@
 namespace e
 {
     /// <summary>
-    /// The names and values of the attributes the builder gives connection parts; hidden names, each returns its own name (see README).
+    /// The names and values of the attributes the builder gives connection parts; hidden names, each returns its own name.
     /// </summary>
     public static class AttributeNames
     {

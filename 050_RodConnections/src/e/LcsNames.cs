@@ -1,7 +1,7 @@
 namespace e
 {
     /// <summary>
-    /// The names of the LCSs of a rod-connection fragment (its start and end and their counterparts); hidden names, each returns its own name (see README).
+    /// The names of the LCSs of a rod-connection fragment (its start and end and their counterparts); hidden names, each returns its own name.
     /// </summary>
     public static class LcsNames
     {

@@ -1,7 +1,7 @@
 namespace e
 {
     /// <summary>
-    /// The names of a connection fragment's copied size variables; hidden names, each returns its own name (see README).
+    /// The names of a connection fragment's copied size variables; hidden names, each returns its own name.
     /// </summary>
     public static class ParameterKeys
     {

@@ -2,7 +2,7 @@ namespace e
 {
     /// <summary>
     /// The names of a rod-connection fragment's variables and the file of its copy; hidden names,
-    /// each returns its own name (see README).
+    /// each returns its own name.
     /// </summary>
     public static class ParameterNames
     {

@@ -2,9 +2,9 @@ namespace h
 {
     /// <summary>
     /// The files a rod connection is built from: the fragment files and preview models the builder and
-    /// the properties windows load (hidden names: each returns its own name, see README), and the
+    /// the properties windows load (hidden names: each returns its own name), and the
     /// designation codes of the standards the connection parts follow (their callers use names of
-    /// several versions; each enum holds each name used).
+    /// several forms; each enum holds each name used).
     /// </summary>
     public static class ApplicationHost
     {

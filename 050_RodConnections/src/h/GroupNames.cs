@@ -2,7 +2,7 @@ namespace h
 {
     /// <summary>
     /// Hidden names of the rod connections' model groups and a catalogue message; each returns its
-    /// own name (see README).
+    /// own name.
     /// </summary>
     public static class GroupNames
     {

@@ -4,7 +4,7 @@ namespace j
 {
     /// <summary>
     /// The section of a picked rod: its catalogue item and the sizes the connection reads from the
-    /// item's dimensions. The letters are the obfuscated getters the models call: e the height, f the
+    /// item's dimensions. The letters are the getters the models call: e the height, f the
     /// flange thickness, F the width, E the web (bar) width (the catalogue's channel 180 x 90 x 12
     /// gives the models' defaults 180 and 12 for e and f); P, i, J, j the further dimensions in the
     /// catalogue's order; m the designation.

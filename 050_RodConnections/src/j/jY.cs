@@ -6,7 +6,7 @@ using TFlex.Dialogs;
 namespace j
 {
     /// <summary>
-    /// The catalogue part picker of a rod-connection panel (001's ProfileSelectorControl is its twin, out of the build):
+    /// The catalogue part picker of a rod-connection panel (001's ProfileSelectorControl is its twin):
     /// a choice of the catalogue's parts the filter accepts (D.DecorationService), labelled with the document's name;
     /// it shows the part given, and tells the part picked (K.ValueChangedArgs) and that it changed.
     /// </summary>

@@ -2,8 +2,8 @@ namespace m
 {
     /// <summary>
     /// One option of a radio group: the value it stands for (an enum value), what it shows (a caption or an
-    /// image) and its hint. Written from its callers in 050 (RadioPanel, SelectionGroup, RadioPanelViewModel,
-    /// EqualityConverter and the pages that list options).
+    /// image) and its hint. Used by 050's RadioPanel, SelectionGroup, RadioPanelViewModel,
+    /// EqualityConverter and the pages that list options.
     /// </summary>
     public class ChoiceItem
     {

@@ -4,7 +4,7 @@ namespace WELBETOR.RalreRio.Beams.Profiles.Domain
 {
     /// <summary>
     /// The basic parameters of a bolted part read from a standard-parts record (counts, sizes,
-    /// designation, standard, catalogue GUID). The calculator sets them through obfuscated setters,
+    /// designation, standard, catalogue GUID). The calculator sets them through one-letter setters,
     /// one letter a value (the overloads of a letter by type are separate values); each getter
     /// reads its setter's value back.
     /// </summary>
@@ -21,7 +21,7 @@ namespace WELBETOR.RalreRio.Beams.Profiles.Domain
         public void a(int value) => Set("a#", value);
         public void a(double value) => Set("a", value);
         public void a(string value) => Set("a$", value);
-        /// <summary>The designation set by A(string) (the getter is obfuscated under another letter).</summary>
+        /// <summary>The designation set by A(string) (the getter stands under another letter).</summary>
         public string a() => Get<string>("A$");
         public void B(int value) => Set("B#", value);
         public void B(double value) => Set("B", value);
