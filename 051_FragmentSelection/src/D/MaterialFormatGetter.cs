@@ -1,8 +1,8 @@
 namespace D
 {
     /// <summary>
-    /// The service the split command takes from the container and gives to each fragment item (written for the build
-    /// from its callers, which call none of its members).
+    /// The service the split command takes from the container and gives to each fragment item (its
+    /// callers call none of its members).
     /// </summary>
     public class MaterialFormatGetter
     {

@@ -2,7 +2,7 @@ namespace E
 {
     /// <summary>
     /// Captions of the split command's ribbon button and menu entry. The strings are hidden: each accessor gives its
-    /// own name (written for the build from its callers).
+    /// own name.
     /// </summary>
     internal static class PluginResources
     {

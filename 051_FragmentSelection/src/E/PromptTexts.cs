@@ -2,7 +2,7 @@ namespace E
 {
     /// <summary>
     /// Status bar prompts, automenu captions and the parameter description of the split command. The strings are
-    /// hidden: each accessor gives its own name (written for the build from its callers).
+    /// hidden: each accessor gives its own name.
     /// </summary>
     internal static class PromptTexts
     {

@@ -1,8 +1,7 @@
 namespace N
 {
     /// <summary>
-    /// Names of the split command's icon resources (hidden: the accessor gives its own name; written for the build
-    /// from its caller).
+    /// Names of the split command's icon resources (hidden: the accessor gives its own name).
     /// </summary>
     internal static class IconNames
     {

@@ -3,8 +3,7 @@ using System.Drawing;
 namespace N
 {
     /// <summary>
-    /// The split command's automenu images. The images are not in the repo: each is a blank placeholder (written for
-    /// the build from its callers).
+    /// The split command's automenu images. Each image is a blank placeholder.
     /// </summary>
     internal static class Icons
     {

@@ -4,8 +4,8 @@ using TFlex.Model.Model3D;
 namespace a
 {
     /// <summary>
-    /// Gives the model object a picked topology reference stands for: the body its element belongs to (written for the
-    /// build from its caller). Any other object is its own.
+    /// Gives the model object a picked topology reference stands for: the body its element belongs to.
+    /// Any other object is its own.
     /// </summary>
     internal static class TopolReferenceResolver
     {

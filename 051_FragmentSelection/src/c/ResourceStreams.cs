@@ -4,8 +4,8 @@ using System.IO;
 namespace c
 {
     /// <summary>
-    /// Gives an icon resource of the plug-in as a stream. The icons are not in the repo: every name gives a blank
-    /// placeholder icon (written for the build from its caller).
+    /// Gives an icon resource of the plug-in as a stream. Every name gives a blank
+    /// placeholder icon.
     /// </summary>
     internal static class ResourceStreams
     {

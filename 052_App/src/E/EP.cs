@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// A hidden text of the report's direction labels (written for the build from its callers): the accessor
+    /// A hidden text of the report's direction labels: the accessor
     /// returns its own name.
     /// </summary>
     internal static class EP

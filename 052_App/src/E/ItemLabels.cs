@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// The hidden texts of the report's column names and labels (written for the build from its callers): each
+    /// The hidden texts of the report's column names and labels: each
     /// accessor returns its own name, so the keys stay distinct.
     /// </summary>
     internal static class ItemLabels
