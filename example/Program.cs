@@ -20,7 +20,20 @@ namespace ExampleHost
 
             // Start-up, in the host's order.
             plugin.Initialize();
-            plugin.SessionInitialized(new SessionInitializedEventArgs());
+            // The first start asks (a message box) whether to check for updates automatically: the user closes it.
+            using (var user = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                user.Tick += (sender, e) =>
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToArray())
+                    {
+                        Console.WriteLine("first start: the update question closed");
+                        form.Close();
+                    }
+                };
+                user.Start();
+                plugin.SessionInitialized(new SessionInitializedEventArgs());
+            }
             plugin.CreateTools();
 
             foreach (RibbonTab tab in Application.ActiveMainWindow.RibbonBar.Tabs)

@@ -57,6 +57,17 @@ namespace SteelPlugin.Tests.Start
         public RecordingHost Host => Container.ResolveAll<IDocumentHost>().OfType<RecordingHost>().Single();
         /// <summary>The built-in profile catalogue the plug-in ships (a fresh install's).</summary>
         public readonly Status.SteelSection[] Profiles;
+        /// <summary>The update server's address the plug-in's settings name: a free port on this machine, where the update tests start the server.</summary>
+        public static readonly Uri UpdateCenter = FreeLocalAddress();
+
+        private static Uri FreeLocalAddress()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            var address = new Uri("http://localhost:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/");
+            free.Stop();
+            return address;
+        }
 
         public StartedPlugin()
         {
@@ -71,6 +82,10 @@ namespace SteelPlugin.Tests.Start
             using (var stream = File.OpenRead(A.AppPaths.d))
             using (var reader = new Newtonsoft.Json.Bson.BsonDataReader(stream) { ReadRootValueAsArray = true })
                 Profiles = new Storage.StoreJsonSerializer().Deserialize<Status.SteelSection[]>(reader);
+            // the plug-in's settings point the update center at a free local port (the first start reads them)
+            var settings = typeof(MainPlugin).Assembly.GetType("E.SettingsProvider").GetMethod("A").Invoke(null, null);
+            var file = settings.GetType().GetMethod("a").Invoke(settings, null);
+            file.GetType().GetMethod("AddSetting").Invoke(file, new object[] { "UpdateCenter", "UpdateCenterUri", UpdateCenter.ToString() });
             Container = KernelResolver.Create(new RecordingHostModule());
             Plugin = new Plugins.PluginFactoryEntry().CreateInstance();
             Plugin.Initialize();
@@ -80,7 +95,8 @@ namespace SteelPlugin.Tests.Start
             Directory.SetCurrentDirectory("/");
             try
             {
-                Plugin.SessionInitialized(new SessionInitializedEventArgs());
+                // the first start's question (whether to check for updates) closed, as a user would
+                CustomProfiles.MessageBoxes.Answer(() => Plugin.SessionInitialized(new SessionInitializedEventArgs()));
             }
             finally
             {

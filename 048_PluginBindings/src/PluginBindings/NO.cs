@@ -23,6 +23,7 @@ namespace PluginBindings
     using Bootstrap;
     using Logging;
     using UpdateCenter.Ui;
+    using ResourceStrings = App.Commands.ResourceStrings;
 
     [CommandMarker]
     internal class PluginModule : NinjectModule
@@ -60,6 +61,15 @@ namespace PluginBindings
         public override void OpenDocument(Document document, int commandId)
         {
             if (commandId != CommandCodes.Code03) return;
+            ShowOverviewWindow();
+        }
+
+        /// <summary>
+        /// The overview window (WPF): in a method of its own, so the other commands' ids pass where WPF doesn't load
+        /// (the window's type is loaded only when it is shown).
+        /// </summary>
+        private void ShowOverviewWindow()
+        {
             var window = _componentResolver.Resolve<OverviewWindow>();
             window.ShowDialog();
             _componentResolver.Release2(window);
@@ -118,16 +128,25 @@ namespace PluginBindings
                 task.Wait();
                 if (completionSource.Task.Result.IsUpdateAvailable)
                 {
-                    var viewModel = _componentResolver.Resolve<AutomaticUpdatesCheckingWindow2>();
-                    var window = _componentResolver.Resolve<AutomaticUpdatesCheckingWindow>();
-                    window.DataContext = viewModel;
-                    window.ShowDialog();
+                    ShowUpdateWindow();
                 }
             }
             catch (Exception exception)
             {
                 LoggerExtensions.LogError(_logger, exception.Message, exception);
             }
+        }
+
+        /// <summary>
+        /// The update window (WPF) with its model: in a method of its own, so the check runs where WPF doesn't load
+        /// (the window's type is loaded only when it is shown).
+        /// </summary>
+        private void ShowUpdateWindow()
+        {
+            var viewModel = _componentResolver.Resolve<AutomaticUpdatesCheckingWindow2>();
+            var window = _componentResolver.Resolve<AutomaticUpdatesCheckingWindow>();
+            window.DataContext = viewModel;
+            window.ShowDialog();
         }
 
         public override void Dispose()
