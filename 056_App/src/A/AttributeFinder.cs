@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace A
 {
     /// <summary>
-    /// Finds the values of a fragment's variables by name (written from its callers).
+    /// Finds the values of a fragment's variables by name.
     /// </summary>
     public static class AttributeFinder
     {

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// One exported record: its id and name, named text entries (Parameters), typed entries
-	/// (Entries) and numbered values (Values). The older files name the same members aI, ag, ah and
+	/// (Entries) and numbered values (Values). Other files name the same members aI, ag, ah and
 	/// aH; A(name) and a(name) look an entry up by its name.
 	/// </summary>
 	public class ExportContext

@@ -1,6 +1,6 @@
 namespace A
 {
-	/// <summary>A named text entry of an export record (older files: al for the name, aM for the value).</summary>
+	/// <summary>A named text entry of an export record (other files: al for the name, aM for the value).</summary>
 	public class FileExportEntry
 	{
 		public string Name { get; set; }

@@ -1,6 +1,6 @@
 namespace A
 {
-	/// <summary>A numbered value of an export record (older files: aG for the index, af for the value).</summary>
+	/// <summary>A numbered value of an export record (other files: aG for the index, af for the value).</summary>
 	public class ItemValue
 	{
 		public int Index { get; set; }

@@ -3,7 +3,7 @@ using TFlex.Model;
 namespace A
 {
     /// <summary>
-    /// A variable value of a fragment, as AttributeFinder finds it (written from its callers).
+    /// A variable value of a fragment, as AttributeFinder finds it.
     /// </summary>
     public class ParameterValue
     {

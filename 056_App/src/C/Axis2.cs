@@ -5,8 +5,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// The axis of a profile: a line or a circle with its parameter range (056's obfuscated class, written from its
-    /// callers). On a line the parameter is the signed distance from the origin along the unit direction; on a
+    /// The axis of a profile: a line or a circle with its parameter range.
+    /// On a line the parameter is the signed distance from the origin along the unit direction; on a
     /// circle (<see cref="c.CircleSampler"/>) it is the angle about the normal.
     /// </summary>
     public class Axis2

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// A point on an axis with a frame of three directions (056's obfuscated class, written from its callers). The
+    /// A point on an axis with a frame of three directions. The
     /// plane through the point with the first direction as normal and the second as X axis is the point's
     /// <see cref="Plane"/>: for a crossing of an axis, the trim plane square to the axis there.
     /// </summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace C
 {
-    /// <summary>Points found on one axis (056's obfuscated class, written from its callers).</summary>
+    /// <summary>Points found on one axis.</summary>
     public class CurvePointCollection : IEnumerable<CurvePoint>
     {
         private readonly List<CurvePoint> points;

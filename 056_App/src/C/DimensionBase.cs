@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// Where an axis meets a plane (056's obfuscated class, written from its callers): the axis, the point found on
+    /// Where an axis meets a plane: the axis, the point found on
     /// it with its frame, the plane, and an angle the subclasses measure there.
     /// </summary>
     public class DimensionBase

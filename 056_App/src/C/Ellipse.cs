@@ -4,7 +4,7 @@ using Geometry;
 namespace C
 {
     /// <summary>
-    /// A whole ellipse in the plane (056's obfuscated class, written from its callers): its centre and its two
+    /// A whole ellipse in the plane: its centre and its two
     /// semi-axis vectors, from the centre to the ends of the axes. The point at parameter t is
     /// centre + first cos t + second sin t.
     /// </summary>

@@ -3,8 +3,8 @@ using System;
 namespace D
 {
     /// <summary>
-    /// A flat outline of a part on its plane (056's obfuscated interface, written from its implementers LoopSheet
-    /// and ProfileSheet, which share this form, and its callers): size, plane, nested outlines, edge loops, the
+    /// A flat outline of a part on its plane (LoopSheet and ProfileSheet implement it):
+    /// size, plane, nested outlines, edge loops, the
     /// points and bounds of the outline on its plane, and the sheet body made of it.
     /// </summary>
     public interface ContourSegment

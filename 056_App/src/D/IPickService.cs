@@ -1,7 +1,7 @@
 namespace D
 {
     /// <summary>
-    /// Works out the flat outline of a profile source (written from its callers: OperationWrapper writes the
+    /// Works out the flat outline of a profile source (OperationWrapper writes the
     /// result back into the source; PickModule binds ProfileVariableCommand to it by name). It is disposable.
     /// </summary>
     public interface IPickService

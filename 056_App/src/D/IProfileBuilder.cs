@@ -6,7 +6,7 @@ namespace D
 {
     /// <summary>
     /// Inserts the fragment of a profile into a document (the builder an IProfileSource hands out through C() and
-    /// GetBuilder(); written from the callers in ProfileElement and FragmentBase): unplaced, fixed to an LCS, or
+    /// GetBuilder(); ProfileElement and FragmentBase call it): unplaced, fixed to an LCS, or
     /// between two nodes; it also keeps the mode and the position of the profile.
     /// </summary>
     public interface IProfileBuilder

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace D
 {
     /// <summary>
-    /// A catalogue profile chosen for a part (056's obfuscated interface, written from its callers: FragmentBase,
+    /// A catalogue profile chosen for a part (used by FragmentBase,
     /// ProfileElement, ProfileSheet, SurfaceParameters, OperationWrapper, MaterialsLen): the catalogue item, its
     /// section values, the name and label the part carries, its mode, the flat outline cached for it, and the
     /// builder that inserts the profile's fragment into a document.

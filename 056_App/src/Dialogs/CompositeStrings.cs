@@ -239,7 +239,7 @@ namespace Dialogs
         }
 
         /// <summary>
-        /// Material captions AngleHelper.GetMaterialName reads; the texts stand nowhere here, so each gives its own name.
+        /// Material captions AngleHelper.GetMaterialName reads; each gives its own name.
         /// </summary>
         public static string ame = nameof(ame);
         public static string amF = nameof(amF);

@@ -10,7 +10,7 @@ namespace Dimensioning
         AlignRight = 2,
         AlignJustify = 3,
         /// <summary>
-        /// The obfuscated names of the first three in declaration order (ParameterPanel's toggles, DimensionBuilder):
+        /// The letter names of the first three in declaration order (ParameterPanel's toggles, DimensionBuilder):
         /// aKj is the value written as flag 1 and set when all steps are equal, so it is AlignCenter (1).
         /// </summary>
         aKJ = AlignLeft,

@@ -4,7 +4,7 @@ using Localization2;
 namespace Fragments
 {
     /// <summary>
-    /// Finds the export's helper page (056's obfuscated class, written from ProjectionBuilder.GetOrCreatePage, which
+    /// Finds the export's helper page (ProjectionBuilder.GetOrCreatePage
     /// names a new helper page with the helper prefix plus <see cref="NameSuffix"/>): a page matches when its name
     /// is that same text.
     /// </summary>

@@ -146,7 +146,7 @@ namespace Fragments
 			rootFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + ResourceStrings.LookupString4301();
 			host = ResourceStrings2.Message081();
 			account = ResourceStrings2.Message082();
-			// aGj, aGh, afz, aGt and aGc are members of another version of these enums that no caller names
+			// aGj, aGh, afz, aGt and aGc are members of these enums that no caller names
 			// otherwise; the defaults are the zero values, the same that AppendNodeContent gives for unreadable
 			// text: the reports then write no layout, view, host or account.
 			displayMode = default(ProjectionKind);

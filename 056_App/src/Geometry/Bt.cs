@@ -1,6 +1,6 @@
 namespace Geometry
 {
-    /// <summary>Makes contour builders (056's obfuscated factory, written from its callers).</summary>
+    /// <summary>Makes contour builders.</summary>
     public static class Bt
     {
         public static ContourBuilder A()

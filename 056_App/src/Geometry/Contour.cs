@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Geometry
 {
     /// <summary>
-    /// A flat contour made of closed loops (056's obfuscated class, written from its callers): it lists its outer
+    /// A flat contour made of closed loops: it lists its outer
     /// loops, each of which holds the loops inside it.
     /// </summary>
     public class Contour : IEnumerable<ContourItem>

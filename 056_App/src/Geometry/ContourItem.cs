@@ -4,7 +4,7 @@ using b;
 namespace Geometry
 {
     /// <summary>
-    /// One closed loop of a flat contour (056's obfuscated class, written from its callers): its segments in the
+    /// One closed loop of a flat contour: its segments in the
     /// order they follow each other, and the loops lying directly inside it (holes, and islands inside those).
     /// </summary>
     public class ContourItem

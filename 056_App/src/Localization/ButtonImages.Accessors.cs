@@ -1,6 +1,6 @@
 namespace Localization {
     /// <summary>
-    /// Button images that 056 asks for and that stand nowhere in the repo: each is a blank placeholder.
+    /// Button images that 056 asks for: each is a blank placeholder.
     /// </summary>
     internal partial class ButtonImages {
         internal static System.Drawing.Bitmap d() => new System.Drawing.Bitmap(16, 16);

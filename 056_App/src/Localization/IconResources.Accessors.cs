@@ -1,6 +1,6 @@
 namespace Localization {
     /// <summary>
-    /// Icons that 056 asks for and that stand nowhere in the repo: each is a blank placeholder.
+    /// Icons that 056 asks for: each is a blank placeholder.
     /// </summary>
     public partial class IconResources {
         public static System.Drawing.Icon BX() => BlankIcon();

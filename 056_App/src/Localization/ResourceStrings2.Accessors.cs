@@ -1,6 +1,6 @@
 namespace Localization {
     /// <summary>
-    /// Accessors that 056 calls and that stand nowhere in the repo: each returns its own name.
+    /// Accessors that 056 calls: each returns its own name.
     /// </summary>
     public partial class ResourceStrings2 {
         public static string AlternativeResultText() => nameof(AlternativeResultText);

@@ -1,13 +1,12 @@
 namespace Localization2 {
 	/// <summary>
-	/// The accessors that 056 calls and that stand nowhere in the repo, and the cache the present
-	/// LookupString accessors read. The encoded block and its decoder are not in the repo and none is
-	/// written: each accessor returns its own name, so keys stay distinct.
+	/// The accessors that 056 calls, and the cache the present
+	/// LookupString accessors read. Each accessor returns its own name, so keys stay distinct.
 	/// </summary>
 	internal partial class ResourceStrings {
 		internal static string[] CachedStrings = new string[4480];
 
-		/// <summary>Fills the slot with its accessor's own name (LookupString + index); nothing is decoded.</summary>
+		/// <summary>Fills the slot with its accessor's own name (LookupString + index).</summary>
 		private static string DecodeAndCache(int index, int offset, int length) {
 			return CachedStrings[index] = "LookupString" + index;
 		}

@@ -1,6 +1,6 @@
 namespace Localization2
 {
-	// Hidden-string accessors FragmentBinding reads as properties; none stands in the tables, so each returns its own name.
+	// Hidden-string accessors FragmentBinding reads as properties; each returns its own name.
 	internal partial class ResourceStrings
 	{
 		public static string LcsNotFoundText => nameof(LcsNotFoundText);

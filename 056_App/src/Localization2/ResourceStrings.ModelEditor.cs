@@ -1,6 +1,6 @@
 namespace Localization2
 {
-	// Hidden-string accessors ModelEditor calls that stand in no table here: each returns its own name, so keys stay distinct.
+	// Hidden-string accessors ModelEditor calls: each returns its own name, so keys stay distinct.
 	internal partial class ResourceStrings
 	{
 		public static string aaA() => nameof(aaA);

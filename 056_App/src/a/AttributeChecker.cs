@@ -6,7 +6,7 @@ namespace a
 {
 	/// <summary>
 	/// Reads the values a fragment gives to the variables of its source document, by variable
-	/// name (written from its callers).
+	/// name.
 	/// </summary>
 	public static class AttributeChecker
 	{

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace a
 {
     /// <summary>
-    /// Measures along an axis (056's obfuscated helper, written from its callers): how far the foot of a point lies
+    /// Measures along an axis: how far the foot of a point lies
     /// from the axis origin, and the centre of a box.
     /// </summary>
     public static class AxisPointDistance

@@ -5,7 +5,7 @@ using TFlex.Model;
 
 namespace a
 {
-	/// <summary>Finds an open document again (written from its callers).</summary>
+	/// <summary>Finds an open document again.</summary>
 	public static class DocumentSearch
 	{
 		/// <summary>The document of the given Guid among the given ones; null when it is not open.</summary>

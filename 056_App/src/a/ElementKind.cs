@@ -55,7 +55,7 @@ namespace a
         HEIGHT_OUTER_RIB,
         /// <summary>A profile turned a quarter: its outline's width and height swap (AngularDimension).</summary>
         Rotated,
-            // 050's names (rod-connection parts and picking modes), added for its callers.
+            // 050's names (rod-connection parts and picking modes).
         Beam,
         CBA,
         CAR,

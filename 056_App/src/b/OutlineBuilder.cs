@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace b
 {
     /// <summary>
-    /// Reads the outline of a profile from a page of its document (written from DocumentExtensions2).
+    /// Reads the outline of a profile from a page of its document.
     /// </summary>
     public static class OutlineBuilder
     {

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace c
 {
     /// <summary>
-    /// A circular axis (056's obfuscated class, written from its callers): the parameter is the angle in radians
+    /// A circular axis: the parameter is the angle in radians
     /// about the normal from the X direction, over one full turn.
     /// </summary>
     public class CircleSampler : Axis2

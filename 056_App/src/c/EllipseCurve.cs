@@ -4,7 +4,7 @@ using Geometry;
 
 namespace c
 {
-    /// <summary>An elliptic arc of an outline (056's obfuscated class, written from its callers): its ellipse taken over a parameter range.</summary>
+    /// <summary>An elliptic arc of an outline: its ellipse taken over a parameter range.</summary>
     public class EllipseCurve : ProfileSegment
     {
         private readonly Ellipse ellipse;

@@ -3,8 +3,8 @@ using System;
 namespace c
 {
 	/// <summary>
-	/// Turns the host's 2D geometry of one family into the plug-in's profile segments (written from
-	/// its implementations ShapeConverter and CurveConverter). Its three members are those of 032's
+	/// Turns the host's 2D geometry of one family into the plug-in's profile segments (ShapeConverter
+	/// and CurveConverter implement it). Its three members are those of 032's
 	/// typed value that Geometry.ElementConverter registers and resolves by, so a converter is
 	/// registered there.
 	/// </summary>

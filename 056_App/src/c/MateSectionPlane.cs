@@ -8,7 +8,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace c
 {
     /// <summary>
-    /// A plane with its own 2D coordinates (056's obfuscated class): 032's <see cref="Shapes.PageCache"/>, a local system
+    /// A plane with its own 2D coordinates: 032's <see cref="Shapes.PageCache"/>, a local system
     /// of the plane (X along the plane's X axis, Y along Normal x XAxis), under the names 056's callers use. Only the
     /// crossings with 056's own axis type (C.Axis2) are worked out here.
     /// </summary>

@@ -5,7 +5,7 @@ namespace c
 {
     /// <summary>
     /// The outline of a profile as its document's profile page holds it: the lines of that page
-    /// (written from DocumentExtensions2, which reads it from a copy of the profile's document).
+    /// (DocumentExtensions2 reads it from a copy of the profile's document).
     /// </summary>
     public class Outline2
     {

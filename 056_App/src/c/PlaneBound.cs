@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace c
 {
     /// <summary>
-    /// A side of a profile's bounding box (056's obfuscated class, written from its callers): the plane (its X axis
+    /// A side of a profile's bounding box: the plane (its X axis
     /// runs along the profile, its origin on the profile's axis), the stretch along the profile and the stretch across
     /// it (along normal x X axis).
     /// </summary>

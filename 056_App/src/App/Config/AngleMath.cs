@@ -1,7 +1,7 @@
 namespace App.Config
 {
     /// <summary>
-    /// Angle conversions of the profile geometry (written from their callers in JoinHelper and SectionFragment).
+    /// Angle conversions of the profile geometry (used by JoinHelper and SectionFragment).
     /// </summary>
     public static class AngleMath
     {
@@ -11,7 +11,7 @@ namespace App.Config
             return radians * 180.0 / System.Math.PI;
         }
 
-        /// <summary>The angle in radians of an angle given in degrees (written from FragmentHelpers' display units).</summary>
+        /// <summary>The angle in radians of an angle given in degrees.</summary>
         public static double ToRadians(double degrees)
         {
             return degrees * System.Math.PI / 180.0;

@@ -1,9 +1,7 @@
 namespace App.Config
 {
 	/// <summary>
-	/// The kind of a catalogue profile, as DocumentValues, StoredItem and the dialogs name it (written
-	/// from its callers). The numbers of the original are not known: the members stand in the order
-	/// of their obfuscated names.
+	/// The kind of a catalogue profile, as DocumentValues, StoredItem and the dialogs name it.
 	/// </summary>
 	public enum ConnectorGroup : int
 	{

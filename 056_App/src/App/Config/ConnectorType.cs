@@ -2,8 +2,7 @@ namespace App.Config
 {
 	/// <summary>
 	/// The standard (size table) a catalogue profile follows, as DocumentValues, StoredItem,
-	/// FragmentMath and the dialogs name it (written from its callers). The numbers of the original
-	/// are not known: the members stand in the order of their obfuscated names, the named ones after.
+	/// FragmentMath and the dialogs name it.
 	/// </summary>
 	public enum ConnectorType : int
 	{

@@ -380,7 +380,7 @@ namespace App.Ranges
 		Y = 2,
 	}
 }
-// Corner/edge pairings of another version; App.Ranges.DisplayState (DisplayState.cs) is ViewController's.
+// Corner/edge pairings; App.Ranges.DisplayState (DisplayState.cs) is ViewController's.
 namespace App.Ranges.Legacy
 {
 	/// <summary>
@@ -572,7 +572,7 @@ namespace App.Ranges
 		IPlaneFeature CreateFeature(Document document);
 	}
 }
-// A panel mode of another version; App.Ranges.PanelMode (PanelMode.cs) is the one 056's dialogs use.
+// A panel mode; App.Ranges.PanelMode (PanelMode.cs) is the one 056's dialogs use.
 namespace App.Ranges.Legacy
 {
 	public enum PanelMode : int
@@ -917,7 +917,7 @@ namespace App.Placement
 		Default = Left,
 	}
 }
-// The connector kinds and roles of another version (thread sizes, role codes): App.Placement's files use
+// The connector kinds and roles (thread sizes, role codes): App.Placement's files use
 // others of the same names (App.Placement.Connectors, App.Placement.Profiles), so these keep a namespace of their own.
 namespace App.Placement.Legacy
 {
@@ -1306,7 +1306,7 @@ namespace App.Placement
 		[Description("T")] ProfileT = 8,
 		[Description("SO")] ProfileSO = 9,
 		/// <summary>
-		/// Section classes of another version (NameBuilder.ResolveGeometryKind, DimensionSet.ApplyFrom, the projection
+		/// Section classes (NameBuilder.ResolveGeometryKind, DimensionSet.ApplyFrom, the projection
 		/// builder); no member above is known to hold the same one.
 		/// </summary>
 		Primary = 10,
@@ -1407,7 +1407,7 @@ namespace App.Placement
 		/// скругление угла, с той же стороны что ребро внешнее.
 		/// </summary>
 		RoundOuter = 2,
-		/// <summary>The default edge of Fragments.ParameterSet (another version's name; no member above is its default).</summary>
+		/// <summary>The default edge of Fragments.ParameterSet (no member above is its default).</summary>
 		Horizontal = 3,
 	}
 	public enum JointKind : int

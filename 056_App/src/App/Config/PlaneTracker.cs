@@ -1,7 +1,7 @@
 namespace App.Config
 {
     /// <summary>
-    /// What a plane adapter keeps of the flat faces on its plane (056's obfuscated class). Nothing in the code sets or
+    /// What a plane adapter keeps of the flat faces on its plane. Nothing in the code sets or
     /// reads it beyond the adapter's field, so it has no members.
     /// </summary>
     public class PlaneTracker

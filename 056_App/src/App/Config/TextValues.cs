@@ -1,7 +1,7 @@
 namespace App.Config
 {
     /// <summary>
-    /// Hidden texts the model objects are tagged and recognised by (written from their callers: ProfileElement,
+    /// Hidden texts the model objects are tagged and recognised by (ProfileElement,
     /// SweepGuide, OperationRegistry); each accessor returns its own name.
     /// </summary>
     public static class TextValues

@@ -6,7 +6,7 @@ namespace App.Config
     {
         /// <summary>
         /// The cosine of the angle between the two directions (their dot product over their lengths), signed: negative
-        /// when they point apart. Written from GeometryHelpers, which reads its sign.
+        /// when they point apart. GeometryHelpers reads its sign.
         /// </summary>
         public static double GetCosine(Direction first, Direction second)
         {

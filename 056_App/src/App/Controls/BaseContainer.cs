@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace App.Controls
 {
     /// <summary>
-    /// A folding container control of the panels (written from its callers): a header strip with a caption and an
+    /// A folding container control of the panels: a header strip with a caption and an
     /// image above the content; Safe mode shows the content (the panel is open), Fast mode folds it to the header.
     /// A click on the header opens or folds the panel unless it is fixed. The next panel of a chain is kept just
     /// below this one, so opening or folding a panel moves the panels after it.

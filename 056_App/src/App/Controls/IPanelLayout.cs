@@ -1,8 +1,8 @@
 namespace App.Controls
 {
     /// <summary>
-    /// Holds the handler type of a folding panel's mode change (written from its callers:
-    /// BaseContainer.AddModeChanged takes it; the panels' handlers take no arguments).
+    /// Holds the handler type of a folding panel's mode change:
+    /// BaseContainer.AddModeChanged takes it; the panels' handlers take no arguments.
     /// </summary>
     public static class IPanelLayout
     {

@@ -1,7 +1,7 @@
 namespace App.Dialogs
 {
 	/// <summary>
-	/// Tag of a numeric input of ParameterDialog and ParameterPanel (written from their callers):
+	/// Tag of a numeric input of ParameterDialog and ParameterPanel:
 	/// the resource key of the input's hint note, and the input's position in its list, which
 	/// picks the settings value it writes.
 	/// </summary>

@@ -1,7 +1,7 @@
 namespace App.Fragments
 {
     /// <summary>
-    /// Looks a profile up in the catalogue (written from its caller ProfileElement.CreateFromFragment): the entry
+    /// Looks a profile up in the catalogue for ProfileElement.CreateFromFragment: the entry
     /// whose type name, category and title are those a part's fragment carries, matched the way ProfileElement reads
     /// them from an entry (name, abbreviation, standard).
     /// </summary>

@@ -1,7 +1,7 @@
 namespace App.Geometry.Contracts
 {
     /// <summary>
-    /// Codes passed to DiagnosticException in place of the caller's line number (written from its caller,
+    /// Codes passed to DiagnosticException in place of the caller's line number (by
     /// ProfileSheet): the number is the line of the check that throws.
     /// </summary>
     internal static class ErrorCode

@@ -469,7 +469,7 @@ namespace App.Geometry.Contracts
         public static string HintD = Localization2.ResourceStrings.HintDText();
         public static string ExtraLabel = Localization2.ResourceStrings.ExtraLabelText();
 
-        // Hidden unit names FragmentHelpers.GetUnitName reads; they stand in no table here, so each is its own name.
+        // Hidden unit names FragmentHelpers.GetUnitName reads; each is its own name.
         public static string afw => nameof(afw);
 
         public static string afW => nameof(afW);

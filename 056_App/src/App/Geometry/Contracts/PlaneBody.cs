@@ -262,7 +262,7 @@ namespace App.Geometry.Contracts
             return new PlaneBody(this.source);
         }
 
-        // ContourSegment reads these through properties and other names; the older PlaneBody holds them as methods.
+        // ContourSegment reads these through properties and other names; PlaneBody holds them as methods.
         private int order;
 
         double ContourSegment.Width => Width();

@@ -6,8 +6,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Geometry.Contracts
 {
     /// <summary>
-    /// Points with their directions, ordered by their parameters on an axis (written from MateBuilder's
-    /// caller, which orders trim candidates along a circular member).
+    /// Points with their directions, ordered by their parameters on an axis (MateBuilder
+    /// orders trim candidates along a circular member with them).
     /// </summary>
     internal class PointsAlongAxis
     {

@@ -2,7 +2,7 @@ namespace App.Placement.Connectors
 {
     /// <summary>
     /// Connector kind resolved by ConnectorResolver and mapped to a role by AngleHelper.MapElementKind.
-    /// The two files spell the same members differently; the obfuscated names follow the names'
+    /// The two files spell the same members differently; the letter names follow the names'
     /// own order (p, q, Q, r, R, ...), aHp being the unresolved kind.
     /// </summary>
     public enum ConnectorKind : int

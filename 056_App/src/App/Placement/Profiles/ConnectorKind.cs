@@ -2,7 +2,7 @@ namespace App.Placement.Profiles
 {
     /// <summary>
     /// Position of a sectioned element (BeamsDimensions.Variant): how a bent profile's flanges lie.
-    /// Another version's enum of the same name as App.Placement.Connectors.ConnectorKind.
+    /// Not App.Placement.Connectors.ConnectorKind, which has the same name.
     /// </summary>
     public enum ConnectorKind : int
     {

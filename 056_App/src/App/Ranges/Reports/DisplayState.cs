@@ -1,4 +1,4 @@
-// The report-format DisplayState of another version (FastenerEnumMappings' ToHeadKind pair);
+// The report-format DisplayState (FastenerEnumMappings' ToHeadKind pair);
 // App.Ranges.DisplayState is the pattern mode of ViewController, App.Ranges.Legacy's the corner pairings.
 namespace App.Ranges.Reports
 {

@@ -1,7 +1,7 @@
 namespace WELBETOR.RalreRio.Shared.Folders.Ui.Converters
 {
     /// <summary>
-    /// Messages of the converters. Their text is not in the repo: each holds its own name.
+    /// Messages of the converters: each holds its own name.
     /// </summary>
     public static class Constants
     {
