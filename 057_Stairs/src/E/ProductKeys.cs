@@ -1,8 +1,8 @@
 namespace E
 {
     /// <summary>
-    /// Hidden key texts of 057's stairs (product name, spiral stairs' part keys); the table is not at hand, so each
-    /// accessor returns its own name (written from its callers ResourceKeys and SpiralStairsKeys).
+    /// Hidden key texts of 057's stairs (product name, spiral stairs' part keys), read by ResourceKeys and
+    /// SpiralStairsKeys: each accessor returns its own name.
     /// </summary>
     internal static class ProductKeys
     {

@@ -3,7 +3,7 @@ using j;
 namespace F
 {
     /// <summary>
-    /// The connection of two segment ends (written for the build from FragmentBuilder's ConnectSegments, which turns it
+    /// The connection of two segment ends (FragmentBuilder's ConnectSegments turns it
     /// on with a(true) before the ends are joined).
     /// </summary>
     public class ConnectionObject

@@ -7,7 +7,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace G
 {
     /// <summary>
-    /// Lays profiles along paths (written for the build from its callers: the grating builder lays its rods along the
+    /// Lays profiles along paths (the grating builder lays its rods along the
     /// paths of a platform fragment). Each segment of the path gets a fragment of the profile between the segment's
     /// ends, placed by the profile's builder (021's FragmentBuilder), its Y axis along the offset direction.
     /// </summary>

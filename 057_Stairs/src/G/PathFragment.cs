@@ -7,8 +7,8 @@ using TFlex.Model.Model3D;
 namespace G
 {
     /// <summary>
-    /// A profile laid along a path: the profile fragments, one a segment of the path (written for the build from its
-    /// callers: the grating builder stores and deletes its profile and its path; the staircase builder gathers its objects
+    /// A profile laid along a path: the profile fragments, one a segment of the path (the grating
+    /// builder stores and deletes its profile and its path; the staircase builder gathers its objects
     /// and its model object into groups and disposes it when the builder is done).
     /// </summary>
     public class PathFragment : IDisposable

@@ -1,6 +1,6 @@
 namespace G
 {
-    /// <summary>What a fragment laid along a path is (written for the build from GridFragmentBuilder, which lays rods).</summary>
+    /// <summary>What a fragment laid along a path is (GridFragmentBuilder lays rods).</summary>
     public enum PathKind
     {
         Rod

@@ -6,8 +6,8 @@ using TFlex.Model.Model3D;
 namespace H
 {
     /// <summary>
-    /// Writes the stairs' values into the variables of a placed fragment (written for the build from its callers,
-    /// which hand a number as a Parameter and a text as an AttributeValue; the writes are 024's FragmentExtensions).
+    /// Writes the stairs' values into the variables of a placed fragment (its callers
+    /// hand a number as a Parameter and a text as an AttributeValue; the writes are 024's FragmentExtensions).
     /// A name the fragment has no variable for is not written (the write says so).
     /// </summary>
     public static class FragmentWriter

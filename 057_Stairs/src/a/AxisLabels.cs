@@ -1,8 +1,8 @@
 namespace a
 {
     /// <summary>
-    /// Parts of the names of the connector fragments of a flight's steps (written for the build from FragmentBuilder). They
-    /// are hidden strings that stand nowhere: each accessor returns its own name.
+    /// Parts of the names of the connector fragments of a flight's steps (used by FragmentBuilder):
+    /// each accessor returns its own name.
     /// </summary>
     public static class AxisLabels
     {

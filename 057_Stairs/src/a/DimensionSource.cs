@@ -1,7 +1,7 @@
 namespace a
 {
     /// <summary>
-    /// The sizes of a grating step (written for the build from StairsParameterExtensions.ApplyDimensionParameters, which
+    /// The sizes of a grating step (StairsParameterExtensions.ApplyDimensionParameters
     /// sets a flight's step width, depth, height and screw distances from them).
     /// </summary>
     public class DimensionSource

@@ -7,7 +7,7 @@ namespace a
 {
     /// <summary>
     /// A document's unit scale, its nodes' points, its groups and its main coordinate system, under the names the stairs'
-    /// builders call (written for the build from its callers; each is the member of 000_Shared's a.UnitScale of the same
+    /// builders call (each is the member of 000_Shared's a.UnitScale of the same
     /// arguments).
     /// </summary>
     public static class DocumentUnits

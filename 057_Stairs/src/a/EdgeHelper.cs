@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace a
 {
     /// <summary>
-    /// The model edge a picked object stands for, or null (written for the build from MetalRodBuilder, which orients the
+    /// The model edge a picked object stands for, or null (MetalRodBuilder orients the
     /// staircase's coordinate system along the edge when one was picked).
     /// </summary>
     public static class EdgeHelper

@@ -8,7 +8,7 @@ namespace a
 {
     /// <summary>
     /// Reads and writes the variables of the stairs' fragments, finds their named objects and inserts their child
-    /// fragments (written for the build from its callers, under the names and letters they call; each is the member of
+    /// fragments (under the names and letters its callers use; each is the member of
     /// 024's FragmentExtensions of the same arguments: GetReal/GetDouble = GetRealVariable, Set = SetRealVariable,
     /// SetOperand = SetIntegerVariable, InsertFragments = CreateFragmentsFromLinks, SetFlags = SetObjectsVisibility,
     /// PrepareFragment/Initialize = ResetOperation, RefreshFragment/Complete = HideHelperObjects, FinalizeOperations =

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace a
 {
     /// <summary>
-    /// A free name for a new group beside the given ones (written for the build from MetalRodBuilder's calls; it is
+    /// A free name for a new group beside the given ones (it is
     /// 000_Shared's a.GroupNameGenerator.NextName).
     /// </summary>
     public static class GroupNameHelper

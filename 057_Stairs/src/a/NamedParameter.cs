@@ -4,7 +4,7 @@ namespace a
 {
     /// <summary>
     /// One child fragment to insert at the connectors of a fragment: the part of the connector's name, the fragment
-    /// file and the fragment's own coordinate system (written for the build from its callers, which build lists of
+    /// file and the fragment's own coordinate system (its callers build lists of
     /// them for FragmentAttributes.InsertFragments; it is 024's StringTriplet, which CreateFragmentsFromLinks reads).
     /// </summary>
     public class NamedParameter : StringTriplet

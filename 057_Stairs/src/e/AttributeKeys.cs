@@ -1,8 +1,8 @@
 namespace e
 {
     /// <summary>
-    /// The names of the variables and attributes the stairs write into their fragments (written for the build from
-    /// 057's callers). The names are hidden strings of the code that stand nowhere: each returns its own name.
+    /// The names of the variables and attributes the stairs write into their fragments: each returns
+    /// its own name.
     /// </summary>
     public static class AttributeKeys
     {

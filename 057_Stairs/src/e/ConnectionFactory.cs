@@ -3,7 +3,7 @@ using j;
 namespace e
 {
     /// <summary>
-    /// Makes the connection of two segment ends (written for the build from FragmentBuilder's ConnectSegments): none
+    /// Makes the connection of two segment ends (for FragmentBuilder's ConnectSegments): none
     /// when either end is missing.
     /// </summary>
     public static class ConnectionFactory

@@ -8,8 +8,8 @@ using TFlex.Model.Model3D;
 namespace e
 {
     /// <summary>
-    /// Finds the stairs' elements in the model context and the named objects of a placed fragment (written for the
-    /// build from 057's callers; the fragment lookups and the length rounding are 056's VectorMath under the letters
+    /// Finds the stairs' elements in the model context and the named objects of a placed fragment (the
+    /// fragment lookups and the length rounding are 056's VectorMath under the letters
     /// the builders call).
     /// </summary>
     public static class ConnectorFactory

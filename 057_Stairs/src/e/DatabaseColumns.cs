@@ -2,7 +2,7 @@ using TFlex.Model;
 
 namespace e
 {
-    /// <summary>The index of a catalogue table's column of the given name, or -1 (written for the build from AssemblyModelBuilder).</summary>
+    /// <summary>The index of a catalogue table's column of the given name, or -1.</summary>
     public static class DatabaseColumns
     {
         public static int IndexOf(InternalDatabase table, string name)

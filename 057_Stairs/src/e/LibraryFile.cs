@@ -3,8 +3,8 @@ using Dimensioning;
 namespace e
 {
     /// <summary>
-    /// A catalogue file of the library, opened through a temporary copy (written for the build from AssemblyModelBuilder's
-    /// catalogue lookups: Exists, Path, disposed when done; it is 056's TempFileCopy, whose IsValid and TempPath these are).
+    /// A catalogue file of the library, opened through a temporary copy (as AssemblyModelBuilder's
+    /// catalogue lookups use it: Exists, Path, disposed when done; it is 056's TempFileCopy, whose IsValid and TempPath these are).
     /// </summary>
     public class LibraryFile : TempFileCopy
     {

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace e
 {
     /// <summary>
-    /// Sizes from a library catalogue (written for the build from AssemblyModelBuilder, which adds a post's and the
+    /// Sizes from a library catalogue (AssemblyModelBuilder adds a post's and the
     /// platform's catalogue sizes to a connector's length). The values of the named column of the catalogue's tables are
     /// taken: LookupValue gives the smallest one not below the size, LookupOffset the largest one not above it; a missing
     /// catalogue or column gives 0.

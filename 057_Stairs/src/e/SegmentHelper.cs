@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace e
 {
     /// <summary>
-    /// One end of a stringer segment to be joined to the next segment (written for the build from FragmentBuilder's
+    /// One end of a stringer segment to be joined to the next segment (for FragmentBuilder's
     /// ConnectSegments): A(fragment, point) takes the segment's end at the point; c() is that end as a connector; the
     /// static A(first, second, connection, ...) joins the two ends through GeometryConnector.
     /// </summary>

@@ -1,8 +1,8 @@
 namespace h
 {
     /// <summary>
-    /// Default names of the stairs' elements (written for the build from FragmentSettings and StairConfig). They are hidden
-    /// strings that stand nowhere: each returns its own name.
+    /// Default names of the stairs' elements (FragmentSettings and StairConfig read them): each returns
+    /// its own name.
     /// </summary>
     public static class DefaultStrings
     {

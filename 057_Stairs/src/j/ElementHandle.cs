@@ -5,8 +5,8 @@ using CatalogEntry = a.SectionRecord;
 namespace j
 {
     /// <summary>
-    /// An element of the stairs (a step, a post, a spindle) as the catalogue gives it (written for the build from
-    /// 057's callers: FragmentSettings, StairConfig and AssemblyModelBuilder read its id, designation and sizes, and
+    /// An element of the stairs (a step, a post, a spindle) as the catalogue gives it (FragmentSettings,
+    /// StairConfig and AssemblyModelBuilder read its id, designation and sizes, and
     /// its profile when it is made of one; ObsoleteModelExtensions.ToParameterSet makes that profile from V(), K()
     /// and M()). The entries of 011's stair catalogue are these elements.
     /// </summary>

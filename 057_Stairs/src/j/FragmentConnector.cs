@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace j
 {
     /// <summary>
-    /// The end of a fragment where it is joined to another (written for the build from MetalRodBuilder's calls): built
+    /// The end of a fragment where it is joined to another: built
     /// from the fragment's coordinate system, its origin is the given corner point when there is one, else the
     /// system's origin; its directions are the system's X and Z axes, as points (the corner solver takes them so).
     /// </summary>

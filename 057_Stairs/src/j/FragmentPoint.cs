@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace j
 {
     /// <summary>
-    /// A point of a fragment at which it is joined (written for the build from its callers: the point highlighter draws
+    /// A point of a fragment at which it is joined (the point highlighter draws
     /// B(), the joint point, of the two fragments a staircase joins).
     /// </summary>
     public abstract class FragmentPoint

@@ -3,7 +3,7 @@ using System.Globalization;
 namespace j
 {
     /// <summary>
-    /// Joins two fragments at their connectors (written for the build from MetalRodBuilder's call): each fragment keeps
+    /// Joins two fragments at their connectors: each fragment keeps
     /// the joint in its attributes, the other fragment's id and the joint point, so the join can be read back from the
     /// model; a fragment or a point missing joins nothing.
     /// </summary>

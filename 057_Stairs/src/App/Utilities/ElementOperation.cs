@@ -1,6 +1,6 @@
 namespace App.Utilities
 {
-    /// <summary>The element a placed stringer fragment was built of (written for the build from FragmentBindingExtensions, which reads it with Data()).</summary>
+    /// <summary>The element a placed stringer fragment was built of (FragmentBindingExtensions reads it with Data()).</summary>
     public class ElementOperation
     {
         private readonly j.ElementHandle element;

@@ -1,7 +1,7 @@
 namespace App.Utilities
 {
     /// <summary>
-    /// A value with the label it is shown under in a pick list (written from its caller ResourceKeys).
+    /// A value with the label it is shown under in a pick list.
     /// </summary>
     public class LabeledItem<T>
     {

@@ -203,7 +203,7 @@ namespace App.Utilities
         First,
         Second,
 
-        // The name another version gives the first mode: the flight's state notifies the undercutting computed
+        // Another name of the first mode: the flight's state notifies the undercutting computed
         // in the First branch of the layout calculation under it.
         None = First
     }
@@ -242,7 +242,7 @@ namespace App.Utilities
         [Description("Rechts")]
         Right,
 
-        // No side: the grating builder takes a grating of no side as a straight one (another version's name).
+        // No side: the grating builder takes a grating of no side as a straight one.
         None = -1
     }
 

@@ -5,8 +5,8 @@ using TFlex.Model.Model3D;
 namespace App.Utilities
 {
     /// <summary>
-    /// Reads back the element a placed stringer fragment was built of (written for the build from
-    /// FragmentBindingExtensions, which takes its profile and material into the model): the catalogue profile whose
+    /// Reads back the element a placed stringer fragment was built of (FragmentBindingExtensions
+    /// takes its profile and material into the model): the catalogue profile whose
     /// file the fragment was made from, with the material the builder wrote into the fragment; null when the fragment's
     /// file is no profile of the catalogue, and the model keeps its profile.
     /// </summary>

@@ -3,9 +3,9 @@ using CatalogEntry = a.SectionRecord;
 namespace Stairs.Catalog
 {
     /// <summary>
-    /// A catalogue profile taken with its material, label and description (written for the build from its callers:
+    /// A catalogue profile taken with its material, label and description:
     /// CatalogLookup and ObsoleteModelExtensions build it from an entry, the material name, a label and a text, the
-    /// shape of 021's SectionModel, which it builds on).
+    /// shape of 021's SectionModel, which it builds on.
     /// </summary>
     public class CatalogConnectorItem : Dimension
     {

@@ -5,7 +5,7 @@ namespace Stairs.Catalog
 {
     /// <summary>
     /// A profile of the catalogue as the stairs take it: its catalogue entry, its material and the builder of its
-    /// fragment (written for the build from 057's callers). The sizes are the entry's: the letter accessors D .. g read
+    /// fragment. The sizes are the entry's: the letter accessors D .. g read
     /// them in the order SectionDimensions takes them (height, width, bar width, flange thickness, transition radius,
     /// flange radius, flange gradient, radius); the builder is 021's, over a SectionModel of the entry.
     /// </summary>

@@ -115,14 +115,14 @@ namespace WELBETOR.RalreRio.Stairs.Favorites
         /// <summary>
         /// Перечень данных о маршах лестницы 
         /// </summary>
-        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight came back twice).
+        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight would come back twice).
         [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<StaircaseFlightFavoriteItemPayload> StairsCases { get; set; } = new List<StaircaseFlightFavoriteItemPayload>{ new StaircaseFlightFavoriteItemPayload() };
 
         /// <summary>
         /// Перечень данных о площадках
         /// </summary>
-        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight came back twice).
+        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight would come back twice).
         [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<StaircasePlatformFavoriteItemPayload> Platforms { get; set; } = new List<StaircasePlatformFavoriteItemPayload>{
             new StaircasePlatformFavoriteItemPayload

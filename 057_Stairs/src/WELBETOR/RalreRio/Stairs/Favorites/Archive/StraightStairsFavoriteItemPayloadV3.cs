@@ -207,7 +207,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         /// By default the list holds one empty flight, so a payload without stored flights still
         /// has a first flight.
         /// </summary>
-        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight came back twice).
+        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight would come back twice).
         [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<StaircaseFlightFavoriteItemPayload> StairsCases { get; set; } = new List<StaircaseFlightFavoriteItemPayload>() { new StaircaseFlightFavoriteItemPayload() };
 
@@ -216,7 +216,7 @@ namespace WELBETOR.RalreRio.Stairs.Favorites.Archive
         /// neither inserted; these match the flat defaults TopPlatformParameter 400 and
         /// BottomPlatformParameter 1000.
         /// </summary>
-        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight came back twice).
+        // The saved list replaces the default one when the favourites store reads it (appended to it, a saved flight would come back twice).
         [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<StaircasePlatformFavoriteItemPayload> Platforms { get; set; } = new List<StaircasePlatformFavoriteItemPayload>() {
             new StaircasePlatformFavoriteItemPayload() {Type = Tier.Primary, Length = 400, Insert = false },
