@@ -1,7 +1,7 @@
 namespace WELBETOR.RalreRio.Plugins.Core.AutomationVariables
 {
     /// <summary>
-    /// Names of the preview document's variables that show a profile's values. The names are not in the code; each
+    /// Names of the preview document's variables that show a profile's values: each
     /// stands under its own name.
     /// </summary>
     public static class Variables
