@@ -14,9 +14,6 @@ namespace App.Settings
 		public override void Load()
 		{
 			Bind<App.Commands.IDocumentHost>().To<GridPlugin>().InSingletonScope();
-			// The grating is placed through 038's LcsPlacementCommand, which takes its feature builder from the container;
-			// 038's own module (which binds it too) is not marked for the start's scan (its texts are a hidden resource).
-			Bind<RalreRio.Commands.Lcs.IFeatureBuilderFactory>().To<RalreRio.Commands.Lcs.FeatureBuilderFactory>();
 		}
 	}
 }

@@ -3,9 +3,7 @@ using Ninject.Modules;
 
 namespace FaceDecoration
 {
-  // Not marked for the start's scan ([ServiceModule] = 042's CommandMarker): the handler's button captions and the
-  // commands' texts come from TrimResources, whose resource bundle is named by the encoded table StringPool and is not
-  // in the repo, so registering its buttons would stop the start (see README).
+  [App.Selection.CommandMarker]
   public class TrimServiceModule : NinjectModule
   {
     public override void Load()

@@ -19,9 +19,7 @@ using Parameter = TFlex.Model.Parameter;
 
 namespace App.Fragments
 {
-    // Not marked for the start's scan ([m.mc] = 042's CommandMarker): the plug-in's ribbon captions and every text of its
-    // commands come from LocalizedResources, whose resource bundle is named by the encoded table x.StringResources and
-    // is not in the repo, so registering the plug-in's commands would stop the start (see README).
+    [App.Selection.CommandMarker]
     internal class PluginBindingModule : NinjectModule
     {
         public override void Load()
