@@ -11,7 +11,7 @@ using Xunit;
 namespace SteelPlugin.Tests.Rods
 {
     /// <summary>
-    /// 059's rod end cuts: each end against the nearest plane of the document, and two rods against the mitre plane of
+    /// 059's rod end cuts: each end against the nearest of the work planes given, and two rods against the mitre plane of
     /// their joint.
     /// </summary>
     [Collection(nameof(Services.HostCollection))]
@@ -24,11 +24,10 @@ namespace SteelPlugin.Tests.Rods
         public void EachEnd_IsCutAgainstTheNearestPlane_WithTheGapGiven()
         {
             Document document = Application.NewDocument();
-            foreach (double x in new[] { -10.0, 95.0, 300.0 })
-                new Workplane(document).Geometry.Plane = new ModelPlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0));
+            var planes = new[] { -10.0, 95.0, 300.0 }.Select(x => new Workplane(document) { Geometry = { Plane = new ModelPlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0)) } }).ToArray();
             fv rod = Rod(0, 0, 100, 0);
 
-            KN.A(document, new[] { rod }, 2, false);
+            KN.A(rod, a.ag.A(planes, document), 2, a.ag.A(planes), false);
 
             Assert.Equal(new[] { -10.0, 95.0 }, rod.Cuts.Select(c => c.Point.X));
             Assert.Equal(Ge.A, rod.Cuts[0].End);

@@ -26,8 +26,10 @@ namespace G
             Direction d2 = point.Distance(second.Start) < point.Distance(second.End) ? a2.Direction : -a2.Direction;
             Direction normal = (d1 - d2).NormalizedVector();
             var mitre = new BasePlane(point, normal, normal.MakeOrtho());
-            var across = new BasePlane(point, a2.Direction, a2.Direction.MakeOrtho());
-            return new fW(mitre, across, point, a1.Direction, a2.Direction);
+            // The other plane halving the angle between the axes (the mitre mirrored) stands square to the mitre.
+            Direction other = (d1 + d2).NormalizedVector();
+            var mirrored = new BasePlane(point, other, other.MakeOrtho());
+            return new fW(mitre, mirrored, point, a1.Direction, a2.Direction);
         }
     }
 }

@@ -4,18 +4,18 @@ namespace f
 {
     /// <summary>
     /// Where two rods meet: the point nearest both axes, the mitre plane that halves their angle (A)
-    /// and the plane across the second rod's axis (c).
+    /// and the other plane that halves the angle between their axes, the mitre mirrored (c).
     /// </summary>
     public class fW
     {
         private readonly BasePlane mitre;
-        private readonly BasePlane across;
+        private readonly BasePlane mirrored;
         private readonly BasePoint3D point;
 
-        public fW(BasePlane mitre, BasePlane across, BasePoint3D point)
+        public fW(BasePlane mitre, BasePlane mirrored, BasePoint3D point)
         {
             this.mitre = mitre;
-            this.across = across;
+            this.mirrored = mirrored;
             this.point = point;
         }
 
@@ -23,16 +23,16 @@ namespace f
         private readonly Direction second;
 
         /// <summary>The joint with the two rods' directions, from which the butt planes are made.</summary>
-        public fW(BasePlane mitre, BasePlane across, BasePoint3D point, BaseDirection first, BaseDirection second) : this(mitre, across, point)
+        public fW(BasePlane mitre, BasePlane mirrored, BasePoint3D point, BaseDirection first, BaseDirection second) : this(mitre, mirrored, point)
         {
             this.first = new Direction(first).NormalizedVector();
             this.second = new Direction(second).NormalizedVector();
         }
 
-        // The planes of 039's profile workpiece trim, beside a (across the second rod): across the second rod's axis
-        // (C); the second rod butting against the first (B: the plane through the joint holding the first rod's axis,
-        // square to the second rod's side of it) with the first cut square across its own axis (b). Null without the
-        // rods' directions.
+        // The planes of 039's profile workpiece trim: the first rod butting against the second (a: the plane through the
+        // joint holding the second rod's axis, square to the first rod's side of it) with the second cut square across its
+        // own axis (C); reversed, the second rod butting against the first (B) with the first cut square across its own
+        // axis (b). Null without the rods' directions.
         public BasePlane C() => Across(second);
 
         public BasePlane B() => Butt(second, first);
@@ -54,10 +54,9 @@ namespace f
 
         public BasePlane A() => mitre;
 
-        public BasePlane c() => across;
+        public BasePlane c() => mirrored;
 
-        /// <summary>The plane across the second rod at the joint (c()): the first rod of a tee is cut against it.</summary>
-        public BasePlane a() => across;
+        public BasePlane a() => Butt(first, second);
 
         public BasePoint3D E() => point;
     }

@@ -11,7 +11,7 @@ namespace f
     /// </summary>
     public class fv
     {
-        private readonly ModelObject modelObject;
+        private ModelObject modelObject;
 
         public fv(ModelObject modelObject, BasePoint3D start, BasePoint3D end)
         {
@@ -29,6 +29,9 @@ namespace f
         public Axis Axis => new Axis(Start, (End - Start).NormalizedVector());
 
         public ModelObject C() => modelObject;
+
+        /// <summary>The rod's object made anew (the rod stays where it was).</summary>
+        protected void SetObject(ModelObject value) => modelObject = value;
 
         /// <summary>
         /// The cut of that end against the plane the axis meets nearest to it, within half the rod's
@@ -68,7 +71,7 @@ namespace f
         /// <summary>
         /// Gives the rod the cut, leaving the distance to its plane.
         /// </summary>
-        public void A(fx cut, double distance)
+        public virtual void A(fx cut, double distance)
         {
             cut.Distance = distance;
             Cuts.Add(cut);

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
@@ -12,7 +14,7 @@ namespace D
     /// </summary>
     public class FeatureHandle : f.fv
     {
-        private readonly Fragment3D fragment;
+        private Fragment3D fragment;
         private readonly LCS lcs;
         private readonly EditContext context;
         private Parameter length;
@@ -76,13 +78,82 @@ namespace D
 
         public void A(Parameter parameter) => BindParameter(parameter);
 
-        /// <summary>Sets the section: the fragment takes the profile's file and the material.</summary>
+        /// <summary>
+        /// Sets the section: the fragment takes the material; of another profile, the beam's fragment is made anew of that
+        /// profile's file where the old one stood (fixed as it was, with its variables' values and the straight-beam tag),
+        /// and the old one is deleted.
+        /// </summary>
         public void ApplyContext(EditContext value)
         {
             context.SetProfile(value?.GetProfile());
             context.SetMaterial(value?.GetMaterial());
+            string file = value?.GetProfile()?.FilePath;
+            if (fragment?.Document != null && !string.IsNullOrEmpty(file) && !string.Equals(file, fragment.FilePath, System.StringComparison.OrdinalIgnoreCase))
+            {
+                var replaced = new Fragment3D(file, fragment.Document);
+                replaced.FixByFragmentLCS(fragment.SourceLCSName, fragment.TargetLCS);
+                replaced.GetVariablesFromFragment(fragment);
+                replaced.GetAttributes().SetTextAttribute(G.Go.adf, DL.kO);
+                fragment.Document.DeleteObjects(new ObjectArray { fragment }, new DeleteOptions { Silent = true });
+                fragment = replaced;
+                SetObject(replaced);
+            }
             if (fragment != null)
                 fragment.MaterialName = value?.GetMaterial();
+        }
+
+        /// <summary>
+        /// Gives the beam the cut, and cuts its fragment in the document as the plug-in cuts profile parts (057's flights,
+        /// 061's imported rods): a cut operation by a work plane through the cut's point, moved the gap into the beam, its
+        /// normal out of the beam, the side it points to removed. Each end of the beam keeps one cut: a later cut of that
+        /// end moves its plane; the cut of the other end is made on the first one.
+        /// </summary>
+        public override void A(f.fx cut, double distance)
+        {
+            base.A(cut, distance);
+            BasePoint3D start = Start, end = base.End;
+            Document document = fragment?.Document;
+            if (document == null || cut?.Plane == null || start == null || end == null)
+                return;
+            BasePoint3D point = cut.Point ?? (cut.End == G.Ge.B ? end : start);
+            bool atStart = cut.End == G.Ge.A || (cut.End != G.Ge.B && point.Distance(start) < point.Distance(end));
+            Direction normal = new Direction(cut.Plane.Normal).NormalizedVector();
+            if (normal * (atStart ? start - end : end - start) < 0)
+                normal = -normal;
+            Point3D origin = point - normal * distance;
+            List<CutOperation> cuts = GetCuts(document);
+            CutOperation existing = cuts.FirstOrDefault(c => (c.Workplane as LCSWorkplane)?.LCS is PointsLCS lcs
+                && (lcs.PointToOrigin.Distance(start) < lcs.PointToOrigin.Distance(end)) == atStart);
+            PointsLCS planeLcs = (existing?.Workplane as LCSWorkplane)?.LCS as PointsLCS ?? new PointsLCS(document);
+            planeLcs.PointToOrigin = origin;
+            planeLcs.DirectionToAxisX = new ModelDirection(normal);
+            planeLcs.DirectionToAxisY = new ModelDirection(normal.MakeOrtho());
+            planeLcs.Regenerate(false);
+            if (existing == null)
+            {
+                existing = new CutOperation(document)
+                {
+                    Operation = (Operation)cuts.LastOrDefault() ?? fragment,
+                    Workplane = new LCSWorkplane(document) { LCS = planeLcs, Orientation = LCSWorkplane.OrientationType.YZ },
+                    Orientation = true
+                };
+            }
+            existing.Workplane.Regenerate(false);
+            existing.Regenerate(false);
+        }
+
+        /// <summary>The cut operations of the beam's fragment, the first made first (each cuts the one before it).</summary>
+        private List<CutOperation> GetCuts(Document document)
+        {
+            var cuts = new List<CutOperation>();
+            Operation top = fragment;
+            CutOperation next;
+            while ((next = document.GetObjects().OfType<CutOperation>().FirstOrDefault(c => c.Operation == top)) != null)
+            {
+                cuts.Add(next);
+                top = next;
+            }
+            return cuts;
         }
 
         /// <summary>Regenerates the beam's coordinate system from its transformations.</summary>

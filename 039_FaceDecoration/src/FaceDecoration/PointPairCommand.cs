@@ -367,7 +367,7 @@ namespace FaceDecoration
 					{
 						// When the beams do not meet, the user is told and the pending changes are
 						// cancelled.
-						System.Windows.MessageBox.Show(TooltipResources.gl(), StringPool.LookupString18());
+						ShowMessage(TooltipResources.gl(), StringPool.LookupString18());
 						this.logger.Info(StringPool.LookupString29());
 						this.CancelTrim();
 					}
@@ -378,9 +378,18 @@ namespace FaceDecoration
 				// Errors are logged and shown but not rethrown, so the command stays active after
 				// a failed trim.
 				Logging.LoggerExtensions.LogError(this.logger, StringPool.LookupString30(), ex);
-				System.Windows.MessageBox.Show(Eo.aV(), StringPool.LookupString18());
+				ShowMessage(Eo.aV(), StringPool.LookupString18());
 				TFlex.Log.ForceWrite(TFlex.Log.Severity.FatalError, StringPool.LookupString31() + ex.Message + StringPool.LookupString32() + ((ex.InnerException != null) ? ex.InnerException.StackTrace : null));
 			}
+		}
+
+		/// <summary>
+		/// The message (a WPF message box), in a method of its own, so the trim runs where WPF doesn't load (the box's
+		/// type is loaded only when it is shown).
+		/// </summary>
+		private static void ShowMessage(string text, string caption)
+		{
+			System.Windows.MessageBox.Show(text, caption);
 		}
 	}
 }

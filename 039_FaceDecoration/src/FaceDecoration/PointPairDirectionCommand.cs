@@ -334,7 +334,7 @@ namespace FaceDecoration
 					}
 					else
 					{
-						System.Windows.MessageBox.Show(TooltipResources.gl(), StringPool.LookupString18());
+						ShowMessage(TooltipResources.gl(), StringPool.LookupString18());
 						this.logger.Info(StringPool.LookupString40());
 					}
 				}
@@ -360,6 +360,15 @@ namespace FaceDecoration
 			}
 			// Selection is cleared after exit, so the beam marks do not stay visible.
 			args.Document.Selection.DeselectAll();
+		}
+
+		/// <summary>
+		/// The message (a WPF message box), in a method of its own, so the trim runs where WPF doesn't load (the box's
+		/// type is loaded only when it is shown).
+		/// </summary>
+		private static void ShowMessage(string text, string caption)
+		{
+			System.Windows.MessageBox.Show(text, caption);
 		}
 	}
 }

@@ -7,14 +7,14 @@ using TFlex.Model.Model3D.Geometry;
 namespace a
 {
     /// <summary>
-    /// What rods are cut against: the planes of the document's workplanes, and the faces of the
-    /// rods' bodies.
+    /// What rods are cut against: the planes of the work planes among the objects given, and the faces of the
+    /// objects' bodies.
     /// </summary>
     public static class ag
     {
         public static IEnumerable<BasePlane> A(ModelObject[] objects, Document document)
         {
-            return document.GetObjects().OfType<Workplane>().Where(w => !objects.Contains(w)).Select(w => w.Geometry.Plane).Where(p => p != null);
+            return objects.OfType<Workplane>().Select(w => w.Geometry.Plane).Where(p => p != null);
         }
 
         public static IEnumerable<BaseFace> A(ModelObject[] objects)
