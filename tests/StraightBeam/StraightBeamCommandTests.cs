@@ -81,18 +81,22 @@ namespace SteelPlugin.Tests.StraightBeam
             public readonly string File = Path.GetFullPath("straight-beam-job-" + Guid.NewGuid().ToString("N") + ".grb");
             public readonly Status.SteelSection Profile;
             private readonly Document drawing;
+            private readonly Profiles.IRecordRepository catalogue;
 
             public BeamProfile(StartedPlugin started)
             {
+                catalogue = started.Container.Resolve<Profiles.IRecordRepository>();
                 System.IO.File.WriteAllText(File, string.Empty);
                 drawing = Application.OpenDocument(File, new OpenDocumentOptions());
                 drawing.CreateRealVariable(FeatureHandle.LengthVariable, 1000);
                 Profile = new Status.SteelSection(1, Guid.NewGuid(), File);
-                started.Container.Resolve<Profiles.IRecordRepository>().Add(Profile);
+                catalogue.Add(Profile);
             }
 
+            /// <summary>The profile leaves the catalogue (one for the process) with its drawing.</summary>
             public void Dispose()
             {
+                catalogue.Remove(Profile);
                 drawing.Close();
                 System.IO.File.Delete(File);
             }
