@@ -3,7 +3,7 @@ using System.IO;
 namespace WELBETOR.RalreRio
 {
     /// <summary>
-    /// Folders of the files the plug-in ships (written for the build from its callers): the configuration folder
+    /// Folders of the files the plug-in ships: the configuration folder
     /// lies beside the plug-in's assembly and is named after its field, like A.AppPaths' files.
     /// </summary>
     public static class ResourcePaths

@@ -7,7 +7,7 @@ namespace D
 {
     /// <summary>
     /// The profile catalogue as the MCP tools name it: 023's profile repository (the built-in catalogue and the user's)
-    /// under the tools' method names (joined for the build: SearchLite = Search or Find, a = FindFirst).
+    /// under the tools' method names (SearchLite = Search or Find, a = FindFirst).
     /// </summary>
     internal class ObjectFinder
     {

@@ -1,7 +1,7 @@
 namespace G
 {
     /// <summary>
-    /// How a profile is placed along a path (written for the build from 020's path tool, which parses these four
+    /// How a profile is placed along a path (020's path tool parses these four
     /// names): along the path from its start or from its end; on the beam itself its section keeps the host's
     /// orientation, the other modes turn it to the base direction.
     /// </summary>

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D;
 namespace G
 {
     /// <summary>
-    /// A placed profile fragment whose length is set afterwards (written for the build from 020's point/LCS tool): the
+    /// A placed profile fragment whose length is set afterwards by 020's point/LCS tool: the
     /// length goes into the fragment's length variable, as 061's import writes it.
     /// </summary>
     public class ParameterHolder : ResultHandle

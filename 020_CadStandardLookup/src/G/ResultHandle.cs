@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace G
 {
     /// <summary>
-    /// The profile fragment a placing operation created (written for the build from 020's tools): rebuilt on request,
+    /// The profile fragment a placing operation created: rebuilt on request,
     /// read for its object id, let go when the tool is done.
     /// </summary>
     public class ResultHandle : IDisposable

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace H
 {
     /// <summary>
-    /// Geometry of the objects the point/LCS tool places at (written for the build from its callers in 020).
+    /// Geometry of the objects the point/LCS tool places at.
     /// </summary>
     internal static class GeometryHelper
     {

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace a
 {
     /// <summary>
-    /// The base direction a profile placed along a path turns its section to (written for the build from 020's path
+    /// The base direction a profile placed along a path turns its section to (in 020's path
     /// tool): a coordinate system's Z axis; for a point object, the direction from the path's start to the point,
     /// made square to the path. Null when the object gives none.
     /// </summary>

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace a
 {
     /// <summary>
-    /// The point a model object stands for (written for the build from 020's point/LCS tool): a coordinate system's
+    /// The point a model object stands for (in 020's point/LCS tool): a coordinate system's
     /// origin, a node's point; owned by that object. Null for any other object.
     /// </summary>
     internal static class PointResolver

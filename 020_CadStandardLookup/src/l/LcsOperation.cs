@@ -7,7 +7,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace l
 {
     /// <summary>
-    /// A catalogue profile placed at a coordinate system (written for the build from 020's point/LCS tool): the
+    /// A catalogue profile placed at a coordinate system (020's point/LCS tool): the
     /// profile's fragment (its catalogue file) is fixed by its own coordinate system to the given one, or to one at
     /// the given origin with the same axes, and gets the profile's sizes.
     /// </summary>

@@ -3,8 +3,8 @@ using NLog;
 namespace l
 {
     /// <summary>
-    /// Runs a placing operation in the tools' open document change and hands back its result (written for the build
-    /// from 020's tools, which take it from the container).
+    /// Runs a placing operation in the tools' open document change and hands back its result (020's tools
+    /// take it from the container).
     /// </summary>
     internal class OperationExecutor
     {

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace l
 {
     /// <summary>
-    /// A catalogue profile placed along a 3D path (written for the build from 020's path tool): its fragment is
+    /// A catalogue profile placed along a 3D path (020's path tool): its fragment is
     /// inserted from the point at the given distance along the path (from its start, or from its end in the "End"
     /// modes) to the path's far end, through 061's ProfileData (the profile's fragment from start to end); when
     /// turned to the base direction, the section's Y axis follows it. A path of no length places nothing.

@@ -1,6 +1,6 @@
 namespace l
 {
-    /// <summary>What the operation executor hands back from a placing (written for the build from 020's tools).</summary>
+    /// <summary>What the operation executor hands back from a placing.</summary>
     internal class PlacingResult
     {
         private readonly G.ResultHandle handle;

@@ -1,8 +1,8 @@
 namespace Text
 {
     /// <summary>
-    /// Hidden strings of the profile catalogue (messages, file names, the migration label). Their text is not
-    /// here; each accessor returns its own name, so the keys stay distinct.
+    /// Hidden strings of the profile catalogue (messages, file names, the migration label). Each accessor
+    /// returns its own name, so the keys stay distinct.
     /// </summary>
     internal static class StringTable
     {

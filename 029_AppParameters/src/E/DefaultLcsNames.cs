@@ -2,7 +2,7 @@ namespace E
 {
     /// <summary>
     /// Hidden names of the fragments' coordinate systems and default texts. Each accessor returns its own
-    /// name (the text is not in the code).
+    /// name.
     /// </summary>
     internal static class DefaultLcsNames
     {

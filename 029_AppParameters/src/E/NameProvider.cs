@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Hidden names of the fragment files. Each accessor returns its own name (the text is not in the code).
+    /// Hidden names of the fragment files. Each accessor returns its own name.
     /// </summary>
     internal static class NameProvider
     {

@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Hidden default note texts. Each accessor returns its own name (the text is not in the code).
+    /// Hidden default note texts. Each accessor returns its own name.
     /// </summary>
     internal static class Repository
     {

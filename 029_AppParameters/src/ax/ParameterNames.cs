@@ -1,8 +1,8 @@
 namespace App.Parameters.ax
 {
     /// <summary>
-    /// The part's hidden names (fragment variables, item names, XML element names). The texts are not in
-    /// the code: each accessor returns its own name, so keys stay distinct.
+    /// The part's hidden names (fragment variables, item names, XML element names). Each accessor
+    /// returns its own name, so keys stay distinct.
     /// </summary>
     internal static class ParameterNames
     {

@@ -1,7 +1,7 @@
 namespace ac
 {
     /// <summary>
-    /// Hidden strings of the part; their table is not in the code, so each accessor returns its own name.
+    /// Hidden strings of the part; each accessor returns its own name.
     /// </summary>
     internal static class Formatter
     {

@@ -3,7 +3,7 @@ using NLog;
 
 namespace DocumentAccess
 {
-    /// <summary>033's error log line: 002's LoggerExtensions.LogError (joined for the build).</summary>
+    /// <summary>033's error log line: 002's LoggerExtensions.LogError.</summary>
     internal static class ErrorLogger
     {
         public static void Log(ILogger logger, string text, Exception exception) => Logging.LoggerExtensions.LogError(logger, text, exception);

@@ -2,7 +2,7 @@ using TFlex.Model;
 
 namespace DocumentAccess
 {
-    /// <summary>A profile drawing's variables by name (written for the build from 033's callers).</summary>
+    /// <summary>A profile drawing's variables by name.</summary>
     internal static class VariableHelper
     {
         public static bool VariableExists(Document document, string name) => document.FindVariable(name) != null;

@@ -44,7 +44,7 @@ namespace ProfileViewModels
             private set => SetValue(DescriptionProperty, value);
         }
         /// <summary>
-        /// Over a custom profile (written for the build from its caller, the create-profile view model): its
+        /// Over a custom profile (called by the create-profile view model): its
         /// description is shown and edited in the description view model, whose changes are passed on; the kinds to
         /// choose from are the named shapes, each item tagged with its kind.
         /// </summary>

@@ -2,7 +2,7 @@ namespace ProfileViewModels
 {
     /// <summary>
     /// The hidden strings the profile view models name through this resource class: 033's hidden table
-    /// (DocumentAccess.Resources.ResourceStrings), whose accessors return their own names (joined for the build).
+    /// (DocumentAccess.Resources.ResourceStrings), whose accessors return their own names.
     /// </summary>
     internal partial class ResourceStrings
     {

@@ -1,8 +1,7 @@
 namespace App.Strings
 {
     /// <summary>
-    /// The placer's hidden log and error texts. Each accessor returns its own name (the texts are
-    /// not decoded).
+    /// The placer's hidden log and error texts. Each accessor returns its own name.
     /// </summary>
     internal static class StringDecoder
     {

@@ -1,8 +1,8 @@
 namespace Text.Lookup
 {
     /// <summary>
-    /// Hidden strings of the MCP tools (tool names, schema keys, messages; written for the build from its callers).
-    /// Their text is not here; each accessor returns its own name, so the keys stay distinct.
+    /// Hidden strings of the MCP tools (tool names, schema keys, messages).
+    /// Each accessor returns its own name, so the keys stay distinct.
     /// </summary>
     internal static class StringTable
     {

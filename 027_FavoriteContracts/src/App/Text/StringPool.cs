@@ -1,8 +1,8 @@
 namespace App.Text
 {
     /// <summary>
-    /// The favourites' hidden strings. Each accessor returns its own name (the text is not part of the
-    /// code), so keys stay distinct.
+    /// The favourites' hidden strings. Each accessor returns its own name, so keys
+    /// stay distinct.
     /// </summary>
     internal static class StringPool
     {

@@ -1,8 +1,7 @@
 namespace App.Pipeline.Localization
 {
     /// <summary>
-    /// 028's hidden log and error texts; each accessor returns its own name (the texts are not
-    /// decoded).
+    /// 028's hidden log and error texts; each accessor returns its own name.
     /// </summary>
     internal static class LocalizedStrings
     {

@@ -3,8 +3,7 @@ using System.Drawing;
 namespace WELBETOR.RalreRio.Materials.Ui
 {
     /// <summary>
-    /// The favourite marks of the materials tree; they come from no image resource of the part, so each is a blank
-    /// placeholder.
+    /// The favourite marks of the materials tree; each is a blank placeholder.
     /// </summary>
     internal static class ImageResources
     {

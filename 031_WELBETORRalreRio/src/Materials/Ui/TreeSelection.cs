@@ -2,7 +2,7 @@ namespace WELBETOR.RalreRio.Materials.Ui
 {
     /// <summary>
     /// What the favourite toggle of the materials tree is run with: the tree item and whether its toggle is now
-    /// checked (written for the build from its callers).
+    /// checked.
     /// </summary>
     public class TreeSelection
     {

@@ -2,7 +2,7 @@ namespace DocumentAccess.Resources
 {
     /// <summary>
     /// Hidden strings of the custom-profile dialogs (resource keys, property names, file name patterns; 033's own
-    /// table, apart from 047's App.Resources.ResourceStrings). Their text is not here; each accessor returns its own
+    /// table, apart from 047's App.Resources.ResourceStrings). Each accessor returns its own
     /// name, so the keys stay distinct.
     /// </summary>
     internal static class ResourceStrings

@@ -3,7 +3,7 @@ using Bootstrap;
 namespace WELBETOR.RalreRio.IoC
 {
     /// <summary>
-    /// 033's container calls (Get) on 030's resolver, the one container of the start (joined for the build).
+    /// 033's container calls (Get) on 030's resolver, the one container of the start.
     /// </summary>
     public static class ResolverExtensions
     {

@@ -3,7 +3,7 @@ using System.IO;
 namespace WELBETOR.RalreRio.Settings
 {
     /// <summary>
-    /// The folders 033 keeps custom profiles' drawings in and takes their templates from (joined for the build to the
+    /// The folders 033 keeps custom profiles' drawings in and takes their templates from (the
     /// program's paths, A.AppPaths): the user's data folder, and the folder of the built-in catalogue beside the plug-in.
     /// </summary>
     public static class AppPaths

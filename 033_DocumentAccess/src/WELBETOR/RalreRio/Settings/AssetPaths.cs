@@ -3,8 +3,8 @@ using System.IO;
 namespace WELBETOR.RalreRio.Settings
 {
     /// <summary>
-    /// The custom-profile windows' icon file beside the plug-in (written for the build from its callers; the icon's
-    /// name is not in the repo, so the file is named after its accessor and is absent: the windows show none).
+    /// The custom-profile windows' icon file beside the plug-in (named after its
+    /// accessor; the file is absent, so the windows show none).
     /// </summary>
     public static class AssetPaths
     {

@@ -7,7 +7,7 @@ namespace WELBETOR.RalreRio.Beams.Profiles.Storage
 {
     /// <summary>
     /// The user's custom profiles as 033 keeps them: 023's profile repository (DocumentQuery) under 033's method names
-    /// (joined for the build: the repository stores the user's profiles beside the built-in ones and saves them).
+    /// (the repository stores the user's profiles beside the built-in ones and saves them).
     /// </summary>
     public static class CustomProfileQueries
     {
