@@ -4,7 +4,7 @@ using j;
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// A new bent beam's model (written for the build from its caller, the editor): the catalogue's first profile, placed
+    /// A new bent beam's model in the editor: the catalogue's first profile, placed
     /// by its centre, until a favourite or the profile panel chooses another.
     /// </summary>
     public static class BendModelFactory

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// The radius a bent beam's picked points ask for (written for the build from its caller, the placement command, which
+    /// The radius a bent beam's picked points ask for (the placement command
     /// shows it in the radius input and refuses a pick whose radius is above the radius limit): by two or three points
     /// the arc through the start and end point is at least half their distance, in the document's units; one point gives
     /// no radius (0). The points lie on the beam's fix line; the radius is given for the chosen fibre: the inner one half

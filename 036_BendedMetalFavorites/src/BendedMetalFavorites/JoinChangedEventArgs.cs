@@ -3,7 +3,7 @@ using D;
 
 namespace BendedMetalFavorites
 {
-    /// <summary>The fix point chosen in the bent beam's join panel (written for the build from its callers).</summary>
+    /// <summary>The fix point chosen in the bent beam's join panel.</summary>
     public class JoinChangedEventArgs : EventArgs
     {
         private readonly FixPointKind fixPoint;

@@ -5,7 +5,7 @@ using TFlex.Dialogs;
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// The bent beam's panel "joining of the elements" (written for the build from its caller, the editor): a choice of
+    /// The bent beam's panel "joining of the elements" (in the editor): a choice of
     /// the section's point the beam is fixed by on its line; choosing one raises JoinChanged with it, setting one from the
     /// code does not.
     /// </summary>

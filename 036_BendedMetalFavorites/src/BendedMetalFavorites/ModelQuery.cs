@@ -4,7 +4,7 @@ using j;
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// Measures the section of a bend's beam (written for the build from its callers: the placement command resolves it
+    /// Measures the section of a bend's beam (the placement command resolves it
     /// from the container by name with the model, asks it for the model's size and disposes of it when the model
     /// changes): the profile's height and width from the catalogue's dimensions; a model without a profile measures 0.
     /// </summary>

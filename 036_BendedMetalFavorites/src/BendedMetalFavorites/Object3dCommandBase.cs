@@ -9,8 +9,8 @@ using TFlex.Model.Model3D;
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// 042's SelectionCommand under the one-letter names 036's placement command calls (written for the build from its
-    /// one caller, as 004's ModelCommandBase does it): Title is the command's name, d() its document, A(step) the step
+    /// 042's SelectionCommand under the one-letter names 036's placement command calls (as 004's
+    /// ModelCommandBase does it): Title is the command's name, d() its document, A(step) the step
     /// whose selection filters are on, A(step, type/filter, caption, on) a filter of a step, a(object) an object of the
     /// command's own that is not to be picked, A(args) whether a pick passes the filters, A(document) ends the document's
     /// changes, F() forgets the command's own objects, G() its marks, A(operation) takes a picked operation: a bent beam

@@ -11,7 +11,7 @@ namespace BendedMetalFavorites
 {
     /// <summary>
     /// The one-letter names by which 036's placement command calls the bent beam's editor, the container and the host's
-    /// key and pick arguments (written for the build from that one caller; the editor, 030's resolver and 042's
+    /// key and pick arguments (the editor, 030's resolver and 042's
     /// arguments hold these members under readable names): on the editor, A(radius) shows the radius, G(on) opens the
     /// radius input, A/B/C/D(picked) put a picked object into the start, end, third point and reference rows,
     /// A(parameter) the radius, a(parameter) the opening angle, A(edge)/E(object) a radius taken from an edge or object,

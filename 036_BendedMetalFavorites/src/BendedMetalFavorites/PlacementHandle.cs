@@ -11,7 +11,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// The bent beam being placed (written for the build from its caller, the placement command): 049's arc bend
+    /// The bent beam the placement command places: 049's arc bend
     /// operation on the placement's coordinate system, made anew in the document or taken over from an operation being
     /// edited. The command hands it, by one-letter names, what the panels hold: the beam's profile (a state), the way it is
     /// placed (one point with radius and opening angle, two points with radius, three points), the points, the radius (a

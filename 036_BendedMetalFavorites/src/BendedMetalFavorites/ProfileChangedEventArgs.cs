@@ -3,7 +3,7 @@ using D;
 
 namespace BendedMetalFavorites
 {
-    /// <summary>The profile chosen in the bent beam's profile panel, with the fix point it is placed by (written for the build from its callers).</summary>
+    /// <summary>The profile chosen in the bent beam's profile panel, with the fix point it is placed by.</summary>
     public class ProfileChangedEventArgs : EventArgs
     {
         private readonly Status.SteelSection profile;

@@ -6,7 +6,7 @@ using TFlex.Dialogs;
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// The bent beam's profile panel (written for the build from its caller, the editor): a choice of the catalogue's
+    /// The bent beam's profile panel (in the editor): a choice of the catalogue's
     /// profiles (023's repository from the container) for the beam's model; choosing one gives the model that profile and
     /// raises ProfileChanged with it and the model's fix point; setting one from the code raises nothing. Its button asks
     /// for the profile to be taken from a placed beam (EditProfileRequested).

@@ -1,6 +1,6 @@
 namespace BendedMetalFavorites
 {
-    /// <summary>The size of a bent beam's section (written for the build from its callers): its height and width, in mm.</summary>
+    /// <summary>The size of a bent beam's section: its height and width, in mm.</summary>
     public class ProfileSize
     {
         public ProfileSize(double height, double width)

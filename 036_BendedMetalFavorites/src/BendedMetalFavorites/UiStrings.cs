@@ -1,7 +1,7 @@
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// Hidden strings of the bent beam's placement command and editor (written for the build: each accessor returns its
+    /// Hidden strings of the bent beam's placement command and editor (each accessor returns its
     /// own name): its prompts, filter captions, automenu captions and window captions.
     /// </summary>
     internal static class UiStrings

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BendedMetalFavorites
 {
     /// <summary>
-    /// The three-point check of a bent beam's placement (written for the build from its caller): three points that lie
+    /// The three-point check of a bent beam's placement: three points that lie
     /// on one line (two of them the same among them) lay no arc, so the pick is refused.
     /// </summary>
     internal static class eF

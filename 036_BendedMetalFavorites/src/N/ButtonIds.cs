@@ -5,8 +5,8 @@ using System.Text;
 namespace N
 {
     /// <summary>
-    /// The icons of the bent beam's automenu buttons (written for the build from their caller: their pictures and GUIDs
-    /// are hidden): each is a blank placeholder registered with the host under a GUID made from its own name.
+    /// The icons of the bent beam's automenu buttons:
+    /// each is a blank placeholder registered with the host under a GUID made from its own name.
     /// </summary>
     internal static class ButtonIds
     {

@@ -1,7 +1,7 @@
 namespace N
 {
     /// <summary>
-    /// Hidden strings and pictures of the bent beam's parameter and placement panels (written for the build: each string accessor returns its own name, each picture is a blank placeholder).
+    /// Hidden strings and pictures of the bent beam's parameter and placement panels (each string accessor returns its own name, each picture is a blank placeholder).
     /// </summary>
     internal static class Labels
     {

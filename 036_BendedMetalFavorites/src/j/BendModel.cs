@@ -3,7 +3,7 @@ using D;
 namespace j
 {
     /// <summary>
-    /// The beam a bend is made of (written for the build from its callers): its profile, material and fix point. The
+    /// The beam a bend is made of: its profile, material and fix point. The
     /// editor reads and writes them by readable names, the loader and payload by one-letter ones.
     /// </summary>
     public class BendModel

@@ -4,7 +4,7 @@ using D;
 namespace j
 {
     /// <summary>
-    /// A snapshot of a bend's beam (written for the build from its callers): the profile's GUID, the material and the fix
+    /// A snapshot of a bend's beam: the profile's GUID, the material and the fix
     /// point, as the favourite keeps them; and the section's size in the bend's plane as the placement command's profile
     /// query measured it (t() the height, W() the width), from which the radius of the inner or outer fibre is reckoned.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace App.Ribbon
 {
     /// <summary>
-    /// The plug-in's pictures by their hidden names (written for the build from its caller): each is a blank placeholder,
+    /// The plug-in's pictures by their hidden names: each is a blank placeholder,
     /// made into an icon by 042's IconLoader.
     /// </summary>
     internal static class AssemblyInfo

@@ -9,7 +9,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions
 {
     /// <summary>
     /// 042's plug-in base (ApplicationModule: the host interface's members) under the names 036's RibbonPlugin overrides
-    /// (written for the build from its one caller, as 049's PluginBase does it): the start is Startup, a command's button
+    /// (as 049's PluginBase does it): the start is Startup, a command's button
     /// state UpdateCommandState, a command sent on a document ExecuteCommand, the menu entries EnumerateButtons, the
     /// commands of a group EnumerateCommands, the ribbon group AddRibbonButtons, the end Terminate. Plugin is the running
     /// plug-in the commands are given, BeamType the container the placement command resolves its services from.

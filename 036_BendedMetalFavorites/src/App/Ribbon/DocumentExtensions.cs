@@ -1,8 +1,8 @@
 namespace WELBETOR.RalreRio.Plugins.Core
 {
     /// <summary>
-    /// A document's id, by which a command finds its document again (written for the build from its caller: 042's
-    /// DocumentHelper.a, the id 047 hands its command).
+    /// A document's id, by which a command finds its document again: 042's
+    /// DocumentHelper.a, the id 047 hands its command.
     /// </summary>
     internal static class DocumentExtensions
     {

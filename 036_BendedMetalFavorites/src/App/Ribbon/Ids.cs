@@ -1,7 +1,7 @@
 namespace App.Ribbon
 {
     /// <summary>
-    /// The bent beam's command id (hidden: it stands nowhere): 042's code 22, which no other part takes.
+    /// The bent beam's command id (hidden): 042's code 22, which no other part takes.
     /// </summary>
     internal static class Ids
     {

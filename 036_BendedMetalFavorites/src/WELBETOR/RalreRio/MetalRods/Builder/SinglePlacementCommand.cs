@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace WELBETOR.RalreRio.MetalRods.Builder
 {
     /// <summary>
-    /// The host command that runs one placement state (written for the build from its caller: 042's ToolCommand under the
+    /// The host command that runs one placement state (042's ToolCommand under the
     /// name 036's ribbon plug-in gives it, as 047's BeamDistributionCommand).
     /// </summary>
     public class SinglePlacementCommand : App.Commands.ToolCommand
