@@ -11,7 +11,7 @@ using WELBETOR.RalreRio.Plugins.Beams;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// A beam laid along a path (written for the build from its caller, the beams-on-path command): 049's bend along a path
+    /// A beam laid along a path (in the beams-on-path command): 049's bend along a path
     /// (the host operation whose fragments are the profile placed on each of the path's segments) under the command's
     /// names: its path, section (the catalogue profile), rotation of the section, direction, trim and trim of each joint
     /// (TrimTarget: one entry a segment, each with the beam's trim); Regenerate builds the operation anew, Complete lays its

@@ -629,8 +629,7 @@ namespace BeamOnPathFavorites
             }
             while ((object)current != (object)original);
         }
-        // The editor's events as the command subscribes to them (the add and remove methods above are their accessors
-        // under the names the decompiler gave them).
+        // The editor's events as the command subscribes to them (the add and remove methods above are their accessors).
         public event EventHandler<ParameterChangedArgs> ParameterChanged { add => AddFavoriteItemChanged(value); remove => RemoveFavoriteItemChanged(value); }
 
         /// <summary>The direction binding was updated: the command goes to picking the direction.</summary>

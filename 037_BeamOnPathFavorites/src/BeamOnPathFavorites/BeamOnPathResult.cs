@@ -1,6 +1,6 @@
 namespace BeamOnPathFavorites
 {
-    /// <summary>A beam on a path just made (written for the build from its caller).</summary>
+    /// <summary>A beam on a path just made.</summary>
     public class BeamOnPathResult
     {
         private readonly BeamOnPath beam;

@@ -5,7 +5,7 @@ using WELBETOR.RalreRio.Plugins.Beams;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>What a beam on a path is made of (written for the build from its caller): document, section, path, direction, rotation and trim.</summary>
+    /// <summary>What a beam on a path is made of: document, section, path, direction, rotation and trim.</summary>
     public class BeamOnPathSettings
     {
         public BeamOnPathSettings(Document document, ItemData sectionData, Path3D path, BaseDirection direction)

@@ -2,7 +2,7 @@ using TFlex.Command;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>A key the user pressed in the beams-on-path command (written for the build from its caller): its code and the host's event.</summary>
+    /// <summary>A key the user pressed in the beams-on-path command: its code and the host's event.</summary>
     public class CallbackEventArgsBase
     {
         public CallbackEventArgsBase(KeyCode code, KeyEventArgs args)

@@ -2,7 +2,7 @@ using TFlex.Command;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>A pick in the beams-on-path command (written for the build from its caller): the host's event with the object under the cursor.</summary>
+    /// <summary>A pick in the beams-on-path command: the host's event with the object under the cursor.</summary>
     public class CommandCursorEventArgs
     {
         public CommandCursorEventArgs(KeyEventArgs args)

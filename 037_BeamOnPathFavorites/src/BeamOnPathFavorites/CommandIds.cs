@@ -1,7 +1,7 @@
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The beams-on-path command ids (hidden: they stand nowhere): 042's codes 13 (beams on a path, in the ribbon), 14
+    /// The beams-on-path command ids (hidden): 042's codes 13 (beams on a path, in the ribbon), 14
     /// (on the selected paths, context menu) and 15 (on profile models, context menu), which no other part takes.
     /// </summary>
     internal static class CommandIds

@@ -7,7 +7,7 @@ using TFlex.Model;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The list of picked model objects of the beams-on-path panel (written for the build from its callers; the insert
+    /// The list of picked model objects of the beams-on-path panel (the insert
     /// panel spells it A.U, as 047 its own list): the host's object selection control with the objects, its caption and
     /// hint. Objects added or removed from the code are shown and raise nothing; objects the user removes in the control
     /// are dropped and reported (ObjectChanged, with the removed ones); a row the user highlights reports the binding

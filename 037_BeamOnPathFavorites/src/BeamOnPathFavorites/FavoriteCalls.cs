@@ -5,8 +5,8 @@ using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The names by which the beams-on-path editor reads and writes its favourites (written for the build from that one
-    /// caller): 040's FavoriteEditorBase and its FavoriteEditSession hold them under one-letter names: the holder is the
+    /// The names by which the beams-on-path editor reads and writes its favourites:
+    /// 040's FavoriteEditorBase and its FavoriteEditSession hold them under one-letter names: the holder is the
     /// session, its selected node b(), the node's item b(), UpdateItem saves an item's edits (A).
     /// </summary>
     internal static class FavoriteCalls

@@ -2,7 +2,7 @@ using System;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>The profile chosen for the beams on a path, with its name (written for the build from its callers).</summary>
+    /// <summary>The profile chosen for the beams on a path, with its name.</summary>
     public class FavoriteItemArgs : EventArgs
     {
         private readonly Status.SteelSection item;

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace WELBETOR.RalreRio.Beams.Profiles.Storage.Extensions
 {
     /// <summary>
-    /// Whether a fragment holds a profile model (written for the build from its caller): a profile fragment of a bend
+    /// Whether a fragment holds a profile model: a profile fragment of a bend
     /// carries the id of the operation it came from.
     /// </summary>
     internal static class FragmentProfiles

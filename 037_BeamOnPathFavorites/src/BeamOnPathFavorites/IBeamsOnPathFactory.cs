@@ -1,6 +1,6 @@
 namespace WELBETOR.RalreRio.Plugins.Beams.Models.Beams.Abstractions
 {
-    /// <summary>Makes beams on paths (written for the build from its caller, the command, which resolves it from the container).</summary>
+    /// <summary>Makes beams on paths (the command resolves it from the container).</summary>
     public interface IBeamsOnPathFactory
     {
         BeamOnPathFavorites.BeamOnPathResult CreateBeamOnPath(BeamOnPathFavorites.BeamOnPathSettings settings);

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// A list of picked model objects shown in a panel (written for the build from its callers, which spell its members in
+    /// A list of picked model objects shown in a panel (its callers spell its members in
     /// two ways: the insert panel by one letter, the parameter panel readably): the objects (A(), GetElements()), adding
     /// (A(object), BindElement) and removing one (a(object), UnbindElement), clearing (B()), its caption (B(text)), its
     /// control (a(), GetControl()) and the user's changes of the list (A(handler), AddElementUpdated).

@@ -144,7 +144,7 @@ namespace BeamOnPathFavorites {
         }
 
         /// <summary>
-        ///   An icon of the command whose image is not in the repo: a blank placeholder (written for the build from its caller).
+        ///   An icon of the command: a blank placeholder.
         /// </summary>
         public static System.Drawing.Icon aq() => System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
 

@@ -5,7 +5,7 @@ using TFlex.Dialogs;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The panel of the beams' own options (written for the build from its caller, the editor): the choice of the
+    /// The panel of the beams' own options (in the editor): the choice of the
     /// catalogue profile (023's repository from the container) of the section; the user's choice raises the favourite
     /// item's change with the profile and its name, then Changed; one loaded from the code raises nothing.
     /// </summary>

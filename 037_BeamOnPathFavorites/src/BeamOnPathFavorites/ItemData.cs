@@ -4,7 +4,7 @@ using WELBETOR.RalreRio.Plugins.Beams;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The section of the beams on a path (written for the build from its callers): the catalogue profile, its name, the
+    /// The section of the beams on a path: the catalogue profile, its name, the
     /// material, the point it is fixed by, its orientation and the input set (section variant) chosen. The favourite's
     /// payload reads it by one-letter names (A() the profile, a() the material), the panels and the command by readable ones.
     /// </summary>

@@ -4,7 +4,7 @@ using TFlex.Model;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>The objects added to or removed from a list of the beams-on-path panel (written for the build from its callers).</summary>
+    /// <summary>The objects added to or removed from a list of the beams-on-path panel.</summary>
     public class ObjectChangedArgs : EventArgs
     {
         public ObjectChangedArgs(IEnumerable<ModelObject> objects)

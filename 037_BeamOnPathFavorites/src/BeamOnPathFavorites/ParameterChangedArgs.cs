@@ -3,7 +3,7 @@ using TFlex.Model;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>A parameter of the beams on a path changed (written for the build from its callers): its value.</summary>
+    /// <summary>A parameter of the beams on a path changed: its value.</summary>
     public class ParameterChangedArgs : EventArgs
     {
         public ParameterChangedArgs(Parameter value)

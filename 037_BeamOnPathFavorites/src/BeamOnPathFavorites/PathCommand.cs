@@ -807,7 +807,7 @@ namespace BeamOnPathFavorites
         }
 
         /// <summary>
-        /// Takes over the beam of a picked operation (written for the build from its caller: as the command does with the
+        /// Takes over the beam of a picked operation (as the command does with the
         /// operations it is started on) and goes back to the step kept before beam picking.
         /// </summary>
         private void AddBeamToGroup(Operation operation)

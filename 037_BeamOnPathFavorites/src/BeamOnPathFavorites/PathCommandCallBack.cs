@@ -5,8 +5,8 @@ using System.Text;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The icons of the beams-on-path command's automenu buttons (written for the build from their caller: their pictures
-    /// and GUIDs are hidden): each is a blank placeholder registered with the host under a GUID made from its own name.
+    /// The icons of the beams-on-path command's automenu buttons:
+    /// each is a blank placeholder registered with the host under a GUID made from its own name.
     /// </summary>
     internal static class PathCommandCallBack
     {

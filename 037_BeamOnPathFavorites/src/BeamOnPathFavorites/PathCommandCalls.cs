@@ -3,7 +3,7 @@ using TFlex.Model;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The plug-in's names for the beams-on-path command's inputs (written for the build from its caller, which calls the
+    /// The plug-in's names for the beams-on-path command's inputs (the plug-in calls the
     /// command its BeamCommandHelper): an operation to take over is an object of the command; the mode it starts on.
     /// </summary>
     internal static class PathCommandCalls

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Visual;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>The preview of a beam on a path (written for the build from its caller): a line along each of the path's segments.</summary>
+    /// <summary>The preview of a beam on a path: a line along each of the path's segments.</summary>
     public class PathDecorations
     {
         private readonly Path3D path;

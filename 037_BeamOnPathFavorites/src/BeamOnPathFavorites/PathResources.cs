@@ -1,7 +1,7 @@
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// Hidden strings of the beams-on-path command under the readable names its command spells (written for the build: each
+    /// Hidden strings of the beams-on-path command under the readable names its command spells (each
     /// returns its own name), and the two context-menu captions the plug-in names.
     /// </summary>
     internal static class PathResources

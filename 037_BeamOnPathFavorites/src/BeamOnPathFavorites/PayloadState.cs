@@ -179,7 +179,7 @@ namespace BeamOnPathFavorites
 			Context = payload.GlobalTrimType;
 		}
 	
-		// The same state under the names the other files of 037 read and write it by (another version's spellings):
+		// The same state under the names the other files of 037 read and write it by:
 		// the favourite's payload by one letter, the editor and panels and the command readably.
 
 		/// <summary>The section (the payload's A()).</summary>

@@ -9,7 +9,7 @@ namespace BeamOnPathFavorites
 {
     /// <summary>
     /// 042's plug-in base (ApplicationModule: the host interface's members) under the names 037's BeamOnPathPlugin
-    /// overrides (written for the build from its one caller, as 036's BeamsBasePlugin): the start is Initialize, a
+    /// overrides (as 036's BeamsBasePlugin): the start is Initialize, a
     /// command's button state UpdateCommandState, a command sent on a document OnCommandExecute, the menu entries
     /// GetRibbonIcons, the commands of a group CreateCommandItems, the ribbon group AddRibbonButtons, the context menu
     /// AddContextMenuItems, the end Terminate. HostPlugin is the running plug-in the commands are given, Services the

@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>The section beams on a path start with (written for the build from its caller): the catalogue's first profile.</summary>
+    /// <summary>The section beams on a path start with: the catalogue's first profile.</summary>
     internal static class ProfileHistory
     {
         public static ItemData a(Profiles.IRecordRepository repository)

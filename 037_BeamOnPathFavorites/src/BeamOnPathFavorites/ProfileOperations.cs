@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The operations that are profile models (written for the build from its caller): the plug-in's bends along a path
+    /// The operations that are profile models: the plug-in's bends along a path
     /// (049's operations whose fragments are profiles along a path), which the command takes over as beams on a path.
     /// </summary>
     internal class ProfileOperations

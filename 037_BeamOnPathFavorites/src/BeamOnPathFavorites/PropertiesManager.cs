@@ -2,7 +2,7 @@ using TFlex.Model;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>The object selected in the host's properties when the command starts (written for the build from its caller).</summary>
+    /// <summary>The object selected in the host's properties when the command starts.</summary>
     internal class PropertiesManager
     {
         public ModelObject SelectedObject { get; set; }

@@ -8,7 +8,7 @@ using TFlex.Model.Model3D.Visual;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// 042's SelectionCommand under the names the beams-on-path command calls (written for the build from its one caller, as
+    /// 042's SelectionCommand under the names the beams-on-path command calls (as
     /// 036's Object3dCommandBase): Name is the command's name, Document its document, ParamStorageId the id it was started
     /// with, AddNamedState a selection filter of a step (by object type or by filter name), GoToNamedState the step whose
     /// filters are on, AddModelObject/DeleteModelObject an object of the command's own that is not to be picked, AddMark a

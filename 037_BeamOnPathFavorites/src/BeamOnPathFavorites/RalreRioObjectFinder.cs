@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The direction a beam on a path turns its section by (written for the build from its callers): a coordinate system's
+    /// The direction a beam on a path turns its section by: a coordinate system's
     /// Z axis, a work plane's normal, a picked edge's or axis's line, a direction object's own; none for anything else.
     /// </summary>
     internal static class RalreRioObjectFinder

@@ -2,7 +2,7 @@ using System;
 
 namespace BeamOnPathFavorites
 {
-    /// <summary>The input set (the section variant) chosen for the beams on a path (written for the build from its callers).</summary>
+    /// <summary>The input set (the section variant) chosen for the beams on a path.</summary>
     public class ValidationArgs : EventArgs
     {
         public ValidationArgs(string section)

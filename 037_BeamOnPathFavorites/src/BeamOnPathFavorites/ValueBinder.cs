@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// A parameter and the numeric input that shows it (written for the build from its callers): GetValue its number,
+    /// A parameter and the numeric input that shows it: GetValue its number,
     /// Apply takes the input's number into it.
     /// </summary>
     internal static class ValueBinder

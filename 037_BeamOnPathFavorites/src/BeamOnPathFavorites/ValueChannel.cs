@@ -4,7 +4,7 @@ using TFlex.Dialogs;
 namespace BeamOnPathFavorites
 {
     /// <summary>
-    /// The choice of the input set (the section variant) of the beams on a path (written for the build from its caller, the
+    /// The choice of the input set (the section variant) of the beams on a path (in the
     /// elements panel): a list of the variants; the value set from the code is shown (added when new) and raises nothing,
     /// the user's choice raises ValueChanged with it.
     /// </summary>

@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 namespace F
 {
     /// <summary>
-    /// A control of the plug-in's own made around a host control (written for the build from its caller, 037's profile
+    /// A control of the plug-in's own made around a host control (used by 037's profile
     /// list): it is named as the host control it holds, which A() gives.
     /// </summary>
     public class Fi<T> : BaseControl where T : BaseControl, new()

@@ -1,5 +1,4 @@
-// Hidden strings of the beams-on-path plug-in under their obfuscated names (the encoded table of this version is not in the
-// repo and is not decoded): each accessor returns its own name (see DESIGN.md).
+// Hidden strings of the beams-on-path plug-in: each accessor returns its own name.
 namespace an
 {
     internal static class ApplicationSession

@@ -1,7 +1,7 @@
 namespace WELBETOR.RalreRio.Plugins.Beams
 {
     /// <summary>
-    /// One parameter of a profile as the trim table shows it (written for the build from its callers): its id, its name,
+    /// One parameter of a profile as the trim table shows it: its id, its name,
     /// its alias (a parameter without one gets no row) and the trim it starts with. A() and GetId() are the id, B() the
     /// name, b() the alias, C() and Mode the trim.
     /// </summary>

@@ -4,8 +4,8 @@ using System.Linq;
 namespace WELBETOR.RalreRio.Plugins.Beams
 {
     /// <summary>
-    /// The parameters of a beam's profile with the mode each is trimmed (or aligned, or fixed) by (written for the build from
-    /// its callers): the trim table lists them, the trim panel and the command set one's mode by its id or all of them.
+    /// The parameters of a beam's profile with the mode each is trimmed (or aligned, or fixed) by:
+    /// the trim table lists them, the trim panel and the command set one's mode by its id or all of them.
     /// A(), GetItems() and Items are the list; A(id) the one of that id; A(id, mode) sets its mode.
     /// </summary>
     public class ObjectFilter

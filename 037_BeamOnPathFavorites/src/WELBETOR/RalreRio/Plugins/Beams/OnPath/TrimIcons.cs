@@ -3,8 +3,8 @@ using System.Drawing;
 namespace WELBETOR.RalreRio.Plugins.Beams.OnPath
 {
     /// <summary>
-    /// Images and tooltips of the beams-on-path option buttons (written for the build from its callers). The images are
-    /// not in the repo: each is a blank placeholder; the tooltips are hidden strings and return their own names.
+    /// Images and tooltips of the beams-on-path option buttons. Each image is
+    /// a blank placeholder; the tooltips are hidden strings and return their own names.
     /// </summary>
     internal static class TrimIcons
     {

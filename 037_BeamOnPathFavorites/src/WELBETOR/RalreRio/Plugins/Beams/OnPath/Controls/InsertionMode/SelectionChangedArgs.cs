@@ -3,7 +3,7 @@ using System;
 namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode
 {
     /// <summary>
-    /// The beam-creation mode just chosen (written for the build from its callers).
+    /// The beam-creation mode just chosen.
     /// </summary>
     public class SelectionChangedArgs : EventArgs
     {

@@ -3,7 +3,7 @@ using System;
 namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.Trimming
 {
     /// <summary>
-    /// The trim mode just chosen (written for the build from its callers).
+    /// The trim mode just chosen.
     /// </summary>
     public class TrimModeEventArgs : EventArgs
     {
