@@ -2,7 +2,7 @@ namespace BoltEnums
 {
     /// <summary>
     /// The mode of a bolt array offered in the main combo box; the texts of modes D and E are single choices.
-    /// The readable names of the other versions share the letters' values as the callers group them: the linear
+    /// The readable names share the letters' values as the callers group them: the linear
     /// family A, B, D, E (ComboItemFactory and the panel treat them alike), circular C, custom F (offered only on
     /// request).
     /// </summary>

@@ -2,7 +2,7 @@ namespace BoltLayouts
 {
     /// <summary>
     /// The kind of a bolt array (its layout): A() reads it, A(code) sets it, a() is its number as the layout drawing
-    /// reads it. The codes carry the names of several versions of the code; names of one kind share its value, as the
+    /// reads it. The codes carry several names; names of one kind share its value, as the
     /// callers group them (the linear family: linear, rectangular or grid, staggered, one and two rows; circular or arc;
     /// custom), in the order of BoltEnums.BoltArrayMode, onto which the editor maps them one to one.
     /// </summary>

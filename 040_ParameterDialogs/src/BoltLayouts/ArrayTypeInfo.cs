@@ -1,7 +1,7 @@
 namespace BoltLayouts
 {
     /// <summary>
-    /// What the layout drawing shows of the field being edited (written for the build from its callers, the parameter
+    /// What the layout drawing shows of the field being edited (used by the parameter
     /// editor and the layout panel): a() the name of the focused field, which the drawing highlights (the editor sets
     /// it on entering a field and puts the default back on leaving), and the way it is shown, Normal or Highlighted
     /// (BoltOptions.DrawingStyles), whose form A() names.

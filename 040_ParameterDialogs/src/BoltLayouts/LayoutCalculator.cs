@@ -6,8 +6,8 @@ using System.Linq;
 namespace BoltLayouts
 {
     /// <summary>
-    /// The bolt positions of an array and the part of the plane the layout drawing shows (written for the build from its
-    /// callers, the two layout panels): the bolts' bounds with an edge of one hole pitch, widened to the drawing's
+    /// The bolt positions of an array and the part of the plane the layout drawing shows (used by
+    /// the two layout panels): the bolts' bounds with an edge of one hole pitch, widened to the drawing's
     /// aspect: A() and B() its lower left corner, a() and b() its upper right one. The positions are the array's own
     /// (millimetres, before its rotation): the linear family by the distances between the bolts (staggered rows shifted
     /// by half the first horizontal distance, one row or one column with one count), circular on the pitch circle.

@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace BoltOptions
 {
     /// <summary>
-    /// The bolt commands' state for the session (written for the build from its callers): the id of the favourite last
+    /// The bolt commands' state for the session: the id of the favourite last
     /// saved (ZE, read from the settings at the start) and each document's bolted connection being built, kept while
     /// the document lives.
     /// </summary>

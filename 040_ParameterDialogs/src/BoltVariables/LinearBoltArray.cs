@@ -6,7 +6,7 @@ using TFlex.Model;
 namespace BoltVariables
 {
     /// <summary>
-    /// The variables of a linear bolt array (written for the build from its callers: the favourite payload and its
+    /// The variables of a linear bolt array (used by the favourite payload and its
     /// extensions, the layout panels and the parameter editor): its kind H(), insert position d(), favourite id E(),
     /// bolt counts e() (horizontal), F() (vertical) and f() (circular), the horizontal and vertical distances G() and g()
     /// with their "all identical" modes J() and j(), rotation b(), pitch-circle diameter K(), the bolts' connecting
@@ -159,7 +159,7 @@ namespace BoltVariables
                 distances[i] = new Parameter(distances[0].Value);
         }
 
-        // The bolted-connection command's names of the array (SelectionCommand, the readable version).
+        // The bolted-connection command's names of the array (SelectionCommand).
 
         /// <summary>The insert position (the automenu toggles its alignment).</summary>
         public BoltLayouts.AlignmentSetting Settings => this.insertPosition;

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace BoltVariables
 {
     /// <summary>
-    /// The slotted-hole array of a placed bolt fragment (written for the build from its caller, the slotted-hole panel
+    /// The slotted-hole array of a placed bolt fragment (in the slotted-hole panel
     /// of the bolt properties window): its mode B(), counts D() (horizontal), d() (vertical) and E() (on the circle),
     /// insert position b(), "all distances identical" flags e() and F(), the distances C() and c(), its hole f(),
     /// rotation G(), pitch-circle diameter g(), and the edge distances H() (horizontal) and h() (vertical).

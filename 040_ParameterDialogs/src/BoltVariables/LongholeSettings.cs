@@ -3,7 +3,7 @@ using TFlex.Model;
 namespace BoltVariables
 {
     /// <summary>
-    /// The hole of a slotted-hole array (written for the build from its caller, the slotted-hole panel): its kind H(),
+    /// The hole of a slotted-hole array (in the slotted-hole panel): its kind H(),
     /// the straight slot's angle F(), the slot length along the arc f(), the hole diameter e() and the slot length E().
     /// </summary>
     public class LongholeSettings

@@ -9,7 +9,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace BoltVariables
 {
     /// <summary>
-    /// The marks of a placed bolt fragment (written for the build from its caller, the marking command): the picked
+    /// The marks of a placed bolt fragment (in the marking command): the picked
     /// bolt's point b(point), face B(face), X direction a(direction) and operation b(operation), the slotted-hole array
     /// a(data) and the alignment B(kind) pushed in from the bolt properties window. F(preview) marks the array's holes
     /// on the face: a node at each hole centre, laid out by the array's kind, counts and distances from the bolt's

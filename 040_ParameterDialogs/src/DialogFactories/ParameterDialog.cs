@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace DialogFactories
 {
     /// <summary>
-    /// A modal dialog listing named parameters (written for the build from its caller): each added value is shown in
+    /// A modal dialog listing named parameters: each added value is shown in
     /// a property grid; the bolt (FragmentParams) is edited on a copy. On OK, Result holds the edited values: each of
     /// its properties takes the added value of its type.
     /// </summary>

@@ -1,8 +1,8 @@
 namespace H
 {
     /// <summary>
-    /// The numbers of the bolt-layout drawing for a mode and an insert position (written for the build from its
-    /// caller, the slotted-hole panel, which writes them where the linear panel writes the array's kind number and
+    /// The numbers of the bolt-layout drawing for a mode and an insert position (the slotted-hole
+    /// panel writes them where the linear panel writes the array's kind number and
     /// its insert position's two numbers).
     /// </summary>
     public static class DistanceUnits

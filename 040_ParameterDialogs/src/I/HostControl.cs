@@ -8,7 +8,7 @@ using ParameterDialogs.Localization;
 namespace I
 {
     /// <summary>
-    /// The bolt-layout drawing of the layout panels (written for the build from its callers): a WinForms control that
+    /// The bolt-layout drawing of the layout panels: a WinForms control that
     /// keeps the named values its panel writes (A(name, value)) on the page it chose (B(page)), and draws the layout
     /// from them: the bolts of the array's kind with its counts, distances, pitch-circle diameter and rotation, each
     /// bolt a hole of the written diameter, in the part of the plane set by A(x0, y0, x1, y1). A(drawing, page, ...)

@@ -2,8 +2,8 @@ namespace ParameterDialogs
 {
     /// <summary>
     /// Where the bolted-connection command stands in 042's ribbon and menu: C() the caption of its group (042's
-    /// ResourceStrings.LabelText: the code names the group by a hidden accessor that stands nowhere, so one of 042's
-    /// groups is taken), and BZq the id of the command (a hidden number: 042's code 25, which no other part takes).
+    /// ResourceStrings.LabelText, one of 042's
+    /// groups), and BZq the id of the command (a hidden number: 042's code 25, which no other part takes).
     /// </summary>
     internal static class BoltRibbon
     {

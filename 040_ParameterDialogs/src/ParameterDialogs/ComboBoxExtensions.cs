@@ -8,8 +8,8 @@ using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The bolt panels' one-letter calls of the shared combo box and its model (written for the build from their
-    /// callers): A() its model; A(value) selects the item of that value, a(index) the item at that index; on the model,
+    /// The bolt panels' one-letter calls of the shared combo box and its model:
+    /// A() its model; A(value) selects the item of that value, a(index) the item at that index; on the model,
     /// A() is the selected item, A(handler) subscribes to selection changes, A(caption, items, ...) fills it, A(items)
     /// replaces its items (the selection kept where an item of the same value stays), a(item) selects.
     /// </summary>

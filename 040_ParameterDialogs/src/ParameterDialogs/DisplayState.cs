@@ -7,7 +7,7 @@ using TFlex.Dialogs;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The first tab of the bolt properties window (written for the build from its caller): the sizes of the
+    /// The first tab of the bolt properties window: the sizes of the
     /// slotted-hole drawing the user can point at (the names the layout panel highlights) and whether the drawing
     /// shows its dimensions. Choosing a size reports it to be highlighted (A(handler)) and then as the one the drawing
     /// switches to (B(handler)); the toggle reports its state (B(handler of bool)) and a property change; aJ() shows

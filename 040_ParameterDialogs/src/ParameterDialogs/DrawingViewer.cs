@@ -10,7 +10,7 @@ using TFlex.Dialogs;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The bolt-layout drawing of the favourites window (written for the build from its caller): a WinForms control
+    /// The bolt-layout drawing of the favourites window: a WinForms control
     /// showing a page of a drawing with the layout its options name: the schematic bolts of the array's kind (the
     /// option's value is the kind's number), as the layout calculator places them for two by three bolts or six on the
     /// circle. A() is its dialog control, A(update) shows another page and options, A(handler) is told when it is

@@ -8,8 +8,8 @@ using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The favourites of a store with the one selected, as the bolt favourites window reads and writes them (written for
-    /// the build from its callers; 047's FavoriteSelection is the same over its own names): b() the selected one (its
+    /// The favourites of a store with the one selected, as the bolt favourites window reads and writes them (047's
+    /// FavoriteSelection is the same over its own names): b() the selected one (its
     /// b() the favourite), A(item) saves the edits of one, Select(item) selects one (the one kept as last values, the
     /// others losing the mark) and raises Selected.
     /// </summary>

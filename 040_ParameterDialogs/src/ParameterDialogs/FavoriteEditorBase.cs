@@ -7,8 +7,8 @@ using WELBETOR.RalreRio.Favorites.Domain;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// A command's properties panel over favourites of payload T, as the bolt favourites window spells it (written for
-    /// the build from its callers; 047's FavoriteEditorBase is the same over its own names): the favourites are kept in
+    /// A command's properties panel over favourites of payload T, as the bolt favourites window spells it (047's
+    /// FavoriteEditorBase is the same over its own names): the favourites are kept in
     /// the program's favourites store under the panel's name; A() is the store's session with the selected one, which
     /// the panel reads when it opens and writes back when the user edits; choosing another has the panel load it
     /// (A(item)). lY is the form of the favourites list, which the panel puts first.

@@ -7,8 +7,8 @@ using TFlex.Dialogs;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The connecting elements of a bolt (screw, nuts, washers) as the bolt windows' second tab shows them (written for
-    /// the build from its callers): a(vars) shows a bolt's elements, T() is the tab's control, a check box an element;
+    /// The connecting elements of a bolt (screw, nuts, washers) as the bolt windows' second tab shows them:
+    /// a(vars) shows a bolt's elements, T() is the tab's control, a check box an element;
     /// ticking one writes it into the elements shown and raises PropertyChanged with its name. Read-only, the boxes
     /// cannot be changed.
     /// </summary>

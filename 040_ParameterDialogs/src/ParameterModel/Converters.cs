@@ -5,8 +5,8 @@ using BoltOptions;
 namespace ParameterModel
 {
     /// <summary>
-    /// The mappings between the bolt array's values and the parameter editor's combo items (written for the build from
-    /// their callers): the array's kind and the mode (one to one, by value), a hole's shape or circular kind and the
+    /// The mappings between the bolt array's values and the parameter editor's combo items:
+    /// the array's kind and the mode (one to one, by value), a hole's shape or circular kind and the
     /// type items (round A; linear: horizontal slot B, vertical slot C; circular: slotted D), the insert position and
     /// the side items (left A, centre B, right C, justified D).
     /// </summary>

@@ -7,7 +7,7 @@ using TFlex.Model;
 
 namespace ParameterModel
 {
-    /// <summary>The bolted-connection command's calls (the readable version's names).</summary>
+    /// <summary>The bolted-connection command's calls.</summary>
     public static partial class ParameterBinder
     {
         /// <summary>The array takes its rows back from its parameters: a row a plate, each plate's bore hole made or not as its row says.</summary>

@@ -7,7 +7,7 @@ using BoltVariables;
 namespace ParameterModel
 {
     /// <summary>
-    /// Carries a picked bolt's mark parameters into the bolt array and back (written for the build from its callers,
+    /// Carries a picked bolt's mark parameters into the bolt array and back (used by
     /// the parameter editor and the bolted-connection command).
     /// </summary>
     public static partial class ParameterBinder

@@ -3,8 +3,8 @@ using TFlex.Model;
 namespace ParameterModel
 {
     /// <summary>
-    /// The values of the bolt dialogs' parameters as the layout drawing and the fields show them (written for the
-    /// build from its callers): a count as it is, a parameter's value (in the document's millimetres), and an edited
+    /// The values of the bolt dialogs' parameters as the layout drawing and the fields show them:
+    /// a count as it is, a parameter's value (in the document's millimetres), and an edited
     /// field's parameter written back into the model's parameter, value and variable both.
     /// </summary>
     public static class UnitConverter

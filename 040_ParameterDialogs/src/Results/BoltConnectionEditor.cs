@@ -15,8 +15,8 @@ namespace Results
     /// <summary>
     /// The bolted connection being built by the bolted-connection command: 018's build model (Sessions.BuildResult:
     /// the nodes, the axis, the two points, the first and second face, the parts by group, the bolt fragments and bolt
-    /// assemblies that joined) under the command's names, with the bolt array it makes (written for the build from its
-    /// caller). Preview and Create build the bolts in the document: at each node, the array's bolts in the plane of the
+    /// assemblies that joined) under the command's names, with the bolt array it makes.
+    /// Preview and Create build the bolts in the document: at each node, the array's bolts in the plane of the
     /// first face, laid out by the array's kind, counts, distances, rotation and insert position along the axis (an
     /// edge's direction, an LCS's X axis, or from the first point to the second); each bolt a screw fragment at the
     /// first face pointing into the plates, with the nut and washers the bolt uses, the nut side at the second face,
