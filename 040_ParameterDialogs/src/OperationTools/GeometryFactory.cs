@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace OperationTools
 {
-    /// <summary>The bolted-connection command's names of 018's Attachments.ReferenceFinder (its twin, which the mating-part builder uses).</summary>
+    /// <summary>The bolted-connection command's names of 018's Attachments.ReferenceFinder (its twin).</summary>
     public static class GeometryFactory
     {
         public static Object3D GetObject3D(Document document, ulong id) => Attachments.ReferenceFinder.a(document, id) as Object3D;
