@@ -1,7 +1,7 @@
 namespace A
 {
     /// <summary>
-    /// Column captions of the bore-hole configuration's tables (written for the build from its callers): hidden strings,
+    /// Column captions of the bore-hole configuration's tables: hidden strings,
     /// each accessor returns its own name.
     /// </summary>
     internal static class HeaderText

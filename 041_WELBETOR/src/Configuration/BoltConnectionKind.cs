@@ -1,8 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// The kind of bolt connection the configuration window sets up (its layout of slots follows it). Written for the build
-    /// from its callers.
+    /// The kind of bolt connection the configuration window sets up (its layout of slots follows it).
     /// </summary>
     public enum BoltConnectionKind
     {

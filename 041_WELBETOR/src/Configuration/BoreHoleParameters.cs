@@ -9,7 +9,7 @@ namespace Configuration
     /// its state (clearance or threaded, through or closed), its machining (BoreHoleType) and sizes (hole diameter,
     /// drilling and thread depth, chamfer and counterbore), the anchor's setting sizes (mounting height, bolt-in,
     /// insertion and embedment depth, excess length), and the bolt sizes its row describes (collar, nut and head
-    /// diameter) with the range of hole diameters that bolt allows. Written for the build from its callers, which use
+    /// diameter) with the range of hole diameters that bolt allows. Its callers use
     /// both its properties (the hole panel) and its Get/Set methods (the window and the rows). The panel's
     /// ConnectorState is whether the hole goes through (Through or Closed: the window's IsThrough/SetThrough); the
     /// window's GetState/SetState is what the hole is cut for (Clearance or Threaded) or what a row describes.

@@ -7,7 +7,7 @@ namespace Configuration
     /// lists it in its folder tree and the connector rows show it: its name and folder in the catalogue, its family
     /// and product type, its strength class, the library document it is inserted from, the pack thicknesses it is
     /// made for, the lengths it comes in and its own height along the bolt (a washer's thickness, a nut's height).
-    /// Written for the build from its callers; the catalogue reads it from its file (DataService).
+    /// The catalogue reads it from its file (DataService).
     /// </summary>
     public class CatalogItem
     {

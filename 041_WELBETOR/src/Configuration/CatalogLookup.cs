@@ -6,8 +6,8 @@ using TFlex.Model;
 namespace Configuration
 {
     /// <summary>
-    /// Looks parts up in the bolt-connection catalogue and reads a part's choices from its library document (written
-    /// for the build from its callers): the lengths and the variants are the value lists of the document's length and
+    /// Looks parts up in the bolt-connection catalogue and reads a part's choices from its library document:
+    /// the lengths and the variants are the value lists of the document's length and
     /// variant variables (the same variables the window sets before it reads a part's derived sizes).
     /// </summary>
     internal static class CatalogLookup

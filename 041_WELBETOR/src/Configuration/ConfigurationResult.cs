@@ -3,7 +3,7 @@ using AnchorPlate;
 namespace Configuration
 {
     /// <summary>
-    /// What the configuration window hands back when it is closed with OK (written for the build from its callers): the
+    /// What the configuration window hands back when it is closed with OK: the
     /// connection as configured, what changed against the one it was given (ConnectionCalculator.Compare) and whether
     /// the bolt's length was chosen by hand. The anchor-plate command opens the window as its layout settings dialog and
     /// reads the same result under its names (PlateSettingsResult): the changes, the settings (GetSettings: the

@@ -8,7 +8,7 @@ using ChangeFlags = AnchorPlate.ChangeFlags;
 namespace Configuration
 {
     /// <summary>
-    /// Sizes a bolt connection (written for the build from the configuration window's calls): the length a bolt needs
+    /// Sizes a bolt connection (for the configuration window): the length a bolt needs
     /// is the pack it clamps (less what the head sinks into the first hole) plus every washer and nut in use; a pack
     /// whose last hole is threaded counts that hole's thread depth instead of its thickness. The bolt's length is the
     /// shortest catalogue length that reaches it.

@@ -6,7 +6,7 @@ namespace Configuration
     /// The result of sizing a bolt connection (ConnectionCalculator.Calculate): the length the pack, washers and nuts
     /// need, the catalogue length of the bolt chosen for it, the bolt's protrusion beyond that, and the layers that
     /// make up the length (their names and heights) for the summary's tooltip. A total length of -1 means "not
-    /// calculated". Written for the build from its callers.
+    /// calculated".
     /// </summary>
     public class ConnectionData
     {

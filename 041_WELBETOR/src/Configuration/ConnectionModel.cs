@@ -6,8 +6,8 @@ namespace Configuration
     /// A bolt connection as the configuration window edits it: the bolt and the washers and nuts on its head side and
     /// its nut side, each with whether it is used; whether bolt and nut come as a kit; the bolt's variant, its
     /// nominal (catalogue) length and the total length it needs; the pack thickness; and the holes it goes through
-    /// (up to three, HoleCount of them in use). Written for the build from its callers (the window and
-    /// ConnectionCalculator). Lengths of -1 mean "not set".
+    /// (up to three, HoleCount of them in use). The window and
+    /// ConnectionCalculator use it. Lengths of -1 mean "not set".
     /// </summary>
     public class ConnectionModel
     {

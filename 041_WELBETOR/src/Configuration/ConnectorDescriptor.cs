@@ -903,7 +903,7 @@ namespace Configuration
             return description;
         }
 
-        #region * * * The names of another version (the window's and the row control's) * * *
+        #region * * * The window's and the row control's names * * *
 
         /// <summary>The row is highlighted (IRecordFields.IsActive, the window's IsSelected).</summary>
         public bool IsSelected() => _isSelected;

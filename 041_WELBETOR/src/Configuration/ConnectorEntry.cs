@@ -3,8 +3,7 @@ namespace Configuration
     /// <summary>
     /// One layer of the pack the bolt goes through, as the anchor plate's dialog hands it to the configuration window
     /// (ApplySetting): its place (0 to 2: which hole it carries), whether it is a part or a bore hole, its thickness,
-    /// its hole diameter, whether the user may change it and whether its hole is threaded. Written for the build from
-    /// its callers.
+    /// its hole diameter, whether the user may change it and whether its hole is threaded.
     /// </summary>
     public class ConnectorEntry
     {

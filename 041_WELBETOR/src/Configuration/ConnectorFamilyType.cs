@@ -1,8 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// A catalogue part's family: the families that come in variants rather than lengths are named. Written for the build
-    /// from its callers.
+    /// A catalogue part's family: the families that come in variants rather than lengths are named.
     /// </summary>
     public enum ConnectorFamilyType
     {

@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace Configuration
 {
     /// <summary>
-    /// The bolt-connection catalogue's data (written for the build from its callers): the catalogue of parts and the
+    /// The bolt-connection catalogue's data: the catalogue of parts and the
     /// dictionaries (e.g. the pack thicknesses the window offers), each a JSON file in the catalogue's folder named
     /// after what the caller asks for. The folder lies beside the plug-in's assembly; a test can point it elsewhere.
     /// A missing file gives an empty list.

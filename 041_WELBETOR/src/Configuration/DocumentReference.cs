@@ -4,7 +4,7 @@ using System.IO;
 namespace Configuration
 {
     /// <summary>
-    /// A catalogue part's library document (written for the build from its callers, which open the path it gives and
+    /// A catalogue part's library document (its callers open the path it gives and
     /// close the document themselves): a path the catalogue gives relative to its folder is made full there.
     /// </summary>
     public sealed class DocumentReference : IDisposable

@@ -4,7 +4,7 @@ using Dimensioning;
 namespace Configuration
 {
     /// <summary>
-    /// The root of the parts tree the configuration window browses (written for the build from its caller): the
+    /// The root of the parts tree the configuration window browses: the
     /// catalogue's folders, one node a folder, nested as the parts' folder paths ('/' or '\' between the levels) give
     /// them.
     /// </summary>

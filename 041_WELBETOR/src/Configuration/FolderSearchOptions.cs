@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace Configuration
 {
     /// <summary>
-    /// How the configuration window picks the bolt, washer and nut folders out of the parts tree (written for the
-    /// build from its callers): the folder tree's search parameters (056's SearchParameters) searching folder names
+    /// How the configuration window picks the bolt, washer and nut folders out of the parts tree:
+    /// the folder tree's search parameters (056's SearchParameters) searching folder names
     /// only, the names to find being the search terms.
     /// </summary>
     public class FolderSearchOptions : global::Localization.SearchParameters

@@ -1,8 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// Which parts the window's folder tree shows (its expanded folders are kept per mode). Written for the build from its
-    /// callers.
+    /// Which parts the window's folder tree shows (its expanded folders are kept per mode).
     /// </summary>
     public enum FolderTreeMode
     {

@@ -1,8 +1,8 @@
 namespace Configuration
 {
     /// <summary>
-    /// The configuration window's refresh of its folder tree after it changed the tree's folders (written for the build
-    /// from its caller): the tree's view model runs a blank search, which shows the whole tree again.
+    /// The configuration window's refresh of its folder tree after it changed the tree's folders:
+    /// the tree's view model runs a blank search, which shows the whole tree again.
     /// </summary>
     internal static class FolderViewModelExtensions
     {

@@ -2,7 +2,7 @@ namespace Configuration
 {
     /// <summary>
     /// A modal window that configures a result of type T (041's configuration window): its caller hands it settings by
-    /// name, shows it and reads back the result. Written for the build from its one implementation.
+    /// name, shows it and reads back the result.
     /// </summary>
     public interface IDialogHost<T> : System.IDisposable
     {

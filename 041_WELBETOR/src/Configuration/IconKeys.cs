@@ -1,7 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// The configuration window's icon keys, hidden strings (written for the build from its callers): each returns its
+    /// The configuration window's icon keys, hidden strings: each returns its
     /// own name; ImageLoader gives a blank placeholder for each.
     /// </summary>
     internal static class IconKeys

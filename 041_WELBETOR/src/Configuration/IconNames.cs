@@ -1,7 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// The configuration window's scheme image key, a hidden string (written for the build from its caller): it
+    /// The configuration window's scheme image key, a hidden string: it
     /// returns its own name.
     /// </summary>
     internal static class IconNames

@@ -1,7 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// The kind of part whose default image the window shows in a row. Written for the build from its callers.
+    /// The kind of part whose default image the window shows in a row.
     /// </summary>
     public enum ImageKind
     {

@@ -4,8 +4,8 @@ using System.Windows.Media.Imaging;
 namespace Configuration
 {
     /// <summary>
-    /// Gives the configuration window's images by key (written for the build from its callers). The images are not in
-    /// the repo: each key gives a blank placeholder.
+    /// Gives the configuration window's images by key:
+    /// each key gives a blank placeholder.
     /// </summary>
     internal static class ImageLoader
     {

@@ -1,7 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// The configuration window's and its rows' captions, hidden strings (written for the build from their callers):
+    /// The configuration window's and its rows' captions, hidden strings:
     /// each returns its own name.
     /// </summary>
     internal static class Labels

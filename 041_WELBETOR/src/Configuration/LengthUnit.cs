@@ -1,7 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// The unit of the pack thicknesses the window offers. Written for the build from its callers.
+    /// The unit of the pack thicknesses the window offers.
     /// </summary>
     public enum LengthUnit
     {

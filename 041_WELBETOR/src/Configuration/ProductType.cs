@@ -2,7 +2,7 @@ namespace Configuration
 {
     /// <summary>
     /// A catalogue part's product type (the window picks each part's image by it, and the connection kind by the
-    /// bolt's). Written for the build from its callers.
+    /// bolt's).
     /// </summary>
     public enum ProductType
     {

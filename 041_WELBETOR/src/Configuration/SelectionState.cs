@@ -1,7 +1,7 @@
 namespace Configuration
 {
     /// <summary>
-    /// What is selected in the configuration window (written for the build from its caller, which sets None).
+    /// What is selected in the configuration window (its caller sets None).
     /// </summary>
     public enum SelectionState
     {

@@ -2,7 +2,7 @@ namespace Configuration
 {
     /// <summary>
     /// The bolt-connection configuration's hidden string table (App.Strings.StringTable in its files; that name is
-    /// 050's table of other accessors). Its encoded data is not in the repo: each accessor returns its own name.
+    /// 050's table of other accessors). Each accessor returns its own name.
     /// </summary>
     internal static class StringTable
     {

@@ -3,7 +3,7 @@ using System.IO;
 namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConfig
 {
     /// <summary>
-    /// The hole panel's preview drawings (written for the build from its callers, which join a folder and a file
+    /// The hole panel's preview drawings (its callers join a folder and a file
     /// name): the folder lies in the bolt-connection catalogue's folder (DataService.Folder); the file names are hidden
     /// strings, each its own name.
     /// </summary>

@@ -1,8 +1,8 @@
 namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConfig
 {
     /// <summary>
-    /// The hole panel's icon keys (another version of the window's Configuration.IconKeys: properties, not methods),
-    /// hidden strings written for the build from their callers: each gives its own name.
+    /// The hole panel's icon keys (the window's Configuration.IconKeys as properties, not methods),
+    /// hidden strings: each gives its own name.
     /// </summary>
     internal static class IconKeys
     {

@@ -3,8 +3,8 @@ using System.Windows.Media;
 namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConfig
 {
     /// <summary>
-    /// Gives the hole panel's images by key (another version of the window's Configuration.ImageLoader, written for the
-    /// build from its callers): the images are not in the repo, each key gives a blank placeholder.
+    /// Gives the hole panel's images by key (as the window's Configuration.ImageLoader):
+    /// each key gives a blank placeholder.
     /// </summary>
     internal static class ImageLoader
     {

@@ -1,8 +1,8 @@
 namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleConfig
 {
     /// <summary>
-    /// The hole panel's captions and combo-box entries (another version of the window's Configuration.Labels:
-    /// properties), hidden strings written for the build from their callers: each gives its own name.
+    /// The hole panel's captions and combo-box entries (the window's Configuration.Labels as
+    /// properties), hidden strings: each gives its own name.
     /// </summary>
     internal static class Labels
     {

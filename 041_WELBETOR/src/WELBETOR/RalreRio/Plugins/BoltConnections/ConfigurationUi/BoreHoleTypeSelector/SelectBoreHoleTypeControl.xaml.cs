@@ -30,7 +30,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.BoreHoleType
             ViewModel.UpdateImagesForState(isBoreHoleTypeType, isNoMarkVisible);
         }
 
-        /// <summary>The hole panel's names of SelectBoreHoleType and SelectConeType (another version of this control).</summary>
+        /// <summary>The hole panel's names of SelectBoreHoleType and SelectConeType.</summary>
         public void SetSelectedItem(bool isBoreHoleTypeType, bool isNoMarkVisible) => SelectBoreHoleType(isBoreHoleTypeType, isNoMarkVisible);
 
         public void SelectButtonByType(BoreHoleType type) => SelectConeType(type);

@@ -158,7 +158,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.CustomTextBo
         public void SetCaptionTextFormat(string value) => GetViewModel().CaptionTextFormat = value;
         public string GetInputText() => GetViewModel().InputText;
         public void SetInputText(string value) => GetViewModel().InputText = value;
-        /// <summary>The window's name of SetInputText (another version of this control).</summary>
+        /// <summary>The window's name of SetInputText.</summary>
         public void SetValueText(string value) => SetInputText(value);
     }
 }
