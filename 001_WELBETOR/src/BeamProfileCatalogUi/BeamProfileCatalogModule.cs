@@ -24,8 +24,8 @@ namespace BeamProfileCatalogUi
         #region Конструкторы
 
         /// <summary>
-        /// The module as the start loads it (nothing else loaded it, so the catalogue window and its view model, which
-        /// 001's selector and 043's plug-in resolve, could not be made): no material chosen yet; the user picks one in
+        /// The module as the start loads it (it binds the catalogue window and its view model, which
+        /// 001's selector and 043's plug-in resolve): no material chosen yet; the user picks one in
         /// the window.
         /// </summary>
         public BeamProfileCatalogModule() : this(null)

@@ -14,7 +14,7 @@ using WELBETOR.RalreRio.Beams.Profiles.UI.Windows;
 
 namespace BeamProfileCatalogUi
 {
-    using d = Domain2; // inside the namespace: 009's namespace d stands beside it now
+    using d = Domain2; // inside the namespace: 009's namespace d stands beside it
     /// <summary>
     ///     Предоставляет модель представления для диалога библиотеки профилей балок.
     /// </summary>

@@ -7,7 +7,7 @@ using WELBETOR.RalreRio.Beams.Profiles.UI.Windows;
 namespace BeamProfileCatalogUi
 {
     /// <summary>
-    /// The catalogue window's calls under their one-letter names (joined for the build): its view model's calls on
+    /// The catalogue window's calls under their one-letter names: its view model's calls on
     /// the catalogue view (ProfileCatalogView, the view model its catalogue control shows), on the material command
     /// and the events it receives, and the selector's call on the window.
     /// </summary>

@@ -105,8 +105,8 @@ public class ProfileCatalogView : DependencyObject {
 
     /// <summary>
     /// The requests of a custom profile's context menu (its row's edit-profile, delete-profile and edit-drawing items,
-    /// whose texts the profile's view model carries): written for the build from the catalogue window's view model,
-    /// which answers them through the user's profile store.
+    /// whose texts the profile's view model carries), which the catalogue window's view model answers
+    /// through the user's profile store.
     /// </summary>
     public event EventHandler EditProfileRequested;
 

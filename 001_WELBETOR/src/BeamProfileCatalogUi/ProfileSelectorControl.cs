@@ -42,7 +42,7 @@ namespace BeamProfileCatalogUi
         public event EventHandler MetalRodProfileSelectButtonsGroupCompletedLayout;
 
         /// <summary>
-        /// The grid's cell changed its layout (written for the build from the grid host, which passes it on to its
+        /// The grid's cell changed its layout (the grid host passes it on to its
         /// dialog): raised when the buttons group has laid itself out anew.
         /// </summary>
         public event EventHandler CellsChanged;

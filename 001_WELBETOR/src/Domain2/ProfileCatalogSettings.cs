@@ -3,7 +3,7 @@ using Profiles;
 namespace Domain2
 {
     /// <summary>
-    /// What the catalogue window's view lists its profiles from (written for the build from its caller): 023's
+    /// What the catalogue window's view lists its profiles from: 023's
     /// profile repository, the built-in catalogue with the user's profiles.
     /// </summary>
     public class ProfileCatalogSettings

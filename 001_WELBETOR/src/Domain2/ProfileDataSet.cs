@@ -3,7 +3,7 @@ using Status;
 namespace Domain2
 {
     /// <summary>
-    /// A profile picked in the catalogue window with its material (written for the build from 001's callers: the
+    /// A profile picked in the catalogue window with its material (the
     /// window's result handed to the selector, and the preview's eight size rows, in the order a profile drawing's
     /// close writes its sizes back in 043: width, height, web, flange thickness, radius, flange gradient, transition
     /// radius, flange radius).

@@ -3,7 +3,7 @@ using Status;
 namespace Domain2
 {
     /// <summary>
-    /// The profile chosen for a rod with its material (written for the build from 001's callers): the selector, its
+    /// The profile chosen for a rod with its material: the selector, its
     /// buttons and the details table show it; the selector's host replaces its profile and material as the user picks
     /// them. Its weight (kg/m) and section area (mm²) are those of D.ObjectReference: from the catalogue entry's
     /// dimensions and the material's density.

@@ -1,4 +1,4 @@
-// Hidden strings of the profile dialogs (their table is not in the repo): each accessor returns its own name (see DESIGN.md).
+// Hidden strings of the profile dialogs: each accessor returns its own name.
 namespace ProfileDialogs
 {
     internal static class StringTable

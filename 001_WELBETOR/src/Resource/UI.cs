@@ -1,8 +1,7 @@
 namespace Resource.Controls.Beams
 {
     /// <summary>
-    /// Texts of the profile selector's buttons from a resource library that is not in the repo (written for the build
-    /// from its callers): each returns its own name.
+    /// Texts of the profile selector's buttons: each returns its own name.
     /// </summary>
     internal static class UI
     {

@@ -1,8 +1,7 @@
 namespace Resource.Common.Beams
 {
     /// <summary>
-    /// Texts of the profile details table from a resource library that is not in the repo (written for the build from
-    /// its callers): each returns its own name.
+    /// Texts of the profile details table: each returns its own name.
     /// </summary>
     internal static class Utils
     {

@@ -5,8 +5,8 @@ namespace AnchorPlate
 {
     /// <summary>
     /// One anchor plate's settings: its form and sizes, edges, material, thread, the second plate and the
-    /// anchor cylinder, its hole pattern, the middle hole and whether the beam sticks through. Written for the build from
-    /// its callers (the anchor-plate favourite copies each value in and out); the sizes are the host's parameters, the
+    /// anchor cylinder, its hole pattern, the middle hole and whether the beam sticks through. The anchor-plate favourite
+    /// copies each value in and out; the sizes are the host's parameters, the
     /// defaults the saved preset's.
     /// </summary>
     public class AnchorPlateData
@@ -86,7 +86,7 @@ namespace AnchorPlate
         public bool GetInsertConnectingElementsParts() => _insertConnectingElementsParts;
         public void SetInsertConnectingElementsParts(bool value) => _insertConnectingElementsParts = value;
 
-        // The spelling of the form (its getters and setters were named apart; each pairs with the value LoadFrom reads
+        // The spelling of the form (its getters and setters are named apart; each pairs with the value LoadFrom reads
         // and the Push methods write back, and with the favourite's copy).
         public FirstChoiceKind A() => GetGrundform();
         public void A(FirstChoiceKind value) => SetGrundform(value);

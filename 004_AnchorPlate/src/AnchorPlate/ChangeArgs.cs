@@ -2,8 +2,8 @@ namespace AnchorPlate
 {
     /// <summary>
     /// What the anchor-plate panels pass to their change callbacks: the id of the control (or parameter) that
-    /// changed and an int that goes with it (a focus flag, a style, an execution state). Written for the build
-    /// from its callers, which fill it through A(string) and A(int) in that order.
+    /// changed and an int that goes with it (a focus flag, a style, an execution state).
+    /// Its callers fill it through A(string) and A(int) in that order.
     /// </summary>
     public class ChangeArgs
     {

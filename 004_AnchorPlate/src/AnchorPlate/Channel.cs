@@ -1,8 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// The sizing panel's unit modes (the unit combo lists them all; Beta shows the angle group). Written for the build
-    /// from its callers.
+    /// The sizing panel's unit modes (the unit combo lists them all; Beta shows the angle group).
     /// </summary>
     public enum Channel
     {

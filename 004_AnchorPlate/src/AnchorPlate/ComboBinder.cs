@@ -10,7 +10,7 @@ using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The controls of the anchor-plate form's hole panel (written for the build from its callers: the
+    /// The controls of the anchor-plate form's hole panel (used by the
     /// ParameterDialogController built on it and the form that reads and writes them). It holds the combos of the hole
     /// layout (G), the hole counts along three axes (g, H, h), the insert mode (I), the two hole categories (J, j) and
     /// the pattern's index (i); the two "distances alike" check boxes (K, k); the inputs of the seven distances along

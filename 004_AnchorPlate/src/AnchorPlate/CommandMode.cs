@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// How the anchor-plate command runs, under the names of three versions: the command's own (Standalone,
+    /// How the anchor-plate command runs, under three sets of names: the command's own (Standalone,
     /// Nested, NestedEdit), the properties form's (None, Create, Copy, Edit, Preview) and the automenu's (Center, TopRight,
     /// BottomLeft). The form's switch (ToDialogMode) maps the command's mode onto the dialog's, and throws for any other
     /// value, so each of the command's modes is one of its names: Standalone creates plates and applies the favourite

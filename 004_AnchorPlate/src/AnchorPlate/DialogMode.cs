@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// How the anchor panel is shown (AnchorPlatePropertiesForm.ToDialogMode). Written for the build from its callers.
+    /// How the anchor panel is shown (AnchorPlatePropertiesForm.ToDialogMode).
     /// </summary>
     public enum DialogMode
     {

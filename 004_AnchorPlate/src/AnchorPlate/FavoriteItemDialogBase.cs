@@ -7,7 +7,7 @@ namespace AnchorPlate
     /// The anchor-plate form's base: 047's properties panel over favourites of payload T (the favourites kept in the
     /// program's store under the form's name, the selected one loaded when the user picks it), under this part's names:
     /// the favourites' host (A), the favourites' form (kT), the loaded favourite (OnFavoriteItemLoaded) and a Dispose that
-    /// goes through Dispose(bool). Written for the build from its caller.
+    /// goes through Dispose(bool).
     /// </summary>
     internal abstract class FavoriteItemDialogBase<T> : K.FavoriteEditorBase<T> where T : class, new()
     {

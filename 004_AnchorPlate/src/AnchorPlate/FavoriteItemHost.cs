@@ -5,7 +5,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The favourites of the anchor-plate form as its base hands them out (047's FavoriteSelection): the selected one
-    /// (b, whose b is the favourite) and saving a favourite the form changed (A). Written for the build from its caller.
+    /// (b, whose b is the favourite) and saving a favourite the form changed (A).
     /// </summary>
     internal class FavoriteItemHost<T> where T : class, new()
     {
@@ -21,7 +21,7 @@ namespace AnchorPlate
         public void A(FavoriteItem<T> favoriteItem) => selection.Update(favoriteItem);
     }
 
-    /// <summary>The favourite a selection holds (b). Written for the build from its caller.</summary>
+    /// <summary>The favourite a selection holds (b).</summary>
     internal static class SelectedFavoriteExtensions
     {
         public static IFavoriteItem b(this K.SelectedFavorite selected) => selected.ValueSource;

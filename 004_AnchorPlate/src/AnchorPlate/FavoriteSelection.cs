@@ -2,7 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The material chosen in the anchor-plate form's material row (ItemSource.A()): its name, read as text (B, or the
-    /// explicit conversion the form uses to store it in the plate). Written for the build from its callers.
+    /// explicit conversion the form uses to store it in the plate).
     /// </summary>
     public class FavoriteSelection
     {

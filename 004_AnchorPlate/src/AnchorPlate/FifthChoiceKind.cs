@@ -2,7 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// Whether the beam sticks through the plate: the form shows it as a check box (Yes is its checked state) and sets
-    /// Yes when there is no middle hole. Written for the build from its callers.
+    /// Yes when there is no middle hole.
     /// </summary>
     public enum FifthChoiceKind
     {

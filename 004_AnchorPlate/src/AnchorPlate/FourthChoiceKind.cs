@@ -2,7 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The middle hole's shape: None (no middle hole) and three shapes; Unknown is taken out of the list the
-    /// panel offers. Written for the build from its callers (ParameterPanel2's label and visibility switches).
+    /// panel offers. ParameterPanel2's label and visibility switches read it.
     /// </summary>
     public enum FourthChoiceKind
     {

@@ -2,8 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The settings of the anchor plates' layout (the settings tab, SettingsPanelModel): the endings of the connection,
-    /// one here, and the bolt connection the settings dialog configured (041's ConnectionModel). Written for the build
-    /// from its callers.
+    /// one here, and the bolt connection the settings dialog configured (041's ConnectionModel).
     /// </summary>
     public class FragmentSet
     {

@@ -3,7 +3,7 @@ using TFlex.Model;
 
 namespace AnchorPlate
 {
-    /// <summary>The objects the form's head lists after the user changed it. Written for the build from its callers.</summary>
+    /// <summary>The objects the form's head lists after the user changed it.</summary>
     public class HeaderEventArgs : EventArgs
     {
         public HeaderEventArgs(ModelObject[] objects)

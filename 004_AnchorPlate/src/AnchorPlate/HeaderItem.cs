@@ -3,8 +3,8 @@ using TFlex.Model;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The anchor-plate form's head (HeaderView of model objects), made with its caption. Written for the build from its
-    /// caller, which also passes an icon, a flag and a width the host list does not take.
+    /// The anchor-plate form's head (HeaderView of model objects), made with its caption.
+    /// Its caller also passes an icon, a flag and a width the host list does not take.
     /// </summary>
     public class HeaderItem : HeaderView<ModelObject[]>
     {

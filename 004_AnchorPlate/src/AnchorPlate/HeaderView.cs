@@ -7,7 +7,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The head of the anchor-plate form: the list of the objects the command placed its plates on (a host object
-    /// list), which tells its listeners when the user changes it. Written for the build from its callers: its control
+    /// list), which tells its listeners when the user changes it: its control
     /// (a), adding an object (A(object)), the handler of a change (A(handler)); T is what the list holds.
     /// </summary>
     public class HeaderView<T>

@@ -6,7 +6,7 @@ namespace AnchorPlate
     /// <summary>
     /// The anchor plate's hole pattern: its layout and insert mode, the distances between holes along each axis,
     /// the hole counts, whether the distances are all alike, the machining of the holes, and the start angle, pitch
-    /// diameter and offset of a circular pattern. Written for the build from its callers (the hole-pattern favourite);
+    /// diameter and offset of a circular pattern, as the hole-pattern favourite keeps it;
     /// the defaults are the saved preset's.
     /// </summary>
     public class HolePatternModel
@@ -61,7 +61,7 @@ namespace AnchorPlate
             return distances;
         }
 
-        // The spelling of the panels and the form (their getters and setters were named apart; each pairs with the
+        // The spelling of the panels and the form (their getters and setters are named apart; each pairs with the
         // value LoadFrom reads and PushAdvancedValues writes back, and with the favourite's copy).
         public PrimaryModeKind B() => GetHoleLayout();
         public SecondaryModeKind b() => GetInsertMode();

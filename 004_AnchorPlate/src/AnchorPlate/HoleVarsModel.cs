@@ -5,8 +5,8 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The machining of the holes of a pattern: bore machining, chamfer and counterbore, hole diameter, long and
-    /// banana holes and the side they are made from. Written for the build from its callers (the hole-variables
-    /// favourite, which copies each value in and out); the sizes are the host's parameters, the defaults the saved
+    /// banana holes and the side they are made from. The hole-variables
+    /// favourite copies each value in and out; the sizes are the host's parameters, the defaults the saved
     /// preset's.
     /// </summary>
     public class HoleVarsModel
@@ -49,7 +49,7 @@ namespace AnchorPlate
         public bool GetFromOldFavorites() => _fromOldFavorites;
         public void SetFromOldFavorites(bool value) => _fromOldFavorites = value;
 
-        // The spelling of the panels and the form (their getters and setters were named apart; each pairs with the
+        // The spelling of the panels and the form (their getters and setters are named apart; each pairs with the
         // value LoadFrom reads and PushAdvancedValues writes back, and with the favourite's copy).
         public void A(SavedValue value) => SetBoreMachining(value);
         public Parameter b() => GetChamferDia();

@@ -1,6 +1,6 @@
 namespace AnchorPlate
 {
-    /// <summary>What the form's help panel shows: the page of the tab in use and the plate's values it explains. Written for the build from its callers.</summary>
+    /// <summary>What the form's help panel shows: the page of the tab in use and the plate's values it explains.</summary>
     public class HostContent
     {
         public HostContent(string pageKey, HostValue[] values)

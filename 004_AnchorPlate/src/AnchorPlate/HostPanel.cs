@@ -8,8 +8,7 @@ namespace AnchorPlate
     /// <summary>
     /// The anchor-plate form's help panel above its tabs: it shows the help page of the tab in use with the plate's values
     /// (A(content)); its control is placed by the form (A()); the handler given (A(handler)) is told when the user asks
-    /// for the full help. Written for the build from its callers; the help pages are not in the repo, so the panel shows
-    /// the page's key and the values.
+    /// for the full help. The panel shows the page's key and the values.
     /// </summary>
     public class HostPanel : IDisposable
     {

@@ -1,6 +1,6 @@
 namespace AnchorPlate
 {
-    /// <summary>One value the form's help panel shows with its page (a name and a number). Written for the build from its callers.</summary>
+    /// <summary>One value the form's help panel shows with its page (a name and a number).</summary>
     public class HostValue
     {
         public HostValue(string name, object value)

@@ -6,8 +6,7 @@ namespace AnchorPlate
     /// <summary>
     /// The sizing panel's material row: 035's material picker (a caption with the current material and a button that
     /// opens the material dialog) under the panel's names: its control (a), the material chosen (A(), as a
-    /// FavoriteSelection), setting it (A(name)) and the handler told of a choice (A(handler)). Written for the build from
-    /// its callers.
+    /// FavoriteSelection), setting it (A(name)) and the handler told of a choice (A(handler)).
     /// </summary>
     public class ItemSource : MaterialPicker
     {

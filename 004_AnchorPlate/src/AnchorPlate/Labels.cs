@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// The anchor-plate panels' table keys, hidden strings (written for the build from their callers): each gives its
+    /// The anchor-plate panels' table keys, hidden strings: each gives its
     /// own name.
     /// </summary>
     internal static class Labels

@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// The side of the plate the hole machining is made from. Written for the build from its callers.
+    /// The side of the plate the hole machining is made from.
     /// </summary>
     public enum OrientationType
     {

@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// The anchor-plate form's help pages and hint kinds, hidden strings (written for the build from their callers):
+    /// The anchor-plate form's help pages and hint kinds, hidden strings:
     /// each gives its own name.
     /// </summary>
     internal static class ParameterKind

@@ -1,8 +1,8 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// A size as a saved preset keeps it: a number the favourites store writes and reads back. Written for the build
-    /// from its callers (the anchor-plate payloads), which create it from a number and read and write its Value.
+    /// A size as a saved preset keeps it: a number the favourites store writes and reads back. The anchor-plate
+    /// payloads create it from a number and read and write its Value.
     /// </summary>
     public class ParameterReference
     {

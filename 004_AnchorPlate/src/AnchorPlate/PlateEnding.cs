@@ -1,8 +1,8 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// How the plate's connection ends (the settings tab's choice): the shape of the ending and its length. Written for
-    /// the build from its callers (the command copies it between the settings and the plate's geometry).
+    /// How the plate's connection ends (the settings tab's choice): the shape of the ending and its length. The
+    /// command copies it between the settings and the plate's geometry.
     /// </summary>
     public class PlateEnding
     {

@@ -1,8 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// Which of the two contour orders the sizing panel's profile combo offers is chosen (its items' values). Written for
-    /// the build from its callers.
+    /// Which of the two contour orders the sizing panel's profile combo offers is chosen (its items' values).
     /// </summary>
     public enum Route
     {

@@ -4,7 +4,7 @@ using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The item lists of the hole panel's combos (written for the build from its callers): the hole layouts (A(bool):
+    /// The item lists of the hole panel's combos: the hole layouts (A(bool):
     /// all six, or without the custom layout when the dialog is not in its normal mode) and the hole counts along the
     /// first, second and third axis (A(), a(), B()): one to eight holes, seven distances between them at most. Each
     /// item's value is the number itself; the layouts' captions are hidden strings, their own names.

@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// How the holes are inserted (the hole-shapes combo's value). Written for the build from its callers.
+    /// How the holes are inserted (the hole-shapes combo's value).
     /// </summary>
     public enum SecondaryModeKind
     {

@@ -2,7 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// What the hole panel shows about the input in use: the hint of the input that has the focus (a) and the kind of
-    /// value it asks for (A). Written for the build from its callers.
+    /// value it asks for (A).
     /// </summary>
     public class SelectionState
     {

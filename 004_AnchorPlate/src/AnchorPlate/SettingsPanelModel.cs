@@ -5,7 +5,7 @@ using TFlex.Dialogs;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The anchor-plate form's settings tab (written for the build from its callers): the part's settings panel
+    /// The anchor-plate form's settings tab: the part's settings panel
     /// (SettingsPanel) as the form uses it: its control (T), its check box that turns the layout on (B), the settings it
     /// shows (a) and holds (GetSettings): the ending's shape is the panel's mode, its length the panel's limit. A change
     /// of the check box is told under LazyText15, any other change under LazyText14 (the names the form listens for).

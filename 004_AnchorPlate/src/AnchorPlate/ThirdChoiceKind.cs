@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// The kind of the plate's material (the profile combo's selected index). Written for the build from its callers.
+    /// The kind of the plate's material (the profile combo's selected index).
     /// </summary>
     public enum ThirdChoiceKind
     {

@@ -2,7 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The sizing panel's view modes (the mode combo lists them all, by index): each shows its own set of dimension rows
-    /// (SizingPanel.ApplyMode). Written for the build from its callers.
+    /// (SizingPanel.ApplyMode).
     /// </summary>
     public enum Variant
     {

@@ -1,8 +1,8 @@
 namespace E
 {
     /// <summary>
-    /// The anchor plates' localized captions (written for the build from their callers). Each accessor returns
-    /// its own name (the text is not part of the code), so captions stay distinct.
+    /// The anchor plates' localized captions. Each accessor returns
+    /// its own name, so captions stay distinct.
     /// </summary>
     internal static class Strings2
     {

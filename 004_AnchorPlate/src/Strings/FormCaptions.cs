@@ -3,8 +3,8 @@ using System.Drawing;
 namespace Strings
 {
     /// <summary>
-    /// The anchor plates' form captions and images (written for the build from their callers). The caption
-    /// returns its own name (the text is not part of the code); the images are blank placeholders.
+    /// The anchor plates' form captions and images. The caption
+    /// returns its own name; the images are blank placeholders.
     /// </summary>
     internal static class FormCaptions
     {

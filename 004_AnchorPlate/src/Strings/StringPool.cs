@@ -1,8 +1,8 @@
 namespace Strings
 {
     /// <summary>
-    /// The anchor plates' hidden strings (written for the build from their callers). Each accessor returns its
-    /// own name (the text is not part of the code), so keys stay distinct.
+    /// The anchor plates' hidden strings. Each accessor returns its
+    /// own name, so keys stay distinct.
     /// </summary>
     internal static class StringPool
     {

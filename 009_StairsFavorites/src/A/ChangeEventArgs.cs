@@ -3,7 +3,7 @@ using System;
 namespace A
 {
     /// <summary>
-    /// A preset panel's change, as 009's editor hands it on (written for the build from its callers): the change's
+    /// A preset panel's change, as 009's editor hands it on: the change's
     /// own arguments and what the preview shows of it (GetInfo: a caption and the values; empty when the panel sends
     /// none).
     /// </summary>

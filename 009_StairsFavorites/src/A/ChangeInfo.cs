@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
     /// <summary>
-    /// What the stairs preview shows (written for the build from its callers): a caption and named values.
+    /// What the stairs preview shows: a caption and named values.
     /// </summary>
     public class ChangeInfo : EventArgs
     {

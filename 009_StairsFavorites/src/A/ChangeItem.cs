@@ -1,6 +1,6 @@
 namespace A
 {
-    /// <summary>One named value (a number or a text) the stairs preview shows (written for the build from its callers).</summary>
+    /// <summary>One named value (a number or a text) the stairs preview shows.</summary>
     public class ChangeItem
     {
         public ChangeItem(string name, double value)

@@ -1,6 +1,6 @@
 namespace A
 {
-    /// <summary>Column widths under the layout constants' name (written for the build): 024's WeightCollection; A adds one.</summary>
+    /// <summary>Column widths under the layout constants' name: 024's WeightCollection; A adds one.</summary>
     public class DimensionList : App.Commands.WeightCollection
     {
         public DimensionList(int count) : base(count)

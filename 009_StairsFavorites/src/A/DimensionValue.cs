@@ -1,6 +1,6 @@
 namespace A
 {
-    /// <summary>One column's share under the layout constants' name (written for the build): 024's Weight.</summary>
+    /// <summary>One column's share under the layout constants' name: 024's Weight.</summary>
     public class DimensionValue : App.Commands.Weight
     {
         public DimensionValue(double width) : base(width)

@@ -1,7 +1,7 @@
 namespace A
 {
     /// <summary>
-    /// A table row as the preset panels switch it (written for the build): C()/b() show and hide it, c()/D() enable
+    /// A table row as the preset panels switch it: C()/b() show and hide it, c()/D() enable
     /// and disable it (as the panels pair them), SetReadOnly locks it.
     /// </summary>
     public static class FormRowExtensions

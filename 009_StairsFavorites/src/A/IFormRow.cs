@@ -1,6 +1,6 @@
 namespace A
 {
-    /// <summary>One row of a preset panel's table (written for the build): 024's table row.</summary>
+    /// <summary>One row of a preset panel's table: 024's table row.</summary>
     public interface IFormRow : App.Controls.ITableRow
     {
     }

@@ -5,7 +5,7 @@ using TFlex.Dialogs;
 namespace A
 {
     /// <summary>
-    /// A field holding one picked object, as 009's selection window reads it (written for the build from its calls).
+    /// A field holding one picked object, as 009's selection window reads it.
     /// </summary>
     public interface IObjectHolder<T>
     {

@@ -7,7 +7,7 @@ using TFlex.Model;
 namespace A
 {
     /// <summary>
-    /// 009's field holding one picked model object (written for the build): 024's single-object selector, as 035's
+    /// 009's field holding one picked model object: 024's single-object selector, as 035's
     /// ObjectSlot wraps it, under the names 009's panes call. A picked object is reported as PayloadChangedArgs, objects
     /// the user removes as SelectionEventArgs (with those objects), a click into the field as WindowEventArgs. A()/a()
     /// are the object held and the field's control, A(object)/a(object) put an object in and take it out; A(handler)

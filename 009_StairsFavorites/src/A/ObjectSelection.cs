@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace A
 {
     /// <summary>
-    /// The objects an object picker reports (written for the build from 009's pick commands, which read them as A()).
+    /// The objects an object picker reports (009's pick commands read them as A()).
     /// </summary>
     public class ObjectSelection : EventArgs
     {

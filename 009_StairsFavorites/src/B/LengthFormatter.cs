@@ -1,6 +1,6 @@
 namespace B
 {
-    /// <summary>A value as the stairs summary shows it (written for the build from its callers): rounded to a tenth.</summary>
+    /// <summary>A value as the stairs summary shows it: rounded to a tenth.</summary>
     internal static class LengthFormatter
     {
         public static double a(double value) => System.Math.Round(value, 1);

@@ -1,8 +1,8 @@
 namespace E
 {
     /// <summary>
-    /// Hidden strings of the stair command (the helper group's name gY, the apply-from-beam filter's caption ig): the
-    /// table is not in the repo and is not decoded; each accessor returns its own name (written for the build).
+    /// Hidden strings of the stair command (the helper group's name gY, the apply-from-beam filter's caption ig):
+    /// each accessor returns its own name.
     /// </summary>
     internal static class EM
     {

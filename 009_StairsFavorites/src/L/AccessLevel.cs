@@ -1,7 +1,6 @@
 namespace L
 {
-    /// <summary>How much of the stair dialog is shown, and whether a flight's values are edited (written for the build from its
-    /// callers).</summary>
+    /// <summary>How much of the stair dialog is shown, and whether a flight's values are edited.</summary>
     public enum AccessLevel
     {
         Basic,

@@ -1,7 +1,7 @@
 namespace L
 {
     /// <summary>
-    /// One step element the preset panels offer (written for the build from its callers, which show its name and
+    /// One step element the preset panels offer (its callers show its name and
     /// put a "none" entry beside them): a stair catalogue element, by its designation.
     /// </summary>
     public class ChoiceItem

@@ -5,7 +5,7 @@ using D;
 namespace L
 {
     /// <summary>
-    /// The step elements the preset panels offer (written for the build from its callers): the stair catalogue's
+    /// The step elements the preset panels offer: the stair catalogue's
     /// elements the model context holds (011's catalogue), by designation.
     /// </summary>
     public class ChoiceProvider

@@ -3,7 +3,7 @@ using System;
 namespace L
 {
     /// <summary>
-    /// A detail edited in a preset panel (written for the build from its callers): Detail() the value (a platform's
+    /// A detail edited in a preset panel: Detail() the value (a platform's
     /// detail text), GetText() the same text (a preset's new name).
     /// </summary>
     public class DetailChangedEventArgs : EventArgs

@@ -4,7 +4,7 @@ using Dimension = global::Stairs.Catalog.Dimension;
 namespace L
 {
     /// <summary>
-    /// A stringer's catalogue profile as 009's flights page shows it (written for the build from its callers): its
+    /// A stringer's catalogue profile as 009's flights page shows it: its
     /// catalogue entry (Source), its height as the value shown, whole or not.
     /// </summary>
     internal static class DimensionExtensions
@@ -17,7 +17,7 @@ namespace L
     }
 
     /// <summary>
-    /// The kind of a profile whose value is a whole number (written for the build from its one caller): no catalogue
+    /// The kind of a profile whose value is a whole number: no catalogue
     /// shape is one, so its value is shown as it is.
     /// </summary>
     internal static class ParameterKind

@@ -13,13 +13,13 @@ namespace L
 {
     /// <summary>
     /// 009's straight-stairs model: 057's StraightStairs (over the model context and the change notifier), under the
-    /// names 009's command and panels call its members by (written for the build). Its letters are its members in the
+    /// names 009's command and panels call its members by. Its letters are its members in the
     /// order it declares them (057 has A..L of them: A IsLeftEnabled ... F FramesEqual, J ConstructionHeight, j
     /// MaximumHeight, K/k the automatic height switches, L Gradient, M the second platform, N the flights), its setters
     /// by the same rule among the setters of one parameter type (A/a(profile|material|guid) the left and right
     /// stringer's, C(parameter) ConstructionHeight, which the command sets to its picks' stair count); A(payload) and
-    /// Load read a favourite (ApplyPayload), A(parameter, apply) changes a parameter (ApplyParameterChange). The other
-    /// version's readable names: the flights (Entries), the platforms (ListEntries, the first two GetFirst/SecondEntry),
+    /// Load read a favourite (ApplyPayload), A(parameter, apply) changes a parameter (ApplyParameterChange). The
+    /// readable names: the flights (Entries), the platforms (ListEntries, the first two GetFirst/SecondEntry),
     /// the stringers (Primary/SecondaryFlight: the left and right profile, their frames the flights' parameters), the
     /// top and bottom platforms as the steps above and below; Update/Recalculate/o() recompute the platforms from the
     /// flights (AssignPlatformValues).

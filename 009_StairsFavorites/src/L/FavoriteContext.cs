@@ -3,7 +3,7 @@ using Stairs.Favorites;
 namespace L
 {
     /// <summary>
-    /// What 009's panels recalculate a flight with after an edit (written for the build from its callers, which hand
+    /// What 009's panels recalculate a flight with after an edit (its callers hand
     /// it the flight as A(flight) or Recalculate(flight)): 057's model calculator (IApplier, bound to its
     /// StairsParameterCalculator).
     /// </summary>

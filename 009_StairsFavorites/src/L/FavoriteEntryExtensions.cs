@@ -7,7 +7,7 @@ namespace L
 {
     /// <summary>
     /// A flight of 009's stairs model (FavoriteEntry: 057's StaircaseFavoriteState) under the names 009's command and
-    /// panels call its members by (written for the build). The letters are its members in the order it declares them
+    /// panels call its members by. The letters are its members in the order it declares them
     /// (A IsFixedWidth, a Side, B StairsWidth ... V/v/W the height, length and width expressions ... ab the model it
     /// belongs to), the setters by the same rule among the setters of one parameter type (a/B/b(string) the height,
     /// length and width expressions the command writes from its two picks, before it sets the flight's height,
@@ -98,7 +98,7 @@ namespace L
         public static void A(this FavoriteEntry e, FavoriteEntry source) => e.CopyFrom(source);
         public static void A(this FavoriteEntry e, double height, int steps) => e.SetStairsHeightAndSteps(height, steps);
 
-        // The other version's readable names (its options, parameters and dimensions panels), joined to the flight's
+        // The readable names the options, parameters and dimensions panels call, mapped to the flight's
         // members by what the panels do with them: the model it belongs to; its step count, step, result values (the
         // values its values message carries in the order of J, i, j, g, H); its height, length and width (first to
         // third parameter; its width is what the step size message carries, as B()); its name (the favourite key); its

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace L
 {
-    /// <summary>The index of the first item that matches, else 0 (written for the build from its callers, which select it in a list).</summary>
+    /// <summary>The index of the first item that matches, else 0 (its callers select it in a list).</summary>
     internal static class FavoriteIndexLookup
     {
         public static int A<T>(IList<T> items, Func<T, bool> match)

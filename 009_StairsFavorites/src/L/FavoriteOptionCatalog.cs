@@ -1,8 +1,8 @@
 namespace L
 {
     /// <summary>
-    /// The stair tool's settings and the keys of its option lists and previews (their values are hidden in this
-    /// version; written for the build from its callers): Bnj whether edits are applied to the document at once, BnK
+    /// The stair tool's settings and the keys of its option lists and previews (their values are hidden
+    /// strings): Bnj whether edits are applied to the document at once, BnK
     /// whether that regenerates it (the host's ApplyChanges(regenerate)); the keys name the option lists the
     /// option resolver returns and the previews' pictures; BnX the kinds the type page offers.
     /// </summary>

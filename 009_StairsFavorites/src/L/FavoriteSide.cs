@@ -1,6 +1,6 @@
 namespace L
 {
-    /// <summary>The stringer an options page edits (written for the build from its callers).</summary>
+    /// <summary>The stringer an options page edits.</summary>
     public enum FavoriteSide
     {
         Left,

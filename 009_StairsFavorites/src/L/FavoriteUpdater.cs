@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace L
 {
     /// <summary>
-    /// A step element chosen for a flight (written for the build from its caller): the element's width and height
+    /// A step element chosen for a flight: the element's width and height
     /// become the flight's step width and bearing bar height; the "none" choice (no element) leaves the flight.
     /// </summary>
     internal static class FavoriteUpdater

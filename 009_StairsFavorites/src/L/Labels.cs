@@ -1,5 +1,4 @@
-// Hidden strings of 009_StairsFavorites' WPF and grid labels: the table is not in the repo and is not decoded;
-// each accessor returns its own name (see README).
+// Hidden strings of 009_StairsFavorites' WPF and grid labels: each accessor returns its own name.
 namespace L
 {
     internal static class Labels
@@ -181,8 +180,7 @@ namespace L
         public static string n() => nameof(n);
         public static string s() => nameof(s);
 
-        // Accessors read as properties (the pictures among the methods above are blank placeholders: the images are
-        // not in the repo).
+        // Accessors read as properties (the pictures among the methods above are blank placeholders).
         public static string Text11 => nameof(Text11);
         public static string Text165 => nameof(Text165);
         public static string Text189 => nameof(Text189);

@@ -1,6 +1,6 @@
 namespace L
 {
-    /// <summary>The "none" entry's caption (a hidden string: its accessor returns its own name; written for the build).</summary>
+    /// <summary>The "none" entry's caption (a hidden string: its accessor returns its own name).</summary>
     internal static class NoneOptionLabels
     {
         public static string B() => nameof(B);

@@ -5,10 +5,10 @@ using D;
 namespace L
 {
     /// <summary>
-    /// The option lists of the stairs editor's stringer pages (written for the build from its callers, which offer
+    /// The option lists of the stairs editor's stringer pages (its callers offer
     /// each list's names for an additional and a support beam and keep the chosen value): the catalogue profiles the
     /// model context holds, by name, their ids as values. Resolve(key) is the list under a key (both keys are hidden
-    /// strings here and name the same profiles).
+    /// strings and name the same profiles).
     /// </summary>
     public class OptionResolver
     {

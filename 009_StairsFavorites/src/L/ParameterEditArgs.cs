@@ -3,7 +3,7 @@ using System;
 namespace L
 {
     /// <summary>
-    /// A stringer profile chosen in a step page's profile cell (written for the build from its callers, which make
+    /// A stringer profile chosen in a step page's profile cell (its callers make
     /// the stringer from it): A() the catalogue profile, a() its material.
     /// </summary>
     public class ParameterEditArgs : EventArgs

@@ -4,10 +4,10 @@ using TFlex.Dialogs;
 namespace L
 {
     /// <summary>
-    /// A step page's stringer-profile cell (written for the build from its callers): a button showing the stringer's
+    /// A step page's stringer-profile cell: a button showing the stringer's
     /// profile and material under its caption. Clicking it (A(EventHandler)) starts taking the profile from a beam
-    /// picked in the model; A(EventHandler&lt;ParameterEditArgs&gt;) subscribes to a profile chosen for it (no chooser of
-    /// this version is in the repo, so nothing raises it).
+    /// picked in the model; A(EventHandler&lt;ParameterEditArgs&gt;) subscribes to a profile chosen for it (nothing
+    /// raises it).
     /// </summary>
     public class ParameterEditor : App.Controls.WrappedControlBase, a.IControlItem
     {

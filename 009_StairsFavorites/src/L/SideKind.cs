@@ -1,7 +1,7 @@
 namespace L
 {
-    /// <summary>The side a flight's steps are bound from (written for the build from its callers, which
-    /// offer A and B): a flight's length mode (057's Variant, by value: U() reads it, A(kind) sets it).</summary>
+    /// <summary>The side a flight's steps are bound from
+    /// (its callers offer A and B): a flight's length mode (057's Variant, by value: U() reads it, A(kind) sets it).</summary>
     public enum SideKind
     {
         A,

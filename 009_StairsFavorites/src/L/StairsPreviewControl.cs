@@ -6,8 +6,7 @@ using TFlex.Dialogs;
 namespace L
 {
     /// <summary>
-    /// The stairs editor's preview (written for the build from its callers; its picture, named by a key, is not in
-    /// the repo): a caption over the values of what is being edited (Show/Update), shown as text.
+    /// The stairs editor's preview: a caption over the values of what is being edited (Show/Update), shown as text.
     /// </summary>
     public class StairsPreviewControl : IDisposable
     {

@@ -3,8 +3,8 @@ using App.Utilities;
 namespace L
 {
     /// <summary>
-    /// When the options panel's two switches (a flight's top and bottom edge binding) may be changed (written for
-    /// the build from its caller, which passes the platform at that end, the number of flights and the selected
+    /// When the options panel's two switches (a flight's top and bottom edge binding) may be changed
+    /// (its caller passes the platform at that end, the number of flights and the selected
     /// flight, -1 for all): the edge is bound to a straight platform, and the flight is the one at that end (the
     /// last for the top, the first for the bottom) or all of them are selected.
     /// </summary>

@@ -10,7 +10,7 @@ using IStairFavorite = global::Stairs.Catalog.Dimension;
 namespace M
 {
     /// <summary>
-    /// The base of 009's stair commands (written for the build): 042's SelectionCommand under the names they call.
+    /// The base of 009's stair commands: 042's SelectionCommand under the names they call.
     /// A(index) switches the filter group (SetCurrentCommand); A(index, type|filter, caption, enabled) adds a filter;
     /// A(object, style) marks an object and A(object) removes its mark; a/B add and remove an own object; F/G clear the
     /// marks and the own objects; A(operation) takes a picked beam's profile (ProcessOperation), which reaches the

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace M
 {
     /// <summary>
-    /// The outer command of 009's stair tool (written for the build): 042's ToolCommand under 009's name, built with
+    /// The outer command of 009's stair tool: 042's ToolCommand under 009's name, built with
     /// the running plug-in, the document and the command state it runs. SendTutorialData is the one flag the tool
     /// command holds (persistent); IsProgressLocked locks the status bar's progress.
     /// </summary>

@@ -6,7 +6,7 @@ using WELBETOR.RalreRio.Favorites.Domain;
 namespace M
 {
     /// <summary>
-    /// The stairs preset editor's panel base (written for the build): 040's FavoriteEditorBase (the presets kept in the
+    /// The stairs preset editor's panel base: 040's FavoriteEditorBase (the presets kept in the
     /// favourites store under the panel's name, the favourites list as the panel's first form) under 009's names:
     /// GetFavoritesManager() the presets with the one selected, FavoriteForm the list's form, LoadFavorite the preset
     /// the user chose.

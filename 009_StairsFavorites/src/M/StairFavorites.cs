@@ -4,7 +4,7 @@ using D;
 namespace M
 {
     /// <summary>
-    /// The catalogue profile of a beam a stair command picks to copy (written for the build): the picked fragment's
+    /// The catalogue profile of a beam a stair command picks to copy: the picked fragment's
     /// element as 057 reads a placed stringer back (OperationBuilder over the model's catalogue, then the element's
     /// parameter set); null when the fragment is not one of the catalogue's.
     /// </summary>

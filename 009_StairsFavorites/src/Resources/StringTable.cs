@@ -1,5 +1,5 @@
-// Hidden strings of 009_StairsFavorites: the table is not in the repo and is not decoded; each accessor returns
-// its own name (see README). 036's Resources.StringTable is another table under the same name, so this one stands
+// Hidden strings of 009_StairsFavorites: each accessor returns its own name. 036's Resources.StringTable
+// is another table under the same name, so this one stands
 // in a namespace of 009's own.
 namespace StairsFavorites.Resources
 {

@@ -3,7 +3,7 @@ using TFlex;
 using TFlex.Command;
 using TFlex.Model;
 using CommandContext = App.Commands.MainPlugin;
-// The tool command base under this version's name (M.CommandBase is the pick commands' base).
+// The tool command base under this name (M.CommandBase is the pick commands' base).
 using CommandBase = M.CommandBase2;
 
 namespace SelectionGridPanels;

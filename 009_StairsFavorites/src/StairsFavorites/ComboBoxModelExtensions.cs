@@ -6,7 +6,7 @@ using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 
 namespace StairsFavorites
 {
-    /// <summary>The shared combo box's A(caption, items, selected, width) for a list of items (written for the build: 040's takes an array).</summary>
+    /// <summary>The shared combo box's A(caption, items, selected, width) for a list of items (040's takes an array).</summary>
     internal static class ComboBoxModelExtensions
     {
         public static void A(this CustomComboBoxModel model, string caption, IList<CustomComboBoxItemContract> items, CustomComboBoxItemContract selected, GridLength captionWidth) => model.Initialize(caption, items.ToArray(), selected, captionWidth);

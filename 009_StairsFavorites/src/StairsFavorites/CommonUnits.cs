@@ -3,8 +3,7 @@ using TFlex.Model.Units;
 namespace StairsFavorites
 {
     /// <summary>
-    /// The host's common units, as the stair panels name them (written for the build: their 'using' of the host's
-    /// Application.Units named a property, not a namespace): read through Application.Units, as the host has them.
+    /// The host's common units, as the stair panels name them: read through Application.Units, as the host has them.
     /// </summary>
     internal static class CommonUnits
     {

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D;
 namespace StairsFavorites
 {
     /// <summary>
-    /// 057's straight-stairs builder and its result under the names the stair command calls (written for the build):
+    /// 057's straight-stairs builder and its result under the names the stair command calls:
     /// A(...) builds the staircase (CreateFeature; no object picked is the default id), the result's a() its
     /// coordinate system, B() whether it made the stair's own objects, A() the objects made.
     /// </summary>

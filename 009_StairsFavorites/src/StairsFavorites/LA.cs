@@ -6,8 +6,8 @@ using TFlex.Model.Model3D;
 namespace StairsFavorites
 {
     /// <summary>
-    /// The expressions the stair command writes into a flight from its picks (written for the build from its callers,
-    /// which set the flight's height, length and width variables to them): from the two placement nodes the height
+    /// The expressions the stair command writes into a flight from its picks
+    /// (its callers set the flight's height, length and width variables to them): from the two placement nodes the height
     /// (a: their vertical distance) and length (B: their horizontal distance), from the two side points the width (A:
     /// their distance), in millimetres (the nodes' coordinates are in metres).
     /// </summary>

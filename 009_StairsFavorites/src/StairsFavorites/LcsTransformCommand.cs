@@ -18,7 +18,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
 using StringTable = StairsFavorites.Resources.StringTable;
-// The stairs model and services this command works with, under the names its version gives them: the straight-stairs
+// The stairs model and services this command works with, under the names this file gives them: the straight-stairs
 // model (FavoriteCollection) over the model context (Dk) and change notifier (EventBus), 057's straight-stairs builder
 // (Ly) and its result (LY), the riser calculator (ke) and step divider (Le); the preset editor panel (oQ); the
 // start mode (kx); the running plug-in (CommandContext); a picked beam's catalogue profile (IStairFavorite).
@@ -34,7 +34,7 @@ using kx = k.CommandMode;
 using CommandContext = App.Commands.MainPlugin;
 using CursorCommandArgs = M.CursorCommandArgs;
 using IStairFavorite = global::Stairs.Catalog.Dimension;
-// The change messages the command reacts to (obfuscated names), as 057's model and 009's panels send them: a flight's
+// The change messages the command reacts to (short names), as 057's model and 009's panels send them: a flight's
 // length (ko: the steps are laid out again), its gradient limits (kp: the contour), the left and right stringer
 // profile (kj, kM), the construction height (kk: rebuild), the construction mode (kL: reset), the first and second
 // stringer (kl, kK: the sides), the preset selected (Lz), a stringer material (lA), a flight's undercutting (kI).

@@ -82,7 +82,7 @@ namespace StairsFavorites
             while ((object)eventHandler != eventHandler2);
         }
 
-        /// <summary>The same subscription under the name the landing panel uses (written for the build).</summary>
+        /// <summary>The same subscription under the name the landing panel uses.</summary>
         public void AddChangedHandler(System.EventHandler value) => AddValueChangedHandler(value);
 
         public void AddValueChangedHandler(System.EventHandler value)

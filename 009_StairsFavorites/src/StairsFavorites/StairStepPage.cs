@@ -83,7 +83,7 @@ namespace StairsFavorites
         /// Subscribers receive a CommandKind payload naming which distance editor's control value
         /// changed.
         /// </summary>
-        /// <summary>The same subscription under the name the landing panel uses (written for the build).</summary>
+        /// <summary>The same subscription under the name the landing panel uses.</summary>
         public void AddPayloadHandler(System.EventHandler<PayloadEventArgs> value) => AddValueChangedHandler(value);
 
         public void AddValueChangedHandler(System.EventHandler<PayloadEventArgs> value)

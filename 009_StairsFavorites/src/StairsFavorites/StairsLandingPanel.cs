@@ -84,7 +84,7 @@ namespace StairsFavorites
             changed -= handler;
         }
 
-        /// <summary>The same subscription under the name the preset editor uses (written for the build).</summary>
+        /// <summary>The same subscription under the name the preset editor uses.</summary>
         public void AddChangedHandler(EventHandler<PayloadEventArgs> handler) => AddPayloadHandler(handler);
 
         public void AddPayloadHandler(EventHandler<PayloadEventArgs> handler)

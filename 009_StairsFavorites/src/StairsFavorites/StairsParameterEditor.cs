@@ -86,7 +86,7 @@ namespace StairsFavorites
             _applying = false;
         }
 
-        /// <summary>The row as one control (written for the build): its cells side by side.</summary>
+        /// <summary>The row as one control: its cells side by side.</summary>
         public override BaseControl CreateControl()
         {
             var cells = GetCells().ToList();

@@ -117,7 +117,7 @@ namespace StairsFavorites
             panelChanged -= handler;
         }
 
-        // The same subscriptions under the name the placement control uses (written for the build).
+        // The same subscriptions under the name the placement control uses.
         public void AddChangedHandler(EventHandler<DetailChangedEventArgs> handler) => AddDetailChangedHandler(handler);
 
         public void AddChangedHandler(EventHandler<SelectAllEventArgs> handler) => AddSelectAllHandler(handler);

@@ -70,7 +70,7 @@ namespace StairsFavorites
             changed -= handler;
         }
 
-        /// <summary>The same subscription under the name the placement control uses (written for the build).</summary>
+        /// <summary>The same subscription under the name the placement control uses.</summary>
         public void AddChangedHandler(EventHandler<PlatformSelectionArgs> handler) => AddPlatformSelectedHandler(handler);
 
         public void AddPlatformSelectedHandler(EventHandler<PlatformSelectionArgs> handler)

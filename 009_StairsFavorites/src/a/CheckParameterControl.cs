@@ -4,7 +4,7 @@ using TFlex.Dialogs;
 
 namespace a
 {
-    /// <summary>A check cell of a preset panel's row (written for the build): 024's ToggleField; A(handler) subscribes to its change.</summary>
+    /// <summary>A check cell of a preset panel's row: 024's ToggleField; A(handler) subscribes to its change.</summary>
     public class CheckParameterControl : ToggleField, IControlItem
     {
         public CheckParameterControl(string name, bool isChecked) : base(name, isChecked)

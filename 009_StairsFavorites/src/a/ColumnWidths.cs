@@ -1,6 +1,6 @@
 namespace a
 {
-    /// <summary>The column widths of a preset panel's table (written for the build): 024's WeightCollection.</summary>
+    /// <summary>The column widths of a preset panel's table: 024's WeightCollection.</summary>
     public class ColumnWidths : App.Commands.WeightCollection
     {
         public ColumnWidths(int count) : base(count)

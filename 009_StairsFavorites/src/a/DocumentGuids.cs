@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// The id a stair command keeps of the document it runs in (written for the build): a(document) is the
+    /// The id a stair command keeps of the document it runs in: a(document) is the
     /// document's own id, by which 042's commands find it again (DocumentHelper). A(document, id) is told the id the
     /// stair command makes before it starts a pick; the host gives a document no other id, so the pick keeps finding
     /// the document by its own.

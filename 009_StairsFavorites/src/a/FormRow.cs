@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace a
 {
     /// <summary>
-    /// A row of a preset panel's table (written for the build): 024's TableRow, built from its cells (an
+    /// A row of a preset panel's table: 024's TableRow, built from its cells (an
     /// indent or caption, a label, an input).
     /// </summary>
     public class FormRow : App.Controls.TableRow, A.IFormRow

@@ -4,7 +4,7 @@ using App.Commands;
 namespace a
 {
     /// <summary>
-    /// A preset panel's table (written for the build): 024's GridTable, made with its column widths, row count and
+    /// A preset panel's table: 024's GridTable, made with its column widths, row count and
     /// column headers; AddRows/A(rows) fill it, Build()/A() is its control.
     /// </summary>
     public class FormTable : ControlGroup

@@ -5,8 +5,8 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// A preset's parameters as 009's command and panels read and write them (written for the build from its
-    /// callers): A/ApplyValue/Assign(parameter, input) take the input's variable, else its value, into the parameter;
+    /// A preset's parameters as 009's command and panels read and write them:
+    /// A/ApplyValue/Assign(parameter, input) take the input's variable, else its value, into the parameter;
     /// B(parameter) is its value and A(parameter) its whole number; b(target, source) copies one parameter into
     /// another; Format shows a value in the current culture.
     /// </summary>

@@ -2,7 +2,7 @@ using TFlex.Dialogs;
 
 namespace a
 {
-    /// <summary>A preset panel as a dialog control (written for the build from its implementers; the other version's name).</summary>
+    /// <summary>A preset panel as a dialog control (PanelBase under another name).</summary>
     public interface IControlPanel
     {
         BaseControl GetControl();

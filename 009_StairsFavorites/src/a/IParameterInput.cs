@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 namespace a
 {
     /// <summary>
-    /// An input cell's host control, as the preset panels read it (written for the build): Input()/A()/GetControl() the
+    /// An input cell's host control, as the preset panels read it: Input()/A()/GetControl() the
     /// control, SelectedItem the item chosen in it (a choice cell's), D()/c() disable and enable it.
     /// </summary>
     public interface IParameterInput

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// A numeric cell of a preset panel's row bound to a model parameter (written for the build): 024's
+    /// A numeric cell of a preset panel's row bound to a model parameter: 024's
     /// NumericInputWrapper (parameter, display unit, tag) under the panels' names.
     /// </summary>
     public class NumericParameterControl : App.Controls.NumericInputWrapper, IControlItem, IParameterInput

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace a
 {
     /// <summary>
-    /// What a stair pick command makes of a picked object (written for the build from its callers): A(object,
+    /// What a stair pick command makes of a picked object: A(object,
     /// document) is the object as the document holds it (null when it is not one of the document's); A(object, node,
     /// coordinateSystem[, point]) tells whether it may fill a side that takes nodes, coordinate systems or other
     /// points (the pick's filters: nodes and points for the placement, a coordinate system for the other side).

@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 namespace a
 {
     /// <summary>
-    /// A text shown in a preset panel (written for the build from its one subclass, which sets the text and reads the
+    /// A text shown in a preset panel (its one subclass sets the text and reads the
     /// control): a static text control, made with the panel's services.
     /// </summary>
     public abstract class ObservableControlBase

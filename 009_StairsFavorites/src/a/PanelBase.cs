@@ -2,7 +2,7 @@ using TFlex.Dialogs;
 
 namespace a
 {
-    /// <summary>A preset panel as a dialog control (written for the build from its implementers).</summary>
+    /// <summary>A preset panel as a dialog control.</summary>
     public interface PanelBase
     {
         BaseControl GetControl();

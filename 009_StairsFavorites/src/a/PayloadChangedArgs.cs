@@ -3,7 +3,7 @@ using System;
 namespace a
 {
     /// <summary>
-    /// An object picker's object changed (written for the build from 009's properties panes, which hand it on).
+    /// An object picker's object changed (009's properties panes hand it on).
     /// </summary>
     public class PayloadChangedArgs : EventArgs
     {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace a
 {
-    /// <summary>A choice cell of a preset panel's row (written for the build): 024's SelectField (named items, the chosen index, a tag).</summary>
+    /// <summary>A choice cell of a preset panel's row: 024's SelectField (named items, the chosen index, a tag).</summary>
     public class SelectionControl<T> : App.Controls.SelectField<T>, IControlItem
     {
         public SelectionControl(IDictionary<string, T> items, int index, object tag = null) : base(items, index, tag)

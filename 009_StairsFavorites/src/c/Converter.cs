@@ -4,7 +4,7 @@ using System.Reflection;
 namespace c
 {
     /// <summary>
-    /// What the stairs lists show for a platform (written for the build from its callers): a shape by the name its
+    /// What the stairs lists show for a platform: a shape by the name its
     /// enum member carries (its Description), a material by itself.
     /// </summary>
     internal static class Converter

@@ -3,7 +3,7 @@ using System.Reflection;
 
 namespace cu
 {
-    /// <summary>An enum value as the grid panels show it (written for the build): its Description, else its name.</summary>
+    /// <summary>An enum value as the grid panels show it: its Description, else its name.</summary>
     internal static class EnumNames
     {
         public static string GetDisplayName<T>(T value) =>

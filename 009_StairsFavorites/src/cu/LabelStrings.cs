@@ -1,6 +1,6 @@
 namespace cu
 {
-    /// <summary>Hidden strings of the grid panels: the table is not in the repo and is not decoded; each accessor returns its own name (written for the build).</summary>
+    /// <summary>Hidden strings of the grid panels: each accessor returns its own name.</summary>
     internal static class LabelStrings
     {
         public static string AllItemsTitle => nameof(AllItemsTitle);

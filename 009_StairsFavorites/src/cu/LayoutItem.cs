@@ -3,8 +3,8 @@ using TFlex.Model;
 namespace cu
 {
     /// <summary>
-    /// One item of a layout table (written for the build from its one reader, the item grid panel, which no caller in
-    /// the repo fills): where it stands (first, intermediate, last), whether it may be chosen, whether its size is
+    /// One item of a layout table (read by the item grid panel): where it stands (first, intermediate, last),
+    /// whether it may be chosen, whether its size is
     /// fixed or a range (minimum to maximum), and its quality.
     /// </summary>
     public class LayoutItem

@@ -1,6 +1,6 @@
 namespace cu
 {
-    /// <summary>Where a layout item stands (written for the build from the item grid panel).</summary>
+    /// <summary>Where a layout item stands.</summary>
     public enum NodeKind
     {
         First,

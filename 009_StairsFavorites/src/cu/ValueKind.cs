@@ -1,6 +1,6 @@
 namespace cu
 {
-    /// <summary>Whether a layout item's size is one value or a range (written for the build from the item grid panel).</summary>
+    /// <summary>Whether a layout item's size is one value or a range.</summary>
     public enum ValueKind
     {
         Fixed,

@@ -6,8 +6,8 @@ using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
 namespace d
 {
     /// <summary>
-    /// The stairs presets with the one selected, as 009's editor and panels read and write them (written for the
-    /// build): 040's FavoriteEditSession under 009's names. b() is the selected one (its b() the favourite) and
+    /// The stairs presets with the one selected, as 009's editor and panels read and write them:
+    /// 040's FavoriteEditSession under 009's names. b() is the selected one (its b() the favourite) and
     /// GetActiveItem() the same (its GetPayloadClone() a copy to edit); A(item)/Save(item) save the edits of one.
     /// </summary>
     public class FavoriteEditorContext<T> where T : class, new()

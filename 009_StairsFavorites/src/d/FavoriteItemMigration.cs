@@ -7,8 +7,8 @@ using WELBETOR.RalreRio.Favorites.Domain;
 namespace d
 {
     /// <summary>
-    /// One step of 009's favourites migration (written for the build from its three subclasses): 027's
-    /// FavoriteConverter under the names the steps override. The steps spell them in two versions
+    /// One step of 009's favourites migration: 027's
+    /// FavoriteConverter under the names the steps override. The steps spell them in two ways
     /// (Kind/ReleaseDate/Matches/MigrateAll and GetKey/GetVersionDate/IsMatch/ConvertItems); each name reads the other,
     /// and the converter's Title, CreatedAt, Matches and Filter read them, so 027's synchronizer runs either.
     /// The descriptor the steps receive is 027's SyncRequest (the favourites store's name).

@@ -4,7 +4,7 @@ namespace d
 {
     /// <summary>
     /// A migration step from TSource to TTarget payloads, as 009's module binds it: 027's IFavoriteProjector under 009's
-    /// name (written for the build: the open generic cannot be an alias).
+    /// name (an open generic cannot be an alias).
     /// </summary>
     public interface IPayloadMigrator<TSource, TTarget> : IFavoriteProjector<TSource, TTarget>
         where TSource : class, new()

@@ -3,7 +3,7 @@ using System;
 namespace k
 {
     /// <summary>
-    /// What has changed since the stair command last built (written for the build from its callers, which combine
+    /// What has changed since the stair command last built (its callers combine
     /// the flags with | and test DEFAULT, the empty state, for the automenu's settings button).
     /// </summary>
     [Flags]

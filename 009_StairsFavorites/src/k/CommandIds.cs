@@ -1,7 +1,7 @@
 namespace k
 {
     /// <summary>
-    /// The stair plug-in's command ids (hidden in this version; written for the build): two of 042's command codes no
+    /// The stair plug-in's command ids (hidden): two of 042's command codes no
     /// other part uses, beside the 337-348 block the plug-in's own RegisterCommands numbers from.
     /// </summary>
     internal static class CommandIds

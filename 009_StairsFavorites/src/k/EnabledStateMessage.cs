@@ -2,7 +2,7 @@ using A;
 
 namespace k
 {
-    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): a flight's values were switched on or off (its new state).</summary>
+    /// <summary>A change message of 009's stairs panels: a flight's values were switched on or off (its new state).</summary>
     public class EnabledStateMessage : IChangeMessage
     {
         private readonly bool value;

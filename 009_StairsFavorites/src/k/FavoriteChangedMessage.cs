@@ -2,7 +2,7 @@ using A;
 
 namespace k
 {
-    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): the side the steps are bound from changed.</summary>
+    /// <summary>A change message of 009's stairs panels: the side the steps are bound from changed.</summary>
     public class FavoriteChangedMessage : IChangeMessage
     {
         private readonly L.SideKind value;

@@ -2,7 +2,7 @@ using A;
 
 namespace k
 {
-    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): the dialog's level was chosen.</summary>
+    /// <summary>A change message of 009's stairs panels: the dialog's level was chosen.</summary>
     public class FavoriteSelectedMessage : IChangeMessage
     {
         private readonly L.AccessLevel value;

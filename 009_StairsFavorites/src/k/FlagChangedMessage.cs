@@ -2,7 +2,7 @@ using A;
 
 namespace k
 {
-    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): a flag of the preset changed (its new value).</summary>
+    /// <summary>A change message of 009's stairs panels: a flag of the preset changed (its new value).</summary>
     public class FlagChangedMessage : IChangeMessage
     {
         private readonly bool value;

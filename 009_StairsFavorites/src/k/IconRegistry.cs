@@ -3,7 +3,7 @@ using System.Drawing;
 namespace k
 {
     /// <summary>
-    /// The stair plug-in's icons by name (their images are not in the repo; written for the build): blank
+    /// The stair plug-in's icons by name: blank
     /// placeholders, for the ribbon (Get) and the automenu (A).
     /// </summary>
     internal static class IconRegistry

@@ -2,7 +2,7 @@ using A;
 
 namespace k
 {
-    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): a flight's step size changed.</summary>
+    /// <summary>A change message of 009's stairs panels: a flight's step size changed.</summary>
     public class ItemSelectedEvent : IChangeMessage
     {
         private readonly TFlex.Model.Parameter value;

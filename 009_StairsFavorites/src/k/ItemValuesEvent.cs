@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace k
 {
     /// <summary>
-    /// A flight's five values changed (written for the build from its senders: the result value and the four
+    /// A flight's five values changed (the result value and the four
     /// lengths it is made of). Its receivers read them as Value()/A() (the first), GetFirstParameter()/a(),
     /// GetSecondParameter()/B(), b() and C(), in the order they are given.
     /// </summary>

@@ -2,7 +2,7 @@ using A;
 
 namespace k
 {
-    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): a stringer option was switched.</summary>
+    /// <summary>A change message of 009's stairs panels: a stringer option was switched.</summary>
     public class OptionStateMessage : IChangeMessage
     {
     }

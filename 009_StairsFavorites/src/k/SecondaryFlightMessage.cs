@@ -3,7 +3,7 @@ using A;
 namespace k
 {
     /// <summary>
-    /// The secondary stringer's profile changed (written for the build from its sender and receiver: Favorite() is the
+    /// The secondary stringer's profile changed (Favorite() is the
     /// stringer's catalogue profile).
     /// </summary>
     public class SecondaryFlightMessage : IChangeMessage

@@ -2,7 +2,7 @@ using A;
 
 namespace k
 {
-    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): the dialog shows the defaults again.</summary>
+    /// <summary>A change message of 009's stairs panels: the dialog shows the defaults again.</summary>
     public class ShowDefaultsMessage : IChangeMessage
     {
     }

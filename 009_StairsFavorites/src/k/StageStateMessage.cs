@@ -2,7 +2,7 @@ using A;
 
 namespace k
 {
-    /// <summary>A change message of 009's stairs panels (written for the build from its senders and receivers): the stage was switched.</summary>
+    /// <summary>A change message of 009's stairs panels: the stage was switched.</summary>
     public class StageStateMessage : IChangeMessage
     {
     }

@@ -3,7 +3,7 @@ using A;
 namespace k
 {
     /// <summary>
-    /// A flight's summary values (written for the build from its sender and receiver): the riser height, then the
+    /// A flight's summary values: the riser height, then the
     /// tolerance, step size and gradient angle, read as A/a/B/b in that order.
     /// </summary>
     public class StairsSummaryMessage : IChangeMessage

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// Coordinates in a coordinate system (written from FragmentInfoFactory's calls): A gives a
+    /// Coordinates in a coordinate system: A gives a
     /// global point in the coordinates of the LCS (its offsets along the LCS's axes from its origin).
     /// </summary>
     internal static class CB

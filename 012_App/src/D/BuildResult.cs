@@ -1,8 +1,8 @@
 namespace D
 {
     /// <summary>
-    /// What an operation builder gives back through the converter's factory (written from its
-    /// callers: factory.Create(builder).GetResult()).
+    /// What an operation builder gives back through the converter's factory
+    /// (factory.Create(builder).GetResult()).
     /// </summary>
     public class BuildResult<T>
     {

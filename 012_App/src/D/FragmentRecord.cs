@@ -4,7 +4,7 @@ namespace D
 {
     /// <summary>
     /// The profile a converted object is built of, with the source fragment's coordinate system name
-    /// (written from its callers: new FragmentRecord(profile, null, null, lcsName); the two middle
+    /// (made as new FragmentRecord(profile, null, null, lcsName); the two middle
     /// values no caller gives are kept as given).
     /// </summary>
     public class FragmentRecord : IObjectDescriptorSource

@@ -5,7 +5,7 @@ namespace D
 {
     /// <summary>
     /// The profile catalogue of the document being converted, as the converter looks profiles up,
-    /// adds and replaces them (written from PartMatcher's and the importer's calls).
+    /// adds and replaces them.
     /// </summary>
     public interface IDocumentContext
     {

@@ -3,7 +3,7 @@ using ModelObjectInfo = Status.SteelSection;
 namespace D
 {
     /// <summary>
-    /// What a converted object is built from (written from its callers, which hand a FragmentRecord
+    /// What a converted object is built from (its callers hand a FragmentRecord
     /// to the operation builders): the profile and the name of the coordinate system of its source
     /// fragment.
     /// </summary>

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace D
 {
     /// <summary>
-    /// A placed object of the converter (written from its callers): the object placed (GetObject)
+    /// A placed object of the converter: the object placed (GetObject)
     /// and the operation it stands for (GetTarget: the placed fragment itself, or the operation a
     /// converted object is found by).
     /// </summary>

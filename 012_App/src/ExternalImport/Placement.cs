@@ -5,7 +5,7 @@ using TFlex.Model.Model3D;
 namespace App.ExternalImport
 {
     /// <summary>
-    /// One placement the converter makes (written from FragmentPlacer's calls): Execute places the
+    /// One placement the converter makes: Execute places the
     /// fragment through 015's placer, Result gives the fragment placed; the converter keeps its
     /// placements until it is disposed.
     /// </summary>

@@ -4,8 +4,8 @@ using TFlex.Model.Model3D;
 namespace F
 {
     /// <summary>
-    /// Reads a part's placement and profile from its fragment (written from FragmentInfoFactory's
-    /// calls): A and a give the offsets of the fragment's origin along the X and Y axes of the
+    /// Reads a part's placement and profile from its fragment:
+    /// A and a give the offsets of the fragment's origin along the X and Y axes of the
     /// coordinate system it is fixed to; A(path) the profile of a fragment file.
     /// </summary>
     internal static class FP

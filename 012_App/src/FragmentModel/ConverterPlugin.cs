@@ -11,8 +11,7 @@ using TFlex.Model;
 namespace App.FragmentModel
 {
     /// <summary>
-    /// The objects converter's sub-plug-in (bound by its module to 042's host interface; written
-    /// from the binding and ProcessModelCommand's callers): its ribbon button runs
+    /// The objects converter's sub-plug-in (bound by its module to 042's host interface): its ribbon button runs
     /// ProcessModelCommand, which resolves the conversion host and runs it on the document. The
     /// button is enabled while a document's active view is a 3D view.
     /// </summary>
@@ -67,7 +66,7 @@ namespace App.FragmentModel
             new SimpleModelCommand(MainPlugin, document, state).Run(document.ActiveView);
         }
 
-        /// <summary>The button's image: a blank placeholder (the plug-in's images are not in the code).</summary>
+        /// <summary>The button's image: a blank placeholder.</summary>
         private static System.Drawing.Icon BlankIcon(int size) => System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(size, size).GetHicon());
     }
 }

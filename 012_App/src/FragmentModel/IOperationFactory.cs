@@ -7,7 +7,7 @@ namespace App.FragmentModel
 {
     /// <summary>
     /// Makes the operations by which the converter's steps put the plug-in's objects in the place
-    /// of imported ones (written from the steps' calls): a placement of a profile fragment at a
+    /// of imported ones: a placement of a profile fragment at a
     /// coordinate system; a profile operation at a point, between points or along a path; a profile
     /// fragment in the place of an imported one.
     /// </summary>

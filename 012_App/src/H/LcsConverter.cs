@@ -3,8 +3,8 @@ using TFlex.Model.Model3D;
 namespace H
 {
     /// <summary>
-    /// Gives the coordinate system a converted object is placed at as a PointsLCS (written from
-    /// its callers): a PointsLCS as it is, any other one as a PointsLCS with its origin and axes.
+    /// Gives the coordinate system a converted object is placed at as a PointsLCS:
+    /// a PointsLCS as it is, any other one as a PointsLCS with its origin and axes.
     /// </summary>
     internal static class LcsConverter
     {

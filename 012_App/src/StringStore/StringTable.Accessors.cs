@@ -8,7 +8,7 @@ namespace StringStore
     internal partial class StringTable
     {
         /// <summary>
-        /// The table's encoded texts (RawData) are not in the code: nothing fills them. Its cache is
+        /// Nothing fills the table's encoded texts (RawData). Its cache is
         /// filled with each encoded accessor's own name (StringAt0 ... StringAt384 read slots 0 ...
         /// 384), so that each returns its name as a missing accessor does; the decoder is never
         /// reached and stays as it is.

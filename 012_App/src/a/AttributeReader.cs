@@ -6,7 +6,7 @@ namespace a
 {
     /// <summary>
     /// Reads the values an imported fragment gives to the variables of its source document, by
-    /// variable name (written from the converter's callers: the profile setters read its numbers and
+    /// variable name (the profile setters read its numbers and
     /// texts into a profile's description and dimensions, the fragment copier checks its names).
     /// </summary>
     internal static class AttributeReader
@@ -76,7 +76,7 @@ namespace a
         public static string ReadText(Fragment3D fragment, string name) => b(fragment, name);
 
         /// <summary>
-        /// Copies a fragment into its document (written from the importer's calls): the copy takes
+        /// Copies a fragment into its document: the copy takes
         /// the source's file path with the replacements applied, is fixed where the source is (by
         /// the same fragment coordinate system, at the same target), takes the source's variables
         /// when copyVariables is set, and is added to the list of copies made; the name prefix is

@@ -5,8 +5,7 @@ using TFlex.Model.Model3D;
 namespace a
 {
     /// <summary>
-    /// The objects of a document the converter measures and scales against (written from its
-    /// callers).
+    /// The objects of a document the converter measures and scales against.
     /// </summary>
     internal static class DocumentProvider
     {

@@ -1,8 +1,8 @@
 namespace a
 {
     /// <summary>
-    /// A text to replace in the file path of a fragment the importer copies (written from its
-    /// calls): the old text, the new one, and the text a path must hold for it to apply (an empty
+    /// A text to replace in the file path of a fragment the importer copies:
+    /// the old text, the new one, and the text a path must hold for it to apply (an empty
     /// one applies to every path).
     /// </summary>
     internal class FragmentReplacement

@@ -1,8 +1,8 @@
 namespace a
 {
     /// <summary>
-    /// The name the converter gives a profile of a known kind (written from ExternalOperationImporter,
-    /// which names a new profile by it): the kind's name.
+    /// The name the converter gives a profile of a known kind
+    /// (ExternalOperationImporter names a new profile by it): the kind's name.
     /// </summary>
     internal static class ObjectKindFormatter
     {

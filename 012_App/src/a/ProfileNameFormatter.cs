@@ -4,7 +4,7 @@ using System.Linq;
 namespace a
 {
     /// <summary>
-    /// The file name of a profile's drawing (written from ProfileDocumentConverter, which saves the
+    /// The file name of a profile's drawing (ProfileDocumentConverter saves the
     /// drawing under it): its abbreviation and name, without characters a file name cannot hold, as
     /// a drawing file.
     /// </summary>

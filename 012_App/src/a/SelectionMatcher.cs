@@ -6,8 +6,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace a
 {
     /// <summary>
-    /// Tells whether a reference coordinate system belongs to a fragment (written from
-    /// FragmentInfoFactory, which finds the parts fixed to a fragment's coordinate systems).
+    /// Tells whether a reference coordinate system belongs to a fragment
+    /// (FragmentInfoFactory finds the parts fixed to a fragment's coordinate systems).
     /// </summary>
     internal static class SelectionMatcher
     {

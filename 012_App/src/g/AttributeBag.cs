@@ -4,8 +4,8 @@ using TFlex.Model;
 namespace g
 {
     /// <summary>
-    /// The attributes a placement writes on the fragment it makes (written from FragmentConverter's
-    /// calls: an empty bag, or the attributes of a fragment taken by OperationAttributes.Create),
+    /// The attributes a placement writes on the fragment it makes (FragmentConverter passes
+    /// an empty bag, or the attributes of a fragment taken by OperationAttributes.Create),
     /// with whether the placement carries a parameter set.
     /// </summary>
     internal class AttributeBag

@@ -2,7 +2,7 @@ namespace g
 {
     /// <summary>
     /// Names of the attributes the converter writes on the plug-in's profile fragments (hidden
-    /// names: each is its own name; written from GeometryNameMap, which maps the imported
+    /// names: each is its own name; GeometryNameMap maps the imported
     /// fragment's attributes onto these).
     /// </summary>
     internal static class OperationAttributes

@@ -2,7 +2,7 @@ namespace h
 {
     /// <summary>
     /// The kind of a plate as its fragment stores it (by name or number: the converter parses the
-    /// stored text; an empty text gives 4). Written from FragmentInfoFactory; the kinds' names are
+    /// stored text; an empty text gives 4). FragmentInfoFactory reads it; the kinds' names are
     /// hidden, so they are numbered.
     /// </summary>
     internal enum hC

@@ -2,7 +2,7 @@ namespace h
 {
     /// <summary>
     /// The type of a plate's part as its fragment stores it (parsed from the stored text by name or
-    /// number). Written from FragmentInfoFactory.ReadFragmentInfo; the names are hidden, so they
+    /// number). FragmentInfoFactory.ReadFragmentInfo reads it; the names are hidden, so they
     /// are numbered.
     /// </summary>
     internal enum hb

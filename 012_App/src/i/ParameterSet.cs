@@ -2,7 +2,7 @@ namespace i
 {
     /// <summary>
     /// The parameter set of a plate assembled from parts, read back from an imported fragment
-    /// (written from FragmentInfoFactory, which fills it, and the converter, which hands it to the
+    /// (FragmentInfoFactory fills it, and the converter hands it to the
     /// placement): its name, kind, count of part slots and length; for each of its eleven linked
     /// parts (four extra parts, the reference part, four side parts, a pair) whether it is there and
     /// its profile; the reference part's two offsets; the infos of the part slots. Member names are

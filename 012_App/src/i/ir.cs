@@ -1,8 +1,8 @@
 namespace i
 {
     /// <summary>
-    /// What the converter reads of one part of a plate from its fragment (written from
-    /// FragmentInfoFactory.ReadFragmentInfo, which fills it): its type, eleven dimensions, two
+    /// What the converter reads of one part of a plate from its fragment
+    /// (FragmentInfoFactory.ReadFragmentInfo fills it): its type, eleven dimensions, two
     /// switches and its code. Member names are those the caller uses.
     /// </summary>
     internal class ir

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace j
 {
     /// <summary>
-    /// A fragment the converter placed, as its placement hands it back (written from its callers):
+    /// A fragment the converter placed, as its placement hands it back:
     /// the fragment; a fragment so placed carries the kind attribute with the kind value, by which
     /// the importer finds the converter's fragments again.
     /// </summary>

@@ -1,8 +1,8 @@
 namespace j
 {
     /// <summary>
-    /// The profile of a part as the converter reads it from the part's fragment file (written from
-    /// its callers: F.FP.A(path) makes it from the file, E sets its designation).
+    /// The profile of a part as the converter reads it from the part's fragment file
+    /// (F.FP.A(path) makes it from the file, E sets its designation).
     /// </summary>
     internal class jA
     {

@@ -6,8 +6,7 @@ using TFlex.Model.Model3D;
 namespace l
 {
     /// <summary>
-    /// The attributes of an object made along a path, written together (written from
-    /// ExternalOperationImporter's and FragmentConverter's calls): the owner is the fragment made,
+    /// The attributes of an object made along a path, written together: the owner is the fragment made,
     /// its elements the objects of the path it follows; writes between BeginUpdate and EndUpdate go
     /// to the owner at EndUpdate. The owner carries the marker attribute, so a placement found for
     /// it is known to have a binding.

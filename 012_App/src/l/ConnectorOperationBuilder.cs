@@ -6,8 +6,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace l
 {
     /// <summary>
-    /// A profile fragment placed at a coordinate system in the place of an imported one (written
-    /// from ExternalOperationImporter's calls): the profile, the coordinate system, its origin, the
+    /// A profile fragment placed at a coordinate system in the place of an imported one:
+    /// the profile, the coordinate system, its origin, the
     /// source's coordinate system name, whether it is a connector.
     /// </summary>
     internal class ConnectorOperationBuilder

@@ -1,7 +1,7 @@
 namespace l
 {
     /// <summary>
-    /// A placement's result as FragmentConverter keeps it until its end (written from its calls):
+    /// A placement's result as FragmentConverter keeps it until its end:
     /// the model it made (an ObjectWrapper of the fragment); closing lets the model go (the
     /// fragment stays in the document: there is nothing to save).
     /// </summary>

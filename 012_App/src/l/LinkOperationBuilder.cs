@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace l
 {
     /// <summary>
-    /// A profile made along a path (written from ExternalOperationImporter's calls): the profile,
+    /// A profile made along a path: the profile,
     /// the path, the direction, the boundary offset at its ends, how the direction is taken.
     /// </summary>
     internal class LinkOperationBuilder

@@ -5,8 +5,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace l
 {
     /// <summary>
-    /// Makes the placement record of an operation found for a converted fragment (written from
-    /// FragmentConverter's call): the operation is both the object and the target; no operation
+    /// Makes the placement record of an operation found for a converted fragment:
+    /// the operation is both the object and the target; no operation
     /// gives no record.
     /// </summary>
     internal static class ObjectConverter

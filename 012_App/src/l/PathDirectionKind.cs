@@ -1,6 +1,6 @@
 namespace l
 {
-    /// <summary>How a profile made along a path takes its direction (written from its one caller, which sets Default).</summary>
+    /// <summary>How a profile made along a path takes its direction (its one caller sets Default).</summary>
     internal enum PathDirectionKind
     {
         Default

@@ -6,7 +6,7 @@ namespace l
 {
     /// <summary>
     /// A placement of the plug-in's fragment at a coordinate system, with the attributes it writes
-    /// and the parameter set it carries (written from FragmentConverter's calls).
+    /// and the parameter set it carries.
     /// </summary>
     internal class PlacementCommand : IPlacementOptions
     {

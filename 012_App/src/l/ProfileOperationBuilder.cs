@@ -7,8 +7,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace l
 {
     /// <summary>
-    /// What the converter builds a profile operation of (written from ExternalOperationImporter's
-    /// calls): the profile (its descriptor), the coordinate system it is placed at, its direction,
+    /// What the converter builds a profile operation of:
+    /// the profile (its descriptor), the coordinate system it is placed at, its direction,
     /// what becomes of its connector part, its boundary offset, and the options set on it.
     /// </summary>
     internal abstract class ProfileOperationBuilder : IOperationOptions

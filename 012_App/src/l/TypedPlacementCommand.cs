@@ -7,7 +7,7 @@ using TFlex.Model.Model3D;
 namespace l
 {
     /// <summary>
-    /// A placement of a part found in the catalogue (written from FragmentConverter's calls): it is
+    /// A placement of a part found in the catalogue: it is
     /// placed where the record's target is (at the coordinate system a target fragment is fixed to;
     /// at the document's first coordinate system for another operation), with the part type and
     /// whether the target has a binding.

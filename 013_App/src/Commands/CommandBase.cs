@@ -12,7 +12,7 @@ namespace App.Modeling
     /// (ReleaseObject likewise); FromObject takes an object's mark off; RegisterControl adds a step's filter by object
     /// type or by name; RestartSelection lets go what was kept out of the selection and marked, TrackObject keeps an
     /// object the command made out of it; the host's key (going down) and pick events reach OnKeyDown and OnCursorEvent; GetCommandName is the
-    /// command's name; Services is the container. Written for the build from its callers.
+    /// command's name; Services is the container.
     /// </summary>
     internal abstract class CommandBase : SelectionCommand
     {

@@ -3,7 +3,7 @@ namespace App.Modeling
     /// <summary>
     /// The stair command's steps; a step's value is the filter set it makes current (PointPatternCommand registers
     /// set 4 for the base point, 3 for the axis edge, 5 and 6 for the two planes, 7 for the fragment, 8 to 11 for the
-    /// catalogue item and the three parts). It holds the names of three versions: the command's (Select...), the
+    /// catalogue item and the three parts). It holds three sets of names: the command's (Select...), the
     /// automenu's (CoEf...: P, X, F, D are the buttons of base, axis and the two planes; the five read-only prompts are
     /// the pick steps) and the prompt text's (Base ... Direction3D: the texts the automenu shows on the same buttons).
     /// </summary>

@@ -10,7 +10,7 @@ namespace j
     /// The catalogue-element field of 013's tabs: a row with the element's name and a button. The host drops a
     /// library element on it (Drop): one its filter accepts is handed on to ItemDropped (A(handler)); the button asks
     /// for an element to be picked (A(handler) of the plain event). A() is its control, A(value, text) shows an
-    /// element. Written for the build from its callers.
+    /// element.
     /// </summary>
     public class ObjectPicker
     {

@@ -22,7 +22,6 @@ namespace App.Modeling
     /// handrail elements), of the base or axis asked for (Stopped, Updated) or taken off (ObjectChanging,
     /// ObjectChanged), and holds the base and axis the command picked (AddObject/InsertObject and
     /// RemoveObject/DetachObject, as the command calls them for the new and the earlier base and axis).
-    /// Written for the build from the command's calls.
     /// </summary>
     internal class SpiralStairsFavoriteEditor : FavoriteEditorBase<SpiralStairsFavoriteItemPayload>, IModelNotifier
     {

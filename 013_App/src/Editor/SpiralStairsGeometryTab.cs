@@ -15,7 +15,6 @@ namespace App.Options
     /// step height (Height) and total turn (OuterSize), each edit written into the settings, which recalculate what
     /// the tactic derives (shown again); and its placement: the base and
     /// the axis asked for (BaseRequested, AxisRequested) or taken off (BaseCleared, AxisCleared).
-    /// Written for the build from the editor's and the command's calls.
     /// </summary>
     internal class SpiralStairsGeometryTab : DialogTabBase
     {

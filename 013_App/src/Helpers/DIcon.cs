@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace A
 {
-    /// <summary>The automenu's direction icon of 013's stair command: the image is not in the code, a blank placeholder.</summary>
+    /// <summary>The automenu's direction icon of 013's stair command: a blank placeholder.</summary>
     internal static class D
     {
         public static Bitmap d() => new Bitmap(16, 16);

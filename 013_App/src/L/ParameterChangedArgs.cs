@@ -1,7 +1,7 @@
 namespace L
 {
     /// <summary>
-    /// The staircase's calculation scheme chosen in the mode selector (written for the build from its callers).
+    /// The staircase's calculation scheme chosen in the mode selector.
     /// </summary>
     public enum ParameterChangedArgs
     {

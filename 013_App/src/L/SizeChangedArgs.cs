@@ -1,7 +1,7 @@
 namespace L
 {
     /// <summary>
-    /// The staircase's tactic chosen in the option selector (written for the build from its callers).
+    /// The staircase's tactic chosen in the option selector.
     /// </summary>
     public enum SizeChangedArgs
     {

@@ -32,7 +32,7 @@ using Application = TFlex.Application;
 namespace App.Modeling
 {
     using Resources2 = E.Resources2;
-using ChangeEventArgs = l.ChangeEventArgs; // 009's A.ChangeEventArgs and a.SelectionEventArgs stand beside these now
+using ChangeEventArgs = l.ChangeEventArgs; // 009's A.ChangeEventArgs and a.SelectionEventArgs stand beside these
 using SelectionEventArgs = l.SelectionEventArgs;
 	internal class PointPatternCommand : PromptCommandBase
 	{

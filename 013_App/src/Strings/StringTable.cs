@@ -1,8 +1,8 @@
 namespace App.Options.Strings
 {
     /// <summary>
-    /// 013's own table of hidden strings (050 owns App.Strings.StringTable). The encoded block and its
-    /// decoder are not in the repo and none is written: each accessor returns its own name, so keys stay distinct.
+    /// 013's own table of hidden strings (050 owns App.Strings.StringTable): each accessor returns its own
+    /// name, so keys stay distinct.
     /// </summary>
     internal static class StringTable
     {

@@ -5,7 +5,7 @@ using TFlex.Dialogs;
 namespace q
 {
     /// <summary>
-    /// A row (or column) of text choices over the values of T (written for the build from its callers): choosing one,
+    /// A row (or column) of text choices over the values of T: choosing one,
     /// by the user or by A(T), raises the value-changed event with the choice's value. Unless stretched, the choices
     /// keep their own width at the aligned side of the grid.
     /// </summary>

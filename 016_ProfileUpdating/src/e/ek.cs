@@ -3,7 +3,7 @@ using TFlex.Model;
 namespace e
 {
     /// <summary>
-    /// Saves a document (written for the build from its one caller, ProfileUpdater, which saves the document after the
+    /// Saves a document (its one caller, ProfileUpdater, saves the document after the
     /// rebuilt profiles and bounds are written).
     /// </summary>
     internal static class ek

@@ -4,7 +4,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// One cell of a row of the anchor-plate panels' tables (ControlRow): it holds the host control shown in its
-    /// column. Written for the build from its callers (LabelItem, NumericField).
+    /// column: a LabelItem or a NumericField.
     /// </summary>
     public abstract class CellItem
     {

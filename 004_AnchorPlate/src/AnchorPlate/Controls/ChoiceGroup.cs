@@ -4,7 +4,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// A table of rows (ControlRow) in the host's grid control: its columns take the widths given, each row's cells
-    /// fill its columns in order; the first header names it. Written for the build from its callers, which add the rows (AddRows, or A) and place
+    /// fill its columns in order; the first header names it. Its callers add the rows (AddRows, or A) and place
     /// the table's control (Control, or A()).
     /// </summary>
     public class ChoiceGroup

@@ -6,7 +6,7 @@ using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The anchor-plate panels' calls on the shared combo box (written for the build from its callers), which reach its
+    /// The anchor-plate panels' calls on the shared combo box, which reach its
     /// model (ComboBox(), or A()) and fill it, read and set its selection and listen to it under two spellings:
     /// ComboBoxItemCreate/ComboBoxItem/SelectionChangedEvent and A(...)/A()/a(item)/A(handler).
     /// </summary>

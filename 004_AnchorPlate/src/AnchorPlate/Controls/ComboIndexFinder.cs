@@ -5,7 +5,7 @@ using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The index of the first combo item that matches, or -1 (FindIndex, or A). Written for the build from its callers.
+    /// The index of the first combo item that matches, or -1 (FindIndex, or A).
     /// </summary>
     internal static class ComboIndexFinder
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace AnchorPlate
 {
     /// <summary>
-    /// A table row made of cells, one a column (a title, a label, an input ...). Written for the build from its callers.
+    /// A table row made of cells, one a column (a title, a label, an input ...).
     /// </summary>
     public class ControlRow : GridRow
     {

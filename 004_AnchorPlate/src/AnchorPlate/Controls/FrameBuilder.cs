@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 namespace AnchorPlate
 {
     /// <summary>
-    /// Puts controls in a host frame under a caption (FrameControl, or A). Written for the build from its callers.
+    /// Puts controls in a host frame under a caption (FrameControl, or A).
     /// </summary>
     internal static class FrameBuilder
     {

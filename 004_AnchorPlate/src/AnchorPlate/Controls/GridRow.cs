@@ -5,8 +5,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// A row of a table (ChoiceGroup): its cells' controls can be enabled or disabled together (Enable, Disable) and the
-    /// row shown or hidden (b shows, C hides: the panels' SetRowVisible and ShowRow/HideRows). Written for the build from
-    /// its callers.
+    /// row shown or hidden (b shows, C hides: the panels' SetRowVisible and ShowRow/HideRows).
     /// </summary>
     public abstract class GridRow
     {

@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 namespace AnchorPlate
 {
     /// <summary>
-    /// A text cell of a table row: a static text whose text can be changed (A). Written for the build from its callers.
+    /// A text cell of a table row: a static text whose text can be changed (A).
     /// </summary>
     public class LabelItem : CellItem
     {

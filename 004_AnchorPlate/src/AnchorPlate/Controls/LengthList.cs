@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The column widths of a table, in order (Add, or A in the obfuscated spelling). Written for the build from its
-    /// callers.
+    /// The column widths of a table, in order (Add, or A in the one-letter spelling).
     /// </summary>
     public class LengthList : List<Ratio>
     {

@@ -6,9 +6,9 @@ using TFlex.Model.Units;
 namespace AnchorPlate
 {
     /// <summary>
-    /// A numeric input cell of a table row, bound to a parameter (a value or a variable) in a unit. Written for the build
-    /// from its callers, which use two spellings of it: the readable one (ParameterPanel: InputControl, ValueChanged,
-    /// GotFocus, LostFocus, TextChanged, Validate, IsCurrentAttributeVisible, SetParameter) and the obfuscated one of the
+    /// A numeric input cell of a table row, bound to a parameter (a value or a variable) in a unit.
+    /// Its callers use two spellings of it: the readable one (ParameterPanel: InputControl, ValueChanged,
+    /// GotFocus, LostFocus, TextChanged, Validate, IsCurrentAttributeVisible, SetParameter) and the one-letter one of the
     /// other panels, which register the same handlers in the same order (A for the value or the focus, B for leaving,
     /// C for an edit, g for the input, G to validate, a for the attribute, H and h for the field's binding and text).
     /// </summary>

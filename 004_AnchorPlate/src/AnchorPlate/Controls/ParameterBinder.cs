@@ -5,7 +5,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// Takes an input's value into a parameter: the variable the user entered binds the parameter, else the number is
-    /// its value (Bind, or A). Written for the build from its callers, which call it when an input's value changes.
+    /// its value (Bind, or A). Its callers call it when an input's value changes.
     /// </summary>
     internal static class ParameterBinder
     {

@@ -2,8 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// What the hole-pattern panel binds to one of its inputs (NumericField.Binding): the hint shown while the input has
-    /// the focus (A) and, for the inputs of a list of distances, the index in the list (a). Written for the build from
-    /// its callers.
+    /// the focus (A) and, for the inputs of a list of distances, the index in the list (a).
     /// </summary>
     public class ParameterBinding
     {

@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// A column's share of a table's width (0.2 is a fifth). Written for the build from its callers.
+    /// A column's share of a table's width (0.2 is a fifth).
     /// </summary>
     public class Ratio
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The rows a table (ChoiceGroup) shows, in order. Written for the build from its callers, which create it empty
+    /// The rows a table (ChoiceGroup) shows, in order. Its callers create it empty
     /// and hand it to the table.
     /// </summary>
     public class TableModel

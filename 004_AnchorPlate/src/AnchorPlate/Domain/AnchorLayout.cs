@@ -14,7 +14,7 @@ namespace AnchorPlate
     /// pattern (layout, counts along each axis, the distances, the circle's diameter and start angle, the offsets, the
     /// hole diameter), the plate's thickness and the ending; it is marked as an anchor plate's layout so that it is read
     /// back when the plate is edited. Build makes it (again), Commit ties it to the plate, Dispose takes an uncommitted
-    /// one out. Written for the build from its callers.
+    /// one out.
     /// </summary>
     public class AnchorLayout : IDisposable
     {

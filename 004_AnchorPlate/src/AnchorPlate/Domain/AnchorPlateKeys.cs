@@ -3,7 +3,7 @@ namespace AnchorPlate
     /// <summary>
     /// The names the anchor plates are marked with (attributes of the plate fragments: the ids of the mirror, the anchor,
     /// the original, the source, the base face and work plane, the LCS name, the plate type) and the LCSs of the plate's
-    /// library part they are placed on; hidden strings, each its own name. Written for the build from its callers.
+    /// library part they are placed on; hidden strings, each its own name.
     /// </summary>
     public static class AnchorPlateKeys
     {

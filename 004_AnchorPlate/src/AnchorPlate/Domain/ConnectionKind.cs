@@ -1,6 +1,6 @@
 namespace AnchorPlate
 {
-    /// <summary>What a parameter of the plate's connection describes: the plate or an operation it bears on. Written for the build from its callers.</summary>
+    /// <summary>What a parameter of the plate's connection describes: the plate or an operation it bears on.</summary>
     public enum ConnectionKind
     {
         Plate,

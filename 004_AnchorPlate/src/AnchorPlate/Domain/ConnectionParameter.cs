@@ -2,7 +2,7 @@ using TFlex.Model;
 
 namespace AnchorPlate
 {
-    /// <summary>One parameter of the plate's connection the settings dialog gets: what it is and its value. Written for the build from its callers.</summary>
+    /// <summary>One parameter of the plate's connection the settings dialog gets: what it is and its value.</summary>
     public class ConnectionParameter
     {
         public ConnectionKind Kind { get; set; }

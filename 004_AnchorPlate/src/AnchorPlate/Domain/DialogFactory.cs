@@ -4,8 +4,8 @@ using Configuration;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The dialogs the anchor-plate command opens, as functions that make one showing each (written for the build from
-    /// its caller): the layout settings dialog is the window the plug-in registers for it (Factory): 041's bolt
+    /// The dialogs the anchor-plate command opens, as functions that make one showing each:
+    /// the layout settings dialog is the window the plug-in registers for it (Factory): 041's bolt
     /// configuration window (through SettingsDialogHost, which hands it the command's settings in its terms), whose result
     /// (ConfigurationResult) is the command's PlateSettingsResult under its other name.
     /// </summary>

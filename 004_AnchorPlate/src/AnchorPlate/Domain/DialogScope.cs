@@ -4,7 +4,7 @@ using Configuration;
 namespace AnchorPlate
 {
     /// <summary>
-    /// One showing of a registered dialog window (written for the build from its callers): the window's settings are
+    /// One showing of a registered dialog window: the window's settings are
     /// handed to it by name (SetParameter), it is shown (ShowDialog) and its result read (GetResult); the window goes
     /// away with the scope. Without a window of that kind, nothing is shown.
     /// </summary>

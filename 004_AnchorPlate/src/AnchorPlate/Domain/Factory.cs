@@ -5,7 +5,7 @@ using System.Linq;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The plug-in's registry of dialog windows (written for the build from its callers): a window is registered by
+    /// The plug-in's registry of dialog windows: a window is registered by
     /// the function that makes it (AddBaseFactory; the plug-in registers 041's bolt configuration window), and made on
     /// demand by what it must be (Create).
     /// </summary>

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace AnchorPlate
 {
     /// <summary>
-    /// One plate the anchor-plate command places or edits (written for the build from its callers): the plate, its mirror
+    /// One plate the anchor-plate command places or edits: the plate, its mirror
     /// (a second plate), the source fragment it sits on, its layout (the connection's elements), the faces, work plane
     /// and operations it bears on, the LCS of the source it is placed on, and its state flags. Place puts the plate on
     /// the source's LCS; Revert takes a new plate out of the document again, or gives an edited one back its settings.

@@ -3,7 +3,7 @@ using System.IO;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The library parts the anchor plates insert (written for the build from their callers): the plate's and the
+    /// The library parts the anchor plates insert: the plate's and the
     /// anchor's folder and file; the folder lies beside the plug-in's assembly, the names are hidden strings, each its
     /// own name.
     /// </summary>

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace AnchorPlate
 {
     /// <summary>
-    /// Tells whether a picked operation is an anchor plate (written for the build from its callers): a fragment marked
+    /// Tells whether a picked operation is an anchor plate: a fragment marked
     /// with the plate type (AnchorPlateKeys.PlateTypeAttribute), or the fragment a picked operation belongs to; the plate's
     /// fragment is handed back.
     /// </summary>

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace AnchorPlate
 {
     /// <summary>
-    /// Geometry the anchor-plate command reads from the plates (written for the build from its callers): a plate's LCS
+    /// Geometry the anchor-plate command reads from the plates: a plate's LCS
     /// and node by name, whether a picked face is planar, and putting a plate back to its insertion point.
     /// </summary>
     internal static class GeometryTools

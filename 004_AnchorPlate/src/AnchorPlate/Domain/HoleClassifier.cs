@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace AnchorPlate
 {
     /// <summary>
-    /// Tells whether a picked operation is a hole an anchor plate can be set on (written for the build from its callers):
+    /// Tells whether a picked operation is a hole an anchor plate can be set on:
     /// a hole operation; an anchor the command inserted (it names the plate it belongs to); the layout of a plate's bolts.
     /// The source of a plate is made from it (CreateSourceFragment).
     /// </summary>

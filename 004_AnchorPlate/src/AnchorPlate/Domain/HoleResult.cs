@@ -2,7 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// What a picked operation is as a hole an anchor plate can be set on: a hole, an anchor's bolt (the anchor the
-    /// command inserts) or the bolts of a plate's layout; or none. Written for the build from its callers.
+    /// command inserts) or the bolts of a plate's layout; or none.
     /// </summary>
     public enum HoleResult
     {

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace AnchorPlate
 {
     /// <summary>
-    /// Makes a plate's own LCS from another one (written for the build from its callers): an LCS by points in the LCS's
+    /// Makes a plate's own LCS from another one: an LCS by points in the LCS's
     /// document at its origin, with its axes' directions. Null for no LCS.
     /// </summary>
     internal static class LcsFactory

@@ -4,7 +4,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// Finds an LCS of a fragment by name: among the objects of the fragment's source document as the fragment shows them
-    /// (its FragmentReference). Written for the build from its callers; null when the fragment or the LCS is missing.
+    /// (its FragmentReference). Null when the fragment or the LCS is missing.
     /// </summary>
     internal static class LcsLocator
     {

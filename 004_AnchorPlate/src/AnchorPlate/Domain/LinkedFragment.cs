@@ -8,7 +8,7 @@ namespace AnchorPlate
     /// An anchor plate made from the plate's library part (FragmentPaths): Create inserts the part into the document,
     /// fixes it by its origin LCS on the plate's LCS and gives the part's variables the plate's settings; Update gives
     /// them again. A plate already in the document (LoadMode.Existing, or one picked from the context menu) reads its
-    /// settings back from its fragment's variables. Written for the build from its callers. LargeHoleSettingsId is the
+    /// settings back from its fragment's variables. LargeHoleSettingsId is the
     /// id of the saved settings of large holes (read at the start from the plug-in's state).
     /// </summary>
     public class LinkedFragment : PlateFragment

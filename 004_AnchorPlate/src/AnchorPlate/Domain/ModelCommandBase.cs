@@ -7,8 +7,7 @@ namespace AnchorPlate
     /// The anchor-plate command's base: 042's selection command (the running plug-in, the document's id, the container)
     /// under the names this part's command calls: its container (Host), its step (GetState/SetState: the filter set in
     /// use), its selection filters (AddFilter by object type or by name), objects it keeps out of the selection
-    /// (ExcludeFromSelection, ClearSelectionState) and the filters' answer (CanSelect). Written for the build from its
-    /// caller.
+    /// (ExcludeFromSelection, ClearSelectionState) and the filters' answer (CanSelect).
     /// </summary>
     public abstract class ModelCommandBase : App.Commands.SelectionCommand
     {

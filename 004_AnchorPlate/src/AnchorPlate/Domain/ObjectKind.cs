@@ -1,6 +1,6 @@
 namespace AnchorPlate
 {
-    /// <summary>What an operation of the document is to the anchor plates: an anchor plate's layout, or nothing of theirs. Written for the build from its callers.</summary>
+    /// <summary>What an operation of the document is to the anchor plates: an anchor plate's layout, or nothing of theirs.</summary>
     public enum ObjectKind
     {
         None,

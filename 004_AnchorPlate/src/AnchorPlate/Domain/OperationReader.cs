@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace AnchorPlate
 {
     /// <summary>
-    /// Reads a layout back from the document (written for the build from its callers): an operation marked as an
+    /// Reads a layout back from the document: an operation marked as an
     /// anchor plate's layout (AnchorLayout.LayoutKindAttribute) is one; its owner is the operation itself.
     /// </summary>
     internal static class OperationReader

@@ -6,8 +6,7 @@ namespace l
 {
     /// <summary>
     /// The anchor-plate command's reads of a pick (042's PickEventArgs): the host's key event with the object under the
-    /// cursor (GetArgs), and a source fragment made from the picked fragment (GetSelected). Written for the build from its
-    /// callers.
+    /// cursor (GetArgs), and a source fragment made from the picked fragment (GetSelected).
     /// </summary>
     internal static class PickEventArgsExtensions
     {

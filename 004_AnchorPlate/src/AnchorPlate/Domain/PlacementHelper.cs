@@ -7,7 +7,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace AnchorPlate
 {
     /// <summary>
-    /// Placement rules of the anchor plates (written for the build from their callers): copying a connection's ending,
+    /// Placement rules of the anchor plates: copying a connection's ending,
     /// and finding the face a plate bears on and the parameters of the connection it makes.
     /// </summary>
     internal static class PlacementHelper

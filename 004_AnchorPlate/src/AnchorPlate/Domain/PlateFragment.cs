@@ -5,8 +5,8 @@ namespace AnchorPlate
 {
     /// <summary>
     /// An anchor plate in the document: the fragment of the plate's library part, the settings it is made with
-    /// (AnchorPlateData), the LCS it is placed on and how (at a point or on a source fragment). Written for the build
-    /// from its callers; LinkedFragment is the one the command makes.
+    /// (AnchorPlateData), the LCS it is placed on and how (at a point or on a source fragment).
+    /// LinkedFragment is the one the command makes.
     /// </summary>
     public abstract class PlateFragment
     {

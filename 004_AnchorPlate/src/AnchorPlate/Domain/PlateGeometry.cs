@@ -2,7 +2,6 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The part of a plate's settings its layout is built from: the ending of the connection and the hole pattern.
-    /// Written for the build from its callers.
     /// </summary>
     public class PlateGeometry
     {

@@ -7,8 +7,8 @@ using StringTable = Configuration.StringTable;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The anchor-plate command's layout settings dialog over 041's bolt configuration window (written for the build
-    /// from their callers: the command's ShowSettingsDialog and the window's ApplySetting). The command hands its four
+    /// The anchor-plate command's layout settings dialog over 041's bolt configuration window (between the
+    /// command's ShowSettingsDialog and the window's ApplySetting). The command hands its four
     /// settings under its names (StringPool 29 to 32), the window reads the same four under its own (StringTable 137 to
     /// 140): the number of references is the window's hole count, the layout settings' connection its connection model
     /// (a new one when the settings carry none), the plate's connection parameters its pack (one entry a plate

@@ -5,7 +5,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// A fragment a plate is set on (a fitting hole, or a part picked from the context menu): its operation, the builder
-    /// that reads it and the point it was picked at. Written for the build from its callers.
+    /// that reads it and the point it was picked at.
     /// </summary>
     public class SourceFragment
     {

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace AnchorPlate
 {
-    /// <summary>Makes the source of a plate from a picked fragment. Written for the build from its callers.</summary>
+    /// <summary>Makes the source of a plate from a picked fragment.</summary>
     internal static class SourceFragmentFactory
     {
         public static SourceFragment Create(Operation operation, PlateBuilder builder, BasePoint3D point)

@@ -10,8 +10,8 @@ namespace AnchorPlate
     /// <summary>
     /// Turns and aligns the plates the command places, through the host's transformation panel (Object3dTransformationForm)
     /// of the first plate: a turn (Rotate) goes into the panel and from there onto every plate added (Add, Refresh);
-    /// the direction, face or work plane picked to align with are kept for the plates' placement. Written for the build
-    /// from its callers; the panel's edits are told to the handler given (SubscribeChanged).
+    /// the direction, face or work plane picked to align with are kept for the plates' placement.
+    /// The panel's edits are told to the handler given (SubscribeChanged).
     /// </summary>
     public class TransformManipulator : IDisposable
     {

@@ -2,7 +2,7 @@ using System;
 
 namespace AnchorPlate
 {
-    /// <summary>Marks a plug-in class of this part with what it is (PluginType). Written for the build from its caller.</summary>
+    /// <summary>Marks a plug-in class of this part with what it is (PluginType).</summary>
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExportAttribute : Attribute
     {

@@ -4,7 +4,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The anchor plate's command ids among the plug-in's (042's CommandCodes): the generator on the ribbon, and its two
-    /// context-menu entries (for the picked plates, for a fitting hole). Written for the build from its callers.
+    /// context-menu entries (for the picked plates, for a fitting hole).
     /// </summary>
     internal static class MenuCommandId
     {

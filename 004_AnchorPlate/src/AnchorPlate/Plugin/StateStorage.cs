@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The plug-in's saved state as the anchor-plate plug-in reads it (written for the build from its caller): the
+    /// The plug-in's saved state as the anchor-plate plug-in reads it: the
     /// plug-ins' settings (042's settings store from the plug-in's container) and the section of one plug-in in them
     /// (null when it has none).
     /// </summary>

@@ -10,10 +10,10 @@ namespace App.Bindings
 		Running = 2,
 		Stopping = 3,
 
-		// The names the stair command and its automenu use (obfuscated and readable): bHz is the command's own menu
+		// The names the stair command and its automenu use (short and readable): bHz is the command's own menu
 		// (no pick running); bhA the coordinate-system pick, whose step and cordon buttons (keys P and X) are
 		// ModePickCommand's; bhB and bha the two-object picks, whose width and height buttons (keys S and E) are
-		// DualObjectPickCommand's (side, placement), in the obfuscator's order and the automenu switch's order.
+		// DualObjectPickCommand's (side, placement), in their names' order and the automenu switch's order.
 		bHz = Idle,
 		bhA = Starting,
 		STRING = bhA,

@@ -6,8 +6,8 @@ using Ninject.Modules;
 namespace App.Bindings
 {
     /// <summary>
-    /// The stairs plug-in's own services, which 009's module loads (written for the build from what its commands and
-    /// panels resolve): one change notifier for the model and the panels (EventBus, also as the ChangeNotifier 057's
+    /// The stairs plug-in's own services, which 009's module loads:
+    /// one change notifier for the model and the panels (EventBus, also as the ChangeNotifier 057's
     /// model takes), the flight calculator, the step elements and the option lists.
     /// </summary>
     internal class ConfigurationModule : NinjectModule

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace App.Bindings
 {
     /// <summary>
-    /// A numeric input bound to a model parameter, as 009's panes read and write it (written for the build): A(input,
+    /// A numeric input bound to a model parameter, as 009's panes read and write it: A(input,
     /// parameter) shows the parameter (024's BindParameter: its variable, else its value); A(input) is what the input
     /// holds, as a parameter (its variable, else its value). It stands in the pane's namespace: 024's
     /// App.Commands.ControlBindings is another class.

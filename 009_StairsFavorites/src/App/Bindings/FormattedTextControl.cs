@@ -55,7 +55,7 @@ namespace App.Bindings
 			while (eventHandler != eventHandler2);
 		}
 
-		// The name line's other subscriptions and its control, under the names the panels use (written for the build):
+		// The name line's other subscriptions and its control, under the names the panels use:
 		// a detail changed is what the line reports when its text is edited; this line shows a text and is not edited.
 		private EventHandler<L.DetailChangedEventArgs> _detailChanged;
 

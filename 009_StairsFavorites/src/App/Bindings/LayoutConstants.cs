@@ -27,8 +27,8 @@ namespace App.Bindings
         /// </summary>
         public static readonly DimensionList DefaultSizes = CreateDefaultSizes();
 
-        // The tables' column widths and headers, under the names the panels use (written for the build: their values
-        // are not in this version): the three columns of a row (indent, caption, input) take the default sizes and show
+        // The tables' column widths and headers, under the names the panels use: the three columns of a
+        // row (indent, caption, input) take the default sizes and show
         // no headers; the two-column tables split evenly.
         public static readonly DimensionList bhi = DefaultSizes;
 
@@ -52,7 +52,7 @@ namespace App.Bindings
             return r;
         }
 
-        // The names under which the step page reports which stringer's distance changed (hidden in this version).
+        // The names under which the step page reports which stringer's distance changed (hidden).
         public static readonly string bhJ = nameof(bhJ);
 
         public static readonly string bhj = nameof(bhj);

@@ -113,7 +113,7 @@ namespace App.Bindings
             return variables.ToArray();
         }
 
-        // The names the platform panels call (written for the build): the name back to its default, the name of the
+        // The names the platform panels call: the name back to its default, the name of the
         // input in focus, the preview's values and formula of a platform.
         public void Refresh() => ResetName();
 

@@ -168,7 +168,7 @@ namespace App.Bindings
 
         #endregion
 
-        // The names the coordinate-system pick calls (obfuscated; one to one with the members above): A/B(handler) the
+        // The names the coordinate-system pick calls (short names; one to one with the members above): A/B(handler) the
         // first and second side's events, A()/a() the objects, A/a(object) attach, B/b(object) detach, B() the count.
         public void A(EventHandler<PayloadChangedArgs> handler) => AddFirstSelectionChanged(handler);
         public void A(EventHandler<SelectionEventArgs> handler) => AddFirstSelectionChanged(handler);

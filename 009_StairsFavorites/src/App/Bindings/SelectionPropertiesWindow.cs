@@ -306,7 +306,7 @@ namespace App.Bindings
             this._leftPayloadChanged?.Invoke(this, e);
         }
 
-        // The names the two-object pick calls (obfuscated; one to one with the members above): A/B(handler) the left
+        // The names the two-object pick calls (short names; one to one with the members above): A/B(handler) the left
         // and right side's events, A()/a() the objects, A/a(object) select, B/b(object) deselect.
         public void A(EventHandler<PayloadChangedArgs> handler) => AddLeftPayloadChanged(handler);
         public void A(EventHandler<SelectionEventArgs> handler) => AddLeftPayloadChanged(handler);

@@ -308,7 +308,7 @@ namespace App.Bindings {
 
 		public void CommitPending() => stairsPanel?.RefreshNumeric();
 
-		// The names the preset editor subscribes by (written for the build): the three choice changes (edge type,
+		// The names the preset editor subscribes by: the three choice changes (edge type,
 		// channel type, profile) under the first three, in the order they are declared, and the four plain events;
 		// BuildFrame is the dialog's form.
 		public void AddCommitted(System.EventHandler<StairsFavorites.EmptyEventArgs> handler) => EdgeTypeChanged += handler;

@@ -641,7 +641,7 @@ namespace App.Bindings
             this._tabChanged?.Invoke(this, e);
         }
 
-        // The names the stair command calls the panel by (obfuscated; written for the build): its subscriptions by the
+        // The names the stair command calls the panel by (short names): its subscriptions by the
         // handler's type, in the order they are declared (A/B/C the three choice changes and A..E the plain events,
         // which it adds as the pick buttons and the model's changes), the items and model it is handed (A), and its
         // refreshes: b() all panels, C() the tabs, a()/c() the dialog's pending values.

@@ -6,8 +6,8 @@ using TFlex.Model;
 namespace App.ExternalImport
 {
     /// <summary>
-    /// A label as the converter rebuilds it from an imported label fragment (written from
-    /// FragmentProcessor, which fills it, and the operation factory, which makes the label of it):
+    /// A label as the converter rebuilds it from an imported label fragment
+    /// (FragmentProcessor fills it, and the operation factory makes the label of it):
     /// its styles (the first one filled), kind and export kind, values, count, the two ends of its
     /// connection and the fragments linked at them, and its flag.
     /// </summary>

@@ -3,8 +3,8 @@ using TFlex.Model;
 namespace App.ExternalImport
 {
     /// <summary>
-    /// The style of a label as the converter reads it from an imported label fragment (written from
-    /// FragmentProcessor, which fills it): name, sizes, offsets, switches, texts, lines and margins.
+    /// The style of a label as the converter reads it from an imported label fragment
+    /// (FragmentProcessor fills it): name, sizes, offsets, switches, texts, lines and margins.
     /// </summary>
     internal class LabelStyle
     {

@@ -4,7 +4,7 @@ namespace App.ExternalImport
 {
     /// <summary>
     /// Keeps the label styles the converter reads, by name, so that labels of one style share it
-    /// (written from FragmentProcessor's call: Write(style)); a style written again under its name
+    /// (FragmentProcessor calls Write(style)); a style written again under its name
     /// replaces the one kept.
     /// </summary>
     internal class LabelWriter

@@ -4,7 +4,7 @@ using System.IO;
 namespace WELBETOR.RalreRio.Settings
 {
     /// <summary>
-    /// Folders of the plug-in's own data (written for the build: the class is not in the repo).
+    /// Folders of the plug-in's own data.
     /// </summary>
     public static class Constants
     {

@@ -6,8 +6,8 @@ using WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog.Domain;
 namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog
 {
     /// <summary>
-    /// The catalogue window's list of profiles (its layout is not in the repo; written for the build from the window,
-    /// which takes its view, ProfileCatalogView, from its data context): the view's profiles in a list, a chosen row
+    /// The catalogue window's list of profiles (the window takes its view, ProfileCatalogView, from its data
+    /// context): the view's profiles in a list, a chosen row
     /// activating its profile, and a custom profile's context menu (edit profile, delete profile, edit drawing) raising
     /// the view's requests.
     /// </summary>

@@ -120,7 +120,7 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.SelectMetalRodProfileButt
     }
 
     /// <summary>
-    /// The material a host starts its rods with (written for the build from its caller): it replaces the default
+    /// The material a host starts its rods with: it replaces the default
     /// material while no other is chosen; a material chosen stays.
     /// </summary>
     internal void SetDefaultCategory( string category )

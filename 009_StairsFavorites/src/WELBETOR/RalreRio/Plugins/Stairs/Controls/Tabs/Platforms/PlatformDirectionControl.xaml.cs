@@ -20,7 +20,7 @@ namespace WELBETOR.RalreRio.Plugins.Stairs.Controls.Tabs.Platforms
 
         public ItemName SelectedDirection => viewModel.SelectedDirection;
 
-        // The names the platform panel calls (written for the build): set the direction shown, show it again, subscribe.
+        // The names the platform panel calls: set the direction shown, show it again, subscribe.
         public void SetDirection(ItemName direction) => ChangeDirection(direction);
 
         public void Refresh() => EnsureViewModel();
