@@ -1,4 +1,4 @@
-// The example host: does the host's part of the start and no more (see README).
+// The example host: does the host's part of the start and no more.
 using System;
 using System.IO;
 using System.Linq;

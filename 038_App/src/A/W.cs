@@ -3,7 +3,7 @@ using TFlex.Model;
 
 namespace A
 {
-    /// <summary>Event data that carry model objects (written for the build from its callers in 038: the objects of a tile or of a beam list).</summary>
+    /// <summary>Event data that carry model objects (the objects of a tile or of a beam list).</summary>
     public class W : EventArgs
     {
         private readonly ModelObject[] objects;

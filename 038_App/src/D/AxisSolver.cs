@@ -4,8 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace D
 {
     /// <summary>
-    /// A right-handed frame: an origin and its X, Y, Z axes, Z and then Y made square to X by E (written for the build
-    /// from its callers in 038's placement editor): its origin (a) and axes (B, b, C); a direction given in its axes
+    /// A right-handed frame: an origin and its X, Y, Z axes, Z and then Y made square to X by E, as 038's
+    /// placement editor uses it: its origin (a) and axes (B, b, C); a direction given in its axes
     /// (A(direction)); the move from this frame to another given in this frame's axes (A(frame)), and that move applied
     /// to this frame (a(move)), so that a beam tied to another follows its move.
     /// </summary>

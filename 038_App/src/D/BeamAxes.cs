@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace D
 {
-    /// <summary>A beam's axes (written for the build from its caller, 038's placement editor): X along the beam (B), Y across (b), Z up (C).</summary>
+    /// <summary>A beam's axes, as 038's placement editor reads them: X along the beam (B), Y across (b), Z up (C).</summary>
     public class BeamAxes
     {
         private readonly LCSGeometry geometry;

@@ -4,8 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace D
 {
     /// <summary>
-    /// Where a straight beam lies, read from its coordinate system and length (written for the build from its callers in
-    /// 038): its axes (e), its axis line through the section's fixed point (C, GetAxis), the interval of its length along
+    /// Where a straight beam lies, read from its coordinate system and length: its axes (e),
+    /// its axis line through the section's fixed point (C, GetAxis), the interval of its length along
     /// that line in model units (D) and its section's size in model units (a).
     /// </summary>
     public class BeamPlacement

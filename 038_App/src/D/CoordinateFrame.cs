@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace D
 {
     /// <summary>
-    /// An axis: a point and a direction (written for the build from its callers in 038): its point (C), its unit
+    /// An axis: a point and a direction: its point (C), its unit
     /// direction (c, GetVector), the point at a distance along it (A(double)), a point's foot on it (A(point)) and a
     /// point's signed distance along it from its origin (a).
     /// </summary>

@@ -1,6 +1,6 @@
 namespace D
 {
-    /// <summary>The value of the attribute that tags a fragment as 038's straight beam (a hidden string that stands nowhere: its own name).</summary>
+    /// <summary>The value of the attribute that tags a fragment as 038's straight beam (a hidden string: its own name).</summary>
     public static class DL
     {
         public static readonly string kO = nameof(kO);

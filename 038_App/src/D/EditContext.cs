@@ -4,7 +4,7 @@ namespace D
 {
     /// <summary>
     /// The section a straight beam is made of, as 038's commands edit it: its catalogue profile, its material and the
-    /// point of the section fixed on the beam's axis (written for the build from its callers in 038: the placement
+    /// point of the section fixed on the beam's axis (used by the placement
     /// command, its editors and panels; the readable and the one-letter names are the same members).
     /// </summary>
     public class EditContext

@@ -7,7 +7,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace D
 {
     /// <summary>
-    /// A straight beam in a document (written for the build from its callers in 038): the fragment of its profile's file,
+    /// A straight beam in a document: the fragment of its profile's file,
     /// fixed by the beam's coordinate system (its origin the beam's start, its X axis along the beam), the section it is
     /// made of, and the parameter its length variable is bound to. A beam is a rod from its start to its end (f.fv).
     /// The readable and the one-letter names are the same members (the placement editor uses the latter).

@@ -1,6 +1,6 @@
 namespace D
 {
-    /// <summary>The size of a beam's section (written for the build from its caller, 038's placement editor): across (a) and up (B).</summary>
+    /// <summary>The size of a beam's section, as 038's placement editor reads it: across (a) and up (B).</summary>
     public class SectionSize
     {
         private readonly double width;

@@ -1,6 +1,6 @@
 namespace E
 {
-    /// <summary>Hidden texts of 038's straight-beam commands (captions): they stand nowhere, each accessor returns its own name.</summary>
+    /// <summary>Hidden texts of 038's straight-beam commands (captions): each accessor returns its own name.</summary>
     public static class ER
     {
         public static string n() => nameof(n);

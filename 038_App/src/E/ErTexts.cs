@@ -1,6 +1,6 @@
 namespace E
 {
-    /// <summary>Hidden texts of 038's beam edit command (a filter hint, an automenu caption): they stand nowhere, each accessor returns its own name.</summary>
+    /// <summary>Hidden texts of 038's beam edit command (a filter hint, an automenu caption): each accessor returns its own name.</summary>
     public static class Er
     {
         public static string iH() => nameof(iH);

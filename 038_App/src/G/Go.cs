@@ -1,6 +1,6 @@
 namespace G
 {
-    /// <summary>The name of the attribute that tags 038's straight beams (a hidden string that stands nowhere: its own name).</summary>
+    /// <summary>The name of the attribute that tags 038's straight beams (a hidden string: its own name).</summary>
     public static class Go
     {
         public static readonly string adf = nameof(adf);

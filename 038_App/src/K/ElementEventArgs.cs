@@ -3,7 +3,7 @@ using Status;
 
 namespace K
 {
-    /// <summary>A profile and material were chosen in the section panel (written for the build from its callers in 038).</summary>
+    /// <summary>A profile and material were chosen in the section panel.</summary>
     public class ElementEventArgs : EventArgs
     {
         private readonly SteelSection profile;

@@ -3,7 +3,7 @@ using D;
 
 namespace K
 {
-    /// <summary>A beam's section was changed (written for the build from its callers in 038).</summary>
+    /// <summary>A beam's section was changed.</summary>
     public class FavoriteEventArgs : EventArgs
     {
         private readonly EditContext profile;

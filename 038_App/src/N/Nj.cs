@@ -4,7 +4,7 @@ using TFlex.Command;
 
 namespace N
 {
-    /// <summary>The automenu icon of 038's beam edit command's reset button: the image is not in the repo, a blank placeholder registered under a GUID made from its name.</summary>
+    /// <summary>The automenu icon of 038's beam edit command's reset button: a blank placeholder registered under a GUID made from its name.</summary>
     public static class Nj
     {
         public static readonly int bcX = CustomCommand.RegisterAutomenuIcon(

@@ -3,8 +3,8 @@ using TFlex.Dialogs;
 namespace App.Fragments
 {
     /// <summary>
-    /// A titled frame around controls (written for the build from its callers in 038's panels). In the namespace of
-    /// its callers: 050's a.ControlBuilder (a grid of dialog rows) is another class of the same name.
+    /// A titled frame around controls in 038's panels. 050's a.ControlBuilder (a grid of dialog rows) is another class
+    /// of the same name.
     /// </summary>
     public static class ControlBuilder
     {

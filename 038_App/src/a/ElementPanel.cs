@@ -8,8 +8,8 @@ using TFlex.Dialogs;
 namespace a
 {
     /// <summary>
-    /// The section of a beam: its profile, chosen from the profile catalogue the container gives, and its material
-    /// (written for the build from its callers in 038). A choice raises ValuesChanged with the profile and material
+    /// The section of a beam: its profile, chosen from the profile catalogue the container gives, and its material.
+    /// A choice raises ValuesChanged with the profile and material
     /// chosen, as does setting other values. Its pick button raises AfterRefresh: the section is to be
     /// taken from a beam picked in the model.
     /// </summary>

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// A panel that holds a list of model objects (written for the build from its callers in 039's trim window): its
+    /// A panel of 039's trim window that holds a list of model objects: its
     /// control (a), its objects (A()), the first of them (b), an object added (A(object)), the list cleared (B), the
     /// objects picked into it and its settings changed.
     /// </summary>

@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 
 namespace a
 {
-    /// <summary>A panel control that holds a value (written for the build from its callers in 038): its control (a), its value (A), clearing a value (a(value)), its pick request and its action.</summary>
+    /// <summary>A panel control that holds a value: its control (a), its value (A), clearing a value (a(value)), its pick request and its action.</summary>
     public interface IValueControl<T>
     {
         BaseControl a();

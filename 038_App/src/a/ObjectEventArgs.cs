@@ -3,7 +3,7 @@ using D;
 
 namespace a
 {
-    /// <summary>The fix point of a beam's section was chosen (written for the build from its callers in 038).</summary>
+    /// <summary>The fix point of a beam's section was chosen.</summary>
     public class ObjectEventArgs : EventArgs
     {
         private readonly FixPointKind kind;

@@ -6,7 +6,7 @@ using TFlex.Dialogs;
 namespace a
 {
     /// <summary>
-    /// The choice of a beam section's fix point (written for the build from its caller, 038's object panel): one item a
+    /// The choice of a beam section's fix point in 038's object panel: one item a
     /// fix point kind; setting the kind selects its item, choosing an item raises the kind chosen.
     /// </summary>
     public class ObjectSelectorControl

@@ -7,7 +7,7 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// A tile showing a picked model object (written for the build from its callers in 038's panels): its caption, the
+    /// A tile of 038's panels showing a picked model object: its caption, the
     /// object it holds, a pick button that asks for the object to be picked anew (TransformEventArgs) and, when the tile
     /// allows it, a button that hands on the objects it holds (ControlEventArgs). Clearing removes the object when it is
     /// the one held.

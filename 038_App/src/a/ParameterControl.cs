@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// A number input for a parameter (written for the build from its caller, 038's length editor): its caption and
+    /// A number input for a parameter in 038's length editor: its caption and
     /// unit, the parameter it shows (its variable, else its value), its grid (A), made active (B) or inactive (b), and
     /// the input's value changes.
     /// </summary>

@@ -3,7 +3,7 @@ using TFlex.Model;
 
 namespace a
 {
-    /// <summary>A beam's length parameter was set (written for the build from its callers in 038).</summary>
+    /// <summary>A beam's length parameter was set.</summary>
     public class ParameterEventArgs : EventArgs
     {
         private readonly Parameter parameter;

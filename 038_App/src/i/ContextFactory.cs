@@ -3,7 +3,7 @@ using D;
 
 namespace i
 {
-    /// <summary>The section a new beam starts with (written for the build from its callers in 038): the catalogue's first profile, no material, the centre fixed.</summary>
+    /// <summary>The section a new beam starts with: the catalogue's first profile, no material, the centre fixed.</summary>
     public static class ContextFactory
     {
         public static EditContext Create(Profiles.IRecordRepository profiles) => new EditContext(profiles?.Find().FirstOrDefault(), null, null, null);

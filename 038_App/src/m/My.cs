@@ -3,7 +3,7 @@ using TFlex.Command;
 
 namespace m
 {
-    /// <summary>A key or automenu button in a command, as 038's beam edit command reads it (written for the build from its caller): its key code (a).</summary>
+    /// <summary>A key or automenu button in a command, as 038's beam edit command reads it: its key code (a).</summary>
     public class My
     {
         private readonly KeyPressArgs args;

@@ -7,7 +7,7 @@ using TFlex.Model.Model3D;
 namespace m
 {
     /// <summary>
-    /// A pick in a command, as 038's beam edit command reads it (written for the build from its caller): the key event
+    /// A pick in a command, as 038's beam edit command reads it: the key event
     /// (A) and the picked object as T (a): a beam fragment as a beam (FeatureHandle) read back through the profile
     /// catalogue, any other object as the pick gives it.
     /// </summary>

@@ -9,7 +9,7 @@ namespace m
 {
     /// <summary>
     /// 042's plug-in base (ApplicationModule: the host interface's members) under the names 038's straight-beam plug-in
-    /// overrides (written for the build from its one caller, as 049's PluginBase): the start is Initialize, the end
+    /// overrides (as 049's PluginBase): the start is Initialize, the end
     /// OnUnload, a command's state UpdateCommandState, the ribbon's buttons GetRibbonButtons, the ribbon group
     /// AddRibbonButtons, a command sent on a document RunCommand, a menu's items GetMenuItems(caption). The running
     /// plug-in is bai, the container baJ, the objects picked for the last context menu baK.

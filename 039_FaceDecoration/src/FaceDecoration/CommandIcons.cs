@@ -5,8 +5,8 @@ using TFlex.Command;
 namespace FaceDecoration
 {
     /// <summary>
-    /// The automenu icons of 039's trim command, registered once with the host (written for the build from its caller):
-    /// the images are not in the repo, so each is a blank placeholder, registered under a GUID made from its name.
+    /// The automenu icons of 039's trim command, registered once with the host: each is a blank placeholder,
+    /// registered under a GUID made from its name.
     /// </summary>
     internal static class CommandIcons
     {

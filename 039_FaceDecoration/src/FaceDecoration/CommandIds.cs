@@ -2,7 +2,7 @@ using App.Commands;
 
 namespace FaceDecoration
 {
-    /// <summary>The ids of 039's three trim commands (written for the build from their callers): 042's command codes 9, 10 and 11, which no other part sends.</summary>
+    /// <summary>The ids of 039's three trim commands: 042's command codes 9, 10 and 11, which no other part sends.</summary>
     internal static class CommandIds
     {
         public static readonly int TrimCommandStateId = CommandCodes.Code09;

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace FaceDecoration
 {
     /// <summary>
-    /// The document's data as 039's ribbon handler reads it (written for the build from its caller): the id a command
+    /// The document's data as 039's ribbon handler reads it: the id a command
     /// keeps of the document, and the coordinate system a selected operation's profile stands in (a fragment's own,
     /// else the one given).
     /// </summary>

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace FaceDecoration
 {
-    /// <summary>Images of 039's buttons and mode selectors: they are not in the repo, each a blank placeholder.</summary>
+    /// <summary>Images of 039's buttons and mode selectors: each a blank placeholder.</summary>
     internal static class IconIds
     {
         public static Bitmap Decoration() => new Bitmap(16, 16);

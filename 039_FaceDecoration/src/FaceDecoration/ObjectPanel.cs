@@ -6,8 +6,8 @@ using TFlex.Model;
 namespace FaceDecoration
 {
     /// <summary>
-    /// The list of the objects a trim command works on (written for the build from its caller, 039's properties
-    /// window): an object added (A) or taken out (a) raises the change (A(EventHandler)); the objects the user removes
+    /// The list of the objects a trim command works on, in 039's properties
+    /// window: an object added (A) or taken out (a) raises the change (A(EventHandler)); the objects the user removes
     /// from the list are handed on (A(EventHandler of ObjectsEventArgs)) and then taken out.
     /// </summary>
     internal class ObjectPanel

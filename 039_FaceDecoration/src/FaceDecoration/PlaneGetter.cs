@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace FaceDecoration
 {
     /// <summary>
-    /// A selected operation as an item to trim (written for the build from its caller, the ribbon handler): a beam
+    /// A selected operation as an item to trim, as the ribbon handler takes it: a beam
     /// fragment read back as its rod (038's FeatureFactory, through the profile catalogue), marked at the point given;
     /// null for any other operation.
     /// </summary>

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace FaceDecoration
 {
-    /// <summary>The coordinate system a profile stands in (written for the build from its caller, the ribbon handler): its origin, where the item is marked.</summary>
+    /// <summary>The coordinate system a profile stands in, as the ribbon handler reads it: its origin, where the item is marked.</summary>
     internal class ProfileCoordinateSystem
     {
         private readonly LCS lcs;

@@ -1,6 +1,6 @@
 namespace FaceDecoration
 {
-    /// <summary>Hidden texts of 039's trim commands (undo names, automenu and filter tooltips, messages): they stand nowhere, each accessor returns its own name.</summary>
+    /// <summary>Hidden texts of 039's trim commands (undo names, automenu and filter tooltips, messages): each accessor returns its own name.</summary>
     internal static class TooltipResources
     {
         public static string TrimUndoName() => nameof(TrimUndoName);

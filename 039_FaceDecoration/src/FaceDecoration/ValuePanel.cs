@@ -4,7 +4,7 @@ using TFlex.Model;
 
 namespace FaceDecoration
 {
-    /// <summary>The input of a trim's gap (written for the build from its caller, 039's properties window): a number input showing the parameter, its value changes handed on.</summary>
+    /// <summary>The input of a trim's gap in 039's properties window: a number input showing the parameter, its value changes handed on.</summary>
     internal class ValuePanel
     {
         private readonly NumericInputControl input = new NumericInputControl(nameof(ValuePanel)) { AllowVariable = true };

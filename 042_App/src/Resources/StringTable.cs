@@ -1,5 +1,5 @@
-// Hidden strings of 042_App: the table is not in the repo and is not decoded; each accessor returns its own name
-// (see README). Accessors whose callers parse a Guid return a Guid made from their own name.
+// Hidden strings of 042_App: each accessor returns its own name.
+// Accessors whose callers parse a Guid return a Guid made from their own name.
 using System;
 using System.Security.Cryptography;
 using System.Text;

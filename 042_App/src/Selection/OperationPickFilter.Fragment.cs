@@ -4,9 +4,6 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace App.Selection
 {
-    /// <summary>
-    /// The part of OperationPickFilter that is not in the repo (written for the build from its caller).
-    /// </summary>
     public partial class OperationPickFilter
     {
         /// <summary>

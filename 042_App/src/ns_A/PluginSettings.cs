@@ -4,7 +4,7 @@ using System.IO;
 namespace A
 {
     /// <summary>
-    /// Paths of the plug-in's installation (written for the build from its callers).
+    /// Paths of the plug-in's installation.
     /// </summary>
     public static class PluginSettings
     {

@@ -5,8 +5,8 @@ using Ninject.Modules;
 namespace D
 {
     /// <summary>
-    /// The start's own bindings that no module of the repo makes (written for the build from what MainPlugin and the
-    /// start-up tasks resolve): the access guard, the task sources, the selection filter registry,
+    /// The start's own bindings that no module makes, as MainPlugin and the start-up tasks resolve them: the access
+    /// guard, the task sources, the selection filter registry,
     /// the configuration provider and the plug-in file installer.
     /// </summary>
     public class DP : NinjectModule

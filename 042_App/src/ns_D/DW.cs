@@ -3,8 +3,8 @@ using Licensing;
 namespace D
 {
     /// <summary>
-    /// The access guard: commands may run only while the licence check answers yes (written for the build from its
-    /// callers; the check itself is the licence checker's).
+    /// The access guard: commands may run only while the licence check answers yes (the check itself is the licence
+    /// checker's).
     /// </summary>
     public class DW
     {

@@ -3,8 +3,7 @@ using TFlex.Model.Model3D;
 namespace D
 {
     /// <summary>
-    /// What a selection command gets for a picked beam or plane operation: the plug-in's fragment behind it (written for
-    /// the build from its callers).
+    /// What a selection command gets for a picked beam or plane operation: the plug-in's fragment behind it.
     /// </summary>
     public class OperationResult
     {

@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Hidden strings of the commands (written for the build: each accessor returns its own name).
+    /// Hidden strings of the commands: each accessor returns its own name.
     /// </summary>
     public static class CommandTexts
     {

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace E
 {
     /// <summary>
-    /// Icons of the selection filters (written for the build: the image is not in the repo, so it is a blank placeholder).
+    /// Icons of the selection filters: a blank placeholder.
     /// </summary>
     public static class FilterIcons
     {

@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace E
 {
     /// <summary>
-    /// The handle of any picked object (written for the build from its callers).
+    /// The handle of any picked object.
     /// </summary>
     public class GenericObjectHandle : ObjectHandle
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace E
 {
     /// <summary>
-    /// The GUIDs registered from the configuration at start (written for the build from its callers).
+    /// The GUIDs registered from the configuration at start.
     /// </summary>
     public static class GuidRegistry
     {

@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace E
 {
     /// <summary>
-    /// The handle of a picked topology element (written for the build from its callers).
+    /// The handle of a picked topology element.
     /// </summary>
     public class TopolObjectHandle : ObjectHandle
     {

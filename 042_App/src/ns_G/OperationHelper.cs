@@ -10,7 +10,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace G
 {
     /// <summary>
-    /// Finds the plug-in's fragment behind a picked operation (written for the build from its callers): an operation
+    /// Finds the plug-in's fragment behind a picked operation: an operation
     /// is one of the fragments when it is a 3D fragment itself; a rod operation of the plug-in (a host external operation
     /// whose object is a J.IBendHost) answers its own kind (line, arc, spline) and stands for the rod's fragment.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace G
 {
     /// <summary>
-    /// Whether an operation is one of the plug-in's fragments (written for the build from its callers; Group, a group of fragments, is named by 018's mating-part builder).
+    /// Whether an operation is one of the plug-in's fragments (Group, a group of fragments, is named by 018's mating-part builder).
     /// </summary>
     public enum ResolveStatus
     {

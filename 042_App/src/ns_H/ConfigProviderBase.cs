@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace H
 {
     /// <summary>
-    /// The plug-in's configuration sections, installed as the pick service (written for the build from SettingsStore,
-    /// which implements it, and its callers).
+    /// The plug-in's configuration sections, installed as the pick service (SettingsStore implements it).
     /// </summary>
     public interface ConfigProviderBase
     {

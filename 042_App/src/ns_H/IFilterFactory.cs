@@ -1,7 +1,7 @@
 namespace H
 {
     /// <summary>
-    /// Gives the selection filters the shared services (written for the build from ProviderAdapter, which implements it).
+    /// Gives the selection filters the shared services (ProviderAdapter implements it).
     /// </summary>
     public interface IFilterFactory
     {

@@ -1,7 +1,7 @@
 namespace H
 {
     /// <summary>
-    /// One item of a selection list; items with the same id replace each other (written for the build from its callers).
+    /// One item of a selection list; items with the same id replace each other.
     /// </summary>
     public interface ISelectionItem
     {

@@ -1,7 +1,7 @@
 namespace H
 {
     /// <summary>
-    /// Makes a selection list item from a source object; null means no item (written for the build from its callers).
+    /// Makes a selection list item from a source object; null means no item.
     /// </summary>
     public interface ISelectionItemFactory<TSource, TItem> where TItem : class, ISelectionItem
     {

@@ -1,8 +1,7 @@
 namespace H
 {
     /// <summary>
-    /// Named lists of selectable items shared by the plug-in's commands (written for the build from ElementRegistry,
-    /// which implements it, and its callers).
+    /// Named lists of selectable items shared by the plug-in's commands (ElementRegistry implements it).
     /// </summary>
     public interface ISelectionService
     {

@@ -3,7 +3,7 @@ using TFlex.Model;
 namespace H
 {
     /// <summary>
-    /// The parameters of a picked object, as a filter hands them to its command (written for the build from its callers).
+    /// The parameters of a picked object, as a filter hands them to its command.
     /// </summary>
     public abstract class ObjectHandle
     {

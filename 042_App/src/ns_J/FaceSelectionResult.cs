@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace J
 {
     /// <summary>
-    /// A pick result on a face of an operation (written for the build from its callers).
+    /// A pick result on a face of an operation.
     /// </summary>
     public class FaceSelectionResult : OperationPickResult
     {

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace J
 {
     /// <summary>
-    /// A pick result (written for the build from its callers).
+    /// A pick result.
     /// </summary>
     public class OperationPickResult : PickResult
     {

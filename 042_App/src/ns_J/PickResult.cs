@@ -4,8 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace J
 {
     /// <summary>
-    /// What a pick on one of the plug-in's fragments found: the fragment and the point picked on it (written for the
-    /// build from its callers; the pick results below derive from it).
+    /// What a pick on one of the plug-in's fragments found: the fragment and the point picked on it (the pick
+    /// results below derive from it).
     /// </summary>
     public abstract class PickResult
     {

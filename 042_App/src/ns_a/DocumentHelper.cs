@@ -3,8 +3,7 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// Written for the build from its one caller (MainPlugin, inside the save's change bracket). What the plug-in
-    /// changes in a document before it is saved is not in the repo, so B changes nothing.
+    /// B (MainPlugin calls it inside the save's change bracket) changes nothing.
     /// </summary>
     internal static partial class DocumentHelper
     {
@@ -16,8 +15,8 @@ namespace a
         public static System.Guid a(Document document) => document.Guid;
 
         /// <summary>
-        /// The document's global coordinate system: its coordinate system at the origin on the world axes (written for
-        /// 020's tools, which read its axes); made, hidden, when the document has none.
+        /// The document's global coordinate system: its coordinate system at the origin on the world axes (020's
+        /// tools read its axes); made, hidden, when the document has none.
         /// </summary>
         public static TFlex.Model.Model3D.LCS b(Document document)
         {

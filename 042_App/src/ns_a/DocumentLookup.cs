@@ -6,7 +6,7 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// Finds an open document by the identifier a command keeps of it (written for the build from its caller); null when
+    /// Finds an open document by the identifier a command keeps of it; null when
     /// the document is no longer open.
     /// </summary>
     internal static class DocumentLookup

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace c
 {
     /// <summary>
-    /// Makes icons from the plug-in's bitmaps (written for the build from its callers).
+    /// Makes icons from the plug-in's bitmaps.
     /// </summary>
     public static class IconLoader
     {

@@ -1,7 +1,7 @@
 namespace c
 {
     /// <summary>
-    /// Fills a message's placeholders with its arguments (written for the build from its callers).
+    /// Fills a message's placeholders with its arguments.
     /// </summary>
     public static class MessageFormatter
     {

@@ -4,8 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace e
 {
     /// <summary>
-    /// The kind of geometry an object type of the selection filters stands for (written for the build from its
-    /// callers): a topology element type has one, any other type none, and the geometry kind gives its object type back.
+    /// The kind of geometry an object type of the selection filters stands for: a topology element type has one,
+    /// any other type none, and the geometry kind gives its object type back.
     /// </summary>
     public static class ObjectKindResolver
     {

@@ -3,7 +3,7 @@ using H;
 namespace e
 {
     /// <summary>
-    /// Process-wide holder of the filter factory the plug-in installs at start (written for the build from its callers).
+    /// Process-wide holder of the filter factory the plug-in installs at start.
     /// </summary>
     public static class ee
     {

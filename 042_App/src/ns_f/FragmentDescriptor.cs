@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace f
 {
     /// <summary>
-    /// The fragment an operation belongs to (written for the build from its callers).
+    /// The fragment an operation belongs to.
     /// </summary>
     public class FragmentDescriptor
     {

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace f
 {
     /// <summary>
-    /// A pick on a vertex of a fragment (written for the build from its callers).
+    /// A pick on a vertex of a fragment.
     /// </summary>
     public class VertexPickResult : PickResult
     {

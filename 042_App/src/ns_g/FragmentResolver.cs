@@ -7,7 +7,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace g
 {
     /// <summary>
-    /// Finds the plug-in's fragment behind a picked operation (written for the build from its callers): an operation
+    /// Finds the plug-in's fragment behind a picked operation: an operation
     /// is one of the fragments when it is a 3D fragment itself.
     /// </summary>
     public static class FragmentResolver

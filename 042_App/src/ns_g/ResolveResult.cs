@@ -1,7 +1,7 @@
 namespace g
 {
     /// <summary>
-    /// Which of the plug-in's fragments an operation is (written for the build from its callers).
+    /// Which of the plug-in's fragments an operation is.
     /// </summary>
     public enum ResolveResult
     {

@@ -6,7 +6,7 @@ using j;
 namespace i
 {
     /// <summary>
-    /// Names the profile type the profile storage starts from (written for the build from its callers).
+    /// Names the profile type the profile storage starts from.
     /// </summary>
     public class StoragePreset
     {

@@ -5,7 +5,7 @@ using Status;
 namespace i
 {
     /// <summary>
-    /// Makes the selection list item of a profile type; no item for null (written for the build from its callers).
+    /// Makes the selection list item of a profile type; no item for null.
     /// </summary>
     public class io : ISelectionItemFactory<SteelSection, jD>
     {

@@ -3,7 +3,7 @@ using Status;
 namespace j
 {
     /// <summary>
-    /// The profile storage the plug-in works with; one is current at a time (written for the build from its callers).
+    /// The profile storage the plug-in works with; one is current at a time.
     /// </summary>
     public class ProfileStorage
     {

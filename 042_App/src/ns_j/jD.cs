@@ -4,7 +4,7 @@ using Status;
 namespace j
 {
     /// <summary>
-    /// A profile type as an item of a selection list, identified by the profile's GUID (written for the build from its callers).
+    /// A profile type as an item of a selection list, identified by the profile's GUID.
     /// </summary>
     public class jD : ISelectionItem
     {

@@ -3,8 +3,8 @@ using System.IO;
 namespace UpdateCenter.Ui
 {
     /// <summary>
-    /// Where the update settings are kept (written for the build from its callers): a folder in the user's data
-    /// folder (000's AppPaths), the file in it. The names are not known: each is named after its own field.
+    /// Where the update settings are kept: a folder in the user's data folder (000's AppPaths), the file in it,
+    /// each named after its own field.
     /// </summary>
     internal static class Locations
     {

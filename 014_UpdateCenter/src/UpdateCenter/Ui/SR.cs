@@ -2,7 +2,7 @@ namespace UpdateCenter.Ui
 {
     /// <summary>
     /// The update center's texts: the server address, read from the plug-in's settings file, and the
-    /// query parts of its links (hidden: each accessor returns its own name).
+    /// query parts of its links (each accessor returns its own name).
     /// </summary>
     internal static class SR
     {

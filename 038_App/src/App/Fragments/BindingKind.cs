@@ -1,6 +1,6 @@
 namespace App.Fragments
 {
-    /// <summary>Which of a beam's bindings is read (written for the build from its caller, 038's placement editor).</summary>
+    /// <summary>Which of a beam's bindings 038's placement editor reads.</summary>
     public enum BindingKind
     {
         Length,

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D.Visual;
 namespace App.Fragments
 {
     /// <summary>
-    /// Lines drawn over the view by 038's placement editor (written for the build from its caller): a line from one
+    /// Lines drawn over the view by 038's placement editor: a line from one
     /// point to another with arrowheads of the given size at none, one or both ends, each head made of the given number
     /// of strokes spread round the line.
     /// </summary>

@@ -2,7 +2,7 @@ using System;
 
 namespace App.Fragments
 {
-    /// <summary>A failure of 038's placement editor (written for the build from its caller): the message, a code, what failed and what to do.</summary>
+    /// <summary>A failure of 038's placement editor: the message, a code, what failed and what to do.</summary>
     public class EditorException : Exception
     {
         public EditorException(string message, int code, string title, string hint) : base(message)

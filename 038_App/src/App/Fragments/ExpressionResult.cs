@@ -1,6 +1,6 @@
 namespace App.Fragments
 {
-    /// <summary>An expression read from a beam's binding (written for the build from its caller, 038's placement editor): its text.</summary>
+    /// <summary>An expression 038's placement editor reads from a beam's binding: its text.</summary>
     public class ExpressionResult
     {
         private readonly string text;

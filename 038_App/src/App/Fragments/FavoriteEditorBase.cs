@@ -5,7 +5,7 @@ namespace App.Fragments
     /// <summary>
     /// 047's properties panel over favourites of payload T (the favourites kept in the program's store under the
     /// panel's name, the selected one loaded when the user picks it) under the names 038's straight-beam favourites
-    /// editor calls (written for the build from its caller): the favourites' host (GetFavoriteHost), the favourite
+    /// editor calls: the favourites' host (GetFavoriteHost), the favourite
     /// applied (ApplyFavoriteItem) and a Dispose that goes through Dispose(bool).
     /// </summary>
     internal abstract class FavoriteEditorBase<T> : K.FavoriteEditorBase<T> where T : class, new()

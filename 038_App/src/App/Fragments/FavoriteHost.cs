@@ -6,7 +6,6 @@ namespace App.Fragments
     /// <summary>
     /// The favourites of 038's straight-beam editor as its base hands them out (047's FavoriteSelection): the selected
     /// one (GetSelectedItem, whose GetTag is the favourite) and saving a favourite the editor changed (SaveItem).
-    /// Written for the build from its caller.
     /// </summary>
     internal class FavoriteHost<T> where T : class, new()
     {

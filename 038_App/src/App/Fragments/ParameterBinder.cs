@@ -6,8 +6,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Fragments
 {
     /// <summary>
-    /// The length binding of a straight beam, as 038's placement editor casts a beam to it (written for the build from
-    /// its caller): the length bound to a parameter (A(parameter)), to a point (A(point, out variable): a new variable
+    /// The length binding of a straight beam, as 038's placement editor casts a beam to it: the length bound to a
+    /// parameter (A(parameter)), to a point (A(point, out variable): a new variable
     /// whose value is the point's distance along the beam's axis from its start, in document units, the axis as its
     /// coordinate system stands once regenerated) and the length's
     /// expression (a(kind)), which a tied beam's length variable takes.

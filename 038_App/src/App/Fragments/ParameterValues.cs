@@ -5,8 +5,7 @@ namespace App.Fragments
 {
     /// <summary>
     /// Values of parameters, as 049's ParameterValues reads them (the variable's value when it has one), under the names
-    /// 038 calls: GetValue and B read it, A writes a number input's value or variable into a parameter. Written for the
-    /// build from its callers.
+    /// 038 calls: GetValue and B read it, A writes a number input's value or variable into a parameter.
     /// </summary>
     public static class ParameterValues
     {

@@ -2,7 +2,7 @@ using WELBETOR.RalreRio.Favorites.Domain.Abstractions;
 
 namespace App.Fragments
 {
-    /// <summary>The favourite a selection holds (GetTag). Written for the build from its caller, 038's straight-beam favourites editor.</summary>
+    /// <summary>The favourite a selection holds (GetTag), as 038's straight-beam favourites editor reads it.</summary>
     internal static class SelectedFavoriteExtensions
     {
         public static IFavoriteItem GetTag(this K.SelectedFavorite selected) => selected.ValueSource;

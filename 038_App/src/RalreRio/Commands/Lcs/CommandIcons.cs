@@ -5,9 +5,8 @@ using TFlex.Command;
 namespace RalreRio.Commands.Lcs
 {
     /// <summary>
-    /// The automenu icons of the placement command, registered once with the host (written for the build from its
-    /// caller): the images are not in the repo, so each is a blank placeholder, registered under a GUID made from its
-    /// name.
+    /// The automenu icons of the placement command, registered once with the host: each is a blank placeholder,
+    /// registered under a GUID made from its name.
     /// </summary>
     public static class CommandIcons
     {

@@ -1,6 +1,6 @@
 namespace RalreRio.Commands.Lcs
 {
-    /// <summary>Texts of the placement command: hidden strings that stand nowhere, each accessor returns its own name (written for the build from its callers).</summary>
+    /// <summary>Texts of the placement command: hidden strings, each accessor returns its own name.</summary>
     public static class CommonStrings
     {
         public static string GetChangesName() => nameof(GetChangesName);

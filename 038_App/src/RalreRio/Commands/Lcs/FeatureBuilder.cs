@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 
 namespace RalreRio.Commands.Lcs
 {
-    /// <summary>Builds one straight beam at its placement (written for the build from its caller, the placement command).</summary>
+    /// <summary>Builds one straight beam at its placement (used by the placement command).</summary>
     public class FeatureBuilder
     {
         private readonly PlacementParameters parameters;

@@ -4,8 +4,8 @@ using TFlex.Model.Model3D;
 namespace RalreRio.Commands.Lcs
 {
     /// <summary>
-    /// Builds a straight beam at a placement (written for the build from its caller, the placement command; the
-    /// container gives it for IFeatureBuilderFactory): a fragment of the section's profile file with its material, fixed
+    /// Builds a straight beam at a placement (the placement command's container gives it for
+    /// IFeatureBuilderFactory): a fragment of the section's profile file with its material, fixed
     /// by the placement's coordinate system and tagged as a straight beam (so the context menu finds it again).
     /// </summary>
     public class FeatureBuilderFactory : IFeatureBuilderFactory

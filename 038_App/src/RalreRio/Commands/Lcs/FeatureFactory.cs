@@ -7,8 +7,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace RalreRio.Commands.Lcs
 {
     /// <summary>
-    /// Reads a straight beam back from its fragment and gives an existing beam another section (written for the build
-    /// from its callers in 038; FragmentCommand2 calls it by its one-letter names a and A): the beam's coordinate system
+    /// Reads a straight beam back from its fragment and gives an existing beam another section
+    /// (FragmentCommand2 calls it by its one-letter names a and A): the beam's coordinate system
     /// is the one the fragment is fixed by, its profile the catalogue's profile of the fragment's file, its material the
     /// fragment's, its length the fragment's length variable.
     /// </summary>

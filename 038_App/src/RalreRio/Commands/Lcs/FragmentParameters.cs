@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace RalreRio.Commands.Lcs
 {
     /// <summary>
-    /// The placement of a beam being edited (written for the build from its caller, the placement command): the beam's
+    /// The placement of a beam being edited by the placement command: the beam's
     /// fragment and the name of the fragment's own coordinate system it is fixed by; applying it fixes the fragment by
     /// that system again at the coordinate system it is fixed to, so editing starts from where the beam stands.
     /// </summary>

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 
 namespace RalreRio.Commands.Lcs
 {
-    /// <summary>A fragment's variable as a parameter (written for the build from its caller, the placement command): its value, or null when the fragment has no variable of that name.</summary>
+    /// <summary>A fragment's variable as a parameter, as the placement command reads it: its value, or null when the fragment has no variable of that name.</summary>
     public static class FragmentVariables
     {
         public static Parameter Find(Fragment3D fragment, string name, bool forChange, string[] alternatives)

@@ -5,7 +5,7 @@ using WELBETOR.RalreRio.Shared.Classes;
 namespace RalreRio.Commands.Lcs
 {
     /// <summary>
-    /// Geometry behind picked objects (written for the build from its callers, the placement command): a reference
+    /// Geometry behind the placement command's picked objects: a reference
     /// coordinate system's own system, the direction an object gives (a coordinate system's axis, a node's or LCS's Z,
     /// a vertex none), or null.
     /// </summary>

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace RalreRio.Commands.Lcs
 {
     /// <summary>
-    /// The point an object gives a beam (written for the build from its callers, the placement command): a node's point,
+    /// The point an object gives a beam in the placement command: a node's point,
     /// a coordinate system's origin, a vertex's point; the point's owner is the object. Null for any other object.
     /// </summary>
     public static class ObjectGeometry

@@ -11,7 +11,7 @@ namespace RalreRio.Commands.Lcs
 {
     /// <summary>
     /// 042's selection command (its filters, marks, state stack and key handling) under the names 038's commands (and
-    /// 046's grating placement) call, written for the build from its callers: a filter by object type or by name at a
+    /// 046's grating placement) call: a filter by object type or by name at a
     /// state (AddFilter, A), the current state (SetState, A), a pick of the current state (HandleStateCommand, and
     /// OnCursorEvent with the picked object as a beam), a key or automenu button (HandleKey, OnKeyPressed(My)), marks
     /// (AddMark, A), and an operation picked to take its section from (EditObject, A(Operation)), which reaches

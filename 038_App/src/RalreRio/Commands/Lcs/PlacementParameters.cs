@@ -5,7 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace RalreRio.Commands.Lcs
 {
-    /// <summary>Where and of what a straight beam is built (written for the build from its caller, the placement command): its section, document, coordinate system, origin and whether it is mirrored.</summary>
+    /// <summary>Where and of what the placement command builds a straight beam: its section, document, coordinate system, origin and whether it is mirrored.</summary>
     public class PlacementParameters
     {
         private readonly EditContext context;
