@@ -32,12 +32,12 @@ namespace SteelPlugin.Tests.App056
             List<Path3D> parts = VectorMath.SplitPath(path, document, true, true);
 
             Assert.Equal(2, parts.Count);
+            // the second path through its edge's points, at the same model points (metres)
             var second = (SplinePath3D)parts[1];
-            double scale = a.UnitScale.GetUnitToMeter(document);
             var end = (BasePoint3D)second.Points[1];
             Assert.Equal(2, second.Points.Length);
-            Assert.Equal(2 / scale, end.Y, 9);
-            Assert.Equal(1 / scale, end.X, 9);
+            Assert.Equal(2, end.Y, 9);
+            Assert.Equal(1, end.X, 9);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using App.Commands;
 using SteelPlugin.Tests.Start;
@@ -75,8 +76,11 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
             var factory = started.Container.Resolve<WELBETOR.RalreRio.Plugins.Beams.Models.Beams.Abstractions.IBeamsOnPathFactory>();
             var settings = new global::BeamOnPathFavorites.BeamOnPathSettings(document, section, path, new Direction(0, 0, 1)) { RotationAngle = new Parameter(0.0) };
             var beam = factory.CreateBeamOnPath(settings).GetBeam();
+            // the command applies the document's changes once the beam is made (the host rebuilds its operations)
+            document.ApplyChanges(true);
 
-            // the beam is a bend along the path, one trim entry a segment; done, a fragment of the profile a segment
+            // the beam is a bend along the path, one trim entry a segment; done (the finish key), a fragment of the
+            // profile a segment, standing at its segment's start and running along it (model geometry: metres)
             var bend = document.GetObjects().OfType<ExternalOperation>().Single(o => o.TypeID == 1002);
             Assert.Same(path, ((App.Extrusion.BendOperation)bend.ConstObject).GetPath());
             Assert.Equal(2, beam.TrimTarget.Items.Count);
@@ -84,6 +88,10 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
             var fragments = document.GetObjects().OfType<Fragment3D>().ToList();
             Assert.Equal(2, fragments.Count);
             Assert.All(fragments, f => Assert.Equal(started.Profiles[1].FilePath, f.FilePath));
+            Assert.Equal(new[] { 0.0, 1.0 }, fragments.Select(f => Math.Round(f.TargetLCS.Geometry.Origin.X, 9)));
+            Assert.All(fragments, f => Assert.Equal(0.0, f.TargetLCS.Geometry.Origin.Y, 9));
+            Assert.Equal(1.0, fragments[0].TargetLCS.Geometry.DirectionX.X, 9);
+            Assert.Equal(1.0, fragments[1].TargetLCS.Geometry.DirectionX.Y, 9);
         }
 
         [Fact]

@@ -139,14 +139,14 @@ namespace SteelPlugin.Tests.Extrusion
 
             // cut only when the bend is set to (its reversed flag): a mitred right angle in the plane of the section's side
             // axis (its X axis is the bend's direction, up) turns both ends' cuts by 45 degrees towards the side: the end's
-            // twist of the first segment, the start's of the second
+            // twist of the first segment, the start's of the second (the flag marks no change: a full regeneration)
             ((App.Extrusion.BendOperation)bend).SetReversed(true);
-            operation.Regenerate(true);
+            operation.Regenerate(false);
             Assert.Equal(45, Math.Abs(Real(operation, Text("Codes") + "0")), 6);
             Assert.Equal(45, Math.Abs(Real(operation, Text("Text28") + "1")), 6);
             Assert.Equal(0, Real(operation, Text("Text27") + "1"), 6);
             ((App.Extrusion.BendOperation)bend).SetReversed(false);
-            operation.Regenerate(true);
+            operation.Regenerate(false);
             Assert.Equal(0, Real(operation, Text("Codes") + "0"), 9);
 
             // a segment of no length (within 1e-5) is refused with a warning

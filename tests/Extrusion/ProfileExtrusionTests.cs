@@ -65,7 +65,7 @@ namespace SteelPlugin.Tests.Extrusion
             ProxyOperation.TexturedBody solid = Assert.Single(proxy.Solids);
             // thickness and both offsets along the normal (Z), in the geometry's units (metres); the profile's width across
             Assert.Equal(0.015, Extent(solid, new Direction(0, 0, 1)), 9);
-            Assert.Equal(100, Extent(solid, new Direction(1, 0, 0)), 9);
+            Assert.Equal(0.1, Extent(solid, new Direction(1, 0, 0)), 9);
             // named after its profile and its whole length
             Assert.StartsWith("plate", proxy.HostTypeName);
             Assert.Contains("15", proxy.HostTypeName);
@@ -106,11 +106,10 @@ namespace SteelPlugin.Tests.Extrusion
 
             operation.Regenerate(true);
 
-            // the upper plane (0.010 above the lower one) turns by 45 degrees about the X axis: over the profile's 50
-            // along Y it falls by 50, from 0.010 to 0.010 - 50 (the stand-in's sketch lies in document units, the lengths
-            // are scaled to metres), so the solid reaches from there up to 0.010
+            // the upper plane (0.010 above the lower one) turns by 45 degrees about the X axis: over the profile's 0.050
+            // along Y it falls by 0.050, from 0.010 to -0.040, so the solid reaches from there up to 0.010
             BaseBody solid = ((ProxyOperation)operation.ConstObject).Solids.Single();
-            Assert.Equal(50, Extent(solid, new Direction(0, 0, 1)), 6);
+            Assert.Equal(0.050, Extent(solid, new Direction(0, 0, 1)), 9);
         }
 
         [Fact]

@@ -87,7 +87,7 @@ namespace SteelPlugin.Tests.Imports
             Assert.Equal(new double[] { 49.5, 79.5 }, plates.Select(x => Real(x, "SheetHParameter")));
             List<SketchProfile> contours = document.GetObjects().OfType<SketchProfile>().Where(x => !x.Auxiliary).ToList();
             Assert.Equal(new[] { 4, 4 }, contours.Select(x => x.GetOutlines().OfType<SegmentOutline>().Count()));
-            Assert.Equal(100, contours[1].Geometry.SheetBox.Maximum.Z);
+            Assert.Equal(0.1, contours[1].Geometry.SheetBox.Maximum.Z, 9);
 
             List<Fragment3D> rods = Rods(document);
             Assert.Equal(new[] { "HEA100.grb", "IPE80.grb" }, rods.Select(x => Path.GetFileName(x.FilePath)));

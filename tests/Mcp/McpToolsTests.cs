@@ -140,7 +140,7 @@ namespace SteelPlugin.Tests.Mcp
         private static Path3D StraightPath(Document document)
         {
             var path = new Path3D(document);
-            path.Geometry.Contour = new ModelBodies(new ModelBody { Edges = new[] { new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1000) } } });
+            path.Geometry.Contour = new ModelBodies(new ModelBody { Edges = new[] { new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1) } } });
             return path;
         }
 
@@ -152,14 +152,15 @@ namespace SteelPlugin.Tests.Mcp
             var answer = Call("GetString13", new Dictionary<string, object> { ["GetString18"] = Ipe.Guid.ToString(), ["GetString21"] = path.ObjectId.ToString(), ["GetString25"] = "200" });
             Assert.Equal(true, answer["GetString37"]);
             var fragment = (Fragment3D)document.GetObjectById(ObjectId.Parse((string)answer["GetString38"]));
-            Assert.Equal(200, fragment.TargetLCS.Geometry.Origin.X, 6);
+            // 200 mm along the 1 m path: the fragment stands at 0.2 m and runs the 800 mm to the path's end
+            Assert.Equal(0.2, fragment.TargetLCS.Geometry.Origin.X, 9);
             Assert.Equal(1, fragment.TargetLCS.Geometry.DirectionX.X, 6);
             Assert.Equal(800, fragment.GetVariableValue("LengthProperty", false).RealValue.Value, 6);
 
             // from the path's end: 200 back from its end, towards its start
             answer = Call("GetString13", new Dictionary<string, object> { ["GetString18"] = Ipe.Guid.ToString(), ["GetString21"] = path.ObjectId.ToString(), ["GetString25"] = 200.0, ["GetString28"] = "GetString55" });
             fragment = (Fragment3D)document.GetObjectById(ObjectId.Parse((string)answer["GetString38"]));
-            Assert.Equal(800, fragment.TargetLCS.Geometry.Origin.X, 6);
+            Assert.Equal(0.8, fragment.TargetLCS.Geometry.Origin.X, 9);
             Assert.Equal(-1, fragment.TargetLCS.Geometry.DirectionX.X, 6);
         });
 

@@ -83,7 +83,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Assert.Equal(saved.ToString(), BoltOptions.AppState.ZE);
         }
 
-        /// <summary>Two plates 20 thick (first face at z = 0, second at z = -20), a node at the origin, an LCS for the axis along X.</summary>
+        /// <summary>Two plates 20 mm thick (first face at z = 0, second at z = -0.020 m), a node at the origin, an LCS for the axis along X.</summary>
         private static BoltConnectionEditor Connection(Document document)
         {
             var editor = new BoltConnectionEditor(document);
@@ -99,7 +99,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
                 face.Geometry.Plane = new ModelPlane(new BasePoint3D(0, 0, z), new Direction(0, 0, 1), new Direction(1, 0, 0));
                 return face.CreateReference(document);
             }
-            ulong first = Face(0).ObjectId, second = Face(-20).ObjectId;
+            ulong first = Face(0).ObjectId, second = Face(-0.020).ObjectId;
             editor.AddNode(node.ObjectId);
             editor.SetAxisLcs(axis.ObjectId);
             editor.SetFirstFace(first, node.ObjectId, top.ObjectId);
@@ -123,17 +123,18 @@ namespace SteelPlugin.Tests.ParameterDialogs
 
             var bolts = editor.Preview(document);
 
-            // 3 x 2 bolts 80 and 60 apart from the node, each a screw at the first face pointing into the plates
+            // 3 x 2 bolts 80 and 60 mm apart from the node, each a screw at the first face pointing into the plates (model
+            // geometry: metres)
             Assert.Equal(6, bolts.Count);
             var heads = bolts.Select(b => ((Fragment3D)b.Root).TargetLCS.Geometry.Origin).ToList();
-            Assert.Equal(new[] { (0.0, 0.0), (80, 0), (160, 0), (0, 60), (80, 60), (160, 60) }, heads.Select(p => (Math.Round(p.X, 6), Math.Round(p.Y, 6))));
+            Assert.Equal(new[] { (0.0, 0.0), (0.08, 0), (0.16, 0), (0, 0.06), (0.08, 0.06), (0.16, 0.06) }, heads.Select(p => (Math.Round(p.X, 6), Math.Round(p.Y, 6))));
             Assert.All(heads, p => Assert.Equal(0, p.Z, 6));
             Assert.All(bolts, b => Assert.Equal(-1, ((Fragment3D)b.Root).TargetLCS.Geometry.DirectionZ.Z, 6));
             // with the nut and both washers of the default bolt; the nuts on the second face
             var fragments = document.GetObjects().OfType<Fragment3D>().ToList();
             Assert.Equal(6, fragments.Count(f => f.Name == "Nut"));
             Assert.Equal(12, fragments.Count(f => f.Name.StartsWith("Washer")));
-            Assert.All(fragments.Where(f => f.Name == "Nut"), f => Assert.Equal(-20, f.TargetLCS.Geometry.Origin.Z, 6));
+            Assert.All(fragments.Where(f => f.Name == "Nut"), f => Assert.Equal(-0.020, f.TargetLCS.Geometry.Origin.Z, 9));
             // a hole of the bore hole's diameter in each plate at each bolt
             var holes = document.GetObjects().OfType<Hole>().ToList();
             Assert.Equal(12, holes.Count);
@@ -155,7 +156,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             editor.BoltArray.BoltType = 1;
             var heads = editor.Preview(document).Select(b => ((Fragment3D)b.Root).TargetLCS.Geometry.Origin).ToList();
             Assert.Equal(4, heads.Count);
-            Assert.All(heads, p => Assert.Equal(50, Math.Sqrt(p.X * p.X + p.Y * p.Y), 6));
+            Assert.All(heads, p => Assert.Equal(0.050, Math.Sqrt(p.X * p.X + p.Y * p.Y), 9));
             Assert.DoesNotContain(document.GetObjects().OfType<Fragment3D>(), f => f.Name == "Nut");
 
             // a row of two centred on the node
@@ -165,7 +166,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             editor.BoltArray.A(Enumerable.Range(0, 7).Select(_ => new Parameter(100)).ToList());
             editor.BoltArray.d().A(BoltLayouts.AlignmentValue.Center);
             heads = editor.Preview(document).Select(b => ((Fragment3D)b.Root).TargetLCS.Geometry.Origin).ToList();
-            Assert.Equal(new[] { -50.0, 50.0 }, heads.Select(p => Math.Round(p.X, 6)));
+            Assert.Equal(new[] { -0.05, 0.05 }, heads.Select(p => Math.Round(p.X, 9)));
         }
 
         [Fact]
@@ -232,7 +233,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".grb");
             System.IO.File.WriteAllText(path, string.Empty);
             var source = Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ReadOnly = true });
-            new Node3D(source) { Name = Text(114) }.Geometry.Point = new BasePoint3D(10, 20, 0);
+            new Node3D(source) { Name = Text(114) }.Geometry.Point = new BasePoint3D(0.010, 0.020, 0);
             var mounting = new LCS(source) { Name = Text(124) };
             mounting.Geometry.DirectionX = new ModelDirection(0, 1, 0);
             mounting.Geometry.DirectionY = new ModelDirection(-1, 0, 0);
@@ -242,7 +243,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             // behind the check: the marking command opens its properties window (the slotted-hole layout drawing); a pick
             // that is no bolt is passed over; the array is edited in the window (three holes in a row, pushed into the
             // marking when the window reports a change); the bolt is picked, R shows its marks, Enter keeps them: a node
-            // at each hole 100 apart, from the bolt's node along its X direction
+            // at each hole 100 mm (0.1 m) apart, from the bolt's node along its X direction
             new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id);
             var plugin = (MainPlugin)Host.GetType().GetField("commandContext", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Host);
             var states = (System.Collections.Generic.Stack<object>)typeof(MainPlugin).GetField("stateStack", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(plugin);
@@ -259,8 +260,8 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Press(state, KeyCode.None, bolt);
             Press(state, (KeyCode)82);
             Press(state, (KeyCode)1014);
-            var marks = document.GetObjects().OfType<Node3D>().Where(n => !(n is ReferenceNode3D) && n != other).Select(n => (Math.Round(n.Geometry.Point.X, 6), Math.Round(n.Geometry.Point.Y, 6))).ToList();
-            Assert.Equal(new[] { (10.0, 20.0), (10, 120), (10, 220) }, marks);
+            var marks = document.GetObjects().OfType<Node3D>().Where(n => !(n is ReferenceNode3D) && n != other).Select(n => (Math.Round(n.Geometry.Point.X, 9), Math.Round(n.Geometry.Point.Y, 9))).ToList();
+            Assert.Equal(new[] { (0.010, 0.020), (0.010, 0.120), (0.010, 0.220) }, marks);
             Assert.False(document.IsChanging());
         }
     }

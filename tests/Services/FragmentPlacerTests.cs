@@ -80,7 +80,8 @@ namespace SteelPlugin.Tests.Services
         public void Evaluate_WithATarget_BindsThePlacementAtTheFragmentsCentreNode() => WithSource((source, document) =>
         {
             new LCS(source) { Name = g.ModelContext.TopLcsId };
-            var node = new CoordinateNode3D(source) { Name = g.ModelContext.CenterNodeId, X = new Parameter(7) };
+            // the centre node 700 mm along X: its point, in metres, is the anchor
+            var node = new CoordinateNode3D(source) { Name = g.ModelContext.CenterNodeId, X = new Parameter(700) };
             node.Regenerate(true);
             var definition = new FragmentDefinition { IsPlacementEnabled = true };
             var context = new LcsPlacementContext(document, definition, new PointsLCS(document)) { TargetReference = new FragmentSelection.SelectionSet() };
@@ -90,7 +91,7 @@ namespace SteelPlugin.Tests.Services
             Fragment3D fragment = placed.Fragment.Fragment;
             Assert.True(placed.Placement.IsApplied);
             Assert.True(placed.Result);
-            Assert.Equal(7, placed.Placement.AnchorPoint.X);
+            Assert.Equal(0.7, placed.Placement.AnchorPoint.X, 9);
             Assert.Equal(new TFlex.Model.ModelObject[] { fragment }, placed.ResultObjects);
             Assert.Equal((double)(uint)placed.Placement.ObjectId, fragment.GetAttributes().GetRealAttribute(PlacementOperation.AttributeName));
         });

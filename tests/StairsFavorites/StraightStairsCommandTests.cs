@@ -121,6 +121,12 @@ namespace SteelPlugin.Tests.StairsFavorites
                 Assert.Equal(2000, flight.GetVariableValue("LazyString88", false).RealValue.Value);
                 var lcs = (LCS)command.GetType().GetField("lcs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
                 Assert.Same(lcs, flight.TargetLCS);
+                // the flight's coordinate system stands at the bottom node, its X axis pointing at the top node raised by
+                // the flight's height (the builder moves its helper node up by it): from (0, 0, 0) towards (3, 0, 4)
+                Assert.Equal(0.0, lcs.Geometry.Origin.X, 9);
+                Assert.Equal(0.6, lcs.Geometry.DirectionX.X, 9);
+                Assert.Equal(0.0, lcs.Geometry.DirectionX.Y, 9);
+                Assert.Equal(0.8, lcs.Geometry.DirectionX.Z, 9);
             }
             finally
             {

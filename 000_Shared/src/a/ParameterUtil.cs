@@ -57,9 +57,9 @@ namespace a
         public static int ToInteger(Parameter parameter) => (int)System.Math.Round(parameter.Value);
 
         /// <summary>
-        /// A length of the document (millimetres) in the model's units (metres), as a move of a transformation takes it
-        /// (written for 057's staircase builder, which shifts a helper point by a flight's first-step length).
+        /// A length parameter's number in the units the model's parameters are given in (the document's), as a move of a
+        /// transformation takes it.
         /// </summary>
-        public static double ToModelUnits(Parameter parameter) => parameter.Value / 1000.0;
+        public static double ToModelUnits(Parameter parameter) => parameter.Value;
     }
 }

@@ -7,8 +7,10 @@ namespace a
 {
     /// <summary>
     /// What 006's railing code asks of a document or a built fragment: the document's length unit in metres
-    /// (A/GetUnitScale/GetScale/GetLengthFactor: model lengths are divided by it to give the document's numbers, 000's
-    /// UnitScale), the document's id a command is built with (GetView/GetModelDocument), and the document's variables:
+    /// (A/GetUnitScale/GetScale/GetLengthFactor, 000's UnitScale: model lengths are divided by it to give the document's
+    /// numbers, as the bend builder's measured spans and the nodes' coordinates are; the document's lengths are multiplied
+    /// by it to give model ones, as the connector sizes, step offsets and sweep offsets are), the document's id a command is
+    /// built with (GetView/GetModelDocument), and the document's variables:
     /// whether it has one of a name (b), its text (C) and its number (c).
     /// </summary>
     internal static partial class DocumentHelper

@@ -59,13 +59,22 @@ namespace Attachments
         public static ModelObject a(Document document, ulong id) => document.GetObjectById((ObjectId)id);
 
         /// <summary>
-        /// Whether a face reference still resolves: its topology is a face that still lies on a body (the stand-in's
-        /// topology is exact, so the tolerance of the host's geometric match is not needed).
+        /// Whether a face reference still resolves: its topology is a face that lies on a body, and the body holds a face at
+        /// its place within the tolerance (the face itself, or a face on the same plane).
         /// </summary>
         public static bool A(TopolReference reference, double tolerance)
         {
-            return reference?.Topol is ModelFace face && face.Body != null;
+            if (!(reference?.Topol is ModelFace face) || face.Body == null)
+            {
+                return false;
+            }
+            BasePlane plane = PlaneOf(face);
+            return face.Body.Faces.Any(other => other == face || plane != null && PlaneOf(other) is BasePlane found
+                && Math.Abs(Math.Abs(found.Normal.NormalizedVector() * plane.Normal.NormalizedVector()) - 1.0) <= tolerance
+                && plane.PointProjection(found.Origin).Distance(found.Origin) <= tolerance);
         }
+
+        private static BasePlane PlaneOf(ModelFace face) => face.Geometry.Plane ?? ((face.Surface ?? face.Geometry.Surface) as BasePlaneSurface)?.Plane;
 
         /// <summary>Whether an edge reference still resolves: its topology is an edge.</summary>
         public static bool a(TopolReference reference, double tolerance)

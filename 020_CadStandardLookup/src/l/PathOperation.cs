@@ -29,7 +29,7 @@ namespace l
             this.baseDirection = baseDirection;
         }
 
-        /// <summary>The distance from the path's origin.</summary>
+        /// <summary>The distance from the path's origin (in document units).</summary>
         public void A(Parameter distance) => this.distance = distance;
 
         public void A(G.DirectionMode mode) => this.mode = mode;
@@ -44,7 +44,8 @@ namespace l
             if (length <= 0 || profile?.Profile == null)
                 return null;
             bool fromEnd = mode == G.DirectionMode.PlaceOnBeamEnd || mode == G.DirectionMode.PlaceTo2DEnd;
-            double at = fromEnd ? length - distance.Value : distance.Value;
+            double along = distance.Value * new UnitConverter(document).Scale;
+            double at = fromEnd ? length - along : along;
             Point3D start = line.GetPoint(at);
             Point3D end = line.GetPoint(fromEnd ? 0 : length);
             if (start.Distance(end) <= 1e-9)

@@ -74,12 +74,14 @@ namespace BoltVariables
                     break;
             }
             double angle = this.data.G().Value * Math.PI / 180d;
+            // the layout is in document units, the model in metres
+            double scale = new UnitConverter(this.document).Scale;
             foreach (PointF hole in holes)
             {
                 double hx = (hole.X + dx) * Math.Cos(angle) - hole.Y * Math.Sin(angle);
                 double hy = (hole.X + dx) * Math.Sin(angle) + hole.Y * Math.Cos(angle);
                 var mark = new Node3D(this.document);
-                mark.Geometry.Point = new Point3D(this.point) + x * hx + y * hy;
+                mark.Geometry.Point = new Point3D(this.point) + x * (hx * scale) + y * (hy * scale);
                 this.marks.Add(mark);
             }
             this.marked = this.operation;

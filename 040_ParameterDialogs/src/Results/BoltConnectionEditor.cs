@@ -194,9 +194,11 @@ namespace Results
                 if (origin == null)
                     continue;
                 BasePoint3D onFace = first.Geometry.Plane != null ? first.Geometry.Plane.PointProjection(origin) : origin;
+                // the layout is in document units, the model in metres
+                double scale = new UnitConverter(document).Scale;
                 foreach (PointF position in this.Layout())
                 {
-                    Point3D at = new Point3D(onFace) + x * position.X + y * position.Y;
+                    Point3D at = new Point3D(onFace) + x * (position.X * scale) + y * (position.Y * scale);
                     double clamp = secondPlane == null ? 0d : Math.Abs((new Point3D(secondPlane.PointProjection(at)) - at) * n);
                     bool fromSecond = this.BoltArray.MountingDirection == 1;
                     Point3D head = fromSecond ? at - n * clamp : at;

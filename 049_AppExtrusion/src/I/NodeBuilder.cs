@@ -22,13 +22,12 @@ namespace I
             this.operation = operation;
         }
 
-        private Parameter Coordinate(string name, double scale) => new Parameter((operation?.GetRealProperty(name) ?? 0.0) * scale);
+        private Parameter Coordinate(string name) => new Parameter(operation?.GetRealProperty(name) ?? 0.0);
 
-        /// <summary>A node in the document at the properties' point.</summary>
+        /// <summary>A node in the document at the properties' point (its coordinates the properties, in document units).</summary>
         public Node3D CreatePoint(Document document)
         {
-            double scale = new UnitConverter(document).Scale;
-            var node = new CoordinateNode3D(document) { X = Coordinate(x, scale), Y = Coordinate(y, scale), Z = Coordinate(z, scale) };
+            var node = new CoordinateNode3D(document) { X = Coordinate(x), Y = Coordinate(y), Z = Coordinate(z) };
             node.Regenerate(true);
             return node;
         }

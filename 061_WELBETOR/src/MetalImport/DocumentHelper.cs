@@ -6,13 +6,14 @@ namespace MetalImport
     internal static class DocumentHelper
     {
         /// <summary>
-        /// Document length units per metre (1000 for a document in millimetres).
+        /// The size of the document's length unit in metres (0.001 for a document in millimetres): a model length divided
+        /// by it is in document units.
         /// </summary>
-        public static double GetUnitFactor(Document document) => 1.0 / new UnitConverter(document).Scale;
+        public static double GetUnitFactor(Document document) => new UnitConverter(document).Scale;
 
         /// <summary>
-        /// The model's own (global) coordinate system: at the origin, with the global axes.
+        /// The model's own (global) coordinate system: the document's main LCS.
         /// </summary>
-        public static LCS GetModelLcs(Document document) => new LCS();
+        public static LCS GetModelLcs(Document document) => a.UnitScale.GetMainLcs(document);
     }
 }

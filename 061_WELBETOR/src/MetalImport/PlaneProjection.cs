@@ -3,13 +3,13 @@ using TFlex.Model.Model3D.Geometry;
 namespace MetalImport
 {
     /// <summary>
-    /// Projects 3D points onto a plane and gives their coordinates along the plane's X axis and its Y axis (normal × X).
-    /// The unit factor scales a point into the plane's units first (1000 for a point in metres on a plane in millimetres).
+    /// Projects model points (metres) onto a plane and gives their coordinates along the plane's X axis and its Y axis
+    /// (normal × X) in the plane's units: the unit factor is their size in metres (0.001, millimetres, unless set).
     /// </summary>
     internal class PlaneProjection
     {
         private readonly BasePlane plane;
-        private double unitFactor = 1;
+        private double unitFactor = 0.001;
 
         public PlaneProjection(BasePlane plane)
         {
@@ -27,8 +27,8 @@ namespace MetalImport
         {
             BaseDirection x = plane.XAxis.NormalizedVector();
             BaseDirection y = plane.Normal.CrossProduct(x).NormalizedVector();
-            var offset = new Direction(point.X * unitFactor - plane.Origin.X, point.Y * unitFactor - plane.Origin.Y, point.Z * unitFactor - plane.Origin.Z);
-            return new TFlex.Drawing.Point(offset * x, offset * y);
+            var offset = new Direction(point.X - plane.Origin.X, point.Y - plane.Origin.Y, point.Z - plane.Origin.Z);
+            return new TFlex.Drawing.Point(offset * x / unitFactor, offset * y / unitFactor);
         }
     }
 }

@@ -56,7 +56,7 @@ namespace MetalImport
         public double GetSecondThickness() => 0;
 
         /// <summary>
-        /// The length of the last fragment created, 0 before any.
+        /// The length of the last fragment created, in document units; 0 before any.
         /// </summary>
         public double GetLength() => length;
 
@@ -77,7 +77,7 @@ namespace MetalImport
             lcs.VisibleInScene = false;
             lcs.Regenerate(false);
             fragment.FixByFragmentLCS(position, lcs);
-            length = start.Distance(end);
+            length = start.Distance(end) / new UnitConverter(document).Scale;
             FragmentHelper.WriteProperty(fragment, ResourceKeys.LengthProperty(), length, ResourceKeys.LengthUnit());
             FragmentHelper.WriteProperty(fragment, ResourceKeys.WidthProperty(), GetWidth(), ResourceKeys.LengthUnit());
             FragmentHelper.WriteProperty(fragment, ResourceKeys.HeightProperty(), GetHeight(), ResourceKeys.LengthUnit());

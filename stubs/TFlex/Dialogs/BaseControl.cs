@@ -56,6 +56,9 @@ namespace TFlex.Dialogs
         /// <summary>How the control is placed across the width of its cell.</summary>
         public HorizontalAlignment HorizontalAlignment { get; set; }
 
+        /// <summary>The gap the dialog keeps round the control in its cell (a few pixels unless set).</summary>
+        public double Margin { get; set; } = 2.0;
+
         /// <summary>The controls a container holds (a group's or frame's own list).</summary>
         public virtual List<BaseControl> Children => children ?? (children = new List<BaseControl>());
 

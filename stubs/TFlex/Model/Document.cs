@@ -101,10 +101,14 @@ namespace TFlex.Model
             }
         }
 
+        /// <summary>Takes the changes into the model: its variables are evaluated and, asked to regenerate, its operations rebuilt.</summary>
         public bool ApplyChanges(bool regenerate)
         {
             foreach (Variable variable in GetVariables())
-                variable.Regenerate(regenerate);
+                variable.Regenerate(true);
+            if (regenerate)
+                foreach (Model3D.Operation operation in objects.OfType<Model3D.Operation>().ToArray())
+                    operation.Regenerate(true);
             return true;
         }
 
@@ -229,12 +233,12 @@ namespace TFlex.Model
         /// <summary>Regenerates the document's objects (variables first, as ApplyChanges does).</summary>
         public void Regenerate(RegenerateOptions options)
         {
-            bool full = options != null && options.Full;
+            bool updateOnly = options == null || !options.Full;
             foreach (Variable variable in GetVariables())
-                variable.Regenerate(full);
+                variable.Regenerate(updateOnly);
             foreach (ModelObject modelObject in objects.ToArray())
                 if (!(modelObject is Variable))
-                    modelObject.Regenerate(full);
+                    modelObject.Regenerate(updateOnly);
     }
 
         /// <summary>The document's title: its file name without the extension (empty for a new document).</summary>

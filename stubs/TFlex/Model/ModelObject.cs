@@ -46,7 +46,7 @@ namespace TFlex.Model
 
         public Attributes GetAttributes() => attributes;
 
-        public virtual void Regenerate(bool full)
+        public virtual void Regenerate(bool updateOnly)
         {
         }
     
@@ -72,10 +72,10 @@ namespace TFlex.Model
 
         public bool IsInModelObjectGroup => ModelObjectGroup != null;
 
-        /// <summary>Regenerates the object (not fully).</summary>
+        /// <summary>Regenerates the object (an update only, not a full regeneration).</summary>
         public void Regenerate()
         {
-            Regenerate(false);
+            Regenerate(true);
         }
 
         /// <summary>Whether the object is gone: deleted from its document, or made in none.</summary>

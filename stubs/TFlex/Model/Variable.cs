@@ -69,7 +69,7 @@ namespace TFlex.Model
             }
         }
 
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
             Evaluate();
         }

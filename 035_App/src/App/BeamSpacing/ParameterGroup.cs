@@ -12,11 +12,16 @@ namespace App.BeamSpacing
         {
         }
 
-        /// <summary>
-        /// The stand-in's dialog grid puts no gap between cells, so there is no spacing to take away.
-        /// </summary>
+        /// <summary>Puts the row's cells next to each other: their controls keep no gap round them.</summary>
         public void RemoveSpacing()
         {
+            foreach (ControlBase cell in GetCells())
+            {
+                if (cell.GetControl() != null)
+                {
+                    cell.GetControl().Margin = 0.0;
+                }
+            }
         }
     }
 }

@@ -20,7 +20,7 @@ namespace TFlex.Model.Model3D
 
         public Workplane WorkSurface { get; set; }
 
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
             BasePlane plane = WorkSurface.Geometry.Plane;
             BaseDirection x = plane.XAxis.NormalizedVector();

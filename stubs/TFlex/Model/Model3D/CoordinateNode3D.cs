@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Model.Model3D
 {
-    /// <summary>A 3D node given by its coordinates.</summary>
+    /// <summary>A 3D node given by its coordinates in the document's units; its point is in the model's (metres).</summary>
     public class CoordinateNode3D : Node3D
     {
         public CoordinateNode3D(Document document) : base(document)
@@ -16,9 +16,10 @@ namespace TFlex.Model.Model3D
 
         public Parameter Z { get; set; } = new Parameter(0.0);
 
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
-            Geometry.Point = new BasePoint3D(X.Value, Y.Value, Z.Value);
+            double scale = new UnitConverter(Document).Scale;
+            Geometry.Point = new BasePoint3D(X.Value * scale, Y.Value * scale, Z.Value * scale);
         }
     }
 }

@@ -52,10 +52,10 @@ namespace TFlex.Model.Model3D
             return proxy.HostTextProp(name);
         }
 
-        /// <summary>Builds the operation: its plug-in object makes the geometry.</summary>
-        public override void Regenerate(bool full)
+        /// <summary>Builds the operation: its plug-in object makes the geometry (an update only when the plug-in object says it changed).</summary>
+        public override void Regenerate(bool updateOnly)
         {
-            if (ConstObject is ProxyOperation proxy && (full || proxy.HostIsReallyChanged()))
+            if (ConstObject is ProxyOperation proxy && (!updateOnly || proxy.HostIsReallyChanged()))
                 proxy.HostMakeGeometry();
         }
 

@@ -29,7 +29,6 @@ namespace TFlex.Model.Model3D
         {
             Name = name;
         }
-        public LCS() { }
 
         /// <summary>
         /// Makes the axes square to X (Z = X x Y, Y = Z x X), then applies the transformation groups' steps in order: an

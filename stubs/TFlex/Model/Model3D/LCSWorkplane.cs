@@ -32,7 +32,7 @@ namespace TFlex.Model.Model3D
         }
 
         /// <summary>The plane through the system's origin: XY square to Z along X, ZX square to Y along Z, YZ square to X along Y.</summary>
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
             if (LCS == null)
                 return;

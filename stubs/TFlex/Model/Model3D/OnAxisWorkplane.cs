@@ -16,7 +16,7 @@ namespace TFlex.Model.Model3D
         public ModelAxis AxisOnWorkplane { get; set; }
 
         /// <summary>The plane through Location (the axis origin when none is set) with the axis as its normal.</summary>
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
             if (AxisOnWorkplane == null)
                 return;

@@ -23,7 +23,7 @@ namespace TFlex.Model.Model3D
         /// The plane through the three points: its X axis runs from the first point to the second, its normal is
         /// X × (third - first), and its origin is Location (the first point when no location is set).
         /// </summary>
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
             BasePoint3D first = Point(FirstPointOnWorkplane);
             Direction x = new Direction(Point(SecondPointOnWorkplane) - first).NormalizedVector();

@@ -35,9 +35,9 @@ namespace TFlex.Model.Model3D
 
         public Parameter Param { get; set; } = new Parameter(0.0);
 
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
-            base.Regenerate(full);
+            base.Regenerate(updateOnly);
             if (Path is BaseCurve curve)
             {
                 Point3D point = curve.Eval(Param.Value);

@@ -39,7 +39,7 @@ namespace TFlex.Model.Model3D
         public ModelPoint3D PointToAxisY { get; set; }
 
         /// <summary>Axes given by points point from the origin to them.</summary>
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
             // A system with transformations is made afresh from its point and X direction (Y and Z square to X), then
             // its transformation steps are applied in order.

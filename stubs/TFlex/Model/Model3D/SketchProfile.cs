@@ -8,7 +8,8 @@ namespace TFlex.Model.Model3D
 {
     /// <summary>
     /// A profile made of the outlines on the page of its workplane: one edge per outline, laid on the workplane's plane, and
-    /// one planar face with the plane's normal.
+    /// one planar face with the plane's normal. Its points are in model units (the page's units times the document's unit
+    /// scale).
     /// </summary>
     public class SketchProfile : Profile
     {
@@ -20,19 +21,20 @@ namespace TFlex.Model.Model3D
 
         public IList<Outline> GetOutlines() => Document.Objects.OfType<Outline>().Where(x => x.Page != null && x.Page == WorkSurface?.Page).ToList();
 
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
             BasePlane plane = WorkSurface.Geometry.Plane;
             BaseDirection x = plane.XAxis.NormalizedVector();
             BaseDirection y = plane.Normal.CrossProduct(x).NormalizedVector();
+            double scale = new UnitConverter(Document).Scale;
             var body = new ModelBody();
             foreach (Outline outline in GetOutlines())
             {
                 var edge = new ModelEdge();
                 edge.Points.AddRange(outline.GetPoints().Select(p => new Point3D(
-                    plane.Origin.X + p.X * x.X + p.Y * y.X,
-                    plane.Origin.Y + p.X * x.Y + p.Y * y.Y,
-                    plane.Origin.Z + p.X * x.Z + p.Y * y.Z)));
+                    plane.Origin.X + (p.X * x.X + p.Y * y.X) * scale,
+                    plane.Origin.Y + (p.X * x.Y + p.Y * y.Y) * scale,
+                    plane.Origin.Z + (p.X * x.Z + p.Y * y.Z) * scale)));
                 body.Edges = body.Edges.Append(edge).ToArray();
             }
             var face = new ModelFace();

@@ -1,6 +1,7 @@
 // Stand-in of the CAD host's API (see README).
 // A path through its points: regenerated, it builds its geometry from them as the host does: one straight segment
-// (Path3DSegments), edge (of the one wire body of Geometry.Contour and Geometry.Wire) and vertex between each two
+// (Path3DSegments, their ends in the document's units), edge (of the one wire body of Geometry.Contour and Geometry.Wire,
+// in the model's units, as its points are) and vertex between each two
 // points in order (from the last back to the first when the path closes; the other way when reversed); a path of one
 // segment is that line (Geometry.Curve, Axis, LineDirection). A smooth spline through the points is approximated by
 // this polyline: no caller reads its curvature (they read its segments, edges, vertices and wire), and only the
@@ -24,9 +25,9 @@ namespace TFlex.Model.Model3D
         protected virtual bool Closed => false;
 
         /// <summary>Builds the path's segments, edges and wire from its points (see the file's top).</summary>
-        public override void Regenerate(bool full)
+        public override void Regenerate(bool updateOnly)
         {
-            base.Regenerate(full);
+            base.Regenerate(updateOnly);
             var points = new List<BasePoint3D>();
             foreach (object item in Points)
             {
@@ -37,6 +38,7 @@ namespace TFlex.Model.Model3D
                 points.Add(points[0]);
             if (Reverse)
                 points.Reverse();
+            double scale = new UnitConverter(Document).Scale;
             var segments = new List<Path3DSegment>();
             var edges = new List<ModelEdge>();
             var vertices = new List<BaseVertex>();
@@ -59,7 +61,7 @@ namespace TFlex.Model.Model3D
                 if (vertices.Count == 0)
                     vertices.Add(start);
                 vertices.Add(end);
-                segments.Add(new Path3DSegment { Type = Path3DSegmentType.Line, Start = points[i], End = points[i + 1] });
+                segments.Add(new Path3DSegment { Type = Path3DSegmentType.Line, Start = new BasePoint3D(points[i].X / scale, points[i].Y / scale, points[i].Z / scale), End = new BasePoint3D(points[i + 1].X / scale, points[i + 1].Y / scale, points[i + 1].Z / scale) });
             }
             Path3DSegments = segments.ToArray();
             if (edges.Count == 0)

@@ -9,7 +9,7 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public EdgeGeometry Geometry { get; } = new EdgeGeometry();
 
-        /// <summary>Points along the edge from its start to its end, in the document's units.</summary>
+        /// <summary>Points along the edge from its start to its end, in the model's units (metres).</summary>
         public List<Point3D> Points { get; } = new List<Point3D>();
     
         public override IList<Point3D> GetPolyline() => Points;
