@@ -9,7 +9,7 @@ using TFlex.Model.Model3D.Visual;
 namespace i
 {
     /// <summary>
-    /// The frame-filling engine of the "fill a contour" command (written for the build from its callers in
+    /// The frame-filling engine of the "fill a contour" command (used by
     /// ContourEditCommand, PropertiesPanel and ProfileSelector). In: a closed contour (the edges of a profile's bodies, a
     /// path's contours or a loop, lying in one plane), the direction the rods run in, the step between them and the
     /// rods' element (profile and material). Out: the rods that fill the contour, as preview lines and, on Enter, as
@@ -25,7 +25,7 @@ namespace i
     public class ContourEditor
     {
         /// <summary>
-        /// How the rods' direction is found. The profile selector offers the two modes under another version's names:
+        /// How the rods' direction is found. The profile selector offers the two modes under other names:
         /// its first item (Weld) is the first mode, its second (Threaded) the second, so each pair shares a value.
         /// </summary>
         public enum ContourMode
@@ -268,12 +268,14 @@ namespace i
             for (long index = first; index <= last; index++)
             {
                 double height = offset + index * step;
+                // the line as compared with the corners: within the step index's tolerance below a corner's height it is at the corner
+                double level = height + Tolerance * step;
                 var crossings = new List<double>();
                 foreach (var piece in contour)
                 {
                     double h0 = From(piece.Start), h1 = From(piece.End);
                     // half-open, so a line through a corner counts it once
-                    if ((h0 <= height && height < h1) || (h1 <= height && height < h0))
+                    if ((h0 <= level && level < h1) || (h1 <= level && level < h0))
                     {
                         double t = (height - h0) / (h1 - h0);
                         crossings.Add(Along(piece.Start) + (Along(piece.End) - Along(piece.Start)) * t);

@@ -5,7 +5,7 @@ namespace Stairs.Catalog
 {
     /// <summary>
     /// A profile of the catalogue as the stairs take it: its catalogue entry, its material and the builder of its
-    /// fragment (written for the build from 057's callers). The sizes are the entry's: the letter accessors D .. g read
+    /// fragment. The sizes are the entry's: the letter accessors D .. g read
     /// them in the order SectionDimensions takes them (height, width, bar width, flange thickness, transition radius,
     /// flange radius, flange gradient, radius); the builder is 021's, over a SectionModel of the entry.
     /// </summary>
@@ -53,8 +53,8 @@ namespace Stairs.Catalog
 
         public double Radius => Profile.Dimensions.Radius;
 
-        /// <summary>The catalogue gives no weight of its profiles.</summary>
-        public double Weight => 0d;
+        /// <summary>The weight of a metre of the profile, kg/m: its section's area from its dimensions, of steel.</summary>
+        public double Weight => new global::D.ObjectReference(Profile.Dimensions, materialName, null, null).Weight;
 
         public double D() => Profile.Dimensions.Height;
 
