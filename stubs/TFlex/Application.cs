@@ -162,7 +162,6 @@ namespace TFlex
         {
             Update,
             CachedUpdate,
-            NoUpdate,
         }
 
         public static FileLinksRefreshMode FileLinksAutoRefresh { get; set; }

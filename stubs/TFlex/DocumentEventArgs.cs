@@ -6,10 +6,6 @@ namespace TFlex
 {
     public class DocumentEventArgs : EventArgs
     {
-        public DocumentEventArgs()
-        {
-        }
-
         public DocumentEventArgs(TFlex.Model.Document document)
         {
             Document = document;

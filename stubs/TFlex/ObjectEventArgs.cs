@@ -6,10 +6,6 @@ namespace TFlex
 {
     public class ObjectEventArgs : EventArgs
     {
-        public ObjectEventArgs()
-        {
-        }
-
         public ObjectEventArgs(ModelObject obj)
         {
             Object = obj;

@@ -20,8 +20,6 @@ namespace TFlex
 
         public string Name => factory?.Name;
 
-        public PluginFactory Factory => factory;
-
         /// <summary>Host side: the commands the plug-in registered, by id.</summary>
         public Dictionary<int, RegisteredCommand> Commands { get; } = new Dictionary<int, RegisteredCommand>();
 
@@ -107,10 +105,6 @@ namespace TFlex
         public void ShowImportDialog(ShowingImportExportDialogEventArgs args) => ShowingImportDialogEventHandler(args);
 
         internal void RaiseNewDocumentCreated(DocumentEventArgs args) => NewDocumentCreatedEventHandler(args);
-        internal void RaiseDocumentOpen(DocumentEventArgs args) => DocumentOpenEventHandler(args);
-        internal void RaiseSavingDocument(DocumentEventArgs args) => SavingDocumentEventHandler(args);
-        internal void RaiseDocumentSaved(DocumentEventArgs args) => DocumentSavedEventHandler(args);
-        internal void RaiseClosingDocument(DocumentEventArgs args) => ClosingDocumentEventHandler(args);
         internal void RaiseShowingImportDialog(ShowingImportExportDialogEventArgs args) => ShowingImportDialogEventHandler(args);
         internal void RaiseImportDialogShown(ImportExportDialogShownEventArgs args) => ImportDialogShownEventHandler(args);
     }

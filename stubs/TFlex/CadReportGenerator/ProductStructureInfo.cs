@@ -8,11 +8,6 @@ namespace TFlex.CadReportGenerator
     {
         private readonly List<GroupItemInfo> groups = new List<GroupItemInfo>();
 
-        public ProductStructureInfo(TFlex.Model.Data.ProductStructure.Scheme scheme)
-        {
-            Scheme = scheme;
-        }
-
         public TFlex.Model.Data.ProductStructure.Scheme Scheme { get; }
 
         public List<GroupItemInfo> GetGroups() => groups;

@@ -24,12 +24,6 @@ namespace TFlex.Command
 
         public virtual bool OnSelectionFilterButtonClick(int buttonIndex) => false;
 
-        /// <summary>Host side: the selection filter buttons of object types: shown, enabled, checked.</summary>
-        public IReadOnlyDictionary<ObjectType, bool[]> ObjectTypeButtons => objectTypeButtons;
-
-        /// <summary>Host side: the command's own selection filter buttons.</summary>
-        public IReadOnlyList<SelectionFilterButton> OwnSelectionFilterButtons => ownButtons;
-
         private bool[] Button(ObjectType type)
         {
             if (!objectTypeButtons.TryGetValue(type, out var state))

@@ -5,6 +5,5 @@ namespace TFlex.Command
 {
     public class ContinueEventArgs : EventArgs
     {
-        public TFlex.Model.Document Document { get; set; }
     }
 }

@@ -14,11 +14,6 @@ namespace TFlex.Command
         {
             private readonly double value;
 
-            public Coordinate(double value)
-            {
-                this.value = value;
-            }
-
             public int ToInt32() => (int)value;
 
             /// <summary>The coordinate as the host's pointer-sized screen value.</summary>

@@ -5,6 +5,5 @@ namespace TFlex.Command
 {
     public class MouseEventArgs : EventArgs
     {
-        public TFlex.Model.Document Document { get; set; }
     }
 }

@@ -30,9 +30,6 @@ namespace TFlex.Command
 
         public event EventHandler<ChangedEventArgs> Changed;
 
-        /// <summary>The rotations the panel holds, in order.</summary>
-        public IReadOnlyList<KeyValuePair<TransformationCoordinate, Parameter>> Rotations => rotations;
-
         /// <summary>Adds a rotation as the user does in the panel, and raises Changed.</summary>
         public void AddRotation(TransformationCoordinate axis, Parameter angle)
         {

@@ -10,8 +10,6 @@ namespace TFlex.Command
 
         public ObjectType GroupType { get; set; }
 
-        public Document Document { get; set; }
-
         /// <summary>Whether the command accepts the object; the host selects it only then.</summary>
         public bool Result { get; set; } = true;
     

@@ -12,6 +12,5 @@ namespace TFlex.Command
 
         public ObjectType ObjectType { get; set; }
 
-        public Document Document { get; set; }
     }
 }

@@ -33,11 +33,6 @@ namespace TFlex.Dialogs
             GotFocus?.Invoke(this, new BaseEventArgs());
         }
 
-        protected void RaiseLostFocus()
-        {
-            LostFocus?.Invoke(this, new BaseEventArgs());
-        }
-
         public bool IsDisposed { get; private set; }
 
         public void Dispose()

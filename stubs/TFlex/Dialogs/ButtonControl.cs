@@ -25,10 +25,5 @@ namespace TFlex.Dialogs
 
         public event EventHandler<BaseEventArgs> Clicked;
 
-        /// <summary>Presses the button as the user would.</summary>
-        public void PerformClick()
-        {
-            Clicked?.Invoke(this, new BaseEventArgs());
-        }
     }
 }

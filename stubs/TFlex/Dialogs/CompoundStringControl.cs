@@ -6,10 +6,6 @@ namespace TFlex.Dialogs
     /// <summary>A text input; it raises ChangesApplied when the user applies the text, unless its events are suppressed.</summary>
     public class CompoundStringControl : BaseControl
     {
-        public CompoundStringControl()
-        {
-        }
-
         public CompoundStringControl(string name) : base(name)
         {
         }
@@ -29,11 +25,5 @@ namespace TFlex.Dialogs
             SelectionLength = Text?.Length ?? 0;
         }
 
-        /// <summary>Applies the typed text as the user would (Enter).</summary>
-        public void ApplyChanges()
-        {
-            if (!EventsSuppressed)
-                ChangesApplied?.Invoke(this, new BaseEventArgs());
-        }
     }
 }

@@ -73,8 +73,6 @@ namespace TFlex.Dialogs
             columnSpans[(row, column)] = span;
         }
 
-        public int GetColumnSpan(int row, int column) => columnSpans.TryGetValue((row, column), out int span) ? span : 1;
-
         public GridControl(string name) : base(name)
         {
         }

@@ -4,9 +4,6 @@ namespace TFlex.Dialogs
     /// <summary>Which grid lines a list shows.</summary>
     public enum GridLinesVisibility
     {
-        None,
-        Horizontal,
-        Vertical,
-        All
+        None
     }
 }

@@ -6,10 +6,6 @@ namespace TFlex.Dialogs
     /// <summary>A group laying out its child controls in a row or a column, with an optional label.</summary>
     public class GroupControl : BaseControl
     {
-        public GroupControl()
-        {
-        }
-
         public GroupControl(string name) : base(name)
         {
         }

@@ -23,23 +23,13 @@ namespace TFlex.Dialogs
 
         public void SetHeader(int column, string text) => headers[column] = text;
 
-        public string GetHeader(int column) => headers[column];
-
         public int RowCount => rows.Count;
-
-        public void Clear()
-        {
-            rows.Clear();
-            selectedRows.Clear();
-        }
 
         public int AddRow(params string[] cells)
         {
             rows.Add(cells);
             return rows.Count - 1;
         }
-
-        public string GetCell(int row, int column) => rows[row][column];
 
         /// <summary>A row of values (shown as text), as 006's section list adds them.</summary>
         public int AddRow(List<object> cells) => AddRow(Texts(cells));

@@ -7,8 +7,5 @@ namespace TFlex.Dialogs
     {
         Applied = 0,
         Editing = 1,
-        Cancelled = 2,
-        Focused = 3,
-        Suppressed = 4,
     }
 }

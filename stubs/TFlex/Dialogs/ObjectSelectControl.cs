@@ -57,13 +57,6 @@ namespace TFlex.Dialogs
 
         public event System.EventHandler<ObjectSelectControlHighlightEventArgs> ItemHighlighted;
 
-        /// <summary>Highlights a row as the user would, raising ItemHighlighted.</summary>
-        public void HighlightRow(int row)
-        {
-            HighlightedRow = row;
-            ItemHighlighted?.Invoke(this, new ObjectSelectControlHighlightEventArgs());
-        }
-
         public bool AutoEnableButtons { get; set; }
 
         public bool AutoAddLabelColon { get; set; }

@@ -5,11 +5,6 @@ namespace TFlex.Dialogs
     /// <summary>An object added to or removed from an object select control.</summary>
     public class ObjectSelectControlChange
     {
-        public ObjectSelectControlChange(ObjectSelectControlObject plainObject)
-        {
-            PlainObject = plainObject;
-        }
-
         public ObjectSelectControlObject PlainObject { get; }
     }
 }

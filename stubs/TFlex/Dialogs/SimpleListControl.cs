@@ -20,10 +20,6 @@ namespace TFlex.Dialogs
         {
         }
 
-        public SimpleListControl(string name) : base(name)
-        {
-        }
-
         public SimpleListControl(string name, int rowCount, int columnCount) : base(name)
         {
             RowCount = rowCount;
@@ -40,14 +36,6 @@ namespace TFlex.Dialogs
         public double MinHeight { get; set; }
 
         public void SetHeader(int column, string text) => Headers[column] = text;
-
-        public IReadOnlyList<object> GetRowContent(int row)
-        {
-            var cells = new List<object>();
-            for (int column = 0; column < ColumnCount; column++)
-                cells.Add(GetContent(row, column));
-            return cells;
-        }
 
         public void SetRowContent(int row, List<object> content)
         {
@@ -79,15 +67,6 @@ namespace TFlex.Dialogs
 
         public void SetWidthCoefficients(List<double> coefficients) => WidthCoefficients = coefficients.ToArray();
 
-        /// <summary>The user selects these rows.</summary>
-        public void RaiseSelectionChanged(params int[] selectedRows)
-        {
-            SelectedRows.Clear();
-            SelectedRows.AddRange(selectedRows);
-            SelectedRow = selectedRows.Length > 0 ? selectedRows[0] : -1;
-            SelectionChanged?.Invoke(this, new ListControlSelectionChangedEventArgs());
-        }
-
         public int RowCount { get; set; }
 
         public int ColumnCount { get; set; }
@@ -107,8 +86,6 @@ namespace TFlex.Dialogs
         public object GetContent(int row, int column) => contents.TryGetValue(new KeyValuePair<int, int>(row, column), out object content) ? content : null;
 
         public void SetContent(int row, int column, object content) => contents[new KeyValuePair<int, int>(row, column)] = content;
-
-        public Icon GetIcon(int row, int column) => icons.TryGetValue(new KeyValuePair<int, int>(row, column), out Icon icon) ? icon : null;
 
         public void SetIcon(int row, int column, Icon icon) => icons[new KeyValuePair<int, int>(row, column)] = icon;
 

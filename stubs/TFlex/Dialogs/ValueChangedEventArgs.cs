@@ -5,10 +5,6 @@ namespace TFlex.Dialogs
     /// <summary>Raised when a control's value changes.</summary>
     public class ValueChangedEventArgs : BaseEventArgs
     {
-        public ValueChangedEventArgs()
-        {
-        }
-
         public ValueChangedEventArgs(double value)
         {
             Value = value;

@@ -10,9 +10,5 @@ namespace TFlex.Drawing
 
         public Point(double x, double y) { X = x; Y = y; }
 
-        public double DistanceTo(Point other)
-        {
-            return Math.Sqrt((X - other.X) * (X - other.X) + (Y - other.Y) * (Y - other.Y));
-        }
     }
 }

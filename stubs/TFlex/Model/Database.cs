@@ -4,6 +4,5 @@ namespace TFlex.Model
     /// <summary>A table of a document (its internal databases are of this kind).</summary>
     public class Database : ModelObject
     {
-        public Database(Document document) : base(document) { }
     }
 }

@@ -13,16 +13,7 @@ namespace TFlex.Model
     {
         private readonly List<ModelObject> objects = new List<ModelObject>();
 
-        private uint lastId;
-
         public IEnumerable<ModelObject> Objects => this.objects;
-
-        internal void Add(ModelObject modelObject)
-        {
-            modelObject.Document = this;
-            modelObject.ObjectId = ObjectId.Create(++this.lastId);
-            this.objects.Add(modelObject);
-        }
 
         public ModelObject GetObjectById(ObjectId id) => this.objects.FirstOrDefault(o => (uint)o.ObjectId == (uint)id);
         private readonly Attributes attributes = new Attributes();
@@ -150,7 +141,6 @@ namespace TFlex.Model
         public ICollection<Layer> GetLayers() => objects.OfType<Layer>().ToList();
 
         public ICollection<Dimension> GetDimensions() => objects.OfType<Dimension>().ToList();
-        private int changes;
         public DiagnosticsMessageCollection Diagnostics { get; } = new DiagnosticsMessageCollection();
         public Selection Selection { get; } = new Selection();
 

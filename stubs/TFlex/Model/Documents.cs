@@ -9,8 +9,6 @@ namespace TFlex.Model
     {
         private readonly List<Document> items = new List<Document>();
 
-        public int Count => items.Count;
-
         internal void Add(Document document)
         {
             items.Add(document);

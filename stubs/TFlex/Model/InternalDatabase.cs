@@ -7,7 +7,6 @@ namespace TFlex.Model
     public class InternalDatabase : Database
     {
         private readonly List<string> columns = new List<string>();
-        public InternalDatabase(Document document) : base(document) { }
         public int GetColumnCount() => columns.Count;
         public string GetColumnName(int index) => columns[index];
 

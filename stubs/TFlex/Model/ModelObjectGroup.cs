@@ -6,10 +6,6 @@ namespace TFlex.Model
     /// <summary>A named group of model objects of a document; the objects in it name it as their group.</summary>
     public class ModelObjectGroup : ModelObject
     {
-        public ModelObjectGroup(Document document) : base(document)
-        {
-        }
-
         /// <summary>Whether the group stands in no other group.</summary>
         public bool IsOnTopLevel => ModelObjectGroup == null;
 

@@ -38,11 +38,6 @@ namespace TFlex.Model
 
         private readonly System.Collections.Generic.List<RowElementGroup> rowElementGroups = new System.Collections.Generic.List<RowElementGroup>();
 
-        internal void AddRowElementGroup(RowElementGroup group)
-        {
-            rowElementGroups.Add(group);
-        }
-
         public RowElementGroup[] GetRowElementGroups() => rowElementGroups.ToArray();
     }
 }

@@ -11,8 +11,7 @@ namespace TFlex.Model
         {
             Real,
             Text,
-            REAL = Real,
-            TEXT = Text
+            REAL = Real
         }
 
         public class Entry

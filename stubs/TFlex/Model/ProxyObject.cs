@@ -78,9 +78,6 @@ namespace TFlex.Model
         /// <summary>Host side: reads the proxy's data back (as on a document load).</summary>
         public void HostRead(Stream stream, int version) => Read(stream, version);
 
-        /// <summary>Host side: copies the proxy.</summary>
-        public ProxyObject HostClone(IntPtr handle) => Clone(handle);
-
         /// <summary>Host side: the properties the proxy lists.</summary>
         public PropertyArray HostProperties()
         {

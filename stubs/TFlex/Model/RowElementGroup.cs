@@ -7,12 +7,6 @@ namespace TFlex.Model
     /// <summary>A named group of a product structure's rows; each item merges rows whose cells agree.</summary>
     public class RowElementGroup
     {
-        public RowElementGroup(ProductStructure structure, string name)
-        {
-            Name = name;
-            structure?.AddRowElementGroup(this);
-        }
-
         public string Name { get; set; }
 
         public List<Item> Items { get; } = new List<Item>();

@@ -20,7 +20,5 @@ namespace TFlex.Model
             enabled.Add(type);
         }
 
-        /// <summary>True when a pick may return objects of the type.</summary>
-        public bool IsEnabled(ObjectType type) => allTypes || enabled.Contains(type);
     }
 }

@@ -5,12 +5,6 @@ namespace TFlex.Model.Measure
     /// <summary>One value the host measures on objects (a length, an area ...): its name and its number when it has one.</summary>
     public class MeasureResult
     {
-        public MeasureResult(string name, double? realValue)
-        {
-            Name = name;
-            RealValue = realValue;
-        }
-
         public string Name { get; }
 
         public double? RealValue { get; }

@@ -6,10 +6,6 @@ namespace TFlex.Model.Model2D
 {
     public class Construction : ModelObject
     {
-        public Construction()
-        {
-        }
-
         public Construction(Document document) : base(document)
         {
         }

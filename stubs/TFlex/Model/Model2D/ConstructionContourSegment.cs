@@ -5,10 +5,6 @@ namespace TFlex.Model.Model2D
     /// <summary>A contour segment that runs along a construction line between two nodes.</summary>
     public class ConstructionContourSegment : ContourSegment
     {
-        public ConstructionContourSegment()
-        {
-        }
-
         /// <summary>A new segment appended to the contour.</summary>
         public ConstructionContourSegment(Contour contour)
         {

@@ -26,12 +26,5 @@ namespace TFlex.Model.Model2D
         /// <summary>The object in the reference slot; null when the slot is empty.</summary>
         public ModelObject GetReference(int index) => references.TryGetValue(index, out ModelObject reference) ? reference : null;
 
-        public void SetReference(int index, ModelObject reference)
-        {
-            if (reference == null)
-                references.Remove(index);
-            else
-                references[index] = reference;
-        }
     }
 }

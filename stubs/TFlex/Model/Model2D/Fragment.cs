@@ -14,11 +14,6 @@ namespace TFlex.Model.Model2D
         {
         }
 
-        public Fragment(Document document, string filePath) : base(document)
-        {
-            FilePath = filePath;
-        }
-
         public string FilePath { get; }
 
         public override TFlex.Drawing.Rectangle BoundRect => new TFlex.Drawing.Rectangle();

@@ -4,10 +4,6 @@ namespace TFlex.Model.Model2D
     /// <summary>A contour segment that runs along an outline of the page.</summary>
     public class OutlineContourSegment : ContourSegment
     {
-        public OutlineContourSegment()
-        {
-        }
-
         /// <summary>A new segment appended to the contour.</summary>
         public OutlineContourSegment(Contour contour)
         {

@@ -10,18 +10,9 @@ namespace TFlex.Model.Model2D
 
         public int Count => points.Count;
 
-        public void Add(double x, double y)
-        {
-            points.Add(new TFlex.Drawing.Point(x, y));
-        }
-
         public double GetX(int index) => points[index].X;
 
         public double GetY(int index) => points[index].Y;
-
-        public PolylineGeometry()
-        {
-        }
 
         public PolylineGeometry(IEnumerable<TFlex.Drawing.Point> points)
         {

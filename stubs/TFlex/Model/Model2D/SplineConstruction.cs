@@ -14,10 +14,6 @@ namespace TFlex.Model.Model2D
         {
         }
 
-        public IList<TFlex.Drawing.Point> Points => points;
-
-        public IList<double> Weights => weights;
-
         public void AddPoint(TFlex.Drawing.Point point, double weight)
         {
             points.Add(point);

@@ -5,10 +5,6 @@ namespace TFlex.Model.Model3D
     /// <summary>A body of a document's model, with the operation it starts from and the operation that holds it.</summary>
     public class BodyPart : ModelObject
     {
-        public BodyPart(Document document) : base(document)
-        {
-        }
-
         public Operation BaseOperation { get; set; }
 
         public Operation TopOperation { get; set; }

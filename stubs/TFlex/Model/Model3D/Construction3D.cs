@@ -4,10 +4,6 @@ namespace TFlex.Model.Model3D
     /// <summary>A construction element of the 3D model (a profile, a work plane ...).</summary>
     public class Construction3D : Object3D
     {
-        public Construction3D()
-        {
-        }
-
         public Construction3D(Document document) : base(document)
         {
         }

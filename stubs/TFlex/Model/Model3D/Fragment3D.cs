@@ -125,10 +125,6 @@ namespace TFlex.Model.Model3D
 
         public string MaterialName { get; set; }
 
-        public string FixingLCSName { get; private set; }
-
-        public LCS FixingLCS { get; private set; }
-
         /// <summary>The associated parameters of the fragment; the stand-in reads none from its file.</summary>
         public TFlex.Model.Model3D.UDF.AssocParameters EditAssocParams(bool edit) => new TFlex.Model.Model3D.UDF.AssocParameters();
 

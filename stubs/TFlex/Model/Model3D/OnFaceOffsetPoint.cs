@@ -5,10 +5,6 @@ namespace TFlex.Model.Model3D
     /// <summary>A point at an offset from a face.</summary>
     public class OnFaceOffsetPoint : Node3D
     {
-        public OnFaceOffsetPoint(Document document) : base(document)
-        {
-        }
-
         /// <summary>The face the point is offset from.</summary>
         public Geometry.ModelFace Face { get; set; }
     }

@@ -10,7 +10,6 @@ namespace TFlex.Model.Model3D
         public Operation(Document document) : base(document)
         {
         }
-        public Operation() { }
         public string DisplayName { get; set; }
 
         /// <summary>The stand-in operations have no bodies, so a ray never hits one.</summary>

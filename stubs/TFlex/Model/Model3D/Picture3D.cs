@@ -5,10 +5,6 @@ namespace TFlex.Model.Model3D
     /// <summary>A picture placed on a workplane of the model.</summary>
     public class Picture3D : Object3D
     {
-        public Picture3D(Document document) : base(document)
-        {
-        }
-
         public Workplane Workplane { get; set; }
     }
 }

@@ -6,8 +6,6 @@ namespace TFlex.Model.Model3D
     /// <summary>A 3D path through points.</summary>
     public class PolylineSplinePath3D : SplinePath3D
     {
-        public PolylineSplinePath3D() { }
-
         public PolylineSplinePath3D(Document document) : base(document) { }
 
         /// <summary>True when the path closes from its last point back to its first.</summary>

@@ -23,8 +23,7 @@ namespace TFlex.Model.Model3D
 
         public enum ProjectionsElements
         {
-            Visible,
-            Invisible
+            Visible
         }
 
         private readonly Dictionary<ProjectionsElements, ProjectionsElementsType> elementsTypes = new Dictionary<ProjectionsElements, ProjectionsElementsType>();
@@ -52,12 +51,6 @@ namespace TFlex.Model.Model3D
         public void SetProjectionsElementsType(ProjectionsElementsType type, ProjectionsElements elements)
         {
             elementsTypes[elements] = type;
-        }
-
-        public ProjectionsElementsType GetProjectionsElementsType(ProjectionsElements elements)
-        {
-            ProjectionsElementsType type;
-            return elementsTypes.TryGetValue(elements, out type) ? type : ProjectionsElementsType.General;
         }
 
         public bool Center { get; set; }

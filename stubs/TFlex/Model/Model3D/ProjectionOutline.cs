@@ -17,8 +17,6 @@ namespace TFlex.Model.Model3D
 
         public Projection Projection { get; private set; }
 
-        public IList<TFlex.Drawing.Point> Points => points;
-
         public override IList<TFlex.Drawing.Point> GetPoints() => points;
 
         public int GetPointCount() => points.Count;

@@ -15,8 +15,6 @@ namespace TFlex.Model.Model3D
             outlines = projection == null ? new List<ProjectionOutline>() : projection.GetOutlines().ToList();
         }
 
-        public int Count => outlines.Count;
-
         public IEnumerator<ProjectionOutline> GetEnumerator() => outlines.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

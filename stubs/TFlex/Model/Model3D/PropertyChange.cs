@@ -5,7 +5,6 @@ namespace TFlex.Model.Model3D
     /// <summary>What a plug-in's property dialog changed.</summary>
     public enum PropertyChange
     {
-        None,
-        Changed
+        None
     }
 }

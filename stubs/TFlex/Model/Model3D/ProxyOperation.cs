@@ -58,9 +58,6 @@ namespace TFlex.Model.Model3D
         /// <summary>Host side: whether the operation has to be built again.</summary>
         public bool HostIsReallyChanged() => IsReallyChanged();
 
-        /// <summary>Host side: the objects marked while it is selected.</summary>
-        public IEnumerable<ModelObject> HostMarkObjects() => GetMarkObjects();
-
         /// <summary>Host side: builds the operation's geometry anew.</summary>
         public bool HostMakeGeometry()
         {

@@ -21,6 +21,5 @@ namespace TFlex.Model.Model3D
 
         /// <summary>The fragment whose source the coordinate system belongs to.</summary>
         public Fragment3D Fragment { get; set; }
-        public ReferenceLCS(Document document) : base(document) { }
     }
 }

@@ -8,9 +8,6 @@ namespace TFlex.Model.Model3D
     {
         /// <summary>The name of the node the reference was made from.</summary>
         public string OriginalName { get; set; }
-        public ReferenceNode3D()
-        {
-        }
 
         /// <summary>A node of a fragment's source document, seen from the document the fragment is in.</summary>
         public ReferenceNode3D(Document document, Node3D original)

@@ -25,8 +25,5 @@ namespace TFlex.Model.Model3D
             faces.Add(face);
         }
 
-        public IList<Operation> Operations => operations;
-
-        public IList<ModelFace> Faces => faces;
     }
 }

@@ -11,7 +11,6 @@ namespace TFlex.Model.Model3D
         ObjectCS,
         CoordinateX = X,
         CoordinateY = Y,
-        CoordinateZ = Z,
         tcX = X,
         tcY = Y,
         tcZ = Z,}

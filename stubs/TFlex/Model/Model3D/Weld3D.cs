@@ -5,8 +5,5 @@ namespace TFlex.Model.Model3D
     /// <summary>A weld seam of a 3D model.</summary>
     public class Weld3D : Object3D
     {
-        public Weld3D(Document document) : base(document)
-        {
-        }
     }
 }

@@ -5,12 +5,6 @@ namespace TFlex.Model.Structure
     /// <summary>A link of a structure element to another object, of the kind its descriptor names.</summary>
     public class ElementLink
     {
-        public ElementLink(LinkDescriptor descriptor, object linkedObject)
-        {
-            LinkDescriptor = descriptor;
-            LinkedObject = linkedObject;
-        }
-
         public LinkDescriptor LinkDescriptor { get; }
 
         public object LinkedObject { get; }

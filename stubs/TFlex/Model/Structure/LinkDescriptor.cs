@@ -5,11 +5,6 @@ namespace TFlex.Model.Structure
     /// <summary>The kind of a link between structure elements, known by its system name.</summary>
     public class LinkDescriptor
     {
-        public LinkDescriptor(string systemName)
-        {
-            SystemName = systemName;
-        }
-
         public string SystemName { get; }
     }
 }

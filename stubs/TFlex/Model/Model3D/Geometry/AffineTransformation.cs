@@ -36,11 +36,6 @@ namespace TFlex.Model.Model3D.Geometry
             return new AffineTransformation(inv, it);
         }
 
-        internal BasePoint3D Apply(ModelPoint3D p) => new BasePoint3D(
-            m[0, 0] * p.X + m[0, 1] * p.Y + m[0, 2] * p.Z + t[0],
-            m[1, 0] * p.X + m[1, 1] * p.Y + m[1, 2] * p.Z + t[1],
-            m[2, 0] * p.X + m[2, 1] * p.Y + m[2, 2] * p.Z + t[2]);
-
         internal BaseDirection Apply(BaseDirection d) => new BaseDirection(
             m[0, 0] * d.X + m[0, 1] * d.Y + m[0, 2] * d.Z,
             m[1, 0] * d.X + m[1, 1] * d.Y + m[1, 2] * d.Z,

@@ -11,7 +11,6 @@ namespace TFlex.Model.Model3D.Geometry
             Origin = new Point3D(origin);
             Direction = new Direction(direction);
         }
-        public Axis() { }
 
         public Axis(BaseAxis axis) : base(axis.Origin, axis.Direction) { }
 

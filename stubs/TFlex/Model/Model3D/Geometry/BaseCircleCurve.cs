@@ -10,8 +10,6 @@ namespace TFlex.Model.Model3D.Geometry
     /// </summary>
     public class BaseCircleCurve : Curve
     {
-        public BaseCircleCurve() { }
-
         public BaseCircleCurve(double radius, BasePoint3D center, BaseDirection normal, BaseDirection xDirection)
         {
             Radius = radius;

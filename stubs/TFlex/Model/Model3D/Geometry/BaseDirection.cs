@@ -35,13 +35,6 @@ namespace TFlex.Model.Model3D.Geometry
 
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
 
-        public void Normalize()
-        {
-            double l = Length;
-            if (l == 0) return;
-            X /= l; Y /= l; Z /= l;
-        }
-
         public Direction CrossProduct(BaseDirection other)
         {
             return new Direction(Y * other.Z - Z * other.Y, Z * other.X - X * other.Z, X * other.Y - Y * other.X);
@@ -66,8 +59,6 @@ namespace TFlex.Model.Model3D.Geometry
         {
             return new Direction(d.X * f, d.Y * f, d.Z * f);
         }
-
-        public static Direction operator *(double k, BaseDirection a) => new Direction(a.X * k, a.Y * k, a.Z * k);
 
         public static Direction operator /(BaseDirection d, double f)
         {

@@ -10,10 +10,6 @@ namespace TFlex.Model.Model3D.Geometry
         public double Start { get; set; }
         public double End { get; set; }
 
-        public BaseInterval()
-        {
-        }
-
         public BaseInterval(double start, double end)
         {
             Start = start;

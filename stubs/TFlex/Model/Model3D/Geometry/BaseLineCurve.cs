@@ -7,8 +7,6 @@ namespace TFlex.Model.Model3D.Geometry
     /// <summary>A straight line, parametrised by the distance along its unit direction from its origin.</summary>
     public class BaseLineCurve : Curve
     {
-        public BaseLineCurve() { }
-
         public BaseLineCurve(BaseAxis axis) { Line = new Axis(axis.Origin, axis.Direction.NormalizedVector()); }
 
         public Axis Line { get; }

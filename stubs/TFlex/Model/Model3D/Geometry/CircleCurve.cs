@@ -18,6 +18,5 @@ namespace TFlex.Model.Model3D.Geometry
             Normal = new Direction(normal);
             SemiAxis = new Direction(semiAxis);
         }
-        public CircleCurve() { }
     }
 }

@@ -6,7 +6,6 @@ namespace TFlex.Model.Model3D.Geometry
     /// <summary>A direction (vector) of model geometry.</summary>
     public class Direction : BaseDirection
     {
-
         public Direction(double x, double y, double z)
         {
             X = x;
@@ -15,7 +14,6 @@ namespace TFlex.Model.Model3D.Geometry
         }
         public Direction() { }
 
-        public Direction(BasePoint3D d) : base(d.X, d.Y, d.Z) { }
         public Direction(BaseDirection d) : base(d.X, d.Y, d.Z) { }
 
         public new Direction NormalizedVector()

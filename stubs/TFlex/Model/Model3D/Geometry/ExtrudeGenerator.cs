@@ -43,12 +43,6 @@ namespace TFlex.Model.Model3D.Geometry
             }
         }
 
-        /// <summary>How far the sheet is pushed along the direction.</summary>
-        public double Forward => forward;
-
-        /// <summary>How far the sheet is pushed against the direction.</summary>
-        public double Backward => backward;
-
         /// <summary>The solid made by Run.</summary>
         public Body[] Result { get; private set; } = new Body[0];
 

@@ -10,6 +10,5 @@ namespace TFlex.Model.Model3D.Geometry
             : base(start, end)
         {
         }
-        public Interval() { }
     }
 }

@@ -6,8 +6,6 @@ namespace TFlex.Model.Model3D.Geometry
 {
     public class LineCurve : BaseLineCurve
     {
-        public LineCurve() { }
-
         public LineCurve(BaseAxis axis) : base(axis) { }
 
         public LineCurve(BaseAxis axis, BaseInterval interval) : base(axis) { madeFor = new Interval(interval.Start, interval.End); }

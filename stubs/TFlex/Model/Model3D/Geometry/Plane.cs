@@ -12,7 +12,6 @@ namespace TFlex.Model.Model3D.Geometry
             Normal = new Direction(normal);
             XAxis = new Direction(xAxis);
         }
-        public Plane() { Origin = new Point3D(0, 0, 0); Normal = new Direction(0, 0, 1); XAxis = new Direction(1, 0, 0); }
 
         public Plane(BasePlane plane) : this(plane.Origin, plane.Normal, plane.XAxis) { }
 

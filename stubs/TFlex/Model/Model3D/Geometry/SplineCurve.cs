@@ -16,8 +16,6 @@ namespace TFlex.Model.Model3D.Geometry
             }
         }
 
-        public SplineCurve() { }
-
         private readonly List<Point3D> points = new List<Point3D>();
 
         public override Point3D Eval(double t)

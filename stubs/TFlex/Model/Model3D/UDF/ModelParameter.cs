@@ -4,10 +4,6 @@ namespace TFlex.Model.Model3D.UDF
     /// <summary>An associated parameter that refers to a model object.</summary>
     public class ModelParameter : UDFParameter
     {
-        public ModelParameter(string name) : base(name)
-        {
-        }
-
         public object Value { get; set; }
     }
 }

@@ -3,11 +3,6 @@ namespace TFlex.Model.Model3D.UDF
 {
     public class UDFParameter
     {
-        public UDFParameter(string name)
-        {
-            Name = name;
-        }
-
         public string Name { get; }
     }
 }

@@ -7,8 +7,6 @@ namespace TFlex.Model.Model3D.Visual
     /// <summary>A shape the host draws over the model view, kept under its name.</summary>
     public class Decoration
     {
-        public Decoration() { }
-
         public Decoration(string name) { Name = name; }
 
         public string Name { get; }

@@ -12,8 +12,6 @@ namespace TFlex.Model.Model3D.Visual
         {
         }
 
-        public IReadOnlyList<Decoration> Decorations => decorations;
-
         public void AddDecoration(Decoration decoration) => decorations.Add(decoration);
     }
 }

@@ -21,8 +21,6 @@ namespace TFlex.Model.Model3D.Visual
 
         private readonly List<KeyValuePair<Object3D, Style>> marks = new List<KeyValuePair<Object3D, Style>>();
 
-        public IReadOnlyList<KeyValuePair<Object3D, Style>> Marks => marks;
-
         public void Add(List<KeyValuePair<Object3D, Style>> objects) => marks.AddRange(objects);
 
         public void Remove() => marks.Clear();

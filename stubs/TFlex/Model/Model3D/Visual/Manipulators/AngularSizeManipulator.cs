@@ -10,11 +10,6 @@ namespace TFlex.Model.Model3D.Visual.Manipulators
         /// <summary>The angle the user committed, as a parameter.</summary>
         public class AngleCommitedEventArgs : EventArgs
         {
-            public AngleCommitedEventArgs(Parameter parameter)
-            {
-                Parameter = parameter;
-            }
-
             public Parameter Parameter { get; }
         }
 

@@ -28,17 +28,6 @@ namespace TFlex.Model.Model3D.Visual.Manipulators
 
         public void SetRangeLength(double min, double max) { MinLength = min; MaxLength = max; }
 
-        /// <summary>The axis the handle was last set on.</summary>
-        public BaseAxis Axis => axis;
-
-        /// <summary>Host-side driver: the user drags the handle to a length, then commits it (a value, or a picked point).</summary>
-        public void Drag(double value) => ValueEnqueued?.Invoke(this, new ValueEnqueuedEventArgs { Value = value });
-
-        public void Commit(Parameter parameter, ModelPoint3D point)
-        {
-            ValueCommited?.Invoke(this, new ValueCommitedEventArgs { Parameter = parameter, ObjectModelPoint = point });
-            EndDrag?.Invoke(this, new ManipulatorEventArgs());
-        }
         public void SetParentObject(Object3D parent) { parentObject = parent; }
         public void Initalize(BaseAxis axis, BaseDirection direction, double length, double diameter) { this.axis = axis; }
         public void Dispose() { Visible = false; }

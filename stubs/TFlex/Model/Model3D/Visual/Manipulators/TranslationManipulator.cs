@@ -13,11 +13,6 @@ namespace TFlex.Model.Model3D.Visual.Manipulators
 
         public class OffsetEnqueuedEventArgs : EventArgs
         {
-            public OffsetEnqueuedEventArgs(double offset)
-            {
-                Offset = offset;
-            }
-
             public double Offset { get; }
         }
 
@@ -28,10 +23,6 @@ namespace TFlex.Model.Model3D.Visual.Manipulators
         public bool UseDynamicEditor { get; set; }
 
         public bool Visible { get; set; } = true;
-
-        public Axis Axis => axis;
-
-        public double Offset => offset;
 
         public void SetAxis(Axis axis) { this.axis = axis; }
 

@@ -4,7 +4,6 @@ namespace TFlex.Model.Model3D.Visual.Manipulators
     public enum ViewUnits
     {
         Default,
-        Degree,
-        Radian
+        Degree
     }
 }
