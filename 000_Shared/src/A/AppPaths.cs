@@ -4,10 +4,10 @@ using System.IO;
 namespace A
 {
     /// <summary>
-    /// Paths of the program's data files, read by the catalogues (also spelled A.A in some parts). The user's
+    /// Paths of the program's data files, read by the catalogues. The user's
     /// data folder lies in the local application data folder under the product's name (055's hidden string);
-    /// the built-in catalogues lie beside the plug-in's assembly. The file names are not known: each file is
-    /// named after its own field, or after the entities it holds where two fields differ only in case. The fields are plain static strings, so a test can point them at a folder
+    /// the built-in catalogues lie beside the plug-in's assembly. Each file is named after its own field, or after
+    /// the entities it holds where two fields differ only in case. The fields are plain static strings, so a test can point them at a folder
     /// of its own before the first use.
     /// </summary>
     public static class AppPaths

@@ -3,7 +3,7 @@ using System;
 namespace A
 {
     /// <summary>
-    /// Hands change messages of the stairs model to its subscribers (written for the build from its callers: 057's
+    /// Hands change messages of the stairs model to its subscribers (057's
     /// StraightStairs and StaircaseFavoriteState send with A(sender, message); 009's panels, which name it EventBus,
     /// subscribe with A(handler) or Subscribe and send with Publish). Every handler gets every message, in the order
     /// they subscribed.

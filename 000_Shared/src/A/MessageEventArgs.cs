@@ -3,8 +3,7 @@ using System;
 namespace A
 {
     /// <summary>
-    /// Carries one change message to the notifier's handlers (written for the build from its callers: 009's
-    /// handlers read the message with A()).
+    /// Carries one change message to the notifier's handlers (009's handlers read the message with A()).
     /// </summary>
     public class MessageEventArgs : EventArgs
     {

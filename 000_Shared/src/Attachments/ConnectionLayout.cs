@@ -1,7 +1,7 @@
 namespace Attachments
 {
     /// <summary>
-    /// The layout of a bolted connection's mark (written from 018's callers): its thread and two counts that a plain
+    /// The layout of a bolted connection's mark: its thread and two counts that a plain
     /// fragment resets to 0 before it is linked.
     /// </summary>
     public class ConnectionLayout

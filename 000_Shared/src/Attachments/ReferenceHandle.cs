@@ -1,7 +1,7 @@
 namespace Attachments
 {
     /// <summary>
-    /// The parameters of a bolted connection's mark (written from the callers of 018's mating-part builder): its layout,
+    /// The parameters of a bolted connection's mark (as 018's mating-part builder reads them): its layout,
     /// which holds the thread. A new handle has a default layout; the builder reads and resets its values.
     /// </summary>
     public class ReferenceHandle

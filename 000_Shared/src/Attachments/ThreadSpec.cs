@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace Attachments
 {
     /// <summary>
-    /// The thread of a bolted connection's mark (written from 018's callers): its diameter, and whether the mark is
+    /// The thread of a bolted connection's mark: its diameter, and whether the mark is
     /// active in the mating-part build.
     /// </summary>
     public class ThreadSpec

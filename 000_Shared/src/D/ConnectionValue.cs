@@ -7,7 +7,7 @@ namespace D
     /// catalogue item and the sizes the connection takes from its dimensions. Its callers read the
     /// sizes under readable names (length the height, depth the width, thickness the flange
     /// thickness, diameter and radius as given; the section's area and weight a metre as the profile
-    /// search computes them; GetX() and the property read the same value) and under the obfuscated
+    /// search computes them; GetX() and the property read the same value) and under the
     /// letters D, d, E, e, F, f, G, which read the dimensions in the order SectionDimensions takes
     /// them (height, width, bar width, flange thickness, transition radius, flange radius, flange
     /// gradient). Sizes the catalogue does not give are 0.

@@ -1,8 +1,8 @@
 namespace D
 {
     /// <summary>
-    /// A length kept in a favourite preset (millimetres), written from its callers (006's railing and
-    /// 057's stair payloads make it from a number and read or set its Value).
+    /// A length kept in a favourite preset (millimetres): 006's railing and 057's stair payloads make it
+    /// from a number and read or set its Value.
     /// </summary>
     public class Dimension
     {

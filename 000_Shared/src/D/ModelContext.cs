@@ -7,7 +7,7 @@ using CatalogEntry = a.SectionRecord;
 namespace D
 {
     /// <summary>
-    /// The catalogues the plug-in's operations and stairs take their parts from (written for the build from its callers):
+    /// The catalogues the plug-in's operations and stairs take their parts from:
     /// 049's plug-in gets it from the container and gives it to the bends, whose default profile is the profile
     /// catalogue's first (GetProfiles, over 042's profile repository); 057's stairs look their profiles up by GUID
     /// (a(predicate)) and find their elements (steps, posts, spindles) by id or name among the entries of 011's stair

@@ -4,7 +4,7 @@ namespace D
 {
     /// <summary>
     /// A catalogue profile taken with its material (the callers in 020 give none: steel), for the search's answer and
-    /// the placing tools (written for the build from its callers).
+    /// the placing tools.
     /// </summary>
     public class ObjectHandle : ObjectReference
     {

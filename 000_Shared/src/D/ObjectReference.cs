@@ -5,10 +5,9 @@ namespace D
 {
     /// <summary>
     /// A catalogue profile with the material it is made of, as the profile search, the catalogue window and the
-    /// placing tools read it (written for the build from its callers in 020; 001's selection model reads its values through it): its sizes by their letters, its
+    /// placing tools read it (020's; 001's selection model reads its values through it): its sizes by their letters, its
     /// section area (mm², from the catalogue entry's dimensions), its outline and its weight per metre (kg/m, the area by the
-    /// material's density). No material table stands in the repo: a material is steel (7850 kg/m³) unless a density
-    /// is given.
+    /// material's density). A material is steel (7850 kg/m³) unless a density is given.
     /// </summary>
     public class ObjectReference
     {

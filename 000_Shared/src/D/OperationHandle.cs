@@ -4,8 +4,8 @@ using TFlex.Model.Model3D;
 namespace D
 {
     /// <summary>
-    /// A profile operation the converter made (written from ExternalOperationImporter, which keeps
-    /// the handles of its run and disposes them at its end): the fragment made; disposing lets it go.
+    /// A profile operation the converter made (ExternalOperationImporter keeps the handles of its run
+    /// and disposes them at its end): the fragment made; disposing lets it go.
     /// </summary>
     public class OperationHandle : IDisposable
     {

@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Hidden message strings (the accessors the parts call and no file holds: each returns its own name). 049's profile
+    /// Hidden message strings (each accessor returns its own name). 049's profile
     /// extrusion reports its failed build stages with them, 036's bent beam its refused picks (b: three points on a line,
     /// C: a radius above the limit).
     /// </summary>

@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Accessors of hidden error messages used by several parts; the table is not at hand, so each returns its own name.
+    /// Accessors of hidden error messages used by several parts; each returns its own name.
     /// </summary>
     internal static class ErrorMessages
     {

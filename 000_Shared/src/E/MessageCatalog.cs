@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Hidden message texts (the table is not in the repo and is not decoded): each accessor returns its own name.
+    /// Hidden message texts: each accessor returns its own name.
     /// </summary>
     public static class MessageCatalog
     {

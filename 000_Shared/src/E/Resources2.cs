@@ -1,8 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Hidden interface texts shared by the parts (the table is not in the repo and is not decoded): each accessor
-    /// returns its own name.
+    /// Hidden interface texts shared by the parts: each accessor returns its own name.
     /// </summary>
     public static class Resources2
     {

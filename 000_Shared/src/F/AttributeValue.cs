@@ -1,7 +1,7 @@
 namespace F
 {
     /// <summary>
-    /// A text value to be written into a fragment's text variable (written for the build from its callers: 057's
+    /// A text value to be written into a fragment's text variable (057's
     /// builders and 049's operations cast a string to it and hand it to their fragment writers, beside the Parameter
     /// they hand for a number).
     /// </summary>

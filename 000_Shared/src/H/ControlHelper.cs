@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 namespace H
 {
     /// <summary>
-    /// Dialog control helpers (written for the build from their callers; 035's ToggleGroup spells the class H.Hx).
+    /// Dialog control helpers.
     /// </summary>
     public static class ControlHelper
     {

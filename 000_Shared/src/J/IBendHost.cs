@@ -3,7 +3,7 @@ using TFlex.Model;
 namespace J
 {
     /// <summary>
-    /// A rod operation of the plug-in as the host keeps it (written for the build from its callers: 049's rod
+    /// A rod operation of the plug-in as the host keeps it (049's rod
     /// operations implement it, e.g. the arc rod answers Arc; G.OperationHelper reads the kind and the rod's objects).
     /// </summary>
     public interface IBendHost

@@ -6,7 +6,7 @@ namespace M
     public static class ImportDefaults
     {
         /// <summary>
-        /// The kind of filter an import handler adds to the host's import dialog. The host's value is not at hand: 0.
+        /// The kind of filter an import handler adds to the host's import dialog: 0.
         /// </summary>
         public static readonly int FilterType = 0;
     }

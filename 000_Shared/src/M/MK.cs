@@ -3,8 +3,8 @@ using App.Commands;
 namespace M
 {
     /// <summary>
-    /// The captions of 042's ribbon groups and menus under their obfuscated names (written for the build from their
-    /// callers): B is the beams group, where 047's linear array of beams also stands (ResourceStrings.TooltipText).
+    /// The captions of 042's ribbon groups and menus under these names: B is the beams group, where 047's linear
+    /// array of beams also stands (ResourceStrings.TooltipText).
     /// </summary>
     public static class MK
     {

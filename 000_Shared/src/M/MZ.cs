@@ -3,8 +3,8 @@ using App.Commands;
 namespace M
 {
     /// <summary>
-    /// Command ids under their obfuscated names (written for the build from their callers): each name a part's command
-    /// uses is one of 042's command codes that no other part sends (038's straight beam: 4, 5 and 6).
+    /// Command ids under these names: each name a part's command uses is one of 042's command codes that no other
+    /// part sends (038's straight beam: 4, 5 and 6).
     /// </summary>
     public static class MZ
     {
@@ -14,9 +14,9 @@ namespace M
 
         public static readonly int Bzg = CommandCodes.Code06;
 
-        // 050's rod connections (hidden ids: codes of 042's no other part sends, see README): the parent button, its
-        // ten child commands, and the two ids FragmentPlugin accepts with no branch of its own (27-34, 337 and 348 are
-        // free; 349-351 added).
+        // 050's rod connections (hidden ids: codes of 042's no other part sends): the parent button, its
+        // ten child commands, and the two ids FragmentPlugin accepts with no branch of its own (27-34, 337 and
+        // 348-351).
         public static readonly int BZx = CommandCodes.Code348;
 
         public static readonly int BZY = CommandCodes.Code30;

@@ -1,4 +1,4 @@
-// Hidden strings of the dialog libraries: each accessor returns its own name (see DESIGN.md).
+// Hidden strings of the dialog libraries: each accessor returns its own name.
 namespace Resources2
 {
     public static class Labels

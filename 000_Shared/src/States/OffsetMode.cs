@@ -1,7 +1,7 @@
 namespace States
 {
     /// <summary>
-    /// The machining of one section's hole in a bolted connection (written from 018's callers, which only reset it).
+    /// The machining of one section's hole in a bolted connection (018's callers only reset it).
     /// </summary>
     public enum OffsetMode
     {

@@ -6,7 +6,7 @@ using TFlex.Model.Model3D;
 namespace a
 {
     /// <summary>
-    /// Names a new 3D object group after its siblings (written from its callers in 012 and 056): the first group of a
+    /// Names a new 3D object group after its siblings (in 012 and 056): the first group of a
     /// title is named by the title, later ones by the title and the next number ("X 2", "X 3").
     /// </summary>
     public static class GroupNameGenerator

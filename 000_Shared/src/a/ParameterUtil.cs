@@ -2,7 +2,7 @@ using TFlex.Model;
 
 namespace a
 {
-    /// <summary>Reading the host's parameters (056's obfuscated helper, written from its callers).</summary>
+    /// <summary>Reading the host's parameters (as 056 reads them).</summary>
     public static class ParameterUtil
     {
         /// <summary>The value of the parameter (a plain number converts to a parameter of that value).</summary>

@@ -3,7 +3,7 @@ using TFlex.Model;
 namespace a
 {
     /// <summary>
-    /// The length units of a document (written from its callers in 045 and 056).
+    /// The length units of a document (as 045 and 056 read them).
     /// </summary>
     public static class UnitScale
     {

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace a
 {
     /// <summary>
-    /// The point a picked 3D object stands for (written for the build from its callers: 049's profile extrusion takes
+    /// The point a picked 3D object stands for (049's profile extrusion takes
     /// its origin from a picked topology reference, 036's placement command the points of picked objects).
     /// </summary>
     public static class ai

@@ -5,7 +5,7 @@ using ImageConversion;
 namespace c
 {
     /// <summary>
-    /// The obfuscated name of the icon-to-image conversion; 007's ImageSourceExtensions does the work.
+    /// Another name of the icon-to-image conversion; 007's ImageSourceExtensions does the work.
     /// </summary>
     public static class IconProvider
     {

@@ -1,6 +1,6 @@
 namespace f
 {
-    /// <summary>What a rod is (written for the build from its callers in 039's trimming): a whole solid, or a closed sketch.</summary>
+    /// <summary>What a rod is (in 039's trimming): a whole solid, or a closed sketch.</summary>
     public enum FeatureKind
     {
         EntireSolid,

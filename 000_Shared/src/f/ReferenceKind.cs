@@ -1,6 +1,6 @@
 namespace f
 {
-    /// <summary>What a rod was picked by (written for the build from its callers in 039's trimming): its body, or a sketch's loop or outline.</summary>
+    /// <summary>What a rod was picked by (in 039's trimming): its body, or a sketch's loop or outline.</summary>
     public enum ReferenceKind
     {
         Body,

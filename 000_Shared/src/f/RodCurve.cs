@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace f
 {
     /// <summary>
-    /// A rod's axis as a curve (written for the build from its callers in 039's trimming): the line from the rod's start
+    /// A rod's axis as a curve (in 039's trimming): the line from the rod's start
     /// to its end; its status (a rod with no object is not supported, one of no length has no segment to connect); a
     /// point's distance from the line; the line's geometry and the range of its length.
     /// </summary>

@@ -87,7 +87,7 @@ namespace f
             Cuts.Add(new fx(face, flag, distance));
         }
 
-        // The rod as 039's trimming reads it (written for the build from its callers): its object, the point it was
+        // The rod as 039's trimming reads it: its object, the point it was
         // picked at, its axis as a curve and its edges, whether it is a solid or a closed sketch, the cut of the end a
         // plane is met nearest to (or of the end given) and giving it a cut.
 

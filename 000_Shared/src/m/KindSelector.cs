@@ -6,8 +6,8 @@ using TFlex.Dialogs;
 namespace m
 {
     /// <summary>
-    /// A grid of picture choices over the values of T (written for the build from its callers in 036 and 013, which
-    /// spelled it N.NE): each choice shows its bitmap (or its text) with its tooltip; choosing one, by the user or by
+    /// A grid of picture choices over the values of T: each choice shows its bitmap (or its text) with its tooltip;
+    /// choosing one, by the user or by
     /// Select, raises ValueChanged with the choice's value. Choices are shown as a wrapping tool bar when wrap is set.
     /// </summary>
     public sealed class KindSelector<T> where T : struct

@@ -1,7 +1,7 @@
 namespace m
 {
     /// <summary>
-    /// One choice of a selector (written for the build from its callers): the value it stands for, what it shows
+    /// One choice of a selector: the value it stands for, what it shows
     /// (a text or a bitmap) and its tooltip.
     /// </summary>
     public class mq

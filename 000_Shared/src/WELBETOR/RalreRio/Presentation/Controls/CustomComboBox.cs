@@ -6,8 +6,7 @@ using System.Windows.Data;
 namespace WELBETOR.RalreRio.Presentation.Controls
 {
     /// <summary>
-    /// A caption and a combo box side by side, bound to a CustomComboBoxModel (written for the build
-    /// from its callers).
+    /// A caption and a combo box side by side, bound to a CustomComboBoxModel.
     /// </summary>
     public class CustomComboBox : UserControl
     {

@@ -7,8 +7,7 @@ using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 namespace WELBETOR.RalreRio.Presentation.Controls
 {
     /// <summary>
-    /// State of a CustomComboBox: caption, items and the selected item (written for the build from
-    /// its callers). Selecting raises SelectionChanged.
+    /// State of a CustomComboBox: caption, items and the selected item. Selecting raises SelectionChanged.
     /// </summary>
     public class CustomComboBoxModel : INotifyPropertyChanged
     {

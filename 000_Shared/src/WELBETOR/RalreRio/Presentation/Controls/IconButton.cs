@@ -5,9 +5,8 @@ using System.Windows.Media;
 namespace WELBETOR.RalreRio.Presentation.Controls
 {
     /// <summary>
-    /// The presentation library's button showing an icon (the library is not in the repo), written from
-    /// its callers (006's and 013's angle rows): a WPF button whose content is the icon image at the
-    /// given size; its command comes from Button.
+    /// The presentation library's button showing an icon (in 006's and 013's angle rows): a WPF button
+    /// whose content is the icon image at the given size; its command comes from Button.
     /// </summary>
     public class IconButton : Button
     {

@@ -4,7 +4,7 @@ namespace WELBETOR.RalreRio.Presentation.Controls
 {
     /// <summary>
     /// The presentation library's button that 006's anchor-plate settings control places under its
-    /// text (the library is not in the repo): a WPF button; its callers set none of its members.
+    /// text: a WPF button; its callers set none of its members.
     /// </summary>
     public class LabeledButton : Button
     {

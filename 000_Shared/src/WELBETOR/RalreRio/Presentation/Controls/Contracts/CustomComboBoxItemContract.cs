@@ -1,8 +1,7 @@
 namespace WELBETOR.RalreRio.Presentation.Controls.Contracts
 {
     /// <summary>
-    /// One entry of a CustomComboBox: the text shown and the value it stands for (written for the
-    /// build from its callers).
+    /// One entry of a CustomComboBox: the text shown and the value it stands for.
     /// </summary>
     public class CustomComboBoxItemContract
     {

@@ -5,7 +5,7 @@ using TFlex.Drawing;
 namespace WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview
 {
     /// <summary>
-    /// The names 033's and 001's windows give 024's document preview (joined for the build): showing a drawing is its
+    /// The names 033's and 001's windows give 024's document preview: showing a drawing is its
     /// OpenDocument, a profile's size rows are applied as the drawing's variables, the control's view model is its
     /// GetViewModel.
     /// </summary>
