@@ -1,8 +1,7 @@
 using System.Drawing;
 
 /// <summary>
-/// 006's icon resources that its panels read by obfuscated names (the resources stand nowhere in the
-/// repo): blank placeholder icons.
+/// 006's icon resources that its panels read by these names: blank placeholder icons.
 /// </summary>
 internal static class EK
 {

@@ -1,6 +1,6 @@
 /// <summary>
 /// 006's hidden names of a rail fragment's start and end coordinate systems (the path builder joins two rails at them):
-/// the names stand nowhere in the repo, so each is its own name.
+/// each is its own name.
 /// </summary>
 internal static class eD
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace A
 {
     /// <summary>
-    /// 006's default button image (the image resource stands nowhere in the repo): a blank placeholder.
+    /// 006's default button image: a blank placeholder.
     /// </summary>
     internal static class DefaultIcons
     {

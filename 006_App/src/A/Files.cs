@@ -3,10 +3,9 @@ using System.IO;
 namespace A
 {
     /// <summary>
-    /// 006's template folders, written from TemplateSynchronizer, which restores the per-user copies
-    /// from the installed originals: the originals lie beside the plug-in's assembly, the user's copies
-    /// in the user's data folder (AppPaths.b). The folder names are not known: each is named after its
-    /// own member.
+    /// 006's template folders (TemplateSynchronizer restores the per-user copies from the installed
+    /// originals): the originals lie beside the plug-in's assembly, the user's copies in the user's data
+    /// folder (AppPaths.b). Each is named after its own member.
     /// </summary>
     internal static class Files
     {

@@ -18,7 +18,7 @@ namespace A
         /// <summary>The folder of the railing's part fragments beside the plug-in, ending with the separator.</summary>
         public static string GetFragmentsDirectory() => System.IO.Path.Combine(InstallFolder, nameof(GetFragmentsDirectory)) + System.IO.Path.DirectorySeparatorChar;
 
-        /// <summary>The file of the linked connector part in that folder (named after itself: its name is not known).</summary>
+        /// <summary>The file of the linked connector part in that folder (named after itself).</summary>
         public static string GetConnectorFileName() => nameof(GetConnectorFileName);
     }
 }

@@ -8,8 +8,8 @@ namespace E
 {
     /// <summary>
     /// 006's name for the static model helper whose readable form is 056's App.Config.VectorMath (the same lookups of
-    /// a fragment's coordinate systems, nodes and paths, the same vector tests): its obfuscated names (A/a/B/C/D, by
-    /// their arguments) and the readable ones 006's other version calls, each pointed at 056's member.
+    /// a fragment's coordinate systems, nodes and paths, the same vector tests): its short names (A/a/B/C/D, by
+    /// their arguments) and the readable ones 006 calls, each pointed at 056's member.
     /// </summary>
     public static class ConnectorLookup
     {

@@ -3,8 +3,8 @@ using System.IO;
 namespace E
 {
     /// <summary>
-    /// 006's reader of the plug-in's sectioned settings (section, entry: text), written from its
-    /// callers (DocumentHelper reads its copy-to-subfolder flags through A().a().a(section, entry)).
+    /// 006's reader of the plug-in's sectioned settings (section, entry: text); DocumentHelper reads its
+    /// copy-to-subfolder flags through A().a().a(section, entry).
     /// The settings lie in a file in the user's data folder (AppPaths.b), named after this class; it is
     /// read once, when first asked for.
     /// </summary>

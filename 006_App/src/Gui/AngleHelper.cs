@@ -14,7 +14,7 @@ namespace Gui
         /// <summary>The complementary angle (90 less the angle, degrees): the traverse's derived angle its length edit sets.</summary>
         public static double Complement(double degrees) => 90.0 - degrees;
 
-        /// <summary>The angle a connector gives (the other version's dialog's staged angle): the number its settings keep
+        /// <summary>The angle a connector gives (the infill dialog's staged angle): the number its settings keep
         /// as the angle (RailProfileNames reads a Tint's number as its angle), brought into [0, 360); an empty key none.</summary>
         public static double FromConnector(string key, double size) => string.IsNullOrEmpty(key) ? 0.0 : Normalize(size);
 

@@ -6,12 +6,12 @@ using System.Drawing;
 namespace Gui
 {
     /// <summary>
-    /// 006's railing constants and option kinds, written from their callers (no file holds them).
+    /// 006's railing constants and option kinds.
     /// Each nested enum holds every member name its callers use. OptionN is the N-th option in the
-    /// order TokenParser reads them; an obfuscated letter and a readable name standing for the same
+    /// order TokenParser reads them; a letter and a readable name standing for the same
     /// option share its value where a caller shows it (ArcKind: G sets no depth, as None; the
     /// parser's default Option2 is that same "none"). The Russian names are the setting groups' defaults
-    /// (BendParameters); nothing maps them onto other names, so each has a value of its own. Strings with no readable text in any file
+    /// (BendParameters); nothing maps them onto other names, so each has a value of its own. Strings with no readable text
     /// return their own names, as the hidden accessors do.
     /// </summary>
     public class BendConstants
@@ -26,7 +26,7 @@ namespace Gui
             Option0 = 0, Option1, Option2, Option3, Option4, Option5, Option6, Option7, Option8, Option9,
             Mode1 = 0, Mode2 = 1, Mode3 = 2, Mode4 = 3, Profile = 4, Mode6 = 5, Mode7 = 6, Mode8 = 7,
             Catalog = 8, Custom = 9,
-            // The obfuscated names run 0, 1, 2 ... as in every other kind here: the railing prototype's kinds (default B, its
+            // The letter names run 0, 1, 2 ... as in every other kind here: the railing prototype's kinds (default B, its
             // file kinds C..G) are modes the post configurations resolve (Mode1 ...), so a railing rebuilt from a picked one finds its file.
             B = 0, C, D, E, F, G, h = 26, i, q, r, cxs,
             All = 40, Anchor, Both, ByCount, Calculated, Directional, Double, End, Extended,
@@ -34,7 +34,7 @@ namespace Gui
             LEFTRIGHT, Locked, Mesh, None, Off, Panels, Portal, Posts, PrimaryOnly, SecondAndThird, Single,
             Staged, Start, Stepped, Third, Triple,
             Стальной_лист_низкая,
-            // The readable version's names of the same modes: the bend builder gates its bends on Framed, Grid and
+            // The readable names of the same modes: the bend builder gates its bends on Framed, Grid and
             // Braced where the connector builder gates the same call on Frame, Panels and Posts, and tests Clamped with
             // the two catalogue type names where the connector builder tests Catalog.
             Framed = Frame, Grid = Panels, Braced = Posts, Clamped = Catalog,
@@ -143,7 +143,7 @@ namespace Gui
         {
             Single = 0, First, Middle, Last,
             cFT = 10, cFU, cFV, cFW,
-            // The planner's names of another version (hanging, standing): each name used is held; no code maps them onto the four above.
+            // The planner's names (hanging, standing): no code maps them onto the four above.
             Висевший = 20, Стоявший,
         }
 
@@ -267,7 +267,7 @@ namespace Gui
         /// <summary>Stores the code text as it was read; callers compare it with their own codes.</summary>
         public static string NormalizeCode(string code) => code?.Trim();
 
-        /// <summary>The code as the builders read it under their other version's names (the label path's name, the code parameter's text): the one code reading written.</summary>
+        /// <summary>The code as the builders read it under these names (the label path's name, the code parameter's text).</summary>
         public static string B(string code) => NormalizeCode(code);
 
         public static string b(string code) => NormalizeCode(code);

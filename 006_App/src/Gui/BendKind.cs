@@ -1,8 +1,8 @@
 namespace Gui
 {
     /// <summary>
-    /// 006's kind of a railing's posts and of their placement, written from its callers (no file
-    /// holds it). OptionN is the N-th word TokenParser reads (any other word gives Option0). The
+    /// 006's kind of a railing's posts and of their placement. OptionN is the N-th word TokenParser
+    /// reads (any other word gives Option0). The
     /// posts' mode radio tags (Generator, Designer) set the same value the settings read back as
     /// Standard and Custom.
     /// </summary>

@@ -4,7 +4,7 @@ namespace Gui
 {
     /// <summary>
     /// What a designer post's document gives its railing (read from the post document's variables by
-    /// BendLineBuilder.FillDocumentSettings): its texts, kept under the name each is set by (the obfuscator's), and its
+    /// BendLineBuilder.FillDocumentSettings): its texts, kept under the name each is set by, and its
     /// lengths: the first two numbers set are the post's total length and side length (GetTotalLength, GetSideLength:
     /// what a measured post's railing takes), the next two kept as set.
     /// </summary>

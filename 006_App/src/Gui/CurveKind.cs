@@ -1,8 +1,8 @@
 namespace Gui
 {
     /// <summary>
-    /// 006's kind of a path segment (line, arc, polyline) and of a view standard (Main, Alternate),
-    /// written from its callers: TypeSelection maps a line segment to Line and an arc to Arc; the
+    /// 006's kind of a path segment (line, arc, polyline) and of a view standard (Main, Alternate):
+    /// TypeSelection maps a line segment to Line and an arc to Arc; the
     /// label resolver reads Main and Alternate; A and B are the path builder's two segment kinds
     /// (line and arc); Л (the first letter of the Russian for "line") is BendParameters' default, a line.
     /// </summary>

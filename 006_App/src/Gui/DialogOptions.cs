@@ -1,8 +1,8 @@
 namespace Gui
 {
     /// <summary>
-    /// The two ends of a railing's handrail (left and right corner), written from the handrail-corners
-    /// preset that reads and sets them.
+    /// The two ends of a railing's handrail (left and right corner), as the handrail-corners preset
+    /// reads and sets them.
     /// </summary>
     public class DialogOptions
     {

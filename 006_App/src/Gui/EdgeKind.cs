@@ -3,7 +3,7 @@ using TFlex.Model;
 namespace Gui
 {
     /// <summary>
-    /// One end (corner) of a railing's handrail, written from the handrail-corner preset that reads and
+    /// One end (corner) of a railing's handrail, as the handrail-corner preset reads and
     /// sets it: the corner's radius and overhang (model lengths), its kind and the length choice shown
     /// for it.
     /// </summary>
@@ -55,7 +55,7 @@ namespace Gui
         private bool textSet;
         private bool kindSet;
 
-        // The names the railing dialogs and builders call the corner's members by (the obfuscator's, in declaration
+        // The names the railing dialogs and builders call the corner's members by (in declaration
         // order: radius, overhang, kind, its text, the length choice, the fittings' level; F() whether a choice was set).
         public Parameter A() => radius;
 
@@ -75,7 +75,7 @@ namespace Gui
 
         public void A(OptionLevel value) => level = value;
 
-        /// <summary>The bend builder's name of the fittings' level setter (its other version).</summary>
+        /// <summary>The bend builder's name of the fittings' level setter.</summary>
         public void SetLevel(OptionLevel value) => level = value;
 
         public void A(string value) => text = value;

@@ -6,7 +6,7 @@ namespace I
     /// <summary>
     /// 006's name for a segment of a path (a line or an arc): the same thing as 056's GeometryEntity,
     /// whose line and arc (App.Fragments.LineEdge, ArcEdge) derive from this class, so that 006's
-    /// segments and 056's are one. 006 calls the segment's members by their obfuscated names; each
+    /// segments and 056's are one. 006 calls the segment's members by short names; each
     /// reads the readable member: A()/a() the start/end point (A(p)/a(p) set them), A(other) the point
     /// two segments meet at (a shared end point first, as PathJoiner joins adjacent segments by it).
     /// </summary>

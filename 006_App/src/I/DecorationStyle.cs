@@ -6,7 +6,7 @@ namespace I
     /// How a railing part is drawn as a preview (DecorationBuilder's decorations): its main colour (the outlines of its
     /// ends: A(colour), SetPrimaryColor, SetFillColor) and its second colour (the lines along it: a(colour),
     /// SetSecondaryColor, SetBorderColor), whether it is filled (A(flag), SetFilled) and whether the decorations shown
-    /// before are dropped (SetRemoveExisting), under the names of both versions the railing code calls.
+    /// before are dropped (SetRemoveExisting), under both names the railing code calls.
     /// </summary>
     public class DecorationStyle
     {

@@ -78,7 +78,7 @@ namespace I
             fragment?.Regenerate(false);
         }
 
-        /// <summary>The same, under the other version's name (BendLineBuilder's posts).</summary>
+        /// <summary>The same, under the name BendLineBuilder's posts use.</summary>
         public static void Apply(Document document, Fragment3D fragment, List<FragmentConnection> values) => A(document, fragment, values);
     }
 }

@@ -42,7 +42,7 @@ namespace J
         public Dictionary<string, object> GetParameters() => variables;
 
         /// <summary>
-        /// The name the manipulator's railing model (ParameterDialogs.FragmentBuilder, of another version) reads a
+        /// The name the manipulator's railing model (ParameterDialogs.FragmentBuilder) reads a
         /// designer post's fragment file by: the designer post's document (aYB), as the path model's same build
         /// (PathFragmentBuilder: kind B = Custom) takes aYB there; nothing sets a label of its own.
         /// </summary>

@@ -4,8 +4,8 @@ using Status;
 namespace J
 {
     /// <summary>
-    /// 006's profile value: a catalogue profile (022's SteelSection) with the material chosen for it,
-    /// written from its callers. The setting groups keep its id text (A().ToString()) and its material
+    /// 006's profile value: a catalogue profile (022's SteelSection) with the material chosen for it.
+    /// The setting groups keep its id text (A().ToString()) and its material
     /// (K()) and look it up again by them; A(material) changes the material, S() copies the value.
     /// </summary>
     public class ParameterValue

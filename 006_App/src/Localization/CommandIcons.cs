@@ -3,7 +3,7 @@ using System.Drawing;
 namespace Localization
 {
     /// <summary>
-    /// 006's automenu icons (the icon resources stand nowhere in the repo): blank placeholder icons.
+    /// 006's automenu icons: blank placeholder icons.
     /// </summary>
     internal static class CommandIcons
     {

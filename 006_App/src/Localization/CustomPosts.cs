@@ -1,8 +1,7 @@
 namespace Localization
 {
     /// <summary>
-    /// 006's texts of the custom-post window (its resource stands nowhere in the repo): each returns its
-    /// own name.
+    /// 006's texts of the custom-post window: each returns its own name.
     /// </summary>
     internal static class CustomPosts
     {

@@ -1,7 +1,7 @@
 namespace Localization
 {
     /// <summary>
-    /// 006's hidden-string accessors (its encoded table stands nowhere in the repo); each returns its own name.
+    /// 006's hidden-string accessors; each returns its own name.
     /// </summary>
     internal class Resources2
     {

@@ -2,7 +2,7 @@ namespace M
 {
     /// <summary>
     /// The railing commands' ids (hidden in the product): 042 command codes no other part takes (16-18, 20; 338-341 are
-    /// 045's and 046's, 27-34 050's), as the other parts' commands take theirs (README names them).
+    /// 045's and 046's, 27-34 050's), as the other parts' commands take theirs.
     /// </summary>
     public static class CommandIds
     {

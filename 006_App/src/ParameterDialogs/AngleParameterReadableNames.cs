@@ -4,7 +4,7 @@ using App.Naming;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The readable names the railing panel (ParameterDialogs' ParameterGridPanel, of another version) calls the rail
+    /// The readable names the railing panel (ParameterDialogs' ParameterGridPanel) calls the rail
     /// editor (App.Naming.AngleParameter) by: the pick of a profile (AddModeChanged: the panel stores the profile as the
     /// mode and the material as the direction), the picker laid out anew (AddRefreshRequested), the profile (GetMode) and
     /// its material (GetDirection), all three shown (SetValues) and the profile shown (SetValue).

@@ -3,7 +3,7 @@ using App.Fragments;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The 'set' flags of the posts' chart group (BendTail) under the obfuscated field names the posts' mode panel sets
+    /// The 'set' flags of the posts' chart group (BendTail) under the field names the posts' mode panel sets
     /// them by: the names run in the fields' declaration order (cNK, cNk, cNL, cNl, cNM, ... for the start and end index,
     /// bar width, bar gap, marker size, line width, marker shape and label position flags), as the panel sets cNM..cNn
     /// beside the setters of bar width, bar gap, marker size and line width, and cNo beside the label position's.

@@ -14,7 +14,7 @@ namespace ParameterDialogs
         /// <summary>The field's lower bound (024's wrapper sets only a minimum): the posts' mode panel gives its four lengths 1E-05.</summary>
         public static void B(this BindableElement element, double minimum) => element.SetMinimum(minimum);
 
-        /// <summary>The other version's dialog's step on a field's focus lost: what was typed applied (as ParameterEditor2's G()).</summary>
+        /// <summary>The infill dialog's step on a field's focus lost: what was typed applied (as ParameterEditor2's G()).</summary>
         public static void SwitchDirection(this BindableElement element) => element.Commit();
     }
 }

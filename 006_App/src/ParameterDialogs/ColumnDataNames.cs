@@ -5,7 +5,7 @@ namespace ParameterDialogs
 {
     /// <summary>
     /// The names the railing builders read a post's parts (Triple) and the posts' parallel lists (Quad) by: the
-    /// obfuscator's names of their getters in declaration order (A, a, B, b, then C: placement(s), top node(s), bottom
+    /// names of their getters in declaration order (A, a, B, b, then C: placement(s), top node(s), bottom
     /// node(s), curve kind(s), and the lists' count), as the path builder reads them (A() the LCS list it places by, a()/B()
     /// the node lists, b() the curve kinds, C() the count it loops to).
     /// </summary>

@@ -6,7 +6,7 @@ namespace ParameterDialogs
     /// <summary>
     /// The choice editor's lists of a corner end's length choices (BendConstants.ParameterChoice: the tag it casts each
     /// selected item to) for the corner's fittings level (EdgeKind.OptionLevel Basic/Extended/Full): aEm/aEO/aEp the start
-    /// end's, aEN/aEo/aEQ the end's, aEn/aEP/aEq the common list (the obfuscator's names, start, end and common in the
+    /// end's, aEN/aEo/aEQ the end's, aEn/aEP/aEq the common list (start, end and common in the
     /// order the editor fills them). Each level offers the choices the editor knows (None, Length, Offset, Auto: the order
     /// UpdateStartEdge/UpdateEndEdge test them in) up to its own: Basic none or a length, Extended also an offset, Full also
     /// the automatic corner; both ends and the common list offer the same. Items as BendConstants builds its lists (the

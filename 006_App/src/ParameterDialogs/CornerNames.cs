@@ -9,7 +9,7 @@ namespace ParameterDialogs
     /// with each of its setting groups: A(source) takes over the source's values (both corners: radius, overhang, kind,
     /// text, length choice, fittings level and their marks; the two whole numbers of its start and end), A(source,
     /// reset) marks what merged railings share (with reset every mark on; after it a mark is cleared where the values
-    /// differ: the kind, the text, the length choice). The build context's flags under the other version's field names
+    /// differ: the kind, the text, the length choice). The build context's flags under the field names
     /// (cNu, cNV: its first and second flag in declaration order).
     /// </summary>
     internal static class CornerNames

@@ -3,7 +3,7 @@ using App.Fragments;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The names the railing dimension editor (DimensionEditor, of the other version) reads and sets its three groups by.
+    /// The names the railing dimension editor (DimensionEditor) reads and sets its three groups by.
     /// The profile (BendParameters): the start and end gaps are its primary and secondary values (what
     /// BendLineBuilder.ComputeValue/ComputeValueAlt start from: GetPrimaryValue/GetSecondaryValue) with their flags, the
     /// step its spacing (the value the step count divides) with its flag. The dimension (LinearDimension): its offset is

@@ -5,8 +5,8 @@ using TFlex.Model.Model3D;
 namespace App.Fragments
 {
     /// <summary>
-    /// The properties (and static helpers) the fragment builder (ParameterDialogs.FragmentBuilder, a class of the other
-    /// version) reads on the written classes, by what they store. The rail (LinearDimension): its custom name is its
+    /// The properties (and static helpers) the fragment builder (ParameterDialogs.FragmentBuilder) reads on the
+    /// railing's setting classes, by what they store. The rail (LinearDimension): its custom name is its
     /// title, shown when it is visible (false by default, the builder's "has custom name"), its pitch and extension its
     /// two margins in their order. The profile's (BendParameters) sections its row count clw (key 194, read back into clw
     /// by BendLineBuilder.FillFragmentSettings). The tint's profile its linked profile (what the connector builder

@@ -3,7 +3,7 @@ using App.Fragments.Part006;
 namespace App.Fragments
 {
     /// <summary>
-    /// The names the railing's fragment builder (ParameterDialogs.FragmentBuilder, a class of the other version) reads
+    /// The names the railing's fragment builder (ParameterDialogs.FragmentBuilder) reads
     /// Frame's groups by, mapped by what each group stores: the fragment's variables the builder writes from a group are
     /// the ones BendLineBuilder.FillFragmentSettings reads back into it (the same StringTable keys). The post layout
     /// (its "layout": counts and modes) is the ModelSettings group A() (keys 141-148, 162, 168, and ComputeSideLength's

@@ -25,7 +25,7 @@ using CommandContext = App.Commands.MainPlugin;
 using StringTable = App.Text.Part006.StringTable;
 using TN = App.Fragments.ContourMeasure;
 // The items kept with a selected index: the host dialogs' select list (TFlex.Dialogs, as 006's dialogs keep Items with SelectedIndex), not
-// WPF's ItemCollection, whose assembly Mono lacks (the field's type failed to load with the command).
+// WPF's ItemCollection, whose assembly Mono lacks.
 using ItemCollection = TFlex.Dialogs.Collection<TFlex.Dialogs.SelectControlItem>;
 
 namespace ParameterDialogs
@@ -63,7 +63,7 @@ namespace ParameterDialogs
 			return this.ReadSaveFragmentsSetting();
 		}
 
-		/// <summary>The command's services and host under the obfuscated names its page and child command are built with.</summary>
+		/// <summary>The command's services and host under the names its page and child command are built with.</summary>
 		private ApplicationContext BUE => AppContext;
 
 		private CommandContext BUe => CommandContext;

@@ -5,11 +5,10 @@ using TFlex.Command;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The railing manipulator command's names (its other version's) of what it calls: automenuProvider.A(state,
+    /// The railing manipulator command's names of what it calls: automenuProvider.A(state,
     /// changes) = AutomenuProvider.BuildAutomenu (its one public builder: the buttons of a command state, Check enabled
     /// by the changes flag); DocumentHelper.A(section, key, default) = the settings flag ReadBool reads (the same
-    /// section/key pair the other manipulator and the edit command read the "save fragments" setting by). Kept out of
-    /// the build with AutomenuProvider.
+    /// section/key pair the other manipulator and the edit command read the "save fragments" setting by).
     /// </summary>
     internal static class ManipulatorNames
     {

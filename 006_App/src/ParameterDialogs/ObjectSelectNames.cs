@@ -5,8 +5,8 @@ using App.Fragments;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The names the object-selection presenter reads a railing's dimension groups and subscribes to its editor by (the
-    /// other version's): the settings' dimension parameters are its frame, whose context (the profile: BendParameters),
+    /// The names the object-selection presenter reads a railing's dimension groups and subscribes to its editor by:
+    /// the settings' dimension parameters are its frame, whose context (the profile: BendParameters),
     /// dimension (LinearDimension) and constraints (BendFlangeInfo) are the export, layout and title groups, as the
     /// summary dialog hands the frame's groups to the same editor; the settings' Offset (and ckY) its offset; the editor's
     /// AddChanged/AddEdited its Changed/Edited, AddObjectAdded/AddObjectRemoved its two events of those argument types
@@ -34,7 +34,7 @@ namespace ParameterDialogs
         {
             public double Offset => x.GetOffset();
 
-            /// <summary>The offset under its obfuscated field name (the summary dialog hands it to the same editor's last argument).</summary>
+            /// <summary>The offset under its field name (the summary dialog hands it to the same editor's last argument).</summary>
             public double ckY => x.GetOffset();
 
             /// <summary>Whether the offsets run the other way: the flag the builders hand the offset computations as their option

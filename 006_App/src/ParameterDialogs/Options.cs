@@ -62,9 +62,9 @@ namespace ParameterDialogs
             lastIndex = other.lastIndex;
         }
     
-        // The segment values the railing code reads and writes under the obfuscator's field names (declared here in
-        // their sequence, CUd ... CUr); the readable names of the other version stand for the same fields, as the two
-        // versions' code fills the same items (Inclination = CUE, Angle/EndAngle = CUg/CUp, Length = CUh, Kind = CUR,
+        // The segment values the railing code reads and writes under these field names (declared here in
+        // their sequence, CUd ... CUr); the readable names stand for the same fields, as the code under both
+        // names fills the same items (Inclination = CUE, Angle/EndAngle = CUg/CUp, Length = CUh, Kind = CUR,
         // Dimension = CUL, ArcHeight/ArcSide = CUQ/CUr).
         public double CUd;
         public double CUE;

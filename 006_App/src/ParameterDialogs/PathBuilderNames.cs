@@ -8,7 +8,7 @@ namespace ParameterDialogs
     /// connector's two view settings (cLL, cLl: primary and secondary in their declared order; both take the fragment
     /// builder's settings, as Bind gives them) and its coating's enabled flag (ccs: Bind turns it off, as the path builder
     /// does). A held point's id (Tm = PointReference.A(): the object id the builder compares a coordinate system's
-    /// ObjectId with, to skip the ones it already holds). Kept out of the build with PostSettings.
+    /// ObjectId with, to skip the ones it already holds).
     /// </summary>
     public static class PathBuilderNames
     {

@@ -5,8 +5,8 @@ using TFlex.Model.Model3D;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The railing manipulator's pick of a profile (Gui.AngleHelper.A(picked object, display settings), its other
-    /// version's name): the profile of the part picked, for the infill to take over (the page's ReapplyFillValue takes a
+    /// The railing manipulator's pick of a profile (Gui.AngleHelper.A(picked object, display settings)): the profile
+    /// of the part picked, for the infill to take over (the page's ReapplyFillValue takes a
     /// J.ParameterValue). Read as the App manipulator reads a picked fragment's profile and as a placed part is read back
     /// (J.ParameterValue.A(fragment, settings, no suffix): its variables looked up in the catalogue): the first fragment
     /// from the pick up through its parents (E.ConnectorLookup.A: the object, fragments under an operation, then parent

@@ -221,15 +221,15 @@ namespace ParameterDialogs
             Items.AppendChild(Item1);
         }
     
-        /// <summary>The posts' settings under the name the obfuscated callers read them by.</summary>
+        /// <summary>The posts' settings under the name its callers read them by.</summary>
         [System.Xml.Serialization.XmlIgnore]
         public ModelDocument cLO { get => frame; set => frame = value; }
 
-        /// <summary>The segment's path piece under the obfuscated field name before cLO (its start point, its edge index).</summary>
+        /// <summary>The segment's path piece under the field name before cLO (its start point, its edge index).</summary>
         [System.Xml.Serialization.XmlIgnore]
         public I.CurveSegment cLn { get => layout; set => layout = value; }
 
-        /// <summary>The handrail corners under the next obfuscated field name (the field declared after the posts' settings).</summary>
+        /// <summary>The handrail corners under the next field name (the field declared after the posts' settings).</summary>
         [System.Xml.Serialization.XmlIgnore]
         public Gui.DialogOptions cLo { get => graphics; set => graphics = value; }
 }

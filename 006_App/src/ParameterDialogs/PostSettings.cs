@@ -48,7 +48,7 @@ namespace ParameterDialogs
                 secondarySettings = value;
             }
         }
-        // The parts under the names the edit command and the selection dialog give them (another version): the two
+        // The parts under the names the edit command and the selection dialog give them: the two
         // view settings, the fittings as its elements, the profile as the bend/main parameters, the coating as the
         // threshold/first set, the finish as the connector/second set.
         [System.Xml.Serialization.XmlIgnore]

@@ -3,7 +3,7 @@ using App.Naming;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The fields the railing editors' previews read and set on their states under the obfuscator's names (capitals
+    /// The fields the railing editors' previews read and set on their states under these names (capitals
     /// first, in declaration order), by type and use: the preview document's file name is the one both states take from
     /// the same table entry (PageState.Category, PreviewState.Header: key 348, the file the previews open through
     /// BendLineBuilder.ResolveDocumentPath); the chosen position is the index that starts at -1 (SelectedIndex,

@@ -3,7 +3,7 @@ using J;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The sizes the fragment builder (FragmentBuilder, which names this class AngleHelper as its other version did)
+    /// The sizes the fragment builder (FragmentBuilder, which names this class AngleHelper)
     /// writes for a rail made of a catalogue profile: its inner size is the one Gui.AngleHelper resolves (the linked
     /// profile's section width, else the size set by hand: what the connector builder writes under the same key 119),
     /// its outer size the section's height (else the size set by hand).

@@ -4,7 +4,7 @@ namespace ParameterDialogs
 {
     /// <summary>
     /// How the railing command subscribes to its properties page and hands it its model: AddX(handler) adds to the
-    /// page's event X (the page's decompiled events, the command's accessor names), SetModel(builder) sets its Model
+    /// page's event X (the page's events, under the command's accessor names), SetModel(builder) sets its Model
     /// (rebinding every panel); a() restores the page's parameter selection (ValidateParameters: the partner of
     /// RefreshParameters, which clears it, and the one of the page's parameterless calls the command names nowhere
     /// else), as the command calls it once a railing is finished.

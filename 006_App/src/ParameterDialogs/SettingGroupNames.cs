@@ -4,7 +4,7 @@ using App.Fragments;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The names the posts' settings (PostSettings, PostModel) call their groups by in the other version:
+    /// The names the posts' settings (PostSettings, PostModel) call their groups by:
     /// MergeFrom(other) takes over another's values and MergeFrom(other, reset) marks what differs (the groups' own
     /// copy and mark-changes, A(other)/A(other, reset)); the XML of the bracket (SeriesSettings) and rail (Tint) groups
     /// under ReadXml/WriteXml, the rail's element name (the name its reader matches, cMv); the profile's links to the

@@ -9,7 +9,7 @@ namespace ParameterDialogs
         {
             On,
             Off,
-            // The names the railing builders use (another version): chC/chc in declaration order, Inner/Outer the sweep's side.
+            // The names the railing builders use: chC/chc in declaration order, Inner/Outer the sweep's side.
             chC = On, chc = Off, Inner = On, Outer = Off,
         }
 
@@ -17,7 +17,7 @@ namespace ParameterDialogs
         {
             Vertically,
             InTheLine,
-            // The names the railing builders use (another version): chD/chd in declaration order, Standard/Mirrored the
+            // The names the railing builders use: chD/chd in declaration order, Standard/Mirrored the
             // layout they are set from; Continuous, which the planner tests for, is set by none.
             chD = Vertically, chd = InTheLine, Standard = Vertically, Mirrored = InTheLine, Continuous,
         }
@@ -31,8 +31,8 @@ namespace ParameterDialogs
         public double withGap = 120; //Дополнительно - явно заданная щель
         public double withStep = 2000; //Дополнительно - явно заданный шаг
 
-        // The fields under the names the railing builders give them (another version: its fields of the same types in
-        // the same order: the mode, three lengths, the kind): the bend sweep's section, thickness and offset.
+        // The fields under the names the railing builders give them (fields of the same types in the same order: the
+        // mode, three lengths, the kind): the bend sweep's section, thickness and offset.
         public Mode CUB { get => withPosts; set => withPosts = value; }
         public Mode Alignment { get => withPosts; set => withPosts = value; }
         public Kind CUc { get => position; set => position = value; }

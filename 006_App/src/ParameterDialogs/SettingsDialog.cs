@@ -144,7 +144,7 @@ namespace ParameterDialogs
         /// </summary>
         public event EventHandler Committed;
 
-        // The railing panel's names of the subscriptions (its other version's accessors).
+        // The railing panel's names of the subscriptions.
         public void AddChanged(EventHandler handler) => Changed += handler;
         public void AddFirstCommitted(EventHandler handler) => FirstCommitted += handler;
         public void AddSecondCommitted(EventHandler handler) => SecondCommitted += handler;

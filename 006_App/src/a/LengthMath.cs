@@ -5,7 +5,7 @@ namespace a
     /// <summary>
     /// 006's conversion of lengths between the host's model values (metres, as 056 divides model
     /// lengths by the document's metres-per-unit to get millimetres) and the millimetres its presets
-    /// keep, written from the handrail-corner preset's calls.
+    /// keep, as the handrail-corner preset calls it.
     /// </summary>
     internal static class LengthMath
     {

@@ -4,8 +4,7 @@ using NLog;
 namespace c
 {
     /// <summary>
-    /// 006's logger call that logs an error "with a report": there is no report service in the repo to
-    /// send it to, so the error is logged (002's LoggerExtensions).
+    /// 006's logger call that logs an error "with a report": the error is logged (002's LoggerExtensions).
     /// </summary>
     internal static class ReportLoggerExtensions
     {

@@ -1,10 +1,10 @@
 namespace e
 {
     /// <summary>
-    /// 006's names of document, fragment and connector variables, written from DocumentCreator (which keeps the new
+    /// 006's names of document, fragment and connector variables, as DocumentCreator (which keeps the new
     /// document's file name in the variable SR) and the railing builders (the connector's scale and offset parameters,
     /// the nominal and actual lengths, the connector class, the end fragment, the property prefix, the ru/rV/rT
-    /// connector values). The names are not known: each is its own member's name. Tolerance is the angle sign tests'
+    /// connector values) use them. Each is its own member's name. Tolerance is the angle sign tests'
     /// margin (the 1e-5 the builders treat as zero).
     /// </summary>
     internal static class ConnectorConstants

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace m
 {
     /// <summary>
-    /// 006's automenu button images (the image resources stand nowhere in the repo): each is a blank
+    /// 006's automenu button images: each is a blank
     /// placeholder bitmap, as 006's ManipulatorMode reads them.
     /// </summary>
     internal static class ImageAssets

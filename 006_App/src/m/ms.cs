@@ -3,8 +3,7 @@ using System.Drawing;
 namespace m
 {
     /// <summary>
-    /// 006's image of the rotate button (the image resource stands nowhere in the repo): a blank
-    /// placeholder bitmap.
+    /// 006's image of the rotate button: a blank placeholder bitmap.
     /// </summary>
     internal static class ms
     {

@@ -24,8 +24,7 @@ namespace App.Config
         public static double A(ModelPoint3D first, ModelPoint3D second) => Distance(AsBasePoint(first), AsBasePoint(second));
 
         /// <summary>
-        /// A model point as the point with the arithmetic of points (the host's model point is one; the stand-in keeps
-        /// them apart, so the point is copied when it is not one already).
+        /// A model point as the point with the arithmetic of points (copied when it is not one already).
         /// </summary>
         public static BasePoint3D AsBasePoint(ModelPoint3D point) => point == null ? null : point as BasePoint3D ?? new BasePoint3D(point.X, point.Y, point.Z);
     }

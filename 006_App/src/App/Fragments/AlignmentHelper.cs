@@ -5,8 +5,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Fragments
 {
     /// <summary>
-    /// The part a railing is aligned to, measured across its anchor (written from its callers, the edit command's and the
-    /// manipulator's alignment): the part is a sheet part (056's FragmentBinding, whose thickness and height GetProfile
+    /// The part a railing is aligned to, measured across its anchor (the edit command's and the manipulator's
+    /// alignment): the part is a sheet part (056's FragmentBinding, whose thickness and height GetProfile
     /// gives); its width is its extent along the anchor's direction laid into the document's horizontal plane (the
     /// document coordinate system's XY plane; the direction as it is where it stands upright), from its bodies' edge
     /// points, else the part's own width variable where it has no body. Null for no part, no direction, or no sheet part.

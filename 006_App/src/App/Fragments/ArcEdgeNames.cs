@@ -5,7 +5,7 @@ namespace App.Fragments
     /// <summary>
     /// The names 006's railing code calls an arc segment's own members by (056's ArcEdge): its parameterless methods
     /// named on after GeometryEntity's (J, j, K: the circle, the direction flag and the end directions recomputed from
-    /// the points; its centre, middle point and radius were fields, read here under the other version's names).
+    /// the points; its centre, middle point and radius read here under the railing code's names).
     /// </summary>
     public static class ArcEdgeNames
     {

@@ -36,7 +36,7 @@ namespace App.Fragments
             FillSegments(d);
         }
 
-        // The names the connector builder reads the entry by (its other version's PathItem): the path, its segments,
+        // The names the connector builder reads the entry by (its PathItem): the path, its segments,
         // their count, the object picked for it.
         public Path3D A() => Path;
 

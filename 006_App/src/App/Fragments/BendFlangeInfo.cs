@@ -368,7 +368,7 @@ namespace App.Fragments
 			d.AppendChild(xmlNode);
 		}
 	
-		// The names the other version's dialogs read and set these by: the mode the line type (the one ModeKind), the
+		// The names the railing dialogs read and set these by: the mode the line type (the one ModeKind), the
 		// stage the arrow type (the one StageKind), with their flags; its four lengths in their order (width, length,
 		// flange, depth = Height1, Height2, Gap, Height3, with their flags); the angle and offset it keeps apart.
 		private double angle;

@@ -9,9 +9,9 @@ using System.Xml;
 namespace App.Fragments
 {
     /// <summary>
-    /// The names the railing code calls BendFlangeInfo's members by in its other version: each obfuscated name given, in the
-    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
+    /// The names the railing code calls BendFlangeInfo's members by: each name given in the declaration order of the
+    /// members of one signature (its getters, then each parameter list apart): A, a, B, b, ... (on H.ParameterBase the
+    /// first getter answers to A as well, and the names go on from a).
     /// The getters the railing code copies a flange's values by (BendLineBuilder.CopyParameters: each setter given its own
     /// getter: a(D()), b(f()), B(e()), A(A()), A(b()), A(c())) and reads the infill's stage and thickness by (b(), e())
     /// are its six values in order: A the line type, b the stage (arrow type), c/D the first/second height, e the gap,

@@ -27,7 +27,7 @@ using StringTable = App.Text.Part006.StringTable;
 using VectorMath = App.Config.VectorMath;
 using ConnectorLookup = E.ConnectorLookup;
 using AppPaths = A.PostPaths;
-// 006's own helpers where other parts wrote classes of the same names in e and i (050's e.FragmentOps, 045's i.ModelFactory).
+// 006's own helpers; e and i hold other classes of the same names (050's e.FragmentOps, 045's i.ModelFactory).
 using FragmentOps = a.FragmentOps;
 using ModelFactory = g.ModelFactory;
 

@@ -21,7 +21,7 @@ using AngleHelper = Gui.AngleHelper;
 using AppPaths = A.PostPaths;
 using PathTemplateResolver = A.PathTemplateResolver;
 using BendKind = Gui.BendKind;
-// 006's own fragment helper (050 wrote e.FragmentOps, another class).
+// 006's own fragment helper (050's e.FragmentOps is another class).
 using FragmentOps = a.FragmentOps;
 
 namespace App.Fragments

@@ -5,7 +5,7 @@ namespace App.Fragments
 {
     public static partial class BendLineBuilder
     {
-        /// <summary>The connector builder's name (its other version) of the path a selected object gives (GetCheckedPath).</summary>
+        /// <summary>The connector builder's name of the path a selected object gives (GetCheckedPath).</summary>
         internal static Path3D a(ModelObject modelObject, Document document) => GetCheckedPath(modelObject, document);
 
         /// <summary>The path builder's name of the posts' edge flags (ApplyEdgeFlags: the one pass over the posts by

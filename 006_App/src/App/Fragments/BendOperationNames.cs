@@ -3,7 +3,7 @@ namespace App.Fragments
     /// <summary>
     /// GetKind of a post's plate configuration as the bend builder (namespace App.Fragments) reads it: whether the plate's
     /// connecting parts are to be inserted (004's InsertConnectingElementsParts): Create, else Delete (the bend builder
-    /// creates the linked connector part, or deletes the one there). The fragment builder, of another version, reads
+    /// creates the linked connector part, or deletes the one there). The fragment builder reads
     /// GetKind as the plate's shape (ParameterDialogs.PlateKindNames); each finds its own in its namespace first.
     /// </summary>
     public static class BendOperationNames

@@ -514,9 +514,9 @@ namespace App.Fragments
             myNode.AppendChild(myNode4);
         }
     
-        // The fields the railing code uses under their obfuscated names: the profile and setup groups (cMC, cMc) and
+        // The fields the railing code uses under these names: the profile and setup groups (cMC, cMc) and
         // the capacity (clw).
-        // The readable version's names the bend builder's offset reads (the same sums BendLineBuilder.7's ComputeOffset
+        // The readable names the bend builder's offset reads (the same sums BendLineBuilder.7's ComputeOffset
         // takes: the height A() less the two stored offsets b()/c(); the setup's linked profile as the frame, whose width
         // the spigot case takes; the profile group's links as the flange); the code as the type name (tested with the
         // two catalogue names as the connector builder tests j()); the category as the mode the builders gate on.
@@ -530,7 +530,7 @@ namespace App.Fragments
         public Tint cMc { get => setup; set => setup = value; }
         public int clw { get => capacity; set => capacity = value; }
 
-        // The names the other version's dialog (ParameterDialogController) reads and sets these by, each paired with the
+        // The names the infill dialog (ParameterDialogController) reads and sets these by, each paired with the
         // member of its kind (the one check mode, layout kind, align mode, dimension setting, direction and curve kind;
         // the seven values Value1..Value7 the seven numbers in their order, with their "set" flags; the row count the
         // count; the spacing the weight; the extra the bonus).
@@ -592,7 +592,7 @@ namespace App.Fragments
         public bool IsAligned { get => BonusIncluded; set => BonusIncluded = value; }
         [System.Xml.Serialization.XmlIgnore]
         public double Angle { get; set; }
-        // The other version's dialog's connector (its angle in the staged mode): the setup link, the linked part whose key and
+        // The infill dialog's connector (its angle in the staged mode): the setup link, the linked part whose key and
         // number the angle settings read (RailProfileNames: the key the direction, the number the angle).
         public Tint Connector => setup;
         // Its glass-holder choice (AlignMode) keeps the holder's code, its corner-connection choice (DirectionKind) the
@@ -602,7 +602,7 @@ namespace App.Fragments
         public void SetDirectionText(string text) => SetDescription(text);
         public void SetDirectionValue(double value) => SetTitle(value == BendConstants.FirstDirectionValue ? BendConstants.aeh : BendConstants.aeI);
         // Value6 (the distance to the side, FSeite) by alignment: the field's own default (20) in general; aligned to the
-        // start or end of the holder row: no file gives it; no distance (0), the holder standing at the side.
+        // start or end of the holder row: no distance (0), the holder standing at the side.
         public double StandardValue6Default => 20;
         public double AlignedValue6Default => 0;
         public void WriteXml(System.Xml.XmlNode node, string suffix = "") => SaveToXml(node, suffix);

@@ -8,9 +8,9 @@ using System.Xml.Serialization;
 namespace App.Fragments
 {
     /// <summary>
-    /// The names the railing code calls BendParameters's members by in its other version: each obfuscated name given, in the
-    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
+    /// The names the railing code calls BendParameters's members by: each name given in the declaration order of the
+    /// members of one signature (its getters, then each parameter list apart): A, a, B, b, ... (on H.ParameterBase the
+    /// first getter answers to A as well, and the names go on from a).
     /// </summary>
     public static class BendParametersNames
     {
@@ -89,7 +89,7 @@ namespace App.Fragments
         public static void A(this BendParameters x, ProbeSettings value) => x.Profile = value;
         public static Tint s(this BendParameters x) => x.Setup;
         public static void A(this BendParameters x, Tint value) => x.Setup = value;
-        // The setup's flag is no getter of the other version (as a group's Dirty flag is none): T() is the faction (the
+        // The setup's flag takes no name here (as a group's Dirty flag takes none): T() is the faction (the
         // connector builder resolves its label by the category and T()), t() the weight (a number it hands to the part).
         public static CurveKind T(this BendParameters x) => x.GetFaction();
         public static void I(this BendParameters x, bool value) => x.SetupIncluded = value;
@@ -104,7 +104,7 @@ namespace App.Fragments
         public static void A(this BendParameters x, System.Xml.XmlNode p0) => x.LoadFromXml(p0);
         public static void A(this BendParameters x, System.Xml.XmlNode p0, string p1) => x.SaveToXml(p0, p1);
 
-        // The other version's names of the two stored offsets (BendLineBuilder.ComputeValue/ComputeValueAlt give them back
+        // The railing code's names of the two stored offsets (BendLineBuilder.ComputeValue/ComputeValueAlt give them back
         // unless computed: start offset, other offset), b() and c() here, as the row counts take both off the height A().
         public static double GetPrimaryValue(this BendParameters x) => x.GetSpeed();
         public static double GetSecondaryValue(this BendParameters x) => x.GetAcceleration();

@@ -85,7 +85,7 @@ namespace App.Fragments
             links.Add(link);
         }
 
-        /// <summary>The bend builder's names (its other version): Add = AddLink, Count() = LinkCount.</summary>
+        /// <summary>The bend builder's names: Add = AddLink, Count() = LinkCount.</summary>
         public void Add(FragmentLayout link) => AddLink(link);
 
         public int Count() => LinkCount;

@@ -43,7 +43,7 @@ namespace App.Fragments
         /// <summary>Whether the range names no fragment (no list, or an empty one).</summary>
         public bool IsEmpty() => ids == null || ids.Count == 0;
 
-        /// <summary>The fragment numbers in the range (the other version's name of GetIds).</summary>
+        /// <summary>The fragment numbers in the range (the railing code's name of GetIds).</summary>
         public List<int> GetIndices() => GetIds();
 
         public BendRange(bool doDefault, List<int> array)

@@ -10,9 +10,9 @@ using System;
 namespace App.Fragments
 {
     /// <summary>
-    /// The names the railing code calls BendTail's members by in its other version: each obfuscated name given, in the
-    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
+    /// The names the railing code calls BendTail's members by: each name given in the declaration order of the
+    /// members of one signature (its getters, then each parameter list apart): A, a, B, b, ... (on H.ParameterBase the
+    /// first getter answers to A as well, and the names go on from a).
     /// </summary>
     public static class BendTailNames
     {

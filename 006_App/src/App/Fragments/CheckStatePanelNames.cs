@@ -1,7 +1,7 @@
 namespace App.Fragments
 {
     /// <summary>
-    /// The other version's name of the check-state editor's setters, as the fragments' view options panel calls them
+    /// The name of the check-state editor's setters, as the fragments' view options panel calls them
     /// (A with each value it hands on: the post's check mode, its layout kind, the bracket's style).
     /// </summary>
     public static class CheckStatePanelNames

@@ -28,11 +28,11 @@ using j;
 using VectorMath = App.Config.VectorMath;
 using BuildContext = App.Naming.BuildContext;
 using FragmentOps = a.FragmentOps;
-// The other version's name of a path entry (path, segments, their count, the object picked): 006's BendConstraint, as PathEntryList holds it.
+// The connector builder's name of a path entry (path, segments, their count, the object picked): 006's BendConstraint, as PathEntryList holds it.
 using PathItem = App.Fragments.BendConstraint;
 using NameHelper = App.Fragments.GroupNames;
 using av = App.Fragments.LabelKind;
-// The other version's name of the edge helper (its paths between fragments, the edge a fragment meets) and of its end role.
+// The connector builder's name of the edge helper (its paths between fragments, the edge a fragment meets) and of its end role.
 using EdgeFactory = App.Fragments.EdgeDirectionHelper;
 using PathEndKind = App.Fragments.EdgeDirectionHelper.PointRole;
 

@@ -10,8 +10,8 @@ namespace App.Fragments
 {
     /// <summary>
     /// One straight part of a railing (a post, a rail, a connector): a catalogue profile (J.ParameterValue) run in a
-    /// frame (e.LcsFrame: X along the part, Y the up side) from a start to an end point, under the names of both
-    /// versions the railing code calls (A/a or SetStart/SetEnd/SetStartPoint/SetEndPoint the points; the extensions
+    /// frame (e.LcsFrame: X along the part, Y the up side) from a start to an end point, under both names the
+    /// railing code calls (A/a or SetStart/SetEnd/SetStartPoint/SetEndPoint the points; the extensions
     /// and offsets at both ends, positive inward, negative lengthening the part; planes that cut its ends; the top and
     /// bottom offsets moving it along the frame's Y; e()/Compute()/Build() works out the part's ends). The part is made
     /// as a fragment of the profile between its ends (056's ProfileElement.CreateFragmentBetweenPoints, its Y towards

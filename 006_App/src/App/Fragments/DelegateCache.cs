@@ -4,8 +4,8 @@ using TFlex.Model.Model3D;
 namespace App.Fragments
 {
     /// <summary>
-    /// The node tests the railing builders find a path's first, lead and last start nodes by (the lambdas the compiler
-    /// kept in one instance): a node whose name holds the hidden word of each, as BendLineBuilder.OrderFragmentNodes
+    /// The node tests the railing builders find a path's first, lead and last start nodes by (lambdas kept in one
+    /// instance): a node whose name holds the hidden word of each, as BendLineBuilder.OrderFragmentNodes
     /// finds the same nodes (GetString845, GetString847, GetString849).
     /// </summary>
     internal sealed class DelegateCache

@@ -7,8 +7,8 @@ using CurveSegment = I.CurveSegment;
 namespace App.Fragments
 {
     /// <summary>
-    /// The path builders' names of the edge helper's members (their other version calls it EdgeFactory and each member
-    /// A): each overload is the member of the same parameter list.
+    /// The path builders' names of the edge helper's members (they call it EdgeFactory and each member A): each
+    /// overload is the member of the same parameter list.
     /// </summary>
     public partial class EdgeDirectionHelper
     {

@@ -46,7 +46,7 @@ namespace App.Fragments
       /// </summary>
       End = 2,
 
-      // The connector builder's names (another version, in declaration order): the first fragment's end, the second's.
+      // The connector builder's names (in declaration order): the first fragment's end, the second's.
       cIU = Start, cIu = End,
     }
 

@@ -192,7 +192,7 @@ namespace App.Fragments
             this.export = value;
         }
 
-        // The edit command's names (its other version): the post's connector part is the title group, its bend the export
+        // The edit command's names: the post's connector part is the title group, its bend the export
         // group (as FrameNames' D()/d() read them), the post's placement the layout (the manipulator sets a post's side,
         // angle and width on the same layout).
         public BendFlangeInfo GetConnector() => GetTitle();

@@ -12,9 +12,9 @@ using System;
 namespace App.Fragments
 {
     /// <summary>
-    /// The names the railing code calls Frame's members by in its other version: each obfuscated name given, in the
-    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
+    /// The names the railing code calls Frame's members by: each name given in the declaration order of the
+    /// members of one signature (its getters, then each parameter list apart): A, a, B, b, ... (on H.ParameterBase the
+    /// first getter answers to A as well, and the names go on from a).
     /// Its seven part getters run A, B, b, C, c, D, d (the flag Dirty apart), as their callers read them: D() the post
     /// (a BendFlangeInfo: IsConnectorType's second value) and d() the rail settings (a BendParameters: its first, and
     /// its row count clw).

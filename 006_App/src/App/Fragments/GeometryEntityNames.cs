@@ -6,8 +6,8 @@ namespace App.Fragments
 {
     /// <summary>
     /// The names 006's railing code calls its path segments' members by (I.CurveSegment = 056's GeometryEntity, its
-    /// LineEdge and ArcEdge): each obfuscated name given, in the declaration order of GeometryEntity's members of one
-    /// signature, as the obfuscator gave them (A, a, B, b, ...): start/end point, start/end direction, the directions of
+    /// LineEdge and ArcEdge): each name given in the declaration order of GeometryEntity's members of one
+    /// signature (A, a, B, b, ...): start/end point, start/end direction, the directions of
     /// the ends, Reverse, arc length, sweep, radius, reversed flag, index (f: the edge's index in its path), ... (the
     /// first ones also stand on I.CurveSegment itself).
     /// </summary>
@@ -41,7 +41,7 @@ namespace App.Fragments
         public static GeometryEntity.EndpointMatch B(this GeometryEntity x, GeometryEntity p0) => x.CompareEndpoints(p0);
         public static BasePoint3D A(this GeometryEntity x, List<BasePoint3D> p0, BasePoint3D p1, BaseCurve p2, BaseInterval p3) => x.GetNearPoint(p0, p1, p2, p3);
 
-        // The other version's readable names (BendLineBuilder's segment measures): the segment's overall direction (from
+        // The readable names (BendLineBuilder's segment measures): the segment's overall direction (from
         // its start to its end), its directions at its ends, its length along it.
         public static Direction GetDirection(this GeometryEntity x) => x.ComputeDirection;
         public static Direction GetStartDirection(this GeometryEntity x) => x.StartDirection;

@@ -1638,7 +1638,7 @@ namespace App.Fragments
         this.centerItem.SetCheckMark(CheckState.Indeterminate);
     }
   
-    // The fields the railing code reads and writes under their obfuscated names where what is stored in them shows the
+    // The fields the railing code reads and writes under these names where what is stored in them shows the
     // field: the two check snapshots (cmj, cmK: their level/rank/score read as ints), the ten display items in their
     // order (cmT the mode item, its position the selected mode ... cmx; read for enabled/visible/locked/expanded state,
     // weight and check mark), and the three link selections (cNB, cNb, cNC: a curve kind, None = -1).
@@ -1658,7 +1658,7 @@ namespace App.Fragments
     public TypeSelection cNb { get => startLink; set => startLink = value; }
     public TypeSelection cNC { get => endLink; set => endLink = value; }
 
-    // The segment values the obfuscated builders keep on a post's settings and read back themselves (the readable
+    // The segment values the builders keep on a post's settings and read back themselves (the readable
     // fields above do not show which of them they are): numbers (a segment's inclinations cmf/cmG/cmg, its start and
     // end angles cmH/cmI/cmi, its length cme, the neighbours' values ceO/ceP/ceQ ...), the names made from the picked
     // points (cmJ, cND, with their copies), and flags; typed by what is stored in them.
@@ -1707,7 +1707,7 @@ namespace App.Fragments
     public bool cms;
     public bool cNa;
 
-    /// <summary>The offset the other version reads and sets on a post's settings.</summary>
+    /// <summary>The offset the railing code reads and sets on a post's settings.</summary>
     public double Offset { get; set; }
 }
 }

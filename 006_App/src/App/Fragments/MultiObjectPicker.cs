@@ -9,7 +9,7 @@ namespace App.Fragments
 {
     /// <summary>
     /// A railing dialog's list of several picked objects (the paths a railing runs along): GetSelected() all it holds,
-    /// and the other version's names (ModelObjects, SelectedModelObject, ModelObjectChanged/Selected, Show, RootControl).
+    /// and the same under the names ModelObjects, SelectedModelObject, ModelObjectChanged/Selected, Show, RootControl.
     /// </summary>
     public class MultiObjectPicker : a.ObjectListBase<ModelObject[]>
     {

@@ -46,7 +46,7 @@ namespace App.Fragments
             railing = document;
             ApplyDocument();
         }
-        // The edit command's names of the selection tab's subscriptions by their argument type (its other version): the
+        // The edit command's names of the selection tab's subscriptions by their argument type: the
         // path objects removed from the list (it drops their marks and goes back to picking a path), the objects removed,
         // the edit.
         public void AddItemAdded(System.EventHandler<a.ItemEventArgs> handler) => AddSecondaryItemChanged(handler);

@@ -4,8 +4,8 @@ using a;
 namespace App.Fragments
 {
     /// <summary>
-    /// The other version's names of the selection dialog's event adders, as the properties window subscribes (the
-    /// obfuscator's names in the declaration order of the accessors of one signature: add, then remove, of each event):
+    /// The names of the selection dialog's event adders, as the properties window subscribes (in the declaration
+    /// order of the accessors of one signature: add, then remove, of each event):
     /// A(activation handler) its object activation, A/B(item handler) its path objects' and its objects' removal, A(edit
     /// handler) its path objects' edit.
     /// </summary>
@@ -20,7 +20,7 @@ namespace App.Fragments
         public static void A(this ObjectSelectionDialog dialog, EventHandler<global::A.EditArgs> handler) => dialog.AddPathObjectsEdited(handler);
 
         /// <summary>
-        /// The other version's settings of a post's profile parameters, where the owner reads whether the profile is
+        /// The settings of a post's profile parameters, where the owner reads whether the profile is
         /// fixed: the parameters are their own settings here, and their kind is Fixed when their category is the
         /// option word Fixed (BendConstants.CheckMode.Fixed), else Manual.
         /// </summary>

@@ -79,7 +79,7 @@ namespace App.Fragments
 
 		public event EventHandler Closed;
 
-		// The properties window's names of the subscriptions (its other version's accessors).
+		// The properties window's names of the subscriptions.
 		public void AddChanged(EventHandler handler) => Changed += handler;
 		public void AddApplied(EventHandler handler) => Applied += handler;
 		public void AddReset(EventHandler handler) => Reset += handler;

@@ -6,8 +6,8 @@ namespace App.Fragments
 {
     /// <summary>
     /// A picked object a railing is placed by (a start point, an origin, an axis): 006's ObjectReference (its id and
-    /// name, looked up in the document when its point or direction is needed) under the names the railing's other
-    /// version calls (FromObject/Create, GetSource/SetSource, ToPoint/GetPoint, ToDirection); ManipulatorHelper is the
+    /// name, looked up in the document when its point or direction is needed) under the names the railing code
+    /// calls (FromObject/Create, GetSource/SetSource, ToPoint/GetPoint, ToDirection); ManipulatorHelper is the
     /// same class.
     /// </summary>
     public class PointReference : Part006.ObjectReference

@@ -1,7 +1,7 @@
 namespace App.Fragments
 {
     /// <summary>
-    /// The other version's names of a post's settings (ParameterDialogs.PostSettings) the railing model reads:
+    /// The names of a post's settings (ParameterDialogs.PostSettings) the railing model reads:
     /// GetBendParameters its rail settings (Profile(): a BendParameters whose check mode BendLineBuilder tests).
     /// </summary>
     public static class PostSettingsModelNames

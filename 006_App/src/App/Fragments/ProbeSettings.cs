@@ -140,8 +140,7 @@ namespace App.Fragments
         /// saved. Assigning a binding overwrites the value with A().ToString() and the label with
         /// K(). Assigning null clears the binding but keeps both strings.
         /// </summary>
-        // The six bindings under the edit command's names (its other version: the post's profile, then its five elements
-        // in order).
+        // The six bindings under the edit command's names (the post's profile, then its five elements in order).
         [XmlIgnore]
         public ParameterValue Profile { get => PrimaryBinding; set => PrimaryBinding = value; }
         [XmlIgnore]
@@ -778,10 +777,10 @@ namespace App.Fragments
             node.AppendChild(element);
         }
     
-        // The six bindings and their "set" flags under the obfuscated field names the railing code reads and writes
+        // The six bindings and their "set" flags under the field names the railing code reads and writes
         // (in their sequence: the bindings cME..cMg, then eighteen flags, six for each kind of slot value; a binding's
         // flag is set beside it: cME/cMK, cMF/cML, cMg/cMm).
-        // The readable version's flange links (the bend builder's offset): the width where the frame mode needs it (the
+        // The flange links under their readable names (the bend builder's offset): the width where the frame mode needs it (the
         // third binding: only the frame mode's profile requires it), the depth of the panel mode (the fourth: only the
         // panels require it), the gap of the panel and post modes (the fifth: both require it), each with its reading.
         public ParameterValue WidthLink => tertiaryBinding;
@@ -798,7 +797,7 @@ namespace App.Fragments
         public ParameterValue cMG { get => quinaryBinding; set => quinaryBinding = value; }
         public ParameterValue cMg { get => senaryBinding; set => senaryBinding = value; }
         // The flags are the slots' own "same" flags (the readings', the values', the labels'), which CopyFrom and
-        // UpdateChangeFlags use, in the order of the slots' obfuscated names (cME primary, cMe secondary, cMF tertiary ...).
+        // UpdateChangeFlags use, in the order of the slots' field names (cME primary, cMe secondary, cMF tertiary ...).
         public bool cMH { get => Reading1Changed; set => Reading1Changed = value; }
         public bool cMh { get => Reading2Changed; set => Reading2Changed = value; }
         public bool cMI { get => Reading3Changed; set => Reading3Changed = value; }

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace App.Fragments
 {
     /// <summary>
-    /// The other version's names of a post's placements and node lists (ParameterDialogs.Quad): its coordinate systems
+    /// The names of a post's placements and node lists (ParameterDialogs.Quad): its coordinate systems
     /// (GetLcsList = GetPlacements) and its first and second nodes (the top and bottom ones), as BendLineBuilder reads them.
     /// </summary>
     public static class QuadNames

@@ -182,7 +182,7 @@ namespace App.Fragments
             node.AppendChild(element);
         }
     
-        // The other version's names for the four counts ("states") and their "defined" flags, in order.
+        // The railing code's names for the four counts ("states") and their "defined" flags, in order.
         public int GetFirstState() => GetFirstCount();
         public void SetFirstState(int value) => SetFirstCount(value);
         public int GetSecondState() => GetSecondCount();

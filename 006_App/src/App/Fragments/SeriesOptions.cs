@@ -634,7 +634,7 @@ namespace App.Fragments {
             parent.AppendChild(element);
         }
     
-        // The three links and thirteen "same" flags under the obfuscated field names the railing code uses, in their
+        // The three links and thirteen "same" flags under the field names the railing code uses, in their
         // sequence (cMW, cMw, cMX the name, page and title links; cMx ... cmd the flags in declaration order).
         public ParameterValue cMW { get => NameLink; set => NameLink = value; }
         public ParameterValue cMw { get => PageLink; set => PageLink = value; }
@@ -653,7 +653,7 @@ namespace App.Fragments {
         public bool cmD { get => HeightSame; set => HeightSame = value; }
         public bool cmd { get => BrushSame; set => BrushSame = value; }
 
-        // The other version's names: its plate (GetBend = the brush, the one BendOperation) and its three profiles in
+        // The railing code's names: its plate (GetBend = the brush, the one BendOperation) and its three profiles in
         // order (start, middle, end = the name, page and title links).
         public BendOperation GetBend() => GetBrush();
         public ParameterValue StartProfile { get => NameLink; set => NameLink = value; }

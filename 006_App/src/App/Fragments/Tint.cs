@@ -210,10 +210,10 @@ namespace App.Fragments
             nodeData_.AppendChild(condMat);
         }
     
-        // The fields the railing code reads and writes under their obfuscated names, in their sequence: the linked
+        // The fields the railing code reads and writes under these names, in their sequence: the linked
         // profile and its three "apply" flags, the material and its name (cMv, set to a material's name).
         public ParameterValue cMT { get => LinkedObject; set => LinkedObject = value; }
-        // The readable version's names (the bend builder's frame width): the linked profile and the value used without one.
+        // The readable names (the bend builder's frame width): the linked profile and the value used without one.
         public ParameterValue Link => LinkedObject;
         public double GetDefault() => GetNumericValue();
         public bool cMt { get => applyDiameterSize; set => applyDiameterSize = value; }

@@ -8,13 +8,13 @@ using System;
 namespace App.Fragments
 {
     /// <summary>
-    /// The names the railing code calls Tint's members by in its other version: each obfuscated name given, in the
-    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...; on H.ParameterBase the first getter answers to A as well, and the names go on from a).
+    /// The names the railing code calls Tint's members by: each name given in the declaration order of the
+    /// members of one signature (its getters, then each parameter list apart): A, a, B, b, ... (on H.ParameterBase the
+    /// first getter answers to A as well, and the names go on from a).
     /// </summary>
     public static class TintNames
     {
-        /// <summary>The other version's dialog's names of a connector (BendParameters.Connector): its key the object key, its
+        /// <summary>The infill dialog's names of a connector (BendParameters.Connector): its key the object key, its
         /// size the number (RailLabelNames.GetSize), manual when no catalogue part is linked (the number then being set by hand, as AngleHelper.Resolve
         /// takes it).</summary>
         extension(Tint x)

@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace App.Fragments
 {
     /// <summary>
-    /// The other version's names of one post's parts (ParameterDialogs.Triple), its getters in declaration order as the
+    /// The names of one post's parts (ParameterDialogs.Triple), its getters in declaration order as the
     /// connector builder reads them: A the placement, a the top node, B the bottom node, b the curve kind.
     /// </summary>
     public static class TripleNames

@@ -4,9 +4,8 @@ using System.Xml.Serialization;
 namespace App.Fragments
 {
     /// <summary>
-    /// The names the railing code calls ValueSnapshot's members by in its other version: each obfuscated name given, in the
-    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...).
+    /// The names the railing code calls ValueSnapshot's members by: each name given in the declaration order of the
+    /// members of one signature (its getters, then each parameter list apart): A, a, B, b, ...
     /// </summary>
     public static class ValueSnapshotNames
     {

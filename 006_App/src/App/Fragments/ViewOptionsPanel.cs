@@ -36,7 +36,7 @@ namespace App.Fragments
 		/// </summary>
 		public event EventHandler Changed;
 
-		/// <summary>The properties window's name of the subscription (its other version's accessor).</summary>
+		/// <summary>The properties window's name of the subscription.</summary>
 		public void AddChanged(EventHandler handler) => Changed += handler;
 
 		/// <summary>

@@ -3,7 +3,7 @@ using System;
 namespace App.Naming
 {
     /// <summary>
-    /// The names the rail editors' panels (App.Fragments' ParameterGridPanel and SettingsDialog, of another version) call
+    /// The names the rail editors' panels (App.Fragments' ParameterGridPanel and SettingsDialog) call
     /// the rail editor (AngleParameter: a profile picker with its material and a rotation angle) and the post plate editor
     /// (AngleFlagParameter) by, each pointed at the member that does it, as their callers use them: A(handler) the pick
     /// of a profile (the panel stores profile and material), B(handler) the picker laid out anew (passed on as a panel

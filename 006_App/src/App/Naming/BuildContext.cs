@@ -19,7 +19,7 @@ namespace App.Naming
             IsVisible = copy3D;
         }
 
-        // The other version's names of the two flags, as the builders read them between posts (the path builder's
+        // The builders' names of the two flags, as they read them between posts (the path builder's
         // PumpEvents/SkipRegeneration): whether UI messages are pumped (IsVisible, set by default) and whether the build
         // stops there (IsEnabled, unset by default).
         [XmlIgnore]

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace App.Naming.RailEditor
 {
     /// <summary>
-    /// The names the rail editor (AngleParameter, of another version) reads a profile value (J.ParameterValue: a catalogue
+    /// The names the rail editor (AngleParameter) reads a profile value (J.ParameterValue: a catalogue
     /// profile with its material) by: its name is the material it is shown with (GetName: K(), what the editor shows and
     /// the setting groups keep as the slot's label beside the profile), its source the picker's model of it (GetSource),
     /// its file the profile's own document (GetFilePath), and ApplyTo writes its sizes and names into that document's

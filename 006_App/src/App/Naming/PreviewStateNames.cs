@@ -3,9 +3,8 @@ using App.Text.Part006;
 namespace App.Naming
 {
     /// <summary>
-    /// The names the railing code calls PreviewState's members by in its other version: each obfuscated name given, in the
-    /// declaration order of the members of one signature (its getters, then each parameter list apart), as the
-    /// obfuscator gave them (A, a, B, b, ...).
+    /// The names the railing code calls PreviewState's members by: each name given in the declaration order of the
+    /// members of one signature (its getters, then each parameter list apart): A, a, B, b, ...
     /// </summary>
     public static class PreviewStateNames
     {

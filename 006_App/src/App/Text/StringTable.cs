@@ -1,7 +1,7 @@
 namespace App.Text.Part006
 {
     /// <summary>
-    /// 006's own hidden-string table (its encoded data stands nowhere in the repo). It is not
+    /// 006's own hidden-string table. It is not
     /// 008's App.Text.StringTable, so it stands in a namespace of 006. Each accessor returns its own name
     /// (those parsed as GUIDs, a GUID made from it).
     /// </summary>
@@ -896,7 +896,7 @@ namespace App.Text.Part006
 
         /// <summary>
         /// The accessors whose text the code parses as a GUID (ManipulatorMode's automenu icon ids) return a GUID
-        /// made from the table's name and their own, so that the start can run and the ids stay distinct.
+        /// made from the table's name and their own, so that the ids stay distinct.
         /// </summary>
         private static string NameGuid(string name)
         {

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace J
 {
     /// <summary>
-    /// The names the fragment builder (ParameterDialogs.FragmentBuilder, a class of another version) reads a post's anchor
+    /// The names the fragment builder (ParameterDialogs.FragmentBuilder) reads a post's anchor
     /// plate by (J.BendOperation = 004's AnchorPlateData), mapped by what is stored: its reads, in the order it writes the
     /// plate into the post's variables, follow 004's members in their declared order type for type. The plate: kind =
     /// Grundform (the type ModelFactory.GetKindName names), six sizes (width/offset = Width1/Width2; height, depth, length
