@@ -1,7 +1,7 @@
 namespace Attachments
 {
     /// <summary>
-    /// The kind of one row of holes in a bolted connection (written from 018's callers, which set Suppressed).
+    /// The kind of one row of holes in a bolted connection (018's callers set Suppressed).
     /// </summary>
     public enum SuppressionFlag
     {

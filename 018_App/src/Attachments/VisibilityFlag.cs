@@ -1,7 +1,7 @@
 namespace Attachments
 {
     /// <summary>
-    /// The shape of one row of holes in a bolted connection (written from 018's callers, which set Hidden: a row that a
+    /// The shape of one row of holes in a bolted connection (018's callers set Hidden: a row that a
     /// part covers whole).
     /// </summary>
     public enum VisibilityFlag

@@ -7,8 +7,8 @@ using Sessions;
 namespace Services
 {
     /// <summary>
-    /// The model operations of a bolted connection (IModelOperation, another version of IModelBuilder with the same
-    /// three forms): each form is the mating-part builder's matching Create, on the one builder the container shares, so
+    /// The model operations of a bolted connection (IModelOperation, with IModelBuilder's three forms): each form is
+    /// the mating-part builder's matching Create, on the one builder the container shares, so
     /// the operations and the builder keep one state.
     /// </summary>
     public class ServiceImplementation : IModelOperation

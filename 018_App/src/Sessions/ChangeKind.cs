@@ -1,7 +1,7 @@
 namespace Sessions
 {
     /// <summary>
-    /// What a step of the mating-part build came from (written from FragmentAssembler's callers): the first call, an
+    /// What a step of the mating-part build came from: the first call, an
     /// operation or an external fragment reached from a step, a left or right face, a part or a point.
     /// </summary>
     public enum ChangeKind

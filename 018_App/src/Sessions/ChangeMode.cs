@@ -1,8 +1,7 @@
 namespace Sessions
 {
     /// <summary>
-    /// How an operation link joined the build (written from FragmentAssembler's callers): through a plain fragment or
-    /// through a group.
+    /// How an operation link joined the build: through a plain fragment or through a group.
     /// </summary>
     public enum ChangeMode
     {

@@ -5,8 +5,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace j
 {
     /// <summary>
-    /// A pick on one of the plug-in's fragment operations (written from 018's callers): it hands out the picked
-    /// fragment.
+    /// A pick on one of the plug-in's fragment operations: it hands out the picked fragment.
     /// </summary>
     public class jN : PickResult
     {
