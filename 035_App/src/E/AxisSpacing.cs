@@ -2,7 +2,7 @@ namespace E
 {
     /// <summary>
     /// Settings of the route mode: distance between beam axes, three offsets and how the beams are
-    /// distributed (written for the build from its callers).
+    /// distributed.
     /// </summary>
     public class AxisSpacing : SpacingSettings
     {

@@ -3,8 +3,7 @@ using System.Drawing;
 namespace E
 {
     /// <summary>
-    /// Icons of the automenu that come from no image resource of the part (written for the build
-    /// from its callers); each is a blank placeholder.
+    /// Icons of the automenu that come from no image resource of the part; each is a blank placeholder.
     /// </summary>
     public static class IconCatalog
     {

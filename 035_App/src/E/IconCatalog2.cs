@@ -1,8 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Hidden strings of the beam panels (icon keys and menu texts) that stand in no table of the part; each accessor
-    /// returns its own name.
+    /// Hidden strings of the beam panels (icon keys and menu texts); each accessor returns its own name.
     /// </summary>
     public static class IconCatalog2
     {

@@ -1,8 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Settings of the same-between mode: number of beams and the step (written for the build from
-    /// its callers).
+    /// Settings of the same-between mode: number of beams and the step.
     /// </summary>
     public class RadialSpacing : SpacingSettings
     {

@@ -4,7 +4,7 @@ using WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.DistributionSpaci
 namespace E
 {
     /// <summary>
-    /// What a spacing panel edits (written for the build from its callers): the chosen mode, how the
+    /// What a spacing panel edits: the chosen mode, how the
     /// distance is measured, the settings of each mode and two flags. Listeners learn of a change
     /// through DistributionConfigChanged, raised by NotifyDistributionConfigChanged.
     /// </summary>

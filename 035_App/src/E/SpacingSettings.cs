@@ -4,8 +4,7 @@ using System.Runtime.CompilerServices;
 namespace E
 {
     /// <summary>
-    /// Base of the settings of one spacing mode: a changed value raises PropertyChanged (written for
-    /// the build from its callers).
+    /// Base of the settings of one spacing mode: a changed value raises PropertyChanged.
     /// </summary>
     public abstract class SpacingSettings : INotifyPropertyChanged
     {

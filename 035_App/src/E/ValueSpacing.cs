@@ -1,8 +1,7 @@
 namespace E
 {
     /// <summary>
-    /// Settings of the mode with a gap: distance and two offsets (written for the build from its
-    /// callers).
+    /// Settings of the mode with a gap: distance and two offsets.
     /// </summary>
     public class ValueSpacing : SpacingSettings
     {

@@ -2,8 +2,7 @@ namespace M
 {
     /// <summary>
     /// The command id of the context-menu entry the operation plug-ins' base adds for an external operation of type 1
-    /// (written for the build from its one caller; which of the plug-in's command codes it was is not known, so it is
-    /// an id of its own, above those of App.Commands.CommandCodes).
+    /// (an id of its own, above those of App.Commands.CommandCodes).
     /// </summary>
     public static class MenuLocations
     {

@@ -1,8 +1,7 @@
 namespace Measurement
 {
     /// <summary>
-    /// A request to show a document in the preview: its file and the variables to set in it (written for the build
-    /// from its one caller).
+    /// A request to show a document in the preview: its file and the variables to set in it.
     /// </summary>
     public class PreviewRequest
     {

@@ -1,7 +1,7 @@
 namespace Resources.BeamPanels
 {
     /// <summary>
-    /// Hidden strings of the beam panels: each accessor returns its own name (see DESIGN.md).
+    /// Hidden strings of the beam panels: each accessor returns its own name.
     /// </summary>
     internal static class StringTable
     {

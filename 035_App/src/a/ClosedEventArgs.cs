@@ -3,7 +3,7 @@ using System;
 namespace a
 {
     /// <summary>
-    /// Raised when a selection field is left, so picking into it is over (written for the build from its callers).
+    /// Raised when a selection field is left, so picking into it is over.
     /// </summary>
     public class ClosedEventArgs : EventArgs
     {

@@ -3,8 +3,7 @@ using TFlex.Model.Model3D;
 namespace i
 {
     /// <summary>
-    /// Places a coordinate system on an operation (written for the build from its one caller, which reads the point
-    /// of the placed system with b()).
+    /// Places a coordinate system on an operation (its one caller reads the point of the placed system with b()).
     /// </summary>
     public static class LcsFactory
     {

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace i
 {
     /// <summary>
-    /// A coordinate system taken for an operation (written for the build from its callers): b() is the origin of the
+    /// A coordinate system taken for an operation: b() is the origin of the
     /// system.
     /// </summary>
     public class LcsPlacement

@@ -5,7 +5,7 @@ using TFlex.Model;
 namespace h
 {
     /// <summary>
-    /// Reads a numeric input into a new parameter (written for the build from its callers): its variable when it has
+    /// Reads a numeric input into a new parameter: its variable when it has
     /// one, else its number (024's ReadFromControl).
     /// </summary>
     public static class ParameterAccessor

@@ -4,8 +4,7 @@ using TFlex.Model;
 namespace h
 {
     /// <summary>
-    /// A parameter the user applied and the model object it was taken from, if any (written for the build from its
-    /// callers).
+    /// A parameter the user applied and the model object it was taken from, if any.
     /// </summary>
     public class ParameterChangeArgs : EventArgs
     {

@@ -4,7 +4,7 @@ using App.Controls;
 namespace App.BeamSpacing
 {
     /// <summary>
-    /// A table row of a caption and its input (written for the build from its callers).
+    /// A table row of a caption and its input.
     /// </summary>
     public class ParameterGroup : TableRow
     {

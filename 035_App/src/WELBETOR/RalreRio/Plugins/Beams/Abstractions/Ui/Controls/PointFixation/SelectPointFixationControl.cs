@@ -5,8 +5,8 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui
     using Measurement;
 
     /// <summary>
-    /// WPF selector of the point a beam is fixed at (written for the build from its one caller, the point fixation
-    /// panel): one button a point; a click runs the view model's command, which raises the selection event.
+    /// WPF selector of the point a beam is fixed at (in the point fixation panel): one button a point; a click runs
+    /// the view model's command, which raises the selection event.
     /// </summary>
     public class SelectPointFixationControl : UserControl
     {

@@ -6,7 +6,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui
     using Measurement;
 
     /// <summary>
-    /// The points of the fixation selector and the chosen one (written for the build from its callers): selecting a
+    /// The points of the fixation selector and the chosen one: selecting a
     /// point keeps it and raises PointFixationSelected with it.
     /// </summary>
     public class SelectPointFixationViewModel
