@@ -1,7 +1,7 @@
 namespace MetalImport
 {
     /// <summary>
-    /// Accessors of the import's hidden message strings; the table is not at hand, so each returns its own name.
+    /// Accessors of the import's hidden message strings; each returns its own name.
     /// </summary>
     internal static class ImportMessages
     {

@@ -1,7 +1,7 @@
 namespace MetalImport
 {
     /// <summary>
-    /// Names of a rod fragment's cut and overhang variables; the hidden names are not at hand, so each holds its own name.
+    /// Names of a rod fragment's cut and overhang variables (hidden names); each holds its own name.
     /// </summary>
     internal static class RalreRiopertyNames
     {

@@ -642,7 +642,7 @@ namespace MetalImport.StringResources
         }
     
 
-        // Named accessors the import calls; their slots of the table are not known, so each returns its own name.
+        // Named accessors the import calls; each returns its own name.
         public static string AlignCenter() => nameof(AlignCenter);
 
         public static string AlignLeft() => nameof(AlignLeft);

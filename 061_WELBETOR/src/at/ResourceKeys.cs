@@ -1,8 +1,7 @@
 namespace at
 {
     /// <summary>
-    /// Accessors of hidden strings of the import (resource names and keys, argument names); the table is not at hand, so
-    /// each returns its own name.
+    /// Accessors of hidden strings of the import (resource names and keys, argument names); each returns its own name.
     /// </summary>
     internal static class ResourceKeys
     {
