@@ -1,4 +1,4 @@
-// Part of the Ninject stand-in written for this project from its callers (see README); not Ninject's own code.
+// Part of the Ninject stand-in (see README); not Ninject's own code.
 using System;
 using Ninject.Activation;
 using Ninject.Parameters;
