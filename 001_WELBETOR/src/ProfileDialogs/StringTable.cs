@@ -46,16 +46,5 @@ namespace ProfileDialogs
         public static string GetText40() => nameof(GetText40);
         public static string GetText41() => nameof(GetText41);
         public static string GetText42() => nameof(GetText42);
-        public static string GetText44() => nameof(GetText44);
-        public static string GetText45() => nameof(GetText45);
-        public static string GetText46() => nameof(GetText46);
-        public static string GetText47() => nameof(GetText47);
-        public static string GetText48() => nameof(GetText48);
-        public static string GetText49() => nameof(GetText49);
-        public static string GetText50() => nameof(GetText50);
-        public static string GetText51() => nameof(GetText51);
-        public static string GetText52() => nameof(GetText52);
-        public static string GetText53() => nameof(GetText53);
-        public static string GetText60() => nameof(GetText60);
     }
 }

@@ -110,7 +110,6 @@ namespace AnchorPlate
         public void A(string value) => SetMaterial(value);
         public ThirdChoiceKind G() => GetWpType();
         public void A(ThirdChoiceKind value) => SetWpType(value);
-        public Parameter g() => GetBoreholeThread();
         public Parameter q() => GetBoreholeThread();
         public FlangeKind H() => GetTopEdgeType();
         public void a(FlangeKind value) => SetTopEdgeType(value);
@@ -125,8 +124,6 @@ namespace AnchorPlate
         public HolePatternModel j() => GetHolepatternVars();
         public FourthChoiceKind K() => GetMiddleholeType();
         public void A(FourthChoiceKind value) => SetMiddleholeType(value);
-        public void B(FlangeKind value) => SetMiddleholeEdgeType(value);
-        public Parameter L() => GetMiddleholeEdgeDist();
         public Parameter l() => GetMiddholeOffsetX();
         public Parameter M() => GetMiddholeOffsetY();
         public Parameter m() => GetMiddleholeWidth();

@@ -103,8 +103,6 @@ namespace AnchorPlate
         /// <summary>The layout the panel shows.</summary>
         public void A(PrimaryModeKind value) => mode = value;
 
-        public PrimaryModeKind B() => mode;
-
         /// <summary>Rebuilds the count lists for a layout: the custom layout gives its holes one by one (one count).</summary>
         public void a(PrimaryModeKind value)
         {

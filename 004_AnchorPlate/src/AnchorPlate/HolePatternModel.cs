@@ -46,7 +46,6 @@ namespace AnchorPlate
         public Parameter GetOffsetX() => _offsetX;
         public Parameter GetOffsetY() => _offsetY;
         public bool GetFromOldFavorites() => _fromOldFavorites;
-        public void SetFromOldFavorites(bool value) => _fromOldFavorites = value;
 
         /// <summary>
         /// Seven distances of 100 along an axis, one parameter each.

@@ -47,16 +47,7 @@ namespace AnchorPlate
         public OrientationType GetMachiningOrientation() => _machiningOrientation;
         public void SetMachiningOrientation(OrientationType value) => _machiningOrientation = value;
         public bool GetFromOldFavorites() => _fromOldFavorites;
-        public void SetFromOldFavorites(bool value) => _fromOldFavorites = value;
 
-        // The spelling of the panels and the form (their getters and setters are named apart; each pairs with the
-        // value LoadFrom reads and PushAdvancedValues writes back, and with the favourite's copy).
-        public void A(SavedValue value) => SetBoreMachining(value);
-        public Parameter b() => GetChamferDia();
-        public Parameter C() => GetChamferT();
-        public Parameter c() => GetChamferW();
-        public Parameter D() => GetCounterboreT();
-        public Parameter d() => GetCounterboreW();
         public Parameter E() => GetAxisDistance();
         public Parameter e() => GetDiameter();
         public Parameter F() => GetLongholeW();
@@ -66,7 +57,6 @@ namespace AnchorPlate
         public void A(CategoryKindValue value) => SetBananahole(value);
         public void a(CategoryKindValue value) => SetLonghole(value);
         public void A(FlagKind value) => SetInsertBoreholes(value);
-        public void A(OrientationType value) => SetMachiningOrientation(value);
         public void D(Parameter value) => _diameter = value;
         public void d(Parameter value) => _longholeW = value;
         public void E(Parameter value) => _openingW = value;

@@ -12,8 +12,6 @@ namespace A
             this.rows = rows ?? new DataRow[0];
         }
 
-        public string A() => name;
-
         public DataRow[] B() => rows;
     }
 }

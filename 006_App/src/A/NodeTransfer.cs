@@ -18,8 +18,6 @@ namespace A
             this.node = node;
         }
 
-        public Object3D Node => node;
-
         public string GetName() => node.Name;
 
         public bool GetState() => node.VisibleInScene;

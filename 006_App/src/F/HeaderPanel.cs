@@ -22,9 +22,5 @@ namespace F
 
         public void A(string text) => input.Text = text;
 
-        public string A() => input.Text;
-
-        /// <summary>The input (for a window to place).</summary>
-        public BaseControl Control => input;
     }
 }

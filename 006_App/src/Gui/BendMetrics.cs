@@ -16,8 +16,6 @@ namespace Gui
         private double third;
         private double fourth;
 
-        public IReadOnlyDictionary<string, string> Texts => texts;
-
         public double GetTotalLength() => totalLength;
 
         public double GetSideLength() => sideLength;
@@ -27,13 +25,10 @@ namespace Gui
         public void B(double value) => third = value;
         public void b(double value) => fourth = value;
 
-        public double GetThird() => third;
-
         public double GetFourth() => fourth;
 
         public void A(string value) => texts[nameof(A)] = value;
         public void a(string value) => texts[nameof(a)] = value;
-        public void b(string value) => texts[nameof(b)] = value;
         public void C(string value) => texts[nameof(C)] = value;
         public void c(string value) => texts[nameof(c)] = value;
         public void D(string value) => texts[nameof(D)] = value;
@@ -52,8 +47,6 @@ namespace Gui
         // The post document's numbers the bend builder reads into the metrics beside its texts (a document's number
         // variables come by DocumentHelper.C), kept under the name each is set by, as the texts are.
         private readonly Dictionary<string, double> numbers = new Dictionary<string, double>();
-
-        public IReadOnlyDictionary<string, double> Numbers => numbers;
 
         public void C(double value) => numbers[nameof(C)] = value;
         public void c(double value) => numbers[nameof(c)] = value;

@@ -19,10 +19,6 @@ namespace I
 
         public Color GetSecondaryColor() => secondaryColor;
 
-        public bool IsFilled() => filled;
-
-        public bool GetRemoveExisting() => removeExisting;
-
         public void A(Color color) => primaryColor = color;
 
         public void SetPrimaryColor(Color color) => primaryColor = color;

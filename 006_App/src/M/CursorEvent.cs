@@ -20,7 +20,5 @@ namespace M
 
         public KeyEventArgs GetArgs() => pick.GetKeyArgs();
 
-        /// <summary>The picked object as the filter presents it.</summary>
-        public T Resolve<T>() where T : class => pick.ResolveObject<T>();
     }
 }

@@ -10,16 +10,9 @@ namespace M
     {
         public bool IsSubscribed { get; private set; }
 
-        public event EventHandler<T> Received;
-
         public void Subscribe() => IsSubscribed = true;
 
         public void Unsubscribe() => IsSubscribed = false;
 
-        public void Publish(object sender, T value)
-        {
-            if (IsSubscribed)
-                Received?.Invoke(sender, value);
-        }
     }
 }

@@ -19,6 +19,5 @@ namespace M
 
         public KeyCode GetKey() => args.GetKeyCode();
 
-        public KeyEventArgs GetArgs() => args.GetKeyArgs();
     }
 }

@@ -16,13 +16,7 @@ namespace J
     {
         public static string GetName(this ParameterValue x) => x.Section?.Description?.Name;
 
-        public static string m(this ParameterValue x) => x.GetName();
-
         public static string GetCode(this ParameterValue x) => x.K();
-
-        public static double GetWidth(this ParameterValue x) => x.Section?.Dimensions?.Width ?? 0.0;
-
-        public static double GetHeight(this ParameterValue x) => x.Section?.Dimensions?.Height ?? 0.0;
 
         public static List<FragmentConnection> CreateConnections(this ParameterValue x, string suffix)
         {
@@ -41,6 +35,5 @@ namespace J
             return list;
         }
 
-        public static List<FragmentConnection> B(this ParameterValue x, string suffix) => x.CreateConnections(suffix);
     }
 }

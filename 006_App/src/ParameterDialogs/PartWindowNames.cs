@@ -13,30 +13,5 @@ namespace ParameterDialogs
     {
         public static void AddValueChanged(this SinglePanelPresenter presenter, EventHandler handler) => presenter.ValueChanged += handler;
 
-        public static void AddChanged(this SettingsDialog dialog, EventHandler handler) => dialog.Changed += handler;
-
-        public static void AddFirstCommitted(this SettingsDialog dialog, EventHandler handler) => dialog.FirstCommitted += handler;
-
-        public static void AddSecondCommitted(this SettingsDialog dialog, EventHandler handler) => dialog.SecondCommitted += handler;
-
-        public static void AddThirdCommitted(this SettingsDialog dialog, EventHandler handler) => dialog.ThirdCommitted += handler;
-
-        public static void AddFlagChanged(this SettingsDialog dialog, EventHandler handler) => dialog.FlagChanged += handler;
-
-        public static void AddCommitted(this SettingsDialog dialog, EventHandler handler) => dialog.Committed += handler;
-
-        public static void AddChanged(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Changed += handler;
-
-        public static void AddApplied(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Applied += handler;
-
-        public static void AddRefreshed(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Refreshed += handler;
-
-        public static void AddReset(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Reset += handler;
-
-        public static void AddCommitted(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Committed += handler;
-
-        public static void AddValidated(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Validated += handler;
-
-        public static void AddClosed(this App.Fragments.ParameterGridPanel panel, EventHandler handler) => panel.Closed += handler;
     }
 }

@@ -16,10 +16,7 @@ namespace App.Fragments
         public static BendConstants.StageKind GetSecondaryKind(this BendFlangeInfo x) => x.GetArrowType();
         public static double GetHeight(this BendFlangeInfo x) => x.GetHeight2();
         public static double GetMaxHeight(this BendFlangeInfo x) => x.GetHeight3();
-        public static double GetLength(this LinearDimension x) => x.GetWidth();
         public static double GetSize(this LinearDimension x) => x.GetHeight();
         public static int GetCount(this PrimaryModel x) => x.GetValue();
-        /// <summary>The profile's length (key 195, read back by D(double): its range).</summary>
-        public static double GetLength(this BendParameters x) => x.GetRange();
     }
 }

@@ -15,8 +15,6 @@ namespace App.Fragments
     {
         public static double GetSize(this Tint x) => x.GetNumericValue();
 
-        public static double GetAngle(this SeriesOptions x) => x.GetXOffset();
-
         public static double GetStartAngle(this SeriesOptions x) => x.GetYOffset();
 
         public static double GetEndAngle(this SeriesOptions x) => x.GetWidth();

@@ -24,8 +24,6 @@ namespace a
 
         public void A(EventHandler handler) => AddGotFocusHandler(handler);
 
-        public void B(EventHandler handler) => AddLostFocusHandler(handler);
-
         public void A(double value) => SetValue(value);
 
         public void SetValue(Parameter parameter) => BindParameter(parameter);

@@ -16,6 +16,5 @@ namespace a
             this.value = value;
         }
 
-        public object GetValue() => value;
     }
 }

@@ -45,6 +45,5 @@ namespace a
         /// <summary>Whoever asks the list for a new object (the dialog's "new" button).</summary>
         public void AddNewClickHandler(EventHandler<ItemEventArgs> handler) => newClicked += handler;
 
-        public void RequestNew() => newClicked?.Invoke(this, new ItemEventArgs());
     }
 }

@@ -22,8 +22,6 @@ namespace e
 
         public static implicit operator FragmentHolder(FragmentBinding binding) => binding == null ? null : new FragmentHolder(binding);
 
-        public FragmentBinding GetBinding() => binding;
-
         public ProfileFrame GetAnchor() => binding.GetAnchor();
 
         public ProfileFrame GetConnector() => binding.GetAnchor();

@@ -58,9 +58,6 @@ namespace e
 
         public void d() => Quietly(() => list.Clear());
 
-        /// <summary>The objects the list holds.</summary>
-        public List<ModelObject> GetObjects() => list.ModelObjects().ToList();
-
         private void Quietly(Action action)
         {
             quiet = true;

@@ -34,8 +34,6 @@ namespace A
             this.info = info ?? new ChangeInfo(string.Empty, new ChangeItem[0]);
         }
 
-        public EventArgs GetInner() => inner;
-
         public ChangeInfo GetInfo() => info;
     }
 }

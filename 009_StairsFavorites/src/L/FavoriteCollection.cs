@@ -33,10 +33,6 @@ namespace L
 
         public bool F() => FramesEqual;
 
-        public Guid g() => LeftProfileGuid;
-
-        public Guid H() => RightProfileGuid;
-
         public Parameter J() => ConstructionHeight;
 
         public Parameter j() => MaximumHeight;
@@ -45,15 +41,9 @@ namespace L
 
         public bool k() => IsAutoRiserHeight;
 
-        public StairPlatformSettings l() => FirstLeftPlatform;
-
         public StairPlatformSettings M() => FirstRightPlatform;
 
-        public GridVariables m() => GridVariables;
-
         public IEnumerable<StaircaseFavoriteState> N() => StairCases;
-
-        public IEnumerable<StairPlatformSettings> n() => Platforms;
 
         public void o() => AssignPlatformValues();
 
@@ -71,19 +61,7 @@ namespace L
 
         public void a(string value) => RightMaterialName = value;
 
-        public void A(Parameter value) => LeftFrame = value;
-
-        public void a(Parameter value) => RightFrame = value;
-
-        public void B(Parameter value) => LeftRotation = value;
-
-        public void b(Parameter value) => RightRotation = value;
-
         public void C(Parameter value) => ConstructionHeight = value;
-
-        public void c(Parameter value) => MaximumHeight = value;
-
-        public void D(Parameter value) => Gradient = value;
 
         public void A(Dimension value) => LeftBeamProfile = value;
 
@@ -95,13 +73,9 @@ namespace L
 
         public void A(int value) => StepCount = value;
 
-        public void A(Scheme value) => LowerPartKind = value;
-
         public void A(Step value) => StairsKind = value;
 
         public void A(Parameter value, Action<Parameter> apply) => ApplyParameterChange(value, apply);
-
-        public void A(StraightStairsFavoriteItemPayload payload) => ApplyPayload(payload);
 
         public void Load(StraightStairsFavoriteItemPayload payload) => ApplyPayload(payload);
 

@@ -11,20 +11,7 @@ namespace L
     /// </summary>
     internal static class ListEntryExtensions
     {
-        public static ProfileShape A(this StairPlatformSettings p) => p.Shape;
-
-        public static Tier a(this StairPlatformSettings p) => p.Insert;
-
         public static bool B(this StairPlatformSettings p) => p.IsMirrored;
 
-        public static Side b(this StairPlatformSettings p) => p.RotationDirection;
-
-        public static Parameter C(this StairPlatformSettings p) => p.Length;
-
-        public static Parameter c(this StairPlatformSettings p) => p.Width;
-
-        public static Parameter D(this StairPlatformSettings p) => p.Depth;
-
-        public static string d(this StairPlatformSettings p) => p.Material;
     }
 }

@@ -27,8 +27,6 @@ namespace d
             return selected == null ? null : new ActiveItem(selected.b() as FavoriteItem<T>);
         }
 
-        public IEnumerable<FavoriteItem<T>> GetAll() => session.GetAll();
-
         public void A(IFavoriteItem item)
         {
             if (item is FavoriteItem<T> favorite)
@@ -36,8 +34,6 @@ namespace d
         }
 
         public void Save(FavoriteItem<T> item) => session.A(item);
-
-        public void Select(FavoriteItem<T> item) => session.Select(item);
 
         /// <summary>The selected favourite; GetPayloadClone() is a copy of it, to be edited and saved.</summary>
         public class ActiveItem

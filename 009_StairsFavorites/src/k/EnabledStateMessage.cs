@@ -12,8 +12,6 @@ namespace k
             this.value = value;
         }
 
-        public bool Value() => value;
-
         public bool A() => value;
 
         public bool IsEnabled() => value;

@@ -23,14 +23,11 @@ namespace k
 
         public Parameter GetFirstParameter() => values[1];
 
-        public Parameter a() => values[1];
-
         public Parameter GetSecondParameter() => values[2];
 
         public Parameter B() => values[2];
 
         public Parameter b() => values[3];
 
-        public Parameter C() => values[4];
     }
 }

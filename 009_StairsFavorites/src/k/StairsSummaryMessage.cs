@@ -15,8 +15,6 @@ namespace k
             values = new[] { height, tolerance, stepSize, angle };
         }
 
-        public double A() => values[0];
-
         public double a() => values[1];
 
         public double B() => values[2];

@@ -11,8 +11,6 @@ namespace D
     {
         ModelObjectInfo GetProfile();
 
-        string GetSourceLcsName();
-
         /// <summary>The profile (as GetProfile).</summary>
         ModelObjectInfo Info();
 

@@ -21,8 +21,6 @@ namespace g
             this.attributes.AddRange(attributes);
         }
 
-        public IEnumerable<ModelAttribute> Attributes => attributes;
-
         public bool HasParameters { get; private set; }
 
         public void SetHasParameters(bool value) => HasParameters = value;

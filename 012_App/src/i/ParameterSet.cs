@@ -25,15 +25,7 @@ namespace i
 
         public string Name => name;
 
-        public h.hC Kind => kind;
-
         public double Length => length;
-
-        public double FirstOffset => firstOffset;
-
-        public double SecondOffset => secondOffset;
-
-        public bool OffsetsFixed => offsetsFixed;
 
         public void A(string value) => name = value;
 

@@ -17,9 +17,6 @@ namespace i
 
         public string Code { get; private set; }
 
-        /// <summary>The dimensions in the order A, c, C, B, b, a, d, D, e, g, f set them.</summary>
-        public double[] Dimensions => dimensions;
-
         public void A(h.hb value) => Type = value;
 
         public void A(double value) => dimensions[0] = value;

@@ -46,12 +46,5 @@ namespace j
             text.Text = name ?? string.Empty;
         }
 
-        /// <summary>A library element dropped on the field: handed on when the filter accepts it.</summary>
-        public void Drop(SectionRecord entry, string name)
-        {
-            if (filter != null && !filter(entry))
-                return;
-            itemDropped?.Invoke(this, new ItemDropEventArgs(entry, name));
-        }
     }
 }

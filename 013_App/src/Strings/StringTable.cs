@@ -70,20 +70,12 @@ namespace App.Options.Strings
         public static string GetString61() => nameof(GetString61);
         public static string GetString62() => nameof(GetString62);
         public static string GetString63() => nameof(GetString63);
-        public static string GetString64() => nameof(GetString64);
-        public static string GetString65() => nameof(GetString65);
-        public static string GetString66() => nameof(GetString66);
-        public static string GetString67() => nameof(GetString67);
-        public static string GetString68() => nameof(GetString68);
-        public static string GetString69() => nameof(GetString69);
-        public static string GetString70() => nameof(GetString70);
         public static string GetString71() => NameGuid(nameof(GetString71));
         public static string GetString72() => NameGuid(nameof(GetString72));
         public static string GetString73() => NameGuid(nameof(GetString73));
         public static string GetString74() => NameGuid(nameof(GetString74));
         public static string GetString75() => NameGuid(nameof(GetString75));
         public static string GetString76() => nameof(GetString76);
-        public static string GetString77() => nameof(GetString77);
         public static string GetString78() => nameof(GetString78);
         public static string GetString79() => nameof(GetString79);
         public static string GetString80() => nameof(GetString80);
@@ -113,27 +105,6 @@ namespace App.Options.Strings
         public static string GetString125() => nameof(GetString125);
         public static string GetString126() => nameof(GetString126);
         public static string GetString127() => nameof(GetString127);
-        public static string GetString81() => nameof(GetString81);
-        public static string GetString82() => nameof(GetString82);
-        public static string GetString83() => nameof(GetString83);
-        public static string GetString84() => nameof(GetString84);
-        public static string GetString85() => nameof(GetString85);
-        public static string GetString86() => nameof(GetString86);
-        public static string GetString87() => nameof(GetString87);
-        public static string GetString88() => nameof(GetString88);
-        public static string GetString89() => nameof(GetString89);
-        public static string GetString90() => nameof(GetString90);
-        public static string GetString91() => nameof(GetString91);
-        public static string GetString92() => nameof(GetString92);
-        public static string GetString93() => nameof(GetString93);
-        public static string GetString94() => nameof(GetString94);
-        public static string GetString95() => nameof(GetString95);
-        public static string GetString96() => nameof(GetString96);
-        public static string GetString97() => nameof(GetString97);
-        public static string GetString98() => nameof(GetString98);
-        public static string GetString99() => nameof(GetString99);
-        public static string GetString100() => nameof(GetString100);
-        public static string GetString102() => nameof(GetString102);
 
         /// <summary>A Guid made from an accessor's name, for the accessors the code parses as Guids (the automenu's icons), as 042's are.</summary>
         private static string NameGuid(string name)

@@ -50,9 +50,6 @@ namespace Sessions
         /// <summary>The section (plate) the bolt joined in.</summary>
         public int D() => section;
 
-        /// <summary>How the bolt joined: alone, as a fragment, or in a group (assembly).</summary>
-        public ChangeMode Mode => mode;
-
         /// <summary>The arrangement the bolt array editor shows the bolt in: the command makes linear arrays.</summary>
         public BoltLayouts.ArrangementKind d() => BoltLayouts.ArrangementKind.Linear;
 

@@ -47,8 +47,6 @@ namespace Sessions
         // The bolted-connection command's names of the link (040's SelectionCommand, the readable twin).
         public PickResult Mark => mark;
 
-        public PickResult Handle => handle;
-
         public ulong FaceId => faceId;
 
         public ulong NodeId => nodeId;
@@ -57,6 +55,5 @@ namespace Sessions
 
         public ulong LcsId => lcsId;
 
-        public int Section => section;
     }
 }

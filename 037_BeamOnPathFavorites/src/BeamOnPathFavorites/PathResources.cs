@@ -19,7 +19,6 @@ namespace BeamOnPathFavorites
         public static string Rotate => nameof(Rotate);
         public static string SelectParameterization => nameof(SelectParameterization);
         public static string OperationParameters => nameof(OperationParameters);
-        public static string SelectPoints => nameof(SelectPoints);
         public static string BuildBeamsOnPath() => nameof(BuildBeamsOnPath);
         public static string mn() => nameof(mn);
         public static string mR() => nameof(mR);

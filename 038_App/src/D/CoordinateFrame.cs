@@ -28,8 +28,6 @@ namespace D
 
         public double a(BasePoint3D point) => (new Point3D(point) - origin) * direction;
 
-        public Point3D A(BasePoint3D point) => A(a(point));
-
         public Point3D A(ModelPoint3D point) => A(a(new BasePoint3D(point.X, point.Y, point.Z)));
     }
 }

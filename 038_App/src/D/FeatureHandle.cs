@@ -76,8 +76,6 @@ namespace D
                 variable.RealValue = parameter;
         }
 
-        public void A(Parameter parameter) => BindParameter(parameter);
-
         /// <summary>
         /// Sets the section: the fragment takes the material; of another profile, the beam's fragment is made anew of that
         /// profile's file where the old one stood (fixed as it was, with its variables' values and the straight-beam tag),

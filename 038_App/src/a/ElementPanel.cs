@@ -46,10 +46,6 @@ namespace a
 
         public BaseControl Build() => grid;
 
-        public SelectControl Profiles => profiles;
-
-        public SelectControl Materials => materials;
-
         /// <summary>
         /// Shows the section's profile and the material (a material not listed yet is added); when either changes, it is
         /// reported (ValuesChanged) as a choice is, once.

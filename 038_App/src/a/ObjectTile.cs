@@ -53,8 +53,5 @@ namespace a
 
         public void A(EventHandler<ControlEventArgs> handler) => actionRequested += handler;
 
-        public ButtonControl PickButton => pickButton;
-
-        public ButtonControl ActionButton => actionButton;
     }
 }

@@ -23,8 +23,6 @@ namespace a
 
         public GridControl A() => grid;
 
-        public NumericInputControl Input => input;
-
         public void A(EventHandler<ValueChangedEventArgs> handler) => input.ValueChanged += handler;
 
         public void A(Parameter parameter)

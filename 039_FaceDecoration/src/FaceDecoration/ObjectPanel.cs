@@ -18,8 +18,6 @@ namespace FaceDecoration
 
         public BaseControl d() => control;
 
-        public ModelObject[] Objects => control.Objects.Select(o => o.ModelObject).ToArray();
-
         public void A(ModelObject modelObject)
         {
             if (modelObject == null || control.Objects.Contains(modelObject))
@@ -40,12 +38,5 @@ namespace FaceDecoration
 
         public void A(EventHandler<global::a.ObjectsEventArgs> handler) => removed += handler;
 
-        /// <summary>The user removes objects from the list.</summary>
-        public void Remove(params ModelObject[] objects)
-        {
-            removed?.Invoke(this, new global::a.ObjectsEventArgs(objects));
-            foreach (ModelObject modelObject in objects)
-                a(modelObject);
-        }
     }
 }

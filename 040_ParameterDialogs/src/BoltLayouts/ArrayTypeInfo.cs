@@ -15,8 +15,6 @@ namespace BoltLayouts
 
         public void a(string value) => this.field = value ?? string.Empty;
 
-        public int B() => this.style;
-
         public void A(int value) => this.style = value;
 
         public string A() => this.style == BoltOptions.DrawingStyles.Highlighted ? BoltOptions.DrawingStyles.ZO : BoltOptions.DrawingStyles.Zr;

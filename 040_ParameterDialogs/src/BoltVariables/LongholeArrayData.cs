@@ -29,8 +29,6 @@ namespace BoltVariables
 
         public BoltEnums.BoltArrayMode B() => this.mode;
 
-        public void A(BoltEnums.BoltArrayMode value) => this.mode = value;
-
         public int D() => this.countH;
 
         public int d() => this.countV;
@@ -50,12 +48,6 @@ namespace BoltVariables
         public BoltEnums.FlagState e() => this.identicalH;
 
         public BoltEnums.FlagState F() => this.identicalV;
-
-        public void A(BoltEnums.FlagState horizontal, BoltEnums.FlagState vertical)
-        {
-            this.identicalH = horizontal;
-            this.identicalV = vertical;
-        }
 
         public List<Parameter> C() => this.distancesH;
 

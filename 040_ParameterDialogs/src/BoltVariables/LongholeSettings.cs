@@ -16,8 +16,6 @@ namespace BoltVariables
 
         public BoltEnums.HoleKind H() => this.kind;
 
-        public void A(BoltEnums.HoleKind value) => this.kind = value;
-
         public Parameter F() => this.angle;
 
         public Parameter f() => this.arcLength;

@@ -47,9 +47,6 @@ namespace BoltVariables
 
         public void b(Operation value) => this.operation = value;
 
-        /// <summary>The marks made.</summary>
-        public IReadOnlyList<Node3D> Marks => this.marks;
-
         /// <summary>Marks the holes of the picked bolt (shown while previewing, kept when applied); a bolt is marked once.</summary>
         public void F(bool preview)
         {

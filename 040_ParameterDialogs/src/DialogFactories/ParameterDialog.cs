@@ -13,8 +13,6 @@ namespace DialogFactories
     {
         private readonly List<KeyValuePair<string, object>> parameters = new List<KeyValuePair<string, object>>();
 
-        public IReadOnlyList<KeyValuePair<string, object>> Parameters => this.parameters;
-
         public T Result { get; private set; }
 
         public void AddParameter(string name, object value)

@@ -39,9 +39,6 @@ namespace I
         /// <summary>How often the written values were applied to the drawing.</summary>
         public int Regenerations { get; private set; }
 
-        /// <summary>The value written under the name, or null.</summary>
-        public double? Value(string name) => this.values.TryGetValue(name, out double value) ? value : (double?)null;
-
         public void A(string drawing, string page, bool visible, bool fit)
         {
             this.Drawing = drawing;

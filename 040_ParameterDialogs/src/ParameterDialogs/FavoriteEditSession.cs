@@ -30,23 +30,7 @@ namespace ParameterDialogs
             return selected == null ? null : new SelectedNode(selected);
         }
 
-        public IEnumerable<FavoriteItem<T>> GetAll() => this.repository.GetAll();
-
         public void A(FavoriteItem<T> item) => this.repository.MoveDown(item);
-
-        public void Select(FavoriteItem<T> favoriteItem)
-        {
-            foreach (FavoriteItem<T> item in this.repository.GetAll().Where(item => item.IsLastValues && item.Id != favoriteItem.Id).ToList())
-            {
-                item.IsLastValues = false;
-                item.Unselect();
-                this.repository.MoveDown(item);
-            }
-            favoriteItem.IsLastValues = true;
-            favoriteItem.Select();
-            this.repository.MoveDown(favoriteItem);
-            this.Selected?.Invoke(this, EventArgs.Empty);
-        }
 
         /// <summary>The selected favourite of the store.</summary>
         public class SelectedNode

@@ -15,15 +15,11 @@ namespace Configuration
         private ChangeFlags changes;
         private bool lengthManual;
 
-        public ConnectionModel GetModel() => model;
-
         public void SetModel(ConnectionModel value) => model = value;
 
         public ChangeFlags GetChanges() => changes;
 
         public void SetChanges(ChangeFlags value) => changes = value;
-
-        public bool IsLengthManual() => lengthManual;
 
         public void SetLengthManual(bool value) => lengthManual = value;
 

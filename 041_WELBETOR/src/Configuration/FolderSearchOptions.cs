@@ -24,8 +24,5 @@ namespace Configuration
 
         public void SetRecursive(bool value) => recursive = value;
 
-        public bool IsIncludeFiles() => includeFiles;
-
-        public bool IsRecursive() => recursive;
     }
 }

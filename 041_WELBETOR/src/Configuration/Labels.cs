@@ -7,7 +7,6 @@ namespace Configuration
     internal static class Labels
     {
         public static string BoreHoleUndefined() => nameof(BoreHoleUndefined);
-        public static string Clear() => nameof(Clear);
         public static string Diameter() => nameof(Diameter);
         public static string DiameterBolt() => nameof(DiameterBolt);
         public static string DiameterCollar() => nameof(DiameterCollar);

@@ -13,7 +13,6 @@ namespace App.Commands
         public static readonly int Code09 = 9;
         public static readonly int Code10 = 10;
         public static readonly int Code11 = 11;
-        public static readonly int Code12 = 12;
         public static readonly int Code13 = 13;
         public static readonly int Code14 = 14;
         public static readonly int Code15 = 15;
@@ -22,10 +21,7 @@ namespace App.Commands
         public static readonly int Code18 = 18;
         public static readonly int Code19 = 19;
         public static readonly int Code20 = 20;
-        public static readonly int Code21 = 21;
         public static readonly int Code22 = 22;
-        public static readonly int Code23 = 23;
-        public static readonly int Code24 = 24;
         public static readonly int Code25 = 25;
         public static readonly int Code26 = 26;
         public static readonly int Code27 = 27;

@@ -158,7 +158,6 @@ namespace App.Resources
         public static string GetString153() => nameof(GetString153);
         public static string GetString154() => nameof(GetString154);
         public static string GetString155() => nameof(GetString155);
-        public static string GetString156() => nameof(GetString156);
         public static string GetString157() => nameof(GetString157);
         public static string GetString158() => nameof(GetString158);
         public static string GetString159() => nameof(GetString159);

@@ -15,8 +15,6 @@ namespace j
             this.profile = profile;
         }
 
-        public SteelSection GetProfile() => profile;
-
         public string GetId() => profile.Guid.ToString();
     }
 }

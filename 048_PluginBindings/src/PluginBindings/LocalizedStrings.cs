@@ -116,14 +116,6 @@ namespace PluginBindings
             }
         }
 
-        internal static string UpdatesCheckingText
-        {
-            get
-            {
-                return ResourceManager.GetString(Strings.StringTable.GetString11(), resourceCulture);
-            }
-        }
-
         internal static Bitmap RibbonLargeIcon
         {
             get

@@ -17,7 +17,5 @@ namespace C
         /// <summary>The direction.</summary>
         public Direction c() => new Direction(direction);
 
-        /// <summary>The point.</summary>
-        public Point3D d() => new Point3D(point);
     }
 }

@@ -13,6 +13,5 @@ namespace J
             this.solution = solution;
         }
 
-        public G.ArcSolution GetSolution() => solution;
     }
 }

@@ -30,8 +30,6 @@ namespace App.Extrusion
             this.parameterValue = parameterValue;
         }
 
-        public void SetPart(AttributeKind where, AssemblyPart part) => parts[where] = part;
-
         public void AddHole(IHoleLayoutSpec hole) => holes.Add(hole);
 
         /// <summary>Takes the parameter value the operation stores (its property); the rest stays.</summary>

@@ -5,6 +5,5 @@ namespace App.Extrusion
     /// <summary>What a bend keeps of its segments' joints (implemented by LcsStore, which BendOperation.GetLcsHolder hands out).</summary>
     public interface ILcsHolder
     {
-        List<LcsEntry> GetEntries();
     }
 }

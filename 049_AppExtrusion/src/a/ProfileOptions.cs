@@ -19,8 +19,5 @@ namespace a
 
         public void A(double value) => tolerance = value;
 
-        public bool IncludesHidden() => includeHidden;
-
-        public double GetTolerance() => tolerance;
     }
 }

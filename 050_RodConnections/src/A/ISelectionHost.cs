@@ -15,21 +15,13 @@ namespace A
 
         BaseControl GetControl();
 
-        BaseControl CreateControl();
-
-        T Value { get; }
-
         T GetObjects();
 
         bool AddObject(T objects);
 
         bool AddObject(ModelObject modelObject);
 
-        bool TryAdd(T objects);
-
         void RemoveObject(ModelObject modelObject);
-
-        void Remove(ModelObject modelObject);
 
         /// <summary>The one-letter names of the windows: add the objects (true when any was added), the objects in the list, remove one.</summary>
         bool A(T objects);
@@ -78,7 +70,6 @@ namespace A
 
         event EventHandler<global::a.DetailsEventArgs> DetailsRequested;
 
-        event EventHandler<Part050.ChangeEventArgs> ItemChanged;
     }
 }
 

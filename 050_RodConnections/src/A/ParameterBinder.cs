@@ -88,15 +88,6 @@ namespace A.Part050
 
         public Dictionary<WrappedControlBase, App.Commands.BindingEntry<WrappedControlBase, ItemBase>> Items => Entries;
 
-        /// <summary>The registered fields, each handed to the action.</summary>
-        public void ForEach(Action<WrappedControlBase> action)
-        {
-            foreach (WrappedControlBase field in new List<WrappedControlBase>(Entries.Keys))
-                action(field);
-        }
-
-        public static WeightCollection A() => CreateEqualWeights();
-
         public static WeightCollection a() => CreateSkewedWeights();
 
         public static WeightCollection B() => CreatePairWeights();

@@ -16,8 +16,6 @@ namespace D
             this.plate = plate;
         }
 
-        public static implicit operator BoltConnection(ShearPlate plate) => plate == null ? null : new BoltConnection(plate);
-
         public string StrengthClass => plate.StrengthClass;
 
         public string BoltDiameter => plate.BoltDiameter;

@@ -16,8 +16,6 @@ namespace D
             this.plate = plate;
         }
 
-        public static implicit operator BoltConnectionData(ConnectionPlate plate) => plate == null ? null : new BoltConnectionData(plate);
-
         public string StrengthClass => plate.StrengthClass;
 
         public string BoltDiameter => plate.BoltDiameter;

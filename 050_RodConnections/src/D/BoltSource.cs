@@ -17,8 +17,6 @@ namespace D
             this.profile = profile;
         }
 
-        public static implicit operator BoltSource(MetalRodProfile profile) => profile == null ? null : new BoltSource(profile);
-
         public string Type => profile.Type;
 
         public string BoltDiameter => profile.BoltDiameter;

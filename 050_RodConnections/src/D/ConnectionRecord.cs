@@ -16,8 +16,6 @@ namespace D
             this.angle = angle;
         }
 
-        public static implicit operator ConnectionRecord(AngleConnection angle) => angle == null ? null : new ConnectionRecord(angle);
-
         public string StrengthClass => angle.StrengthClass;
 
         public string BoltDiameter => angle.BoltDiameter;
@@ -25,8 +23,6 @@ namespace D
         public int VerticalBoltCount => angle.VerticalBoltCount;
 
         public int HorizontalBoltCount => angle.HorizontalBoltCount;
-
-        public double DistanceBetweenBolts => angle.DistanceBetweenBolts;
 
         public double AngleLength => angle.AngleLength;
 

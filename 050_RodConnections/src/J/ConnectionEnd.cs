@@ -55,9 +55,6 @@ namespace J
 
         public Operation GetOperation() => Operation;
 
-        /// <summary>The GUID of the rod's catalogue profile.</summary>
-        public System.Guid GetGuid() => Item?.Guid ?? System.Guid.Empty;
-
         /// <summary>The rod's section.</summary>
         public j.DesignResult r() => new j.DesignResult(Item);
 

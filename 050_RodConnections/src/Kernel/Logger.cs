@@ -9,10 +9,6 @@ namespace Kernel
 
         public static void Information(string message) => g.Logger.Information(message);
 
-        public static void Write(string message) => g.Logger.Write(message);
-
-        public static void Log(string message) => g.Logger.Log(message);
-
         public static double DegreesToRadians(double degrees) => g.Logger.DegreesToRadians(degrees);
 
         public static double A(double degrees) => g.Logger.A(degrees);

@@ -47,26 +47,6 @@ namespace ParameterDialogs
 
         public override void OnExit(ExitEventArgs args) => Exit?.Invoke(this, args);
 
-        /// <summary>Host side: a key pressed while the command runs.</summary>
-        public void OnKeyPressed(KeyEventArgs args) => KeyPressed?.Invoke(this, args);
-
-        /// <summary>Host side: the mouse moved.</summary>
-        public void OnMouseMove(MouseEventArgs args) => MouseMove?.Invoke(this, args);
-
-        /// <summary>Host side: the cursor is shown.</summary>
-        public void OnShowCursor(MouseEventArgs args) => ShowCursor?.Invoke(this, args);
-
-        /// <summary>Host side: the command goes on after a pick.</summary>
-        public void OnContinue(ContinueEventArgs args) => Continue?.Invoke(this, args);
-
-        /// <summary>Host side: an object picked; the handlers say whether the command takes it.</summary>
-        public bool OnSelect(SelectEventArgs args)
-        {
-            foreach (CommandDelegates.SelectHandler handler in selectHandlers)
-                handler(args, this);
-            return args.Result;
-        }
-
         /// <summary>Ends the command: the host calls its exit.</summary>
         public void Terminate() => GoToNextState(null);
     }

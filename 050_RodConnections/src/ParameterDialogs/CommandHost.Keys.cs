@@ -23,9 +23,6 @@ namespace ParameterDialogs
             keyHit.Invoke(new KeyContext(args, state.Topology, args.SelectedObject, state.ObjectKind));
         }
 
-        /// <summary>Marks the key being handled as handled, so it goes no further.</summary>
-        public void SetKeyHandled() => keyHandled = true;
-
         /// <summary>
         /// What a pick found: a face, edge or vertex picked is a topology of its owner (visible when
         /// the host accepts that topology); any other object is picked whole, visible when its type

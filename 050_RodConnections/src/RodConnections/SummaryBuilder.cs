@@ -28,8 +28,6 @@ namespace RodConnections
 
         public void SetThickness(double value) => Inset = value;
 
-        public double GetSpacing() => Depth;
-
         public void SetSpacing(double value) => Depth = value;
 
         public double GetHoleDiameter() => Tolerance;

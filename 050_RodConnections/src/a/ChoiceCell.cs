@@ -16,9 +16,6 @@ namespace a
 
         public BaseControl A() => GetControl();
 
-        /// <summary>Selects the item of the value (the first one when none).</summary>
-        public void A(T value) => SelectByTag(value);
-
         public void A(EventHandler<SelectControlItemChangedEventArgs> handler) => SelectedItemChanged += handler;
 
         public void AddSelectionChanged(EventHandler<SelectControlItemChangedEventArgs> handler) => SelectedItemChanged += handler;

@@ -13,6 +13,5 @@ namespace a
         {
         }
 
-        public ModelObject[] GetSelectedObjects() => A();
     }
 }

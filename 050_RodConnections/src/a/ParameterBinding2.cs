@@ -18,11 +18,7 @@ namespace a
             GetNumericControl().Activated += (sender, e) => ButtonClick?.Invoke(this, e);
         }
 
-        public BaseControl A() => GetControl();
-
         public void A(double value) => SetValue(value);
-
-        public void Set(double value) => SetValue(value);
 
         public void Set(Parameter parameter) => BindParameter(parameter);
 
@@ -57,8 +53,6 @@ namespace a
 
         public void A(EventHandler<ValueChangedEventArgs> handler) => AddValueChangedHandler(handler);
 
-        public void A(EventHandler handler) => AddGotFocusHandler(handler);
-
         public void B(EventHandler handler) => AddLostFocusHandler(handler);
 
         public void C(EventHandler handler) => AddChangesAppliedHandler(handler);
@@ -67,10 +61,6 @@ namespace a
 
         /// <summary>Makes the field read-only (its row's D() in 040's twin: disable).</summary>
         public void D() => Disable();
-
-        public void Update(double value) => SetValue(value);
-
-        public void ApplyChanges() => ApplyPendingChanges();
 
         public void Update() => ApplyPendingChanges();
 
@@ -166,18 +156,6 @@ namespace a
         {
             add => AddValueChangedHandler(value);
             remove => RemoveValueChangedHandler(value);
-        }
-
-        public event EventHandler LostFocus
-        {
-            add => AddLostFocusHandler(value);
-            remove => RemoveLostFocusHandler(value);
-        }
-
-        public event EventHandler ChangesApplied
-        {
-            add => AddChangesAppliedHandler(value);
-            remove => RemoveChangesAppliedHandler(value);
         }
 
         public bool AutoApplyByTimeout

@@ -26,15 +26,5 @@ namespace c
             return description?.Description ?? name;
         }
 
-        /// <summary>The enum value whose description (or name) is the text; the default value when none is.</summary>
-        public static TEnum A<TEnum>(string text) where TEnum : struct
-        {
-            foreach (TEnum value in Enum.GetValues(typeof(TEnum)).Cast<TEnum>())
-            {
-                if (A(value) == text || value.ToString() == text)
-                    return value;
-            }
-            return default(TEnum);
-        }
     }
 }

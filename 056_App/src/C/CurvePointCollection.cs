@@ -18,12 +18,6 @@ namespace C
 
         public int Count => points.Count;
 
-        public CurvePoint this[int index] => points[index];
-
-        public void Add(CurvePoint point) => points.Add(point);
-
-        public void AddRange(IEnumerable<CurvePoint> range) => points.AddRange(range);
-
         public IEnumerator<CurvePoint> GetEnumerator() => points.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

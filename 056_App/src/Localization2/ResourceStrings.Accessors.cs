@@ -1305,7 +1305,6 @@ namespace Localization2 {
 		public static string HeightLabel() => nameof(HeightLabel);
 		public static string HeightParameter() => nameof(HeightParameter);
 		public static string HeightParameterAlt() => nameof(HeightParameterAlt);
-		public static string HeightPropertyName() => nameof(HeightPropertyName);
 		public static string HeightValueName() => nameof(HeightValueName);
 		public static string HeightVariable() => nameof(HeightVariable);
 		public static string Hf() => nameof(Hf);
@@ -1653,7 +1652,6 @@ namespace Localization2 {
 		public static string MaxStepLabelText() => nameof(MaxStepLabelText);
 		public static string MaxStepPropertyName() => nameof(MaxStepPropertyName);
 		public static string MaximumParameterName() => nameof(MaximumParameterName);
-		public static string MaximumPropertyName() => nameof(MaximumPropertyName);
 		public static string MaximumValueVariable() => nameof(MaximumValueVariable);
 		public static string Message001Key() => nameof(Message001Key);
 		public static string Message002Key() => nameof(Message002Key);
@@ -1972,7 +1970,6 @@ namespace Localization2 {
 		public static string OffsetBParameter() => nameof(OffsetBParameter);
 		public static string OffsetElement() => nameof(OffsetElement);
 		public static string OffsetLabel() => nameof(OffsetLabel);
-		public static string OffsetPropertyName() => nameof(OffsetPropertyName);
 		public static string OffsetVariable() => nameof(OffsetVariable);
 		public static string OffsetXParameter() => nameof(OffsetXParameter);
 		public static string OffsetXVariable() => nameof(OffsetXVariable);
@@ -2093,15 +2090,11 @@ namespace Localization2 {
 		public static string PlacementCaption() => nameof(PlacementCaption);
 		public static string PlacementCountLabelName() => nameof(PlacementCountLabelName);
 		public static string PlacementCountValueLabelName() => nameof(PlacementCountValueLabelName);
-		public static string PlacementFirstPropertyName() => nameof(PlacementFirstPropertyName);
-		public static string PlacementFourthPropertyName() => nameof(PlacementFourthPropertyName);
 		public static string PlacementLinkName() => nameof(PlacementLinkName);
 		public static string PlacementPanelName() => nameof(PlacementPanelName);
-		public static string PlacementSecondPropertyName() => nameof(PlacementSecondPropertyName);
 		public static string PlacementSplitName() => nameof(PlacementSplitName);
 		public static string PlacementStepBoxName() => nameof(PlacementStepBoxName);
 		public static string PlacementStepLabelName() => nameof(PlacementStepLabelName);
-		public static string PlacementThirdPropertyName() => nameof(PlacementThirdPropertyName);
 		public static string PlacementVariable() => nameof(PlacementVariable);
 		public static string Pm() => nameof(Pm);
 		public static string Pn() => nameof(Pn);
@@ -2230,11 +2223,9 @@ namespace Localization2 {
 		public static string RangeCaption() => nameof(RangeCaption);
 		public static string RangeCountLabelName() => nameof(RangeCountLabelName);
 		public static string RangeCountValueLabelName() => nameof(RangeCountValueLabelName);
-		public static string RangeEndPropertyName() => nameof(RangeEndPropertyName);
 		public static string RangeLinkName() => nameof(RangeLinkName);
 		public static string RangePanelName() => nameof(RangePanelName);
 		public static string RangeSplitName() => nameof(RangeSplitName);
-		public static string RangeStartPropertyName() => nameof(RangeStartPropertyName);
 		public static string RangeStepLabelName() => nameof(RangeStepLabelName);
 		public static string RangeStepValueLabelName() => nameof(RangeStepValueLabelName);
 		public static string RateAttribute() => nameof(RateAttribute);
@@ -2745,7 +2736,6 @@ namespace Localization2 {
 		public static string SectionPointName() => nameof(SectionPointName);
 		public static string SectionProfVertDataPart() => nameof(SectionProfVertDataPart);
 		public static string SegmentLabel() => nameof(SegmentLabel);
-		public static string SegmentsPropertyName() => nameof(SegmentsPropertyName);
 		public static string SelectKey() => nameof(SelectKey);
 		public static string SelectionCaptionText() => nameof(SelectionCaptionText);
 		public static string SelectorLabelSuffix() => nameof(SelectorLabelSuffix);
@@ -2976,7 +2966,6 @@ namespace Localization2 {
 		public static string ValueDelimiter() => nameof(ValueDelimiter);
 		public static string ValueKey() => nameof(ValueKey);
 		public static string ValueNodeName() => nameof(ValueNodeName);
-		public static string ValuePropertyName() => nameof(ValuePropertyName);
 		public static string ValueTextBoxName() => nameof(ValueTextBoxName);
 		public static string ValuesTextBoxName() => nameof(ValuesTextBoxName);
 		public static string VariablesUpdateCaption() => nameof(VariablesUpdateCaption);

@@ -11,35 +11,11 @@ namespace Paths
     {
         public static double ShowGridValue(this DrawingOptions options) => options.Value1;
 
-        public static void ShowGridValue(this DrawingOptions options, double value) => options.Value1 = value;
-
-        public static double ShowGridOffset(this DrawingOptions options) => options.Value2;
-
-        public static void ShowGridOffset(this DrawingOptions options, double value) => options.Value2 = value;
-
         public static double ShowLabelsValue(this DrawingOptions options) => options.Value3;
-
-        public static void ShowLabelsValue(this DrawingOptions options, double value) => options.Value3 = value;
-
-        public static double ShowLabelsOffset(this DrawingOptions options) => options.Value4;
-
-        public static void ShowLabelsOffset(this DrawingOptions options, double value) => options.Value4 = value;
 
         public static double ShowDimensionsValue(this DrawingOptions options) => options.Value5;
 
-        public static void ShowDimensionsValue(this DrawingOptions options, double value) => options.Value5 = value;
-
-        public static double ShowDimensionsOffset(this DrawingOptions options) => options.Value6;
-
-        public static void ShowDimensionsOffset(this DrawingOptions options, double value) => options.Value6 = value;
-
         public static double ShowHiddenValue(this DrawingOptions options) => options.Value7;
-
-        public static void ShowHiddenValue(this DrawingOptions options, double value) => options.Value7 = value;
-
-        public static double ShowHiddenOffset(this DrawingOptions options) => options.Value8;
-
-        public static void ShowHiddenOffset(this DrawingOptions options, double value) => options.Value8 = value;
 
         public static double SnapToGridValue(this DrawingOptions options) => options.Value9;
 

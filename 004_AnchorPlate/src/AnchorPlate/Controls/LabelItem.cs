@@ -16,8 +16,6 @@ namespace AnchorPlate
 
         public void A(string text) => control.Text = text;
 
-        public string GetText() => control.Text;
-
         public override BaseControl GetControl() => control;
     }
 }

@@ -42,10 +42,6 @@ namespace AnchorPlate
 
         public NumericInputControl g() => input;
 
-        public Unit GetUnit() => unit;
-
-        public Parameter GetParameter() => parameter;
-
         /// <summary>Shows the parameter in the input: its variable where it has one, else its value.</summary>
         public void SetParameter(Parameter value)
         {
@@ -90,8 +86,6 @@ namespace AnchorPlate
         public void IsCurrentAttributeVisible(bool visible) => attributeVisible = visible;
 
         public void a(bool visible) => IsCurrentAttributeVisible(visible);
-
-        public bool IsAttributeVisible() => attributeVisible;
 
         public object H() => Binding;
 

@@ -89,7 +89,6 @@ namespace AnchorPlate
         public void SetSettings(FragmentSet value) => settings = value;
         public void SetFlipped(bool value) { if (flipped != value) needsRecreate = true; flipped = value; }
         public void SetPrimary(bool value) => primary = value;
-        public bool IsPrimary() => primary;
         public void SetLinked(bool value) => linked = value;
         public bool IsLinked() => linked;
         public void SetPlateGeometry(PlateGeometry value) => plateGeometry = value;

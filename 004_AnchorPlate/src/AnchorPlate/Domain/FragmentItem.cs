@@ -62,8 +62,6 @@ namespace AnchorPlate
 
         public void SetBaseFace(ModelFace value) => baseFace = value;
 
-        public ModelFace GetBearingFace() => bearingFace;
-
         public void SetBearingFace(ModelFace value) => bearingFace = value;
 
         public Operation GetBearingOperation() => bearingOperation;
@@ -74,19 +72,11 @@ namespace AnchorPlate
 
         public void SetBearingOperations(List<Operation> value) => bearingOperations = value;
 
-        public Workplane GetWorkplane() => workplane;
-
         public void SetWorkplane(Workplane value) => workplane = value;
-
-        public string GetLcsName() => lcsName;
 
         public void SetLcsName(string value) => lcsName = value;
 
-        public bool IsOriented() => oriented;
-
         public void SetOriented(bool value) => oriented = value;
-
-        public bool IsRecreate() => recreate;
 
         public void SetRecreate(bool value) => recreate = value;
 

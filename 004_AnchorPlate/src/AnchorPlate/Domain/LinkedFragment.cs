@@ -37,8 +37,6 @@ namespace AnchorPlate
             this.kind = kind;
         }
 
-        public GeometryKind GetKind() => kind;
-
         public override Fragment3D GetFragment() => fragment;
 
         public override void Create()

@@ -20,11 +20,7 @@ namespace AnchorPlate
 
         public void SetLcs(LCS value) => lcs = value;
 
-        public LCS GetLcs() => lcs;
-
         public void SetAttachMode(AnchorPlateKeys.AttachMode value) => attachMode = value;
-
-        public AnchorPlateKeys.AttachMode GetAttachMode() => attachMode;
 
         /// <summary>The plate's fragment (null before it is made).</summary>
         public abstract Fragment3D GetFragment();

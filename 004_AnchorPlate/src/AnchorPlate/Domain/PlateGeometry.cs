@@ -17,6 +17,5 @@ namespace AnchorPlate
 
         public HolePatternModel GetHolePattern() => plate.GetHolepatternVars();
 
-        public AnchorPlateData GetPlate() => plate;
     }
 }

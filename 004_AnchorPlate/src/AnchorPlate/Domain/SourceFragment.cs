@@ -22,8 +22,5 @@ namespace AnchorPlate
 
         public Operation GetOperation() => operation;
 
-        public PlateBuilder GetBuilder() => builder;
-
-        public BasePoint3D GetPoint() => point;
     }
 }

@@ -11,10 +11,6 @@ namespace App.Fragments
     {
         public static void J(this ArcEdge x) => x.UpdateDCircle();
 
-        public static void j(this ArcEdge x) => x.UpdateDirected();
-
-        public static void K(this ArcEdge x) => x.UpdateDirections();
-
         /// <summary>The arc's centre (f(); "at least the radius from f()" in ModelDocument) and middle point (F()), and the
         /// centre set (C(point)): an arc's own names, standing over GeometryEntity's f()/F() for arcs.</summary>
         public static BasePoint3D f(this ArcEdge x) => x.Center;

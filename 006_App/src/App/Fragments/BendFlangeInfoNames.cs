@@ -20,35 +20,18 @@ namespace App.Fragments
     public static class BendFlangeInfoNames
     {
         public static BendConstants.ModeKind A(this BendFlangeInfo x) => x.GetLineType();
-        public static BendConstants.ModeKind a(this BendFlangeInfo x) => x.GetLineType();
         public static void A(this BendFlangeInfo x, BendConstants.ModeKind p0) => x.SetLineType(p0);
-        public static bool B(this BendFlangeInfo x) => x.LineTypeEnabled;
-        public static void A(this BendFlangeInfo x, bool value) => x.LineTypeEnabled = value;
         public static BendConstants.StageKind b(this BendFlangeInfo x) => x.GetArrowType();
-        public static void a(this BendFlangeInfo x, bool p0) => x.SetChanged(p0);
-        public static BendConstants.StageKind C(this BendFlangeInfo x) => x.GetArrowType();
         public static void A(this BendFlangeInfo x, BendConstants.StageKind p0) => x.SetArrowType(p0);
         public static double c(this BendFlangeInfo x) => x.GetHeight1();
-        public static void B(this BendFlangeInfo x, bool value) => x.ArrowEnabled = value;
         public static double D(this BendFlangeInfo x) => x.GetHeight2();
         public static void A(this BendFlangeInfo x, double p0) => x.SetHeight1(p0);
-        public static double d(this BendFlangeInfo x) => x.GetHeight2();
         public static void a(this BendFlangeInfo x, double p0) => x.SetHeight2(p0);
-        public static bool E(this BendFlangeInfo x) => x.Height1Enabled;
-        public static void b(this BendFlangeInfo x, bool value) => x.Height1Enabled = value;
         public static double e(this BendFlangeInfo x) => x.GetGap();
-        public static void C(this BendFlangeInfo x, bool value) => x.Height2Enabled = value;
-        public static double F(this BendFlangeInfo x) => x.GetGap();
         public static void B(this BendFlangeInfo x, double p0) => x.SetGap(p0);
         public static double f(this BendFlangeInfo x) => x.GetHeight3();
-        public static void c(this BendFlangeInfo x, bool value) => x.GapEnabled = value;
-        public static double G(this BendFlangeInfo x) => x.GetHeight3();
         public static void b(this BendFlangeInfo x, double p0) => x.SetHeight3(p0);
-        public static bool g(this BendFlangeInfo x) => x.Height3Enabled;
-        public static void D(this BendFlangeInfo x, bool value) => x.Height3Enabled = value;
         public static void A(this BendFlangeInfo x, BendFlangeInfo p0) => x.ApplyOverrides(p0);
         public static void A(this BendFlangeInfo x, BendFlangeInfo p0, bool p1) => x.MarkDifferences(p0, p1);
-        public static void A(this BendFlangeInfo x, System.Xml.XmlNode p0) => x.ReadXml(p0);
-        public static void A(this BendFlangeInfo x, System.Xml.XmlNode p0, System.String p1) => x.WriteXml(p0, p1);
     }
 }

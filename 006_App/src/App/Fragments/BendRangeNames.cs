@@ -10,9 +10,7 @@ namespace App.Fragments
     public static class BendRangeNames
     {
         public static bool A(this BendRange x) => x.GetEnabled();
-        public static void A(this BendRange x, bool p0) => x.SetEnabled(p0);
         public static List<int> a(this BendRange x) => x.GetIds();
-        public static void A(this BendRange x, List<int> p0) => x.SetIds(p0);
         public static void B(this BendRange x) => x.Reset();
     }
 }

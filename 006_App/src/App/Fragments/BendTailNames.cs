@@ -22,10 +22,7 @@ namespace App.Fragments
         public static int GetState(this BendTail x) => x.GetStartIndex();
         public static double GetLength(this BendTail x) => x.GetBarWidth();
         public static int A(this BendTail x) => x.GetStartIndex();
-        public static int a(this BendTail x) => x.GetStartIndex();
         public static void A(this BendTail x, int p0) => x.SetStartIndex(p0);
-        public static void A(this BendTail x, XmlNode p0) => x.LoadXml(p0);
-        public static void A(this BendTail x, XmlNode p0, string p1) => x.SaveXml(p0, p1);
         public static int B(this BendTail x) => x.GetEndIndex();
         public static void a(this BendTail x, int p0) => x.SetEndIndex(p0);
         public static double b(this BendTail x) => x.GetBarWidth();
@@ -42,25 +39,5 @@ namespace App.Fragments
         public static void A(this BendTail x, Gui.BendConstants.EdgeKind p0) => x.SetMarkerShape(p0);
         public static Gui.BendConstants.SurfaceKind e(this BendTail x) => x.GetLabelPosition();
         public static void A(this BendTail x, Gui.BendConstants.SurfaceKind p0) => x.SetLabelPosition(p0);
-        public static bool F(this BendTail x) => x.StartIndexSet;
-        public static void A(this BendTail x, bool value) => x.StartIndexSet = value;
-        public static bool f(this BendTail x) => x.EndIndexSet;
-        public static void a(this BendTail x, bool value) => x.EndIndexSet = value;
-        public static bool G(this BendTail x) => x.BarWidthSet;
-        public static void B(this BendTail x, bool value) => x.BarWidthSet = value;
-        public static bool g(this BendTail x) => x.BarGapSet;
-        public static void b(this BendTail x, bool value) => x.BarGapSet = value;
-        public static bool H(this BendTail x) => x.MarkerSizeSet;
-        public static void C(this BendTail x, bool value) => x.MarkerSizeSet = value;
-        public static bool h(this BendTail x) => x.LineWidthSet;
-        public static void c(this BendTail x, bool value) => x.LineWidthSet = value;
-        public static bool I(this BendTail x) => x.MarkerShapeSet;
-        public static void D(this BendTail x, bool value) => x.MarkerShapeSet = value;
-        public static bool i(this BendTail x) => x.LabelPositionSet;
-        public static void d(this BendTail x, bool value) => x.LabelPositionSet = value;
-        public static bool J(this BendTail x) => x.Dirty;
-        public static void E(this BendTail x, bool value) => x.Dirty = value;
-        public static void A(this BendTail x, BendTail p0) => x.CopyFrom(p0);
-        public static void A(this BendTail x, BendTail p0, bool p1) => x.MarkChanges(p0, p1);
     }
 }

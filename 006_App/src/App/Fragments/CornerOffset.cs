@@ -23,8 +23,6 @@ namespace App.Fragments
             this.offset = offset;
         }
 
-        public jp A() => kind;
-
         public double a() => offset;
 
         public bool B() => kind != jp.Nothing;

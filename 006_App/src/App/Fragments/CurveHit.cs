@@ -25,8 +25,6 @@ namespace App.Fragments
 
         public Point3D GetPoint() => point;
 
-        public double GetParameter() => parameter;
-
         /// <summary>The curve's unit tangent at the crossing, or the direction across the line in the plane.</summary>
         public Direction GetTangent(BaseDirection line, BaseDirection normal)
         {

@@ -24,8 +24,6 @@ namespace App.Fragments
 
         public void Add(Entry entry) => entries.Add(entry);
 
-        public IReadOnlyList<Entry> Entries => entries;
-
         public override List<BaseEdge> GetEdges() => entries.Select(entry => entry.Edge).ToList();
     }
 }

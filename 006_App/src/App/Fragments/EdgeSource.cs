@@ -14,8 +14,6 @@ namespace App.Fragments
             this.path = path;
         }
 
-        public Path3D Path => path;
-
         public override List<BaseEdge> GetEdges()
         {
             var edges = new List<BaseEdge>();

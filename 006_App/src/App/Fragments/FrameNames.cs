@@ -22,22 +22,13 @@ namespace App.Fragments
     public static class FrameNames
     {
         public static ModelSettings A(this Frame x) => x.GetGeneral();
-        public static ModelSettings a(this Frame x) => x.GetGeneral();
-        public static void A(this Frame x, ModelSettings p0) => x.SetGeneral(p0);
         public static SettingsProfile B(this Frame x) => x.GetAxis();
-        public static void A(this Frame x, SettingsProfile p0) => x.SetAxis(p0);
         public static BendTail b(this Frame x) => x.GetChart();
-        public static void A(this Frame x, BendTail p0) => x.SetChart(p0);
         public static LinearDimension C(this Frame x) => x.GetLayout();
-        public static void A(this Frame x, LinearDimension p0) => x.SetLayout(p0);
         public static PrimaryModel c(this Frame x) => x.GetIndex();
-        public static void A(this Frame x, PrimaryModel p0) => x.SetIndex(p0);
         public static void A(this Frame x, XmlNode p0) => x.LoadXml(p0);
         public static void A(this Frame x, XmlNode p0, string p1) => x.SaveXml(p0, p1);
-        public static bool E(this Frame x) => x.Dirty;
-        public static void A(this Frame x, bool value) => x.Dirty = value;
         public static BendFlangeInfo D(this Frame x) => x.GetTitle();
-        public static void A(this Frame x, BendFlangeInfo p0) => x.SetTitle(p0);
         public static BendParameters d(this Frame x) => x.GetExport();
         public static void A(this Frame x, BendParameters p0) => x.SetExport(p0);
         public static void A(this Frame x, Frame p0) => x.CopyFrom(p0);

@@ -60,8 +60,6 @@ namespace App.Fragments
 
         public BaseControl RootControl => grid;
 
-        public IReadOnlyList<ModelObject> Items => items;
-
         public ChooserGroup PrimaryGroup() => primary;
 
         public ChooserGroup SecondaryGroup() => secondary;

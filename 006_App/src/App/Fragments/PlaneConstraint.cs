@@ -12,8 +12,6 @@ namespace App.Fragments
             this.plane = plane;
         }
 
-        public Plane GetPlane() => plane;
-
         public Direction GetNormal() => new Direction(plane.Normal);
     }
 }

@@ -17,19 +17,8 @@ namespace App.Fragments
     public static class RangeSettingNames
     {
         public static double A(this RangeSetting x) => x.GetMinimum();
-        public static double a(this RangeSetting x) => x.GetMinimum();
         public static void A(this RangeSetting x, double p0) => x.SetMinimum(p0);
         public static double B(this RangeSetting x) => x.GetMaximum();
         public static void a(this RangeSetting x, double p0) => x.SetMaximum(p0);
-        public static bool b(this RangeSetting x) => x.MinimumSet;
-        public static void A(this RangeSetting x, bool value) => x.MinimumSet = value;
-        public static bool C(this RangeSetting x) => x.MaximumSet;
-        public static void a(this RangeSetting x, bool value) => x.MaximumSet = value;
-        public static bool c(this RangeSetting x) => x.Changed;
-        public static void B(this RangeSetting x, bool value) => x.Changed = value;
-        public static void A(this RangeSetting x, RangeSetting p0) => x.MergeFrom(p0);
-        public static void A(this RangeSetting x, RangeSetting p0, bool p1) => x.MergeFrom(p0, p1);
-        public static void A(this RangeSetting x, XmlNode p0) => x.ReadXml(p0);
-        public static void A(this RangeSetting x, XmlNode p0, string p1) => x.WriteXml(p0, p1);
     }
 }

@@ -18,14 +18,7 @@ namespace App.Fragments
     public static class SeriesSettingsNames
     {
         public static RangeSetting A(this SeriesSettings x) => x.GetSeries();
-        public static RangeSetting a(this SeriesSettings x) => x.GetSeries();
-        public static void A(this SeriesSettings x, RangeSetting p0) => x.SetSeries(p0);
         public static SecondaryModel B(this SeriesSettings x) => x.GetStyle();
-        public static void A(this SeriesSettings x, SecondaryModel p0) => x.SetStyle(p0);
-        public static void A(this SeriesSettings x, XmlNode p0) => x.LoadXml(p0);
-        public static void A(this SeriesSettings x, XmlNode p0, string p1) => x.SaveXml(p0, p1);
-        public static bool b(this SeriesSettings x) => x.Dirty;
-        public static void A(this SeriesSettings x, bool value) => x.Dirty = value;
         public static void A(this SeriesSettings x, SeriesSettings p0) => x.CopyFrom(p0);
         public static void A(this SeriesSettings x, SeriesSettings p0, bool p1) => x.MarkChanges(p0, p1);
     }

@@ -45,8 +45,6 @@ namespace App.Fragments
 
         public void SetSection(double value) => section = value;
 
-        public double GetSection() => section;
-
         public void SetAttributes(BendAttributes value) => attributes = value ?? new BendAttributes();
 
         public void SetClosed(bool value) => closed = value;
@@ -63,13 +61,7 @@ namespace App.Fragments
 
         public void SetTangent(Direction value) => tangent = value;
 
-        public Direction GetTangent() => tangent;
-
         public void SetOffset(double value) => offset = value;
-
-        public IReadOnlyList<KeyValuePair<Point3D, Point3D>> GetParts() => parts;
-
-        public IReadOnlyList<TopolReference> GetEdges() => edges;
 
         public void Prepare()
         {

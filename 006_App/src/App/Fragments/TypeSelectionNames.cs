@@ -13,7 +13,5 @@ namespace App.Fragments
     {
         public static CurveKind A(this TypeSelection x) => x.GetSelectionKind();
         public static void A(this TypeSelection x, CurveKind p0) => x.SetSelectionKind(p0);
-        public static void A(this TypeSelection x, CurveSegment p0) => x.SetSelectedItem(p0);
-        public static CurveSegment a(this TypeSelection x) => x.GetSelectedItem();
     }
 }

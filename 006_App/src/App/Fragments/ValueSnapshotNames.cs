@@ -10,18 +10,9 @@ namespace App.Fragments
     public static class ValueSnapshotNames
     {
         public static int A(this ValueSnapshot x) => x.GetLevel();
-        public static void A(this ValueSnapshot x, int p0) => x.SetLevel(p0);
-        public static bool a(this ValueSnapshot x) => x.LevelIncluded;
-        public static void A(this ValueSnapshot x, bool value) => x.LevelIncluded = value;
         public static int B(this ValueSnapshot x) => x.GetRank();
         public static void a(this ValueSnapshot x, int p0) => x.SetRank(p0);
-        public static bool b(this ValueSnapshot x) => x.RankIncluded;
-        public static void a(this ValueSnapshot x, bool value) => x.RankIncluded = value;
         public static int C(this ValueSnapshot x) => x.GetScore();
         public static void B(this ValueSnapshot x, int p0) => x.SetScore(p0);
-        public static bool c(this ValueSnapshot x) => x.ScoreIncluded;
-        public static void B(this ValueSnapshot x, bool value) => x.ScoreIncluded = value;
-        public static void A(this ValueSnapshot x, ValueSnapshot p0) => x.CopyEnabledFrom(p0);
-        public static void A(this ValueSnapshot x, ValueSnapshot p0, bool p1) => x.MarkDifferencesFrom(p0, p1);
     }
 }

@@ -9,7 +9,6 @@ namespace App.Naming
     public static class PageStateNames
     {
         public static string A(this PageState x) => x.GetDisplayName();
-        public static void A(this PageState x, string p0) => x.SetDisplayName(p0);
         public static string a(this PageState x) => x.GetSuffixText();
         public static void a(this PageState x, string p0) => x.SetSuffixText(p0);
         public static void B(this PageState x) => x.ClearSuffix();

@@ -9,7 +9,6 @@ namespace App.Naming
     public static class PreviewStateNames
     {
         public static string A(this PreviewState x) => x.GetFileName();
-        public static void A(this PreviewState x, string p0) => x.SetFileName(p0);
         public static string a(this PreviewState x) => x.GetFileSuffix();
         public static void a(this PreviewState x, string p0) => x.SetFileSuffix(p0);
         public static void B(this PreviewState x) => x.ClearFileSuffix();

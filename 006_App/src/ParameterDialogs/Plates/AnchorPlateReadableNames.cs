@@ -21,7 +21,6 @@ namespace J
     /// </summary>
     public static class AnchorPlateReadableNames
     {
-        public static FirstChoiceKind GetKind(this AnchorPlateData x) => x.GetGrundform();
         public static Parameter GetWidth(this AnchorPlateData x) => x.GetWidth1();
         public static Parameter GetOffset(this AnchorPlateData x) => x.GetWidth2();
         public static FlangeKind GetPlacement(this AnchorPlateData x) => x.GetOuterEdgeType();

@@ -11,8 +11,6 @@ namespace App.ExternalImport
     {
         private readonly Dictionary<string, LabelStyle> styles = new Dictionary<string, LabelStyle>();
 
-        public IReadOnlyDictionary<string, LabelStyle> Styles => styles;
-
         public void Write(LabelStyle style)
         {
             styles[style.Name ?? string.Empty] = style;

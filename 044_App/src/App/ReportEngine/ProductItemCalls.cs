@@ -19,8 +19,6 @@ namespace App.ReportEngine
 
         public static double Weight(this IProductItem item) => item.Weight;
 
-        public static int Index(this IProductItem item) => item.Index;
-
         public static void Index(this IProductItem item, int index) => item.Index = index;
 
         public static void Prefix(this ReportBuilder2 builder, string prefix) => builder.Prefix = prefix;

@@ -32,26 +32,6 @@ namespace K
             }
         }
 
-        public IEnumerable<FavoriteItem<T>> GetAll() => repository.GetAll();
-
-        /// <summary>
-        /// Selects the favourite: it is marked as the one of the last values, which the store selects when it is read
-        /// again, and the others lose the mark; each change is saved.
-        /// </summary>
-        public void Select(FavoriteItem<T> favoriteItem)
-        {
-            foreach (FavoriteItem<T> item in repository.GetAll().Where(item => item.IsLastValues && item.Id != favoriteItem.Id).ToList())
-            {
-                item.IsLastValues = false;
-                item.Unselect();
-                repository.MoveDown(item);
-            }
-            favoriteItem.IsLastValues = true;
-            favoriteItem.Select();
-            repository.MoveDown(favoriteItem);
-            Selected?.Invoke(this, EventArgs.Empty);
-        }
-
         /// <summary>Saves the edits of the favourite.</summary>
         public void Update(FavoriteItem<T> favoriteItem) => repository.MoveDown(favoriteItem);
     }

@@ -10,11 +10,6 @@ namespace App.Config
       return first.X * second.X + first.Y * second.Y + first.Z * second.Z;
     }
 
-    public static Direction Negate(BaseDirection direction)
-    {
-      return new Direction(-direction.X, -direction.Y, -direction.Z);
-    }
-
     public static Direction Scale(Direction direction, double factor)
     {
       Direction scaled = new Direction((BaseDirection) direction);
@@ -27,11 +22,6 @@ namespace App.Config
     public static double Length(Direction direction)
     {
       return Math.Sqrt(direction.X * direction.X + direction.Y * direction.Y + direction.Z * direction.Z);
-    }
-
-    public static double Length(ModelDirection direction)
-    {
-      return Math.Sqrt(((BaseDirection) direction).X * ((BaseDirection) direction).X + ((BaseDirection) direction).Y * ((BaseDirection) direction).Y + ((BaseDirection) direction).Z * ((BaseDirection) direction).Z);
     }
 
     public static double AngleBetween(BaseDirection first, BaseDirection second)

@@ -133,10 +133,6 @@ namespace App.Ranges
         {
             return !(left == right);
         }
-        public bool IsSameAs(DisplayOptions other)
-        {
-            return this == other;
-        }
         public override bool Equals(object obj)
         {
             if (obj is DisplayOptions)

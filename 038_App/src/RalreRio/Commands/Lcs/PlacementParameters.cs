@@ -27,11 +27,7 @@ namespace RalreRio.Commands.Lcs
 
         public LCS GetLcs() => lcs;
 
-        public Point3D GetOrigin() => origin;
-
         public void SetOrigin(Point3D value) => origin = value;
-
-        public bool IsMirrored() => mirrored;
 
         public void SetMirrored(bool value) => mirrored = value;
     }

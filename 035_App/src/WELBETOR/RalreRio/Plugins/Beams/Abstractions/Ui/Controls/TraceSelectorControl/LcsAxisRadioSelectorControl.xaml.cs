@@ -19,6 +19,5 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Abstractions.Ui.Controls.TraceSelector
 
         public void AddSelectedChanged(EventHandler<LCSOrientation> handler) => viewModel.AddSelectedChanged(handler);
 
-        public void RemoveSelectedChanged(EventHandler<LCSOrientation> handler) => viewModel.RemoveSelectedChanged(handler);
     }
 }

@@ -1,8 +1,0 @@
-using System;
-
-namespace J
-{
-    public class DimensionInfo
-    {
-    }
-}

@@ -1,8 +1,0 @@
-using System;
-
-namespace c
-{
-    public class DocumentServices
-    {
-    }
-}
