@@ -166,14 +166,21 @@ namespace SteelPlugin.Tests.ContourFill
             Assert.Equal(new[] { 0.0, 0.4 }, Shown(document).AlongX);
             Assert.Equal(new[] { 0.4, 0.8, 1.2 }, Shown(document).AlongY);
 
-            // Enter's calls: a fragment of the element's profile a rod, fixed at the rod's start with X along it
-            var made = Confirm(document, editor);
-            Assert.Equal(5, made.Length);
-            Assert.All(made, f => Assert.Equal(started.Container.Resolve<Profiles.IRecordRepository>().Find().First().FilePath, f.FilePath));
-            var alongX = made.Where(f => Math.Abs(f.TargetLCS.Geometry.DirectionX.Y) < 1e-9).ToList();
-            Assert.Equal(new[] { 0.0, 0.4 }, alongX.Select(f => Math.Round(f.TargetLCS.Geometry.Origin.Y, 9)).OrderBy(y => y));
-            Assert.Equal(new[] { 0.4, 0.8, 1.2 }, made.Except(alongX).Select(f => Math.Round(f.TargetLCS.Geometry.Origin.X, 9)).OrderBy(x => x));
-            Assert.Equal(5, document.GetObjects().OfType<Fragment3D>().Count());
+            // Enter's calls, the element chosen in the panel a profile whose drawing holds a beam's length variable: a fragment
+            // of the element's profile a rod, fixed at the rod's start with X along it, its length (mm) the rod's
+            using (var profile = new StraightBeam.StraightBeamCommandTests.BeamProfile(started))
+            {
+                editor.SetElementType(App.Codes.AppServices.GetElementType(new D.CommitArgs(profile.Profile, null)));
+                var made = Confirm(document, editor);
+                Assert.Equal(5, made.Length);
+                Assert.All(made, f => Assert.Equal(profile.File, f.FilePath));
+                var alongX = made.Where(f => Math.Abs(f.TargetLCS.Geometry.DirectionX.Y) < 1e-9).ToList();
+                Assert.Equal(new[] { 0.0, 0.4 }, alongX.Select(f => Math.Round(f.TargetLCS.Geometry.Origin.Y, 9)).OrderBy(y => y));
+                Assert.Equal(new[] { 0.4, 0.8, 1.2 }, made.Except(alongX).Select(f => Math.Round(f.TargetLCS.Geometry.Origin.X, 9)).OrderBy(x => x));
+                Assert.All(alongX, f => Assert.Equal(1200, StraightBeam.StraightBeamCommandTests.Length(f), 6));
+                Assert.All(made.Except(alongX), f => Assert.Equal(600, StraightBeam.StraightBeamCommandTests.Length(f), 6));
+                Assert.Equal(5, document.GetObjects().OfType<Fragment3D>().Count());
+            }
         }
 
         [Fact]

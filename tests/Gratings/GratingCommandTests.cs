@@ -160,11 +160,12 @@ namespace SteelPlugin.Tests.Gratings
             using (var files = new GratingFiles())
             using (var made = new NewDocuments())
             {
+                // a 1 x 0.6 m rectangle turned a quarter about Z: its first side runs along the world's Y
                 var document = Document3D();
                 Node(document, 2, 1, 0);
-                Node(document, 3, 1, 0);
-                Node(document, 3, 1.6, 0);
-                Node(document, 2, 1.6, 0);
+                Node(document, 2, 2, 0);
+                Node(document, 1.4, 2, 0);
+                Node(document, 1.4, 1, 0);
 
                 Answering(() => Send(document, Make));
                 CommandState running = Running();
@@ -184,8 +185,8 @@ namespace SteelPlugin.Tests.Gratings
                 // the saved grating there started, from the first point
                 PointsLCS lcs = document.GetObjects().OfType<PointsLCS>().Single();
                 Assert.Equal((2.0, 1.0, 0.0), (lcs.PointToOrigin.X, lcs.PointToOrigin.Y, lcs.PointToOrigin.Z));
-                Assert.Equal((3.0, 1.0), (lcs.PointToAxisX.X, lcs.PointToAxisX.Y));
-                Assert.Equal((3.0, 1.6), (lcs.PointToAxisY.X, lcs.PointToAxisY.Y));
+                Assert.Equal((2.0, 2.0), (lcs.PointToAxisX.X, lcs.PointToAxisX.Y));
+                Assert.Equal((1.4, 2.0), (lcs.PointToAxisY.X, lcs.PointToAxisY.Y));
                 Assert.Equal("LcsPlacementCommand", running.GetType().Name);
                 Assert.Equal(Path.GetFullPath(saved), Path.GetFullPath(Field<string>(running, "targetName")));
                 Assert.Same(lcs, Field<PointsLCS>(running, "pointsLcs"));
@@ -193,11 +194,14 @@ namespace SteelPlugin.Tests.Gratings
                 Assert.Same(document, Application.ActiveDocument);
 
                 // the placement goes on to the grating: its fragment of the saved file fixed at the points' LCS, at the first
-                // point, in the placement's change block
+                // point, its X axis towards the second and its Y towards the third, in the placement's change block
                 Fragment3D placed = document.GetObjects().OfType<Fragment3D>().Single();
                 Assert.Equal(Path.GetFullPath(saved), Path.GetFullPath(placed.FilePath));
                 Assert.Same(lcs, placed.TargetLCS);
-                Assert.Equal((2.0, 1.0, 0.0), (placed.TargetLCS.Geometry.Origin.X, placed.TargetLCS.Geometry.Origin.Y, placed.TargetLCS.Geometry.Origin.Z));
+                LCSGeometry at = placed.TargetLCS.Geometry;
+                Assert.Equal((2.0, 1.0, 0.0), (at.Origin.X, at.Origin.Y, at.Origin.Z));
+                Assert.Equal((0.0, 1.0, 0.0), (Math.Round(at.DirectionX.X, 9), Math.Round(at.DirectionX.Y, 9), Math.Round(at.DirectionX.Z, 9)));
+                Assert.Equal((-1.0, 0.0, 0.0), (Math.Round(at.DirectionY.X, 9), Math.Round(at.DirectionY.Y, 9), Math.Round(at.DirectionY.Z, 9)));
                 Assert.True(document.IsChanging());
 
                 // F5 commits it and saves the panel's beam favourite: the default one's profile is not in the shipped

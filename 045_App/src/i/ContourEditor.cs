@@ -13,8 +13,8 @@ namespace i
     /// ContourEditCommand, PropertiesPanel and ProfileSelector). In: a closed contour (the edges of a profile's bodies, a
     /// path's contours or a loop, lying in one plane), the direction the rods run in, the step between them and the
     /// rods' element (profile and material). Out: the rods that fill the contour, as preview lines and, on Enter, as
-    /// beam fragments in the document (each fixed by a coordinate system at its start whose X axis runs along the rod and
-    /// whose Z axis is the contour's normal, as 047's beam row places its beams).
+    /// beam fragments in the document (each of its rod's length and fixed by a coordinate system at its start whose X axis
+    /// runs along the rod and whose Z axis is the contour's normal, as 047's beam row places its beams).
     /// Rods stand on lines across the contour, the step apart (measured between their axes, perpendicular to them),
     /// counted from the direction line shifted by the offset; each line is cut by the contour's edges and the pieces
     /// inside (even-odd, so holes stay empty) are the rods. The direction: in Directed mode the picked line (an edge or
@@ -299,8 +299,9 @@ namespace i
         private static FloatVector Display(Point3D point) => new FloatVector((float)point.X, (float)point.Y, (float)point.Z);
 
         /// <summary>
-        /// Makes the rods in the document: a fragment of the element's profile for each rod, with its material; with
-        /// fixByLcs each is fixed by a coordinate system at the rod's start (X along the rod, Z the contour's normal).
+        /// Makes the rods in the document: a fragment of the element's profile for each rod, with its material and its
+        /// length variable (a straight beam's, in document units) the rod's length; with fixByLcs each is fixed by a
+        /// coordinate system at the rod's start (X along the rod, Z the contour's normal).
         /// Null when nothing is calculated.
         /// </summary>
         public ModelObject[] GetResults(Document document, bool fixByLcs)
@@ -313,6 +314,9 @@ namespace i
             {
                 var axisX = (rod.End - rod.Start).NormalizedVector();
                 var fragment = new Fragment3D(elementType?.Profile?.FilePath, document) { MaterialName = elementType?.Material };
+                FragmentVariableValue length = fragment.GetVariableValue(D.FeatureHandle.LengthVariable, true);
+                if (length != null)
+                    length.RealValue = rod.Length / unit;
                 if (fixByLcs)
                 {
                     var lcs = new LCS(document);

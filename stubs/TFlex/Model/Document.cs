@@ -102,14 +102,15 @@ namespace TFlex.Model
             }
         }
 
-        /// <summary>Takes the changes into the model: its variables are evaluated and, asked to regenerate, its operations rebuilt.</summary>
+        /// <summary>Takes the changes into the model: its variables are evaluated and, asked to regenerate, its objects rebuilt in order (nodes, coordinate systems, operations...).</summary>
         public bool ApplyChanges(bool regenerate)
         {
             foreach (Variable variable in GetVariables())
                 variable.Regenerate(true);
             if (regenerate)
-                foreach (Model3D.Operation operation in objects.OfType<Model3D.Operation>().ToArray())
-                    operation.Regenerate(true);
+                foreach (ModelObject modelObject in objects.ToArray())
+                    if (!(modelObject is Variable))
+                        modelObject.Regenerate(true);
             return true;
         }
 

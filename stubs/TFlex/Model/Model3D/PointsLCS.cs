@@ -38,7 +38,7 @@ namespace TFlex.Model.Model3D
 
         public ModelPoint3D PointToAxisY { get; set; }
 
-        /// <summary>Axes given by points point from the origin to them.</summary>
+        /// <summary>Axes given by points point from the origin to them: X to its point, Y square to X towards its point.</summary>
         public override void Regenerate(bool updateOnly)
         {
             // A system with transformations is made afresh from its point and X direction (Y and Z square to X), then
@@ -59,6 +59,8 @@ namespace TFlex.Model.Model3D
                 Geometry.DirectionX = new ModelDirection((new Point3D(PointToAxisX) - Geometry.Origin).NormalizedVector());
             if (PointToAxisY != null)
                 Geometry.DirectionY = new ModelDirection((new Point3D(PointToAxisY) - Geometry.Origin).NormalizedVector());
+            // the axes square to X: Y in the plane of X and its point or direction, Z = X x Y (there are no steps to apply)
+            ApplyTransformations();
             if (turnedAroundY)
             {
                 Geometry.DirectionX = new ModelDirection(-Geometry.DirectionX);
