@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -76,30 +77,39 @@ namespace SteelPlugin.Tests.Commands
             Assert.Contains(id, tab.Groups.Single(g => g.Caption == ResourceStrings.TooltipText).Buttons);
             Assert.False(started.Plugin.RunCommand(started.Document, id));
 
-            // behind the check: the command id as the host sends it, on a document with a straight path 1000 long
-            var document = Document3D();
-            var path = new Path3D();
-            path.Geometry.Contour = new ModelBodies(new ModelBody { Edges = new[] { new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1000) } } });
-            var state = Send(document);
+            // behind the check: the command id as the host sends it, on a document with a straight path 1 m long, the
+            // catalogue holding a profile whose drawing holds a beam's length variable
+            using (var profile = new StraightBeam.StraightBeamCommandTests.BeamProfile(started))
+            {
+                var document = Document3D();
+                var path = new Path3D();
+                path.Geometry.Contour = new ModelBodies(new ModelBody { Edges = new[] { new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1) } } });
+                var state = Send(document);
 
-            // the path picked; in the panel: four beams by count, each 2500 long (the preview draws them)
-            Press(state, KeyCode.None, path);
-            var controls = Controls(state).ToList();
-            var method = controls.OfType<SelectControl>().Single(c => c.Items.Any(i => i.Tag is DistanceSettings.DistanceMethod));
-            method.SelectedItem = method.Items.Single(i => (DistanceSettings.DistanceMethod)i.Tag == DistanceSettings.DistanceMethod.BeamCount);
-            controls.OfType<NumericInputControl>().Single(c => c.Label == "ElementsCountParameterName").Value = 4;
-            controls.OfType<NumericInputControl>().Single(c => c.Name == "UnnamedGroupingParameterName").Value = 2500;
-            var preview = DecorationManager.GetManager(document).Decorations.OfType<DecorationLine>().ToList();
-            Assert.Equal(4, preview.Count);
-            Assert.All(preview, line => Assert.Equal(2500, line.End.Z - line.Start.Z));
+                // the path picked; in the panel: the profile, four beams by count, each 2500 mm long (the preview draws
+                // them from the path up, 2.5 m)
+                Press(state, KeyCode.None, path);
+                var controls = Controls(state).ToList();
+                var profiles = controls.OfType<SelectControl>().Single(c => c.Items.Any(i => i.Tag is Status.SteelSection));
+                profiles.SelectedItem = profiles.Items.Single(i => ((Status.SteelSection)i.Tag).Guid == profile.Profile.Guid);
+                var method = controls.OfType<SelectControl>().Single(c => c.Items.Any(i => i.Tag is DistanceSettings.DistanceMethod));
+                method.SelectedItem = method.Items.Single(i => (DistanceSettings.DistanceMethod)i.Tag == DistanceSettings.DistanceMethod.BeamCount);
+                controls.OfType<NumericInputControl>().Single(c => c.Label == "ElementsCountParameterName").Value = 4;
+                controls.OfType<NumericInputControl>().Single(c => c.Name == "UnnamedGroupingParameterName").Value = 2500;
+                var preview = DecorationManager.GetManager(document).Decorations.OfType<DecorationLine>().ToList();
+                Assert.Equal(new[] { 0.2, 0.4, 0.6, 0.8 }, preview.Select(line => Math.Round(line.Start.X, 6)).OrderBy(x => x));
+                Assert.All(preview, line => Assert.Equal(new[] { line.Start.X, 0, 2.5f }, new[] { line.End.X, line.End.Y, line.End.Z }));
 
-            // Enter makes the beams: one fragment each, fixed by a coordinate system standing up from the path, spread
-            // over equal steps between the path's ends
-            Press(state, KeyCode.ENTER);
-            var beams = document.GetObjects().OfType<Fragment3D>().ToList();
-            Assert.Equal(new[] { 200d, 400, 600, 800 }, beams.Select(b => b.TargetLCS.Geometry.Origin.X).OrderBy(x => x));
-            Assert.All(beams, b => Assert.Equal(1, b.TargetLCS.Geometry.DirectionX.Z));
-            Press(state, KeyCode.ESCAPE);
+                // Enter makes the beams: one fragment of the profile each, fixed by a coordinate system standing up from
+                // the path, spread over equal steps between the path's ends, its length variable the length given (mm)
+                Press(state, KeyCode.ENTER);
+                var beams = document.GetObjects().OfType<Fragment3D>().ToList();
+                Assert.Equal(new[] { 0.2, 0.4, 0.6, 0.8 }, beams.Select(b => Math.Round(b.TargetLCS.Geometry.Origin.X, 9)).OrderBy(x => x));
+                Assert.All(beams, b => Assert.Equal(1, b.TargetLCS.Geometry.DirectionX.Z));
+                Assert.All(beams, b => Assert.Equal(profile.File, b.FilePath));
+                Assert.All(beams, b => Assert.Equal(2500, StraightBeam.StraightBeamCommandTests.Length(b), 6));
+                Press(state, KeyCode.ESCAPE);
+            }
         }
 
         [Fact]

@@ -118,7 +118,8 @@ namespace BeamDistribution
         }
 
         /// <summary>
-        /// The beams' axes: from each point along the beams' direction (reversed when inverse) by their length.
+        /// The beams' axes: from each point along the beams' direction (reversed when inverse) by their length (given in
+        /// the document's units, run in model units).
         /// </summary>
         public void k()
         {
@@ -130,7 +131,7 @@ namespace BeamDistribution
             for (int index = 0; index < points.Length; index++)
             {
                 beamStarts[index] = points[index];
-                beamEnds[index] = beamStarts[index] + axis * Length;
+                beamEnds[index] = beamStarts[index] + axis * (Length * global::a.UnitScale.GetUnitToMeter(document));
             }
         }
 
@@ -161,9 +162,10 @@ namespace BeamDistribution
         public TFlex.Model.Model3D.Visual.Decoration[] i() => pointDecorations;
 
         /// <summary>
-        /// Makes the row's beams in the document: a fragment of the beam's profile for each beam, with its material, fixed
-        /// by a coordinate system at the beam's start whose X axis runs along the beam and whose Z axis along the line,
-        /// turned about the beam by the rotation (degrees).
+        /// Makes the row's beams in the document: a fragment of the beam's profile for each beam, with its material and its
+        /// length variable (a straight beam's, in document units) the beams' length, fixed by a coordinate system at the
+        /// beam's start whose X axis runs along the beam and whose Z axis along the line, turned about the beam by the
+        /// rotation (degrees).
         /// </summary>
         public System.Collections.Generic.IEnumerable<TFlex.Model.Model3D.Fragment3D> A(TFlex.Model.Document target)
         {
@@ -183,6 +185,9 @@ namespace BeamDistribution
                 {
                     MaterialName = BeamProfile?.Material
                 };
+                var length = fragment.GetVariableValue(global::D.FeatureHandle.LengthVariable, true);
+                if (length != null)
+                    length.RealValue = Length;
                 fragment.FixByFragmentLCS(null, lcs);
                 fragments.Add(fragment);
             }
