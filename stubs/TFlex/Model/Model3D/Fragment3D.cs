@@ -63,8 +63,10 @@ namespace TFlex.Model.Model3D
                 variableValues = null;
         }
 
+        /// <summary>Places the fragment by its coordinate system of that name on the connector.</summary>
         public void FixByFragmentLCSToConnector(string fragmentLcsName, LCS target)
         {
+            FragmentLCSName = fragmentLcsName;
             TargetLCS = target;
             // Variables the connector has a parameter for take their values from the connector.
             if (target != null && target.IsConnector())

@@ -7,12 +7,13 @@ namespace TFlex.Model.Model3D
     /// <summary>A coordinate system of a fragment's source document, seen from the assembly.</summary>
     public class ReferenceLCS : LCS
     {
-        public ReferenceLCS(Document document, LCS original) : base(null)
+        /// <summary>The source's coordinate system, standing where the geometry given puts it (where the source has it when none).</summary>
+        public ReferenceLCS(Document document, LCS original, LCSGeometry geometry = null) : base(null)
         {
             Document = document;
             OriginalName = original.Name;
             Name = original.Name;
-            Geometry = original.Geometry;
+            Geometry = geometry ?? original.Geometry;
             if (original.IsConnector())
                 ChangeConnectorParameters().CopyFrom(original.ConnectorParameters);
         }
