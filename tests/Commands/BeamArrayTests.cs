@@ -93,6 +93,10 @@ namespace SteelPlugin.Tests.Commands
                 var profiles = controls.OfType<SelectControl>().Single(c => c.Items.Any(i => i.Tag is Status.SteelSection));
                 profiles.SelectedItem = profiles.Items.Single(i => ((Status.SteelSection)i.Tag).Guid == profile.Profile.Guid);
                 var method = controls.OfType<SelectControl>().Single(c => c.Items.Any(i => i.Tag is DistanceSettings.DistanceMethod));
+                // steps of at most 300 mm spread over the 1 m path: four equal steps, a beam between each two
+                method.SelectedItem = method.Items.Single(i => (DistanceSettings.DistanceMethod)i.Tag == DistanceSettings.DistanceMethod.VariableDistance);
+                controls.OfType<NumericInputControl>().Single(c => c.Label == "DistanceElementName").Value = 300;
+                Assert.Equal(new[] { 0.25, 0.5, 0.75 }, DecorationManager.GetManager(document).Decorations.OfType<DecorationLine>().Select(line => Math.Round(line.Start.X, 6)).OrderBy(x => x));
                 method.SelectedItem = method.Items.Single(i => (DistanceSettings.DistanceMethod)i.Tag == DistanceSettings.DistanceMethod.BeamCount);
                 controls.OfType<NumericInputControl>().Single(c => c.Label == "ElementsCountParameterName").Value = 4;
                 controls.OfType<NumericInputControl>().Single(c => c.Name == "UnnamedGroupingParameterName").Value = 2500;

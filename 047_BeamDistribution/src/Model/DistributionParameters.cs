@@ -93,10 +93,10 @@ namespace BeamDistribution
         /// <summary>Where the rotation handle stands: the start of the line, or the origin without one.</summary>
         public TFlex.Model.Model3D.Geometry.Point3D H() => operation?.GetPoint(0) ?? new TFlex.Model.Model3D.Geometry.Point3D(0, 0, 0);
 
-        /// <summary>Calculates the positions of the beams along the line.</summary>
+        /// <summary>Calculates the positions of the beams along the line, in document units as the row's settings give them.</summary>
         public void L()
         {
-            positions = operation == null ? new double[0] : GetPositions(operation.GetLength());
+            positions = operation == null ? new double[0] : GetPositions(operation.GetLength() / global::a.UnitScale.GetUnitToMeter(document));
         }
 
         /// <summary>The beams' points on the line and the line's direction there, projected on the plane when distances are projected.</summary>
@@ -106,14 +106,14 @@ namespace BeamDistribution
             tangents = new TFlex.Model.Model3D.Geometry.Direction[positions.Length];
             for (int index = 0; index < positions.Length; index++)
             {
-                var point = operation.GetPoint(positions[index]);
+                var point = operation.GetPoint(positions[index] * global::a.UnitScale.GetUnitToMeter(document));
                 if (LinearDistributeOption.ProjectDistances && plane != null)
                 {
                     var planeNormal = plane.Normal.NormalizedVector();
                     point = point - planeNormal * ((point - plane.Origin) * planeNormal);
                 }
                 points[index] = point;
-                tangents[index] = operation.GetTangent(positions[index]);
+                tangents[index] = operation.GetTangent(positions[index] * global::a.UnitScale.GetUnitToMeter(document));
             }
         }
 
