@@ -49,8 +49,17 @@ namespace SteelPlugin.Tests.Rods
             Assert.Equal(Ge.A, b.End);
             Assert.Equal(100, a.Point.X, 9);
             Assert.Equal(0, a.Point.Y, 9);
-            Assert.Equal(a.Plane.Normal.X, -a.Plane.Normal.Y, 9);
+            // from the joint the first keeps its arm along -X, the second its arm along +Y: the mitre halving their angle
+            // has the normal (1, 1, 0)/√2 (either way round), and the kept parts stand on opposite sides of it
+            Assert.Equal(1 / System.Math.Sqrt(2), System.Math.Abs(a.Plane.Normal.X), 9);
+            Assert.Equal(a.Plane.Normal.X, a.Plane.Normal.Y, 9);
+            Assert.Same(a.Plane, b.Plane);
+            Assert.True(Side(a.Plane, first.Start) * Side(a.Plane, second.End) < 0);
             Assert.Empty(parallel.Cuts);
         }
+
+        /// <summary>Which side of the plane the point stands on: the sign of its distance along the plane's normal.</summary>
+        private static double Side(BasePlane plane, BasePoint3D point) =>
+            (point.X - plane.Origin.X) * plane.Normal.X + (point.Y - plane.Origin.Y) * plane.Normal.Y + (point.Z - plane.Origin.Z) * plane.Normal.Z;
     }
 }

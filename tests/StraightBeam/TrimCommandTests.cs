@@ -146,25 +146,38 @@ namespace SteelPlugin.Tests.StraightBeam
                 Assert.Equal("PointPairCommand", command.GetType().Name);
 
                 // past the window: the two beams picked, the trim its value change makes: both cut on the mitre plane
-                // through the joint, each losing what lies beyond it
+                // through the joint, each losing what lies beyond it. From the joint the first keeps its arm along -X, the
+                // second its arm along (0.6, 0.8, 0): the mitre halving their angle has the normal X + (0.6, 0.8, 0).
                 var trim = (FaceDecoration.PointPairCommand)command;
                 trim.SetFirstPoint(Picked(first));
                 trim.SetSecondPoint(Picked(second));
                 Raise(command, "OnValueChanged");
-                double x = 0.4 / Math.Sqrt(0.8), y = -0.8 / Math.Sqrt(0.8);
-                AssertPlane(Assert.Single(Cuts(document, first)), (1, 0, 0), (Math.Round(x, 9), Math.Round(y, 9), 0));
-                AssertPlane(Assert.Single(Cuts(document, second)), (1, 0, 0), (Math.Round(x, 9), Math.Round(y, 9), 0));
+                double x = 1.6 / Math.Sqrt(3.2), y = 0.8 / Math.Sqrt(3.2);
+                BasePlane firstCut = Assert.Single(Cuts(document, first)), secondCut = Assert.Single(Cuts(document, second));
+                AssertPlane(firstCut, (1, 0, 0), (Math.Round(x, 9), Math.Round(y, 9), 0));
+                AssertPlane(secondCut, (1, 0, 0), (Math.Round(-x, 9), Math.Round(-y, 9), 0));
+                // each keeps its far end (the side its cut's normal points to is removed), and the two kept parts stand
+                // on opposite sides of the mitre
+                var firstKept = new BasePoint3D(0, 0, 0);
+                var secondKept = new BasePoint3D(1.6, 0.8, 0);
+                Assert.True(Side(firstCut, firstKept) < 0);
+                Assert.True(Side(secondCut, secondKept) < 0);
+                Assert.True(Side(firstCut, firstKept) * Side(firstCut, secondKept) < 0);
 
                 // the mirrored option, as the window's mode switch sets it: both ends cut on the other plane halving the
-                // angle instead (each end keeps one cut)
+                // angle instead (each end keeps one cut), its normal X - (0.6, 0.8, 0)
                 Option(command, "Mirrored");
                 Raise(command, "OnSettingsChanged");
-                x = 1.6 / Math.Sqrt(3.2);
-                y = 0.8 / Math.Sqrt(3.2);
+                x = 0.4 / Math.Sqrt(0.8);
+                y = -0.8 / Math.Sqrt(0.8);
                 AssertPlane(Assert.Single(Cuts(document, first)), (1, 0, 0), (Math.Round(x, 9), Math.Round(y, 9), 0));
-                AssertPlane(Assert.Single(Cuts(document, second)), (1, 0, 0), (Math.Round(-x, 9), Math.Round(-y, 9), 0));
+                AssertPlane(Assert.Single(Cuts(document, second)), (1, 0, 0), (Math.Round(x, 9), Math.Round(y, 9), 0));
             }
         }
+
+        /// <summary>Which side of the plane the point stands on: the sign of its distance along the plane's normal.</summary>
+        private static double Side(BasePlane plane, BasePoint3D point) =>
+            (point.X - plane.Origin.X) * plane.Normal.X + (point.Y - plane.Origin.Y) * plane.Normal.Y + (point.Z - plane.Origin.Z) * plane.Normal.Z;
 
         [Fact]
         public void TheFirstOfTwoCrossingBeamsButtsTheSecond_AndTheOtherWayOnTheOption()
