@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using App.Commands;
+using WELBETOR.RalreRio.Plugins.Beams.Bended.Controls.Favorites;
 using FragmentSelection;
 using SteelPlugin.Tests.Start;
 using TFlex;
@@ -83,6 +84,12 @@ namespace SteelPlugin.Tests.Commands
         private CommandState SendOnRod(Document document, string part)
         {
             document.Selection.Select(StraightRod(document, part, new BasePoint3D(1, 0.5, 0), new ModelDirection(1, 0, 0), 3000));
+            return Send(document);
+        }
+
+        /// <summary>"Split rods" sent behind the licence check on the document's selection: the command, stopped at its properties panel.</summary>
+        private CommandState Send(Document document)
+        {
             Assert.Throws<FileNotFoundException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, CommandCodes.Code01));
             var plugin = Host.GetType().GetProperty("MainPlugin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Host);
             return (CommandState)((Stack<object>)typeof(MainPlugin).GetField("stateStack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plugin)).Peek();
@@ -188,6 +195,179 @@ namespace SteelPlugin.Tests.Commands
             Assert.Equal(new[] { 3000d }, Pieces(document, part).Select(Length));
             Assert.Equal(steps, document.UndoSteps.Count);
             Assert.Empty(DecorationManager.GetManager(document).Decorations);
+        }
+
+        /// <summary>
+        /// 036's bent beam, placed as a user does (the favourite of the catalogue's first profile, three nodes picked, OK):
+        /// an arc bend by S (500, 200, 300), E (1700, 1100, 300) and M (875, 950, 300) mm, whose circle has its centre at
+        /// (1437.5, 200, 300) mm and the radius 937.5; the arc runs from S at 180 degrees about the centre through M at
+        /// 126.87 to E at 73.74, a sweep of 106.26 degrees. Its operation is selected.
+        /// </summary>
+        private ExternalOperation BentBeam(Document document)
+        {
+            var store = AppBootstrap.FavoriteRepositoryFactory.CreateRepository<BendedMetalFavoriteItemPayload>(started.Container, (string)typeof(global::BendedMetalFavorites.BendFavoriteLoader).Assembly.GetType("Resources.StringTable").GetMethod("Resource7").Invoke(null, null));
+            foreach (var left in store.GetAll().Where(f => f.Name == "split").ToList())
+                store.MoveUp(left);
+            store.Add(new WELBETOR.RalreRio.Favorites.Domain.FavoriteItem<BendedMetalFavoriteItemPayload>("split", new BendedMetalFavoriteItemPayload { BeamProfileGuid = started.Profiles[0].Guid, Material = "S235" }) { IsLastValues = true });
+            new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, CommandCodes.Code22);
+            var ribbon = started.Container.ResolveAll<IDocumentHost>().Single(h => h.GetType().Name == "RibbonPlugin");
+            var plugin = ribbon.GetType().GetProperty("MainPlugin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ribbon);
+            var state = ((Stack<object>)typeof(MainPlugin).GetField("stateStack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plugin)).OfType<CommandState>().First();
+            foreach (var mm in new[] { new[] { 500d, 200, 300 }, new[] { 1700d, 1100, 300 }, new[] { 875d, 950, 300 } })
+            {
+                var node = new CoordinateNode3D(document) { X = new Parameter(mm[0]), Y = new Parameter(mm[1]), Z = new Parameter(mm[2]) };
+                node.Regenerate(true);
+                state.OnKeyPressed(new KeyEventArgs { Code = KeyCode.None, State = KeyEventArgs.KeyState.KeyUp, SelectedObject = node, Document = document });
+            }
+            state.OnKeyPressed(new KeyEventArgs { Code = (KeyCode)ApplyKey, State = KeyEventArgs.KeyState.KeyUp, Document = document });
+            state.OnKeyPressed(new KeyEventArgs { Code = KeyCode.ESCAPE, State = KeyEventArgs.KeyState.KeyUp, Document = document });
+            var bend = Bends(document).Single();
+            document.Selection.Select(bend);
+            return bend;
+        }
+
+        private static List<ExternalOperation> Bends(Document document) => document.GetObjects().OfType<ExternalOperation>().Where(o => o.TypeID == 1005).ToList();
+
+        private static App.Extrusion.ArcBendOperation Arc(ExternalOperation bend) => (App.Extrusion.ArcBendOperation)bend.ConstObject;
+
+        /// <summary>A work plane through the bent beam's centre, its normal (x, y, 0).</summary>
+        private static Workplane PlaneThroughCentre(Document document, double x, double y)
+        {
+            var plane = new Workplane(document);
+            plane.Geometry.Plane = new ModelPlane(new BasePoint3D(1.4375, 0.2, 0.3), new BaseDirection(x, y, 0), new BaseDirection(0, 0, 1));
+            return plane;
+        }
+
+        /// <summary>The point of the bent beam's circle at the angle (degrees) about its centre, in metres.</summary>
+        private static BasePoint3D OnArc(double degrees) =>
+            new BasePoint3D(1.4375 + 0.9375 * Math.Cos(degrees * Math.PI / 180), 0.2 + 0.9375 * Math.Sin(degrees * Math.PI / 180), 0.3);
+
+        private static void AssertMarks(Document document, params BasePoint3D[] expected)
+        {
+            var marks = DecorationManager.GetManager(document).Decorations.OfType<DecorationPoint>().Select(d => d.Point).OrderBy(p => p.X).ToList();
+            Assert.Equal(expected.Length, marks.Count);
+            foreach (var (mark, point) in marks.Zip(expected.OrderBy(p => p.X), (m, p) => (m, p)))
+            {
+                Assert.Equal(point.X, mark.X, 1e-6);
+                Assert.Equal(point.Y, mark.Y, 1e-6);
+                Assert.Equal(point.Z, mark.Z, 1e-6);
+            }
+        }
+
+        [Fact]
+        public void ABentBeamIsSplitAlongItsArcInOneUndoStep()
+        {
+            var document = Document3D();
+            BentBeam(document);
+            var command = Send(document);
+
+            // a work plane through the centre and P, 40 degrees along the arc from S (at 140 degrees about the centre):
+            // one mark, at P (719.33, 802.61, 300) mm; the plane's other meeting with the circle, at 320 degrees, is off the arc
+            Pick(command, PlaneThroughCentre(document, Math.Cos(50 * Math.PI / 180), Math.Sin(50 * Math.PI / 180)));
+            Press(command, ObjectKey);
+            AssertMarks(document, OnArc(140));
+
+            // applied: two arc bends on the same circle, S to P (40 degrees) and P to E (66.26), each with a fragment of
+            // its own of the profile, its material the bend's, in one undo step
+            int steps = document.UndoSteps.Count;
+            Press(command, ApplyKey);
+            var arcs = Bends(document).Select(Arc).OrderBy(a => a.GetFirstPoint().X).ToList();
+            Assert.Equal(2, arcs.Count);
+            Assert.Equal(40, arcs[0].GetSweepParameter().Value, 6);
+            Assert.Equal(106.260205 - 40, arcs[1].GetSweepParameter().Value, 5);
+            foreach (var (arc, start) in arcs.Zip(new[] { OnArc(180), OnArc(140) }, (a, p) => (a, p)))
+            {
+                Assert.Equal(937.5, arc.GetRadiusParameter().Value, 6);
+                Assert.Equal(1.4375, arc.GetArcCenterPoint().X, 9);
+                Assert.Equal(0.2, arc.GetArcCenterPoint().Y, 9);
+                Assert.Equal(0.3, arc.GetArcCenterPoint().Z, 9);
+                Assert.Equal(start.X, arc.GetFirstPoint().X, 9);
+                Assert.Equal(start.Y, arc.GetFirstPoint().Y, 9);
+                Assert.Equal("S235", arc.GetLcsBuilder().K());
+            }
+            var fragments = arcs.Select(a => a.GetDependentObjects().OfType<Fragment3D>().Single()).ToList();
+            Assert.NotSame(fragments[0], fragments[1]);
+            Assert.All(fragments, f => Assert.Equal(started.Profiles[0].FilePath, f.FilePath));
+            Assert.Equal(steps + 1, document.UndoSteps.Count);
+            Assert.False(document.IsChanging());
+        }
+
+        [Fact]
+        public void APlaneMeetingTheCircleOffTheArcSplitsNothingAndCancelLeavesTheBend()
+        {
+            var document = Document3D();
+            var bend = BentBeam(document);
+            var command = Send(document);
+
+            // a plane through the centre meeting the circle at 20 and 200 degrees: the arc runs from 180 down to 73.74
+            Pick(command, PlaneThroughCentre(document, 0.342020, -0.939693));
+            Press(command, ObjectKey);
+            AssertMarks(document);
+
+            var objects = document.GetObjects().ToList();
+            Press(command, CancelKey);
+            Assert.Equal(objects, document.GetObjects());
+            Assert.Equal(new[] { bend }, Bends(document));
+            Assert.Equal(106.260205, Arc(bend).GetSweepParameter().Value, 5);
+        }
+
+        [Fact]
+        public void NodesOnTheArcAndRodsCrossingItMarkWhereTheyMeetIt()
+        {
+            var document = Document3D();
+            BentBeam(document);
+            var command = Send(document);
+
+            // a node on the arc at 90 degrees and one off it, 0.9 m from the centre; a rod along Y through x 968.75 mm
+            // crossing the circle at 120 degrees (y 1011.92 mm, between its ends) and at 240 (before its start); a rod along
+            // Z through the arc's point at 150 degrees (it passes the arc's plane at z 300 mm)
+            var on = new Node3D(document);
+            on.Geometry.Point = OnArc(90);
+            var off = new Node3D(document);
+            off.Geometry.Point = new BasePoint3D(1.4375, 1.1, 0.3);
+            var across = StraightRod(document, Part(), new BasePoint3D(0.96875, -1, 0.3), new ModelDirection(0, 1, 0), 2500);
+            var upright = StraightRod(document, Part(), new BasePoint3D(OnArc(150).X, OnArc(150).Y, 0), new ModelDirection(0, 0, 1), 1000);
+            Pick(command, on, off, across, upright);
+            Press(command, ObjectKey);
+            AssertMarks(document, OnArc(90), OnArc(120), OnArc(150));
+        }
+
+        [Fact]
+        public void AnArcByCentreAndRadiusKeepsTheSweepToItsFirstSplit()
+        {
+            // an arc bend by centre and radius as 036's one-point way makes one: from (0, 0, 0), its direction X, radius
+            // 500 mm, 90 degrees: its centre 0.5 m below the start (-Y), the arc turning about X from Y towards Z
+            var document = Document3D();
+            var arc = (App.Extrusion.ArcBendOperation)G.FragmentHelper.ShapeProvider.CreateVolatileObject(document);
+            var profile = j.LcsBuilder.U().S();
+            profile.SetProfile(started.Profiles[0], "S235");
+            arc.SetLcsBuilder(profile);
+            arc.CreateLcsFragment();
+            arc.SetReferenceDirection(new Direction(1, 0, 0));
+            arc.ConfigureCenterRadius(new BasePoint3D(0, 0, 0), new Parameter(500), new Parameter(90));
+            arc.RegenerateOperation(true);
+            document.Selection.Select(arc.GetOperation());
+            var command = Send(document);
+
+            // the plane 0.25 m up meets the arc 30 degrees along it, at (0, -0.067, 0.25), and the circle again at 150
+            var plane = new Workplane(document);
+            plane.Geometry.Plane = new ModelPlane(new BasePoint3D(0, 0, 0.25), new BaseDirection(0, 0, 1), new BaseDirection(1, 0, 0));
+            Pick(command, plane);
+            Press(command, ObjectKey);
+            var at30 = new BasePoint3D(0, -0.5 + 0.5 * Math.Cos(Math.PI / 6), 0.25);
+            AssertMarks(document, at30);
+
+            // the arc keeps 30 degrees; a bend by three points of the same radius runs on from there for 60
+            Press(command, ApplyKey);
+            Assert.Equal(30, arc.GetSweepParameter().Value, 6);
+            var piece = Bends(document).Select(Arc).Single(a => a != arc);
+            Assert.Equal(G.BendMode.ThreePoints, piece.GetBendMode());
+            Assert.Equal(60, piece.GetSweepParameter().Value, 6);
+            Assert.Equal(500, piece.GetRadiusParameter().Value, 6);
+            Assert.Equal(at30.Y, piece.GetFirstPoint().Y, 9);
+            Assert.Equal(at30.Z, piece.GetFirstPoint().Z, 9);
+            Assert.Equal(-0.5, piece.GetArcCenterPoint().Y, 9);
+            Assert.Equal(0, piece.GetArcCenterPoint().Z, 9);
         }
 
         /// <summary>A rod operation of the plug-in as the host keeps it (049's rod operations are not in the build).</summary>
