@@ -36,11 +36,7 @@ namespace BeamProfileCatalogUi
         /// </summary>
         public static readonly DependencyProperty SelectedProfileProperty = DependencyProperty.Register(Resources2.ResourceKeys.ab(), typeof(BeamProfileViewModel), typeof(BeamProfileCatalogViewModel));
 
-        /// <summary>
-        /// Registered with SelectBeamProfileWindow as owner rather than this class, yet read and
-        /// written through this view model's own GetValue and SetValue.
-        /// </summary>
-        public static readonly DependencyProperty WindowVisibilityProperty = DependencyProperty.Register(Resources2.ResourceKeys.aC(), typeof(Visibility), typeof(SelectBeamProfileWindow), new FrameworkPropertyMetadata(Visibility.Visible) { BindsTwoWayByDefault = false });
+        public static readonly DependencyProperty WindowVisibilityProperty = DependencyProperty.Register(Resources2.ResourceKeys.aC(), typeof(Visibility), typeof(BeamProfileCatalogViewModel), new FrameworkPropertyMetadata(Visibility.Visible) { BindsTwoWayByDefault = false });
 
         public static readonly DependencyProperty PreviewVisibilityProperty = DependencyProperty.Register(Resources2.ResourceKeys.ac(), typeof(Visibility), typeof(BeamProfileCatalogViewModel), new FrameworkPropertyMetadata(Visibility.Visible) { BindsTwoWayByDefault = false });
 

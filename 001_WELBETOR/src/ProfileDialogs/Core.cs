@@ -43,7 +43,7 @@ namespace ProfileDialogs
         public static readonly DependencyProperty ContainerProperty = DependencyProperty.Register("Container", typeof(ServiceContainer), typeof(BeamsProfileCatalogViewModel), new PropertyMetadata(null));
         public static readonly DependencyProperty SelectedMaterialProperty = DependencyProperty.Register("SelectedMaterial", typeof(string), typeof(BeamsProfileCatalogViewModel));
         public static readonly DependencyProperty SelectedProfileProperty = DependencyProperty.Register("SelectedProfile", typeof(BeamProfileViewModel), typeof(BeamsProfileCatalogViewModel));
-        public static readonly DependencyProperty WindowVisibilityProperty = DependencyProperty.Register("BeamProfileVisibility", typeof(Visibility), typeof(SelectBeamProfileWindow), new FrameworkPropertyMetadata(Visibility.Visible) { BindsTwoWayByDefault = false });
+        public static readonly DependencyProperty WindowVisibilityProperty = DependencyProperty.Register("BeamProfileVisibility", typeof(Visibility), typeof(BeamsProfileCatalogViewModel), new FrameworkPropertyMetadata(Visibility.Visible) { BindsTwoWayByDefault = false });
         public static readonly DependencyProperty PanelVisibilityProperty = DependencyProperty.Register("ProfileDetailsControlVisibility", typeof(Visibility), typeof(BeamsProfileCatalogViewModel), new FrameworkPropertyMetadata(Visibility.Visible) { BindsTwoWayByDefault = false });
         private ProfileCatalogControl catalogView;
         private DocumentPreviewViewModel previewViewModel;
