@@ -14,7 +14,7 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.SelectMetalRodProfileButt
         DependencyProperty.Register( nameof( ProfileAbbreviation ), typeof( string ), typeof( SelectMetalRodProfileButtonsGroupViewModel ),
           new PropertyMetadata( Resource.Controls.Beams.UI.SELECT_METAL_ROD_PROFILE_TEXT ) );
     [System.Reflection.Obfuscation( Exclude = true )]
-    public string ProfileAbbreviation => GetValue( ProfileAbbreviationProperty ).ToString();
+    public string ProfileAbbreviation => GetValue( ProfileAbbreviationProperty ) as string;
 
     public static readonly DependencyProperty MaterialProperty =
         DependencyProperty.Register( nameof( Material ), typeof( string ), typeof( SelectMetalRodProfileButtonsGroupViewModel ),
