@@ -207,6 +207,41 @@ namespace SteelPlugin.Tests.AnchorPlate
         }
 
         [Fact]
+        public void TheLcsKeyMovesPlatesOnAColumnToItsOtherLcsAndLeavesPlatesPlacedAtAPoint()
+        {
+            Library();
+            var document = Document3D();
+            Assert.Throws<TypeLoadException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, CommandCodes.Code35));
+            var command = Started();
+            var items = (List<FragmentItem>)command.GetType().GetField("_newItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
+
+            // a plate placed at a point (no source), then one on a column whose part has its foot LCS and a second one 5 above
+            var atPoint = new LinkedFragment(new AnchorPlateData(), document);
+            atPoint.SetLcs(new PointsLCS(document) { PointToOrigin = new ModelPoint3D(7, 0, 0) });
+            atPoint.SetAttachMode(AnchorPlateKeys.AttachMode.ToPoint);
+            atPoint.Create();
+            items.Add(new FragmentItem(atPoint, atPoint.GetData(), null, null, null));
+            // the manipulator made with the first plate (AttachManipulator adds its panel to the WPF form, which does not run here)
+            command.GetType().GetField("_manipulator", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(command, new TransformManipulator(atPoint));
+            string path = Path.Combine(Path.GetTempPath(), "column" + Guid.NewGuid().ToString("N") + ".grb");
+            var part = Part(path);
+            new PointsLCS(part) { Name = "Primary", PointToOrigin = new ModelPoint3D(2, 3, 0) };
+            new PointsLCS(part) { Name = "Secondary", PointToOrigin = new ModelPoint3D(2, 3, 5) };
+            var onColumn = new FragmentItem(new LinkedFragment(new AnchorPlateData(), document), null, new SourceFragment(new Fragment3D(path, document), null, null), null, null);
+            onColumn.GetPlate().SetAttachMode(AnchorPlateKeys.AttachMode.ToSource);
+            Call(command, "UpdateItem", onColumn);
+            items.Add(onColumn);
+            Assert.Equal(0, onColumn.GetPlate().GetFragment().TargetLCS.Geometry.Origin.Z);
+
+            // the LCS key (76): the plate on the column goes to its second LCS, the one at a point stays
+            command.OnKeyPressed(new KeyEventArgs { Code = (KeyCode)76, State = KeyEventArgs.KeyState.KeyUp });
+
+            Assert.Equal(5, onColumn.GetPlate().GetFragment().TargetLCS.Geometry.Origin.Z);
+            Assert.Equal(7, atPoint.GetFragment().TargetLCS.Geometry.Origin.X);
+            document.CancelChanges();
+        }
+
+        [Fact]
         public void FromTheContextMenuTheCommandEditsThePickedPlateWithItsHolesOrSetsAPlateOnTheFittingHole()
         {
             Library();

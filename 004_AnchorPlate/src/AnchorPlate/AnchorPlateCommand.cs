@@ -693,8 +693,8 @@ namespace AnchorPlate
 
         /// <summary>
         /// Switches every item between the primary and secondary LCS of its source and re-places
-        /// it. The name switches only when the list is non-empty. Items are expected to have a
-        /// source and a manipulator to exist.
+        /// it. The name switches only when the list is non-empty. Items without a source are
+        /// skipped, and a manipulator is expected to exist.
         /// </summary>
         private void ToggleLcs(List<FragmentItem> items)
         {
@@ -705,6 +705,10 @@ namespace AnchorPlate
             _lcsName = ((_lcsName == LcsNames.Primary) ? LcsNames.Secondary : LcsNames.Primary);
             foreach (FragmentItem item in items)
             {
+                if (item.GetSource() == null)
+                {
+                    continue;
+                }
                 LCS lcs = LcsLocator.Find(item.GetSource().GetOperation() as Fragment3D, _lcsName);
                 item.GetPlate().SetLcs(LcsFactory.CreateCopy(lcs));
                 ((ModelObject)item.GetPlate().GetObject()).GetAttributes().SetTextAttribute(AnchorPlateKeys.LcsNameAttribute, _lcsName);
@@ -1322,9 +1326,9 @@ namespace AnchorPlate
                                 HighlightBearingFace();
                             }
                         }
-                        _manipulator.Add(item.GetPlate());
+                        _manipulator?.Add(item.GetPlate());
                     }
-                    _manipulator.Refresh();
+                    _manipulator?.Refresh();
                 }
             }
             else if (selectedObject is Workplane)
@@ -1349,7 +1353,7 @@ namespace AnchorPlate
                         item.SetOriented(true);
                     }
                 }
-                _manipulator.Refresh();
+                _manipulator?.Refresh();
             }
             UpdateState();
             _menu.SetIsReadOnly(false);
@@ -1443,7 +1447,7 @@ namespace AnchorPlate
                     HighlightBearingOperations();
                 }
                 SetChangeFlags(ChangeFlags.None);
-                _manipulator.Refresh();
+                _manipulator?.Refresh();
             }
             _menu.SetIsReadOnly(false);
             UpdateState();
@@ -1521,7 +1525,7 @@ namespace AnchorPlate
                             HighlightBearingFace();
                         }
                         SetChangeFlags(ChangeFlags.None);
-                        _manipulator.Refresh();
+                        _manipulator?.Refresh();
                     }
                 }
             }
@@ -1848,7 +1852,7 @@ namespace AnchorPlate
                 {
                     plate = new LinkedFragment(base.GetDocument().GetObjectById((ObjectId)originalId) as Fragment3D, LoadMode.Existing);
                 }
-                _plateData = fragment.GetData();
+                _plateData = plate.GetData();
                 string layoutId = ((ModelObject)plate.GetObject()).GetAttributes().GetTextAttribute(AnchorLayout.LayoutIdAttribute);
                 if (!string.IsNullOrEmpty(layoutId))
                 {
