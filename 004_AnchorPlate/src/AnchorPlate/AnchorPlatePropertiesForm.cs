@@ -1352,12 +1352,14 @@ namespace AnchorPlate
 
         /// <summary>
         /// The getter gives 0 only when the J() combo holds Straight. Rotated and every other value
-        /// give 90. It also reads the selected item without a null check, unlike CategoryKind.
+        /// give 90. An empty selection also gives 90.
         /// </summary>
         internal Parameter AngleParameter
         {
             get
             {
+                if (AnchorPanel.J().A().A() is null)
+                    return new Parameter(90);
                 if ((OrientationValue)(int)AnchorPanel.J().A().A().Value == OrientationValue.Rotated)
                     return new Parameter(90);
                 if ((OrientationValue)(int)AnchorPanel.J().A().A().Value != OrientationValue.Straight)
