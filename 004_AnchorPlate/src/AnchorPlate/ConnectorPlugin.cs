@@ -106,7 +106,7 @@ namespace AnchorPlate
             {
                 // Only the fitting-hole context-menu entry carries this id; any other id falls
                 // through with no command started.
-                CreateAnchorPlate(document, PrimaryMode.Off, fittingHoles: fittingHoles);
+                CreateAnchorPlate(document, PrimaryMode.Off, fittingHoles: new List<SourceFragment>(fittingHoles));
             }
         }
 
