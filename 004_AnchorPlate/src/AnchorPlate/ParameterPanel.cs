@@ -284,15 +284,15 @@ namespace AnchorPlate
         internal TFlex.Model.Parameter FirstParameter
         {
             get => GetParameter(_firstInput);
-            // Writes the new parameter to the input only; the stored entry keeps the parameter
-            // that was registered, and that is what the getter returns.
-            set => _firstInput.SetParameter(value);
+            // Writes the new parameter to the input and to the stored entry, and the stored entry
+            // is what the getter returns.
+            set { _entries[_firstInput].Parameter = value; _firstInput.SetParameter(value); }
         }
 
         internal TFlex.Model.Parameter SecondParameter
         {
             get => GetParameter(_secondInput);
-            set => _secondInput.SetParameter(value);
+            set { _entries[_secondInput].Parameter = value; _secondInput.SetParameter(value); }
         }
 
         internal bool PrimaryChecked
