@@ -868,7 +868,7 @@ namespace AnchorPlate
 				GetMainGrid().SetControl(1, 0, GetThirdLabel());
 				GetMainGrid().SetControl(1, 1, GetEleventhLabel());
 				GetMainGrid().SetControl(1, 2, GetThirdInput());
-				GetMainGrid().SetControl(1, 3, GetSeventhLabel());
+				GetMainGrid().SetControl(1, 3, GetSixthLabel());
 				GetMainGrid().SetControl(1, 4, GetTwelfthLabel());
 				GetMainGrid().SetControl(1, 5, GetFourthInput());
 				GetMainGrid().SetControl(2, 0, GetSeventhLabel());
