@@ -196,10 +196,10 @@ namespace App.Fragments
         foreach (BaseEdge edge in edges)
         {
           Point3D samplePoint = null;
-          // Each edge is sampled at 0.51 times the sum of its interval ends, which lands near the
-          // middle. For an interval of 2 to 4 that is 3.06 instead of 3.0. If evaluation gives
+          // Each edge is sampled at 0.51 of the way along its interval, which lands near the
+          // middle. For an interval of 2 to 4 that is 3.02 instead of 3.0. If evaluation gives
           // null, the entry is stored without a point.
-          Point3D point = edge.Curve.Eval((edge.Interval.Start + edge.Interval.End) * 0.51);
+          Point3D point = edge.Curve.Eval(edge.Interval.Start + (edge.Interval.End - edge.Interval.Start) * 0.51);
           if ((BasePoint3D) point != (BasePoint3D) null)
             samplePoint = point;
           EdgeChain.Entry entry = new EdgeChain.Entry(edge, (BasePoint3D) samplePoint);
