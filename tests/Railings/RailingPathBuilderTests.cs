@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Xml;
+using App.Fragments;
+using Gui;
 using ParameterDialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -88,6 +91,27 @@ namespace SteelPlugin.Tests.Railings
             element.SetAttribute("GetString201", "7");
             read.LoadState(element);
             Assert.Equal(0, read.GetSegmentCount());
+        }
+
+        // Before the rails are laid along a post's fragments, the fragments are put in the order their frames' marks
+        // give: the start-marked one first, the second-marked one next, then the rest.
+        [Fact]
+        public void PostFragmentsAreOrderedStartMarkedFirstAndSecondMarkedNext()
+        {
+            Document document = Application.NewDocument();
+            var fragments = new List<Fragment3D>();
+            foreach (string name in new[] { "plain", BendConstants.SecondMarker, BendConstants.StartMarker })
+            {
+                var frame = new LCS(document);
+                frame.SetUniqueName(name);
+                var fragment = new Fragment3D(string.Empty, document);
+                fragment.FixByFragmentLCS(null, frame);
+                fragments.Add(fragment);
+            }
+
+            BendLineBuilder.BuildContourPaths(fragments, true, false, false, null, false, 0, "node", 0);
+
+            Assert.Equal(new[] { BendConstants.StartMarker, BendConstants.SecondMarker, "plain" }, fragments.Select(f => f.TargetLCS.Name));
         }
     }
 }

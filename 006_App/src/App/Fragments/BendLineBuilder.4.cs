@@ -527,10 +527,14 @@ namespace App.Fragments
 				KeyValuePair<int, string> keyValuePair = names[startIndex];
 				names[startIndex] = names[0];
 				names[0] = keyValuePair;
+				if (secondIndex == 0)
+				{
+					secondIndex = startIndex;
+				}
 			}
-			if ((secondCount > 0 && startCount > 0 && secondIndex != startIndex + 1) || (secondCount > 0 && startCount == 0 && secondIndex != 0))
+			if ((secondCount > 0 && startCount > 0 && secondIndex != 1) || (secondCount > 0 && startCount == 0 && secondIndex != 0))
 			{
-				int target = startIndex + 1;
+				int target = 1;
 				if (startCount == 0)
 				{
 					target = 0;
