@@ -175,7 +175,7 @@ namespace App.Fragments
 				startIndex = current.GetSettings().FirstIndex;
 				if (current.Fragments.Count + num > 1)
 				{
-					fragment3D2 = current.Fragments[1];
+					fragment3D2 = (current.Fragments.Count > 1) ? current.Fragments[1] : null;
 					if (current.Fragments.Count + num == 2)
 					{
 						endIndex = current.GetSettings().LastIndex;
