@@ -441,9 +441,8 @@ namespace App.Fragments
                         {
                             continue;
                         }
-                        // The fragment at index a_iStandHeight is initialized here, not the one
-                        // just created.
-                        global::a.FragmentOps.Initialize(t_fragments[a_iStandHeight]);
+                        // The fragment just created is initialized here.
+                        global::a.FragmentOps.Initialize(t_fragments[i]);
                         t_fragments[i].FixByFragmentLCS(a_sConfigPath, a_lcsList.GetLcsList()[i]);
                         // The joint index is offset by a_iStandHeight, the same offset passed to
                         // the parameter list.
