@@ -337,6 +337,7 @@ namespace App.Fragments
                 KindIncluded = true;
                 CategoryModeIncluded = true;
                 TierIncluded = true;
+                PhaseIncluded = true;
                 SpecialModeIncluded = true;
                 ExtraIncluded = true;
 
@@ -357,6 +358,7 @@ namespace App.Fragments
                 if (kind != b.kind) KindIncluded = false;
                 if (mode != b.mode) CategoryModeIncluded = false;
                 if (tier != b.tier) TierIncluded = false;
+                if (phase != b.phase) PhaseIncluded = false;
                 // These two flags compare no values; they depend on which modes the two items use.
                 // ExtraIncluded survives only when both sides are С_поручнем, while
                 // SpecialModeIncluded is cleared as soon as either side is. Example: both
