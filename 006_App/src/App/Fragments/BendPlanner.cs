@@ -445,16 +445,17 @@ namespace App.Fragments
 
             tF.Edges = list5;
             tF.ProfileEdges = path3DEdges;
-            tF.Plane = CurveKind.Edges;
+            tF.Plane = gP;
             tF.IsReversed = flag2;
             DocumentHelper.RedrawDocument(document);
             if (flag)
             {
                 // When this call opened the block and no guide edge was found, everything created
-                // in it is cancelled, including the polyline spline.
+                // in it is cancelled, including the polyline spline, and no profile path is returned.
                 if (!tF.IsClosed)
                 {
                     document.CancelChanges();
+                    tF.ProfilePath = null;
                 }
                 else
                 {
