@@ -118,7 +118,7 @@ namespace App.Fragments
 
 		/// <summary>
 		/// Writes the version attribute, then start index, end index, bar width, bar gap, marker
-		/// size, line width, marker shape and label position. LoadXml matches by name, so this
+		/// size, line width, marker shape, label position and precision. LoadXml matches by name, so this
 		/// order only affects the file layout.
 		/// </summary>
 		public void SaveXml(XmlNode parent, string suffix = "")
@@ -155,6 +155,9 @@ namespace App.Fragments
 			XmlNode labelPositionNode = parent.OwnerDocument.CreateElement(StringTable.GetString686());
 			labelPositionNode.InnerText = this.labelPosition.ToString();
 			newChild.AppendChild(labelPositionNode);
+			XmlNode precisionNode = parent.OwnerDocument.CreateElement(StringTable.GetString687());
+			precisionNode.InnerText = this.precision.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+			newChild.AppendChild(precisionNode);
 			parent.AppendChild(newChild);
 		}
 
