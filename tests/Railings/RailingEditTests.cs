@@ -106,5 +106,64 @@ namespace SteelPlugin.Tests.Railings
                 Directory.Delete(folder, true);
             }
         }
+
+        private static PolylineSplinePath3D Polyline(Document document, params double[] xy)
+        {
+            var path = new PolylineSplinePath3D(document);
+            for (int i = 0; i < xy.Length; i += 2)
+            {
+                var node = new CoordinateNode3D(document) { X = new Parameter(xy[i]), Y = new Parameter(xy[i + 1]), Z = new Parameter(0) };
+                node.Regenerate(false);
+                path.Points.Add(node.Geometry.Point);
+            }
+            path.Regenerate(false);
+            return path;
+        }
+
+        // Paths picked one after another, each followed by Apply's build: the first build makes the fragments of the
+        // first path, each later one appends the fragments of the new path's segments (two straight paths of one
+        // segment, then a path turning by 90 degrees at (400, 2000)); each fragment stands at its segment's start and
+        // carries its own segment's end angle (90 at the turn, else 180).
+        [Fact]
+        public void EditRailing_PathsPickedAfterABuild_AreAppendedWithTheirOwnSegments()
+        {
+            string range = Text("GetString195"), layout = Text("GetString534"), endAngle = Text("GetString244");
+            string folder = Path.Combine(Path.GetTempPath(), "edit006_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(folder);
+            var config = Library(Path.Combine(folder, Gui.BendConstants.MainConfig4), range, layout, endAngle);
+            var postFile = Library(Path.Combine(folder, "post" + Text("GetString730") + ".grb"), range, layout);
+            try
+            {
+                var document = Application.NewDocument();
+                document.ActiveView = new View3D();
+                var post = new Fragment3D(postFile.FileName, document);
+                int id = (int)Plugin.GetType("M.CommandIds").GetField("EditFragments").GetValue(null);
+                Assert.Throws<TypeLoadException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
+                object commands = Plugin.GetType("ParameterDialogs.RailingCommands").GetField("instance").GetValue(null);
+                object command = commands.GetType().GetField("pendingCommand", Own).GetValue(commands);
+                var builder = (ConnectorFragmentBuilder)command.GetType().GetField("builder", Own).GetValue(command);
+                object display = command.GetType().GetField("displaySettings", Own).GetValue(command);
+                typeof(BendLineBuilder).GetMethod("FindFragmentByPath", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new[] { post, builder.GetParameters(), false, display });
+
+                foreach (var path in new[] { Polyline(document, 0, 0, 1000, 0), Polyline(document, 0, 1000, 1000, 1000), Polyline(document, 0, 2000, 400, 2000, 400, 2700) })
+                {
+                    typeof(ConnectorFragmentBuilder).GetMethod("AddPath", Own).Invoke(builder, new object[] { path, path, Gui.BendConstants.DimensionOptions.None });
+                    builder.BuildFragments(document, true);
+                }
+
+                var railing = document.GetObjects().OfType<Fragment3D>().Where(f => f != post).ToList();
+                Assert.Equal(new[] { (0.0, 0.0), (0.0, 1.0), (0.0, 2.0), (0.4, 2.0) }, railing.Select(f => (Math.Round(f.TargetLCS.Geometry.Origin.X, 6), Math.Round(f.TargetLCS.Geometry.Origin.Y, 6))));
+                Assert.Equal(new[] { 180.0, 180.0, 90.0, 180.0 }, railing.Select(f => f.GetVariableValue(endAngle, false).RealValue.Value));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                config.Close();
+                postFile.Close();
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

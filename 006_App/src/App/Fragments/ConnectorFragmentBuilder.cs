@@ -937,8 +937,9 @@ namespace App.Fragments
 			List<Node3D> list3 = null;
 			List<CurveKind> list4 = null;
 			this.resultPaths = this.BuildPaths(this.startPaths);
-			// BuildResultPaths appends settings items for all result paths, including those that
-			// already had items. Items must be cleared beforehand if entries are not to repeat.
+			// BuildResultPaths appends settings items for all result paths, so the items are
+			// cleared first.
+			this.parameters.Items.Clear();
 			this.BuildResultPaths();
 			if (this.resultPaths.Count > this.fragments.Count)
 			{
