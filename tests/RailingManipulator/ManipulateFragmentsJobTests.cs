@@ -91,5 +91,24 @@ namespace SteelPlugin.Tests.RailingManipulator
             Assert.Empty(document.GetObjects().OfType<Fragment3D>());
             File.Delete(post);
         }
+
+        // A change in the window before any point is picked, then the rebuild key: the preview has no post to build
+        // and the command goes on.
+        [Fact]
+        public void RebuildBeforeAnyPointIsPickedBuildsNoPost()
+        {
+            var document = Application.NewDocument();
+            document.ActiveView = new View3D();
+            int id = (int)Plugin.GetType("M.CommandIds").GetField("ManipulateFragments").GetValue(null);
+            Assert.Throws<TypeLoadException>(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, id));
+            var host = started.Container.ResolveAll<IDocumentHost>().Single(h => h.GetType().FullName == "ParameterDialogs.RailingCommands");
+            var command = (Manipulator)host.GetType().GetProperty("ActiveCommand").GetValue(host);
+
+            Call(command, "OnContextChanged", null, EventArgs.Empty);
+            Press(command, KeyCode.R);
+
+            Assert.Empty(document.GetObjects().OfType<Fragment3D>());
+            Press(command, KeyCode.Escape);
+        }
     }
 }

@@ -478,7 +478,7 @@ namespace App.Fragments
 				case CommandState2.SelectStartPoint:
 					this.UpdateMarks(selected, 0);
 					propertiesWindow.AddPanelObject(selected);
-					workingState.StartPoint = this.CreateEdgeHelper(BendLineBuilder.CreateEdgeLcs(selected));
+					workingState.StartPoint = this.CreateEdgeHelper(selected);
 					workingState.StartPoint.SetSource(selected as TFlex.Model.Model3D.Object3D);
 					workingState.Mode = SideState.ByPoint;
 					needsRefresh = true;
@@ -1072,17 +1072,20 @@ namespace App.Fragments
 						this.RefreshAutomenu();
 						decorationManager.RemoveAllDecorations();
 						workingState.ClearFragments();
-						document.GetObjectById(workingState.Points[0].GetObjectId());
+						if (System.Linq.Enumerable.Any(workingState.Points))
+							document.GetObjectById(workingState.Points[0].GetObjectId());
 						// Earlier preview changes are cancelled before a new change set is opened,
 						// so each preview starts from the unchanged model.
 						if (document.IsChanging())
 						{
 							document.CancelChanges();
 						}
-						document.GetObjectById(workingState.Points[0].GetObjectId());
+						if (System.Linq.Enumerable.Any(workingState.Points))
+							document.GetObjectById(workingState.Points[0].GetObjectId());
 						this.BeginChangeSet();
 						isBusy = true;
-						document.GetObjectById(workingState.Points[0].GetObjectId());
+						if (System.Linq.Enumerable.Any(workingState.Points))
+							document.GetObjectById(workingState.Points[0].GetObjectId());
 						createdFragments.Clear();
 						createdFragments.AddRange(workingState.CreateFragmentsForDocument(document, true, false, false));
 						workingState.RemoveFragmentAttributes();
