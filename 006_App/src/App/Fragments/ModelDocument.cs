@@ -757,11 +757,11 @@ namespace App.Fragments
         this.endShift = g.EndShift;
       if (g.ShowKind)
         this.kind = g.GetKind();
-      if (this.showScale)
+      if (g.showScale)
         this.scaleFactor = g.scaleFactor;
-      if (this.showUnit)
+      if (g.showUnit)
         this.unitName = g.unitName;
-      if (!this.showPrecision)
+      if (!g.showPrecision)
         return;
       this.multiplier = g.multiplier;
     }
@@ -1102,7 +1102,7 @@ namespace App.Fragments
         // change is added when the shifted start lies at least e() from f(), and subtracted
         // otherwise. Example: shift 10 after dividing by unitScale, sweep 90 and baseLength 1500
         // give 1500 + 15.71 = 1515.71, before the slope cosine is applied.
-        this.totalLength = this.baseLength + (double) (VectorMath.A((this.baseLink.GetSelectedItem() as ArcEdge).f(), shiftedStart) >= this.baseLink.GetSelectedItem().e() ? 1 : -1) * 2.0 * Math.PI * (baseShift / unitScale) * this.baseLink.GetSelectedItem().E() / 360.0 * Math.Cos(AngleConverter.A(this.angle));
+        this.totalLength = (this.baseLength + (double) (VectorMath.A((this.baseLink.GetSelectedItem() as ArcEdge).f(), shiftedStart) >= this.baseLink.GetSelectedItem().e() ? 1 : -1) * 2.0 * Math.PI * (baseShift / unitScale) * this.baseLink.GetSelectedItem().E() / 360.0) * Math.Cos(AngleConverter.A(this.angle));
         this.startAngleBase = this.baseLink.GetSelectedItem().e();
         this.finalOffset = this.baseLink.GetSelectedItem().e() + (double) (VectorMath.A((this.baseLink.GetSelectedItem() as ArcEdge).f(), shiftedStart) >= this.baseLink.GetSelectedItem().e() ? 1 : -1) * baseShift;
       }
