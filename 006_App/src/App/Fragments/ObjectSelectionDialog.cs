@@ -61,7 +61,23 @@ namespace App.Fragments
 			}
 			set
 			{
-				owner = value;
+				if (owner != value)
+				{
+					owner.RemovePropertyChangedHandler(new ConnectorFragmentBuilder.PropertyChangedHandler(OnOwnerPropertyChanged));
+					owner = value;
+					owner.AddPropertyChangedHandler(new ConnectorFragmentBuilder.PropertyChangedHandler(OnOwnerPropertyChanged));
+					isRemoving = true;
+					((IObjectList<ModelObject[]>)pathPicker).Clear();
+					if (owner.FirstObject != null)
+					{
+						((IObjectList<ModelObject[]>)pathPicker).Add(owner.FirstObject);
+					}
+					if (owner.SecondObject != null)
+					{
+						((IObjectList<ModelObject[]>)pathPicker).Add(owner.SecondObject);
+					}
+					isRemoving = false;
+				}
 				// Replacing the owner pushes all of its parameter sets into the existing
 				// controller. The controller must already exist, so this setter is only usable
 				// after Initialize has run.
@@ -319,8 +335,8 @@ namespace App.Fragments
 			pathPicker = new MultiObjectPicker(ParameterDialogs.Part006.ResourceStrings.TextEleven, null, true, 0.0);
 			((IObjectList<ModelObject[]>)pathPicker).AddEdited(new EventHandler<EditArgs>(OnPathObjectsEdited));
 			((IObjectList<ModelObject[]>)pathPicker).AddItemsRemoved(new EventHandler<ItemEventArgs>(OnPathObjectsRemoved));
-			// The dialog subscribes to the builder's property changes and never unsubscribes, so
-			// the builder keeps this dialog reachable for as long as the builder lives.
+			// The dialog follows the owner's property changes until the Owner setter replaces the
+			// owner, so the owner keeps this dialog reachable until then.
 			Owner.AddPropertyChangedHandler(new ConnectorFragmentBuilder.PropertyChangedHandler(OnOwnerPropertyChanged));
 			objectCollection = new ModelCollection(Resources2.ObjectsText(), null, true, 0.0);
 			((IObjectList<ModelObject>)objectCollection).AddActivated(new EventHandler<ActivationEventArgs>(OnObjectActivated));
