@@ -531,6 +531,9 @@ namespace App.Fragments.Part006
             System.Xml.XmlNode originNode = parent.OwnerDocument.CreateElement(StringTable.GetString567());
             originNode.InnerText = origin.ToString();
             root.AppendChild(originNode);
+            System.Xml.XmlNode startIndexNode = parent.OwnerDocument.CreateElement(StringTable.GetString566());
+            startIndexNode.InnerText = startIndex.ToString((System.IFormatProvider)System.Globalization.CultureInfo.InvariantCulture);
+            root.AppendChild(startIndexNode);
             // These element names are the same table entries that LoadXml matches, so each saved
             // value goes back into the same field.
             System.Xml.XmlNode pitchNode = parent.OwnerDocument.CreateElement(StringTable.GetString141());
