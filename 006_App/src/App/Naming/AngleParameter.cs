@@ -206,14 +206,20 @@ namespace App.Naming
 				{
 					document.BeginChanges(StringTable.GetString895());
 				}
-				parameter.ApplyTo(document);
-				document.ApplyChanges();
-				result = ConnectorLookup.Find(document);
-				// The result is read before this, so cancelling the applied parameters does not
-				// lose it.
-				document.CancelChanges();
+				try
+				{
+					parameter.ApplyTo(document);
+					document.ApplyChanges();
+					result = ConnectorLookup.Find(document);
+				}
+				finally
+				{
+					// The result is read before this, so cancelling the applied parameters does not
+					// lose it.
+					document.CancelChanges();
 
-				document.Close();
+					document.Close();
+				}
 			}
 
 			return result;
