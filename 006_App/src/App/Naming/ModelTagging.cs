@@ -41,8 +41,8 @@ namespace App.Naming
 
                 if (h.Length > 0)
                 {
-                    // Takes the highest existing suffix. For example, suffixes 1, 3 and 2 give 3.
-                    j = h.First();
+                    // Takes one more than the highest existing suffix. For example, suffixes 1, 3 and 2 give 4.
+                    j = h.First() + 1;
                 }
             }
 
