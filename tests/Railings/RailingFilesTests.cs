@@ -51,6 +51,32 @@ namespace SteelPlugin.Tests.Railings
             }
         }
 
+        // A settings file holding a JSON null, or nothing, gives the default folder.
+        [Fact]
+        public void PathSettingsFileHoldingNullOrNothingGivesTheDefault()
+        {
+            string oldFolder = A.AppPaths.H, oldFile = A.AppPaths.h;
+            string folder = Path.Combine(Path.GetTempPath(), "rail006_" + Guid.NewGuid().ToString("N"));
+            A.AppPaths.H = folder;
+            A.AppPaths.h = Path.Combine(folder, "paths.json");
+            Directory.CreateDirectory(folder);
+            try
+            {
+                object store = Create("App.Naming.SettingsStore");
+                File.WriteAllText(A.AppPaths.h, "null");
+                Assert.Equal(folder, ((SavedPathSettings)Call(store, "GetItem")).SavedPath);
+
+                File.WriteAllText(A.AppPaths.h, string.Empty);
+                Assert.Equal(folder, ((SavedPathSettings)Call(store, "GetItem")).SavedPath);
+            }
+            finally
+            {
+                A.AppPaths.H = oldFolder;
+                A.AppPaths.h = oldFile;
+                Directory.Delete(folder, true);
+            }
+        }
+
         // The document is made from the template, saved under the given name in the folder (created when
         // missing) and opened from there; a name already taken is refused and the file left as it was.
         [Fact]

@@ -32,11 +32,14 @@ namespace App.Naming
                     using (var sr = new StreamReader(fs))
                     using (var reader = new JsonTextReader(sr))
                     {
-                        // Newtonsoft returns null for empty content or a JSON null, and that null
-                        // is returned unchanged.
+                        // Newtonsoft returns null for empty content or a JSON null; in that case
+                        // the default settings below are returned.
                         var deserialized = new JsonSerializer().Deserialize<SavedPathSettings>(reader);
-                        logger.Debug(StringTable.GetString910());
-                        return deserialized;
+                        if (deserialized != null)
+                        {
+                            logger.Debug(StringTable.GetString910());
+                            return deserialized;
+                        }
                     }
                 }
                 logger.Debug(StringTable.GetString910());
