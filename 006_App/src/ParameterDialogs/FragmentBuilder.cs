@@ -408,6 +408,12 @@ namespace ParameterDialogs
             }
             points.RemoveAt(num);
             selectedObjects.RemoveAt(num);
+            // Removing a point also drops the fragment placed on it, if any: fragment i belongs to
+            // point i, so fragments keep matching the leading points.
+            if (fragments != null && num < fragments.Count)
+            {
+                fragments.RemoveAt(num);
+            }
         }
 
         internal ModelPoint3D GetFirstPoint()
