@@ -402,7 +402,7 @@ namespace ParameterDialogs
 			}
 			ParameterValue value = ParameterValue.a(joint);
 			this.builder.CurrentSegment.B().A().c().cMe = value;
-			this.builder.CurrentSegment.B().A().c().cMl = true;
+			this.builder.CurrentSegment.B().A().c().cMk = true;
 			this.page.ApplyTopRailValue(value);
 		}
 
@@ -932,13 +932,14 @@ namespace ParameterDialogs
 		private void OnSelectionChanged(object sender, EventArgs e)
 		{
 			// This uses the same interrupt protocol as Cancel. If the page reports a selection
-			// change mid-build, the running build is flagged to be skipped before the builder is
-			// reset below.
+			// change mid-build, the running build is only flagged to be skipped, and the builder
+			// is left alone until the build returns.
 			if (this.isBuilding && this.builder.PumpEvents)
 			{
 				this.state = CommandState2.chA;
 				this.UpdatePrompt();
 				this.builder.SkipRegeneration = true;
+				return;
 			}
 			this.marks.Remove(new KeyValuePair<Object3D, MarkManager.Style>(this.builder.SourcePath, SelectedStyle));
 			this.markManager.Add(this.marks);
