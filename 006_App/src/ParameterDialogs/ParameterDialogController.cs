@@ -523,9 +523,9 @@ namespace ParameterDialogs
             }
 
             _groupSettings.ClearComment();
-            // This reads SelectedItem even after the branch above handled -1. With no selection,
-            // SelectedItem may be null.
-            _mainParameters.SetAlignValue(BendConstants.ParseAlignValue(_alignSelectControl.SelectedItem.Text));
+            // The align value is read from SelectedItem only when an item is selected.
+            if (_alignSelectControl.SelectedIndex != -1)
+                _mainParameters.SetAlignValue(BendConstants.ParseAlignValue(_alignSelectControl.SelectedItem.Text));
 
             RefreshAllControls();
             OnChanged(_alignSelectControl);
@@ -1153,7 +1153,7 @@ namespace ParameterDialogs
                     BindingHelper.ResetValue(Value1Element);
             }
 
-            if (Value2Element.IsVisible())
+            if (Value2Element.IsVisible() && !(_mainParameters.GetCheckMode() == CheckMode.Staged && _secondSet.GetStage() == StageKind.Middle))
             {
                 if (_mainParameters.Value2Set)
                     BindingHelper.SetValue(Value2Element, (TFlex.Model.Parameter)_mainParameters.GetValue2());
