@@ -64,6 +64,26 @@ namespace SteelPlugin.Tests.Railings
             Assert.Equal(new[] { 0, 1 }, railing.GetSegments().ConvertAll(p => p.Graphics.aDI));
         }
 
+        // A closed path (its last end on its first start) gives no end flags and its last post shares its end corner with
+        // the first post's start; an open path picked next is flagged at its ends again.
+        [Fact]
+        public void AClosedPathFlagsNoEndsAndJoinsItsLastPostToTheFirstAndAnOpenPathAfterItIsFlaggedAgain()
+        {
+            Document document = Application.NewDocument();
+            var railing = new PathFragmentBuilder(document, new D.DisplaySettings(null));
+            SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0), new Point3D(0, 1, 0), new Point3D(0, 0, 0)));
+
+            List<PostModel> posts = railing.GetSegments();
+            Assert.Equal(4, railing.GetSegmentCount());
+            Assert.Equal(new[] { 0, 0, 0, 0 }, posts.ConvertAll(p => p.Graphics.aDi));
+            Assert.Equal(new[] { 0, 0, 0, 0 }, posts.ConvertAll(p => p.Graphics.aDI));
+            Assert.Same(posts[3].Graphics.a(), posts[0].Graphics.A());
+
+            SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0), new Point3D(2, 1, 0)));
+            Assert.Equal(new[] { 1, 0, 0 }, railing.GetSegments().ConvertAll(p => p.Graphics.aDi));
+            Assert.Equal(new[] { 0, 0, 1 }, railing.GetSegments().ConvertAll(p => p.Graphics.aDI));
+        }
+
         // The posts are read back only from a railing element of the accepted version (the hidden string's value), a
         // later post list replacing an earlier one; an element of another version leaves the railing without posts.
         [Fact]

@@ -632,12 +632,9 @@ namespace ParameterDialogs
         {
             if (!BendLineBuilder.HasSegments(_balusterPath)) return;
 
-            // Start and end closer than 1e-5 mean a closed path. In that case _ignoreEnd is
-            // cleared; it is never set to true here.
-            if (VectorMath.A(_balusterPath.Path3DSegments.ElementAt(0).Start, _balusterPath.Path3DSegments.ElementAt(_balusterPath.Path3DSegments.Count() - 1).End) < 1e-05)
-            {
-                _ignoreEnd = false;
-            }
+            // Start and end closer than 1e-5 mean a closed path, which sets _ignoreEnd; an open
+            // path clears it.
+            _ignoreEnd = VectorMath.A(_balusterPath.Path3DSegments.ElementAt(0).Start, _balusterPath.Path3DSegments.ElementAt(_balusterPath.Path3DSegments.Count() - 1).End) < 1e-05;
 
             this.RebuildSegments();
         }
@@ -1332,7 +1329,10 @@ namespace ParameterDialogs
                         secondPivotBaluster = _balusters[lastNoneEmptyIndex].Core();
                     }
 
-                    neIndexStartPoint = firstNoneEmptyIndex;
+                    if (!_ignoreEnd)
+                    {
+                        neIndexStartPoint = firstNoneEmptyIndex;
+                    }
                 }
                 else if (i == lastNoneEmptyIndex)
                 {
