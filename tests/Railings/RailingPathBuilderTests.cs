@@ -84,6 +84,23 @@ namespace SteelPlugin.Tests.Railings
             Assert.Equal(new[] { 0, 0, 1 }, railing.GetSegments().ConvertAll(p => p.Graphics.aDI));
         }
 
+        // The last post selected, then the path made shorter so that post is dropped: the selection is taken into the
+        // template and applied to the posts without failing, the two posts left as they are.
+        [Fact]
+        public void ASelectedPostDroppedByAShorterPathIsSkippedWhenTheSelectionIsApplied()
+        {
+            Document document = Application.NewDocument();
+            var railing = new PathFragmentBuilder(document, new D.DisplaySettings(null));
+            SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0), new Point3D(2, 1, 0)));
+            railing.SelectedIndices = new List<int> { 2 };
+            SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0)));
+
+            railing.ApplyFirstSegment();
+            railing.ApplySelectionToSegments();
+
+            Assert.Equal(2, railing.GetSegmentCount());
+        }
+
         // The posts are read back only from a railing element of the accepted version (the hidden string's value), a
         // later post list replacing an earlier one; an element of another version leaves the railing without posts.
         [Fact]

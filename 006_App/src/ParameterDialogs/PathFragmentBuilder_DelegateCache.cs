@@ -452,7 +452,11 @@ namespace ParameterDialogs
                 if (_applyFor.a().Count > 0)
                 {
                     this.CopySegment(_balusters[0], _balusterTemplate, false);
-                    this.CopyStateFrom(_balusters[_applyFor.a()[0]]);
+                    // A selected index outside the segment range is skipped, as in the Apply* methods.
+                    if (_applyFor.a()[0] < _balusters.Count && _applyFor.a()[0] >= 0)
+                    {
+                        this.CopyStateFrom(_balusters[_applyFor.a()[0]]);
+                    }
                 }
             }            
         }
@@ -490,16 +494,18 @@ namespace ParameterDialogs
             }
             else
             {
-                // Selected indices are used without a range check, so an index past the end throws
-                // here, unlike the Apply* methods.
-                if (_applyFor.a().Count > 0)
+                // Selected indices outside the segment range are skipped, as in the Apply* methods.
+                if (_applyFor.a().Count > 0 && _applyFor.a()[0] < _balusters.Count && _applyFor.a()[0] >= 0)
                 {
                     this.CopySegment(_balusters[_applyFor.a()[0]], _balusterTemplate, true);
                 }
 
                 for (int i = 1; i < _applyFor.a().Count; i++)
                 {
-                    this.CopySegment(_balusters[_applyFor.a()[i]], _balusterTemplate, false);
+                    if (_applyFor.a()[i] < _balusters.Count && _applyFor.a()[i] >= 0)
+                    {
+                        this.CopySegment(_balusters[_applyFor.a()[i]], _balusterTemplate, false);
+                    }
                 }
             }            
         }
@@ -509,16 +515,18 @@ namespace ParameterDialogs
             {
                 for (int i = 0; i < _balusters.Count; i++)
                 {
-                    this.CopySegment(_balusters[i], e);
+                    this.CopySegment(e, _balusters[i]);
                 }
             }
             else
             {
-                // Each selected segment is copied into e in turn, so e ends up holding the values
-                // of the last index in the selection.
+                // e is copied into each selected segment in turn.
                 for (int i = 0; i < _applyFor.a().Count; i++)
                 {
-                    this.CopySegment(_balusters[_applyFor.a()[i]], e);
+                    if (_applyFor.a()[i] < _balusters.Count && _applyFor.a()[i] >= 0)
+                    {
+                        this.CopySegment(e, _balusters[_applyFor.a()[i]]);
+                    }
                 }
             }            
         }
