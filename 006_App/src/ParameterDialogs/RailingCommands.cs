@@ -211,7 +211,7 @@ namespace ParameterDialogs
             // The dialog is built by the application context with the library root and must be
             // released back to it on every path.
             var dialog = applicationContext.Get<CreateNewCustomPostWindow>(new c.ValueArgument<string>(libraryCore.RootPath));
-            dialog.ViewModel.RootPath = pathToOpen;
+            dialog.ViewModel.SetFilePath(pathToOpen);
             dialog.ViewModel.Name = openedFileName;
             // A dialog closed without a result counts as cancelled.
             var dialogResult = dialog.ShowDialog() ?? false;
