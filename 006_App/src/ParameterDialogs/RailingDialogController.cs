@@ -76,7 +76,7 @@ public class RailingDialogController
 	[SpecialName]
 	public void SetControlsEnabled(bool value)
 	{
-		parameterController.SetReadOnly(value);
+		parameterController.SetReadOnly(!value);
 	}
 
 	[SpecialName]
