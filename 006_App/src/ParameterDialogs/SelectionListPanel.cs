@@ -402,7 +402,7 @@ namespace ParameterDialogs
             if (allSectionsSelection)
             {
                 // Добавляем в спецификацию выбор "ВЕСЬ"
-                this.selectedIndices.Add(0);
+                this.selectedIndices.Add(-1);
             }
             else
             {
@@ -479,9 +479,8 @@ namespace ParameterDialogs
         {
             // Установка флага. Исключает обработку события выбора.
             var nonInteract = suppressEvents;
-            // Clearing first empties the previous list object, which may be the one stored in
-            // settings; if both refer to the same list, the selection read back on the next line
-            // is empty and the rows are left as they are.
+            // Clearing first empties the previous list object; settings.SelectedIndices gives a new
+            // list on every read, so the selection read back on the next line is not affected.
             suppressEvents = true;
 
             // Сбрасываем выбор в списке для его последующего обновления.
