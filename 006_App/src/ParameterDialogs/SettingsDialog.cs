@@ -60,11 +60,10 @@ namespace ParameterDialogs
             get => _model;
             set
             {
-                // Setting the model refreshes the editors with events still enabled, unlike
-                // RefreshEditors, so editor change events may reach the old handlers that write
-                // back into the new model.
+                // Setting the model refreshes the editors through RefreshEditors, so editor change
+                // events are suppressed and nothing is written back into the new model.
                 _model = value;
-                UpdateEditors();
+                RefreshEditors();
             }
         }
 
