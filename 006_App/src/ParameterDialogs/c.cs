@@ -77,7 +77,7 @@ namespace ParameterDialogs
 		public void ShowPrimaryRow(bool value)
 		{
 			showPrimaryRow = value;
-			UpdateCode();
+			ApplyModeVisibility();
 		}
 
 		/// <summary>
