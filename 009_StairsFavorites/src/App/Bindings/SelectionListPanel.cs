@@ -195,9 +195,9 @@ namespace App.Bindings
                 return new List<object>() { name, StringTable.Text203(), StringTable.Text203(),
                     StringTable.Text203() };
             }
-            // Column order here is kind, IsInterSpan text, then applied curve side, which is not
-            // the header order for columns 2 and 3.
-            return new List<object>() { name, global::c.Converter.Map(run.Kind), CreateIsInterSpanText(run), CreateAppliedCurveSideText(run) };
+            // Column order here is kind, applied curve side, then IsInterSpan text, which is the
+            // header order for columns 2 and 3.
+            return new List<object>() { name, global::c.Converter.Map(run.Kind), CreateAppliedCurveSideText(run), CreateIsInterSpanText(run) };
         }
 
         private static string CreateIsInterSpanText(ListEntry run)
