@@ -143,6 +143,9 @@ namespace App.Bindings {
 			}
 			
 			entry.A(selected);
+			level = selected;
+			UpdateVisibility();
+			UpdateHint();
 			SaveToFavorite(source);
 			e.Handled = true;
 		}
