@@ -365,10 +365,10 @@ namespace StairsFavorites
             {
                 // The panel's previous entry is read first, so its highlight can be removed before
                 // the new object is marked.
-                var old = propertiesWindow.A();
+                var old = propertiesWindow != null ? propertiesWindow.A() : GetSecondaryObject();
 
-                propertiesWindow.B(old);
-                propertiesWindow.A(modelObject);
+                propertiesWindow?.B(old);
+                propertiesWindow?.A(modelObject);
 
                 hasFirstObject = true;
 
@@ -387,10 +387,10 @@ namespace StairsFavorites
 
             if (docObject != null)
             {
-                ModelObject old = propertiesWindow.a();
+                ModelObject old = propertiesWindow != null ? propertiesWindow.a() : GetPrimaryObject();
 
-                this.propertiesWindow.b(old);
-                this.propertiesWindow.a(docObject);
+                this.propertiesWindow?.b(old);
+                this.propertiesWindow?.a(docObject);
 
                 this.hasSecondObject = true;
 
