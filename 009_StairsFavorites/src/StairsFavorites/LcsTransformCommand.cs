@@ -811,26 +811,24 @@ namespace StairsFavorites
                 PropertiesWindow = null;
             }
 
-            if (stepGenerator != null)
-            {
-                ((IDisposable)stepGenerator).Dispose();
-            }
-
             // Pick sub-commands are disposed only when no pick mode is pending, so the one that is
             // currently running is kept alive.
             if (automenuMode == 0 && placePickCommand != null)
             {
                 placePickCommand.Dispose();
+                placePickCommand = null;
             }
 
             if (automenuMode == 0 && sidePickCommand != null)
             {
                 sidePickCommand.Dispose();
+                sidePickCommand = null;
             }
 
             if (automenuMode == 0 && lcsPickCommand != null)
             {
                 lcsPickCommand.Dispose();
+                lcsPickCommand = null;
             }
 
             Application.ActiveMainWindow.StatusBar.UnlockProgress();
@@ -857,6 +855,10 @@ namespace StairsFavorites
             }
 
             Cleanup();
+            if (stepGenerator != null)
+            {
+                ((IDisposable)stepGenerator).Dispose();
+            }
             base.OnExit(e);
         }
 
