@@ -344,8 +344,8 @@ namespace StairsFavorites
         }
 
         /// <summary>
-        /// A null pick is checked before resolving; the pane is dereferenced without a check, so
-        /// this path expects the pane from Edit mode.
+        /// A null pick is checked before resolving; the pane is updated only when present, as it
+        /// exists only in Edit mode.
         /// </summary>
         private void ApplyLeftObject(ModelObject selectedObject)
         {
@@ -353,10 +353,13 @@ namespace StairsFavorites
 
             if (modelObject != null)
             {
-                var old = this.propertiesPane.A();
+                var old = this.propertiesPane != null ? this.propertiesPane.A() : this.GetPrimaryObject();
 
-                this.propertiesPane.B(old);
-                this.propertiesPane.A(modelObject);
+                if (this.propertiesPane != null)
+                {
+                    this.propertiesPane.B(old);
+                    this.propertiesPane.A(modelObject);
+                }
 
                 // Any successful pick sets the Active flag, which is later passed to the automenu
                 // when focus changes.
@@ -378,10 +381,13 @@ namespace StairsFavorites
 
             if (product != null)
             {
-                var old = this.propertiesPane.a();
+                var old = this.propertiesPane != null ? this.propertiesPane.a() : this.GetSecondaryObject();
 
-                this.propertiesPane.b(old);
-                this.propertiesPane.a(product);
+                if (this.propertiesPane != null)
+                {
+                    this.propertiesPane.b(old);
+                    this.propertiesPane.a(product);
+                }
 
                 this.buttonState |= ButtonState.Active;
                 this.SetSecondaryObject(product);
