@@ -297,7 +297,9 @@ namespace StairsFavorites
             }
 
             _param.B(IsChecked(e));
+            _isUpdating = true;
             UpdateToggles(_param.F());
+            _isUpdating = false;
             UpdateEditorsVisibility(_param.F());
             RefreshMarches();
             SaveToFavorite(_param);
