@@ -289,7 +289,7 @@ namespace StairsFavorites
         {
             ChangeInfo changes = new ChangeInfo(string.Empty, Array.Empty<ChangeItem>());
             _parametersChanged?.Invoke(this, new ChangeEventArgs(changes));
-            (sender as TFlex.Dialogs.NumericInputControl)?.ApplyChanges();
+            (sender as NumericParameterControl)?.GetNumericControl()?.ApplyChanges();
         }
 
         private IFormRow CreateVertHorTreadWidthControl()

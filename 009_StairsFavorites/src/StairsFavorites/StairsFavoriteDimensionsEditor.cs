@@ -197,7 +197,7 @@ namespace StairsFavorites
 			// An empty name in the change info tells listeners that no input has focus any more.
 			ChangeInfo info = new ChangeInfo(string.Empty, Array.Empty<ChangeItem>());
 			_changed?.Invoke(this, new ChangeEventArgs(info));
-			NumericInputControl input = sender as NumericInputControl;
+			NumericInputControl input = ((IParameterInput)(sender as NumericParameterControl))?.GetControl() as NumericInputControl;
 			if (input == null)
 			{
 				return;

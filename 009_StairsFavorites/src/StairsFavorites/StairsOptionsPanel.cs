@@ -239,7 +239,7 @@ namespace StairsFavorites
             var info = new ChangeInfo(string.Empty, Array.Empty<ChangeItem>());
             changed?.Invoke(this, new ChangeEventArgs(info));
 
-            if (sender is NumericInputControl input)
+            if ((sender as NumericParameterControl)?.GetNumericControl() is NumericInputControl input)
             {
                 input.ApplyChanges();
             }

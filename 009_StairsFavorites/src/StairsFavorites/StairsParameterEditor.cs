@@ -164,14 +164,14 @@ namespace StairsFavorites
 
         /// <summary>
         /// Listeners are notified before the change is applied. A sender that is not a
-        /// NumericInputControl is left unapplied.
+        /// NumericParameterControl is left unapplied.
         /// </summary>
         private void OnInputCompleted(object sender, EventArgs e)
         {
             var info = new ChangeInfo(StringTable.Text203(), Array.Empty<ChangeItem>());
             _changed?.Invoke(this, new ChangeEventArgs(info));
 
-            var numericInput = sender as NumericInputControl;
+            var numericInput = (sender as NumericParameterControl)?.GetNumericControl();
             if (numericInput == null)
             {
                 return;

@@ -377,7 +377,7 @@ namespace StairsFavorites
             parameterBuilder.Refresh();
             RaiseChanged();
 
-            var input = sender as NumericInputControl;
+            var input = (sender as NumericParameterControl)?.GetNumericControl();
             if (input == null)
                 return;
 

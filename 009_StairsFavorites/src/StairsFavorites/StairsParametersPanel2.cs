@@ -208,9 +208,7 @@ namespace StairsFavorites
             var info = new ChangeInfo(string.Empty, Array.Empty<ChangeItem>());
             changed?.Invoke(this, new ChangeEventArgs(info));
 
-            // The sender is a NumericInputControl only if such a control raised the event; leave
-            // events from a NumericParameterControl skip the commit.
-            if (sender is NumericInputControl input)
+            if ((sender as NumericParameterControl)?.GetNumericControl() is NumericInputControl input)
             {
                 input.ApplyChanges();
             }

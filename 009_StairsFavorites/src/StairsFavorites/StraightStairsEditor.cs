@@ -299,15 +299,15 @@ namespace StairsFavorites
 		}
 		
 		/// <summary>
-		/// Raises a change with an empty tag before committing the input; the commit only happens
-		/// when the sender is a NumericInputControl.
+		/// Raises a change with an empty tag before committing the input of the numeric parameter
+		/// control that raised it.
 		/// </summary>
 		private void OnEditingComplete(object sender, EventArgs e)
 		{
 			var args = new ChangeEventArgs(new ChangeInfo(string.Empty, Array.Empty<ChangeItem>()));
 			_layout?.Invoke(this, args);
 			
-			if(!(sender is NumericInputControl numericInput))
+			if(!((sender as NumericParameterControl)?.GetNumericControl() is NumericInputControl numericInput))
 				return;
 			
 			numericInput.ApplyChanges();
