@@ -334,9 +334,9 @@ namespace StairsFavorites
         private void UpdateSideComboBox()
         {
             isUpdatingSide = true;
-            // sideItems is not reassigned here, so the next two lines still index the array built
-            // earlier.
-            sideComboBox.A().A(GetSideItems());
+            // sideItems is rebuilt here, so the next two lines index the items now shown.
+            sideItems = GetSideItems();
+            sideComboBox.A().A(sideItems);
             sideComboBox.A().SelectedIndex = L.FavoriteIndexLookup.A(sideItems, IsSelectedSide);
             currentEntry.A((L.SideKind)sideItems[sideComboBox.A().SelectedIndex].Value);
             sideComboBox.IsEnabled = currentEntry.aa() != L.AccessLevel.AC;
@@ -351,9 +351,9 @@ namespace StairsFavorites
         private void UpdateFlagComboBox()
         {
             isUpdatingFlag = true;
-            // flagItems is not reassigned here, so the next two lines still index the array built
-            // earlier.
-            flagComboBox.A().A(GetFlagItems());
+            // flagItems is rebuilt here, so the next two lines index the items now shown.
+            flagItems = GetFlagItems();
+            flagComboBox.A().A(flagItems);
             flagComboBox.A().SelectedIndex = L.FavoriteIndexLookup.A(flagItems, IsSelectedFlag);
             currentEntry.A((bool)flagItems[flagComboBox.A().SelectedIndex].Value);
             flagComboBox.IsEnabled = currentEntry.aa() != L.AccessLevel.AC;
