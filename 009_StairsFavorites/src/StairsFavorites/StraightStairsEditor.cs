@@ -347,7 +347,10 @@ namespace StairsFavorites
 		private void OnFacadeChanged(object sender, MessageEventArgs e)
 		{
 			UpdateEnabled(e?.A());
+			var wasLoading = _loading;
+			_loading = true;
 			UpdateParameters(e?.A());
+			_loading = wasLoading;
 		}
 
 		private void UpdateParameters(IChangeMessage message)
