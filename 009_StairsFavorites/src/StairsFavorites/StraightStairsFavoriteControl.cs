@@ -222,6 +222,7 @@ namespace StairsFavorites
                 _stairsPanel.SetPlatform(_currentEntry);
                 _parametersPanel.SetPlatform(_currentEntry);
                 UpdateToggleControls();
+                UpdatePreview();
             }
         }
 
