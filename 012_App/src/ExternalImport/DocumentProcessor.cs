@@ -95,6 +95,11 @@ namespace App.ExternalImport {
                 Logger.Info(StringTable.ConverterFinished());
                 return outcome;
             } catch (Exception exception) {
+                if (document.IsChanging()) {
+                    document.CancelChanges();
+                    document.EndChanges();
+                }
+
                 ErrorLogger.LogError(Logger,
                     StringTable.ConverterFailed(),
                     exception);
