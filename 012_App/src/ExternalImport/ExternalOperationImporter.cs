@@ -639,14 +639,14 @@ namespace App.ExternalImport
 					Fragment3D fragment3D = (Fragment3D)((ModelObject)op).Document.GetObjectById(id);
 					if (fragment3D == null)
 					{
-						break;
+						continue;
 					}
 					if (!int.TryParse(item.Name.Replace(text, StringTable.StringAt60()), out var result))
 					{
-						break;
+						continue;
 					}
 					list.Add((result, fragment3D));
-					break;
+					continue;
 				}
 			}
 			return list.ToArray();
