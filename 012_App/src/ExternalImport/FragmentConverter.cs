@@ -121,13 +121,14 @@ namespace App.ExternalImport
         /// </summary>
         private void ConvertFragments(Document document, Fragment3D[] fragments)
         {
+            bool ownsChange = !document.IsChanging();
             Stopwatch stopwatch = new Stopwatch();
             stopwatch.Start();
             try
             {
                 Logger.Debug(StringTable.StringAt1423());
                 TFlex.Application.ActiveMainWindow.StatusBar.Command = ObjectsConverter.Localization.Messages.ConversionStatus();
-                if (!document.IsChanging())
+                if (ownsChange)
                 {
                     document.BeginChanges(StringTable.StringAt1431());
                 }
@@ -148,7 +149,10 @@ namespace App.ExternalImport
                 document.DeleteObjects(new ObjectArray(processed), new DeleteOptions(true));
                 AddObjects(hidden);
                 document.ApplyChanges();
-                document.EndChanges();
+                if (ownsChange)
+                {
+                    document.EndChanges();
+                }
                 Logger.Debug(StringTable.StringAt1424());
                 return;
             }
@@ -160,9 +164,9 @@ namespace App.ExternalImport
                 {
                     AddDiagnostic(conversionError.GetDiagnosticsMessage());
                 }
-                // Any exception cancels the whole change, so no partially converted document is
-                // kept.
-                if (document.IsChanging())
+                // An exception cancels the change opened here, so no partially converted document
+                // is kept; a caller's change is left to the caller.
+                if (ownsChange && document.IsChanging())
                 {
                     document.CancelChanges();
                 }
@@ -170,9 +174,9 @@ namespace App.ExternalImport
             }
             finally
             {
-                // Runs after both the success path and a cancel, ending the change when it is
-                // still open.
-                if (document.IsChanging())
+                // Runs after both the success path and a cancel, ending the change opened here
+                // when it is still open.
+                if (ownsChange && document.IsChanging())
                 {
                     document.EndChanges();
                 }
@@ -212,6 +216,7 @@ namespace App.ExternalImport
                 ObjectWrapper source = operationFactory.Create(new PlacementCommand(document, new AttributeBag(), (LCS)outputLcs)).GetEntry().GetModel() as ObjectWrapper;
                 if (source?.GetFragment() != null)
                 {
+                    processed.Add(source?.GetFragment());
                     this.CopyParameters(fragment, source.GetFragment());
                     this.CopyAttributes(document, fragment, source.GetFragment());
                     AttributeBag attributes = OperationAttributes.Create(source?.GetFragment());
@@ -234,6 +239,9 @@ namespace App.ExternalImport
                         ((IPlacementOptions)command).SetParameters(parameters);
                         result = operationFactory.Create(command);
                     }
+                    // Recorded so later fragments can re-link references to this result through
+                    // the source object id attribute.
+                    convertedEntries.Add(result.GetEntry());
                     (result.GetEntry().GetModel() as ObjectWrapper)?.GetFragment()?.GetAttributes()?.SetTextAttribute(AttributeKeys.SourceObjectIdAttribute, fragment.ObjectId.ToString());
                     // Copies only attributes the new object lacks, so values set by the placement
                     // command take priority over those from the source copy. Types other than Int,
@@ -276,10 +284,6 @@ namespace App.ExternalImport
                         }
                         AddObjects(referenced);
                     }
-                    processed.Add(source?.GetFragment());
-                    // Recorded so later fragments can re-link references to this result through
-                    // the source object id attribute.
-                    convertedEntries.Add(result.GetEntry());
                     return true;
                 }
                 return false;
