@@ -1458,10 +1458,9 @@ namespace App.ExternalImport
                         continue;
                     }
 
-                    // lcsNames maps each name to itself, and the indexer needs an exact key. The
-                    // predicate above matches by Contains, so an OriginalName that only contains a
-                    // key throws here. That exception is reported through the catch below.
-                    var lcsName = lcsNames[reference.OriginalName];
+                    // lcsNames maps each name to itself. The first key contained in OriginalName is
+                    // taken, the same way the predicate above matches by Contains.
+                    var lcsName = lcsNames.First(pair => reference.OriginalName.Contains(pair.Key)).Value;
 
                     foreach (object dependency in copy.Reference)
                     {
