@@ -69,9 +69,10 @@ namespace App.FragmentModel
                     {
                         ParameterSet info = new ParameterSet();
                         info.A(AttributeReader.b(source, StringTable.mk()));
-                        // Enum.Parse throws if the stored kind is missing or is not a member of
-                        // hC; unlike BuildFragmentInfo, there is no fallback here.
-                        info.A((hC)Enum.Parse(typeof(hC), AttributeReader.b(source, StringTable.KO())));
+                        // An empty or whitespace kind falls back to enum value 4, as in
+                        // BuildFragmentInfo; a non-empty value that is not a member of hC still throws.
+                        string kind = AttributeReader.b(source, StringTable.KO());
+                        info.A(!string.IsNullOrWhiteSpace(kind) ? (hC)Enum.Parse(typeof(hC), kind) : (hC)4);
                         info.A(AttributeReader.B(source, StringTable.mL()).IntValue);
                         info.B(AttributeReader.B(source, StringTable.ml()).Value);
                         info.a(attributes.HaveAttribute(firstExtraFragmentAttribute));
@@ -93,10 +94,10 @@ namespace App.FragmentModel
                         info.B(ExtractLinkedProfile(source, attributes, thirdExtraFragmentAttribute, info.K()));
                         info.b(ExtractLinkedProfile(source, attributes, fourthExtraFragmentAttribute, info.k()));
                         info.C(ExtractLinkedProfile(source, attributes, referenceFragmentAttribute, info.L()));
-                        info.c(ExtractLinkedProfile(source, attributes, thirdSideFragmentAttribute, info.l()));
-                        info.D(ExtractLinkedProfile(source, attributes, fourthSideFragmentAttribute, info.M()));
-                        info.d(ExtractLinkedProfile(source, attributes, firstSideFragmentAttribute, info.m()));
-                        info.E(ExtractLinkedProfile(source, attributes, secondSideFragmentAttribute, info.N()));
+                        info.c(ExtractLinkedProfile(source, attributes, firstSideFragmentAttribute, info.l()));
+                        info.D(ExtractLinkedProfile(source, attributes, secondSideFragmentAttribute, info.M()));
+                        info.d(ExtractLinkedProfile(source, attributes, thirdSideFragmentAttribute, info.m()));
+                        info.E(ExtractLinkedProfile(source, attributes, fourthSideFragmentAttribute, info.N()));
                         info.e(ExtractLinkedProfile(source, attributes, firstPairFragmentAttribute, info.n()));
                         info.F(ExtractLinkedProfile(source, attributes, secondPairFragmentAttribute, info.O()));
                         info.B(AttributeReader.B(source, StringTable.ml()).Value);
@@ -198,7 +199,7 @@ namespace App.FragmentModel
             {
                 Fragment3D[] group = groups.First().ToArray();
                 Fragment3D reference = SelectReferenceFragment(group);
-                bool positive = IsOnPositiveSide(reference);
+                bool positive = reference != null && IsOnPositiveSide(reference);
                 (Fragment3D, Fragment3D, Fragment3D, Fragment3D) sides = SplitFragmentsByDirection(group, positive);
                 (Fragment3D, Fragment3D) pair = SplitFragmentPair(group, positive);
                 // The reference flag must be set before the next line, because its profile is
