@@ -211,6 +211,39 @@ namespace SteelPlugin.Tests.Converter
         }
 
         [Fact]
+        public void Convert_ACustomProfileTheCatalogueHolds_IsPlacedWithTheCataloguesDimensions()
+        {
+            // a custom profile (drawn from a file: kind Part) in the user's catalogue, 40 mm wide
+            var repository = started.Container.Resolve<Profiles.IRecordRepository>();
+            string name = "Custom " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var custom = new Status.SteelSection(repository.GetCount(), Guid.NewGuid(), Path.GetFullPath("converter-custom-profile.grb"))
+            {
+                Description = new Status.SectionDescription("CP", name, "T", Status.StatusCode.Part),
+                Dimensions = new Status.SectionDimensions(80, 40, 4, 6, 0, 0, 0, 0, 0),
+            };
+            repository.Add(custom);
+            try
+            {
+                // an imported profile of that kind and description whose file gives 47 mm
+                string file = SourceFile("converter-custom.grb", (Hidden("StringAt1068"), "StringAt526"), (Hidden("KE"), "CP"),
+                    (Hidden("Ke"), name.ToLower()), (Hidden("KF"), "T"), (Hidden("KG"), 47.0));
+                Document document = Document3D();
+                Fragment3D imported = Fixed(document, file, Lcs(document, 0));
+                imported.GetAttributes().SetTextAttribute(Hidden("StringAt1557"), Hidden("StringAt1552"));
+
+                Send(document);
+
+                Fragment3D placed = document.GetObjects().OfType<Fragment3D>().Single(f => f.GetAttributes().GetTextAttribute(Hidden("StringAt1561")) == imported.ObjectId.ToString());
+                Assert.Equal(40, placed.GetVariableValue("d", false).RealValue.Value);
+                Assert.Equal(name, placed.GetVariableValue("D", false).TextValue);
+            }
+            finally
+            {
+                repository.Remove(custom);
+            }
+        }
+
+        [Fact]
         public void Convert_AnImportedProfileMarkedConverted_IsLeftAsItIs()
         {
             string file = ProfileFile("converter-marked.grb", "IPX 120", 64.0);

@@ -32,7 +32,7 @@ namespace App.FragmentModel
         public static bool TryFindPart(this IDocumentContext context, ModelObjectInfo reference, ILogger logger, out ModelObjectInfo found)
         {
             logger.Debug(StringTable.StringAt1266());
-            ModelObjectInfo match = context.FindObject(item => PartMatcher.SameDescription(item, reference) && (item.Description.Type != ObjectKind.Part));
+            ModelObjectInfo match = context.FindObject(item => PartMatcher.SameDescription(item, reference) && (item.Description.Type == ObjectKind.Part));
             if (match == null)
             {
                 logger.Debug(StringTable.StringAt1267());
