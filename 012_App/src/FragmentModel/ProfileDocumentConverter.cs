@@ -563,7 +563,7 @@ namespace App.FragmentModel
             // within NodeTolerance (1E-06) at both ends. If nothing matches, or the match was not
             // copied as a ConstructionOutline, the segment is left out of the contour without a
             // warning.
-            Outline outline = source.GetOutlines().FirstOrDefault((Outline o) => o is ConstructionOutline constructionOutline && (constructionOutline.StartNode == segment.StartNode || constructionOutline.StartNode.GetDistance(segment.StartNode.Coordinates) <= NodeTolerance) && (constructionOutline.EndNode == segment.EndNode || constructionOutline.EndNode.GetDistance(segment.EndNode.Coordinates) <= NodeTolerance));
+            Outline outline = source.GetOutlines().FirstOrDefault((Outline o) => o is ConstructionOutline constructionOutline && constructionOutline.StartNode != null && constructionOutline.EndNode != null && (constructionOutline.StartNode == segment.StartNode || constructionOutline.StartNode.GetDistance(segment.StartNode.Coordinates) <= NodeTolerance) && (constructionOutline.EndNode == segment.EndNode || constructionOutline.EndNode.GetDistance(segment.EndNode.Coordinates) <= NodeTolerance));
             if (outline != null && outlineMap.TryGetValue(outline.ObjectId, out Outline copy) && copy is ConstructionOutline constructionCopy)
             {
                 ConstructionContourSegment constructionContourSegment = new ConstructionContourSegment(contour)
