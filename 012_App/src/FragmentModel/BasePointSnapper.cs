@@ -35,8 +35,11 @@ internal class BasePointSnapper : OperationBase
             }
 
             // If the resolved topology is neither an edge nor a vertex, including a null result,
-            // the base point is set to null.
-            node.BasePoint = modelPoint3D;
+            // the base point is left as it is.
+            if (modelPoint3D != null)
+            {
+                node.BasePoint = modelPoint3D;
+            }
         }
     }
 }

@@ -44,7 +44,10 @@ namespace App.Model.Topology
                 newBasePoint = modelVertex.Geometry.Point;
             }
 
-            madeByPointNode.BasePoint = newBasePoint;
+            if (newBasePoint != null)
+            {
+                madeByPointNode.BasePoint = newBasePoint;
+            }
         }
     }
 }
