@@ -621,6 +621,7 @@ namespace App.Options {
             RaiseChanged();
         }
         void OnDimensionValueChanged(object sender, TFlex.Dialogs.ValueChangedEventArgs args) {
+            if (updating || model == null) return;
             RaiseChanged();
         }
         void OnModeChanged(object sender, TFlex.Dialogs.SelectControlItemChangedEventArgs args) {
