@@ -78,7 +78,8 @@ namespace App.Geometry
             var node = ModelHelpers.FindNode(fragment, ModelContext.CenterNodeId) as ReferenceNode3D;
             // The fragment is moved to the origin of its top LCS before the anchor point is read,
             // so the anchor comes from the repositioned geometry.
-            ModelHelpers.SetTransformation(fragment, lcs.Geometry.Origin, null);
+            if (lcs != null)
+                ModelHelpers.SetTransformation(fragment, lcs.Geometry.Origin, null);
 
             // For a primary fragment with a linked copy and no connector, the LCS and anchor node
             // are taken from the linked copy instead. That copy is then repositioned in the same
@@ -90,7 +91,8 @@ namespace App.Geometry
                 var linkedFragment = context.LinkedFragment.Instance as Fragment3D;
                 lcs = App.Controls.FragmentExtensions.FindLcs(linkedFragment, ModelContext.TopLcsId);
                 node = ModelHelpers.FindNode(linkedFragment, ModelContext.CenterNodeId) as ReferenceNode3D;
-                ModelHelpers.SetTransformation(linkedFragment, lcs.Geometry.Origin, null);
+                if (lcs != null)
+                    ModelHelpers.SetTransformation(linkedFragment, lcs.Geometry.Origin, null);
             }
 
             context.Placement.Parameters = context.Parameters;
