@@ -629,7 +629,10 @@ namespace App.Fragments
                                         if (nodeId == 0L)
                                         {
                                             referenceNode3D2 = (ReferenceFinder.C(operationFilter.Operation as Fragment3D, MessageCatalog.I()) as ReferenceNode3D);
-                                            referenceNode3D3 = (ReferenceFinder.C(pair.TargetOperation as Fragment3D, referenceNode3D2.DisplayName) as ReferenceNode3D);
+                                            if ((object)referenceNode3D2 != null)
+                                            {
+                                                referenceNode3D3 = (ReferenceFinder.C(pair.TargetOperation as Fragment3D, referenceNode3D2.DisplayName) as ReferenceNode3D);
+                                            }
                                         }
                                         ModelFace modelFace2 = null;
                                         if ((object)boltDocument.c() == null || boltDocument.c().a() == 0)
@@ -688,7 +691,7 @@ namespace App.Fragments
                                             StoreLeftFace(doc, boltDocument, topolReference2, num4, (ulong)sourceObj.ObjectId, options2.ac(), ChangeKind.External);
                                             num5 = (ulong)topolReference2.ObjectId;
                                         }
-                                        else if ((object)boltDocument.c() == null || boltDocument.c().a() != 0)
+                                        else if ((object)boltDocument.c() != null && boltDocument.c().a() != 0)
                                         {
                                             num5 = boltDocument.c().a();
                                         }
