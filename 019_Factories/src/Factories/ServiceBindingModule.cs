@@ -166,7 +166,7 @@ namespace Factories
                                     }
                                     break;
                                 case fy.Right:
-                                    y += rulerRectangle.Left / 2;
+                                    y += rulerRectangle.Width / 2;
                                     break;
                             }
                         }
