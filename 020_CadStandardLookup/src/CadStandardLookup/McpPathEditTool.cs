@@ -132,6 +132,7 @@ namespace CadStandardLookup
                 // exception, so no catch block runs for it.
                 if (operationResult == null || operationResult.A() == null)
                 {
+                    document?.CancelChanges();
                     return CreateErrorResult(StringTable.GetString35());
                 }
 

@@ -102,6 +102,7 @@ namespace CadStandardLookup
 
                 if (operationResult == null || operationResult.A() == null)
                 {
+                    document?.CancelChanges();
                     return CreateErrorResult(StringTable.GetString80());
                 }
 
