@@ -137,6 +137,28 @@ namespace SteelPlugin.Tests.Mcp
             Assert.Equal(count, document.GetObjects().Count);
         });
 
+        [Fact]
+        public void APlacingAtALcsInsideTheCallersChangeLeavesThatChangeOpenWithItsObjects() => WithDocument((source, document) =>
+        {
+            document.BeginChanges("caller");
+            var lcs = new PointsLCS(document);
+
+            // refused (a length of 0) and then done: the caller's LCS stays and its change stays open
+            var refused = Call("GetString70", new Dictionary<string, object> { ["GetString18"] = Ipe.Guid.ToString(), ["GetString73"] = lcs.ObjectId.ToString(), ["GetString75"] = 0 });
+            Assert.Equal(false, refused["GetString37"]);
+            Assert.True(document.IsChanging());
+            Assert.Contains(lcs, document.GetObjects());
+            var answer = Call("GetString70", new Dictionary<string, object> { ["GetString18"] = Ipe.Guid.ToString(), ["GetString73"] = lcs.ObjectId.ToString(), ["GetString75"] = 2500 });
+            Assert.Equal(true, answer["GetString37"]);
+            Assert.True(document.IsChanging());
+
+            // the caller ends it: one undo step holding both
+            document.EndChanges();
+            Assert.Equal(new[] { "caller" }, document.UndoSteps);
+            Assert.Contains(lcs, document.GetObjects());
+            Assert.Same(lcs, ((Fragment3D)document.GetObjectById(ObjectId.Parse((string)answer["GetString38"]))).TargetLCS);
+        });
+
         private static Path3D StraightPath(Document document)
         {
             var path = new Path3D(document);

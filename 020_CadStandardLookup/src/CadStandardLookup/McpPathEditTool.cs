@@ -88,6 +88,7 @@ namespace CadStandardLookup
 
             Document       document     = null;
             G.ResultHandle resultHandle = null;
+            bool           ownsChanges  = false;
 
             try
             {
@@ -101,11 +102,12 @@ namespace CadStandardLookup
                              arguments.TryGetValue(StringTable.GetString28(), out object   directionModeValue)          ? directionModeValue          : null);
 
                 document = GetActiveDocument();
-                // Opens a change only when none is open; EndChanges in finally still runs in both
-                // cases.
+                // Opens a change only when none is open; only a change opened here is ended or
+                // cancelled below.
                 if (!document.IsChanging())
                 {
                     document.BeginChanges(StringTable.GetString33());
+                    ownsChanges = true;
                 }
 
                 // Parsing happens after the change is opened, so a bad argument goes through
@@ -132,7 +134,8 @@ namespace CadStandardLookup
                 // exception, so no catch block runs for it.
                 if (operationResult == null || operationResult.A() == null)
                 {
-                    document?.CancelChanges();
+                    if (ownsChanges)
+                        document?.CancelChanges();
                     return CreateErrorResult(StringTable.GetString35());
                 }
 
@@ -154,13 +157,15 @@ namespace CadStandardLookup
             }
             catch (ArgumentException argEx)
             {
-                document?.CancelChanges();
+                if (ownsChanges)
+                    document?.CancelChanges();
                 logger.Warn(argEx, StringTable.GetString39());
                 return CreateErrorResult(argEx.Message);
             }
             catch (Exception ex)
             {
-                document?.CancelChanges();
+                if (ownsChanges)
+                    document?.CancelChanges();
                 logger.Warn(ex, StringTable.GetString40());
                 return CreateErrorResult(StringTable.GetString41());
             }
@@ -169,7 +174,8 @@ namespace CadStandardLookup
                 // Disposed on every path, including early returns, before the change is closed.
                 resultHandle?.Dispose();
 
-                document?.EndChanges();
+                if (ownsChanges)
+                    document?.EndChanges();
             }
         }
 

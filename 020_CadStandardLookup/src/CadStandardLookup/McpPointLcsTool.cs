@@ -66,6 +66,7 @@ namespace CadStandardLookup
             logger.Info(StringTable.GetString77());
 
             Document             document = null;
+            bool                 ownsChanges = false;
 
             try
             {
@@ -74,11 +75,12 @@ namespace CadStandardLookup
                 logger.Debug(StringTable.GetString78(), arguments.TryGetValue(StringTable.GetString18(), out object profileGuidValue) ? profileGuidValue : null, arguments.TryGetValue(StringTable.GetString73(), out object   objectIdValue)   ? objectIdValue   : null, arguments.TryGetValue(StringTable.GetString75(), out object   cutLengthValue)  ? cutLengthValue  : null);
 
                 document = GetActiveDocument();
-                // Opens a change only when none is open; EndChanges in finally still runs in both
-                // cases.
+                // Opens a change only when none is open; only a change opened here is ended or
+                // cancelled below.
                 if (!document.IsChanging())
                 {
                     document.BeginChanges(StringTable.GetString79());
+                    ownsChanges = true;
                 }
 
                 var (profileGuid, objectIdStr, objectId, cutLength) = ParseArguments(arguments);
@@ -102,7 +104,8 @@ namespace CadStandardLookup
 
                 if (operationResult == null || operationResult.A() == null)
                 {
-                    document?.CancelChanges();
+                    if (ownsChanges)
+                        document?.CancelChanges();
                     return CreateErrorResult(StringTable.GetString80());
                 }
 
@@ -126,19 +129,22 @@ namespace CadStandardLookup
             {
                 // Argument errors return their own message, since it names the input the caller
                 // got wrong.
-                document?.CancelChanges();
+                if (ownsChanges)
+                    document?.CancelChanges();
                 logger.Warn(argEx, StringTable.GetString82());
                 return CreateErrorResult(argEx.Message);
             }
             catch (Exception ex)
             {
-                document?.CancelChanges();
+                if (ownsChanges)
+                    document?.CancelChanges();
                 logger.Warn(ex, StringTable.GetString83());
                 return CreateErrorResult(StringTable.GetString84());
             }
             finally
             {
-                document?.EndChanges();
+                if (ownsChanges)
+                    document?.EndChanges();
             }
         }
 
