@@ -344,7 +344,7 @@ namespace Fragments
                 case SectionShape.ZProfileBent:
                     Length = record.Dimensions.Height;
                     LengthTolerance = record.Dimensions.Width;
-                    Height = record.Dimensions.FlangeThickness;
+                    Height = record.Dimensions.BarWidth;
                     HeightTolerance = record.Dimensions.FlangeThickness;
                     break;
                 case SectionShape.RectangularTube:
