@@ -429,6 +429,8 @@ namespace Status
             // codes share one full name (Code2 to Code6, Code7 and Code8, Code12 and Code23,
             // Code15 and Code17, Code19 and Code30), the parse can only ever return the first of
             // each group.
+            // The input is reduced once, first to its last path segment and then past its prefix.
+            str = ExtractFolderName(ExtractFolderName(str));
             foreach (StatusCode item in Enum.GetValues(typeof(StatusCode)))
             {
                 // Code0 is skipped so it is returned only as the "not found" result, never as a
@@ -443,10 +445,6 @@ namespace Status
                 if (!string.IsNullOrEmpty(relativeUri))
                 {
                     string extracted = ExtractFolderName(relativeUri);
-                    // str is reassigned on each pass, so it is stripped again on every iteration;
-                    // after the first pass it is already reduced, and a second strip only changes
-                    // it if the remainder itself starts with a known prefix.
-                    str = ExtractFolderName(str);
                     // The comparison ignores case, so folder names differing only in case map to
                     // the same code.
                     if (string.Equals(str, extracted, System.StringComparison.OrdinalIgnoreCase))
