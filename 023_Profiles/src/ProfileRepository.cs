@@ -141,7 +141,7 @@ namespace Profiles
         /// <returns>Перечень профилей.</returns>
         private IEnumerable<ProfileEntry> FilterByAbbreviation(IEnumerable<ProfileEntry> profiles, string filter)
         {
-            // A null abbreviation, name or standard on an entry throws inside ToLower when its
+            // A null abbreviation or name on an entry throws inside ToLower when its
             // filter is active.
             return FilterByText(profiles, filter, _ => _.Description.Abbreviation.ToLower());
         }
@@ -165,7 +165,7 @@ namespace Profiles
         /// <returns>Перечень профилей.</returns>
         private IEnumerable<ProfileEntry> FilterByStandard(IEnumerable<ProfileEntry> profiles, string filter)
         {
-            return FilterByText(profiles, filter, _ => _.Description.Standard.ToLower());
+            return FilterByText(profiles, filter, _ => (_.Description.Standard ?? string.Empty).ToLower());
         }
 
         /// <summary>
