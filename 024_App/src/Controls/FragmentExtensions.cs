@@ -63,22 +63,28 @@ namespace App.Controls
                 d.BeginChanges(Resources2.Labels.NotUndoableChange());
                 needEndChage = true;
             }
-            foreach (var item in variables)
+            try
             {
-                FragmentVariableValue fragmentVariableValue = f.GetVariableValue(item.Key, true);
-                if (fragmentVariableValue != null)
+                foreach (var item in variables)
                 {
-                    // A null value becomes an empty text; a value that is both text and real would
-                    // get both assignments.
-                    if (fragmentVariableValue.IsText)
-                        fragmentVariableValue.TextValue = item.Value?.ToString() ?? string.Empty;
-                    if (fragmentVariableValue.IsReal)
-                        fragmentVariableValue.RealValue = double.Parse(item.Value?.ToString() ?? Resources2.Labels.Zero());
-                }
+                    FragmentVariableValue fragmentVariableValue = f.GetVariableValue(item.Key, true);
+                    if (fragmentVariableValue != null)
+                    {
+                        // A null value becomes an empty text; a value that is both text and real
+                        // would get both assignments.
+                        if (fragmentVariableValue.IsText)
+                            fragmentVariableValue.TextValue = item.Value?.ToString() ?? string.Empty;
+                        if (fragmentVariableValue.IsReal)
+                            fragmentVariableValue.RealValue = double.Parse(item.Value?.ToString() ?? Resources2.Labels.Zero());
+                    }
 
+                }
             }
-            if (needEndChage)
-                d.EndChanges();
+            finally
+            {
+                if (needEndChage)
+                    d.EndChanges();
+            }
         }
         /// <summary>
         /// Same conversion as SetVariableValues but through bindings and without a change block, so
