@@ -127,15 +127,15 @@ namespace App.Controls
             if (param.Variable is not null && paramR.Variable is not null)
             {
                 result.Variable = new Variable(param.Variable.Document);
-                // When only the right-hand variable is unnamed, the last branch still uses its
-                // empty Name, not its expression.
+                // When only the right-hand variable is unnamed, the last branch uses its
+                // expression instead of its empty Name.
                 if (string.IsNullOrEmpty(param.Variable.Name) && string.IsNullOrEmpty(paramR.Variable.Name))
                     result.Variable.Expression = param.Variable.Expression + Resources2.Labels.aa() + paramR.Variable.Expression;
                 else
                     if (string.IsNullOrEmpty(param.Variable.Name) && !string.IsNullOrEmpty(paramR.Variable.Name))
                     result.Variable.Expression = param.Variable.Expression + Resources2.Labels.aa() + paramR.Variable.Name;
                 else
-                    result.Variable.Expression = param.Variable.Name + Resources2.Labels.aa() + paramR.Variable.Name;
+                    result.Variable.Expression = param.Variable.Name + Resources2.Labels.aa() + (string.IsNullOrEmpty(paramR.Variable.Name) ? paramR.Variable.Expression : paramR.Variable.Name);
                 // Regenerate is called after the expression is set so the new variable holds the
                 // evaluated value.
                 result.Variable.Regenerate(true);
@@ -185,7 +185,7 @@ namespace App.Controls
                     if (string.IsNullOrEmpty(param.Variable.Name) && !string.IsNullOrEmpty(paramR.Variable.Name))
                     result.Variable.Expression = param.Variable.Expression + Resources2.Labels.aC() + paramR.Variable.Name;
                 else
-                    result.Variable.Expression = param.Variable.Name + Resources2.Labels.aC() + paramR.Variable.Name;
+                    result.Variable.Expression = string.IsNullOrEmpty(paramR.Variable.Name) ? param.Variable.Name + Resources2.Labels.aB() + paramR.Variable.Expression + Resources2.Labels.ab() : param.Variable.Name + Resources2.Labels.aC() + paramR.Variable.Name;
                 result.Variable.Regenerate(true);
             }
             else if (param.Variable is not null && paramR.Variable is null)
