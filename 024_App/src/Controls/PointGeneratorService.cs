@@ -133,17 +133,17 @@ namespace App.Controls
         /// <returns></returns>
         public bool IsValid()
         {
-            // Two kinds need operator, first and second; the third kind needs only first and
-            // second; any other kind is invalid.
+            // One kind needs operator, first and second; the other known kinds need only first
+            // and second; any other kind is invalid.
             bool valid = false;
             if (!string.IsNullOrEmpty(this.Kind()))
             {
-                if (this.Kind() == Resources2.Labels.aE() || this.Kind() == Resources2.Labels.ae())
+                if (this.Kind() == Resources2.Labels.aE())
                 {
                     if (!string.IsNullOrEmpty(this.Operator()) && !string.IsNullOrEmpty(this.First()) && !string.IsNullOrEmpty(Second()))
                         valid = true;
                 }
-                else if (this.Kind() == Resources2.Labels.aF())
+                else if (this.Kind() == Resources2.Labels.aF() || this.Kind() == Resources2.Labels.ae() || this.Kind() == Resources2.Labels.ai())
                     if (!string.IsNullOrEmpty(this.First()) && !string.IsNullOrEmpty(Second()))
                         valid = true;
             }
@@ -292,6 +292,7 @@ namespace App.Controls
                 string output = Resources2.Labels.c();
                 string first = Resources2.Labels.c();
                 string second = Resources2.Labels.c();
+                string label = Resources2.Labels.c();
 
                 // Empty pieces after the split are dropped so positions stay stable.
                 string[] parts = Regex.Split(text, Resources2.Labels.aJ());
@@ -305,14 +306,22 @@ namespace App.Controls
                 }
 
                 // At least four non-empty pieces are required; fewer throws an index error.
-                // Position 3 is taken as the operator, while ToString writes label before
-                // operator, so a spec with a label does not read back the same.
+                // ToString writes label before operator, so with five pieces position 3 is the
+                // label and position 4 the operator.
                 kind = values[0];
                 first = values[1];
                 second = values[2];
-                output = values[3];
+                if (values.Count > 4)
+                {
+                    label = values[3];
+                    output = values[4];
+                }
+                else
+                    output = values[3];
 
-                // The label from the text is not restored; it is reset to the default.
+                // Without a label in the text, the label is reset to the default.
+                if (!string.IsNullOrEmpty(label))
+                    return new MeasureSpec(kind, output, first, second, label);
                 return new MeasureSpec(kind, output, first, second);
             }
             return new MeasureSpec();
