@@ -50,9 +50,9 @@ namespace App.Controls
       if (tag == null)
         this._selector.SelectedIndex = 0;
 
-      // Tags are compared by reference through object ==, so boxed value types never match a
+      // Tags are compared through object.Equals, so boxed value types match an equal
       // separate boxed copy.
-      var item = this._selector.Items.FirstOrDefault(t => t.Tag == tag);
+      var item = this._selector.Items.FirstOrDefault(t => object.Equals(t.Tag, tag));
       if (item != null)
         this._selector.SelectedItem = item;
     }
