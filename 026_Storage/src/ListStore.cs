@@ -81,10 +81,10 @@ namespace Storage
         /// <param name="newItems">The items to replace</param>
         public void Publish(IEnumerable<T> newItems)
         {
-            // If newItems is the list returned by GetItems, clearing empties it first and the
-            // store ends up empty.
+            // newItems is copied before clearing, so the list returned by GetItems may be passed in.
+            var copy = newItems.ToList();
             this.items.Clear();
-            this.items.AddRange(newItems);
+            this.items.AddRange(copy);
             this.observer.OnChanged(this.items);
         }
 
