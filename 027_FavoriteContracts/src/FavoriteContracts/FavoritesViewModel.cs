@@ -315,7 +315,7 @@ namespace FavoriteContracts
                     var index = _itemsObservableCollection.IndexOf(item);
                     var newItemViewModel = new FavoriteItemViewModel(newItem);
                     _itemsObservableCollection[index].CopyFrom(newItemViewModel);
-                    return newItemViewModel;
+                    return _itemsObservableCollection[index];
                 }
 
                 return null;
