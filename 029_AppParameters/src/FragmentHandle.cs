@@ -428,7 +428,7 @@ namespace App.Parameters
             H.VariableWriter.A(fragment, ax.ParameterNames.E(), this.settings.Length);
             H.VariableWriter.A(fragment, ax.ParameterNames.e(), height);
             H.VariableWriter.A(fragment, ax.ParameterNames.F(), this.settings.Depth);
-            H.VariableWriter.A(fragment, ax.ParameterNames.ae(), this.settings.Offset);
+            H.VariableWriter.A(fragment, ax.ParameterNames.f(), this.settings.Offset);
             H.VariableWriter.A(fragment, ax.ParameterNames.G(), this.settings.Thickness);
             H.VariableWriter.A(fragment, ax.ParameterNames.g(), this.settings.MaxLength);
             H.VariableWriter.A(fragment, ax.ParameterNames.H(), this.settings.MinLength);
@@ -548,7 +548,7 @@ namespace App.Parameters
             }
             TransformationGroup transformationGroup = ((Object3D)this.TargetLcs).Transformations.AddBaseTransfGroup();
             ((Object3D)this.TargetLcs).Transformations.SourceCSType = TransformationLCSType.CoordinateSystem;
-            ((TransformationGroupBase)transformationGroup).AddRotateTransf(axis, (Parameter)((double)((uint)angle)));
+            ((TransformationGroupBase)transformationGroup).AddRotateTransf(axis, (Parameter)angle);
         }
         /// <summary>
         /// The flip state changes even when there is no fragment, and it picks which fragment
