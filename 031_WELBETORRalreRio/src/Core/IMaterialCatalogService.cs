@@ -55,7 +55,7 @@ namespace WELBETOR.RalreRio.Core
         /// <summary>
         /// A null, empty or whitespace pattern behaves like ClearFilter. Any other pattern is
         /// compiled as a regular expression. An invalid pattern throws before any node is made
-        /// visible again and before Changed is raised, so the first three levels stay hidden.
+        /// visible again and before Changed is raised, so every level stays hidden.
         /// </summary>
         public IEnumerable<MaterialGraphNode> Filter(string pattern)
         {
@@ -68,15 +68,9 @@ namespace WELBETOR.RalreRio.Core
             }
             else
             {
-                // Roots, children and grandchildren are all hidden first. Then only the matches
+                // Nodes at every level are all hidden first. Then only the matches
                 // and their ancestor chains are shown again.
-                this.SetVisibility(nodes, false);
-                MaterialGraphNode[] children = (from node in nodes.SelectMany(n => n.Nodes)
-                          select node).ToArray<MaterialGraphNode>();
-                this.SetVisibility(children, false);
-                MaterialGraphNode[] grandchildren = (from node in children.SelectMany(n => n.Nodes)
-                           select node).ToArray<MaterialGraphNode>();
-                this.SetVisibility(grandchildren, false);
+                this.SetVisibility(MaterialTree.CollectWithDescendants(nodes), false);
                 // Matching ignores case and uses the invariant culture, so the result does not
                 // depend on the current UI culture.
                 Regex regex = new Regex(pattern, RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
@@ -95,9 +89,9 @@ namespace WELBETOR.RalreRio.Core
         }
 
         /// <summary>
-        /// Shows the top three levels again and collapses the roots and their children.
-        /// Grandchildren are made visible but keep their expanded state. Changed is always raised,
-        /// even when nothing was filtered.
+        /// Shows every level again and collapses the roots and their children. Deeper nodes are
+        /// made visible but keep their expanded state. Changed is always raised, even when nothing
+        /// was filtered.
         /// </summary>
         public void ClearFilter()
         {
@@ -108,9 +102,7 @@ namespace WELBETOR.RalreRio.Core
             {
                 children[i].Collapse();
             }
-            MaterialGraphNode[] grandchildren = (from node in children.SelectMany(n => n.Nodes)
-                       select node).ToArray<MaterialGraphNode>();
-            this.SetVisibility(grandchildren, true);
+            this.SetVisibility(MaterialTree.CollectWithDescendants(children), true);
             this.SetVisibility(nodes, true);
             for (int j = 0; j < nodes.Length; j++)
             {
