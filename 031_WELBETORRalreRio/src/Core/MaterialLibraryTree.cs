@@ -64,9 +64,9 @@ namespace WELBETOR.RalreRio.Core
                         }
                         else
                         {
-                            // A material with no folder adds a folder node named by the empty or
-                            // null folder string instead of an item node. Its name is not added.
-                            materialFolderGraphNode.AddChild(new MaterialFolderGraphNode(folder, false));
+                            // A material with no folder adds an item node with its name
+                            // directly under the library root.
+                            materialFolderGraphNode.AddChild(new MaterialFolderItemGraphNode(material.Name));
                         }
                     }
                 }
