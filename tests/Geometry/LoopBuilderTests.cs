@@ -28,5 +28,25 @@ namespace SteelPlugin.Tests.Geometry
             Assert.Equal(new Point2D(0, 0), contour.GetSegments()[3].End);
             Assert.Equal(new[] { 0.0, 0.0, 4.0, 3.0 }, new[] { bounds.Left, bounds.Bottom, bounds.Right, bounds.Top });
         }
+
+        // The upper half of the ellipse about (0,0) with semi-axes 2 along X and 1 along Y, from (2,0) over (0,1) to
+        // (-2,0), closed by the line back to (2,0). The arc is sampled every 0.01 rad; its highest sample is at 1.57
+        // (y = sin 1.57 ≈ 0.9999997), so the loop's bounds are -2..2 by 0..1.
+        [Fact]
+        public void LoopWithAnEllipticArcIsBoundedByTheArc()
+        {
+            var builder = ContourConverter.CreateLoopBuilder(LoopType.Outer);
+            builder.AddSegment(GeometryFactory.CurveFromOriginAndVector(new Point2D(0, 0), new Vector2D(2, 0), 0.5, 0, System.Math.PI));
+            builder.AddSegment(GeometryFactory.LineFromPoints(new Point2D(-2, 0), new Point2D(2, 0)));
+
+            var contour = builder.BuildContour(true);
+            var bounds = contour.Bounds();
+
+            Assert.Equal(2, contour.SegmentCount());
+            Assert.Equal(-2.0, bounds.Left, 9);
+            Assert.Equal(0.0, bounds.Bottom, 9);
+            Assert.Equal(2.0, bounds.Right, 9);
+            Assert.Equal(1.0, bounds.Top, 5);
+        }
     }
 }

@@ -33,6 +33,7 @@ namespace Core
 			this.Start = Owner.PointAt(Domain.Start);
 			this.End = Owner.PointAt(Domain.End);
 			Length = Owner.Measure(Domain);
+			Bounds = ComputeBounds();
 		}
 
 		public BoundedCurve(EllipseCurve2 Arc, BaseInterval Angle_Interval)
@@ -43,6 +44,7 @@ namespace Core
 			Start = Owner.PointAt(Domain.Start);
 			End = Owner.PointAt(Domain.End);
 			Length = Owner.Measure(Domain);
+			Bounds = ComputeBounds();
 		}
 
 		private BoundedCurve()
@@ -87,6 +89,7 @@ namespace Core
 			copy.End = End;
 			copy.Length = Length;
 			copy.Domain = new ParameterRange(Domain);
+			copy.Bounds = Bounds;
 			return copy;
 		}
 	}

@@ -314,8 +314,9 @@ namespace GeometryTools {
 		public Point2D[] SampleSketchCurve(Curve2D curve) {
 			List<Point2D> points = new List<Point2D>();
 			CurveGeometry geometry = curve.Owner;
+			points.Add(geometry.PointAt(curve.Domain.Start));
 			double step = 0;
-			if (geometry is TFlex.Model.Model2D.LineGeometry) {
+			if (geometry is LineCurve2) {
 				if (GetLineStepEnabled()) {
 					switch(GetLineStepMode()) {
 						case SplineSettings.Absolute:
@@ -326,9 +327,10 @@ namespace GeometryTools {
 						break;
 					}
 				}
-			} else if (geometry is TFlex.Model.Model2D.CircleGeometry) {
+			} else if (geometry is CircleCurve2) {
 				new ParameterRange(curve.Domain);
 				switch(GetCircleStepMode()) {
+					case SplineSettings.Fixed:
 					case SplineSettings.Absolute:
 					step = GetCircleStep();
 					break;
@@ -336,9 +338,10 @@ namespace GeometryTools {
 					step = 2 * System.Math.PI * GetCircleStep();
 					break;
 				}
-			} else if (geometry is TFlex.Model.Model2D.EllipseGeometry) {
+			} else if (geometry is EllipseCurve2) {
 				new ParameterRange(curve.Domain);
 				switch(GetEllipseStepMode()) {
+					case SplineSettings.Fixed:
 					case SplineSettings.Absolute:
 					step = GetEllipseStep();
 					break;
