@@ -101,17 +101,17 @@ namespace Core
 				{
 					if (start == Guid.Empty)
 					{
-						if (firstId == Guid.Empty) firstId = seg.Segment().Identifier();
+						if (firstId == Guid.Empty) { firstId = seg.Segment().Identifier(); wrapEnd = firstId; }
 						start = seg.Segment().Identifier();
 						end = seg.Segment().Identifier();
 					}
 					else
 					{
 						end = seg.Segment().Identifier();
-						if(wrapEnd == Guid.Empty) wrapEnd = end;
+						if(start == firstId) wrapEnd = end;
 						// If the segment after this one is the first In segment seen, the run has
-						// gone round the loop; the end is pinned to the first id recorded after a
-						// run started.
+						// gone round the loop; the end is pinned to the last segment of the first
+						// run.
 						if (seg.Segment().Next().Identifier() == firstId)
 						{
 							end = wrapEnd;
