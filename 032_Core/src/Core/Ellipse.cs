@@ -278,6 +278,12 @@ namespace Core
             double num2 = this.SecondRadius * Math.Sin(d.Start);
             double num3 = this.FirstRadius * Math.Cos(d.End);
             double num4 = this.SecondRadius * Math.Sin(d.End);
+            if (Math.Abs(d.End - d.Start - 2.0 * Math.PI) <= 1.0e-5)
+            {
+                // A full turn is measured as the sum of its two halves.
+                double mid = d.Start + (d.End - d.Start) / 2.0;
+                return ArcLength(new AngleRange(d.Start, mid)) + ArcLength(new AngleRange(mid, d.End));
+            }
             // Chord length between the end parameters, computed in the ellipse's own axes.
             double num5 = Math.Sqrt(Math.Pow(num3 - num, 2.0) + Math.Pow(num4 - num2, 2.0));
             double num6 = 2.0 * Math.Sin((d.End - d.Start) / 2.0);

@@ -197,6 +197,16 @@ namespace Core
             double yS = MinorRadius * Math.Sin(param.Start);
             double xE = MajorAxis.Length * Math.Cos(param.End);
             double yE = MinorRadius * Math.Sin(param.End);
+            if (Math.Abs(param.End - param.Start - (2 * Math.PI)) <= 1.0e-5)
+            {
+                double mid = param.Start + ((param.End - param.Start) / 2);
+                double xM = MajorAxis.Length * Math.Cos(mid);
+                double yM = MinorRadius * Math.Sin(mid);
+                double a1 = Math.Sqrt(Math.Pow(xM - xS, 2) + Math.Pow(yM - yS, 2));
+                double a2 = Math.Sqrt(Math.Pow(xE - xM, 2) + Math.Pow(yE - yM, 2));
+                double bHalf = 2 * Math.Sin((mid - param.Start) / 2);
+                return ((a1 + a2) / bHalf) * (mid - param.Start);
+            }
             double a = Math.Sqrt(Math.Pow(xE - xS, 2) + Math.Pow(yE - yS, 2));
             double b = 2 * Math.Sin((param.End - param.Start) / 2);
             return (a / b) * (param.End - param.Start);
