@@ -171,7 +171,7 @@ namespace Core
 		/// </summary>
 		private bool IsUnbound(IModelItem x)
 		{
-			return this.StartPath().FindLink(e => e.Element().Identifier() == x.Identifier()) == null;
+			return this.StartPath() == null || this.StartPath().FindLink(e => e.Element().Identifier() == x.Identifier()) == null;
 		}
 
         Guid RouteStep.Id() => ChainId();
