@@ -48,5 +48,20 @@ namespace SteelPlugin.Tests.Geometry
             Assert.Equal(2.0, bounds.Right, 9);
             Assert.Equal(1.0, bounds.Top, 5);
         }
+
+        // A polyline (0,0) → (3,4) → (3,10) is 5 + 6 = 11 long and ends at (3,10), where the side that a closed
+        // build adds back to (0,0) starts.
+        [Fact]
+        public void PolylineBuiltClosedIsClosedFromItsLastVertex()
+        {
+            var builder = ContourConverter.CreateLoopBuilder(LoopType.Outer);
+            builder.AddSegment(GeometryFactory.PolylineFromPoints(new[] { new Point2D(0, 0), new Point2D(3, 4), new Point2D(3, 10) }));
+
+            var contour = builder.BuildContour(true);
+
+            Assert.Equal(2, contour.SegmentCount());
+            Assert.Equal(11.0, contour.GetSegments()[0].Length, 9);
+            Assert.Equal(new Point2D(3, 10), contour.GetSegments()[1].Start);
+        }
     }
 }

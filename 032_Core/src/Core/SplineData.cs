@@ -32,7 +32,7 @@ namespace Core
         /// </summary>
         private void CalculateSplineLength()
         {
-            int cnt = _initialPoints.ContourCount;
+            int cnt = _initialPoints.get_PointCount(0);
             double length = 0;
 
             for(int i = 0; i < cnt -1; i++)
@@ -57,7 +57,7 @@ namespace Core
             SplineConstruction splineConstruction =
                 new SplineConstruction(doc);
 
-            int cnt = _initialPoints.ContourCount;
+            int cnt = _initialPoints.get_PointCount(0);
 
             List<Point2D> points = new List<Point2D>();
 
@@ -126,7 +126,7 @@ namespace Core
 
             if (t >= 0 && t <= 1)
             {
-                int pCount = this._initialPoints.ContourCount;
+                int pCount = this._initialPoints.get_PointCount(0);
 
                 double paramPt = pCount * t;
 

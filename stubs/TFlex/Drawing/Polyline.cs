@@ -28,7 +28,7 @@ namespace TFlex.Drawing
             return contours[0][index].Y;
         }
 
-        /// <summary>Number of vertices of the polyline (its first contour), as the callers read it.</summary>
-        public int ContourCount => contours[0].Count;
+        /// <summary>Number of contours of the polyline.</summary>
+        public int ContourCount => contours.Count;
     }
 }
