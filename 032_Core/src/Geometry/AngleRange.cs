@@ -106,13 +106,13 @@ namespace Geometry
                     0 <= param && normalized.End - FullTurn >= param;
             }
 
-            if (Start <= End)
+            if (normalized.Start <= normalized.End)
             {
-                return param >= Start && param <= End;
+                return param >= normalized.Start && param <= normalized.End;
             }
             else
             {
-                return param >= End && param <= Start;
+                return param >= normalized.End && param <= normalized.Start;
             }
         }
     }
