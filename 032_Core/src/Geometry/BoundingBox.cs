@@ -264,13 +264,13 @@ namespace Geometry
         }
 
         /// <summary>
-        /// Shifts the box by its center minus rpnt. Example: a box centered at (2,2) with rpnt
-        /// (0,0) moves by (+2,+2), away from the point rather than onto it.
+        /// Shifts the box by rpnt minus its center. Example: a box centered at (2,2) with rpnt
+        /// (0,0) moves by (-2,-2), so its center lands on the point.
         /// </summary>
         public static BoundingBox operator +(BoundingBox brect, Vector rpnt)
         {
             Vector br = new Vector(brect.MinX + brect.Width / 2d, brect.MinY + brect.Height / 2d);
-            Vector br2 = br - rpnt;
+            Vector br2 = rpnt - br;
             return new BoundingBox(brect.MinX + br2.X, brect.MaxY + br2.Y, brect.MaxX + br2.X, brect.MinY + br2.Y);
         }
     }
