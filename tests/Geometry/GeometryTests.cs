@@ -126,5 +126,20 @@ namespace SteelPlugin.Tests.Geometry
             Assert.Equal(3.0, global.X, Digits);
             Assert.Equal(4.0, global.Y, Digits);
         }
+
+        [Fact]
+        public void UprightLineCrossesAnEllipseTwice()
+        {
+            // The ellipse about (0,0) with semi-axes 2 along X and 1 along Y meets the line x = 1 where
+            // y² = 1 - 1/4: at (1, -√3/2) and (1, √3/2).
+            var ellipse = global::Geometry.GeometryFactory.CurveFromOriginAndVector(new global::Geometry.Point2D(0, 0), new global::Geometry.Vector2D(2, 0), 0.5, 0, 2 * Math.PI);
+            var line = global::Geometry.GeometryFactory.LineFromPoints(new global::Geometry.Point2D(1, -5), new global::Geometry.Point2D(1, 5));
+            var hits = global::Geometry.CurveIntersector.Intersect(ellipse, line).Select(h => h.Point).OrderBy(p => p.Y).ToArray();
+            Assert.Equal(2, hits.Length);
+            Assert.Equal(1.0, hits[0].X, Digits);
+            Assert.Equal(-Math.Sqrt(3) / 2, hits[0].Y, Digits);
+            Assert.Equal(1.0, hits[1].X, Digits);
+            Assert.Equal(Math.Sqrt(3) / 2, hits[1].Y, Digits);
+        }
     }
 }

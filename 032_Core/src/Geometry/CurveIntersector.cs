@@ -378,15 +378,19 @@ namespace Geometry
                 // The circle is rewritten as an ellipse with ratio 1, starting where the circle's
                 // parameter is 0, so the ellipse-ellipse solver can be used.
                 var p = t1.PointAt(0);
-                // The whole circle from 0 to 2π is passed, so the arc's own trim is never applied
-                // to the points returned here.
+                // The whole circle from 0 to 2π is passed, so the arc's own trim is applied to the
+                // points returned here afterwards.
                 var int1 = Intersect(new BoundedCurve(new EllipseCurve2(t1.Center, p - t1.Center, 1), new ParameterRange(0, 2 * Math.PI)), e);
                 if (int1.State() == ResultState.Found)
                 {
-                    f.SetState(ResultState.Found);
+                    var arcRange = new ParameterRange(d.Domain);
                     foreach (IntersectionPoint item in int1)
                     {
-                        f.Add(item);
+                        if (IntervalHelpers.Contains(arcRange, t1.AngleOf(item.Point)))
+                        {
+                            f.Add(item);
+                            f.SetState(ResultState.Found);
+                        }
                     }
                 }
             }
@@ -415,9 +419,10 @@ namespace Geometry
                 var t1 = new Frame2D(a.Center, a.MajorAxis.Normalized());
                 var t2 = t1.TransformRay(new Axis2D(b.Start, b.Direction.Normalized()));
                 var b1 = t2.Direction.Slope;
-                // A vertical line's slope is NaN or infinite and is forced to 0, so that case is
-                // solved as a horizontal line.
-                if (double.IsNaN(b1) || double.IsInfinity(b1))
+                // A vertical line's slope is NaN or infinite and is forced to 0; that case is
+                // solved below from the line's x position.
+                var vertical = double.IsNaN(b1) || double.IsInfinity(b1);
+                if (vertical)
                     b1 = 0;
                 var b2 = t2.Origin.Y - t2.Origin.X * b1;
 
@@ -437,6 +442,13 @@ namespace Geometry
 
                 p = new double[] { p1, p2 };
                 q = new double[] { q1, q2 };
+                if (vertical)
+                {
+                    var x0 = t2.Origin.X;
+                    var y0 = a2 * Math.Sqrt(1 - x0 * x0 / (a1 * a1));
+                    p = new double[] { x0 };
+                    q = new double[] { y0, -y0 };
+                }
 
                 // Every x root is paired with every y root, giving four candidates; only those
                 // lying on the line are kept.
