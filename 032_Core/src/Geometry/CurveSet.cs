@@ -401,10 +401,9 @@ namespace Geometry
                         }
                         copy.RemoveById( item.Identifier() );
                         // Rescans from the start after each removal, because removing a segment
-                        // can leave its neighbour dangling. Setting i to 0 and then running i++
-                        // means index 0 is not revisited, so the first item is checked only on the
-                        // first pass.
-                        i = 0;
+                        // can leave its neighbour dangling. Setting i to -1 and then running i++
+                        // restarts the rescan at index 0.
+                        i = -1;
                     }
                 }
             }
@@ -525,7 +524,7 @@ namespace Geometry
                                 Vector splitPoint = relation == Relation.Ep ? first.Anchor() : first.Origin();
                                 if ( num > num2 )
                                 {
-                                    splitPoint = relation == Relation.EQ ? first.Origin() : first.Anchor();
+                                    splitPoint = relation == Relation.Ep ? first.Origin() : first.Anchor();
                                 }
                                 IModelItem[] array = second.GetNeighbors( splitPoint );
                                 if ( array != null && array.Length > 1 )
@@ -633,7 +632,7 @@ namespace Geometry
                     walkers.Add( new CurveWalker( candidate.Segment(), candidate.Side(), 0.1 ) );
                 } );
                 // Stops once a unique winner is found or every walker has run off its curve.
-                while ( result == null && walkers.Any( walker => walker.MoveNext() ) )
+                while ( result == null && walkers.Count( walker => walker.MoveNext() ) > 0 )
                 {
                     // When all remaining walkers are on curves of kind Eh, the start segment is
                     // walked as well and the candidate points are measured from it. If the start
