@@ -12,9 +12,9 @@ namespace Geometry
         /// </summary>
         public static Direction PlaneProjectedDirection(this Plane Plane, Direction InitialDirection)
         {
-            // The direction's components are treated as a point's coordinates, so the projection
-            // is taken of the point at the tip of the vector placed at the global origin.
-            var p = new Point3D(InitialDirection.X, InitialDirection.Y, InitialDirection.Z);
+            // The projection is taken of the point at the tip of the vector placed at the plane origin.
+            var p = new Point3D(Plane.Origin.X + InitialDirection.X, Plane.Origin.Y + InitialDirection.Y,
+                Plane.Origin.Z + InitialDirection.Z);
             return (Plane.PointProjection(p) - Plane.Origin).NormalizedVector();
         }
 
