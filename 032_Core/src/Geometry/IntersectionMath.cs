@@ -39,7 +39,7 @@ namespace Geometry
             {
                 f.Add(d.Center + i * (g - e.Radius));
             }
-            if (!(h + e.Radius < d.Radius))
+            else if (!(h > g) && !(h + e.Radius < d.Radius))
             {
                 if (h + e.Radius == d.Radius)
                 {
@@ -49,7 +49,7 @@ namespace Geometry
                 {
                     if (h + d.Radius == e.Radius)
                     {
-                        f.Add(e.Center + i * e.Radius);
+                        f.Add(e.Center - i * e.Radius);
                     }
                     else
                     {
