@@ -49,7 +49,8 @@ namespace Geometry
             double startDeg = AngleExtensions.ToDegrees(range.Start);
             double endDeg = AngleExtensions.ToDegrees(range.End);
 
-            // Negative angles are raised by full turns. Angles above 360 are not reduced.
+            // Negative angles are raised by full turns. The start is brought below 360 and the end is
+            // placed at most one full turn after it.
             while (startDeg < 0)
             {
                 startDeg += 360;
@@ -60,6 +61,21 @@ namespace Geometry
                 endDeg += 360;
             }
 
+            while (startDeg >= 360)
+            {
+                startDeg -= 360;
+            }
+
+            while (endDeg < startDeg)
+            {
+                endDeg += 360;
+            }
+
+            while (endDeg - startDeg > 360)
+            {
+                endDeg -= 360;
+            }
+
             double maxY = startDir.Y > endDir.Y ? startDir.Y : endDir.Y;
             double maxX = startDir.X > endDir.X ? startDir.X : endDir.X;
             double minX = startDir.X < endDir.X ? startDir.X : endDir.X;
@@ -67,25 +83,31 @@ namespace Geometry
 
             // Passing 90° reaches the top, so maxY becomes the second radius. A circle of radius 5
             // over 0°..180° gets maxY 5 and minX -5.
-            if (startDeg <= 90 && endDeg >= 90)
+            if (Passes(startDeg, endDeg, 90))
             {
                 maxY = radiusY;
             }
-            if (startDeg <= 180 && endDeg >= 180)
+            if (Passes(startDeg, endDeg, 180))
             {
                 minX = 0 - radiusX;
             }
-            if (startDeg <= 270 && endDeg >= 270)
+            if (Passes(startDeg, endDeg, 270))
             {
                 minY = 0 - radiusY;
             }
-            if (startDeg > endDeg && endDeg >= 0)
+            if (Passes(startDeg, endDeg, 0))
             {
                 maxX = radiusX;
             }
 
             // Passed as min X, max Y, max X, min Y.
             return new BoundingBox(center.X + minX, center.Y + maxY, center.X + maxX, center.Y + minY);
+        }
+
+        private static bool Passes(double startDeg, double endDeg, double axisDeg)
+        {
+            return (startDeg <= axisDeg && endDeg >= axisDeg)
+                || (startDeg <= axisDeg + 360 && endDeg >= axisDeg + 360);
         }
 
         /// <summary>
@@ -104,9 +126,13 @@ namespace Geometry
         internal static double FromEllipseAngle(double angle, double a, double b)
         {
             double result = Math.Atan(b / a * Math.Tan(angle));
-            if (angle > Math.PI)
+            if (angle > Math.PI / 2 && angle <= 3 * Math.PI / 2)
             {
                 result += Math.PI;
+            }
+            else if (angle > 3 * Math.PI / 2)
+            {
+                result += 2 * Math.PI;
             }
             return result;
         }
@@ -133,7 +159,7 @@ namespace Geometry
         /// </summary>
         internal static string ReadDisplayName(object instance)
         {
-            string positiveResult = "0";
+            string positiveResult = null;
             string invertedResult = "0";
 
             foreach (PropertyInfo prop in instance.GetType().GetProperties())
