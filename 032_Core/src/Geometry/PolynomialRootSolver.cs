@@ -123,7 +123,7 @@ namespace Geometry
 						array8[num9 - 1] = 0.0;
 						break;
 					}
-					SolveQuadratic(array3[0], array3[1], array3[2], array7[num9 - 2], array8[num9 - 2], array7[num9 - 1], array8[num9 - 1]);
+					SolveQuadratic(array3[0], array3[1], array3[2], ref array7[num9 - 2], ref array8[num9 - 2], ref array7[num9 - 1], ref array8[num9 - 1]);
 					break;
 				}
 				num17 = 0.0;
@@ -265,7 +265,7 @@ namespace Geometry
 					num25 = num11 * num38;
 					num30 = 0.0 - 2.0 * num25;
 					// The fixed-shift stage gets 20 more steps per attempt: 20, 40, … up to 400.
-					FixedShift(20 * num40, num6, num25, num11, array2, num3, array3, num5, array5, num30, num23, num21, num26, num27);
+					FixedShift(20 * num40, ref num6, num25, num11, array2, num3, array3, num5, array5, num30, ref num23, ref num21, ref num26, ref num27);
 					// num6 is the number of roots found: 1 for a real root, 2 for a pair. The
 					// quotient in array5 replaces the polynomial, and the degree drops by that
 					// count.
@@ -314,7 +314,7 @@ namespace Geometry
 		/// real (num25) root estimates. Once their relative change keeps shrinking, it switches to
 		/// the variable-shift iterations.
 		/// </summary>
-		private static void FixedShift(int d, int e, double f, double g, double[] h, int i, double[] j, int k, double[] l, double m, double n, double o, double p, double q)
+		private static void FixedShift(int d, ref int e, double f, double g, double[] h, int i, double[] j, int k, double[] l, double m, ref double n, ref double o, ref double p, ref double q)
 		{
 			int num = 0;
 			int num2 = 0;
@@ -361,15 +361,15 @@ namespace Geometry
 			num23 = 0.25;
 			num30 = f;
 			num32 = g;
-			QuadraticDivide(k, m, g, j, l, num10, num14);
-			num8 = CalculateScalars(i, num10, num14, num11, num12, num13, num15, num18, num19, num20, num21, num22, h, m, g, array);
+			QuadraticDivide(k, m, g, j, l, ref num10, ref num14);
+			num8 = CalculateScalars(i, num10, num14, ref num11, ref num12, ref num13, ref num15, ref num18, ref num19, ref num20, ref num21, ref num22, h, m, g, array);
 			num5 = 0;
 			while (num5 <= d - 1)
 			{
 				num3 = 1;
 				NextPolynomial(i, num8, num10, num14, num11, num12, num13, h, array, l);
-				num8 = CalculateScalars(i, num10, num14, num11, num12, num13, num15, num18, num19, num20, num21, num22, h, m, g, array);
-				NewEstimate(num8, num34, num35, num10, num11, num12, num13, num14, num15, num18, num20, num21, num22, m, g, h, i, j);
+				num8 = CalculateScalars(i, num10, num14, ref num11, ref num12, ref num13, ref num15, ref num18, ref num19, ref num20, ref num21, ref num22, h, m, g, array);
+				NewEstimate(num8, ref num34, ref num35, num10, num11, num12, num13, num14, num15, num18, num20, num21, num22, m, g, h, i, j);
 				num36 = num35;
 				num25 = ((h[i - 1] != 0.0) ? (0.0 - j[i] / h[i - 1]) : 0.0);
 				num26 = 1.0;
@@ -409,7 +409,7 @@ namespace Geometry
 						{
 							if (num3 != 1 || num3 != 0 || num6 != 1 || (num9 == 1 && num38 >= num37))
 							{
-								QuadraticIteration(i, e, num34, num35, q, p, o, n, l, k, num10, num14, j, array, num11, num12, num13, num15, num18, num19, num20, num21, num22, h);
+								QuadraticIteration(i, ref e, num34, num35, ref q, ref p, ref o, ref n, l, k, num10, num14, j, array, num11, num12, num13, num15, num18, num19, num20, num21, num22, h);
 								if (e > 0)
 								{
 									return;
@@ -431,7 +431,7 @@ namespace Geometry
 							}
 							if (num2 != 0)
 							{
-								RealIteration(num2, e, num31, i, j, k, l, q, p, h, array);
+								RealIteration(ref num2, ref e, ref num31, i, j, k, l, ref q, ref p, h, array);
 								if (e > 0)
 								{
 									return;
@@ -450,8 +450,8 @@ namespace Geometry
 							}
 						}
 						while (num9 == 1 && num != 1);
-						QuadraticDivide(k, m, g, j, l, num10, num14);
-						num8 = CalculateScalars(i, num10, num14, num11, num12, num13, num15, num18, num19, num20, num21, num22, h, m, g, array);
+						QuadraticDivide(k, m, g, j, l, ref num10, ref num14);
+						num8 = CalculateScalars(i, num10, num14, ref num11, ref num12, ref num13, ref num15, ref num18, ref num19, ref num20, ref num21, ref num22, h, m, g, array);
 					}
 				}
 				num32 = num36;
@@ -466,7 +466,7 @@ namespace Geometry
 		/// Synthetic division of the d coefficients in g by z² + e·z + f. The quotient goes into h
 		/// and the last two running values into i and j. Needs d ≥ 2, because g[1] is always read.
 		/// </summary>
-		private static void QuadraticDivide(int d, double e, double f, double[] g, double[] h, double i, double j)
+		private static void QuadraticDivide(int d, double e, double f, double[] g, double[] h, ref double i, ref double j)
 		{
 			int num = 0;
 			j = g[0];
@@ -488,10 +488,10 @@ namespace Geometry
 		/// Otherwise it returns 2 or 1, dividing by whichever remainder is larger, so the ratio m
 		/// stays at most 1 in magnitude.
 		/// </summary>
-		private static int CalculateScalars(int d, double e, double f, double g, double h, double i, double j, double k, double l, double m, double n, double o, double[] p, double q, double r, double[] s)
+		private static int CalculateScalars(int d, double e, double f, ref double g, ref double h, ref double i, ref double j, ref double k, ref double l, ref double m, ref double n, ref double o, double[] p, double q, double r, double[] s)
 		{
 			int num = 3;
-			QuadraticDivide(d, q, r, p, s, j, k);
+			QuadraticDivide(d, q, r, p, s, ref j, ref k);
 			if (Math.Abs(j) <= 100.0 * Epsilon * Math.Abs(p[d - 1]) && Math.Abs(k) <= 100.0 * Epsilon * Math.Abs(p[d - 2]))
 			{
 				return num;
@@ -574,7 +574,7 @@ namespace Geometry
 		/// Type 3 and a zero denominator num9 both leave the estimate at zero. u[t] must be
 		/// nonzero.
 		/// </summary>
-		private static void NewEstimate(int d, double e, double f, double g, double h, double i, double j, double k, double l, double m, double n, double o, double p, double q, double r, double[] s, int t, double[] u)
+		private static void NewEstimate(int d, ref double e, ref double f, double g, double h, double i, double j, double k, double l, double m, double n, double o, double p, double q, double r, double[] s, int t, double[] u)
 		{
 			double num = 0.0;
 			double num2 = 0.0;
@@ -614,7 +614,7 @@ namespace Geometry
 			}
 		}
 
-		private static void QuadraticIteration(int d, int e, double f, double g, double h, double i, double j, double k, double[] l, int m, double n, double o, double[] p, double[] q, double r, double s, double t, double u, double v, double w, double x, double y, double z, double[] aa)
+		private static void QuadraticIteration(int d, ref int e, double f, double g, ref double h, ref double i, ref double j, ref double k, double[] l, int m, double n, double o, double[] p, double[] q, double r, double s, double t, double u, double v, double w, double x, double y, double z, double[] aa)
 		{
 			int num = 0;
 			int num2 = 0;
@@ -637,14 +637,14 @@ namespace Geometry
 			double num16 = g;
 			do
 			{
-				SolveQuadratic(1.0, num15, num16, h, i, j, k);
+				SolveQuadratic(1.0, num15, num16, ref h, ref i, ref j, ref k);
 				// Stops at once when the quadratic's two roots differ in modulus by more than 1%,
 				// because this iteration targets a pair of equal modulus.
 				if (Math.Abs(Math.Abs(h) - Math.Abs(j)) > 0.01 * Math.Abs(j))
 				{
 					break;
 				}
-				QuadraticDivide(m, num15, num16, p, l, n, o);
+				QuadraticDivide(m, num15, num16, p, l, ref n, ref o);
 				num6 = Math.Abs(0.0 - h * o + n) + Math.Abs(i * o);
 				num14 = Math.Sqrt(Math.Abs(num16));
 				num5 = 2.0 * Math.Abs(l[0]);
@@ -679,20 +679,20 @@ namespace Geometry
 					double num17 = ((!(num8 < Epsilon)) ? Math.Sqrt(num8) : Math.Sqrt(Epsilon));
 					num15 -= num15 * num17;
 					num16 += num16 * num17;
-					QuadraticDivide(m, num15, num16, p, l, n, o);
+					QuadraticDivide(m, num15, num16, p, l, ref n, ref o);
 					for (int i2 = 0; i2 <= 4; i2++)
 					{
-						num3 = CalculateScalars(d, n, o, r, s, t, u, v, w, x, y, z, aa, num15, num16, q);
+						num3 = CalculateScalars(d, n, o, ref r, ref s, ref t, ref u, ref v, ref w, ref x, ref y, ref z, aa, num15, num16, q);
 						NextPolynomial(d, num3, n, o, r, s, t, aa, q, l);
 					}
 					num2 = 1;
 					num4 = 0;
 				}
 				num7 = num6;
-				num3 = CalculateScalars(d, n, o, r, s, t, u, v, w, x, y, z, aa, num15, num16, q);
+				num3 = CalculateScalars(d, n, o, ref r, ref s, ref t, ref u, ref v, ref w, ref x, ref y, ref z, aa, num15, num16, q);
 				NextPolynomial(d, num3, n, o, r, s, t, aa, q, l);
-				num3 = CalculateScalars(d, n, o, r, s, t, u, v, w, x, y, z, aa, num15, num16, q);
-				NewEstimate(num3, num10, num13, n, r, s, t, o, u, v, x, y, z, num15, num16, aa, d, p);
+				num3 = CalculateScalars(d, n, o, ref r, ref s, ref t, ref u, ref v, ref w, ref x, ref y, ref z, aa, num15, num16, q);
+				NewEstimate(num3, ref num10, ref num13, n, r, s, t, o, u, v, x, y, z, num15, num16, aa, d, p);
 				// A zero estimate ends the loop.
 				if (num13 != 0.0)
 				{
@@ -704,7 +704,7 @@ namespace Geometry
 			while (num13 != 0.0);
 		}
 
-		private static void RealIteration(int d, int e, double f, int g, double[] h, int i, double[] j, double k, double l, double[] m, double[] n)
+		private static void RealIteration(ref int d, ref int e, ref double f, int g, double[] h, int i, double[] j, ref double k, ref double l, double[] m, double[] n)
 		{
 			int num = 0;
 			int num2 = 0;
@@ -799,7 +799,7 @@ namespace Geometry
 			l = 0.0;
 		}
 
-		private static void SolveQuadratic(double d, double e, double f, double g, double h, double i, double j)
+		private static void SolveQuadratic(double d, double e, double f, ref double g, ref double h, ref double i, ref double j)
 		{
 			double num = 0.0;
 			double num2 = 0.0;
