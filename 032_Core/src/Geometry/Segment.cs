@@ -122,7 +122,7 @@ namespace Geometry
                     double q = System.Math.Cos(System.Math.Asin(j));
                     // Both chord ends are kept only when their angle lies in the arc's range and
                     // they are ahead of Start.
-                    Vector p = l + End * q * cu.Radius;
+                    Vector p = l + End.Normalized() * q * cu.Radius;
                     double r = cu.AngleOf(p);
                     Vector o;
                     double n;
@@ -131,7 +131,7 @@ namespace Geometry
                         HitKind s = (!IsAtEnd(p, d)) ? HitKind.Eq : HitKind.Es;
                         bos.Add(new Intersection2(s, p));
                     }
-                    o = l + End * -1d * q * cu.Radius;
+                    o = l + End.Normalized() * -1d * q * cu.Radius;
                     n = cu.AngleOf(o);
                     if (AngleRange.NormalizeRange(d.Metadata()).Contains(n) && o != null && IsAhead(o))
                     {
