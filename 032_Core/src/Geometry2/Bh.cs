@@ -86,7 +86,7 @@ namespace Geometry2
             if (angle <= 90.001 ||
                 angle >= 180)
             {
-                if (angle >= 89.999 || 
+                if ((angle >= 89.999 && angle <= 90.001) || 
                     angle <= 0)
                 {
                     ang = 0;
