@@ -381,6 +381,10 @@ namespace Geometry2
         /// </summary>
         public virtual SnapPoint SampleAt(double parameter)
         {
+            if (!this.intervalsAssigned)
+            {
+                this.AssignIntervals();
+            }
             SnapPoint snap = new SnapPoint();
             double length = 0.0;
             foreach (Segment current in this.segments.Values)
