@@ -159,9 +159,13 @@ namespace Geometry2
 		{
 			Vector2D offset = Vector2D.Subtract(point, ellipse.Center());
 			Vector2D minor = ellipse.ScaledPerpendicular();
-			// Difference of the semi-axis lengths; a circle gives zero and the quartic
-			// coefficients divide by it.
-			double num = Vector2D.Magnitude(ellipse.Axis()) - Vector2D.Magnitude(minor);
+			// Difference of the squared semi-axis lengths; a circle gives zero and is handled
+			// directly because the quartic coefficients divide by it.
+			double num = Vector2D.SquaredLength(ellipse.Axis()) - Vector2D.SquaredLength(minor);
+			if (num == 0.0)
+			{
+				return ellipse.Center() + (Vector2D.SquaredLength(offset) > 0.0 ? Vector2D.Unit(offset) * Vector2D.Magnitude(ellipse.Axis()) : ellipse.Axis());
+			}
 			double num2 = -Vector2D.Dot(offset, ellipse.Axis());
 			double num3 = -Vector2D.Dot(offset, minor);
 			double[] array = new double[4];
