@@ -125,6 +125,7 @@ namespace Geometry2 {
 			}
 		}
 		private TFlex.Model.Model2D.Outline outline; // outline of  eliplse
+		private bool centerBased;
 		/// <summary>
 		/// Konstruktor
 		/// </summary>
@@ -153,6 +154,7 @@ namespace Geometry2 {
 			} else {
 				focus1 = (TFlex.Drawing.Point)first;
 				center = (TFlex.Drawing.Point)second;
+				centerBased = true;
 				sumDistance = distance;
 				// With fromCenter, the second vector is the centre and the first is the vertex
 				// point used later by EllipseOutline.
@@ -170,9 +172,9 @@ namespace Geometry2 {
 		/// Zeichnet die Ellipse nach Vorgabe der Ellipsen-Geometrie
 		/// </summary>
 		public TFlex.Model.Model2D.Outline CreateOutline (TFlex.Model.Document document, TFlex.Model.Page page) {
-			// The two-focus branch is always taken, since a Point's ToString never returns null; a
+			// The two-focus branch is taken unless the profile was built from a centre; a
 			// zero sumDistance skips drawing and returns the previous outline, or null.
-			if (focus1.ToString () != null && focus2.ToString () != null && sumDistance != 0) {
+			if (!centerBased && focus1.ToString () != null && focus2.ToString () != null && sumDistance != 0) {
 				TFlex.Model.Model2D.FreeNode firstNode = new TFlex.Model.Model2D.FreeNode (document, (TFlex.Model.Parameter)focus1.X, (TFlex.Model.Parameter)focus1.Y);
 				firstNode.Page = page;
 				firstNode.Regenerate (false);
