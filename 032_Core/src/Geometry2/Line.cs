@@ -13,6 +13,8 @@ namespace Geometry2
 
 		private Vector2D direction;
 
+		private const double MachineEpsilon = 2.220446049250313E-16;
+
 		[SpecialName]
 		public Point Origin()
 		{
@@ -73,7 +75,7 @@ namespace Geometry2
 			Vector2D offset = Vector2D.Subtract(second.Origin(), first.Origin());
 			double num = Vector2D.Cross(x, a);
 			// Nonzero cross product means the lines are not parallel and meet in one point.
-			if (MathUtil.Square(num) > MathUtil.Square(double.Epsilon))
+			if (MathUtil.Square(num) > MathUtil.Square(MachineEpsilon))
 			{
 				double num2 = Vector2D.Cross(offset, a) / num;
 				obj.Punkt(first.Origin() + x * num2);
@@ -82,7 +84,7 @@ namespace Geometry2
 			{
 				// Parallel lines are treated as overlapping only when the origin offset also lies
 				// along the direction; otherwise the result stays empty.
-				if (MathUtil.Square(Vector2D.Cross(offset, x)) > MathUtil.Square(double.Epsilon) * Vector2D.SquaredLength(offset))
+				if (MathUtil.Square(Vector2D.Cross(offset, x)) > MathUtil.Square(MachineEpsilon) * Vector2D.SquaredLength(offset))
 				{
 					return obj;
 				}
