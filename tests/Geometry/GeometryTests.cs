@@ -70,6 +70,22 @@ namespace SteelPlugin.Tests.Geometry
         }
 
         [Fact]
+        public void InverseOfAMatrixWithZeroInTheFirstPivotLeavesTheMatrixAsItWas()
+        {
+            // [[0,1,0],[2,0,0],[0,0,4]] maps (x,y,z) to (y,2x,4z), so its inverse maps (u,v,w) to (v/2,u,w/4):
+            // [[0,0.5,0],[1,0,0],[0,0,0.25]]. Row 0 takes its pivot from row 1, the only row with a nonzero first entry.
+            var matrix = new Geometry2.Matrix(new[] { new[] { 0.0, 1, 0 }, new[] { 2.0, 0, 0 }, new[] { 0.0, 0, 4 } });
+            var inverse = matrix.Inverse();
+            var expected = new[] { new[] { 0.0, 0.5, 0 }, new[] { 1.0, 0, 0 }, new[] { 0.0, 0, 0.25 } };
+            for (int row = 0; row < 3; row++)
+                for (int column = 0; column < 3; column++)
+                    Assert.Equal(expected[row][column], inverse.GetValue(row, column).Value, Digits);
+            Assert.Equal(1.0, matrix.GetValue(0, 1).Value);
+            Assert.Equal(2.0, matrix.GetValue(1, 0).Value);
+            Assert.Equal(4.0, matrix.GetValue(2, 2).Value);
+        }
+
+        [Fact]
         public void EllipseBecomesConicCoefficients()
         {
             // Centre (1,2), axes 4 and 2: (x-1)²/4 + (y-2)² - 1 = 0.25x² + y² - 0.5x - 4y + 3.25.

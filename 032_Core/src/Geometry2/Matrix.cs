@@ -77,16 +77,45 @@ namespace Geometry2
                 var sumBackward = 0d;
                 for (var column = 0; column < columnCount; column++)
                 {
-                    // Sums of wrapped diagonal products (Sarrus rule); for 2x2 [[a,b],[c,d]] this
-                    // gives (ad+bc)-(ad+bc)=0.
+                    // Sums of wrapped diagonal products (Sarrus rule), used for 3x3 only.
                     sumForward += DiagonalProduct(column, true);
                     sumBackward += DiagonalProduct(column, false);
                 }
 
-                result = sumForward - sumBackward;
+                // The wrapped-diagonal rule holds only for 3x3; other sizes use elimination.
+                result = columnCount == 3 ? sumForward - sumBackward : EliminationDeterminant();
             }
 
             return result;
+        }
+
+        private double EliminationDeterminant()
+        {
+            var copy = Clone();
+            var determinant = 1.0;
+            for (var index = 0; index < rowCount; index++)
+            {
+                var pivotRow = index;
+                for (var candidate = index + 1; candidate < rowCount; candidate++)
+                {
+                    if (Math.Abs(copy.values[candidate][index]) > Math.Abs(copy.values[pivotRow][index]))
+                        pivotRow = candidate;
+                }
+
+                if (copy.values[pivotRow][index] == 0.0)
+                    return 0.0;
+                if (pivotRow != index)
+                {
+                    copy.SwapRows(index, pivotRow);
+                    determinant = -determinant;
+                }
+
+                determinant *= copy.values[index][index];
+                for (var row = index + 1; row < rowCount; row++)
+                    copy.SubtractFromRow(copy.GetScaledRow(index, copy.values[row][index] / copy.values[index][index]), row);
+            }
+
+            return determinant;
         }
 
         /// <summary>
@@ -374,6 +403,7 @@ namespace Geometry2
             {
                 // Gauss-Jordan: every row operation on this matrix is repeated on result, which
                 // starts as identity.
+                var original = values.ConvertAll(line => new List<double>(line));
                 result = Matrix.Identity(columnCount, rowCount);
                 for (var index = 0; index < columnCount; index++)
                 {
@@ -384,9 +414,9 @@ namespace Geometry2
                         var swapIndex = -1;
                         for (var candidate = index + 1; candidate < rowCount; candidate++)
                         {
-                            // Only a positive diagonal entry of a later row is taken as the swap
-                            // candidate.
-                            if (values[candidate][candidate] > 0d)
+                            // Only a nonzero entry of a later row in the pivot column is taken as
+                            // the swap candidate.
+                            if (values[candidate][index] != 0d)
                             {
                                 swapIndex = candidate;
                                 break;
@@ -465,10 +495,10 @@ namespace Geometry2
                     }
                 }
 
-                // Both matrices are cleaned; this instance has been reduced in place and no longer
-                // holds its old values.
+                // Both matrices are cleaned; this instance then gets its old values back.
                 result.RoundTinyValues();
                 RoundTinyValues();
+                values = original;
             }
 
             return result;
@@ -572,8 +602,8 @@ namespace Geometry2
             Vector result = null;
             if (left.columnCount == right.Count)
             {
-                // Result length is columnCount; this fits the row count only for square matrices.
-                result = new Vector(left.columnCount);
+                // Result length is the row count.
+                result = new Vector(left.rowCount);
                 for (var row = 0; row < left.rowCount; row++)
                 {
                     var sum = 0.0;
@@ -592,6 +622,7 @@ namespace Geometry2
         /// </summary>
         /// <param name="left">Spalte</param>
         /// <param name="right">Matrix</param>
+        // The vector is taken as a column and turned by the matrix: the product is matrix * vector.
         public static Vector operator *(Vector left, Matrix right) => right * left;
 
         /// <summary>
@@ -609,9 +640,8 @@ namespace Geometry2
             Matrix result = null;
             if (left.columnCount == right.rowCount)
             {
-                // The result is sized by the larger column count; any extra columns keep their
-                // identity values.
-                result = new Matrix(left.columnCount >= right.columnCount ? left.columnCount : right.columnCount, left.rowCount);
+                // The result has the column count of the right matrix.
+                result = new Matrix(right.columnCount, left.rowCount);
                 // neue Zeilen durchlaufen
                 for (var column = 0; column < right.columnCount; column++)
                 {
