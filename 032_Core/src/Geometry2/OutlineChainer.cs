@@ -166,7 +166,7 @@ namespace Geometry2
                 this.chains = result;
             }
             else if (segments.Count == 1)
-                this.chains.Add(0, segments);
+                this.chains = new Dictionary<int, List<OutlineBase>> { { 0, segments } };
         }
 
         public void Verify(double tolerance)
@@ -208,13 +208,12 @@ namespace Geometry2
             foreach (var chain in this.chains)
             {
                 var chainSegments = (List<OutlineBase>)chain.Value;
-                var closeChain = false;
-                // The closed check runs over all chains, so one closed chain marks every chain
-                // closed.
                 if (!this.isClosed)
                     this.CheckClosed(tolerance);
-                if (this.isClosed)
-                    closeChain = true;
+                // A chain is closed back to its first node when, as in CheckClosed, its last
+                // segment's free end lies on its first segment's start.
+                var last = chainSegments[chainSegments.Count - 1];
+                var closeChain = !chainSegments[0].IsReversed() && global::GeometryTools.GeometryMath.DistanceTo(last.IsReversed() ? last.StartPoint() : last.EndPoint(), chainSegments[0].StartPoint()) <= tolerance;
                 Node Node1 = null;
                 Node Node2 = null;
                 Node Node3 = null;
@@ -223,7 +222,7 @@ namespace Geometry2
                     TFlex.Model.Model2D.Outline outline = null;
                     if (index == 0)
                         outline = chainSegments[index].CreateOutline(document, page, Node2, out Node2, out Node1);
-                    else if (index == this.segments.Count - 1 & closeChain)
+                    else if (index == chainSegments.Count - 1 & closeChain)
                         outline = chainSegments[index].CreateOutline(document, page, Node2, out Node2, out Node3, Node1);
                     else
                         outline = chainSegments[index].CreateOutline(document, page, Node2, out Node2, out Node3);
