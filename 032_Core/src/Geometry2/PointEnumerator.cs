@@ -229,6 +229,11 @@ namespace Geometry2
                         }
                     }
 
+                    if (this.f_last == item)
+                    {
+                        this.f_last = p;
+                    }
+
                     this.RecalculateExtent(false);
 
                     break;
@@ -494,7 +499,7 @@ namespace Geometry2
                 {
                     result = true;
                 }
-                else if (inter.Kind != HitKind.EU)
+                else if (inter.Kind == HitKind.EU)
                 {
                     result = point.DistanceTo(inter.Point) <= RouteTolerance.Tolerance;
                 }
