@@ -103,12 +103,12 @@ namespace Geometry2
         }
 
         /// <summary>
-        /// Throws if size exceeds Count, because it reads values[i] for each new index.
+        /// Copies the shared components; any new entries beyond Count stay 0.
         /// </summary>
         public Vector Resize(int size)
         {
             Vector vector = new Vector(size);
-            for (int i = 0; i < size; i++)
+            for (int i = 0; i < size && i < values.Count; i++)
             {
                 vector.values[i] = values[i];
             }
@@ -172,15 +172,15 @@ namespace Geometry2
         }
 
         /// <summary>
-        /// Compares lengths, not counts, and loops up to the length value as an index bound. It
-        /// returns NaN when the lengths differ.
+        /// Compares counts and sums every component except the last. It
+        /// returns NaN when the counts differ.
         /// </summary>
         public static double operator *(Vector left, Vector right)
         {
-            if (left.Length == right.Length)
+            if (left.Count == right.Count)
             {
                 double sum = 0.0;
-                for (int i = 0; i < left.Length && i < right.Length; i++)
+                for (int i = 0; i < left.Count - 1; i++)
                 {
                     sum += left[i] * right[i];
                 }
