@@ -86,6 +86,15 @@ namespace SteelPlugin.Tests.Geometry
         }
 
         [Fact]
+        public void AngleRangeAboveAFullTurnHoldsTheAnglesOfItsNormalizedForm()
+        {
+            // 2π+1 .. 2π+2 is the turn from 1 to 2 rad: 1.5 lies in it, 2.5 does not.
+            var range = new Core.ParameterRange(2 * Math.PI + 1, 2 * Math.PI + 2);
+            Assert.True(GeometryTools.IntervalHelpers.Contains(range, 1.5));
+            Assert.False(GeometryTools.IntervalHelpers.Contains(range, 2.5));
+        }
+
+        [Fact]
         public void EllipseBecomesConicCoefficients()
         {
             // Centre (1,2), axes 4 and 2: (x-1)²/4 + (y-2)² - 1 = 0.25x² + y² - 0.5x - 4y + 3.25.

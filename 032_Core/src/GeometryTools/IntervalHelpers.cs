@@ -51,6 +51,7 @@ namespace GeometryTools {
 				if (range.Start < 2 * System.Math.PI && range.End > 2 * System.Math.PI) {
 					return range.Start <= value && value <= 2 * System.Math.PI || 0 <= value && range.End - 2 * System.Math.PI >= value;
 				}
+				interval = range;
 			}
 
 			if (interval.Start <= interval.End) {
