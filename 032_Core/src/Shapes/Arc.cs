@@ -272,7 +272,7 @@ namespace Shapes
         }
 
         /// <summary>
-        /// Maps a span parameter linearly to an angle offset from zero, not from angles.Start.
+        /// Maps a span parameter linearly to an angle offset from angles.Start.
         /// </summary>
         public override SnapPoint SampleTangent(double parameter)
         {
@@ -280,7 +280,7 @@ namespace Shapes
             {
                 if (span.Start <= parameter || span.End >= parameter)
                 {
-                    double angle = (angles.End - angles.Start) / (span.End - span.Start) * (parameter - span.Start);
+                    double angle = angles.Start + (angles.End - angles.Start) / (span.End - span.Start) * (parameter - span.Start);
                     return SampleAt(angle);
                 }
                 return null;
