@@ -168,14 +168,14 @@ namespace Shapes
 
 		/// <summary>
 		/// ch is a fraction of a full turn. Parameter becomes that fraction of the perimeter. The
-		/// angle is converted to degrees before PointAt.
+		/// angle is passed to PointAt in radians and kept in degrees as StartParameter.
 		/// </summary>
 		public override SnapPoint SampleAt(double ch)
 		{
 			SnapPoint bs = new SnapPoint();
 			double ll = Perimeter * ch;
 			double chw = AngleExtensions.ToDegrees(2 * Math.PI * ch);
-			TFlex.Drawing.Point point = (TFlex.Drawing.Point)ellipse.PointAt(chw);
+			TFlex.Drawing.Point point = (TFlex.Drawing.Point)ellipse.PointAt(2 * Math.PI * ch);
 			bs.Position = (Vector2D)point;
 			bs.IsTangent = false;
 			bs.StartParameter = chw;
