@@ -81,7 +81,7 @@ namespace Shapes
             // Domain's [0, 2 * PI].
             var cos = (xDir.Normalized() * pt2.Normalized());
             var dot = System.Math.Round((v1 * pt2.Normalized()), 5);
-            double param = System.Math.Acos(cos);
+            double param = System.Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, cos)));
 
             // Rounding to five places keeps points numerically on the x-axis from flipping to a
             // negative angle.
@@ -163,8 +163,10 @@ namespace Shapes
         public bool IsCoaxial(CircleAxis circle)
         {
             var dot = Normal * circle.Normal;
-            // Normals within 1e-05 of parallel or antiparallel both count as coaxial.
-            if ((1 - System.Math.Abs(dot)) < 1e-05)
+            // Normals within 1e-05 of parallel or antiparallel both count as coaxial when the
+            // other center lies on this axis.
+            Point3D onAxis = new AxisFrame(Center, Normal).ClosestPoint(circle.Center);
+            if ((1 - System.Math.Abs(dot)) < 1e-05 && circle.Center.Distance(onAxis) < 1e-05)
                 return true;
             return false;
         }
