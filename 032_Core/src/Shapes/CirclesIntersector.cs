@@ -204,14 +204,18 @@ namespace Core
                 if (joinResult == null)
                 {
                     // Otherwise the angle range is halved and each half is searched in turn;
-                    // recursion ends when a half has no projected contacts.
+                    // recursion ends when a half has no projected contacts or the range can no
+                    // longer be split.
                     var splitpar = StartAngle + ((EndAngle - StartAngle) / 2);
-                    var middle = new CurveSegment(c1, c2, StartAngle, splitpar);
-                    joinResult = middle.FindContact(c, tolerance);
-                    if (joinResult == null)
+                    if (splitpar > StartAngle && splitpar < EndAngle)
                     {
-                        var left = new CurveSegment(c1, c2, splitpar, EndAngle);
-                        joinResult = left.FindContact(c, tolerance);
+                        var middle = new CurveSegment(c1, c2, StartAngle, splitpar);
+                        joinResult = middle.FindContact(c, tolerance);
+                        if (joinResult == null)
+                        {
+                            var left = new CurveSegment(c1, c2, splitpar, EndAngle);
+                            joinResult = left.FindContact(c, tolerance);
+                        }
                     }
                     if (joinResult == null)
                     {
