@@ -338,7 +338,7 @@ namespace Shapes
             {
                 nextNode = last;
             }
-            firstNode = first;
+            firstNode = Reversed() ? last : first;
             return threePointArcOutline;
         }
 
@@ -393,7 +393,7 @@ namespace Shapes
             {
                 nextNode = last;
             }
-            firstNode = first;
+            firstNode = Reversed() ? last : first;
             return threePointArcOutline;
         }
     }

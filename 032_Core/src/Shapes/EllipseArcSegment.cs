@@ -231,7 +231,7 @@ namespace Shapes
                 (Node1, Node2) = (Node2, Node1);
             // lastNode is the node the next segment will attach to.
             lastNode = base.IsReversed() ? Node1 : Node2;
-            firstNode = Node1;
+            firstNode = base.IsReversed() ? Node2 : Node1;
             return (Outline)outline;
         }
     }

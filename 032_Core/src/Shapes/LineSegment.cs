@@ -93,7 +93,7 @@ namespace Shapes
             outline.Regenerate(false);
             // The next segment attaches to lastNode, which is the first node when reversed.
             lastNode = this.IsReversed() ? first : second;
-            firstNode = first;
+            firstNode = this.IsReversed() ? second : first;
             return outline;
         }
 
@@ -138,10 +138,10 @@ namespace Shapes
             for (var current = 0; current <= polyline.Count - 1; current++)
             {
                 var next = current + 1;
-                // On the last vertex a closed polyline wraps to vertex 0; an open one adds no
-                // segment, so n points give n-1 segments.
+                // On the last vertex no segment is added: a closed polyline already ends on vertex 0,
+                // and an open one gives n-1 segments for n points.
                 if (current == polyline.Count - 1 & closed)
-                    next = 0;
+                    next = -1;
                 else if (current == polyline.Count - 1)
                     next = -1;
                 if (next == -1)

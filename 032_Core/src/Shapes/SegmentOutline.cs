@@ -318,7 +318,7 @@ namespace Shapes
             {
                 nextNode = node2;
             }
-            firstNode = node;
+            firstNode = Reversed() ? node2 : node;
             return constructionOutline;
         }
 
@@ -371,7 +371,7 @@ namespace Shapes
             {
                 nextNode = node2;
             }
-            firstNode = node;
+            firstNode = Reversed() ? node2 : node;
             return constructionOutline;
         }
     }
