@@ -142,11 +142,11 @@ namespace Shapes
                 // 0.5 gives 2.5.
                 num2 = this.Length() / (this.span.End - this.span.Start) * (interval.Start - this.span.Start);
                 // When the flag is set the offset is measured back from the end point, and the
-                // piece is then laid forward along the unit direction from there.
+                // piece is then laid back toward the start point from there.
                 if (this.inverted)
                 {
                     start = (Point)((Vector2D)this.line.End() - this.line.UnitDirection() * num2);
-                    end = start + this.line.UnitDirection() * num;
+                    end = start + this.line.UnitDirection() * -num;
                 }
                 else
                 {
