@@ -83,9 +83,10 @@ namespace DocumentAccess
                         }
                         else
                         {
-                            // The unsaved document is closed but still returned, so callers get a
-                            // non-null value here.
+                            // The unsaved document is closed and null is returned to callers
+                            // here.
                             prescription.Close();
+                            prescription = null;
                             _logger.Info("Чертеж не сохранен. Документ нового профиля не создан");
                         }
                     }
