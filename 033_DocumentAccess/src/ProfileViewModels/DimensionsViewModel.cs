@@ -237,6 +237,7 @@ namespace ProfileViewModels
                     return;
                 case ProfileKind.BentEqualAngle:
                     this.FlangeThicknessSetting.IsApplicable = true;
+                    this.RadiusSetting.IsApplicable = true;
                     this.HeightSetting.IsApplicable = true;
                     return;
                 case ProfileKind.EqualAngle:
