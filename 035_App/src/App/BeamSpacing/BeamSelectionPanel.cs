@@ -10,24 +10,24 @@ namespace App.BeamSpacing
         public void AttachFirst(ModelObject modelObject)
         {
             // Detaches objects from all items, except that the feature panel's own AttachedObjects
-            // list is skipped, then calls Detach on the feature panel.
+            // list is skipped, then calls Attach on the feature panel.
             DetachModelObjects(this.items, new object[] { ((SelectionItem<Tier>)this.featurePanel).AttachedObjects });
 
-            ((SelectionItem<Tier>)this.featurePanel).Detach(modelObject);
+            ((SelectionItem<Tier>)this.featurePanel).Attach(modelObject);
         }
 
         public void AttachSecond(ModelObject modelObject)
         {
             DetachModelObjects(this.items, new object[] { ((SelectionItem<Tier>)this.sketchPanel).AttachedObjects });
 
-            ((SelectionItem<Tier>)this.sketchPanel).Detach(modelObject);
+            ((SelectionItem<Tier>)this.sketchPanel).Attach(modelObject);
         }
 
         public void AttachThird(ModelObject modelObject)
         {
             DetachModelObjects(this.items, new object[] { ((SelectionItem<Tier>)this.assemblyPanel).AttachedObjects });
 
-            ((SelectionItem<Tier>)this.assemblyPanel).Detach(modelObject);
+            ((SelectionItem<Tier>)this.assemblyPanel).Attach(modelObject);
         }
 
         private FeatureListPanel featurePanel;
