@@ -269,10 +269,10 @@ namespace BendedMetalFavorites
             }
             this.fourthRow.Add(modelObject);
         }
-        public void AppendFirstRowObject(ModelObject modelObject) => this.firstRow.RemoveObject(modelObject);
-        public void AppendSecondRowObject(ModelObject modelObject) => this.secondRow.RemoveObject(modelObject);
-        public void AppendThirdRowObject(ModelObject modelObject) => this.thirdRow.RemoveObject(modelObject);
-        public void AppendFourthRowObject(ModelObject modelObject) => this.fourthRow.RemoveObject(modelObject);
+        public void AppendFirstRowObject(ModelObject modelObject) => this.firstRow.Add(modelObject);
+        public void AppendSecondRowObject(ModelObject modelObject) => this.secondRow.Add(modelObject);
+        public void AppendThirdRowObject(ModelObject modelObject) => this.thirdRow.Add(modelObject);
+        public void AppendFourthRowObject(ModelObject modelObject) => this.fourthRow.Add(modelObject);
         /// <summary>
         /// Returns null when nothing is selected, or when the selection is neither a workplane nor
         /// a reference to a model face.
