@@ -565,7 +565,7 @@ namespace BendedMetalFavorites
                 // When editing a fragment within an assembly, the pick is turned into a reference
                 // in the assembly document; otherwise topology references are re-created in the
                 // clicked document.
-                if ((assemblyContextData != null) && (assemblyContextData.AssemblyDocument != assemblyContextData.FragmentDocument))
+                if ((selectedObject != null) && (assemblyContextData != null) && (assemblyContextData.AssemblyDocument != assemblyContextData.FragmentDocument))
                 {
                     selectedObject = !(selectedObject is TopolReference) ? selectedObject.CreateReference(assemblyContextData.AssemblyDocument) : (selectedObject as TopolReference).Topol.CreateReference(assemblyContextData.AssemblyDocument);
                 }
