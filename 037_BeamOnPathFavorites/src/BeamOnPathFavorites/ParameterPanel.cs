@@ -165,14 +165,15 @@ namespace BeamOnPathFavorites
             ((IBoundElement<ModelObject>)Binding()).BindElement(element);
 
             // After each bind the state gets the binding's complete element list, not just the new
-            // element. UnbindElement does not do this, so the state keeps removed elements until
-            // the next bind.
+            // element. UnbindElement does the same after each unbind.
             state.SetElements(((IBoundElement<ModelObject>)Binding()).GetElements());
         }
 
         public void UnbindElement(TFlex.Model.ModelObject element)
         {
             ((IBoundElement<ModelObject>)Binding()).UnbindElement(element);
+
+            state.SetElements(((IBoundElement<ModelObject>)Binding()).GetElements());
         }
 
         /// <summary>
