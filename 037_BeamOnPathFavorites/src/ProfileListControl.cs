@@ -169,6 +169,7 @@ public class ProfileListControl : F.Fi<SimpleListControl>
         TFlex.Dialogs.Icon g = new TFlex.Dialogs.Icon(new System.Drawing.Icon(IconResources.By(), d, d));
         TFlex.Dialogs.Icon h = new TFlex.Dialogs.Icon(new System.Drawing.Icon(IconResources.Bx(), d, d));
         TFlex.Dialogs.Icon i = new TFlex.Dialogs.Icon(new System.Drawing.Icon(IconResources.M(), d, d));
+        this.A().RowCount = 0;
         foreach (ObjectEventArgs k in this.GetProfileSource().A())
         {
             // Items whose name is empty get no row.
@@ -176,8 +177,8 @@ public class ProfileListControl : F.Fi<SimpleListControl>
             {
                 SimpleListControl m = this.A();
                 int l;
-                // Rows are appended to the existing count, so the caller has to clear the list
-                // before refreshing or the rows would repeat.
+                // Rows are appended to the existing count, which is reset to zero before the
+                // loop so the rows do not repeat.
                 m.RowCount = (l = m.RowCount) + 1;
                 this.A().SetContent(e, 0, k.B());
                 this.A().SetIcon(e, 1, f);
