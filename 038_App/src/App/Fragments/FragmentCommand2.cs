@@ -118,7 +118,10 @@ namespace App.Fragments
         {
             // Remembers the current mode so that committing a property or cancelling placement
             // returns to it instead of always going back to Mode0.
-            previousMode = mode;
+            if (mode != Mode.Mode1)
+            {
+                previousMode = mode;
+            }
             mode = Mode.Mode1;
             A((int)mode);
             UpdateAutomenu();
