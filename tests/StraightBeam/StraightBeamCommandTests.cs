@@ -188,6 +188,21 @@ namespace SteelPlugin.Tests.StraightBeam
         }
 
         [Fact]
+        public void TheLengthFieldStaysOpenAfterALengthIsGiven()
+        {
+            using (var beamProfile = new BeamProfile(started))
+            {
+                CommandState state = Send(Document3D(), Place);
+                Choose(state, beamProfile.Profile);
+                NumericInputControl length = Controls(state).OfType<NumericInputControl>().Single();
+
+                length.Value = 750;
+                Assert.True(length.IsEnabled);
+                Press(state, KeyCode.Escape);
+            }
+        }
+
+        [Fact]
         public void TheBeamsPickedAreGivenTheProfileChosenInTheirPropertiesWindow()
         {
             using (var first = new BeamProfile(started))

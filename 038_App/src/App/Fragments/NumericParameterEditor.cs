@@ -60,10 +60,16 @@ namespace App.Fragments
       {
         return;
       }
-      // The control is deactivated before the value is written, so it stays inactive after every
-      // accepted edit until SetActive(true) is called.
+      // The control is deactivated while the value is written and reactivated once it is stored.
       SetActive(false);
-      ParameterValues.A(editor.BeamParameter, input);
+      try
+      {
+        ParameterValues.A(editor.BeamParameter, input);
+      }
+      finally
+      {
+        SetActive(true);
+      }
       // Copying the delegate to a local before the null check keeps a handler removed meanwhile
       // from turning the call into a null dereference.
       EventHandler<ParameterEventArgs> handler = ParameterChanged;
