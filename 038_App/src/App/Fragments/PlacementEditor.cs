@@ -391,6 +391,9 @@ namespace App.Fragments
         public void Deactivate()
         {
             SetIsActive(false);
+            if (_boxManipulator != null) _boxManipulator.Visible = false;
+            if (_lengthManipulator != null) _lengthManipulator.Visible = false;
+            if (_rotateManipulator != null) _rotateManipulator.Visible = false;
         }
 
         /// <summary> 
@@ -508,6 +511,7 @@ namespace App.Fragments
         /// </summary> 
         public void Dispose()
         {
+            DetachFromReference();
             if (_boxManipulator != null)
             {
                 _boxManipulator.Visible = false;
@@ -678,8 +682,8 @@ namespace App.Fragments
             LcsChanged?.Invoke(this, _direction.R());
             // The manipulator is bound again after the rebase because the transformation groups of
             // the object were replaced.
-            _rotateManipulator.SetObject(_direction.R());
-            _rotateManipulator.SetParentObject(_direction.R());
+            _rotateManipulator?.SetObject(_direction.R());
+            _rotateManipulator?.SetParentObject(_direction.R());
             _doc.ApplyChanges();
         }
 
@@ -742,6 +746,7 @@ namespace App.Fragments
             // Attaching to itself is ignored, since it would subscribe the editor to its own
             // events.
             if (caller._id == _id) return;
+            DetachFromReference();
             _referenceObject = caller;
 
             _isChained = _referenceObject.GetIsChained();
@@ -771,6 +776,18 @@ namespace App.Fragments
             _direction.Y();
             _direction.A(false);
             RefreshManipulators();
+        }
+
+        private void DetachFromReference()
+        {
+            if (_referenceObject == null) return;
+            _referenceObject.RemoveLayoutChangedHandler(OnReferenceLayoutChanged);
+            _referenceObject.RemoveFrameChangedHandler(OnReferenceFrameChanged);
+            _referenceObject.RemovePointChangedHandler(OnReferencePointChanged);
+            _referenceObject.RemoveValueAppliedHandler(OnReferenceValueApplied);
+            _referenceObject.RemoveDirectionChangedHandler(OnReferenceDirectionChanged);
+            _referenceObject.RebaseRequested -= OnReferenceRebased;
+            _referenceObject.ChainApplied -= OnReferenceChainApplied;
         }
 
         private void OnReferenceDirectionChanged(object sender, EventArgs e)
@@ -1338,6 +1355,7 @@ namespace App.Fragments
             // The caller's own transformations are cleared and applied before the others bind to
             // its coordinate system.
             caller._direction.R().Transformations.DeleteAllBaseTransfGroups();
+            caller._direction.R().Transformations.AddBaseTransfGroup();
             caller._doc.ApplyChanges();
             foreach (var oneItem in otherTransformationObject)
             {
