@@ -208,8 +208,11 @@ namespace SteelPlugin.Tests.Gratings
                 // catalogue, so a profile is chosen in the panel first
                 var element = running.PropertiesWindow.Forms.SelectMany(f => f.Controls).OfType<GridControl>().Single(g => g.Name == "ElementPanel");
                 ((SelectControl)element.GetControl(0, 0)).SelectedIndex = 0;
+                int steps = document.UndoSteps.Count;
                 running.OnKeyPressed(new KeyEventArgs { Code = KeyCode.F5, State = KeyEventArgs.KeyState.KeyUp });
-                Assert.False(document.IsChanging());
+                // the placement's change block ended (one undo step), and a fresh one is open for the next placement
+                Assert.Equal(steps + 1, document.UndoSteps.Count);
+                Assert.True(document.IsChanging());
                 Assert.Same(placed, document.GetObjects().OfType<Fragment3D>().Single());
             }
         }

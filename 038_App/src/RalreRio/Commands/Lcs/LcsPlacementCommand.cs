@@ -290,13 +290,16 @@ internal class LcsPlacementCommand : PlacementCommandBase {
           Application.ShowHelp();
           break;
         // F5 commits the open change set and the favourite edits, then, if anything was placed,
-        // cancels the now-empty set and reopens a fresh one so the next beam starts clean.
+        // cancels the now-empty set; a fresh one is always reopened so the next beam starts clean.
         case KeyCode.F5:
           favoriteEditor?.CommitChanges();
           GetDocument().ApplyChanges(true);
           GetDocument().EndChanges();
           if (disposables.Count > 0) {
             ResetState(shouldExitFromCurrentState);
+          }
+          else {
+            GetDocument().BeginChanges(CommonStrings.GetChangesName());
           }
           break;
         case KeyCode.Escape:
