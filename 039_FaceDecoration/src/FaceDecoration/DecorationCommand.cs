@@ -419,7 +419,8 @@ namespace FaceDecoration
                     modelObject = topolReference.Topol.CreateReference();
                 }
             }
-            // Point mode adds the picked cutter to the panel; plane mode removes it.
+            // Point mode adds the picked cutter to the panel's first list; plane mode adds it to the
+            // second (planes) list, which the window's RemoveObject fills.
             if (this.level == LevelKind.Second)
             {
                 this.propertiesWindow.AddObject(modelObject);
@@ -483,6 +484,7 @@ namespace FaceDecoration
                 if (item.GetFeatureKind() == FeatureKind.EntireSolid)
                 {
                     Curve axisCurve = item.GetAxisCurve();
+                    List<BasePlane> itemPlanes = new List<BasePlane>(planes);
                     IEnumerable<Curve> curves = item.GetCurves();
                     foreach (BaseFace face in faces)
                     {
@@ -525,13 +527,13 @@ namespace FaceDecoration
                             // The plane is tangent to the face at the hit point, with the face
                             // normal as its direction.
                             Plane plane = new Plane(face.Surface.Eval(uv), direction, direction.MakeOrtho());
-                            // Face planes are appended to the shared list, so later solid items
-                            // also get the tangent planes added for earlier ones.
-                            planes.Add(plane);
+                            // Face planes are appended to this item's own copy of the list, so
+                            // other solid items do not get them.
+                            itemPlanes.Add(plane);
                         }
                     }
                     // A null result leaves the item untouched.
-                    ConstructionResult result = item.Construct(planes, offset, GenerationMode.Both);
+                    ConstructionResult result = item.Construct(itemPlanes, offset, GenerationMode.Both);
                     if (result != null)
                     {
                         this.lastResult = result;
