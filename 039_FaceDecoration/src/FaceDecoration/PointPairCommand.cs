@@ -193,6 +193,8 @@ namespace FaceDecoration
 			document.Selection.DeselectAll();
 			document.CancelChanges();
 			this.state = (((this.firstItem != null) ? OptionState.Set : OptionState.Unset));
+			this.changesApplied = false;
+			document.BeginChanges(TooltipResources.mR());
 		}
 
 		protected override void OnCommandEvent(My args)
