@@ -305,13 +305,13 @@ namespace ParameterDialogs {
                 }
             }
 
-            // If qw > 0 and f() has at least h()-1 entries, the entry at qw-1 is shown. For
-            // example, qw = 3 reads f()[2]. When qw is 0, the first entry is read.
-            if (this.boltArray.A().f() != null && qw > 0 && Enumerable.Count(this.boltArray.A().f()) >= (this.boltArray.h() - 1))
+            // If qw > 0 and f() has at least qw entries, the entry at qw-1 is shown. For
+            // example, qw = 3 reads f()[2]. When qw is 0 and f() is not empty, the first entry is read.
+            if (this.boltArray.A().f() != null && qw > 0 && Enumerable.Count(this.boltArray.A().f()) >= qw)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().f()[qw - 1].c());
             }
-            else if (qw == 0)
+            else if (qw == 0 && this.boltArray.A().f() != null && Enumerable.Count(this.boltArray.A().f()) > 0)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().f()[0].c());
             }
