@@ -1088,7 +1088,7 @@ namespace ParameterDialogs
 			if (!IsRefreshing && base.RightCountCombo.A().A() != null)
 			{
 				model.C((int)base.RightCountCombo.A().A().Value);
-				model.A(model.J());
+				model.a(model.j());
 				PrefixLabel();
 				OnEnabledChanged();
 			}
