@@ -443,13 +443,13 @@ namespace ParameterDialogs
                        ?.Items?.Count() !=
                    0)
                 {
-                    this.ValueCombo
-                        .A()
-                        .A(ad);
-
                     var propCCB = this.ValueCombo
                                       .A()
                                       .SelectedIndex;
+
+                    this.ValueCombo
+                        .A()
+                        .A(ad);
                     var item = this.ValueCombo
                                    .A()
                                    .Items
@@ -890,9 +890,9 @@ namespace ParameterDialogs
                 return;
             }
 
-            // Mode-specific enabling runs first. The left and right count logic further down then
-            // overrides the per-row state of the left and right bindings in every mode, so rows
-            // disabled here for circular or custom can be re-enabled by the counts.
+            // Mode-specific enabling runs first. For the linear family the left and right count
+            // logic further down then overrides the per-row state of the left and right bindings;
+            // circular and custom return before it, so their disabled rows stay disabled.
             if((BoltArrayMode)this.ModeCombo
                    .A()
                    .A()
@@ -1025,6 +1025,20 @@ namespace ParameterDialogs
                     this.SetBindingEnabled(this.ExtraBinding2,
                            false);
                 }
+            }
+
+            if((BoltArrayMode)this.ModeCombo
+                   .A()
+                   .A()
+                   .Value ==
+               BoltArrayMode.Circular ||
+               (BoltArrayMode)this.ModeCombo
+                   .A()
+                   .A()
+                   .Value ==
+               BoltArrayMode.Custom)
+            {
+                return;
             }
 
             // The number of left offset rows to enable is the selected count minus one, so a count
