@@ -216,6 +216,21 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Assert.Equal(4, read.e());
         }
 
+        [Fact]
+        public void TheFavouritePresetKeepsTheTopWashersLinks()
+        {
+            var array = new LinearBoltArray();
+            array.A().B(new BoltOptions.ConfigLink("washer top 1"));
+            array.A().b(new BoltOptions.ConfigLink("washer top 2"));
+
+            var payload = new LinearBoltArrayFavoriteItemPayload();
+            payload.Update(array);
+            var read = new LinearBoltArray();
+            read.ApplyLinearBoltArrayFavorite(payload);
+
+            Assert.Equal(("washer top 1", "washer top 2"), (read.A().D()?.t(), read.A().d()?.t()));
+        }
+
         private static string Text(int index) => (string)System.Type.GetType("ParameterDialogs.Localization.StringTable, SteelPlugin")
             .GetMethod("GetString" + index, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Invoke(null, null);
 

@@ -128,6 +128,10 @@ namespace BoltVariables
 
         public BoltOptions.ConfigLink c() => this.nutTop2Link;
 
+        public BoltOptions.ConfigLink D() => this.washerTop1Link;
+
+        public BoltOptions.ConfigLink d() => this.washerTop2Link;
+
         public BoltOptions.ConfigLink E() => this.screwLink;
 
         public BoltOptions.ConfigLink e() => this.washerO1Link;

@@ -109,6 +109,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             // never null.
             this.MutterTop1ConfigLink = ceVars.C()?.t() ?? string.Empty;
             this.MutterTop2ConfigLink = ceVars.c()?.t() ?? string.Empty;
+            this.ScheibeTop1ConfigLink = ceVars.D()?.t() ?? string.Empty;
+            this.ScheibeTop2ConfigLink = ceVars.d()?.t() ?? string.Empty;
             this.SchraubeConfigLink = ceVars.E()?.t() ?? string.Empty;
             this.ScheibeO1ConfigLink = ceVars.e()?.t() ?? string.Empty;
             this.ScheibeO2ConfigLink = ceVars.F()?.t() ?? string.Empty;
