@@ -538,6 +538,7 @@ namespace Configuration
             // SelectedVariant is left as it was.
             VariantItems.Clear();
             var variantList = CatalogLookup.GetVariants(document, GetLengthValue());
+            document?.Close();
             if (variantList == null || variantList.Count <= 0) return;
             foreach (var item in variantList)
             {
@@ -586,8 +587,9 @@ namespace Configuration
                     if (tempSelectedLength != null)
                     {
                         double item = ((double)tempSelectedLength.Tag);
-                        SelectedLength = FindLengthItem(item) != null ?
-                            tempSelectedLength : LengthItems.FirstOrDefault();
+                        var matchingItem = FindLengthItem(item);
+                        SelectedLength = matchingItem != null ?
+                            matchingItem : LengthItems.FirstOrDefault();
                         return;
                     }
 
