@@ -119,10 +119,11 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorInf
         }
 
         /// <summary>
-        /// Reads a private instance field by name and casts it to EventHandler. Returns null when
-        /// the object is null, the field is absent, or its value is not an EventHandler.
+        /// Reads a private instance field by name as a delegate (an EventHandler or a
+        /// PropertyChangedEventHandler). Returns null when the object is null, the field is absent,
+        /// or its value is not a delegate.
         /// </summary>
-        private static EventHandler getEventHandlerIfNotNull(string propertyName, object objectProperty)
+        private static Delegate getEventHandlerIfNotNull(string propertyName, object objectProperty)
         {
             return objectProperty
                     ?.GetType()
@@ -131,7 +132,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorInf
                         System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance
                     )
                     ?.GetValue(objectProperty) 
-                as EventHandler;
+                as Delegate;
         }
         /// <summary>
         /// IsActive and IsVisible forward to Model and need Model to be set.
@@ -152,7 +153,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorInf
         {
             // The selection is written only when the descriptor's length list has entries. The
             // first added item must be a ComboBoxItem.
-            if(Model.LengthItems.Count > 0)
+            if(Model.LengthItems.Count > 0 && e.AddedItems.Count > 0)
                 Model.SelectedLength = (ComboBoxItem)e.AddedItems[0];
         }
     }
