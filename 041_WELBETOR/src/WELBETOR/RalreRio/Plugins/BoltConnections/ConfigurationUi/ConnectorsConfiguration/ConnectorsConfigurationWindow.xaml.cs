@@ -350,7 +350,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
 
             // A variant change re-reads the manufacturer height and the overall length from the
             // bolt file.
-            if (BoltPropertyControl.Model.VariantVisibility == Visibility.Visible && BoltPropertyControl.Model.SelectedLength != null)
+            if (BoltPropertyControl.Model.VariantVisibility == Visibility.Visible && BoltPropertyControl.Model.SelectedVariant != null)
             {
                 _connectionModel.SetVariant((string)BoltPropertyControl.Model.SelectedVariant.Tag);
                 boreHoleConfig.ManufacturerHeightText = ReadManufacturerHeight();
@@ -1371,7 +1371,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
             }
 
             _connectionModel.SetHeadLockNutUsed(HeadLockNutPropertyControl.Model.IsActive);
-            if (HeadLockNutPropertyControl.Model.IsActive)
+            if (HeadLockNutPropertyControl.Model.IsActive && HeadLockNutPropertyControl.Model.Owner() != null)
             {
                 _connectionModel.GetHeadLockNut().SetStrengthClass(HeadLockNutPropertyControl.Model.StrengthClassText);
             }
@@ -1395,7 +1395,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
             }
 
             _connectionModel.SetLockNutUsed(EndNutPropertyControl.Model.IsActive);
-            if (EndNutPropertyControl.Model.IsActive)
+            if (EndNutPropertyControl.Model.IsActive && EndNutPropertyControl.Model.Owner() != null)
             {
                 _connectionModel.GetLockNut().SetStrengthClass(EndNutPropertyControl.Model.StrengthClassText);
             }
