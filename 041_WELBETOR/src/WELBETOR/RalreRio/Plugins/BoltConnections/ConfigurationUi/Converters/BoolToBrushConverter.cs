@@ -4,14 +4,14 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.Converters
     using System.Globalization;
     using System.Reflection;
     using System.Windows.Data;
-    using System.Drawing;
+    using System.Windows.Media;
 
     [Obfuscation(Exclude = true)]
     public sealed class BoolToBrushConverter : IValueConverter
     {
         /// <summary>
-        /// These are System.Drawing brushes, not WPF Media brushes, so a WPF Brush property bound
-        /// to this converter would not accept them directly.
+        /// These are WPF Media brushes, so a WPF Brush property bound
+        /// to this converter accepts them directly.
         /// </summary>
         public Brush Selected { get; set; } = Brushes.DeepSkyBlue;
         public Brush Normal { get; set; } = Brushes.Transparent;
