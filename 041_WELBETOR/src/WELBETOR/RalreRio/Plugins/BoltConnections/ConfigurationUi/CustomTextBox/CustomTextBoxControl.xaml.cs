@@ -34,15 +34,22 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.CustomTextBo
             if (e.OldValue is INotifyPropertyChanged old) old.PropertyChanged -= self.OnViewModelPropertyChanged;
             // Only a TextBoxViewModel is subscribed, while any INotifyPropertyChanged is
             // unsubscribed. A null new value clears the DataContext and subscribes nothing.
-            if (e.NewValue is TextBoxViewModel viewmodel) viewmodel.PropertyChanged += self.OnViewModelPropertyChanged;
+            if (e.NewValue is TextBoxViewModel viewmodel)
+            {
+                viewmodel.PropertyChanged += self.OnViewModelPropertyChanged;
+                self.UpdateMultiLine();
+                self.UpdateReadonly();
+                if (viewmodel.IsEditable.HasValue) self.UpdateEditable();
+                if (viewmodel.IsReadonly) self.UpdateReadonly();
+            }
 
             self.DataContext = e.NewValue;
         }
 
         /// <summary>
         /// Only three property names lead to code-behind changes; every other property reaches the
-        /// view through bindings alone. The Update methods run only when a value changes, so the
-        /// starting flags are never applied here.
+        /// view through bindings alone. The Update methods run here only when a value changes; the
+        /// starting flags are applied when the view model is set.
         /// </summary>
         void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
