@@ -155,9 +155,8 @@ namespace App.Commands
         {
             foreach (KeyValuePair<int, SelectionFilterSet> pair in _filterSets)
             {
-                // This lookup matches by slot only, while ApplyStoredState also matches by manager
-                // name.
-                FilterMapping mapping = _mappings.Find(item => item.Index == pair.Key);
+                // This lookup matches by manager name and slot, like ApplyStoredState.
+                FilterMapping mapping = _mappings.Find(item => item.Name == _name && item.Index == pair.Key);
                 if (mapping == null)
                 {
                     mapping = FilterMapping.GetOrCreate(_name, pair.Key);
