@@ -62,7 +62,7 @@ namespace App.Selection
                 string str1 = new FileInfo(ex)?.Directory?.FullName;
                 if (str1 == null)
                     str1 = string.Empty;
-                string format = string.Format("{0}Resources", (object)Path.DirectorySeparatorChar);
+                string format = "Resources";
                 return Path.Combine(str1, format, StringTable.GetString178(), PluginIdentity.PluginName);
             }
             // An empty source path makes File.Copy throw, which Activate logs.
