@@ -36,6 +36,7 @@ namespace App.ReportEngine
         private const TFlex.Log.Severity ErrorSeverity = (TFlex.Log.Severity)6;
 
         private Document _document;
+        private readonly HashSet<string> _writtenPaths = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         internal static readonly string settingsCaption = CommandTitles.DocumentationSettings;
         internal static readonly string exportCaption = CommandTitles.CutStockExport;
 
@@ -294,7 +295,7 @@ namespace App.ReportEngine
                     bool fileExists = false;
                     foreach (IProductItem item in items)
                     {
-                        if (File.Exists(DstvPaths.GetFilePath(settings.DstvExportFilePath, filePrefix, item.Comment, settings.GetSelectedFormat())))
+                        if (File.Exists(DstvPaths.GetFilePath(settings.DstvExportFilePath, filePrefix, item.Title, settings.GetSelectedFormat())))
                         {
                             fileExists = true;
                             break;
@@ -349,6 +350,7 @@ namespace App.ReportEngine
             {
                 var exported = new List<string>();
                 var failed = new List<string>();
+                _writtenPaths.Clear();
                 DateTime start = DateTime.Now;
                 MainWindow mainWindow = TFlex.Application.ActiveMainWindow;
                 mainWindow.StatusBar.UnlockProgress();
@@ -425,8 +427,8 @@ namespace App.ReportEngine
                                 if (hasGeometry)
                                 {
                                     // Each operation writes its own file; several operations of
-                                    // one item resolve to the same item path, and the mode decides
-                                    // whether later ones replace or rename it.
+                                    // one item resolve to the same item path, and later ones are
+                                    // written under a new name.
                                     string fileName = StringTable.GetText30();
                                     if (settings.GetSelectedFormat() == ExportFormat.Dstv || settings.GetSelectedFormat() == ExportFormat.DstvExtended)
                                     {
@@ -513,8 +515,8 @@ namespace App.ReportEngine
         private bool WriteDstvText(OverwriteMode mode, IProductItem item, DstvDocument dstvDocument, string filePrefix, string projectName, ReportSettingsViewModel settings, ref string fileName)
         {
             bool result = false;
-            // The file name is built from the item title, while PrepareDstvFolder checks names
-            // built from the item comment, so the two checks can differ.
+            // The file name is built from the item title, the same as the names checked in
+            // PrepareDstvFolder.
             string filePath = DstvPaths.GetFilePath(settings.DstvExportFilePath, filePrefix, item.Title, settings.GetSelectedFormat());
             // The caller gets the planned path even when the write is skipped or the file is
             // renamed.
@@ -596,11 +598,11 @@ namespace App.ReportEngine
             bool result = true;
             try
             {
-                if (File.Exists(filePath) && mode == OverwriteMode.Overwrite)
+                if (File.Exists(filePath) && mode == OverwriteMode.Overwrite && !_writtenPaths.Contains(filePath))
                 {
                     File.Delete(filePath);
                 }
-                else if (File.Exists(filePath) && mode == OverwriteMode.KeepBoth)
+                else if (File.Exists(filePath) && (mode == OverwriteMode.KeepBoth || mode == OverwriteMode.Overwrite))
                 {
                     string extension = Path.GetExtension(filePath);
                     // Tries at most 1000 other names; an empty result makes this file count as
@@ -627,15 +629,19 @@ namespace App.ReportEngine
                 }
                 result = false;
             }
+            if (result)
+            {
+                _writtenPaths.Add(filePath);
+            }
             return result;
         }
 
         /// <summary>
-        /// Disposes the last document handed to HandleCommand, which this plugin did not create.
+        /// Releases the reference to the last document handed to HandleCommand, which this plugin did not create.
         /// </summary>
         public override void Dispose()
         {
-            _document?.Dispose();
+            _document = null;
         }  
     }
 }
