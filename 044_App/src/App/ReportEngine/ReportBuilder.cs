@@ -182,6 +182,8 @@ namespace App.ReportEngine
 
 				this.targetDocument.Diagnostics.Add(new DiagnosticsMessage(DiagnosticsMessageType.Error, su.Message));
 
+				return;
+
 			}
 
 			finally
