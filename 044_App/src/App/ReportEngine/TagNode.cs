@@ -111,7 +111,7 @@ namespace App.ReportEngine
 
             int open = IndexOutsideQuotes(text, '{', '"');
             int close = IndexOutsideQuotes(text, '}', '"');
-            int slash = text.IndexOf('/');
+            int slash = IndexOutsideQuotes(text, '/', '"');
             if (open <= -1 || close <= -1)
             {
                 throw new ReportException(StringTable.GetText205() + text);
