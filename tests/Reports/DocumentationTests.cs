@@ -147,6 +147,24 @@ namespace SteelPlugin.Tests.Reports
         }
     
         [Fact]
+        public void APartRowListedBeforeItsFragmentsRowStaysAmongTheParts()
+        {
+            // the beam's part row (listed first) stands under the beam fragment's row, which stands under an assembly row
+            var document = BeamModel(Path.Combine(Path.GetTempPath(), "bom-" + Guid.NewGuid().ToString("N")), ("IPE 100", 2500));
+            var structure = document.GetProductStructures().Single();
+            var partRow = structure.GetAllRowElements().Single();
+            var assemblyRow = new RowElement(structure);
+            var fragmentRow = new RowElement(structure) { ParentRowElement = assemblyRow };
+            fragmentRow.SourceFragmentIdChain.Add(document.GetObjects().OfType<Fragment3D>().Single().ObjectId);
+            fragmentRow.Position.ValueAsString = "1";
+            partRow.ParentRowElement = fragmentRow;
+
+            var parts = Parts(document);
+            Assert.Equal(new[] { "1" }, parts.Select(p => p.Title));
+            Assert.Equal(new[] { 1 }, parts.Select(p => p.Count));
+        }
+
+        [Fact]
         public void BomCommandExportsOneDstvFileAPart_AndKeepsBothWhenTheyAreThere()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dstv-" + Guid.NewGuid().ToString("N"));

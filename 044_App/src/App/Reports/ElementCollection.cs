@@ -149,7 +149,7 @@ namespace App.Reports
 
             // Several structure rows can point to the same model object. These are merged into a
             // parent/child pair instead of being listed separately.
-            List<StructureNode2> sameModelElements = this._items.FindAll(s => s.Model != null && s.Model.ObjectId == element.Model.ObjectId);
+            List<StructureNode2> sameModelElements = this._items.FindAll(s => s.Row != null && s.Model != null && s.Model.ObjectId == element.Model.ObjectId);
             if (sameModelElements == null || sameModelElements.Count == 0)
             {
                 this._items.Add(element);
@@ -164,9 +164,10 @@ namespace App.Reports
                     // уже добавленный элемент является дочерним для добавляемого
                     if (sameModelElements[i].Row.ParentRowElement.ObjectId == element.Row.ObjectId)
                     {
-                        // The new element becomes the parent but is not added to _items yet; the
-                        // loop at 782 merges the existing child into it.
+                        // The new element becomes the parent and is added to _items; the
+                        // loop below merges the existing child into it.
                         parent = element;
+                        this._items.Add(element);
                         break;
                     }
 
@@ -209,7 +210,8 @@ namespace App.Reports
                 {
                     // Only the first matching sibling is moved under the parent. The loop stops
                     // after a single removal.
-                    if (this._items[i].Row.ObjectId == sibling.Row.ObjectId
+                    if (this._items[i].Row != null
+                        && this._items[i].Row.ObjectId == sibling.Row.ObjectId
                         && sibling.Row.ParentRowElement != null
                         && object.ReferenceEquals(sibling.Row.ParentRowElement, parent.Row))
                     {
