@@ -111,7 +111,9 @@ namespace App.Reports {
 					this.SwapAxes = flag2;
 					// With SwapAxes set, Validate draws no dimensions, so no room for dimension
 					// text is reserved in the margin.
-					this.FontSize = 0;
+					if (flag2) {
+						this.FontSize = 0;
+					}
 				}
 			}
 			string text4 = base.GetProperty(StringTable.GetText279()).ToString();
