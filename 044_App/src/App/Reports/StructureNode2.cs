@@ -389,9 +389,8 @@ public class StructureNode2
 		Guid guid = h.BomColumnLookup.A(Row.ProductStructure, i);
 		if (guid != Guid.Empty && Row != null)
 		{
-			// GetCell is called without a null check, so a column id absent from the row is not
-			// handled here.
-			return Row.GetCell(guid).ValueAsString;
+			// A column id absent from the row yields an empty string.
+			return Row.GetCell(guid)?.ValueAsString ?? string.Empty;
 		}
 		return string.Empty;
 	}
@@ -402,7 +401,7 @@ public class StructureNode2
 		{
 			return string.Empty;
 		}
-		return Row.GetCell(i).ValueAsString;
+		return Row.GetCell(i)?.ValueAsString ?? string.Empty;
 	}
 
 	public Operation AsOperation()
