@@ -102,6 +102,7 @@ namespace WELBETOR.RalreRio.Plugins.Documentation.Ui.Controls.ProductsTree
             view.BuildGroups();
             view.SetMode(StructureView.NodeListKind.Grouped);
             this.checkedNodes = view.GetNodeResults(StructureView.NodeListKind.Grouped);
+            this.checkedRows.Clear();
             this.UpdateBom(view);
         }
 
