@@ -390,8 +390,10 @@ namespace App.Settings
 			if (PolygonWKT == null)
 				return;
 
-			// If the template cannot be opened, doc is null and SaveAs below throws.
+			// If the template cannot be opened, doc is null and nothing is saved.
 			Document doc = this.CreateTemplateDocument(PolygonWKT);
+			if (doc == null)
+				return;
 
 			string fileDir = FolderPaths.A(PathKeys.f());
 			if (String.IsNullOrEmpty(fileDir))

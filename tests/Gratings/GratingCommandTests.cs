@@ -251,6 +251,28 @@ namespace SteelPlugin.Tests.Gratings
         }
 
         [Fact]
+        public void WithoutItsTemplateFourPickedPointsMakeNoGrating()
+        {
+            using (var files = new GratingFiles())
+            {
+                // the plug-in's template is missing: no grating document is made, saved or placed
+                File.Delete(files.Template);
+                var document = Document3D();
+                Node(document, 0, 0, 0);
+                Node(document, 1, 0, 0);
+                Node(document, 1, 0.6, 0);
+                Node(document, 0, 0.6, 0);
+                using (var made = new NewDocuments())
+                {
+                    Answering(() => Send(document, Make));
+                    Assert.Empty(made.Made);
+                }
+                Assert.False(Directory.Exists(files.Gratings) && Directory.GetFiles(files.Gratings).Any());
+                Assert.Empty(document.GetObjects().OfType<Fragment3D>());
+            }
+        }
+
+        [Fact]
         public void TheStartDialogMakesANewGratingDocumentFromTheTemplate()
         {
             using (var files = new GratingFiles())
