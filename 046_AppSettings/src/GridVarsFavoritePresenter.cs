@@ -939,6 +939,7 @@ namespace App.Settings
         /// <param name="item">FavoriteSettingsBase.</param>
         public void LoadFavoriteItem(FavoriteSettingsBase item)
         {
+            IsEditable = true;
             FavoriteItem = item;
             var settings = (FavoriteSettings)item;
             DistanceParameter = settings.e();
@@ -979,6 +980,8 @@ namespace App.Settings
                 else
                     OptionsPanel.SetInputsVisible(false);
             }
+
+            IsEditable = false;
         }
         /// <summary>
         /// Очистка выбор типа сетки.
