@@ -329,7 +329,7 @@ namespace App.Settings
         public void ShowExtendedOptions()
         {
             this.m_extendedOptions = true;
-            this.ModeSelector.Items.Insert(4, new SelectControlItem(StringTable.GetString26(), StringTable.GetString27()));
+            this.ModeSelector.Items.Insert(3, new SelectControlItem(StringTable.GetString26(), StringTable.GetString27()));
         }
 
         /// <summary>
@@ -458,8 +458,8 @@ namespace App.Settings
 
         private void CreateModeSelectorItems()
         {
-            // The base modes take indexes 0 to 2. ShowExtendedOptions inserts its item at index 4,
-            // and mode handling removes index 4.
+            // The base modes take indexes 0 to 2. ShowExtendedOptions inserts its item at index 3,
+            // and mode handling removes index 3.
             this.ModeSelector.Mode = SelectControlMode.ComboBox;
             this.ModeSelector.Items.Insert(0, new SelectControlItem(StringTable.GetString45(), CommandLabels.IV()));
             this.ModeSelector.Items.Insert(1, new SelectControlItem(StringTable.GetString46(), CommandLabels.Fc()));
@@ -699,11 +699,11 @@ namespace App.Settings
             {
                 this.ValidateModeText(num, StringTable.GetString38());
             }
-            // Once a base mode is picked, the extended item at index 4 is removed. The count check
+            // Once a base mode is picked, the extended item at index 3 is removed. The count check
             // keeps a second removal from hitting a missing index.
-            if (this.m_extendedOptions && num != -1 && this.ModeSelector.Items.Count > 4)
+            if (this.m_extendedOptions && num != -1 && this.ModeSelector.Items.Count > 3)
             {
-                this.ModeSelector.Items.RemoveAt(4);
+                this.ModeSelector.Items.RemoveAt(3);
             }
             // The state must hold the new mode before SendData reads it for the preview.
             this.m_state.A(num);
