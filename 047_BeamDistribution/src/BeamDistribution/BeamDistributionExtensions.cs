@@ -53,8 +53,8 @@ namespace BeamDistribution
         {
             parameters.SetLength(binding.Length.Value);
             parameters.SetMode(binding.Mode);
-            // Offset is taken through its integer form, unlike the other distances here.
-            parameters.SetOffset(binding.Offset.IntValue);
+            // Offset is taken through its value, like the other distances here.
+            parameters.SetOffset(binding.Offset.Value);
             parameters.SetMinDistance(binding.MinDistance.Value);
             parameters.SetMaxDistance(binding.MaxDistance.Value);
         }
