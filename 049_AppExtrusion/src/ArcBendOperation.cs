@@ -396,7 +396,7 @@ namespace App.Extrusion
             __BinaryWriter.Write(this.i_ProfileWidth);
             global::h.ArcSerializer.A(__BinaryWriter, this.i_ProfileBounds);
             __BinaryWriter.Write(this.i_Reversed);
-            global::h.ArcSerializer.A(__BinaryWriter, new Direction(this.i_AxisRadius));
+            global::h.ArcSerializer.A(__BinaryWriter, this.i_AxisRadius == (BaseDirection)null ? null : new Direction(this.i_AxisRadius));
             __BinaryWriter.Write(this.IsLockedState());
             global::h.ArcSerializer.A(__BinaryWriter, this.i_CornerParameters);
         }
@@ -665,6 +665,7 @@ namespace App.Extrusion
                 this.Operation.SetReference((int)ReferenceSlot.DirectionSecondary, value.Variable);
                 return;
             }
+            this.Operation.SetReference((int)ReferenceSlot.DirectionSecondary, (ModelObject.Reference)null);
             this.i_Offset = value.Value;
         }
 
@@ -1072,7 +1073,7 @@ namespace App.Extrusion
             if (vectorRadius == (BaseDirection)null)
                 vectorRadius = new Direction(1d, 0d, 0d);
 
-            var point = new Point3D(this.i_BasePoint);
+            var point = this.i_LCS != null ? new Point3D(this.i_LCS.Geometry.Origin) : new Point3D(this.i_BasePoint);
             var direction = new Direction(vectorRadius);
             var direction2 = direction.MakeOrtho();
             var direction3 = direction2.CrossProduct(direction).NormalizedVector();
@@ -1791,7 +1792,7 @@ namespace App.Extrusion
             var circle = this.BuildArcCircle((BasePoint3D)null);
             var constraintSource = this.GetConstraintSource();
             var lcs = this.i_LCS;
-            if (this.GetLcsBuilder() != null && lcs != null)
+            if (this.GetLcsBuilder() != null && lcs != null && constraintSource != null)
             {
                 var options = global::a.ProfileOptions.G();
                 options.A(includeHidden);

@@ -204,6 +204,44 @@ namespace SteelPlugin.Tests.Extrusion
         }
 
         [Fact]
+        public void AnArcBendWithoutARadiusDirectionIsSavedAndLoaded()
+        {
+            var document = Application.NewDocument();
+            var arc = (App.Extrusion.ArcBendOperation)G.FragmentHelper.ShapeProvider.CreateVolatileObject(document);
+            var operation = (ExternalOperation)arc.GetOperation();
+            var settings = j.LcsBuilder.U().S();
+            settings.SetProfile(started.Container.Resolve<D.ModelContext>().GetProfiles()[0], "S235");
+            arc.SetLcsBuilder(settings);
+            arc.ConfigureCenterRadius(new BasePoint3D(0, 0, 0), 300, 45);
+            operation.Regenerate(true);
+
+            Assert.True(operation.HostReload(started.Plugin));
+            var reloaded = (App.Extrusion.ArcBendOperation)operation.ConstObject;
+            Assert.Equal(300, reloaded.GetRadiusParameter().Value, 9);
+            Assert.Equal(45, reloaded.GetSweepParameter().Value, 9);
+        }
+
+        [Fact]
+        public void AnArcBendsOffsetSetToAValueAfterAVariableKeepsTheValue()
+        {
+            var document = Application.NewDocument();
+            var arc = (App.Extrusion.ArcBendOperation)G.FragmentHelper.ShapeProvider.CreateVolatileObject(document);
+            var operation = (ExternalOperation)arc.GetOperation();
+            var settings = j.LcsBuilder.U().S();
+            settings.SetProfile(started.Container.Resolve<D.ModelContext>().GetProfiles()[0], "S235");
+            arc.SetLcsBuilder(settings);
+            arc.SetReferenceDirection(new Direction(1, 0, 0));
+            arc.ConfigureCenterRadius(new BasePoint3D(0, 0, 0), 500, 90);
+            arc.SetOffsetParameter(new Parameter(new Variable(document, "offset", 15.0)));
+            operation.Regenerate(true);
+            Assert.Equal(15, arc.GetOffsetParameter().Value, 9);
+
+            arc.SetOffsetParameter(new Parameter(5));
+            operation.Regenerate(true);
+            Assert.Equal(5, arc.GetOffsetParameter().Value, 9);
+        }
+
+        [Fact]
         public void AHolePatternTakesItsSettingsAndIsPlacedOnItsTarget()
         {
             var document = Application.NewDocument();
