@@ -75,7 +75,10 @@ namespace App.Extrusion
             // ExternalOperation nor a resolvable fragment.
             e = new AssemblyObjectBuilder();
             e = e.FromOperation(c);
-            d.SetHoleSpec(e);
+            if (d != null)
+            {
+                d.SetHoleSpec(e);
+            }
 
             return d;
         }
