@@ -355,6 +355,9 @@ namespace App.Extrusion
 			foreach (var stringProp in _stringProp)
 				writer.Write(stringProp.Key + StringTable.Text10() + stringProp.Value.ToString());
 
+			if (Store == null)
+				Store = new LcsStore();
+
 			Store.Write(stream);
 		}
 
@@ -395,13 +398,12 @@ namespace App.Extrusion
 				_localPointsContur.Add(new PlanarOffset(reader.ReadDouble(), reader.ReadDouble()));
 			}
 
-			// The property dictionaries and the profile rebuilt from them are read only when an
-			// Operation is attached. Without one, the store is read from the stream position right
-			// after the points.
+			// The property dictionaries are always read so the store follows them in the stream;
+			// the profile rebuilt from them is read only when an Operation is attached.
+			ReadRealPropDict(stream, version);
+			ReadStringPropDict(stream, version);
 			if (Operation != null)
 			{
-				ReadRealPropDict(stream, version);
-				ReadStringPropDict(stream, version);
 				ReadCustomProperty();
 			}
 
@@ -1277,7 +1279,8 @@ namespace App.Extrusion
 			{
 				int i = 0;
 				UnitConverter unitConverter = new UnitConverter(Operation.Document);
-				GetPath();
+				if (GetPath() == null)
+					return false;
 				foreach (ModelEdge edge in ((ModelBodies)GetPath().Geometry.Contour)[0].Edges)
 				{
 					ModelCurve curve = edge.Geometry.Curve;

@@ -127,6 +127,22 @@ namespace SteelPlugin.Tests.Extrusion
         }
 
         [Fact]
+        public void ABendWithoutAPathBuildsNothingAndIsSavedAndLoadedBeforeItsFragmentsArePlaced()
+        {
+            var document = Application.NewDocument();
+            App.Extrusion.FragmentObject bend = G.FragmentHelper.FragmentProvider.CreateOperationObject(document, i.iO.a(started.Container.Resolve<D.ModelContext>()));
+            var operation = (ExternalOperation)((App.Extrusion.BendOperation)bend).GetOperation();
+            bend.SetDirection(new Direction(0, 0, 1));
+            Assert.False(((ProxyOperation)operation.ConstObject).HostMakeGeometry());
+
+            // a path of one edge 1.5 long, regenerated, saved and read back with no fragment placed yet
+            bend.SetPath(Path(document, new Point3D(0, 0, 0), new Point3D(1.5, 0, 0)));
+            operation.Regenerate(true);
+            Assert.True(operation.HostReload(started.Plugin));
+            Assert.Equal(1500, Real(operation, Text("Text12") + "0"), 6);
+        }
+
+        [Fact]
         public void ABendsJointsAreCutByTheirJoinAndASegmentOfNoLengthIsRefused()
         {
             var document = Application.NewDocument();
