@@ -80,6 +80,7 @@ namespace App.Extrusion
             List<List<double>> c = new List<List<double>>();
             for (int d = 0; d < BaseOffsets.Count; d++)
             {
+                c.Clear();
                 b.Color = 0;
                 TFlex.Drawing.Point e = new TFlex.Drawing.Point(0, d * rowSpacing);
                 // A missing start node falls back to a fixed position, rows stacked rowSpacing
@@ -213,7 +214,7 @@ namespace App.Extrusion
                 b.ArrowLine(al, am, 1, 5, 1, 5);
                 b.FontSize = 4;
                 b.DrawText(new TFlex.Drawing.Point(e.X / 2 + f.X / 2, f.Y + 4), DimensionValue.ToString());
-                // c is never cleared between rows, so later rows also redraw earlier rows'
+                // c is cleared at the start of each row, so each row draws only its own
                 // segments.
                 if (c.Count() > 0)
                 {
