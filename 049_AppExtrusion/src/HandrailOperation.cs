@@ -175,14 +175,14 @@ namespace App.Extrusion {
         }
 
         /// <summary>
-        /// Only the first contour of the source path is used. Returns null when its geometry,
+        /// Only the first contour of the source path is used. Returns null when the path, its geometry,
         /// contour or edges are missing. Callers treat null, or fewer than two points, as "build
         /// nothing".
         /// </summary>
         private List<BasePoint3D> CalculateHandrailPoints() {
             List<BasePoint3D> points = null;
 
-            if (sourcePath.Geometry != null) {
+            if (sourcePath != null && sourcePath.Geometry != null) {
                 if (sourcePath.Geometry.Contour != null) {
                     if (sourcePath.Geometry.Contour.Length > 0) {
                         if (sourcePath.Geometry.Contour[0].Edges != null) {
@@ -196,13 +196,13 @@ namespace App.Extrusion {
 
                             // The segment index is only checked against the upper bound here. An
                             // index past the last edge leaves currentEdge null, and a nonzero
-                            // index still reads Edges[segmentIndex - 1] below.
+                            // index up to the edge count still reads Edges[segmentIndex - 1] below.
                             if (segmentIndex < sourcePath.Geometry.Contour[0].Edges.Length) {
                                 currentEdge = sourcePath.Geometry.Contour[0].Edges[segmentIndex];
                                 edgeIndex = segmentIndex;
                             }
 
-                            if (segmentIndex > 0) {
+                            if (segmentIndex > 0 && segmentIndex <= sourcePath.Geometry.Contour[0].Edges.Length) {
                                 previousEdge = sourcePath.Geometry.Contour[0].Edges[segmentIndex - 1];
                                 previousEdgeIndex = segmentIndex - 1;
                             }
@@ -462,8 +462,9 @@ namespace App.Extrusion {
         }
 
         /// <summary>
-        /// Only a reference that resolves to a Variable replaces the stored value. A plain value
-        /// set earlier through a setter stays in use otherwise.
+        /// Only a reference that resolves to a Variable replaces a stored parameter value. A plain value
+        /// set earlier through a setter stays in use otherwise. The source path is taken from its
+        /// reference when that reference resolves to a path.
         /// </summary>
         private void UpdateReferences() {
             if (Operation == null) 
@@ -471,6 +472,9 @@ namespace App.Extrusion {
             var lateralOffsetRef = Operation.GetReference((int) ReferenceKind.LateralOffset);
             var heightRef = Operation.GetReference((int) ReferenceKind.Height);
             var rotationRef = Operation.GetReference((int) ReferenceKind.Rotation);
+            if (Operation.GetReference((int) ReferenceKind.SourcePath) is Path3D sourcePathRef) {
+                sourcePath = sourcePathRef;
+            }
             if (lateralOffsetRef is Variable lateralOffsetRefVariable) {
                 parameterLateralOffset = lateralOffsetRefVariable.RealValue;
             }
@@ -512,8 +516,10 @@ namespace App.Extrusion {
                 return;
             if (parameter.Variable != null)
                 Operation.SetReference((int) ReferenceKind.Height, parameter.Variable);
-            else
+            else {
+                Operation.SetReference((int) ReferenceKind.Height, (ModelObject.Reference) null);
                 parameterHandrailHeight = parameter.Value;
+            }
         }
 
         public void SetRotationParameter(Parameter parameter) {
@@ -521,8 +527,10 @@ namespace App.Extrusion {
                 return;
             if (parameter.Variable != null)
                 Operation.SetReference((int) ReferenceKind.Rotation, parameter.Variable);
-            else
+            else {
+                Operation.SetReference((int) ReferenceKind.Rotation, (ModelObject.Reference) null);
                 parameterHandrailRotation = parameter.Value;
+            }
         }
 
         public void UpdatePoints() {
@@ -577,8 +585,10 @@ namespace App.Extrusion {
             if (Operation == null) return;
             if (parameter.Variable != null)
                 Operation.SetReference((int) ReferenceKind.LateralOffset, parameter.Variable);
-            else
+            else {
+                Operation.SetReference((int) ReferenceKind.LateralOffset, (ModelObject.Reference) null);
                 parameterLateralOffset = parameter.Value;
+            }
             Operation.MarkChanged();
         }
 
@@ -612,6 +622,7 @@ namespace App.Extrusion {
             clone.handrailPath = handrailPath;
             clone.handrailPathId = handrailPathId;
             clone.sourcePath = sourcePath;
+            clone.segmentIndex = segmentIndex;
 
             clone.parameterLateralOffset = parameterLateralOffset;
             clone.parameterHandrailHeight = parameterHandrailHeight;
@@ -650,7 +661,8 @@ namespace App.Extrusion {
         /// <summary>
         /// Reads back in the same order Write used. Segment index, source path, intermediate node
         /// ids and segment data are not stored here, so after loading they keep their constructor
-        /// defaults until set again.
+        /// defaults until set again, except the source path, which UpdateReferences takes from its
+        /// reference.
         /// </summary>
         protected override void Read(System.IO.Stream objectStream, int version) {
             base.Read(objectStream, version);

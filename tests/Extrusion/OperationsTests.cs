@@ -298,6 +298,22 @@ namespace SteelPlugin.Tests.Extrusion
         }
 
         [Fact]
+        public void AHandrailReadBackIsRebuiltOverItsSourcePath()
+        {
+            var document = Application.NewDocument();
+            J.IHandrailHost handrail = J.SketchProviderRegistry.Provider.CreateVolatileObject(document);
+            var operation = (ExternalOperation)handrail.GetOperation();
+            Path3D path = Path(document, new Point3D(0, 0, 0), new Point3D(2, 0, 0));
+            handrail.SetSourcePath(path);
+            handrail.SetHeightParameter(new Parameter(900));
+            handrail.RebuildHandrail();
+
+            Assert.True(operation.HostReload(started.Plugin));
+            operation.Regenerate(true);
+            Assert.Same(path, ((App.Extrusion.HandrailOperation)operation.ConstObject).GetSourcePath());
+        }
+
+        [Fact]
         public void AHandrailRunsOverItsSegmentAtItsHeightAndKeepsItsObjectsOverASaveAndLoad()
         {
             var document = Application.NewDocument();
