@@ -159,7 +159,7 @@ namespace App.Extrusion
                 Document doc = Operation.Document;
                 ModelObject refObj = Operation.GetReference(TargetReference);
 
-                Operation origin = null;
+                Operation origin = refObj as Operation;
                 // The reference slot may hold something that is not an Operation, or nothing at
                 // all. In that case every 3D fragment in the document is scanned for the one whose
                 // resolved operation carries this operation's id in PatternOperationId.
@@ -802,10 +802,12 @@ namespace App.Extrusion
             if (lstGroupCountFrag != null && lstGroupCountFrag.Count > 0)
             {
                 // Each record is looked up by id. A fragment deleted outside this operation
-                // resolves to null and is then passed to UpdateFragment.
+                // resolves to null and is skipped.
                 for (int i = 0; i < lstGroupCountFrag.Count; i++)
                 {
-                    UpdateFragment(GetDocument().GetObjectById(lstGroupCountFrag[i].Id) as Fragment3D, lstGroupCountFrag[i].Kind, parameterValue, GetHoleSpec().GetBaseLength(), GetHoleSpec().GetDepth(), parameters, IsReverseDirection());
+                    Fragment3D recorded = GetDocument().GetObjectById(lstGroupCountFrag[i].Id) as Fragment3D;
+                    if (recorded == null) { continue; }
+                    UpdateFragment(recorded, lstGroupCountFrag[i].Kind, parameterValue, GetHoleSpec().GetBaseLength(), GetHoleSpec().GetDepth(), parameters, IsReverseDirection());
                 }
             }
 

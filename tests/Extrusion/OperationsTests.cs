@@ -298,6 +298,21 @@ namespace SteelPlugin.Tests.Extrusion
         }
 
         [Fact]
+        public void AHolePatternReadBackFindsItsCoordinateSystemOnItsTarget()
+        {
+            var document = Application.NewDocument();
+            App.Extrusion.AssemblyObject pattern = App.Extrusion.AssemblyProviderRegistry.Provider.CreateVolatileObject(document);
+            var operation = (ExternalOperation)pattern.GetOperationObject();
+            var lcs = new LCS(document);
+            var plate = new Fragment3D("plate.grb", document);
+            plate.FixByFragmentLCS("base", lcs);
+            ((App.Extrusion.HolePatternOperation)pattern).SetTargetOperation(plate);
+
+            Assert.True(operation.HostReload(started.Plugin));
+            Assert.Same(lcs, ((App.Extrusion.HolePatternOperation)operation.ConstObject).GetPatternLcs());
+        }
+
+        [Fact]
         public void AHandrailReadBackIsRebuiltOverItsSourcePath()
         {
             var document = Application.NewDocument();
