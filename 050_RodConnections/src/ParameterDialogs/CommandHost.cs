@@ -161,6 +161,7 @@ namespace ParameterDialogs
 
             document.BeginChanges(changesLabel);
             changesStarted = true;
+            changesCommitted = false;
         }
 
         public CommandHost(CommandContext context, TFlex.Model.Document document)
@@ -305,8 +306,8 @@ namespace ParameterDialogs
                 }
                 else
                 {
-                    // The cancel path does not set changesCommitted, so an earlier commit still
-                    // stops OnExit from cancelling.
+                    // The cancel path does not set changesCommitted; OnContinue clears it when it
+                    // opens a new block.
                     document.CancelChanges();
                     document.ApplyChanges();
                 }
@@ -325,7 +326,7 @@ namespace ParameterDialogs
                 return;
             }
 
-            // Unlike CommitChanges, changesStarted is not reset before Terminate.
+            // Unlike CommitChanges, changesStarted is reset before Terminate only on the cancel path.
             if (document != null & apply && changesStarted)
             {
                 if (!cancel)
@@ -338,6 +339,7 @@ namespace ParameterDialogs
                 {
                     document.CancelChanges();
                     changesCommitted = false;
+                    changesStarted = false;
                 }
             }
 
@@ -355,6 +357,7 @@ namespace ParameterDialogs
             if (document != null && changesStarted)
             {
                 document.EndChanges();
+                changesStarted = false;
             }
 
             adapter.Terminate();
