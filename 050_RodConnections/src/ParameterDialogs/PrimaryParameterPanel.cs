@@ -358,6 +358,11 @@ namespace ParameterDialogs
         /// </summary>
         private void FillSelectors()
         {
+            if (SectionModel()?.Height() == null)
+            {
+                return;
+            }
+
             // Clearing before adding prevents duplicate entries across repeated refreshes.
             selector.Items.Clear();
 
