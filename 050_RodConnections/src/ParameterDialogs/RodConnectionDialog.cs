@@ -383,9 +383,9 @@ namespace ParameterDialogs
         }
 
         /// <summary>
-        /// In metric mode, the notch type is the numeric Priority value. Otherwise Low or High
-        /// combined with the toggles gives a code: Low with both toggles gives 2, only the first
-        /// gives 1, only the second gives 6. High gives 4, 3 and 5 in the same order. Every other
+        /// In metric mode, the notch type is the numeric Priority value. Otherwise Open or Closed
+        /// status combined with the toggles gives a code: Open with both toggles gives 2, only the first
+        /// gives 1, only the second gives 6. Closed gives 4, 3 and 5 in the same order. Every other
         /// combination gives 0.
         /// </summary>
         private int GetNotchType()
@@ -395,7 +395,7 @@ namespace ParameterDialogs
                 return (int)model.Mode;
             }
 
-            if (model.Mode == Priority.Low)
+            if (model.State == Status.Open)
             {
                 if (model.IsEnabled && model.IsActive)
                 {
@@ -413,7 +413,7 @@ namespace ParameterDialogs
                 }
             }
 
-            if (model.Mode == Priority.High)
+            if (model.State == Status.Closed)
             {
                 if (model.IsEnabled && model.IsActive)
                 {
