@@ -28,7 +28,7 @@ namespace ParameterDialogs
 
         /// <summary>
         /// These three have no default metadata, so their value stays null unless the entity type
-        /// supplies it, and their getters then throw on ToString.
+        /// supplies it, and their getters then return null.
         /// </summary>
         [Obfuscation(Exclude = true)]
         public static readonly DependencyProperty BoltDiameterProperty = DependencyProperty.Register(
@@ -118,19 +118,19 @@ namespace ParameterDialogs
         [Obfuscation(Exclude = true)]
         public string BoltDiameter
         {
-            get { return GetValue(BoltDiameterProperty).ToString(); }
+            get { return GetValue(BoltDiameterProperty)?.ToString(); }
         }
 
         [Obfuscation(Exclude = true)]
         public string Code
         {
-            get { return GetValue(CodeProperty).ToString(); }
+            get { return GetValue(CodeProperty)?.ToString(); }
         }
 
         [Obfuscation(Exclude = true)]
         public string StrengthClass
         {
-            get { return GetValue(StrengthClassProperty).ToString(); }
+            get { return GetValue(StrengthClassProperty)?.ToString(); }
         }
     }
 }
