@@ -303,19 +303,23 @@ namespace ParameterDialogs
                 return;
             }
 
-            // There is no try/finally: an exception leaves suppressEvents set, and then both
-            // Refresh and the handlers stop working.
+            // The finally block clears suppressEvents even when an exception is thrown.
             suppressEvents = true;
 
-            BindParameters();
-            FillSelectors();
+            try
+            {
+                BindParameters();
+                FillSelectors();
 
-            // SyncControlStates clears suppressEvents on exit, so SyncCheckBoxes runs with events
-            // no longer suppressed.
-            SyncControlStates();
-            SyncCheckBoxes();
-
-            suppressEvents = false;
+                // SyncControlStates clears suppressEvents on exit, so SyncCheckBoxes runs with events
+                // no longer suppressed.
+                SyncControlStates();
+                SyncCheckBoxes();
+            }
+            finally
+            {
+                suppressEvents = false;
+            }
         }
 
         /// <summary>
@@ -370,8 +374,13 @@ namespace ParameterDialogs
         /// </summary>
         private void FillSelectors()
         {
-            // No null check here: this throws if the model or SelectedRecords is null. The value
+            // Nothing is filled when the model or SelectedRecords is null. The value
             // is read before the list is cleared.
+            if (ConnectionModel()?.SelectedRecords() == null)
+            {
+                return;
+            }
+
             var type = ConnectionModel().SelectedRecords().D().ToString();
 
             selector.Items.Clear();
