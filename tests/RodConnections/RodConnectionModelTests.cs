@@ -69,6 +69,39 @@ namespace SteelPlugin.Tests.RodConnections
         }
 
         [Fact]
+        public void SectionLength_OfAPickedRod_WithTheProfileOff_IsItsSectionWidthOverTheAnglesSine()
+        {
+            Document document = Application.NewDocument();
+            var calculator = new SectionCalculator();
+            ((RodViewModelBase)calculator).Records().Add(Picked(Rod(document, 0, 0, 100, 0, 90)));
+            calculator.SetProfileType(Toggle.Off);
+
+            calculator.Width(7);
+            calculator.Angle(30);
+            calculator.AdjustForProfile();
+            Assert.Equal(180, calculator.Width(), 9);
+        }
+
+        [Fact]
+        public void SectionHeightTotal_TakesTheTaperForSixSegments_AndLeavesEightAsItIs()
+        {
+            var calculator = new SectionCalculator();
+            SettingsSnapshot snapshot = calculator.GetGuid();
+            snapshot.Margin = 100;
+            snapshot.Bevel = 10;
+            snapshot.Taper = 5;
+
+            snapshot.Segments = 6;
+            calculator.ComputeHeightTotal();
+            Assert.Equal(130, snapshot.Height, 9);
+
+            snapshot.Segments = 8;
+            snapshot.Height = 50;
+            calculator.ComputeHeightTotal();
+            Assert.Equal(50, snapshot.Height, 9);
+        }
+
+        [Fact]
         public void TwoRodsMeeting_GiveTheAngleBetweenThem_AndEachRodsClearanceToTheJoint()
         {
             Document document = Application.NewDocument();

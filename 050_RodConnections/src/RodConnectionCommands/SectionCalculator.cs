@@ -269,9 +269,9 @@ namespace RodConnectionCommands
 			}
 			else
 			{
-				// In this branch the default Toggle value returns early, so only a third value
-				// reaches the angle division.
-				if (this.ProfileType == default(Toggle))
+				// In this branch only the default Toggle value reaches the angle division, as in
+				// AdjustLength; any other value returns early.
+				if (this.ProfileType != default(Toggle))
 				{
 					return;
 				}
@@ -299,9 +299,9 @@ namespace RodConnectionCommands
 		public void ComputeHeightTotal()
 		{
 			SettingsSnapshot snapshot = this.GetGuid();
-			// Only segment counts 8 and 12 receive the taper term here; every other count leaves
+			// Only segment counts 6 and 12 receive the taper term here; every other count leaves
 			// Height untouched.
-			if (snapshot.Segments != 8 && snapshot.Segments != 12)
+			if (snapshot.Segments != 6 && snapshot.Segments != 12)
 			{
 				return;
 			}
