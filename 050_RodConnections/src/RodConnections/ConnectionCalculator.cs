@@ -83,9 +83,9 @@ namespace RodConnections
                 {
                 }
             }
-            // Looks up by the value set above. If that lookup did not run, the call sees whatever
-            // default the params hold.
-            ComponentRecord table = FindRecord(StringTable.GetString345(), StringTable.GetString346(), basicParams.a().Trim());
+            // Looks up by the value set above. If that lookup did not run, the table lookup is
+            // skipped.
+            ComponentRecord table = basicParams.a() == null ? null : FindRecord(StringTable.GetString345(), StringTable.GetString346(), basicParams.a().Trim());
 
             if (table != null)
             {
@@ -239,7 +239,7 @@ namespace RodConnections
                 {
                 }
             }
-            ComponentRecord table = FindRecord(StringTable.GetString345(), StringTable.GetString346(), model.Designation.Trim());
+            ComponentRecord table = model.Designation == null ? null : FindRecord(StringTable.GetString345(), StringTable.GetString346(), model.Designation.Trim());
             if (table != null)
             {
                 if (table.aH.Count > 4)
@@ -349,8 +349,8 @@ namespace RodConnections
                     data.Elevation = 12.0;
                 }
             }
-            // Code may still be null if its lookup failed, in which case Trim throws here.
-            ComponentRecord table = FindRecord(StringTable.GetString345(), StringTable.GetString346(), data.Code.Trim());
+            // Code may still be null if its lookup failed, in which case the table lookup is skipped.
+            ComponentRecord table = data.Code == null ? null : FindRecord(StringTable.GetString345(), StringTable.GetString346(), data.Code.Trim());
             if (table != null && table.aH.Count > 2)
             {
                 data.Tilt = table.aH[0].af;
