@@ -172,8 +172,12 @@ namespace RodConnections
                 case AlignMode.aa:
                     {
                         SectionModel sectionModel = rod as SectionModel;
-                        // The A/aa branch here has no null or flag check, unlike the end-based
-                        // overload; a rod of another type in these categories would throw here.
+                        // As in the end-based overload, a notch is written only for a section
+                        // model whose flag is set.
+                        if (sectionModel == null || !sectionModel.Height)
+                        {
+                            break;
+                        }
                         ApplyNotch(sectionModel.Angle().A(), link, isFirst, adjustLength: false);
                         break;
                     }
