@@ -330,9 +330,9 @@ namespace RodConnections
             for (int i = 0; i < list_2of2_smt2.Count; ++i)
                 list_2of2_smt2_face[i] = null;
 
-            list_2of2_smt = new_list;
-            list_2of2_smt_object = new_list_object;
-            list_2of2_smt_face = new_list_face;
+            list_2of2_smt.Clear(); list_2of2_smt.AddRange(new_list);
+            list_2of2_smt_object.Clear(); list_2of2_smt_object.AddRange(new_list_object);
+            list_2of2_smt_face.Clear(); list_2of2_smt_face.AddRange(new_list_face);
         }
     }
 }
