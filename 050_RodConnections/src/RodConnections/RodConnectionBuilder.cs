@@ -485,11 +485,12 @@ namespace RodConnections
                 otherFaces[k] = null;
             }
 
-            // These only reassign local parameters. The caller keeps the lists that were swapped
-            // in place above, not the ordered lists built here.
-            links = orderedLinks;
-            objects = orderedObjects;
-            faces = orderedFaces;
+            links.Clear();
+            links.AddRange(orderedLinks);
+            objects.Clear();
+            objects.AddRange(orderedObjects);
+            faces.Clear();
+            faces.AddRange(orderedFaces);
         }
         void ReorderMatchedPairsWithSplit(List<AssociationLink> links, List<ModelObject> objects, List<ModelFace> faces, List<AssociationLink> otherLinks, List<ModelFace> otherFaces, AlignMode mode)
         {
@@ -617,9 +618,12 @@ namespace RodConnections
                 }
             }
 
-            links = orderedLinks;
-            objects = orderedObjects;
-            faces = orderedFaces;
+            links.Clear();
+            links.AddRange(orderedLinks);
+            objects.Clear();
+            objects.AddRange(orderedObjects);
+            faces.Clear();
+            faces.AddRange(orderedFaces);
         }
 
         bool IsPairMatch(AssociationLink first, AssociationLink second, LCS startLcs, LCS endLcs)
