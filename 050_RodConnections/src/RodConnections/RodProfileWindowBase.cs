@@ -70,6 +70,10 @@ namespace RodConnections
         {
             T[] items = LoadItems(filter);
             var rodIds = items.Select(item => item.MetalRodProfileId).ToArray();
+            if (ProfileRepository == null)
+            {
+                return new RodConnectionItem[0];
+            }
             var entriesById = ProfileRepository.A((a.CatalogItem entry) => rodIds.Contains(entry.Guid))
                 .ToDictionary(entry => entry.Guid, entry => entry);
 
