@@ -470,18 +470,18 @@ namespace App.Units
                         string val1 = ExtractNumber(compareSchemeValE);
                         string val2 = ExtractNumber(compareSchemeValF);
 
-                        // For an Auto column, the type is found from the first pair compared and
-                        // then reused for every later pair.
-                        if(paramType == BomValueType.Auto)
+                        // For an Auto column, the type is found from each pair compared.
+                        BomValueType pairType = paramType;
+                        if(pairType == BomValueType.Auto)
                         {
-                            paramType = DetectValueType(val1, val2);
+                            pairType = DetectValueType(val1, val2);
                         }
 
                         int result = 0;
                         
                         // String columns are still compared as numbers when both values parse, so
                         // "10" sorts after "9".
-                        if(paramType == BomValueType.Float || paramType == BomValueType.String)
+                        if(pairType == BomValueType.Float || pairType == BomValueType.String)
                         {
                             double numVal1 = 0.0;
                             double numVal2 = 0.0;
@@ -499,7 +499,7 @@ namespace App.Units
                                     result *= -1;
                             }
                         }
-                        else if(paramType == BomValueType.Int)
+                        else if(pairType == BomValueType.Int)
                         {
                             int numVal1 = 0;
                             int numVal2 = 0;
