@@ -312,7 +312,7 @@ namespace App.Config
 			// A quad with any side shorter than 0.0001 model units is rejected with null. This
 			// also covers FromEdges with no usable edges, where the inverted bounds produce no
 			// valid rectangle. NormalizedVector below needs a non-zero side.
-			if (Math.Abs((cornerU - cornerT).Magnitude) < tolerance || Math.Abs((cornerV - cornerU).Magnitude) < tolerance || Math.Abs((cornerW - cornerV).Magnitude) < tolerance || Math.Abs((cornerT - cornerW).Magnitude) < tolerance)
+			if (maxX < minX || maxY < minY || Math.Abs((cornerU - cornerT).Magnitude) < tolerance || Math.Abs((cornerV - cornerU).Magnitude) < tolerance || Math.Abs((cornerW - cornerV).Magnitude) < tolerance || Math.Abs((cornerT - cornerW).Magnitude) < tolerance)
 			{
 				return null;
 			}
@@ -526,10 +526,17 @@ namespace App.Config
 					// direction. Only their signed positions along the axis are kept, so the
 					// result does not depend on how far the edge sits to the side of the axis.
 					TFlex.Model.Model3D.Geometry.Point3D point3D = modelEdge.FindExtreme(this.axis.Direction, (TFlex.Model.Model3D.Geometry.Direction)this.perpendicular, ((TFlex.Model.Model3D.Geometry.Plane)this.owner.plane).Normal);
-					TFlex.Model.Model3D.Geometry.Point3D point = this.axis.PointProjection(modelEdge.FindExtreme(this.axis.Direction * -1.0, (TFlex.Model.Model3D.Geometry.Direction)(this.perpendicular * -1.0), ((TFlex.Model.Model3D.Geometry.Plane)this.owner.plane).Normal));
-					TFlex.Model.Model3D.Geometry.Point3D point2 = this.axis.PointProjection(point3D);
-					this.values.Add(this.owner.SignedDistance(this.axis, point));
-					this.values.Add(this.owner.SignedDistance(this.axis, point2));
+					TFlex.Model.Model3D.Geometry.Point3D oppositeExtreme = modelEdge.FindExtreme(this.axis.Direction * -1.0, (TFlex.Model.Model3D.Geometry.Direction)(this.perpendicular * -1.0), ((TFlex.Model.Model3D.Geometry.Plane)this.owner.plane).Normal);
+					if (oppositeExtreme != null)
+					{
+						TFlex.Model.Model3D.Geometry.Point3D point = this.axis.PointProjection(oppositeExtreme);
+						this.values.Add(this.owner.SignedDistance(this.axis, point));
+					}
+					if (point3D != null)
+					{
+						TFlex.Model.Model3D.Geometry.Point3D point2 = this.axis.PointProjection(point3D);
+						this.values.Add(this.owner.SignedDistance(this.axis, point2));
+					}
 					return;
 				}
 				TFlex.Model.Model3D.Geometry.Edge plainEdge = edge as TFlex.Model.Model3D.Geometry.Edge;
@@ -538,10 +545,17 @@ namespace App.Config
 					return;
 				}
 				TFlex.Model.Model3D.Geometry.Point3D point3D2 = plainEdge.FindExtreme(this.axis.Direction, (TFlex.Model.Model3D.Geometry.Direction)this.perpendicular, ((TFlex.Model.Model3D.Geometry.Plane)this.owner.plane).Normal);
-				TFlex.Model.Model3D.Geometry.Point3D point4 = this.axis.PointProjection(plainEdge.FindExtreme(this.axis.Direction * -1.0, (TFlex.Model.Model3D.Geometry.Direction)(this.perpendicular * -1.0), ((TFlex.Model.Model3D.Geometry.Plane)this.owner.plane).Normal));
-				TFlex.Model.Model3D.Geometry.Point3D point5 = this.axis.PointProjection(point3D2);
-				this.values.Add(this.owner.SignedDistance(this.axis, point4));
-				this.values.Add(this.owner.SignedDistance(this.axis, point5));
+				TFlex.Model.Model3D.Geometry.Point3D oppositeExtreme2 = plainEdge.FindExtreme(this.axis.Direction * -1.0, (TFlex.Model.Model3D.Geometry.Direction)(this.perpendicular * -1.0), ((TFlex.Model.Model3D.Geometry.Plane)this.owner.plane).Normal);
+				if (oppositeExtreme2 != null)
+				{
+					TFlex.Model.Model3D.Geometry.Point3D point4 = this.axis.PointProjection(oppositeExtreme2);
+					this.values.Add(this.owner.SignedDistance(this.axis, point4));
+				}
+				if (point3D2 != null)
+				{
+					TFlex.Model.Model3D.Geometry.Point3D point5 = this.axis.PointProjection(point3D2);
+					this.values.Add(this.owner.SignedDistance(this.axis, point5));
+				}
 			}
 
 			internal void TrackRange(double value)
