@@ -110,6 +110,7 @@ namespace App.Config
 				// Cancels only the change block that is open; blocks already ended stay in the
 				// document.
 				document.CancelChanges();
+				throw;
 			}
 		}
 		
