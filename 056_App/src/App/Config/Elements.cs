@@ -279,6 +279,10 @@ namespace App.Config
 		/// </summary>
 		private void OnChanged(object sender)
 		{
+			if (base.DataGridView == null)
+			{
+				return;
+			}
 			FragmentBinding.AlignPair(GetModelItem().GetFirstElement(), GetModelItem().GetSecondElement(), GetModelItem().GetFeature(), true, null, false, null, true, 0d);
 			ActiveDocument.ApplyChanges(true);
 			UpdateCaption();
@@ -291,6 +295,10 @@ namespace App.Config
 		/// </summary>
 		private void OnLockChanged(object sender)
 		{
+			if (base.DataGridView == null)
+			{
+				return;
+			}
 			FragmentBinding.AlignPair(GetModelItem().GetFirstElement(), GetModelItem().GetSecondElement(), GetModelItem().GetFeature(), true, null, false, null, true, 0d);
 			ActiveDocument.ApplyChanges();
 			RegenerateFragments();
