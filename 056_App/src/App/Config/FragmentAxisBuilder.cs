@@ -462,7 +462,7 @@ namespace App.Config
 			// the result is the same as with &&.
 			if (source != InputKind.Workplanes || (source == InputKind.Workplanes & bothSides))
 			{
-				if (mode == ExtentMode.Infinite)
+				if (mode == ExtentMode.Infinite && binding != null)
 				{
 					PathSegment first = list[0];
 					PathSegment last = list[list.Count - 1];
@@ -574,6 +574,12 @@ namespace App.Config
 								if (first.EndNode != null)
 								{
 									startBase = first.EndNode;
+									CoordinateNode3D endCoordinate = new CoordinateNode3D(document);
+									endCoordinate.X = new Parameter(endPoint.X / UnitScale.GetUnitToMeter(document));
+									endCoordinate.Y = new Parameter(endPoint.Y / UnitScale.GetUnitToMeter(document));
+									endCoordinate.Z = new Parameter(endPoint.Z / UnitScale.GetUnitToMeter(document));
+									endCoordinate.Regenerate(false);
+									endBase = endCoordinate;
 								}
 								else
 								{
@@ -619,8 +625,7 @@ namespace App.Config
 									startBase = startCoordinate;
 								}
 							}
-							// Nothing is extended unless both bases resolve. When first.EndNode
-							// exists, endBase stays null, so this branch does nothing.
+							// Nothing is extended unless both bases resolve.
 							if (origin != null && startBase != null && endBase != null)
 							{
 								startOffset = (BasePoint3D)origin - (BasePoint3D)startBase.Geometry.Point;
@@ -805,6 +810,8 @@ namespace App.Config
 								startSegment = last.Clone();
 								startSegment.EndElement = startSegment.StartElement;
 								startSegment.StartElement = null;
+								startSegment.EndNode = startSegment.StartNode;
+								startSegment.StartNode = null;
 								endSegment = first.Clone();
 								endSegment.StartElement = endSegment.EndElement;
 								endSegment.EndElement = null;
@@ -821,9 +828,9 @@ namespace App.Config
 								alignFace.IsFlipped = false;
 								FragmentBinding.AlignPair(ownBinding, startSegment.EndElement, alignFace, false, null, false, null, true, 0.0);
 							}
-							else if (first.EndNode != null && first.EndNode is OnSurfacePoint)
+							else if (startSegment.EndNode != null && startSegment.EndNode is OnSurfacePoint)
 							{
-								OnSurfacePoint surfacePoint = first.EndNode as OnSurfacePoint;
+								OnSurfacePoint surfacePoint = startSegment.EndNode as OnSurfacePoint;
 								if (surfacePoint.Surface.Owner is TopolReference)
 								{
 									Object3D owner = surfacePoint.Surface.Owner;
@@ -1184,7 +1191,13 @@ namespace App.Config
 				}
 				else if (segment != null && i == sortedEntries.Count - 1)
 				{
-					if (current.Value is FragmentBinding)
+					if (current.Value is Node3D)
+					{
+						segment.EndNode = current.Value as Node3D;
+						list.Add(segment);
+						segment = null;
+					}
+					else if (current.Value is FragmentBinding)
 					{
 						segment.EndElement = current.Value as FragmentBinding;
 						list.Add(segment);
