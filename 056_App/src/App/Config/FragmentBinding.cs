@@ -97,7 +97,7 @@ namespace App.Config
 						}
 						else
 						{
-							Direction s = VectorMath.Scale(new Direction(n.Geometry.DirectionX.NormalizedVector()), -p);
+							Direction s = VectorMath.Scale(new Direction(n.Geometry.DirectionX.NormalizedVector()), -Math.Abs(p));
 							basePoint = new Point3D(n.Geometry.Origin.X + s.X, n.Geometry.Origin.Y + s.Y, n.Geometry.Origin.Z + s.Z);
 						}
 					}
@@ -132,10 +132,10 @@ namespace App.Config
 			bool o = false;
 			l = null;
 			// For an LCS variation group the object is treated as a fragment even if the cast
-			// yields null, so IsSheetFragment then receives null.
+			// yields null; a null fragment is not a sheet.
 			if (n == ObjectType.LcsVariationGroup || k is Fragment3D)
 			{
-				bool x = IsSheetFragment((Fragment3D)(k is Fragment3D ? k : null));
+				bool x = k is Fragment3D && IsSheetFragment((Fragment3D)(k is Fragment3D ? k : null));
 				l = (Fragment3D)(k is Fragment3D ? k : null);
 				o = x;
 
@@ -193,7 +193,7 @@ namespace App.Config
 			bool m = false;
 			if (l == ObjectType.LcsVariationGroup)
 			{
-				m = IsSheetFragment((Fragment3D)(k is Fragment3D ? k : null));
+				m = k is Fragment3D && IsSheetFragment((Fragment3D)(k is Fragment3D ? k : null));
 			}
 			else if (k != null && k is Operation)
 			{
