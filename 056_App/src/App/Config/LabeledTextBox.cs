@@ -100,7 +100,6 @@ namespace App.Config
       // than once.
       this.Leave += new EventHandler(this.analysis_base_row_Leave);
       values_text_box.Leave += new EventHandler(this.analysis_base_row_Leave);
-      values_text_box.TextChanged += new System.EventHandler(this.text_box_TextChanged);
     }
 
     public void AddChangedHandler(EventHandler value)
@@ -132,6 +131,7 @@ namespace App.Config
 
       if (_header_at_leave == false && _values_text_changed != null)
       {
+        _header_at_leave = true;
         _values_text_changed(this, new EventArgs());
       }
     }
