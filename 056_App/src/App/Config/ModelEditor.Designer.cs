@@ -326,7 +326,10 @@ namespace App.Config
         public void SetCurrentItem(FragmentBase item)
         {
             this.currentItem = item;
-            this.SetSelectedName(this.currentItem.GetDisplayName());
+            if (this.currentItem != null)
+            {
+                this.SetSelectedName(this.currentItem.GetDisplayName());
+            }
             if (!PickSettings.HasInstance())
             {
                 PickSettings.CreateInstance();
