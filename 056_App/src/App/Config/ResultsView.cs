@@ -49,6 +49,10 @@ namespace App.Config
     /// </summary>
     void analysis_data_grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
     {
+      if (e.RowIndex < 0)
+      {
+        return;
+      }
       DataGridViewCell dataGridViewCell = analysis_data_grid[e.ColumnIndex, e.RowIndex];
       if (dataGridViewCell != null)
       {
