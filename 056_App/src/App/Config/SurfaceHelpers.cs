@@ -272,7 +272,7 @@ namespace App.Config
 						{
 							if ((mfacenew as ModelFace) != null)  //проверка на нулл для функции intersectCurve
 							{
-								facecurve = mface.IntersectCurve(new LineCurve(axis), double.MinValue, double.MaxValue);
+								facecurve = mfacenew.IntersectCurve(new LineCurve(axis), double.MinValue, double.MaxValue);
 								if (facecurve != null)
 								{
 									int i = 0;
@@ -525,7 +525,7 @@ namespace App.Config
 		public static ModelPoint3D VertexGeometryPoint(TopolReference topolpoint2)
 		{
 			if (topolpoint2.Topol is ModelVertex)
-				_ = ((ModelVertex)topolpoint2.Topol).Geometry.Point;
+				return ((ModelVertex)topolpoint2.Topol).Geometry.Point;
 			return null;
 		}
 		/// <summary>
