@@ -28,18 +28,18 @@ namespace App.Controls
 		public override object GetObject(string name, CultureInfo culture)
 		{
 			object obj = null;
-			// The cache is keyed only by name, so the first culture asked for a name is returned
-			// for every later culture. Null results are not cached and are looked up again each
-			// time.
-			if (!_cash.ContainsKey(name))
+			// The cache is keyed by name and culture. Null results are not cached and are looked
+			// up again each time.
+			string key = name + "\0" + (culture != null ? culture.Name : CultureInfo.CurrentUICulture.Name);
+			if (!_cash.ContainsKey(key))
 			{
 				obj = base.GetObject(name, culture);
 				if (obj != null)
-					_cash.Add(name, obj);
+					_cash.Add(key, obj);
 			}
 			else
 			{
-				obj = _cash[name];
+				obj = _cash[key];
 			}
 
 			return obj;
@@ -52,15 +52,16 @@ namespace App.Controls
 		public override object GetObject(string name)
 		{
 			object obj = null;
-			if (!_cash.ContainsKey(name))
+			string key = name + "\0" + CultureInfo.CurrentUICulture.Name;
+			if (!_cash.ContainsKey(key))
 			{
 				obj = base.GetObject(name);
 				if (obj != null)
-					_cash.Add(name, obj);
+					_cash.Add(key, obj);
 			}
 			else
 			{
-				obj = _cash[name];
+				obj = _cash[key];
 			}
 
 			return obj;
