@@ -180,7 +180,8 @@ namespace App.Controls
 
                     controlsGroupBox.Size = new Size(
                         Width - Margin.Left - Margin.Right,
-                        Height);
+                        Height - functionGroupBox.Height - functionGroupBox.Margin.Top - functionGroupBox.Margin.Bottom -
+                        controlsGroupBox.Margin.Top - controlsGroupBox.Margin.Bottom);
 
                     // The scrolling list takes what is left of the lower box after its own offset,
                     // the error link and the list margins.
@@ -206,11 +207,12 @@ namespace App.Controls
                         Margin.Left,
                         functionGroupBox.Height + functionGroupBox.Margin.Bottom);
 
-                    // The lower box grows by the hidden checkbox height so the freed space goes to
-                    // the list.
+                    // The lower box takes the height left below the top box, so the freed space
+                    // goes to the list.
                     controlsGroupBox.Size = new Size(
                         Width - Margin.Left - Margin.Right,
-                        Height + featureCheckBox.Height);
+                        Height - functionGroupBox.Height - functionGroupBox.Margin.Top - functionGroupBox.Margin.Bottom -
+                        controlsGroupBox.Margin.Top - controlsGroupBox.Margin.Bottom);
 
                     panelControls.Height = controlsGroupBox.Height -
                         panelControls.Location.Y -
@@ -312,7 +314,7 @@ namespace App.Controls
             panel.Width = panelControls.Width - SystemInformation.VerticalScrollBarWidth;
             panel.Location = new Point(x, y);
             panel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            panel.Dock = DockStyle.Fill;
+            panel.Dock = DockStyle.None;
             panel.BorderStyle = BorderStyle.FixedSingle;
             panel.Enter += InformationEquipmentClick;
 
