@@ -138,19 +138,19 @@ namespace App.Controls
 
 			BaseDirection n1 = axis1.Direction.NormalizedVector();
 			BaseDirection n2 = axis2.Direction.NormalizedVector();
-			Direction delta = (axis1.Origin - axis2.Origin).NormalizedVector();
+			Direction delta = new Direction(axis1.Origin - axis2.Origin);
 
 			double n1_dot_n2 = n1 * n2;
 			double n1_dot_d = n1 * delta;
 			double n2_dot_d = n2 * delta;
 
 			// Equals sin² of the angle between the unit directions; the branch below runs only
-			// when this is under 1e-5, meaning nearly parallel axes.
+			// when this is at least 1e-5, meaning the axes are not nearly parallel.
 			double n1_cross_n2_qsqr = (1 - n1_dot_n2 * n1_dot_n2);
-			if (n1_cross_n2_qsqr < koff_delta_d)
+			if (n1_cross_n2_qsqr >= koff_delta_d)
 			{
-				// Nearest-point parameters for the two axes. delta is normalized, so s and t are
-				// scaled by 1/|delta| and not by the true distance.
+				// Nearest-point parameters for the two axes. delta is the full offset between the
+				// origins, so s and t are scaled by the true distance.
 				double s = (n1_dot_n2 * n2_dot_d - n1_dot_d) / n1_cross_n2_qsqr;
 				double t = (n2_dot_d - n1_dot_n2 * n1_dot_d) / n1_cross_n2_qsqr;
 				return new LineEdge((axis1.Origin + (n1 * s)), (axis2.Origin + (n2 * t)));
