@@ -133,9 +133,9 @@ namespace App.Controls
 
     protected override bool IsInputKey(Keys keyData)
     {
-      // Returns true for every key and char so the box gets Return and other keys before the form
-      // does.
-      return true;
+      // Returns true for every key except Tab, and for every char, so the box gets Return and
+      // other keys before the form does.
+      return (keyData & Keys.KeyCode) != Keys.Tab;
     }
 
     protected override bool IsInputChar(char charCode)
@@ -169,7 +169,7 @@ namespace App.Controls
           return;
         }
         // Unparsable text is rolled back to the last good value and the caret is moved to the end.
-        this.Text = this.intValue.ToString();
+        base.Text = this.intValue.ToString();
         this.Select(this.Text.Length, 0);
       }
       else
@@ -183,7 +183,7 @@ namespace App.Controls
         }
         else
         {
-          this.Text = this.doubleValue.ToString(this.numberFormat);
+          base.Text = this.doubleValue.ToString(this.numberFormat);
           this.Select(this.Text.Length, 0);
         }
       }
