@@ -71,6 +71,7 @@ namespace App.Controls
                 if (string.Compare(page.DisplayName, drawingName, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     this.outlines = this.GetPageOutlines(page);
+                    this.Page(page);
                     return;
                 }
             }
