@@ -142,10 +142,9 @@ namespace App.Controls
 
 		public VariableData Clone ()
 		{
-			// The name goes through the setter here, so a null or empty name comes back as the
-			// default name.
-			VariableData result = new VariableData(String.Copy(this.Name));
-			result._Expression = String.Copy(this.Expression);
+			// The name and expression are copied as they are, null included.
+			VariableData result = new VariableData(this.Name);
+			result._Expression = this.Expression;
 			result._Value = _Value;
 			result._TextValue = String.Copy(_TextValue);
 
