@@ -14,6 +14,7 @@ namespace App.Controls
   {
     private static Dictionary<string, Fragment3D> fragments = new Dictionary<string, Fragment3D>();
     private static FileLink fileLink;
+    private static Dictionary<string, FileLink> fileLinks = new Dictionary<string, FileLink>();
     public static Fragment3D CurrentFragment;
 
     public static bool IsCached(string key)
@@ -32,8 +33,7 @@ namespace App.Controls
       // its file link.
       if (!FragmentCache.fragments.ContainsKey(key))
       {
-        // Only the most recent file link is kept, so every later GetFragment builds from the last
-        // file added, whatever key it asks for.
+        // The file link is kept per key, so GetFragment builds from the file added under that key.
         FragmentCache.fileLink = new FileLink(document, fileName);
         Fragment3D fragment = new Fragment3D(FragmentCache.fileLink);
         if ((object) fragment != null)
@@ -47,6 +47,7 @@ namespace App.Controls
           (fragment as ModelObject).Regenerate(true);
           document.ApplyChanges(true);
           FragmentCache.fragments.Add(key, fragment);
+          FragmentCache.fileLinks[key] = FragmentCache.fileLink;
         }
       }
     }
@@ -66,7 +67,7 @@ namespace App.Controls
         return (Fragment3D) null;
       // Each call inserts a new fragment from the file link rather than returning the cached
       // instance.
-      Fragment3D fragment = new Fragment3D(FragmentCache.fileLink);
+      Fragment3D fragment = new Fragment3D(FragmentCache.fileLinks[key]);
       if ((object) fragment != null)
       {
         (fragment as ModelObject).Regenerate(true);
