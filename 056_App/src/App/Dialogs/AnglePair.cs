@@ -52,9 +52,9 @@ namespace App.Dialogs
 		/// </summary>
 		public override string ToString()
 		{
-			// Writes both angles with the current culture's number format, while ParseSingle reads
-			// them with a fixed culture, so text written under another culture may fail to parse.
-			return ResourceStrings.aDy() + this.CutAngle.ToString() + ResourceStrings.aDg() + this.RotAngle.ToString() + ResourceStrings.aDZ();
+			// Writes both angles with the invariant culture, so the text does not depend on the
+			// current culture.
+			return ResourceStrings.aDy() + this.CutAngle.ToString(CultureInfo.InvariantCulture) + ResourceStrings.aDg() + this.RotAngle.ToString(CultureInfo.InvariantCulture) + ResourceStrings.aDZ();
 		}
 
 		/// <summary>
