@@ -41,12 +41,12 @@ namespace App.Dialogs
             string F_GetProfiles = I_SizeArea.ToString();
             if (F_GetProfiles.Contains(ResourceStrings.strSizeMarker()))
             {
-                F_GetProfiles.Replace(ResourceStrings.strSizeMarker(), ResourceStrings.strReplacementPart());
+                F_GetProfiles = F_GetProfiles.Replace(ResourceStrings.strSizeMarker(), ResourceStrings.strReplacementPart());
             }
 
             if (F_GetProfiles.Contains(ResourceStrings.strAlternativeSize()))
             {
-                F_GetProfiles.Replace(ResourceStrings.strAlternativeSize(), ResourceStrings.strReplacementPart());
+                F_GetProfiles = F_GetProfiles.Replace(ResourceStrings.strAlternativeSize(), ResourceStrings.strReplacementPart());
             }
 
             // The profile-specific table name is this prefix followed by the size text.
