@@ -64,14 +64,15 @@ namespace App.Dialogs
             using (IResource<FragmentBase> obj = ModelProviders.GetJDProvider().Invoke())
             {
                 // The old item's display name is read before rebinding and carried over to the
-                // newly picked fragment. This needs GetItem to be non-null.
-                string currentSectionName = this.GetItem().GetDisplayName();
+                // newly picked fragment, when there is an old item.
+                string currentSectionName = this.GetItem()?.GetDisplayName();
 
                 if (obj != null)
                 {
                     if (obj.GetNullable().GetValueOrDefault() && obj.GetCurrentTarget() != null )
                     {
-                        obj.GetCurrentTarget().SetDisplayName(currentSectionName);
+                        if (this.GetItem() != null)
+                            obj.GetCurrentTarget().SetDisplayName(currentSectionName);
                         // The next line calls SetItem, which sets the current fragment again, so
                         // this call is repeated.
                         FragmentBase.SetCurrent(obj.GetCurrentTarget());
