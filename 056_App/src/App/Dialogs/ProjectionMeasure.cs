@@ -161,9 +161,11 @@ namespace App.Dialogs
 					});
 
 					// Overwrites the bounding-rectangle size with the extent of the line and arc
-					// points. If no such point exists, the values remain double.MaxValue and
-					// MinValue and the difference is meaningless.
-					_Out = new Size(_MaxX - _MinX, _MaxY - _MinY);
+					// points. If no such point exists, the bounding-rectangle size is kept.
+					if (_MinX <= _MaxX)
+					{
+						_Out = new Size(_MaxX - _MinX, _MaxY - _MinY);
+					}
 
 					if (_Out.cy > _Out.cx)
 					{
