@@ -16,13 +16,12 @@ namespace App.Dialogs
 			StoredItem item = new StoredItem();
 			try
 			{
-				// The id is parsed first, so a malformed id leaves the whole item empty.
+				// The id is parsed first, so a malformed id throws before any field is set.
 				item.SetId(new Guid(context.aI));
 				item.SetTitle(context.A(Localization2.ResourceStrings.adH()));
 				item.SetCode(context.A(Localization2.ResourceStrings.adh()));
 				item.SetLabel(context.A(Localization2.ResourceStrings.adI()));
-				// Enum.Parse is case-sensitive and throws on unknown names. When it throws, all
-				// fields after this one stay unset.
+				// Enum.Parse is case-sensitive and throws on unknown names.
 				item.SetKind((ConnectorGroup)Enum.Parse(typeof(ConnectorGroup), context.A(Localization2.ResourceStrings.adi())));
 				item.SetCategory((ConnectorType)Enum.Parse(typeof(ConnectorType), context.A(Localization2.ResourceStrings.adJ())));
 				item.SetDescription(context.A(Localization2.ResourceStrings.adj()));
@@ -39,8 +38,9 @@ namespace App.Dialogs
 			}
 			catch (Exception)
 			{
+				throw;
 			}
-			// On any failure, the item is returned only partly filled.
+			// Reached only when every field was converted.
 			return item;
 		}
 	}
