@@ -63,13 +63,12 @@ namespace App.Dialogs
 				.Select(parent => parent.Object as Projection)
 				.Where(projection => projection != null);
 
+			// The list is cleared once, so outlines from every projection are kept.
+			this._Objects2D.Clear();
 			foreach (Projection _Projection in _Projections)
 			{
 				PageOutlineSet _Set = new PageOutlineSet(_Projection);
 				IEnumerable<Outline> _Outlines = _Set.SelectWithinProjection(this._Values, _Projection, null);
-				// The list is cleared for each projection, so only outlines from the last
-				// projection are kept.
-				this._Objects2D.Clear();
 				this._Objects2D.AddRange(_Outlines);
 			}
 
@@ -237,8 +236,11 @@ namespace App.Dialogs
 						{
 							_Text = _Text.Replace(ResourceStrings.adm(), ResourceStrings.yK());
 						}
-						// If parsing fails, TryParse sets the value to 0, not NaN.
-						double.TryParse(_Text, NumberStyles.Any, CultureInfo.InvariantCulture, out _Out);
+						// If parsing fails, the value is set back to NaN.
+						if (!double.TryParse(_Text, NumberStyles.Any, CultureInfo.InvariantCulture, out _Out))
+						{
+							_Out = double.NaN;
+						}
 					}
 				}
 				return _Out;
@@ -246,7 +248,7 @@ namespace App.Dialogs
 
 			public int ReadInt(string key)
 			{
-				// int.MaxValue marks a missing value, but a failed parse returns 0.
+				// int.MaxValue marks a missing value or a failed parse.
 				int _Out = int.MaxValue;
 				Guid _Id;
 				if (Guid.TryParse(key, out _Id))
@@ -254,7 +256,10 @@ namespace App.Dialogs
 					RowElementCell _Cell = this._Row.GetCell(_Id);
 					if (_Cell.ValueAsString != null)
 					{
-						int.TryParse(_Cell.ValueAsString, out _Out);
+						if (!int.TryParse(_Cell.ValueAsString, out _Out))
+						{
+							_Out = int.MaxValue;
+						}
 					}
 				}
 				return _Out;
