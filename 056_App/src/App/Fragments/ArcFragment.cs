@@ -87,9 +87,10 @@ namespace App.Fragments
         {
             var result = new ArcFragment();
             result.ArcLength = ArcLength;
+            result.GetMaxX = GetMaxX;
             result.GetMinY = GetMinY;
             result.GetOrigin = new Point3D(GetOrigin);
-            result.GetEndPoint = new Point3D(GetEndPoint);
+            result.GetEndPoint = GetEndPoint != null ? new Point3D(GetEndPoint) : null;
             result.GetOperation = GetOperation;
             result.GetTolerance = GetTolerance;
             return result;
