@@ -97,7 +97,7 @@ namespace App.Fragments
         /// </summary>
         public void Complete()
         {
-            // Any exception in these steps is swallowed, so properties assigned before the failing
+            // Any exception in these steps is passed on to the caller, so properties assigned before the failing
             // step keep their new values and the rest stay as they were.
             try
             {
@@ -123,7 +123,7 @@ namespace App.Fragments
                     this.Origin = this.Builder.GetStartInterval().Origin;
                 }
             }
-            catch { }
+            catch { throw; }
         }
 
         // IFeatureElement and IOperationBody read these values through methods; they stand here as properties.
