@@ -250,9 +250,8 @@ namespace App.Fragments
                         this.GetFragment().FixByFragmentLCS(this.GetFragmentName(), Enumerable.ElementAt<TFlex.Model.Model3D.LCS>(TFlex.Model.Model3D.Document3D.GetLCSs(this.GetDocument()), 0));
                     }
                 }
-                // Runs even when skipFix is true. With no LCS set this throws, and the catch below
-                // then silently ends the refresh, so the fragment is not regenerated.
-                this.GetLcs().Regenerate(true);
+                // Runs even when skipFix is true. With no LCS set only the fragment is regenerated.
+                this.GetLcs()?.Regenerate(true);
                 this.GetFragment().Regenerate(true);
             }
             catch (NullReferenceException)
@@ -344,9 +343,8 @@ namespace App.Fragments
                         objects.Add(this.GetDocument().GetObjectById((ObjectId)id));
                     }
                 }
-                // Deletion is attempted only when this check on the enumerator's Current finds an
-                // object.
-                bool flag2 = objects.GetEnumerator().Current != null;
+                // Deletion is attempted only when the array holds at least one object.
+                bool flag2 = objects.GetEnumerator().MoveNext();
                 if (flag2)
                 {
                     this.GetDocument().DeleteObjects(objects, new DeleteOptions { Silent = true });
