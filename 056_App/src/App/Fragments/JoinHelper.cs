@@ -698,7 +698,7 @@ namespace Dimensioning
             else if (x is IComparable && y is IComparable)
                 result = ((IComparable) x).CompareTo(y);
             else if (x == null || y == null)
-                result = x == null && y == null ? 0 : 1;
+                result = x == null && y == null ? 0 : (x == null ? -1 : 1);
             else
                 result = x.ToString().CompareTo(y.ToString());
             // Descending order is made by negating the ascending result.
