@@ -114,7 +114,7 @@ namespace App.Fragments
                     // crossing zero is not split there.
                     llmb = m_angleList[m_angleList.Count - 1];
                     if (Math.PI * 2 - llmb < dif)
-                        llmb = Math.PI * 2 - llmb;
+                        llmb = llmb - Math.PI * 2;
                 }
 
                 if (i < m_angleList.Count - 1)
@@ -123,7 +123,7 @@ namespace App.Fragments
                 {
                     mrmb = m_angleList[0];
                     if (mrmb < dif)
-                        mrmb = Math.PI * 2;
+                        mrmb = mrmb + Math.PI * 2;
                 }
 
                 var lmbSt = Math.Abs(point - llmb);
@@ -341,9 +341,10 @@ namespace App.Fragments
             result.GetOperation = GetOperation;
             result.GetTolerance = GetTolerance;
             result.GetOrigin = new Point3D(GetOrigin);
-            result.GetEndPoint = new Point3D(GetEndPoint);
+            result.GetEndPoint = GetEndPoint != null ? new Point3D(GetEndPoint) : null;
             result.ArcLength = ArcLength;
             result.GetMinY = GetMinY;
+            result.GetMaxX = GetMaxX;
             return result;
         }
 
