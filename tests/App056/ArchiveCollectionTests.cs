@@ -62,6 +62,40 @@ namespace SteelPlugin.Tests.App056
             Directory.Delete(folder, true);
         }
 
+        // A profile element in the binary layout its writer gives (nine sizes, texts and flags, then the display name,
+        // the guid text, the dimensions name and the kind name) reads back with its id, guid and kind, the stream read
+        // to its end.
+        [Fact]
+        public void ProfileElementInItsBinaryLayoutReadsBackWithItsGuidAndKind()
+        {
+            Guid guid = Guid.NewGuid();
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            for (int i = 0; i < 9; i++)
+                writer.Write(10.0 * i);
+            writer.Write("label");
+            writer.Write(false);
+            writer.Write("path");
+            writer.Write(7);
+            foreach (string text in new[] { "STD", "L", "Angle", "1", "L 50" })
+                writer.Write(text);
+            writer.Write(false);
+            writer.Write(false);
+            writer.Write("L 50x5");
+            writer.Write(guid.ToString());
+            writer.Write("Variable");
+            writer.Write("LinkToFile");
+            stream.Position = 0;
+
+            FragmentBase read = FragmentBase.ReadFromReader(new BinaryReader(stream));
+
+            Assert.NotNull(read);
+            Assert.Equal(7, read.GetMajor());
+            Assert.Equal(guid, read.GetGuid());
+            Assert.Equal(ElementKind.LinkToFile, read.GetOwner());
+            Assert.Equal(stream.Length, stream.Position);
+        }
+
         private static FragmentBase LinkTo(string file) => FragmentBase.Wrap(new SteelSection(7, Guid.NewGuid(), file)
         {
             Description = new Status.SectionDescription("L", "Angle", "STD", (StatusCode)(int)ElementKind.LinkToFile),

@@ -811,12 +811,14 @@ namespace App.Fragments{
          string changesName = "") {
          if (document == null || node == null || string.IsNullOrEmpty(connectorName)) return null;
          // Begins changes, but the call that follows also begins and ends its own block with the
-         // same flags. Balancing depends on nested begin/end pairs.
+         // same flags. The outer block is ended here once that call returns.
          if (useChanges && !string.IsNullOrEmpty(changesName)) document.BeginChanges(changesName);
-         return this.CreateNamedFragmentInLcsAlt(document, new PointsLCS(document) {
+         Fragment3D fragment = this.CreateNamedFragmentInLcsAlt(document, new PointsLCS(document) {
             PointToOrigin = node.Geometry
                .Point
          }, connectorName, name, useChanges, changesName);
+         if (useChanges && !string.IsNullOrEmpty(changesName)) document.EndChanges();
+         return fragment;
       }
 
       /// <summary>
@@ -1523,7 +1525,7 @@ namespace App.Fragments{
       /// <summary>
       /// Reads the layout LoadFromStream writes, field for field in the same order: nine doubles,
       /// label, custom flag, path, id, title, category, type name, version, name, two flags,
-      /// display name, then four strings. Any change to one side must be mirrored here and in
+      /// display name, then three strings. Any change to one side must be mirrored here and in
       /// ReadBinaryStream.
       /// </summary>
       public static FragmentBase ReadFromReader(BinaryReader reader) {
@@ -1551,11 +1553,8 @@ namespace App.Fragments{
          element.SetDisplayName(reader.ReadString());
          var input = reader.ReadString();
          var input2 = reader.ReadString();
-         // The third trailing string is the Dimensions name written by LoadFromStream, but it is
-         // skipped here. The second one, which is the GUID text's successor, is parsed as
-         // Dimensions instead, so the order of the trailing strings matters when reading old
-         // streams.
-         reader.ReadString();
+         // The trailing strings are the GUID text, the Dimensions name and the kind name, in the
+         // order LoadFromStream writes them.
          var input4 = reader.ReadString();
          // Unparsable or empty trailing strings leave the defaults of the parameterless
          // constructor in place. They do not throw, so a corrupt tail still yields an element.
@@ -1594,9 +1593,8 @@ namespace App.Fragments{
          element.SetDisplayName(binaryReader.ReadString());
          var input = binaryReader.ReadString();
          var input2 = binaryReader.ReadString();
-         // As in ReadFromReader, the third trailing string is read only to keep the stream
-         // position in step, and its value is dropped.
-         binaryReader.ReadString();
+         // As in ReadFromReader, the trailing strings are the GUID text, the Dimensions name and
+         // the kind name.
          var input4 = binaryReader.ReadString();
          if (!string.IsNullOrEmpty(input) && Guid.TryParse(input, out Guid result)) element.guid = result;
 
