@@ -29,6 +29,7 @@ namespace App.Fragments
                 if (param.GetCode() == name)
                 {
                     parameters = param.Clone();
+                    parameters.SetValues(param.GetValues() == null ? null : new List<double>(param.GetValues()));
                     break;
                 }
             }
@@ -48,6 +49,7 @@ namespace App.Fragments
                 if (param.GetGuid() == identifier)
                 {
                     parameters = param.Clone();
+                    parameters.SetValues(param.GetValues() == null ? null : new List<double>(param.GetValues()));
                     break;
                 }
             }
