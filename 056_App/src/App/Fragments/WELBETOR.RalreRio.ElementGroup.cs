@@ -116,7 +116,7 @@ namespace App.Fragments
       isVisible = this.isVisible,
       cost = this.cost,
       order = this.order,
-      info = this.info.Clone(),
+      info = this.info?.Clone(),
       name = this.name,
       operation = this.operation,
       score = this.score,
