@@ -77,7 +77,7 @@ namespace App.Geometry.Contracts
                 // A perfectly vertical first edge has a zero cross product with Z, so the sideways
                 // direction falls back to the horizontal part of the direction toward lastPoint.
                 // Without lastPoint, that fallback is the zero vector.
-                r = (BaseDirection)(object)((!(baseDirection3 != baseDirection) ? new Direction(Q.X, Q.Y, 0.0) : ((BaseDirection)baseDirection3.CrossProduct(baseDirection)).NormalizedVector()));
+                r = (BaseDirection)(object)((!(baseDirection3 != baseDirection && baseDirection3 != (BaseDirection)new Direction(0.0, 0.0, -1.0)) ? new Direction(Q.X, Q.Y, 0.0) : ((BaseDirection)baseDirection3.CrossProduct(baseDirection)).NormalizedVector()));
                 baseDirection2 = r;
                 if (lastPoint != (BasePoint3D)null)
                 {
@@ -137,7 +137,7 @@ namespace App.Geometry.Contracts
                 BaseDirection baseDirection5 = (BaseDirection)jh2.ComputeNormalizedDirection();
                 // A vertical edge keeps the previous edge's sideways direction, because its cross
                 // product with Z would be zero.
-                if (baseDirection5 != baseDirection)
+                if (baseDirection5 != baseDirection && baseDirection5 != (BaseDirection)new Direction(0.0, 0.0, -1.0))
                 {
                     baseDirection2 = (BaseDirection)((BaseDirection)baseDirection5.CrossProduct(baseDirection)).NormalizedVector();
                 }
@@ -251,7 +251,7 @@ namespace App.Geometry.Contracts
             {
                 LineEdge jh9 = parts.Last();
                 BaseDirection baseDirection6 = (BaseDirection)jh9.ComputeNormalizedDirection();
-                if (baseDirection6 != baseDirection)
+                if (baseDirection6 != baseDirection && baseDirection6 != (BaseDirection)new Direction(0.0, 0.0, -1.0))
                 {
                     baseDirection2 = (BaseDirection)((BaseDirection)baseDirection6.CrossProduct(baseDirection)).NormalizedVector();
                 }
