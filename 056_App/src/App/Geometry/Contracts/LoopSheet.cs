@@ -235,6 +235,8 @@ namespace App.Geometry.Contracts
             Height = Height,
             loop = loop,
             Identifier = Identifier,
+            Plane = Plane,
+            Label = Label,
         };
 
         /// <summary>
