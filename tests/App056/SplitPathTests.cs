@@ -39,5 +39,23 @@ namespace SteelPlugin.Tests.App056
             Assert.Equal(2, end.Y, 9);
             Assert.Equal(1, end.X, 9);
         }
+
+        // An open polyline (0,0,0)-(1,0,0)-(1,1,0) offset in its plane: one offset point at each of its three
+        // vertices, joined by two segments, the chain left open.
+        [Fact]
+        public void OffsetOfOpenPolylineStaysOpen()
+        {
+            var polyline = new global::Fragments.PointPolylineChecker { IsDirty = false };
+            polyline.AddPoint(new Point3D(0, 0, 0));
+            polyline.AddPoint(new Point3D(1, 0, 0));
+            polyline.AddPoint(new Point3D(1, 1, 0));
+            polyline.AssignParameterRanges();
+            polyline.ApplyFrame();
+
+            var offset = polyline.BuildOffset(new Plane(new Point3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0)), false, 0.1);
+
+            Assert.False(offset.IsClosed());
+            Assert.Equal(2, offset.SegmentCount());
+        }
     }
 }

@@ -360,7 +360,7 @@ namespace App.Model.Processing
 			}
 			global::Fragments.PointPolylineChecker body2;
 			body2 = new global::Fragments.PointPolylineChecker();
-			body2.IsDirty( this.IsClosed() );
+			body2.IsDirty = this.IsClosed();
 			points.ForEach( delegate( Point3D point )
 			{
 
