@@ -323,12 +323,15 @@ namespace App.Model.Processing
             {
                 if (value.HasVariable())
                 {
-                    // A null result from this lookup throws here, unlike in the other setters.
+                    // A null result from this lookup leaves the result false, as in the other setters.
                     var objVal = frag.GetVariableValue(name, true);
 
-                    objVal.AttachedVariable = value.GetVariable();
+                    if (objVal != null)
+                    {
+                        objVal.AttachedVariable = value.GetVariable();
 
-                    result = true;
+                        result = true;
+                    }
                 }
                 else
                 {
