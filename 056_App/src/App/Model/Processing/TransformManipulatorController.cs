@@ -153,8 +153,11 @@ namespace App.Model.Processing
 				// The manipulator holder is matched by operation id, not by reference, so a
 				// regenerated holder for the same operation takes over the handle and the panel.
 				holder = station;
-				manipulator.SetObject(holder.GetLcs());
-				manipulator.SetParentObject(holder.GetLcs());
+				if (manipulator != null)
+				{
+					manipulator.SetObject(holder.GetLcs());
+					manipulator.SetParentObject(holder.GetLcs());
+				}
 				if (transformationForm != null) transformationForm.Update(holder.GetLcs());
 			}
 			else
