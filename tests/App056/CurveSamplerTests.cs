@@ -30,5 +30,18 @@ namespace Tests.App056
                 Assert.Equal(0d, edge.Key.ParameterAt(edge.Key.PointAt(0)), 6);
             Assert.Equal(100d, sampler.Origin().X, 6);
         }
+
+        /// <summary>
+        /// Angles about +Z from the X axis, full turn: (-1, 1) lies at 135 degrees, (-1, -1) at 225.
+        /// </summary>
+        [Fact]
+        public void PositiveAngleAboutNormalCoversObtuseQuadrants()
+        {
+            var x = new Direction(1, 0, 0);
+            var z = new Direction(0, 0, 1);
+
+            Assert.Equal(135d, App.Model.Processing.VectorExtensions.AngleBetween(x, new Direction(-1, 1, 0), z, true), 6);
+            Assert.Equal(225d, App.Model.Processing.VectorExtensions.AngleBetween(x, new Direction(-1, -1, 0), z, true), 6);
+        }
     }
 }

@@ -34,11 +34,7 @@ namespace App.Model.Processing
                     }
                     else if (cos < 0 && sin < 0)
                     {
-                        result = 180 + result;
-                    }
-                    else if (cos < 0 && sin >= 0)
-                    {
-                        result = 180 - result;
+                        result = 360 - result;
                     }
                 }
             }
