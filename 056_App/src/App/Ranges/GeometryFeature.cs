@@ -461,6 +461,10 @@ namespace App.Ranges
         /// </summary>
         private SketchElement CreateBooleanOperation()
         {
+            if (_mainFragment == null || _mainFragment.Operation == null)
+            {
+                return null;
+            }
             BooleanOperation booleanOperation = new BooleanOperation(_document);
             if (_mainFragment != null && _mainFragment.Operation != null)
             {
