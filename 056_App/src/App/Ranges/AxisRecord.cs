@@ -139,13 +139,14 @@ namespace App.Ranges
 		}
 
 		/// <summary>
-		/// As in SlotRecord, Minimum is left untouched, so only objects built by the parameterless
-		/// constructor are sure to have it at 0.
+		/// As in SlotRecord, clears every value, including Minimum, so a value passed to the
+		/// constructor does not survive Reset.
 		/// </summary>
 		public void Reset()
 		{
 			this.Angle = null;
 			this.Unit = null;
+			this.Minimum = (ulong)0;
 			this.Maximum = (ulong)0;
 			this.Tolerance = (ulong)0;
 			this.Precision = (ulong)0;

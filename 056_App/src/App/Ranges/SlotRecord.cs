@@ -139,12 +139,13 @@ namespace App.Ranges
 		}
 
 		/// <summary>
-		/// Minimum is not cleared here, so a value passed to the constructor survives Reset; after
-		/// the parameterless constructor it is 0 because that is the field default.
+		/// Clears every value, including Minimum, so a value passed to the constructor does not
+		/// survive Reset.
 		/// </summary>
 		public void Reset()
 		{
 			this.Unit = null;
+			this.Minimum = (ulong)0;
 			this.Maximum = (ulong)0;
 			this.Tolerance = (ulong)0;
 			this.Precision = (ulong)0;
