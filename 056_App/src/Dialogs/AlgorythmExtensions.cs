@@ -207,14 +207,13 @@ public static void RemoveItemById(this TFlex.Dialogs.SelectControl comboBox, str
 {
 List<TFlex.Dialogs.SelectControlItem> calindeItems = new List<TFlex.Dialogs.SelectControlItem>();
 calindeItems.AddRange(comboBox.Items);
-List<string> usesItems = new List<string>();
+List<TFlex.Dialogs.SelectControlItem> usesItems = new List<TFlex.Dialogs.SelectControlItem>();
 for (int i = 0; i < calindeItems.Count; i++)
 {
 if (calindeItems[i].Id != item)
 {
-// Only the text of the kept items is carried over. The string overload of AddItems then assigns
-// new Ids from their positions, so the original Ids are lost.
-usesItems.Add(calindeItems[i].Text);
+// The kept items are re-added as the same objects, so their Ids are preserved.
+usesItems.Add(calindeItems[i]);
 }
 }
 comboBox.Items.Clear();
