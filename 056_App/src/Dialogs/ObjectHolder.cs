@@ -410,6 +410,15 @@ namespace Dialogs
             if ( objectsList.Count > 0 )
             {
                 HolderItem removedObj = objectsList[objectsList.Count - 1];
+                m_is_modified = true;
+                for ( int j = 0; j < onormativeHolder.Rows.Count; j++ )
+                {
+                    if ( getIdFromRow( onormativeHolder.Rows[ j ] ) == removedObj.GetId() )
+                    {
+                        onormativeHolder.Rows.RemoveAt( j );
+                        break;
+                    }
+                }
                 objectsList.RemoveAt( objectsList.Count - 1 );
                 if ( ItemRemoved != null )
                 {
