@@ -260,9 +260,8 @@ namespace Dialogs
 		/// <returns></returns>
 		public static List<Operation> GetSceneOperations(Document document, out List<Operation> allOperations)
 		{
-			// The returned allOperations can hold the same operation more than once: it gets the
-			// document's operations, then each body's base operation, then the document's
-			// operations again.
+			// The returned allOperations holds each operation once: the document's operations,
+			// then any body base operation not already listed.
 			List<Operation> operations = SafeListConverter<Operation>.ToSafeList(Document3D.GetOperations(document));
 			List<Operation> topOperations = new List<Operation>();
 			foreach(BodyPart body in document.Bodies)
@@ -272,7 +271,7 @@ namespace Dialogs
 					topOperations.Add(body.BaseOperation);
 				}
 
-				if(body.BaseOperation != null)
+				if(body.BaseOperation != null && operations.Find((opr) => opr.ObjectId == body.BaseOperation.ObjectId) == null)
 				{
 					operations.Add(body.BaseOperation);
 				}
@@ -293,7 +292,10 @@ namespace Dialogs
 						topOperations.Add(op);
 					}
 				}
-				operations.Add(op);
+				if(operations.Find((opr) => opr.ObjectId == op.ObjectId) == null)
+				{
+					operations.Add(op);
+				}
 			}
 
 			allOperations = operations;
