@@ -25,14 +25,14 @@ namespace Dialogs
         public void ApplyPlaneDecorations(BasePlane plane, Document document, GeometryTools.CurveSampler options)
         {
             DecorationManager manager = DecorationManager.GetManager(document);
-            // The point and line share one name and live inside a container whose name differs
-            // from decorationName.
+            // The point and line share one name and live inside a container named
+            // decorationName.
             DecorationPoint item = new DecorationPoint(ResourceStrings.CachedText004(), new FloatVector(plane.Origin), 2f);
             item.Color = Color.Yellow;
             // The normal is drawn at whatever length the plane's Normal has.
             DecorationLine line = new DecorationLine(ResourceStrings.CachedText004(), new FloatVector(plane.Origin), new FloatVector(plane.Origin + plane.Normal));
             line.Color = Color.Blue;
-            DecorationContainer decoration = new DecorationContainer(ResourceStrings.akg());
+            DecorationContainer decoration = new DecorationContainer(this.decorationName);
             decoration.AddDecoration(item);
             decoration.AddDecoration(line);
             manager.AddDecoration(decoration);
