@@ -40,5 +40,21 @@ namespace SteelPlugin.Tests.App056
             Assert.Equal(-100.0, profile.Range().Start, 6);
             Assert.Equal(600.0, profile.Range().End, 6);
         }
+
+        // A piece of a profile between two points with its end cuts (Dimensioning.AngularDimension, the piece of a
+        // member that split or dimension fragments are made of): the fragment made of it stands in the document.
+        [Fact]
+        public void PieceBetweenTwoPointsIsMadeAsAFragmentThatStaysInTheDocument()
+        {
+            TFlex.Model.Document document = TFlex.Application.NewDocument();
+            var source = App.Fragments.FragmentBase.Wrap(new Status.SteelSection(1, Guid.NewGuid(), "IPE100.grb"));
+            var frame = new CoordinateSystem(new Point3D(0, 0, 0), new Direction(1, 0, 0), new Direction(0, 1, 0));
+            var piece = new Dimensioning.AngularDimension(source, frame) { StartPoint = new Point3D(0, 0, 0), EndPoint = new Point3D(0.2, 0, 0) };
+
+            TFlex.Model.Model3D.Fragment3D fragment = piece.BuildFragment(document);
+
+            Assert.Same(document, fragment.Document);
+            Assert.Contains(fragment, document.Objects);
+        }
     }
 }

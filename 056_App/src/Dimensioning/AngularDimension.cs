@@ -682,10 +682,6 @@ namespace Dimensioning
                 source.SetName(name);
             }
             fragment = source.CreateNamedFragmentInLcsAlt(document, lcs, lcsName, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
-            if (fragment != null)
-            {
-                FragmentBase.Delete(fragment);
-            }
             if (fragment != null && regenerate)
             {
                 fragment.Regenerate(false);

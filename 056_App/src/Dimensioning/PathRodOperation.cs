@@ -188,7 +188,6 @@ namespace Dimensioning
             {
                 b.HideConnectors = false;
                 global::a.AttributeChecker.Check(b);
-                FragmentBase.Delete(b);
             });
         }
         public void RotationAngle(double winkel)

@@ -724,10 +724,6 @@ namespace App.Config
 							Fragment3D createdFragment = fragment.CreateFragment(document, originNode, farSurfacePoint, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 							if (createdFragment != null)
 							{
-								// FragmentBase.Delete is followed by Regenerate and ApplyChanges
-								// on the same fragment. The fragment stays referenced and is later
-								// bound by position, so this order is kept as it is.
-								FragmentBase.Delete(createdFragment);
 								createdFragment.Regenerate(false);
 								document.ApplyChanges();
 								FragmentBinding createdBinding = FragmentBinding.Create(createdFragment, new Point3D(originNode.Geometry.Point));
@@ -748,7 +744,6 @@ namespace App.Config
 							Fragment3D planeFragment = fragment.CreateFragment(document, originNode, farNode, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 							if (planeFragment != null)
 							{
-								FragmentBase.Delete(planeFragment);
 								planeFragment.Regenerate(false);
 								document.ApplyChanges();
 								FragmentBinding.Create(planeFragment, new Point3D(originNode.Geometry.Point))?.ProjectOntoPlane(farPlane, 0.0, null);
@@ -857,7 +852,6 @@ namespace App.Config
 									Fragment3D bridgeFragment = fragment.CreateFragment(document, endSegment.EndNode, contactNode, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 									if (bridgeFragment != null)
 									{
-										FragmentBase.Delete(bridgeFragment);
 										bridgeFragment.Regenerate(false);
 										FragmentBinding bridgeBinding = FragmentBinding.Create(bridgeFragment, new Point3D(endSegment.EndNode.Geometry.Point));
 										SketchFace bridgeContact = ProfileFrame.BuildContact(bridgeBinding.GetAnchor(), endSegment.StartElement.GetAnchor());
@@ -885,7 +879,6 @@ namespace App.Config
 							Fragment3D bridge = fragment.CreateFragment(document, item.StartNode, item.EndNode, true, ResourceStrings.CachedText004(), false, ResourceStrings.CachedText004());
 							if (bridge != null)
 							{
-								FragmentBase.Delete(bridge);
 								bridge.Regenerate(false);
 								document.ApplyChanges();
 								FragmentBinding bridgeBinding = FragmentBinding.Create(bridge, null);
@@ -978,7 +971,6 @@ namespace App.Config
 							FragmentBinding bridgeBinding = null;
 							if (bridge != null)
 							{
-								FragmentBase.Delete(bridge);
 								bridge.Regenerate(false);
 								bridgeBinding = FragmentBinding.Create(bridge, null);
 							}
