@@ -175,7 +175,7 @@ namespace Dimensioning
 				frame.DirectionZ = new Direction(0.0, 0.0, 1.0);
 				// Y is perpendicular to the chord within the XY plane, which assumes the arc lies
 				// in a plane normal to global Z.
-				frame.DirectionY = ((BaseDirection)((BaseDirection)((BasePoint3D)points[i + 1] - (BasePoint3D)points[i])).CrossProduct(new Direction(0.0, 0.0, 1.0))).NormalizedVector();
+				frame.DirectionY = ((BaseDirection)((BaseDirection)new Direction(0.0, 0.0, 1.0)).CrossProduct((BasePoint3D)points[i + 1] - (BasePoint3D)points[i])).NormalizedVector();
 				frame.RebuildPlanesAndAxes();
 				AngularDimension item = new AngularDimension(owner, frame);
 				item.StartPoint = points[i];
