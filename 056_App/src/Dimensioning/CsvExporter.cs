@@ -188,7 +188,7 @@ namespace Dimensioning
                     Environment.GetFolderPath(
                         Environment.SpecialFolder.LocalApplicationData,
                         Environment.SpecialFolderOption.Create),
-                    Localization2.ResourceStrings.ReportFilePrefix() + DateTime.Now.ToShortDateString() + Localization2.ResourceStrings.ReportFileSuffix());
+                    Localization2.ResourceStrings.ReportFilePrefix() + string.Join("-", DateTime.Now.ToShortDateString().Split(System.IO.Path.GetInvalidFileNameChars())) + Localization2.ResourceStrings.ReportFileSuffix());
             }
 
             return filePath;
