@@ -357,12 +357,15 @@ namespace Dimensioning
 			item.SetEndOperations(operations);
 		}
 		/// <summary>
-		/// Dispose calls item.Refresh() without a null check, while Refresh below calls
-		/// item.Reset() and does check.
+		/// Dispose calls item.Refresh() while Refresh below calls item.Reset(); both check
+		/// for an item first.
 		/// </summary>
 		public void Dispose()
 		{
-			item.Refresh();
+			if (item != null)
+			{
+				item.Refresh();
+			}
 		}
 		public void Refresh()
 		{
