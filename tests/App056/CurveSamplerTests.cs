@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using App.Config;
 using C;
@@ -42,6 +43,22 @@ namespace Tests.App056
 
             Assert.Equal(135d, App.Model.Processing.VectorExtensions.AngleBetween(x, new Direction(-1, 1, 0), z, true), 6);
             Assert.Equal(225d, App.Model.Processing.VectorExtensions.AngleBetween(x, new Direction(-1, -1, 0), z, true), 6);
+        }
+
+        private static double[] Xs(Dimensioning.PatternPointList points) =>
+            Enumerable.Range(0, points.Count).Select(i => Math.Round(points[i].Point.X, 6)).ToArray();
+
+        // Each edge on its own, 1 in from both ends: an edge 10 long holds (10 - 2) / 2 = 4 points 2 apart (a span of 6)
+        // after its start point; centred they stand 2 in from both ends, end-aligned the last one is 1 before the end.
+        [Fact]
+        public void EdgeSpacingPerEdgeCentresAndEndAlignsWithinTheMargins()
+        {
+            var edge = new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new Interval(0, 10) };
+            var spacing = new Dimensioning.EdgeSpacing(new List<BaseEdge> { edge }) { Pitch = 2, Margin = 1, Fitted = true };
+
+            Assert.Equal(new[] { 0d, 2d, 4d, 6d, 8d }, Xs(spacing.Generate()));
+            spacing.Alignment = Dimensioning.EdgeSpacing.EdgeAlignment.End;
+            Assert.Equal(new[] { 0d, 3d, 5d, 7d, 9d }, Xs(spacing.Generate()));
         }
     }
 }

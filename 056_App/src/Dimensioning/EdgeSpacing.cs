@@ -179,7 +179,7 @@ namespace Dimensioning
 								yDirection = frame.DirectionZ;
 							}
 						}
-						double lastParam = 0.0;
+						double lastParam = interval.Start + carry - Pitch + (i == 0 ? startOffset : 0.0);
 						for (int j = 0; j < count; j++)
 						{
 							// j restarts at 0 on each edge, so points are counted from the carry
@@ -274,8 +274,8 @@ namespace Dimensioning
 					};
 					result.Add(item);
 					double span = (double)(count - 1) * Pitch;
-					// Center leftover is measured over the full length rather than length minus
-					// margins, so the pattern sits Margin off centre.
+					// Initial value only; each alignment below sets the start offset within the
+					// margins.
 					double startOffset = Margin + (length - span) / 2.0;
 					EdgeAlignment edgeAlignment = Alignment;
 					switch (edgeAlignment)
@@ -284,10 +284,10 @@ namespace Dimensioning
 							startOffset = Margin;
 							break;
 						case EdgeAlignment.Center:
-							startOffset = Margin + (length - span) / 2.0;
+							startOffset = (length - span) / 2.0;
 							break;
 						case EdgeAlignment.End:
-							startOffset = Margin + (length - span);
+							startOffset = length - Margin - span;
 							break;
 					}
 					startOffset += interval.Start;
