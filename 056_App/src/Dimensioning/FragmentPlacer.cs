@@ -503,11 +503,14 @@ namespace Dimensioning
 						fragments.Add(fragment3D);
 					}
 				});
-				// This assumes at least one fragment was built. A single-dimension chain, or a
-				// case where every BuildFragment returns null, leaves the list empty here.
-				ConnectorParameters parameters = fragments[fragments.Count - 1].TargetLCS.ChangeConnectorParameters();
-				parameters.SetRealValue(FragmentHelper.LookupKey001, secondaryStartValue);
-				parameters.SetRealValue(FragmentHelper.LookupKey003, secondaryEndValue);
+				// The secondary values go onto the last built fragment. If every BuildFragment
+				// returns null, the list is empty here and nothing is written.
+				if (fragments.Count > 0)
+				{
+					ConnectorParameters parameters = fragments[fragments.Count - 1].TargetLCS.ChangeConnectorParameters();
+					parameters.SetRealValue(FragmentHelper.LookupKey001, secondaryStartValue);
+					parameters.SetRealValue(FragmentHelper.LookupKey003, secondaryEndValue);
+				}
 			}
 			return fragments.ToArray();
 		}
@@ -530,7 +533,7 @@ namespace Dimensioning
 
 		private BaseDirection direction;
 
-		private LineCurve[] edgeCurves;
+		private LineCurve[] edgeCurves = new LineCurve[0];
 
 		private LineCurve axisCurve;
 
