@@ -596,6 +596,10 @@ namespace Dimensioning
             {
                 objectSnapshot.notesValue = string.Copy(this.notesValue);
             }
+            if (!string.IsNullOrEmpty(this.subtitleValue))
+            {
+                objectSnapshot.subtitleValue = string.Copy(this.subtitleValue);
+            }
             if (!string.IsNullOrEmpty(this.titleValue))
             {
                 objectSnapshot.titleValue = string.Copy(this.titleValue);
@@ -614,6 +618,8 @@ namespace Dimensioning
             objectSnapshot.path = this.path;
             objectSnapshot.code = this.code;
             objectSnapshot.weight2 = this.weight2;
+            objectSnapshot.mode = this.mode;
+            objectSnapshot.level = this.level;
             objectSnapshot.density = this.density;
             objectSnapshot.tolerance2 = this.tolerance2;
             objectSnapshot.pitchX = this.pitchX;
