@@ -32,8 +32,8 @@ namespace Dimensioning
 
         public Point3DPair(Point3D coords, Point3D coords1)
         {
-            this.Start(coords);
-            this.End(coords1);
+            this.start = coords;
+            this.end = coords1;
         }
 
         private Point3D start;
