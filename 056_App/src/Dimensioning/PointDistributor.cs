@@ -231,7 +231,7 @@ namespace Dimensioning
 
                         // Removes items until the first centre is at least half the spacing from
                         // the start, so the first item fits inside the section.
-                        while (distributedItemAxisOffset < GetSpacing() / 2)
+                        while (distributedItemAxisOffset < GetSpacing() / 2 && lineBreakStep != 0)
                         {
                             intervalsCount--;
                             arrayOrgSize = intervalsCount * lineBreakStep;
