@@ -88,13 +88,12 @@ namespace Dimensioning
             grid.SetControl(0, 1, _titleText);
             grid.SetControl(1, 1, _heightText);
             grid.SetControl(2, 1, _widthText);
-            // The title value spans columns 1 and 2.
-            grid.SetColumnSpan(0, 1, 2);
+            // The title value stays in column 1.
+            grid.SetColumnSpan(0, 1, 1);
 
             NativeControl viewerControl = CreateViewerControl();
             grid.SetControl(0, 2, viewerControl);
-            // The viewer occupies column 2 in rows 0 to 3, while the title span also reaches into
-            // column 2 on row 0.
+            // The viewer occupies column 2 in rows 0 to 3.
             grid.SetRowSpan(0, 2, 4);
 
             grid.WidthRatios[0] = GridControl.AutoRatioValue;
