@@ -521,7 +521,7 @@ namespace Dimensioning
                 if (parent == null)
                     if (folderPathNodes[0] == Name)
                     {
-                        path = path.Substring(folderPathNodes[0].Length + 1);
+                        path = folderPathNodes.Length > 1 ? path.Substring(folderPathNodes[0].Length + 1) : string.Empty;
                         var pathList = folderPathNodes.ToList();
                         pathList.RemoveAt(0);
                         folderPathNodes = pathList.ToArray();
@@ -655,6 +655,7 @@ namespace Dimensioning
                             {
                                 folderItem.Visible = true;
                                 isVisibleItems = true;
+                                break;
                             }
                             else
                             {
