@@ -45,8 +45,43 @@ namespace Tests.App056
             Assert.Equal(225d, App.Model.Processing.VectorExtensions.AngleBetween(x, new Direction(-1, -1, 0), z, true), 6);
         }
 
+        // Three edges along X, 10 long together: 0 to 5, a half-long one from 5 (too short for a point), and one on a
+        // line from the origin over parameters 5.5 to 10. A step of 3 from the start fits three points, 3 apart.
+        private static ModelEdge[] EdgesAlongX() => new[]
+        {
+            new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new Interval(0, 5) },
+            new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(5, 0, 0), new Direction(1, 0, 0))), Interval = new Interval(0, 0.5) },
+            new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new Interval(5.5, 10) },
+        };
+
         private static double[] Xs(Dimensioning.PatternPointList points) =>
             Enumerable.Range(0, points.Count).Select(i => Math.Round(points[i].Point.X, 6)).ToArray();
+
+        [Fact]
+        public void EdgeSpacingCarriesTheStepOverAnEdgeWithoutAPoint()
+        {
+            var spacing = new Dimensioning.EdgeSpacing(EdgesAlongX().Cast<BaseEdge>().ToList())
+            {
+                Pitch = 3,
+                Alignment = Dimensioning.EdgeSpacing.EdgeAlignment.Start,
+            };
+
+            Assert.Equal(new[] { 0d, 3d, 6d }, Xs(spacing.Generate()));
+        }
+
+        [Fact]
+        public void WireSamplerCarriesTheStepOverAnEdgeWithoutAPoint()
+        {
+            var body = new ModelBody();
+            body.Edges.AddRange(EdgesAlongX());
+            var path = new TFlex.Model.Model3D.Path3D(TFlex.Application.NewDocument());
+            path.Geometry.Wire = new ModelBodies(body);
+            var sampler = new Dimensioning.WireSampler(path);
+            sampler.SetSpacing(3);
+            sampler.SetAnchor(Dimensioning.WireSampler.Alignment.Start);
+
+            Assert.Equal(new[] { 0d, 3d, 6d }, Xs(sampler.Generate()));
+        }
 
         // Each edge on its own, 1 in from both ends: an edge 10 long holds (10 - 2) / 2 = 4 points 2 apart (a span of 6)
         // after its start point; centred they stand 2 in from both ends, end-aligned the last one is 1 before the end.

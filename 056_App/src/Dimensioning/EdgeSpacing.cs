@@ -148,6 +148,7 @@ namespace Dimensioning
 					// Carry is how far into the next edge the next point falls after the previous
 					// edge ran out.
 					double carry = 0.0;
+					int done = 0;
 					for (int i = 0; i < edges.Count; i++)
 					{
 						BaseEdge baseEdge = edges[i];
@@ -180,7 +181,7 @@ namespace Dimensioning
 							}
 						}
 						double lastParam = interval.Start + carry - Pitch + (i == 0 ? startOffset : 0.0);
-						for (int j = 0; j < count; j++)
+						for (int j = 0; done < count; j++)
 						{
 							// j restarts at 0 on each edge, so points are counted from the carry
 							// of that edge, not from the overall index.
@@ -205,6 +206,7 @@ namespace Dimensioning
 											Binormal = xDirection
 										};
 										result.Add(item);
+										done++;
 										lastParam = paramValue;
 									}
 								}

@@ -275,9 +275,10 @@ namespace Dimensioning
                     }
 
                     double carry = 0;
+                    int done = 0;
 
-                    // Every edge loops over the full wire count, and the bounds checks decide
-                    // which points fall on this edge.
+                    // Each edge keeps adding points until the wire count is reached, and the
+                    // bounds checks decide which points fall on this edge.
                     for (int y = 0; y < this.path.Geometry.Wire[0].Edges.Length; y++)
                     {
                         Direction normal = null;
@@ -317,9 +318,9 @@ namespace Dimensioning
                             }
                         }
 
-                        for (int z = 0; z < count; z++)
+                        for (int z = 0; done < count; z++)
                         {
-                            double parameter = z * this.GetSpacing() + carry;
+                            double parameter = z * this.GetSpacing() + carry + interval.Start;
                             // The alignment shift applies only on the first edge; later edges
                             // continue from carry.
                             if (y == 0)
@@ -343,17 +344,18 @@ namespace Dimensioning
                                         patternPoint.Normal = normal;
                                         patternPoint.Binormal = binormal;
                                         points.Add(patternPoint);
+                                        done++;
                                         last = parameter;
                                     }
                                 }
                             }
                             else
                             {
-                                // The next edge starts with the spacing minus what was left after
-                                // the last point here, so the step carries across the joint. For
+                                // The next edge starts with what remains of the step past this
+                                // edge's end, so the step carries across the joint. For
                                 // example, with spacing 10, interval end 25 and the last point at
                                 // 20, carry is 5.
-                                carry = this.GetSpacing() - (interval.End - last);
+                                carry = parameter - interval.End;
                                 break;
                             }
                         }
