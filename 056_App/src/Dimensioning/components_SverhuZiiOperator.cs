@@ -471,6 +471,10 @@ namespace Dimensioning
 			// operations it keeps the starting extremes.
 			_children.ForEach(delegate (IGeometryNode t)
 			{
+				if (t.GetBox() == null)
+				{
+					return;
+				}
 				if (minX > t.GetBox().Minimum.X)
 				{
 					minX = t.GetBox().Minimum.X;
