@@ -95,5 +95,22 @@ namespace Tests.App056
             spacing.Alignment = Dimensioning.EdgeSpacing.EdgeAlignment.End;
             Assert.Equal(new[] { 0d, 3d, 5d, 7d, 9d }, Xs(spacing.Generate()));
         }
+
+        /// <summary>
+        /// A straight profile from 0 to 1000 along X between cross planes at x = 300 and x = 700: from its middle (500)
+        /// the nearest plane ahead is the one at 700, the nearest one behind the one at 300.
+        /// </summary>
+        [Fact]
+        public void PlanesAheadAndBehindAreSoughtFromTheProfilesMiddle()
+        {
+            var x = new Direction(1, 0, 0);
+            var path = new LineCurve(new Axis(new Point3D(0, 0, 0), x));
+            var frame = new CoordinateSystem(new Point3D(0, 0, 0), x, new Direction(0, 1, 0), 1);
+            var sampler = new Fragments.CurveSampler(null, new[] { new Point2D(-10, -10), new Point2D(10, 10) }, path, new Interval(0, 1000), frame);
+            var planes = new[] { 300d, 700d }.Select(at => (BasePlane)new Plane(new Point3D(at, 0, 0), x, new Direction(0, 1, 0))).ToList().AsReadOnly();
+
+            Assert.Equal(700d, sampler.FindClosestPlane(planes, 0, App.Geometry.Contracts.JointStyle.Plain).GetPlane().Origin.X, 6);
+            Assert.Equal(300d, sampler.FindClosestPlane(planes, 0, App.Geometry.Contracts.JointStyle.Reinforced).GetPlane().Origin.X, 6);
+        }
     }
 }

@@ -325,19 +325,19 @@ namespace Fragments
 		/// </summary>
 		public Axis2 GetReferencePoint()
 		{
-			// The reference parameter sits a quarter of the way into the interval, e.g. an
-			// interval of 0 to 8 gives 2.
-			var parameter = this.interval.Start + ((this.interval.End - this.interval.Start) / 4);
+			// The reference parameter sits at the center of the interval, e.g. an
+			// interval of 0 to 8 gives 4.
+			var parameter = this.interval.Start + ((this.interval.End - this.interval.Start) / 2);
 			var point = Curve().Eval(parameter);
 			if (Curve() is LineCurve) {
 				var line = Curve() as LineCurve;
-				// For a line the sample keeps the line direction at the quarter point.
+				// For a line the sample keeps the line direction at the middle point.
 				return new Axis2(new Axis2((Point3D)point, line.Line.Direction));
 			}
 			if (Curve() is CircleCurve) {
 				var circle = Curve() as CircleCurve;
 				// For a circle the new curve keeps radius, center and normal, and its start
-				// direction points from the center to the quarter point, so the sample begins
+				// direction points from the center to the middle point, so the sample begins
 				// there.
 				return new CircleSampler(new CircleCurve(circle.Radius, new Point3D(circle.Center), new Direction(circle.Normal), ((BaseDirection)((BasePoint3D)point - circle.Center)).NormalizedVector()));
 			}
