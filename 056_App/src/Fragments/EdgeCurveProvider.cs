@@ -69,6 +69,9 @@ namespace Fragments {
         /// negative length.
         /// </summary>
         public double GetLength(BaseInterval interval) {
+            if (_chain == null) {
+                return double.NaN;
+            }
             double start = interval.Start < 0 ? 0 : interval.Start;
             double end = interval.End > _chain.TotalLength() ? _chain.TotalLength() : interval.End;
             return end - start;
