@@ -295,6 +295,10 @@ namespace Fragments
             {
                 return false;
             }
+            if (w.Footer != Footer)
+            {
+                return false;
+            }
             if (w.Width != Width)
             {
                 return false;
