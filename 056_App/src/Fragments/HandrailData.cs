@@ -121,7 +121,6 @@ namespace Fragments
 			{
 				this.WorkingDirectory = a.WorkingDirectory;
 			}
-			this.SourceFile = a.SourceFile;
 			this.SetProperties(a.GetProperties());
 			this.Parameters.CopyFrom(a.Parameters);
 		}
