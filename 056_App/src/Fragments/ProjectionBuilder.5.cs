@@ -184,8 +184,8 @@ namespace Fragments
                 BottomResultLines.AddRange(specs);
                 foreach (ProfileSpec spec in specs)
                 {
-                    // The offset here uses the front line style rather than the bottom one.
-                    ProfileSpec shiftedSpec = OffsetElement(spec, FrontLineStyle);
+                    // The offset here uses the bottom line style, as for the bottom single nodes.
+                    ProfileSpec shiftedSpec = OffsetElement(spec, BottomLineStyle);
                     // Bottom entries are compared against TopResultLines after being offset.
                     // TopResultLines holds the top specs as built, without any offset.
                     if (!IsDuplicateEntry(shiftedSpec, TopResultLines, EdgeIndex, DimensionContext.Bottom3))
