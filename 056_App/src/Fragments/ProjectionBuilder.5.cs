@@ -25,6 +25,7 @@ namespace Fragments
             if (placer == null || placer.SourceOperation == null || node == null)
                 return;
 
+            FrontResultLines = TopResultLines = null;
             // View data and caches are refreshed before outlines are collected, so the outlines
             // reflect the current placer and node.
             RefreshViewData(placer, node);
@@ -53,8 +54,6 @@ namespace Fragments
 
                 if (compoundNodes.Count > 0)
                 {
-                    // A fresh list per call, so entries from an earlier run only survive when this
-                    // view has no compound nodes.
                     FrontResultLines = new List<ProfileSpec>();
                     string kindName = NameBuilder.ResolveKindName(DimensionContext.Front, true);
                     // The wrapping element is opened only when compound nodes exist, so a view
@@ -106,9 +105,8 @@ namespace Fragments
                         foreach (ProfileSpec spec in specs)
                         {
                             // An entry already present in FrontResultLines is not written again
-                            // here. FrontResultLines is only replaced when the front view had
-                            // compound nodes. Otherwise it keeps whatever it held before this
-                            // call.
+                            // here. FrontResultLines is null when the front view had no compound
+                            // nodes.
                             if (!IsDuplicateEntry(spec, FrontResultLines, EdgeIndex, DimensionContext.Right2))
                                 WriteEntity(writer, spec, DimensionContext.Right2);
                         }

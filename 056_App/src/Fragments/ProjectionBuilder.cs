@@ -349,6 +349,7 @@ public partial class ProjectionBuilder : IXmlWriter
             return ResourceStrings.CachedText004();
         }
         string report = ResourceStrings.CachedText004();
+        FrontResultLines = TopResultLines = null;
         // RefreshViewData and RefreshCaches run before CollectOutlines, because CollectOutlines
         // reads the projections and outline caches they set up.
         RefreshViewData(placer, node);
@@ -426,8 +427,7 @@ public partial class ProjectionBuilder : IXmlWriter
                             var candidate = entry;
                             // Right2 entries are compared against FrontResultLines, so the front
                             // block must run first. If the front view had no nested items, that
-                            // list is either null or left over from an earlier call, and the check
-                            // follows whichever it holds.
+                            // list is null, and no entry counts as a duplicate.
                             if (!IsDuplicateEntry(candidate, FrontResultLines, EdgeIndex, DimensionContext.Right2))
                             {
                                 if (!headerWritten)
@@ -527,6 +527,7 @@ public partial class ProjectionBuilder : IXmlWriter
             return ResourceStrings.CachedText004();
         }
         string report = ResourceStrings.CachedText004();
+        FrontResultLines = TopResultLines = null;
         RefreshViewData(placer, node);
         RefreshCaches();
         CollectOutlines(Document);
