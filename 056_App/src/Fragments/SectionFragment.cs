@@ -128,7 +128,7 @@ namespace Fragments
                 origin = referenceLCS2.Geometry.Origin;
             }
 
-            // Appends to points without clearing, so repeated updates add samples again.
+            // Replaces the sample points with those of the current profile.
             CollectPoints();
             if (referenceLCS2 == null || referenceLCS == null)
             {
@@ -306,6 +306,7 @@ namespace Fragments
         /// </summary>
         private void CollectPoints()
         {
+            points.Clear();
             ContourSegment segment = OperationRegistry.WrapNamedProfile(fragment);
             if (segment != null)
             {
