@@ -68,6 +68,8 @@ namespace Localization
                 // back afterwards.
                 string textValue = variable.TextValue;
                 string textValue2 = variable2.TextValue;
+                try
+                {
                 document.BeginChanges(Localization2.ResourceStrings.yG());
                 variable.TextValue = Localization2.ResourceStrings.yg();
                 variable2.TextValue = Localization2.ResourceStrings.yH() + fragment.GetDescription2();
@@ -82,6 +84,11 @@ namespace Localization
                     UpdateProductStructures = true
                 });
                 document.Save();
+                }
+                finally
+                {
+                try
+                {
                 document.BeginChanges(Localization2.ResourceStrings.yh());
                 variable.TextValue = textValue;
                 variable2.TextValue = textValue2;
@@ -95,7 +102,12 @@ namespace Localization
                     UpdateProductStructures = true
                 });
                 document.Save();
+                }
+                finally
+                {
                 document.Close();
+                }
+                }
             }
         }
 
