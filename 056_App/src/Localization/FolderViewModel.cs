@@ -44,6 +44,7 @@ namespace Localization
         }
 
         private readonly List<string> _expandedFolders = new List<string>();
+        private bool _searchActive;
         private string _currentSizeValue = ResourceStrings.CachedText004();
 
         internal bool GetSearchByFolderName() => _searchByFolderNames;
@@ -74,13 +75,18 @@ namespace Localization
             // restore it.
             if (!string.IsNullOrWhiteSpace(searchValue))
             {
-                SaveExpansionState();
+                if (!_searchActive)
+                {
+                    SaveExpansionState();
+                    _searchActive = true;
+                }
                 GetFolderProxy().CollapseAll();
                 GetFolderProxy().ClearSearch(false);
             }
             else
             {
                 // A blank query leaves the saved expansion keys as they are.
+                _searchActive = false;
                 GetFolderProxy().ClearSearch(true);
             }
 
