@@ -1458,7 +1458,6 @@ namespace Localization
                         binding.ProjectFace(face as ModelFace, FragmentHelper.ToggleOption.Primary, 0);
                     }
                 }
-                FragmentBase.Delete(created);
                 created.TargetLCS.Auxiliary = true;
                 startNode.Auxiliary = true;
                 endNode.Auxiliary = true;
