@@ -12,7 +12,8 @@ namespace Localization
         {
             CultureInfo provider = new CultureInfo(Localization2.ResourceStrings.yD());
             double result = double.NaN;
-            double.TryParse(text, NumberStyles.Float, provider, out result);
+            if (!double.TryParse(text, NumberStyles.Float, provider, out result))
+                result = double.NaN;
             return result;
         }
         
