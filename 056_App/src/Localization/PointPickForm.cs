@@ -232,7 +232,7 @@ namespace Localization
 			{
 				return;
 			}
-			TFlex.Model.ModelObject modelObject = this.viewControl.Select(this.viewControl.PointToClient(e.Location), this.selectionFilter);
+			TFlex.Model.ModelObject modelObject = this.viewControl.Select(e.Location, this.selectionFilter);
 			if (modelObject == null)
 			{
 				return;
@@ -426,6 +426,13 @@ namespace Localization
 				// Any failure while building the preview is shown to the user instead of closing
 				// the dialog.
 				MessageBox.Show(ex.Message);
+			}
+			finally
+			{
+				if (this.viewControl.Document != null && this.viewControl.Document.IsChanging())
+				{
+					this.viewControl.Document.EndChanges();
+				}
 			}
 		}
 
