@@ -136,9 +136,10 @@ namespace WELBETOR.RalreRio.Shared.Folders.Ui
 
         public void RemoveSubFolder(IFolder folder)
         {
-            // Removal matches by reference on the inner list, so passing a FolderProxy removes
-            // nothing.
-            _inner.RemoveSubFolder(folder);
+            // Removal matches by reference on the inner list, so a FolderProxy is unwrapped to
+            // its inner node first.
+            var proxy = folder as FolderProxy;
+            _inner.RemoveSubFolder(proxy != null ? proxy._inner : folder);
         }
 
         public IFolder GetSubFolder(string path)
@@ -192,10 +193,10 @@ namespace WELBETOR.RalreRio.Shared.Folders.Ui
         {
             _inner = inner;
             // Every inner notification is re-raised from the proxy under the same property name.
-            _inner.PropertyChanged += (sender, args) =>
+            PropertyChangedEventManager.AddHandler(_inner, (sender, args) =>
             {
                 OnPropertyChanged(args.PropertyName);
-            };
+            }, string.Empty);
 
             // Builds the ancestor chain eagerly, with one new proxy per ancestor up to the root.
             if (inner.Parent != null)
