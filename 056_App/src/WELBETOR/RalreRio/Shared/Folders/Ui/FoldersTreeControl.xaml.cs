@@ -61,7 +61,7 @@ namespace WELBETOR.RalreRio.Shared.Folders.Ui
 
         private void SearchByFolderNamesPropertyChanged(bool val)
         {
-            Context.SetSearchByFolderName(val);
+            Context?.SetSearchByFolderName(val);
         }
         /// <summary>
         /// Флаг, указывающий на необходимость ищать только по пути (полному или частичному)
@@ -104,7 +104,7 @@ namespace WELBETOR.RalreRio.Shared.Folders.Ui
 
         private void OnlySearchForFolderNamesPropertyChanged(bool val)
         {
-            Context.SetOnlySearchFolderNames(val);
+            Context?.SetOnlySearchFolderNames(val);
         }
         /// <summary>
         /// Привязывает контекст к элементу
@@ -118,6 +118,9 @@ namespace WELBETOR.RalreRio.Shared.Folders.Ui
             {
                 return;
             }
+
+            context.SetSearchByFolderName(SearchByFolderNames);
+            context.SetOnlySearchFolderNames(OnlySearchForFolderNames);
 
             // Every bind adds one more handler, and each one runs after every Search2 call. This
             // keeps the on-screen expansion in step with the model.
