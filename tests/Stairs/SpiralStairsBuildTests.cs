@@ -38,6 +38,15 @@ namespace SteelPlugin.Tests.Stairs
                 });
         }
 
+        [Fact]
+        public void BuildFromLcs_WithAStepOfNoProfile_WritesItsHeight()
+        {
+            StraightStairsBuildTests.WriteStairCatalogue();
+            BuildAndCheck(
+                builder => builder.Settings.Reference = new j.ElementHandle { Designation = "Step", Width = 280, Height = 50 },
+                assembly => Assert.Equal(50, assembly.GetVariableValue("LazyString242", false).RealValue.Value));
+        }
+
         private void BuildAndCheck(Action<AssemblyModelBuilder> checkBuilder, Action<Fragment3D> checkAssembly)
         {
             string file = Path.GetFullPath(SpiralStairsKeys.SpindleKeyPrimary);

@@ -1213,27 +1213,35 @@ namespace App.Utilities
                 outerHeight = height > 1e-06 ? height : outerWidth;
             }
 
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString293() + suffix, (AttributeValue)dimension.Profile.Guid.ToString());
-            FragmentWriter.SetVariable(fragment, AttributeKeys.Abbreviation + suffix, (AttributeValue)dimension.Profile.Description.Abbreviation);
-            FragmentWriter.SetVariable(fragment, AttributeKeys.ProfileName + suffix, (AttributeValue)dimension.Profile.Description.Name);
-            FragmentWriter.SetVariable(fragment, AttributeKeys.Standard + suffix, (AttributeValue)dimension.Profile.Description.Standard);
-            FragmentWriter.SetVariable(fragment, AttributeKeys.Designation + suffix, (AttributeValue)element.Designation);
-            FragmentWriter.SetVariable(fragment, StringTable.LazyString294() + suffix,
-                (AttributeValue)SpiralStairsKeys.AppendSuffixIfAbsent(ObjectTypeNames.GetName(dimension.Profile.Description.Type), dimension.Profile.Description.Standard));
+            if (dimension != null && dimension.Profile != null)
+            {
+                FragmentWriter.SetVariable(fragment, StringTable.LazyString293() + suffix, (AttributeValue)dimension.Profile.Guid.ToString());
+                FragmentWriter.SetVariable(fragment, AttributeKeys.Abbreviation + suffix, (AttributeValue)dimension.Profile.Description.Abbreviation);
+                FragmentWriter.SetVariable(fragment, AttributeKeys.ProfileName + suffix, (AttributeValue)dimension.Profile.Description.Name);
+                FragmentWriter.SetVariable(fragment, AttributeKeys.Standard + suffix, (AttributeValue)dimension.Profile.Description.Standard);
+            }
 
-            if (dimension.Profile != null && !string.IsNullOrEmpty(dimension.Profile.FilePath))
+            FragmentWriter.SetVariable(fragment, AttributeKeys.Designation + suffix, (AttributeValue)element.Designation);
+
+            if (dimension != null && dimension.Profile != null)
+            {
+                FragmentWriter.SetVariable(fragment, StringTable.LazyString294() + suffix,
+                    (AttributeValue)SpiralStairsKeys.AppendSuffixIfAbsent(ObjectTypeNames.GetName(dimension.Profile.Description.Type), dimension.Profile.Description.Standard));
+            }
+
+            if (dimension != null && dimension.Profile != null && !string.IsNullOrEmpty(dimension.Profile.FilePath))
             {
                 FragmentWriter.SetVariable(fragment, AttributeKeys.ProfilePath + suffix, (AttributeValue)dimension.Profile.FilePath);
             }
 
             FragmentWriter.SetVariable(fragment, StringTable.LazyString193() + suffix, new Parameter(outerWidth));
             FragmentWriter.SetVariable(fragment, StringTable.LazyString194() + suffix, new Parameter(outerHeight));
-            FragmentWriter.SetVariable(fragment, AttributeKeys.Thickness + suffix, new Parameter(dimension.Thickness));
-            FragmentWriter.SetVariable(fragment, AttributeKeys.Radius + suffix, new Parameter(dimension.Radius));
-            FragmentWriter.SetVariable(fragment, AttributeKeys.FlangeThickness + suffix, new Parameter(dimension.FlangeThickness));
-            FragmentWriter.SetVariable(fragment, AttributeKeys.WebThickness + suffix, new Parameter(dimension.WebThickness));
-            FragmentWriter.SetVariable(fragment, AttributeKeys.InnerRadius + suffix, new Parameter(dimension.InnerRadius));
-            FragmentWriter.SetVariable(fragment, AttributeKeys.Weight + suffix, new Parameter(dimension.Weight));
+            FragmentWriter.SetVariable(fragment, AttributeKeys.Thickness + suffix, new Parameter(dimension != null ? dimension.Thickness : element.Thickness));
+            FragmentWriter.SetVariable(fragment, AttributeKeys.Radius + suffix, new Parameter(dimension != null ? dimension.Radius : element.Radius));
+            FragmentWriter.SetVariable(fragment, AttributeKeys.FlangeThickness + suffix, new Parameter(dimension != null ? dimension.FlangeThickness : 0d));
+            FragmentWriter.SetVariable(fragment, AttributeKeys.WebThickness + suffix, new Parameter(dimension != null ? dimension.WebThickness : 0d));
+            FragmentWriter.SetVariable(fragment, AttributeKeys.InnerRadius + suffix, new Parameter(dimension != null ? dimension.InnerRadius : 0d));
+            FragmentWriter.SetVariable(fragment, AttributeKeys.Weight + suffix, new Parameter(dimension != null ? dimension.Weight : 0d));
         }
 
         /// <summary>
