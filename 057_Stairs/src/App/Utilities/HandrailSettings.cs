@@ -173,20 +173,20 @@ namespace App.Utilities
 
 			changes |= _frameSettings.GetChanges(other._frameSettings);
 
-			// Parameters are compared by reference, so equal values held in different instances
-			// still set Bit4, which is always the case after CopyFrom.
-			if(!ReferenceEquals(this._totalLength, other._totalLength))
+			// Parameters are compared by their numeric values, so equal values held in different
+			// instances do not set Bit4.
+			if(global::App.Controls.ParameterExtensions.GetDoubleValue(this._totalLength) != global::App.Controls.ParameterExtensions.GetDoubleValue(other._totalLength))
 				changes |= Options.Bit4;
-			if(!ReferenceEquals(this._secondaryLength, other._secondaryLength))
+			if(global::App.Controls.ParameterExtensions.GetDoubleValue(this._secondaryLength) != global::App.Controls.ParameterExtensions.GetDoubleValue(other._secondaryLength))
 				changes |= Options.Bit4;
 
 			changes |= _profileSettings.HasChanges(other._profileSettings);
-			if(!ReferenceEquals(this._pitch, other._pitch))
+			if(global::App.Controls.ParameterExtensions.GetDoubleValue(this._pitch) != global::App.Controls.ParameterExtensions.GetDoubleValue(other._pitch))
 				changes |= Options.Bit4;
 
-			if(!ReferenceEquals(this._endOffset, other._endOffset))
+			if(global::App.Controls.ParameterExtensions.GetDoubleValue(this._endOffset) != global::App.Controls.ParameterExtensions.GetDoubleValue(other._endOffset))
 				changes |= Options.Bit4;
-			if(!ReferenceEquals(this._startOffset, other._startOffset))
+			if(global::App.Controls.ParameterExtensions.GetDoubleValue(this._startOffset) != global::App.Controls.ParameterExtensions.GetDoubleValue(other._startOffset))
 				changes |= Options.Bit4;
 
 			return changes;

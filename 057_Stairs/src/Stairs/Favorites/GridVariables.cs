@@ -8,7 +8,7 @@ namespace Stairs.Favorites {
 
 	/// <summary>
 	/// Settings of one grating. Parameter fields are replaced with new objects, never changed in
-	/// place, and GetChanges depends on this because it compares them by reference.
+	/// place.
 	/// </summary>
 	[System.Reflection.Obfuscation(Exclude = false)]
 	public class GridVariables
@@ -87,8 +87,7 @@ namespace Stairs.Favorites {
 		}
 		
 		/// <summary>
-		/// Builds new Parameter objects from the favorite payload, so references held by an earlier
-		/// set no longer match under GetChanges. The modified flag is not touched.
+		/// Builds new Parameter objects from the favorite payload. The modified flag is not touched.
 		/// </summary>
 		internal void LoadFromFavorite(StairsGridVariablesFavoriteItemPayload payload)
 		{
@@ -106,35 +105,35 @@ namespace Stairs.Favorites {
 		}
 		
 		/// <summary>
-		/// Parameters are compared by reference, not by value. A separate Parameter holding the
-		/// same number still counts as a change. Every difference sets the same bit, so the result
-		/// is None only when all eleven fields match.
+		/// Parameters are compared by their numeric values, so a separate Parameter holding the
+		/// same number is no change. Every difference sets the same bit, so the result is None only
+		/// when all eleven fields match.
 		/// </summary>
 		public Options GetChanges(GridVariables set)
 		{ 
 			Options retVal = Options.None;
 
-			if (!ReferenceEquals(MainRodThickness, set.MainRodThickness)) {
+			if (global::App.Controls.ParameterExtensions.GetDoubleValue(MainRodThickness) != global::App.Controls.ParameterExtensions.GetDoubleValue(set.MainRodThickness)) {
 				retVal |= Options.Bit1;
 			}
 
-			if (!ReferenceEquals(FillRodThickness, set.FillRodThickness)) {
+			if (global::App.Controls.ParameterExtensions.GetDoubleValue(FillRodThickness) != global::App.Controls.ParameterExtensions.GetDoubleValue(set.FillRodThickness)) {
 				retVal |= Options.Bit1;
 			}
 
-			if (!ReferenceEquals(EdgeRodThickness, set.EdgeRodThickness)) {
+			if (global::App.Controls.ParameterExtensions.GetDoubleValue(EdgeRodThickness) != global::App.Controls.ParameterExtensions.GetDoubleValue(set.EdgeRodThickness)) {
 				retVal |= Options.Bit1;
 			}
 
-			if (!ReferenceEquals(MainRodDistance, set.MainRodDistance)) {
+			if (global::App.Controls.ParameterExtensions.GetDoubleValue(MainRodDistance) != global::App.Controls.ParameterExtensions.GetDoubleValue(set.MainRodDistance)) {
 				retVal |= Options.Bit1;
 			}
 
-			if (!ReferenceEquals(FillRodDistance, set.FillRodDistance)) {
+			if (global::App.Controls.ParameterExtensions.GetDoubleValue(FillRodDistance) != global::App.Controls.ParameterExtensions.GetDoubleValue(set.FillRodDistance)) {
 				retVal |= Options.Bit1;
 			}
 
-			if (!ReferenceEquals(GridHeight, set.GridHeight)) {
+			if (global::App.Controls.ParameterExtensions.GetDoubleValue(GridHeight) != global::App.Controls.ParameterExtensions.GetDoubleValue(set.GridHeight)) {
 				retVal |= Options.Bit1;
 			}
 
