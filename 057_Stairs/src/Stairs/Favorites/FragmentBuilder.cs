@@ -141,9 +141,16 @@ namespace Stairs.Favorites
             if (this.MainFragment != null)
             {
                 this.ClearFragments(this.MainFragment, document);
+                string identity = this.MainFragment.GetAttributes().GetTextAttribute(IdentityAttribute);
                 document.DeleteObjects(new TFlex.Model.ObjectArray(this.MainFragment), new TFlex.Model.DeleteOptions(true));
                 string fragmentPath = global::App.Utilities.ResourceKeys.TertiaryTitleSuffix;
                 this.MainFragment = new TFlex.Model.Model3D.Fragment3D(fragmentPath, document);
+                global::a.FragmentAttributes.A(this.MainFragment);
+                // The new fragment keeps the identity attribute of the one it replaces.
+                if (!string.IsNullOrEmpty(identity))
+                {
+                    this.MainFragment.GetAttributes().SetTextAttribute(IdentityAttribute, identity);
+                }
                 string lcsName = GetFragmentLcsName(step);
                 this.MainFragment.FixByFragmentLCS(lcsName, lcs);
                 this.MainFragment.IncludeInNewBom = TFlex.Model.Model3D.IncludeInBom.AlwaysInclude;
@@ -694,14 +701,14 @@ namespace Stairs.Favorites
             {
                 return;
             }
-            // Each segment's start node joins the next segment's end node. This pairs Item2 of i
-            // with Item3 of i+1 and relies on the node order from CreateSegments.
+            // Each segment's end node joins the next segment's start node. This pairs Item3 of i
+            // with Item2 of i+1 and relies on the node order from CreateSegments.
             for (int i = 0; i < segments.Count - 1; i++)
             {
                 if (segments[i] != null && segments[i + 1] != null)
                 {
-                    TFlex.Model.Model3D.Geometry.Point3D startPoint = new TFlex.Model.Model3D.Geometry.Point3D(segments[i].Item2.Geometry.Point);
-                    TFlex.Model.Model3D.Geometry.Point3D endPoint = new TFlex.Model.Model3D.Geometry.Point3D(segments[i + 1].Item3.Geometry.Point);
+                    TFlex.Model.Model3D.Geometry.Point3D startPoint = new TFlex.Model.Model3D.Geometry.Point3D(segments[i].Item3.Geometry.Point);
+                    TFlex.Model.Model3D.Geometry.Point3D endPoint = new TFlex.Model.Model3D.Geometry.Point3D(segments[i + 1].Item2.Geometry.Point);
                     e.SegmentHelper first = global::e.SegmentHelper.A(segments[i].Item1, startPoint);
                     e.SegmentHelper second = global::e.SegmentHelper.A(segments[i + 1].Item1, endPoint);
                     F.ConnectionObject connection = global::e.ConnectionFactory.B(first.c(), second.c());
@@ -874,11 +881,6 @@ namespace Stairs.Favorites
         private System.Collections.Generic.List<TFlex.Model.Model3D.Operation> SubtractProfiles(System.Collections.Generic.List<TFlex.Model.Model3D.Operation> sourceOperations, System.Collections.Generic.List<TFlex.Model.Model3D.Profile> profiles, TFlex.Model.Model3D.Fragment3D fragment, TFlex.Model.Document document)
         {
             System.Collections.Generic.List<TFlex.Model.Model3D.Operation> results = new System.Collections.Generic.List<TFlex.Model.Model3D.Operation>();
-            // The extrusion and boolean lists are reset on each call. Because
-            // BuildResultOperations may call this twice, only the second side's tools stay tracked
-            // for ClearFragments.
-            extrusions = new System.Collections.Generic.List<TFlex.Model.Model3D.Extrusion>();
-            booleanOperations = new System.Collections.Generic.List<TFlex.Model.Model3D.BooleanOperation>();
             if (profiles == null || profiles.Count < 1)
             {
                 return sourceOperations;
@@ -898,6 +900,9 @@ namespace Stairs.Favorites
                     // guard already excludes.
                     return sourceOperations;
                 }
+                // The extrusion and boolean lists add to the tools of earlier calls, so when
+                // BuildResultOperations calls this for both sides, both sides' tools stay tracked
+                // for ClearFragments.
                 extrusions.AddRange(tools);
                 TFlex.Model.Model3D.BooleanOperation difference = new TFlex.Model.Model3D.BooleanOperation(document);
                 difference.FirstOperands.Add((TFlex.Model.Model3D.BooleanOperation.OperandsArray.Operand)operation);
