@@ -48,5 +48,21 @@ namespace SteelPlugin.Tests.Stairs
             Assert.Equal(3300, restored.StairCases.First().StairsHeight().Value);
             Assert.Equal(19, restored.StairCases.First().StepsNumber().Value);
         }
+
+        [Fact]
+        public void CurrentPayload_RoundTripsThePlatformGratingsMainRodThickness()
+        {
+            var stairs = NewStairs();
+            stairs.GridVariables.MainRodThickness = new TFlex.Model.Parameter(4);
+            var payload = new StraightStairsFavoriteItemPayload();
+            payload.ReadFromVariables(stairs);
+
+            var restored = NewStairs();
+            restored.ApplyPayload(payload);
+
+            // the main rods 4 thick, their spacing left at 38.1
+            Assert.Equal(4, restored.GridVariables.MainRodThickness.Value);
+            Assert.Equal(38.1, restored.GridVariables.MainRodDistance.Value);
+        }
     }
 }

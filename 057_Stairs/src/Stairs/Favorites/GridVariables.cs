@@ -91,7 +91,7 @@ namespace Stairs.Favorites {
 		/// </summary>
 		internal void LoadFromFavorite(StairsGridVariablesFavoriteItemPayload payload)
 		{
-			MainRodThickness = new TFlex.Model.Parameter(payload.MainRodDistance);
+			MainRodThickness = new TFlex.Model.Parameter(payload.MainRodThickness);
 			FillRodThickness = new TFlex.Model.Parameter(payload.FillRodThickness);
 			EdgeRodThickness = new TFlex.Model.Parameter(payload.EdgeRodThickness);
 			MainRodDistance = new TFlex.Model.Parameter(payload.MainRodDistance);
