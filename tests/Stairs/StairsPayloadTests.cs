@@ -64,5 +64,23 @@ namespace SteelPlugin.Tests.Stairs
             Assert.Equal(4, restored.GridVariables.MainRodThickness.Value);
             Assert.Equal(38.1, restored.GridVariables.MainRodDistance.Value);
         }
+
+        [Fact]
+        public void CurrentPayload_RoundTripsEachIntermediatePlatform()
+        {
+            var stairs = NewStairs();
+            // three flights: two intermediate platforms between them
+            stairs.ConstructionHeight = new TFlex.Model.Parameter(3);
+            var intermediate = stairs.Platforms.Where(p => p.Insert == App.Utilities.Tier.Tertiary).ToList();
+            intermediate[0].Length = new TFlex.Model.Parameter(1200);
+            intermediate[1].Length = new TFlex.Model.Parameter(1800);
+            var payload = new StraightStairsFavoriteItemPayload();
+            payload.ReadFromVariables(stairs);
+
+            var restored = NewStairs();
+            restored.ApplyPayload(payload);
+
+            Assert.Equal(new[] { 1200.0, 1800.0 }, restored.Platforms.Where(p => p.Insert == App.Utilities.Tier.Tertiary).Select(p => p.Length.Value));
+        }
     }
 }

@@ -1028,11 +1028,13 @@ namespace Stairs.Favorites
             {
                 return;
             }
+            List<StaircasePlatformFavoriteItemPayload> loadedPlatforms = new List<StaircasePlatformFavoriteItemPayload>();
             foreach (StaircasePlatformFavoriteItemPayload platform in straightStairsFavoriteItemPayload.Platforms)
             {
-                // Only the first platform of each type is loaded. With several Tertiary platforms,
-                // every Tertiary entry overwrites the same first one.
-                StairPlatformSettings stairsPlatform = this.Platforms.FirstOrDefault(sp => sp.Insert == platform.Type);
+                // The n-th payload entry of a type is loaded into the n-th platform of that type.
+                int typeIndex = loadedPlatforms.Count(lp => lp.Type == platform.Type);
+                loadedPlatforms.Add(platform);
+                StairPlatformSettings stairsPlatform = this.Platforms.Where(sp => sp.Insert == platform.Type).ElementAtOrDefault(typeIndex);
                 stairsPlatform?.LoadFromPayload(platform);
             }
         }
