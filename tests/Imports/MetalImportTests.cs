@@ -50,7 +50,7 @@ namespace SteelPlugin.Tests.Imports
             (string)typeof(MetalImporter).Assembly.GetType("MetalImport.StringResources.ResourceKeys").GetMethod("LookupString" + n).Invoke(null, null);
 
         /// <summary>The host's import dialog as it reaches the handler: its filter is offered, then it gets the chosen file.</summary>
-        private Document Import(string secondProfile, bool endCut = false)
+        private Document Import(string secondProfile, bool endCut = false, string secondAlign = "CENTER")
         {
             string rodFile = fixture.FragmentFile(Path.Combine(fixture.Root, "HEA100.grb"), "LengthProperty", "CutAngleStart", "CutAngleEnd", "CutTypeProperty", "OverhangEnd");
             string rodFile2 = fixture.FragmentFile(Path.Combine(fixture.Root, "IPE80.grb"), "LengthProperty", "CutAngleStart", "CutAngleEnd");
@@ -63,7 +63,7 @@ namespace SteelPlugin.Tests.Imports
             handler.OnImportExportDialogShowing(showing);
             Assert.Single(showing.Filters);
             Document document = TFlex.Application.NewDocument();
-            handler.OnImportExportDialogShown(new ImportExportDialogShownEventArgs { FilePath = TmfFile.Write(fixture.Root, Hidden(84), Import3DPlugin.SchemaNamespace, "HEA100", secondProfile, endCut) });
+            handler.OnImportExportDialogShown(new ImportExportDialogShownEventArgs { FilePath = TmfFile.Write(fixture.Root, Hidden(84), Import3DPlugin.SchemaNamespace, "HEA100", secondProfile, endCut, secondAlign) });
             return document;
         }
 
@@ -94,6 +94,15 @@ namespace SteelPlugin.Tests.Imports
             Assert.Equal(new double[] { 1000, 1000 }, rods.Select(x => Real(x, "LengthProperty")));
             Assert.Equal(new double[] { 30, 0 }, rods.Select(x => Real(x, "CutAngleEnd")));
             Assert.Equal(new double[] { 0, -30 }, rods.Select(x => Real(x, "CutAngleStart")));
+        }
+
+        [Fact]
+        public void RodAlignedLeftRunsFromItsPathsStart()
+        {
+            // the second rod's path: (0, 500, 0) to (0, 500, 1000), along Z, so its start cut shifts no node
+            List<Fragment3D> rods = Rods(Import("IPE80", secondAlign: "LEFT"));
+
+            Assert.Equal(new double[] { 1000, 1000 }, rods.Select(x => Real(x, "LengthProperty")));
         }
 
         [Fact]

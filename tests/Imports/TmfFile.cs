@@ -21,8 +21,8 @@ namespace SteelPlugin.Tests.Imports
         private static string Rod(int id, string abbreviation) =>
             $"<MetalRod ID=\"{id}\"><MetalRodID>R{id}</MetalRodID><Description>{abbreviation} name</Description><ShortDescription>{abbreviation}</ShortDescription><Norm>N1</Norm><ProfileType>1</ProfileType></MetalRod>";
 
-        private static string Element(int id, int rodId, double cutStart, double cutEnd, double[] a, double[] b, string cutHeadlineEnd = "") =>
-            $"<MetalRodElement ID=\"{id}\"><RodID>{rodId}</RodID><Align>CENTER</Align><EyeAngle>{N(System.Math.PI / 2)}</EyeAngle>" +
+        private static string Element(int id, int rodId, double cutStart, double cutEnd, double[] a, double[] b, string cutHeadlineEnd = "", string align = "CENTER") =>
+            $"<MetalRodElement ID=\"{id}\"><RodID>{rodId}</RodID><Align>{align}</Align><EyeAngle>{N(System.Math.PI / 2)}</EyeAngle>" +
             $"<CutAngleStart>{N(cutStart)}</CutAngleStart><CutAngleEnd>{N(cutEnd)}</CutAngleEnd><CutRotAngleStart>{N(System.Math.PI / 2)}</CutRotAngleStart>" +
             $"<CutRotAngleEnd>{N(System.Math.PI / 2)}</CutRotAngleEnd><OverhangStart>0</OverhangStart><OverhangEnd>0</OverhangEnd><DetailContour>FINE</DetailContour>" +
             "<Material><MaterialID>M1</MaterialID><Description>S235</Description><Density>7850</Density></Material>" +
@@ -32,7 +32,7 @@ namespace SteelPlugin.Tests.Imports
         private static readonly string EndCut = "<CutHeadlineEnd><Contour>" + Line(1, new double[] { 1000, -60, 0 }, new double[] { 950, 0, 0 }) +
             Line(2, new double[] { 950, 0, 0 }, new double[] { 1000, 60, 0 }) + "</Contour></CutHeadlineEnd>";
 
-        public static string Write(string directory, string extension, string schemaNamespace, string firstProfile, string secondProfile, bool endCut = false)
+        public static string Write(string directory, string extension, string schemaNamespace, string firstProfile, string secondProfile, bool endCut = false, string secondAlign = "CENTER")
         {
             string xml = $"<?xml version=\"1.0\" encoding=\"utf-8\"?><MetalExportTo3D xmlns=\"{schemaNamespace}\">" +
                 "<THeader XMLVersion=\"1.0\" ProductName=\"test\"><ObjectName>two plates, two rods</ObjectName></THeader>" +
@@ -40,7 +40,7 @@ namespace SteelPlugin.Tests.Imports
                 Plate(1, 8, 100, 50, 0) + Plate(2, 10, 200, 80, 100) +
                 "<MetalRods>" + Rod(1, firstProfile) + Rod(2, secondProfile) + "</MetalRods>" +
                 Element(1, 1, System.Math.PI / 2, System.Math.PI / 3, new double[] { 0, 0, 0 }, new double[] { 1000, 0, 0 }, endCut ? EndCut : "") +
-                Element(2, 2, 2 * System.Math.PI / 3, System.Math.PI / 2, new double[] { 0, 500, 0 }, new double[] { 0, 500, 1000 }) +
+                Element(2, 2, 2 * System.Math.PI / 3, System.Math.PI / 2, new double[] { 0, 500, 0 }, new double[] { 0, 500, 1000 }, "", secondAlign) +
                 "</MetalExportTo3D>";
             string path = Path.Combine(directory, "model" + extension);
             File.WriteAllText(path, xml);

@@ -398,6 +398,7 @@ namespace MetalImport
                 keyValues.Add(rod.ID, rod);
             }
             var taker = new Dictionary<int, MatchCandidate>();
+            isErrorMaterial = false;
 
             foreach (var metalRod in metalExportTo3D.MetalRods)
             {
@@ -416,7 +417,7 @@ namespace MetalImport
             }
 
             // A single missing catalogue rod stops all rod placement. The flag is an instance
-            // field that is never cleared, so later calls on the same importer also return here.
+            // field that is cleared before the catalogue lookup of each call.
             if (isErrorMaterial)
             {
                 return;
@@ -496,6 +497,8 @@ namespace MetalImport
                     {
                         if (edge.LineType == TmfFiles.LineType.Line)
                         {
+                            pointsStart.Clear();
+                            pointsEnd.Clear();
                             // The start point is matched to the path start within 1e-11, and the
                             // edge is reoriented so that pointsStart holds the end nearest the
                             // path start. An edge touching the path start at neither end adds no
@@ -521,8 +524,8 @@ namespace MetalImport
                             var listR1 = new List<TFlex.Model.Model3D.CoordinateNode3D>();
                             var listR2 = new List<TFlex.Model.Model3D.CoordinateNode3D>();
                             int i = 0;
-                            // Only index 0 is used. The lists grow on every line edge, so later
-                            // line edges of the same rod still place at the first edge's points.
+                            // Only index 0 is used. The lists are cleared for every line edge, so
+                            // index 0 holds the points of the current edge.
                             if (i <= pointsStart.Count - 1
                                 && pointsStart.Count == pointsEnd.Count
                                 && pointsStart[i] != null
@@ -670,6 +673,7 @@ namespace MetalImport
                                     }
 
                                     newR1.Z = pointsStart[i].Z;
+                                    newR1.Regenerate(false);
 
                                     var tempTan2 = 0.0;
                                     if (ccfX < 0 || ccfX > 0)
@@ -915,7 +919,7 @@ namespace MetalImport
                                 {
                                     up = new TFlexGeom.Direction(rod.Up.X, rod.Up.Y, rod.Up.Z);
                                 }
-                                else if (directionOriginal.X < 0.0 && Math.Truncate(directionOriginal.Y * maxLong / maxLong) == 0)
+                                else if (directionOriginal.X < 0.0 && Math.Truncate(directionOriginal.Y * maxLong) / maxLong == 0)
                                 {
                                     A11 = CropNegativeAngleCurrentPlane((radiusAngle - 360) * -1);
                                 }
@@ -1648,9 +1652,10 @@ namespace MetalImport
             string fragmentName = ImportResources.GetImportTitle() + ResourceKeys.FragmentFileExtension();
             TFlex.Model.Model3D.Fragment3D fragment3D = null;
             // A change block is opened only when none is active. If the fragment cannot be
-            // created, the changes are cancelled, which also drops an enclosing import block that
-            // was already open.
-            if (!document.IsChanging()) { document.BeginChanges(ResourceKeys.ConvertChangeName()); }
+            // created, only a block opened here is cancelled, and an enclosing import block that
+            // was already open is kept.
+            bool ownChanges = !document.IsChanging();
+            if (ownChanges) { document.BeginChanges(ResourceKeys.ConvertChangeName()); }
             try
             {
                 fragment3D = new TFlex.Model.Model3D.Fragment3D(fragmentName, document);
@@ -1662,7 +1667,7 @@ namespace MetalImport
             }
             if (fragment3D == null)
             {
-                document.CancelChanges();
+                if (ownChanges) { document.CancelChanges(); }
                 return;
             }
             TFlex.Model.Model3D.PointsLCS lcs = new TFlex.Model.Model3D.PointsLCS(document);
