@@ -27,7 +27,7 @@ namespace SteelPlugin.Tests.Rods
             var planes = new[] { -10.0, 95.0, 300.0 }.Select(x => new Workplane(document) { Geometry = { Plane = new ModelPlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0)) } }).ToArray();
             fv rod = Rod(0, 0, 100, 0);
 
-            KN.A(rod, a.ag.A(planes, document), 2, a.ag.A(planes), false);
+            RodEndCutter.A(rod, a.ag.A(planes, document), 2, a.ag.A(planes), false);
 
             Assert.Equal(new[] { -10.0, 95.0 }, rod.Cuts.Select(c => c.Point.X));
             Assert.Equal(Ge.A, rod.Cuts[0].End);
@@ -41,8 +41,8 @@ namespace SteelPlugin.Tests.Rods
             fv first = Rod(0, 0, 100, 0), second = Rod(100, 0, 100, 100);
             fv parallel = Rod(0, 10, 100, 10);
 
-            KN.A(first, second, 0);
-            KN.A(first, parallel, 0);
+            RodEndCutter.A(first, second, 0);
+            RodEndCutter.A(first, parallel, 0);
 
             fx a = Assert.Single(first.Cuts), b = Assert.Single(second.Cuts);
             Assert.Equal(Ge.B, a.End);

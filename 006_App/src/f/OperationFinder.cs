@@ -12,7 +12,7 @@ namespace f
     /// (056's FragmentBinding.IsSheetFragment: its kind named and its five size variables), the
     /// operation itself, else its top operation, else (when asked) the first of the fragments under it. A is the find;
     /// Find and TryFind are its names in the edit command and the manipulator. B reads a built rail back as a rod to be cut
-    /// (the path builder cuts two rails meeting at a corner by the plane between them, as 059's KN cuts two rods).
+    /// (the path builder cuts two rails meeting at a corner by the plane between them, as 059's RodEndCutter cuts two rods).
     /// </summary>
     public static class OperationFinder
     {

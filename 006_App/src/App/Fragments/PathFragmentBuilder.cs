@@ -27,7 +27,7 @@ using VectorMath = App.Config.VectorMath;
 using AngleHelper = Gui.AngleHelper;
 // The sweep's join of its segments: 049's JoinMode (Left = mitred), not System.GC nor the shared G.GC (the rods' joint, fw).
 using GC = App.Extrusion.JoinMode;
-// The cut of two rails meeting at a corner, as 059's KN cuts two rods: the rod (fQ), its joint (fw.A gives fq, whose A()
+// The cut of two rails meeting at a corner, as 059's RodEndCutter cuts two rods: the rod (fQ), its joint (fw.A gives fq, whose A()
 // is the mitre plane), the cut of an end against it (fS), the end nearest the joint (fZ.Trim).
 using fQ = f.fv;
 using fq = f.fW;

@@ -8,7 +8,7 @@ using a;
 
 namespace K
 {
-    public static class KN
+    public static class RodEndCutter
     {
         public static void A(Document document, IEnumerable<fv> rods, double distance, bool flag)
         {
