@@ -175,9 +175,9 @@ namespace BendedMetalFavorites
             switch (method)
             {
                 case InsertMethod.randomSurfaces:
-                    // In randomSurfaces all three points must be set before eF.A is tested, so the
+                    // In randomSurfaces all three points must be set before CollinearityCheck.AreCollinear is tested, so the
                     // first and second picks always pass.
-                    if ((first != null) && (second != null) && (third != null) && eF.A(first, second, third))
+                    if ((first != null) && (second != null) && (third != null) && CollinearityCheck.AreCollinear(first, second, third))
                     {
                         result = FixMode.Fixed;
                     }

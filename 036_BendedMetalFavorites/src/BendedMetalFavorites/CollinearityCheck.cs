@@ -6,9 +6,9 @@ namespace BendedMetalFavorites
     /// The three-point check of a bent beam's placement: three points that lie
     /// on one line (two of them the same among them) lay no arc, so the pick is refused.
     /// </summary>
-    internal static class eF
+    internal static class CollinearityCheck
     {
-        public static bool A(ModelPoint3D first, ModelPoint3D second, ModelPoint3D third)
+        public static bool AreCollinear(ModelPoint3D first, ModelPoint3D second, ModelPoint3D third)
         {
             double ax = second.X - first.X, ay = second.Y - first.Y, az = second.Z - first.Z;
             double bx = third.X - first.X, by = third.Y - first.Y, bz = third.Z - first.Z;
