@@ -345,7 +345,7 @@ namespace RodConnections
             this.optionsGrid.SetAutoWidth(0);
             this.optionsGrid.SetAutoWidth(1);
             this.shapePicker = new N.SelectionGroup<SheetShape>(false, null, null);
-            List<m.ChoiceItem> shapeItems = new List<m.ChoiceItem>() { new m.ChoiceItem(SheetShape.FullSheet, Q.QY.d(), E.ResourceStrings.op()), new m.ChoiceItem(SheetShape.PartialSheet, Q.QY.D(), E.ResourceStrings.oP()), new m.ChoiceItem(SheetShape.Triangle, Q.QY.c(), E.ResourceStrings.om()) };
+            List<m.ChoiceItem> shapeItems = new List<m.ChoiceItem>() { new m.ChoiceItem(SheetShape.FullSheet, Q.StiffenerImages.d(), E.ResourceStrings.op()), new m.ChoiceItem(SheetShape.PartialSheet, Q.StiffenerImages.D(), E.ResourceStrings.oP()), new m.ChoiceItem(SheetShape.Triangle, Q.StiffenerImages.c(), E.ResourceStrings.om()) };
             this.shapePicker.A(shapeItems);
             this.visibilityToggle = new ToggleControl() { Text = E.ResourceStrings.NI(), Type = TFlex.Dialogs.ToggleControlType.Default };
             this.shapeFrame = new FrameControl() { HeaderText = E.ResourceStrings.od() };
@@ -355,7 +355,7 @@ namespace RodConnections
             shapeGrid.SetControl(1, 0, this.visibilityToggle);
             this.shapeFrame.Children.Add(shapeGrid);
             this.edgePicker = new N.SelectionGroup<EdgeTreatment>(false, null, null);
-            List<m.ChoiceItem> edgeItems = new List<m.ChoiceItem>() { new m.ChoiceItem(EdgeTreatment.Chamfer, Q.QY.B(), E.ResourceStrings.on()), new m.ChoiceItem(EdgeTreatment.Drilled, Q.QY.b(), E.ResourceStrings.oO()), new m.ChoiceItem(EdgeTreatment.Rounded, Q.QY.C(), E.ResourceStrings.oo()) };
+            List<m.ChoiceItem> edgeItems = new List<m.ChoiceItem>() { new m.ChoiceItem(EdgeTreatment.Chamfer, Q.StiffenerImages.B(), E.ResourceStrings.on()), new m.ChoiceItem(EdgeTreatment.Drilled, Q.StiffenerImages.b(), E.ResourceStrings.oO()), new m.ChoiceItem(EdgeTreatment.Rounded, Q.StiffenerImages.C(), E.ResourceStrings.oo()) };
             this.edgePicker.A(edgeItems);
             this.edgeFrame = new FrameControl() { HeaderText = E.ResourceStrings.No() };
             GridControl edgeGrid;

@@ -6,7 +6,7 @@ namespace Q
     /// The pictures of the stiffener window's choices (sheet shapes, edge treatments): hidden resources,
     /// each a blank placeholder image.
     /// </summary>
-    public static class QY
+    public static class StiffenerImages
     {
         public static Bitmap B() => Blank();
 
