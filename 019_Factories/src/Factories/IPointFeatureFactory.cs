@@ -116,7 +116,7 @@ namespace Factories
             try
             {
                 Logger.Debug(Strings.Text10());
-                var y = J.Jx.a(parameters);
+                var y = J.FragmentParametersCloner.Clone(parameters);
                 // The producer obtained here is disposed by the using block as soon as its result
                 // has been handed to y.
                 using (var m = _producerFactory.ResolveNamed<IFragmentSession>(Strings.Text11(), new IArgument[] { new TypedConstructorArgument<IFragmentParameters>(parameters) }))
