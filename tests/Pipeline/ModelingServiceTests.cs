@@ -20,7 +20,7 @@ namespace SteelPlugin.Tests.Pipeline
     [Collection(nameof(Services.HostCollection))]
     public class ModelingServiceTests
     {
-        private sealed class Builder : KX, KW, Kj, KK, KL, Kz, kd, lO
+        private sealed class Builder : ICorrotubeBuilder, KW, Kj, KK, KL, Kz, kd, lO
         {
             public Kv Given;
             public readonly ViewModel View = new ViewModel();
@@ -51,7 +51,7 @@ namespace SteelPlugin.Tests.Pipeline
             public override void Load()
             {
                 Bind<NLog.ILogger>().ToMethod(c => NLog.LogManager.CreateNullLogger());
-                Bind<KX>().ToMethod(c => builder);
+                Bind<ICorrotubeBuilder>().ToMethod(c => builder);
                 Bind<Kj>().ToMethod(c => builder);
                 Bind<KK>().ToMethod(c => builder);
                 Bind<KL>().ToMethod(c => builder);

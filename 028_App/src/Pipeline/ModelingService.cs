@@ -16,7 +16,7 @@ namespace App.Pipeline
         /// This builder serves both the LcsLookupRequest and the NamedRequest overloads of Convert,
         /// chosen by the parameter type passed to A.
         /// </summary>
-        private readonly K.KX createCorrotubeBuilder;
+        private readonly K.ICorrotubeBuilder createCorrotubeBuilder;
 
         /// <summary>
         /// Serves both the QueryRequest and the ModelObjectsRequest overloads; which A overload
@@ -53,7 +53,7 @@ namespace App.Pipeline
         /// <param name="createLcsPointStrictly">The create LCS point strictly.</param>
         /// <param name="createFragmentBuilder">The create fragment builder.</param>
         /// <param name="nativeApiApplicator">The native API applicator.</param>
-        public ModelingService(NLog.ILogger log, K.Kj createGenirTubeBuilder, K.KK createShovelPartsBuilder, K.KL createPlatesBuilder, K.KX createCorrotubeBuilder, k.kd createLcsPointStrictly, K.Kz createFragmentBuilder, lO nativeApiApplicator)
+        public ModelingService(NLog.ILogger log, K.Kj createGenirTubeBuilder, K.KK createShovelPartsBuilder, K.KL createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.kd createLcsPointStrictly, K.Kz createFragmentBuilder, lO nativeApiApplicator)
         {
             // Every dependency is stored as given without a null check, so a missing binding shows
             // up only on first use of the matching Convert.

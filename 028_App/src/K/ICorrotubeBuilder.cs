@@ -3,7 +3,7 @@ namespace K
     /// <summary>
     /// The corrugated tube builder: by an LCS or by a named size.
     /// </summary>
-    public interface KX
+    public interface ICorrotubeBuilder
     {
         KW A(Ky parameters);
 
