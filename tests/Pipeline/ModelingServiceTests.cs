@@ -20,16 +20,16 @@ namespace SteelPlugin.Tests.Pipeline
     [Collection(nameof(Services.HostCollection))]
     public class ModelingServiceTests
     {
-        private sealed class Builder : ICorrotubeBuilder, KW, Kj, KK, KL, Kz, kd, lO
+        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, Kj, KK, KL, Kz, kd, lO
         {
             public Kv Given;
             public readonly ViewModel View = new ViewModel();
             public readonly DisplayOptions Options = new DisplayOptions(true, true);
 
-            public KW A(Ky parameters) { Given = parameters; return this; }
-            public KW A(KY parameters) { Given = parameters; return this; }
-            ViewModel KW.A() => View;
-            DisplayOptions KW.a() => Options;
+            public ICorrotubeResult A(Ky parameters) { Given = parameters; return this; }
+            public ICorrotubeResult A(KY parameters) { Given = parameters; return this; }
+            ViewModel ICorrotubeResult.A() => View;
+            DisplayOptions ICorrotubeResult.a() => Options;
             public JE A(D.Dl data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled) => null;
             public G.GP A(Document document, Path3D path, D.Dl data, BaseDirection direction, Parameter parameter, G.Gh resultMode, bool allowReuse) => null;
             public Ja A(Document d, D.Dl data, PointsLCS l, BaseDirection r, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;

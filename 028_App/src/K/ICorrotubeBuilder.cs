@@ -5,8 +5,8 @@ namespace K
     /// </summary>
     public interface ICorrotubeBuilder
     {
-        KW A(Ky parameters);
+        ICorrotubeResult A(Ky parameters);
 
-        KW A(KY parameters);
+        ICorrotubeResult A(KY parameters);
     }
 }

@@ -131,7 +131,7 @@ namespace App.Pipeline
                 realParameters.A(parameters.Opposite) ;
 
                 K.KY realParameters1 = realParameters;
-                K.KW fragmentCreator = this.createCorrotubeBuilder.A(realParameters1);
+                K.ICorrotubeResult fragmentCreator = this.createCorrotubeBuilder.A(realParameters1);
                 var container = new ModelViewState(fragmentCreator.A());
                 // Options come from the same creator instance that produced the view state, so
                 // these two calls must stay on one fragmentCreator.

@@ -3,7 +3,7 @@ namespace K
     /// <summary>
     /// What a corrugated tube builder made: its view and its display options.
     /// </summary>
-    public interface KW
+    public interface ICorrotubeResult
     {
         ViewModel A();
 
