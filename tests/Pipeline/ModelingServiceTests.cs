@@ -22,7 +22,7 @@ namespace SteelPlugin.Tests.Pipeline
     {
         private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, Kj, KK, KL, Kz, kd, lO
         {
-            public Kv Given;
+            public CorrotubeParametersBase Given;
             public readonly ViewModel View = new ViewModel();
             public readonly DisplayOptions Options = new DisplayOptions(true, true);
 

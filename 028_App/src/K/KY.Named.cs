@@ -7,7 +7,7 @@ namespace K
     /// The parameters of a corrugated tube given by its size, with its label and whether it is
     /// placed the opposite way.
     /// </summary>
-    public class KY : Kv
+    public class KY : CorrotubeParametersBase
     {
         public KY(Document document, ModelHost host, JE size)
         {

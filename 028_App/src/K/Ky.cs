@@ -7,7 +7,7 @@ namespace K
     /// <summary>
     /// The parameters of a corrugated tube placed at an LCS.
     /// </summary>
-    public class Ky : Kv
+    public class Ky : CorrotubeParametersBase
     {
         public Ky(Document document, ModelHost host, LCS lcs)
         {

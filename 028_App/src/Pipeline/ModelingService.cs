@@ -84,14 +84,14 @@ namespace App.Pipeline
             try
             {
                 this.log.Info(LocalizedStrings.Text06());
-                // The face, target and activity values are set through the K.Kv view after
+                // The face, target and activity values are set through the K.CorrotubeParametersBase view after
                 // construction, so they must be applied before the builder reads the object on the
                 // next lines.
                 K.Ky realParameters = new K.Ky(parameters.Document, parameters.Host, parameters.LCS);
-                ((K.Kv)realParameters).A(parameters.Target);
-                ((K.Kv)realParameters).A(parameters.PrimaryFace);
-                ((K.Kv)realParameters).a(parameters.SecondaryFace);
-                ((K.Kv)realParameters).A(parameters.IsActive);
+                ((K.CorrotubeParametersBase)realParameters).A(parameters.Target);
+                ((K.CorrotubeParametersBase)realParameters).A(parameters.PrimaryFace);
+                ((K.CorrotubeParametersBase)realParameters).a(parameters.SecondaryFace);
+                ((K.CorrotubeParametersBase)realParameters).A(parameters.IsActive);
 
                 // The parameter object is handed on by reference, so whatever was set on
                 // realParameters above is what the builder sees.
@@ -123,10 +123,10 @@ namespace App.Pipeline
                 // Same setup as the LCS overload, plus the label and the opposite flag specific to
                 // NamedRequest.
                 K.KY realParameters = new  K.KY (parameters.Document, parameters.Host, parameters.Size);
-                ((K.Kv)realParameters).A(parameters.Target);
-                ((K.Kv)realParameters).A(parameters.PrimaryFace);
-                ((K.Kv)realParameters).a(parameters.SecondaryFace);
-                ((K.Kv)realParameters).A(parameters.IsActive);
+                ((K.CorrotubeParametersBase)realParameters).A(parameters.Target);
+                ((K.CorrotubeParametersBase)realParameters).A(parameters.PrimaryFace);
+                ((K.CorrotubeParametersBase)realParameters).a(parameters.SecondaryFace);
+                ((K.CorrotubeParametersBase)realParameters).A(parameters.IsActive);
                 realParameters.A(parameters.Label);
                 realParameters.A(parameters.Opposite) ;
 

@@ -7,7 +7,7 @@ namespace K
     /// What a corrugated tube builder takes from a face request: the target, the two faces and
     /// whether it is active.
     /// </summary>
-    public abstract class Kv
+    public abstract class CorrotubeParametersBase
     {
         public ModelTarget Target { get; private set; }
 
