@@ -26,7 +26,7 @@ namespace SteelPlugin.Tests.Pipeline
             public readonly ViewModel View = new ViewModel();
             public readonly DisplayOptions Options = new DisplayOptions(true, true);
 
-            public ICorrotubeResult A(Ky parameters) { Given = parameters; return this; }
+            public ICorrotubeResult A(LcsCorrotubeParameters parameters) { Given = parameters; return this; }
             public ICorrotubeResult A(KY parameters) { Given = parameters; return this; }
             ViewModel ICorrotubeResult.A() => View;
             DisplayOptions ICorrotubeResult.a() => Options;
@@ -80,7 +80,7 @@ namespace SteelPlugin.Tests.Pipeline
             Assert.True(given.IsActive);
             Assert.Same(builder.View, state.View);
             Assert.Same(builder.Options, state.Options);
-            Assert.IsType<Ky>(builder.Given);
+            Assert.IsType<LcsCorrotubeParameters>(builder.Given);
             Assert.False(lcsState.Options.First);
         }
     }

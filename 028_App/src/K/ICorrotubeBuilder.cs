@@ -5,7 +5,7 @@ namespace K
     /// </summary>
     public interface ICorrotubeBuilder
     {
-        ICorrotubeResult A(Ky parameters);
+        ICorrotubeResult A(LcsCorrotubeParameters parameters);
 
         ICorrotubeResult A(KY parameters);
     }

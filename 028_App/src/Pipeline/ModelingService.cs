@@ -87,7 +87,7 @@ namespace App.Pipeline
                 // The face, target and activity values are set through the K.CorrotubeParametersBase view after
                 // construction, so they must be applied before the builder reads the object on the
                 // next lines.
-                K.Ky realParameters = new K.Ky(parameters.Document, parameters.Host, parameters.LCS);
+                K.LcsCorrotubeParameters realParameters = new K.LcsCorrotubeParameters(parameters.Document, parameters.Host, parameters.LCS);
                 ((K.CorrotubeParametersBase)realParameters).A(parameters.Target);
                 ((K.CorrotubeParametersBase)realParameters).A(parameters.PrimaryFace);
                 ((K.CorrotubeParametersBase)realParameters).a(parameters.SecondaryFace);
@@ -95,7 +95,7 @@ namespace App.Pipeline
 
                 // The parameter object is handed on by reference, so whatever was set on
                 // realParameters above is what the builder sees.
-                K.Ky realParameters1 = realParameters;
+                K.LcsCorrotubeParameters realParameters1 = realParameters;
                 var fragmentCreator = this.createCorrotubeBuilder.A(realParameters1);
                 // Unlike the named overload, no options are copied into the state here.
                 var container = new ModelViewState(fragmentCreator.A());

@@ -7,9 +7,9 @@ namespace K
     /// <summary>
     /// The parameters of a corrugated tube placed at an LCS.
     /// </summary>
-    public class Ky : CorrotubeParametersBase
+    public class LcsCorrotubeParameters : CorrotubeParametersBase
     {
-        public Ky(Document document, ModelHost host, LCS lcs)
+        public LcsCorrotubeParameters(Document document, ModelHost host, LCS lcs)
         {
             Document = document;
             Host = host;
