@@ -27,7 +27,7 @@ namespace SteelPlugin.Tests.Pipeline
             public readonly DisplayOptions Options = new DisplayOptions(true, true);
 
             public ICorrotubeResult A(LcsCorrotubeParameters parameters) { Given = parameters; return this; }
-            public ICorrotubeResult A(KY parameters) { Given = parameters; return this; }
+            public ICorrotubeResult A(NamedCorrotubeParameters parameters) { Given = parameters; return this; }
             ViewModel ICorrotubeResult.A() => View;
             DisplayOptions ICorrotubeResult.a() => Options;
             public JE A(D.Dl data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled) => null;
@@ -71,7 +71,7 @@ namespace SteelPlugin.Tests.Pipeline
             var named = new NamedRequest(document, new ModelHost(), new JE()) { Label = "N1", Opposite = false, PrimaryFace = face, IsActive = true };
 
             ModelViewState state = converter.Convert(named);
-            var given = Assert.IsType<KY>(builder.Given);
+            var given = Assert.IsType<NamedCorrotubeParameters>(builder.Given);
             ModelViewState lcsState = converter.Convert(new LcsLookupRequest(document, new ModelHost(), new PointsLCS(document)));
 
             Assert.Equal("N1", given.Label);

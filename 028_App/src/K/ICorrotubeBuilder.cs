@@ -7,6 +7,6 @@ namespace K
     {
         ICorrotubeResult A(LcsCorrotubeParameters parameters);
 
-        ICorrotubeResult A(KY parameters);
+        ICorrotubeResult A(NamedCorrotubeParameters parameters);
     }
 }

@@ -122,7 +122,7 @@ namespace App.Pipeline
                 this.log.Info(LocalizedStrings.Text09());
                 // Same setup as the LCS overload, plus the label and the opposite flag specific to
                 // NamedRequest.
-                K.KY realParameters = new  K.KY (parameters.Document, parameters.Host, parameters.Size);
+                K.NamedCorrotubeParameters realParameters = new  K.NamedCorrotubeParameters (parameters.Document, parameters.Host, parameters.Size);
                 ((K.CorrotubeParametersBase)realParameters).A(parameters.Target);
                 ((K.CorrotubeParametersBase)realParameters).A(parameters.PrimaryFace);
                 ((K.CorrotubeParametersBase)realParameters).a(parameters.SecondaryFace);
@@ -130,7 +130,7 @@ namespace App.Pipeline
                 realParameters.A(parameters.Label);
                 realParameters.A(parameters.Opposite) ;
 
-                K.KY realParameters1 = realParameters;
+                K.NamedCorrotubeParameters realParameters1 = realParameters;
                 K.ICorrotubeResult fragmentCreator = this.createCorrotubeBuilder.A(realParameters1);
                 var container = new ModelViewState(fragmentCreator.A());
                 // Options come from the same creator instance that produced the view state, so

@@ -7,9 +7,9 @@ namespace K
     /// The parameters of a corrugated tube given by its size, with its label and whether it is
     /// placed the opposite way.
     /// </summary>
-    public class KY : CorrotubeParametersBase
+    public class NamedCorrotubeParameters : CorrotubeParametersBase
     {
-        public KY(Document document, ModelHost host, JE size)
+        public NamedCorrotubeParameters(Document document, ModelHost host, JE size)
         {
             Document = document;
             Host = host;
