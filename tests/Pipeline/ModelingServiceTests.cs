@@ -20,7 +20,7 @@ namespace SteelPlugin.Tests.Pipeline
     [Collection(nameof(Services.HostCollection))]
     public class ModelingServiceTests
     {
-        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, Kj, KK, KL, Kz, kd, lO
+        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, Kj, KK, KL, ITargetFragmentBuilder, kd, lO
         {
             public CorrotubeParametersBase Given;
             public readonly ViewModel View = new ViewModel();
@@ -55,7 +55,7 @@ namespace SteelPlugin.Tests.Pipeline
                 Bind<Kj>().ToMethod(c => builder);
                 Bind<KK>().ToMethod(c => builder);
                 Bind<KL>().ToMethod(c => builder);
-                Bind<Kz>().ToMethod(c => builder);
+                Bind<ITargetFragmentBuilder>().ToMethod(c => builder);
                 Bind<kd>().ToMethod(c => builder);
                 Bind<lO>().ToMethod(c => builder);
             }

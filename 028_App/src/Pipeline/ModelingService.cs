@@ -22,7 +22,7 @@ namespace App.Pipeline
         /// Serves both the QueryRequest and the ModelObjectsRequest overloads; which A overload
         /// runs depends on the argument list.
         /// </summary>
-        private readonly K.Kz createFragmentBuilder;
+        private readonly K.ITargetFragmentBuilder createFragmentBuilder;
         private readonly NLog.ILogger log;
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace App.Pipeline
         /// <param name="createLcsPointStrictly">The create LCS point strictly.</param>
         /// <param name="createFragmentBuilder">The create fragment builder.</param>
         /// <param name="nativeApiApplicator">The native API applicator.</param>
-        public ModelingService(NLog.ILogger log, K.Kj createGenirTubeBuilder, K.KK createShovelPartsBuilder, K.KL createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.kd createLcsPointStrictly, K.Kz createFragmentBuilder, lO nativeApiApplicator)
+        public ModelingService(NLog.ILogger log, K.Kj createGenirTubeBuilder, K.KK createShovelPartsBuilder, K.KL createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.kd createLcsPointStrictly, K.ITargetFragmentBuilder createFragmentBuilder, lO nativeApiApplicator)
         {
             // Every dependency is stored as given without a null check, so a missing binding shows
             // up only on first use of the matching Convert.

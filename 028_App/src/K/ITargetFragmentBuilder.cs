@@ -6,7 +6,7 @@ namespace K
     /// The fragment builder of a target: by a query size and an object, or by up to four objects
     /// and the two LCS objects.
     /// </summary>
-    public interface Kz
+    public interface ITargetFragmentBuilder
     {
         f.fn A(Document document, i.ModelTarget target, J.JQ size, ModelObject second);
 
