@@ -20,7 +20,7 @@ namespace SteelPlugin.Tests.Pipeline
     [Collection(nameof(Services.HostCollection))]
     public class ModelingServiceTests
     {
-        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, Kj, KK, KL, ITargetFragmentBuilder, kd, lO
+        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, Kj, KK, IPlatesBuilder, ITargetFragmentBuilder, kd, lO
         {
             public CorrotubeParametersBase Given;
             public readonly ViewModel View = new ViewModel();
@@ -54,7 +54,7 @@ namespace SteelPlugin.Tests.Pipeline
                 Bind<ICorrotubeBuilder>().ToMethod(c => builder);
                 Bind<Kj>().ToMethod(c => builder);
                 Bind<KK>().ToMethod(c => builder);
-                Bind<KL>().ToMethod(c => builder);
+                Bind<IPlatesBuilder>().ToMethod(c => builder);
                 Bind<ITargetFragmentBuilder>().ToMethod(c => builder);
                 Bind<kd>().ToMethod(c => builder);
                 Bind<lO>().ToMethod(c => builder);

@@ -31,7 +31,7 @@ namespace App.Pipeline
         /// </summary>
         private readonly k.kd createLcsPointStrictly;
 
-        private readonly K.KL createPlatesBuilder;
+        private readonly K.IPlatesBuilder createPlatesBuilder;
 
         private readonly K.Kj createGenirTubeBuilder;
 
@@ -53,7 +53,7 @@ namespace App.Pipeline
         /// <param name="createLcsPointStrictly">The create LCS point strictly.</param>
         /// <param name="createFragmentBuilder">The create fragment builder.</param>
         /// <param name="nativeApiApplicator">The native API applicator.</param>
-        public ModelingService(NLog.ILogger log, K.Kj createGenirTubeBuilder, K.KK createShovelPartsBuilder, K.KL createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.kd createLcsPointStrictly, K.ITargetFragmentBuilder createFragmentBuilder, lO nativeApiApplicator)
+        public ModelingService(NLog.ILogger log, K.Kj createGenirTubeBuilder, K.KK createShovelPartsBuilder, K.IPlatesBuilder createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.kd createLcsPointStrictly, K.ITargetFragmentBuilder createFragmentBuilder, lO nativeApiApplicator)
         {
             // Every dependency is stored as given without a null check, so a missing binding shows
             // up only on first use of the matching Convert.

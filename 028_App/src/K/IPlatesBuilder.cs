@@ -8,7 +8,7 @@ namespace K
     /// <summary>
     /// The plates builder: plates along a line, between two points or through three points.
     /// </summary>
-    public interface KL
+    public interface IPlatesBuilder
     {
         J.Ja A(Document document, D.Dl data, PointsLCS lcs, BaseDirection direction, BasePoint3D basePoint, Gd kind, GE mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
 
