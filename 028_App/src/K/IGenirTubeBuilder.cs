@@ -7,7 +7,7 @@ namespace K
     /// <summary>
     /// The tube builder at an LCS, with a name, a base point and whether it is enabled.
     /// </summary>
-    public interface Kj
+    public interface IGenirTubeBuilder
     {
         J.JE A(D.Dl data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled);
     }
