@@ -20,7 +20,7 @@ namespace SteelPlugin.Tests.Pipeline
     [Collection(nameof(Services.HostCollection))]
     public class ModelingServiceTests
     {
-        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, IGenirTubeBuilder, KK, IPlatesBuilder, ITargetFragmentBuilder, kd, lO
+        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, IGenirTubeBuilder, IShovelPartsBuilder, IPlatesBuilder, ITargetFragmentBuilder, kd, lO
         {
             public CorrotubeParametersBase Given;
             public readonly ViewModel View = new ViewModel();
@@ -53,7 +53,7 @@ namespace SteelPlugin.Tests.Pipeline
                 Bind<NLog.ILogger>().ToMethod(c => NLog.LogManager.CreateNullLogger());
                 Bind<ICorrotubeBuilder>().ToMethod(c => builder);
                 Bind<IGenirTubeBuilder>().ToMethod(c => builder);
-                Bind<KK>().ToMethod(c => builder);
+                Bind<IShovelPartsBuilder>().ToMethod(c => builder);
                 Bind<IPlatesBuilder>().ToMethod(c => builder);
                 Bind<ITargetFragmentBuilder>().ToMethod(c => builder);
                 Bind<kd>().ToMethod(c => builder);

@@ -7,7 +7,7 @@ namespace K
     /// <summary>
     /// The builder of parts along a path.
     /// </summary>
-    public interface KK
+    public interface IShovelPartsBuilder
     {
         G.GP A(Document document, Path3D path, D.Dl data, BaseDirection direction, Parameter parameter, G.Gh resultMode, bool allowReuse);
     }
