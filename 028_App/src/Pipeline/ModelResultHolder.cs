@@ -10,7 +10,7 @@ namespace App.Pipeline
         /// <summary>
         /// Holds the plate builder result as returned; the constructor does not check it for null.
         /// </summary>
-        private readonly J.Ja parts;
+        private readonly J.CreatedPlates parts;
 
         #endregion
 
@@ -20,7 +20,7 @@ namespace App.Pipeline
         /// Initializes a new instance of the <see cref="ModelResultHolder"/> class.
         /// </summary>
         /// <param name="parts">The parts.</param>
-        public ModelResultHolder(J.Ja parts) {
+        public ModelResultHolder(J.CreatedPlates parts) {
             this.parts = parts;
         }
 
@@ -32,7 +32,7 @@ namespace App.Pipeline
         /// Детали.
         /// </summary>
         /// <returns></returns>
-        public J.Ja Model()
+        public J.CreatedPlates Model()
         {
             return this.parts;
         }

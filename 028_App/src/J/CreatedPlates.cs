@@ -3,7 +3,7 @@ namespace J
     /// <summary>
     /// The parts a model builder made. Named by 028's requests and results, which only carry it; it has no members.
     /// </summary>
-    public class Ja
+    public class CreatedPlates
     {
     }
 }
