@@ -8,7 +8,7 @@ namespace K
     /// </summary>
     public interface ITargetFragmentBuilder
     {
-        f.fn A(Document document, i.ModelTarget target, J.JQ size, ModelObject second);
+        f.fn A(Document document, i.ModelTarget target, J.FragmentSize size, ModelObject second);
 
         f.fn A(Document document, i.ModelTarget target, ModelObject primary, ModelObject tertiary, ModelObject quaternary, ModelObject first, ModelObject second);
 

@@ -18,7 +18,7 @@ namespace App.Requests
         /// <param name="documentForReferences"> Документ ссылок. </param>
         /// <param name="parameters"> Параметры. </param>
         /// <param name="size"> Размер. </param>
-        public QueryRequest(Document documentForReferences, ModelTarget parameters, J.JQ size) : base(documentForReferences, parameters)
+        public QueryRequest(Document documentForReferences, ModelTarget parameters, J.FragmentSize size) : base(documentForReferences, parameters)
         {
             // Size is not null-checked and can be set only from within this class.
             this.Size = size;
@@ -34,7 +34,7 @@ namespace App.Requests
         /// <value>
         /// The size.
         /// </value>
-        public J.JQ Size { get; private set; }
+        public J.FragmentSize Size { get; private set; }
 
         #endregion
     }
