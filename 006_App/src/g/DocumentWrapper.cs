@@ -3,10 +3,10 @@ namespace g
     /// <summary>
     /// A plate part's document read as an anchor-plate configuration before it is taken over (the bend builder's
     /// BuildDocumentSpan: ModelFactory.A(DocumentWrapper.A(document))): A(document) the configuration its variables
-    /// hold, as a J.JK (the form a configuration read from outside has).
+    /// hold, as a J.LoadedBendOperation (the form a configuration read from outside has).
     /// </summary>
     public static class DocumentWrapper
     {
-        public static J.JK A(TFlex.Model.Document document) => ModelFactory.Read(new J.JK(), document);
+        public static J.LoadedBendOperation A(TFlex.Model.Document document) => ModelFactory.Read(new J.LoadedBendOperation(), document);
     }
 }

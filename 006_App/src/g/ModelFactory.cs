@@ -18,7 +18,7 @@ namespace g
         public static string a(J.BendOperation operation) => GetKindName(operation.A());
 
         /// <summary>A configuration read from XML taken over as a railing setting's own (a copy).</summary>
-        public static J.BendOperation A(J.JK model) => J.BendOperation.From(model);
+        public static J.BendOperation A(J.LoadedBendOperation model) => J.BendOperation.From(model);
 
         public static string GetKindName(AnchorPlate.FirstChoiceKind kind) => kind.ToString();
 

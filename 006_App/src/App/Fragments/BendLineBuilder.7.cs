@@ -229,7 +229,7 @@ namespace App.Fragments
             return _infillOffset / Math.Tan(_angle / 2.0);
         }
 
-        public static double ComputeLengthByAngle(ModelSettings _secondPrivate, SettingsProfile _infillCenterPart, double _sectAligningYRotateAngle, J.ParameterValue _secondProfileValue, J.JK _secondProfile, double _profileInfillSelectedSide, int _profileInfillSpecialEdge)
+        public static double ComputeLengthByAngle(ModelSettings _secondPrivate, SettingsProfile _infillCenterPart, double _sectAligningYRotateAngle, J.ParameterValue _secondProfileValue, J.LoadedBendOperation _secondProfile, double _profileInfillSelectedSide, int _profileInfillSpecialEdge)
         {
             // Same straight-joint guard as in ComputeTangentLength.
             if (Math.Abs(_sectAligningYRotateAngle % 180) < 1e-05) {

@@ -515,11 +515,11 @@ namespace App.Fragments {
             // Children whose name matches none of the cases are ignored, and later duplicates
             // overwrite earlier ones.
             foreach (XmlNode child in node.ChildNodes) {
-                JK model;
+                LoadedBendOperation model;
 
                 switch (child.Name) {
                     case var _ when child.Name == StringTable.GetString651():
-                        model = new JK();
+                        model = new LoadedBendOperation();
                         model.A(child);
                         SetBrush(ModelFactory.A(model));
                         break;

@@ -6,7 +6,7 @@ namespace J
     /// An anchor-plate configuration read from a railing setting's XML (A(node), BendOperation's reader), before it is
     /// taken over as the setting's own (g.ModelFactory.A); e() its width (the first width).
     /// </summary>
-    public class JK : BendOperation
+    public class LoadedBendOperation : BendOperation
     {
         public double e() => GetWidth1().Value;
     }
