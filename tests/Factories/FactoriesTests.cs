@@ -46,7 +46,7 @@ namespace SteelPlugin.Tests.Factories
         public void TextOffset_InThePolyline_IsHalfTheSpanLessTheOffset_AndAtTheEnd_TheAlignedLabelWidth()
         {
             var document = Application.NewDocument();
-            var ruler = new DH(30, 8);
+            var ruler = new RulerLabel(30, 8);
             var p1 = new ModelPoint3D(0, 0, 0);
             var p2 = new ModelPoint3D(100, 0, 0);
             double scale = new UnitConverter(document).Scale;

@@ -119,7 +119,7 @@ namespace Factories
         /// Returns the label offset along the rod in model units; it is 0 when ruler is null or the
         /// position and alignment pair has no case.
         /// </summary>
-        public static double CalculateTextOffset(Document document, DH ruler, fy rulerAlignment,
+        public static double CalculateTextOffset(Document document, RulerLabel ruler, fy rulerAlignment,
                                fY rulerPosition, Point point, Parameter addition,
                                ModelPoint3D selectedPoint1, ModelPoint3D selectedPoint2)
         {
@@ -131,7 +131,7 @@ namespace Factories
                 double angle = addition.Value;
                 while (angle < 0) angle += 360;
                 UnitConverter uc = new UnitConverter(document);
-                Rectangle rulerRectangle = ruler.A(angle, global::a.aY.G());
+                Rectangle rulerRectangle = ruler.GetRotatedBounds(angle, global::a.aY.G());
                 global::Geometry.Point2D offset = new global::Geometry.Point2D(point.X, point.Y);
                 // Rotates the picked point by the negative angle about the origin, so its first
                 // coordinate lies along the rod direction. Both coordinates are then scaled into

@@ -6,9 +6,9 @@ namespace D
     /// <summary>
     /// The label (ruler) of a rod: its width and height along and across the rod.
     /// </summary>
-    public class DH
+    public class RulerLabel
     {
-        public DH(double width, double height)
+        public RulerLabel(double width, double height)
         {
             Width = width;
             Height = height;
@@ -21,7 +21,7 @@ namespace D
         /// <summary>
         /// The box of the label turned by the angle (degrees), scaled, from the origin.
         /// </summary>
-        public Rectangle A(double angle, double scale)
+        public Rectangle GetRotatedBounds(double angle, double scale)
         {
             double radians = angle * Math.PI / 180.0;
             double width = Math.Abs(Width * Math.Cos(radians)) + Math.Abs(Height * Math.Sin(radians));
