@@ -58,7 +58,7 @@ namespace App.Commands
             yield return new global::App.Pipeline.ServiceBindingModule();
             yield return new global::App.Fragments.SingletonBindingModule();
             yield return new global::ModelOperations.ServiceBindingModule();
-            yield return new D.DP();
+            yield return new D.StartupBindingModule();
             yield return new global::App.Core.BindingModule();
             foreach (var n in FindAttributedModules()) yield return n;
             yield return new global::Logging.LoggingModule();

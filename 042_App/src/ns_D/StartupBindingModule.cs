@@ -9,7 +9,7 @@ namespace D
     /// guard, the task sources, the selection filter registry,
     /// the configuration provider and the plug-in file installer.
     /// </summary>
-    public class DP : NinjectModule
+    public class StartupBindingModule : NinjectModule
     {
         public override void Load()
         {
