@@ -30,11 +30,11 @@ namespace SteelPlugin.Tests.Pipeline
             public ICorrotubeResult A(NamedCorrotubeParameters parameters) { Given = parameters; return this; }
             ViewModel ICorrotubeResult.A() => View;
             DisplayOptions ICorrotubeResult.a() => Options;
-            public JE A(D.Dl data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled) => null;
-            public G.GP A(Document document, Path3D path, D.Dl data, BaseDirection direction, Parameter parameter, G.Gh resultMode, bool allowReuse) => null;
-            public CreatedPlates A(Document d, D.Dl data, PointsLCS l, BaseDirection r, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
-            public CreatedPlates A(Document d, D.Dl data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
-            public CreatedPlates A(Document d, D.Dl data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, ModelPoint3D t, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
+            public JE A(D.RequestDataContext data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled) => null;
+            public G.GP A(Document document, Path3D path, D.RequestDataContext data, BaseDirection direction, Parameter parameter, G.Gh resultMode, bool allowReuse) => null;
+            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
+            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
+            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, ModelPoint3D t, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
             public f.fn A(Document document, i.ModelTarget target, FragmentSize size, ModelObject second) => null;
             public f.fn A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject q, ModelObject f, ModelObject g) => null;
             public f.fn A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject f, ModelObject g) => null;

@@ -9,6 +9,6 @@ namespace K
     /// </summary>
     public interface IGenirTubeBuilder
     {
-        J.JE A(D.Dl data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled);
+        J.JE A(D.RequestDataContext data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled);
     }
 }

@@ -16,7 +16,7 @@ namespace App.Pipeline
         /// </summary>
         private readonly TFlex.Model.Document selectedDocument;
 
-        private readonly D.Dl variableManager;
+        private readonly D.RequestDataContext variableManager;
 
         #endregion
 
@@ -27,7 +27,7 @@ namespace App.Pipeline
         /// </summary>
         /// <param name="selectedDocument">The selected document.</param>
         /// <param name="variableManager">The variable manager.</param>
-        protected RequestBase(TFlex.Model.Document selectedDocument, D.Dl variableManager)
+        protected RequestBase(TFlex.Model.Document selectedDocument, D.RequestDataContext variableManager)
         {
             // The variable manager is checked first, so when both arguments are null the exception
             // names the variable manager.
@@ -54,7 +54,7 @@ namespace App.Pipeline
         /// Returns instance of variable manager
         /// </summary>
         /// <returns></returns>
-        public D.Dl DataContext()
+        public D.RequestDataContext DataContext()
         {
             return this.variableManager;
         }

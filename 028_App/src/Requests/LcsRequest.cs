@@ -21,7 +21,7 @@ namespace App.Requests
         /// <param name="variableManager">The variable manager.</param>
         /// <param name="selectedDocument">The selected document.</param>
         /// <param name="lcs">The LCS.</param>
-        public LcsRequest(D.Dl variableManager, Document selectedDocument, LCS lcs) : base(selectedDocument, variableManager)
+        public LcsRequest(D.RequestDataContext variableManager, Document selectedDocument, LCS lcs) : base(selectedDocument, variableManager)
         {
             // LCS is required; Name, BasePoint and Enabled keep their defaults (null, null, false)
             // unless the caller sets them.

@@ -20,7 +20,7 @@ namespace App.Requests
         /// <param name="variableManager"> Менеджер переменных. </param>
         /// <param name="path"> Путь. </param>
         /// <param name="direction"> Направление. </param>
-        public PathRequest(Document documentForReferences, D.Dl variableManager, Path3D path, BaseDirection direction) : base(documentForReferences, variableManager)
+        public PathRequest(Document documentForReferences, D.RequestDataContext variableManager, Path3D path, BaseDirection direction) : base(documentForReferences, variableManager)
         {
             // Path and direction are not null-checked; only the document and the variable manager
             // are checked, by the base class.

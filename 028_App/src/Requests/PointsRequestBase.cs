@@ -67,7 +67,7 @@ namespace App.Requests
         /// <param name="plateType"> <see cref="Gd"/> тип точек. </param>
         /// <param name="plateOrintation"> <see cref="GE"/> - режим точек. </param>
         /// <param name="step"> Шаг. </param>
-        public PointsRequestBase(Document documentForReferences, D.Dl variableManager, PointsLCS pointsLCS, BaseDirection direction, Gd plateType, GE plateOrintation, Parameter step) : base(documentForReferences, variableManager)
+        public PointsRequestBase(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, BaseDirection direction, Gd plateType, GE plateOrintation, Parameter step) : base(documentForReferences, variableManager)
         {
             // Only the document and the variable manager are null-checked, by the base class, so
             // everything else here may be null.
