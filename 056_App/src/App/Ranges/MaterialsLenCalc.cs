@@ -82,7 +82,7 @@ namespace App.Ranges
 		}
 	}
 
-	internal class ProfileVariableCommand : Do
+	internal class ProfileVariableCommand : ProfileDocumentPickService
 	{
 		private NLog.ILogger logger;
 
@@ -101,7 +101,7 @@ namespace App.Ranges
 				ResourceStrings.aGq()
 			};
 			ContourSegment dm = null;
-			ICollection<ModelObject> objects = base.LL?.GetObjects();
+			ICollection<ModelObject> objects = base.ProfileDocument?.GetObjects();
 			if (objects != null)
 			{
 				foreach (ModelObject item in objects)
@@ -120,21 +120,21 @@ namespace App.Ranges
 		private void ApplyVariables(IProfileSource source)
 		{
 			KeyValuePair<string, object>[] array = (KeyValuePair<string, object>[])(LookupMatch)source;
-			if (base.LL == null)
+			if (base.ProfileDocument == null)
 			{
 				return;
 			}
 			// A change session is opened only if none is running, but it is always applied and
 			// ended below.
-			if (!base.LL.IsChanging())
+			if (!base.ProfileDocument.IsChanging())
 			{
-				base.LL.BeginChanges(ResourceStrings.aGR());
+				base.ProfileDocument.BeginChanges(ResourceStrings.aGR());
 			}
 			KeyValuePair<string, object>[] array2 = array;
 			for (int i = 0; i < array2.Length; i++)
 			{
 				KeyValuePair<string, object> keyValuePair = array2[i];
-				foreach (Variable variable in base.LL.GetVariables())
+				foreach (Variable variable in base.ProfileDocument.GetVariables())
 				{
 					if (((ModelObject)variable).Name == keyValuePair.Key)
 					{
@@ -153,12 +153,12 @@ namespace App.Ranges
 			}
 			// Regenerates fully after all values are written, so the profiles read in Execute
 			// reflect them.
-			base.LL.Regenerate(new RegenerateOptions
+			base.ProfileDocument.Regenerate(new RegenerateOptions
 			{
 				Full = true
 			});
-			base.LL.ApplyChanges();
-			base.LL.EndChanges();
+			base.ProfileDocument.ApplyChanges();
+			base.ProfileDocument.EndChanges();
 		}
 	}
 }

@@ -6,20 +6,20 @@ namespace D
 {
     /// <summary>
     /// A pick service that works on the fragment file of its profile source (ProfileVariableCommand is one): the
-    /// file is opened, hidden, as the document LL when the service is made, the outline is worked out by Execute,
+    /// file is opened, hidden, as the document ProfileDocument when the service is made, the outline is worked out by Execute,
     /// and Dispose closes the document again.
     /// </summary>
-    public abstract class Do : IPickService, IDisposable
+    public abstract class ProfileDocumentPickService : IPickService, IDisposable
     {
-        protected Do(IProfileSource source)
+        protected ProfileDocumentPickService(IProfileSource source)
         {
             string path = source?.GetItem()?.FilePath;
             if (!string.IsNullOrEmpty(path))
-                LL = Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ForceNewObject = true });
+                ProfileDocument = Application.OpenDocument(path, new OpenDocumentOptions { Visible = false, ForceNewObject = true });
         }
 
         /// <summary>The profile's fragment document; null when its file cannot be opened.</summary>
-        protected Document LL { get; private set; }
+        protected Document ProfileDocument { get; private set; }
 
         public abstract ContourSegment Execute(IProfileSource source);
 
@@ -27,8 +27,8 @@ namespace D
 
         public void Dispose()
         {
-            LL?.Close();
-            LL = null;
+            ProfileDocument?.Close();
+            ProfileDocument = null;
         }
     }
 }
