@@ -26,7 +26,7 @@ namespace F
             TFlex.Model.Model3D.Geometry.Direction x = null, y = null, z = null;
             manipulator.GetOrientation(false, ref origin, ref x, ref y, ref z);
             manipulator.Dispose();
-            return C.CB.A(fragment.TargetLCS, origin);
+            return C.LcsCoordinates.ToLocal(fragment.TargetLCS, origin);
         }
     }
 }

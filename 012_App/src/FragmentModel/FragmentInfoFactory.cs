@@ -457,9 +457,9 @@ namespace App.FragmentModel
             Direction mY = null;
             Direction mZ = null;
             objectTransformManipulator.GetOrientation(false, ref pnt, ref mX, ref mY, ref mZ);
-            // The sign test is made after CB.A maps the origin into the target coordinate system.
+            // The sign test is made after LcsCoordinates.ToLocal maps the origin into the target coordinate system.
             // An X of exactly 0.0 counts as not positive.
-            pnt = CB.A(fragment.TargetLCS, pnt);
+            pnt = LcsCoordinates.ToLocal(fragment.TargetLCS, pnt);
             double x = pnt.X;
             // Dispose is called only when no exception is thrown before it; an exception from the
             // manipulator skips it.
@@ -619,7 +619,7 @@ namespace App.FragmentModel
             Direction mY = null;
             Direction mZ = null;
             objectTransformManipulator.GetOrientation(false, ref pnt, ref mX, ref mY, ref mZ);
-            pnt = CB.A(fragment.TargetLCS, pnt);
+            pnt = LcsCoordinates.ToLocal(fragment.TargetLCS, pnt);
             double x = pnt.X;
             objectTransformManipulator.Dispose();
             // The offset is the X of the origin in the target coordinate system, divided by the

@@ -4,12 +4,12 @@ using TFlex.Model.Model3D.Geometry;
 namespace C
 {
     /// <summary>
-    /// Coordinates in a coordinate system: A gives a
+    /// Coordinates in a coordinate system: ToLocal gives a
     /// global point in the coordinates of the LCS (its offsets along the LCS's axes from its origin).
     /// </summary>
-    internal static class CB
+    internal static class LcsCoordinates
     {
-        public static Point3D A(LCS lcs, Point3D point)
+        public static Point3D ToLocal(LCS lcs, Point3D point)
         {
             LCSGeometry geometry = lcs?.Geometry;
             if (geometry == null || point == null)
