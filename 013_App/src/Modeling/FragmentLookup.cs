@@ -54,7 +54,7 @@ namespace App.Modeling
             // When the GUID attribute exists, it alone decides and the fallback check is skipped.
             if (modelAttributes.HaveAttribute(Stairs.Resources.StringTable.LazyString180()))
             {
-                return Guid.TryParse(modelAttributes.GetTextAttribute(Stairs.Resources.StringTable.LazyString180()), out var id) && id == Lu.Bqu;
+                return Guid.TryParse(modelAttributes.GetTextAttribute(Stairs.Resources.StringTable.LazyString180()), out var id) && id == SpiralStairFragmentMark.Bqu;
             }
 
             return af.A(fragment, new string[] { StringTable.GetString78(), StringTable.GetString79(), StringTable.GetString80() }, true);
