@@ -77,13 +77,13 @@ namespace App.Options
         /// Устанавливает значение.
         /// </summary>
         public void ShowLeft(TFlex.Model.Parameter parameter) =>
-            H.Hv.A(_leftInput, parameter);
+            H.NumericInputBinding.Bind(_leftInput, parameter);
 
         /// <summary>
         /// Устанавливает значение.
         /// </summary>
         public void ShowRight(TFlex.Model.Parameter parameter) =>
-            H.Hv.A(_rightInput, parameter);
+            H.NumericInputBinding.Bind(_rightInput, parameter);
 
         /// <summary>
         /// Считывает значение левого контрола в параметр.
