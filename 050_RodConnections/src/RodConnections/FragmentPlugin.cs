@@ -219,11 +219,11 @@ namespace RodConnections
         /// <summary>
         /// Search by name only ever yields the parent button, and only for an exact caption match.
         /// </summary>
-        public override IEnumerable<M.MS> FindCommandsByName(string jsonContent)
+        public override IEnumerable<M.MenuCommandLabel> FindCommandsByName(string jsonContent)
         {
             if (jsonContent == M.MK.C())
             {
-                yield return new M.MS(M.MZ.BZx, E.ER.d());
+                yield return new M.MenuCommandLabel(M.MZ.BZx, E.ER.d());
             }
         }
     }

@@ -25,7 +25,7 @@ namespace m
 
         public abstract void BuildRibbon(RibbonGroup group);
 
-        public abstract IEnumerable<M.MS> FindCommandsByName(string caption);
+        public abstract IEnumerable<M.MenuCommandLabel> FindCommandsByName(string caption);
 
         public sealed override void Start() => Initialize();
 
