@@ -48,12 +48,12 @@ namespace SteelPlugin.Tests.RodConnections
         public void TheRodGroupHoldsTheParentButtonAndItsTenCommands_EnabledInA3DView_RefusedUnlicensed()
         {
             var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
-            var group = tab.Groups.Single(g => g.Caption == M.MK.C());
+            var group = tab.Groups.Single(g => g.Caption == M.RibbonGroupCaptions.C());
             // The parent button, its ten children listed after it.
             Assert.Equal(new[] { M.MZ.BZx }.Concat(Ids).OrderBy(id => id), group.Buttons.SkipWhile(id => id != M.MZ.BZx).Take(11).OrderBy(id => id));
             foreach (int id in Ids)
                 Assert.False(started.Plugin.RunCommand(started.Document, id));
-            Assert.Contains(Host.FindCommands(M.MK.C()), label => label.Index == M.MZ.BZx);
+            Assert.Contains(Host.FindCommands(M.RibbonGroupCaptions.C()), label => label.Index == M.MZ.BZx);
 
             var ui = new CommandUI(M.MZ.BZx) { Document = Application.NewDocument() };
             Host.BindCommandUI(ui);

@@ -198,9 +198,9 @@ namespace RodConnections
         /// </summary>
         public override void BuildRibbon(RibbonGroup group)
         {
-            // Buttons are added only to the group whose caption matches M.MK.C(); other groups are
+            // Buttons are added only to the group whose caption matches M.RibbonGroupCaptions.C(); other groups are
             // left untouched.
-            if (group.Caption == M.MK.C())
+            if (group.Caption == M.RibbonGroupCaptions.C())
             {
                 RibbonButton ribbonButton = group.AddButton(M.MZ.BZx, E.ER.d(), context, default(RibbonButtonStyle));
                 ribbonButton.AddChildButton(M.MZ.BZY, E.ResourceStrings.Nt(), context, default(RibbonButtonStyle));
@@ -221,7 +221,7 @@ namespace RodConnections
         /// </summary>
         public override IEnumerable<M.MenuCommandLabel> FindCommandsByName(string jsonContent)
         {
-            if (jsonContent == M.MK.C())
+            if (jsonContent == M.RibbonGroupCaptions.C())
             {
                 yield return new M.MenuCommandLabel(M.MZ.BZx, E.ER.d());
             }

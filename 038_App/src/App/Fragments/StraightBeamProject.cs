@@ -283,7 +283,7 @@ namespace App.Fragments
 
         protected override void AddRibbonButtons(RibbonGroup caption)
         {
-            if (caption.Caption == M.MK.B())
+            if (caption.Caption == M.RibbonGroupCaptions.B())
             {
                 caption.AddButton(M.MZ.BZO, bai, (RibbonButtonStyle)1);
             }
@@ -320,7 +320,7 @@ namespace App.Fragments
 
         public override IEnumerable<App.Commands.IdentifiedLabel> GetMenuItems(string commandName)
         {
-            if (commandName == M.MK.B())
+            if (commandName == M.RibbonGroupCaptions.B())
             {
                 yield return new App.Commands.IdentifiedLabel(M.MZ.BZO, E.ER.n());
             }

@@ -6,7 +6,7 @@ namespace M
     /// The captions of 042's ribbon groups and menus under these names: B is the beams group, where 047's linear
     /// array of beams also stands (ResourceStrings.TooltipText).
     /// </summary>
-    public static class MK
+    public static class RibbonGroupCaptions
     {
         public static string B() => ResourceStrings.TooltipText;
 
