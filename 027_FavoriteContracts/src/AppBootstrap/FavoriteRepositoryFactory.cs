@@ -25,7 +25,7 @@ namespace AppBootstrap
                 throw new ArgumentNullException(StringPool.GetLazyString0());
             if (string.IsNullOrWhiteSpace(aStoreFileName))
                 throw new ArgumentNullException(StringPool.GetLazyString1());
-            dD<T> da = bt.ResolveWithParameters<dD<T>>((IArgument[])new TypedConstructorArgument<string>[1]
+            IFavoriteFileWriter<T> da = bt.ResolveWithParameters<IFavoriteFileWriter<T>>((IArgument[])new TypedConstructorArgument<string>[1]
             {
         new TypedConstructorArgument<string>((object) aStoreFileName)
             });

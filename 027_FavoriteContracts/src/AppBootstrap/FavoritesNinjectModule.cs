@@ -15,7 +15,7 @@ namespace AppBootstrap
         public override void Load()
         {
             ((IBindingToSyntax<object>)this.Bind(typeof(dF<>))).To(typeof(FavoriteItemJsonReader<>));
-            ((IBindingToSyntax<object>)this.Bind(typeof(dD<>))).To(typeof(FavoriteItemJsonWriter<>));
+            ((IBindingToSyntax<object>)this.Bind(typeof(IFavoriteFileWriter<>))).To(typeof(FavoriteItemJsonWriter<>));
             ((IBindingToSyntax<object>)this.Bind(typeof(IFavoriteSource<>))).To(typeof(FavoriteItemStore<>));
             ((IBindingToSyntax<object>)this.Bind(typeof(IFavoriteCollection<>))).To(typeof(FavoriteRepository<>));
             ((IBindingToSyntax<object>)this.Bind(typeof(FavoritesViewModel<>))).To(typeof(FavoritesViewModel<>));

@@ -11,7 +11,7 @@ using Logging;
 
 namespace FavoriteContracts
 {
-	internal class FavoriteItemJsonWriter<T> : dD<T>, Storage.IListObserver<FavoriteItem<T>>
+	internal class FavoriteItemJsonWriter<T> : IFavoriteFileWriter<T>, Storage.IListObserver<FavoriteItem<T>>
 	{
 		public FavoriteItemJsonWriter( ILogger logger, String folderName )
 		{

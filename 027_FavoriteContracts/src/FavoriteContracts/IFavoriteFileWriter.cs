@@ -6,7 +6,7 @@ namespace FavoriteContracts
     /// <summary>
     /// The writer of one favourites file: the store's observer that saves the list on every change.
     /// </summary>
-    internal interface dD<T> : IListObserver<FavoriteItem<T>>
+    internal interface IFavoriteFileWriter<T> : IListObserver<FavoriteItem<T>>
     {
     }
 }
