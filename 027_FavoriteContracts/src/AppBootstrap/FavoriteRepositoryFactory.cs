@@ -29,7 +29,7 @@ namespace AppBootstrap
             {
         new TypedConstructorArgument<string>((object) aStoreFileName)
             });
-            dF<T> df = bt.ResolveWithParameters<dF<T>>((IArgument[])new TypedConstructorArgument<string>[1]
+            IFavoriteFileReader<T> df = bt.ResolveWithParameters<IFavoriteFileReader<T>>((IArgument[])new TypedConstructorArgument<string>[1]
             {
         new TypedConstructorArgument<string>((object) aStoreFileName)
             });

@@ -14,7 +14,7 @@ namespace AppBootstrap
         /// </summary>
         public override void Load()
         {
-            ((IBindingToSyntax<object>)this.Bind(typeof(dF<>))).To(typeof(FavoriteItemJsonReader<>));
+            ((IBindingToSyntax<object>)this.Bind(typeof(IFavoriteFileReader<>))).To(typeof(FavoriteItemJsonReader<>));
             ((IBindingToSyntax<object>)this.Bind(typeof(IFavoriteFileWriter<>))).To(typeof(FavoriteItemJsonWriter<>));
             ((IBindingToSyntax<object>)this.Bind(typeof(IFavoriteSource<>))).To(typeof(FavoriteItemStore<>));
             ((IBindingToSyntax<object>)this.Bind(typeof(IFavoriteCollection<>))).To(typeof(FavoriteRepository<>));

@@ -7,7 +7,7 @@ using NLog;
 
 namespace FavoriteContracts
 {
-	internal class FavoriteItemJsonReader<T> : dF<T>, Storage.IItemSource<FavoriteItem<T>>
+	internal class FavoriteItemJsonReader<T> : IFavoriteFileReader<T>, Storage.IItemSource<FavoriteItem<T>>
 	{
 		private readonly String folderName;
 		private readonly ILogger logger;

@@ -6,7 +6,7 @@ namespace FavoriteContracts
     /// <summary>
     /// The reader of one favourites file: the store's source of its first items.
     /// </summary>
-    internal interface dF<T> : IItemSource<FavoriteItem<T>>
+    internal interface IFavoriteFileReader<T> : IItemSource<FavoriteItem<T>>
     {
     }
 }
