@@ -27,7 +27,7 @@ namespace SteelPlugin.Tests.RodConnections
     [Collection("AppPaths")]
     public class RodConnectionCommandsTests
     {
-        private static readonly int[] Ids = { M.MZ.BZY, M.MZ.BZZ, M.MZ.BZy, M.MZ.BZz, M.MZ.BzA, M.MZ.BzD, M.MZ.Bzd, M.MZ.BzB, M.MZ.Bza, M.MZ.Bzc };
+        private static readonly int[] Ids = { M.SharedCommandIds.BZY, M.SharedCommandIds.BZZ, M.SharedCommandIds.BZy, M.SharedCommandIds.BZz, M.SharedCommandIds.BzA, M.SharedCommandIds.BzD, M.SharedCommandIds.Bzd, M.SharedCommandIds.BzB, M.SharedCommandIds.Bza, M.SharedCommandIds.Bzc };
 
         private readonly StartedPlugin started;
 
@@ -50,12 +50,12 @@ namespace SteelPlugin.Tests.RodConnections
             var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
             var group = tab.Groups.Single(g => g.Caption == M.RibbonGroupCaptions.C());
             // The parent button, its ten children listed after it.
-            Assert.Equal(new[] { M.MZ.BZx }.Concat(Ids).OrderBy(id => id), group.Buttons.SkipWhile(id => id != M.MZ.BZx).Take(11).OrderBy(id => id));
+            Assert.Equal(new[] { M.SharedCommandIds.BZx }.Concat(Ids).OrderBy(id => id), group.Buttons.SkipWhile(id => id != M.SharedCommandIds.BZx).Take(11).OrderBy(id => id));
             foreach (int id in Ids)
                 Assert.False(started.Plugin.RunCommand(started.Document, id));
-            Assert.Contains(Host.FindCommands(M.RibbonGroupCaptions.C()), label => label.Index == M.MZ.BZx);
+            Assert.Contains(Host.FindCommands(M.RibbonGroupCaptions.C()), label => label.Index == M.SharedCommandIds.BZx);
 
-            var ui = new CommandUI(M.MZ.BZx) { Document = Application.NewDocument() };
+            var ui = new CommandUI(M.SharedCommandIds.BZx) { Document = Application.NewDocument() };
             Host.BindCommandUI(ui);
             Assert.False(ui.Enabled);
             ui.Document = Document3D();
@@ -68,7 +68,7 @@ namespace SteelPlugin.Tests.RodConnections
         {
             // Only the children are in the plug-in's ids: the parent's id returns before a command is made.
             CommandField.SetValue(Host, null);
-            new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(Document3D(), M.MZ.BZx);
+            new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(Document3D(), M.SharedCommandIds.BZx);
             Assert.Null(CommandField.GetValue(Host));
         }
 
@@ -87,19 +87,19 @@ namespace SteelPlugin.Tests.RodConnections
         }
 
         [Theory]
-        [InlineData(nameof(M.MZ.BZY), nameof(ProfileDualCommand), nameof(SectionCalculator))]
-        [InlineData(nameof(M.MZ.BZZ), nameof(RodConnectionCommand), nameof(SectionModel))]
-        [InlineData(nameof(M.MZ.BZy), nameof(RodFaceCommand), nameof(ReportModel))]
-        [InlineData(nameof(M.MZ.BZz), nameof(ProfileSelectionCommand), nameof(ProfileParameters))]
-        [InlineData(nameof(M.MZ.BzA), nameof(ProfileOperationCommand), nameof(NotifyingFlag))]
-        [InlineData(nameof(M.MZ.BzD), nameof(RodJointCommand), nameof(SectionViewModel))]
-        [InlineData(nameof(M.MZ.Bzd), nameof(RodSketchCommand), nameof(ConnectionViewModel))]
-        [InlineData(nameof(M.MZ.BzB), nameof(ProfileConnectionPanel), nameof(RodConnectionViewModel))]
-        [InlineData(nameof(M.MZ.Bza), nameof(SimpleConnectionPanel), nameof(RodViewModel))]
-        [InlineData(nameof(M.MZ.Bzc), nameof(RodProfileCommand), nameof(RodConnectionModel))]
+        [InlineData(nameof(M.SharedCommandIds.BZY), nameof(ProfileDualCommand), nameof(SectionCalculator))]
+        [InlineData(nameof(M.SharedCommandIds.BZZ), nameof(RodConnectionCommand), nameof(SectionModel))]
+        [InlineData(nameof(M.SharedCommandIds.BZy), nameof(RodFaceCommand), nameof(ReportModel))]
+        [InlineData(nameof(M.SharedCommandIds.BZz), nameof(ProfileSelectionCommand), nameof(ProfileParameters))]
+        [InlineData(nameof(M.SharedCommandIds.BzA), nameof(ProfileOperationCommand), nameof(NotifyingFlag))]
+        [InlineData(nameof(M.SharedCommandIds.BzD), nameof(RodJointCommand), nameof(SectionViewModel))]
+        [InlineData(nameof(M.SharedCommandIds.Bzd), nameof(RodSketchCommand), nameof(ConnectionViewModel))]
+        [InlineData(nameof(M.SharedCommandIds.BzB), nameof(ProfileConnectionPanel), nameof(RodConnectionViewModel))]
+        [InlineData(nameof(M.SharedCommandIds.Bza), nameof(SimpleConnectionPanel), nameof(RodViewModel))]
+        [InlineData(nameof(M.SharedCommandIds.Bzc), nameof(RodProfileCommand), nameof(RodConnectionModel))]
         public void EachCommandRunsBehindTheLicence_AndItsOkJoinsTheTwoGroupsOfRods(string idName, string commandName, string modelName)
         {
-            int id = (int)typeof(M.MZ).GetField(idName).GetValue(null);
+            int id = (int)typeof(M.SharedCommandIds).GetField(idName).GetValue(null);
             Document document = Document3D();
 
             // The id as the host sends it: the command of its branch starts on the document and builds its properties
@@ -155,7 +155,7 @@ namespace SteelPlugin.Tests.RodConnections
         {
             Document document = Document3D();
             // The stiffeners' command from the start (its window stops the start: see above), picking rods into its first group.
-            Record.Exception(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, M.MZ.Bza));
+            Record.Exception(() => new CommandedPlugin(new Plugins.PluginFactoryEntry()).Send(document, M.SharedCommandIds.Bza));
             var command = (MarkingCommand)CommandField.GetValue(Host);
             var session = (RodViewModelBase)typeof(MarkingCommand).GetField("Session", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(command);
             var catalogue = new c.ServiceContainer(started.Container).A<D.DecorationService>();

@@ -38,18 +38,18 @@ namespace RodConnections
             // and also get a branch in RunCommand.
             commandIds = new HashSet<int>
             {
-                M.MZ.BZY,
-                M.MZ.BZy,
-                M.MZ.BZZ,
-                M.MZ.BZz,
-                M.MZ.BzA,
-                M.MZ.BzD,
-                M.MZ.Bzd,
-                M.MZ.Bza,
-                M.MZ.BzB,
-                M.MZ.Bzb,
-                M.MZ.BzC,
-                M.MZ.Bzc
+                M.SharedCommandIds.BZY,
+                M.SharedCommandIds.BZy,
+                M.SharedCommandIds.BZZ,
+                M.SharedCommandIds.BZz,
+                M.SharedCommandIds.BzA,
+                M.SharedCommandIds.BzD,
+                M.SharedCommandIds.Bzd,
+                M.SharedCommandIds.Bza,
+                M.SharedCommandIds.BzB,
+                M.SharedCommandIds.Bzb,
+                M.SharedCommandIds.BzC,
+                M.SharedCommandIds.Bzc
             };
         }
 
@@ -61,18 +61,18 @@ namespace RodConnections
             // BZx is the parent ribbon button and the rest are its children. Each entry pairs a
             // command id with its caption and two icons, and uses the same caption getter as the
             // matching AddChildButton call in BuildRibbon.
-            yield return new m.mb(M.MZ.BZx, StringTable.GetString553(), c.cO.A(UiImages.ImageResource13), c.cO.A(UiImages.ImageResource14));
+            yield return new m.mb(M.SharedCommandIds.BZx, StringTable.GetString553(), c.cO.A(UiImages.ImageResource13), c.cO.A(UiImages.ImageResource14));
             // This command reuses one image for both icon slots, unlike the others.
-            yield return new m.mb(M.MZ.BZY, E.ResourceStrings.Nt(), c.cO.A(UiImages.ImageResource03), c.cO.A(UiImages.ImageResource03));
-            yield return new m.mb(M.MZ.BZZ, E.ResourceStrings.nj(), c.cO.A(UiImages.ImageResource07), c.cO.A(UiImages.ImageResource08));
-            yield return new m.mb(M.MZ.BZy, E.ResourceStrings.nk(), c.cO.A(UiStrings.BitmapResource01), c.cO.A(UiStrings.BitmapResource02));
-            yield return new m.mb(M.MZ.BZz, E.ResourceStrings.Ns(), c.cO.A(UiImages.ImageResource01), c.cO.A(UiImages.ImageResource02));
-            yield return new m.mb(M.MZ.Bzd, E.ResourceStrings.oL(), c.cO.A(UiImages.ImageResource09), c.cO.A(UiImages.ImageResource10));
-            yield return new m.mb(M.MZ.BzD, E.ResourceStrings.ol(), c.cO.A(UiImages.ImageResource11), c.cO.A(UiImages.ImageResource12));
-            yield return new m.mb(M.MZ.BzB, E.ResourceStrings.pR(), c.cO.A(UiImages.ImageResource19), c.cO.A(UiImages.ImageResource20));
-            yield return new m.mb(M.MZ.Bza, E.ResourceStrings.pq(), c.cO.A(UiImages.ImageResource17), c.cO.A(UiImages.ImageResource18));
-            yield return new m.mb(M.MZ.BzA, E.ResourceStrings.Nu(), c.cO.A(UiImages.ImageResource05), c.cO.A(UiImages.ImageResource06));
-            yield return new m.mb(M.MZ.Bzc, E.ResourceStrings.oS(), c.cO.A(UiImages.ImageResource15), c.cO.A(UiImages.ImageResource16));
+            yield return new m.mb(M.SharedCommandIds.BZY, E.ResourceStrings.Nt(), c.cO.A(UiImages.ImageResource03), c.cO.A(UiImages.ImageResource03));
+            yield return new m.mb(M.SharedCommandIds.BZZ, E.ResourceStrings.nj(), c.cO.A(UiImages.ImageResource07), c.cO.A(UiImages.ImageResource08));
+            yield return new m.mb(M.SharedCommandIds.BZy, E.ResourceStrings.nk(), c.cO.A(UiStrings.BitmapResource01), c.cO.A(UiStrings.BitmapResource02));
+            yield return new m.mb(M.SharedCommandIds.BZz, E.ResourceStrings.Ns(), c.cO.A(UiImages.ImageResource01), c.cO.A(UiImages.ImageResource02));
+            yield return new m.mb(M.SharedCommandIds.Bzd, E.ResourceStrings.oL(), c.cO.A(UiImages.ImageResource09), c.cO.A(UiImages.ImageResource10));
+            yield return new m.mb(M.SharedCommandIds.BzD, E.ResourceStrings.ol(), c.cO.A(UiImages.ImageResource11), c.cO.A(UiImages.ImageResource12));
+            yield return new m.mb(M.SharedCommandIds.BzB, E.ResourceStrings.pR(), c.cO.A(UiImages.ImageResource19), c.cO.A(UiImages.ImageResource20));
+            yield return new m.mb(M.SharedCommandIds.Bza, E.ResourceStrings.pq(), c.cO.A(UiImages.ImageResource17), c.cO.A(UiImages.ImageResource18));
+            yield return new m.mb(M.SharedCommandIds.BzA, E.ResourceStrings.Nu(), c.cO.A(UiImages.ImageResource05), c.cO.A(UiImages.ImageResource06));
+            yield return new m.mb(M.SharedCommandIds.Bzc, E.ResourceStrings.oS(), c.cO.A(UiImages.ImageResource15), c.cO.A(UiImages.ImageResource16));
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace RodConnections
         {
             // Only the parent button's state is set here. It is enabled only when a document is
             // open and its active view is 3D; child buttons keep their default state.
-            if (commandUI.ID == M.MZ.BZx)
+            if (commandUI.ID == M.SharedCommandIds.BZx)
             {
                 if (commandUI.Document != null && commandUI.Document.ActiveView is View3D)
                 {
@@ -129,61 +129,61 @@ namespace RodConnections
             // rather than else-ifs, which only works because the ids are distinct. An id in
             // commandIds with no branch here would run whatever host the previous launch left, or
             // throw a NullReferenceException on the first launch.
-            if (commandId == M.MZ.BZY)
+            if (commandId == M.SharedCommandIds.BZY)
             {
                 SectionCalculator model = new SectionCalculator();
                 command = new ProfileDualCommand(context, id, services, model, builder);
                 commandHost = new RodDetailCommand(context, document, command);
             }
-            if (commandId == M.MZ.BZZ)
+            if (commandId == M.SharedCommandIds.BZZ)
             {
                 SectionModel model = new SectionModel();
                 command = new RodConnectionCommand(context, id, services, model, builder);
                 commandHost = new RodFaceCommandHost(context, document, command);
             }
-            if (commandId == M.MZ.BZy)
+            if (commandId == M.SharedCommandIds.BZy)
             {
                 ReportModel model = new ReportModel();
                 command = new RodFaceCommand(context, id, services, model, builder);
                 commandHost = new RodSketchCommandHost(context, document, command);
             }
-            if (commandId == M.MZ.BZz)
+            if (commandId == M.SharedCommandIds.BZz)
             {
                 ProfileParameters model = new ProfileParameters();
                 command = new ProfileSelectionCommand(context, id, services, model, builder);
                 commandHost = new RodSelectionCommand(context, document, command);
             }
-            if (commandId == M.MZ.BzA)
+            if (commandId == M.SharedCommandIds.BzA)
             {
                 NotifyingFlag model = new NotifyingFlag();
                 command = new ProfileOperationCommand(context, id, services, model, builder);
                 commandHost = new RodPropertiesCommand(context, document, command);
             }
-            if (commandId == M.MZ.BzD)
+            if (commandId == M.SharedCommandIds.BzD)
             {
                 SectionViewModel model = new SectionViewModel();
                 command = new RodJointCommand(context, id, services, model, builder);
                 commandHost = new RodProfileCommandHost(context, document, command);
             }
-            if (commandId == M.MZ.Bzd)
+            if (commandId == M.SharedCommandIds.Bzd)
             {
                 ConnectionViewModel model = new ConnectionViewModel();
                 command = new RodSketchCommand(context, id, services, model, builder);
                 commandHost = new RodJointCommandHost(context, document, command);
             }
-            if (commandId == M.MZ.BzB)
+            if (commandId == M.SharedCommandIds.BzB)
             {
                 RodConnectionViewModel model = new RodConnectionViewModel(services);
                 command = new ProfileConnectionPanel(context, id, services, model, builder);
                 commandHost = new ProfileCommand(context, document, command);
             }
-            if (commandId == M.MZ.Bza)
+            if (commandId == M.SharedCommandIds.Bza)
             {
                 RodViewModel model = new RodViewModel();
                 command = new SimpleConnectionPanel(context, id, services, model, builder);
                 commandHost = new FeatureCommand(context, document, command);
             }
-            if (commandId == M.MZ.Bzc)
+            if (commandId == M.SharedCommandIds.Bzc)
             {
                 RodConnectionModel model = new RodConnectionModel(services);
                 command = new RodProfileCommand(context, id, services, model, builder);
@@ -202,17 +202,17 @@ namespace RodConnections
             // left untouched.
             if (group.Caption == M.RibbonGroupCaptions.C())
             {
-                RibbonButton ribbonButton = group.AddButton(M.MZ.BZx, E.ER.d(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.BZY, E.ResourceStrings.Nt(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.BZZ, E.ResourceStrings.nj(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.BZy, E.ResourceStrings.nk(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.BZz, E.ResourceStrings.Ns(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.Bzd, E.ResourceStrings.oL(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.BzD, E.ResourceStrings.ol(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.BzB, E.ResourceStrings.pR(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.Bza, E.ResourceStrings.pq(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.BzA, E.ResourceStrings.Nu(), context, default(RibbonButtonStyle));
-                ribbonButton.AddChildButton(M.MZ.Bzc, E.ResourceStrings.oS(), context, default(RibbonButtonStyle));
+                RibbonButton ribbonButton = group.AddButton(M.SharedCommandIds.BZx, E.ER.d(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.BZY, E.ResourceStrings.Nt(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.BZZ, E.ResourceStrings.nj(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.BZy, E.ResourceStrings.nk(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.BZz, E.ResourceStrings.Ns(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.Bzd, E.ResourceStrings.oL(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.BzD, E.ResourceStrings.ol(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.BzB, E.ResourceStrings.pR(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.Bza, E.ResourceStrings.pq(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.BzA, E.ResourceStrings.Nu(), context, default(RibbonButtonStyle));
+                ribbonButton.AddChildButton(M.SharedCommandIds.Bzc, E.ResourceStrings.oS(), context, default(RibbonButtonStyle));
             }
         }
 
@@ -223,7 +223,7 @@ namespace RodConnections
         {
             if (jsonContent == M.RibbonGroupCaptions.C())
             {
-                yield return new M.MenuCommandLabel(M.MZ.BZx, E.ER.d());
+                yield return new M.MenuCommandLabel(M.SharedCommandIds.BZx, E.ER.d());
             }
         }
     }

@@ -235,7 +235,7 @@ namespace App.Fragments
 
         public override void UpdateCommandState(CommandUI activeState)
         {
-            if (activeState.ID == M.MZ.BZO)
+            if (activeState.ID == M.SharedCommandIds.BZO)
             {
                 if (activeState.Document != null && activeState.Document.ActiveView is View3D)
                 {
@@ -276,16 +276,16 @@ namespace App.Fragments
 
         public override IEnumerable<App.Selection.ToolbarEntry> GetRibbonButtons()
         {
-            yield return new App.Selection.ToolbarEntry(M.MZ.BZO, E.ER.n(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
-            yield return new App.Selection.ToolbarEntry(M.MZ.BZo, E.ER.B(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
-            yield return new App.Selection.ToolbarEntry(M.MZ.Bzg, LocalizedResources.LocalizedText02, new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
+            yield return new App.Selection.ToolbarEntry(M.SharedCommandIds.BZO, E.ER.n(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
+            yield return new App.Selection.ToolbarEntry(M.SharedCommandIds.BZo, E.ER.B(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
+            yield return new App.Selection.ToolbarEntry(M.SharedCommandIds.Bzg, LocalizedResources.LocalizedText02, new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
         }
 
         protected override void AddRibbonButtons(RibbonGroup caption)
         {
             if (caption.Caption == M.RibbonGroupCaptions.B())
             {
-                caption.AddButton(M.MZ.BZO, bai, (RibbonButtonStyle)1);
+                caption.AddButton(M.SharedCommandIds.BZO, bai, (RibbonButtonStyle)1);
             }
         }
 
@@ -295,12 +295,12 @@ namespace App.Fragments
 
         protected override void RunCommand(Document document, int commandId)
         {
-            if (commandId == M.MZ.BZO)
+            if (commandId == M.SharedCommandIds.BZO)
             {
                 LcsPlacementCommand commandState = new LcsPlacementCommand(bai, global::a.DocumentHelper.a(document), baJ);
                 new App.BeamSpacing.AutomenuCommand(bai, document, commandState).Run(document.ActiveView);
             }
-            else if (commandId == M.MZ.BZo)
+            else if (commandId == M.SharedCommandIds.BZo)
             {
                 LcsPlacementCommand placementCommand = new LcsPlacementCommand(bai, global::a.DocumentHelper.a(document), baJ);
                 foreach (Fragment3D item in _fragments)
@@ -309,7 +309,7 @@ namespace App.Fragments
                 }
                 new App.BeamSpacing.AutomenuCommand(bai, document, placementCommand).Run(document.ActiveView);
             }
-            else if (commandId == M.MZ.Bzg)
+            else if (commandId == M.SharedCommandIds.Bzg)
             {
                 FragmentCommand2 fragmentCommand = new FragmentCommand2(bai, global::a.DocumentHelper.a(document), baJ);
                 fragmentCommand.SetFragments(_fragments);
@@ -322,7 +322,7 @@ namespace App.Fragments
         {
             if (commandName == M.RibbonGroupCaptions.B())
             {
-                yield return new App.Commands.IdentifiedLabel(M.MZ.BZO, E.ER.n());
+                yield return new App.Commands.IdentifiedLabel(M.SharedCommandIds.BZO, E.ER.n());
             }
         }
 
@@ -345,23 +345,23 @@ namespace App.Fragments
                 }
                 if (modelObject is Node3D)
                 {
-                    e.Menu.Insert(0, M.MZ.BZO, E.ER.n(), bai);
+                    e.Menu.Insert(0, M.SharedCommandIds.BZO, E.ER.n(), bai);
                     break;
                 }
                 TopolReference reference;
                 if ((reference = modelObject as TopolReference) != null && reference.Topol.CreateReference().Topol is ModelVertex)
                 {
-                    e.Menu.Insert(0, M.MZ.BZO, E.ER.n(), bai);
+                    e.Menu.Insert(0, M.SharedCommandIds.BZO, E.ER.n(), bai);
                     break;
                 }
             }
             if (_fragments.Any())
             {
-                e.Menu.Insert(0, M.MZ.Bzg, LocalizedResources.LocalizedText02, bai);
+                e.Menu.Insert(0, M.SharedCommandIds.Bzg, LocalizedResources.LocalizedText02, bai);
             }
             if (_fragments.Count == 1)
             {
-                e.Menu.Insert(0, M.MZ.BZo, E.ER.B(), bai);
+                e.Menu.Insert(0, M.SharedCommandIds.BZo, E.ER.B(), bai);
             }
         }
     }

@@ -6,7 +6,7 @@ namespace M
     /// Command ids under these names: each name a part's command uses is one of 042's command codes that no other
     /// part sends (038's straight beam: 4, 5 and 6).
     /// </summary>
-    public static class MZ
+    public static class SharedCommandIds
     {
         public static readonly int BZO = CommandCodes.Code04;
 
