@@ -1,7 +1,7 @@
 namespace D
 {
     /// <summary>The value of the attribute that tags a fragment as 038's straight beam (a hidden string: its own name).</summary>
-    public static class DL
+    public static class StraightBeamTag
     {
         public static readonly string kO = nameof(kO);
     }
