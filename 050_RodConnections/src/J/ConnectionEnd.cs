@@ -94,25 +94,25 @@ namespace J
         public fx A(BasePlane plane, global::G.Ge end, double distance, BasePoint3D point) => Rod.A(plane, end, distance, point);
 
         /// <summary>
-        /// Gives the rod the cut, leaving the distance to it; which end it cuts: e.GI.COk its start,
+        /// Gives the rod the cut, leaving the distance to it; which end it cuts: e.CutEnd.COk its start,
         /// COj its end, COi none (no cut).
         /// </summary>
-        public global::e.GI A(fx cut, double distance)
+        public global::e.CutEnd A(fx cut, double distance)
         {
             if (cut == null)
-                return global::e.GI.COi;
+                return global::e.CutEnd.COi;
             Rod.A(cut, distance);
-            return cut.End == global::G.Ge.A ? global::e.GI.COk : global::e.GI.COj;
+            return cut.End == global::G.Ge.A ? global::e.CutEnd.COk : global::e.CutEnd.COj;
         }
 
         /// <summary>Cuts the rod against the plane at the end the plane meets nearer, leaving the distance to it.</summary>
-        public global::e.GI A(BasePlane plane, double distance)
+        public global::e.CutEnd A(BasePlane plane, double distance)
         {
             if (plane == null)
-                return global::e.GI.COi;
+                return global::e.CutEnd.COi;
             BasePoint3D hit = plane.LineIntersection(Rod.Axis);
             if (hit == null)
-                return global::e.GI.COi;
+                return global::e.CutEnd.COi;
             return A(Rod.A(plane, global::G.Ge.c, distance, hit), distance);
         }
 

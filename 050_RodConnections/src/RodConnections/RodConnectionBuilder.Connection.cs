@@ -61,23 +61,23 @@ namespace RodConnections
                 bool resolved = false;
                 if (secondFace != null)
                 {
-                    GI side = first.A(secondFace.Geometry.Plane, offset);
+                    CutEnd side = first.A(secondFace.Geometry.Plane, offset);
                     first.A(false);
                     // COi means no side was found, so resolved stays false and the fallback below
                     // measures distances from first.B().
-                    if (side != GI.COi)
+                    if (side != CutEnd.COi)
                     {
                         resolved = true;
                         switch (side)
                         {
-                            case GI.COj:
+                            case CutEnd.COj:
                                 // Swapping the tiebreak values makes start > end, so
                                 // AdjustStartOffset becomes false for this side.
                                 startDistance = 0.000001;
                                 endDistance = 0.0;
                                 break;
 
-                            case GI.COk:
+                            case CutEnd.COk:
                                 startDistance = 0.0;
                                 endDistance = 0.000001;
                                 break;
@@ -92,7 +92,7 @@ namespace RodConnections
                         fW intersection = GC.A(first, second);
                         if (intersection != null)
                         {
-                            GI side = GI.COi;
+                            CutEnd side = CutEnd.COi;
                             trace = trace + StringTable.GetString132();
                             trace = trace + StringTable.GetString133();
                             double projectionOffset = 0.0;
@@ -143,7 +143,7 @@ namespace RodConnections
                             // Changes must be applied before V() and v() are read, so the
                             // distances below use the updated member geometry.
                             this.document.ApplyChanges();
-                            if (side != GI.COi)
+                            if (side != CutEnd.COi)
                             {
                                 resolved = true;
                                 BasePoint3D center = intersection.E();

@@ -3,7 +3,7 @@ namespace e
     /// <summary>
     /// Which end of a rod a plane or joint cuts: none (COi), the end (COj) or the start (COk).
     /// </summary>
-    public enum GI
+    public enum CutEnd
     {
         COi,
         COj,
