@@ -618,12 +618,12 @@ namespace App.Extrusion
             // Twist is applied first, about the normal, so the tilt that follows turns about the
             // already twisted reference; swapping the two steps gives a different plane whenever
             // both are nonzero.
-            if (Math.Abs(LowerTwist) > e.eH.rq)
+            if (Math.Abs(LowerTwist) > e.ExtrusionTolerance.Angle)
             {
                 var twist = new C.AxisRotation((b.DirectionOperand)(TFlex.Model.Model3D.Geometry.BaseDirection)normal.NormalizedVector(), LowerTwist);
                 reference = (TFlex.Model.Model3D.Geometry.Direction)((b.DirectionOperand)reference * (b.ScalarOperand)twist);
             }
-            if (Math.Abs(LowerTilt) > e.eH.rq)
+            if (Math.Abs(LowerTilt) > e.ExtrusionTolerance.Angle)
             {
                 var tilt = new C.AxisRotation((b.DirectionOperand)(TFlex.Model.Model3D.Geometry.BaseDirection)reference.NormalizedVector(), -LowerTilt);
                 normal = (TFlex.Model.Model3D.Geometry.Direction)((b.DirectionOperand)normal * (b.ScalarOperand)tilt);
@@ -645,12 +645,12 @@ namespace App.Extrusion
             TFlex.Model.Model3D.Geometry.BaseDirection reference = ReferenceDirection;
             // The upper twist turns with the opposite sign to the lower twist, while both tilts
             // use a negated angle.
-            if (Math.Abs(UpperTwist) > e.eH.rq)
+            if (Math.Abs(UpperTwist) > e.ExtrusionTolerance.Angle)
             {
                 var twist = new C.AxisRotation((b.DirectionOperand)(TFlex.Model.Model3D.Geometry.BaseDirection)normal.NormalizedVector(), -UpperTwist);
                 reference = (TFlex.Model.Model3D.Geometry.Direction)((b.DirectionOperand)reference * (b.ScalarOperand)twist);
             }
-            if (Math.Abs(UpperTilt) > e.eH.rq)
+            if (Math.Abs(UpperTilt) > e.ExtrusionTolerance.Angle)
             {
                 var tilt = new C.AxisRotation((b.DirectionOperand)(TFlex.Model.Model3D.Geometry.BaseDirection)reference.NormalizedVector(), -UpperTilt);
                 normal = (TFlex.Model.Model3D.Geometry.Direction)((b.DirectionOperand)normal * (b.ScalarOperand)tilt);
