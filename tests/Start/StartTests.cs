@@ -119,10 +119,10 @@ namespace SteelPlugin.Tests.Start
         {
             // selection filters registered, settings store installed as the pick service, element registry as the selection service
             Assert.Equal(4, started.Container.Resolve<IEntityRepository>().GetAll().Count());
-            Assert.IsType<SettingsStore>(e.ee.A().Options);
-            Assert.IsType<ElementRegistry>(e.ee.A().Settings);
+            Assert.IsType<SettingsStore>(e.FilterFactoryHolder.Get().Options);
+            Assert.IsType<ElementRegistry>(e.FilterFactoryHolder.Get().Settings);
             // element registry filled with the profile types from the catalogue
-            Assert.Equal(started.Profiles.Select(p => p.Guid.ToString()), e.ee.A().Settings.GetElements<j.jD>((string)typeof(MainPlugin).Assembly.GetType("App.Resources.StringTable").GetMethod("GetString6").Invoke(null, null)).Select(i => i.GetId()));
+            Assert.Equal(started.Profiles.Select(p => p.Guid.ToString()), e.FilterFactoryHolder.Get().Settings.GetElements<j.jD>((string)typeof(MainPlugin).Assembly.GetType("App.Resources.StringTable").GetMethod("GetString6").Invoke(null, null)).Select(i => i.GetId()));
             var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
             Assert.Equal(7, tab.Groups.Count);
             Assert.Contains(RecordingHost.CommandId, tab.Groups.SelectMany(g => g.Buttons));

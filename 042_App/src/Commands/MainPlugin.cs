@@ -93,7 +93,7 @@ namespace App.Commands
             {
                 logger?.Info(StringTable.GetString3(), Name);
                 base.OnInitialize();
-                global::e.ee.A(ServiceRegistry.CreateFilterFactory());
+                global::e.FilterFactoryHolder.Set(ServiceRegistry.CreateFilterFactory());
                 // These task sources run in a fixed order: assembly resolution first, so later
                 // steps can load the types they need.
                 assemblyResolveTasks.Fetch();
@@ -130,7 +130,7 @@ namespace App.Commands
         {
             var filter = new i.io();
             var elements = geometryService.Find(null).ToArray();
-            global::e.ee.A().Settings.SetElements<Status.SteelSection, j.jD>(StringTable.GetString6(), elements, filter);
+            global::e.FilterFactoryHolder.Get().Settings.SetElements<Status.SteelSection, j.jD>(StringTable.GetString6(), elements, filter);
         }
 
         protected override void OnUpdateCommand(TFlex.Command.CommandUI f)

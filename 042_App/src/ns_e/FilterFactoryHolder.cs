@@ -5,12 +5,12 @@ namespace e
     /// <summary>
     /// Process-wide holder of the filter factory the plug-in installs at start.
     /// </summary>
-    public static class ee
+    public static class FilterFactoryHolder
     {
         private static IFilterFactory factory;
 
-        public static void A(IFilterFactory value) => factory = value;
+        public static void Set(IFilterFactory value) => factory = value;
 
-        public static IFilterFactory A() => factory;
+        public static IFilterFactory Get() => factory;
     }
 }
