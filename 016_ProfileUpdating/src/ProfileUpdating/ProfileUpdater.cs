@@ -390,7 +390,7 @@ namespace ProfileUpdating
             }
             if (found)
             {
-                global::e.ek.A(document);
+                global::e.DocumentSaver.Save(document);
             }
         }
 

@@ -6,9 +6,9 @@ namespace e
     /// Saves a document (its one caller, ProfileUpdater, saves the document after the
     /// rebuilt profiles and bounds are written).
     /// </summary>
-    internal static class ek
+    internal static class DocumentSaver
     {
-        public static void A(Document document)
+        public static void Save(Document document)
         {
             document.Save();
         }
