@@ -11,7 +11,7 @@ namespace G
         /// <summary>
         /// The joint of the two rods: null when their axes are parallel.
         /// </summary>
-        public static fW A(fv first, fv second)
+        public static RodJoint A(fv first, fv second)
         {
             Axis a1 = first.Axis;
             Axis a2 = second.Axis;
@@ -30,7 +30,7 @@ namespace G
             // The other plane halving the angle between the axes (the mitre mirrored) stands square to the mitre.
             Direction other = (d1 - d2).NormalizedVector();
             var mirrored = new BasePlane(point, other, other.MakeOrtho());
-            return new fW(mitre, mirrored, point, a1.Direction, a2.Direction);
+            return new RodJoint(mitre, mirrored, point, a1.Direction, a2.Direction);
         }
     }
 }

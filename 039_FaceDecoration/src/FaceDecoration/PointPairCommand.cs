@@ -4,7 +4,7 @@ using ConstructionResult = f.fx;
 using GenerationMode = G.Ge;
 using ValueBinder = App.Fragments.ParameterValues;
 using PickedItem = f.fv;
-using fW = f.fW;
+using RodJoint = f.RodJoint;
 using cQ = Bootstrap.IResolver;
 using CommandContext = App.Commands.MainPlugin;
 using c;
@@ -52,7 +52,7 @@ namespace FaceDecoration
 
 		private DecorationManager decorationManager;
 
-		private fW trimGeometry;
+		private RodJoint trimGeometry;
 
 		private bool mirrorAvailable = true;
 
@@ -328,7 +328,7 @@ namespace FaceDecoration
 				else
 				{
 					UnitConverter unitConverter = new UnitConverter(base.d());
-					fW fw = global::G.GC.A(this.firstItem, this.secondItem);
+					RodJoint fw = global::G.GC.A(this.firstItem, this.secondItem);
 					if (fw != null && fw.A() != null)
 					{
 						this.trimGeometry = fw;

@@ -9,9 +9,9 @@ namespace F
     /// </summary>
     public class AlignmentInfo
     {
-        private readonly fW joint;
+        private readonly RodJoint joint;
 
-        public AlignmentInfo(fW joint)
+        public AlignmentInfo(RodJoint joint)
         {
             this.joint = joint;
         }

@@ -89,7 +89,7 @@ namespace RodConnections
                     string trace = StringTable.GetString86();
                     try
                     {
-                        fW intersection = GC.A(first, second);
+                        RodJoint intersection = GC.A(first, second);
                         if (intersection != null)
                         {
                             CutEnd side = CutEnd.COi;

@@ -16,7 +16,7 @@ namespace e
             fv b = Rod(second);
             if (a == null || b == null)
                 return null;
-            fW joint = GC.A(a, b);
+            RodJoint joint = GC.A(a, b);
             return joint == null ? null : new F.AlignmentInfo(joint);
         }
 

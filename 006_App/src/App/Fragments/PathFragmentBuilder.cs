@@ -27,10 +27,10 @@ using VectorMath = App.Config.VectorMath;
 using AngleHelper = Gui.AngleHelper;
 // The sweep's join of its segments: 049's JoinMode (Left = mitred), not System.GC nor the shared G.GC (the rods' joint, fw).
 using GC = App.Extrusion.JoinMode;
-// The cut of two rails meeting at a corner, as 059's RodEndCutter cuts two rods: the rod (fQ), its joint (fw.A gives fq, whose A()
+// The cut of two rails meeting at a corner, as 059's RodEndCutter cuts two rods: the rod (fQ), its joint (fw.A gives RodJoint, whose A()
 // is the mitre plane), the cut of an end against it (fS), the end nearest the joint (fZ.Trim).
 using fQ = f.fv;
-using fq = f.fW;
+using RodJoint = f.RodJoint;
 using fw = G.GC;
 using fS = f.fx;
 using fZ = G.Ge;
@@ -383,7 +383,7 @@ namespace App.Fragments
             BasePoint3D secondProbe = secondPoint + (BaseDirection) ((BaseDirection) secondSegment.C() * 0.1);
             fQ firstCut = OperationFinder.B((Operation) first, settings, firstProbe);
             fQ secondCut = OperationFinder.B((Operation) second, settings, secondProbe);
-            fq cutPlane = fw.A(firstCut, secondCut);
+            RodJoint cutPlane = fw.A(firstCut, secondCut);
             // When no common cut plane is found, both fragments stay untrimmed.
             if (cutPlane == null || cutPlane.A() == (BasePlane) null)
                 return;

@@ -6,13 +6,13 @@ namespace f
     /// Where two rods meet: the point nearest both axes, the mitre plane that halves their angle (A)
     /// and the other plane that halves the angle between their axes, the mitre mirrored (c).
     /// </summary>
-    public class fW
+    public class RodJoint
     {
         private readonly BasePlane mitre;
         private readonly BasePlane mirrored;
         private readonly BasePoint3D point;
 
-        public fW(BasePlane mitre, BasePlane mirrored, BasePoint3D point)
+        public RodJoint(BasePlane mitre, BasePlane mirrored, BasePoint3D point)
         {
             this.mitre = mitre;
             this.mirrored = mirrored;
@@ -23,7 +23,7 @@ namespace f
         private readonly Direction second;
 
         /// <summary>The joint with the two rods' directions, from which the butt planes are made.</summary>
-        public fW(BasePlane mitre, BasePlane mirrored, BasePoint3D point, BaseDirection first, BaseDirection second) : this(mitre, mirrored, point)
+        public RodJoint(BasePlane mitre, BasePlane mirrored, BasePoint3D point, BaseDirection first, BaseDirection second) : this(mitre, mirrored, point)
         {
             this.first = new Direction(first).NormalizedVector();
             this.second = new Direction(second).NormalizedVector();
