@@ -10,11 +10,11 @@ namespace K
 {
     public static class RodEndCutter
     {
-        public static void A(Document document, IEnumerable<fv> rods, double distance, bool flag)
+        public static void A(Document document, IEnumerable<Rod> rods, double distance, bool flag)
         {
             // Reuses the caller's array when possible so the sequence is enumerated only once;
             // planes and faces below are collected from every rod, not just the one being cut.
-            var items = (rods as fv[]) ?? rods.ToArray();
+            var items = (rods as Rod[]) ?? rods.ToArray();
             var objects = items.Select(item => item.C()).ToArray();
             var planes = global::a.ag.A(objects, document).ToArray();
             var faces = global::a.ag.A(objects).ToArray();
@@ -23,7 +23,7 @@ namespace K
                 A(item, planes, distance, faces, flag);
             }
         }
-        public static void A(fv rod, IEnumerable<BasePlane> planes, double distance, IEnumerable<BaseFace> faces, bool flag)
+        public static void A(Rod rod, IEnumerable<BasePlane> planes, double distance, IEnumerable<BaseFace> faces, bool flag)
         {
             var planeArray = planes.ToArray();
             // Both end cuts are computed before either is applied, so the end cut is found against
@@ -48,7 +48,7 @@ namespace K
             // Runs even when nothing was cut above, so every rod gets this final call.
             rod.A(false);
         }
-        public static void A(fv first, fv second, double distance, bool alternate = false)
+        public static void A(Rod first, Rod second, double distance, bool alternate = false)
         {
             var joint = G.GC.A(first, second);
             // Both rods are cut only when the joint exists; otherwise neither is changed.

@@ -17,15 +17,15 @@ namespace SteelPlugin.Tests.Rods
     [Collection(nameof(Services.HostCollection))]
     public class RodEndCutTests
     {
-        private static fv Rod(double x1, double y1, double x2, double y2) =>
-            new fv(null, new BasePoint3D(x1, y1, 0), new BasePoint3D(x2, y2, 0));
+        private static Rod Rod(double x1, double y1, double x2, double y2) =>
+            new Rod(null, new BasePoint3D(x1, y1, 0), new BasePoint3D(x2, y2, 0));
 
         [Fact]
         public void EachEnd_IsCutAgainstTheNearestPlane_WithTheGapGiven()
         {
             Document document = Application.NewDocument();
             var planes = new[] { -10.0, 95.0, 300.0 }.Select(x => new Workplane(document) { Geometry = { Plane = new ModelPlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0)) } }).ToArray();
-            fv rod = Rod(0, 0, 100, 0);
+            Rod rod = Rod(0, 0, 100, 0);
 
             RodEndCutter.A(rod, a.ag.A(planes, document), 2, a.ag.A(planes), false);
 
@@ -38,8 +38,8 @@ namespace SteelPlugin.Tests.Rods
         [Fact]
         public void RodsMeetingAtACorner_AreCutOnTheMitre_AndParallelRodsAreLeft()
         {
-            fv first = Rod(0, 0, 100, 0), second = Rod(100, 0, 100, 100);
-            fv parallel = Rod(0, 10, 100, 10);
+            Rod first = Rod(0, 0, 100, 0), second = Rod(100, 0, 100, 100);
+            Rod parallel = Rod(0, 10, 100, 10);
 
             RodEndCutter.A(first, second, 0);
             RodEndCutter.A(first, parallel, 0);

@@ -73,7 +73,7 @@ namespace SteelPlugin.Tests.StraightBeam
         }
 
         /// <summary>A beam as a pick reads it (038's beam read back through the catalogue).</summary>
-        private f.fv Picked(Fragment3D beam) => FeatureFactory.FromOperation(beam, started.Container.Resolve<Profiles.IRecordRepository>(), null);
+        private f.Rod Picked(Fragment3D beam) => FeatureFactory.FromOperation(beam, started.Container.Resolve<Profiles.IRecordRepository>(), null);
 
         /// <summary>The planes the beam's fragment is cut by in the document (its cut operations, each on the one before).</summary>
         private static List<BasePlane> Cuts(Document document, Fragment3D beam)
@@ -121,8 +121,8 @@ namespace SteelPlugin.Tests.StraightBeam
                 document.Selection.Select(beam);
                 CommandState command = SendToItsWindow(document, CutByPlane, "TrimPropertiesWindow");
                 Assert.Equal("DecorationCommand", command.GetType().Name);
-                var items = (IEnumerable<f.fv>)command.GetType().Assembly.GetType("FaceDecoration.ParameterModel").GetMethod("GetItems").Invoke(Field(command, "selectionList"), null);
-                f.fv item = Assert.Single(items);
+                var items = (IEnumerable<f.Rod>)command.GetType().Assembly.GetType("FaceDecoration.ParameterModel").GetMethod("GetItems").Invoke(Field(command, "selectionList"), null);
+                f.Rod item = Assert.Single(items);
                 Assert.Same(beam, item.C());
 
                 // past the window: the plane picked into its list, and the recalculation its list's event makes

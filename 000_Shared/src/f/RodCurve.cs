@@ -10,11 +10,11 @@ namespace f
     /// </summary>
     public class RodCurve
     {
-        private readonly fv rod;
+        private readonly Rod rod;
         private readonly BasePoint3D start;
         private readonly BasePoint3D end;
 
-        public RodCurve(fv rod, BasePoint3D start, BasePoint3D end)
+        public RodCurve(Rod rod, BasePoint3D start, BasePoint3D end)
         {
             this.rod = rod;
             this.start = start;

@@ -59,9 +59,9 @@ namespace f
         /// coordinate system's origin along X by its length, its profile looked up in the railing's catalogue), marked at
         /// the point it was probed at (near the end to be cut); null for an operation that is no profile fragment.
         /// </summary>
-        public static fv B(Operation operation, D.DisplaySettings settings, BasePoint3D point)
+        public static Rod B(Operation operation, D.DisplaySettings settings, BasePoint3D point)
         {
-            fv rod = RalreRio.Commands.Lcs.FeatureFactory.a(operation, settings?.Repository, point);
+            Rod rod = RalreRio.Commands.Lcs.FeatureFactory.a(operation, settings?.Repository, point);
             if (rod != null && point != null)
                 rod.SetPickPoint(point);
             return rod;

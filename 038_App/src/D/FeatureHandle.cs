@@ -9,10 +9,10 @@ namespace D
     /// <summary>
     /// A straight beam in a document: the fragment of its profile's file,
     /// fixed by the beam's coordinate system (its origin the beam's start, its X axis along the beam), the section it is
-    /// made of, and the parameter its length variable is bound to. A beam is a rod from its start to its end (f.fv).
+    /// made of, and the parameter its length variable is bound to. A beam is a rod from its start to its end (f.Rod).
     /// The readable and the one-letter names are the same members (the placement editor uses the latter).
     /// </summary>
-    public class FeatureHandle : f.fv
+    public class FeatureHandle : f.Rod
     {
         private Fragment3D fragment;
         private readonly LCS lcs;

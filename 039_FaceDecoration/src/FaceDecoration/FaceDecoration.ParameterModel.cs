@@ -11,11 +11,11 @@ namespace FaceDecoration
 		/// </summary>
 		public ParameterModel()
 		{
-			items = new List<global::f.fv>();
+			items = new List<global::f.Rod>();
 			parameter = new Parameter(0);
 		}
 
-		public IEnumerable<global::f.fv> GetItems()
+		public IEnumerable<global::f.Rod> GetItems()
 		{
 			return items;
 		}
@@ -25,7 +25,7 @@ namespace FaceDecoration
 			return parameter;
 		}
 
-		public void AddItem(global::f.fv item)
+		public void AddItem(global::f.Rod item)
 		{
 			items.Add(item);
 		}
@@ -36,7 +36,7 @@ namespace FaceDecoration
 		/// </summary>
 		public void RemoveItemFor(ModelObject modelObject)
 		{
-			global::f.fv item = items.SingleOrDefault((global::f.fv candidate) => candidate.C().ObjectId == modelObject.ObjectId);
+			global::f.Rod item = items.SingleOrDefault((global::f.Rod candidate) => candidate.C().ObjectId == modelObject.ObjectId);
 			if (item == null)
 			{
 				return;
@@ -44,7 +44,7 @@ namespace FaceDecoration
 			items.Remove(item);
 		}
 
-		private readonly IList<global::f.fv> items;
+		private readonly IList<global::f.Rod> items;
 
 		private readonly Parameter parameter;
 	}

@@ -11,7 +11,7 @@ namespace FaceDecoration
     /// </summary>
     internal static class PlaneGetter
     {
-        public static global::f.fv GetPlaneFlat(Operation operation, IRecordRepository profiles, BasePoint3D point)
+        public static global::f.Rod GetPlaneFlat(Operation operation, IRecordRepository profiles, BasePoint3D point)
         {
             var beam = global::RalreRio.Commands.Lcs.FeatureFactory.FromOperation(operation as Fragment3D, profiles, point);
             if (beam != null)

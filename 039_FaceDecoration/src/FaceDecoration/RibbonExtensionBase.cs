@@ -17,7 +17,7 @@ namespace FaceDecoration
     /// </summary>
     internal abstract class RibbonExtensionBase : ApplicationModule
     {
-        protected readonly List<global::f.fv> planeStates = new List<global::f.fv>();
+        protected readonly List<global::f.Rod> planeStates = new List<global::f.Rod>();
 
         protected RibbonExtensionBase(NLog.ILogger logger, MainPlugin plugin, Bootstrap.IResolver resources, Bootstrap.IResolver services)
             : base(logger, plugin, services, services.Resolve<Profiles.IRecordRepository>())

@@ -5,7 +5,7 @@ using IStorageProfilesService = Bootstrap.IResolver;
 using ButtonIcon = App.Selection.ToolbarEntry;
 using ButtonDescriptor = App.Commands.IdentifiedLabel;
 using CustomCommandRunner = App.BeamSpacing.AutomenuCommand;
-using ParameterItem = f.fv;
+using ParameterItem = f.Rod;
 using IconProvider = c.IconLoader;
 using System;
 using System.Collections.Generic;

@@ -83,12 +83,12 @@ namespace J
         /// <summary>The projector onto the rod's axis (null without its ends).</summary>
         public new C.PointProjector e() => Start == null || End == null ? null : new C.PointProjector(new Axis(Start, (End - Start).NormalizedVector()));
 
-        private fv rod;
+        private Rod rod;
 
         /// <summary>The rod as 059's rod (its cuts are kept on it).</summary>
-        public fv Rod => rod ?? (rod = new fv(modelObject, Start, End));
+        public Rod Rod => rod ?? (rod = new Rod(modelObject, Start, End));
 
-        public static implicit operator fv(ConnectionEnd end) => end?.Rod;
+        public static implicit operator Rod(ConnectionEnd end) => end?.Rod;
 
         /// <summary>The rod's cut against the plane at the end nearest the point (G.Ge.c, G.Ge.G) or at the end given.</summary>
         public fx A(BasePlane plane, global::G.Ge end, double distance, BasePoint3D point) => Rod.A(plane, end, distance, point);

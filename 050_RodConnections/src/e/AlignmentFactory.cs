@@ -12,20 +12,20 @@ namespace e
     {
         public static F.AlignmentInfo B(LinkTarget first, LinkTarget second)
         {
-            fv a = Rod(first);
-            fv b = Rod(second);
+            Rod a = Rod(first);
+            Rod b = Rod(second);
             if (a == null || b == null)
                 return null;
             RodJoint joint = GC.A(a, b);
             return joint == null ? null : new F.AlignmentInfo(joint);
         }
 
-        private static fv Rod(LinkTarget target)
+        private static Rod Rod(LinkTarget target)
         {
             Fragment3D fragment = target?.a().a();
             LCS start = FragmentOps.A(fragment, LcsNames.rw);
             LCS end = FragmentOps.A(fragment, LcsNames.rX);
-            return start == null || end == null ? null : new fv(fragment, start.Geometry.Origin, end.Geometry.Origin);
+            return start == null || end == null ? null : new Rod(fragment, start.Geometry.Origin, end.Geometry.Origin);
         }
     }
 }

@@ -86,7 +86,7 @@ namespace g
         {
             if (first?.Start == null || second?.Start == null)
                 return null;
-            return G.GC.A(new f.fv(first.C(), first.Start, first.End), new f.fv(second.C(), second.Start, second.End))?.E();
+            return G.GC.A(new f.Rod(first.C(), first.Start, first.End), new f.Rod(second.C(), second.Start, second.End))?.E();
         }
 
         /// <summary>The rod's direction away from the joint (start to end without one).</summary>

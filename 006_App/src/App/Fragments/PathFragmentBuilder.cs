@@ -27,9 +27,9 @@ using VectorMath = App.Config.VectorMath;
 using AngleHelper = Gui.AngleHelper;
 // The sweep's join of its segments: 049's JoinMode (Left = mitred), not System.GC nor the shared G.GC (the rods' joint, fw).
 using GC = App.Extrusion.JoinMode;
-// The cut of two rails meeting at a corner, as 059's RodEndCutter cuts two rods: the rod (fQ), its joint (fw.A gives RodJoint, whose A()
+// The cut of two rails meeting at a corner, as 059's RodEndCutter cuts two rods: the rod (Rod), its joint (fw.A gives RodJoint, whose A()
 // is the mitre plane), the cut of an end against it (fS), the end nearest the joint (fZ.Trim).
-using fQ = f.fv;
+using Rod = f.Rod;
 using RodJoint = f.RodJoint;
 using fw = G.GC;
 using fS = f.fx;
@@ -381,8 +381,8 @@ namespace App.Fragments
             OperationFinder.A((Operation) second, out secondOperation, true);
             CurveSegment secondSegment = EdgeDirectionHelper.A(secondEdge, secondIndex);
             BasePoint3D secondProbe = secondPoint + (BaseDirection) ((BaseDirection) secondSegment.C() * 0.1);
-            fQ firstCut = OperationFinder.B((Operation) first, settings, firstProbe);
-            fQ secondCut = OperationFinder.B((Operation) second, settings, secondProbe);
+            Rod firstCut = OperationFinder.B((Operation) first, settings, firstProbe);
+            Rod secondCut = OperationFinder.B((Operation) second, settings, secondProbe);
             RodJoint cutPlane = fw.A(firstCut, secondCut);
             // When no common cut plane is found, both fragments stay untrimmed.
             if (cutPlane == null || cutPlane.A() == (BasePlane) null)

@@ -266,7 +266,7 @@ namespace App.Fragments
                     // The check compares object ids, so a beam that is already in the list is
                     // neither added nor marked a second time.
                     if (handle != (FeatureHandle)null
-                        && !fragments.Select(item => ((fv)item).C()?.ObjectId).Contains(((fv)handle).C().ObjectId))
+                        && !fragments.Select(item => ((Rod)item).C()?.ObjectId).Contains(((Rod)handle).C().ObjectId))
                     {
                         // isFirst stays true only while the list was empty before this object, so
                         // only the first beam of an empty set gets FirstMarkStyle.
@@ -275,7 +275,7 @@ namespace App.Fragments
                             isFirst = false;
                         }
                         fragments.Add(handle);
-                        A(((fv)handle).C(), isFirst ? FirstMarkStyle : OtherMarkStyle);
+                        A(((Rod)handle).C(), isFirst ? FirstMarkStyle : OtherMarkStyle);
                     }
                 }
             }
@@ -288,7 +288,7 @@ namespace App.Fragments
             // Deselects everything first so that beams dropped from the list do not keep their
             // selection or mark.
             d().Selection.DeselectAll();
-            fragments.ForEach(item => A(((fv)item).C()));
+            fragments.ForEach(item => A(((Rod)item).C()));
             // The first beam in the list always gets FirstMarkStyle and every later beam gets
             // OtherMarkStyle, so the mark shows which beam leads the selection.
             bool isFirst = true;
@@ -296,11 +296,11 @@ namespace App.Fragments
             {
                 if (isFirst)
                 {
-                    A(((fv)item).C(), FirstMarkStyle);
+                    A(((Rod)item).C(), FirstMarkStyle);
                     isFirst = false;
                     return;
                 }
-                A(((fv)item).C(), OtherMarkStyle);
+                A(((Rod)item).C(), OtherMarkStyle);
             });
         }
 

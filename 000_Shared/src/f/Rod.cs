@@ -9,11 +9,11 @@ namespace f
     /// A rod: its model object and its axis from the start to the end point, with the cuts given to
     /// its ends.
     /// </summary>
-    public class fv
+    public class Rod
     {
         private ModelObject modelObject;
 
-        public fv(ModelObject modelObject, BasePoint3D start, BasePoint3D end)
+        public Rod(ModelObject modelObject, BasePoint3D start, BasePoint3D end)
         {
             this.modelObject = modelObject;
             Start = start;
