@@ -54,8 +54,8 @@ namespace K
             // Both rods are cut only when the joint exists; otherwise neither is changed.
             if (joint != null && joint.A() != null && joint.A() != null)
             {
-                fx firstCut;
-                fx secondCut;
+                RodCut firstCut;
+                RodCut secondCut;
                 if (alternate)
                 {
                     firstCut = first.A(joint.c(), Ge.c, distance, joint.E());

@@ -44,7 +44,7 @@ namespace SteelPlugin.Tests.Rods
             RodEndCutter.A(first, second, 0);
             RodEndCutter.A(first, parallel, 0);
 
-            fx a = Assert.Single(first.Cuts), b = Assert.Single(second.Cuts);
+            RodCut a = Assert.Single(first.Cuts), b = Assert.Single(second.Cuts);
             Assert.Equal(Ge.B, a.End);
             Assert.Equal(Ge.A, b.End);
             Assert.Equal(100, a.Point.X, 9);

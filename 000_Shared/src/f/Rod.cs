@@ -24,7 +24,7 @@ namespace f
 
         public BasePoint3D End { get; }
 
-        public List<fx> Cuts { get; } = new List<fx>();
+        public List<RodCut> Cuts { get; } = new List<RodCut>();
 
         public Axis Axis => new Axis(Start, (End - Start).NormalizedVector());
 
@@ -37,7 +37,7 @@ namespace f
         /// The cut of that end against the plane the axis meets nearest to it, within half the rod's
         /// length of it (so each end takes its own plane); null when no plane is met there.
         /// </summary>
-        public fx A(BasePlane[] planes, double distance, Ge end)
+        public RodCut A(BasePlane[] planes, double distance, Ge end)
         {
             BasePoint3D endPoint = end == Ge.B ? End : Start;
             double reach = Start.Distance(End) / 2;
@@ -52,26 +52,26 @@ namespace f
                     nearestPoint = point;
                 }
             }
-            return nearest == null ? null : new fx(nearest, end, distance, nearestPoint);
+            return nearest == null ? null : new RodCut(nearest, end, distance, nearestPoint);
         }
 
         /// <summary>
         /// The cut of the end nearest the point (for Ge.c and Ge.G), or of the given end, against the
         /// plane; null without a plane.
         /// </summary>
-        public fx A(BasePlane plane, Ge end, double distance, BasePoint3D point)
+        public RodCut A(BasePlane plane, Ge end, double distance, BasePoint3D point)
         {
             if (plane == null)
                 return null;
             if ((end == Ge.c || end == Ge.G) && point != null)
                 end = point.Distance(Start) <= point.Distance(End) ? Ge.A : Ge.B;
-            return new fx(plane, end, distance, plane.LineIntersection(Axis) ?? point);
+            return new RodCut(plane, end, distance, plane.LineIntersection(Axis) ?? point);
         }
 
         /// <summary>
         /// Gives the rod the cut, leaving the distance to its plane.
         /// </summary>
-        public virtual void A(fx cut, double distance)
+        public virtual void A(RodCut cut, double distance)
         {
             cut.Distance = distance;
             Cuts.Add(cut);
@@ -84,7 +84,7 @@ namespace f
         {
             if (face.Owner != null && ReferenceEquals(face.Owner, modelObject))
                 return;
-            Cuts.Add(new fx(face, flag, distance));
+            Cuts.Add(new RodCut(face, flag, distance));
         }
 
         // The rod as 039's trimming reads it: its object, the point it was
@@ -122,19 +122,19 @@ namespace f
         /// The cut against the planes: of the given end, or (Both) of whichever end a plane is met nearest to; null when
         /// no plane is met near an end.
         /// </summary>
-        public fx Construct(IEnumerable<BasePlane> planes, double distance, Ge mode)
+        public RodCut Construct(IEnumerable<BasePlane> planes, double distance, Ge mode)
         {
             var array = System.Linq.Enumerable.ToArray(planes);
             if (mode != Ge.Both)
                 return A(array, distance, mode);
-            fx start = A(array, distance, Ge.A);
-            fx end = A(array, distance, Ge.B);
+            RodCut start = A(array, distance, Ge.A);
+            RodCut end = A(array, distance, Ge.B);
             if (start == null || end == null)
                 return start ?? end;
             return start.Point.Distance(Start) <= end.Point.Distance(End) ? start : end;
         }
 
-        public void ApplyResult(fx cut, double distance) => A(cut, distance);
+        public void ApplyResult(RodCut cut, double distance) => A(cut, distance);
 
         /// <summary>
         /// Brings the rod's object up to date with its cuts (fully when true).

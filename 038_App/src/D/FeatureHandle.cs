@@ -106,7 +106,7 @@ namespace D
         /// normal out of the beam, the side it points to removed. Each end of the beam keeps one cut: a later cut of that
         /// end moves its plane; the cut of the other end is made on the first one.
         /// </summary>
-        public override void A(f.fx cut, double distance)
+        public override void A(f.RodCut cut, double distance)
         {
             base.A(cut, distance);
             BasePoint3D start = Start, end = base.End;

@@ -1,5 +1,5 @@
 using CommandBase = RalreRio.Commands.Lcs.PlacementCommandBase;
-using ConstructionResult = f.fx;
+using ConstructionResult = f.RodCut;
 using GenerationMode = G.Ge;
 using ValueBinder = App.Fragments.ParameterValues;
 using ParameterItem = f.Rod;

@@ -1,6 +1,6 @@
 using l;
 using CommandBase = RalreRio.Commands.Lcs.PlacementCommandBase;
-using ConstructionResult = f.fx;
+using ConstructionResult = f.RodCut;
 using GenerationMode = G.Ge;
 using ValueBinder = App.Fragments.ParameterValues;
 using PickedItem = f.Rod;

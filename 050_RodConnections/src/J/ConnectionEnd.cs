@@ -91,13 +91,13 @@ namespace J
         public static implicit operator Rod(ConnectionEnd end) => end?.Rod;
 
         /// <summary>The rod's cut against the plane at the end nearest the point (G.Ge.c, G.Ge.G) or at the end given.</summary>
-        public fx A(BasePlane plane, global::G.Ge end, double distance, BasePoint3D point) => Rod.A(plane, end, distance, point);
+        public RodCut A(BasePlane plane, global::G.Ge end, double distance, BasePoint3D point) => Rod.A(plane, end, distance, point);
 
         /// <summary>
         /// Gives the rod the cut, leaving the distance to it; which end it cuts: e.CutEnd.COk its start,
         /// COj its end, COi none (no cut).
         /// </summary>
-        public global::e.CutEnd A(fx cut, double distance)
+        public global::e.CutEnd A(RodCut cut, double distance)
         {
             if (cut == null)
                 return global::e.CutEnd.COi;

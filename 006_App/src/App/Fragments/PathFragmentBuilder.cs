@@ -28,11 +28,11 @@ using AngleHelper = Gui.AngleHelper;
 // The sweep's join of its segments: 049's JoinMode (Left = mitred), not System.GC nor the shared G.GC (the rods' joint, fw).
 using GC = App.Extrusion.JoinMode;
 // The cut of two rails meeting at a corner, as 059's RodEndCutter cuts two rods: the rod (Rod), its joint (fw.A gives RodJoint, whose A()
-// is the mitre plane), the cut of an end against it (fS), the end nearest the joint (fZ.Trim).
+// is the mitre plane), the cut of an end against it (RodCut), the end nearest the joint (fZ.Trim).
 using Rod = f.Rod;
 using RodJoint = f.RodJoint;
 using fw = G.GC;
-using fS = f.fx;
+using RodCut = f.RodCut;
 using fZ = G.Ge;
 // The bent rail on an arc: 036's bent beam placement (049's arc bend), laid on the beam's middle fibre.
 using PointsLcsEditor = BendedMetalFavorites.PlacementHandle;
@@ -387,8 +387,8 @@ namespace App.Fragments
             // When no common cut plane is found, both fragments stay untrimmed.
             if (cutPlane == null || cutPlane.A() == (BasePlane) null)
                 return;
-            fS firstSplit = firstCut.A(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
-            fS secondSplit = secondCut.A(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
+            RodCut firstSplit = firstCut.A(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
+            RodCut secondSplit = secondCut.A(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
             firstCut.A(firstSplit, 0.0);
             secondCut.A(secondSplit, 0.0);
             firstCut.A(false);

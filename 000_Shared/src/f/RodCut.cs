@@ -7,9 +7,9 @@ namespace f
     /// A cut of a rod: against a plane at one of its ends (with the point where the rod meets it), or
     /// against a face, leaving the given distance (gap) to it.
     /// </summary>
-    public class fx
+    public class RodCut
     {
-        public fx(BasePlane plane, Ge end, double distance, BasePoint3D point)
+        public RodCut(BasePlane plane, Ge end, double distance, BasePoint3D point)
         {
             Plane = plane;
             End = end;
@@ -17,7 +17,7 @@ namespace f
             Point = point;
         }
 
-        public fx(BaseFace face, bool flag, double distance)
+        public RodCut(BaseFace face, bool flag, double distance)
         {
             Face = face;
             Flag = flag;
