@@ -21,13 +21,13 @@ namespace Factories
     public interface IPointFeatureFactory
     {
         iV CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
-               fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
+               RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
         iV CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
-               fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
+               RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
         iV CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3, BasePoint3D center,
-               fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
+               RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
     }
     internal class PointFeatureFactory : IPointFeatureFactory
@@ -45,7 +45,7 @@ namespace Factories
         /// runs inside the shared Create once the base settings are in place.
         /// </summary>
         public iV CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
-                             fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
+                             RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
             var z = new LinearResultInitializer()
             {
@@ -63,7 +63,7 @@ namespace Factories
         }
         public iV CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
                              ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
-                             fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
+                             RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
             // The diameter, the two points, the additional parameter, the alignment, the flag and
             // the length are applied in this order inside Create.
@@ -86,7 +86,7 @@ namespace Factories
         public iV CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
                              ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3,
                              BasePoint3D center,
-                             fY position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
+                             RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
             // In the three-point form, the additional parameter is applied before the diameter and
             // length, unlike in the other two forms.
@@ -111,7 +111,7 @@ namespace Factories
         /// Shared construction path for all three forms. Any exception is logged and then rethrown,
         /// so callers see the original failure.
         /// </summary>
-        private iV Create(Document document, PointsLCS pointsLcs, IFragmentParameters parameters, fY position, BaseDirection direction, BasePoint3D center, bool lcsRelative, Action<iV> initialize)
+        private iV Create(Document document, PointsLCS pointsLcs, IFragmentParameters parameters, RulerPosition position, BaseDirection direction, BasePoint3D center, bool lcsRelative, Action<iV> initialize)
         {
             try
             {

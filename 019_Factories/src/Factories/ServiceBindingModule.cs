@@ -120,7 +120,7 @@ namespace Factories
         /// position and alignment pair has no case.
         /// </summary>
         public static double CalculateTextOffset(Document document, RulerLabel ruler, fy rulerAlignment,
-                               fY rulerPosition, Point point, Parameter addition,
+                               RulerPosition rulerPosition, Point point, Parameter addition,
                                ModelPoint3D selectedPoint1, ModelPoint3D selectedPoint2)
         {
             double y = 0;
@@ -141,7 +141,7 @@ namespace Factories
                 offset.Y = offset.Y * uc.Scale;
                 switch (rulerPosition)
                 {
-                    case fY.PositionInPolyline:
+                    case RulerPosition.PositionInPolyline:
                         ModelPoint3D point1 = selectedPoint1;
                         ModelPoint3D point2 = selectedPoint2;
                         if (point1 != null && point2 != null)
@@ -171,7 +171,7 @@ namespace Factories
                             }
                         }
                         break;
-                    case fY.EndOfPolyline:
+                    case RulerPosition.EndOfPolyline:
                         switch (rulerAlignment)
                         {
                             case fy.Left:

@@ -24,7 +24,7 @@ namespace i
 
         public IFragmentParameters Profile { get; private set; }
 
-        public f.fY Position { get; private set; }
+        public f.RulerPosition Position { get; private set; }
 
         public f.fy Alignment { get; private set; }
 
@@ -72,7 +72,7 @@ namespace i
 
         public void A(IFragmentParameters profile) => Profile = profile;
 
-        public void A(f.fY position) => Position = position;
+        public void A(f.RulerPosition position) => Position = position;
 
         public void A(f.fy alignment) => Alignment = alignment;
 

@@ -3,7 +3,7 @@ namespace f
     /// <summary>
     /// Where a rod's label stands along its polyline.
     /// </summary>
-    public enum fY
+    public enum RulerPosition
     {
         PositionInPolyline,
         EndOfPolyline,
