@@ -51,8 +51,8 @@ namespace SteelPlugin.Tests.Factories
             var p2 = new ModelPoint3D(100, 0, 0);
             double scale = new UnitConverter(document).Scale;
 
-            double middle = TextOffsetCalculator.CalculateTextOffset(document, ruler, fy.Center, RulerPosition.PositionInPolyline, new Point(10, 0), new Parameter(0), p1, p2);
-            double end = TextOffsetCalculator.CalculateTextOffset(document, ruler, fy.Right, RulerPosition.EndOfPolyline, new Point(0, 0), new Parameter(-360), p1, p2);
+            double middle = TextOffsetCalculator.CalculateTextOffset(document, ruler, RulerAlignment.Center, RulerPosition.PositionInPolyline, new Point(10, 0), new Parameter(0), p1, p2);
+            double end = TextOffsetCalculator.CalculateTextOffset(document, ruler, RulerAlignment.Right, RulerPosition.EndOfPolyline, new Point(0, 0), new Parameter(-360), p1, p2);
 
             Assert.Equal((50 - 10 * scale) / scale, middle, 9);
             Assert.Equal(30 / scale, end, 9);

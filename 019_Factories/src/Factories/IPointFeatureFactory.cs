@@ -21,13 +21,13 @@ namespace Factories
     public interface IPointFeatureFactory
     {
         iV CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
-               RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
+               RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
         iV CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
-               RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
+               RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
         iV CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3, BasePoint3D center,
-               RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
+               RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
     }
     internal class PointFeatureFactory : IPointFeatureFactory
@@ -45,7 +45,7 @@ namespace Factories
         /// runs inside the shared Create once the base settings are in place.
         /// </summary>
         public iV CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
-                             RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
+                             RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
             var z = new LinearResultInitializer()
             {
@@ -63,7 +63,7 @@ namespace Factories
         }
         public iV CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
                              ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
-                             RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
+                             RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
             // The diameter, the two points, the additional parameter, the alignment, the flag and
             // the length are applied in this order inside Create.
@@ -86,7 +86,7 @@ namespace Factories
         public iV CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
                              ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3,
                              BasePoint3D center,
-                             RulerPosition position, fy alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
+                             RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
             // In the three-point form, the additional parameter is applied before the diameter and
             // length, unlike in the other two forms.
@@ -153,7 +153,7 @@ namespace Factories
         private sealed class LinearResultInitializer
         {
             public Parameter firstParameter;
-            public fy alignment;
+            public RulerAlignment alignment;
             public Parameter secondParameter;
             public Parameter thirdParameter;
             public bool forceUpdate;
@@ -174,7 +174,7 @@ namespace Factories
             public ModelPoint3D startPoint;
             public ModelPoint3D endPoint;
             public Parameter secondParameter;
-            public fy alignment;
+            public RulerAlignment alignment;
             public bool flag;
             public Parameter thirdParameter;
 
@@ -195,7 +195,7 @@ namespace Factories
             public ModelPoint3D startPoint;
             public ModelPoint3D endPoint;
             public ModelPoint3D centerPoint;
-            public fy alignment;
+            public RulerAlignment alignment;
             public Parameter firstParameter;
             public bool flag;
             public Parameter secondParameter;

@@ -119,7 +119,7 @@ namespace Factories
         /// Returns the label offset along the rod in model units; it is 0 when ruler is null or the
         /// position and alignment pair has no case.
         /// </summary>
-        public static double CalculateTextOffset(Document document, RulerLabel ruler, fy rulerAlignment,
+        public static double CalculateTextOffset(Document document, RulerLabel ruler, RulerAlignment rulerAlignment,
                                RulerPosition rulerPosition, Point point, Parameter addition,
                                ModelPoint3D selectedPoint1, ModelPoint3D selectedPoint2)
         {
@@ -152,7 +152,7 @@ namespace Factories
                             y = point1.Distance(point2) / 2 - offset.X;
                             switch (rulerAlignment)
                             {
-                                case fy.Left:
+                                case RulerAlignment.Left:
                                     // Because && binds tighter than ||, this reads as (0..90) or
                                     // (180 or more); angles between 90 and 180 use half the width
                                     // instead of half the height.
@@ -165,7 +165,7 @@ namespace Factories
                                         y -= rulerRectangle.Width / 2;
                                     }
                                     break;
-                                case fy.Right:
+                                case RulerAlignment.Right:
                                     y += rulerRectangle.Width / 2;
                                     break;
                             }
@@ -174,13 +174,13 @@ namespace Factories
                     case RulerPosition.EndOfPolyline:
                         switch (rulerAlignment)
                         {
-                            case fy.Left:
+                            case RulerAlignment.Left:
                                 y = 0;
                                 break;
-                            case fy.Center:
+                            case RulerAlignment.Center:
                                 y = rulerRectangle.Width / 2;
                                 break;
-                            case fy.Right:
+                            case RulerAlignment.Right:
                                 y = rulerRectangle.Width;
                                 break;
                         }

@@ -26,7 +26,7 @@ namespace i
 
         public f.RulerPosition Position { get; private set; }
 
-        public f.fy Alignment { get; private set; }
+        public f.RulerAlignment Alignment { get; private set; }
 
         public Parameter Diameter { get; private set; }
 
@@ -74,7 +74,7 @@ namespace i
 
         public void A(f.RulerPosition position) => Position = position;
 
-        public void A(f.fy alignment) => Alignment = alignment;
+        public void A(f.RulerAlignment alignment) => Alignment = alignment;
 
         public void d(Parameter diameter) => Diameter = diameter;
 

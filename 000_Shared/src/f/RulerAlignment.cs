@@ -3,7 +3,7 @@ namespace f
     /// <summary>
     /// How a rod's label is aligned at its position.
     /// </summary>
-    public enum fy
+    public enum RulerAlignment
     {
         Left,
         Center,
