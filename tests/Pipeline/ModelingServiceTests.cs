@@ -35,9 +35,9 @@ namespace SteelPlugin.Tests.Pipeline
             public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
             public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
             public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, ModelPoint3D t, BasePoint3D p, G.Gd k, G.GE m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
-            public f.fn A(Document document, i.ModelTarget target, FragmentSize size, ModelObject second) => null;
-            public f.fn A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject q, ModelObject f, ModelObject g) => null;
-            public f.fn A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject f, ModelObject g) => null;
+            public f.BuiltFragment A(Document document, i.ModelTarget target, FragmentSize size, ModelObject second) => null;
+            public f.BuiltFragment A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject q, ModelObject f, ModelObject g) => null;
+            public f.BuiltFragment A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject f, ModelObject g) => null;
             public kB A(Document document, kD owner, LCS lcs) => null;
             public kB A(Document document, kD owner, Node3D node) => null;
             public kB A(Document document, kD owner, TopolReference vertex) => null;

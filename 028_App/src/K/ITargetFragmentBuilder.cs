@@ -8,10 +8,10 @@ namespace K
     /// </summary>
     public interface ITargetFragmentBuilder
     {
-        f.fn A(Document document, i.ModelTarget target, J.FragmentSize size, ModelObject second);
+        f.BuiltFragment A(Document document, i.ModelTarget target, J.FragmentSize size, ModelObject second);
 
-        f.fn A(Document document, i.ModelTarget target, ModelObject primary, ModelObject tertiary, ModelObject quaternary, ModelObject first, ModelObject second);
+        f.BuiltFragment A(Document document, i.ModelTarget target, ModelObject primary, ModelObject tertiary, ModelObject quaternary, ModelObject first, ModelObject second);
 
-        f.fn A(Document document, i.ModelTarget target, ModelObject primary, ModelObject secondary, ModelObject first, ModelObject second);
+        f.BuiltFragment A(Document document, i.ModelTarget target, ModelObject primary, ModelObject secondary, ModelObject first, ModelObject second);
     }
 }

@@ -11,7 +11,7 @@ namespace App.Pipeline
         /// Never null when this class is built by ModelingService, because both fragment overloads
         /// return null instead of wrapping a null fragment.
         /// </summary>
-        private readonly f.fn fragment;
+        private readonly f.BuiltFragment fragment;
         #endregion
 
         #region Конструкторы и деструкторы
@@ -20,7 +20,7 @@ namespace App.Pipeline
         /// Initializes a new instance of the <see cref="FunctionResult"/> class.
         /// </summary>
         /// <param name="fragment">The fragment.</param>
-        public FunctionResult(f.fn fragment)
+        public FunctionResult(f.BuiltFragment fragment)
         {
             this.fragment = fragment;
         }
@@ -31,7 +31,7 @@ namespace App.Pipeline
         /// Фрагмент.
         /// </summary>
         /// <returns></returns>
-        public f.fn Function()
+        public f.BuiltFragment Function()
         {
             return this.fragment;
         }

@@ -185,7 +185,7 @@ namespace App.Pipeline
             try
             {
                 this.log.Info(LocalizedStrings.Text16());
-                f.fn createdGenirTube = null;
+                f.BuiltFragment createdGenirTube = null;
                 // The four-object builder runs only when both Tertiary and Quaternary are set; if
                 // just one of them is set, the two-object path runs and that value is ignored.
                 if (parameters.Tertiary != null && parameters.Quaternary != null)
