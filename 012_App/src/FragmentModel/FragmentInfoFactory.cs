@@ -70,9 +70,9 @@ namespace App.FragmentModel
                         ParameterSet info = new ParameterSet();
                         info.A(AttributeReader.b(source, StringTable.mk()));
                         // An empty or whitespace kind falls back to enum value 4, as in
-                        // BuildFragmentInfo; a non-empty value that is not a member of hC still throws.
+                        // BuildFragmentInfo; a non-empty value that is not a member of PlateKind still throws.
                         string kind = AttributeReader.b(source, StringTable.KO());
-                        info.A(!string.IsNullOrWhiteSpace(kind) ? (hC)Enum.Parse(typeof(hC), kind) : (hC)4);
+                        info.A(!string.IsNullOrWhiteSpace(kind) ? (PlateKind)Enum.Parse(typeof(PlateKind), kind) : (PlateKind)4);
                         info.A(AttributeReader.B(source, StringTable.mL()).IntValue);
                         info.B(AttributeReader.B(source, StringTable.ml()).Value);
                         info.a(attributes.HaveAttribute(firstExtraFragmentAttribute));
@@ -189,7 +189,7 @@ namespace App.FragmentModel
             info.A(AttributeReader.b(fragment, StringTable.mk()));
             // An empty or whitespace kind falls back to enum value 4 instead of making Enum.Parse
             // throw; a non-empty value that is not a member still throws.
-            info.A(!string.IsNullOrWhiteSpace(kind) ? (hC)Enum.Parse(typeof(hC), kind) : (hC)4);
+            info.A(!string.IsNullOrWhiteSpace(kind) ? (PlateKind)Enum.Parse(typeof(PlateKind), kind) : (PlateKind)4);
             info.A(AttributeReader.B(fragment, StringTable.mL()).IntValue);
             info.B(AttributeReader.B(fragment, StringTable.ml()).Value);
             // Linked parts are grouped by the name of their target coordinate system, and only the

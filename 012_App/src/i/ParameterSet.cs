@@ -16,7 +16,7 @@ namespace i
         private readonly j.jA[] profiles = new j.jA[11];
         private readonly ir[] parts = new ir[3];
         private string name;
-        private h.hC kind;
+        private h.PlateKind kind;
         private int count;
         private double length;
         private double firstOffset;
@@ -29,7 +29,7 @@ namespace i
 
         public void A(string value) => name = value;
 
-        public void A(h.hC value) => kind = value;
+        public void A(h.PlateKind value) => kind = value;
 
         public void A(int value) => count = value;
 

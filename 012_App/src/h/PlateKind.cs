@@ -5,7 +5,7 @@ namespace h
     /// stored text; an empty text gives 4). FragmentInfoFactory reads it; the kinds' names are
     /// hidden, so they are numbered.
     /// </summary>
-    internal enum hC
+    internal enum PlateKind
     {
         Kind0,
         Kind1,
