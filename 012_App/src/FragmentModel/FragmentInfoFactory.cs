@@ -391,7 +391,7 @@ namespace App.FragmentModel
                 if (linked != null)
                 {
                     ir info = new ir();
-                    info.A((hb)Enum.Parse(typeof(hb), AttributeReader.b(linked, StringTable.mx())));
+                    info.A((PlatePartType)Enum.Parse(typeof(PlatePartType), AttributeReader.b(linked, StringTable.mx())));
                     info.A(AttributeReader.A(linked, StringTable.StringAt75(), false));
                     info.c(AttributeReader.A(linked, StringTable.StringAt138(), false));
                     info.C(AttributeReader.A(linked, StringTable.StringAt132(), false));

@@ -9,7 +9,7 @@ namespace i
     {
         private readonly double[] dimensions = new double[11];
 
-        public h.hb Type { get; private set; }
+        public h.PlatePartType Type { get; private set; }
 
         public bool First { get; private set; }
 
@@ -17,7 +17,7 @@ namespace i
 
         public string Code { get; private set; }
 
-        public void A(h.hb value) => Type = value;
+        public void A(h.PlatePartType value) => Type = value;
 
         public void A(double value) => dimensions[0] = value;
         public void c(double value) => dimensions[1] = value;

@@ -5,7 +5,7 @@ namespace h
     /// number). FragmentInfoFactory.ReadFragmentInfo reads it; the names are hidden, so they
     /// are numbered.
     /// </summary>
-    internal enum hb
+    internal enum PlatePartType
     {
         Type0,
         Type1,
