@@ -878,7 +878,7 @@ namespace App.Extrusion
             {
                 // Any failure while reading references, including a null SourceProfile here, is
                 // rethrown as a single wrapped exception.
-                throw new h.he(ex.Message, 797, Strings.StringTable.Text5(), Strings.StringTable.Text6());
+                throw new h.ReferenceReadException(ex.Message, 797, Strings.StringTable.Text5(), Strings.StringTable.Text6());
             }
         }
 

@@ -126,7 +126,7 @@ namespace SteelPlugin.Tests.Extrusion
             // without a profile (as the host makes it for a document it opens, before anything is set or referenced) the
             // references can't be read: the operation raises its own error
             var empty = new ExternalOperation(started.Plugin.CreateProxy(document, IntPtr.Zero, 1001), document, null);
-            h.he error = Assert.Throws<h.he>(() => empty.Regenerate(true));
+            h.ReferenceReadException error = Assert.Throws<h.ReferenceReadException>(() => empty.Regenerate(true));
             Assert.Equal(797, error.Code);
         }
     }
