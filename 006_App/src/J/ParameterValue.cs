@@ -54,9 +54,9 @@ namespace J
         public string m() => A().ToString();
 
         /// <summary>What the profile is used for (the path builder marks a rail's profile Sweep before sweeping it along the path).</summary>
-        public DF Use { get; private set; }
+        public ProfileUse Use { get; private set; }
 
-        public void A(DF use) => Use = use;
+        public void A(ProfileUse use) => Use = use;
 
         /// <summary>
         /// The name of the connector a fragment of the profile is placed by (the path builder names a rail's part so): its

@@ -424,7 +424,7 @@ namespace App.Fragments
                 // The sweep angle is 90 minus the post rotation. The path is set before it and the
                 // profile after it.
                 operation.A((TFlex.Model.Parameter) (90.0 - rotation));
-                profile.A(DF.Sweep);
+                profile.A(ProfileUse.Sweep);
                 operation.A(LF.A(profile));
                 operation.A(true);
                 operation.a();
