@@ -487,9 +487,9 @@ namespace App.Fragments
             {
                 ArcEdge arc = segment as ArcEdge;
                 PointsLCS pointsLcs = new PointsLCS(document);
-                Hu.a((LCS) pointsLcs, ((CurveSegment) arc).A(), true);
-                Hu.A((LCS) pointsLcs, normal, true);
-                Hu.a((LCS) pointsLcs, side, true);
+                LcsSetter.SetOrigin((LCS) pointsLcs, ((CurveSegment) arc).A(), true);
+                LcsSetter.SetAxisX((LCS) pointsLcs, normal, true);
+                LcsSetter.SetAxisY((LCS) pointsLcs, side, true);
                 pointsLcs.Regenerate(false);
                 PointsLcsEditor editor = new PointsLcsEditor(document, pointsLcs);
                 editor.aE();

@@ -3,12 +3,12 @@ using TFlex.Model.Model3D.Geometry;
 
 /// <summary>
 /// Sets up a coordinate system given by points (the path builder lays a bent rail's coordinate system at an arc's start
-/// so): a(lcs, point) its origin, A(lcs, direction) its X axis, a(lcs, direction) its Y axis. As its definition when asked
+/// so): SetOrigin its origin, SetAxisX its X axis, SetAxisY its Y axis. As its definition when asked
 /// (a PointsLCS keeps them over a regeneration; its axes then follow them), else on its present geometry only.
 /// </summary>
-internal static class Hu
+internal static class LcsSetter
 {
-    public static void a(LCS lcs, BasePoint3D origin, bool definition)
+    public static void SetOrigin(LCS lcs, BasePoint3D origin, bool definition)
     {
         if (definition && lcs is PointsLCS points)
             points.PointToOrigin = origin;
@@ -16,7 +16,7 @@ internal static class Hu
             lcs.Geometry.Origin = origin;
     }
 
-    public static void A(LCS lcs, BaseDirection xDirection, bool definition)
+    public static void SetAxisX(LCS lcs, BaseDirection xDirection, bool definition)
     {
         if (definition && lcs is PointsLCS points)
             points.DirectionToAxisX = xDirection;
@@ -24,7 +24,7 @@ internal static class Hu
             lcs.Geometry.DirectionX = new ModelDirection(xDirection);
     }
 
-    public static void a(LCS lcs, BaseDirection yDirection, bool definition)
+    public static void SetAxisY(LCS lcs, BaseDirection yDirection, bool definition)
     {
         if (definition && lcs is PointsLCS points)
             points.DirectionToAxisY = yDirection;
