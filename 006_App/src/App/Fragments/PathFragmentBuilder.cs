@@ -416,7 +416,7 @@ namespace App.Fragments
             }
             if (useOperation)
             {
-                Part006.FragmentOperation operation = new Part006.FragmentOperation(document, LF.A(profile), TY.A());
+                Part006.FragmentOperation operation = new Part006.FragmentOperation(document, RailingBendData.Create(profile), TY.A());
                 fragmentSet.A(operation);
                 if (group != null)
                     group.Add(operation.f() as TFlex.Model.Model3D.Object3D);
@@ -425,7 +425,7 @@ namespace App.Fragments
                 // profile after it.
                 operation.A((TFlex.Model.Parameter) (90.0 - rotation));
                 profile.A(ProfileUse.Sweep);
-                operation.A(LF.A(profile));
+                operation.A(RailingBendData.Create(profile));
                 operation.A(true);
                 operation.a();
                 operation.A(GC.Left);

@@ -3,9 +3,9 @@
 /// profile of the profile value, its file and abbreviation, as 049 and 037 make a bend's data of a catalogue profile;
 /// null for a value without a profile.
 /// </summary>
-internal static class LF
+internal static class RailingBendData
 {
-    public static App.Extrusion.BendData A(J.ParameterValue profile)
+    public static App.Extrusion.BendData Create(J.ParameterValue profile)
     {
         Status.SteelSection section = profile?.Section;
         return section == null ? null : new App.Extrusion.ProfileBendData(section, section.FilePath, null, section.Description?.Abbreviation);
