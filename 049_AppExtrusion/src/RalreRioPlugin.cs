@@ -107,7 +107,7 @@ namespace App.Extrusion
                return new ProfileExtrusionOperation(handle);
             case 1002:
                BendOperation bend = new BendOperation(handle);
-               bend.SetData(i.iO.a(context));
+               bend.SetData(i.InitialBendData.FromFirstProfile(context));
                return bend;
             case 1005:
                ArcBendOperation arcBend = new ArcBendOperation(handle);

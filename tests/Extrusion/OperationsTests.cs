@@ -96,7 +96,7 @@ namespace SteelPlugin.Tests.Extrusion
         public void ABendFollowsItsPathPlacesItsFragmentsAndKeepsItsDataOverASaveAndLoad()
         {
             var document = Application.NewDocument();
-            var data = i.iO.a(started.Container.Resolve<D.ModelContext>());
+            var data = i.InitialBendData.FromFirstProfile(started.Container.Resolve<D.ModelContext>());
             App.Extrusion.FragmentObject bend = G.FragmentHelper.FragmentProvider.CreateOperationObject(document, data);
             var operation = (ExternalOperation)((App.Extrusion.BendOperation)bend).GetOperation();
             Assert.Equal(1002, operation.TypeID);
@@ -130,7 +130,7 @@ namespace SteelPlugin.Tests.Extrusion
         public void ABendWithoutAPathBuildsNothingAndIsSavedAndLoadedBeforeItsFragmentsArePlaced()
         {
             var document = Application.NewDocument();
-            App.Extrusion.FragmentObject bend = G.FragmentHelper.FragmentProvider.CreateOperationObject(document, i.iO.a(started.Container.Resolve<D.ModelContext>()));
+            App.Extrusion.FragmentObject bend = G.FragmentHelper.FragmentProvider.CreateOperationObject(document, i.InitialBendData.FromFirstProfile(started.Container.Resolve<D.ModelContext>()));
             var operation = (ExternalOperation)((App.Extrusion.BendOperation)bend).GetOperation();
             bend.SetDirection(new Direction(0, 0, 1));
             Assert.False(((ProxyOperation)operation.ConstObject).HostMakeGeometry());
@@ -146,7 +146,7 @@ namespace SteelPlugin.Tests.Extrusion
         public void ABendsJointsAreCutByTheirJoinAndASegmentOfNoLengthIsRefused()
         {
             var document = Application.NewDocument();
-            App.Extrusion.FragmentObject bend = G.FragmentHelper.FragmentProvider.CreateOperationObject(document, i.iO.a(started.Container.Resolve<D.ModelContext>()));
+            App.Extrusion.FragmentObject bend = G.FragmentHelper.FragmentProvider.CreateOperationObject(document, i.InitialBendData.FromFirstProfile(started.Container.Resolve<D.ModelContext>()));
             var operation = (ExternalOperation)((App.Extrusion.BendOperation)bend).GetOperation();
             bend.SetPath(Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0)));
             bend.SetDirection(new Direction(0, 0, 1));
