@@ -20,13 +20,13 @@ namespace Factories
     /// </summary>
     public interface IPointFeatureFactory
     {
-        iV CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
+        PointFeature CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
                RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
-        iV CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
+        PointFeature CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
                RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
-        iV CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3, BasePoint3D center,
+        PointFeature CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3, BasePoint3D center,
                RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate);
 
     }
@@ -44,7 +44,7 @@ namespace Factories
         /// Diameter, length and additional parameter are captured in an initializer whose Apply
         /// runs inside the shared Create once the base settings are in place.
         /// </summary>
-        public iV CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
+        public PointFeature CreateFromParameters(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction, BasePoint3D center,
                              RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
             var z = new LinearResultInitializer()
@@ -56,12 +56,12 @@ namespace Factories
                 forceUpdate = forceUpdate
             };
             Logger.Info(Strings.Text4());
-            Action<iV> u = z.Apply;
+            Action<PointFeature> u = z.Apply;
             var y = Create(document, pointsLcs, parameters, position, direction, center, lcsRelative, u);
             Logger.Info(Strings.Text5());
             return y;
         }
-        public iV CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
+        public PointFeature CreateFromTwoPoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
                              ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, BasePoint3D center,
                              RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
         {
@@ -78,12 +78,12 @@ namespace Factories
                 thirdParameter = length
             };
             Logger.Info(Strings.Text6());
-            Action<iV> u = y.Apply;
+            Action<PointFeature> u = y.Apply;
             var t = Create(document, pointsLcs, parameters, position, direction, center, lcsRelative, u);
             Logger.Info(Strings.Text7());
             return t;
         }
-        public iV CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
+        public PointFeature CreateFromThreePoints(Document document, IFragmentParameters parameters, PointsLCS pointsLcs, BaseDirection direction,
                              ModelPoint3D modelPoint1, ModelPoint3D modelPoint2, ModelPoint3D modelPoint3,
                              BasePoint3D center,
                              RulerPosition position, RulerAlignment alignment, bool lcsRelative, Parameter diameter, Parameter length, Parameter additional, bool forceUpdate)
@@ -102,7 +102,7 @@ namespace Factories
                 thirdParameter = length
             };
             Logger.Info(Strings.Text8());
-            Action<iV> u = y.Apply;
+            Action<PointFeature> u = y.Apply;
             var t = Create(document, pointsLcs, parameters, position, direction, center, lcsRelative, u);
             Logger.Info(Strings.Text9());
             return t;
@@ -111,7 +111,7 @@ namespace Factories
         /// Shared construction path for all three forms. Any exception is logged and then rethrown,
         /// so callers see the original failure.
         /// </summary>
-        private iV Create(Document document, PointsLCS pointsLcs, IFragmentParameters parameters, RulerPosition position, BaseDirection direction, BasePoint3D center, bool lcsRelative, Action<iV> initialize)
+        private PointFeature Create(Document document, PointsLCS pointsLcs, IFragmentParameters parameters, RulerPosition position, BaseDirection direction, BasePoint3D center, bool lcsRelative, Action<PointFeature> initialize)
         {
             try
             {
@@ -124,9 +124,9 @@ namespace Factories
                     y.SetItem(m.CreateItem(parameters));
                 }
 
-                var p = new iV(document, pointsLcs);
-                p.aE();
-                p.ag();
+                var p = new PointFeature(document, pointsLcs);
+                p.ClearPoints();
+                p.ClearParameters();
                 p.A(y);
                 p.A(position);
                 // The form-specific settings run after the placement position is set and before
@@ -158,7 +158,7 @@ namespace Factories
             public Parameter thirdParameter;
             public bool forceUpdate;
 
-            internal void Apply(iV result)
+            internal void Apply(PointFeature result)
             {
                 result.d(firstParameter);
                 result.A(alignment);
@@ -178,7 +178,7 @@ namespace Factories
             public bool flag;
             public Parameter thirdParameter;
 
-            internal void Apply(iV result)
+            internal void Apply(PointFeature result)
             {
                 result.d(firstParameter);
                 result.b(startPoint);
@@ -201,7 +201,7 @@ namespace Factories
             public Parameter secondParameter;
             public Parameter thirdParameter;
 
-            internal void Apply(iV result)
+            internal void Apply(PointFeature result)
             {
                 result.b(startPoint);
                 result.C(endPoint);

@@ -10,9 +10,9 @@ namespace i
     /// points, the label's position and alignment, and the parameters the point feature factory
     /// gives it.
     /// </summary>
-    public class iV
+    public class PointFeature
     {
-        public iV(Document document, PointsLCS lcs)
+        public PointFeature(Document document, PointsLCS lcs)
         {
             Document = document;
             Lcs = lcs;
@@ -53,7 +53,7 @@ namespace i
         /// <summary>
         /// Starts without picked points.
         /// </summary>
-        public void aE()
+        public void ClearPoints()
         {
             StartPoint = null;
             EndPoint = null;
@@ -63,7 +63,7 @@ namespace i
         /// <summary>
         /// Starts without parameters.
         /// </summary>
-        public void ag()
+        public void ClearParameters()
         {
             Diameter = null;
             Length = null;
