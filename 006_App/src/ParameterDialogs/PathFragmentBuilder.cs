@@ -774,7 +774,7 @@ namespace ParameterDialogs
             outObjParams.A(false);
             outObjParams.A(objColor);
 
-            var dec = new i.ie(obj, exportData3D, p1, p2, basePnt, location, angle);
+            var dec = new i.BentCornerDecoration(obj, exportData3D, p1, p2, basePnt, location, angle);
             ret.AddRange(dec.A(outObjParams));
             return ret;
         }

@@ -11,9 +11,9 @@ namespace i
     /// profile element of its catalogue profile), drawn in the style's colours (its main colour the outlines, its second
     /// the guide line).
     /// </summary>
-    public class ie : Dimensioning.ArcDecoration
+    public class BentCornerDecoration : Dimensioning.ArcDecoration
     {
-        public ie(J.ParameterValue profile, e.LcsFrame frame, Point3D start, Point3D end, Point3D center, double radius, double angle)
+        public BentCornerDecoration(J.ParameterValue profile, e.LcsFrame frame, Point3D start, Point3D end, Point3D center, double radius, double angle)
             : base(profile == null ? null : new App.Fragments.ProfileElement(profile.Section), frame, start, end, center, radius, angle)
         {
         }
