@@ -128,7 +128,7 @@ namespace App.Commands
 
         private void RegisterElements()
         {
-            var filter = new i.io();
+            var filter = new i.ProfileSelectionItemFactory();
             var elements = geometryService.Find(null).ToArray();
             global::e.FilterFactoryHolder.Get().Settings.SetElements<Status.SteelSection, j.jD>(StringTable.GetString6(), elements, filter);
         }

@@ -7,7 +7,7 @@ namespace i
     /// <summary>
     /// Makes the selection list item of a profile type; no item for null.
     /// </summary>
-    public class io : ISelectionItemFactory<SteelSection, jD>
+    public class ProfileSelectionItemFactory : ISelectionItemFactory<SteelSection, jD>
     {
         public jD Create(SteelSection value) => value == null ? null : new jD(value);
     }
