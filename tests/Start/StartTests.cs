@@ -122,7 +122,7 @@ namespace SteelPlugin.Tests.Start
             Assert.IsType<SettingsStore>(e.FilterFactoryHolder.Get().Options);
             Assert.IsType<ElementRegistry>(e.FilterFactoryHolder.Get().Settings);
             // element registry filled with the profile types from the catalogue
-            Assert.Equal(started.Profiles.Select(p => p.Guid.ToString()), e.FilterFactoryHolder.Get().Settings.GetElements<j.jD>((string)typeof(MainPlugin).Assembly.GetType("App.Resources.StringTable").GetMethod("GetString6").Invoke(null, null)).Select(i => i.GetId()));
+            Assert.Equal(started.Profiles.Select(p => p.Guid.ToString()), e.FilterFactoryHolder.Get().Settings.GetElements<j.ProfileSelectionItem>((string)typeof(MainPlugin).Assembly.GetType("App.Resources.StringTable").GetMethod("GetString6").Invoke(null, null)).Select(i => i.GetId()));
             var tab = Application.ActiveMainWindow.RibbonBar.Tabs.Single();
             Assert.Equal(7, tab.Groups.Count);
             Assert.Contains(RecordingHost.CommandId, tab.Groups.SelectMany(g => g.Buttons));

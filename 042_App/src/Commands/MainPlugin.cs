@@ -130,7 +130,7 @@ namespace App.Commands
         {
             var filter = new i.ProfileSelectionItemFactory();
             var elements = geometryService.Find(null).ToArray();
-            global::e.FilterFactoryHolder.Get().Settings.SetElements<Status.SteelSection, j.jD>(StringTable.GetString6(), elements, filter);
+            global::e.FilterFactoryHolder.Get().Settings.SetElements<Status.SteelSection, j.ProfileSelectionItem>(StringTable.GetString6(), elements, filter);
         }
 
         protected override void OnUpdateCommand(TFlex.Command.CommandUI f)

@@ -7,8 +7,8 @@ namespace i
     /// <summary>
     /// Makes the selection list item of a profile type; no item for null.
     /// </summary>
-    public class ProfileSelectionItemFactory : ISelectionItemFactory<SteelSection, jD>
+    public class ProfileSelectionItemFactory : ISelectionItemFactory<SteelSection, ProfileSelectionItem>
     {
-        public jD Create(SteelSection value) => value == null ? null : new jD(value);
+        public ProfileSelectionItem Create(SteelSection value) => value == null ? null : new ProfileSelectionItem(value);
     }
 }

@@ -6,11 +6,11 @@ namespace j
     /// <summary>
     /// A profile type as an item of a selection list, identified by the profile's GUID.
     /// </summary>
-    public class jD : ISelectionItem
+    public class ProfileSelectionItem : ISelectionItem
     {
         private readonly SteelSection profile;
 
-        public jD(SteelSection profile)
+        public ProfileSelectionItem(SteelSection profile)
         {
             this.profile = profile;
         }
