@@ -144,9 +144,9 @@ namespace App.FragmentModel
                             info.c().E(AttributeReader.b(source, StringTable.mo()));
                         }
 
-                        ir firstInfo = ReadFragmentInfo(source, attributes, FirstFragmentAttributeName());
-                        ir middleInfo = ReadFragmentInfo(source, attributes, ThirdFragmentAttributeName());
-                        ir lastInfo = ReadFragmentInfo(source, attributes, FourthFragmentAttributeName());
+                        PlatePartInfo firstInfo = ReadFragmentInfo(source, attributes, FirstFragmentAttributeName());
+                        PlatePartInfo middleInfo = ReadFragmentInfo(source, attributes, ThirdFragmentAttributeName());
+                        PlatePartInfo lastInfo = ReadFragmentInfo(source, attributes, FourthFragmentAttributeName());
                         if (firstInfo != null)
                         {
                             info.f()[0] = firstInfo;
@@ -376,7 +376,7 @@ namespace App.FragmentModel
         /// Returns null when the attribute is absent or its id does not resolve. The enum parse
         /// throws on a missing or unknown value.
         /// </summary>
-        internal static ir ReadFragmentInfo(Fragment3D owner, ModelAttributes attributes, string attributeName)
+        internal static PlatePartInfo ReadFragmentInfo(Fragment3D owner, ModelAttributes attributes, string attributeName)
         {
             if (!attributes.HaveAttribute(attributeName))
             {
@@ -390,7 +390,7 @@ namespace App.FragmentModel
                 Fragment3D linked = ((ModelObject)owner).Document.GetObjectById(id) as Fragment3D;
                 if (linked != null)
                 {
-                    ir info = new ir();
+                    PlatePartInfo info = new PlatePartInfo();
                     info.A((PlatePartType)Enum.Parse(typeof(PlatePartType), AttributeReader.b(linked, StringTable.mx())));
                     info.A(AttributeReader.A(linked, StringTable.StringAt75(), false));
                     info.c(AttributeReader.A(linked, StringTable.StringAt138(), false));
@@ -400,7 +400,7 @@ namespace App.FragmentModel
                     info.a(AttributeReader.A(linked, StringTable.StringAt117(), false));
                     info.d(AttributeReader.B(linked, StringTable.mY()).Value);
                     info.D(AttributeReader.B(linked, StringTable.StringAt147()).Value);
-                    // Optional values are read only when present; when absent, the ir fields keep
+                    // Optional values are read only when present; when absent, the PlatePartInfo fields keep
                     // their defaults.
                     if (AttributeReader.a(linked, StringTable.my(), true))
                     {

@@ -14,7 +14,7 @@ namespace i
     {
         private readonly bool[] present = new bool[11];
         private readonly j.jA[] profiles = new j.jA[11];
-        private readonly ir[] parts = new ir[3];
+        private readonly PlatePartInfo[] parts = new PlatePartInfo[3];
         private string name;
         private h.PlateKind kind;
         private int count;
@@ -39,7 +39,7 @@ namespace i
         public int i() => count;
 
         /// <summary>The infos of the part slots.</summary>
-        public ir[] f() => parts;
+        public PlatePartInfo[] f() => parts;
 
         public void a(double value) => firstOffset = value;
 

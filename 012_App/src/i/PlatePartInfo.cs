@@ -5,7 +5,7 @@ namespace i
     /// (FragmentInfoFactory.ReadFragmentInfo fills it): its type, eleven dimensions, two
     /// switches and its code. Member names are those the caller uses.
     /// </summary>
-    internal class ir
+    internal class PlatePartInfo
     {
         private readonly double[] dimensions = new double[11];
 
