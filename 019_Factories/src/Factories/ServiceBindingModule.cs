@@ -41,7 +41,7 @@ namespace Factories
         /// <summary>
         /// Создает профиль во фрагменте, и возвращает ссылку на него
         /// </summary>
-        iy Create(IFragmentParameters parameters, Document document, LCS lcs, string name = null, BasePoint3D center = null,
+        ProfileFragmentHandleBase Create(IFragmentParameters parameters, Document document, LCS lcs, string name = null, BasePoint3D center = null,
                bool lcsRelative = false);
 
     }
@@ -61,10 +61,10 @@ namespace Factories
         /// used. Failures after construction are logged, not thrown, and the handle is still
         /// returned.
         /// </summary>
-        public iy Create(IFragmentParameters profile, Document document, LCS lcs, string name = null, BasePoint3D center = null, bool lcsRelative = false)
+        public ProfileFragmentHandleBase Create(IFragmentParameters profile, Document document, LCS lcs, string name = null, BasePoint3D center = null, bool lcsRelative = false)
         {
             Logger.Info(Strings.Text0());
-            iy l = null;
+            ProfileFragmentHandleBase l = null;
             Fragment3D fragment;
             if (lcs != null)
             {

@@ -8,7 +8,7 @@ namespace j
     /// The handle of a rod profile fragment with its centre point; without a given centre the rod is
     /// centred on the origin of the coordinate system the fragment is fixed on.
     /// </summary>
-    public class jp : i.iy
+    public class jp : i.ProfileFragmentHandleBase
     {
         private readonly IResolver producerFactory;
 

@@ -5,9 +5,9 @@ namespace i
     /// <summary>
     /// A handle to a rod profile fragment that the fragment factory made; O sets it up.
     /// </summary>
-    public abstract class iy
+    public abstract class ProfileFragmentHandleBase
     {
-        protected iy(Fragment3D fragment)
+        protected ProfileFragmentHandleBase(Fragment3D fragment)
         {
             Fragment = fragment;
         }
