@@ -35,7 +35,7 @@ namespace SteelPlugin.Tests.Factories
                 Dimensions = new Status.SectionDimensions(50, 50, 5, 0, 0, 0, 0, 0, 0)
             };
 
-            var handle = (j.jp)started.Container.Resolve<IFragmentFactory>().Create(new SectionModel(record, "L", "angle.grb"), document, lcs, "R1");
+            var handle = (j.ProfileFragmentHandle)started.Container.Resolve<IFragmentFactory>().Create(new SectionModel(record, "L", "angle.grb"), document, lcs, "R1");
 
             Assert.Same(lcs, handle.Fragment.TargetLCS);
             Assert.Equal("R1", handle.Fragment.FragmentLCSName);

@@ -93,7 +93,7 @@ namespace Factories
                 fragment.Regenerate(false);
                 fragment.GetAttributes().SetTextAttribute(GJ.aca, Df.jJ);
 
-                l = new jp(fragment, _producerFactory, center);
+                l = new ProfileFragmentHandle(fragment, _producerFactory, center);
             }
             if (l != null)
             {

@@ -8,11 +8,11 @@ namespace j
     /// The handle of a rod profile fragment with its centre point; without a given centre the rod is
     /// centred on the origin of the coordinate system the fragment is fixed on.
     /// </summary>
-    public class jp : i.ProfileFragmentHandleBase
+    public class ProfileFragmentHandle : i.ProfileFragmentHandleBase
     {
         private readonly IResolver producerFactory;
 
-        public jp(Fragment3D fragment, IResolver producerFactory, BasePoint3D center) : base(fragment)
+        public ProfileFragmentHandle(Fragment3D fragment, IResolver producerFactory, BasePoint3D center) : base(fragment)
         {
             this.producerFactory = producerFactory;
             Center = center;
