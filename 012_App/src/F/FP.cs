@@ -14,7 +14,7 @@ namespace F
 
         public static Parameter a(Fragment3D fragment) => new Parameter(Offset(fragment).Y);
 
-        public static j.jA A(string filePath) => new j.jA(filePath);
+        public static j.PartProfile A(string filePath) => new j.PartProfile(filePath);
 
         /// <summary>The fragment's origin in the coordinate system it is fixed to, found as FragmentInfoFactory measures a part's offset.</summary>
         private static TFlex.Model.Model3D.Geometry.Point3D Offset(Fragment3D fragment)

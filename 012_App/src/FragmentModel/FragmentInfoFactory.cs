@@ -337,7 +337,7 @@ namespace App.FragmentModel
         /// Resolves the stored id only when its flag is set. A part that resolves but cannot be
         /// processed is an error here, while ExtractProfile just returns null for it.
         /// </summary>
-        private jA ExtractLinkedProfile(Fragment3D owner, ModelAttributes attributes, string attributeName, bool isSet)
+        private PartProfile ExtractLinkedProfile(Fragment3D owner, ModelAttributes attributes, string attributeName, bool isSet)
         {
             if (isSet)
             {
@@ -352,7 +352,7 @@ namespace App.FragmentModel
 
                     // The processed copy is deleted right after its profile is read from its file
                     // path, so the profile must not depend on that object staying alive.
-                    jA result = FP.A(processed.FilePath);
+                    PartProfile result = FP.A(processed.FilePath);
                     ((ModelObject)processed).Document.DeleteObjects(new ObjectArray(processed), new DeleteOptions(true));
                     return result;
                 }
@@ -596,7 +596,7 @@ namespace App.FragmentModel
         /// Returns null when the processor gives no copy, so a missing profile here is not an
         /// error.
         /// </summary>
-        private jA ExtractProfile(Fragment3D fragment)
+        private PartProfile ExtractProfile(Fragment3D fragment)
         {
             Fragment3D processed = fragmentProcessor.ImportFragment(fragment);
             if (processed == null)
@@ -604,7 +604,7 @@ namespace App.FragmentModel
                 return null;
             }
 
-            jA result = FP.A(processed.FilePath);
+            PartProfile result = FP.A(processed.FilePath);
             ((ModelObject)processed).Document.DeleteObjects(new ObjectArray(processed), new DeleteOptions(true));
             return result;
         }

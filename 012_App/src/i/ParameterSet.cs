@@ -13,7 +13,7 @@ namespace i
     internal class ParameterSet
     {
         private readonly bool[] present = new bool[11];
-        private readonly j.jA[] profiles = new j.jA[11];
+        private readonly j.PartProfile[] profiles = new j.PartProfile[11];
         private readonly PlatePartInfo[] parts = new PlatePartInfo[3];
         private string name;
         private h.PlateKind kind;
@@ -78,31 +78,31 @@ namespace i
         public bool n() => present[9];
         public bool O() => present[10];
 
-        public void A(j.jA value) => profiles[0] = value;
-        public void a(j.jA value) => profiles[1] = value;
-        public void B(j.jA value) => profiles[2] = value;
-        public void b(j.jA value) => profiles[3] = value;
-        public void C(j.jA value) => profiles[4] = value;
-        public void c(j.jA value) => profiles[5] = value;
-        public void D(j.jA value) => profiles[6] = value;
-        public void d(j.jA value) => profiles[7] = value;
-        public void E(j.jA value) => profiles[8] = value;
-        public void e(j.jA value) => profiles[9] = value;
-        public void F(j.jA value) => profiles[10] = value;
+        public void A(j.PartProfile value) => profiles[0] = value;
+        public void a(j.PartProfile value) => profiles[1] = value;
+        public void B(j.PartProfile value) => profiles[2] = value;
+        public void b(j.PartProfile value) => profiles[3] = value;
+        public void C(j.PartProfile value) => profiles[4] = value;
+        public void c(j.PartProfile value) => profiles[5] = value;
+        public void D(j.PartProfile value) => profiles[6] = value;
+        public void d(j.PartProfile value) => profiles[7] = value;
+        public void E(j.PartProfile value) => profiles[8] = value;
+        public void e(j.PartProfile value) => profiles[9] = value;
+        public void F(j.PartProfile value) => profiles[10] = value;
 
         /// <summary>The profile of the first extra part.</summary>
-        public j.jA C() => profiles[0];
+        public j.PartProfile C() => profiles[0];
 
         /// <summary>The profile of the second extra part.</summary>
-        public j.jA c() => profiles[1];
+        public j.PartProfile c() => profiles[1];
 
         /// <summary>The profile of the reference part.</summary>
-        public j.jA E() => profiles[4];
+        public j.PartProfile E() => profiles[4];
 
         /// <summary>The profile of the pair's first part.</summary>
-        public j.jA H() => profiles[9];
+        public j.PartProfile H() => profiles[9];
 
         /// <summary>The profile of the pair's second part.</summary>
-        public j.jA h() => profiles[10];
+        public j.PartProfile h() => profiles[10];
     }
 }

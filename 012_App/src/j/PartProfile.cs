@@ -4,9 +4,9 @@ namespace j
     /// The profile of a part as the converter reads it from the part's fragment file
     /// (F.FP.A(path) makes it from the file, E sets its designation).
     /// </summary>
-    internal class jA
+    internal class PartProfile
     {
-        public jA(string filePath)
+        public PartProfile(string filePath)
         {
             FilePath = filePath;
         }
