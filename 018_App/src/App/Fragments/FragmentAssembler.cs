@@ -69,11 +69,11 @@ namespace App.Fragments
                 // throws.
                 if ((object)fixingScheme is GroupOperation)
                 {
-                    fragment = (((jN)(object)((GroupOperation)(object)fixingScheme).A()).aI() as Fragment3D);
+                    fragment = (((FragmentOperationPickResult)(object)((GroupOperation)(object)fixingScheme).A()).GetFragment() as Fragment3D);
                 }
                 else
                 {
-                    fragment = (((object)fixingScheme is jN) ? (((jN)(object)fixingScheme).aI() as Fragment3D) : null);
+                    fragment = (((object)fixingScheme is FragmentOperationPickResult) ? (((FragmentOperationPickResult)(object)fixingScheme).GetFragment() as Fragment3D) : null);
                 }
                 if ((object)fragment == null)
                 {

@@ -7,13 +7,13 @@ namespace j
     /// <summary>
     /// A pick on one of the plug-in's fragment operations: it hands out the picked fragment.
     /// </summary>
-    public class jN : PickResult
+    public class FragmentOperationPickResult : PickResult
     {
-        public jN(Fragment3D fragment, BasePoint3D point) : base(fragment, point)
+        public FragmentOperationPickResult(Fragment3D fragment, BasePoint3D point) : base(fragment, point)
         {
         }
 
         /// <summary>The picked fragment.</summary>
-        public object aI() => Fragment;
+        public object GetFragment() => Fragment;
     }
 }
