@@ -15,7 +15,7 @@ namespace RodConnections {
         private readonly c.ServiceContainer services;
         private readonly wpf.TextBox textBox;
         private readonly m.mp typeSelector;
-        private readonly j.jY parameterSelector;
+        private readonly j.CatalogPartPicker parameterSelector;
         private D.ConnectionValue parameter;
         /// <summary>
         /// Fixed at construction. When false, parameterSelector stays null and all parameter
@@ -120,7 +120,7 @@ namespace RodConnections {
             if (showParameter) {
                 // If documentName is null, a document name from the document service is used. The
                 // initial value comes from the parameter only when one is given.
-                parameterSelector = new j.jY(parameter, documentName ?? global::j.DocumentService.M(), parameter != null ? parameter.a() : null, services, filter);
+                parameterSelector = new j.CatalogPartPicker(parameter, documentName ?? global::j.DocumentService.M(), parameter != null ? parameter.a() : null, services, filter);
                 parameterSelector.A(new EventHandler<K.ValueChangedArgs>(OnParameterChanged));
                 parameterSelector.A(new EventHandler(OnItemChanged));
                 GetGrid().SetControl(2, 0, (BaseControl)parameterSelector.A());

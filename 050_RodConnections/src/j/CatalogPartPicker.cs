@@ -10,14 +10,14 @@ namespace j
     /// a choice of the catalogue's parts the filter accepts (D.DecorationService), labelled with the document's name;
     /// it shows the part given, and tells the part picked (K.ValueChangedArgs) and that it changed.
     /// </summary>
-    public class jY
+    public class CatalogPartPicker
     {
         private readonly SelectControl select = new SelectControl { Mode = SelectControlMode.Pop, AllowComboBoxMode = true };
         private bool showing;
         private event EventHandler<K.ValueChangedArgs> picked;
         private event EventHandler changed;
 
-        public jY(D.ConnectionValue parameter, string documentName, string designation, c.ServiceContainer services, Func<CatalogItem, bool> filter)
+        public CatalogPartPicker(D.ConnectionValue parameter, string documentName, string designation, c.ServiceContainer services, Func<CatalogItem, bool> filter)
         {
             select.Label = documentName;
             D.DecorationService catalogue = services?.A<D.DecorationService>();
