@@ -28,7 +28,7 @@ namespace App.Settings
     /// Presenter for a favorite grid preset: keeps the options, parameter and settings panels in
     /// step with a FavoriteSettings object and writes user edits back to the favorites store.
     /// </summary>
-    public class GridVarsFavoritePresenter : Dz<GridVarsFavoriteItemPayload>, INotifyPropertyChanged
+    public class GridVarsFavoritePresenter : FavoritePresenterBase<GridVarsFavoriteItemPayload>, INotifyPropertyChanged
     {
         private readonly CommandSettings commandSettings;
         /// <summary>

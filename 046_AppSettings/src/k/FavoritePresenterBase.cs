@@ -3,9 +3,9 @@ using WELBETOR.RalreRio.Favorites.Domain;
 namespace k
 {
     /// <summary>The grating preset editor's base: 040's FavoriteEditorBase (the favourites store under the editor's name, its selected preset), a chosen preset reported as OnFavoriteItemChanged.</summary>
-    public abstract class Dz<T> : ParameterDialogs.FavoriteEditorBase<T> where T : class, new()
+    public abstract class FavoritePresenterBase<T> : ParameterDialogs.FavoriteEditorBase<T> where T : class, new()
     {
-        protected Dz(Bootstrap.IResolver resolver, string storeName) : base(resolver, storeName)
+        protected FavoritePresenterBase(Bootstrap.IResolver resolver, string storeName) : base(resolver, storeName)
         {
         }
 
