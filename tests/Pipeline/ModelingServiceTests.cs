@@ -38,9 +38,9 @@ namespace SteelPlugin.Tests.Pipeline
             public f.BuiltFragment A(Document document, i.ModelTarget target, FragmentSize size, ModelObject second) => null;
             public f.BuiltFragment A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject q, ModelObject f, ModelObject g) => null;
             public f.BuiltFragment A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject f, ModelObject g) => null;
-            public kB A(Document document, kD owner, LCS lcs) => null;
-            public kB A(Document document, kD owner, Node3D node) => null;
-            public kB A(Document document, kD owner, TopolReference vertex) => null;
+            public CreatedLcs A(Document document, kD owner, LCS lcs) => null;
+            public CreatedLcs A(Document document, kD owner, Node3D node) => null;
+            public CreatedLcs A(Document document, kD owner, TopolReference vertex) => null;
         }
 
         private sealed class BuilderModule : NinjectModule

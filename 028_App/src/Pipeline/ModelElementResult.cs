@@ -10,7 +10,7 @@ namespace App.Pipeline
         /// <summary>
         /// Holds the created LCS as returned by the builder; it is never null-checked here.
         /// </summary>
-        private readonly k.kB lcs;
+        private readonly k.CreatedLcs lcs;
 
         #endregion
 
@@ -20,7 +20,7 @@ namespace App.Pipeline
         /// Initializes a new instance of the <see cref="ModelElementResult"/> class.
         /// </summary>
         /// <param name="lcs">The LCS.</param>
-        public ModelElementResult(k.kB lcs)
+        public ModelElementResult(k.CreatedLcs lcs)
         {
             this.lcs = lcs;
         }
@@ -33,7 +33,7 @@ namespace App.Pipeline
         /// Gets the created LCS.
         /// </summary>
         /// <returns></returns>
-        public k.kB ModelElement()
+        public k.CreatedLcs ModelElement()
         {
             return this.lcs;
         }

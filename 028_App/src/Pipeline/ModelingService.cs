@@ -436,7 +436,7 @@ namespace App.Pipeline
             try
             {
                 this.log.Info(LocalizedStrings.Text20());
-                k.kB createdLcs;
+                k.CreatedLcs createdLcs;
                 // The order of the type tests matters if one model type derives from another; the
                 // first match picks the overload.
                 if(parameters.ModelObject() is TFlex.Model.Model3D.LCS)

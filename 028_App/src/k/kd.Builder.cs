@@ -8,10 +8,10 @@ namespace k
     /// </summary>
     public interface kd
     {
-        kB A(Document document, kD owner, LCS lcs);
+        CreatedLcs A(Document document, kD owner, LCS lcs);
 
-        kB A(Document document, kD owner, Node3D node);
+        CreatedLcs A(Document document, kD owner, Node3D node);
 
-        kB A(Document document, kD owner, TopolReference vertex);
+        CreatedLcs A(Document document, kD owner, TopolReference vertex);
     }
 }

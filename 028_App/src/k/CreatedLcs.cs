@@ -3,7 +3,7 @@ namespace k
     /// <summary>
     /// The model element a request made. Named by 028's requests and results, which only carry it; it has no members.
     /// </summary>
-    public class kB
+    public class CreatedLcs
     {
     }
 }
