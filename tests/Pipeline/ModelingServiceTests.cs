@@ -20,7 +20,7 @@ namespace SteelPlugin.Tests.Pipeline
     [Collection(nameof(Services.HostCollection))]
     public class ModelingServiceTests
     {
-        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, IGenirTubeBuilder, IShovelPartsBuilder, IPlatesBuilder, ITargetFragmentBuilder, kd, lO
+        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, IGenirTubeBuilder, IShovelPartsBuilder, IPlatesBuilder, ITargetFragmentBuilder, ILcsPointBuilder, lO
         {
             public CorrotubeParametersBase Given;
             public readonly ViewModel View = new ViewModel();
@@ -56,7 +56,7 @@ namespace SteelPlugin.Tests.Pipeline
                 Bind<IShovelPartsBuilder>().ToMethod(c => builder);
                 Bind<IPlatesBuilder>().ToMethod(c => builder);
                 Bind<ITargetFragmentBuilder>().ToMethod(c => builder);
-                Bind<kd>().ToMethod(c => builder);
+                Bind<ILcsPointBuilder>().ToMethod(c => builder);
                 Bind<lO>().ToMethod(c => builder);
             }
         }

@@ -29,7 +29,7 @@ namespace App.Pipeline
         /// Has three A overloads, for an LCS, a Node3D and a TopolReference, and
         /// Convert(ModelObjectRequest) picks one by the runtime type of the model object.
         /// </summary>
-        private readonly k.kd createLcsPointStrictly;
+        private readonly k.ILcsPointBuilder createLcsPointStrictly;
 
         private readonly K.IPlatesBuilder createPlatesBuilder;
 
@@ -53,7 +53,7 @@ namespace App.Pipeline
         /// <param name="createLcsPointStrictly">The create LCS point strictly.</param>
         /// <param name="createFragmentBuilder">The create fragment builder.</param>
         /// <param name="nativeApiApplicator">The native API applicator.</param>
-        public ModelingService(NLog.ILogger log, K.IGenirTubeBuilder createGenirTubeBuilder, K.IShovelPartsBuilder createShovelPartsBuilder, K.IPlatesBuilder createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.kd createLcsPointStrictly, K.ITargetFragmentBuilder createFragmentBuilder, lO nativeApiApplicator)
+        public ModelingService(NLog.ILogger log, K.IGenirTubeBuilder createGenirTubeBuilder, K.IShovelPartsBuilder createShovelPartsBuilder, K.IPlatesBuilder createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.ILcsPointBuilder createLcsPointStrictly, K.ITargetFragmentBuilder createFragmentBuilder, lO nativeApiApplicator)
         {
             // Every dependency is stored as given without a null check, so a missing binding shows
             // up only on first use of the matching Convert.

@@ -6,7 +6,7 @@ namespace k
     /// <summary>
     /// The builder of an LCS point at an LCS, a node or a vertex.
     /// </summary>
-    public interface kd
+    public interface ILcsPointBuilder
     {
         CreatedLcs A(Document document, kD owner, LCS lcs);
 
