@@ -11,7 +11,7 @@ namespace App.Pipeline
         /// The only producer shown, Convert(LcsContext), never returns, so no instance is built in
         /// this code.
         /// </summary>
-        private readonly lG createdParts;
+        private readonly CreatedParts createdParts;
 
         #endregion
 
@@ -21,7 +21,7 @@ namespace App.Pipeline
         /// Initializes a new instance of the <see cref="ResultHandle"/> class.
         /// </summary>
         /// <param name="createdParts">The created parts.</param>
-        public ResultHandle(lG createdParts)
+        public ResultHandle(CreatedParts createdParts)
         {
             this.createdParts = createdParts;
         }
@@ -34,7 +34,7 @@ namespace App.Pipeline
         /// Созданные детали.
         /// </summary>
         /// <returns></returns>
-        public lG Source()
+        public CreatedParts Source()
         {
             return this.createdParts;
         }
