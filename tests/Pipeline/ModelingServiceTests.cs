@@ -20,7 +20,7 @@ namespace SteelPlugin.Tests.Pipeline
     [Collection(nameof(Services.HostCollection))]
     public class ModelingServiceTests
     {
-        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, IGenirTubeBuilder, IShovelPartsBuilder, IPlatesBuilder, ITargetFragmentBuilder, ILcsPointBuilder, lO
+        private sealed class Builder : ICorrotubeBuilder, ICorrotubeResult, IGenirTubeBuilder, IShovelPartsBuilder, IPlatesBuilder, ITargetFragmentBuilder, ILcsPointBuilder, INativeApiApplicator
         {
             public CorrotubeParametersBase Given;
             public readonly ViewModel View = new ViewModel();
@@ -57,7 +57,7 @@ namespace SteelPlugin.Tests.Pipeline
                 Bind<IPlatesBuilder>().ToMethod(c => builder);
                 Bind<ITargetFragmentBuilder>().ToMethod(c => builder);
                 Bind<ILcsPointBuilder>().ToMethod(c => builder);
-                Bind<lO>().ToMethod(c => builder);
+                Bind<INativeApiApplicator>().ToMethod(c => builder);
             }
         }
 

@@ -36,7 +36,7 @@ namespace App.Pipeline
         private readonly K.IGenirTubeBuilder createGenirTubeBuilder;
 
         private readonly K.IShovelPartsBuilder createShovelPartsBuilder;
-        private readonly lO nativeApiApplicator;
+        private readonly INativeApiApplicator nativeApiApplicator;
 
         #endregion
 
@@ -53,7 +53,7 @@ namespace App.Pipeline
         /// <param name="createLcsPointStrictly">The create LCS point strictly.</param>
         /// <param name="createFragmentBuilder">The create fragment builder.</param>
         /// <param name="nativeApiApplicator">The native API applicator.</param>
-        public ModelingService(NLog.ILogger log, K.IGenirTubeBuilder createGenirTubeBuilder, K.IShovelPartsBuilder createShovelPartsBuilder, K.IPlatesBuilder createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.ILcsPointBuilder createLcsPointStrictly, K.ITargetFragmentBuilder createFragmentBuilder, lO nativeApiApplicator)
+        public ModelingService(NLog.ILogger log, K.IGenirTubeBuilder createGenirTubeBuilder, K.IShovelPartsBuilder createShovelPartsBuilder, K.IPlatesBuilder createPlatesBuilder, K.ICorrotubeBuilder createCorrotubeBuilder, k.ILcsPointBuilder createLcsPointStrictly, K.ITargetFragmentBuilder createFragmentBuilder, INativeApiApplicator nativeApiApplicator)
         {
             // Every dependency is stored as given without a null check, so a missing binding shows
             // up only on first use of the matching Convert.
