@@ -327,7 +327,7 @@ namespace StairsFavorites
 
             foreach (Model3DObjectGroup group in Document3D.GetModel3DObjectGroups(document))
             {
-                if (group.Name == EM.gY())
+                if (group.Name == StairCommandTexts.gY())
                 {
                     helperGroup = group;
                     break;
@@ -338,7 +338,7 @@ namespace StairsFavorites
                 return;
             }
 
-            helperGroup = new Model3DObjectGroup(document, EM.gY(), (ObjectType)29);
+            helperGroup = new Model3DObjectGroup(document, StairCommandTexts.gY(), (ObjectType)29);
         }
 
         private void BeginDocumentChanges()
@@ -420,9 +420,9 @@ namespace StairsFavorites
         //Stage 1 Select
         private void SetFilters()
         {
-            base.A(13, StringTable.Text286(), EM.ig(), true);
-            base.A(12, StringTable.Text286(), EM.ig(), true);
-            base.A(7, StringTable.Text286(), EM.ig(), true);
+            base.A(13, StringTable.Text286(), StairCommandTexts.ig(), true);
+            base.A(12, StringTable.Text286(), StairCommandTexts.ig(), true);
+            base.A(7, StringTable.Text286(), StairCommandTexts.ig(), true);
         }
 
         private void StartPickIfNothingSelected()
