@@ -477,11 +477,11 @@ namespace App.Units
 			{
 				if (result < 0.0)
 				{
-					str = EP.aR() + StringTable.GetText23();
+					str = DirectionLabelTexts.aR() + StringTable.GetText23();
 				}
 				else if (result > 0.0)
 				{
-					str = EP.aR() + StringTable.GetText24();
+					str = DirectionLabelTexts.aR() + StringTable.GetText24();
 				}
 			}
 			return str;
@@ -548,15 +548,15 @@ namespace App.Units
 				// the positive label.
 				if (result == 0.0 || result == 90.0)
 				{
-					str = EP.aR() + StringTable.GetText26();
+					str = DirectionLabelTexts.aR() + StringTable.GetText26();
 				}
 				else if (result < 0.0)
 				{
-					str = EP.aR() + StringTable.GetText27();
+					str = DirectionLabelTexts.aR() + StringTable.GetText27();
 				}
 				else if (result > 0.0)
 				{
-					str = EP.aR() + StringTable.GetText28();
+					str = DirectionLabelTexts.aR() + StringTable.GetText28();
 				}
 			}
 			return str;
@@ -570,15 +570,15 @@ namespace App.Units
 			{
 				if (result == 0.0 || result == 90.0)
 				{
-					str = EP.aR() + StringTable.GetText29();
+					str = DirectionLabelTexts.aR() + StringTable.GetText29();
 				}
 				else if (result < 0.0)
 				{
-					str = EP.aR() + StringTable.GetText30();
+					str = DirectionLabelTexts.aR() + StringTable.GetText30();
 				}
 				else if (result > 0.0)
 				{
-					str = EP.aR() + StringTable.GetText31();
+					str = DirectionLabelTexts.aR() + StringTable.GetText31();
 				}
 			}
 			return str;

@@ -4,7 +4,7 @@ namespace E
     /// A hidden text of the report's direction labels: the accessor
     /// returns its own name.
     /// </summary>
-    internal static class EP
+    internal static class DirectionLabelTexts
     {
         public static string aR() => nameof(aR);
     }
