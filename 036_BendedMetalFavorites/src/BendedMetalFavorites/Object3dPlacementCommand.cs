@@ -30,7 +30,7 @@ namespace BendedMetalFavorites
     using CursorEventArgs = TFlex.Command.KeyEventArgs;
     using Jb = J.IBendHost;
     using BendModel = j.BendModel;
-    using ER = N.ER;
+    using BentBeamChangeNames = N.BentBeamChangeNames;
 
     public class Object3dPlacementCommand : Object3dCommandBase
     {
@@ -414,7 +414,7 @@ namespace BendedMetalFavorites
         {
             base.OnInitialize(c);
             this.RegisterSelectionFilters();
-            base.d().BeginChanges(ER.e());
+            base.d().BeginChanges(BentBeamChangeNames.e());
             if (this.sourceOperation != null)
             {
                 Jb tolpoperation = global::G.FragmentHelper.ShapeProvider.FindConstObject(this.sourceOperation);
@@ -507,7 +507,7 @@ namespace BendedMetalFavorites
                     this.UpdateAutomenu();
                     base.PropertiesWindow = null;
                     this.BeginPlacement();
-                    base.d().BeginChanges(ER.e());
+                    base.d().BeginChanges(BentBeamChangeNames.e());
                 }
             }
             else if (((int)c.a() == 1021) || ((int)c.a() == 10001))
