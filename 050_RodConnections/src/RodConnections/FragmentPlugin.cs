@@ -202,7 +202,7 @@ namespace RodConnections
             // left untouched.
             if (group.Caption == M.RibbonGroupCaptions.C())
             {
-                RibbonButton ribbonButton = group.AddButton(M.SharedCommandIds.BZx, E.ER.d(), context, default(RibbonButtonStyle));
+                RibbonButton ribbonButton = group.AddButton(M.SharedCommandIds.BZx, E.BeamCommandCaptions.d(), context, default(RibbonButtonStyle));
                 ribbonButton.AddChildButton(M.SharedCommandIds.BZY, E.ResourceStrings.Nt(), context, default(RibbonButtonStyle));
                 ribbonButton.AddChildButton(M.SharedCommandIds.BZZ, E.ResourceStrings.nj(), context, default(RibbonButtonStyle));
                 ribbonButton.AddChildButton(M.SharedCommandIds.BZy, E.ResourceStrings.nk(), context, default(RibbonButtonStyle));
@@ -223,7 +223,7 @@ namespace RodConnections
         {
             if (jsonContent == M.RibbonGroupCaptions.C())
             {
-                yield return new M.MenuCommandLabel(M.SharedCommandIds.BZx, E.ER.d());
+                yield return new M.MenuCommandLabel(M.SharedCommandIds.BZx, E.BeamCommandCaptions.d());
             }
         }
     }

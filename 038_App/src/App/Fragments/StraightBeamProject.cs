@@ -276,8 +276,8 @@ namespace App.Fragments
 
         public override IEnumerable<App.Selection.ToolbarEntry> GetRibbonButtons()
         {
-            yield return new App.Selection.ToolbarEntry(M.SharedCommandIds.BZO, E.ER.n(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
-            yield return new App.Selection.ToolbarEntry(M.SharedCommandIds.BZo, E.ER.B(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
+            yield return new App.Selection.ToolbarEntry(M.SharedCommandIds.BZO, E.BeamCommandCaptions.n(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
+            yield return new App.Selection.ToolbarEntry(M.SharedCommandIds.BZo, E.BeamCommandCaptions.B(), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
             yield return new App.Selection.ToolbarEntry(M.SharedCommandIds.Bzg, LocalizedResources.LocalizedText02, new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 16, 16), new Icon(global::c.IconLoader.A(N.StringResources.Bl()), 32, 32));
         }
 
@@ -322,7 +322,7 @@ namespace App.Fragments
         {
             if (commandName == M.RibbonGroupCaptions.B())
             {
-                yield return new App.Commands.IdentifiedLabel(M.SharedCommandIds.BZO, E.ER.n());
+                yield return new App.Commands.IdentifiedLabel(M.SharedCommandIds.BZO, E.BeamCommandCaptions.n());
             }
         }
 
@@ -345,13 +345,13 @@ namespace App.Fragments
                 }
                 if (modelObject is Node3D)
                 {
-                    e.Menu.Insert(0, M.SharedCommandIds.BZO, E.ER.n(), bai);
+                    e.Menu.Insert(0, M.SharedCommandIds.BZO, E.BeamCommandCaptions.n(), bai);
                     break;
                 }
                 TopolReference reference;
                 if ((reference = modelObject as TopolReference) != null && reference.Topol.CreateReference().Topol is ModelVertex)
                 {
-                    e.Menu.Insert(0, M.SharedCommandIds.BZO, E.ER.n(), bai);
+                    e.Menu.Insert(0, M.SharedCommandIds.BZO, E.BeamCommandCaptions.n(), bai);
                     break;
                 }
             }
@@ -361,7 +361,7 @@ namespace App.Fragments
             }
             if (_fragments.Count == 1)
             {
-                e.Menu.Insert(0, M.SharedCommandIds.BZo, E.ER.B(), bai);
+                e.Menu.Insert(0, M.SharedCommandIds.BZo, E.BeamCommandCaptions.B(), bai);
             }
         }
     }

@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>Hidden texts of 038's straight-beam commands (captions): each accessor returns its own name.</summary>
-    public static class ER
+    public static class BeamCommandCaptions
     {
         public static string n() => nameof(n);
 
