@@ -371,7 +371,7 @@ namespace App.Extrusion
                             else
                             {
                                 wRes = false;
-                                _strExceptionMessage = E.Eo.l();
+                                _strExceptionMessage = E.FailureMessages.l();
                                 break;
                             }
                         }
@@ -379,14 +379,14 @@ namespace App.Extrusion
                     else
                     {
                         wRes = false;
-                        _strExceptionMessage = E.Eo.ai();
+                        _strExceptionMessage = E.FailureMessages.ai();
                     }
                 }
             }
             else
             {
                 wRes = false;
-                _strExceptionMessage = E.Eo.ah();
+                _strExceptionMessage = E.FailureMessages.ah();
             }
 
             _wireBodies = prWireBodies.ToArray();
@@ -432,12 +432,12 @@ namespace App.Extrusion
                 else
                 {
                     wRes = false;
-                    _strExceptionMessage = E.Eo.L();
+                    _strExceptionMessage = E.FailureMessages.L();
                 }
             }
             else
             {
-                _strExceptionMessage = E.Eo.aH();
+                _strExceptionMessage = E.FailureMessages.aH();
                 wRes = false;
             }
 
@@ -480,7 +480,7 @@ namespace App.Extrusion
                     }
                     else
                     {
-                        _strExceptionMessage = E.Eo.K();
+                        _strExceptionMessage = E.FailureMessages.K();
                         wRes = false;
                         break;
                     }
@@ -489,7 +489,7 @@ namespace App.Extrusion
             else
             {
                 wRes = false;
-                _strExceptionMessage = E.Eo.aF();
+                _strExceptionMessage = E.FailureMessages.aF();
             }
 
             _solidBodies = prSolidBodies.ToArray();
@@ -546,7 +546,7 @@ namespace App.Extrusion
                     }
                     else
                     {
-                        _strExceptionMessage = E.Eo.K();
+                        _strExceptionMessage = E.FailureMessages.K();
                         wRes = false;
                         break;
                     }
@@ -555,7 +555,7 @@ namespace App.Extrusion
             else
             {
                 wRes = false;
-                _strExceptionMessage = E.Eo.aF();
+                _strExceptionMessage = E.FailureMessages.aF();
             }
 
             _solidBodies = prSolidBodies.ToArray();

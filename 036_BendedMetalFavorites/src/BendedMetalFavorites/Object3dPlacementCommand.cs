@@ -201,10 +201,10 @@ namespace BendedMetalFavorites
             switch (mode)
             {
                 case FixMode.Fixed:
-                    return Eo.b();
+                    return FailureMessages.b();
 
                 case FixMode.Free:
-                    return Eo.C();
+                    return FailureMessages.C();
             }
             return StringTable.Resource3();
         }

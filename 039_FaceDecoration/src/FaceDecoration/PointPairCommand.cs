@@ -380,7 +380,7 @@ namespace FaceDecoration
 				// Errors are logged and shown but not rethrown, so the command stays active after
 				// a failed trim.
 				Logging.LoggerExtensions.LogError(this.logger, StringPool.LookupString30(), ex);
-				ShowMessage(Eo.aV(), StringPool.LookupString18());
+				ShowMessage(FailureMessages.aV(), StringPool.LookupString18());
 				TFlex.Log.ForceWrite(TFlex.Log.Severity.FatalError, StringPool.LookupString31() + ex.Message + StringPool.LookupString32() + ((ex.InnerException != null) ? ex.InnerException.StackTrace : null));
 			}
 		}

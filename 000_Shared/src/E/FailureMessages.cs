@@ -5,7 +5,7 @@ namespace E
     /// extrusion reports its failed build stages with them, 036's bent beam its refused picks (b: three points on a line,
     /// C: a radius above the limit).
     /// </summary>
-    public static class Eo
+    public static class FailureMessages
     {
         public static string l() => nameof(l);
 
