@@ -100,8 +100,8 @@ namespace App.Fragments
 
         private void RegisterSelectionModes()
         {
-            A(0, x.StringResources.GetText41(), Er.iH(), true);
-            A(1, x.StringResources.GetText41(), Er.iH(), true);
+            A(0, x.StringResources.GetText41(), BeamEditTexts.iH(), true);
+            A(1, x.StringResources.GetText41(), BeamEditTexts.iH(), true);
         }
 
         private void CreatePropertiesWindow()
@@ -335,7 +335,7 @@ namespace App.Fragments
                 buttons = new Button[]
                 {
                     new DefaultButton(FinishButtonKind, finishStyle),
-                    new CustomButton(Nj.bcX, ResetKey, Er.ic(), resetStyle),
+                    new CustomButton(Nj.bcX, ResetKey, BeamEditTexts.ic(), resetStyle),
                     new DefaultButton(CancelButtonKind, cancelStyle)
                 };
             }

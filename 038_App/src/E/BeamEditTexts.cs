@@ -1,7 +1,7 @@
 namespace E
 {
     /// <summary>Hidden texts of 038's beam edit command (a filter hint, an automenu caption): each accessor returns its own name.</summary>
-    public static class Er
+    public static class BeamEditTexts
     {
         public static string iH() => nameof(iH);
 
