@@ -10,7 +10,7 @@ namespace E
         private double firstOffset;
         private double secondOffset;
         private double thirdOffset;
-        private SpacingModel.b distribution = SpacingModel.b.SameBetween;
+        private SpacingModel.DistributionType distribution = SpacingModel.DistributionType.SameBetween;
 
         public double Distance { get => distance; set => Set(ref distance, value); }
 
@@ -20,6 +20,6 @@ namespace E
 
         public double ThirdOffset { get => thirdOffset; set => Set(ref thirdOffset, value); }
 
-        public SpacingModel.b Distribution { get => distribution; set => Set(ref distribution, value); }
+        public SpacingModel.DistributionType Distribution { get => distribution; set => Set(ref distribution, value); }
     }
 }

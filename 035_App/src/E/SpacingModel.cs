@@ -19,7 +19,7 @@ namespace E
         }
 
         /// <summary>How beams are distributed in the axis section's combo box.</summary>
-        public enum b
+        public enum DistributionType
         {
             SameBetween = 1,
             Route = 2,

@@ -51,9 +51,9 @@ namespace App.BeamSpacing
             // appear in the combo box.
             var items = new[]
             {
-                new CustomComboBoxItemContract(UiResources.ResourceText039(), (E.SpacingModel.b)2),
-                new CustomComboBoxItemContract(UiResources.ResourceText038(), (E.SpacingModel.b)1),
-                new CustomComboBoxItemContract(UiResources.ResourceText040(), (E.SpacingModel.b)3)
+                new CustomComboBoxItemContract(UiResources.ResourceText039(), (E.SpacingModel.DistributionType)2),
+                new CustomComboBoxItemContract(UiResources.ResourceText038(), (E.SpacingModel.DistributionType)1),
+                new CustomComboBoxItemContract(UiResources.ResourceText040(), (E.SpacingModel.DistributionType)3)
             };
             this.unitCombo.Model.Initialize(UiResources.ResourceText062(), items);
 

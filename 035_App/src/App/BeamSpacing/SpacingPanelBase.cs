@@ -9,7 +9,7 @@ using TFlex.Model;
 using TFlex.Model.Units;
 using E;
 using static E.SpacingModel;
-using DistributionType = E.SpacingModel.b;
+using DistributionType = E.SpacingModel.DistributionType;
 using UnitValue = App.Controls.NumericInputWrapper;
 using ParameterItem = App.Commands.ControlBase;
 using NamedParameter = App.Controls.TextLabelControl;
