@@ -109,8 +109,8 @@ namespace App.FragmentModel
                             Fragment3D reference = ((ModelObject)source).Document.GetObjectById(ObjectId.Parse(attributes.GetTextAttribute(referenceFragmentAttribute))) as Fragment3D;
                             if (reference != null)
                             {
-                                info.a(FP.A(reference).Value);
-                                info.A(FP.a(reference).Value);
+                                info.a(FragmentPlacementReader.OffsetX(reference).Value);
+                                info.A(FragmentPlacementReader.OffsetY(reference).Value);
                                 info.A(false);
                                 if (AttributeReader.a(reference, StringTable.mM(), true))
                                 {
@@ -253,8 +253,8 @@ namespace App.FragmentModel
                     Fragment3D referenceFragment = reference;
                     if (referenceFragment != null)
                     {
-                        info.a(FP.A(referenceFragment).Value);
-                        info.A(FP.a(referenceFragment).Value);
+                        info.a(FragmentPlacementReader.OffsetX(referenceFragment).Value);
+                        info.A(FragmentPlacementReader.OffsetY(referenceFragment).Value);
                         info.A(false);
                         if (AttributeReader.a(referenceFragment, StringTable.mM(), true))
                         {
@@ -352,7 +352,7 @@ namespace App.FragmentModel
 
                     // The processed copy is deleted right after its profile is read from its file
                     // path, so the profile must not depend on that object staying alive.
-                    PartProfile result = FP.A(processed.FilePath);
+                    PartProfile result = FragmentPlacementReader.GetProfile(processed.FilePath);
                     ((ModelObject)processed).Document.DeleteObjects(new ObjectArray(processed), new DeleteOptions(true));
                     return result;
                 }
@@ -604,7 +604,7 @@ namespace App.FragmentModel
                 return null;
             }
 
-            PartProfile result = FP.A(processed.FilePath);
+            PartProfile result = FragmentPlacementReader.GetProfile(processed.FilePath);
             ((ModelObject)processed).Document.DeleteObjects(new ObjectArray(processed), new DeleteOptions(true));
             return result;
         }

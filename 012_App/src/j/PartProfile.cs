@@ -2,7 +2,7 @@ namespace j
 {
     /// <summary>
     /// The profile of a part as the converter reads it from the part's fragment file
-    /// (F.FP.A(path) makes it from the file, E sets its designation).
+    /// (F.FragmentPlacementReader.GetProfile(path) makes it from the file, E sets its designation).
     /// </summary>
     internal class PartProfile
     {

@@ -5,16 +5,16 @@ namespace F
 {
     /// <summary>
     /// Reads a part's placement and profile from its fragment:
-    /// A and a give the offsets of the fragment's origin along the X and Y axes of the
-    /// coordinate system it is fixed to; A(path) the profile of a fragment file.
+    /// OffsetX and OffsetY give the offsets of the fragment's origin along the X and Y axes of the
+    /// coordinate system it is fixed to; GetProfile(path) the profile of a fragment file.
     /// </summary>
-    internal static class FP
+    internal static class FragmentPlacementReader
     {
-        public static Parameter A(Fragment3D fragment) => new Parameter(Offset(fragment).X);
+        public static Parameter OffsetX(Fragment3D fragment) => new Parameter(Offset(fragment).X);
 
-        public static Parameter a(Fragment3D fragment) => new Parameter(Offset(fragment).Y);
+        public static Parameter OffsetY(Fragment3D fragment) => new Parameter(Offset(fragment).Y);
 
-        public static j.PartProfile A(string filePath) => new j.PartProfile(filePath);
+        public static j.PartProfile GetProfile(string filePath) => new j.PartProfile(filePath);
 
         /// <summary>The fragment's origin in the coordinate system it is fixed to, found as FragmentInfoFactory measures a part's offset.</summary>
         private static TFlex.Model.Model3D.Geometry.Point3D Offset(Fragment3D fragment)
