@@ -6,7 +6,7 @@ using BeamOnPathFavorites;
 /// <summary>
 /// Список элементов.
 /// </summary>
-public class ProfileListControl : F.Fi<SimpleListControl>
+public class ProfileListControl : F.WrapperControl<SimpleListControl>
 {
     private ObjectFilter? _profileSource;
 

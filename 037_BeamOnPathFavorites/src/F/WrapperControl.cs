@@ -6,11 +6,11 @@ namespace F
     /// A control of the plug-in's own made around a host control (used by 037's profile
     /// list): it is named as the host control it holds, which A() gives.
     /// </summary>
-    public class Fi<T> : BaseControl where T : BaseControl, new()
+    public class WrapperControl<T> : BaseControl where T : BaseControl, new()
     {
         private readonly T control = new T();
 
-        public Fi(string name) : base(name)
+        public WrapperControl(string name) : base(name)
         {
             Children.Add(control);
         }
