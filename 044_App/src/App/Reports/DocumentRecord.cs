@@ -113,7 +113,7 @@ namespace App.Reports
             return label;
         }
 
-        public F.Ft Transform()
+        public F.ProductItemTransform Transform()
         {
             return null;
         }

@@ -223,7 +223,7 @@ namespace App.Reports
             identifier = value;
         }
 
-        public F.Ft Transform()
+        public F.ProductItemTransform Transform()
         {
             return null;
         }

@@ -4,9 +4,9 @@ namespace F
     /// A product item's placement: what IProductItem.Transform gives (null while the item has not been
     /// calculated; DocumentRecord and ProfileRecord give none).
     /// </summary>
-    public class Ft : TFlex.Model.Model3D.MaterialCalculation
+    public class ProductItemTransform : TFlex.Model.Model3D.MaterialCalculation
     {
-        public Ft(TFlex.Model.Model3D.LCS coordinateSystem) : base(coordinateSystem)
+        public ProductItemTransform(TFlex.Model.Model3D.LCS coordinateSystem) : base(coordinateSystem)
         {
         }
     }
