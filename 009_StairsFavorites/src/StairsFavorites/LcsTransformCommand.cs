@@ -519,8 +519,8 @@ namespace StairsFavorites
             // The placement attributes of the first preset are written from the two picked
             // objects, and their variables are regenerated so that the expressions take effect
             // immediately.
-            favorites.N().First().a(LA.a(p1, p2));
-            favorites.N().First().B(LA.B(p1, p2));
+            favorites.N().First().a(FlightExpressions.Height(p1, p2));
+            favorites.N().First().B(FlightExpressions.Length(p1, p2));
             favorites.N().First().b().Variable = new Variable(document)
             {
                 Expression = favorites.N().First().V()
@@ -535,7 +535,7 @@ namespace StairsFavorites
 
         private void SetSideAttribute(ModelObject p1, ModelObject p2)
         {
-            favorites.N().First().b(LA.A(p1, p2));
+            favorites.N().First().b(FlightExpressions.Width(p1, p2));
             favorites.N().First().B().Variable = new Variable(document)
             {
                 Expression = favorites.N().First().W()
