@@ -32,13 +32,13 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
         this.SetupColumns();
         // Selection and icon clicks both read the selected row and map it back to a source item
         // through the hidden column 5.
-        this.A().SelectionChanged += new EventHandler<TFlex.Dialogs.ListControlSelectionChangedEventArgs>(this.OnSelectionChanged);
-        this.A().IconClicked += new EventHandler<TFlex.Dialogs.ListControlIconClickedEventArgs>(this.OnIconClicked);
+        this.GetControl().SelectionChanged += new EventHandler<TFlex.Dialogs.ListControlSelectionChangedEventArgs>(this.OnSelectionChanged);
+        this.GetControl().IconClicked += new EventHandler<TFlex.Dialogs.ListControlIconClickedEventArgs>(this.OnIconClicked);
     }
 
     private void OnIconClicked(object? d, TFlex.Dialogs.ListControlIconClickedEventArgs e)
     {
-        int f = this.A().SelectedRow;
+        int f = this.GetControl().SelectedRow;
         if (f < 0)
             return;
         ObjectEventArgs? g = this.GetRowItem(f);
@@ -80,7 +80,7 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
 
     private void OnSelectionChanged(object? d, TFlex.Dialogs.ListControlSelectionChangedEventArgs e)
     {
-        int f = this.A().SelectedRow;
+        int f = this.GetControl().SelectedRow;
         if (f < 0)
         {
             return;
@@ -99,7 +99,7 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
     /// </summary>
     private ObjectEventArgs? GetRowItem(int d)
     {
-        object? e = this.A().GetContent(d, 5);
+        object? e = this.GetControl().GetContent(d, 5);
         int f;
         if (e != null && e is int)
         {
@@ -139,8 +139,8 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
     {
         // Six columns: text, four fixed-width icon columns, and a zero-width key column that stays
         // hidden.
-        this.A().ColumnCount = 6;
-        this.A().SetWidthCoefficients(new double[]
+        this.GetControl().ColumnCount = 6;
+        this.GetControl().SetWidthCoefficients(new double[]
         {
             1,
             -32,
@@ -149,7 +149,7 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
             -32,
             0
         });
-        this.A().GridLinesVisibility = TFlex.Dialogs.GridLinesVisibility.None;
+        this.GetControl().GridLinesVisibility = TFlex.Dialogs.GridLinesVisibility.None;
     }
 
     /// <summary>
@@ -169,23 +169,23 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
         TFlex.Dialogs.Icon g = new TFlex.Dialogs.Icon(new System.Drawing.Icon(IconResources.By(), d, d));
         TFlex.Dialogs.Icon h = new TFlex.Dialogs.Icon(new System.Drawing.Icon(IconResources.Bx(), d, d));
         TFlex.Dialogs.Icon i = new TFlex.Dialogs.Icon(new System.Drawing.Icon(IconResources.M(), d, d));
-        this.A().RowCount = 0;
+        this.GetControl().RowCount = 0;
         foreach (ObjectEventArgs k in this.GetProfileSource().A())
         {
             // Items whose name is empty get no row.
             if (k.b().Length != 0)
             {
-                SimpleListControl m = this.A();
+                SimpleListControl m = this.GetControl();
                 int l;
                 // Rows are appended to the existing count, which is reset to zero before the
                 // loop so the rows do not repeat.
                 m.RowCount = (l = m.RowCount) + 1;
-                this.A().SetContent(e, 0, k.B());
-                this.A().SetIcon(e, 1, f);
-                this.A().SetIcon(e, 2, g);
-                this.A().SetIcon(e, 3, h);
-                this.A().SetIcon(e, 4, i);
-                this.A().SetContent(e, 5, k.A());
+                this.GetControl().SetContent(e, 0, k.B());
+                this.GetControl().SetIcon(e, 1, f);
+                this.GetControl().SetIcon(e, 2, g);
+                this.GetControl().SetIcon(e, 3, h);
+                this.GetControl().SetIcon(e, 4, i);
+                this.GetControl().SetContent(e, 5, k.A());
                 e++;
             }
         }
@@ -203,6 +203,6 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
         // Dropping the source first makes later refreshes return early until a new source is
         // given.
         this.SetProfileSource(null);
-        this.A().RemoveAll();
+        this.GetControl().RemoveAll();
     }
 }

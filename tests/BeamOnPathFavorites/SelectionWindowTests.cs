@@ -18,7 +18,7 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
             var window = new global::BeamOnPathFavorites.SelectionWindow("w");
             window.SetFilter(filter);
             var group = (GroupControl)((ControlsWindowForm)window).Controls.Single();
-            var list = ((ProfileListControl)group.Children.Last()).A();
+            var list = ((ProfileListControl)group.Children.Last()).GetControl();
 
             // a row each parameter with an alias (the one without has none), keyed by its id
             Assert.Equal(2, list.RowCount);

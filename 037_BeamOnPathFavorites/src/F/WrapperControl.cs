@@ -4,7 +4,7 @@ namespace F
 {
     /// <summary>
     /// A control of the plug-in's own made around a host control (used by 037's profile
-    /// list): it is named as the host control it holds, which A() gives.
+    /// list): it is named as the host control it holds, which GetControl() gives.
     /// </summary>
     public class WrapperControl<T> : BaseControl where T : BaseControl, new()
     {
@@ -15,6 +15,6 @@ namespace F
             Children.Add(control);
         }
 
-        public T A() => control;
+        public T GetControl() => control;
     }
 }
