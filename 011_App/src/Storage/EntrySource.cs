@@ -4,16 +4,16 @@ using a;
 
 namespace App.Storage
 {
-    class EntrySource : StoreWrapper<ax>, IEntrySource
+    class EntrySource : StoreWrapper<StairCatalogEntry>, IEntrySource
     {
-        public EntrySource(IStore<ax> source)
+        public EntrySource(IStore<StairCatalogEntry> source)
             : base(source)
         { }
 
         /// <summary>
         /// Each call goes through GetStore() again, so the entries can be read anew every time.
         /// </summary>
-        public IEnumerable<ax> GetEntries()
+        public IEnumerable<StairCatalogEntry> GetEntries()
         {
             return GetStore().GetItems();
         }

@@ -8,7 +8,7 @@ using App.Messages;
 
 namespace App.Storage
 {
-    public class FileEntryStore : IItemSource<ax>
+    public class FileEntryStore : IItemSource<StairCatalogEntry>
     {
         readonly string filePath;
 
@@ -17,7 +17,7 @@ namespace App.Storage
             this.filePath = filePath;
         }
 
-        public IEnumerable<ax> ReadEntries()
+        public IEnumerable<StairCatalogEntry> ReadEntries()
         {
             // Checking first gives an error message that includes the path.
             if (!File.Exists(filePath))
@@ -37,12 +37,12 @@ namespace App.Storage
                     JsonSerializer serializer = new StoreJsonSerializer();
                     // The list is fully built before the stream is disposed, so callers never
                     // touch a closed stream.
-                    return serializer.Deserialize<List<ax>>(reader);
+                    return serializer.Deserialize<List<StairCatalogEntry>>(reader);
                 }
             }
         }
 
-        IEnumerable<ax> IItemSource<ax>.GetItems()
+        IEnumerable<StairCatalogEntry> IItemSource<StairCatalogEntry>.GetItems()
         {
             return ReadEntries();
         }

@@ -8,6 +8,6 @@ namespace App.Storage
     /// </summary>
     public interface IEntrySource
     {
-        IEnumerable<ax> GetEntries();
+        IEnumerable<StairCatalogEntry> GetEntries();
     }
 }

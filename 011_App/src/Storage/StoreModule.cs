@@ -11,11 +11,11 @@ namespace App.Storage
 
             // Every resolution of this binding shares one FileEntryStore, constructed with A.AppPaths.e
             // as its file path.
-            Bind<IItemSource<a.ax>>().To<FileEntryStore>().InSingletonScope()
+            Bind<IItemSource<a.StairCatalogEntry>>().To<FileEntryStore>().InSingletonScope()
                 .WithConstructorArgument(typeof(string), A.AppPaths.e);
 
             // Resolving this binding succeeds, but any save through it throws.
-            Bind<IListObserver<a.ax>>().To<UnimplementedStore>().InSingletonScope();
+            Bind<IListObserver<a.StairCatalogEntry>>().To<UnimplementedStore>().InSingletonScope();
         }
     }
 }

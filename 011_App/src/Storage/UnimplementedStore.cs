@@ -9,14 +9,14 @@ namespace App.Storage
     /// Save, and the explicit OnChanged implementation that forwards to it, always throw
     /// NotImplementedException.
     /// </summary>
-    class UnimplementedStore: IListObserver<ax>
+    class UnimplementedStore: IListObserver<StairCatalogEntry>
     {
-        public void Save(IEnumerable<ax> entries)
+        public void Save(IEnumerable<StairCatalogEntry> entries)
         {
             throw new NotImplementedException();
         }
 
-        void IListObserver<ax>.OnChanged(IEnumerable<ax> entries)
+        void IListObserver<StairCatalogEntry>.OnChanged(IEnumerable<StairCatalogEntry> entries)
         {
             Save(entries);
         }

@@ -5,7 +5,7 @@ namespace a
     /// IEntrySource. Its members are those of a stairs element (j.ElementHandle), which 057's
     /// model context finds among these entries.
     /// </summary>
-    public class ax : j.ElementHandle
+    public class StairCatalogEntry : j.ElementHandle
     {
     }
 }
