@@ -7,7 +7,7 @@ namespace a
     /// The point a picked 3D object stands for (049's profile extrusion takes
     /// its origin from a picked topology reference, 036's placement command the points of picked objects).
     /// </summary>
-    public static class ai
+    public static class PickedPoint
     {
         /// <summary>A node's point, a referenced vertex's point, a coordinate system's origin; null for any other object.</summary>
         public static BasePoint3D A(Object3D picked)
