@@ -10,7 +10,7 @@ namespace a
     /// What rods are cut against: the planes of the work planes among the objects given, and the faces of the
     /// objects' bodies.
     /// </summary>
-    public static class ag
+    public static class CuttingSurfaces
     {
         public static IEnumerable<BasePlane> A(ModelObject[] objects, Document document)
         {
