@@ -7,7 +7,7 @@ namespace a
     /// Whether a fragment carries the attributes named: all of them (all), or at least one. 013's fragment lookup
     /// takes a fragment carrying a stair's three attributes for a stair's fragment.
     /// </summary>
-    internal static class af
+    internal static class FragmentAttributeCheck
     {
         public static bool A(Fragment3D fragment, string[] names, bool all)
         {
