@@ -1,6 +1,6 @@
 namespace a
 {
-    public static class aY
+    public static class LabelScale
     {
         /// <summary>
         /// The scale labels are measured at: their own size.
