@@ -107,7 +107,7 @@ namespace BendedMetalFavorites
             // The query is disposed and rebuilt for the current model before the radius is
             // recalculated, so Rebuild reads fresh data.
             this.modelQuery.Dispose();
-            this.modelQuery = BZe.A<ModelQuery>(StringTable.Resource12(), new cp[] { new cR<BendModel>(this.favoriteLoader.CurrentModel) });
+            this.modelQuery = BZe.A<ModelQuery>(StringTable.Resource12(), new cp[] { new Bootstrap.TypedConstructorArgument<BendModel>(this.favoriteLoader.CurrentModel) });
             this.CalculateRadius(args);
             this.Rebuild();
         }
@@ -858,7 +858,7 @@ namespace BendedMetalFavorites
         private void BeginPlacement()
         {
             this.CreateEditor();
-            this.modelQuery = BZe.A<ModelQuery>(StringTable.Resource12(), new cp[] { new cR<BendModel>(this.favoriteLoader.CurrentModel) });
+            this.modelQuery = BZe.A<ModelQuery>(StringTable.Resource12(), new cp[] { new Bootstrap.TypedConstructorArgument<BendModel>(this.favoriteLoader.CurrentModel) });
             this.favoriteLoader.CurrentState.A(this.modelQuery.A(this.favoriteLoader.CurrentModel));
             this.editor.Reload();
             this.UpdateAutomenu();

@@ -52,11 +52,11 @@ namespace App.Model.Topology
             // one, and Execute calls only the outer one.
             var innerHandler = _container.A<Names.NX>(
                 SymbolTable.D(),
-                new cp[] { new cR<Names.NX>(null) });
+                new cp[] { new Bootstrap.TypedConstructorArgument<Names.NX>(null) });
 
             return _container.A<Names.NX>(
                 SymbolTable.d(),
-                new cp[] { new cR<Names.NX>(innerHandler) });
+                new cp[] { new Bootstrap.TypedConstructorArgument<Names.NX>(innerHandler) });
         }
     }
 }

@@ -53,15 +53,15 @@ namespace App.Model.Topology
             // given the one before it, and Execute calls only the last.
             var firstResolver = _container.A<Names.Nx>(
                 SymbolTable.b(),
-                new cp[] { new cR<Names.Nx>(null) });
+                new cp[] { new Bootstrap.TypedConstructorArgument<Names.Nx>(null) });
 
             var secondResolver = _container.A<Names.Nx>(
                 SymbolTable.C(),
-                new cp[] { new cR<Names.Nx>(firstResolver) });
+                new cp[] { new Bootstrap.TypedConstructorArgument<Names.Nx>(firstResolver) });
 
             return _container.A<Names.Nx>(
                 SymbolTable.c(),
-                new cp[] { new cR<Names.Nx>(secondResolver) });
+                new cp[] { new Bootstrap.TypedConstructorArgument<Names.Nx>(secondResolver) });
         }
     }
 }
