@@ -76,7 +76,7 @@ namespace App.Options
                 Height = 26.0,
                 IconWidth = 16.0,
                 IconHeight = 16.0,
-                Icon = c.co.A(N.AngleRowImages.bi()),
+                Icon = c.IconProvider.A(N.AngleRowImages.bi()),
                 Command = new A.d(OnRotateClicked, p => true)
             };
             // The angle text and the button share one right-aligned cell next to the picker.
