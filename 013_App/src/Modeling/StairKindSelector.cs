@@ -11,7 +11,7 @@ namespace App.Modeling
         /// <summary>
         /// Контрол выбора схемы сопряжения ступеней.
         /// </summary>
-        private readonly q.qz<Stage> _selector;
+        private readonly q.TextChoiceRow<Stage> _selector;
 
         /// <summary>
         /// True, если событие изменения не должно вызываться.
@@ -85,7 +85,7 @@ namespace App.Modeling
                 new m.mq(Stage.Complete, App.Options.StringResources.TextSeven, App.Options.StringResources.TextSeven)
             };
             // Entries appear left to right in list order: Initial, Active, Complete.
-            _selector = new q.qz<Stage>(data, System.Windows.Controls.Orientation.Horizontal, TFlex.Dialogs.HorizontalAlignment.Left);
+            _selector = new q.TextChoiceRow<Stage>(data, System.Windows.Controls.Orientation.Horizontal, TFlex.Dialogs.HorizontalAlignment.Left);
             _selector.A(OnKindChanged);
         }
 

@@ -9,13 +9,13 @@ namespace q
     /// by the user or by A(T), raises the value-changed event with the choice's value. Unless stretched, the choices
     /// keep their own width at the aligned side of the grid.
     /// </summary>
-    internal sealed class qz<T> where T : struct
+    internal sealed class TextChoiceRow<T> where T : struct
     {
         private readonly SelectControl select;
         private readonly GridControl grid;
         private EventHandler<T> valueChanged;
 
-        public qz(List<m.mq> items, System.Windows.Controls.Orientation orientation, HorizontalAlignment alignment)
+        public TextChoiceRow(List<m.mq> items, System.Windows.Controls.Orientation orientation, HorizontalAlignment alignment)
         {
             select = new SelectControl { Mode = orientation == System.Windows.Controls.Orientation.Horizontal ? SelectControlMode.ToolBar : SelectControlMode.RadioButton, AllowComboBoxMode = false };
             foreach (m.mq item in items)
