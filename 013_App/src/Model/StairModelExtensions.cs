@@ -90,13 +90,13 @@ namespace App.Modeling
 
         public static Parameter a(this HandrailSettings platform) => platform.SecondaryLength;
 
-        public static l.lD B(this HandrailSettings platform) => new l.lD(platform.FrameSettings);
+        public static l.GridPanelVariables B(this HandrailSettings platform) => new l.GridPanelVariables(platform.FrameSettings);
 
         public static App.Options.ParameterModel b(this HandrailSettings platform) => new App.Options.ParameterModel(platform.ProfileSettings);
 
         public static void F(this HandrailSettings platform) => platform.RecalculatePoleCount();
 
-        public static l.lD B(this XmlSettings steps) => new l.lD(steps.Header);
+        public static l.GridPanelVariables B(this XmlSettings steps) => new l.GridPanelVariables(steps.Header);
 
         public static App.Options.ParameterModel a(this XmlSettings steps) => new App.Options.ParameterModel(steps.Body);
 

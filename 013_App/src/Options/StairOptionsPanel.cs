@@ -16,7 +16,7 @@ namespace App.Options
         /// <summary>
         /// Параметры лестницы.
         /// </summary>
-        private l.lD _settings;
+        private l.GridPanelVariables _settings;
 
         /// <summary>
         /// <see langword="True"/>, если  значения устанавливаются через <see cref="UpdateControls"/>.
@@ -212,7 +212,7 @@ namespace App.Options
         /// <summary>
         /// Устанавливает параметры лестницы.
         /// </summary>
-        public void SetSettings(l.lD value)
+        public void SetSettings(l.GridPanelVariables value)
         {
             // Settings must be stored before EnsureTables, which does nothing while _settings is
             // null.
@@ -444,7 +444,7 @@ namespace App.Options
         /// <summary>
         /// Применяет изменение к параметрам и оповещает об изменении.
         /// </summary>
-        private void ApplyChange(System.Action<l.lD> change)
+        private void ApplyChange(System.Action<l.GridPanelVariables> change)
         {
             // Drops toggle events raised while UpdateControls sets states, and clicks made before
             // settings exist.

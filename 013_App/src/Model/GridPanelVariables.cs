@@ -10,11 +10,11 @@ namespace l
     /// 057's version-1 payload also reads them by (BVj..BVM the six sizes, BVm..BVo the five flags), the flags as
     /// BoolFlag (Polarity High is on).
     /// </summary>
-    public class lD
+    public class GridPanelVariables
     {
         private readonly GridVariables grid;
 
-        public lD(GridVariables grid)
+        public GridPanelVariables(GridVariables grid)
         {
             this.grid = grid;
         }
