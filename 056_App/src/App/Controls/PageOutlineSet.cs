@@ -124,7 +124,7 @@ namespace App.Controls
         [NotNull]
         public virtual ContourBuilder ToSelection()
         {
-            ContourBuilder curvilinearCurves = Bt.A();
+            ContourBuilder curvilinearCurves = ContourBuilderFactory.A();
             foreach (var curvilinearCurve in this)
             {
                 curvilinearCurves.A(curvilinearCurve);

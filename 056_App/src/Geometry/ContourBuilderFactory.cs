@@ -1,7 +1,7 @@
 namespace Geometry
 {
     /// <summary>Makes contour builders.</summary>
-    public static class Bt
+    public static class ContourBuilderFactory
     {
         public static ContourBuilder A()
         {
