@@ -14,7 +14,7 @@ namespace Geometry
         /// <param name="value">Цепочка объектов.</param>
         /// <param name="search">Параметры поиска.</param>
         /// <returns>Всегда <see langword="null" />.</returns>
-        public IEnumerable<IdentifiedGroup> Query(LinkChain value, Bz search)
+        public IEnumerable<IdentifiedGroup> Query(LinkChain value, FeatureSearchParameters search)
         {
             // Callers get null, never an empty sequence, and must check for it before enumerating.
             return null;

@@ -3,7 +3,7 @@ namespace Geometry
     /// <summary>
     /// Search parameters of FeatureQuery.Query; the query reads none of them.
     /// </summary>
-    public class Bz
+    public class FeatureSearchParameters
     {
     }
 }
