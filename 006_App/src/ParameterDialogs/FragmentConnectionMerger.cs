@@ -9,7 +9,7 @@ namespace ParameterDialogs
     /// already in the list takes that entry's place (the later builder's value wins, as it would when the values are
     /// written into the fragment in order), any other is appended.
     /// </summary>
-    internal static class HQ
+    internal static class FragmentConnectionMerger
     {
         public static void A(List<FragmentConnection> target, List<FragmentConnection> values)
         {
