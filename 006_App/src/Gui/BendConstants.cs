@@ -274,7 +274,7 @@ namespace Gui
 
         /// <summary>
         /// The holder code an align choice stands for (the dialog's glass-holder list, its item text the choice's name): the
-        /// code the bend builder reads back into that align mode (BendLineBuilder.6: aeb B, 273 C, 600 D, 763 E, 482 F, 762 G,
+        /// code the bend builder reads back into that align mode (BendLineBuilder.Settings: aeb B, 273 C, 600 D, 763 E, 482 F, 762 G,
         /// 764 H); an unknown text gives an empty code.
         /// </summary>
         public static string ParseAlignValue(string text)

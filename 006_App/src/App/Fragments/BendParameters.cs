@@ -518,7 +518,7 @@ namespace App.Fragments
     
         // The fields the railing code uses under these names: the profile and setup groups (cMC, cMc) and
         // the capacity (clw).
-        // The readable names the bend builder's offset reads (the same sums BendLineBuilder.7's ComputeOffset
+        // The readable names the bend builder's offset reads (the same sums BendLineBuilder.InfillCounts's ComputeOffset
         // takes: the height A() less the two stored offsets b()/c(); the setup's linked profile as the frame, whose width
         // the spigot case takes; the profile group's links as the flange); the code as the type name (tested with the
         // two catalogue names as the connector builder tests j()); the category as the mode the builders gate on.
@@ -598,7 +598,7 @@ namespace App.Fragments
         // number the angle settings read (RailProfileNames: the key the direction, the number the angle).
         public Tint Connector => setup;
         // Its glass-holder choice (AlignMode) keeps the holder's code, its corner-connection choice (DirectionKind) the
-        // description and, by the direction's value, the title, as the bend builder reads the three back (BendLineBuilder.6:
+        // description and, by the direction's value, the title, as the bend builder reads the three back (BendLineBuilder.Settings:
         // the code gives the align mode; the description ael the title aeh and the first direction, else aeI and the second).
         public void SetAlignValue(string code) => SetCode(code);
         public void SetDirectionText(string text) => SetDescription(text);
