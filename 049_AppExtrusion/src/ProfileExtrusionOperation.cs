@@ -732,7 +732,7 @@ namespace App.Extrusion
                     else if (pointReference is TFlex.Model.Model3D.Node3D)
                         Origin = (pointReference as TFlex.Model.Model3D.Node3D).Geometry.Point;
                     else if (pointReference is TFlex.Model.Model3D.TopolReference)
-                        Origin = a.PickedPoint.A((TFlex.Model.Model3D.Object3D)(pointReference as TFlex.Model.Model3D.TopolReference));
+                        Origin = a.PickedPoint.Get((TFlex.Model.Model3D.Object3D)(pointReference as TFlex.Model.Model3D.TopolReference));
                 }
                 else if (primaryLcs != null)
                     Origin = primaryLcs.Geometry.Origin;

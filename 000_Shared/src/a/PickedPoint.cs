@@ -10,7 +10,7 @@ namespace a
     public static class PickedPoint
     {
         /// <summary>A node's point, a referenced vertex's point, a coordinate system's origin; null for any other object.</summary>
-        public static BasePoint3D A(Object3D picked)
+        public static BasePoint3D Get(Object3D picked)
         {
             switch (picked)
             {

@@ -875,7 +875,7 @@ internal class BendedMetalFavoriteEditor : ParameterDialogs.FavoriteEditorBase<B
     public ModelPoint3D GetStartPoint()
     {
         var obj = this.GetFirstRowObject() as Object3D;
-        var basePoint = (obj is null ? null : global::a.PickedPoint.A(obj));
+        var basePoint = (obj is null ? null : global::a.PickedPoint.Get(obj));
         return basePoint as ModelPoint3D;
     }
 
@@ -885,7 +885,7 @@ internal class BendedMetalFavoriteEditor : ParameterDialogs.FavoriteEditorBase<B
     public ModelPoint3D GetEndPoint()
     {
         var obj = this.GetSecondRowObject() as Object3D;
-        var basePoint = (obj is null ? null : global::a.PickedPoint.A(obj));
+        var basePoint = (obj is null ? null : global::a.PickedPoint.Get(obj));
         return basePoint as ModelPoint3D;
     }
 
@@ -895,7 +895,7 @@ internal class BendedMetalFavoriteEditor : ParameterDialogs.FavoriteEditorBase<B
     public ModelPoint3D GetCenterPoint()
     {
         var obj = this.GetThirdRowObject() as Object3D;
-        var basePoint = (obj is null ? null : global::a.PickedPoint.A(obj));
+        var basePoint = (obj is null ? null : global::a.PickedPoint.Get(obj));
         return basePoint as ModelPoint3D;
     }
 

@@ -577,7 +577,7 @@ namespace BendedMetalFavorites
                 {
                     // Each point is checked together with the two points already held before it is
                     // stored; a rejected pick adds an error and the step stays unchanged.
-                    FixMode mode = this.CheckPoints(PickedPoint.A(selectedObject), this.editor.GetEndPoint(), this.editor.GetCenterPoint());
+                    FixMode mode = this.CheckPoints(PickedPoint.Get(selectedObject), this.editor.GetEndPoint(), this.editor.GetCenterPoint());
                     if (mode == FixMode.Unset)
                     {
                         this.editor.A(selectedObject);
@@ -591,7 +591,7 @@ namespace BendedMetalFavorites
                 }
                 else if (this.favoriteLoader.Settings == PlacementStep.EndPoint)
                 {
-                    FixMode mode2 = this.CheckPoints(this.editor.GetStartPoint(), PickedPoint.A(selectedObject), this.editor.GetCenterPoint());
+                    FixMode mode2 = this.CheckPoints(this.editor.GetStartPoint(), PickedPoint.Get(selectedObject), this.editor.GetCenterPoint());
                     if (mode2 == FixMode.Unset)
                     {
                         this.editor.B(selectedObject);
@@ -605,7 +605,7 @@ namespace BendedMetalFavorites
                 }
                 else if (this.favoriteLoader.Settings == PlacementStep.ThirdPoint)
                 {
-                    FixMode mode3 = this.CheckPoints(this.editor.GetStartPoint(), this.editor.GetEndPoint(), PickedPoint.A(selectedObject));
+                    FixMode mode3 = this.CheckPoints(this.editor.GetStartPoint(), this.editor.GetEndPoint(), PickedPoint.Get(selectedObject));
                     if (mode3 == FixMode.Unset)
                     {
                         this.editor.C(selectedObject);
