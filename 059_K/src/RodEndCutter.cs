@@ -16,8 +16,8 @@ namespace K
             // planes and faces below are collected from every rod, not just the one being cut.
             var items = (rods as Rod[]) ?? rods.ToArray();
             var objects = items.Select(item => item.C()).ToArray();
-            var planes = global::a.CuttingSurfaces.A(objects, document).ToArray();
-            var faces = global::a.CuttingSurfaces.A(objects).ToArray();
+            var planes = global::a.CuttingSurfaces.Planes(objects, document).ToArray();
+            var faces = global::a.CuttingSurfaces.Faces(objects).ToArray();
             foreach (var item in items)
             {
                 A(item, planes, distance, faces, flag);

@@ -27,7 +27,7 @@ namespace SteelPlugin.Tests.Rods
             var planes = new[] { -10.0, 95.0, 300.0 }.Select(x => new Workplane(document) { Geometry = { Plane = new ModelPlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0)) } }).ToArray();
             Rod rod = Rod(0, 0, 100, 0);
 
-            RodEndCutter.A(rod, a.CuttingSurfaces.A(planes, document), 2, a.CuttingSurfaces.A(planes), false);
+            RodEndCutter.A(rod, a.CuttingSurfaces.Planes(planes, document), 2, a.CuttingSurfaces.Faces(planes), false);
 
             Assert.Equal(new[] { -10.0, 95.0 }, rod.Cuts.Select(c => c.Point.X));
             Assert.Equal(Ge.A, rod.Cuts[0].End);

@@ -126,7 +126,7 @@ namespace SteelPlugin.Tests.StraightBeam
                 Assert.Same(beam, item.C());
 
                 // past the window: the plane picked into its list, and the recalculation its list's event makes
-                var planes = a.CuttingSurfaces.A(new ModelObject[] { plane }, document).ToList();
+                var planes = a.CuttingSurfaces.Planes(new ModelObject[] { plane }, document).ToList();
                 item.ApplyResult(item.Construct(planes, 0, G.Ge.Both), 0);
                 document.ApplyChanges();
 

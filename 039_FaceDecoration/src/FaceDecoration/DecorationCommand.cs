@@ -477,8 +477,8 @@ namespace FaceDecoration
             // The panel value is scaled by the document unit scale; with a scale of 0.001, a value
             // of 5 gives an offset of 0.005.
             double offset = ValueBinder.GetValue(this.selectionList.GetParameter()) * new UnitConverter(base.GetDocument()).Scale;
-            List<BasePlane> planes = global::a.CuttingSurfaces.A(objects.ToArray(), base.GetDocument()).ToList<BasePlane>();
-            List<BaseFace> faces = global::a.CuttingSurfaces.A(objects.ToArray()).ToList<BaseFace>();
+            List<BasePlane> planes = global::a.CuttingSurfaces.Planes(objects.ToArray(), base.GetDocument()).ToList<BasePlane>();
+            List<BaseFace> faces = global::a.CuttingSurfaces.Faces(objects.ToArray()).ToList<BaseFace>();
             foreach (ParameterItem item in ((ParameterModel)this.selectionList).GetItems())
             {
                 if (item.GetFeatureKind() == FeatureKind.EntireSolid)

@@ -12,12 +12,12 @@ namespace a
     /// </summary>
     public static class CuttingSurfaces
     {
-        public static IEnumerable<BasePlane> A(ModelObject[] objects, Document document)
+        public static IEnumerable<BasePlane> Planes(ModelObject[] objects, Document document)
         {
             return objects.OfType<Workplane>().Select(w => w.Geometry.Plane).Where(p => p != null);
         }
 
-        public static IEnumerable<BaseFace> A(ModelObject[] objects)
+        public static IEnumerable<BaseFace> Faces(ModelObject[] objects)
         {
             foreach (ThickenExtrusion extrusion in objects.OfType<ThickenExtrusion>())
             {
