@@ -9,7 +9,7 @@ namespace a
     /// </summary>
     internal static class FragmentAttributeCheck
     {
-        public static bool A(Fragment3D fragment, string[] names, bool all)
+        public static bool HasAttributes(Fragment3D fragment, string[] names, bool all)
         {
             if (fragment == null || names == null || names.Length == 0)
                 return false;

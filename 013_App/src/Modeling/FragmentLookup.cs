@@ -57,7 +57,7 @@ namespace App.Modeling
                 return Guid.TryParse(modelAttributes.GetTextAttribute(Stairs.Resources.StringTable.LazyString180()), out var id) && id == SpiralStairFragmentMark.Bqu;
             }
 
-            return FragmentAttributeCheck.A(fragment, new string[] { StringTable.GetString78(), StringTable.GetString79(), StringTable.GetString80() }, true);
+            return FragmentAttributeCheck.HasAttributes(fragment, new string[] { StringTable.GetString78(), StringTable.GetString79(), StringTable.GetString80() }, true);
         }
     }
 }
