@@ -211,7 +211,7 @@ namespace RodConnections {
         /// IsSupportedFile for variation entries.
         /// </summary>
         protected static readonly List<string> SupportedFilePaths = (from t in SupportedTypes
-                                                    select global::a.ProfileVariationPaths.a(t)
+                                                    select global::a.ProfileVariationPaths.GetPath(t)
                                                    ).ToList();
     }
 }
