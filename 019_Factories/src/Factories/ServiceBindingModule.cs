@@ -131,7 +131,7 @@ namespace Factories
                 double angle = addition.Value;
                 while (angle < 0) angle += 360;
                 UnitConverter uc = new UnitConverter(document);
-                Rectangle rulerRectangle = ruler.GetRotatedBounds(angle, global::a.LabelScale.G());
+                Rectangle rulerRectangle = ruler.GetRotatedBounds(angle, global::a.LabelScale.Get());
                 global::Geometry.Point2D offset = new global::Geometry.Point2D(point.X, point.Y);
                 // Rotates the picked point by the negative angle about the origin, so its first
                 // coordinate lies along the rod direction. Both coordinates are then scaled into

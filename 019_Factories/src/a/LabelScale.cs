@@ -5,6 +5,6 @@ namespace a
         /// <summary>
         /// The scale labels are measured at: their own size.
         /// </summary>
-        public static double G() => 1.0;
+        public static double Get() => 1.0;
     }
 }
