@@ -220,7 +220,7 @@ namespace Fragments
 
 		private ContourBuilder ToOutlineGroup(PageOutlineSet outlines)
 		{
-			ContourBuilder by = ContourBuilderFactory.A();
+			ContourBuilder by = ContourBuilderFactory.Create();
 			by.a();
 			foreach (Outline outline in outlines)
 			{
@@ -238,7 +238,7 @@ namespace Fragments
 		/// </summary>
 		private ContourBuilder BuildLinearDimensions(IList<Outline> outlines)
 		{
-			ContourBuilder by = ContourBuilderFactory.A();
+			ContourBuilder by = ContourBuilderFactory.Create();
 			by.a();
 			List<Outline> list = new List<Outline>();
 			foreach (Outline outline in outlines)

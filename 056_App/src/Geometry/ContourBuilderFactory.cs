@@ -3,7 +3,7 @@ namespace Geometry
     /// <summary>Makes contour builders.</summary>
     public static class ContourBuilderFactory
     {
-        public static ContourBuilder A()
+        public static ContourBuilder Create()
         {
             return new ContourBuilder();
         }

@@ -124,7 +124,7 @@ namespace App.Controls
         [NotNull]
         public virtual ContourBuilder ToSelection()
         {
-            ContourBuilder curvilinearCurves = ContourBuilderFactory.A();
+            ContourBuilder curvilinearCurves = ContourBuilderFactory.Create();
             foreach (var curvilinearCurve in this)
             {
                 curvilinearCurves.A(curvilinearCurve);
