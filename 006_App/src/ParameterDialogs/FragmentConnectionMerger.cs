@@ -11,7 +11,7 @@ namespace ParameterDialogs
     /// </summary>
     internal static class FragmentConnectionMerger
     {
-        public static void A(List<FragmentConnection> target, List<FragmentConnection> values)
+        public static void Merge(List<FragmentConnection> target, List<FragmentConnection> values)
         {
             if (target == null || values == null)
                 return;

@@ -1813,17 +1813,17 @@ namespace ParameterDialogs
             _enMulti.Add(im11);
 
             List<FragmentConnection> params2AddItem1 = FragmentBuilder.A(current.Markers().GetParameters(), current.Core().GetSettings());
-            FragmentConnectionMerger.A(_enMulti, params2AddItem1);
+            FragmentConnectionMerger.Merge(_enMulti, params2AddItem1);
             params2AddItem1.Clear();
 
             List<FragmentConnection> params2AddItem2a = CreateParameters(current.Frame, current.Graphics, current.Core().GetSettings().GetTint().cMT);
-            FragmentConnectionMerger.A(_enMulti, params2AddItem2a);
+            FragmentConnectionMerger.Merge(_enMulti, params2AddItem2a);
             params2AddItem2a.Clear();
             List<FragmentConnection> params2AddItem2b = FragmentBuilder.A(current.Core().GetSettings(), true, false, StringTable.GetString0());
-            FragmentConnectionMerger.A(_enMulti, params2AddItem2b);
+            FragmentConnectionMerger.Merge(_enMulti, params2AddItem2b);
             params2AddItem2b.Clear();
             List<FragmentConnection> params2AddItem2 = FragmentBuilder.A(current, prev, next);
-            FragmentConnectionMerger.A(_enMulti, params2AddItem2);
+            FragmentConnectionMerger.Merge(_enMulti, params2AddItem2);
             params2AddItem2.Clear();
         }
         internal static List<FragmentConnection> CreateParameters(ModelDocument mat, DialogOptions pf, ParameterValue jx)
