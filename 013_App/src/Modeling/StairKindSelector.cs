@@ -31,7 +31,7 @@ namespace App.Modeling
         /// Контрол.
         /// </summary>
         public TFlex.Dialogs.GridControl GetGrid() => 
-            _selector.A();
+            _selector.GetControl();
 
         #endregion
 
@@ -86,7 +86,7 @@ namespace App.Modeling
             };
             // Entries appear left to right in list order: Initial, Active, Complete.
             _selector = new q.TextChoiceRow<Stage>(data, System.Windows.Controls.Orientation.Horizontal, TFlex.Dialogs.HorizontalAlignment.Left);
-            _selector.A(OnKindChanged);
+            _selector.AddValueChanged(OnKindChanged);
         }
 
         #endregion
@@ -101,7 +101,7 @@ namespace App.Modeling
             // The flag covers only the selector update. A change event raised synchronously inside
             // that call is dropped when silent is true; the flag is then cleared.
             _isSilent = silent;
-            _selector.A(value);
+            _selector.Select(value);
             _isSilent = false;
         }
 

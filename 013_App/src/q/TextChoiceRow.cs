@@ -6,7 +6,7 @@ namespace q
 {
     /// <summary>
     /// A row (or column) of text choices over the values of T: choosing one,
-    /// by the user or by A(T), raises the value-changed event with the choice's value. Unless stretched, the choices
+    /// by the user or by Select(T), raises the value-changed event with the choice's value. Unless stretched, the choices
     /// keep their own width at the aligned side of the grid.
     /// </summary>
     internal sealed class TextChoiceRow<T> where T : struct
@@ -37,12 +37,12 @@ namespace q
             }
         }
 
-        public GridControl A() => grid;
+        public GridControl GetControl() => grid;
 
-        public void A(EventHandler<T> handler) => valueChanged += handler;
+        public void AddValueChanged(EventHandler<T> handler) => valueChanged += handler;
 
         /// <summary>Selects the choice of the value; a value with no choice clears the selection.</summary>
-        public void A(T value)
+        public void Select(T value)
         {
             int index = 0;
             foreach (SelectControlItem item in select.Items)
