@@ -32,7 +32,7 @@ namespace App.Requests
 
         private readonly Gd pointsKind;
 
-        private readonly GE plateOrintation;
+        private readonly PlateOrientation plateOrintation;
 
         /// <summary>
         /// Settable through IsReversed after construction.
@@ -65,9 +65,9 @@ namespace App.Requests
         /// <param name="pointsLCS"> Точки lcs. </param>
         /// <param name="direction"> Направление. </param>
         /// <param name="plateType"> <see cref="Gd"/> тип точек. </param>
-        /// <param name="plateOrintation"> <see cref="GE"/> - режим точек. </param>
+        /// <param name="plateOrintation"> <see cref="PlateOrientation"/> - режим точек. </param>
         /// <param name="step"> Шаг. </param>
-        public PointsRequestBase(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, BaseDirection direction, Gd plateType, GE plateOrintation, Parameter step) : base(documentForReferences, variableManager)
+        public PointsRequestBase(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, BaseDirection direction, Gd plateType, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager)
         {
             // Only the document and the variable manager are null-checked, by the base class, so
             // everything else here may be null.
@@ -119,7 +119,7 @@ namespace App.Requests
         /// <value>
         /// The mode of the points.
         /// </value>
-        public GE PointsMode => this.plateOrintation;
+        public PlateOrientation PointsMode => this.plateOrintation;
 
         /// <summary>
         /// Gets or sets a value indicating whether this instance is reversed.

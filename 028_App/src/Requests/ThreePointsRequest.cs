@@ -40,7 +40,7 @@ namespace App.Requests
         /// <param name="third">The third.</param>
         /// <param name="variableManager">The variable manager.</param>
         /// <param name="step">The step.</param>
-        public ThreePointsRequest(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS lcsPoints, ModelPoint3D first, ModelPoint3D second, ModelPoint3D third, BaseDirection direction, GE plateOrintation, Parameter step) : base(documentForReferences, variableManager, lcsPoints, direction, Gd._00, plateOrintation, step)
+        public ThreePointsRequest(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS lcsPoints, ModelPoint3D first, ModelPoint3D second, ModelPoint3D third, BaseDirection direction, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager, lcsPoints, direction, Gd._00, plateOrintation, step)
         {
             // The base call fixes PointsKind to Gd._00; it is the three-point builder overload
             // that matches this kind.

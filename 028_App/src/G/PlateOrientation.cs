@@ -4,7 +4,7 @@ namespace G
     /// The orientation of the plates of a points request. Named by 028's requests, which only carry
     /// it; it has no members.
     /// </summary>
-    public class GE
+    public class PlateOrientation
     {
     }
 }
