@@ -32,9 +32,9 @@ namespace SteelPlugin.Tests.Pipeline
             DisplayOptions ICorrotubeResult.a() => Options;
             public JE A(D.RequestDataContext data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled) => null;
             public G.GP A(Document document, Path3D path, D.RequestDataContext data, BaseDirection direction, Parameter parameter, G.Gh resultMode, bool allowReuse) => null;
-            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, BasePoint3D p, G.Gd k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
-            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, BasePoint3D p, G.Gd k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
-            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, ModelPoint3D t, BasePoint3D p, G.Gd k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
+            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, BasePoint3D p, G.PointsRequestKind k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
+            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, BasePoint3D p, G.PointsRequestKind k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
+            public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, ModelPoint3D t, BasePoint3D p, G.PointsRequestKind k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
             public f.BuiltFragment A(Document document, i.ModelTarget target, FragmentSize size, ModelObject second) => null;
             public f.BuiltFragment A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject q, ModelObject f, ModelObject g) => null;
             public f.BuiltFragment A(Document d, i.ModelTarget t, ModelObject p, ModelObject s, ModelObject f, ModelObject g) => null;

@@ -10,10 +10,10 @@ namespace K
     /// </summary>
     public interface IPlatesBuilder
     {
-        J.CreatedPlates A(Document document, D.RequestDataContext data, PointsLCS lcs, BaseDirection direction, BasePoint3D basePoint, Gd kind, PlateOrientation mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
+        J.CreatedPlates A(Document document, D.RequestDataContext data, PointsLCS lcs, BaseDirection direction, BasePoint3D basePoint, PointsRequestKind kind, PlateOrientation mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
 
-        J.CreatedPlates A(Document document, D.RequestDataContext data, PointsLCS lcs, BaseDirection direction, ModelPoint3D first, ModelPoint3D second, BasePoint3D basePoint, Gd kind, PlateOrientation mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
+        J.CreatedPlates A(Document document, D.RequestDataContext data, PointsLCS lcs, BaseDirection direction, ModelPoint3D first, ModelPoint3D second, BasePoint3D basePoint, PointsRequestKind kind, PlateOrientation mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
 
-        J.CreatedPlates A(Document document, D.RequestDataContext data, PointsLCS lcs, BaseDirection direction, ModelPoint3D first, ModelPoint3D second, ModelPoint3D third, BasePoint3D basePoint, Gd kind, PlateOrientation mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
+        J.CreatedPlates A(Document document, D.RequestDataContext data, PointsLCS lcs, BaseDirection direction, ModelPoint3D first, ModelPoint3D second, ModelPoint3D third, BasePoint3D basePoint, PointsRequestKind kind, PlateOrientation mode, bool reversed, Parameter length, Parameter offset, Parameter angle, bool closed);
     }
 }

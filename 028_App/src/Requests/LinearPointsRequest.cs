@@ -23,7 +23,7 @@ namespace App.Requests
         /// <param name="direction">The direction.</param>
         /// <param name="plateOrintation">The plate orintation.</param>
         /// <param name="step">The step.</param>
-        public LinearPointsRequest(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, BaseDirection direction, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager, pointsLCS, direction, Gd._10, plateOrintation, step)
+        public LinearPointsRequest(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, BaseDirection direction, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager, pointsLCS, direction, PointsRequestKind._10, plateOrintation, step)
         {
         }
         #endregion

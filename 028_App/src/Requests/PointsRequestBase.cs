@@ -30,7 +30,7 @@ namespace App.Requests
         /// </summary>
         private BasePoint3D insertionPoint;
 
-        private readonly Gd pointsKind;
+        private readonly PointsRequestKind pointsKind;
 
         private readonly PlateOrientation plateOrintation;
 
@@ -64,10 +64,10 @@ namespace App.Requests
         /// <param name="variableManager"> Менеджер переменных. </param>
         /// <param name="pointsLCS"> Точки lcs. </param>
         /// <param name="direction"> Направление. </param>
-        /// <param name="plateType"> <see cref="Gd"/> тип точек. </param>
+        /// <param name="plateType"> <see cref="PointsRequestKind"/> тип точек. </param>
         /// <param name="plateOrintation"> <see cref="PlateOrientation"/> - режим точек. </param>
         /// <param name="step"> Шаг. </param>
-        public PointsRequestBase(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, BaseDirection direction, Gd plateType, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager)
+        public PointsRequestBase(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, BaseDirection direction, PointsRequestKind plateType, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager)
         {
             // Only the document and the variable manager are null-checked, by the base class, so
             // everything else here may be null.
@@ -111,7 +111,7 @@ namespace App.Requests
         /// <value>
         /// The kind of the points.
         /// </value>
-        public Gd PointsKind => this.pointsKind;
+        public PointsRequestKind PointsKind => this.pointsKind;
 
         /// <summary>
         /// Gets the mode of the points.

@@ -40,9 +40,9 @@ namespace App.Requests
         /// <param name="third">The third.</param>
         /// <param name="variableManager">The variable manager.</param>
         /// <param name="step">The step.</param>
-        public ThreePointsRequest(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS lcsPoints, ModelPoint3D first, ModelPoint3D second, ModelPoint3D third, BaseDirection direction, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager, lcsPoints, direction, Gd._00, plateOrintation, step)
+        public ThreePointsRequest(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS lcsPoints, ModelPoint3D first, ModelPoint3D second, ModelPoint3D third, BaseDirection direction, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager, lcsPoints, direction, PointsRequestKind._00, plateOrintation, step)
         {
-            // The base call fixes PointsKind to Gd._00; it is the three-point builder overload
+            // The base call fixes PointsKind to PointsRequestKind._00; it is the three-point builder overload
             // that matches this kind.
             this.first = first;
             this.second = second;

@@ -36,9 +36,9 @@ namespace App.Requests
         /// <param name="direction"> Направление. </param>
         /// <param name="plateOrintation"> <see cref="PlateOrientation"/> - ориентация пластины. </param>
         /// <param name="step"> Шаг. </param>
-        public TwoPointsRequest(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, ModelPoint3D first, ModelPoint3D second, BaseDirection direction, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager, pointsLCS, direction, Gd._01, plateOrintation, step)
+        public TwoPointsRequest(Document documentForReferences, D.RequestDataContext variableManager, PointsLCS pointsLCS, ModelPoint3D first, ModelPoint3D second, BaseDirection direction, PlateOrientation plateOrintation, Parameter step) : base(documentForReferences, variableManager, pointsLCS, direction, PointsRequestKind._01, plateOrintation, step)
         {
-            // The base call fixes PointsKind to Gd._01, which pairs this request with the
+            // The base call fixes PointsKind to PointsRequestKind._01, which pairs this request with the
             // two-point builder overload.
             this.first = first;
             this.second = second;

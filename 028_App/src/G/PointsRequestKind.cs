@@ -3,7 +3,7 @@ namespace G
     /// <summary>
     /// The kind of a points request (which builder overload serves it).
     /// </summary>
-    public enum Gd
+    public enum PointsRequestKind
     {
         _00,
         _01,
