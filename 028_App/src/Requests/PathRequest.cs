@@ -49,7 +49,7 @@ namespace App.Requests
         /// <summary>
         /// Режим результата.
         /// </summary>
-        public Gh ResultMode { get; set; } = Gh._01;
+        public PathResultMode ResultMode { get; set; } = PathResultMode._01;
 
         /// <summary>
         /// Разрешает повторное использование.

@@ -3,7 +3,7 @@ namespace G
     /// <summary>
     /// What a path request gives back.
     /// </summary>
-    public enum Gh
+    public enum PathResultMode
     {
         _01
     }
