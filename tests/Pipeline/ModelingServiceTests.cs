@@ -31,7 +31,7 @@ namespace SteelPlugin.Tests.Pipeline
             ViewModel ICorrotubeResult.A() => View;
             DisplayOptions ICorrotubeResult.a() => Options;
             public JE A(D.RequestDataContext data, Document document, LCS lcs, string name, BasePoint3D basePoint, bool enabled) => null;
-            public G.GP A(Document document, Path3D path, D.RequestDataContext data, BaseDirection direction, Parameter parameter, G.PathResultMode resultMode, bool allowReuse) => null;
+            public G.CreatedParts A(Document document, Path3D path, D.RequestDataContext data, BaseDirection direction, Parameter parameter, G.PathResultMode resultMode, bool allowReuse) => null;
             public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, BasePoint3D p, G.PointsRequestKind k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
             public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, BasePoint3D p, G.PointsRequestKind k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;
             public CreatedPlates A(Document d, D.RequestDataContext data, PointsLCS l, BaseDirection r, ModelPoint3D f, ModelPoint3D s, ModelPoint3D t, BasePoint3D p, G.PointsRequestKind k, G.PlateOrientation m, bool v, Parameter a, Parameter b, Parameter c, bool e) => null;

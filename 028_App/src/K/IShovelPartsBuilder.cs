@@ -9,6 +9,6 @@ namespace K
     /// </summary>
     public interface IShovelPartsBuilder
     {
-        G.GP A(Document document, Path3D path, D.RequestDataContext data, BaseDirection direction, Parameter parameter, G.PathResultMode resultMode, bool allowReuse);
+        G.CreatedParts A(Document document, Path3D path, D.RequestDataContext data, BaseDirection direction, Parameter parameter, G.PathResultMode resultMode, bool allowReuse);
     }
 }

@@ -11,7 +11,7 @@ namespace App.Pipeline
         /// Holds the shovel-parts builder result and may be null, since Convert(PathRequest) wraps
         /// a null result too.
         /// </summary>
-        private readonly G.GP createdParts;
+        private readonly G.CreatedParts createdParts;
 
         #endregion
 
@@ -21,7 +21,7 @@ namespace App.Pipeline
         /// Initializes a new instance of the <see cref="GeometryResultHolder"/> class.
         /// </summary>
         /// <param name="createdParts">The created parts.</param>
-        public GeometryResultHolder(G.GP createdParts)
+        public GeometryResultHolder(G.CreatedParts createdParts)
         {
             this.createdParts = createdParts;
         }
@@ -34,7 +34,7 @@ namespace App.Pipeline
         /// Созданные детали.
         /// </summary>
         /// <returns></returns>
-        public G.GP Geometry()
+        public G.CreatedParts Geometry()
         {
             return this.createdParts;
         }
