@@ -28,8 +28,8 @@ namespace K
             var planeArray = planes.ToArray();
             // Both end cuts are computed before either is applied, so the end cut is found against
             // the rod as it stood before the start cut.
-            var startCut = rod.A(planeArray, distance, Ge.A);
-            var endCut = rod.A(planeArray, distance, Ge.B);
+            var startCut = rod.A(planeArray, distance, RodEnd.A);
+            var endCut = rod.A(planeArray, distance, RodEnd.B);
             if (startCut != null)
             {
                 rod.A(false);
@@ -58,13 +58,13 @@ namespace K
                 RodCut secondCut;
                 if (alternate)
                 {
-                    firstCut = first.A(joint.c(), Ge.c, distance, joint.E());
-                    secondCut = second.A(joint.c(), Ge.c, distance, joint.E());
+                    firstCut = first.A(joint.c(), RodEnd.c, distance, joint.E());
+                    secondCut = second.A(joint.c(), RodEnd.c, distance, joint.E());
                 }
                 else
                 {
-                    firstCut = first.A(joint.A(), Ge.c, distance, joint.E());
-                    secondCut = second.A(joint.A(), Ge.c, distance, joint.E());
+                    firstCut = first.A(joint.A(), RodEnd.c, distance, joint.E());
+                    secondCut = second.A(joint.A(), RodEnd.c, distance, joint.E());
                 }
                 first.A(firstCut, distance);
                 second.A(secondCut, distance);

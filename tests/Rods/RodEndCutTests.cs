@@ -30,8 +30,8 @@ namespace SteelPlugin.Tests.Rods
             RodEndCutter.A(rod, a.CuttingSurfaces.Planes(planes, document), 2, a.CuttingSurfaces.Faces(planes), false);
 
             Assert.Equal(new[] { -10.0, 95.0 }, rod.Cuts.Select(c => c.Point.X));
-            Assert.Equal(Ge.A, rod.Cuts[0].End);
-            Assert.Equal(Ge.B, rod.Cuts[1].End);
+            Assert.Equal(RodEnd.A, rod.Cuts[0].End);
+            Assert.Equal(RodEnd.B, rod.Cuts[1].End);
             Assert.All(rod.Cuts, c => Assert.Equal(2, c.Distance));
         }
 
@@ -45,8 +45,8 @@ namespace SteelPlugin.Tests.Rods
             RodEndCutter.A(first, parallel, 0);
 
             RodCut a = Assert.Single(first.Cuts), b = Assert.Single(second.Cuts);
-            Assert.Equal(Ge.B, a.End);
-            Assert.Equal(Ge.A, b.End);
+            Assert.Equal(RodEnd.B, a.End);
+            Assert.Equal(RodEnd.A, b.End);
             Assert.Equal(100, a.Point.X, 9);
             Assert.Equal(0, a.Point.Y, 9);
             // from the joint the first keeps its arm along -X, the second its arm along +Y: the mitre halving their angle

@@ -127,7 +127,7 @@ namespace SteelPlugin.Tests.StraightBeam
 
                 // past the window: the plane picked into its list, and the recalculation its list's event makes
                 var planes = a.CuttingSurfaces.Planes(new ModelObject[] { plane }, document).ToList();
-                item.ApplyResult(item.Construct(planes, 0, G.Ge.Both), 0);
+                item.ApplyResult(item.Construct(planes, 0, G.RodEnd.Both), 0);
                 document.ApplyChanges();
 
                 // the beam's end is cut at the plane, the part beyond it removed

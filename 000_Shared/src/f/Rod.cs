@@ -37,9 +37,9 @@ namespace f
         /// The cut of that end against the plane the axis meets nearest to it, within half the rod's
         /// length of it (so each end takes its own plane); null when no plane is met there.
         /// </summary>
-        public RodCut A(BasePlane[] planes, double distance, Ge end)
+        public RodCut A(BasePlane[] planes, double distance, RodEnd end)
         {
-            BasePoint3D endPoint = end == Ge.B ? End : Start;
+            BasePoint3D endPoint = end == RodEnd.B ? End : Start;
             double reach = Start.Distance(End) / 2;
             BasePlane nearest = null;
             BasePoint3D nearestPoint = null;
@@ -56,15 +56,15 @@ namespace f
         }
 
         /// <summary>
-        /// The cut of the end nearest the point (for Ge.c and Ge.G), or of the given end, against the
+        /// The cut of the end nearest the point (for RodEnd.c and RodEnd.G), or of the given end, against the
         /// plane; null without a plane.
         /// </summary>
-        public RodCut A(BasePlane plane, Ge end, double distance, BasePoint3D point)
+        public RodCut A(BasePlane plane, RodEnd end, double distance, BasePoint3D point)
         {
             if (plane == null)
                 return null;
-            if ((end == Ge.c || end == Ge.G) && point != null)
-                end = point.Distance(Start) <= point.Distance(End) ? Ge.A : Ge.B;
+            if ((end == RodEnd.c || end == RodEnd.G) && point != null)
+                end = point.Distance(Start) <= point.Distance(End) ? RodEnd.A : RodEnd.B;
             return new RodCut(plane, end, distance, plane.LineIntersection(Axis) ?? point);
         }
 
@@ -122,13 +122,13 @@ namespace f
         /// The cut against the planes: of the given end, or (Both) of whichever end a plane is met nearest to; null when
         /// no plane is met near an end.
         /// </summary>
-        public RodCut Construct(IEnumerable<BasePlane> planes, double distance, Ge mode)
+        public RodCut Construct(IEnumerable<BasePlane> planes, double distance, RodEnd mode)
         {
             var array = System.Linq.Enumerable.ToArray(planes);
-            if (mode != Ge.Both)
+            if (mode != RodEnd.Both)
                 return A(array, distance, mode);
-            RodCut start = A(array, distance, Ge.A);
-            RodCut end = A(array, distance, Ge.B);
+            RodCut start = A(array, distance, RodEnd.A);
+            RodCut end = A(array, distance, RodEnd.B);
             if (start == null || end == null)
                 return start ?? end;
             return start.Point.Distance(Start) <= end.Point.Distance(End) ? start : end;

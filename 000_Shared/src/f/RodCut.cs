@@ -9,7 +9,7 @@ namespace f
     /// </summary>
     public class RodCut
     {
-        public RodCut(BasePlane plane, Ge end, double distance, BasePoint3D point)
+        public RodCut(BasePlane plane, RodEnd end, double distance, BasePoint3D point)
         {
             Plane = plane;
             End = end;
@@ -28,7 +28,7 @@ namespace f
 
         public BaseFace Face { get; }
 
-        public Ge End { get; }
+        public RodEnd End { get; }
 
         public BasePoint3D Point { get; }
 

@@ -113,8 +113,8 @@ namespace D
             Document document = fragment?.Document;
             if (document == null || cut?.Plane == null || start == null || end == null)
                 return;
-            BasePoint3D point = cut.Point ?? (cut.End == G.Ge.B ? end : start);
-            bool atStart = cut.End == G.Ge.A || (cut.End != G.Ge.B && point.Distance(start) < point.Distance(end));
+            BasePoint3D point = cut.Point ?? (cut.End == G.RodEnd.B ? end : start);
+            bool atStart = cut.End == G.RodEnd.A || (cut.End != G.RodEnd.B && point.Distance(start) < point.Distance(end));
             Direction normal = new Direction(cut.Plane.Normal).NormalizedVector();
             if (normal * (atStart ? start - end : end - start) < 0)
                 normal = -normal;

@@ -1,6 +1,6 @@
 using CommandBase = RalreRio.Commands.Lcs.PlacementCommandBase;
 using ConstructionResult = f.RodCut;
-using GenerationMode = G.Ge;
+using GenerationMode = G.RodEnd;
 using ValueBinder = App.Fragments.ParameterValues;
 using ParameterItem = f.Rod;
 using FeatureKind = f.FeatureKind;

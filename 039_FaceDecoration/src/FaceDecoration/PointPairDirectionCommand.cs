@@ -1,7 +1,7 @@
 using l;
 using CommandBase = RalreRio.Commands.Lcs.PlacementCommandBase;
 using ConstructionResult = f.RodCut;
-using GenerationMode = G.Ge;
+using GenerationMode = G.RodEnd;
 using ValueBinder = App.Fragments.ParameterValues;
 using PickedItem = f.Rod;
 using RodJoint = f.RodJoint;

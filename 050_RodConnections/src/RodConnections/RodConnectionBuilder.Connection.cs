@@ -116,9 +116,9 @@ namespace RodConnections
                                     }
                                     // A missing B() point falls back to s(), so both members
                                     // always project from some point.
-                                    RodCut firstProjection = first.A(intersection.A(), Ge.G, 0.0, firstPoint);
+                                    RodCut firstProjection = first.A(intersection.A(), RodEnd.G, 0.0, firstPoint);
                                     side = first.A(firstProjection, projectionOffset);
-                                    RodCut secondProjection = second.A(intersection.A(), Ge.G, 0.0, secondPoint);
+                                    RodCut secondProjection = second.A(intersection.A(), RodEnd.G, 0.0, secondPoint);
                                     // Only the first member's result picks the side; the second
                                     // member is moved by the same offset, but its result is
                                     // ignored.

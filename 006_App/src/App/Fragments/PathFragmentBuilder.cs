@@ -33,7 +33,7 @@ using Rod = f.Rod;
 using RodJoint = f.RodJoint;
 using fw = G.GC;
 using RodCut = f.RodCut;
-using fZ = G.Ge;
+using fZ = G.RodEnd;
 // The bent rail on an arc: 036's bent beam placement (049's arc bend), laid on the beam's middle fibre.
 using PointsLcsEditor = BendedMetalFavorites.PlacementHandle;
 using fY = G.InsertTypeKind;
