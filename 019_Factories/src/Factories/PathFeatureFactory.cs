@@ -14,19 +14,19 @@ namespace Factories
         /// Builds a path-driven rod feature from the path, direction, diameter, profile parameters
         /// and thickness.
         /// </summary>
-        Gj Create(Document document, Path3D path, IFragmentParameters parameters, BaseDirection direction, Parameter diameter,
+        PathFeature Create(Document document, Path3D path, IFragmentParameters parameters, BaseDirection direction, Parameter diameter,
                GC thickness, bool lcsRelative);
     }
     internal class PathFeatureFactory : IPathFeatureFactory
     {
         private readonly IResolver _producerFactory;
         public PathFeatureFactory(IResolver producerFactory) { _producerFactory = producerFactory; }
-        public Gj Create(Document document, Path3D path, IFragmentParameters parameters, BaseDirection direction,
+        public PathFeature Create(Document document, Path3D path, IFragmentParameters parameters, BaseDirection direction,
                                      Parameter diameter, GC thickness, bool lcsRelative)
         {
             // The setters run in a fixed order, and x.a() is called once after the lcsRelative
             // flag and again after the thickness.
-            var x = new Gj(document, parameters, _producerFactory);
+            var x = new PathFeature(document, parameters, _producerFactory);
             x.A(path);
             x.A(direction);
             x.A(diameter);

@@ -11,11 +11,11 @@ namespace G
     /// the profile parameters, the thickness and whether it is given in the coordinate system of the
     /// path; each update counts the settings in.
     /// </summary>
-    public class Gj
+    public class PathFeature
     {
         private readonly IResolver producerFactory;
 
-        public Gj(Document document, IFragmentParameters parameters, IResolver producerFactory)
+        public PathFeature(Document document, IFragmentParameters parameters, IResolver producerFactory)
         {
             Document = document;
             Parameters = parameters;
