@@ -157,7 +157,7 @@ namespace FaceDecoration
 
 		private void OnObjectsRemoved(object sender, ObjectsEventArgs e)
 		{
-			foreach (ModelObject modelObject in ((global::A.W)e).A())
+			foreach (ModelObject modelObject in ((global::A.ModelObjectsEventArgs)e).A())
 			{
 				// Items are matched by ObjectId, so a removed model object clears whichever picked
 				// slot refers to it, and both slots if they share it.

@@ -138,7 +138,7 @@ namespace FaceDecoration
 
 		private void OnObjectsRemoved(object sender, ObjectsEventArgs e)
 		{
-			foreach (ModelObject modelObject in ((global::A.W)e).A())
+			foreach (ModelObject modelObject in ((global::A.ModelObjectsEventArgs)e).A())
 			{
 				if (((this.firstItem != null) ? this.firstItem.C() : null) != null && this.firstItem.C().ObjectId == modelObject.ObjectId)
 				{

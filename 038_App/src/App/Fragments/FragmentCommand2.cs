@@ -241,7 +241,7 @@ namespace App.Fragments
         {
             // The ids are gathered before the list is filtered, because the same ids are then used
             // to look up each removed object in the document.
-            ObjectId[] ids = ((A.W)args).A().Select(modelObject => modelObject.ObjectId).ToArray();
+            ObjectId[] ids = ((A.ModelObjectsEventArgs)args).A().Select(modelObject => modelObject.ObjectId).ToArray();
             // Removes every handle whose object id is among the removed ids; ids not in the list
             // are ignored.
             fragments.RemoveAll(fragment => ids.Contains(((ModelObject)fragment.l()).ObjectId));
@@ -257,7 +257,7 @@ namespace App.Fragments
         private void OnObjectsAdded(object sender, ObjectsEventArgs args)
         {
             bool isFirst = true;
-            foreach (ModelObject modelObject in ((A.W)args).A())
+            foreach (ModelObject modelObject in ((A.ModelObjectsEventArgs)args).A())
             {
                 Fragment3D fragment = modelObject as Fragment3D;
                 if (fragment != (Fragment3D)null)

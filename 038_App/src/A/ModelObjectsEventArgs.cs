@@ -4,11 +4,11 @@ using TFlex.Model;
 namespace A
 {
     /// <summary>Event data that carry model objects (the objects of a tile or of a beam list).</summary>
-    public class W : EventArgs
+    public class ModelObjectsEventArgs : EventArgs
     {
         private readonly ModelObject[] objects;
 
-        public W(ModelObject[] objects)
+        public ModelObjectsEventArgs(ModelObject[] objects)
         {
             this.objects = objects ?? new ModelObject[0];
         }
