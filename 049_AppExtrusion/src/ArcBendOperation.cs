@@ -816,7 +816,7 @@ namespace App.Extrusion
             this.SetProfileProperty(global::e.AttributeCodes.sx, this.i_CornerParameters.K());
             this.SetProfileProperty(global::e.AttributeCodes.sU, this.i_CornerParameters.V().Description.Standard);
             this.SetProfileProperty(global::e.AttributeCodes.sv, this.i_CornerParameters.A().ToString());
-            this.SetProfileProperty(global::e.AttributeCodes.sW, System.Enum.GetName(typeof(global::A.G), this.i_CornerParameters.l()));
+            this.SetProfileProperty(global::e.AttributeCodes.sW, System.Enum.GetName(typeof(global::A.MaterialSort), this.i_CornerParameters.l()));
             this.SetProfileProperty(global::e.AttributeCodes.sw, this.i_CornerParameters.u());
             this.SetProfileProperty(global::e.AttributeCodes.sX, (double)(int)this.i_CornerParameters.a());
             this.SetProfileProperty(global::e.AttributeCodes.sV, (double)this.i_CornerParameters.L());

@@ -1,7 +1,7 @@
 using ProfileInfo = Status.SteelSection;
 using GeneralInfo = Status.SectionDescription;
 using ProfileKind = Status.StatusCode;
-using MaterialSort = A.G;
+using MaterialSort = A.MaterialSort;
 using BaseEdges = TFlex.Model.Model3D.Geometry.BodyEdges;
 using System;
 using System.Collections.Generic;

@@ -114,7 +114,7 @@ namespace j
 
         public string K() => material;
 
-        public global::A.G l() => global::A.G.Length;
+        public global::A.MaterialSort l() => global::A.MaterialSort.Length;
 
         public double e() => Dimension(d => d.Height);
 

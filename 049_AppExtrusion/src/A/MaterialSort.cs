@@ -1,7 +1,7 @@
 namespace A
 {
     /// <summary>How a profile's material is counted (049's bends list their material by length).</summary>
-    public enum G
+    public enum MaterialSort
     {
         Length
     }
