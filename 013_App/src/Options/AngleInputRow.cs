@@ -77,7 +77,7 @@ namespace App.Options
                 IconWidth = 16.0,
                 IconHeight = 16.0,
                 Icon = c.IconProvider.A(N.AngleRowImages.bi()),
-                Command = new A.d(OnRotateClicked, p => true)
+                Command = new A.RotateCommand(OnRotateClicked, p => true)
             };
             // The angle text and the button share one right-aligned cell next to the picker.
             TFlex.Dialogs.GridControl stateWrapper = DialogTabBase.CreateGrid(1, 2);

@@ -3,9 +3,9 @@ using System;
 namespace A
 {
     /// <summary>The rotate button's command of 013's angle row: 006's DelegateCommand (027's RelayCommand).</summary>
-    internal class d : DelegateCommand
+    internal class RotateCommand : DelegateCommand
     {
-        public d(Action<object> execute, Func<object, bool> canExecute) : base(execute, canExecute)
+        public RotateCommand(Action<object> execute, Func<object, bool> canExecute) : base(execute, canExecute)
         {
         }
     }
