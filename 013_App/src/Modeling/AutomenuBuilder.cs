@@ -28,7 +28,7 @@ namespace App.Modeling
         private static readonly int ProfileIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString72()), ImageConverter.A(ImageResources.BitmapEight));
         private static readonly int FlightIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString73()), ImageConverter.A(ImageResources.BitmapEleven));
         private static readonly int LandingIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString74()), ImageConverter.A(ImageResources.BitmapThree));
-        private static readonly int DirectionIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString75()), ImageConverter.A(global::A.D.d()));
+        private static readonly int DirectionIcon = CustomCommand.RegisterAutomenuIcon(Guid.Parse(StringTable.GetString75()), ImageConverter.A(global::A.DirectionIconImage.d()));
 
         internal static Automenu BuildMenu(
             PromptState state
