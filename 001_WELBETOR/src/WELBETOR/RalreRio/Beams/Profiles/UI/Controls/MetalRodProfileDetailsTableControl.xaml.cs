@@ -1,19 +1,26 @@
+using BeamProfileCatalogUi;
+using System.Windows.Controls;
+
 namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls
 {
-    using System.Windows.Controls;
+	using global::WELBETOR.RalreRio.Beams.Profiles.UI.Controls.MetalRodProfileDetailsTable;
 
-    /// <summary>
-    /// Interaction logic for MetalRodProfileDetailsTableControl.xaml
-    /// </summary>
-    public partial class MetalRodProfileDetailsTableControl : UserControl
-    {
-        public MetalRodProfileDetailsTableControl()
-        {
-            InitializeComponent();
-            // The XAML declares exactly two header-less columns, so indexes 0 and 1 must match
-            // that layout.
-            detailsGrid.Columns[0].Header = ProfileDialogs.ProfileResources.ResourceText18();
-            detailsGrid.Columns[1].Header = ProfileDialogs.ProfileResources.ResourceText19();
-        }
-    }
+	/// <summary>
+	/// Логика взаимодействия для MetalRodProfileDetailsTableControl.xaml
+	/// </summary>
+	public partial class MetalRodProfileDetailsTableControl : UserControl
+	{
+		public MetalRodProfileDetailsTableControl()
+		{
+			// Headers are set by index below, so the two XAML columns must keep this order, and
+			// they exist only after this call.
+			InitializeComponent();
+
+			((DataGridTextColumn)DetailsGrid.Columns[0]).Header = ProfileResources.ResourceText17();
+			((DataGridTextColumn)DetailsGrid.Columns[1]).Header = ProfileResources.ResourceText18();
+		}
+
+		/// <summary>The table's view model (the name 001's grid host reads it by).</summary>
+		internal MetalRodProfileDetailsTableViewModel BhK => DetailsViewModel;
+	}
 }
