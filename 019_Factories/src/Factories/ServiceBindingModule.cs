@@ -91,7 +91,7 @@ namespace Factories
                 // Regenerates and tags the fragment with a text attribute before wrapping it, so
                 // the wrapper sees an up-to-date fragment.
                 fragment.Regenerate(false);
-                fragment.GetAttributes().SetTextAttribute(GJ.aca, Df.jJ);
+                fragment.GetAttributes().SetTextAttribute(FragmentAttributeNames.aca, Df.jJ);
 
                 l = new ProfileFragmentHandle(fragment, _producerFactory, center);
             }

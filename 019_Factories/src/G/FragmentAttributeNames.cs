@@ -3,7 +3,7 @@ namespace G
     /// <summary>
     /// Hidden attribute names; each stands under its own name.
     /// </summary>
-    public static class GJ
+    public static class FragmentAttributeNames
     {
         public static readonly string aca = nameof(aca);
     }
