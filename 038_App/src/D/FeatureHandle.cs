@@ -91,7 +91,7 @@ namespace D
                 var replaced = new Fragment3D(file, fragment.Document);
                 replaced.FixByFragmentLCS(fragment.SourceLCSName, fragment.TargetLCS);
                 replaced.GetVariablesFromFragment(fragment);
-                replaced.GetAttributes().SetTextAttribute(G.Go.adf, StraightBeamTag.kO);
+                replaced.GetAttributes().SetTextAttribute(G.StraightBeamAttributeNames.adf, StraightBeamTag.kO);
                 fragment.Document.DeleteObjects(new ObjectArray { fragment }, new DeleteOptions { Silent = true });
                 fragment = replaced;
                 SetObject(replaced);

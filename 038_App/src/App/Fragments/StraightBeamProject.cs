@@ -337,7 +337,7 @@ namespace App.Fragments
                 Fragment3D fragment;
                 if ((fragment = (modelObject as Fragment3D)) != null)
                 {
-                    if (fragment.GetAttributes().GetTextAttributeIfExist(G.Go.adf) == global::D.StraightBeamTag.kO)
+                    if (fragment.GetAttributes().GetTextAttributeIfExist(G.StraightBeamAttributeNames.adf) == global::D.StraightBeamTag.kO)
                     {
                         _fragments.Add(fragment);
                     }

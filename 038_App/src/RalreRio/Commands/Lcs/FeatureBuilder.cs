@@ -21,7 +21,7 @@ namespace RalreRio.Commands.Lcs
                 MaterialName = context.GetMaterial()
             };
             fragment.FixByFragmentLCS(null, parameters.GetLcs());
-            fragment.GetAttributes().SetTextAttribute(G.Go.adf, global::D.StraightBeamTag.kO);
+            fragment.GetAttributes().SetTextAttribute(G.StraightBeamAttributeNames.adf, global::D.StraightBeamTag.kO);
             return new FeatureHandle(fragment, parameters.GetLcs(), context, null);
         }
     }
