@@ -24,17 +24,17 @@ namespace Factories
         public PathFeature Create(Document document, Path3D path, IFragmentParameters parameters, BaseDirection direction,
                                      Parameter diameter, GC thickness, bool lcsRelative)
         {
-            // The setters run in a fixed order, and x.a() is called once after the lcsRelative
+            // The setters run in a fixed order, and x.Update() is called once after the lcsRelative
             // flag and again after the thickness.
             var x = new PathFeature(document, parameters, _producerFactory);
-            x.A(path);
-            x.A(direction);
-            x.A(diameter);
-            x.A(parameters);
-            x.A(lcsRelative);
-            x.a();
-            x.A(thickness);
-            x.a();
+            x.SetPath(path);
+            x.SetDirection(direction);
+            x.SetDiameter(diameter);
+            x.SetParameters(parameters);
+            x.SetLcsRelative(lcsRelative);
+            x.Update();
+            x.SetThickness(thickness);
+            x.Update();
             return x;
         }
     }

@@ -41,18 +41,18 @@ namespace G
         /// </summary>
         public int Updates { get; private set; }
 
-        public void A(Path3D path) => Path = path;
+        public void SetPath(Path3D path) => Path = path;
 
-        public void A(BaseDirection direction) => Direction = direction;
+        public void SetDirection(BaseDirection direction) => Direction = direction;
 
-        public void A(Parameter diameter) => Diameter = diameter;
+        public void SetDiameter(Parameter diameter) => Diameter = diameter;
 
-        public void A(IFragmentParameters parameters) => Parameters = parameters;
+        public void SetParameters(IFragmentParameters parameters) => Parameters = parameters;
 
-        public void A(bool lcsRelative) => LcsRelative = lcsRelative;
+        public void SetLcsRelative(bool lcsRelative) => LcsRelative = lcsRelative;
 
-        public void A(GC thickness) => Thickness = thickness;
+        public void SetThickness(GC thickness) => Thickness = thickness;
 
-        public void a() => Updates++;
+        public void Update() => Updates++;
     }
 }
