@@ -9,7 +9,7 @@ using Curve = f.RodCurve;
 using ServiceLocator = App.Commands.MainPlugin;
 using CommandSettings = Bootstrap.IResolver;
 using ObjectsEventArgs = a.ObjectsEventArgs;
-using ButtonInput = m.My;
+using ButtonInput = m.ButtonInput;
 using CursorInput = m.mA;
 using System;
 using System.Collections.Generic;

@@ -197,7 +197,7 @@ namespace FaceDecoration
 			document.BeginChanges(TooltipResources.mR());
 		}
 
-		protected override void OnCommandEvent(My args)
+		protected override void OnCommandEvent(ButtonInput args)
 		{
 			base.OnCommandEvent(args);
 			KeyCode requestType = args.a();

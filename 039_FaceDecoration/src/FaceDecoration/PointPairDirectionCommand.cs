@@ -171,7 +171,7 @@ namespace FaceDecoration
 			this.ApplyTrim();
 		}
 
-		protected override void OnCommandEvent(My args)
+		protected override void OnCommandEvent(ButtonInput args)
 		{
 			KeyCode requestType = args.a();
 			if ((int)requestType == StepBackCommand)

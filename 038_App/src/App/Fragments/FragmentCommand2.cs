@@ -175,7 +175,7 @@ namespace App.Fragments
             UpdateAutomenu();
         }
 
-        protected override void OnKeyPressed(My args)
+        protected override void OnKeyPressed(ButtonInput args)
         {
             // Both the cancel key and the exit key go through Cancel, so leaving the command by
             // either one rolls back the changes.

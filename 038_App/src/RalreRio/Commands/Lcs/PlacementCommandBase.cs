@@ -13,7 +13,7 @@ namespace RalreRio.Commands.Lcs
     /// 042's selection command (its filters, marks, state stack and key handling) under the names 038's commands (and
     /// 046's grating placement) call: a filter by object type or by name at a
     /// state (AddFilter, A), the current state (SetState, A), a pick of the current state (HandleStateCommand, and
-    /// OnCursorEvent with the picked object as a beam), a key or automenu button (HandleKey, OnKeyPressed(My)), marks
+    /// OnCursorEvent with the picked object as a beam), a key or automenu button (HandleKey, OnKeyPressed(ButtonInput)), marks
     /// (AddMark, A), and an operation picked to take its section from (EditObject, A(Operation)), which reaches
     /// OnCurrentObjectChanged and OnPropertyCommitted with the operation's section (null when it is no beam).
     /// 039's trim commands (CommandBase) call the same members by their names: CommandName, SetFilterMode,
@@ -108,17 +108,17 @@ namespace RalreRio.Commands.Lcs
             if (args.GetKeyArgs().Document == null)
                 args.GetKeyArgs().Document = GetDocument();
             HandleKey(args);
-            var key = new m.My(args);
+            var key = new m.ButtonInput(args);
             OnKeyPressed(key);
             OnButtonPressed(key);
             OnCommandEvent(key);
         }
 
-        protected virtual void OnButtonPressed(m.My args)
+        protected virtual void OnButtonPressed(m.ButtonInput args)
         {
         }
 
-        protected virtual void OnCommandEvent(m.My args)
+        protected virtual void OnCommandEvent(m.ButtonInput args)
         {
         }
 
@@ -126,7 +126,7 @@ namespace RalreRio.Commands.Lcs
         {
         }
 
-        protected virtual void OnKeyPressed(m.My args)
+        protected virtual void OnKeyPressed(m.ButtonInput args)
         {
         }
 

@@ -4,11 +4,11 @@ using TFlex.Command;
 namespace m
 {
     /// <summary>A key or automenu button in a command, as 038's beam edit command reads it: its key code (a).</summary>
-    public class My
+    public class ButtonInput
     {
         private readonly KeyPressArgs args;
 
-        public My(KeyPressArgs args)
+        public ButtonInput(KeyPressArgs args)
         {
             this.args = args;
         }
