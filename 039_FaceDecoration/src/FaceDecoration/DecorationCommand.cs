@@ -10,7 +10,7 @@ using ServiceLocator = App.Commands.MainPlugin;
 using CommandSettings = Bootstrap.IResolver;
 using ObjectsEventArgs = a.ObjectsEventArgs;
 using ButtonInput = m.ButtonInput;
-using CursorInput = m.mA;
+using CursorInput = m.CursorInput;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

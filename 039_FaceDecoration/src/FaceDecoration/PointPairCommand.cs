@@ -231,7 +231,7 @@ namespace FaceDecoration
 			}
 		}
 
-		protected override void OnObjectPicked(mA args)
+		protected override void OnObjectPicked(CursorInput args)
 		{
 			base.OnObjectPicked(args);
 			PickedItem item = args.B<PickedItem>();

@@ -208,7 +208,7 @@ namespace FaceDecoration
 			base.OnCommandEvent(args);
 		}
 
-		protected override void OnObjectPicked(mA args)
+		protected override void OnObjectPicked(CursorInput args)
 		{
 			base.OnObjectPicked(args);
 			PickedItem item = args.B<PickedItem>();

@@ -142,7 +142,7 @@ namespace App.Fragments
             base.OnExit(args);
         }
 
-        protected override void OnCursorEvent(mA args)
+        protected override void OnCursorEvent(CursorInput args)
         {
             base.OnCursorEvent(args);
             // In Mode0 a cursor event only selects the beam in the panel; in Mode1 it passes the

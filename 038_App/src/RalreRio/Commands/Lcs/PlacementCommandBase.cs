@@ -17,7 +17,7 @@ namespace RalreRio.Commands.Lcs
     /// (AddMark, A), and an operation picked to take its section from (EditObject, A(Operation)), which reaches
     /// OnCurrentObjectChanged and OnPropertyCommitted with the operation's section (null when it is no beam).
     /// 039's trim commands (CommandBase) call the same members by their names: CommandName, SetFilterMode,
-    /// FilterSelection, a pick (OnCursorInput, OnObjectPicked(mA)) and a key (OnButtonPressed, OnCommandEvent).
+    /// FilterSelection, a pick (OnCursorInput, OnObjectPicked(CursorInput)) and a key (OnButtonPressed, OnCommandEvent).
     /// </summary>
     public abstract class PlacementCommandBase : SelectionCommand
     {
@@ -81,17 +81,17 @@ namespace RalreRio.Commands.Lcs
             if (args.GetKeyArgs().Document == null)
                 args.GetKeyArgs().Document = GetDocument();
             HandleStateCommand(args);
-            var pick = new m.mA(args, services);
+            var pick = new m.CursorInput(args, services);
             OnCursorEvent(pick);
             OnCursorInput(pick);
             OnObjectPicked(pick);
         }
 
-        protected virtual void OnCursorInput(m.mA args)
+        protected virtual void OnCursorInput(m.CursorInput args)
         {
         }
 
-        protected virtual void OnObjectPicked(m.mA args)
+        protected virtual void OnObjectPicked(m.CursorInput args)
         {
         }
 
@@ -99,7 +99,7 @@ namespace RalreRio.Commands.Lcs
         {
         }
 
-        protected virtual void OnCursorEvent(m.mA args)
+        protected virtual void OnCursorEvent(m.CursorInput args)
         {
         }
 

@@ -11,12 +11,12 @@ namespace m
     /// (A) and the picked object as T (a): a beam fragment as a beam (FeatureHandle) read back through the profile
     /// catalogue, any other object as the pick gives it.
     /// </summary>
-    public class mA
+    public class CursorInput
     {
         private readonly PickEventArgs pick;
         private readonly Bootstrap.IResolver services;
 
-        public mA(PickEventArgs pick, Bootstrap.IResolver services)
+        public CursorInput(PickEventArgs pick, Bootstrap.IResolver services)
         {
             this.pick = pick;
             this.services = services;
