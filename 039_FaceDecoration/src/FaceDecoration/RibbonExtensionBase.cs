@@ -9,7 +9,7 @@ namespace FaceDecoration
 {
     /// <summary>
     /// 042's plug-in base (ApplicationModule: the host interface's members) under the names 039's trim ribbon handler
-    /// overrides (as 038's m.mP): the start OnStartup, the end OnShutdown, a
+    /// overrides (as 038's m.StraightBeamPluginBase): the start OnStartup, the end OnShutdown, a
     /// command's state UpdateCommandState, the buttons GetButtonIcons, the ribbon group AddRibbonButtons, a command sent on
     /// a document ExecuteCommand, a menu's items GetButtonDescriptors. The running plug-in is OwnerPlugin, the container
     /// StorageProfilesService, the profile catalogue RotationAngleGetter; planeStates are the items kept for the next

@@ -11,7 +11,7 @@ namespace m
     /// The rod connections' plug-in base: 042's ApplicationModule (the sub-plug-in a marked module binds to 042's host
     /// interface) under the names FragmentPlugin overrides: Initialize = Start, UpdateCommandState = BindCommandUI,
     /// RunCommand = OpenDocument, GetCommandDefinitions = GetMenuItems, BuildRibbon = AddRibbonGroup,
-    /// FindCommandsByName = FindCommands (as 038's m.mP maps its plug-in's names).
+    /// FindCommandsByName = FindCommands (as 038's m.StraightBeamPluginBase maps its plug-in's names).
     /// </summary>
     public abstract class mh : ApplicationModule
     {

@@ -220,7 +220,7 @@ namespace App.Fragments
     }
 
     [App.Selection.Order(1)]
-    internal class FragmentCommand : m.mP
+    internal class FragmentCommand : m.StraightBeamPluginBase
     {
         private List<Fragment3D> _fragments;
 

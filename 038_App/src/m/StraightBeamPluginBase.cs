@@ -14,13 +14,13 @@ namespace m
     /// AddRibbonButtons, a command sent on a document RunCommand, a menu's items GetMenuItems(caption). The running
     /// plug-in is bai, the container baJ, the objects picked for the last context menu baK.
     /// </summary>
-    public abstract class mP : ApplicationModule
+    public abstract class StraightBeamPluginBase : ApplicationModule
     {
         protected readonly MainPlugin bai;
         protected readonly Bootstrap.IResolver baJ;
         protected readonly List<ModelObject> baK = new List<ModelObject>();
 
-        protected mP(NLog.ILogger logger, MainPlugin plugin, Bootstrap.IResolver services, Profiles.IRecordRepository profiles)
+        protected StraightBeamPluginBase(NLog.ILogger logger, MainPlugin plugin, Bootstrap.IResolver services, Profiles.IRecordRepository profiles)
             : base(logger, plugin, services, profiles)
         {
             bai = plugin;
