@@ -15,7 +15,7 @@ namespace m
     /// </summary>
     public abstract class mh : ApplicationModule
     {
-        public abstract IEnumerable<mb> GetCommandDefinitions();
+        public abstract IEnumerable<CommandDefinition> GetCommandDefinitions();
 
         public abstract void Initialize();
 
