@@ -19,7 +19,7 @@ namespace SteelPlugin.Tests.SpiralStairs
             Assembly plugin = typeof(App.Commands.MainPlugin).Assembly;
             Type stage = plugin.GetType("App.Modeling.Stage");
             object active = Enum.ToObject(stage, 1), complete = Enum.ToObject(stage, 2);
-            var choices = new List<m.mq> { new m.mq(Enum.ToObject(stage, 0), "0", "0"), new m.mq(active, "1", "1"), new m.mq(complete, "2", "2") };
+            var choices = new List<m.SelectorItem> { new m.SelectorItem(Enum.ToObject(stage, 0), "0", "0"), new m.SelectorItem(active, "1", "1"), new m.SelectorItem(complete, "2", "2") };
             Type bindingType = plugin.GetType("App.Modeling.GridBinding`1").MakeGenericType(stage);
             object binding = Activator.CreateInstance(bindingType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { choices, false, 50.0, 50.0 }, null);
             MethodInfo record = typeof(GridBindingTests).GetMethod(nameof(Record), BindingFlags.Static | BindingFlags.NonPublic).MakeGenericMethod(stage);

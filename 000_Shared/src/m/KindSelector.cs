@@ -35,11 +35,11 @@ namespace m
         public event EventHandler<object> ValueChanged;
 
         /// <summary>Replaces the choices; none is selected afterwards.</summary>
-        public void SetItems(List<mq> items)
+        public void SetItems(List<SelectorItem> items)
         {
             select.SelectedIndex = -1;
             select.Items.Clear();
-            foreach (mq item in items)
+            foreach (SelectorItem item in items)
             {
                 var choice = new SelectControlItem(item.Type.ToString(), item.Content as string ?? string.Empty) { Tag = item.Type, ToolTip = item.ToolTip, HintText = item.ToolTip };
                 if (item.Content is Bitmap bitmap)

@@ -20,14 +20,14 @@ namespace App.Modeling
         public event EventHandler<T> ValueChanged;
 
         public GridBinding(
-            IReadOnlyList<m.mq> points
+            IReadOnlyList<m.SelectorItem> points
             ,bool pointsSource = false
             ,double? defaultMaxSegmentEdge = DefaultThresholdLow
             ,double? defaultMaxSegmentHeight = DefaultThresholdHigh
             )
         {
             this.gridSource = new m.KindSelector<T>(pointsSource, defaultMaxSegmentEdge, defaultMaxSegmentHeight);
-            gridSource.SetItems(new List<m.mq>(points));
+            gridSource.SetItems(new List<m.SelectorItem>(points));
             
             gridSource.ValueChanged += new EventHandler<object>(OnGridValueChanged);
         }

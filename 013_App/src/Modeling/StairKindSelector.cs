@@ -78,11 +78,11 @@ namespace App.Modeling
         public StairKindSelector()
         {
             // Each entry passes the same string for both text arguments.
-            var data = new System.Collections.Generic.List<m.mq>
+            var data = new System.Collections.Generic.List<m.SelectorItem>
             {
-                new m.mq(Stage.Initial, App.Options.StringResources.TextFive, App.Options.StringResources.TextFive),
-                new m.mq(Stage.Active, App.Options.StringResources.TextSix, App.Options.StringResources.TextSix),
-                new m.mq(Stage.Complete, App.Options.StringResources.TextSeven, App.Options.StringResources.TextSeven)
+                new m.SelectorItem(Stage.Initial, App.Options.StringResources.TextFive, App.Options.StringResources.TextFive),
+                new m.SelectorItem(Stage.Active, App.Options.StringResources.TextSix, App.Options.StringResources.TextSix),
+                new m.SelectorItem(Stage.Complete, App.Options.StringResources.TextSeven, App.Options.StringResources.TextSeven)
             };
             // Entries appear left to right in list order: Initial, Active, Complete.
             _selector = new q.TextChoiceRow<Stage>(data, System.Windows.Controls.Orientation.Horizontal, TFlex.Dialogs.HorizontalAlignment.Left);

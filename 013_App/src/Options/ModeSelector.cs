@@ -101,11 +101,11 @@ namespace App.Options
         /// <summary>
         /// Данные для заполнения таблицы выбора схемы расчёта.
         /// </summary>
-        private static readonly System.Collections.Generic.List<m.mq> Items = new System.Collections.Generic.List<m.mq>
+        private static readonly System.Collections.Generic.List<m.SelectorItem> Items = new System.Collections.Generic.List<m.SelectorItem>
         {
-            new m.mq(L.ParameterChangedArgs.First, ImageResources.BitmapFive, global::E.Resources2.GO()),
-            new m.mq(L.ParameterChangedArgs.Second, ImageResources.BitmapFour, global::E.Resources2.GN()),
-            new m.mq(L.ParameterChangedArgs.Third, ImageResources.BitmapSix, global::E.Resources2.Go())
+            new m.SelectorItem(L.ParameterChangedArgs.First, ImageResources.BitmapFive, global::E.Resources2.GO()),
+            new m.SelectorItem(L.ParameterChangedArgs.Second, ImageResources.BitmapFour, global::E.Resources2.GN()),
+            new m.SelectorItem(L.ParameterChangedArgs.Third, ImageResources.BitmapSix, global::E.Resources2.Go())
         };
 
         #endregion

@@ -100,10 +100,10 @@ namespace App.Options
         /// <summary>
         /// Данные для заполнения таблицы выбора тактики лестницы.
         /// </summary>
-        private static readonly System.Collections.Generic.List<m.mq> Items = new System.Collections.Generic.List<m.mq>
+        private static readonly System.Collections.Generic.List<m.SelectorItem> Items = new System.Collections.Generic.List<m.SelectorItem>
         {
-            new m.mq(L.SizeChangedArgs.First, ImageResources.BitmapOne, global::E.Resources2.Ka()),
-            new m.mq(L.SizeChangedArgs.Second, ImageResources.BitmapTwo, global::E.Resources2.Kc())
+            new m.SelectorItem(L.SizeChangedArgs.First, ImageResources.BitmapOne, global::E.Resources2.Ka()),
+            new m.SelectorItem(L.SizeChangedArgs.Second, ImageResources.BitmapTwo, global::E.Resources2.Kc())
         };
 
         #endregion

@@ -15,10 +15,10 @@ namespace q
         private readonly GridControl grid;
         private EventHandler<T> valueChanged;
 
-        public TextChoiceRow(List<m.mq> items, System.Windows.Controls.Orientation orientation, HorizontalAlignment alignment)
+        public TextChoiceRow(List<m.SelectorItem> items, System.Windows.Controls.Orientation orientation, HorizontalAlignment alignment)
         {
             select = new SelectControl { Mode = orientation == System.Windows.Controls.Orientation.Horizontal ? SelectControlMode.ToolBar : SelectControlMode.RadioButton, AllowComboBoxMode = false };
-            foreach (m.mq item in items)
+            foreach (m.SelectorItem item in items)
                 select.Items.Add(new SelectControlItem(item.Type.ToString(), item.Content as string ?? string.Empty) { Tag = item.Type, ToolTip = item.ToolTip, HintText = item.ToolTip });
             select.SelectedItemChanged += OnSelectedItemChanged;
             grid = new GridControl();

@@ -11,7 +11,7 @@ using N;
 using Resources;
 using TFlex.Dialogs;
 using TFlex.Model;
-using ContentItem = m.mq;
+using ContentItem = m.SelectorItem;
 
 namespace App.Ribbon {
 

@@ -47,10 +47,10 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode
         /// Each mode pairs a value with its content and tooltip; the order here sets the order of
         /// the buttons.
         /// </summary>
-        private readonly mq[] _modeItems =
+        private readonly SelectorItem[] _modeItems =
         {
-            new mq(FilterCriteria.DependOnPath, TrimIcons.ai(), TrimIcons.BT()),
-            new mq(FilterCriteria.DistancesOnPath, TrimIcons.Bb(), TrimIcons.z()),
+            new SelectorItem(FilterCriteria.DependOnPath, TrimIcons.ai(), TrimIcons.BT()),
+            new SelectorItem(FilterCriteria.DistancesOnPath, TrimIcons.Bb(), TrimIcons.z()),
         };
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams.OnPath.Controls.InsertionMode
             }
         }
 
-        private static ToggleItem ConvertToToggleItem(mq item)
+        private static ToggleItem ConvertToToggleItem(SelectorItem item)
         {
             ToggleItem toggleItem = new ToggleItem();
 

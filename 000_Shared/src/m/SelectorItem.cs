@@ -4,9 +4,9 @@ namespace m
     /// One choice of a selector: the value it stands for, what it shows
     /// (a text or a bitmap) and its tooltip.
     /// </summary>
-    public class mq
+    public class SelectorItem
     {
-        public mq(object type, object content, string toolTip)
+        public SelectorItem(object type, object content, string toolTip)
         {
             Type = type;
             Content = content;
