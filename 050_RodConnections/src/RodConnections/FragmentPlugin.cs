@@ -15,7 +15,7 @@ namespace RodConnections
     /// written.
     /// </summary>
     [m.mD(2)]
-    public class FragmentPlugin : m.mh
+    public class FragmentPlugin : m.RodConnectionsPluginBase
     {
         private App.Commands.ToolCommand commandHost;
         private MarkingCommand command;

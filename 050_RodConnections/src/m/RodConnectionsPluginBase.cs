@@ -13,7 +13,7 @@ namespace m
     /// RunCommand = OpenDocument, GetCommandDefinitions = GetMenuItems, BuildRibbon = AddRibbonGroup,
     /// FindCommandsByName = FindCommands (as 038's m.StraightBeamPluginBase maps its plug-in's names).
     /// </summary>
-    public abstract class mh : ApplicationModule
+    public abstract class RodConnectionsPluginBase : ApplicationModule
     {
         public abstract IEnumerable<CommandDefinition> GetCommandDefinitions();
 
