@@ -14,7 +14,7 @@ namespace RodConnections {
         private event EventHandler itemChanged;
         private readonly c.ServiceContainer services;
         private readonly wpf.TextBox textBox;
-        private readonly m.mp typeSelector;
+        private readonly m.TypeSelector typeSelector;
         private readonly j.CatalogPartPicker parameterSelector;
         private D.ConnectionValue parameter;
         /// <summary>
@@ -102,7 +102,7 @@ namespace RodConnections {
             // The WPF text box is hosted through a native wrapper. A fresh GUID gives each
             // instance a unique control name.
             NativeControl item = new NativeControl(System.Guid.NewGuid().ToString(), new WPFWindow(this.textBox));
-            typeSelector = new m.mp(services);
+            typeSelector = new m.TypeSelector(services);
             // The third row exists only when the parameter picker is shown.
             int rowCount = showParameter ? 3 : 2;
             SetGrid(new GridControl

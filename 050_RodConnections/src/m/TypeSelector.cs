@@ -10,13 +10,13 @@ namespace m
     /// the models' default record and every record it has been shown, keeps the one shown selected, and tells the
     /// text chosen (m.Part050.ChangeEventArgs).
     /// </summary>
-    public class mp
+    public class TypeSelector
     {
         private readonly SelectControl select = new SelectControl { Mode = SelectControlMode.Pop, AllowComboBoxMode = true };
         private bool showing;
         private event EventHandler<ChangeEventArgs> changed;
 
-        public mp(c.ServiceContainer services)
+        public TypeSelector(c.ServiceContainer services)
         {
             Add(App.Strings.StringTable.GetString87());
             select.SelectedItemChanged += OnSelectedItemChanged;
