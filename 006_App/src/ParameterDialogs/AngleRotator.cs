@@ -191,7 +191,7 @@ namespace ParameterDialogs
             _rotationRotationAxesButton = new IconButton()
             {
                 Width = 26, Height = 26, IconWidth = 16, IconHeight = 16,
-                Icon = global::c.IconProvider.A(global::m.ms.bi()),
+                Icon = global::c.IconProvider.A(global::m.RotateButtonImage.bi()),
                 Command = new global::A.DelegateCommand(new Action<object>(LineTiltButtonCommand_Execute), (param) => { return true; })
             };
         }
