@@ -106,9 +106,9 @@ namespace AnchorPlate
         /// <summary>Rebuilds the count lists for a layout: the custom layout gives its holes one by one (one count).</summary>
         public void a(PrimaryModeKind value)
         {
-            C(value == PrimaryModeKind.Custom ? SZ.A().Take(1).ToArray() : SZ.A());
-            d(value == PrimaryModeKind.Custom ? SZ.a().Take(1).ToArray() : SZ.a());
-            b(value == PrimaryModeKind.Custom ? SZ.B().Take(1).ToArray() : SZ.B());
+            C(value == PrimaryModeKind.Custom ? HoleComboItems.FirstAxisCounts().Take(1).ToArray() : HoleComboItems.FirstAxisCounts());
+            d(value == PrimaryModeKind.Custom ? HoleComboItems.SecondAxisCounts().Take(1).ToArray() : HoleComboItems.SecondAxisCounts());
+            b(value == PrimaryModeKind.Custom ? HoleComboItems.ThirdAxisCounts().Take(1).ToArray() : HoleComboItems.ThirdAxisCounts());
         }
 
         public void A(int value) => index = value;

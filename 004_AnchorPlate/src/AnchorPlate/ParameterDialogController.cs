@@ -84,15 +84,15 @@ namespace AnchorPlate
 			CAv = true;
 			// The first list is built with a flag that is true only when the dialog was opened
 			// with DialogMode 1.
-			CustomComboBoxItemContract[] modeItems = SZ.A(CAW == (DialogMode)1);
+			CustomComboBoxItemContract[] modeItems = HoleComboItems.Layouts(CAW == (DialogMode)1);
 			D(modeItems);
 			A((PrimaryModeKind)1);
 			a((PrimaryModeKind)1);
-			CustomComboBoxItemContract[] firstItems = SZ.A();
+			CustomComboBoxItemContract[] firstItems = HoleComboItems.FirstAxisCounts();
 			C(firstItems);
-			CustomComboBoxItemContract[] secondItems = SZ.a();
+			CustomComboBoxItemContract[] secondItems = HoleComboItems.SecondAxisCounts();
 			d(secondItems);
-			CustomComboBoxItemContract[] thirdItems = SZ.B();
+			CustomComboBoxItemContract[] thirdItems = HoleComboItems.ThirdAxisCounts();
 			b(thirdItems);
 			CAv = wasUpdating;
 		}

@@ -4,16 +4,16 @@ using WELBETOR.RalreRio.Presentation.Controls.Contracts;
 namespace AnchorPlate
 {
     /// <summary>
-    /// The item lists of the hole panel's combos: the hole layouts (A(bool):
+    /// The item lists of the hole panel's combos: the hole layouts (Layouts(bool):
     /// all six, or without the custom layout when the dialog is not in its normal mode) and the hole counts along the
-    /// first, second and third axis (A(), a(), B()): one to eight holes, seven distances between them at most. Each
+    /// first, second and third axis (FirstAxisCounts(), SecondAxisCounts(), ThirdAxisCounts()): one to eight holes, seven distances between them at most. Each
     /// item's value is the number itself; the layouts' captions are hidden strings, their own names.
     /// </summary>
-    internal static class SZ
+    internal static class HoleComboItems
     {
         private const int MaxHoles = 8;
 
-        public static CustomComboBoxItemContract[] A(bool withCustom)
+        public static CustomComboBoxItemContract[] Layouts(bool withCustom)
         {
             return Enumerable.Range(1, 6)
                 .Where(layout => withCustom || layout != (int)PrimaryModeKind.Custom)
@@ -21,11 +21,11 @@ namespace AnchorPlate
                 .ToArray();
         }
 
-        public static CustomComboBoxItemContract[] A() => Counts(1);
+        public static CustomComboBoxItemContract[] FirstAxisCounts() => Counts(1);
 
-        public static CustomComboBoxItemContract[] a() => Counts(1);
+        public static CustomComboBoxItemContract[] SecondAxisCounts() => Counts(1);
 
-        public static CustomComboBoxItemContract[] B() => Counts(1);
+        public static CustomComboBoxItemContract[] ThirdAxisCounts() => Counts(1);
 
         private static CustomComboBoxItemContract[] Counts(int first)
         {
