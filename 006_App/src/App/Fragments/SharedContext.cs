@@ -5,7 +5,7 @@ namespace App.Fragments
     /// (the profile lookup's service, a fragment operation's context): 030's shared kernel (Bootstrap.KernelResolver)
     /// viewed as 006's c.ApplicationContext.
     /// </summary>
-    internal static class TY
+    internal static class SharedContext
     {
         public static c.ApplicationContext A() => new c.ApplicationContext(Bootstrap.KernelResolver.Create());
     }
