@@ -7,17 +7,17 @@ namespace App.Fragments
     /// </summary>
     public class CornerOffset
     {
-        public enum jp
+        public enum JoinKind
         {
             Nothing,
             Straight,
             Diagonal,
         }
 
-        private readonly jp kind;
+        private readonly JoinKind kind;
         private readonly double offset;
 
-        public CornerOffset(jp kind, double offset)
+        public CornerOffset(JoinKind kind, double offset)
         {
             this.kind = kind;
             this.offset = offset;
@@ -25,6 +25,6 @@ namespace App.Fragments
 
         public double a() => offset;
 
-        public bool B() => kind != jp.Nothing;
+        public bool B() => kind != JoinKind.Nothing;
     }
 }

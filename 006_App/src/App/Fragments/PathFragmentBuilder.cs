@@ -262,12 +262,12 @@ namespace App.Fragments
         {
             if (options.A().B() == EdgeKind.EdgeKindValue.SharpCut)
             {
-                return (!(Math.Abs(Math.Abs(angle) - 180.0) < 1E-05) && !(Math.Abs(angle) < 1E-05) && !(Math.Abs(Math.Abs(angle) - 360.0) < 1E-05) || !(Math.Abs(firstValue - secondValue) < 1E-05)) ? new CornerOffset(CornerOffset.jp.Nothing, 0.0) : new CornerOffset(CornerOffset.jp.Straight, 0.0);
+                return (!(Math.Abs(Math.Abs(angle) - 180.0) < 1E-05) && !(Math.Abs(angle) < 1E-05) && !(Math.Abs(Math.Abs(angle) - 360.0) < 1E-05) || !(Math.Abs(firstValue - secondValue) < 1E-05)) ? new CornerOffset(CornerOffset.JoinKind.Nothing, 0.0) : new CornerOffset(CornerOffset.JoinKind.Straight, 0.0);
             }
             if (options.A().B() == EdgeKind.EdgeKindValue.Vertex)
-                return new CornerOffset(CornerOffset.jp.Straight, LengthMath.B(options.A().a()) * scale);
+                return new CornerOffset(CornerOffset.JoinKind.Straight, LengthMath.B(options.A().a()) * scale);
             if (options.A().B() != EdgeKind.EdgeKindValue.Symmetric)
-                return new CornerOffset(CornerOffset.jp.Nothing, 0.0);
+                return new CornerOffset(CornerOffset.JoinKind.Nothing, 0.0);
             // For Symmetric, 180 is treated as 90 and angles above 180 are mirrored. The scaled
             // length is then divided by tan of half the angle. At 90 the offset equals the length,
             // and at 60 it is about 1.73 times the length.
@@ -279,7 +279,7 @@ namespace App.Fragments
             if (cornerAngle < -180.0)
                 cornerAngle += 360.0;
             double radians = AngleHelper.a(cornerAngle);
-            return new CornerOffset(CornerOffset.jp.Diagonal, LengthMath.B(options.A().A()) * scale / Math.Tan(radians * 0.5));
+            return new CornerOffset(CornerOffset.JoinKind.Diagonal, LengthMath.B(options.A().A()) * scale / Math.Tan(radians * 0.5));
         }
 
         /// <summary>
@@ -289,12 +289,12 @@ namespace App.Fragments
         {
             if (options.a().B() == EdgeKind.EdgeKindValue.SharpCut)
             {
-                return (!(Math.Abs(Math.Abs(angle) - 180.0) < 1E-05) && !(Math.Abs(angle) < 1E-05) && !(Math.Abs(Math.Abs(angle) - 360.0) < 1E-05) || !(Math.Abs(firstValue - secondValue) < 1E-05)) ? new CornerOffset(CornerOffset.jp.Nothing, 0.0) : new CornerOffset(CornerOffset.jp.Straight, 0.0);
+                return (!(Math.Abs(Math.Abs(angle) - 180.0) < 1E-05) && !(Math.Abs(angle) < 1E-05) && !(Math.Abs(Math.Abs(angle) - 360.0) < 1E-05) || !(Math.Abs(firstValue - secondValue) < 1E-05)) ? new CornerOffset(CornerOffset.JoinKind.Nothing, 0.0) : new CornerOffset(CornerOffset.JoinKind.Straight, 0.0);
             }
             if (options.a().B() == EdgeKind.EdgeKindValue.Vertex)
-                return new CornerOffset(CornerOffset.jp.Straight, LengthMath.B(options.a().a()) * scale);
+                return new CornerOffset(CornerOffset.JoinKind.Straight, LengthMath.B(options.a().a()) * scale);
             if (options.a().B() != EdgeKind.EdgeKindValue.Symmetric)
-                return new CornerOffset(CornerOffset.jp.Nothing, 0.0);
+                return new CornerOffset(CornerOffset.JoinKind.Nothing, 0.0);
             double cornerAngle = angle;
             if (Math.Abs(Math.Abs(angle) - 180.0) < 1E-05)
                 cornerAngle = 90.0;
@@ -303,7 +303,7 @@ namespace App.Fragments
             if (cornerAngle < -180.0)
                 cornerAngle += 360.0;
             double radians = AngleHelper.a(cornerAngle);
-            return new CornerOffset(CornerOffset.jp.Diagonal, LengthMath.B(options.a().A()) * scale / Math.Tan(radians * 0.5));
+            return new CornerOffset(CornerOffset.JoinKind.Diagonal, LengthMath.B(options.a().A()) * scale / Math.Tan(radians * 0.5));
         }
 
         /// <summary>
