@@ -8,7 +8,7 @@ namespace App.Modeling
     /// <summary>
     /// Базовый класс для создания команд лестниц
     /// </summary>
-    public class ProgressCommand : MY
+    public class ProgressCommand : PersistableToolCommand
     {
         public ProgressCommand(CommandInfo info, Document document, CommandState state) : base(info, document, state)
         { base.A(true); }

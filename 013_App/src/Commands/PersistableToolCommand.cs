@@ -9,9 +9,9 @@ namespace App.Modeling
     /// command state it runs) under the names its caller uses: A(persistent) makes the command persistent
     /// (ToolCommand.SetPersistent), as 009's twin of it sets its progress lock.
     /// </summary>
-    public class MY : ToolCommand
+    public class PersistableToolCommand : ToolCommand
     {
-        public MY(MainPlugin info, Document document, CommandState state) : base(info, document, state)
+        public PersistableToolCommand(MainPlugin info, Document document, CommandState state) : base(info, document, state)
         {
         }
 
