@@ -12,7 +12,7 @@ namespace BeamDistribution {
     /// </summary>
     internal class ParameterGridPanel {
         private bool isUpdating;
-        private Q selectorControl;
+        private CaptionedNumericInput selectorControl;
         private U modelObjectsControl;
         private EventHandler<Parameter> parameterChanged;
         private EventHandler gridChanged;
@@ -31,9 +31,9 @@ namespace BeamDistribution {
         [System.Runtime.CompilerServices.SpecialName]
         private void SetModelObjectsControl(U c) { this.modelObjectsControl = c; }
         [System.Runtime.CompilerServices.SpecialName]
-        public Q GetSelectorControl() { return this.selectorControl; }
+        public CaptionedNumericInput GetSelectorControl() { return this.selectorControl; }
         [System.Runtime.CompilerServices.SpecialName]
-        private void SetSelectorControl(Q c) { this.selectorControl = c; }
+        private void SetSelectorControl(CaptionedNumericInput c) { this.selectorControl = c; }
         [System.Runtime.CompilerServices.SpecialName]
         public GridControl GetDetailGrid() { return this.detailGrid; }
         [System.Runtime.CompilerServices.SpecialName]
@@ -68,7 +68,7 @@ namespace BeamDistribution {
             this.GetDetailGrid().SetControl(0, 0, gridControl);
             StaticTextControl value2 = new StaticTextControl { Text = LocalizedStrings.ExtrusionComponentName() };
             this.GetDetailGrid().SetControl(1, 0, value2);
-            this.SetSelectorControl(new Q(LocalizedStrings.PathComponentName(), LocalizedStrings.UnnamedGroupingParameterName()));
+            this.SetSelectorControl(new CaptionedNumericInput(LocalizedStrings.PathComponentName(), LocalizedStrings.UnnamedGroupingParameterName()));
             this.GetSelectorControl().A(new EventHandler<ValueChangedEventArgs>(this.OnValueChanged));
             this.GetDetailGrid().SetControl(2, 0, this.GetSelectorControl().A());
         }

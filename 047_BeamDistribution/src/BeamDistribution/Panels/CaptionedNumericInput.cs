@@ -8,12 +8,12 @@ namespace BeamDistribution
     /// A captioned numeric input of a parameter: A() is its control, A(handler)
     /// subscribes to the input's value changes (the input is the sender), A(parameter) shows a parameter's value.
     /// </summary>
-    internal class Q
+    internal class CaptionedNumericInput
     {
         private readonly GridControl grid = new GridControl();
         private readonly NumericInputControl input = new NumericInputControl();
 
-        public Q(string caption, string name)
+        public CaptionedNumericInput(string caption, string name)
         {
             input.Name = name;
             grid.SetDimensions(1, 2);
