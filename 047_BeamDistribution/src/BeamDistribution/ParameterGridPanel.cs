@@ -13,7 +13,7 @@ namespace BeamDistribution {
     internal class ParameterGridPanel {
         private bool isUpdating;
         private CaptionedNumericInput selectorControl;
-        private U modelObjectsControl;
+        private ModelObjectList modelObjectsControl;
         private EventHandler<Parameter> parameterChanged;
         private EventHandler gridChanged;
         private GridControl detailGrid;
@@ -27,9 +27,9 @@ namespace BeamDistribution {
         public void RemoveParameterChanged(EventHandler<Parameter> c) { EventHandler<Parameter> eventHandler = this.parameterChanged; EventHandler<Parameter> eventHandler2; do { eventHandler2 = eventHandler; EventHandler<Parameter> value = (EventHandler<Parameter>)Delegate.Remove(eventHandler2, c); eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler<Parameter>>(ref this.parameterChanged, value, eventHandler2); } while (eventHandler != eventHandler2); }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public U GetModelObjectsControl() { return this.modelObjectsControl; }
+        public ModelObjectList GetModelObjectsControl() { return this.modelObjectsControl; }
         [System.Runtime.CompilerServices.SpecialName]
-        private void SetModelObjectsControl(U c) { this.modelObjectsControl = c; }
+        private void SetModelObjectsControl(ModelObjectList c) { this.modelObjectsControl = c; }
         [System.Runtime.CompilerServices.SpecialName]
         public CaptionedNumericInput GetSelectorControl() { return this.selectorControl; }
         [System.Runtime.CompilerServices.SpecialName]
@@ -56,7 +56,7 @@ namespace BeamDistribution {
             gridControl.WidthRatios[0] = 0.2;
             gridControl.WidthRatios[1] = 0.8;
             StaticTextControl value = new StaticTextControl { Text = LocalizedStrings.ExtrusionFaceBodyName() + ResourceStrings.GetString19() };
-            this.SetModelObjectsControl(new U(ResourceStrings.GetString20(), null, true, 0.0));
+            this.SetModelObjectsControl(new ModelObjectList(ResourceStrings.GetString20(), null, true, 0.0));
             // Changes in the model-object picker are passed on unchanged through the gridChanged
             // event.
             this.GetModelObjectsControl().A(new EventHandler<aq>(this.OnModelObjectsChanged));

@@ -9,12 +9,12 @@ namespace BeamDistribution
     /// A list of model objects picked for the preview: a() is its control,
     /// A(handler) subscribes to the user's changes of the list.
     /// </summary>
-    internal class U : ArrayHolder<ModelObject[]>
+    internal class ModelObjectList : ArrayHolder<ModelObject[]>
     {
         private readonly ObjectSelectControl control;
         private EventHandler<aq> changed;
 
-        public U(string label, ImageInfo hintIcon, bool allowMany, double height) : base(new ModelObject[0])
+        public ModelObjectList(string label, ImageInfo hintIcon, bool allowMany, double height) : base(new ModelObject[0])
         {
             control = new ObjectSelectControl
             {
