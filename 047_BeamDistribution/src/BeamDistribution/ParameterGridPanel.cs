@@ -59,7 +59,7 @@ namespace BeamDistribution {
             this.SetModelObjectsControl(new ModelObjectList(ResourceStrings.GetString20(), null, true, 0.0));
             // Changes in the model-object picker are passed on unchanged through the gridChanged
             // event.
-            this.GetModelObjectsControl().A(new EventHandler<aq>(this.OnModelObjectsChanged));
+            this.GetModelObjectsControl().A(new EventHandler<ModelObjectsChangedArgs>(this.OnModelObjectsChanged));
             gridControl.SetControl(0, 0, value);
             gridControl.SetControl(0, 1, this.GetModelObjectsControl().a());
             this.SetDetailGrid(new GridControl());
@@ -86,6 +86,6 @@ namespace BeamDistribution {
         public void ShowParameterValue(Parameter c) { this.GetSelectorControl().A(c); }
         [System.Runtime.CompilerServices.SpecialName]
         public void SetParameterValue(Parameter c) { this.parameterValue = c; }
-        private void OnModelObjectsChanged(object c, aq d) { this.gridChanged?.Invoke(c, d); }
+        private void OnModelObjectsChanged(object c, ModelObjectsChangedArgs d) { this.gridChanged?.Invoke(c, d); }
     }
 }

@@ -12,7 +12,7 @@ namespace BeamDistribution
     internal class ModelObjectList : ArrayHolder<ModelObject[]>
     {
         private readonly ObjectSelectControl control;
-        private EventHandler<aq> changed;
+        private EventHandler<ModelObjectsChangedArgs> changed;
 
         public ModelObjectList(string label, ImageInfo hintIcon, bool allowMany, double height) : base(new ModelObject[0])
         {
@@ -27,11 +27,11 @@ namespace BeamDistribution
 
         public BaseControl a() => control;
 
-        public void A(EventHandler<aq> handler) => changed += handler;
+        public void A(EventHandler<ModelObjectsChangedArgs> handler) => changed += handler;
 
         private void OnStateUpdated(object sender, ObjectSelectControlStateUpdateEventArgs e)
         {
-            changed?.Invoke(this, new aq());
+            changed?.Invoke(this, new ModelObjectsChangedArgs());
         }
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace BeamDistribution
 {
     /// <summary>The user changed a list of model objects.</summary>
-    internal class aq : EventArgs
+    internal class ModelObjectsChangedArgs : EventArgs
     {
     }
 }
