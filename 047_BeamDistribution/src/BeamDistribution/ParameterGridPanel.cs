@@ -69,8 +69,8 @@ namespace BeamDistribution {
             StaticTextControl value2 = new StaticTextControl { Text = LocalizedStrings.ExtrusionComponentName() };
             this.GetDetailGrid().SetControl(1, 0, value2);
             this.SetSelectorControl(new CaptionedNumericInput(LocalizedStrings.PathComponentName(), LocalizedStrings.UnnamedGroupingParameterName()));
-            this.GetSelectorControl().A(new EventHandler<ValueChangedEventArgs>(this.OnValueChanged));
-            this.GetDetailGrid().SetControl(2, 0, this.GetSelectorControl().A());
+            this.GetSelectorControl().AddValueChanged(new EventHandler<ValueChangedEventArgs>(this.OnValueChanged));
+            this.GetDetailGrid().SetControl(2, 0, this.GetSelectorControl().GetControl());
         }
         
         /// <summary>
@@ -83,7 +83,7 @@ namespace BeamDistribution {
         /// Shows the given parameter in the selector without storing it; SetParameterValue is the
         /// method that changes the instance edits go into.
         /// </summary>
-        public void ShowParameterValue(Parameter c) { this.GetSelectorControl().A(c); }
+        public void ShowParameterValue(Parameter c) { this.GetSelectorControl().ShowParameter(c); }
         [System.Runtime.CompilerServices.SpecialName]
         public void SetParameterValue(Parameter c) { this.parameterValue = c; }
         private void OnModelObjectsChanged(object c, ModelObjectsChangedArgs d) { this.gridChanged?.Invoke(c, d); }

@@ -5,8 +5,8 @@ using TFlex.Model;
 namespace BeamDistribution
 {
     /// <summary>
-    /// A captioned numeric input of a parameter: A() is its control, A(handler)
-    /// subscribes to the input's value changes (the input is the sender), A(parameter) shows a parameter's value.
+    /// A captioned numeric input of a parameter: GetControl() is its control, AddValueChanged(handler)
+    /// subscribes to the input's value changes (the input is the sender), ShowParameter(parameter) shows a parameter's value.
     /// </summary>
     internal class CaptionedNumericInput
     {
@@ -21,10 +21,10 @@ namespace BeamDistribution
             grid.SetControl(0, 1, input);
         }
 
-        public BaseControl A() => grid;
+        public BaseControl GetControl() => grid;
 
-        public void A(EventHandler<ValueChangedEventArgs> handler) => input.ValueChanged += handler;
+        public void AddValueChanged(EventHandler<ValueChangedEventArgs> handler) => input.ValueChanged += handler;
 
-        public void A(Parameter parameter) => App.Controls.NumericInputExtensions.BindParameter(input, parameter);
+        public void ShowParameter(Parameter parameter) => App.Controls.NumericInputExtensions.BindParameter(input, parameter);
     }
 }
