@@ -59,9 +59,9 @@ namespace BeamDistribution {
             this.SetModelObjectsControl(new ModelObjectList(ResourceStrings.GetString20(), null, true, 0.0));
             // Changes in the model-object picker are passed on unchanged through the gridChanged
             // event.
-            this.GetModelObjectsControl().A(new EventHandler<ModelObjectsChangedArgs>(this.OnModelObjectsChanged));
+            this.GetModelObjectsControl().AddChanged(new EventHandler<ModelObjectsChangedArgs>(this.OnModelObjectsChanged));
             gridControl.SetControl(0, 0, value);
-            gridControl.SetControl(0, 1, this.GetModelObjectsControl().a());
+            gridControl.SetControl(0, 1, this.GetModelObjectsControl().GetControl());
             this.SetDetailGrid(new GridControl());
             // Three rows, which match the SetControl calls at rows 0, 1 and 2 below.
             this.GetDetailGrid().SetDimensions(3, 1);

@@ -6,8 +6,8 @@ using TFlex.Model;
 namespace BeamDistribution
 {
     /// <summary>
-    /// A list of model objects picked for the preview: a() is its control,
-    /// A(handler) subscribes to the user's changes of the list.
+    /// A list of model objects picked for the preview: GetControl() is its control,
+    /// AddChanged(handler) subscribes to the user's changes of the list.
     /// </summary>
     internal class ModelObjectList : ArrayHolder<ModelObject[]>
     {
@@ -25,9 +25,9 @@ namespace BeamDistribution
             control.StateUpdated += OnStateUpdated;
         }
 
-        public BaseControl a() => control;
+        public BaseControl GetControl() => control;
 
-        public void A(EventHandler<ModelObjectsChangedArgs> handler) => changed += handler;
+        public void AddChanged(EventHandler<ModelObjectsChangedArgs> handler) => changed += handler;
 
         private void OnStateUpdated(object sender, ObjectSelectControlStateUpdateEventArgs e)
         {
