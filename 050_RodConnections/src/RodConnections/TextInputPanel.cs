@@ -114,7 +114,7 @@ namespace RodConnections {
             GetGrid().WidthRatios[1] = 0.8;
             GetGrid().SetControl(0, 0, staticTextControl);
             GetGrid().SetControl(0, 1, item);
-            GetGrid().SetControl(1, 0, typeSelector.a());
+            GetGrid().SetControl(1, 0, typeSelector.GetControl());
             // The type selector spans both columns, so it is not aligned under the label.
             GetGrid().SetColumnSpan(1, 0, 2);
             if (showParameter) {
@@ -164,7 +164,7 @@ namespace RodConnections {
         }
 
         private void SubscribeEvents() {
-            typeSelector.A(new EventHandler<m.Part050.ChangeEventArgs>(OnValueChanged));
+            typeSelector.AddChanged(new EventHandler<m.Part050.ChangeEventArgs>(OnValueChanged));
             textBox.TextChanged += OnTextChanged;
         }
 
@@ -180,7 +180,7 @@ namespace RodConnections {
         /// </summary>
         public void UpdateValues(string text, string value) {
             SetText(text);
-            typeSelector.a(value);
+            typeSelector.Show(value);
             // The picker is refreshed only when a parameter is already stored.
             if (showParameter && parameterSelector != null && parameter != null) {
                 parameterSelector.A(parameter, value);
@@ -192,7 +192,7 @@ namespace RodConnections {
         /// </summary>
         public void UpdateWithParameter(string text, string value, D.ConnectionValue newParameter, bool force = false) {
             SetText(text);
-            typeSelector.a(value);
+            typeSelector.Show(value);
             if (!showParameter || parameterSelector == null) {
                 return;
             }
@@ -247,7 +247,7 @@ namespace RodConnections {
             if (showParameter) {
                 (parameterSelector.A() as BaseControl).IsVisible = isVisible;
                 // Exactly one of the picker and the type selector is visible at any time.
-                typeSelector.a().IsVisible = !isVisible;
+                typeSelector.GetControl().IsVisible = !isVisible;
             }
         }
 

@@ -22,12 +22,12 @@ namespace m
             select.SelectedItemChanged += OnSelectedItemChanged;
         }
 
-        public BaseControl a() => select;
+        public BaseControl GetControl() => select;
 
-        public void A(EventHandler<ChangeEventArgs> handler) => changed += handler;
+        public void AddChanged(EventHandler<ChangeEventArgs> handler) => changed += handler;
 
         /// <summary>Shows the record (added to the choice when it is not in it yet), without telling it as chosen.</summary>
-        public void a(string value)
+        public void Show(string value)
         {
             if (value == null)
                 return;
