@@ -118,7 +118,7 @@ namespace J
         /// The profile of a picked beam operation (the commands' joint: the part's fragment behind the pick), read back as A
         /// does (no suffix) with the catalogue the container holds; null for a joint without a part or a part of no profile.
         /// </summary>
-        public static ParameterValue FromJoint(D.JointData joint) => joint?.Fragment == null ? null : A(joint.Fragment, App.Fragments.SharedContext.A().A<D.DisplaySettings>(), string.Empty);
+        public static ParameterValue FromJoint(D.JointData joint) => joint?.Fragment == null ? null : A(joint.Fragment, App.Fragments.SharedContext.Create().A<D.DisplaySettings>(), string.Empty);
 
         public static ParameterValue FromJointData(D.JointData joint) => FromJoint(joint);
 

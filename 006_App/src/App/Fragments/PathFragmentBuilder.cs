@@ -416,7 +416,7 @@ namespace App.Fragments
             }
             if (useOperation)
             {
-                Part006.FragmentOperation operation = new Part006.FragmentOperation(document, RailingBendData.Create(profile), SharedContext.A());
+                Part006.FragmentOperation operation = new Part006.FragmentOperation(document, RailingBendData.Create(profile), SharedContext.Create());
                 fragmentSet.A(operation);
                 if (group != null)
                     group.Add(operation.f() as TFlex.Model.Model3D.Object3D);

@@ -7,6 +7,6 @@ namespace App.Fragments
     /// </summary>
     internal static class SharedContext
     {
-        public static c.ApplicationContext A() => new c.ApplicationContext(Bootstrap.KernelResolver.Create());
+        public static c.ApplicationContext Create() => new c.ApplicationContext(Bootstrap.KernelResolver.Create());
     }
 }

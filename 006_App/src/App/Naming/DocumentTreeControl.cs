@@ -51,7 +51,7 @@ namespace App.Naming
         /// </summary>
         public void SetPanelValue(D.JointData picked, string suffix)
         {
-            J.ParameterValue value = J.ParameterValue.A(picked?.Fragment, App.Fragments.SharedContext.A().A<D.DisplaySettings>(), suffix);
+            J.ParameterValue value = J.ParameterValue.A(picked?.Fragment, App.Fragments.SharedContext.Create().A<D.DisplaySettings>(), suffix);
             if (value != null)
                 SetDocument(value.GetSource(), value.K());
         }
