@@ -56,23 +56,23 @@ namespace RodConnections
         /// <summary>
         /// Function called when configuring the user interface.
         /// </summary>
-        public override IEnumerable<m.CommandDefinition> GetCommandDefinitions()
+        public override IEnumerable<m.ToolbarCommand> GetCommandDefinitions()
         {
             // BZx is the parent ribbon button and the rest are its children. Each entry pairs a
             // command id with its caption and two icons, and uses the same caption getter as the
             // matching AddChildButton call in BuildRibbon.
-            yield return new m.CommandDefinition(M.SharedCommandIds.BZx, StringTable.GetString553(), c.IconLoader.A(UiImages.ImageResource13), c.IconLoader.A(UiImages.ImageResource14));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.BZx, StringTable.GetString553(), c.IconLoader.A(UiImages.ImageResource13), c.IconLoader.A(UiImages.ImageResource14));
             // This command reuses one image for both icon slots, unlike the others.
-            yield return new m.CommandDefinition(M.SharedCommandIds.BZY, E.ResourceStrings.Nt(), c.IconLoader.A(UiImages.ImageResource03), c.IconLoader.A(UiImages.ImageResource03));
-            yield return new m.CommandDefinition(M.SharedCommandIds.BZZ, E.ResourceStrings.nj(), c.IconLoader.A(UiImages.ImageResource07), c.IconLoader.A(UiImages.ImageResource08));
-            yield return new m.CommandDefinition(M.SharedCommandIds.BZy, E.ResourceStrings.nk(), c.IconLoader.A(UiStrings.BitmapResource01), c.IconLoader.A(UiStrings.BitmapResource02));
-            yield return new m.CommandDefinition(M.SharedCommandIds.BZz, E.ResourceStrings.Ns(), c.IconLoader.A(UiImages.ImageResource01), c.IconLoader.A(UiImages.ImageResource02));
-            yield return new m.CommandDefinition(M.SharedCommandIds.Bzd, E.ResourceStrings.oL(), c.IconLoader.A(UiImages.ImageResource09), c.IconLoader.A(UiImages.ImageResource10));
-            yield return new m.CommandDefinition(M.SharedCommandIds.BzD, E.ResourceStrings.ol(), c.IconLoader.A(UiImages.ImageResource11), c.IconLoader.A(UiImages.ImageResource12));
-            yield return new m.CommandDefinition(M.SharedCommandIds.BzB, E.ResourceStrings.pR(), c.IconLoader.A(UiImages.ImageResource19), c.IconLoader.A(UiImages.ImageResource20));
-            yield return new m.CommandDefinition(M.SharedCommandIds.Bza, E.ResourceStrings.pq(), c.IconLoader.A(UiImages.ImageResource17), c.IconLoader.A(UiImages.ImageResource18));
-            yield return new m.CommandDefinition(M.SharedCommandIds.BzA, E.ResourceStrings.Nu(), c.IconLoader.A(UiImages.ImageResource05), c.IconLoader.A(UiImages.ImageResource06));
-            yield return new m.CommandDefinition(M.SharedCommandIds.Bzc, E.ResourceStrings.oS(), c.IconLoader.A(UiImages.ImageResource15), c.IconLoader.A(UiImages.ImageResource16));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.BZY, E.ResourceStrings.Nt(), c.IconLoader.A(UiImages.ImageResource03), c.IconLoader.A(UiImages.ImageResource03));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.BZZ, E.ResourceStrings.nj(), c.IconLoader.A(UiImages.ImageResource07), c.IconLoader.A(UiImages.ImageResource08));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.BZy, E.ResourceStrings.nk(), c.IconLoader.A(UiStrings.BitmapResource01), c.IconLoader.A(UiStrings.BitmapResource02));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.BZz, E.ResourceStrings.Ns(), c.IconLoader.A(UiImages.ImageResource01), c.IconLoader.A(UiImages.ImageResource02));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.Bzd, E.ResourceStrings.oL(), c.IconLoader.A(UiImages.ImageResource09), c.IconLoader.A(UiImages.ImageResource10));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.BzD, E.ResourceStrings.ol(), c.IconLoader.A(UiImages.ImageResource11), c.IconLoader.A(UiImages.ImageResource12));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.BzB, E.ResourceStrings.pR(), c.IconLoader.A(UiImages.ImageResource19), c.IconLoader.A(UiImages.ImageResource20));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.Bza, E.ResourceStrings.pq(), c.IconLoader.A(UiImages.ImageResource17), c.IconLoader.A(UiImages.ImageResource18));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.BzA, E.ResourceStrings.Nu(), c.IconLoader.A(UiImages.ImageResource05), c.IconLoader.A(UiImages.ImageResource06));
+            yield return new m.ToolbarCommand(M.SharedCommandIds.Bzc, E.ResourceStrings.oS(), c.IconLoader.A(UiImages.ImageResource15), c.IconLoader.A(UiImages.ImageResource16));
         }
 
         /// <summary>

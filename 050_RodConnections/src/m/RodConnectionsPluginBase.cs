@@ -15,7 +15,7 @@ namespace m
     /// </summary>
     public abstract class RodConnectionsPluginBase : ApplicationModule
     {
-        public abstract IEnumerable<CommandDefinition> GetCommandDefinitions();
+        public abstract IEnumerable<ToolbarCommand> GetCommandDefinitions();
 
         public abstract void Initialize();
 
