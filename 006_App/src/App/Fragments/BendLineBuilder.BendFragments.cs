@@ -821,7 +821,7 @@ namespace App.Fragments
       {
         if (fragment != null && linked == null)
           linked = FindFragmentById(fragment, document);
-        if (operation != null && operation.GetKind() == OperationKind.Create && linked == null)
+        if (operation != null && operation.GetKind() == ConnectorPartAction.Create && linked == null)
         {
           string fragmentName = AppPaths.GetFragmentsDirectory() + AppPaths.GetConnectorFileName();
           string lcsName = ModelFactory.ConnectorLcsName;
@@ -849,7 +849,7 @@ namespace App.Fragments
             }
           }
         }
-        else if (operation != null && operation.GetKind() == OperationKind.Delete && linked != null)
+        else if (operation != null && operation.GetKind() == ConnectorPartAction.Delete && linked != null)
         {
           Log.ForceWrite(Log.Severity.Info, StringTable.GetString718() + linked.Name);
           // The attribute on the source is removed after the delete, so a later lookup no longer

@@ -8,6 +8,6 @@ namespace App.Fragments
     /// </summary>
     public static class BendOperationNames
     {
-        public static g.OperationKind GetKind(this J.BendOperation operation) => operation.GetInsertConnectingElementsParts() ? g.OperationKind.Create : g.OperationKind.Delete;
+        public static g.ConnectorPartAction GetKind(this J.BendOperation operation) => operation.GetInsertConnectingElementsParts() ? g.ConnectorPartAction.Create : g.ConnectorPartAction.Delete;
     }
 }
