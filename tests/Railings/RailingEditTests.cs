@@ -26,7 +26,7 @@ namespace SteelPlugin.Tests.Railings
         private static readonly Assembly Plugin = typeof(MainPlugin).Assembly;
         private const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic;
 
-        private static string Text(string name) => (string)Plugin.GetType("App.Text.Part006.StringTable").GetMethod(name).Invoke(null, null);
+        private static string Text(string name) => (string)Plugin.GetType("App.Text.Railings.StringTable").GetMethod(name).Invoke(null, null);
 
         /// <summary>A fragment file of the library (an open document with the post's variables).</summary>
         private static Document Library(string file, params string[] variables)

@@ -284,12 +284,12 @@ namespace Gui
             switch (mode)
             {
                 case AlignMode.B: return aeb;
-                case AlignMode.C: return App.Text.Part006.StringTable.GetString273();
-                case AlignMode.D: return App.Text.Part006.StringTable.GetString600();
-                case AlignMode.E: return App.Text.Part006.StringTable.GetString763();
-                case AlignMode.F: return App.Text.Part006.StringTable.GetString482();
-                case AlignMode.G: return App.Text.Part006.StringTable.GetString762();
-                case AlignMode.H: return App.Text.Part006.StringTable.GetString764();
+                case AlignMode.C: return App.Text.Railings.StringTable.GetString273();
+                case AlignMode.D: return App.Text.Railings.StringTable.GetString600();
+                case AlignMode.E: return App.Text.Railings.StringTable.GetString763();
+                case AlignMode.F: return App.Text.Railings.StringTable.GetString482();
+                case AlignMode.G: return App.Text.Railings.StringTable.GetString762();
+                case AlignMode.H: return App.Text.Railings.StringTable.GetString764();
                 default: return string.Empty;
             }
         }

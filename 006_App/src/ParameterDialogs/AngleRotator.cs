@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using App.Text.Part006;
+using App.Text.Railings;
 using WELBETOR.RalreRio.Presentation.Controls;
 using TFlex.Dialogs;
 

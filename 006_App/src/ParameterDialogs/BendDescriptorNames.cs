@@ -19,7 +19,7 @@ namespace ParameterDialogs
     internal static class BendDescriptorNames
     {
         /// <summary>The element's name: the one the settings' reader matches the legend's element by.</summary>
-        private static string Element => App.Text.Part006.StringTable.GetString208();
+        private static string Element => App.Text.Railings.StringTable.GetString208();
 
         public static void A(this BendDescriptor target, BendDescriptor source)
         {

@@ -2,7 +2,7 @@ using A;
 using a;
 using App.Fragments;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using E;
 using G;
 using H;

@@ -1,5 +1,5 @@
 using TFlex.Dialogs;
-using KICORE = App.Text.Part006.StringTable;
+using KICORE = App.Text.Railings.StringTable;
 
 namespace ParameterDialogs
 {

@@ -11,10 +11,10 @@ namespace ParameterDialogs
 	using a;
 	using A;
 	using m;
-	using App.Text.Part006;
+	using App.Text.Railings;
 	using App.Fragments;
 	using Localization;
-	using StringTable = App.Text.Part006.StringTable;
+	using StringTable = App.Text.Railings.StringTable;
 	
 	
 	/// <summary>Содержит методы и свойства для создания и управления диалогом построения Ограждения по двум точкам.</summary>

@@ -1,6 +1,6 @@
 using App.Fragments;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using Localization;
 using TFlex.Model;
@@ -18,7 +18,7 @@ using System.Xml.Serialization;
 using H;
 using I;
 using J;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using a;
 using ConnectorLookup = E.ConnectorLookup;
 using AppPaths = A.AppPaths;

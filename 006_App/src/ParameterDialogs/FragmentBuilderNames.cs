@@ -1,6 +1,6 @@
 using App.Fragments;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using AppPaths = A.AppPaths;
 using ConnectorLookup = E.ConnectorLookup;
 using Gui;
@@ -8,7 +8,7 @@ using H;
 using I;
 using J;
 using Localization;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using System.Collections.Generic;
 using System.Collections;
 using System.Drawing;

@@ -1,4 +1,4 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 
 namespace App.Fragments
 {

@@ -12,7 +12,7 @@ namespace J
         extension(ParameterValue)
         {
             public static ParameterValue a(D.JointData joint)
-                => joint?.Fragment == null ? null : ParameterValue.A(joint.Fragment, App.Fragments.CacheHolder.Current?.A<D.DisplaySettings>(), App.Text.Part006.StringTable.GetString0());
+                => joint?.Fragment == null ? null : ParameterValue.A(joint.Fragment, App.Fragments.CacheHolder.Current?.A<D.DisplaySettings>(), App.Text.Railings.StringTable.GetString0());
         }
     }
 }

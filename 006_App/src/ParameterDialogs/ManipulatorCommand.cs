@@ -12,7 +12,7 @@ using TFlex.Model.Model3D.Visual;
 using TFlex.Model.Model3D.Visual.Manipulators;
 using App.Fragments;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using c;
 using D;
 using Gui;
@@ -22,7 +22,7 @@ using l;
 using Localization;
 using M;
 using CommandContext = App.Commands.MainPlugin;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using TN = App.Fragments.ContourMeasure;
 // The items kept with a selected index: the host dialogs' select list (TFlex.Dialogs, as 006's dialogs keep Items with SelectedIndex), not
 // WPF's ItemCollection, whose assembly Mono lacks.

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using a;
-using App.Text.Part006;
+using App.Text.Railings;
 using TFlex.Dialogs;
 using TFlex.Model;
 

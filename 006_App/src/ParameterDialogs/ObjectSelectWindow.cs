@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using TFlex.Dialogs;
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace ParameterDialogs
 {

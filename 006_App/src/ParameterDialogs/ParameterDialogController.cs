@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using TFlex.Dialogs;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using Localization;
 using CheckMode = Gui.BendConstants.CheckMode;
@@ -17,7 +17,7 @@ using ModeKind = Gui.BendConstants.ModeKind;
 using A;
 using a;
 using m;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using H;
 using ConnectorLookup = E.ConnectorLookup;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using App.Text.Part006;
+using App.Text.Railings;
 using TFlex.Dialogs;
 using App.Fragments;
 
@@ -14,7 +14,7 @@ namespace ParameterDialogs
         private DimensionEditor SummaryControl;
         private PostsSettingsDialog FillingControl;
         private PostsModePanel H5mmHoleSpacingControl;
-        private Part006.ParameterEditor StructH5mmHoleSpacingControl;
+        private Railings.ParameterEditor StructH5mmHoleSpacingControl;
         private FragmentBuilder Summary;
 
         public event EventHandler ValueChanged;
@@ -93,7 +93,7 @@ namespace ParameterDialogs
 
             H5mmHoleSpacingControl.Changed += new EventHandler(this.OnSpanRailingSummaryGridChanged);
 
-            StructH5mmHoleSpacingControl = new Part006.ParameterEditor(Summary.GetSettings().F().A(), Summary.GetSettings().F().B());
+            StructH5mmHoleSpacingControl = new Railings.ParameterEditor(Summary.GetSettings().F().A(), Summary.GetSettings().F().B());
 
             // Changes from this editor raise LayoutChanged, while its Applied raises ValueChanged.
             // The two notifications from this editor therefore go out under different presenter
@@ -423,7 +423,7 @@ namespace ParameterDialogs
         private ControlsWindowForm Form;
         private SelectionListPanel NodeUcControl;
         private ParameterDialogController temp;
-        private Part006.ParameterPanel tempW;
+        private Railings.ParameterPanel tempW;
         private ChoiceParameterEditor tempC;
         private PathFragmentBuilder Spacers;
 
@@ -490,7 +490,7 @@ namespace ParameterDialogs
             temp.ValueChanged += new EventHandler(CutBeamUcControlChanged);
 
             //
-            tempW = new Part006.ParameterPanel(Spacers.CurrentSegment.cLO);
+            tempW = new Railings.ParameterPanel(Spacers.CurrentSegment.cLO);
 
             tempC = new ChoiceParameterEditor(Spacers.CurrentSegment.cLo);
 

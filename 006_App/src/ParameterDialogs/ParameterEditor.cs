@@ -1,11 +1,11 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using A;
 using a;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 using H;
 using m;
 using TFlex;
@@ -17,7 +17,7 @@ using HorizontalAlign = Gui.BendConstants.HorizontalAlign;
 using LineKind = Gui.BendConstants.LineKind;
 using ProfileKind = Gui.BendConstants.ProfileKind;
 
-namespace ParameterDialogs.Part006
+namespace ParameterDialogs.Railings
 {
     public class ParameterEditor
     {

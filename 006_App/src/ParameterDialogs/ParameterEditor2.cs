@@ -1,7 +1,7 @@
 using A;
 using a;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 using E;
 using G;
 using H;

@@ -524,7 +524,7 @@ namespace ParameterDialogs
             fragmentPanel.AddValidated(RaiseCommitted);
             fragmentPanel.AddClosed(RaiseCancelled);
 
-            grid = new GridControl(App.Text.Part006.StringTable.GetString369(), 3, 1);
+            grid = new GridControl(App.Text.Railings.StringTable.GetString369(), 3, 1);
             grid.SetControl(0, 0, angleParameter.RootGrid);
 
             grid.SetControl(1, 0, settingsDialog.LayoutGrid);

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Fragments;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using TFlex.Dialogs;
 
-namespace ParameterDialogs.Part006;
+namespace ParameterDialogs.Railings;
 
 /// <summary>
 /// Settings panel that mirrors model document values into grid controls and pushes user edits back

@@ -1,5 +1,5 @@
 using System;
-using App.Text.Part006;
+using App.Text.Railings;
 using TFlex.Dialogs;
 
 namespace ParameterDialogs;
@@ -10,7 +10,7 @@ public class ParameterWindow
 
 	private GridControl contentGrid;
 
-	private Part006.ParameterPanel panel;
+	private Railings.ParameterPanel panel;
 
 	private PathFragmentBuilder context;
 
@@ -67,7 +67,7 @@ public class ParameterWindow
 		window.Caption = Localization.Resources2.dN();
 		contentGrid = new GridControl(StringTable.GetString324(), 1, 1);
 		// The panel is bound to the document of the segment current at construction time.
-		panel = new Part006.ParameterPanel(context.CurrentSegment.cLO);
+		panel = new Railings.ParameterPanel(context.CurrentSegment.cLO);
 		panel.Changed += OnPanelChanged;
 		contentGrid.SetControl(0, 0, panel.RootGrid);
 		window.Controls.Add(contentGrid);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using a;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 using c;
 using e;
 using F;
@@ -15,8 +15,8 @@ using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Model;
 using HeaderPanel = F.HeaderPanel;
-using StringTable = App.Text.Part006.StringTable;
-using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
+using StringTable = App.Text.Railings.StringTable;
+using ManipulatorEventArgs = App.Fragments.Railings.ManipulatorEventArgs;
 
 namespace ParameterDialogs
 {

@@ -23,6 +23,6 @@ namespace ParameterDialogs
             public bool ccs { get => x.Enabled; set => x.Enabled = value; }
         }
 
-        public static ObjectId A(this App.Fragments.Part006.ObjectReference x) => x.GetObjectIdentifier();
+        public static ObjectId A(this App.Fragments.Railings.ObjectReference x) => x.GetObjectIdentifier();
     }
 }

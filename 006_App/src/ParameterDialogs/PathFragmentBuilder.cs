@@ -14,7 +14,7 @@ namespace ParameterDialogs
     using a;
     using App.Fragments;
     using App.Naming;
-    using App.Text.Part006;
+    using App.Text.Railings;
     using D;
     using e;
     using Gui;
@@ -24,7 +24,7 @@ namespace ParameterDialogs
     using j;
     using Localization;
     using ParameterValue = J.ParameterValue;
-    using StringTable = App.Text.Part006.StringTable;
+    using StringTable = App.Text.Railings.StringTable;
     using VectorMath = App.Config.VectorMath;
     using ConnectorLookup = E.ConnectorLookup;
     using SettingsProvider = E.SettingsProvider;
@@ -34,7 +34,7 @@ namespace ParameterDialogs
     using Tt = App.Fragments.FragmentSet;
     using Tm = App.Fragments.PointReference;
     // 006's sweep of a rail along the path (049's bend), not 056's App.Fragments.FragmentOperation.
-    using FragmentOperation = App.Fragments.Part006.FragmentOperation;
+    using FragmentOperation = App.Fragments.Railings.FragmentOperation;
 
     /// <summary>
     /// Set of balusters

@@ -1,9 +1,9 @@
 using System;
 using System.Drawing;
-using App.Text.Part006;
+using App.Text.Railings;
 using Localization;
 using TFlex.Dialogs;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 
 namespace ParameterDialogs
 {

@@ -18,7 +18,7 @@ namespace ParameterDialogs
         {
             public static J.ParameterValue A(ModelObject picked, D.DisplaySettings settings)
             {
-                string suffix = App.Text.Part006.StringTable.GetString0();
+                string suffix = App.Text.Railings.StringTable.GetString0();
                 Fragment3D fragment = E.ConnectorLookup.A(picked, true, operation => J.ParameterValue.A(operation as Fragment3D, settings, suffix) != null, new List<ModelObject>());
                 return J.ParameterValue.A(fragment, settings, suffix);
             }

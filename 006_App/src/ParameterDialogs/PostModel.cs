@@ -5,7 +5,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using System.Xml;
 using App.Fragments;
-using KICORE = App.Text.Part006.StringTable;
+using KICORE = App.Text.Railings.StringTable;
 
 namespace ParameterDialogs
 {

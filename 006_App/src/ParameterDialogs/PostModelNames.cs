@@ -1,5 +1,5 @@
 using App.Fragments;
-using KICORE = App.Text.Part006.StringTable;
+using KICORE = App.Text.Railings.StringTable;
 using System.Linq;
 using System.Xml;
 using System;

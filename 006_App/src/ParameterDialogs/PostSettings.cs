@@ -3,7 +3,7 @@ using System.Linq;
 using TFlex;
 using System.Xml;
 using App.Fragments;
-using KICORE = App.Text.Part006.StringTable;
+using KICORE = App.Text.Railings.StringTable;
 using FittingSettings = App.Fragments.ProbeSettings;
 using BracketSettings = App.Fragments.SeriesSettings;
 

@@ -1,7 +1,7 @@
 using App.Fragments;
 using BracketSettings = App.Fragments.SeriesSettings;
 using FittingSettings = App.Fragments.ProbeSettings;
-using KICORE = App.Text.Part006.StringTable;
+using KICORE = App.Text.Railings.StringTable;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;

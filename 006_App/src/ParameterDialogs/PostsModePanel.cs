@@ -1,7 +1,7 @@
 using A;
 using a;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using H;
 using Localization;
@@ -10,7 +10,7 @@ using System;
 using System.Collections.Generic;
 using TFlex.Dialogs;
 using BindingTarget = a.BindableElement;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 
 namespace ParameterDialogs
 {

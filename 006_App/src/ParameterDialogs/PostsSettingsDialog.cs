@@ -7,7 +7,7 @@ using System.Windows;
 using A;
 using a;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using I;
 using J;
 using m;
@@ -206,7 +206,7 @@ public class PostsSettingsDialog
         {
             if (string.IsNullOrWhiteSpace(absolutePostPath) || !File.Exists(absolutePostPath))
             {
-                MessageBox.Show(Part006.ResourceStrings.TextEight, Localization.Resources2.QL(), MessageBoxButton.OK);
+                MessageBox.Show(Railings.ResourceStrings.TextEight, Localization.Resources2.QL(), MessageBoxButton.OK);
                 return;
             }
 
@@ -238,7 +238,7 @@ public class PostsSettingsDialog
                 // stored keys survive alongside the new ones.
                 if (!documentKeys.SetEquals(storedKeys))
                 {
-                    MessageBox.Show(Part006.ResourceStrings.TextNine, Localization.Resources2.QL(), MessageBoxButton.OK);
+                    MessageBox.Show(Railings.ResourceStrings.TextNine, Localization.Resources2.QL(), MessageBoxButton.OK);
                 }
 
                 vars = new Dictionary<string, object>(storedVariables);
@@ -257,7 +257,7 @@ public class PostsSettingsDialog
         }
         catch (Exception ex)
         {
-            MessageBox.Show(Part006.ResourceStrings.TextTen + StringTable.GetString387() + ex.Message, Localization.Resources2.QL(), MessageBoxButton.OK);
+            MessageBox.Show(Railings.ResourceStrings.TextTen + StringTable.GetString387() + ex.Message, Localization.Resources2.QL(), MessageBoxButton.OK);
         }
         finally
         {

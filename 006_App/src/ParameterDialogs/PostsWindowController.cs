@@ -1,8 +1,8 @@
-using App.Text.Part006;
+using App.Text.Railings;
 using Localization;
 using System;
 using TFlex.Dialogs;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 
 namespace ParameterDialogs
 {
@@ -22,7 +22,7 @@ namespace ParameterDialogs
     private GridControl layout;
     private PostsSettingsDialog settingsDialog;
     private PostsModePanel modePanel;
-    private Part006.ParameterEditor parameterEditor;
+    private Railings.ParameterEditor parameterEditor;
     private FragmentBuilder data;
     private readonly c.ApplicationContext services;
 
@@ -88,7 +88,7 @@ namespace ParameterDialogs
       this.settingsDialog.ControlChanged += new System.EventHandler(this.OnSettingsApplied);
       this.modePanel = new PostsModePanel(this.data.GetSettings().F().b(), this.data.GetSettings().F().c());
       this.modePanel.AddChanged(new System.EventHandler(this.OnModeChanged));
-      this.parameterEditor = new Part006.ParameterEditor(this.data.GetSettings().F().A(), this.data.GetSettings().F().B());
+      this.parameterEditor = new Railings.ParameterEditor(this.data.GetSettings().F().A(), this.data.GetSettings().F().B());
       this.parameterEditor.AddChanged(new System.EventHandler(this.OnParametersRefreshed));
       // Applied from the parameter editor is forwarded as Changed, not Applied.
       this.parameterEditor.AddApplied(new System.EventHandler(this.OnParametersApplied));

@@ -108,10 +108,10 @@ namespace ParameterDialogs
 
         public override IEnumerable<M.CommandDefinition> GetCommandDefinitions()
         {
-            yield return new M.CommandDefinition(M.CommandIds.CreateRailing, CommandCaptions.GetRailingCaption(), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageEight), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageNine));
-            yield return new M.CommandDefinition(M.CommandIds.EditFragments, CommandCaptions.GetEditCaption(), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageSix), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageSeven));
-            yield return new M.CommandDefinition(M.CommandIds.ManipulateFragments, CommandCaptions.GetManipulateCaption(), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageFour), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageFive));
-            yield return new M.CommandDefinition(M.CommandIds.CustomPostOptions, CommandCaptions.GetCustomPostsCaption(), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageOne), c.ImageHelper.ToImage(Part006.ResourceStrings.ImageTwo));
+            yield return new M.CommandDefinition(M.CommandIds.CreateRailing, CommandCaptions.GetRailingCaption(), c.ImageHelper.ToImage(Railings.ResourceStrings.ImageEight), c.ImageHelper.ToImage(Railings.ResourceStrings.ImageNine));
+            yield return new M.CommandDefinition(M.CommandIds.EditFragments, CommandCaptions.GetEditCaption(), c.ImageHelper.ToImage(Railings.ResourceStrings.ImageSix), c.ImageHelper.ToImage(Railings.ResourceStrings.ImageSeven));
+            yield return new M.CommandDefinition(M.CommandIds.ManipulateFragments, CommandCaptions.GetManipulateCaption(), c.ImageHelper.ToImage(Railings.ResourceStrings.ImageFour), c.ImageHelper.ToImage(Railings.ResourceStrings.ImageFive));
+            yield return new M.CommandDefinition(M.CommandIds.CustomPostOptions, CommandCaptions.GetCustomPostsCaption(), c.ImageHelper.ToImage(Railings.ResourceStrings.ImageOne), c.ImageHelper.ToImage(Railings.ResourceStrings.ImageTwo));
 
         }
         /// <summary>
@@ -234,8 +234,8 @@ namespace ParameterDialogs
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show(Part006.ResourceStrings.TextTertiary, String.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    Log.ForceWrite(Log.Severity.Error, Part006.ResourceStrings.TextTertiary);
+                    MessageBox.Show(Railings.ResourceStrings.TextTertiary, String.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Log.ForceWrite(Log.Severity.Error, Railings.ResourceStrings.TextTertiary);
                 }
             }
             applicationContext.Release(dialog);

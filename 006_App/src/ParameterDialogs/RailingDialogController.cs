@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 using TFlex.Dialogs;
 
 namespace ParameterDialogs;

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using A;
 using a;
-using App.Text.Part006;
+using App.Text.Railings;
 using TFlex.Model;
 
 namespace ParameterDialogs;

@@ -1,6 +1,6 @@
 using System;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using Localization;
 using WELBETOR.RalreRio.Favorites.Domain;
@@ -9,7 +9,7 @@ using TFlex.Dialogs;
 using TFlex.Model;
 using c;
 using J;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using DocumentServices = c.ApplicationContext;
 // The values the page applies: profiles (J.ConstraintInfo, an empty placeholder, is the profile value) and plate sets.
 using ConstraintInfo = J.ParameterValue;

@@ -1,4 +1,4 @@
-namespace ParameterDialogs.Part006 {
+namespace ParameterDialogs.Railings {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -26,7 +26,7 @@ namespace ParameterDialogs.Part006 {
         public static global::System.Resources.ResourceManager Resources {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::App.Text.Part006.StringTable.GetString290(), typeof(ResourceStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::App.Text.Railings.StringTable.GetString290(), typeof(ResourceStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -49,139 +49,139 @@ namespace ParameterDialogs.Part006 {
         
         public static string TextPrimary {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString291(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString291(), resourceCulture);
             }
         }
         
         public static string TextSecondary {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString292(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString292(), resourceCulture);
             }
         }
         
         public static string TextTertiary {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString293(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString293(), resourceCulture);
             }
         }
         
         public static string TextQuaternary {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString294(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString294(), resourceCulture);
             }
         }
         
         public static string TextQuinary {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString295(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString295(), resourceCulture);
             }
         }
         
         public static string TextSenary {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString296(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString296(), resourceCulture);
             }
         }
         
         public static string TextSeptenary {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString297(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString297(), resourceCulture);
             }
         }
         
         public static System.Drawing.Bitmap ImageOne {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString298(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString298(), resourceCulture)));
             }
         }
         
         public static System.Drawing.Bitmap ImageTwo {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString299(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString299(), resourceCulture)));
             }
         }
         
         public static string TextEight {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString300(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString300(), resourceCulture);
             }
         }
         
         public static string TextNine {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString301(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString301(), resourceCulture);
             }
         }
         
         public static string TextTen {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString302(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString302(), resourceCulture);
             }
         }
         
         public static System.Drawing.Bitmap ImageThree {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString303(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString303(), resourceCulture)));
             }
         }
         
         public static string TextEleven {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString1(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString1(), resourceCulture);
             }
         }
         
         public static string TextTwelve {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString304(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString304(), resourceCulture);
             }
         }
         
         public static System.Drawing.Bitmap ImageFour {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString305(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString305(), resourceCulture)));
             }
         }
         
         public static System.Drawing.Bitmap ImageFive {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString306(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString306(), resourceCulture)));
             }
         }
         
         public static System.Drawing.Bitmap ImageSix {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString307(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString307(), resourceCulture)));
             }
         }
         
         public static System.Drawing.Bitmap ImageSeven {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString308(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString308(), resourceCulture)));
             }
         }
         
         public static System.Drawing.Bitmap ImageEight {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString309(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString309(), resourceCulture)));
             }
         }
         
         public static System.Drawing.Bitmap ImageNine {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString310(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString310(), resourceCulture)));
             }
         }
         
         public static System.Drawing.Bitmap ImageTen {
             get {
-                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Part006.StringTable.GetString311(), resourceCulture)));
+                return ((System.Drawing.Bitmap)(Resources.GetObject(global::App.Text.Railings.StringTable.GetString311(), resourceCulture)));
             }
         }
         
         public static string TextThirteen {
             get {
-                return Resources.GetString(global::App.Text.Part006.StringTable.GetString312(), resourceCulture);
+                return Resources.GetString(global::App.Text.Railings.StringTable.GetString312(), resourceCulture);
             }
         }
     }

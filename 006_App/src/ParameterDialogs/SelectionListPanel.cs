@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using App.Text.Part006;
+using App.Text.Railings;
 using Localization;
 using TFlex.Dialogs;
 using SimpleListControl = TFlex.Dialogs.ListControl;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 
 namespace ParameterDialogs
 {

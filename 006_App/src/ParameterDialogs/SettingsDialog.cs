@@ -1,8 +1,8 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 using System;
 using App.Fragments;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using TFlex.Dialogs;
 
 namespace ParameterDialogs

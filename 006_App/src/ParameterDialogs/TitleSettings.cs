@@ -1,4 +1,4 @@
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace ParameterDialogs
 {

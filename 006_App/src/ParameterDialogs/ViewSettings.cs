@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using App.Fragments;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using H;
 using J;

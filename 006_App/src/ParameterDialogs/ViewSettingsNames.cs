@@ -1,6 +1,6 @@
 using App.Fragments;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using H;
 using J;

@@ -1,5 +1,5 @@
 using TFlex.Dialogs;
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace ParameterDialogs
 {

@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 using System.Windows;
 using System.Collections.Generic;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace ParameterDialogs
 {

@@ -37,19 +37,19 @@ namespace A
 
         bool TrySelect(T objects);
 
-        event EventHandler<Part050.ChangeEventArgs> Changed;
+        event EventHandler<Connections.ChangeEventArgs> Changed;
 
         void A(EventHandler<global::a.DetailsEventArgs> handler);
 
         void A(EventHandler<global::a.SelectionChangedEventArgs> handler);
 
-        void A(EventHandler<Part050.ChangeEventArgs> handler);
+        void A(EventHandler<Connections.ChangeEventArgs> handler);
 
         void Subscribe(EventHandler<global::a.DetailsEventArgs> handler);
 
         void Subscribe(EventHandler<global::a.SelectionChangedEventArgs> handler);
 
-        void Subscribe(EventHandler<Part050.ChangeEventArgs> handler);
+        void Subscribe(EventHandler<Connections.ChangeEventArgs> handler);
 
         /// <summary>The table window's names: the list's control, its events, whether objects were added, the objects, remove one.</summary>
         BaseControl Control { get; }
@@ -58,7 +58,7 @@ namespace A
 
         void AddSelectionChanged(EventHandler<global::a.SelectionChangedEventArgs> handler);
 
-        void AddValueChanged(EventHandler<Part050.ChangeEventArgs> handler);
+        void AddValueChanged(EventHandler<Connections.ChangeEventArgs> handler);
 
         bool IsMatchElement(T objects);
 

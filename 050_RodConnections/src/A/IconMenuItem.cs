@@ -19,14 +19,14 @@ namespace A
         {
             SelectedObjectsChanged += (sender, e) => SelectionChanged?.Invoke(this, new global::a.SelectionChangedEventArgs(e.GetObjects()));
             SelectedObjectsRemoved += (sender, e) => DetailsRequested?.Invoke(this, new global::a.DetailsEventArgs(e.GetObjects()));
-            FocusGained += (sender, e) => ItemChanged?.Invoke(this, new Part050.ChangeEventArgs());
+            FocusGained += (sender, e) => ItemChanged?.Invoke(this, new Connections.ChangeEventArgs());
         }
 
         public event EventHandler<global::a.SelectionChangedEventArgs> SelectionChanged;
 
         public event EventHandler<global::a.DetailsEventArgs> DetailsRequested;
 
-        public event EventHandler<Part050.ChangeEventArgs> ItemChanged;
+        public event EventHandler<Connections.ChangeEventArgs> ItemChanged;
 
         // The angle presenter's names of the removal and the picking events.
         public event EventHandler<global::a.DetailsEventArgs> ShelfAdded
@@ -80,7 +80,7 @@ namespace A
 
         public bool TrySelect(ModelObject[] objects) => AddObject(objects);
 
-        public event EventHandler<Part050.ChangeEventArgs> Changed
+        public event EventHandler<Connections.ChangeEventArgs> Changed
         {
             add => ItemChanged += value;
             remove => ItemChanged -= value;
@@ -90,19 +90,19 @@ namespace A
 
         public void A(EventHandler<global::a.SelectionChangedEventArgs> handler) => SelectionChanged += handler;
 
-        public void A(EventHandler<Part050.ChangeEventArgs> handler) => ItemChanged += handler;
+        public void A(EventHandler<Connections.ChangeEventArgs> handler) => ItemChanged += handler;
 
         public void Subscribe(EventHandler<global::a.DetailsEventArgs> handler) => A(handler);
 
         public void Subscribe(EventHandler<global::a.SelectionChangedEventArgs> handler) => A(handler);
 
-        public void Subscribe(EventHandler<Part050.ChangeEventArgs> handler) => A(handler);
+        public void Subscribe(EventHandler<Connections.ChangeEventArgs> handler) => A(handler);
 
         public void AddSelectionChanged(EventHandler<global::a.SelectionChangedEventArgs> handler) => A(handler);
 
         public void AddDetailsRequested(EventHandler<global::a.DetailsEventArgs> handler) => A(handler);
 
-        public void AddValueChanged(EventHandler<Part050.ChangeEventArgs> handler) => A(handler);
+        public void AddValueChanged(EventHandler<Connections.ChangeEventArgs> handler) => A(handler);
 
         public BaseControl Control => GetRootControl();
 

@@ -4,7 +4,7 @@ using App.Commands;
 using App.Controls;
 using TFlex.Model;
 
-namespace A.Part050
+namespace A.Connections
 {
     /// <summary>
     /// The rod-connection panels' binder of dialog rows: 024's ControlBindings (its constructor takes the same focus

@@ -88,7 +88,7 @@ namespace ParameterDialogs
         private readonly TFlex.Model.Parameter seventhParameter = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter eighthParameter = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter ninthParameter = new TFlex.Model.Parameter(0.0);
-        public ConnectionPanel(A.Part050.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(binder, connectionModel, RodConnections.UiStrings.StringResource23)
+        public ConnectionPanel(A.Connections.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(binder, connectionModel, RodConnections.UiStrings.StringResource23)
         {
         }
         /// <summary>
@@ -133,9 +133,9 @@ namespace ParameterDialogs
             mainToggle.HorizontalAlignment = TFlex.Dialogs.HorizontalAlignment.Center;
             // The segment count choice comes from the model's synonym table, and the selector is
             // taken from the cell after building.
-            connectionGrid = new a.ControlBuilder(new a.BuildContext(), base.CreateRangeSettings(), 1, global::A.Part050.ParameterBinder.b());
+            connectionGrid = new a.ControlBuilder(new a.BuildContext(), base.CreateRangeSettings(), 1, global::A.Connections.ParameterBinder.b());
             a.ChoiceCell<string> countChoice = null;
-            connectionGrid.A(new A.Part050.BindingEntry[1] {context.A<string>(null, global::E.ResourceStrings.nm(), ConnectionModel.Synonyms(), 0, Guid.NewGuid(), ref countChoice)});
+            connectionGrid.A(new A.Connections.BindingEntry[1] {context.A<string>(null, global::E.ResourceStrings.nm(), ConnectionModel.Synonyms(), 0, Guid.NewGuid(), ref countChoice)});
             // Stays null when no choice cell was produced, so SubscribeEvents would then fail on
             // the selector.
             selector = countChoice?.A() as TFlex.Dialogs.SelectControl;
@@ -173,16 +173,16 @@ namespace ParameterDialogs
                 string text = global::c.TextFormatter.A((RodConnections.Pattern)value);
                 patterns[text] = text;
             }
-            choiceGrid = new a.ControlBuilder(new a.BuildContext(), base.CreateRangeSettings(), 2, global::A.Part050.ParameterBinder.b());
-            choiceGrid.A(new A.Part050.BindingEntry[2]
+            choiceGrid = new a.ControlBuilder(new a.BuildContext(), base.CreateRangeSettings(), 2, global::A.Connections.ParameterBinder.b());
+            choiceGrid.A(new A.Connections.BindingEntry[2]
             {
                 context.A<string>(null, global::E.ResourceStrings.p(), shapes, 0, Guid.NewGuid(), ref nameChoice),
                 context.A<string>(null, global::E.ResourceStrings.QK(), patterns, 0, Guid.NewGuid(), ref typeChoice)
             });
             a.BuildContext valueContext = new a.BuildContext();
             // Nine rows, one per parameter; each entry's name doubles as its boxed tag.
-            valueGrid = new a.ControlBuilder(valueContext, global::A.Part050.ParameterBinder.a(), 9, global::A.Part050.ParameterBinder.C());
-            valueGrid.A(new A.Part050.BindingEntry[9]
+            valueGrid = new a.ControlBuilder(valueContext, global::A.Connections.ParameterBinder.a(), 9, global::A.Connections.ParameterBinder.C());
+            valueGrid.A(new A.Connections.BindingEntry[9]
             {
                 context.A(App.Strings.StringTable.GetString571(), global::E.ResourceStrings.P(), this.BuildLayout(), new A.BoxedValue(App.Strings.StringTable.GetString571()), ref firstValueField),
                 context.A(App.Strings.StringTable.GetString572(), global::E.ResourceStrings.U(), this.WidthParameter(), new A.BoxedValue(App.Strings.StringTable.GetString572()), ref secondValueField),

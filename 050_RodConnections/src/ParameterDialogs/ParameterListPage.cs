@@ -1,7 +1,7 @@
-using ChangeEventArgs = m.Part050.ChangeEventArgs;
+using ChangeEventArgs = m.Connections.ChangeEventArgs;
 using System;
 using A;
-using ParameterBinder = A.Part050.ParameterBinder;
+using ParameterBinder = A.Connections.ParameterBinder;
 using a;
 using App.Strings;
 using c;

@@ -1,8 +1,8 @@
-using BindingEntry = A.Part050.BindingEntry;
+using BindingEntry = A.Connections.BindingEntry;
 using BoxedValue = A.BoxedValue;
 using BuildContext = a.BuildContext;
 using ControlBuilder = a.ControlBuilder;
-using ParameterBinder = A.Part050.ParameterBinder;
+using ParameterBinder = A.Connections.ParameterBinder;
 using ParameterBinding2 = a.ParameterBinding2;
 using System;
 using App.Strings;
@@ -10,7 +10,7 @@ using RodConnections;
 using TFlex.Dialogs;
 using TFlex.Model;
 
-namespace ParameterDialogs.Part050
+namespace ParameterDialogs.Connections
 {
     public class ParameterPanel
     {

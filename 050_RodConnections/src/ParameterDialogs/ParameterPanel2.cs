@@ -1,10 +1,10 @@
 using ConnectionValue = D.ConnectionValue;
-using ParameterBinder = A.Part050.ParameterBinder;
+using ParameterBinder = A.Connections.ParameterBinder;
 using ParameterBinding2 = a.ParameterBinding2;
 using ServiceContainer = c.ServiceContainer;
 using ValueChangedArgs = K.ValueChangedArgs;
 using AngleRodParameters = D.AngleRodParameters;
-using BindingEntry = A.Part050.BindingEntry;
+using BindingEntry = A.Connections.BindingEntry;
 using BoxedValue = A.BoxedValue;
 using BuildContext = a.BuildContext;
 using ControlBuilder = a.ControlBuilder;
@@ -12,7 +12,7 @@ using DocumentService = j.DocumentService;
 namespace ParameterDialogs
 {
 	using System;
-	using ChangeEventArgs = m.Part050.ChangeEventArgs;
+	using ChangeEventArgs = m.Connections.ChangeEventArgs;
 	using App.Strings;
 	using Bindings;
 	using Documents;

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using A;
-using ParameterBinder = A.Part050.ParameterBinder;
+using ParameterBinder = A.Connections.ParameterBinder;
 using a;
 using App.Strings;
 using H;

@@ -1,7 +1,7 @@
 using System.Linq;
 using A;
-using BindingEntry = A.Part050.BindingEntry;
-using ParameterBinder = A.Part050.ParameterBinder;
+using BindingEntry = A.Connections.BindingEntry;
+using ParameterBinder = A.Connections.ParameterBinder;
 using a;
 using H;
 using h;

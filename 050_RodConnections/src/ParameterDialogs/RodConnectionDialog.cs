@@ -51,7 +51,7 @@ namespace ParameterDialogs
 
         private NativeControl notchTableControl;
 
-        private A.Part050.ParameterBinder binder;
+        private A.Connections.ParameterBinder binder;
 
         private a.ControlBuilder builder;
 
@@ -91,7 +91,7 @@ namespace ParameterDialogs
         {
             // The binder has to exist before CreateParameters, which creates every binding through
             // it.
-            binder = new A.Part050.ParameterBinder(null, RefreshBinding, OnParameterChanged);
+            binder = new A.Connections.ParameterBinder(null, RefreshBinding, OnParameterChanged);
             this.model = model;
             this.showDimension = showDimension;
             // The notch list is built before the table and the first FilterNotches call, since
@@ -555,10 +555,10 @@ namespace ParameterDialogs
         private void CreateParameters()
         {
             var context = new a.BuildContext();
-            builder = new a.ControlBuilder(context, A.Part050.ParameterBinder.GetUnit(), 6, A.Part050.ParameterBinder.GetNumberFormat());
+            builder = new a.ControlBuilder(context, A.Connections.ParameterBinder.GetUnit(), 6, A.Connections.ParameterBinder.GetNumberFormat());
             // The binding refs are filled here, and every later method uses them. The last entry
             // has a different label from its boxed name.
-            builder.AddEntries(new A.Part050.BindingEntry[] { binder.CreateEntry(StringTable.GetString116(), string.Empty, FirstParameter, new A.BoxedValue(StringTable.GetString116()), ref firstBinding), binder.CreateEntry(StringTable.GetString117(), string.Empty, SecondParameter, new A.BoxedValue(StringTable.GetString117()), ref secondBinding), binder.CreateEntry(StringTable.GetString112(), string.Empty, RadiusParameter, new A.BoxedValue(StringTable.GetString112()), ref radiusBinding), binder.CreateEntry(StringTable.GetString67(), string.Empty, DiameterParameter, new A.BoxedValue(StringTable.GetString67()), ref diameterBinding), binder.CreateEntry(StringTable.GetString68(), string.Empty, AngleParameter, new A.BoxedValue(StringTable.GetString68()), ref angleBinding), binder.CreateEntry(StringTable.GetString522(), string.Empty, DimensionParameter, new A.BoxedValue(StringTable.GetString523()), ref dimensionBinding) });
+            builder.AddEntries(new A.Connections.BindingEntry[] { binder.CreateEntry(StringTable.GetString116(), string.Empty, FirstParameter, new A.BoxedValue(StringTable.GetString116()), ref firstBinding), binder.CreateEntry(StringTable.GetString117(), string.Empty, SecondParameter, new A.BoxedValue(StringTable.GetString117()), ref secondBinding), binder.CreateEntry(StringTable.GetString112(), string.Empty, RadiusParameter, new A.BoxedValue(StringTable.GetString112()), ref radiusBinding), binder.CreateEntry(StringTable.GetString67(), string.Empty, DiameterParameter, new A.BoxedValue(StringTable.GetString67()), ref diameterBinding), binder.CreateEntry(StringTable.GetString68(), string.Empty, AngleParameter, new A.BoxedValue(StringTable.GetString68()), ref angleBinding), binder.CreateEntry(StringTable.GetString522(), string.Empty, DimensionParameter, new A.BoxedValue(StringTable.GetString523()), ref dimensionBinding) });
             binder.SetVisible(dimensionBinding, showDimension);
             parametersFrame = Q.FrameFactory.Create(UiStrings.StringResource19, new BaseControl[] { builder.GetControl() });
         }

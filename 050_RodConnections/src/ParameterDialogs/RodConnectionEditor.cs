@@ -16,7 +16,7 @@ namespace ParameterDialogs
     {
         private readonly RodConnectionViewModel _model;
         private readonly string _title;
-        private readonly A.Part050.ParameterBinder _main;
+        private readonly A.Connections.ParameterBinder _main;
 
         protected GridControl Grid;
         protected bool IsUpdating;
@@ -27,9 +27,9 @@ namespace ParameterDialogs
         private ToggleControl _toggleNotching;
         private ToggleControl _toggleBoltedGusset;
 
-        private Part050.ParameterPanel _indentSettings;
-        private Part050.ParameterPanel _notchingSettings;
-        private Part050.ParameterPanel _boltedGussetSettings;
+        private Connections.ParameterPanel _indentSettings;
+        private Connections.ParameterPanel _notchingSettings;
+        private Connections.ParameterPanel _boltedGussetSettings;
 
         private FrameControl _indentFrame;
         private FrameControl _notchingFrame;
@@ -44,7 +44,7 @@ namespace ParameterDialogs
         /// <summary>The tab, under the profile window's name.</summary>
         public Tab Tab => Page;
 
-        public RodConnectionEditor(A.Part050.ParameterBinder main, RodConnectionViewModel model)
+        public RodConnectionEditor(A.Connections.ParameterBinder main, RodConnectionViewModel model)
         {
             _main = main;
             _model = model;
@@ -111,9 +111,9 @@ namespace ParameterDialogs
 
             // A null model passes null dimensions to the panels; the rest of the editor tolerates
             // this through null checks.
-            _indentSettings = new Part050.ParameterPanel(_main, StringTable.GetString502(), _model?.Width);
-            _notchingSettings = new Part050.ParameterPanel(_main, StringTable.GetString503(), _model?.SecondRod);
-            _boltedGussetSettings = new Part050.ParameterPanel(_main, StringTable.GetString504(), _model?.Height);
+            _indentSettings = new Connections.ParameterPanel(_main, StringTable.GetString502(), _model?.Width);
+            _notchingSettings = new Connections.ParameterPanel(_main, StringTable.GetString503(), _model?.SecondRod);
+            _boltedGussetSettings = new Connections.ParameterPanel(_main, StringTable.GetString504(), _model?.Height);
 
             _indentFrame = Q.FrameFactory.A(UiStrings.StringResource65 + StringTable.GetString505(), new BaseControl[] { _indentSettings.Control });
             _notchingFrame = Q.FrameFactory.A(UiStrings.StringResource65 + StringTable.GetString506(), new BaseControl[] { _notchingSettings.Control });

@@ -1,6 +1,6 @@
 using A;
-using BindingEntry = A.Part050.BindingEntry;
-using ParameterBinder = A.Part050.ParameterBinder;
+using BindingEntry = A.Connections.BindingEntry;
+using ParameterBinder = A.Connections.ParameterBinder;
 using H;
 using h;
 using App.Strings;

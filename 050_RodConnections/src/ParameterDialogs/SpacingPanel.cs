@@ -51,7 +51,7 @@ namespace ParameterDialogs
         private readonly TFlex.Model.Parameter pitchValue = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter clearanceValue = new TFlex.Model.Parameter(0.0);
         private readonly TFlex.Model.Parameter offsetValue = new TFlex.Model.Parameter(0.0);
-        public SpacingPanel(c.ServiceContainer services, A.Part050.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(services, binder, connectionModel, RodConnections.UiStrings.StringResource41)
+        public SpacingPanel(c.ServiceContainer services, A.Connections.ParameterBinder binder, RodConnectionCommands.RodConnectionModel connectionModel) : base(services, binder, connectionModel, RodConnections.UiStrings.StringResource41)
         {
         }
         protected override void CreateInputPanel()
@@ -61,8 +61,8 @@ namespace ParameterDialogs
         protected override void BuildContent()
         {
             a.BuildContext buildContext = new a.BuildContext();
-            extraControl = new a.ControlBuilder(buildContext, global::A.Part050.ParameterBinder.a(), 6, global::A.Part050.ParameterBinder.C());
-            extraControl.A(new A.Part050.BindingEntry[6]
+            extraControl = new a.ControlBuilder(buildContext, global::A.Connections.ParameterBinder.a(), 6, global::A.Connections.ParameterBinder.C());
+            extraControl.A(new A.Connections.BindingEntry[6]
             {
                 options.A(App.Strings.StringTable.GetString64(), global::E.ResourceStrings.Oo(), this.StartParameter(), new A.BoxedValue(App.Strings.StringTable.GetString64()), ref startField),
                 options.A(App.Strings.StringTable.GetString111(), global::E.ResourceStrings.Oa(), this.EndParameter(), new A.BoxedValue(App.Strings.StringTable.GetString111()), ref endField),

@@ -4,8 +4,8 @@ namespace RodConnectionCommands
     using System.Globalization;
     using System.Linq;
     using A;
-    using BindingEntry = A.Part050.BindingEntry;
-    using ParameterBinder = A.Part050.ParameterBinder;
+    using BindingEntry = A.Connections.BindingEntry;
+    using ParameterBinder = A.Connections.ParameterBinder;
     using a;
     using App.Strings;
     using H;

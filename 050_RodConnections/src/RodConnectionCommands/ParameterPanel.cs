@@ -1,11 +1,11 @@
 namespace RodConnectionCommands
 {
     using TFlex.Model;
-    using ChangeEventArgs = m.Part050.ChangeEventArgs;
+    using ChangeEventArgs = m.Connections.ChangeEventArgs;
 
     using A;
-    using BindingEntry = A.Part050.BindingEntry;
-    using ParameterBinder = A.Part050.ParameterBinder;
+    using BindingEntry = A.Connections.BindingEntry;
+    using ParameterBinder = A.Connections.ParameterBinder;
     using a;
     using App.Strings;
     using c;

@@ -103,11 +103,11 @@ namespace RodConnections
 		{
 			((global::A.ISelectionHost<ModelObject[]>)ItemAdd).A(new EventHandler<global::a.DetailsEventArgs>(OnItemAddDetails));
 			((global::A.ISelectionHost<ModelObject[]>)ItemAdd).A(new EventHandler<global::a.SelectionChangedEventArgs>(OnItemAddSelectionChanged));
-			((global::A.ISelectionHost<ModelObject[]>)ItemAdd).A(new EventHandler<global::A.Part050.ChangeEventArgs>(OnItemAddChanged));
+			((global::A.ISelectionHost<ModelObject[]>)ItemAdd).A(new EventHandler<global::A.Connections.ChangeEventArgs>(OnItemAddChanged));
 			((global::A.ISelectionHost<ModelObject[]>)ItemDelete).A(new EventHandler<global::a.DetailsEventArgs>(OnItemDeleteDetails));
 			((global::A.ISelectionHost<ModelObject[]>)ItemDelete).A(new EventHandler<global::a.SelectionChangedEventArgs>(OnItemDeleteSelectionChanged));
-			((global::A.ISelectionHost<ModelObject[]>)ItemDelete).A(new EventHandler<global::A.Part050.ChangeEventArgs>(OnItemDeleteChanged));
-			((global::A.ISelectionHost<ModelObject[]>)faceItem).A(new EventHandler<global::A.Part050.ChangeEventArgs>(OnFaceItemChanged));
+			((global::A.ISelectionHost<ModelObject[]>)ItemDelete).A(new EventHandler<global::A.Connections.ChangeEventArgs>(OnItemDeleteChanged));
+			((global::A.ISelectionHost<ModelObject[]>)faceItem).A(new EventHandler<global::A.Connections.ChangeEventArgs>(OnFaceItemChanged));
 			((global::A.ISelectionHost<ModelObject[]>)faceItem).A(new EventHandler<global::a.SelectionChangedEventArgs>(OnFaceItemSelectionChanged));
 
 			TableView.CJU += OnConnectionSelected;
@@ -759,7 +759,7 @@ namespace RodConnections
 			itemAddSelectionChanged?.Invoke(sender, e);
 		}
 
-		private void OnItemAddChanged(object sender, global::A.Part050.ChangeEventArgs e)
+		private void OnItemAddChanged(object sender, global::A.Connections.ChangeEventArgs e)
 		{
 			itemAddChanged?.Invoke(sender, e);
 		}
@@ -774,12 +774,12 @@ namespace RodConnections
 			itemDeleteSelectionChanged?.Invoke(sender, e);
 		}
 
-		private void OnItemDeleteChanged(object sender, global::A.Part050.ChangeEventArgs e)
+		private void OnItemDeleteChanged(object sender, global::A.Connections.ChangeEventArgs e)
 		{
 			itemDeleteChanged?.Invoke(sender, e);
 		}
 
-		private void OnFaceItemChanged(object sender, global::A.Part050.ChangeEventArgs e)
+		private void OnFaceItemChanged(object sender, global::A.Connections.ChangeEventArgs e)
 		{
 			faceItemChanged?.Invoke(sender, e);
 		}

@@ -49,10 +49,10 @@ namespace RodConnections {
     /// Базовый класс для предоставления действий в форме
     /// </summary>
     public abstract class DialogPageBase {
-        protected readonly A.Part050.ParameterBinder context;
+        protected readonly A.Connections.ParameterBinder context;
 
         /// <summary>The binder under ParameterDialog's name (it makes and shows the fields).</summary>
-        protected A.Part050.ParameterBinder BindingFactory => context;
+        protected A.Connections.ParameterBinder BindingFactory => context;
         
         protected ParameterDialogs.RodViewModelBase model;
         
@@ -105,7 +105,7 @@ namespace RodConnections {
         /// <summary>
         /// CTOR
         /// </summary>
-        public DialogPageBase(A.Part050.ParameterBinder context, ParameterDialogs.RodViewModelBase model, string label = null) {
+        public DialogPageBase(A.Connections.ParameterBinder context, ParameterDialogs.RodViewModelBase model, string label = null) {
             this.context = context;
             this.model = model;
             // A null label falls back to the same resource text that captions the main toggle and
@@ -206,10 +206,10 @@ namespace RodConnections {
             this.secondOption.Type = TFlex.Dialogs.ToggleControlType.CheckBox;
             this.secondOption.HorizontalAlignment = TFlex.Dialogs.HorizontalAlignment.Comfort;
             // Two columns split 0.8 / 0.2 by CreateRangeSettings.
-            this.rangeEditor = new a.ControlBuilder(new a.BuildContext(), this.CreateRangeSettings(), 2, A.Part050.ParameterBinder.DefaultStyle());
+            this.rangeEditor = new a.ControlBuilder(new a.BuildContext(), this.CreateRangeSettings(), 2, A.Connections.ParameterBinder.DefaultStyle());
             // CreateEntry fills firstInput and secondInput through ref. SubscribeEvents relies on
             // these fields, bound to Aliases and Keywords.
-            this.rangeEditor.AddEntries(new A.Part050.BindingEntry[] {
+            this.rangeEditor.AddEntries(new A.Connections.BindingEntry[] {
                         this.context.CreateEntry<string>(null, UiStrings.StringResource40, this.model.Aliases(), 0, System.Guid.NewGuid(), ref this.firstInput),
                         this.context.CreateEntry<string>(null, UiStrings.StringResource43, this.model.Keywords(), 0, System.Guid.NewGuid(), ref this.secondInput),
                     });

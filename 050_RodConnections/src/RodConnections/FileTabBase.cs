@@ -18,12 +18,12 @@ namespace RodConnections {
         protected string label;
         protected TFlex.Dialogs.GridControl grid;
         protected readonly c.ServiceContainer context;
-        protected readonly A.Part050.ParameterBinder options;
+        protected readonly A.Connections.ParameterBinder options;
         protected a.ControlBuilder extraControl;
         protected TextInputPanel inputPanel;
 
         /// <summary>The binder under ParameterPanel2's name (it makes and shows the fields).</summary>
-        protected A.Part050.ParameterBinder ControlStateFactory => options;
+        protected A.Connections.ParameterBinder ControlStateFactory => options;
         /// <summary>
         /// Re-entrancy guard. It is set while Refresh pushes model values into the panel, so the
         /// source-change handlers do not start a nested Refresh.
@@ -89,7 +89,7 @@ namespace RodConnections {
         /// The grid and panel built here are replaced by InitializeView. Handlers must only be
         /// attached after that call, or they would sit on discarded objects.
         /// </summary>
-        public FileTabBase(c.ServiceContainer services, A.Part050.ParameterBinder binder, ParameterDialogs.RodViewModelBase provider, string title = null) {
+        public FileTabBase(c.ServiceContainer services, A.Connections.ParameterBinder binder, ParameterDialogs.RodViewModelBase provider, string title = null) {
             context = services;
             options = binder;
             Provider = provider;
@@ -110,7 +110,7 @@ namespace RodConnections {
             LayoutControls();
             // Casts pick the matching AddItemChanged overload: the type choice feeds Caption and
             // the text box feeds Title.
-            inputPanel.AddItemChanged((EventHandler<m.Part050.ChangeEventArgs>)ApplyPanelValue);
+            inputPanel.AddItemChanged((EventHandler<m.Connections.ChangeEventArgs>)ApplyPanelValue);
             inputPanel.AddItemChanged((EventHandler<wpfControls.TextChangedEventArgs>)OnTextChanged);
             // Handlers are added on the provider on every call and never removed here. Calling
             // this twice subscribes twice.
@@ -161,7 +161,7 @@ namespace RodConnections {
         /// <summary>
         /// Обработчик изменения значения в панели ввода
         /// </summary>
-        protected virtual void ApplyPanelValue(object sender, m.Part050.ChangeEventArgs e) {
+        protected virtual void ApplyPanelValue(object sender, m.Connections.ChangeEventArgs e) {
             // This still runs during Refresh because it has no isUpdating check. Programmatic
             // updates of the type selector write back to Caption.
             Provider.Caption(e.A());

@@ -1,5 +1,5 @@
 using ParameterPanel = RodConnectionCommands.ParameterPanel;
-using ChangeEventArgs = A.Part050.ChangeEventArgs;
+using ChangeEventArgs = A.Connections.ChangeEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

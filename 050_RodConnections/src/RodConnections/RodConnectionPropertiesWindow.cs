@@ -1,6 +1,6 @@
-using ChangeEventArgs = A.Part050.ChangeEventArgs;
+using ChangeEventArgs = A.Connections.ChangeEventArgs;
 using A;
-using ParameterBinder = A.Part050.ParameterBinder;
+using ParameterBinder = A.Connections.ParameterBinder;
 using a;
 using App.Strings;
 using c;

@@ -25,7 +25,7 @@ namespace RodConnections {
         private m.ModelHandle modelHandle;
         private RodConnectionCommands.SectionViewModel ViewModel => host as RodConnectionCommands.SectionViewModel;
         protected readonly c.ServiceContainer context;
-        protected readonly A.Part050.ParameterBinder eventRegistry;
+        protected readonly A.Connections.ParameterBinder eventRegistry;
         protected readonly ILogger logger;
         protected readonly ParameterDialogs.RodViewModelBase host;
         protected bool suppressUpdates;
@@ -65,7 +65,7 @@ namespace RodConnections {
             host = viewModel;
             // Bindings are collected from this binder when events are wired, so it has to exist
             // before the tab panels are built and before SubscribeEvents runs.
-            eventRegistry = new A.Part050.ParameterBinder (null, null, null);
+            eventRegistry = new A.Connections.ParameterBinder (null, null, null);
             // The order matters: forms and controls must exist before they are filled and
             // appended, events are hooked only once every control is present, and UpdateControls
             // runs last so the first sync goes through the same guarded path as later ones.
@@ -355,7 +355,7 @@ namespace RodConnections {
             FirstSelectionChanged?.Invoke (sender, e);
         }
 
-        private void OnFirstObjectChanged (object sender, A.Part050.ChangeEventArgs e) {
+        private void OnFirstObjectChanged (object sender, A.Connections.ChangeEventArgs e) {
             FirstObjectChanged?.Invoke (sender, e);
         }
 
@@ -367,7 +367,7 @@ namespace RodConnections {
             SecondSelectionChanged?.Invoke (sender, e);
         }
 
-        private void OnSecondObjectChanged (object sender, A.Part050.ChangeEventArgs e) {
+        private void OnSecondObjectChanged (object sender, A.Connections.ChangeEventArgs e) {
             SecondObjectChanged?.Invoke (sender, e);
         }
 

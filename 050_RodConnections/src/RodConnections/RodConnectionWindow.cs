@@ -1,4 +1,4 @@
-using ChangeEventArgs = A.Part050.ChangeEventArgs;
+using ChangeEventArgs = A.Connections.ChangeEventArgs;
 using System;
 using TFlex.Command;
 using TFlex.Dialogs;

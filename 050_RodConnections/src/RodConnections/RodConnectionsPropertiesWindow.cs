@@ -1,12 +1,12 @@
 using ItemRepository = D.ItemRepository;
-using ChangeEventArgs = A.Part050.ChangeEventArgs;
+using ChangeEventArgs = A.Connections.ChangeEventArgs;
 using ConnectionEnd = J.ConnectionEnd;
 using DecorationService = D.DecorationService;
 using DetailsEventArgs = a.DetailsEventArgs;
 using ElementKind = a.ElementKind;
 using IconMenuItem = A.IconMenuItem;
 using ModelHandle = m.ModelHandle;
-using ParameterBinder = A.Part050.ParameterBinder;
+using ParameterBinder = A.Connections.ParameterBinder;
 using SelectionChangedEventArgs = a.SelectionChangedEventArgs;
 using ServiceContainer = c.ServiceContainer;
 using System;

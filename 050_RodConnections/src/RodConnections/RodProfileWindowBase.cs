@@ -36,7 +36,7 @@ namespace RodConnections
 
         protected readonly IFinder UserSettings;
 
-        protected readonly A.Part050.ParameterBinder EventBindings;
+        protected readonly A.Connections.ParameterBinder EventBindings;
 
         protected TableDstv TableView;
 
@@ -59,7 +59,7 @@ namespace RodConnections
             UserSettings = Services.A<IFinder>();
 
             // The binder is created with no handlers attached.
-            EventBindings = new A.Part050.ParameterBinder((System.EventHandler)null, (System.EventHandler)null, (System.EventHandler)null);
+            EventBindings = new A.Connections.ParameterBinder((System.EventHandler)null, (System.EventHandler)null, (System.EventHandler)null);
         }
 
         /// <summary>

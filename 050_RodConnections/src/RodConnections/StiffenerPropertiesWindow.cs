@@ -81,7 +81,7 @@ namespace RodConnections
 
         protected readonly c.ServiceContainer commandContext;
 
-        protected readonly A.Part050.ParameterBinder checkBindings;
+        protected readonly A.Connections.ParameterBinder checkBindings;
 
         protected readonly ILogger logger;
 
@@ -257,7 +257,7 @@ namespace RodConnections
             this.commandContext = commandContext;
             this.logger = logger;
             this.modelSource = viewModel;
-            this.checkBindings = new A.Part050.ParameterBinder(((EventHandler)(null)), ((EventHandler)(null)), ((EventHandler)(null)));
+            this.checkBindings = new A.Connections.ParameterBinder(((EventHandler)(null)), ((EventHandler)(null)), ((EventHandler)(null)));
             this.CreateForms();
             this.CreateControls();
             this.FillForms();
@@ -308,10 +308,10 @@ namespace RodConnections
             inputGrid = new GridControl() { RowCount = 2, ColumnCount = 1 };
             inputGrid.SetControl(0, 0, this.textInputPanel.GetGrid());
             a.ControlBuilder stiffenerBuilder;
-            stiffenerBuilder = new a.ControlBuilder(new a.BuildContext(), A.Part050.ParameterBinder.a(), 6, A.Part050.ParameterBinder.C());
+            stiffenerBuilder = new a.ControlBuilder(new a.BuildContext(), A.Connections.ParameterBinder.a(), 6, A.Connections.ParameterBinder.C());
             // Each entry binds one field parameter and writes the resulting binding back through
             // ref. The binding fields are null until this line runs.
-            stiffenerBuilder.A(new A.Part050.BindingEntry[] { this.checkBindings.A(StringTable.GetString64(), LocalizedStrings.GetStiffenerTitle, this.widthParameter, new A.BoxedValue(StringTable.GetString64()), ref this.widthBinding), this.checkBindings.A(StringTable.GetString111(), LocalizedStrings.GetEndPlateTitle, this.angleParameter, new A.BoxedValue(StringTable.GetString111()), ref this.angleBinding), this.checkBindings.A(StringTable.GetString168(), LocalizedStrings.GetExecutionTitle, this.spacingParameter, new A.BoxedValue(StringTable.GetString168()), ref this.spacingBinding), this.checkBindings.A(StringTable.GetString369(), LocalizedStrings.GetExecutionHint, this.thicknessParameter, new A.BoxedValue(StringTable.GetString369()), ref this.thicknessBinding), this.checkBindings.A(StringTable.GetString370(), LocalizedStrings.GetStiffenerHint, this.radiusParameter, new A.BoxedValue(StringTable.GetString370()), ref this.radiusBinding), this.checkBindings.A(StringTable.GetString371(), LocalizedStrings.GetEndPlateHint, this.lengthParameter, new A.BoxedValue(StringTable.GetString371()), ref this.lengthBinding) });
+            stiffenerBuilder.A(new A.Connections.BindingEntry[] { this.checkBindings.A(StringTable.GetString64(), LocalizedStrings.GetStiffenerTitle, this.widthParameter, new A.BoxedValue(StringTable.GetString64()), ref this.widthBinding), this.checkBindings.A(StringTable.GetString111(), LocalizedStrings.GetEndPlateTitle, this.angleParameter, new A.BoxedValue(StringTable.GetString111()), ref this.angleBinding), this.checkBindings.A(StringTable.GetString168(), LocalizedStrings.GetExecutionTitle, this.spacingParameter, new A.BoxedValue(StringTable.GetString168()), ref this.spacingBinding), this.checkBindings.A(StringTable.GetString369(), LocalizedStrings.GetExecutionHint, this.thicknessParameter, new A.BoxedValue(StringTable.GetString369()), ref this.thicknessBinding), this.checkBindings.A(StringTable.GetString370(), LocalizedStrings.GetStiffenerHint, this.radiusParameter, new A.BoxedValue(StringTable.GetString370()), ref this.radiusBinding), this.checkBindings.A(StringTable.GetString371(), LocalizedStrings.GetEndPlateHint, this.lengthParameter, new A.BoxedValue(StringTable.GetString371()), ref this.lengthBinding) });
             inputGrid.SetControl(1, 0, stiffenerBuilder.A());
             FrameControl stiffenerFrame;
             stiffenerFrame = new FrameControl() { HeaderText = E.ResourceStrings.pQ() };
@@ -323,10 +323,10 @@ namespace RodConnections
             List<m.ChoiceItem> repeatItems = new List<m.ChoiceItem>() { new m.ChoiceItem(RepeatMode.Single, E.ResourceStrings.OH(), E.ResourceStrings.OH()), new m.ChoiceItem(RepeatMode.Double, E.ResourceStrings.nY(), E.ResourceStrings.nY()) };
             this.repeatModePanel = new RadioPanel<RepeatMode>(repeatItems, System.Windows.Controls.Orientation.Horizontal, TFlex.Dialogs.HorizontalAlignment.Right);
             a.ControlBuilder offsetBuilder;
-            offsetBuilder = new a.ControlBuilder(new a.BuildContext(), A.Part050.ParameterBinder.a(), 2, A.Part050.ParameterBinder.C());
+            offsetBuilder = new a.ControlBuilder(new a.BuildContext(), A.Connections.ParameterBinder.a(), 2, A.Connections.ParameterBinder.C());
             // Bindings on the two offset parameters. They are enabled only for a partial sheet
             // with the label option on; see UpdateHeightBindings.
-            offsetBuilder.A(new A.Part050.BindingEntry[] { this.checkBindings.A(StringTable.GetString372(), LocalizedStrings.GetStiffenerTitle, this.OffsetParameter(), new A.BoxedValue(StringTable.GetString372()), ref this.heightBinding), this.checkBindings.A(StringTable.GetString373(), LocalizedStrings.GetEndPlateTitle, this.OffsetValueParameter(), new A.BoxedValue(StringTable.GetString373()), ref this.depthBinding) });
+            offsetBuilder.A(new A.Connections.BindingEntry[] { this.checkBindings.A(StringTable.GetString372(), LocalizedStrings.GetStiffenerTitle, this.OffsetParameter(), new A.BoxedValue(StringTable.GetString372()), ref this.heightBinding), this.checkBindings.A(StringTable.GetString373(), LocalizedStrings.GetEndPlateTitle, this.OffsetValueParameter(), new A.BoxedValue(StringTable.GetString373()), ref this.depthBinding) });
             GridControl repeatGrid;
             repeatGrid = new GridControl() { RowCount = 2, ColumnCount = 1 };
             repeatGrid.SetControl(0, 0, this.repeatModePanel.Grid);
@@ -393,7 +393,7 @@ namespace RodConnections
         {
             ((A.ISelectionHost<ModelObject[]>)this.selectionTracker).A(new EventHandler<a.DetailsEventArgs>(this.OnDetailsRequested));
             ((A.ISelectionHost<ModelObject[]>)this.selectionTracker).A(new EventHandler<a.SelectionChangedEventArgs>(this.OnSelectionChanged));
-            ((A.ISelectionHost<ModelObject[]>)this.selectionTracker).A(new EventHandler<A.Part050.ChangeEventArgs>(this.OnSelectionTrackerChanged));
+            ((A.ISelectionHost<ModelObject[]>)this.selectionTracker).A(new EventHandler<A.Connections.ChangeEventArgs>(this.OnSelectionTrackerChanged));
             this.shapePicker.A(new EventHandler<object>(this.OnShapeChanged));
             this.edgePicker.A(new EventHandler<object>(this.OnEdgeTreatmentChanged));
             this.visibilityToggle.CheckedChanged += new EventHandler<CheckedChangedEventArgs>(this.OnToggleChanged);
@@ -772,7 +772,7 @@ namespace RodConnections
             }
         }
 
-        private void OnSelectionTrackerChanged(object sender, A.Part050.ChangeEventArgs e)
+        private void OnSelectionTrackerChanged(object sender, A.Connections.ChangeEventArgs e)
         {
             if ((this.refreshed != null))
             {

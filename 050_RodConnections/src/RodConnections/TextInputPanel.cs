@@ -8,7 +8,7 @@ namespace RodConnections {
     /// swaps visibility with the type selector.
     /// </summary>
     public class TextInputPanel {
-        private event EventHandler<m.Part050.ChangeEventArgs> valueChanged;
+        private event EventHandler<m.Connections.ChangeEventArgs> valueChanged;
         private event EventHandler<wpf.TextChangedEventArgs> textChanged;
         private event EventHandler<K.ValueChangedArgs> parameterChanged;
         private event EventHandler itemChanged;
@@ -27,11 +27,11 @@ namespace RodConnections {
         private GridControl grid;
 
 
-        public void AddItemChanged(EventHandler<m.Part050.ChangeEventArgs> handler) {
+        public void AddItemChanged(EventHandler<m.Connections.ChangeEventArgs> handler) {
             valueChanged += handler;
         }
 
-        public void RemoveItemChanged(EventHandler<m.Part050.ChangeEventArgs> handler) {
+        public void RemoveItemChanged(EventHandler<m.Connections.ChangeEventArgs> handler) {
             valueChanged -= handler;
         }
 
@@ -164,7 +164,7 @@ namespace RodConnections {
         }
 
         private void SubscribeEvents() {
-            typeSelector.AddChanged(new EventHandler<m.Part050.ChangeEventArgs>(OnValueChanged));
+            typeSelector.AddChanged(new EventHandler<m.Connections.ChangeEventArgs>(OnValueChanged));
             textBox.TextChanged += OnTextChanged;
         }
 
@@ -255,7 +255,7 @@ namespace RodConnections {
             itemChanged?.Invoke(this, e);
         }
 
-        private void OnValueChanged(object sender, m.Part050.ChangeEventArgs e) {
+        private void OnValueChanged(object sender, m.Connections.ChangeEventArgs e) {
             valueChanged?.Invoke(sender, e);
         }
 

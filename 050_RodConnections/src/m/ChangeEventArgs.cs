@@ -1,6 +1,6 @@
 using System;
 
-namespace m.Part050
+namespace m.Connections
 {
     /// <summary>Raised when a text is chosen in a rod-connection panel's list: the text chosen.</summary>
     public class ChangeEventArgs : EventArgs

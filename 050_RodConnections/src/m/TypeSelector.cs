@@ -1,5 +1,5 @@
 using System;
-using m.Part050;
+using m.Connections;
 using System.Linq;
 using TFlex.Dialogs;
 
@@ -8,7 +8,7 @@ namespace m
     /// <summary>
     /// The type choice of a rod-connection panel's name row: the connection's short record (its Caption). It offers
     /// the models' default record and every record it has been shown, keeps the one shown selected, and tells the
-    /// text chosen (m.Part050.ChangeEventArgs).
+    /// text chosen (m.Connections.ChangeEventArgs).
     /// </summary>
     public class TypeSelector
     {

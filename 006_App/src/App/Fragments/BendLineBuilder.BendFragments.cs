@@ -1,4 +1,4 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,9 +21,9 @@ using I;
 using J;
 using Gui;
 using Localization;
-using App.Text.Part006;
+using App.Text.Railings;
 using ParameterDialogs;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using VectorMath = App.Config.VectorMath;
 using ConnectorLookup = E.ConnectorLookup;
 using AppPaths = A.PostPaths;

@@ -1,16 +1,16 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using Localization;
 using ParameterDialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using VectorMath = App.Config.VectorMath;
 
 namespace App.Fragments

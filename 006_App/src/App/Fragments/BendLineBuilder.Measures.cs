@@ -1,5 +1,5 @@
 using a;
-using App.Text.Part006;
+using App.Text.Railings;
 using e;
 using Gui;
 using H;
@@ -13,7 +13,7 @@ using System.Text.RegularExpressions;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using VectorMath = App.Config.VectorMath;
 using DirectionMath = App.Config.VectorMath;
 

@@ -6,7 +6,7 @@ using TFlex.Model;
 using TFlex;
 using TFlex.Model.Model3D.Geometry;
 using a;
-using App.Text.Part006;
+using App.Text.Railings;
 using G;
 using I;
 using j;

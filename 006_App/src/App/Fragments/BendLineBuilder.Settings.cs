@@ -1,8 +1,8 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 using System;
 using System.Collections.Generic;
 using a;
-using App.Text.Part006;
+using App.Text.Railings;
 using B;
 using D;
 using e;

@@ -75,7 +75,7 @@ namespace App.Fragments
             }
             // Combinations not listed in either view yield this string table entry rather than a
             // path.
-            return App.Text.Part006.StringTable.GetString0();
+            return App.Text.Railings.StringTable.GetString0();
         }
 
 
@@ -224,39 +224,39 @@ namespace App.Fragments
         private static void ApplyDefaultVariables(Fragment3D fragment)
         {
             List<Tuple<string, double, string>> t_defaultValues = new List<Tuple<string, double, string>>();
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString141(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString142(), 1d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString144(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString145(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString150(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString169(), 10d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString175(), 1000d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString149(), 25d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString172(), 80d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString173(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString170(), 100d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString174(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString176(), 20d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString177(), 20d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString171(), 50d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString147(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString148(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString162(), 1d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString145(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString168(), 1d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString178(), 20d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString696(), 22d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString697(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString698(), 180d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString187(), 70d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString189(), 50d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString190(), 50d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString188(), 4d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString153(), 0d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString154(), 1d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString699(), 12d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString700(), 12d, App.Text.Part006.StringTable.GetString0()));
-            t_defaultValues.Add(Tuple.Create(App.Text.Part006.StringTable.GetString131(), 0d, App.Text.Part006.StringTable.GetString122()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString141(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString142(), 1d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString144(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString145(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString150(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString169(), 10d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString175(), 1000d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString149(), 25d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString172(), 80d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString173(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString170(), 100d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString174(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString176(), 20d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString177(), 20d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString171(), 50d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString147(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString148(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString162(), 1d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString145(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString168(), 1d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString178(), 20d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString696(), 22d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString697(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString698(), 180d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString187(), 70d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString189(), 50d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString190(), 50d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString188(), 4d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString153(), 0d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString154(), 1d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString699(), 12d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString700(), 12d, App.Text.Railings.StringTable.GetString0()));
+            t_defaultValues.Add(Tuple.Create(App.Text.Railings.StringTable.GetString131(), 0d, App.Text.Railings.StringTable.GetString122()));
             // The defaults are matched by exact variable name.
             foreach (FragmentVariableValue t_var in fragment.GetVariables())
             {
@@ -289,7 +289,7 @@ namespace App.Fragments
         {
             var t_attributes = a_fFragment.GetAttributes();
             // When a fragment has no attribute set, no marker is written.
-            t_attributes?.SetTextAttribute(App.Text.Part006.StringTable.GetString701(), Gui.BendConstants.SystemFragmentMarker);
+            t_attributes?.SetTextAttribute(App.Text.Railings.StringTable.GetString701(), Gui.BendConstants.SystemFragmentMarker);
         }
         /// <summary>
         /// Переносит свойства узлов в одноимённые узлы фрагмента
@@ -493,13 +493,13 @@ namespace App.Fragments
             {
                 // Both node names go through the same replacement before they are joined.
                 a_post.GetParameters().Joints[a_iStandHeight].Label =
-                    App.Text.Part006.StringTable.GetString496() + a_weldAxisGroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString499();
+                    App.Text.Railings.StringTable.GetString496() + a_weldAxisGroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString499();
                 // A size above 1e-05 counts as non-zero and selects the longer label, in which the
                 // node pair appears four times.
                 if (a_post.GetParameters().Joints[a_iStandHeight].Size > 1e-05)
                 {
                     a_post.GetParameters().Joints[a_iStandHeight].Label =
-                        App.Text.Part006.StringTable.GetString702() + a_weldAxisGroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString703() + a_weldAxisGroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString704() + a_weldAxisGroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString705() + a_weldAxisGroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Part006.StringTable.GetString497(), App.Text.Part006.StringTable.GetString498()) + App.Text.Part006.StringTable.GetString706();
+                        App.Text.Railings.StringTable.GetString702() + a_weldAxisGroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString703() + a_weldAxisGroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString704() + a_weldAxisGroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString705() + a_weldAxisGroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString224() + a_weldAxisUndergroundPart.Name.Replace(App.Text.Railings.StringTable.GetString497(), App.Text.Railings.StringTable.GetString498()) + App.Text.Railings.StringTable.GetString706();
                 }
             }
             else

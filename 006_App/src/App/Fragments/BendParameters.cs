@@ -3,7 +3,7 @@ using App.Naming;
 using System.Xml.Serialization;
 using H;
 using Gui;
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace App.Fragments
 {

@@ -1,4 +1,4 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 namespace App.Fragments
 {
     using System;
@@ -8,13 +8,13 @@ namespace App.Fragments
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
     using a;
-    using App.Text.Part006;
+    using App.Text.Railings;
     using App.Naming;
     using I;
     using j;
     using Localization;
     using Gui;
-    using StringTable = App.Text.Part006.StringTable;
+    using StringTable = App.Text.Railings.StringTable;
     using VectorMath = App.Config.VectorMath;
     using ConnectorLookup = E.ConnectorLookup;
     using DocumentHelper = App.Naming.DocumentHelper;

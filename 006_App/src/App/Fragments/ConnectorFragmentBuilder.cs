@@ -9,7 +9,7 @@ using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using E;
 using G;
 using H;

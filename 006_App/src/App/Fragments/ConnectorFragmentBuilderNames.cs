@@ -1,6 +1,6 @@
 using AngleHelper = Gui.AngleHelper;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using BendKind = Gui.BendKind;
 using E;
 using G;

@@ -12,10 +12,10 @@ namespace App.Fragments
     {
         public static readonly DelegateCache Instance = new DelegateCache();
 
-        public readonly Predicate<Node3D> NodeNameContainsIg = node => node.Name.Contains(Text.Part006.StringTable.GetString845());
+        public readonly Predicate<Node3D> NodeNameContainsIg = node => node.Name.Contains(Text.Railings.StringTable.GetString845());
 
-        public readonly Predicate<Node3D> NodeNameContainsIh = node => node.Name.Contains(Text.Part006.StringTable.GetString847());
+        public readonly Predicate<Node3D> NodeNameContainsIh = node => node.Name.Contains(Text.Railings.StringTable.GetString847());
 
-        public readonly Predicate<Node3D> NodeNameContainsIi = node => node.Name.Contains(Text.Part006.StringTable.GetString849());
+        public readonly Predicate<Node3D> NodeNameContainsIi = node => node.Name.Contains(Text.Railings.StringTable.GetString849());
     }
 }

@@ -5,7 +5,7 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model2D;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using VectorMath = App.Config.VectorMath;
 using DocumentHelper = a.DocumentHelper;
 using PlanePoint = B.PlanePoint;

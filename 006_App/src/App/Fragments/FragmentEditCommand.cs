@@ -8,11 +8,11 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
 
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using Localization;
 using ParameterDialogs;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using ConnectorLookup = E.ConnectorLookup;
 using OperationResult = Gui.OperationResult;
 

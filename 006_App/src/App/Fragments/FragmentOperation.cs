@@ -3,7 +3,7 @@ using App.Extrusion;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
-namespace App.Fragments.Part006
+namespace App.Fragments.Railings
 {
     /// <summary>
     /// 006's sweep of a railing profile along a path (the path builder's rail along a bundle of segments; 056's

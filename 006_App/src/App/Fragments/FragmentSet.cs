@@ -6,18 +6,18 @@ namespace App.Fragments
 {
     /// <summary>
     /// What the path builder makes along one bundle of segments: the fragments built (a(), the list the builder adds
-    /// each built fragment to and joins to the next set) and the sweep operation they came from (006's, Part006.FragmentOperation) when one was used
+    /// each built fragment to and joins to the next set) and the sweep operation they came from (006's, Railings.FragmentOperation) when one was used
     /// (A(operation) sets it, A() gives it).
     /// </summary>
     public class FragmentSet
     {
         private readonly List<Fragment3D> fragments = new List<Fragment3D>();
-        private Part006.FragmentOperation operation;
+        private Railings.FragmentOperation operation;
 
         public List<Fragment3D> a() => fragments;
 
-        public Part006.FragmentOperation A() => operation;
+        public Railings.FragmentOperation A() => operation;
 
-        public void A(Part006.FragmentOperation value) => operation = value;
+        public void A(Railings.FragmentOperation value) => operation = value;
     }
 }

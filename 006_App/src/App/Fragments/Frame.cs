@@ -1,8 +1,8 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 namespace App.Fragments
 {
     using H;
-    using App.Text.Part006;
+    using App.Text.Railings;
     using System;
     using System.Collections;
     using System.Collections.Generic;

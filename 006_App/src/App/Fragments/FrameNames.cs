@@ -1,6 +1,6 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using H;
 using System.Collections.Generic;
 using System.Collections;

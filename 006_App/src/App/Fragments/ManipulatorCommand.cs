@@ -1,5 +1,5 @@
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using ParameterDialogs;
 using M;
 using c;
@@ -12,7 +12,7 @@ using ConnectorLookup = E.ConnectorLookup;
 using ManipulatorHelper = App.Fragments.PointReference;
 using ParameterValue = J.ParameterValue;
 using ObjectList = A.ObjectList;
-using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
+using ManipulatorEventArgs = App.Fragments.Railings.ManipulatorEventArgs;
 using BendOperation = J.BendOperation;
 using ObjectRef = F.ObjectRef;
 using Result = Gui.DimensionResult;

@@ -22,14 +22,14 @@ namespace App.Fragments
   public class ModelDocument
   {
     private double scaleFactor = 1000.0;
-    private string unitName = App.Text.Part006.StringTable.GetString0();
+    private string unitName = App.Text.Railings.StringTable.GetString0();
     private int multiplier = 1;
-    public string labelText = App.Text.Part006.StringTable.GetString0();
-    public string caption = App.Text.Part006.StringTable.GetString0();
+    public string labelText = App.Text.Railings.StringTable.GetString0();
+    public string caption = App.Text.Railings.StringTable.GetString0();
     public double tolerance = 1000.0;
     public double altTolerance = 1000.0;
-    public string unitText = App.Text.Part006.StringTable.GetString0();
-    public string altUnitText = App.Text.Part006.StringTable.GetString0();
+    public string unitText = App.Text.Railings.StringTable.GetString0();
+    public string altUnitText = App.Text.Railings.StringTable.GetString0();
     public double startAngleResult = 90.0;
     public double endAngleResult = 90.0;
     public double maxAngle = 180.0;
@@ -582,9 +582,9 @@ namespace App.Fragments
       this.copyCount = 1;
       this.mode = BendConstants.SelectionState.FixedEnds;
       this.scaleFactor = 1000.0;
-      this.unitName = App.Text.Part006.StringTable.GetString0();
+      this.unitName = App.Text.Railings.StringTable.GetString0();
       this.multiplier = 1;
-      this.label = App.Text.Part006.StringTable.GetString0();
+      this.label = App.Text.Railings.StringTable.GetString0();
       this.startSweep = 180.0;
       this.angleStep = this.angle = this.angleOffset = 0.0;
       this.endSpacing = this.startSpacing = this.startOffset = this.endOffset = 300.0;
@@ -611,16 +611,16 @@ namespace App.Fragments
       // All show flags start true, so every value counts as shared until a merge finds a
       // difference.
       this.showMode = this.showCopyCount = this.showSegmentCount = this.showPitch = this.showStartOffset = this.showEndOffset = this.showStartSpacing = this.showEndSpacing = this.showBaseLength = this.showTotalLength = this.showAngle = this.showAngleOffset = this.showAngleStep = this.showStartAngle = this.showEndAngle = this.showLabel = this.showStartShift = this.showEndShift = this.showScale = this.showUnit = this.showPrecision = true;
-      this.modeItem = new CheckableItem(App.Text.Part006.StringTable.GetString664(), CheckableItem.ItemKind.Hollow, true, true, false, false, App.Text.Part006.StringTable.GetString0(), 0.0, CheckState.Checked, false, 0);
-      this.countItem = new CheckableItem(App.Text.Part006.StringTable.GetString665(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Part006.StringTable.GetString666(), 2.0, CheckState.Checked, false, 0);
-      this.pitchItem = new CheckableItem(App.Text.Part006.StringTable.GetString667(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Part006.StringTable.GetString668(), 1200.0, CheckState.Checked, false, 0);
-      this.startOffsetItem = new CheckableItem(App.Text.Part006.StringTable.GetString669(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Part006.StringTable.GetString670(), 300.0, CheckState.Checked, false, 0);
-      this.endOffsetItem = new CheckableItem(App.Text.Part006.StringTable.GetString671(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Part006.StringTable.GetString670(), 300.0, CheckState.Checked, false, 0);
-      this.baseLengthItem = new CheckableItem(App.Text.Part006.StringTable.GetString672(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Part006.StringTable.GetString673(), 1500.0, CheckState.Checked, false, 0);
-      this.totalLengthItem = new CheckableItem(App.Text.Part006.StringTable.GetString674(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Part006.StringTable.GetString673(), 1500.0, CheckState.Checked, false, 0);
-      this.centerItem = new CheckableItem(App.Text.Part006.StringTable.GetString675(), CheckableItem.ItemKind.Dotted, true, true, false, false, App.Text.Part006.StringTable.GetString0(), 0.0, CheckState.Unchecked, false, 0);
-      this.startCheckItem = new CheckableItem(App.Text.Part006.StringTable.GetString676(), CheckableItem.ItemKind.Dotted, false, true, false, false, App.Text.Part006.StringTable.GetString0(), 0.0, CheckState.Unchecked, false, 0);
-      this.endCheckItem = new CheckableItem(App.Text.Part006.StringTable.GetString677(), CheckableItem.ItemKind.Dotted, false, true, false, false, App.Text.Part006.StringTable.GetString0(), 0.0, CheckState.Unchecked, false, 0);
+      this.modeItem = new CheckableItem(App.Text.Railings.StringTable.GetString664(), CheckableItem.ItemKind.Hollow, true, true, false, false, App.Text.Railings.StringTable.GetString0(), 0.0, CheckState.Checked, false, 0);
+      this.countItem = new CheckableItem(App.Text.Railings.StringTable.GetString665(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Railings.StringTable.GetString666(), 2.0, CheckState.Checked, false, 0);
+      this.pitchItem = new CheckableItem(App.Text.Railings.StringTable.GetString667(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Railings.StringTable.GetString668(), 1200.0, CheckState.Checked, false, 0);
+      this.startOffsetItem = new CheckableItem(App.Text.Railings.StringTable.GetString669(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Railings.StringTable.GetString670(), 300.0, CheckState.Checked, false, 0);
+      this.endOffsetItem = new CheckableItem(App.Text.Railings.StringTable.GetString671(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Railings.StringTable.GetString670(), 300.0, CheckState.Checked, false, 0);
+      this.baseLengthItem = new CheckableItem(App.Text.Railings.StringTable.GetString672(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Railings.StringTable.GetString673(), 1500.0, CheckState.Checked, false, 0);
+      this.totalLengthItem = new CheckableItem(App.Text.Railings.StringTable.GetString674(), CheckableItem.ItemKind.Dashed, true, true, false, false, App.Text.Railings.StringTable.GetString673(), 1500.0, CheckState.Checked, false, 0);
+      this.centerItem = new CheckableItem(App.Text.Railings.StringTable.GetString675(), CheckableItem.ItemKind.Dotted, true, true, false, false, App.Text.Railings.StringTable.GetString0(), 0.0, CheckState.Unchecked, false, 0);
+      this.startCheckItem = new CheckableItem(App.Text.Railings.StringTable.GetString676(), CheckableItem.ItemKind.Dotted, false, true, false, false, App.Text.Railings.StringTable.GetString0(), 0.0, CheckState.Unchecked, false, 0);
+      this.endCheckItem = new CheckableItem(App.Text.Railings.StringTable.GetString677(), CheckableItem.ItemKind.Dotted, false, true, false, false, App.Text.Railings.StringTable.GetString0(), 0.0, CheckState.Unchecked, false, 0);
       this.showDetails = false;
       this.kind = BendOptions.LevelTwo;
       this.showKind = this.isClosed = true;
@@ -1482,7 +1482,7 @@ namespace App.Fragments
       {
         this.countItem.SetIsLocked(false);
         this.countItem.SetIsExpanded(false);
-        this.countItem.SetTooltip(this.GetSegmentCount().ToString((IFormatProvider) new CultureInfo(App.Text.Part006.StringTable.GetString364())));
+        this.countItem.SetTooltip(this.GetSegmentCount().ToString((IFormatProvider) new CultureInfo(App.Text.Railings.StringTable.GetString364())));
         this.countItem.SetWeight((double) this.GetSegmentCount());
       }
       else
@@ -1496,14 +1496,14 @@ namespace App.Fragments
       {
         this.startOffsetItem.SetIsLocked(false);
         this.startOffsetItem.SetIsExpanded(false);
-        this.startOffsetItem.SetTooltip(Math.Round(this.GetStartOffset(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Part006.StringTable.GetString364())));
+        this.startOffsetItem.SetTooltip(Math.Round(this.GetStartOffset(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Railings.StringTable.GetString364())));
         this.startOffsetItem.SetWeight(Math.Round(this.GetStartOffset(), 2));
       }
       else if (this.ShowStartOffset && !this.startOffsetItem.GetIsVisible())
       {
         this.startOffsetItem.SetIsLocked(false);
         this.startOffsetItem.SetIsExpanded(true);
-        this.startOffsetItem.SetTooltip(Math.Round(this.GetStartOffset(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Part006.StringTable.GetString364())));
+        this.startOffsetItem.SetTooltip(Math.Round(this.GetStartOffset(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Railings.StringTable.GetString364())));
         this.startOffsetItem.SetWeight(Math.Round(this.GetStartOffset(), 2));
       }
       else
@@ -1517,14 +1517,14 @@ namespace App.Fragments
       {
         this.endOffsetItem.SetIsLocked(false);
         this.endOffsetItem.SetIsExpanded(false);
-        this.endOffsetItem.SetTooltip(Math.Round(this.GetEndOffset(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Part006.StringTable.GetString364())));
+        this.endOffsetItem.SetTooltip(Math.Round(this.GetEndOffset(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Railings.StringTable.GetString364())));
         this.endOffsetItem.SetWeight(Math.Round(this.GetEndOffset(), 2));
       }
       else if (this.ShowEndOffset && !this.endOffsetItem.GetIsVisible())
       {
         this.endOffsetItem.SetIsLocked(false);
         this.endOffsetItem.SetIsExpanded(true);
-        this.endOffsetItem.SetTooltip(Math.Round(this.GetEndOffset(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Part006.StringTable.GetString364())));
+        this.endOffsetItem.SetTooltip(Math.Round(this.GetEndOffset(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Railings.StringTable.GetString364())));
         this.endOffsetItem.SetWeight(Math.Round(this.GetEndOffset(), 2));
       }
       else
@@ -1538,7 +1538,7 @@ namespace App.Fragments
       {
         this.pitchItem.SetIsLocked(false);
         this.pitchItem.SetIsExpanded(false);
-        this.pitchItem.SetTooltip(Math.Round(this.GetPitch(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Part006.StringTable.GetString364())));
+        this.pitchItem.SetTooltip(Math.Round(this.GetPitch(), 2).ToString((IFormatProvider) new CultureInfo(App.Text.Railings.StringTable.GetString364())));
         this.pitchItem.SetWeight(Math.Round(this.GetPitch(), 2));
       }
       else
@@ -1552,7 +1552,7 @@ namespace App.Fragments
       {
         this.baseLengthItem.SetIsLocked(false);
         this.baseLengthItem.SetIsExpanded(false);
-        this.baseLengthItem.SetTooltip(this.BaseLength.ToString((IFormatProvider) new CultureInfo(App.Text.Part006.StringTable.GetString364())));
+        this.baseLengthItem.SetTooltip(this.BaseLength.ToString((IFormatProvider) new CultureInfo(App.Text.Railings.StringTable.GetString364())));
         this.baseLengthItem.SetWeight(this.BaseLength);
       }
       else
@@ -1566,7 +1566,7 @@ namespace App.Fragments
       {
         this.totalLengthItem.SetIsLocked(false);
         this.totalLengthItem.SetIsExpanded(false);
-        this.totalLengthItem.SetTooltip(Math.Round(this.TotalLength, 2).ToString((IFormatProvider) new CultureInfo(App.Text.Part006.StringTable.GetString364())));
+        this.totalLengthItem.SetTooltip(Math.Round(this.TotalLength, 2).ToString((IFormatProvider) new CultureInfo(App.Text.Railings.StringTable.GetString364())));
         this.totalLengthItem.SetWeight(Math.Round(this.TotalLength, 2));
       }
       else

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using TFlex.Dialogs;
 using TFlex.Model;
-using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
+using ManipulatorEventArgs = App.Fragments.Railings.ManipulatorEventArgs;
 
 namespace App.Fragments
 {

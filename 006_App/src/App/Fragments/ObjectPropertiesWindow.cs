@@ -518,9 +518,9 @@ namespace App.Fragments
             // tabs.
             AppendBaseForm(liststiles);
             // Панель свойств - Вкладка
-            TFlex.Dialogs.ControlsWindowForm controlsWindowForm = new TFlex.Dialogs.ControlsWindowForm(App.Text.Part006.StringTable.GetString361());
+            TFlex.Dialogs.ControlsWindowForm controlsWindowForm = new TFlex.Dialogs.ControlsWindowForm(App.Text.Railings.StringTable.GetString361());
             controlsWindowForm.Caption = global::Localization.Resources2.dr();
-            TFlex.Dialogs.TabControl control1 = new TFlex.Dialogs.TabControl(App.Text.Part006.StringTable.GetString362());
+            TFlex.Dialogs.TabControl control1 = new TFlex.Dialogs.TabControl(App.Text.Railings.StringTable.GetString362());
             TFlex.Dialogs.Tab tab1 = new TFlex.Dialogs.Tab();
             // Each tab shows the Grid of an existing panel, so the panels must be created above
             // before these assignments.

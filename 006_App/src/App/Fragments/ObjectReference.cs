@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 using E;
 using TFlex.Model.Model3D.Geometry;
 
-namespace App.Fragments.Part006
+namespace App.Fragments.Railings
 {
     /// <summary>
     /// Stores the object id as ulong so that both uint and ObjectId can build it. The model object

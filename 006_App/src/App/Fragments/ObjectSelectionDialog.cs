@@ -5,8 +5,8 @@ using TFlex.Model;
 using A;
 using Localization;
 using a;
-using App.Text.Part006;
-using StringTable = App.Text.Part006.StringTable;
+using App.Text.Railings;
+using StringTable = App.Text.Railings.StringTable;
 
 namespace App.Fragments
 {
@@ -332,7 +332,7 @@ namespace App.Fragments
 			// event raises cancelled, and its ValueChanged event raises activated.
 			parameterController.AddChanged(RaiseCancelled);
 			parameterController.AddValueChanged(RaiseActivated);
-			pathPicker = new MultiObjectPicker(ParameterDialogs.Part006.ResourceStrings.TextEleven, null, true, 0.0);
+			pathPicker = new MultiObjectPicker(ParameterDialogs.Railings.ResourceStrings.TextEleven, null, true, 0.0);
 			((IObjectList<ModelObject[]>)pathPicker).AddEdited(new EventHandler<EditArgs>(OnPathObjectsEdited));
 			((IObjectList<ModelObject[]>)pathPicker).AddItemsRemoved(new EventHandler<ItemEventArgs>(OnPathObjectsRemoved));
 			// The dialog follows the owner's property changes until the Owner setter replaces the

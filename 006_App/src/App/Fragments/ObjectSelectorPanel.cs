@@ -1,4 +1,4 @@
-using ManipulatorEventArgs = App.Fragments.Part006.ManipulatorEventArgs;
+using ManipulatorEventArgs = App.Fragments.Railings.ManipulatorEventArgs;
 namespace App.Fragments
 {
     using Resources2 = global::Localization.Resources2;
@@ -12,7 +12,7 @@ namespace App.Fragments
     using e;
     using m;
     using I;
-    using App.Text.Part006;
+    using App.Text.Railings;
     using ParameterDialogs;
 
     /// <summary>
@@ -58,7 +58,7 @@ namespace App.Fragments
             // Two rows, one column: row 0 holds the object list, row 1 the frame with the viewer.
             Grid = new GridControl(StringTable.GetString324(), 2, 1);
             
-            ModelObjectChooser = new MultiObjectPicker(ParameterDialogs.Part006.ResourceStrings.TextThirteen, null, true, 0d);
+            ModelObjectChooser = new MultiObjectPicker(ParameterDialogs.Railings.ResourceStrings.TextThirteen, null, true, 0d);
             ModelObjectChooser.ModelObjectChanged += OnModelObjectWasChanged;
             ModelObjectChooser.ModelObjectSelected += OnModelObjectWasSelected;
             

@@ -1,9 +1,9 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 using System;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using Localization;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 
 namespace App.Fragments
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using a;
-using App.Text.Part006;
+using App.Text.Railings;
 using D;
 using e;
 using E;
@@ -416,7 +416,7 @@ namespace App.Fragments
             }
             if (useOperation)
             {
-                Part006.FragmentOperation operation = new Part006.FragmentOperation(document, RailingBendData.Create(profile), SharedContext.Create());
+                Railings.FragmentOperation operation = new Railings.FragmentOperation(document, RailingBendData.Create(profile), SharedContext.Create());
                 fragmentSet.A(operation);
                 if (group != null)
                     group.Add(operation.f() as TFlex.Model.Model3D.Object3D);

@@ -10,7 +10,7 @@ namespace App.Fragments
     /// calls (FromObject/Create, GetSource/SetSource, ToPoint/GetPoint, ToDirection); ManipulatorHelper is the
     /// same class.
     /// </summary>
-    public class PointReference : Part006.ObjectReference
+    public class PointReference : Railings.ObjectReference
     {
         public PointReference(ObjectId id, string name) : base(id, name)
         {
@@ -19,7 +19,7 @@ namespace App.Fragments
         /// <summary>The reference to the picked object (a topology reference by its own id), or null.</summary>
         public static PointReference FromObject(ModelObject modelObject)
         {
-            Part006.ObjectReference reference = FromModelObject(modelObject);
+            Railings.ObjectReference reference = FromModelObject(modelObject);
             if (reference == null)
                 return null;
             PointReference point = new PointReference((ObjectId)reference.GetObjectId(), reference.GetName());
@@ -33,10 +33,10 @@ namespace App.Fragments
 
         public void SetSource(Object3D source) => SetModelObject(source);
 
-        public static ModelPoint3D ToPoint(Document document, Part006.ObjectReference reference) => ResolvePoint(document, reference);
+        public static ModelPoint3D ToPoint(Document document, Railings.ObjectReference reference) => ResolvePoint(document, reference);
 
-        public static ModelPoint3D GetPoint(Document document, Part006.ObjectReference reference) => ResolvePoint(document, reference);
+        public static ModelPoint3D GetPoint(Document document, Railings.ObjectReference reference) => ResolvePoint(document, reference);
 
-        public static ModelDirection ToDirection(Document document, Part006.ObjectReference reference) => ResolveDirection(document, reference);
+        public static ModelDirection ToDirection(Document document, Railings.ObjectReference reference) => ResolveDirection(document, reference);
     }
 }

@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 using H;
 using J;

@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
-using App.Text.Part006;
+using App.Text.Railings;
 using App.Naming;
 using H;
 using System.Linq;

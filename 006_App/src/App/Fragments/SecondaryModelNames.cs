@@ -1,5 +1,5 @@
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using H;
 using System.Globalization;
 using System.Xml.Serialization;

@@ -5,7 +5,7 @@ namespace App.Fragments {
     using g;
     using Gui;
     using J;
-    using App.Text.Part006;
+    using App.Text.Railings;
     using App.Naming;
     // The plain copy of a named plate configuration, not the WPF control of that name (its type cannot load under Mono).
     using AngleFlagParameter = App.Naming.AngleFlagValue;

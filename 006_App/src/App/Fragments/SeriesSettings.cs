@@ -1,7 +1,7 @@
 namespace App.Fragments
 {
     using H;
-    using App.Text.Part006;
+    using App.Text.Railings;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -753,13 +753,13 @@ namespace App.Fragments
 
         public void LoadFromXml(global::System.Xml.XmlNode node)
         {
-            string fileVersion = global::App.Text.Part006.StringTable.GetString0();
+            string fileVersion = global::App.Text.Railings.StringTable.GetString0();
             // A node without the version attribute makes GetNamedItem return null and the Value
             // read throw; the empty catch turns that into the default version instead of failing
             // the load.
             try
             {
-                fileVersion = node.Attributes.GetNamedItem(global::App.Text.Part006.StringTable.GetString201()).Value;
+                fileVersion = node.Attributes.GetNamedItem(global::App.Text.Railings.StringTable.GetString201()).Value;
             }
             catch
             {
@@ -775,11 +775,11 @@ namespace App.Fragments
             bool legacy;
             // An empty version and the older marker are both read in the legacy layout, where one
             // element name means something different from the current layout.
-            if (fileVersion == "" || fileVersion == global::App.Text.Part006.StringTable.GetString202())
+            if (fileVersion == "" || fileVersion == global::App.Text.Railings.StringTable.GetString202())
             {
                 legacy = true;
             }
-            else if (fileVersion == global::App.Text.Part006.StringTable.GetString573())
+            else if (fileVersion == global::App.Text.Railings.StringTable.GetString573())
             {
                 legacy = false;
             }
@@ -795,23 +795,23 @@ namespace App.Fragments
             foreach (global::System.Xml.XmlNode child in node.ChildNodes)
             {
                 string name = child.Name;
-                if (name == global::App.Text.Part006.StringTable.GetString574())
+                if (name == global::App.Text.Railings.StringTable.GetString574())
                 {
                     this.leftMargin = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString576())
+                else if (name == global::App.Text.Railings.StringTable.GetString576())
                 {
                     this.rightMargin = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString577())
+                else if (name == global::App.Text.Railings.StringTable.GetString577())
                 {
                     this.topMargin = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString578())
+                else if (name == global::App.Text.Railings.StringTable.GetString578())
                 {
                     this.bottomMargin = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString588())
+                else if (name == global::App.Text.Railings.StringTable.GetString588())
                 {
                     // The same element name carries offset in legacy files and maxWidth in current
                     // ones. SaveToXml writes maxWidth under this name, so a saved file loaded back
@@ -828,49 +828,49 @@ namespace App.Fragments
                         this.maxWidth = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                     }
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString579())
+                else if (name == global::App.Text.Railings.StringTable.GetString579())
                 {
                     this.minWidth = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString580())
+                else if (name == global::App.Text.Railings.StringTable.GetString580())
                 {
                     this.maxHeight = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString589())
+                else if (name == global::App.Text.Railings.StringTable.GetString589())
                 {
                     this.padding = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString575())
+                else if (name == global::App.Text.Railings.StringTable.GetString575())
                 {
                     this.spacing = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString581())
+                else if (name == global::App.Text.Railings.StringTable.GetString581())
                 {
                     this.gap = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString582())
+                else if (name == global::App.Text.Railings.StringTable.GetString582())
                 {
                     this.indent = global::App.Naming.TokenParser.ParseDouble(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString585())
+                else if (name == global::App.Text.Railings.StringTable.GetString585())
                 {
                     // The kind parsers have to accept the enum names that SaveToXml writes with
                     // ToString.
                     this.horizontalAlign = global::App.Naming.TokenParser.ParseKindB(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString586())
+                else if (name == global::App.Text.Railings.StringTable.GetString586())
                 {
                     this.verticalAlign = global::App.Naming.TokenParser.ParseKindC(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString584())
+                else if (name == global::App.Text.Railings.StringTable.GetString584())
                 {
                     this.borderKind = global::App.Naming.TokenParser.ParseKindE(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString587())
+                else if (name == global::App.Text.Railings.StringTable.GetString587())
                 {
                     this.lineKind = global::App.Naming.TokenParser.ParseKindF(child.InnerText);
                 }
-                else if (name == global::App.Text.Part006.StringTable.GetString583())
+                else if (name == global::App.Text.Railings.StringTable.GetString583())
                 {
                     this.fillKind = global::App.Naming.TokenParser.ParseKindG(child.InnerText);
                 }
@@ -884,62 +884,62 @@ namespace App.Fragments
         public void SaveToXml(global::System.Xml.XmlNode parent, string suffix = "")
         {
             global::System.Xml.XmlNode element;
-            element = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString590() + suffix);
-            global::System.Xml.XmlAttribute versionAttribute = parent.OwnerDocument.CreateAttribute(global::App.Text.Part006.StringTable.GetString201());
+            element = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString590() + suffix);
+            global::System.Xml.XmlAttribute versionAttribute = parent.OwnerDocument.CreateAttribute(global::App.Text.Railings.StringTable.GetString201());
             // The version written here is what LoadFromXml compares against; changing it in the
             // constructor changes which files are seen as needing an upgrade.
             versionAttribute.InnerText = this.version.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.Attributes.Append(versionAttribute);
-            global::System.Xml.XmlNode leftMarginNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString574());
+            global::System.Xml.XmlNode leftMarginNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString574());
             // Invariant culture keeps the decimal separator fixed, so a file written under one
             // regional setting reads back the same under another.
             leftMarginNode.InnerText = this.leftMargin.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(leftMarginNode);
-            global::System.Xml.XmlNode rightMarginNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString576());
+            global::System.Xml.XmlNode rightMarginNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString576());
             rightMarginNode.InnerText = this.rightMargin.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(rightMarginNode);
-            global::System.Xml.XmlNode topMarginNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString577());
+            global::System.Xml.XmlNode topMarginNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString577());
             topMarginNode.InnerText = this.topMargin.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(topMarginNode);
-            global::System.Xml.XmlNode bottomMarginNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString578());
+            global::System.Xml.XmlNode bottomMarginNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString578());
             bottomMarginNode.InnerText = this.bottomMargin.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(bottomMarginNode);
-            global::System.Xml.XmlNode maxWidthNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString588());
+            global::System.Xml.XmlNode maxWidthNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString588());
             maxWidthNode.InnerText = this.maxWidth.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(maxWidthNode);
-            global::System.Xml.XmlNode minWidthNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString579());
+            global::System.Xml.XmlNode minWidthNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString579());
             minWidthNode.InnerText = this.minWidth.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(minWidthNode);
-            global::System.Xml.XmlNode maxHeightNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString580());
+            global::System.Xml.XmlNode maxHeightNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString580());
             maxHeightNode.InnerText = this.maxHeight.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(maxHeightNode);
-            global::System.Xml.XmlNode paddingNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString589());
+            global::System.Xml.XmlNode paddingNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString589());
             paddingNode.InnerText = this.padding.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(paddingNode);
-            global::System.Xml.XmlNode spacingNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString575());
+            global::System.Xml.XmlNode spacingNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString575());
             spacingNode.InnerText = this.spacing.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(spacingNode);
-            global::System.Xml.XmlNode gapNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString581());
+            global::System.Xml.XmlNode gapNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString581());
             gapNode.InnerText = this.gap.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(gapNode);
-            global::System.Xml.XmlNode indentNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString582());
+            global::System.Xml.XmlNode indentNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString582());
             indentNode.InnerText = this.indent.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             element.AppendChild(indentNode);
-            global::System.Xml.XmlNode horizontalAlignNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString585());
+            global::System.Xml.XmlNode horizontalAlignNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString585());
             // Enums are stored by name, so renaming an enum member breaks reading files saved
             // before the rename.
             horizontalAlignNode.InnerText = this.horizontalAlign.ToString();
             element.AppendChild(horizontalAlignNode);
-            global::System.Xml.XmlNode verticalAlignNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString586());
+            global::System.Xml.XmlNode verticalAlignNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString586());
             verticalAlignNode.InnerText = this.verticalAlign.ToString();
             element.AppendChild(verticalAlignNode);
-            global::System.Xml.XmlNode borderKindNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString584());
+            global::System.Xml.XmlNode borderKindNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString584());
             borderKindNode.InnerText = this.borderKind.ToString();
             element.AppendChild(borderKindNode);
-            global::System.Xml.XmlNode lineKindNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString587());
+            global::System.Xml.XmlNode lineKindNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString587());
             lineKindNode.InnerText = this.lineKind.ToString();
             element.AppendChild(lineKindNode);
-            global::System.Xml.XmlNode fillKindNode = parent.OwnerDocument.CreateElement(global::App.Text.Part006.StringTable.GetString583());
+            global::System.Xml.XmlNode fillKindNode = parent.OwnerDocument.CreateElement(global::App.Text.Railings.StringTable.GetString583());
             fillKindNode.InnerText = this.fillKind.ToString();
             element.AppendChild(fillKindNode);
             // The element is attached only after all children are built, so the parent never holds

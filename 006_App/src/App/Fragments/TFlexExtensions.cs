@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using TM = TFlex.Model.Model3D;
 using TMG = TFlex.Model.Model3D.Geometry;
-namespace App.Fragments.Part006
+namespace App.Fragments.Railings
 {
     /// <summary>
     /// Holds one set of flat-pattern layout values, each with a Has flag. A true flag means the

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
-using App.Text.Part006;
+using App.Text.Railings;
 using App.Naming;
 using H;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using App.Text.Part006;
+using App.Text.Railings;
 using G;
 using H;
 using J;

@@ -1,7 +1,7 @@
 using System;
-using App.Text.Part006;
+using App.Text.Railings;
 using Localization;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 
 namespace App.Fragments
 {

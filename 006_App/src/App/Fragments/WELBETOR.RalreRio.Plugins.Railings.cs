@@ -1,4 +1,4 @@
-using App.Fragments.Part006;
+using App.Fragments.Railings;
 using DialogOptions = Gui.DialogOptions;
 using EdgeKind = Gui.EdgeKind;
 using ConnectorLookup = E.ConnectorLookup;
@@ -180,36 +180,36 @@ namespace App.Fragments
         /// are built once for the type and shared by every instance.
         /// </summary>
         private static System.Collections.Generic.List<string> startNamesQuadrant0 = new System.Collections.Generic.List<string>(new string[] {
-                    App.Text.Part006.StringTable.GetString643(),
-                    App.Text.Part006.StringTable.GetString644()});
+                    App.Text.Railings.StringTable.GetString643(),
+                    App.Text.Railings.StringTable.GetString644()});
 
         private static System.Collections.Generic.List<string> startNamesQuadrant1 = new System.Collections.Generic.List<string>(new string[] {
-                    App.Text.Part006.StringTable.GetString645(),
-                    App.Text.Part006.StringTable.GetString644()});
+                    App.Text.Railings.StringTable.GetString645(),
+                    App.Text.Railings.StringTable.GetString644()});
 
         private static System.Collections.Generic.List<string> startNamesQuadrant2 = new System.Collections.Generic.List<string>(new string[] {
-                    App.Text.Part006.StringTable.GetString645(),
-                    App.Text.Part006.StringTable.GetString646()});
+                    App.Text.Railings.StringTable.GetString645(),
+                    App.Text.Railings.StringTable.GetString646()});
 
         private static System.Collections.Generic.List<string> startNamesQuadrant3 = new System.Collections.Generic.List<string>(new string[] {
-                    App.Text.Part006.StringTable.GetString643(),
-                    App.Text.Part006.StringTable.GetString646()});
+                    App.Text.Railings.StringTable.GetString643(),
+                    App.Text.Railings.StringTable.GetString646()});
 
         private static System.Collections.Generic.List<string> endNamesQuadrant0 = new System.Collections.Generic.List<string>(new string[] {
-                    App.Text.Part006.StringTable.GetString647(),
-                    App.Text.Part006.StringTable.GetString648()});
+                    App.Text.Railings.StringTable.GetString647(),
+                    App.Text.Railings.StringTable.GetString648()});
 
         private static System.Collections.Generic.List<string> endNamesQuadrant1 = new System.Collections.Generic.List<string>(new string[] {
-                    App.Text.Part006.StringTable.GetString649(),
-                    App.Text.Part006.StringTable.GetString648()});
+                    App.Text.Railings.StringTable.GetString649(),
+                    App.Text.Railings.StringTable.GetString648()});
 
         private static System.Collections.Generic.List<string> endNamesQuadrant2 = new System.Collections.Generic.List<string>(new string[] {
-                    App.Text.Part006.StringTable.GetString649(),
-                    App.Text.Part006.StringTable.GetString650()});
+                    App.Text.Railings.StringTable.GetString649(),
+                    App.Text.Railings.StringTable.GetString650()});
 
         private static System.Collections.Generic.List<string> endNamesQuadrant3 = new System.Collections.Generic.List<string>(new string[] {
-                    App.Text.Part006.StringTable.GetString647(),
-                    App.Text.Part006.StringTable.GetString650()});
+                    App.Text.Railings.StringTable.GetString647(),
+                    App.Text.Railings.StringTable.GetString650()});
 
         /// <summary>
         /// Конструктор

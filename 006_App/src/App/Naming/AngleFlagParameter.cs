@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using j;
 using A;
-using App.Text.Part006;
+using App.Text.Railings;
 using g;
 using ParameterDialogs;
 using WELBETOR.RalreRio.Plugins.Railings.Controls.Profiles;

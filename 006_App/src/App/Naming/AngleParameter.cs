@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using App.Fragments;
-using App.Text.Part006;
+using App.Text.Railings;
 using c;
 using D;
 using J;
@@ -9,7 +9,7 @@ using j;
 using Localization;
 using ParameterDialogs;
 using TFlex.Model;
-using StringTable = App.Text.Part006.StringTable;
+using StringTable = App.Text.Railings.StringTable;
 using ConnectorLookup = E.ConnectorLookup;
 
 namespace App.Naming

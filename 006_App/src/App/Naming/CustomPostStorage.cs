@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace App.Naming
 {

@@ -1,5 +1,5 @@
 using System;
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace App.Naming
 {

@@ -2,8 +2,8 @@ using System;
 using ParameterDialogs;
 using TFlex.Command;
 using App.Fragments;
-using App.Text.Part006;
-using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
+using App.Text.Railings;
+using ResourceStrings = ParameterDialogs.Railings.ResourceStrings;
 
 namespace App.Naming
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.IO;
-using App.Text.Part006;
+using App.Text.Railings;
 namespace App.Naming
 {
     /// <summary>

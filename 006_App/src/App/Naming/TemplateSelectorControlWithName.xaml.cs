@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace App.Naming
 {

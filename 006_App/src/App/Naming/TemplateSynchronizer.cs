@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using A;
-using App.Text.Part006;
+using App.Text.Railings;
 using c;
 using NLog;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using App.Text.Part006;
+using App.Text.Railings;
 using Gui;
 
 namespace App.Naming

@@ -1,4 +1,4 @@
-namespace App.Text.Part006
+namespace App.Text.Railings
 {
     /// <summary>
     /// 006's own hidden-string table. It is not

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.ComponentModel;
 using System.Reflection;
-using App.Text.Part006;
+using App.Text.Railings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Controls
 {

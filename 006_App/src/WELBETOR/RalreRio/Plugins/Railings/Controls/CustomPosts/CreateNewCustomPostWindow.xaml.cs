@@ -4,7 +4,7 @@ using App.Naming;
 using c;
 using ParameterDialogs;
 using IResolveArgument = Bootstrap.IArgument;
-using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
+using ResourceStrings = ParameterDialogs.Railings.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
 {

@@ -2,9 +2,9 @@ using System;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using App.Naming;
-using App.Text.Part006;
+using App.Text.Railings;
 using ParameterDialogs;
-using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
+using ResourceStrings = ParameterDialogs.Railings.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Controls.CustomPosts
 {

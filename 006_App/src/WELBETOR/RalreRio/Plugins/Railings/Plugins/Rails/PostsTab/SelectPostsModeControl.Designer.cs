@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Gui;
 using WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.PostsTab.ModeControl;
 using ParameterDialogs;
-using ResourceStrings = ParameterDialogs.Part006.ResourceStrings;
+using ResourceStrings = ParameterDialogs.Railings.ResourceStrings;
 
 namespace WELBETOR.RalreRio.Plugins.Railings.Plugins.Rails.PostsTab
 {
