@@ -97,17 +97,17 @@ namespace ProfilePlugin
             if (isContain == true) {
                 // A zero for the first variable means no dimensions are copied or saved, but the
                 // success message still shows.
-                if (DimensionCalculator.C(param.Document, StringTable.Text09()) != 0 && profileData != null) {
+                if (DimensionCalculator.GetVariableValue(param.Document, StringTable.Text09()) != 0 && profileData != null) {
                     // Each dimension is read from a drawing variable by name, and all are set
                     // before SetBeamProfile so the saved profile is whole.
-                    profileData.A().Dimensions.Width = DimensionCalculator.C(param.Document, StringTable.Text10());
-                    profileData.A().Dimensions.Height = DimensionCalculator.C(param.Document, StringTable.Text11());
-                    profileData.A().Dimensions.BarWidth = DimensionCalculator.C(param.Document, StringTable.Text12());
-                    profileData.A().Dimensions.FlangeThickness = DimensionCalculator.C(param.Document, StringTable.Text13());
-                    profileData.A().Dimensions.Radius = DimensionCalculator.C(param.Document, StringTable.Text14());
-                    profileData.A().Dimensions.FlangeGradient = DimensionCalculator.C(param.Document, StringTable.Text15());
-                    profileData.A().Dimensions.FlangeTransitionRadius = DimensionCalculator.C(param.Document, StringTable.Text16());
-                    profileData.A().Dimensions.FlangeRadius = DimensionCalculator.C(param.Document, StringTable.Text17());
+                    profileData.A().Dimensions.Width = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text10());
+                    profileData.A().Dimensions.Height = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text11());
+                    profileData.A().Dimensions.BarWidth = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text12());
+                    profileData.A().Dimensions.FlangeThickness = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text13());
+                    profileData.A().Dimensions.Radius = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text14());
+                    profileData.A().Dimensions.FlangeGradient = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text15());
+                    profileData.A().Dimensions.FlangeTransitionRadius = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text16());
+                    profileData.A().Dimensions.FlangeRadius = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text17());
                     services.Resolve<BeamProfileManager>().SetBeamProfile(profileData?.A());
                 }
                 System.Windows.Forms.MessageBox.Show(MessageFormatter.A(MessageKeys.M(), profileData?.A()?.Description?.Name));
