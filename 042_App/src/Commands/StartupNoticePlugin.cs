@@ -35,7 +35,7 @@ namespace App.Commands
 
             // The plugin name is passed as the single format argument of the catalog message.
             e.Document.Diagnostics.Add(new TFlex.Model.DiagnosticsMessage(TFlex.Model.DiagnosticsMessageType.Information,
-                MessageFormatter.A(MessageCatalog.ag(), new string[] { Name })
+                MessageFormatter.Format(MessageCatalog.ag(), new string[] { Name })
                 ));
 
             // Set only after the message is added, so a throw from Add leaves the notice pending

@@ -5,9 +5,9 @@ namespace c
     /// </summary>
     public static class MessageFormatter
     {
-        public static string A(string format, string[] arguments) => string.Format(format, arguments);
+        public static string Format(string format, string[] arguments) => string.Format(format, arguments);
 
         /// <summary>A message with one value put in (043's close of a profile drawing puts the profile's name in).</summary>
-        public static string A(string format, string argument) => string.Format(format, argument);
+        public static string Format(string format, string argument) => string.Format(format, argument);
     }
 }

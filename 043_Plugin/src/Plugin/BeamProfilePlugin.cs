@@ -110,10 +110,10 @@ namespace ProfilePlugin
                     profileData.A().Dimensions.FlangeRadius = DimensionCalculator.GetVariableValue(param.Document, StringTable.Text17());
                     services.Resolve<BeamProfileManager>().SetBeamProfile(profileData?.A());
                 }
-                System.Windows.Forms.MessageBox.Show(MessageFormatter.A(MessageKeys.M(), profileData?.A()?.Description?.Name));
+                System.Windows.Forms.MessageBox.Show(MessageFormatter.Format(MessageKeys.M(), profileData?.A()?.Description?.Name));
             }
             else {
-                System.Windows.Forms.MessageBox.Show(MessageFormatter.A(MessageKeys.m(), profileData?.A()?.Description?.Name));
+                System.Windows.Forms.MessageBox.Show(MessageFormatter.Format(MessageKeys.m(), profileData?.A()?.Description?.Name));
                 // Without the expected page, setting Cancel keeps the drawing open after the user
                 // is told.
                 param.Cancel = true;

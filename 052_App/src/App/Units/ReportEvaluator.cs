@@ -327,7 +327,7 @@ namespace App.Units
                 UnitSettingsPanel profileConfigurationWindowForm = new UnitSettingsPanel(lastSettings == null ? new EvaluationSettings() : lastSettings);
 
                 WELBETOR.RalreRio.Product.Evaluation.Ui.ConfigurationWindow configManager = new WELBETOR.RalreRio.Product.Evaluation.Ui.ConfigurationWindow(profileConfigurationWindowForm);
-                configManager.Title = global::c.MessageFormatter.A(ItemLabels.cY(), new[] { GetTemplateName(context) });
+                configManager.Title = global::c.MessageFormatter.Format(ItemLabels.cY(), new[] { GetTemplateName(context) });
 
                 // The dialog is modal; if it returns null settings, the previous settings stay in
                 // effect.

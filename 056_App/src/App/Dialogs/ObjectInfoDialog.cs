@@ -542,7 +542,7 @@ namespace App.Dialogs
 					settings.BuildingElementPartDesignation().GetTitle(),
 					settings.SheetThickness().ToString()
 				};
-				AddError(MessageFormatter.A(LocalizedStrings.LocalizedText11(), list.ToArray()));
+				AddError(MessageFormatter.Format(LocalizedStrings.LocalizedText11(), list.ToArray()));
 				// Returning here means the second check runs only for an allowed value, so at most
 				// one error is reported per call.
 				return;
@@ -557,7 +557,7 @@ namespace App.Dialogs
 					settings.SheetThickness().ToString(),
 					settings.ProfileUnit()
 				};
-				AddError(MessageFormatter.A(LocalizedStrings.LocalizedText12(), list2.ToArray()));
+				AddError(MessageFormatter.Format(LocalizedStrings.LocalizedText12(), list2.ToArray()));
 			}
 		}
 

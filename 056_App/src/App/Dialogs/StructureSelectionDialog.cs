@@ -77,7 +77,7 @@ namespace App.Dialogs
 				}
 				else
 				{
-					MessageBox.Show(global::c.MessageFormatter.A(LocalizedStrings.LocalizedText41(), new string[] { _Path }));
+					MessageBox.Show(global::c.MessageFormatter.Format(LocalizedStrings.LocalizedText41(), new string[] { _Path }));
 				}
 			}
 			this.Close();
