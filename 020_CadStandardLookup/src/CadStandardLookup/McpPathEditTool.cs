@@ -376,7 +376,7 @@ namespace CadStandardLookup
             // With no start object, the direction comes from the document's global coordinate
             // system.
             if (!useHoleCenterStartObject)
-                return global::a.DirectionResolver.A(global::a.DocumentHelper.b(document), document, beamModel);
+                return global::a.DirectionResolver.A(global::a.DocumentHelper.GetGlobalLcs(document), document, beamModel);
 
             var holeUcsModelObject = document.GetObjectById(holeCenterStartObjectId);
             if (holeUcsModelObject == null)

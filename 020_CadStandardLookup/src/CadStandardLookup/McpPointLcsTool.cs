@@ -315,7 +315,7 @@ namespace CadStandardLookup
             }
             else
             {
-                var globalLCS      = global::a.DocumentHelper.b(document);
+                var globalLCS      = global::a.DocumentHelper.GetGlobalLcs(document);
                 var ownerDirection = H.GeometryHelper.A(ownerObject) as ModelDirection;
                 // The X axis follows the owner's direction when it has one, and the global Z axis
                 // when it does not.

@@ -18,7 +18,7 @@ namespace a
         /// The document's global coordinate system: its coordinate system at the origin on the world axes (020's
         /// tools read its axes); made, hidden, when the document has none.
         /// </summary>
-        public static TFlex.Model.Model3D.LCS b(Document document)
+        public static TFlex.Model.Model3D.LCS GetGlobalLcs(Document document)
         {
             foreach (TFlex.Model.Model3D.LCS lcs in System.Linq.Enumerable.OfType<TFlex.Model.Model3D.LCS>(document.GetObjects()))
                 if (lcs.Geometry.Origin.X == 0 && lcs.Geometry.Origin.Y == 0 && lcs.Geometry.Origin.Z == 0 && lcs.Geometry.DirectionX.X == 1 && lcs.Geometry.DirectionZ.Z == 1)

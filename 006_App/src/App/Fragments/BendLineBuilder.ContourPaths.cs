@@ -552,7 +552,7 @@ namespace App.Fragments
 
 		internal static LCS GetDocumentLcs(Document document)
 		{
-			return global::a.DocumentHelper.b(document);
+			return global::a.DocumentHelper.GetGlobalLcs(document);
 		}
 
 		public static ToggleState ToPathOptions(FragmentBuilder builder)
