@@ -321,7 +321,7 @@ namespace ParameterDialogs
         {
             // Reuses the top-level folder when it exists, so repeated builds do not create
             // duplicate roots.
-            Model3DObjectGroup topLevelFolder = global::a.DocumentHelper.a(this._doc, Resources2.DG()) ?? new Model3DObjectGroup(this._doc, Resources2.DG(), 0);
+            Model3DObjectGroup topLevelFolder = global::a.DocumentHelper.FindGroup(this._doc, Resources2.DG()) ?? new Model3DObjectGroup(this._doc, Resources2.DG(), 0);
 
             // Model
             if (_res2 == null)

@@ -35,7 +35,7 @@ namespace a
         }
 
         /// <summary>The document's 3D object group of that name; null when it has none.</summary>
-        public static TFlex.Model.Model3D.Model3DObjectGroup a(Document document, string name)
+        public static TFlex.Model.Model3D.Model3DObjectGroup FindGroup(Document document, string name)
         {
             return System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<TFlex.Model.Model3D.Model3DObjectGroup>(document.GetObjects()), group => group.Name == name);
         }

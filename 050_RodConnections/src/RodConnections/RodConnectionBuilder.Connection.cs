@@ -518,8 +518,8 @@ namespace RodConnections
         private Model3DObjectGroup GetOrCreateGroup()
         {
             // A parent created here is not added anywhere else; it only takes the new child.
-            Model3DObjectGroup parentObject = DocumentHelper.a(this.document, ResourceStrings.DG()) ?? new Model3DObjectGroup(this.document, ResourceStrings.DG(), 0);
-            Model3DObjectGroup group = DocumentHelper.a(this.document, ResourceStrings.iF());
+            Model3DObjectGroup parentObject = DocumentHelper.FindGroup(this.document, ResourceStrings.DG()) ?? new Model3DObjectGroup(this.document, ResourceStrings.DG(), 0);
+            Model3DObjectGroup group = DocumentHelper.FindGroup(this.document, ResourceStrings.iF());
             if (group == null)
             {
                 group = new Model3DObjectGroup(this.document, ResourceStrings.iF(), 0);
