@@ -6,7 +6,7 @@ namespace N
     public static class LayoutFactory
     {
         /// <summary>A frame under the caption holding the controls.</summary>
-        public static BaseControl A(string caption, BaseControl[] controls)
+        public static BaseControl CreateFrame(string caption, BaseControl[] controls)
         {
             var frame = new FrameControl { HeaderText = caption };
             frame.Children.AddRange(controls);

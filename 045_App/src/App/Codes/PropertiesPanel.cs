@@ -181,7 +181,7 @@ namespace App.Codes
             // The frame takes the control that the layout panel exposes, so the panel object
             // itself stays owned by this class and reachable for the AddToLayout, RemoveFromLayout
             // and SelectInLayout calls.
-            var layoutFrame = N.LayoutFactory.A(ResourceStrings.GetResourceText1(),
+            var layoutFrame = N.LayoutFactory.CreateFrame(ResourceStrings.GetResourceText1(),
              new TFlex.Dialogs.BaseControl[] { ((N.ILayoutControl)this.layoutPanel).A() });
 
             mainForm.Controls.Add(layoutFrame);
@@ -189,7 +189,7 @@ namespace App.Codes
             this.objectSelector = new N.ObjectSelector();
             ((m.IObjectSelector)this.objectSelector).A(new System.EventHandler<m.ModelArgs>(this.OnModelArgsChanged));
 
-            var selectorFrame = N.LayoutFactory.A(ResourceStrings.GetResourceText8(),
+            var selectorFrame = N.LayoutFactory.CreateFrame(ResourceStrings.GetResourceText8(),
              new TFlex.Dialogs.BaseControl[] { ((m.IObjectSelector)this.objectSelector).a() });
 
             mainForm.Controls.Add(selectorFrame);
@@ -198,7 +198,7 @@ namespace App.Codes
             // other execution mode.
             this.selectionKinds = new m.SelectionKindSet(new D.ExecutionMode[] { D.ExecutionMode.Fill });
 
-            var kindsFrame = N.LayoutFactory.A(ResourceStrings.GetResourceText11(),
+            var kindsFrame = N.LayoutFactory.CreateFrame(ResourceStrings.GetResourceText11(),
               new TFlex.Dialogs.BaseControl[] { this.selectionKinds.A() });
 
             // Fill is made current explicitly after the frame is built, so the set starts with a
@@ -222,7 +222,7 @@ namespace App.Codes
             this.beamDialog.AddDepthChanged(new System.EventHandler<double>(this.OnScaleChanged));
             this.beamDialog.AddSelectionChanged(new System.EventHandler<ServiceHolder>(this.OnServiceChanged));
 
-            var dialogFrame = N.LayoutFactory.A(ResourceStrings.GetResourceText5(),
+            var dialogFrame = N.LayoutFactory.CreateFrame(ResourceStrings.GetResourceText5(),
              new TFlex.Dialogs.BaseControl[] { this.beamDialog.GetLayoutGrid() });
 
             mainForm.Controls.Add(dialogFrame);
