@@ -64,7 +64,7 @@ namespace SteelPlugin.Tests.ContourFill
             var edges = bodies.Select(body => body.Edges.Cast<BaseEdge>().ToList()).ToList();
             var editor = new i.ContourEditor(context ?? new E.DocumentContext(), edges, new Plane(((BaseBody)bodies[0]).PlaneIfWire.Plane),
                 i.ContourEditor.ContourMode.Default, a.UnitScale.GetWorkingUnit(document));
-            editor.SetElementType(App.Codes.AppServices.GetElementType(i.ModelFactory.a(started.Container.Resolve<Profiles.IRecordRepository>())));
+            editor.SetElementType(App.Codes.AppServices.GetElementType(i.ModelFactory.CreateDefault(started.Container.Resolve<Profiles.IRecordRepository>())));
             return editor;
         }
 

@@ -234,7 +234,7 @@ namespace App.Codes
 
             // The model is built from the data store held by the command context. This is why
             // commandContext must already be assigned on the line above.
-            var model = global::i.ModelFactory.a(this.commandContext.Resolve<Profiles.IRecordRepository>());
+            var model = global::i.ModelFactory.CreateDefault(this.commandContext.Resolve<Profiles.IRecordRepository>());
 
             // The editor gets the same command context as the panel, plus the freshly built model.
             this.modelEditor = new j.ModelEditor(commandContext, model);
