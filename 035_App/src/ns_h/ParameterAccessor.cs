@@ -10,7 +10,7 @@ namespace h
     /// </summary>
     public static class ParameterAccessor
     {
-        public static Parameter A(NumericInputControl control)
+        public static Parameter ReadParameter(NumericInputControl control)
         {
             var parameter = new Parameter();
             parameter.ReadFromControl(control);

@@ -215,7 +215,7 @@ namespace BeamOnPathFavorites
         /// </summary>
         public Parameter GetParameter()
         {
-            return ParameterReader.A(this.mValueInput);
+            return ParameterReader.ReadParameter(this.mValueInput);
         }
 
         public void SetParameter(Parameter aParameter)
@@ -244,7 +244,7 @@ namespace BeamOnPathFavorites
                 {
                     // The event carries the value read back from the input, not aParameter itself,
                     // so subscribers get whatever the control actually holds.
-                    this.mParameterChanged(this, ParameterReader.A(this.mValueInput));
+                    this.mParameterChanged(this, ParameterReader.ReadParameter(this.mValueInput));
                 }
             }
             else if (aParameter == null)
@@ -360,7 +360,7 @@ namespace BeamOnPathFavorites
         {
             if (this.mParameterChanged != null && this.mEventsEnabled)
             {
-                this.mParameterChanged(this, ParameterReader.A(this.mValueInput));
+                this.mParameterChanged(this, ParameterReader.ReadParameter(this.mValueInput));
             }
         }
 

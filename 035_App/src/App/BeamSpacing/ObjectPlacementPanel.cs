@@ -1281,7 +1281,7 @@ namespace App.BeamSpacing {
 		/// Метод получает значение расстояния
 		/// </summary>
 		public Parameter GetDistanceParameter() {
-			return ParameterAccessor.A(this.distanceInput);
+			return ParameterAccessor.ReadParameter(this.distanceInput);
 		}
 
 		/// <summary>
@@ -1300,14 +1300,14 @@ namespace App.BeamSpacing {
 		/// Метод получает значение угла
 		/// </summary>
 		public Parameter GetAngleParameter() {
-			return ParameterAccessor.A(this.angleInput);
+			return ParameterAccessor.ReadParameter(this.angleInput);
 		}
 
 		/// <summary>
 		/// Метод получает значение смещения
 		/// </summary>
 		public Parameter GetOffsetParameter() {
-			return ParameterAccessor.A(this.offsetInput);
+			return ParameterAccessor.ReadParameter(this.offsetInput);
 		}
 
 		/// <summary>
