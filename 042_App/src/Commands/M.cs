@@ -80,7 +80,7 @@ namespace App.Commands
 
         protected virtual uint[] GetOwnObjectIds() => ownObjectIds.ToArray();
 
-        protected Document GetDocument() => a.DocumentLookup.A(TFlex.Application.Documents, this.documentGuid);
+        protected Document GetDocument() => a.DocumentLookup.FindDocument(TFlex.Application.Documents, this.documentGuid);
 
         /// <summary>
         /// Возвращает используемый в команде формат чисел.

@@ -11,7 +11,7 @@ namespace a
     /// </summary>
     internal static class DocumentLookup
     {
-        public static Document A(IEnumerable<Document> documents, Guid id)
+        public static Document FindDocument(IEnumerable<Document> documents, Guid id)
         {
             return documents.FirstOrDefault(document => document.Guid == id);
         }
