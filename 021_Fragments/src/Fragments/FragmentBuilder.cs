@@ -778,7 +778,7 @@ namespace Fragments
 
                     new KeyValuePair<string, object>(radiusToleranceKey, this.parameters.RadiusTolerance),
 
-                    new KeyValuePair<string, object>(typeKey, ModelTypeConverter.A(this.parameters.Units.Description.Type)),
+                    new KeyValuePair<string, object>(typeKey, ModelTypeConverter.ToVariableValue(this.parameters.Units.Description.Type)),
 
                     new KeyValuePair<string, object>(abbreviationKey, this.parameters.Units.Description.Abbreviation),
 

@@ -5,6 +5,6 @@ namespace a
         /// <summary>
         /// The shape as the number written into the sketch fragment's type variable.
         /// </summary>
-        public static object A(SectionShape type) => (int)type;
+        public static object ToVariableValue(SectionShape type) => (int)type;
     }
 }
