@@ -7,7 +7,7 @@ namespace i
     /// </summary>
     public static class LcsFactory
     {
-        public static LcsPlacement A(Operation operation, LCS lcs)
+        public static LcsPlacement Create(Operation operation, LCS lcs)
         {
             return new LcsPlacement(operation, lcs);
         }
