@@ -3,7 +3,7 @@ using TFlex.Model.Model3D;
 namespace i
 {
     /// <summary>
-    /// Places a coordinate system on an operation (its one caller reads the point of the placed system with b()).
+    /// Places a coordinate system on an operation (its one caller reads the point of the placed system with GetOrigin()).
     /// </summary>
     public static class LcsFactory
     {

@@ -4,7 +4,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace i
 {
     /// <summary>
-    /// A coordinate system taken for an operation: b() is the origin of the
+    /// A coordinate system taken for an operation: GetOrigin() is the origin of the
     /// system.
     /// </summary>
     public class LcsPlacement
@@ -19,6 +19,6 @@ namespace i
 
         public LCS Lcs { get; }
 
-        public BasePoint3D b() => Lcs?.Geometry.Origin;
+        public BasePoint3D GetOrigin() => Lcs?.Geometry.Origin;
     }
 }
