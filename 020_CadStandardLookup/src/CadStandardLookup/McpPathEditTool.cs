@@ -328,7 +328,7 @@ namespace CadStandardLookup
             logger.Debug(StringTable.GetString59());
             // Returns the first catalog entry with a matching Guid; none raises a general failure,
             // not an argument error.
-            var catalogElement = objectFinder.a(p => p.Guid == profileGuid);
+            var catalogElement = objectFinder.FindFirst(p => p.Guid == profileGuid);
             if (catalogElement == null)
             {
                 throw new InvalidOperationException(string.Format(StringTable.GetString60(), profileGuid));

@@ -248,7 +248,7 @@ namespace CadStandardLookup
 
         private Status.SteelSection GetBeamCatalogElement(Guid profileGuid)
         {
-            var catalogElement = objectFinder.a(p => p.Guid == profileGuid);
+            var catalogElement = objectFinder.FindFirst(p => p.Guid == profileGuid);
             if (catalogElement == null)
             {
                 throw new InvalidOperationException(string.Format(StringTable.GetString60(), profileGuid));

@@ -7,7 +7,7 @@ namespace D
 {
     /// <summary>
     /// The profile catalogue as the MCP tools name it: 023's profile repository (the built-in catalogue and the user's)
-    /// under the tools' method names (SearchLite = Search or Find, a = FindFirst).
+    /// under the tools' method names (SearchLite = Search or Find, and FindFirst).
     /// </summary>
     internal class ObjectFinder
     {
@@ -23,6 +23,6 @@ namespace D
 
         public IEnumerable<SteelSection> SearchLite(Func<SteelSection, bool> predicate) => repository.Find(predicate);
 
-        public SteelSection a(Func<SteelSection, bool> predicate) => repository.FindFirst(predicate);
+        public SteelSection FindFirst(Func<SteelSection, bool> predicate) => repository.FindFirst(predicate);
     }
 }
