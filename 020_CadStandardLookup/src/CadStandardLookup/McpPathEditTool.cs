@@ -128,7 +128,7 @@ namespace CadStandardLookup
                 // Set true for every mode except PlaceOnBeam, so it follows the mode chosen above.
                 pathOperation.A(directionMode != G.DirectionMode.PlaceOnBeam);
 
-                var operationResult = operationExecutor.A(pathOperation);
+                var operationResult = operationExecutor.Execute(pathOperation);
 
                 // A null result or a null handle inside it is reported as a failure without an
                 // exception, so no catch block runs for it.

@@ -100,7 +100,7 @@ namespace CadStandardLookup
                 lcsOperation.A(new Point3D(lcs.Geometry.Origin));
                 lcsOperation.A(false);
 
-                var operationResult = operationExecutor.A(lcsOperation);
+                var operationResult = operationExecutor.Execute(lcsOperation);
 
                 if (operationResult == null || operationResult.A() == null)
                 {

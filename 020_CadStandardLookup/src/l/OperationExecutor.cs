@@ -15,7 +15,7 @@ namespace l
             this.logger = logger;
         }
 
-        public PlacingResult A(PlacingOperation operation)
+        public PlacingResult Execute(PlacingOperation operation)
         {
             G.ResultHandle handle = operation.Execute();
             if (handle == null)
