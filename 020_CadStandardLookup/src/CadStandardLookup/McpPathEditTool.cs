@@ -132,14 +132,14 @@ namespace CadStandardLookup
 
                 // A null result or a null handle inside it is reported as a failure without an
                 // exception, so no catch block runs for it.
-                if (operationResult == null || operationResult.A() == null)
+                if (operationResult == null || operationResult.GetHandle() == null)
                 {
                     if (ownsChanges)
                         document?.CancelChanges();
                     return CreateErrorResult(StringTable.GetString35());
                 }
 
-                resultHandle = operationResult.A();
+                resultHandle = operationResult.GetHandle();
                 // Runs before ApplyChanges, so its effect is part of the applied change.
                 resultHandle.a();
 

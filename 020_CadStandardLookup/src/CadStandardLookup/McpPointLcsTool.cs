@@ -102,14 +102,14 @@ namespace CadStandardLookup
 
                 var operationResult = operationExecutor.Execute(lcsOperation);
 
-                if (operationResult == null || operationResult.A() == null)
+                if (operationResult == null || operationResult.GetHandle() == null)
                 {
                     if (ownsChanges)
                         document?.CancelChanges();
                     return CreateErrorResult(StringTable.GetString80());
                 }
 
-                var resultObject = operationResult.A();
+                var resultObject = operationResult.GetHandle();
 
                 ((G.ParameterHolder)resultObject).A(new TFlex.Model.Parameter(cutLength));
                 resultObject.A(false);

@@ -11,6 +11,6 @@ namespace l
         }
 
         /// <summary>The created fragment's handle; null when nothing was placed.</summary>
-        public G.ResultHandle A() => handle;
+        public G.ResultHandle GetHandle() => handle;
     }
 }
