@@ -123,10 +123,10 @@ namespace CadStandardLookup
                 var pathOperation = new l.PathOperation(document, objectHandle, modelBeam, baseDirection);
                 // The distance is handed over as a parameter; it defaults to 0 when the argument
                 // is absent.
-                pathOperation.A(new TFlex.Model.Parameter(distanceFromOrigin));
-                pathOperation.A(directionMode);
+                pathOperation.SetDistance(new TFlex.Model.Parameter(distanceFromOrigin));
+                pathOperation.SetDirectionMode(directionMode);
                 // Set true for every mode except PlaceOnBeam, so it follows the mode chosen above.
-                pathOperation.A(directionMode != G.DirectionMode.PlaceOnBeam);
+                pathOperation.SetFollowBaseDirection(directionMode != G.DirectionMode.PlaceOnBeam);
 
                 var operationResult = operationExecutor.Execute(pathOperation);
 

@@ -30,12 +30,12 @@ namespace l
         }
 
         /// <summary>The distance from the path's origin (in document units).</summary>
-        public void A(Parameter distance) => this.distance = distance;
+        public void SetDistance(Parameter distance) => this.distance = distance;
 
-        public void A(G.DirectionMode mode) => this.mode = mode;
+        public void SetDirectionMode(G.DirectionMode mode) => this.mode = mode;
 
         /// <summary>Whether the section is turned to the base direction.</summary>
-        public void A(bool followBaseDirection) => this.followBaseDirection = followBaseDirection;
+        public void SetFollowBaseDirection(bool followBaseDirection) => this.followBaseDirection = followBaseDirection;
 
         public override G.ResultHandle Execute()
         {
