@@ -97,8 +97,8 @@ namespace CadStandardLookup
                 document?.ApplyChanges();
 
                 var lcsOperation = new l.LcsOperation(beamStorageCatalogItem, document, lcs);
-                lcsOperation.A(new Point3D(lcs.Geometry.Origin));
-                lcsOperation.A(false);
+                lcsOperation.SetOrigin(new Point3D(lcs.Geometry.Origin));
+                lcsOperation.SetToConnector(false);
 
                 var operationResult = operationExecutor.Execute(lcsOperation);
 

@@ -27,10 +27,10 @@ namespace l
         }
 
         /// <summary>The point the profile starts at.</summary>
-        public void A(Point3D origin) => this.origin = origin;
+        public void SetOrigin(Point3D origin) => this.origin = origin;
 
         /// <summary>Whether the fragment is fixed to the coordinate system as to a connector.</summary>
-        public void A(bool toConnector) => this.toConnector = toConnector;
+        public void SetToConnector(bool toConnector) => this.toConnector = toConnector;
 
         public override G.ResultHandle Execute()
         {
