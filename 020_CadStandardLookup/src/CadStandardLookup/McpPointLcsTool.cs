@@ -112,7 +112,7 @@ namespace CadStandardLookup
                 var resultObject = operationResult.GetHandle();
 
                 ((G.ParameterHolder)resultObject).A(new TFlex.Model.Parameter(cutLength));
-                resultObject.A(false);
+                resultObject.Regenerate(false);
 
                 // The final apply after the length is set; before it the object still holds only
                 // what the operation built.

@@ -23,10 +23,10 @@ namespace G
         public Fragment3D h() => fragment;
 
         /// <summary>Rebuilds the fragment with what was set on it.</summary>
-        public void A(bool full) => fragment?.Regenerate(full);
+        public void Regenerate(bool full) => fragment?.Regenerate(full);
 
         /// <summary>Rebuilds the fragment before the document's change is applied.</summary>
-        public void a() => A(false);
+        public void a() => Regenerate(false);
 
         public void Dispose() => fragment = null;
     }
