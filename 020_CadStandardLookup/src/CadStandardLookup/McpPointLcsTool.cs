@@ -111,7 +111,7 @@ namespace CadStandardLookup
 
                 var resultObject = operationResult.GetHandle();
 
-                ((G.ParameterHolder)resultObject).A(new TFlex.Model.Parameter(cutLength));
+                ((G.ParameterHolder)resultObject).SetLength(new TFlex.Model.Parameter(cutLength));
                 resultObject.Regenerate(false);
 
                 // The final apply after the length is set; before it the object still holds only

@@ -15,7 +15,7 @@ namespace G
         {
         }
 
-        public void A(Parameter length)
+        public void SetLength(Parameter length)
         {
             MetalImport.FragmentHelper.WriteProperty(l(), ResourceKeys.LengthProperty(), length.Value, ResourceKeys.LengthUnit());
         }
