@@ -281,7 +281,7 @@ namespace CadStandardLookup
 
         private ModelPoint3D GetOriginPoint(Object3D targetObject)
         {
-            var originPoint = global::a.PointResolver.A(targetObject);
+            var originPoint = global::a.PointResolver.GetPoint(targetObject);
 
             // The object must resolve to a ModelPoint3D; anything else fails with the same message
             // as a wrong object type.

@@ -15,7 +15,7 @@ namespace a
         {
             if (source is LCS lcs)
                 return lcs.Geometry.DirectionZ;
-            ModelPoint3D point = PointResolver.A(source as Object3D);
+            ModelPoint3D point = PointResolver.GetPoint(source as Object3D);
             var line = new BeamDistribution.PathOperation(path);
             Point3D start = line.GetPoint(0);
             Direction tangent = line.GetTangent(0);

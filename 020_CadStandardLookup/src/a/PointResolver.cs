@@ -9,7 +9,7 @@ namespace a
     /// </summary>
     internal static class PointResolver
     {
-        public static ModelPoint3D A(Object3D target)
+        public static ModelPoint3D GetPoint(Object3D target)
         {
             BasePoint3D point = (target as LCS)?.Geometry.Origin ?? (target as Node3D)?.Geometry.Point;
             if (point == null)
