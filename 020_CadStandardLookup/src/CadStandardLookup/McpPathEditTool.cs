@@ -376,7 +376,7 @@ namespace CadStandardLookup
             // With no start object, the direction comes from the document's global coordinate
             // system.
             if (!useHoleCenterStartObject)
-                return global::a.DirectionResolver.A(global::a.DocumentHelper.GetGlobalLcs(document), document, beamModel);
+                return global::a.DirectionResolver.GetBaseDirection(global::a.DocumentHelper.GetGlobalLcs(document), document, beamModel);
 
             var holeUcsModelObject = document.GetObjectById(holeCenterStartObjectId);
             if (holeUcsModelObject == null)
@@ -384,7 +384,7 @@ namespace CadStandardLookup
                 throw new InvalidOperationException(string.Format(StringTable.GetString67(), holeCenterStartObjectId));
             }
 
-            var baseDirection = global::a.DirectionResolver.A(holeUcsModelObject, document, beamModel);
+            var baseDirection = global::a.DirectionResolver.GetBaseDirection(holeUcsModelObject, document, beamModel);
             // A start object that yields no direction fails here, so the operation never gets a
             // null direction.
             if (baseDirection == null)

@@ -11,7 +11,7 @@ namespace a
     /// </summary>
     internal static class DirectionResolver
     {
-        public static BaseDirection A(ModelObject source, Document document, Path3D path)
+        public static BaseDirection GetBaseDirection(ModelObject source, Document document, Path3D path)
         {
             if (source is LCS lcs)
                 return lcs.Geometry.DirectionZ;
