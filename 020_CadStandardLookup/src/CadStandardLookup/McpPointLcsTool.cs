@@ -306,7 +306,7 @@ namespace CadStandardLookup
                 var objectUCS = ownerObject as LCS;
                 if (objectUCS is ReferenceLCS)
                 {
-                    ucs = H.GeometryHelper.A(objectUCS);
+                    ucs = H.GeometryHelper.CopyLcs(objectUCS);
                 }
                 else
                 {
@@ -316,7 +316,7 @@ namespace CadStandardLookup
             else
             {
                 var globalLCS      = global::a.DocumentHelper.GetGlobalLcs(document);
-                var ownerDirection = H.GeometryHelper.A(ownerObject) as ModelDirection;
+                var ownerDirection = H.GeometryHelper.GetDirection(ownerObject) as ModelDirection;
                 // The X axis follows the owner's direction when it has one, and the global Z axis
                 // when it does not.
                 var directionX     = ownerDirection != null ? ownerDirection : globalLCS.Geometry.DirectionZ;

@@ -11,7 +11,7 @@ namespace H
         /// <summary>
         /// A coordinate system of the document in place of a fragment's referenced one: at its origin, with its axes.
         /// </summary>
-        public static LCS A(LCS reference)
+        public static LCS CopyLcs(LCS reference)
         {
             var lcs = new PointsLCS(reference.Document)
             {
@@ -27,7 +27,7 @@ namespace H
         /// The direction an object runs in: a path's at its start (a coordinate system's X axis); null for an object
         /// without one.
         /// </summary>
-        public static ModelDirection A(Object3D owner)
+        public static ModelDirection GetDirection(Object3D owner)
         {
             if (owner is LCS lcs)
                 return lcs.Geometry.DirectionX;
