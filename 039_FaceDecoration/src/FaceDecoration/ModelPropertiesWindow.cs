@@ -127,25 +127,25 @@ namespace FaceDecoration
 
 		public void AddObject(ModelObject modelObject)
 		{
-			objectPanel?.A(modelObject);
+			objectPanel?.Add(modelObject);
 		}
 
 		public void RemoveObject(ModelObject modelObject)
 		{
-			objectPanel?.a(modelObject);
+			objectPanel?.Remove(modelObject);
 		}
 
 		private ControlsWindowForm CreateObjectsForm()
 		{
 			objectPanel = new ObjectPanel();
-			objectPanel.A(new EventHandler(OnObjectsChanged));
-			objectPanel.A(new EventHandler<ObjectsEventArgs>(OnObjectsPicked));
+			objectPanel.AddChangedHandler(new EventHandler(OnObjectsChanged));
+			objectPanel.AddRemovedHandler(new EventHandler<ObjectsEventArgs>(OnObjectsPicked));
 			return new ControlsWindowForm
 			{
 				Caption = TrimResources.GetDescriptionText(),
 				Controls = 
 				{
-					objectPanel.d()
+					objectPanel.GetControl()
 				}
 			};
 		}

@@ -7,8 +7,8 @@ namespace FaceDecoration
 {
     /// <summary>
     /// The list of the objects a trim command works on, in 039's properties
-    /// window: an object added (A) or taken out (a) raises the change (A(EventHandler)); the objects the user removes
-    /// from the list are handed on (A(EventHandler of ObjectsEventArgs)) and then taken out.
+    /// window: an object added (Add) or taken out (Remove) raises the change (AddChangedHandler); the objects the user removes
+    /// from the list are handed on (AddRemovedHandler) and then taken out.
     /// </summary>
     internal class ObjectPanel
     {
@@ -16,9 +16,9 @@ namespace FaceDecoration
         private EventHandler changed;
         private EventHandler<global::a.ObjectsEventArgs> removed;
 
-        public BaseControl d() => control;
+        public BaseControl GetControl() => control;
 
-        public void A(ModelObject modelObject)
+        public void Add(ModelObject modelObject)
         {
             if (modelObject == null || control.Objects.Contains(modelObject))
                 return;
@@ -26,7 +26,7 @@ namespace FaceDecoration
             changed?.Invoke(this, EventArgs.Empty);
         }
 
-        public void a(ModelObject modelObject)
+        public void Remove(ModelObject modelObject)
         {
             if (modelObject == null || !control.Objects.Contains(modelObject))
                 return;
@@ -34,9 +34,9 @@ namespace FaceDecoration
             changed?.Invoke(this, EventArgs.Empty);
         }
 
-        public void A(EventHandler handler) => changed += handler;
+        public void AddChangedHandler(EventHandler handler) => changed += handler;
 
-        public void A(EventHandler<global::a.ObjectsEventArgs> handler) => removed += handler;
+        public void AddRemovedHandler(EventHandler<global::a.ObjectsEventArgs> handler) => removed += handler;
 
     }
 }
