@@ -170,8 +170,8 @@ namespace FaceDecoration
 			// The value panel shares the model's single Parameter instance, so edits write into
 			// the model directly.
 			valuePanel = new ValuePanel(model.GetParameter());
-			valuePanel.A(new EventHandler<ValueChangedEventArgs>(OnValueChanged));
-			return valuePanel.d();
+			valuePanel.AddValueChangedHandler(new EventHandler<ValueChangedEventArgs>(OnValueChanged));
+			return valuePanel.GetInput();
 		}
 
 		private void OnValueChanged(object sender, ValueChangedEventArgs e)

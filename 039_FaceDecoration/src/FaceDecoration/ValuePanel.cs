@@ -14,8 +14,8 @@ namespace FaceDecoration
             input.SetValue(parameter.Value, parameter.Variable);
         }
 
-        public NumericInputControl d() => input;
+        public NumericInputControl GetInput() => input;
 
-        public void A(EventHandler<ValueChangedEventArgs> handler) => input.ValueChanged += handler;
+        public void AddValueChangedHandler(EventHandler<ValueChangedEventArgs> handler) => input.ValueChanged += handler;
     }
 }
