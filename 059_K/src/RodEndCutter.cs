@@ -10,7 +10,7 @@ namespace K
 {
     public static class RodEndCutter
     {
-        public static void A(Document document, IEnumerable<Rod> rods, double distance, bool flag)
+        public static void CutEnds(Document document, IEnumerable<Rod> rods, double distance, bool flag)
         {
             // Reuses the caller's array when possible so the sequence is enumerated only once;
             // planes and faces below are collected from every rod, not just the one being cut.
@@ -20,10 +20,10 @@ namespace K
             var faces = global::a.CuttingSurfaces.Faces(objects).ToArray();
             foreach (var item in items)
             {
-                A(item, planes, distance, faces, flag);
+                CutEnds(item, planes, distance, faces, flag);
             }
         }
-        public static void A(Rod rod, IEnumerable<BasePlane> planes, double distance, IEnumerable<BaseFace> faces, bool flag)
+        public static void CutEnds(Rod rod, IEnumerable<BasePlane> planes, double distance, IEnumerable<BaseFace> faces, bool flag)
         {
             var planeArray = planes.ToArray();
             // Both end cuts are computed before either is applied, so the end cut is found against
@@ -48,7 +48,7 @@ namespace K
             // Runs even when nothing was cut above, so every rod gets this final call.
             rod.A(false);
         }
-        public static void A(Rod first, Rod second, double distance, bool alternate = false)
+        public static void CutAtJoint(Rod first, Rod second, double distance, bool alternate = false)
         {
             var joint = G.GC.A(first, second);
             // Both rods are cut only when the joint exists; otherwise neither is changed.

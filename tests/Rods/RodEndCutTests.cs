@@ -27,7 +27,7 @@ namespace SteelPlugin.Tests.Rods
             var planes = new[] { -10.0, 95.0, 300.0 }.Select(x => new Workplane(document) { Geometry = { Plane = new ModelPlane(new BasePoint3D(x, 0, 0), new BaseDirection(1, 0, 0), new BaseDirection(0, 1, 0)) } }).ToArray();
             Rod rod = Rod(0, 0, 100, 0);
 
-            RodEndCutter.A(rod, a.CuttingSurfaces.Planes(planes, document), 2, a.CuttingSurfaces.Faces(planes), false);
+            RodEndCutter.CutEnds(rod, a.CuttingSurfaces.Planes(planes, document), 2, a.CuttingSurfaces.Faces(planes), false);
 
             Assert.Equal(new[] { -10.0, 95.0 }, rod.Cuts.Select(c => c.Point.X));
             Assert.Equal(RodEnd.A, rod.Cuts[0].End);
@@ -41,8 +41,8 @@ namespace SteelPlugin.Tests.Rods
             Rod first = Rod(0, 0, 100, 0), second = Rod(100, 0, 100, 100);
             Rod parallel = Rod(0, 10, 100, 10);
 
-            RodEndCutter.A(first, second, 0);
-            RodEndCutter.A(first, parallel, 0);
+            RodEndCutter.CutAtJoint(first, second, 0);
+            RodEndCutter.CutAtJoint(first, parallel, 0);
 
             RodCut a = Assert.Single(first.Cuts), b = Assert.Single(second.Cuts);
             Assert.Equal(RodEnd.B, a.End);

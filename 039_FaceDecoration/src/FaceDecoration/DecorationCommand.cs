@@ -543,7 +543,7 @@ namespace FaceDecoration
                 }
                 else if (item.GetFeatureKind() == FeatureKind.ClosedSketch)
                 {
-                    global::K.RodEndCutter.A(item, planes, offset, faces, this.closedSketchMode);
+                    global::K.RodEndCutter.CutEnds(item, planes, offset, faces, this.closedSketchMode);
                     this.GetDocument().ApplyChanges();
                 }
             }
