@@ -98,7 +98,7 @@ namespace FragmentSelection
 					G.OperationStatus kind = G.OperationHelper.A(operation, ref parentOperation, true);
 					if (kind == G.OperationStatus.Line || kind == G.OperationStatus.Arc || kind == G.OperationStatus.Spline)
 					{
-						J.PointPickResult result = G.OperationHelper.a(operation, CoordinateService, default(BasePoint3D));
+						J.PointPickResult result = G.OperationHelper.CreatePickResult(operation, CoordinateService, default(BasePoint3D));
 						fragment3DList.Add(result.Fragment as TFlex.Model.Model3D.Fragment3D);
 					}
 					else

@@ -93,7 +93,7 @@ namespace Measurement
                             // Always uses the first coordinate system of the document; ElementAt
                             // throws if the document has none.
                             var workPlane = i.LcsFactory.Create(firstOperation, Document3D.GetLCSs(args.Document).ElementAt(0));
-                            var matchedProfile = G.OperationHelper.a(firstOperation, repository, workPlane.GetOrigin());
+                            var matchedProfile = G.OperationHelper.CreatePickResult(firstOperation, repository, workPlane.GetOrigin());
 
                             // Breaks out of the switch only, so the loop goes on with the next
                             // operation.

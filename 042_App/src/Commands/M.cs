@@ -465,7 +465,7 @@ namespace App.Commands
 
             if (status == G.OperationStatus.Beam)
             {
-                mark = G.OperationHelper.a(target, geometryService, null)?.r()?.T();
+                mark = G.OperationHelper.CreatePickResult(target, geometryService, null)?.r()?.T();
             }
             else if (status == G.OperationStatus.Plane)
             {

@@ -62,7 +62,7 @@ namespace App.Selection
                 Operation relatedOperation = null;
                 if (OperationHelper.A(modelObject as Operation, ref relatedOperation, true) == OperationStatus.Found)
                 {
-                    PointPickResult pickResult = OperationHelper.a(relatedOperation, _geometryService, (BasePoint3D)null);
+                    PointPickResult pickResult = OperationHelper.CreatePickResult(relatedOperation, _geometryService, (BasePoint3D)null);
                     if (pickResult != null)
                         objectSelection = pickResult as AObject;
                 }
@@ -134,18 +134,18 @@ namespace App.Selection
             {
                 if (OperationHelper.A(operation, ref relatedOperation, true) == OperationStatus.Found)
                 {
-                    PointPickResult pickResult = OperationHelper.a(relatedOperation, _geometryService, point);
+                    PointPickResult pickResult = OperationHelper.CreatePickResult(relatedOperation, _geometryService, point);
                     if (pickResult != null)
                         result = pickResult;
                 }
             }
             else if (OperationHelper.A(operation, ref relatedOperation, true) == OperationStatus.Found)
             {
-                PointPickResult firstPick = OperationHelper.a(relatedOperation, _geometryService, point);
+                PointPickResult firstPick = OperationHelper.CreatePickResult(relatedOperation, _geometryService, point);
                 if (firstPick != null)
                 {
                     point = OperationHelper.A(origin, direction, firstPick);
-                    PointPickResult secondPick = OperationHelper.a(relatedOperation, _geometryService, point);
+                    PointPickResult secondPick = OperationHelper.CreatePickResult(relatedOperation, _geometryService, point);
                     if (secondPick != null)
                         result = secondPick;
                 }

@@ -31,7 +31,7 @@ namespace G
             return related != null ? OperationStatus.Found : OperationStatus.None;
         }
 
-        public static PointPickResult a(Operation fragment, Profiles.IRecordRepository geometryService, BasePoint3D point)
+        public static PointPickResult CreatePickResult(Operation fragment, Profiles.IRecordRepository geometryService, BasePoint3D point)
         {
             if ((fragment as ExternalOperation)?.ConstObject is IBendHost rod)
                 fragment = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<Fragment3D>(rod.GetDependentObjects()));

@@ -138,7 +138,7 @@ namespace i
             if (modelObject is Node3D node)
                 return node.Geometry.Point;
             // another rod: its fragment, or the fragment of the plug-in's rod operation
-            Fragment3D other = modelObject is Operation operation ? G.OperationHelper.a(operation, null, null)?.Fragment : null;
+            Fragment3D other = modelObject is Operation operation ? G.OperationHelper.CreatePickResult(operation, null, null)?.Fragment : null;
             D.FeatureHandle otherRod = other == fragment ? null : ReadRod(other);
             if (otherRod?.Start == null || otherRod.End == null || otherRod.Start.Distance(otherRod.End) <= Tolerance)
                 return null;
@@ -207,7 +207,7 @@ namespace i
                 return new[] { node.Geometry.Point };
             // another rod: where its axis line meets the circle, between that rod's ends (the circle's points on the plane
             // through the line square to the circle's plane, or where a line along the normal passes the circle's plane)
-            Fragment3D other = modelObject is Operation operation ? G.OperationHelper.a(operation, null, null)?.Fragment : null;
+            Fragment3D other = modelObject is Operation operation ? G.OperationHelper.CreatePickResult(operation, null, null)?.Fragment : null;
             D.FeatureHandle otherRod = other == fragment ? null : ReadRod(other);
             if (otherRod?.Start == null || otherRod.End == null || otherRod.Start.Distance(otherRod.End) <= Tolerance)
                 return Enumerable.Empty<BasePoint3D>();
