@@ -469,7 +469,7 @@ namespace App.Commands
             }
             else if (status == G.OperationStatus.Plane)
             {
-                mark = G.OperationHelper.D().a(target)?.z()?.T();
+                mark = G.OperationHelper.GetInstance().GetDescriptor(target)?.z()?.T();
             }
 
             if (mark != null)

@@ -144,7 +144,7 @@ namespace App.Selection
                 PointPickResult firstPick = OperationHelper.CreatePickResult(relatedOperation, _geometryService, point);
                 if (firstPick != null)
                 {
-                    point = OperationHelper.A(origin, direction, firstPick);
+                    point = OperationHelper.NearestPointOnRay(origin, direction, firstPick);
                     PointPickResult secondPick = OperationHelper.CreatePickResult(relatedOperation, _geometryService, point);
                     if (secondPick != null)
                         result = secondPick;
@@ -161,7 +161,7 @@ namespace App.Selection
         private VertexPickResult CreateVertexPick(Operation operation, Point3D point)
         {
             VertexPickResult result = null;
-            FragmentDescriptor descriptor = OperationHelper.D().a(operation);
+            FragmentDescriptor descriptor = OperationHelper.GetInstance().GetDescriptor(operation);
 
             if (descriptor != null)
             {
@@ -178,7 +178,7 @@ namespace App.Selection
             ObjectHandle parameters = null;
 
             if (modelObject is Operation)
-                parameters = OperationHelper.A(modelObject as Operation, _geometryService, (BasePoint3D)null);
+                parameters = OperationHelper.CreateHandle(modelObject as Operation, _geometryService, (BasePoint3D)null);
 
             return parameters;
         }

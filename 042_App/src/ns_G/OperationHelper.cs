@@ -18,7 +18,7 @@ namespace G
     {
         private static readonly OperationHelper instance = new OperationHelper();
 
-        public static OperationHelper D() => instance;
+        public static OperationHelper GetInstance() => instance;
 
         public static OperationStatus A(Operation operation, ref Operation related, bool searchNested)
         {
@@ -41,7 +41,7 @@ namespace G
         /// <summary>
         /// The point of the ray (origin, direction) nearest to the picked point; the picked point when it has no coordinates.
         /// </summary>
-        public static Point3D A(FloatVector origin, FloatVector direction, PointPickResult pick)
+        public static Point3D NearestPointOnRay(FloatVector origin, FloatVector direction, PointPickResult pick)
         {
             if (!(pick?.Point is Point3D p) || origin == null || direction == null)
                 return null;
@@ -51,13 +51,13 @@ namespace G
             return new Point3D(origin.X + t * direction.X, origin.Y + t * direction.Y, origin.Z + t * direction.Z);
         }
 
-        public static ObjectHandle A(Operation operation, Profiles.IRecordRepository geometryService, BasePoint3D point)
+        public static ObjectHandle CreateHandle(Operation operation, Profiles.IRecordRepository geometryService, BasePoint3D point)
         {
             Operation related = null;
             return A(operation, ref related, true) == OperationStatus.Found ? new GenericObjectHandle(related) : null;
         }
 
-        public FragmentDescriptor a(Operation operation)
+        public FragmentDescriptor GetDescriptor(Operation operation)
         {
             return operation is Fragment3D f ? new FragmentDescriptor(f) : null;
         }
