@@ -12,6 +12,6 @@ namespace OperationTools
             return G.OperationResolver.A(operation, ref related, searchNested);
         }
 
-        public static J.PickResult CreateMark(Operation operation, BasePoint3D point) => G.OperationResolver.A(operation, point);
+        public static J.PickResult CreateMark(Operation operation, BasePoint3D point) => G.OperationResolver.CreatePickResult(operation, point);
     }
 }

@@ -47,7 +47,7 @@ namespace App.Selection
             if (OperationResolver.A(modelObject as Operation, ref relatedOperation, true) == ResolveStatus.Found
                 && relatedOperation != null && relatedOperation is Fragment3D)
             {
-                OperationPickResult pickResult = OperationResolver.A(relatedOperation, (BasePoint3D)null);
+                OperationPickResult pickResult = OperationResolver.CreatePickResult(relatedOperation, (BasePoint3D)null);
                 if (pickResult != null)
                     objectSelection = pickResult as AObject;
             }
@@ -75,7 +75,7 @@ namespace App.Selection
                 // Screen coordinates are truncated to whole pixels to build the pick ray.
                 view.PointToRay((int)cursorPositionX, (int)cursorPositionY, ref origin, ref direction);
 
-                OperationPickResult pickResult = OperationResolver.A(relatedOperation, (BasePoint3D)null);
+                OperationPickResult pickResult = OperationResolver.CreatePickResult(relatedOperation, (BasePoint3D)null);
                 if (pickResult != null)
                     objectSelection = pickResult as AObject;
 
@@ -96,7 +96,7 @@ namespace App.Selection
             ObjectHandle parameters = null;
 
             if (modelObject is Operation)
-                parameters = OperationResolver.A(modelObject as Operation);
+                parameters = OperationResolver.CreateHandle(modelObject as Operation);
 
             return parameters;
         }

@@ -18,12 +18,12 @@ namespace G
             return related != null ? ResolveStatus.Found : ResolveStatus.None;
         }
 
-        public static OperationPickResult A(Operation fragment, BasePoint3D point)
+        public static OperationPickResult CreatePickResult(Operation fragment, BasePoint3D point)
         {
             return fragment is Fragment3D f ? new OperationPickResult(f, point) : null;
         }
 
-        public static ObjectHandle A(Operation operation)
+        public static ObjectHandle CreateHandle(Operation operation)
         {
             Operation related = null;
             return A(operation, ref related, true) == ResolveStatus.Found ? new GenericObjectHandle(related) : null;

@@ -436,7 +436,7 @@ namespace App.Fragments
                         BuildOptions options = null;
                         if ((object)options == null)
                         {
-                            options = OperationResolver.A(pair.SourceOperation, null);
+                            options = OperationResolver.CreatePickResult(pair.SourceOperation, null);
                         }
                         // For a plain fragment both option values are reset to 0 before the link
                         // is stored.
@@ -616,7 +616,7 @@ namespace App.Fragments
                             // so each one is linked at most once.
                             if (OperationResolver.A(operation, ref operationFilter.Operation, true) == OperationKind.Found && (object)operationFilter.Operation != null && (object)(operationFilter.Operation as Fragment3D) != null && !boltDocument.E().Exists(new Predicate<OperationLink>(operationFilter.MatchesOperation)))
                             {
-                                BuildOptions options2 = OperationResolver.A(operationFilter.Operation, null);
+                                BuildOptions options2 = OperationResolver.CreatePickResult(operationFilter.Operation, null);
                                 if (currentSection == 0)
                                 {
                                     if (HasPriority(boltDocument, options2, key))
