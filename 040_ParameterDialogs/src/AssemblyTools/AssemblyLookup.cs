@@ -9,6 +9,6 @@ namespace AssemblyTools
         public static AssemblyResult Resolve(Operation operation, ref Operation related, bool searchNested) =>
             g.FragmentResolver.A(operation, ref related, searchNested) != g.ResolveResult.None ? AssemblyResult.Found : AssemblyResult.None;
 
-        public static J.PickResult CreateMark(Operation operation, BasePoint3D point) => g.FragmentResolver.A(operation, point);
+        public static J.PickResult CreateMark(Operation operation, BasePoint3D point) => g.FragmentResolver.CreatePickResult(operation, point);
     }
 }

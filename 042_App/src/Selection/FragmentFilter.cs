@@ -59,7 +59,7 @@ namespace App.Selection
                 {
                     // A null base point asks the resolver for a result not tied to a picked
                     // location.
-                    FragmentPickResult pickResult = FragmentResolver.A(relatedOperation, (BasePoint3D)null);
+                    FragmentPickResult pickResult = FragmentResolver.CreatePickResult(relatedOperation, (BasePoint3D)null);
                     if (pickResult != null)
                         objectSelection = pickResult as AObject;
                 }
@@ -82,7 +82,7 @@ namespace App.Selection
             if (FragmentResolver.A(modelObject as Operation, ref relatedOperation, true) == ResolveResult.Ralrerio
                 && relatedOperation != null && relatedOperation is Fragment3D)
             {
-                FragmentPickResult pickResult = FragmentResolver.A(relatedOperation, (BasePoint3D)null);
+                FragmentPickResult pickResult = FragmentResolver.CreatePickResult(relatedOperation, (BasePoint3D)null);
                 if (pickResult != null)
                     objectSelection = pickResult as AObject;
             }
@@ -95,7 +95,7 @@ namespace App.Selection
             ObjectHandle parameters = null;
 
             if (modelObject is Operation)
-                parameters = FragmentResolver.A(modelObject as Operation);
+                parameters = FragmentResolver.CreateHandle(modelObject as Operation);
 
             return parameters;
         }

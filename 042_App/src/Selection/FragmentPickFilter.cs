@@ -84,7 +84,7 @@ namespace App.Selection
                 if (pickResult is FaceSelectionResult)
                 {
                     ModelFace face = null;
-                    FragmentResolver.A(origin, direction, modelObject as Operation, ref face);
+                    FragmentResolver.RayTest(origin, direction, modelObject as Operation, ref face);
                 }
             }
 

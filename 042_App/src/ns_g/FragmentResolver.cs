@@ -18,12 +18,12 @@ namespace g
             return related != null ? ResolveResult.Ralrerio : ResolveResult.None;
         }
 
-        public static FragmentPickResult A(Operation fragment, BasePoint3D point)
+        public static FragmentPickResult CreatePickResult(Operation fragment, BasePoint3D point)
         {
             return fragment is Fragment3D f ? new FragmentPickResult(f, point) : null;
         }
 
-        public static ObjectHandle A(Operation operation)
+        public static ObjectHandle CreateHandle(Operation operation)
         {
             Operation related = null;
             return A(operation, ref related, true) != ResolveResult.None ? new GenericObjectHandle(related) : null;
@@ -32,7 +32,7 @@ namespace g
         /// <summary>
         /// The face of the operation the ray hits; none when the ray misses the operation.
         /// </summary>
-        public static bool A(FloatVector origin, FloatVector direction, Operation operation, ref ModelFace face)
+        public static bool RayTest(FloatVector origin, FloatVector direction, Operation operation, ref ModelFace face)
         {
             Point3D point = null;
             double distance = 0;

@@ -601,7 +601,7 @@ namespace App.Fragments
                     Document fragmentDocument = TFlex.Application.OpenFragmentDocument(fragment2.FullFilePath, true, true);
                     if ((object)fragmentDocument != null)
                     {
-                        LinkHandle linkHandle = ExternalResolver.A(fragment2, null);
+                        LinkHandle linkHandle = ExternalResolver.CreatePickResult(fragment2, null);
                         foreach (Operation operation in Document3D.GetOperations(fragmentDocument))
                         {
                             // Hidden or suppressed operations in the fragment file do not take
