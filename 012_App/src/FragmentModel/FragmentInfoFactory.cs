@@ -68,13 +68,13 @@ namespace App.FragmentModel
                     if (source != null)
                     {
                         ParameterSet info = new ParameterSet();
-                        info.A(AttributeReader.b(source, StringTable.mk()));
+                        info.SetName(AttributeReader.b(source, StringTable.mk()));
                         // An empty or whitespace kind falls back to enum value 4, as in
                         // BuildFragmentInfo; a non-empty value that is not a member of PlateKind still throws.
                         string kind = AttributeReader.b(source, StringTable.KO());
-                        info.A(!string.IsNullOrWhiteSpace(kind) ? (PlateKind)Enum.Parse(typeof(PlateKind), kind) : (PlateKind)4);
-                        info.A(AttributeReader.B(source, StringTable.mL()).IntValue);
-                        info.B(AttributeReader.B(source, StringTable.ml()).Value);
+                        info.SetKind(!string.IsNullOrWhiteSpace(kind) ? (PlateKind)Enum.Parse(typeof(PlateKind), kind) : (PlateKind)4);
+                        info.SetPartCount(AttributeReader.B(source, StringTable.mL()).IntValue);
+                        info.SetLength(AttributeReader.B(source, StringTable.ml()).Value);
                         info.a(attributes.HaveAttribute(firstExtraFragmentAttribute));
                         info.B(attributes.HaveAttribute(secondExtraFragmentAttribute));
                         info.b(attributes.HaveAttribute(thirdExtraFragmentAttribute));
@@ -100,7 +100,7 @@ namespace App.FragmentModel
                         info.E(ExtractLinkedProfile(source, attributes, fourthSideFragmentAttribute, info.N()));
                         info.e(ExtractLinkedProfile(source, attributes, firstPairFragmentAttribute, info.n()));
                         info.F(ExtractLinkedProfile(source, attributes, secondPairFragmentAttribute, info.O()));
-                        info.B(AttributeReader.B(source, StringTable.ml()).Value);
+                        info.SetLength(AttributeReader.B(source, StringTable.ml()).Value);
                         if (info.L() && info.E() != null)
                         {
                             // The reference id is read again from the operation attributes and
@@ -149,28 +149,28 @@ namespace App.FragmentModel
                         PlatePartInfo lastInfo = ReadFragmentInfo(source, attributes, FourthFragmentAttributeName());
                         if (firstInfo != null)
                         {
-                            info.f()[0] = firstInfo;
+                            info.GetParts()[0] = firstInfo;
                         }
 
-                        // The slot count from i() decides where the last part goes: index 1 when
+                        // The slot count from GetPartCount() decides where the last part goes: index 1 when
                         // it is 2, index 2 when it is 3. Any other count keeps only index 0.
-                        if (info.i() == 2)
+                        if (info.GetPartCount() == 2)
                         {
                             if (lastInfo != null)
                             {
-                                info.f()[1] = lastInfo;
+                                info.GetParts()[1] = lastInfo;
                             }
                         }
-                        else if (info.i() == 3)
+                        else if (info.GetPartCount() == 3)
                         {
                             if (middleInfo != null)
                             {
-                                info.f()[1] = middleInfo;
+                                info.GetParts()[1] = middleInfo;
                             }
 
                             if (lastInfo != null)
                             {
-                                info.f()[2] = lastInfo;
+                                info.GetParts()[2] = lastInfo;
                             }
                         }
 
@@ -186,12 +186,12 @@ namespace App.FragmentModel
         {
             string kind = AttributeReader.b(fragment, StringTable.KO());
             ParameterSet info = new ParameterSet();
-            info.A(AttributeReader.b(fragment, StringTable.mk()));
+            info.SetName(AttributeReader.b(fragment, StringTable.mk()));
             // An empty or whitespace kind falls back to enum value 4 instead of making Enum.Parse
             // throw; a non-empty value that is not a member still throws.
-            info.A(!string.IsNullOrWhiteSpace(kind) ? (PlateKind)Enum.Parse(typeof(PlateKind), kind) : (PlateKind)4);
-            info.A(AttributeReader.B(fragment, StringTable.mL()).IntValue);
-            info.B(AttributeReader.B(fragment, StringTable.ml()).Value);
+            info.SetKind(!string.IsNullOrWhiteSpace(kind) ? (PlateKind)Enum.Parse(typeof(PlateKind), kind) : (PlateKind)4);
+            info.SetPartCount(AttributeReader.B(fragment, StringTable.mL()).IntValue);
+            info.SetLength(AttributeReader.B(fragment, StringTable.ml()).Value);
             // Linked parts are grouped by the name of their target coordinate system, and only the
             // first group is read; parts attached to other systems are ignored.
             IGrouping<string, Fragment3D>[] groups = FindLinkedFragments(fragment).GroupBy((Fragment3D linked) => ((ModelObject)linked.TargetLCS).Name).ToArray();
@@ -244,7 +244,7 @@ namespace App.FragmentModel
 
                 // This write repeats the one made before grouping, with the same attribute from
                 // the same fragment.
-                info.B(AttributeReader.B(fragment, StringTable.ml()).Value);
+                info.SetLength(AttributeReader.B(fragment, StringTable.ml()).Value);
                 // Reference placement is copied only when both the reference flag is set and the
                 // profile read by E() exists; the attribute read by mM overrides the value written
                 // just before it.

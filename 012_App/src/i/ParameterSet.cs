@@ -27,19 +27,19 @@ namespace i
 
         public double Length => length;
 
-        public void A(string value) => name = value;
+        public void SetName(string value) => name = value;
 
-        public void A(h.PlateKind value) => kind = value;
+        public void SetKind(h.PlateKind value) => kind = value;
 
-        public void A(int value) => count = value;
+        public void SetPartCount(int value) => count = value;
 
-        public void B(double value) => length = value;
+        public void SetLength(double value) => length = value;
 
         /// <summary>The count of part slots.</summary>
-        public int i() => count;
+        public int GetPartCount() => count;
 
         /// <summary>The infos of the part slots.</summary>
-        public PlatePartInfo[] f() => parts;
+        public PlatePartInfo[] GetParts() => parts;
 
         public void a(double value) => firstOffset = value;
 
