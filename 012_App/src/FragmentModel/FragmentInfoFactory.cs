@@ -109,12 +109,12 @@ namespace App.FragmentModel
                             Fragment3D reference = ((ModelObject)source).Document.GetObjectById(ObjectId.Parse(attributes.GetTextAttribute(referenceFragmentAttribute))) as Fragment3D;
                             if (reference != null)
                             {
-                                info.a(FragmentPlacementReader.OffsetX(reference).Value);
-                                info.A(FragmentPlacementReader.OffsetY(reference).Value);
-                                info.A(false);
+                                info.SetFirstOffset(FragmentPlacementReader.OffsetX(reference).Value);
+                                info.SetSecondOffset(FragmentPlacementReader.OffsetY(reference).Value);
+                                info.SetOffsetsFixed(false);
                                 if (AttributeReader.a(reference, StringTable.mM(), true))
                                 {
-                                    info.a(AttributeReader.b(reference, StringTable.mM()));
+                                    info.SetFirstOffset(AttributeReader.b(reference, StringTable.mM()));
                                 }
                             }
 
@@ -253,12 +253,12 @@ namespace App.FragmentModel
                     Fragment3D referenceFragment = reference;
                     if (referenceFragment != null)
                     {
-                        info.a(FragmentPlacementReader.OffsetX(referenceFragment).Value);
-                        info.A(FragmentPlacementReader.OffsetY(referenceFragment).Value);
-                        info.A(false);
+                        info.SetFirstOffset(FragmentPlacementReader.OffsetX(referenceFragment).Value);
+                        info.SetSecondOffset(FragmentPlacementReader.OffsetY(referenceFragment).Value);
+                        info.SetOffsetsFixed(false);
                         if (AttributeReader.a(referenceFragment, StringTable.mM(), true))
                         {
-                            info.a(AttributeReader.b(referenceFragment, StringTable.mM()));
+                            info.SetFirstOffset(AttributeReader.b(referenceFragment, StringTable.mM()));
                         }
                     }
 

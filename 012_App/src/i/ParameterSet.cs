@@ -41,18 +41,18 @@ namespace i
         /// <summary>The infos of the part slots.</summary>
         public PlatePartInfo[] GetParts() => parts;
 
-        public void a(double value) => firstOffset = value;
+        public void SetFirstOffset(double value) => firstOffset = value;
 
         /// <summary>The first offset given as text (a number); text that is no number leaves it as it is.</summary>
-        public void a(string value)
+        public void SetFirstOffset(string value)
         {
             if (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double number))
                 firstOffset = number;
         }
 
-        public void A(double value) => secondOffset = value;
+        public void SetSecondOffset(double value) => secondOffset = value;
 
-        public void A(bool value) => offsetsFixed = value;
+        public void SetOffsetsFixed(bool value) => offsetsFixed = value;
 
         public void a(bool value) => present[0] = value;
         public void B(bool value) => present[1] = value;
