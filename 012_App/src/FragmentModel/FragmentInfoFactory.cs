@@ -75,33 +75,33 @@ namespace App.FragmentModel
                         info.SetKind(!string.IsNullOrWhiteSpace(kind) ? (PlateKind)Enum.Parse(typeof(PlateKind), kind) : (PlateKind)4);
                         info.SetPartCount(AttributeReader.B(source, StringTable.mL()).IntValue);
                         info.SetLength(AttributeReader.B(source, StringTable.ml()).Value);
-                        info.a(attributes.HaveAttribute(firstExtraFragmentAttribute));
-                        info.B(attributes.HaveAttribute(secondExtraFragmentAttribute));
-                        info.b(attributes.HaveAttribute(thirdExtraFragmentAttribute));
-                        info.C(attributes.HaveAttribute(fourthExtraFragmentAttribute));
-                        info.c(attributes.HaveAttribute(referenceFragmentAttribute));
-                        info.D(attributes.HaveAttribute(firstSideFragmentAttribute));
-                        info.d(attributes.HaveAttribute(secondSideFragmentAttribute));
-                        info.E(attributes.HaveAttribute(thirdSideFragmentAttribute));
-                        info.e(attributes.HaveAttribute(fourthSideFragmentAttribute));
-                        info.F(attributes.HaveAttribute(firstPairFragmentAttribute));
-                        info.f(attributes.HaveAttribute(secondPairFragmentAttribute));
+                        info.SetHasFirstExtraPart(attributes.HaveAttribute(firstExtraFragmentAttribute));
+                        info.SetHasSecondExtraPart(attributes.HaveAttribute(secondExtraFragmentAttribute));
+                        info.SetHasThirdExtraPart(attributes.HaveAttribute(thirdExtraFragmentAttribute));
+                        info.SetHasFourthExtraPart(attributes.HaveAttribute(fourthExtraFragmentAttribute));
+                        info.SetHasReferencePart(attributes.HaveAttribute(referenceFragmentAttribute));
+                        info.SetHasFirstSidePart(attributes.HaveAttribute(firstSideFragmentAttribute));
+                        info.SetHasSecondSidePart(attributes.HaveAttribute(secondSideFragmentAttribute));
+                        info.SetHasThirdSidePart(attributes.HaveAttribute(thirdSideFragmentAttribute));
+                        info.SetHasFourthSidePart(attributes.HaveAttribute(fourthSideFragmentAttribute));
+                        info.SetHasFirstPairPart(attributes.HaveAttribute(firstPairFragmentAttribute));
+                        info.SetHasSecondPairPart(attributes.HaveAttribute(secondPairFragmentAttribute));
                         // The presence flags set above decide which ids are resolved. An attribute
                         // named here must exist whenever its flag reads true, or GetTextAttribute
                         // is asked for a missing attribute.
-                        info.A(ExtractLinkedProfile(source, attributes, firstExtraFragmentAttribute, info.J()));
-                        info.a(ExtractLinkedProfile(source, attributes, secondExtraFragmentAttribute, info.j()));
-                        info.B(ExtractLinkedProfile(source, attributes, thirdExtraFragmentAttribute, info.K()));
-                        info.b(ExtractLinkedProfile(source, attributes, fourthExtraFragmentAttribute, info.k()));
-                        info.C(ExtractLinkedProfile(source, attributes, referenceFragmentAttribute, info.L()));
-                        info.c(ExtractLinkedProfile(source, attributes, firstSideFragmentAttribute, info.l()));
-                        info.D(ExtractLinkedProfile(source, attributes, secondSideFragmentAttribute, info.M()));
-                        info.d(ExtractLinkedProfile(source, attributes, thirdSideFragmentAttribute, info.m()));
-                        info.E(ExtractLinkedProfile(source, attributes, fourthSideFragmentAttribute, info.N()));
-                        info.e(ExtractLinkedProfile(source, attributes, firstPairFragmentAttribute, info.n()));
-                        info.F(ExtractLinkedProfile(source, attributes, secondPairFragmentAttribute, info.O()));
+                        info.A(ExtractLinkedProfile(source, attributes, firstExtraFragmentAttribute, info.HasFirstExtraPart()));
+                        info.a(ExtractLinkedProfile(source, attributes, secondExtraFragmentAttribute, info.HasSecondExtraPart()));
+                        info.B(ExtractLinkedProfile(source, attributes, thirdExtraFragmentAttribute, info.HasThirdExtraPart()));
+                        info.b(ExtractLinkedProfile(source, attributes, fourthExtraFragmentAttribute, info.HasFourthExtraPart()));
+                        info.C(ExtractLinkedProfile(source, attributes, referenceFragmentAttribute, info.HasReferencePart()));
+                        info.c(ExtractLinkedProfile(source, attributes, firstSideFragmentAttribute, info.HasFirstSidePart()));
+                        info.D(ExtractLinkedProfile(source, attributes, secondSideFragmentAttribute, info.HasSecondSidePart()));
+                        info.d(ExtractLinkedProfile(source, attributes, thirdSideFragmentAttribute, info.HasThirdSidePart()));
+                        info.E(ExtractLinkedProfile(source, attributes, fourthSideFragmentAttribute, info.HasFourthSidePart()));
+                        info.e(ExtractLinkedProfile(source, attributes, firstPairFragmentAttribute, info.HasFirstPairPart()));
+                        info.F(ExtractLinkedProfile(source, attributes, secondPairFragmentAttribute, info.HasSecondPairPart()));
                         info.SetLength(AttributeReader.B(source, StringTable.ml()).Value);
-                        if (info.L() && info.E() != null)
+                        if (info.HasReferencePart() && info.E() != null)
                         {
                             // The reference id is read again from the operation attributes and
                             // resolved in the source document. If it no longer resolves, only the
@@ -124,22 +124,22 @@ namespace App.FragmentModel
                             }
                         }
 
-                        if (info.n() && info.H() != null && AttributeReader.a(source, StringTable.mN(), true))
+                        if (info.HasFirstPairPart() && info.H() != null && AttributeReader.a(source, StringTable.mN(), true))
                         {
                             info.H().E(AttributeReader.b(source, StringTable.mN()));
                         }
 
-                        if (info.O() && info.h() != null && AttributeReader.a(source, StringTable.mn(), true))
+                        if (info.HasSecondPairPart() && info.h() != null && AttributeReader.a(source, StringTable.mn(), true))
                         {
                             info.h().E(AttributeReader.b(source, StringTable.mn()));
                         }
 
-                        if (info.J() && info.C() != null && AttributeReader.a(source, StringTable.mO(), true))
+                        if (info.HasFirstExtraPart() && info.C() != null && AttributeReader.a(source, StringTable.mO(), true))
                         {
                             info.C().E(AttributeReader.b(source, StringTable.mO()));
                         }
 
-                        if (info.j() && info.c() != null && AttributeReader.a(source, StringTable.mo(), true))
+                        if (info.HasSecondExtraPart() && info.c() != null && AttributeReader.a(source, StringTable.mo(), true))
                         {
                             info.c().E(AttributeReader.b(source, StringTable.mo()));
                         }
@@ -204,41 +204,41 @@ namespace App.FragmentModel
                 (Fragment3D, Fragment3D) pair = SplitFragmentPair(group, positive);
                 // The reference flag must be set before the next line, because its profile is
                 // extracted only when that flag reads true.
-                info.c(reference != null);
-                info.C(info.L() ? ExtractProfile(reference) : null);
+                info.SetHasReferencePart(reference != null);
+                info.C(info.HasReferencePart() ? ExtractProfile(reference) : null);
                 if (sides.Item1 != null)
                 {
-                    info.D(true);
+                    info.SetHasFirstSidePart(true);
                     info.c(ExtractProfile(sides.Item1));
                 }
 
                 if (sides.Item2 != null)
                 {
-                    info.d(true);
+                    info.SetHasSecondSidePart(true);
                     info.D(ExtractProfile(sides.Item2));
                 }
 
                 if (sides.Item3 != null)
                 {
-                    info.E(true);
+                    info.SetHasThirdSidePart(true);
                     info.d(ExtractProfile(sides.Item3));
                 }
 
                 if (sides.Item4 != null)
                 {
-                    info.e(true);
+                    info.SetHasFourthSidePart(true);
                     info.E(ExtractProfile(sides.Item4));
                 }
 
                 if (pair.Item1 != null)
                 {
-                    info.F(true);
+                    info.SetHasFirstPairPart(true);
                     info.e(ExtractProfile(pair.Item1));
                 }
 
                 if (pair.Item2 != null)
                 {
-                    info.f(true);
+                    info.SetHasSecondPairPart(true);
                     info.F(ExtractProfile(pair.Item2));
                 }
 
@@ -248,7 +248,7 @@ namespace App.FragmentModel
                 // Reference placement is copied only when both the reference flag is set and the
                 // profile read by E() exists; the attribute read by mM overrides the value written
                 // just before it.
-                if (info.L() && info.E() != null)
+                if (info.HasReferencePart() && info.E() != null)
                 {
                     Fragment3D referenceFragment = reference;
                     if (referenceFragment != null)
@@ -268,22 +268,22 @@ namespace App.FragmentModel
                     }
                 }
 
-                if (info.n() && info.H() != null && AttributeReader.a(fragment, StringTable.mN(), true))
+                if (info.HasFirstPairPart() && info.H() != null && AttributeReader.a(fragment, StringTable.mN(), true))
                 {
                     info.H().E(AttributeReader.b(fragment, StringTable.mN()));
                 }
 
-                if (info.O() && info.h() != null && AttributeReader.a(fragment, StringTable.mn(), true))
+                if (info.HasSecondPairPart() && info.h() != null && AttributeReader.a(fragment, StringTable.mn(), true))
                 {
                     info.h().E(AttributeReader.b(fragment, StringTable.mn()));
                 }
 
-                if (info.J() && info.C() != null && AttributeReader.a(fragment, StringTable.mO(), true))
+                if (info.HasFirstExtraPart() && info.C() != null && AttributeReader.a(fragment, StringTable.mO(), true))
                 {
                     info.C().E(AttributeReader.b(fragment, StringTable.mO()));
                 }
 
-                if (info.j() && info.c() != null && AttributeReader.a(fragment, StringTable.mo(), true))
+                if (info.HasSecondExtraPart() && info.c() != null && AttributeReader.a(fragment, StringTable.mo(), true))
                 {
                     info.c().E(AttributeReader.b(fragment, StringTable.mo()));
                 }

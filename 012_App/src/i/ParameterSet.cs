@@ -54,29 +54,29 @@ namespace i
 
         public void SetOffsetsFixed(bool value) => offsetsFixed = value;
 
-        public void a(bool value) => present[0] = value;
-        public void B(bool value) => present[1] = value;
-        public void b(bool value) => present[2] = value;
-        public void C(bool value) => present[3] = value;
-        public void c(bool value) => present[4] = value;
-        public void D(bool value) => present[5] = value;
-        public void d(bool value) => present[6] = value;
-        public void E(bool value) => present[7] = value;
-        public void e(bool value) => present[8] = value;
-        public void F(bool value) => present[9] = value;
-        public void f(bool value) => present[10] = value;
+        public void SetHasFirstExtraPart(bool value) => present[0] = value;
+        public void SetHasSecondExtraPart(bool value) => present[1] = value;
+        public void SetHasThirdExtraPart(bool value) => present[2] = value;
+        public void SetHasFourthExtraPart(bool value) => present[3] = value;
+        public void SetHasReferencePart(bool value) => present[4] = value;
+        public void SetHasFirstSidePart(bool value) => present[5] = value;
+        public void SetHasSecondSidePart(bool value) => present[6] = value;
+        public void SetHasThirdSidePart(bool value) => present[7] = value;
+        public void SetHasFourthSidePart(bool value) => present[8] = value;
+        public void SetHasFirstPairPart(bool value) => present[9] = value;
+        public void SetHasSecondPairPart(bool value) => present[10] = value;
 
-        public bool J() => present[0];
-        public bool j() => present[1];
-        public bool K() => present[2];
-        public bool k() => present[3];
-        public bool L() => present[4];
-        public bool l() => present[5];
-        public bool M() => present[6];
-        public bool m() => present[7];
-        public bool N() => present[8];
-        public bool n() => present[9];
-        public bool O() => present[10];
+        public bool HasFirstExtraPart() => present[0];
+        public bool HasSecondExtraPart() => present[1];
+        public bool HasThirdExtraPart() => present[2];
+        public bool HasFourthExtraPart() => present[3];
+        public bool HasReferencePart() => present[4];
+        public bool HasFirstSidePart() => present[5];
+        public bool HasSecondSidePart() => present[6];
+        public bool HasThirdSidePart() => present[7];
+        public bool HasFourthSidePart() => present[8];
+        public bool HasFirstPairPart() => present[9];
+        public bool HasSecondPairPart() => present[10];
 
         public void A(j.PartProfile value) => profiles[0] = value;
         public void a(j.PartProfile value) => profiles[1] = value;
