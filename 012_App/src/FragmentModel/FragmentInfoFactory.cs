@@ -89,19 +89,19 @@ namespace App.FragmentModel
                         // The presence flags set above decide which ids are resolved. An attribute
                         // named here must exist whenever its flag reads true, or GetTextAttribute
                         // is asked for a missing attribute.
-                        info.A(ExtractLinkedProfile(source, attributes, firstExtraFragmentAttribute, info.HasFirstExtraPart()));
-                        info.a(ExtractLinkedProfile(source, attributes, secondExtraFragmentAttribute, info.HasSecondExtraPart()));
-                        info.B(ExtractLinkedProfile(source, attributes, thirdExtraFragmentAttribute, info.HasThirdExtraPart()));
-                        info.b(ExtractLinkedProfile(source, attributes, fourthExtraFragmentAttribute, info.HasFourthExtraPart()));
-                        info.C(ExtractLinkedProfile(source, attributes, referenceFragmentAttribute, info.HasReferencePart()));
-                        info.c(ExtractLinkedProfile(source, attributes, firstSideFragmentAttribute, info.HasFirstSidePart()));
-                        info.D(ExtractLinkedProfile(source, attributes, secondSideFragmentAttribute, info.HasSecondSidePart()));
-                        info.d(ExtractLinkedProfile(source, attributes, thirdSideFragmentAttribute, info.HasThirdSidePart()));
-                        info.E(ExtractLinkedProfile(source, attributes, fourthSideFragmentAttribute, info.HasFourthSidePart()));
-                        info.e(ExtractLinkedProfile(source, attributes, firstPairFragmentAttribute, info.HasFirstPairPart()));
-                        info.F(ExtractLinkedProfile(source, attributes, secondPairFragmentAttribute, info.HasSecondPairPart()));
+                        info.SetFirstExtraProfile(ExtractLinkedProfile(source, attributes, firstExtraFragmentAttribute, info.HasFirstExtraPart()));
+                        info.SetSecondExtraProfile(ExtractLinkedProfile(source, attributes, secondExtraFragmentAttribute, info.HasSecondExtraPart()));
+                        info.SetThirdExtraProfile(ExtractLinkedProfile(source, attributes, thirdExtraFragmentAttribute, info.HasThirdExtraPart()));
+                        info.SetFourthExtraProfile(ExtractLinkedProfile(source, attributes, fourthExtraFragmentAttribute, info.HasFourthExtraPart()));
+                        info.SetReferenceProfile(ExtractLinkedProfile(source, attributes, referenceFragmentAttribute, info.HasReferencePart()));
+                        info.SetFirstSideProfile(ExtractLinkedProfile(source, attributes, firstSideFragmentAttribute, info.HasFirstSidePart()));
+                        info.SetSecondSideProfile(ExtractLinkedProfile(source, attributes, secondSideFragmentAttribute, info.HasSecondSidePart()));
+                        info.SetThirdSideProfile(ExtractLinkedProfile(source, attributes, thirdSideFragmentAttribute, info.HasThirdSidePart()));
+                        info.SetFourthSideProfile(ExtractLinkedProfile(source, attributes, fourthSideFragmentAttribute, info.HasFourthSidePart()));
+                        info.SetFirstPairProfile(ExtractLinkedProfile(source, attributes, firstPairFragmentAttribute, info.HasFirstPairPart()));
+                        info.SetSecondPairProfile(ExtractLinkedProfile(source, attributes, secondPairFragmentAttribute, info.HasSecondPairPart()));
                         info.SetLength(AttributeReader.B(source, StringTable.ml()).Value);
-                        if (info.HasReferencePart() && info.E() != null)
+                        if (info.HasReferencePart() && info.GetReferenceProfile() != null)
                         {
                             // The reference id is read again from the operation attributes and
                             // resolved in the source document. If it no longer resolves, only the
@@ -120,28 +120,28 @@ namespace App.FragmentModel
 
                             if (AttributeReader.a(source, StringTable.mm(), true))
                             {
-                                info.E().E(AttributeReader.b(source, StringTable.mm()));
+                                info.GetReferenceProfile().E(AttributeReader.b(source, StringTable.mm()));
                             }
                         }
 
-                        if (info.HasFirstPairPart() && info.H() != null && AttributeReader.a(source, StringTable.mN(), true))
+                        if (info.HasFirstPairPart() && info.GetFirstPairProfile() != null && AttributeReader.a(source, StringTable.mN(), true))
                         {
-                            info.H().E(AttributeReader.b(source, StringTable.mN()));
+                            info.GetFirstPairProfile().E(AttributeReader.b(source, StringTable.mN()));
                         }
 
-                        if (info.HasSecondPairPart() && info.h() != null && AttributeReader.a(source, StringTable.mn(), true))
+                        if (info.HasSecondPairPart() && info.GetSecondPairProfile() != null && AttributeReader.a(source, StringTable.mn(), true))
                         {
-                            info.h().E(AttributeReader.b(source, StringTable.mn()));
+                            info.GetSecondPairProfile().E(AttributeReader.b(source, StringTable.mn()));
                         }
 
-                        if (info.HasFirstExtraPart() && info.C() != null && AttributeReader.a(source, StringTable.mO(), true))
+                        if (info.HasFirstExtraPart() && info.GetFirstExtraProfile() != null && AttributeReader.a(source, StringTable.mO(), true))
                         {
-                            info.C().E(AttributeReader.b(source, StringTable.mO()));
+                            info.GetFirstExtraProfile().E(AttributeReader.b(source, StringTable.mO()));
                         }
 
-                        if (info.HasSecondExtraPart() && info.c() != null && AttributeReader.a(source, StringTable.mo(), true))
+                        if (info.HasSecondExtraPart() && info.GetSecondExtraProfile() != null && AttributeReader.a(source, StringTable.mo(), true))
                         {
-                            info.c().E(AttributeReader.b(source, StringTable.mo()));
+                            info.GetSecondExtraProfile().E(AttributeReader.b(source, StringTable.mo()));
                         }
 
                         PlatePartInfo firstInfo = ReadFragmentInfo(source, attributes, FirstFragmentAttributeName());
@@ -205,50 +205,50 @@ namespace App.FragmentModel
                 // The reference flag must be set before the next line, because its profile is
                 // extracted only when that flag reads true.
                 info.SetHasReferencePart(reference != null);
-                info.C(info.HasReferencePart() ? ExtractProfile(reference) : null);
+                info.SetReferenceProfile(info.HasReferencePart() ? ExtractProfile(reference) : null);
                 if (sides.Item1 != null)
                 {
                     info.SetHasFirstSidePart(true);
-                    info.c(ExtractProfile(sides.Item1));
+                    info.SetFirstSideProfile(ExtractProfile(sides.Item1));
                 }
 
                 if (sides.Item2 != null)
                 {
                     info.SetHasSecondSidePart(true);
-                    info.D(ExtractProfile(sides.Item2));
+                    info.SetSecondSideProfile(ExtractProfile(sides.Item2));
                 }
 
                 if (sides.Item3 != null)
                 {
                     info.SetHasThirdSidePart(true);
-                    info.d(ExtractProfile(sides.Item3));
+                    info.SetThirdSideProfile(ExtractProfile(sides.Item3));
                 }
 
                 if (sides.Item4 != null)
                 {
                     info.SetHasFourthSidePart(true);
-                    info.E(ExtractProfile(sides.Item4));
+                    info.SetFourthSideProfile(ExtractProfile(sides.Item4));
                 }
 
                 if (pair.Item1 != null)
                 {
                     info.SetHasFirstPairPart(true);
-                    info.e(ExtractProfile(pair.Item1));
+                    info.SetFirstPairProfile(ExtractProfile(pair.Item1));
                 }
 
                 if (pair.Item2 != null)
                 {
                     info.SetHasSecondPairPart(true);
-                    info.F(ExtractProfile(pair.Item2));
+                    info.SetSecondPairProfile(ExtractProfile(pair.Item2));
                 }
 
                 // This write repeats the one made before grouping, with the same attribute from
                 // the same fragment.
                 info.SetLength(AttributeReader.B(fragment, StringTable.ml()).Value);
                 // Reference placement is copied only when both the reference flag is set and the
-                // profile read by E() exists; the attribute read by mM overrides the value written
+                // profile read by GetReferenceProfile() exists; the attribute read by mM overrides the value written
                 // just before it.
-                if (info.HasReferencePart() && info.E() != null)
+                if (info.HasReferencePart() && info.GetReferenceProfile() != null)
                 {
                     Fragment3D referenceFragment = reference;
                     if (referenceFragment != null)
@@ -264,28 +264,28 @@ namespace App.FragmentModel
 
                     if (AttributeReader.a(fragment, StringTable.mm(), true))
                     {
-                        info.E().E(AttributeReader.b(fragment, StringTable.mm()));
+                        info.GetReferenceProfile().E(AttributeReader.b(fragment, StringTable.mm()));
                     }
                 }
 
-                if (info.HasFirstPairPart() && info.H() != null && AttributeReader.a(fragment, StringTable.mN(), true))
+                if (info.HasFirstPairPart() && info.GetFirstPairProfile() != null && AttributeReader.a(fragment, StringTable.mN(), true))
                 {
-                    info.H().E(AttributeReader.b(fragment, StringTable.mN()));
+                    info.GetFirstPairProfile().E(AttributeReader.b(fragment, StringTable.mN()));
                 }
 
-                if (info.HasSecondPairPart() && info.h() != null && AttributeReader.a(fragment, StringTable.mn(), true))
+                if (info.HasSecondPairPart() && info.GetSecondPairProfile() != null && AttributeReader.a(fragment, StringTable.mn(), true))
                 {
-                    info.h().E(AttributeReader.b(fragment, StringTable.mn()));
+                    info.GetSecondPairProfile().E(AttributeReader.b(fragment, StringTable.mn()));
                 }
 
-                if (info.HasFirstExtraPart() && info.C() != null && AttributeReader.a(fragment, StringTable.mO(), true))
+                if (info.HasFirstExtraPart() && info.GetFirstExtraProfile() != null && AttributeReader.a(fragment, StringTable.mO(), true))
                 {
-                    info.C().E(AttributeReader.b(fragment, StringTable.mO()));
+                    info.GetFirstExtraProfile().E(AttributeReader.b(fragment, StringTable.mO()));
                 }
 
-                if (info.HasSecondExtraPart() && info.c() != null && AttributeReader.a(fragment, StringTable.mo(), true))
+                if (info.HasSecondExtraPart() && info.GetSecondExtraProfile() != null && AttributeReader.a(fragment, StringTable.mo(), true))
                 {
-                    info.c().E(AttributeReader.b(fragment, StringTable.mo()));
+                    info.GetSecondExtraProfile().E(AttributeReader.b(fragment, StringTable.mo()));
                 }
             }
 

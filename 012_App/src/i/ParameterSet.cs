@@ -5,10 +5,7 @@ namespace i
     /// (FragmentInfoFactory fills it, and the converter hands it to the
     /// placement): its name, kind, count of part slots and length; for each of its eleven linked
     /// parts (four extra parts, the reference part, four side parts, a pair) whether it is there and
-    /// its profile; the reference part's two offsets; the infos of the part slots. Member names are
-    /// those the callers use: the flags are set by a, B, b, C, c, D, d, E, e, F, f and read by J, j,
-    /// K, k, L, l, M, m, N, n, O in the same order; the profiles are set by A, a, B, b, C, c, D, d,
-    /// E, e, F in that order.
+    /// its profile; the reference part's two offsets; the infos of the part slots.
     /// </summary>
     internal class ParameterSet
     {
@@ -78,31 +75,31 @@ namespace i
         public bool HasFirstPairPart() => present[9];
         public bool HasSecondPairPart() => present[10];
 
-        public void A(j.PartProfile value) => profiles[0] = value;
-        public void a(j.PartProfile value) => profiles[1] = value;
-        public void B(j.PartProfile value) => profiles[2] = value;
-        public void b(j.PartProfile value) => profiles[3] = value;
-        public void C(j.PartProfile value) => profiles[4] = value;
-        public void c(j.PartProfile value) => profiles[5] = value;
-        public void D(j.PartProfile value) => profiles[6] = value;
-        public void d(j.PartProfile value) => profiles[7] = value;
-        public void E(j.PartProfile value) => profiles[8] = value;
-        public void e(j.PartProfile value) => profiles[9] = value;
-        public void F(j.PartProfile value) => profiles[10] = value;
+        public void SetFirstExtraProfile(j.PartProfile value) => profiles[0] = value;
+        public void SetSecondExtraProfile(j.PartProfile value) => profiles[1] = value;
+        public void SetThirdExtraProfile(j.PartProfile value) => profiles[2] = value;
+        public void SetFourthExtraProfile(j.PartProfile value) => profiles[3] = value;
+        public void SetReferenceProfile(j.PartProfile value) => profiles[4] = value;
+        public void SetFirstSideProfile(j.PartProfile value) => profiles[5] = value;
+        public void SetSecondSideProfile(j.PartProfile value) => profiles[6] = value;
+        public void SetThirdSideProfile(j.PartProfile value) => profiles[7] = value;
+        public void SetFourthSideProfile(j.PartProfile value) => profiles[8] = value;
+        public void SetFirstPairProfile(j.PartProfile value) => profiles[9] = value;
+        public void SetSecondPairProfile(j.PartProfile value) => profiles[10] = value;
 
         /// <summary>The profile of the first extra part.</summary>
-        public j.PartProfile C() => profiles[0];
+        public j.PartProfile GetFirstExtraProfile() => profiles[0];
 
         /// <summary>The profile of the second extra part.</summary>
-        public j.PartProfile c() => profiles[1];
+        public j.PartProfile GetSecondExtraProfile() => profiles[1];
 
         /// <summary>The profile of the reference part.</summary>
-        public j.PartProfile E() => profiles[4];
+        public j.PartProfile GetReferenceProfile() => profiles[4];
 
         /// <summary>The profile of the pair's first part.</summary>
-        public j.PartProfile H() => profiles[9];
+        public j.PartProfile GetFirstPairProfile() => profiles[9];
 
         /// <summary>The profile of the pair's second part.</summary>
-        public j.PartProfile h() => profiles[10];
+        public j.PartProfile GetSecondPairProfile() => profiles[10];
     }
 }
