@@ -120,28 +120,28 @@ namespace App.FragmentModel
 
                             if (AttributeReader.a(source, StringTable.mm(), true))
                             {
-                                info.GetReferenceProfile().E(AttributeReader.b(source, StringTable.mm()));
+                                info.GetReferenceProfile().SetDesignation(AttributeReader.b(source, StringTable.mm()));
                             }
                         }
 
                         if (info.HasFirstPairPart() && info.GetFirstPairProfile() != null && AttributeReader.a(source, StringTable.mN(), true))
                         {
-                            info.GetFirstPairProfile().E(AttributeReader.b(source, StringTable.mN()));
+                            info.GetFirstPairProfile().SetDesignation(AttributeReader.b(source, StringTable.mN()));
                         }
 
                         if (info.HasSecondPairPart() && info.GetSecondPairProfile() != null && AttributeReader.a(source, StringTable.mn(), true))
                         {
-                            info.GetSecondPairProfile().E(AttributeReader.b(source, StringTable.mn()));
+                            info.GetSecondPairProfile().SetDesignation(AttributeReader.b(source, StringTable.mn()));
                         }
 
                         if (info.HasFirstExtraPart() && info.GetFirstExtraProfile() != null && AttributeReader.a(source, StringTable.mO(), true))
                         {
-                            info.GetFirstExtraProfile().E(AttributeReader.b(source, StringTable.mO()));
+                            info.GetFirstExtraProfile().SetDesignation(AttributeReader.b(source, StringTable.mO()));
                         }
 
                         if (info.HasSecondExtraPart() && info.GetSecondExtraProfile() != null && AttributeReader.a(source, StringTable.mo(), true))
                         {
-                            info.GetSecondExtraProfile().E(AttributeReader.b(source, StringTable.mo()));
+                            info.GetSecondExtraProfile().SetDesignation(AttributeReader.b(source, StringTable.mo()));
                         }
 
                         PlatePartInfo firstInfo = ReadFragmentInfo(source, attributes, FirstFragmentAttributeName());
@@ -264,28 +264,28 @@ namespace App.FragmentModel
 
                     if (AttributeReader.a(fragment, StringTable.mm(), true))
                     {
-                        info.GetReferenceProfile().E(AttributeReader.b(fragment, StringTable.mm()));
+                        info.GetReferenceProfile().SetDesignation(AttributeReader.b(fragment, StringTable.mm()));
                     }
                 }
 
                 if (info.HasFirstPairPart() && info.GetFirstPairProfile() != null && AttributeReader.a(fragment, StringTable.mN(), true))
                 {
-                    info.GetFirstPairProfile().E(AttributeReader.b(fragment, StringTable.mN()));
+                    info.GetFirstPairProfile().SetDesignation(AttributeReader.b(fragment, StringTable.mN()));
                 }
 
                 if (info.HasSecondPairPart() && info.GetSecondPairProfile() != null && AttributeReader.a(fragment, StringTable.mn(), true))
                 {
-                    info.GetSecondPairProfile().E(AttributeReader.b(fragment, StringTable.mn()));
+                    info.GetSecondPairProfile().SetDesignation(AttributeReader.b(fragment, StringTable.mn()));
                 }
 
                 if (info.HasFirstExtraPart() && info.GetFirstExtraProfile() != null && AttributeReader.a(fragment, StringTable.mO(), true))
                 {
-                    info.GetFirstExtraProfile().E(AttributeReader.b(fragment, StringTable.mO()));
+                    info.GetFirstExtraProfile().SetDesignation(AttributeReader.b(fragment, StringTable.mO()));
                 }
 
                 if (info.HasSecondExtraPart() && info.GetSecondExtraProfile() != null && AttributeReader.a(fragment, StringTable.mo(), true))
                 {
-                    info.GetSecondExtraProfile().E(AttributeReader.b(fragment, StringTable.mo()));
+                    info.GetSecondExtraProfile().SetDesignation(AttributeReader.b(fragment, StringTable.mo()));
                 }
             }
 

@@ -2,7 +2,7 @@ namespace j
 {
     /// <summary>
     /// The profile of a part as the converter reads it from the part's fragment file
-    /// (F.FragmentPlacementReader.GetProfile(path) makes it from the file, E sets its designation).
+    /// (F.FragmentPlacementReader.GetProfile(path) makes it from the file, SetDesignation sets its designation).
     /// </summary>
     internal class PartProfile
     {
@@ -15,6 +15,6 @@ namespace j
 
         public string Designation { get; private set; }
 
-        public void E(string value) => Designation = value;
+        public void SetDesignation(string value) => Designation = value;
     }
 }
