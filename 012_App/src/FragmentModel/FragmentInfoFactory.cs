@@ -391,7 +391,7 @@ namespace App.FragmentModel
                 if (linked != null)
                 {
                     PlatePartInfo info = new PlatePartInfo();
-                    info.A((PlatePartType)Enum.Parse(typeof(PlatePartType), AttributeReader.b(linked, StringTable.mx())));
+                    info.SetType((PlatePartType)Enum.Parse(typeof(PlatePartType), AttributeReader.b(linked, StringTable.mx())));
                     info.A(AttributeReader.A(linked, StringTable.StringAt75(), false));
                     info.c(AttributeReader.A(linked, StringTable.StringAt138(), false));
                     info.C(AttributeReader.A(linked, StringTable.StringAt132(), false));
@@ -419,9 +419,9 @@ namespace App.FragmentModel
 
                     // A flag is true only when the value's text equals the string from
                     // StringTable.Na; any other text, including an empty value, gives false.
-                    info.A(AttributeReader.B(linked, StringTable.NA()).ToString() == StringTable.Na());
-                    info.a(AttributeReader.B(linked, StringTable.StringAt143()).ToString() == StringTable.Na());
-                    info.A(OperationAttributes.C(AttributeReader.b(linked, StringTable.StringAt59())));
+                    info.SetFirst(AttributeReader.B(linked, StringTable.NA()).ToString() == StringTable.Na());
+                    info.SetSecond(AttributeReader.B(linked, StringTable.StringAt143()).ToString() == StringTable.Na());
+                    info.SetCode(OperationAttributes.C(AttributeReader.b(linked, StringTable.StringAt59())));
                     return info;
                 }
             }

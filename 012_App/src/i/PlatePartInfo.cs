@@ -17,7 +17,7 @@ namespace i
 
         public string Code { get; private set; }
 
-        public void A(h.PlatePartType value) => Type = value;
+        public void SetType(h.PlatePartType value) => Type = value;
 
         public void A(double value) => dimensions[0] = value;
         public void c(double value) => dimensions[1] = value;
@@ -31,10 +31,10 @@ namespace i
         public void g(double value) => dimensions[9] = value;
         public void f(double value) => dimensions[10] = value;
 
-        public void A(bool value) => First = value;
+        public void SetFirst(bool value) => First = value;
 
-        public void a(bool value) => Second = value;
+        public void SetSecond(bool value) => Second = value;
 
-        public void A(string value) => Code = value;
+        public void SetCode(string value) => Code = value;
     }
 }
