@@ -623,10 +623,10 @@ namespace App.FragmentModel
             double x = pnt.X;
             objectTransformManipulator.Dispose();
             // The offset is the X of the origin in the target coordinate system, divided by the
-            // value DocumentProvider.A returns for this document, so equal ratios compare across
+            // value DocumentProvider.GetLengthUnitScale returns for this document, so equal ratios compare across
             // documents. If that value is zero, the result is infinity or NaN, and the part then
             // matches none of the zero, negative or positive tests.
-            return new KeyValuePair<Fragment3D, double>(fragment, x / DocumentProvider.A(((ModelObject)fragment).Document));
+            return new KeyValuePair<Fragment3D, double>(fragment, x / DocumentProvider.GetLengthUnitScale(((ModelObject)fragment).Document));
         }
 
         // ConversionRules: its members and this class's stand for one another by their types and

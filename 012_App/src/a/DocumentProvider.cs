@@ -16,7 +16,7 @@ namespace a
         }
 
         /// <summary>The document's length unit in millimetres, by which part offsets are divided so that they compare across documents (1 for a document in millimetres).</summary>
-        public static double A(Document document)
+        public static double GetLengthUnitScale(Document document)
         {
             return document?.LengthUnitScale ?? 1.0;
         }
