@@ -256,7 +256,7 @@ namespace App.FragmentModel
             {
                 // Variables that already exist in the template are overwritten. Missing ones are
                 // created with the given value.
-                if (DocumentProvider.b(document, variable.Key))
+                if (DocumentProvider.HasVariable(document, variable.Key))
                 {
                     document.FindVariable(variable.Key).RealValue = variable.Value;
                 }

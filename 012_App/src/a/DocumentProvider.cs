@@ -28,7 +28,7 @@ namespace a
         }
 
         /// <summary>True when the document has a variable of that name.</summary>
-        public static bool b(Document document, string name)
+        public static bool HasVariable(Document document, string name)
         {
             return document?.FindVariable(name) != null;
         }
