@@ -364,10 +364,10 @@ namespace App.FragmentModel
         private static Fragment3D[] FindLinkedFragments(Fragment3D fragment)
         {
             // Scans every object in the document, so the cost grows with the model size. Only
-            // fragments bound to a ReferenceLCS that SelectionMatcher.A matches with this fragment
+            // fragments bound to a ReferenceLCS that SelectionMatcher.BelongsToFragment matches with this fragment
             // are kept.
             return ((IEnumerable<ModelObject>)((ModelObject)fragment).Document.GetObjects())
-                .Where((ModelObject item) => item is Fragment3D linked && linked.TargetLCS is ReferenceLCS lcs && SelectionMatcher.A(lcs, fragment))
+                .Where((ModelObject item) => item is Fragment3D linked && linked.TargetLCS is ReferenceLCS lcs && SelectionMatcher.BelongsToFragment(lcs, fragment))
                 .Cast<Fragment3D>()
                 .ToArray();
         }

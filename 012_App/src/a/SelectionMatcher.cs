@@ -11,7 +11,7 @@ namespace a
     /// </summary>
     internal static class SelectionMatcher
     {
-        public static bool A(ReferenceLCS lcs, Fragment3D fragment) => lcs?.Fragment != null && lcs.Fragment == fragment;
+        public static bool BelongsToFragment(ReferenceLCS lcs, Fragment3D fragment) => lcs?.Fragment != null && lcs.Fragment == fragment;
 
         /// <summary>
         /// The direction of a profile along a path when its operation stores none: the X axis of a
