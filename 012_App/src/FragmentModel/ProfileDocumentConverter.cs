@@ -67,7 +67,7 @@ namespace App.FragmentModel
                     }
                     // The template file must exist on a search path before a new document is
                     // created from it.
-                    string templateName = ObjectKindFormatter.a(ObjectKind.Pb);
+                    string templateName = ObjectKindFormatter.GetTemplateFileName(ObjectKind.Pb);
                     string templatePath = TFlex.Application.FindPathName(templateName);
                     if (String.IsNullOrWhiteSpace(templatePath) || !File.Exists(templatePath))
                     {

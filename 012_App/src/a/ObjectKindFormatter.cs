@@ -12,6 +12,6 @@ namespace a
         public static string Format(Status.StatusCode kind) => GetName(kind);
 
         /// <summary>The file name of the drawing template of a kind: the kind's name as a drawing file.</summary>
-        public static string a(Status.StatusCode kind) => kind + ".grb";
+        public static string GetTemplateFileName(Status.StatusCode kind) => kind + ".grb";
     }
 }
