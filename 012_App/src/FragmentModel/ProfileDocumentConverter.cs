@@ -84,7 +84,7 @@ namespace App.FragmentModel
                     }
                     this.CopyGeometry(sourceDocument, targetDocument);
                     ApplyDimensions(targetDocument, info);
-                    string fileName = ProfileNameFormatter.A(info);
+                    string fileName = ProfileNameFormatter.GetFileName(info);
                     string targetPath = Path.Combine(AppPaths.b, fileName);
                     // SaveAs reports failure through its return value rather than an exception, so
                     // a false result is turned into an error here.

@@ -10,7 +10,7 @@ namespace a
     /// </summary>
     internal static class ProfileNameFormatter
     {
-        public static string A(Status.SteelSection info)
+        public static string GetFileName(Status.SteelSection info)
         {
             string name = string.Join(" ", new[] { info.Description.Abbreviation, info.Description.Name }.Where(part => !string.IsNullOrWhiteSpace(part)));
             if (string.IsNullOrWhiteSpace(name))
