@@ -19,13 +19,13 @@ internal class DimensionSetters: ReadOnlyDictionary<string, DimensionSetter> {
     /// initializer throw at type load.
     /// </summary>
     private static readonly Dictionary<string, DimensionSetter> Setters = new() {
-        [StringStore.StringTable.KG()] = new DimensionSetter(static (e, f, g) => e.Dimensions.Width = AttributeReader.A(f, g)),
-        [StringStore.StringTable.Kf()] = new DimensionSetter(static (e, f, g) => e.Dimensions.Height = AttributeReader.A(f, g)),
-        [StringStore.StringTable.KI()] = new DimensionSetter(static (e, f, g) => e.Dimensions.BarWidth = AttributeReader.A(f, g)),
-        [StringStore.StringTable.Ki()] = new DimensionSetter(static (e, f, g) => e.Dimensions.FlangeThickness = AttributeReader.A(f, g)),
-        [StringStore.StringTable.Kg()] = new DimensionSetter(static (e, f, g) => e.Dimensions.Radius = AttributeReader.A(f, g)),
-        [StringStore.StringTable.Kh()] = new DimensionSetter(static (e, f, g) => e.Dimensions.FlangeRadius = AttributeReader.A(f, g)),
-        [StringStore.StringTable.KH()] = new DimensionSetter(static (e, f, g) => e.Dimensions.FlangeTransitionRadius = AttributeReader.A(f, g)),
-        [StringStore.StringTable.Kj()] = new DimensionSetter(static (e, f, g) => e.Dimensions.FlangeGradient = AttributeReader.A(f, g)),
+        [StringStore.StringTable.KG()] = new DimensionSetter(static (e, f, g) => e.Dimensions.Width = AttributeReader.ReadNumber(f, g)),
+        [StringStore.StringTable.Kf()] = new DimensionSetter(static (e, f, g) => e.Dimensions.Height = AttributeReader.ReadNumber(f, g)),
+        [StringStore.StringTable.KI()] = new DimensionSetter(static (e, f, g) => e.Dimensions.BarWidth = AttributeReader.ReadNumber(f, g)),
+        [StringStore.StringTable.Ki()] = new DimensionSetter(static (e, f, g) => e.Dimensions.FlangeThickness = AttributeReader.ReadNumber(f, g)),
+        [StringStore.StringTable.Kg()] = new DimensionSetter(static (e, f, g) => e.Dimensions.Radius = AttributeReader.ReadNumber(f, g)),
+        [StringStore.StringTable.Kh()] = new DimensionSetter(static (e, f, g) => e.Dimensions.FlangeRadius = AttributeReader.ReadNumber(f, g)),
+        [StringStore.StringTable.KH()] = new DimensionSetter(static (e, f, g) => e.Dimensions.FlangeTransitionRadius = AttributeReader.ReadNumber(f, g)),
+        [StringStore.StringTable.Kj()] = new DimensionSetter(static (e, f, g) => e.Dimensions.FlangeGradient = AttributeReader.ReadNumber(f, g)),
     };
 }

@@ -392,12 +392,12 @@ namespace App.FragmentModel
                 {
                     PlatePartInfo info = new PlatePartInfo();
                     info.SetType((PlatePartType)Enum.Parse(typeof(PlatePartType), AttributeReader.b(linked, StringTable.mx())));
-                    info.A(AttributeReader.A(linked, StringTable.StringAt75(), false));
-                    info.c(AttributeReader.A(linked, StringTable.StringAt138(), false));
-                    info.C(AttributeReader.A(linked, StringTable.StringAt132(), false));
-                    info.B(AttributeReader.A(linked, StringTable.StringAt127(), false));
-                    info.b(AttributeReader.A(linked, StringTable.StringAt130(), false));
-                    info.a(AttributeReader.A(linked, StringTable.StringAt117(), false));
+                    info.A(AttributeReader.ReadNumber(linked, StringTable.StringAt75(), false));
+                    info.c(AttributeReader.ReadNumber(linked, StringTable.StringAt138(), false));
+                    info.C(AttributeReader.ReadNumber(linked, StringTable.StringAt132(), false));
+                    info.B(AttributeReader.ReadNumber(linked, StringTable.StringAt127(), false));
+                    info.b(AttributeReader.ReadNumber(linked, StringTable.StringAt130(), false));
+                    info.a(AttributeReader.ReadNumber(linked, StringTable.StringAt117(), false));
                     info.d(AttributeReader.B(linked, StringTable.mY()).Value);
                     info.D(AttributeReader.B(linked, StringTable.StringAt147()).Value);
                     // Optional values are read only when present; when absent, the PlatePartInfo fields keep

@@ -12,7 +12,7 @@ namespace a
     internal static class AttributeReader
     {
         /// <summary>The number of the named variable; 0 when the fragment gives it no value.</summary>
-        public static double A(Fragment3D fragment, string name)
+        public static double ReadNumber(Fragment3D fragment, string name)
         {
             return fragment?.GetVariableValue(name, false)?.RealValue?.Value ?? 0.0;
         }
@@ -46,7 +46,7 @@ namespace a
         }
 
         /// <summary>The number of the named variable (looked up for change when forChange is set); 0 when the fragment gives it no value.</summary>
-        public static double A(Fragment3D fragment, string name, bool forChange)
+        public static double ReadNumber(Fragment3D fragment, string name, bool forChange)
         {
             return fragment?.GetVariableValue(name, forChange)?.RealValue?.Value ?? 0.0;
         }
