@@ -421,7 +421,7 @@ namespace App.FragmentModel
                     // StringTable.Na; any other text, including an empty value, gives false.
                     info.SetFirst(AttributeReader.B(linked, StringTable.NA()).ToString() == StringTable.Na());
                     info.SetSecond(AttributeReader.B(linked, StringTable.StringAt143()).ToString() == StringTable.Na());
-                    info.SetCode(OperationAttributes.C(AttributeReader.b(linked, StringTable.StringAt59())));
+                    info.SetCode(OperationAttributes.ToPartCode(AttributeReader.b(linked, StringTable.StringAt59())));
                     return info;
                 }
             }

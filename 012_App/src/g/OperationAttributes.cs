@@ -18,7 +18,7 @@ namespace g
         public static readonly string ahD = nameof(ahD);
 
         /// <summary>The code of a part as its fragment stores it: the stored text without surrounding blanks (an empty text for none).</summary>
-        public static string C(string text) => text?.Trim() ?? string.Empty;
+        public static string ToPartCode(string text) => text?.Trim() ?? string.Empty;
 
         /// <summary>Names of the attributes a converted fragment carries its references by (hidden names: their own names).</summary>
         public static readonly string ReferenceAttribute = nameof(ReferenceAttribute);
