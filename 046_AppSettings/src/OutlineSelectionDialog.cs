@@ -390,7 +390,7 @@ namespace App.Settings
             this.CreateDialogControls();
             this.SubscribeEvents();
             this.WindowForm.Controls.Add(this.CreateGroupsOfControls());
-            this.OutlineView.A(new System.Windows.RoutedEventHandler(this.OutlineView_Loaded));
+            this.OutlineView.AddLoadedHandler(new System.Windows.RoutedEventHandler(this.OutlineView_Loaded));
         }
 
         private void CreateDialogControls()
@@ -477,7 +477,7 @@ namespace App.Settings
             this.SecondInput.ChangesApplied += new EventHandler<BaseEventArgs>(this.Input_ChangesApplied);
             this.FilterToggle.CheckedChanged += new EventHandler<CheckedChangedEventArgs>(this.FilterToggle_CheckedChanged);
             this.ContextPanel.A(new EventHandler<PanelEventArgs>(this.ContextPanel_Changed));
-            this.OutlineView.A(new TFlex.ControlMouseDown(this.OutlineView_MouseDown));
+            this.OutlineView.AddMouseDownHandler(new TFlex.ControlMouseDown(this.OutlineView_MouseDown));
         }
 
         /// <summary>
@@ -511,7 +511,7 @@ namespace App.Settings
         private GridControl CreatePreviewGroup()
         {
             var gridControl = new GridControl(StringTable.GetString50(), 1, 1);
-            gridControl.SetControl(0, 0, this.OutlineView.A());
+            gridControl.SetControl(0, 0, this.OutlineView.GetControl());
             // Keeps the preview from collapsing below 150 wide.
             gridControl.MinWidth = 150.0;
             return gridControl;
@@ -835,7 +835,7 @@ namespace App.Settings
                 new NamedValue(StringTable.GetString60(), (double) this.m_state.B()),
                 new NamedValue(StringTable.GetString25(), this.m_state.a())
             };
-            this.OutlineView.A(new ParameterSnapshot(this.m_state.A(), values.ToArray()));
+            this.OutlineView.ApplySnapshot(new ParameterSnapshot(this.m_state.A(), values.ToArray()));
         }
 
         /// <summary>
@@ -844,7 +844,7 @@ namespace App.Settings
         /// </summary>
         private void OutlineView_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            this.OutlineView.B().Selection.EnableMultipleSelection(true);
+            this.OutlineView.GetDocument().Selection.EnableMultipleSelection(true);
             this.SendData();
         }
 
@@ -949,7 +949,7 @@ namespace App.Settings
             var Outlines = new List<Outline>();
             if (this.OutlineView != null)
             {
-                ICollection<Outline> collection = this.OutlineView?.B()?.GetOutlines();
+                ICollection<Outline> collection = this.OutlineView?.GetDocument()?.GetOutlines();
                 if (collection != null && collection.Count > 0)
                 {
                     foreach (Outline outline in collection)
@@ -1010,7 +1010,7 @@ namespace App.Settings
                 {
                     return;
                 }
-                ICollection<Outline> collection = this.OutlineView.B().GetOutlines();
+                ICollection<Outline> collection = this.OutlineView.GetDocument().GetOutlines();
                 // A view that has no outlines yet is left alone.
                 if (collection == null || collection.Count <= 0)
                 {
@@ -1018,7 +1018,7 @@ namespace App.Settings
                 }
                 // Colour edits are grouped between BeginChanges and EndChanges, with ApplyChanges
                 // before EndChanges. After that the view is refreshed.
-                this.OutlineView.B().BeginChanges(CommandLabels.bI());
+                this.OutlineView.GetDocument().BeginChanges(CommandLabels.bI());
                 foreach (Outline outline in collection)
                 {
                     // Every outline is reset to 0 before matching, so the list passed in is the
@@ -1033,9 +1033,9 @@ namespace App.Settings
                         }
                     }
                 }
-                this.OutlineView.B().ApplyChanges();
-                this.OutlineView.B().EndChanges();
-                this.OutlineView.C();
+                this.OutlineView.GetDocument().ApplyChanges();
+                this.OutlineView.GetDocument().EndChanges();
+                this.OutlineView.Redraw();
             }
             catch (Exception)
             {

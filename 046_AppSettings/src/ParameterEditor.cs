@@ -91,7 +91,7 @@ namespace App.Settings {
         }
 
         void InitializeButtons() {
-            Grid.A(ExtendedButtonClick);
+            Grid.AddLoadedHandler(ExtendedButtonClick);
         }
 
         private void ExtendedButtonClick(object sender, RoutedEventArgs e) {
@@ -114,7 +114,7 @@ namespace App.Settings {
             };
             gridGroup3.Children.Add(this.gridGroup3.A());
             var previewGrid = new GridControl(StringTable.GetString22(), 1, 1);
-            previewGrid.SetControl(0, 0, Grid.A());
+            previewGrid.SetControl(0, 0, Grid.GetControl());
             var parametersGrid = new GridControl(StringTable.GetString23(), 3, 1);
             parametersGrid.SetControl(0, 0, gridGroup1);
             parametersGrid.SetControl(1, 0, gridGroup2);
@@ -271,10 +271,10 @@ namespace App.Settings {
 
             // The snapshot is passed to the drawing before the changes are applied and ended;
             // doing these out of order would end the change set before the new values are in it.
-            Grid.A(new ParameterSnapshot(GridParameters.A(), gridParameter.ToArray()));
-            Grid.B().ApplyChanges();
-            Grid.B().EndChanges();
-            Grid.C();
+            Grid.ApplySnapshot(new ParameterSnapshot(GridParameters.A(), gridParameter.ToArray()));
+            Grid.GetDocument().ApplyChanges();
+            Grid.GetDocument().EndChanges();
+            Grid.Redraw();
         }
 
     }

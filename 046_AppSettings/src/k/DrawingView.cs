@@ -8,10 +8,10 @@ namespace k
 {
     /// <summary>
     /// The preview of the grating preset: the host's drawing view of the scheme document at the path (opened from the
-    /// plug-in's files; none when it is missing), on the page its settings name. A(snapshot) writes the snapshot's values
-    /// into the scheme's variables of those names (numbers, or texts) and recalculates it; B() the scheme document, C()
-    /// redraws the view, A() the dialog control hosting it; A(loaded) runs once the view's window is made, A(mouse down)
-    /// follows clicks on it.
+    /// plug-in's files; none when it is missing), on the page its settings name. ApplySnapshot writes the snapshot's values
+    /// into the scheme's variables of those names (numbers, or texts) and recalculates it; GetDocument the scheme document, Redraw
+    /// redraws the view, GetControl the dialog control hosting it; AddLoadedHandler's handler runs once the view's window is made,
+    /// AddMouseDownHandler's follows clicks on it.
     /// </summary>
     public class DrawingView : IDisposable
     {
@@ -23,20 +23,20 @@ namespace k
         {
             view.Document = TFlex.Application.OpenDocument(path, false);
             control = new NativeControl(Guid.NewGuid().ToString(), new WinFormsWindow(view), 0);
-            A(new ParameterSnapshot(page, values));
+            ApplySnapshot(new ParameterSnapshot(page, values));
         }
 
-        public BaseControl A() => control;
+        public BaseControl GetControl() => control;
 
-        public void A(System.Windows.RoutedEventHandler loaded) => view.HandleCreated += (sender, e) => loaded(view, new System.Windows.RoutedEventArgs());
+        public void AddLoadedHandler(System.Windows.RoutedEventHandler loaded) => view.HandleCreated += (sender, e) => loaded(view, new System.Windows.RoutedEventArgs());
 
-        public void A(TFlex.ControlMouseDown mouseDown) => view.MouseDown += mouseDown;
+        public void AddMouseDownHandler(TFlex.ControlMouseDown mouseDown) => view.MouseDown += mouseDown;
 
-        public Document B() => view.Document;
+        public Document GetDocument() => view.Document;
 
-        public void C() => view.Redraw();
+        public void Redraw() => view.Redraw();
 
-        public void A(ParameterSnapshot snapshot)
+        public void ApplySnapshot(ParameterSnapshot snapshot)
         {
             page = snapshot.Page;
             Document document = view.Document;
