@@ -7,7 +7,7 @@ namespace App.Settings
 {
     /// <summary>
     /// Builds the grating's outline from the ring of straight pieces joining the picked points:
-    /// A(piece) adds the next piece; A() gives the closed polygon, or null when the pieces do not close into
+    /// Add(piece) adds the next piece; Build() gives the closed polygon, or null when the pieces do not close into
     /// a ring or enclose no area (three points on one line, points picked twice).
     /// </summary>
     internal class ContourBuilder
@@ -15,9 +15,9 @@ namespace App.Settings
         private const double Tolerance = 1e-9;
         private readonly List<c.LineSegment> pieces = new List<c.LineSegment>();
 
-        public void A(c.LineSegment piece) => pieces.Add(piece);
+        public void Add(c.LineSegment piece) => pieces.Add(piece);
 
-        public ContourResult A()
+        public ContourResult Build()
         {
             if (pieces.Count < 3)
                 return null;

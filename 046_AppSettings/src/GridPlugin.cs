@@ -366,10 +366,10 @@ namespace App.Settings
 
 			foreach (var w in lineRingCoordinates)
 			{
-				lr.A(w);
+				lr.Add(w);
 			}
 
-			var PolygonWKT = lr.A();
+			var PolygonWKT = lr.Build();
 
 
 			value.BeginChanges(CommandLabels.GQ());
