@@ -850,34 +850,34 @@ namespace App.Settings
         {
             FavoriteSettings settings = new FavoriteSettings();
 
-            settings.A(SelectedMode);
+            settings.SetKind(SelectedMode);
 
             // A format is kept only for Template grids that have a selection. Every other case
             // stores the default text.
-            settings.A(settings.A() != FavoriteSettings.GridKind.Template || !(SelectedFormat != (FormatOption)null) ? (FormatOption)DefaultText.D() : SelectedFormat);
-            settings.D(DistanceParameter);
-            settings.d(SecondDistanceParameter);
-            settings.b(SecondAngleParameter);
-            settings.C(RadiusParameter);
-            settings.a(ThirdDistanceParameter);
-            settings.B(AngleParameter);
-            settings.a(SelectedFormatItem);
-            settings.A(PrimaryCheck);
-            settings.f(ValueParameter);
-            settings.A(AltValueParameter);
-            settings.A(SelectedItems);
-            settings.G(FirstComponentParameter);
-            settings.g(SecondComponentParameter);
-            settings.H(ThirdComponentParameter);
-            settings.e(FourthComponentParameter);
-            settings.E(FifthComponentParameter);
-            settings.c(SixthComponentParameter);
-            settings.F(SeventhComponentParameter);
-            settings.c(SecondaryCheck);
-            settings.B(TertiaryCheck);
-            settings.b(QuaternaryCheck);
-            settings.C(QuinaryCheck);
-            settings.a(SenaryCheck);
+            settings.SetFormat(settings.GetKind() != FavoriteSettings.GridKind.Template || !(SelectedFormat != (FormatOption)null) ? (FormatOption)DefaultText.D() : SelectedFormat);
+            settings.SetGridWidth(DistanceParameter);
+            settings.SetGridLength(SecondDistanceParameter);
+            settings.SetCustomGridLength(SecondAngleParameter);
+            settings.SetTotalGridLength(RadiusParameter);
+            settings.SetCustomGridWidth(ThirdDistanceParameter);
+            settings.SetTotalGridWidth(AngleParameter);
+            settings.SetMaterial(SelectedFormatItem);
+            settings.SetEnableLeadingEdge(PrimaryCheck);
+            settings.SetEdgeThickness(ValueParameter);
+            settings.SetLeadingEdgeSize(AltValueParameter);
+            settings.SetSelectedEdges(SelectedItems);
+            settings.SetMainRodThickness(FirstComponentParameter);
+            settings.SetFillerRodThickness(SecondComponentParameter);
+            settings.SetFrameThickness(ThirdComponentParameter);
+            settings.SetMeshWidthMain(FourthComponentParameter);
+            settings.SetMeshWidthFiller(FifthComponentParameter);
+            settings.SetGridHeight(SixthComponentParameter);
+            settings.SetGapSize(SeventhComponentParameter);
+            settings.SetEnableGridAsTexture(SecondaryCheck);
+            settings.SetSymmetryRodMain(TertiaryCheck);
+            settings.SetSymmetryRodFiller(QuaternaryCheck);
+            settings.SetEnableMeshSymbol(QuinaryCheck);
+            settings.SetReplaceFillerAndSupportRods(SenaryCheck);
 
             return settings;
         }
@@ -889,34 +889,34 @@ namespace App.Settings
         {
             IsEditable = true;
             FavoriteData = settings;
-            DistanceParameter = settings.e();
-            ThirdDistanceParameter = settings.C();
-            AngleParameter = settings.c();
-            SecondDistanceParameter = settings.F();
-            SecondAngleParameter = settings.D();
-            RadiusParameter = settings.d();
-            SelectedFormatItem = settings.l();
-            PrimaryCheck = settings.B();
-            ValueParameter = settings.i();
-            AltValueParameter = settings.b();
-            SelectedItems = settings.M();
-            FirstComponentParameter = settings.J();
-            SecondComponentParameter = settings.j();
-            ThirdComponentParameter = settings.K();
-            FourthComponentParameter = settings.G();
-            FifthComponentParameter = settings.f();
-            SixthComponentParameter = settings.E();
-            SeventhComponentParameter = settings.g();
-            SenaryCheck = settings.H();
-            SecondaryCheck = settings.m();
-            QuinaryCheck = settings.k();
-            QuaternaryCheck = settings.I();
-            TertiaryCheck = settings.h();
-            SelectedMode = settings.A();
-            SelectedFormat = settings.L();
+            DistanceParameter = settings.GetGridWidth();
+            ThirdDistanceParameter = settings.GetCustomGridWidth();
+            AngleParameter = settings.GetTotalGridWidth();
+            SecondDistanceParameter = settings.GetGridLength();
+            SecondAngleParameter = settings.GetCustomGridLength();
+            RadiusParameter = settings.GetTotalGridLength();
+            SelectedFormatItem = settings.GetMaterial();
+            PrimaryCheck = settings.GetEnableLeadingEdge();
+            ValueParameter = settings.GetEdgeThickness();
+            AltValueParameter = settings.GetLeadingEdgeSize();
+            SelectedItems = settings.GetSelectedEdges();
+            FirstComponentParameter = settings.GetMainRodThickness();
+            SecondComponentParameter = settings.GetFillerRodThickness();
+            ThirdComponentParameter = settings.GetFrameThickness();
+            FourthComponentParameter = settings.GetMeshWidthMain();
+            FifthComponentParameter = settings.GetMeshWidthFiller();
+            SixthComponentParameter = settings.GetGridHeight();
+            SeventhComponentParameter = settings.GetGapSize();
+            SenaryCheck = settings.GetReplaceFillerAndSupportRods();
+            SecondaryCheck = settings.GetEnableGridAsTexture();
+            QuinaryCheck = settings.GetEnableMeshSymbol();
+            QuaternaryCheck = settings.GetSymmetryRodFiller();
+            TertiaryCheck = settings.GetSymmetryRodMain();
+            SelectedMode = settings.GetKind();
+            SelectedFormat = settings.GetFormat();
             // Template grids disable the filter toggle and hide its inputs. Other kinds show the
             // inputs only when the toggle is checked.
-            if (settings.A() == FavoriteSettings.GridKind.Template)
+            if (settings.GetKind() == FavoriteSettings.GridKind.Template)
             {
                 OptionsPanel.FilterToggle.IsEnabled = false;
                 OptionsPanel.SetInputsVisible(false);
@@ -942,32 +942,32 @@ namespace App.Settings
             IsEditable = true;
             FavoriteItem = item;
             var settings = (FavoriteSettings)item;
-            DistanceParameter = settings.e();
-            ThirdDistanceParameter = settings.C();
-            AngleParameter = settings.c();
-            SecondDistanceParameter = settings.F();
-            SecondAngleParameter = settings.D();
-            RadiusParameter = settings.d();
-            SelectedFormatItem = settings.l();
-            PrimaryCheck = settings.B();
-            ValueParameter = settings.i();
-            AltValueParameter = settings.b();
-            SelectedItems = settings.M();
-            FirstComponentParameter = settings.J();
-            SecondComponentParameter = settings.j();
-            ThirdComponentParameter = settings.K();
-            FourthComponentParameter = settings.G();
-            FifthComponentParameter = settings.f();
-            SixthComponentParameter = settings.E();
-            SeventhComponentParameter = settings.g();
-            SenaryCheck = settings.H();
-            SecondaryCheck = settings.m();
-            QuinaryCheck = settings.k();
-            QuaternaryCheck = settings.I();
-            TertiaryCheck = settings.h();
-            SelectedMode = settings.A();
-            SelectedFormat = settings.L();
-            if (settings.A() == FavoriteSettings.GridKind.Template)
+            DistanceParameter = settings.GetGridWidth();
+            ThirdDistanceParameter = settings.GetCustomGridWidth();
+            AngleParameter = settings.GetTotalGridWidth();
+            SecondDistanceParameter = settings.GetGridLength();
+            SecondAngleParameter = settings.GetCustomGridLength();
+            RadiusParameter = settings.GetTotalGridLength();
+            SelectedFormatItem = settings.GetMaterial();
+            PrimaryCheck = settings.GetEnableLeadingEdge();
+            ValueParameter = settings.GetEdgeThickness();
+            AltValueParameter = settings.GetLeadingEdgeSize();
+            SelectedItems = settings.GetSelectedEdges();
+            FirstComponentParameter = settings.GetMainRodThickness();
+            SecondComponentParameter = settings.GetFillerRodThickness();
+            ThirdComponentParameter = settings.GetFrameThickness();
+            FourthComponentParameter = settings.GetMeshWidthMain();
+            FifthComponentParameter = settings.GetMeshWidthFiller();
+            SixthComponentParameter = settings.GetGridHeight();
+            SeventhComponentParameter = settings.GetGapSize();
+            SenaryCheck = settings.GetReplaceFillerAndSupportRods();
+            SecondaryCheck = settings.GetEnableGridAsTexture();
+            QuinaryCheck = settings.GetEnableMeshSymbol();
+            QuaternaryCheck = settings.GetSymmetryRodFiller();
+            TertiaryCheck = settings.GetSymmetryRodMain();
+            SelectedMode = settings.GetKind();
+            SelectedFormat = settings.GetFormat();
+            if (settings.GetKind() == FavoriteSettings.GridKind.Template)
             {
                 OptionsPanel.FilterToggle.IsEnabled = false;
                 OptionsPanel.SetInputsVisible(false);
@@ -1025,31 +1025,31 @@ namespace App.Settings
             string name = e.PropertyName;
             if (name == StringTable.GetString16())
             {
-                ((FavoriteSettings)FavoriteItem).E(FifthComponentParameter);
+                ((FavoriteSettings)FavoriteItem).SetMeshWidthFiller(FifthComponentParameter);
             }
             else if (name == StringTable.GetString14())
             {
-                ((FavoriteSettings)FavoriteItem).e(FourthComponentParameter);
+                ((FavoriteSettings)FavoriteItem).SetMeshWidthMain(FourthComponentParameter);
             }
             else if (name == StringTable.GetString10())
             {
-                ((FavoriteSettings)FavoriteItem).g(SecondComponentParameter);
+                ((FavoriteSettings)FavoriteItem).SetFillerRodThickness(SecondComponentParameter);
             }
             else if (name == StringTable.GetString12())
             {
-                ((FavoriteSettings)FavoriteItem).H(ThirdComponentParameter);
+                ((FavoriteSettings)FavoriteItem).SetFrameThickness(ThirdComponentParameter);
             }
             else if (name == StringTable.GetString8())
             {
-                ((FavoriteSettings)FavoriteItem).G(FirstComponentParameter);
+                ((FavoriteSettings)FavoriteItem).SetMainRodThickness(FirstComponentParameter);
             }
             else if (name == StringTable.GetString18())
             {
-                ((FavoriteSettings)FavoriteItem).c(SixthComponentParameter);
+                ((FavoriteSettings)FavoriteItem).SetGridHeight(SixthComponentParameter);
             }
             else if (name == StringTable.GetString20())
             {
-                ((FavoriteSettings)FavoriteItem).F(SeventhComponentParameter);
+                ((FavoriteSettings)FavoriteItem).SetGapSize(SeventhComponentParameter);
             }
 
             UpdateFavoriteItem(favoriteData);
@@ -1075,23 +1075,23 @@ namespace App.Settings
             string name = e.PropertyName;
             if (name == StringTable.GetString77())
             {
-                ((FavoriteSettings)FavoriteItem).a(SenaryCheck);
+                ((FavoriteSettings)FavoriteItem).SetReplaceFillerAndSupportRods(SenaryCheck);
             }
             else if (name == StringTable.GetString78())
             {
-                ((FavoriteSettings)FavoriteItem).C(QuinaryCheck);
+                ((FavoriteSettings)FavoriteItem).SetEnableMeshSymbol(QuinaryCheck);
             }
             else if (name == StringTable.GetString79())
             {
-                ((FavoriteSettings)FavoriteItem).b(QuaternaryCheck);
+                ((FavoriteSettings)FavoriteItem).SetSymmetryRodFiller(QuaternaryCheck);
             }
             else if (name == StringTable.GetString80())
             {
-                ((FavoriteSettings)FavoriteItem).B(TertiaryCheck);
+                ((FavoriteSettings)FavoriteItem).SetSymmetryRodMain(TertiaryCheck);
             }
             else if (name == StringTable.GetString81())
             {
-                ((FavoriteSettings)FavoriteItem).c(SecondaryCheck);
+                ((FavoriteSettings)FavoriteItem).SetEnableGridAsTexture(SecondaryCheck);
             }
 
             OnPropertyChanged(StringTable.GetString85());
@@ -1152,57 +1152,57 @@ namespace App.Settings
 
             if (name == StringTable.GetString54())
             {
-                ((FavoriteSettings)FavoriteItem).A(PrimaryCheck);
+                ((FavoriteSettings)FavoriteItem).SetEnableLeadingEdge(PrimaryCheck);
             }
             else if (name == StringTable.GetString41())
             {
-                ((FavoriteSettings)FavoriteItem).A(AltValueParameter);
+                ((FavoriteSettings)FavoriteItem).SetLeadingEdgeSize(AltValueParameter);
             }
             else if (name == StringTable.GetString39())
             {
-                ((FavoriteSettings)FavoriteItem).f(ValueParameter);
+                ((FavoriteSettings)FavoriteItem).SetEdgeThickness(ValueParameter);
             }
             else if (name == StringTable.GetString33())
             {
-                ((FavoriteSettings)FavoriteItem).a(ThirdDistanceParameter);
+                ((FavoriteSettings)FavoriteItem).SetCustomGridWidth(ThirdDistanceParameter);
             }
             else if (name == StringTable.GetString34())
             {
-                ((FavoriteSettings)FavoriteItem).B(AngleParameter);
+                ((FavoriteSettings)FavoriteItem).SetTotalGridWidth(AngleParameter);
             }
             else if (name == StringTable.GetString29())
             {
-                ((FavoriteSettings)FavoriteItem).D(DistanceParameter);
+                ((FavoriteSettings)FavoriteItem).SetGridWidth(DistanceParameter);
             }
             else if (name == StringTable.GetString88())
             {
-                ((FavoriteSettings)FavoriteItem).A(SelectedFormat);
+                ((FavoriteSettings)FavoriteItem).SetFormat(SelectedFormat);
             }
             else if (name == StringTable.GetString31())
             {
-                ((FavoriteSettings)FavoriteItem).b(SecondAngleParameter);
+                ((FavoriteSettings)FavoriteItem).SetCustomGridLength(SecondAngleParameter);
             }
             else if (name == StringTable.GetString32())
             {
-                ((FavoriteSettings)FavoriteItem).C(RadiusParameter);
+                ((FavoriteSettings)FavoriteItem).SetTotalGridLength(RadiusParameter);
             }
             else if (name == StringTable.GetString30())
             {
-                ((FavoriteSettings)FavoriteItem).d(SecondDistanceParameter);
+                ((FavoriteSettings)FavoriteItem).SetGridLength(SecondDistanceParameter);
             }
             else if (name == StringTable.GetString48())
             {
-                ((FavoriteSettings)FavoriteItem).a(SelectedFormatItem);
+                ((FavoriteSettings)FavoriteItem).SetMaterial(SelectedFormatItem);
             }
             else if (name == StringTable.GetString56())
             {
-                ((FavoriteSettings)FavoriteItem).A(SelectedMode);
+                ((FavoriteSettings)FavoriteItem).SetKind(SelectedMode);
                 // Switching to Template also stores the current format and clears the filter flag,
                 // which matches the disabled toggle.
                 if (SelectedMode == FavoriteSettings.GridKind.Template)
                 {
-                    ((FavoriteSettings)FavoriteItem).A(SelectedFormat);
-                    ((FavoriteSettings)FavoriteItem).A((NullableCheckState)false);
+                    ((FavoriteSettings)FavoriteItem).SetFormat(SelectedFormat);
+                    ((FavoriteSettings)FavoriteItem).SetEnableLeadingEdge((NullableCheckState)false);
                 }
             }
 

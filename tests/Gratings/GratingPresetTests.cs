@@ -19,21 +19,21 @@ namespace SteelPlugin.Tests.Gratings
         {
             // the settings as the editor builds them from its panels (its setters)
             var built = new FavoriteSettings();
-            built.A(FavoriteSettings.GridKind.Template);
-            built.a(new FormatOption("S235"));
-            built.A((NullableCheckState)true);
-            built.A(new Parameter(25));
-            built.D(new Parameter(1000));
-            built.d(new Parameter(600));
-            built.c(new Parameter(30));
-            built.e(new Parameter(34));
-            built.E(new Parameter(11));
-            built.F(new Parameter(2));
-            built.G(new Parameter(3));
-            built.H(new Parameter(5));
-            built.B((NullableCheckState)true);
-            built.c((NullableCheckState)false);
-            built.A(new List<string> { "left", "top" });
+            built.SetKind(FavoriteSettings.GridKind.Template);
+            built.SetMaterial(new FormatOption("S235"));
+            built.SetEnableLeadingEdge((NullableCheckState)true);
+            built.SetLeadingEdgeSize(new Parameter(25));
+            built.SetGridWidth(new Parameter(1000));
+            built.SetGridLength(new Parameter(600));
+            built.SetGridHeight(new Parameter(30));
+            built.SetMeshWidthMain(new Parameter(34));
+            built.SetMeshWidthFiller(new Parameter(11));
+            built.SetGapSize(new Parameter(2));
+            built.SetMainRodThickness(new Parameter(3));
+            built.SetFrameThickness(new Parameter(5));
+            built.SetSymmetryRodMain((NullableCheckState)true);
+            built.SetEnableGridAsTexture((NullableCheckState)false);
+            built.SetSelectedEdges(new List<string> { "left", "top" });
 
             var payload = new GridVarsFavoriteItemPayload();
             payload.Update(built);
@@ -45,25 +45,25 @@ namespace SteelPlugin.Tests.Gratings
             // applied to new settings, read as the editor loads them (its getters)
             var read = new FavoriteSettings();
             Apply(read, payload);
-            Assert.Equal(FavoriteSettings.GridKind.Template, read.A());
-            Assert.Equal("S235", read.l().B());
-            Assert.True((bool)read.B());
-            Assert.Equal(25, read.b().Value);
-            Assert.Equal(1000, read.e().Value);
-            Assert.Equal(600, read.F().Value);
-            Assert.Equal(30, read.E().Value);
-            Assert.Equal(34, read.G().Value);
-            Assert.Equal(11, read.f().Value);
-            Assert.Equal(2, read.g().Value);
-            Assert.Equal(3, read.J().Value);
-            Assert.Equal(5, read.K().Value);
-            Assert.True((bool)read.h());
-            Assert.False((bool)read.m());
-            Assert.Equal(new[] { "left", "top" }, read.M());
+            Assert.Equal(FavoriteSettings.GridKind.Template, read.GetKind());
+            Assert.Equal("S235", read.GetMaterial().B());
+            Assert.True((bool)read.GetEnableLeadingEdge());
+            Assert.Equal(25, read.GetLeadingEdgeSize().Value);
+            Assert.Equal(1000, read.GetGridWidth().Value);
+            Assert.Equal(600, read.GetGridLength().Value);
+            Assert.Equal(30, read.GetGridHeight().Value);
+            Assert.Equal(34, read.GetMeshWidthMain().Value);
+            Assert.Equal(11, read.GetMeshWidthFiller().Value);
+            Assert.Equal(2, read.GetGapSize().Value);
+            Assert.Equal(3, read.GetMainRodThickness().Value);
+            Assert.Equal(5, read.GetFrameThickness().Value);
+            Assert.True((bool)read.GetSymmetryRodMain());
+            Assert.False((bool)read.GetEnableGridAsTexture());
+            Assert.Equal(new[] { "left", "top" }, read.GetSelectedEdges());
 
             // the applied edge list is a copy: a later change of the preset does not reach the settings
             payload.SelectedEdges.Add("right");
-            Assert.Equal(2, read.M().Count);
+            Assert.Equal(2, read.GetSelectedEdges().Count);
         }
     }
 }

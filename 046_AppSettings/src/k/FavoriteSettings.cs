@@ -48,128 +48,128 @@ namespace k
         private NullableCheckState enableGridAsTexture = new NullableCheckState(0);
 
         /// <summary>The kind of grating.</summary>
-        public GridKind A() => kind;
+        public GridKind GetKind() => kind;
 
-        public void A(GridKind value) => kind = value;
+        public void SetKind(GridKind value) => kind = value;
 
         /// <summary>The names of the edges picked on the grating's outline.</summary>
-        public List<string> M() => selectedEdges;
+        public List<string> GetSelectedEdges() => selectedEdges;
 
-        public void A(List<string> value) => selectedEdges = value;
+        public void SetSelectedEdges(List<string> value) => selectedEdges = value;
 
         /// <summary>The template the grating is made from (its name).</summary>
-        public FormatOption L() => format;
+        public FormatOption GetFormat() => format;
 
-        public void A(FormatOption value) => format = value;
+        public void SetFormat(FormatOption value) => format = value;
 
         /// <summary>The material.</summary>
-        public FormatOption l() => material;
+        public FormatOption GetMaterial() => material;
 
-        public void a(FormatOption value) => material = value;
+        public void SetMaterial(FormatOption value) => material = value;
 
         /// <summary>Whether the grating has a leading edge.</summary>
-        public NullableCheckState B() => enableLeadingEdge;
+        public NullableCheckState GetEnableLeadingEdge() => enableLeadingEdge;
 
-        public void A(NullableCheckState value) => enableLeadingEdge = value;
+        public void SetEnableLeadingEdge(NullableCheckState value) => enableLeadingEdge = value;
 
         /// <summary>The leading edge's size.</summary>
-        public Parameter b() => leadingEdgeSize;
+        public Parameter GetLeadingEdgeSize() => leadingEdgeSize;
 
-        public void A(Parameter value) => leadingEdgeSize = value;
+        public void SetLeadingEdgeSize(Parameter value) => leadingEdgeSize = value;
 
         /// <summary>The width set by hand.</summary>
-        public Parameter C() => customGridWidth;
+        public Parameter GetCustomGridWidth() => customGridWidth;
 
-        public void a(Parameter value) => customGridWidth = value;
+        public void SetCustomGridWidth(Parameter value) => customGridWidth = value;
 
         /// <summary>The total width.</summary>
-        public Parameter c() => totalGridWidth;
+        public Parameter GetTotalGridWidth() => totalGridWidth;
 
-        public void B(Parameter value) => totalGridWidth = value;
+        public void SetTotalGridWidth(Parameter value) => totalGridWidth = value;
 
         /// <summary>The length set by hand.</summary>
-        public Parameter D() => customGridLength;
+        public Parameter GetCustomGridLength() => customGridLength;
 
-        public void b(Parameter value) => customGridLength = value;
+        public void SetCustomGridLength(Parameter value) => customGridLength = value;
 
         /// <summary>The total length.</summary>
-        public Parameter d() => totalGridLength;
+        public Parameter GetTotalGridLength() => totalGridLength;
 
-        public void C(Parameter value) => totalGridLength = value;
+        public void SetTotalGridLength(Parameter value) => totalGridLength = value;
 
         /// <summary>The height.</summary>
-        public Parameter E() => gridHeight;
+        public Parameter GetGridHeight() => gridHeight;
 
-        public void c(Parameter value) => gridHeight = value;
+        public void SetGridHeight(Parameter value) => gridHeight = value;
 
         /// <summary>The width.</summary>
-        public Parameter e() => gridWidth;
+        public Parameter GetGridWidth() => gridWidth;
 
-        public void D(Parameter value) => gridWidth = value;
+        public void SetGridWidth(Parameter value) => gridWidth = value;
 
         /// <summary>The length.</summary>
-        public Parameter F() => gridLength;
+        public Parameter GetGridLength() => gridLength;
 
-        public void d(Parameter value) => gridLength = value;
+        public void SetGridLength(Parameter value) => gridLength = value;
 
         /// <summary>The mesh width along the filler rods.</summary>
-        public Parameter f() => meshWidthFiller;
+        public Parameter GetMeshWidthFiller() => meshWidthFiller;
 
-        public void E(Parameter value) => meshWidthFiller = value;
+        public void SetMeshWidthFiller(Parameter value) => meshWidthFiller = value;
 
         /// <summary>The mesh width along the main rods.</summary>
-        public Parameter G() => meshWidthMain;
+        public Parameter GetMeshWidthMain() => meshWidthMain;
 
-        public void e(Parameter value) => meshWidthMain = value;
+        public void SetMeshWidthMain(Parameter value) => meshWidthMain = value;
 
         /// <summary>The gap.</summary>
-        public Parameter g() => gapSize;
+        public Parameter GetGapSize() => gapSize;
 
-        public void F(Parameter value) => gapSize = value;
+        public void SetGapSize(Parameter value) => gapSize = value;
 
         /// <summary>The edge's thickness.</summary>
-        public Parameter i() => edgeThickness;
+        public Parameter GetEdgeThickness() => edgeThickness;
 
-        public void f(Parameter value) => edgeThickness = value;
+        public void SetEdgeThickness(Parameter value) => edgeThickness = value;
 
         /// <summary>The main rods' thickness.</summary>
-        public Parameter J() => mainRodThickness;
+        public Parameter GetMainRodThickness() => mainRodThickness;
 
-        public void G(Parameter value) => mainRodThickness = value;
+        public void SetMainRodThickness(Parameter value) => mainRodThickness = value;
 
         /// <summary>The filler rods' thickness.</summary>
-        public Parameter j() => fillerRodThickness;
+        public Parameter GetFillerRodThickness() => fillerRodThickness;
 
-        public void g(Parameter value) => fillerRodThickness = value;
+        public void SetFillerRodThickness(Parameter value) => fillerRodThickness = value;
 
         /// <summary>The frame's thickness.</summary>
-        public Parameter K() => frameThickness;
+        public Parameter GetFrameThickness() => frameThickness;
 
-        public void H(Parameter value) => frameThickness = value;
+        public void SetFrameThickness(Parameter value) => frameThickness = value;
 
         /// <summary>Whether filler and support rods change places.</summary>
-        public NullableCheckState H() => replaceFillerAndSupportRods;
+        public NullableCheckState GetReplaceFillerAndSupportRods() => replaceFillerAndSupportRods;
 
-        public void a(NullableCheckState value) => replaceFillerAndSupportRods = value;
+        public void SetReplaceFillerAndSupportRods(NullableCheckState value) => replaceFillerAndSupportRods = value;
 
         /// <summary>Whether the main rods stand symmetrically.</summary>
-        public NullableCheckState h() => symmetryRodMain;
+        public NullableCheckState GetSymmetryRodMain() => symmetryRodMain;
 
-        public void B(NullableCheckState value) => symmetryRodMain = value;
+        public void SetSymmetryRodMain(NullableCheckState value) => symmetryRodMain = value;
 
         /// <summary>Whether the filler rods stand symmetrically.</summary>
-        public NullableCheckState I() => symmetryRodFiller;
+        public NullableCheckState GetSymmetryRodFiller() => symmetryRodFiller;
 
-        public void b(NullableCheckState value) => symmetryRodFiller = value;
+        public void SetSymmetryRodFiller(NullableCheckState value) => symmetryRodFiller = value;
 
         /// <summary>Whether the mesh symbol is shown.</summary>
-        public NullableCheckState k() => enableMeshSymbol;
+        public NullableCheckState GetEnableMeshSymbol() => enableMeshSymbol;
 
-        public void C(NullableCheckState value) => enableMeshSymbol = value;
+        public void SetEnableMeshSymbol(NullableCheckState value) => enableMeshSymbol = value;
 
         /// <summary>Whether the grating is shown as a texture.</summary>
-        public NullableCheckState m() => enableGridAsTexture;
+        public NullableCheckState GetEnableGridAsTexture() => enableGridAsTexture;
 
-        public void c(NullableCheckState value) => enableGridAsTexture = value;
+        public void SetEnableGridAsTexture(NullableCheckState value) => enableGridAsTexture = value;
     }
 }

@@ -62,30 +62,30 @@ namespace WELBETOR.RalreRio.Plugins.Grids.Controls.Favorite
         /// <summary>Takes the preset's settings in.</summary>
         public void Update(FavoriteSettings settings)
         {
-            Type = settings.A();
-            Material = settings.l()?.B();
-            SelectedEdges = new List<string>(settings.M() ?? new List<string>());
-            EnableLeadingEdge = settings.B() != null && (bool)settings.B();
-            LeadingEdgeSize.Value = settings.b().Value;
-            CustomGridWidth.Value = settings.C().Value;
-            TotalGridWidth.Value = settings.c().Value;
-            CustomGridLength.Value = settings.D().Value;
-            TotalGridLength.Value = settings.d().Value;
-            GridHeight.Value = settings.E().Value;
-            GridWidth.Value = settings.e().Value;
-            GridLenght.Value = settings.F().Value;
-            MeshWidthFiller.Value = settings.f().Value;
-            MeshWidthMain.Value = settings.G().Value;
-            GapSize.Value = settings.g().Value;
-            EdgeThickness.Value = settings.i().Value;
-            MainRodThickness.Value = settings.J().Value;
-            FillerRodThickness.Value = settings.j().Value;
-            FrameThickness.Value = settings.K().Value;
-            ReplaceFillerAndSupportRods = settings.H() != null && (bool)settings.H();
-            SymmetryRodMain = settings.h() != null && (bool)settings.h();
-            SymmetryRodFiller = settings.I() != null && (bool)settings.I();
-            EnableMeshSymbol = settings.k() != null && (bool)settings.k();
-            EnableGridAsTexture = settings.m() != null && (bool)settings.m();
+            Type = settings.GetKind();
+            Material = settings.GetMaterial()?.B();
+            SelectedEdges = new List<string>(settings.GetSelectedEdges() ?? new List<string>());
+            EnableLeadingEdge = settings.GetEnableLeadingEdge() != null && (bool)settings.GetEnableLeadingEdge();
+            LeadingEdgeSize.Value = settings.GetLeadingEdgeSize().Value;
+            CustomGridWidth.Value = settings.GetCustomGridWidth().Value;
+            TotalGridWidth.Value = settings.GetTotalGridWidth().Value;
+            CustomGridLength.Value = settings.GetCustomGridLength().Value;
+            TotalGridLength.Value = settings.GetTotalGridLength().Value;
+            GridHeight.Value = settings.GetGridHeight().Value;
+            GridWidth.Value = settings.GetGridWidth().Value;
+            GridLenght.Value = settings.GetGridLength().Value;
+            MeshWidthFiller.Value = settings.GetMeshWidthFiller().Value;
+            MeshWidthMain.Value = settings.GetMeshWidthMain().Value;
+            GapSize.Value = settings.GetGapSize().Value;
+            EdgeThickness.Value = settings.GetEdgeThickness().Value;
+            MainRodThickness.Value = settings.GetMainRodThickness().Value;
+            FillerRodThickness.Value = settings.GetFillerRodThickness().Value;
+            FrameThickness.Value = settings.GetFrameThickness().Value;
+            ReplaceFillerAndSupportRods = settings.GetReplaceFillerAndSupportRods() != null && (bool)settings.GetReplaceFillerAndSupportRods();
+            SymmetryRodMain = settings.GetSymmetryRodMain() != null && (bool)settings.GetSymmetryRodMain();
+            SymmetryRodFiller = settings.GetSymmetryRodFiller() != null && (bool)settings.GetSymmetryRodFiller();
+            EnableMeshSymbol = settings.GetEnableMeshSymbol() != null && (bool)settings.GetEnableMeshSymbol();
+            EnableGridAsTexture = settings.GetEnableGridAsTexture() != null && (bool)settings.GetEnableGridAsTexture();
         }
     }
 }
