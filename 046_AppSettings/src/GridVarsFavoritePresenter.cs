@@ -152,16 +152,16 @@ namespace App.Settings
             {
                 // Two marker texts are not looked up in the list: the default text is ignored, and
                 // the other marker is selected directly further down.
-                if (value.B() != DefaultText.D() && value.B() != CommandLabels.ca())
+                if (value.GetText() != DefaultText.D() && value.GetText() != CommandLabels.ca())
                 {
                     // When the list contains the text, it is selected and nothing else happens.
-                    if (ListBoxHelper.C(OptionsPanel.SecondarySelector, value.B()))
+                    if (ListBoxHelper.C(OptionsPanel.SecondarySelector, value.GetText()))
                     {
-                        ListBoxHelper.A(OptionsPanel.SecondarySelector, value.B());
+                        ListBoxHelper.A(OptionsPanel.SecondarySelector, value.GetText());
                         return;
                     }
 
-                    if (ListBoxHelper.C(OptionsPanel.SecondarySelector, value.B()))
+                    if (ListBoxHelper.C(OptionsPanel.SecondarySelector, value.GetText()))
                     {
                         return;
                     }
@@ -171,7 +171,7 @@ namespace App.Settings
                     // is empty.
                     if (OptionsPanel.SecondarySelector.Items.Count > 0)
                     {
-                        TextSelected?.Invoke(value.B());
+                        TextSelected?.Invoke(value.GetText());
                     }
                     else
                     {
@@ -180,9 +180,9 @@ namespace App.Settings
                     return;
                 }
 
-                if (value.B() == CommandLabels.ca())
+                if (value.GetText() == CommandLabels.ca())
                 {
-                    ListBoxHelper.A(OptionsPanel.SecondarySelector, value.B());
+                    ListBoxHelper.A(OptionsPanel.SecondarySelector, value.GetText());
                 }
             }
         }
@@ -376,7 +376,7 @@ namespace App.Settings
         internal FormatOption SelectedFormatItem
         {
             get => (FormatOption)OptionsPanel.ContextPanel.A();
-            set => OptionsPanel.ContextPanel.A(value.B());
+            set => OptionsPanel.ContextPanel.A(value.GetText());
         }
         internal Parameter FirstComponentParameter
         {

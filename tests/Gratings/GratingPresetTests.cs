@@ -46,7 +46,7 @@ namespace SteelPlugin.Tests.Gratings
             var read = new FavoriteSettings();
             Apply(read, payload);
             Assert.Equal(FavoriteSettings.GridKind.Template, read.GetKind());
-            Assert.Equal("S235", read.GetMaterial().B());
+            Assert.Equal("S235", read.GetMaterial().GetText());
             Assert.True((bool)read.GetEnableLeadingEdge());
             Assert.Equal(25, read.GetLeadingEdgeSize().Value);
             Assert.Equal(1000, read.GetGridWidth().Value);

@@ -1,6 +1,6 @@
 namespace k
 {
-    /// <summary>A named choice of the grating preset (its template, its material): B() the name.</summary>
+    /// <summary>A named choice of the grating preset (its template, its material): GetText() the name.</summary>
     public class FormatOption
     {
         private readonly string text;
@@ -10,7 +10,7 @@ namespace k
             this.text = text;
         }
 
-        public string B() => text;
+        public string GetText() => text;
 
         public static explicit operator FormatOption(string text) => new FormatOption(text);
     }

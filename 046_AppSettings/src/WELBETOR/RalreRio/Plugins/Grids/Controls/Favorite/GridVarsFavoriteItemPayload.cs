@@ -63,7 +63,7 @@ namespace WELBETOR.RalreRio.Plugins.Grids.Controls.Favorite
         public void Update(FavoriteSettings settings)
         {
             Type = settings.GetKind();
-            Material = settings.GetMaterial()?.B();
+            Material = settings.GetMaterial()?.GetText();
             SelectedEdges = new List<string>(settings.GetSelectedEdges() ?? new List<string>());
             EnableLeadingEdge = settings.GetEnableLeadingEdge() != null && (bool)settings.GetEnableLeadingEdge();
             LeadingEdgeSize.Value = settings.GetLeadingEdgeSize().Value;
