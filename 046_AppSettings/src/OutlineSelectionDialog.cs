@@ -720,12 +720,12 @@ namespace App.Settings
             var boundItem = sender as BoundItem;
             if (boundItem != null)
             {
-                this.RaisePropertyChanged(!this.m_extendedOptions ? StringTable.GetString24() : ((ItemData)boundItem.H()).a());
+                this.RaisePropertyChanged(!this.m_extendedOptions ? StringTable.GetString24() : ((ItemData)boundItem.H()).GetPropertyName());
             }
             NumericInputControl numericInputControl = sender as NumericInputControl;
             if (numericInputControl != null)
             {
-                this.RaisePropertyChanged(!this.m_extendedOptions ? StringTable.GetString24() : ((ItemData)numericInputControl.Tag).a());
+                this.RaisePropertyChanged(!this.m_extendedOptions ? StringTable.GetString24() : ((ItemData)numericInputControl.Tag).GetPropertyName());
             }
         }
 
@@ -739,7 +739,7 @@ namespace App.Settings
             var boundItem = sender as BoundItem;
             if (boundItem != null)
             {
-                string str = ((ItemData)boundItem.H()).A() ?? string.Empty;
+                string str = ((ItemData)boundItem.H()).GetName() ?? string.Empty;
                 this.m_state.a(str);
             }
             else
@@ -747,7 +747,7 @@ namespace App.Settings
                 NumericInputControl numericInputControl = sender as NumericInputControl;
                 if (numericInputControl != null)
                 {
-                    string str1 = ((ItemData)numericInputControl.Tag).A() ?? string.Empty;
+                    string str1 = ((ItemData)numericInputControl.Tag).GetName() ?? string.Empty;
                     this.m_state.a(str1);
                 }
             }

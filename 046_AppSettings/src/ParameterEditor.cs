@@ -133,7 +133,7 @@ namespace App.Settings {
             if (sender is BoundItem item) {
                 // A row with no parameter name still records an empty string, so the dialog
                 // settings never receive null.
-                string parameterName = ((ItemData)item.H()).A() ?? string.Empty;
+                string parameterName = ((ItemData)item.H()).GetName() ?? string.Empty;
                 GridParameters.a(parameterName);
                 UpdateGrid();
             }
@@ -159,7 +159,7 @@ namespace App.Settings {
                     return;
                 }
 
-                this.Notify( parameter.a());
+                this.Notify( parameter.GetPropertyName());
             }
         }
 
@@ -266,7 +266,7 @@ namespace App.Settings {
                 // Reads each row's current numeric value through the binder map; every row has a
                 // numeric value because all seven are built from zero-valued parameters.
                 var propertyValue = ((NumericValue) propertyGridManager.aX[property].B()).A().Value;
-                gridParameter.Add(new NamedValue(parameter.A(), propertyValue));
+                gridParameter.Add(new NamedValue(parameter.GetName(), propertyValue));
             }
 
             // The snapshot is passed to the drawing before the changes are applied and ended;

@@ -1,6 +1,6 @@
 namespace k
 {
-    /// <summary>The tag of a grating preset's field: A() the name the preview highlights and is given the value under, a() the name of the preset's property it edits.</summary>
+    /// <summary>The tag of a grating preset's field: GetName() the name the preview highlights and is given the value under, GetPropertyName() the name of the preset's property it edits.</summary>
     public class ItemData
     {
         private readonly string name;
@@ -12,8 +12,8 @@ namespace k
             this.propertyName = propertyName;
         }
 
-        public string A() => name;
+        public string GetName() => name;
 
-        public string a() => propertyName;
+        public string GetPropertyName() => propertyName;
     }
 }
