@@ -155,13 +155,13 @@ namespace App.Settings
                 if (value.GetText() != DefaultText.D() && value.GetText() != CommandLabels.ca())
                 {
                     // When the list contains the text, it is selected and nothing else happens.
-                    if (ListBoxHelper.C(OptionsPanel.SecondarySelector, value.GetText()))
+                    if (ListBoxHelper.Contains(OptionsPanel.SecondarySelector, value.GetText()))
                     {
-                        ListBoxHelper.A(OptionsPanel.SecondarySelector, value.GetText());
+                        ListBoxHelper.Select(OptionsPanel.SecondarySelector, value.GetText());
                         return;
                     }
 
-                    if (ListBoxHelper.C(OptionsPanel.SecondarySelector, value.GetText()))
+                    if (ListBoxHelper.Contains(OptionsPanel.SecondarySelector, value.GetText()))
                     {
                         return;
                     }
@@ -182,7 +182,7 @@ namespace App.Settings
 
                 if (value.GetText() == CommandLabels.ca())
                 {
-                    ListBoxHelper.A(OptionsPanel.SecondarySelector, value.GetText());
+                    ListBoxHelper.Select(OptionsPanel.SecondarySelector, value.GetText());
                 }
             }
         }
@@ -989,7 +989,7 @@ namespace App.Settings
         /// <param name="text">Текст.</param>
         public void ResetSelectedFormat(String text)
         {
-            ListBoxHelper.A(OptionsPanel.ModeSelector, CommandLabels.ez());
+            ListBoxHelper.Select(OptionsPanel.ModeSelector, CommandLabels.ez());
         }
         /// <summary>
         /// Notifications are dropped while IsEditable is true, that is, during a bulk load.
