@@ -40,7 +40,7 @@ namespace App.Settings
         /// </summary>
         public static bool CreateFromDialog()
         {
-            string folder = FolderPaths.A(PathKeys.f());
+            string folder = FolderPaths.GetFolder(PathKeys.f());
             using (var dialog = new GratingNameDialog(FreeName(folder)))
             {
                 if (dialog.ShowDialog() != DialogResult.OK || dialog.FileName.Length == 0)

@@ -1,8 +1,8 @@
 namespace App.Settings
 {
-    /// <summary>The user's folders of the grating plug-in: A(name) the folder of that name in the plug-in's user data folder (042's AppPaths.b).</summary>
+    /// <summary>The user's folders of the grating plug-in: GetFolder(name) the folder of that name in the plug-in's user data folder (042's AppPaths.b).</summary>
     internal static class FolderPaths
     {
-        public static string A(string name) => System.IO.Path.Combine(global::A.AppPaths.b, name);
+        public static string GetFolder(string name) => System.IO.Path.Combine(global::A.AppPaths.b, name);
     }
 }

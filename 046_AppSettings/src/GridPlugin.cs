@@ -395,7 +395,7 @@ namespace App.Settings
 			if (doc == null)
 				return;
 
-			string fileDir = FolderPaths.A(PathKeys.f());
+			string fileDir = FolderPaths.GetFolder(PathKeys.f());
 			if (String.IsNullOrEmpty(fileDir))
 				return;
 			// Makes sure the folder path ends with the separator before anything is appended to
