@@ -194,7 +194,7 @@ namespace App.Settings
 			List<Fragment3D> list_frag = new List<Fragment3D>();
 			foreach (ModelObject mo in doc.Selection.GetAllObjects()) {
 
-				if (mo is Fragment3D && FragmentHelper.A(mo as Fragment3D)) {
+				if (mo is Fragment3D && FragmentHelper.IsGrating(mo as Fragment3D)) {
 					list_frag.Add((mo as Fragment3D));
 					continue;
 				}
@@ -438,7 +438,7 @@ namespace App.Settings
 		public override void AddPopupMenuItem(TrackingContextPopupMenuEventArgs e)
 		{
 			var countResult = 0;
-			if (e.Object != null && e.Object is Fragment3D && FragmentHelper.A(e.Object as Fragment3D))
+			if (e.Object != null && e.Object is Fragment3D && FragmentHelper.IsGrating(e.Object as Fragment3D))
 			{
 				countResult++;
 			}
@@ -450,7 +450,7 @@ namespace App.Settings
 
 					foreach (ModelObject mo in e.Document.Selection.GetAllObjects())
 					{
-						if (mo is Fragment3D && FragmentHelper.A(mo as Fragment3D))
+						if (mo is Fragment3D && FragmentHelper.IsGrating(mo as Fragment3D))
 						{
 							countResult++;
 						}
