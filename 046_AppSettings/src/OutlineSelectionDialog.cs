@@ -706,7 +706,7 @@ namespace App.Settings
                 this.ModeSelector.Items.RemoveAt(3);
             }
             // The state must hold the new mode before SendData reads it for the preview.
-            this.m_state.A(num);
+            this.m_state.SetKind(num);
             this.SendData();
             this.RaisePropertyChanged(StringTable.GetString56());
         }
@@ -735,12 +735,12 @@ namespace App.Settings
         /// </summary>
         private void Input_GotFocus(object sender, EventArgs e)
         {
-            this.m_state.b();
+            this.m_state.ClearHighlighted();
             var boundItem = sender as BoundItem;
             if (boundItem != null)
             {
                 string str = ((ItemData)boundItem.H()).GetName() ?? string.Empty;
-                this.m_state.a(str);
+                this.m_state.SetHighlighted(str);
             }
             else
             {
@@ -748,7 +748,7 @@ namespace App.Settings
                 if (numericInputControl != null)
                 {
                     string str1 = ((ItemData)numericInputControl.Tag).GetName() ?? string.Empty;
-                    this.m_state.a(str1);
+                    this.m_state.SetHighlighted(str1);
                 }
             }
             this.SendData();
@@ -760,7 +760,7 @@ namespace App.Settings
         /// </summary>
         private void Input_LostFocus(object sender, EventArgs e)
         {
-            this.m_state.b();
+            this.m_state.ClearHighlighted();
             var boundItem = sender as BoundItem;
             if (boundItem != null)
             {
@@ -832,8 +832,8 @@ namespace App.Settings
         {
             var values = new List<NamedValue>
             {
-                new NamedValue(StringTable.GetString60(), (double) this.m_state.B()),
-                new NamedValue(StringTable.GetString25(), this.m_state.a())
+                new NamedValue(StringTable.GetString60(), (double) this.m_state.GetKind()),
+                new NamedValue(StringTable.GetString25(), this.m_state.GetHighlighted())
             };
             this.OutlineView.ApplySnapshot(new ParameterSnapshot(this.m_state.A(), values.ToArray()));
         }

@@ -129,12 +129,12 @@ namespace App.Settings {
         void propertyGrid_OnValueChanged(object sender, EventArgs e) {
             // Runs before the sender check, so the settings call happens even when the sender is
             // not a bound row.
-            GridParameters.B();
+            GridParameters.ClearHighlighted();
             if (sender is BoundItem item) {
                 // A row with no parameter name still records an empty string, so the dialog
                 // settings never receive null.
                 string parameterName = ((ItemData)item.H()).GetName() ?? string.Empty;
-                GridParameters.a(parameterName);
+                GridParameters.SetHighlighted(parameterName);
                 UpdateGrid();
             }
         }
@@ -143,7 +143,7 @@ namespace App.Settings {
         /// it redraws for any sender.
         /// </summary>
         void propertyGrid_PropertyEditingFinished(object sender, EventArgs e) {
-            GridParameters.B();
+            GridParameters.ClearHighlighted();
             UpdateGrid();
             if (sender is BoundItem item) {
                 item.G();
@@ -246,7 +246,7 @@ namespace App.Settings {
         /// </summary>
         void UpdateGrid() {
             var gridParameter = new System.Collections.Generic.List<NamedValue>{
-                new NamedValue(StringTable.GetString25(), GridParameters.a())
+                new NamedValue(StringTable.GetString25(), GridParameters.GetHighlighted())
             };
 
             // Rows are visited in the binder's key order, so the preview receives values in that

@@ -2,7 +2,7 @@ namespace k
 {
     /// <summary>
     /// The state of the grating preset's parameter preview: BMh its scheme's file name and A() its page (hidden strings:
-    /// their own names), and the name of the field being edited, highlighted in the scheme (a(name), a(), B() none).
+    /// their own names), and the name of the field being edited, highlighted in the scheme (SetHighlighted(name), GetHighlighted(), ClearHighlighted() none).
     /// </summary>
     public class DialogSettings
     {
@@ -12,10 +12,10 @@ namespace k
 
         public string A() => nameof(A);
 
-        public void a(string name) => highlighted = name;
+        public void SetHighlighted(string name) => highlighted = name;
 
-        public string a() => highlighted;
+        public string GetHighlighted() => highlighted;
 
-        public void B() => highlighted = string.Empty;
+        public void ClearHighlighted() => highlighted = string.Empty;
     }
 }

@@ -2,8 +2,8 @@ namespace k
 {
     /// <summary>
     /// The state of the grating preset's outline preview: BMj its scheme's file name and A() its page (hidden strings:
-    /// their own names), the grating kind shown (A(kind), B()) and the name of the field being edited, highlighted in the
-    /// scheme (a(name), a(), b() none).
+    /// their own names), the grating kind shown (SetKind(kind), GetKind()) and the name of the field being edited, highlighted in the
+    /// scheme (SetHighlighted(name), GetHighlighted(), ClearHighlighted() none).
     /// </summary>
     public class OutlineState
     {
@@ -14,14 +14,14 @@ namespace k
 
         public string A() => nameof(A);
 
-        public void A(int value) => kind = value;
+        public void SetKind(int value) => kind = value;
 
-        public int B() => kind;
+        public int GetKind() => kind;
 
-        public void a(string name) => highlighted = name;
+        public void SetHighlighted(string name) => highlighted = name;
 
-        public string a() => highlighted;
+        public string GetHighlighted() => highlighted;
 
-        public void b() => highlighted = string.Empty;
+        public void ClearHighlighted() => highlighted = string.Empty;
     }
 }
