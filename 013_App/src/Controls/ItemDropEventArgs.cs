@@ -3,7 +3,7 @@ using a;
 
 namespace K
 {
-    /// <summary>A catalogue element dropped on one of 013's pickers: A() its catalogue entry, a() its name.</summary>
+    /// <summary>A catalogue element dropped on one of 013's pickers: GetEntry() its catalogue entry, GetName() its name.</summary>
     public class ItemDropEventArgs : EventArgs
     {
         private readonly SectionRecord entry;
@@ -15,8 +15,8 @@ namespace K
             this.name = name;
         }
 
-        public SectionRecord A() => entry;
+        public SectionRecord GetEntry() => entry;
 
-        public string a() => name;
+        public string GetName() => name;
     }
 }

@@ -190,11 +190,11 @@ namespace App.Modeling
         /// </summary>
         private void OnFirstItemDropped(object sender, ItemDropEventArgs args)
         {
-            if (this.IsUpdating() || args?.A() == null)
+            if (this.IsUpdating() || args?.GetEntry() == null)
             {
                 return;
             }
-            ItemEntity item = ItemFactory.A(args.A().Guid.ToString(), this.dataSource, args.a(), null);
+            ItemEntity item = ItemFactory.A(args.GetEntry().Guid.ToString(), this.dataSource, args.GetName(), null);
             if (item == null)
             {
                 return;
@@ -211,11 +211,11 @@ namespace App.Modeling
         /// </summary>
         private void OnSecondItemDropped(object sender, ItemDropEventArgs args)
         {
-            if (this.IsUpdating() || args?.A() == null)
+            if (this.IsUpdating() || args?.GetEntry() == null)
             {
                 return;
             }
-            ItemEntity item = ItemFactory.A(args.A().Guid.ToString(), this.dataSource, args.a(), null);
+            ItemEntity item = ItemFactory.A(args.GetEntry().Guid.ToString(), this.dataSource, args.GetName(), null);
             if (item == null)
             {
                 return;
@@ -232,11 +232,11 @@ namespace App.Modeling
         /// </summary>
         private void OnThirdItemDropped(object sender, ItemDropEventArgs args)
         {
-            if (this.IsUpdating() || args?.A() == null)
+            if (this.IsUpdating() || args?.GetEntry() == null)
             {
                 return;
             }
-            ItemEntity item = ItemFactory.A(args.A().Guid.ToString(), this.dataSource, args.a(), null);
+            ItemEntity item = ItemFactory.A(args.GetEntry().Guid.ToString(), this.dataSource, args.GetName(), null);
             if (item == null)
             {
                 return;

@@ -294,11 +294,11 @@ namespace App.Modeling
         /// </summary>
         private void OnItemDropped(object sender, ItemDropEventArgs args)
         {
-            if (this.IsUpdating() || args?.A() == null)
+            if (this.IsUpdating() || args?.GetEntry() == null)
             {
                 return;
             }
-            ItemEntity item = ItemFactory.A(args.A().Guid.ToString(), this.dataSource, args.a(), null);
+            ItemEntity item = ItemFactory.A(args.GetEntry().Guid.ToString(), this.dataSource, args.GetName(), null);
             if (item == null)
             {
                 return;
