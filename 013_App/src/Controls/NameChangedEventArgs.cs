@@ -2,7 +2,7 @@ using System;
 
 namespace j
 {
-    /// <summary>A name entered in 013's name field (A() the text).</summary>
+    /// <summary>A name entered in 013's name field (GetText() the text).</summary>
     public class NameChangedEventArgs : EventArgs
     {
         private readonly string text;
@@ -12,6 +12,6 @@ namespace j
             this.text = text;
         }
 
-        public string A() => text;
+        public string GetText() => text;
     }
 }

@@ -322,7 +322,7 @@ namespace App.Modeling
             {
                 return;
             }
-            this.GetCurrentModel().a(args.A());
+            this.GetCurrentModel().a(args.GetText());
             this.RaiseChanged();
         }
 
