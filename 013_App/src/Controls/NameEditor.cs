@@ -4,8 +4,8 @@ using TFlex.Dialogs;
 namespace j
 {
     /// <summary>
-    /// The name field of 013's tabs over the host's text control: a name applied there is handed on (A(handler));
-    /// A() is its control, A(text) shows a name.
+    /// The name field of 013's tabs over the host's text control: a name applied there is handed on (AddNameChangedHandler(handler));
+    /// GetControl() is its control, SetText(text) shows a name.
     /// </summary>
     public class NameEditor
     {
@@ -18,10 +18,10 @@ namespace j
             control.ChangesApplied += (sender, args) => nameChanged?.Invoke(this, new NameChangedEventArgs(control.Text));
         }
 
-        public BaseControl A() => control;
+        public BaseControl GetControl() => control;
 
-        public void A(EventHandler<NameChangedEventArgs> handler) => nameChanged += handler;
+        public void AddNameChangedHandler(EventHandler<NameChangedEventArgs> handler) => nameChanged += handler;
 
-        public void A(string text) => control.Text = text;
+        public void SetText(string text) => control.Text = text;
     }
 }

@@ -108,12 +108,12 @@ namespace App.Modeling
             this.objectPicker.A(new EventHandler<ItemDropEventArgs>(this.OnItemDropped));
             this.objectPicker.A(new EventHandler(this.OnPickerChanged));
             this.nameEditor = new NameEditor(EditorFactory.I(), null, this.options);
-            this.nameEditor.A(new EventHandler<NameChangedEventArgs>(this.OnNameChanged));
+            this.nameEditor.AddNameChangedHandler(new EventHandler<NameChangedEventArgs>(this.OnNameChanged));
             this.pickerGrid = DialogTabBase.CreateGrid(1, 1);
             this.pickerGrid.SetControl(0, 0, this.objectPicker.A());
             this.customValuesGrid = DialogTabBase.CreateGrid(1, 1);
             this.customGrid = DialogTabBase.CreateGrid(2, 1);
-            this.customGrid.SetControl(0, 0, this.nameEditor.A());
+            this.customGrid.SetControl(0, 0, this.nameEditor.GetControl());
             this.customGrid.SetControl(1, 0, this.customValuesGrid);
             GridControl profileGrid = DialogTabBase.CreateGrid(2, 1);
             profileGrid.SetControl(0, 0, this.pickerGrid);
@@ -195,7 +195,7 @@ namespace App.Modeling
             this.kindSelector.SetKind(this.GetStage(), true);
             this.objectPicker.A(CreateEditorValue(this.GetCurrentModel().i(), this.GetCurrentModel().I()), this.GetCurrentModel().I());
             // A null name is shown as an empty string.
-            this.nameEditor.A(this.GetCurrentModel().K() ?? string.Empty);
+            this.nameEditor.SetText(this.GetCurrentModel().K() ?? string.Empty);
             if (this.customGroup != null)
             {
                 this.firstValue.A(this.GetCurrentModel().J());
