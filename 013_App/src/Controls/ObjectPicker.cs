@@ -8,8 +8,8 @@ namespace j
 {
     /// <summary>
     /// The catalogue-element field of 013's tabs: a row with the element's name and a button. The host drops a
-    /// library element on it (Drop): one its filter accepts is handed on to ItemDropped (A(handler)); the button asks
-    /// for an element to be picked (A(handler) of the plain event). A() is its control, A(value, text) shows an
+    /// library element on it (Drop): one its filter accepts is handed on to ItemDropped (AddItemDroppedHandler(handler)); the button asks
+    /// for an element to be picked (AddChangedHandler(handler) of the plain event). GetControl() is its control, Show(value, text) shows an
     /// element.
     /// </summary>
     public class ObjectPicker
@@ -34,13 +34,13 @@ namespace j
             grid.SetControl(0, 1, button);
         }
 
-        public BaseControl A() => grid;
+        public BaseControl GetControl() => grid;
 
-        public void A(EventHandler<ItemDropEventArgs> handler) => itemDropped += handler;
+        public void AddItemDroppedHandler(EventHandler<ItemDropEventArgs> handler) => itemDropped += handler;
 
-        public void A(EventHandler handler) => changed += handler;
+        public void AddChangedHandler(EventHandler handler) => changed += handler;
 
-        public void A(ItemValue shown, string name)
+        public void Show(ItemValue shown, string name)
         {
             value = shown;
             text.Text = name ?? string.Empty;

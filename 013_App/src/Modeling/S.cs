@@ -105,12 +105,12 @@ namespace App.Modeling
             this.kindSelector.AddKindChanged(new EventHandler<Stage>(this.OnKindChanged));
             // The picker only offers descriptors accepted by IsRailKind.
             this.objectPicker = new ObjectPicker(null, EditorFactory.M(), null, this.options, ModelPropertiesPage.IsRailKind);
-            this.objectPicker.A(new EventHandler<ItemDropEventArgs>(this.OnItemDropped));
-            this.objectPicker.A(new EventHandler(this.OnPickerChanged));
+            this.objectPicker.AddItemDroppedHandler(new EventHandler<ItemDropEventArgs>(this.OnItemDropped));
+            this.objectPicker.AddChangedHandler(new EventHandler(this.OnPickerChanged));
             this.nameEditor = new NameEditor(EditorFactory.I(), null, this.options);
             this.nameEditor.AddNameChangedHandler(new EventHandler<NameChangedEventArgs>(this.OnNameChanged));
             this.pickerGrid = DialogTabBase.CreateGrid(1, 1);
-            this.pickerGrid.SetControl(0, 0, this.objectPicker.A());
+            this.pickerGrid.SetControl(0, 0, this.objectPicker.GetControl());
             this.customValuesGrid = DialogTabBase.CreateGrid(1, 1);
             this.customGrid = DialogTabBase.CreateGrid(2, 1);
             this.customGrid.SetControl(0, 0, this.nameEditor.GetControl());
@@ -193,7 +193,7 @@ namespace App.Modeling
             // before UpdateVisibility reads it.
             this.EnsureValueControls();
             this.kindSelector.SetKind(this.GetStage(), true);
-            this.objectPicker.A(CreateEditorValue(this.GetCurrentModel().i(), this.GetCurrentModel().I()), this.GetCurrentModel().I());
+            this.objectPicker.Show(CreateEditorValue(this.GetCurrentModel().i(), this.GetCurrentModel().I()), this.GetCurrentModel().I());
             // A null name is shown as an empty string.
             this.nameEditor.SetText(this.GetCurrentModel().K() ?? string.Empty);
             if (this.customGroup != null)
@@ -267,7 +267,7 @@ namespace App.Modeling
             this.GetCurrentModel().A(item.K());
             this.RunWithUpdatingFlag(delegate
             {
-                this.objectPicker.A(ModelPropertiesPage.CreateEditorValue(item, item.K()), item.K());
+                this.objectPicker.Show(ModelPropertiesPage.CreateEditorValue(item, item.K()), item.K());
             });
             this.RaiseChanged();
         }

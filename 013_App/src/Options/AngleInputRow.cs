@@ -62,8 +62,8 @@ namespace App.Options
             // Item drops and picker changes are re-raised as this row's ItemDropped and Changed
             // events, with the picker's sender passed on.
             _picker = new j.ObjectPicker(null, label, null, options, filter);
-            _picker.A(new System.EventHandler<K.ItemDropEventArgs>(OnItemDropped));
-            _picker.A(new System.EventHandler(OnPickerChanged));
+            _picker.AddItemDroppedHandler(new System.EventHandler<K.ItemDropEventArgs>(OnItemDropped));
+            _picker.AddChangedHandler(new System.EventHandler(OnPickerChanged));
 
             _angleText = new TFlex.Dialogs.StaticTextControl
             {
@@ -93,7 +93,7 @@ namespace App.Options
             // 1.0.
             root.WidthRatios[0] = 0.83;
             root.WidthRatios[1] = 0.17;
-            root.SetControl(0, 0, _picker.A());
+            root.SetControl(0, 0, _picker.GetControl());
             root.SetControl(0, 1, stateWrapper);
             _grid = root;
 
@@ -241,7 +241,7 @@ namespace App.Options
         /// Устанавливает значение выбора.
         /// </summary>
         public void SetCellValue(D.ItemValue value, string text) =>
-            _picker.A(value, text);
+            _picker.Show(value, text);
 
         /// <summary>
         /// Устанавливает значение.
