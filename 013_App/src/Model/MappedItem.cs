@@ -1,6 +1,6 @@
 namespace L
 {
-    /// <summary>A value offered in a choice with its text (a() the value, A() the text).</summary>
+    /// <summary>A value offered in a choice with its text (GetValue() the value, GetText() the text).</summary>
     public class MappedItem<T>
     {
         private readonly T value;
@@ -12,8 +12,8 @@ namespace L
             this.text = text;
         }
 
-        public T a() => value;
+        public T GetValue() => value;
 
-        public string A() => text;
+        public string GetText() => text;
     }
 }

@@ -546,7 +546,7 @@ namespace App.Options {
             // The tag holds the ModeKind, so Refresh can select the item matching the model's mode
             // through SelectItemByTag.
             foreach (MappedItem<ModeKind> item in ModeCatalog.BPO) {
-                items.Add(new TFlex.Dialogs.SelectControlItem(item.a().ToString(), item.A()) { Tag = item.a() });
+                items.Add(new TFlex.Dialogs.SelectControlItem(item.GetValue().ToString(), item.GetText()) { Tag = item.GetValue() });
             }
             return DialogTabBase.CreateModeSelect(items, OnModeChanged);
         }
