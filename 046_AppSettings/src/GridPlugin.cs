@@ -346,8 +346,8 @@ namespace App.Settings
 
 				// Divides plane coordinates by the document unit factor; for example, with a
 				// factor of 1000, X=2500 becomes 2.5.
-				newPointD.X /= UnitProvider.A(value);
-				newPointD.Y /= UnitProvider.A(value);
+				newPointD.X /= UnitProvider.GetLengthUnitScale(value);
+				newPointD.Y /= UnitProvider.GetLengthUnitScale(value);
 				listDrawin3dPoints.Add(newPointD);
 			}
 

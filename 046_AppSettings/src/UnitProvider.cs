@@ -4,13 +4,13 @@ namespace App.Settings
 {
     /// <summary>
     /// The grating commands' document helpers: a(document) the Guid the commands know the document by (042's
-    /// DocumentHelper), A(document) the size of its length unit in model units (model lengths divided by it are in the
+    /// DocumentHelper), GetLengthUnitScale(document) the size of its length unit in model units (model lengths divided by it are in the
     /// document's units).
     /// </summary>
     internal static class UnitProvider
     {
         public static System.Guid a(Document document) => global::a.DocumentHelper.a(document);
 
-        public static double A(Document document) => new UnitConverter(document).Scale;
+        public static double GetLengthUnitScale(Document document) => new UnitConverter(document).Scale;
     }
 }
