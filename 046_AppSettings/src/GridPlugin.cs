@@ -203,7 +203,7 @@ namespace App.Settings
 
 			if (list_frag.Count <= 0) return;
 
-			var rotationCommand = new FragmentRotationCommand(context, UnitProvider.a(doc), settings);
+			var rotationCommand = new FragmentRotationCommand(context, UnitProvider.GetDocumentGuid(doc), settings);
 			rotationCommand.SetFragments(list_frag);
 			
 			((CustomCommand)new GridCommand(context, doc, rotationCommand)).Run(doc.ActiveView);
@@ -216,7 +216,7 @@ namespace App.Settings
 		/// </summary>
 		private void PlaceLcs(Document document, string fileName = null, PointsLCS pointsLCS = null)
 		{
-			var placementCommand = new LcsPlacementCommand(context, UnitProvider.a(document), settings);
+			var placementCommand = new LcsPlacementCommand(context, UnitProvider.GetDocumentGuid(document), settings);
 			if (document.Selection != null)
 			{
 				ModelObject target = null;
