@@ -399,12 +399,12 @@ namespace App.Settings
             this.m_itemSet = new ItemBindingSet(new RowFactory(), CommandBinder.a(), 6, CommandBinder.C());
             this.m_itemSet.A(new BindingEntry[]
             {
-                    this.m_binder.A(CommandLabels.B(), CommandLabels.QV(), this.WidthValue, new ItemData(StringTable.GetString7(), StringTable.GetString29()), ref this.m_widthItem),
-                    this.m_binder.A(CommandLabels.aW(), CommandLabels.gA(), this.HeightValue, new ItemData(StringTable.GetString9(), StringTable.GetString30()), ref this.m_heightItem),
-                    this.m_binder.A(CommandLabels.BV(), CommandLabels.Gw(), this.DepthValue, new ItemData(StringTable.GetString11(), StringTable.GetString31()), ref this.m_depthItem),
-                    this.m_binder.A(CommandLabels.CU(), CommandLabels.GX(), this.AreaValue, new ItemData(StringTable.GetString13(), StringTable.GetString32()), ref this.m_areaItem),
-                    this.m_binder.A(CommandLabels.cT(), CommandLabels.aw(), this.VolumeValue, new ItemData(StringTable.GetString15(), StringTable.GetString33()), ref this.m_volumeItem),
-                    this.m_binder.A(CommandLabels.DB(), CommandLabels.aX(), this.PerimeterValue, new ItemData(StringTable.GetString17(), StringTable.GetString34()), ref this.m_perimeterItem)
+                    this.m_binder.AddParameterField(CommandLabels.B(), CommandLabels.QV(), this.WidthValue, new ItemData(StringTable.GetString7(), StringTable.GetString29()), ref this.m_widthItem),
+                    this.m_binder.AddParameterField(CommandLabels.aW(), CommandLabels.gA(), this.HeightValue, new ItemData(StringTable.GetString9(), StringTable.GetString30()), ref this.m_heightItem),
+                    this.m_binder.AddParameterField(CommandLabels.BV(), CommandLabels.Gw(), this.DepthValue, new ItemData(StringTable.GetString11(), StringTable.GetString31()), ref this.m_depthItem),
+                    this.m_binder.AddParameterField(CommandLabels.CU(), CommandLabels.GX(), this.AreaValue, new ItemData(StringTable.GetString13(), StringTable.GetString32()), ref this.m_areaItem),
+                    this.m_binder.AddParameterField(CommandLabels.cT(), CommandLabels.aw(), this.VolumeValue, new ItemData(StringTable.GetString15(), StringTable.GetString33()), ref this.m_volumeItem),
+                    this.m_binder.AddParameterField(CommandLabels.DB(), CommandLabels.aX(), this.PerimeterValue, new ItemData(StringTable.GetString17(), StringTable.GetString34()), ref this.m_perimeterItem)
             });
             // Every bound item gets the same numeric limits as the two free inputs.
             foreach (BoundItem item in this.m_binder.aX.Keys.OfType<BoundItem>())

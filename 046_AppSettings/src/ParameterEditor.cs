@@ -41,23 +41,23 @@ namespace App.Settings {
             // Each row binds one parameter and passes its field by ref, so the binder fills the
             // backing field that the row properties expose.
             gridGroup1.A(new Binding[] {
-                propertyGridManager.A(CommandLabels.B(), CommandLabels.Fh(),
+                propertyGridManager.AddParameterField(CommandLabels.B(), CommandLabels.Fh(),
                     _spacingParameter,
                     new ItemData(StringTable.GetString7(), StringTable.GetString8()), ref spacingValueProperty),
-                propertyGridManager.A(CommandLabels.aW(), CommandLabels.FA(),
+                propertyGridManager.AddParameterField(CommandLabels.aW(), CommandLabels.FA(),
                     _toleranceParameter,
                     new ItemData(StringTable.GetString9(), StringTable.GetString10()), ref toleranceToSpacingValueProperty),
-                propertyGridManager.A(CommandLabels.BV(), CommandLabels.FG(),
+                propertyGridManager.AddParameterField(CommandLabels.BV(), CommandLabels.FG(),
                     _offsetParameter,
                     new ItemData(StringTable.GetString11(), StringTable.GetString12()), ref offsetValueProperty)
                 });
             gridGroup2 = new ItemBindingSet(
                 new RowFactory(), CommandBinder.a(), 2, CommandBinder.C());
             gridGroup2.A(new Binding[] {
-                propertyGridManager.A(CommandLabels.CU(), CommandLabels.Fh(),
+                propertyGridManager.AddParameterField(CommandLabels.CU(), CommandLabels.Fh(),
                     _toleranceAxisXParameter,
                     new ItemData(StringTable.GetString13(), StringTable.GetString14()), ref toleranceAxisXValueProperty),
-                propertyGridManager.A(CommandLabels.cT(), CommandLabels.FA(),
+                propertyGridManager.AddParameterField(CommandLabels.cT(), CommandLabels.FA(),
                     _toleranceToXPointParameter,
                     new ItemData(StringTable.GetString15(), StringTable.GetString16()), ref toleranceToXPointValueProperty)
                 });
@@ -67,10 +67,10 @@ namespace App.Settings {
                 2,
                 CommandBinder.C());
             gridGroup3.A(new Binding[] {
-                propertyGridManager.A(CommandLabels.DB(), CommandLabels.GB(),
+                propertyGridManager.AddParameterField(CommandLabels.DB(), CommandLabels.GB(),
                     _toleranceAxisYParameter,
                     new ItemData(StringTable.GetString17(), StringTable.GetString18()), ref toleranceAxisYValueProperty),
-                propertyGridManager.A(CommandLabels.dJ(), CommandLabels.jz(),
+                propertyGridManager.AddParameterField(CommandLabels.dJ(), CommandLabels.jz(),
                     _toleranceToYPointParameter,
                     new ItemData(StringTable.GetString19(), StringTable.GetString20()), ref toleranceToYPointValueProperty)
                 });

@@ -6,7 +6,7 @@ using TFlex.Model;
 namespace k
 {
     /// <summary>
-    /// The binder of the grating preset's parameter fields: 024's ControlBindings under the panels' names. A(label,
+    /// The binder of the grating preset's parameter fields: 024's ControlBindings under the panels' names. AddParameterField(label,
     /// caption, parameter, tag, ref field) makes a field (millimetres) in a row of label, caption and field, and
     /// follows its focus, edits and applied changes; aX its fields and what they edit; A(field, shown) shows or hides the
     /// field's row; a() the tables' column ratios, C() their headers.
@@ -17,7 +17,7 @@ namespace k
         {
         }
 
-        public BindingEntry A(string label, string caption, Parameter parameter, ItemData tag, ref BoundItem field)
+        public BindingEntry AddParameterField(string label, string caption, Parameter parameter, ItemData tag, ref BoundItem field)
         {
             field = new BoundItem(parameter, TFlex.Application.Units.CommonUnits.Milimeter, tag);
             var row = new BindingEntry(new App.Commands.ControlBase[]
