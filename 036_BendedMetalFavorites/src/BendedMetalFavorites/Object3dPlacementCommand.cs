@@ -400,7 +400,7 @@ namespace BendedMetalFavorites
                     // Placement stays null and the menu keeps OK and Flip off.
                     this.Placement = new PlacementHandle(c, lcscreated);
                     this.Placement.A(new EventHandler<TFlex.Model.Parameter>(this.OnPlacementParameterChanged));
-                    this.Placement.aE();
+                    this.Placement.RequestFragment();
                     foreach (ModelObject obj6 in this.Placement.P())
                     {
                         base.a(obj6);

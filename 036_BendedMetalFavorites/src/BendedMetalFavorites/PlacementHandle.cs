@@ -52,7 +52,7 @@ namespace BendedMetalFavorites
         public void A(EventHandler<Parameter> handler) => parameterChanged += handler;
 
         /// <summary>The beam's fragment is to be made (as soon as its profile is known).</summary>
-        public void aE()
+        public void RequestFragment()
         {
             fragmentWanted = true;
             MakeFragment();

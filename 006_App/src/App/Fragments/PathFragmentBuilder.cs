@@ -492,7 +492,7 @@ namespace App.Fragments
                 LcsSetter.SetAxisY((LCS) pointsLcs, side, true);
                 pointsLcs.Regenerate(false);
                 PointsLcsEditor editor = new PointsLcsEditor(document, pointsLcs);
-                editor.aE();
+                editor.RequestFragment();
                 editor.aN();
                 editor.A(profile);
                 editor.A(fY.Middle);
