@@ -401,7 +401,7 @@ namespace BendedMetalFavorites
                     this.Placement = new PlacementHandle(c, lcscreated);
                     this.Placement.A(new EventHandler<TFlex.Model.Parameter>(this.OnPlacementParameterChanged));
                     this.Placement.RequestFragment();
-                    foreach (ModelObject obj6 in this.Placement.P())
+                    foreach (ModelObject obj6 in this.Placement.GetPlacementObjects())
                     {
                         base.a(obj6);
                     }
@@ -421,7 +421,7 @@ namespace BendedMetalFavorites
                 if (tolpoperation != null)
                 {
                     this.Placement = new PlacementHandle (tolpoperation);
-                    foreach (ModelObject obj2 in this.Placement.P())
+                    foreach (ModelObject obj2 in this.Placement.GetPlacementObjects())
                     {
                         base.a(obj2);
                     }

@@ -71,7 +71,7 @@ namespace BendedMetalFavorites
         /// its fragment is made the operation has no profile to read its references with, so it and its coordinate
         /// system are given as they are.
         /// </summary>
-        public IEnumerable<ModelObject> P() => fragmentMade ? arc.GetDependentObjects() : new ModelObject[] { arc.GetOperationObject(), lcs };
+        public IEnumerable<ModelObject> GetPlacementObjects() => fragmentMade ? arc.GetDependentObjects() : new ModelObject[] { arc.GetOperationObject(), lcs };
 
         /// <summary>The placement's way changes: the inputs of the other ways are dropped.</summary>
         public void aC() => arc.ClearModeReferences();
