@@ -257,7 +257,7 @@ namespace BendedMetalFavorites
         {
             if (this.Placement != null)
             {
-                this.Placement.aC();
+                this.Placement.ClearModeReferences();
                 InsertMethod bZd = this.favoriteLoader.RadiusMode;
                 PointsLCS pcs = this.Placement.ac();
                 switch (bZd)

@@ -74,7 +74,7 @@ namespace BendedMetalFavorites
         public IEnumerable<ModelObject> GetPlacementObjects() => fragmentMade ? arc.GetDependentObjects() : new ModelObject[] { arc.GetOperationObject(), lcs };
 
         /// <summary>The placement's way changes: the inputs of the other ways are dropped.</summary>
-        public void aC() => arc.ClearModeReferences();
+        public void ClearModeReferences() => arc.ClearModeReferences();
 
         public PointsLCS ac() => lcs;
 
