@@ -259,7 +259,7 @@ namespace BendedMetalFavorites
             {
                 this.Placement.ClearModeReferences();
                 InsertMethod bZd = this.favoriteLoader.RadiusMode;
-                PointsLCS pcs = this.Placement.ac();
+                PointsLCS pcs = this.Placement.GetLcs();
                 switch (bZd)
                 {
                     case InsertMethod.randomSurfaces:

@@ -76,7 +76,7 @@ namespace BendedMetalFavorites
         /// <summary>The placement's way changes: the inputs of the other ways are dropped.</summary>
         public void ClearModeReferences() => arc.ClearModeReferences();
 
-        public PointsLCS ac() => lcs;
+        public PointsLCS GetLcs() => lcs;
 
         /// <summary>Before the inputs are handed over again: the fragment's coordinate system is bound anew.</summary>
         public void aN() => arc.RefreshLcsBindings();
