@@ -676,7 +676,7 @@ namespace BendedMetalFavorites
             this.editor.SetUpdating(true);
             if (this.Placement != null)
             {
-                this.Placement.aN();
+                this.Placement.RefreshLcsBindings();
                 // The state is refreshed from the query before the radius is computed and passed
                 // to the handle.
                 this.favoriteLoader.CurrentState.A(this.modelQuery.A(this.favoriteLoader.CurrentModel));

@@ -79,7 +79,7 @@ namespace BendedMetalFavorites
         public PointsLCS GetLcs() => lcs;
 
         /// <summary>Before the inputs are handed over again: the fragment's coordinate system is bound anew.</summary>
-        public void aN() => arc.RefreshLcsBindings();
+        public void RefreshLcsBindings() => arc.RefreshLcsBindings();
 
         /// <summary>The beam's profile and material, placed by its fix point (a state without a profile has no beam to give).</summary>
         public void A(BendState state)

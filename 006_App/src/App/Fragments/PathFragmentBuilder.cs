@@ -493,7 +493,7 @@ namespace App.Fragments
                 pointsLcs.Regenerate(false);
                 PointsLcsEditor editor = new PointsLcsEditor(document, pointsLcs);
                 editor.RequestFragment();
-                editor.aN();
+                editor.RefreshLcsBindings();
                 editor.A(profile);
                 editor.A(fY.Middle);
                 if (((CurveSegment) arc).A() is ModelPoint3D)
