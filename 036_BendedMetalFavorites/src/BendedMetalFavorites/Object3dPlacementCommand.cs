@@ -399,7 +399,7 @@ namespace BendedMetalFavorites
                     // A handle is only created when a coordinate system came out above; otherwise
                     // Placement stays null and the menu keeps OK and Flip off.
                     this.Placement = new PlacementHandle(c, lcscreated);
-                    this.Placement.A(new EventHandler<TFlex.Model.Parameter>(this.OnPlacementParameterChanged));
+                    this.Placement.AddParameterChangedHandler(new EventHandler<TFlex.Model.Parameter>(this.OnPlacementParameterChanged));
                     this.Placement.RequestFragment();
                     foreach (ModelObject obj6 in this.Placement.GetPlacementObjects())
                     {
@@ -886,7 +886,7 @@ namespace BendedMetalFavorites
             // form here, as the constructor path never sets them.
             if (this.Placement != null)
             {
-                this.Placement.A(new EventHandler<TFlex.Model.Parameter>(this.OnPlacementParameterChanged));
+                this.Placement.AddParameterChangedHandler(new EventHandler<TFlex.Model.Parameter>(this.OnPlacementParameterChanged));
                 Object3dTransformationForm crea = this.Placement.ag();
                 crea.Caption = UiStrings.dg();
                 PropertiesWindow propertiesWindow = base.PropertiesWindow;

@@ -49,7 +49,7 @@ namespace BendedMetalFavorites
             this.fragmentMade = true;
         }
 
-        public void A(EventHandler<Parameter> handler) => parameterChanged += handler;
+        public void AddParameterChangedHandler(EventHandler<Parameter> handler) => parameterChanged += handler;
 
         /// <summary>The beam's fragment is to be made (as soon as its profile is known).</summary>
         public void RequestFragment()
