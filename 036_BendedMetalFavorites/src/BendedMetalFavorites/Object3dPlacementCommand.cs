@@ -681,7 +681,7 @@ namespace BendedMetalFavorites
                 // to the handle.
                 this.favoriteLoader.CurrentState.A(this.modelQuery.A(this.favoriteLoader.CurrentModel));
                 this.CalculateRadius(this.editor.GetParameter(), this.editor.GetStartPoint(), this.editor.GetEndPoint());
-                this.Placement.A(this.favoriteLoader.CurrentState);
+                this.Placement.SetProfile(this.favoriteLoader.CurrentState);
                 BaseDirection direction = this.editor.GetBaseDirection();
                 // Each method sends the handle only the inputs it uses: cylindrical the start
                 // point and secondary parameter, effective start and end, random all three points.

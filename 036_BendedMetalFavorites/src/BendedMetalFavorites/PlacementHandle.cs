@@ -82,7 +82,7 @@ namespace BendedMetalFavorites
         public void RefreshLcsBindings() => arc.RefreshLcsBindings();
 
         /// <summary>The beam's profile and material, placed by its fix point (a state without a profile has no beam to give).</summary>
-        public void A(BendState state)
+        public void SetProfile(BendState state)
         {
             if (state.GetProfile() == null)
                 return;

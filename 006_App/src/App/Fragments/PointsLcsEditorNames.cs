@@ -15,7 +15,7 @@ namespace App.Fragments
             model.A(profile.Section);
             model.a(profile.K());
             model.A(D.FixPointKind.Center);
-            editor.A(model.b());
+            editor.SetProfile(model.b());
         }
     }
 }
