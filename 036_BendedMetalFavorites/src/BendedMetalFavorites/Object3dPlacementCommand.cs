@@ -687,7 +687,7 @@ namespace BendedMetalFavorites
                 // point and secondary parameter, effective start and end, random all three points.
                 if (this.favoriteLoader.RadiusMode == InsertMethod.freeCylindricalSurfaces)
                 {
-                    this.Placement.A(InsertMethod.freeCylindricalSurfaces);
+                    this.Placement.SetInsertMethod(InsertMethod.freeCylindricalSurfaces);
                     ModelObject modelObject = this.editor.GetModelObject();
                     // A chosen model object takes priority; without one the active parameter is
                     // given instead.
@@ -728,7 +728,7 @@ namespace BendedMetalFavorites
                 }
                 else if (this.favoriteLoader.RadiusMode == InsertMethod.effectiveSurfaces)
                 {
-                    this.Placement.A(InsertMethod.effectiveSurfaces);
+                    this.Placement.SetInsertMethod(InsertMethod.effectiveSurfaces);
                     ModelObject modelObject = this.editor.GetModelObject();
                     if (modelObject != null)
                     {
@@ -769,7 +769,7 @@ namespace BendedMetalFavorites
                 }
                 else if (this.favoriteLoader.RadiusMode == InsertMethod.randomSurfaces)
                 {
-                    this.Placement.A(InsertMethod.randomSurfaces);
+                    this.Placement.SetInsertMethod(InsertMethod.randomSurfaces);
                     this.Placement.b(this.editor.GetStartPoint());
                     this.Placement.C(this.editor.GetEndPoint());
                     this.Placement.c(this.editor.GetCenterPoint());

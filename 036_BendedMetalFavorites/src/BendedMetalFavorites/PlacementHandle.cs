@@ -93,7 +93,7 @@ namespace BendedMetalFavorites
             MakeFragment();
         }
 
-        public void A(InsertMethod method)
+        public void SetInsertMethod(InsertMethod method)
         {
             switch (method)
             {
