@@ -693,7 +693,7 @@ namespace BendedMetalFavorites
                     // given instead.
                     if (modelObject != null)
                     {
-                        this.Placement.A(modelObject);
+                        this.Placement.SetRadiusSource(modelObject);
                     }
                     else
                     {
@@ -732,7 +732,7 @@ namespace BendedMetalFavorites
                     ModelObject modelObject = this.editor.GetModelObject();
                     if (modelObject != null)
                     {
-                        this.Placement.A(modelObject);
+                        this.Placement.SetRadiusSource(modelObject);
                     }
                     else
                     {

@@ -110,7 +110,7 @@ namespace BendedMetalFavorites
         }
 
         /// <summary>The radius taken from a circular edge.</summary>
-        public void A(ModelObject radiusSource) => arc.SetReferenceObject(radiusSource);
+        public void SetRadiusSource(ModelObject radiusSource) => arc.SetReferenceObject(radiusSource);
 
         /// <summary>The radius.</summary>
         public void d(Parameter radius) => arc.SetRadiusParameter(radius ?? new Parameter(0));
