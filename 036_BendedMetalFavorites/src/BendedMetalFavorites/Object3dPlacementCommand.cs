@@ -701,7 +701,7 @@ namespace BendedMetalFavorites
                     }
                     this.Placement.E(this.editor.GetSecondaryParameter());
                     this.Placement.e(this.editor.GetParameter());
-                    this.Placement.A(this.favoriteLoader.InsertType);
+                    this.Placement.SetInsertType(this.favoriteLoader.InsertType);
                     this.Placement.F(this.isFlipped);
                     if (direction != null)
                     {
@@ -741,7 +741,7 @@ namespace BendedMetalFavorites
                     this.Placement.b(this.editor.GetStartPoint());
                     this.Placement.C(this.editor.GetEndPoint());
                     this.Placement.e(this.editor.GetParameter());
-                    this.Placement.A(this.favoriteLoader.InsertType);
+                    this.Placement.SetInsertType(this.favoriteLoader.InsertType);
                     this.Placement.F(this.isFlipped);
                     if (direction != null)
                     {
@@ -773,7 +773,7 @@ namespace BendedMetalFavorites
                     this.Placement.b(this.editor.GetStartPoint());
                     this.Placement.C(this.editor.GetEndPoint());
                     this.Placement.c(this.editor.GetCenterPoint());
-                    this.Placement.A(this.favoriteLoader.InsertType);
+                    this.Placement.SetInsertType(this.favoriteLoader.InsertType);
                     this.Placement.e(this.editor.GetParameter());
                     this.Placement.F(this.isFlipped);
                     if (direction != null)

@@ -122,7 +122,7 @@ namespace BendedMetalFavorites
         public void e(Parameter rotation) => arc.SetOffsetParameter(rotation ?? new Parameter(0));
 
         /// <summary>The fibre the radius is given for.</summary>
-        public void A(InsertTypeKind kind) => arc.SetBendSide(kind == InsertTypeKind.Inner ? BendSide.Inside : kind == InsertTypeKind.Outer ? BendSide.Outside : BendSide.Middle);
+        public void SetInsertType(InsertTypeKind kind) => arc.SetBendSide(kind == InsertTypeKind.Inner ? BendSide.Inside : kind == InsertTypeKind.Outer ? BendSide.Outside : BendSide.Middle);
 
         /// <summary>The arc turned the other way.</summary>
         public void F(bool flipped) => arc.SetReversedParameter(new Parameter(flipped ? 1 : 0));

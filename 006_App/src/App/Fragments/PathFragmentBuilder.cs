@@ -495,7 +495,7 @@ namespace App.Fragments
                 editor.RequestFragment();
                 editor.RefreshLcsBindings();
                 editor.A(profile);
-                editor.A(fY.Middle);
+                editor.SetInsertType(fY.Middle);
                 if (((CurveSegment) arc).A() is ModelPoint3D)
                     editor.b(((CurveSegment) arc).A() as ModelPoint3D);
                 else
