@@ -705,7 +705,7 @@ namespace BendedMetalFavorites
                     this.Placement.F(this.isFlipped);
                     if (direction != null)
                     {
-                        this.Placement.A(direction);
+                        this.Placement.SetDirection(direction);
                     }
                     this.Placement.A(false);
                     // Changes are applied before asking about the form, so ad reflects the new
@@ -745,7 +745,7 @@ namespace BendedMetalFavorites
                     this.Placement.F(this.isFlipped);
                     if (direction != null)
                     {
-                        this.Placement.A(direction);
+                        this.Placement.SetDirection(direction);
                     }
                     this.Placement.A(false);
                     TFlex.Model.Parameter openParameter = this.Placement.aM();
@@ -778,7 +778,7 @@ namespace BendedMetalFavorites
                     this.Placement.F(this.isFlipped);
                     if (direction != null)
                     {
-                        this.Placement.A(direction);
+                        this.Placement.SetDirection(direction);
                     }
                     this.Placement.A(false);
                     // The radius source may be a parameter, a variable or a model object; each

@@ -127,7 +127,7 @@ namespace BendedMetalFavorites
         /// <summary>The arc turned the other way.</summary>
         public void F(bool flipped) => arc.SetReversedParameter(new Parameter(flipped ? 1 : 0));
 
-        public void A(BaseDirection direction) => arc.SetReferenceDirection(direction);
+        public void SetDirection(BaseDirection direction) => arc.SetReferenceDirection(direction);
 
         public void b(ModelPoint3D start) => arc.SetStartPoint(start);
 
