@@ -483,7 +483,7 @@ namespace BendedMetalFavorites
                 // then the editor is reset and disposed.
                 if (this.Placement != null)
                 {
-                    this.Placement.A(true);
+                    this.Placement.BuildOperation(true);
                 }
                 base.F();
                 this.G();
@@ -707,7 +707,7 @@ namespace BendedMetalFavorites
                     {
                         this.Placement.SetDirection(direction);
                     }
-                    this.Placement.A(false);
+                    this.Placement.BuildOperation(false);
                     // Changes are applied before asking about the form, so ad reflects the new
                     // state.
                     base.d().ApplyChanges(true);
@@ -747,7 +747,7 @@ namespace BendedMetalFavorites
                     {
                         this.Placement.SetDirection(direction);
                     }
-                    this.Placement.A(false);
+                    this.Placement.BuildOperation(false);
                     TFlex.Model.Parameter openParameter = this.Placement.aM();
                     if (openParameter != null)
                     {
@@ -780,7 +780,7 @@ namespace BendedMetalFavorites
                     {
                         this.Placement.SetDirection(direction);
                     }
-                    this.Placement.A(false);
+                    this.Placement.BuildOperation(false);
                     // The radius source may be a parameter, a variable or a model object; each
                     // kind goes to the editor in its own way, and other kinds are ignored.
                     object radiusSource = this.Placement.aj();

@@ -16,7 +16,7 @@ namespace BendedMetalFavorites
     /// edited. The command hands it, by one-letter names, what the panels hold: the beam's profile (a state), the way it is
     /// placed (one point with radius and opening angle, two points with radius, three points), the points, the radius (a
     /// parameter or a circular edge), the opening angle, the profile's rotation, the fibre the radius is given for, the
-    /// flip and the direction; it builds the operation (A(bool): with its fragment when true) and hands back the opening
+    /// flip and the direction; it builds the operation (BuildOperation: with its fragment when true) and hands back the opening
     /// angle and radius source the operation came to. Its beam fragment is made on its coordinate system once a profile is
     /// known. Its coordinate system's transformations show in the host's transformation panel; an edit there is reported
     /// with the opening angle.
@@ -136,7 +136,7 @@ namespace BendedMetalFavorites
         public void c(ModelPoint3D third) => arc.SetThirdPoint(third);
 
         /// <summary>Builds the operation; with its fragment when asked.</summary>
-        public void A(bool withFragment) => arc.RegenerateOperation(withFragment);
+        public void BuildOperation(bool withFragment) => arc.RegenerateOperation(withFragment);
 
         /// <summary>The opening angle the operation came to.</summary>
         public Parameter aM() => arc.GetSweepParameter();

@@ -534,7 +534,7 @@ namespace App.Fragments
                 }
                 editor.e((TFlex.Model.Parameter) rotation);
                 editor.F(false);
-                editor.A(false);
+                editor.BuildOperation(false);
                 return (Fragment3D) null;
             }
             DecorationBuilder builder = new DecorationBuilder(profile, frame);
