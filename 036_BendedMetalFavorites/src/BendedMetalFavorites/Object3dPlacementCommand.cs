@@ -697,12 +697,12 @@ namespace BendedMetalFavorites
                     }
                     else
                     {
-                        this.Placement.d(this.editor.GetActiveParameter());
+                        this.Placement.SetRadius(this.editor.GetActiveParameter());
                     }
-                    this.Placement.E(this.editor.GetSecondaryParameter());
-                    this.Placement.e(this.editor.GetParameter());
+                    this.Placement.SetOpenAngle(this.editor.GetSecondaryParameter());
+                    this.Placement.SetRotation(this.editor.GetParameter());
                     this.Placement.SetInsertType(this.favoriteLoader.InsertType);
-                    this.Placement.F(this.isFlipped);
+                    this.Placement.SetFlipped(this.isFlipped);
                     if (direction != null)
                     {
                         this.Placement.SetDirection(direction);
@@ -736,13 +736,13 @@ namespace BendedMetalFavorites
                     }
                     else
                     {
-                        this.Placement.d(this.editor.GetActiveParameter());
+                        this.Placement.SetRadius(this.editor.GetActiveParameter());
                     }
                     this.Placement.b(this.editor.GetStartPoint());
                     this.Placement.C(this.editor.GetEndPoint());
-                    this.Placement.e(this.editor.GetParameter());
+                    this.Placement.SetRotation(this.editor.GetParameter());
                     this.Placement.SetInsertType(this.favoriteLoader.InsertType);
-                    this.Placement.F(this.isFlipped);
+                    this.Placement.SetFlipped(this.isFlipped);
                     if (direction != null)
                     {
                         this.Placement.SetDirection(direction);
@@ -774,8 +774,8 @@ namespace BendedMetalFavorites
                     this.Placement.C(this.editor.GetEndPoint());
                     this.Placement.c(this.editor.GetCenterPoint());
                     this.Placement.SetInsertType(this.favoriteLoader.InsertType);
-                    this.Placement.e(this.editor.GetParameter());
-                    this.Placement.F(this.isFlipped);
+                    this.Placement.SetRotation(this.editor.GetParameter());
+                    this.Placement.SetFlipped(this.isFlipped);
                     if (direction != null)
                     {
                         this.Placement.SetDirection(direction);

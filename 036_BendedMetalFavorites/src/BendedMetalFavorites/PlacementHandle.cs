@@ -113,19 +113,19 @@ namespace BendedMetalFavorites
         public void SetRadiusSource(ModelObject radiusSource) => arc.SetReferenceObject(radiusSource);
 
         /// <summary>The radius.</summary>
-        public void d(Parameter radius) => arc.SetRadiusParameter(radius ?? new Parameter(0));
+        public void SetRadius(Parameter radius) => arc.SetRadiusParameter(radius ?? new Parameter(0));
 
         /// <summary>The opening angle.</summary>
-        public void E(Parameter openAngle) => arc.SetSweepParameter(openAngle ?? new Parameter(0));
+        public void SetOpenAngle(Parameter openAngle) => arc.SetSweepParameter(openAngle ?? new Parameter(0));
 
         /// <summary>The profile's rotation.</summary>
-        public void e(Parameter rotation) => arc.SetOffsetParameter(rotation ?? new Parameter(0));
+        public void SetRotation(Parameter rotation) => arc.SetOffsetParameter(rotation ?? new Parameter(0));
 
         /// <summary>The fibre the radius is given for.</summary>
         public void SetInsertType(InsertTypeKind kind) => arc.SetBendSide(kind == InsertTypeKind.Inner ? BendSide.Inside : kind == InsertTypeKind.Outer ? BendSide.Outside : BendSide.Middle);
 
         /// <summary>The arc turned the other way.</summary>
-        public void F(bool flipped) => arc.SetReversedParameter(new Parameter(flipped ? 1 : 0));
+        public void SetFlipped(bool flipped) => arc.SetReversedParameter(new Parameter(flipped ? 1 : 0));
 
         public void SetDirection(BaseDirection direction) => arc.SetReferenceDirection(direction);
 

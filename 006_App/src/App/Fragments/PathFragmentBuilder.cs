@@ -532,8 +532,8 @@ namespace App.Fragments
                     coordinateNode3D.Regenerate(false);
                     editor.c(coordinateNode3D.Geometry.Point);
                 }
-                editor.e((TFlex.Model.Parameter) rotation);
-                editor.F(false);
+                editor.SetRotation((TFlex.Model.Parameter) rotation);
+                editor.SetFlipped(false);
                 editor.BuildOperation(false);
                 return (Fragment3D) null;
             }
