@@ -738,8 +738,8 @@ namespace BendedMetalFavorites
                     {
                         this.Placement.SetRadius(this.editor.GetActiveParameter());
                     }
-                    this.Placement.b(this.editor.GetStartPoint());
-                    this.Placement.C(this.editor.GetEndPoint());
+                    this.Placement.SetStartPoint(this.editor.GetStartPoint());
+                    this.Placement.SetSecondPoint(this.editor.GetEndPoint());
                     this.Placement.SetRotation(this.editor.GetParameter());
                     this.Placement.SetInsertType(this.favoriteLoader.InsertType);
                     this.Placement.SetFlipped(this.isFlipped);
@@ -770,9 +770,9 @@ namespace BendedMetalFavorites
                 else if (this.favoriteLoader.RadiusMode == InsertMethod.randomSurfaces)
                 {
                     this.Placement.SetInsertMethod(InsertMethod.randomSurfaces);
-                    this.Placement.b(this.editor.GetStartPoint());
-                    this.Placement.C(this.editor.GetEndPoint());
-                    this.Placement.c(this.editor.GetCenterPoint());
+                    this.Placement.SetStartPoint(this.editor.GetStartPoint());
+                    this.Placement.SetSecondPoint(this.editor.GetEndPoint());
+                    this.Placement.SetThirdPoint(this.editor.GetCenterPoint());
                     this.Placement.SetInsertType(this.favoriteLoader.InsertType);
                     this.Placement.SetRotation(this.editor.GetParameter());
                     this.Placement.SetFlipped(this.isFlipped);

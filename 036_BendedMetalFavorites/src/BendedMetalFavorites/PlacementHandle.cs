@@ -129,11 +129,11 @@ namespace BendedMetalFavorites
 
         public void SetDirection(BaseDirection direction) => arc.SetReferenceDirection(direction);
 
-        public void b(ModelPoint3D start) => arc.SetStartPoint(start);
+        public void SetStartPoint(ModelPoint3D start) => arc.SetStartPoint(start);
 
-        public void C(ModelPoint3D end) => arc.SetSecondPoint(end);
+        public void SetSecondPoint(ModelPoint3D end) => arc.SetSecondPoint(end);
 
-        public void c(ModelPoint3D third) => arc.SetThirdPoint(third);
+        public void SetThirdPoint(ModelPoint3D third) => arc.SetThirdPoint(third);
 
         /// <summary>Builds the operation; with its fragment when asked.</summary>
         public void BuildOperation(bool withFragment) => arc.RegenerateOperation(withFragment);

@@ -497,7 +497,7 @@ namespace App.Fragments
                 editor.A(profile);
                 editor.SetInsertType(fY.Middle);
                 if (((CurveSegment) arc).A() is ModelPoint3D)
-                    editor.b(((CurveSegment) arc).A() as ModelPoint3D);
+                    editor.SetStartPoint(((CurveSegment) arc).A() as ModelPoint3D);
                 else
                 {
                     // Points that are not model points are recreated as coordinate nodes. Each
@@ -508,10 +508,10 @@ namespace App.Fragments
                     coordinateNode3D.Y = (TFlex.Model.Parameter) (((CurveSegment) arc).A().Y / DocumentHelper.A(document));
                     coordinateNode3D.Z = (TFlex.Model.Parameter) (((CurveSegment) arc).A().Z / DocumentHelper.A(document));
                     coordinateNode3D.Regenerate(false);
-                    editor.b(coordinateNode3D.Geometry.Point);
+                    editor.SetStartPoint(coordinateNode3D.Geometry.Point);
                 }
                 if (((CurveSegment) arc).a() is ModelPoint3D)
-                    editor.C(((CurveSegment) arc).a() as ModelPoint3D);
+                    editor.SetSecondPoint(((CurveSegment) arc).a() as ModelPoint3D);
                 else
                 {
                     CoordinateNode3D coordinateNode3D = new CoordinateNode3D(document);
@@ -519,10 +519,10 @@ namespace App.Fragments
                     coordinateNode3D.Y = (TFlex.Model.Parameter) (((CurveSegment) arc).a().Y / DocumentHelper.A(document));
                     coordinateNode3D.Z = (TFlex.Model.Parameter) (((CurveSegment) arc).a().Z / DocumentHelper.A(document));
                     coordinateNode3D.Regenerate(false);
-                    editor.C(coordinateNode3D.Geometry.Point);
+                    editor.SetSecondPoint(coordinateNode3D.Geometry.Point);
                 }
                 if (arc.F() is ModelPoint3D)
-                    editor.c(arc.F() as ModelPoint3D);
+                    editor.SetThirdPoint(arc.F() as ModelPoint3D);
                 else
                 {
                     CoordinateNode3D coordinateNode3D = new CoordinateNode3D(document);
@@ -530,7 +530,7 @@ namespace App.Fragments
                     coordinateNode3D.Y = (TFlex.Model.Parameter) (arc.F().Y / DocumentHelper.A(document));
                     coordinateNode3D.Z = (TFlex.Model.Parameter) (arc.F().Z / DocumentHelper.A(document));
                     coordinateNode3D.Regenerate(false);
-                    editor.c(coordinateNode3D.Geometry.Point);
+                    editor.SetThirdPoint(coordinateNode3D.Geometry.Point);
                 }
                 editor.SetRotation((TFlex.Model.Parameter) rotation);
                 editor.SetFlipped(false);
