@@ -748,7 +748,7 @@ namespace BendedMetalFavorites
                         this.Placement.SetDirection(direction);
                     }
                     this.Placement.BuildOperation(false);
-                    TFlex.Model.Parameter openParameter = this.Placement.aM();
+                    TFlex.Model.Parameter openParameter = this.Placement.GetOpenAngle();
                     if (openParameter != null)
                     {
                         this.editor.a(openParameter);
@@ -796,7 +796,7 @@ namespace BendedMetalFavorites
                     {
                         this.editor.E(radiusSource as ModelObject);
                     }
-                    TFlex.Model.Parameter openParameter = this.Placement.aM();
+                    TFlex.Model.Parameter openParameter = this.Placement.GetOpenAngle();
                     if (openParameter != null)
                     {
                         this.editor.a(openParameter);

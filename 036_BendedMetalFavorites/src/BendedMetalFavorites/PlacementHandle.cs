@@ -139,7 +139,7 @@ namespace BendedMetalFavorites
         public void BuildOperation(bool withFragment) => arc.RegenerateOperation(withFragment);
 
         /// <summary>The opening angle the operation came to.</summary>
-        public Parameter aM() => arc.GetSweepParameter();
+        public Parameter GetOpenAngle() => arc.GetSweepParameter();
 
         /// <summary>Where the radius comes from: a variable, an edge or the value.</summary>
         public object aj() => arc.GetReferenceOrParameter() ?? arc.GetRadiusParameter();
@@ -153,7 +153,7 @@ namespace BendedMetalFavorites
             if (form == null)
             {
                 form = new Object3dTransformationForm(lcs);
-                form.Changed += (sender, args) => parameterChanged?.Invoke(this, aM());
+                form.Changed += (sender, args) => parameterChanged?.Invoke(this, GetOpenAngle());
             }
             return form;
         }
