@@ -783,7 +783,7 @@ namespace BendedMetalFavorites
                     this.Placement.BuildOperation(false);
                     // The radius source may be a parameter, a variable or a model object; each
                     // kind goes to the editor in its own way, and other kinds are ignored.
-                    object radiusSource = this.Placement.aj();
+                    object radiusSource = this.Placement.GetRadiusSource();
                     if (radiusSource is TFlex.Model.Parameter)
                     {
                         this.editor.A(radiusSource as TFlex.Model.Parameter);

@@ -142,7 +142,7 @@ namespace BendedMetalFavorites
         public Parameter GetOpenAngle() => arc.GetSweepParameter();
 
         /// <summary>Where the radius comes from: a variable, an edge or the value.</summary>
-        public object aj() => arc.GetReferenceOrParameter() ?? arc.GetRadiusParameter();
+        public object GetRadiusSource() => arc.GetReferenceOrParameter() ?? arc.GetRadiusParameter();
 
         /// <summary>Whether the transformation panel is made already.</summary>
         public bool ad() => form != null;
