@@ -713,9 +713,9 @@ namespace BendedMetalFavorites
                     base.d().ApplyChanges(true);
                     // The transformation form is appended to the properties window only when ad is
                     // false; otherwise aH runs.
-                    if (!this.Placement.ad())
+                    if (!this.Placement.HasTransformationForm())
                     {
-                        Object3dTransformationForm crea = this.Placement.ag();
+                        Object3dTransformationForm crea = this.Placement.GetTransformationForm();
                         PropertiesWindow propertiesWindow = base.PropertiesWindow;
                         crea.Caption = UiStrings.dg();
                         propertiesWindow.AppendBaseForm(crea);
@@ -723,7 +723,7 @@ namespace BendedMetalFavorites
                     }
                     else
                     {
-                        this.Placement.aH();
+                        this.Placement.UpdateTransformationForm();
                     }
                 }
                 else if (this.favoriteLoader.RadiusMode == InsertMethod.effectiveSurfaces)
@@ -754,9 +754,9 @@ namespace BendedMetalFavorites
                         this.editor.a(openParameter);
                     }
                     base.d().ApplyChanges(true);
-                    if (!this.Placement.ad())
+                    if (!this.Placement.HasTransformationForm())
                     {
-                        Object3dTransformationForm crea = this.Placement.ag();
+                        Object3dTransformationForm crea = this.Placement.GetTransformationForm();
                         PropertiesWindow propertiesWindow = base.PropertiesWindow;
                         crea.Caption = UiStrings.dg();
                         propertiesWindow.AppendBaseForm(crea);
@@ -764,7 +764,7 @@ namespace BendedMetalFavorites
                     }
                     else
                     {
-                        this.Placement.aH();
+                        this.Placement.UpdateTransformationForm();
                     }
                 }
                 else if (this.favoriteLoader.RadiusMode == InsertMethod.randomSurfaces)
@@ -802,9 +802,9 @@ namespace BendedMetalFavorites
                         this.editor.a(openParameter);
                     }
                     base.d().ApplyChanges(true);
-                    if (!this.Placement.ad())
+                    if (!this.Placement.HasTransformationForm())
                     {
-                        Object3dTransformationForm crea = this.Placement.ag();
+                        Object3dTransformationForm crea = this.Placement.GetTransformationForm();
                         PropertiesWindow propertiesWindow = base.PropertiesWindow;
                         crea.Caption = UiStrings.dg();
                         propertiesWindow.AppendBaseForm(crea);
@@ -812,7 +812,7 @@ namespace BendedMetalFavorites
                     }
                     else
                     {
-                        this.Placement.aH();
+                        this.Placement.UpdateTransformationForm();
                     }
                 }
             }
@@ -887,7 +887,7 @@ namespace BendedMetalFavorites
             if (this.Placement != null)
             {
                 this.Placement.AddParameterChangedHandler(new EventHandler<TFlex.Model.Parameter>(this.OnPlacementParameterChanged));
-                Object3dTransformationForm crea = this.Placement.ag();
+                Object3dTransformationForm crea = this.Placement.GetTransformationForm();
                 crea.Caption = UiStrings.dg();
                 PropertiesWindow propertiesWindow = base.PropertiesWindow;
                 propertiesWindow.AppendBaseForm(crea);

@@ -145,10 +145,10 @@ namespace BendedMetalFavorites
         public object GetRadiusSource() => arc.GetReferenceOrParameter() ?? arc.GetRadiusParameter();
 
         /// <summary>Whether the transformation panel is made already.</summary>
-        public bool ad() => form != null;
+        public bool HasTransformationForm() => form != null;
 
         /// <summary>The transformation panel of the placement's coordinate system.</summary>
-        public Object3dTransformationForm ag()
+        public Object3dTransformationForm GetTransformationForm()
         {
             if (form == null)
             {
@@ -159,7 +159,7 @@ namespace BendedMetalFavorites
         }
 
         /// <summary>The transformation panel shows the coordinate system anew.</summary>
-        public void aH() => form?.Update(lcs);
+        public void UpdateTransformationForm() => form?.Update(lcs);
 
         /// <summary>The placement is kept as it is (the command goes on with a new one).</summary>
         public void aJ() => parameterChanged = null;
