@@ -490,7 +490,7 @@ namespace BendedMetalFavorites
                 base.A(base.d());
                 if (this.Placement != null)
                 {
-                    this.Placement.aJ();
+                    this.Placement.DetachParameterChanged();
                     this.Placement = null;
                 }
                 this.editor.a();

@@ -162,7 +162,7 @@ namespace BendedMetalFavorites
         public void UpdateTransformationForm() => form?.Update(lcs);
 
         /// <summary>The placement is kept as it is (the command goes on with a new one).</summary>
-        public void aJ() => parameterChanged = null;
+        public void DetachParameterChanged() => parameterChanged = null;
 
         /// <summary>Turns the coordinate system about its X, Y or Z axis.</summary>
         public void aF() => Turn(() => lcs.SwitchAroundX());
