@@ -536,7 +536,7 @@ namespace BendedMetalFavorites
             {
                 if (this.Placement != null)
                 {
-                    this.Placement.aF();
+                    this.Placement.TurnAroundX();
                     this.Rebuild();
                 }
             }
@@ -544,13 +544,13 @@ namespace BendedMetalFavorites
             {
                 if (this.Placement != null)
                 {
-                    this.Placement.af();
+                    this.Placement.TurnAroundY();
                     this.Rebuild();
                 }
             }
             else if ((c.a() == TFlex.Command.KeyCode.Z) && (this.Placement != null))
             {
-                this.Placement.aG();
+                this.Placement.TurnAroundZ();
                 this.Rebuild();
             }
         }

@@ -13,7 +13,7 @@ namespace BendedMetalFavorites
     /// <summary>
     /// The bent beam the placement command places: 049's arc bend
     /// operation on the placement's coordinate system, made anew in the document or taken over from an operation being
-    /// edited. The command hands it, by one-letter names, what the panels hold: the beam's profile (a state), the way it is
+    /// edited. The command hands it what the panels hold: the beam's profile (a state), the way it is
     /// placed (one point with radius and opening angle, two points with radius, three points), the points, the radius (a
     /// parameter or a circular edge), the opening angle, the profile's rotation, the fibre the radius is given for, the
     /// flip and the direction; it builds the operation (BuildOperation: with its fragment when true) and hands back the opening
@@ -165,11 +165,11 @@ namespace BendedMetalFavorites
         public void DetachParameterChanged() => parameterChanged = null;
 
         /// <summary>Turns the coordinate system about its X, Y or Z axis.</summary>
-        public void aF() => Turn(() => lcs.SwitchAroundX());
+        public void TurnAroundX() => Turn(() => lcs.SwitchAroundX());
 
-        public void af() => Turn(() => lcs.SwitchAroundY());
+        public void TurnAroundY() => Turn(() => lcs.SwitchAroundY());
 
-        public void aG() => Turn(() => lcs.SwitchAroundZ());
+        public void TurnAroundZ() => Turn(() => lcs.SwitchAroundZ());
 
         private void Turn(Action turn)
         {
