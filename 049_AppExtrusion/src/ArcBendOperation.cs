@@ -394,7 +394,7 @@ namespace App.Extrusion
             __BinaryWriter.Write(this.i_CachedOffset);
             __BinaryWriter.Write(this.i_ProfileHeight);
             __BinaryWriter.Write(this.i_ProfileWidth);
-            global::h.ArcSerializer.A(__BinaryWriter, this.i_ProfileBounds);
+            global::h.ArcSerializer.WriteRectangle(__BinaryWriter, this.i_ProfileBounds);
             __BinaryWriter.Write(this.i_Reversed);
             global::h.ArcSerializer.A(__BinaryWriter, this.i_AxisRadius == (BaseDirection)null ? null : new Direction(this.i_AxisRadius));
             __BinaryWriter.Write(this.IsLockedState());
@@ -417,7 +417,7 @@ namespace App.Extrusion
             this.i_CachedOffset = __BinaryReader.ReadDouble();
             this.i_ProfileHeight = __BinaryReader.ReadDouble();
             this.i_ProfileWidth = __BinaryReader.ReadDouble();
-            this.i_ProfileBounds = global::h.ArcSerializer.A(__BinaryReader);
+            this.i_ProfileBounds = global::h.ArcSerializer.ReadRectangle(__BinaryReader);
             this.i_Reversed = __BinaryReader.ReadBoolean();
             this.i_AxisRadius = global::h.ArcSerializer.a(__BinaryReader);
             this.SetLocked(__BinaryReader.ReadBoolean());

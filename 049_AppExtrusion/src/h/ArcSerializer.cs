@@ -11,7 +11,7 @@ namespace h
     /// </summary>
     public static class ArcSerializer
     {
-        public static void A(BinaryWriter writer, TFlex.Drawing.Rectangle rectangle)
+        public static void WriteRectangle(BinaryWriter writer, TFlex.Drawing.Rectangle rectangle)
         {
             writer.Write(rectangle.Left);
             writer.Write(rectangle.Bottom);
@@ -19,7 +19,7 @@ namespace h
             writer.Write(rectangle.Top);
         }
 
-        public static TFlex.Drawing.Rectangle A(BinaryReader reader)
+        public static TFlex.Drawing.Rectangle ReadRectangle(BinaryReader reader)
         {
             double left = reader.ReadDouble(), bottom = reader.ReadDouble(), right = reader.ReadDouble(), top = reader.ReadDouble();
             return new TFlex.Drawing.Rectangle(left, bottom, right, top);
