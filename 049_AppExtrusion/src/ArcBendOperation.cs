@@ -396,7 +396,7 @@ namespace App.Extrusion
             __BinaryWriter.Write(this.i_ProfileWidth);
             global::h.ArcSerializer.WriteRectangle(__BinaryWriter, this.i_ProfileBounds);
             __BinaryWriter.Write(this.i_Reversed);
-            global::h.ArcSerializer.A(__BinaryWriter, this.i_AxisRadius == (BaseDirection)null ? null : new Direction(this.i_AxisRadius));
+            global::h.ArcSerializer.WriteDirection(__BinaryWriter, this.i_AxisRadius == (BaseDirection)null ? null : new Direction(this.i_AxisRadius));
             __BinaryWriter.Write(this.IsLockedState());
             global::h.ArcSerializer.A(__BinaryWriter, this.i_CornerParameters);
         }
@@ -419,7 +419,7 @@ namespace App.Extrusion
             this.i_ProfileWidth = __BinaryReader.ReadDouble();
             this.i_ProfileBounds = global::h.ArcSerializer.ReadRectangle(__BinaryReader);
             this.i_Reversed = __BinaryReader.ReadBoolean();
-            this.i_AxisRadius = global::h.ArcSerializer.a(__BinaryReader);
+            this.i_AxisRadius = global::h.ArcSerializer.ReadDirection(__BinaryReader);
             this.SetLocked(__BinaryReader.ReadBoolean());
             this.i_CornerParameters = global::h.ArcSerializer.B(__BinaryReader);
             this.i_Offset = this.i_CachedOffset;

@@ -26,14 +26,14 @@ namespace h
         }
 
         /// <summary>A direction; a missing one (no parts) is written as zero parts and read back as null.</summary>
-        public static void A(BinaryWriter writer, Direction direction)
+        public static void WriteDirection(BinaryWriter writer, Direction direction)
         {
             writer.Write(direction?.X ?? 0.0);
             writer.Write(direction?.Y ?? 0.0);
             writer.Write(direction?.Z ?? 0.0);
         }
 
-        public static Direction a(BinaryReader reader)
+        public static Direction ReadDirection(BinaryReader reader)
         {
             double x = reader.ReadDouble(), y = reader.ReadDouble(), z = reader.ReadDouble();
             return x == 0 && y == 0 && z == 0 ? null : new Direction(x, y, z);
