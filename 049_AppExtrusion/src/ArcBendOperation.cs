@@ -1034,9 +1034,9 @@ namespace App.Extrusion
         private global::B.PlanarOffset RotatePoint(TFlex.Drawing.Point nativePoint, double ang)
         {
             var planarPoint = new global::B.PlanarPoint(nativePoint.X, nativePoint.Y);
-            planarPoint = planarPoint.B(global::B.AngleConverter.A(ang));
+            planarPoint = planarPoint.Rotate(global::B.AngleConverter.A(ang));
 
-            return new global::B.PlanarOffset(planarPoint.A(), planarPoint.a());
+            return new global::B.PlanarOffset(planarPoint.GetX(), planarPoint.GetY());
         }
 
         /// <summary>
@@ -1828,14 +1828,14 @@ namespace App.Extrusion
                 var planarBottomRight = new global::B.PlanarPoint(bottomRight.X, bottomRight.Y);
                 var planarTopLeft = new global::B.PlanarPoint(topLeft.X, topLeft.Y);
                 var planarTopRight = new global::B.PlanarPoint(topRight.X, topRight.Y);
-                var rotatedBottomLeft = planarBottomLeft.B(-global::B.AngleConverter.A(this.i_Offset));
-                var rotatedBottomRight = planarBottomRight.B(-global::B.AngleConverter.A(this.i_Offset));
-                var rotatedTopLeft = planarTopLeft.B(-global::B.AngleConverter.A(this.i_Offset));
-                planarTopRight = planarTopRight.B(-global::B.AngleConverter.A(this.i_Offset));
-                bottomLeft = new TFlex.Drawing.Point(rotatedBottomLeft.A(), rotatedBottomLeft.a());
-                bottomRight = new TFlex.Drawing.Point(rotatedBottomRight.A(), rotatedBottomRight.a());
-                topLeft = new TFlex.Drawing.Point(rotatedTopLeft.A(), rotatedTopLeft.a());
-                topRight = new TFlex.Drawing.Point(planarTopRight.A(), planarTopRight.a());
+                var rotatedBottomLeft = planarBottomLeft.Rotate(-global::B.AngleConverter.A(this.i_Offset));
+                var rotatedBottomRight = planarBottomRight.Rotate(-global::B.AngleConverter.A(this.i_Offset));
+                var rotatedTopLeft = planarTopLeft.Rotate(-global::B.AngleConverter.A(this.i_Offset));
+                planarTopRight = planarTopRight.Rotate(-global::B.AngleConverter.A(this.i_Offset));
+                bottomLeft = new TFlex.Drawing.Point(rotatedBottomLeft.GetX(), rotatedBottomLeft.GetY());
+                bottomRight = new TFlex.Drawing.Point(rotatedBottomRight.GetX(), rotatedBottomRight.GetY());
+                topLeft = new TFlex.Drawing.Point(rotatedTopLeft.GetX(), rotatedTopLeft.GetY());
+                topRight = new TFlex.Drawing.Point(planarTopRight.GetX(), planarTopRight.GetY());
             }
 
             var lcs = this.i_LCS;
@@ -1843,8 +1843,8 @@ namespace App.Extrusion
             var directionZ = new Direction(lcs.Geometry.DirectionZ);
 
             var anchor = this.i_CornerParameters.W();
-            var rotatedAnchor = new global::B.PlanarPoint(anchor.X, anchor.Y).B(-global::B.AngleConverter.A(this.i_Offset));
-            anchor = new TFlex.Drawing.Point(rotatedAnchor.A(), rotatedAnchor.a());
+            var rotatedAnchor = new global::B.PlanarPoint(anchor.X, anchor.Y).Rotate(-global::B.AngleConverter.A(this.i_Offset));
+            anchor = new TFlex.Drawing.Point(rotatedAnchor.GetX(), rotatedAnchor.GetY());
 
             var cornerBottomLeft = (BasePoint3D)lcs.Geometry.Origin + directionY * (bottomLeft.X - anchor.X) + directionZ * (bottomLeft.Y - anchor.Y);
             var cornerBottomRight = (BasePoint3D)lcs.Geometry.Origin + directionY * (bottomRight.X - anchor.X) + directionZ * (bottomRight.Y - anchor.Y);

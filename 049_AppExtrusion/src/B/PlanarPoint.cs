@@ -14,14 +14,14 @@ namespace B
         }
 
         /// <summary>The point turned about the origin by the angle (radians).</summary>
-        public PlanarPoint B(double radians)
+        public PlanarPoint Rotate(double radians)
         {
             PlanarOffset turned = point.Rotate(new PlanarOffset(0, 0), radians);
             return new PlanarPoint(turned.GetX(), turned.GetY());
         }
 
-        public double A() => point.GetX();
+        public double GetX() => point.GetX();
 
-        public double a() => point.GetY();
+        public double GetY() => point.GetY();
     }
 }
