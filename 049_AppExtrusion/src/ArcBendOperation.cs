@@ -1516,10 +1516,10 @@ namespace App.Extrusion
             {
                 this.UpdateFromReferences();
                 var candidate = curve as global::J.ArcCandidate;
-                double startAngle = global::B.AngleConverter.a(((global::C.CircularCurve)candidate).B().a((BasePoint3D)this.i_LCS.Geometry.Origin));
-                double sweepAngle = global::B.AngleConverter.a(((global::C.CircularCurve)candidate).b());
-                var tangent = new Direction(((global::C.CircularCurve)curve).A().b().c());
-                var normal = new Direction(((global::C.CircularCurve)curve).A().C().c());
+                double startAngle = global::B.AngleConverter.a(((global::C.CircularCurve)candidate).GetCircle().a((BasePoint3D)this.i_LCS.Geometry.Origin));
+                double sweepAngle = global::B.AngleConverter.a(((global::C.CircularCurve)candidate).GetSweep());
+                var tangent = new Direction(((global::C.CircularCurve)curve).GetStart().b().c());
+                var normal = new Direction(((global::C.CircularCurve)curve).GetStart().C().c());
 
                 if (curve.c() == global::G.ArcKind.Forward)
                 {
@@ -1536,9 +1536,9 @@ namespace App.Extrusion
                 var fragment = this.GetFragment();
                 if (fragment != null)
                 {
-                    var plane = ((global::C.CircularCurve)curve).a();
+                    var plane = ((global::C.CircularCurve)curve).GetEndPlane();
                     var source = global::G.FragmentHelper.a(fragment);
-                    var solution = global::G.ArcSolver.A((BasePoint3D)((global::C.CircularCurve)curve).A().d(), tangent, normal, plane, source, offset, true);
+                    var solution = global::G.ArcSolver.A((BasePoint3D)((global::C.CircularCurve)curve).GetStart().d(), tangent, normal, plane, source, offset, true);
                     if (solution != null)
                     {
                         if (curve.c() == global::G.ArcKind.Backward)
@@ -1598,8 +1598,8 @@ namespace App.Extrusion
         }
 
         /// <summary>
-        /// With no hint point, both arc kinds are tried and the one with the smaller b() is chosen;
-        /// if b() is equal, forward is chosen. With a hint point, the sign of its angle on the
+        /// With no hint point, both arc kinds are tried and the one with the smaller GetSweep() is chosen;
+        /// if GetSweep() is equal, forward is chosen. With a hint point, the sign of its angle on the
         /// placement circle selects the kind.
         /// </summary>
         public global::f.ArcCurve CreateArcFromPlane(BasePlane plane, global::G.ArcKind kind, double offset, BasePoint3D point = null)
@@ -1615,7 +1615,7 @@ namespace App.Extrusion
                 var backward = this.FindBackwardArc(plane, offset);
                 var forward = this.FindForwardArc(plane, offset);
                 if (backward != null && forward != null)
-                    arc = ((global::C.CircularCurve)backward).b() >= ((global::C.CircularCurve)forward).b() ? forward : backward;
+                    arc = ((global::C.CircularCurve)backward).GetSweep() >= ((global::C.CircularCurve)forward).GetSweep() ? forward : backward;
                 else if (backward != null)
                     arc = backward;
                 else if (forward != null)

@@ -20,10 +20,10 @@ namespace C
         }
 
         /// <summary>The circle.</summary>
-        public CircleCurveHelper B() => circle;
+        public CircleCurveHelper GetCircle() => circle;
 
         /// <summary>The arc's sweep (radians, 0 to 2 pi): the circle's angle of the start hit.</summary>
-        public double b()
+        public double GetSweep()
         {
             double angle = circle.a((BasePoint3D)start.d());
             while (angle < 0)
@@ -32,9 +32,9 @@ namespace C
         }
 
         /// <summary>The start hit.</summary>
-        public CurveHit A() => start;
+        public CurveHit GetStart() => start;
 
         /// <summary>The end plane.</summary>
-        public BasePlane a() => plane;
+        public BasePlane GetEndPlane() => plane;
     }
 }

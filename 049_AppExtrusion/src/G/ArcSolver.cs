@@ -47,7 +47,7 @@ namespace G
             foreach (BasePlane plane in planes)
             {
                 f.ArcCurve arc = provider.CreateArcFromPlane(plane, kind, offset);
-                if (arc != null && (best == null || arc.b() < best.b()))
+                if (arc != null && (best == null || arc.GetSweep() < best.GetSweep()))
                     best = arc;
             }
             return best;
