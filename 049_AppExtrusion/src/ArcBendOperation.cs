@@ -1518,8 +1518,8 @@ namespace App.Extrusion
                 var candidate = curve as global::J.ArcCandidate;
                 double startAngle = global::B.AngleConverter.a(((global::C.CircularCurve)candidate).GetCircle().a((BasePoint3D)this.i_LCS.Geometry.Origin));
                 double sweepAngle = global::B.AngleConverter.a(((global::C.CircularCurve)candidate).GetSweep());
-                var tangent = new Direction(((global::C.CircularCurve)curve).GetStart().b().c());
-                var normal = new Direction(((global::C.CircularCurve)curve).GetStart().C().c());
+                var tangent = new Direction(((global::C.CircularCurve)curve).GetStart().GetTangent().c());
+                var normal = new Direction(((global::C.CircularCurve)curve).GetStart().GetNormal().c());
 
                 if (curve.c() == global::G.ArcKind.Forward)
                 {
@@ -1538,7 +1538,7 @@ namespace App.Extrusion
                 {
                     var plane = ((global::C.CircularCurve)curve).GetEndPlane();
                     var source = global::G.FragmentHelper.a(fragment);
-                    var solution = global::G.ArcSolver.A((BasePoint3D)((global::C.CircularCurve)curve).GetStart().d(), tangent, normal, plane, source, offset, true);
+                    var solution = global::G.ArcSolver.A((BasePoint3D)((global::C.CircularCurve)curve).GetStart().GetPoint(), tangent, normal, plane, source, offset, true);
                     if (solution != null)
                     {
                         if (curve.c() == global::G.ArcKind.Backward)
@@ -1684,9 +1684,9 @@ namespace App.Extrusion
 
             foreach (global::C.CurveHit hit in ((global::C.CircleCurveHelper)circle).A(plane))
             {
-                if (hit.B() != global::C.CurveType.Tangent)
+                if (hit.GetCurveType() != global::C.CurveType.Tangent)
                 {
-                    double angle = ((global::C.CircleCurveHelper)circle).a((BasePoint3D)hit.d());
+                    double angle = ((global::C.CircleCurveHelper)circle).a((BasePoint3D)hit.GetPoint());
                     // Angles are normalised into the range from 0 up to 2π. Hits at angle 0 and
                     // tangent hits are skipped, and the nearest remaining hit along the circle
                     // wins.
@@ -1703,10 +1703,10 @@ namespace App.Extrusion
             if (closestHit != null)
             {
                 global::J.FragmentSource source = new global::j.FragmentBuilder();
-                var axis = ((global::C.CircleCurveHelper)circle).A(closestHit.d());
-                var tangent = ((global::C.CircleCurveHelper)circle).a(closestHit.d());
-                var solution = global::G.ArcSolver.A((BasePoint3D)closestHit.d(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
-                var startHit = new global::C.CurveHit((BasePoint3D)closestHit.d(), (BaseDirection)tangent, circle.c(), axis.Direction);
+                var axis = ((global::C.CircleCurveHelper)circle).A(closestHit.GetPoint());
+                var tangent = ((global::C.CircleCurveHelper)circle).a(closestHit.GetPoint());
+                var solution = global::G.ArcSolver.A((BasePoint3D)closestHit.GetPoint(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
+                var startHit = new global::C.CurveHit((BasePoint3D)closestHit.GetPoint(), (BaseDirection)tangent, circle.c(), axis.Direction);
                 candidate = new global::J.ArcCandidate(solution, global::G.ArcKind.Forward, (global::C.CircleCurveHelper)circle, startHit, plane);
             }
             return candidate;
@@ -1733,9 +1733,9 @@ namespace App.Extrusion
             var reversed = new global::c.CircleCurveWrapper(new CircleCurve(circle.d(), new Point3D(circle.C()), circle.c() * -1d, new Direction(circle.D())));
             foreach (global::C.CurveHit hit in ((global::C.CircleCurveHelper)reversed).A(plane))
             {
-                if (hit.B() != global::C.CurveType.Tangent)
+                if (hit.GetCurveType() != global::C.CurveType.Tangent)
                 {
-                    double angle = ((global::C.CircleCurveHelper)reversed).a((BasePoint3D)hit.d());
+                    double angle = ((global::C.CircleCurveHelper)reversed).a((BasePoint3D)hit.GetPoint());
                     while (angle < 0d)
                         angle += 2d * Math.PI;
                     if (angle > 0d && closestAngle > angle)
@@ -1749,10 +1749,10 @@ namespace App.Extrusion
             if (closestHit != null)
             {
                 global::J.FragmentSource source = new global::j.FragmentBuilder();
-                var axis = ((global::C.CircleCurveHelper)reversed).A(closestHit.d());
-                var tangent = ((global::C.CircleCurveHelper)reversed).a(closestHit.d());
-                var solution = global::G.ArcSolver.A((BasePoint3D)closestHit.d(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
-                var startHit = new global::C.CurveHit((BasePoint3D)closestHit.d(), (BaseDirection)tangent, reversed.c(), axis.Direction);
+                var axis = ((global::C.CircleCurveHelper)reversed).A(closestHit.GetPoint());
+                var tangent = ((global::C.CircleCurveHelper)reversed).a(closestHit.GetPoint());
+                var solution = global::G.ArcSolver.A((BasePoint3D)closestHit.GetPoint(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
+                var startHit = new global::C.CurveHit((BasePoint3D)closestHit.GetPoint(), (BaseDirection)tangent, reversed.c(), axis.Direction);
                 candidate = new global::J.ArcCandidate(solution, global::G.ArcKind.Backward, (global::C.CircleCurveHelper)reversed, startHit, plane);
             }
             return candidate;

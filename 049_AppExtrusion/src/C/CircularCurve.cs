@@ -25,7 +25,7 @@ namespace C
         /// <summary>The arc's sweep (radians, 0 to 2 pi): the circle's angle of the start hit.</summary>
         public double GetSweep()
         {
-            double angle = circle.a((BasePoint3D)start.d());
+            double angle = circle.a((BasePoint3D)start.GetPoint());
             while (angle < 0)
                 angle += 2 * System.Math.PI;
             return angle;

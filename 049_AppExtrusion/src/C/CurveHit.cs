@@ -29,16 +29,16 @@ namespace C
         }
 
         /// <summary>How the curve meets there.</summary>
-        public CurveType B() => type;
+        public CurveType GetCurveType() => type;
 
         /// <summary>The point.</summary>
-        public Point3D d() => new Point3D(point);
+        public Point3D GetPoint() => new Point3D(point);
 
         /// <summary>The curve's tangent at the point.</summary>
-        public DirectedPoint b() => new DirectedPoint(point, tangent);
+        public DirectedPoint GetTangent() => new DirectedPoint(point, tangent);
 
         /// <summary>The curve's normal at the point.</summary>
-        public DirectedPoint C() => new DirectedPoint(point, normal);
+        public DirectedPoint GetNormal() => new DirectedPoint(point, normal);
 
         /// <summary>Where the first helper curve meets the planes the second one lies in (the second's circle plane).</summary>
         public static List<CurveHit> A(CircleCurveHelper curve, CircleCurveHelper other)

@@ -30,7 +30,7 @@ namespace c
             foreach (BasePlane plane in b())
                 foreach (C.CurveHit hit in curve.A(plane))
                 {
-                    double radius = (hit.d() - first.C()).CrossProduct(first.c()).Length;
+                    double radius = (hit.GetPoint() - first.C()).CrossProduct(first.c()).Length;
                     if (radius >= low && radius <= high)
                         hits.Add(hit);
                 }

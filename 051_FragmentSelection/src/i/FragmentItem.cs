@@ -202,7 +202,7 @@ namespace i
         private IEnumerable<BasePoint3D> GetArcCutPoints(C.CircleCurveHelper axis, ModelObject modelObject)
         {
             if (modelObject is Workplane workplane)
-                return workplane.Geometry.Plane == null ? Enumerable.Empty<BasePoint3D>() : axis.A(workplane.Geometry.Plane).Where(hit => hit.B() != C.CurveType.Tangent).Select(hit => (BasePoint3D)hit.d());
+                return workplane.Geometry.Plane == null ? Enumerable.Empty<BasePoint3D>() : axis.A(workplane.Geometry.Plane).Where(hit => hit.GetCurveType() != C.CurveType.Tangent).Select(hit => (BasePoint3D)hit.GetPoint());
             if (modelObject is Node3D node)
                 return new[] { node.Geometry.Point };
             // another rod: where its axis line meets the circle, between that rod's ends (the circle's points on the plane
@@ -213,7 +213,7 @@ namespace i
                 return Enumerable.Empty<BasePoint3D>();
             Direction across = otherRod.Axis.Direction.CrossProduct(axis.c());
             IEnumerable<BasePoint3D> points = across.Length > Tolerance
-                ? axis.A(new Plane(otherRod.Start, across, otherRod.Axis.Direction)).Select(hit => (BasePoint3D)hit.d())
+                ? axis.A(new Plane(otherRod.Start, across, otherRod.Axis.Direction)).Select(hit => (BasePoint3D)hit.GetPoint())
                 : new BasePoint3D[] { axis.GetPlane().LineIntersection(otherRod.Axis) };
             return points.Where(point => point != null && otherRod.Axis.PointProjection(point).Distance(point) <= Tolerance
                 && point.Distance(otherRod.Start) + point.Distance(otherRod.End) <= otherRod.Start.Distance(otherRod.End) + Tolerance).ToList();
