@@ -1518,8 +1518,8 @@ namespace App.Extrusion
                 var candidate = curve as global::J.ArcCandidate;
                 double startAngle = global::B.AngleConverter.a(((global::C.CircularCurve)candidate).GetCircle().a((BasePoint3D)this.i_LCS.Geometry.Origin));
                 double sweepAngle = global::B.AngleConverter.a(((global::C.CircularCurve)candidate).GetSweep());
-                var tangent = new Direction(((global::C.CircularCurve)curve).GetStart().GetTangent().c());
-                var normal = new Direction(((global::C.CircularCurve)curve).GetStart().GetNormal().c());
+                var tangent = new Direction(((global::C.CircularCurve)curve).GetStart().GetTangent().GetDirection());
+                var normal = new Direction(((global::C.CircularCurve)curve).GetStart().GetNormal().GetDirection());
 
                 if (curve.c() == global::G.ArcKind.Forward)
                 {

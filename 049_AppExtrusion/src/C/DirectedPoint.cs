@@ -15,7 +15,7 @@ namespace C
         }
 
         /// <summary>The direction.</summary>
-        public Direction c() => new Direction(direction);
+        public Direction GetDirection() => new Direction(direction);
 
     }
 }
