@@ -1547,34 +1547,34 @@ namespace App.Extrusion
                             var offsetXParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sg, true, false, true);
                             var offsetYParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sh, true, false, true);
                             sweepParameter.A(new Parameter(sweepAngle - startAngle));
-                            offsetXParameter.A(new Parameter(solution.C()));
-                            offsetYParameter.A(new Parameter(-solution.c()));
+                            offsetXParameter.A(new Parameter(solution.GetUpOffset()));
+                            offsetYParameter.A(new Parameter(-solution.GetSideOffset()));
                         }
                         else
                         {
                             var reverseSweepParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.TD, true, false, true);
                             var reverseOffsetXParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sH, true, false, true);
                             var reverseOffsetYParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sI, true, false, true);
-                            double offsetX = -solution.C();
-                            double offsetY = -solution.c();
-                            if (solution.B().P() < 0d && solution.B().j() > 0d)
+                            double offsetX = -solution.GetUpOffset();
+                            double offsetY = -solution.GetSideOffset();
+                            if (solution.GetNormal().P() < 0d && solution.GetNormal().j() > 0d)
                             {
                                 offsetX *= -1d;
                                 offsetY *= -1d;
                             }
-                            else if (solution.B().P() > 0d && (solution.B().j() > 0d || solution.B().j() < 0d))
+                            else if (solution.GetNormal().P() > 0d && (solution.GetNormal().j() > 0d || solution.GetNormal().j() < 0d))
                             {
                                 offsetX *= -1d;
                                 offsetY *= -1d;
                             }
-                            else if (solution.B().P() < 0d && solution.B().j() < 0d)
+                            else if (solution.GetNormal().P() < 0d && solution.GetNormal().j() < 0d)
                             {
                                 offsetY *= -1d;
                                 offsetX *= -1d;
                             }
-                            else if (solution.B().P() == 0d)
+                            else if (solution.GetNormal().P() == 0d)
                             {
-                                if (solution.B().j() == 1d || solution.B().j() == -1d)
+                                if (solution.GetNormal().j() == 1d || solution.GetNormal().j() == -1d)
                                     offsetX *= -1d;
                             }
 

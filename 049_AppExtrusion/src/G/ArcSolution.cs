@@ -18,10 +18,10 @@ namespace G
             this.normal = normal;
         }
 
-        public double C() => up;
+        public double GetUpOffset() => up;
 
-        public double c() => side;
+        public double GetSideOffset() => side;
 
-        public SolutionAxis B() => normal;
+        public SolutionAxis GetNormal() => normal;
     }
 }
