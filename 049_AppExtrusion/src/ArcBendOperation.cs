@@ -1557,24 +1557,24 @@ namespace App.Extrusion
                             var reverseOffsetYParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sI, true, false, true);
                             double offsetX = -solution.GetUpOffset();
                             double offsetY = -solution.GetSideOffset();
-                            if (solution.GetNormal().P() < 0d && solution.GetNormal().j() > 0d)
+                            if (solution.GetNormal().GetUp() < 0d && solution.GetNormal().GetSide() > 0d)
                             {
                                 offsetX *= -1d;
                                 offsetY *= -1d;
                             }
-                            else if (solution.GetNormal().P() > 0d && (solution.GetNormal().j() > 0d || solution.GetNormal().j() < 0d))
+                            else if (solution.GetNormal().GetUp() > 0d && (solution.GetNormal().GetSide() > 0d || solution.GetNormal().GetSide() < 0d))
                             {
                                 offsetX *= -1d;
                                 offsetY *= -1d;
                             }
-                            else if (solution.GetNormal().P() < 0d && solution.GetNormal().j() < 0d)
+                            else if (solution.GetNormal().GetUp() < 0d && solution.GetNormal().GetSide() < 0d)
                             {
                                 offsetY *= -1d;
                                 offsetX *= -1d;
                             }
-                            else if (solution.GetNormal().P() == 0d)
+                            else if (solution.GetNormal().GetUp() == 0d)
                             {
-                                if (solution.GetNormal().j() == 1d || solution.GetNormal().j() == -1d)
+                                if (solution.GetNormal().GetSide() == 1d || solution.GetNormal().GetSide() == -1d)
                                     offsetX *= -1d;
                             }
 

@@ -13,9 +13,9 @@ namespace G
         }
 
         /// <summary>The part along the section's up direction.</summary>
-        public double P() => up;
+        public double GetUp() => up;
 
         /// <summary>The part along the section's side direction.</summary>
-        public double j() => side;
+        public double GetSide() => side;
     }
 }
