@@ -338,7 +338,7 @@ namespace App.Extrusion
                         var segments = new List<TFlex.Model.Model3D.Geometry.WireFromCurvesGenerator.Segment>();
                         foreach (C.CurveSegment curveSegment in chain.A())
                         {
-                            var segment = new TFlex.Model.Model3D.Geometry.WireFromCurvesGenerator.Segment(curveSegment.A(), curveSegment.a(), _LNR);
+                            var segment = new TFlex.Model.Model3D.Geometry.WireFromCurvesGenerator.Segment(curveSegment.GetCurve(), curveSegment.GetInterval(), _LNR);
                             segments.Add(segment);
                             _LNR++;
                         }

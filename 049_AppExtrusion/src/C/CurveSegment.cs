@@ -4,7 +4,7 @@ namespace C
 {
     /// <summary>
     /// A curve over a range of its parameter (049's ProfileExtrusionOperation
-    /// makes a wire generator's segment of A() and a()).
+    /// makes a wire generator's segment of GetCurve() and GetInterval()).
     /// </summary>
     public class CurveSegment
     {
@@ -24,9 +24,9 @@ namespace C
         }
 
         /// <summary>The curve.</summary>
-        public BaseCurve A() => curve;
+        public BaseCurve GetCurve() => curve;
 
         /// <summary>The range of the curve's parameter the segment covers.</summary>
-        public BaseInterval a() => interval;
+        public BaseInterval GetInterval() => interval;
     }
 }
