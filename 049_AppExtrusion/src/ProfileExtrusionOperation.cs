@@ -336,7 +336,7 @@ namespace App.Extrusion
                     foreach (C.CurveChain chain in chains)
                     {
                         var segments = new List<TFlex.Model.Model3D.Geometry.WireFromCurvesGenerator.Segment>();
-                        foreach (C.CurveSegment curveSegment in chain.A())
+                        foreach (C.CurveSegment curveSegment in chain.GetSegments())
                         {
                             var segment = new TFlex.Model.Model3D.Geometry.WireFromCurvesGenerator.Segment(curveSegment.GetCurve(), curveSegment.GetInterval(), _LNR);
                             segments.Add(segment);

@@ -16,6 +16,6 @@ namespace C
         }
 
         /// <summary>The segments in order along the chain.</summary>
-        public IEnumerable<CurveSegment> A() => segments;
+        public IEnumerable<CurveSegment> GetSegments() => segments;
     }
 }
