@@ -180,7 +180,7 @@ namespace App.Extrusion
                 sourceProfile = value;
                 // The surface data is derived again on each assignment, so it always matches the
                 // current source profile.
-                profileSurface = sourceProfile.F();
+                profileSurface = sourceProfile.GetSurfaceData();
             }
         }
 
@@ -327,7 +327,7 @@ namespace App.Extrusion
 
             if (SourceProfile != null)
             {
-                C.CurveChain[] chains = SourceProfile.d();
+                C.CurveChain[] chains = SourceProfile.GetCurveChains();
                 var wireGeneratorList = new List<TFlex.Model.Model3D.Geometry.WireFromCurvesGenerator>();
                 try
                 {
@@ -863,13 +863,13 @@ namespace App.Extrusion
                     // The profile is only replaced when its key differs, which avoids rebuilding
                     // the surface data on each refresh; an operation the host made anew (on a document
                     // load) has none yet and takes it from the reference.
-                    if (profile != null && (SourceProfile == null || profile.A() != SourceProfile.A()))
+                    if (profile != null && (SourceProfile == null || profile.GetKey() != SourceProfile.GetKey()))
                         SourceProfile = profile;
                 }
 
                 string profileName = Strings.StringTable.Text1();
-                if (!string.IsNullOrEmpty(SourceProfile.e()))
-                    profileName = SourceProfile.e();
+                if (!string.IsNullOrEmpty(SourceProfile.GetName()))
+                    profileName = SourceProfile.GetName();
                 // The display name holds the profile name and the total length Thickness +
                 // UpperOffset + LowerOffset.
                 OperationName = profileName + Strings.StringTable.Text3() + (Thickness + UpperOffset + LowerOffset).ToString(Strings.StringTable.Text4());

@@ -7,8 +7,8 @@ namespace D
 {
     /// <summary>
     /// A 3D profile as the source of an extrusion: its key, its name, its contours as chains of curve segments and its
-    /// surface (049's ProfileExtrusionOperation builds its wires from d(), compares
-    /// A() to know whether the profile changed, names itself after e() and keeps F(); G.FragmentHelper.A makes it).
+    /// surface (049's ProfileExtrusionOperation builds its wires from GetCurveChains(), compares
+    /// GetKey() to know whether the profile changed, names itself after GetName() and keeps GetSurfaceData(); G.FragmentHelper.A makes it).
     /// </summary>
     public class ConstraintSource
     {
@@ -20,16 +20,16 @@ namespace D
         }
 
         /// <summary>The profile's key: the profile itself.</summary>
-        public object A() => profile;
+        public object GetKey() => profile;
 
         /// <summary>The profile's name.</summary>
-        public string e() => profile?.Name;
+        public string GetName() => profile?.Name;
 
         /// <summary>
         /// The profile's contours: one chain a contour edge, each a line segment between neighbouring points of the edge;
         /// none while the profile has no geometry.
         /// </summary>
-        public C.CurveChain[] d()
+        public C.CurveChain[] GetCurveChains()
         {
             var chains = new List<C.CurveChain>();
             if (profile?.Geometry?.WireContour is ModelBodies bodies)
@@ -94,6 +94,6 @@ namespace D
         }
 
         /// <summary>The profile's surface.</summary>
-        public c.ProfileSurfaceData F() => new c.ProfileSurfaceData(profile?.Geometry?.Surface);
+        public c.ProfileSurfaceData GetSurfaceData() => new c.ProfileSurfaceData(profile?.Geometry?.Surface);
     }
 }

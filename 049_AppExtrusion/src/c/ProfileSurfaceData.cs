@@ -2,7 +2,7 @@ namespace c
 {
     /// <summary>
     /// The surface a profile lies on (049's ProfileExtrusionOperation keeps it
-    /// with its source profile, D.ConstraintSource.F makes it).
+    /// with its source profile, D.ConstraintSource.GetSurfaceData makes it).
     /// </summary>
     public class ProfileSurfaceData
     {
