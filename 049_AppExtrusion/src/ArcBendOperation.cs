@@ -994,8 +994,8 @@ namespace App.Extrusion
                     try
                     {
                         var constraintSource = GetConstraintSource();
-                        constraintSource.B(global::a.ProfileOptions.G());
-                        var rect = constraintSource.A(-this.i_Offset, global::a.ProfileOptions.G());
+                        constraintSource.SetOptions(global::a.ProfileOptions.G());
+                        var rect = constraintSource.GetBounds(-this.i_Offset, global::a.ProfileOptions.G());
                         this.i_ProfileHeight = rect.Height;
                         this.i_ProfileWidth = rect.Width;
                         this.i_CachedOffset = this.i_Offset;
@@ -1797,7 +1797,7 @@ namespace App.Extrusion
                 var options = global::a.ProfileOptions.G();
                 options.A(includeHidden);
                 options.A(0.01);
-                foreach (Point3D point in constraintSource.a(options))
+                foreach (Point3D point in constraintSource.GetPoints(options))
                     points.Add(((global::C.CircleCurveHelper)circle).A((BasePoint3D)point, false));
             }
             return points.ToArray();

@@ -55,10 +55,10 @@ namespace D
         private global::a.ProfileOptions options = global::a.ProfileOptions.G();
 
         /// <summary>Takes the options the section's points are taken with.</summary>
-        public void B(global::a.ProfileOptions value) => options = value ?? global::a.ProfileOptions.G();
+        public void SetOptions(global::a.ProfileOptions value) => options = value ?? global::a.ProfileOptions.G();
 
         /// <summary>The points of the profile's contours.</summary>
-        public IEnumerable<Point3D> a(global::a.ProfileOptions value)
+        public IEnumerable<Point3D> GetPoints(global::a.ProfileOptions value)
         {
             var points = new List<Point3D>();
             if (profile?.Geometry?.WireContour is ModelBodies bodies)
@@ -72,11 +72,11 @@ namespace D
         /// The box of the section (the contours' points in the profile's plane, its X axis across) turned by the angle
         /// (degrees); an empty box when the profile has no points.
         /// </summary>
-        public TFlex.Drawing.Rectangle A(double angle, a.ProfileOptions value)
+        public TFlex.Drawing.Rectangle GetBounds(double angle, a.ProfileOptions value)
         {
             BasePlane plane = (profile?.Geometry?.Surface as BasePlaneSurface)?.Plane;
             var offsets = new List<B.PlanarOffset>();
-            foreach (Point3D point in a(value ?? options))
+            foreach (Point3D point in GetPoints(value ?? options))
             {
                 if (plane == null)
                 {
