@@ -306,7 +306,7 @@ namespace AnchorPlate
 			{
 				// The cast assumes every NumericField's H() is a ParameterBinding. Any other
 				// sender sets the hint to null.
-				text = ((ParameterBinding)field.H()).A();
+				text = ((ParameterBinding)field.H()).GetHint();
 			}
 			CAw.a(text);
 			OnHintChanged(CAw.a());
@@ -566,7 +566,7 @@ namespace AnchorPlate
 			NumericField field = sender as NumericField;
 			if (field != null)
 			{
-				int index = ((ParameterBinding)field.H()).a();
+				int index = ((ParameterBinding)field.H()).GetIndex();
 				// The new value comes from the binding in CBL, not from the event args.
 				double num = CBL[field].b().Value;
 				// Differences of 1E-05 or less count as equal. For example, 10.000004 against 10
@@ -591,7 +591,7 @@ namespace AnchorPlate
 			NumericField field = sender as NumericField;
 			if (field != null)
 			{
-				int index = ((ParameterBinding)field.H()).a();
+				int index = ((ParameterBinding)field.H()).GetIndex();
 				double num = CBL[field].b().Value;
 				if (Math.Abs(parameters.c()[index].Value - num) > 1E-05)
 				{

@@ -2,7 +2,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// What the hole-pattern panel binds to one of its inputs (NumericField.Binding): the hint shown while the input has
-    /// the focus (A) and, for the inputs of a list of distances, the index in the list (a).
+    /// the focus (GetHint) and, for the inputs of a list of distances, the index in the list (GetIndex).
     /// </summary>
     public class ParameterBinding
     {
@@ -15,8 +15,8 @@ namespace AnchorPlate
             this.index = index;
         }
 
-        public string A() => hint;
+        public string GetHint() => hint;
 
-        public int a() => index;
+        public int GetIndex() => index;
     }
 }
