@@ -308,26 +308,26 @@ namespace AnchorPlate
 				// sender sets the hint to null.
 				text = ((ParameterBinding)field.H()).GetHint();
 			}
-			CAw.a(text);
-			OnHintChanged(CAw.a());
+			CAw.SetHint(text);
+			OnHintChanged(CAw.GetHint());
 		}
 
 		private void OnFieldLeft(object sender, EventArgs e)
 		{
-			CAw.a(StringPool.LazyText7());
-			OnHintChanged(CAw.a());
+			CAw.SetHint(StringPool.LazyText7());
+			OnHintChanged(CAw.GetHint());
 		}
 
 		private void OnSecondKindRequested(object sender, EventArgs e)
 		{
-			CAw.A(ParameterKind.Ym);
-			OnKindTextChanged(CAw.A());
+			CAw.SetKind(ParameterKind.Ym);
+			OnKindTextChanged(CAw.GetKind());
 		}
 
 		private void OnFirstKindRequested(object sender, EventArgs e)
 		{
-			CAw.A(ParameterKind.YN);
-			OnKindTextChanged(CAw.A());
+			CAw.SetKind(ParameterKind.YN);
+			OnKindTextChanged(CAw.GetKind());
 		}
 
 		/// <summary>

@@ -1,20 +1,20 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// What the hole panel shows about the input in use: the hint of the input that has the focus (a) and the kind of
-    /// value it asks for (A).
+    /// What the hole panel shows about the input in use: the hint of the input that has the focus (GetHint) and the kind of
+    /// value it asks for (GetKind).
     /// </summary>
     public class SelectionState
     {
         private string hint;
         private string kind;
 
-        public string a() => hint;
+        public string GetHint() => hint;
 
-        public void a(string value) => hint = value;
+        public void SetHint(string value) => hint = value;
 
-        public string A() => kind;
+        public string GetKind() => kind;
 
-        public void A(string value) => kind = value;
+        public void SetKind(string value) => kind = value;
     }
 }
