@@ -209,7 +209,7 @@ namespace AnchorPlate
             // The grid has three rows, but only rows 0 and 1 are filled: the help panel above the
             // tabs.
             GridControl grid = new GridControl(StringPool.LazyText148(), 3, 1);
-            grid.SetControl(0, 0, _damper.A());
+            grid.SetControl(0, 0, _damper.GetControl());
             grid.SetControl(1, 0, TabControl);
 
             ControlsWindowForm mainForm = new ControlsWindowForm(StringPool.LazyText149());
@@ -461,7 +461,7 @@ namespace AnchorPlate
             // The panel starts on the page key's initial value, the parameters tab, with no
             // values. RefreshHostContent fills it in later.
             _damper = new HostPanel(ParameterKind.a(), _activePageKey, Array.Empty<HostValue>());
-            _damper.A(new System.Windows.RoutedEventHandler(OnHostPanelRequested));
+            _damper.AddHelpRequestedHandler(new System.Windows.RoutedEventHandler(OnHostPanelRequested));
         }
 
         public void RefreshHostContent()
@@ -481,7 +481,7 @@ namespace AnchorPlate
 
             // The content is keyed by _activePageKey, so the help shown follows the tab selected
             // last.
-            _damper.A(new HostContent(_activePageKey, values.ToArray()));
+            _damper.SetContent(new HostContent(_activePageKey, values.ToArray()));
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The anchor-plate form's help panel above its tabs: it shows the help page of the tab in use with the plate's values
-    /// (A(content)); its control is placed by the form (A()); the handler given (A(handler)) is told when the user asks
+    /// (SetContent); its control is placed by the form (GetControl); the handler given (AddHelpRequestedHandler) is told when the user asks
     /// for the full help. The panel shows the page's key and the values.
     /// </summary>
     public class HostPanel : IDisposable
@@ -18,16 +18,16 @@ namespace AnchorPlate
         public HostPanel(string name, string pageKey, HostValue[] values)
         {
             control = new StaticTextControl(name);
-            A(new HostContent(pageKey, values));
+            SetContent(new HostContent(pageKey, values));
         }
 
         public HostContent Content { get; private set; }
 
-        public BaseControl A() => control;
+        public BaseControl GetControl() => control;
 
-        public void A(RoutedEventHandler handler) => requested += handler;
+        public void AddHelpRequestedHandler(RoutedEventHandler handler) => requested += handler;
 
-        public void A(HostContent content)
+        public void SetContent(HostContent content)
         {
             Content = content;
             control.Text = content.PageKey + string.Concat(content.Values.Select(value => " " + value.Name + "=" + value.Value));
