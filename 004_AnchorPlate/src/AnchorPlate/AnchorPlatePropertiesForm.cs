@@ -201,7 +201,7 @@ namespace AnchorPlate
 
             ControlsWindowForm headerForm = new ControlsWindowForm(StringPool.LazyText147());
             headerForm.Caption = FormCaptions.G();
-            headerForm.Controls.Add(((HeaderView<ModelObject[]>)HeaderControl).a());
+            headerForm.Controls.Add(((HeaderView<ModelObject[]>)HeaderControl).GetControl());
             AppendBaseForm(headerForm);
 
             CreateTabs();
@@ -246,7 +246,7 @@ namespace AnchorPlate
         private void SubscribeEvents()
         {
             TabControl.SelectedTabChanged += OnSelectedTabChanged;
-            ((HeaderView<ModelObject[]>)HeaderControl).A(new EventHandler<HeaderEventArgs>(OnHeaderChanged));
+            ((HeaderView<ModelObject[]>)HeaderControl).AddChangedHandler(new EventHandler<HeaderEventArgs>(OnHeaderChanged));
             ParameterPanel.PropertyChanged += OnParameterPanelPropertyChanged;
             ConstraintsPanel.PropertyChanged += OnConstraintsPanelPropertyChanged;
             OptionsPanel.PropertyChanged += OnOptionsPanelPropertyChanged;
@@ -290,7 +290,7 @@ namespace AnchorPlate
 
         public void AddModelObject(ModelObject modelObject)
         {
-            ((HeaderView<ModelObject[]>)HeaderControl).A(modelObject);
+            ((HeaderView<ModelObject[]>)HeaderControl).AddObject(modelObject);
         }
 
         private void OnHeaderStateChanged(object sender, HeaderEventArgs e)

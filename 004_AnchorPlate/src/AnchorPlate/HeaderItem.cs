@@ -10,7 +10,7 @@ namespace AnchorPlate
     {
         public HeaderItem(string caption, object icon, bool visible, double width) : base(caption)
         {
-            a().IsVisible = visible;
+            GetControl().IsVisible = visible;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace AnchorPlate
     /// <summary>
     /// The head of the anchor-plate form: the list of the objects the command placed its plates on (a host object
     /// list), which tells its listeners when the user changes it: its control
-    /// (a), adding an object (A(object)), the handler of a change (A(handler)); T is what the list holds.
+    /// (GetControl), adding an object (AddObject), the handler of a change (AddChangedHandler); T is what the list holds.
     /// </summary>
     public class HeaderView<T>
     {
@@ -21,12 +21,12 @@ namespace AnchorPlate
             control.StateUpdated += (sender, e) => changed?.Invoke(this, new HeaderEventArgs(Objects()));
         }
 
-        public ObjectSelectControl a() => control;
+        public ObjectSelectControl GetControl() => control;
 
-        public void A(EventHandler<HeaderEventArgs> handler) => changed += handler;
+        public void AddChangedHandler(EventHandler<HeaderEventArgs> handler) => changed += handler;
 
         /// <summary>Adds an object to the list once.</summary>
-        public void A(ModelObject modelObject)
+        public void AddObject(ModelObject modelObject)
         {
             if (modelObject != null && !control.Objects.Contains(modelObject))
                 control.Objects.Add(modelObject);
