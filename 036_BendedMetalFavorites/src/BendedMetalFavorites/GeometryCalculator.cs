@@ -15,7 +15,7 @@ namespace BendedMetalFavorites
     /// </summary>
     public static class GeometryCalculator
     {
-        public static double A(Document document, double height, InsertTypeKind insertType, InsertMethod method, double width, Parameter rotation, ModelPoint3D start, ModelPoint3D end)
+        public static double CalculateRadius(Document document, double height, InsertTypeKind insertType, InsertMethod method, double width, Parameter rotation, ModelPoint3D start, ModelPoint3D end)
         {
             if (method == InsertMethod.OnePoint || start == null || end == null)
                 return 0d;

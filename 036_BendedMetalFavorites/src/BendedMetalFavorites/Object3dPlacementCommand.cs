@@ -160,7 +160,7 @@ namespace BendedMetalFavorites
         /// </summary>
         private double CalculateRadius(TFlex.Model.Parameter parameter, ModelPoint3D startPoint, ModelPoint3D endPoint)
         {
-            double num = GeometryCalculator.A(base.d(), this.favoriteLoader.CurrentState.t(), this.favoriteLoader.InsertType, this.favoriteLoader.RadiusMode, this.favoriteLoader.CurrentState.W(), parameter, startPoint, endPoint);
+            double num = GeometryCalculator.CalculateRadius(base.d(), this.favoriteLoader.CurrentState.t(), this.favoriteLoader.InsertType, this.favoriteLoader.RadiusMode, this.favoriteLoader.CurrentState.W(), parameter, startPoint, endPoint);
             this.editor.A(num);
             return num;
         }
