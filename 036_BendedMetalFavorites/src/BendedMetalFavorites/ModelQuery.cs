@@ -17,7 +17,7 @@ namespace BendedMetalFavorites
             this.model = model;
         }
 
-        public ProfileSize A(BendModel bendModel)
+        public ProfileSize GetProfileSize(BendModel bendModel)
         {
             var dimensions = (bendModel ?? model)?.Profile?.Dimensions;
             return dimensions == null ? new ProfileSize(0d, 0d) : new ProfileSize(dimensions.Height, dimensions.Width);

@@ -679,7 +679,7 @@ namespace BendedMetalFavorites
                 this.Placement.RefreshLcsBindings();
                 // The state is refreshed from the query before the radius is computed and passed
                 // to the handle.
-                this.favoriteLoader.CurrentState.A(this.modelQuery.A(this.favoriteLoader.CurrentModel));
+                this.favoriteLoader.CurrentState.A(this.modelQuery.GetProfileSize(this.favoriteLoader.CurrentModel));
                 this.CalculateRadius(this.editor.GetParameter(), this.editor.GetStartPoint(), this.editor.GetEndPoint());
                 this.Placement.SetProfile(this.favoriteLoader.CurrentState);
                 BaseDirection direction = this.editor.GetBaseDirection();
@@ -859,7 +859,7 @@ namespace BendedMetalFavorites
         {
             this.CreateEditor();
             this.modelQuery = BZe.A<ModelQuery>(StringTable.Resource12(), new cp[] { new Bootstrap.TypedConstructorArgument<BendModel>(this.favoriteLoader.CurrentModel) });
-            this.favoriteLoader.CurrentState.A(this.modelQuery.A(this.favoriteLoader.CurrentModel));
+            this.favoriteLoader.CurrentState.A(this.modelQuery.GetProfileSize(this.favoriteLoader.CurrentModel));
             this.editor.Reload();
             this.UpdateAutomenu();
             this.CalculateRadius(this.editor.GetParameter(), this.editor.GetStartPoint(), this.editor.GetEndPoint());
