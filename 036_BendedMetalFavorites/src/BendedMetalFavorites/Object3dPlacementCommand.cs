@@ -160,7 +160,7 @@ namespace BendedMetalFavorites
         /// </summary>
         private double CalculateRadius(TFlex.Model.Parameter parameter, ModelPoint3D startPoint, ModelPoint3D endPoint)
         {
-            double num = GeometryCalculator.CalculateRadius(base.d(), this.favoriteLoader.CurrentState.t(), this.favoriteLoader.InsertType, this.favoriteLoader.RadiusMode, this.favoriteLoader.CurrentState.W(), parameter, startPoint, endPoint);
+            double num = GeometryCalculator.CalculateRadius(base.d(), this.favoriteLoader.CurrentState.GetHeight(), this.favoriteLoader.InsertType, this.favoriteLoader.RadiusMode, this.favoriteLoader.CurrentState.GetWidth(), parameter, startPoint, endPoint);
             this.editor.A(num);
             return num;
         }
@@ -679,7 +679,7 @@ namespace BendedMetalFavorites
                 this.Placement.RefreshLcsBindings();
                 // The state is refreshed from the query before the radius is computed and passed
                 // to the handle.
-                this.favoriteLoader.CurrentState.A(this.modelQuery.GetProfileSize(this.favoriteLoader.CurrentModel));
+                this.favoriteLoader.CurrentState.SetSize(this.modelQuery.GetProfileSize(this.favoriteLoader.CurrentModel));
                 this.CalculateRadius(this.editor.GetParameter(), this.editor.GetStartPoint(), this.editor.GetEndPoint());
                 this.Placement.SetProfile(this.favoriteLoader.CurrentState);
                 BaseDirection direction = this.editor.GetBaseDirection();
@@ -859,7 +859,7 @@ namespace BendedMetalFavorites
         {
             this.CreateEditor();
             this.modelQuery = BZe.A<ModelQuery>(StringTable.Resource12(), new cp[] { new Bootstrap.TypedConstructorArgument<BendModel>(this.favoriteLoader.CurrentModel) });
-            this.favoriteLoader.CurrentState.A(this.modelQuery.GetProfileSize(this.favoriteLoader.CurrentModel));
+            this.favoriteLoader.CurrentState.SetSize(this.modelQuery.GetProfileSize(this.favoriteLoader.CurrentModel));
             this.editor.Reload();
             this.UpdateAutomenu();
             this.CalculateRadius(this.editor.GetParameter(), this.editor.GetStartPoint(), this.editor.GetEndPoint());

@@ -6,7 +6,7 @@ namespace j
     /// <summary>
     /// A snapshot of a bend's beam: the profile's GUID, the material and the fix
     /// point, as the favourite keeps them; and the section's size in the bend's plane as the placement command's profile
-    /// query measured it (t() the height, W() the width), from which the radius of the inner or outer fibre is reckoned.
+    /// query measured it (GetHeight() the height, GetWidth() the width), from which the radius of the inner or outer fibre is reckoned.
     /// </summary>
     public class BendState
     {
@@ -57,16 +57,16 @@ namespace j
         }
 
         /// <summary>Takes the section's size the profile query measured.</summary>
-        public void A(BendedMetalFavorites.ProfileSize size)
+        public void SetSize(BendedMetalFavorites.ProfileSize size)
         {
             height = size?.Height ?? 0d;
             width = size?.Width ?? 0d;
         }
 
         /// <summary>The section's height.</summary>
-        public double t() => height;
+        public double GetHeight() => height;
 
         /// <summary>The section's width.</summary>
-        public double W() => width;
+        public double GetWidth() => width;
     }
 }
