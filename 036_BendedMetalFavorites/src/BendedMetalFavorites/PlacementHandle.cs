@@ -87,7 +87,7 @@ namespace BendedMetalFavorites
             if (state.GetProfile() == null)
                 return;
             LcsBuilder builder = arc.GetLcsBuilder()?.S() ?? LcsBuilder.U().S();
-            builder.SetProfile(state.GetProfile(), state.K());
+            builder.SetProfile(state.GetProfile(), state.GetMaterial());
             builder.A(global::D.RectCorner.Center);
             arc.SetLcsBuilder(builder);
             MakeFragment();

@@ -42,10 +42,10 @@ namespace j
         public FixPointKind GetFixPoint() => fixPoint;
 
         /// <summary>The profile's GUID.</summary>
-        public Guid A() => profileGuid;
+        public Guid GetProfileGuid() => profileGuid;
 
         /// <summary>The material.</summary>
-        public string K() => material;
+        public string GetMaterial() => material;
 
         /// <summary>The profile (null when none is chosen).</summary>
         public Status.SteelSection GetProfile() => profile;

@@ -41,8 +41,8 @@ namespace WELBETOR.RalreRio.Plugins.Beams.Bended.Controls.Favorites
             ((TFlex.Model.Parameter)OpenAngle).Value = variables.OpenAngle.Value;
             ((TFlex.Model.Parameter)Radius).Value = variables.RadiusLimit.Value;
             ((TFlex.Model.Parameter)ProfileRotation).Value = variables.ProfileRotation.Value;
-            BeamProfileGuid = variables.CurrentState.A();
-            Material = variables.CurrentState.K();
+            BeamProfileGuid = variables.CurrentState.GetProfileGuid();
+            Material = variables.CurrentState.GetMaterial();
         }
     }
 }
