@@ -8,7 +8,7 @@ namespace e
     /// </summary>
     public static class ConnectionFactory
     {
-        public static F.ConnectionObject B(FragmentConnector first, FragmentConnector second)
+        public static F.ConnectionObject CreateConnection(FragmentConnector first, FragmentConnector second)
         {
             if (first?.Fragment == null || second?.Fragment == null)
                 return null;

@@ -711,7 +711,7 @@ namespace Stairs.Favorites
                     TFlex.Model.Model3D.Geometry.Point3D endPoint = new TFlex.Model.Model3D.Geometry.Point3D(segments[i + 1].Item2.Geometry.Point);
                     e.SegmentHelper first = global::e.SegmentHelper.A(segments[i].Item1, startPoint);
                     e.SegmentHelper second = global::e.SegmentHelper.A(segments[i + 1].Item1, endPoint);
-                    F.ConnectionObject connection = global::e.ConnectionFactory.B(first.c(), second.c());
+                    F.ConnectionObject connection = global::e.ConnectionFactory.CreateConnection(first.c(), second.c());
                     if (connection != null)
                     {
                         connection.a(true);
