@@ -6,8 +6,8 @@ namespace e
 {
     /// <summary>
     /// One end of a stringer segment to be joined to the next segment (for FragmentBuilder's
-    /// ConnectSegments): A(fragment, point) takes the segment's end at the point; c() is that end as a connector; the
-    /// static A(first, second, connection, ...) joins the two ends through GeometryConnector.
+    /// ConnectSegments): AtPoint(fragment, point) takes the segment's end at the point; GetConnector() is that end as a connector; the
+    /// static Connect(first, second, connection, ...) joins the two ends through GeometryConnector.
     /// </summary>
     public class SegmentHelper
     {
@@ -19,11 +19,11 @@ namespace e
             end.Build();
         }
 
-        public static SegmentHelper A(Fragment3D fragment, BasePoint3D point) => new SegmentHelper(fragment, point);
+        public static SegmentHelper AtPoint(Fragment3D fragment, BasePoint3D point) => new SegmentHelper(fragment, point);
 
-        public FragmentConnector c() => end;
+        public FragmentConnector GetConnector() => end;
 
-        public static bool A(SegmentHelper first, SegmentHelper second, F.ConnectionObject connection, bool apply, object firstOptions,
+        public static bool Connect(SegmentHelper first, SegmentHelper second, F.ConnectionObject connection, bool apply, object firstOptions,
             bool reversed, object secondOptions, bool regenerate, double gap)
         {
             if (first == null || second == null || connection == null || !apply)

@@ -709,13 +709,13 @@ namespace Stairs.Favorites
                 {
                     TFlex.Model.Model3D.Geometry.Point3D startPoint = new TFlex.Model.Model3D.Geometry.Point3D(segments[i].Item3.Geometry.Point);
                     TFlex.Model.Model3D.Geometry.Point3D endPoint = new TFlex.Model.Model3D.Geometry.Point3D(segments[i + 1].Item2.Geometry.Point);
-                    e.SegmentHelper first = global::e.SegmentHelper.A(segments[i].Item1, startPoint);
-                    e.SegmentHelper second = global::e.SegmentHelper.A(segments[i + 1].Item1, endPoint);
-                    F.ConnectionObject connection = global::e.ConnectionFactory.CreateConnection(first.c(), second.c());
+                    e.SegmentHelper first = global::e.SegmentHelper.AtPoint(segments[i].Item1, startPoint);
+                    e.SegmentHelper second = global::e.SegmentHelper.AtPoint(segments[i + 1].Item1, endPoint);
+                    F.ConnectionObject connection = global::e.ConnectionFactory.CreateConnection(first.GetConnector(), second.GetConnector());
                     if (connection != null)
                     {
                         connection.a(true);
-                        global::e.SegmentHelper.A(first, second, connection, true, null, false, null, true, 0);
+                        global::e.SegmentHelper.Connect(first, second, connection, true, null, false, null, true, 0);
                         segments[i].Item1.Regenerate(true);
                         segments[i + 1].Item1.Regenerate(true);
                     }
