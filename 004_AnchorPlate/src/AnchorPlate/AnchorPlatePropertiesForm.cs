@@ -926,9 +926,9 @@ namespace AnchorPlate
                 // and callers then store it as it is.
                 PrimaryModeKind holeParametersType = (PrimaryModeKind)(-1);
 
-                if (AnchorPanel.G().A().A() is not null)
+                if (AnchorPanel.GetLayoutCombo().A().A() is not null)
                 {
-                    holeParametersType = (PrimaryModeKind)(int)AnchorPanel.G().A().A().Value;
+                    holeParametersType = (PrimaryModeKind)(int)AnchorPanel.GetLayoutCombo().A().A().Value;
                     OptionsPanel.SetSecondInputActive(true);
                 }
 
@@ -947,10 +947,10 @@ namespace AnchorPlate
                 // the panel is left in the forced state after a programmatic load.
                 bool lastHoleVisibility = AnchorPanel.W();
                 AnchorPanel.b(true);
-                int selectedIndex = AnchorPanel.G().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
-                AnchorPanel.G().A().SelectedIndex = selectedIndex;
-                CustomComboBoxItemContract selectedItem = AnchorPanel.G().A().Items.ElementAtOrDefault(selectedIndex);
-                AnchorPanel.G().A().a(selectedItem);
+                int selectedIndex = AnchorPanel.GetLayoutCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
+                AnchorPanel.GetLayoutCombo().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = AnchorPanel.GetLayoutCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                AnchorPanel.GetLayoutCombo().A().a(selectedItem);
 
                 ((ComboBinder)AnchorPanel).A(value);
                 ((ComboBinder)AnchorPanel).a(value);
@@ -971,9 +971,9 @@ namespace AnchorPlate
             {
                 SecondaryModeKind holeShapesType = (SecondaryModeKind)(-1);
 
-                if (AnchorPanel.I().A().A() is not null)
+                if (AnchorPanel.GetInsertCombo().A().A() is not null)
                 {
-                    holeShapesType = (SecondaryModeKind)(int)AnchorPanel.I().A().A().Value;
+                    holeShapesType = (SecondaryModeKind)(int)AnchorPanel.GetInsertCombo().A().A().Value;
                 }
 
                 return holeShapesType;
@@ -982,10 +982,10 @@ namespace AnchorPlate
             {
                 bool lastHoleVisibility = AnchorPanel.W();
                 AnchorPanel.b(true);
-                int selectedIndex = AnchorPanel.I().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
-                AnchorPanel.I().A().SelectedIndex = selectedIndex;
-                CustomComboBoxItemContract selectedItem = AnchorPanel.I().A().Items.ElementAtOrDefault(selectedIndex);
-                AnchorPanel.I().A().a(selectedItem);
+                int selectedIndex = AnchorPanel.GetInsertCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
+                AnchorPanel.GetInsertCombo().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = AnchorPanel.GetInsertCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                AnchorPanel.GetInsertCombo().A().a(selectedItem);
                 AnchorPanel.b(lastHoleVisibility);
             }
         }
@@ -1081,12 +1081,12 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.J().A().A() is null)
+                if (AnchorPanel.GetCategoryCombo().A().A() is null)
                     return (CategoryKindValue)(-1);
 
                 // Rotated and Straight both map to Rotatable. The two are told apart only through
                 // AngleParameter, so a round trip through the plate data needs both values.
-                switch ((OrientationValue)(int)AnchorPanel.J().A().A().Value)
+                switch ((OrientationValue)(int)AnchorPanel.GetCategoryCombo().A().A().Value)
                 {
                     case OrientationValue.Standard: return CategoryKindValue.Standard;
                     case OrientationValue.Rotated: return CategoryKindValue.Rotatable;
@@ -1116,11 +1116,11 @@ namespace AnchorPlate
 
                 // When no item matches, selectedIndex is -1. ElementAtOrDefault then yields null,
                 // so the combo ends up with no selection instead of throwing.
-                int selectedIndex = AnchorPanel.J().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
+                int selectedIndex = AnchorPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
 
-                AnchorPanel.J().A().SelectedIndex = selectedIndex;
-                CustomComboBoxItemContract selectedItem = AnchorPanel.J().A().Items.ElementAtOrDefault(selectedIndex);
-                AnchorPanel.J().A().a(selectedItem);
+                AnchorPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = AnchorPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                AnchorPanel.GetCategoryCombo().A().a(selectedItem);
 
                 AnchorPanel.b(lastHoleVisibility);
             }
@@ -1130,10 +1130,10 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.j().A().A() is null)
+                if (AnchorPanel.GetSecondCategoryCombo().A().A() is null)
                     return (CategoryKindValue)(-1);
 
-                switch ((OrientationValue)(int)AnchorPanel.j().A().A().Value)
+                switch ((OrientationValue)(int)AnchorPanel.GetSecondCategoryCombo().A().A().Value)
                 {
                     case OrientationValue.Standard: return CategoryKindValue.Standard;
                     case OrientationValue.Mirrored: return CategoryKindValue.Mirrored;
@@ -1153,11 +1153,11 @@ namespace AnchorPlate
                 else if (CategoryKindValue.Mirrored == value)
                     valueToCompare = OrientationValue.Mirrored;
 
-                int selectedIndex = AnchorPanel.j().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
+                int selectedIndex = AnchorPanel.GetSecondCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
 
-                AnchorPanel.j().A().SelectedIndex = selectedIndex;
-                CustomComboBoxItemContract selectedItem = AnchorPanel.j().A().Items.ElementAtOrDefault(selectedIndex);
-                AnchorPanel.j().A().a(selectedItem);
+                AnchorPanel.GetSecondCategoryCombo().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = AnchorPanel.GetSecondCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                AnchorPanel.GetSecondCategoryCombo().A().a(selectedItem);
 
                 AnchorPanel.b(lastHoleVisibility);
             }
@@ -1298,8 +1298,8 @@ namespace AnchorPlate
             get
             {
                 int fixedParameterId = -1;
-                if (AnchorPanel.H().A().A() is not null)
-                    fixedParameterId = (int)AnchorPanel.H().A().A().Value;
+                if (AnchorPanel.GetSecondCountCombo().A().A() is not null)
+                    fixedParameterId = (int)AnchorPanel.GetSecondCountCombo().A().A().Value;
 
                 return (Parameter)fixedParameterId;
             }
@@ -1307,14 +1307,14 @@ namespace AnchorPlate
             {
                 bool lastHoleVisibility = AnchorPanel.W();
                 AnchorPanel.b(true);
-                int selectedIndex = AnchorPanel.H().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                int selectedIndex = AnchorPanel.GetSecondCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 // An unknown id leaves the current selection in place and skips aC(), so stale
                 // preset values survive a load.
                 if (selectedIndex is not -1)
                 {
-                    AnchorPanel.H().A().SelectedIndex = selectedIndex;
-                    CustomComboBoxItemContract selectedItem = AnchorPanel.H().A().Items.ElementAtOrDefault(selectedIndex);
-                    AnchorPanel.H().A().a(selectedItem);
+                    AnchorPanel.GetSecondCountCombo().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = AnchorPanel.GetSecondCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                    AnchorPanel.GetSecondCountCombo().A().a(selectedItem);
                     AnchorPanel.aC();
                 }
 
@@ -1327,8 +1327,8 @@ namespace AnchorPlate
             get
             {
                 int fixedParameterId = -1;
-                if (AnchorPanel.h().A().A() is not null)
-                    fixedParameterId = (int)AnchorPanel.h().A().A().Value;
+                if (AnchorPanel.GetThirdCountCombo().A().A() is not null)
+                    fixedParameterId = (int)AnchorPanel.GetThirdCountCombo().A().A().Value;
 
                 return (Parameter)fixedParameterId;
             }
@@ -1336,13 +1336,13 @@ namespace AnchorPlate
             {
                 bool lastHoleVisibility = AnchorPanel.W();
                 AnchorPanel.b(true);
-                int selectedIndex = AnchorPanel.h().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                int selectedIndex = AnchorPanel.GetThirdCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 if (selectedIndex is not -1)
                 {
-                    AnchorPanel.h().A().SelectedIndex = selectedIndex;
-                    CustomComboBoxItemContract selectedItem = AnchorPanel.h().A().Items.ElementAtOrDefault(selectedIndex);
+                    AnchorPanel.GetThirdCountCombo().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = AnchorPanel.GetThirdCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
 
-                    AnchorPanel.h().A().a(selectedItem);
+                    AnchorPanel.GetThirdCountCombo().A().a(selectedItem);
                     AnchorPanel.aC();
                 }
 
@@ -1358,11 +1358,11 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.J().A().A() is null)
+                if (AnchorPanel.GetCategoryCombo().A().A() is null)
                     return new Parameter(90);
-                if ((OrientationValue)(int)AnchorPanel.J().A().A().Value == OrientationValue.Rotated)
+                if ((OrientationValue)(int)AnchorPanel.GetCategoryCombo().A().A().Value == OrientationValue.Rotated)
                     return new Parameter(90);
-                if ((OrientationValue)(int)AnchorPanel.J().A().A().Value != OrientationValue.Straight)
+                if ((OrientationValue)(int)AnchorPanel.GetCategoryCombo().A().A().Value != OrientationValue.Straight)
                     return new Parameter(90);
                 return new Parameter(0);
             }
@@ -1380,17 +1380,17 @@ namespace AnchorPlate
                 {
                     if (Math.Abs(value.Value - 90) > 1E-5)
                     {
-                        int selectedIndex = AnchorPanel.J().A().Items.ToList().FindIndex(item => (int)item.Value == 3);
-                        AnchorPanel.J().A().SelectedIndex = selectedIndex;
-                        CustomComboBoxItemContract selectedItem = AnchorPanel.J().A().Items.ElementAtOrDefault(selectedIndex);
-                        AnchorPanel.J().A().a(selectedItem);
+                        int selectedIndex = AnchorPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == 3);
+                        AnchorPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
+                        CustomComboBoxItemContract selectedItem = AnchorPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                        AnchorPanel.GetCategoryCombo().A().a(selectedItem);
                     }
                     else
                     {
-                        int selectedIndex = AnchorPanel.J().A().Items.ToList().FindIndex(item => (int)item.Value == 2);
-                        AnchorPanel.J().A().SelectedIndex = selectedIndex;
-                        CustomComboBoxItemContract selectedItem = AnchorPanel.J().A().Items.ElementAtOrDefault(selectedIndex);
-                        AnchorPanel.J().A().a(selectedItem);
+                        int selectedIndex = AnchorPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == 2);
+                        AnchorPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
+                        CustomComboBoxItemContract selectedItem = AnchorPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                        AnchorPanel.GetCategoryCombo().A().a(selectedItem);
                     }
                 }
 
@@ -1403,8 +1403,8 @@ namespace AnchorPlate
             get
             {
                 int fixedParameterId = -1;
-                if (AnchorPanel.g().A().A() is not null)
-                    fixedParameterId = (int)AnchorPanel.g().A().A().Value;
+                if (AnchorPanel.GetFirstCountCombo().A().A() is not null)
+                    fixedParameterId = (int)AnchorPanel.GetFirstCountCombo().A().A().Value;
 
                 return (Parameter)fixedParameterId;
             }
@@ -1412,12 +1412,12 @@ namespace AnchorPlate
             {
                 bool lastHoleVisibility = AnchorPanel.W();
                 AnchorPanel.b(true);
-                int selectedIndex = AnchorPanel.g().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                int selectedIndex = AnchorPanel.GetFirstCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 if (selectedIndex is not -1)
                 {
-                    AnchorPanel.g().A().SelectedIndex = selectedIndex;
-                    CustomComboBoxItemContract selectedItem = AnchorPanel.g().A().Items.ElementAtOrDefault(selectedIndex);
-                    AnchorPanel.g().A().a(selectedItem);
+                    AnchorPanel.GetFirstCountCombo().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = AnchorPanel.GetFirstCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                    AnchorPanel.GetFirstCountCombo().A().a(selectedItem);
                     AnchorPanel.aC();
                 }
 

@@ -49,14 +49,14 @@ namespace AnchorPlate
         private int index;
         private bool writable;
 
-        public CustomComboBox G() => layoutCombo;
-        public CustomComboBox g() => firstCountCombo;
-        public CustomComboBox H() => secondCountCombo;
-        public CustomComboBox h() => thirdCountCombo;
-        public CustomComboBox I() => insertCombo;
-        public CustomComboBox J() => categoryCombo;
-        public CustomComboBox j() => secondCategoryCombo;
-        public CustomComboBox i() => indexCombo;
+        public CustomComboBox GetLayoutCombo() => layoutCombo;
+        public CustomComboBox GetFirstCountCombo() => firstCountCombo;
+        public CustomComboBox GetSecondCountCombo() => secondCountCombo;
+        public CustomComboBox GetThirdCountCombo() => thirdCountCombo;
+        public CustomComboBox GetInsertCombo() => insertCombo;
+        public CustomComboBox GetCategoryCombo() => categoryCombo;
+        public CustomComboBox GetSecondCategoryCombo() => secondCategoryCombo;
+        public CustomComboBox GetIndexCombo() => indexCombo;
         public ToggleControl K() => firstAlike;
         public ToggleControl k() => secondAlike;
         public BaseControl L() => extra;

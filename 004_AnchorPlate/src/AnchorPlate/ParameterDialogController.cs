@@ -155,7 +155,7 @@ namespace AnchorPlate
 		{
 			// Modes 1 and 2 show CAy and CAX and hide CAx and CAY. If nothing is selected, no
 			// branch runs and visibility stays as it was.
-			if (G().A().A() != null && ((PrimaryModeKind)G().A().A().Value == (PrimaryModeKind)1 || (PrimaryModeKind)G().A().A().Value == (PrimaryModeKind)2))
+			if (GetLayoutCombo().A().A() != null && ((PrimaryModeKind)GetLayoutCombo().A().A().Value == (PrimaryModeKind)1 || (PrimaryModeKind)GetLayoutCombo().A().A().Value == (PrimaryModeKind)2))
 			{
 				foreach (BaseControl control in CAy)
 				{
@@ -176,7 +176,7 @@ namespace AnchorPlate
 				return;
 			}
 			// Mode 3 shows CAy and CAx and hides CAX and CAY.
-			if (G().A().A() != null && (PrimaryModeKind)G().A().A().Value == (PrimaryModeKind)3)
+			if (GetLayoutCombo().A().A() != null && (PrimaryModeKind)GetLayoutCombo().A().A().Value == (PrimaryModeKind)3)
 			{
 				foreach (BaseControl control in CAy)
 				{
@@ -197,7 +197,7 @@ namespace AnchorPlate
 				return;
 			}
 			// Modes 4 and 5 show CAy and CAY and hide CAx and CAX.
-			if (G().A().A() != null && ((PrimaryModeKind)G().A().A().Value == (PrimaryModeKind)4 || (PrimaryModeKind)G().A().A().Value == (PrimaryModeKind)5))
+			if (GetLayoutCombo().A().A() != null && ((PrimaryModeKind)GetLayoutCombo().A().A().Value == (PrimaryModeKind)4 || (PrimaryModeKind)GetLayoutCombo().A().A().Value == (PrimaryModeKind)5))
 			{
 				foreach (BaseControl control in CAy)
 				{
@@ -219,7 +219,7 @@ namespace AnchorPlate
 			}
 			// Mode 6 only hides CAy. The other three groups keep whatever visibility an earlier
 			// mode gave them.
-			if (G().A().A() != null && (PrimaryModeKind)G().A().A().Value == (PrimaryModeKind)6)
+			if (GetLayoutCombo().A().A() != null && (PrimaryModeKind)GetLayoutCombo().A().A().Value == (PrimaryModeKind)6)
 			{
 				foreach (BaseControl control in CAy)
 				{
@@ -230,14 +230,14 @@ namespace AnchorPlate
 
 		private void SubscribeEvents()
 		{
-			G().A().A(OnPrimaryModeChanged);
-			g().A().A(OnFirstComboChanged);
-			H().A().A(OnSecondComboChanged);
-			h().A().A(OnThirdComboChanged);
-			I().A().A(OnSecondaryModeChanged);
-			J().A().A(OnCategoryChanged);
-			j().A().A(OnSecondCategoryChanged);
-			i().A().A(OnCountChanged);
+			GetLayoutCombo().A().A(OnPrimaryModeChanged);
+			GetFirstCountCombo().A().A(OnFirstComboChanged);
+			GetSecondCountCombo().A().A(OnSecondComboChanged);
+			GetThirdCountCombo().A().A(OnThirdComboChanged);
+			GetInsertCombo().A().A(OnSecondaryModeChanged);
+			GetCategoryCombo().A().A(OnCategoryChanged);
+			GetSecondCategoryCombo().A().A(OnSecondCategoryChanged);
+			GetIndexCombo().A().A(OnCountChanged);
 			K().CheckedChanged += OnPrimaryCheckChanged;
 			k().CheckedChanged += OnSecondaryCheckChanged;
 			s().A(OnFirstDimensionChanged);
@@ -342,54 +342,54 @@ namespace AnchorPlate
 			bool changed = false;
 			// Clearing the index first keeps a stale selection from an earlier list from surviving
 			// a failed match.
-			g().A().SelectedIndex = -1;
-			H().A().SelectedIndex = -1;
-			h().A().SelectedIndex = -1;
-			int num = g().A().Items.ToList().FindIndex((CustomComboBoxItemContract item) => (int)item.Value == first);
-			g().A().SelectedIndex = num;
+			GetFirstCountCombo().A().SelectedIndex = -1;
+			GetSecondCountCombo().A().SelectedIndex = -1;
+			GetThirdCountCombo().A().SelectedIndex = -1;
+			int num = GetFirstCountCombo().A().Items.ToList().FindIndex((CustomComboBoxItemContract item) => (int)item.Value == first);
+			GetFirstCountCombo().A().SelectedIndex = num;
 			if (num != -1)
 			{
-				CustomComboBoxItemContract c = g().A().Items.ElementAtOrDefault(num);
-				g().A().a(c);
+				CustomComboBoxItemContract c = GetFirstCountCombo().A().Items.ElementAtOrDefault(num);
+				GetFirstCountCombo().A().a(c);
 			}
-			int num2 = H().A().Items.ToList().FindIndex((CustomComboBoxItemContract item) => (int)item.Value == second);
-			H().A().SelectedIndex = num2;
+			int num2 = GetSecondCountCombo().A().Items.ToList().FindIndex((CustomComboBoxItemContract item) => (int)item.Value == second);
+			GetSecondCountCombo().A().SelectedIndex = num2;
 			if (num2 != -1)
 			{
-				CustomComboBoxItemContract c2 = H().A().Items.ElementAtOrDefault(num2);
-				H().A().a(c2);
+				CustomComboBoxItemContract c2 = GetSecondCountCombo().A().Items.ElementAtOrDefault(num2);
+				GetSecondCountCombo().A().a(c2);
 			}
-			int num3 = h().A().Items.ToList().FindIndex((CustomComboBoxItemContract item) => (int)item.Value == third);
-			h().A().SelectedIndex = num3;
+			int num3 = GetThirdCountCombo().A().Items.ToList().FindIndex((CustomComboBoxItemContract item) => (int)item.Value == third);
+			GetThirdCountCombo().A().SelectedIndex = num3;
 			if (num3 != -1)
 			{
-				CustomComboBoxItemContract c3 = h().A().Items.ElementAtOrDefault(num3);
-				h().A().a(c3);
+				CustomComboBoxItemContract c3 = GetThirdCountCombo().A().Items.ElementAtOrDefault(num3);
+				GetThirdCountCombo().A().a(c3);
 			}
 			// On an empty list, ElementAtOrDefault(0) gives null and index 0 is still assigned, so
 			// the Value reads below would throw.
-			if (g().A().SelectedIndex == -1)
+			if (GetFirstCountCombo().A().SelectedIndex == -1)
 			{
-				CustomComboBoxItemContract c4 = g().A().Items.ElementAtOrDefault(0);
-				g().A().SelectedIndex = 0;
-				g().A().a(c4);
+				CustomComboBoxItemContract c4 = GetFirstCountCombo().A().Items.ElementAtOrDefault(0);
+				GetFirstCountCombo().A().SelectedIndex = 0;
+				GetFirstCountCombo().A().a(c4);
 			}
-			if (H().A().SelectedIndex == -1)
+			if (GetSecondCountCombo().A().SelectedIndex == -1)
 			{
-				CustomComboBoxItemContract c5 = H().A().Items.ElementAtOrDefault(0);
-				H().A().SelectedIndex = 0;
-				H().A().a(c5);
+				CustomComboBoxItemContract c5 = GetSecondCountCombo().A().Items.ElementAtOrDefault(0);
+				GetSecondCountCombo().A().SelectedIndex = 0;
+				GetSecondCountCombo().A().a(c5);
 			}
-			if (h().A().SelectedIndex == -1)
+			if (GetThirdCountCombo().A().SelectedIndex == -1)
 			{
-				CustomComboBoxItemContract c6 = h().A().Items.ElementAtOrDefault(0);
-				h().A().SelectedIndex = 0;
-				h().A().a(c6);
+				CustomComboBoxItemContract c6 = GetThirdCountCombo().A().Items.ElementAtOrDefault(0);
+				GetThirdCountCombo().A().SelectedIndex = 0;
+				GetThirdCountCombo().A().a(c6);
 			}
 			// These values are read after the fallback, so they are what the combos actually show.
-			int num4 = (int)g().A().A().Value;
-			int num5 = (int)H().A().A().Value;
-			int num6 = (int)h().A().A().Value;
+			int num4 = (int)GetFirstCountCombo().A().A().Value;
+			int num5 = (int)GetSecondCountCombo().A().A().Value;
+			int num6 = (int)GetThirdCountCombo().A().A().Value;
 			if (first != num4)
 			{
 				changed = true;
@@ -450,10 +450,10 @@ namespace AnchorPlate
 			// Visibility is updated before the CAv check, so it follows the selection even while
 			// the controller fills the controls itself.
 			UpdateGroupVisibility();
-			if (!CAv && G().A().A() != null)
+			if (!CAv && GetLayoutCombo().A().A() != null)
 			{
-				parameters.A((PrimaryModeKind)G().A().A().Value);
-				A((PrimaryModeKind)G().A().A().Value);
+				parameters.A((PrimaryModeKind)GetLayoutCombo().A().A().Value);
+				A((PrimaryModeKind)GetLayoutCombo().A().A().Value);
 				// Mode 6 sets FlagKind 0 and every other mode sets FlagKind 1.
 				if (parameters.B() == (PrimaryModeKind)6)
 				{
@@ -466,10 +466,10 @@ namespace AnchorPlate
 				// The current selections are taken before a(...) rebuilds the lists for the new
 				// mode, so ApplyComboSelections can restore them where the new lists still hold
 				// those values.
-				int first = (int)g().A().A().Value;
-				int second = (int)H().A().A().Value;
-				int third = (int)h().A().A().Value;
-				a((PrimaryModeKind)G().A().A().Value);
+				int first = (int)GetFirstCountCombo().A().A().Value;
+				int second = (int)GetSecondCountCombo().A().A().Value;
+				int third = (int)GetThirdCountCombo().A().A().Value;
+				a((PrimaryModeKind)GetLayoutCombo().A().A().Value);
 				ApplyComboSelections(first, second, third);
 				aC();
 				OnPropertyChanged(StringPool.LazyText85());
@@ -479,9 +479,9 @@ namespace AnchorPlate
 
 		private void OnSecondComboChanged(object sender, EventArgs e)
 		{
-			if (!CAv && H().A().A() != null)
+			if (!CAv && GetSecondCountCombo().A().A() != null)
 			{
-				parameters.a(new Parameter((int)H().A().A().Value));
+				parameters.a(new Parameter((int)GetSecondCountCombo().A().A().Value));
 				aC();
 				OnPropertyChanged(StringPool.LazyText85());
 				OnPropertyChanged(StringPool.LazyText206());
@@ -490,9 +490,9 @@ namespace AnchorPlate
 
 		private void OnThirdComboChanged(object sender, EventArgs e)
 		{
-			if (!CAv && h().A().A() != null)
+			if (!CAv && GetThirdCountCombo().A().A() != null)
 			{
-				parameters.B(new Parameter((int)h().A().A().Value));
+				parameters.B(new Parameter((int)GetThirdCountCombo().A().A().Value));
 				aC();
 				OnPropertyChanged(StringPool.LazyText85());
 				OnPropertyChanged(StringPool.LazyText207());
@@ -501,9 +501,9 @@ namespace AnchorPlate
 
 		private void OnFirstComboChanged(object sender, EventArgs e)
 		{
-			if (!CAv && g().A().A() != null)
+			if (!CAv && GetFirstCountCombo().A().A() != null)
 			{
-				parameters.A(new Parameter((int)g().A().A().Value));
+				parameters.A(new Parameter((int)GetFirstCountCombo().A().A().Value));
 				aC();
 				OnPropertyChanged(StringPool.LazyText85());
 				OnPropertyChanged(StringPool.LazyText205());
@@ -512,9 +512,9 @@ namespace AnchorPlate
 
 		private void OnSecondaryModeChanged(object sender, EventArgs e)
 		{
-			if (!CAv && I().A().A() != null)
+			if (!CAv && GetInsertCombo().A().A() != null)
 			{
-				parameters.A((SecondaryModeKind)I().A().A().Value);
+				parameters.A((SecondaryModeKind)GetInsertCombo().A().A().Value);
 				OnPropertyChanged(StringPool.LazyText85());
 				OnPropertyChanged(StringPool.LazyText209());
 			}
@@ -524,9 +524,9 @@ namespace AnchorPlate
 		{
 			// The SelectedIndex check skips the -1 state that appears while the list is cleared or
 			// refilled.
-			if (!CAv && J().A().A() != null && J().A().SelectedIndex != -1)
+			if (!CAv && GetCategoryCombo().A().A() != null && GetCategoryCombo().A().SelectedIndex != -1)
 			{
-				parameters.f().a((CategoryKindValue)J().A().A().Value);
+				parameters.f().a((CategoryKindValue)GetCategoryCombo().A().A().Value);
 				aC();
 				OnPropertyChanged(StringPool.LazyText77());
 				OnPropertyChanged(StringPool.LazyText210());
@@ -535,9 +535,9 @@ namespace AnchorPlate
 
 		private void OnSecondCategoryChanged(object sender, EventArgs e)
 		{
-			if (!CAv && j().A().A() != null && j().A().SelectedIndex != -1)
+			if (!CAv && GetSecondCategoryCombo().A().A() != null && GetSecondCategoryCombo().A().SelectedIndex != -1)
 			{
-				parameters.f().A((CategoryKindValue)j().A().A().Value);
+				parameters.f().A((CategoryKindValue)GetSecondCategoryCombo().A().A().Value);
 				aC();
 				OnPropertyChanged(StringPool.LazyText77());
 				OnPropertyChanged(StringPool.LazyText211());
@@ -546,9 +546,9 @@ namespace AnchorPlate
 
 		private void OnCountChanged(object sender, EventArgs e)
 		{
-			if (!CAv && i().A().A() != null && i().A().SelectedIndex != -1)
+			if (!CAv && GetIndexCombo().A().A() != null && GetIndexCombo().A().SelectedIndex != -1)
 			{
-				A((int)i().A().A().Value);
+				A((int)GetIndexCombo().A().A().Value);
 				OnPropertyChanged(StringPool.LazyText77());
 				OnPropertyChanged(StringPool.LazyText212());
 				// a() is read after A(...) has stored the new count, so listeners get the updated
