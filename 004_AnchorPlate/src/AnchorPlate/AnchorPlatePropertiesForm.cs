@@ -998,15 +998,15 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.K().IsChecked.HasValue)
+                if (AnchorPanel.GetFirstAlikeToggle().IsChecked.HasValue)
                 {
-                    if (AnchorPanel.K().IsChecked.Value == true)
+                    if (AnchorPanel.GetFirstAlikeToggle().IsChecked.Value == true)
                     {
                         return CheckMode.Checked;
                     }
                 }
 
-                if (AnchorPanel.K().CheckState != CheckState.Unchecked)
+                if (AnchorPanel.GetFirstAlikeToggle().CheckState != CheckState.Unchecked)
                 {
                     return CheckMode.Indeterminate;
                 }
@@ -1020,15 +1020,15 @@ namespace AnchorPlate
                 switch (value)
                 {
                     case CheckMode.Indeterminate:
-                        AnchorPanel.K().CheckState = CheckState.Indeterminate;
+                        AnchorPanel.GetFirstAlikeToggle().CheckState = CheckState.Indeterminate;
                         break;
                     case CheckMode.None:
                         break;
                     case CheckMode.Checked:
-                        AnchorPanel.K().CheckState = CheckState.Checked;
+                        AnchorPanel.GetFirstAlikeToggle().CheckState = CheckState.Checked;
                         break;
                     case CheckMode.Unchecked:
-                        AnchorPanel.K().CheckState = CheckState.Unchecked;
+                        AnchorPanel.GetFirstAlikeToggle().CheckState = CheckState.Unchecked;
                         break;
                 }
                 AnchorPanel.b(lastHoleVisibility);
@@ -1039,15 +1039,15 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.k().IsChecked.HasValue)
+                if (AnchorPanel.GetSecondAlikeToggle().IsChecked.HasValue)
                 {
-                    if (AnchorPanel.k().IsChecked.Value == true)
+                    if (AnchorPanel.GetSecondAlikeToggle().IsChecked.Value == true)
                     {
                         return CheckMode.Checked;
                     }
                 }
 
-                if (AnchorPanel.k().CheckState != CheckState.Unchecked)
+                if (AnchorPanel.GetSecondAlikeToggle().CheckState != CheckState.Unchecked)
                 {
                     return CheckMode.Indeterminate;
                 }
@@ -1061,15 +1061,15 @@ namespace AnchorPlate
                 switch (value)
                 {
                     case CheckMode.Indeterminate:
-                        AnchorPanel.k().CheckState = CheckState.Indeterminate;
+                        AnchorPanel.GetSecondAlikeToggle().CheckState = CheckState.Indeterminate;
                         break;
                     case CheckMode.None:
                         break;
                     case CheckMode.Checked:
-                        AnchorPanel.k().CheckState = CheckState.Checked;
+                        AnchorPanel.GetSecondAlikeToggle().CheckState = CheckState.Checked;
                         break;
                     case CheckMode.Unchecked:
-                        AnchorPanel.k().CheckState = CheckState.Unchecked;
+                        AnchorPanel.GetSecondAlikeToggle().CheckState = CheckState.Unchecked;
                         break;
                 }
 

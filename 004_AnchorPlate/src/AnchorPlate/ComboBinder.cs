@@ -57,9 +57,9 @@ namespace AnchorPlate
         public CustomComboBox GetCategoryCombo() => categoryCombo;
         public CustomComboBox GetSecondCategoryCombo() => secondCategoryCombo;
         public CustomComboBox GetIndexCombo() => indexCombo;
-        public ToggleControl K() => firstAlike;
-        public ToggleControl k() => secondAlike;
-        public BaseControl L() => extra;
+        public ToggleControl GetFirstAlikeToggle() => firstAlike;
+        public ToggleControl GetSecondAlikeToggle() => secondAlike;
+        public BaseControl GetExtraControl() => extra;
         public NumericField l() => CAZ[0];
         public NumericField M() => CAZ[1];
         public NumericField m() => CAZ[2];

@@ -43,11 +43,11 @@ namespace AnchorPlate
 				// The mode is reset to -1 first so that a check state other than 0 or 1 leaves it
 				// at -1 rather than keeping the previous value.
 				parameters.a(unchecked((CheckMode)(-1)));
-				if (k().CheckState == (CheckState)0)
+				if (GetSecondAlikeToggle().CheckState == (CheckState)0)
 				{
 					parameters.a((CheckMode)1);
 				}
-				else if (k().CheckState == (CheckState)1)
+				else if (GetSecondAlikeToggle().CheckState == (CheckState)1)
 				{
 					parameters.a((CheckMode)2);
 				}
@@ -62,11 +62,11 @@ namespace AnchorPlate
 			if (!CAv)
 			{
 				parameters.A(unchecked((CheckMode)(-1)));
-				if (K().CheckState == (CheckState)0)
+				if (GetFirstAlikeToggle().CheckState == (CheckState)0)
 				{
 					parameters.A((CheckMode)1);
 				}
-				else if (K().CheckState == (CheckState)1)
+				else if (GetFirstAlikeToggle().CheckState == (CheckState)1)
 				{
 					parameters.A((CheckMode)2);
 				}
@@ -141,13 +141,13 @@ namespace AnchorPlate
 		{
 			if (show)
 			{
-				L().IsVisible = true;
-				L().IsEnabled = true;
+				GetExtraControl().IsVisible = true;
+				GetExtraControl().IsEnabled = true;
 			}
 			else
 			{
-				L().IsVisible = false;
-				L().IsEnabled = false;
+				GetExtraControl().IsVisible = false;
+				GetExtraControl().IsEnabled = false;
 			}
 		}
 
@@ -238,8 +238,8 @@ namespace AnchorPlate
 			GetCategoryCombo().A().A(OnCategoryChanged);
 			GetSecondCategoryCombo().A().A(OnSecondCategoryChanged);
 			GetIndexCombo().A().A(OnCountChanged);
-			K().CheckedChanged += OnPrimaryCheckChanged;
-			k().CheckedChanged += OnSecondaryCheckChanged;
+			GetFirstAlikeToggle().CheckedChanged += OnPrimaryCheckChanged;
+			GetSecondAlikeToggle().CheckedChanged += OnSecondaryCheckChanged;
 			s().A(OnFirstDimensionChanged);
 			T().A(OnSecondDimensionChanged);
 			t().A(OnThirdDimensionChanged);
