@@ -1171,86 +1171,86 @@ namespace AnchorPlate
 
         internal Parameter BaseWidthParameter
         {
-            get => GetAnchorParameter(AnchorPanel.l());
-            set => SetAnchorParameter(AnchorPanel.l(), value);
+            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance1());
+            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance1(), value);
         }
 
         internal Parameter TopOffsetParameter
         {
-            get => GetAnchorParameter(AnchorPanel.M());
-            set => SetAnchorParameter(AnchorPanel.M(), value);
+            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance2());
+            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance2(), value);
         }
 
         internal Parameter LeftOffsetParameter
         {
-            get => GetAnchorParameter(AnchorPanel.m());
-            set => SetAnchorParameter(AnchorPanel.m(), value);
+            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance3());
+            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance3(), value);
         }
 
         internal Parameter HoleDiameterParameter
         {
-            get => GetAnchorParameter(AnchorPanel.N());
-            set => SetAnchorParameter(AnchorPanel.N(), value);
+            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance4());
+            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance4(), value);
         }
 
         internal Parameter HoleSpacingParameter
         {
-            get => GetAnchorParameter(AnchorPanel.n());
-            set => SetAnchorParameter(AnchorPanel.n(), value);
+            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance5());
+            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance5(), value);
         }
 
         internal Parameter BoltCountParameter
         {
-            get => GetAnchorParameter(AnchorPanel.O());
-            set => SetAnchorParameter(AnchorPanel.O(), value);
+            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance6());
+            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance6(), value);
         }
 
         internal Parameter BoltSpacingParameter
         {
-            get => GetAnchorParameter(AnchorPanel.o());
-            set => SetAnchorParameter(AnchorPanel.o(), value);
+            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance7());
+            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance7(), value);
         }
 
         internal Parameter PlateThicknessParameter
         {
-            get => GetAnchorParameter(AnchorPanel.P());
-            set => SetAnchorParameter(AnchorPanel.P(), value);
+            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance1());
+            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance1(), value);
         }
 
         internal Parameter EdgeDistanceParameter
         {
-            get => GetAnchorParameter(AnchorPanel.p());
-            set => SetAnchorParameter(AnchorPanel.p(), value);
+            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance2());
+            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance2(), value);
         }
 
         internal Parameter AnchorSpacingParameter
         {
-            get => GetAnchorParameter(AnchorPanel.Q());
-            set => SetAnchorParameter(AnchorPanel.Q(), value);
+            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance3());
+            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance3(), value);
         }
 
         internal Parameter AnchorCountParameter
         {
-            get => GetAnchorParameter(AnchorPanel.q());
-            set => SetAnchorParameter(AnchorPanel.q(), value);
+            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance4());
+            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance4(), value);
         }
 
         internal Parameter PadWidthParameter
         {
-            get => GetAnchorParameter(AnchorPanel.R());
-            set => SetAnchorParameter(AnchorPanel.R(), value);
+            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance5());
+            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance5(), value);
         }
 
         internal Parameter PadHeightParameter
         {
-            get => GetAnchorParameter(AnchorPanel.r());
-            set => SetAnchorParameter(AnchorPanel.r(), value);
+            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance6());
+            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance6(), value);
         }
 
         internal Parameter PadThicknessParameter
         {
-            get => GetAnchorParameter(AnchorPanel.S());
-            set => SetAnchorParameter(AnchorPanel.S(), value);
+            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance7());
+            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance7(), value);
         }
 
         internal Parameter PadOffsetParameter
