@@ -1165,8 +1165,8 @@ namespace AnchorPlate
 
         internal Parameter BaseHeightParameter
         {
-            get => GetAnchorParameter(AnchorPanel.t());
-            set => SetAnchorParameter(AnchorPanel.t(), value);
+            get => GetAnchorParameter(AnchorPanel.GetDiameterField());
+            set => SetAnchorParameter(AnchorPanel.GetDiameterField(), value);
         }
 
         internal Parameter BaseWidthParameter
@@ -1255,38 +1255,38 @@ namespace AnchorPlate
 
         internal Parameter PadOffsetParameter
         {
-            get => GetAnchorParameter(AnchorPanel.s());
-            set => SetAnchorParameter(AnchorPanel.s(), value);
+            get => GetAnchorParameter(AnchorPanel.GetAxisDistanceField());
+            set => SetAnchorParameter(AnchorPanel.GetAxisDistanceField(), value);
         }
 
         internal Parameter CornerRadiusParameter
         {
-            get => GetAnchorParameter(AnchorPanel.u());
-            set => SetAnchorParameter(AnchorPanel.u(), value);
+            get => GetAnchorParameter(AnchorPanel.GetStartAngleField());
+            set => SetAnchorParameter(AnchorPanel.GetStartAngleField(), value);
         }
 
         internal Parameter ChamferParameter
         {
-            get => GetAnchorParameter(AnchorPanel.T());
-            set => SetAnchorParameter(AnchorPanel.T(), value);
+            get => GetAnchorParameter(AnchorPanel.GetOpeningWidthField());
+            set => SetAnchorParameter(AnchorPanel.GetOpeningWidthField(), value);
         }
 
         internal Parameter GussetParameter
         {
-            get => GetAnchorParameter(AnchorPanel.U());
-            set => SetAnchorParameter(AnchorPanel.U(), value);
+            get => GetAnchorParameter(AnchorPanel.GetPitchDiameterField());
+            set => SetAnchorParameter(AnchorPanel.GetPitchDiameterField(), value);
         }
 
         internal Parameter GussetAngleParameter
         {
-            get => GetAnchorParameter(AnchorPanel.V());
-            set => SetAnchorParameter(AnchorPanel.V(), value);
+            get => GetAnchorParameter(AnchorPanel.GetOffsetXField());
+            set => SetAnchorParameter(AnchorPanel.GetOffsetXField(), value);
         }
 
         internal Parameter EdgeRoundParameter
         {
-            get => GetAnchorParameter(AnchorPanel.v());
-            set => SetAnchorParameter(AnchorPanel.v(), value);
+            get => GetAnchorParameter(AnchorPanel.GetOffsetYField());
+            set => SetAnchorParameter(AnchorPanel.GetOffsetYField(), value);
         }
 
         /// <summary>

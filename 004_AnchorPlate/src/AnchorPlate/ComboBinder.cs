@@ -74,13 +74,13 @@ namespace AnchorPlate
         public NumericField GetSecondAxisDistance5() => CAz[4];
         public NumericField GetSecondAxisDistance6() => CAz[5];
         public NumericField GetSecondAxisDistance7() => CAz[6];
-        public NumericField s() => axisDistance;
-        public NumericField T() => openingWidth;
-        public NumericField t() => diameter;
-        public NumericField U() => pitchDiameter;
-        public NumericField u() => startAngle;
-        public NumericField V() => offsetX;
-        public NumericField v() => offsetY;
+        public NumericField GetAxisDistanceField() => axisDistance;
+        public NumericField GetOpeningWidthField() => openingWidth;
+        public NumericField GetDiameterField() => diameter;
+        public NumericField GetPitchDiameterField() => pitchDiameter;
+        public NumericField GetStartAngleField() => startAngle;
+        public NumericField GetOffsetXField() => offsetX;
+        public NumericField GetOffsetYField() => offsetY;
 
         /// <summary>The panel's control, shown on the form's anchor tab.</summary>
         public GridControl C() => grid;

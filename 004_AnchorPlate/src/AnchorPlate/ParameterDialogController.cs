@@ -240,41 +240,41 @@ namespace AnchorPlate
 			GetIndexCombo().A().A(OnCountChanged);
 			GetFirstAlikeToggle().CheckedChanged += OnPrimaryCheckChanged;
 			GetSecondAlikeToggle().CheckedChanged += OnSecondaryCheckChanged;
-			s().A(OnFirstDimensionChanged);
-			T().A(OnSecondDimensionChanged);
-			t().A(OnThirdDimensionChanged);
-			U().A(OnFirstValueChanged);
-			u().A(OnSecondValueChanged);
-			V().A(OnThirdValueChanged);
-			v().A(OnFourthValueChanged);
-			s().C(new EventHandler(OnFieldEdited));
-			T().C(new EventHandler(OnFieldEdited));
-			t().C(new EventHandler(OnFieldEdited));
-			U().C(new EventHandler(OnFieldEdited));
-			u().C(new EventHandler(OnFieldEdited));
-			V().C(new EventHandler(OnFieldEdited));
-			v().C(new EventHandler(OnFieldEdited));
+			GetAxisDistanceField().A(OnFirstDimensionChanged);
+			GetOpeningWidthField().A(OnSecondDimensionChanged);
+			GetDiameterField().A(OnThirdDimensionChanged);
+			GetPitchDiameterField().A(OnFirstValueChanged);
+			GetStartAngleField().A(OnSecondValueChanged);
+			GetOffsetXField().A(OnThirdValueChanged);
+			GetOffsetYField().A(OnFourthValueChanged);
+			GetAxisDistanceField().C(new EventHandler(OnFieldEdited));
+			GetOpeningWidthField().C(new EventHandler(OnFieldEdited));
+			GetDiameterField().C(new EventHandler(OnFieldEdited));
+			GetPitchDiameterField().C(new EventHandler(OnFieldEdited));
+			GetStartAngleField().C(new EventHandler(OnFieldEdited));
+			GetOffsetXField().C(new EventHandler(OnFieldEdited));
+			GetOffsetYField().C(new EventHandler(OnFieldEdited));
 			// t, s and T share the two kind handlers. U, u, V and v get neither of them.
-			t().A(new EventHandler(OnFirstKindRequested));
-			s().A(new EventHandler(OnFirstKindRequested));
-			T().A(new EventHandler(OnFirstKindRequested));
-			t().B(new EventHandler(OnSecondKindRequested));
-			s().B(new EventHandler(OnSecondKindRequested));
-			T().B(new EventHandler(OnSecondKindRequested));
+			GetDiameterField().A(new EventHandler(OnFirstKindRequested));
+			GetAxisDistanceField().A(new EventHandler(OnFirstKindRequested));
+			GetOpeningWidthField().A(new EventHandler(OnFirstKindRequested));
+			GetDiameterField().B(new EventHandler(OnSecondKindRequested));
+			GetAxisDistanceField().B(new EventHandler(OnSecondKindRequested));
+			GetOpeningWidthField().B(new EventHandler(OnSecondKindRequested));
 			// v gets a leave handler but no enter handler, so it never sets its own hint.
-			s().A(new EventHandler(OnFieldEntered));
-			T().A(new EventHandler(OnFieldEntered));
-			t().A(new EventHandler(OnFieldEntered));
-			U().A(new EventHandler(OnFieldEntered));
-			u().A(new EventHandler(OnFieldEntered));
-			V().A(new EventHandler(OnFieldEntered));
-			s().B(new EventHandler(OnFieldLeft));
-			T().B(new EventHandler(OnFieldLeft));
-			t().B(new EventHandler(OnFieldLeft));
-			U().B(new EventHandler(OnFieldLeft));
-			u().B(new EventHandler(OnFieldLeft));
-			V().B(new EventHandler(OnFieldLeft));
-			v().B(new EventHandler(OnFieldLeft));
+			GetAxisDistanceField().A(new EventHandler(OnFieldEntered));
+			GetOpeningWidthField().A(new EventHandler(OnFieldEntered));
+			GetDiameterField().A(new EventHandler(OnFieldEntered));
+			GetPitchDiameterField().A(new EventHandler(OnFieldEntered));
+			GetStartAngleField().A(new EventHandler(OnFieldEntered));
+			GetOffsetXField().A(new EventHandler(OnFieldEntered));
+			GetAxisDistanceField().B(new EventHandler(OnFieldLeft));
+			GetOpeningWidthField().B(new EventHandler(OnFieldLeft));
+			GetDiameterField().B(new EventHandler(OnFieldLeft));
+			GetPitchDiameterField().B(new EventHandler(OnFieldLeft));
+			GetStartAngleField().B(new EventHandler(OnFieldLeft));
+			GetOffsetXField().B(new EventHandler(OnFieldLeft));
+			GetOffsetYField().B(new EventHandler(OnFieldLeft));
 			// CAZ fields write to the list at parameters.C() and CAz fields to the list at
 			// parameters.c(). Both use the binding index.
 			foreach (NumericField field in CAZ)
@@ -604,21 +604,21 @@ namespace AnchorPlate
 		private void OnSecondValueChanged(object sender, ValueChangedEventArgs e)
 		{
 			// A blank field text is not written to the model, so the stored value is kept.
-			if (!CAv && !string.IsNullOrWhiteSpace(u().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetStartAngleField().h()))
 			{
 				// Both value and variable are copied, so a field bound to a variable keeps that
 				// link in the model.
-				parameters.G().Value = CBL[u()].b().Value;
-				parameters.G().Variable = CBL[u()].b().Variable;
+				parameters.G().Value = CBL[GetStartAngleField()].b().Value;
+				parameters.G().Variable = CBL[GetStartAngleField()].b().Variable;
 				OnPropertyChanged(StringPool.LazyText215());
 			}
 		}
 
 		private void OnFirstValueChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(U().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetPitchDiameterField().h()))
 			{
-				Parameter parameter = CBL[U()].b();
+				Parameter parameter = CBL[GetPitchDiameterField()].b();
 				parameters.g().Value = parameter.Value;
 				parameters.g().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText216());
@@ -627,9 +627,9 @@ namespace AnchorPlate
 
 		private void OnSecondDimensionChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(T().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetOpeningWidthField().h()))
 			{
-				Parameter parameter = CBL[T()].b();
+				Parameter parameter = CBL[GetOpeningWidthField()].b();
 				parameters.f().f().Value = parameter.Value;
 				parameters.f().f().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText217());
@@ -638,9 +638,9 @@ namespace AnchorPlate
 
 		private void OnFirstDimensionChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(s().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetAxisDistanceField().h()))
 			{
-				Parameter parameter = CBL[s()].b();
+				Parameter parameter = CBL[GetAxisDistanceField()].b();
 				parameters.f().E().Value = parameter.Value;
 				parameters.f().E().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText218());
@@ -649,9 +649,9 @@ namespace AnchorPlate
 
 		private void OnFourthValueChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(v().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetOffsetYField().h()))
 			{
-				Parameter parameter = CBL[v()].b();
+				Parameter parameter = CBL[GetOffsetYField()].b();
 				parameters.h().Value = parameter.Value;
 				parameters.h().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText219());
@@ -660,9 +660,9 @@ namespace AnchorPlate
 
 		private void OnThirdValueChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(V().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetOffsetXField().h()))
 			{
-				Parameter parameter = CBL[V()].b();
+				Parameter parameter = CBL[GetOffsetXField()].b();
 				parameters.H().Value = parameter.Value;
 				parameters.H().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText220());
@@ -671,9 +671,9 @@ namespace AnchorPlate
 
 		private void OnThirdDimensionChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(t().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetDiameterField().h()))
 			{
-				Parameter parameter = CBL[t()].b();
+				Parameter parameter = CBL[GetDiameterField()].b();
 				parameters.f().e().Value = parameter.Value;
 				parameters.f().e().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText221());
