@@ -305,7 +305,7 @@ namespace AnchorPlate
             parametersTab.Control.Label = Strings2.Fl();
             parametersTab.Tag = Phase.Idle;
 
-            Tab anchorTab = new Tab { Control = AnchorPanel.C() };
+            Tab anchorTab = new Tab { Control = AnchorPanel.GetGrid() };
             anchorTab.Control.Label = Strings2.Bm();
             anchorTab.Tag = Phase.Start;
 
@@ -897,7 +897,7 @@ namespace AnchorPlate
 
         private Parameter GetAnchorParameter(NumericField field)
         {
-            return AnchorPanel.k(field);
+            return AnchorPanel.GetFieldParameter(field);
         }
 
         /// <summary>

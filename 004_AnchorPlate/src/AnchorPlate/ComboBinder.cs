@@ -83,10 +83,10 @@ namespace AnchorPlate
         public NumericField GetOffsetYField() => offsetY;
 
         /// <summary>The panel's control, shown on the form's anchor tab.</summary>
-        public GridControl C() => grid;
+        public GridControl GetGrid() => grid;
 
         /// <summary>The parameter that follows the input's value.</summary>
-        public Parameter k(NumericField field) => CBL[field].b();
+        public Parameter GetFieldParameter(NumericField field) => CBL[field].GetParameter();
 
         public bool W() => writable;
 
@@ -243,7 +243,7 @@ namespace AnchorPlate
 
             public NumericField GetField() => field;
 
-            public Parameter b() => parameter;
+            public Parameter GetParameter() => parameter;
         }
 
         public void AddPropertyChanged(PropertyChangedEventHandler handler)

@@ -568,7 +568,7 @@ namespace AnchorPlate
 			{
 				int index = ((ParameterBinding)field.H()).GetIndex();
 				// The new value comes from the binding in CBL, not from the event args.
-				double num = CBL[field].b().Value;
+				double num = CBL[field].GetParameter().Value;
 				// Differences of 1E-05 or less count as equal. For example, 10.000004 against 10
 				// writes nothing and raises no event. This also stops the field from looping on
 				// rounding.
@@ -592,7 +592,7 @@ namespace AnchorPlate
 			if (field != null)
 			{
 				int index = ((ParameterBinding)field.H()).GetIndex();
-				double num = CBL[field].b().Value;
+				double num = CBL[field].GetParameter().Value;
 				if (Math.Abs(parameters.c()[index].Value - num) > 1E-05)
 				{
 					parameters.c()[index] = new Parameter(num);
@@ -608,8 +608,8 @@ namespace AnchorPlate
 			{
 				// Both value and variable are copied, so a field bound to a variable keeps that
 				// link in the model.
-				parameters.G().Value = CBL[GetStartAngleField()].b().Value;
-				parameters.G().Variable = CBL[GetStartAngleField()].b().Variable;
+				parameters.G().Value = CBL[GetStartAngleField()].GetParameter().Value;
+				parameters.G().Variable = CBL[GetStartAngleField()].GetParameter().Variable;
 				OnPropertyChanged(StringPool.LazyText215());
 			}
 		}
@@ -618,7 +618,7 @@ namespace AnchorPlate
 		{
 			if (!CAv && !string.IsNullOrWhiteSpace(GetPitchDiameterField().h()))
 			{
-				Parameter parameter = CBL[GetPitchDiameterField()].b();
+				Parameter parameter = CBL[GetPitchDiameterField()].GetParameter();
 				parameters.g().Value = parameter.Value;
 				parameters.g().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText216());
@@ -629,7 +629,7 @@ namespace AnchorPlate
 		{
 			if (!CAv && !string.IsNullOrWhiteSpace(GetOpeningWidthField().h()))
 			{
-				Parameter parameter = CBL[GetOpeningWidthField()].b();
+				Parameter parameter = CBL[GetOpeningWidthField()].GetParameter();
 				parameters.f().f().Value = parameter.Value;
 				parameters.f().f().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText217());
@@ -640,7 +640,7 @@ namespace AnchorPlate
 		{
 			if (!CAv && !string.IsNullOrWhiteSpace(GetAxisDistanceField().h()))
 			{
-				Parameter parameter = CBL[GetAxisDistanceField()].b();
+				Parameter parameter = CBL[GetAxisDistanceField()].GetParameter();
 				parameters.f().E().Value = parameter.Value;
 				parameters.f().E().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText218());
@@ -651,7 +651,7 @@ namespace AnchorPlate
 		{
 			if (!CAv && !string.IsNullOrWhiteSpace(GetOffsetYField().h()))
 			{
-				Parameter parameter = CBL[GetOffsetYField()].b();
+				Parameter parameter = CBL[GetOffsetYField()].GetParameter();
 				parameters.h().Value = parameter.Value;
 				parameters.h().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText219());
@@ -662,7 +662,7 @@ namespace AnchorPlate
 		{
 			if (!CAv && !string.IsNullOrWhiteSpace(GetOffsetXField().h()))
 			{
-				Parameter parameter = CBL[GetOffsetXField()].b();
+				Parameter parameter = CBL[GetOffsetXField()].GetParameter();
 				parameters.H().Value = parameter.Value;
 				parameters.H().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText220());
@@ -673,7 +673,7 @@ namespace AnchorPlate
 		{
 			if (!CAv && !string.IsNullOrWhiteSpace(GetDiameterField().h()))
 			{
-				Parameter parameter = CBL[GetDiameterField()].b();
+				Parameter parameter = CBL[GetDiameterField()].GetParameter();
 				parameters.f().e().Value = parameter.Value;
 				parameters.f().e().Variable = parameter.Variable;
 				OnPropertyChanged(StringPool.LazyText221());
