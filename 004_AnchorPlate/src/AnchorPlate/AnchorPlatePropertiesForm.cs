@@ -906,10 +906,10 @@ namespace AnchorPlate
         /// </summary>
         private void SetAnchorParameter(NumericField field, Parameter paramValue)
         {
-            bool lastHoleVisibility = AnchorPanel.W();
-            AnchorPanel.b(true);
+            bool lastHoleVisibility = AnchorPanel.IsWritable();
+            AnchorPanel.SetWritable(true);
             field.A(paramValue);
-            AnchorPanel.b(lastHoleVisibility);
+            AnchorPanel.SetWritable(lastHoleVisibility);
         }
 
         /// <summary>
@@ -945,8 +945,8 @@ namespace AnchorPlate
                 // Every anchor-panel setter follows the same pattern: save the value from W(),
                 // call b(true), write, then restore the saved value. The restore must run last, or
                 // the panel is left in the forced state after a programmatic load.
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
                 int selectedIndex = AnchorPanel.GetLayoutCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
                 AnchorPanel.GetLayoutCombo().A().SelectedIndex = selectedIndex;
                 CustomComboBoxItemContract selectedItem = AnchorPanel.GetLayoutCombo().A().Items.ElementAtOrDefault(selectedIndex);
@@ -961,7 +961,7 @@ namespace AnchorPlate
                 // be written twice with different sources.
                 AnchorPanel.ApplyComboSelections(m_platePropertyBag.j().D().IntValue, m_platePropertyBag.j().d().IntValue, m_platePropertyBag.j().E().IntValue);
                 AnchorPanel.aC();
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -980,13 +980,13 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
                 int selectedIndex = AnchorPanel.GetInsertCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
                 AnchorPanel.GetInsertCombo().A().SelectedIndex = selectedIndex;
                 CustomComboBoxItemContract selectedItem = AnchorPanel.GetInsertCombo().A().Items.ElementAtOrDefault(selectedIndex);
                 AnchorPanel.GetInsertCombo().A().a(selectedItem);
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1015,8 +1015,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
                 switch (value)
                 {
                     case CheckMode.Indeterminate:
@@ -1031,7 +1031,7 @@ namespace AnchorPlate
                         AnchorPanel.GetFirstAlikeToggle().CheckState = CheckState.Unchecked;
                         break;
                 }
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1056,8 +1056,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
                 switch (value)
                 {
                     case CheckMode.Indeterminate:
@@ -1073,7 +1073,7 @@ namespace AnchorPlate
                         break;
                 }
 
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1096,8 +1096,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
 
                 OrientationValue valueToCompare = (OrientationValue)(-1);
 
@@ -1122,7 +1122,7 @@ namespace AnchorPlate
                 CustomComboBoxItemContract selectedItem = AnchorPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
                 AnchorPanel.GetCategoryCombo().A().a(selectedItem);
 
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1143,8 +1143,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
 
                 OrientationValue valueToCompare = (OrientationValue)(-1);
 
@@ -1159,7 +1159,7 @@ namespace AnchorPlate
                 CustomComboBoxItemContract selectedItem = AnchorPanel.GetSecondCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
                 AnchorPanel.GetSecondCategoryCombo().A().a(selectedItem);
 
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1305,8 +1305,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
                 int selectedIndex = AnchorPanel.GetSecondCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 // An unknown id leaves the current selection in place and skips aC(), so stale
                 // preset values survive a load.
@@ -1318,7 +1318,7 @@ namespace AnchorPlate
                     AnchorPanel.aC();
                 }
 
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1334,8 +1334,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
                 int selectedIndex = AnchorPanel.GetThirdCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 if (selectedIndex is not -1)
                 {
@@ -1346,7 +1346,7 @@ namespace AnchorPlate
                     AnchorPanel.aC();
                 }
 
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1371,8 +1371,8 @@ namespace AnchorPlate
             // example, 89.99999 counts as 90, but 89.9 does not.
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
                 // CategoryKind is read from the current J() combo here. For that reason LoadFrom
                 // sets CategoryKind before AngleParameter, and the angle is then applied on top of
                 // it.
@@ -1394,7 +1394,7 @@ namespace AnchorPlate
                     }
                 }
 
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1410,8 +1410,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.W();
-                AnchorPanel.b(true);
+                bool lastHoleVisibility = AnchorPanel.IsWritable();
+                AnchorPanel.SetWritable(true);
                 int selectedIndex = AnchorPanel.GetFirstCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 if (selectedIndex is not -1)
                 {
@@ -1421,7 +1421,7 @@ namespace AnchorPlate
                     AnchorPanel.aC();
                 }
 
-                AnchorPanel.b(lastHoleVisibility);
+                AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
 

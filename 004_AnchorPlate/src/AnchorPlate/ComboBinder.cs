@@ -88,17 +88,17 @@ namespace AnchorPlate
         /// <summary>The parameter that follows the input's value.</summary>
         public Parameter GetFieldParameter(NumericField field) => CBL[field].GetParameter();
 
-        public bool W() => writable;
+        public bool IsWritable() => writable;
 
         /// <summary>Lets the inputs be written (enabled) or not.</summary>
-        public void b(bool value)
+        public void SetWritable(bool value)
         {
             writable = value;
             foreach (FieldValue field in CBL.Values)
                 field.GetField().InputControl().IsEnabled = value || CAW != DialogMode.ReadOnly;
         }
 
-        public void A(bool value) => b(value);
+        public void A(bool value) => SetWritable(value);
 
         /// <summary>The layout the panel shows.</summary>
         public void A(PrimaryModeKind value) => mode = value;
