@@ -952,8 +952,8 @@ namespace AnchorPlate
                 CustomComboBoxItemContract selectedItem = AnchorPanel.GetLayoutCombo().A().Items.ElementAtOrDefault(selectedIndex);
                 AnchorPanel.GetLayoutCombo().A().a(selectedItem);
 
-                ((ComboBinder)AnchorPanel).A(value);
-                ((ComboBinder)AnchorPanel).a(value);
+                ((ComboBinder)AnchorPanel).SetMode(value);
+                ((ComboBinder)AnchorPanel).FillCountLists(value);
 
                 // The three combo selections are reapplied from the plate data, not from the
                 // controls. This is why PrimaryMode must be set in LoadFrom before

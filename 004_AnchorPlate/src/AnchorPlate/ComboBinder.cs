@@ -101,19 +101,19 @@ namespace AnchorPlate
         public void A(bool value) => SetWritable(value);
 
         /// <summary>The layout the panel shows.</summary>
-        public void A(PrimaryModeKind value) => mode = value;
+        public void SetMode(PrimaryModeKind value) => mode = value;
 
         /// <summary>Rebuilds the count lists for a layout: the custom layout gives its holes one by one (one count).</summary>
-        public void a(PrimaryModeKind value)
+        public void FillCountLists(PrimaryModeKind value)
         {
             C(value == PrimaryModeKind.Custom ? HoleComboItems.FirstAxisCounts().Take(1).ToArray() : HoleComboItems.FirstAxisCounts());
             d(value == PrimaryModeKind.Custom ? HoleComboItems.SecondAxisCounts().Take(1).ToArray() : HoleComboItems.SecondAxisCounts());
             b(value == PrimaryModeKind.Custom ? HoleComboItems.ThirdAxisCounts().Take(1).ToArray() : HoleComboItems.ThirdAxisCounts());
         }
 
-        public void A(int value) => index = value;
+        public void SetIndex(int value) => index = value;
 
-        public int a() => index;
+        public int GetIndex() => index;
 
         public void D(CustomComboBoxItemContract[] items) => Fill(layoutCombo, items);
         public void C(CustomComboBoxItemContract[] items) => Fill(firstCountCombo, items);

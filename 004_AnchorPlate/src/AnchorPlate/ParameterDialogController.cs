@@ -86,8 +86,8 @@ namespace AnchorPlate
 			// with DialogMode 1.
 			CustomComboBoxItemContract[] modeItems = HoleComboItems.Layouts(CAW == (DialogMode)1);
 			D(modeItems);
-			A((PrimaryModeKind)1);
-			a((PrimaryModeKind)1);
+			SetMode((PrimaryModeKind)1);
+			FillCountLists((PrimaryModeKind)1);
 			CustomComboBoxItemContract[] firstItems = HoleComboItems.FirstAxisCounts();
 			C(firstItems);
 			CustomComboBoxItemContract[] secondItems = HoleComboItems.SecondAxisCounts();
@@ -453,7 +453,7 @@ namespace AnchorPlate
 			if (!CAv && GetLayoutCombo().A().A() != null)
 			{
 				parameters.A((PrimaryModeKind)GetLayoutCombo().A().A().Value);
-				A((PrimaryModeKind)GetLayoutCombo().A().A().Value);
+				SetMode((PrimaryModeKind)GetLayoutCombo().A().A().Value);
 				// Mode 6 sets FlagKind 0 and every other mode sets FlagKind 1.
 				if (parameters.B() == (PrimaryModeKind)6)
 				{
@@ -463,13 +463,13 @@ namespace AnchorPlate
 				{
 					parameters.f().A((FlagKind)1);
 				}
-				// The current selections are taken before a(...) rebuilds the lists for the new
+				// The current selections are taken before FillCountLists(...) rebuilds the lists for the new
 				// mode, so ApplyComboSelections can restore them where the new lists still hold
 				// those values.
 				int first = (int)GetFirstCountCombo().A().A().Value;
 				int second = (int)GetSecondCountCombo().A().A().Value;
 				int third = (int)GetThirdCountCombo().A().A().Value;
-				a((PrimaryModeKind)GetLayoutCombo().A().A().Value);
+				FillCountLists((PrimaryModeKind)GetLayoutCombo().A().A().Value);
 				ApplyComboSelections(first, second, third);
 				aC();
 				OnPropertyChanged(StringPool.LazyText85());
@@ -548,12 +548,12 @@ namespace AnchorPlate
 		{
 			if (!CAv && GetIndexCombo().A().A() != null && GetIndexCombo().A().SelectedIndex != -1)
 			{
-				A((int)GetIndexCombo().A().A().Value);
+				SetIndex((int)GetIndexCombo().A().A().Value);
 				OnPropertyChanged(StringPool.LazyText77());
 				OnPropertyChanged(StringPool.LazyText212());
-				// a() is read after A(...) has stored the new count, so listeners get the updated
+				// GetIndex() is read after SetIndex(...) has stored the new count, so listeners get the updated
 				// value.
-				OnIndexChanged(a());
+				OnIndexChanged(GetIndex());
 			}
 		}
 
