@@ -106,19 +106,19 @@ namespace AnchorPlate
         /// <summary>Rebuilds the count lists for a layout: the custom layout gives its holes one by one (one count).</summary>
         public void FillCountLists(PrimaryModeKind value)
         {
-            C(value == PrimaryModeKind.Custom ? HoleComboItems.FirstAxisCounts().Take(1).ToArray() : HoleComboItems.FirstAxisCounts());
-            d(value == PrimaryModeKind.Custom ? HoleComboItems.SecondAxisCounts().Take(1).ToArray() : HoleComboItems.SecondAxisCounts());
-            b(value == PrimaryModeKind.Custom ? HoleComboItems.ThirdAxisCounts().Take(1).ToArray() : HoleComboItems.ThirdAxisCounts());
+            FillFirstCountCombo(value == PrimaryModeKind.Custom ? HoleComboItems.FirstAxisCounts().Take(1).ToArray() : HoleComboItems.FirstAxisCounts());
+            FillSecondCountCombo(value == PrimaryModeKind.Custom ? HoleComboItems.SecondAxisCounts().Take(1).ToArray() : HoleComboItems.SecondAxisCounts());
+            FillThirdCountCombo(value == PrimaryModeKind.Custom ? HoleComboItems.ThirdAxisCounts().Take(1).ToArray() : HoleComboItems.ThirdAxisCounts());
         }
 
         public void SetIndex(int value) => index = value;
 
         public int GetIndex() => index;
 
-        public void D(CustomComboBoxItemContract[] items) => Fill(layoutCombo, items);
-        public void C(CustomComboBoxItemContract[] items) => Fill(firstCountCombo, items);
-        public void d(CustomComboBoxItemContract[] items) => Fill(secondCountCombo, items);
-        public void b(CustomComboBoxItemContract[] items) => Fill(thirdCountCombo, items);
+        public void FillLayoutCombo(CustomComboBoxItemContract[] items) => Fill(layoutCombo, items);
+        public void FillFirstCountCombo(CustomComboBoxItemContract[] items) => Fill(firstCountCombo, items);
+        public void FillSecondCountCombo(CustomComboBoxItemContract[] items) => Fill(secondCountCombo, items);
+        public void FillThirdCountCombo(CustomComboBoxItemContract[] items) => Fill(thirdCountCombo, items);
 
         /// <summary>
         /// Shows the distance inputs the hole counts need: n holes along an axis have n - 1 distances between them.

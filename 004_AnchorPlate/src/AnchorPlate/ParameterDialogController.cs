@@ -85,15 +85,15 @@ namespace AnchorPlate
 			// The first list is built with a flag that is true only when the dialog was opened
 			// with DialogMode 1.
 			CustomComboBoxItemContract[] modeItems = HoleComboItems.Layouts(CAW == (DialogMode)1);
-			D(modeItems);
+			FillLayoutCombo(modeItems);
 			SetMode((PrimaryModeKind)1);
 			FillCountLists((PrimaryModeKind)1);
 			CustomComboBoxItemContract[] firstItems = HoleComboItems.FirstAxisCounts();
-			C(firstItems);
+			FillFirstCountCombo(firstItems);
 			CustomComboBoxItemContract[] secondItems = HoleComboItems.SecondAxisCounts();
-			d(secondItems);
+			FillSecondCountCombo(secondItems);
 			CustomComboBoxItemContract[] thirdItems = HoleComboItems.ThirdAxisCounts();
-			b(thirdItems);
+			FillThirdCountCombo(thirdItems);
 			CAv = wasUpdating;
 		}
 
