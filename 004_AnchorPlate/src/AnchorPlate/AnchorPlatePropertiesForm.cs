@@ -698,7 +698,7 @@ namespace AnchorPlate
 
             // aC() is called once after all anchor fields are set. The per-field setters skip it,
             // except the preset combos when they find a match.
-            AnchorPanel.aC();
+            AnchorPanel.ShowDistanceInputs();
             // The flag is restored before RefreshHostContent. The help panel only reads the plate,
             // so it needs no guard.
             IsUpdating = wasUpdating;
@@ -960,7 +960,7 @@ namespace AnchorPlate
                 // FlangeParameter, PresetIndex and SecondPresetIndex. Otherwise those three would
                 // be written twice with different sources.
                 AnchorPanel.ApplyComboSelections(m_platePropertyBag.j().D().IntValue, m_platePropertyBag.j().d().IntValue, m_platePropertyBag.j().E().IntValue);
-                AnchorPanel.aC();
+                AnchorPanel.ShowDistanceInputs();
                 AnchorPanel.SetWritable(lastHoleVisibility);
             }
         }
@@ -1315,7 +1315,7 @@ namespace AnchorPlate
                     AnchorPanel.GetSecondCountCombo().A().SelectedIndex = selectedIndex;
                     CustomComboBoxItemContract selectedItem = AnchorPanel.GetSecondCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
                     AnchorPanel.GetSecondCountCombo().A().a(selectedItem);
-                    AnchorPanel.aC();
+                    AnchorPanel.ShowDistanceInputs();
                 }
 
                 AnchorPanel.SetWritable(lastHoleVisibility);
@@ -1343,7 +1343,7 @@ namespace AnchorPlate
                     CustomComboBoxItemContract selectedItem = AnchorPanel.GetThirdCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
 
                     AnchorPanel.GetThirdCountCombo().A().a(selectedItem);
-                    AnchorPanel.aC();
+                    AnchorPanel.ShowDistanceInputs();
                 }
 
                 AnchorPanel.SetWritable(lastHoleVisibility);
@@ -1418,7 +1418,7 @@ namespace AnchorPlate
                     AnchorPanel.GetFirstCountCombo().A().SelectedIndex = selectedIndex;
                     CustomComboBoxItemContract selectedItem = AnchorPanel.GetFirstCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
                     AnchorPanel.GetFirstCountCombo().A().a(selectedItem);
-                    AnchorPanel.aC();
+                    AnchorPanel.ShowDistanceInputs();
                 }
 
                 AnchorPanel.SetWritable(lastHoleVisibility);

@@ -12,12 +12,12 @@ namespace AnchorPlate
     /// <summary>
     /// The controls of the anchor-plate form's hole panel (used by the
     /// ParameterDialogController built on it and the form that reads and writes them). It holds the combos of the hole
-    /// layout (G), the hole counts along three axes (g, H, h), the insert mode (I), the two hole categories (J, j) and
-    /// the pattern's index (i); the two "distances alike" check boxes (K, k); the inputs of the seven distances along
-    /// each axis (l M m N n O o, and P p Q q R r S: CAZ and CAz) and of the hole sizes and pattern placement (s T t U u
-    /// V v), each with the parameter that follows its input (CBL, read by k); the groups of controls each layout shows
-    /// (CAX, CAx, CAY, CAy) and the extra control (L). CAv is set while the controller writes the controls itself; W()
-    /// tells whether the inputs may be written (b sets it), which the form forces on around its own writes.
+    /// layout, the hole counts along three axes, the insert mode, the two hole categories and
+    /// the pattern's index; the two "distances alike" check boxes; the inputs of the seven distances along
+    /// each axis (CAZ and CAz) and of the hole sizes and pattern placement,
+    /// each with the parameter that follows its input (CBL, read by GetFieldParameter); the groups of controls each layout shows
+    /// (CAX, CAx, CAY, CAy) and the extra control. CAv is set while the controller writes the controls itself; IsWritable()
+    /// tells whether the inputs may be written (SetWritable sets it), which the form forces on around its own writes.
     /// </summary>
     public abstract class ComboBinder
     {
@@ -123,7 +123,7 @@ namespace AnchorPlate
         /// <summary>
         /// Shows the distance inputs the hole counts need: n holes along an axis have n - 1 distances between them.
         /// </summary>
-        public void aC()
+        public void ShowDistanceInputs()
         {
             int first = SelectedNumber(firstCountCombo);
             int second = SelectedNumber(secondCountCombo);
@@ -134,7 +134,7 @@ namespace AnchorPlate
         }
 
         /// <summary>Creates the controls and lays them out.</summary>
-        protected void X()
+        protected void CreateControls()
         {
             layoutCombo = new CustomComboBox();
             firstCountCombo = new CustomComboBox();
@@ -179,9 +179,9 @@ namespace AnchorPlate
         }
 
         /// <summary>Shows the controls of the pattern the panel's model holds.</summary>
-        protected void x()
+        protected void ShowPatternControls()
         {
-            aC();
+            ShowDistanceInputs();
         }
 
         private readonly Dictionary<CustomComboBox, NativeControl> natives = new Dictionary<CustomComboBox, NativeControl>();

@@ -51,7 +51,7 @@ namespace AnchorPlate
 				{
 					parameters.a((CheckMode)2);
 				}
-				aC();
+				ShowDistanceInputs();
 				OnPropertyChanged(StringPool.LazyText77());
 				OnPropertyChanged(StringPool.LazyText181());
 			}
@@ -70,7 +70,7 @@ namespace AnchorPlate
 				{
 					parameters.A((CheckMode)2);
 				}
-				aC();
+				ShowDistanceInputs();
 				OnPropertyChanged(StringPool.LazyText77());
 				OnPropertyChanged(StringPool.LazyText182());
 			}
@@ -124,7 +124,7 @@ namespace AnchorPlate
 		{
 			// The controls are set up before the lists are filled, and handlers are attached last,
 			// so filling and refreshing raise no model updates.
-			X();
+			CreateControls();
 			FillComboBoxes();
 			RefreshState();
 			SubscribeEvents();
@@ -132,7 +132,7 @@ namespace AnchorPlate
 
 		public void RefreshState()
 		{
-			x();
+			ShowPatternControls();
 			UpdateGroupVisibility();
 			ShowExtraControl(show: false);
 		}
@@ -471,7 +471,7 @@ namespace AnchorPlate
 				int third = (int)GetThirdCountCombo().A().A().Value;
 				FillCountLists((PrimaryModeKind)GetLayoutCombo().A().A().Value);
 				ApplyComboSelections(first, second, third);
-				aC();
+				ShowDistanceInputs();
 				OnPropertyChanged(StringPool.LazyText85());
 				OnPropertyChanged(StringPool.LazyText208());
 			}
@@ -482,7 +482,7 @@ namespace AnchorPlate
 			if (!CAv && GetSecondCountCombo().A().A() != null)
 			{
 				parameters.a(new Parameter((int)GetSecondCountCombo().A().A().Value));
-				aC();
+				ShowDistanceInputs();
 				OnPropertyChanged(StringPool.LazyText85());
 				OnPropertyChanged(StringPool.LazyText206());
 			}
@@ -493,7 +493,7 @@ namespace AnchorPlate
 			if (!CAv && GetThirdCountCombo().A().A() != null)
 			{
 				parameters.B(new Parameter((int)GetThirdCountCombo().A().A().Value));
-				aC();
+				ShowDistanceInputs();
 				OnPropertyChanged(StringPool.LazyText85());
 				OnPropertyChanged(StringPool.LazyText207());
 			}
@@ -504,7 +504,7 @@ namespace AnchorPlate
 			if (!CAv && GetFirstCountCombo().A().A() != null)
 			{
 				parameters.A(new Parameter((int)GetFirstCountCombo().A().A().Value));
-				aC();
+				ShowDistanceInputs();
 				OnPropertyChanged(StringPool.LazyText85());
 				OnPropertyChanged(StringPool.LazyText205());
 			}
@@ -527,7 +527,7 @@ namespace AnchorPlate
 			if (!CAv && GetCategoryCombo().A().A() != null && GetCategoryCombo().A().SelectedIndex != -1)
 			{
 				parameters.f().a((CategoryKindValue)GetCategoryCombo().A().A().Value);
-				aC();
+				ShowDistanceInputs();
 				OnPropertyChanged(StringPool.LazyText77());
 				OnPropertyChanged(StringPool.LazyText210());
 			}
@@ -538,7 +538,7 @@ namespace AnchorPlate
 			if (!CAv && GetSecondCategoryCombo().A().A() != null && GetSecondCategoryCombo().A().SelectedIndex != -1)
 			{
 				parameters.f().A((CategoryKindValue)GetSecondCategoryCombo().A().A().Value);
-				aC();
+				ShowDistanceInputs();
 				OnPropertyChanged(StringPool.LazyText77());
 				OnPropertyChanged(StringPool.LazyText211());
 			}
