@@ -604,7 +604,7 @@ namespace AnchorPlate
 		private void OnSecondValueChanged(object sender, ValueChangedEventArgs e)
 		{
 			// A blank field text is not written to the model, so the stored value is kept.
-			if (!CAv && !string.IsNullOrWhiteSpace(GetStartAngleField().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetStartAngleField().GetText()))
 			{
 				// Both value and variable are copied, so a field bound to a variable keeps that
 				// link in the model.
@@ -616,7 +616,7 @@ namespace AnchorPlate
 
 		private void OnFirstValueChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(GetPitchDiameterField().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetPitchDiameterField().GetText()))
 			{
 				Parameter parameter = CBL[GetPitchDiameterField()].GetParameter();
 				parameters.g().Value = parameter.Value;
@@ -627,7 +627,7 @@ namespace AnchorPlate
 
 		private void OnSecondDimensionChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(GetOpeningWidthField().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetOpeningWidthField().GetText()))
 			{
 				Parameter parameter = CBL[GetOpeningWidthField()].GetParameter();
 				parameters.f().f().Value = parameter.Value;
@@ -638,7 +638,7 @@ namespace AnchorPlate
 
 		private void OnFirstDimensionChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(GetAxisDistanceField().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetAxisDistanceField().GetText()))
 			{
 				Parameter parameter = CBL[GetAxisDistanceField()].GetParameter();
 				parameters.f().E().Value = parameter.Value;
@@ -649,7 +649,7 @@ namespace AnchorPlate
 
 		private void OnFourthValueChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(GetOffsetYField().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetOffsetYField().GetText()))
 			{
 				Parameter parameter = CBL[GetOffsetYField()].GetParameter();
 				parameters.h().Value = parameter.Value;
@@ -660,7 +660,7 @@ namespace AnchorPlate
 
 		private void OnThirdValueChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(GetOffsetXField().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetOffsetXField().GetText()))
 			{
 				Parameter parameter = CBL[GetOffsetXField()].GetParameter();
 				parameters.H().Value = parameter.Value;
@@ -671,7 +671,7 @@ namespace AnchorPlate
 
 		private void OnThirdDimensionChanged(object sender, ValueChangedEventArgs e)
 		{
-			if (!CAv && !string.IsNullOrWhiteSpace(GetDiameterField().h()))
+			if (!CAv && !string.IsNullOrWhiteSpace(GetDiameterField().GetText()))
 			{
 				Parameter parameter = CBL[GetDiameterField()].GetParameter();
 				parameters.f().e().Value = parameter.Value;

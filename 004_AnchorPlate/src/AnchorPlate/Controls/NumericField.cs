@@ -90,6 +90,6 @@ namespace AnchorPlate
         public object H() => Binding;
 
         /// <summary>The input's text (a number or a variable's name).</summary>
-        public string h() => input.Text;
+        public string GetText() => input.Text;
     }
 }
