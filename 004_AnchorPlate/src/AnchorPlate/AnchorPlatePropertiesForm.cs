@@ -114,12 +114,12 @@ namespace AnchorPlate
 
         public bool GetCheckState()
         {
-            return SettingsPanel.B().CheckState == CheckState.Checked;
+            return SettingsPanel.GetEnableToggle().CheckState == CheckState.Checked;
         }
 
         public void SetCheckState(bool value)
         {
-            SettingsPanel.B().CheckState = value ? CheckState.Checked : CheckState.Unchecked;
+            SettingsPanel.GetEnableToggle().CheckState = value ? CheckState.Checked : CheckState.Unchecked;
             RaisePropertyChanged(StringPool.LazyText11());
         }
 
@@ -318,7 +318,7 @@ namespace AnchorPlate
             optionsTab.Tag = Phase.Pause;
 
             _anchorsTab = new Tab();
-            _anchorsTab.Control = SettingsPanel.T();
+            _anchorsTab.Control = SettingsPanel.GetLayoutGrid();
             _anchorsTab.Control.Label = Strings2.HT();
             _anchorsTab.Tag = Phase.Stop;
 
@@ -710,7 +710,7 @@ namespace AnchorPlate
             if (value is null)
                 return;
 
-            SettingsPanel.a(value);
+            SettingsPanel.SetSettings(value);
         }
 
         /// <summary>

@@ -6,8 +6,8 @@ namespace AnchorPlate
 {
     /// <summary>
     /// The anchor-plate form's settings tab: the part's settings panel
-    /// (SettingsPanel) as the form uses it: its control (T), its check box that turns the layout on (B), the settings it
-    /// shows (a) and holds (GetSettings): the ending's shape is the panel's mode, its length the panel's limit. A change
+    /// (SettingsPanel) as the form uses it: its control (GetLayoutGrid), its check box that turns the layout on (GetEnableToggle), the settings it
+    /// shows (SetSettings) and holds (GetSettings): the ending's shape is the panel's mode, its length the panel's limit. A change
     /// of the check box is told under LazyText15, any other change under LazyText14 (the names the form listens for).
     /// </summary>
     public class SettingsPanelModel : INotifyPropertyChanged
@@ -24,11 +24,11 @@ namespace AnchorPlate
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public GridControl T() => panel.GetLayoutGrid();
+        public GridControl GetLayoutGrid() => panel.GetLayoutGrid();
 
-        public ToggleControl B() => panel.GetEnableToggle();
+        public ToggleControl GetEnableToggle() => panel.GetEnableToggle();
 
-        public void a(FragmentSet settings)
+        public void SetSettings(FragmentSet settings)
         {
             PlateEnding ending = settings.GetEndings()[0];
             panel.GetModeSelect().SelectedIndex = (int)ending.GetShapeType();
