@@ -1543,18 +1543,18 @@ namespace App.Extrusion
                     {
                         if (curve.c() == global::G.ArcKind.Backward)
                         {
-                            var sweepParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.Tc, true, false, true);
-                            var offsetXParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sg, true, false, true);
-                            var offsetYParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sh, true, false, true);
+                            var sweepParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.Tc, true, false, true);
+                            var offsetXParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sg, true, false, true);
+                            var offsetYParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sh, true, false, true);
                             sweepParameter.A(new Parameter(sweepAngle - startAngle));
                             offsetXParameter.A(new Parameter(solution.GetUpOffset()));
                             offsetYParameter.A(new Parameter(-solution.GetSideOffset()));
                         }
                         else
                         {
-                            var reverseSweepParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.TD, true, false, true);
-                            var reverseOffsetXParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sH, true, false, true);
-                            var reverseOffsetYParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sI, true, false, true);
+                            var reverseSweepParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.TD, true, false, true);
+                            var reverseOffsetXParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sH, true, false, true);
+                            var reverseOffsetYParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sI, true, false, true);
                             double offsetX = -solution.GetUpOffset();
                             double offsetY = -solution.GetSideOffset();
                             if (solution.GetNormal().GetUp() < 0d && solution.GetNormal().GetSide() > 0d)
@@ -1776,10 +1776,10 @@ namespace App.Extrusion
             foreach (var binding in bindings)
                 binding.A(lcs);
 
-            var offsetXParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sg, true, false, true);
-            var offsetYParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sh, true, false, true);
-            var reverseOffsetXParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sH, true, false, true);
-            var reverseOffsetYParameter = global::A.FeatureFactory.A(fragment, global::e.AttributeCodes.sI, true, false, true);
+            var offsetXParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sg, true, false, true);
+            var offsetYParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sh, true, false, true);
+            var reverseOffsetXParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sH, true, false, true);
+            var reverseOffsetYParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sI, true, false, true);
             offsetXParameter.A(new Parameter(0));
             offsetYParameter.A(new Parameter(0));
             reverseOffsetXParameter.A(new Parameter(0));
