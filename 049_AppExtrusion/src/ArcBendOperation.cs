@@ -1546,9 +1546,9 @@ namespace App.Extrusion
                             var sweepParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.Tc, true, false, true);
                             var offsetXParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sg, true, false, true);
                             var offsetYParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sh, true, false, true);
-                            sweepParameter.A(new Parameter(sweepAngle - startAngle));
-                            offsetXParameter.A(new Parameter(solution.GetUpOffset()));
-                            offsetYParameter.A(new Parameter(-solution.GetSideOffset()));
+                            sweepParameter.SetValue(new Parameter(sweepAngle - startAngle));
+                            offsetXParameter.SetValue(new Parameter(solution.GetUpOffset()));
+                            offsetYParameter.SetValue(new Parameter(-solution.GetSideOffset()));
                         }
                         else
                         {
@@ -1578,13 +1578,13 @@ namespace App.Extrusion
                                     offsetX *= -1d;
                             }
 
-                            reverseSweepParameter.A(new Parameter(sweepAngle - startAngle));
-                            reverseOffsetXParameter.A(new Parameter(offsetX));
-                            reverseOffsetYParameter.A(new Parameter(offsetY));
+                            reverseSweepParameter.SetValue(new Parameter(sweepAngle - startAngle));
+                            reverseOffsetXParameter.SetValue(new Parameter(offsetX));
+                            reverseOffsetYParameter.SetValue(new Parameter(offsetY));
                             // A reverse sweep within 1e-5 of 0 or 360 is treated as a full turn
                             // and stored as 0.
-                            if (Math.Abs(reverseSweepParameter.B().Value - 360d) <= 1e-05 || Math.Abs(reverseSweepParameter.B().Value) <= 1e-05)
-                                reverseSweepParameter.A(new Parameter(0));
+                            if (Math.Abs(reverseSweepParameter.GetValue().Value - 360d) <= 1e-05 || Math.Abs(reverseSweepParameter.GetValue().Value) <= 1e-05)
+                                reverseSweepParameter.SetValue(new Parameter(0));
                         }
                     }
                 }
@@ -1780,10 +1780,10 @@ namespace App.Extrusion
             var offsetYParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sh, true, false, true);
             var reverseOffsetXParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sH, true, false, true);
             var reverseOffsetYParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sI, true, false, true);
-            offsetXParameter.A(new Parameter(0));
-            offsetYParameter.A(new Parameter(0));
-            reverseOffsetXParameter.A(new Parameter(0));
-            reverseOffsetYParameter.A(new Parameter(0));
+            offsetXParameter.SetValue(new Parameter(0));
+            offsetYParameter.SetValue(new Parameter(0));
+            reverseOffsetXParameter.SetValue(new Parameter(0));
+            reverseOffsetYParameter.SetValue(new Parameter(0));
         }
 
         private global::C.CircleCurveHelper[] CollectProfilePoints(bool includeHidden = false)

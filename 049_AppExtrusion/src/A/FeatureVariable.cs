@@ -10,12 +10,12 @@ namespace A
             this.value = value;
         }
 
-        public void A(TFlex.Model.Parameter parameter)
+        public void SetValue(TFlex.Model.Parameter parameter)
         {
             if (value != null)
                 value.RealValue = parameter;
         }
 
-        public TFlex.Model.Parameter B() => value?.RealValue ?? new TFlex.Model.Parameter(0.0);
+        public TFlex.Model.Parameter GetValue() => value?.RealValue ?? new TFlex.Model.Parameter(0.0);
     }
 }

@@ -12,7 +12,7 @@ namespace J
 
         public override B.PlanarOffset GetAnchor()
         {
-            return new B.PlanarOffset(A.FeatureFactory.GetVariable(fragment, e.AttributeCodes.sg, false, false, true).B().Value, A.FeatureFactory.GetVariable(fragment, e.AttributeCodes.sh, false, false, true).B().Value);
+            return new B.PlanarOffset(A.FeatureFactory.GetVariable(fragment, e.AttributeCodes.sg, false, false, true).GetValue().Value, A.FeatureFactory.GetVariable(fragment, e.AttributeCodes.sh, false, false, true).GetValue().Value);
         }
     }
 }
