@@ -27,7 +27,7 @@ namespace G
                 Node3D start = CreateNode(document, segment.Start, scale);
                 Node3D end = CreateNode(document, segment.End, scale);
                 ModelDirection direction = offsetDirection == null ? null : new ModelDirection(offsetDirection);
-                Fragment3D fragment = profile.C().CreateFragment(document, start, end, direction, false);
+                Fragment3D fragment = profile.GetBuilder().CreateFragment(document, start, end, direction, false);
                 if (fragment != null && hidden)
                     fragment.HideHelperObjects();
                 fragments.Add(fragment);

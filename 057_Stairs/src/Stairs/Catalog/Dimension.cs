@@ -32,7 +32,7 @@ namespace Stairs.Catalog
         public void a(string value) => materialName = value;
 
         /// <summary>Places the profile's fragment between two nodes.</summary>
-        public IFragmentBuilder C() => model.Builder;
+        public IFragmentBuilder GetBuilder() => model.Builder;
 
         public double Height => Profile.Dimensions.Height;
 

@@ -757,11 +757,11 @@ namespace Stairs.Favorites
                     {
                         // Without a source LCS Y direction, the segment falls back to default
                         // orientation.
-                        segment = dimension.C().CreateFragment(document, nodes[i], nodes[i + 1], true);
+                        segment = dimension.GetBuilder().CreateFragment(document, nodes[i], nodes[i + 1], true);
                     }
                     else
                     {
-                        segment = dimension.C().CreateFragment(document, nodes[i], nodes[i + 1], direction, true);
+                        segment = dimension.GetBuilder().CreateFragment(document, nodes[i], nodes[i + 1], direction, true);
                     }
                     if (segment != null)
                     {
