@@ -29,14 +29,14 @@ namespace SteelPlugin.Tests.App056
                 {
                     (from, to) = (to, from);
                 }
-                builder.A(new SegmentOutline(document, new FreeNode(document, from.Item1, from.Item2), new FreeNode(document, to.Item1, to.Item2))
+                builder.Add(new SegmentOutline(document, new FreeNode(document, from.Item1, from.Item2), new FreeNode(document, to.Item1, to.Item2))
                 {
                     GeometryType = ObjectGeometryType.Line,
                     Geometry = new LineGeometry { X1 = from.Item1, Y1 = from.Item2, X2 = to.Item1, Y2 = to.Item2 },
                 });
             }
 
-            global::Geometry.Contour contour = builder.A((GeometryTools.CurveSampler)null);
+            global::Geometry.Contour contour = builder.Build((GeometryTools.CurveSampler)null);
 
             ContourItem loop = Assert.Single(contour.GetItems());
             Assert.Equal(4, loop.GetProfile().Count);

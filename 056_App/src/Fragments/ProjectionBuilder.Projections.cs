@@ -221,12 +221,12 @@ namespace Fragments
 		private ContourBuilder ToOutlineGroup(PageOutlineSet outlines)
 		{
 			ContourBuilder by = ContourBuilderFactory.Create();
-			by.a();
+			by.Clear();
 			foreach (Outline outline in outlines)
 			{
 				if (outline != null)
 				{
-					by.A(outline);
+					by.Add(outline);
 				}
 			}
 			return by;
@@ -239,7 +239,7 @@ namespace Fragments
 		private ContourBuilder BuildLinearDimensions(IList<Outline> outlines)
 		{
 			ContourBuilder by = ContourBuilderFactory.Create();
-			by.a();
+			by.Clear();
 			List<Outline> list = new List<Outline>();
 			foreach (Outline outline in outlines)
 			{
@@ -252,7 +252,7 @@ namespace Fragments
 			{
 				if (outline2 != null)
 				{
-					by.A(outline2);
+					by.Add(outline2);
 				}
 			}
 			return by;

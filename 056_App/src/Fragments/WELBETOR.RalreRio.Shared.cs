@@ -951,7 +951,7 @@ namespace Fragments
             Geometry.Contour m = null;
             if (l != null)
             {
-                m = l.A((GeometryTools.CurveSampler)null);
+                m = l.Build((GeometryTools.CurveSampler)null);
             }
             return m;
         }
@@ -970,7 +970,7 @@ namespace Fragments
             Geometry.Contour m = null;
             if (l != null)
             {
-                m = l.A((GeometryTools.CurveSampler)null);
+                m = l.Build((GeometryTools.CurveSampler)null);
             }
             return m;
         }

@@ -127,7 +127,7 @@ namespace App.Controls
             ContourBuilder curvilinearCurves = ContourBuilderFactory.Create();
             foreach (var curvilinearCurve in this)
             {
-                curvilinearCurves.A(curvilinearCurve);
+                curvilinearCurves.Add(curvilinearCurve);
             }
             return curvilinearCurves;
         }
