@@ -18,27 +18,27 @@ namespace Dimensioning
 		/// </summary>
 		public override string Name
 		{
-			get { return asy; }
+			get { return itemName; }
 		}
 
 		public override string Folder
 		{
-			get { return asZ; }
+			get { return itemFolder; }
 		}
 
 		public override bool IsFavorite
 		{
-			get { return asz; }
+			get { return isFavorite; }
 			// Raises a change notification only through SetField, so the star state binds in the
 			// UI.
-			set { this.SetField(ref asz, value, ResourceStrings.amn()); }
+			set { this.SetField(ref isFavorite, value, ResourceStrings.amn()); }
 		}
 
 		public override bool Visible
 		{
-			get { return aTA; }
+			get { return isVisible; }
 			// New items start visible, since the constructor sets this flag to true.
-			set { this.SetField(ref aTA, value, ResourceStrings.amO()); }
+			set { this.SetField(ref isVisible, value, ResourceStrings.amO()); }
 		}
 
 		public override ImageSource Icon
@@ -47,7 +47,7 @@ namespace Dimensioning
 			{
 			// Uses the document's own icon when the application supplies one for the path,
 			// otherwise a fixed fallback icon.
-			System.Drawing.Icon documentIcon = TFlex.Application.GetDocumentIcon(asY);
+			System.Drawing.Icon documentIcon = TFlex.Application.GetDocumentIcon(itemPath);
 			if (documentIcon != null)
 			{
 				return IconProvider.A(documentIcon);
@@ -56,17 +56,17 @@ namespace Dimensioning
 			}
 		}
 
-		private string asY;
+		private string itemPath;
 
-		private string asy;
+		private string itemName;
 
-		private string asZ;
+		private string itemFolder;
 
-		private bool asz;
+		private bool isFavorite;
 
-		private bool aTA;
+		private bool isVisible;
 
-		private PropertyChangedEventHandler aTa;
+		private PropertyChangedEventHandler propertyChanged;
 
         /// <summary>
         /// Lock-free add and remove: each loop retries the compare-exchange until no other thread
@@ -76,25 +76,25 @@ namespace Dimensioning
         {
             add
             {
-                PropertyChangedEventHandler current = aTa;
+                PropertyChangedEventHandler current = propertyChanged;
                 PropertyChangedEventHandler previous;
                 do
                 {
                     previous = current;
                     PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref aTa, combined, previous);
+                    current = Interlocked.CompareExchange(ref propertyChanged, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                PropertyChangedEventHandler current = aTa;
+                PropertyChangedEventHandler current = propertyChanged;
                 PropertyChangedEventHandler previous;
                 do
                 {
                     previous = current;
                     PropertyChangedEventHandler reduced = (PropertyChangedEventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref aTa, reduced, previous);
+                    current = Interlocked.CompareExchange(ref propertyChanged, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -106,7 +106,7 @@ namespace Dimensioning
         /// </summary>
         public override FolderItem Clone()
 		{
-			return new ModelFolderItem(asY, Name, Folder)
+			return new ModelFolderItem(itemPath, Name, Folder)
 			{
 				IsFavorite = IsFavorite,
 				IsExpanded = IsExpanded,
@@ -117,12 +117,12 @@ namespace Dimensioning
 		public ModelFolderItem(string path, string name, string folder)
 		{
 			// Both fields get a default first and are then overwritten by the arguments below.
-			asy = ResourceStrings.CachedText004();
-			asZ = ResourceStrings.CachedText004();
-			aTA = true;
-            asY = path;
-			asy = name;
-			asZ = folder;
+			itemName = ResourceStrings.CachedText004();
+			itemFolder = ResourceStrings.CachedText004();
+			isVisible = true;
+            itemPath = path;
+			itemName = name;
+			itemFolder = folder;
 		}
 
 		/// <summary>
@@ -131,7 +131,7 @@ namespace Dimensioning
 		/// </summary>
 		public static implicit operator string(ModelFolderItem item)
 		{
-			return item.asY;
+			return item.itemPath;
 		}
 	}
 }
