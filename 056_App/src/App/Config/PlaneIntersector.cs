@@ -8,100 +8,100 @@ namespace App.Config {
     
     
     /// <summary>
-    /// A strip of plane bounded across its width by rP along rO, starting at rN and running without
-    /// limit along rn. Each instance gets a fresh Guid, so two strips built from the same data
+    /// A strip of plane, width wide along widthDirection, starting at origin and running without
+    /// limit along lengthDirection. Each instance gets a fresh Guid, so two strips built from the same data
     /// still have different Ids.
     /// </summary>
     public class PlaneIntersector {
         
-        private Point3D rN;
+        private Point3D origin;
         
-        private Direction rn;
+        private Direction lengthDirection;
         
-        private Direction rO;
+        private Direction widthDirection;
         
-        private global::TFlex.Model.Model3D.Geometry.Plane ro;
+        private global::TFlex.Model.Model3D.Geometry.Plane plane;
         
-        private double rP;
+        private double width;
         
-        private Guid rp;
+        private Guid id;
         
-        private Point3D rQ;
+        private Point3D center;
 
         public global::TFlex.Model.Model3D.Geometry.Point3D Center() {
-            return this.rQ;
+            return this.center;
         }
         
         public global::TFlex.Model.Model3D.Geometry.Point3D Origin() {
             // Returns a copy so callers cannot move the stored origin.
-            Model3D.Geometry.Point3D result = new Model3D.Geometry.Point3D(this.rN);
+            Model3D.Geometry.Point3D result = new Model3D.Geometry.Point3D(this.origin);
             return result;
         }
         
         public global::TFlex.Model.Model3D.Geometry.Direction PlaneNormal() {
-            Model3D.Geometry.Direction result = new Model3D.Geometry.Direction(this.ro.Normal);
+            Model3D.Geometry.Direction result = new Model3D.Geometry.Direction(this.plane.Normal);
             return result;
         }
         
         public global::System.Guid Id() {
-            return this.rp;
+            return this.id;
         }
         
         public global::TFlex.Model.Model3D.Geometry.Plane Plane() {
-            return this.ro;
+            return this.plane;
         }
         
         public PlaneIntersector(TFlex.Model.Model3D.Geometry.Plane c) {
-            this.rN = new TFlex.Model.Model3D.Geometry.Point3D(c.Origin);
+            this.origin = new TFlex.Model.Model3D.Geometry.Point3D(c.Origin);
             // Normalizes the caller's plane in place, so the Plane passed in is changed and is
-            // also kept as ro.
+            // also kept as plane.
             c.Normal = (TFlex.Model.Model3D.Geometry.Direction)c.Normal.NormalizedVector();
             c.XAxis = (TFlex.Model.Model3D.Geometry.Direction)c.XAxis.NormalizedVector();
-            this.rn = new TFlex.Model.Model3D.Geometry.Direction((TFlex.Model.Model3D.Geometry.BaseDirection)c.Normal.CrossProduct(c.XAxis));
-            this.rO = new TFlex.Model.Model3D.Geometry.Direction(c.XAxis);
-            this.rp = System.Guid.NewGuid();
+            this.lengthDirection = new TFlex.Model.Model3D.Geometry.Direction((TFlex.Model.Model3D.Geometry.BaseDirection)c.Normal.CrossProduct(c.XAxis));
+            this.widthDirection = new TFlex.Model.Model3D.Geometry.Direction(c.XAxis);
+            this.id = System.Guid.NewGuid();
             // Width defaults to 100 model units when built from a bare plane, and the centre stays
             // at the origin.
-            this.rP = 100D;
-            this.rQ = new TFlex.Model.Model3D.Geometry.Point3D(c.Origin);
-            this.ro = c;
+            this.width = 100D;
+            this.center = new TFlex.Model.Model3D.Geometry.Point3D(c.Origin);
+            this.plane = c;
         }
         
         public PlaneIntersector(TFlex.Model.Model3D.Geometry.Point3D c, TFlex.Model.Model3D.Geometry.Direction d, TFlex.Model.Model3D.Geometry.Direction k) {
-            this.rN = c;
-            this.rn = ((TFlex.Model.Model3D.Geometry.Direction)(d.NormalizedVector()));
-            this.rO = k;
+            this.origin = c;
+            this.lengthDirection = ((TFlex.Model.Model3D.Geometry.Direction)(d.NormalizedVector()));
+            this.widthDirection = k;
             // Width is the length of k. With k = (0, 200, 0) the strip is 200 wide and the centre
             // lies 100 along k from c.
-            this.rP = App.Config.VectorMath.Length(k);
-            this.rQ = new TFlex.Model.Model3D.Geometry.Point3D(((TFlex.Model.Model3D.Geometry.Point3D)(this.rN + App.Config.VectorMath.Scale(((TFlex.Model.Model3D.Geometry.Direction)(k.NormalizedVector())), (this.rP / 2D)))));
+            this.width = App.Config.VectorMath.Length(k);
+            this.center = new TFlex.Model.Model3D.Geometry.Point3D(((TFlex.Model.Model3D.Geometry.Point3D)(this.origin + App.Config.VectorMath.Scale(((TFlex.Model.Model3D.Geometry.Direction)(k.NormalizedVector())), (this.width / 2D)))));
             // Normal is d × k, so d and k must not be parallel, or the normal is a zero vector.
-            this.ro = new TFlex.Model.Model3D.Geometry.Plane(((TFlex.Model.Model3D.Geometry.BasePoint3D)(this.rN)), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.CrossProduct(k))), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.NormalizedVector())));
-            this.rp = System.Guid.NewGuid();
+            this.plane = new TFlex.Model.Model3D.Geometry.Plane(((TFlex.Model.Model3D.Geometry.BasePoint3D)(this.origin)), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.CrossProduct(k))), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.NormalizedVector())));
+            this.id = System.Guid.NewGuid();
         }
         
         public global::App.Config.PlaneIntersector.IntersectionResult Intersect(TFlex.Model.Model3D.Geometry.Axis c) {
             App.Config.PlaneIntersector.IntersectionResult d = null;
             TFlex.Model.Model3D.Geometry.Point3D k = null;
-            k = this.ro.LineIntersection(c);
+            k = this.plane.LineIntersection(c);
             if ((k != null)) {
-                TFlex.Model.Model3D.Geometry.Direction l = App.Config.SurfaceHelpers.DirectionBetweenPoints(this.rN, k);
+                TFlex.Model.Model3D.Geometry.Direction l = App.Config.SurfaceHelpers.DirectionBetweenPoints(this.origin, k);
                 // The angle comes back in degrees, hence the conversion before Sin. The sine times
                 // the distance gives how far across the strip the hit lies.
-                double m = App.Config.VectorMath.AngleBetween(l, this.rn);
+                double m = App.Config.VectorMath.AngleBetween(l, this.lengthDirection);
                 double n = App.Config.VectorMath.Length(l);
                 double o = (System.Math.Sin(((m * 3.1415926535897931D) 
                                 / 180D)) * n);
-                // A hit across-distance above rP or below 0 is outside the strip. A non-null
+                // A hit across-distance above width or below 0 is outside the strip. A non-null
                 // result can therefore hold a single null point, while a plane miss returns null.
-                if (((o > this.rP) 
+                if (((o > this.width) 
                             || (o < 0D))) {
                     k = null;
                 }
                 else {
-                    // A negative value means the hit lies behind the origin against rO, so it is
+                    // A negative value means the hit lies behind the origin against widthDirection, so it is
                     // dropped too.
-                    if ((App.Config.VectorMath.Dot(((TFlex.Model.Model3D.Geometry.Direction)(this.rO)), ((TFlex.Model.Model3D.Geometry.Direction)(l))) < 0D)) {
+                    if ((App.Config.VectorMath.Dot(((TFlex.Model.Model3D.Geometry.Direction)(this.widthDirection)), ((TFlex.Model.Model3D.Geometry.Direction)(l))) < 0D)) {
                         k = null;
                     }
                 }
@@ -113,15 +113,15 @@ namespace App.Config {
         
         public global::App.Config.PlaneIntersector.IntersectionResult IntersectPlane(TFlex.Model.Model3D.Geometry.BasePlane c) {
             App.Config.PlaneIntersector.IntersectionResult d = null;
-            TFlex.Model.Model3D.Geometry.Axis k = this.ro.PlaneIntersection(c);
+            TFlex.Model.Model3D.Geometry.Axis k = this.plane.PlaneIntersection(c);
             if ((k != null)) {
                 // l is where the cut line meets the strip's near edge. Without it no result is
                 // made.
-                TFlex.Model.Model3D.Geometry.Point3D l = k.LineIntersection(new TFlex.Model.Model3D.Geometry.Axis(this.rN, this.rn));
+                TFlex.Model.Model3D.Geometry.Point3D l = k.LineIntersection(new TFlex.Model.Model3D.Geometry.Axis(this.origin, this.lengthDirection));
                 if ((l != null)) {
-                    TFlex.Model.Model3D.Geometry.Direction m = ((TFlex.Model.Model3D.Geometry.Direction)(this.rO.NormalizedVector() * this.rP));
-                    TFlex.Model.Model3D.Geometry.Axis n = new TFlex.Model.Model3D.Geometry.Axis((this.rN + m), this.rn);
-                    // o is the matching point on the far edge at distance rP. It is optional,
+                    TFlex.Model.Model3D.Geometry.Direction m = ((TFlex.Model.Model3D.Geometry.Direction)(this.widthDirection.NormalizedVector() * this.width));
+                    TFlex.Model.Model3D.Geometry.Axis n = new TFlex.Model.Model3D.Geometry.Axis((this.origin + m), this.lengthDirection);
+                    // o is the matching point on the far edge at distance width. It is optional,
                     // because it is left out when the line misses that edge.
                     TFlex.Model.Model3D.Geometry.Point3D o = k.LineIntersection(n);
                     System.Collections.Generic.List<TFlex.Model.Model3D.Geometry.Point3D> p = new System.Collections.Generic.List<TFlex.Model.Model3D.Geometry.Point3D>();
@@ -129,7 +129,7 @@ namespace App.Config {
                     if ((o != null)) {
                         p.Add(o);
                     }
-                    double q = App.Config.VectorMath.AngleBetween(this.rn, new TFlex.Model.Model3D.Geometry.Direction(c.Normal));
+                    double q = App.Config.VectorMath.AngleBetween(this.lengthDirection, new TFlex.Model.Model3D.Geometry.Direction(c.Normal));
                     d = new App.Config.PlaneIntersector.IntersectionResult(k, p, q);
                 }
             }
@@ -139,25 +139,25 @@ namespace App.Config {
         public global::App.Config.PlaneIntersector.IntersectionResult IntersectPlaneIntersector(App.Config.PlaneIntersector c) {
             // Only the other strip's full plane is used, so the other strip's width does not limit
             // the result.
-            App.Config.PlaneIntersector.IntersectionResult result = this.IntersectPlane(c.ro);
+            App.Config.PlaneIntersector.IntersectionResult result = this.IntersectPlane(c.plane);
             return result;
         }
 
         public global::App.Config.PlaneIntersector.IntersectionResult IntersectFace(Model3D.Geometry.ModelFace c) {
             PlaneIntersector.IntersectionResult d = null;
-            // Limits the strip to 0..rP across and leaves it unbounded along its length.
-            Model3D.Geometry.UVBox k = new Model3D.Geometry.UVBox(0, 0, this.rP, double.MaxValue);
-            Model3D.Geometry.Axis l = this.ro.PlaneIntersection(c.Geometry.Plane);
-            Model3D.Geometry.PlaneSurface m = new Model3D.Geometry.PlaneSurface(this.ro);
+            // Limits the strip to 0..width across and leaves it unbounded along its length.
+            Model3D.Geometry.UVBox k = new Model3D.Geometry.UVBox(0, 0, this.width, double.MaxValue);
+            Model3D.Geometry.Axis l = this.plane.PlaneIntersection(c.Geometry.Plane);
+            Model3D.Geometry.PlaneSurface m = new Model3D.Geometry.PlaneSurface(this.plane);
             Model3D.Geometry.Box3D n = ((Model3D.Geometry.BaseTopol)(c)).FindBoundBox();
             // The surface–surface result is discarded. The returned points come only from the
             // plane–plane line below.
-            _ = c.Surface.IntersectSurface(new Model3D.Geometry.PlaneSurface(this.ro), true, ((Model3D.Geometry.BaseBox)(n)), false, default(Model3D.Geometry.UVBox), true, k, false, default(Model3D.Geometry.Point3D));
+            _ = c.Surface.IntersectSurface(new Model3D.Geometry.PlaneSurface(this.plane), true, ((Model3D.Geometry.BaseBox)(n)), false, default(Model3D.Geometry.UVBox), true, k, false, default(Model3D.Geometry.Point3D));
             if ((l != null)) {
                 Model3D.Geometry.LineCurve o = new Model3D.Geometry.LineCurve(l);
-                Model3D.Geometry.Point3D p = l.LineIntersection(new Model3D.Geometry.Axis(this.rN, this.rn));
-                Model3D.Geometry.Direction q = ((Model3D.Geometry.Direction)(this.rO.NormalizedVector() * this.rP));
-                Model3D.Geometry.Axis r = new Model3D.Geometry.Axis((this.rN + q), this.rn);
+                Model3D.Geometry.Point3D p = l.LineIntersection(new Model3D.Geometry.Axis(this.origin, this.lengthDirection));
+                Model3D.Geometry.Direction q = ((Model3D.Geometry.Direction)(this.widthDirection.NormalizedVector() * this.width));
+                Model3D.Geometry.Axis r = new Model3D.Geometry.Axis((this.origin + q), this.lengthDirection);
                 Model3D.Geometry.Point3D s = l.LineIntersection(r);
                 System.Collections.Generic.List<Model3D.Geometry.Point3D> t = new System.Collections.Generic.List<Model3D.Geometry.Point3D>();
                 // The near-edge point must lie on the face. Otherwise the result is null even when
@@ -168,7 +168,7 @@ namespace App.Config {
                         t.Add(s);
                     }
                     if ((t.Count > 0)) {
-                        double u = App.Config.VectorMath.AngleBetween(this.rn, new Model3D.Geometry.Direction(c.Geometry.Direction));
+                        double u = App.Config.VectorMath.AngleBetween(this.lengthDirection, new Model3D.Geometry.Direction(c.Geometry.Direction));
                         d = new App.Config.PlaneIntersector.IntersectionResult(l, t, u);
                     }
                 }
@@ -181,18 +181,18 @@ namespace App.Config {
         
         public class IntersectionResult {
             
-            private Model3D.Geometry.Axis atS;
+            private Model3D.Geometry.Axis axis;
             
-            private System.Collections.Generic.List<Model3D.Geometry.Point3D> ats;
+            private System.Collections.Generic.List<Model3D.Geometry.Point3D> points;
             
-            private double atT;
+            private double angle;
 
             public double Angle() {
-                return this.atT;
+                return this.angle;
             }
             
             public Model3D.Geometry.Axis Axis() {
-                return this.atS;
+                return this.axis;
             }
             
             /// <summary>
@@ -200,13 +200,13 @@ namespace App.Config {
             /// list show through. Entries may be null.
             /// </summary>
             public System.Collections.ObjectModel.ReadOnlyCollection<Model3D.Geometry.Point3D> Points() {
-                return new System.Collections.ObjectModel.ReadOnlyCollection<TFlex.Model.Model3D.Geometry.Point3D>(this.ats);
+                return new System.Collections.ObjectModel.ReadOnlyCollection<TFlex.Model.Model3D.Geometry.Point3D>(this.points);
             }
             
             public IntersectionResult(Model3D.Geometry.Axis c, System.Collections.Generic.List<Model3D.Geometry.Point3D> d, double k) {
-                this.atS = c;
-                this.ats = d;
-                this.atT = k;
+                this.axis = c;
+                this.points = d;
+                this.angle = k;
             }
         }
     }
