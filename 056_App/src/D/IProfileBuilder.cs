@@ -26,12 +26,12 @@ namespace D
         Fragment3D InsertAtEnd(Document document, LCS lcs, string connectorName);
 
         /// <summary>Writes the profile's values into a fragment already in the document.</summary>
-        void A(Fragment3D fragment, Document document);
+        void WriteValues(Fragment3D fragment, Document document);
 
-        DocumentEventArgs a();
+        DocumentEventArgs GetMode();
 
-        void A(DocumentEventArgs mode);
+        void SetMode(DocumentEventArgs mode);
 
-        TFlex.Drawing.Point A();
+        TFlex.Drawing.Point GetPosition();
     }
 }

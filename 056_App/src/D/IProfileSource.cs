@@ -40,15 +40,15 @@ namespace D
         double GetOpacity();
 
         /// <summary>The mode's display text (empty when no mode is set).</summary>
-        string b();
+        string GetModeText();
 
         /// <summary>Sets the mode.</summary>
-        void A(DocumentEventArgs mode);
+        void SetMode(DocumentEventArgs mode);
 
         /// <summary>The flat outline kept for this profile (null until one is set).</summary>
-        ContourSegment c();
+        ContourSegment GetOutline();
 
-        void A(ContourSegment outline);
+        void SetOutline(ContourSegment outline);
 
         /// <summary>The builder of the profile's fragment.</summary>
         IProfileBuilder C();

@@ -60,22 +60,22 @@ namespace D
 
         public double GetOpacity() => item?.Dimensions?.Diameter ?? 0d;
 
-        public string b() => mode == DocumentEventArgs.Undefined ? null : App.Fragments.FragmentBase.FormatMode(mode);
+        public string GetModeText() => mode == DocumentEventArgs.Undefined ? null : App.Fragments.FragmentBase.FormatMode(mode);
 
-        public void A(DocumentEventArgs mode) => this.mode = mode;
+        public void SetMode(DocumentEventArgs mode) => this.mode = mode;
 
-        public ContourSegment c() => outline;
+        public ContourSegment GetOutline() => outline;
 
-        public void A(ContourSegment outline) => this.outline = outline;
+        public void SetOutline(ContourSegment outline) => this.outline = outline;
 
         public IProfileBuilder C() => this;
 
         public IProfileBuilder GetBuilder() => this;
 
-        public DocumentEventArgs a() => mode;
+        public DocumentEventArgs GetMode() => mode;
 
         /// <summary>The profile has no offset of its own on its plane.</summary>
-        public TFlex.Drawing.Point A() => new TFlex.Drawing.Point(0d, 0d);
+        public TFlex.Drawing.Point GetPosition() => new TFlex.Drawing.Point(0d, 0d);
 
         /// <summary>
         /// The eight fragment parameters of the profile under the names its fragment file carries, in the order
@@ -101,7 +101,7 @@ namespace D
             if (document == null || item == null)
                 return null;
             var fragment = new Fragment3D(item.FilePath, document);
-            A(fragment, document);
+            WriteValues(fragment, document);
             return fragment;
         }
 
@@ -150,7 +150,7 @@ namespace D
         }
 
         /// <summary>Writes the profile's eight parameters into the fragment's variables it has.</summary>
-        public void A(Fragment3D fragment, Document document)
+        public void WriteValues(Fragment3D fragment, Document document)
         {
             if (fragment == null)
                 return;
@@ -174,7 +174,7 @@ namespace D
                 fragment.FixByFragmentLCSToConnector(lcsToFix, lcs);
             else
                 fragment.FixByFragmentLCS(lcsToFix, lcs);
-            A(fragment, document);
+            WriteValues(fragment, document);
             return fragment;
         }
     }

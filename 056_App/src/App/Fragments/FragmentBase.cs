@@ -144,7 +144,7 @@ namespace App.Fragments
         /// </summary>
         public ContourSegment GetSourceItem()
         {
-            return GetContext()?.c();
+            return GetContext()?.GetOutline();
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace App.Fragments
         {
             if (GetContext() != null)
             {
-                GetContext().A(item);
+                GetContext().SetOutline(item);
             }
         }
 
@@ -186,9 +186,9 @@ namespace App.Fragments
             // Falls back to the ZA text when there is no source or the source name is null, empty
             // or whitespace. ZA is also the text that FormatMode gives for Variant5, the default
             // mode.
-            if (!string.IsNullOrWhiteSpace(GetContext()?.b()))
+            if (!string.IsNullOrWhiteSpace(GetContext()?.GetModeText()))
             {
-                return GetContext().b();
+                return GetContext().GetModeText();
             }
             return ResourceStrings.ZA();
         }
@@ -199,7 +199,7 @@ namespace App.Fragments
             // mode text is stored as Undefined.
             if (GetContext() != null)
             {
-                GetContext().A(ParseMode(name));
+                GetContext().SetMode(ParseMode(name));
             }
         }
 
@@ -326,7 +326,7 @@ namespace App.Fragments
         [Obsolete]
         public void ApplyMode(DocumentEventArgs mode)
         {
-            GetContext()?.C()?.A(mode);
+            GetContext()?.C()?.SetMode(mode);
         }
 
         /// <summary>
@@ -431,13 +431,13 @@ namespace App.Fragments
         {
             // Variant5 is reported when there is no source or no mode holder. This matches the
             // FormatMode default.
-            return GetContext()?.C()?.a() ?? DocumentEventArgs.Variant5;
+            return GetContext()?.C()?.GetMode() ?? DocumentEventArgs.Variant5;
         }
 
         [Obsolete]
         public TFlex.Drawing.Point GetPosition()
         {
-            return GetContext()?.C()?.A() ?? new TFlex.Drawing.Point(0d, 0d);
+            return GetContext()?.C()?.GetPosition() ?? new TFlex.Drawing.Point(0d, 0d);
         }
 
         public static void Attach(FragmentBase beam, Fragment3D fragment, Document doc, bool saveInDoc = false, string profLcsName = null)

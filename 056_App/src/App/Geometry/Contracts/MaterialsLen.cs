@@ -322,7 +322,7 @@ namespace App.Geometry.Contracts
 			switch (ztype)
 			{
 			case ProfileType.Round:
-				source.C().A(operation as Fragment3D, document);
+				source.C().WriteValues(operation as Fragment3D, document);
 				element.Detach();
 				element.UpdateFeature(false);
 				break;

@@ -48,7 +48,7 @@ namespace App.Geometry.Contracts
                 ResourceStrings.CachedText000(),
                 new c.ServiceParameter[] { new c.ServiceValue<D.IProfileSource>(profileSource) });
             // Pick results are written back into the profile source before the part reads it.
-            profileSource.A(_PickService.A(profileSource));
+            profileSource.SetOutline(_PickService.A(profileSource));
             _NotchedPart = OperationRegistry.CurrentSession.Create(document, profileSource);
             var groupName = ResourceStrings2.ResourceText0743();
             var model = _NotchedPart.GetObject();
@@ -64,7 +64,7 @@ namespace App.Geometry.Contracts
             _PickService = container.A<D.IPickService>(
                 ResourceStrings.CachedText000(),
                 new c.ServiceParameter[] { new c.ServiceValue<D.IProfileSource>(profileSource) });
-            profileSource.A(_PickService.A(profileSource));
+            profileSource.SetOutline(_PickService.A(profileSource));
             _NotchedPart = notchedPart;
         }
 
@@ -89,7 +89,7 @@ namespace App.Geometry.Contracts
 
         public virtual void ApplyParameters(D.IProfileSource profileSource)
         {
-            profileSource.A(_PickService.A(profileSource));
+            profileSource.SetOutline(_PickService.A(profileSource));
             _NotchedPart.SetPlacement(profileSource);
         }
 
