@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// One exported record: its id and name, named text entries (Parameters), typed entries
 	/// (Entries) and numbered values (Values). Other files name the same members aI, ag, ah and
-	/// aH; A(name) and a(name) look an entry up by its name.
+	/// aH; GetParameterValue(name) and FindEntry(name) look an entry up by its name.
 	/// </summary>
 	public class ExportContext
 	{
@@ -28,13 +28,13 @@ namespace A
 		public List<ItemValue> aH { get => Values; set => Values = value; }
 
 		/// <summary>The text of the named text entry; null when there is none.</summary>
-		public string A(string name)
+		public string GetParameterValue(string name)
 		{
 			return Parameters?.Find(entry => entry.Name == name)?.Value;
 		}
 
 		/// <summary>The typed entry with the given label; null when there is none.</summary>
-		public ExportEntry a(string name)
+		public ExportEntry FindEntry(string name)
 		{
 			return Entries?.Find(entry => entry.ak == name);
 		}

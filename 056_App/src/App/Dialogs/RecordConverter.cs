@@ -18,19 +18,19 @@ namespace App.Dialogs
 			{
 				// The id is parsed first, so a malformed id throws before any field is set.
 				item.SetId(new Guid(context.aI));
-				item.SetTitle(context.A(Localization2.ResourceStrings.adH()));
-				item.SetCode(context.A(Localization2.ResourceStrings.adh()));
-				item.SetLabel(context.A(Localization2.ResourceStrings.adI()));
+				item.SetTitle(context.GetParameterValue(Localization2.ResourceStrings.adH()));
+				item.SetCode(context.GetParameterValue(Localization2.ResourceStrings.adh()));
+				item.SetLabel(context.GetParameterValue(Localization2.ResourceStrings.adI()));
 				// Enum.Parse is case-sensitive and throws on unknown names.
-				item.SetKind((ConnectorGroup)Enum.Parse(typeof(ConnectorGroup), context.A(Localization2.ResourceStrings.adi())));
-				item.SetCategory((ConnectorType)Enum.Parse(typeof(ConnectorType), context.A(Localization2.ResourceStrings.adJ())));
-				item.SetDescription(context.A(Localization2.ResourceStrings.adj()));
-				item.SetNote(context.A(Localization2.ResourceStrings.adK()));
+				item.SetKind((ConnectorGroup)Enum.Parse(typeof(ConnectorGroup), context.GetParameterValue(Localization2.ResourceStrings.adi())));
+				item.SetCategory((ConnectorType)Enum.Parse(typeof(ConnectorType), context.GetParameterValue(Localization2.ResourceStrings.adJ())));
+				item.SetDescription(context.GetParameterValue(Localization2.ResourceStrings.adj()));
+				item.SetNote(context.GetParameterValue(Localization2.ResourceStrings.adK()));
 				// Missing optional entries leave these fields null instead of failing.
-				item.SetPath((context.a(Localization2.ResourceStrings.adk())?.aK as string));
-				item.SetSource((context.a(Localization2.ResourceStrings.adL())?.aK as string));
-				item.SetOwner((context.a(Localization2.ResourceStrings.adl())?.aK as string));
-				item.SetTag((context.a(Localization2.ResourceStrings.adM())?.aK as string));
+				item.SetPath((context.FindEntry(Localization2.ResourceStrings.adk())?.aK as string));
+				item.SetSource((context.FindEntry(Localization2.ResourceStrings.adL())?.aK as string));
+				item.SetOwner((context.FindEntry(Localization2.ResourceStrings.adl())?.aK as string));
+				item.SetTag((context.FindEntry(Localization2.ResourceStrings.adM())?.aK as string));
 				foreach (ItemValue value in context.aH)
 				{
 					item.GetValues().Add(value.af);
