@@ -139,7 +139,7 @@ namespace C
         /// fromPoint the parameters count from there and the interval moves with them; without it the axis keeps
         /// its own parameter start.
         /// </summary>
-        public virtual Axis2 A(BasePoint3D point, bool fromPoint)
+        public virtual Axis2 RestartAt(BasePoint3D point, bool fromPoint)
         {
             double start = ParameterAt(point);
             if (!fromPoint)
@@ -149,7 +149,7 @@ namespace C
         }
 
         /// <summary>The point at the start of the axis's interval.</summary>
-        public Point3D C() => PointAt(Interval.Start);
+        public Point3D StartPoint() => PointAt(Interval.Start);
 
         /// <summary>A copy of the axis with its own interval.</summary>
         public virtual Axis2 Copy() => new Axis2(Curve, new Interval(Interval.Start, Interval.End), Kind);

@@ -288,14 +288,14 @@ namespace Fragments
             TFlex.Model.Model3D.Geometry.Point3D splitRightX = Context().Plane?.ToWorldPoint(cursorX, 0);
             TFlex.Model.Model3D.Geometry.Point3D splitTopY = Context().Plane?.ToWorldPoint(0, cursorY);
             TFlex.Model.Model3D.Geometry.Point3D splitBottomY = Context().Plane?.ToWorldPoint(0, cursorNegativeY);
-            endFace = new C.Axis2(upperLeftX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
-            startFace = new C.Axis2(upperRightX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
-            topFace = new C.Axis2(lowerLeftX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
-            bottomFace = new C.Axis2(lowerRightX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
-            innerFace = new C.Axis2(splitLeftX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
-            outerFace = new C.Axis2(splitRightX, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
-            leftFace = new C.Axis2(splitTopY, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
-            rightFace = new C.Axis2(splitBottomY, GetStartInterval().Direction).A(GetStartInterval().Origin, true);
+            endFace = new C.Axis2(upperLeftX, GetStartInterval().Direction).RestartAt(GetStartInterval().Origin, true);
+            startFace = new C.Axis2(upperRightX, GetStartInterval().Direction).RestartAt(GetStartInterval().Origin, true);
+            topFace = new C.Axis2(lowerLeftX, GetStartInterval().Direction).RestartAt(GetStartInterval().Origin, true);
+            bottomFace = new C.Axis2(lowerRightX, GetStartInterval().Direction).RestartAt(GetStartInterval().Origin, true);
+            innerFace = new C.Axis2(splitLeftX, GetStartInterval().Direction).RestartAt(GetStartInterval().Origin, true);
+            outerFace = new C.Axis2(splitRightX, GetStartInterval().Direction).RestartAt(GetStartInterval().Origin, true);
+            leftFace = new C.Axis2(splitTopY, GetStartInterval().Direction).RestartAt(GetStartInterval().Origin, true);
+            rightFace = new C.Axis2(splitBottomY, GetStartInterval().Direction).RestartAt(GetStartInterval().Origin, true);
         }
 
         protected virtual void OnBuild()

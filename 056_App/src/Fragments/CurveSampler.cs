@@ -270,7 +270,7 @@ namespace Fragments
 			if (startPoint != null) {
 				Origin(EndSample().Project(startPoint));
 			} else {
-				Origin(EndSample().C());
+				Origin(EndSample().StartPoint());
 			}
 		}
 

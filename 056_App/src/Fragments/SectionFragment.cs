@@ -150,7 +150,7 @@ namespace Fragments
             // Origin is snapped onto the curve before trimming, so later edges start from a point
             // on it.
             Point3D point3D = sampler.Project(origin);
-            referenceCurve = sampler.A(point3D, true) as c.CircleSampler;
+            referenceCurve = sampler.RestartAt(point3D, true) as c.CircleSampler;
             origin = point3D;
             // fullRange and range hold the same interval here.
             fullRange = new Interval(ej, num);

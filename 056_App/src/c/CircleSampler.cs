@@ -53,8 +53,8 @@ namespace c
         /// <summary>The unit direction from the circle's point nearest the given point towards the centre.</summary>
         public override Direction NormalAt(BasePoint3D point) => (Circle.Center - PointAt(ParameterAt(point))).NormalizedVector();
 
-        /// <summary>The circle restarted at the point about the same axis (see <see cref="Axis2.A"/>).</summary>
-        public override Axis2 A(BasePoint3D point, bool fromPoint)
+        /// <summary>The circle restarted at the point about the same axis (see <see cref="Axis2.RestartAt"/>).</summary>
+        public override Axis2 RestartAt(BasePoint3D point, bool fromPoint)
         {
             BaseDirection offset = point - Circle.Center;
             double height = offset * Circle.Normal;

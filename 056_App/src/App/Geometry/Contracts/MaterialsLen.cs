@@ -556,10 +556,10 @@ namespace App.Geometry.Contracts
 			else if (faceLocalAxis.Kind == CurveKind2.Circle)
 			{
 				Axis2 obj = faceLocalAxis;
-				Axis2 point1 = obj.A(point3D, true);
-				Axis2 point3 = obj.A(point3D2, true);
-				Axis2 point4 = obj.A(point3D3, true);
-				Axis2 source = obj.A(point3D4, true);
+				Axis2 point1 = obj.RestartAt(point3D, true);
+				Axis2 point3 = obj.RestartAt(point3D2, true);
+				Axis2 point4 = obj.RestartAt(point3D3, true);
+				Axis2 source = obj.RestartAt(point3D4, true);
 				list.Add(new KeyValuePair<Axis2, Axis2>(point1, point3));
 				list.Add(new KeyValuePair<Axis2, Axis2>(point3, point4));
 				list.Add(new KeyValuePair<Axis2, Axis2>(point4, source));
