@@ -29,7 +29,7 @@ namespace C
         }
 
         /// <summary>The parameter of the point (taken as lying on the ellipse), in [0, 2π).</summary>
-        public double A(Point2D point)
+        public double ParameterAt(Point2D point)
         {
             Vector2D d = point - Center;
             double det = FirstAxis.X * SecondAxis.Y - FirstAxis.Y * SecondAxis.X;

@@ -157,8 +157,8 @@ namespace App.Placement
 
 			// Определяем интервал
 			var range = new AngleRange(
-				ellipse.A(new Point2D(geometry.StartX, geometry.StartY) * (1 / scale)),
-				ellipse.A(new Point2D(geometry.EndX, geometry.EndY) * (1 / scale))
+				ellipse.ParameterAt(new Point2D(geometry.StartX, geometry.StartY) * (1 / scale)),
+				ellipse.ParameterAt(new Point2D(geometry.EndX, geometry.EndY) * (1 / scale))
 			);
 
 			// Создаём объект класса EllipseCurve - прообраза контура, содержащего геометрию бесконечного эллипса и интервала параметра эллипса
