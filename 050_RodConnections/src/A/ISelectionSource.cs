@@ -22,6 +22,6 @@ namespace A
 
         public ModelObject[] ModelObjects => objects;
 
-        public static implicit operator ISelectionSource(a.SelectionChangedEventArgs args) => args == null ? null : new ISelectionSource(args.A());
+        public static implicit operator ISelectionSource(a.SelectionChangedEventArgs args) => args == null ? null : new ISelectionSource(args.GetObjects());
     }
 }

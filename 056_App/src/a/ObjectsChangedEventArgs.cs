@@ -13,7 +13,7 @@ namespace a
 			this.objects = objects;
 		}
 
-		public ModelObject[] A()
+		public ModelObject[] GetObjects()
 		{
 			return objects;
 		}

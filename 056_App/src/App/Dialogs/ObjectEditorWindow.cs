@@ -83,18 +83,18 @@ namespace App.Dialogs
         {
             // Empty selections are not forwarded, so subscribers never see a cleared selection and
             // the header is not refreshed then.
-            if (e.A() == null || e.A().Length == 0)
+            if (e.GetObjects() == null || e.GetObjects().Length == 0)
                 return;
-            SelectionChanged?.Invoke(sender, e.A().ToList());
+            SelectionChanged?.Invoke(sender, e.GetObjects().ToList());
             UpdateHeaderText();
         }
 
         private void ObjectList_ObjectsChanged(object sender, ObjectsChangedEventArgs e)
         {
             // An empty change is dropped, so clearing the list raises no ObjectsChanged.
-            if (e.A().Length == 0)
+            if (e.GetObjects().Length == 0)
                 return;
-            ObjectsChanged?.Invoke(sender, e.A().ToList());
+            ObjectsChanged?.Invoke(sender, e.GetObjects().ToList());
         }
 
         /// <summary>
