@@ -6,7 +6,7 @@ namespace a
 {
 	/// <summary>
 	/// A list of picked objects seen as one value: read it (A()), add to it (A(object)), clear it
-	/// (B()), show it (a()) and follow the user's changes to it (the A(handler) overloads).
+	/// (B()), show it (a()) and follow the user's changes to it (the Add...Handler methods).
 	/// </summary>
 	public interface IObservableValue<T>
 	{
@@ -17,13 +17,13 @@ namespace a
 		void A(ModelObject modelObject);
 
 		/// <summary>Follows changes of the listed objects.</summary>
-		void A(EventHandler<ObjectsChangedEventArgs> handler);
+		void AddObjectsChangedHandler(EventHandler<ObjectsChangedEventArgs> handler);
 
 		/// <summary>Follows the user's selections.</summary>
-		void A(EventHandler<SelectionChangedEventArgs> handler);
+		void AddSelectionChangedHandler(EventHandler<SelectionChangedEventArgs> handler);
 
 		/// <summary>Follows every change the user makes.</summary>
-		void A(EventHandler<ModifiedEventArgs> handler);
+		void AddModifiedHandler(EventHandler<ModifiedEventArgs> handler);
 
 		/// <summary>The control that shows the list.</summary>
 		BaseControl a();

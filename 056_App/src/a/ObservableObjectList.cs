@@ -37,11 +37,11 @@ namespace a
 
 		public void A(ModelObject modelObject) => TryAddObject(modelObject);
 
-		public void A(EventHandler<ObjectsChangedEventArgs> handler) => objectsChanged += handler;
+		public void AddObjectsChangedHandler(EventHandler<ObjectsChangedEventArgs> handler) => objectsChanged += handler;
 
-		public void A(EventHandler<SelectionChangedEventArgs> handler) => selectionChanged += handler;
+		public void AddSelectionChangedHandler(EventHandler<SelectionChangedEventArgs> handler) => selectionChanged += handler;
 
-		public void A(EventHandler<ModifiedEventArgs> handler) => modified += handler;
+		public void AddModifiedHandler(EventHandler<ModifiedEventArgs> handler) => modified += handler;
 
 		public BaseControl a() => GetRootControl();
 

@@ -139,9 +139,9 @@ namespace App.Dialogs
             // The list must exist before the handlers are attached and before its control is added
             // to the frame below.
             _objectList = new ObservableObjectList(ResourceStrings.CachedText004(), (System.Drawing.Icon)null, true, 0d);
-            ObjectValues.A(new EventHandler<ObjectsChangedEventArgs>(ObjectList_ObjectsChanged));
-            ObjectValues.A(new EventHandler<SelectionChangedEventArgs>(ObjectList_SelectionChanged));
-            ObjectValues.A(new EventHandler<ModifiedEventArgs>(ObjectList_Modified));
+            ObjectValues.AddObjectsChangedHandler(new EventHandler<ObjectsChangedEventArgs>(ObjectList_ObjectsChanged));
+            ObjectValues.AddSelectionChangedHandler(new EventHandler<SelectionChangedEventArgs>(ObjectList_SelectionChanged));
+            ObjectValues.AddModifiedHandler(new EventHandler<ModifiedEventArgs>(ObjectList_Modified));
 
             _frame = new FrameControl(ResourceStrings.acx());
             _frame.Children.Add(ObjectValues.a());
