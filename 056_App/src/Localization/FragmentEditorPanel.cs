@@ -1267,7 +1267,7 @@ namespace Localization
             /// <summary>
             ///     Расстояние.
             /// </summary>
-            public double Distance2()
+            public double Distance()
             {
                 return this.distance;
             }
@@ -1275,7 +1275,7 @@ namespace Localization
             /// <summary>
             ///     Расстояние.
             /// </summary>
-            public void Distance3(double k)
+            public void Distance(double k)
             {
                 this.distance = k;
             }
@@ -1398,11 +1398,11 @@ namespace Localization
                 {
                     // The preview spans from the probe point to point + direction × distance,
                     // which is the face hit or the full probe length when there was no hit.
-                    tangentDecorations = this.factory.BuildDecorations(new Point3D(k.Probe().Point), new Point3D(k.Probe().Point + k.Direction()*k.Distance2()), ( k.Probe().Tangent.CrossProduct(this.owner.normal) ).NormalizedVector());
+                    tangentDecorations = this.factory.BuildDecorations(new Point3D(k.Probe().Point), new Point3D(k.Probe().Point + k.Direction()*k.Distance()), ( k.Probe().Tangent.CrossProduct(this.owner.normal) ).NormalizedVector());
                     this.decorations.AddRange(tangentDecorations);
                     return;
                 }
-                List<Decoration> sideDecorations = this.factory.BuildDecorations(new Point3D(k.Probe().Point), new Point3D(k.Probe().Point + k.Direction()*k.Distance2()), this.owner.sideDirection);
+                List<Decoration> sideDecorations = this.factory.BuildDecorations(new Point3D(k.Probe().Point), new Point3D(k.Probe().Point + k.Direction()*k.Distance()), this.owner.sideDirection);
                 this.decorations.AddRange(sideDecorations);
             }
 
@@ -1434,7 +1434,7 @@ namespace Localization
                 startNode.X = new Parameter(k.Probe().Point.X*this.scale);
                 startNode.Y = new Parameter(k.Probe().Point.Y*this.scale);
                 startNode.Z = new Parameter(k.Probe().Point.Z*this.scale);
-                Point3D end = k.Probe().Point + k.Direction()*k.Distance2();
+                Point3D end = k.Probe().Point + k.Direction()*k.Distance();
                 endNode.X = new Parameter(end.X*this.scale);
                 endNode.Y = new Parameter(end.Y*this.scale);
                 endNode.Z = new Parameter(end.Z*this.scale);
@@ -1505,7 +1505,7 @@ namespace Localization
                     ProbeRecord record = new ProbeRecord();
                     record.Direction(finder.probe.Orientation);
                     record.Probe(finder.probe);
-                    record.Distance3(finder.nearestDistance);
+                    record.Distance(finder.nearestDistance);
                     if (finder.nearestHit != null)
                     {
                         record.Face(finder.nearestHit.Value);
