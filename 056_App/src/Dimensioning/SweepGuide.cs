@@ -125,12 +125,12 @@ namespace Dimensioning
             depth = value;
         }
 
-        public BaseDirection Tangent2()
+        public BaseDirection Tangent()
         {
             return tangentDirection;
         }
 
-        public void Tangent3(BaseDirection value)
+        public void Tangent(BaseDirection value)
         {
             tangentDirection = value;
         }
@@ -335,20 +335,20 @@ namespace Dimensioning
         public void OrientSections()
         {
             // Nothing is reoriented unless frames, a tangent and a sampler all exist.
-            if (frames == null || Tangent2() == null || Sampler() == null || frames.Count <= 0)
+            if (frames == null || Tangent() == null || Sampler() == null || frames.Count <= 0)
             {
                 return;
             }
             if (Reversed())
             {
                 var first = frames[0];
-                Direction n = Tangent2().CrossProduct(first.DirectionX);
+                Direction n = Tangent().CrossProduct(first.DirectionX);
                 // This is the same rotation about the tangent by Offset as in RebuildSections, so
                 // reorienting reproduces the built orientation.
-                global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
+                global::Core.AxisRotationMatrix rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent(), Offset());
                 n = (Direction)((Geometry2.Vector)n * rotation);
                 var dir = first.ToLocalDirection(n);
-                var side = first.ToLocalDirection(Tangent2());
+                var side = first.ToLocalDirection(Tangent());
                 // Both counts bound the loop, because sections and frames can differ in length.
                 for (int i = 0; i < sections.Count && i < frames.Count; i++)
                 {
@@ -361,16 +361,16 @@ namespace Dimensioning
                     }
                     else
                     {
-                        sweep.Axis().DirectionY = DirectionUtil.Normalize(frames[i].DirectionX.CrossProduct(Tangent2()));
+                        sweep.Axis().DirectionY = DirectionUtil.Normalize(frames[i].DirectionX.CrossProduct(Tangent()));
                         // The cross product is NaN when the frame's X axis is parallel to the
                         // tangent. In that case the frame's Y axis is used instead.
                         if (double.IsNaN(sweep.Axis().DirectionY.X) && double.IsNaN(sweep.Axis().DirectionY.Y) && double.IsNaN(sweep.Axis().DirectionY.Z))
                         {
-                            sweep.Axis().DirectionY = Tangent2().CrossProduct(frames[i].DirectionY).NormalizedVector();
+                            sweep.Axis().DirectionY = Tangent().CrossProduct(frames[i].DirectionY).NormalizedVector();
                         }
                         sweep.Axis().DirectionY = (Direction)((Geometry2.Vector)sweep.Axis().DirectionY * rotation);
                         sweep.Axis().DirectionY = sweep.Axis().DirectionY.NormalizedVector();
-                        sweep.Axis().DirectionZ = new Direction(Tangent2());
+                        sweep.Axis().DirectionZ = new Direction(Tangent());
                     }
                     sweep.Axis().RebuildPlanesAndAxes();
                     sweep.Build(Sampler());
@@ -379,18 +379,18 @@ namespace Dimensioning
             else
             {
                 BaseDirection baseDirection = Normal();
-                global::Core.AxisRotationMatrix rotation2 = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
+                global::Core.AxisRotationMatrix rotation2 = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent(), Offset());
                 baseDirection = (Direction)((Geometry2.Vector)baseDirection * rotation2);
                 // The tangent and the base direction are expressed in the first frame's local
                 // axes. For a closed guide, each frame carries them back to global space, so the
                 // sections follow the curve.
-                var dir = frames[0].ToLocalDirection(Tangent2());
+                var dir = frames[0].ToLocalDirection(Tangent());
                 var dir2 = frames[0].ToLocalDirection(baseDirection);
                 for (int j = 0; j < sections.Count; j++)
                 {
                     ChainSweep sweep2 = sections[j];
                     sweep2.Axis().DirectionY = new Direction(baseDirection).NormalizedVector();
-                    sweep2.Axis().DirectionZ = new Direction(Tangent2()).NormalizedVector();
+                    sweep2.Axis().DirectionZ = new Direction(Tangent()).NormalizedVector();
                     if (Closed())
                     {
                         sweep2.Axis().DirectionZ = frames[j].ToGlobalDirection(dir).NormalizedVector();
@@ -489,7 +489,7 @@ namespace Dimensioning
             // points, and its normal is Tangent2. Because x, y and z start at 0, each minimum is
             // at most 0. For example, a lowest corner of (3, -2, 5) gives an origin of (-1, -3,
             // -1). Projecting onto this plane flattens the guide along the tangent direction.
-            MateSectionPlane sectionPlane = new MateSectionPlane(new Plane(new Point3D(x - 1.0, y - 1.0, z - 1.0), Tangent2(), Tangent2().MakeOrtho()));
+            MateSectionPlane sectionPlane = new MateSectionPlane(new Plane(new Point3D(x - 1.0, y - 1.0, z - 1.0), Tangent(), Tangent().MakeOrtho()));
             Point3D[] array = sectionPlane.ToPoints(list.ToArray(), null);
             CurveGuide[] curves2 = new CurveGuide[curves.Length];
             for (int l = 0; l < curves.Length; l++)
@@ -528,9 +528,9 @@ namespace Dimensioning
             if (Reversed())
             {
                 CoordinateSystem startFrame = guide.FrameAt(0d);
-                baseDirection = Tangent2().CrossProduct(startFrame.DirectionX).NormalizedVector();
+                baseDirection = Tangent().CrossProduct(startFrame.DirectionX).NormalizedVector();
             }
-            distributor.SetSpacing(projected.ComputeSweepAngle(Sampler(), Tangent2(), baseDirection, Offset()));
+            distributor.SetSpacing(projected.ComputeSweepAngle(Sampler(), Tangent(), baseDirection, Offset()));
             var array3 = distributor.BuildPoints();
             // When the anchor has changed, the frames were distributed along the projected curve.
             // Each one is moved back onto the real guide by casting a line along Tangent2 from its
@@ -543,7 +543,7 @@ namespace Dimensioning
                     double num3 = double.MaxValue;
                     Point3D point3D2 = null;
                     Direction direction = null;
-                    var lineCurve = new LineCurve(new Axis(me.Origin, Tangent2()));
+                    var lineCurve = new LineCurve(new Axis(me.Origin, Tangent()));
                     CurveGuide[] array5 = curves;
                     foreach (CurveGuide curveGuide2 in array5)
                     {
@@ -649,15 +649,15 @@ namespace Dimensioning
             }
             frames.AddRange(array);
             // Frames are kept even without a tangent or sampler, but no sections are made.
-            if (Tangent2() == null || Sampler() == null)
+            if (Tangent() == null || Sampler() == null)
             {
                 return;
             }
             if (Reversed())
             {
                 var mP = array[0];
-                Direction m = Tangent2().CrossProduct(mP.DirectionX);
-                var rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
+                Direction m = Tangent().CrossProduct(mP.DirectionX);
+                var rotation = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent(), Offset());
                 m = (Direction)((Geometry2.Vector)m * rotation);
                 mP.ToLocalDirection(m);
                 for (int i = 0; i < array.Length; i++)
@@ -673,18 +673,18 @@ namespace Dimensioning
                     sweep.Axis(new CoordinateSystem(0.001));
                     sweep.Axis().Origin = new Point3D(array[i].Origin);
                     sweep.Axis().DirectionX = array[i].DirectionX;
-                    sweep.Axis().DirectionY = Tangent2().CrossProduct(array[i].DirectionX).NormalizedVector();
+                    sweep.Axis().DirectionY = Tangent().CrossProduct(array[i].DirectionX).NormalizedVector();
                     // When the frame's X axis is parallel to the tangent, the normalised cross
                     // product is NaN, so the frame's Y axis is used instead.
                     if (double.IsNaN(sweep.Axis().DirectionY.X) && double.IsNaN(sweep.Axis().DirectionY.Y) && double.IsNaN(sweep.Axis().DirectionY.Z))
                     {
-                        sweep.Axis().DirectionY = Tangent2().CrossProduct(array[i].DirectionY).NormalizedVector();
+                        sweep.Axis().DirectionY = Tangent().CrossProduct(array[i].DirectionY).NormalizedVector();
                     }
                     // The Offset rotation about Tangent2 turns the section's Y axis around the
                     // sweep direction.
                     sweep.Axis().DirectionY = (Direction)((Geometry2.Vector)sweep.Axis().DirectionY * rotation);
                     sweep.Axis().DirectionY = sweep.Axis().DirectionY.NormalizedVector();
-                    sweep.Axis().DirectionZ = new Direction(Tangent2());
+                    sweep.Axis().DirectionZ = new Direction(Tangent());
                     sweep.Axis().RebuildPlanesAndAxes();
                     sweep.Build(Sampler());
                     sections.Add(sweep);
@@ -693,7 +693,7 @@ namespace Dimensioning
             else
             {
                 BaseDirection baseDirection = Normal();
-                var rotation2 = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent2(), Offset());
+                var rotation2 = new global::Core.AxisRotationMatrix((Geometry2.Vector)Tangent(), Offset());
                 baseDirection = (Direction)((Geometry2.Vector)baseDirection * rotation2);
                 for (int j = 0; j < array.Length; j++)
                 {
@@ -707,7 +707,7 @@ namespace Dimensioning
                     sweep2.Axis().Origin = new Point3D(array[j].Origin);
                     sweep2.Axis().DirectionX = array[j].DirectionX;
                     sweep2.Axis().DirectionY = new Direction(baseDirection);
-                    sweep2.Axis().DirectionZ = new Direction(Tangent2());
+                    sweep2.Axis().DirectionZ = new Direction(Tangent());
                     sweep2.Axis().RebuildPlanesAndAxes();
                     sweep2.Build(Sampler());
                     sections.Add(sweep2);
