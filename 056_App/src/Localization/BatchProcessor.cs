@@ -19,7 +19,7 @@ namespace Localization
             // The count shown in the progress bar covers only the filtered items.
             list = list.FindAll((global::Status.SteelSection x) => {
                 App.Fragments.FragmentBase fragment = App.Fragments.FragmentBase.Wrap(x);
-                return fragment.IsLocked2() && !fragment.IsReversed();
+                return fragment.IsCustom() && !fragment.IsReversed();
             });
             Application.ActiveMainWindow.StatusBar.StartProgress((uint)list.Count, 1U);
             for (int i = 0; i < list.Count; i++)
@@ -29,7 +29,7 @@ namespace Localization
                 App.Fragments.FragmentBase fragmentBase = App.Fragments.FragmentBase.Wrap(list[i]);
                 // The filter is checked again here because the state of an item can change between
                 // the filter pass and the moment it is processed.
-                if (fragmentBase.IsLocked2() && !fragmentBase.IsReversed())
+                if (fragmentBase.IsCustom() && !fragmentBase.IsReversed())
                 {
                     try
                     {
@@ -56,7 +56,7 @@ namespace Localization
         /// </summary>
         public static void ApplyVariablesTemporarily(App.Fragments.FragmentBase fragment)
         {
-            Application.ActiveMainWindow.StatusBar.Prompt = Localization2.ResourceStrings.yE() + fragment.GetDescription2() + Localization2.ResourceStrings.ye();
+            Application.ActiveMainWindow.StatusBar.Prompt = Localization2.ResourceStrings.yE() + fragment.GetCustomPath() + Localization2.ResourceStrings.ye();
             Document document = Application.OpenDocument(StringResources.LocalizedText121() + StringResources.LocalizedText063(), false);
             Variable variable = document.FindVariable(Localization2.ResourceStrings.yF());
             Variable variable2 = document.FindVariable(Localization2.ResourceStrings.yf());
@@ -72,7 +72,7 @@ namespace Localization
                 {
                 document.BeginChanges(Localization2.ResourceStrings.yG());
                 variable.TextValue = Localization2.ResourceStrings.yg();
-                variable2.TextValue = Localization2.ResourceStrings.yH() + fragment.GetDescription2();
+                variable2.TextValue = Localization2.ResourceStrings.yH() + fragment.GetCustomPath();
                 document.ApplyChanges();
                 document.EndChanges();
                 document.Regenerate(new RegenerateOptions

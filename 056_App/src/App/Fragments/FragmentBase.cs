@@ -45,8 +45,8 @@ namespace App.Fragments
         public abstract void SetName(string value);
         public abstract ElementKind GetOwner();
         public abstract string GetLabel();
-        public abstract string GetDescription2();
-        public abstract bool IsLocked2();
+        public abstract string GetCustomPath();
+        public abstract bool IsCustom();
         public abstract bool IsLocked();
         public abstract string GetTitle();
         public abstract string GetLayerName();

@@ -56,11 +56,11 @@ namespace App.Fragments{
          this.GetContext()?.SetName(name);
       }
 
-      public override string GetDescription2() {
+      public override string GetCustomPath() {
          return this.customPath;
       }
 
-      public override bool IsLocked2() {
+      public override bool IsCustom() {
          return this.isCustom;
       }
 

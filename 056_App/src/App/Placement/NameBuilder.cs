@@ -176,7 +176,7 @@ namespace App.Placement
             {
                 // Code0 counts as Primary only when IsLocked2 holds; otherwise it stays Undefined.
                 case ProfileCode.Code0:
-                    if (fragment.IsLocked2())
+                    if (fragment.IsCustom())
                     {
                         kind = DimensionKind.Primary;
                     }
