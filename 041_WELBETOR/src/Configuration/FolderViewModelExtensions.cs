@@ -8,7 +8,7 @@ namespace Configuration
     {
         public static void Refresh(this global::Localization.FolderViewModel context)
         {
-            context.Search2(string.Empty);
+            context.Search(string.Empty);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Localization
             _selectionChangedHandler = (EventHandler)Delegate.Remove(_selectionChangedHandler, value);
         }
 
-        public void Search2(string searchValue)
+        public void Search(string searchValue)
         {
             // Expansion must be saved before CollapseAll changes it, so a later blank query can
             // restore it.

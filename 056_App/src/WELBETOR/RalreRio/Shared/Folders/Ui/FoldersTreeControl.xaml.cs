@@ -249,7 +249,7 @@ namespace WELBETOR.RalreRio.Shared.Folders.Ui
         [Obfuscation(Exclude = true)]
         private void RunSearch(object sender, RoutedEventArgs e)
         {
-            Context.Search2(SearchBox.Text);
+            Context.Search(SearchBox.Text);
         }
         /// <summary>
         /// handler
@@ -263,7 +263,7 @@ namespace WELBETOR.RalreRio.Shared.Folders.Ui
                 return;
             }
 
-            Context.Search2(SearchBox.Text);
+            Context.Search(SearchBox.Text);
         }
     }
 }
