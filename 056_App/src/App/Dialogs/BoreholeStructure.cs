@@ -94,7 +94,7 @@ namespace App.Dialogs
 		/// <summary>
 		/// Regeneriert die Produktstruktur
 		/// </summary>
-		public void Regenerate2(bool full)
+		public void Regenerate(bool full)
 		{
 			this._Structure.Regenerate(full);
 		}
