@@ -699,7 +699,7 @@ public class DocumentViewHost : UserControl, IDisposable
 	/// <summary>
 	/// Maps 1 to 5 to XY, XZ, YZ, ThreeD and ThreeD2; any other index gives XYZ.
 	/// </summary>
-	public void SetViewPoint2(int viewIndex)
+	public void SetViewPoint(int viewIndex)
 	{
 		Control.ViewPoint viewPoint = Control.ViewPoint.vpXYZ;
 		switch (viewIndex)
