@@ -181,9 +181,9 @@ namespace Localization
         /// <summary>
         ///     Тип.
         /// </summary>
-        public void EditMode(SelectionScope k)
+        public void EditMode(SelectionScope scope)
         {
-            this.editMode = k;
+            this.editMode = scope;
             this.UpdateTabs();
         }
 
@@ -198,16 +198,16 @@ namespace Localization
         /// <summary>
         ///     Тип по контрольным точкам.
         /// </summary>
-        public void PickStage(ItemState k)
+        public void PickStage(ItemState stage)
         {
-            this.pickStage = k;
+            this.pickStage = stage;
             this.UpdateTabs();
         }
 
         /// <summary>
         ///     Добавление обработчика события "Изменились параметры".
         /// </summary>
-        public void AddChangedHandler(EventHandler k)
+        public void AddChangedHandler(EventHandler handler)
         {
             // Handlers are combined in a compare-and-swap loop so that a concurrent add or remove
             // is not lost; the loop retries until the field still holds the value it read.
@@ -215,7 +215,7 @@ namespace Localization
             do
             {
                 previous = this.changed;
-                combined = previous + k;
+                combined = previous + handler;
             }
             while (Interlocked.CompareExchange(ref this.changed, combined, previous) != previous);
         }
@@ -223,13 +223,13 @@ namespace Localization
         /// <summary>
         ///     Удаление обработчика события "Изменились параметры".
         /// </summary>
-        public void RemoveChangedHandler(EventHandler k)
+        public void RemoveChangedHandler(EventHandler handler)
         {
             EventHandler previous, combined;
             do
             {
                 previous = this.changed;
-                combined = previous - k;
+                combined = previous - handler;
             }
             while (Interlocked.CompareExchange(ref this.changed, combined, previous) != previous);
         }
@@ -237,13 +237,13 @@ namespace Localization
         /// <summary>
         ///     Добавление обработчика события "Выбрана строка вершины".
         /// </summary>
-        public void AddRowSelectedHandler(RowSelectedHandler k)
+        public void AddRowSelectedHandler(RowSelectedHandler handler)
         {
             RowSelectedHandler previous, combined;
             do
             {
                 previous = this.rowSelected;
-                combined = previous + k;
+                combined = previous + handler;
             }
             while (Interlocked.CompareExchange(ref this.rowSelected, combined, previous) != previous);
         }
@@ -251,13 +251,13 @@ namespace Localization
         /// <summary>
         ///     Удаление обработчика события "Выбрана строка вершины".
         /// </summary>
-        public void RemoveRowSelectedHandler(RowSelectedHandler k)
+        public void RemoveRowSelectedHandler(RowSelectedHandler handler)
         {
             RowSelectedHandler previous, combined;
             do
             {
                 previous = this.rowSelected;
-                combined = previous - k;
+                combined = previous - handler;
             }
             while (Interlocked.CompareExchange(ref this.rowSelected, combined, previous) != previous);
         }
@@ -265,9 +265,9 @@ namespace Localization
         /// <summary>
         ///     Добавление тела разбора.
         /// </summary>
-        public void AddBody(BaseBody k)
+        public void AddBody(BaseBody body)
         {
-            this.bodies.Add(k);
+            this.bodies.Add(body);
         }
 
         /// <summary>
@@ -281,17 +281,17 @@ namespace Localization
         /// <summary>
         ///     Задание флага ориентации фрагментов по касательной.
         /// </summary>
-        public void SetReverse(bool k)
+        public void SetReverse(bool reverse)
         {
-            this.reverse = k;
+            this.reverse = reverse;
         }
 
         /// <summary>
         ///     Задание кривой.
         /// </summary>
-        public void SetPath(Path3D k)
+        public void SetPath(Path3D path)
         {
-            this.path = k;
+            this.path = path;
             this.UpdateTabs();
             this.RefreshPathLabel();
         }
@@ -299,9 +299,9 @@ namespace Localization
         /// <summary>
         ///     Добавление ребра.
         /// </summary>
-        public void AddEdge(BaseEdge k)
+        public void AddEdge(BaseEdge edge)
         {
-            this.edges.Add(k);
+            this.edges.Add(edge);
             this.UpdateTabs();
             this.RefreshPathLabel();
         }
@@ -309,9 +309,9 @@ namespace Localization
         /// <summary>
         ///     Добавление вершины.
         /// </summary>
-        public void AddPoint(ModelPoint3D k)
+        public void AddPoint(ModelPoint3D point)
         {
-            this.points.Add(k);
+            this.points.Add(point);
             this.UpdateTabs();
             this.RefreshPointGrid();
         }
@@ -319,18 +319,18 @@ namespace Localization
         /// <summary>
         ///     Добавление вершины и задание её первой контрольной точкой.
         /// </summary>
-        public void AddPointWithAnchor(ModelPoint3D k)
+        public void AddPointWithAnchor(ModelPoint3D point)
         {
-            this.AddPoint(k);
-            this.SetStartPoint(k);
+            this.AddPoint(point);
+            this.SetStartPoint(point);
         }
 
         /// <summary>
         ///     Задание первой контрольной точки.
         /// </summary>
-        public void SetStartPoint(ModelPoint3D k)
+        public void SetStartPoint(ModelPoint3D point)
         {
-            this.endPoints[ 0 ] = k;
+            this.endPoints[ 0 ] = point;
             this.UpdateTabs();
             this.RefreshEndLabels();
         }
@@ -338,9 +338,9 @@ namespace Localization
         /// <summary>
         ///     Задание второй контрольной точки.
         /// </summary>
-        public void SetEndPoint(ModelPoint3D k)
+        public void SetEndPoint(ModelPoint3D point)
         {
-            this.endPoints[ 1 ] = k;
+            this.endPoints[ 1 ] = point;
             // Picking the second control point moves the panel to the control point tab.
             this.pickStage = ItemState.Inactive;
             this.UpdateTabs();
@@ -350,9 +350,9 @@ namespace Localization
         /// <summary>
         ///     Задание значения направления.
         /// </summary>
-        public void SetNormal(Direction k)
+        public void SetNormal(Direction normal)
         {
-            this.normal = k;
+            this.normal = normal;
             // The side direction is checked again against the new normal, which may now line up
             // with it.
             if (this.sideDirection != null)
@@ -367,34 +367,34 @@ namespace Localization
         /// <summary>
         ///     Задание значения боковой оси.
         /// </summary>
-        public void SetSideDirection(Direction k)
+        public void SetSideDirection(Direction direction)
         {
             if (this.normal != null)
             {
                 // If the side direction is within 1e-5 of the normal, a direction orthogonal to
                 // the normal is used instead, so the side never lines up with the normal.
-                double angle = VectorMath.AngleBetween(k, this.normal, false);
+                double angle = VectorMath.AngleBetween(direction, this.normal, false);
                 if (angle < 1e-005)
                 {
                     this.sideDirection = this.normal.MakeOrtho();
                 }
                 else
                 {
-                    this.sideDirection = k;
+                    this.sideDirection = direction;
                 }
             }
             else
             {
-                this.sideDirection = k;
+                this.sideDirection = direction;
             }
         }
 
         /// <summary>
         ///     Задание значения длины.
         /// </summary>
-        public void SetOffsetLength(double k)
+        public void SetOffsetLength(double length)
         {
-            this.offsetLength = k;
+            this.offsetLength = length;
         }
 
         #endregion Геттеры\Сеттеры.
