@@ -601,7 +601,7 @@ namespace Localization
         /// <summary>
         ///     Строит оформление предпросмотра размещения.
         /// </summary>
-        public List<Decoration> BuildDecorations(FragmentBase k)
+        public List<Decoration> BuildDecorations(FragmentBase fragment)
         {
             DecorationContext context = new DecorationContext();
             context.owner = this;
@@ -637,8 +637,8 @@ namespace Localization
                                 probe.Orientation = ( this.endPoints[ 1 ] - this.endPoints[ 0 ] ).NormalizedVector();
                                 probe.Size = this.endPoints[ 0 ].Distance(this.endPoints[ 1 ]);
                                 this.patternPoints.Add(probe);
-                                this.ProbePatternPoints(k);
-                                decorations = this.CollectDecorations(k);
+                                this.ProbePatternPoints(fragment);
+                                decorations = this.CollectDecorations(fragment);
                             }
                             break;
                         case ItemState.Active:
@@ -646,8 +646,8 @@ namespace Localization
                             // Each vertex becomes a probe of length offsetLength/scale along the
                             // normal, with the side direction as binormal.
                             this.points.ForEach(new Action<ModelPoint3D>(context.CreatePointProbe));
-                            this.ProbePatternPoints(k);
-                            decorations = this.CollectDecorations(k);
+                            this.ProbePatternPoints(fragment);
+                            decorations = this.CollectDecorations(fragment);
                             break;
                     }
                     break;
@@ -695,8 +695,8 @@ namespace Localization
                         {
                             sampled.ForEach(new Action<PatternPoint>(context.ApplyPathProbeSettings));
                             this.patternPoints = sampled;
-                            this.ProbePatternPoints(k);
-                            decorations = this.CollectDecorations(k);
+                            this.ProbePatternPoints(fragment);
+                            decorations = this.CollectDecorations(fragment);
                         }
                     }
                     break;
@@ -739,8 +739,8 @@ namespace Localization
                         PatternPointList generated = spacing.Generate();
                         generated.ForEach(new Action<PatternPoint>(context.ApplyEdgeProbeSettings));
                         this.patternPoints = generated;
-                        this.ProbePatternPoints(k);
-                        decorations = this.CollectDecorations(k);
+                        this.ProbePatternPoints(fragment);
+                        decorations = this.CollectDecorations(fragment);
                     }
                     break;
             }
@@ -767,12 +767,12 @@ namespace Localization
         /// <summary>
         ///     Создаёт фрагменты в документе.
         /// </summary>
-        public void ApplyDecorations(FragmentBase k, Document l)
+        public void ApplyDecorations(FragmentBase fragment, Document document)
         {
             FragmentBuilder builder = new FragmentBuilder();
-            builder.document = l;
+            builder.document = document;
             builder.owner = this;
-            builder.factory = k;
+            builder.factory = fragment;
             builder.scale = 1000;
             if (builder.document != null)
             {
@@ -1243,9 +1243,9 @@ namespace Localization
             /// <summary>
             ///     Точка размещения.
             /// </summary>
-            public void Probe(PatternPoint k)
+            public void Probe(PatternPoint probe)
             {
-                this.probe = k;
+                this.probe = probe;
             }
 
             /// <summary>
@@ -1259,9 +1259,9 @@ namespace Localization
             /// <summary>
             ///     Направление.
             /// </summary>
-            public void Direction(Direction k)
+            public void Direction(Direction direction)
             {
-                this.direction = k;
+                this.direction = direction;
             }
 
             /// <summary>
@@ -1275,9 +1275,9 @@ namespace Localization
             /// <summary>
             ///     Расстояние.
             /// </summary>
-            public void Distance(double k)
+            public void Distance(double distance)
             {
-                this.distance = k;
+                this.distance = distance;
             }
 
             /// <summary>
@@ -1291,9 +1291,9 @@ namespace Localization
             /// <summary>
             ///     Точка пересечения.
             /// </summary>
-            public void Point(BasePoint3D k)
+            public void Point(BasePoint3D point)
             {
-                this.point = k;
+                this.point = point;
             }
 
             /// <summary>
@@ -1307,9 +1307,9 @@ namespace Localization
             /// <summary>
             ///     Грань из которой получили точку пересечения.
             /// </summary>
-            public void Face(BaseFace k)
+            public void Face(BaseFace face)
             {
-                this.face = k;
+                this.face = face;
             }
         }
 
