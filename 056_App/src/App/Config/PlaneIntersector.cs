@@ -51,39 +51,39 @@ namespace App.Config {
             return this.plane;
         }
         
-        public PlaneIntersector(TFlex.Model.Model3D.Geometry.Plane c) {
-            this.origin = new TFlex.Model.Model3D.Geometry.Point3D(c.Origin);
+        public PlaneIntersector(TFlex.Model.Model3D.Geometry.Plane plane) {
+            this.origin = new TFlex.Model.Model3D.Geometry.Point3D(plane.Origin);
             // Normalizes the caller's plane in place, so the Plane passed in is changed and is
             // also kept as plane.
-            c.Normal = (TFlex.Model.Model3D.Geometry.Direction)c.Normal.NormalizedVector();
-            c.XAxis = (TFlex.Model.Model3D.Geometry.Direction)c.XAxis.NormalizedVector();
-            this.lengthDirection = new TFlex.Model.Model3D.Geometry.Direction((TFlex.Model.Model3D.Geometry.BaseDirection)c.Normal.CrossProduct(c.XAxis));
-            this.widthDirection = new TFlex.Model.Model3D.Geometry.Direction(c.XAxis);
+            plane.Normal = (TFlex.Model.Model3D.Geometry.Direction)plane.Normal.NormalizedVector();
+            plane.XAxis = (TFlex.Model.Model3D.Geometry.Direction)plane.XAxis.NormalizedVector();
+            this.lengthDirection = new TFlex.Model.Model3D.Geometry.Direction((TFlex.Model.Model3D.Geometry.BaseDirection)plane.Normal.CrossProduct(plane.XAxis));
+            this.widthDirection = new TFlex.Model.Model3D.Geometry.Direction(plane.XAxis);
             this.id = System.Guid.NewGuid();
             // Width defaults to 100 model units when built from a bare plane, and the centre stays
             // at the origin.
             this.width = 100D;
-            this.center = new TFlex.Model.Model3D.Geometry.Point3D(c.Origin);
-            this.plane = c;
+            this.center = new TFlex.Model.Model3D.Geometry.Point3D(plane.Origin);
+            this.plane = plane;
         }
         
-        public PlaneIntersector(TFlex.Model.Model3D.Geometry.Point3D c, TFlex.Model.Model3D.Geometry.Direction d, TFlex.Model.Model3D.Geometry.Direction k) {
-            this.origin = c;
-            this.lengthDirection = ((TFlex.Model.Model3D.Geometry.Direction)(d.NormalizedVector()));
-            this.widthDirection = k;
-            // Width is the length of k. With k = (0, 200, 0) the strip is 200 wide and the centre
-            // lies 100 along k from c.
-            this.width = App.Config.VectorMath.Length(k);
-            this.center = new TFlex.Model.Model3D.Geometry.Point3D(((TFlex.Model.Model3D.Geometry.Point3D)(this.origin + App.Config.VectorMath.Scale(((TFlex.Model.Model3D.Geometry.Direction)(k.NormalizedVector())), (this.width / 2D)))));
-            // Normal is d × k, so d and k must not be parallel, or the normal is a zero vector.
-            this.plane = new TFlex.Model.Model3D.Geometry.Plane(((TFlex.Model.Model3D.Geometry.BasePoint3D)(this.origin)), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.CrossProduct(k))), ((TFlex.Model.Model3D.Geometry.BaseDirection)(d.NormalizedVector())));
+        public PlaneIntersector(TFlex.Model.Model3D.Geometry.Point3D origin, TFlex.Model.Model3D.Geometry.Direction direction, TFlex.Model.Model3D.Geometry.Direction widthVector) {
+            this.origin = origin;
+            this.lengthDirection = ((TFlex.Model.Model3D.Geometry.Direction)(direction.NormalizedVector()));
+            this.widthDirection = widthVector;
+            // Width is the length of widthVector. With widthVector = (0, 200, 0) the strip is 200 wide and the centre
+            // lies 100 along widthVector from origin.
+            this.width = App.Config.VectorMath.Length(widthVector);
+            this.center = new TFlex.Model.Model3D.Geometry.Point3D(((TFlex.Model.Model3D.Geometry.Point3D)(this.origin + App.Config.VectorMath.Scale(((TFlex.Model.Model3D.Geometry.Direction)(widthVector.NormalizedVector())), (this.width / 2D)))));
+            // Normal is direction × widthVector, so direction and widthVector must not be parallel, or the normal is a zero vector.
+            this.plane = new TFlex.Model.Model3D.Geometry.Plane(((TFlex.Model.Model3D.Geometry.BasePoint3D)(this.origin)), ((TFlex.Model.Model3D.Geometry.BaseDirection)(direction.CrossProduct(widthVector))), ((TFlex.Model.Model3D.Geometry.BaseDirection)(direction.NormalizedVector())));
             this.id = System.Guid.NewGuid();
         }
         
-        public global::App.Config.PlaneIntersector.IntersectionResult Intersect(TFlex.Model.Model3D.Geometry.Axis c) {
+        public global::App.Config.PlaneIntersector.IntersectionResult Intersect(TFlex.Model.Model3D.Geometry.Axis axis) {
             App.Config.PlaneIntersector.IntersectionResult d = null;
             TFlex.Model.Model3D.Geometry.Point3D k = null;
-            k = this.plane.LineIntersection(c);
+            k = this.plane.LineIntersection(axis);
             if ((k != null)) {
                 TFlex.Model.Model3D.Geometry.Direction l = App.Config.SurfaceHelpers.DirectionBetweenPoints(this.origin, k);
                 // The angle comes back in degrees, hence the conversion before Sin. The sine times
@@ -111,9 +111,9 @@ namespace App.Config {
             return d;
         }
         
-        public global::App.Config.PlaneIntersector.IntersectionResult IntersectPlane(TFlex.Model.Model3D.Geometry.BasePlane c) {
+        public global::App.Config.PlaneIntersector.IntersectionResult IntersectPlane(TFlex.Model.Model3D.Geometry.BasePlane plane) {
             App.Config.PlaneIntersector.IntersectionResult d = null;
-            TFlex.Model.Model3D.Geometry.Axis k = this.plane.PlaneIntersection(c);
+            TFlex.Model.Model3D.Geometry.Axis k = this.plane.PlaneIntersection(plane);
             if ((k != null)) {
                 // l is where the cut line meets the strip's near edge. Without it no result is
                 // made.
@@ -129,30 +129,30 @@ namespace App.Config {
                     if ((o != null)) {
                         p.Add(o);
                     }
-                    double q = App.Config.VectorMath.AngleBetween(this.lengthDirection, new TFlex.Model.Model3D.Geometry.Direction(c.Normal));
+                    double q = App.Config.VectorMath.AngleBetween(this.lengthDirection, new TFlex.Model.Model3D.Geometry.Direction(plane.Normal));
                     d = new App.Config.PlaneIntersector.IntersectionResult(k, p, q);
                 }
             }
             return d;
         }
         
-        public global::App.Config.PlaneIntersector.IntersectionResult IntersectPlaneIntersector(App.Config.PlaneIntersector c) {
+        public global::App.Config.PlaneIntersector.IntersectionResult IntersectPlaneIntersector(App.Config.PlaneIntersector other) {
             // Only the other strip's full plane is used, so the other strip's width does not limit
             // the result.
-            App.Config.PlaneIntersector.IntersectionResult result = this.IntersectPlane(c.plane);
+            App.Config.PlaneIntersector.IntersectionResult result = this.IntersectPlane(other.plane);
             return result;
         }
 
-        public global::App.Config.PlaneIntersector.IntersectionResult IntersectFace(Model3D.Geometry.ModelFace c) {
+        public global::App.Config.PlaneIntersector.IntersectionResult IntersectFace(Model3D.Geometry.ModelFace face) {
             PlaneIntersector.IntersectionResult d = null;
             // Limits the strip to 0..width across and leaves it unbounded along its length.
             Model3D.Geometry.UVBox k = new Model3D.Geometry.UVBox(0, 0, this.width, double.MaxValue);
-            Model3D.Geometry.Axis l = this.plane.PlaneIntersection(c.Geometry.Plane);
+            Model3D.Geometry.Axis l = this.plane.PlaneIntersection(face.Geometry.Plane);
             Model3D.Geometry.PlaneSurface m = new Model3D.Geometry.PlaneSurface(this.plane);
-            Model3D.Geometry.Box3D n = ((Model3D.Geometry.BaseTopol)(c)).FindBoundBox();
+            Model3D.Geometry.Box3D n = ((Model3D.Geometry.BaseTopol)(face)).FindBoundBox();
             // The surface–surface result is discarded. The returned points come only from the
             // plane–plane line below.
-            _ = c.Surface.IntersectSurface(new Model3D.Geometry.PlaneSurface(this.plane), true, ((Model3D.Geometry.BaseBox)(n)), false, default(Model3D.Geometry.UVBox), true, k, false, default(Model3D.Geometry.Point3D));
+            _ = face.Surface.IntersectSurface(new Model3D.Geometry.PlaneSurface(this.plane), true, ((Model3D.Geometry.BaseBox)(n)), false, default(Model3D.Geometry.UVBox), true, k, false, default(Model3D.Geometry.Point3D));
             if ((l != null)) {
                 Model3D.Geometry.LineCurve o = new Model3D.Geometry.LineCurve(l);
                 Model3D.Geometry.Point3D p = l.LineIntersection(new Model3D.Geometry.Axis(this.origin, this.lengthDirection));
@@ -162,13 +162,13 @@ namespace App.Config {
                 System.Collections.Generic.List<Model3D.Geometry.Point3D> t = new System.Collections.Generic.List<Model3D.Geometry.Point3D>();
                 // The near-edge point must lie on the face. Otherwise the result is null even when
                 // the far-edge point would hit.
-                if (App.Config.SurfaceHelpers.IsPointInsideFace(c, p)) {
+                if (App.Config.SurfaceHelpers.IsPointInsideFace(face, p)) {
                     t.Add(p);
                     if ((s != null)) {
                         t.Add(s);
                     }
                     if ((t.Count > 0)) {
-                        double u = App.Config.VectorMath.AngleBetween(this.lengthDirection, new Model3D.Geometry.Direction(c.Geometry.Direction));
+                        double u = App.Config.VectorMath.AngleBetween(this.lengthDirection, new Model3D.Geometry.Direction(face.Geometry.Direction));
                         d = new App.Config.PlaneIntersector.IntersectionResult(l, t, u);
                     }
                 }
@@ -176,7 +176,7 @@ namespace App.Config {
             return d;
         }
         
-        public static void Prepare(TFlex.Model.Document c) {
+        public static void Prepare(TFlex.Model.Document document) {
         }
         
         public class IntersectionResult {
@@ -203,10 +203,10 @@ namespace App.Config {
                 return new System.Collections.ObjectModel.ReadOnlyCollection<TFlex.Model.Model3D.Geometry.Point3D>(this.points);
             }
             
-            public IntersectionResult(Model3D.Geometry.Axis c, System.Collections.Generic.List<Model3D.Geometry.Point3D> d, double k) {
-                this.axis = c;
-                this.points = d;
-                this.angle = k;
+            public IntersectionResult(Model3D.Geometry.Axis axis, System.Collections.Generic.List<Model3D.Geometry.Point3D> points, double angle) {
+                this.axis = axis;
+                this.points = points;
+                this.angle = angle;
             }
         }
     }
