@@ -766,13 +766,13 @@ namespace App.Fragments
                 // Both neighbours have I() of the same sign. When the Tolerance tests on the
                 // heights of the connector and a neighbour hold, the neighbour with the smaller
                 // |I()| is levelled.
-                if (Tolerance.a(connector.A().Z, connector.a().Z, eps) && Tolerance.B(prevLine.A().Z, prevLine.a().Z, eps) && Tolerance.A(line, prevLine) || Tolerance.B(connector.A().Z, connector.a().Z, eps) && Tolerance.a(prevLine.A().Z, prevLine.a().Z, eps) && Tolerance.A(line, prevLine))
+                if (Tolerance.IsAtLeast(connector.A().Z, connector.a().Z, eps) && Tolerance.IsAtMost(prevLine.A().Z, prevLine.a().Z, eps) && Tolerance.IsAtLeastAsSteep(line, prevLine) || Tolerance.IsAtMost(connector.A().Z, connector.a().Z, eps) && Tolerance.IsAtLeast(prevLine.A().Z, prevLine.a().Z, eps) && Tolerance.IsAtLeastAsSteep(line, prevLine))
                 {
                   LineEdgeWrapper flat = Math.Abs(prevSlope) <= Math.Abs(curSlope) ? new LineEdgeWrapper(line) : new LineEdgeWrapper(prevLine);
                   flat.a(new Point3D(flat.a().X, flat.a().Y, flat.A().Z));
                   connector = CurveSegment.A(prevLine, line, flat);
                 }
-                else if (Tolerance.B(connector.A().Z, connector.a().Z, eps) && Tolerance.a(line.A().Z, line.a().Z, eps) && Tolerance.A(prevLine, line) || Tolerance.a(connector.A().Z, connector.a().Z, eps) && Tolerance.B(line.A().Z, line.a().Z, eps) && Tolerance.A(prevLine, line))
+                else if (Tolerance.IsAtMost(connector.A().Z, connector.a().Z, eps) && Tolerance.IsAtLeast(line.A().Z, line.a().Z, eps) && Tolerance.IsAtLeastAsSteep(prevLine, line) || Tolerance.IsAtLeast(connector.A().Z, connector.a().Z, eps) && Tolerance.IsAtMost(line.A().Z, line.a().Z, eps) && Tolerance.IsAtLeastAsSteep(prevLine, line))
                 {
                   LineEdgeWrapper flat = Math.Abs(prevSlope) <= Math.Abs(curSlope) ? new LineEdgeWrapper(line) : new LineEdgeWrapper(prevLine);
                   flat.a(new Point3D(flat.a().X, flat.a().Y, flat.A().Z));
@@ -1444,12 +1444,12 @@ namespace App.Fragments
       {
         if (jwl == PointRole.Start)
         {
-          if (!Tolerance.B(min.Item2, intersec[i].Item2, eps))
+          if (!Tolerance.IsAtMost(min.Item2, intersec[i].Item2, eps))
           {
             min = intersec[i];
           }
         }
-        else if (Tolerance.a(min.Item2, intersec[i].Item2, eps))
+        else if (Tolerance.IsAtLeast(min.Item2, intersec[i].Item2, eps))
         {
           min = intersec[i];
         }
