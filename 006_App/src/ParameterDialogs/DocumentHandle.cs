@@ -6,7 +6,7 @@ namespace ParameterDialogs
 {
     /// <summary>
     /// A post template document opened for reading while the handle lives (the posts settings dialog reads a template's
-    /// variables through it): a() is the template's path to open; disposing closes the document of that path that was
+    /// variables through it): GetPath() is the template's path to open; disposing closes the document of that path that was
     /// opened meanwhile (one already open before is left open).
     /// </summary>
     internal sealed class DocumentHandle : IDisposable
@@ -20,7 +20,7 @@ namespace ParameterDialogs
             wasOpen = Find() != null;
         }
 
-        public string a() => path;
+        public string GetPath() => path;
 
         public void Dispose()
         {

@@ -211,7 +211,7 @@ public class PostsSettingsDialog
             }
 
             using DocumentHandle handle = new DocumentHandle(absolutePostPath);
-            Document document = TFlex.Application.OpenDocument(handle.a(), false, true);
+            Document document = TFlex.Application.OpenDocument(handle.GetPath(), false, true);
 
             // Only variables from the given group that are neither visible nor hidden become
             // editable parameters. Text variables keep their string, and all others are wrapped as
