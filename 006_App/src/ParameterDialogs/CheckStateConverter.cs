@@ -2,12 +2,12 @@ namespace H
 {
     /// <summary>
     /// The railing parameter panel's toggles show the model's check marks: a model item keeps a Windows Forms check state
-    /// (App.Fragments.CheckableItem), a dialog toggle the host's; A converts either way, state for state (unchecked,
+    /// (App.Fragments.CheckableItem), a dialog toggle the host's; Convert converts either way, state for state (unchecked,
     /// checked, indeterminate).
     /// </summary>
     internal static class CheckStateConverter
     {
-        public static System.Windows.Forms.CheckState A(TFlex.Dialogs.CheckState state)
+        public static System.Windows.Forms.CheckState Convert(TFlex.Dialogs.CheckState state)
         {
             switch (state)
             {
@@ -20,7 +20,7 @@ namespace H
             }
         }
 
-        public static TFlex.Dialogs.CheckState A(System.Windows.Forms.CheckState state)
+        public static TFlex.Dialogs.CheckState Convert(System.Windows.Forms.CheckState state)
         {
             switch (state)
             {

@@ -173,7 +173,7 @@ public class ParameterPanel
 		}
 		// The checkbox state goes to the document first; the numeric value is then derived from
 		// it, unchecked giving 1 and checked giving 0, and is kept in pageState for the preview.
-		document.cmX.A(H.CheckStateConverter.A(firstToggle.CheckState));
+		document.cmX.A(H.CheckStateConverter.Convert(firstToggle.CheckState));
 		if (firstToggle.CheckState == CheckState.Unchecked)
 		{
 			pageState.cgQ = 1;
@@ -199,7 +199,7 @@ public class ParameterPanel
 		{
 			return;
 		}
-		document.cmx.A(H.CheckStateConverter.A(secondToggle.CheckState));
+		document.cmx.A(H.CheckStateConverter.Convert(secondToggle.CheckState));
 		if (secondToggle.CheckState == CheckState.Unchecked)
 		{
 			pageState.cgq = 1;
@@ -227,7 +227,7 @@ public class ParameterPanel
 		{
 			return;
 		}
-		document.cmw.A(H.CheckStateConverter.A(bothToggle.CheckState));
+		document.cmw.A(H.CheckStateConverter.Convert(bothToggle.CheckState));
 		if (bothToggle.CheckState == CheckState.Unchecked)
 		{
 			pageState.cgQ = 1;
@@ -561,9 +561,9 @@ public class ParameterPanel
 
 	private void UpdateToggles()
 	{
-		firstToggle.CheckState = H.CheckStateConverter.A(document.cmX.E());
-		secondToggle.CheckState = H.CheckStateConverter.A(document.cmx.E());
-		bothToggle.CheckState = H.CheckStateConverter.A(document.cmw.E());
+		firstToggle.CheckState = H.CheckStateConverter.Convert(document.cmX.E());
+		secondToggle.CheckState = H.CheckStateConverter.Convert(document.cmx.E());
+		bothToggle.CheckState = H.CheckStateConverter.Convert(document.cmw.E());
 		firstToggle.IsEnabled = document.cmX.b();
 		secondToggle.IsEnabled = document.cmx.b();
 		bothToggle.IsEnabled = document.cmw.b();
