@@ -590,7 +590,7 @@ namespace ParameterDialogs
 			{
 				return;
 			}
-			SelectControlItem selectControlItem = ItemIndexLookup<int>.B(select.Items, value);
+			SelectControlItem selectControlItem = ItemIndexLookup<int>.Find(select.Items, value);
 			if (selectControlItem == null)
 			{
 				return;

@@ -5,12 +5,12 @@ namespace ParameterDialogs
 {
     /// <summary>
     /// Finds the entry of a choice list that stands for a value: the railing editors fill their lists with each entry's
-    /// value as its tag (H.BindingHelper.FillItems), and select an entry again by that value. B gives the entry (null when
+    /// value as its tag (H.BindingHelper.FillItems), and select an entry again by that value. Find gives the entry (null when
     /// none has it), IndexOf its position (-1 when none has it).
     /// </summary>
     public static class ItemIndexLookup<T>
     {
-        public static SelectControlItem B(Collection<SelectControlItem> items, T value)
+        public static SelectControlItem Find(Collection<SelectControlItem> items, T value)
         {
             int index = IndexOf(items, value);
             return index < 0 ? null : items[index];
