@@ -5,8 +5,8 @@ using TFlex.Model.Model3D;
 namespace I
 {
     /// <summary>
-    /// A value the railing builders hand to a fragment's variable of that name (A()): a number (B(), set by
-    /// A(value)/SetValue), a text (b(), set by B(text)/SetText) or an expression (a(), set by a(text)), whichever was set
+    /// A value the railing builders hand to a fragment's variable of that name (GetName()): a number (GetValue(), set by
+    /// A(value)/SetValue), a text (GetText(), set by B(text)/SetText) or an expression (GetExpression(), set by SetExpression(text)), whichever was set
     /// last. Apply/A(document, fragment, values) writes the values into the fragment's variables.
     /// </summary>
     public class FragmentConnection
@@ -21,13 +21,13 @@ namespace I
             this.name = name;
         }
 
-        public string A() => name;
+        public string GetName() => name;
 
-        public double B() => number;
+        public double GetValue() => number;
 
-        public string b() => text;
+        public string GetText() => text;
 
-        public string a() => expression;
+        public string GetExpression() => expression;
 
         public void A(double value)
         {
@@ -46,7 +46,7 @@ namespace I
 
         public void SetText(string value) => B(value);
 
-        public void a(string value)
+        public void SetExpression(string value)
         {
             expression = value;
             text = null;

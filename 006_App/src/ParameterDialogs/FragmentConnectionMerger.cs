@@ -17,7 +17,7 @@ namespace ParameterDialogs
                 return;
             foreach (FragmentConnection value in values)
             {
-                int index = target.FindIndex(item => item.A() == value.A());
+                int index = target.FindIndex(item => item.GetName() == value.GetName());
                 if (index >= 0)
                     target[index] = value;
                 else

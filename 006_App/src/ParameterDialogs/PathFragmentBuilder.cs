@@ -1689,7 +1689,7 @@ namespace ParameterDialogs
             }
             else
             {
-                im.a(current.Frame.ceo);
+                im.SetExpression(current.Frame.ceo);
             }
 
             _enMulti.Add(im);
@@ -1703,7 +1703,7 @@ namespace ParameterDialogs
             }
             else
             {
-                im1.a(current.Frame.cep);
+                im1.SetExpression(current.Frame.cep);
             }
 
             _enMulti.Add(im1);
@@ -1713,7 +1713,7 @@ namespace ParameterDialogs
 
             if (!string.IsNullOrEmpty(current.Frame.ceR))
             {
-                im3.a(current.Frame.ceR);
+                im3.SetExpression(current.Frame.ceR);
             }
             else
             {
@@ -1727,7 +1727,7 @@ namespace ParameterDialogs
 
             if (!string.IsNullOrEmpty(current.Frame.cer))
             {
-                im4.a(current.Frame.cer);
+                im4.SetExpression(current.Frame.cer);
             }
             else
             {
@@ -1793,7 +1793,7 @@ namespace ParameterDialogs
             }
             else
             {
-                im2.a(current.Frame.cND);
+                im2.SetExpression(current.Frame.cND);
             }
 
             _enMulti.Add(im2);
@@ -1807,7 +1807,7 @@ namespace ParameterDialogs
             }
             else
             {
-                im11.a(current.Frame.cmJ);
+                im11.SetExpression(current.Frame.cmJ);
             }
 
             _enMulti.Add(im11);

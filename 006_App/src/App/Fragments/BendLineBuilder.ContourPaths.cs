@@ -482,21 +482,21 @@ namespace App.Fragments
 			{
 				// An expression wins over text, and text wins over the plain real value. The
 				// expression goes through a Variable bound to the LCS document.
-				if (!string.IsNullOrEmpty(item.a()))
+				if (!string.IsNullOrEmpty(item.GetExpression()))
 				{
 					Parameter value = new Parameter(new Variable(lcs.Document)
 					{
-						Expression = item.a()
+						Expression = item.GetExpression()
 					});
-					connectorParameters.SetRealValue(item.A(), value);
+					connectorParameters.SetRealValue(item.GetName(), value);
 					continue;
 				}
-				if (!string.IsNullOrEmpty(item.b()))
+				if (!string.IsNullOrEmpty(item.GetText()))
 				{
-					connectorParameters.SetTextValue(item.A(), item.b());
+					connectorParameters.SetTextValue(item.GetName(), item.GetText());
 					continue;
 				}
-				connectorParameters.SetRealValue(item.A(), item.B());
+				connectorParameters.SetRealValue(item.GetName(), item.GetValue());
 			}
 			// Regenerated once, after every value is set.
 			lcs.Regenerate(false);

@@ -1503,7 +1503,7 @@ namespace App.Fragments
 								// FragmentOps.
 								if (!string.IsNullOrEmpty(text4))
 								{
-									im.a(text4);
+									im.SetExpression(text4);
 								}
 								else
 								{
@@ -1849,7 +1849,7 @@ namespace App.Fragments
 			FragmentConnection im = new FragmentConnection(StringTable.GetString504());
 			if (!string.IsNullOrEmpty(settings.Items[index].CUI))
 			{
-				im.a(settings.Items[index].CUI);
+				im.SetExpression(settings.Items[index].CUI);
 			}
 			else
 			{
@@ -1932,7 +1932,7 @@ namespace App.Fragments
 			}
 			else
 			{
-				im4.a(settings.Items[index].CUq);
+				im4.SetExpression(settings.Items[index].CUq);
 			}
 			list.Add(im4);
 			return list;
@@ -1949,14 +1949,14 @@ namespace App.Fragments
 			im.A(BendLineBuilder.ComputeValueAlt(settings.Profile(), settings.Coating(), settings.Finish(), settings.Items[index].CUE, settings.Visible()));
 			list.Add(im);
 			FragmentConnection im2 = new FragmentConnection(StringTable.GetString520());
-			im2.A(im.B());
+			im2.A(im.GetValue());
 			if (settings.Profile().m() == BendConstants.DimensionSettings.Angled)
 			{
 				im2.A(BendLineBuilder.ComputeValueAlt(settings.Profile(), settings.Coating(), settings.Finish(), settings.Items[index].CUf, settings.Visible()));
 			}
 			list.Add(im2);
 			FragmentConnection im3 = new FragmentConnection(StringTable.GetString521());
-			im3.A(im.B());
+			im3.A(im.GetValue());
 			if (settings.Profile().m() == BendConstants.DimensionSettings.Angled)
 			{
 				im3.A(BendLineBuilder.ComputeValueAlt(settings.Profile(), settings.Coating(), settings.Finish(), settings.Items[index].CUF, settings.Visible()));
@@ -1966,7 +1966,7 @@ namespace App.Fragments
 			im4.A(BendLineBuilder.ComputeValue(settings.Profile(), settings.Coating(), settings.Finish(), settings.Items[index].CUE, settings.Visible()));
 			list.Add(im4);
 			FragmentConnection im5 = new FragmentConnection(StringTable.GetString522());
-			im5.A(im4.B());
+			im5.A(im4.GetValue());
 			// The neighbour values come from the next and previous items. A missing neighbour
 			// keeps the segment's own value.
 			if (settings.Profile().m() == BendConstants.DimensionSettings.Angled && index < settings.Items.Count - 1)
@@ -1975,7 +1975,7 @@ namespace App.Fragments
 			}
 			list.Add(im5);
 			FragmentConnection im6 = new FragmentConnection(StringTable.GetString523());
-			im6.A(im4.B());
+			im6.A(im4.GetValue());
 			if (settings.Profile().m() == BendConstants.DimensionSettings.Angled && index > 0)
 			{
 				im6.A(BendLineBuilder.ComputeValue(settings.Profile(), settings.Coating(), settings.Finish(), settings.Items[index - 1].CUE, settings.Visible()));
