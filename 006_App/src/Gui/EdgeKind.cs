@@ -56,20 +56,20 @@ namespace Gui
         private bool kindSet;
 
         // The names the railing dialogs and builders call the corner's members by (in declaration
-        // order: radius, overhang, kind, its text, the length choice, the fittings' level; F() whether a choice was set).
+        // order: radius, overhang, kind, its text, the length choice, the fittings' level; IsChoiceSet() whether a choice was set).
         public Parameter A() => radius;
 
         public Parameter a() => overhang;
 
         public EdgeKindValue B() => kind;
 
-        public string b() => text;
+        public string GetText() => text;
 
         public BendConstants.ParameterChoice C() => choice;
 
-        public OptionLevel c() => level;
+        public OptionLevel GetLevel() => level;
 
-        public bool F() => choiceSet;
+        public bool IsChoiceSet() => choiceSet;
 
         public void A(BendConstants.ParameterChoice value) => choice = value;
 
@@ -78,13 +78,13 @@ namespace Gui
         /// <summary>The bend builder's name of the fittings' level setter.</summary>
         public void SetLevel(OptionLevel value) => level = value;
 
-        public void A(string value) => text = value;
+        public void SetText(string value) => text = value;
 
-        public void C(bool value) => choiceSet = value;
+        public void SetChoiceSet(bool value) => choiceSet = value;
 
-        public void b(bool value) => textSet = value;
+        public void SetTextSet(bool value) => textSet = value;
 
-        public void B(bool value) => kindSet = value;
+        public void SetKindSet(bool value) => kindSet = value;
 
         public bool IsTextSet() => textSet;
 

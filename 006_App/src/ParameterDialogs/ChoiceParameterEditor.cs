@@ -150,35 +150,35 @@ namespace ParameterDialogs
 			this.startSelect.Items.Clear();
 			this.endSelect.Items.Clear();
 			this.commonSelect.Items.Clear();
-			if (this.options.A().c() == EdgeKind.OptionLevel.Basic)
+			if (this.options.A().GetLevel() == EdgeKind.OptionLevel.Basic)
 			{
 				BindingHelper.A<int>(this.startSelect.Items, BendConstants.aEm);
 			}
-			else if (this.options.A().c() == EdgeKind.OptionLevel.Extended)
+			else if (this.options.A().GetLevel() == EdgeKind.OptionLevel.Extended)
 			{
 				BindingHelper.A<int>(this.startSelect.Items, BendConstants.aEO);
 			}
-			else if (this.options.A().c() == EdgeKind.OptionLevel.Full)
+			else if (this.options.A().GetLevel() == EdgeKind.OptionLevel.Full)
 			{
 				BindingHelper.A<int>(this.startSelect.Items, BendConstants.aEp);
 			}
-			if (this.options.a().c() == EdgeKind.OptionLevel.Basic)
+			if (this.options.a().GetLevel() == EdgeKind.OptionLevel.Basic)
 			{
 				BindingHelper.A<int>(this.endSelect.Items, BendConstants.aEN);
 			}
-			else if (this.options.a().c() == EdgeKind.OptionLevel.Extended)
+			else if (this.options.a().GetLevel() == EdgeKind.OptionLevel.Extended)
 			{
 				BindingHelper.A<int>(this.endSelect.Items, BendConstants.aEo);
 			}
-			else if (this.options.a().c() == EdgeKind.OptionLevel.Full)
+			else if (this.options.a().GetLevel() == EdgeKind.OptionLevel.Full)
 			{
 				BindingHelper.A<int>(this.endSelect.Items, BendConstants.aEQ);
 			}
-			if (this.options.a().c() == EdgeKind.OptionLevel.Full || this.options.A().c() == EdgeKind.OptionLevel.Full)
+			if (this.options.a().GetLevel() == EdgeKind.OptionLevel.Full || this.options.A().GetLevel() == EdgeKind.OptionLevel.Full)
 			{
 				BindingHelper.A<int>(this.commonSelect.Items, BendConstants.aEq);
 			}
-			else if (this.options.a().c() == EdgeKind.OptionLevel.Extended || this.options.A().c() == EdgeKind.OptionLevel.Extended)
+			else if (this.options.a().GetLevel() == EdgeKind.OptionLevel.Extended || this.options.A().GetLevel() == EdgeKind.OptionLevel.Extended)
 			{
 				BindingHelper.A<int>(this.commonSelect.Items, BendConstants.aEP);
 			}
@@ -288,24 +288,24 @@ namespace ParameterDialogs
 			{
 				this.options.A().A((BendConstants.ParameterChoice)this.commonSelect.SelectedItem.Tag);
 				this.options.a().A((BendConstants.ParameterChoice)this.commonSelect.SelectedItem.Tag);
-				this.options.A().C(true);
-				this.options.A().b(true);
-				this.options.A().B(true);
-				this.options.a().C(true);
-				this.options.a().b(true);
-				this.options.a().B(true);
+				this.options.A().SetChoiceSet(true);
+				this.options.A().SetTextSet(true);
+				this.options.A().SetKindSet(true);
+				this.options.a().SetChoiceSet(true);
+				this.options.a().SetTextSet(true);
+				this.options.a().SetKindSet(true);
 				this.previewState.cgl = -1;
 			}
 			else
 			{
 				this.options.A().A(BendConstants.ParameterChoice.None);
 				this.options.a().A(BendConstants.ParameterChoice.None);
-				this.options.A().C(false);
-				this.options.A().b(false);
-				this.options.A().B(false);
-				this.options.a().C(false);
-				this.options.a().b(false);
-				this.options.a().B(false);
+				this.options.A().SetChoiceSet(false);
+				this.options.A().SetTextSet(false);
+				this.options.A().SetKindSet(false);
+				this.options.a().SetChoiceSet(false);
+				this.options.a().SetTextSet(false);
+				this.options.a().SetKindSet(false);
 				this.previewState.cgl = 1;
 			}
 			// Refresh rebuilds the controls while updating is raised, so this handler is not
@@ -326,17 +326,17 @@ namespace ParameterDialogs
 			if (this.startSelect.SelectedItem == null)
 			{
 				this.options.A().A(BendConstants.ParameterChoice.None);
-				this.options.A().C(false);
-				this.options.A().b(false);
-				this.options.A().B(false);
+				this.options.A().SetChoiceSet(false);
+				this.options.A().SetTextSet(false);
+				this.options.A().SetKindSet(false);
 				this.previewState.cgl = 1;
 			}
 			else
 			{
 				this.options.A().A((BendConstants.ParameterChoice)this.startSelect.SelectedItem.Tag);
-				this.options.A().C(true);
-				this.options.A().b(true);
-				this.options.A().B(true);
+				this.options.A().SetChoiceSet(true);
+				this.options.A().SetTextSet(true);
+				this.options.A().SetKindSet(true);
 				this.previewState.cgl = -1;
 			}
 			this.Refresh();
@@ -352,14 +352,14 @@ namespace ParameterDialogs
 		/// </summary>
 		private void UpdateStartEdge()
 		{
-			if (this.options.A().F())
+			if (this.options.A().IsChoiceSet())
 			{
 				this.previewState.cgl = -1;
 				BendConstants.ParameterChoice left = this.options.A().C();
 				if (left == BendConstants.ParameterChoice.None)
 				{
 					this.options.A().A(EdgeKind.EdgeKindValue.None);
-					this.options.A().A(StringTable.GetString0());
+					this.options.A().SetText(StringTable.GetString0());
 					this.binder.A(this.startLengthElement, false);
 					this.binder.A(this.startOffsetElement, false);
 					return;
@@ -367,7 +367,7 @@ namespace ParameterDialogs
 				if (left == BendConstants.ParameterChoice.Length)
 				{
 					this.options.A().A(EdgeKind.EdgeKindValue.Length);
-					this.options.A().A(StringTable.GetString408());
+					this.options.A().SetText(StringTable.GetString408());
 					this.binder.A(this.startLengthElement, true);
 					this.binder.A(this.startOffsetElement, false);
 					this.previewState.cgL = 0;
@@ -376,7 +376,7 @@ namespace ParameterDialogs
 				if (left == BendConstants.ParameterChoice.Offset)
 				{
 					this.options.A().A(EdgeKind.EdgeKindValue.Offset);
-					this.options.A().A(StringTable.GetString263());
+					this.options.A().SetText(StringTable.GetString263());
 					this.binder.A(this.startLengthElement, false);
 					this.binder.A(this.startOffsetElement, true);
 					this.previewState.cgL = 2;
@@ -387,7 +387,7 @@ namespace ParameterDialogs
 					return;
 				}
 				this.options.A().A(EdgeKind.EdgeKindValue.Auto);
-				this.options.A().A(StringTable.GetString264());
+				this.options.A().SetText(StringTable.GetString264());
 				this.binder.A(this.startLengthElement, false);
 				this.binder.A(this.startOffsetElement, false);
 				this.previewState.cgL = 1;
@@ -410,17 +410,17 @@ namespace ParameterDialogs
 			if (this.endSelect.SelectedItem == null)
 			{
 				this.options.a().A(BendConstants.ParameterChoice.None);
-				this.options.a().C(false);
-				this.options.a().b(false);
-				this.options.a().B(false);
+				this.options.a().SetChoiceSet(false);
+				this.options.a().SetTextSet(false);
+				this.options.a().SetKindSet(false);
 				this.previewState.cgl = 1;
 			}
 			else
 			{
 				this.options.a().A((BendConstants.ParameterChoice)this.endSelect.SelectedItem.Tag);
-				this.options.a().C(true);
-				this.options.a().b(true);
-				this.options.a().B(true);
+				this.options.a().SetChoiceSet(true);
+				this.options.a().SetTextSet(true);
+				this.options.a().SetKindSet(true);
 				this.previewState.cgl = -1;
 			}
 			this.Refresh();
@@ -434,14 +434,14 @@ namespace ParameterDialogs
 		/// </summary>
 		private void UpdateEndEdge()
 		{
-			if (this.options.a().F())
+			if (this.options.a().IsChoiceSet())
 			{
 				this.previewState.cgl = -1;
 				BendConstants.ParameterChoice left = this.options.a().C();
 				if (left == BendConstants.ParameterChoice.None)
 				{
 					this.options.a().A(EdgeKind.EdgeKindValue.None);
-					this.options.a().A(StringTable.GetString0());
+					this.options.a().SetText(StringTable.GetString0());
 					this.binder.A(this.endLengthElement, false);
 					this.binder.A(this.endOffsetElement, false);
 					return;
@@ -449,7 +449,7 @@ namespace ParameterDialogs
 				if (left == BendConstants.ParameterChoice.Length)
 				{
 					this.options.a().A(EdgeKind.EdgeKindValue.Length);
-					this.options.a().A(StringTable.GetString408());
+					this.options.a().SetText(StringTable.GetString408());
 					this.binder.A(this.endLengthElement, true);
 					this.binder.A(this.endOffsetElement, false);
 					this.previewState.cgL = 0;
@@ -458,7 +458,7 @@ namespace ParameterDialogs
 				if (left == BendConstants.ParameterChoice.Offset)
 				{
 					this.options.a().A(EdgeKind.EdgeKindValue.Offset);
-					this.options.a().A(StringTable.GetString263());
+					this.options.a().SetText(StringTable.GetString263());
 					this.binder.A(this.endLengthElement, false);
 					this.binder.A(this.endOffsetElement, true);
 					this.previewState.cgL = 2;
@@ -469,7 +469,7 @@ namespace ParameterDialogs
 					return;
 				}
 				this.options.a().A(EdgeKind.EdgeKindValue.Auto);
-				this.options.a().A(StringTable.GetString264());
+				this.options.a().SetText(StringTable.GetString264());
 				this.binder.A(this.endLengthElement, false);
 				this.binder.A(this.endOffsetElement, false);
 				this.previewState.cgL = 1;
@@ -635,9 +635,9 @@ namespace ParameterDialogs
 			{
 				BindingHelper.A(this.endLengthElement);
 			}
-			this.SelectByValue(this.options.A().F(), this.startSelect, (int)this.options.A().C());
-			this.SelectByValue(this.options.a().F(), this.endSelect, (int)this.options.a().C());
-			this.SelectCommon(this.options.A().F(), this.options.A().C(), this.options.a().F(), this.options.a().C());
+			this.SelectByValue(this.options.A().IsChoiceSet(), this.startSelect, (int)this.options.A().C());
+			this.SelectByValue(this.options.a().IsChoiceSet(), this.endSelect, (int)this.options.a().C());
+			this.SelectCommon(this.options.A().IsChoiceSet(), this.options.A().C(), this.options.a().IsChoiceSet(), this.options.a().C());
 		}
 
 		/// <summary>

@@ -53,29 +53,29 @@ namespace ParameterDialogs
             target.SetRadiusEcke(source.A() == null ? null : new Parameter(source.A().Value));
             target.SetÜberstand(source.a() == null ? null : new Parameter(source.a().Value));
             target.SetHandlaufeckenTyp(source.B());
-            target.A(source.b());
+            target.SetText(source.GetText());
             target.A(source.C());
-            target.A(source.c());
-            target.C(source.F());
-            target.b(source.IsTextSet());
-            target.B(source.IsKindSet());
+            target.A(source.GetLevel());
+            target.SetChoiceSet(source.IsChoiceSet());
+            target.SetTextSet(source.IsTextSet());
+            target.SetKindSet(source.IsKindSet());
         }
 
         public static void A(this EdgeKind target, EdgeKind source, bool reset)
         {
             if (reset)
             {
-                target.C(true);
-                target.b(true);
-                target.B(true);
+                target.SetChoiceSet(true);
+                target.SetTextSet(true);
+                target.SetKindSet(true);
                 return;
             }
             if (target.B() != source.B())
-                target.B(false);
-            if (target.b() != source.b())
-                target.b(false);
+                target.SetKindSet(false);
+            if (target.GetText() != source.GetText())
+                target.SetTextSet(false);
             if (target.C() != source.C())
-                target.C(false);
+                target.SetChoiceSet(false);
         }
 
         extension(BuildContext x)

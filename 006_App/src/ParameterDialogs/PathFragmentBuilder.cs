@@ -1975,12 +1975,12 @@ namespace ParameterDialogs
                 clnPrm.Add(CreateConnection(StringTable.GetString261(), pf.aDI));
                 // Save original profile positions
                 FragmentConnection im21 = new FragmentConnection(StringTable.GetString262());
-                im21.B(pf.A().b());
+                im21.B(pf.A().GetText());
                 if (mat != null)
                 {
                     if ((Math.Abs(mat.cmG) > 1e-5) || (Math.Abs(mat.cmf) > 1e-5) || (Math.Abs(mat.cmH % 180) < 1e-5))
                     {
-                        if (pf.A().b() == StringTable.GetString263())
+                        if (pf.A().GetText() == StringTable.GetString263())
                         {
                             im21.B(StringTable.GetString264());
                         }
@@ -1990,12 +1990,12 @@ namespace ParameterDialogs
                 clnPrm.Add(im21);
 
                 FragmentConnection im211 = new FragmentConnection(StringTable.GetString265());
-                im211.B(pf.a().b());
+                im211.B(pf.a().GetText());
                 if (mat != null)
                 {
                     if ((Math.Abs(mat.cmg) > 1e-5) || (Math.Abs(mat.cmf) > 1e-5) || (Math.Abs(mat.cmh % 180) < 1e-5))
                     {
-                        if (pf.a().b() == StringTable.GetString263())
+                        if (pf.a().GetText() == StringTable.GetString263())
                         {
                             im211.B(StringTable.GetString264());
                         }
