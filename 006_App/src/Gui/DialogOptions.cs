@@ -19,9 +19,9 @@ namespace Gui
         public EdgeKind a() => right;
 
         /// <summary>The corners set (the railing builder swaps them on a reversed path and shares one between neighbours).</summary>
-        public void A(EdgeKind value) => left = value;
+        public void SetLeft(EdgeKind value) => left = value;
 
-        public void a(EdgeKind value) => right = value;
+        public void SetRight(EdgeKind value) => right = value;
 
         public EdgeKind GetStartEdge() => left;
 

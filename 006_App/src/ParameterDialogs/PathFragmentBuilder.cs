@@ -2112,8 +2112,8 @@ namespace ParameterDialogs
             }
 
             EdgeKind val = pf.A();
-            pf.A(pf.a());
-            pf.a(val);
+            pf.SetLeft(pf.a());
+            pf.SetRight(val);
 
             int val2 = pf.aDI;
             pf.aDI = pf.aDi;
@@ -2431,11 +2431,11 @@ namespace ParameterDialogs
             // reverse for the previous segment, so shared joints agree.
             if (next != null)
             {
-                next.Graphics.A(current.Graphics.a());
+                next.Graphics.SetLeft(current.Graphics.a());
                 next.Frame.cmj = current.Frame.cmK;
             }
             if (prev == null) return;
-            prev.Graphics.a(current.Graphics.A());
+            prev.Graphics.SetRight(current.Graphics.A());
             prev.Frame.cmK = current.Frame.cmj;
         }
 
