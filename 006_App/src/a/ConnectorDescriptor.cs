@@ -1,9 +1,9 @@
 namespace a
 {
     /// <summary>
-    /// A part the railing builders put at a connector of a built fragment: the part's file (A()), the name of the
-    /// connector (the fragment's coordinate system) it goes to (B()) and the part's own coordinate system it is fixed by
-    /// (C()).
+    /// A part the railing builders put at a connector of a built fragment: the part's file (GetFile()), the name of the
+    /// connector (the fragment's coordinate system) it goes to (GetConnector()) and the part's own coordinate system it is fixed by
+    /// (GetPartLcs()).
     /// </summary>
     public class ConnectorDescriptor
     {
@@ -18,10 +18,10 @@ namespace a
             this.partLcs = partLcs;
         }
 
-        public string A() => file;
+        public string GetFile() => file;
 
-        public string B() => connector;
+        public string GetConnector() => connector;
 
-        public string C() => partLcs;
+        public string GetPartLcs() => partLcs;
     }
 }

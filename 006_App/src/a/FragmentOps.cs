@@ -139,15 +139,15 @@ namespace a
                 return;
             foreach (ConnectorDescriptor part in parts)
             {
-                LCS connector = FindLcs(fragment, part.B());
+                LCS connector = FindLcs(fragment, part.GetConnector());
                 if (connector == null)
                     continue;
-                string file = prefix + part.A();
+                string file = prefix + part.GetFile();
                 Fragment3D placed = new Fragment3D(file, fragment.Document);
                 if (fix)
-                    placed.FixByFragmentLCSToConnector(part.C(), connector);
+                    placed.FixByFragmentLCSToConnector(part.GetPartLcs(), connector);
                 else
-                    placed.FixByFragmentLCS(part.C(), connector);
+                    placed.FixByFragmentLCS(part.GetPartLcs(), connector);
                 placed.Regenerate(false);
                 Initialize(placed);
                 folder?.Add(placed);
