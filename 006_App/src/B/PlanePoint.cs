@@ -2,7 +2,7 @@ using System;
 
 namespace B
 {
-    /// <summary>A point in a workplane's own coordinates (what WorkplaneProjector gives): A() along its X axis, a() along its Y.</summary>
+    /// <summary>A point in a workplane's own coordinates (what WorkplaneProjector gives): GetX() along its X axis, GetY() along its Y.</summary>
     public class PlanePoint
     {
         private readonly double x;
@@ -14,8 +14,8 @@ namespace B
             this.y = y;
         }
 
-        public double A() => x;
+        public double GetX() => x;
 
-        public double a() => y;
+        public double GetY() => y;
     }
 }

@@ -1180,15 +1180,15 @@ namespace App.Fragments
 
         // Projected coordinates are divided by the factor as well. freeNode33 holds point2, the
         // end.
-        FreeNode freeNode31 = new FreeNode(document, pnt01.A() / scale, pnt01.a() / scale);
+        FreeNode freeNode31 = new FreeNode(document, pnt01.GetX() / scale, pnt01.GetY() / scale);
         freeNode31.Page = page;
         freeNode31.Regenerate(false);
 
-        FreeNode freeNode32 = new FreeNode(document, pnt02.A() / scale, pnt02.a() / scale);
+        FreeNode freeNode32 = new FreeNode(document, pnt02.GetX() / scale, pnt02.GetY() / scale);
         freeNode32.Page = page;
         freeNode32.Regenerate(false);
 
-        FreeNode freeNode33 = new FreeNode(document, pnt03.A() / scale, pnt03.a() / scale);
+        FreeNode freeNode33 = new FreeNode(document, pnt03.GetX() / scale, pnt03.GetY() / scale);
         freeNode33.Page = page;
         freeNode33.Regenerate(false);
 
