@@ -128,9 +128,9 @@ namespace App.Fragments
             // offset.
             for (int index = 1; index < bundles.Count; index++)
             {
-                List<CurveSegment> current = bundles[index].A();
-                List<CurveSegment> previous = bundles[index - 1].A();
-                CornerOffset startCorner = bundles[index].B();
+                List<CurveSegment> current = bundles[index].GetSegments();
+                List<CurveSegment> previous = bundles[index - 1].GetSegments();
+                CornerOffset startCorner = bundles[index].GetStartCorner();
                 if (startCorner.B())
                     current[0].A((BasePoint3D) new Point3D(previous.Last().a()));
                 else
@@ -143,26 +143,26 @@ namespace App.Fragments
             // already handled in the loop above.
             if (bundles.Count > 0)
             {
-                List<CurveSegment> firstSegments = bundles.First().A();
-                List<CurveSegment> lastSegments = bundles.Last().A();
-                CornerOffset firstCorner = bundles.First().B();
-                CornerOffset lastCorner = bundles.Last().b();
+                List<CurveSegment> firstSegments = bundles.First().GetSegments();
+                List<CurveSegment> lastSegments = bundles.Last().GetSegments();
+                CornerOffset firstCorner = bundles.First().GetStartCorner();
+                CornerOffset lastCorner = bundles.Last().GetEndCorner();
                 OffsetStart(firstSegments, firstCorner.a());
                 OffsetEnd(lastSegments, lastCorner.a());
             }
             previousPath = null;
             for (int index = 0; index < bundles.Count; ++index)
             {
-                Path3D segmentPath = EdgeDirectionHelper.A(bundles[index].A(), document);
+                Path3D segmentPath = EdgeDirectionHelper.A(bundles[index].GetSegments(), document);
                 if (segmentPath != null && segmentPath.Path3DSegments != null && segmentPath.Path3DSegments.Count<Path3D.Path3DSegment>() > 0)
                 {
-                    bool highlighted = bundles[index].C();
-                    BaseDirection bundleDirection = bundles[index].a();
+                    bool highlighted = bundles[index].IsHighlighted();
+                    BaseDirection bundleDirection = bundles[index].GetDirection();
                     BaseDirection upDirection = new Direction(bundleDirection.X, bundleDirection.Y, bundleDirection.Z);
-                    ParameterValue profile = bundles[index].c();
-                    double rotation = bundles[index].D();
-                    CornerOffset startCorner = bundles[index].B();
-                    CornerOffset endCorner = bundles[index].b();
+                    ParameterValue profile = bundles[index].GetProfile();
+                    double rotation = bundles[index].GetRotation();
+                    CornerOffset startCorner = bundles[index].GetStartCorner();
+                    CornerOffset endCorner = bundles[index].GetEndCorner();
                     FragmentSet fragmentSet = BuildFragments(context, segmentPath, profile, rotation, upDirection, asDecorations, highlighted, decorations, document, group);
                     result.Add(fragmentSet);
                     JoinFragmentSets(builtFragments, fragmentSet.a(), startCorner, endCorner, previousPath, segmentPath, displaySettings);

@@ -8,7 +8,7 @@ namespace App.Fragments
     /// <summary>
     /// One run of the rail between two posts as the path builder gathers it before it builds: the segments, the
     /// up direction, the start and end corners, whether it is highlighted, the profile and its rotation; its getters
-    /// in the order the builder hands them to the constructor (A, a, B, b, C, c, D).
+    /// in the order the builder hands them to the constructor.
     /// </summary>
     public class SegmentBundle
     {
@@ -31,18 +31,18 @@ namespace App.Fragments
             this.rotation = rotation;
         }
 
-        public List<CurveSegment> A() => segments;
+        public List<CurveSegment> GetSegments() => segments;
 
-        public BaseDirection a() => direction;
+        public BaseDirection GetDirection() => direction;
 
-        public CornerOffset B() => startCorner;
+        public CornerOffset GetStartCorner() => startCorner;
 
-        public CornerOffset b() => endCorner;
+        public CornerOffset GetEndCorner() => endCorner;
 
-        public bool C() => highlighted;
+        public bool IsHighlighted() => highlighted;
 
-        public ParameterValue c() => profile;
+        public ParameterValue GetProfile() => profile;
 
-        public double D() => rotation;
+        public double GetRotation() => rotation;
     }
 }
