@@ -3,7 +3,7 @@ using App.Controls;
 namespace A
 {
     /// <summary>
-    /// What a railing dialog's binder keeps for a field: its name (A()), the value it holds (B(): a parameter or the
+    /// What a railing dialog's binder keeps for a field: its name (GetName()), the value it holds (GetValue(): a parameter or the
     /// text of a text row) and its row (b()/GetRow()).
     /// </summary>
     public class BoundField
@@ -19,9 +19,9 @@ namespace A
             this.row = row;
         }
 
-        public string A() => name;
+        public string GetName() => name;
 
-        public ItemBase B() => value;
+        public ItemBase GetValue() => value;
 
         public a.BindingRow b() => row;
 

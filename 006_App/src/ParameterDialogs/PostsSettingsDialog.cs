@@ -585,9 +585,9 @@ public class PostsSettingsDialog
             var info = valueBinder.aX[textBoxLayout];
             var values = (Dictionary<string, object>)model.B();
             // Only keys already in the model are updated. Typing never adds a new parameter.
-            if (values.TryGetValue(info.A(), out _))
+            if (values.TryGetValue(info.GetName(), out _))
             {
-                values[info.A()] = ((ValueBox)valueBinder.aX[textBoxLayout].B()).A();
+                values[info.GetName()] = ((ValueBox)valueBinder.aX[textBoxLayout].GetValue()).A();
                 OnChanged(o);
             }
         }
