@@ -1,6 +1,6 @@
 namespace A
 {
-    /// <summary>What a railing dialog's preview is told to show: the preview document's name (A()) and its variables' values (B()).</summary>
+    /// <summary>What a railing dialog's preview is told to show: the preview document's name (A()) and its variables' values (GetRows()).</summary>
     public class DataSource
     {
         private readonly string name;
@@ -12,6 +12,6 @@ namespace A
             this.rows = rows ?? new DataRow[0];
         }
 
-        public DataRow[] B() => rows;
+        public DataRow[] GetRows() => rows;
     }
 }

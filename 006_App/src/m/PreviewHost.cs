@@ -26,7 +26,7 @@ namespace m
 
         public void A(A.DataSource data) => SetData(data);
 
-        public void SetData(A.DataSource data) => PreviewControl.GetViewModel().ApplyVariables(data.B());
+        public void SetData(A.DataSource data) => PreviewControl.GetViewModel().ApplyVariables(data.GetRows());
 
         public void Update(A.DataSource data) => SetData(data);
     }
