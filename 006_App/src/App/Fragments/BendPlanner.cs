@@ -273,12 +273,12 @@ namespace App.Fragments
                 }
 
                 PathPair<Path3D, Path3D> eX = FindEdgePaths(fragment3D[part[0].GetSlot()], part[0].GetQuadrant(), part[0].GetMode());
-                if (eX.A() != null)
+                if (eX.GetFirst() != null)
                 {
                     List<BaseEdge> list = new List<BaseEdge>();
-                    for (int j = 0; j < eX.A().Geometry.Contour.Length; j++)
+                    for (int j = 0; j < eX.GetFirst().Geometry.Contour.Length; j++)
                     {
-                        foreach (BaseEdge edge in eX.A().Geometry.Contour[j].Edges)
+                        foreach (BaseEdge edge in eX.GetFirst().Geometry.Contour[j].Edges)
                         {
                             list.Add(edge);
                         }
@@ -287,12 +287,12 @@ namespace App.Fragments
                     tF.Edges = list;
                 }
 
-                if (eX.a() != null)
+                if (eX.GetSecond() != null)
                 {
                     List<BaseEdge> list2 = new List<BaseEdge>();
-                    for (int k = 0; k < eX.a().Geometry.Contour.Length; k++)
+                    for (int k = 0; k < eX.GetSecond().Geometry.Contour.Length; k++)
                     {
-                        foreach (BaseEdge edge2 in eX.a().Geometry.Contour[k].Edges)
+                        foreach (BaseEdge edge2 in eX.GetSecond().Geometry.Contour[k].Edges)
                         {
                             list2.Add(edge2);
                         }
@@ -406,22 +406,22 @@ namespace App.Fragments
             for (int num3 = 0; num3 < part.Count; num3++)
             {
                 PathPair<Path3D, Path3D> eX2 = FindEdgePaths(fragment3D[part[num3].GetSlot()], part[num3].GetQuadrant(), part[num3].GetMode());
-                if (eX2.A() != null)
+                if (eX2.GetFirst() != null)
                 {
-                    for (int num4 = 0; num4 < eX2.A().Geometry.Contour.Length; num4++)
+                    for (int num4 = 0; num4 < eX2.GetFirst().Geometry.Contour.Length; num4++)
                     {
-                        foreach (BaseEdge edge3 in eX2.A().Geometry.Contour[num4].Edges)
+                        foreach (BaseEdge edge3 in eX2.GetFirst().Geometry.Contour[num4].Edges)
                         {
                             list5.Add(edge3);
                         }
                     }
                 }
 
-                if (eX2.a() != null)
+                if (eX2.GetSecond() != null)
                 {
-                    for (int num5 = 0; num5 < eX2.a().Geometry.Contour.Length; num5++)
+                    for (int num5 = 0; num5 < eX2.GetSecond().Geometry.Contour.Length; num5++)
                     {
-                        foreach (BaseEdge edge4 in eX2.a().Geometry.Contour[num5].Edges)
+                        foreach (BaseEdge edge4 in eX2.GetSecond().Geometry.Contour[num5].Edges)
                         {
                             path3DEdges.Add(edge4);
                         }

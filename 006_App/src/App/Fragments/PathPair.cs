@@ -1,6 +1,6 @@
 namespace App.Fragments
 {
-    /// <summary>Two paths found together in a fragment (its two edge paths): A() the first, a() the second.</summary>
+    /// <summary>Two paths found together in a fragment (its two edge paths): GetFirst() the first, GetSecond() the second.</summary>
     public class PathPair<T1, T2>
     {
         private readonly T1 first;
@@ -12,8 +12,8 @@ namespace App.Fragments
             this.second = second;
         }
 
-        public T1 A() => first;
+        public T1 GetFirst() => first;
 
-        public T2 a() => second;
+        public T2 GetSecond() => second;
     }
 }
