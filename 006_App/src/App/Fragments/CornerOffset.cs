@@ -2,8 +2,8 @@ namespace App.Fragments
 {
     /// <summary>
     /// How a handrail meets the next one at a corner: not at all (Nothing), straight on (Straight: a sharp cut or a
-    /// vertex corner) or cut on the diagonal (Diagonal: a symmetric corner), with the length the ends are moved by (a()).
-    /// B() tells whether the ends are joined (any kind but Nothing).
+    /// vertex corner) or cut on the diagonal (Diagonal: a symmetric corner), with the length the ends are moved by (GetOffset()).
+    /// IsJoined() tells whether the ends are joined (any kind but Nothing).
     /// </summary>
     public class CornerOffset
     {
@@ -23,8 +23,8 @@ namespace App.Fragments
             this.offset = offset;
         }
 
-        public double a() => offset;
+        public double GetOffset() => offset;
 
-        public bool B() => kind != JoinKind.Nothing;
+        public bool IsJoined() => kind != JoinKind.Nothing;
     }
 }

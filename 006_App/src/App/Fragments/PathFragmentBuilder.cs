@@ -84,7 +84,7 @@ namespace App.Fragments
                 CornerOffset endCorner = GetEndCorner(posts[index].Graphics, posts[index].Frame.cmh, posts[index].Frame.cmf, posts[index].Frame.cmg, DocumentHelper.A(document));
                 // When the end corner does not report B(), the segment is built from the start
                 // post's fragment alone. Both indices then point at the same post.
-                if (!endCorner.B())
+                if (!endCorner.IsJoined())
                 {
                     endIndex = index;
                     endFragment = startFragment;
@@ -131,12 +131,12 @@ namespace App.Fragments
                 List<CurveSegment> current = bundles[index].GetSegments();
                 List<CurveSegment> previous = bundles[index - 1].GetSegments();
                 CornerOffset startCorner = bundles[index].GetStartCorner();
-                if (startCorner.B())
+                if (startCorner.IsJoined())
                     current[0].A((BasePoint3D) new Point3D(previous.Last().a()));
                 else
                 {
                     JoinSegments(previous, current);
-                    ShiftJoint(previous, current, startCorner.a());
+                    ShiftJoint(previous, current, startCorner.GetOffset());
                 }
             }
             // Only the outer ends of the whole run get the corner offsets here. Inner joints were
@@ -147,8 +147,8 @@ namespace App.Fragments
                 List<CurveSegment> lastSegments = bundles.Last().GetSegments();
                 CornerOffset firstCorner = bundles.First().GetStartCorner();
                 CornerOffset lastCorner = bundles.Last().GetEndCorner();
-                OffsetStart(firstSegments, firstCorner.a());
-                OffsetEnd(lastSegments, lastCorner.a());
+                OffsetStart(firstSegments, firstCorner.GetOffset());
+                OffsetEnd(lastSegments, lastCorner.GetOffset());
             }
             previousPath = null;
             for (int index = 0; index < bundles.Count; ++index)
@@ -317,9 +317,9 @@ namespace App.Fragments
         {
             if (previousFragments == null || previousFragments.Count == 0 || (nextFragments == null || nextFragments.Count == 0))
                 return;
-            if (startCorner.B() && previousFragments.Count != 0)
+            if (startCorner.IsJoined() && previousFragments.Count != 0)
                 JoinFragments(previousFragments.Last(), nextFragments.First(), previousPath.Geometry.Contour[0].Edges[previousPath.Geometry.Contour[0].Edges.Length - 1], nextPath.Geometry.Contour[0].Edges[0], 0, previousPath.Geometry.Contour[0].Edges.Length - 1, settings);
-            if (!endCorner.B())
+            if (!endCorner.IsJoined())
                 return;
             for (int index = 0; index < nextFragments.Count - 1; ++index)
                 JoinFragments(nextFragments[index], nextFragments[index + 1], nextPath.Geometry.Contour[0].Edges[index], nextPath.Geometry.Contour[0].Edges[index + 1], index, index + 1, settings);
