@@ -235,7 +235,7 @@ namespace ParameterDialogs
 
             // Client points gather on every build and are released only in Dispose.
             this._clientPoints.AddRange(
-                decors.Select(e => e.A()));
+                decors.Select(e => e.GetOperation()));
 
             if (this.PumpEvents)
             {
@@ -246,7 +246,7 @@ namespace ParameterDialogs
                 }
             }
 
-            foreach (var decorationBuilder in decors.SelectMany(e => e.a()))
+            foreach (var decorationBuilder in decors.SelectMany(e => e.GetFragments()))
             {
                 decorationBuilder.Regenerate(false);
                 FragmentOps.a(decorationBuilder);

@@ -165,8 +165,8 @@ namespace App.Fragments
                     CornerOffset endCorner = bundles[index].GetEndCorner();
                     FragmentSet fragmentSet = BuildFragments(context, segmentPath, profile, rotation, upDirection, asDecorations, highlighted, decorations, document, group);
                     result.Add(fragmentSet);
-                    JoinFragmentSets(builtFragments, fragmentSet.a(), startCorner, endCorner, previousPath, segmentPath, displaySettings);
-                    builtFragments.AddRange((IEnumerable<Fragment3D>) fragmentSet.a());
+                    JoinFragmentSets(builtFragments, fragmentSet.GetFragments(), startCorner, endCorner, previousPath, segmentPath, displaySettings);
+                    builtFragments.AddRange((IEnumerable<Fragment3D>) fragmentSet.GetFragments());
                     previousPath = segmentPath;
                 }
                 if (context.cNV)
@@ -417,7 +417,7 @@ namespace App.Fragments
             if (useOperation)
             {
                 Railings.FragmentOperation operation = new Railings.FragmentOperation(document, RailingBendData.Create(profile), SharedContext.Create());
-                fragmentSet.A(operation);
+                fragmentSet.SetOperation(operation);
                 if (group != null)
                     group.Add(operation.f() as TFlex.Model.Model3D.Object3D);
                 operation.A(path);
@@ -433,7 +433,7 @@ namespace App.Fragments
                 foreach (ModelObject modelObject in operation.I())
                 {
                     if (modelObject is Fragment3D)
-                        fragmentSet.a().Add(modelObject as Fragment3D);
+                        fragmentSet.GetFragments().Add(modelObject as Fragment3D);
                 }
             }
             else if (path.Geometry != null && path.Geometry.Contour != null && (path.Geometry.Contour.Length != 0 && path.Geometry.Contour[0].Edges != null))
@@ -451,7 +451,7 @@ namespace App.Fragments
                         TFlex.Log.Write(TFlex.Log.Severity.Error, StringTable.GetString775() + ex.Message + StringTable.GetString776());
                     }
                     if (fragment3D != null)
-                        fragmentSet.a().Add(fragment3D);
+                        fragmentSet.GetFragments().Add(fragment3D);
                     if (context.cNV)
                     {
                         Application.DoEvents();
