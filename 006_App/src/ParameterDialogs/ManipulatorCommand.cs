@@ -496,7 +496,7 @@ namespace ParameterDialogs
 			for (int i = 0; i < this.builder.GetSegmentCount(); i++)
 			{
 				TN tn = BendLineBuilder.CreateFromNode(this.builder.GetSegments()[i].cLn, this.document);
-				this.builder.GetSegments()[i].cLO.cme = tn.a().d() / global::a.DocumentHelper.A(this.document);
+				this.builder.GetSegments()[i].cLO.cme = tn.GetSegment().d() / global::a.DocumentHelper.A(this.document);
 				this.builder.GetSegments()[i].cLO.cNB = tn;
 				if (i > 0)
 				{

@@ -660,7 +660,7 @@ namespace App.Fragments
 
             // The length from the contour measure is divided by DocumentHelper.A to turn it into
             // document units.
-            pointForMP.CUh = gotPointForMP.a().d() / DocumentHelper.A(path.Document);
+            pointForMP.CUh = gotPointForMP.GetSegment().d() / DocumentHelper.A(path.Document);
 
             if (path2 != null && path2.Path3DSegments != null && path2.Path3DSegments.Count() > 0)
             {
