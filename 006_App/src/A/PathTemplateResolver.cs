@@ -9,7 +9,7 @@ namespace A
     /// </summary>
     public static class PathTemplateResolver
     {
-        public static string A(string template)
+        public static string Resolve(string template)
             => string.IsNullOrEmpty(template) ? template : Environment.ExpandEnvironmentVariables(template);
     }
 }

@@ -83,7 +83,7 @@ namespace Gui
         /// </summary>
         public static string A(J.BendDescriptor legend)
         {
-            string path = global::A.PathTemplateResolver.A(legend?.aYB);
+            string path = global::A.PathTemplateResolver.Resolve(legend?.aYB);
             return string.IsNullOrEmpty(path) ? string.Empty : System.IO.Path.GetFullPath(path);
         }
 

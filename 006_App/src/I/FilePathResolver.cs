@@ -12,7 +12,7 @@ namespace I
         /// exists (the bend builder then opens no document).</summary>
         public static string A(string path)
         {
-            string resolved = global::A.PathTemplateResolver.A(path);
+            string resolved = global::A.PathTemplateResolver.Resolve(path);
             if (string.IsNullOrWhiteSpace(resolved))
                 return string.Empty;
             resolved = System.IO.Path.GetFullPath(resolved);

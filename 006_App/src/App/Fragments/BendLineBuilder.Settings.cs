@@ -718,24 +718,24 @@ namespace App.Fragments
 			{
 				if (string.IsNullOrEmpty(d.GetSettings().GetLegend().aYB))
 				{
-					d.GetSettings().GetLegend().aYB = PathTemplateResolver.A(AppPaths.h());
+					d.GetSettings().GetLegend().aYB = PathTemplateResolver.Resolve(AppPaths.h());
 					d.GetSettings().GetLegend().aYb = AngleHelper.A(d.GetSettings().GetLegend());
 				}
 				else if (d.GetSettings().GetLegend().aYB.Contains(BendConstants.adB))
 				{
-					d.GetSettings().GetLegend().aYB = d.GetSettings().GetLegend().aYB.Replace(BendConstants.adB, PathTemplateResolver.A(AppPaths.h()));
+					d.GetSettings().GetLegend().aYB = d.GetSettings().GetLegend().aYB.Replace(BendConstants.adB, PathTemplateResolver.Resolve(AppPaths.h()));
 					d.GetSettings().GetLegend().aYb = AngleHelper.A(d.GetSettings().GetLegend());
 				}
 			}
 			// The path is always resolved and aYb recomputed, even after the branch above, so both
 			// stay in step.
-			d.GetSettings().GetLegend().aYB = PathTemplateResolver.A(d.GetSettings().GetLegend().aYB);
+			d.GetSettings().GetLegend().aYB = PathTemplateResolver.Resolve(d.GetSettings().GetLegend().aYB);
 			d.GetSettings().GetLegend().aYb = AngleHelper.A(d.GetSettings().GetLegend());
 		}
 
 		public static void RestoreDocumentPath(FragmentBuilder d)
 		{
-			string oldValue = PathTemplateResolver.A(AppPaths.h());
+			string oldValue = PathTemplateResolver.Resolve(AppPaths.h());
 			string text = AppPaths.h();
 			// Reverses UpdateDocumentPath, turning the resolved root back into the unresolved one
 			// in both path fields.
