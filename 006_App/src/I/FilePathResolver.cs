@@ -10,7 +10,7 @@ namespace I
     {
         /// <summary>The file a post's kept document path names (resolved, full), or empty when it names none that
         /// exists (the bend builder then opens no document).</summary>
-        public static string A(string path)
+        public static string ResolveExistingFile(string path)
         {
             string resolved = global::A.PathTemplateResolver.Resolve(path);
             if (string.IsNullOrWhiteSpace(resolved))

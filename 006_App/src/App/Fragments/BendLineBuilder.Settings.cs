@@ -77,7 +77,7 @@ namespace App.Fragments
 				// then put back to the user's setting.
 				Application.FileLinksRefreshMode fileLinksAutoRefresh = Application.FileLinksAutoRefresh;
 				Application.FileLinksAutoRefresh = (Application.FileLinksRefreshMode)3;
-				string text = FilePathResolver.A(aYB);
+				string text = FilePathResolver.ResolveExistingFile(aYB);
 				Document document = null;
 				if (!string.IsNullOrEmpty(text))
 				{
