@@ -4,8 +4,8 @@ using TFlex.Dialogs;
 namespace F
 {
     /// <summary>
-    /// The header of a railing properties window: the railing's name in a text input. A(text) shows a name (the
-    /// program's, not handed on); a name the user applies is handed to the A(handler) subscribers (the windows relay it
+    /// The header of a railing properties window: the railing's name in a text input. SetText(text) shows a name (the
+    /// program's, not handed on); a name the user applies is handed to the AddRenamedHandler(handler) subscribers (the windows relay it
     /// as the railing renamed); A() gives the text shown.
     /// </summary>
     public class HeaderPanel
@@ -18,9 +18,9 @@ namespace F
             input.ChangesApplied += (sender, e) => renamed?.Invoke(this, EventArgs.Empty);
         }
 
-        public void A(EventHandler handler) => renamed += handler;
+        public void AddRenamedHandler(EventHandler handler) => renamed += handler;
 
-        public void A(string text) => input.Text = text;
+        public void SetText(string text) => input.Text = text;
 
     }
 }

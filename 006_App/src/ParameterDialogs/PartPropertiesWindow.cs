@@ -384,7 +384,7 @@ namespace ParameterDialogs
 		private void InitializeComponents()
 		{
 			headerPanel = new HeaderPanel();
-			headerPanel.A(new EventHandler(OnHeaderChanged));
+			headerPanel.AddRenamedHandler(new EventHandler(OnHeaderChanged));
 			selectorPanel = new ObjectSelectorPanel();
 			selectorPanel.Changed += new EventHandler<ItemEventArgs>(OnPanelItemChanged);
 			selectorPanel.SelectionChanged += new PanelEvents.ObjectsClearedHandler(OnPanelObjectsChosen);
@@ -654,7 +654,7 @@ namespace ParameterDialogs
 
 		internal void SetTitleText(string text)
 		{
-			headerPanel.A(text);
+			headerPanel.SetText(text);
 		}
 
 		internal void SetPanelViewState(InputKind.InputKindValue state)

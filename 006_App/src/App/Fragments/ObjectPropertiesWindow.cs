@@ -488,7 +488,7 @@ namespace App.Fragments
         private void InitializeComponents()
         {
             header = new F.HeaderPanel();
-            header.A(new System.EventHandler(OnHeaderRenamed));
+            header.AddRenamedHandler(new System.EventHandler(OnHeaderRenamed));
             liststiles = new e.PanelEvents();
             liststiles.A(global::Localization.Resources2.eb());
             liststiles.a(global::Localization.Resources2.eC());
@@ -735,7 +735,7 @@ namespace App.Fragments
         }
         internal void SetHeaderText(string value)
         {
-            header.A(value);
+            header.SetText(value);
         }
         /// <summary>
         /// Commits the selection tab's settings before reactivating the view option children.
