@@ -34,7 +34,7 @@ namespace j
         /// The distance from the point to the segment: to its nearest point between the end points (the nearest-edge
         /// search measures each edge of a path so).
         /// </summary>
-        public static double A(App.Fragments.LineEdge line, BasePoint3D point)
+        public static double GetDistance(App.Fragments.LineEdge line, BasePoint3D point)
         {
             Direction along = line.EndPoint - line.StartPoint;
             double length2 = along.DotProduct(along);

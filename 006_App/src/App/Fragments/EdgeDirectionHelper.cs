@@ -1432,7 +1432,7 @@ namespace App.Fragments
         // Every edge, arcs included, is measured as a line.
         LineEdgeWrapper line = new LineEdgeWrapper(edge, index);
         if (line != null)
-          result = LineEdgeWrapper.A(line, nodePoint);
+          result = LineEdgeWrapper.GetDistance(line, nodePoint);
 
         intersec.Add(Tuple.Create(index, result));
       }
