@@ -5,7 +5,7 @@ namespace c
 {
     /// <summary>
     /// A workplane's 2D coordinates of model points: 032's Geometry2.PlaneProjector (made on the workplane's plane; its
-    /// Y axis normal x X). A(point, scaled) drops the point onto the plane and gives its coordinates along the plane's
+    /// Y axis normal x X). Project(point, scaled) drops the point onto the plane and gives its coordinates along the plane's
     /// axes, in model units, or divided by the projector's drawing scale when scaled is set (PlaneProjector's own
     /// ToPlanePoint).
     /// </summary>
@@ -15,7 +15,7 @@ namespace c
         {
         }
 
-        public B.PlanePoint A(ModelPoint3D point, bool scaled)
+        public B.PlanePoint Project(ModelPoint3D point, bool scaled)
         {
             global::Geometry.Point2D projected = ToPlanePoint(new Point3D(point.X, point.Y, point.Z));
             double factor = scaled ? 1.0 : Scale();

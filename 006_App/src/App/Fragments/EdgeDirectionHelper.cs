@@ -1174,9 +1174,9 @@ namespace App.Fragments
 
         WorkplaneProjector cs3D = new WorkplaneProjector(onPoint31.Geometry.Plane);
 
-        PlanePoint pnt01 = cs3D.A(model1, false);
-        PlanePoint pnt02 = cs3D.A(model3, false);
-        PlanePoint pnt03 = cs3D.A(model2, false);
+        PlanePoint pnt01 = cs3D.Project(model1, false);
+        PlanePoint pnt02 = cs3D.Project(model3, false);
+        PlanePoint pnt03 = cs3D.Project(model2, false);
 
         // Projected coordinates are divided by the factor as well. freeNode33 holds point2, the
         // end.
