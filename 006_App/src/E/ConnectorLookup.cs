@@ -128,7 +128,7 @@ namespace E
 
         /// <summary>
         /// The profile a part's document names by its variables with the suffix (category, type name and title, the
-        /// names J.ParameterValue.B writes), looked up in the catalogue; null when it holds none of them. The number is
+        /// names J.ParameterValue.GetVariables writes), looked up in the catalogue; null when it holds none of them. The number is
         /// the angle the caller sets beside the profile.
         /// </summary>
         public static J.ParameterValue A(Document document, string suffix, double angle, D.DisplaySettings settings)

@@ -6,7 +6,7 @@ namespace J
     /// <summary>
     /// 006's profile value: a catalogue profile (022's SteelSection) with the material chosen for it.
     /// The setting groups keep its id text (A().ToString()) and its material
-    /// (K()) and look it up again by them; A(material) changes the material, S() copies the value.
+    /// (K()) and look it up again by them; SetMaterial(material) changes the material, Copy() copies the value.
     /// </summary>
     public class ParameterValue
     {
@@ -36,7 +36,7 @@ namespace J
         /// <summary>The material.</summary>
         public string K() => material;
 
-        public void A(string value) => material = value;
+        public void SetMaterial(string value) => material = value;
 
         /// <summary>
         /// The profile section's width and height (the edit command takes the height for a profile turned by 90 or 270
@@ -51,25 +51,25 @@ namespace J
         public double e() => GetWidth();
 
         /// <summary>The profile's id as text (what the setting groups keep of it, and the railing hands to its parts).</summary>
-        public string m() => A().ToString();
+        public string GetIdText() => A().ToString();
 
         /// <summary>What the profile is used for (the path builder marks a rail's profile Sweep before sweeping it along the path).</summary>
         public ProfileUse Use { get; private set; }
 
-        public void A(ProfileUse use) => Use = use;
+        public void SetUse(ProfileUse use) => Use = use;
 
         /// <summary>
         /// The name of the connector a fragment of the profile is placed by (the path builder names a rail's part so): its
         /// centre's, as 049's LcsBuilder names a catalogue profile's placement corner.
         /// </summary>
-        public string u() => j.LcsBuilder.GetPlacement(D.RectCorner.Center);
+        public string GetConnectorName() => j.LcsBuilder.GetPlacement(D.RectCorner.Center);
 
         /// <summary>
         /// The profile as a part's fragment variables with the suffix: its category, type name and title, the three
         /// names a part's profile is read back by (056's ProfileElement.CreateFromFragment looks the catalogue entry up
         /// by them: abbreviation, name, standard).
         /// </summary>
-        public System.Collections.Generic.List<I.FragmentConnection> B(string suffix)
+        public System.Collections.Generic.List<I.FragmentConnection> GetVariables(string suffix)
         {
             var list = new System.Collections.Generic.List<I.FragmentConnection>();
             SectionDescription description = section?.Description;
@@ -99,7 +99,7 @@ namespace J
         public void SetModelData(App.Naming.ModelData value) => modelData = value;
 
         /// <summary>A copy: its own profile copy and the same material.</summary>
-        public ParameterValue S() => new ParameterValue(section.Clone(), material);
+        public ParameterValue Copy() => new ParameterValue(section.Clone(), material);
     
         /// <summary>The profile's id and material under the names the beam-profile favourite reads.</summary>
         public System.Guid Id => A();

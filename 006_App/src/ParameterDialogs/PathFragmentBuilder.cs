@@ -2014,14 +2014,14 @@ namespace ParameterDialogs
             {
                 // Profile name
                 FragmentConnection nameIm = new FragmentConnection(StringTable.GetString116());
-                nameIm.B(jx.m());
+                nameIm.B(jx.GetIdText());
                 clnPrm.Add(nameIm);
                 // Profile type
                 FragmentConnection typeIm = new FragmentConnection(StringTable.GetString117());
                 typeIm.B(jx.K());
                 clnPrm.Add(typeIm);
 
-                var driM = jx.B(StringTable.GetString118());
+                var driM = jx.GetVariables(StringTable.GetString118());
 
                 clnPrm.AddRange(driM);
             }

@@ -2044,9 +2044,9 @@ namespace App.Fragments
 			List<FragmentConnection> list = new List<FragmentConnection>();
 			if (value != null)
 			{
-				list.Add(TextParameter(StringTable.GetString116(), value.m()));
+				list.Add(TextParameter(StringTable.GetString116(), value.GetIdText()));
 				list.Add(TextParameter(StringTable.GetString117(), value.K()));
-				List<FragmentConnection> collection = value.B(StringTable.GetString118());
+				List<FragmentConnection> collection = value.GetVariables(StringTable.GetString118());
 				list.AddRange(collection);
 			}
 			return list;
@@ -2057,9 +2057,9 @@ namespace App.Fragments
 			List<FragmentConnection> list = new List<FragmentConnection>();
 			if (value != null)
 			{
-				list.Add(TextParameter(StringTable.GetString545(), value.m()));
+				list.Add(TextParameter(StringTable.GetString545(), value.GetIdText()));
 				list.Add(TextParameter(StringTable.GetString546(), value.K()));
-				List<FragmentConnection> collection = value.B(StringTable.GetString547());
+				List<FragmentConnection> collection = value.GetVariables(StringTable.GetString547());
 				list.AddRange(collection);
 			}
 			return list;
@@ -2070,9 +2070,9 @@ namespace App.Fragments
 			List<FragmentConnection> list = new List<FragmentConnection>();
 			if (value != null)
 			{
-				list.Add(TextParameter(StringTable.GetString548(), value.m()));
+				list.Add(TextParameter(StringTable.GetString548(), value.GetIdText()));
 				list.Add(TextParameter(StringTable.GetString549(), value.K()));
-				List<FragmentConnection> collection = value.B(StringTable.GetString550());
+				List<FragmentConnection> collection = value.GetVariables(StringTable.GetString550());
 				list.AddRange(collection);
 			}
 			return list;
@@ -2083,9 +2083,9 @@ namespace App.Fragments
 			List<FragmentConnection> list = new List<FragmentConnection>();
 			if (value != null)
 			{
-				list.Add(TextParameter(StringTable.GetString551(), value.m()));
+				list.Add(TextParameter(StringTable.GetString551(), value.GetIdText()));
 				list.Add(TextParameter(StringTable.GetString552(), value.K()));
-				List<FragmentConnection> collection = value.B(StringTable.GetString553());
+				List<FragmentConnection> collection = value.GetVariables(StringTable.GetString553());
 				list.AddRange(collection);
 			}
 			return list;
@@ -2096,9 +2096,9 @@ namespace App.Fragments
 			List<FragmentConnection> list = new List<FragmentConnection>();
 			if (value != null)
 			{
-				list.Add(TextParameter(StringTable.GetString554(), value.m()));
+				list.Add(TextParameter(StringTable.GetString554(), value.GetIdText()));
 				list.Add(TextParameter(StringTable.GetString555(), value.K()));
-				List<FragmentConnection> collection = value.B(StringTable.GetString556());
+				List<FragmentConnection> collection = value.GetVariables(StringTable.GetString556());
 				list.AddRange(collection);
 			}
 			return list;
@@ -2109,9 +2109,9 @@ namespace App.Fragments
 			List<FragmentConnection> list = new List<FragmentConnection>();
 			if (value != null)
 			{
-				list.Add(TextParameter(StringTable.GetString557(), value.m()));
+				list.Add(TextParameter(StringTable.GetString557(), value.GetIdText()));
 				list.Add(TextParameter(StringTable.GetString558(), value.K()));
-				List<FragmentConnection> collection = value.B(StringTable.GetString559());
+				List<FragmentConnection> collection = value.GetVariables(StringTable.GetString559());
 				list.AddRange(collection);
 			}
 			return list;
@@ -2122,9 +2122,9 @@ namespace App.Fragments
 			List<FragmentConnection> list = new List<FragmentConnection>();
 			if (value != null)
 			{
-				list.Add(TextParameter(StringTable.GetString560(), value.m()));
+				list.Add(TextParameter(StringTable.GetString560(), value.GetIdText()));
 				list.Add(TextParameter(StringTable.GetString561(), value.K()));
-				List<FragmentConnection> collection = value.B(StringTable.GetString553());
+				List<FragmentConnection> collection = value.GetVariables(StringTable.GetString553());
 				list.AddRange(collection);
 			}
 			return list;

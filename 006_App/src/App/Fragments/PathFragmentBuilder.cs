@@ -424,7 +424,7 @@ namespace App.Fragments
                 // The sweep angle is 90 minus the post rotation. The path is set before it and the
                 // profile after it.
                 operation.A((TFlex.Model.Parameter) (90.0 - rotation));
-                profile.A(ProfileUse.Sweep);
+                profile.SetUse(ProfileUse.Sweep);
                 operation.A(RailingBendData.Create(profile));
                 operation.A(true);
                 operation.a();
@@ -471,7 +471,7 @@ namespace App.Fragments
         {
             if (segment == null)
                 return (Fragment3D) null;
-            string name = profile.u();
+            string name = profile.GetConnectorName();
             if (ConnectorLookup.a((BaseDirection) EdgeDirectionHelper.B(segment)))
                 name = StringTable.GetString6();
             BaseDirection normal = segment.G();

@@ -44,7 +44,7 @@ namespace App.Fragments
         public void SetPrimaryLabel(string label) {
             primaryLabel = label;
             if (primaryBinding == null) return;
-            primaryBinding.A(label);
+            primaryBinding.SetMaterial(label);
         }
         public string GetSecondaryLabel() {
             return secondaryLabel;
@@ -52,7 +52,7 @@ namespace App.Fragments
         public void SetSecondaryLabel(string label) {
             secondaryLabel = label;
             if (secondaryBinding == null) return;
-            secondaryBinding.A(label);
+            secondaryBinding.SetMaterial(label);
         }
         public string GetTertiaryLabel() {
             return tertiaryLabel;
@@ -60,7 +60,7 @@ namespace App.Fragments
         public void SetTertiaryLabel(string label) {
             tertiaryLabel = label;
             if (tertiaryBinding == null) return;
-            tertiaryBinding.A(label);
+            tertiaryBinding.SetMaterial(label);
         }
         public string GetQuaternaryLabel() {
             return quaternaryLabel;
@@ -68,7 +68,7 @@ namespace App.Fragments
         public void SetQuaternaryLabel(string label) {
             quaternaryLabel = label;
             if (quaternaryBinding == null) return;
-            quaternaryBinding.A(label);
+            quaternaryBinding.SetMaterial(label);
         }
         public string GetQuinaryLabel() {
             return quinaryLabel;
@@ -76,7 +76,7 @@ namespace App.Fragments
         public void SetQuinaryLabel(string label) {
             quinaryLabel = label;
             if (quinaryBinding == null) return;
-            quinaryBinding.A(label);
+            quinaryBinding.SetMaterial(label);
         }
         public string GetSenaryLabel() {
             return senaryLabel;
@@ -84,7 +84,7 @@ namespace App.Fragments
         public void SetSenaryLabel(string label) {
             senaryLabel = label;
             if (senaryBinding == null) return;
-            senaryBinding.A(label);
+            senaryBinding.SetMaterial(label);
         }
 
         public string GetPrimaryValue() {
@@ -484,27 +484,27 @@ namespace App.Fragments
             // If the source has no binding, the value string is still copied but this object's own
             // binding stays in place.
             if (source.SecondaryBinding != null && source.SecondaryValueChanged)
-                secondaryBinding = source.SecondaryBinding.S();
+                secondaryBinding = source.SecondaryBinding.Copy();
             if (source.TertiaryValueChanged)
                 tertiaryValue = source.GetTertiaryValue();
             if (source.TertiaryBinding != null && source.TertiaryValueChanged)
-                tertiaryBinding = source.TertiaryBinding.S();
+                tertiaryBinding = source.TertiaryBinding.Copy();
             if (source.PrimaryValueChanged)
                 primaryValue = source.GetPrimaryValue();
             if (source.PrimaryBinding != null && source.PrimaryValueChanged)
-                primaryBinding = source.PrimaryBinding.S();
+                primaryBinding = source.PrimaryBinding.Copy();
             if (source.QuaternaryValueChanged)
                 quaternaryValue = source.GetQuaternaryValue();
             if (source.QuaternaryBinding != null && source.QuaternaryValueChanged)
-                quaternaryBinding = source.QuaternaryBinding.S();
+                quaternaryBinding = source.QuaternaryBinding.Copy();
             if (source.QuinaryValueChanged)
                 quinaryValue = source.GetQuinaryValue();
             if (source.QuinaryBinding != null && source.QuinaryValueChanged)
-                quinaryBinding = source.QuinaryBinding.S();
+                quinaryBinding = source.QuinaryBinding.Copy();
             if (source.SenaryValueChanged)
                 senaryValue = source.GetSenaryValue();
             if (source.SenaryBinding != null && source.SenaryValueChanged)
-                senaryBinding = source.SenaryBinding.S();
+                senaryBinding = source.SenaryBinding.Copy();
 
             // Readings have no bindings, so only the number is copied.
             if (source.Reading1Changed)
@@ -525,27 +525,27 @@ namespace App.Fragments
             if (source.PrimaryLabelChanged) {
                 primaryLabel = source.GetPrimaryLabel();
                 if (PrimaryBinding != null)
-                    PrimaryBinding.A(GetPrimaryLabel());
+                    PrimaryBinding.SetMaterial(GetPrimaryLabel());
             }
             if (source.TertiaryLabelChanged) {
                 tertiaryLabel = source.GetTertiaryLabel();
                 if (TertiaryBinding != null)
-                    TertiaryBinding.A(GetTertiaryLabel());
+                    TertiaryBinding.SetMaterial(GetTertiaryLabel());
             }
             if (source.QuaternaryLabelChanged) {
                 quaternaryLabel = source.GetQuaternaryLabel();
                 if (QuaternaryBinding != null)
-                    QuaternaryBinding.A(GetQuaternaryLabel());
+                    QuaternaryBinding.SetMaterial(GetQuaternaryLabel());
             }
             if (source.QuinaryLabelChanged) {
                 quinaryLabel = source.GetQuinaryLabel();
                 if (QuinaryBinding != null)
-                    QuinaryBinding.A(GetQuinaryLabel());
+                    QuinaryBinding.SetMaterial(GetQuinaryLabel());
             }
             if (source.SenaryLabelChanged) {
                 senaryLabel = source.GetSenaryLabel();
                 if (SenaryBinding != null)
-                    SenaryBinding.A(GetSenaryLabel());
+                    SenaryBinding.SetMaterial(GetSenaryLabel());
             }
             // The secondary label is handled last, using early returns. Any step added after it
             // would be skipped whenever SecondaryLabelChanged is false on the source.
@@ -554,7 +554,7 @@ namespace App.Fragments
             secondaryLabel = source.GetSecondaryLabel();
             if (SecondaryBinding == null)
                 return;
-            SecondaryBinding.A(GetSecondaryLabel());
+            SecondaryBinding.SetMaterial(GetSecondaryLabel());
         }
 
         /// <summary>

@@ -102,7 +102,7 @@ namespace App.Fragments {
             if (ReferenceEquals(nameLink, null)) {
                 return;
             }
-            nameLink.A(value);
+            nameLink.SetMaterial(value);
         }
 
         public string PageKey() => pageKey;
@@ -113,7 +113,7 @@ namespace App.Fragments {
                 return;
             }
 
-            pageLink.A(value);
+            pageLink.SetMaterial(value);
         }
 
         public string TitleKey() => titleKey;
@@ -124,7 +124,7 @@ namespace App.Fragments {
                 return;
             }
 
-            titleLink.A(value);
+            titleLink.SetMaterial(value);
         }
 
         public string BrushKey() => brushKey;
@@ -332,7 +332,7 @@ namespace App.Fragments {
             }
 
             if (!ReferenceEquals(other.NameLink, null) && other.NameSame) {
-                nameLink = other.NameLink.S();
+                nameLink = other.NameLink.Copy();
             }
 
             if (other.XOffsetSame) {
@@ -344,7 +344,7 @@ namespace App.Fragments {
             if (other.NameKeySame) {
                 nameKey = other.NameKey();
                 if (!ReferenceEquals(NameLink, null)) {
-                    NameLink.A(NameKey());
+                    NameLink.SetMaterial(NameKey());
                 }
             }
 
@@ -353,7 +353,7 @@ namespace App.Fragments {
             }
 
             if (!ReferenceEquals(other.PageLink, null) && other.PageSame) {
-                pageLink = other.PageLink.S();
+                pageLink = other.PageLink.Copy();
             }
 
             if (other.YOffsetSame) {
@@ -363,7 +363,7 @@ namespace App.Fragments {
             if (other.PageKeySame) {
                 pageKey = other.PageKey();
                 if (!ReferenceEquals(PageLink, null)) {
-                    PageLink.A(PageKey());
+                    PageLink.SetMaterial(PageKey());
                 }
             }
 
@@ -372,7 +372,7 @@ namespace App.Fragments {
             }
 
             if (!ReferenceEquals(other.TitleLink, null) && other.TitleSame) {
-                titleLink = other.TitleLink.S();
+                titleLink = other.TitleLink.Copy();
             }
 
             if (other.WidthSame) {
@@ -382,7 +382,7 @@ namespace App.Fragments {
             if (other.TitleKeySame) {
                 titleKey = other.TitleKey();
                 if (!ReferenceEquals(TitleLink, null)) {
-                    TitleLink.A(TitleKey());
+                    TitleLink.SetMaterial(TitleKey());
                 }
             }
 

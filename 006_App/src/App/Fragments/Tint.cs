@@ -62,7 +62,7 @@ namespace App.Fragments
             material = value;
             // With no linked object, only the stored key changes.
             if(linkedObject != null)
-                linkedObject.A(value);
+                linkedObject.SetMaterial(value);
         }
         [XmlIgnore]
         public bool UseName { get => applyMaterial; set => applyMaterial = value; }
@@ -105,7 +105,7 @@ namespace App.Fragments
                 materialName = cond.GetObjectIdText();
 
             if (cond.UseName && cond.LinkedObject != null)
-                linkedObject = cond.LinkedObject.S();
+                linkedObject = cond.LinkedObject.Copy();
 
             if (cond.UseValue)
                 diameterLength = cond.GetNumericValue();
@@ -119,7 +119,7 @@ namespace App.Fragments
             if (LinkedObject == null)
                 return;
 
-            LinkedObject.A(GetObjectKey());
+            LinkedObject.SetMaterial(GetObjectKey());
             }
         
         /// <summary>
