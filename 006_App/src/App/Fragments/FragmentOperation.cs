@@ -8,10 +8,10 @@ namespace App.Fragments.Railings
     /// <summary>
     /// 006's sweep of a railing profile along a path (the path builder's rail along a bundle of segments; 056's
     /// App.Fragments.FragmentOperation is another class): 049's bend (made by its registered provider in the document
-    /// with the profile's bend data, as 037's beam on a path makes it) under the names the path builder calls: f() the
-    /// host operation, A(path) its path, A(parameter) the profile's turn about the path, A(data) its profile, A(bool)
-    /// whether its joints are cut, a() brings it up to date with what it was given, A(join) lays one fragment a segment
-    /// joined so, B() rebuilds it with them (cutting their joints when asked), I() its fragments. Dispose lets go of it.
+    /// with the profile's bend data, as 037's beam on a path makes it) under the names the path builder calls: GetOperation() the
+    /// host operation, SetPath its path, SetRotation the profile's turn about the path, SetData its profile, SetCutJoints
+    /// whether its joints are cut, Refresh() brings it up to date with what it was given, Generate(join) lays one fragment a segment
+    /// joined so, Regenerate() rebuilds it with them (cutting their joints when asked), GetFragments() its fragments. Dispose lets go of it.
     /// </summary>
     public class FragmentOperation : IDisposable
     {
@@ -23,23 +23,23 @@ namespace App.Fragments.Railings
             bend = (BendOperation)G.FragmentHelper.FragmentProvider.CreateOperationObject(document, data);
         }
 
-        public ModelObject f() => bend?.GetOperation();
+        public ModelObject GetOperation() => bend?.GetOperation();
 
-        public void A(Path3D path) => bend.SetPath(path);
+        public void SetPath(Path3D path) => bend.SetPath(path);
 
-        public void A(Parameter rotation) => bend.SetParameter(rotation);
+        public void SetRotation(Parameter rotation) => bend.SetParameter(rotation);
 
-        public void A(BendData data) => bend.SetDataCopy(data);
+        public void SetData(BendData data) => bend.SetDataCopy(data);
 
-        public void A(bool cutJoints) => bend.SetReversed(cutJoints);
+        public void SetCutJoints(bool cutJoints) => bend.SetReversed(cutJoints);
 
-        public void a() => bend.Refresh();
+        public void Refresh() => bend.Refresh();
 
-        public void A(JoinMode join) => bend.Generate(join);
+        public void Generate(JoinMode join) => bend.Generate(join);
 
-        public void B() => bend.Regenerate2();
+        public void Regenerate() => bend.Regenerate2();
 
-        public ModelObject[] I() => bend?.GetFragments() ?? new ModelObject[0];
+        public ModelObject[] GetFragments() => bend?.GetFragments() ?? new ModelObject[0];
 
         public void Dispose() => bend = null;
     }

@@ -419,18 +419,18 @@ namespace App.Fragments
                 Railings.FragmentOperation operation = new Railings.FragmentOperation(document, RailingBendData.Create(profile), SharedContext.Create());
                 fragmentSet.SetOperation(operation);
                 if (group != null)
-                    group.Add(operation.f() as TFlex.Model.Model3D.Object3D);
-                operation.A(path);
+                    group.Add(operation.GetOperation() as TFlex.Model.Model3D.Object3D);
+                operation.SetPath(path);
                 // The sweep angle is 90 minus the post rotation. The path is set before it and the
                 // profile after it.
-                operation.A((TFlex.Model.Parameter) (90.0 - rotation));
+                operation.SetRotation((TFlex.Model.Parameter) (90.0 - rotation));
                 profile.SetUse(ProfileUse.Sweep);
-                operation.A(RailingBendData.Create(profile));
-                operation.A(true);
-                operation.a();
-                operation.A(GC.Left);
-                operation.B();
-                foreach (ModelObject modelObject in operation.I())
+                operation.SetData(RailingBendData.Create(profile));
+                operation.SetCutJoints(true);
+                operation.Refresh();
+                operation.Generate(GC.Left);
+                operation.Regenerate();
+                foreach (ModelObject modelObject in operation.GetFragments())
                 {
                     if (modelObject is Fragment3D)
                         fragmentSet.GetFragments().Add(modelObject as Fragment3D);
