@@ -67,7 +67,7 @@ namespace SteelPlugin.Tests.RailingManipulator
             legend.aYa = Gui.BendKind.Custom;
             legend.aYc = true;
             legend.aYB = post;
-            legend.A(new Dictionary<string, object> { { "Height", new Parameter(1100.0) } });
+            legend.SetParameters(new Dictionary<string, object> { { "Height", new Parameter(1100.0) } });
             Call(command, "OnContextChanged", null, EventArgs.Empty);
             Press(command, KeyCode.R);
 

@@ -101,7 +101,7 @@ namespace Gui
             var values = new System.Collections.Generic.Dictionary<string, object>();
             foreach (TFlex.Model.FragmentVariableValue variable in fragment.GetVariables())
                 values[variable.Name] = variable.IsText ? (object)variable.TextValue : variable.RealValue.Value;
-            legend.A(values);
+            legend.SetParameters(values);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace J
     /// <summary>
     /// What a railing's posts are (a post's "legend"): its kind (Kind, also aYa: standard, designer, measured, flush,
     /// outer, ...), a designer post's document (aYB) and the expression made from it (aYb), the values read from that
-    /// document (aYC), its variables as set in the post window (A/B, GetParameters), its label, nodes and size, and the
+    /// document (aYC), its variables as set in the post window (SetParameters/B, GetParameters), its label, nodes and size, and the
     /// flags the post windows keep (aYc, aYD, aYe; the designer-post names the favourites read and write).
     /// </summary>
     public class BendDescriptor
@@ -32,12 +32,12 @@ namespace J
         public bool aYe { get; set; }
 
         /// <summary>Whether a designer post document is set.</summary>
-        public bool A() => !string.IsNullOrEmpty(aYB);
+        public bool HasDocument() => !string.IsNullOrEmpty(aYB);
 
         /// <summary>The post document's variables as set in the post window.</summary>
         public object B() => variables;
 
-        public void A(Dictionary<string, object> values) => variables = values ?? new Dictionary<string, object>();
+        public void SetParameters(Dictionary<string, object> values) => variables = values ?? new Dictionary<string, object>();
 
         public Dictionary<string, object> GetParameters() => variables;
 
@@ -56,7 +56,7 @@ namespace J
 
         public string DesignerPfosten_FullPath { get => aYB; set => aYB = value; }
 
-        public Dictionary<string, object> DesignerPfosten_AlleParameter { get => variables; set => A(value); }
+        public Dictionary<string, object> DesignerPfosten_AlleParameter { get => variables; set => SetParameters(value); }
 
         public bool DesignerPfosten_WPFFormular { get; set; }
 

@@ -37,7 +37,7 @@ namespace ParameterDialogs
             target.DesignerPfosten_WPFFormular = source.DesignerPfosten_WPFFormular;
             target.PfostenNutzen = source.PfostenNutzen;
             target.PfostenNutzenSichtbar = source.PfostenNutzenSichtbar;
-            target.A(source.GetParameters().ToDictionary(p => p.Key, p => p.Value is Parameter parameter ? new Parameter(parameter.Value) : p.Value));
+            target.SetParameters(source.GetParameters().ToDictionary(p => p.Key, p => p.Value is Parameter parameter ? new Parameter(parameter.Value) : p.Value));
         }
 
         /// <summary>A merge marks which values the merged railings share; the legend keeps no such marks.</summary>
@@ -69,7 +69,7 @@ namespace ParameterDialogs
                     else if (variable.Name == nameof(String))
                         variables[name] = variable.InnerText;
                 }
-                target.A(variables);
+                target.SetParameters(variables);
             }
         }
 

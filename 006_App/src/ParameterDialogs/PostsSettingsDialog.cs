@@ -251,7 +251,7 @@ public class PostsSettingsDialog
                 }
             }
 
-            model.A(vars);
+            model.SetParameters(vars);
             model.aYB = absolutePostPath;
             succeeded = true;
         }

@@ -714,7 +714,7 @@ namespace App.Fragments
 		{
 			// An empty path gets the default template. A path containing the adB placeholder gets
 			// it replaced with the resolved root.
-			if (d.GetSettings().GetLegend().A())
+			if (d.GetSettings().GetLegend().HasDocument())
 			{
 				if (string.IsNullOrEmpty(d.GetSettings().GetLegend().aYB))
 				{
