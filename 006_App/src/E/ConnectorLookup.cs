@@ -135,9 +135,9 @@ namespace E
         {
             if (document == null || settings?.Repository == null)
                 return null;
-            string category = global::a.DocumentHelper.B(document, Localization2.ResourceStrings.CategoryVariable() + suffix);
-            string typeName = global::a.DocumentHelper.B(document, Localization2.ResourceStrings.TypeNameVariable() + suffix);
-            string title = global::a.DocumentHelper.B(document, App.Config.FragmentHelper.LookupKey028 + suffix);
+            string category = global::a.DocumentHelper.GetVariableText(document, Localization2.ResourceStrings.CategoryVariable() + suffix);
+            string typeName = global::a.DocumentHelper.GetVariableText(document, Localization2.ResourceStrings.TypeNameVariable() + suffix);
+            string title = global::a.DocumentHelper.GetVariableText(document, App.Config.FragmentHelper.LookupKey028 + suffix);
             if (string.IsNullOrWhiteSpace(category) || string.IsNullOrEmpty(typeName))
                 return null;
             Status.SteelSection section = App.Fragments.ProfileCatalog.Find(settings.Repository, typeName, category, title);

@@ -11,7 +11,7 @@ namespace a
     /// numbers, as the bend builder's measured spans and the nodes' coordinates are; the document's lengths are multiplied
     /// by it to give model ones, as the connector sizes, step offsets and sweep offsets are), the document's id a command is
     /// built with (GetView/GetModelDocument), and the document's variables:
-    /// whether it has one of a name (b), its text (C) and its number (c).
+    /// whether it has one of a name (HasVariable), its text (GetVariableText) and its number (GetVariableNumber, C).
     /// </summary>
     internal static partial class DocumentHelper
     {
@@ -27,14 +27,14 @@ namespace a
 
         public static Guid GetModelDocument(Document document) => a(document);
 
-        public static bool b(Document document, string name) => document?.FindVariable(name) != null;
+        public static bool HasVariable(Document document, string name) => document?.FindVariable(name) != null;
 
         /// <summary>
         /// The document's variable of that name as text (a number as its text); empty when it has none. The bend builder
-        /// reads a part document's texts by B and its numbers by C, as it reads a part fragment's by FragmentOps.b and A
+        /// reads a part document's texts by GetVariableText and its numbers by C, as it reads a part fragment's by FragmentOps.GetText and GetNumber
         /// (the label's code, variable 130, is a text; its angle, variable 124, a number: the path builder writes them so).
         /// </summary>
-        public static string B(Document document, string name)
+        public static string GetVariableText(Document document, string name)
         {
             Variable variable = document?.FindVariable(name);
             if (variable == null)
@@ -43,9 +43,9 @@ namespace a
         }
 
         /// <summary>The document's number variable of that name; 0 when it has none or it holds a text.</summary>
-        public static double C(Document document, string name) => c(document, name);
+        public static double C(Document document, string name) => GetVariableNumber(document, name);
 
-        public static double c(Document document, string name)
+        public static double GetVariableNumber(Document document, string name)
         {
             Variable variable = document?.FindVariable(name);
             return variable == null || variable.IsText ? 0.0 : variable.RealValue;

@@ -33,31 +33,31 @@ namespace App.Fragments
 			// FillDocumentSettings marks the descriptor as kind D. Where two keys are tried, the
 			// first is used if the document has it, otherwise the second.
 			e.aYa = BendKind.D;
-			e.aYC.A(DocumentHelper.B(d, StringTable.GetString732()));
+			e.aYC.A(DocumentHelper.GetVariableText(d, StringTable.GetString732()));
 			e.aYC.A(DocumentHelper.C(d, StringTable.GetString733()));
-			e.aYC.a((!DocumentHelper.b(d, StringTable.GetString734())) ? DocumentHelper.C(d, StringTable.GetString735()) : DocumentHelper.C(d, StringTable.GetString734()));
+			e.aYC.a((!DocumentHelper.HasVariable(d, StringTable.GetString734())) ? DocumentHelper.C(d, StringTable.GetString735()) : DocumentHelper.C(d, StringTable.GetString734()));
 			e.aYC.b(DocumentHelper.C(d, StringTable.GetString736()));
 			// Three-level fallback: the first two keys are read directly, and the last key is read
 			// and passed through AngleHelper.
-			e.aYC.a((!DocumentHelper.b(d, StringTable.GetString737())) ? ((!DocumentHelper.b(d, StringTable.GetString738())) ? AngleHelper.A(DocumentHelper.C(d, StringTable.GetString739())) : DocumentHelper.B(d, StringTable.GetString738())) : DocumentHelper.B(d, StringTable.GetString737()));
+			e.aYC.a((!DocumentHelper.HasVariable(d, StringTable.GetString737())) ? ((!DocumentHelper.HasVariable(d, StringTable.GetString738())) ? AngleHelper.A(DocumentHelper.C(d, StringTable.GetString739())) : DocumentHelper.GetVariableText(d, StringTable.GetString738())) : DocumentHelper.GetVariableText(d, StringTable.GetString737()));
 			e.aYC.C(DocumentHelper.C(d, StringTable.GetString740()));
 			e.aYC.c(DocumentHelper.C(d, StringTable.GetString741()));
 			e.aYC.D(DocumentHelper.C(d, StringTable.GetString742()));
-			e.aYC.d((!DocumentHelper.b(d, StringTable.GetString743())) ? DocumentHelper.C(d, StringTable.GetString744()) : DocumentHelper.C(d, StringTable.GetString743()));
-			e.aYC.A(DocumentHelper.c(d, StringTable.GetString745()));
-			e.aYC.a(DocumentHelper.c(d, StringTable.GetString746()));
+			e.aYC.d((!DocumentHelper.HasVariable(d, StringTable.GetString743())) ? DocumentHelper.C(d, StringTable.GetString744()) : DocumentHelper.C(d, StringTable.GetString743()));
+			e.aYC.A(DocumentHelper.GetVariableNumber(d, StringTable.GetString745()));
+			e.aYC.a(DocumentHelper.GetVariableNumber(d, StringTable.GetString746()));
 			e.aYC.E(DocumentHelper.C(d, StringTable.GetString747()));
 			e.aYC.e(DocumentHelper.C(d, StringTable.GetString748()));
-			e.aYC.F((!DocumentHelper.b(d, StringTable.GetString749())) ? DocumentHelper.C(d, StringTable.GetString750()) : DocumentHelper.C(d, StringTable.GetString749()));
+			e.aYC.F((!DocumentHelper.HasVariable(d, StringTable.GetString749())) ? DocumentHelper.C(d, StringTable.GetString750()) : DocumentHelper.C(d, StringTable.GetString749()));
 			e.aYC.f(DocumentHelper.C(d, StringTable.GetString751()));
 			e.aYC.G(DocumentHelper.C(d, StringTable.GetString752()));
 			e.aYC.h(DocumentHelper.C(d, StringTable.GetString753()));
-			e.aYC.B(DocumentHelper.c(d, StringTable.GetString160()));
+			e.aYC.B(DocumentHelper.GetVariableNumber(d, StringTable.GetString160()));
 			e.aYC.I(DocumentHelper.C(d, StringTable.GetString754()));
 			e.aYC.i(DocumentHelper.C(d, StringTable.GetString755()));
 			e.aYC.J(DocumentHelper.C(d, StringTable.GetString756()));
 			e.aYC.H(DocumentHelper.C(d, StringTable.GetString757()));
-			e.aYC.b(DocumentHelper.c(d, StringTable.GetString162()));
+			e.aYC.b(DocumentHelper.GetVariableNumber(d, StringTable.GetString162()));
 		}
 
 		/// <summary>
@@ -434,23 +434,23 @@ namespace App.Fragments
 		private static void FillDocumentMetrics(Document d, ViewSettings e, DisplaySettings f)
 		{
 			bool flag = true;
-			if (DocumentHelper.b(d, StringTable.GetString112()))
+			if (DocumentHelper.HasVariable(d, StringTable.GetString112()))
 			{
 				flag = false;
 			}
 			double num = 0.0;
 			e.GetLabel().cMW = ConnectorLookup.A(d, StringTable.GetString16(), num, f);
 			e.GetLabel().A(DocumentHelper.C(d, StringTable.GetString124()));
-			e.GetLabel().A(DocumentHelper.B(d, StringTable.GetString130()));
+			e.GetLabel().A(DocumentHelper.GetVariableText(d, StringTable.GetString130()));
 			e.GetLabel().cMw = ConnectorLookup.A(d, StringTable.GetString136(), num, f);
 			e.GetLabel().a(num);
-			e.GetLabel().a(DocumentHelper.B(d, StringTable.GetString135()));
+			e.GetLabel().a(DocumentHelper.GetVariableText(d, StringTable.GetString135()));
 			e.GetLabel().cMX = ConnectorLookup.A(d, StringTable.GetString133(), num, f);
 			e.GetLabel().B(num);
-			e.GetLabel().B(DocumentHelper.B(d, StringTable.GetString132()));
+			e.GetLabel().B(DocumentHelper.GetVariableText(d, StringTable.GetString132()));
 			e.GetLabel().A((!flag) ? BuildDocumentOffset(d, num) : BuildDocumentSpan(d, num));
 			e.GetLabel().b(num);
-			e.GetLabel().b(DocumentHelper.B(d, StringTable.GetString41()));
+			e.GetLabel().b(DocumentHelper.GetVariableText(d, StringTable.GetString41()));
 		}
 
 		internal static void FillFragmentClassification(Fragment3D d, PostSettings e, bool f, DisplaySettings g)
@@ -647,7 +647,7 @@ namespace App.Fragments
 		{
 			BendOperation jM = ModelFactory.A(d);
 			string text = StringTable.GetString766();
-			jM.A(DocumentHelper.B(d, StringTable.GetString767() + text));
+			jM.A(DocumentHelper.GetVariableText(d, StringTable.GetString767() + text));
 			e = DocumentHelper.C(d, StringTable.GetString768() + text);
 			return jM;
 		}
@@ -665,7 +665,7 @@ namespace App.Fragments
 		{
 			BendOperation jM = ModelFactory.A(DocumentWrapper.A(d));
 			string text = StringTable.GetString766();
-			jM.A(DocumentHelper.B(d, StringTable.GetString767() + text));
+			jM.A(DocumentHelper.GetVariableText(d, StringTable.GetString767() + text));
 			e = DocumentHelper.C(d, StringTable.GetString768() + text);
 			return jM;
 		}
