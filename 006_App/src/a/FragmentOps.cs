@@ -8,7 +8,7 @@ using TFlex.Model.Model3D;
 namespace a
 {
     /// <summary>
-    /// What the railing builders do with a built fragment: read its variables (A: a number, a: a flag, b: a text), set
+    /// What the railing builders do with a built fragment: read its variables (GetNumber/GetWholeNumber: a number, IsVariableSet: a flag, GetText: a text), set
     /// one (SetVariable / A(fragment, name, value, expression)), find its coordinate system by name (FindLcs), put parts
     /// at its connectors (InsertConnectors / A(fragment, parts, ...)), and mark it as one of the railing's parts
     /// (Initialize / RemoveAttributes) and finish it once built (FinishFragment / a(fragment): its connectors hidden).
@@ -22,7 +22,7 @@ namespace a
         /// The fragment's number variable of that name. A fragment without it gives 0 when asked for a default; asked
         /// for none, it gives NaN, which compares false with every bound.
         /// </summary>
-        public static double A(Fragment3D fragment, string name, bool defaultValueIfParametersNotExist = true)
+        public static double GetNumber(Fragment3D fragment, string name, bool defaultValueIfParametersNotExist = true)
         {
             FragmentVariableValue value = fragment?.GetVariableValue(name, false);
             if (value == null || value.IsText)
@@ -36,7 +36,7 @@ namespace a
         /// them 0 when asked for a default, NaN when not (the bend builder reads a post's offset so, by its old and new
         /// variable names and the connector's).
         /// </summary>
-        public static double A(Fragment3D fragment, string name, bool defaultValueIfParametersNotExist, string alternateName, string connectorName)
+        public static double GetNumber(Fragment3D fragment, string name, bool defaultValueIfParametersNotExist, string alternateName, string connectorName)
         {
             foreach (string candidate in new[] { name, alternateName })
             {
@@ -55,17 +55,17 @@ namespace a
         /// The fragment's whole-number variable of that name (a count, an index, a kind), as the railing builders read
         /// counts and kinds by the two-argument form; 0 when it has none.
         /// </summary>
-        public static int A(Fragment3D fragment, string name) => (int)Math.Round(A(fragment, name, true));
+        public static int GetWholeNumber(Fragment3D fragment, string name) => (int)Math.Round(GetNumber(fragment, name, true));
 
         /// <summary>Whether the fragment's number variable of that name is set (not 0).</summary>
-        public static bool a(Fragment3D fragment, string name)
+        public static bool IsVariableSet(Fragment3D fragment, string name)
         {
-            double value = A(fragment, name, true);
+            double value = GetNumber(fragment, name, true);
             return Math.Abs(value) > 1e-9;
         }
 
         /// <summary>The fragment's text variable of that name (a number variable as its text); empty when it has none.</summary>
-        public static string b(Fragment3D fragment, string name)
+        public static string GetText(Fragment3D fragment, string name)
         {
             FragmentVariableValue value = fragment?.GetVariableValue(name, false);
             if (value == null)

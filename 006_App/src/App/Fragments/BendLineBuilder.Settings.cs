@@ -116,30 +116,30 @@ namespace App.Fragments
 			e.GetLegend().aYa = BendKind.C;
 			FillFragmentMetrics(d, e, g);
 			int num = e.Repeat;
-			e.Repeat = FragmentOps.A(d, StringTable.GetString180());
+			e.Repeat = FragmentOps.GetWholeNumber(d, StringTable.GetString180());
 			// A zero read from the fragment keeps the previous repeat value.
 			if (e.Repeat == 0)
 			{
 				e.Repeat = num;
 			}
-			e.MaxYaw = FragmentOps.A(d, StringTable.GetString698(), defaultValueIfParametersNotExist: false);
-			e.MaxPitch = FragmentOps.A(d, StringTable.GetString698(), defaultValueIfParametersNotExist: false);
-			e.FirstIndex = FragmentOps.A(d, StringTable.GetString181());
-			e.LastIndex = FragmentOps.A(d, StringTable.GetString182());
+			e.MaxYaw = FragmentOps.GetNumber(d, StringTable.GetString698(), defaultValueIfParametersNotExist: false);
+			e.MaxPitch = FragmentOps.GetNumber(d, StringTable.GetString698(), defaultValueIfParametersNotExist: false);
+			e.FirstIndex = FragmentOps.GetWholeNumber(d, StringTable.GetString181());
+			e.LastIndex = FragmentOps.GetWholeNumber(d, StringTable.GetString182());
 			// If either index is 1, both are forced to 1.
 			if (e.FirstIndex == 1 || e.LastIndex == 1)
 			{
 				e.FirstIndex = (e.LastIndex = 1);
 			}
-			e.GetFrame().A().SetPitch(FragmentOps.A(d, StringTable.GetString141()));
-			e.GetFrame().A().SetOffsetX(FragmentOps.A(d, StringTable.GetString142()));
-			e.GetFrame().A().SetScale(FragmentOps.A(d, StringTable.GetString143()));
-			e.GetFrame().A().SetOffsetY(FragmentOps.A(d, StringTable.GetString144()));
-			e.GetFrame().A().SetAngle(FragmentOps.A(d, StringTable.GetString145()));
-			e.GetFrame().A().SetDepth(FragmentOps.A(d, StringTable.GetString168()));
-			e.GetFrame().A().SetCount(FragmentOps.A(d, StringTable.GetString147()));
-			e.GetFrame().A().SetWidth(FragmentOps.A(d, StringTable.GetString148()));
-			e.GetFrame().A().SetHeight(FragmentOps.A(d, StringTable.GetString162()));
+			e.GetFrame().A().SetPitch(FragmentOps.GetWholeNumber(d, StringTable.GetString141()));
+			e.GetFrame().A().SetOffsetX(FragmentOps.GetWholeNumber(d, StringTable.GetString142()));
+			e.GetFrame().A().SetScale(FragmentOps.GetWholeNumber(d, StringTable.GetString143()));
+			e.GetFrame().A().SetOffsetY(FragmentOps.GetWholeNumber(d, StringTable.GetString144()));
+			e.GetFrame().A().SetAngle(FragmentOps.GetWholeNumber(d, StringTable.GetString145()));
+			e.GetFrame().A().SetDepth(FragmentOps.GetWholeNumber(d, StringTable.GetString168()));
+			e.GetFrame().A().SetCount(FragmentOps.GetWholeNumber(d, StringTable.GetString147()));
+			e.GetFrame().A().SetWidth(FragmentOps.GetWholeNumber(d, StringTable.GetString148()));
+			e.GetFrame().A().SetHeight(FragmentOps.GetWholeNumber(d, StringTable.GetString162()));
 			// The origin must be derived after the pitch and offset X flags are read, because it
 			// is computed from them. TransferToSettings then depends on it.
 			e.GetFrame().A().SetOrigin(CombineStateFlags(e.GetFrame().A().GetPitch(), e.GetFrame().A().GetOffsetX()));
@@ -148,69 +148,69 @@ namespace App.Fragments
 			// order.
 			if (e.GetFrame().A().GetOrigin() == BendConstants.HorizontalAlign.C)
 			{
-				e.GetFrame().B().SetTopMargin(FragmentOps.A(d, StringTable.GetString149(), defaultValueIfParametersNotExist: false));
-				e.GetFrame().B().SetLeftMargin(FragmentOps.A(d, StringTable.GetString150(), defaultValueIfParametersNotExist: false));
+				e.GetFrame().B().SetTopMargin(FragmentOps.GetNumber(d, StringTable.GetString149(), defaultValueIfParametersNotExist: false));
+				e.GetFrame().B().SetLeftMargin(FragmentOps.GetNumber(d, StringTable.GetString150(), defaultValueIfParametersNotExist: false));
 			}
 			else
 			{
-				e.GetFrame().B().SetLeftMargin(FragmentOps.A(d, StringTable.GetString149(), defaultValueIfParametersNotExist: false));
-				e.GetFrame().B().SetTopMargin(FragmentOps.A(d, StringTable.GetString150(), defaultValueIfParametersNotExist: false));
+				e.GetFrame().B().SetLeftMargin(FragmentOps.GetNumber(d, StringTable.GetString149(), defaultValueIfParametersNotExist: false));
+				e.GetFrame().B().SetTopMargin(FragmentOps.GetNumber(d, StringTable.GetString150(), defaultValueIfParametersNotExist: false));
 			}
 			if (e.GetFrame().A().GetOrigin() == BendConstants.HorizontalAlign.F)
 			{
-				e.GetFrame().B().SetTopMargin(FragmentOps.A(d, StringTable.GetString155(), defaultValueIfParametersNotExist: false));
+				e.GetFrame().B().SetTopMargin(FragmentOps.GetNumber(d, StringTable.GetString155(), defaultValueIfParametersNotExist: false));
 			}
 			if (e.GetFrame().A().GetOrigin() == BendConstants.HorizontalAlign.G)
 			{
-				e.GetFrame().B().SetMaxHeight(FragmentOps.A(d, StringTable.GetString173(), defaultValueIfParametersNotExist: false));
+				e.GetFrame().B().SetMaxHeight(FragmentOps.GetNumber(d, StringTable.GetString173(), defaultValueIfParametersNotExist: false));
 			}
-			e.GetFrame().B().SetRightMargin(FragmentOps.A(d, StringTable.GetString169(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().B().SetBottomMargin(FragmentOps.A(d, StringTable.GetString170(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().B().SetMinWidth(FragmentOps.A(d, StringTable.GetString172(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().B().SetPadding(FragmentOps.A(d, StringTable.GetString174(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().B().SetSpacing(FragmentOps.A(d, StringTable.GetString175(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().B().SetGap(FragmentOps.A(d, StringTable.GetString176(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().B().SetIndent(FragmentOps.A(d, StringTable.GetString177(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().B().SetGap(FragmentOps.A(d, StringTable.GetString178(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().B().SetRightMargin(FragmentOps.GetNumber(d, StringTable.GetString169(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().B().SetBottomMargin(FragmentOps.GetNumber(d, StringTable.GetString170(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().B().SetMinWidth(FragmentOps.GetNumber(d, StringTable.GetString172(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().B().SetPadding(FragmentOps.GetNumber(d, StringTable.GetString174(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().B().SetSpacing(FragmentOps.GetNumber(d, StringTable.GetString175(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().B().SetGap(FragmentOps.GetNumber(d, StringTable.GetString176(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().B().SetIndent(FragmentOps.GetNumber(d, StringTable.GetString177(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().B().SetGap(FragmentOps.GetNumber(d, StringTable.GetString178(), defaultValueIfParametersNotExist: false));
 			// The offset is used only when its parameter exists and the max-width parameter does
 			// not. It is stored as pending (OffsetSet) and converted later by ApplyPendingOffset.
-			if (FragmentOps.a(d, StringTable.GetString758()) && !FragmentOps.a(d, StringTable.GetString171()))
+			if (FragmentOps.IsVariableSet(d, StringTable.GetString758()) && !FragmentOps.IsVariableSet(d, StringTable.GetString171()))
 			{
-				e.GetFrame().B().Offset = FragmentOps.A(d, StringTable.GetString758(), defaultValueIfParametersNotExist: false);
+				e.GetFrame().B().Offset = FragmentOps.GetNumber(d, StringTable.GetString758(), defaultValueIfParametersNotExist: false);
 				e.GetFrame().B().OffsetSet = true;
 			}
 			else
 			{
-				e.GetFrame().B().SetMaxWidth(FragmentOps.A(d, StringTable.GetString171(), defaultValueIfParametersNotExist: false));
+				e.GetFrame().B().SetMaxWidth(FragmentOps.GetNumber(d, StringTable.GetString171(), defaultValueIfParametersNotExist: false));
 			}
-			e.GetFrame().b().A(FragmentOps.A(d, StringTable.GetString187(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().b().a(FragmentOps.A(d, StringTable.GetString188(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().b().B(FragmentOps.A(d, StringTable.GetString189(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().b().b(FragmentOps.A(d, StringTable.GetString190(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().b().A(FragmentOps.GetNumber(d, StringTable.GetString187(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().b().a(FragmentOps.GetNumber(d, StringTable.GetString188(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().b().B(FragmentOps.GetNumber(d, StringTable.GetString189(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().b().b(FragmentOps.GetNumber(d, StringTable.GetString190(), defaultValueIfParametersNotExist: false));
 			// B is set to 1 exactly when C() is nonzero, overwriting the value read just above.
 			e.GetFrame().b().B((e.GetFrame().b().C() != 0.0) ? 1 : 0);
-			e.GetFrame().b().A(FragmentOps.A(d, StringTable.GetString153()));
-			e.GetFrame().b().a(FragmentOps.A(d, StringTable.GetString154()));
+			e.GetFrame().b().A(FragmentOps.GetWholeNumber(d, StringTable.GetString153()));
+			e.GetFrame().b().a(FragmentOps.GetWholeNumber(d, StringTable.GetString154()));
 			NormalizeStateFlags(e.GetFrame().b());
-			e.GetFrame().c().A(FragmentOps.A(d, StringTable.GetString186()));
-			e.GetFrame().D().A((BendConstants.ModeKind)FragmentOps.A(d, StringTable.GetString191()));
+			e.GetFrame().c().A(FragmentOps.GetWholeNumber(d, StringTable.GetString186()));
+			e.GetFrame().D().A((BendConstants.ModeKind)FragmentOps.GetWholeNumber(d, StringTable.GetString191()));
 			// The count and check modes are filled only for mode G.
 			if (e.GetFrame().D().A() == BendConstants.ModeKind.G)
 			{
-				e.GetFrame().d().clw = (int)FragmentOps.A(d, StringTable.GetString194(), defaultValueIfParametersNotExist: false);
+				e.GetFrame().d().clw = (int)FragmentOps.GetNumber(d, StringTable.GetString194(), defaultValueIfParametersNotExist: false);
 				e.GetFrame().d().A(BendConstants.CheckMode.G);
 				e.GetFrame().d().A(BendConstants.DimensionSettings.E);
 			}
-			e.GetFrame().D().A((BendConstants.StageKind)FragmentOps.A(d, StringTable.GetString192()));
-			e.GetFrame().D().A(FragmentOps.A(d, StringTable.GetString193(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().D().a(FragmentOps.A(d, StringTable.GetString198(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().D().b(FragmentOps.A(d, StringTable.GetString199(), defaultValueIfParametersNotExist: false));
-			e.GetFrame().D().B(FragmentOps.A(d, StringTable.GetString200(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().D().A((BendConstants.StageKind)FragmentOps.GetWholeNumber(d, StringTable.GetString192()));
+			e.GetFrame().D().A(FragmentOps.GetNumber(d, StringTable.GetString193(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().D().a(FragmentOps.GetNumber(d, StringTable.GetString198(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().D().b(FragmentOps.GetNumber(d, StringTable.GetString199(), defaultValueIfParametersNotExist: false));
+			e.GetFrame().D().B(FragmentOps.GetNumber(d, StringTable.GetString200(), defaultValueIfParametersNotExist: false));
 			if (e.GetFrame().D().A() == BendConstants.ModeKind.G)
 			{
-				e.GetFrame().d().D(FragmentOps.A(d, StringTable.GetString195(), defaultValueIfParametersNotExist: false));
-				e.GetFrame().d().B(AddHalfOffset(e.GetFrame().d(), e.GetFrame().D(), FragmentOps.A(d, StringTable.GetString196(), defaultValueIfParametersNotExist: false)));
-				e.GetFrame().d().a(AddHalfOffsetAlt(e.GetFrame().d(), e.GetFrame().D(), FragmentOps.A(d, StringTable.GetString197(), defaultValueIfParametersNotExist: false)));
+				e.GetFrame().d().D(FragmentOps.GetNumber(d, StringTable.GetString195(), defaultValueIfParametersNotExist: false));
+				e.GetFrame().d().B(AddHalfOffset(e.GetFrame().d(), e.GetFrame().D(), FragmentOps.GetNumber(d, StringTable.GetString196(), defaultValueIfParametersNotExist: false)));
+				e.GetFrame().d().a(AddHalfOffsetAlt(e.GetFrame().d(), e.GetFrame().D(), FragmentOps.GetNumber(d, StringTable.GetString197(), defaultValueIfParametersNotExist: false)));
 			}
 		}
 
@@ -411,23 +411,23 @@ namespace App.Fragments
 		private static void FillFragmentMetrics(Fragment3D d, ViewSettings e, DisplaySettings f)
 		{
 			bool flag = true;
-			if (FragmentOps.a(d, StringTable.GetString112()))
+			if (FragmentOps.IsVariableSet(d, StringTable.GetString112()))
 			{
 				flag = false;
 			}
 			double num = 0.0;
 			e.GetLabel().cMW = ConnectorLookup.A(d, StringTable.GetString16(), num, f);
-			e.GetLabel().A(FragmentOps.A(d, StringTable.GetString124(), defaultValueIfParametersNotExist: false));
-			e.GetLabel().A(FragmentOps.b(d, StringTable.GetString130()));
+			e.GetLabel().A(FragmentOps.GetNumber(d, StringTable.GetString124(), defaultValueIfParametersNotExist: false));
+			e.GetLabel().A(FragmentOps.GetText(d, StringTable.GetString130()));
 			e.GetLabel().cMw = ConnectorLookup.A(d, StringTable.GetString136(), num, f);
 			e.GetLabel().a(num);
-			e.GetLabel().a(FragmentOps.b(d, StringTable.GetString135()));
+			e.GetLabel().a(FragmentOps.GetText(d, StringTable.GetString135()));
 			e.GetLabel().cMX = ConnectorLookup.A(d, StringTable.GetString133(), num, f);
 			e.GetLabel().B(num);
-			e.GetLabel().B(FragmentOps.b(d, StringTable.GetString132()));
+			e.GetLabel().B(FragmentOps.GetText(d, StringTable.GetString132()));
 			e.GetLabel().A((!flag) ? BuildFragmentOffset(d, num) : BuildFragmentSpan(d, num));
 			e.GetLabel().b(num);
-			e.GetLabel().b(FragmentOps.b(d, StringTable.GetString41()));
+			e.GetLabel().b(FragmentOps.GetText(d, StringTable.GetString41()));
 			e.GetLabel().f().A(e.GetLabel().d());
 		}
 
@@ -494,65 +494,65 @@ namespace App.Fragments
 			{
 				e.Fittings().cMe = ConnectorLookup.A(d, StringTable.GetString553(), num, g);
 				e.Fittings().a(num);
-				e.Fittings().a(FragmentOps.b(d, StringTable.GetString552()));
+				e.Fittings().a(FragmentOps.GetText(d, StringTable.GetString552()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.C)
 			{
 				e.Fittings().cMF = ConnectorLookup.A(d, StringTable.GetString550(), num, g);
 				e.Fittings().B(num);
-				e.Fittings().B(FragmentOps.b(d, StringTable.GetString549()));
+				e.Fittings().B(FragmentOps.GetText(d, StringTable.GetString549()));
 				e.Fittings().cME = ConnectorLookup.A(d, StringTable.GetString547(), num, g);
 				e.Fittings().A(num);
-				e.Fittings().A(FragmentOps.b(d, StringTable.GetString546()));
+				e.Fittings().A(FragmentOps.GetText(d, StringTable.GetString546()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.D)
 			{
 				e.Fittings().cMf = ConnectorLookup.A(d, StringTable.GetString556(), num, g);
 				e.Fittings().b(num);
-				e.Fittings().b(FragmentOps.b(d, StringTable.GetString555()));
+				e.Fittings().b(FragmentOps.GetText(d, StringTable.GetString555()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.D || e.Profile().J() == BendConstants.CheckMode.E)
 			{
 				e.Fittings().cMG = ConnectorLookup.A(d, StringTable.GetString559(), num, g);
 				e.Fittings().C(num);
-				e.Fittings().C(FragmentOps.b(d, StringTable.GetString558()));
+				e.Fittings().C(FragmentOps.GetText(d, StringTable.GetString558()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.G)
 			{
 				e.Fittings().cMg = ConnectorLookup.A(d, StringTable.GetString553(), num, g);
-				double num2 = FragmentOps.A(d, StringTable.GetString759(), defaultValueIfParametersNotExist: false, StringTable.GetString760(), ConnectorConstants.rT + StringTable.GetString761());
+				double num2 = FragmentOps.GetNumber(d, StringTable.GetString759(), defaultValueIfParametersNotExist: false, StringTable.GetString760(), ConnectorConstants.rT + StringTable.GetString761());
 				e.Fittings().c(num2);
-				e.Fittings().c(FragmentOps.b(d, StringTable.GetString561()));
+				e.Fittings().c(FragmentOps.GetText(d, StringTable.GetString561()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.G)
 			{
-				e.Finish().A((BendConstants.ModeKind)FragmentOps.A(d, StringTable.GetString191()));
-				e.Profile().clw = (int)FragmentOps.A(d, StringTable.GetString194(), defaultValueIfParametersNotExist: false);
-				e.Finish().A((BendConstants.StageKind)FragmentOps.A(d, StringTable.GetString192()));
-				e.Finish().A(FragmentOps.A(d, StringTable.GetString193(), defaultValueIfParametersNotExist: false));
-				e.Finish().a(FragmentOps.A(d, StringTable.GetString198(), defaultValueIfParametersNotExist: false));
-				e.Finish().b(FragmentOps.A(d, StringTable.GetString199(), defaultValueIfParametersNotExist: false));
-				e.Finish().B(FragmentOps.A(d, StringTable.GetString200(), defaultValueIfParametersNotExist: false));
+				e.Finish().A((BendConstants.ModeKind)FragmentOps.GetWholeNumber(d, StringTable.GetString191()));
+				e.Profile().clw = (int)FragmentOps.GetNumber(d, StringTable.GetString194(), defaultValueIfParametersNotExist: false);
+				e.Finish().A((BendConstants.StageKind)FragmentOps.GetWholeNumber(d, StringTable.GetString192()));
+				e.Finish().A(FragmentOps.GetNumber(d, StringTable.GetString193(), defaultValueIfParametersNotExist: false));
+				e.Finish().a(FragmentOps.GetNumber(d, StringTable.GetString198(), defaultValueIfParametersNotExist: false));
+				e.Finish().b(FragmentOps.GetNumber(d, StringTable.GetString199(), defaultValueIfParametersNotExist: false));
+				e.Finish().B(FragmentOps.GetNumber(d, StringTable.GetString200(), defaultValueIfParametersNotExist: false));
 			}
-			e.Profile().a(AddHalfOffsetAlt(e.Profile(), e.Finish(), FragmentOps.A(d, StringTable.GetString197(), defaultValueIfParametersNotExist: false)));
-			e.Profile().B(AddHalfOffset(e.Profile(), e.Finish(), FragmentOps.A(d, StringTable.GetString196(), defaultValueIfParametersNotExist: false)));
+			e.Profile().a(AddHalfOffsetAlt(e.Profile(), e.Finish(), FragmentOps.GetNumber(d, StringTable.GetString197(), defaultValueIfParametersNotExist: false)));
+			e.Profile().B(AddHalfOffset(e.Profile(), e.Finish(), FragmentOps.GetNumber(d, StringTable.GetString196(), defaultValueIfParametersNotExist: false)));
 			if (e.Profile().J() == BendConstants.CheckMode.F)
 			{
-				e.Profile().b(FragmentOps.A(d, StringTable.GetString524(), defaultValueIfParametersNotExist: false));
-				e.Profile().C(FragmentOps.A(d, StringTable.GetString526(), defaultValueIfParametersNotExist: false));
-				e.Profile().c(FragmentOps.A(d, StringTable.GetString529(), defaultValueIfParametersNotExist: false));
+				e.Profile().b(FragmentOps.GetNumber(d, StringTable.GetString524(), defaultValueIfParametersNotExist: false));
+				e.Profile().C(FragmentOps.GetNumber(d, StringTable.GetString526(), defaultValueIfParametersNotExist: false));
+				e.Profile().c(FragmentOps.GetNumber(d, StringTable.GetString529(), defaultValueIfParametersNotExist: false));
 			}
 			else
 			{
-				e.Profile().b(FragmentOps.A(d, StringTable.GetString525(), defaultValueIfParametersNotExist: false));
-				e.Profile().C(FragmentOps.A(d, StringTable.GetString527(), defaultValueIfParametersNotExist: false));
-				e.Profile().c(FragmentOps.A(d, StringTable.GetString528(), defaultValueIfParametersNotExist: false));
+				e.Profile().b(FragmentOps.GetNumber(d, StringTable.GetString525(), defaultValueIfParametersNotExist: false));
+				e.Profile().C(FragmentOps.GetNumber(d, StringTable.GetString527(), defaultValueIfParametersNotExist: false));
+				e.Profile().c(FragmentOps.GetNumber(d, StringTable.GetString528(), defaultValueIfParametersNotExist: false));
 			}
-			e.Profile().D(FragmentOps.A(d, StringTable.GetString195(), defaultValueIfParametersNotExist: false));
-			e.Profile().A(FragmentOps.A(d, StringTable.GetString533()));
+			e.Profile().D(FragmentOps.GetNumber(d, StringTable.GetString195(), defaultValueIfParametersNotExist: false));
+			e.Profile().A(FragmentOps.GetWholeNumber(d, StringTable.GetString533()));
 			// The stored values 1 and 2 map to B and C. Any other value, including a missing one,
 			// maps to G.
-			switch (FragmentOps.A(d, StringTable.GetString534()))
+			switch (FragmentOps.GetWholeNumber(d, StringTable.GetString534()))
 			{
 			case 1:
 				e.Profile().A(BendConstants.LayoutKind.B);
@@ -564,7 +564,7 @@ namespace App.Fragments
 				e.Profile().A(BendConstants.LayoutKind.G);
 				break;
 			}
-			e.Profile().A(FragmentOps.b(d, StringTable.GetString115()));
+			e.Profile().A(FragmentOps.GetText(d, StringTable.GetString115()));
 			// An alignment string matching none of these leaves the alignment mode unchanged.
 			if (e.Profile().j() == BendConstants.aeb)
 			{
@@ -594,7 +594,7 @@ namespace App.Fragments
 			{
 				e.Profile().A(BendConstants.AlignMode.H);
 			}
-			e.Profile().B(FragmentOps.b(d, StringTable.GetString535()));
+			e.Profile().B(FragmentOps.GetText(d, StringTable.GetString535()));
 			// Any value other than ael selects the aeI direction.
 			if (e.Profile().k() == BendConstants.ael)
 			{
@@ -606,13 +606,13 @@ namespace App.Fragments
 				e.Profile().a(BendConstants.aeI);
 				e.Profile().A(BendConstants.DirectionKind.C);
 			}
-			e.Bracket().A().a(FragmentOps.A(d, StringTable.GetString531(), defaultValueIfParametersNotExist: false));
-			e.Bracket().A().A(FragmentOps.A(d, StringTable.GetString532(), defaultValueIfParametersNotExist: false));
-			e.Bracket().B().a(FragmentOps.A(d, StringTable.GetString536()));
-			e.Bracket().B().b(FragmentOps.A(d, StringTable.GetString537()));
-			e.Bracket().B().A(FragmentOps.A(d, StringTable.GetString538()));
-			e.Bracket().B().B(FragmentOps.A(d, StringTable.GetString765()));
-			e.Profile().E(FragmentOps.A(d, StringTable.GetString530(), defaultValueIfParametersNotExist: false));
+			e.Bracket().A().a(FragmentOps.GetNumber(d, StringTable.GetString531(), defaultValueIfParametersNotExist: false));
+			e.Bracket().A().A(FragmentOps.GetNumber(d, StringTable.GetString532(), defaultValueIfParametersNotExist: false));
+			e.Bracket().B().a(FragmentOps.GetWholeNumber(d, StringTable.GetString536()));
+			e.Bracket().B().b(FragmentOps.GetWholeNumber(d, StringTable.GetString537()));
+			e.Bracket().B().A(FragmentOps.GetWholeNumber(d, StringTable.GetString538()));
+			e.Bracket().B().B(FragmentOps.GetWholeNumber(d, StringTable.GetString765()));
+			e.Profile().E(FragmentOps.GetNumber(d, StringTable.GetString530(), defaultValueIfParametersNotExist: false));
 		}
 
 		private static void NormalizeStateFlags(BendTail d)
@@ -638,8 +638,8 @@ namespace App.Fragments
 		{
 			BendOperation jM = ModelFactory.a(d);
 			string text = StringTable.GetString766();
-			jM.A(FragmentOps.b(d, StringTable.GetString767() + text));
-			e = FragmentOps.A(d, StringTable.GetString768() + text, defaultValueIfParametersNotExist: false, StringTable.GetString769() + text, ConnectorConstants.rT + text);
+			jM.A(FragmentOps.GetText(d, StringTable.GetString767() + text));
+			e = FragmentOps.GetNumber(d, StringTable.GetString768() + text, defaultValueIfParametersNotExist: false, StringTable.GetString769() + text, ConnectorConstants.rT + text);
 			return jM;
 		}
 
@@ -656,8 +656,8 @@ namespace App.Fragments
 		{
 			BendOperation jM = ModelFactory.A(d);
 			string text = StringTable.GetString766();
-			jM.A(FragmentOps.b(d, StringTable.GetString767() + text));
-			e = FragmentOps.A(d, StringTable.GetString768() + text, defaultValueIfParametersNotExist: false, StringTable.GetString769() + text, ConnectorConstants.rT + text);
+			jM.A(FragmentOps.GetText(d, StringTable.GetString767() + text));
+			e = FragmentOps.GetNumber(d, StringTable.GetString768() + text, defaultValueIfParametersNotExist: false, StringTable.GetString769() + text, ConnectorConstants.rT + text);
 			return jM;
 		}
 
