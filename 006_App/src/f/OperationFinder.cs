@@ -11,7 +11,7 @@ namespace f
     /// Finds the part a picked operation is or belongs to, the one a railing is aligned to or cut at: a sheet part
     /// (056's FragmentBinding.IsSheetFragment: its kind named and its five size variables), the
     /// operation itself, else its top operation, else (when asked) the first of the fragments under it. A is the find;
-    /// Find and TryFind are its names in the edit command and the manipulator. B reads a built rail back as a rod to be cut
+    /// Find and TryFind are its names in the edit command and the manipulator. ReadRod reads a built rail back as a rod to be cut
     /// (the path builder cuts two rails meeting at a corner by the plane between them, as 059's RodEndCutter cuts two rods).
     /// </summary>
     public static class OperationFinder
@@ -59,7 +59,7 @@ namespace f
         /// coordinate system's origin along X by its length, its profile looked up in the railing's catalogue), marked at
         /// the point it was probed at (near the end to be cut); null for an operation that is no profile fragment.
         /// </summary>
-        public static Rod B(Operation operation, D.DisplaySettings settings, BasePoint3D point)
+        public static Rod ReadRod(Operation operation, D.DisplaySettings settings, BasePoint3D point)
         {
             Rod rod = RalreRio.Commands.Lcs.FeatureFactory.a(operation, settings?.Repository, point);
             if (rod != null && point != null)

@@ -381,8 +381,8 @@ namespace App.Fragments
             OperationFinder.A((Operation) second, out secondOperation, true);
             CurveSegment secondSegment = EdgeDirectionHelper.A(secondEdge, secondIndex);
             BasePoint3D secondProbe = secondPoint + (BaseDirection) ((BaseDirection) secondSegment.C() * 0.1);
-            Rod firstCut = OperationFinder.B((Operation) first, settings, firstProbe);
-            Rod secondCut = OperationFinder.B((Operation) second, settings, secondProbe);
+            Rod firstCut = OperationFinder.ReadRod((Operation) first, settings, firstProbe);
+            Rod secondCut = OperationFinder.ReadRod((Operation) second, settings, secondProbe);
             RodJoint cutPlane = fw.A(firstCut, secondCut);
             // When no common cut plane is found, both fragments stay untrimmed.
             if (cutPlane == null || cutPlane.A() == (BasePlane) null)
