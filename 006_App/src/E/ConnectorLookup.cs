@@ -102,7 +102,7 @@ namespace E
         /// Whether the point lies on the line through the segment's two end points (within 1E-05): the path builder moves
         /// a segment's end to the end of the joint between two segments that lies on that segment's line.
         /// </summary>
-        public static bool A(BasePoint3D start, BasePoint3D end, BasePoint3D point)
+        public static bool IsOnLine(BasePoint3D start, BasePoint3D end, BasePoint3D point)
         {
             if (start == null || end == null || point == null)
                 return false;

@@ -205,15 +205,15 @@ namespace App.Fragments
             }
             else
             {
-                if (ConnectorLookup.A(previous[previous.Count - 1].A(), previous[previous.Count - 1].a(), ((CurveSegment) joint).A()))
+                if (ConnectorLookup.IsOnLine(previous[previous.Count - 1].A(), previous[previous.Count - 1].a(), ((CurveSegment) joint).A()))
                     previous[previous.Count - 1].a(new Point3D(((CurveSegment) joint).A()));
-                else if (ConnectorLookup.A(previous[previous.Count - 1].A(), previous[previous.Count - 1].a(), ((CurveSegment) joint).a()))
+                else if (ConnectorLookup.IsOnLine(previous[previous.Count - 1].A(), previous[previous.Count - 1].a(), ((CurveSegment) joint).a()))
                     previous[previous.Count - 1].a(new Point3D(((CurveSegment) joint).a()));
-                if (ConnectorLookup.A(next[0].A(), next[0].a(), ((CurveSegment) joint).A()))
+                if (ConnectorLookup.IsOnLine(next[0].A(), next[0].a(), ((CurveSegment) joint).A()))
                     next[0].A(new Point3D(((CurveSegment) joint).A()));
                 else
                 {
-                    if (!ConnectorLookup.A(next[0].A(), next[0].a(), ((CurveSegment) joint).a()))
+                    if (!ConnectorLookup.IsOnLine(next[0].A(), next[0].a(), ((CurveSegment) joint).a()))
                         return;
                     next[0].A(new Point3D(((CurveSegment) joint).a()));
                 }
