@@ -25,7 +25,7 @@ namespace Localization
         /// looked up in the profile repository, with the material given; the fallback (null: none) when the text is no
         /// id or the catalogue holds no profile of it.
         /// </summary>
-        public static J.ParameterValue A(string id, D.DisplaySettings settings, string material, J.ParameterValue fallback)
+        public static J.ParameterValue FindProfile(string id, D.DisplaySettings settings, string material, J.ParameterValue fallback)
         {
             if (settings?.Repository == null || !System.Guid.TryParse(id, out System.Guid guid))
                 return fallback;

@@ -304,7 +304,7 @@ namespace App.Fragments
             // null.
             if (!string.IsNullOrEmpty(name) && name != Gui.BendConstants.aDr)
             {
-                return Localization.ConnectorLookup.A(name, SharedContext.Create().A<D.DisplaySettings>(), cat, null);
+                return Localization.ConnectorLookup.FindProfile(name, SharedContext.Create().A<D.DisplaySettings>(), cat, null);
             }
 
             return null;
