@@ -40,7 +40,7 @@ namespace J
         /// Writes the configuration into the node: each size under its own name (the plate part's variable names) with
         /// the suffix, and the material, numbers in the invariant culture.
         /// </summary>
-        public void A(XmlNode node, string suffix)
+        public void WriteXml(XmlNode node, string suffix)
         {
             foreach (KeyValuePair<string, TFlex.Model.Parameter> value in AnchorPlate.LinkedFragment.Values(this))
                 node.AppendChild(node.OwnerDocument.CreateElement(value.Key + suffix)).InnerText = value.Value.Value.ToString(CultureInfo.InvariantCulture);
@@ -48,7 +48,7 @@ namespace J
         }
 
         /// <summary>Reads the configuration from the node's children of those names (sizes and material); others are left.</summary>
-        public void A(XmlNode node)
+        public void ReadXml(XmlNode node)
         {
             var sizes = new Dictionary<string, TFlex.Model.Parameter>();
             foreach (KeyValuePair<string, TFlex.Model.Parameter> value in AnchorPlate.LinkedFragment.Values(this))

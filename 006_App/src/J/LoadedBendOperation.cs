@@ -3,7 +3,7 @@ using System;
 namespace J
 {
     /// <summary>
-    /// An anchor-plate configuration read from a railing setting's XML (A(node), BendOperation's reader), before it is
+    /// An anchor-plate configuration read from a railing setting's XML (ReadXml(node), BendOperation's reader), before it is
     /// taken over as the setting's own (g.ModelFactory.A); e() its width (the first width).
     /// </summary>
     public class LoadedBendOperation : BendOperation

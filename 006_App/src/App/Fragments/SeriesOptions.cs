@@ -520,7 +520,7 @@ namespace App.Fragments {
                 switch (child.Name) {
                     case var _ when child.Name == StringTable.GetString651():
                         model = new LoadedBendOperation();
-                        model.A(child);
+                        model.ReadXml(child);
                         SetBrush(ModelFactory.A(model));
                         break;
                     case var _ when child.Name == StringTable.GetString652():
@@ -550,7 +550,7 @@ namespace App.Fragments {
                     case var _ when child.Name == StringTable.GetString655():
                         // This case uses the brush already held, so it only works while GetBrush()
                         // is not null.
-                        GetBrush().A(child);
+                        GetBrush().ReadXml(child);
                         break;
                     case var _ when child.Name == StringTable.GetString660():
                         SetBrushKey(child.InnerText);
@@ -611,7 +611,7 @@ namespace App.Fragments {
             element.AppendChild(titleTextNode);
 
             // Writes the brush directly into element and throws if the brush is null.
-            brush.A(element, StringTable.GetString0());
+            brush.WriteXml(element, StringTable.GetString0());
 
             XmlNode xOffsetNode = parent.OwnerDocument.CreateElement(StringTable.GetString659());
             // Invariant culture keeps the decimal separator a dot so ReadXml can parse the value
