@@ -10,7 +10,7 @@ namespace A
     /// <summary>
     /// The fields of a railing dialog and what they are bound to: 024's ControlBindings (built with the handlers of a
     /// field's focus got, focus lost and changes applied), under the names 006's panels call. A(label, hint, parameter,
-    /// tag, out field) / CreateRow makes a row of a numeric field bound to the parameter, A(label, hint, text, tag, out
+    /// tag, out field) / CreateRow makes a row of a numeric field bound to the parameter, CreateTextRow(label, hint, text, tag, out
     /// text row) one of a text input; aX/Items is what it keeps for each field (name, value, row); A/a/GetValue(field)
     /// the value entered; a/SetEnabled(field, flag) enables or disables the field's row, A/SetVisible(field, flag)
     /// shows or hides it (the compact binder hides its unused rows by A(field, false)). A()/GetLabelWidth() and b()/GetFieldWidth() are the column weights and headers its rows are
@@ -50,7 +50,7 @@ namespace A
 
         public a.BindingRow CreateRow(string label, string hint, Parameter parameter, object tag, out a.BindableElement field) => A(label, hint, parameter, tag, out field);
 
-        public a.BindingRow A(string label, string hint, string text, NamedValue tag, out TextRow textRow)
+        public a.BindingRow CreateTextRow(string label, string hint, string text, NamedValue tag, out TextRow textRow)
         {
             TextRow input = new TextRow(tag, text);
             ValueBox value = new ValueBox(text);

@@ -333,7 +333,7 @@ public class PostsSettingsDialog
         {
             // Only text rows get a change handler, and numeric rows report through the binder
             // callbacks.
-            result = valueBinder.A(rowHeader, key, str, def, out TextRow textBox);
+            result = valueBinder.CreateTextRow(rowHeader, key, str, def, out TextRow textBox);
             textBox.A(OnTextChanged);
         }
 
