@@ -286,7 +286,7 @@ namespace App.Fragments {
             RebuildLinks();
 
             // The brush is created after brushKey is set, so it is built with the default key.
-            brush = AngleFlagParameter.A((BendOperation) null, brushKey);
+            brush = AngleFlagParameter.CopyWithName((BendOperation) null, brushKey);
 
             nameSame = true;
             pageSame = true;

@@ -14,7 +14,7 @@ namespace App.Naming
         /// A copy of the configuration with the name (its material) set to str as given, even empty; without a
         /// configuration a new one, named str, or the default name when str is empty.
         /// </summary>
-        public static J.BendOperation A(J.BendOperation m, string str)
+        public static J.BendOperation CopyWithName(J.BendOperation m, string str)
         {
             J.BendOperation copy;
             if (m != null)
