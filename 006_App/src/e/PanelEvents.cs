@@ -11,8 +11,8 @@ namespace e
     /// objects the user picks into and removes from. It hands on the objects picked (the ObjectsCleared handlers: the
     /// edit command takes them as the objects selected) and those removed from the list (the ObjectsPicked handlers:
     /// the command takes them as the objects removed), each as the list of model objects every handler of the two
-    /// delegates takes. A(caption)/a(label) name the form and its list, A(flag) enables the list, A(object) shows an
-    /// object in it, d() empties it; objects put in by the program are not handed on.
+    /// delegates takes. SetCaption/SetLabel name the form and its list, SetEnabled(flag) enables the list, AddObject(object) shows an
+    /// object in it, Clear() empties it; objects put in by the program are not handed on.
     /// </summary>
     public class PanelEvents : ControlsWindowForm
     {
@@ -44,19 +44,19 @@ namespace e
             Controls.Add(grid);
         }
 
-        public void A(string caption) => Caption = caption;
+        public void SetCaption(string caption) => Caption = caption;
 
-        public void a(string label) => list.SetLabel(label);
+        public void SetLabel(string label) => list.SetLabel(label);
 
-        public void A(ObjectsPickedHandler handler) => removed += handler;
+        public void AddObjectsPickedHandler(ObjectsPickedHandler handler) => removed += handler;
 
-        public void A(ObjectsClearedHandler handler) => selected += handler;
+        public void AddObjectsClearedHandler(ObjectsClearedHandler handler) => selected += handler;
 
-        public void A(bool enabled) => list.GetRootControl().IsEnabled = enabled;
+        public void SetEnabled(bool enabled) => list.GetRootControl().IsEnabled = enabled;
 
-        public void A(ModelObject modelObject) => Quietly(() => list.Add(modelObject));
+        public void AddObject(ModelObject modelObject) => Quietly(() => list.Add(modelObject));
 
-        public void d() => Quietly(() => list.Clear());
+        public void Clear() => Quietly(() => list.Clear());
 
         private void Quietly(Action action)
         {

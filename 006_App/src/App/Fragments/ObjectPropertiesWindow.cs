@@ -490,10 +490,10 @@ namespace App.Fragments
             header = new F.HeaderPanel();
             header.AddRenamedHandler(new System.EventHandler(OnHeaderRenamed));
             liststiles = new e.PanelEvents();
-            liststiles.A(global::Localization.Resources2.eb());
-            liststiles.a(global::Localization.Resources2.eC());
-            liststiles.A(new e.PanelEvents.ObjectsPickedHandler(OnObjectsPicked));
-            liststiles.A(new e.PanelEvents.ObjectsClearedHandler(OnObjectsCleared));
+            liststiles.SetCaption(global::Localization.Resources2.eb());
+            liststiles.SetLabel(global::Localization.Resources2.eC());
+            liststiles.AddObjectsPickedHandler(new e.PanelEvents.ObjectsPickedHandler(OnObjectsPicked));
+            liststiles.AddObjectsClearedHandler(new e.PanelEvents.ObjectsClearedHandler(OnObjectsCleared));
             RailingsControl = new ObjectSelectionDialog(railing);
             RailingsControl.AddCancelled(new System.EventHandler(OnSelectionCancelled));
             RailingsControl.AddActivated(new System.EventHandler(OnSelectionActivated));
@@ -557,11 +557,11 @@ namespace App.Fragments
         }
         internal void SetSelectionEnabled(bool flag)
         {
-            liststiles.A(flag);
+            liststiles.SetEnabled(flag);
         }
         public void ShowObject(TFlex.Model.ModelObject modelObject)
         {
-            liststiles.A(modelObject);
+            liststiles.AddObject(modelObject);
         }
         /// <summary>
         /// Parameter panel notifications are relayed to differently named events: closed to
@@ -781,7 +781,7 @@ namespace App.Fragments
         }
         internal void ResetSelection()
         {
-            liststiles.d();
+            liststiles.Clear();
         }
         /// <summary>
         /// Selection is delegated to the selection tab; GetSelectedObject reads back from the same
