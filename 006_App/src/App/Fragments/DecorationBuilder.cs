@@ -16,7 +16,7 @@ namespace App.Fragments
     /// bottom offsets moving it along the frame's Y; e()/Compute()/Build() works out the part's ends). The part is made
     /// as a fragment of the profile between its ends (056's ProfileElement.CreateFragmentBetweenPoints, its Y towards
     /// the frame's Y) or drawn as decorations (056's outline of the profile at both ends and the lines between, in the
-    /// style's colours); A(direction) is how far the profile reaches from its axis in that direction (half its width
+    /// style's colours); GetReach(direction) is how far the profile reaches from its axis in that direction (half its width
     /// along the frame's Y and half its height along the frame's Z), in model units.
     /// </summary>
     public class DecorationBuilder
@@ -167,7 +167,7 @@ namespace App.Fragments
         public List<Decoration> CreateDecorations(I.DecorationStyle style) => A(style);
 
         /// <summary>How far the profile reaches from its axis in the direction (half its width and height), in model units.</summary>
-        public double A(BaseDirection direction)
+        public double GetReach(BaseDirection direction)
         {
             if (profile == null)
                 return 0.0;

@@ -70,7 +70,7 @@ namespace App.Fragments
             // and targetDirection.
             Direction longitudinalDirection = targetDirection.CrossProduct(normal);
 
-            var raw = processedPlane.A(longitudinalDirection);
+            var raw = processedPlane.GetReach(longitudinalDirection);
             var normalizedOffset = raw / global::a.DocumentHelper.A(element.Document);
 
             // Rounds to five decimals with midpoint-to-even, e.g. 12.3456789 becomes 12.34568.
