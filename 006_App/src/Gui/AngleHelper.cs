@@ -74,14 +74,14 @@ namespace Gui
 
         /// <summary>A number of a post document as the text the metrics keep (the bend builder's last fallback of a
         /// text read: the number variable, where the two text variables are missing), in the invariant culture.</summary>
-        public static string A(double value) => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        public static string ToInvariantText(double value) => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         /// <summary>
         /// The expression made from a post's document path (aYb): the path resolved (its placeholders expanded) and made
         /// full; empty without a path. The bend builder recomputes it whenever it sets or resolves the path (aYB), and
         /// turns its root back with the path's.
         /// </summary>
-        public static string A(J.BendDescriptor legend)
+        public static string ResolveDocumentPath(J.BendDescriptor legend)
         {
             string path = global::A.PathTemplateResolver.Resolve(legend?.aYB);
             return string.IsNullOrEmpty(path) ? string.Empty : System.IO.Path.GetFullPath(path);
@@ -97,7 +97,7 @@ namespace Gui
             if (fragment == null || legend == null)
                 return;
             legend.aYB = fragment.FilePath ?? string.Empty;
-            legend.aYb = A(legend);
+            legend.aYb = ResolveDocumentPath(legend);
             var values = new System.Collections.Generic.Dictionary<string, object>();
             foreach (TFlex.Model.FragmentVariableValue variable in fragment.GetVariables())
                 values[variable.Name] = variable.IsText ? (object)variable.TextValue : variable.RealValue.Value;

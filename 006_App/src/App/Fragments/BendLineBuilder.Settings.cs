@@ -39,7 +39,7 @@ namespace App.Fragments
 			e.aYC.b(DocumentHelper.C(d, StringTable.GetString736()));
 			// Three-level fallback: the first two keys are read directly, and the last key is read
 			// and passed through AngleHelper.
-			e.aYC.a((!DocumentHelper.HasVariable(d, StringTable.GetString737())) ? ((!DocumentHelper.HasVariable(d, StringTable.GetString738())) ? AngleHelper.A(DocumentHelper.C(d, StringTable.GetString739())) : DocumentHelper.GetVariableText(d, StringTable.GetString738())) : DocumentHelper.GetVariableText(d, StringTable.GetString737()));
+			e.aYC.a((!DocumentHelper.HasVariable(d, StringTable.GetString737())) ? ((!DocumentHelper.HasVariable(d, StringTable.GetString738())) ? AngleHelper.ToInvariantText(DocumentHelper.C(d, StringTable.GetString739())) : DocumentHelper.GetVariableText(d, StringTable.GetString738())) : DocumentHelper.GetVariableText(d, StringTable.GetString737()));
 			e.aYC.C(DocumentHelper.C(d, StringTable.GetString740()));
 			e.aYC.c(DocumentHelper.C(d, StringTable.GetString741()));
 			e.aYC.D(DocumentHelper.C(d, StringTable.GetString742()));
@@ -719,18 +719,18 @@ namespace App.Fragments
 				if (string.IsNullOrEmpty(d.GetSettings().GetLegend().aYB))
 				{
 					d.GetSettings().GetLegend().aYB = PathTemplateResolver.Resolve(AppPaths.h());
-					d.GetSettings().GetLegend().aYb = AngleHelper.A(d.GetSettings().GetLegend());
+					d.GetSettings().GetLegend().aYb = AngleHelper.ResolveDocumentPath(d.GetSettings().GetLegend());
 				}
 				else if (d.GetSettings().GetLegend().aYB.Contains(BendConstants.adB))
 				{
 					d.GetSettings().GetLegend().aYB = d.GetSettings().GetLegend().aYB.Replace(BendConstants.adB, PathTemplateResolver.Resolve(AppPaths.h()));
-					d.GetSettings().GetLegend().aYb = AngleHelper.A(d.GetSettings().GetLegend());
+					d.GetSettings().GetLegend().aYb = AngleHelper.ResolveDocumentPath(d.GetSettings().GetLegend());
 				}
 			}
 			// The path is always resolved and aYb recomputed, even after the branch above, so both
 			// stay in step.
 			d.GetSettings().GetLegend().aYB = PathTemplateResolver.Resolve(d.GetSettings().GetLegend().aYB);
-			d.GetSettings().GetLegend().aYb = AngleHelper.A(d.GetSettings().GetLegend());
+			d.GetSettings().GetLegend().aYb = AngleHelper.ResolveDocumentPath(d.GetSettings().GetLegend());
 		}
 
 		public static void RestoreDocumentPath(FragmentBuilder d)
