@@ -34,7 +34,7 @@ namespace Sessions
         }
 
         /// <summary>The bolt array.</summary>
-        public ConnectionState A() => state;
+        public ConnectionState GetBoltArray() => state;
 
         /// <summary>The joint nodes.</summary>
         public List<ObjectLink> B() => nodes;

@@ -224,10 +224,10 @@ namespace App.Fragments
             }
             // One counter step happens for every removal. A second one happens only for nonzero
             // kinds, or for the last remaining kind-0 record.
-            boltDocument.A().s();
+            boltDocument.GetBoltArray().s();
             if (record.b() != 0)
             {
-                boltDocument.A().S();
+                boltDocument.GetBoltArray().S();
                 // Removing a kind-1 record moves every kind-2 record down to kind 1, so the
                 // section numbering has no gap.
                 if (record.b() == 1)
@@ -240,7 +240,7 @@ namespace App.Fragments
             }
             else if (boltDocument.d().FindAll((PredicateCache.zeroKindPredicate ?? (PredicateCache.zeroKindPredicate = new Predicate<FragmentRecord>(PredicateCache.Instance.IsKindZero)))).Count == 1)
             {
-                boltDocument.A().S();
+                boltDocument.GetBoltArray().S();
             }
             // The record is removed from the list before the face slots and links are cleared. The
             // Find calls above must therefore run first.
@@ -298,27 +298,27 @@ namespace App.Fragments
             // shifted for it.
             if (tightnessVariability && currentSectionIndex == 0)
             {
-                boltDocument.A().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
             }
             else if (tightnessVariability && currentSectionIndex != 0)
             {
                 // Each field of the current section is copied one slot forward, and then the
                 // current slot's reference mode is reset. Example: with current=1 and three
                 // entries, entry 2 takes entry 1's values.
-                if (tightnessVariability && boltDocument.A().k() > 0 && boltDocument.A().A().f().Count() > currentSectionIndex + 1)
+                if (tightnessVariability && boltDocument.GetBoltArray().k() > 0 && boltDocument.GetBoltArray().A().f().Count() > currentSectionIndex + 1)
                 {
-                    boltDocument.A().A().f()[currentSectionIndex + 1].A(boltDocument.A().A().f()[currentSectionIndex].c());
-                    boltDocument.A().A().f()[currentSectionIndex + 1].A(boltDocument.A().A().f()[currentSectionIndex].b());
-                    boltDocument.A().A().f()[currentSectionIndex + 1].A(boltDocument.A().A().f()[currentSectionIndex].C());
-                    boltDocument.A().A().f()[currentSectionIndex + 1].A(boltDocument.A().A().f()[currentSectionIndex].g());
-                    boltDocument.A().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].c());
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].b());
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].C());
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].g());
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
                 }
                 // The second list is indexed one step further than the first (current+2 from
                 // current+1). The two lists are therefore offset by one entry.
-                if (tightnessVariability && boltDocument.A().k() > 0 && boltDocument.A().B().Count > currentSectionIndex + 2)
+                if (tightnessVariability && boltDocument.GetBoltArray().k() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 2)
                 {
-                    boltDocument.A().B()[currentSectionIndex + 2].A(boltDocument.A().B()[currentSectionIndex + 1].C());
-                    boltDocument.A().B()[currentSectionIndex + 2].A(boltDocument.A().B()[currentSectionIndex + 1].c());
+                    boltDocument.GetBoltArray().B()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().B()[currentSectionIndex + 1].C());
+                    boltDocument.GetBoltArray().B()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().B()[currentSectionIndex + 1].c());
                 }
             }
         }
@@ -332,21 +332,21 @@ namespace App.Fragments
             // null. AddRecord always passes null options, so its call has no effect.
             if ((object)boltDocument != null && tightnessVariability && currentSectionIndex != 0)
             {
-                if ((object)otherPart != null && boltDocument.A().k() > 0 && boltDocument.A().A().f().Count() > currentSectionIndex)
+                if ((object)otherPart != null && boltDocument.GetBoltArray().k() > 0 && boltDocument.GetBoltArray().A().f().Count() > currentSectionIndex)
                 {
                     // The current slot takes its value from the other part's options, and its
                     // reference mode, offset mode and flag are reset.
-                    boltDocument.A().A().f()[currentSectionIndex].A(otherPart.ac().j().f().e().Value);
-                    boltDocument.A().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
-                    boltDocument.A().A().f()[currentSectionIndex].A(States.OffsetMode.None);
-                    boltDocument.A().A().f()[currentSectionIndex].A(false);
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(otherPart.ac().j().f().e().Value);
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.OffsetMode.None);
+                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(false);
                 }
-                if ((object)otherPart != null && boltDocument.A().k() > 0 && boltDocument.A().B().Count > currentSectionIndex + 1)
+                if ((object)otherPart != null && boltDocument.GetBoltArray().k() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 1)
                 {
                     // The entry after the current section is hidden and suppressed in the second
                     // list.
-                    boltDocument.A().B()[currentSectionIndex + 1].A(VisibilityFlag.Hidden);
-                    boltDocument.A().B()[currentSectionIndex + 1].A(SuppressionFlag.Suppressed);
+                    boltDocument.GetBoltArray().B()[currentSectionIndex + 1].A(VisibilityFlag.Hidden);
+                    boltDocument.GetBoltArray().B()[currentSectionIndex + 1].A(SuppressionFlag.Suppressed);
                 }
             }
         }
@@ -527,9 +527,9 @@ namespace App.Fragments
                                 // The joint flag is set once, for section 0, when the connection
                                 // is active and the node coincides with or extrudes from the
                                 // fragment's reference node.
-                                if (currentSection == 0 && IsActive(options) && !boltDocument.A().P() && ((IsCoaxial(node3D, referenceNode3D) || IsSameExtrudedPoint(node3D, referenceNode3D))))
+                                if (currentSection == 0 && IsActive(options) && !boltDocument.GetBoltArray().P() && ((IsCoaxial(node3D, referenceNode3D) || IsSameExtrudedPoint(node3D, referenceNode3D))))
                                 {
-                                    boltDocument.A().a(true);
+                                    boltDocument.GetBoltArray().a(true);
                                 }
                             }
                             else
@@ -710,9 +710,9 @@ namespace App.Fragments
                                         // With an external fragment, the joint flag depends only
                                         // on section 0, an active connection and the absence of an
                                         // explicit node id.
-                                        if (currentSection == 0 && IsActive(options2) && !boltDocument.A().P() && nodeId == 0)
+                                        if (currentSection == 0 && IsActive(options2) && !boltDocument.GetBoltArray().P() && nodeId == 0)
                                         {
-                                            boltDocument.A().a(true);
+                                            boltDocument.GetBoltArray().a(true);
                                         }
                                     }
                                 }
@@ -793,7 +793,7 @@ namespace App.Fragments
                 // one tracked for the document.
                 if (boltDocument.E().Count == 0 && boltDocument.B().Count > 0)
                 {
-                    ReferenceHandle refEntity = ChangeTracker.a(boltDocument.A());
+                    ReferenceHandle refEntity = ChangeTracker.a(boltDocument.GetBoltArray());
                     if (connectionFilter.Connection.ac().j().f().g() == States.ActiveState.Active && ConnectionComparer.A(refEntity, connectionFilter.Connection.ac()))
                     {
                         return true;
@@ -959,7 +959,7 @@ namespace App.Fragments
             bool exists = boltDocument.d().Exists(new Predicate<FragmentRecord>(idFilter.MatchesTargetId));
             // At most MaxSections (3) sections are taken. A new bare selection beyond that count
             // is dropped. Selections that carry a node or face id still pass.
-            if (boltDocument.A().k() >= MaxSections && sourceId == 0 && refSmoothnessObjectId == 0 && !exists)
+            if (boltDocument.GetBoltArray().k() >= MaxSections && sourceId == 0 && refSmoothnessObjectId == 0 && !exists)
             {
                 m_logger.Debug(MessageCatalog.K());
                 return false;
@@ -975,7 +975,7 @@ namespace App.Fragments
                     // and do not touch the right face.
                     int sectionIndex = 0;
                     sectionsChanged = false;
-                    if (boltDocument.A().k() == 0)
+                    if (boltDocument.GetBoltArray().k() == 0)
                     {
                         sectionsChanged = true;
                     }
@@ -1010,7 +1010,7 @@ namespace App.Fragments
                     // the index is updated below.
                     ReorderSections(boltDocument, currentSection, previousSection, sectionsChanged);
                     UpdateSection(boltDocument, null, currentSection, previousSection, sectionsChanged);
-                    ChangeTracker.b(boltDocument.A());
+                    ChangeTracker.b(boltDocument.GetBoltArray());
                     // The current section becomes the previous one before the new index is set.
                     // Swapping these two lines would lose the old index.
                     previousSection = currentSection;
@@ -1047,9 +1047,9 @@ namespace App.Fragments
                     // Tracking data is rebuilt only when the section layout changed.
                     if (sectionsChanged)
                     {
-                        boltDocument.A().A(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
-                        boltDocument.A().A(ChangeTracker.B(boltDocument.A().A(), boltDocument.A().i()));
-                        boltDocument.A().A().a(boltDocument.A().I().a());
+                        boltDocument.GetBoltArray().A(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
+                        boltDocument.GetBoltArray().A(ChangeTracker.B(boltDocument.GetBoltArray().A(), boltDocument.GetBoltArray().i()));
+                        boltDocument.GetBoltArray().A().a(boltDocument.GetBoltArray().I().a());
                     }
                     result = true;
                 }
@@ -1062,7 +1062,7 @@ namespace App.Fragments
                 if ((object)record != null && record.B() != boltDocument.D().a() && record.B() != boltDocument.c().a())
                 {
                     int num3 = record.b();
-                    if (boltDocument.A().k() >= MaxSections && num3 == 1)
+                    if (boltDocument.GetBoltArray().k() >= MaxSections && num3 == 1)
                     {
                         RemoveRecord(doc, idFilter.TargetId, 0uL, 0uL, boltDocument);
                     }
