@@ -140,7 +140,7 @@ namespace Sessions
         /// Rebuilds the connection in the document: the mating parts that are still 3D objects there, by section, the
         /// current part first within its section. An empty collection means nothing was built.
         /// </summary>
-        public ReadOnlyCollection<FragmentResult> a(Document doc)
+        public ReadOnlyCollection<FragmentResult> Rebuild(Document doc)
         {
             doc = doc ?? document;
             List<FragmentResult> results = records

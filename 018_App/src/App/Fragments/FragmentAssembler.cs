@@ -188,7 +188,7 @@ namespace App.Fragments
             doc.BeginChanges(MessageCatalog.e());
             // An empty or null collection counts as a failed rebuild. The caller then returns null
             // instead of a result.
-            ReadOnlyCollection<FragmentResult> readOnlyCollection = boltDocument.a(doc);
+            ReadOnlyCollection<FragmentResult> readOnlyCollection = boltDocument.Rebuild(doc);
 
             if (readOnlyCollection == null || readOnlyCollection.Count == 0)
             {
