@@ -23,7 +23,7 @@ namespace Attachments
         }
 
         /// <summary>The number of rows (sections of parts).</summary>
-        public int k() => parameters.Sections.Count;
+        public int GetSectionCount() => parameters.Sections.Count;
 
         /// <summary>The fragment.</summary>
         public BoltFragment A() => fragment;
@@ -38,7 +38,7 @@ namespace Attachments
         public void A(ConnectionParameters value)
         {
             parameters = value;
-            AddRows(k() + 2 - holeRows.Count);
+            AddRows(GetSectionCount() + 2 - holeRows.Count);
         }
 
         /// <summary>The parameters built from the picks.</summary>

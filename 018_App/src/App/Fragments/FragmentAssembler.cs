@@ -305,7 +305,7 @@ namespace App.Fragments
                 // Each field of the current section is copied one slot forward, and then the
                 // current slot's reference mode is reset. Example: with current=1 and three
                 // entries, entry 2 takes entry 1's values.
-                if (tightnessVariability && boltDocument.GetBoltArray().k() > 0 && boltDocument.GetBoltArray().A().f().Count() > currentSectionIndex + 1)
+                if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().A().f().Count() > currentSectionIndex + 1)
                 {
                     boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].c());
                     boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].b());
@@ -315,7 +315,7 @@ namespace App.Fragments
                 }
                 // The second list is indexed one step further than the first (current+2 from
                 // current+1). The two lists are therefore offset by one entry.
-                if (tightnessVariability && boltDocument.GetBoltArray().k() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 2)
+                if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 2)
                 {
                     boltDocument.GetBoltArray().B()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().B()[currentSectionIndex + 1].C());
                     boltDocument.GetBoltArray().B()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().B()[currentSectionIndex + 1].c());
@@ -332,7 +332,7 @@ namespace App.Fragments
             // null. AddRecord always passes null options, so its call has no effect.
             if ((object)boltDocument != null && tightnessVariability && currentSectionIndex != 0)
             {
-                if ((object)otherPart != null && boltDocument.GetBoltArray().k() > 0 && boltDocument.GetBoltArray().A().f().Count() > currentSectionIndex)
+                if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().A().f().Count() > currentSectionIndex)
                 {
                     // The current slot takes its value from the other part's options, and its
                     // reference mode, offset mode and flag are reset.
@@ -341,7 +341,7 @@ namespace App.Fragments
                     boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.OffsetMode.None);
                     boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(false);
                 }
-                if ((object)otherPart != null && boltDocument.GetBoltArray().k() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 1)
+                if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 1)
                 {
                     // The entry after the current section is hidden and suppressed in the second
                     // list.
@@ -959,7 +959,7 @@ namespace App.Fragments
             bool exists = boltDocument.d().Exists(new Predicate<FragmentRecord>(idFilter.MatchesTargetId));
             // At most MaxSections (3) sections are taken. A new bare selection beyond that count
             // is dropped. Selections that carry a node or face id still pass.
-            if (boltDocument.GetBoltArray().k() >= MaxSections && sourceId == 0 && refSmoothnessObjectId == 0 && !exists)
+            if (boltDocument.GetBoltArray().GetSectionCount() >= MaxSections && sourceId == 0 && refSmoothnessObjectId == 0 && !exists)
             {
                 m_logger.Debug(MessageCatalog.K());
                 return false;
@@ -975,7 +975,7 @@ namespace App.Fragments
                     // and do not touch the right face.
                     int sectionIndex = 0;
                     sectionsChanged = false;
-                    if (boltDocument.GetBoltArray().k() == 0)
+                    if (boltDocument.GetBoltArray().GetSectionCount() == 0)
                     {
                         sectionsChanged = true;
                     }
@@ -1062,7 +1062,7 @@ namespace App.Fragments
                 if ((object)record != null && record.B() != boltDocument.D().a() && record.B() != boltDocument.c().a())
                 {
                     int num3 = record.b();
-                    if (boltDocument.GetBoltArray().k() >= MaxSections && num3 == 1)
+                    if (boltDocument.GetBoltArray().GetSectionCount() >= MaxSections && num3 == 1)
                     {
                         RemoveRecord(doc, idFilter.TargetId, 0uL, 0uL, boltDocument);
                     }
