@@ -26,7 +26,7 @@ namespace Attachments
         public int GetSectionCount() => parameters.Sections.Count;
 
         /// <summary>The fragment.</summary>
-        public BoltFragment A() => fragment;
+        public BoltFragment GetFragment() => fragment;
 
         /// <summary>Replaces the fragment.</summary>
         public void A(BoltFragment value) => fragment = value;

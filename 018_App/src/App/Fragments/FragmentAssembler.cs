@@ -298,20 +298,20 @@ namespace App.Fragments
             // shifted for it.
             if (tightnessVariability && currentSectionIndex == 0)
             {
-                boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.ReferenceMode.None);
             }
             else if (tightnessVariability && currentSectionIndex != 0)
             {
                 // Each field of the current section is copied one slot forward, and then the
                 // current slot's reference mode is reset. Example: with current=1 and three
                 // entries, entry 2 takes entry 1's values.
-                if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().A().f().Count() > currentSectionIndex + 1)
+                if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().f().Count() > currentSectionIndex + 1)
                 {
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].c());
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].b());
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].C());
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().A().f()[currentSectionIndex].g());
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].c());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].b());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].C());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].g());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.ReferenceMode.None);
                 }
                 // The second list is indexed one step further than the first (current+2 from
                 // current+1). The two lists are therefore offset by one entry.
@@ -332,14 +332,14 @@ namespace App.Fragments
             // null. AddRecord always passes null options, so its call has no effect.
             if ((object)boltDocument != null && tightnessVariability && currentSectionIndex != 0)
             {
-                if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().A().f().Count() > currentSectionIndex)
+                if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().f().Count() > currentSectionIndex)
                 {
                     // The current slot takes its value from the other part's options, and its
                     // reference mode, offset mode and flag are reset.
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(otherPart.ac().j().f().e().Value);
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.ReferenceMode.None);
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(States.OffsetMode.None);
-                    boltDocument.GetBoltArray().A().f()[currentSectionIndex].A(false);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(otherPart.ac().j().f().e().Value);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.OffsetMode.None);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(false);
                 }
                 if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 1)
                 {
@@ -1048,8 +1048,8 @@ namespace App.Fragments
                     if (sectionsChanged)
                     {
                         boltDocument.GetBoltArray().A(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
-                        boltDocument.GetBoltArray().A(ChangeTracker.B(boltDocument.GetBoltArray().A(), boltDocument.GetBoltArray().i()));
-                        boltDocument.GetBoltArray().A().a(boltDocument.GetBoltArray().I().a());
+                        boltDocument.GetBoltArray().A(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().i()));
+                        boltDocument.GetBoltArray().GetFragment().a(boltDocument.GetBoltArray().I().a());
                     }
                     result = true;
                 }
