@@ -29,7 +29,7 @@ namespace Attachments
         public BoltFragment GetFragment() => fragment;
 
         /// <summary>Replaces the fragment.</summary>
-        public void A(BoltFragment value) => fragment = value;
+        public void SetFragment(BoltFragment value) => fragment = value;
 
         /// <summary>
         /// Takes the parameters built from the picks; the rows of holes grow to one more than the holes of the

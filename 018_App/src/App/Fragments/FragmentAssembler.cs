@@ -1048,7 +1048,7 @@ namespace App.Fragments
                     if (sectionsChanged)
                     {
                         boltDocument.GetBoltArray().A(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
-                        boltDocument.GetBoltArray().A(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().i()));
+                        boltDocument.GetBoltArray().SetFragment(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().i()));
                         boltDocument.GetBoltArray().GetFragment().a(boltDocument.GetBoltArray().I().a());
                     }
                     result = true;
