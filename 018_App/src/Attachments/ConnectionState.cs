@@ -35,7 +35,7 @@ namespace Attachments
         /// Takes the parameters built from the picks; the rows of holes grow to one more than the holes of the
         /// sections (a row on each side of every section).
         /// </summary>
-        public void A(ConnectionParameters value)
+        public void SetParameters(ConnectionParameters value)
         {
             parameters = value;
             AddRows(GetSectionCount() + 2 - holeRows.Count);

@@ -1047,7 +1047,7 @@ namespace App.Fragments
                     // Tracking data is rebuilt only when the section layout changed.
                     if (sectionsChanged)
                     {
-                        boltDocument.GetBoltArray().A(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
+                        boltDocument.GetBoltArray().SetParameters(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
                         boltDocument.GetBoltArray().SetFragment(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().i()));
                         boltDocument.GetBoltArray().GetFragment().a(boltDocument.GetBoltArray().I().a());
                     }
