@@ -42,7 +42,7 @@ namespace Attachments
         }
 
         /// <summary>The parameters built from the picks.</summary>
-        public ConnectionParameters i() => parameters;
+        public ConnectionParameters GetParameters() => parameters;
 
         /// <summary>The rows of holes.</summary>
         public List<HoleRow> B() => holeRows;

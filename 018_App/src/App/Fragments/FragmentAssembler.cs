@@ -1048,7 +1048,7 @@ namespace App.Fragments
                     if (sectionsChanged)
                     {
                         boltDocument.GetBoltArray().SetParameters(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
-                        boltDocument.GetBoltArray().SetFragment(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().i()));
+                        boltDocument.GetBoltArray().SetFragment(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().GetParameters()));
                         boltDocument.GetBoltArray().GetFragment().a(boltDocument.GetBoltArray().I().a());
                     }
                     result = true;
