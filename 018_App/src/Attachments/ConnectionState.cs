@@ -45,7 +45,7 @@ namespace Attachments
         public ConnectionParameters GetParameters() => parameters;
 
         /// <summary>The rows of holes.</summary>
-        public List<HoleRow> B() => holeRows;
+        public List<HoleRow> GetHoleRows() => holeRows;
 
         /// <summary>The assembly the connection is placed in.</summary>
         public AssemblyAxis I() => assembly;

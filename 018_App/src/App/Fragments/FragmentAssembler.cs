@@ -315,10 +315,10 @@ namespace App.Fragments
                 }
                 // The second list is indexed one step further than the first (current+2 from
                 // current+1). The two lists are therefore offset by one entry.
-                if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 2)
+                if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetHoleRows().Count > currentSectionIndex + 2)
                 {
-                    boltDocument.GetBoltArray().B()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().B()[currentSectionIndex + 1].C());
-                    boltDocument.GetBoltArray().B()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().B()[currentSectionIndex + 1].c());
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].C());
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].c());
                 }
             }
         }
@@ -341,12 +341,12 @@ namespace App.Fragments
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.OffsetMode.None);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(false);
                 }
-                if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().B().Count > currentSectionIndex + 1)
+                if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetHoleRows().Count > currentSectionIndex + 1)
                 {
                     // The entry after the current section is hidden and suppressed in the second
                     // list.
-                    boltDocument.GetBoltArray().B()[currentSectionIndex + 1].A(VisibilityFlag.Hidden);
-                    boltDocument.GetBoltArray().B()[currentSectionIndex + 1].A(SuppressionFlag.Suppressed);
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].A(VisibilityFlag.Hidden);
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].A(SuppressionFlag.Suppressed);
                 }
             }
         }
