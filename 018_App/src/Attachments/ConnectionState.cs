@@ -48,7 +48,7 @@ namespace Attachments
         public List<HoleRow> GetHoleRows() => holeRows;
 
         /// <summary>The assembly the connection is placed in.</summary>
-        public AssemblyAxis I() => assembly;
+        public AssemblyAxis GetAssemblyAxis() => assembly;
 
         /// <summary>The mark the connection tracks.</summary>
         public ReferenceHandle Mark => mark;
