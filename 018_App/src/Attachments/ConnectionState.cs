@@ -54,7 +54,7 @@ namespace Attachments
         public ReferenceHandle Mark => mark;
 
         /// <summary>Whether a threaded part was found.</summary>
-        public bool P() => threadedPart;
+        public bool HasThreadedPart() => threadedPart;
 
         /// <summary>Sets whether a threaded part was found.</summary>
         public void a(bool value) => threadedPart = value;

@@ -527,7 +527,7 @@ namespace App.Fragments
                                 // The joint flag is set once, for section 0, when the connection
                                 // is active and the node coincides with or extrudes from the
                                 // fragment's reference node.
-                                if (currentSection == 0 && IsActive(options) && !boltDocument.GetBoltArray().P() && ((IsCoaxial(node3D, referenceNode3D) || IsSameExtrudedPoint(node3D, referenceNode3D))))
+                                if (currentSection == 0 && IsActive(options) && !boltDocument.GetBoltArray().HasThreadedPart() && ((IsCoaxial(node3D, referenceNode3D) || IsSameExtrudedPoint(node3D, referenceNode3D))))
                                 {
                                     boltDocument.GetBoltArray().a(true);
                                 }
@@ -710,7 +710,7 @@ namespace App.Fragments
                                         // With an external fragment, the joint flag depends only
                                         // on section 0, an active connection and the absence of an
                                         // explicit node id.
-                                        if (currentSection == 0 && IsActive(options2) && !boltDocument.GetBoltArray().P() && nodeId == 0)
+                                        if (currentSection == 0 && IsActive(options2) && !boltDocument.GetBoltArray().HasThreadedPart() && nodeId == 0)
                                         {
                                             boltDocument.GetBoltArray().a(true);
                                         }
