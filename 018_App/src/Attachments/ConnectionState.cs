@@ -57,7 +57,7 @@ namespace Attachments
         public bool HasThreadedPart() => threadedPart;
 
         /// <summary>Sets whether a threaded part was found.</summary>
-        public void a(bool value) => threadedPart = value;
+        public void SetThreadedPart(bool value) => threadedPart = value;
 
         /// <summary>A part was removed: the threaded part found so far no longer holds.</summary>
         public void s()

@@ -529,7 +529,7 @@ namespace App.Fragments
                                 // fragment's reference node.
                                 if (currentSection == 0 && IsActive(options) && !boltDocument.GetBoltArray().HasThreadedPart() && ((IsCoaxial(node3D, referenceNode3D) || IsSameExtrudedPoint(node3D, referenceNode3D))))
                                 {
-                                    boltDocument.GetBoltArray().a(true);
+                                    boltDocument.GetBoltArray().SetThreadedPart(true);
                                 }
                             }
                             else
@@ -712,7 +712,7 @@ namespace App.Fragments
                                         // explicit node id.
                                         if (currentSection == 0 && IsActive(options2) && !boltDocument.GetBoltArray().HasThreadedPart() && nodeId == 0)
                                         {
-                                            boltDocument.GetBoltArray().a(true);
+                                            boltDocument.GetBoltArray().SetThreadedPart(true);
                                         }
                                     }
                                 }
