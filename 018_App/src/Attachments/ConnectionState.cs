@@ -60,7 +60,7 @@ namespace Attachments
         public void SetThreadedPart(bool value) => threadedPart = value;
 
         /// <summary>A part was removed: the threaded part found so far no longer holds.</summary>
-        public void s()
+        public void ClearThreadedPart()
         {
             threadedPart = false;
         }

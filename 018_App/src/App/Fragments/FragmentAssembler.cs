@@ -224,7 +224,7 @@ namespace App.Fragments
             }
             // One counter step happens for every removal. A second one happens only for nonzero
             // kinds, or for the last remaining kind-0 record.
-            boltDocument.GetBoltArray().s();
+            boltDocument.GetBoltArray().ClearThreadedPart();
             if (record.b() != 0)
             {
                 boltDocument.GetBoltArray().S();
