@@ -68,7 +68,7 @@ namespace Attachments
         /// <summary>
         /// The sections changed by a removal: every hole is made anew (made, no bore, no machining, diameter kept).
         /// </summary>
-        public void S()
+        public void ResetHoles()
         {
             fragment = new BoltFragment(fragment.f().Select(hole =>
             {

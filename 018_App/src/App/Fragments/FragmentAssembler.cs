@@ -227,7 +227,7 @@ namespace App.Fragments
             boltDocument.GetBoltArray().ClearThreadedPart();
             if (record.b() != 0)
             {
-                boltDocument.GetBoltArray().S();
+                boltDocument.GetBoltArray().ResetHoles();
                 // Removing a kind-1 record moves every kind-2 record down to kind 1, so the
                 // section numbering has no gap.
                 if (record.b() == 1)
@@ -240,7 +240,7 @@ namespace App.Fragments
             }
             else if (boltDocument.d().FindAll((PredicateCache.zeroKindPredicate ?? (PredicateCache.zeroKindPredicate = new Predicate<FragmentRecord>(PredicateCache.Instance.IsKindZero)))).Count == 1)
             {
-                boltDocument.GetBoltArray().S();
+                boltDocument.GetBoltArray().ResetHoles();
             }
             // The record is removed from the list before the face slots and links are cleared. The
             // Find calls above must therefore run first.
