@@ -12,7 +12,7 @@ namespace Attachments
         private bool enabled = true;
         private double diameter;
 
-        public ReferenceMode c() => boreType;
+        public ReferenceMode GetBoreType() => boreType;
 
         public void A(ReferenceMode value) => boreType = value;
 

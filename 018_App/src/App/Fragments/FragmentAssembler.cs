@@ -307,7 +307,7 @@ namespace App.Fragments
                 // entries, entry 2 takes entry 1's values.
                 if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().f().Count() > currentSectionIndex + 1)
                 {
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].c());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetBoreType());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].b());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].C());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].g());
