@@ -14,7 +14,7 @@ namespace Attachments
 
         public ReferenceMode GetBoreType() => boreType;
 
-        public void A(ReferenceMode value) => boreType = value;
+        public void SetBoreType(ReferenceMode value) => boreType = value;
 
         public OffsetMode b() => machining;
 

@@ -298,7 +298,7 @@ namespace App.Fragments
             // shifted for it.
             if (tightnessVariability && currentSectionIndex == 0)
             {
-                boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
             }
             else if (tightnessVariability && currentSectionIndex != 0)
             {
@@ -307,11 +307,11 @@ namespace App.Fragments
                 // entries, entry 2 takes entry 1's values.
                 if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().f().Count() > currentSectionIndex + 1)
                 {
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetBoreType());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetBoreType(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetBoreType());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].b());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].C());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].g());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
                 }
                 // The second list is indexed one step further than the first (current+2 from
                 // current+1). The two lists are therefore offset by one entry.
@@ -337,7 +337,7 @@ namespace App.Fragments
                     // The current slot takes its value from the other part's options, and its
                     // reference mode, offset mode and flag are reset.
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(otherPart.ac().j().f().e().Value);
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.ReferenceMode.None);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.OffsetMode.None);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(false);
                 }
