@@ -16,7 +16,7 @@ namespace Attachments
 
         public void SetBoreType(ReferenceMode value) => boreType = value;
 
-        public OffsetMode b() => machining;
+        public OffsetMode GetMachining() => machining;
 
         public void A(OffsetMode value) => machining = value;
 

@@ -308,7 +308,7 @@ namespace App.Fragments
                 if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().f().Count() > currentSectionIndex + 1)
                 {
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetBoreType(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetBoreType());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].b());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetMachining());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].C());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].g());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
