@@ -18,7 +18,7 @@ namespace Attachments
 
         public OffsetMode GetMachining() => machining;
 
-        public void A(OffsetMode value) => machining = value;
+        public void SetMachining(OffsetMode value) => machining = value;
 
         public bool C() => enabled;
 

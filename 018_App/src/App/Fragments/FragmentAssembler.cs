@@ -308,7 +308,7 @@ namespace App.Fragments
                 if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().f().Count() > currentSectionIndex + 1)
                 {
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetBoreType(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetBoreType());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetMachining());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetMachining(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetMachining());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].C());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].g());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
@@ -338,7 +338,7 @@ namespace App.Fragments
                     // reference mode, offset mode and flag are reset.
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(otherPart.ac().j().f().e().Value);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(States.OffsetMode.None);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetMachining(States.OffsetMode.None);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(false);
                 }
                 if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetHoleRows().Count > currentSectionIndex + 1)
