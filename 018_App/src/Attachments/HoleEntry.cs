@@ -20,7 +20,7 @@ namespace Attachments
 
         public void SetMachining(OffsetMode value) => machining = value;
 
-        public bool C() => enabled;
+        public bool IsEnabled() => enabled;
 
         public void A(bool value) => enabled = value;
 
