@@ -22,7 +22,7 @@ namespace Attachments
 
         public bool IsEnabled() => enabled;
 
-        public void A(bool value) => enabled = value;
+        public void SetEnabled(bool value) => enabled = value;
 
         public double g() => diameter;
 

@@ -309,7 +309,7 @@ namespace App.Fragments
                 {
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetBoreType(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetBoreType());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetMachining(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetMachining());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].IsEnabled());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetEnabled(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].IsEnabled());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].g());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
                 }
@@ -339,7 +339,7 @@ namespace App.Fragments
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(otherPart.ac().j().f().e().Value);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetMachining(States.OffsetMode.None);
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(false);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetEnabled(false);
                 }
                 if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetHoleRows().Count > currentSectionIndex + 1)
                 {
