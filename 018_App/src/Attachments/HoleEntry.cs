@@ -24,7 +24,7 @@ namespace Attachments
 
         public void SetEnabled(bool value) => enabled = value;
 
-        public double g() => diameter;
+        public double GetDiameter() => diameter;
 
         public void A(double value) => diameter = value;
     }
