@@ -21,7 +21,7 @@ namespace Attachments
         /// </summary>
         public static void b(ConnectionState state)
         {
-            state.GetFragment().f()[0].A(state.Mark.j().f().e().Value);
+            state.GetFragment().f()[0].SetDiameter(state.Mark.j().f().e().Value);
         }
 
         /// <summary>

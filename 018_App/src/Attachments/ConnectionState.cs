@@ -73,7 +73,7 @@ namespace Attachments
             fragment = new BoltFragment(fragment.f().Select(hole =>
             {
                 HoleEntry fresh = new HoleEntry();
-                fresh.A(hole.GetDiameter());
+                fresh.SetDiameter(hole.GetDiameter());
                 return fresh;
             }).ToArray(), fragment.A());
         }

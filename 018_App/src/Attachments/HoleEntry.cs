@@ -26,6 +26,6 @@ namespace Attachments
 
         public double GetDiameter() => diameter;
 
-        public void A(double value) => diameter = value;
+        public void SetDiameter(double value) => diameter = value;
     }
 }

@@ -310,7 +310,7 @@ namespace App.Fragments
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetBoreType(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetBoreType());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetMachining(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetMachining());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetEnabled(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].IsEnabled());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].A(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetDiameter());
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetDiameter(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetDiameter());
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
                 }
                 // The second list is indexed one step further than the first (current+2 from
@@ -336,7 +336,7 @@ namespace App.Fragments
                 {
                     // The current slot takes its value from the other part's options, and its
                     // reference mode, offset mode and flag are reset.
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].A(otherPart.ac().j().f().e().Value);
+                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetDiameter(otherPart.ac().j().f().e().Value);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetMachining(States.OffsetMode.None);
                     boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetEnabled(false);
