@@ -8,7 +8,7 @@ namespace Attachments
         private VisibilityFlag shape;
         private SuppressionFlag kind;
 
-        public VisibilityFlag C() => shape;
+        public VisibilityFlag GetVisibility() => shape;
 
         public void A(VisibilityFlag value) => shape = value;
 
