@@ -10,7 +10,7 @@ namespace Attachments
 
         public VisibilityFlag GetVisibility() => shape;
 
-        public void A(VisibilityFlag value) => shape = value;
+        public void SetVisibility(VisibilityFlag value) => shape = value;
 
         public SuppressionFlag c() => kind;
 

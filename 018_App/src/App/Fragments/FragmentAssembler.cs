@@ -317,7 +317,7 @@ namespace App.Fragments
                 // current+1). The two lists are therefore offset by one entry.
                 if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetHoleRows().Count > currentSectionIndex + 2)
                 {
-                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].GetVisibility());
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].SetVisibility(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].GetVisibility());
                     boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].c());
                 }
             }
@@ -345,7 +345,7 @@ namespace App.Fragments
                 {
                     // The entry after the current section is hidden and suppressed in the second
                     // list.
-                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].A(VisibilityFlag.Hidden);
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].SetVisibility(VisibilityFlag.Hidden);
                     boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].A(SuppressionFlag.Suppressed);
                 }
             }
