@@ -12,7 +12,7 @@ namespace Attachments
 
         public void SetVisibility(VisibilityFlag value) => shape = value;
 
-        public SuppressionFlag c() => kind;
+        public SuppressionFlag GetSuppression() => kind;
 
         public void A(SuppressionFlag value) => kind = value;
     }

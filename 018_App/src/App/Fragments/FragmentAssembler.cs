@@ -318,7 +318,7 @@ namespace App.Fragments
                 if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetHoleRows().Count > currentSectionIndex + 2)
                 {
                     boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].SetVisibility(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].GetVisibility());
-                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].c());
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].GetSuppression());
                 }
             }
         }
