@@ -14,6 +14,6 @@ namespace Attachments
 
         public SuppressionFlag GetSuppression() => kind;
 
-        public void A(SuppressionFlag value) => kind = value;
+        public void SetSuppression(SuppressionFlag value) => kind = value;
     }
 }

@@ -318,7 +318,7 @@ namespace App.Fragments
                 if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetHoleRows().Count > currentSectionIndex + 2)
                 {
                     boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].SetVisibility(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].GetVisibility());
-                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].A(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].GetSuppression());
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 2].SetSuppression(boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].GetSuppression());
                 }
             }
         }
@@ -346,7 +346,7 @@ namespace App.Fragments
                     // The entry after the current section is hidden and suppressed in the second
                     // list.
                     boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].SetVisibility(VisibilityFlag.Hidden);
-                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].A(SuppressionFlag.Suppressed);
+                    boltDocument.GetBoltArray().GetHoleRows()[currentSectionIndex + 1].SetSuppression(SuppressionFlag.Suppressed);
                 }
             }
         }
