@@ -16,7 +16,7 @@ namespace Attachments
         }
 
         /// <summary>The holes, by section.</summary>
-        public HoleEntry[] f() => holes;
+        public HoleEntry[] GetHoles() => holes;
 
         /// <summary>The angle of the assembly's major axis.</summary>
         public double A() => majorAxisAngle;

@@ -21,7 +21,7 @@ namespace Attachments
         /// </summary>
         public static void b(ConnectionState state)
         {
-            state.GetFragment().f()[0].SetDiameter(state.Mark.j().f().e().Value);
+            state.GetFragment().GetHoles()[0].SetDiameter(state.Mark.j().f().e().Value);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Attachments
             HoleEntry[] holes = new HoleEntry[parameters.Sections.Count + 1];
             for (int i = 0; i < holes.Length; i++)
             {
-                holes[i] = i < fragment.f().Length ? fragment.f()[i] : new HoleEntry();
+                holes[i] = i < fragment.GetHoles().Length ? fragment.GetHoles()[i] : new HoleEntry();
             }
             return new BoltFragment(holes, fragment.A());
         }

@@ -70,7 +70,7 @@ namespace Attachments
         /// </summary>
         public void ResetHoles()
         {
-            fragment = new BoltFragment(fragment.f().Select(hole =>
+            fragment = new BoltFragment(fragment.GetHoles().Select(hole =>
             {
                 HoleEntry fresh = new HoleEntry();
                 fresh.SetDiameter(hole.GetDiameter());

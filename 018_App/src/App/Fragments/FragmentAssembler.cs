@@ -298,20 +298,20 @@ namespace App.Fragments
             // shifted for it.
             if (tightnessVariability && currentSectionIndex == 0)
             {
-                boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
+                boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
             }
             else if (tightnessVariability && currentSectionIndex != 0)
             {
                 // Each field of the current section is copied one slot forward, and then the
                 // current slot's reference mode is reset. Example: with current=1 and three
                 // entries, entry 2 takes entry 1's values.
-                if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().f().Count() > currentSectionIndex + 1)
+                if (tightnessVariability && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().GetHoles().Count() > currentSectionIndex + 1)
                 {
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetBoreType(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetBoreType());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetMachining(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetMachining());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetEnabled(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].IsEnabled());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex + 1].SetDiameter(boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].GetDiameter());
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex + 1].SetBoreType(boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].GetBoreType());
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex + 1].SetMachining(boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].GetMachining());
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex + 1].SetEnabled(boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].IsEnabled());
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex + 1].SetDiameter(boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].GetDiameter());
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
                 }
                 // The second list is indexed one step further than the first (current+2 from
                 // current+1). The two lists are therefore offset by one entry.
@@ -332,14 +332,14 @@ namespace App.Fragments
             // null. AddRecord always passes null options, so its call has no effect.
             if ((object)boltDocument != null && tightnessVariability && currentSectionIndex != 0)
             {
-                if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().f().Count() > currentSectionIndex)
+                if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetFragment().GetHoles().Count() > currentSectionIndex)
                 {
                     // The current slot takes its value from the other part's options, and its
                     // reference mode, offset mode and flag are reset.
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetDiameter(otherPart.ac().j().f().e().Value);
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetMachining(States.OffsetMode.None);
-                    boltDocument.GetBoltArray().GetFragment().f()[currentSectionIndex].SetEnabled(false);
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].SetDiameter(otherPart.ac().j().f().e().Value);
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].SetBoreType(States.ReferenceMode.None);
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].SetMachining(States.OffsetMode.None);
+                    boltDocument.GetBoltArray().GetFragment().GetHoles()[currentSectionIndex].SetEnabled(false);
                 }
                 if ((object)otherPart != null && boltDocument.GetBoltArray().GetSectionCount() > 0 && boltDocument.GetBoltArray().GetHoleRows().Count > currentSectionIndex + 1)
                 {
