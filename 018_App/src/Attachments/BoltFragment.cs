@@ -19,7 +19,7 @@ namespace Attachments
         public HoleEntry[] GetHoles() => holes;
 
         /// <summary>The angle of the assembly's major axis.</summary>
-        public double A() => majorAxisAngle;
+        public double GetMajorAxisAngle() => majorAxisAngle;
 
         /// <summary>Sets the angle of the assembly's major axis.</summary>
         public void a(double value) => majorAxisAngle = value;

@@ -49,7 +49,7 @@ namespace Attachments
             {
                 holes[i] = i < fragment.GetHoles().Length ? fragment.GetHoles()[i] : new HoleEntry();
             }
-            return new BoltFragment(holes, fragment.A());
+            return new BoltFragment(holes, fragment.GetMajorAxisAngle());
         }
     }
 }

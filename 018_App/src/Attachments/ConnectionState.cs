@@ -75,7 +75,7 @@ namespace Attachments
                 HoleEntry fresh = new HoleEntry();
                 fresh.SetDiameter(hole.GetDiameter());
                 return fresh;
-            }).ToArray(), fragment.A());
+            }).ToArray(), fragment.GetMajorAxisAngle());
         }
 
         private void AddRows(int count)
