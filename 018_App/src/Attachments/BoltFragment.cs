@@ -22,6 +22,6 @@ namespace Attachments
         public double GetMajorAxisAngle() => majorAxisAngle;
 
         /// <summary>Sets the angle of the assembly's major axis.</summary>
-        public void a(double value) => majorAxisAngle = value;
+        public void SetMajorAxisAngle(double value) => majorAxisAngle = value;
     }
 }
