@@ -9,6 +9,6 @@ namespace Attachments
         private double majorAxisAngle;
 
         /// <summary>The angle of the major axis.</summary>
-        public double a() => majorAxisAngle;
+        public double GetMajorAxisAngle() => majorAxisAngle;
     }
 }

@@ -1049,7 +1049,7 @@ namespace App.Fragments
                     {
                         boltDocument.GetBoltArray().SetParameters(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
                         boltDocument.GetBoltArray().SetFragment(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().GetParameters()));
-                        boltDocument.GetBoltArray().GetFragment().SetMajorAxisAngle(boltDocument.GetBoltArray().GetAssemblyAxis().a());
+                        boltDocument.GetBoltArray().GetFragment().SetMajorAxisAngle(boltDocument.GetBoltArray().GetAssemblyAxis().GetMajorAxisAngle());
                     }
                     result = true;
                 }
