@@ -13,7 +13,7 @@ namespace Attachments
     public static class ChangeTracker
     {
         /// <summary>The mark the connection tracks.</summary>
-        public static ReferenceHandle a(ConnectionState state) => state.Mark;
+        public static ReferenceHandle GetMark(ConnectionState state) => state.Mark;
 
         /// <summary>
         /// Applies the tracked mark to the array before a part joins: the first section's hole (the bolt's own) takes

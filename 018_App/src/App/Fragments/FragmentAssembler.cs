@@ -793,7 +793,7 @@ namespace App.Fragments
                 // one tracked for the document.
                 if (boltDocument.E().Count == 0 && boltDocument.B().Count > 0)
                 {
-                    ReferenceHandle refEntity = ChangeTracker.a(boltDocument.GetBoltArray());
+                    ReferenceHandle refEntity = ChangeTracker.GetMark(boltDocument.GetBoltArray());
                     if (connectionFilter.Connection.ac().j().f().g() == States.ActiveState.Active && ConnectionComparer.A(refEntity, connectionFilter.Connection.ac()))
                     {
                         return true;
