@@ -19,7 +19,7 @@ namespace Attachments
         /// Applies the tracked mark to the array before a part joins: the first section's hole (the bolt's own) takes
         /// the thread diameter.
         /// </summary>
-        public static void b(ConnectionState state)
+        public static void ApplyMark(ConnectionState state)
         {
             state.GetFragment().GetHoles()[0].SetDiameter(state.Mark.j().f().e().Value);
         }

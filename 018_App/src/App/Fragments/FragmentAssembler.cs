@@ -1010,7 +1010,7 @@ namespace App.Fragments
                     // the index is updated below.
                     ReorderSections(boltDocument, currentSection, previousSection, sectionsChanged);
                     UpdateSection(boltDocument, null, currentSection, previousSection, sectionsChanged);
-                    ChangeTracker.b(boltDocument.GetBoltArray());
+                    ChangeTracker.ApplyMark(boltDocument.GetBoltArray());
                     // The current section becomes the previous one before the new index is set.
                     // Swapping these two lines would lose the old index.
                     previousSection = currentSection;
