@@ -28,7 +28,7 @@ namespace Attachments
         /// Builds the parameters from the picks: the mating parts still in the document (as 3D objects), grouped by
         /// section in section order.
         /// </summary>
-        public static ConnectionParameters A(Document document, List<ObjectLink> nodes, FaceSlot left, FaceSlot right, List<FragmentRecord> records)
+        public static ConnectionParameters BuildParameters(Document document, List<ObjectLink> nodes, FaceSlot left, FaceSlot right, List<FragmentRecord> records)
         {
             IDictionary<int, ulong[]> sections = records
                 .Where(record => document.GetObjectById((ObjectId)record.A()) is Object3D)

@@ -1047,7 +1047,7 @@ namespace App.Fragments
                     // Tracking data is rebuilt only when the section layout changed.
                     if (sectionsChanged)
                     {
-                        boltDocument.GetBoltArray().SetParameters(ChangeTracker.A(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
+                        boltDocument.GetBoltArray().SetParameters(ChangeTracker.BuildParameters(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
                         boltDocument.GetBoltArray().SetFragment(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().GetParameters()));
                         boltDocument.GetBoltArray().GetFragment().SetMajorAxisAngle(boltDocument.GetBoltArray().GetAssemblyAxis().GetMajorAxisAngle());
                     }
