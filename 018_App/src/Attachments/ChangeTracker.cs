@@ -42,7 +42,7 @@ namespace Attachments
         /// Merges the fragment with the parameters: one hole for the bolt and one for each section; the holes it had keep
         /// their values, and so does the axis angle.
         /// </summary>
-        public static BoltFragment B(BoltFragment fragment, ConnectionParameters parameters)
+        public static BoltFragment MergeFragment(BoltFragment fragment, ConnectionParameters parameters)
         {
             HoleEntry[] holes = new HoleEntry[parameters.Sections.Count + 1];
             for (int i = 0; i < holes.Length; i++)

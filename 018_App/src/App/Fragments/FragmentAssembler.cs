@@ -1048,7 +1048,7 @@ namespace App.Fragments
                     if (sectionsChanged)
                     {
                         boltDocument.GetBoltArray().SetParameters(ChangeTracker.BuildParameters(doc, boltDocument.B(), boltDocument.c(), boltDocument.D(), boltDocument.d()));
-                        boltDocument.GetBoltArray().SetFragment(ChangeTracker.B(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().GetParameters()));
+                        boltDocument.GetBoltArray().SetFragment(ChangeTracker.MergeFragment(boltDocument.GetBoltArray().GetFragment(), boltDocument.GetBoltArray().GetParameters()));
                         boltDocument.GetBoltArray().GetFragment().SetMajorAxisAngle(boltDocument.GetBoltArray().GetAssemblyAxis().GetMajorAxisAngle());
                     }
                     result = true;
