@@ -15,7 +15,7 @@ namespace k
             values = new[] { height, tolerance, stepSize, angle };
         }
 
-        public double a() => values[1];
+        public double GetTolerance() => values[1];
 
         public double B() => values[2];
 

@@ -246,7 +246,7 @@ namespace App.Bindings
                 // ignored.
                 case k.StairsSummaryMessage currentStairsInformation:
                     {
-                        SetValue(firstValueText, currentStairsInformation.a(), StringTable.Text215());
+                        SetValue(firstValueText, currentStairsInformation.GetTolerance(), StringTable.Text215());
                         SetValue(secondValueText, currentStairsInformation.B(), StringTable.Text215());
                         SetValue(lengthValueText, global::B.LengthFormatter.a(currentStairsInformation.b()), StringTable.Text218());
                     }
