@@ -17,7 +17,7 @@ namespace k
 
         public double GetTolerance() => values[1];
 
-        public double B() => values[2];
+        public double GetStepSize() => values[2];
 
         public double b() => values[3];
     }

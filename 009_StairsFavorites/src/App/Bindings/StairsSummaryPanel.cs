@@ -247,7 +247,7 @@ namespace App.Bindings
                 case k.StairsSummaryMessage currentStairsInformation:
                     {
                         SetValue(firstValueText, currentStairsInformation.GetTolerance(), StringTable.Text215());
-                        SetValue(secondValueText, currentStairsInformation.B(), StringTable.Text215());
+                        SetValue(secondValueText, currentStairsInformation.GetStepSize(), StringTable.Text215());
                         SetValue(lengthValueText, global::B.LengthFormatter.a(currentStairsInformation.b()), StringTable.Text218());
                     }
                     break;
