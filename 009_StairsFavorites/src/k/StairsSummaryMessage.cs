@@ -4,7 +4,7 @@ namespace k
 {
     /// <summary>
     /// A flight's summary values: the riser height, then the
-    /// tolerance, step size and gradient angle, read as A/a/B/b in that order.
+    /// tolerance, step size and gradient angle; the last three read as GetTolerance, GetStepSize and GetGradientAngle.
     /// </summary>
     public class StairsSummaryMessage : IChangeMessage
     {
@@ -19,6 +19,6 @@ namespace k
 
         public double GetStepSize() => values[2];
 
-        public double b() => values[3];
+        public double GetGradientAngle() => values[3];
     }
 }

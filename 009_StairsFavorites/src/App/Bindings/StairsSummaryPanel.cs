@@ -248,7 +248,7 @@ namespace App.Bindings
                     {
                         SetValue(firstValueText, currentStairsInformation.GetTolerance(), StringTable.Text215());
                         SetValue(secondValueText, currentStairsInformation.GetStepSize(), StringTable.Text215());
-                        SetValue(lengthValueText, global::B.LengthFormatter.a(currentStairsInformation.b()), StringTable.Text218());
+                        SetValue(lengthValueText, global::B.LengthFormatter.a(currentStairsInformation.GetGradientAngle()), StringTable.Text218());
                     }
                     break;
             }
