@@ -673,7 +673,7 @@ namespace StairsFavorites
                 return;
             }
 
-            double baseValue = Formatter.B(favorites.j());
+            double baseValue = Formatter.GetValue(favorites.j());
             int count = Formatter.A(favorites.J());
             double height;
             // When this flag is set, the step height is derived from the base value and the step
@@ -687,7 +687,7 @@ namespace StairsFavorites
             }
             else
             {
-                height = Formatter.B(favorites.L());
+                height = Formatter.GetValue(favorites.L());
             }
 
             // A zero or negative step height stops the recalculation after a warning, so the

@@ -29,9 +29,9 @@ namespace a
 
         public static void Assign(Parameter parameter, NumericInputControl input) => A(parameter, input);
 
-        public static double B(Parameter parameter) => parameter?.Value ?? 0d;
+        public static double GetValue(Parameter parameter) => parameter?.Value ?? 0d;
 
-        public static int A(Parameter parameter) => (int)System.Math.Round(B(parameter));
+        public static int A(Parameter parameter) => (int)System.Math.Round(GetValue(parameter));
 
         public static void b(Parameter target, Parameter source)
         {

@@ -260,7 +260,7 @@ namespace App.Bindings
         /// </summary>
         public void RefreshState()
         {
-            ApplyMessage(new k.StairsSummaryMessage(global::a.Formatter.B(stairs.ab().L()), stairs.T(), stairs.u(), stairs.t()));
+            ApplyMessage(new k.StairsSummaryMessage(global::a.Formatter.GetValue(stairs.ab().L()), stairs.T(), stairs.u(), stairs.t()));
         }
 
         #endregion
