@@ -674,7 +674,7 @@ namespace StairsFavorites
             }
 
             double baseValue = Formatter.GetValue(favorites.j());
-            int count = Formatter.A(favorites.J());
+            int count = Formatter.GetWholeNumber(favorites.J());
             double height;
             // When this flag is set, the step height is derived from the base value and the step
             // count and written back into the height parameter. Otherwise the height the user

@@ -7,7 +7,7 @@ namespace a
     /// <summary>
     /// A preset's parameters as 009's command and panels read and write them:
     /// A/ApplyValue/Assign(parameter, input) take the input's variable, else its value, into the parameter;
-    /// B(parameter) is its value and A(parameter) its whole number; b(target, source) copies one parameter into
+    /// GetValue(parameter) is its value and GetWholeNumber(parameter) its whole number; b(target, source) copies one parameter into
     /// another; Format shows a value in the current culture.
     /// </summary>
     internal static class Formatter
@@ -31,7 +31,7 @@ namespace a
 
         public static double GetValue(Parameter parameter) => parameter?.Value ?? 0d;
 
-        public static int A(Parameter parameter) => (int)System.Math.Round(GetValue(parameter));
+        public static int GetWholeNumber(Parameter parameter) => (int)System.Math.Round(GetValue(parameter));
 
         public static void b(Parameter target, Parameter source)
         {

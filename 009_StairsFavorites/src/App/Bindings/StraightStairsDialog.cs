@@ -307,7 +307,7 @@ namespace App.Bindings {
 		/// <summary>
 		/// Locked when the width value, passed through a.Formatter.A, is greater than 1.
 		/// </summary>
-		private bool IsSelectorLocked() => a.Formatter.A(source.J()) > 1;
+		private bool IsSelectorLocked() => a.Formatter.GetWholeNumber(source.J()) > 1;
 
 		public void CommitPending() => stairsPanel?.RefreshNumeric();
 
