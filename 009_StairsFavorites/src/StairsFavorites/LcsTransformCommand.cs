@@ -682,7 +682,7 @@ namespace StairsFavorites
             if (favorites.k())
             {
                 height = heightCalculator.A(baseValue, count);
-                Formatter.b(favorites.L(), new Parameter(height));
+                Formatter.Copy(favorites.L(), new Parameter(height));
                 propertyWindow?.c();
             }
             else

@@ -7,7 +7,7 @@ namespace a
     /// <summary>
     /// A preset's parameters as 009's command and panels read and write them:
     /// A/ApplyValue/Assign(parameter, input) take the input's variable, else its value, into the parameter;
-    /// GetValue(parameter) is its value and GetWholeNumber(parameter) its whole number; b(target, source) copies one parameter into
+    /// GetValue(parameter) is its value and GetWholeNumber(parameter) its whole number; Copy(target, source) copies one parameter into
     /// another; Format shows a value in the current culture.
     /// </summary>
     internal static class Formatter
@@ -33,7 +33,7 @@ namespace a
 
         public static int GetWholeNumber(Parameter parameter) => (int)System.Math.Round(GetValue(parameter));
 
-        public static void b(Parameter target, Parameter source)
+        public static void Copy(Parameter target, Parameter source)
         {
             if (target == null || source == null)
                 return;
