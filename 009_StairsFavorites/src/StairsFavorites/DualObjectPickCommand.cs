@@ -359,7 +359,7 @@ namespace StairsFavorites
         /// </summary>
         private void ApplyFirstObject(ModelObject selectedObject)
         {
-            var modelObject = ObjectResolver.A(selectedObject, document);
+            var modelObject = ObjectResolver.FindInDocument(selectedObject, document);
 
             if (modelObject != null)
             {
@@ -383,7 +383,7 @@ namespace StairsFavorites
 
         private void ApplySecondObject(ModelObject modelObject)
         {
-            var docObject = ObjectResolver.A(modelObject, document);
+            var docObject = ObjectResolver.FindInDocument(modelObject, document);
 
             if (docObject != null)
             {
@@ -428,7 +428,7 @@ namespace StairsFavorites
 
             foreach (var item in highlightedObjects)
             {
-                var docObject = ObjectResolver.A(item, document);
+                var docObject = ObjectResolver.FindInDocument(item, document);
 
                 if (docObject != null)
                 {

@@ -349,7 +349,7 @@ namespace StairsFavorites
         /// </summary>
         private void ApplyLeftObject(ModelObject selectedObject)
         {
-            var modelObject = selectedObject != null ? ObjectResolver.A(selectedObject, this.document) : null;
+            var modelObject = selectedObject != null ? ObjectResolver.FindInDocument(selectedObject, this.document) : null;
 
             if (modelObject != null)
             {
@@ -377,7 +377,7 @@ namespace StairsFavorites
 
         private void ApplyRightObject(ModelObject modelObject)
         {
-            var product = modelObject != null ? ObjectResolver.A(modelObject, this.document) : null;
+            var product = modelObject != null ? ObjectResolver.FindInDocument(modelObject, this.document) : null;
 
             if (product != null)
             {
@@ -415,7 +415,7 @@ namespace StairsFavorites
 
             foreach (var item in highlightedObjects)
             {
-                var docObject = ObjectResolver.A(item, this.document);
+                var docObject = ObjectResolver.FindInDocument(item, this.document);
 
                 if (docObject != null)
                 {
