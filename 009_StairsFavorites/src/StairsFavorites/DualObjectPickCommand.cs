@@ -434,14 +434,14 @@ namespace StairsFavorites
                 {
                     // Each slot takes the first suitable highlighted object, and an object that
                     // fits both filters can fill both slots.
-                    if (!left && ObjectResolver.A(docObject, true, false, true) &&
+                    if (!left && ObjectResolver.CanFill(docObject, true, false, true) &&
                         GetPrimaryObject() == null)
                     {
                         ApplySecondObject(docObject);
                         left = true;
                     }
 
-                    if (!right && ObjectResolver.A(docObject, false, true, true) &&
+                    if (!right && ObjectResolver.CanFill(docObject, false, true, true) &&
                         GetSecondaryObject() == null)
                     {
                         ApplyFirstObject(docObject);

@@ -421,13 +421,13 @@ namespace StairsFavorites
                 {
                     // The left and right tests call the resolver with different arguments, so one
                     // object can qualify for one side, for both, or for neither.
-                    if (!left && ObjectResolver.A(docObject, true, true, true) && this.GetPrimaryObject() == null)
+                    if (!left && ObjectResolver.CanFill(docObject, true, true, true) && this.GetPrimaryObject() == null)
                     {
                         this.ApplyLeftObject(docObject);
                         left = true;
                     }
 
-                    if (!right && ObjectResolver.A(docObject, false, true) && this.GetSecondaryObject() == null)
+                    if (!right && ObjectResolver.CanFill(docObject, false, true) && this.GetSecondaryObject() == null)
                     {
                         this.ApplyRightObject(docObject);
                         right = true;
