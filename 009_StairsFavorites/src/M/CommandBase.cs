@@ -88,7 +88,7 @@ namespace M
 
         protected override void OnOperationResult(ModelObject modelObject, D.OperationResult result)
         {
-            IStairFavorite profile = StairFavorites.A(ServiceLocator, result);
+            IStairFavorite profile = StairFavorites.GetProfile(ServiceLocator, result);
             if (profile != null)
             {
                 OnParameterApplied(modelObject, profile);

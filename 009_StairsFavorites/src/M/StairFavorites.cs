@@ -11,7 +11,7 @@ namespace M
     internal static class StairFavorites
     {
 #pragma warning disable CS0612
-        public static global::Stairs.Catalog.Dimension A(c.ServiceLocator services, OperationResult result)
+        public static global::Stairs.Catalog.Dimension GetProfile(c.ServiceLocator services, OperationResult result)
         {
             ElementOperation operation = OperationBuilder.Build(result?.Fragment, services.Resolve<ModelContext>(), null);
             return operation?.Data()?.ToParameterSet();
