@@ -9,7 +9,7 @@ namespace L
     /// </summary>
     internal static class FavoriteUpdater
     {
-        public static void A(StaircaseFavoriteState flight, ChoiceItem choice)
+        public static void ApplyStepElement(StaircaseFavoriteState flight, ChoiceItem choice)
         {
             var element = choice?.Element;
             if (element == null)

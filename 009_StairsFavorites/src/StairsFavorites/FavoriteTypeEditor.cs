@@ -181,7 +181,7 @@ namespace StairsFavorites
 
 			if (!isNone)
 			{
-				FavoriteUpdater.A(_favorite, choice);
+				FavoriteUpdater.ApplyStepElement(_favorite, choice);
 				_eventBus.A(this, new ItemValuesEvent(_favorite.J(), _favorite.i(), _favorite.j(), _favorite.g(), _favorite.H()));
 			}
 
