@@ -18,7 +18,7 @@ namespace L
             this.material = material;
         }
 
-        public a.SectionRecord A() => profile;
+        public a.SectionRecord GetProfile() => profile;
 
         public string a() => material;
     }

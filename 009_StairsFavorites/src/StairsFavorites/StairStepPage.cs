@@ -405,14 +405,14 @@ namespace StairsFavorites
         /// </summary>
         private void OnDistanceToLeftStainChanged(object sender, ParameterEditArgs e)
         {
-            StairFavoriteEntry entity = new StairFavoriteEntry(e.A(), e.a(), null, StringTable.Text203());
+            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.a(), null, StringTable.Text203());
             SetLeftStain(entity, e.a());
             RefreshMarches();
         }
 
         private void OnDistanceToRightStainChanged(object sender, ParameterEditArgs e)
         {
-            StairFavoriteEntry entity = new StairFavoriteEntry(e.A(), e.a(), null, StringTable.Text203());
+            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.a(), null, StringTable.Text203());
             SetRightStain(entity, e.a());
             RefreshMarches();
         }
@@ -428,7 +428,7 @@ namespace StairsFavorites
                 return;
             }
 
-            StairFavoriteEntry entity = new StairFavoriteEntry(e.A(), e.a(), null, StringTable.Text203());
+            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.a(), null, StringTable.Text203());
             SetLeftStain(entity, e.a());
             SetRightStain(entity, e.a());
             RefreshMarches();
