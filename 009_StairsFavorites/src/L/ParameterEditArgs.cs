@@ -4,7 +4,7 @@ namespace L
 {
     /// <summary>
     /// A stringer profile chosen in a step page's profile cell (its callers make
-    /// the stringer from it): A() the catalogue profile, a() its material.
+    /// the stringer from it): GetProfile() the catalogue profile, GetMaterial() its material.
     /// </summary>
     public class ParameterEditArgs : EventArgs
     {
@@ -20,6 +20,6 @@ namespace L
 
         public a.SectionRecord GetProfile() => profile;
 
-        public string a() => material;
+        public string GetMaterial() => material;
     }
 }

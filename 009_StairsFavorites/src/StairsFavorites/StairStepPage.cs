@@ -405,15 +405,15 @@ namespace StairsFavorites
         /// </summary>
         private void OnDistanceToLeftStainChanged(object sender, ParameterEditArgs e)
         {
-            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.a(), null, StringTable.Text203());
-            SetLeftStain(entity, e.a());
+            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.GetMaterial(), null, StringTable.Text203());
+            SetLeftStain(entity, e.GetMaterial());
             RefreshMarches();
         }
 
         private void OnDistanceToRightStainChanged(object sender, ParameterEditArgs e)
         {
-            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.a(), null, StringTable.Text203());
-            SetRightStain(entity, e.a());
+            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.GetMaterial(), null, StringTable.Text203());
+            SetRightStain(entity, e.GetMaterial());
             RefreshMarches();
         }
 
@@ -428,9 +428,9 @@ namespace StairsFavorites
                 return;
             }
 
-            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.a(), null, StringTable.Text203());
-            SetLeftStain(entity, e.a());
-            SetRightStain(entity, e.a());
+            StairFavoriteEntry entity = new StairFavoriteEntry(e.GetProfile(), e.GetMaterial(), null, StringTable.Text203());
+            SetLeftStain(entity, e.GetMaterial());
+            SetRightStain(entity, e.GetMaterial());
             RefreshMarches();
             SaveToFavorite(_param);
         }
