@@ -3,7 +3,7 @@ using App.Selection;
 namespace M
 {
     /// <summary>
-    /// An object picked by a stair command (042's PickEventArgs under 009's name); A() is the
+    /// An object picked by a stair command (042's PickEventArgs under 009's name); GetKeyArgs() is the
     /// host's key event of the pick, with the object under the cursor and the handled flag.
     /// </summary>
     public class CursorCommandArgs : System.EventArgs
@@ -15,6 +15,6 @@ namespace M
             this.args = args;
         }
 
-        public TFlex.Command.KeyEventArgs A() => args.GetKeyArgs();
+        public TFlex.Command.KeyEventArgs GetKeyArgs() => args.GetKeyArgs();
     }
 }

@@ -332,16 +332,16 @@ namespace StairsFavorites
             // they were, yet the click is still marked handled.
             if (commandKind == CommandKind.SecondObject)
             {
-                ApplySecondObject(((CursorEventArgs)code.A()).SelectedObject);
+                ApplySecondObject(((CursorEventArgs)code.GetKeyArgs()).SelectedObject);
             }
             else if (commandKind == CommandKind.FirstObject)
             {
-                ApplyFirstObject(((CursorEventArgs)code.A()).SelectedObject);
+                ApplyFirstObject(((CursorEventArgs)code.GetKeyArgs()).SelectedObject);
             }
 
             UpdateCommandStateChecked(automenuMode, commandKind, default, false, hasFirstObject, hasSecondObject);
 
-            code.A().Handled = true;
+            code.GetKeyArgs().Handled = true;
         }
 
         private void BeginDocumentChanges()

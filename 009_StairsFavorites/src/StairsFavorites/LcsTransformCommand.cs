@@ -865,7 +865,7 @@ namespace StairsFavorites
         protected override void OnObjectSelected(CursorCommandArgs e)
         {
             base.OnObjectSelected(e);
-            if (!(((CursorEventArgs)e.A()).SelectedObject is Operation op))
+            if (!(((CursorEventArgs)e.GetKeyArgs()).SelectedObject is Operation op))
             {
                 return;
             }

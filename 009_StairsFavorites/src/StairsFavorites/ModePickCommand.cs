@@ -127,20 +127,20 @@ namespace StairsFavorites
             base.OnCursorEvent(code);
 
             logger.Debug(StringTable.Text290(),
-                ((CursorEventArgs)code.A()).SelectedObject?.ObjectId);
+                ((CursorEventArgs)code.GetKeyArgs()).SelectedObject?.ObjectId);
 
             if (this.pickActions.TryGetValue(commandKind, out Action<ModelObject> action))
             {
-                action(((CursorEventArgs)code.A()).SelectedObject);
+                action(((CursorEventArgs)code.GetKeyArgs()).SelectedObject);
             }
 
             // hasLeftObject is passed twice, so here the check state depends only on the left
             // object.
             this.UpdateCommandStateChecked(automenuMode, commandKind, default, false, this.hasLeftObject, this.hasLeftObject);
-            code.A().Handled = true;
+            code.GetKeyArgs().Handled = true;
 
             logger.Debug(StringTable.Text291(),
-                ((CursorEventArgs)code.A()).SelectedObject?.ObjectId);
+                ((CursorEventArgs)code.GetKeyArgs()).SelectedObject?.ObjectId);
         }
 
 
