@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace A
 {
     /// <summary>
-    /// The objects an object picker reports (009's pick commands read them as A()).
+    /// The objects an object picker reports (009's pick commands read them as GetObjects()).
     /// </summary>
     public class ObjectSelection : EventArgs
     {
@@ -15,6 +15,6 @@ namespace A
             this.objects = objects ?? new ModelObject[0];
         }
 
-        public ModelObject[] A() => objects;
+        public ModelObject[] GetObjects() => objects;
     }
 }

@@ -148,8 +148,8 @@ namespace StairsFavorites
             SetSecondaryObject(null);
 
             hasSecondObject = false;
-            A(((A.ObjectSelection)e).A().First());
-            B(((A.ObjectSelection)e).A().First());
+            A(((A.ObjectSelection)e).GetObjects().First());
+            B(((A.ObjectSelection)e).GetObjects().First());
 
             commandKind = CommandKind.FirstObject;
 
@@ -165,8 +165,8 @@ namespace StairsFavorites
             SetPrimaryObject(null);
 
             hasFirstObject = false;
-            A(((A.ObjectSelection)e).A().First());
-            B(((A.ObjectSelection)e).A().First());
+            A(((A.ObjectSelection)e).GetObjects().First());
+            B(((A.ObjectSelection)e).GetObjects().First());
             
             commandKind = CommandKind.SecondObject;
 

@@ -240,8 +240,8 @@ namespace StairsFavorites
         private void OnSecondSelectionChanged(object sender, a.SelectionEventArgs e)
         {
             this.SetSecondaryObject(null);
-            A(((A.ObjectSelection)e).A().First());
-            this.B(((A.ObjectSelection)e).A().First());
+            A(((A.ObjectSelection)e).GetObjects().First());
+            this.B(((A.ObjectSelection)e).GetObjects().First());
 
             // Clearing the right object in the panel sends focus to the right side only if a left
             // object is already present.
@@ -252,8 +252,8 @@ namespace StairsFavorites
         private void OnFirstSelectionChanged(object sender, a.SelectionEventArgs e)
         {
             this.SetPrimaryObject(null);
-            A(((A.ObjectSelection)e).A().First());
-            this.B(((A.ObjectSelection)e).A().First());
+            A(((A.ObjectSelection)e).GetObjects().First());
+            this.B(((A.ObjectSelection)e).GetObjects().First());
 
             this.hasLeftObject = false;
             this.commandKind = CommandKind.LeftObject;
