@@ -124,7 +124,7 @@ namespace App.Bindings
             lengthValueText = new StaticTextControl();
             return CreateRow(
                     Labels.L(),
-                    global::B.LengthFormatter.a(stairs.t()),
+                    global::B.LengthFormatter.RoundToTenth(stairs.t()),
                     lengthValueText,
                     StringTable.Text217(),
                     StringTable.Text218());
@@ -248,7 +248,7 @@ namespace App.Bindings
                     {
                         SetValue(firstValueText, currentStairsInformation.GetTolerance(), StringTable.Text215());
                         SetValue(secondValueText, currentStairsInformation.GetStepSize(), StringTable.Text215());
-                        SetValue(lengthValueText, global::B.LengthFormatter.a(currentStairsInformation.GetGradientAngle()), StringTable.Text218());
+                        SetValue(lengthValueText, global::B.LengthFormatter.RoundToTenth(currentStairsInformation.GetGradientAngle()), StringTable.Text218());
                     }
                     break;
             }
