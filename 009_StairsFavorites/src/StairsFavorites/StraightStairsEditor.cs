@@ -357,7 +357,7 @@ namespace StairsFavorites
 		{
 			if (message is ItemValuesEvent args)
 			{
-				UpdateThicknessParameter(args.b());
+				UpdateThicknessParameter(args.GetThirdParameter());
 				UpdateHeightParameter(args.B());
 			}
 		}

@@ -6,7 +6,7 @@ namespace k
     /// <summary>
     /// A flight's five values changed (the result value and the four
     /// lengths it is made of). Its receivers read them as Value()/A() (the first), GetFirstParameter()/a(),
-    /// GetSecondParameter()/B(), b() and C(), in the order they are given.
+    /// GetSecondParameter()/B(), GetThirdParameter() and C(), in the order they are given.
     /// </summary>
     public class ItemValuesEvent : IChangeMessage
     {
@@ -27,7 +27,7 @@ namespace k
 
         public Parameter B() => values[2];
 
-        public Parameter b() => values[3];
+        public Parameter GetThirdParameter() => values[3];
 
     }
 }
