@@ -28,8 +28,8 @@ namespace K
             var planeArray = planes.ToArray();
             // Both end cuts are computed before either is applied, so the end cut is found against
             // the rod as it stood before the start cut.
-            var startCut = rod.A(planeArray, distance, RodEnd.A);
-            var endCut = rod.A(planeArray, distance, RodEnd.B);
+            var startCut = rod.GetNearestPlaneCut(planeArray, distance, RodEnd.A);
+            var endCut = rod.GetNearestPlaneCut(planeArray, distance, RodEnd.B);
             if (startCut != null)
             {
                 rod.A(false);

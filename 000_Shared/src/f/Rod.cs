@@ -37,7 +37,7 @@ namespace f
         /// The cut of that end against the plane the axis meets nearest to it, within half the rod's
         /// length of it (so each end takes its own plane); null when no plane is met there.
         /// </summary>
-        public RodCut A(BasePlane[] planes, double distance, RodEnd end)
+        public RodCut GetNearestPlaneCut(BasePlane[] planes, double distance, RodEnd end)
         {
             BasePoint3D endPoint = end == RodEnd.B ? End : Start;
             double reach = Start.Distance(End) / 2;
@@ -126,9 +126,9 @@ namespace f
         {
             var array = System.Linq.Enumerable.ToArray(planes);
             if (mode != RodEnd.Both)
-                return A(array, distance, mode);
-            RodCut start = A(array, distance, RodEnd.A);
-            RodCut end = A(array, distance, RodEnd.B);
+                return GetNearestPlaneCut(array, distance, mode);
+            RodCut start = GetNearestPlaneCut(array, distance, RodEnd.A);
+            RodCut end = GetNearestPlaneCut(array, distance, RodEnd.B);
             if (start == null || end == null)
                 return start ?? end;
             return start.Point.Distance(Start) <= end.Point.Distance(End) ? start : end;
