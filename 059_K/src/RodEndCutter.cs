@@ -58,13 +58,13 @@ namespace K
                 RodCut secondCut;
                 if (alternate)
                 {
-                    firstCut = first.A(joint.c(), RodEnd.c, distance, joint.E());
-                    secondCut = second.A(joint.c(), RodEnd.c, distance, joint.E());
+                    firstCut = first.GetPlaneCut(joint.c(), RodEnd.c, distance, joint.E());
+                    secondCut = second.GetPlaneCut(joint.c(), RodEnd.c, distance, joint.E());
                 }
                 else
                 {
-                    firstCut = first.A(joint.A(), RodEnd.c, distance, joint.E());
-                    secondCut = second.A(joint.A(), RodEnd.c, distance, joint.E());
+                    firstCut = first.GetPlaneCut(joint.A(), RodEnd.c, distance, joint.E());
+                    secondCut = second.GetPlaneCut(joint.A(), RodEnd.c, distance, joint.E());
                 }
                 first.A(firstCut, distance);
                 second.A(secondCut, distance);

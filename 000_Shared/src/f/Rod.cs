@@ -59,7 +59,7 @@ namespace f
         /// The cut of the end nearest the point (for RodEnd.c and RodEnd.G), or of the given end, against the
         /// plane; null without a plane.
         /// </summary>
-        public RodCut A(BasePlane plane, RodEnd end, double distance, BasePoint3D point)
+        public RodCut GetPlaneCut(BasePlane plane, RodEnd end, double distance, BasePoint3D point)
         {
             if (plane == null)
                 return null;

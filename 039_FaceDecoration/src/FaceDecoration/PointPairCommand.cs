@@ -345,13 +345,13 @@ namespace FaceDecoration
 								this.logger.Info(StringPool.LookupString27());
 								// In mirrored mode both beams are cut against the same alternate
 								// geometry; otherwise both use the default one.
-								firstResult = this.firstItem.A(fw.c(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.A(fw.c(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.c(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								secondResult = this.secondItem.GetPlaneCut(fw.c(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 							else
 							{
-								firstResult = this.firstItem.A(fw.A(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.A(fw.A(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.A(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								secondResult = this.secondItem.GetPlaneCut(fw.A(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 
 							// Each result is applied with the same gap, so both beams end up

@@ -313,14 +313,14 @@ namespace FaceDecoration
 							{
 								// Each beam gets its own geometry, and reversing swaps both to the
 								// other pair.
-								firstResult = this.firstItem.A(fw.a(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.A(fw.C(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.a(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								secondResult = this.secondItem.GetPlaneCut(fw.C(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 							else
 							{
 								this.logger.Info(StringPool.LookupString38());
-								firstResult = this.firstItem.A(fw.b(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.A(fw.B(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.b(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								secondResult = this.secondItem.GetPlaneCut(fw.B(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 
 							this.firstItem.A(firstResult, cutWidth);

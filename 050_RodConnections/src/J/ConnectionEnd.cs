@@ -91,7 +91,7 @@ namespace J
         public static implicit operator Rod(ConnectionEnd end) => end?.Rod;
 
         /// <summary>The rod's cut against the plane at the end nearest the point (G.RodEnd.c, G.RodEnd.G) or at the end given.</summary>
-        public RodCut A(BasePlane plane, global::G.RodEnd end, double distance, BasePoint3D point) => Rod.A(plane, end, distance, point);
+        public RodCut A(BasePlane plane, global::G.RodEnd end, double distance, BasePoint3D point) => Rod.GetPlaneCut(plane, end, distance, point);
 
         /// <summary>
         /// Gives the rod the cut, leaving the distance to it; which end it cuts: e.CutEnd.COk its start,
@@ -113,7 +113,7 @@ namespace J
             BasePoint3D hit = plane.LineIntersection(Rod.Axis);
             if (hit == null)
                 return global::e.CutEnd.COi;
-            return A(Rod.A(plane, global::G.RodEnd.c, distance, hit), distance);
+            return A(Rod.GetPlaneCut(plane, global::G.RodEnd.c, distance, hit), distance);
         }
 
         /// <summary>Brings the rod's object up to date with its cuts (fully when true).</summary>

@@ -387,8 +387,8 @@ namespace App.Fragments
             // When no common cut plane is found, both fragments stay untrimmed.
             if (cutPlane == null || cutPlane.A() == (BasePlane) null)
                 return;
-            RodCut firstSplit = firstCut.A(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
-            RodCut secondSplit = secondCut.A(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
+            RodCut firstSplit = firstCut.GetPlaneCut(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
+            RodCut secondSplit = secondCut.GetPlaneCut(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
             firstCut.A(firstSplit, 0.0);
             secondCut.A(secondSplit, 0.0);
             firstCut.A(false);
