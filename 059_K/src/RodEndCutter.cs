@@ -43,7 +43,7 @@ namespace K
             }
             foreach (var face in faces)
             {
-                rod.A(face, flag, distance);
+                rod.AddFaceCut(face, flag, distance);
             }
             // Runs even when nothing was cut above, so every rod gets this final call.
             rod.A(false);

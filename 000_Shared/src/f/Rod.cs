@@ -80,7 +80,7 @@ namespace f
         /// <summary>
         /// Gives the rod a cut against the face; a face of the rod's own object is skipped.
         /// </summary>
-        public void A(BaseFace face, bool flag, double distance)
+        public void AddFaceCut(BaseFace face, bool flag, double distance)
         {
             if (face.Owner != null && ReferenceEquals(face.Owner, modelObject))
                 return;
