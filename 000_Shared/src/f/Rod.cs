@@ -101,7 +101,7 @@ namespace f
         public void SetPickPoint(BasePoint3D point) => PickPoint = point;
 
         /// <summary>The point the rod is marked at: where it was picked, else its middle.</summary>
-        public BasePoint3D B() => PickPoint ?? new BasePoint3D((Start.X + End.X) / 2, (Start.Y + End.Y) / 2, (Start.Z + End.Z) / 2);
+        public BasePoint3D GetMarkPoint() => PickPoint ?? new BasePoint3D((Start.X + End.X) / 2, (Start.Y + End.Y) / 2, (Start.Z + End.Z) / 2);
 
         public RodCurve GetAxisCurve() => new RodCurve(this, Start, End);
 

@@ -275,7 +275,7 @@ namespace FaceDecoration
 			{
 				base.d().Selection.Select(this.firstItem.C());
 				// The first pick is marked red and the second blue, each with a 5-pixel point.
-				DecorationPoint decorationPoint = new DecorationPoint(Guid.NewGuid().ToString(), (FloatVector)this.firstItem.B());
+				DecorationPoint decorationPoint = new DecorationPoint(Guid.NewGuid().ToString(), (FloatVector)this.firstItem.GetMarkPoint());
 				decorationPoint.LineWidth = 5f;
 				decorationPoint.Color = System.Drawing.Color.Red;
 				this.decorationManager.AddDecoration(decorationPoint);
@@ -285,7 +285,7 @@ namespace FaceDecoration
 				return;
 			}
 			base.d().Selection.Select(this.secondItem.C());
-			DecorationPoint decorationPoint2 = new DecorationPoint(Guid.NewGuid().ToString(), (FloatVector)this.secondItem.B());
+			DecorationPoint decorationPoint2 = new DecorationPoint(Guid.NewGuid().ToString(), (FloatVector)this.secondItem.GetMarkPoint());
 			decorationPoint2.LineWidth = 5f;
 			decorationPoint2.Color = System.Drawing.Color.Blue;
 			this.decorationManager.AddDecoration(decorationPoint2);

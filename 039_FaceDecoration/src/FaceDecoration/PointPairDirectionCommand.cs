@@ -264,9 +264,9 @@ namespace FaceDecoration
 
 				// A null position on the first item skips its point marker; the second item has no
 				// such check.
-				if (this.firstItem.B() != null)
+				if (this.firstItem.GetMarkPoint() != null)
 				{
-					DecorationPoint decorationPoint = new DecorationPoint(Guid.NewGuid().ToString(), (FloatVector)this.firstItem.B(), 5f);
+					DecorationPoint decorationPoint = new DecorationPoint(Guid.NewGuid().ToString(), (FloatVector)this.firstItem.GetMarkPoint(), 5f);
 					decorationPoint.Color = System.Drawing.Color.Blue;
 					this.decorationManager.AddDecoration(decorationPoint);
 				}
@@ -276,7 +276,7 @@ namespace FaceDecoration
 				return;
 			}
 			base.d().Selection.Select(this.secondItem.C(), blueMark);
-			DecorationPoint decorationPoint2 = new DecorationPoint(Guid.NewGuid().ToString(), (FloatVector)this.secondItem.B(), 5f);
+			DecorationPoint decorationPoint2 = new DecorationPoint(Guid.NewGuid().ToString(), (FloatVector)this.secondItem.GetMarkPoint(), 5f);
 			decorationPoint2.Color = System.Drawing.Color.Red;
 			this.decorationManager.AddDecoration(decorationPoint2);
 		}
