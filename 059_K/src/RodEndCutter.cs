@@ -32,7 +32,7 @@ namespace K
             var endCut = rod.GetNearestPlaneCut(planeArray, distance, RodEnd.B);
             if (startCut != null)
             {
-                rod.A(false);
+                rod.Regenerate(false);
                 // A null result means no plane was found for that end and the rod is left uncut
                 // there.
                 rod.A(startCut, distance);
@@ -46,7 +46,7 @@ namespace K
                 rod.AddFaceCut(face, flag, distance);
             }
             // Runs even when nothing was cut above, so every rod gets this final call.
-            rod.A(false);
+            rod.Regenerate(false);
         }
         public static void CutAtJoint(Rod first, Rod second, double distance, bool alternate = false)
         {
@@ -68,8 +68,8 @@ namespace K
                 }
                 first.A(firstCut, distance);
                 second.A(secondCut, distance);
-                first.A(false);
-                second.A(false);
+                first.Regenerate(false);
+                second.Regenerate(false);
             }
         }
     }

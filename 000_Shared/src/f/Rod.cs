@@ -139,7 +139,7 @@ namespace f
         /// <summary>
         /// Brings the rod's object up to date with its cuts (fully when true).
         /// </summary>
-        public void A(bool full)
+        public void Regenerate(bool full)
         {
             modelObject?.Regenerate(full);
         }

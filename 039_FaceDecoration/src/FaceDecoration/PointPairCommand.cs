@@ -358,8 +358,8 @@ namespace FaceDecoration
 							// trimmed by an equal width.
 							this.firstItem.A(firstResult, cutWidth);
 							this.secondItem.A(secondResult, cutWidth);
-							this.firstItem.A(false);
-							this.secondItem.A(false);
+							this.firstItem.Regenerate(false);
+							this.secondItem.Regenerate(false);
 							base.d().ApplyChanges();
 							this.changesApplied = true;
 							this.logger.Info(StringPool.LookupString28());

@@ -117,6 +117,6 @@ namespace J
         }
 
         /// <summary>Brings the rod's object up to date with its cuts (fully when true).</summary>
-        public void A(bool full) => Rod.A(full);
+        public void A(bool full) => Rod.Regenerate(full);
     }
 }

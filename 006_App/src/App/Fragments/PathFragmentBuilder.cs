@@ -391,8 +391,8 @@ namespace App.Fragments
             RodCut secondSplit = secondCut.GetPlaneCut(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
             firstCut.A(firstSplit, 0.0);
             secondCut.A(secondSplit, 0.0);
-            firstCut.A(false);
-            secondCut.A(false);
+            firstCut.Regenerate(false);
+            secondCut.Regenerate(false);
             App.Naming.DocumentHelper.A(first.Document);
         }
 
