@@ -50,7 +50,7 @@ namespace K
         }
         public static void CutAtJoint(Rod first, Rod second, double distance, bool alternate = false)
         {
-            var joint = G.GC.A(first, second);
+            var joint = G.GC.GetJoint(first, second);
             // Both rods are cut only when the joint exists; otherwise neither is changed.
             if (joint != null && joint.A() != null && joint.A() != null)
             {

@@ -11,7 +11,7 @@ namespace G
         /// <summary>
         /// The joint of the two rods: null when their axes are parallel.
         /// </summary>
-        public static RodJoint A(Rod first, Rod second)
+        public static RodJoint GetJoint(Rod first, Rod second)
         {
             Axis a1 = first.Axis;
             Axis a2 = second.Axis;

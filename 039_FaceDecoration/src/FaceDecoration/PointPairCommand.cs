@@ -328,7 +328,7 @@ namespace FaceDecoration
 				else
 				{
 					UnitConverter unitConverter = new UnitConverter(base.d());
-					RodJoint fw = global::G.GC.A(this.firstItem, this.secondItem);
+					RodJoint fw = global::G.GC.GetJoint(this.firstItem, this.secondItem);
 					if (fw != null && fw.A() != null)
 					{
 						this.trimGeometry = fw;

@@ -89,7 +89,7 @@ namespace RodConnections
                     string trace = StringTable.GetString86();
                     try
                     {
-                        RodJoint intersection = GC.A(first, second);
+                        RodJoint intersection = GC.GetJoint(first, second);
                         if (intersection != null)
                         {
                             CutEnd side = CutEnd.COi;

@@ -16,7 +16,7 @@ namespace e
             Rod b = Rod(second);
             if (a == null || b == null)
                 return null;
-            RodJoint joint = GC.A(a, b);
+            RodJoint joint = GC.GetJoint(a, b);
             return joint == null ? null : new F.AlignmentInfo(joint);
         }
 

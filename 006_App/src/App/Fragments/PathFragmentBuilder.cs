@@ -383,7 +383,7 @@ namespace App.Fragments
             BasePoint3D secondProbe = secondPoint + (BaseDirection) ((BaseDirection) secondSegment.C() * 0.1);
             Rod firstCut = OperationFinder.ReadRod((Operation) first, settings, firstProbe);
             Rod secondCut = OperationFinder.ReadRod((Operation) second, settings, secondProbe);
-            RodJoint cutPlane = fw.A(firstCut, secondCut);
+            RodJoint cutPlane = fw.GetJoint(firstCut, secondCut);
             // When no common cut plane is found, both fragments stay untrimmed.
             if (cutPlane == null || cutPlane.A() == (BasePlane) null)
                 return;
