@@ -52,7 +52,7 @@ namespace K
         {
             var joint = G.GC.GetJoint(first, second);
             // Both rods are cut only when the joint exists; otherwise neither is changed.
-            if (joint != null && joint.A() != null && joint.A() != null)
+            if (joint != null && joint.GetMitrePlane() != null && joint.GetMitrePlane() != null)
             {
                 RodCut firstCut;
                 RodCut secondCut;
@@ -63,8 +63,8 @@ namespace K
                 }
                 else
                 {
-                    firstCut = first.GetPlaneCut(joint.A(), RodEnd.c, distance, joint.E());
-                    secondCut = second.GetPlaneCut(joint.A(), RodEnd.c, distance, joint.E());
+                    firstCut = first.GetPlaneCut(joint.GetMitrePlane(), RodEnd.c, distance, joint.E());
+                    secondCut = second.GetPlaneCut(joint.GetMitrePlane(), RodEnd.c, distance, joint.E());
                 }
                 first.A(firstCut, distance);
                 second.A(secondCut, distance);

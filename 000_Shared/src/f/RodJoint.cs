@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace f
 {
     /// <summary>
-    /// Where two rods meet: the point nearest both axes, the mitre plane that halves their angle (A)
+    /// Where two rods meet: the point nearest both axes, the mitre plane that halves their angle (GetMitrePlane)
     /// and the other plane that halves the angle between their axes, the mitre mirrored (c).
     /// </summary>
     public class RodJoint
@@ -52,7 +52,7 @@ namespace f
             return new BasePlane(point, normal, normal.MakeOrtho());
         }
 
-        public BasePlane A() => mitre;
+        public BasePlane GetMitrePlane() => mitre;
 
         public BasePlane c() => mirrored;
 

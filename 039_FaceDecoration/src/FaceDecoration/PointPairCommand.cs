@@ -329,10 +329,10 @@ namespace FaceDecoration
 				{
 					UnitConverter unitConverter = new UnitConverter(base.d());
 					RodJoint fw = global::G.GC.GetJoint(this.firstItem, this.secondItem);
-					if (fw != null && fw.A() != null)
+					if (fw != null && fw.GetMitrePlane() != null)
 					{
 						this.trimGeometry = fw;
-						if (fw.A() != null)
+						if (fw.GetMitrePlane() != null)
 						{
 							// The cut gap is converted from dialog units into model units with the
 							// document scale; a gap of 5 with scale 0.001 gives 0.005.
@@ -350,8 +350,8 @@ namespace FaceDecoration
 							}
 							else
 							{
-								firstResult = this.firstItem.GetPlaneCut(fw.A(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.GetPlaneCut(fw.A(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.GetMitrePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								secondResult = this.secondItem.GetPlaneCut(fw.GetMitrePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 
 							// Each result is applied with the same gap, so both beams end up

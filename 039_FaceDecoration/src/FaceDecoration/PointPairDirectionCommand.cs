@@ -301,10 +301,10 @@ namespace FaceDecoration
 				{
 					UnitConverter unitConverter = new UnitConverter(base.d());
 					RodJoint fw = global::G.GC.GetJoint(this.firstItem, this.secondItem);
-					if (fw != null && fw.A() != null)
+					if (fw != null && fw.GetMitrePlane() != null)
 					{
 						this.trimGeometry = fw;
-						if (fw.A() != null)
+						if (fw.GetMitrePlane() != null)
 						{
 							double cutWidth = ValueBinder.B(this.settings.GetParameter()) * unitConverter.Scale;
 

@@ -20,6 +20,6 @@ namespace F
 
         public AlignmentPoint G() => new AlignmentPoint(joint.E());
 
-        public AlignmentPlane E() => new AlignmentPlane(joint.A());
+        public AlignmentPlane E() => new AlignmentPlane(joint.GetMitrePlane());
     }
 }

@@ -102,7 +102,7 @@ namespace RodConnections
                                 // The connection model's value is scaled by a document factor
                                 // before it is used as the projection offset for both members.
                                 projectionOffset = connectionModel.Synonyms * DocumentHelper.A(this.document);
-                                if (intersection.A() != null)
+                                if (intersection.GetMitrePlane() != null)
                                 {
                                     BasePoint3D firstPoint = first.B();
                                     if (firstPoint == null)
@@ -116,9 +116,9 @@ namespace RodConnections
                                     }
                                     // A missing B() point falls back to s(), so both members
                                     // always project from some point.
-                                    RodCut firstProjection = first.A(intersection.A(), RodEnd.G, 0.0, firstPoint);
+                                    RodCut firstProjection = first.A(intersection.GetMitrePlane(), RodEnd.G, 0.0, firstPoint);
                                     side = first.A(firstProjection, projectionOffset);
-                                    RodCut secondProjection = second.A(intersection.A(), RodEnd.G, 0.0, secondPoint);
+                                    RodCut secondProjection = second.A(intersection.GetMitrePlane(), RodEnd.G, 0.0, secondPoint);
                                     // Only the first member's result picks the side; the second
                                     // member is moved by the same offset, but its result is
                                     // ignored.

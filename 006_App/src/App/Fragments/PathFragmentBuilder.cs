@@ -385,10 +385,10 @@ namespace App.Fragments
             Rod secondCut = OperationFinder.ReadRod((Operation) second, settings, secondProbe);
             RodJoint cutPlane = fw.GetJoint(firstCut, secondCut);
             // When no common cut plane is found, both fragments stay untrimmed.
-            if (cutPlane == null || cutPlane.A() == (BasePlane) null)
+            if (cutPlane == null || cutPlane.GetMitrePlane() == (BasePlane) null)
                 return;
-            RodCut firstSplit = firstCut.GetPlaneCut(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
-            RodCut secondSplit = secondCut.GetPlaneCut(cutPlane.A(), fZ.Trim, 0.0, (BasePoint3D) null);
+            RodCut firstSplit = firstCut.GetPlaneCut(cutPlane.GetMitrePlane(), fZ.Trim, 0.0, (BasePoint3D) null);
+            RodCut secondSplit = secondCut.GetPlaneCut(cutPlane.GetMitrePlane(), fZ.Trim, 0.0, (BasePoint3D) null);
             firstCut.A(firstSplit, 0.0);
             secondCut.A(secondSplit, 0.0);
             firstCut.Regenerate(false);
