@@ -58,8 +58,8 @@ namespace K
                 RodCut secondCut;
                 if (alternate)
                 {
-                    firstCut = first.GetPlaneCut(joint.c(), RodEnd.c, distance, joint.E());
-                    secondCut = second.GetPlaneCut(joint.c(), RodEnd.c, distance, joint.E());
+                    firstCut = first.GetPlaneCut(joint.GetMirroredPlane(), RodEnd.c, distance, joint.E());
+                    secondCut = second.GetPlaneCut(joint.GetMirroredPlane(), RodEnd.c, distance, joint.E());
                 }
                 else
                 {

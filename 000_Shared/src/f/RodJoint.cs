@@ -4,7 +4,7 @@ namespace f
 {
     /// <summary>
     /// Where two rods meet: the point nearest both axes, the mitre plane that halves their angle (GetMitrePlane)
-    /// and the other plane that halves the angle between their axes, the mitre mirrored (c).
+    /// and the other plane that halves the angle between their axes, the mitre mirrored (GetMirroredPlane).
     /// </summary>
     public class RodJoint
     {
@@ -54,7 +54,7 @@ namespace f
 
         public BasePlane GetMitrePlane() => mitre;
 
-        public BasePlane c() => mirrored;
+        public BasePlane GetMirroredPlane() => mirrored;
 
         public BasePlane a() => Butt(first, second);
 

@@ -345,8 +345,8 @@ namespace FaceDecoration
 								this.logger.Info(StringPool.LookupString27());
 								// In mirrored mode both beams are cut against the same alternate
 								// geometry; otherwise both use the default one.
-								firstResult = this.firstItem.GetPlaneCut(fw.c(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.GetPlaneCut(fw.c(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.GetMirroredPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								secondResult = this.secondItem.GetPlaneCut(fw.GetMirroredPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 							else
 							{
