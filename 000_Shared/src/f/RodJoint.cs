@@ -29,7 +29,7 @@ namespace f
             this.second = new Direction(second).NormalizedVector();
         }
 
-        // The planes of 039's profile workpiece trim: the first rod butting against the second (a: the plane through the
+        // The planes of 039's profile workpiece trim: the first rod butting against the second (GetFirstButtPlane: the plane through the
         // joint holding the second rod's axis, square to the first rod's side of it) with the second cut square across its
         // own axis (C); reversed, the second rod butting against the first (B) with the first cut square across its own
         // axis (b). Null without the rods' directions.
@@ -56,7 +56,7 @@ namespace f
 
         public BasePlane GetMirroredPlane() => mirrored;
 
-        public BasePlane a() => Butt(first, second);
+        public BasePlane GetFirstButtPlane() => Butt(first, second);
 
         public BasePoint3D E() => point;
     }

@@ -313,7 +313,7 @@ namespace FaceDecoration
 							{
 								// Each beam gets its own geometry, and reversing swaps both to the
 								// other pair.
-								firstResult = this.firstItem.GetPlaneCut(fw.a(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.GetFirstButtPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 								secondResult = this.secondItem.GetPlaneCut(fw.C(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 							else

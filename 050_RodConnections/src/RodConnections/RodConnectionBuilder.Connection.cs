@@ -133,7 +133,7 @@ namespace RodConnections
                                 SectionCalculator calculator = model as SectionCalculator;
                                 if ((calculator == null) || !calculator.Height)
                                 {
-                                    side = first.A(intersection.a(), offset);
+                                    side = first.A(intersection.GetFirstButtPlane(), offset);
                                     first.A(false);
                                 }
                             }
