@@ -320,7 +320,7 @@ namespace FaceDecoration
 							{
 								this.logger.Info(StringPool.LookupString38());
 								firstResult = this.firstItem.GetPlaneCut(fw.b(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.GetPlaneCut(fw.B(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								secondResult = this.secondItem.GetPlaneCut(fw.GetSecondButtPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 
 							this.firstItem.A(firstResult, cutWidth);
