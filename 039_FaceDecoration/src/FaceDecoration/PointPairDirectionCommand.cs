@@ -314,7 +314,7 @@ namespace FaceDecoration
 								// Each beam gets its own geometry, and reversing swaps both to the
 								// other pair.
 								firstResult = this.firstItem.GetPlaneCut(fw.GetFirstButtPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.GetPlaneCut(fw.C(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								secondResult = this.secondItem.GetPlaneCut(fw.GetSecondSquarePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 							else
 							{
