@@ -32,12 +32,12 @@ namespace f
         // The planes of 039's profile workpiece trim: the first rod butting against the second (GetFirstButtPlane: the plane through the
         // joint holding the second rod's axis, square to the first rod's side of it) with the second cut square across its
         // own axis (GetSecondSquarePlane); reversed, the second rod butting against the first (GetSecondButtPlane) with the first cut square across its own
-        // axis (b). Null without the rods' directions.
+        // axis (GetFirstSquarePlane). Null without the rods' directions.
         public BasePlane GetSecondSquarePlane() => Across(second);
 
         public BasePlane GetSecondButtPlane() => Butt(second, first);
 
-        public BasePlane b() => Across(first);
+        public BasePlane GetFirstSquarePlane() => Across(first);
 
         private BasePlane Across(Direction axis) => axis == null ? null : new BasePlane(point, axis, axis.MakeOrtho());
 

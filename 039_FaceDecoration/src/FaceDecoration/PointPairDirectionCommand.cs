@@ -319,7 +319,7 @@ namespace FaceDecoration
 							else
 							{
 								this.logger.Info(StringPool.LookupString38());
-								firstResult = this.firstItem.GetPlaneCut(fw.b(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.GetFirstSquarePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 								secondResult = this.secondItem.GetPlaneCut(fw.GetSecondButtPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
 							}
 
