@@ -58,13 +58,13 @@ namespace K
                 RodCut secondCut;
                 if (alternate)
                 {
-                    firstCut = first.GetPlaneCut(joint.GetMirroredPlane(), RodEnd.c, distance, joint.E());
-                    secondCut = second.GetPlaneCut(joint.GetMirroredPlane(), RodEnd.c, distance, joint.E());
+                    firstCut = first.GetPlaneCut(joint.GetMirroredPlane(), RodEnd.c, distance, joint.GetPoint());
+                    secondCut = second.GetPlaneCut(joint.GetMirroredPlane(), RodEnd.c, distance, joint.GetPoint());
                 }
                 else
                 {
-                    firstCut = first.GetPlaneCut(joint.GetMitrePlane(), RodEnd.c, distance, joint.E());
-                    secondCut = second.GetPlaneCut(joint.GetMitrePlane(), RodEnd.c, distance, joint.E());
+                    firstCut = first.GetPlaneCut(joint.GetMitrePlane(), RodEnd.c, distance, joint.GetPoint());
+                    secondCut = second.GetPlaneCut(joint.GetMitrePlane(), RodEnd.c, distance, joint.GetPoint());
                 }
                 first.A(firstCut, distance);
                 second.A(secondCut, distance);

@@ -58,6 +58,6 @@ namespace f
 
         public BasePlane GetFirstButtPlane() => Butt(first, second);
 
-        public BasePoint3D E() => point;
+        public BasePoint3D GetPoint() => point;
     }
 }

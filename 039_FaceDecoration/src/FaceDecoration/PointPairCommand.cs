@@ -345,13 +345,13 @@ namespace FaceDecoration
 								this.logger.Info(StringPool.LookupString27());
 								// In mirrored mode both beams are cut against the same alternate
 								// geometry; otherwise both use the default one.
-								firstResult = this.firstItem.GetPlaneCut(fw.GetMirroredPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.GetPlaneCut(fw.GetMirroredPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.GetMirroredPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.GetPoint());
+								secondResult = this.secondItem.GetPlaneCut(fw.GetMirroredPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.GetPoint());
 							}
 							else
 							{
-								firstResult = this.firstItem.GetPlaneCut(fw.GetMitrePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.GetPlaneCut(fw.GetMitrePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.GetMitrePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.GetPoint());
+								secondResult = this.secondItem.GetPlaneCut(fw.GetMitrePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.GetPoint());
 							}
 
 							// Each result is applied with the same gap, so both beams end up

@@ -313,14 +313,14 @@ namespace FaceDecoration
 							{
 								// Each beam gets its own geometry, and reversing swaps both to the
 								// other pair.
-								firstResult = this.firstItem.GetPlaneCut(fw.GetFirstButtPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.GetPlaneCut(fw.GetSecondSquarePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.GetFirstButtPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.GetPoint());
+								secondResult = this.secondItem.GetPlaneCut(fw.GetSecondSquarePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.GetPoint());
 							}
 							else
 							{
 								this.logger.Info(StringPool.LookupString38());
-								firstResult = this.firstItem.GetPlaneCut(fw.GetFirstSquarePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
-								secondResult = this.secondItem.GetPlaneCut(fw.GetSecondButtPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.E());
+								firstResult = this.firstItem.GetPlaneCut(fw.GetFirstSquarePlane(), GenerationMode.PerpendicularMode, cutWidth, fw.GetPoint());
+								secondResult = this.secondItem.GetPlaneCut(fw.GetSecondButtPlane(), GenerationMode.PerpendicularMode, cutWidth, fw.GetPoint());
 							}
 
 							this.firstItem.A(firstResult, cutWidth);

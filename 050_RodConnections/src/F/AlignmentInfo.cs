@@ -16,9 +16,9 @@ namespace F
             this.joint = joint;
         }
 
-        public AlignmentPoint A() => new AlignmentPoint(joint.E());
+        public AlignmentPoint A() => new AlignmentPoint(joint.GetPoint());
 
-        public AlignmentPoint G() => new AlignmentPoint(joint.E());
+        public AlignmentPoint G() => new AlignmentPoint(joint.GetPoint());
 
         public AlignmentPlane E() => new AlignmentPlane(joint.GetMitrePlane());
     }

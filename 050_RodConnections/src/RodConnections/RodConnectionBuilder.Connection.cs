@@ -146,7 +146,7 @@ namespace RodConnections
                             if (side != CutEnd.COi)
                             {
                                 resolved = true;
-                                BasePoint3D center = intersection.E();
+                                BasePoint3D center = intersection.GetPoint();
                                 try
                                 {
                                     // Each distance gets its own try, so a failure on one end

@@ -86,7 +86,7 @@ namespace g
         {
             if (first?.Start == null || second?.Start == null)
                 return null;
-            return G.GC.GetJoint(new f.Rod(first.C(), first.Start, first.End), new f.Rod(second.C(), second.Start, second.End))?.E();
+            return G.GC.GetJoint(new f.Rod(first.C(), first.Start, first.End), new f.Rod(second.C(), second.Start, second.End))?.GetPoint();
         }
 
         /// <summary>The rod's direction away from the joint (start to end without one).</summary>
