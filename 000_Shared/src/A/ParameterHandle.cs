@@ -4,7 +4,7 @@ using TFlex.Model.Model3D;
 namespace A
 {
     /// <summary>
-    /// A handle on one variable of a fragment: its value read as a parameter (B()) and written back
+    /// A handle on one variable of a fragment: its value read as a parameter (GetValue()) and written back
     /// (A()). A name the fragment does not have reads 0 and takes no value.
     /// </summary>
     public class ParameterHandle
@@ -23,7 +23,7 @@ namespace A
         public string Name { get; }
 
         /// <summary>The variable's value.</summary>
-        public Parameter B() => variable != null && variable.IsReal ? variable.RealValue : new Parameter(0.0);
+        public Parameter GetValue() => variable != null && variable.IsReal ? variable.RealValue : new Parameter(0.0);
 
         /// <summary>Gives the variable the value.</summary>
         public void A(Parameter value)
