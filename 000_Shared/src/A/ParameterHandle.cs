@@ -5,7 +5,7 @@ namespace A
 {
     /// <summary>
     /// A handle on one variable of a fragment: its value read as a parameter (GetValue()) and written back
-    /// (A()). A name the fragment does not have reads 0 and takes no value.
+    /// (SetValue()). A name the fragment does not have reads 0 and takes no value.
     /// </summary>
     public class ParameterHandle
     {
@@ -26,12 +26,12 @@ namespace A
         public Parameter GetValue() => variable != null && variable.IsReal ? variable.RealValue : new Parameter(0.0);
 
         /// <summary>Gives the variable the value.</summary>
-        public void A(Parameter value)
+        public void SetValue(Parameter value)
         {
             if (variable != null && variable.IsReal && value != null)
                 variable.RealValue = value;
         }
 
-        public void A(double value) => A(new Parameter(value));
+        public void A(double value) => SetValue(new Parameter(value));
     }
 }

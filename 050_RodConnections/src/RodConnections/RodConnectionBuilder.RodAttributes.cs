@@ -190,14 +190,14 @@ namespace RodConnections
                 global::A.ParameterHandle startParameter = global::A.ParameterFactory.A(fragment3D, Library.ParameterNames.sj, true, false, true);
                 // The delta is added to the parameter's current value, not assigned. Calling this
                 // twice for the same end shifts the end twice.
-                startParameter.A((Parameter) (startParameter.GetValue().Value + startDelta));
+                startParameter.SetValue((Parameter) (startParameter.GetValue().Value + startDelta));
             }
             else
             {
                 if (fragment3D != null && Math.Abs(startDelta) > 1E-05d)
                 {
                     global::A.ParameterHandle startParameter = global::A.ParameterFactory.A(fragment3D, Library.ParameterNames.sK, true, false, true);
-                    startParameter.A((Parameter) (startParameter.GetValue().Value + startDelta));
+                    startParameter.SetValue((Parameter) (startParameter.GetValue().Value + startDelta));
                 }
             }
             Fragment3D fragment3D2 = null;
@@ -210,14 +210,14 @@ namespace RodConnections
             if (fragment3D2 != null && AdjustEndOffset && Math.Abs(endDelta) > 1E-05d)
             {
                 global::A.ParameterHandle endParameter = global::A.ParameterFactory.A(fragment3D2, Library.ParameterNames.sj, true, false, true);
-                endParameter.A((Parameter) (endParameter.GetValue().Value + endDelta));
+                endParameter.SetValue((Parameter) (endParameter.GetValue().Value + endDelta));
             }
             else
             {
                 if (fragment3D2 != null && Math.Abs(endDelta) > 1E-05d)
                 {
                     global::A.ParameterHandle endParameter = global::A.ParameterFactory.A(fragment3D2, Library.ParameterNames.sK, true, false, true);
-                    endParameter.A((Parameter) (endParameter.GetValue().Value + endDelta));
+                    endParameter.SetValue((Parameter) (endParameter.GetValue().Value + endDelta));
                 }
             }
         }
