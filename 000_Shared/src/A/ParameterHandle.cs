@@ -32,6 +32,6 @@ namespace A
                 variable.RealValue = value;
         }
 
-        public void A(double value) => SetValue(new Parameter(value));
+        public void SetValue(double value) => SetValue(new Parameter(value));
     }
 }

@@ -399,13 +399,13 @@ namespace RodConnections
                     {
                         double extension = offset;
                         ParameterHandle parameter = ParameterFactory.A(first.l() as Fragment3D, ParameterNames.sK, true, false, true);
-                        parameter.A(parameter.GetValue().Value + extension);
+                        parameter.SetValue(parameter.GetValue().Value + extension);
                     }
                     else
                     {
                         double extension = offset;
                         ParameterHandle parameter = ParameterFactory.A(first.l() as Fragment3D, ParameterNames.sj, true, false, true);
-                        parameter.A(parameter.GetValue().Value + extension);
+                        parameter.SetValue(parameter.GetValue().Value + extension);
                     }
                 }
                 bool aligned = this.NeedsAlignment(mode);

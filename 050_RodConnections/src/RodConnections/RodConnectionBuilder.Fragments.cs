@@ -935,12 +935,12 @@ namespace RodConnections
             if (startFragment != null && AdjustStartOffset && Math.Abs(startOffset) > 1E-05)
             {
                 ParameterHandle handle = ParameterFactory.A(startFragment, global::e.ParameterNames.sj, true, false, true);
-                handle.A(handle.GetValue().Value + startOffset);
+                handle.SetValue(handle.GetValue().Value + startOffset);
             }
             else if (startFragment != null && Math.Abs(startOffset) > 1E-05)
             {
                 ParameterHandle handle = ParameterFactory.A(startFragment, global::e.ParameterNames.sK, true, false, true);
-                handle.A(handle.GetValue().Value + startOffset);
+                handle.SetValue(handle.GetValue().Value + startOffset);
             }
             Fragment3D endFragment = null;
             if (endLink != null)
@@ -951,12 +951,12 @@ namespace RodConnections
             if (endFragment != null && AdjustEndOffset && Math.Abs(endOffset) > 1E-05)
             {
                 ParameterHandle handle = ParameterFactory.A(endFragment, global::e.ParameterNames.sj, true, false, true);
-                handle.A(handle.GetValue().Value + endOffset);
+                handle.SetValue(handle.GetValue().Value + endOffset);
             }
             else if (endFragment != null && Math.Abs(endOffset) > 1E-05)
             {
                 ParameterHandle handle = ParameterFactory.A(endFragment, global::e.ParameterNames.sK, true, false, true);
-                handle.A(handle.GetValue().Value + endOffset);
+                handle.SetValue(handle.GetValue().Value + endOffset);
             }
         }
     }
