@@ -10,7 +10,7 @@ namespace D
     /// The catalogues the plug-in's operations and stairs take their parts from:
     /// 049's plug-in gets it from the container and gives it to the bends, whose default profile is the profile
     /// catalogue's first (GetProfiles, over 042's profile repository); 057's stairs look their profiles up by GUID
-    /// (a(predicate)) and find their elements (steps, posts, spindles) by id or name among the entries of 011's stair
+    /// (FindProfile(predicate)) and find their elements (steps, posts, spindles) by id or name among the entries of 011's stair
     /// catalogue, which is read when they are first asked for.
     /// </summary>
     public class ModelContext
@@ -36,7 +36,7 @@ namespace D
         }
 
         /// <summary>The first profile that matches, or null.</summary>
-        public CatalogEntry a(Func<CatalogEntry, bool> predicate)
+        public CatalogEntry FindProfile(Func<CatalogEntry, bool> predicate)
         {
             return profiles.FirstOrDefault(predicate);
         }

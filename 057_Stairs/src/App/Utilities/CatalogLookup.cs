@@ -20,7 +20,7 @@ namespace App.Utilities
         /// </summary>
         internal static Dimension FindProfile(Guid guid, string name, ModelContext context)
         {
-            var entry = context.a((CatalogEntry it) => it.Guid == guid);
+            var entry = context.FindProfile((CatalogEntry it) => it.Guid == guid);
             if (entry == null)
             {
                 return CreateDefaultProfile();

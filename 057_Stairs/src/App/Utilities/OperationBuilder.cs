@@ -16,7 +16,7 @@ namespace App.Utilities
         {
             if (fragment == null || context == null)
                 return null;
-            var profile = context.a(entry => entry.FilePath == fragment.FilePath);
+            var profile = context.FindProfile(entry => entry.FilePath == fragment.FilePath);
             if (profile == null)
                 return null;
             var element = new j.ElementHandle
