@@ -10,7 +10,7 @@ namespace H
         /// <summary>
         /// Enables or disables every control placed in one row of the grid.
         /// </summary>
-        public static void A(GridControl grid, int row, bool enabled)
+        public static void SetRowEnabled(GridControl grid, int row, bool enabled)
         {
             for (int column = 0; column < grid.ColumnCount; column++)
             {
@@ -52,6 +52,6 @@ namespace H
         /// <summary>
         /// Locks (disables) or unlocks every control placed in one row of the grid.
         /// </summary>
-        public static void SetRowLocked(GridControl grid, int row, bool locked) => A(grid, row, !locked);
+        public static void SetRowLocked(GridControl grid, int row, bool locked) => SetRowEnabled(grid, row, !locked);
     }
 }

@@ -82,10 +82,10 @@ namespace ParameterDialogs
         /// <param name="value">Доступность редакторов.</param>
         public void SetEditorsEnabled(bool value)
         {
-            global::H.ControlHelper.A(_firstAngle.RootGrid, 0, value);
-            global::H.ControlHelper.A(_secondAngle.RootGrid, 0, value);
-            global::H.ControlHelper.A(_thirdAngle.RootGrid, 0, value);
-            global::H.ControlHelper.A(_flagAngle.RootGrid, 0, value);
+            global::H.ControlHelper.SetRowEnabled(_firstAngle.RootGrid, 0, value);
+            global::H.ControlHelper.SetRowEnabled(_secondAngle.RootGrid, 0, value);
+            global::H.ControlHelper.SetRowEnabled(_thirdAngle.RootGrid, 0, value);
+            global::H.ControlHelper.SetRowEnabled(_flagAngle.RootGrid, 0, value);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace ParameterDialogs
         {
             // Only the first editor is enabled here; the others keep whatever SetEditorsEnabled
             // last gave them.
-            global::H.ControlHelper.A(_firstAngle.RootGrid, 0, true);
+            global::H.ControlHelper.SetRowEnabled(_firstAngle.RootGrid, 0, true);
         }
     }
 }

@@ -86,7 +86,7 @@ namespace App.BeamSpacing
         {
             // Covers both rows, because rowCount is the grid's row count.
             for (int row = 0; row < this.rowCount; row++)
-                H.ControlHelper.A(this.Grid, row, enabled);
+                H.ControlHelper.SetRowEnabled(this.Grid, row, enabled);
         }
     }
 }

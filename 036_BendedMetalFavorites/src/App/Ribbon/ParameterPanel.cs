@@ -83,7 +83,7 @@ namespace App.Ribbon {
             mainGrid.SetControl(1, 0, descriptionControl);
 
             // Row 1 is the description row, and it is passed false here.
-            ControlHelper.A(mainGrid, 1, false);
+            ControlHelper.SetRowEnabled(mainGrid, 1, false);
 
             CreateKindSelector();
             mainGrid.SetControl(2, 0, kindSelector.Control);
@@ -329,21 +329,21 @@ namespace App.Ribbon {
             var position = posControls[secondInput];
             GridControl grid = position.Item1;
             int row = position.Item2;
-            ControlHelper.A(grid, row, isEnabled);
+            ControlHelper.SetRowEnabled(grid, row, isEnabled);
         }
 
         public void SetFirstInputEnabled(bool isEnabled) {
             var position = posControls[firstInput];
             GridControl grid = position.Item1;
             int row = position.Item2;
-            ControlHelper.A(grid, row, isEnabled);
+            ControlHelper.SetRowEnabled(grid, row, isEnabled);
         }
 
         public void SetThirdInputEnabled(bool isEnabled) {
             var position = posControls[thirdInput];
             GridControl grid = position.Item1;
             int row = position.Item2;
-            ControlHelper.A(grid, row, isEnabled);
+            ControlHelper.SetRowEnabled(grid, row, isEnabled);
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace App.Ribbon {
             var position = posControls[kindSelector.Control];
             GridControl grid = position.Item1;
             int row = position.Item2;
-            ControlHelper.A(grid, row, isEnabled);
+            ControlHelper.SetRowEnabled(grid, row, isEnabled);
         }
 
         public void SetCheckToggleEnabled(bool isEnabled) {
