@@ -23,7 +23,7 @@ namespace H
         /// <summary>
         /// Selects the list's item of that name; the selection stays when no item has it.
         /// </summary>
-        public static void a(SelectControl select, string name)
+        public static void SelectByName(SelectControl select, string name)
         {
             for (int index = 0; index < select.Items.Count; index++)
             {

@@ -867,7 +867,7 @@ namespace App.BeamSpacing {
 
 				// Workplane mode forces a fixed direction entry and then locks the selector, so
 				// the user cannot change it in this mode.
-				ControlHelper.a(this.directionSelect, this.Localize(global::Resources.BeamPanels.StringTable.ResourceString053()));
+				ControlHelper.SelectByName(this.directionSelect, this.Localize(global::Resources.BeamPanels.StringTable.ResourceString053()));
 
 				this.angleInput.IsEnabled = false;
 				this.distanceInput.IsEnabled = false;
