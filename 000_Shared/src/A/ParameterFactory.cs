@@ -8,7 +8,7 @@ namespace A
     public static class ParameterFactory
     {
         /// <summary>The handle on the fragment's variable (to change it when forChange).</summary>
-        public static ParameterHandle A(Fragment3D fragment, string name, bool forChange, bool withConnector, bool create)
+        public static ParameterHandle CreateHandle(Fragment3D fragment, string name, bool forChange, bool withConnector, bool create)
         {
             return new ParameterHandle(fragment, name, forChange);
         }

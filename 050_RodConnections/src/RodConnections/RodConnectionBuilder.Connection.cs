@@ -398,13 +398,13 @@ namespace RodConnections
                     if (!this.AdjustStartOffset)
                     {
                         double extension = offset;
-                        ParameterHandle parameter = ParameterFactory.A(first.l() as Fragment3D, ParameterNames.sK, true, false, true);
+                        ParameterHandle parameter = ParameterFactory.CreateHandle(first.l() as Fragment3D, ParameterNames.sK, true, false, true);
                         parameter.SetValue(parameter.GetValue().Value + extension);
                     }
                     else
                     {
                         double extension = offset;
-                        ParameterHandle parameter = ParameterFactory.A(first.l() as Fragment3D, ParameterNames.sj, true, false, true);
+                        ParameterHandle parameter = ParameterFactory.CreateHandle(first.l() as Fragment3D, ParameterNames.sj, true, false, true);
                         parameter.SetValue(parameter.GetValue().Value + extension);
                     }
                 }

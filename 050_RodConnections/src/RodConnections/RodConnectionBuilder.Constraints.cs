@@ -411,13 +411,13 @@ namespace RodConnections
                     if (!AdjustStartOffset)
                     {
                         var param_value = startOffset;
-                        var par1 = global::A.ParameterFactory.A(dowel1.c().a().a(), global::e.ParameterNames.sK, true, false, true);
+                        var par1 = global::A.ParameterFactory.CreateHandle(dowel1.c().a().a(), global::e.ParameterNames.sK, true, false, true);
                         par1.SetValue(par1.GetValue().Value + param_value);
                     }
                     else
                     {
                         var param_value = startOffset;
-                        var par1 = global::A.ParameterFactory.A(dowel1.c().a().a(), global::e.ParameterNames.sj, true, false, true);
+                        var par1 = global::A.ParameterFactory.CreateHandle(dowel1.c().a().a(), global::e.ParameterNames.sj, true, false, true);
                         par1.SetValue(par1.GetValue().Value + param_value);
                     }
                 }

@@ -934,12 +934,12 @@ namespace RodConnections
             // parameter handle is read and written with the offset added.
             if (startFragment != null && AdjustStartOffset && Math.Abs(startOffset) > 1E-05)
             {
-                ParameterHandle handle = ParameterFactory.A(startFragment, global::e.ParameterNames.sj, true, false, true);
+                ParameterHandle handle = ParameterFactory.CreateHandle(startFragment, global::e.ParameterNames.sj, true, false, true);
                 handle.SetValue(handle.GetValue().Value + startOffset);
             }
             else if (startFragment != null && Math.Abs(startOffset) > 1E-05)
             {
-                ParameterHandle handle = ParameterFactory.A(startFragment, global::e.ParameterNames.sK, true, false, true);
+                ParameterHandle handle = ParameterFactory.CreateHandle(startFragment, global::e.ParameterNames.sK, true, false, true);
                 handle.SetValue(handle.GetValue().Value + startOffset);
             }
             Fragment3D endFragment = null;
@@ -950,12 +950,12 @@ namespace RodConnections
             // End fragment follows the same choice between sj and sK, using AdjustEndOffset.
             if (endFragment != null && AdjustEndOffset && Math.Abs(endOffset) > 1E-05)
             {
-                ParameterHandle handle = ParameterFactory.A(endFragment, global::e.ParameterNames.sj, true, false, true);
+                ParameterHandle handle = ParameterFactory.CreateHandle(endFragment, global::e.ParameterNames.sj, true, false, true);
                 handle.SetValue(handle.GetValue().Value + endOffset);
             }
             else if (endFragment != null && Math.Abs(endOffset) > 1E-05)
             {
-                ParameterHandle handle = ParameterFactory.A(endFragment, global::e.ParameterNames.sK, true, false, true);
+                ParameterHandle handle = ParameterFactory.CreateHandle(endFragment, global::e.ParameterNames.sK, true, false, true);
                 handle.SetValue(handle.GetValue().Value + endOffset);
             }
         }

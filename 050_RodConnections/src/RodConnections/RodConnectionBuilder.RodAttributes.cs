@@ -187,7 +187,7 @@ namespace RodConnections
             // edit is made to the fragment.
             if (fragment3D != null && AdjustStartOffset && Math.Abs(startDelta) > 1E-05d)
             {
-                global::A.ParameterHandle startParameter = global::A.ParameterFactory.A(fragment3D, Library.ParameterNames.sj, true, false, true);
+                global::A.ParameterHandle startParameter = global::A.ParameterFactory.CreateHandle(fragment3D, Library.ParameterNames.sj, true, false, true);
                 // The delta is added to the parameter's current value, not assigned. Calling this
                 // twice for the same end shifts the end twice.
                 startParameter.SetValue((Parameter) (startParameter.GetValue().Value + startDelta));
@@ -196,7 +196,7 @@ namespace RodConnections
             {
                 if (fragment3D != null && Math.Abs(startDelta) > 1E-05d)
                 {
-                    global::A.ParameterHandle startParameter = global::A.ParameterFactory.A(fragment3D, Library.ParameterNames.sK, true, false, true);
+                    global::A.ParameterHandle startParameter = global::A.ParameterFactory.CreateHandle(fragment3D, Library.ParameterNames.sK, true, false, true);
                     startParameter.SetValue((Parameter) (startParameter.GetValue().Value + startDelta));
                 }
             }
@@ -209,14 +209,14 @@ namespace RodConnections
             // endDelta.
             if (fragment3D2 != null && AdjustEndOffset && Math.Abs(endDelta) > 1E-05d)
             {
-                global::A.ParameterHandle endParameter = global::A.ParameterFactory.A(fragment3D2, Library.ParameterNames.sj, true, false, true);
+                global::A.ParameterHandle endParameter = global::A.ParameterFactory.CreateHandle(fragment3D2, Library.ParameterNames.sj, true, false, true);
                 endParameter.SetValue((Parameter) (endParameter.GetValue().Value + endDelta));
             }
             else
             {
                 if (fragment3D2 != null && Math.Abs(endDelta) > 1E-05d)
                 {
-                    global::A.ParameterHandle endParameter = global::A.ParameterFactory.A(fragment3D2, Library.ParameterNames.sK, true, false, true);
+                    global::A.ParameterHandle endParameter = global::A.ParameterFactory.CreateHandle(fragment3D2, Library.ParameterNames.sK, true, false, true);
                     endParameter.SetValue((Parameter) (endParameter.GetValue().Value + endDelta));
                 }
             }
