@@ -66,7 +66,7 @@ namespace a
         }
 
         /// <summary>The variable's value as a whole number (0 when there is none).</summary>
-        public static int A(Fragment3D fragment, string name, bool forChange) => (int)Math.Round(GetNumber(fragment, name, forChange));
+        public static int GetWholeNumber(Fragment3D fragment, string name, bool forChange) => (int)Math.Round(GetNumber(fragment, name, forChange));
 
         /// <summary>Whether the fragment has all the variables (or, when false, any of them).</summary>
         public static bool A(Fragment3D fragment, string[] names, bool all)

@@ -21,7 +21,7 @@ namespace RodConnections
         {
             if (startSide)
             {
-                int fixCount = global::a.ParameterWriter.A(fragment3D, App.Strings.StringTable.GetString130(), false);
+                int fixCount = global::a.ParameterWriter.GetWholeNumber(fragment3D, App.Strings.StringTable.GetString130(), false);
                 // A count below one means nothing was placed on this side, so no fragment is
                 // touched.
                 if (fixCount < 1)
@@ -48,7 +48,7 @@ namespace RodConnections
             }
             else
             {
-                int fixCount = global::a.ParameterWriter.A(fragment3D, App.Strings.StringTable.GetString131(), false);
+                int fixCount = global::a.ParameterWriter.GetWholeNumber(fragment3D, App.Strings.StringTable.GetString131(), false);
                 if (fixCount < 1)
                     return;
                 TFlex.Model.Model3D.LCS targetLcs = global::a.ParameterWriter.A(fragment3D, global::e.LcsNames.rX);
@@ -608,13 +608,13 @@ namespace RodConnections
             if (startSide == true)
             {
                 TFlex.Model.Model3D.Fragment3D f = link.c().a().a();
-                int _val = global::a.ParameterWriter.A(f, App.Strings.StringTable.GetString130(), false);
+                int _val = global::a.ParameterWriter.GetWholeNumber(f, App.Strings.StringTable.GetString130(), false);
                 global::a.ParameterWriter.A(f, App.Strings.StringTable.GetString130(), _val + count, App.Strings.StringTable.GetString86());
             }
             else
             {
                 TFlex.Model.Model3D.Fragment3D f = link.c().a().a();
-                int _val = global::a.ParameterWriter.A(f, App.Strings.StringTable.GetString131(), false);
+                int _val = global::a.ParameterWriter.GetWholeNumber(f, App.Strings.StringTable.GetString131(), false);
                 global::a.ParameterWriter.A(f, App.Strings.StringTable.GetString131(), _val + count, App.Strings.StringTable.GetString86());
             }
         }
@@ -630,12 +630,12 @@ namespace RodConnections
             }
             if (startSide == true)
             {
-                int _val = global::a.ParameterWriter.A(fragment, App.Strings.StringTable.GetString130(), false);
+                int _val = global::a.ParameterWriter.GetWholeNumber(fragment, App.Strings.StringTable.GetString130(), false);
                 global::a.ParameterWriter.A(fragment, App.Strings.StringTable.GetString130(), _val + count, App.Strings.StringTable.GetString86());
             }
             else
             {
-                int _val = global::a.ParameterWriter.A(fragment, App.Strings.StringTable.GetString131(), false);
+                int _val = global::a.ParameterWriter.GetWholeNumber(fragment, App.Strings.StringTable.GetString131(), false);
                 global::a.ParameterWriter.A(fragment, App.Strings.StringTable.GetString131(), _val + count, App.Strings.StringTable.GetString86());
             }
         }
