@@ -69,7 +69,7 @@ namespace a
         public static int GetWholeNumber(Fragment3D fragment, string name, bool forChange) => (int)Math.Round(GetNumber(fragment, name, forChange));
 
         /// <summary>Whether the fragment has all the variables (or, when false, any of them).</summary>
-        public static bool A(Fragment3D fragment, string[] names, bool all)
+        public static bool HasVariables(Fragment3D fragment, string[] names, bool all)
         {
             if (fragment == null || names == null)
                 return false;

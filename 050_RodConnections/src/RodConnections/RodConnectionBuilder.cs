@@ -242,7 +242,7 @@ namespace RodConnections
                 StringTable.GetString106(), StringTable.GetString107(), StringTable.GetString108(), StringTable.GetString62() , StringTable.GetString109() , StringTable.GetString69() , StringTable.GetString70()
                    , StringTable.GetString71() , StringTable.GetString72() , StringTable.GetString110() ,
                 StringTable.GetString68() , StringTable.GetString111() , StringTable.GetString66() , StringTable.GetString112() , StringTable.GetString113() };
-                return ParameterWriter.A(fragment, names, true);
+                return ParameterWriter.HasVariables(fragment, names, true);
             }
             return false;
 
@@ -258,7 +258,7 @@ namespace RodConnections
                         , StringTable.GetString69() , StringTable.GetString70()
                    , StringTable.GetString71() , StringTable.GetString72() , StringTable.GetString110() ,
                 StringTable.GetString68() , StringTable.GetString111() , StringTable.GetString66() , StringTable.GetString112() };
-                return ParameterWriter.A(fragment, names, true);
+                return ParameterWriter.HasVariables(fragment, names, true);
             }
             return false;
 
@@ -272,7 +272,7 @@ namespace RodConnections
                 StringTable.GetString105(), StringTable.GetString114(), StringTable.GetString107(), StringTable.GetString108(), StringTable.GetString62() , StringTable.GetString69()
                    , StringTable.GetString71() , StringTable.GetString72() , StringTable.GetString115(), StringTable.GetString65()
                  };
-                return ParameterWriter.A(fragment, names, true);
+                return ParameterWriter.HasVariables(fragment, names, true);
             }
             return false;
 
@@ -287,7 +287,7 @@ namespace RodConnections
                 StringTable.GetString120() , StringTable.GetString121(), StringTable.GetString122()
                    , StringTable.GetString107() , StringTable.GetString123()
                  };
-                return ParameterWriter.A(fragment, names, true);
+                return ParameterWriter.HasVariables(fragment, names, true);
             }
             return false;
 
@@ -301,7 +301,7 @@ namespace RodConnections
                    ,StringTable.GetString66(),StringTable.GetString126(),StringTable.GetString82(),StringTable.GetString83()
                    ,StringTable.GetString68() , StringTable.GetString69() , StringTable.GetString70() ,
                    StringTable.GetString71() , StringTable.GetString72() , StringTable.GetString73() , StringTable.GetString67() , StringTable.GetString104() , StringTable.GetString62() };
-                return ParameterWriter.A(fragment, names, true);
+                return ParameterWriter.HasVariables(fragment, names, true);
             }
             return false;
         }
