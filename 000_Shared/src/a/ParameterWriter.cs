@@ -78,7 +78,7 @@ namespace a
         }
 
         /// <summary>Brings the fragment up to date with the values written (fully when the second flag is set).</summary>
-        public static void A(Fragment3D fragment, bool partial, bool full)
+        public static void Regenerate(Fragment3D fragment, bool partial, bool full)
         {
             fragment?.Regenerate(full);
         }

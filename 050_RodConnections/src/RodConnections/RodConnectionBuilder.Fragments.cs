@@ -327,7 +327,7 @@ namespace RodConnections
                 // step sees values from the first and the sub-part build sees the fully updated
                 // fragment.
                 fragment3D.Regenerate(false);
-                global::a.ParameterWriter.A(fragment3D, false, true);
+                global::a.ParameterWriter.Regenerate(fragment3D, false, true);
                 fragment3D.Regenerate(false);
                 if (objectGroup != null)
                 {
@@ -363,7 +363,7 @@ namespace RodConnections
                 {
                     item.Regenerate(false);
                     item.IncludeInNewBom = IncludeInBom.AllowsToManageManually;
-                    global::a.ParameterWriter.A(item, false, true);
+                    global::a.ParameterWriter.Regenerate(item, false, true);
                     item.Regenerate(true);
                 }
             }
@@ -412,7 +412,7 @@ namespace RodConnections
                 // fragment.
                 WriteKindAttributes(fragment3D, startEnd, rod.Category(), rod, i2);
                 fragment3D.Regenerate(false);
-                global::a.ParameterWriter.A(fragment3D, false, true);
+                global::a.ParameterWriter.Regenerate(fragment3D, false, true);
                 fragment3D.Regenerate(false);
                 if (objectGroup != null)
                 {
@@ -440,7 +440,7 @@ namespace RodConnections
                 {
                     item.Regenerate(false);
                     item.IncludeInNewBom = IncludeInBom.AllowsToManageManually;
-                    global::a.ParameterWriter.A(item, false, true);
+                    global::a.ParameterWriter.Regenerate(item, false, true);
                     item.Regenerate(true);
                 }
             }
