@@ -84,7 +84,7 @@ namespace a
         }
 
         /// <summary>The fragment's LCS of the name, else the variable's value (a number or a text); null when neither.</summary>
-        public static dynamic A(Fragment3D fragment, string name)
+        public static dynamic GetLcsOrValue(Fragment3D fragment, string name)
         {
             LCS lcs = e.FragmentOps.A(fragment, name);
             if (lcs != null)

@@ -417,7 +417,7 @@ namespace RodConnections
                     LCS lcs = null;
                     try
                     {
-                        lcs = ParameterWriter.A(first.l() as Fragment3D, lcsName);
+                        lcs = ParameterWriter.GetLcsOrValue(first.l() as Fragment3D, lcsName);
                     }
                     catch (Exception exception)
                     {

@@ -26,7 +26,7 @@ namespace RodConnections
                 // touched.
                 if (fixCount < 1)
                     return;
-                TFlex.Model.Model3D.LCS targetLcs = global::a.ParameterWriter.A(fragment3D, global::e.LcsNames.rw);
+                TFlex.Model.Model3D.LCS targetLcs = global::a.ParameterWriter.GetLcsOrValue(fragment3D, global::e.LcsNames.rw);
                 TFlex.Model.Document fragmentDocument = fragment3D.Document;
                 int fixedCount = 0;
                 foreach (TFlex.Model.Model3D.Fragment3D fragment in TFlex.Model.Model3D.Document3D.GetFragments3D(fragmentDocument))
@@ -36,7 +36,7 @@ namespace RodConnections
                         // The LCS is looked up again for each match. The count check follows even
                         // when there is no match, so the loop stops as soon as the count is
                         // reached.
-                        var sourceLcs = global::a.ParameterWriter.A(mFragment3D, global::e.LcsNames.rw);
+                        var sourceLcs = global::a.ParameterWriter.GetLcsOrValue(mFragment3D, global::e.LcsNames.rw);
                         fragment.FixByFragmentLCS(fragment.SourceLCSName, sourceLcs);
                         fixedCount++;
                     }
@@ -51,14 +51,14 @@ namespace RodConnections
                 int fixCount = global::a.ParameterWriter.GetWholeNumber(fragment3D, App.Strings.StringTable.GetString131(), false);
                 if (fixCount < 1)
                     return;
-                TFlex.Model.Model3D.LCS targetLcs = global::a.ParameterWriter.A(fragment3D, global::e.LcsNames.rX);
+                TFlex.Model.Model3D.LCS targetLcs = global::a.ParameterWriter.GetLcsOrValue(fragment3D, global::e.LcsNames.rX);
                 TFlex.Model.Document fragmentDocument = fragment3D.Document;
                 int fixedCount = 0;
                 foreach (TFlex.Model.Model3D.Fragment3D fragment in TFlex.Model.Model3D.Document3D.GetFragments3D(fragmentDocument))
                 {
                     if (fragment.TargetLCS == targetLcs)
                     {
-                        var sourceLcs = global::a.ParameterWriter.A(mFragment3D, global::e.LcsNames.rX);
+                        var sourceLcs = global::a.ParameterWriter.GetLcsOrValue(mFragment3D, global::e.LcsNames.rX);
                         fragment.FixByFragmentLCS(fragment.SourceLCSName, sourceLcs);
                         fixedCount++;
                     }

@@ -730,11 +730,11 @@ namespace RodConnections
             // LCS onto its source LCS.
             copy.FixByFragmentLCS(source.SourceLCSName, source.TargetLCS);
             copy.GetVariablesFromFragment(source);
-            ParameterWriter.A(copy, ParameterNames.sG, ParameterWriter.A(source, ParameterNames.sG), ParameterWriter.C(source, ParameterNames.sG));
+            ParameterWriter.A(copy, ParameterNames.sG, ParameterWriter.GetLcsOrValue(source, ParameterNames.sG), ParameterWriter.C(source, ParameterNames.sG));
             copy.Transformations.SourceCSType = TransformationLCSType.CS_TYPE_CURRENT;
             var group = copy.Transformations.AddBaseTransfGroup();
             group.SetLCS(copy.TargetLCS, false);
-            var sourceLcs = ParameterWriter.A(source, source.SourceLCSName) as LCS;
+            var sourceLcs = ParameterWriter.GetLcsOrValue(source, source.SourceLCSName) as LCS;
             group.AddMap(LcsMapBuilder.A(source.TargetLCS, sourceLcs));
 
             // Regeneration comes before SyncFragmentLcs, so the sync sees the copy's placed
