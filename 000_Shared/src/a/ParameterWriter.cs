@@ -99,7 +99,7 @@ namespace a
         public static double A(Fragment3D fragment, string name, bool forChange, string[] units) => GetNumber(fragment, name, forChange);
 
         /// <summary>The unit of the variable's value: the values are kept as given, so none.</summary>
-        public static string C(Fragment3D fragment, string name) => string.Empty;
+        public static string GetUnit(Fragment3D fragment, string name) => string.Empty;
 
         /// <summary>The variable's number (a text variable's parsed number); 0 when there is none.</summary>
         public static double GetNumber(Fragment3D fragment, string name, bool forChange)

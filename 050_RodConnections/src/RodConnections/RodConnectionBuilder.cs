@@ -730,7 +730,7 @@ namespace RodConnections
             // LCS onto its source LCS.
             copy.FixByFragmentLCS(source.SourceLCSName, source.TargetLCS);
             copy.GetVariablesFromFragment(source);
-            ParameterWriter.A(copy, ParameterNames.sG, ParameterWriter.GetLcsOrValue(source, ParameterNames.sG), ParameterWriter.C(source, ParameterNames.sG));
+            ParameterWriter.A(copy, ParameterNames.sG, ParameterWriter.GetLcsOrValue(source, ParameterNames.sG), ParameterWriter.GetUnit(source, ParameterNames.sG));
             copy.Transformations.SourceCSType = TransformationLCSType.CS_TYPE_CURRENT;
             var group = copy.Transformations.AddBaseTransfGroup();
             group.SetLCS(copy.TargetLCS, false);
