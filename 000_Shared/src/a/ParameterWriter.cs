@@ -146,7 +146,7 @@ namespace a
         /// fragment's LCS of the binding (a binding whose LCS the fragment lacks inserts nothing),
         /// added to the group and collected in inserted.
         /// </summary>
-        public static void A(Fragment3D fragment, List<e.ParameterBinding> bindings, bool useStoredAttributes, List<Fragment3D> inserted, Model3DObjectGroup group, string prefix, bool isSvarniy, bool meldNachAlsVST, bool use_old_attributes_from_catalog, bool createFullPathInfo, object options, bool removeAttribWithWiederholung)
+        public static void InsertParts(Fragment3D fragment, List<e.ParameterBinding> bindings, bool useStoredAttributes, List<Fragment3D> inserted, Model3DObjectGroup group, string prefix, bool isSvarniy, bool meldNachAlsVST, bool use_old_attributes_from_catalog, bool createFullPathInfo, object options, bool removeAttribWithWiederholung)
         {
             if (fragment == null || bindings == null)
                 return;

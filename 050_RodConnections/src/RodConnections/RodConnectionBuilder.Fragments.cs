@@ -490,7 +490,7 @@ namespace RodConnections
             List<ParameterBinding> list = new List<ParameterBinding>();
             List<Fragment3D> list2 = new List<Fragment3D>();
             list.Add(new ParameterBinding(StringTable.GetString155(), st, StringTable.GetString154()));
-            global::a.ParameterWriter.A(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
+            global::a.ParameterWriter.InsertParts(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
             return list2;
         }
 
@@ -508,7 +508,7 @@ namespace RodConnections
             List<ParameterBinding> list = new List<ParameterBinding>();
             List<Fragment3D> list2 = new List<Fragment3D>();
             list.Add(new ParameterBinding(StringTable.GetString155(), st, StringTable.GetString154()));
-            global::a.ParameterWriter.A(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
+            global::a.ParameterWriter.InsertParts(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
             foreach (Fragment3D item in list2)
             {
                 // Every inserted sub-part is tagged with a kind attribute so it can be recognised
@@ -528,7 +528,7 @@ namespace RodConnections
             List<ParameterBinding> list = new List<ParameterBinding>();
             List<Fragment3D> list2 = new List<Fragment3D>();
             list.Add(new ParameterBinding(StringTable.GetString155(), st, StringTable.GetString154()));
-            global::a.ParameterWriter.A(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
+            global::a.ParameterWriter.InsertParts(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
             foreach (Fragment3D item in list2)
             {
                 item.GetAttributes()?.SetTextAttribute(AttributeNames.BHC, AttributeNames.BHE.ToString());
@@ -546,7 +546,7 @@ namespace RodConnections
             List<ParameterBinding> list = new List<ParameterBinding>();
             List<Fragment3D> list2 = new List<Fragment3D>();
             list.Add(new ParameterBinding(StringTable.GetString155(), st, StringTable.GetString154()));
-            global::a.ParameterWriter.A(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
+            global::a.ParameterWriter.InsertParts(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
             return list2;
         }
 
@@ -560,7 +560,7 @@ namespace RodConnections
             List<ParameterBinding> list = new List<ParameterBinding>();
             List<Fragment3D> list2 = new List<Fragment3D>();
             list.Add(new ParameterBinding(StringTable.GetString156(), st, StringTable.GetString154()));
-            global::a.ParameterWriter.A(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
+            global::a.ParameterWriter.InsertParts(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
             return list2;
         }
 
@@ -614,7 +614,7 @@ namespace RodConnections
             {
                 global::g.Logger.A(StringTable.GetString159());
             }
-            global::a.ParameterWriter.A(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
+            global::a.ParameterWriter.InsertParts(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
             foreach (Fragment3D item in list2)
             {
                 item.GetAttributes()?.SetTextAttribute(AttributeNames.BHC, AttributeNames.BHc.ToString());
@@ -669,7 +669,7 @@ namespace RodConnections
             {
                 global::g.Logger.A(StringTable.GetString159());
             }
-            global::a.ParameterWriter.A(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
+            global::a.ParameterWriter.InsertParts(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
             foreach (Fragment3D item in list2)
             {
                 item.GetAttributes()?.SetTextAttribute(AttributeNames.BHC, AttributeNames.BHD.ToString());
@@ -714,7 +714,7 @@ namespace RodConnections
                 list.Add(new ParameterBinding(StringTable.GetString166(), ApplicationHost.amj, StringTable.GetString154()));
                 list.Add(new ParameterBinding(StringTable.GetString166(), ApplicationHost.amK, StringTable.GetString154()));
             }
-            global::a.ParameterWriter.A(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
+            global::a.ParameterWriter.InsertParts(fragment, list, useStoredAttributes: true, list2, group, StringTable.GetString86(), isSvarniy: false, meldNachAlsVST: true, use_old_attributes_from_catalog: false, createFullPathInfo: true, null, removeAttribWithWiederholung: true);
             return list2;
         }
 
