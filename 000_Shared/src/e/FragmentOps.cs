@@ -28,7 +28,7 @@ namespace e
         /// the predicate accepts; the objects passed on the way are collected in related. Null when
         /// there is none.
         /// </summary>
-        public static Fragment3D A(ModelObject selected, bool searchParents, Func<Operation, bool> predicate, List<ModelObject> related)
+        public static Fragment3D FindFragment(ModelObject selected, bool searchParents, Func<Operation, bool> predicate, List<ModelObject> related)
         {
             var seen = new HashSet<ModelObject>();
             var pending = new Queue<ModelObject>();

@@ -173,13 +173,13 @@ namespace RodConnections
                 case AlignMode.Butt:
                 case AlignMode.Lap:
                 case AlignMode.Tee:
-                    return FragmentOps.A(selected, true, MatchesRevolveOperation, related);
+                    return FragmentOps.FindFragment(selected, true, MatchesRevolveOperation, related);
                 case AlignMode.Corner:
-                    return FragmentOps.A(selected, true, MatchesSketchOperation, related);
+                    return FragmentOps.FindFragment(selected, true, MatchesSketchOperation, related);
                 case AlignMode.Splice:
-                    return FragmentOps.A(selected, true, MatchesExtrudeOperation, related);
-               case AlignMode.Cross: return FragmentOps.A(selected, true, MatchesHoleOperation, related);
-                case AlignMode.Pipe: return FragmentOps.A(selected, true, MatchesBodyOperation, related);
+                    return FragmentOps.FindFragment(selected, true, MatchesExtrudeOperation, related);
+               case AlignMode.Cross: return FragmentOps.FindFragment(selected, true, MatchesHoleOperation, related);
+                case AlignMode.Pipe: return FragmentOps.FindFragment(selected, true, MatchesBodyOperation, related);
             }
             return null;
         }
