@@ -7,7 +7,7 @@ namespace Sessions
     /// </summary>
     public static class RecordIndex
     {
-        public static void A(List<ObjectLink> nodes, ulong objectId)
+        public static void RemoveNode(List<ObjectLink> nodes, ulong objectId)
         {
             nodes.RemoveAll(node => node.A() == objectId);
         }

@@ -1757,7 +1757,7 @@ namespace App.Fragments
             links.RecordId = (ulong)lcs.ObjectId;
             // The object is removed from the stored parts first. Then its record, and any face
             // slot it owns, are cleared.
-            RecordIndex.A(boltDocument.B(), links.RecordId);
+            RecordIndex.RemoveNode(boltDocument.B(), links.RecordId);
 
             FragmentRecord record = boltDocument.d().Find(new Predicate<FragmentRecord>(links.MatchesRecordId));
             // Only records that have an owner id are removed. The removal must match this object
