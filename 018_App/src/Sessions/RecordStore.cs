@@ -7,7 +7,7 @@ namespace Sessions
     /// </summary>
     public static class RecordStore
     {
-        public static void A(List<FragmentRecord> records, ulong partId)
+        public static void RemoveRecords(List<FragmentRecord> records, ulong partId)
         {
             records.RemoveAll(record => record.A() == partId);
         }

@@ -244,7 +244,7 @@ namespace App.Fragments
             }
             // The record is removed from the list before the face slots and links are cleared. The
             // Find calls above must therefore run first.
-            RecordStore.A(boltDocument.d(), (ulong)filter.LookupId);
+            RecordStore.RemoveRecords(boltDocument.d(), (ulong)filter.LookupId);
             // A face slot whose owner id is the removed object is cleared. The left slot is
             // checked first, and at most one slot is cleared.
             if (record.B() == boltDocument.c().a())
