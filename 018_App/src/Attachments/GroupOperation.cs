@@ -20,6 +20,6 @@ namespace Attachments
         public static string ahE => nameof(ahE);
 
         /// <summary>The pick of the inner fragment.</summary>
-        public PickResult A() => inner;
+        public PickResult GetInner() => inner;
     }
 }

@@ -69,7 +69,7 @@ namespace App.Fragments
                 // throws.
                 if ((object)fixingScheme is GroupOperation)
                 {
-                    fragment = (((FragmentOperationPickResult)(object)((GroupOperation)(object)fixingScheme).A()).GetFragment() as Fragment3D);
+                    fragment = (((FragmentOperationPickResult)(object)((GroupOperation)(object)fixingScheme).GetInner()).GetFragment() as Fragment3D);
                 }
                 else
                 {
