@@ -6,7 +6,7 @@ namespace L
     /// <summary>
     /// A step page's stringer-profile cell: a button showing the stringer's
     /// profile and material under its caption. Clicking it (A(EventHandler)) starts taking the profile from a beam
-    /// picked in the model; A(EventHandler&lt;ParameterEditArgs&gt;) subscribes to a profile chosen for it (nothing
+    /// picked in the model; AddProfileChosenHandler(EventHandler&lt;ParameterEditArgs&gt;) subscribes to a profile chosen for it (nothing
     /// raises it).
     /// </summary>
     public class ParameterEditor : App.Controls.WrappedControlBase, a.IControlItem
@@ -26,7 +26,7 @@ namespace L
 
         public override BaseControl GetControl() => button;
 
-        public void A(EventHandler<ParameterEditArgs> handler) => chosen += handler;
+        public void AddProfileChosenHandler(EventHandler<ParameterEditArgs> handler) => chosen += handler;
 
         public void A(EventHandler handler) => clicked += handler;
 

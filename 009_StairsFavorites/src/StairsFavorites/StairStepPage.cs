@@ -363,7 +363,7 @@ namespace StairsFavorites
         private ParameterEditor CreateDistanceToLeftStainControl()
         {
             ParameterEditor pbLPBWSetting = new ParameterEditor(_param.D(), Labels.ag(), _param.B(), _services, null);
-            pbLPBWSetting.A(new System.EventHandler<ParameterEditArgs>(OnDistanceToLeftStainChanged));
+            pbLPBWSetting.AddProfileChosenHandler(new System.EventHandler<ParameterEditArgs>(OnDistanceToLeftStainChanged));
             pbLPBWSetting.A(new System.EventHandler(OnDistanceToLeftStainControlChanged));
             return pbLPBWSetting;
         }
@@ -376,7 +376,7 @@ namespace StairsFavorites
         private ParameterEditor CreateDistanceToRightStainControl()
         {
             ParameterEditor pbLPBWSetting = new ParameterEditor(_param.d(), Labels.aZ(), _param.b(), _services, null);
-            pbLPBWSetting.A(new System.EventHandler<ParameterEditArgs>(OnDistanceToRightStainChanged));
+            pbLPBWSetting.AddProfileChosenHandler(new System.EventHandler<ParameterEditArgs>(OnDistanceToRightStainChanged));
             pbLPBWSetting.A(new System.EventHandler(OnDistanceToRightStainControlChanged));
             return pbLPBWSetting;
         }
@@ -389,7 +389,7 @@ namespace StairsFavorites
         private ParameterEditor CreateDistToMarchWidthReductionControl()
         {
             ParameterEditor pbLPBWSetting = new ParameterEditor(_param.D(), Labels.Bf(), _param.B(), _services, null);
-            pbLPBWSetting.A(new System.EventHandler<ParameterEditArgs>(OnDistToMarchWidthReductionChanged));
+            pbLPBWSetting.AddProfileChosenHandler(new System.EventHandler<ParameterEditArgs>(OnDistToMarchWidthReductionChanged));
             pbLPBWSetting.A(new System.EventHandler(OnDistToMarchWidthReductionControlChanged));
             return pbLPBWSetting;
         }
