@@ -5,7 +5,7 @@ namespace L
 {
     /// <summary>
     /// A step page's stringer-profile cell: a button showing the stringer's
-    /// profile and material under its caption. Clicking it (A(EventHandler)) starts taking the profile from a beam
+    /// profile and material under its caption. Clicking it (AddClickedHandler(EventHandler)) starts taking the profile from a beam
     /// picked in the model; AddProfileChosenHandler(EventHandler&lt;ParameterEditArgs&gt;) subscribes to a profile chosen for it (nothing
     /// raises it).
     /// </summary>
@@ -28,7 +28,7 @@ namespace L
 
         public void AddProfileChosenHandler(EventHandler<ParameterEditArgs> handler) => chosen += handler;
 
-        public void A(EventHandler handler) => clicked += handler;
+        public void AddClickedHandler(EventHandler handler) => clicked += handler;
 
         /// <summary>The cell's button.</summary>
         public ButtonControl A() => button;

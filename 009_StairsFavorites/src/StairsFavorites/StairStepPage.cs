@@ -364,7 +364,7 @@ namespace StairsFavorites
         {
             ParameterEditor pbLPBWSetting = new ParameterEditor(_param.D(), Labels.ag(), _param.B(), _services, null);
             pbLPBWSetting.AddProfileChosenHandler(new System.EventHandler<ParameterEditArgs>(OnDistanceToLeftStainChanged));
-            pbLPBWSetting.A(new System.EventHandler(OnDistanceToLeftStainControlChanged));
+            pbLPBWSetting.AddClickedHandler(new System.EventHandler(OnDistanceToLeftStainControlChanged));
             return pbLPBWSetting;
         }
 
@@ -377,7 +377,7 @@ namespace StairsFavorites
         {
             ParameterEditor pbLPBWSetting = new ParameterEditor(_param.d(), Labels.aZ(), _param.b(), _services, null);
             pbLPBWSetting.AddProfileChosenHandler(new System.EventHandler<ParameterEditArgs>(OnDistanceToRightStainChanged));
-            pbLPBWSetting.A(new System.EventHandler(OnDistanceToRightStainControlChanged));
+            pbLPBWSetting.AddClickedHandler(new System.EventHandler(OnDistanceToRightStainControlChanged));
             return pbLPBWSetting;
         }
 
@@ -390,7 +390,7 @@ namespace StairsFavorites
         {
             ParameterEditor pbLPBWSetting = new ParameterEditor(_param.D(), Labels.Bf(), _param.B(), _services, null);
             pbLPBWSetting.AddProfileChosenHandler(new System.EventHandler<ParameterEditArgs>(OnDistToMarchWidthReductionChanged));
-            pbLPBWSetting.A(new System.EventHandler(OnDistToMarchWidthReductionControlChanged));
+            pbLPBWSetting.AddClickedHandler(new System.EventHandler(OnDistToMarchWidthReductionControlChanged));
             return pbLPBWSetting;
         }
 
