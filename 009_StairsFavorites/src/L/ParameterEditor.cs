@@ -31,7 +31,7 @@ namespace L
         public void AddClickedHandler(EventHandler handler) => clicked += handler;
 
         /// <summary>The cell's button.</summary>
-        public ButtonControl A() => button;
+        public ButtonControl GetButton() => button;
 
         /// <summary>Shows a stringer's profile and material.</summary>
         public void A(global::Stairs.Catalog.Dimension profile, string material) => button.Text = (profile?.Profile?.Description?.Name ?? string.Empty) + " " + material;

@@ -188,7 +188,7 @@ namespace StairsFavorites
             string propertyName = LayoutConstants.bhJ;
             RaiseStainChanged(e, propertyName);
             _param.A(IsChecked(e));
-            _leftStainEditor.A().IsVisible = _param.A();
+            _leftStainEditor.GetButton().IsVisible = _param.A();
             // The every-step toggle's enabled state follows whichever side toggle changed last.
             _everyStairToggle.IsEnabled = _param.A();
             RefreshMarches();
@@ -209,7 +209,7 @@ namespace StairsFavorites
             string propertyName = LayoutConstants.bhj;
             RaiseStainChanged(e, propertyName);
             _param.a(IsChecked(e));
-            _rightStainEditor.A().IsVisible = _param.a();
+            _rightStainEditor.GetButton().IsVisible = _param.a();
             _everyStairToggle.IsEnabled = _param.a();
             RefreshMarches();
             SaveToFavorite(_param);
@@ -274,9 +274,9 @@ namespace StairsFavorites
             _widthReductionEditor = CreateDistToMarchWidthReductionControl();
             UpdateEditorsVisibility(_param.F());
             frameControl.Children.Add(_everyStairToggle);
-            frameControl.Children.Add(_leftStainEditor.A());
-            frameControl.Children.Add(_rightStainEditor.A());
-            frameControl.Children.Add(_widthReductionEditor.A());
+            frameControl.Children.Add(_leftStainEditor.GetButton());
+            frameControl.Children.Add(_rightStainEditor.GetButton());
+            frameControl.Children.Add(_widthReductionEditor.GetButton());
             return frameControl;
         }
 
@@ -344,15 +344,15 @@ namespace StairsFavorites
         {
             if (everyStair)
             {
-                _widthReductionEditor.A().IsVisible = true;
-                _leftStainEditor.A().IsVisible = false;
-                _rightStainEditor.A().IsVisible = false;
+                _widthReductionEditor.GetButton().IsVisible = true;
+                _leftStainEditor.GetButton().IsVisible = false;
+                _rightStainEditor.GetButton().IsVisible = false;
             }
             else
             {
-                _widthReductionEditor.A().IsVisible = false;
-                _leftStainEditor.A().IsVisible = _param.A();
-                _rightStainEditor.A().IsVisible = _param.a();
+                _widthReductionEditor.GetButton().IsVisible = false;
+                _leftStainEditor.GetButton().IsVisible = _param.A();
+                _rightStainEditor.GetButton().IsVisible = _param.a();
             }
         }
 
