@@ -20,7 +20,7 @@ namespace L
         public ParameterEditor(global::Stairs.Catalog.Dimension profile, string caption, string material, c.ServiceLocator services, object tag)
         {
             button = new ButtonControl(caption) { Tag = tag };
-            A(profile, material);
+            ShowProfile(profile, material);
             button.Clicked += (sender, e) => clicked?.Invoke(this, EventArgs.Empty);
         }
 
@@ -34,7 +34,7 @@ namespace L
         public ButtonControl GetButton() => button;
 
         /// <summary>Shows a stringer's profile and material.</summary>
-        public void A(global::Stairs.Catalog.Dimension profile, string material) => button.Text = (profile?.Profile?.Description?.Name ?? string.Empty) + " " + material;
+        public void ShowProfile(global::Stairs.Catalog.Dimension profile, string material) => button.Text = (profile?.Profile?.Description?.Name ?? string.Empty) + " " + material;
 
         protected override void OnEnabledChanged() => button.IsEnabled = IsEnabled();
 

@@ -118,11 +118,11 @@ namespace StairsFavorites
         public override void Apply()
         {
             _isUpdating = true;
-            _leftStainEditor.A(_param.D(), _param.D().a());
-            _rightStainEditor.A(_param.d(), _param.d().a());
+            _leftStainEditor.ShowProfile(_param.D(), _param.D().a());
+            _rightStainEditor.ShowProfile(_param.d(), _param.d().a());
             // The width reduction editor is bound to the same parameter as the left distance
             // editor.
-            _widthReductionEditor.A(_param.D(), _param.D().a());
+            _widthReductionEditor.ShowProfile(_param.D(), _param.D().a());
             UpdateToggles(_param.F());
             UpdateEditorsVisibility(_param.F());
             // The flag is cleared only after all controls are set. An exception above would leave
