@@ -6,7 +6,7 @@ namespace App.Bindings
 {
     /// <summary>
     /// A numeric input bound to a model parameter, as 009's panes read and write it: A(input,
-    /// parameter) shows the parameter (024's BindParameter: its variable, else its value); A(input) is what the input
+    /// parameter) shows the parameter (024's BindParameter: its variable, else its value); GetParameter(input) is what the input
     /// holds, as a parameter (its variable, else its value). It stands in the pane's namespace: 024's
     /// App.Commands.ControlBindings is another class.
     /// </summary>
@@ -14,6 +14,6 @@ namespace App.Bindings
     {
         public static void A(NumericInputControl input, Parameter parameter) => input.BindParameter(parameter);
 
-        public static Parameter A(NumericInputControl input) => input.Variable != null ? new Parameter(input.Variable) : new Parameter(input.Value);
+        public static Parameter GetParameter(NumericInputControl input) => input.Variable != null ? new Parameter(input.Variable) : new Parameter(input.Value);
     }
 }

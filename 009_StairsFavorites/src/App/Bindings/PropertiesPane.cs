@@ -68,7 +68,7 @@ namespace App.Bindings
             if (countInput == null) return 1;
             // Math.Round rounds halves to even, and results below 1 become 1. For example, 2.5
             // gives 2, 3.5 gives 4 and 0.4 gives 1.
-            var value = (int)Math.Round(ControlBindings.A(countInput).Value);
+            var value = (int)Math.Round(ControlBindings.GetParameter(countInput).Value);
             return value < 1 ? 1 : value;
         }
 
