@@ -22,7 +22,7 @@ namespace L
 
         public static readonly Option[] BnX = { new Option(nameof(App.Utilities.Mode.Default), App.Utilities.Mode.Default), new Option(nameof(App.Utilities.Mode.Custom), App.Utilities.Mode.Custom) };
 
-        /// <summary>One step type the type page offers: its caption (GetCaption) and value (a).</summary>
+        /// <summary>One step type the type page offers: its caption (GetCaption) and value (GetValue).</summary>
         public class Option
         {
             private readonly string caption;
@@ -37,7 +37,7 @@ namespace L
 
             public string GetCaption() => caption;
 
-            public App.Utilities.Mode a() => value;
+            public App.Utilities.Mode GetValue() => value;
         }
     }
 }

@@ -101,7 +101,7 @@ namespace StairsFavorites
 			_optionComboBox = new CustomComboBox();
 
 			var items = FavoriteOptionCatalog.BnX
-				.Select(x => new CustomComboBoxItemContract(x.GetCaption(), x.a()))
+				.Select(x => new CustomComboBoxItemContract(x.GetCaption(), x.GetValue()))
 				.ToArray();
 
 			// Label widths of 30 and 40 fit the two label texts in the 0.45 and 0.55 columns.
