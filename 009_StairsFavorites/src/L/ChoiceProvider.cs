@@ -17,6 +17,6 @@ namespace L
             this.context = context;
         }
 
-        public IEnumerable<ChoiceItem> a() => context.Elements().Select(element => new ChoiceItem { Name = element.Designation, Element = element }).ToList();
+        public IEnumerable<ChoiceItem> GetChoices() => context.Elements().Select(element => new ChoiceItem { Name = element.Designation, Element = element }).ToList();
     }
 }

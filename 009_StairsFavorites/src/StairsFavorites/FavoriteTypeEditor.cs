@@ -137,7 +137,7 @@ namespace StairsFavorites
 		{
 			_choiceComboBox = new CustomComboBox();
 
-			var items = _choiceProvider.a()
+			var items = _choiceProvider.GetChoices()
 				.Select(x => new CustomComboBoxItemContract(x.Name, x))
 				.ToList();
 
