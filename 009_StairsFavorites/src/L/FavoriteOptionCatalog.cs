@@ -2,13 +2,13 @@ namespace L
 {
     /// <summary>
     /// The stair tool's settings and the keys of its option lists and previews (their values are hidden
-    /// strings): Bnj whether edits are applied to the document at once, BnK
+    /// strings): ApplyEditsAtOnce whether edits are applied to the document at once, BnK
     /// whether that regenerates it (the host's ApplyChanges(regenerate)); the keys name the option lists the
     /// option resolver returns and the previews' pictures; BnX the kinds the type page offers.
     /// </summary>
     internal static class FavoriteOptionCatalog
     {
-        public static readonly bool Bnj = true;
+        public static readonly bool ApplyEditsAtOnce = true;
 
         public static readonly bool BnK = true;
 

@@ -137,7 +137,7 @@ namespace StairsFavorites
             // The final result is generated before the change block is closed, so the committed
             // model contains the steps rather than only the preview.
             GenerateResult();
-            if (FavoriteOptionCatalog.Bnj)
+            if (FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
                 document.ApplyChanges(FavoriteOptionCatalog.BnK);
                 propertyWindow.a();
@@ -256,7 +256,7 @@ namespace StairsFavorites
                 hasOperations = true;
             }
 
-            if (FavoriteOptionCatalog.Bnj)
+            if (FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
                 document.ApplyChanges(FavoriteOptionCatalog.BnK);
             }
@@ -301,7 +301,7 @@ namespace StairsFavorites
                 document.Selection.DeselectAll();
             }
 
-            if (FavoriteOptionCatalog.Bnj)
+            if (FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
                 document.ApplyChanges(FavoriteOptionCatalog.BnK);
             }
@@ -575,7 +575,7 @@ namespace StairsFavorites
                     break;
             }
 
-            if (FavoriteOptionCatalog.Bnj)
+            if (FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
                 document.ApplyChanges(FavoriteOptionCatalog.BnK);
             }
@@ -1103,7 +1103,7 @@ namespace StairsFavorites
             lcs.Transformations.GetBaseTransfGroupAt(0).AddRotateTransf(axis, (Parameter)angle);
             // The document is refreshed only when this catalog option is enabled; otherwise the
             // rotation is stored but not applied until a later apply.
-            if (!FavoriteOptionCatalog.Bnj)
+            if (!FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
                 return;
             }
