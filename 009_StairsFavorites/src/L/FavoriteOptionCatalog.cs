@@ -2,7 +2,7 @@ namespace L
 {
     /// <summary>
     /// The stair tool's settings and the keys of its option lists and previews (their values are hidden
-    /// strings): ApplyEditsAtOnce whether edits are applied to the document at once, BnK
+    /// strings): ApplyEditsAtOnce whether edits are applied to the document at once, RegenerateOnApply
     /// whether that regenerates it (the host's ApplyChanges(regenerate)); the keys name the option lists the
     /// option resolver returns and the previews' pictures; BnX the kinds the type page offers.
     /// </summary>
@@ -10,7 +10,7 @@ namespace L
     {
         public static readonly bool ApplyEditsAtOnce = true;
 
-        public static readonly bool BnK = true;
+        public static readonly bool RegenerateOnApply = true;
 
         public static readonly string FirstOptionKey = nameof(FirstOptionKey);
 

@@ -139,7 +139,7 @@ namespace StairsFavorites
             GenerateResult();
             if (FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
-                document.ApplyChanges(FavoriteOptionCatalog.BnK);
+                document.ApplyChanges(FavoriteOptionCatalog.RegenerateOnApply);
                 propertyWindow.a();
             }
 
@@ -258,7 +258,7 @@ namespace StairsFavorites
 
             if (FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
-                document.ApplyChanges(FavoriteOptionCatalog.BnK);
+                document.ApplyChanges(FavoriteOptionCatalog.RegenerateOnApply);
             }
 
             buttonState = 0;
@@ -303,7 +303,7 @@ namespace StairsFavorites
 
             if (FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
-                document.ApplyChanges(FavoriteOptionCatalog.BnK);
+                document.ApplyChanges(FavoriteOptionCatalog.RegenerateOnApply);
             }
 
             document.Selection.DeselectAll();
@@ -577,7 +577,7 @@ namespace StairsFavorites
 
             if (FavoriteOptionCatalog.ApplyEditsAtOnce)
             {
-                document.ApplyChanges(FavoriteOptionCatalog.BnK);
+                document.ApplyChanges(FavoriteOptionCatalog.RegenerateOnApply);
             }
 
             document.FileLinks.RefreshNonActual();
@@ -1107,7 +1107,7 @@ namespace StairsFavorites
             {
                 return;
             }
-            document.ApplyChanges(FavoriteOptionCatalog.BnK);
+            document.ApplyChanges(FavoriteOptionCatalog.RegenerateOnApply);
         }
 
         private void OnLcsPickCompleted(object sender, EventArgs e)
