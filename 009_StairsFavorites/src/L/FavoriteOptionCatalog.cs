@@ -4,7 +4,7 @@ namespace L
     /// The stair tool's settings and the keys of its option lists and previews (their values are hidden
     /// strings): ApplyEditsAtOnce whether edits are applied to the document at once, RegenerateOnApply
     /// whether that regenerates it (the host's ApplyChanges(regenerate)); the keys name the option lists the
-    /// option resolver returns and the previews' pictures; BnX the kinds the type page offers.
+    /// option resolver returns and the previews' pictures; StepTypeOptions the kinds the type page offers.
     /// </summary>
     internal static class FavoriteOptionCatalog
     {
@@ -20,7 +20,7 @@ namespace L
 
         public static readonly string StairsPreview = nameof(StairsPreview);
 
-        public static readonly Option[] BnX = { new Option(nameof(App.Utilities.Mode.Default), App.Utilities.Mode.Default), new Option(nameof(App.Utilities.Mode.Custom), App.Utilities.Mode.Custom) };
+        public static readonly Option[] StepTypeOptions = { new Option(nameof(App.Utilities.Mode.Default), App.Utilities.Mode.Default), new Option(nameof(App.Utilities.Mode.Custom), App.Utilities.Mode.Custom) };
 
         /// <summary>One step type the type page offers: its caption (GetCaption) and value (GetValue).</summary>
         public class Option

@@ -100,7 +100,7 @@ namespace StairsFavorites
 		{
 			_optionComboBox = new CustomComboBox();
 
-			var items = FavoriteOptionCatalog.BnX
+			var items = FavoriteOptionCatalog.StepTypeOptions
 				.Select(x => new CustomComboBoxItemContract(x.GetCaption(), x.GetValue()))
 				.ToArray();
 
