@@ -414,7 +414,7 @@ namespace BeamDistribution
                         {
                             //точка куда было произведено нажатие
                             var point = PointResolver.A(GetDocument(), edge, e.X.ToInt32(), e.Y.ToInt32());
-                            result = edgeOperation.a(new EdgeOperation.EdgeSample(edge, point));
+                            result = edgeOperation.CanAdd(new EdgeOperation.EdgeSample(edge, point));
                         }
                     }
                 }
@@ -898,7 +898,7 @@ namespace BeamDistribution
                                         // last valid edge in the list.
                                         var pt = editor.FindPoint(edgeObject);
                                         var sample = new EdgeOperation.EdgeSample(modelTopol, pt);
-                                        edgeOperation.A(sample);
+                                        edgeOperation.AddSample(sample);
 
                                         var start = modelTopol.Curve.Eval(modelTopol.Interval.Start);
                                         var end = modelTopol.Curve.Eval(modelTopol.Interval.End);

@@ -27,9 +27,9 @@ namespace BeamDistribution
             public BasePoint3D Point { get; }
         }
 
-        public void A(EdgeSample sample)
+        public void AddSample(EdgeSample sample)
         {
-            if (a(sample))
+            if (CanAdd(sample))
             {
                 samples.Add(sample);
                 D();
@@ -37,7 +37,7 @@ namespace BeamDistribution
         }
 
         /// <summary>Whether the edge can join the line: an edge with a curve that is not in it yet.</summary>
-        public bool a(EdgeSample sample)
+        public bool CanAdd(EdgeSample sample)
         {
             return sample?.Edge?.Curve != null && samples.All(s => !ReferenceEquals(s.Edge, sample.Edge));
         }
