@@ -832,8 +832,8 @@ namespace BeamDistribution
                             {
                                 var pointOperation = new PointDirectionOperation();
                                 directionOperation = pointOperation;
-                                pointOperation.A(editor.IsValid);
-                                objectPoint3Ds.ForEach(p => pointOperation.A(p));
+                                pointOperation.SetClosed(editor.IsValid);
+                                objectPoint3Ds.ForEach(p => pointOperation.AddNode(p));
                                 directionOperation.D();
                                 parameters.A(directionOperation);
                                 if (directionOperation.C())

@@ -13,9 +13,9 @@ namespace BeamDistribution
         private readonly List<Point3D> nodes = new List<Point3D>();
         private bool closed;
 
-        public void A(bool close) => closed = close;
+        public void SetClosed(bool close) => closed = close;
 
-        public void A(Point3D point) => nodes.Add(point);
+        public void AddNode(Point3D point) => nodes.Add(point);
 
         protected override IEnumerable<Point3D> BuildPoints()
         {
