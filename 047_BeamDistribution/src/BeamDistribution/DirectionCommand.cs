@@ -413,7 +413,7 @@ namespace BeamDistribution
                         if (edge != null)
                         {
                             //точка куда было произведено нажатие
-                            var point = PointResolver.A(GetDocument(), edge, e.X.ToInt32(), e.Y.ToInt32());
+                            var point = PointResolver.GetPickedPoint(GetDocument(), edge, e.X.ToInt32(), e.Y.ToInt32());
                             result = edgeOperation.CanAdd(new EdgeOperation.EdgeSample(edge, point));
                         }
                     }
@@ -1502,7 +1502,7 @@ namespace BeamDistribution
                     Document document = GetDocument();
                     int x = e.GetKeyArgs().X.ToInt32();
                     int y = e.GetKeyArgs().Y.ToInt32();
-                    BasePoint3D point = PointResolver.A(document, baseEdge, x, y);
+                    BasePoint3D point = PointResolver.GetPickedPoint(document, baseEdge, x, y);
 
                     TopolReference selectedObjRef = (selected as TopolReference)?.Topol.CreateReference();
                     editor.SetPoint(selectedObjRef, point);

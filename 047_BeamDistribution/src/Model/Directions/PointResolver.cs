@@ -12,7 +12,7 @@ namespace BeamDistribution
     {
         private const int Steps = 64;
 
-        public static BasePoint3D A(Document document, BaseEdge edge, int x, int y)
+        public static BasePoint3D GetPickedPoint(Document document, BaseEdge edge, int x, int y)
         {
             if (edge?.Curve == null || edge.Interval == null)
                 return null;
