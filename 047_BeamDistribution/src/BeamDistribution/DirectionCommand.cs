@@ -1005,9 +1005,9 @@ namespace BeamDistribution
             // the command stays open with whatever decorations it had.
             try
             {
-                parameters.L();
-                parameters.J();
-                parameters.k();
+                parameters.CalculatePositions();
+                parameters.CalculatePoints();
+                parameters.CalculateAxes();
 
                 var previewObjects = editor.PreviewObjects;
                 parameters.h();

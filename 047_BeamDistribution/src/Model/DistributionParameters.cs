@@ -94,13 +94,13 @@ namespace BeamDistribution
         public TFlex.Model.Model3D.Geometry.Point3D H() => operation?.GetPoint(0) ?? new TFlex.Model.Model3D.Geometry.Point3D(0, 0, 0);
 
         /// <summary>Calculates the positions of the beams along the line, in document units as the row's settings give them.</summary>
-        public void L()
+        public void CalculatePositions()
         {
             positions = operation == null ? new double[0] : GetPositions(operation.GetLength() / global::a.UnitScale.GetUnitToMeter(document));
         }
 
         /// <summary>The beams' points on the line and the line's direction there, projected on the plane when distances are projected.</summary>
-        public void J()
+        public void CalculatePoints()
         {
             points = new TFlex.Model.Model3D.Geometry.Point3D[positions.Length];
             tangents = new TFlex.Model.Model3D.Geometry.Direction[positions.Length];
@@ -121,7 +121,7 @@ namespace BeamDistribution
         /// The beams' axes: from each point along the beams' direction (reversed when inverse) by their length (given in
         /// the document's units, run in model units).
         /// </summary>
-        public void k()
+        public void CalculateAxes()
         {
             var axis = C();
             if (IsInverse)
