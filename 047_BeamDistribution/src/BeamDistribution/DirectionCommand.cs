@@ -1010,18 +1010,18 @@ namespace BeamDistribution
                 parameters.CalculateAxes();
 
                 var previewObjects = editor.PreviewObjects;
-                parameters.h();
+                parameters.ClearPreviewObjects();
                 foreach (ModelObject modelObject in previewObjects)
                 {
-                    parameters.A(modelObject);
+                    parameters.AddPreviewObject(modelObject);
                 }
-                parameters.l();
+                parameters.BuildPreview();
                 // Old decorations are removed only after the calculation succeeds. If it throws,
                 // the previous preview stays on screen.
                 decorationManager.RemoveAllDecorations();
 
-                var decorations1 = parameters.I();
-                var decorations2 = parameters.i();
+                var decorations1 = parameters.GetBeamDecorations();
+                var decorations2 = parameters.GetPointDecorations();
                 for (var index = 0; index < decorations1.Length; index++)
                 {
                     decorationManager.AddDecoration(decorations1[index]);

@@ -136,16 +136,16 @@ namespace BeamDistribution
         }
 
         /// <summary>Clears the objects shown with the preview.</summary>
-        public void h() => previewObjects.Clear();
+        public void ClearPreviewObjects() => previewObjects.Clear();
 
-        public void A(TFlex.Model.ModelObject value)
+        public void AddPreviewObject(TFlex.Model.ModelObject value)
         {
             if (value != null)
                 previewObjects.Add(value);
         }
 
         /// <summary>Builds the preview: a line for each beam and a point where each stands on the line.</summary>
-        public void l()
+        public void BuildPreview()
         {
             beamDecorations = new TFlex.Model.Model3D.Visual.Decoration[beamStarts.Length];
             pointDecorations = new TFlex.Model.Model3D.Visual.Decoration[points.Length];
@@ -157,9 +157,9 @@ namespace BeamDistribution
 
         private static TFlex.Model.Model3D.FloatVector Display(TFlex.Model.Model3D.Geometry.Point3D point) => new TFlex.Model.Model3D.FloatVector((float)point.X, (float)point.Y, (float)point.Z);
 
-        public TFlex.Model.Model3D.Visual.Decoration[] I() => beamDecorations;
+        public TFlex.Model.Model3D.Visual.Decoration[] GetBeamDecorations() => beamDecorations;
 
-        public TFlex.Model.Model3D.Visual.Decoration[] i() => pointDecorations;
+        public TFlex.Model.Model3D.Visual.Decoration[] GetPointDecorations() => pointDecorations;
 
         /// <summary>
         /// Makes the row's beams in the document: a fragment of the beam's profile for each beam, with its material and its
