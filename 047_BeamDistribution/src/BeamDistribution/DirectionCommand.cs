@@ -996,9 +996,9 @@ namespace BeamDistribution
 
             // A value of 0 is replaced with 1 before the calculation below, so the calculation
             // never starts from 0.
-            if (parameters.b().Value == 0)
+            if (parameters.GetLengthParameter().Value == 0)
             {
-                parameters.b().Value = 1;
+                parameters.GetLengthParameter().Value = 1;
             }
 
             // Any failure while building the preview is logged and the exception is swallowed, so
@@ -1064,7 +1064,7 @@ namespace BeamDistribution
             // The angle and axis are reset from the parameters on every call, so the handle
             // matches the current row.
             rotationManipulator.ResetAngle(parameters.D());
-            rotationManipulator.SetAxis(new TFlex.Model.Model3D.Geometry.Axis(parameters.H(), parameters.C()));
+            rotationManipulator.SetAxis(new TFlex.Model.Model3D.Geometry.Axis(parameters.GetRotationHandlePoint(), parameters.C()));
         }
 
         /// <summary>

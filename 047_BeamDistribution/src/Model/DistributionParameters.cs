@@ -84,14 +84,14 @@ namespace BeamDistribution
         public void A(TFlex.Model.Model3D.Geometry.Plane value) => plane = value;
 
         /// <summary>The beams' length as a parameter.</summary>
-        public TFlex.Model.Parameter b() => beamLength;
+        public TFlex.Model.Parameter GetLengthParameter() => beamLength;
 
         public double D() => Rotation;
 
         public bool d() => ContourTrace;
 
         /// <summary>Where the rotation handle stands: the start of the line, or the origin without one.</summary>
-        public TFlex.Model.Model3D.Geometry.Point3D H() => operation?.GetPoint(0) ?? new TFlex.Model.Model3D.Geometry.Point3D(0, 0, 0);
+        public TFlex.Model.Model3D.Geometry.Point3D GetRotationHandlePoint() => operation?.GetPoint(0) ?? new TFlex.Model.Model3D.Geometry.Point3D(0, 0, 0);
 
         /// <summary>Calculates the positions of the beams along the line, in document units as the row's settings give them.</summary>
         public void CalculatePositions()
