@@ -296,7 +296,7 @@ namespace BeamDistribution
                         // Every fragment is regenerated and converted inside a single change
                         // block, so the result is applied and closed as one step.
                         GetDocument().BeginChanges(Prompts.Ib());
-                        foreach (Fragment3D fragment in parameters.A(GetDocument()))
+                        foreach (Fragment3D fragment in parameters.CreateFragments(GetDocument()))
                         {
                             fragment.Regenerate(true);
                             FragmentRegistry.a(fragment);

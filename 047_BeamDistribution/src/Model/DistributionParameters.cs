@@ -167,7 +167,7 @@ namespace BeamDistribution
         /// beam's start whose X axis runs along the beam and whose Z axis along the line, turned about the beam by the
         /// rotation (degrees).
         /// </summary>
-        public System.Collections.Generic.IEnumerable<TFlex.Model.Model3D.Fragment3D> A(TFlex.Model.Document target)
+        public System.Collections.Generic.IEnumerable<TFlex.Model.Model3D.Fragment3D> CreateFragments(TFlex.Model.Document target)
         {
             var fragments = new System.Collections.Generic.List<TFlex.Model.Model3D.Fragment3D>();
             for (int index = 0; index < beamStarts.Length; index++)
