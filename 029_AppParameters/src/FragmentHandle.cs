@@ -423,52 +423,52 @@ namespace App.Parameters
             {
                 height = new Parameter(a.ParamEquality.B(this.settings.MaxLength) - 1.0);
             }
-            H.VariableWriter.A(fragment, ax.ParameterNames.D(), this.settings.Tag);
-            H.VariableWriter.A(fragment, ax.ParameterNames.d(), this.settings.Width);
-            H.VariableWriter.A(fragment, ax.ParameterNames.E(), this.settings.Length);
-            H.VariableWriter.A(fragment, ax.ParameterNames.e(), height);
-            H.VariableWriter.A(fragment, ax.ParameterNames.F(), this.settings.Depth);
-            H.VariableWriter.A(fragment, ax.ParameterNames.f(), this.settings.Offset);
-            H.VariableWriter.A(fragment, ax.ParameterNames.G(), this.settings.Thickness);
-            H.VariableWriter.A(fragment, ax.ParameterNames.g(), this.settings.MaxLength);
-            H.VariableWriter.A(fragment, ax.ParameterNames.H(), this.settings.MinLength);
-            H.VariableWriter.A(fragment, ax.ParameterNames.h(), this.settings.Diameter);
-            H.VariableWriter.A(fragment, ax.ParameterNames.I(), this.settings.OuterDiameter);
-            H.VariableWriter.A(fragment, ax.ParameterNames.n(), this.settings.Angle);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.D(), this.settings.Tag);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.d(), this.settings.Width);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.E(), this.settings.Length);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.e(), height);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.F(), this.settings.Depth);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.f(), this.settings.Offset);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.G(), this.settings.Thickness);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.g(), this.settings.MaxLength);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.H(), this.settings.MinLength);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.h(), this.settings.Diameter);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.I(), this.settings.OuterDiameter);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.n(), this.settings.Angle);
             // Writes the profile to c when the fragment has that property, and otherwise to i.
             if (fragment.GetRealProperty(ax.ParameterNames.c()) != null)
             {
-                H.VariableWriter.A(fragment, ax.ParameterNames.c(), (Parameter)((int)this.settings.Profile));
+                H.VariableWriter.SetVariable(fragment, ax.ParameterNames.c(), (Parameter)((int)this.settings.Profile));
             }
             else
             {
-                H.VariableWriter.A(fragment, ax.ParameterNames.i(), (Parameter)((int)this.settings.Profile));
+                H.VariableWriter.SetVariable(fragment, ax.ParameterNames.i(), (Parameter)((int)this.settings.Profile));
             }
-            H.VariableWriter.A(fragment, ax.ParameterNames.J(), (Parameter)this.settings.Active);
-            H.VariableWriter.A(fragment, ax.ParameterNames.j(), (Parameter)this.settings.Visible);
-            H.VariableWriter.A(fragment, ax.ParameterNames.K(), (Parameter)this.settings.Hidden);
-            H.VariableWriter.A(fragment, ax.ParameterNames.k(), (Parameter)this.settings.Locked);
-            H.VariableWriter.A(fragment, ax.ParameterNames.N(), (Parameter)this.settings.Reversed);
-            H.VariableWriter.A(fragment, ax.ParameterNames.O(), (Parameter)this.settings.Mirrored);
-            H.VariableWriter.A(fragment, ax.ParameterNames.L(), (Parameter)this.settings.Level.Value);
-            H.VariableWriter.A(fragment, ax.ParameterNames.l(), (Parameter)this.settings.Segments.Value);
-            H.VariableWriter.A(fragment, ax.ParameterNames.M(), (Parameter)this.settings.Ribs.Value);
-            H.VariableWriter.A(fragment, ax.ParameterNames.m(), (Parameter)this.settings.Teeth.Value);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.J(), (Parameter)this.settings.Active);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.j(), (Parameter)this.settings.Visible);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.K(), (Parameter)this.settings.Hidden);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.k(), (Parameter)this.settings.Locked);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.N(), (Parameter)this.settings.Reversed);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.O(), (Parameter)this.settings.Mirrored);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.L(), (Parameter)this.settings.Level.Value);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.l(), (Parameter)this.settings.Segments.Value);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.M(), (Parameter)this.settings.Ribs.Value);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.m(), (Parameter)this.settings.Teeth.Value);
             // Every flag is reset to 0 first, so an item removed from the settings also clears its
             // flag.
-            H.VariableWriter.A(fragment, ax.ParameterNames.o(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.P(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.p(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.Q(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.q(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.R(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.r(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.S(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.s(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.T(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.t(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.U(), (Parameter)0);
-            H.VariableWriter.A(fragment, ax.ParameterNames.u(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.o(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.P(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.p(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.Q(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.q(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.R(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.r(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.S(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.s(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.T(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.t(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.U(), (Parameter)0);
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.u(), (Parameter)0);
             // Items set flags only when Active is true; otherwise all flags stay 0.
             if ((bool)this.settings.Active)
             {
@@ -476,55 +476,55 @@ namespace App.Parameters
                 {
                     if (text == ax.ParameterNames.V() || text == ax.ParameterNames.v() || text == ax.ParameterNames.W())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.o(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.o(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.w() || text == ax.ParameterNames.X() || text == ax.ParameterNames.x())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.P(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.P(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.Y())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.p(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.p(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.y())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.Q(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.Q(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.Z())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.q(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.q(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.z())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.R(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.R(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.aA())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.r(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.r(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.aa() || text == ax.ParameterNames.aB())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.S(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.S(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.ab())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.s(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.s(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.aC())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.T(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.T(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.ac())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.t(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.t(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.aD())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.U(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.U(), (Parameter)1);
                     }
                     else if (text == ax.ParameterNames.ad())
                     {
-                        H.VariableWriter.A(fragment, ax.ParameterNames.u(), (Parameter)1);
+                        H.VariableWriter.SetVariable(fragment, ax.ParameterNames.u(), (Parameter)1);
                     }
                 }
             }
@@ -532,10 +532,10 @@ namespace App.Parameters
             // fixed default text.
             if (this.settings.Profile == ParameterSet.ProfileKind.Custom)
             {
-                H.VariableWriter.A(fragment, ax.ParameterNames.C(), this.settings.Note);
+                H.VariableWriter.SetVariable(fragment, ax.ParameterNames.C(), this.settings.Note);
                 return;
             }
-            H.VariableWriter.A(fragment, ax.ParameterNames.C(), (App.Dialogs.TextParameter)E.DefaultLcsNames.D());
+            H.VariableWriter.SetVariable(fragment, ax.ParameterNames.C(), (App.Dialogs.TextParameter)E.DefaultLcsNames.D());
         }
         /// <summary>
         /// Does nothing without a fragment or a target coordinate system.

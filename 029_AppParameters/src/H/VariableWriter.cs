@@ -9,14 +9,14 @@ namespace H
     /// </summary>
     internal static class VariableWriter
     {
-        public static void A(Fragment3D fragment, string name, Parameter value)
+        public static void SetVariable(Fragment3D fragment, string name, Parameter value)
         {
             FragmentVariableValue variable = fragment.GetVariableValue(name, true);
             if (variable != null)
                 variable.RealValue = value;
         }
 
-        public static void A(Fragment3D fragment, string name, App.Dialogs.TextParameter value)
+        public static void SetVariable(Fragment3D fragment, string name, App.Dialogs.TextParameter value)
         {
             FragmentVariableValue variable = fragment.GetVariableValue(name, true);
             if (variable != null)
