@@ -400,7 +400,7 @@ namespace App.Parameters
                 this.ApplyParameters();
                 fragment3D.IncludeInNewBom = IncludeInBom.Include;
                 fragment3D.Regenerate(true);
-                a.FragmentRegistry.a(fragment3D);
+                a.FragmentRegistry.Register(fragment3D);
                 result = true;
             }
             catch (NullReferenceException)

@@ -11,7 +11,7 @@ namespace a
         private static readonly List<Fragment3D> fragments = new List<Fragment3D>();
 
         /// <summary>Registers a created fragment once.</summary>
-        public static void a(Fragment3D fragment)
+        public static void Register(Fragment3D fragment)
         {
             if (fragment != null && !fragments.Contains(fragment))
                 fragments.Add(fragment);

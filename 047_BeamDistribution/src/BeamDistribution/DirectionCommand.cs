@@ -299,7 +299,7 @@ namespace BeamDistribution
                         foreach (Fragment3D fragment in parameters.CreateFragments(GetDocument()))
                         {
                             fragment.Regenerate(true);
-                            FragmentRegistry.a(fragment);
+                            FragmentRegistry.Register(fragment);
                         }
                         GetDocument().ApplyChanges(true);
                         GetDocument().EndChanges();
