@@ -419,9 +419,9 @@ namespace App.Parameters
             Parameter height = this.settings.Height;
             // For the Standard profile a height within 1E-05 of MaxLength is lowered by 1, so
             // MaxLength 3000 and height 3000 give 2999.
-            if (this.settings.Profile == ParameterSet.ProfileKind.Standard && Math.Abs(a.ParamEquality.B(this.settings.MaxLength) - a.ParamEquality.B(height)) < 1E-05)
+            if (this.settings.Profile == ParameterSet.ProfileKind.Standard && Math.Abs(a.ParamEquality.GetValue(this.settings.MaxLength) - a.ParamEquality.GetValue(height)) < 1E-05)
             {
-                height = new Parameter(a.ParamEquality.B(this.settings.MaxLength) - 1.0);
+                height = new Parameter(a.ParamEquality.GetValue(this.settings.MaxLength) - 1.0);
             }
             H.VariableWriter.SetVariable(fragment, ax.ParameterNames.D(), this.settings.Tag);
             H.VariableWriter.SetVariable(fragment, ax.ParameterNames.d(), this.settings.Width);

@@ -8,7 +8,7 @@ namespace a
     internal static class ParamEquality
     {
         /// <summary>The parameter's current value.</summary>
-        public static double B(Parameter parameter) => parameter.Value;
+        public static double GetValue(Parameter parameter) => parameter.Value;
 
         /// <summary>True when both are null or both hold the same value.</summary>
         public static bool EqualParameters(Parameter parameter1, Parameter parameter2)
