@@ -834,9 +834,9 @@ namespace BeamDistribution
                                 directionOperation = pointOperation;
                                 pointOperation.SetClosed(editor.IsValid);
                                 objectPoint3Ds.ForEach(p => pointOperation.AddNode(p));
-                                directionOperation.D();
+                                directionOperation.Build();
                                 parameters.A(directionOperation);
-                                if (directionOperation.C())
+                                if (directionOperation.IsClosed())
                                 {
                                     editor.Options.a().IsChecked = false;
                                 }
@@ -862,7 +862,7 @@ namespace BeamDistribution
                                 var pathOperation = new PathOperation(path3D);
                                 directionOperation = pathOperation;
                                 parameters.A(directionOperation);
-                                if (directionOperation.C())
+                                if (directionOperation.IsClosed())
                                 {
                                     editor.Options.a().IsChecked = false;
                                 }
@@ -909,7 +909,7 @@ namespace BeamDistribution
                                         }
                                     }
                                 }
-                                if (directionOperation.C())
+                                if (directionOperation.IsClosed())
                                 {
                                     editor.Options.a().IsChecked = false;
                                 }

@@ -77,7 +77,7 @@ namespace BeamDistribution
         public void A(IDirectionOperation value)
         {
             operation = value;
-            LinearDistributeOption.A(value != null && value.C());
+            LinearDistributeOption.A(value != null && value.IsClosed());
         }
 
         /// <summary>The plane the beams' points are projected on when distances are projected.</summary>

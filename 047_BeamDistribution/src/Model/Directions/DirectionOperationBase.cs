@@ -15,10 +15,10 @@ namespace BeamDistribution
 
         private readonly List<Point3D> points = new List<Point3D>();
 
-        /// <summary>The points of the line in order, built by D().</summary>
+        /// <summary>The points of the line in order, built by Build().</summary>
         protected abstract IEnumerable<Point3D> BuildPoints();
 
-        public void D()
+        public void Build()
         {
             points.Clear();
             foreach (Point3D point in BuildPoints())
@@ -28,7 +28,7 @@ namespace BeamDistribution
             }
         }
 
-        public virtual bool C() => points.Count > 2 && points[0].Distance(points[points.Count - 1]) <= Tolerance;
+        public virtual bool IsClosed() => points.Count > 2 && points[0].Distance(points[points.Count - 1]) <= Tolerance;
 
         public double GetLength()
         {

@@ -32,7 +32,7 @@ namespace BeamDistribution
             if (CanAdd(sample))
             {
                 samples.Add(sample);
-                D();
+                Build();
             }
         }
 

@@ -4,14 +4,14 @@ namespace BeamDistribution
 {
     /// <summary>
     /// The line a beam row is laid along, built from what was picked (a path, edges, a loop or nodes):
-    /// D() builds it, C() tells whether it closes on itself (a closed line has no ends to put
+    /// Build() builds it, IsClosed() tells whether it closes on itself (a closed line has no ends to put
     /// beams on); the row's settings measure distances along it.
     /// </summary>
     public interface IDirectionOperation
     {
-        void D();
+        void Build();
 
-        bool C();
+        bool IsClosed();
 
         double GetLength();
 

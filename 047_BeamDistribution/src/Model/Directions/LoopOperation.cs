@@ -11,7 +11,7 @@ namespace BeamDistribution
         public LoopOperation(BaseLoop loop)
         {
             this.loop = loop;
-            D();
+            Build();
         }
 
         protected override IEnumerable<Point3D> BuildPoints()
@@ -22,6 +22,6 @@ namespace BeamDistribution
         }
 
         /// <summary>A loop always closes on itself.</summary>
-        public override bool C() => true;
+        public override bool IsClosed() => true;
     }
 }

@@ -12,7 +12,7 @@ namespace BeamDistribution
         public PathOperation(Path3D path)
         {
             this.path = path;
-            D();
+            Build();
         }
 
         protected override IEnumerable<Point3D> BuildPoints()
