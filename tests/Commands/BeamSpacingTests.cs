@@ -29,11 +29,11 @@ namespace SteelPlugin.Tests.Commands
             option.FixedDistributeDistance.SetMinDistance(100);
             option.FixedDistributeDistance.SetMaxDistance(200);
             Assert.Equal(new[] { 100d, 400, 700 }, parameters.GetPositions(1000));
-            parameters.B(true);
+            parameters.SetMirrored(true);
             Assert.Equal(new[] { 300d, 600, 900 }, parameters.GetPositions(1000));
 
             // A closed line's end is its start: steps of at most 300 with the ends taken put no second beam there.
-            parameters.B(false);
+            parameters.SetMirrored(false);
             option.Type = DistanceSettings.DistanceMethod.VariableDistance;
             option.DistributeToEnds = true;
             option.A(true);

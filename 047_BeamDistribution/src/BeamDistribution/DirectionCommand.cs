@@ -835,7 +835,7 @@ namespace BeamDistribution
                                 pointOperation.SetClosed(editor.IsValid);
                                 objectPoint3Ds.ForEach(p => pointOperation.AddNode(p));
                                 directionOperation.Build();
-                                parameters.A(directionOperation);
+                                parameters.SetOperation(directionOperation);
                                 if (directionOperation.IsClosed())
                                 {
                                     editor.Options.a().IsChecked = false;
@@ -861,7 +861,7 @@ namespace BeamDistribution
                                 var path3D = path as Path3D;
                                 var pathOperation = new PathOperation(path3D);
                                 directionOperation = pathOperation;
-                                parameters.A(directionOperation);
+                                parameters.SetOperation(directionOperation);
                                 if (directionOperation.IsClosed())
                                 {
                                     editor.Options.a().IsChecked = false;
@@ -913,7 +913,7 @@ namespace BeamDistribution
                                 {
                                     editor.Options.a().IsChecked = false;
                                 }
-                                parameters.A(directionOperation);
+                                parameters.SetOperation(directionOperation);
                             }
                             break;
                         }
@@ -929,7 +929,7 @@ namespace BeamDistribution
                                     var prLoop = (loopObject as TopolReference).Topol.CreateReference().Topol as BaseLoop;
                                     var loopOperation = new LoopOperation(prLoop);
                                     directionOperation = loopOperation;
-                                    parameters.A(directionOperation);
+                                    parameters.SetOperation(directionOperation);
                                     // For loops, the panel option is always cleared, unlike the
                                     // other kinds, which clear it only when C() returns true.
                                     editor.Options.a().IsChecked = false;
@@ -984,15 +984,15 @@ namespace BeamDistribution
             // The order matters here: the rotation reference, then mirroring, then the panel
             // direction if there is one. The next line derives a value from C() after these are
             // set.
-            parameters.A(DirectionStockRotation);
+            parameters.SetDirection(DirectionStockRotation);
 
-            parameters.B(isReflected);
+            parameters.SetMirrored(isReflected);
             if (editor.Direction != null)
             {
-                parameters.A(editor.Direction);
+                parameters.SetDirection(editor.Direction);
             }
 
-            parameters.a(parameters.C().MakeOrtho());
+            parameters.SetNormal(parameters.GetDirection().MakeOrtho());
 
             // A value of 0 is replaced with 1 before the calculation below, so the calculation
             // never starts from 0.
@@ -1064,7 +1064,7 @@ namespace BeamDistribution
             // The angle and axis are reset from the parameters on every call, so the handle
             // matches the current row.
             rotationManipulator.ResetAngle(parameters.D());
-            rotationManipulator.SetAxis(new TFlex.Model.Model3D.Geometry.Axis(parameters.GetRotationHandlePoint(), parameters.C()));
+            rotationManipulator.SetAxis(new TFlex.Model.Model3D.Geometry.Axis(parameters.GetRotationHandlePoint(), parameters.GetDirection()));
         }
 
         /// <summary>
@@ -1219,7 +1219,7 @@ namespace BeamDistribution
         {
             if (e != null && parameters != null)
             {
-                parameters.A(e);
+                parameters.SetDirection(e);
             }
 
             this.UpdateManipulators();
@@ -1231,7 +1231,7 @@ namespace BeamDistribution
         {
             if (e != null && parameters != null)
             {
-                parameters.A(e);
+                parameters.SetDirection(e);
             }
 
             this.UpdateManipulators();
@@ -1243,7 +1243,7 @@ namespace BeamDistribution
         {
             if (e != null && parameters != null)
             {
-                parameters.A(e);
+                parameters.SetDirection(e);
             }
 
             this.UpdateManipulators();
@@ -1392,7 +1392,7 @@ namespace BeamDistribution
                 var modelTopol = (selected as TopolReference).Topol.CreateReference().Topol as ModelFace;
                 if (((ModelTopol)modelTopol) != null && modelTopol.Geometry.Plane != null)
                 {
-                    parameters.A(new TFlex.Model.Model3D.Geometry.Plane(modelTopol.Geometry.Plane));
+                    parameters.SetPlane(new TFlex.Model.Model3D.Geometry.Plane(modelTopol.Geometry.Plane));
                     return;
                 }
             }
@@ -1401,7 +1401,7 @@ namespace BeamDistribution
                 Workplane plane = selected as Workplane;
                 if (plane.Geometry.Plane != null)
                 {
-                    parameters.A(new TFlex.Model.Model3D.Geometry.Plane(plane.Geometry.Plane));
+                    parameters.SetPlane(new TFlex.Model.Model3D.Geometry.Plane(plane.Geometry.Plane));
                 }
             }
         }

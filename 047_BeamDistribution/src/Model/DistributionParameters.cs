@@ -27,7 +27,7 @@ namespace BeamDistribution
         /// <summary>
         /// Sets mirroring: a mirrored row is measured from the end of the path instead of its start.
         /// </summary>
-        public void B(bool mirror) => isMirrored = mirror;
+        public void SetMirrored(bool mirror) => isMirrored = mirror;
 
         // What the direction command gives the row: the document the beams are
         // made in, the line they are laid along, the direction they stand in and its normal, the plane distances are
@@ -62,26 +62,26 @@ namespace BeamDistribution
         public LinearDistributeOption f() => LinearDistributeOption;
 
         /// <summary>The direction the beams stand in from the line.</summary>
-        public void A(TFlex.Model.Model3D.Geometry.BaseDirection value)
+        public void SetDirection(TFlex.Model.Model3D.Geometry.BaseDirection value)
         {
             if (value != null)
                 direction = value;
         }
 
-        public TFlex.Model.Model3D.Geometry.Direction C() => new TFlex.Model.Model3D.Geometry.Direction(direction).NormalizedVector();
+        public TFlex.Model.Model3D.Geometry.Direction GetDirection() => new TFlex.Model.Model3D.Geometry.Direction(direction).NormalizedVector();
 
         /// <summary>The normal of the beams' direction: the axis their section's width lies on.</summary>
-        public void a(TFlex.Model.Model3D.Geometry.Direction value) => normal = value;
+        public void SetNormal(TFlex.Model.Model3D.Geometry.Direction value) => normal = value;
 
         /// <summary>The line the row is laid along; a closed line has no ends.</summary>
-        public void A(IDirectionOperation value)
+        public void SetOperation(IDirectionOperation value)
         {
             operation = value;
             LinearDistributeOption.A(value != null && value.IsClosed());
         }
 
         /// <summary>The plane the beams' points are projected on when distances are projected.</summary>
-        public void A(TFlex.Model.Model3D.Geometry.Plane value) => plane = value;
+        public void SetPlane(TFlex.Model.Model3D.Geometry.Plane value) => plane = value;
 
         /// <summary>The beams' length as a parameter.</summary>
         public TFlex.Model.Parameter GetLengthParameter() => beamLength;
@@ -123,7 +123,7 @@ namespace BeamDistribution
         /// </summary>
         public void CalculateAxes()
         {
-            var axis = C();
+            var axis = GetDirection();
             if (IsInverse)
                 axis = -axis;
             beamStarts = new TFlex.Model.Model3D.Geometry.Point3D[points.Length];
