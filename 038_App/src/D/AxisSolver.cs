@@ -4,8 +4,8 @@ using TFlex.Model.Model3D.Geometry;
 namespace D
 {
     /// <summary>
-    /// A right-handed frame: an origin and its X, Y, Z axes, Z and then Y made square to X by E, as 038's
-    /// placement editor uses it: its origin (a) and axes (B, b, C); a direction given in its axes
+    /// A right-handed frame: an origin and its X, Y, Z axes, Z and then Y made square to X by Orthonormalize, as 038's
+    /// placement editor uses it: its origin (GetOrigin) and axes (GetAxisX, GetAxisY, GetAxisZ); a direction given in its axes
     /// (A(direction)); the move from this frame to another given in this frame's axes (A(frame)), and that move applied
     /// to this frame (a(move)), so that a beam tied to another follows its move.
     /// </summary>
@@ -28,11 +28,11 @@ namespace D
             this.axisX = axisX;
             this.axisY = axisY;
             this.tolerance = tolerance;
-            E();
+            Orthonormalize();
         }
 
         /// <summary>Makes the axes unit and square: Z = X x Y, then Y = Z x X.</summary>
-        public void E()
+        public void Orthonormalize()
         {
             axisX = axisX.NormalizedVector();
             Direction z = Cross(axisX, axisY);
@@ -44,13 +44,13 @@ namespace D
 
         private static Direction Cross(BaseDirection a, BaseDirection b) => new Direction(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
 
-        public Point3D a() => origin;
+        public Point3D GetOrigin() => origin;
 
-        public Direction B() => axisX;
+        public Direction GetAxisX() => axisX;
 
-        public Direction b() => axisY;
+        public Direction GetAxisY() => axisY;
 
-        public Direction C() => axisZ;
+        public Direction GetAxisZ() => axisZ;
 
         /// <summary>The direction in this frame's axes.</summary>
         public Direction A(Direction direction) => new Direction(direction * axisX, direction * axisY, direction * axisZ);

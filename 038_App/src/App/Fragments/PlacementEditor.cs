@@ -329,7 +329,7 @@ namespace App.Fragments
 
             _originKRS = new AxisSolver(_direction.R());
 
-            _originKRS.E(); // Вычисляем систему координат объекта
+            _originKRS.Orthonormalize(); // Вычисляем систему координат объекта
         }
 
         #region Вспомогательные функций для объектов 
@@ -723,7 +723,7 @@ namespace App.Fragments
             // The current frame is built from the object origin, the axis direction and the
             // working Y, so it can be compared with the modified one.
             AxisSolver current = new AxisSolver(new Point3D(_direction.R().Geometry.Origin), new Direction(_movingVector.c()), new Direction(_directionOrtY), 0.001);
-            current.E();
+            current.Orthonormalize();
             // With no pending modified frame the result stays null and callers keep the current
             // placement.
             if (_referenceCoordPoint != null && _ySC != null)
@@ -767,7 +767,7 @@ namespace App.Fragments
             AxisSolver referenceSolver = _referenceObject._originKRS;
             // The difference of the two origins is stored so the offset from the reference object
             // is kept.
-            Direction offset = _originKRS.a() - referenceSolver.a();
+            Direction offset = _originKRS.GetOrigin() - referenceSolver.GetOrigin();
             _unitRotateReference = referenceSolver.A(offset);
             // Placement is copied only when chained; otherwise the length sync above is enough.
             if (!_isChained) return;
@@ -854,10 +854,10 @@ namespace App.Fragments
                 if (referenceSolver != null)
                 {
                     AxisSolver moved = current.a(referenceSolver);
-                    _referenceCoordPoint = new CoordinateFrame(moved.a(), moved.B());
-                    _xSC = moved.B();
-                    _ySC = moved.b();
-                    _zSC = moved.C();
+                    _referenceCoordPoint = new CoordinateFrame(moved.GetOrigin(), moved.GetAxisX());
+                    _xSC = moved.GetAxisX();
+                    _ySC = moved.GetAxisY();
+                    _zSC = moved.GetAxisZ();
                 }
                 _lengthMove = _referenceObject._lengthMove;
                 UpdateMeasuredLength(true);
