@@ -6,8 +6,8 @@ namespace D
     /// <summary>
     /// A right-handed frame: an origin and its X, Y, Z axes, Z and then Y made square to X by Orthonormalize, as 038's
     /// placement editor uses it: its origin (GetOrigin) and axes (GetAxisX, GetAxisY, GetAxisZ); a direction given in its axes
-    /// (A(direction)); the move from this frame to another given in this frame's axes (A(frame)), and that move applied
-    /// to this frame (a(move)), so that a beam tied to another follows its move.
+    /// (ToLocal); the move from this frame to another given in this frame's axes (GetMoveTo), and that move applied
+    /// to this frame (ApplyMove), so that a beam tied to another follows its move.
     /// </summary>
     public class AxisSolver
     {
@@ -53,20 +53,20 @@ namespace D
         public Direction GetAxisZ() => axisZ;
 
         /// <summary>The direction in this frame's axes.</summary>
-        public Direction A(Direction direction) => new Direction(direction * axisX, direction * axisY, direction * axisZ);
+        public Direction ToLocal(Direction direction) => new Direction(direction * axisX, direction * axisY, direction * axisZ);
 
         /// <summary>The world direction of one given in this frame's axes.</summary>
         private Direction World(BaseDirection local) => axisX * local.X + axisY * local.Y + axisZ * local.Z;
 
         /// <summary>The other frame given in this frame's axes: the move from this frame to it.</summary>
-        public AxisSolver A(AxisSolver other)
+        public AxisSolver GetMoveTo(AxisSolver other)
         {
-            Direction offset = A(other.origin - origin);
-            return new AxisSolver(new Point3D(offset.X, offset.Y, offset.Z), A(other.axisX), A(other.axisY), tolerance);
+            Direction offset = ToLocal(other.origin - origin);
+            return new AxisSolver(new Point3D(offset.X, offset.Y, offset.Z), ToLocal(other.axisX), ToLocal(other.axisY), tolerance);
         }
 
         /// <summary>This frame moved by a move given in its own axes.</summary>
-        public AxisSolver a(AxisSolver move)
+        public AxisSolver ApplyMove(AxisSolver move)
         {
             Point3D moved = origin + World(new Direction(move.origin.X, move.origin.Y, move.origin.Z));
             return new AxisSolver(moved, World(move.axisX), World(move.axisY), tolerance);

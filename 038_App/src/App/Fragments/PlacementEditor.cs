@@ -729,7 +729,7 @@ namespace App.Fragments
             if (_referenceCoordPoint != null && _ySC != null)
             {
                 AxisSolver modified = new AxisSolver(new Point3D(_referenceCoordPoint.C()), new Direction(_referenceCoordPoint.c()), new Direction(_ySC), 0.001);
-                result = current.A(modified);
+                result = current.GetMoveTo(modified);
             }
             // The length is the pending new length when one is set, otherwise the length of the
             // axis interval.
@@ -768,7 +768,7 @@ namespace App.Fragments
             // The difference of the two origins is stored so the offset from the reference object
             // is kept.
             Direction offset = _originKRS.GetOrigin() - referenceSolver.GetOrigin();
-            _unitRotateReference = referenceSolver.A(offset);
+            _unitRotateReference = referenceSolver.ToLocal(offset);
             // Placement is copied only when chained; otherwise the length sync above is enough.
             if (!_isChained) return;
 
@@ -853,7 +853,7 @@ namespace App.Fragments
                 AxisSolver referenceSolver = _referenceObject.CreateAxisSolver(out _);
                 if (referenceSolver != null)
                 {
-                    AxisSolver moved = current.a(referenceSolver);
+                    AxisSolver moved = current.ApplyMove(referenceSolver);
                     _referenceCoordPoint = new CoordinateFrame(moved.GetOrigin(), moved.GetAxisX());
                     _xSC = moved.GetAxisX();
                     _ySC = moved.GetAxisY();
