@@ -3,9 +3,9 @@ using TFlex.Model.Model3D.Geometry;
 namespace D
 {
     /// <summary>
-    /// An axis: a point and a direction: its point (C), its unit
-    /// direction (c, GetVector), the point at a distance along it (A(double)), a point's foot on it (A(point)) and a
-    /// point's signed distance along it from its origin (a).
+    /// An axis: a point and a direction: its point (GetOrigin), its unit
+    /// direction (c, GetVector), the point at a distance along it (GetPointAt), a point's foot on it (ProjectPoint) and a
+    /// point's signed distance along it from its origin (GetDistanceAlong).
     /// </summary>
     public class CoordinateFrame
     {
@@ -18,16 +18,16 @@ namespace D
             this.direction = new Direction(direction).NormalizedVector();
         }
 
-        public Point3D C() => origin;
+        public Point3D GetOrigin() => origin;
 
         public Direction c() => direction;
 
         public Direction GetVector() => direction;
 
-        public Point3D A(double distance) => origin + direction * distance;
+        public Point3D GetPointAt(double distance) => origin + direction * distance;
 
-        public double a(BasePoint3D point) => (new Point3D(point) - origin) * direction;
+        public double GetDistanceAlong(BasePoint3D point) => (new Point3D(point) - origin) * direction;
 
-        public Point3D A(ModelPoint3D point) => A(a(new BasePoint3D(point.X, point.Y, point.Z)));
+        public Point3D ProjectPoint(ModelPoint3D point) => GetPointAt(GetDistanceAlong(new BasePoint3D(point.X, point.Y, point.Z)));
     }
 }

@@ -32,7 +32,7 @@ namespace App.Fragments
             Document document = feature.GetObject().Document;
             double scale = new UnitConverter(document).Scale;
             CoordinateFrame axis = feature.GetPlacement().C();
-            double distance = axis.a(new BasePoint3D(point.X, point.Y, point.Z)) / scale;
+            double distance = axis.GetDistanceAlong(new BasePoint3D(point.X, point.Y, point.Z)) / scale;
             variable = new Variable(document) { Expression = distance.ToString(CultureInfo.InvariantCulture) };
             feature.BindParameter(variable);
         }

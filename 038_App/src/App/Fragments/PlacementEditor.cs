@@ -423,7 +423,7 @@ namespace App.Fragments
 
             // The distance from the axis start to the point is converted to document units before
             // it is applied.
-            double value = _movingVector.A(_projectionMovingVector.Start).Distance(modelPoint3D);
+            double value = _movingVector.GetPointAt(_projectionMovingVector.Start).Distance(modelPoint3D);
 
             UpdatePointByValue(modelPoint3D, value / _stepScale);
             // Changes are applied before the object is rebuilt and the manipulators read the new
@@ -728,7 +728,7 @@ namespace App.Fragments
             // placement.
             if (_referenceCoordPoint != null && _ySC != null)
             {
-                AxisSolver modified = new AxisSolver(new Point3D(_referenceCoordPoint.C()), new Direction(_referenceCoordPoint.c()), new Direction(_ySC), 0.001);
+                AxisSolver modified = new AxisSolver(new Point3D(_referenceCoordPoint.GetOrigin()), new Direction(_referenceCoordPoint.c()), new Direction(_ySC), 0.001);
                 result = current.GetMoveTo(modified);
             }
             // The length is the pending new length when one is set, otherwise the length of the
@@ -879,23 +879,23 @@ namespace App.Fragments
             _ySC = yDirection;
             _zSC = zDirection;
 
-            CoordinateFrame workingAxisX = new CoordinateFrame(workingFrame.C(), workingX);
-            CoordinateFrame workingAxisY = new CoordinateFrame(workingFrame.C(), workingY);
-            CoordinateFrame workingAxisZ = new CoordinateFrame(workingFrame.C(), workingZ);
+            CoordinateFrame workingAxisX = new CoordinateFrame(workingFrame.GetOrigin(), workingX);
+            CoordinateFrame workingAxisY = new CoordinateFrame(workingFrame.GetOrigin(), workingY);
+            CoordinateFrame workingAxisZ = new CoordinateFrame(workingFrame.GetOrigin(), workingZ);
             if (modifiedFrame != null)
             {
-                CoordinateFrame modifiedAxisX = new CoordinateFrame(modifiedFrame.C(), xDirection);
-                CoordinateFrame modifiedAxisY = new CoordinateFrame(modifiedFrame.C(), yDirection);
-                CoordinateFrame modifiedAxisZ = new CoordinateFrame(modifiedFrame.C(), zDirection);
+                CoordinateFrame modifiedAxisX = new CoordinateFrame(modifiedFrame.GetOrigin(), xDirection);
+                CoordinateFrame modifiedAxisY = new CoordinateFrame(modifiedFrame.GetOrigin(), yDirection);
+                CoordinateFrame modifiedAxisZ = new CoordinateFrame(modifiedFrame.GetOrigin(), zDirection);
                 // Each offset is this object's axis start measured along one working axis of the
                 // reference, then reapplied along the modified axes.
-                double offsetX = workingAxisX.a(_movingVector.C());
-                double offsetY = workingAxisY.a(_movingVector.C());
-                double offsetZ = workingAxisZ.a(_movingVector.C());
+                double offsetX = workingAxisX.GetDistanceAlong(_movingVector.GetOrigin());
+                double offsetY = workingAxisY.GetDistanceAlong(_movingVector.GetOrigin());
+                double offsetZ = workingAxisZ.GetDistanceAlong(_movingVector.GetOrigin());
                 // Inside this branch modifiedFrame is never null, so source is always the modified
                 // frame.
                 CoordinateFrame source = modifiedFrame ?? workingFrame;
-                _referenceCoordPoint = new CoordinateFrame(source.C() + modifiedAxisX.c() * offsetX + modifiedAxisY.c() * offsetY + modifiedAxisZ.c() * offsetZ, source.c());
+                _referenceCoordPoint = new CoordinateFrame(source.GetOrigin() + modifiedAxisX.c() * offsetX + modifiedAxisY.c() * offsetY + modifiedAxisZ.c() * offsetZ, source.c());
             }
             _bufLenPar = length;
             _lengthMove = lengthMove;
@@ -1098,10 +1098,10 @@ namespace App.Fragments
             _directionOrtX = _direction.i().e().B().NormalizedVector();
             _directionOrtY = _direction.i().e().b().NormalizedVector();
             _directionOrtZ = _direction.i().e().C().NormalizedVector();
-            Point3D start = _direction.i().C().A(_direction.i().D().Start);
-            Point3D end = _direction.i().C().A(_direction.i().D().End);
+            Point3D start = _direction.i().C().GetPointAt(_direction.i().D().Start);
+            Point3D end = _direction.i().C().GetPointAt(_direction.i().D().End);
             _movingVector = new CoordinateFrame(start, (end - start).NormalizedVector());
-            _projectionMovingVector = new Interval(0d, _movingVector.a(end));
+            _projectionMovingVector = new Interval(0d, _movingVector.GetDistanceAlong(end));
             _depth = _direction.i().a().a();
             _height = _direction.i().a().B();
         }
@@ -1115,7 +1115,7 @@ namespace App.Fragments
             direction1 = _ySC != null ? _ySC : _directionOrtY;
             direction2 = _zSC != null ? _zSC : _directionOrtZ;
 
-            basePoint = _referenceCoordPoint != null ? _referenceCoordPoint.C() : _movingVector.C();
+            basePoint = _referenceCoordPoint != null ? _referenceCoordPoint.GetOrigin() : _movingVector.GetOrigin();
 
             // A positive drag length wins over the axis interval, and a stored new length below
             // overrides both.
@@ -1211,7 +1211,7 @@ namespace App.Fragments
             {
                 CoordinateFrame csCh = _referenceCoordPoint != null ? _referenceCoordPoint : _movingVector;
 
-                Point3D localCenter = csCh.A(_projectionMovingVector.Start);
+                Point3D localCenter = csCh.GetPointAt(_projectionMovingVector.Start);
                 // The manipulator works in document units, so the model length is divided by the
                 // scale; with a scale of 0.001 a length of 0.5 shows as 500.
                 double scale = _projectionMovingVector.End - _projectionMovingVector.Start;
@@ -1261,7 +1261,7 @@ namespace App.Fragments
 
             if (_rotateManipulator == null) return;
 
-            Point3D orig = new Point3D(_movingVector.C());
+            Point3D orig = new Point3D(_movingVector.GetOrigin());
             Direction dirOrtX = new Direction(_directionOrtX);
             Direction dirOrtY = new Direction(_directionOrtY);
             Direction dirOrtZ = new Direction(_directionOrtZ);
@@ -1307,8 +1307,8 @@ namespace App.Fragments
             if (isPreview)
             {
                 CoordinateFrame frame = _referenceCoordPoint != null ? _referenceCoordPoint : _movingVector;
-                Point3D projection = frame.A(_punktNew);
-                BasePoint3D start = frame.C();
+                Point3D projection = frame.ProjectPoint(_punktNew);
+                BasePoint3D start = frame.GetOrigin();
                 double distance = projection.Distance(start);
                 // A negative dot product means the point projects behind the axis start, so the
                 // distance is made negative and the clamp below then raises it to the minimum.
@@ -1326,8 +1326,8 @@ namespace App.Fragments
                 return;
             }
 
-            Point3D axisProjection = _movingVector.A(_punktNew);
-            BasePoint3D axisStart = _movingVector.C();
+            Point3D axisProjection = _movingVector.ProjectPoint(_punktNew);
+            BasePoint3D axisStart = _movingVector.GetOrigin();
             double length = axisProjection.Distance(axisStart);
             if ((axisProjection - axisStart).NormalizedVector() * _movingVector.c() < 0d)
             {
