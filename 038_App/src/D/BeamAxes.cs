@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 
 namespace D
 {
-    /// <summary>A beam's axes, as 038's placement editor reads them: X along the beam (B), Y across (b), Z up (C).</summary>
+    /// <summary>A beam's axes, as 038's placement editor reads them: X along the beam (GetAxisX), Y across (GetAxisY), Z up (GetAxisZ).</summary>
     public class BeamAxes
     {
         private readonly LCSGeometry geometry;
@@ -13,10 +13,10 @@ namespace D
             this.geometry = geometry;
         }
 
-        public Direction B() => new Direction(geometry.DirectionX);
+        public Direction GetAxisX() => new Direction(geometry.DirectionX);
 
-        public Direction b() => new Direction(geometry.DirectionY);
+        public Direction GetAxisY() => new Direction(geometry.DirectionY);
 
-        public Direction C() => new Direction(geometry.DirectionZ);
+        public Direction GetAxisZ() => new Direction(geometry.DirectionZ);
     }
 }

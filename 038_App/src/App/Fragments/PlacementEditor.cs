@@ -1095,9 +1095,9 @@ namespace App.Fragments
         private void ReadGeometry()
         {
             _profileOffset = _dataProfil.C().A();
-            _directionOrtX = _direction.i().e().B().NormalizedVector();
-            _directionOrtY = _direction.i().e().b().NormalizedVector();
-            _directionOrtZ = _direction.i().e().C().NormalizedVector();
+            _directionOrtX = _direction.i().e().GetAxisX().NormalizedVector();
+            _directionOrtY = _direction.i().e().GetAxisY().NormalizedVector();
+            _directionOrtZ = _direction.i().e().GetAxisZ().NormalizedVector();
             Point3D start = _direction.i().C().GetPointAt(_direction.i().D().Start);
             Point3D end = _direction.i().C().GetPointAt(_direction.i().D().End);
             _movingVector = new CoordinateFrame(start, (end - start).NormalizedVector());
