@@ -1,6 +1,6 @@
 namespace D
 {
-    /// <summary>The size of a beam's section, as 038's placement editor reads it: across (a) and up (B).</summary>
+    /// <summary>The size of a beam's section, as 038's placement editor reads it: across (GetWidth) and up (GetHeight).</summary>
     public class SectionSize
     {
         private readonly double width;
@@ -12,8 +12,8 @@ namespace D
             this.height = height;
         }
 
-        public double a() => width;
+        public double GetWidth() => width;
 
-        public double B() => height;
+        public double GetHeight() => height;
     }
 }

@@ -1102,8 +1102,8 @@ namespace App.Fragments
             Point3D end = _direction.i().C().GetPointAt(_direction.i().D().End);
             _movingVector = new CoordinateFrame(start, (end - start).NormalizedVector());
             _projectionMovingVector = new Interval(0d, _movingVector.GetDistanceAlong(end));
-            _depth = _direction.i().a().a();
-            _height = _direction.i().a().B();
+            _depth = _direction.i().a().GetWidth();
+            _height = _direction.i().a().GetHeight();
         }
 
         /// <summary> 
