@@ -4,9 +4,9 @@ using TFlex.Model.Model3D.Geometry;
 namespace D
 {
     /// <summary>
-    /// Where a straight beam lies, read from its coordinate system and length: its axes (e),
+    /// Where a straight beam lies, read from its coordinate system and length: its axes (GetAxes),
     /// its axis line through the section's fixed point (C, GetAxis), the interval of its length along
-    /// that line in model units (D) and its section's size in model units (a).
+    /// that line in model units (GetLengthInterval) and its section's size in model units (GetSectionSize).
     /// </summary>
     public class BeamPlacement
     {
@@ -19,7 +19,7 @@ namespace D
 
         private double Scale => feature.GetObject()?.Document != null ? new UnitConverter(feature.GetObject().Document).Scale : 0.001;
 
-        public BeamAxes e() => new BeamAxes(feature.GetLcs().Geometry);
+        public BeamAxes GetAxes() => new BeamAxes(feature.GetLcs().Geometry);
 
         /// <summary>The axis: from the origin, moved by the section's offset (Y across, Z up), along X.</summary>
         public CoordinateFrame C()
@@ -32,9 +32,9 @@ namespace D
 
         public CoordinateFrame GetAxis() => C();
 
-        public Interval D() => new Interval(0d, feature.GetLengthValue() * Scale);
+        public Interval GetLengthInterval() => new Interval(0d, feature.GetLengthValue() * Scale);
 
-        public SectionSize a()
+        public SectionSize GetSectionSize()
         {
             var dimensions = feature.GetDescriptor().GetProfile()?.Dimensions;
             return new SectionSize((dimensions?.Width ?? 0d) * Scale, (dimensions?.Height ?? 0d) * Scale);

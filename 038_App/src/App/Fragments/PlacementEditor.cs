@@ -1095,15 +1095,15 @@ namespace App.Fragments
         private void ReadGeometry()
         {
             _profileOffset = _dataProfil.C().A();
-            _directionOrtX = _direction.i().e().GetAxisX().NormalizedVector();
-            _directionOrtY = _direction.i().e().GetAxisY().NormalizedVector();
-            _directionOrtZ = _direction.i().e().GetAxisZ().NormalizedVector();
-            Point3D start = _direction.i().C().GetPointAt(_direction.i().D().Start);
-            Point3D end = _direction.i().C().GetPointAt(_direction.i().D().End);
+            _directionOrtX = _direction.i().GetAxes().GetAxisX().NormalizedVector();
+            _directionOrtY = _direction.i().GetAxes().GetAxisY().NormalizedVector();
+            _directionOrtZ = _direction.i().GetAxes().GetAxisZ().NormalizedVector();
+            Point3D start = _direction.i().C().GetPointAt(_direction.i().GetLengthInterval().Start);
+            Point3D end = _direction.i().C().GetPointAt(_direction.i().GetLengthInterval().End);
             _movingVector = new CoordinateFrame(start, (end - start).NormalizedVector());
             _projectionMovingVector = new Interval(0d, _movingVector.GetDistanceAlong(end));
-            _depth = _direction.i().a().GetWidth();
-            _height = _direction.i().a().GetHeight();
+            _depth = _direction.i().GetSectionSize().GetWidth();
+            _height = _direction.i().GetSectionSize().GetHeight();
         }
 
         /// <summary> 
