@@ -155,7 +155,7 @@ namespace D
         }
 
         /// <summary>Regenerates the beam's coordinate system from its transformations.</summary>
-        public void Y() => lcs?.Regenerate(false);
+        public void RegenerateLcs() => lcs?.Regenerate(false);
 
         /// <summary>Rebuilds the beam: its coordinate system and (when asked) its fragment.</summary>
         public void Refresh(bool full)

@@ -28,7 +28,7 @@ namespace App.Fragments
         public void A(ModelPoint3D point, out Variable variable)
         {
             // the beam's axis as its coordinate system now stands (a point it was just turned to included)
-            feature.Y();
+            feature.RegenerateLcs();
             Document document = feature.GetObject().Document;
             double scale = new UnitConverter(document).Scale;
             CoordinateFrame axis = feature.GetPlacement().C();

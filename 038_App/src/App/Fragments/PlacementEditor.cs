@@ -448,7 +448,7 @@ namespace App.Fragments
             _direction.R().Transformations.GetBaseTransfGroupAt(_direction.R().Transformations.GetBaseTransfCount() - 1)
                 .AddDirectAxisByAxisToDirectionTransf(TransformationCoordinate.X, TransformationCoordinate.Y, modelDirection);
 
-            _direction.Y();
+            _direction.RegenerateLcs();
             _doc.ApplyChanges(); // Применение
             _direction.A(true); // обновление объекта
 
@@ -466,7 +466,7 @@ namespace App.Fragments
 
             _direction.R().Transformations.GetBaseTransfGroupAt(_direction.R().Transformations.GetBaseTransfCount() - 1).AddRotateTransf(TransformationCoordinate.X, 90);
 
-            _direction.Y();
+            _direction.RegenerateLcs();
             _doc.ApplyChanges(); // Применение
             _direction.A(true); // обновление объекта
 
@@ -481,7 +481,7 @@ namespace App.Fragments
 
             _direction.R().Transformations.GetBaseTransfGroupAt(_direction.R().Transformations.GetBaseTransfCount() - 1).AddRotateTransf(TransformationCoordinate.Y, 90);
 
-            _direction.Y();
+            _direction.RegenerateLcs();
             _doc.ApplyChanges(); // Применение
             _direction.A(true); // обновление объекта
 
@@ -496,7 +496,7 @@ namespace App.Fragments
 
             _direction.R().Transformations.GetBaseTransfGroupAt(_direction.R().Transformations.GetBaseTransfCount() - 1).AddRotateTransf(TransformationCoordinate.Z, 90);
 
-            _direction.Y();
+            _direction.RegenerateLcs();
             _doc.ApplyChanges(); // Применение
             _direction.A(true); // обновление объекта
 
@@ -549,7 +549,7 @@ namespace App.Fragments
 
             RebaseDependents();
             _doc.ApplyChanges();
-            _direction.Y();
+            _direction.RegenerateLcs();
             _direction.A(true); // обновление объекта
             RefreshManipulators();
 
@@ -652,7 +652,7 @@ namespace App.Fragments
             UnsetModificationVariables();
             RebaseDependents();
             _doc.ApplyChanges();
-            _direction.Y();
+            _direction.RegenerateLcs();
             _direction.A(true); // обновление объекта
             RefreshManipulators();
 
@@ -773,7 +773,7 @@ namespace App.Fragments
             if (!_isChained) return;
 
             _referenceObject.RebaseDependents();
-            _direction.Y();
+            _direction.RegenerateLcs();
             _direction.A(false);
             RefreshManipulators();
         }
@@ -801,7 +801,7 @@ namespace App.Fragments
 
         private void OnReferenceChainApplied(object sender, EventArgs e)
         {
-            _direction.Y();
+            _direction.RegenerateLcs();
             _direction.A(true);
             RefreshManipulators();
         }
@@ -930,7 +930,7 @@ namespace App.Fragments
 
             _referenceObject.LcsChanged?.Invoke(this, _direction.R());
             _doc.ApplyChanges();
-            _direction.Y();
+            _direction.RegenerateLcs();
             _direction.A(true); // обновление объекта 
             ReadGeometry();
 
@@ -1014,7 +1014,7 @@ namespace App.Fragments
             UnsetModificationVariables();
             LcsChanged?.Invoke(this, _direction.R());
             _doc.ApplyChanges();
-            _direction.Y();
+            _direction.RegenerateLcs();
             _direction.A(true);
             RefreshManipulators();
             RaiseFrameChanged();
