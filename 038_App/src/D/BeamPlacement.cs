@@ -25,7 +25,7 @@ namespace D
         public CoordinateFrame C()
         {
             var geometry = feature.GetLcs().Geometry;
-            TFlex.Drawing.Point offset = feature.GetDescriptor().A();
+            TFlex.Drawing.Point offset = feature.GetDescriptor().GetSectionOffset();
             Point3D origin = new Point3D(geometry.Origin) + new Direction(geometry.DirectionY) * (offset.X * Scale) + new Direction(geometry.DirectionZ) * (offset.Y * Scale);
             return new CoordinateFrame(origin, new Direction(geometry.DirectionX));
         }

@@ -50,7 +50,7 @@ namespace D
         /// The offset of the section from the beam's axis in the section's plane (Y across, Z up): the fixed point of the
         /// section lies on the axis; the centre puts the section's middle on it, the right edge half the width aside.
         /// </summary>
-        public TFlex.Drawing.Point A()
+        public TFlex.Drawing.Point GetSectionOffset()
         {
             var dimensions = profile?.Dimensions;
             if (dimensions == null || fixPoint == FixPointKind.Center)

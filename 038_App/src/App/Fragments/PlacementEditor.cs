@@ -319,7 +319,7 @@ namespace App.Fragments
 
             _dataProfil = Profil;
             _doc = doc;
-            _profileOffset = Profil.C().A();
+            _profileOffset = Profil.C().GetSectionOffset();
             _stepScale = new UnitConverter(doc).Scale;
             _direction = barPattern;
 
@@ -1094,7 +1094,7 @@ namespace App.Fragments
         /// </summary> 
         private void ReadGeometry()
         {
-            _profileOffset = _dataProfil.C().A();
+            _profileOffset = _dataProfil.C().GetSectionOffset();
             _directionOrtX = _direction.i().GetAxes().GetAxisX().NormalizedVector();
             _directionOrtY = _direction.i().GetAxes().GetAxisY().NormalizedVector();
             _directionOrtZ = _direction.i().GetAxes().GetAxisZ().NormalizedVector();
