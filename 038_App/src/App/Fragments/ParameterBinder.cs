@@ -25,7 +25,7 @@ namespace App.Fragments
 
         public void A(Parameter parameter) => feature.BindParameter(parameter);
 
-        public void A(ModelPoint3D point, out Variable variable)
+        public void BindLengthToPoint(ModelPoint3D point, out Variable variable)
         {
             // the beam's axis as its coordinate system now stands (a point it was just turned to included)
             feature.RegenerateLcs();
@@ -38,7 +38,7 @@ namespace App.Fragments
         }
 
         /// <summary>The expression of the bound length: its variable's name (or expression), else its value.</summary>
-        public ExpressionResult a(BindingKind kind)
+        public ExpressionResult GetLengthExpression(BindingKind kind)
         {
             Parameter length = feature.GetLength();
             Variable variable = length?.Variable;

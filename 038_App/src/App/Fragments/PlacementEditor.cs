@@ -958,7 +958,7 @@ namespace App.Fragments
         /// </summary> 
         private void BindToReferenceExpression()
         {
-            ExpressionResult expression = ((ParameterBinder)_referenceObject._direction).a(BindingKind.Length);
+            ExpressionResult expression = ((ParameterBinder)_referenceObject._direction).GetLengthExpression(BindingKind.Length);
             ((ParameterBinder)_direction).A(new TFlex.Model.Variable(_doc) { Expression = expression.ToString() });
             _doc.ApplyChanges();
             _direction.A(true);
@@ -1049,7 +1049,7 @@ namespace App.Fragments
         private void UpdatePointByValue(ModelPoint3D p, TFlex.Model.Parameter r)
         {
             _punktNew = p;
-            ((ParameterBinder)_direction).A(p, out TFlex.Model.Variable newVariable);
+            ((ParameterBinder)_direction).BindLengthToPoint(p, out TFlex.Model.Variable newVariable);
             _lengthParam = newVariable;
             _lengthMove = 0d;
             _doc.ApplyChanges();
